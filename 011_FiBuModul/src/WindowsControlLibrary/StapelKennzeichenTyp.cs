@@ -1,0 +1,17 @@
+namespace WindowsControlLibrary
+{
+    /// <summary>
+    /// Der StapelKennzeichenTyp gibt an, ob der Stapel bereits verbucht ist oder ob er aktiv zum Bearbeiten ist
+    /// </summary>
+    public enum StapelKennzeichenTyp
+    {
+        /// <summary>
+        /// Aktiv
+        /// </summary>
+        Stapel,
+        /// <summary>
+        /// Verbucht
+        /// </summary>
+        Verbucht
+    }
+}

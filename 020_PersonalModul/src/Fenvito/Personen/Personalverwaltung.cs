@@ -1,0 +1,315 @@
+using System;
+using System.Data;
+using WindowsControlLibrary;
+
+using Fenvito.Globalization;
+
+namespace Fenvito.Personen
+{
+    #region LeiharbeiterKontaktdaten
+    /// <summary>
+    /// Stellt die Daten (Fenvito= Person) für die Mobilen und normalen Textbausteine zur Verfügung.
+    /// </summary>
+    public class LeiharbeiterKontaktdaten : Kontaktdaten
+    {
+        /// <summary>
+        /// Every property reads and writes straight through to this worker object. Nothing is
+        /// cached here.
+        /// </summary>
+        private PersonalModul.Leiharbeiter gp;
+
+        /// <summary>
+        /// Erstellt ein neues Objekt vom Typ LeiharbeiterKontaktdaten
+        /// </summary>
+        /// <param name="gp">gewerbliche Person</param>
+        public LeiharbeiterKontaktdaten(PersonalModul.Leiharbeiter gp) : base()
+        {
+            // gp is not checked for null, so every later property access needs it set.
+            this.gp = gp;
+        }
+
+        /// <summary>
+        /// Gibt die Nummer im string format zurück.
+        /// </summary>
+        public override string Nummer { get { return gp.Nummer.ToString(); } }
+
+        /// <summary>
+        /// Gibt die Anschrift der Person zurück
+        /// </summary>
+        public override Anschrift Anschrift
+        {
+            get
+            {
+                return gp.Anschrift;
+            }
+        }
+
+        /// <summary>
+        /// Gibt den vollen Namen zurück.
+        /// </summary>
+        public override string VollName { get { return gp.VollName; } }
+
+        /// <summary>
+        /// Gibt die Telefonnummer zurück und setzt sie im Datensatz.
+        /// </summary>
+        public override string Telefon
+        {
+            get
+            {
+                return gp.Tel;
+            }
+            set
+            {
+                // Setters change only the worker object. Saving it is left to the owner of gp.
+                gp.Tel = value;
+            }
+        }
+        /// <summary>
+        /// Gibt die Telefonvorwahl zurück und setzt sie im Datensatz.
+        /// </summary>
+        public override string TelefonVorw
+        {
+            get
+            {
+                return gp.Vorw;
+            }
+            set
+            {
+                gp.Vorw = value;
+            }
+        }
+
+        /// <summary>
+        /// Gibt die Faxnummer zurück und setzt sie im Datensatz.
+        /// </summary>
+        public override string Fax
+        {
+            get
+            {
+                return gp.Fax;
+            }
+            set
+            {
+                gp.Fax = value;
+            }
+        }
+        /// <summary>
+        /// Gibt die Faxvorwahl zurück und setzt sie im Datensatz.
+        /// </summary>
+        public override string FaxVorw
+        {
+            get
+            {
+                return gp.FaxVorw;
+            }
+            set
+            {
+                gp.FaxVorw = value;
+            }
+        }
+
+        /// <summary>
+        /// Gibt die Rufnummer des Handys zurück und setzt sie im Datensatz.
+        /// </summary>
+        public override string Mobil
+        {
+            get
+            {
+                return gp.Handy;
+            }
+            set
+            {
+                gp.Handy = value;
+            }
+        }
+        /// <summary>
+        /// Gibt die Vorwahl der Handynummer zurück und setzt sie im Datensatz.
+        /// </summary>
+        public override string MobilVorw
+        {
+            get
+            {
+                return gp.HandyVorw;
+            }
+            set
+            {
+                gp.HandyVorw = value;
+            }
+        }
+
+        /// <summary>
+        /// Gibt die EMail Adresse zurück und setzt sie im Datensatz.
+        /// </summary>
+        public override string Email
+        {
+            get
+            {
+                return gp.Email;
+            }
+            set
+            {
+                gp.Email = value;
+            }
+        }
+
+        /// <summary>
+        /// Gibt den Vornamen des Datensatzes zurück
+        /// </summary>
+        public override string Vorname { get { return gp.Vorname; } }
+
+        /// <summary>
+        /// Gibt den Nachnamen des Datensatzes zurück
+        /// </summary>
+        public override string Nachname { get { return gp.Name; } }
+    }
+    #endregion
+}
+
+namespace ProjektModul.Ressourcen
+{
+	#region Projektstunden
+    /// <summary>
+    /// Datenklasse für die zusätzlichen Stunden der Projekt-Ressourcen.
+    /// </summary>
+    public class Projektstunde : Fenvito.Base.FenvitoDatenklasse
+    {
+        #region Felder
+        /// <summary>
+        /// Shared schema description; it gives the column names for loading and saving.
+        /// </summary>
+        private Fenvito.Dal.Schema.ProjektstundenTable t = Fenvito.Dal.Schema.Tables.Projektstunden;
+        /// <summary>
+        /// A new entry defaults to the database server's current date, not the client clock.
+        /// Creating an instance therefore queries the database.
+        /// </summary>
+        private DateTime datum = Benutzerverwaltung.User.Current.Datenbankverbindung.GetDate();
+        private decimal stunden = 0;
+        private string bemerkungen = "";
+        private Ressource ressource;
+        #endregion
+
+        #region Eigenschaften
+        /// <summary>
+        /// Gibt die Ressource zurück, auf die sich die Stunden beziehen.
+        /// </summary>
+        public Ressource Ressource => ressource;
+
+        /// <summary>
+        /// Stunden
+        /// </summary>
+        public decimal Stunden
+        {
+            get
+            {
+                return stunden;
+            }
+            set
+            {
+                // Zero and negative hours are rejected. This check applies only to the property;
+                // LoadFields sets the field directly.
+                if (value <= 0)
+                    throw new ArgumentException(Sprachtools.Translate("Stunden dürfen nicht null oder negativ sein."));
+                stunden = value;
+            }
+        }
+        /// <summary>
+        /// Bemerkungen
+        /// </summary>
+        public string Bemerkungen
+        {
+            get { return bemerkungen; }
+            set
+            {
+                // Null is rejected, so Bemerkungen is never null. Empty text is allowed.
+                if (value == null)
+                    throw new ArgumentNullException(Sprachtools.Translate("value"));
+                bemerkungen = value;
+            }
+        }
+        /// <summary>
+        /// Datum der Leistung
+        /// </summary>
+        public DateTime Datum
+        {
+            get
+            {
+                return datum;
+            }
+            set
+            {
+                // DateTime.MinValue and MaxValue are refused, as they do not describe a real date
+                // of service.
+                if (value == DateTime.MaxValue || value == DateTime.MinValue)
+                    throw new ArgumentOutOfRangeException(Sprachtools.Translate("value"));
+                datum = value;
+            }
+        }
+        #endregion
+
+        #region Konstruktoren
+        /// <summary>
+        /// Gibt ein Objekt für ein neues Projektstunden-Objekt zurück, auf das mit Save() gespeichert werden kann.
+        /// </summary>
+        public Projektstunde(Ressource ressource) : base((IDatensatz)null)
+        {
+            // Every entry must belong to a resource, because GetSaveFields stores its reference as
+            // ProjektRessourcenID.
+            if (ressource == null)
+                throw new ArgumentNullException(Sprachtools.Translate("ressource"));
+            this.ressource = ressource;
+        }
+
+        /// <summary>
+        /// Erstellt ein Projektstunden-Objekt aus einem DataReader
+        /// </summary>
+        internal Projektstunde(Ressource ressource, IDataReaderEx rd) : base(null, rd, rd.GetInt32("ProjektstundenID"))
+        {
+            if (ressource == null)
+                throw new ArgumentNullException(Sprachtools.Translate("ressource"));
+            if (rd == null)
+                throw new ArgumentNullException(Sprachtools.Translate("rd"));
+            this.ressource = ressource;
+        }
+        #endregion
+
+        #region Overrides
+        protected override void CreateEntityParameter(Fenvito.Base.EntityParams parms)
+        {
+            parms.Tabelle = t;
+            parms.EntityBezeichnung = "Projektstunde";
+            parms.EntityGeschlecht = Fenvito.Base.Geschlecht.Feminim;
+        }
+
+        protected override Parameter[] GetSaveFields()
+        {
+            return new Parameter[]
+                {
+                    new Parameter(t.aBemerkungen, Bemerkungen),
+                    new Parameter(t.dateDatum, Datum),
+                    new Parameter(t.fpStunden, Stunden),
+                    new Parameter(t.ProjektRessourcenID, ressource),
+                };
+        }
+
+        protected override void LoadFields(IDataReaderEx rd)
+        {
+            // Bemerkungen and Datum go through their setters, so a null remark or a min/max date
+            // in the database throws here.
+            this.Bemerkungen = rd.GetString(t.aBemerkungen.ColumnName);
+            this.Datum = rd.GetDateTime(t.dateDatum.ColumnName);
+            // Hours are assigned to the field, bypassing the setter, so stored values of zero or
+            // less still load.
+            this.stunden = rd.GetDecimal(t.fpStunden.ColumnName);
+        }
+
+        /// <summary>
+        /// Left empty: the property setters already enforce the only rules.
+        /// </summary>
+        protected override void ValidateBeforeSave()
+        {
+        }
+        #endregion
+
+    }
+    #endregion
+}

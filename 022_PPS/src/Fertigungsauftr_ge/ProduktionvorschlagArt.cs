@@ -1,0 +1,17 @@
+using PPS.Planung.Technologien;
+using PPS.Ressourcen;
+using WindowsControlLibrary;
+using InterfacesWaWi;
+using PPS.Ressourcen.Pool;
+
+namespace PPS.Fertigungsaufträge
+{
+    #region Enumeratoren
+
+    /// <summary>
+    /// eigenständig is 0 and therefore the default of an unset field.
+    /// </summary>
+    public enum ProduktionvorschlagArt {eigenständig, Auftragsänderung}
+
+	#endregion
+}

@@ -1,0 +1,15 @@
+using PPS.Fertigungsaufträge;
+using PPS.Planung.Technologien.Zeitplanung;
+
+
+
+namespace PPS
+{
+	/// <summary>
+	/// Setter allows the whole Kostenobjekt to be swapped, not only its contents.
+	/// </summary>
+	public interface IPPSKostenobjekt 
+	{
+		Kostenobjekt Kostenobjekt { get; set; }
+	}
+}

@@ -1,0 +1,23 @@
+using WindowsControlLibrary.SpecialControls;
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
+{
+	/// <summary>
+	/// Structure types that count as plannable resources; order is kept as given.
+	/// </summary>
+	public class Ressourcentypen
+	{
+		public static object[] GetRessourcentypen()
+		{
+			return new object[]
+			{
+				StrukturTyp.Arbeitskraft,
+				StrukturTyp.Personal,
+				StrukturTyp.Personalpool,
+				StrukturTyp.Maschine,
+				StrukturTyp.Maschinenpool,
+				StrukturTyp.Arbeitszentrum
+			};
+		}
+	}
+}

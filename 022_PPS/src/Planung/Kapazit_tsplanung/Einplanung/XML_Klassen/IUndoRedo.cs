@@ -1,0 +1,19 @@
+using WindowsControlLibrary;
+using WindowsControlLibrary.DpmModul;
+
+using PPS.Fertigungsaufträge;
+using PPS.Planung.Technologien;
+using PPS.Ressourcen;
+
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
+{
+	/// <summary>
+	/// Each method gets the affected order and returns a bool reporting its outcome.
+	/// </summary>
+	public interface IUndoRedo
+	{
+		bool Undo(Fertigungsauftrag auftrag);
+		bool Redo(Fertigungsauftrag auftrag);
+	}
+}

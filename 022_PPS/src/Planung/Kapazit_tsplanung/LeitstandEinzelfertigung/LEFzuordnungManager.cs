@@ -1,0 +1,40 @@
+using System;
+using Infragistics.Win.UltraWinTabControl;
+using PPS.Ressourcen;
+using PPS.Ressourcen.Pool;
+using PPS.Fertigungsaufträge;
+using PPS.Planung.RessourcenPlanung;
+using WindowsControlLibrary;
+using PPS.Planung.Technologien;
+using Shared;
+
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
+{
+    /// <summary>
+    /// 0 to 2 match LEFzuordnungTyp by name and number, so casting between them keeps the name.
+    /// </summary>
+    public enum LEFablageTyp
+    {
+        LAGER = 0,
+        FREMDLEISTER = 1,
+        SPEDITION = 2
+    }
+
+    public enum LEFzuordnungTyp
+    {
+        LAGER = 0,
+        FREMDLEISTER = 1,
+        SPEDITION = 2,
+        MASCHINE = 3,
+        ARBEITSKRAFT = 4
+    }
+
+    /// <summary>
+    /// Nothing orders von before bis; a default instance has both at DateTime.MinValue.
+    /// </summary>
+    public struct Zeitraum
+    {
+        public DateTime von;
+        public DateTime bis;
+    }
+}

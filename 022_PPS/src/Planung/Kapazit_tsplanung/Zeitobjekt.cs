@@ -1,0 +1,58 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace PPS.Planung.Kapazitätsplanung
+{
+	/// <summary>
+	/// Zusammenfassung für Zeitobjekt.
+	/// </summary>
+	public class Zeitobjekt : IZeichenobjekt
+    {
+        private Rectangle rect;
+        private string beschriftung;
+        private Font font = new Font("Arial", 7);
+        private SolidBrush sb = new SolidBrush(Color.Black);
+        private Pen blackPen;
+        private StringFormat sf = new StringFormat();
+        private string toolTip = "";
+        
+        public Zeitobjekt(Rectangle rect, string beschriftung)
+        {
+            blackPen = new Pen(sb, 1);
+            this.rect = rect;
+            this.beschriftung = beschriftung;
+            sf.Alignment = StringAlignment.Center;
+            sf.LineAlignment = StringAlignment.Center;
+            this.toolTip = "";
+        }
+
+        /// <summary>
+        /// Like the first constructor, but it also stores a tooltip text.
+        /// </summary>
+        public Zeitobjekt(Rectangle rect, string beschriftung, string toolTip)
+        {
+            blackPen = new Pen(sb, 1);
+            this.rect = rect;
+            this.beschriftung = beschriftung;
+            sf.Alignment = StringAlignment.Center;
+            sf.LineAlignment = StringAlignment.Center;
+            this.toolTip = toolTip;
+        }
+
+        #region IZeichenobjekt-Member
+        public Rectangle Rect
+        {
+            get{ return rect; }
+        }
+
+        /// <summary>
+        /// Outlines rect with a 1-pixel black pen and writes the label centred in it.
+        /// </summary>
+        public void Draw(Graphics g, int x, int y)
+        {
+            g.DrawRectangle(blackPen, rect);
+            g.DrawString(this.beschriftung, font, sb, rect, sf);
+        }
+        #endregion
+    }
+}

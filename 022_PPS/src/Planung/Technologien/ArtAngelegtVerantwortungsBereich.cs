@@ -1,0 +1,23 @@
+using System.Data.SqlClient;
+using System.Windows.Forms;
+using WindowsControlLibrary;
+using PPS.Allgemein;
+using WindowsControlLibrary.SpecialControls.xpTree;
+using InterfacesWaWi;
+using PPS.Stammdaten.Pool;
+
+
+namespace PPS.Planung.Technologien
+{
+    /// <summary>
+    /// Wird verwendet, um die T§vergabe f§r die einzelnen Optionen zu steuern.
+    /// </summary>
+    public enum ArtAngelegtVerantwortungsBereich : int
+	{
+		/// <summary>
+		/// User is 0, so an unset value reads as User.
+		/// </summary>
+		User,
+		System
+	}
+}

@@ -1,0 +1,31 @@
+using System;
+using WindowsControlLibrary.Data;
+using WindowsControlLibrary.SpecialControls;
+using Fenvito.Globalization;
+
+namespace PPS.Ressourcen.Hilfsklassen
+{
+	public class RessourcenHilfsklasse
+	{
+
+		#region Allgemeine Ressourcenmethoden
+
+		#region Statische Methoden
+
+		public static bool IsHumanRessource(StrukturTyp typ)
+		{
+			// Workers, extra workers and teams count as human resources.
+			if(typ == StrukturTyp.Arbeitskraft || typ == StrukturTyp.Mehrarbeiter || typ == StrukturTyp.Team)
+				return true;
+			// Workplaces, materials and articles are not human.
+			if(typ == StrukturTyp.Arbeitsplatz || typ == StrukturTyp.Material || typ == StrukturTyp.Artikel)
+				return false;
+			// Any other type is rejected instead of being guessed, so new enum values must be
+			// added to one of the lists above.
+			throw new System.ApplicationException(Sprachtools.Translate("Unbekannter Ressourcentyp!"));
+		}
+
+		#endregion
+		#endregion
+	}
+}

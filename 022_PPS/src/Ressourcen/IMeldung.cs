@@ -1,0 +1,10 @@
+namespace PPS.Ressourcen
+{
+    public interface IMeldung
+    {
+        /// <summary>
+        /// Read-write, so implementers must accept having the whole Wartung replaced.
+        /// </summary>
+        Wartung Wartungsdaten { get; set; }
+    }
+}

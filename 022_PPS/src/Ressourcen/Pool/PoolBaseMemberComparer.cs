@@ -1,0 +1,50 @@
+using System;
+using System.Collections;
+
+namespace PPS.Ressourcen.Pool 
+{
+	/// <summary>
+	/// comparer Klasse für Selektion von Pool Members mit Earliest Scheduling Time
+	/// aufruf zB im Pool Comparable Array sortierArrayList();
+	/// </summary>
+	public class PoolBaseEinplanungszeitComparer : IComparer
+	{
+		/// <summary>
+		/// Sorts BestFitMember entries ascending by earliest start date; any other element type
+		/// throws InvalidCastException.
+		/// </summary>
+		public int Compare(object x,object y) 
+		{
+			return DateTime.Compare(((PoolBase.BestFitMember)x).frühestAnfangsdatum,((PoolBase.BestFitMember)y).frühestAnfangsdatum); 
+		}
+	}
+
+	/// <summary>
+	/// comparer Klasse für Selektion von Pool Members kostenobjektabhängig
+	/// aufruf zB im Pool Comparable Array CArray.Sort()
+	/// </summary>
+	public class PoolBaseKostenObjektComparer : IComparer
+	{
+		public int Compare(object x,object y) 
+		{
+			// Both arguments must be PoolBase.BestFitMember.
+			PoolBase.BestFitMember xFeld = (PoolBase.BestFitMember)x;
+			PoolBase.BestFitMember yFeld = (PoolBase.BestFitMember)y;
+
+			Kostenobjekt xk = xFeld.Ressource.Kostenobjekt;
+			Kostenobjekt yk = yFeld.Ressource.Kostenobjekt;
+			// A member without a cost object counts as equal to every other member, so the order
+			// is not a consistent total order once any cost object is null.
+			if (xk == null ||	yk == null)
+				return 0;
+
+			// Relies on the comparison operators defined on Kostenobjekt; lower cost sorts first.
+			if (xk < yk)
+				return -1;
+			else if (xk > yk)
+				return 1;
+			else
+				return 0;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace QMModul.OBRAVO
+{
+	/// <summary>
+	/// Has no members.
+	/// </summary>
+	public class PrüfplanStatusAlt
+	{
+	}
+}

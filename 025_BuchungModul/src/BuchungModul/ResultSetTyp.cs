@@ -1,0 +1,12 @@
+namespace BuchungModul
+{
+	/// <summary>
+	/// Kind of result set.
+	/// </summary>
+	public enum ResultSetTyp
+	{
+		Buchen,
+		Valuta,
+		Aufteilen
+	}
+}

@@ -1,0 +1,64 @@
+using System;
+using WindowsControlLibrary;
+
+namespace Benutzerverwaltung
+{
+	/// <summary>
+	/// The logged-in user: his own connection to the tenant database, opened with his login and
+	/// password, and his row in the table User.
+	/// </summary>
+	public class User : I_User
+	{
+		private static User current;
+		private readonly DB_Connection dbc;
+		private readonly int id;
+		private readonly string username;
+		private readonly int verbindungsID;
+		private readonly DateTime loginTime;
+		private readonly Mandanten.Mandant mandant;
+
+		/// <summary>
+		/// Logs in to a tenant database. A wrong login or password is refused by the database server,
+		/// a login without a row in User by this constructor.
+		/// </summary>
+		public User(string Database, string Server, uint Port, string Interface, string Login, string Password)
+		{
+			dbc = new DB_Connection(Interface, Database, Server, Port, Login, Password);
+			string uid = dbc.gettext("SELECT UserID FROM User WHERE aUsername=@login", new Parameter("login", Login));
+			if (uid == null)
+			{
+				dbc.Close();
+				throw new ApplicationException("Der Benutzer " + Login + " ist in diesem Mandanten nicht angelegt.");
+			}
+			id = Convert.ToInt32(uid);
+			username = Login;
+			verbindungsID = dbc.ConnectionID;
+			loginTime = dbc.GetDateTime(true);
+			mandant = new Mandanten.Mandant(dbc);
+			string host = dbc.gettext("SELECT HOST FROM information_schema.PROCESSLIST WHERE ID=CONNECTION_ID()");
+			dbc.nonquery("UPDATE User SET bEingeloggt=1,CurrentPort=@conn,dateEingeloggt=@time WHERE UserID=@id",
+				new Parameter("conn", verbindungsID), new Parameter("time", loginTime), new Parameter("id", id));
+			dbc.InsertValues("DbVerbindungen", new Parameter("ConnID", verbindungsID), new Parameter("UserID", id),
+				new Parameter("aHost", host), new Parameter("aIP", host == null ? "" : host.Split(':')[0]));
+			current = this;
+		}
+
+		public static User Current { get { return current; } }
+
+		public DB_Connection Datenbankverbindung { get { return dbc; } }
+
+		public int ID { get { return id; } }
+
+		public string Username { get { return username; } }
+
+		public int VerbindungsID { get { return verbindungsID; } }
+
+		public DateTime LoginTime { get { return loginTime; } }
+
+		public string Database { get { return dbc.Database; } }
+
+		public Mandanten.Mandant Mandant { get { return mandant; } }
+
+		public bool MandantOffline { get { return mandant.MandantOffline; } }
+	}
+}

@@ -1,0 +1,305 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Data.Common;
+using MySqlConnector;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Database interfaces a connection can be opened with (registry value "Interface").
+	/// </summary>
+	public enum DB_TYPE
+	{
+		MYSQL_DIRECT
+	}
+
+	/// <summary>
+	/// One column value for InsertValues/UpdateValues.
+	/// </summary>
+	public class Parameter
+	{
+		public readonly string Name;
+		public readonly object Value;
+
+		public Parameter(string name, object value)
+		{
+			Name = name;
+			Value = value;
+		}
+	}
+
+	/// <summary>
+	/// A value that is written as an SQL expression instead of a parameter, e.g. NOW().
+	/// </summary>
+	public sealed class SqlExpression
+	{
+		public readonly string Text;
+
+		public SqlExpression(string text)
+		{
+			Text = text;
+		}
+	}
+
+	/// <summary>
+	/// The connection of a user to his tenant database (MySQL/MariaDB through MySqlConnector).
+	/// </summary>
+	public class DB_Connection
+	{
+		private readonly MySqlConnection conn;
+		private readonly string iface;
+		private readonly string server;
+		private readonly uint port;
+		private MySqlTransaction trans;
+		private readonly DbFunctions functions = new DbFunctions();
+
+		public DB_Connection(string Interface, string Database, string Server, uint Port, string User, string Password)
+		{
+			iface = Interface;
+			server = Server;
+			port = Port;
+			MySqlConnectionStringBuilder csb = new MySqlConnectionStringBuilder();
+			csb.Server = Server;
+			csb.Port = Port;
+			csb.Database = Database;
+			csb.UserID = User;
+			csb.Password = Password;
+			csb.AllowUserVariables = true;
+			csb.ConvertZeroDateTime = true;
+			csb.Pooling = false;
+			conn = new MySqlConnection(csb.ConnectionString);
+			conn.Open();
+		}
+
+		public string getIFace { get { return iface; } }
+
+		public DB_TYPE getDB_Type { get { return DB_TYPE.MYSQL_DIRECT; } }
+
+		public string Server { get { return server; } }
+
+		public uint Port { get { return port; } }
+
+		public string Database { get { return conn.Database; } }
+
+		public ConnectionState State { get { return conn.State; } }
+
+		public DbFunctions Functions { get { return functions; } }
+
+		/// <summary>The server's id of this connection (CONNECTION_ID()).</summary>
+		public int ConnectionID { get { return conn.ServerThread; } }
+
+		public void Close()
+		{
+			conn.Close();
+		}
+
+		private MySqlCommand Command(string sql, Parameter[] param)
+		{
+			MySqlCommand cmd = new MySqlCommand(sql, conn, trans);
+			if (param != null)
+				for (int i = 0; i < param.Length; i++)
+					cmd.Parameters.AddWithValue("@" + param[i].Name, DbTools.ValueToDBValue(param[i].Value));
+			return cmd;
+		}
+
+		public int nonquery(string sql, params Parameter[] param)
+		{
+			using (MySqlCommand cmd = Command(sql, param))
+				return cmd.ExecuteNonQuery();
+		}
+
+		public DataReaderEx getResultReaderEx(string sql, params Parameter[] param)
+		{
+			return new DataReaderEx(Command(sql, param).ExecuteReader());
+		}
+
+		private static string Text(object value)
+		{
+			return value == null || value is DBNull ? null : Convert.ToString(value);
+		}
+
+		/// <summary>First column of the first row as text, or null.</summary>
+		public string gettext(string sql, params Parameter[] param)
+		{
+			using (MySqlCommand cmd = Command(sql, param))
+				return Text(cmd.ExecuteScalar());
+		}
+
+		/// <summary>First column of all rows as text.</summary>
+		public IList getSingleColumn(string sql)
+		{
+			ArrayList res = new ArrayList();
+			foreach (object o in getSingleColumn_Raw(sql))
+				res.Add(Text(o));
+			return res;
+		}
+
+		/// <summary>First column of all rows as the database returns it.</summary>
+		public IList getSingleColumn_Raw(string sql)
+		{
+			ArrayList res = new ArrayList();
+			using (DataReaderEx rd = getResultReaderEx(sql))
+				while (rd.Read())
+					res.Add(rd.GetValue(0));
+			return res;
+		}
+
+		/// <summary>All columns of the first row, or null without a row.</summary>
+		public IList getSingleRow(string sql)
+		{
+			IList rows = getmore(sql);
+			return rows.Count > 0 ? (IList)rows[0] : null;
+		}
+
+		/// <summary>All rows, each an ArrayList of its column values as the database returns them.</summary>
+		public IList getmore(string sql)
+		{
+			ArrayList res = new ArrayList();
+			using (DataReaderEx rd = getResultReaderEx(sql))
+				while (rd.Read())
+				{
+					ArrayList row = new ArrayList(rd.FieldCount);
+					for (int i = 0; i < rd.FieldCount; i++)
+						row.Add(rd.GetValue(i));
+					res.Add(row);
+				}
+			return res;
+		}
+
+		private static string Placeholder(Parameter p)
+		{
+			SqlExpression ex = p.Value as SqlExpression;
+			return ex != null ? ex.Text : "@" + p.Name;
+		}
+
+		public int InsertValues(string table, params Parameter[] param)
+		{
+			string cols = "", vals = "";
+			foreach (Parameter p in param)
+			{
+				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
+				vals += (vals == "" ? "" : ",") + Placeholder(p);
+			}
+			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
+				return cmd.ExecuteNonQuery();
+		}
+
+		/// <summary>Inserts a row and returns its new auto-increment key.</summary>
+		public int InsertValues_ID(string table, params Parameter[] param)
+		{
+			string cols = "", vals = "";
+			foreach (Parameter p in param)
+			{
+				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
+				vals += (vals == "" ? "" : ",") + Placeholder(p);
+			}
+			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
+			{
+				cmd.ExecuteNonQuery();
+				return (int)cmd.LastInsertedId;
+			}
+		}
+
+		public int UpdateValues(string table, string condition, params Parameter[] param)
+		{
+			string set = "";
+			foreach (Parameter p in param)
+				set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
+			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + " WHERE " + condition, param))
+				return cmd.ExecuteNonQuery();
+		}
+
+		/// <summary>Deletes the one row the condition names.</summary>
+		public bool DeleteRow(string table, string condition)
+		{
+			return nonquery("DELETE FROM " + table + " WHERE " + condition + " LIMIT 1") == 1;
+		}
+
+		/// <summary>The next free value of a numeric key column.</summary>
+		public int NextAvailableID(string table, string column)
+		{
+			return Convert.ToInt32(gettext("SELECT IFNULL(MAX(" + column + "),0)+1 FROM " + table));
+		}
+
+		/// <summary>Loads a whole result into a DataTable.</summary>
+		internal DataTable Fill(string sql)
+		{
+			DataTable dt = new DataTable();
+			using (MySqlCommand cmd = Command(sql, null))
+			using (MySqlDataReader rd = cmd.ExecuteReader())
+				dt.Load(rd);
+			return dt;
+		}
+
+		public int DeleteMultipleRows(string table, string condition)
+		{
+			return nonquery("DELETE FROM " + table + " WHERE " + condition);
+		}
+
+		/// <summary>Time of the database server.</summary>
+		public DateTime GetDateTime(bool bServer)
+		{
+			return Convert.ToDateTime(Command("SELECT NOW()", null).ExecuteScalar());
+		}
+
+		public DateTime GetDateTime()
+		{
+			return GetDateTime(true);
+		}
+
+		public DateTime GetDate()
+		{
+			return GetDateTime(true).Date;
+		}
+
+		/// <summary>Time for an offline tenant, which has no server to ask.</summary>
+		public DateTime GetSpecialDateTime()
+		{
+			return DateTime.Now;
+		}
+
+		public void BeginTransaction()
+		{
+			trans = conn.BeginTransaction();
+		}
+
+		public void Commit()
+		{
+			trans.Commit();
+			trans = null;
+		}
+
+		public void Rollback()
+		{
+			if (trans != null)
+				trans.Rollback();
+			trans = null;
+		}
+	}
+
+	/// <summary>SQL functions of the connection's dialect.</summary>
+	public class DbFunctions
+	{
+		public readonly DateAndTimeFunctions DateAndTime = new DateAndTimeFunctions();
+
+		public class DateAndTimeFunctions
+		{
+			/// <summary>The server's current time as a value for InsertValues/UpdateValues.</summary>
+			public SqlExpression ExpressionValue { get { return new SqlExpression("NOW()"); } }
+		}
+	}
+
+	public static class DbTools
+	{
+		/// <summary>Turns a program value into the value written to the database.</summary>
+		public static object ValueToDBValue(object value)
+		{
+			if (value == null)
+				return DBNull.Value;
+			if (value is Enum)
+				return Convert.ToInt32(value);
+			return value;
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Data.Common;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// A forward-only result whose columns are read by name or position.
+	/// </summary>
+	public class DataReaderEx : IDisposable
+	{
+		private readonly DbDataReader reader;
+
+		public DataReaderEx(DbDataReader reader)
+		{
+			this.reader = reader;
+		}
+
+		public bool Read()
+		{
+			return reader.Read();
+		}
+
+		public int FieldCount { get { return reader.FieldCount; } }
+
+		public object GetValue(int i)
+		{
+			return reader.GetValue(i);
+		}
+
+		public int GetInt32(string name)
+		{
+			return Convert.ToInt32(reader[name]);
+		}
+
+		public DateTime GetDateTime(int i)
+		{
+			return Convert.ToDateTime(reader.GetValue(i));
+		}
+
+		public void Close()
+		{
+			reader.Close();
+		}
+
+		public void Dispose()
+		{
+			reader.Dispose();
+		}
+	}
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Windows.Forms;
+using Benutzerverwaltung;
+using CallaTia;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Base of every module window: it opens the module's licence when it is created and closes it
+	/// when it is disposed. Without a free licence it cannot be created (LicenseException).
+	/// </summary>
+	public class FenvitoBaseForm : Form
+	{
+		/// <summary>The program's main window, parent of all module windows.</summary>
+		public static Form MainWindow;
+
+		protected User user;
+		protected DB_Connection dbConn;
+		/// <summary>The rights code whose role permissions apply to this window.</summary>
+		protected readonly string Recht;
+		private Lizenz lizenz;
+
+		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
+		{
+		}
+
+		public FenvitoBaseForm(User user, LizenzTyp lzt) : this(user, lzt, "")
+		{
+		}
+
+		public FenvitoBaseForm(User user, LizenzTyp lzt, string recht)
+		{
+			this.user = user;
+			dbConn = user == null ? null : user.Datenbankverbindung;
+			Recht = recht;
+			lizenz = Lizenzen.OpenLicense(lzt);
+			if (lizenz == null)
+				throw new LicenseException(lzt);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (lizenz != null)
+			{
+				Lizenzen.CloseLicense(lizenz);
+				lizenz = null;
+			}
+			base.Dispose(disposing);
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Collections;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+
+namespace Mandanten
+{
+	/// <summary>
+	/// The tenant a user is logged in to: its database and its company record (table mandant).
+	/// </summary>
+	public class Mandant : I_Mandant
+	{
+		private readonly string datenbank;
+		private readonly bool offline;
+
+		public Mandant(DB_Connection dbc)
+		{
+			datenbank = dbc.Database;
+			IList row = dbc.getSingleRow("SELECT bOffline FROM mandant");
+			offline = row != null && Convert.ToBoolean(row[0]);
+		}
+
+		public string Datenbank { get { return datenbank; } }
+
+		/// <summary>The tenant works on a local copy, without the licence server.</summary>
+		public bool MandantOffline { get { return offline; } }
+	}
+}

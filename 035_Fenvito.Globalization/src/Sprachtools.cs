@@ -1,0 +1,16 @@
+using System;
+
+namespace Fenvito.Globalization
+{
+	/// <summary>
+	/// Texts shown to the user. The German text is its own key.
+	/// </summary>
+	public static class Sprachtools
+	{
+		/// <summary>The text for the user's language, formatted with the arguments.</summary>
+		public static string Translate(string text, params object[] args)
+		{
+			return args == null || args.Length == 0 ? text : String.Format(text, args);
+		}
+	}
+}

@@ -1,0 +1,24 @@
+-- The tables of a tenant database that the login reads and writes.
+CREATE TABLE IF NOT EXISTS mandant (
+  aFirma VARCHAR(255) NOT NULL DEFAULT '',
+  bOffline TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS User (
+  UserID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aUsername VARCHAR(64) NOT NULL UNIQUE,
+  aVName VARCHAR(64) NOT NULL DEFAULT '',
+  aName VARCHAR(64) NOT NULL DEFAULT '',
+  PersID INT NULL,
+  bEingeloggt TINYINT(1) NOT NULL DEFAULT 0,
+  CurrentPort INT NOT NULL DEFAULT 0,
+  dateEingeloggt DATETIME NULL
+);
+
+CREATE TABLE IF NOT EXISTS DbVerbindungen (
+  ConnID INT NOT NULL,
+  UserID INT NOT NULL,
+  aHost VARCHAR(255) NOT NULL DEFAULT '',
+  aIP VARCHAR(64) NOT NULL DEFAULT '',
+  KEY (ConnID)
+);

@@ -1,0 +1,76 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Benutzerverwaltung;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Fenvito.Tests
+{
+	/// <summary>
+	/// Creates the mandanten database and a fresh tenant database from sql/, with a login, points
+	/// the program's settings at this machine and logs in through the program's own login.
+	/// </summary>
+	public class Datenbank
+	{
+		public const string Tenant = "fenvito_test";
+		public const string Login = "fenvito_test";
+		public const string Password = "test-kennwort";
+		public static readonly string Server = Environment.GetEnvironmentVariable("FENVITO_DB_HOST") ?? "localhost";
+		public static readonly uint Port = 3306;
+
+		private static User user;
+
+		/// <summary>Runs SQL as the database's administrator (the mysql client, as root).</summary>
+		public static void Sql(string sql, string database = "")
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("mysql", database) { RedirectStandardInput = true, UseShellExecute = false };
+			using (Process p = Process.Start(psi))
+			{
+				p.StandardInput.Write(sql);
+				p.StandardInput.Close();
+				p.WaitForExit();
+				if (p.ExitCode != 0)
+					throw new InvalidOperationException("mysql failed: " + sql);
+			}
+		}
+
+		public static string SqlFile(string name)
+		{
+			string dir = AppDomain.CurrentDomain.BaseDirectory;
+			while (!Directory.Exists(Path.Combine(dir, "sql")))
+				dir = Path.GetDirectoryName(dir);
+			return File.ReadAllText(Path.Combine(dir, "sql", name));
+		}
+
+		/// <summary>The logged-in user of the fresh tenant, created once per test run.</summary>
+		public static User User
+		{
+			get
+			{
+				if (user == null)
+				{
+					Sql("DROP DATABASE IF EXISTS mandanten;" + SqlFile("mandanten.sql")
+						+ "INSERT INTO Lizenzen (LizenzCode,Programm,Lizenzen,aBezeichnung) VALUES (0,0,10,'Mandant');"
+						+ "DROP DATABASE IF EXISTS " + Tenant + "; CREATE DATABASE " + Tenant + ";");
+					Sql(SqlFile("tenant.sql") + "INSERT INTO mandant (aFirma) VALUES ('Testfirma');"
+						+ "INSERT INTO User (aUsername,aVName,aName) VALUES ('" + Login + "','Test','Benutzer');"
+						+ "CREATE USER IF NOT EXISTS '" + Login + "'@'%' IDENTIFIED BY '" + Password + "';"
+						+ "GRANT ALL ON " + Tenant + ".* TO '" + Login + "'@'%'; GRANT ALL ON mandanten.* TO '" + Login + "'@'%';"
+						+ "GRANT PROCESS ON *.* TO '" + Login + "'@'%';", Tenant);
+					using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\Valnefen\FENVITO DEMO"))
+					{
+						rk.SetValue("Server", Server);
+						rk.SetValue("Port", Port.ToString());
+						rk.SetValue("Database", "mandanten");
+						rk.SetValue("Interface", "MySQL_Direct");
+					}
+					user = new User(Tenant, Server, Port, "MySQL_Direct", Login, Password);
+				}
+				return user;
+			}
+		}
+	}
+}

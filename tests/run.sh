@@ -1,0 +1,10 @@
+#!/bin/bash
+# Builds the program and its tests and runs the tests under Mono (in a virtual X display, for the
+# tests that create controls).
+set -euo pipefail
+cd "$(dirname "$0")/.."
+dotnet build tests/Fenvito.Tests.csproj -c Release -nologo -v q
+export MONO_IOMAP=all
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
+xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+  tests/bin/Release/net48/Fenvito.Tests.dll -noshadow

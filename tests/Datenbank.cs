@@ -37,12 +37,28 @@ namespace Fenvito.Tests
 			}
 		}
 
-		public static string SqlFile(string name)
+		private static string SqlDir()
 		{
 			string dir = AppDomain.CurrentDomain.BaseDirectory;
 			while (!Directory.Exists(Path.Combine(dir, "sql")))
 				dir = Path.GetDirectoryName(dir);
-			return File.ReadAllText(Path.Combine(dir, "sql", name));
+			return Path.Combine(dir, "sql");
+		}
+
+		public static string SqlFile(string name)
+		{
+			return File.ReadAllText(Path.Combine(SqlDir(), name));
+		}
+
+		/// <summary>The tables of a tenant database: sql/tenant/*.sql in name order.</summary>
+		public static string TenantSchema()
+		{
+			string[] files = Directory.GetFiles(Path.Combine(SqlDir(), "tenant"), "*.sql");
+			Array.Sort(files, StringComparer.Ordinal);
+			string sql = "";
+			foreach (string f in files)
+				sql += File.ReadAllText(f) + "\n";
+			return sql;
 		}
 
 		/// <summary>The logged-in user of the fresh tenant, created once per test run.</summary>
@@ -55,7 +71,7 @@ namespace Fenvito.Tests
 					Sql("DROP DATABASE IF EXISTS mandanten;" + SqlFile("mandanten.sql")
 						+ "INSERT INTO Lizenzen (LizenzCode,Programm,Lizenzen,aBezeichnung) VALUES (0,0,10,'Mandant');"
 						+ "DROP DATABASE IF EXISTS " + Tenant + "; CREATE DATABASE " + Tenant + ";");
-					Sql(SqlFile("tenant.sql") + "INSERT INTO mandant (aFirma) VALUES ('Testfirma');"
+					Sql(TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Testfirma');"
 						+ "INSERT INTO User (aUsername,aVName,aName) VALUES ('" + Login + "','Test','Benutzer');"
 						+ "CREATE USER IF NOT EXISTS '" + Login + "'@'%' IDENTIFIED BY '" + Password + "';"
 						+ "GRANT ALL ON " + Tenant + ".* TO '" + Login + "'@'%'; GRANT ALL ON mandanten.* TO '" + Login + "'@'%';"

@@ -40,7 +40,9 @@ namespace CallaTia
         LicenseError,
         DemoEndError,
         MandantOffline,
-        UnknownError
+        UnknownError,
+        EndDateExceded,
+        KeyNotFound
     }
     public enum IdleTime : int
     {

@@ -15,7 +15,7 @@ namespace Fenvito.Tests
 	/// </summary>
 	public class Datenbank
 	{
-		public const string Tenant = "fenvito_test";
+		public static readonly string Tenant = Environment.GetEnvironmentVariable("FENVITO_TEST_DB") ?? "fenvito_test";
 		public const string Login = "fenvito_test";
 		public const string Password = "test-kennwort";
 		public static readonly string Server = Environment.GetEnvironmentVariable("FENVITO_DB_HOST") ?? "localhost";
@@ -68,7 +68,7 @@ namespace Fenvito.Tests
 			{
 				if (user == null)
 				{
-					Sql("DROP DATABASE IF EXISTS mandanten;" + SqlFile("mandanten.sql")
+					Sql(SqlFile("mandanten.sql") + "DELETE FROM Lizenzen; DELETE FROM Aktive_Lizenzen;"
 						+ "INSERT INTO Lizenzen (LizenzCode,Programm,Lizenzen,aBezeichnung) VALUES (0,0,10,'Mandant');"
 						+ "DROP DATABASE IF EXISTS " + Tenant + "; CREATE DATABASE " + Tenant + ";");
 					Sql(TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Testfirma');"

@@ -136,10 +136,10 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>First column of all rows as the database returns it.</summary>
-		public IList getSingleColumn_Raw(string sql)
+		public IList getSingleColumn_Raw(string sql, params Parameter[] param)
 		{
 			ArrayList res = new ArrayList();
-			using (DataReaderEx rd = getResultReaderEx(sql))
+			using (DataReaderEx rd = getResultReaderEx(sql, param))
 				while (rd.Read())
 					res.Add(rd.GetValue(0));
 			return res;
@@ -259,6 +259,32 @@ namespace WindowsControlLibrary
 			return DateTime.Now;
 		}
 
+		/// <summary>The next statement reports its failure as an exception (this connection always does).</summary>
+		public void EnableExceptions()
+		{
+		}
+
+		/// <summary>Ends another connection of the server.</summary>
+		public void KillConnection(int connectionID)
+		{
+			nonquery("KILL " + connectionID);
+		}
+
+		/// <summary>Times are taken from the server rather than this computer.</summary>
+		public bool ServerZeitVerwenden { get; set; } = true;
+
+		/// <summary>Fetches the server's time, the base of the times the program writes.</summary>
+		public DateTime ServerZeitAbrufen()
+		{
+			return GetDateTime(true);
+		}
+
+		/// <summary>The number, or DBNull for 0 (no key).</summary>
+		public static object NullsafeInt(int value)
+		{
+			return value == 0 ? (object)DBNull.Value : value;
+		}
+
 		public void BeginTransaction()
 		{
 			trans = conn.BeginTransaction();
@@ -293,6 +319,12 @@ namespace WindowsControlLibrary
 	public static class DbTools
 	{
 		/// <summary>Turns a program value into the value written to the database.</summary>
+		/// <summary>The text with quotes and backslashes escaped for an SQL string literal.</summary>
+		public static string Escape(string text)
+		{
+			return text == null ? "" : text.Replace("\\", "\\\\").Replace("'", "\\'");
+		}
+
 		public static object ValueToDBValue(object value)
 		{
 			if (value == null)

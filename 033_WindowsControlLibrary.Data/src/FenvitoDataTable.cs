@@ -44,6 +44,11 @@ namespace WindowsControlLibrary.Data
 			Load(dbc.Fill(sql));
 		}
 
+		/// <summary>A read-only result of the query.</summary>
+		public FenvitoDataTable(DB_Connection dbc, string sql) : this(dbc, null, sql, null, null)
+		{
+		}
+
 		private FenvitoDataTable(FenvitoDataTable source, DB_Connection dbc)
 		{
 			this.dbc = dbc;
@@ -129,6 +134,55 @@ namespace WindowsControlLibrary.Data
 		{
 			get { DataRow r = Current; return r == null || r[column] is DBNull ? null : r[column]; }
 			set { Current[column] = value ?? DBNull.Value; }
+		}
+
+		/// <summary>The current row's position.</summary>
+		public int Cursor { get { return pos; } }
+
+		/// <summary>Moves to the row at the position; false when there is none.</summary>
+		public bool MoveTo(int position)
+		{
+			if (position < 0 || position >= rows.Count)
+				return false;
+			pos = position;
+			return true;
+		}
+
+		/// <summary>The column at the position as text, "" for NULL.</summary>
+		public string GetNullsafeString(int column)
+		{
+			DataRow r = Current;
+			return r == null ? "" : Text(r[column]);
+		}
+
+		public string GetString(int column)
+		{
+			DataRow r = Current;
+			return r == null ? "" : Text(r[column]);
+		}
+
+		public int GetInt32(int column)
+		{
+			DataRow r = Current;
+			return r == null || r[column] is DBNull ? 0 : Convert.ToInt32(r[column]);
+		}
+
+		public DateTime GetDateTime(int column)
+		{
+			DataRow r = Current;
+			return r == null || r[column] is DBNull ? DateTime.MinValue : Convert.ToDateTime(r[column]);
+		}
+
+		public byte GetByte(string column)
+		{
+			object v = this[column];
+			return v == null ? (byte)0 : Convert.ToByte(v);
+		}
+
+		public DateTime GetDateTime(string column)
+		{
+			object v = this[column];
+			return v == null ? DateTime.MinValue : Convert.ToDateTime(v);
 		}
 
 		public string GetString(string column)

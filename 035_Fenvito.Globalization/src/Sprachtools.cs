@@ -12,5 +12,15 @@ namespace Fenvito.Globalization
 		{
 			return args == null || args.Length == 0 ? text : String.Format(text, args);
 		}
+
+		/// <summary>Translates the texts of the menu and all its entries.</summary>
+		public static void MenuÜbersetzen(System.Windows.Forms.Menu menu)
+		{
+			foreach (System.Windows.Forms.MenuItem mi in menu.MenuItems)
+			{
+				mi.Text = Translate(mi.Text);
+				MenuÜbersetzen(mi);
+			}
+		}
 	}
 }

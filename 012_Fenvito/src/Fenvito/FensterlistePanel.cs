@@ -12,7 +12,7 @@ using Fenvito.Globalization;
 namespace Fenvito
 {
     // Leiste am unteren Fensterrand mit den offenen Fenstern, dem Benutzer und den Terminen
-    public class FensterlistePanel : FenvitoUserControl
+    public partial class FensterlistePanel : FenvitoUserControl
     {
         /// <summary>
         /// Registry key that holds the Diagnosefenster switch, read under HKEY_CURRENT_USER.

@@ -43,7 +43,7 @@ namespace Fenvito
                 // supplies the request, and the loop then ends.
                 foreach (LizenzTyp typ in Enum.GetValues(typeof(LizenzTyp)))
                 {
-                    if (typ == LizenzTyp.Keine)
+                    if (typ == LizenzTyp.Null)
                         continue;
 
                     Lic2 = null;

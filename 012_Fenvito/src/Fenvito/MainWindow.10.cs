@@ -10,10 +10,9 @@ using System.Runtime;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using CallaTia;
+using LicenseException = CallaTia.LicenseException;
 using Fenvito.Berichtsgenerator;
-using FenvitoProjektImport;
 using Benutzerverwaltung;
-using FenvitoNT;
 using Fenvito.Globalization;
 
 namespace Fenvito

@@ -9,17 +9,11 @@ using System.Security;
 using System.Threading;
 using System.Windows.Forms;
 using Fenvito.BugReports;
-using Fenvito.Data.DbMapping;
 using Fenvito.Globalization;
-using Fenvito.Main;
-using Fenvito.WaWi.Activities;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;
-using WindowsControlLibrary.Workflow;
-using WindowsControlLibrary.Workflow.Data.WorkflowDB;
-using WindowsControlLibrary.Workflow.UI;
 using CallaTia;
-using SM=WindowsControlLibrary.FenvitoSettings.SettingsData.CoreSettingsKeys.MainWindowKeys;
+using LicenseException = CallaTia.LicenseException;
 
 namespace Fenvito
 {

@@ -11,6 +11,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary.Interface;
 using CallaTia;
+using LicenseException = CallaTia.LicenseException;
 
 
 using Fenvito.Globalization;

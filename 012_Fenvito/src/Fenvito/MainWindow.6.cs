@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using WaWi;
 
 using LagerModul;
 using WindowsControlLibrary;
@@ -10,6 +9,7 @@ using Benutzerverwaltung;
 using LagerModul.Konsistenzcheck;
 using WindowsControlLibrary.Interface;
 using CallaTia;
+using LicenseException = CallaTia.LicenseException;
 
 namespace Fenvito
 {

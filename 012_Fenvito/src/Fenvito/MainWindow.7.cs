@@ -4,23 +4,17 @@ using System.Windows.Forms;
 
 
 using CallaTia;
+using LicenseException = CallaTia.LicenseException;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Design;
-using DatabaseClass;
 using Benutzerverwaltung;
-using FenvitoJournal;
 using ArtikelModul;
-using BelegModul;
 using LagerModul;
-using AdressenModul;
 using AuswertungModul;
 
 using System.IO;
 using System.Diagnostics;
-using WindowsControlLibrary.DatabaseCommands;
-using WindowsControlLibrary.Services;
 
 namespace Fenvito
 {

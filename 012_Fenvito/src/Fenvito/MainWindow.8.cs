@@ -7,6 +7,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;
 
 using CallaTia;
+using LicenseException = CallaTia.LicenseException;
 
 using Fenvito.Globalization;
 

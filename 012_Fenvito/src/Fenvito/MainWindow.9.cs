@@ -8,30 +8,22 @@ namespace Fenvito
     using System.Threading;
     using System.Windows.Forms;
 
-    using Infragistics.Win.UltraWinTabs;
 
     using Fenvito;
     using Fenvito.Berichtsgenerator;
     using Fenvito.Customizing;
     using Fenvito.Globalization;
-    using Fenvito.ÄndRG;
     using Fenvito.Änderungsverfolgung;
-    using Fenvito.PropertyGrids;
-    using Fenvito.plattformsoftware;
 
-    using Fenvito.RegistryHelper;
 
     using AnlagenBuchhaltung.Berichte;
 
-    using AsciiImport;
 
     using Benutzerverwaltung;
 
     using Betriebskalender;
 
-    using CustomizingModul;
 
-    using DatabaseLibrary;
 
     using DublettenModul;
 
@@ -60,7 +52,6 @@ namespace Fenvito
 
     using PPS;
     using PPS.Fertigungsaufträge.Lagerverwaltung;
-    using PPS.Lieferabruf;
     using PPS.Planung.Technologien;
 
     using ProjektModul;
@@ -72,29 +63,14 @@ namespace Fenvito
     using WaWi;
     using WaWi.Bestellobligoliste;
     using WaWi.Pakete;
-    using WaWi.WawiAbfrage;
 
     using WindowsControlLibrary;
-    using WindowsControlLibrary.Controls;
-    using WindowsControlLibrary.Controls.Kommentare;
-    using WindowsControlLibrary.Controls.Laschen;
-    using WindowsControlLibrary.Controls.Suche;
-    using WindowsControlLibrary.Controls.Tastaturbelegung;
     using WindowsControlLibrary.Interface;
-    using WindowsControlLibrary.Lizenzen;
-    using WindowsControlLibrary.Reports;
-    using WindowsControlLibrary.Reports.Ausdruckeditor;
-    using WindowsControlLibrary.Serien;
-    using WindowsControlLibrary.Serien.Suche;
-    using WindowsControlLibrary.Statistik;
-    using WindowsControlLibrary.Workflow;
 
-    using FenvitoKit;
 
-    using FenvitoProjektImport;
 
     using CallaTia;
-    using CallaTia.Rechte;
+    using LicenseException = CallaTia.LicenseException;
  
 
 	public partial class MainWindow : System.Windows.Forms.Form, ISerienSuche, IDetailLagerkonsistenz, IInventurStarter
@@ -622,7 +598,7 @@ namespace Fenvito
             {
                 if (!MdiHelper.BeginAddChild(typeof(Fenvito.SpezialBerichte.SpezialBerichteFormular)))
                     return;
-                Fenvito.SpezialBerichte.SpezialBerichteFormular frm = new Fenvito.SpezialBerichte.SpezialBerichteFormular(CallaTia.LizenzTyp.Produktion, "55");
+                Fenvito.SpezialBerichte.SpezialBerichteFormular frm = new Fenvito.SpezialBerichte.SpezialBerichteFormular(CallaTia.LizenzTyp.PPS, "55");
                 MdiHelper.EndAddChild(frm);
                 // Bugfix Anzeige des PreviewControls
                 if (frm.WindowState == FormWindowState.Maximized)

@@ -13,12 +13,12 @@ using WindowsControlLibrary.Data;
 using PPS;
 using Fenvito;
 using CallaTia;
+using LicenseException = CallaTia.LicenseException;
 using Mandanten;
 using Stammdaten;
 using FiBuModul;
 using PersonalModul;
 using Microsoft.Win32;
-using Datev;
 
 namespace Fenvito {
     public partial class MainWindow : System.Windows.Forms.Form, ISerienSuche, IDetailLagerkonsistenz, IInventurStarter {

@@ -5,12 +5,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using DatabaseLibrary;
-using Fenvito.Text;
 using WindowsControlLibrary;
 using CallaTia;
 using Fenvito.Globalization;
-using Fenvito.Data;
 
 #endregion
 
@@ -88,7 +85,7 @@ namespace KundenModul
 		private WindowsControlLibrary.FenvitoTextBox fenvitoTextBox3;
 		private WindowsControlLibrary.FenvitoTextBox fenvitoTextBox2;
 
-		public Lizenzverwaltung(Benutzerverwaltung.User user): base(user, LizenzTyp.FenvitoLizenz_Kundenverwaltung_read, "FF")
+		public Lizenzverwaltung(Benutzerverwaltung.User user): base(user, LizenzTyp.Lizenzverwaltung, "FF")
 		{
 			//
 			// Required for Windows Form Designer support

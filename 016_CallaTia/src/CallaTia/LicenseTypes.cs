@@ -26,6 +26,13 @@ namespace CallaTia
         Tobit = 0xFD006e,
         Customizing = 0xFE006f,
         Lizenzverwaltung = 0xFF0070,
+        Avenue = 0x06001d,
+        Stammdaten = 0x070021,
+        BerichtsgeneratorLieferant = 0x080025,
+        BerichtsgeneratorBuchhaltung = 0x0A0031,
+        BuchungsAPIBuchhaltung = 0x0B0035,
+        BelegDesignerWaWi = 0x0C0039,
+        Constant = 0x0D0045,
         Null = 0
     }
     public enum LizenzStatus : int

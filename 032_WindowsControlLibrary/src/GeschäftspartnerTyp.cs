@@ -1,0 +1,9 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>A customer or a supplier.</summary>
+	public enum GeschäftspartnerTyp
+	{
+		Kunde,
+		Lieferant
+	}
+}

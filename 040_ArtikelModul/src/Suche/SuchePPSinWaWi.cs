@@ -1,0 +1,9 @@
+namespace ArtikelModul.Suche
+{
+	/// <summary>Which articles an article search offers: also production articles, or plain articles only.</summary>
+	public enum SuchePPSinWaWi
+	{
+		SuchePPS,
+		ArticlesOnly
+	}
+}

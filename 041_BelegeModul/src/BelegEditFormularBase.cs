@@ -1,0 +1,21 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using Benutzerverwaltung;
+using CallaTia;
+using WindowsControlLibrary;
+
+namespace BelegeModul
+{
+	/// <summary>Base of the windows that edit one purchase or sales document.</summary>
+	public class BelegEditFormularBase : FenvitoBaseForm
+	{
+		public BelegEditFormularBase() : base(LizenzTyp.WaWi, "")
+		{
+			Text = "BelegEditFormularBase";
+		}
+
+		/// <summary>The document the window shows.</summary>
+		public IBeleg Beleg { get; protected set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace BelegeModul
+{
+	/// <summary>A purchase or sales document.</summary>
+	public interface IBeleg
+	{
+	}
+}

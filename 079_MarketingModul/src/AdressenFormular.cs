@@ -1,0 +1,17 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using Benutzerverwaltung;
+using CallaTia;
+using WindowsControlLibrary;
+
+namespace MarketingModul
+{
+	public class AdressenFormular : FenvitoBaseForm
+	{
+		public AdressenFormular(User user) : base(user, LizenzTyp.WaWi_Marketing)
+		{
+			Text = "AdressenFormular";
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace WaWiVerbuchen
+{
+	/// <summary>Which invoices are posted: incoming or outgoing.</summary>
+	public enum VerbuchungsTyp
+	{
+		REEingang,
+		REAusgang
+	}
+}

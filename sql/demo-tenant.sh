@@ -1,0 +1,21 @@
+#!/bin/bash
+# Creates the demo tenant "Demo" (database fenvito_demo) with the login demo / demo, and lists it
+# in the mandanten database, so the program can be started and logged in to (see README).
+set -euo pipefail
+dir="$(dirname "$0")"
+mysql < "$dir/mandanten.sql"
+mysql -e "DROP DATABASE IF EXISTS fenvito_demo; CREATE DATABASE fenvito_demo;"
+cat "$dir"/tenant/*.sql | mysql fenvito_demo
+mysql fenvito_demo <<'SQL'
+INSERT INTO mandant (aFirma) VALUES ('Demo GmbH');
+INSERT INTO User (aUsername, aVName, aName) VALUES ('demo', 'Demo', 'Benutzer');
+CREATE USER IF NOT EXISTS 'demo'@'%' IDENTIFIED BY 'demo';
+CREATE USER IF NOT EXISTS 'demo'@'localhost' IDENTIFIED BY 'demo';
+GRANT ALL ON fenvito_demo.* TO 'demo'@'%';
+GRANT ALL ON fenvito_demo.* TO 'demo'@'localhost';
+GRANT SELECT, INSERT, UPDATE, DELETE ON mandanten.* TO 'demo'@'%';
+GRANT SELECT, INSERT, UPDATE, DELETE ON mandanten.* TO 'demo'@'localhost';
+GRANT PROCESS ON *.* TO 'demo'@'%';
+GRANT PROCESS ON *.* TO 'demo'@'localhost';
+SQL
+mysql mandanten -e "DELETE FROM mandant WHERE aName='Demo'; INSERT INTO mandant (aName, aDbName, aHostname_IP, Port, eInterface) VALUES ('Demo', 'fenvito_demo', 'localhost', 3306, 'MySQL_Direct');"

@@ -1,0 +1,93 @@
+-- The tables the start (login, MainWindow_Init up to the licence check) and the shell's jobs use.
+CREATE TABLE IF NOT EXISTS dbwartung (
+  wartungid INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  eTyp INT NOT NULL DEFAULT 0,
+  Zeitpunkt DATETIME NULL,
+  aVersion VARCHAR(32) NOT NULL DEFAULT '',
+  aBemerkung VARCHAR(255) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS laufendenummern (
+  aBez VARCHAR(64) NOT NULL DEFAULT '',
+  aBeschreibung VARCHAR(255) NOT NULL DEFAULT '',
+  aWert VARCHAR(64) NOT NULL DEFAULT '',
+  eKategorie INT NOT NULL,
+  Nummernindex INT NOT NULL,
+  PRIMARY KEY (eKategorie, Nummernindex)
+);
+
+CREATE TABLE IF NOT EXISTS DynMenu (
+  DynMenuID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aMenuPath VARCHAR(255) NOT NULL DEFAULT '',
+  bUnderneath TINYINT(1) NOT NULL DEFAULT 0,
+  aText VARCHAR(255) NOT NULL DEFAULT '',
+  aDll VARCHAR(255) NOT NULL DEFAULT '',
+  aClass VARCHAR(255) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS Dokumentenpfade (
+  ID INT NOT NULL PRIMARY KEY,
+  Allgemein VARCHAR(255), Import VARCHAR(255), Mandanten VARCHAR(255), Kunden VARCHAR(255),
+  Artikel VARCHAR(255), Projekte VARCHAR(255), Lieferanten VARCHAR(255), Personal VARCHAR(255),
+  Leiharbeiter VARCHAR(255), Briefe VARCHAR(255), Postbuch VARCHAR(255), Aktionen VARCHAR(255),
+  Planung VARCHAR(255), PPS_AG VARCHAR(255), PPS_Fertigung VARCHAR(255), PPS_Ressourcen VARCHAR(255),
+  Anlagengut VARCHAR(255), Vertraege_Einkauf VARCHAR(255), Vertraege_Verkauf VARCHAR(255)
+);
+
+-- Documents a user has checked out (aUser = his UserID); released when he quits.
+CREATE TABLE IF NOT EXISTS aktionsdokumente (DokumentID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aUser VARCHAR(16) NOT NULL DEFAULT '0');
+CREATE TABLE IF NOT EXISTS anlagengutdokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS arbeitsgangdokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS artikeldokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS fahrzeugdokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS fertigungsdokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS kundendokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS leiharbeiterdokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS mandantendokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS personaldokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS postbuchdokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS ppsressourcendokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS projektdokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS technologiedokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS vertraege_einkauf_dokumente LIKE aktionsdokumente;
+CREATE TABLE IF NOT EXISTS vertraege_verkauf_dokumente LIKE aktionsdokumente;
+
+-- Texts in several languages (one TexteID, a row per language).
+CREATE TABLE IF NOT EXISTS SprachText (
+  TexteID INT NOT NULL,
+  SprachID INT NOT NULL,
+  aText TEXT,
+  PRIMARY KEY (TexteID, SprachID)
+);
+
+-- Articles and supplier catalogues, as far as the price copy (Stamm2Katalog) reads them.
+CREATE TABLE IF NOT EXISTS basisartikel (
+  BasisArtikelID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  kurzbeschrid INT NULL,
+  langbeschrid INT NULL,
+  fpEKMenge DECIMAL(18,4) NOT NULL DEFAULT 1,
+  aEKEinheit VARCHAR(16) NOT NULL DEFAULT '',
+  fpFaktorEKzuVK DECIMAL(18,4) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE IF NOT EXISTS varianten (
+  VariantenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  BasisArtikelID INT NOT NULL,
+  fpEKP DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS einkauffaktor (
+  EKFaktorID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  fpEKMenge DECIMAL(18,4) NOT NULL DEFAULT 1,
+  aEKEinheit VARCHAR(16) NOT NULL DEFAULT '',
+  fpFaktorEKzuVK DECIMAL(18,4) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE IF NOT EXISTS lieferantenartikelstamm (
+  LieferantenartikelstammID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  LieferantID INT NULL,
+  VariantenID INT NULL,
+  aBestellnummer VARCHAR(64) NOT NULL DEFAULT '',
+  fpPreis DECIMAL(18,4) NOT NULL DEFAULT 0,
+  EKFaktorID INT NULL
+);

@@ -61,6 +61,12 @@ namespace Fenvito.Tests
 			return sql;
 		}
 
+		/// <summary>The shipped settings (fenvito.reg) imported as the program's login does it.</summary>
+		public static void ImportFenvitoReg()
+		{
+			Assert.True(global::Fenvito.Startseite.RegUtils.ImportFile(Path.Combine(Path.GetDirectoryName(SqlDir()), "fenvito.reg")));
+		}
+
 		/// <summary>The logged-in user of the fresh tenant, created once per test run.</summary>
 		public static User User
 		{
@@ -76,13 +82,7 @@ namespace Fenvito.Tests
 						+ "CREATE USER IF NOT EXISTS '" + Login + "'@'%' IDENTIFIED BY '" + Password + "';"
 						+ "GRANT ALL ON " + Tenant + ".* TO '" + Login + "'@'%'; GRANT ALL ON mandanten.* TO '" + Login + "'@'%';"
 						+ "GRANT PROCESS ON *.* TO '" + Login + "'@'%';", Tenant);
-					using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\Valnefen\FENVITO DEMO"))
-					{
-						rk.SetValue("Server", Server);
-						rk.SetValue("Port", Port.ToString());
-						rk.SetValue("Database", "mandanten");
-						rk.SetValue("Interface", "MySQL_Direct");
-					}
+					ImportFenvitoReg();
 					user = new User(Tenant, Server, Port, "MySQL_Direct", Login, Password);
 				}
 				return user;

@@ -1,0 +1,242 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Benutzerverwaltung;
+using CallaTia;
+using Microsoft.Win32;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>The shell (012_Fenvito): login, settings file, start repair, quitting, user list, price copy.</summary>
+	public class FenvitoTests
+	{
+		private const string Key = @"Software\Valnefen\FENVITO DEMO\";
+
+		private static object Feld(object o, string name)
+		{
+			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).GetValue(o);
+		}
+
+		private static void Setze(object o, string name, object wert)
+		{
+			o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, wert);
+		}
+
+		private static void Aufruf(object o, string methode, params object[] args)
+		{
+			o.GetType().GetMethod(methode, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+		}
+
+		/// <summary>Runs the action; every modal window the test matches meanwhile is answered.</summary>
+		private static void MitAntwort(Func<Form, bool> passt, Action<Form> antwort, Action aktion)
+		{
+			Timer t = new Timer();
+			t.Interval = 100;
+			t.Tick += delegate
+			{
+				foreach (Form f in new List<Form>(EnumForms()))
+				{
+					if (f.Visible && passt(f))
+						antwort(f);
+				}
+			};
+			t.Start();
+			try
+			{
+				aktion();
+			}
+			finally
+			{
+				t.Stop();
+				t.Dispose();
+			}
+		}
+
+		private static IEnumerable<Form> EnumForms()
+		{
+			foreach (Form f in Application.OpenForms)
+				yield return f;
+		}
+
+		[Fact]
+		public void AnmeldungMitRichtigemKennwortMerktMandantUndBenutzer()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM mandant WHERE aName='Test';"
+				+ "INSERT INTO mandant (aName,aDbName,aHostname_IP,Port,eInterface) VALUES ('Test','" + Datenbank.Tenant + "','" + Datenbank.Server + "'," + Datenbank.Port + ",'MySQL_Direct')", "mandanten");
+			using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(Key + "Mandant"))
+				rk.SetValue("Mandant", "Test");
+			using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(Key + "Updater"))
+				rk.SetValue("Aktiv", "0");
+			typeof(Startseite).GetField("user", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+
+			using (Startseite start = new Startseite(false))
+			{
+				((TextBox)Feld(start, "tbUser")).Text = Datenbank.Login;
+				((TextBox)Feld(start, "tbPw")).Text = Datenbank.Password;
+				Aufruf(start, "buOK_Click", null, EventArgs.Empty);
+
+				Assert.Equal(DialogResult.OK, start.DialogResult);
+				Assert.Equal(Datenbank.Login, start.User.Username);
+			}
+			using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(Key + "Mandant"))
+			{
+				Assert.Equal("Test", rk.GetValue("Mandant"));
+				Assert.Equal(Datenbank.Login, rk.GetValue("User1"));
+				Assert.Equal("1", rk.GetValue("Password").ToString());
+			}
+		}
+
+		[Fact]
+		public void AnmeldungMitFalschemKennwortWirdAbgewiesen()
+		{
+			User u = Datenbank.User;
+			Assert.ThrowsAny<Exception>(() => new User(Datenbank.Tenant, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, "falsch"));
+			Assert.Same(u, User.Current);
+		}
+
+		[Fact]
+		public void VerbindungseinstellungenÜberFenvitoRegWeitergeben()
+		{
+			string datei = Path.GetTempFileName();
+			try
+			{
+				using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(Key))
+				{
+					rk.SetValue("User", "client");
+					rk.SetValue("Port", "3306");
+					rk.SetValue("Database", "mandanten");
+					rk.SetValue("Interface", "MySQL_Direct");
+					rk.SetValue("Server", "db1");
+					rk.SetValue("StationKey", "ABC");
+				}
+				Assert.True(Startseite.RegUtils.ExportFenvitoFile(datei));
+				string text = File.ReadAllText(datei);
+				Assert.Contains("\"Server\"=\"db1\"", text);
+				Assert.Contains("\"Password\"=\"\"", text);
+				Assert.Contains("\"StationKey\"=\"\"", text);
+				Assert.Contains("[HKEY_CURRENT_USER\\Software\\Valnefen\\FENVITO DEMO\\Updater]\r\n\"Aktiv\"=dword:00000001", text.Replace("\r\n", "\n").Replace("\n", "\r\n"));
+
+				using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(Key))
+					foreach (string name in new string[] { "User", "Port", "Database", "Interface", "Server" })
+						rk.DeleteValue(name, false);
+				Assert.True(Startseite.RegUtils.ImportFile(datei));
+				using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(Key))
+				{
+					Assert.Equal("db1", rk.GetValue("Server"));
+					Assert.Equal("3306", rk.GetValue("Port"));
+					Assert.Equal("mandanten", rk.GetValue("Database"));
+					Assert.Equal("MySQL_Direct", rk.GetValue("Interface"));
+					Assert.Equal("client", rk.GetValue("User"));
+					Assert.Equal("", rk.GetValue("StationKey"));
+				}
+			}
+			finally
+			{
+				File.Delete(datei);
+				Datenbank.ImportFenvitoReg();
+			}
+		}
+
+		[Fact]
+		public void KorrigiereDBLäuftEinmal()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM dbwartung; DELETE FROM laufendenummern;"
+				+ "INSERT INTO laufendenummern (aBez,aBeschreibung,aWert,eKategorie,Nummernindex) VALUES ('Alt','Alt','7',0,14);", Datenbank.Tenant);
+
+			MainWindow.KorrigiereDB();
+			DB_Connection db = u.Datenbankverbindung;
+			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM dbwartung WHERE aVersion='2.2.12' AND eTyp=2"));
+			Assert.Equal("RüstscheinLBS|7", db.gettext("SELECT CONCAT(aBez,'|',aWert) FROM laufendenummern WHERE eKategorie=0 AND Nummernindex=14"));
+			Assert.Equal("EinlagerungKBS|1", db.gettext("SELECT CONCAT(aBez,'|',aWert) FROM laufendenummern WHERE eKategorie=6 AND Nummernindex=14"));
+
+			db.nonquery("UPDATE laufendenummern SET aBez='Geändert'");
+			MainWindow.KorrigiereDB();
+			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM dbwartung"));
+			Assert.Equal("2", db.gettext("SELECT COUNT(*) FROM laufendenummern WHERE aBez='Geändert'"));
+		}
+
+		[Fact]
+		public void BeendenGibtGesperrteDokumenteFrei()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM kundendokumente; DELETE FROM artikeldokumente;"
+				+ "INSERT INTO kundendokumente (aUser) VALUES ('" + u.ID + "'),('999');"
+				+ "INSERT INTO artikeldokumente (aUser) VALUES ('" + u.ID + "');", Datenbank.Tenant);
+			using (MainWindow mw = new MainWindow())
+			{
+				typeof(MainWindow).GetField("user", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mw, u);
+				CancelEventArgs e = new CancelEventArgs();
+				MitAntwort(f => f is BeendenDlg, f => ((BeendenDlg)f).OkButton.PerformClick(),
+					() => Aufruf(mw, "OnClosing", e));
+				Assert.False(e.Cancel);
+			}
+			DB_Connection db = u.Datenbankverbindung;
+			Assert.Equal("0,999", db.gettext("SELECT GROUP_CONCAT(aUser ORDER BY aUser) FROM kundendokumente"));
+			Assert.Equal("0", db.gettext("SELECT aUser FROM artikeldokumente"));
+		}
+
+		[Fact]
+		public void BenutzerdialogZeigtAngemeldeteBenutzerUndLizenzen()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM Aktive_Lizenzen; DELETE FROM Lizenzen WHERE LizenzCode<>0;"
+				+ "INSERT INTO Lizenzen (LizenzCode,Programm,Lizenzen,aBezeichnung) VALUES (65537,1,3,'WaWi');"
+				+ "INSERT INTO Aktive_Lizenzen (LizenzCode,UID,aMandant,UserID,aUser,MandConnID,Programm,dateAlive) VALUES "
+				+ "(0,'X','" + Datenbank.Tenant + "'," + u.ID + ",'" + u.Username + "'," + u.VerbindungsID + ",0,NOW()),"
+				+ "(65537,'X','" + Datenbank.Tenant + "'," + u.ID + ",'" + u.Username + "'," + u.VerbindungsID + ",1,NOW());", "mandanten");
+			Assert.True(Lizenzen.Init(new User2(u.Datenbankverbindung, u.Username, u.ID, u.VerbindungsID, u.LoginTime, u.Mandant)));
+			Form main = FenvitoBaseForm.MainWindow;
+			FenvitoBaseForm.MainWindow = new Form();
+			try
+			{
+				using (Benutzerverwaltung.UserDialog dlg = new Benutzerverwaltung.UserDialog(u))
+				{
+					dlg.Aktualisieren();
+					ListView benutzer = (ListView)Feld(dlg, "listView1");
+					Assert.Single(benutzer.Items);
+					Assert.Equal(Datenbank.Login, benutzer.Items[0].Text);
+					Assert.Equal(u.ID.ToString(), benutzer.Items[0].SubItems[2].Text);
+					ListView lizenzen = (ListView)Feld(dlg, "lvLizenz");
+					Assert.Single(lizenzen.Items);
+					Assert.Equal("WaWi", lizenzen.Items[0].Text);
+					Assert.Equal("1", lizenzen.Items[0].SubItems[2].Text);
+				}
+			}
+			finally
+			{
+				FenvitoBaseForm.MainWindow.Dispose();
+				FenvitoBaseForm.MainWindow = main;
+			}
+		}
+
+		[Fact]
+		public void Stamm2KatalogÜbernimmtDenEinkaufspreis()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM lieferantenartikelstamm; DELETE FROM varianten; DELETE FROM basisartikel; DELETE FROM einkauffaktor;"
+				+ "INSERT INTO basisartikel (BasisArtikelID,fpEKMenge,aEKEinheit,fpFaktorEKzuVK) VALUES (1,10,'kg',2);"
+				+ "INSERT INTO varianten (VariantenID,BasisArtikelID,fpEKP) VALUES (10,1,2.5);"
+				+ "INSERT INTO einkauffaktor (EKFaktorID,fpEKMenge,aEKEinheit,fpFaktorEKzuVK) VALUES (3,1,'St',1),(4,10,'kg',2);"
+				+ "INSERT INTO lieferantenartikelstamm (VariantenID,aBestellnummer,fpPreis,EKFaktorID) VALUES (10,'B-1',9.99,3);", Datenbank.Tenant);
+			// The window's designer resources (its tool bar images) are not in the first commit, so
+			// the window cannot be built; its fields are set as its constructor and designer would.
+			Stamm2Katalog s2k = (Stamm2Katalog)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Stamm2Katalog));
+			Setze(s2k, "dbConn", u.Datenbankverbindung);
+			Setze(s2k, "format", "n2");
+			Setze(s2k, "tbLog", new TextBox());
+			FenvitoRadioButton alle = new FenvitoRadioButton();
+			alle.Checked = true;
+			Setze(s2k, "rbAlle", alle);
+			MitAntwort(f => f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"), f => f.Close(),
+				() => Aufruf(s2k, "PreiseÜbernehmen"));
+			Assert.Equal("2.5000|4", u.Datenbankverbindung.gettext("SELECT CONCAT(fpPreis,'|',EKFaktorID) FROM lieferantenartikelstamm"));
+		}
+	}
+}

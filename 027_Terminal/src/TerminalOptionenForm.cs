@@ -40,8 +40,8 @@ namespace Terminal
 
             // Both planning buttons need all three licences; a count of zero for any one disables
             // both.
-            if (Lizenzen.GetLicenseCount(LizenzTyp.PPSBDE) == 0 || Lizenzen.GetLicenseCount(LizenzTyp.PPSEinplanung)
-                == 0 || Lizenzen.GetLicenseCount(LizenzTyp.PPSZielterminierung) == 0)
+            if (Lizenzen.GetLicenseCount(LizenzTyp.Terminal) == 0 || Lizenzen.GetLicenseCount(LizenzTyp.PPS_KpzPlanung)
+                == 0 || Lizenzen.GetLicenseCount(LizenzTyp.PPS_KpzPlanung) == 0)
             {
                 buManLeit.Enabled = false;
                 buAutLeit.Enabled = false;
@@ -68,8 +68,8 @@ namespace Terminal
             // (164, 168).
             groupBox1.Location = new System.Drawing.Point(Size.Width / 6, Size.Height / 4);
 
-            if (Lizenzen.GetLicenseCount(LizenzTyp.PPSBDE) == 0 || Lizenzen.GetLicenseCount(LizenzTyp.PPSEinplanung) ==
-                0 || Lizenzen.GetLicenseCount(LizenzTyp.PPSZielterminierung) == 0)
+            if (Lizenzen.GetLicenseCount(LizenzTyp.Terminal) == 0 || Lizenzen.GetLicenseCount(LizenzTyp.PPS_KpzPlanung) ==
+                0 || Lizenzen.GetLicenseCount(LizenzTyp.PPS_KpzPlanung) == 0)
             {
                 buManLeit.Enabled = false;
                 buAutLeit.Enabled = false;

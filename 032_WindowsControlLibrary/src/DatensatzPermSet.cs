@@ -1,0 +1,24 @@
+using System;
+using CallaTia;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>The permissions on a mask's records: the rights code (role) under a licence.</summary>
+	public class DatensatzPermSet : IDisposable
+	{
+		private readonly string rolle;
+		private readonly LizenzTyp lizenzTyp;
+		private readonly bool nurLesen;
+
+		public DatensatzPermSet(string rolle, LizenzTyp lizenzTyp, bool nurLesen)
+		{
+			this.rolle = rolle;
+			this.lizenzTyp = lizenzTyp;
+			this.nurLesen = nurLesen;
+		}
+
+		public void Dispose()
+		{
+		}
+	}
+}

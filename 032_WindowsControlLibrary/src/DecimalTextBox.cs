@@ -1,0 +1,32 @@
+using System;
+using System.Globalization;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>A text field for a decimal number.</summary>
+	public class DecimalTextBox : FenvitoTextBox
+	{
+		/// <summary>A click selects the whole content, so typing replaces it.</summary>
+		public bool SelectContentOnClick { get; set; }
+
+		/// <summary>The number in the field; 0 when it is empty or not a number.</summary>
+		public decimal Value
+		{
+			get
+			{
+				decimal d;
+				if (decimal.TryParse(Text, NumberStyles.Number, CultureInfo.CurrentCulture, out d))
+					return d;
+				return 0;
+			}
+			set { Text = value.ToString(CultureInfo.CurrentCulture); }
+		}
+
+		protected override void OnClick(EventArgs e)
+		{
+			base.OnClick(e);
+			if (SelectContentOnClick)
+				SelectAll();
+		}
+	}
+}

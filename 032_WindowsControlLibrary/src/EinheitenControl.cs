@@ -1,0 +1,71 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Input of a value with its unit: a number field and a list of units beside it. Limits
+	/// (MinValue/MaxValue) apply to the value in the chosen unit.
+	/// </summary>
+	public class EinheitenControl : FenvitoUserControl
+	{
+		protected DecimalTextBox tbWert;
+		protected FenvitoComboBox cobEinheit;
+		protected ErrorProvider errorProvider;
+		/// <summary>The value with its unit when the control was entered.</summary>
+		protected WertEinheit aktWertEinheit;
+
+		public EinheitenControl()
+		{
+			tbWert = new DecimalTextBox();
+			cobEinheit = new FenvitoComboBox();
+			errorProvider = new ErrorProvider();
+			tbWert.Location = new Point(0, 0);
+			tbWert.Size = new Size(100, 20);
+			cobEinheit.DropDownStyle = ComboBoxStyle.DropDownList;
+			cobEinheit.Location = new Point(101, 0);
+			cobEinheit.Size = new Size(60, 20);
+			Controls.Add(tbWert);
+			Controls.Add(cobEinheit);
+			Size = new Size(161, 21);
+		}
+
+		/// <summary>Shows the button that opens the calculator beside the field.</summary>
+		public bool ShowBerechnenButton { get; set; }
+
+		public int MaxNachkommaStellen { get; set; }
+
+		public decimal MinValue { get; set; }
+
+		public decimal MaxValue { get; set; }
+
+		public WertEinheit MinWertEinheit { get; set; }
+
+		public WertEinheit MaxWertEinheit { get; set; }
+
+		/// <summary>The chosen unit, or null.</summary>
+		public Einheit Einheit
+		{
+			get { return cobEinheit.SelectedItem as Einheit; }
+		}
+
+		public decimal Wert
+		{
+			get { return tbWert.Value; }
+			set { tbWert.Value = value; }
+		}
+
+		/// <summary>The value with its unit; setting it adds the unit to the list when missing.</summary>
+		public WertEinheit WertEinheit
+		{
+			get { return new WertEinheit(Wert, Einheit); }
+			set
+			{
+				if (value.AktEinheit != null && !cobEinheit.Items.Contains(value.AktEinheit))
+					cobEinheit.Items.Add(value.AktEinheit);
+				cobEinheit.SelectedItem = value.AktEinheit;
+				Wert = value.Wert;
+			}
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Collections;
+using System.Reflection;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Base of the program's enumeration classes: each value is a static field of the subclass
+	/// holding an ID (stored in the database) and a display text.
+	/// </summary>
+	public class EnumWrapper
+	{
+		private readonly int id;
+		private readonly string bezeichnung;
+
+		protected EnumWrapper(int val, string bez)
+		{
+			id = val;
+			bezeichnung = bez;
+		}
+
+		public override string ToString()
+		{
+			return bezeichnung;
+		}
+
+		/// <summary>The values of an enumeration class in the order they are declared.</summary>
+		public static Array GetValues(Type type)
+		{
+			ArrayList values = new ArrayList();
+			foreach (FieldInfo fi in type.GetFields(BindingFlags.Public | BindingFlags.Static))
+			{
+				if (type.IsAssignableFrom(fi.FieldType) && fi.GetValue(null) != null)
+					values.Add(fi.GetValue(null));
+			}
+			return values.ToArray(type);
+		}
+
+		/// <summary>The value with this ID, or null.</summary>
+		public static EnumWrapper GetByID(Type type, int val)
+		{
+			foreach (EnumWrapper ew in GetValues(type))
+			{
+				if (ew.id == val)
+					return ew;
+			}
+			return null;
+		}
+	}
+}

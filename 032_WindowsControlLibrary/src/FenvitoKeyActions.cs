@@ -1,0 +1,8 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>The actions a key can be bound to.</summary>
+	public enum FenvitoKeyActions
+	{
+		IMAGE_RIGHT
+	}
+}

@@ -1,0 +1,8 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>A record that is locked while it is edited.</summary>
+	public interface ILockableDatensatz : IDatensatz
+	{
+		void LeaveEditmode();
+	}
+}

@@ -49,6 +49,14 @@ namespace Fenvito.Tests
 				Assert.True(((Button)Feld(f, "buBDE")).Enabled);
 				Assert.False(((Button)Feld(f, "buManLeit")).Enabled);
 				Assert.False(((Button)Feld(f, "buAutLeit")).Enabled);
+
+				// Operating-data capture opens the terminal's BDE screen.
+				Rufe(typeof(TerminalOptionenForm), f, "buBDE_Click", f, EventArgs.Empty);
+				TerminalForm bde = null;
+				foreach (Form offen in Application.OpenForms)
+					bde = offen as TerminalForm ?? bde;
+				Assert.NotNull(bde);
+				bde.Close();
 			}
 
 			Lizenzen_("INSERT INTO Lizenzen (LizenzCode,Programm,Lizenzen,aBezeichnung) VALUES (" + (int)LizenzTyp.Terminal + ",1,2,'Terminal'),("

@@ -99,6 +99,7 @@ namespace Mehrsprachigkeit
 			ArrayList gelesen = new ArrayList();
 			string[] restpfad = new string[50];
 			string zeile = "";
+			this.font1 = font1;
 
 			FileStream fs = new FileStream(datei, FileMode.Open, FileAccess.Read, FileShare.Read );
 
@@ -1573,8 +1574,8 @@ namespace Mehrsprachigkeit
 
 				Graphics g = text.CreateGraphics();
 
-				// font1 here is the instance field; the font1 parameter of Quellcode_Auslesen does
-				// not set it. What is measured is the key, not the display text.
+				// font1 here is the instance field, set from Quellcode_Auslesen's parameter. What is
+				// measured is the key, not the display text.
 				int width2 = (int)Math.Floor(g.MeasureString(text.Text, font1).Width);
 
 				// wenn in die Textbox z.B. ein kurzer Text reinefügt wird, dann wird nicht live die Breite geändert

@@ -5,11 +5,9 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using CallaTia;
-using FenvitoErrorHandling;
 using WindowsControlLibrary;
 using Benutzerverwaltung;
 using FormularModul;
-using FenvitoDataAccess;
 
 namespace Mehrsprachigkeit
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using CallaTia;
-using FenvitoErrorHandling;
 
 namespace Mehrsprachigkeit
 {

@@ -7,7 +7,6 @@ using WindowsControlLibrary.Data;
 using Benutzerverwaltung;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
-using Fenvito.Validation;
 using Fenvito.Base;
 using FormularModul;
 
@@ -106,15 +105,14 @@ namespace Mehrsprachigkeit
 		}
 
 		/// <summary>
-		/// The query selects only k.aKey, while LoadFields also reads aText and StringKeyID; any
-		/// change to one must keep the other in step.
+		/// Selects the columns LoadFields reads; any change to one must keep the other in step.
 		/// </summary>
 		protected override string SelectQuery
 		{
 			get
 			{
 				return @"
-					SELECT k.aKey 
+					SELECT k.aKey, s.aText, k.StringKeyID 
 					FROM StringKey k
 					left join SprachString s on k.StringKeyID=s.StringKeyID 
 					WHERE k.StringKeyID=" +base.ID;

@@ -99,7 +99,8 @@ namespace WindowsControlLibrary
 			MySqlCommand cmd = new MySqlCommand(sql, conn, trans);
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
-					cmd.Parameters.AddWithValue("@" + param[i].Name, DbTools.ValueToDBValue(param[i].Value));
+					if (param[i] != null)
+						cmd.Parameters.AddWithValue("@" + param[i].Name, DbTools.ValueToDBValue(param[i].Value));
 			return cmd;
 		}
 
@@ -109,9 +110,17 @@ namespace WindowsControlLibrary
 				return cmd.ExecuteNonQuery();
 		}
 
+		/// <summary>
+		/// The whole result, read at once, so the connection is free again for the next command
+		/// while the caller still walks the rows (callers nest queries inside their read loops).
+		/// </summary>
 		public DataReaderEx getResultReaderEx(string sql, params Parameter[] param)
 		{
-			return new DataReaderEx(Command(sql, param).ExecuteReader());
+			DataTable dt = new DataTable();
+			using (MySqlCommand cmd = Command(sql, param))
+			using (MySqlDataReader rd = cmd.ExecuteReader())
+				dt.Load(rd);
+			return new DataReaderEx(dt.CreateDataReader());
 		}
 
 		private static string Text(object value)
@@ -173,11 +182,14 @@ namespace WindowsControlLibrary
 			return ex != null ? ex.Text : "@" + p.Name;
 		}
 
+		/// <summary>Inserts a row; empty (null) slots of the array are skipped.</summary>
 		public int InsertValues(string table, params Parameter[] param)
 		{
 			string cols = "", vals = "";
 			foreach (Parameter p in param)
 			{
+				if (p == null)
+					continue;
 				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
@@ -191,6 +203,8 @@ namespace WindowsControlLibrary
 			string cols = "", vals = "";
 			foreach (Parameter p in param)
 			{
+				if (p == null)
+					continue;
 				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}

@@ -1,16 +1,17 @@
 using System;
 using System.Data.Common;
+using WindowsControlLibrary.Data;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// A forward-only result whose columns are read by name or position.
 	/// </summary>
-	public class DataReaderEx : IDisposable
+	public class DataReaderEx : DataRecordEx, IDataReaderEx, IDisposable
 	{
 		private readonly DbDataReader reader;
 
-		public DataReaderEx(DbDataReader reader)
+		public DataReaderEx(DbDataReader reader) : base(reader)
 		{
 			this.reader = reader;
 		}

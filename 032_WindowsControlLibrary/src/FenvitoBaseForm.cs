@@ -19,6 +19,11 @@ namespace WindowsControlLibrary
 		/// <summary>The rights code whose role permissions apply to this window.</summary>
 		protected readonly string Recht;
 		private Lizenz lizenz;
+		/// <summary>The window's tool bar and its dialog buttons, which the windows lay out themselves.</summary>
+		protected ToolBar toolBar = new ToolBar();
+		protected Button buOK = new Button();
+		protected Button buAbbrechen = new Button();
+		protected Button buErweitern = new Button();
 
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{

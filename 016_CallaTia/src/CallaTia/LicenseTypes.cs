@@ -26,6 +26,7 @@ namespace CallaTia
         Tobit = 0xFD006e,
         Customizing = 0xFE006f,
         Lizenzverwaltung = 0xFF0070,
+        Server = 0x0A0061,
         Null = 0
     }
     public enum LizenzStatus : int

@@ -1,0 +1,10 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// How a list view column's values are shown and sorted.
+	/// </summary>
+	public enum FenvitoColumnTypes
+	{
+		Char
+	}
+}

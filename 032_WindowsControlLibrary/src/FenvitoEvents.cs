@@ -1,0 +1,17 @@
+using System;
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Reports events of the program to the user.
+	/// </summary>
+	public static class FenvitoEvents
+	{
+		/// <summary>Shows an error that was caught instead of thrown.</summary>
+		public static void Notification(Exception ex)
+		{
+			MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
+	}
+}

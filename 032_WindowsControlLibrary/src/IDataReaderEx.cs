@@ -1,0 +1,13 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// A result read row by row whose columns are read by name.
+	/// </summary>
+	public interface IDataReaderEx
+	{
+		bool Read();
+		object GetValue(string name);
+		string GetString(string name);
+		int GetInt32(string name);
+	}
+}

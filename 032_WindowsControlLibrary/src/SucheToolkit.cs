@@ -1,0 +1,24 @@
+using System;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Builds the WHERE conditions of the search panels.
+	/// </summary>
+	public static class SucheToolkit
+	{
+		/// <summary>
+		/// A condition that is true when one of the columns matches the search term; '*' in the
+		/// term stands for any text, '?' for one character.
+		/// </summary>
+		public static string GetSuchString(string[] columns, string begriff)
+		{
+			string muster = begriff.Replace("\\", "\\\\").Replace("'", "\\'").Replace("%", "\\%").Replace("_", "\\_")
+				.Replace('*', '%').Replace('?', '_');
+			string cond = "";
+			foreach (string col in columns)
+				cond += (cond == "" ? "(" : " OR ") + col + " LIKE '" + muster + "'";
+			return cond + ")";
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Data;
+
+namespace WindowsControlLibrary.Data
+{
+	/// <summary>
+	/// One row of a result whose columns are read by name or position.
+	/// </summary>
+	public class DataRecordEx
+	{
+		private IDataRecord record;
+
+		public DataRecordEx(IDataRecord record)
+		{
+			this.record = record;
+		}
+
+		public object GetValue(int i)
+		{
+			return record.GetValue(i);
+		}
+
+		public object GetValue(string name)
+		{
+			return record[name];
+		}
+
+		/// <summary>The column as text; NULL gives "".</summary>
+		public string GetString(string name)
+		{
+			object v = record[name];
+			return v is DBNull ? "" : Convert.ToString(v);
+		}
+
+		public int GetInt32(string name)
+		{
+			return Convert.ToInt32(record[name]);
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace Fenvito.Base
+{
+	/// <summary>Grammatical gender of a record type's name, for the messages about it.</summary>
+	public enum Geschlecht
+	{
+		Maskulin
+	}
+}

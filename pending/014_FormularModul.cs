@@ -1,0 +1,49 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Windows.Forms;
+
+// Scaffold for 014_FormularModul until it joins: only what joined parts name.
+namespace FormularModul
+{
+	public class ReportDocumentHolder
+	{
+	}
+
+	public sealed class ReportLoader
+	{
+		public static ReportDocumentHolder LoadReport(int formularID, out DateTime Timestamp)
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class Tools
+	{
+		public static int EncodeID(int ModulID, int Maske, int SubMaske, int Variante)
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class FormParam
+	{
+		public FormParam(string Name, object Val)
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class PreviewForm
+	{
+		public PreviewForm(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams, DataSet ds)
+		{
+			throw new NotImplementedException();
+		}
+
+		public DialogResult ShowDialog()
+		{
+			throw new NotImplementedException();
+		}
+	}
+}

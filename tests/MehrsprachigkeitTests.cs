@@ -1,0 +1,151 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using Benutzerverwaltung;
+using Mehrsprachigkeit;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class MehrsprachigkeitTests
+	{
+		private static User Leeren(string rows = "")
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM Sprache; DELETE FROM MandantenSprache; DELETE FROM StringKey; DELETE FROM SprachString;"
+				+ "INSERT INTO Sprache (glSprachID,aSprache) VALUES (17,'Deutsch'),(20,'Englisch');" + rows, Datenbank.Tenant);
+			return u;
+		}
+
+		/// <summary>German (1) and English (2), keys Abbrechen (1) and Speichern (2) with both texts.</summary>
+		private static User ZweiSprachen()
+		{
+			return Leeren("INSERT INTO MandantenSprache (MandantenspracheID,SprachID,aBezeichnung) VALUES (1,17,'Deutsch - Standard'),(2,20,'EN');"
+				+ "INSERT INTO StringKey (StringKeyID,aKey,Version,MaxPixelBreite) VALUES (1,'Abbrechen',1,100),(2,'Speichern',0,100);"
+				+ "INSERT INTO SprachString (MandantenspracheID,StringKeyID,aText) VALUES (1,1,'Abbrechen'),(2,1,'Cancel'),(1,2,'Speichern'),(2,2,'Save');");
+		}
+
+		private static string Wert(User u, string sql)
+		{
+			return u.Datenbankverbindung.gettext(sql);
+		}
+
+		private static string XmlDatei(string bezeichnung, params string[] schlüssel)
+		{
+			string xml = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Sprachdatei><aSprache>Englisch</aSprache><aBezeichnung>" + bezeichnung + "</aBezeichnung>";
+			for (int i = 0; i < schlüssel.Length; i += 3)
+				xml += "<Schlüssel aKey=\"" + schlüssel[i] + "\"><MaxPixel>" + schlüssel[i + 1] + "</MaxPixel><Text>" + schlüssel[i + 2] + "</Text></Schlüssel>";
+			string datei = Path.Combine(Path.GetTempPath(), "sprache_" + Guid.NewGuid().ToString("N") + ".xml");
+			File.WriteAllText(datei, xml + "</Sprachdatei>");
+			return datei;
+		}
+
+		[Fact]
+		public void ImportLegtNeueSpracheAn()
+		{
+			User u = Leeren("INSERT INTO StringKey (StringKeyID,aKey,Version,MaxPixelBreite) VALUES (5,'Abbrechen',1,120);");
+			Importieren imp = new Importieren();
+
+			imp.Import(XmlDatei("EN-Test", "Abbrechen", "80", "Cancel"));
+
+			string id = Wert(u, "SELECT MandantenspracheID FROM MandantenSprache WHERE aBezeichnung='EN-Test' AND SprachID=20");
+			Assert.NotNull(id);
+			Assert.Equal("Cancel", Wert(u, "SELECT aText FROM SprachString WHERE StringKeyID=5 AND MandantenspracheID=" + id));
+			Assert.Equal("80", Wert(u, "SELECT MaxPixelBreite FROM StringKey WHERE StringKeyID=5"));
+			Assert.Equal(Convert.ToInt32(id), imp.mandid);
+			Assert.Equal("EN-Test", imp.eigenesprache);
+		}
+
+		[Fact]
+		public void ImportLässtVomBenutzerGeänderteTexteStehenUndLöschtFehlendeSchlüssel()
+		{
+			User u = ZweiSprachen();
+			Datenbank.Sql("UPDATE SprachString SET aText='Abort', aTextupdate='1' WHERE MandantenspracheID=2 AND StringKeyID=1;"
+				+ "INSERT INTO StringKey (StringKeyID,aKey,Version,MaxPixelBreite) VALUES (3,'Alt',0,100);", Datenbank.Tenant);
+
+			new Importieren().Import(XmlDatei("EN", "Abbrechen", "100", "Cancel", "Speichern", "100", "Store"));
+
+			Assert.Equal("Abort", Wert(u, "SELECT aText FROM SprachString WHERE MandantenspracheID=2 AND StringKeyID=1"));
+			Assert.Equal("Store", Wert(u, "SELECT aText FROM SprachString WHERE MandantenspracheID=2 AND StringKeyID=2"));
+			Assert.Equal("Speichern", Wert(u, "SELECT aText FROM SprachString WHERE MandantenspracheID=1 AND StringKeyID=2"));
+			Assert.Equal("2", Wert(u, "SELECT COUNT(*) FROM StringKey"));
+		}
+
+		[Fact]
+		public void AuswertungListetSchlüsselMitDeutschUndAusgewählterSprache()
+		{
+			ZweiSprachen();
+			Auswertung a = new Auswertung();
+			a.DeutschID = 1;
+			a.MandantenSpracheID = 2;
+			a.Auswahl = "Schlüssel";
+			a.Suchbegriff = "Abb*";
+			a.Version = a.LeereFelder = a.Nichgeändert = "";
+
+			a.FillDataSet();
+
+			DataTable liste = a.Daten.Tables["Liste"];
+			Assert.Equal(1, liste.Rows.Count);
+			Assert.Equal(new object[] { 1, "Abbrechen", "Abbrechen", "Cancel" }, liste.Rows[0].ItemArray);
+		}
+
+		[Fact]
+		public void SprachSuchPanelSuchtSchlüssel()
+		{
+			ZweiSprachen();
+			using (SprachSuchPanel panel = new SprachSuchPanel())
+			{
+				Assert.Equal(1, panel.DeutschID);
+				panel.MandSpID = 2;
+				panel.ztbSuchen.Text = "Speich*";
+				panel.zcbSuchen.SelectedIndex = 1;
+
+				Assert.Equal(1, panel.lvSprachen.Items.Count);
+				Assert.Equal(new[] { "Speichern", "Speichern", "Save" }, new[] { panel.lvSprachen.Items[0].SubItems[0].Text,
+					panel.lvSprachen.Items[0].SubItems[1].Text, panel.lvSprachen.Items[0].SubItems[2].Text });
+				Assert.Equal(2, panel.lvSprachen.Items[0].Tag);
+			}
+		}
+
+		[Fact]
+		public void SprachSuchPanelLegtDeutschAnWennEsFehlt()
+		{
+			User u = Leeren();
+			using (SprachSuchPanel panel = new SprachSuchPanel())
+			{
+				Assert.NotEqual(0, panel.DeutschID);
+				Assert.Equal(panel.DeutschID.ToString(), Wert(u, "SELECT MandantenspracheID FROM MandantenSprache WHERE aBezeichnung='Deutsch - Standard' AND SprachID=17"));
+			}
+		}
+
+		[Fact]
+		public void CodeDurchsuchungLegtSchlüsselAusTranslateAn()
+		{
+			User u = Leeren();
+			string datei = Path.Combine(Path.GetTempPath(), "quelle_" + Guid.NewGuid().ToString("N") + ".cs");
+			File.WriteAllText(datei, "\t\t\tx = Fenvito.Globalization.Sprachtools.Translate(\"Hallo Welt\");\n");
+
+			using (CodeDurchsuchung cd = new CodeDurchsuchung())
+			{
+				ArrayList gelesen = cd.Quellcode_Auslesen(new ArrayList(), datei, new Font(FontFamily.GenericSansSerif, 8.25f));
+				Assert.Equal(new object[] { "halloWelt" }, gelesen.ToArray());
+				// A key already known is not stored again.
+				cd.Quellcode_Auslesen(gelesen, datei, new Font(FontFamily.GenericSansSerif, 8.25f));
+			}
+
+			Assert.Equal("1", Wert(u, "SELECT COUNT(*) FROM StringKey"));
+			Assert.Equal("100000", Wert(u, "SELECT MaxPixelBreite FROM StringKey WHERE aKey='halloWelt' AND Version=1"));
+		}
+
+		[Fact]
+		public void SprachverwaltungLädtSchlüsselUndText()
+		{
+			ZweiSprachen();
+			Sprachverwaltung sv = new Sprachverwaltung(2);
+			Assert.Equal("Speichern", sv.Schlüssel);
+			Assert.Equal(2, sv.StringKeyID);
+		}
+	}
+}

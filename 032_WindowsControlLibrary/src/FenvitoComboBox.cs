@@ -2,8 +2,13 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>The program's combo box.</summary>
+	/// <summary>A combo box; a protected one can't be changed.</summary>
 	public class FenvitoComboBox : ComboBox
 	{
+		public bool Protected
+		{
+			get { return !Enabled; }
+			set { Enabled = !value; }
+		}
 	}
 }

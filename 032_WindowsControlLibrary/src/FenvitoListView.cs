@@ -3,7 +3,8 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// The program's list view; each column has a type that says how its values are shown and sorted.
+	/// A list of the program's masks; each column has a type that says how its values are shown
+	/// and sorted.
 	/// </summary>
 	public class FenvitoListView : ListView
 	{

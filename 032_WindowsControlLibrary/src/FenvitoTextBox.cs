@@ -2,8 +2,16 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>The program's text box.</summary>
+	/// <summary>A text field; a protected field can't be edited.</summary>
 	public class FenvitoTextBox : TextBox
 	{
+		public bool Protected
+		{
+			get { return ReadOnly; }
+			set { ReadOnly = value; }
+		}
+
+		/// <summary>Enter moves the focus on to the next field.</summary>
+		public bool TabForwardHandling { get; set; }
 	}
 }

@@ -140,6 +140,22 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void CodeDurchsuchungNimmtDenTextEinesControlsMitSeinerBreite()
+		{
+			User u = Leeren();
+			string datei = Path.Combine(Path.GetTempPath(), "maske_" + Guid.NewGuid().ToString("N") + ".cs");
+			File.WriteAllText(datei, "\t\tprivate void InitializeComponent()\n\t\t{\n"
+				+ "\t\t\tthis.btnOk = new System.Windows.Forms.Button();\n\t\t\t// \n\t\t\t// btnOk\n\t\t\t// \n"
+				+ "\t\t\tthis.btnOk.Location = new System.Drawing.Point(72, 168);\n\t\t\tthis.btnOk.Size = new System.Drawing.Size(83, 23);\n"
+				+ "\t\t\tthis.btnOk.Text = \"Speichern\";\n\t\t\t// \n\t\t\t// Maske\n\t\t\t// \n\t\t\tthis.ResumeLayout(false);\n\t\t}\n");
+
+			using (CodeDurchsuchung cd = new CodeDurchsuchung())
+				cd.Quellcode_Auslesen(new ArrayList(), datei, new Font(FontFamily.GenericSansSerif, 8.25f));
+
+			Assert.Equal("83", Wert(u, "SELECT MaxPixelBreite FROM StringKey WHERE aKey='speichern'"));
+		}
+
+		[Fact]
 		public void SprachverwaltungLädtSchlüsselUndText()
 		{
 			ZweiSprachen();

@@ -1,10 +1,20 @@
+using System;
 using System.Diagnostics;
+using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>Program-wide notes for the user.</summary>
+	/// <summary>
+	/// Reports events of the program to the user.
+	/// </summary>
 	public static class FenvitoEvents
 	{
+		/// <summary>Shows an error that was caught instead of thrown.</summary>
+		public static void Notification(Exception ex)
+		{
+			MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
+
 		/// <summary>Passes a short note for the user on to the trace listeners.</summary>
 		public static void Notification(string text)
 		{

@@ -26,9 +26,10 @@ namespace PPS.Planung.Technologien
 {
 	public class PositionsTyp : WindowsControlLibrary.EnumWrapper
 	{
-		private PositionsTyp(int val, string bez) : base(val, bez) { throw new NotImplementedException(); }
+		private PositionsTyp(int val, string bez) : base(val, bez) { }
 
-		public static PositionsTyp Arbeitsgang;
+		public static PositionsTyp Arbeitsgang = new PositionsTyp(1, "Arbeitsgang");
+		public static PositionsTyp Material = new PositionsTyp(6, "Material");
 	}
 }
 

@@ -139,7 +139,7 @@ namespace Disposition.Verbrauchsgesteuert
                 // that filter refers to k.
                 query += " left JOIN ArtikelKategorienZuordnung akz ON ba.BasisArtikelID = akz.BasisArtikelID left JOIN Kategorien k ON akz.KategorienID = k.KategorienID";
             }
-			query += " WHERE b.BelegTyp = " + (int)BelegTyp.InLieferung + " " + @"AND bap.eAlternativPosition = 0 AND var.eDispositionsTyp = " + (int)DispositionsTyp.Bestelldisposition +  @" AND b.dateAusgang BETWEEN  " + "\"" + startDatum + "\"" + " AND " + "\"" + endDatum + "\"";
+			query += " WHERE b.BelegTyp = " + (int)BelegeModul.BelegTyp.InLieferung + " " + @"AND bap.eAlternativPosition = 0 AND var.eDispositionsTyp = " + (int)DispositionsTyp.Bestelldisposition +  @" AND b.dateAusgang BETWEEN  " + "\"" + startDatum + "\"" + " AND " + "\"" + endDatum + "\"";
 
 			//Sortierung von-bis
 			if (artikelvon != "" || artikelbis != "")

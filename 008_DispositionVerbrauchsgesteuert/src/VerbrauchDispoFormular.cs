@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Fenvito.Globalization;
-using LicenseLibrary;
 using WindowsControlLibrary;
 namespace Disposition.Verbrauchsgesteuert
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Fenvito;
-using Fenvito.Data;
 using Fenvito.Globalization;
 
 using BelegeModul.Spezial;
@@ -47,7 +46,7 @@ namespace Disposition.Verbrauchsgesteuert {
 		#endregion
 
 		#region Eigenschaften
-		public Disposition.ArtikelObjekte SelekArtObj {
+		public ArtikelObjekte SelekArtObj {
 			get {
 				return this.selekArtObj;
 			}
@@ -146,7 +145,7 @@ namespace Disposition.Verbrauchsgesteuert {
 			this.lvAnzeigeBedarf.Sorting = System.Windows.Forms.SortOrder.Ascending;
 			this.lvAnzeigeBedarf.TabIndex = 6;
 			this.lvAnzeigeBedarf.View = System.Windows.Forms.View.Details;
-			this.lvAnzeigeBedarf.QueryItem += new QueryItemHandler(this.lvAnzeigeBedarf_QueryItem);
+			this.lvAnzeigeBedarf.QueryItem += new BelegeModul.Spezial.QueryItemHandler(this.lvAnzeigeBedarf_QueryItem);
 			this.lvAnzeigeBedarf.SelectedIndexChanged += new System.EventHandler(this.lvAnzeigeBedarf_SelectedIndexChanged);
 			// 
 			// chArtnr

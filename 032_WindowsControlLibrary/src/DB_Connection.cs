@@ -257,6 +257,12 @@ namespace WindowsControlLibrary
 			return Convert.ToDateTime(Command("SELECT NOW()", null).ExecuteScalar());
 		}
 
+		/// <summary>A date as SQL text (yyyy-MM-dd).</summary>
+		public static string DateToDBString(DateTime date)
+		{
+			return date.ToString("yyyy-MM-dd");
+		}
+
 		public DateTime GetDateTime()
 		{
 			return GetDateTime(true);
@@ -314,6 +320,12 @@ namespace WindowsControlLibrary
 			if (value is Enum)
 				return Convert.ToInt32(value);
 			return value;
+		}
+
+		/// <summary>Escapes a text for a quoted SQL string literal.</summary>
+		public static string Escape(string text)
+		{
+			return (text ?? "").Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"");
 		}
 	}
 }

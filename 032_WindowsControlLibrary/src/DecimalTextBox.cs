@@ -9,6 +9,11 @@ namespace WindowsControlLibrary
 		/// <summary>A click selects the whole content, so typing replaces it.</summary>
 		public bool SelectContentOnClick { get; set; }
 
+		public decimal MinValue { get; set; }
+		public decimal MaxValue { get; set; } = decimal.MaxValue;
+		/// <summary>Display format of the number (e.g. "n2"; null: as typed).</summary>
+		public string Format { get; set; }
+
 		/// <summary>The number in the field; 0 when it is empty or not a number.</summary>
 		public decimal Value
 		{
@@ -19,7 +24,7 @@ namespace WindowsControlLibrary
 					return d;
 				return 0;
 			}
-			set { Text = value.ToString(CultureInfo.CurrentCulture); }
+			set { Text = Format == null ? value.ToString(CultureInfo.CurrentCulture) : value.ToString(Format, CultureInfo.CurrentCulture); }
 		}
 
 		protected override void OnClick(EventArgs e)

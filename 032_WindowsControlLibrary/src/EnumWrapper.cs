@@ -19,6 +19,14 @@ namespace WindowsControlLibrary
 			bezeichnung = bez;
 		}
 
+		/// <summary>The value's ID, as stored in the database.</summary>
+		public int ID { get { return id; } }
+
+		public static explicit operator int(EnumWrapper value)
+		{
+			return value.id;
+		}
+
 		public override string ToString()
 		{
 			return bezeichnung;

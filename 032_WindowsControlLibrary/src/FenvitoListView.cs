@@ -13,6 +13,10 @@ namespace WindowsControlLibrary
 		/// <summary>The list is shown read-only.</summary>
 		public bool Protected { get; set; }
 
+		public bool Scrolled { get; set; }
+
+		public bool AllowSorting { get; set; }
+
 		public void SetColumnTypes(FenvitoColumnTypes[] types)
 		{
 			columnTypes = types;

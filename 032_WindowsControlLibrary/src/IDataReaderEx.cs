@@ -1,13 +1,16 @@
+using System;
+
 namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// A result read row by row whose columns are read by name.
 	/// </summary>
-	public interface IDataReaderEx
+	public interface IDataReaderEx : IDisposable
 	{
 		bool Read();
 		object GetValue(string name);
 		string GetString(string name);
 		int GetInt32(string name);
+		decimal GetDecimal(string name);
 	}
 }

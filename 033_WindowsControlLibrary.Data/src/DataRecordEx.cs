@@ -36,5 +36,11 @@ namespace WindowsControlLibrary.Data
 		{
 			return Convert.ToInt32(record[name]);
 		}
+
+		public decimal GetDecimal(string name)
+		{
+			object v = record[name];
+			return v is DBNull ? 0m : Convert.ToDecimal(v);
+		}
 	}
 }

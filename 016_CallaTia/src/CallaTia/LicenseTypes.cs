@@ -27,6 +27,8 @@ namespace CallaTia
         Customizing = 0xFE006f,
         Lizenzverwaltung = 0xFF0070,
         Server = 0x0A0061,
+        DispoEx = 0x0B005A,
+        Gold = 0x0C005B,
         Null = 0
     }
     public enum LizenzStatus : int

@@ -1,0 +1,18 @@
+using System.Globalization;
+
+namespace Fenvito
+{
+	/// <summary>How numbers and texts are shown in the lists.</summary>
+	public static class Format
+	{
+		/// <summary>
+		/// A quantity with the decimal places the settings give (FenvitoEinrichtung.MengenangabenNKS),
+		/// fewer where the value has fewer: 2 places give 10 → "10", 2.5 → "2.5", 1.256 → "1.26".
+		/// </summary>
+		public static string NKSMinAnzeige(decimal wert)
+		{
+			int nks = WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().MengenangabenNKS;
+			return decimal.Round(wert, nks).ToString("#,0." + new string('#', nks), CultureInfo.CurrentCulture);
+		}
+	}
+}

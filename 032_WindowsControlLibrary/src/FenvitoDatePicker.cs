@@ -1,0 +1,64 @@
+using System;
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>A date field; with AllowEmpty it can be left empty (FenvitoValue null).</summary>
+	public class FenvitoDatePicker : UserControl, IProtectableControl
+	{
+		private readonly DateTimePicker picker = new DateTimePicker();
+
+		public FenvitoDatePicker()
+		{
+			picker.Format = DateTimePickerFormat.Short;
+			picker.Dock = DockStyle.Fill;
+			Controls.Add(picker);
+		}
+
+		/// <summary>An empty field is allowed: the picker shows a check box to leave it empty.</summary>
+		public bool AllowEmpty
+		{
+			get { return picker.ShowCheckBox; }
+			set
+			{
+				picker.ShowCheckBox = value;
+				if (value)
+					picker.Checked = false;
+			}
+		}
+
+		public bool LeftAllign { get; set; }
+		public bool TopAllign { get; set; }
+		public DateTime MinDate { get; set; }
+		public DateTime MaxDate { get; set; }
+
+		public bool Protected
+		{
+			get { return !picker.Enabled; }
+			set { picker.Enabled = !value; }
+		}
+
+		public DateTime Value
+		{
+			get { return picker.Value; }
+			set
+			{
+				picker.Value = value;
+				picker.Checked = true;
+			}
+		}
+
+		/// <summary>The date, or null while the field is empty.</summary>
+		public FenvitoDate FenvitoValue
+		{
+			get { return AllowEmpty && !picker.Checked ? null : new FenvitoDate(picker.Value); }
+			set
+			{
+				if (value == null)
+					picker.Checked = false;
+				else
+					Value = value.Date;
+			}
+		}
+	}
+}

@@ -1,0 +1,23 @@
+using Benutzerverwaltung;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>The tenant's general settings (table FenvitoEinrichtung, one row).</summary>
+	public class FenvitoEinrichtung
+	{
+		/// <summary>Decimal places shown for quantities.</summary>
+		public int MengenangabenNKS = 2;
+
+		/// <summary>The settings of the logged-in user's tenant; the defaults while the table has no row.</summary>
+		public static FenvitoEinrichtung GetEinrichtung()
+		{
+			FenvitoEinrichtung e = new FenvitoEinrichtung();
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT MengenangabenNKS FROM FenvitoEinrichtung LIMIT 1"))
+			{
+				if (rd.Read())
+					e.MengenangabenNKS = rd.GetInt32("MengenangabenNKS");
+			}
+			return e;
+		}
+	}
+}

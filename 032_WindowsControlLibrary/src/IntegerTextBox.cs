@@ -1,0 +1,36 @@
+using System;
+using System.Globalization;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>A text field for a whole number between MinValue and MaxValue.</summary>
+	public class IntegerTextBox : FenvitoTextBox, IContentchangeableControl
+	{
+		public event EventHandler ContentChanged;
+
+		public int MinValue { get; set; }
+		public int MaxValue { get; set; } = int.MaxValue;
+		/// <summary>Display format of the number (null: plain digits).</summary>
+		public string Format { get; set; }
+
+		/// <summary>The number in the field; 0 when it is empty or not a number.</summary>
+		public int Value
+		{
+			get
+			{
+				int i;
+				if (int.TryParse(Text, NumberStyles.Number, CultureInfo.CurrentCulture, out i))
+					return i;
+				return 0;
+			}
+			set { Text = Format == null ? value.ToString(CultureInfo.CurrentCulture) : value.ToString(Format, CultureInfo.CurrentCulture); }
+		}
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			if (ContentChanged != null)
+				ContentChanged(this, e);
+		}
+	}
+}

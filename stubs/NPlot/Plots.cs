@@ -1,0 +1,49 @@
+// Stand-in for NPlot's plot objects (NPlot.LinePlot, Grid, Axis, LinearAxis); only the members
+// the program calls. They hold their settings and draw nothing.
+using System.Drawing;
+
+namespace NPlot
+{
+	public class LinePlot
+	{
+		public object DataSource { get; set; }
+		public object AbscissaData { get; set; }
+		public Color Color { get; set; }
+	}
+
+	public class Grid
+	{
+		public enum GridType
+		{
+			None,
+			Coarse,
+			Fine
+		}
+
+		public GridType VerticalGridType { get; set; }
+		public GridType HorizontalGridType { get; set; }
+	}
+
+	public class Axis
+	{
+		public double WorldMin { get; set; }
+		public double WorldMax { get; set; }
+		public string Label { get; set; }
+	}
+
+	public class LinearAxis : Axis
+	{
+		public LinearAxis(Axis a)
+		{
+			if (a != null)
+			{
+				WorldMin = a.WorldMin;
+				WorldMax = a.WorldMax;
+				Label = a.Label;
+			}
+		}
+
+		public double LargeTickStep { get; set; }
+		public int SmallTickSize { get; set; }
+	}
+}

@@ -161,11 +161,10 @@ namespace Disposition.Verbrauchsgesteuert
 				query += " AND var.VariantenID = " + artikelIdent;
 			}
 		
-            // UNION merges purchase receipts with production withdrawals, so both SELECTs must
-            // keep the same column order. Plain UNION removes rows that are identical in every
-            // column.
+            // UNION ALL merges purchase receipts with production withdrawals, so both SELECTs must
+            // keep the same column order; ALL keeps a receipt and a withdrawal of equal quantity.
             query += @" GROUP BY bap.ArtikelID, Periode " +
-										"UNION " + 
+										"UNION ALL " + 
 										"SELECT fap.KomponentenID, var.aArtikelNummer, var.aBez, ba.aVKEinheit, SUM(eez.fpMenge) AS MengePeriode, " + 
 										"DATEDIFF(eez.dateEintrag, " + "\"" + startDatum + "\"" + ") DIV 31 AS Periode" +
 										" FROM Fertigungsauftragsposition fap" +

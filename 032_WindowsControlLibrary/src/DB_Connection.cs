@@ -120,7 +120,7 @@ namespace WindowsControlLibrary
 			using (MySqlCommand cmd = Command(sql, param))
 			using (MySqlDataReader rd = cmd.ExecuteReader())
 				dt.Load(rd);
-			return new DataReaderEx(dt.CreateDataReader());
+			return new DataReaderEx(dt);
 		}
 
 		private static string Text(object value)

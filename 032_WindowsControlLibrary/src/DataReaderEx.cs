@@ -16,6 +16,35 @@ namespace WindowsControlLibrary
 			this.reader = reader;
 		}
 
+		/// <summary>A result read at once, which knows how many rows it has.</summary>
+		public DataReaderEx(System.Data.DataTable table) : this(table.CreateDataReader())
+		{
+			rows = table.Rows.Count;
+		}
+
+		private readonly int rows;
+
+		/// <summary>The number of rows of the result.</summary>
+		public int Rows { get { return rows; } }
+
+		public object this[int i]
+		{
+			get { return reader[i]; }
+		}
+
+		public string GetString(int i)
+		{
+			return reader.IsDBNull(i) ? null : Convert.ToString(reader.GetValue(i));
+		}
+
+		/// <summary>A blob column to read from; NULL gives an empty stream.</summary>
+		public System.IO.Stream GetStream(string name)
+		{
+			object v = reader[name];
+			byte[] data = v is byte[] ? (byte[])v : v is DBNull ? new byte[0] : System.Text.Encoding.GetEncoding(1252).GetBytes(Convert.ToString(v));
+			return new System.IO.MemoryStream(data);
+		}
+
 		public bool Read()
 		{
 			return reader.Read();
@@ -28,9 +57,34 @@ namespace WindowsControlLibrary
 			return reader.GetValue(i);
 		}
 
+		public object this[string name]
+		{
+			get { return reader[name]; }
+		}
+
+		/// <summary>The column as a number; NULL gives 0.</summary>
 		public int GetInt32(string name)
 		{
-			return Convert.ToInt32(reader[name]);
+			object v = reader[name];
+			return v is DBNull ? 0 : Convert.ToInt32(v);
+		}
+
+		public bool GetBoolean(string name)
+		{
+			object v = reader[name];
+			return !(v is DBNull) && Convert.ToBoolean(v);
+		}
+
+		public decimal GetDecimal(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? 0m : Convert.ToDecimal(v);
+		}
+
+		public DateTime GetDateTime(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? DateTime.MinValue : Convert.ToDateTime(v);
 		}
 
 		public DateTime GetDateTime(int i)

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using CallaTia;
@@ -25,6 +26,20 @@ namespace WindowsControlLibrary
 		protected Button buAbbrechen = new Button();
 		protected Button buErweitern = new Button();
 
+		/// <summary>The images of the tool bar's buttons, and the mask's commands on it.</summary>
+		protected ImageList imageList;
+		protected ToolBarButton buNeu;
+		protected ToolBarButton buBearbeiten;
+		protected ToolBarButton buSpeichern;
+		protected ToolBarButton buVerwerfen;
+		protected ToolBarButton buLöschen;
+		protected ToolBarButton buTrenner;
+		protected ToolBarButton buDrucken;
+		protected ToolBarButton buSchnelldrucken;
+		private SuchPanel suchPanel;
+		private TabControl tabControl;
+		protected bool editiermodus;
+
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
 		}
@@ -41,6 +56,179 @@ namespace WindowsControlLibrary
 			lizenz = Lizenzen.OpenLicense(lzt);
 			if (lizenz == null)
 				throw new LicenseException(lzt);
+			imageList = new ImageList();
+			toolBar.ImageList = imageList;
+			toolBar.Appearance = ToolBarAppearance.Flat;
+			toolBar.ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e) { OnToolbarButtonClick(e); };
+			buNeu = ToolbarButton("Neu");
+			buBearbeiten = ToolbarButton("Bearbeiten");
+			buSpeichern = ToolbarButton("Speichern");
+			buVerwerfen = ToolbarButton("Verwerfen");
+			buLöschen = ToolbarButton("Löschen");
+			buTrenner = new ToolBarButton();
+			buTrenner.Style = ToolBarButtonStyle.Separator;
+			toolBar.Buttons.Add(buTrenner);
+			buDrucken = ToolbarButton("Drucken");
+			buSchnelldrucken = ToolbarButton("Schnelldrucken");
+			DialogButton(buOK, "OK", DialogResult.OK);
+			DialogButton(buAbbrechen, "Abbrechen", DialogResult.Cancel);
+			DialogButton(buErweitern, ">>", DialogResult.None);
+			buErweitern.Click += delegate { if (suchPanel != null) suchPanel.Erweitern(); };
+			Controls.Add(toolBar);
+		}
+
+		private ToolBarButton ToolbarButton(string text)
+		{
+			ToolBarButton b = new ToolBarButton(Fenvito.Globalization.Sprachtools.Translate(text));
+			toolBar.Buttons.Add(b);
+			return b;
+		}
+
+		/// <summary>The dialog buttons are hidden unless the mask is opened as a selection dialog.</summary>
+		private void DialogButton(Button b, string text, DialogResult result)
+		{
+			b.Text = Fenvito.Globalization.Sprachtools.Translate(text);
+			b.DialogResult = result;
+			b.Visible = false;
+			Controls.Add(b);
+		}
+
+		/// <summary>Adds an image for a toolbar button and returns its index.</summary>
+		protected int AddImageToImageList(Image image)
+		{
+			imageList.Images.Add(image);
+			return imageList.Images.Count - 1;
+		}
+
+		/// <summary>
+		/// Joins the mask to its search panel and tab control; with <paramref name="suche"/> the
+		/// panel searches at once.
+		/// </summary>
+		protected void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche)
+		{
+			this.suchPanel = suchPanel;
+			this.tabControl = tabControl;
+			if (suchPanel != null)
+			{
+				suchPanel.User = user;
+				if (suche)
+					suchPanel.SucheBeginnen();
+			}
+			UpdateButtons();
+		}
+
+		/// <summary>The list of the search panel that selects the record shown.</summary>
+		protected FenvitoListView ActiveListView
+		{
+			get { return suchPanel == null ? null : suchPanel.ActiveListView; }
+		}
+
+		/// <summary>The record the mask shows, or null.</summary>
+		protected virtual IDatensatz Datensatz { get { return null; } }
+
+		protected virtual void MaskenLaden() { }
+
+		protected virtual void Neu() { }
+
+		protected virtual void Bearbeiten()
+		{
+			Editiermodus(true);
+		}
+
+		protected virtual bool Speichern()
+		{
+			return true;
+		}
+
+		protected virtual void Verwerfen() { }
+
+		/// <summary>Asks before the changes are discarded.</summary>
+		protected virtual void Verwerfenabfrage()
+		{
+			if (MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Wollen Sie Ihre Änderungen wirklich verwerfen?"),
+				Fenvito.Globalization.Sprachtools.Translate("Verwerfen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+				Verwerfen();
+		}
+
+		protected virtual void Löschen() { }
+
+		protected virtual void Drucken() { }
+
+		protected virtual void Schnelldrucken() { }
+
+		/// <summary>Sets the buttons to what the record and the edit mode allow.</summary>
+		protected virtual void UpdateButtons()
+		{
+			IDatensatz ds = Datensatz;
+			buBearbeiten.Enabled = ds != null && !editiermodus;
+			buSpeichern.Enabled = ds != null && ds.Modified;
+			buVerwerfen.Enabled = ds != null && ds.Modified;
+			buLöschen.Enabled = ds != null;
+		}
+
+		/// <summary>Empties the mask's input fields in the control and all its children.</summary>
+		protected void LeereMaskeLaden(Control control)
+		{
+			foreach (Control c in control.Controls)
+			{
+				if (c is TextBoxBase)
+					c.Text = "";
+				else if (c is ComboBox)
+					((ComboBox)c).SelectedIndex = -1;
+				else if (c is TreeView)
+					((TreeView)c).Nodes.Clear();
+				LeereMaskeLaden(c);
+			}
+		}
+
+		/// <summary>Locks or unlocks the input fields of the control and all its children.</summary>
+		protected void SetEditable(Control control, bool editable)
+		{
+			if (control is IProtectableControl)
+				((IProtectableControl)control).Protected = !editable;
+			foreach (Control c in control.Controls)
+				SetEditable(c, editable);
+		}
+
+		/// <summary>Switches the mask into or out of edit mode.</summary>
+		protected void Editiermodus(bool an)
+		{
+			editiermodus = an;
+			UpdateButtons();
+		}
+
+		/// <summary>
+		/// Before the shown record is left: unsaved changes are saved (Yes) or discarded (No);
+		/// false (Cancel, or a failed save) keeps the record.
+		/// </summary>
+		protected bool Speicherabfrage()
+		{
+			IDatensatz ds = Datensatz;
+			if (ds == null || !ds.Modified)
+				return true;
+			DialogResult res = MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Wollen Sie die vorgenommenen Änderungen speichern?"),
+				Fenvito.Globalization.Sprachtools.Translate("Speichern"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+			if (res == DialogResult.Yes)
+				return Speichern();
+			if (res == DialogResult.No)
+			{
+				Verwerfen();
+				return true;
+			}
+			return false;
+		}
+
+		/// <summary>Runs the command of a toolbar button.</summary>
+		protected virtual void OnToolbarButtonClick(ToolBarButtonClickEventArgs e)
+		{
+			if (e.Button == buNeu) Neu();
+			else if (e.Button == buBearbeiten) Bearbeiten();
+			else if (e.Button == buSpeichern) Speichern();
+			else if (e.Button == buVerwerfen) Verwerfenabfrage();
+			else if (e.Button == buLöschen) Löschen();
+			else if (e.Button == buDrucken) Drucken();
+			else if (e.Button == buSchnelldrucken) Schnelldrucken();
+			UpdateButtons();
 		}
 
 		protected override void Dispose(bool disposing)

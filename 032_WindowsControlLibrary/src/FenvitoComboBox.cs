@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>A combo box; a protected one can't be changed.</summary>
-	public class FenvitoComboBox : ComboBox
+	public class FenvitoComboBox : ComboBox, IProtectableControl
 	{
 		public bool Protected
 		{

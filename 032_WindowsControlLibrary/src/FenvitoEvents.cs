@@ -20,5 +20,17 @@ namespace WindowsControlLibrary
 		{
 			Trace.WriteLine(text, "Notification");
 		}
+
+		/// <summary>Shows an error that was caught instead of thrown, under the title.</summary>
+		public static void Notification(Exception ex, string titel)
+		{
+			MessageBox.Show(ex.Message, titel, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+		}
+
+		/// <summary>Shows a note for the user under the title.</summary>
+		public static void Notification(string text, string titel)
+		{
+			MessageBox.Show(text, titel, MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Benutzerverwaltung;
 using Fenvito.Globalization;
 
 namespace WindowsControlLibrary
@@ -12,11 +13,60 @@ namespace WindowsControlLibrary
 	{
 		protected ToolTip toolTip = new ToolTip();
 		private readonly Timer eingabeTimer = new Timer();
+		protected User user;
+		protected DB_Connection dbConn;
+		private bool extended;
 
 		public SuchPanel()
 		{
 			eingabeTimer.Interval = 500;
 			eingabeTimer.Tick += new EventHandler(eingabeTimer_Tick);
+		}
+
+		/// <summary>The user whose connection the panel searches with.</summary>
+		public User User
+		{
+			get { return user; }
+			set
+			{
+				user = value;
+				dbConn = value == null ? null : value.Datenbankverbindung;
+			}
+		}
+
+		/// <summary>The panel shows all its columns (the mask gives it more room).</summary>
+		public bool Extended
+		{
+			get { return extended; }
+			set { extended = value; }
+		}
+
+		/// <summary>Searching starts as the search text is typed.</summary>
+		public bool AutomatischeSuche { get; set; }
+
+		/// <summary>The panel searches once when it is shown.</summary>
+		public bool SucheBeimStart { get; set; }
+
+		/// <summary>The list can't be left while the mask's record is being edited.</summary>
+		public bool ProtectedSperre { get; set; }
+
+		public virtual void Erweitern()
+		{
+		}
+
+		/// <summary>Switches between the narrow and the extended panel; the button shows the way back.</summary>
+		protected void OnErweitern(Button button)
+		{
+			extended = !extended;
+			if (button != null)
+				button.Text = Sprachtools.Translate(extended ? "Reduzieren" : "Erweitern");
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			if (SucheBeimStart && !DesignMode)
+				SucheBeginnen();
 		}
 
 		/// <summary>The list that shows the results.</summary>

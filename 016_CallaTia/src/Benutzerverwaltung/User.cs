@@ -49,6 +49,8 @@ namespace Benutzerverwaltung
 
 		public int ID { get { return id; } }
 
+		public int UserID { get { return id; } }
+
 		public string Username { get { return username; } }
 
 		public int VerbindungsID { get { return verbindungsID; } }

@@ -88,7 +88,7 @@ namespace XMLExport.Dialoge
 		private System.ComponentModel.Container components = null;
 
 
-		public XMLImportDialog(User user) : base(LizenzTyp.FreeLicense, "00")
+		public XMLImportDialog(User user) : base(LizenzTyp.Null, "00")
 		{
 			this.user = user;
 			//

@@ -4,6 +4,7 @@ using WindowsControlLibrary;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using WaWi.Datenbank;
+using BelegeModul;
 
 namespace XMLExport.Verarbeitung
 {

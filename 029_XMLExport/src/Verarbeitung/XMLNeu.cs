@@ -100,7 +100,7 @@ namespace XMLExport.Verarbeitung
                 return;
             }
 
-            Metadaten struktur = new Metadaten(t);
+            Metadaten struktur = new Metadaten(t, null);
             WriteStartElement(objectName);
 
             //Fall der typed Collection => nicht in Unterelement
@@ -319,7 +319,7 @@ namespace XMLExport.Verarbeitung
                 foreach (object instobj in instanz)
                 {
                     WriteStartElement(node.Text);
-                    Metadaten struktur = new Metadaten(instobj.GetType());
+                    Metadaten struktur = new Metadaten(instobj.GetType(), null);
                     foreach (ExportTreeNode subnode in node.Nodes)
                     {
                         WriteSubElement(subnode, instobj,struktur);

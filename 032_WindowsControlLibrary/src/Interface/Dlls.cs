@@ -1,0 +1,18 @@
+namespace WindowsControlLibrary.Interface
+{
+	/// <summary>The program's module libraries, from which ObjectSupport loads classes (aDll of awmodule holds the number).</summary>
+	public class Dlls : EnumWrapper
+	{
+		public static readonly Dlls TextModul = new Dlls(0, "TextModul");
+		public static readonly Dlls WaWi = new Dlls(1, "WaWi");
+
+		private Dlls(int val, string bez) : base(val, bez)
+		{
+		}
+
+		public static Dlls GetByID(byte id)
+		{
+			return (Dlls)EnumWrapper.GetByID(typeof(Dlls), id);
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace BelegeModul
+{
+	/// <summary>The kinds of documents (the BelegTyp column of the document tables).</summary>
+	public enum BelegTyp
+	{
+		Auftrag = 2,
+		Bestellung = 6
+	}
+}

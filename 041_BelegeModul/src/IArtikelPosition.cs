@@ -1,0 +1,7 @@
+namespace BelegeModul
+{
+	/// <summary>A document position that holds an article.</summary>
+	public interface IArtikelPosition
+	{
+	}
+}

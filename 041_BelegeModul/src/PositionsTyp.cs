@@ -1,0 +1,8 @@
+namespace BelegeModul
+{
+	/// <summary>The kinds of document positions.</summary>
+	public enum PositionsTyp
+	{
+		Artikel = 0
+	}
+}

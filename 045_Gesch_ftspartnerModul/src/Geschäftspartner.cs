@@ -1,0 +1,7 @@
+namespace GeschäftspartnerModul
+{
+	/// <summary>A customer or supplier (table kunden).</summary>
+	public class Geschäftspartner
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace EinkaufsModul
+{
+	/// <summary>A purchase document (table einkaufbeleg).</summary>
+	public class EinkaufsBeleg
+	{
+	}
+}

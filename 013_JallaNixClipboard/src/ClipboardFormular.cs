@@ -7,7 +7,6 @@ using Fenvito.Customizing.Controls;
 using Fenvito.Globalization;
 using WindowsControlLibrary.Interface;
 using CallaTia;
-using DatabaseLibrary;
 
 namespace JallaNix.Clipboard
 {
@@ -23,7 +22,7 @@ namespace JallaNix.Clipboard
 
         // Methods
         public ClipboardFormular()
-            : base(LizenzTyp.Enable, "00")
+            : base(LizenzTyp.Null, "00")
         {
             this.InitializeComponent();
             this.buPalette = new ToolBarButton();

@@ -5,10 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using Benutzerverwaltung;
-using DatabaseLibrary;
-using CustomizingModul.General;
 using Fenvito.Globalization;
-using WindowsControlLibrary.Dialogs;
 
 namespace JallaNix.Clipboard
 {

@@ -301,5 +301,16 @@ namespace WindowsControlLibrary
 				return Convert.ToInt32(value);
 			return value;
 		}
+
+		/// <summary>Escapes a text for a quoted SQL string literal.</summary>
+		public static string EscapeFullText(string text)
+		{
+			return (text ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
+		}
+
+		public static object DateTimeToDBValue(DateTime value)
+		{
+			return value;
+		}
 	}
 }

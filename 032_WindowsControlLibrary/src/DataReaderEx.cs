@@ -6,7 +6,7 @@ namespace WindowsControlLibrary
 	/// <summary>
 	/// A forward-only result whose columns are read by name or position.
 	/// </summary>
-	public class DataReaderEx : IDisposable
+	public class DataReaderEx : IDataReaderEx
 	{
 		private readonly DbDataReader reader;
 
@@ -22,6 +22,11 @@ namespace WindowsControlLibrary
 
 		public int FieldCount { get { return reader.FieldCount; } }
 
+		public string GetName(int i)
+		{
+			return reader.GetName(i);
+		}
+
 		public object GetValue(int i)
 		{
 			return reader.GetValue(i);
@@ -30,6 +35,29 @@ namespace WindowsControlLibrary
 		public int GetInt32(string name)
 		{
 			return Convert.ToInt32(reader[name]);
+		}
+
+		public string GetString(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? "" : Convert.ToString(v);
+		}
+
+		public bool GetBoolean(string name)
+		{
+			object v = reader[name];
+			return !(v is DBNull) && Convert.ToBoolean(v);
+		}
+
+		/// <summary>A date column; NULL gives null.</summary>
+		public FenvitoDate GetFenvitoDate(string name)
+		{
+			return GetFenvitoDate(reader.GetOrdinal(name));
+		}
+
+		public FenvitoDate GetFenvitoDate(int i)
+		{
+			return reader.IsDBNull(i) ? null : new FenvitoDate(Convert.ToDateTime(reader.GetValue(i)));
 		}
 
 		public DateTime GetDateTime(int i)

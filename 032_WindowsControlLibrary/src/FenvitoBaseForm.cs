@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using CallaTia;
@@ -20,6 +21,25 @@ namespace WindowsControlLibrary
 		protected readonly string Recht;
 		private Lizenz lizenz;
 
+		/// <summary>The toolbar of the mask's commands, and the images of its buttons.</summary>
+		protected ToolBar toolBar;
+		protected ImageList imageList;
+		protected ToolBarButton buNeu;
+		protected ToolBarButton buBearbeiten;
+		protected ToolBarButton buSpeichern;
+		protected ToolBarButton buVerwerfen;
+		protected ToolBarButton buLöschen;
+		protected ToolBarButton buTrenner;
+		protected ToolBarButton buDrucken;
+		protected ToolBarButton buSchnelldrucken;
+		/// <summary>Buttons of a mask opened as a selection dialog; hidden otherwise.</summary>
+		protected Button buOK;
+		protected Button buAbbrechen;
+		protected Button buErweitern;
+		private SuchPanel suchPanel;
+		private TabControl tabControl;
+		private bool editiermodus;
+
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
 		}
@@ -36,6 +56,157 @@ namespace WindowsControlLibrary
 			lizenz = Lizenzen.OpenLicense(lzt);
 			if (lizenz == null)
 				throw new LicenseException(lzt);
+			imageList = new ImageList();
+			toolBar = new ToolBar();
+			toolBar.ImageList = imageList;
+			toolBar.Appearance = ToolBarAppearance.Flat;
+			toolBar.ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e) { OnToolbarButtonClick(e); };
+			buNeu = ToolbarButton("Neu");
+			buBearbeiten = ToolbarButton("Bearbeiten");
+			buSpeichern = ToolbarButton("Speichern");
+			buVerwerfen = ToolbarButton("Verwerfen");
+			buLöschen = ToolbarButton("Löschen");
+			buTrenner = new ToolBarButton();
+			buTrenner.Style = ToolBarButtonStyle.Separator;
+			toolBar.Buttons.Add(buTrenner);
+			buDrucken = ToolbarButton("Drucken");
+			buSchnelldrucken = ToolbarButton("Schnelldrucken");
+			buOK = DialogButton("OK", DialogResult.OK);
+			buAbbrechen = DialogButton("Abbrechen", DialogResult.Cancel);
+			buErweitern = DialogButton(">>", DialogResult.None);
+			buErweitern.Click += delegate { if (suchPanel != null) suchPanel.Erweitern(); };
+			Controls.Add(toolBar);
+		}
+
+		private ToolBarButton ToolbarButton(string text)
+		{
+			ToolBarButton b = new ToolBarButton(Fenvito.Globalization.Sprachtools.Translate(text));
+			toolBar.Buttons.Add(b);
+			return b;
+		}
+
+		private Button DialogButton(string text, DialogResult result)
+		{
+			Button b = new Button();
+			b.Text = Fenvito.Globalization.Sprachtools.Translate(text);
+			b.DialogResult = result;
+			b.Visible = false;
+			Controls.Add(b);
+			return b;
+		}
+
+		/// <summary>Adds an image for a toolbar button and returns its index.</summary>
+		protected int AddImageToImageList(Image image)
+		{
+			imageList.Images.Add(image);
+			return imageList.Images.Count - 1;
+		}
+
+		/// <summary>
+		/// Joins the mask to its search panel and tab control; with <paramref name="suche"/> the
+		/// panel searches at once.
+		/// </summary>
+		protected void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche)
+		{
+			this.suchPanel = suchPanel;
+			this.tabControl = tabControl;
+			if (suchPanel != null)
+			{
+				suchPanel.User = user;
+				if (suche)
+					suchPanel.SucheBeginnen();
+			}
+			UpdateButtons();
+		}
+
+		/// <summary>The list of the search panel that selects the record shown.</summary>
+		protected FenvitoListView ActiveListView
+		{
+			get { return suchPanel == null ? null : suchPanel.ActiveListView; }
+		}
+
+		/// <summary>The record the mask shows, or null.</summary>
+		protected virtual IDatensatz Datensatz { get { return null; } }
+
+		protected virtual void MaskenLaden() { }
+
+		protected virtual void Neu() { }
+
+		protected virtual void Bearbeiten()
+		{
+			Editiermodus(true);
+		}
+
+		protected virtual bool Speichern()
+		{
+			return true;
+		}
+
+		protected virtual void Verwerfen() { }
+
+		/// <summary>Asks before the changes are discarded.</summary>
+		protected virtual void Verwerfenabfrage()
+		{
+			if (MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Wollen Sie Ihre Änderungen wirklich verwerfen?"),
+				Fenvito.Globalization.Sprachtools.Translate("Verwerfen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+				Verwerfen();
+		}
+
+		protected virtual void Löschen() { }
+
+		protected virtual void Drucken() { }
+
+		protected virtual void Schnelldrucken() { }
+
+		/// <summary>Sets the buttons to what the record and the edit mode allow.</summary>
+		protected virtual void UpdateButtons()
+		{
+			IDatensatz ds = Datensatz;
+			buBearbeiten.Enabled = ds != null && !editiermodus;
+			buSpeichern.Enabled = ds != null && ds.Modified;
+			buVerwerfen.Enabled = ds != null && ds.Modified;
+			buLöschen.Enabled = ds != null;
+		}
+
+		/// <summary>Switches the mask into or out of edit mode.</summary>
+		protected void Editiermodus(bool an)
+		{
+			editiermodus = an;
+			UpdateButtons();
+		}
+
+		/// <summary>
+		/// Before the shown record is left: unsaved changes are saved (Yes) or discarded (No);
+		/// false (Cancel, or a failed save) keeps the record.
+		/// </summary>
+		protected bool Speicherabfrage()
+		{
+			IDatensatz ds = Datensatz;
+			if (ds == null || !ds.Modified)
+				return true;
+			DialogResult res = MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Wollen Sie die vorgenommenen Änderungen speichern?"),
+				Fenvito.Globalization.Sprachtools.Translate("Speichern"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+			if (res == DialogResult.Yes)
+				return Speichern();
+			if (res == DialogResult.No)
+			{
+				Verwerfen();
+				return true;
+			}
+			return false;
+		}
+
+		/// <summary>Runs the command of a toolbar button.</summary>
+		protected virtual void OnToolbarButtonClick(ToolBarButtonClickEventArgs e)
+		{
+			if (e.Button == buNeu) Neu();
+			else if (e.Button == buBearbeiten) Bearbeiten();
+			else if (e.Button == buSpeichern) Speichern();
+			else if (e.Button == buVerwerfen) Verwerfenabfrage();
+			else if (e.Button == buLöschen) Löschen();
+			else if (e.Button == buDrucken) Drucken();
+			else if (e.Button == buSchnelldrucken) Schnelldrucken();
+			UpdateButtons();
 		}
 
 		protected override void Dispose(bool disposing)

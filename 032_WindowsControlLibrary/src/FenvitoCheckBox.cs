@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>A check box; a protected one can't be changed.</summary>
-	public class FenvitoCheckBox : CheckBox
+	public class FenvitoCheckBox : CheckBox, IProtectableControl
 	{
 		public bool Protected
 		{

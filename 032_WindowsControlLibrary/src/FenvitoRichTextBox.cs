@@ -1,9 +1,25 @@
+using System;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>A rich-text field of the program's masks.</summary>
-	public class FenvitoRichTextBox : RichTextBox
+	public class FenvitoRichTextBox : RichTextBox, IProtectableControl
 	{
+		/// <summary>A protected field can't be edited.</summary>
+		public bool Protected
+		{
+			get { return ReadOnly; }
+			set { ReadOnly = value; }
+		}
+
+		/// <summary>Appends a line with the date, time and user, where the next entry begins.</summary>
+		public void MarkerEinfügen()
+		{
+			Benutzerverwaltung.User u = Benutzerverwaltung.User.Current;
+			string marker = "--- " + DateTime.Now.ToString("dd.MM.yyyy HH:mm") + (u == null ? "" : " " + u.Username) + " ---\n";
+			Select(TextLength, 0);
+			SelectedText = (TextLength > 0 ? "\n" : "") + marker;
+		}
 	}
 }

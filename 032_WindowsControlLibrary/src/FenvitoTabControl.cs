@@ -5,5 +5,7 @@ namespace WindowsControlLibrary
 	/// <summary>A tab control of the program's masks.</summary>
 	public class FenvitoTabControl : TabControl
 	{
+		/// <summary>Identifies the tab control for the customizing of its pages.</summary>
+		public System.Guid ControlGuid { get; set; }
 	}
 }

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>A text field; a protected field can't be edited.</summary>
-	public class FenvitoTextBox : TextBox
+	public class FenvitoTextBox : TextBox, IProtectableControl
 	{
 		public bool Protected
 		{

@@ -12,17 +12,22 @@ namespace Mandanten
 	{
 		private readonly string datenbank;
 		private readonly bool offline;
+		private readonly int sprachID;
 
 		public Mandant(DB_Connection dbc)
 		{
 			datenbank = dbc.Database;
-			IList row = dbc.getSingleRow("SELECT bOffline FROM mandant");
+			IList row = dbc.getSingleRow("SELECT bOffline, SprachID FROM mandant");
 			offline = row != null && Convert.ToBoolean(row[0]);
+			sprachID = row == null ? 0 : Convert.ToInt32(row[1]);
 		}
 
 		public string Datenbank { get { return datenbank; } }
 
 		/// <summary>The tenant works on a local copy, without the licence server.</summary>
 		public bool MandantOffline { get { return offline; } }
+
+		/// <summary>The tenant's language (Sprache.glSprachID) for texts kept in several languages.</summary>
+		public int SprachID { get { return sprachID; } }
 	}
 }

@@ -1,7 +1,8 @@
 -- The tables of a tenant database that the login reads and writes.
 CREATE TABLE IF NOT EXISTS mandant (
   aFirma VARCHAR(255) NOT NULL DEFAULT '',
-  bOffline TINYINT(1) NOT NULL DEFAULT 0
+  bOffline TINYINT(1) NOT NULL DEFAULT 0,
+  SprachID INT NOT NULL DEFAULT 17
 );
 
 CREATE TABLE IF NOT EXISTS User (

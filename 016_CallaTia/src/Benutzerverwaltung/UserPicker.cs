@@ -1,0 +1,64 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using WindowsControlLibrary;
+
+namespace Benutzerverwaltung
+{
+	/// <summary>Picks a user of the tenant (table User) by name.</summary>
+	public class UserPicker : UserControl, IProtectableControl
+	{
+		private readonly ComboBox cob = new ComboBox();
+		private int userID;
+
+		public event EventHandler ContentChanged;
+
+		public UserPicker()
+		{
+			cob.Dock = DockStyle.Fill;
+			cob.DropDownStyle = ComboBoxStyle.DropDownList;
+			cob.SelectedIndexChanged += delegate
+			{
+				Eintrag e = cob.SelectedItem as Eintrag;
+				userID = e == null ? 0 : e.ID;
+				if (ContentChanged != null)
+					ContentChanged(this, EventArgs.Empty);
+			};
+			Controls.Add(cob);
+		}
+
+		private class Eintrag
+		{
+			public int ID;
+			public string Name;
+			public override string ToString() { return Name; }
+		}
+
+		/// <summary>The chosen user's ID, 0 for none.</summary>
+		public int UserID { get { return userID; } }
+
+		/// <summary>The chosen user's ID; setting it shows that user (0 shows none).</summary>
+		public int DatensatzID
+		{
+			get { return userID; }
+			set
+			{
+				if (cob.Items.Count == 0 && User.Current != null)
+					foreach (IList row in User.Current.Datenbankverbindung.getmore("SELECT UserID, aUsername FROM User ORDER BY aUsername"))
+						cob.Items.Add(new Eintrag { ID = Convert.ToInt32(row[0]), Name = Convert.ToString(row[1]) });
+				int index = -1;
+				for (int i = 0; i < cob.Items.Count; i++)
+					if (((Eintrag)cob.Items[i]).ID == value)
+						index = i;
+				cob.SelectedIndex = index;
+				userID = value;
+			}
+		}
+
+		public bool Protected
+		{
+			get { return !cob.Enabled; }
+			set { cob.Enabled = !value; }
+		}
+	}
+}

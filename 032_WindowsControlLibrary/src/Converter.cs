@@ -1,0 +1,40 @@
+using System;
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>Conversions between plain text and rich text (RTF).</summary>
+	public static class Converter
+	{
+		private static bool IsRtf(string text)
+		{
+			return text != null && text.TrimStart().StartsWith(@"{\rtf");
+		}
+
+		/// <summary>The text as RTF; text that already is RTF is returned as it is.</summary>
+		public static string ConvertToRtfIfNot(string text)
+		{
+			if (IsRtf(text))
+				return text;
+			using (RichTextBox rtb = new RichTextBox())
+			{
+				rtb.Text = text ?? "";
+				return rtb.Rtf;
+			}
+		}
+
+		/// <summary>A one-line preview of a (rich) text for lists.</summary>
+		public static string VorschauText(string text)
+		{
+			if (text == null)
+				return "";
+			if (IsRtf(text))
+				using (RichTextBox rtb = new RichTextBox())
+				{
+					rtb.Rtf = text;
+					text = rtb.Text;
+				}
+			return text.Replace("\r", " ").Replace("\n", " ").Trim();
+		}
+	}
+}

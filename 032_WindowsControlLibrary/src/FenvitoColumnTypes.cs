@@ -1,0 +1,8 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>The kind of values a list column shows.</summary>
+	public enum FenvitoColumnTypes
+	{
+		text
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>A date (with time) as the masks and records hold it.</summary>
+	public class FenvitoDate
+	{
+		private readonly DateTime date;
+
+		public FenvitoDate(DateTime date)
+		{
+			this.date = date;
+		}
+
+		public DateTime Date { get { return date; } }
+
+		public static explicit operator FenvitoDate(DateTime date)
+		{
+			return new FenvitoDate(date);
+		}
+
+		/// <summary>The date as SQL takes it: yyyy-MM-dd, with the time if it has one.</summary>
+		public override string ToString()
+		{
+			return date.TimeOfDay == TimeSpan.Zero ? date.ToString("yyyy-MM-dd") : date.ToString("yyyy-MM-dd HH:mm:ss");
+		}
+	}
+}

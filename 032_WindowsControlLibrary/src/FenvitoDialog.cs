@@ -1,0 +1,51 @@
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>A modal dialog with OK and Abbrechen at its bottom right (no licence of its own).</summary>
+	public class FenvitoDialog : Form
+	{
+		protected Button buOK;
+		protected Button buAbbrechen;
+		private bool geschützt;
+
+		public FenvitoDialog()
+		{
+			buOK = new Button();
+			buOK.Text = "OK";
+			buOK.DialogResult = DialogResult.OK;
+			buAbbrechen = new Button();
+			buAbbrechen.Text = Fenvito.Globalization.Sprachtools.Translate("Abbrechen");
+			buAbbrechen.DialogResult = DialogResult.Cancel;
+			foreach (Button b in new Button[] { buAbbrechen, buOK })
+			{
+				b.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+				b.Size = new System.Drawing.Size(84, 27);
+				Controls.Add(b);
+			}
+			AcceptButton = buOK;
+			CancelButton = buAbbrechen;
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			StartPosition = FormStartPosition.CenterParent;
+			ShowInTaskbar = false;
+		}
+
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			buAbbrechen.Location = new System.Drawing.Point(ClientSize.Width - 90, ClientSize.Height - 33);
+			buOK.Location = new System.Drawing.Point(ClientSize.Width - 180, ClientSize.Height - 33);
+			base.OnLayout(e);
+		}
+
+		/// <summary>A protected dialog only shows its data: OK is off.</summary>
+		public virtual bool Geschützt
+		{
+			get { return geschützt; }
+			set
+			{
+				geschützt = value;
+				buOK.Enabled = !value;
+			}
+		}
+	}
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Collections;
+using Benutzerverwaltung;
+using JallaNix.Clipboard;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class JallaNixClipboardTests
+	{
+		private static int AndererBenutzer()
+		{
+			Datenbank.Sql("INSERT IGNORE INTO User (aUsername) VALUES ('anderer');", Datenbank.Tenant);
+			return Convert.ToInt32(Datenbank.User.Datenbankverbindung.gettext("SELECT UserID FROM User WHERE aUsername='anderer'"));
+		}
+
+		[Fact]
+		public void NotizSpeichernFindenUndLöschen()
+		{
+			User u = Datenbank.User;
+			int anderer = AndererBenutzer();
+			Datenbank.Sql("DELETE FROM clipboard; INSERT INTO clipboard (Nummer,dateDatum,BearbeiterID,aBetreff,aNotiz,bPrivat) VALUES "
+				+ "(7,NOW()," + anderer + ",'Test fremd privat','x',1),(8,NOW()," + anderer + ",'Test fremd öffentlich','y',0);", Datenbank.Tenant);
+
+			MyClipboard c = new MyClipboard();
+			c.User = u;
+			c.Set_New(true);
+			c.Betreff = "Test";
+			c.Notiz = "Hallo";
+			c.Private = true;
+			c.Save();
+
+			IList row = u.Datenbankverbindung.getSingleRow("SELECT Nummer, BearbeiterID, bPrivat, aNotiz FROM clipboard WHERE ClipboardID=" + c.newid);
+			Assert.Equal(9, Convert.ToInt32(row[0]));
+			Assert.Equal(u.ID, Convert.ToInt32(row[1]));
+			Assert.True(Convert.ToBoolean(row[2]));
+			Assert.StartsWith(@"{\rtf", row[3].ToString());
+
+			// By subject: my private note and the other user's public one, never his private one.
+			ArrayList found = c.Load(u, "Test");
+			Assert.Equal(2, found.Count);
+			Assert.Equal("Test fremd öffentlich", ((MyClipboard)found[0]).Betreff);
+			MyClipboard mine = (MyClipboard)found[1];
+			Assert.Equal(9, mine.Nummer);
+			Assert.True(mine.Private);
+			Assert.Contains("Hallo", mine.Notiz);
+
+			c.delid = c.newid;
+			c.Delete();
+			Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM clipboard WHERE ClipboardID=" + c.newid));
+		}
+
+		[Fact]
+		public void SuchpanelZeigtFremdePrivateNotizenNicht()
+		{
+			User u = Datenbank.User;
+			int anderer = AndererBenutzer();
+			Datenbank.Sql("DELETE FROM clipboard; INSERT INTO clipboard (Nummer,dateDatum,BearbeiterID,aBetreff,aNotiz,bPrivat) VALUES "
+				+ "(1,NOW()," + anderer + ",'Urlaub fremd','x',1),(2,NOW()," + anderer + ",'Urlaub alle','y',0),(3,NOW()," + u.ID + ",'Urlaub meins','z',1);", Datenbank.Tenant);
+
+			using (ClipboardSuchPanel p = new ClipboardSuchPanel())
+			{
+				p.CreateControl();
+				p.tbSuchbegriff.Text = "Urlaub";
+				Assert.Equal(2, p.lvNotizen.Items.Count);
+				Assert.NotNull(p.lvNotizen.FindByTag(Convert.ToInt32(u.Datenbankverbindung.gettext("SELECT ClipboardID FROM clipboard WHERE Nummer=3"))));
+				Assert.Null(p.lvNotizen.FindByTag(Convert.ToInt32(u.Datenbankverbindung.gettext("SELECT ClipboardID FROM clipboard WHERE Nummer=1"))));
+			}
+		}
+	}
+}

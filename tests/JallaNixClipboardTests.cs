@@ -61,7 +61,7 @@ namespace Fenvito.Tests
 			using (ClipboardSuchPanel p = new ClipboardSuchPanel())
 			{
 				p.CreateControl();
-				p.tbSuchbegriff.Text = "Urlaub";
+				p.tbSuchbegriff.Text = "Urlaub*";
 				Assert.Equal(2, p.lvNotizen.Items.Count);
 				Assert.NotNull(p.lvNotizen.FindByTag(Convert.ToInt32(u.Datenbankverbindung.gettext("SELECT ClipboardID FROM clipboard WHERE Nummer=3"))));
 				Assert.Null(p.lvNotizen.FindByTag(Convert.ToInt32(u.Datenbankverbindung.gettext("SELECT ClipboardID FROM clipboard WHERE Nummer=1"))));

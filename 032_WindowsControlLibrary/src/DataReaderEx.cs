@@ -1,16 +1,17 @@
 using System;
 using System.Data.Common;
+using WindowsControlLibrary.Data;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// A forward-only result whose columns are read by name or position.
 	/// </summary>
-	public class DataReaderEx : IDataReaderEx
+	public class DataReaderEx : DataRecordEx, IDataReaderEx, IDisposable
 	{
 		private readonly DbDataReader reader;
 
-		public DataReaderEx(DbDataReader reader)
+		public DataReaderEx(DbDataReader reader) : base(reader)
 		{
 			this.reader = reader;
 		}
@@ -22,11 +23,6 @@ namespace WindowsControlLibrary
 
 		public int FieldCount { get { return reader.FieldCount; } }
 
-		public string GetName(int i)
-		{
-			return reader.GetName(i);
-		}
-
 		public object GetValue(int i)
 		{
 			return reader.GetValue(i);
@@ -37,10 +33,9 @@ namespace WindowsControlLibrary
 			return Convert.ToInt32(reader[name]);
 		}
 
-		public string GetString(string name)
+		public string GetName(int i)
 		{
-			object v = reader[name];
-			return v is DBNull ? "" : Convert.ToString(v);
+			return reader.GetName(i);
 		}
 
 		public bool GetBoolean(string name)

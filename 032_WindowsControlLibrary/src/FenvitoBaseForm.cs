@@ -20,9 +20,13 @@ namespace WindowsControlLibrary
 		/// <summary>The rights code whose role permissions apply to this window.</summary>
 		protected readonly string Recht;
 		private Lizenz lizenz;
+		/// <summary>The window's tool bar and its dialog buttons, which the windows lay out themselves.</summary>
+		protected ToolBar toolBar = new ToolBar();
+		protected Button buOK = new Button();
+		protected Button buAbbrechen = new Button();
+		protected Button buErweitern = new Button();
 
-		/// <summary>The toolbar of the mask's commands, and the images of its buttons.</summary>
-		protected ToolBar toolBar;
+		/// <summary>The images of the tool bar's buttons, and the mask's commands on it.</summary>
 		protected ImageList imageList;
 		protected ToolBarButton buNeu;
 		protected ToolBarButton buBearbeiten;
@@ -32,10 +36,6 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buTrenner;
 		protected ToolBarButton buDrucken;
 		protected ToolBarButton buSchnelldrucken;
-		/// <summary>Buttons of a mask opened as a selection dialog; hidden otherwise.</summary>
-		protected Button buOK;
-		protected Button buAbbrechen;
-		protected Button buErweitern;
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		private bool editiermodus;
@@ -57,7 +57,6 @@ namespace WindowsControlLibrary
 			if (lizenz == null)
 				throw new LicenseException(lzt);
 			imageList = new ImageList();
-			toolBar = new ToolBar();
 			toolBar.ImageList = imageList;
 			toolBar.Appearance = ToolBarAppearance.Flat;
 			toolBar.ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e) { OnToolbarButtonClick(e); };
@@ -71,9 +70,9 @@ namespace WindowsControlLibrary
 			toolBar.Buttons.Add(buTrenner);
 			buDrucken = ToolbarButton("Drucken");
 			buSchnelldrucken = ToolbarButton("Schnelldrucken");
-			buOK = DialogButton("OK", DialogResult.OK);
-			buAbbrechen = DialogButton("Abbrechen", DialogResult.Cancel);
-			buErweitern = DialogButton(">>", DialogResult.None);
+			DialogButton(buOK, "OK", DialogResult.OK);
+			DialogButton(buAbbrechen, "Abbrechen", DialogResult.Cancel);
+			DialogButton(buErweitern, ">>", DialogResult.None);
 			buErweitern.Click += delegate { if (suchPanel != null) suchPanel.Erweitern(); };
 			Controls.Add(toolBar);
 		}
@@ -85,14 +84,13 @@ namespace WindowsControlLibrary
 			return b;
 		}
 
-		private Button DialogButton(string text, DialogResult result)
+		/// <summary>The dialog buttons are hidden unless the mask is opened as a selection dialog.</summary>
+		private void DialogButton(Button b, string text, DialogResult result)
 		{
-			Button b = new Button();
 			b.Text = Fenvito.Globalization.Sprachtools.Translate(text);
 			b.DialogResult = result;
 			b.Visible = false;
 			Controls.Add(b);
-			return b;
 		}
 
 		/// <summary>Adds an image for a toolbar button and returns its index.</summary>

@@ -1,8 +1,11 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>The kind of values a list column shows.</summary>
+	/// <summary>
+	/// How a list view column's values are shown and sorted.
+	/// </summary>
 	public enum FenvitoColumnTypes
 	{
-		text
+		Char,
+		String
 	}
 }

@@ -4,18 +4,20 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A list of the program's masks.</summary>
+	/// <summary>
+	/// A list of the program's masks; each column has a type that says how its values are shown
+	/// and sorted.
+	/// </summary>
 	public class FenvitoListView : ListView, IProtectableControl
 	{
 		private FenvitoColumnTypes[] columnTypes = new FenvitoColumnTypes[0];
 
-		/// <summary>A protected list can't be changed by the user.</summary>
+		/// <summary>The list is shown read-only.</summary>
 		public bool Protected { get; set; }
 
-		/// <summary>How each column's text is compared when the list is sorted.</summary>
 		public void SetColumnTypes(FenvitoColumnTypes[] types)
 		{
-			columnTypes = types ?? new FenvitoColumnTypes[0];
+			columnTypes = types;
 		}
 
 		/// <summary>Sorts the rows by a column's text.</summary>

@@ -3,49 +3,69 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A list filled by a query: one row per record, its key in the Tag.</summary>
+	/// <summary>
+	/// A list view filled from a query: one item a row, each filled by the QueryItem handler.
+	/// </summary>
 	public class FenvitoVirtualListView : FenvitoListView
 	{
+		public event QueryItemHandler QueryItem;
+
 		/// <summary>
-		/// Runs the query and shows its rows; every column but the key column is shown in the
-		/// order of the query.
+		/// Runs the query and lists its rows; an item's Name and Tag are the row's key column.
+		/// Without a QueryItem handler the item shows the other columns in the query's order. All
+		/// rows are read at once (pageSize is the number a page would hold).
 		/// </summary>
-		public void Init(DB_Connection dbConn, string sql, string keyColumn, int pageSize)
+		public void Init(DB_Connection dbc, string sql, string keyColumn, int pageSize)
 		{
 			BeginUpdate();
-			Items.Clear();
-			using (DataReaderEx rd = dbConn.getResultReaderEx(sql))
+			try
 			{
-				int key = -1;
-				for (int i = 0; i < rd.FieldCount; i++)
-					if (String.Equals(rd.GetName(i), keyColumn, StringComparison.OrdinalIgnoreCase))
-						key = i;
-				while (rd.Read())
-				{
-					ListViewItem item = null;
-					for (int i = 0; i < rd.FieldCount; i++)
+				Items.Clear();
+				using (DataReaderEx rd = dbc.getResultReaderEx(sql))
+					while (rd.Read())
 					{
-						if (i == key)
-							continue;
-						object v = rd.GetValue(i);
-						string text = v is DBNull ? "" : v is DateTime ? ((DateTime)v).ToString("d") : Convert.ToString(v);
-						if (item == null)
-							item = new ListViewItem(text);
+						ListViewItem lvi = new ListViewItem();
+						for (int i = 1; i < Columns.Count; i++)
+							lvi.SubItems.Add("");
+						lvi.Name = rd.GetString(keyColumn);
+						lvi.Tag = rd.GetValue(keyColumn);
+						if (QueryItem != null)
+							QueryItem(lvi, rd);
 						else
-							item.SubItems.Add(text);
+							Spalten(lvi, rd, keyColumn);
+						Items.Add(lvi);
 					}
-					item.Tag = key < 0 ? null : rd.GetValue(key);
-					Items.Add(item);
-				}
 			}
-			EndUpdate();
+			finally
+			{
+				EndUpdate();
+			}
+		}
+
+		public int ItemCount { get { return Items.Count; } }
+
+		private static void Spalten(ListViewItem lvi, DataReaderEx rd, string keyColumn)
+		{
+			int c = 0;
+			for (int i = 0; i < rd.FieldCount; i++)
+			{
+				if (String.Equals(rd.GetName(i), keyColumn, StringComparison.OrdinalIgnoreCase))
+					continue;
+				object v = rd.GetValue(i);
+				string text = v is DBNull ? "" : v is DateTime ? ((DateTime)v).ToString("d") : Convert.ToString(v);
+				if (c < lvi.SubItems.Count)
+					lvi.SubItems[c].Text = text;
+				else
+					lvi.SubItems.Add(text);
+				c++;
+			}
 		}
 
 		/// <summary>The row whose key is the value, or null.</summary>
 		public ListViewItem FindByTag(object tag)
 		{
 			foreach (ListViewItem item in Items)
-				if (item.Tag != null && Convert.ToString(item.Tag) == Convert.ToString(tag))
+				if (item.Name == Convert.ToString(tag))
 					return item;
 			return null;
 		}

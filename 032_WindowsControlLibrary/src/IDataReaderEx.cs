@@ -2,10 +2,13 @@ using System;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A forward-only result whose columns are read by name.</summary>
+	/// <summary>
+	/// A result read row by row whose columns are read by name.
+	/// </summary>
 	public interface IDataReaderEx : IDisposable
 	{
 		bool Read();
+		object GetValue(string name);
 		string GetString(string name);
 		int GetInt32(string name);
 	}

@@ -1,17 +1,27 @@
 using System;
 using System.Windows.Forms;
 using Benutzerverwaltung;
+using Fenvito.Globalization;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// Base of the search panels at the left of the masks: a search field and the list of hits.
+	/// Base of the search panels: a search term and a result list. Typing starts the search after
+	/// a short pause.
 	/// </summary>
 	public class SuchPanel : UserControl
 	{
+		protected ToolTip toolTip = new ToolTip();
+		private readonly Timer eingabeTimer = new Timer();
 		protected User user;
 		protected DB_Connection dbConn;
 		private bool extended;
+
+		public SuchPanel()
+		{
+			eingabeTimer.Interval = 500;
+			eingabeTimer.Tick += new EventHandler(eingabeTimer_Tick);
+		}
 
 		/// <summary>The user whose connection the panel searches with.</summary>
 		public User User
@@ -40,20 +50,16 @@ namespace WindowsControlLibrary
 		/// <summary>The list can't be left while the mask's record is being edited.</summary>
 		public bool ProtectedSperre { get; set; }
 
-		public virtual void SucheBeginnen() { }
-
-		public virtual void SuchfeldFokussieren() { }
-
-		public virtual void Erweitern() { }
-
-		public virtual FenvitoListView ActiveListView { get { return null; } }
+		public virtual void Erweitern()
+		{
+		}
 
 		/// <summary>Switches between the narrow and the extended panel; the button shows the way back.</summary>
 		protected void OnErweitern(Button button)
 		{
 			extended = !extended;
 			if (button != null)
-				button.Text = Fenvito.Globalization.Sprachtools.Translate(extended ? "Reduzieren" : "Erweitern");
+				button.Text = Sprachtools.Translate(extended ? "Reduzieren" : "Erweitern");
 		}
 
 		protected override void OnLoad(EventArgs e)
@@ -61,6 +67,47 @@ namespace WindowsControlLibrary
 			base.OnLoad(e);
 			if (SucheBeimStart && !DesignMode)
 				SucheBeginnen();
+		}
+
+		/// <summary>The list that shows the results.</summary>
+		public virtual FenvitoListView ActiveListView { get { return null; } }
+
+		public virtual void SucheBeginnen()
+		{
+		}
+
+		public virtual void SuchfeldFokussieren()
+		{
+		}
+
+		/// <summary>The user changed the search term: search once he pauses.</summary>
+		protected void OnBenutzereingabe(object sender, EventArgs e)
+		{
+			eingabeTimer.Stop();
+			eingabeTimer.Start();
+		}
+
+		private void eingabeTimer_Tick(object sender, EventArgs e)
+		{
+			eingabeTimer.Stop();
+			SucheBeginnen();
+		}
+
+		/// <summary>Shows the number of results in the control.</summary>
+		public void DisplayResultStatus(Control status, int count)
+		{
+			status.Text = count == 0 ? Sprachtools.Translate("kein Suchergebnis")
+				: count == 1 ? Sprachtools.Translate("1 Ergebnis") : Sprachtools.Translate("{0} Ergebnisse", count);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				eingabeTimer.Dispose();
+				toolTip.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 	}
 }

@@ -2,27 +2,23 @@ using System;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>Builds the WHERE condition of the search panels.</summary>
+	/// <summary>
+	/// Builds the WHERE conditions of the search panels.
+	/// </summary>
 	public static class SucheToolkit
 	{
 		/// <summary>
-		/// Every word of the search text must occur in one of the columns ("*" stands for any
-		/// text); a search text of only "*" matches every row.
+		/// A condition that is true when one of the columns matches the search term; '*' in the
+		/// term stands for any text, '?' for one character.
 		/// </summary>
-		public static string GetSuchString(string[] columns, string search)
+		public static string GetSuchString(string[] columns, string begriff)
 		{
+			string muster = begriff.Replace("\\", "\\\\").Replace("'", "\\'").Replace("%", "\\%").Replace("_", "\\_")
+				.Replace('*', '%').Replace('?', '_');
 			string cond = "";
-			foreach (string word in (search ?? "").Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
-			{
-				if (word.Trim('*') == "")
-					continue;
-				string pattern = "'%" + word.Replace("\\", "\\\\").Replace("'", "''").Replace("%", "\\%").Replace("_", "\\_").Replace('*', '%') + "%'";
-				string any = "";
-				foreach (string col in columns)
-					any += (any == "" ? "" : " OR ") + col.Trim() + " LIKE " + pattern;
-				cond += (cond == "" ? "" : " AND ") + "(" + any + ")";
-			}
-			return cond == "" ? "1=1" : cond;
+			foreach (string col in columns)
+				cond += (cond == "" ? "(" : " OR ") + col + " LIKE '" + muster + "'";
+			return cond + ")";
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
+using WindowsControlLibrary;
 
-namespace WindowsControlLibrary
+namespace Textmodul
 {
 	/// <summary>An editor for formatted text (RTF).</summary>
 	public class FenvitoRichTextControl : UserControl, IProtectableControl

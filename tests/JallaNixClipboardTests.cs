@@ -67,5 +67,26 @@ namespace Fenvito.Tests
 				Assert.Null(p.lvNotizen.FindByTag(Convert.ToInt32(u.Datenbankverbindung.gettext("SELECT ClipboardID FROM clipboard WHERE Nummer=1"))));
 			}
 		}
+	
+		[Fact]
+		public void GewählteNotizÄndern()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM clipboard; INSERT INTO clipboard (Nummer,dateDatum,BearbeiterID,aBetreff,aNotiz,bPrivat) VALUES "
+				+ "(4,'2026-03-01'," + u.ID + ",'alt','x',1);", Datenbank.Tenant);
+
+			// As the notebook does when a note is picked in the list: loaded by its number.
+			MyClipboard c = new MyClipboard("4");
+			c.Betreff = "Chef's Notiz";
+			c.Notiz = @"C:\Ablage";
+			c.Private = false;
+			c.Save();
+
+			IList row = u.Datenbankverbindung.getSingleRow("SELECT aBetreff, bPrivat, dateDatum, aNotiz FROM clipboard WHERE Nummer=4");
+			Assert.Equal("Chef's Notiz", row[0]);
+			Assert.False(Convert.ToBoolean(row[1]));
+			Assert.Equal(new DateTime(2026, 3, 1), Convert.ToDateTime(row[2]));
+			Assert.Contains(@"C:\\Ablage", row[3].ToString());
+		}
 	}
 }

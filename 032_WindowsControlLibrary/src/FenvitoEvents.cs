@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
@@ -12,6 +13,12 @@ namespace WindowsControlLibrary
 		public static void Notification(Exception ex)
 		{
 			MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
+
+		/// <summary>Passes a short note for the user on to the trace listeners.</summary>
+		public static void Notification(string text)
+		{
+			Trace.WriteLine(text, "Notification");
 		}
 	}
 }

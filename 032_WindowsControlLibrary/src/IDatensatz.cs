@@ -1,9 +1,9 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>A record a mask shows and edits (FenvitoBaseForm.Datensatz).</summary>
+	/// <summary>A record a mask shows and edits.</summary>
 	public interface IDatensatz
 	{
-		/// <summary>The record holds changes not saved yet.</summary>
 		bool Modified { get; }
+		void SetModified();
 	}
 }

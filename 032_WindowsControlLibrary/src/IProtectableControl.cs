@@ -1,6 +1,6 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>A mask control that can be locked against editing.</summary>
+	/// <summary>A control whose input can be locked: a protected control can't be changed.</summary>
 	public interface IProtectableControl
 	{
 		bool Protected { get; set; }

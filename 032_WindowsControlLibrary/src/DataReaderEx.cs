@@ -87,6 +87,22 @@ namespace WindowsControlLibrary
 			return v is DBNull ? DateTime.MinValue : Convert.ToDateTime(v);
 		}
 
+		public string GetName(int i)
+		{
+			return reader.GetName(i);
+		}
+
+		/// <summary>A date column; NULL gives null.</summary>
+		public FenvitoDate GetFenvitoDate(string name)
+		{
+			return GetFenvitoDate(reader.GetOrdinal(name));
+		}
+
+		public FenvitoDate GetFenvitoDate(int i)
+		{
+			return reader.IsDBNull(i) ? null : new FenvitoDate(Convert.ToDateTime(reader.GetValue(i)));
+		}
+
 		public DateTime GetDateTime(int i)
 		{
 			return Convert.ToDateTime(reader.GetValue(i));

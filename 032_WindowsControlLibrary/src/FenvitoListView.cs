@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
@@ -6,7 +8,7 @@ namespace WindowsControlLibrary
 	/// A list of the program's masks; each column has a type that says how its values are shown
 	/// and sorted.
 	/// </summary>
-	public class FenvitoListView : ListView
+	public class FenvitoListView : ListView, IProtectableControl
 	{
 		private FenvitoColumnTypes[] columnTypes = new FenvitoColumnTypes[0];
 
@@ -16,6 +18,34 @@ namespace WindowsControlLibrary
 		public void SetColumnTypes(FenvitoColumnTypes[] types)
 		{
 			columnTypes = types;
+		}
+
+		/// <summary>Sorts the rows by a column's text.</summary>
+		public void SortBy(int column, bool ascending)
+		{
+			Sorting = ascending ? SortOrder.Ascending : SortOrder.Descending;
+			ListViewItemSorter = new ColumnSorter(column, ascending);
+		}
+
+		private class ColumnSorter : IComparer
+		{
+			private readonly int column;
+			private readonly bool ascending;
+
+			public ColumnSorter(int column, bool ascending)
+			{
+				this.column = column;
+				this.ascending = ascending;
+			}
+
+			public int Compare(object x, object y)
+			{
+				ListViewItem a = (ListViewItem)x, b = (ListViewItem)y;
+				string ta = column < a.SubItems.Count ? a.SubItems[column].Text : "";
+				string tb = column < b.SubItems.Count ? b.SubItems[column].Text : "";
+				int c = String.Compare(ta, tb, StringComparison.CurrentCultureIgnoreCase);
+				return ascending ? c : -c;
+			}
 		}
 	}
 }

@@ -410,7 +410,7 @@ namespace XMLExport.Verarbeitung
 			// from the database.
 			if(!IsModified)
 			{
-				dbConn.InsertValues_ID("xmlschema",
+				_XMLSchemaID = dbConn.InsertValues_ID("xmlschema",
 					new Parameter("UserID",User.UserID),
 					new Parameter("dateSchemaDatum", _Datum),
 					new Parameter("aSchemaName", _Name),

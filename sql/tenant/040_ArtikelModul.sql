@@ -1,0 +1,12 @@
+-- Articles and their variants.
+CREATE TABLE IF NOT EXISTS basisartikel (
+  BasisArtikelID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  UserID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS varianten (
+  VariantenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  BasisArtikelID INT NULL,
+  aArtikelNummer VARCHAR(255) NULL,
+  aBez VARCHAR(255) NULL
+);

@@ -1,0 +1,154 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Schema;
+using ArtikelModul;
+using Benutzerverwaltung;
+using XMLExport.Komponenten;
+using XMLExport.Verarbeitung;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class XMLExportTests
+	{
+		/// <summary>J13: an import structure is stored as XSD text and read back from the table.</summary>
+		[Fact]
+		public void ImportstrukturSpeichernUndLaden()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM xmlschema;", Datenbank.Tenant);
+			XSDNeu s = new XSDNeu(u, false);
+			s.Name = "ArtImp";
+			s.Art = "Artikel";
+			XmlSchemaElement root = s.InsertRootNode("Art Imp");
+			XmlSchemaSequence seq = s.AddSequenceToCType(s.AddComplexTypeToElem(root));
+			s.AddElementToSeq("Nr", "", typeof(string), seq, false, false);
+			s.Save();
+
+			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM xmlschema WHERE bIsExport=0"));
+			XSDNeu geladen = new XSDNeu(u, s.ID, false);
+			Assert.Equal("ArtImp", geladen.Name);
+			Assert.Equal("Artikel", geladen.Art);
+			XmlSchemaElement e = (XmlSchemaElement)geladen.exportschema.Items[0];
+			Assert.Equal("ArtImp", e.Name);
+			XmlSchemaElement nr = (XmlSchemaElement)((XmlSchemaSequence)((XmlSchemaComplexType)e.SchemaType).Particle).Items[0];
+			Assert.Equal("Nr", nr.Name);
+			Assert.Equal("string", nr.SchemaTypeName.Name);
+			// An import structure is no export structure.
+			Assert.Null(new XSDNeu(u, s.ID, true).Name);
+		}
+
+		/// <summary>A structure just saved knows its row, so deleting it removes that row.</summary>
+		[Fact]
+		public void NeueImportstrukturLöschen()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM xmlschema;", Datenbank.Tenant);
+			XSDNeu s = new XSDNeu(u, false);
+			s.Name = "Weg";
+			s.InsertRootNode("Weg");
+			s.Save();
+			s.Delete();
+			Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM xmlschema"));
+		}
+
+		/// <summary>J14: each record of an XML file becomes an article, its fields mapped by the structure.</summary>
+		[Fact]
+		public void XmlDateiAlsArtikelImportieren()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM basisartikel; DELETE FROM varianten;", Datenbank.Tenant);
+			string datei = Path.Combine(Path.GetTempPath(), "p029-artikel.xml");
+			File.WriteAllText(datei, "<Artikel><Artikel><Nr>A-1</Nr><Bez>Schraube</Bez></Artikel><Artikel><Nr>A-2</Nr><Bez/></Artikel></Artikel>");
+			XmlDocument doc = new XMLNeu(datei).XmlDokument;
+
+			// The mapping: DefaultVariante.Artikelnummer <- Nr, DefaultVariante.Bezeichnung <- Bez.
+			TreeNode struktur = new TreeNode();
+			ExportTreeNode variante = new ExportTreeNode("DefaultVariante", typeof(Artikel), Datentypart.Complex, false);
+			variante.Tag = "DefaultVariante";
+			struktur.Nodes.Add(variante);
+			variante.Nodes.Add(Zuordnung("Artikelnummer", "Nr"));
+			variante.Nodes.Add(Zuordnung("Bezeichnung", "Bez"));
+
+			ExportTreeNode daten = Datenbaum(doc.DocumentElement);
+			foreach (ExportTreeNode satz in daten.Nodes)
+				new ObjektErsteller("Artikel", struktur.Nodes, satz, u);
+
+			Assert.Equal("2", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM basisartikel"));
+			Assert.Equal("Schraube", u.Datenbankverbindung.gettext("SELECT aBez FROM varianten WHERE aArtikelNummer='A-1'"));
+			// An empty element leaves the field unset.
+			Assert.Null(u.Datenbankverbindung.gettext("SELECT aBez FROM varianten WHERE aArtikelNummer='A-2'"));
+		}
+
+		/// <summary>J15: records are written as XML with their schema location; empty values are nil.</summary>
+		[Fact]
+		public void ArtikelAlsXmlExportieren()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM basisartikel; DELETE FROM varianten;"
+				+ "INSERT INTO basisartikel (BasisArtikelID) VALUES (1),(7);"
+				+ "INSERT INTO varianten (VariantenID,BasisArtikelID,aArtikelNummer,aBez) VALUES (1,1,'GRUND','Grundartikel'),(5,7,'A-7','Mutter');", Datenbank.Tenant);
+			// The record picker lists the articles, without the base row 1.
+			System.Data.DataTable auswahl = new DatenSelect((int)Exportbereich.Artikel).Ergebnis;
+			Assert.Single(auswahl.Rows);
+			Assert.Equal("A-7", auswahl.Rows[0]["nr"]);
+
+			Artikel a = new BasisArtikel(u).DefaultVariante;
+			a.Artikelnummer = (string)auswahl.Rows[0]["nr"];
+			string datei = Path.Combine(Path.GetTempPath(), "p029-export.xml");
+			XMLNeu xml = new XMLNeu("Export", "Artikelliste", datei, "artikel.xsd");
+			xml.BuildXMLElement(a, typeof(Artikel), new[] {
+				new ExportTreeNode("Artikelnummer", typeof(string), Datentypart.Simple, false),
+				new ExportTreeNode("Bezeichnung", typeof(string), Datentypart.Simple, false) }, "Artikel");
+			xml.BeendeDokument();
+
+			XmlDocument doc = new XmlDocument();
+			doc.Load(datei);
+			XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
+			ns.AddNamespace("xsi", "http://www.w3.org/2001/XMLSchema-instance");
+			Assert.Equal("artikel.xsd", doc.SelectSingleNode("/Artikelliste/@xsi:noNamespaceSchemaLocation", ns).Value);
+			Assert.Equal("A-7", doc.SelectSingleNode("/Artikelliste/Artikel/Artikelnummer").InnerText);
+			Assert.Equal("true", doc.SelectSingleNode("/Artikelliste/Artikel/Bezeichnung/@xsi:nil", ns).Value);
+		}
+
+		private static ExportTreeNode Zuordnung(string eigenschaft, string element)
+		{
+			ExportTreeNode feld = new ExportTreeNode(eigenschaft, typeof(string), Datentypart.Simple, false);
+			feld.Tag = eigenschaft;
+			ExportTreeNode ext = new ExportTreeNode(element, typeof(string), Datentypart.Extern, false);
+			ext.Tag = element;
+			feld.Nodes.Add(ext);
+			return feld;
+		}
+
+		/// <summary>The data tree the import dialog shows for a loaded document (XMLImportDialog.DisplayTree).</summary>
+		private static ExportTreeNode Datenbaum(XmlNode node)
+		{
+			ExportTreeNode n = new ExportTreeNode();
+			n.Text = node.Name;
+			n.Tag = node.Name;
+			foreach (XmlNode c in node.ChildNodes)
+			{
+				if (c.HasChildNodes)
+					n.Nodes.Add(Datenbaum(c));
+				else
+				{
+					ExportTreeNode blatt = new ExportTreeNode();
+					if (c.Name.Equals("#text"))
+						blatt.Text = c.Value;
+					else
+					{
+						blatt.Text = c.Name;
+						ExportTreeNode leer = new ExportTreeNode();
+						leer.Text = "<empty>";
+						blatt.Nodes.Add(leer);
+					}
+					n.Nodes.Add(blatt);
+				}
+			}
+			return n;
+		}
+	}
+}

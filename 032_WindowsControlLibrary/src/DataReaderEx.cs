@@ -6,7 +6,7 @@ namespace WindowsControlLibrary
 	/// <summary>
 	/// A forward-only result whose columns are read by name or position.
 	/// </summary>
-	public class DataReaderEx : IDisposable
+	public class DataReaderEx : IDataReaderEx
 	{
 		private readonly DbDataReader reader;
 
@@ -30,6 +30,15 @@ namespace WindowsControlLibrary
 		public int GetInt32(string name)
 		{
 			return Convert.ToInt32(reader[name]);
+		}
+
+		public object this[string name] { get { return reader[name]; } }
+
+		/// <summary>The column as a number; 0 for NULL.</summary>
+		public int GetNullsafeInt(string name)
+		{
+			object v = reader[name];
+			return v == null || v is DBNull ? 0 : Convert.ToInt32(v);
 		}
 
 		public DateTime GetDateTime(int i)

@@ -11,10 +11,17 @@ namespace WindowsControlLibrary.Data
 	public class ColumnDescriptor
 	{
 		public readonly string Name;
+		public readonly string Type;
 
 		public ColumnDescriptor(string name)
 		{
 			Name = name;
+		}
+
+		public ColumnDescriptor(string name, string type)
+		{
+			Name = name;
+			Type = type;
 		}
 	}
 
@@ -125,6 +132,68 @@ namespace WindowsControlLibrary.Data
 			return false;
 		}
 
+		/// <summary>Index of the row the cursor stands on.</summary>
+		public int Cursor { get { return pos; } }
+
+		public void MoveTo(int cursor) { pos = cursor; }
+
+		public bool LocateEx(string column, string value)
+		{
+			return LocateEx(new string[] { column }, new string[] { value });
+		}
+
+		public int GetOrdinal(string column)
+		{
+			return dt.Columns.IndexOf(column);
+		}
+
+		public object this[int column]
+		{
+			get { return this[dt.Columns[column].ColumnName]; }
+			set { this[dt.Columns[column].ColumnName] = value; }
+		}
+
+		public object GetValue(string column)
+		{
+			return this[column];
+		}
+
+		public string GetString(int column)
+		{
+			return Text(this[column]);
+		}
+
+		public int GetInt32(int column)
+		{
+			object v = this[column];
+			return v == null ? 0 : Convert.ToInt32(v);
+		}
+
+		/// <summary>The current row was added and is not written yet.</summary>
+		public bool IsNew()
+		{
+			DataRow r = Current;
+			return r != null && r.RowState == DataRowState.Added;
+		}
+
+		public bool IsTableModified()
+		{
+			if (deleted.Count > 0)
+				return true;
+			foreach (DataRow r in rows)
+				if (r.RowState != DataRowState.Unchanged)
+					return true;
+			return false;
+		}
+
+		private bool IsOwnColumn(DataColumn c)
+		{
+			foreach (ColumnDescriptor cd in columns)
+				if (cd.Name == c.ColumnName)
+					return true;
+			return false;
+		}
+
 		public object this[string column]
 		{
 			get { DataRow r = Current; return r == null || r[column] is DBNull ? null : r[column]; }
@@ -199,10 +268,14 @@ namespace WindowsControlLibrary.Data
 					continue;
 				List<Parameter> values = new List<Parameter>();
 				foreach (DataColumn c in dt.Columns)
-					if (r.RowState == DataRowState.Added ? !(r[c] is DBNull)
+					if (IsOwnColumn(c))
+						continue;
+					else if (r.RowState == DataRowState.Added ? !(r[c] is DBNull)
 						: !Equals(r[c, DataRowVersion.Original], r[c, DataRowVersion.Current]))
 						values.Add(new Parameter(c.ColumnName, r[c]));
-				if (r.RowState == DataRowState.Added)
+				if (r.RowState == DataRowState.Added && keys.Length == 1 && r[keys[0]] is DBNull)
+					r[keys[0]] = dbc.InsertValues_ID(table, values.ToArray());
+				else if (r.RowState == DataRowState.Added)
 					dbc.InsertValues(table, values.ToArray());
 				else if (values.Count > 0)
 				{

@@ -60,5 +60,13 @@ namespace Benutzerverwaltung
 		public Mandanten.Mandant Mandant { get { return mandant; } }
 
 		public bool MandantOffline { get { return mandant.MandantOffline; } }
+
+		/// <summary>Logs out: the login is marked logged out and the connection closed.</summary>
+		public void LogoutEx()
+		{
+			dbc.nonquery("UPDATE User SET bEingeloggt=0 WHERE UserID=@id", new Parameter("id", id));
+			dbc.nonquery("DELETE FROM DbVerbindungen WHERE ConnID=@conn", new Parameter("conn", verbindungsID));
+			dbc.Close();
+		}
 	}
 }

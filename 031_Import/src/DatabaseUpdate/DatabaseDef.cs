@@ -696,7 +696,7 @@ namespace DatabaseUpdate
 
 			// 3. create scripts
 			if (bFirstRun)
-				this.Progress(null, null);
+				this.Progress?.Invoke(null, null);
 
 			this.script.Clear();
 
@@ -1021,7 +1021,7 @@ namespace DatabaseUpdate
 
 
 			if (bFirstRun)
-				this.Progress(null, null);
+				this.Progress?.Invoke(null, null);
 
 
 			#region Script in Dateien einlesen

@@ -8,7 +8,7 @@ using Fenvito.Globalization;
 namespace Import
 {
 	/// <summary>
-	/// Maps old record IDs to new ones through text files at C:\Importtemp\{Name}_{MDNr}.txt,
+	/// Maps old record IDs to new ones through text files {Name}_{MDNr}.txt in the folder Verzeichnis,
 	/// encoded in Windows-1252.
 	/// </summary>
 	public class IdZuordnung
@@ -33,7 +33,7 @@ namespace Import
 			Name = name;
 			schreib = Schreiben;
 			pfad = new StringBuilder();
-			pfad.Append("C:\\Importtemp\\");
+			pfad.Append(Verzeichnis);
 			pfad.Append(Name);
 			pfad.Append('_');
 			pfad.Append(MDNr);
@@ -42,6 +42,22 @@ namespace Import
 			// Schreiben methods throw.
 			if (schreib)
                 schreiben = new StreamWriter(pfad.ToString(), false, Encoding.GetEncoding(1252));
+		}
+
+		/// <summary>
+		/// The folder of the mapping files: setting "Importtemp" of the program's registry key,
+		/// else C:\Importtemp\.
+		/// </summary>
+		public static string Verzeichnis
+		{
+			get
+			{
+				using (Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Valnefen\FENVITO DEMO"))
+				{
+					object v = rk == null ? null : rk.GetValue("Importtemp");
+					return v == null ? "C:\\Importtemp\\" : v.ToString();
+				}
+			}
 		}
 
 		/// <summary>

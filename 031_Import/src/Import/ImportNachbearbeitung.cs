@@ -1,6 +1,5 @@
 using Benutzerverwaltung;
 using WindowsControlLibrary;
-using VerwaltungFibu;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using FiBuModul;

@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using Benutzerverwaltung;
-using VerwaltungFibu;
 using WindowsControlLibrary;
 using FiBuModul;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Text;
 using System.IO;
-using VerwaltungFibu;
 using WindowsControlLibrary;
 using Benutzerverwaltung;
 using FiBuModul;
@@ -71,7 +70,7 @@ namespace Import
 
       public void Positionstextdateilesen()
       {
-         StreamReader sr = new StreamReader(@"C:\Positionstexte_1.txt", Encoding.GetEncoding(850));
+         StreamReader sr = new StreamReader(IdZuordnung.Verzeichnis + "Positionstexte_1.txt", Encoding.GetEncoding(850));
          string zeile = "";
          posidlist = new ArrayList();
 

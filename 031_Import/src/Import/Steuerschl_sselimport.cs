@@ -200,7 +200,7 @@ namespace Import
                     sks.Add(s.ID.ToString(), s);
                 }
             }
-			StreamReader skntm = new StreamReader("C:\\Importtemp\\Sachkontenstamm_" + MDNr + ".txt", Encoding.GetEncoding(1252));
+			StreamReader skntm = new StreamReader(IdZuordnung.Verzeichnis + "Sachkontenstamm_" + MDNr + ".txt", Encoding.GetEncoding(1252));
 			string zeile = "";
 			while (zeile != null)
 			{

@@ -1,0 +1,7 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>The category trees of table kategorien; a value is the root of its tree (column root).</summary>
+	public enum KategorienTyp
+	{
+	}
+}

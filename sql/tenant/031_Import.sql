@@ -1,0 +1,47 @@
+-- The tables the legacy FiBu transfer import (031_Import) reads and writes.
+CREATE TABLE IF NOT EXISTS kostenstelle (
+  KostenstelleID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  eTyp INT NOT NULL DEFAULT 0,
+  aBezeichnung VARCHAR(255) NOT NULL DEFAULT '',
+  fpSaldo2Vorjahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollAktPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenAktPeriode DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS steuerschluessel (
+  SteuerschluesselID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Nummer INT NOT NULL DEFAULT 0,
+  NummerOriginal INT NULL,
+  aBezeichnung VARCHAR(255) NOT NULL DEFAULT '',
+  fpSteuersatz DECIMAL(18,4) NOT NULL DEFAULT 0,
+  eSchluesselart INT NOT NULL DEFAULT 0,
+  Erloeskonto INT NULL,
+  MwStKonto INT NULL,
+  MwStNFKonto INT NULL,
+  KostenKonto INT NULL,
+  VStKonto INT NULL,
+  SkontoKonto INT NULL,
+  Datev INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS sachkonto (
+  SachkontoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Nummer INT NOT NULL DEFAULT 0,
+  StSchl INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS zahlungsbedingungen (
+  ZBedID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aMatchcode VARCHAR(64) NOT NULL DEFAULT '',
+  aBezeichnung VARCHAR(255) NOT NULL DEFAULT '',
+  SkontoTage INT NOT NULL DEFAULT 0,
+  fpSkonto DECIMAL(18,4) NOT NULL DEFAULT 0,
+  NettoTage INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS kategorien (
+  KategorienID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  root INT NOT NULL DEFAULT 0,
+  lft INT NOT NULL DEFAULT 0,
+  rgt INT NOT NULL DEFAULT 0
+);

@@ -1,0 +1,228 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Benutzerverwaltung;
+using DatabaseUpdate;
+using Import;
+using Microsoft.Win32;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>031_Import: the legacy FiBu transfer import with its ID mapping files, and the schema-update scripts.</summary>
+	public class Import031Tests
+	{
+		private static readonly string Dir = Path.Combine(Path.GetTempPath(), "fenvito_import_" + Datenbank.Tenant) + Path.DirectorySeparatorChar;
+
+		/// <summary>Logs in and points the setting Importtemp at an empty folder of this test.</summary>
+		private static User Anmelden()
+		{
+			User u = Datenbank.User;
+			if (Directory.Exists(Dir))
+				Directory.Delete(Dir, true);
+			Directory.CreateDirectory(Dir);
+			using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\Valnefen\FENVITO DEMO"))
+				rk.SetValue("Importtemp", Dir);
+			return u;
+		}
+
+		private static string Datei(string name, params string[] zeilen)
+		{
+			string pfad = Dir + name;
+			File.WriteAllLines(pfad, zeilen, Encoding.GetEncoding(850));
+			return pfad;
+		}
+
+		/// <summary>A structure file naming n fields.</summary>
+		private static string Struk(int n)
+		{
+			return Datei("struk.txt", Enumerable.Range(0, n).Select(i => "F" + i).ToArray());
+		}
+
+		private static string[] Zuordnung(string name)
+		{
+			return File.ReadAllLines(Dir + name, Encoding.GetEncoding(1252));
+		}
+
+		private static string Id(string sql)
+		{
+			return Datenbank.User.Datenbankverbindung.gettext(sql);
+		}
+
+		[Fact]
+		public void IdZuordnungSchreibenUndLesen()
+		{
+			Anmelden();
+			IdZuordnung w = new IdZuordnung("1", "Kostenstelle", true);
+			w.Schreiben_("K100", "17", "Not use");
+			w.SchreibenSchließen();
+			Assert.Equal(new[] { "K100=17=Not use" }, Zuordnung("Kostenstelle_1.txt"));
+
+			IdZuordnung r = new IdZuordnung("1", "Kostenstelle", false);
+			r.Lesen();
+			r.LesenSchließen();
+			Assert.Equal(17, r.id["K100"]);
+		}
+
+		[Fact]
+		public void KostenstellenimportOrdnetVorhandeneZu()
+		{
+			User u = Anmelden();
+			Datenbank.Sql("DELETE FROM kostenstelle; INSERT INTO kostenstelle (eTyp,aBezeichnung,fpSaldo2Vorjahr,fpUmsatzSollAktPeriode) VALUES (0,'Verwaltung',5,3);"
+				+ "INSERT INTO kostenstelle (eTyp,aBezeichnung,fpSaldo2Vorjahr,fpUmsatzHabenAktPeriode) VALUES (1,'Auftrag',6,4);", Datenbank.Tenant);
+			string kst = Id("SELECT KostenstelleID FROM kostenstelle WHERE eTyp=0");
+			string ktr = Id("SELECT KostenstelleID FROM kostenstelle WHERE eTyp=1");
+			string transfer = Datei("kst.txt",
+				"0;1;0;3;0;0;0;Verwaltung;0;0;K100;0;5",
+				"0;1;0;4;0;0;0;Auftrag;0;1;T200;0;6",
+				"0;2;0;4;0;0;0;Anderer Mandant;0;x;T300;0;6");
+
+			Kostenstellenimport imp = new Kostenstellenimport(u, transfer, "1", Struk(13));
+			imp.Importieren();
+
+			Assert.Equal(2, imp.anzahl);
+			Assert.Equal(new[] { "K100=" + kst + "=Not use" }, Zuordnung("Kostenstelle_1.txt"));
+			Assert.Equal(new[] { "T200=" + ktr + "=Not use" }, Zuordnung("Kostentraeger_1.txt"));
+			Assert.Equal("2", Id("SELECT COUNT(*) FROM kostenstelle"));
+		}
+
+		[Fact]
+		public void ZahlungsbedingungsimportOrdnetGleicheZu()
+		{
+			User u = Anmelden();
+			Datenbank.Sql("DELETE FROM zahlungsbedingungen; INSERT INTO zahlungsbedingungen (aBezeichnung,SkontoTage,fpSkonto,NettoTage) VALUES ('14 Tage 2%',14,2,30);", Datenbank.Tenant);
+			string id = Id("SELECT ZBedID FROM zahlungsbedingungen");
+			string transfer = Datei("zb.txt", "0;Z1;14 Tage 2%;14;2.00;30;0;0;0;1", "0;Z2;sofort;0;0;0;0;0;0;2");
+
+			Zahlungsbedinungimport imp = new Zahlungsbedinungimport(u, transfer, "1", Struk(10));
+			imp.Importieren();
+
+			Assert.Equal(1, imp.anzahl);
+			Assert.Equal(new[] { "Z1=" + id + "=Not use" }, Zuordnung("Zahlungsbedingung_1.txt"));
+		}
+
+		/// <summary>
+		/// Tax keys come in two runs on one importer: 'M' opens the mapping file and the status
+		/// window, 'V' (numbers + 450) goes on writing into them and closes them.
+		/// </summary>
+		[Fact]
+		public void SteuerschlüsselimportMundVundSachkontenzuordnung()
+		{
+			User u = Anmelden();
+			Datenbank.Sql("DELETE FROM steuerschluessel; DELETE FROM sachkonto;"
+				+ "INSERT INTO steuerschluessel (Nummer,aBezeichnung,fpSteuersatz) VALUES (1,'USt 19',19),(459,'VSt 19',19);"
+				+ "INSERT INTO sachkonto (Nummer,StSchl) VALUES (4400,0),(4500,0);", Datenbank.Tenant);
+			string m = Id("SELECT SteuerschluesselID FROM steuerschluessel WHERE Nummer=1");
+			string v = Id("SELECT SteuerschluesselID FROM steuerschluessel WHERE Nummer=459");
+			string sk1 = Id("SELECT SachkontoID FROM sachkonto WHERE Nummer=4400");
+			string sk2 = Id("SELECT SachkontoID FROM sachkonto WHERE Nummer=4500");
+			string struk = Struk(13);
+			string tm = Datei("stm.txt", "0;1;19.00;1;3806;8400;8736;0;USt 19;0;0;0;3807", "0;2;7.00;2;3801;8300;8731;0;USt 7;0;0;0;3802");
+			string tv = Datei("stv.txt", "0;9;19.00;1;1576;3400;3736;0;VSt 19;0;0;0;0");
+			Datei("Sachkontenstamm_1.txt", "8400=" + sk1 + "=1", "1000=" + sk2 + "=Not use");
+
+			Steuerschlüsselimport imp = new Steuerschlüsselimport(u, "1");
+			imp.Laden('M', tm, struk, tv, struk);
+			imp.Importieren();
+			imp.Laden('V', tm, struk, tv, struk);
+			imp.Importieren();
+
+			Assert.Equal(new[] { "1=" + m + "=Not use", "9=" + v + "=Not use" }, Zuordnung("Steuerschlüssel_1.txt"));
+			Assert.Equal(0, imp.anzahl);
+
+			imp.SteuerschlZuSachkonto();
+			Assert.Equal(m, Id("SELECT StSchl FROM sachkonto WHERE SachkontoID=" + sk1));
+			Assert.Equal("0", Id("SELECT StSchl FROM sachkonto WHERE SachkontoID=" + sk2));
+		}
+
+		[Fact]
+		public void SteuerschluesselMitPassendemSatzOderFehler()
+		{
+			User u = Anmelden();
+			Datenbank.Sql("DELETE FROM steuerschluessel; INSERT INTO steuerschluessel (Nummer,aBezeichnung,fpSteuersatz) VALUES (1,'USt 19',19);", Datenbank.Tenant);
+			int id = int.Parse(Id("SELECT SteuerschluesselID FROM steuerschluessel"));
+
+			Steuerschluessel st = new Steuerschluessel(u, "1");
+			Assert.Equal(id, st.GetSteuerschluessel(id, 19));
+			Assert.Equal(-1, st.GetSteuerschluessel(id + 100, 19));
+			st.Schließen();
+
+			Assert.Equal(new[] { "//STEUERSCHLÜSSEL", "'" + (id + 100) + "'" }, Zuordnung("Errorlog_Steuerschlüssel.txt"));
+		}
+
+		[Fact]
+		public void PositionstexteZuordnenUndSuchen()
+		{
+			Anmelden();
+			string texte = Dir + "texte";
+			Directory.CreateDirectory(texte);
+			File.WriteAllLines(Path.Combine(texte, "HWT001"), new[] { "K100", "Langtext" }, Encoding.GetEncoding(850));
+			File.WriteAllLines(Path.Combine(texte, "ANDERE"), new[] { "K200" }, Encoding.GetEncoding(850));
+
+			new Positionstexteimport(texte).Transfer();
+			Assert.Equal(new[] { "K100=" + Path.Combine(texte, "HWT001") + "=Not use" }, Zuordnung("Positionstexte_1.txt"));
+
+			Positionstexteimport suche = new Positionstexteimport(new StringBuilder("K1"));
+			suche.Positionstextdateilesen();
+			Assert.Equal(new ArrayList { "K100" }, suche.posidlist);
+		}
+
+		[Fact]
+		public void KategorienNeuNummerieren()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kategorien; INSERT INTO kategorien (KategorienID,root) VALUES (3,1),(12,1),(13,2);", Datenbank.Tenant);
+
+			ImportNachbearbeitung.KategorienUpdate((KategorienTyp)1);
+
+			Assert.Equal("1 7", Id("SELECT CONCAT(lft,' ',rgt) FROM kategorien WHERE KategorienID=3"));
+			Assert.Equal("24 25", Id("SELECT CONCAT(lft,' ',rgt) FROM kategorien WHERE KategorienID=12"));
+			Assert.Equal("0 0", Id("SELECT CONCAT(lft,' ',rgt) FROM kategorien WHERE KategorienID=13"));
+		}
+
+		private static User Mandant(string db, string extra)
+		{
+			Datenbank.Sql("DROP DATABASE IF EXISTS " + db + "; CREATE DATABASE " + db + "; GRANT ALL ON " + db + ".* TO '" + Datenbank.Login + "'@'%';", "");
+			Datenbank.Sql(Datenbank.TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Testfirma');"
+				+ "INSERT INTO User (aUsername) VALUES ('" + Datenbank.Login + "');" + extra, db);
+			return new User(db, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
+		}
+
+		/// <summary>The update script from the old to the new database: new table, new field, dropped table.</summary>
+		[Fact]
+		public void UpdateskriptZweierDatenbanken()
+		{
+			User upd = Datenbank.User;
+			string version = Datenbank.Tenant;
+			Datenbank.Sql(Datenbank.SqlFile("db_updates.sql") + "DELETE FROM Updates WHERE aVersion='" + version + "';"
+				+ "INSERT INTO Updates (aVersion) VALUES ('" + version + "');"
+				+ "GRANT ALL ON db_updates.* TO '" + Datenbank.Login + "'@'%';");
+			try
+			{
+				User neu = Mandant(Datenbank.Tenant + "_neu", "CREATE TABLE neutabelle (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aText VARCHAR(20) NOT NULL DEFAULT 'a b');"
+					+ "ALTER TABLE kategorien ADD COLUMN aName VARCHAR(64) NOT NULL DEFAULT '', ADD KEY idxName (aName);");
+				User alt = Mandant(Datenbank.Tenant + "_alt", "CREATE TABLE alttabelle (ID INT);");
+
+				DatabaseDef dd = new DatabaseDef(neu, alt, upd, version);
+				dd.Load_FieldMapping();
+				Assert.False(dd.tabula_rasa(true));
+
+				string datei = Path.GetTempPath() + "DBUpdate-" + version + "-0.sql";
+				string skript = File.ReadAllText(datei);
+				File.SetAttributes(datei, FileAttributes.Normal);
+				Assert.Contains("CREATE TABLE `neutabelle` (\r\n  `ID` int(11) NOT NULL AUTO_INCREMENT,\r\n  `aText` varchar(20) NOT NULL DEFAULT 'a b',\r\n  PRIMARY KEY (`ID`)\r\n) ENGINE=InnoDB;", skript);
+				Assert.Contains("ALTER TABLE `kategorien`\n  ADD COLUMN `aName` varchar(64) NOT NULL DEFAULT '',\r\n  ADD INDEX `idxName` (`aName`);", skript);
+				Assert.Contains("DROP TABLE `alttabelle`;", skript);
+				Assert.Equal(Datenbank.Tenant, upd.Datenbankverbindung.Database);
+			}
+			finally
+			{
+				// The logins of the two databases made themselves the current user; the tenant's login is current again.
+				new User(Datenbank.Tenant, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
+			}
+		}
+	}
+}

@@ -1,25 +1,29 @@
 using System;
+using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// Messages for the user from code without a window of its own; the main window shows what
-	/// it receives through Notified.
+	/// Reports events of the program to the user.
 	/// </summary>
 	public static class FenvitoEvents
 	{
-		public static event Action<Exception, string> Notified;
-
-		public static void Notification(string text)
+		/// <summary>Shows an error that was caught instead of thrown.</summary>
+		public static void Notification(Exception ex)
 		{
-			Notification(null, text);
+			MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
-		public static void Notification(Exception e, string text)
+		/// <summary>Shows an error that was caught instead of thrown, under a title.</summary>
+		public static void Notification(Exception ex, string titel)
 		{
-			Action<Exception, string> h = Notified;
-			if (h != null)
-				h(e, text);
+			MessageBox.Show(ex.Message, titel, MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
+
+		/// <summary>Shows a message.</summary>
+		public static void Notification(string text)
+		{
+			MessageBox.Show(text, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 	}
 }

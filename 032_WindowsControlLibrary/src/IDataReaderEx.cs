@@ -3,16 +3,15 @@ using System;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// A forward-only result whose columns are read by name or position.
+	/// A result read row by row whose columns are read by name.
 	/// </summary>
 	public interface IDataReaderEx : IDisposable
 	{
 		bool Read();
-
-		object this[string name] { get; }
-
+		object GetValue(string name);
+		string GetString(string name);
 		int GetInt32(string name);
-
+		object this[string name] { get; }
 		int GetNullsafeInt(string name);
 	}
 }

@@ -191,38 +191,60 @@ namespace Fenvito.Tests
 			return new User(db, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
 		}
 
-		/// <summary>The update script from the old to the new database: new table, new field, dropped table.</summary>
-		[Fact]
-		public void UpdateskriptZweierDatenbanken()
+		private static string Updateskript(string version, string neuExtra, string altExtra)
 		{
 			User upd = Datenbank.User;
-			string version = Datenbank.Tenant;
 			Datenbank.Sql(Datenbank.SqlFile("db_updates.sql") + "DELETE FROM Updates WHERE aVersion='" + version + "';"
 				+ "INSERT INTO Updates (aVersion) VALUES ('" + version + "');"
 				+ "GRANT ALL ON db_updates.* TO '" + Datenbank.Login + "'@'%';");
 			try
 			{
-				User neu = Mandant(Datenbank.Tenant + "_neu", "CREATE TABLE neutabelle (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aText VARCHAR(20) NOT NULL DEFAULT 'a b');"
-					+ "ALTER TABLE kategorien ADD COLUMN aName VARCHAR(64) NOT NULL DEFAULT '', ADD KEY idxName (aName);");
-				User alt = Mandant(Datenbank.Tenant + "_alt", "CREATE TABLE alttabelle (ID INT);");
+				User neu = Mandant(Datenbank.Tenant + "_neu", neuExtra);
+				User alt = Mandant(Datenbank.Tenant + "_alt", altExtra);
 
 				DatabaseDef dd = new DatabaseDef(neu, alt, upd, version);
 				dd.Load_FieldMapping();
 				Assert.False(dd.tabula_rasa(true));
+				Assert.Equal(Datenbank.Tenant, upd.Datenbankverbindung.Database);
 
 				string datei = Path.GetTempPath() + "DBUpdate-" + version + "-0.sql";
-				string skript = File.ReadAllText(datei);
 				File.SetAttributes(datei, FileAttributes.Normal);
-				Assert.Contains("CREATE TABLE `neutabelle` (\r\n  `ID` int(11) NOT NULL AUTO_INCREMENT,\r\n  `aText` varchar(20) NOT NULL DEFAULT 'a b',\r\n  PRIMARY KEY (`ID`)\r\n) ENGINE=InnoDB;", skript);
-				Assert.Contains("ALTER TABLE `kategorien`\n  ADD COLUMN `aName` varchar(64) NOT NULL DEFAULT '',\r\n  ADD INDEX `idxName` (`aName`);", skript);
-				Assert.Contains("DROP TABLE `alttabelle`;", skript);
-				Assert.Equal(Datenbank.Tenant, upd.Datenbankverbindung.Database);
+				return File.ReadAllText(datei);
 			}
 			finally
 			{
 				// The logins of the two databases made themselves the current user; the tenant's login is current again.
 				new User(Datenbank.Tenant, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
 			}
+		}
+
+		/// <summary>The update script from the old to the new database: new table, new field, dropped table.</summary>
+		[Fact]
+		public void UpdateskriptZweierDatenbanken()
+		{
+			string skript = Updateskript(Datenbank.Tenant,
+				"CREATE TABLE neutabelle (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aText VARCHAR(20) NOT NULL DEFAULT 'a b');"
+				+ "ALTER TABLE kategorien ADD COLUMN aName VARCHAR(64) NOT NULL DEFAULT '', ADD KEY idxName (aName);",
+				"CREATE TABLE alttabelle (ID INT);");
+
+			Assert.Contains("CREATE TABLE `neutabelle` (\r\n  `ID` int(11) NOT NULL AUTO_INCREMENT,\r\n  `aText` varchar(20) NOT NULL DEFAULT 'a b',\r\n  PRIMARY KEY (`ID`)\r\n) ENGINE=InnoDB;", skript);
+			Assert.Contains("ALTER TABLE `kategorien`\n  ADD COLUMN `aName` varchar(64) NOT NULL DEFAULT '',\r\n  ADD INDEX `idxName` (`aName`);", skript);
+			Assert.Contains("DROP TABLE `alttabelle`;", skript);
+		}
+
+		/// <summary>A changed key takes the foreign keys that reference it along: dropped first, added again last.</summary>
+		[Fact]
+		public void UpdateskriptGeänderterSchlüsselMitFremdschlüssel()
+		{
+			string tabellen = "CREATE TABLE c (ID INT NOT NULL PRIMARY KEY, PCode INT, KEY iP (PCode), CONSTRAINT fkc FOREIGN KEY (PCode) REFERENCES p (Code));";
+			string skript = Updateskript(Datenbank.Tenant + "k",
+				"CREATE TABLE p (ID INT NOT NULL PRIMARY KEY, Code INT, KEY uCode (Code));" + tabellen,
+				"CREATE TABLE p (ID INT NOT NULL PRIMARY KEY, Code INT, UNIQUE KEY uCode (Code));" + tabellen);
+
+			int drop = skript.IndexOf("ALTER TABLE `c`\r\n  DROP FOREIGN KEY `fkc`;");
+			int key = skript.IndexOf("ALTER TABLE `p`\n  DROP INDEX `uCode`,\r\n  ADD INDEX `uCode` (`Code`);");
+			int add = skript.IndexOf("ALTER TABLE `c`\n  ADD CONSTRAINT `fkc` FOREIGN KEY (`PCode`) REFERENCES `p` (`Code`);");
+			Assert.True(drop >= 0 && key > drop && add > key, skript);
 		}
 	}
 }

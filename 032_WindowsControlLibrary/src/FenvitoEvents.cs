@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
@@ -20,10 +21,10 @@ namespace WindowsControlLibrary
 			MessageBox.Show(ex.Message, titel, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
-		/// <summary>Shows a message.</summary>
+		/// <summary>Passes a short note for the user on to the trace listeners.</summary>
 		public static void Notification(string text)
 		{
-			MessageBox.Show(text, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			Trace.WriteLine(text, "Notification");
 		}
 	}
 }

@@ -11,5 +11,7 @@ namespace WindowsControlLibrary
 		object GetValue(string name);
 		string GetString(string name);
 		int GetInt32(string name);
+		object this[string name] { get; }
+		int GetNullsafeInt(string name);
 	}
 }

@@ -103,6 +103,13 @@ namespace WindowsControlLibrary
 			return reader.IsDBNull(i) ? null : new FenvitoDate(Convert.ToDateTime(reader.GetValue(i)));
 		}
 
+		/// <summary>The column as a number; 0 for NULL.</summary>
+		public int GetNullsafeInt(string name)
+		{
+			object v = reader[name];
+			return v == null || v is DBNull ? 0 : Convert.ToInt32(v);
+		}
+
 		public DateTime GetDateTime(int i)
 		{
 			return Convert.ToDateTime(reader.GetValue(i));

@@ -15,16 +15,16 @@ namespace WindowsControlLibrary
 			MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
+		/// <summary>Shows an error that was caught instead of thrown, under a title.</summary>
+		public static void Notification(Exception ex, string titel)
+		{
+			MessageBox.Show(ex.Message, titel, MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
+
 		/// <summary>Passes a short note for the user on to the trace listeners.</summary>
 		public static void Notification(string text)
 		{
 			Trace.WriteLine(text, "Notification");
-		}
-
-		/// <summary>Shows an error that was caught instead of thrown, under the title.</summary>
-		public static void Notification(Exception ex, string titel)
-		{
-			MessageBox.Show(ex.Message, titel, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 		}
 
 		/// <summary>Shows a note for the user under the title.</summary>

@@ -17,5 +17,6 @@ namespace WindowsControlLibrary
 		decimal GetDecimal(string name);
 		DateTime GetDateTime(string name);
 		System.IO.Stream GetStream(string name);
+		int GetNullsafeInt(string name);
 	}
 }

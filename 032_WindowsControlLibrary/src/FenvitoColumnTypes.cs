@@ -5,6 +5,7 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public enum FenvitoColumnTypes
 	{
-		Char
+		Char,
+		String
 	}
 }

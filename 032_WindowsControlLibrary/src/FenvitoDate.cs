@@ -2,29 +2,37 @@ using System;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A date that may be empty (a null FenvitoDate).</summary>
+	/// <summary>A date (with time) as the masks and records hold it.</summary>
 	public class FenvitoDate
 	{
-		public readonly DateTime Date;
+		private readonly DateTime date;
 
 		public FenvitoDate(DateTime date)
 		{
-			Date = date;
+			this.date = date;
 		}
+
+		public DateTime Date { get { return date; } }
 
 		public static bool operator <(FenvitoDate a, DateTime b)
 		{
-			return a.Date < b;
+			return a.date < b;
 		}
 
 		public static bool operator >(FenvitoDate a, DateTime b)
 		{
-			return a.Date > b;
+			return a.date > b;
 		}
 
+		public static explicit operator FenvitoDate(DateTime date)
+		{
+			return new FenvitoDate(date);
+		}
+
+		/// <summary>The date as SQL takes it: yyyy-MM-dd, with the time if it has one.</summary>
 		public override string ToString()
 		{
-			return Date.ToShortDateString();
+			return date.TimeOfDay == TimeSpan.Zero ? date.ToString("yyyy-MM-dd") : date.ToString("yyyy-MM-dd HH:mm:ss");
 		}
 	}
 }

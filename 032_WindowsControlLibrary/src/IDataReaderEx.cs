@@ -8,9 +8,15 @@ namespace WindowsControlLibrary
 	public interface IDataReaderEx : IDisposable
 	{
 		bool Read();
+		object this[string name] { get; }
+		object this[int i] { get; }
 		object GetValue(string name);
 		string GetString(string name);
 		int GetInt32(string name);
+		bool GetBoolean(string name);
 		decimal GetDecimal(string name);
+		DateTime GetDateTime(string name);
+		System.IO.Stream GetStream(string name);
+		int GetNullsafeInt(string name);
 	}
 }

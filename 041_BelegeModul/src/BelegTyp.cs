@@ -1,8 +1,10 @@
 namespace BelegeModul
 {
-	/// <summary>The kind of a document (column BelegTyp of the document tables).</summary>
+	/// <summary>The kinds of documents (the BelegTyp column of the document tables).</summary>
 	public enum BelegTyp
 	{
-		InLieferung = 5
+		Auftrag = 2,
+		InLieferung = 5,
+		Bestellung = 6
 	}
 }

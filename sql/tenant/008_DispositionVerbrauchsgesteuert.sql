@@ -1,6 +1,6 @@
 -- The tables of consumption-driven planning (008_DispositionVerbrauchsgesteuert): goods-in
--- receipts (purchase documents, their positions and the order positions they come from), the
--- articles with their base article, bills of materials and categories, production withdrawals,
+-- receipts (purchase documents, their positions and the order positions they come from), bills of
+-- materials, the articles' categories, production withdrawals,
 -- the purchase proposals it writes and the general settings it reads.
 CREATE TABLE IF NOT EXISTS EinkaufBeleg (
   BelegID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -22,19 +22,6 @@ CREATE TABLE IF NOT EXISTS BestellungArtikelPositionen (
   eAlternativPosition INT NOT NULL DEFAULT 0
 );
 
-CREATE TABLE IF NOT EXISTS Basisartikel (
-  BasisArtikelID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  aVKEinheit VARCHAR(255) NOT NULL DEFAULT ''
-);
-
-CREATE TABLE IF NOT EXISTS Varianten (
-  VariantenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  BasisArtikelID INT NULL,
-  aArtikelNummer VARCHAR(255) NOT NULL DEFAULT '',
-  aBez VARCHAR(255) NOT NULL DEFAULT '',
-  eDispositionsTyp INT NOT NULL DEFAULT 0
-);
-
 CREATE TABLE IF NOT EXISTS Stuecklisten (
   StuecklistenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
 );
@@ -42,14 +29,6 @@ CREATE TABLE IF NOT EXISTS Stuecklisten (
 CREATE TABLE IF NOT EXISTS Stklst_Positionen (
   Stklst_PositionenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   StuecklistenID INT NULL
-);
-
-CREATE TABLE IF NOT EXISTS Kategorien (
-  KategorienID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  aBezeichnung VARCHAR(255) NOT NULL DEFAULT '',
-  lft INT NOT NULL DEFAULT 0,
-  rgt INT NOT NULL DEFAULT 0,
-  root INT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS ArtikelKategorienZuordnung (

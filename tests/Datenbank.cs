@@ -72,6 +72,7 @@ namespace Fenvito.Tests
 						+ "INSERT INTO Lizenzen (LizenzCode,Programm,Lizenzen,aBezeichnung) VALUES (0,0,10,'Mandant');"
 						+ "DROP DATABASE IF EXISTS " + Tenant + "; CREATE DATABASE " + Tenant + ";");
 					Sql(TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Testfirma');"
+						+ "INSERT INTO waehrung (aWKZ,aKurzbez,aBezeichnung) VALUES ('EUR','EUR','Euro'); UPDATE mandant SET WaehrungID=LAST_INSERT_ID();"
 						+ "INSERT INTO User (aUsername,aVName,aName) VALUES ('" + Login + "','Test','Benutzer');"
 						+ "CREATE USER IF NOT EXISTS '" + Login + "'@'%' IDENTIFIED BY '" + Password + "';"
 						+ "GRANT ALL ON " + Tenant + ".* TO '" + Login + "'@'%'; GRANT ALL ON mandanten.* TO '" + Login + "'@'%';"

@@ -230,6 +230,18 @@ namespace WindowsControlLibrary
 			return nonquery("DELETE FROM " + table + " WHERE " + condition + " LIMIT 1") == 1;
 		}
 
+		/// <summary>A key read as text (gettext): null or empty gives 0.</summary>
+		public static int DBToInt(string value)
+		{
+			return string.IsNullOrEmpty(value) ? 0 : Convert.ToInt32(value);
+		}
+
+		/// <summary>A key for writing: 0 or less (no record) is written as NULL.</summary>
+		public static object NullsafeInt(int value)
+		{
+			return value <= 0 ? null : (object)value;
+		}
+
 		/// <summary>The next free value of a numeric key column.</summary>
 		public int NextAvailableID(string table, string column)
 		{
@@ -319,6 +331,12 @@ namespace WindowsControlLibrary
 				return DBNull.Value;
 			if (value is Enum)
 				return Convert.ToInt32(value);
+			if (value is FenvitoDate)
+				return ((FenvitoDate)value).Date;
+			if (value is WertEinheit)
+				return ((WertEinheit)value).DBText;
+			if (value is MehrsprachenText)
+				return ((MehrsprachenText)value).ID;
 			return value;
 		}
 

@@ -93,6 +93,23 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>A date column; NULL gives null.</summary>
+		public short GetInt16(string name)
+		{
+			object v = this[name];
+			return v is DBNull ? (short)0 : Convert.ToInt16(v);
+		}
+
+		/// <summary>The text of the column; NULL gives "".</summary>
+		public string GetNullsafeString(string name)
+		{
+			return GetString(name);
+		}
+
+		public bool IsDBNull(string name)
+		{
+			return this[name] is DBNull;
+		}
+
 		public FenvitoDate GetFenvitoDate(string name)
 		{
 			return GetFenvitoDate(reader.GetOrdinal(name));

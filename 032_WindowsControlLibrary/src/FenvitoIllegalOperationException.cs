@@ -10,5 +10,9 @@ namespace WindowsControlLibrary
 		public FenvitoIllegalOperationException(string message) : base(message)
 		{
 		}
+
+		public FenvitoIllegalOperationException()
+		{
+		}
 	}
 }

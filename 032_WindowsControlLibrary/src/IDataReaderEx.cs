@@ -18,5 +18,9 @@ namespace WindowsControlLibrary
 		DateTime GetDateTime(string name);
 		System.IO.Stream GetStream(string name);
 		int GetNullsafeInt(string name);
+		short GetInt16(string name);
+		FenvitoDate GetFenvitoDate(string name);
+		string GetNullsafeString(string name);
+		bool IsDBNull(string name);
 	}
 }

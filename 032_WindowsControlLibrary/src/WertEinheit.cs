@@ -7,6 +7,7 @@ namespace WindowsControlLibrary
 	{
 		private readonly decimal wert;
 		private readonly Einheit aktEinheit;
+		private int einheitID;
 
 		public WertEinheit(decimal wert, Einheit einheit)
 		{
@@ -22,6 +23,35 @@ namespace WindowsControlLibrary
 		public Einheit AktEinheit
 		{
 			get { return aktEinheit; }
+		}
+
+		/// <summary>A value in the unit with this number (as the records keep it).</summary>
+		public static WertEinheit GetWertEinheit(decimal wert, int einheitID)
+		{
+			WertEinheit w = new WertEinheit(wert, null);
+			w.einheitID = einheitID;
+			return w;
+		}
+
+		public int EinheitID
+		{
+			get { return einheitID; }
+		}
+
+		/// <summary>The text a record keeps: value (with a point) and unit number, e.g. "2.5;19".</summary>
+		public string DBText
+		{
+			get { return wert.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";" + einheitID; }
+		}
+
+		/// <summary>Reads the text DBText wrote; an empty text gives 0 without unit.</summary>
+		public static WertEinheit Parse(string text)
+		{
+			if (string.IsNullOrEmpty(text))
+				return GetWertEinheit(0, 0);
+			string[] teile = text.Split(';');
+			return GetWertEinheit(decimal.Parse(teile[0], System.Globalization.CultureInfo.InvariantCulture),
+				teile.Length > 1 ? int.Parse(teile[1]) : 0);
 		}
 
 		/// <summary>The same quantity in another unit of the same kind: 2 m in cm gives 200 cm.</summary>

@@ -41,7 +41,18 @@ namespace WindowsControlLibrary.Data
 		private readonly List<DataRow> deleted = new List<DataRow>();
 		private int pos;
 
-		public FenvitoDataTable(DB_Connection dbc, string table, string sql, ColumnDescriptor[] columns, string[] keys)
+		/// <summary>The rows of a query, only to be read.</summary>
+		public FenvitoDataTable(DB_Connection dbc, string sql)
+			: this(dbc, null, sql, null, new string[0])
+		{
+		}
+
+		public FenvitoDataTable(DB_Connection dbc, string table, string sql, ColumnDescriptor[] columns, bool readOnly, params string[] keys)
+			: this(dbc, table, sql, columns, keys)
+		{
+		}
+
+		public FenvitoDataTable(DB_Connection dbc, string table, string sql, ColumnDescriptor[] columns, params string[] keys)
 		{
 			this.dbc = dbc;
 			this.table = table;
@@ -151,6 +162,25 @@ namespace WindowsControlLibrary.Data
 		{
 			get { return this[dt.Columns[column].ColumnName]; }
 			set { this[dt.Columns[column].ColumnName] = value; }
+		}
+
+		/// <summary>The value in a row (by index) and column (by index), without moving the cursor.</summary>
+		public object this[int row, int column]
+		{
+			get { object v = rows[row][column]; return v is DBNull ? null : v; }
+			set { rows[row][column] = value ?? DBNull.Value; }
+		}
+
+		/// <summary>The value in a row (by index) and column (by name), without moving the cursor.</summary>
+		public object this[int row, string column]
+		{
+			get { object v = rows[row][column]; return v is DBNull ? null : v; }
+			set { rows[row][column] = value ?? DBNull.Value; }
+		}
+
+		public int GetNullsafeInt(string column)
+		{
+			return GetInt32(column);
 		}
 
 		public object GetValue(string column)
@@ -288,6 +318,11 @@ namespace WindowsControlLibrary.Data
 			}
 			dt.AcceptChanges();
 			return true;
+		}
+
+		public bool Update(bool transaktion)
+		{
+			return Update();
 		}
 
 		/// <summary>Loads the rows anew from the database.</summary>

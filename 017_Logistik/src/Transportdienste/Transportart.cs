@@ -5,9 +5,6 @@ using Fenvito.Base;
 using Fenvito.Dal;
 using WindowsControlLibrary;
 using System.Data;
-using Fenvito.Components;
-using Personal;
-using Rechnungsverwaltung;
 using CallaTia;
 using WindowsControlLibrary.Data;
 
@@ -105,7 +102,7 @@ namespace Transportdienste
         {
             parms.EntityBezeichnung = "Transportart";
             parms.EntityGeschlecht = Geschlecht.Feminin;
-            parms.Tabelle = Schema.Tables.Transportarten;
+            parms.Tabelle = Fenvito.Dal.Schema.Tables.Transportarten;
         }
 
         /// <summary>

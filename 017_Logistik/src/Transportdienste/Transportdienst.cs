@@ -80,7 +80,7 @@ namespace Transportdienste
 		protected override void CreateEntityParameter(EntityParams parms)
 		{
 			parms.EntityBezeichnung = "Transportdienst";
-			parms.EntityGeschlecht = Geschlecht.Männlich;
+			parms.EntityGeschlecht = Geschlecht.Maskulin;
 			parms.Tabelle = Tables.Transportdienste;
 		}
 

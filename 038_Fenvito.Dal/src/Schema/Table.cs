@@ -7,9 +7,17 @@ namespace Fenvito.Dal.Schema
 	{
 		public readonly string TableName;
 
-		public Table(string tableName)
+		/// <summary>The key column: the table name + "ID" unless the table names another.</summary>
+		public readonly string KeyName;
+
+		public Table(string tableName) : this(tableName, tableName + "ID")
+		{
+		}
+
+		public Table(string tableName, string keyName)
 		{
 			TableName = tableName;
+			KeyName = keyName;
 		}
 
 		public override string ToString()

@@ -8,5 +8,20 @@ namespace Fenvito.Dal.Schema
 		public static readonly StringkeyTable Stringkey = new StringkeyTable();
 		public static readonly SprachstringTable Sprachstring = new SprachstringTable();
 		public static readonly MandantenspracheTable Mandantensprache = new MandantenspracheTable();
+		public static readonly AnschriftTable Anschrift = new AnschriftTable();
+		public static readonly FahrtenbuchTable Fahrtenbuch = new FahrtenbuchTable();
+		public static readonly FahrtenbuchreiseTable Fahrtenbuchreise = new FahrtenbuchreiseTable();
+		public static readonly FahrtenbuchreisezuordnungTable Fahrtenbuchreisezuordnung = new FahrtenbuchreisezuordnungTable();
+		public static readonly FahrzeugTable Fahrzeug = new FahrzeugTable();
+		public static readonly FahrzeugdokumenteTable Fahrzeugdokumente = new FahrzeugdokumenteTable();
+		public static readonly FahrzeugereignisseTable Fahrzeugereignisse = new FahrzeugereignisseTable();
+		public static readonly FahrzeugerinnerungTable Fahrzeugerinnerung = new FahrzeugerinnerungTable();
+		public static readonly FahrzeugrouteTable Fahrzeugroute = new FahrzeugrouteTable();
+		public static readonly LeiharbeiterTable Leiharbeiter = new LeiharbeiterTable();
+		public static readonly PersonalTable Personal = new PersonalTable();
+		public static readonly TransportdiensteTable Transportdienste = new TransportdiensteTable();
+		public static readonly TransportartenTable Transportarten = new TransportartenTable();
+		public static readonly MandantTable Mandant = new MandantTable();
+		public static readonly WaehrungTable Waehrung = new WaehrungTable();
 	}
 }

@@ -386,7 +386,7 @@ namespace Logistik.Fahrtenbücher
 						this.ClientSize = new System.Drawing.Size(ClientSize.Width, 120);
 					break;
 				// Tax reports are refused here; the constructor throws for this type.
-				case Auswertungstyp.Steuer:
+				case Auswertungstyp.Steuerbetrachtung:
 					throw new ArgumentException(Sprachtools.Translate("Für die Auswertung Steuerbetrachtung bitte AuswertungSteuerDlg aufrufen."));
 				default:
 					break;

@@ -2,12 +2,10 @@ using System;
 using System.Data;
 using Fenvito.Base;
 using Fenvito.Dal.Schema;
-using Fenvito.Windows.Forms.Controls;
+using WindowsControlLibrary;
 using Benutzerverwaltung;
 using System.Windows.Forms;
 using Fenvito.Globalization;
-using Fenvito.Utilities;
-using Fenvito.Data;
 
 
 namespace Logistik.Fahrtenbücher
@@ -30,8 +28,8 @@ namespace Logistik.Fahrtenbücher
         string vonOrt = "";
         string route = "";
         string nachOrt = "";
-        Fenvito.Utilities.Anschrift anschriftVon;
-        Fenvito.Utilities.Anschrift anschriftNach;
+        Anschrift anschriftVon;
+        Anschrift anschriftNach;
         int personalid;
         int fremdid;
         int reiseid;
@@ -254,7 +252,7 @@ namespace Logistik.Fahrtenbücher
         {
             parms.Tabelle = Fenvito.Dal.Schema.Tables.Fahrtenbuch;
             parms.EntityBezeichnung = "Fahrtenbucheintrag";
-            parms.EntityGeschlecht = Geschlecht.Maennlich;
+            parms.EntityGeschlecht = Geschlecht.Maskulin;
         }
 
         protected override Parameter[] GetSaveFields()
@@ -312,7 +310,7 @@ namespace Logistik.Fahrtenbücher
             return p;
         }
 
-        protected override void LoadFields(Fenvito.Data.IDataReaderEx rd)
+        protected override void LoadFields(IDataReaderEx rd)
         {
             fahrzeugid = rd.GetInt32(table.FahrzeugID.ColumnName);
             nutzungsid = rd.GetInt32(table.NutzungsID.ColumnName);
@@ -374,7 +372,7 @@ namespace Logistik.Fahrtenbücher
                     // passes.
                     DateTime checkDateTime = Convert.ToDateTime(dbConn.gettext("select max(" + table.DatetimeAnkunft.ColumnName + ") from " + table.TableName + " where " +
                                                         table.bVerbucht.ColumnName + " = 1 and " + table.bStorniert.ColumnName + " = 0 and " +
-                                                         table.FahrzeugID.ColumnName + " = " + fahrzeugid, new Fenvito.Dal.Params.Parameter[] { }));
+                                                         table.FahrzeugID.ColumnName + " = " + fahrzeugid, new Parameter[] { }));
                     if (checkDateTime > ankunft)
                         throw new ArgumentException(Sprachtools.Translate("Die einzutragende Fahrt darf nicht vor der letzten schon verbuchten Fahrt liegen."));
                 }

@@ -1,9 +1,7 @@
 using Fenvito;
 using Fenvito.Base;
 using Fenvito.Dal.Schema;
-using Fenvito.Utilities;
-using Fenvito.Utilities.SqlWhere;
-using Fenvito.Windows.Forms.Controls;
+using WindowsControlLibrary;
 using Fenvito.Globalization;
 
 namespace Logistik.Fuhrpark
@@ -16,7 +14,7 @@ namespace Logistik.Fuhrpark
     public class Ereigniss : Fenvito.Base.FenvitoDatenklasse
     {
         int fahrzeugid;
-        Fenvito.Windows.Forms.Controls.FenvitoDate datum;
+        WindowsControlLibrary.FenvitoDate datum;
         decimal kosten;
         decimal ust;
         string bezeichnung = "";
@@ -29,9 +27,9 @@ namespace Logistik.Fuhrpark
         FahrzeugereignisseTable table = Tables.Fahrzeugereignisse;
         string belegnr = "";
 
-        public Ereigniss(Fenvito.Windows.Forms.Controls.IDatensatz parent)
+        public Ereigniss(WindowsControlLibrary.IDatensatz parent)
             : base(parent) { }
-        public Ereigniss(Fenvito.Windows.Forms.Controls.IDatensatz parent, int id)
+        public Ereigniss(WindowsControlLibrary.IDatensatz parent, int id)
             : base(parent, id) { }
 
         public int Fahrzeugid
@@ -40,7 +38,7 @@ namespace Logistik.Fuhrpark
             set { fahrzeugid = value; }
         }
 
-        public Fenvito.Windows.Forms.Controls.FenvitoDate Datum
+        public WindowsControlLibrary.FenvitoDate Datum
         {
             get { return datum; }
             set { datum = value; }
@@ -109,7 +107,7 @@ namespace Logistik.Fuhrpark
         /// <summary>
         /// Columns are read by name, so the order here does not need to match GetSaveFields.
         /// </summary>
-        protected override void LoadFields(Fenvito.Data.IDataReaderEx rd)
+        protected override void LoadFields(IDataReaderEx rd)
         {
             fahrzeugid = rd.GetInt32(table.FahrzeugID.ColumnName);
             datum = rd.GetFenvitoDate(table.DatetimeDatum.ColumnName);

@@ -19,7 +19,7 @@ namespace Logistik.Reisen
 		private string route="";
 		private string bemerkungen="";
 		private int	sequence;
-		Schema.FahrtenbuchreisezuordnungTable table = Schema.Tables.Fahrtenbuchreisezuordnung;
+		Fenvito.Dal.Schema.FahrtenbuchreisezuordnungTable table = Fenvito.Dal.Schema.Tables.Fahrtenbuchreisezuordnung;
 		
 		#region Konstruktor
 		public ReiseFahrt(IDatensatz parent):base(parent)
@@ -100,9 +100,9 @@ namespace Logistik.Reisen
 		#region Überschriebene Methoden: CreateEntityParameter, GetSaveFields, Validate, LoadFields
 		protected override void CreateEntityParameter(EntityParams parms)
 		{
-			parms.Tabelle = Schema.Tables.Fahrtenbuchreisezuordnung;
+			parms.Tabelle = Fenvito.Dal.Schema.Tables.Fahrtenbuchreisezuordnung;
 			parms.EntityBezeichnung = "Fahrt der Reise";
-			parms.EntityGeschlecht = Geschlecht.Neutral;
+			parms.EntityGeschlecht = Geschlecht.Neutrum;
 		}
 
 		/// <summary>

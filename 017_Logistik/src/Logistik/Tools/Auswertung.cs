@@ -126,7 +126,7 @@ namespace Logistik.Tools
             get { return textFilter; }
             // The text is escaped here because it is pasted directly into the LIKE clauses of the
             // trip query.
-            set { textFilter = WindowsControlLibrary.Data.DbTools.Escape(value); }
+            set { textFilter = WindowsControlLibrary.DbTools.Escape(value); }
         }
 
         public bool FilterInNutzung
@@ -166,7 +166,7 @@ namespace Logistik.Tools
                 case Auswertungstyp.Kosten:
                     fillKosten();
                     break;
-                case Auswertungstyp.Steuer:
+                case Auswertungstyp.Steuerbetrachtung:
                     fillSteuer();
                     break;
                 default:

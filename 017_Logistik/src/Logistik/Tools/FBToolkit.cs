@@ -8,10 +8,8 @@ using Fenvito.Globalization;
 using Benutzerverwaltung;
 
 using FormularModul;
-using FormularModul.Formulare.Controls;
 using Logistik.Fahrtenbücher;
 using Logistik.Reisen;
-using FormularModul.Controls;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;

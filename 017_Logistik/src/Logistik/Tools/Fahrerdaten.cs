@@ -1,7 +1,4 @@
-using Geos;
-using WindowsControlLibrary.Components;
 using Fenvito.Base;
-using Fenvito.Base.Data;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 using Fenvito.Base;
-using Fenvito.Base.Data;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Data;

@@ -1,0 +1,62 @@
+using Benutzerverwaltung;
+using Fenvito.Base;
+using Fenvito.Dal.Schema;
+using WindowsControlLibrary;
+
+namespace Logistik.Reisen
+{
+	/// <summary>
+	/// A trip template (table Fahrtenbuchreise): its number and name; its legs are the ReiseFahrt
+	/// records (Fahrtenbuchreisezuordnung) that name it as parent.
+	/// </summary>
+	public class Reise : FenvitoLockableDatenklasse
+	{
+		private string nummer = "";
+		private string reiseName = "";
+		private readonly FahrtenbuchreiseTable table = Tables.Fahrtenbuchreise;
+
+		public Reise(User user)
+			: base()
+		{
+		}
+
+		public Reise(User user, int id)
+			: base(id)
+		{
+		}
+
+		public string Nummer
+		{
+			get { return nummer; }
+			set { nummer = value; }
+		}
+
+		public string ReiseName
+		{
+			get { return reiseName; }
+			set { reiseName = value; }
+		}
+
+		protected override void CreateEntityParameter(EntityParams parms)
+		{
+			parms.Tabelle = Tables.Fahrtenbuchreise;
+			parms.EntityBezeichnung = "Reise";
+			parms.EntityGeschlecht = Geschlecht.Feminin;
+		}
+
+		protected override Parameter[] GetSaveFields()
+		{
+			return new Parameter[]
+			{
+				new Parameter(table.aNummer, nummer),
+				new Parameter(table.aReiseName, reiseName)
+			};
+		}
+
+		protected override void LoadFields(IDataReaderEx rd)
+		{
+			nummer = rd.GetString(table.aNummer.ColumnName);
+			reiseName = rd.GetString(table.aReiseName.ColumnName);
+		}
+	}
+}

@@ -1,0 +1,198 @@
+-- The tables of logistics (017_Logistik): addresses the records point at, the fleet and its
+-- cost events and reminders, the vehicle log book with its routes and trip templates, Intrastat
+-- commodity numbers and reports, delivery terms (with their multilingual text), carriers and
+-- their transport types, the logistics settings. The log book's and the vehicle's flags are short
+-- numbers (SMALLINT): the code reads them with GetInt16 and compares their text with "0".
+CREATE TABLE IF NOT EXISTS anschrift (
+  AnschriftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aStrasse VARCHAR(64) NOT NULL DEFAULT '',
+  aPostfach VARCHAR(32) NOT NULL DEFAULT '',
+  aPLZ VARCHAR(10) NOT NULL DEFAULT '',
+  aOrt VARCHAR(64) NOT NULL DEFAULT '',
+  aBundesland VARCHAR(64) NOT NULL DEFAULT '',
+  LandID INT NULL,
+  BundeslandID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS Fahrzeug (
+  FahrzeugID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  FahrzeugNr VARCHAR(32) NOT NULL DEFAULT '',
+  aMarke VARCHAR(64) NOT NULL DEFAULT '',
+  aTyp VARCHAR(64) NOT NULL DEFAULT '',
+  aKennzeichen VARCHAR(32) NOT NULL DEFAULT '',
+  aHalterName VARCHAR(128) NOT NULL DEFAULT '',
+  HalterAnschriftID INT NULL,
+  aVersicherungsnehmer VARCHAR(128) NOT NULL DEFAULT '',
+  aKFZBriefnummer VARCHAR(64) NOT NULL DEFAULT '',
+  aFahrgestellnummer VARCHAR(64) NOT NULL DEFAULT '',
+  aMotornummer VARCHAR(64) NOT NULL DEFAULT '',
+  aReifengroesse VARCHAR(64) NOT NULL DEFAULT '',
+  LeistungPs INT NOT NULL DEFAULT 0,
+  HubraumCcm INT NOT NULL DEFAULT 0,
+  eKraftstoff INT NOT NULL DEFAULT 0,
+  StdNutzung INT NOT NULL DEFAULT 0,
+  fpAnfangsKm DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpAnschaffungspreis DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpListenpreis DECIMAL(18,4) NOT NULL DEFAULT 0,
+  BlobBild LONGBLOB NULL,
+  aDocText TEXT NULL,
+  fpUST DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUSTVorabzug DECIMAL(18,4) NOT NULL DEFAULT 0,
+  bIsLeasing SMALLINT NOT NULL DEFAULT 0,
+  dateBeginnAfA DATETIME NULL,
+  DauerAfA INT NOT NULL DEFAULT 0,
+  KundenID INT NULL,
+  AnlagegutID INT NULL,
+  PersID INT NULL,
+  LeihArbID INT NULL,
+  KategorieID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS Fahrzeugereignisse (
+  FahrzeugEreignisseID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  FahrzeugID INT NOT NULL DEFAULT 0,
+  DatetimeDatum DATETIME NULL,
+  aBezeichnung VARCHAR(255) NOT NULL DEFAULT '',
+  aBearbeiterName VARCHAR(64) NOT NULL DEFAULT '',
+  aBearbeiterVorname VARCHAR(64) NOT NULL DEFAULT '',
+  fpKosten DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUST DECIMAL(18,4) NOT NULL DEFAULT 0,
+  aBelegNr VARCHAR(64) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS Fahrzeugerinnerung (
+  FahrzeugErinnerungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  FahrzeugID INT NOT NULL DEFAULT 0,
+  aErinnerung TEXT NULL,
+  dateErinnerungsdatum DATETIME NULL,
+  fpKmStand DECIMAL(18,4) NOT NULL DEFAULT 0,
+  eAnzeigen INT NOT NULL DEFAULT 0,
+  eArt INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS Fahrzeugdokumente (
+  FahrzeugdokumenteID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  FahrzeugID INT NOT NULL DEFAULT 0,
+  DokumentenID INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS Fahrtenbuch (
+  FahrtenbuchID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  FahrzeugID INT NOT NULL DEFAULT 0,
+  NutzungsID INT NOT NULL DEFAULT 0,
+  aNutzung VARCHAR(255) NOT NULL DEFAULT '',
+  KategorieID INT NULL,
+  aVonOrt VARCHAR(64) NOT NULL DEFAULT '',
+  aRoute VARCHAR(255) NOT NULL DEFAULT '',
+  aNachOrt VARCHAR(64) NOT NULL DEFAULT '',
+  AnschriftVonID INT NOT NULL DEFAULT 0,
+  AnschriftNachID INT NOT NULL DEFAULT 0,
+  PersID INT NULL,
+  LeihArbID INT NULL,
+  ReiseID INT NOT NULL DEFAULT -1,
+  bStorniert SMALLINT NOT NULL DEFAULT 0,
+  bVerbucht SMALLINT NOT NULL DEFAULT 0,
+  fpKmStandAnfang DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpKmStandEnde DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpEntfernung DECIMAL(18,4) NOT NULL DEFAULT 0,
+  DatetimeAbfahrt DATETIME NULL,
+  DatetimeAnkunft DATETIME NULL,
+  aFahrerName VARCHAR(64) NOT NULL DEFAULT '',
+  aFahrerVorname VARCHAR(64) NOT NULL DEFAULT '',
+  aBemerkungen TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS Fahrzeugroute (
+  FahrzeugRouteID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  fpEntfernung DECIMAL(18,4) NOT NULL DEFAULT 0,
+  aVonOrt VARCHAR(64) NOT NULL DEFAULT '',
+  aVonPLZ VARCHAR(10) NOT NULL DEFAULT '',
+  aNachOrt VARCHAR(64) NOT NULL DEFAULT '',
+  aNachPLZ VARCHAR(10) NOT NULL DEFAULT '',
+  aRoute VARCHAR(255) NOT NULL DEFAULT '',
+  aVonStrasse VARCHAR(64) NOT NULL DEFAULT '',
+  aNachStrasse VARCHAR(64) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS Fahrtenbuchreise (
+  ReiseID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aNummer VARCHAR(32) NOT NULL DEFAULT '',
+  aReiseName VARCHAR(128) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS Fahrtenbuchreisezuordnung (
+  FahrtenbuchReiseZuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ReiseID INT NOT NULL DEFAULT 0,
+  Sequence INT NOT NULL DEFAULT 0,
+  NutzungsID INT NOT NULL DEFAULT 0,
+  aRoute VARCHAR(255) NOT NULL DEFAULT '',
+  AnschriftVonID INT NOT NULL DEFAULT 0,
+  AnschriftNachID INT NOT NULL DEFAULT 0,
+  DatetimeFahrtzeit DATETIME NULL,
+  fpEntfernung DECIMAL(18,4) NOT NULL DEFAULT 0,
+  aBemerkungen TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS IntrastatWarenNummern (
+  WarenNummernID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aWarenNummer VARCHAR(16) NOT NULL DEFAULT '',
+  aBeschreibung TEXT NULL,
+  aBesMasseinheit VARCHAR(32) NULL,
+  bEigenmasse TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS Texte (
+  TexteID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aText TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS Lieferbedingung (
+  LieferbedingungID INT NOT NULL PRIMARY KEY,
+  aCode VARCHAR(16) NOT NULL DEFAULT '',
+  aBeschreibung VARCHAR(255) NOT NULL DEFAULT '',
+  TexteID INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS Transportdienste (
+  glTransportdienstID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aMatchCode VARCHAR(32) NOT NULL DEFAULT '',
+  aBezeichnung VARCHAR(128) NOT NULL DEFAULT '',
+  glAnschriftID INT NULL,
+  aVorw VARCHAR(16) NOT NULL DEFAULT '',
+  aTel VARCHAR(32) NOT NULL DEFAULT '',
+  aFaxVorw VARCHAR(16) NOT NULL DEFAULT '',
+  aFax VARCHAR(32) NOT NULL DEFAULT '',
+  aEmail VARCHAR(128) NOT NULL DEFAULT '',
+  aHomepage VARCHAR(128) NOT NULL DEFAULT '',
+  aNotizen TEXT NULL,
+  aPreTrack VARCHAR(255) NOT NULL DEFAULT '',
+  aPostTrack VARCHAR(255) NOT NULL DEFAULT '',
+  TransportSoftwareID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS Transportarten (
+  glTransportartenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  glTransportdienstID INT NOT NULL DEFAULT 0,
+  aBezeichnung VARCHAR(128) NOT NULL DEFAULT '',
+  Zeit INT NOT NULL DEFAULT 0,
+  aMatchCode VARCHAR(32) NOT NULL DEFAULT '',
+  aGewicht VARCHAR(64) NOT NULL DEFAULT '',
+  bWarenrueckgabe TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS TransportSoftware (
+  TransportSoftwareID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aBezeichnung VARCHAR(128) NOT NULL DEFAULT '',
+  aProgrammPfad VARCHAR(255) NOT NULL DEFAULT '',
+  aImportVerzeichnis VARCHAR(255) NOT NULL DEFAULT '',
+  aTableName VARCHAR(64) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS LogistikEinrichtung (
+  TransportdienstID INT NULL,
+  TransportArtID INT NULL,
+  PackerID INT NULL,
+  aDatenbank VARCHAR(255) NOT NULL DEFAULT '',
+  Direktversand TINYINT(1) NOT NULL DEFAULT 0,
+  WrTransportArtID INT NULL
+);

@@ -1,0 +1,302 @@
+using System;
+using System.Collections;
+using System.Data;
+using Benutzerverwaltung;
+using LieferbedingungsModul;
+using Logistik;
+using Logistik.Fahrtenbücher;
+using Logistik.Fuhrpark;
+using Logistik.Intrastat;
+using Logistik.Reisen;
+using Logistik.Tools;
+using Transportdienste;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class LogistikTests
+	{
+		/// <summary>A saved vehicle with a complete holder address and this initial mileage.</summary>
+		private static Fahrzeug Fahrzeug(string kennzeichen, decimal anfangsKm)
+		{
+			User u = Datenbank.User;
+			Fahrzeug fz = new Fahrzeug(u);
+			fz.Marke = "VW";
+			fz.Typ = "Passat";
+			fz.Kennzeichen = kennzeichen;
+			fz.HalterName = "Muster GmbH";
+			fz.AnschriftHalter.Straße = "Hauptstr. 1";
+			fz.AnschriftHalter.Plz = "10115";
+			fz.AnschriftHalter.Ort = "Berlin";
+			fz.AnfangsKm = anfangsKm;
+			fz.Save();
+			return new Fahrzeug(u, fz.ID);
+		}
+
+		/// <summary>A trip of the vehicle, saved through the log-book record.</summary>
+		private static Fahrtenbuch Fahrt(Fahrzeug fz, DateTime abfahrt, decimal km, NutzungsArt nutzung)
+		{
+			Fahrtenbuch fb = new Fahrtenbuch(Datenbank.User);
+			fb.Fahrzeugid = fz.ID;
+			fb.Nutzungsid = nutzung.ID;
+			fb.Fahrername = "Muster";
+			fb.Fahrervorname = "Max";
+			fb.VonOrt = "Berlin";
+			fb.AnschriftVon.Ort = "Berlin";
+			fb.AnschriftVon.Plz = "10115";
+			fb.AnschriftNach.Ort = "Leipzig";
+			fb.AnschriftNach.Plz = "04109";
+			fb.NachOrt = "Leipzig";
+			fb.ReiseID = -1;
+			fb.Abfahrt = abfahrt;
+			fb.Ankunft = abfahrt.AddHours(1);
+			fb.Entfernung = km;
+			fb.Save();
+			return fb;
+		}
+
+		[Fact]
+		public void Fuhrpark_FahrzeugMitKostenUndErinnerung()
+		{
+			Fahrzeug fz = Fahrzeug("B-L 1", 5000);
+			Assert.Equal("Berlin", fz.AnschriftHalter.Ort);
+			Assert.Equal(5000m, fz.KmStandAkt);
+
+			Ereigniss e = new Ereigniss(fz);
+			e.Fahrzeugid = fz.ID;
+			e.Datum = new FenvitoDate(new DateTime(2024, 3, 1));
+			e.Bezeichnung = "Inspektion";
+			e.Kosten = 119m;
+			e.UST = 19m;
+			e.BelegNr = "R-7";
+			e.Save();
+			Ereigniss geladen = new Ereigniss(fz, e.ID);
+			Assert.Equal(119m, geladen.Kosten);
+			Assert.Equal("R-7", geladen.BelegNr);
+
+			Erinnerung er = new Erinnerung(fz);
+			er.fahrzeugID = fz.ID;
+			er.erinnerung = "TÜV";
+			er.datum = new FenvitoDate(new DateTime(2030, 1, 1));
+			er.art = 0;
+			er.anzeigen = 1;
+			er.Save();
+			Assert.Equal("TÜV", new Erinnerung(fz, er.ID).erinnerung);
+		}
+
+		[Fact]
+		public void Fuhrpark_OhneMarkeAbgelehnt()
+		{
+			Fahrzeug fz = new Fahrzeug(Datenbank.User);
+			fz.Typ = "Passat";
+			fz.Kennzeichen = "B-L 2";
+			fz.HalterName = "Muster GmbH";
+			FenvitoIllegalOperationException ex = Assert.Throws<FenvitoIllegalOperationException>(() => fz.Save());
+			Assert.StartsWith("Die Felder : Marke Typ", ex.Message);
+		}
+
+		[Fact]
+		public void Fahrtenbuch_KmKetteUndMonatsbuchung()
+		{
+			Fahrzeug fz = Fahrzeug("B-L 3", 12000);
+			Fahrtenbuch f1 = Fahrt(fz, new DateTime(2024, 3, 5, 8, 0, 0), 85, NutzungsArt.Geschäftlich);
+			Fahrtenbuch f2 = Fahrt(fz, new DateTime(2024, 3, 6, 8, 0, 0), 15, NutzungsArt.Privat);
+			Fahrtenbuch f3 = Fahrt(fz, new DateTime(2024, 4, 2, 8, 0, 0), 10, NutzungsArt.Privat);
+
+			FBToolkit.UpdateAllEntries(fz.ID);
+			Assert.Equal(12085m, new Fahrtenbuch(Datenbank.User, f1.ID).KmStandEnde);
+			Assert.Equal(12085m, new Fahrtenbuch(Datenbank.User, f2.ID).KmStandAnfang);
+			Assert.Equal(12100m, new Fahrtenbuch(Datenbank.User, f2.ID).KmStandEnde);
+			Assert.Equal(12110m, FBToolkit.GetAktuellenKmStand(fz.ID));
+
+			FBToolkit.Buchen(fz.ID, new DateTime(2024, 3, 10));
+			Assert.True(new Fahrtenbuch(Datenbank.User, f1.ID).Verbucht);
+			Assert.True(new Fahrtenbuch(Datenbank.User, f2.ID).Verbucht);
+			Assert.False(new Fahrtenbuch(Datenbank.User, f3.ID).Verbucht);
+		}
+
+		[Fact]
+		public void Fahrtenbuch_StornoAusKetteUndRückfahrtroute()
+		{
+			Fahrzeug fz = Fahrzeug("B-L 4", 1000);
+			Fahrtenbuch f1 = Fahrt(fz, new DateTime(2024, 5, 1, 8, 0, 0), 50, NutzungsArt.Geschäftlich);
+			Fahrtenbuch f2 = Fahrt(fz, new DateTime(2024, 5, 2, 8, 0, 0), 20, NutzungsArt.Geschäftlich);
+			Fahrtenbuch f3 = Fahrt(fz, new DateTime(2024, 5, 3, 8, 0, 0), 30, NutzungsArt.Geschäftlich);
+
+			Fahrtenbuch storno = new Fahrtenbuch(Datenbank.User, f2.ID);
+			storno.Storniert = true;
+			storno.Save();
+			FBToolkit.UpdateAllEntries(fz.ID);
+			Assert.Equal(1050m, new Fahrtenbuch(Datenbank.User, f3.ID).KmStandAnfang);
+			Assert.Equal(1080m, FBToolkit.GetAktuellenKmStand(fz.ID));
+
+			Assert.Equal("München - Leipzig - Berlin", FBToolkit.RouteUmdrehen("Berlin - Leipzig - München"));
+		}
+
+		[Fact]
+		public void Fahrtenbuch_ÜberschneidendeFahrtErkannt()
+		{
+			Fahrzeug fz = Fahrzeug("B-L 5", 0);
+			Fahrt(fz, new DateTime(2024, 6, 1, 8, 0, 0), 40, NutzungsArt.Geschäftlich);
+			Assert.True(FBToolkit.CheckFahrtzeit(fz.ID, new DateTime(2024, 6, 1, 8, 30, 0), new DateTime(2024, 6, 1, 10, 0, 0)));
+			Assert.False(FBToolkit.CheckFahrtzeit(fz.ID, new DateTime(2024, 6, 1, 9, 0, 0), new DateTime(2024, 6, 1, 10, 0, 0)));
+		}
+
+		[Fact]
+		public void Erinnerung_NachKmStandFällig()
+		{
+			Fahrzeug fz = Fahrzeug("B-L 6", 12000);
+			Fahrt(fz, new DateTime(2024, 7, 1, 8, 0, 0), 100, NutzungsArt.Geschäftlich);
+			FBToolkit.UpdateAllEntries(fz.ID);
+
+			Erinnerung fällig = new Erinnerung(fz);
+			fällig.fahrzeugID = fz.ID;
+			fällig.erinnerung = "Ölwechsel";
+			fällig.kmStand = 12050;
+			fällig.art = 1;
+			fällig.anzeigen = 1;
+			fällig.Save();
+			Erinnerung später = new Erinnerung(fz);
+			später.fahrzeugID = fz.ID;
+			später.erinnerung = "Reifen";
+			später.kmStand = 20000;
+			später.art = 1;
+			später.anzeigen = 1;
+			später.Save();
+
+			ArrayList ids = FBToolkit.CheckErinnerung(fz.ID);
+			Assert.Equal(new object[] { fällig.ID }, ids.ToArray());
+
+			FBToolkit.ErinnerungenUpdaten(new ArrayList(), new ArrayList { fällig.ID });
+			Assert.Empty(FBToolkit.CheckErinnerung(fz.ID));
+		}
+
+		[Fact]
+		public void Auswertung_KostenNettoUndSteuer()
+		{
+			Fahrzeug fz = Fahrzeug("B-L 7", 0);
+			Ereigniss e = new Ereigniss(fz);
+			e.Fahrzeugid = fz.ID;
+			e.Datum = new FenvitoDate(new DateTime(2024, 2, 10));
+			e.Bezeichnung = "Tanken";
+			e.Kosten = 119m;
+			e.UST = 19m;
+			e.Save();
+
+			Auswertung a = new Auswertung(Auswertungstyp.Kosten);
+			a.FahrzeugID = fz.ID;
+			a.Von = new DateTime(2024, 1, 1);
+			a.Bis = new DateTime(2024, 12, 31);
+			a.FillDataSet();
+			DataTable kosten = a.Daten.Tables["Kosten"];
+			Assert.Single(kosten.Rows);
+			Assert.Equal(119m, kosten.Rows[0]["BruttoBetrag"]);
+			Assert.Equal(19.00m, kosten.Rows[0]["USTAbs"]);
+			Assert.Equal(100.00m, kosten.Rows[0]["NettoBetrag"]);
+		}
+
+		[Fact]
+		public void Auswertung_FahrtenbuchNutzungsanteile()
+		{
+			Fahrzeug fz = Fahrzeug("B-L 8", 0);
+			Fahrt(fz, new DateTime(2024, 8, 1, 8, 0, 0), 300, NutzungsArt.Geschäftlich);
+			Fahrt(fz, new DateTime(2024, 8, 2, 8, 0, 0), 100, NutzungsArt.Privat);
+			Fahrt(fz, new DateTime(2024, 8, 3, 8, 0, 0), 100, NutzungsArt.Wohnung);
+			FBToolkit.Buchen(fz.ID, new DateTime(2024, 8, 31));
+
+			Auswertung a = new Auswertung(Auswertungstyp.Fahrtenbuch);
+			a.FahrzeugID = fz.ID;
+			a.Von = new DateTime(2024, 8, 1);
+			a.Bis = new DateTime(2024, 8, 31);
+			a.ShowGeschäft = true;
+			a.ShowPrivat = true;
+			a.ShowWA = true;
+			a.FillDataSet();
+			DataRow kopf = a.Daten.Tables["Kopf"].Rows[0];
+			Assert.Equal(60m, kopf["G AnteilPro"]);
+			Assert.Equal(20m, kopf["P AnteilPro"]);
+			Assert.Equal(20m, kopf["WA AnteilPro"]);
+		}
+
+		[Fact]
+		public void Reise_FahrtenInReihenfolge()
+		{
+			Reise r = new Reise(Datenbank.User);
+			r.Nummer = "R1";
+			r.ReiseName = "Kundenrunde";
+			r.Save();
+			ReiseFahrt a = new ReiseFahrt(r);
+			a.ReiseID = r.ID;
+			a.Save();
+			ReiseFahrt b = new ReiseFahrt(r);
+			b.ReiseID = r.ID;
+			b.Save();
+			Assert.Equal(a.Sequence + 1, b.Sequence);
+
+			FBToolkit.MoveSequenceDown(r, a.ID);
+			Assert.True(new ReiseFahrt(r, a.ID).Sequence > new ReiseFahrt(r, b.ID).Sequence);
+			Assert.Equal("Kundenrunde", new Reise(Datenbank.User, r.ID).ReiseName);
+		}
+
+		[Fact]
+		public void IntrastatWarennummer_SpeichernUndLaden()
+		{
+			IntraWarenNr nr = new IntraWarenNr();
+			nr.IntraWarenNummer = "84713000";
+			nr.IntraWarenNrBeschreibung = "Tragbare Rechner";
+			nr.GewichtAngeben = true;
+			nr.Save();
+			nr.LeaveEditmode();
+
+			IntraWarenNr geladen = new IntraWarenNr("84713000");
+			Assert.Equal("Tragbare Rechner", geladen.IntraWarenNrBeschreibung);
+			Assert.True(new IntraWarenNr(geladen.ID).GewichtAngeben);
+		}
+
+		[Fact]
+		public void Lieferbedingung_LadenOderErstellen()
+		{
+			Lieferbedingung eins = Lieferbedingung.LadenOderErstellen(Datenbank.User, "frei Haus");
+			Lieferbedingung zwei = Lieferbedingung.LadenOderErstellen(Datenbank.User, "frei Haus");
+			Assert.Equal(eins.LieferbedingungID, zwei.LieferbedingungID);
+			Assert.Equal("frei Haus", zwei.Beschreibung);
+		}
+
+		[Fact]
+		public void Transportdienst_MitTransportarten()
+		{
+			Transportdienst td = new Transportdienst();
+			td.MatchCode = "DHL";
+			td.Bezeichnung = "Paketdienst";
+			td.Save();
+
+			Transportdienst geladen = Transportdienst.LadenFromMatchcode(Datenbank.User, "DHL");
+			Assert.Equal("Paketdienst", geladen.Bezeichnung);
+			Transportart art = Assert.IsType<Transportart>(Assert.Single(geladen.Transportarten));
+			Assert.Equal("Standard", art.Bezeichnung);
+			Assert.Equal(td.ID, Transportart.GetByID(art.ID).Transportdienst.ID);
+		}
+
+		[Fact]
+		public void LogistikEinrichtung_Standards()
+		{
+			Transportdienst td = new Transportdienst();
+			td.MatchCode = "UPS";
+			td.Bezeichnung = "Versand";
+			td.Save();
+			int art = ((Transportart)new Transportdienst(td.ID).Transportarten[0]).ID;
+			Datenbank.User.Datenbankverbindung.nonquery("DELETE FROM LogistikEinrichtung");
+			Datenbank.User.Datenbankverbindung.InsertValues("LogistikEinrichtung", new Parameter("TransportdienstID", td.ID),
+				new Parameter("TransportArtID", art), new Parameter("aDatenbank", "C:\\Versand"), new Parameter("Direktversand", 1),
+				new Parameter("WrTransportArtID", art));
+
+			LogistikEinrichtung le = new LogistikEinrichtung();
+			Assert.Equal(td.ID, le.TransportDienst.ID);
+			Assert.Equal("C:\\Versand", LogistikEinrichtung.DatenPfad());
+			Assert.True(LogistikEinrichtung.GetDirektversand());
+			Assert.Equal(art, LogistikEinrichtung.StandardTransportArt().ID);
+			Assert.Equal(art, LogistikEinrichtung.StandardRückgabeArt().ID);
+		}
+	}
+}

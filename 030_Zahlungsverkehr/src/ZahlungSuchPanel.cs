@@ -10,7 +10,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary.SpecialControls;
 using Fenvito.Globalization;
-using Fenvito.Globalization.UI;
 
 namespace Zahlungsverkehr
 {

@@ -6,7 +6,7 @@ namespace WindowsControlLibrary
 	/// <summary>
 	/// A forward-only result whose columns are read by name or position.
 	/// </summary>
-	public class DataReaderEx : IDisposable
+	public class DataReaderEx : IDataReaderEx
 	{
 		private readonly DbDataReader reader;
 
@@ -29,7 +29,37 @@ namespace WindowsControlLibrary
 
 		public int GetInt32(string name)
 		{
-			return Convert.ToInt32(reader[name]);
+			object v = reader[name];
+			return v is DBNull ? 0 : Convert.ToInt32(v);
+		}
+
+		public object this[string name]
+		{
+			get { return reader[name]; }
+		}
+
+		public bool GetBoolean(string name)
+		{
+			object v = reader[name];
+			return !(v is DBNull) && Convert.ToBoolean(v);
+		}
+
+		public decimal GetDecimal(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? 0m : Convert.ToDecimal(v);
+		}
+
+		public string GetString(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? "" : Convert.ToString(v);
+		}
+
+		public DateTime GetDateTime(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? DateTime.MinValue : Convert.ToDateTime(v);
 		}
 
 		public DateTime GetDateTime(int i)

@@ -13,6 +13,8 @@ namespace Benutzerverwaltung
 		private readonly DB_Connection dbc;
 		private readonly int id;
 		private readonly string username;
+		private readonly string vorname;
+		private readonly string nachname;
 		private readonly int verbindungsID;
 		private readonly DateTime loginTime;
 		private readonly Mandanten.Mandant mandant;
@@ -32,6 +34,8 @@ namespace Benutzerverwaltung
 			}
 			id = Convert.ToInt32(uid);
 			username = Login;
+			vorname = dbc.gettext("SELECT aVName FROM User WHERE UserID=@id", new Parameter("id", id));
+			nachname = dbc.gettext("SELECT aName FROM User WHERE UserID=@id", new Parameter("id", id));
 			verbindungsID = dbc.ConnectionID;
 			loginTime = dbc.GetDateTime(true);
 			mandant = new Mandanten.Mandant(dbc);
@@ -50,6 +54,10 @@ namespace Benutzerverwaltung
 		public int ID { get { return id; } }
 
 		public string Username { get { return username; } }
+
+		public string Vorname { get { return vorname; } }
+
+		public string Nachname { get { return nachname; } }
 
 		public int VerbindungsID { get { return verbindungsID; } }
 

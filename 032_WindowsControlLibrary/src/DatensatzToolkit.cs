@@ -1,0 +1,19 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Helpers for record keys: a key above 0 names a record.
+	/// </summary>
+	public static class DatensatzToolkit
+	{
+		public static bool IsValidID(int id)
+		{
+			return id > 0;
+		}
+
+		/// <summary>The record's key, or 0 without a record.</summary>
+		public static int GetNullSafeID(IDatensatz datensatz)
+		{
+			return datensatz == null ? 0 : datensatz.ID;
+		}
+	}
+}

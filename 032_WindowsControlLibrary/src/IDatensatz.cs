@@ -1,0 +1,10 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// A record with a numeric key.
+	/// </summary>
+	public interface IDatensatz
+	{
+		int ID { get; }
+	}
+}

@@ -1,0 +1,48 @@
+using System;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+
+namespace GeschäftspartnerModul
+{
+	/// <summary>
+	/// A customer or supplier (table kunden; eTyp tells which).
+	/// </summary>
+	public class Geschäftspartner : IDatensatz
+	{
+		private int id;
+		private GeschäftspartnerTyp typ;
+		private string nummer = "";
+		private string eigeneNummer = "";
+
+		private Geschäftspartner()
+		{
+		}
+
+		/// <summary>The partner with this key (kunden.KundenID), or null.</summary>
+		public static Geschäftspartner CreateGeschäftspartner(int kundenID)
+		{
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT KundenID,eTyp,Nummer,aEigeneNummer FROM kunden WHERE KundenID=@id", new Parameter("id", kundenID)))
+			{
+				if (!rd.Read())
+					return null;
+				Geschäftspartner gp = new Geschäftspartner();
+				gp.id = rd.GetInt32("KundenID");
+				gp.typ = GeschäftspartnerTyp.GetByID(rd.GetInt32("eTyp"));
+				gp.nummer = rd.GetString("Nummer");
+				gp.eigeneNummer = rd.GetString("aEigeneNummer");
+				return gp;
+			}
+		}
+
+		public int ID { get { return id; } }
+
+		public GeschäftspartnerTyp Typ { get { return typ; } }
+
+		/// <summary>The partner's number with us.</summary>
+		public string Nummer { get { return nummer; } }
+
+		/// <summary>Our own number with the partner (a supplier's customer number for us).</summary>
+		public string EigeneNummer { get { return eigeneNummer; } }
+	}
+}

@@ -1,0 +1,87 @@
+using System;
+using System.Globalization;
+using System.Text;
+using System.Threading;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+using Xunit;
+using Zahlungsverkehr;
+
+namespace Fenvito.Tests
+{
+	public class ZahlungsverkehrTests
+	{
+		private static string Wert(string sql)
+		{
+			return Datenbank.User.Datenbankverbindung.gettext(sql);
+		}
+
+		[Fact]
+		public void ZahlParameterSpeichernBerechnetZahlungsvorschlag()
+		{
+			User u = Datenbank.User;
+			CultureInfo kultur = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				Datenbank.Sql("DELETE FROM offene_posten; DELETE FROM kunden; DELETE FROM waehrung; DELETE FROM zahlverkehreinrichtung;"
+					+ "INSERT INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung) VALUES (1,'EUR','EUR','Euro');"
+					+ "INSERT INTO zahlverkehreinrichtung (bVZweckAutomatisch,bVZwKundenNr,bVZwBelegNr,bVZwBetrag,bVZwSkonto,waehrungID) VALUES (1,1,1,1,1,1);"
+					+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aEigeneNummer) VALUES (1,'70001',2,'K-77'),(2,'10001',1,'');"
+					// a supplier's item of 100 (Haben), discount 2 until in five days
+					+ "INSERT INTO offene_posten (OPID,KundenID,WaehrungID,aBelegNr1,aBelegNr2,fpRestbetragHaben,fpSkontoBetrag1,dateFaelligmitSK1)"
+					+ " VALUES (1,1,1,'B1','ER-5',100,2,ADDDATE(CURDATE(),5));"
+					// a customer's item of 100 (Soll) whose discount date has passed
+					+ "INSERT INTO offene_posten (OPID,KundenID,WaehrungID,aBelegNr1,fpRestbetragSoll,fpSkontoBetrag1,dateFaelligmitSK1)"
+					+ " VALUES (2,2,1,'R7',100,3,SUBDATE(CURDATE(),1));", Datenbank.Tenant);
+
+				ZahlParameter zp = ZahlParameter.GetZahlungsParameter(u);
+				Assert.True(zp.VZweckAutomatisch);
+				zp.Save();
+
+				Assert.Equal(2m, Convert.ToDecimal(Wert("SELECT fpSkontoAbzug FROM offene_posten WHERE OPID=1")));
+				Assert.Equal(98m, Convert.ToDecimal(Wert("SELECT fpZahlungsBetrag FROM offene_posten WHERE OPID=1")));
+				Assert.Equal("KNr.K-77 RNr.ER-5 ZB 98,00", Wert("SELECT aVerwZweck1 FROM offene_posten WHERE OPID=1"));
+				Assert.Equal("SK 2,00", Wert("SELECT aVerwZweck2 FROM offene_posten WHERE OPID=1"));
+				Assert.Equal(0m, Convert.ToDecimal(Wert("SELECT fpSkontoAbzug FROM offene_posten WHERE OPID=2")));
+				Assert.Equal(-100m, Convert.ToDecimal(Wert("SELECT fpZahlungsBetrag FROM offene_posten WHERE OPID=2")));
+				Assert.Equal("KNr.10001 RNr.R7 ZB 100,00", Wert("SELECT aVerwZweck1 FROM offene_posten WHERE OPID=2"));
+				Assert.Equal("1", Wert("SELECT waehrungID FROM zahlverkehreinrichtung"));
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = kultur;
+			}
+		}
+
+		[Fact]
+		public void ZahlParameterImmerSkontoAbzugNachFrist()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM offene_posten; DELETE FROM zahlverkehreinrichtung;"
+				+ "INSERT INTO zahlverkehreinrichtung (bSkontoAbzug) VALUES (1);"
+				+ "INSERT INTO offene_posten (OPID,fpRestbetragHaben,fpSkontoBetrag1,fpSkontoBetrag2,dateFaelligmitSK1,dateFaelligmitSK2)"
+				+ " VALUES (1,100,3,2,SUBDATE(CURDATE(),9),SUBDATE(CURDATE(),2));", Datenbank.Tenant);
+
+			ZahlParameter.GetZahlungsParameter(u).Save();
+
+			// both deadlines passed: the second discount is taken
+			Assert.Equal(2m, Convert.ToDecimal(Wert("SELECT fpSkontoAbzug FROM offene_posten WHERE OPID=1")));
+			Assert.Equal(98m, Convert.ToDecimal(Wert("SELECT fpZahlungsBetrag FROM offene_posten WHERE OPID=1")));
+		}
+
+		[Fact]
+		public void DatensatzHelperFelder()
+		{
+			StringBuilder sb = new StringBuilder();
+			DatensatzHelper.StringFormatieren(sb, "Müller", 10);
+			DatensatzHelper.NummernFormatieren(sb, "123", 5, false);
+			DatensatzHelper.BetragToString(sb, 10, false, 1234.5m);
+			Assert.Equal("MUELLER   " + "00123" + "0000123450", sb.ToString());
+
+			Assert.Throws<ApplicationException>(() => DatensatzHelper.StringFormatieren(sb, "Café", 10));
+			Assert.Throws<ApplicationException>(() => DatensatzHelper.StringFormatieren(sb, "A!B", 10));
+			Assert.Throws<ApplicationException>(() => DatensatzHelper.NummernFormatieren(sb, "123456", 5, false));
+		}
+	}
+}

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A combo box that can be protected (disabled).</summary>
+	/// <summary>A combo box; a protected one can't be changed.</summary>
 	public class FenvitoComboBox : ComboBox
 	{
 		public bool Protected

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A label of the program's forms.</summary>
+	/// <summary>A label of the program's masks.</summary>
 	public class FenvitoLabel : Label
 	{
 	}

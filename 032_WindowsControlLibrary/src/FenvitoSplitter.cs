@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A splitter of the program's forms.</summary>
+	/// <summary>A splitter of the program's masks.</summary>
 	public class FenvitoSplitter : Splitter
 	{
 	}

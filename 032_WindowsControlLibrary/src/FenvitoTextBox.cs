@@ -2,16 +2,16 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A text box that can be protected (read-only).</summary>
+	/// <summary>A text field; a protected field can't be edited.</summary>
 	public class FenvitoTextBox : TextBox
 	{
-		/// <summary>Enter moves on to the next control like Tab.</summary>
-		public bool TabForwardHandling { get; set; }
-
 		public bool Protected
 		{
 			get { return ReadOnly; }
 			set { ReadOnly = value; }
 		}
+
+		/// <summary>Enter moves the focus on to the next field.</summary>
+		public bool TabForwardHandling { get; set; }
 	}
 }

@@ -13,6 +13,9 @@ namespace GeschäftspartnerModul
 		private GeschäftspartnerTyp typ;
 		private string nummer = "";
 		private string eigeneNummer = "";
+		private string firmBez1 = "";
+		private string firmBez2 = "";
+		private readonly Anschrift anschrift = new Anschrift();
 
 		private Geschäftspartner()
 		{
@@ -22,7 +25,7 @@ namespace GeschäftspartnerModul
 		public static Geschäftspartner CreateGeschäftspartner(int kundenID)
 		{
 			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT KundenID,eTyp,Nummer,aEigeneNummer FROM kunden WHERE KundenID=@id", new Parameter("id", kundenID)))
+				"SELECT * FROM kunden WHERE KundenID=@id", new Parameter("id", kundenID)))
 			{
 				if (!rd.Read())
 					return null;
@@ -31,6 +34,12 @@ namespace GeschäftspartnerModul
 				gp.typ = GeschäftspartnerTyp.GetByID(rd.GetInt32("eTyp"));
 				gp.nummer = rd.GetString("Nummer");
 				gp.eigeneNummer = rd.GetString("aEigeneNummer");
+				gp.firmBez1 = rd.GetString("aFirmBez1");
+				gp.firmBez2 = rd.GetString("aFirmBez2");
+				gp.anschrift.Straße = rd.GetString("aStrasse");
+				gp.anschrift.Postfach = rd.GetString("aPostfach");
+				gp.anschrift.PLZ = rd.GetString("aPLZ");
+				gp.anschrift.Ort = rd.GetString("aOrt");
 				return gp;
 			}
 		}
@@ -44,5 +53,12 @@ namespace GeschäftspartnerModul
 
 		/// <summary>Our own number with the partner (a supplier's customer number for us).</summary>
 		public string EigeneNummer { get { return eigeneNummer; } }
+
+		/// <summary>The two lines of the company name.</summary>
+		public string FirmBez1 { get { return firmBez1; } }
+
+		public string FirmBez2 { get { return firmBez2; } }
+
+		public Anschrift Anschrift { get { return anschrift; } }
 	}
 }

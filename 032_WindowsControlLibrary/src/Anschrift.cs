@@ -1,0 +1,13 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// A postal address.
+	/// </summary>
+	public class Anschrift
+	{
+		public string Straße = "";
+		public string Postfach = "";
+		public string PLZ = "";
+		public string Ort = "";
+	}
+}

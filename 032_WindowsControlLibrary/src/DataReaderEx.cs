@@ -1,16 +1,17 @@
 using System;
 using System.Data.Common;
+using WindowsControlLibrary.Data;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// A forward-only result whose columns are read by name or position.
 	/// </summary>
-	public class DataReaderEx : IDataReaderEx
+	public class DataReaderEx : DataRecordEx, IDataReaderEx, IDisposable
 	{
 		private readonly DbDataReader reader;
 
-		public DataReaderEx(DbDataReader reader)
+		public DataReaderEx(DbDataReader reader) : base(reader)
 		{
 			this.reader = reader;
 		}
@@ -27,15 +28,16 @@ namespace WindowsControlLibrary
 			return reader.GetValue(i);
 		}
 
+		public object this[string name]
+		{
+			get { return reader[name]; }
+		}
+
+		/// <summary>The column as a number; NULL gives 0.</summary>
 		public int GetInt32(string name)
 		{
 			object v = reader[name];
 			return v is DBNull ? 0 : Convert.ToInt32(v);
-		}
-
-		public object this[string name]
-		{
-			get { return reader[name]; }
 		}
 
 		public bool GetBoolean(string name)
@@ -48,12 +50,6 @@ namespace WindowsControlLibrary
 		{
 			object v = reader[name];
 			return v is DBNull ? 0m : Convert.ToDecimal(v);
-		}
-
-		public string GetString(string name)
-		{
-			object v = reader[name];
-			return v is DBNull ? "" : Convert.ToString(v);
 		}
 
 		public DateTime GetDateTime(string name)

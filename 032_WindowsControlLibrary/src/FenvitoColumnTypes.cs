@@ -1,8 +1,11 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>How a list column's text sorts.</summary>
+	/// <summary>
+	/// How a list view column's values are shown and sorted.
+	/// </summary>
 	public enum FenvitoColumnTypes
 	{
+		Char,
 		String,
 		Decimal,
 		Date

@@ -4,15 +4,17 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// Shows the user an error the program expects (an ApplicationException).
+	/// Reports events of the program to the user.
 	/// </summary>
 	public static class FenvitoEvents
 	{
+		/// <summary>Shows an error that was caught instead of thrown.</summary>
 		public static void Notification(Exception ex)
 		{
-			Notification(ex, Fenvito.Globalization.Sprachtools.Translate("Achtung"));
+			MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
+		/// <summary>Shows an error that was caught instead of thrown, under the title.</summary>
 		public static void Notification(Exception ex, string titel)
 		{
 			MessageBox.Show(ex.Message, titel, MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -3,10 +3,14 @@ using System;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// An operation the record does not allow (e.g. deleting a settings record).
+	/// An operation the user may not do with the data as it stands (the message says why).
 	/// </summary>
 	public class FenvitoIllegalOperationException : ApplicationException
 	{
+		public FenvitoIllegalOperationException(string message) : base(message)
+		{
+		}
+
 		public FenvitoIllegalOperationException()
 			: base(Fenvito.Globalization.Sprachtools.Translate("Diese Operation ist nicht zulässig."))
 		{

@@ -3,23 +3,22 @@ using System;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// Builds the condition of a search field: every word of the text must stand in one of the
-	/// columns ('*' is a wildcard).
+	/// Builds the WHERE conditions of the search panels.
 	/// </summary>
 	public static class SucheToolkit
 	{
-		public static string GetSuchString(string[] spalten, string suche)
+		/// <summary>
+		/// A condition that is true when one of the columns matches the search term; '*' in the
+		/// term stands for any text, '?' for one character.
+		/// </summary>
+		public static string GetSuchString(string[] columns, string begriff)
 		{
-			string bedingung = "";
-			foreach (string wort in suche.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
-			{
-				string muster = "'%" + wort.Replace("\\", "\\\\").Replace("'", "''").Replace("*", "%") + "%'";
-				string oder = "";
-				foreach (string spalte in spalten)
-					oder += (oder == "" ? "" : " OR ") + spalte + " LIKE " + muster;
-				bedingung += (bedingung == "" ? "" : " AND ") + "(" + oder + ")";
-			}
-			return bedingung == "" ? "1=1" : "(" + bedingung + ")";
+			string muster = begriff.Replace("\\", "\\\\").Replace("'", "\\'").Replace("%", "\\%").Replace("_", "\\_")
+				.Replace('*', '%').Replace('?', '_');
+			string cond = "";
+			foreach (string col in columns)
+				cond += (cond == "" ? "(" : " OR ") + col + " LIKE '" + muster + "'";
+			return cond + ")";
 		}
 	}
 }

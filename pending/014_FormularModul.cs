@@ -36,9 +36,20 @@ namespace FormularModul
 
 	public class PreviewForm
 	{
+		public PreviewForm(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams)
+		{
+			throw new NotImplementedException();
+		}
+
 		public PreviewForm(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams, DataSet ds)
 		{
 			throw new NotImplementedException();
+		}
+
+		public string Caption
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
 		}
 
 		public DialogResult ShowDialog()

@@ -4,6 +4,7 @@ using WindowsControlLibrary;
 using GeschäftspartnerModul;
 using BankenModul;
 using WährungsModul;
+using WindowsControlLibrary.Data;
 
 namespace BuchungModul
 {
@@ -23,10 +24,38 @@ namespace BuchungModul
 		public Bankverbindung Bankverbindung { get { throw new NotImplementedException(); } }
 		public AuslandsZV AuslandsZV { get { throw new NotImplementedException(); } }
 		public decimal WertAnzeigen(decimal wert, int währungsNKS, bool istFremdwährung) { throw new NotImplementedException(); }
+		public WindowsControlLibrary.ZahlungsArt ZahlungsArt { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal Restbetrag { get { throw new NotImplementedException(); } }
+		public string KontoNr { get { throw new NotImplementedException(); } }
+		public string BelegNr1 { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FenvitoDate DatumMitSkonto1 { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FenvitoDate DatumMitSkonto2 { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal SkontoBetrag1 { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal SkontoBetrag2 { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool ZahlungGesperrt { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool ZVSammel { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public bool QueryEditmode() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
 	}
 
 	public class Zahlung
 	{
+		public Zahlung(Benutzerverwaltung.User user, ZahlungsArt zahlungsArt) { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } }
+		public ZahlungsArt ZahlungsArt { get { throw new NotImplementedException(); } }
+		public Währung Währung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal Kurs { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Bankname { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal GesamtBetrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public long GesamtBLZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public long GesamtKontoNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Herkunft Herkunft { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Dateiname { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public void Delete() { throw new NotImplementedException(); }
+		public bool QueryEditmode() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
 		public bool AWVMeldung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string Firmenname { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string Firmenname2 { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
@@ -44,6 +73,11 @@ namespace BuchungModul
 
 	public class AuslandsZV
 	{
+		public bool AngabenBeschränken { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Bundesland { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Firmennummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FenvitoDataTable Meldedatensätze { get { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
 		public int Weisungsschlüssel { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public Kostenverrechnung Kostenverrechnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string ZusatzInfo { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
@@ -63,6 +97,58 @@ namespace BuchungModul
 	public class Kostenverrechnung : WindowsControlLibrary.EnumWrapper
 	{
 		public readonly string Nummer;
+		static public readonly Kostenverrechnung Entgelt00;
+		static public readonly Kostenverrechnung Entgelt01;
+		static public readonly Kostenverrechnung Entgelt02;
 		private Kostenverrechnung() : base(0, "") { throw new NotImplementedException(); }
+	}
+
+	public class Belegart : WindowsControlLibrary.EnumWrapper
+	{
+		private Belegart() : base(0, "") { throw new NotImplementedException(); }
+		static public Belegart GetByID(int val) { throw new NotImplementedException(); }
+	}
+
+	public class Zahlungsposition
+	{
+		public decimal Betrag;
+		public decimal OPBetrag;
+		public decimal SkontoBetrag;
+		public string KundenNummer;
+		public string KundenOrt;
+		public string VZweck1, VZweck2, VZweck3, VZweck4;
+		public Zahlungsposition(Benutzerverwaltung.User user, Zahlung zahlung) { throw new NotImplementedException(); }
+		public string Firmenname { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Firmenname2 { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public long KontoNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public long BLZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+	}
+
+	public class OPZahlungZuordnung
+	{
+		public OPZahlungZuordnung(Benutzerverwaltung.User user, Zahlungsposition aktZahlungsposition, OffenePosten op) { throw new NotImplementedException(); }
+	}
+
+	public class Meldedatensatz
+	{
+		public Meldedatensatz(int id) { throw new NotImplementedException(); }
+		public Meldedatensatz(int opID, bool istTransithandel) { throw new NotImplementedException(); }
+		public string BezeichnungE { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string BezeichnungV { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FenvitoDate Fällig { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int KapitelNrE { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int KapitelNrV { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Land1 { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal Betrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool VerkaufAnFremde { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool VerkaufAnAnsaessige { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool LagerAusland { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Land2 { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal Verkaufspreis { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Angaben { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int ID { get { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public void Delete() { throw new NotImplementedException(); }
 	}
 }

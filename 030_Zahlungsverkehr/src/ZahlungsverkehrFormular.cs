@@ -3,15 +3,11 @@ using System.Windows.Forms;
 
 using Microsoft.Win32;
 
-using Fenvito.Data;
-using Fenvito.Data.SqlClient;
-using Fenvito.Windows.Forms;
 using CallaTia;
 using Fenvito.Globalization;
 
 using WindowsControlLibrary;
 
-using StammdatenModul;
 
 namespace Zahlungsverkehr
    {

@@ -4,16 +4,10 @@ using System.IO;
 using System.Text;
 using System.Collections;
 using WindowsControlLibrary;
-using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Data;
 using FormularModul;
-using WindowsControlLibrary.BaseControls;
-using DatabaseLibrary;
-using WindowsControlLibrary.BaseControls.TreeViewControls;
 using BuchungModul;
 using Fenvito.Globalization;
-using ReWeModul;
-using FiBuModul;
 
 namespace Zahlungsverkehr {
 	/// <summary>

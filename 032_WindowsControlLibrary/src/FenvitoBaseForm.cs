@@ -43,6 +43,56 @@ namespace WindowsControlLibrary
 				throw new LicenseException(lzt);
 		}
 
+		/// <summary>
+		/// Asks whether changes of the current record may be left; true lets the caller go on.
+		/// </summary>
+		protected virtual bool Speicherabfrage()
+		{
+			return true;
+		}
+
+		/// <summary>Starts editing the current record.</summary>
+		protected virtual void Bearbeiten()
+		{
+			Editiermodus(true);
+		}
+
+		/// <summary>Enables the tool bar buttons that fit the window's state.</summary>
+		protected virtual void UpdateButtons()
+		{
+		}
+
+		/// <summary>Makes the input controls inside the control editable or read-only.</summary>
+		protected void SetEditable(Control parent, bool editable)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if (c is FenvitoTextBox)
+					((FenvitoTextBox)c).Protected = !editable;
+				else if (c is ComboBox || c is CheckBox || c is RadioButton || c is CheckedListBox)
+					c.Enabled = editable;
+				else if (!(c is SuchPanel))
+					SetEditable(c, editable);
+			}
+		}
+
+		/// <summary>Switches the mask between editable and read-only.</summary>
+		protected virtual void Editiermodus(bool editable)
+		{
+		}
+
+		/// <summary>Ends editing the current record; setprotected makes the mask read-only.</summary>
+		protected virtual void BearbeitenVerlassen(bool setprotected)
+		{
+			if (setprotected)
+				Editiermodus(false);
+		}
+
+		/// <summary>Called when the window leaves edit mode on its own (e.g. when it closes).</summary>
+		protected virtual void OnAutoLeaveEditmode()
+		{
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (lizenz != null)

@@ -14,6 +14,12 @@ namespace WindowsControlLibrary
 			Date = date;
 		}
 
+		/// <summary>The date; an empty date is DateTime.MinValue.</summary>
+		public static implicit operator DateTime(FenvitoDate datum)
+		{
+			return datum == null ? DateTime.MinValue : datum.Date;
+		}
+
 		public override string ToString()
 		{
 			return Date.ToShortDateString();

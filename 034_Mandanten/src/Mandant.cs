@@ -13,6 +13,10 @@ namespace Mandanten
 		private readonly string datenbank;
 		private readonly bool offline;
 		private readonly int währungID;
+		private readonly int id;
+		private readonly string firma1 = "";
+		private readonly string firma2 = "";
+		private readonly Anschrift anschrift = new Anschrift();
 
 		public Mandant(DB_Connection dbc)
 		{
@@ -20,9 +24,29 @@ namespace Mandanten
 			IList row = dbc.getSingleRow("SELECT bOffline FROM mandant");
 			offline = row != null && Convert.ToBoolean(row[0]);
 			währungID = DB_Connection.DBToInt(dbc.gettext("SELECT WaehrungID FROM mandant"));
+			IList firma = dbc.getSingleRow("SELECT MandantID,aFirma,aFirma2,aStrasse,aPostfach,aPLZ,aOrt FROM mandant");
+			if (firma != null)
+			{
+				id = Convert.ToInt32(firma[0]);
+				firma1 = Convert.ToString(firma[1]);
+				firma2 = Convert.ToString(firma[2]);
+				anschrift.Straße = Convert.ToString(firma[3]);
+				anschrift.Postfach = Convert.ToString(firma[4]);
+				anschrift.PLZ = Convert.ToString(firma[5]);
+				anschrift.Ort = Convert.ToString(firma[6]);
+			}
 		}
 
 		public string Datenbank { get { return datenbank; } }
+
+		public int ID { get { return id; } }
+
+		/// <summary>The two lines of the company name.</summary>
+		public string Firma1 { get { return firma1; } }
+
+		public string Firma2 { get { return firma2; } }
+
+		public Anschrift Anschrift { get { return anschrift; } }
 
 		/// <summary>The tenant's own currency (key of waehrung).</summary>
 		public int WährungID { get { return währungID; } }

@@ -8,7 +8,7 @@ namespace Fenvito.Globalization
 	public static class Sprachtools
 	{
 		/// <summary>The text for the user's language, formatted with the arguments.</summary>
-		public static string Translate(string text, params object[] args)
+		public static string Translate(this string text, params object[] args)
 		{
 			return args == null || args.Length == 0 ? text : String.Format(text, args);
 		}

@@ -59,6 +59,25 @@ namespace GeschäftspartnerModul
 
 		public string FirmBez2 { get { return firmBez2; } }
 
+		/// <summary>The company name, both lines.</summary>
+		public string Firmenname { get { return (firmBez1 + " " + firmBez2).Trim(); } }
+
 		public Anschrift Anschrift { get { return anschrift; } }
+
+		/// <summary>Writes name and address back to the partner's row.</summary>
+		public void Save()
+		{
+			User.Current.Datenbankverbindung.UpdateValues("kunden", "KundenID=" + id,
+				new Parameter("aFirmBez1", firmBez1), new Parameter("aFirmBez2", firmBez2),
+				new Parameter("aStrasse", anschrift.Straße), new Parameter("aPostfach", anschrift.Postfach),
+				new Parameter("aPLZ", anschrift.PLZ), new Parameter("aOrt", anschrift.Ort));
+		}
+
+		/// <summary>Releases the user's edit lock of the partner (see DataRowLocker), if he holds one.</summary>
+		public void LeaveEditmode()
+		{
+			User.Current.Datenbankverbindung.nonquery("DELETE FROM datensatzsperre WHERE aTabelle='kunden' AND DatensatzID=@id AND UserID=@u",
+				new Parameter("id", id), new Parameter("u", User.Current.ID));
+		}
 	}
 }

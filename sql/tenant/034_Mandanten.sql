@@ -1,2 +1,10 @@
--- The tenant's company record (table mandant, created with the login's tables): its currency.
+-- The tenant's company record (table mandant, created with the login's tables): its number,
+-- name, address, currency and bank accounts.
+ALTER TABLE mandant ADD COLUMN IF NOT EXISTS MandantID INT NOT NULL DEFAULT 1;
+ALTER TABLE mandant ADD COLUMN IF NOT EXISTS aFirma2 VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE mandant ADD COLUMN IF NOT EXISTS aStrasse VARCHAR(64) NOT NULL DEFAULT '';
+ALTER TABLE mandant ADD COLUMN IF NOT EXISTS aPostfach VARCHAR(32) NOT NULL DEFAULT '';
+ALTER TABLE mandant ADD COLUMN IF NOT EXISTS aPLZ VARCHAR(10) NOT NULL DEFAULT '';
+ALTER TABLE mandant ADD COLUMN IF NOT EXISTS aOrt VARCHAR(64) NOT NULL DEFAULT '';
 ALTER TABLE mandant ADD COLUMN IF NOT EXISTS WaehrungID INT NOT NULL DEFAULT 0;
+ALTER TABLE mandant ADD COLUMN IF NOT EXISTS BankVerbindungenID INT NOT NULL DEFAULT 0;

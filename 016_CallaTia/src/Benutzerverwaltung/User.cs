@@ -59,6 +59,9 @@ namespace Benutzerverwaltung
 
 		public string Nachname { get { return nachname; } }
 
+		/// <summary>First and last name.</summary>
+		public string VollName { get { return (vorname + " " + nachname).Trim(); } }
+
 		public int VerbindungsID { get { return verbindungsID; } }
 
 		public DateTime LoginTime { get { return loginTime; } }

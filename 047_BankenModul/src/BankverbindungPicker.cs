@@ -1,0 +1,37 @@
+using System;
+using System.Windows.Forms;
+using WindowsControlLibrary;
+
+namespace BankenModul
+{
+	/// <summary>
+	/// Picks one of a partner's bank accounts (the rows of bankverbindung with his
+	/// BankverbindungenID); AuswahlGeändert tells the window the choice changed.
+	/// </summary>
+	public class BankverbindungPicker : UserControl
+	{
+		private readonly ComboBox cobKonten = new ComboBox();
+
+		public event EventHandler AuswahlGeändert;
+
+		public BankverbindungPicker()
+		{
+			cobKonten.Dock = DockStyle.Fill;
+			cobKonten.DropDownStyle = ComboBoxStyle.DropDownList;
+			cobKonten.SelectedIndexChanged += new EventHandler(cobKonten_SelectedIndexChanged);
+			Controls.Add(cobKonten);
+		}
+
+		public bool Protected
+		{
+			get { return !cobKonten.Enabled; }
+			set { cobKonten.Enabled = !value; }
+		}
+
+		private void cobKonten_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			if (AuswahlGeändert != null)
+				AuswahlGeändert(this, e);
+		}
+	}
+}

@@ -8,8 +8,10 @@ using WindowsControlLibrary.Data;
 
 namespace BuchungModul
 {
-	public class OffenePosten
+	public class OffenePosten : ILockableDatensatz
 	{
+		public bool Modified { get { throw new NotImplementedException(); } }
+		public void SetModified() { throw new NotImplementedException(); }
 		public OffenePosten(Benutzerverwaltung.User user, int opID) { throw new NotImplementedException(); }
 		public int ID { get { throw new NotImplementedException(); } }
 		public Geschäftspartner Geschäftspartner { get { throw new NotImplementedException(); } }

@@ -54,7 +54,6 @@ namespace Zahlungsverkehr
 		private DatensatzQ Q_Datensatz;
 		private DatensatzT T_Datensatz;
 		private DatensatzZ Z_Datensatz;
-		private bool editiermodus;
 		private bool pageflag;
 		private int anzahl;
 		private int währungsNKS = 2;
@@ -259,25 +258,29 @@ namespace Zahlungsverkehr
 			ucZahlungsbetragGesamt.Betrag = summe;
 		}
 
-		/// <summary>Saves the item shown before another one is selected.</summary>
-		protected override bool Speicherabfrage()
+		protected override IDatensatz Datensatz
 		{
-			if (editiermodus && aktOP != null)
+			get { return aktOP; }
+		}
+
+		/// <summary>Saves the item shown: its discount and payment amount and its AWV data.</summary>
+		protected override bool Speichern()
+		{
+			if (aktOP == null)
+				return true;
+			try
 			{
-				try
-				{
-					MaskeAnpassen();
-					if (aktOP.ZahlungsArt == ZahlungsArt.Auslandsüberweisung)
-						SpeichernAuslandszahlung(aktOP);
-					aktOP.Save();
-				}
-				catch (ApplicationException ex)
-				{
-					FenvitoEvents.Notification(ex);
-					return false;
-				}
+				MaskeAnpassen();
+				if (aktOP.ZahlungsArt == ZahlungsArt.Auslandsüberweisung)
+					SpeichernAuslandszahlung(aktOP);
+				aktOP.Save();
+				return true;
 			}
-			return true;
+			catch (ApplicationException ex)
+			{
+				FenvitoEvents.Notification(ex);
+				return false;
+			}
 		}
 
 		protected override void UpdateButtons()

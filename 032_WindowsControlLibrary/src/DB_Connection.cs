@@ -339,5 +339,16 @@ namespace WindowsControlLibrary
 				return ((FenvitoDate)value).Date;
 			return value;
 		}
+
+		/// <summary>Escapes a text for a quoted SQL string literal.</summary>
+		public static string EscapeFullText(string text)
+		{
+			return (text ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
+		}
+
+		public static object DateTimeToDBValue(DateTime value)
+		{
+			return value;
+		}
 	}
 }

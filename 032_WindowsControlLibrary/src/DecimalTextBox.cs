@@ -1,31 +1,38 @@
 using System;
+using System.Globalization;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A text box for a decimal number shown in Format (e.g. "n2").</summary>
+	/// <summary>A text field for a decimal number, shown in Format (e.g. "n2") when one is set.</summary>
 	public class DecimalTextBox : FenvitoTextBox
 	{
-		private string format = "n2";
+		/// <summary>A click selects the whole content, so typing replaces it.</summary>
+		public bool SelectContentOnClick { get; set; }
+
+		public string Format { get; set; }
 
 		public decimal MaxValue { get; set; }
 
 		public decimal MinValue { get; set; }
 
-		public string Format
-		{
-			get { return format; }
-			set { format = value; }
-		}
-
-		/// <summary>The number in the box; 0 when it is empty or no number.</summary>
+		/// <summary>The number in the field; 0 when it is empty or not a number.</summary>
 		public decimal Value
 		{
 			get
 			{
 				decimal d;
-				return decimal.TryParse(Text, out d) ? d : 0m;
+				if (decimal.TryParse(Text, NumberStyles.Number, CultureInfo.CurrentCulture, out d))
+					return d;
+				return 0;
 			}
-			set { Text = value.ToString(format); }
+			set { Text = Format == null ? value.ToString(CultureInfo.CurrentCulture) : value.ToString(Format, CultureInfo.CurrentCulture); }
+		}
+
+		protected override void OnClick(EventArgs e)
+		{
+			base.OnClick(e);
+			if (SelectContentOnClick)
+				SelectAll();
 		}
 	}
 }

@@ -1,61 +1,63 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
+using System.Reflection;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// Base of the enum-like classes: each value is an instance with a number (ID) and a name
-	/// (Bezeichnung); the instances of a class are registered per class for GetByID and GetValues.
+	/// Base of the program's enumeration classes: each value is a static field of the subclass
+	/// holding an ID (stored in the database) and a display text.
 	/// </summary>
 	public class EnumWrapper
 	{
-		private static readonly Dictionary<Type, ArrayList> werte = new Dictionary<Type, ArrayList>();
+		private readonly int id;
+		private readonly string bezeichnung;
 
-		public readonly int ID;
-		public readonly string Bezeichnung;
+		protected EnumWrapper(int val, string bez)
+		{
+			id = val;
+			bezeichnung = bez;
+		}
 
-		protected EnumWrapper(int id, string bezeichnung) : this(id, bezeichnung, true)
+		/// <summary>
+		/// A value that is not one of the declared ones (autoAdd false), e.g. a combination of
+		/// flags; GetValues lists only the static fields, so it is never listed.
+		/// </summary>
+		protected EnumWrapper(int val, string bez, bool autoAdd) : this(val, bez)
 		{
 		}
 
-		protected EnumWrapper(int id, string bezeichnung, bool autoAdd)
-		{
-			ID = id;
-			Bezeichnung = bezeichnung;
-			if (autoAdd)
-				lock (werte)
-				{
-					ArrayList liste;
-					if (!werte.TryGetValue(GetType(), out liste))
-						werte[GetType()] = liste = new ArrayList();
-					liste.Add(this);
-				}
-		}
+		/// <summary>The number stored in the database.</summary>
+		public int ID { get { return id; } }
 
-		/// <summary>The registered value of the class with this number, or null.</summary>
-		public static EnumWrapper GetByID(Type typ, int id)
-		{
-			foreach (EnumWrapper w in GetValues(typ))
-				if (w.ID == id)
-					return w;
-			return null;
-		}
-
-		/// <summary>The registered values of the class, in the order they were declared.</summary>
-		public static Array GetValues(Type typ)
-		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typ.TypeHandle);
-			ArrayList liste;
-			lock (werte)
-				if (!werte.TryGetValue(typ, out liste))
-					liste = new ArrayList();
-			return liste.ToArray(typ);
-		}
+		public string Bezeichnung { get { return bezeichnung; } }
 
 		public override string ToString()
 		{
-			return Bezeichnung;
+			return bezeichnung;
+		}
+
+		/// <summary>The values of an enumeration class in the order they are declared.</summary>
+		public static Array GetValues(Type type)
+		{
+			ArrayList values = new ArrayList();
+			foreach (FieldInfo fi in type.GetFields(BindingFlags.Public | BindingFlags.Static))
+			{
+				if (type.IsAssignableFrom(fi.FieldType) && fi.GetValue(null) != null)
+					values.Add(fi.GetValue(null));
+			}
+			return values.ToArray(type);
+		}
+
+		/// <summary>The value with this ID, or null.</summary>
+		public static EnumWrapper GetByID(Type type, int val)
+		{
+			foreach (EnumWrapper ew in GetValues(type))
+			{
+				if (ew.id == val)
+					return ew;
+			}
+			return null;
 		}
 	}
 }

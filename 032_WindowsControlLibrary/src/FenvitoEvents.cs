@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
@@ -14,10 +15,16 @@ namespace WindowsControlLibrary
 			MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
-		/// <summary>Shows an error that was caught instead of thrown, under the title.</summary>
+		/// <summary>Shows an error that was caught instead of thrown, under a title.</summary>
 		public static void Notification(Exception ex, string titel)
 		{
-			MessageBox.Show(ex.Message, titel, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			MessageBox.Show(ex.Message, titel, MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
+
+		/// <summary>Passes a short note for the user on to the trace listeners.</summary>
+		public static void Notification(string text)
+		{
+			Trace.WriteLine(text, "Notification");
 		}
 	}
 }

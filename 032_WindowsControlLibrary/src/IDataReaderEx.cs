@@ -8,10 +8,11 @@ namespace WindowsControlLibrary
 	public interface IDataReaderEx : IDisposable
 	{
 		bool Read();
-		object this[string name] { get; }
 		object GetValue(string name);
 		string GetString(string name);
 		int GetInt32(string name);
+		object this[string name] { get; }
+		int GetNullsafeInt(string name);
 		bool GetBoolean(string name);
 		decimal GetDecimal(string name);
 		DateTime GetDateTime(string name);

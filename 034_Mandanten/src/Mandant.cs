@@ -17,11 +17,12 @@ namespace Mandanten
 		private readonly string firma1 = "";
 		private readonly string firma2 = "";
 		private readonly Anschrift anschrift = new Anschrift();
+		private readonly int sprachID;
 
 		public Mandant(DB_Connection dbc)
 		{
 			datenbank = dbc.Database;
-			IList row = dbc.getSingleRow("SELECT bOffline FROM mandant");
+			IList row = dbc.getSingleRow("SELECT bOffline, SprachID FROM mandant");
 			offline = row != null && Convert.ToBoolean(row[0]);
 			währungID = DB_Connection.DBToInt(dbc.gettext("SELECT WaehrungID FROM mandant"));
 			IList firma = dbc.getSingleRow("SELECT MandantID,aFirma,aFirma2,aStrasse,aPostfach,aPLZ,aOrt FROM mandant");
@@ -35,6 +36,7 @@ namespace Mandanten
 				anschrift.PLZ = Convert.ToString(firma[5]);
 				anschrift.Ort = Convert.ToString(firma[6]);
 			}
+			sprachID = row == null ? 0 : Convert.ToInt32(row[1]);
 		}
 
 		public string Datenbank { get { return datenbank; } }
@@ -53,5 +55,8 @@ namespace Mandanten
 
 		/// <summary>The tenant works on a local copy, without the licence server.</summary>
 		public bool MandantOffline { get { return offline; } }
+
+		/// <summary>The tenant's language (Sprache.glSprachID) for texts kept in several languages.</summary>
+		public int SprachID { get { return sprachID; } }
 	}
 }

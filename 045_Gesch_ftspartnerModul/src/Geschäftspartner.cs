@@ -7,7 +7,7 @@ namespace GeschäftspartnerModul
 	/// <summary>
 	/// A customer or supplier (table kunden; eTyp tells which).
 	/// </summary>
-	public class Geschäftspartner : IDatensatz
+	public class Geschäftspartner
 	{
 		private int id;
 		private GeschäftspartnerTyp typ;

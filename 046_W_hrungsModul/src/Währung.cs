@@ -48,5 +48,12 @@ namespace WährungsModul
 		public string Bezeichnung { get { return bezeichnung; } }
 
 		public decimal Kurs { get { return kurs; } }
+
+		/// <summary>A currency is only read here, so it is never changed.</summary>
+		public bool Modified { get { return false; } }
+
+		public void SetModified()
+		{
+		}
 	}
 }

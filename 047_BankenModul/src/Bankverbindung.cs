@@ -7,7 +7,7 @@ namespace BankenModul
 	/// A bank account of a partner or of the tenant (table bankverbindung): bank, account number
 	/// (or IBAN) and BIC.
 	/// </summary>
-	public class Bankverbindung : IDatensatz
+	public class Bankverbindung
 	{
 		private int id;
 		private Bank bank;

@@ -77,6 +77,8 @@ namespace WindowsControlLibrary
 {
 	public enum Herkunft
 	{
-		SB, OP, EK, VK, SV, ZV, KB, DTAZahlung
+		SB, OP, EK, VK, SV, ZV, KB,
+		// DTAZV payments: the payment list (ZahlungSuchPanel) shows zahlung.eHerkunft 5.
+		DTAZahlung = ZV
 	}
 }

@@ -44,6 +44,8 @@ namespace BuchungModul
 	public class Zahlung
 	{
 		public Zahlung(Benutzerverwaltung.User user, ZahlungsArt zahlungsArt) { throw new NotImplementedException(); }
+		public Zahlung(Benutzerverwaltung.User user, int id) { throw new NotImplementedException(); }
+		public void Verbuchen(Sitzung aktSitzung, FiBuModul.IKontoInterface konto, DateTime belegdatum, string belegNr, string buchungstext) { throw new NotImplementedException(); }
 		public int ID { get { throw new NotImplementedException(); } }
 		public ZahlungsArt ZahlungsArt { get { throw new NotImplementedException(); } }
 		public Währung Währung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
@@ -152,5 +154,10 @@ namespace BuchungModul
 		public int ID { get { throw new NotImplementedException(); } }
 		public void Save() { throw new NotImplementedException(); }
 		public void Delete() { throw new NotImplementedException(); }
+	}
+
+	public class Sitzung
+	{
+		public Sitzung(Benutzerverwaltung.User user) { throw new NotImplementedException(); }
 	}
 }

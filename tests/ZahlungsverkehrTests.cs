@@ -71,6 +71,21 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void ZahlParameterGesperrtVonAnderemBenutzer()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM datensatzsperre; INSERT INTO datensatzsperre VALUES ('zahlverkehreinrichtung',1,999);", Datenbank.Tenant);
+			ZahlParameter zp = ZahlParameter.GetZahlungsParameter(u);
+			Assert.Throws<EditmodeFailedException>(() => zp.QueryEditmode());
+
+			Datenbank.Sql("DELETE FROM datensatzsperre;", Datenbank.Tenant);
+			Assert.True(zp.QueryEditmode());
+			Assert.True(zp.Editiermodus);
+			zp.LeaveEditmode();
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM datensatzsperre"));
+		}
+
+		[Fact]
 		public void DatensatzHelperFelder()
 		{
 			StringBuilder sb = new StringBuilder();

@@ -5,7 +5,8 @@ namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// The edit lock of one record: a row in datensatzsperre (table, key, user) while a user edits
-	/// it. Another user's lock refuses the edit mode with EditmodeFailedException.
+	/// it. Another user's lock refuses the edit mode with EditmodeFailedException. The lock is the
+	/// row, so every locker of the same record and user sees and releases the same lock.
 	/// </summary>
 	public class DataRowLocker
 	{
@@ -13,7 +14,6 @@ namespace WindowsControlLibrary
 		private readonly string tabelle;
 		private readonly string schlüssel;
 		private readonly int id;
-		private bool editiermodus;
 
 		public DataRowLocker(User user, string tabelle, string schlüssel, int id)
 		{
@@ -23,33 +23,33 @@ namespace WindowsControlLibrary
 			this.id = id;
 		}
 
-		public bool Editiermodus { get { return editiermodus; } }
+		/// <summary>The user who holds the lock, or 0.</summary>
+		private int Sperrer()
+		{
+			return DB_Connection.DBToInt(user.Datenbankverbindung.gettext("SELECT UserID FROM datensatzsperre WHERE aTabelle=@t AND DatensatzID=@id",
+				new Parameter("t", tabelle), new Parameter("id", id)));
+		}
+
+		/// <summary>This user holds the lock.</summary>
+		public bool Editiermodus { get { return Sperrer() == user.ID; } }
 
 		/// <summary>Takes the lock; true when this user holds it.</summary>
 		public bool QueryEditmode()
 		{
-			if (editiermodus)
-				return true;
-			DB_Connection db = user.Datenbankverbindung;
-			string sperrer = db.gettext("SELECT UserID FROM datensatzsperre WHERE aTabelle=@t AND DatensatzID=@id",
-				new Parameter("t", tabelle), new Parameter("id", id));
-			if (sperrer != null && DB_Connection.DBToInt(sperrer) != user.ID)
-				throw new EditmodeFailedException(tabelle, id, DB_Connection.DBToInt(sperrer));
-			if (sperrer == null)
-				db.InsertValues("datensatzsperre", new Parameter("aTabelle", tabelle), new Parameter("DatensatzID", id),
-					new Parameter("UserID", user.ID));
-			editiermodus = true;
+			int sperrer = Sperrer();
+			if (sperrer != 0 && sperrer != user.ID)
+				throw new EditmodeFailedException(tabelle, id, sperrer);
+			if (sperrer == 0)
+				user.Datenbankverbindung.InsertValues("datensatzsperre", new Parameter("aTabelle", tabelle),
+					new Parameter("DatensatzID", id), new Parameter("UserID", user.ID));
 			return true;
 		}
 
-		/// <summary>Releases the lock.</summary>
+		/// <summary>Releases this user's lock.</summary>
 		public void LeaveEditmode()
 		{
-			if (!editiermodus)
-				return;
 			user.Datenbankverbindung.nonquery("DELETE FROM datensatzsperre WHERE aTabelle=@t AND DatensatzID=@id AND UserID=@u",
 				new Parameter("t", tabelle), new Parameter("id", id), new Parameter("u", user.ID));
-			editiermodus = false;
 		}
 	}
 }

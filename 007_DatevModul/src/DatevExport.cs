@@ -3,10 +3,8 @@ using System.Collections;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
-using DatabaseLibrary;
 using BelegeModul;
 using FiBuModul;
-using LicenseLibrary;
 using Fenvito.Globalization;
 
 

@@ -6,7 +6,6 @@ using Fenvito.Globalization;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
-using WindowsControlLibrary.DatenschutzABDSGtools;
 
 namespace DatevModul
 {

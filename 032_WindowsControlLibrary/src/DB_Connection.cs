@@ -273,6 +273,24 @@ namespace WindowsControlLibrary
 			return DateTime.Now;
 		}
 
+		/// <summary>A key read as text (gettext): null or empty gives 0.</summary>
+		public static int DBToInt(string value)
+		{
+			return string.IsNullOrEmpty(value) ? 0 : Convert.ToInt32(value);
+		}
+
+		/// <summary>A key for writing: 0 or less (no record) is written as NULL.</summary>
+		public static object NullsafeInt(int value)
+		{
+			return value <= 0 ? null : (object)value;
+		}
+
+		/// <summary>A decimal as SQL text, with a point.</summary>
+		public static string DecimalToDBDecimal(decimal value)
+		{
+			return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		}
+
 		public void BeginTransaction()
 		{
 			trans = conn.BeginTransaction();
@@ -313,6 +331,12 @@ namespace WindowsControlLibrary
 				return DBNull.Value;
 			if (value is Enum)
 				return Convert.ToInt32(value);
+			if (value is EnumWrapper)
+				return ((EnumWrapper)value).ID;
+			if (value is IDatensatz)
+				return ((IDatensatz)value).ID;
+			if (value is FenvitoDate)
+				return ((FenvitoDate)value).Date;
 			return value;
 		}
 	}

@@ -28,9 +28,47 @@ namespace WindowsControlLibrary
 			return reader.GetValue(i);
 		}
 
+		public object this[string name]
+		{
+			get { return reader[name]; }
+		}
+
+		/// <summary>The column as a number; NULL gives 0.</summary>
 		public int GetInt32(string name)
 		{
-			return Convert.ToInt32(reader[name]);
+			object v = reader[name];
+			return v is DBNull ? 0 : Convert.ToInt32(v);
+		}
+
+		public bool GetBoolean(string name)
+		{
+			object v = reader[name];
+			return !(v is DBNull) && Convert.ToBoolean(v);
+		}
+
+		public decimal GetDecimal(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? 0m : Convert.ToDecimal(v);
+		}
+
+		public DateTime GetDateTime(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? DateTime.MinValue : Convert.ToDateTime(v);
+		}
+
+		public long GetInt64(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? 0L : Convert.ToInt64(v);
+		}
+
+		/// <summary>The column as a date; NULL gives null.</summary>
+		public FenvitoDate GetFenvitoDate(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? null : new FenvitoDate(Convert.ToDateTime(v));
 		}
 
 		public DateTime GetDateTime(int i)

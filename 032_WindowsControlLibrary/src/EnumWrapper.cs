@@ -19,6 +19,18 @@ namespace WindowsControlLibrary
 			bezeichnung = bez;
 		}
 
+		/// <summary>The number stored in the database.</summary>
+		public int ID { get { return id; } }
+
+		/// <summary>The display text.</summary>
+		public string Bezeichnung { get { return bezeichnung; } }
+
+		/// <summary>The number of the value, as stored in the database.</summary>
+		public static explicit operator int(EnumWrapper wert)
+		{
+			return wert.id;
+		}
+
 		public override string ToString()
 		{
 			return bezeichnung;

@@ -5,6 +5,9 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public enum FenvitoColumnTypes
 	{
-		Char
+		Char,
+		String,
+		Decimal,
+		Date
 	}
 }

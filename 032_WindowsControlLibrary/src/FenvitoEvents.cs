@@ -20,5 +20,11 @@ namespace WindowsControlLibrary
 		{
 			Trace.WriteLine(text, "Notification");
 		}
+
+		/// <summary>Shows an error that was caught instead of thrown, under the title.</summary>
+		public static void Notification(Exception ex, string titel)
+		{
+			MessageBox.Show(ex.Message, titel, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+		}
 	}
 }

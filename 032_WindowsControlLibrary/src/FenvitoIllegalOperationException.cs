@@ -10,5 +10,10 @@ namespace WindowsControlLibrary
 		public FenvitoIllegalOperationException(string message) : base(message)
 		{
 		}
+
+		public FenvitoIllegalOperationException()
+			: base(Fenvito.Globalization.Sprachtools.Translate("Diese Operation ist nicht zulässig."))
+		{
+		}
 	}
 }

@@ -1,21 +1,67 @@
+using System;
+using System.Collections;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// A list of the program's masks; each column has a type that says how its values are shown
-	/// and sorted.
+	/// A detail list whose columns sort by their type (SetColumnTypes) when AllowSorting is set.
 	/// </summary>
 	public class FenvitoListView : ListView
 	{
-		private FenvitoColumnTypes[] columnTypes = new FenvitoColumnTypes[0];
+		private FenvitoColumnTypes[] spaltenTypen = new FenvitoColumnTypes[0];
+		private int sortSpalte = -1;
+		private bool absteigend;
 
-		/// <summary>The list is shown read-only.</summary>
 		public bool Protected { get; set; }
 
-		public void SetColumnTypes(FenvitoColumnTypes[] types)
+		public bool Scrolled { get; set; }
+
+		public bool AllowSorting { get; set; }
+
+		public void SetColumnTypes(FenvitoColumnTypes[] typen)
 		{
-			columnTypes = types;
+			spaltenTypen = typen;
+		}
+
+		protected override void OnColumnClick(ColumnClickEventArgs e)
+		{
+			base.OnColumnClick(e);
+			if (!AllowSorting)
+				return;
+			absteigend = e.Column == sortSpalte && !absteigend;
+			sortSpalte = e.Column;
+			FenvitoColumnTypes typ = e.Column < spaltenTypen.Length ? spaltenTypen[e.Column] : FenvitoColumnTypes.String;
+			ListViewItemSorter = new Vergleicher(e.Column, typ, absteigend);
+		}
+
+		private class Vergleicher : IComparer
+		{
+			private readonly int spalte;
+			private readonly FenvitoColumnTypes typ;
+			private readonly bool absteigend;
+
+			public Vergleicher(int spalte, FenvitoColumnTypes typ, bool absteigend)
+			{
+				this.spalte = spalte;
+				this.typ = typ;
+				this.absteigend = absteigend;
+			}
+
+			public int Compare(object x, object y)
+			{
+				string a = ((ListViewItem)x).SubItems[spalte].Text, b = ((ListViewItem)y).SubItems[spalte].Text;
+				int r;
+				decimal da, db;
+				DateTime ta, tb;
+				if (typ == FenvitoColumnTypes.Decimal && decimal.TryParse(a, out da) && decimal.TryParse(b, out db))
+					r = da.CompareTo(db);
+				else if (typ == FenvitoColumnTypes.Date && DateTime.TryParse(a, out ta) && DateTime.TryParse(b, out tb))
+					r = ta.CompareTo(tb);
+				else
+					r = string.Compare(a, b, StringComparison.CurrentCulture);
+				return absteigend ? -r : r;
+			}
 		}
 	}
 }

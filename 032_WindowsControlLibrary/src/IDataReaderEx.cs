@@ -1,13 +1,21 @@
+using System;
+
 namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// A result read row by row whose columns are read by name.
 	/// </summary>
-	public interface IDataReaderEx
+	public interface IDataReaderEx : IDisposable
 	{
 		bool Read();
+		object this[string name] { get; }
 		object GetValue(string name);
 		string GetString(string name);
 		int GetInt32(string name);
+		bool GetBoolean(string name);
+		decimal GetDecimal(string name);
+		DateTime GetDateTime(string name);
+		long GetInt64(string name);
+		FenvitoDate GetFenvitoDate(string name);
 	}
 }

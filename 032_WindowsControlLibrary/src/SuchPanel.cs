@@ -11,6 +11,8 @@ namespace WindowsControlLibrary
 	public class SuchPanel : UserControl
 	{
 		protected ToolTip toolTip = new ToolTip();
+		protected Benutzerverwaltung.User user;
+		protected DB_Connection dbConn;
 		private readonly Timer eingabeTimer = new Timer();
 
 		public SuchPanel()
@@ -18,6 +20,9 @@ namespace WindowsControlLibrary
 			eingabeTimer.Interval = 500;
 			eingabeTimer.Tick += new EventHandler(eingabeTimer_Tick);
 		}
+
+		/// <summary>The panel shows its extended search options.</summary>
+		public bool Extended { get; set; }
 
 		/// <summary>The list that shows the results.</summary>
 		public virtual FenvitoListView ActiveListView { get { return null; } }
@@ -27,6 +32,11 @@ namespace WindowsControlLibrary
 		}
 
 		public virtual void SuchfeldFokussieren()
+		{
+		}
+
+		/// <summary>Moves the focus from the search field to the result list.</summary>
+		public virtual void Listenwechsel()
 		{
 		}
 

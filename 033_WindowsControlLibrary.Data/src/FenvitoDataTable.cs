@@ -44,6 +44,11 @@ namespace WindowsControlLibrary.Data
 			Load(dbc.Fill(sql));
 		}
 
+		/// <summary>A read-only result of a query.</summary>
+		public FenvitoDataTable(DB_Connection dbc, string sql) : this(dbc, null, sql, null, null)
+		{
+		}
+
 		private FenvitoDataTable(FenvitoDataTable source, DB_Connection dbc)
 		{
 			this.dbc = dbc;
@@ -146,6 +151,26 @@ namespace WindowsControlLibrary.Data
 		{
 			object v = this[column];
 			return v != null && Convert.ToBoolean(v);
+		}
+
+		public decimal GetDecimal(string column)
+		{
+			object v = this[column];
+			return v == null ? 0m : Convert.ToDecimal(v);
+		}
+
+		/// <summary>The column's time; DateTime.MinValue where it is empty.</summary>
+		public DateTime GetDateTime(string column)
+		{
+			object v = this[column];
+			return v == null ? DateTime.MinValue : Convert.ToDateTime(v);
+		}
+
+		/// <summary>The column's date, or null where it is empty.</summary>
+		public FenvitoDate GetFenvitoDate(string column)
+		{
+			object v = this[column];
+			return v == null ? null : new FenvitoDate(Convert.ToDateTime(v));
 		}
 
 		/// <summary>Appends an empty row and moves to it.</summary>

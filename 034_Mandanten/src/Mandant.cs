@@ -12,15 +12,20 @@ namespace Mandanten
 	{
 		private readonly string datenbank;
 		private readonly bool offline;
+		private readonly int währungID;
 
 		public Mandant(DB_Connection dbc)
 		{
 			datenbank = dbc.Database;
 			IList row = dbc.getSingleRow("SELECT bOffline FROM mandant");
 			offline = row != null && Convert.ToBoolean(row[0]);
+			währungID = DB_Connection.DBToInt(dbc.gettext("SELECT WaehrungID FROM mandant"));
 		}
 
 		public string Datenbank { get { return datenbank; } }
+
+		/// <summary>The tenant's own currency (key of waehrung).</summary>
+		public int WährungID { get { return währungID; } }
 
 		/// <summary>The tenant works on a local copy, without the licence server.</summary>
 		public bool MandantOffline { get { return offline; } }

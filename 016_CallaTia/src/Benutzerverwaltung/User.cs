@@ -13,6 +13,8 @@ namespace Benutzerverwaltung
 		private readonly DB_Connection dbc;
 		private readonly int id;
 		private readonly string username;
+		private readonly string vorname;
+		private readonly string nachname;
 		private readonly int verbindungsID;
 		private readonly DateTime loginTime;
 		private readonly Mandanten.Mandant mandant;
@@ -32,6 +34,8 @@ namespace Benutzerverwaltung
 			}
 			id = Convert.ToInt32(uid);
 			username = Login;
+			vorname = dbc.gettext("SELECT aVName FROM User WHERE UserID=@id", new Parameter("id", id));
+			nachname = dbc.gettext("SELECT aName FROM User WHERE UserID=@id", new Parameter("id", id));
 			verbindungsID = dbc.ConnectionID;
 			loginTime = dbc.GetDateTime(true);
 			mandant = new Mandanten.Mandant(dbc);
@@ -43,6 +47,18 @@ namespace Benutzerverwaltung
 			current = this;
 		}
 
+		/// <summary>
+		/// Another user of the tenant, read for display (names) only; not logged in.
+		/// </summary>
+		public User(DB_Connection dbc, int userID)
+		{
+			this.dbc = dbc;
+			id = userID;
+			username = dbc.gettext("SELECT aUsername FROM User WHERE UserID=@id", new Parameter("id", id));
+			vorname = dbc.gettext("SELECT aVName FROM User WHERE UserID=@id", new Parameter("id", id));
+			nachname = dbc.gettext("SELECT aName FROM User WHERE UserID=@id", new Parameter("id", id));
+		}
+
 		public static User Current { get { return current; } }
 
 		public DB_Connection Datenbankverbindung { get { return dbc; } }
@@ -50,6 +66,13 @@ namespace Benutzerverwaltung
 		public int ID { get { return id; } }
 
 		public string Username { get { return username; } }
+
+		public string Vorname { get { return vorname; } }
+
+		public string Nachname { get { return nachname; } }
+
+		/// <summary>First and last name.</summary>
+		public string VollName { get { return (vorname + " " + nachname).Trim(); } }
 
 		public int VerbindungsID { get { return verbindungsID; } }
 

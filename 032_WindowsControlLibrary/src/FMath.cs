@@ -1,0 +1,34 @@
+using System;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Commercial rounding of amounts.
+	/// </summary>
+	public static class FMath
+	{
+		/// <summary>Rounds to cents, halves away from zero.</summary>
+		public static decimal Round(decimal wert)
+		{
+			return Math.Round(wert, 2, MidpointRounding.AwayFromZero);
+		}
+
+		/// <summary>Rounds to the given decimal places, halves away from zero.</summary>
+		public static decimal Round(decimal wert, int stellen)
+		{
+			return Math.Round(wert, stellen, MidpointRounding.AwayFromZero);
+		}
+
+		/// <summary>The gross of a net amount at the rate in percent (unrounded).</summary>
+		public static decimal NettoSteuernAufschlagen(decimal netto, decimal steuersatz)
+		{
+			return netto * (100 + steuersatz) / 100;
+		}
+
+		/// <summary>The net of a gross amount at the rate in percent (unrounded).</summary>
+		public static decimal BruttoSteuernAbschlagen(decimal brutto, decimal steuersatz)
+		{
+			return brutto * 100 / (100 + steuersatz);
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>Base of the program's modal dialogs (no licence of its own).</summary>
+	public class FenvitoBaseDialog : Form
+	{
+		public FenvitoBaseDialog()
+		{
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			MaximizeBox = false;
+			MinimizeBox = false;
+			StartPosition = FormStartPosition.CenterParent;
+		}
+
+		/// <summary>Switches the dialog's fields between editable and read-only.</summary>
+		public void Editiermodus(bool ein)
+		{
+			foreach (Control c in Controls)
+				SetEditierbar(c, ein);
+		}
+
+		private static void SetEditierbar(Control c, bool ein)
+		{
+			if (c is TextBoxBase)
+				((TextBoxBase)c).ReadOnly = !ein;
+			foreach (Control kind in c.Controls)
+				SetEditierbar(kind, ein);
+		}
+	}
+}

@@ -1,0 +1,21 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Length of the account numbers of a tenant (eKontonummern): the ID is the number of digits
+	/// of a general-ledger account; customer and supplier accounts have one digit more.
+	/// </summary>
+	public class Kontonummern : EnumWrapper
+	{
+		public static readonly Kontonummern S4P5 = new Kontonummern(4, "Sachkonten 4-stellig, Personenkonten 5-stellig");
+		public static readonly Kontonummern S5P6 = new Kontonummern(5, "Sachkonten 5-stellig, Personenkonten 6-stellig");
+
+		private Kontonummern(int id, string bezeichnung) : base(id, bezeichnung)
+		{
+		}
+
+		public static Kontonummern GetByID(int id)
+		{
+			return (Kontonummern)GetByID(typeof(Kontonummern), id);
+		}
+	}
+}

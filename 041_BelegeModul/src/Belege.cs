@@ -1,0 +1,36 @@
+using System;
+using Benutzerverwaltung;
+using GeschäftspartnerModul;
+
+namespace BelegeModul
+{
+	/// <summary>Loading documents and choosing their defaults.</summary>
+	public static class Belege
+	{
+		/// <summary>Decimal places of a unit price.</summary>
+		public static int AnzahlEinzelpreisNKS = 2;
+
+		/// <summary>
+		/// The contact person a new document of this kind is addressed to: the partner's default
+		/// contact, else its first one, else null.
+		/// </summary>
+		public static Ansprechpartner AnspVorauswahl(BelegTyp typ, Geschäftspartner gp)
+		{
+			Ansprechpartner erster = null;
+			foreach (Ansprechpartner a in gp.Ansprechpartner)
+			{
+				if (a.Standard)
+					return a;
+				if (erster == null)
+					erster = a;
+			}
+			return erster;
+		}
+
+		/// <summary>The document with this key (einkaufbeleg.BelegID).</summary>
+		public static IBeleg BelegLaden(User user, int belegID)
+		{
+			throw new NotImplementedException("BelegeModul: no document class is written yet.");
+		}
+	}
+}

@@ -1,0 +1,169 @@
+using System;
+using System.Collections;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+using BankenModul;
+
+namespace GeschäftspartnerModul
+{
+	/// <summary>
+	/// A customer or supplier (table kunden; eTyp tells which).
+	/// </summary>
+	public class Geschäftspartner : IDatensatz
+	{
+		private int id;
+		private GeschäftspartnerTyp typ;
+		private int nummer;
+		private string eigeneNummer = "";
+		private string firmBez1 = "";
+		private string firmBez2 = "";
+		private readonly Anschrift anschrift = new Anschrift();
+		private int zahlungsbedingungID;
+		private int bonitaetID;
+		private ZahlungsArt zahlungsArt;
+		private int mahnStufe;
+		private int bankverbindungenID;
+		private string ust = "";
+		private string email = "";
+		private string mobil = "";
+		private string mobilVorw = "";
+		private string fax = "";
+		private string faxVorw = "";
+		private string telefon = "";
+		private string telefonVorw = "";
+		private string web = "";
+
+		private Geschäftspartner()
+		{
+		}
+
+		/// <summary>The partner with this key (kunden.KundenID), or null.</summary>
+		public static Geschäftspartner CreateGeschäftspartner(int kundenID)
+		{
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM kunden WHERE KundenID=@id", new Parameter("id", kundenID)))
+			{
+				if (!rd.Read())
+					return null;
+				Geschäftspartner gp = new Geschäftspartner();
+				gp.id = rd.GetInt32("KundenID");
+				gp.typ = GeschäftspartnerTyp.GetByID(rd.GetInt32("eTyp"));
+				gp.nummer = rd.GetInt32("Nummer");
+				gp.eigeneNummer = rd.GetString("aEigeneNummer");
+				gp.firmBez1 = rd.GetString("aFirmBez1");
+				gp.firmBez2 = rd.GetString("aFirmBez2");
+				gp.anschrift.Straße = rd.GetString("aStrasse");
+				gp.anschrift.Postfach = rd.GetString("aPostfach");
+				gp.anschrift.PLZ = rd.GetString("aPLZ");
+				gp.anschrift.Ort = rd.GetString("aOrt");
+				gp.anschrift.LandID = rd.GetInt32("LandID");
+				gp.zahlungsbedingungID = rd.GetInt32("ZahlungsbedingungenID");
+				gp.bonitaetID = rd.GetInt32("BonitaetID");
+				gp.zahlungsArt = ZahlungsArt.GetByID(rd.GetInt32("eZahlungsart"));
+				gp.mahnStufe = rd.GetInt32("MahnStufe");
+				gp.bankverbindungenID = rd.GetInt32("BankVerbindungenID");
+				gp.ust = rd.GetString("aUST");
+				gp.email = rd.GetString("aEmail");
+				gp.mobil = rd.GetString("aMobil");
+				gp.mobilVorw = rd.GetString("aMobilVorw");
+				gp.fax = rd.GetString("aFax");
+				gp.faxVorw = rd.GetString("aFaxVorw");
+				gp.telefon = rd.GetString("aTelefon");
+				gp.telefonVorw = rd.GetString("aTelefonVorw");
+				gp.web = rd.GetString("aWeb");
+				return gp;
+			}
+		}
+
+		public int ID { get { return id; } }
+
+		public GeschäftspartnerTyp Typ { get { return typ; } }
+
+		/// <summary>The partner's number with us (its person account number).</summary>
+		public int Nummer { get { return nummer; } }
+
+		/// <summary>Our own number with the partner (a supplier's customer number for us).</summary>
+		public string EigeneNummer { get { return eigeneNummer; } }
+
+		/// <summary>The two lines of the company name.</summary>
+		public string FirmBez1 { get { return firmBez1; } }
+
+		public string FirmBez2 { get { return firmBez2; } }
+
+		public Anschrift Anschrift { get { return anschrift; } }
+
+		/// <summary>The partner's payment terms, or null.</summary>
+		public FiBuModul.Zahlungsbedingung Zahlungsbedingung
+		{
+			get { return DatensatzToolkit.IsValidID(zahlungsbedingungID) ? new FiBuModul.Zahlungsbedingung(User.Current, zahlungsbedingungID) : null; }
+		}
+
+		/// <summary>The partner's credit rating, or null.</summary>
+		public FiBuModul.Bonitaet Bonitaet
+		{
+			get { return DatensatzToolkit.IsValidID(bonitaetID) ? new FiBuModul.Bonitaet(bonitaetID) : null; }
+		}
+
+		/// <summary>The partner's person account (customer or supplier account of its number).</summary>
+		public FiBuModul.PersonKonto PersonKonto
+		{
+			get { return FiBuModul.PersonKonto.PersonKontoLaden(User.Current, nummer, typ == GeschäftspartnerTyp.Kunde ? KontoArt.Kunde : KontoArt.Lieferant); }
+		}
+
+		public ZahlungsArt ZahlungsArt { get { return zahlungsArt; } }
+
+		/// <summary>The dunning level reached (0 none).</summary>
+		public int MahnStufe { get { return mahnStufe; } }
+
+		/// <summary>The balance of the partner's open items (Soll minus Haben).</summary>
+		public decimal OffenePosten
+		{
+			get
+			{
+				string summe = User.Current.Datenbankverbindung.gettext(
+					"SELECT SUM(fpRestbetragSoll-fpRestbetragHaben) FROM offene_posten WHERE KundenID=@id", new Parameter("id", id));
+				return string.IsNullOrEmpty(summe) ? 0m : Convert.ToDecimal(summe, System.Globalization.CultureInfo.InvariantCulture);
+			}
+		}
+
+		/// <summary>The partner's bank accounts, or null when it has none.</summary>
+		public Bankverbindungen Bankverbindungen
+		{
+			get { return DatensatzToolkit.IsValidID(bankverbindungenID) ? Bankverbindungen.Laden(bankverbindungenID) : null; }
+		}
+
+		/// <summary>The partner's contact persons (Ansprechpartner), in the order entered.</summary>
+		public IList Ansprechpartner
+		{
+			get { return GeschäftspartnerModul.Ansprechpartner.Laden(id); }
+		}
+
+		/// <summary>VAT identification number.</summary>
+		public string UST { get { return ust; } }
+
+		public string Email { get { return email; } }
+
+		public string Mobil { get { return mobil; } }
+
+		public string MobilVorw { get { return mobilVorw; } }
+
+		public string Fax { get { return fax; } }
+
+		public string FaxVorw { get { return faxVorw; } }
+
+		public string Telefon { get { return telefon; } }
+
+		public string TelefonVorw { get { return telefonVorw; } }
+
+		public string Web { get { return web; } }
+
+		private bool modified;
+
+		public bool Modified { get { return modified; } }
+
+		public void SetModified()
+		{
+			modified = true;
+		}
+	}
+}

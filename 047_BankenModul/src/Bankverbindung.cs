@@ -1,0 +1,70 @@
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+
+namespace BankenModul
+{
+	/// <summary>
+	/// A bank account of a partner or of the tenant (table bankverbindung): bank, account number
+	/// (or IBAN) and BIC.
+	/// </summary>
+	public class Bankverbindung : IDatensatz
+	{
+		private int id;
+		private Bank bank;
+		private string kontonummer = "";
+		private string swift = "";
+		private string iban = "";
+		private bool standard;
+
+		private Bankverbindung()
+		{
+		}
+
+		/// <summary>The account with this key, or null.</summary>
+		public static Bankverbindung GetByID(int id)
+		{
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM bankverbindung WHERE BankverbindungID=@id", new Parameter("id", id)))
+			{
+				if (!rd.Read())
+					return null;
+				Bankverbindung bv = new Bankverbindung();
+				bv.id = id;
+				bv.bank = new Bank(rd.GetString("aBLZ"), rd.GetString("aBankname"));
+				bv.kontonummer = rd.GetString("aKontonummer");
+				bv.swift = rd.GetString("aSWIFT");
+				bv.iban = rd.GetString("aIBAN");
+				bv.standard = rd.GetBoolean("bStandard");
+				if (DatensatzToolkit.IsValidID(rd.GetInt32("LandID")))
+				{
+					bv.bank.Anschrift = new Anschrift();
+					bv.bank.Anschrift.LandID = rd.GetInt32("LandID");
+				}
+				return bv;
+			}
+		}
+
+		public int ID { get { return id; } }
+
+		public Bank Bank { get { return bank; } }
+
+		public string Kontonummer { get { return kontonummer; } }
+
+		/// <summary>The bank's BIC.</summary>
+		public string SWIFT { get { return swift; } }
+
+		public string IBAN { get { return iban; } }
+
+		/// <summary>The partner's default account among its accounts.</summary>
+		public bool Standard { get { return standard; } }
+
+		private bool modified;
+
+		public bool Modified { get { return modified; } }
+
+		public void SetModified()
+		{
+			modified = true;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+-- Currencies (WährungsModul.Währung).
+CREATE TABLE IF NOT EXISTS waehrung (
+  WaehrungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aWKZ VARCHAR(3) NOT NULL DEFAULT '',
+  aKurzbez VARCHAR(10) NOT NULL DEFAULT '',
+  aBezeichnung VARCHAR(64) NOT NULL DEFAULT '',
+  fpKurs DECIMAL(18,6) NOT NULL DEFAULT 1
+);

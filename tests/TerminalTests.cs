@@ -136,6 +136,7 @@ namespace Fenvito.Tests
 		private class Satz : IDatensatz
 		{
 			public int Markiert;
+			public int ID { get { return 0; } }
 			public bool Modified { get { return Markiert > 0; } }
 			public void SetModified() { Markiert++; }
 		}

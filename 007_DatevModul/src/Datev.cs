@@ -58,6 +58,9 @@ namespace DatevModul
 
 		public string Fehler;
 
+		/// <summary>DATEV amounts are written without their decimal comma, so they are formatted German.</summary>
+		private static readonly System.Globalization.CultureInfo Deutsch = new System.Globalization.CultureInfo("de-DE");
+
 		/// <summary>
 		/// Takes the user and database connection from the current session. The create methods
 		/// overwrite typ, so the constructor value matters only until one of them runs.
@@ -150,7 +153,7 @@ namespace DatevModul
 
 					// Rounds to one decimal and removes the comma. With a comma-decimal culture,
 					// 2.5 % becomes "2,5" and then "25".
-					this.StammsatzOPOS(KennzifferOPOS.SkontoInProzent.ID, Math.Round(gp.Zahlungsbedingung.SkontoSatz,1).ToString("n1").Replace(",", ""), KennzifferOPOS.SkontoInProzent.Bezeichnung, l);
+					this.StammsatzOPOS(KennzifferOPOS.SkontoInProzent.ID, Math.Round(gp.Zahlungsbedingung.SkontoSatz,1).ToString("n1", Deutsch).Replace(",", ""), KennzifferOPOS.SkontoInProzent.Bezeichnung, l);
 				}
 				// nicht mahnen Schlüssel
 				
@@ -170,17 +173,17 @@ namespace DatevModul
 
 				// With a comma-decimal culture, a minimum amount of 5.00 becomes "5,00" and then
 				// "500".
-				this.StammsatzOPOS(KennzifferOPOS.MahnlimitBetrag.ID, FiBuModul.FiBuParameter.GetFibuParameter().MinBetrag.ToString("F2").Replace(",", ""), KennzifferOPOS.MahnlimitBetrag.Bezeichnung, l);
+				this.StammsatzOPOS(KennzifferOPOS.MahnlimitBetrag.ID, FiBuModul.FiBuParameter.GetFibuParameter().MinBetrag.ToString("F2", Deutsch).Replace(",", ""), KennzifferOPOS.MahnlimitBetrag.Bezeichnung, l);
 
 				this.StammsatzOPOS((long)KennzifferOPOS.MahnlimitInProzent.ID, "001", KennzifferOPOS.MahnlimitInProzent.Bezeichnung, l);
 
 // Auskunftswert
-				this.StammsatzOPOS(KennzifferOPOS.VorgabewertFürDebitorenanalyse.ID, gp.OffenePosten.ToString("F2").Replace(",", ""), KennzifferOPOS.VorgabewertFürDebitorenanalyse.Bezeichnung, l);
+				this.StammsatzOPOS(KennzifferOPOS.VorgabewertFürDebitorenanalyse.ID, gp.OffenePosten.ToString("F2", Deutsch).Replace(",", ""), KennzifferOPOS.VorgabewertFürDebitorenanalyse.Bezeichnung, l);
 
 				// Kreditlimit
 				if (gp.Bonitaet != null && gp.Bonitaet.Kreditlimit != 0 && gp.Typ == WindowsControlLibrary.GeschäftspartnerTyp.Lieferant)
 				
-					this.StammsatzOPOS((long)KennzifferOPOS.Kreditlimit.ID, gp.Bonitaet.Kreditlimit.ToString("n1").Replace(",", ""), KennzifferOPOS.Kreditlimit.Bezeichnung, l);
+					this.StammsatzOPOS((long)KennzifferOPOS.Kreditlimit.ID, gp.Bonitaet.Kreditlimit.ToString("n1", Deutsch).Replace(",", ""), KennzifferOPOS.Kreditlimit.Bezeichnung, l);
 				
 				// diverses Konto
 				this.StammsatzOPOS((long)KennzifferOPOS.DiverseKonto.ID, "0", KennzifferOPOS.DiverseKonto.Bezeichnung, l);
@@ -198,15 +201,15 @@ namespace DatevModul
 				// above 3 writes none.
 				if (FiBuModul.FiBuParameter.GetFibuParameter().ZinsenMahnStufe <= 1)
 				
-					this.StammsatzOPOS(KennzifferOPOS.ZinssatzMahnung1.ID, FiBuModul.FiBuParameter.GetFibuParameter().Zinssatz.ToString("F2").Replace(",", ""), KennzifferOPOS.ZinssatzMahnung1.Bezeichnung, l);
+					this.StammsatzOPOS(KennzifferOPOS.ZinssatzMahnung1.ID, FiBuModul.FiBuParameter.GetFibuParameter().Zinssatz.ToString("F2", Deutsch).Replace(",", ""), KennzifferOPOS.ZinssatzMahnung1.Bezeichnung, l);
 				
 				if (FiBuModul.FiBuParameter.GetFibuParameter().ZinsenMahnStufe <= 2)
 				
-					this.StammsatzOPOS(KennzifferOPOS.ZinssatzMahnung2.ID, FiBuModul.FiBuParameter.GetFibuParameter().Zinssatz.ToString("F2").Replace(",", ""), KennzifferOPOS.ZinssatzMahnung2.Bezeichnung, l);
+					this.StammsatzOPOS(KennzifferOPOS.ZinssatzMahnung2.ID, FiBuModul.FiBuParameter.GetFibuParameter().Zinssatz.ToString("F2", Deutsch).Replace(",", ""), KennzifferOPOS.ZinssatzMahnung2.Bezeichnung, l);
 				
 				if (FiBuModul.FiBuParameter.GetFibuParameter().ZinsenMahnStufe <= 3)
 				
-					this.StammsatzOPOS(KennzifferOPOS.ZinssatzMahnung3.ID, FiBuModul.FiBuParameter.GetFibuParameter().Zinssatz.ToString("F2").Replace(",", ""), KennzifferOPOS.ZinssatzMahnung3.Bezeichnung, l);
+					this.StammsatzOPOS(KennzifferOPOS.ZinssatzMahnung3.ID, FiBuModul.FiBuParameter.GetFibuParameter().Zinssatz.ToString("F2", Deutsch).Replace(",", ""), KennzifferOPOS.ZinssatzMahnung3.Bezeichnung, l);
 			}
 			else
 			{
@@ -215,16 +218,16 @@ namespace DatevModul
 				{
 					// Fälligkeit der Verbindlichkeit (Kreditoren-OPOS: Sollstellung)
 					if (gp.Zahlungsbedingung.SkontoSatz < 10)
-						this.StammsatzOPOS(KennzifferOPOS.KreditorenZiel1.ID, gp.Zahlungsbedingung.SkontoTage.ToString()+Math.Round(gp.Zahlungsbedingung.SkontoSatz,1).ToString("n1").Replace(",", ""), KennzifferOPOS.KreditorenZiel1.Bezeichnung, l);
+						this.StammsatzOPOS(KennzifferOPOS.KreditorenZiel1.ID, gp.Zahlungsbedingung.SkontoTage.ToString()+Math.Round(gp.Zahlungsbedingung.SkontoSatz,1).ToString("n1", Deutsch).Replace(",", ""), KennzifferOPOS.KreditorenZiel1.Bezeichnung, l);
 					else
-						this.StammsatzOPOS(KennzifferOPOS.KreditorenZiel4.ID, gp.Zahlungsbedingung.SkontoTage.ToString()+Math.Round(gp.Zahlungsbedingung.SkontoSatz,2).ToString("F2").Replace(",", ""), KennzifferOPOS.KreditorenZiel4.Bezeichnung, l);
+						this.StammsatzOPOS(KennzifferOPOS.KreditorenZiel4.ID, gp.Zahlungsbedingung.SkontoTage.ToString()+Math.Round(gp.Zahlungsbedingung.SkontoSatz,2).ToString("F2", Deutsch).Replace(",", ""), KennzifferOPOS.KreditorenZiel4.Bezeichnung, l);
 					
 					// The same split applies to the second discount term, with the same worked
 					// format.
 					if (gp.Zahlungsbedingung.SkontoSatz2 < 10)
-						this.StammsatzOPOS(KennzifferOPOS.KreditorenZiel2.ID, gp.Zahlungsbedingung.SkontoTage2.ToString()+Math.Round(gp.Zahlungsbedingung.SkontoSatz2,1).ToString("n1").Replace(",", ""), KennzifferOPOS.KreditorenZiel2.Bezeichnung, l);
+						this.StammsatzOPOS(KennzifferOPOS.KreditorenZiel2.ID, gp.Zahlungsbedingung.SkontoTage2.ToString()+Math.Round(gp.Zahlungsbedingung.SkontoSatz2,1).ToString("n1", Deutsch).Replace(",", ""), KennzifferOPOS.KreditorenZiel2.Bezeichnung, l);
 					else
-						this.StammsatzOPOS(KennzifferOPOS.KreditorenZiel5.ID, gp.Zahlungsbedingung.SkontoTage2.ToString()+Math.Round(gp.Zahlungsbedingung.SkontoSatz2,2).ToString("F2").Replace(",", ""), KennzifferOPOS.KreditorenZiel5.Bezeichnung, l);
+						this.StammsatzOPOS(KennzifferOPOS.KreditorenZiel5.ID, gp.Zahlungsbedingung.SkontoTage2.ToString()+Math.Round(gp.Zahlungsbedingung.SkontoSatz2,2).ToString("F2", Deutsch).Replace(",", ""), KennzifferOPOS.KreditorenZiel5.Bezeichnung, l);
 
 					this.StammsatzOPOS((long)KennzifferOPOS.KreditorenZielBrutto.ID, gp.Zahlungsbedingung.NettoTage.ToString(), KennzifferOPOS.KreditorenZielBrutto.Bezeichnung, l);
 				}
@@ -611,7 +614,7 @@ namespace DatevModul
 				// The error file goes into the document folder and overwrites any earlier one. It
 				// uses the system ANSI code page.
 				StreamWriter sw = new StreamWriter(einrichtung.DokumentenPfad + "\\DATEV_Error.txt", false, System.Text.Encoding.Default);
-				while (int_Zaehler < int_Fehler-1)
+				while (int_Zaehler < int_Fehler)
 				{
 					// -------------------------------------------GEtErrorAt stellt Aktuellen Satz zu Verfügung
 					int_rc = obj_write.GetErrorAt(int_Zaehler, out int_Fehlernummer, out int_SatzNr,
@@ -771,11 +774,11 @@ namespace DatevModul
 				// For amounts below 1 the leading zero is dropped. Under a comma-decimal culture,
 				// 0.45 becomes "0,45", then "045", then "45", and the sign mark is prefixed,
 				// giving "+45".
-				int_rc += SetField("Umsatz", bewegung.Umsatzkennzeichen + Math.Abs(bewegung.Umsatz).ToString("F2").Replace(",", "").Substring(1, 2), out int_Fehler);
+				int_rc += SetField("Umsatz", bewegung.Umsatzkennzeichen + Math.Abs(bewegung.Umsatz).ToString("F2", Deutsch).Replace(",", "").Substring(1, 2), out int_Fehler);
 			}
 			else
 			{
-				int_rc += SetField("Umsatz", bewegung.Umsatzkennzeichen + Math.Abs(bewegung.Umsatz).ToString("F2").Replace(",", ""), out int_Fehler);
+				int_rc += SetField("Umsatz", bewegung.Umsatzkennzeichen + Math.Abs(bewegung.Umsatz).ToString("F2", Deutsch).Replace(",", ""), out int_Fehler);
 			}
 			if (int_rc > 0)
 			{
@@ -815,7 +818,7 @@ namespace DatevModul
 			// than writing "000".
 			if (bewegung.KOSTMenge != 0)
 			{
-				int_rc += SetField("Kost-Menge", bewegung.KOSTMenge.ToString("F2").Replace(",", ""), out int_Fehler);
+				int_rc += SetField("Kost-Menge", bewegung.KOSTMenge.ToString("F2", Deutsch).Replace(",", ""), out int_Fehler);
 			}
 			int_rc += SetField("Kost1", bewegung.KOST1, out int_Fehler);
 			if (int_rc > 0)
@@ -830,7 +833,7 @@ namespace DatevModul
 			int_rc += SetField("Waehrungskennung", bewegung.WährungsKZUmsatz, out int_Fehler);
 			if (bewegung.Währungskurs != 0)
 			{
-				int_rc += SetField("Kurs", bewegung.Währungskurs.ToString("F6").Replace(",", ""), out int_Fehler);
+				int_rc += SetField("Kurs", bewegung.Währungskurs.ToString("F6", Deutsch).Replace(",", ""), out int_Fehler);
 			}
 			if (int_rc > 0)
 			{
@@ -838,7 +841,7 @@ namespace DatevModul
 			}
 			if (bewegung.Basiswährungsbetrag != 0)
 			{
-				int_rc += SetField("Basiswaehrungsbetrag", bewegung.Basiswährungsbetrag.ToString("F2").Replace(",", ""), out int_Fehler);
+				int_rc += SetField("Basiswaehrungsbetrag", bewegung.Basiswährungsbetrag.ToString("F2", Deutsch).Replace(",", ""), out int_Fehler);
 			}
 			if (int_rc > 0)
 			{
@@ -846,7 +849,7 @@ namespace DatevModul
 			}
 			if (bewegung.Skonto != 0)
 			{
-				int_rc += SetField("Skonto", bewegung.Skonto.ToString("F2").Replace(",", ""), out int_Fehler);
+				int_rc += SetField("Skonto", bewegung.Skonto.ToString("F2", Deutsch).Replace(",", ""), out int_Fehler);
 			}
 			if (int_rc > 0)
 			{
@@ -854,7 +857,7 @@ namespace DatevModul
 			}
 			if (bewegung.EuSteuersatz != 0)
 			{
-				int_rc += SetField("Steuersatz", bewegung.EuSteuersatz.ToString("F2").Replace(",", ""), out int_Fehler);
+				int_rc += SetField("Steuersatz", bewegung.EuSteuersatz.ToString("F2", Deutsch).Replace(",", ""), out int_Fehler);
 			}
 			if (int_rc > 0)
 			{
@@ -894,7 +897,7 @@ namespace DatevModul
 		{
 			int_rc = obj_write.CreateTempSet("Datev-FIBU-KNE-Gruppensumme");
 			string summeWert = summe < 0 ? "-" : "+";
-			summeWert += summe.ToString("F2").Replace(",", "");
+			summeWert += summe.ToString("F2", Deutsch).Replace(",", "");
 			int_rc = SetField("Summe", summeWert, out int_Fehler);
 			int_rc = obj_write.WriteTempSet(out int_Fehler);
 			// -------------------------------------------------------Abschluss Nachlaufsatz-Mandantenende
@@ -908,7 +911,7 @@ namespace DatevModul
 			if (int_Fehler > 0)
 			{
 				StreamWriter sw = new StreamWriter(einrichtung.DokumentenPfad + "\\DATEV_Error.txt", false, System.Text.Encoding.Default);
-				while (int_Zaehler < int_Fehler-1)
+				while (int_Zaehler < int_Fehler)
 				{
 					// -------------------------------------------GEtErrorAt stellt Aktuellen Satz zu Verfügung
 					int_rc = obj_write.GetErrorAt(int_Zaehler, out int_Fehlernummer, out int_SatzNr,

@@ -1,7 +1,7 @@
 // Stand-in for the DATEV SELF32.DLL COM writer (SELF32Lib.SELFWrite / SELFWriteClass), which can't
 // be had here. Called members only. It writes each record it is handed as one text line into
 // "<format>.txt" in the target folder: the record type, then "Field=Value" pairs separated by
-// ';', in the order the fields were set, so an export can be read back. It finds no errors.
+// ';', in the order the fields were first set (setting a field again replaces its value), so an export can be read back. It finds no errors.
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -47,7 +47,11 @@ namespace SELF32Lib
 		public int SetField(string feld, string wert, out int fehler)
 		{
 			fehler = 0;
-			felder.Add(new KeyValuePair<string, string>(feld, wert));
+			int i = felder.FindIndex(f => f.Key == feld);
+			if (i >= 0)
+				felder[i] = new KeyValuePair<string, string>(feld, wert);
+			else
+				felder.Add(new KeyValuePair<string, string>(feld, wert));
 			return 0;
 		}
 

@@ -1,0 +1,234 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using DatevModul;
+using GeschäftspartnerModul;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class DatevModulTests
+	{
+		private static DatevEinrichtung Einrichtung(string pfad)
+		{
+			DatevEinrichtung e = new DatevEinrichtung();
+			e.Kontonummern = Kontonummern.S4P5;
+			e.Beraternummer = 12345;
+			e.Mandantennummer = 0;
+			e.Jahr = 2024;
+			e.DatumVon = new FenvitoDate(new DateTime(2024, 3, 1));
+			e.DatumBis = new FenvitoDate(new DateTime(2024, 3, 31));
+			e.DokumentenPfad = pfad;
+			return e;
+		}
+
+		private static string Ordner()
+		{
+			string pfad = Path.Combine(Path.GetTempPath(), "datev-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(pfad);
+			return pfad;
+		}
+
+		private static void Leeren()
+		{
+			Datenbank.Sql("DELETE FROM datevbewegungsdaten; DELETE FROM datevstammdaten; DELETE FROM dateveinrichtung;"
+				+ "DELETE FROM kunden; DELETE FROM ansprechpartner; DELETE FROM bankverbindung;", Datenbank.Tenant);
+		}
+
+		[Fact]
+		public void EinrichtungWirdGespeichertUndGeladen()
+		{
+			Assert.NotNull(Datenbank.User);
+			Leeren();
+			DatevEinrichtung e = Einrichtung("/tmp/datev");
+			e.Passwort = "geheim";
+			e.Save();
+
+			DatevEinrichtung geladen = new DatevEinrichtung(e.ID);
+			Assert.Same(Kontonummern.S4P5, geladen.Kontonummern);
+			Assert.Equal(12345, geladen.Beraternummer);
+			Assert.Equal("geheim", geladen.Passwort);
+			Assert.Equal(new DateTime(2024, 3, 31), geladen.DatumBis.Date);
+			Assert.Equal("/tmp/datev", geladen.DokumentenPfad);
+		}
+
+		[Fact]
+		public void BuchungssatzWirdInDieBewegungsdateiGeschrieben()
+		{
+			Assert.NotNull(Datenbank.User);
+			Leeren();
+			string pfad = Ordner();
+			DatevEinrichtung e = Einrichtung(pfad);
+
+			DatevBewegungsdaten b = new DatevBewegungsdaten();
+			b.Belegfeld1 = "RE1";
+			b.Konto = 1200;
+			b.Gegenkonto = 8400;
+			b.Umsatz = 119;
+			b.Umsatzkennzeichen = "+";
+			b.Buchungsschlüssel = 3;
+			b.WährungsKZUmsatz = "EUR";
+			b.Datum = new FenvitoDate(new DateTime(2024, 3, 15));
+			b.Save();
+			DatevBewegungsdaten geladen = new DatevBewegungsdaten(b.ID);
+			Assert.Equal(119m, geladen.Umsatz);
+			Assert.Equal(8400, geladen.Gegenkonto);
+
+			Datev datev = new Datev(DatevSchema.Bewegungsdaten);
+			datev.StartFBOP(e);
+			datev.BewegungssatzFBOP(geladen);
+			datev.AbschlussFBOP(119, e);
+
+			string[] zeilen = File.ReadAllLines(Path.Combine(pfad, "Datev-FBOP-BW-KNE.txt"));
+			Assert.Equal(5, zeilen.Length);
+			Assert.Contains("Abrechnungsnummer=000124", zeilen[0]);
+			Assert.Contains("Datum-von=010324", zeilen[0]);
+			Assert.Equal("Datev-FBOP-Versionssatz;Versionskennzeichen=1,4,4,SELF", zeilen[1]);
+			Assert.Equal("Datev-FBOP-Buchungssatz-KNE;Umsatz=+11900;Gegenkonto=8400;Belegfeld1=RE1;Belegfeld2=;BU-Schluessel=3;"
+				+ "Datum=1503;Konto=1200;Text=;Kost1=;Kost2=;Waehrungskennung=EUR;Waehrungskennung-BW=", zeilen[2]);
+			Assert.Equal("Datev-FIBU-KNE-Gruppensumme;Summe=+11900", zeilen[3]);
+			Assert.Equal("Datev-Mandantenende", zeilen[4]);
+		}
+
+		[Fact]
+		public void BetragUnterEinsVerliertDieFührendeNull()
+		{
+			Assert.NotNull(Datenbank.User);
+			string pfad = Ordner();
+			DatevBewegungsdaten b = new DatevBewegungsdaten();
+			b.Konto = 1200;
+			b.Gegenkonto = 8400;
+			b.Umsatz = 0.45m;
+			b.Umsatzkennzeichen = "+";
+			b.Datum = new FenvitoDate(new DateTime(2024, 11, 5));
+
+			Datev datev = new Datev(DatevSchema.Bewegungsdaten);
+			datev.StartFBOP(Einrichtung(pfad));
+			datev.BewegungssatzFBOP(b);
+			datev.AbschlussFBOP(0.45m, Einrichtung(pfad));
+
+			string satz = File.ReadAllLines(Path.Combine(pfad, "Datev-FBOP-BW-KNE.txt"))[2];
+			Assert.StartsWith("Datev-FBOP-Buchungssatz-KNE;Umsatz=+45;", satz);
+			Assert.Contains(";Datum=511;", satz);
+		}
+
+		[Fact]
+		public void BelegfeldMitUnerlaubtemZeichenBleibtLeer()
+		{
+			Assert.NotNull(Datenbank.User);
+			DatevBewegungsdaten b = new DatevBewegungsdaten();
+			b.Belegfeld1 = "AB-12/3";
+			b.Belegfeld2 = "RE 1";
+			Assert.Equal("AB-12/3", b.Belegfeld1);
+			Assert.Equal("", b.Belegfeld2);
+		}
+
+		[Fact]
+		public void LieferantenstammsatzWirdGespeichertUndGeschrieben()
+		{
+			Assert.NotNull(Datenbank.User);
+			Leeren();
+			Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aEigeneNummer,aFirmBez1,aStrasse,aPLZ,aOrt,eZahlungsart,aTelefonVorw,aTelefon)"
+				+ " VALUES (5,70001,2,'K-4711','Muster GmbH','Hauptstr. 1','10115','Berlin',1,'030','123456');"
+				+ "INSERT INTO ansprechpartner (KundenID,aAnrede,aVorname,aNachname,aSprache) VALUES (5,'Herr','Max','Mustermann','Deutsch');",
+				Datenbank.Tenant);
+			Geschäftspartner gp = Geschäftspartner.CreateGeschäftspartner(5);
+
+			Datev datev = new Datev(DatevSchema.StammDebKred);
+			IList saetze = datev.CreateStammsatzDK(gp, " ");
+
+			string liste = "";
+			foreach (DatevStammdaten s in saetze)
+				liste += s.Kennzeichen + "=" + s.Wert + "|";
+			Assert.Equal("101=1|102=70001|103=Muster GmbH|104=K-4711|107=Berlin|106=10115|108=Hauptstr. 1|703=1|109=1|109=2|"
+				+ "127=1|123=1|134=0|730=Herr Max Mustermann|150=3|160=2|710=(030) 123456|", liste);
+			Assert.Equal("1", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM kunden WHERE KundenID=5 AND bDatevAusgelagert=1"));
+			Assert.Equal(saetze.Count, datev.GetCount(DatevSchema.StammDebKred, null, null));
+
+			string pfad = Ordner();
+			DatevEinrichtung e = Einrichtung(pfad);
+			datev.StartOPOS(e);
+			foreach (DatevStammdaten s in saetze)
+				datev.StammsatzOPOS(s.Kennzeichen.ToString(), s.Wert);
+			datev.AbschlussOPOS(e);
+			string[] zeilen = File.ReadAllLines(Path.Combine(pfad, "Datev-OPOS-ST-KNE.txt"));
+			Assert.Contains("Abrechnungsnummer=018924", zeilen[0]);
+			Assert.Equal("Datev-Stammsatz-KNE;Kennziffer=103;Wert=Muster GmbH", zeilen[4]);
+			Assert.Equal(saetze.Count + 3, zeilen.Length);
+
+			datev.Reset(DatevSchema.StammDebKred);
+			Assert.Equal(0, datev.GetCount(DatevSchema.StammDebKred, null, null));
+			Assert.Equal("0", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM kunden WHERE KundenID=5 AND bDatevAusgelagert=1"));
+		}
+
+		[Fact]
+		public void KontenbeschriftungBehältLeereWerteUndKürztAufVierzig()
+		{
+			Assert.NotNull(Datenbank.User);
+			Leeren();
+			Datev datev = new Datev(DatevSchema.StammKonten);
+			datev.CreateStammsatzKonten(1200, "", "Bank");
+			IList l = datev.CreateStammsatzKonten(8400, "  Erlöse 19 % USt aus Lieferungen und Leistungen im Inland", "Erlöse");
+
+			Assert.Equal("Erlöse 19 % USt aus Lieferungen und Leis", ((DatevStammdaten)l[0]).Wert);
+			DatevStammdaten geladen = new DatevStammdaten(((DatevStammdaten)l[0]).ID);
+			Assert.Equal(40, geladen.Wert.Length);
+			Assert.Same(DatevSchema.StammKonten, geladen.Typ);
+			Assert.Equal(2, datev.GetCount(DatevSchema.StammKonten, null, null));
+		}
+
+		[Fact]
+		public void AuslagerungLöschenTrifftNurOffeneSätzeImZeitraum()
+		{
+			Assert.NotNull(Datenbank.User);
+			Leeren();
+			foreach (DateTime tag in new[] { new DateTime(2024, 3, 10), new DateTime(2024, 4, 10) })
+			{
+				DatevBewegungsdaten b = new DatevBewegungsdaten();
+				b.Konto = 1200;
+				b.Gegenkonto = 8400;
+				b.Umsatz = 10;
+				b.Datum = new FenvitoDate(tag);
+				b.Save();
+			}
+			DatevBewegungsdaten ausgelagert = new DatevBewegungsdaten();
+			ausgelagert.Konto = 1200;
+			ausgelagert.Gegenkonto = 8400;
+			ausgelagert.Umsatz = 10;
+			ausgelagert.Datum = new FenvitoDate(new DateTime(2024, 3, 12));
+			ausgelagert.Ausgelagert = true;
+			ausgelagert.Save();
+
+			Datev datev = new Datev(DatevSchema.Bewegungsdaten);
+			FenvitoDate von = new FenvitoDate(new DateTime(2024, 3, 1));
+			FenvitoDate bis = new FenvitoDate(new DateTime(2024, 3, 31));
+			Assert.Equal(1, datev.GetCount(DatevSchema.Bewegungsdaten, von, bis));
+			datev.AuslagerungLöschen(DatevSchema.Bewegungsdaten, von, bis);
+			Assert.Equal("2", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM datevbewegungsdaten"));
+		}
+
+		[Fact]
+		public void KontonummernPrüfenLehntZuLangeKontenAb()
+		{
+			Assert.NotNull(Datenbank.User);
+			Leeren();
+			DatevEinrichtung e = Einrichtung("/tmp");
+			e.Save();
+			Assert.Same(e, DatevEinrichtung.GetEinrichtung());
+
+			DatevBewegungsdaten b = new DatevBewegungsdaten();
+			b.Konto = 70001;
+			b.Gegenkonto = 8400;
+			b.Umsatz = 10;
+			b.Save();
+			Assert.True(DatevEinrichtung.KontonummernPrüfen(DatevSchema.Bewegungsdaten));
+
+			b.Konto = 700001;
+			b.Save();
+			Assert.False(DatevEinrichtung.KontonummernPrüfen(DatevSchema.Bewegungsdaten));
+		}
+	}
+}

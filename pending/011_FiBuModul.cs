@@ -1,4 +1,9 @@
-// Scaffold: the classes of 011_FiBuModul that joined code names, until that part joins.
+// Scaffold until 011_FiBuModul joins (issue 5): the classes and members of FiBuModul that joined
+// code names, with their first-commit signatures. Delete this file when 011 joins.
+using System;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+
 namespace WindowsControlLibrary
 {
 	public enum Herkunft
@@ -10,9 +15,24 @@ namespace WindowsControlLibrary
 
 namespace FiBuModul
 {
-	using System;
-	using Benutzerverwaltung;
-	using WindowsControlLibrary;
+	public class Kostenstelle : IDatensatz
+	{
+		public Kostenstelle(User user, KstKtrTyp typ) { throw new NotImplementedException(); }
+		public Kostenstelle(User user, int id) { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } }
+		public int Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public bool Modified { get { throw new NotImplementedException(); } }
+		public void SetModified() { throw new NotImplementedException(); }
+	}
+
+	public class KstKtrTyp
+	{
+		private KstKtrTyp() { }
+		public static readonly KstKtrTyp Kostenstelle = new KstKtrTyp();
+		public static readonly KstKtrTyp Kostenträger = new KstKtrTyp();
+	}
 
 	public interface IKontoInterface : ILockableDatensatz
 	{
@@ -20,35 +40,51 @@ namespace FiBuModul
 		bool Automatikkonto { get; }
 	}
 
-	public class Steuerschlüssel : IDatensatz
+	public abstract class KontoFactory
 	{
-		public Steuerschlüssel(User user, int StSchlID) { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } }
-		public IKontoInterface Kostenkonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public IKontoInterface Erlöskonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public decimal Steuersatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int Datev { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Modified { get { throw new NotImplementedException(); } }
-		public void SetModified() { throw new NotImplementedException(); }
+		public static IKontoInterface CreateKonto(User user, int kontoNr, KontoArt kontoKennzeichen) { throw new NotImplementedException(); }
 	}
 
-	public class Kostenstelle : IDatensatz
+	public class SchlüsselArt
 	{
-		public Kostenstelle(User user, int id) { throw new NotImplementedException(); }
+	}
+
+	public class Steuerschlüssel : IDatensatz
+	{
+		public Steuerschlüssel(User user) { throw new NotImplementedException(); }
+		public Steuerschlüssel(User user, int StSchlID) { throw new NotImplementedException(); }
+		public IKontoInterface Kostenkonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public IKontoInterface Erlöskonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public IKontoInterface VstKonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public IKontoInterface MwStKonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public IKontoInterface SkontoKonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public IKontoInterface MwStNFKonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal Steuersatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int Datev { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int StSchlNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public int ID { get { throw new NotImplementedException(); } }
-		public int Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public void Delete() { throw new NotImplementedException(); }
+		public SchlüsselArt SchlüsselCheck() { throw new NotImplementedException(); }
+		public static Steuerschlüssel CreateImportSchlüssel(int schlüsselID, decimal stSatz) { throw new NotImplementedException(); }
 		public bool Modified { get { throw new NotImplementedException(); } }
 		public void SetModified() { throw new NotImplementedException(); }
 	}
 
 	public class Zahlungsbedingung
 	{
-		public Zahlungsbedingung(User user, int ZahlungsbedingungenID) { throw new NotImplementedException(); }
+		public string Matchcode;
 		public int SkontoTage;
 		public decimal SkontoSatz;
 		public int SkontoTage2;
 		public decimal SkontoSatz2;
 		public int NettoTage;
+		public string Bezeichnung;
+		public Zahlungsbedingung(User user) { throw new NotImplementedException(); }
+		public Zahlungsbedingung(User user, int ZahlungsbedingungenID) { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
 	}
 
 	public class Bonitaet

@@ -120,7 +120,7 @@ namespace WindowsControlLibrary
 			using (MySqlCommand cmd = Command(sql, param))
 			using (MySqlDataReader rd = cmd.ExecuteReader())
 				dt.Load(rd);
-			return new DataReaderEx(dt.CreateDataReader());
+			return new DataReaderEx(dt);
 		}
 
 		private static string Text(object value)
@@ -337,6 +337,17 @@ namespace WindowsControlLibrary
 				return ((IDatensatz)value).ID;
 			if (value is FenvitoDate)
 				return ((FenvitoDate)value).Date;
+			return value;
+		}
+
+		/// <summary>Escapes a text for a quoted SQL string literal.</summary>
+		public static string EscapeFullText(string text)
+		{
+			return (text ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
+		}
+
+		public static object DateTimeToDBValue(DateTime value)
+		{
 			return value;
 		}
 	}

@@ -7,7 +7,7 @@ namespace WindowsControlLibrary
 	/// <summary>
 	/// A detail list whose columns sort by their type (SetColumnTypes) when AllowSorting is set.
 	/// </summary>
-	public class FenvitoListView : ListView
+	public class FenvitoListView : ListView, IProtectableControl
 	{
 		private FenvitoColumnTypes[] spaltenTypen = new FenvitoColumnTypes[0];
 		private int sortSpalte = -1;
@@ -61,6 +61,34 @@ namespace WindowsControlLibrary
 				else
 					r = string.Compare(a, b, StringComparison.CurrentCulture);
 				return absteigend ? -r : r;
+			}
+		}
+
+		/// <summary>Sorts the rows by a column's text.</summary>
+		public void SortBy(int column, bool ascending)
+		{
+			Sorting = ascending ? SortOrder.Ascending : SortOrder.Descending;
+			ListViewItemSorter = new ColumnSorter(column, ascending);
+		}
+
+		private class ColumnSorter : IComparer
+		{
+			private readonly int column;
+			private readonly bool ascending;
+
+			public ColumnSorter(int column, bool ascending)
+			{
+				this.column = column;
+				this.ascending = ascending;
+			}
+
+			public int Compare(object x, object y)
+			{
+				ListViewItem a = (ListViewItem)x, b = (ListViewItem)y;
+				string ta = column < a.SubItems.Count ? a.SubItems[column].Text : "";
+				string tb = column < b.SubItems.Count ? b.SubItems[column].Text : "";
+				int c = String.Compare(ta, tb, StringComparison.CurrentCultureIgnoreCase);
+				return ascending ? c : -c;
 			}
 		}
 	}

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
@@ -10,8 +11,9 @@ namespace WindowsControlLibrary
 		public event QueryItemHandler QueryItem;
 
 		/// <summary>
-		/// Runs the query and lists its rows; an item's Name is the row's key column. All rows are
-		/// read at once (pageSize is the number a page would hold).
+		/// Runs the query and lists its rows; an item's Name and Tag are the row's key column.
+		/// Without a QueryItem handler the item shows the other columns in the query's order. All
+		/// rows are read at once (pageSize is the number a page would hold).
 		/// </summary>
 		public void Init(DB_Connection dbc, string sql, string keyColumn, int pageSize)
 		{
@@ -26,8 +28,11 @@ namespace WindowsControlLibrary
 						for (int i = 1; i < Columns.Count; i++)
 							lvi.SubItems.Add("");
 						lvi.Name = rd.GetString(keyColumn);
+						lvi.Tag = rd.GetValue(keyColumn);
 						if (QueryItem != null)
 							QueryItem(lvi, rd);
+						else
+							Spalten(lvi, rd, keyColumn);
 						Items.Add(lvi);
 					}
 			}
@@ -38,5 +43,41 @@ namespace WindowsControlLibrary
 		}
 
 		public int ItemCount { get { return Items.Count; } }
+
+		private static void Spalten(ListViewItem lvi, DataReaderEx rd, string keyColumn)
+		{
+			int c = 0;
+			for (int i = 0; i < rd.FieldCount; i++)
+			{
+				if (String.Equals(rd.GetName(i), keyColumn, StringComparison.OrdinalIgnoreCase))
+					continue;
+				object v = rd.GetValue(i);
+				string text = v is DBNull ? "" : v is DateTime ? ((DateTime)v).ToString("d") : Convert.ToString(v);
+				if (c < lvi.SubItems.Count)
+					lvi.SubItems[c].Text = text;
+				else
+					lvi.SubItems.Add(text);
+				c++;
+			}
+		}
+
+		/// <summary>The row whose key is the value, or null.</summary>
+		public ListViewItem FindByTag(object tag)
+		{
+			foreach (ListViewItem item in Items)
+				if (item.Name == Convert.ToString(tag))
+					return item;
+			return null;
+		}
+
+		/// <summary>Selects the row at the index, alone if <paramref name="single"/>, and shows it.</summary>
+		public void SelectItem(int index, bool single)
+		{
+			if (single)
+				SelectedItems.Clear();
+			Items[index].Selected = true;
+			Items[index].Focused = true;
+			EnsureVisible(index);
+		}
 	}
 }

@@ -9,6 +9,7 @@ namespace WindowsControlLibrary
 	{
 		bool Read();
 		object this[string name] { get; }
+		object this[int i] { get; }
 		object GetValue(string name);
 		string GetString(string name);
 		int GetInt32(string name);
@@ -17,5 +18,7 @@ namespace WindowsControlLibrary
 		DateTime GetDateTime(string name);
 		long GetInt64(string name);
 		FenvitoDate GetFenvitoDate(string name);
+		System.IO.Stream GetStream(string name);
+		int GetNullsafeInt(string name);
 	}
 }

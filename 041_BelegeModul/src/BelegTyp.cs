@@ -1,13 +1,13 @@
 namespace BelegeModul
 {
-	/// <summary>
-	/// Kind of document (einkaufbeleg.eBelegTyp).
-	/// </summary>
+	/// <summary>The kinds of documents (the BelegTyp column of the document tables).</summary>
 	public enum BelegTyp
 	{
-		Ausgangsrechnung = 1,
-		Gutschrift = 2,
-		Eingangsrechnung = 3,
-		Baueinkauf = 4
+		Auftrag = 2,
+		Ausgangsrechnung = 3,
+		Gutschrift = 4,
+		Bestellung = 6,
+		Eingangsrechnung = 7,
+		Baueinkauf = 8
 	}
 }

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary.SpecialControls
 {
-	/// <summary>The line under a search field that shows the number of records found.</summary>
+	/// <summary>Shows how many records a search panel found.</summary>
 	public class SuchergebnisLabel : Label
 	{
 	}

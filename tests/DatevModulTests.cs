@@ -230,5 +230,42 @@ namespace Fenvito.Tests
 			b.Save();
 			Assert.False(DatevEinrichtung.KontonummernPrüfen(DatevSchema.Bewegungsdaten));
 		}
+
+		private static void OK(StammdatenEditFormular f)
+		{
+			typeof(StammdatenEditFormular).GetMethod("buOK_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(f, new object[] { f, EventArgs.Empty });
+		}
+
+		private static System.Windows.Forms.Control Feld(StammdatenEditFormular f, string name)
+		{
+			return (System.Windows.Forms.Control)typeof(StammdatenEditFormular).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
+		}
+
+		[Fact]
+		public void StammsatzWirdImDialogGeändertUndGespeichert()
+		{
+			Assert.NotNull(Datenbank.User);
+			Leeren();
+			DatevStammdaten stamm = (DatevStammdaten)new Datev(DatevSchema.StammKonten).CreateStammsatzKonten(1200, "Bank", "Bank")[0];
+			using (StammdatenEditFormular f = new StammdatenEditFormular(Datenbank.User, ref stamm))
+			{
+				Assert.Equal("1200", Feld(f, "tbKennzeichen").Text);
+				Feld(f, "tbWert").Text = "Sparkasse";
+				OK(f);
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, f.DialogResult);
+			}
+			Assert.Equal("Sparkasse", new DatevStammdaten(stamm.ID).Wert);
+
+			// Without an account number the record is not saved and the dialog stays open.
+			using (StammdatenEditFormular f = new StammdatenEditFormular(Datenbank.User, ref stamm))
+			{
+				Feld(f, "tbKennzeichen").Text = "0";
+				Feld(f, "tbWert").Text = "Kasse";
+				OK(f);
+				Assert.NotEqual(System.Windows.Forms.DialogResult.OK, f.DialogResult);
+			}
+			Assert.Equal("Sparkasse", new DatevStammdaten(stamm.ID).Wert);
+		}
 	}
 }

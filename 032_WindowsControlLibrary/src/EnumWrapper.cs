@@ -19,16 +19,15 @@ namespace WindowsControlLibrary
 			bezeichnung = bez;
 		}
 
-		/// <summary>The number stored in the database.</summary>
+		/// <summary>The value's ID, as stored in the database.</summary>
 		public int ID { get { return id; } }
 
 		/// <summary>The display text.</summary>
 		public string Bezeichnung { get { return bezeichnung; } }
 
-		/// <summary>The number of the value, as stored in the database.</summary>
-		public static explicit operator int(EnumWrapper wert)
+		public static explicit operator int(EnumWrapper value)
 		{
-			return wert.id;
+			return value.id;
 		}
 
 		public override string ToString()

@@ -36,6 +36,8 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buTrenner;
 		protected ToolBarButton buDrucken;
 		protected ToolBarButton buSchnelldrucken;
+		protected ToolBarButton buHilfe;
+		protected ToolBarButton buBeenden;
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;
@@ -70,6 +72,8 @@ namespace WindowsControlLibrary
 			toolBar.Buttons.Add(buTrenner);
 			buDrucken = ToolbarButton("Drucken");
 			buSchnelldrucken = ToolbarButton("Schnelldrucken");
+			buHilfe = ToolbarButton("Hilfe");
+			buBeenden = ToolbarButton("Beenden");
 			DialogButton(buOK, "OK", DialogResult.OK);
 			DialogButton(buAbbrechen, "Abbrechen", DialogResult.Cancel);
 			DialogButton(buErweitern, ">>", DialogResult.None);
@@ -228,6 +232,7 @@ namespace WindowsControlLibrary
 			else if (e.Button == buLöschen) Löschen();
 			else if (e.Button == buDrucken) Drucken();
 			else if (e.Button == buSchnelldrucken) Schnelldrucken();
+			else if (e.Button == buBeenden) Close();
 			UpdateButtons();
 		}
 

@@ -14,6 +14,16 @@ namespace WindowsControlLibrary
 
 		public DateTime Date { get { return date; } }
 
+		public static bool operator <(FenvitoDate a, DateTime b)
+		{
+			return a.date < b;
+		}
+
+		public static bool operator >(FenvitoDate a, DateTime b)
+		{
+			return a.date > b;
+		}
+
 		public static explicit operator FenvitoDate(DateTime date)
 		{
 			return new FenvitoDate(date);

@@ -15,6 +15,13 @@ namespace ArtikelModul
 			this.basisArtikel = basisArtikel;
 		}
 
+		/// <summary>A variant read from its row (ArtikelPicker), without its article.</summary>
+		internal Artikel(int id, string artikelnummer)
+		{
+			this.id = id;
+			this.artikelnummer = artikelnummer;
+		}
+
 		public int ID
 		{
 			get { return id; }

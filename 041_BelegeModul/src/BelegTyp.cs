@@ -6,6 +6,7 @@ namespace BelegeModul
 		Auftrag = 2,
 		Ausgangsrechnung = 3,
 		Gutschrift = 4,
+		InLieferung = 5,
 		Bestellung = 6,
 		Eingangsrechnung = 7,
 		Baueinkauf = 8

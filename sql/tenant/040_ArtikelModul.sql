@@ -1,12 +1,14 @@
 -- Articles and their variants.
 CREATE TABLE IF NOT EXISTS basisartikel (
   BasisArtikelID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  UserID INT NULL
+  UserID INT NULL,
+  aVKEinheit VARCHAR(255) NOT NULL DEFAULT ''
 );
 
 CREATE TABLE IF NOT EXISTS varianten (
   VariantenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   BasisArtikelID INT NULL,
   aArtikelNummer VARCHAR(255) NULL,
-  aBez VARCHAR(255) NULL
+  aBez VARCHAR(255) NULL,
+  eDispositionsTyp INT NOT NULL DEFAULT 0
 );

@@ -160,4 +160,27 @@ namespace BuchungModul
 	{
 		public Sitzung(Benutzerverwaltung.User user) { throw new NotImplementedException(); }
 	}
+
+	public class Standardbuchung : ILockableDatensatz
+	{
+		public Standardbuchung(Benutzerverwaltung.User user) { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } }
+		public int UrBelegID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string BuchungText = "";
+		public string Belegnummer1 = "";
+		public string Belegnummer2 = "";
+		public FiBuModul.Zahlungsbedingung Zahlungsbedingung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FiBuModul.IKontoInterface KontoHaben { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FiBuModul.IKontoInterface KontoSoll { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Kostenstelle { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Kostenträger { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Herkunft Herkunft;
+		public DateTime Belegdatum;
+		public decimal Betrag = 0;
+		public decimal SkontoBetrag = 0;
+		public int DatevSchl = 0;
+		public bool Modified { get { throw new NotImplementedException(); } }
+		public void SetModified() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
+	}
 }

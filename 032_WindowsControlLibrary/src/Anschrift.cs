@@ -9,5 +9,12 @@ namespace WindowsControlLibrary
 		public string Postfach = "";
 		public string PLZ = "";
 		public string Ort = "";
+		public int LandID;
+
+		public string Plz
+		{
+			get { return PLZ; }
+			set { PLZ = value; }
+		}
 	}
 }

@@ -16,6 +16,35 @@ namespace WindowsControlLibrary
 			this.reader = reader;
 		}
 
+		/// <summary>A result read at once, which knows how many rows it has.</summary>
+		public DataReaderEx(System.Data.DataTable table) : this(table.CreateDataReader())
+		{
+			rows = table.Rows.Count;
+		}
+
+		private readonly int rows;
+
+		/// <summary>The number of rows of the result.</summary>
+		public int Rows { get { return rows; } }
+
+		public object this[int i]
+		{
+			get { return reader[i]; }
+		}
+
+		public string GetString(int i)
+		{
+			return reader.IsDBNull(i) ? null : Convert.ToString(reader.GetValue(i));
+		}
+
+		/// <summary>A blob column to read from; NULL gives an empty stream.</summary>
+		public System.IO.Stream GetStream(string name)
+		{
+			object v = reader[name];
+			byte[] data = v is byte[] ? (byte[])v : v is DBNull ? new byte[0] : System.Text.Encoding.GetEncoding(1252).GetBytes(Convert.ToString(v));
+			return new System.IO.MemoryStream(data);
+		}
+
 		public bool Read()
 		{
 			return reader.Read();
@@ -56,6 +85,12 @@ namespace WindowsControlLibrary
 		{
 			object v = reader[name];
 			return v is DBNull ? DateTime.MinValue : Convert.ToDateTime(v);
+		}
+
+		public long GetInt64(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? 0L : Convert.ToInt64(v);
 		}
 
 		public string GetName(int i)

@@ -14,5 +14,11 @@ namespace WindowsControlLibrary
 		{
 			UserID = userID;
 		}
+
+		/// <summary>The user who holds the lock.</summary>
+		public Benutzerverwaltung.User User
+		{
+			get { return new Benutzerverwaltung.User(Benutzerverwaltung.User.Current.Datenbankverbindung, UserID); }
+		}
 	}
 }

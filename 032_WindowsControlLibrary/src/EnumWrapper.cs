@@ -27,10 +27,16 @@ namespace WindowsControlLibrary
 		{
 		}
 
-		/// <summary>The number stored in the database.</summary>
+		/// <summary>The value's ID, as stored in the database.</summary>
 		public int ID { get { return id; } }
 
+		/// <summary>The display text.</summary>
 		public string Bezeichnung { get { return bezeichnung; } }
+
+		public static explicit operator int(EnumWrapper value)
+		{
+			return value.id;
+		}
 
 		public override string ToString()
 		{

@@ -12,5 +12,23 @@ namespace WindowsControlLibrary
 		{
 			return Math.Round(wert, 2, MidpointRounding.AwayFromZero);
 		}
+
+		/// <summary>Rounds to the given decimal places, halves away from zero.</summary>
+		public static decimal Round(decimal wert, int stellen)
+		{
+			return Math.Round(wert, stellen, MidpointRounding.AwayFromZero);
+		}
+
+		/// <summary>The gross of a net amount at the rate in percent (unrounded).</summary>
+		public static decimal NettoSteuernAufschlagen(decimal netto, decimal steuersatz)
+		{
+			return netto * (100 + steuersatz) / 100;
+		}
+
+		/// <summary>The net of a gross amount at the rate in percent (unrounded).</summary>
+		public static decimal BruttoSteuernAbschlagen(decimal brutto, decimal steuersatz)
+		{
+			return brutto * 100 / (100 + steuersatz);
+		}
 	}
 }

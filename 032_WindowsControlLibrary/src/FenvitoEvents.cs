@@ -26,5 +26,11 @@ namespace WindowsControlLibrary
 		{
 			Trace.WriteLine(text, "Notification");
 		}
+
+		/// <summary>Shows a note for the user under the title.</summary>
+		public static void Notification(string text, string titel)
+		{
+			MessageBox.Show(text, titel, MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
 	}
 }

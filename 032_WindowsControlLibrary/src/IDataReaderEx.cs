@@ -8,13 +8,17 @@ namespace WindowsControlLibrary
 	public interface IDataReaderEx : IDisposable
 	{
 		bool Read();
+		object this[string name] { get; }
+		object this[int i] { get; }
 		object GetValue(string name);
 		string GetString(string name);
 		int GetInt32(string name);
-		object this[string name] { get; }
-		int GetNullsafeInt(string name);
 		bool GetBoolean(string name);
 		decimal GetDecimal(string name);
 		DateTime GetDateTime(string name);
+		long GetInt64(string name);
+		FenvitoDate GetFenvitoDate(string name);
+		System.IO.Stream GetStream(string name);
+		int GetNullsafeInt(string name);
 	}
 }

@@ -8,6 +8,9 @@ namespace BankenModul
 		public readonly string BLZ;
 		public readonly string Name;
 
+		/// <summary>The bank's address, or null when not known.</summary>
+		public WindowsControlLibrary.Anschrift Anschrift;
+
 		public Bank(string blz, string name)
 		{
 			BLZ = blz;

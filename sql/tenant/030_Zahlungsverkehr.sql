@@ -1,4 +1,5 @@
--- Payment transactions: the payment settings and what the payment proposal reads and writes.
+-- Payment transactions: the payment settings and the open items the payment proposal reads and
+-- writes (kunden and bankverbindung come with 007).
 CREATE TABLE IF NOT EXISTS zahlverkehreinrichtung (
   ZVEinrichtungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   VorlaufTage INT NOT NULL DEFAULT 0,
@@ -47,28 +48,4 @@ CREATE TABLE IF NOT EXISTS offene_posten (
   aVerwZweck2 VARCHAR(27) NOT NULL DEFAULT '',
   aVerwZweck3 VARCHAR(27) NOT NULL DEFAULT '',
   aVerwZweck4 VARCHAR(27) NOT NULL DEFAULT ''
-);
-
-CREATE TABLE IF NOT EXISTS kunden (
-  KundenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  Nummer VARCHAR(32) NOT NULL DEFAULT '',
-  eTyp INT NOT NULL DEFAULT 1,
-  aEigeneNummer VARCHAR(32) NOT NULL DEFAULT '',
-  aFirmBez1 VARCHAR(64) NOT NULL DEFAULT '',
-  aFirmBez2 VARCHAR(64) NOT NULL DEFAULT '',
-  aStrasse VARCHAR(64) NOT NULL DEFAULT '',
-  aPostfach VARCHAR(32) NOT NULL DEFAULT '',
-  aPLZ VARCHAR(10) NOT NULL DEFAULT '',
-  aOrt VARCHAR(64) NOT NULL DEFAULT '',
-  BankVerbindungenID INT NULL
-);
-
-CREATE TABLE IF NOT EXISTS bankverbindung (
-  BankverbindungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  BankverbindungenID INT NOT NULL DEFAULT 0,
-  bStandard TINYINT(1) NOT NULL DEFAULT 0,
-  aBLZ VARCHAR(11) NOT NULL DEFAULT '',
-  aBankname VARCHAR(64) NOT NULL DEFAULT '',
-  aKontonummer VARCHAR(34) NOT NULL DEFAULT '',
-  aSWIFT VARCHAR(11) NOT NULL DEFAULT ''
 );

@@ -47,11 +47,25 @@ namespace Benutzerverwaltung
 			current = this;
 		}
 
+		/// <summary>
+		/// Another user of the tenant, read for display (names) only; not logged in.
+		/// </summary>
+		public User(DB_Connection dbc, int userID)
+		{
+			this.dbc = dbc;
+			id = userID;
+			username = dbc.gettext("SELECT aUsername FROM User WHERE UserID=@id", new Parameter("id", id));
+			vorname = dbc.gettext("SELECT aVName FROM User WHERE UserID=@id", new Parameter("id", id));
+			nachname = dbc.gettext("SELECT aName FROM User WHERE UserID=@id", new Parameter("id", id));
+		}
+
 		public static User Current { get { return current; } }
 
 		public DB_Connection Datenbankverbindung { get { return dbc; } }
 
 		public int ID { get { return id; } }
+
+		public int UserID { get { return id; } }
 
 		public string Username { get { return username; } }
 

@@ -4,10 +4,13 @@ using System.IO;
 using System.Text;
 using System.Collections;
 using WindowsControlLibrary;
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Data;
 using FormularModul;
+using WindowsControlLibrary.BaseControls;
 using BuchungModul;
 using Fenvito.Globalization;
+using FiBuModul;
 
 namespace Zahlungsverkehr {
 	/// <summary>

@@ -21,6 +21,9 @@ namespace Fenvito.Tests
 		private static Fahrzeug Fahrzeug(string kennzeichen, decimal anfangsKm)
 		{
 			User u = Datenbank.User;
+			// the vehicle shows its prices in the tenant's currency (the fresh tenant's key 0)
+			Datenbank.Sql("SET SESSION sql_mode=CONCAT(@@sql_mode,',NO_AUTO_VALUE_ON_ZERO');"
+				+ "INSERT IGNORE INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung) VALUES (0,'EUR','EUR','Euro');", Datenbank.Tenant);
 			Fahrzeug fz = new Fahrzeug(u);
 			fz.Marke = "VW";
 			fz.Typ = "Passat";

@@ -87,6 +87,12 @@ namespace WindowsControlLibrary
 			return v is DBNull ? DateTime.MinValue : Convert.ToDateTime(v);
 		}
 
+		public long GetInt64(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? 0L : Convert.ToInt64(v);
+		}
+
 		public string GetName(int i)
 		{
 			return reader.GetName(i);

@@ -16,9 +16,9 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The user who holds the lock.</summary>
-		public SperrenderBenutzer User
+		public Benutzerverwaltung.User User
 		{
-			get { return new SperrenderBenutzer(UserID); }
+			get { return new Benutzerverwaltung.User(Benutzerverwaltung.User.Current.Datenbankverbindung, UserID); }
 		}
 	}
 }

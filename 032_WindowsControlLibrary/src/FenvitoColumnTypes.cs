@@ -6,6 +6,8 @@ namespace WindowsControlLibrary
 	public enum FenvitoColumnTypes
 	{
 		Char,
-		String
+		String,
+		Decimal,
+		Date
 	}
 }

@@ -12,6 +12,7 @@ namespace WindowsControlLibrary
 		}
 
 		public FenvitoIllegalOperationException()
+			: base(Fenvito.Globalization.Sprachtools.Translate("Diese Operation ist nicht zulässig."))
 		{
 		}
 	}

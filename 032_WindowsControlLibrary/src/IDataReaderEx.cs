@@ -16,10 +16,11 @@ namespace WindowsControlLibrary
 		bool GetBoolean(string name);
 		decimal GetDecimal(string name);
 		DateTime GetDateTime(string name);
+		long GetInt64(string name);
+		FenvitoDate GetFenvitoDate(string name);
 		System.IO.Stream GetStream(string name);
 		int GetNullsafeInt(string name);
 		short GetInt16(string name);
-		FenvitoDate GetFenvitoDate(string name);
 		string GetNullsafeString(string name);
 		bool IsDBNull(string name);
 	}

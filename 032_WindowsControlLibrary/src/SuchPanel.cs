@@ -80,6 +80,11 @@ namespace WindowsControlLibrary
 		{
 		}
 
+		/// <summary>Moves the focus from the search field to the result list.</summary>
+		public virtual void Listenwechsel()
+		{
+		}
+
 		/// <summary>The user changed the search term: search once he pauses.</summary>
 		protected void OnBenutzereingabe(object sender, EventArgs e)
 		{

@@ -41,12 +41,6 @@ namespace WindowsControlLibrary.Data
 		private readonly List<DataRow> deleted = new List<DataRow>();
 		private int pos;
 
-		/// <summary>The rows of a query, only to be read.</summary>
-		public FenvitoDataTable(DB_Connection dbc, string sql)
-			: this(dbc, null, sql, null, new string[0])
-		{
-		}
-
 		public FenvitoDataTable(DB_Connection dbc, string table, string sql, ColumnDescriptor[] columns, bool readOnly, params string[] keys)
 			: this(dbc, table, sql, columns, keys)
 		{
@@ -60,6 +54,11 @@ namespace WindowsControlLibrary.Data
 			this.columns = columns ?? new ColumnDescriptor[0];
 			this.keys = keys ?? new string[0];
 			Load(dbc.Fill(sql));
+		}
+
+		/// <summary>A read-only result of a query.</summary>
+		public FenvitoDataTable(DB_Connection dbc, string sql) : this(dbc, null, sql, null, null)
+		{
 		}
 
 		private FenvitoDataTable(FenvitoDataTable source, DB_Connection dbc)
@@ -245,6 +244,26 @@ namespace WindowsControlLibrary.Data
 		{
 			object v = this[column];
 			return v != null && Convert.ToBoolean(v);
+		}
+
+		public decimal GetDecimal(string column)
+		{
+			object v = this[column];
+			return v == null ? 0m : Convert.ToDecimal(v);
+		}
+
+		/// <summary>The column's time; DateTime.MinValue where it is empty.</summary>
+		public DateTime GetDateTime(string column)
+		{
+			object v = this[column];
+			return v == null ? DateTime.MinValue : Convert.ToDateTime(v);
+		}
+
+		/// <summary>The column's date, or null where it is empty.</summary>
+		public FenvitoDate GetFenvitoDate(string column)
+		{
+			object v = this[column];
+			return v == null ? null : new FenvitoDate(Convert.ToDateTime(v));
 		}
 
 		/// <summary>Appends an empty row and moves to it.</summary>

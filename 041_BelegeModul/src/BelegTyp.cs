@@ -4,7 +4,11 @@ namespace BelegeModul
 	public enum BelegTyp
 	{
 		Auftrag = 2,
+		Ausgangsrechnung = 3,
+		Gutschrift = 4,
 		InLieferung = 5,
-		Bestellung = 6
+		Bestellung = 6,
+		Eingangsrechnung = 7,
+		Baueinkauf = 8
 	}
 }

@@ -49,11 +49,13 @@ namespace WährungsModul
 
 		public decimal Kurs { get { return kurs; } }
 
-		/// <summary>A currency is only read here, so it is never changed.</summary>
-		public bool Modified { get { return false; } }
+		private bool modified;
+
+		public bool Modified { get { return modified; } }
 
 		public void SetModified()
 		{
+			modified = true;
 		}
 	}
 }

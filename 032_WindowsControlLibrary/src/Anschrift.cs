@@ -3,8 +3,8 @@ using Benutzerverwaltung;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// A postal address, one row of the table anschrift; the records that have an address keep its
-	/// AnschriftID. Save writes a new address as a new row (it gets its ID), an existing one in place.
+	/// A postal address. A stored one is a row of the table anschrift; one made for a user gets its
+	/// row at once, so a record can name it before it is filled in.
 	/// </summary>
 	public class Anschrift
 	{
@@ -14,31 +14,35 @@ namespace WindowsControlLibrary
 		public string Ort = "";
 		public string Bundesland = "";
 		public int LandID;
-		private int anschriftID;
+		private int id;
 
 		public Anschrift()
 		{
 		}
 
-		public Anschrift(User user) : this()
+		/// <summary>A new, empty address of the user's tenant, stored at once.</summary>
+		public Anschrift(User user)
 		{
+			id = user.Datenbankverbindung.InsertValues_ID("anschrift", new Parameter("aStrasse", ""));
 		}
 
-		public Anschrift(User user, bool laden) : this()
+		/// <summary>A new, empty address of the user's tenant; stored at once only when sofortSpeichern.</summary>
+		public Anschrift(User user, bool sofortSpeichern)
 		{
+			if (sofortSpeichern)
+				id = user.Datenbankverbindung.InsertValues_ID("anschrift", new Parameter("aStrasse", ""));
 		}
 
-		/// <summary>Loads the address with this ID (0 gives an empty new address).</summary>
-		public Anschrift(int anschriftID)
+		/// <summary>The stored address with this ID (none, 0: a new, empty address).</summary>
+		public Anschrift(int id)
 		{
-			if (anschriftID <= 0)
+			if (!DatensatzToolkit.IsValidID(id))
 				return;
-			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT * FROM anschrift WHERE AnschriftID=@id", new Parameter("id", anschriftID)))
+			this.id = id;
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM anschrift WHERE AnschriftID=@id", new Parameter("id", id)))
 			{
 				if (!rd.Read())
-					return;
-				this.anschriftID = anschriftID;
+					throw new FenvitoIllegalOperationException(Fenvito.Globalization.Sprachtools.Translate("Anschrift {0} nicht gefunden", id));
 				Straße = rd.GetString("aStrasse");
 				Postfach = rd.GetString("aPostfach");
 				PLZ = rd.GetString("aPLZ");
@@ -48,10 +52,9 @@ namespace WindowsControlLibrary
 			}
 		}
 
-		public int AnschriftID
-		{
-			get { return anschriftID; }
-		}
+		public int ID { get { return id; } }
+
+		public int AnschriftID { get { return id; } }
 
 		public string Plz
 		{
@@ -70,21 +73,19 @@ namespace WindowsControlLibrary
 			LandID = quelle.LandID;
 		}
 
+		/// <summary>Writes the address; a new one gets its row and ID.</summary>
 		public void Save()
 		{
-			Parameter[] p = {
-				new Parameter("aStrasse", Straße),
-				new Parameter("aPostfach", Postfach),
-				new Parameter("aPLZ", PLZ),
-				new Parameter("aOrt", Ort),
-				new Parameter("aBundesland", Bundesland),
-				new Parameter("LandID", LandID > 0 ? (object)LandID : null)
-			};
 			DB_Connection db = User.Current.Datenbankverbindung;
-			if (anschriftID <= 0)
-				anschriftID = db.InsertValues_ID("anschrift", p);
+			Parameter[] p = new Parameter[]
+			{
+				new Parameter("aStrasse", Straße), new Parameter("aPostfach", Postfach), new Parameter("aPLZ", PLZ),
+				new Parameter("aOrt", Ort), new Parameter("aBundesland", Bundesland), new Parameter("LandID", DB_Connection.NullsafeInt(LandID))
+			};
+			if (DatensatzToolkit.IsValidID(id))
+				db.UpdateValues("anschrift", "AnschriftID=" + id, p);
 			else
-				db.UpdateValues("anschrift", "AnschriftID=" + anschriftID, p);
+				id = db.InsertValues_ID("anschrift", p);
 		}
 	}
 }

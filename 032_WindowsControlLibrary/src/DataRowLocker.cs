@@ -45,9 +45,10 @@ namespace WindowsControlLibrary
 			return true;
 		}
 
-		/// <summary>Notes a saved change of the locked record; the lock stays held.</summary>
+		/// <summary>Takes the lock unless this user holds it already.</summary>
 		public void Modify()
 		{
+			QueryEditmode();
 		}
 
 		/// <summary>Releases this user's lock.</summary>

@@ -3,11 +3,11 @@ using System;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// A record with the same key is in the database already.
+	/// A write the database refused because the row's key is taken or the row is still referenced.
 	/// </summary>
 	public class FenvitoDuplicateEntryException : ApplicationException
 	{
-		public FenvitoDuplicateEntryException(string message) : base(message)
+		public FenvitoDuplicateEntryException(string message, Exception inner) : base(message, inner)
 		{
 		}
 	}

@@ -4,8 +4,9 @@ namespace Fenvito.Base
 	public enum Geschlecht
 	{
 		Maskulin,
-		Feminin,
-		Neutrum,
+		Männlich = Maskulin,
+		Weiblich,
+		Sächlich,
 		Plural,
 		Kein
 	}

@@ -101,7 +101,7 @@ namespace Transportdienste
         protected override void CreateEntityParameter(EntityParams parms)
         {
             parms.EntityBezeichnung = "Transportart";
-            parms.EntityGeschlecht = Geschlecht.Feminin;
+            parms.EntityGeschlecht = Geschlecht.Weiblich;
             parms.Tabelle = Fenvito.Dal.Schema.Tables.Transportarten;
         }
 

@@ -7,8 +7,13 @@ namespace Fenvito.Dal.Schema
 		public readonly Column aNummer = new Column("aNummer");
 		public readonly Column aReiseName = new Column("aReiseName");
 
-		public FahrtenbuchreiseTable() : base("Fahrtenbuchreise", "ReiseID")
+		public FahrtenbuchreiseTable() : base("Fahrtenbuchreise")
 		{
+		}
+
+		public override Column PrimaryKey
+		{
+			get { return new Column("ReiseID"); }
 		}
 	}
 }

@@ -7,8 +7,13 @@ namespace Fenvito.Dal.Schema
 		public readonly Column aName = new Column("aName");
 		public readonly Column aVName = new Column("aVName");
 
-		public LeiharbeiterTable() : base("Leiharbeiter", "LeihArbID")
+		public LeiharbeiterTable() : base("Leiharbeiter")
 		{
+		}
+
+		public override Column PrimaryKey
+		{
+			get { return new Column("LeihArbID"); }
 		}
 	}
 }

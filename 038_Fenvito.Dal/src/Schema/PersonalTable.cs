@@ -7,8 +7,13 @@ namespace Fenvito.Dal.Schema
 		public readonly Column aName = new Column("aName");
 		public readonly Column aVName = new Column("aVName");
 
-		public PersonalTable() : base("Personal", "PersID")
+		public PersonalTable() : base("Personal")
 		{
+		}
+
+		public override Column PrimaryKey
+		{
+			get { return new Column("PersID"); }
 		}
 	}
 }

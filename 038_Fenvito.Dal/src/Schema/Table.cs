@@ -7,17 +7,15 @@ namespace Fenvito.Dal.Schema
 	{
 		public readonly string TableName;
 
-		/// <summary>The key column: the table name + "ID" unless the table names another.</summary>
-		public readonly string KeyName;
-
-		public Table(string tableName) : this(tableName, tableName + "ID")
-		{
-		}
-
-		public Table(string tableName, string keyName)
+		public Table(string tableName)
 		{
 			TableName = tableName;
-			KeyName = keyName;
+		}
+
+		/// <summary>The key column: the table's name + "ID", unless the table names another.</summary>
+		public virtual Column PrimaryKey
+		{
+			get { return new Column(TableName + "ID"); }
 		}
 
 		public override string ToString()

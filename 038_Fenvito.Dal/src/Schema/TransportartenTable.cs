@@ -6,8 +6,13 @@ namespace Fenvito.Dal.Schema
 		public readonly Column glTransportartenID = new Column("glTransportartenID");
 		public readonly Column glTransportdienstID = new Column("glTransportdienstID");
 
-		public TransportartenTable() : base("Transportarten", "glTransportartenID")
+		public TransportartenTable() : base("Transportarten")
 		{
+		}
+
+		public override Column PrimaryKey
+		{
+			get { return new Column("glTransportartenID"); }
 		}
 	}
 }

@@ -15,8 +15,13 @@ namespace Fenvito.Dal.Schema
 		public readonly Column aTel = new Column("aTel");
 		public readonly Column aVorw = new Column("aVorw");
 
-		public TransportdiensteTable() : base("Transportdienste", "glTransportdienstID")
+		public TransportdiensteTable() : base("Transportdienste")
 		{
+		}
+
+		public override Column PrimaryKey
+		{
+			get { return new Column("glTransportdienstID"); }
 		}
 	}
 }

@@ -37,7 +37,7 @@ namespace Logistik.Fuhrpark
 		{
 			parms.Tabelle = Tables.Fahrzeugerinnerung;
 			parms.EntityBezeichnung = "Erinnerung";
-			parms.EntityGeschlecht = Geschlecht.Feminin;
+			parms.EntityGeschlecht = Geschlecht.Weiblich;
 		}
 
 		/// <summary>

@@ -41,7 +41,7 @@ namespace Logistik.Reisen
 		{
 			parms.Tabelle = Tables.Fahrtenbuchreise;
 			parms.EntityBezeichnung = "Reise";
-			parms.EntityGeschlecht = Geschlecht.Feminin;
+			parms.EntityGeschlecht = Geschlecht.Weiblich;
 		}
 
 		protected override Parameter[] GetSaveFields()

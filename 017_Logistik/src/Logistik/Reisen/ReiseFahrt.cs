@@ -102,7 +102,7 @@ namespace Logistik.Reisen
 		{
 			parms.Tabelle = Fenvito.Dal.Schema.Tables.Fahrtenbuchreisezuordnung;
 			parms.EntityBezeichnung = "Fahrt der Reise";
-			parms.EntityGeschlecht = Geschlecht.Neutrum;
+			parms.EntityGeschlecht = Geschlecht.Sächlich;
 		}
 
 		/// <summary>

@@ -8,4 +8,11 @@ namespace Stammdaten.Länder
 		public Land(int landID) { throw new NotImplementedException(); }
 		public string KurzZeichen;
 	}
+
+	public class LandArt
+	{
+		public static LandArt MitgliedEU { get { throw new NotImplementedException(); } }
+
+		public static explicit operator int(LandArt landArt) { throw new NotImplementedException(); }
+	}
 }

@@ -257,6 +257,12 @@ namespace WindowsControlLibrary
 			return Convert.ToDateTime(Command("SELECT NOW()", null).ExecuteScalar());
 		}
 
+		/// <summary>A date with its time as SQL text (yyyy-MM-dd HH:mm:ss).</summary>
+		public static string DateTimeToDBString(DateTime date)
+		{
+			return date.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+		}
+
 		/// <summary>A date as SQL text (yyyy-MM-dd).</summary>
 		public static string DateToDBString(DateTime date)
 		{

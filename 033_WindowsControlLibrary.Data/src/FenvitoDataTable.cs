@@ -29,7 +29,7 @@ namespace WindowsControlLibrary.Data
 	/// The rows of one table, loaded by a query, walked with a cursor and written back to the table
 	/// by its key columns.
 	/// </summary>
-	public class FenvitoDataTable
+	public class FenvitoDataTable : System.Collections.IEnumerable
 	{
 		private readonly DB_Connection dbc;
 		private readonly string table;
@@ -100,6 +100,13 @@ namespace WindowsControlLibrary.Data
 		}
 
 		public int RowCount { get { return rows.Count; } }
+
+		/// <summary>The rows in their order, each as a FenvitoDataRow.</summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			foreach (DataRow r in rows.ToArray())
+				yield return new FenvitoDataRow(r);
+		}
 
 		public bool EOF { get { return rows.Count == 0 || pos >= rows.Count; } }
 
@@ -215,12 +222,21 @@ namespace WindowsControlLibrary.Data
 			return false;
 		}
 
+		private HashSet<string> tabellenSpalten;
+
+		/// <summary>
+		/// A column that is not one of the target table's (one the table holds beside its query's,
+		/// or a computed one of the query): it is not written back.
+		/// </summary>
 		private bool IsOwnColumn(DataColumn c)
 		{
-			foreach (ColumnDescriptor cd in columns)
-				if (cd.Name == c.ColumnName)
-					return true;
-			return false;
+			if (tabellenSpalten == null)
+			{
+				tabellenSpalten = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+				foreach (object name in dbc.getSingleColumn("SHOW COLUMNS FROM " + table))
+					tabellenSpalten.Add((string)name);
+			}
+			return !tabellenSpalten.Contains(c.ColumnName);
 		}
 
 		public object this[string column]

@@ -196,3 +196,39 @@ CREATE TABLE IF NOT EXISTS LogistikEinrichtung (
   Direktversand TINYINT(1) NOT NULL DEFAULT 0,
   WrTransportArtID INT NULL
 );
+
+CREATE TABLE IF NOT EXISTS IntrastatMeldungen (
+  IntraMeldungsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Datum DATETIME NULL DEFAULT CURRENT_TIMESTAMP,
+  aBemerkungen TEXT NULL,
+  bAbgeschlossen TINYINT(1) NOT NULL DEFAULT 0,
+  dateMeldungVon DATETIME NULL,
+  dateMeldungBis DATETIME NULL
+);
+
+CREATE TABLE IF NOT EXISTS IntrastatMeldungsPositionen (
+  MeldungsPositionenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  IntraMeldungsID INT NOT NULL DEFAULT 0,
+  aWarenNummer VARCHAR(16) NOT NULL DEFAULT '',
+  aWarenBezeichnung VARCHAR(255) NOT NULL DEFAULT '',
+  VersendungsBestimmungsLandID INT NULL,
+  BestimmungsUrsprungsRegionID INT NULL,
+  UrsprungsLandID INT NULL,
+  GeschaeftsArtID INT NULL,
+  Eigenmasse DECIMAL(18,4) NOT NULL DEFAULT 0,
+  Menge DECIMAL(18,4) NOT NULL DEFAULT 0,
+  RechnungsBetrag DECIMAL(18,4) NOT NULL DEFAULT 0,
+  StatistischerWarenwert DECIMAL(18,4) NOT NULL DEFAULT 0,
+  BelegTyp INT NOT NULL DEFAULT 0,
+  VariantenID INT NULL,
+  EinkaufArtikelPositionenID INT NULL,
+  InventurLagerBuchungID INT NULL,
+  fpGewicht DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpGewichtWE INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS IntrastatGeschaftsArt (
+  IntraGeschArtID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  GeschArtNr INT NOT NULL DEFAULT 0,
+  aBezeichnung VARCHAR(255) NOT NULL DEFAULT ''
+);

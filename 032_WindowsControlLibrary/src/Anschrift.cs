@@ -1,7 +1,10 @@
+using Benutzerverwaltung;
+
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// A postal address.
+	/// A postal address. A stored one is a row of the table anschrift; a new one gets its row on
+	/// its first Save.
 	/// </summary>
 	public class Anschrift
 	{
@@ -9,12 +12,57 @@ namespace WindowsControlLibrary
 		public string Postfach = "";
 		public string PLZ = "";
 		public string Ort = "";
+		public string Bundesland = "";
 		public int LandID;
+		private int id;
+
+		public Anschrift()
+		{
+		}
+
+		/// <summary>A new, empty address of the user's tenant.</summary>
+		public Anschrift(User user)
+		{
+		}
+
+		/// <summary>The stored address with this ID.</summary>
+		public Anschrift(int id)
+		{
+			this.id = id;
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM anschrift WHERE AnschriftID=@id", new Parameter("id", id)))
+			{
+				if (!rd.Read())
+					throw new FenvitoIllegalOperationException(Fenvito.Globalization.Sprachtools.Translate("Anschrift {0} nicht gefunden", id));
+				Straße = rd.GetString("aStrasse");
+				Postfach = rd.GetString("aPostfach");
+				PLZ = rd.GetString("aPLZ");
+				Ort = rd.GetString("aOrt");
+				Bundesland = rd.GetString("aBundesland");
+				LandID = rd.GetNullsafeInt("LandID");
+			}
+		}
+
+		public int ID { get { return id; } }
 
 		public string Plz
 		{
 			get { return PLZ; }
 			set { PLZ = value; }
+		}
+
+		/// <summary>Writes the address; a new one gets its row and ID.</summary>
+		public void Save()
+		{
+			DB_Connection db = User.Current.Datenbankverbindung;
+			Parameter[] p = new Parameter[]
+			{
+				new Parameter("aStrasse", Straße), new Parameter("aPostfach", Postfach), new Parameter("aPLZ", PLZ),
+				new Parameter("aOrt", Ort), new Parameter("aBundesland", Bundesland), new Parameter("LandID", DB_Connection.NullsafeInt(LandID))
+			};
+			if (DatensatzToolkit.IsValidID(id))
+				db.UpdateValues("anschrift", "AnschriftID=" + id, p);
+			else
+				id = db.InsertValues_ID("anschrift", p);
 		}
 	}
 }

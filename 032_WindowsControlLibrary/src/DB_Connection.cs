@@ -246,6 +246,13 @@ namespace WindowsControlLibrary
 			return dt;
 		}
 
+		/// <summary>A binary column of the row whose key is id, or null.</summary>
+		public byte[] ReadBlob(string table, string column, string keyColumn, int id)
+		{
+			using (MySqlCommand cmd = Command("SELECT " + column + " FROM " + table + " WHERE " + keyColumn + "=" + id, null))
+				return cmd.ExecuteScalar() as byte[];
+		}
+
 		public int DeleteMultipleRows(string table, string condition)
 		{
 			return nonquery("DELETE FROM " + table + " WHERE " + condition);
@@ -320,6 +327,13 @@ namespace WindowsControlLibrary
 	public class DbFunctions
 	{
 		public readonly DateAndTimeFunctions DateAndTime = new DateAndTimeFunctions();
+		public readonly SqlCacheFunction SQL_Cache = new SqlCacheFunction();
+
+		/// <summary>The hint that lets the server answer a SELECT from its query cache.</summary>
+		public class SqlCacheFunction
+		{
+			public string ExpressionString { get { return "SQL_CACHE"; } }
+		}
 
 		public class DateAndTimeFunctions
 		{
@@ -356,6 +370,12 @@ namespace WindowsControlLibrary
 		public static string EscapeFullText(string text)
 		{
 			return (text ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
+		}
+
+		/// <summary>A key for writing: NULL when it names no record.</summary>
+		public static object NullSafeID(int id)
+		{
+			return DB_Connection.NullsafeInt(id);
 		}
 
 		public static object DateTimeToDBValue(DateTime value)

@@ -42,6 +42,12 @@ namespace WindowsControlLibrary
 			return true;
 		}
 
+		/// <summary>Takes the lock unless this user holds it already.</summary>
+		public void Modify()
+		{
+			QueryEditmode();
+		}
+
 		/// <summary>Releases the lock.</summary>
 		public void LeaveEditmode()
 		{

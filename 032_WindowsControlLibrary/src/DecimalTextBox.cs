@@ -14,6 +14,28 @@ namespace WindowsControlLibrary
 		/// <summary>Display format of the number (e.g. "n2"; null: as typed).</summary>
 		public string Format { get; set; }
 
+		/// <summary>The field may be left empty.</summary>
+		public bool AllowEmpty { get; set; } = true;
+		/// <summary>The field may hold 0.</summary>
+		public bool AllowZero { get; set; } = true;
+
+		/// <summary>
+		/// Checks the entry (a number, not empty or 0 unless allowed, within MinValue..MaxValue) and
+		/// shows it formatted; false when it is refused.
+		/// </summary>
+		public bool ValidateAndAcceptChanges()
+		{
+			decimal d;
+			if (Text.Trim() == "")
+				return AllowEmpty;
+			if (!decimal.TryParse(Text, NumberStyles.Number, CultureInfo.CurrentCulture, out d))
+				return false;
+			if ((d == 0 && !AllowZero) || d < MinValue || d > MaxValue)
+				return false;
+			Value = d;
+			return true;
+		}
+
 		/// <summary>The number in the field; 0 when it is empty or not a number.</summary>
 		public decimal Value
 		{

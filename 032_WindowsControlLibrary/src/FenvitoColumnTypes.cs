@@ -8,6 +8,9 @@ namespace WindowsControlLibrary
 		Char,
 		String,
 		Decimal,
-		Date
+		Date,
+		Integer,
+		/// <summary>Text that may be longer than the column shows.</summary>
+		FenvitoMaxText
 	}
 }

@@ -24,6 +24,37 @@ namespace WindowsControlLibrary
 			columnTypes = types;
 		}
 
+		/// <summary>Removes all rows.</summary>
+		public void Empty()
+		{
+			Items.Clear();
+		}
+
+		/// <summary>Adds a row for the object, with an empty cell per column.</summary>
+		public ListViewItem CreateNewItem(object tag)
+		{
+			ListViewItem item = new ListViewItem("");
+			for (int i = 1; i < Columns.Count; i++)
+				item.SubItems.Add("");
+			item.Tag = tag;
+			Items.Add(item);
+			return item;
+		}
+
+		/// <summary>The row that shows the object, or null.</summary>
+		public ListViewItem FindByTag(object tag)
+		{
+			foreach (ListViewItem item in Items)
+				if (object.Equals(item.Tag, tag))
+					return item;
+			return null;
+		}
+
+		public void SortBy(ColumnHeader column, bool ascending)
+		{
+			SortBy(column.Index, ascending);
+		}
+
 		/// <summary>Sorts the rows by a column's text.</summary>
 		public void SortBy(int column, bool ascending)
 		{

@@ -18,6 +18,8 @@ namespace WindowsControlLibrary
 		DateTime GetDateTime(string name);
 		long GetInt64(string name);
 		FenvitoDate GetFenvitoDate(string name);
+		/// <summary>Number of rows of the whole result.</summary>
+		int Rows { get; }
 		System.IO.Stream GetStream(string name);
 		int GetNullsafeInt(string name);
 	}

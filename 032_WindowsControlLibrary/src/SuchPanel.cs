@@ -105,10 +105,49 @@ namespace WindowsControlLibrary
 				: count == 1 ? Sprachtools.Translate("1 Ergebnis") : Sprachtools.Translate("{0} Ergebnisse", count);
 		}
 
+		/// <summary>
+		/// The tenant's own columns of the list (names of result columns); the list shows them after
+		/// its own.
+		/// </summary>
+		private readonly System.Collections.Generic.List<string> customColumns = new System.Collections.Generic.List<string>();
+
+		/// <summary>The tenant's own columns for the SELECT list, each led by a comma.</summary>
+		protected string CustomColumns
+		{
+			get
+			{
+				string s = "";
+				foreach (string c in customColumns)
+					s += ", " + c;
+				return s + " ";
+			}
+		}
+
+		/// <summary>Adds a list column per tenant column.</summary>
+		protected void InitializeCustomColumns(FenvitoListView list)
+		{
+			foreach (string c in customColumns)
+				list.Columns.Add(c);
+		}
+
+		/// <summary>Shows the tenant columns' values, which start at the row's index start.</summary>
+		protected void FillCustomColumns(ListViewItem item, System.Collections.IList row, int start)
+		{
+			for (int i = 0; i < customColumns.Count; i++)
+				item.SubItems.Add(Convert.ToString(row[start + i]));
+		}
+
+		/// <summary>Keeps the panel's settings for the user; called when the panel closes.</summary>
+		protected virtual void BenutzereinstellungenSpeichern()
+		{
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
+				if (!DesignMode && User.Current != null)
+					BenutzereinstellungenSpeichern();
 				eingabeTimer.Dispose();
 				toolTip.Dispose();
 			}

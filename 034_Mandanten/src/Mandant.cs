@@ -14,6 +14,7 @@ namespace Mandanten
 		private readonly bool offline;
 		private readonly int währungID;
 		private readonly int sprachID;
+		private readonly int defaultLandID;
 
 		public Mandant(DB_Connection dbc)
 		{
@@ -22,9 +23,13 @@ namespace Mandanten
 			offline = row != null && Convert.ToBoolean(row[0]);
 			währungID = DB_Connection.DBToInt(dbc.gettext("SELECT WaehrungID FROM mandant"));
 			sprachID = row == null ? 0 : Convert.ToInt32(row[1]);
+			defaultLandID = DB_Connection.DBToInt(dbc.gettext("SELECT LandID FROM mandant"));
 		}
 
 		public string Datenbank { get { return datenbank; } }
+
+		/// <summary>The tenant's home country (key of land).</summary>
+		public int DefaultLandID { get { return defaultLandID; } }
 
 		/// <summary>The tenant's own currency (key of waehrung).</summary>
 		public int WährungID { get { return währungID; } }

@@ -3,6 +3,9 @@ namespace Fenvito.Base
 	/// <summary>Grammatical gender of a record type's name, for the messages about it.</summary>
 	public enum Geschlecht
 	{
-		Maskulin
+		Maskulin,
+		Männlich = Maskulin,
+		Weiblich,
+		Sächlich
 	}
 }

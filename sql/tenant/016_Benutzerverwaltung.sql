@@ -23,3 +23,11 @@ CREATE TABLE IF NOT EXISTS DbVerbindungen (
   aIP VARCHAR(64) NOT NULL DEFAULT '',
   KEY (ConnID)
 );
+
+CREATE TABLE IF NOT EXISTS Benutzereinstellung (
+  UserID INT NOT NULL,
+  aKlasse VARCHAR(255) NOT NULL,
+  aName VARCHAR(255) NOT NULL,
+  aWert TEXT NULL,
+  PRIMARY KEY (UserID, aKlasse, aName)
+);

@@ -5,3 +5,14 @@ CREATE TABLE IF NOT EXISTS datensatzsperre (
   UserID INT NOT NULL,
   PRIMARY KEY (aTabelle, DatensatzID)
 );
+
+-- Postal addresses (WindowsControlLibrary.Anschrift).
+CREATE TABLE IF NOT EXISTS anschrift (
+  AnschriftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aStrasse VARCHAR(255) NOT NULL DEFAULT '',
+  aPostfach VARCHAR(255) NOT NULL DEFAULT '',
+  aPLZ VARCHAR(32) NOT NULL DEFAULT '',
+  aOrt VARCHAR(255) NOT NULL DEFAULT '',
+  aBundesland VARCHAR(255) NOT NULL DEFAULT '',
+  LandID INT NULL
+);

@@ -5,6 +5,16 @@ namespace Fenvito
 	/// <summary>How numbers and texts are shown in the lists.</summary>
 	public static class Format
 	{
+		/// <summary>A phone number with its dialling code: "030" and "123456" → "030/123456".</summary>
+		public static string Telefonnummer(string vorwahl, string nummer)
+		{
+			if (string.IsNullOrEmpty(vorwahl))
+				return nummer;
+			if (string.IsNullOrEmpty(nummer))
+				return vorwahl;
+			return vorwahl + "/" + nummer;
+		}
+
 		/// <summary>
 		/// A quantity with the decimal places the settings give (FenvitoEinrichtung.MengenangabenNKS),
 		/// fewer where the value has fewer: 2 places give 10 → "10", 2.5 → "2.5", 1.256 → "1.26".

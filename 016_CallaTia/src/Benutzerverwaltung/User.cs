@@ -86,6 +86,20 @@ namespace Benutzerverwaltung
 
 		public bool MandantOffline { get { return mandant.MandantOffline; } }
 
+		/// <summary>A setting the user keeps for a class of the program (table Benutzereinstellung).</summary>
+		public bool GetBoolValue(Type klasse, string name, bool standard)
+		{
+			string wert = dbc.gettext("SELECT aWert FROM Benutzereinstellung WHERE UserID=@id AND aKlasse=@klasse AND aName=@name",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name));
+			return wert == null ? standard : wert == "1";
+		}
+
+		public void SetBoolValue(Type klasse, string name, bool wert)
+		{
+			dbc.nonquery("REPLACE INTO Benutzereinstellung (UserID,aKlasse,aName,aWert) VALUES (@id,@klasse,@name,@wert)",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name), new Parameter("wert", wert ? "1" : "0"));
+		}
+
 		/// <summary>Logs out: the login is marked logged out and the connection closed.</summary>
 		public void LogoutEx()
 		{

@@ -6,9 +6,6 @@ using Benutzerverwaltung;
 using WindowsControlLibrary;
 using Fenvito.Serialize;
 using Fenvito.Globalization;
-using Fenvito.Sammelsicherung;
-using Fenvito.ReferenceTools;
-using Fenvito.Pulsarii;
 using Fenvito.Interfaces;
 
 namespace AnredeModul 

@@ -12,6 +12,12 @@ namespace Fenvito.Dal.Schema
 			TableName = tableName;
 		}
 
+		/// <summary>The key column: the table's name + "ID", unless the table names another.</summary>
+		public virtual Column PrimaryKey
+		{
+			get { return new Column(TableName + "ID"); }
+		}
+
 		public override string ToString()
 		{
 			return TableName;

@@ -8,5 +8,11 @@ namespace Fenvito.Dal.Schema
 		public static readonly StringkeyTable Stringkey = new StringkeyTable();
 		public static readonly SprachstringTable Sprachstring = new SprachstringTable();
 		public static readonly MandantenspracheTable Mandantensprache = new MandantenspracheTable();
+		public static readonly OrtTable Ort = new OrtTable();
+		public static readonly LandTable Land = new LandTable();
+		public static readonly BundeslandTable Bundesland = new BundeslandTable();
+		public static readonly KontaktadressenTable Kontaktadressen = new KontaktadressenTable();
+		public static readonly KontaktadressenbildTable Kontaktadressenbild = new KontaktadressenbildTable();
+		public static readonly AnredeTable Anrede = new AnredeTable();
 	}
 }

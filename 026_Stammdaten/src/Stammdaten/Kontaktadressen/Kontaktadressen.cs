@@ -6,7 +6,6 @@ namespace Stammdaten.Kontaktadressen
 	using Benutzerverwaltung;
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.Data;
-	using Fenvito.Data;
 	using Fenvito.Dal.Schema;
 	using Fenvito.Globalization;
 	using Fenvito.Base;

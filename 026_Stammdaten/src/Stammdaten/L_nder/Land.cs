@@ -3,9 +3,7 @@ using System.Data;
 using Fenvito.Dal.Schema; 
 using Fenvito.Globalization;
 using Benutzerverwaltung;
-using FormModul;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Util;
 using WindowsControlLibrary.Data;
 using Fenvito.Base;
 

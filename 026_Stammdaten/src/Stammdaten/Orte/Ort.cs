@@ -2,14 +2,9 @@ using System.Data;
 using Fenvito.Dal.Schema; 
 using Fenvito.Globalization;
 using Benutzerverwaltung;
-using FormModul;
-using CustomizingPackage.FrameworkClasses;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Util;
 using WindowsControlLibrary.Data;
-using CustomizingPackage.Objekts.ErrorObjekts;
 using Fenvito.Base;
-using QueryBuilder.QueryBuilderGlobals;
 
 namespace Stammdaten.Orte
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 using System.Data;
-using Fenvito.Dal.ORM;
 using Fenvito.Dal;
 
 namespace Stammdaten.Orte

@@ -1,0 +1,17 @@
+using Fenvito.Dal.Schema;
+
+namespace Fenvito.Customizing
+{
+	/// <summary>The tenant's own additional fields of one record of a table.</summary>
+	public class Record : IData
+	{
+		private readonly object record;
+		private readonly Table table;
+
+		public Record(object record, Table table)
+		{
+			this.record = record;
+			this.table = table;
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// A write the database refused because the row's key is taken or the row is still referenced.
+	/// </summary>
+	public class FenvitoDuplicateEntryException : ApplicationException
+	{
+		public FenvitoDuplicateEntryException(string message, Exception inner) : base(message, inner)
+		{
+		}
+	}
+}

@@ -3,8 +3,8 @@ using Benutzerverwaltung;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// A postal address. A stored one is a row of the table anschrift; a new one gets its row on
-	/// its first Save.
+	/// A postal address. A stored one is a row of the table anschrift; one made for a user gets its
+	/// row at once, so a record can name it before it is filled in.
 	/// </summary>
 	public class Anschrift
 	{
@@ -20,9 +20,10 @@ namespace WindowsControlLibrary
 		{
 		}
 
-		/// <summary>A new, empty address of the user's tenant.</summary>
+		/// <summary>A new, empty address of the user's tenant, stored at once.</summary>
 		public Anschrift(User user)
 		{
+			id = user.Datenbankverbindung.InsertValues_ID("anschrift", new Parameter("aStrasse", ""));
 		}
 
 		/// <summary>The stored address with this ID.</summary>

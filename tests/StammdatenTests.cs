@@ -1,0 +1,138 @@
+using System;
+using System.Linq;
+using AnredeModul;
+using Benutzerverwaltung;
+using Stammdaten.Kontaktadressen;
+using Stammdaten.Länder;
+using Stammdaten.Orte;
+using Stammdaten.Rohstoffpreise;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class StammdatenTests
+	{
+		private static DB_Connection Db { get { return Datenbank.User.Datenbankverbindung; } }
+
+		private static Land NeuesLand(string name)
+		{
+			Land land = new Land { SpracheID = 17, WährungID = 1, Ländername = name, KurzZeichen = name.Substring(0, 1) };
+			land.Save();
+			return land;
+		}
+
+		[Fact]
+		public void AnredeSpeichernUndLaden()
+		{
+			User u = Datenbank.User;
+			Anrede a = new Anrede(u);
+			a.Bezeichnung = "Frau";
+			a.Geschlecht = Anrede.Geschlechter.Weiblich;
+			a.Briefanrede = "Sehr geehrte Frau";
+			a.Save();
+
+			Anrede geladen = new Anrede(u, a.ID);
+			Assert.Equal("Frau", geladen.AllgemeineAnrede);
+			Assert.Equal(1, geladen.IntGeschlecht);
+			Assert.Equal("Sehr geehrte Frau", geladen.Briefanrede);
+			Assert.False(a.IsNew);
+		}
+
+		[Fact]
+		public void NeueAnredeVerwerfenLöschtDieZeile()
+		{
+			User u = Datenbank.User;
+			Anrede a = new Anrede(u);
+			Assert.NotNull(Db.gettext("SELECT AnredeID FROM Anrede WHERE AnredeID=" + a.ID));
+			a.Reject();
+			Assert.Null(Db.gettext("SELECT AnredeID FROM Anrede WHERE AnredeID=" + a.ID));
+			Assert.True(a.Deleted);
+		}
+
+		[Fact]
+		public void KontaktadresseMitBildSpeichern()
+		{
+			User u = Datenbank.User;
+			Kontaktadressen k = new Kontaktadressen(u) { Name = "Muster", Vorname = "Anna", Firma = "Muster GmbH", Privat = false };
+			k.Anschrift.Ort = "Leipzig";
+			k.Image = new byte[] { 1, 2, 3 };
+			k.Save();
+
+			Kontaktadressen geladen = new Kontaktadressen(u, k.ID);
+			Assert.Equal("Anna Muster", geladen.VollName);
+			Assert.Equal(u.UserID, geladen.UserID);
+			Assert.False(geladen.Privat);
+			Assert.Equal("Leipzig", geladen.Anschrift.Ort);
+			Assert.Equal(new byte[] { 1, 2, 3 }, geladen.Image);
+		}
+
+		[Fact]
+		public void KontaktadresseOhneNamenWirdAbgelehnt()
+		{
+			Kontaktadressen k = new Kontaktadressen(Datenbank.User);
+			Assert.Throws<FenvitoIllegalOperationException>(() => k.Save());
+			Assert.True(k.IsNew);
+		}
+
+		[Fact]
+		public void LandMitBundesländern()
+		{
+			Land land = NeuesLand("Deutschland");
+			new Bundesland(land) { Name = "Sachsen" }.Save();
+			new Bundesland(land) { Name = "Bayern" }.Save();
+
+			Land geladen = new Land(land.ID);
+			Assert.Equal("Deutschland", geladen.Ländername);
+			Assert.Equal(new[] { "Bayern", "Sachsen" }, geladen.Bundesländer.Select(b => b.Name).OrderBy(n => n).ToArray());
+		}
+
+		[Fact]
+		public void LandOhneWährungWirdAbgelehnt()
+		{
+			Land land = new Land { SpracheID = 17, Ländername = "Ohne" };
+			var ex = Assert.Throws<FenvitoIllegalOperationException>(() => land.Save());
+			Assert.Equal("Währung muss ausgewählt werden", ex.Message);
+		}
+
+		[Fact]
+		public void OrtSpeichernUndLaden()
+		{
+			Land land = NeuesLand("Österreich");
+			new Bundesland(land) { Name = "Tirol" }.Save();
+			int bundID = new Land(land.ID).Bundesländer[0].ID;
+			Ort ort = new Ort { Ortsname = "Innsbruck", PLZ = "6020", Vorwahl = "0512", Staat = "Österreich", Bundesland = "Tirol", LandID = land.ID, BundeslandID = bundID };
+			ort.Save();
+
+			Ort geladen = new Ort(ort.ID);
+			Assert.Equal("6020", geladen.PLZ);
+			Assert.Equal("Tirol", geladen.Bundesland);
+			Assert.Equal("Österreich", geladen.Staat);
+			Assert.Equal("1", Db.gettext("SELECT bBenutzerdefiniert+0 FROM ort WHERE OrtID=" + ort.ID));
+		}
+
+		[Fact]
+		public void OrtOhneLandWirdAbgelehnt()
+		{
+			Ort ort = new Ort { Ortsname = "Nirgendwo", PLZ = "00000", Vorwahl = "0", Staat = "X", Bundesland = "Y" };
+			var ex = Assert.Throws<FenvitoIllegalOperationException>(() => ort.Save());
+			Assert.Equal("Sie müssen ein Land und ein Bundesland auswählen", ex.Message);
+		}
+
+		[Fact]
+		public void RohstoffpreisSpeichernUndAuflisten()
+		{
+			User u = Datenbank.User;
+			Rohstoffpreis rp = new Rohstoffpreis { Bezeichnung = "Kupfer", Wert = 8.50m, ProKilogramm = 1m, LetzteÄnderung = new FenvitoDate(new DateTime(2024, 3, 1)) };
+			rp.Save();
+			rp.Wert = 8.75m;
+			rp.Save();
+
+			Rohstoffpreis kupfer = Rohstoffpreis.GetAll().Single(r => r.Bezeichnung == "Kupfer");
+			Assert.Equal(rp.ID, kupfer.ID);
+			Assert.Equal(8.75m, kupfer.Wert);
+			Assert.Equal(1m, kupfer.ProKilogramm);
+			Assert.Equal(new DateTime(2024, 3, 1), kupfer.LetzteÄnderung.Date);
+		}
+	}
+}

@@ -194,8 +194,20 @@ namespace WindowsControlLibrary
 				SetEditable(c, editable);
 		}
 
+		/// <summary>Ends editing the current record; setprotected makes the mask read-only.</summary>
+		protected virtual void BearbeitenVerlassen(bool setprotected)
+		{
+			if (setprotected)
+				Editiermodus(false);
+		}
+
+		/// <summary>Called when the window leaves edit mode on its own (e.g. when it closes).</summary>
+		protected virtual void OnAutoLeaveEditmode()
+		{
+		}
+
 		/// <summary>Switches the mask into or out of edit mode.</summary>
-		protected void Editiermodus(bool an)
+		protected virtual void Editiermodus(bool an)
 		{
 			editiermodus = an;
 			UpdateButtons();

@@ -29,6 +29,12 @@ namespace WindowsControlLibrary
 			return new FenvitoDate(date);
 		}
 
+		/// <summary>The date; an empty date is DateTime.MinValue.</summary>
+		public static implicit operator DateTime(FenvitoDate datum)
+		{
+			return datum == null ? DateTime.MinValue : datum.Date;
+		}
+
 		/// <summary>The date as SQL takes it: yyyy-MM-dd, with the time if it has one.</summary>
 		public override string ToString()
 		{

@@ -1,5 +1,8 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using AnredeModul;
 using Benutzerverwaltung;
 using Stammdaten.Kontaktadressen;
@@ -133,6 +136,40 @@ namespace Fenvito.Tests
 			Assert.Equal(8.75m, kupfer.Wert);
 			Assert.Equal(1m, kupfer.ProKilogramm);
 			Assert.Equal(new DateTime(2024, 3, 1), kupfer.LetzteÄnderung.Date);
+
+			using (RohstoffpreiseForm form = new RohstoffpreiseForm())
+			{
+				ListView lv = (ListView)form.Controls.Find("lvRohstoffe", true)[0];
+				ListViewItem zeile = lv.Items.Cast<ListViewItem>().Single(i => i.Tag is Rohstoffpreis && ((Rohstoffpreis)i.Tag).ID == rp.ID);
+				Assert.Equal("Kupfer", zeile.SubItems[0].Text);
+				Assert.Equal(8.75m.ToString("n2"), zeile.SubItems[1].Text);
+			}
+		}
+
+		[Fact]
+		public void RohstoffpreisDialogLehntPreisNullAb()
+		{
+			User u = Datenbank.User;
+			Rohstoffpreis rp = new Rohstoffpreis { Bezeichnung = "Silber", Wert = 0.70m };
+			using (RohstoffpreiseEingabeDlg dlg = new RohstoffpreiseEingabeDlg(rp))
+			{
+				MethodInfo closing = typeof(Form).GetMethod("OnClosing", BindingFlags.NonPublic | BindingFlags.Instance);
+				dlg.Controls.Find("tbBezeichnung", true)[0].Text = "Gold";
+				dlg.Controls.Find("tbWert", true)[0].Text = "0";
+				dlg.DialogResult = DialogResult.OK;
+				CancelEventArgs e = new CancelEventArgs();
+				closing.Invoke(dlg, new object[] { e });
+				Assert.True(e.Cancel);
+				Assert.Equal("Silber", rp.Bezeichnung);
+
+				dlg.Controls.Find("tbWert", true)[0].Text = 52.5m.ToString();
+				e = new CancelEventArgs();
+				closing.Invoke(dlg, new object[] { e });
+				Assert.False(e.Cancel);
+				Assert.Equal("Gold", rp.Bezeichnung);
+				Assert.Equal(52.5m, rp.Wert);
+				Assert.NotNull(rp.LetzteÄnderung);
+			}
 		}
 	}
 }

@@ -3,14 +3,18 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// A list whose rows the user adds (Insert key) and edits (Enter or double click); the window
-	/// does the work in the ItemHinzufügen and ItemBearbeiten handlers. Rows carry their record's
-	/// key in Tag.
+	/// A list whose rows the user adds (Insert key), edits (Enter or double click) and deletes
+	/// (Delete key); the window does the work in the ItemHinzufügen, ItemBearbeiten and ItemLöschen
+	/// handlers. Rows carry their record or its key in Tag.
 	/// </summary>
 	public class EditableListView : FenvitoListView
 	{
 		public event ListViewEditEventHandler ItemHinzufügen;
 		public event ListViewEditEventHandler ItemBearbeiten;
+		public event ListViewEditEventHandler ItemLöschen;
+
+		/// <summary>What a double click on a row does: BearbeiteListViewItem edits it.</summary>
+		public ItemActivateAktion ItemActivateAktion { get; set; } = ItemActivateAktion.BearbeiteListViewItem;
 
 		/// <summary>Removes all rows.</summary>
 		public void Empty()
@@ -39,6 +43,14 @@ namespace WindowsControlLibrary
 				}
 		}
 
+		/// <summary>Removes the row that carries this record.</summary>
+		public void DeleteItem(object tag)
+		{
+			ListViewItem item = FindByTag(tag);
+			if (item != null)
+				Items.Remove(item);
+		}
+
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
@@ -48,12 +60,14 @@ namespace WindowsControlLibrary
 				ItemHinzufügen(this, new ListViewEditEventArgs());
 			else if (e.KeyCode == Keys.Enter && SelectedItems.Count > 0 && ItemBearbeiten != null)
 				ItemBearbeiten(this, new ListViewEditEventArgs(SelectedItems[0]));
+			else if (e.KeyCode == Keys.Delete && SelectedItems.Count > 0 && ItemLöschen != null)
+				ItemLöschen(this, new ListViewEditEventArgs(SelectedItems[0]));
 		}
 
 		protected override void OnDoubleClick(System.EventArgs e)
 		{
 			base.OnDoubleClick(e);
-			if (!Protected && SelectedItems.Count > 0 && ItemBearbeiten != null)
+			if (!Protected && ItemActivateAktion == ItemActivateAktion.BearbeiteListViewItem && SelectedItems.Count > 0 && ItemBearbeiten != null)
 				ItemBearbeiten(this, new ListViewEditEventArgs(SelectedItems[0]));
 		}
 	}

@@ -1,0 +1,9 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>The chapters of the user manual a window opens on F1.</summary>
+	public enum HandBuchTyp
+	{
+		Keiner,
+		WinSTL_RohstoffpreiseVerwalten
+	}
+}

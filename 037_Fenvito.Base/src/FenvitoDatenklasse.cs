@@ -9,11 +9,12 @@ namespace Fenvito.Base
 	/// user's connection, saved as an INSERT while it has no ID and as an UPDATE afterwards. A
 	/// record of a dependent table (e.g. the federal states of a country) knows its parent.
 	/// </summary>
-	public abstract class FenvitoDatenklasse
+	public abstract class FenvitoDatenklasse : IDatensatz
 	{
 		private int id;
 		private EntityParams entityParams;
 		private readonly FenvitoDatenklasse parent;
+		private bool modified;
 
 		protected FenvitoDatenklasse()
 		{
@@ -46,6 +47,14 @@ namespace Fenvito.Base
 
 		/// <summary>Not saved yet: the record has no ID.</summary>
 		public bool IsNew { get { return !DatensatzToolkit.IsValidID(id); } }
+
+		/// <summary>Changed since it was loaded or saved.</summary>
+		public bool Modified { get { return modified; } }
+
+		public void SetModified()
+		{
+			modified = true;
+		}
 
 		/// <summary>The logged-in user's connection.</summary>
 		protected DB_Connection Db { get { return User.Current.Datenbankverbindung; } }
@@ -103,6 +112,7 @@ namespace Fenvito.Base
 			else
 				Update();
 			SaveAdditionalData();
+			modified = false;
 		}
 
 		/// <summary>Inserts the row and takes its new key.</summary>

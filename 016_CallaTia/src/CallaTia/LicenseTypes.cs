@@ -29,6 +29,7 @@ namespace CallaTia
         Server = 0x0A0061,
         DispoEx = 0x0B005A,
         Gold = 0x0C005B,
+        Test = 0x0D0025,
         Null = 0
     }
     public enum LizenzStatus : int

@@ -1,0 +1,129 @@
+using System;
+using System.Windows.Forms;
+using CallaTia;
+using Fenvito.Base;
+
+namespace WindowsControlLibrary.Base
+{
+	/// <summary>
+	/// A licensed mask for one kind of record: the search panel lists the records, the tab control
+	/// shows the selected one. The mask creates, loads, saves and deletes its records through the
+	/// data class; the subclass loads its tabs (TabLoader) and copies its fields into the record
+	/// (DatenÜbernehmen).
+	/// </summary>
+	public abstract class FenvitoFormular : FenvitoBaseForm
+	{
+		private FenvitoLockableDatenklasse datensatz;
+		protected readonly TabLoader TabLoader;
+
+		protected FenvitoFormular(LizenzTyp lzt, string recht) : base(lzt, recht)
+		{
+			TabLoader = new TabLoader(delegate { return datensatz != null; });
+		}
+
+		protected override IDatensatz Datensatz { get { return datensatz; } }
+
+		protected abstract void UpdateListViewItem(ListViewItem item);
+
+		protected abstract FenvitoLockableDatenklasse DatensatzLaden(int id);
+
+		protected abstract FenvitoLockableDatenklasse DatensatzErstellen();
+
+		protected abstract void AktionenBeiBearbeiten();
+
+		protected abstract void AktionenBeiNeu();
+
+		/// <summary>Copies the mask's fields into the record.</summary>
+		protected abstract void DatenÜbernehmen();
+
+		/// <summary>The list's selection changed: the selected record is shown.</summary>
+		protected void ActiveListView_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			FenvitoListView lv = ActiveListView;
+			if (lv == null || lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int) || !Speicherabfrage())
+				return;
+			datensatz = DatensatzLaden((int)lv.SelectedItems[0].Tag);
+			Editiermodus(false);
+			MaskenLaden();
+		}
+
+		protected override void MaskenLaden()
+		{
+			TabLoader.NeuLaden();
+		}
+
+		protected override void Neu()
+		{
+			if (!Speicherabfrage())
+				return;
+			datensatz = DatensatzErstellen();
+			datensatz.SetModified();
+			Editiermodus(true);
+			MaskenLaden();
+			AktionenBeiNeu();
+		}
+
+		protected override void Bearbeiten()
+		{
+			if (datensatz == null)
+				return;
+			base.Bearbeiten();
+			AktionenBeiBearbeiten();
+		}
+
+		/// <summary>Saves the record; a refused record is reported and stays in the mask.</summary>
+		protected override bool Speichern()
+		{
+			if (datensatz == null)
+				return true;
+			DatenÜbernehmen();
+			try
+			{
+				datensatz.Save();
+			}
+			catch (FenvitoIllegalOperationException ex)
+			{
+				FenvitoEvents.Notification(ex);
+				return false;
+			}
+			FenvitoListView lv = ActiveListView;
+			if (lv != null)
+			{
+				ListViewItem item = lv.FindByTag(datensatz.ID);
+				if (item == null)
+				{
+					item = lv.CreateNewItem(datensatz.ID);
+					item.Selected = true;
+				}
+				UpdateListViewItem(item);
+			}
+			Editiermodus(false);
+			return true;
+		}
+
+		/// <summary>Drops the changes: a stored record is read again, a new one is dropped.</summary>
+		protected override void Verwerfen()
+		{
+			datensatz = datensatz == null || datensatz.IsNew ? null : DatensatzLaden(datensatz.ID);
+			Editiermodus(false);
+			MaskenLaden();
+		}
+
+		/// <summary>Deletes the shown record and its row of the list.</summary>
+		protected override void Löschen()
+		{
+			if (datensatz == null)
+				return;
+			if (!datensatz.IsNew)
+			{
+				datensatz.Delete();
+				FenvitoListView lv = ActiveListView;
+				ListViewItem item = lv == null ? null : lv.FindByTag(datensatz.ID);
+				if (item != null)
+					lv.Items.Remove(item);
+			}
+			datensatz = null;
+			Editiermodus(false);
+		}
+	}
+}

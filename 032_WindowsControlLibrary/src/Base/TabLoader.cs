@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary.Base
+{
+	/// <summary>
+	/// Fills the tabs of a mask when they are shown: each tab's loader runs once per record, when
+	/// its tab is selected (or is the selected one when the record is loaded).
+	/// </summary>
+	public class TabLoader
+	{
+		private readonly Dictionary<TabPage, MethodInvoker> loaders = new Dictionary<TabPage, MethodInvoker>();
+		private readonly List<TabControl> tabControls = new List<TabControl>();
+		private readonly HashSet<TabPage> geladen = new HashSet<TabPage>();
+		private readonly Func<bool> aktiv;
+
+		/// <param name="aktiv">Whether there is a record to show.</param>
+		public TabLoader(Func<bool> aktiv)
+		{
+			this.aktiv = aktiv;
+		}
+
+		public void Add(TabPage tab, MethodInvoker loader)
+		{
+			loaders[tab] = loader;
+			TabControl tc = tab.Parent as TabControl;
+			if (tc != null && !tabControls.Contains(tc))
+			{
+				tabControls.Add(tc);
+				tc.SelectedIndexChanged += delegate { Laden(tc.SelectedTab); };
+			}
+		}
+
+		/// <summary>A new record: the shown tabs are filled again, the others when they are shown.</summary>
+		public void NeuLaden()
+		{
+			geladen.Clear();
+			foreach (TabControl tc in tabControls)
+				Laden(tc.SelectedTab);
+		}
+
+		private void Laden(TabPage tab)
+		{
+			MethodInvoker loader;
+			if (tab != null && aktiv() && loaders.TryGetValue(tab, out loader) && geladen.Add(tab))
+				loader();
+		}
+	}
+}

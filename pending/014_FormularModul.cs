@@ -58,3 +58,37 @@ namespace FormularModul
 		}
 	}
 }
+
+namespace WindowsControlLibrary
+{
+	public class FenvitoLinkControl : System.Windows.Forms.UserControl
+	{
+		public FenvitoLinkControl()
+		{
+			throw new NotImplementedException();
+		}
+
+		public bool Protected
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
+
+		public IDatensatz Datensatz
+		{
+			set { throw new NotImplementedException(); }
+		}
+
+		public string LabelText
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
+
+		public FenvitoTextBox TextBox
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
+	}
+}

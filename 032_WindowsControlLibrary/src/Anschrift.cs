@@ -51,6 +51,17 @@ namespace WindowsControlLibrary
 			set { PLZ = value; }
 		}
 
+		/// <summary>Takes over the fields of another address.</summary>
+		public void Übernehmen(Anschrift quelle)
+		{
+			Straße = quelle.Straße;
+			Postfach = quelle.Postfach;
+			PLZ = quelle.PLZ;
+			Ort = quelle.Ort;
+			Bundesland = quelle.Bundesland;
+			LandID = quelle.LandID;
+		}
+
 		/// <summary>Writes the address; a new one gets its row and ID.</summary>
 		public void Save()
 		{

@@ -62,7 +62,7 @@ namespace Stammdaten.Kontaktadressen
 
         private System.ComponentModel.Container components = null;
 
-        public KontaktadressenFormular() : base(LizenzTyp.Freeware, "00")
+        public KontaktadressenFormular() : base(LizenzTyp.Null, "00")
         {
             //
             // Windows Form-Designer Unterstützung
@@ -729,11 +729,11 @@ namespace Stammdaten.Kontaktadressen
         /// The current record is cast to Kontaktadressen. A record of another type throws
         /// InvalidCastException, and a null record yields null.
         /// </summary>
-        Fenvito.Kontaktadressen kontaktadressen
+        Kontaktadressen kontaktadressen
         {
             get
             {
-                return (Fenvito.Kontaktadressen)this.Datensatz;
+                return (Kontaktadressen)this.Datensatz;
             }
         }
 
@@ -747,7 +747,7 @@ namespace Stammdaten.Kontaktadressen
         /// </summary>
         protected override FenvitoLockableDatenklasse DatensatzLaden(int id)
         {
-            return new Fenvito.Kontaktadressen(user, id);
+            return new Kontaktadressen(user, id);
         }
 
         /// <summary>
@@ -755,7 +755,7 @@ namespace Stammdaten.Kontaktadressen
         /// </summary>
         protected override FenvitoLockableDatenklasse DatensatzErstellen()
         {
-            return new Fenvito.Kontaktadressen(user);
+            return new Kontaktadressen(user);
         }
 
         protected override void AktionenBeiBearbeiten()

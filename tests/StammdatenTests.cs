@@ -79,6 +79,29 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void KontaktlisteZeigtFremdeNurÖffentlich()
+		{
+			User u = Datenbank.User;
+			int anschrift = new Anschrift(u).ID;
+			int öffentlich = Db.InsertValues_ID("kontaktadressen", new Parameter("UserID", u.UserID + 100), new Parameter("AnschriftID", anschrift),
+				new Parameter("bPrivat", false), new Parameter("aName", "Öffentlich"));
+			int privat = Db.InsertValues_ID("kontaktadressen", new Parameter("UserID", u.UserID + 100), new Parameter("AnschriftID", anschrift),
+				new Parameter("bPrivat", true), new Parameter("aName", "Geheim"));
+			Kontaktadressen eigene = new Kontaktadressen(u) { Name = "Eigene" };
+			eigene.Save();
+
+			using (KontaktadressenSuchPanel panel = new KontaktadressenSuchPanel())
+			{
+				((CheckBox)panel.Controls.Find("cbMKontakte", true)[0]).Checked = false;
+				panel.Suche("", "Alle Felder");
+				int[] ids = panel.lvBenutzer.Items.Cast<ListViewItem>().Select(i => (int)i.Tag).ToArray();
+				Assert.Contains(öffentlich, ids);
+				Assert.Contains(eigene.ID, ids);
+				Assert.DoesNotContain(privat, ids);
+			}
+		}
+
+		[Fact]
 		public void LandMitBundesländern()
 		{
 			Land land = NeuesLand("Deutschland");

@@ -215,11 +215,13 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>Updates the rows the condition names; empty (null) slots of the array are skipped.</summary>
 		public int UpdateValues(string table, string condition, params Parameter[] param)
 		{
 			string set = "";
 			foreach (Parameter p in param)
-				set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
+				if (p != null)
+					set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
 			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + " WHERE " + condition, param))
 				return cmd.ExecuteNonQuery();
 		}
@@ -244,6 +246,13 @@ namespace WindowsControlLibrary
 			using (MySqlDataReader rd = cmd.ExecuteReader())
 				dt.Load(rd);
 			return dt;
+		}
+
+		/// <summary>A binary column of the row whose key is id, or null.</summary>
+		public byte[] ReadBlob(string table, string column, string keyColumn, int id)
+		{
+			using (MySqlCommand cmd = Command("SELECT " + column + " FROM " + table + " WHERE " + keyColumn + "=" + id, null))
+				return cmd.ExecuteScalar() as byte[];
 		}
 
 		public int DeleteMultipleRows(string table, string condition)
@@ -326,6 +335,13 @@ namespace WindowsControlLibrary
 	public class DbFunctions
 	{
 		public readonly DateAndTimeFunctions DateAndTime = new DateAndTimeFunctions();
+		public readonly SqlCacheFunction SQL_Cache = new SqlCacheFunction();
+
+		/// <summary>The hint that lets the server answer a SELECT from its query cache.</summary>
+		public class SqlCacheFunction
+		{
+			public string ExpressionString { get { return "SQL_CACHE"; } }
+		}
 
 		public class DateAndTimeFunctions
 		{
@@ -366,6 +382,12 @@ namespace WindowsControlLibrary
 		public static string EscapeFullText(string text)
 		{
 			return (text ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
+		}
+
+		/// <summary>A key for writing: NULL when it names no record.</summary>
+		public static object NullSafeID(int id)
+		{
+			return DB_Connection.NullsafeInt(id);
 		}
 
 		public static object DateTimeToDBValue(DateTime value)

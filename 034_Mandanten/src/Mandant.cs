@@ -18,6 +18,7 @@ namespace Mandanten
 		private readonly string firma2 = "";
 		private readonly Anschrift anschrift = new Anschrift();
 		private readonly int sprachID;
+		private readonly int defaultLandID;
 
 		public Mandant(DB_Connection dbc)
 		{
@@ -37,9 +38,13 @@ namespace Mandanten
 				anschrift.Ort = Convert.ToString(firma[6]);
 			}
 			sprachID = row == null ? 0 : Convert.ToInt32(row[1]);
+			defaultLandID = DB_Connection.DBToInt(dbc.gettext("SELECT LandID FROM mandant"));
 		}
 
 		public string Datenbank { get { return datenbank; } }
+
+		/// <summary>The tenant's home country (key of land).</summary>
+		public int DefaultLandID { get { return defaultLandID; } }
 
 		public int ID { get { return id; } }
 

@@ -53,6 +53,11 @@ namespace Fenvito.Base
 
 		public int ID { get { return id; } }
 
+		public FenvitoDatenklasse Parent { get { return parent; } }
+
+		/// <summary>Not saved yet: the record has no ID.</summary>
+		public bool IsNew { get { return !DatensatzToolkit.IsValidID(id); } }
+
 		/// <summary>Changed since it was loaded or saved.</summary>
 		public bool Modified { get { return modified; } }
 
@@ -60,11 +65,6 @@ namespace Fenvito.Base
 		{
 			modified = true;
 		}
-
-		public FenvitoDatenklasse Parent { get { return parent; } }
-
-		/// <summary>Not saved yet: the record has no ID.</summary>
-		public bool IsNew { get { return !DatensatzToolkit.IsValidID(id); } }
 
 		/// <summary>The logged-in user's connection.</summary>
 		protected DB_Connection Db { get { return User.Current.Datenbankverbindung; } }

@@ -243,6 +243,37 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void Intrastat_EinkaufAusEULandWirdGemeldet()
+		{
+			DB_Connection db = Datenbank.User.Datenbankverbindung;
+			int land = db.InsertValues_ID("land", new Parameter("aLandname", "Österreich"), new Parameter("aIntrastatKrzZeichen", "AT"),
+				new Parameter("LandArtID", 1));
+			int anschrift = db.InsertValues_ID("anschrift", new Parameter("aOrt", "Wien"), new Parameter("LandID", land));
+			int ba = db.InsertValues_ID("basisartikel", new Parameter("aWarenNr", "84713000"));
+			int art = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", ba), new Parameter("aBez", "Notebook"),
+				new Parameter("fpGewicht", 0.5m));
+			int beleg = db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BuchhaltungBelegTyp.EINKAUF_RECHNUNG),
+				new Parameter("AnschriftID", anschrift), new Parameter("dateAusgang", new DateTime(2023, 5, 10)));
+			int bap = db.InsertValues_ID("BestellungArtikelPositionen", new Parameter("ArtikelID", art), new Parameter("fpMenge", 4));
+			int eap = db.InsertValues_ID("EinkaufArtikelPositionen", new Parameter("BelegID", beleg), new Parameter("BestellungArtikelPositionenID", bap),
+				new Parameter("fpMenge", 4), new Parameter("fpGesamtpreis", 1200m));
+
+			Intrastat meldung = new Intrastat("Mai", new FenvitoDate(new DateTime(2023, 5, 1)), new FenvitoDate(new DateTime(2023, 5, 31)));
+			ArrayList positionen = meldung.GetMeldungsPositionen(new FenvitoDate(new DateTime(2023, 5, 1)), new FenvitoDate(new DateTime(2023, 5, 31)));
+			IntraMeldPos pos = Assert.IsType<IntraMeldPos>(Assert.Single(positionen));
+			Assert.Equal("AT", pos.VersendungsBestimmungsLand);
+			Assert.Equal(4m, pos.Menge);
+			meldung.Abgeschlossen = true;
+			meldung.Save();
+			meldung.LeaveEditmode();
+
+			Assert.Equal(2m, Convert.ToDecimal(db.gettext("SELECT fpGewicht FROM IntrastatMeldungsPositionen WHERE IntraMeldungsID=" + meldung.ID)));
+			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM EinkaufArtikelPositionen WHERE bIntraGemeldet=1 AND EinkaufArtikelPositionenID=" + eap));
+			Assert.Empty(new Intrastat("Mai 2", new FenvitoDate(new DateTime(2023, 5, 1)), new FenvitoDate(new DateTime(2023, 5, 31)))
+				.GetMeldungsPositionen(new FenvitoDate(new DateTime(2023, 5, 1)), new FenvitoDate(new DateTime(2023, 5, 31))));
+		}
+
+		[Fact]
 		public void IntrastatWarennummer_SpeichernUndLaden()
 		{
 			IntraWarenNr nr = new IntraWarenNr();

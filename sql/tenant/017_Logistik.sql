@@ -1,19 +1,8 @@
--- The tables of logistics (017_Logistik): addresses the records point at, the fleet and its
+-- The tables of logistics (017_Logistik): the fleet and its
 -- cost events and reminders, the vehicle log book with its routes and trip templates, Intrastat
 -- commodity numbers and reports, delivery terms (with their multilingual text), carriers and
 -- their transport types, the logistics settings. The log book's and the vehicle's flags are short
 -- numbers (SMALLINT): the code reads them with GetInt16 and compares their text with "0".
-CREATE TABLE IF NOT EXISTS anschrift (
-  AnschriftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  aStrasse VARCHAR(64) NOT NULL DEFAULT '',
-  aPostfach VARCHAR(32) NOT NULL DEFAULT '',
-  aPLZ VARCHAR(10) NOT NULL DEFAULT '',
-  aOrt VARCHAR(64) NOT NULL DEFAULT '',
-  aBundesland VARCHAR(64) NOT NULL DEFAULT '',
-  LandID INT NULL,
-  BundeslandID INT NULL
-);
-
 CREATE TABLE IF NOT EXISTS Fahrzeug (
   FahrzeugID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   FahrzeugNr VARCHAR(32) NOT NULL DEFAULT '',
@@ -231,4 +220,45 @@ CREATE TABLE IF NOT EXISTS IntrastatGeschaftsArt (
   IntraGeschArtID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   GeschArtNr INT NOT NULL DEFAULT 0,
   aBezeichnung VARCHAR(255) NOT NULL DEFAULT ''
+);
+
+-- What the Intrastat report reads beside its own tables: the purchase documents' partner address,
+-- quantity, amount and "reported" flag, the stock movements and transfers with their storage
+-- places and sites (the articles' weight and commodity number: 040_ArtikelModul.sql, the regions'
+-- Intrastat code: 026_Stammdaten.sql).
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS AnschriftID INT NULL;
+ALTER TABLE EinkaufArtikelPositionen ADD COLUMN IF NOT EXISTS fpMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EinkaufArtikelPositionen ADD COLUMN IF NOT EXISTS fpGesamtpreis DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EinkaufArtikelPositionen ADD COLUMN IF NOT EXISTS bIntraGemeldet TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS aBez1 VARCHAR(255) NULL;
+
+CREATE TABLE IF NOT EXISTS Lagerbewegung (
+  LagerbewegungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  BelegID INT NULL,
+  LagerPlatzID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS Lagerplatz (
+  LagerPlatzID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  LagerOrtID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS LagerOrt (
+  LagerOrtID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  AnschriftID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS PPSEinheit (
+  EinheitID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS InventurLagerBuchung (
+  InventurLagerBuchungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  VariantenID INT NULL,
+  AusgangsLagerOrtID INT NULL,
+  ZielLagerOrtID INT NULL,
+  fpUmlagerungsMenge DECIMAL(18,4) NOT NULL DEFAULT 0,
+  dateEingang DATETIME NULL,
+  dateAusgang DATETIME NULL,
+  bIntraGemeldet TINYINT(1) NOT NULL DEFAULT 0
 );

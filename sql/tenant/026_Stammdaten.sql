@@ -79,3 +79,6 @@ CREATE TABLE IF NOT EXISTS Rohstoffpreise (
   fpProKilogramm DECIMAL(18,4) NOT NULL DEFAULT 1,
   dateLetzteAenderung DATETIME NULL
 );
+
+-- The Intrastat code of a federal state (read by 017's Intrastat report).
+ALTER TABLE bundesland ADD COLUMN IF NOT EXISTS aIntrastatKuerzel VARCHAR(16) NULL;

@@ -16,3 +16,6 @@ CREATE TABLE IF NOT EXISTS anschrift (
   aBundesland VARCHAR(255) NOT NULL DEFAULT '',
   LandID INT NULL
 );
+
+-- The federal state of an address (read by 017's Intrastat report).
+ALTER TABLE anschrift ADD COLUMN IF NOT EXISTS BundeslandID INT NULL;

@@ -12,3 +12,11 @@ CREATE TABLE IF NOT EXISTS varianten (
   aBez VARCHAR(255) NULL,
   eDispositionsTyp INT NOT NULL DEFAULT 0
 );
+
+-- Weight, inventory value, commodity number and country of origin of the articles (read by
+-- 017's Intrastat report).
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpGewicht DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpGewichtWE INT NULL;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpInventurWert DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aWarenNr VARCHAR(16) NULL;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS IntraLandID INT NULL;

@@ -9,4 +9,30 @@ namespace PersonalModul
 
 		public int ID { get { throw new NotImplementedException(); } }
 	}
+
+	public class Leiharbeiter
+	{
+	}
+
+	public class PersonalPicker : WindowsControlLibrary.BasePicker
+	{
+		public int PersID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+
+		public Personal Mitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+
+		public string Nachname { get { throw new NotImplementedException(); } }
+
+		public string Vorname { get { throw new NotImplementedException(); } }
+	}
+
+	public class LeiharbeiterPicker : WindowsControlLibrary.BasePicker
+	{
+		public int LeihArbID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+
+		public Leiharbeiter Leiharbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+
+		public string Nachname { get { throw new NotImplementedException(); } }
+
+		public string Vorname { get { throw new NotImplementedException(); } }
+	}
 }

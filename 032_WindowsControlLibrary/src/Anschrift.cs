@@ -14,6 +14,9 @@ namespace WindowsControlLibrary
 		public string Ort = "";
 		public string Bundesland = "";
 		public int LandID;
+		/// <summary>Name and code of the country, as a mask shows them (not stored with the address).</summary>
+		public string Land = "";
+		public string Ländercode = "";
 		private int id;
 
 		public Anschrift()
@@ -60,6 +63,17 @@ namespace WindowsControlLibrary
 		{
 			get { return PLZ; }
 			set { PLZ = value; }
+		}
+
+		/// <summary>The stored addresses with exactly these fields.</summary>
+		public static Anschrift[] GetAnschriftenFromDB(string postfach, string straße, string plz, string ort, string bundesland)
+		{
+			System.Collections.Generic.List<Anschrift> liste = new System.Collections.Generic.List<Anschrift>();
+			foreach (object id in User.Current.Datenbankverbindung.getSingleColumn_Raw(
+				"SELECT AnschriftID FROM anschrift WHERE aPostfach='" + DbTools.Escape(postfach) + "' AND aStrasse='" + DbTools.Escape(straße)
+				+ "' AND aPLZ='" + DbTools.Escape(plz) + "' AND aOrt='" + DbTools.Escape(ort) + "' AND aBundesland='" + DbTools.Escape(bundesland) + "'"))
+				liste.Add(new Anschrift(System.Convert.ToInt32(id)));
+			return liste.ToArray();
 		}
 
 		/// <summary>Takes over the fields of another address (this one keeps its own ID).</summary>

@@ -9,9 +9,13 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public class AnschriftsFeld : UserControl, IProtectableControl
 	{
-		private readonly FenvitoTextBox tbStraße = new FenvitoTextBox();
-		private readonly FenvitoTextBox tbPLZ = new FenvitoTextBox();
-		private readonly FenvitoTextBox tbOrt = new FenvitoTextBox();
+		public readonly FenvitoTextBox tbStraße = new FenvitoTextBox();
+		public readonly FenvitoTextBox tbPLZ = new FenvitoTextBox();
+		public readonly FenvitoTextBox tbOrt = new FenvitoTextBox();
+		/// <summary>Post-office box, country and federal state as the masks that show them read them.</summary>
+		public readonly FenvitoTextBox tbPostfach = new FenvitoTextBox();
+		public readonly FenvitoComboBox cobLand = new FenvitoComboBox();
+		public readonly FenvitoComboBox cobBundesland = new FenvitoComboBox();
 		private readonly FenvitoTextBox tbBundesland = new FenvitoTextBox();
 		private readonly AnschriftsPopUp popUp = new AnschriftsPopUp();
 		private Anschrift anschrift;
@@ -26,7 +30,12 @@ namespace WindowsControlLibrary
 			popUp.SetBounds(0, 78, 80, 21);
 			Controls.AddRange(new Control[] { tbStraße, tbPLZ, tbOrt, tbBundesland, popUp });
 			tbPLZ.Validated += delegate { OrtSuchen(); };
+			foreach (FenvitoTextBox tb in new FenvitoTextBox[] { tbStraße, tbPLZ, tbOrt, tbBundesland })
+				tb.TextChanged += delegate { Modified = true; };
 		}
+
+		/// <summary>The fields were changed since the address was shown (the mask resets it).</summary>
+		public bool Modified { get; set; }
 
 		/// <summary>The user whose connection looks the places up.</summary>
 		public User User { get; set; }

@@ -32,6 +32,11 @@ namespace WindowsControlLibrary
 			get { return reader[i]; }
 		}
 
+		public int GetInt32(int i)
+		{
+			return Convert.ToInt32(this[i]);
+		}
+
 		public string GetString(int i)
 		{
 			return reader.IsDBNull(i) ? null : Convert.ToString(reader.GetValue(i));

@@ -16,6 +16,19 @@ namespace WindowsControlLibrary
 		/// <summary>What a double click on a row does: BearbeiteListViewItem edits it.</summary>
 		public ItemActivateAktion ItemActivateAktion { get; set; } = ItemActivateAktion.BearbeiteListViewItem;
 
+		private ListViewItem neuItem;
+
+		/// <summary>The row that stands for "add a new entry" (its Tag is null).</summary>
+		public ListViewItem NeuItem
+		{
+			get
+			{
+				if (neuItem == null)
+					neuItem = new ListViewItem(Fenvito.Globalization.Sprachtools.Translate("<Neu>"));
+				return neuItem;
+			}
+		}
+
 		/// <summary>Removes all rows.</summary>
 		public void Empty()
 		{

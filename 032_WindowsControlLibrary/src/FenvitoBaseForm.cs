@@ -41,6 +41,8 @@ namespace WindowsControlLibrary
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;
+		/// <summary>The tool tips of the window's controls.</summary>
+		protected ToolTip toolTip = new ToolTip();
 
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{

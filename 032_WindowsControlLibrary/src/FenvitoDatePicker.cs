@@ -13,6 +13,7 @@ namespace WindowsControlLibrary
 			picker.Format = DateTimePickerFormat.Short;
 			picker.Dock = DockStyle.Fill;
 			Controls.Add(picker);
+			picker.ValueChanged += delegate { if (ContentChanged != null) ContentChanged(this, EventArgs.Empty); };
 		}
 
 		/// <summary>An empty field is allowed: the picker shows a check box to leave it empty.</summary>
@@ -25,6 +26,16 @@ namespace WindowsControlLibrary
 				if (value)
 					picker.Checked = false;
 			}
+		}
+
+		/// <summary>The date was changed.</summary>
+		public event EventHandler ContentChanged;
+
+		/// <summary>How the date is shown.</summary>
+		public DateTimePickerFormat Format
+		{
+			get { return picker.Format; }
+			set { picker.Format = value; }
 		}
 
 		public bool LeftAllign { get; set; }

@@ -7,6 +7,8 @@ namespace WindowsControlLibrary
 	{
 		protected Button buOK;
 		protected Button buAbbrechen;
+		/// <summary>The tool tips of the dialog's controls.</summary>
+		protected ToolTip toolTip = new ToolTip();
 		private bool geschützt;
 
 		public FenvitoDialog()
@@ -46,6 +48,18 @@ namespace WindowsControlLibrary
 				geschützt = value;
 				buOK.Enabled = !value;
 			}
+		}
+
+		/// <summary>The dialog's OK button.</summary>
+		protected Button OkButton
+		{
+			get { return buOK; }
+		}
+
+		/// <summary>The dialog's cancel button.</summary>
+		protected Button AbbrechenButton
+		{
+			get { return buAbbrechen; }
 		}
 	}
 }

@@ -3,6 +3,12 @@ namespace WindowsControlLibrary
 	/// <summary>The actions a key can be bound to.</summary>
 	public enum FenvitoKeyActions
 	{
-		IMAGE_RIGHT
+		IMAGE_RIGHT,
+		/// <summary>Moves the selected entry of an ordered list up (two keys can do it).</summary>
+		SequenceListBoxHochsetzen,
+		SequenceListBoxHochsetzen2,
+		/// <summary>Moves the selected entry of an ordered list down.</summary>
+		SequenceListBoxRunterSetzen,
+		SequenceListBoxRunterSetzen2
 	}
 }

@@ -19,7 +19,7 @@ namespace WindowsControlLibrary
 
 		public bool AllowSorting { get; set; }
 
-		public void SetColumnTypes(FenvitoColumnTypes[] typen)
+		public void SetColumnTypes(params FenvitoColumnTypes[] typen)
 		{
 			spaltenTypen = typen;
 		}
@@ -121,6 +121,37 @@ namespace WindowsControlLibrary
 				int c = String.Compare(ta, tb, StringComparison.CurrentCultureIgnoreCase);
 				return ascending ? c : -c;
 			}
+		}
+
+		/// <summary>Selects the row after the selected one (the first when none is selected).</summary>
+		public void SelectNextItem()
+		{
+			int index = SelectedIndices.Count == 0 ? 0 : SelectedIndices[0] + 1;
+			if (index < Items.Count)
+				SelectOnly(Items[index]);
+		}
+
+		/// <summary>Selects the row before the selected one.</summary>
+		public void SelectPrevItem()
+		{
+			int index = SelectedIndices.Count == 0 ? Items.Count - 1 : SelectedIndices[0] - 1;
+			if (index >= 0 && index < Items.Count)
+				SelectOnly(Items[index]);
+		}
+
+		/// <summary>Selects the row (alone when single) and shows it.</summary>
+		public void SetSelection(ListViewItem item, bool single)
+		{
+			if (single)
+				SelectedItems.Clear();
+			item.Selected = true;
+			item.Focused = true;
+			item.EnsureVisible();
+		}
+
+		private void SelectOnly(ListViewItem item)
+		{
+			SetSelection(item, true);
 		}
 	}
 }

@@ -12,6 +12,8 @@ namespace WindowsControlLibrary
 		object this[int i] { get; }
 		object GetValue(string name);
 		string GetString(string name);
+		string GetString(int i);
+		int GetInt32(int i);
 		int GetInt32(string name);
 		bool GetBoolean(string name);
 		decimal GetDecimal(string name);

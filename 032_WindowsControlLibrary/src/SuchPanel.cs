@@ -24,7 +24,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The user whose connection the panel searches with.</summary>
-		public User User
+		public virtual User User
 		{
 			get { return user; }
 			set
@@ -61,6 +61,9 @@ namespace WindowsControlLibrary
 			if (button != null)
 				button.Text = Sprachtools.Translate(extended ? "Reduzieren" : "Erweitern");
 		}
+
+		/// <summary>The panel is being loaded (its first search is not run yet).</summary>
+		protected bool isLoading;
 
 		protected override void OnLoad(EventArgs e)
 		{

@@ -20,5 +20,13 @@ namespace WindowsControlLibrary
 				cond += (cond == "" ? "(" : " OR ") + col + " LIKE '" + muster + "'";
 			return cond + ")";
 		}
+
+		/// <summary>The same, with the columns first and the search term last.</summary>
+		public static string GetSuchString(params string[] spaltenUndBegriff)
+		{
+			string[] columns = new string[spaltenUndBegriff.Length - 1];
+			Array.Copy(spaltenUndBegriff, columns, columns.Length);
+			return GetSuchString(columns, spaltenUndBegriff[spaltenUndBegriff.Length - 1]);
+		}
 	}
 }

@@ -15,9 +15,36 @@ namespace Fenvito.Base
 		{
 		}
 
-		/// <summary>Ends the mask's editing of the record.</summary>
+		private WindowsControlLibrary.DataRowLocker locker;
+
+		private WindowsControlLibrary.DataRowLocker Locker
+		{
+			get
+			{
+				if (locker == null)
+					locker = new WindowsControlLibrary.DataRowLocker(Benutzerverwaltung.User.Current, EntityParameter.Tabelle.TableName,
+						EntityParameter.Tabelle.PrimaryKey.ColumnName, ID);
+				return locker;
+			}
+		}
+
+		/// <summary>Takes the record's edit lock (a new record needs none); another user's lock refuses (EditmodeFailedException).</summary>
+		public virtual bool QueryEditmode()
+		{
+			return IsNew || Locker.QueryEditmode();
+		}
+
+		/// <summary>This user may edit the record: it is new or he holds its lock.</summary>
+		public bool Editiermodus
+		{
+			get { return IsNew || Locker.Editiermodus; }
+		}
+
+		/// <summary>Ends the mask's editing of the record: its lock is released.</summary>
 		public virtual void LeaveEditmode()
 		{
+			if (!IsNew)
+				Locker.LeaveEditmode();
 		}
 	}
 }

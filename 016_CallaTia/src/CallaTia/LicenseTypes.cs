@@ -18,6 +18,8 @@ namespace CallaTia
         GAEB_Belegmanagement = 0xF50068,
         CAD_CAM = 0xF6006a,
         WaWi_Logistik = 0xF70049,
+        /// <summary>The vehicle log book, an add-on of logistics.</summary>
+        WaWi_Logistik_Fahrtenbuch = 0xF70179,
         WaWi_Management = 0xF80011,
         WaWi_QMS = 0xF90041,
         WaWi_VDA = 0xFA006b,
@@ -29,6 +31,8 @@ namespace CallaTia
         Server = 0x0A0061,
         DispoEx = 0x0B005A,
         Gold = 0x0C005B,
+        /// <summary>The standard edition (trip templates of the log book need it).</summary>
+        Standard = 0x11007B,
         Test = 0x0D0025,
         Null = 0
     }

@@ -15,6 +15,8 @@ namespace WindowsControlLibrary.Base
 	{
 		private FenvitoLockableDatenklasse datensatz;
 		protected readonly TabLoader TabLoader;
+		/// <summary>The drop-down of the tool bar's "new" button.</summary>
+		protected ContextMenu itemMenu = new ContextMenu();
 
 		protected FenvitoFormular(LizenzTyp lzt, string recht) : base(lzt, recht)
 		{
@@ -44,6 +46,15 @@ namespace WindowsControlLibrary.Base
 				return;
 			datensatz = DatensatzLaden((int)lv.SelectedItems[0].Tag);
 			Editiermodus(false);
+			MaskenLaden();
+		}
+
+		/// <summary>Loads the shown record again from the database and shows it.</summary>
+		protected void Neuladen()
+		{
+			if (datensatz == null || datensatz.IsNew)
+				return;
+			datensatz = DatensatzLaden(datensatz.ID);
 			MaskenLaden();
 		}
 

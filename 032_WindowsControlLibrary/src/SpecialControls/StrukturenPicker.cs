@@ -22,6 +22,12 @@ namespace WindowsControlLibrary.SpecialControls
 
 		public StrukturTyp StrukturTyp { get; set; }
 
+		/// <summary>The field that shows the path of the picked node.</summary>
+		public FenvitoTextBox tbPath
+		{
+			get { return tbStruktur; }
+		}
+
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public User User { get; set; }
 

@@ -5,6 +5,7 @@ namespace Fenvito.Dal.Schema
 	{
 		public readonly Column ReiseID = new Column("ReiseID");
 		public readonly Column aNummer = new Column("aNummer");
+		public readonly Column DatetimeAufschlag = new Column("DatetimeAufschlag");
 		public readonly Column aReiseName = new Column("aReiseName");
 
 		public FahrtenbuchreiseTable() : base("Fahrtenbuchreise")

@@ -377,7 +377,7 @@ namespace Logistik.Fahrtenbücher
 						this.cobFahrer.Items.Add(f.Name);
 					}
 					break;
-				case Auswertungstyp.Firma:
+				case Auswertungstyp.Kosten:
 						// Company reports hide the filter and option groups and shrink the dialog
 						// to the time period group. No driver list is loaded, so Tag stays null
 						// and Closing does no driver check.

@@ -5,18 +5,13 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.ControlHelpers;
-using WindowsControlLibrary.DialogListeners;
 using Fenvito.Globalization;
 using CallaTia;
 using System.ComponentModel;
 using System.Collections.Generic;
 using Fenvito.Dal.Schema;
-using Fenvito.RS;
 using System.Linq;
-using Fenvito.Tools.Base.Utils;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.Constants;
 
 namespace Logistik.Fahrtenbücher
 {
@@ -808,7 +803,7 @@ namespace Logistik.Fahrtenbücher
 		/// Generiert von aussen eine instanz falls keine Lizenz vorhanden ist für die Designer
 		/// </summary>
 		public FahrtenbuchFormular()
-			: base(LizenzTyp.Logistik_Fahrtenbuch, "A0")
+			: base(LizenzTyp.WaWi_Logistik_Fahrtenbuch, "A0")
 		{
 			// Tabellen nachladen
 			ftab = Tables.Fahrtenbuch;
@@ -859,7 +854,7 @@ namespace Logistik.Fahrtenbücher
 
 			cobNutzung.Items.AddRange(Logistik.Tools.NutzungsArt.GetValues());
 
-			pickKategorie.StrukturTyp = StrukturTyp.Fuhrpark;
+			pickKategorie.StrukturTyp = StrukturTyp.FuhrparkKategorie;
 			pickKategorie.User = user;
 
 			numDauerMin.Value = 0;
@@ -1163,11 +1158,11 @@ namespace Logistik.Fahrtenbücher
 			ucsuchPanel.picker.Enabled = buPrint.Enabled = false;
 
 			//get last and current object
-			Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, out letzterEintrag, out voraktuell);
+			Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, ref letzterEintrag, ref voraktuell);
 
 			// Editing a booked entry never changes it in place. The entry is cancelled, and a new
 			// entry with the same data is opened instead.
-			if (fb.Verbucht && !Datensatz.IsNew)
+			if (fb.Verbucht && !fb.IsNew)
 			{
 				if (fb.Storniert)
 				{
@@ -1293,7 +1288,7 @@ namespace Logistik.Fahrtenbücher
 			else
 			{
 				base.Löschen();
-				Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, out letzterEintrag, out voraktuell);
+				Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, ref letzterEintrag, ref voraktuell);
 				if (fb != null)
 					Logistik.Tools.FBToolkit.UpdateAllEntries(fb.Fahrzeugid);
 				Logistik.Tools.GUITools.UpdateAllLVIs(ucsuchPanel.ActiveListView);
@@ -1310,7 +1305,7 @@ namespace Logistik.Fahrtenbücher
 			{
 				if (base.Speichern())
 				{
-					Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, out letzterEintrag, out voraktuell);
+					Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, ref letzterEintrag, ref voraktuell);
 					// An edit-by-replacement only clears the stored id, so the cancellation stays
 					// in place. Other edits to booked entries trigger a full recalculation.
 					if (fb.editstorno)
@@ -1346,7 +1341,7 @@ namespace Logistik.Fahrtenbücher
 						r.Entfernung = fb.Entfernung;
 						r.Save();
 
-						Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, out letzterEintrag, out voraktuell);
+						Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, ref letzterEintrag, ref voraktuell);
 						Logistik.Tools.FBToolkit.UpdateAllEntries(fb.Fahrzeugid);
 						Logistik.Tools.GUITools.UpdateAllLVIs(ucsuchPanel.ActiveListView);
 
@@ -1610,7 +1605,7 @@ namespace Logistik.Fahrtenbücher
 		{
 			//aktiviere Print
 			ucsuchPanel.picker.Enabled = buPrint.Enabled = true;
-			Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, out letzterEintrag, out voraktuell);
+			Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, ref letzterEintrag, ref voraktuell);
 		}
 
 		/// <summary>
@@ -1622,7 +1617,7 @@ namespace Logistik.Fahrtenbücher
 			buNeu.Enabled = buBuchen.Enabled = buPrint.Enabled = ucsuchPanel.GewähltesFahrzeug != null;
 
 			//hole last and vor whatever
-			Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, out letzterEintrag, out voraktuell);
+			Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, ref letzterEintrag, ref voraktuell);
 
 			if (ucsuchPanel.GewähltesFahrzeug == null)
 				return;
@@ -1638,7 +1633,7 @@ namespace Logistik.Fahrtenbücher
 		/// <param name="e"></param>
 		private void tbKmStand_Leave(object sender, EventArgs e)
 		{
-			Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, out letzterEintrag, out voraktuell);
+			Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, ref letzterEintrag, ref voraktuell);
 
 			if (fb.Editiermodus)
 				if (letzterEintrag != null)
@@ -1671,7 +1666,7 @@ namespace Logistik.Fahrtenbücher
 		/// <param name="e"></param>
 		private void tbEntfernung_Leave(object sender, EventArgs e)
 		{
-			Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, out letzterEintrag, out voraktuell);
+			Logistik.Tools.GUITools.LetztenEintragSetzen(ucsuchPanel.GewähltesFahrzeug, ucsuchPanel.GewählterEintrag, ref letzterEintrag, ref voraktuell);
 
 			if (fb.Editiermodus)
 				if (letzterEintrag != null)

@@ -503,17 +503,17 @@ namespace Logistik.Fahrtenbücher
 			cobSuchfilter.Text=cobSuchfilter.Items[0].ToString();
 			durchgestrichen=new Font(this.Font,FontStyle.Strikeout);
 			lvErgebniss.SetColumnTypes(
-			FenvitoColumnTypes.Number, 
-			FenvitoColumnTypes.Text,
-			FenvitoColumnTypes.Datum,
-			FenvitoColumnTypes.Datum,
-			FenvitoColumnTypes.Text,
-			FenvitoColumnTypes.Text,
-			FenvitoColumnTypes.Text,
-			FenvitoColumnTypes.Text,
-			FenvitoColumnTypes.Text,
-			FenvitoColumnTypes.Text,
-			FenvitoColumnTypes.Nummerisch,FenvitoColumnTypes.Nummerisch);
+			FenvitoColumnTypes.Decimal, 
+			FenvitoColumnTypes.String,
+			FenvitoColumnTypes.Date,
+			FenvitoColumnTypes.Date,
+			FenvitoColumnTypes.String,
+			FenvitoColumnTypes.String,
+			FenvitoColumnTypes.String,
+			FenvitoColumnTypes.String,
+			FenvitoColumnTypes.String,
+			FenvitoColumnTypes.String,
+			FenvitoColumnTypes.Decimal,FenvitoColumnTypes.Decimal);
 			pickKategorie.StrukturTyp=StrukturTyp.Fahrtenbuch;
 			pickKategorie.User=User.Current;
 			pickAbfahrt.Value=DateTime.Now;

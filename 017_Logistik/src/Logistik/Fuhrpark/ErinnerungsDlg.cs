@@ -2,13 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Fenvito.Debug;
-using Fenvito.Data.ConfigData;
-using Fenvito.Data.DbClass;
 using Fenvito.Globalization;
-using Fenvito.Data.DbManager;
-using CallaTia.Principal;
-using CallaTia.Principal.Provider;
 using WindowsControlLibrary;
 using Stammdaten;
 
@@ -20,7 +14,7 @@ namespace Logistik.Fuhrpark
 	public class ErinnerungsDlg : FenvitoDialog
 	{
 		private System.ComponentModel.Container components = null;
-		private WindowsControlLibrary.FenvitoDateTimePicker pickDatum;
+		private WindowsControlLibrary.FenvitoDatePicker pickDatum;
 		private WindowsControlLibrary.FenvitoComboBox cobErinnerungsArt;
 		private WindowsControlLibrary.FenvitoTextBox tbErinnerung;
 		private WindowsControlLibrary.DecimalTextBox tbKmStand;
@@ -68,7 +62,7 @@ namespace Logistik.Fuhrpark
 		#region Vom Designer
 		private void InitializeComponent()
 		{
-			this.pickDatum = new WindowsControlLibrary.FenvitoDateTimePicker();
+			this.pickDatum = new WindowsControlLibrary.FenvitoDatePicker();
 			this.cobErinnerungsArt = new WindowsControlLibrary.FenvitoComboBox();
 			this.tbErinnerung = new WindowsControlLibrary.FenvitoTextBox();
 			this.tbKmStand = new WindowsControlLibrary.DecimalTextBox();

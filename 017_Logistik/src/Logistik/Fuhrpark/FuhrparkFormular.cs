@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using Benutzerverwaltung = Fenvito.User; /*WICHTIG: nicht löschen!*/
 using System.Windows.Forms;
 using System.Data;
 using PersonalModul;
@@ -10,7 +9,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 using Fenvito.Base;
 using Fenvito.Globalization;
 
@@ -128,7 +126,7 @@ namespace Logistik.Fuhrpark
 		/// Allgemeiner Kostructor
 		/// </summary>
 		public FuhrparkFormular()
-			: base(CallaTia.LizenzTyp.Logistik, "A1")
+			: base(CallaTia.LizenzTyp.WaWi_Logistik, "A1")
 		{
 			//
 			// Erforderlich für die Windows Form-Designer-Unterstützung
@@ -144,7 +142,7 @@ namespace Logistik.Fuhrpark
 		}
 
 		public FuhrparkFormular(bool suche)
-			: base(CallaTia.LizenzTyp.Logistik, "A1")
+			: base(CallaTia.LizenzTyp.WaWi_Logistik, "A1")
 		{
 			//
 			// Erforderlich für die Windows Form-Designer-Unterstützung
@@ -165,7 +163,7 @@ namespace Logistik.Fuhrpark
 		/// </summary>
 		/// <param name="FahrzeugID"></param>
 		public FuhrparkFormular(int FahrzeugID)
-			: base(CallaTia.LizenzTyp.Logistik, "A1")
+			: base(CallaTia.LizenzTyp.WaWi_Logistik, "A1")
 		{
 			//
 			// Erforderlich für die Windows Form-Designer-Unterstützung
@@ -1028,7 +1026,7 @@ namespace Logistik.Fuhrpark
 			this.lvErinnerung.FullRowSelect = true;
 			this.lvErinnerung.GridLines = true;
 			this.lvErinnerung.HideSelection = false;
-			this.lvErinnerung.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+			this.lvErinnerung.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeiteListViewItem;
 			this.lvErinnerung.Location = new System.Drawing.Point(3, 17);
 			this.lvErinnerung.Name = "lvErinnerung";
 			this.lvErinnerung.Protected = false;
@@ -1084,7 +1082,7 @@ namespace Logistik.Fuhrpark
 			this.lvEreigniss.FullRowSelect = true;
 			this.lvEreigniss.GridLines = true;
 			this.lvEreigniss.HideSelection = false;
-			this.lvEreigniss.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+			this.lvEreigniss.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeiteListViewItem;
 			this.lvEreigniss.Location = new System.Drawing.Point(3, 17);
 			this.lvEreigniss.Name = "lvEreigniss";
 			this.lvEreigniss.Protected = false;

@@ -4,12 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using System.Collections;
-using DatabaseLibrary;
 using WindowsControlLibrary;
 using Benutzerverwaltung;
-using Fenvito.Core;
 using Stammdaten;
-using Personal.Forms;
 
 namespace Logistik.Intrastat
 {

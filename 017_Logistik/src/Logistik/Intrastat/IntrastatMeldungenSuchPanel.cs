@@ -56,7 +56,7 @@ namespace Logistik.Intrastat
 
          // ListViewSortierung:
 
-			this.lvMeldungen.SetColumnTypes(new FenvitoColumnTypes[] {FenvitoColumnTypes.DefaultDate, FenvitoColumnTypes.Text, FenvitoColumnTypes.Text, FenvitoColumnTypes.DefaultDate, FenvitoColumnTypes.DefaultDate});
+			this.lvMeldungen.SetColumnTypes(new FenvitoColumnTypes[] {FenvitoColumnTypes.Date, FenvitoColumnTypes.String, FenvitoColumnTypes.String, FenvitoColumnTypes.Date, FenvitoColumnTypes.Date});
 
          User = User.Current;
       }

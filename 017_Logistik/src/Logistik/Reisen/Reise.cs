@@ -13,6 +13,7 @@ namespace Logistik.Reisen
 	{
 		private string nummer = "";
 		private string reiseName = "";
+		private FenvitoDate aufschlag;
 		private readonly FahrtenbuchreiseTable table = Tables.Fahrtenbuchreise;
 
 		public Reise(User user)
@@ -37,6 +38,13 @@ namespace Logistik.Reisen
 			set { reiseName = value; }
 		}
 
+		/// <summary>Extra time for the whole trip (its time of day), shared evenly among the legs.</summary>
+		public FenvitoDate Aufschlag
+		{
+			get { return aufschlag; }
+			set { aufschlag = value; }
+		}
+
 		protected override void CreateEntityParameter(EntityParams parms)
 		{
 			parms.Tabelle = Tables.Fahrtenbuchreise;
@@ -49,7 +57,8 @@ namespace Logistik.Reisen
 			return new Parameter[]
 			{
 				new Parameter(table.aNummer, nummer),
-				new Parameter(table.aReiseName, reiseName)
+				new Parameter(table.aReiseName, reiseName),
+				new Parameter(table.DatetimeAufschlag, aufschlag)
 			};
 		}
 
@@ -57,6 +66,7 @@ namespace Logistik.Reisen
 		{
 			nummer = rd.GetString(table.aNummer.ColumnName);
 			reiseName = rd.GetString(table.aReiseName.ColumnName);
+			aufschlag = rd.GetFenvitoDate(table.DatetimeAufschlag.ColumnName);
 		}
 	}
 }

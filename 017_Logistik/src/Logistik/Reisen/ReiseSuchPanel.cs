@@ -49,7 +49,7 @@ namespace Logistik.Reisen
 			// the designer without wiring the list or the search modes.
 			if(User.Current == null)return;
 
-			lvErgebnis.SetColumnTypes(FenvitoColumnTypes.Text,FenvitoColumnTypes.Text);
+			lvErgebnis.SetColumnTypes(FenvitoColumnTypes.String,FenvitoColumnTypes.String);
 			lvErgebnis.QueryItem += new QueryItemHandler(lvErgebnis_QueryItem);
 
 			cobAuswahl.Items.Add(alle);

@@ -1,24 +1,18 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Geos;
 using Fenvito;
-using Fenvito.Auxiliaries;
 using Fenvito.Base;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 using Benutzerverwaltung;
 using Logistik.Fahrtenbücher;
 using Logistik.Fuhrpark;
-using Logistik.Statusvalues;
 using Logistik.Tools;
-using Personenverwaltung;
 using Stammdaten;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
-using Finanzen;
 using Fenvito.Globalization;
-using Fenvito.Base.Data;
 
 namespace Logistik.Tools {
 	/// <summary>

@@ -48,3 +48,56 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
 	}
 }
+
+namespace PPS.Planung.Arbeitsgänge
+{
+	public class Arbeitsgang
+	{
+	}
+
+	public class ArbeitsgangPicker : WindowsControlLibrary.BasePicker
+	{
+		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string ArbeitsgangNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS
+{
+	public interface IRessourcenInterface : WindowsControlLibrary.IDatensatz, WindowsControlLibrary.IDatabaseRow
+	{
+	}
+
+	public class RessourcenPicker : WindowsControlLibrary.BasePicker
+	{
+		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string RessourcenNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.SpecialControls.StrukturTyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Ressourcen
+{
+	public class Maschine : PPS.IRessourcenInterface
+	{
+		public Maschine(int id) { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } }
+		public bool Modified { get { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public void Reject() { throw new NotImplementedException(); }
+		public void SetModified() { throw new NotImplementedException(); }
+	}
+
+	// No part of the first commit holds Werkzeug; it belongs to 022's namespace PPS.Ressourcen.
+	public class Werkzeug : PPS.IRessourcenInterface
+	{
+		public Werkzeug(int id) { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } }
+		public bool Modified { get { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public void Reject() { throw new NotImplementedException(); }
+		public void SetModified() { throw new NotImplementedException(); }
+	}
+}

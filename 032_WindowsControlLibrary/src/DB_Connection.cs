@@ -100,7 +100,7 @@ namespace WindowsControlLibrary
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
 					if (param[i] != null)
-						cmd.Parameters.AddWithValue("@" + param[i].Name, DbTools.ValueToDBValue(param[i].Value));
+						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), DbTools.ValueToDBValue(param[i].Value));
 			return cmd;
 		}
 

@@ -1,0 +1,16 @@
+using System;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>A record with the same unique key already exists.</summary>
+	public class FenvitoDuplicateEntryException : ApplicationException
+	{
+		public FenvitoDuplicateEntryException()
+		{
+		}
+
+		public FenvitoDuplicateEntryException(string message) : base(message)
+		{
+		}
+	}
+}

@@ -1,0 +1,4 @@
+// Namespace of the typed SQL expressions; the joined files name it only in a using.
+namespace Fenvito.Data.TypedSqlExpressions
+{
+}

@@ -1,0 +1,4 @@
+// Namespace of the old personnel library; the joined files name it only in a using.
+namespace PersonalLibrary
+{
+}

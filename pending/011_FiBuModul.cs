@@ -9,7 +9,9 @@ namespace WindowsControlLibrary
 	public enum Herkunft
 	{
 		SB, OP, EK, VK, SV, ZV, KB,
-		Verkauf, Einkauf
+		Verkauf, Einkauf,
+		// DTAZV payments: the payment list (ZahlungSuchPanel) shows zahlung.eHerkunft 5.
+		DTAZahlung = ZV
 	}
 }
 

@@ -3,7 +3,7 @@ using System.Globalization;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A text field for a decimal number.</summary>
+	/// <summary>A text field for a decimal number, shown in Format (e.g. "n2") when one is set.</summary>
 	public class DecimalTextBox : FenvitoTextBox
 	{
 		/// <summary>A click selects the whole content, so typing replaces it.</summary>

@@ -19,6 +19,14 @@ namespace WindowsControlLibrary
 			bezeichnung = bez;
 		}
 
+		/// <summary>
+		/// A value that is not one of the declared ones (autoAdd false), e.g. a combination of
+		/// flags; GetValues lists only the static fields, so it is never listed.
+		/// </summary>
+		protected EnumWrapper(int val, string bez, bool autoAdd) : this(val, bez)
+		{
+		}
+
 		/// <summary>The value's ID, as stored in the database.</summary>
 		public int ID { get { return id; } }
 

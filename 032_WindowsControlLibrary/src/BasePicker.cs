@@ -5,46 +5,67 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// A record picker: a number field, a description field and a search button (F3). Leaving the
-	/// number field looks the number up (PickerValidating); the button opens the search
-	/// (Suchen). Subclasses fill both.
+	/// Base of the record pickers: a number field, an optional description beside it and a search
+	/// button. Leaving the number field validates it (PickerValidating loads the record); the
+	/// button opens the record's own search (Suchen).
 	/// </summary>
 	public class BasePicker : UserControl, IProtectableControl, IContentchangeableControl
 	{
-		protected TextBox tbNummer;
-		protected TextBox tbBezeichnung;
-		protected Button buSuchen;
-		protected ToolTip toolTip;
-		protected ErrorProvider error;
+		protected FenvitoTextBox tbNummer = new FenvitoTextBox();
+		protected FenvitoTextBox tbBezeichnung = new FenvitoTextBox();
+		protected FenvitoButton buSuchen = new FenvitoButton();
+		protected ErrorProvider error = new ErrorProvider();
+		protected ToolTip toolTip = new ToolTip();
 		private bool geschützt;
 
+		public event EventHandler AuswahlGeändert;
 		public event EventHandler ContentChanged;
 
 		public BasePicker() : this(true)
 		{
 		}
 
-		/// <param name="bezeichnungSichtbar">Whether the description field is shown.</param>
-		public BasePicker(bool bezeichnungSichtbar)
+		/// <param name="mitBezeichnung">The description is shown beside the number.</param>
+		public BasePicker(bool mitBezeichnung)
 		{
-			tbNummer = new TextBox();
-			tbBezeichnung = new TextBox();
-			buSuchen = new Button();
-			toolTip = new ToolTip();
-			error = new ErrorProvider();
-			tbNummer.Width = 80;
-			tbBezeichnung.ReadOnly = true;
-			tbBezeichnung.Left = 82;
-			tbBezeichnung.Visible = bezeichnungSichtbar;
 			buSuchen.Text = "...";
 			buSuchen.Width = 24;
 			buSuchen.Dock = DockStyle.Right;
-			Controls.Add(tbNummer);
+			tbNummer.Width = 80;
+			tbNummer.Dock = DockStyle.Left;
+			tbBezeichnung.ReadOnly = true;
+			tbBezeichnung.TabStop = false;
+			tbBezeichnung.Dock = DockStyle.Fill;
+			tbBezeichnung.Visible = mitBezeichnung;
 			Controls.Add(tbBezeichnung);
+			Controls.Add(tbNummer);
 			Controls.Add(buSuchen);
-			tbNummer.TextChanged += delegate { OnContentChanged(this, EventArgs.Empty); };
-			tbNummer.Validating += delegate { if (tbNummer.Modified) { PickerValidating(); tbNummer.Modified = false; } };
-			buSuchen.Click += delegate { if (Suchen()) OnContentChanged(this, EventArgs.Empty); };
+			buSuchen.Click += delegate
+			{
+				if (Suchen())
+					error.SetError(this, "");
+			};
+			tbNummer.TextChanged += delegate { OnContentChanged(); };
+		}
+
+		/// <summary>The ID of the picked record (0 or less: none).</summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual int DatensatzID { get; set; }
+
+		public virtual bool Protected
+		{
+			get { return geschützt; }
+			set
+			{
+				geschützt = value;
+				tbNummer.Protected = value;
+				buSuchen.Enabled = !value;
+			}
+		}
+
+		/// <summary>Loads the record the number field names.</summary>
+		protected virtual void PickerValidating()
+		{
 		}
 
 		/// <summary>Opens the search; true when a record was picked.</summary>
@@ -53,39 +74,17 @@ namespace WindowsControlLibrary
 			return false;
 		}
 
-		/// <summary>Looks up the number typed in.</summary>
-		protected virtual void PickerValidating()
+		protected void OnAuswahlGeändert()
 		{
+			if (AuswahlGeändert != null)
+				AuswahlGeändert(this, EventArgs.Empty);
+			OnContentChanged();
 		}
 
-		protected virtual void OnContentChanged(object sender, EventArgs e)
+		protected void OnContentChanged()
 		{
 			if (ContentChanged != null)
-				ContentChanged(sender, e);
-		}
-
-		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
-		{
-			if (keyData == Keys.F3 && !geschützt)
-			{
-				if (Suchen())
-					OnContentChanged(this, EventArgs.Empty);
-				return true;
-			}
-			return base.ProcessCmdKey(ref msg, keyData);
-		}
-
-		/// <summary>A protected picker can't be changed.</summary>
-		[DefaultValue(false)]
-		public bool Protected
-		{
-			get { return geschützt; }
-			set
-			{
-				geschützt = value;
-				tbNummer.ReadOnly = value;
-				buSuchen.Enabled = !value;
-			}
+				ContentChanged(this, EventArgs.Empty);
 		}
 	}
 }

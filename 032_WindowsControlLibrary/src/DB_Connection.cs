@@ -263,6 +263,12 @@ namespace WindowsControlLibrary
 			return date.ToString("yyyy-MM-dd");
 		}
 
+		/// <summary>A date and time as SQL text (yyyy-MM-dd HH:mm:ss).</summary>
+		public static string DateTimeToDBString(DateTime date)
+		{
+			return date.ToString("yyyy-MM-dd HH:mm:ss");
+		}
+
 		public DateTime GetDateTime()
 		{
 			return GetDateTime(true);

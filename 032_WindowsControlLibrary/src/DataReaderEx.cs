@@ -38,7 +38,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>A blob column to read from; NULL gives an empty stream.</summary>
-		public System.IO.Stream GetStream(string name)
+		public System.IO.MemoryStream GetStream(string name)
 		{
 			object v = reader[name];
 			byte[] data = v is byte[] ? (byte[])v : v is DBNull ? new byte[0] : System.Text.Encoding.GetEncoding(1252).GetBytes(Convert.ToString(v));
@@ -114,6 +114,12 @@ namespace WindowsControlLibrary
 		{
 			object v = reader[name];
 			return v == null || v is DBNull ? 0 : Convert.ToInt32(v);
+		}
+
+		/// <summary>Whether the column is NULL.</summary>
+		public bool IsDBNull(string name)
+		{
+			return reader.IsDBNull(reader.GetOrdinal(name));
 		}
 
 		public DateTime GetDateTime(int i)

@@ -45,6 +45,12 @@ namespace WindowsControlLibrary
 			return true;
 		}
 
+		/// <summary>Takes the lock unless this user holds it already.</summary>
+		public void Modify()
+		{
+			QueryEditmode();
+		}
+
 		/// <summary>Releases this user's lock.</summary>
 		public void LeaveEditmode()
 		{

@@ -217,7 +217,7 @@ namespace WindowsControlLibrary
 		/// Before the shown record is left: unsaved changes are saved (Yes) or discarded (No);
 		/// false (Cancel, or a failed save) keeps the record.
 		/// </summary>
-		protected bool Speicherabfrage()
+		protected virtual bool Speicherabfrage()
 		{
 			IDatensatz ds = Datensatz;
 			if (ds == null || !ds.Modified)
@@ -233,6 +233,18 @@ namespace WindowsControlLibrary
 			}
 			return false;
 		}
+
+		/// <summary>Loads the shown record anew.</summary>
+		protected virtual void Neuladen()
+		{
+			UpdateButtons();
+		}
+
+		/// <summary>Shows the overview of the record's changes.</summary>
+		protected virtual void ÄnderungsÜbersicht() { }
+
+		/// <summary>Shows the history of the record's changes.</summary>
+		protected virtual void ÄnderungsHistorie() { }
 
 		/// <summary>Runs the command of a toolbar button.</summary>
 		protected virtual void OnToolbarButtonClick(ToolBarButtonClickEventArgs e)

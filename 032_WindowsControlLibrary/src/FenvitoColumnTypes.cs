@@ -8,6 +8,8 @@ namespace WindowsControlLibrary
 		Char,
 		String,
 		Decimal,
-		Date
+		Date,
+		/// <summary>Text shown as a link to the record it names.</summary>
+		HYPERLINK
 	}
 }

@@ -35,6 +35,12 @@ namespace WindowsControlLibrary
 			return datum == null ? DateTime.MinValue : datum.Date;
 		}
 
+		/// <summary>The date in the short form of the culture; an empty date gives "".</summary>
+		public static string ToShortDateString(FenvitoDate datum)
+		{
+			return datum == null ? "" : datum.Date.ToShortDateString();
+		}
+
 		/// <summary>The date as SQL takes it: yyyy-MM-dd, with the time if it has one.</summary>
 		public override string ToString()
 		{

@@ -71,6 +71,11 @@ namespace WindowsControlLibrary
 			ListViewItemSorter = new ColumnSorter(column, ascending);
 		}
 
+		public void SortBy(ColumnHeader column, bool ascending)
+		{
+			SortBy(column.Index, ascending);
+		}
+
 		private class ColumnSorter : IComparer
 		{
 			private readonly int column;

@@ -18,7 +18,8 @@ namespace WindowsControlLibrary
 		DateTime GetDateTime(string name);
 		long GetInt64(string name);
 		FenvitoDate GetFenvitoDate(string name);
-		System.IO.Stream GetStream(string name);
+		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
+		bool IsDBNull(string name);
 	}
 }

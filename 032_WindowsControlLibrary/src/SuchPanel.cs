@@ -42,7 +42,13 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Searching starts as the search text is typed.</summary>
-		public bool AutomatischeSuche { get; set; }
+		protected bool automatischeSuche;
+
+		public bool AutomatischeSuche
+		{
+			get { return automatischeSuche; }
+			set { automatischeSuche = value; }
+		}
 
 		/// <summary>The panel searches once when it is shown.</summary>
 		public bool SucheBeimStart { get; set; }

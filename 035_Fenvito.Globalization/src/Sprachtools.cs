@@ -8,7 +8,9 @@ namespace Fenvito.Globalization
 	public static class Sprachtools
 	{
 		/// <summary>The text for the user's language, formatted with the arguments.</summary>
-		public static string Translate(this string text, params object[] args)
+		/// <remarks>A plain static method, so that callers with <c>using static</c> reach it; the
+		/// extension form <c>"…".Translate()</c> is in <see cref="SprachtoolsErweiterung"/>.</remarks>
+		public static string Translate(string text, params object[] args)
 		{
 			return args == null || args.Length == 0 ? text : String.Format(text, args);
 		}

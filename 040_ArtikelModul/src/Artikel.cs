@@ -1,14 +1,19 @@
+using Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Misc;
 
 namespace ArtikelModul
 {
 	/// <summary>A variant of an article (table varianten).</summary>
-	public class Artikel
+	public class Artikel : IPrüfling
 	{
 		private readonly BasisArtikel basisArtikel;
 		private int id;
 		private string artikelnummer;
 		private string bezeichnung;
+		private int prüfplanID;
+		private string zeichnungsnummer;
+		private bool modified;
 
 		internal Artikel(BasisArtikel basisArtikel)
 		{
@@ -20,6 +25,51 @@ namespace ArtikelModul
 		{
 			this.id = id;
 			this.artikelnummer = artikelnummer;
+		}
+
+		/// <summary>The variant with this ID, with its inspection plan (inspection orders).</summary>
+		public static Artikel Load(int id)
+		{
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM varianten WHERE VariantenID=" + id))
+			{
+				if (!rd.Read())
+					throw new FenvitoRecordNotFoundException();
+				Artikel a = new Artikel(id, rd.GetString("aArtikelNummer"));
+				a.bezeichnung = rd.GetString("aBez");
+				a.prüfplanID = rd.GetNullsafeInt("pruefplanID");
+				a.zeichnungsnummer = rd.GetString("aZeichnungsnummer");
+				return a;
+			}
+		}
+
+		/// <summary>Stock of the variant at a storage location (sum over its storage places).</summary>
+		public static decimal GetMengeInLagerAusDB(int artikelID, int lagerOrtID)
+		{
+			return System.Convert.ToDecimal(User.Current.Datenbankverbindung.gettext(
+				"SELECT IFNULL(SUM(fpMenge),0) FROM lagerplatz WHERE ArtikelID=@a AND LagerOrtID=@l",
+				new Parameter("a", artikelID), new Parameter("l", lagerOrtID)), System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		public decimal GetMengeInLager(int lagerOrtID)
+		{
+			return GetMengeInLagerAusDB(id, lagerOrtID);
+		}
+
+		/// <summary>The inspection plan of the variant (0: none).</summary>
+		public int PrüfplanID
+		{
+			get { return prüfplanID; }
+			set { prüfplanID = value; modified = true; }
+		}
+
+		public string Zeichnungsnummer
+		{
+			get { return zeichnungsnummer; }
+		}
+
+		public bool Modified
+		{
+			get { return modified; }
 		}
 
 		public int ID
@@ -42,6 +92,14 @@ namespace ArtikelModul
 		/// <summary>Until its article has a row, the variant waits: the article's Save writes it.</summary>
 		public void Save()
 		{
+			if (basisArtikel == null)
+			{
+				// A variant read on its own (Load): only its inspection plan is written.
+				User.Current.Datenbankverbindung.UpdateValues("varianten", "VariantenID=" + id,
+					new Parameter("pruefplanID", DB_Connection.NullsafeInt(prüfplanID)));
+				modified = false;
+				return;
+			}
 			if (basisArtikel.ID == 0)
 				return;
 			DB_Connection db = basisArtikel.User.Datenbankverbindung;

@@ -5,10 +5,3 @@ CREATE TABLE IF NOT EXISTS datensatzsperre (
   UserID INT NOT NULL,
   PRIMARY KEY (aTabelle, DatensatzID)
 );
-
--- Running numbers of records by kind (WindowsControlLibrary.LaufnummerAlpha).
-CREATE TABLE IF NOT EXISTS laufnummer (
-  aName VARCHAR(64) NOT NULL PRIMARY KEY,
-  aLetzteNummer VARCHAR(64),
-  bAlpha TINYINT(1) NOT NULL DEFAULT 0
-);

@@ -10,5 +10,15 @@ CREATE TABLE IF NOT EXISTS varianten (
   BasisArtikelID INT NULL,
   aArtikelNummer VARCHAR(255) NULL,
   aBez VARCHAR(255) NULL,
-  eDispositionsTyp INT NOT NULL DEFAULT 0
+  eDispositionsTyp INT NOT NULL DEFAULT 0,
+  aZeichnungsnummer VARCHAR(255) NULL,
+  pruefplanID INT NULL
+);
+
+-- Stock of an article at a storage place of a storage location.
+CREATE TABLE IF NOT EXISTS lagerplatz (
+  LagerplatzID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  LagerOrtID INT NULL,
+  ArtikelID INT NULL,
+  fpMenge DECIMAL(18,4) NOT NULL DEFAULT 0
 );

@@ -59,7 +59,16 @@ namespace Benutzerverwaltung
 			nachname = dbc.gettext("SELECT aName FROM User WHERE UserID=@id", new Parameter("id", id));
 		}
 
+		/// <summary>The user with this ID (as text), on the current user's connection.</summary>
+		public static User UserLaden(string userID)
+		{
+			return new User(current.Datenbankverbindung, int.Parse(userID));
+		}
+
 		public static User Current { get { return current; } }
+
+		/// <summary>The user's display settings.</summary>
+		public Konfiguration Konfig { get { return new Konfiguration(); } }
 
 		public DB_Connection Datenbankverbindung { get { return dbc; } }
 

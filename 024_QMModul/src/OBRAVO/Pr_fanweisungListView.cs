@@ -169,9 +169,9 @@ namespace QMModul.OBRAVO
 			// lines up with a column's Index; columns without an entry keep the enum's default
 			// value.
 			types = new FenvitoColumnTypes[this.Columns.Count];
-			types[chNummer.Index] = FenvitoColumnTypes.DEFAULT_NUMMER;
+			types[chNummer.Index] = FenvitoColumnTypes.Decimal;
 			types[chPrüfmittel.Index] = FenvitoColumnTypes.HYPERLINK;
-			types[chPrüfumfang.Index] = FenvitoColumnTypes.POINT_NUMMER;
+			types[chPrüfumfang.Index] = FenvitoColumnTypes.Decimal;
 			types[chPrüfart.Index] = FenvitoColumnTypes.HYPERLINK;
 			
 			SetColumnTypes(types);

@@ -37,13 +37,14 @@ namespace QMModul.OBRAVO{
 		public static QmEinrichtung GetEinrichtung(){
 			if(instance == null){
 				instance = new QmEinrichtung();
+				instance.Load();
 			}
 			return instance;
 		}
 		
 		#region Properties
 		public int PrüflagerID {
-			get { return 2; }
+			get { return prüflagerID; }
 			set { prüflagerID = value;  }
 		}
 		

@@ -44,7 +44,7 @@ namespace QMModul.QDE
                     double deltaH = (x - a) / steps;
                     // Each endpoint enters the sum at half weight.
                     double sum=(NormDist( a, erwartungswert, stdabweichung, false ) + NormDist( x, erwartungswert, stdabweichung, false )) * 0.5;
-                    for( int i = 1; i < steps - 1; i++ )
+                    for( int i = 1; i < steps; i++ )
                     {
                         // The density without its constant factor; that factor is applied once to
                         // the whole sum on the return line.

@@ -124,15 +124,14 @@ namespace QMModul.QDE
 			if (!modified)
 				return;
 
-			// Computed but not passed among the parameters, so the inspector column is not written
-			// here.
 			int prüferID = prüfer?.ID ?? 0;
 
 			Parameter[] para =
 			{
 				new Parameter(NUMMER_COL, nummer),
 				new Parameter(DATUM_COL, datum),
-				new Parameter(ANW_ID_COL, anweisung.ID)
+				new Parameter(ANW_ID_COL, anweisung.ID),
+				new Parameter(PRÜFER_ID_COL, DB_Connection.NullsafeInt(prüferID))
 			};
 
 			if(isNew)

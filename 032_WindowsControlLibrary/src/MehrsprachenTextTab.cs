@@ -1,0 +1,22 @@
+using System;
+using System.Windows.Forms;
+using Benutzerverwaltung;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Tabs of a text in each of the tenant's languages, one page a language.
+	/// </summary>
+	public class MehrsprachenTextTab : TabControl, IProtectableControl
+	{
+		/// <summary>Identifies the control's text among the program's multilingual texts.</summary>
+		public Guid ControlGuid { get; set; }
+
+		/// <summary>The multilingual text shown (null: none).</summary>
+		public object MehrsprachenText { get; set; }
+
+		public User User { get; set; }
+
+		public bool Protected { get; set; }
+	}
+}

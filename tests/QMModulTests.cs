@@ -1,0 +1,213 @@
+using System;
+using System.Data;
+using Benutzerverwaltung;
+using QMModul.Drucken;
+using QMModul.OBRAVO;
+using QMModul.QDE;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class QMModulTests
+	{
+		private static DB_Connection Db
+		{
+			get { return Datenbank.User.Datenbankverbindung; }
+		}
+
+		/// <summary>A saved inspection plan with one instruction per feature.</summary>
+		private static Prüfplan Plan(string bezeichnung, params string[] merkmale)
+		{
+			User u = Datenbank.User;
+			Prüfplan plan = new Prüfplan(false);
+			plan.Bezeichnung = bezeichnung;
+			foreach (string m in merkmale)
+			{
+				Prüfanweisung anw = new Prüfanweisung(plan);
+				anw.Merkmal = m;
+				anw.Einheit = "mm";
+				anw.SpUmfang = 10;
+				plan.AddAnweisung(anw);
+			}
+			plan.Save();
+			return plan;
+		}
+
+		[Fact]
+		public void PrüfmittelAnlegenUndNachNummerLaden()
+		{
+			User u = Datenbank.User;
+			Prüfmittel pm = new Prüfmittel();
+			pm.Bezeichnung = "Messschieber 150";
+			pm.Zeichnungsnummer = "Z-4711";
+			pm.Typ = PrüfmittelTyp.Manuell;
+			pm.Save();
+			pm.LeaveEditMode();
+
+			Prüfmittel geladen = Prüfmittel.Load(pm.Nummer);
+			Assert.Equal(pm.ID, geladen.ID);
+			Assert.Equal("Messschieber 150", geladen.Bezeichnung);
+			Assert.Equal("Z-4711", geladen.Zeichnungsnummer);
+			Assert.Equal(PrüfmittelTyp.Manuell, geladen.Typ);
+			// A gauge is there once, wherever it is asked for.
+			Assert.Equal(1m, geladen.GetMengeInLager(3));
+			// The next one draws the next number.
+			Assert.Equal((long.Parse(pm.Nummer) + 1).ToString(), new Prüfmittel().Nummer);
+			Assert.Throws<FenvitoRecordNotFoundException>(() => Prüfmittel.Load("gibt-es-nicht"));
+		}
+
+		[Fact]
+		public void PrüfplanMitZweiAnweisungen()
+		{
+			Prüfplan plan = Plan("Welle 20h6", "Durchmesser", "Länge");
+			plan.LeaveEditmode();
+
+			Prüfplan geladen = new Prüfplan(plan.ID);
+			Assert.Equal("Welle 20h6", geladen.Bezeichnung);
+			Assert.Equal(PrüfplanStatus.Neu, geladen.Status);
+			Assert.Equal(1, geladen.Version);
+			Assert.Equal(2, geladen.Anweisungen.Count);
+			Assert.Equal(1, geladen.Anweisungen[0].Nummer);
+			Assert.Equal(2, geladen.Anweisungen[1].Nummer);
+			Assert.Equal("Durchmesser", geladen.Anweisungen[0].Merkmal);
+			Assert.Equal("Länge", geladen.Anweisungen[1].Merkmal);
+		}
+
+		[Fact]
+		public void GeladenerPlanOhneEditiermodusWirdNichtGespeichert()
+		{
+			Prüfplan plan = Plan("Flansch", "Bohrung");
+			plan.LeaveEditmode();
+
+			Prüfplan geladen = new Prüfplan(plan.ID);
+			geladen.Bezeichnung = "Flansch neu";
+			geladen.SetModified();
+			Assert.Throws<InvalidOperationException>(() => geladen.Save());
+			Assert.Equal("Flansch", new Prüfplan(plan.ID).Bezeichnung);
+		}
+
+		[Fact]
+		public void EntfernteAnweisungWirdBeimSpeichernGelöscht()
+		{
+			Prüfplan plan = Plan("Deckel", "Breite", "Höhe");
+			plan.RemoveAnweisung(plan.Anweisungen[0]);
+			plan.SetModified();
+			plan.Save();
+			plan.LeaveEditmode();
+
+			Prüfplan geladen = new Prüfplan(plan.ID);
+			Assert.Single(geladen.Anweisungen);
+			Assert.Equal("Höhe", geladen.Anweisungen[0].Merkmal);
+		}
+
+		[Fact]
+		public void PrüfauftragMitAbgelaufenerGültigkeitIstÜberfällig()
+		{
+			User u = Datenbank.User;
+			Prüfauftrag auftrag = new Prüfauftrag();
+			auftrag.Bezeichnung = "Wareneingang Lieferung 12";
+			auftrag.Typ = PrüfauftragTyp.Wareneingang;
+			auftrag.Status = PrüfauftragStatus.Freigegeben;
+			auftrag.GültigBis = new FenvitoDate(Db.GetDate().AddDays(-1));
+			Prüfanweisung anw = new Prüfanweisung(auftrag.Prüfplan);
+			anw.Merkmal = "Oberfläche";
+			anw.Attributiv = true;
+			anw.SollwertAttr = "kratzfrei";
+			auftrag.Prüfplan.AddAnweisung(anw);
+			auftrag.Save();
+			auftrag.LeaveEditmode();
+
+			Prüfauftrag geladen = new Prüfauftrag(auftrag.ID);
+			Assert.Equal(PrüfauftragStatus.Überfällig, geladen.Status);
+			Assert.Equal(auftrag.Nummer, geladen.Nummer);
+			Assert.Single(geladen.Prüfplan.Anweisungen);
+
+			// The print data: the order with "-" for the missing inspector, one row per instruction.
+			PrüfauftragDruck druck = new PrüfauftragDruck(geladen);
+			DataRow kopf = druck.Prüfauftrag.Tables[0].Rows[0];
+			Assert.Equal("Wareneingang Lieferung 12", kopf["Bezeichnung"]);
+			Assert.Equal("-", kopf["Prüfer"]);
+			DataRow pos = druck.Positionen.Tables[0].Rows[0];
+			Assert.Equal("Oberfläche", pos["Merkmal"]);
+			Assert.Equal("attributiv", pos["Prüfart"]);
+			Assert.Equal("kratzfrei", pos["Sollwert"]);
+			Assert.Equal("-", pos["Einheit"]);
+		}
+
+		[Fact]
+		public void PrüfauftragInnerhalbDerGültigkeitBehältSeinenStatus()
+		{
+			User u = Datenbank.User;
+			Prüfauftrag auftrag = new Prüfauftrag();
+			auftrag.Bezeichnung = "Warenausgang";
+			auftrag.Status = PrüfauftragStatus.Aktiv;
+			auftrag.GültigBis = new FenvitoDate(Db.GetDate());
+			auftrag.Save();
+			auftrag.LeaveEditmode();
+
+			Assert.Equal(PrüfauftragStatus.Aktiv, new Prüfauftrag(auftrag.ID).Status);
+		}
+
+		[Fact]
+		public void StichprobeMitMesswertenUndStatistik()
+		{
+			Prüfplan plan = Plan("Bolzen", "Durchmesser");
+			Prüfanweisung anw = plan.Anweisungen[0];
+			Stichprobe sp = new Stichprobe(null, anw);
+			Assert.Equal(1, sp.Nummer);
+			sp.AddMesswert(new Messwert(1, 10m));
+			sp.AddMesswert(new Messwert(2, 12m));
+			Messwert fehler = new Messwert(3, 14m);
+			fehler.Ergebnis = StichprobenErgebnis.Fehler;
+			sp.AddMesswert(fehler);
+			anw.Stichproben.Add(sp);
+			plan.SetModified();
+			plan.Save();
+			plan.LeaveEditmode();
+
+			Prüfanweisung geladen = new Prüfplan(plan.ID).Anweisungen[0];
+			Assert.Single(geladen.Stichproben);
+			Stichprobe sp2 = geladen.Stichproben[0];
+			Assert.Equal(3, sp2.Messwerte.Count);
+			Statistik st = sp2.Statistik;
+			Assert.Equal(3, st.AnzahlWerte);
+			Assert.Equal(12m, st.Mittelwert);
+			Assert.Equal(4m, st.Spannweite);
+			Assert.Equal(2m, st.StdAbweichung);
+			Assert.Equal(10m, st.Minimum);
+			Assert.Equal(14m, st.Maximum);
+			Assert.Equal(1, st.Fehler);
+
+			// The next sample of the instruction counts on.
+			Assert.Equal(2, new Stichprobe(null, geladen).Nummer);
+		}
+
+		[Fact]
+		public void PrüfmengeAusDemBestandImPrüflager()
+		{
+			DB_Connection db = Db;
+			db.nonquery("DELETE FROM qmeinrichtung");
+			db.InsertValues("qmeinrichtung", new Parameter("einrichtungID", 1), new Parameter("prueflagerID", 7));
+			int art = db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "QM-45"), new Parameter("aBez", "Scheibe"));
+			db.InsertValues("lagerplatz", new Parameter("LagerOrtID", 7), new Parameter("ArtikelID", art), new Parameter("fpMenge", 45m));
+			db.InsertValues("lagerplatz", new Parameter("LagerOrtID", 2), new Parameter("ArtikelID", art), new Parameter("fpMenge", 100m));
+
+			Prüfplan plan = Plan("Scheibe", "Dicke");
+			plan.LeaveEditmode();
+			Stichprobe sp = new Stichprobe(ArtikelModul.Artikel.Load(art), plan.Anweisungen[0]);
+			// 10 % of 45 in the inspection store, rounded up.
+			Assert.Equal(5, sp.Menge);
+		}
+
+		[Fact]
+		public void Normalverteilung()
+		{
+			Assert.Equal(0.39894, StatistikToolKit.NormDist(0, 0, 1, false), 5);
+			Assert.Equal(0.24197, StatistikToolKit.NormDist(12, 10, 2, false) * 2, 5);
+			// The distribution function integrates from three deviations below the mean.
+			Assert.Equal(0.49865, StatistikToolKit.NormDist(0, 0, 1, true), 4);
+			Assert.True(double.IsNaN(StatistikToolKit.NormDist(1, 0, 0, false)));
+		}
+	}
+}

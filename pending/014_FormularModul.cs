@@ -34,8 +34,36 @@ namespace FormularModul
 		}
 	}
 
-	public class PreviewForm
+	public class SubreportDataSource
 	{
+		public SubreportDataSource(string SubReport, object DataSource)
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public interface INativeForm
+	{
+		Form NativeForm { get; }
+	}
+
+	public class PreviewForm : INativeForm
+	{
+		public PreviewForm(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams, DataSet ds, Fenvito.Mailing.MailMessage EMHeader, bool komplettesDataset, params SubreportDataSource[] parms)
+		{
+			throw new NotImplementedException();
+		}
+
+		public bool Schnelldruck
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		public Form NativeForm
+		{
+			get { throw new NotImplementedException(); }
+		}
+
 		public PreviewForm(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams)
 		{
 			throw new NotImplementedException();

@@ -41,6 +41,12 @@ namespace WindowsControlLibrary
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;
+		/// <summary>Set while the mask loads a record, and while the window closes: change handlers then do nothing.</summary>
+		protected bool isLoading;
+		protected bool isClosing;
+		/// <summary>The tool bar button of the record's change history, and the tips of the window's controls.</summary>
+		protected ToolBarButton buÄnderungen;
+		protected ToolTip toolTip = new ToolTip();
 
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
@@ -72,6 +78,7 @@ namespace WindowsControlLibrary
 			toolBar.Buttons.Add(buTrenner);
 			buDrucken = ToolbarButton("Drucken");
 			buSchnelldrucken = ToolbarButton("Schnelldrucken");
+			buÄnderungen = ToolbarButton("Änderungen");
 			buHilfe = ToolbarButton("Hilfe");
 			buBeenden = ToolbarButton("Beenden");
 			DialogButton(buOK, "OK", DialogResult.OK);
@@ -234,6 +241,12 @@ namespace WindowsControlLibrary
 			return false;
 		}
 
+		/// <summary>Validates the input fields inside the control; false if one refuses its input.</summary>
+		protected bool ValidateAllControls(Control container)
+		{
+			return FenvitoDialogHelper.ValidateAllControls(container);
+		}
+
 		/// <summary>Loads the shown record anew.</summary>
 		protected virtual void Neuladen()
 		{
@@ -256,8 +269,17 @@ namespace WindowsControlLibrary
 			else if (e.Button == buLöschen) Löschen();
 			else if (e.Button == buDrucken) Drucken();
 			else if (e.Button == buSchnelldrucken) Schnelldrucken();
+			else if (e.Button == buÄnderungen) ÄnderungsHistorie();
 			else if (e.Button == buBeenden) Close();
 			UpdateButtons();
+		}
+
+		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		{
+			isClosing = true;
+			base.OnClosing(e);
+			if (e.Cancel)
+				isClosing = false;
 		}
 
 		protected override void Dispose(bool disposing)

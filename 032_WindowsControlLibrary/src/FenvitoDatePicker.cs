@@ -4,14 +4,18 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>A date field; with AllowEmpty it can be left empty (FenvitoValue null).</summary>
-	public class FenvitoDatePicker : UserControl, IProtectableControl
+	public class FenvitoDatePicker : UserControl, IProtectableControl, IContentchangeableControl
 	{
+		/// <summary>The user picked another date.</summary>
+		public event EventHandler ContentChanged;
+
 		private readonly DateTimePicker picker = new DateTimePicker();
 
 		public FenvitoDatePicker()
 		{
 			picker.Format = DateTimePickerFormat.Short;
 			picker.Dock = DockStyle.Fill;
+			picker.ValueChanged += delegate { if (ContentChanged != null) ContentChanged(this, EventArgs.Empty); };
 			Controls.Add(picker);
 		}
 

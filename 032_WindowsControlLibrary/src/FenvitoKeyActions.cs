@@ -3,6 +3,7 @@ namespace WindowsControlLibrary
 	/// <summary>The actions a key can be bound to.</summary>
 	public enum FenvitoKeyActions
 	{
-		IMAGE_RIGHT
+		IMAGE_RIGHT,
+		Löschen
 	}
 }

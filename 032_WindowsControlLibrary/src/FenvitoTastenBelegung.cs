@@ -12,6 +12,8 @@ namespace WindowsControlLibrary
 			{
 				case FenvitoKeyActions.IMAGE_RIGHT:
 					return Keys.F4;
+				case FenvitoKeyActions.Löschen:
+					return Keys.Delete;
 			}
 			return Keys.None;
 		}

@@ -1,10 +1,21 @@
+using System;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>A text field; a protected field can't be edited.</summary>
-	public class FenvitoTextBox : TextBox, IProtectableControl
+	public class FenvitoTextBox : TextBox, IProtectableControl, IContentchangeableControl
 	{
+		/// <summary>The user changed the text.</summary>
+		public event EventHandler ContentChanged;
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			if (ContentChanged != null)
+				ContentChanged(this, e);
+		}
+
 		public bool Protected
 		{
 			get { return ReadOnly; }

@@ -67,8 +67,11 @@ namespace Benutzerverwaltung
 
 		public static User Current { get { return current; } }
 
-		/// <summary>The user's display settings.</summary>
-		public Konfiguration Konfig { get { return new Konfiguration(); } }
+		/// <summary>The user's own settings.</summary>
+		public UserKonfig Konfig
+		{
+			get { return new UserKonfig(dbc, id); }
+		}
 
 		public DB_Connection Datenbankverbindung { get { return dbc; } }
 

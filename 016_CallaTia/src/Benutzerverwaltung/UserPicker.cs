@@ -37,6 +37,13 @@ namespace Benutzerverwaltung
 		/// <summary>The chosen user's ID, 0 for none.</summary>
 		public int UserID { get { return userID; } }
 
+		/// <summary>The chosen user (names only), or null; setting it shows that user.</summary>
+		public User Mitarbeiter
+		{
+			get { return userID <= 0 || User.Current == null ? null : new User(User.Current.Datenbankverbindung, userID); }
+			set { DatensatzID = value == null ? 0 : value.ID; }
+		}
+
 		/// <summary>The chosen user's ID; setting it shows that user (0 shows none).</summary>
 		public int DatensatzID
 		{

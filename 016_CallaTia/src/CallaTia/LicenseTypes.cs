@@ -29,6 +29,8 @@ namespace CallaTia
         Server = 0x0A0061,
         DispoEx = 0x0B005A,
         Gold = 0x0C005B,
+        Business = 0x0D0042,
+        Professional = 0x0E004A,
         Null = 0
     }
     public enum LizenzStatus : int

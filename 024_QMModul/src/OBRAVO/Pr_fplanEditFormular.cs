@@ -71,7 +71,7 @@ namespace QMModul.OBRAVO {
     private System.Windows.Forms.ImageList imageList2;
 
 
-    public PrüfplanEditFormular(Prüfplan prüfPlan) : base(LizenzTyp.PPQM, "") {
+    public PrüfplanEditFormular(Prüfplan prüfPlan) : base(LizenzTyp.WaWi_QMS, "") {
       InitializeComponent();
       InitFenvitoBaseClass(null, tcPrüfplanEdit, false);
 

@@ -61,7 +61,7 @@ namespace QMModul.OBRAVO
         /// Normalerweise wird hier mit "Normal" gearbeitet, welches bedeutet, dass
         /// es sich um eine eigenständige Verwendung des Fensters handelt.</param>
         public PrüfplanFormular(PlanFensterModus modus)
-            : base(LizenzTyp.Prüfanweisung,"")
+            : base(LizenzTyp.WaWi_QMS,"")
 		{
             // Must be set before Init, which chooses the visible buttons and the layout from the
             // mode.

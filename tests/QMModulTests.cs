@@ -4,6 +4,8 @@ using Benutzerverwaltung;
 using QMModul.Drucken;
 using QMModul.OBRAVO;
 using QMModul.QDE;
+using QMModul.QDE.GUI;
+using System.Windows.Forms;
 using WindowsControlLibrary;
 using Xunit;
 
@@ -208,6 +210,77 @@ namespace Fenvito.Tests
 			// The distribution function integrates from three deviations below the mean.
 			Assert.Equal(0.49865, StatistikToolKit.NormDist(0, 0, 1, true), 4);
 			Assert.True(double.IsNaN(StatistikToolKit.NormDist(1, 0, 0, false)));
+		}
+
+		private static void Eingabe(Form dlg, string feld, string text)
+		{
+			dlg.Controls.Find(feld, true)[0].Text = text;
+		}
+
+		/// <summary>Confirms a shown dialog with OK, as its button does.</summary>
+		private static void OK(Form dlg)
+		{
+			dlg.DialogResult = DialogResult.OK;
+			dlg.Close();
+		}
+
+		[Fact]
+		public void PrüfanweisungImDialogÄndern()
+		{
+			Prüfplan plan = Plan("Ring", "Innendurchmesser");
+			Prüfanweisung anw = plan.Anweisungen[0];
+			using (PrüfanweisungAddDlg dlg = new PrüfanweisungAddDlg(anw))
+			{
+				dlg.Show();
+				Assert.Equal("Innendurchmesser", dlg.Controls.Find("tbMerkmal", true)[0].Text);
+				Eingabe(dlg, "tbSollwert", "20");
+				Eingabe(dlg, "tbUGW", "abc");
+				OK(dlg);
+				// A field without a number keeps the dialog open and the instruction unchanged.
+				Assert.True(dlg.Visible);
+				Assert.Equal(0m, anw.Sollwert);
+
+				Eingabe(dlg, "tbUGW", "19");
+				Eingabe(dlg, "tbOGW", "21");
+				Eingabe(dlg, "tbFrequenz", "stündlich");
+				OK(dlg);
+				Assert.False(dlg.Visible);
+			}
+			Assert.Equal(20m, anw.Sollwert);
+			Assert.Equal(19m, anw.UGW);
+			Assert.Equal(21m, anw.OGW);
+			Assert.True(anw.Modified);
+			plan.Save();
+			plan.LeaveEditmode();
+			Prüfanweisung geladen = new Prüfplan(plan.ID).Anweisungen[0];
+			Assert.Equal(21m, geladen.OGW);
+			Assert.Equal("stündlich", geladen.Frequenz);
+		}
+
+		[Fact]
+		public void MesswertAußerhalbDerGrenzenIstFehler()
+		{
+			Prüfplan plan = Plan("Stift", "Länge");
+			plan.LeaveEditmode();
+			Prüfanweisung anw = plan.Anweisungen[0];
+			anw.UGW = 9;
+			anw.OGW = 12;
+			Messwert mw = new Messwert(1, 10m);
+			using (MesswertErfassungDlg dlg = new MesswertErfassungDlg(mw, anw, false))
+			{
+				dlg.Show();
+				Eingabe(dlg, "tbWert", "13");
+				OK(dlg);
+			}
+			Assert.Equal(13m, mw.IstWertVariabel);
+			Assert.Equal(StichprobenErgebnis.Fehler, mw.Ergebnis);
+			using (MesswertErfassungDlg dlg = new MesswertErfassungDlg(mw, anw, false))
+			{
+				dlg.Show();
+				Eingabe(dlg, "tbWert", "12");
+				OK(dlg);
+			}
+			Assert.Equal(StichprobenErgebnis.OK, mw.Ergebnis);
 		}
 	}
 }

@@ -756,7 +756,7 @@ namespace Fenvito
 			{
 				if (MdiHelper.BeginAddChild(typeof(PrüfplanFormular)))
 				{
-					PrüfplanFormular child = new PrüfplanFormular(PlanFensterModus.Prüfplan);
+					PrüfplanFormular child = new PrüfplanFormular(PlanFensterModus.Normal);
 					MdiHelper.EndAddChild(child);
 				}
 			}
@@ -775,7 +775,7 @@ namespace Fenvito
 			{
 				if (MdiHelper.BeginAddChild(typeof(PrüfauftragFormular)))
 				{
-					PrüfauftragFormular child = new PrüfauftragFormular(PlanFensterModus.Prüfplan);
+					PrüfauftragFormular child = new PrüfauftragFormular(PlanFensterModus.Normal);
 					MdiHelper.EndAddChild(child);
 				}
 			}

@@ -282,5 +282,42 @@ namespace Fenvito.Tests
 			}
 			Assert.Equal(StichprobenErgebnis.OK, mw.Ergebnis);
 		}
+
+		[Fact]
+		public void KopieEinesPlansZähltDieKopiennummerHoch()
+		{
+			Prüfplan plan = Plan("Gehäuse", "Wandstärke", "Gewicht");
+			plan.LeaveEditmode();
+			Prüfauftrag a1 = new Prüfauftrag();
+			plan.Copy(a1.Prüfplan);
+			Assert.Equal(plan.Nummer, a1.Prüfplan.Nummer);
+			Assert.Equal(1, a1.Prüfplan.KopienNummer);
+			Assert.Equal(2, a1.Prüfplan.Anweisungen.Count);
+			a1.Save();
+			a1.LeaveEditmode();
+
+			Prüfauftrag a2 = new Prüfauftrag();
+			plan.Copy(a2.Prüfplan);
+			Assert.Equal(2, a2.Prüfplan.KopienNummer);
+			// The plan's number still finds the plan itself, not a copy.
+			Assert.Equal(plan.ID, Prüfplan.Load(plan.Nummer).ID);
+		}
+
+		[Fact]
+		public void PlanInVerwendungBeiPrüfmittel()
+		{
+			Prüfplan plan = Plan("Lehre", "Maß");
+			plan.LeaveEditmode();
+			System.Collections.IList treffer = new System.Collections.ArrayList();
+			Assert.False(plan.IsInVerwendung(ref treffer));
+
+			Prüfmittel pm = new Prüfmittel();
+			pm.Bezeichnung = "Grenzlehrdorn";
+			pm.PrüfplanID = plan.ID;
+			pm.Save();
+			pm.LeaveEditMode();
+			Assert.True(plan.IsInVerwendung(ref treffer));
+			Assert.Equal(new[] { "Prüfmittel", pm.Nummer, "Grenzlehrdorn" }, (string[])treffer[0]);
+		}
 	}
 }

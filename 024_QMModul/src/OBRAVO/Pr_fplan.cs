@@ -453,10 +453,10 @@ namespace QMModul.OBRAVO
 		/// <returns>die Kopiennummer</returns>
 		public int GetNextKopieNummer()
 		{
-			// Returns MAX + 1 for existing copies, and 0 when no copy exists yet; e.g. copies 0
-			// and 1 give 2.
-			string sql = "SELECT COALESCE(MAX(kopienNummer)+1, 0) FROM pruefplan WHERE originalPlanID=" + id;
-			string result = dbConn.gettext(sql);
+			// Copies keep the plan's number: returns MAX + 1 over the plan (copy 0) and its copies,
+			// e.g. copies 0 and 1 give 2.
+			string sql = "SELECT COALESCE(MAX(kopienNummer)+1, 0) FROM pruefplan WHERE aPruefplanNummer=@nummer";
+			string result = dbConn.gettext(sql, new Parameter("nummer", nummer));
 			return int.Parse(result);
 		}
 

@@ -9,6 +9,9 @@ namespace WindowsControlLibrary
 		String,
 		Decimal,
 		Date,
+		Integer,
+		/// <summary>Text that may be longer than the column shows.</summary>
+		FenvitoMaxText,
 		/// <summary>Text shown as a link to the record it names.</summary>
 		HYPERLINK
 	}

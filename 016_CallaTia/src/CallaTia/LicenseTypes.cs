@@ -29,8 +29,9 @@ namespace CallaTia
         Server = 0x0A0061,
         DispoEx = 0x0B005A,
         Gold = 0x0C005B,
-        Business = 0x0D0042,
-        Professional = 0x0E004A,
+        Test = 0x0D0025,
+        Business = 0x0E0042,
+        Professional = 0x10004A,
         Null = 0
     }
     public enum LizenzStatus : int

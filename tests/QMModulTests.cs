@@ -319,5 +319,25 @@ namespace Fenvito.Tests
 			Assert.True(plan.IsInVerwendung(ref treffer));
 			Assert.Equal(new[] { "Prüfmittel", pm.Nummer, "Grenzlehrdorn" }, (string[])treffer[0]);
 		}
+
+		[Fact]
+		public void PlanSucheZeigtDenPlanOhneSeineKopien()
+		{
+			Prüfplan plan = Plan("Achse 4711", "Rundlauf");
+			plan.LeaveEditmode();
+			Prüfauftrag auftrag = new Prüfauftrag();
+			plan.Copy(auftrag.Prüfplan);
+			auftrag.Save();
+			auftrag.LeaveEditmode();
+
+			using (PrüfplanSuchPanel panel = new PrüfplanSuchPanel())
+			{
+				panel.User = Datenbank.User;
+				panel.VorauswahlSetzen(plan.Nummer);
+				panel.SucheBeginnen();
+				Assert.Single(panel.ActiveListView.Items);
+				Assert.Equal(plan.ID, panel.ActiveListView.Items[0].Tag);
+			}
+		}
 	}
 }

@@ -1,4 +1,4 @@
-// Classes of 020_PersonalModul that joined parts name, until 020_PersonalModul joins (issue 7).
+// Scaffold: the classes of 020_PersonalModul that joined code names, until that part joins (issue 7).
 using System;
 
 namespace PersonalModul
@@ -6,7 +6,7 @@ namespace PersonalModul
 	public class Personal
 	{
 		public Personal(int PersID) { throw new NotImplementedException(); }
-
+		public string VollName { get { throw new NotImplementedException(); } }
 		public int ID { get { throw new NotImplementedException(); } }
 	}
 
@@ -17,22 +17,32 @@ namespace PersonalModul
 	public class PersonalPicker : WindowsControlLibrary.BasePicker
 	{
 		public int PersID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-
 		public Personal Mitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-
 		public string Nachname { get { throw new NotImplementedException(); } }
-
 		public string Vorname { get { throw new NotImplementedException(); } }
 	}
 
 	public class LeiharbeiterPicker : WindowsControlLibrary.BasePicker
 	{
 		public int LeihArbID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-
 		public Leiharbeiter Leiharbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-
 		public string Nachname { get { throw new NotImplementedException(); } }
-
 		public string Vorname { get { throw new NotImplementedException(); } }
+	}
+}
+
+namespace Unternehmensstruktur
+{
+	public class Arbeitsplatz
+	{
+		public Arbeitsplatz(int id) { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } }
+		public string Bezeichnung { get { throw new NotImplementedException(); } }
+	}
+
+	public class ArbeitsplatzPicker : WindowsControlLibrary.BasePicker
+	{
+		public Arbeitsplatz Arbeitsplatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string ArbeitsplatzNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }

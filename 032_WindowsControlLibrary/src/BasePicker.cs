@@ -15,6 +15,7 @@ namespace WindowsControlLibrary
 		protected FenvitoTextBox tbBezeichnung = new FenvitoTextBox();
 		protected FenvitoButton buSuchen = new FenvitoButton();
 		protected ErrorProvider error = new ErrorProvider();
+		protected ToolTip toolTip = new ToolTip();
 		private bool geschützt;
 
 		public event EventHandler AuswahlGeändert;

@@ -100,7 +100,7 @@ namespace WindowsControlLibrary
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
 					if (param[i] != null)
-						cmd.Parameters.AddWithValue("@" + param[i].Name, DbTools.ValueToDBValue(param[i].Value));
+						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), DbTools.ValueToDBValue(param[i].Value));
 			return cmd;
 		}
 
@@ -266,16 +266,16 @@ namespace WindowsControlLibrary
 			return Convert.ToDateTime(Command("SELECT NOW()", null).ExecuteScalar());
 		}
 
-		/// <summary>A date with its time as SQL text (yyyy-MM-dd HH:mm:ss).</summary>
-		public static string DateTimeToDBString(DateTime date)
-		{
-			return date.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
-		}
-
 		/// <summary>A date as SQL text (yyyy-MM-dd).</summary>
 		public static string DateToDBString(DateTime date)
 		{
 			return date.ToString("yyyy-MM-dd");
+		}
+
+		/// <summary>A date and time as SQL text (yyyy-MM-dd HH:mm:ss).</summary>
+		public static string DateTimeToDBString(DateTime date)
+		{
+			return date.ToString("yyyy-MM-dd HH:mm:ss");
 		}
 
 		public DateTime GetDateTime()

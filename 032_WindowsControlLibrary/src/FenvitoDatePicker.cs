@@ -4,8 +4,11 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>A date field; with AllowEmpty it can be left empty (FenvitoValue null).</summary>
-	public class FenvitoDatePicker : UserControl, IProtectableControl
+	public class FenvitoDatePicker : UserControl, IProtectableControl, IContentchangeableControl
 	{
+		/// <summary>The user picked another date.</summary>
+		public event EventHandler ContentChanged;
+
 		private readonly DateTimePicker picker = new DateTimePicker();
 
 		public FenvitoDatePicker()
@@ -27,9 +30,6 @@ namespace WindowsControlLibrary
 					picker.Checked = false;
 			}
 		}
-
-		/// <summary>The date was changed.</summary>
-		public event EventHandler ContentChanged;
 
 		/// <summary>How the date is shown.</summary>
 		public DateTimePickerFormat Format

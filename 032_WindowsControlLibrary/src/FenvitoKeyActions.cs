@@ -4,6 +4,7 @@ namespace WindowsControlLibrary
 	public enum FenvitoKeyActions
 	{
 		IMAGE_RIGHT,
+		Löschen,
 		/// <summary>Moves the selected entry of an ordered list up (two keys can do it).</summary>
 		SequenceListBoxHochsetzen,
 		SequenceListBoxHochsetzen2,

@@ -22,7 +22,7 @@ namespace WindowsControlLibrary
 		FenvitoDate GetFenvitoDate(string name);
 		/// <summary>Number of rows of the whole result.</summary>
 		int Rows { get; }
-		System.IO.Stream GetStream(string name);
+		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
 		short GetInt16(string name);
 		string GetNullsafeString(string name);

@@ -59,7 +59,19 @@ namespace Benutzerverwaltung
 			nachname = dbc.gettext("SELECT aName FROM User WHERE UserID=@id", new Parameter("id", id));
 		}
 
+		/// <summary>The user with this ID (as text), on the current user's connection.</summary>
+		public static User UserLaden(string userID)
+		{
+			return new User(current.Datenbankverbindung, int.Parse(userID));
+		}
+
 		public static User Current { get { return current; } }
+
+		/// <summary>The user's own settings.</summary>
+		public UserKonfig Konfig
+		{
+			get { return new UserKonfig(dbc, id); }
+		}
 
 		public DB_Connection Datenbankverbindung { get { return dbc; } }
 

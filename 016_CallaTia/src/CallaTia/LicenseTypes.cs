@@ -34,6 +34,8 @@ namespace CallaTia
         /// <summary>The standard edition (trip templates of the log book need it).</summary>
         Standard = 0x11007B,
         Test = 0x0D0025,
+        Business = 0x0E0042,
+        Professional = 0x10004A,
         Null = 0
     }
     public enum LizenzStatus : int

@@ -1,8 +1,11 @@
 namespace WindowsControlLibrary.SpecialControls
 {
-	/// <summary>The kind of a structure tree (the categories a picker offers).</summary>
+	/// <summary>The kinds of resources and structure elements a resource picker offers.</summary>
 	public enum StrukturTyp
 	{
+		Maschine,
+		Maschinengruppe,
+		Werkzeug,
 		Betriebsmittel,
 		/// <summary>The categories of the vehicles of the fleet.</summary>
 		FuhrparkKategorie,

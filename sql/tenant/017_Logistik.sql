@@ -225,8 +225,8 @@ CREATE TABLE IF NOT EXISTS IntrastatGeschaftsArt (
 
 -- What the Intrastat report reads beside its own tables: the purchase documents' partner address,
 -- quantity, amount and "reported" flag, the stock movements and transfers with their storage
--- places and sites (the articles' weight and commodity number: 040_ArtikelModul.sql, the regions'
--- Intrastat code: 026_Stammdaten.sql).
+-- sites (the storage places, the articles' weight and commodity number: 040_ArtikelModul.sql, the
+-- regions' Intrastat code: 026_Stammdaten.sql).
 ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS AnschriftID INT NULL;
 ALTER TABLE EinkaufArtikelPositionen ADD COLUMN IF NOT EXISTS fpMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE EinkaufArtikelPositionen ADD COLUMN IF NOT EXISTS fpGesamtpreis DECIMAL(18,4) NOT NULL DEFAULT 0;
@@ -237,11 +237,6 @@ CREATE TABLE IF NOT EXISTS Lagerbewegung (
   LagerbewegungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   BelegID INT NULL,
   LagerPlatzID INT NULL
-);
-
-CREATE TABLE IF NOT EXISTS Lagerplatz (
-  LagerPlatzID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  LagerOrtID INT NULL
 );
 
 CREATE TABLE IF NOT EXISTS LagerOrt (

@@ -223,6 +223,54 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void Auswertung_SteuerbetrachtungÜberJahreswechsel()
+		{
+			Fahrzeug neu = Fahrzeug("B-L 9", 0);
+			Fahrzeug fz = new Fahrzeug(Datenbank.User, neu.ID);
+			fz.Anschaffungspreis = 11900m;
+			fz.UST = 19m;
+			fz.USTVorabzug = 2;
+			fz.BeginnAfA = new FenvitoDate(new DateTime(2023, 1, 1));
+			fz.DauerAfA = 36;
+			fz.Save();
+
+			Auswertung a = new Auswertung(Auswertungstyp.Steuerbetrachtung);
+			a.FahrzeugID = fz.ID;
+			a.Von = new DateTime(2023, 11, 1);
+			a.Bis = new DateTime(2024, 2, 28);
+			a.FillDataSet();
+			DataRow kopf = a.Daten.Tables["Kopf"].Rows[0];
+			// November to February: 4 months of 10,000 net over 36 months
+			Assert.Equal("4", kopf["MonateImBericht"]);
+			Assert.Equal(10000m, kopf["Abschreibungsbetrag"]);
+			Assert.Equal(1111.11m, Math.Round((decimal)kopf["Abschreibungsbetragimbericht"], 2));
+			Assert.Equal(19m, kopf["USTsatz"]);
+		}
+
+		[Fact]
+		public void Route_GespeichertUndGefunden()
+		{
+			System.Globalization.CultureInfo vorher = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				Route r = new Route(Datenbank.User);
+				r.VonOrt = "Potsdam";
+				r.NachOrt = "Cottbus";
+				r.aRoute = "Potsdam - Lübben - Cottbus";
+				r.Entfernung = 132.5m;
+				r.Save();
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = vorher;
+			}
+			Route gefunden = Assert.Single(FBToolkit.GetRouten("Potsdam", "Cottbus"));
+			Assert.Equal(132.5m, gefunden.Entfernung);
+			Assert.Equal("Cottbus - Lübben - Potsdam", FBToolkit.RouteUmdrehen(gefunden.aRoute));
+		}
+
+		[Fact]
 		public void Reise_FahrtenInReihenfolge()
 		{
 			Reise r = new Reise(Datenbank.User);

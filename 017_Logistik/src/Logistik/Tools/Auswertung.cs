@@ -517,30 +517,18 @@ namespace Logistik.Tools
             // This is the last month of depreciation. For example, a start on 15.01.2020 with a
             // duration of 36 months gives 15.12.2022.
             DateTime db = fz.BeginnAfA.Date.AddMonths(fz.DauerAfA-1);
-            if (db > bis)
-            {
-                // The months are counted from the month numbers alone, ignoring the years. For
-                // example, March to May gives 3.
-                month = bis.Month - von.Month+1;
-            }
-            else
-            {
-                month = bis.Month - von.Month+1;
-                // Each month of the period after depreciation has ended is subtracted. For
-                // example, an end in August with bis in October removes 2 months.
-                while (db.Month < bis.Month)
-                {
-                    month--;
-                    db = db.AddMonths(1);
-                }
-            }
+            // The months of the period up to the end of depreciation, counted across years. For
+            // example, March to May gives 3, November to February 4; an end in August with bis in
+            // October removes 2 months.
+            DateTime ende = db > bis ? bis : db;
+            month = Math.Max(0, (ende.Year - von.Year) * 12 + ende.Month - von.Month + 1);
 
             // The depreciation within the report is abs / DauerAfA * month. For example, 10000 /
             // 36 * 3 gives about 833.33. A duration of 0 gives 0 instead of dividing. The net cost
             // here is gross minus the deductible VAT only. Pauschalbetrag is always 1000.
             dtk.Rows.Add( new object[] {fz.Kennzeichen, fz.Marke +" "+fz.Typ,von, bis, FBToolkit.GetWährung(), fz.HalterName, adr.Straße, adr.Plz +" - "+ adr.Ort, abs, 
                 fz.DauerAfA != 0 ? abs / (decimal)fz.DauerAfA * month : new decimal(0),kmim,fz.DauerAfA.ToString(),fz.BeginnAfA.Date.AddMonths(fz.DauerAfA-1),fz.DauerAfA != 0 ? abs / (decimal)fz.DauerAfA : new decimal(0),
-                month.ToString(),kbrutto,kbrutto-abzug,fz.USTVorabzug,abzug,kust, kmprivat,kmwa,fz.Listenpreis, new decimal(1000)});
+                month.ToString(),kbrutto,kbrutto-abzug,fz.UST,abzug,kust, kmprivat,kmwa,fz.Listenpreis, new decimal(1000)});
             ds.Tables.Add(dtk);
         }
 

@@ -204,7 +204,7 @@ namespace Logistik.Tools
 					//noch nicht vorhanden, also einfügen
 					dbConn.nonquery("insert into " + rtab.TableName + " (" + rtab.aVonOrt.ColumnName + ", " + rtab.aNachOrt.ColumnName + ", " + rtab.aRoute.ColumnName +
                         ", " + rtab.fpEntfernung.ColumnName + ", " + rtab.aVonPLZ.ColumnName + ", " + rtab.aNachPLZ.ColumnName + ") values('" + DbTools.Escape(vonOrt) + "', '" +
-                        DbTools.Escape(nachOrt) + "', '" + DbTools.Escape(aroute) + "', '" + entfernung + "', '" + DbTools.Escape(vonPLZ) + "', '" + DbTools.Escape(nachPLZ) + "')");
+                        DbTools.Escape(nachOrt) + "', '" + DbTools.Escape(aroute) + "', '" + entfernung.ToString(System.Globalization.CultureInfo.InvariantCulture) + "', '" + DbTools.Escape(vonPLZ) + "', '" + DbTools.Escape(nachPLZ) + "')");
 				}
 			}
 			dbConn.Commit();

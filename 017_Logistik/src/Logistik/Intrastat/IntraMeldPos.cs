@@ -100,6 +100,12 @@ namespace Logistik.Intrastat
 			get { return Zahl("StatistischerWarenwert"); }
 		}
 
+		/// <summary>The kind of the source document (an inbound stock transfer counts as a purchase invoice).</summary>
+		public int BelegTyp
+		{
+			get { return row.GetInt32("BelegTyp"); }
+		}
+
 		/// <summary>Added to the report by its last update (the mask shows it highlighted).</summary>
 		public bool AktualisiertePos
 		{

@@ -156,6 +156,8 @@ namespace WindowsControlLibrary
 
 		protected virtual void Löschen() { }
 
+		protected virtual void Kopieren() { }
+
 		protected virtual void Drucken() { }
 
 		protected virtual void Schnelldrucken() { }

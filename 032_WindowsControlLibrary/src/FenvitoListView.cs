@@ -24,6 +24,23 @@ namespace WindowsControlLibrary
 			columnTypes = types;
 		}
 
+		/// <summary>The first row whose Tag equals the value, or null.</summary>
+		public ListViewItem FindByTag(object tag)
+		{
+			foreach (ListViewItem item in Items)
+				if (Equals(item.Tag, tag))
+					return item;
+			return null;
+		}
+
+		/// <summary>Removes the row whose Tag equals the value.</summary>
+		public void DeleteItem(object tag)
+		{
+			ListViewItem item = FindByTag(tag);
+			if (item != null)
+				Items.Remove(item);
+		}
+
 		/// <summary>Sorts the rows by a column's text.</summary>
 		public void SortBy(int column, bool ascending)
 		{

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
-using LicenseLibrary;
 
 using Fenvito.Mailing;
 using Benutzerverwaltung;

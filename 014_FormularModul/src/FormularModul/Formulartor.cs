@@ -12,7 +12,6 @@ using Fenvito.Globalization;
 
 using CallaTia;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Forms;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Data;

@@ -3,7 +3,6 @@ using System.Data;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Bzip2;
 using WindowsControlLibrary.Data;
-using WindowsControlLibrary.Licensing;
 using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 using System.Diagnostics;

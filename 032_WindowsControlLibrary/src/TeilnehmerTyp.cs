@@ -1,0 +1,10 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>The kinds of record a contact or appointment participant can be.</summary>
+	public class TeilnehmerTyp : EnumWrapper
+	{
+		private TeilnehmerTyp(int id, string bezeichnung) : base(id, bezeichnung) { }
+
+		public static readonly TeilnehmerTyp Kein = new TeilnehmerTyp(0, "Kein");
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Fenvito.Mailing
+{
+	/// <summary>
+	/// The header of an e-mail or fax sent from a document: recipient and fax number, and the
+	/// record the recipient belongs to.
+	/// </summary>
+	public class MailMessage
+	{
+		public string EmpfängerName { get; set; }
+		public string EmpfängerMail { get; set; }
+		public int EmpfID { get; set; }
+		public int TeilnehmerIndex { get; set; }
+		public string Fax { get; set; }
+	}
+}

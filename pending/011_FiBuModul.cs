@@ -4,14 +4,29 @@ using System;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 
+namespace WindowsControlLibrary
+{
+	public enum Herkunft
+	{
+		SB, OP, EK, VK, SV, ZV, KB,
+		Verkauf, Einkauf,
+		// DTAZV payments: the payment list (ZahlungSuchPanel) shows zahlung.eHerkunft 5.
+		DTAZahlung = ZV
+	}
+}
+
 namespace FiBuModul
 {
-	public class Kostenstelle
+	public class Kostenstelle : IDatensatz
 	{
 		public Kostenstelle(User user, KstKtrTyp typ) { throw new NotImplementedException(); }
+		public Kostenstelle(User user, int id) { throw new NotImplementedException(); }
 		public int ID { get { throw new NotImplementedException(); } }
+		public int Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public void Save() { throw new NotImplementedException(); }
+		public bool Modified { get { throw new NotImplementedException(); } }
+		public void SetModified() { throw new NotImplementedException(); }
 	}
 
 	public class KstKtrTyp
@@ -21,8 +36,10 @@ namespace FiBuModul
 		public static readonly KstKtrTyp Kostenträger = new KstKtrTyp();
 	}
 
-	public interface IKontoInterface
+	public interface IKontoInterface : ILockableDatensatz
 	{
+		int KontoNr { get; set; }
+		bool Automatikkonto { get; }
 	}
 
 	public abstract class KontoFactory
@@ -34,9 +51,10 @@ namespace FiBuModul
 	{
 	}
 
-	public class Steuerschlüssel
+	public class Steuerschlüssel : IDatensatz
 	{
 		public Steuerschlüssel(User user) { throw new NotImplementedException(); }
+		public Steuerschlüssel(User user, int StSchlID) { throw new NotImplementedException(); }
 		public IKontoInterface Kostenkonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public IKontoInterface Erlöskonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public IKontoInterface VstKonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
@@ -52,6 +70,8 @@ namespace FiBuModul
 		public void Delete() { throw new NotImplementedException(); }
 		public SchlüsselArt SchlüsselCheck() { throw new NotImplementedException(); }
 		public static Steuerschlüssel CreateImportSchlüssel(int schlüsselID, decimal stSatz) { throw new NotImplementedException(); }
+		public bool Modified { get { throw new NotImplementedException(); } }
+		public void SetModified() { throw new NotImplementedException(); }
 	}
 
 	public class Zahlungsbedingung
@@ -59,10 +79,35 @@ namespace FiBuModul
 		public string Matchcode;
 		public int SkontoTage;
 		public decimal SkontoSatz;
+		public int SkontoTage2;
+		public decimal SkontoSatz2;
 		public int NettoTage;
 		public string Bezeichnung;
 		public Zahlungsbedingung(User user) { throw new NotImplementedException(); }
+		public Zahlungsbedingung(User user, int ZahlungsbedingungenID) { throw new NotImplementedException(); }
 		public int ID { get { throw new NotImplementedException(); } }
 		public void Save() { throw new NotImplementedException(); }
+	}
+
+	public class Bonitaet
+	{
+		public Bonitaet(int bID) { throw new NotImplementedException(); }
+		public decimal Kreditlimit;
+	}
+
+	public class PersonKonto
+	{
+		public static PersonKonto PersonKontoLaden(User user, int nummer, KontoArt kontoArt) { throw new NotImplementedException(); }
+		public KontoArt KontoArt { get { throw new NotImplementedException(); } }
+	}
+
+	public class FiBuParameter
+	{
+		public static FiBuParameter GetFibuParameter() { throw new NotImplementedException(); }
+		public decimal MinBetrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal Zinssatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int ZinsenMahnStufe { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public IKontoInterface Kostenkonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public IKontoInterface Erlöskonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }

@@ -16,6 +16,8 @@ namespace WindowsControlLibrary
 		bool GetBoolean(string name);
 		decimal GetDecimal(string name);
 		DateTime GetDateTime(string name);
+		long GetInt64(string name);
+		FenvitoDate GetFenvitoDate(string name);
 		System.IO.Stream GetStream(string name);
 		int GetNullsafeInt(string name);
 	}

@@ -27,6 +27,11 @@ namespace WindowsControlLibrary
 			Name = name;
 			Value = value;
 		}
+
+		/// <summary>With the ODBC type the value is meant as; the value is sent as it is.</summary>
+		public Parameter(string name, object value, System.Data.Odbc.OdbcType type) : this(name, value)
+		{
+		}
 	}
 
 	/// <summary>
@@ -51,6 +56,8 @@ namespace WindowsControlLibrary
 		private readonly string iface;
 		private readonly string server;
 		private readonly uint port;
+		private readonly string user;
+		private readonly string password;
 		private MySqlTransaction trans;
 		private readonly DbFunctions functions = new DbFunctions();
 
@@ -59,6 +66,8 @@ namespace WindowsControlLibrary
 			iface = Interface;
 			server = Server;
 			port = Port;
+			user = User;
+			password = Password;
 			MySqlConnectionStringBuilder csb = new MySqlConnectionStringBuilder();
 			csb.Server = Server;
 			csb.Port = Port;
@@ -73,6 +82,16 @@ namespace WindowsControlLibrary
 		}
 
 		public string getIFace { get { return iface; } }
+
+		/// <summary>The login the connection was opened with.</summary>
+		public string User { get { return user; } }
+
+		public string Password { get { return password; } }
+
+		/// <summary>Errors of the next call are thrown to the caller; this connection always throws them.</summary>
+		public void EnableExceptions()
+		{
+		}
 
 		public DB_TYPE getDB_Type { get { return DB_TYPE.MYSQL_DIRECT; } }
 
@@ -221,6 +240,26 @@ namespace WindowsControlLibrary
 			foreach (Parameter p in param)
 				set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
 			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + " WHERE " + condition, param))
+				return cmd.ExecuteNonQuery();
+		}
+
+		/// <summary>
+		/// Copies the rows of srcTable the condition selects into destTable; the given columns take
+		/// the given values instead of the copied ones.
+		/// </summary>
+		public int InsertSelect(string destTable, string srcTable, string condition, params Parameter[] param)
+		{
+			string cols = "", vals = "";
+			foreach (DataColumn c in Fill("SELECT * FROM " + srcTable + " WHERE FALSE").Columns)
+			{
+				Parameter given = null;
+				foreach (Parameter p in param)
+					if (p != null && String.Equals(p.Name, c.ColumnName, StringComparison.OrdinalIgnoreCase))
+						given = p;
+				cols += (cols == "" ? "`" : ",`") + c.ColumnName + "`";
+				vals += (vals == "" ? "" : ",") + (given != null ? Placeholder(given) : "`" + c.ColumnName + "`");
+			}
+			using (MySqlCommand cmd = Command("INSERT INTO " + destTable + " (" + cols + ") SELECT " + vals + " FROM " + srcTable + " WHERE " + condition, param))
 				return cmd.ExecuteNonQuery();
 		}
 

@@ -45,6 +45,25 @@ namespace WindowsControlLibrary
 			return new System.IO.MemoryStream(data);
 		}
 
+		public short GetInt16(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? (short)0 : Convert.ToInt16(v);
+		}
+
+		public byte GetByte(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? (byte)0 : Convert.ToByte(v);
+		}
+
+		/// <summary>A binary column's bytes; null where it is NULL.</summary>
+		public byte[] GetArray(int i)
+		{
+			object v = reader.GetValue(i);
+			return v is DBNull ? null : v as byte[] ?? System.Text.Encoding.GetEncoding(1252).GetBytes(Convert.ToString(v));
+		}
+
 		public bool Read()
 		{
 			return reader.Read();

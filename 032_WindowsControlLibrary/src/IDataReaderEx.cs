@@ -20,5 +20,7 @@ namespace WindowsControlLibrary
 		FenvitoDate GetFenvitoDate(string name);
 		System.IO.Stream GetStream(string name);
 		int GetNullsafeInt(string name);
+		short GetInt16(string name);
+		int Rows { get; }
 	}
 }

@@ -33,7 +33,7 @@ namespace WindowsControlLibrary.Data
 	{
 		private readonly DB_Connection dbc;
 		private readonly string table;
-		private readonly string sql;
+		private string sql;
 		private readonly ColumnDescriptor[] columns;
 		private readonly string[] keys;
 		private DataTable dt;
@@ -50,6 +50,29 @@ namespace WindowsControlLibrary.Data
 			this.keys = keys ?? new string[0];
 			Load(dbc.Fill(sql));
 		}
+
+		/// <summary>A table with a single key column.</summary>
+		public FenvitoDataTable(DB_Connection dbc, string table, string sql, ColumnDescriptor[] columns, string key)
+			: this(dbc, table, sql, columns, new string[] { key })
+		{
+		}
+
+		/// <summary>As the five-argument form; the flag is not used by this table.</summary>
+		public FenvitoDataTable(DB_Connection dbc, string table, string sql, ColumnDescriptor[] columns, bool flag, string key)
+			: this(dbc, table, sql, columns, new string[] { key })
+		{
+		}
+
+		public FenvitoDataTable(DB_Connection dbc, string table, string sql, ColumnDescriptor[] columns, bool flag, string[] keys)
+			: this(dbc, table, sql, columns, keys)
+		{
+		}
+
+		/// <summary>The table rows are written to.</summary>
+		public string TableName { get { return table; } }
+
+		/// <summary>The key of a new row is given by the database (it is taken back after Update).</summary>
+		public bool AutoInc { get; set; }
 
 		/// <summary>A read-only result of a query.</summary>
 		public FenvitoDataTable(DB_Connection dbc, string sql) : this(dbc, null, sql, null, null)
@@ -313,6 +336,87 @@ namespace WindowsControlLibrary.Data
 			}
 			dt.AcceptChanges();
 			return true;
+		}
+
+		/// <summary>Loads the rows of another query of the same table.</summary>
+		public void Resync(string sql)
+		{
+			this.sql = sql;
+			Resync();
+		}
+
+		/// <summary>Drops all rows from the table in memory (nothing is deleted in the database).</summary>
+		public void Clear()
+		{
+			dt.Rows.Clear();
+			rows.Clear();
+			deleted.Clear();
+			pos = 0;
+		}
+
+		/// <summary>Marks every row for deletion at the next Update.</summary>
+		public void DeleteAllRows()
+		{
+			pos = 0;
+			while (rows.Count > 0)
+				DeleteRow();
+		}
+
+		/// <summary>The number of columns changed in the current row (all set ones for a new row).</summary>
+		public int ModifiedCols()
+		{
+			DataRow r = Current;
+			if (r == null || r.RowState == DataRowState.Unchanged)
+				return 0;
+			int n = 0;
+			foreach (DataColumn c in dt.Columns)
+				if (r.RowState == DataRowState.Added ? !(r[c] is DBNull) : !Equals(r[c, DataRowVersion.Original], r[c, DataRowVersion.Current]))
+					n++;
+			return n;
+		}
+
+		/// <summary>A binary column's bytes; null where it is empty.</summary>
+		public byte[] GetArray(string column)
+		{
+			object v = this[column];
+			return v == null ? null : v as byte[] ?? System.Text.Encoding.GetEncoding(1252).GetBytes(Convert.ToString(v));
+		}
+
+		public byte[] GetArray(int column)
+		{
+			return GetArray(dt.Columns[column].ColumnName);
+		}
+
+		/// <summary>A binary column to read from; an empty one gives an empty stream.</summary>
+		public System.IO.MemoryStream GetStream(string column)
+		{
+			return new System.IO.MemoryStream(GetArray(column) ?? new byte[0]);
+		}
+
+		/// <summary>
+		/// As IDataRecord.GetBytes: copies up to length bytes from fieldOffset into buffer and returns
+		/// how many; with a null buffer it returns the column's length.
+		/// </summary>
+		public long GetBytes(int column, long fieldOffset, byte[] buffer, int bufferOffset, int length)
+		{
+			byte[] data = GetArray(column) ?? new byte[0];
+			if (buffer == null)
+				return data.Length;
+			int n = (int)Math.Max(0, Math.Min(length, data.Length - fieldOffset));
+			Array.Copy(data, fieldOffset, buffer, bufferOffset, n);
+			return n;
+		}
+
+		public DateTime GetDateTime(int column)
+		{
+			return GetDateTime(dt.Columns[column].ColumnName);
+		}
+
+		/// <summary>The column's number; 0 where it is empty.</summary>
+		public int GetNullsafeInt(string column)
+		{
+			object v = this[column];
+			return v == null ? 0 : Convert.ToInt32(v);
 		}
 
 		/// <summary>Loads the rows anew from the database.</summary>

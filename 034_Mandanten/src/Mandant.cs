@@ -18,9 +18,12 @@ namespace Mandanten
 		private readonly string firma2 = "";
 		private readonly Anschrift anschrift = new Anschrift();
 		private readonly int sprachID;
+		private readonly DB_Connection dbc;
+		private string fenvitoVersion;
 
 		public Mandant(DB_Connection dbc)
 		{
+			this.dbc = dbc;
 			datenbank = dbc.Database;
 			IList row = dbc.getSingleRow("SELECT bOffline, SprachID FROM mandant");
 			offline = row != null && Convert.ToBoolean(row[0]);
@@ -40,6 +43,20 @@ namespace Mandanten
 		}
 
 		public string Datenbank { get { return datenbank; } }
+
+		/// <summary>The program version the tenant is kept at (tenant list mandanten.mandant); "" where it can't be read.</summary>
+		public string FenvitoVersion
+		{
+			get
+			{
+				if (fenvitoVersion == null)
+				{
+					try { fenvitoVersion = dbc.gettext("SELECT aFenvitoVersion FROM mandanten.mandant WHERE aDbName=@db", new Parameter("db", datenbank)) ?? ""; }
+					catch (Exception) { fenvitoVersion = ""; }
+				}
+				return fenvitoVersion;
+			}
+		}
 
 		public int ID { get { return id; } }
 

@@ -23,3 +23,16 @@ CREATE TABLE IF NOT EXISTS DbVerbindungen (
   aIP VARCHAR(64) NOT NULL DEFAULT '',
   KEY (ConnID)
 );
+
+-- The roles a user holds, by role code (User.IsInRole).
+CREATE TABLE IF NOT EXISTS UserRolle (
+  UserID INT NOT NULL,
+  aRolle VARCHAR(16) NOT NULL,
+  PRIMARY KEY (UserID, aRolle)
+);
+
+-- A user's own settings (User.Konfig).
+CREATE TABLE IF NOT EXISTS UserKonfig (
+  UserID INT NOT NULL PRIMARY KEY,
+  aFarbsatz TEXT NULL
+);

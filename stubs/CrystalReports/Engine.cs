@@ -52,6 +52,14 @@ namespace CrystalDecisions.CrystalReports.Engine
 		public void SetDataSource(object dataSet) { DataSource = dataSet; }
 		public void SetParameterValue(string name, object val) { parameters[name] = val; }
 		public void SetParameterValue(int index, object val) { parameters[index] = val; }
+		public void SetParameterValue(string name, object val, string subreport) { parameters[subreport + "." + name] = val; }
+		/// <summary>The value given to a parameter, or null.</summary>
+		public object GetParameterValue(string name) { return parameters[name]; }
+
+		private int useCount;
+		public int IncUseCount() { return ++useCount; }
+		public int DecUseCount() { return --useCount; }
+		public string FilePath { get { return fileName; } }
 		public void SetDatabaseLogon(string user, string password) { }
 		public void Refresh() { }
 
@@ -141,6 +149,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 		private readonly ObjectFormat objectFormat = new ObjectFormat();
 		public string Name { get; set; }
 		public ReportObjectKind Kind { get; protected set; }
+		public Border Border { get; } = new Border();
 		public int Left { get; set; }
 		public int Top { get; set; }
 		public int Width { get; set; }
@@ -160,6 +169,27 @@ namespace CrystalDecisions.CrystalReports.Engine
 	public class FieldObject : ReportObject
 	{
 		public FieldObject() { Kind = ReportObjectKind.FieldObject; }
+		public FieldDefinition DataSource { get; set; }
+		public System.Drawing.Font Font { get; set; }
+		public System.Drawing.Color Color { get; set; }
+		public void ApplyFont(System.Drawing.Font font) { Font = font; }
+	}
+
+	public class FieldDefinition
+	{
+		public string Name { get; set; }
+		public string FormulaName { get; set; }
+	}
+
+	public class Border
+	{
+		public System.Drawing.Color BackgroundColor { get; set; }
+		public System.Drawing.Color BorderColor { get; set; }
+		public bool HasDropShadow { get; set; }
+		public LineStyle TopLineStyle { get; set; }
+		public LineStyle LeftLineStyle { get; set; }
+		public LineStyle RightLineStyle { get; set; }
+		public LineStyle BottomLineStyle { get; set; }
 	}
 
 	public class DrawingObject : ReportObject
@@ -193,6 +223,8 @@ namespace CrystalDecisions.CrystalReports.Engine
 	{
 		public bool EnableSuppress { get; set; }
 		public bool EnableCanGrow { get; set; }
+		public bool EnableKeepTogether { get; set; }
+		public bool EnableCloseAtPageBreak { get; set; }
 		public Alignment HorizontalAlignment { get; set; }
 	}
 
@@ -215,6 +247,9 @@ namespace CrystalDecisions.CrystalReports.Engine
 		public string ReportName { get; set; }
 		public bool IsLinked() { return false; }
 		public ParameterValues CurrentValues { get; } = new ParameterValues();
+		public ParameterValues DefaultValues { get; } = new ParameterValues();
+		public DiscreteOrRangeKind DiscreteOrRangeKind { get; set; }
+		public ParameterValueKind ParameterValueKind { get; set; }
 		public void ApplyCurrentValues(ParameterValues values) { }
 	}
 
@@ -257,7 +292,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 		public PaperSource PaperSource { get; set; }
 		public PaperOrientation PaperOrientation { get; set; }
 		public PrinterDuplex PrinterDuplex { get; set; }
-		public PageMargins PageMargins { get; private set; }
+		public PageMargins PageMargins { get; private set; } = new PageMargins();
 		public void ApplyPageMargins(PageMargins margins) { PageMargins = margins; }
 		public int PageContentHeight { get; set; }
 		public int PageContentWidth { get; set; }

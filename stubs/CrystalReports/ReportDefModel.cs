@@ -9,8 +9,23 @@ namespace CrystalDecisions.ReportAppServer.ReportDefModel
 		string Name { get; set; }
 	}
 
+	public interface ISCRBorder
+	{
+		CrLineStyleEnum TopLineStyle { get; set; }
+		CrLineStyleEnum LeftLineStyle { get; set; }
+		CrLineStyleEnum RightLineStyle { get; set; }
+		CrLineStyleEnum BottomLineStyle { get; set; }
+	}
+
 	public interface ISCRDrawingObject : ISCRReportObject
 	{
+		int Left { get; set; }
+		int Top { get; set; }
+		int Right { get; set; }
+		int Bottom { get; set; }
+		int Width { get; set; }
+		int Height { get; set; }
+		ISCRBorder Border { get; }
 		int LineColor { get; set; }
 		int LineThickness { get; set; }
 		CrLineStyleEnum LineStyle { get; set; }
@@ -19,6 +34,8 @@ namespace CrystalDecisions.ReportAppServer.ReportDefModel
 	public interface ISCRBoxObject : ISCRDrawingObject
 	{
 		int FillColor { get; set; }
+		int CornerEllipseHeight { get; set; }
+		int CornerEllipseWidth { get; set; }
 	}
 
 	public interface ISCRLineObject : ISCRDrawingObject

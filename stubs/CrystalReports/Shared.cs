@@ -35,6 +35,7 @@ namespace CrystalDecisions.Shared
 		public string Password { get; set; }
 		public bool IntegratedSecurity { get; set; }
 		public ConnectionInfoType Type { get; set; }
+		public DbConnectionAttributes Attributes { get; } = new DbConnectionAttributes();
 	}
 
 	public class TableLogOnInfo
@@ -45,6 +46,7 @@ namespace CrystalDecisions.Shared
 
 	public class PageMargins
 	{
+		public PageMargins() { }
 		public PageMargins(int leftMargin, int topMargin, int rightMargin, int bottomMargin)
 		{
 			this.leftMargin = leftMargin; this.topMargin = topMargin; this.rightMargin = rightMargin; this.bottomMargin = bottomMargin;
@@ -59,6 +61,29 @@ namespace CrystalDecisions.Shared
 
 	public class ParameterValue
 	{
+	}
+
+	public class ParameterRangeValue : ParameterValue
+	{
+		public object StartValue { get; set; }
+		public object EndValue { get; set; }
+	}
+
+	public enum DiscreteOrRangeKind { DiscreteValue = 0, RangeValue = 1, DiscreteAndRangeValue = 2 }
+
+	public enum ParameterValueKind { NumberParameter = 0, CurrencyParameter = 1, BooleanParameter = 2, DateParameter = 3, StringParameter = 4, DateTimeParameter = 5, TimeParameter = 6 }
+
+	public class DbConnectionAttributes
+	{
+		public NameValuePairs2 Collection { get; } = new NameValuePairs2();
+	}
+
+	public class NameValuePairs2
+	{
+		private readonly Hashtable values = new Hashtable();
+		public int Count { get { return values.Count; } }
+		public void Set(string name, object value) { values[name] = value; }
+		public object Lookup(string name) { return values[name]; }
 	}
 
 	public class ParameterDiscreteValue : ParameterValue

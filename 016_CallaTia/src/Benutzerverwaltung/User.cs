@@ -86,6 +86,49 @@ namespace Benutzerverwaltung
 
 		public bool MandantOffline { get { return mandant.MandantOffline; } }
 
+		/// <summary>The ODBC data source the report engine reaches this tenant through, once built.</summary>
+		public string DSN { get; set; }
+
+		/// <summary>The program's folder for local files of this Windows user (caches).</summary>
+		public static string AppDataPath
+		{
+			get { return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Fenvito"); }
+		}
+
+		/// <summary>Whether the user holds the role (table UserRolle, by the role's code).</summary>
+		public bool IsInRole(string role)
+		{
+			return dbc.gettext("SELECT 1 FROM UserRolle WHERE UserID=@id AND aRolle=@rolle", new Parameter("id", id), new Parameter("rolle", role)) != null;
+		}
+
+		private string WertSchlüssel(Type type)
+		{
+			return @"Software\Valnefen\FENVITO DEMO\Benutzer\" + dbc.Database + "\\" + id + "\\" + type.FullName;
+		}
+
+		/// <summary>A number this user keeps for a class (in the registry under the tenant and user); def when none is kept.</summary>
+		public int GetIntValue(Type type, string name, int def)
+		{
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(WertSchlüssel(type)))
+			{
+				object v = key == null ? null : key.GetValue(name);
+				int i;
+				return v != null && Int32.TryParse(v.ToString(), out i) ? i : def;
+			}
+		}
+
+		public void SetIntValue(Type type, string name, int value)
+		{
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(WertSchlüssel(type)))
+				key.SetValue(name, value.ToString());
+		}
+
+		/// <summary>The user's own settings (table UserKonfig).</summary>
+		public UserKonfig Konfig
+		{
+			get { return new UserKonfig(dbc, id); }
+		}
+
 		/// <summary>Logs out: the login is marked logged out and the connection closed.</summary>
 		public void LogoutEx()
 		{

@@ -34,8 +34,18 @@ namespace Benutzerverwaltung
 			public override string ToString() { return Name; }
 		}
 
-		/// <summary>The chosen user's ID, 0 for none.</summary>
-		public int UserID { get { return userID; } }
+		/// <summary>The chosen user's ID, 0 for none; setting it shows that user.</summary>
+		public int UserID
+		{
+			get { return userID; }
+			set { DatensatzID = value; }
+		}
+
+		/// <summary>The chosen user (names only), or null.</summary>
+		public User Mitarbeiter
+		{
+			get { return userID <= 0 || User.Current == null ? null : new User(User.Current.Datenbankverbindung, userID); }
+		}
 
 		/// <summary>The chosen user's ID; setting it shows that user (0 shows none).</summary>
 		public int DatensatzID

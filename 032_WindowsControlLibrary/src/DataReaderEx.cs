@@ -45,6 +45,12 @@ namespace WindowsControlLibrary
 			return new System.IO.MemoryStream(data);
 		}
 
+		public int GetInt32(int i)
+		{
+			object v = reader.GetValue(i);
+			return v is DBNull ? 0 : Convert.ToInt32(v);
+		}
+
 		public short GetInt16(string name)
 		{
 			object v = reader[name];

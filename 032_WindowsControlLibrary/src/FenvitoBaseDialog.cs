@@ -5,6 +5,9 @@ namespace WindowsControlLibrary
 	/// <summary>Base of the program's modal dialogs (no licence of its own).</summary>
 	public class FenvitoBaseDialog : Form
 	{
+		/// <summary>The dialog's tool tips.</summary>
+		protected ToolTip toolTip = new ToolTip();
+
 		public FenvitoBaseDialog()
 		{
 			FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -33,6 +33,8 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buSpeichern;
 		protected ToolBarButton buVerwerfen;
 		protected ToolBarButton buLöschen;
+		/// <summary>Copies the shown record; hidden unless the mask shows it.</summary>
+		protected ToolBarButton buKopieren;
 		protected ToolBarButton buTrenner;
 		protected ToolBarButton buDrucken;
 		protected ToolBarButton buSchnelldrucken;
@@ -41,6 +43,14 @@ namespace WindowsControlLibrary
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;
+		/// <summary>Set while the mask fills its fields, so the changes don't count as edits.</summary>
+		protected bool isLoading;
+
+		/// <summary>Which chapter of the manual the window belongs to.</summary>
+		public HandBuchTyp HandBuchTyp { get; set; }
+
+		/// <summary>The mask's security level (how strictly its rights are checked); kept for the mask.</summary>
+		protected int SecurityLevel { get; set; }
 
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
@@ -67,6 +77,8 @@ namespace WindowsControlLibrary
 			buSpeichern = ToolbarButton("Speichern");
 			buVerwerfen = ToolbarButton("Verwerfen");
 			buLöschen = ToolbarButton("Löschen");
+			buKopieren = ToolbarButton("Kopieren");
+			buKopieren.Visible = false;
 			buTrenner = new ToolBarButton();
 			buTrenner.Style = ToolBarButtonStyle.Separator;
 			toolBar.Buttons.Add(buTrenner);
@@ -119,6 +131,46 @@ namespace WindowsControlLibrary
 					suchPanel.SucheBeginnen();
 			}
 			UpdateButtons();
+		}
+
+		/// <summary>Joins the mask to its search panel, without a tab control and without a first search.</summary>
+		protected void InitFenvitoBaseClass(SuchPanel suchPanel)
+		{
+			InitFenvitoBaseClass(suchPanel, null, false);
+		}
+
+		/// <summary>Shows the OK and Cancel buttons when the mask is opened to pick a record (suche).</summary>
+		protected void PrepareButtons(bool suche)
+		{
+			buOK.Visible = suche;
+			buAbbrechen.Visible = suche;
+		}
+
+		/// <summary>The mask's search panel.</summary>
+		protected SuchPanel SuchPanel
+		{
+			get { return suchPanel; }
+		}
+
+		/// <summary>Validates the input fields of the control; false if one refuses its input.</summary>
+		protected bool ValidateAllControls(Control container)
+		{
+			return FenvitoDialogHelper.ValidateAllControls(container);
+		}
+
+		/// <summary>
+		/// Lets every input field in the control (and its children) mark the shown record changed
+		/// when the user edits it (not while isLoading).
+		/// </summary>
+		protected void ChangedHandlerInstallieren(Control container)
+		{
+			FenvitoDialogHelper.ChangedHandlerInstallieren(container, delegate
+			{
+				IDatensatz ds = Datensatz;
+				if (isLoading || ds == null) return;
+				ds.SetModified();
+				UpdateButtons();
+			});
 		}
 
 		/// <summary>The list of the search panel that selects the record shown.</summary>
@@ -244,6 +296,7 @@ namespace WindowsControlLibrary
 			else if (e.Button == buSpeichern) Speichern();
 			else if (e.Button == buVerwerfen) Verwerfenabfrage();
 			else if (e.Button == buLöschen) Löschen();
+			else if (e.Button == buKopieren) Kopieren();
 			else if (e.Button == buDrucken) Drucken();
 			else if (e.Button == buSchnelldrucken) Schnelldrucken();
 			else if (e.Button == buBeenden) Close();

@@ -30,5 +30,38 @@ namespace WindowsControlLibrary
 			}
 			return true;
 		}
+	
+		/// <summary>
+		/// Hooks the handler to the change events of every input field inside the control (text,
+		/// check, selection, date and the program's ContentChanged).
+		/// </summary>
+		public static void ChangedHandlerInstallieren(Control container, System.EventHandler handler)
+		{
+			foreach (Control c in container.Controls)
+			{
+				if (c is TextBoxBase)
+					c.TextChanged += handler;
+				else if (c is CheckBox)
+					((CheckBox)c).CheckedChanged += handler;
+				else if (c is RadioButton)
+					((RadioButton)c).CheckedChanged += handler;
+				else if (c is ComboBox)
+				{
+					((ComboBox)c).SelectedIndexChanged += handler;
+					c.TextChanged += handler;
+				}
+				else if (c is DateTimePicker)
+					((DateTimePicker)c).ValueChanged += handler;
+				else if (c is NumericUpDown)
+					((NumericUpDown)c).ValueChanged += handler;
+				else
+				{
+					System.Reflection.EventInfo ei = c.GetType().GetEvent("ContentChanged");
+					if (ei != null && ei.EventHandlerType == typeof(System.EventHandler))
+						ei.AddEventHandler(c, handler);
+				}
+				ChangedHandlerInstallieren(c, handler);
+			}
+		}
 	}
 }

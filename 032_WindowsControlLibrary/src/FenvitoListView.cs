@@ -19,7 +19,7 @@ namespace WindowsControlLibrary
 
 		public bool AllowSorting { get; set; }
 
-		public void SetColumnTypes(FenvitoColumnTypes[] typen)
+		public void SetColumnTypes(params FenvitoColumnTypes[] typen)
 		{
 			spaltenTypen = typen;
 		}
@@ -54,7 +54,7 @@ namespace WindowsControlLibrary
 				int r;
 				decimal da, db;
 				DateTime ta, tb;
-				if (typ == FenvitoColumnTypes.Decimal && decimal.TryParse(a, out da) && decimal.TryParse(b, out db))
+				if ((typ == FenvitoColumnTypes.Decimal || typ == FenvitoColumnTypes.Int) && decimal.TryParse(a, out da) && decimal.TryParse(b, out db))
 					r = da.CompareTo(db);
 				else if (typ == FenvitoColumnTypes.Date && DateTime.TryParse(a, out ta) && DateTime.TryParse(b, out tb))
 					r = ta.CompareTo(tb);

@@ -5,13 +5,30 @@ namespace WindowsControlLibrary
 	/// <summary>The program's key bindings: which key triggers which action.</summary>
 	public class FenvitoTastenBelegung
 	{
-		/// <summary>The key bound to an action: F4 opens the picker beside a field.</summary>
+		/// <summary>
+		/// The key bound to an action: F4 opens the picker beside a field, F9 applies a dialog's data,
+		/// F12 (Ctrl+F12) follows a link (mail link); Enter/Down and Shift+Enter/Up move between fields.
+		/// </summary>
 		public static Keys GetKey(FenvitoKeyActions action)
 		{
 			switch (action)
 			{
 				case FenvitoKeyActions.IMAGE_RIGHT:
 					return Keys.F4;
+				case FenvitoKeyActions.ApplyData:
+					return Keys.F9;
+				case FenvitoKeyActions.ExecuteLink:
+					return Keys.F12;
+				case FenvitoKeyActions.ExecuteEMail:
+					return Keys.Control | Keys.F12;
+				case FenvitoKeyActions.NextField:
+					return Keys.Enter;
+				case FenvitoKeyActions.NextFieldAlt1:
+					return Keys.Down;
+				case FenvitoKeyActions.PrevField:
+					return Keys.Shift | Keys.Enter;
+				case FenvitoKeyActions.PrevFieldAlt1:
+					return Keys.Up;
 			}
 			return Keys.None;
 		}

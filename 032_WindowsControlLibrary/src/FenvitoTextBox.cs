@@ -11,6 +11,9 @@ namespace WindowsControlLibrary
 			set { ReadOnly = value; }
 		}
 
+		/// <summary>The field stays as it is: its protection is not changed from outside.</summary>
+		public bool ProtectedSperre { get; set; }
+
 		/// <summary>Enter moves the focus on to the next field.</summary>
 		public bool TabForwardHandling { get; set; }
 	}

@@ -8,5 +8,14 @@ namespace WindowsControlLibrary
 
 		/// <summary>Closes the dialog; <paramref name="abgebrochen"/> tells whether the job was cancelled.</summary>
 		void CloseDialog(bool abgebrochen);
+
+		/// <summary>Sets the number of steps of the whole job.</summary>
+		void SetMaximum(int maximum);
+
+		/// <summary>Shows a text above the bar.</summary>
+		void SetText(string text);
+
+		/// <summary>The user has cancelled the job.</summary>
+		bool Aborted { get; }
 	}
 }

@@ -10,9 +10,22 @@ namespace WindowsControlLibrary
 		private User user;
 		private KategorienTyp kategorienTyp;
 
+		/// <summary>Shows the path of the chosen category.</summary>
+		public TextBox tbPath = new TextBox();
+
+		/// <summary>The user has chosen another category.</summary>
+		public event EventHandler AuswahlGeändert;
+
 		public KategorienPicker()
 		{
 			DropDownStyle = ComboBoxStyle.DropDownList;
+			tbPath.ReadOnly = true;
+			SelectedIndexChanged += delegate
+			{
+				tbPath.Text = Kategorie == null ? "" : Kategorie.ToString();
+				if (AuswahlGeändert != null)
+					AuswahlGeändert(this, EventArgs.Empty);
+			};
 		}
 
 		public User User
@@ -33,15 +46,23 @@ namespace WindowsControlLibrary
 			get { return SelectedItem as Kategorie; }
 		}
 
+		/// <summary>The chosen category's ID, 0 for none; setting it chooses that category.</summary>
 		public int KategorienID
 		{
 			get { return Kategorie == null ? 0 : Kategorie.ID; }
+			set
+			{
+				SelectedIndex = -1;
+				foreach (Kategorie k in Items)
+					if (k.ID == value)
+						SelectedItem = k;
+			}
 		}
 
 		private void Laden()
 		{
 			Items.Clear();
-			if (user == null || kategorienTyp == 0)
+			if (user == null || kategorienTyp == null)
 				return;
 			using (DataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
 				"SELECT KategorienID, aBezeichnung, lft, rgt, root FROM kategorien WHERE root = @root ORDER BY lft",

@@ -1,8 +1,11 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>The category trees of table kategorien; a value is the root of its tree (column root).</summary>
-	public enum KategorienTyp
+	/// <summary>The category trees of table kategorien; a value's ID is the root of its tree (column root).</summary>
+	public class KategorienTyp : EnumWrapper
 	{
-		WarenKategorien = 1
+		private KategorienTyp(int root, string bezeichnung) : base(root, bezeichnung) { }
+
+		public static readonly KategorienTyp WarenKategorien = new KategorienTyp(1, "Warenkategorien");
+		public static readonly KategorienTyp FormularKategorien = new KategorienTyp(14, "Formularkategorien");
 	}
 }

@@ -40,5 +40,11 @@ namespace WindowsControlLibrary
 				child.MdiParent = main;
 			child.Show();
 		}
+	
+		/// <summary>Shows an already created window inside the main window.</summary>
+		public static void AddChild(Form child)
+		{
+			EndAddChild(child);
+		}
 	}
 }

@@ -16,6 +16,14 @@ namespace WindowsControlLibrary
 		private readonly ProgressBar bar = new ProgressBar();
 		private readonly Button buAbbrechen = new Button();
 
+		private bool aborted;
+
+		/// <summary>With a text shown as the window's title.</summary>
+		public ProgressDialog(string text) : this()
+		{
+			SetText(text);
+		}
+
 		public ProgressDialog()
 		{
 			FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -49,8 +57,21 @@ namespace WindowsControlLibrary
 			bar.Value = Math.Min(bar.Maximum, bar.Value + steps);
 		}
 
+		public void SetMaximum(int maximum)
+		{
+			bar.Maximum = Math.Max(1, maximum);
+		}
+
+		public void SetText(string text)
+		{
+			Text = Fenvito.Globalization.Sprachtools.Translate(text);
+		}
+
+		public bool Aborted { get { return aborted; } }
+
 		public void CloseDialog(bool abgebrochen)
 		{
+			aborted = abgebrochen;
 			DialogResult = abgebrochen ? DialogResult.Cancel : DialogResult.OK;
 			Close();
 		}

@@ -75,7 +75,7 @@ namespace WindowsControlLibrary.Data
 		public bool AutoInc { get; set; }
 
 		/// <summary>A read-only result of a query.</summary>
-		public FenvitoDataTable(DB_Connection dbc, string sql) : this(dbc, null, sql, null, null)
+		public FenvitoDataTable(DB_Connection dbc, string sql) : this(dbc, null, sql, null, (string[])null)
 		{
 		}
 
@@ -300,8 +300,23 @@ namespace WindowsControlLibrary.Data
 			return cond;
 		}
 
-		/// <summary>Writes deleted, changed and new rows back to the table by their key columns.</summary>
+		/// <summary>
+		/// Writes deleted, changed and new rows back to the table by their key columns; a key that
+		/// is already taken gives FenvitoDuplicateEntryException.
+		/// </summary>
 		public bool Update()
+		{
+			try
+			{
+				return UpdateRows();
+			}
+			catch (MySqlConnector.MySqlException ex) when (ex.ErrorCode == MySqlConnector.MySqlErrorCode.DuplicateKeyEntry)
+			{
+				throw new FenvitoDuplicateEntryException(ex.Message, ex);
+			}
+		}
+
+		private bool UpdateRows()
 		{
 			foreach (DataRow r in deleted)
 			{
@@ -336,6 +351,15 @@ namespace WindowsControlLibrary.Data
 			}
 			dt.AcceptChanges();
 			return true;
+		}
+
+		/// <summary>
+		/// Writes the rows back; with TransMode.Transaction the caller has begun a transaction on
+		/// the connection and the writes run inside it.
+		/// </summary>
+		public bool Update(TransMode mode)
+		{
+			return Update();
 		}
 
 		/// <summary>Loads the rows of another query of the same table.</summary>
@@ -405,6 +429,11 @@ namespace WindowsControlLibrary.Data
 			int n = (int)Math.Max(0, Math.Min(length, data.Length - fieldOffset));
 			Array.Copy(data, fieldOffset, buffer, bufferOffset, n);
 			return n;
+		}
+
+		public bool GetBoolean(int column)
+		{
+			return GetBoolean(dt.Columns[column].ColumnName);
 		}
 
 		public DateTime GetDateTime(int column)

@@ -257,10 +257,8 @@ namespace CrystalDecisions.CrystalReports.Engine
 	{
 	}
 
-	public class FormulaFieldDefinition
+	public class FormulaFieldDefinition : FieldDefinition
 	{
-		public string Name { get; set; }
-		public string FormulaName { get; set; }
 		public string Text { get; set; }
 	}
 

@@ -73,7 +73,7 @@ namespace FormularModul
 		public DateTime FormDate { get; set; }
 		public string FormCodes { get; set; }
 		public ArrayList DocParams { get { return docParams; } }
-		public int Zoom { get; set; }
+		public short Zoom { get; set; }
 		public bool AutoZoom { get; set; }
 
 		/// <summary>The shown document; null clears the view.</summary>

@@ -82,12 +82,12 @@ namespace FormularModul
 			ucFormulargruppe.KategorienTyp = KategorienTyp.FormularKategorien;
 
 			lvPrimary.SetColumnTypes(
-				FenvitoColumnTypes.Text,
+				FenvitoColumnTypes.String,
 				FenvitoColumnTypes.Int,
-				FenvitoColumnTypes.Text,
+				FenvitoColumnTypes.String,
 				FenvitoColumnTypes.Int,
 				FenvitoColumnTypes.Int,
-				FenvitoColumnTypes.DateTime,
+				FenvitoColumnTypes.Date,
 				FenvitoColumnTypes.Int				
 				);
 

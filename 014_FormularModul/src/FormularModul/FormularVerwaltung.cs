@@ -140,7 +140,7 @@ namespace FormularModul
 		{
 		}
 
-		public FormularVerwaltung(Benutzerverwaltung.User user, bool suche, int formularFilter) : base(user,Fenvito.CallaTia.LizenzTyp.Formular,"45")
+		public FormularVerwaltung(Benutzerverwaltung.User user, bool suche, int formularFilter) : base(user,CallaTia.LizenzTyp.Formular,"45")
 		{
 			bSuche = suche;
 			//

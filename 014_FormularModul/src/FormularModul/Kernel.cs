@@ -25,6 +25,7 @@ using Benutzerverwaltung;
 using Mandanten;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
+using Bzip2 = WindowsControlLibrary.Bzip2;
 
 using PaperSize = System.Drawing.Printing.PaperSize;
 using PaperSource = System.Drawing.Printing.PaperSource;

@@ -12,6 +12,7 @@ using System.Collections;
 using System.Reflection;
 using System.IO;
 using System.Diagnostics.CodeAnalysis;
+using System.Security;
 using System.Security.Permissions;
 using Microsoft.Win32;
 using CRXI_PrintLib;

@@ -29,6 +29,10 @@ namespace CallaTia
         Server = 0x0A0061,
         DispoEx = 0x0B005A,
         Gold = 0x0C005B,
+        Formular = 0xE1004A,
+        Kernel2_Fax = 0xE2004B,
+        Professional = 0xE3004C,
+        Base = 0xE4004D,
         Null = 0
     }
     public enum LizenzStatus : int

@@ -176,7 +176,7 @@ namespace Fenvito.Tests
 			Anmelden();
 			Datenbank.Sql("DELETE FROM kategorien; INSERT INTO kategorien (KategorienID,root) VALUES (3,1),(12,1),(13,2);", Datenbank.Tenant);
 
-			ImportNachbearbeitung.KategorienUpdate((KategorienTyp)1);
+			ImportNachbearbeitung.KategorienUpdate(KategorienTyp.WarenKategorien);
 
 			Assert.Equal("1 7", Id("SELECT CONCAT(lft,' ',rgt) FROM kategorien WHERE KategorienID=3"));
 			Assert.Equal("24 25", Id("SELECT CONCAT(lft,' ',rgt) FROM kategorien WHERE KategorienID=12"));

@@ -1,0 +1,175 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using Benutzerverwaltung;
+using CRXI_PrintLib;
+using FormularModul;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class FormularModulTests
+	{
+		private static void Formulare(string values)
+		{
+			Datenbank.Sql("DELETE FROM formulare; DELETE FROM formular_pref;"
+				+ (values == "" ? "" : "INSERT INTO formulare (FormularID,aName,bGesperrt,Timestamp,Version) VALUES " + values + ";"), Datenbank.Tenant);
+		}
+
+		[Fact]
+		public void FormularIDKodierenUndDekodieren()
+		{
+			int id = Tools.EncodeID(16, 1, 1, 1);
+			Assert.Equal(268502017, id);
+			int modul, maske, submaske, variante;
+			Tools.DecodeID(id, out modul, out maske, out submaske, out variante);
+			Assert.Equal(new[] { 16, 1, 1, 1 }, new[] { modul, maske, submaske, variante });
+			// The vendor half of a submask holds variants 1..511, the user's half 512..1023.
+			int min, max;
+			Tools.GetMinMaxVariante(ref id, false, out min, out max);
+			Assert.Equal(new[] { 268502016 + 512, 268502016 + 1023 }, new[] { min, max });
+		}
+
+		[Fact]
+		public void BevorzugtesFormularWählen()
+		{
+			User u = Datenbank.User;
+			Formulare("(268502017,'B',0,NOW(),1),(268502018,'A',0,NOW(),1),(268503041,'0',0,NOW(),1)");
+			// Without a preference the first unlocked form of the submask by name.
+			Assert.Equal(268502018, Tools.GetPrefForm(u.Datenbankverbindung, 268502016, ""));
+
+			Datenbank.Sql("INSERT INTO formular_pref (FormularID,UserID,aParamName) VALUES (268502017," + u.ID + ",NULL),(268502018," + u.ID + ",'Kopie');", Datenbank.Tenant);
+			Assert.Equal(268502017, Tools.GetPrefForm(u.Datenbankverbindung, 268502016, ""));
+			Assert.Equal(268502018, Tools.GetPrefForm(u.Datenbankverbindung, 268502016, "Kopie"));
+
+			// A locked form is passed over even when preferred; nothing left in range gives 0.
+			Datenbank.Sql("UPDATE formulare SET bGesperrt=1 WHERE FormularID=268502017;", Datenbank.Tenant);
+			Assert.Equal(268502018, Tools.GetPrefForm(u.Datenbankverbindung, 268502016, ""));
+			Assert.Equal(0, Tools.GetPrefForm(u.Datenbankverbindung, Tools.EncodeID(16, 1, 3), ""));
+		}
+
+		/// <summary>The search panel of the form management, with its search field reachable.</summary>
+		private class Suche : FormularSuchPanel
+		{
+			public void Suchen(string text)
+			{
+				tbSuchText.Text = text;
+				SucheBeginnen();
+			}
+		}
+
+		[Fact]
+		public void FormulareSuchen()
+		{
+			User u = Datenbank.User;
+			int rechnung = Tools.EncodeID((int)ModulNummer.Personal, 1, 1, 1);
+			Formulare("(" + rechnung + ",'Rechnung',0,'2026-01-02 10:00:00',3),(" + (rechnung + 1) + ",'Lieferschein',0,NOW(),1),(285279233,'Rechnung Kopie',1,NOW(),1)");
+			using (Suche p = new Suche())
+			{
+				p.Init(u);
+				p.Suchen("Rech");
+				ListView lv = p.ActiveListView;
+				Assert.Equal(2, lv.Items.Count);
+				Assert.Equal(rechnung, lv.Items[0].Tag);
+				Assert.Equal(new[] { "Rechnung", "1", "Personal", "1", "1", "3" }, new[] { lv.Items[0].Text, lv.Items[0].SubItems[1].Text, lv.Items[0].SubItems[2].Text,
+					lv.Items[0].SubItems[3].Text, lv.Items[0].SubItems[4].Text, lv.Items[0].SubItems[6].Text });
+
+				// Restricted to the caller's module and mask, the other module's copy drops out.
+				p.SetFormularFilter(rechnung);
+				p.Suchen("Rech");
+				Assert.Equal(1, lv.Items.Count);
+			}
+		}
+
+		/// <summary>
+		/// Loading, printing, previewing and exporting a stored form end at the report kernels,
+		/// which refuse a host that is not the vendor's signed program (like the licence).
+		/// </summary>
+		[Fact]
+		public void DruckenEndetAnDerHostprüfungDesKernels()
+		{
+			User u = Datenbank.User;
+			Formulare("(268502017,'Rechnung',0,NOW(),1)");
+			DateTime ts;
+			Assert.Throws<TypeInitializationException>(() => ReportLoader.LoadReport(268502017, out ts));
+			Assert.Throws<TypeInitializationException>(() => KernelBase.CreateKernel(u));
+			// The Formulartor's kernel on the subreports.
+			Assert.Throws<TypeInitializationException>(() => new Kernel(u, true));
+
+			DataSet ds = new DataSet("Rechnung");
+			ArrayList parms = new ArrayList { new FormParam("Titel", "Rechnung") };
+			Assert.Throws<TypeInitializationException>(() => new PreviewForm(u, 16, 1, 1, 0, parms, ds));
+		}
+
+		/// <summary>
+		/// The per-form printer settings are read for the form's own rows only. (Rows that name a
+		/// printer need an installed printer to be turned into settings; this machine has none.)
+		/// </summary>
+		[Fact]
+		public void DruckereinstellungEinesFormulars()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM DruckerParam;"
+				+ "INSERT INTO DruckerParam (FormularID,UserID,aDruckerName,aPapierName,Kopien) VALUES (268502017," + u.ID + ",'Meiner','A4',2),(268502018,NULL,'Alle','A4',1);", Datenbank.Tenant);
+#pragma warning disable 612, 618
+			Assert.Null(SchnelldruckEinrichtung.InitPrinter(268502019, null));
+#pragma warning restore 612, 618
+		}
+
+		[Fact]
+		public void SteuercodesSpeichernUndLaden()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM Steuerbefehle;", Datenbank.Tenant);
+			CC_Custom neu = new CC_Custom("Etiketten", false);
+			neu.BaseCC = new CC_ESC_P2();
+			neu.Bold_On = "27 69 1";
+			neu.Font1_Scale = 1.5f;
+			neu.OffsetX = 12;
+			neu.Prolog = "27 64";
+			neu.Comment = "Etikettendrucker";
+			neu.AsgPrinter = "Nadel1\nNadel2";
+			neu.CP850 = true;
+			neu.SaveConfig();
+			Assert.False(neu.IsNew);
+
+			CC_Custom cc = new CC_Custom("Etiketten", true);
+			Assert.Equal("Etiketten", cc.Name);
+			Assert.Equal("ESC/P2", cc.BaseCC.Name);
+			Assert.Equal("27 69 1", cc.Bold_On);
+			Assert.Equal(1.5f, cc.Font1_Scale);
+			Assert.Equal(12, cc.OffsetX);
+			Assert.Equal("27 64", cc.Prolog);
+			Assert.Equal("Etikettendrucker", cc.Comment);
+			Assert.Equal("Nadel1\nNadel2", cc.AsgPrinter);
+			Assert.True(cc.CP850);
+			// Codes not stored come from the base set.
+			Assert.Equal(new CC_ESC_P2().Italic_On, cc.Italic_On);
+			Assert.Equal(new byte[] { 27, 36, 44, 1 }, cc.MoveAbs_X(300));
+		}
+
+		[Fact]
+		public void SteuercodesLeereUndUngültigeWerte()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM Steuerbefehle;"
+				+ "INSERT INTO Steuerbefehle (aName,aBaseCC,Codepage,tCodes) VALUES ('Rechnung','pcl iii',8859,'F1 \\nC1 12\\nC2 x\\nOX 1.5\\nZZ 7\\nOY 4'),"
+				+ "('Alt','Typenrad',8859,'');", Datenbank.Tenant);
+			CC_Custom cc = new CC_Custom("Rechnung", true);
+			// The base name matches in any case; an empty value keeps the base set's code.
+			Assert.Equal("PCL III", cc.BaseCC.Name);
+			Assert.Equal(new CC_PCL_III().Bold_On, cc.Bold_On);
+			// A scale is held to -10..10 and unreadable text gives 3; an unreadable number gives 0.
+			Assert.Equal(10f, cc.Font1_Scale);
+			Assert.Equal(3f, cc.Font2_Scale);
+			Assert.Equal(0, cc.OffsetX);
+			Assert.Equal(4, cc.OffsetY);
+			Assert.False(cc.CP850);
+
+			Assert.Throws<Exception>(() => new CC_Custom("Alt", true));
+			Assert.Throws<Exception>(() => new CC_Custom("Fehlt", true));
+		}
+	}
+}

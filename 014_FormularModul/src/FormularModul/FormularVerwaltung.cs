@@ -989,7 +989,7 @@ namespace FormularModul
 				bool bVorschauEditierbar = true;
 
 				if (itbVariante.Text != "")
-					bVorschauEditierbar = !(((itbVariante.Value >= 511) ^ Tools.bVendorForms) || Tools.bOverrideForms);
+					bVorschauEditierbar = !(((itbVariante.Value > 511) ^ Tools.bVendorForms) || Tools.bOverrideForms);
 
 				SwitchProtected(bVorschauEditierbar);
 				cr_Toolbar1.ShowLoadButton = !bVorschauEditierbar;
@@ -1091,7 +1091,7 @@ namespace FormularModul
 
 			// Uses the same range test as on load, so discarding changes returns to the buttons of
 			// the selected record: with delete enabled (1) or without it (4).
-			if (((itbVariante.Value >= 511) ^ Tools.bVendorForms) || Tools.bOverrideForms)
+			if (((itbVariante.Value > 511) ^ Tools.bVendorForms) || Tools.bOverrideForms)
 				SwitchButtons(1);
 			else
 				SwitchButtons(4);
@@ -1163,7 +1163,7 @@ namespace FormularModul
 					else
 						doc = null;
 
-					if ((itbVariante.Value >= 511) ^ Tools.bVendorForms || Tools.bOverrideForms)
+					if ((itbVariante.Value > 511) ^ Tools.bVendorForms || Tools.bOverrideForms)
 						SwitchButtons(1);
 					else
 						SwitchButtons(4);
@@ -1219,7 +1219,7 @@ namespace FormularModul
 			}
 			else if (formularSuchPanel1.lvPrimary.SelectedItems != null && formularSuchPanel1.lvPrimary.SelectedItems.Count > 0)
 			{
-				if (itbVariante.Value >= 511 ^ Tools.bVendorForms || Tools.bOverrideForms)
+				if (itbVariante.Value > 511 ^ Tools.bVendorForms || Tools.bOverrideForms)
 					SwitchButtons(1);
 				else
 					SwitchButtons(4);
@@ -1430,7 +1430,7 @@ namespace FormularModul
 				zdtFormular.Resync("SELECT * FROM Formulare WHERE FormularID=" + id);
 				MaskenLaden();
 
-				if ((itbVariante.Value >= 511) ^ Tools.bVendorForms || Tools.bOverrideForms)
+				if ((itbVariante.Value > 511) ^ Tools.bVendorForms || Tools.bOverrideForms)
 					SwitchButtons(1);
 				else
 					SwitchButtons(4);

@@ -119,7 +119,7 @@ namespace WindowsControlLibrary
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
 					if (param[i] != null)
-						cmd.Parameters.AddWithValue("@" + param[i].Name, DbTools.ValueToDBValue(param[i].Value));
+						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), DbTools.ValueToDBValue(param[i].Value));
 			return cmd;
 		}
 
@@ -285,6 +285,13 @@ namespace WindowsControlLibrary
 			return dt;
 		}
 
+		/// <summary>A binary column of the row whose key is id, or null.</summary>
+		public byte[] ReadBlob(string table, string column, string keyColumn, int id)
+		{
+			using (MySqlCommand cmd = Command("SELECT " + column + " FROM " + table + " WHERE " + keyColumn + "=" + id, null))
+				return cmd.ExecuteScalar() as byte[];
+		}
+
 		public int DeleteMultipleRows(string table, string condition)
 		{
 			return nonquery("DELETE FROM " + table + " WHERE " + condition);
@@ -300,6 +307,12 @@ namespace WindowsControlLibrary
 		public static string DateToDBString(DateTime date)
 		{
 			return date.ToString("yyyy-MM-dd");
+		}
+
+		/// <summary>A date and time as SQL text (yyyy-MM-dd HH:mm:ss).</summary>
+		public static string DateTimeToDBString(DateTime date)
+		{
+			return date.ToString("yyyy-MM-dd HH:mm:ss");
 		}
 
 		public DateTime GetDateTime()
@@ -359,6 +372,13 @@ namespace WindowsControlLibrary
 	public class DbFunctions
 	{
 		public readonly DateAndTimeFunctions DateAndTime = new DateAndTimeFunctions();
+		public readonly SqlCacheFunction SQL_Cache = new SqlCacheFunction();
+
+		/// <summary>The hint that lets the server answer a SELECT from its query cache.</summary>
+		public class SqlCacheFunction
+		{
+			public string ExpressionString { get { return "SQL_CACHE"; } }
+		}
 
 		public class DateAndTimeFunctions
 		{
@@ -395,6 +415,12 @@ namespace WindowsControlLibrary
 		public static string EscapeFullText(string text)
 		{
 			return (text ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
+		}
+
+		/// <summary>A key for writing: NULL when it names no record.</summary>
+		public static object NullSafeID(int id)
+		{
+			return DB_Connection.NullsafeInt(id);
 		}
 
 		public static object DateTimeToDBValue(DateTime value)

@@ -43,14 +43,19 @@ namespace WindowsControlLibrary
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;
-		/// <summary>Set while the mask fills its fields, so the changes don't count as edits.</summary>
+		/// <summary>Set while the mask loads a record, and while the window closes: change handlers then do nothing.</summary>
 		protected bool isLoading;
+		protected bool isClosing;
+		/// <summary>The tool bar button of the record's change history, and the tips of the window's controls.</summary>
+		protected ToolBarButton buÄnderungen;
+		protected ToolTip toolTip = new ToolTip();
 
 		/// <summary>Which chapter of the manual the window belongs to.</summary>
 		public HandBuchTyp HandBuchTyp { get; set; }
 
 		/// <summary>The mask's security level (how strictly its rights are checked); kept for the mask.</summary>
 		protected int SecurityLevel { get; set; }
+
 
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
@@ -84,6 +89,7 @@ namespace WindowsControlLibrary
 			toolBar.Buttons.Add(buTrenner);
 			buDrucken = ToolbarButton("Drucken");
 			buSchnelldrucken = ToolbarButton("Schnelldrucken");
+			buÄnderungen = ToolbarButton("Änderungen");
 			buHilfe = ToolbarButton("Hilfe");
 			buBeenden = ToolbarButton("Beenden");
 			DialogButton(buOK, "OK", DialogResult.OK);
@@ -150,12 +156,6 @@ namespace WindowsControlLibrary
 		protected SuchPanel SuchPanel
 		{
 			get { return suchPanel; }
-		}
-
-		/// <summary>Validates the input fields of the control; false if one refuses its input.</summary>
-		protected bool ValidateAllControls(Control container)
-		{
-			return FenvitoDialogHelper.ValidateAllControls(container);
 		}
 
 		/// <summary>
@@ -271,7 +271,7 @@ namespace WindowsControlLibrary
 		/// Before the shown record is left: unsaved changes are saved (Yes) or discarded (No);
 		/// false (Cancel, or a failed save) keeps the record.
 		/// </summary>
-		protected bool Speicherabfrage()
+		protected virtual bool Speicherabfrage()
 		{
 			IDatensatz ds = Datensatz;
 			if (ds == null || !ds.Modified)
@@ -288,6 +288,24 @@ namespace WindowsControlLibrary
 			return false;
 		}
 
+		/// <summary>Validates the input fields inside the control; false if one refuses its input.</summary>
+		protected bool ValidateAllControls(Control container)
+		{
+			return FenvitoDialogHelper.ValidateAllControls(container);
+		}
+
+		/// <summary>Loads the shown record anew.</summary>
+		protected virtual void Neuladen()
+		{
+			UpdateButtons();
+		}
+
+		/// <summary>Shows the overview of the record's changes.</summary>
+		protected virtual void ÄnderungsÜbersicht() { }
+
+		/// <summary>Shows the history of the record's changes.</summary>
+		protected virtual void ÄnderungsHistorie() { }
+
 		/// <summary>Runs the command of a toolbar button.</summary>
 		protected virtual void OnToolbarButtonClick(ToolBarButtonClickEventArgs e)
 		{
@@ -299,8 +317,17 @@ namespace WindowsControlLibrary
 			else if (e.Button == buKopieren) Kopieren();
 			else if (e.Button == buDrucken) Drucken();
 			else if (e.Button == buSchnelldrucken) Schnelldrucken();
+			else if (e.Button == buÄnderungen) ÄnderungsHistorie();
 			else if (e.Button == buBeenden) Close();
 			UpdateButtons();
+		}
+
+		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		{
+			isClosing = true;
+			base.OnClosing(e);
+			if (e.Cancel)
+				isClosing = false;
 		}
 
 		protected override void Dispose(bool disposing)

@@ -9,6 +9,10 @@ namespace WindowsControlLibrary
 		String,
 		Decimal,
 		Date,
-		Int
+		Integer,
+		/// <summary>Text that may be longer than the column shows.</summary>
+		FenvitoMaxText,
+		/// <summary>Text shown as a link to the record it names.</summary>
+		HYPERLINK
 	}
 }

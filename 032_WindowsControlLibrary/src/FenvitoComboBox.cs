@@ -1,23 +1,17 @@
+using System;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>A combo box; a protected one can't be changed.</summary>
-	public class FenvitoComboBox : ComboBox, IProtectableControl
+	public class FenvitoComboBox : ComboBox, IProtectableControl, IContentchangeableControl
 	{
-		/// <summary>The choice or the text has changed.</summary>
-		public event System.EventHandler ContentChanged;
+		/// <summary>The user picked another entry.</summary>
+		public event EventHandler ContentChanged;
 
-		protected override void OnSelectedIndexChanged(System.EventArgs e)
+		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
 			base.OnSelectedIndexChanged(e);
-			if (ContentChanged != null)
-				ContentChanged(this, e);
-		}
-
-		protected override void OnTextChanged(System.EventArgs e)
-		{
-			base.OnTextChanged(e);
 			if (ContentChanged != null)
 				ContentChanged(this, e);
 		}

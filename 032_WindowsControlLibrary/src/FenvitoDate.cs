@@ -24,7 +24,7 @@ namespace WindowsControlLibrary
 			return a.date > b;
 		}
 
-		public static explicit operator FenvitoDate(DateTime date)
+		public static implicit operator FenvitoDate(DateTime date)
 		{
 			return new FenvitoDate(date);
 		}
@@ -33,6 +33,12 @@ namespace WindowsControlLibrary
 		public static implicit operator DateTime(FenvitoDate datum)
 		{
 			return datum == null ? DateTime.MinValue : datum.Date;
+		}
+
+		/// <summary>The date in the short form of the culture; an empty date gives "".</summary>
+		public static string ToShortDateString(FenvitoDate datum)
+		{
+			return datum == null ? "" : datum.Date.ToShortDateString();
 		}
 
 		/// <summary>The date as SQL takes it: yyyy-MM-dd, with the time if it has one.</summary>

@@ -2,7 +2,9 @@ using System;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A row could not be written because its key is already taken (MySQL error 1062).</summary>
+	/// <summary>
+	/// A write the database refused because the row's key is taken or the row is still referenced.
+	/// </summary>
 	public class FenvitoDuplicateEntryException : ApplicationException
 	{
 		public FenvitoDuplicateEntryException(string message, Exception inner) : base(message, inner)

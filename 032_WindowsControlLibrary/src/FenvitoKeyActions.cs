@@ -10,6 +10,7 @@ namespace WindowsControlLibrary
 		NextField,
 		NextFieldAlt1,
 		PrevField,
-		PrevFieldAlt1
+		PrevFieldAlt1,
+		Löschen
 	}
 }

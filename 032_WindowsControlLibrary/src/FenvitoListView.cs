@@ -54,7 +54,7 @@ namespace WindowsControlLibrary
 				int r;
 				decimal da, db;
 				DateTime ta, tb;
-				if ((typ == FenvitoColumnTypes.Decimal || typ == FenvitoColumnTypes.Int) && decimal.TryParse(a, out da) && decimal.TryParse(b, out db))
+				if ((typ == FenvitoColumnTypes.Decimal || typ == FenvitoColumnTypes.Integer) && decimal.TryParse(a, out da) && decimal.TryParse(b, out db))
 					r = da.CompareTo(db);
 				else if (typ == FenvitoColumnTypes.Date && DateTime.TryParse(a, out ta) && DateTime.TryParse(b, out tb))
 					r = ta.CompareTo(tb);
@@ -64,11 +64,28 @@ namespace WindowsControlLibrary
 			}
 		}
 
-		/// <summary>The first row whose Tag equals the value, or null.</summary>
+		/// <summary>Removes all rows.</summary>
+		public void Empty()
+		{
+			Items.Clear();
+		}
+
+		/// <summary>Adds a row for the object, with an empty cell per column.</summary>
+		public ListViewItem CreateNewItem(object tag)
+		{
+			ListViewItem item = new ListViewItem("");
+			for (int i = 1; i < Columns.Count; i++)
+				item.SubItems.Add("");
+			item.Tag = tag;
+			Items.Add(item);
+			return item;
+		}
+
+		/// <summary>The row that shows the object, or null.</summary>
 		public ListViewItem FindByTag(object tag)
 		{
 			foreach (ListViewItem item in Items)
-				if (Equals(item.Tag, tag))
+				if (object.Equals(item.Tag, tag))
 					return item;
 			return null;
 		}
@@ -79,6 +96,11 @@ namespace WindowsControlLibrary
 			ListViewItem item = FindByTag(tag);
 			if (item != null)
 				Items.Remove(item);
+		}
+
+		public void SortBy(ColumnHeader column, bool ascending)
+		{
+			SortBy(column.Index, ascending);
 		}
 
 		/// <summary>Sorts the rows by a column's text.</summary>

@@ -29,6 +29,8 @@ namespace WindowsControlLibrary
 					return Keys.Shift | Keys.Enter;
 				case FenvitoKeyActions.PrevFieldAlt1:
 					return Keys.Up;
+				case FenvitoKeyActions.Löschen:
+					return Keys.Delete;
 			}
 			return Keys.None;
 		}

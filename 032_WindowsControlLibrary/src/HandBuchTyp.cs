@@ -1,9 +1,10 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>The manual a window's help belongs to.</summary>
+	/// <summary>The chapters of the user manual a window opens on F1.</summary>
 	public enum HandBuchTyp
 	{
-		Standard = 0,
-		LeistungsBeschreibung = 1
+		Keiner,
+		WinSTL_RohstoffpreiseVerwalten,
+		LeistungsBeschreibung
 	}
 }

@@ -18,9 +18,11 @@ namespace WindowsControlLibrary
 		DateTime GetDateTime(string name);
 		long GetInt64(string name);
 		FenvitoDate GetFenvitoDate(string name);
-		System.IO.Stream GetStream(string name);
+		/// <summary>Number of rows of the whole result.</summary>
+		int Rows { get; }
+		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
 		short GetInt16(string name);
-		int Rows { get; }
+		bool IsDBNull(string name);
 	}
 }

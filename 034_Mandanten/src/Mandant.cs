@@ -20,6 +20,7 @@ namespace Mandanten
 		private readonly int sprachID;
 		private readonly DB_Connection dbc;
 		private string fenvitoVersion;
+		private readonly int defaultLandID;
 
 		public Mandant(DB_Connection dbc)
 		{
@@ -40,6 +41,7 @@ namespace Mandanten
 				anschrift.Ort = Convert.ToString(firma[6]);
 			}
 			sprachID = row == null ? 0 : Convert.ToInt32(row[1]);
+			defaultLandID = DB_Connection.DBToInt(dbc.gettext("SELECT LandID FROM mandant"));
 		}
 
 		public string Datenbank { get { return datenbank; } }
@@ -57,6 +59,8 @@ namespace Mandanten
 				return fenvitoVersion;
 			}
 		}
+		/// <summary>The tenant's home country (key of land).</summary>
+		public int DefaultLandID { get { return defaultLandID; } }
 
 		public int ID { get { return id; } }
 

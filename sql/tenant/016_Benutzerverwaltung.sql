@@ -31,8 +31,10 @@ CREATE TABLE IF NOT EXISTS UserRolle (
   PRIMARY KEY (UserID, aRolle)
 );
 
--- A user's own settings (User.Konfig).
-CREATE TABLE IF NOT EXISTS UserKonfig (
-  UserID INT NOT NULL PRIMARY KEY,
-  aFarbsatz TEXT NULL
+CREATE TABLE IF NOT EXISTS Benutzereinstellung (
+  UserID INT NOT NULL,
+  aKlasse VARCHAR(255) NOT NULL,
+  aName VARCHAR(255) NOT NULL,
+  aWert TEXT NULL,
+  PRIMARY KEY (UserID, aKlasse, aName)
 );

@@ -1,5 +1,6 @@
 -- The tenant's company record (table mandant, created with the login's tables): its number,
--- name, address, currency and bank accounts.
+-- name, address, currency, bank accounts and home
+-- country.
 ALTER TABLE mandant ADD COLUMN IF NOT EXISTS MandantID INT NOT NULL DEFAULT 1;
 ALTER TABLE mandant ADD COLUMN IF NOT EXISTS aFirma2 VARCHAR(255) NOT NULL DEFAULT '';
 ALTER TABLE mandant ADD COLUMN IF NOT EXISTS aStrasse VARCHAR(64) NOT NULL DEFAULT '';
@@ -8,3 +9,4 @@ ALTER TABLE mandant ADD COLUMN IF NOT EXISTS aPLZ VARCHAR(10) NOT NULL DEFAULT '
 ALTER TABLE mandant ADD COLUMN IF NOT EXISTS aOrt VARCHAR(64) NOT NULL DEFAULT '';
 ALTER TABLE mandant ADD COLUMN IF NOT EXISTS WaehrungID INT NOT NULL DEFAULT 0;
 ALTER TABLE mandant ADD COLUMN IF NOT EXISTS BankVerbindungenID INT NOT NULL DEFAULT 0;
+ALTER TABLE mandant ADD COLUMN IF NOT EXISTS LandID INT NOT NULL DEFAULT 0;

@@ -83,12 +83,12 @@ namespace FormularModul
 
 			lvPrimary.SetColumnTypes(
 				FenvitoColumnTypes.String,
-				FenvitoColumnTypes.Int,
+				FenvitoColumnTypes.Integer,
 				FenvitoColumnTypes.String,
-				FenvitoColumnTypes.Int,
-				FenvitoColumnTypes.Int,
+				FenvitoColumnTypes.Integer,
+				FenvitoColumnTypes.Integer,
 				FenvitoColumnTypes.Date,
-				FenvitoColumnTypes.Int				
+				FenvitoColumnTypes.Integer				
 				);
 
 			lvPrimary.SortBy(0, true);

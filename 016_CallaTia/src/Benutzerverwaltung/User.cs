@@ -59,7 +59,19 @@ namespace Benutzerverwaltung
 			nachname = dbc.gettext("SELECT aName FROM User WHERE UserID=@id", new Parameter("id", id));
 		}
 
+		/// <summary>The user with this ID (as text), on the current user's connection.</summary>
+		public static User UserLaden(string userID)
+		{
+			return new User(current.Datenbankverbindung, int.Parse(userID));
+		}
+
 		public static User Current { get { return current; } }
+
+		/// <summary>The user's own settings.</summary>
+		public UserKonfig Konfig
+		{
+			get { return new UserKonfig(dbc, id); }
+		}
 
 		public DB_Connection Datenbankverbindung { get { return dbc; } }
 
@@ -101,32 +113,33 @@ namespace Benutzerverwaltung
 			return dbc.gettext("SELECT 1 FROM UserRolle WHERE UserID=@id AND aRolle=@rolle", new Parameter("id", id), new Parameter("rolle", role)) != null;
 		}
 
-		private string WertSchlüssel(Type type)
+		/// <summary>A number the user keeps for a class of the program (table Benutzereinstellung).</summary>
+		public int GetIntValue(Type klasse, string name, int standard)
 		{
-			return @"Software\Valnefen\FENVITO DEMO\Benutzer\" + dbc.Database + "\\" + id + "\\" + type.FullName;
+			string wert = dbc.gettext("SELECT aWert FROM Benutzereinstellung WHERE UserID=@id AND aKlasse=@klasse AND aName=@name",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name));
+			int i;
+			return wert != null && Int32.TryParse(wert, out i) ? i : standard;
 		}
 
-		/// <summary>A number this user keeps for a class (in the registry under the tenant and user); def when none is kept.</summary>
-		public int GetIntValue(Type type, string name, int def)
+		public void SetIntValue(Type klasse, string name, int wert)
 		{
-			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(WertSchlüssel(type)))
-			{
-				object v = key == null ? null : key.GetValue(name);
-				int i;
-				return v != null && Int32.TryParse(v.ToString(), out i) ? i : def;
-			}
+			dbc.nonquery("REPLACE INTO Benutzereinstellung (UserID,aKlasse,aName,aWert) VALUES (@id,@klasse,@name,@wert)",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name), new Parameter("wert", wert.ToString()));
 		}
 
-		public void SetIntValue(Type type, string name, int value)
+		/// <summary>A setting the user keeps for a class of the program (table Benutzereinstellung).</summary>
+		public bool GetBoolValue(Type klasse, string name, bool standard)
 		{
-			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(WertSchlüssel(type)))
-				key.SetValue(name, value.ToString());
+			string wert = dbc.gettext("SELECT aWert FROM Benutzereinstellung WHERE UserID=@id AND aKlasse=@klasse AND aName=@name",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name));
+			return wert == null ? standard : wert == "1";
 		}
 
-		/// <summary>The user's own settings (table UserKonfig).</summary>
-		public UserKonfig Konfig
+		public void SetBoolValue(Type klasse, string name, bool wert)
 		{
-			get { return new UserKonfig(dbc, id); }
+			dbc.nonquery("REPLACE INTO Benutzereinstellung (UserID,aKlasse,aName,aWert) VALUES (@id,@klasse,@name,@wert)",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name), new Parameter("wert", wert ? "1" : "0"));
 		}
 
 		/// <summary>Logs out: the login is marked logged out and the connection closed.</summary>

@@ -3,7 +3,7 @@ using WindowsControlLibrary;
 
 namespace Benutzerverwaltung
 {
-	/// <summary>A user's own settings, one row of table UserKonfig per user.</summary>
+	/// <summary>A user's own settings.</summary>
 	public class UserKonfig
 	{
 		private readonly DB_Connection dbc;
@@ -15,21 +15,27 @@ namespace Benutzerverwaltung
 			this.userID = userID;
 		}
 
-		/// <summary>The user's custom colours of the colour dialog (ARGB values, kept comma-separated).</summary>
+		/// <summary>Background colour (ARGB) of fields that can't be changed.</summary>
+		public int ProtectedColor
+		{
+			get { return System.Drawing.SystemColors.Control.ToArgb(); }
+		}
+
+		/// <summary>The user's custom colours of the colour dialog (ARGB values; table Benutzereinstellung).</summary>
 		public int[] Farbsatz
 		{
 			get
 			{
-				string s = dbc.gettext("SELECT aFarbsatz FROM UserKonfig WHERE UserID=@id", new Parameter("id", userID));
+				string s = dbc.gettext("SELECT aWert FROM Benutzereinstellung WHERE UserID=@id AND aKlasse=@klasse AND aName='Farbsatz'",
+					new Parameter("id", userID), new Parameter("klasse", typeof(UserKonfig).FullName));
 				if (String.IsNullOrEmpty(s)) return new int[0];
 				return Array.ConvertAll(s.Split(','), Int32.Parse);
 			}
 			set
 			{
-				string s = String.Join(",", Array.ConvertAll(value ?? new int[0], i => i.ToString()));
-				if (dbc.nonquery("UPDATE UserKonfig SET aFarbsatz=@f WHERE UserID=@id", new Parameter("f", s), new Parameter("id", userID)) == 0
-					&& dbc.gettext("SELECT UserID FROM UserKonfig WHERE UserID=@id", new Parameter("id", userID)) == null)
-					dbc.InsertValues("UserKonfig", new Parameter("UserID", userID), new Parameter("aFarbsatz", s));
+				dbc.nonquery("REPLACE INTO Benutzereinstellung (UserID,aKlasse,aName,aWert) VALUES (@id,@klasse,'Farbsatz',@wert)",
+					new Parameter("id", userID), new Parameter("klasse", typeof(UserKonfig).FullName),
+					new Parameter("wert", String.Join(",", Array.ConvertAll(value ?? new int[0], i => i.ToString()))));
 			}
 		}
 	}

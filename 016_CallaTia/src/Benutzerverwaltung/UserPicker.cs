@@ -41,10 +41,11 @@ namespace Benutzerverwaltung
 			set { DatensatzID = value; }
 		}
 
-		/// <summary>The chosen user (names only), or null.</summary>
+		/// <summary>The chosen user (names only), or null; setting it shows that user.</summary>
 		public User Mitarbeiter
 		{
 			get { return userID <= 0 || User.Current == null ? null : new User(User.Current.Datenbankverbindung, userID); }
+			set { DatensatzID = value == null ? 0 : value.ID; }
 		}
 
 		/// <summary>The chosen user's ID; setting it shows that user (0 shows none).</summary>

@@ -29,9 +29,11 @@ namespace CallaTia
         Server = 0x0A0061,
         DispoEx = 0x0B005A,
         Gold = 0x0C005B,
-        Formular = 0xE1004A,
+        Test = 0x0D0025,
+        Business = 0x0E0042,
+        Professional = 0x10004A,
+        Formular = 0xE1004E,
         Kernel2_Fax = 0xE2004B,
-        Professional = 0xE3004C,
         Base = 0xE4004D,
         Null = 0
     }

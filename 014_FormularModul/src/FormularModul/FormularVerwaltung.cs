@@ -934,7 +934,7 @@ namespace FormularModul
 				lvSearch.EnsureVisible(curr_lvi.Index);
 
 				if (cbVorschau.Checked)
-					this.cr_Toolbar1.Document = new ReportDocumentHolder(CRViewerType.Obsolete_dotNet, doc, filename, null, 0);
+					this.cr_Toolbar1.Document = new ReportDocumentHolder(CRViewerType.Obsolete_dotNet, this.RDH.ReportDoc, filename, null, 0);
 				SwitchButtons(2);
 				SwitchProtected(false);
 

@@ -1095,7 +1095,7 @@ namespace FormularModul
       if (bNew) zdt.Clear();
 
       ReportDocumentHolder RDH2;
-      RDH2 = new ReportDocumentHolder(CRViewerType.Obsolete_dotNet, RDH, filename, "", FormID);
+      RDH2 = new ReportDocumentHolder(CRViewerType.Obsolete_dotNet, RDH.ReportDoc, filename, "", FormID);
 
       switch (zdt.TableName.ToUpper())
       {

@@ -71,7 +71,7 @@ namespace WindowsControlLibrary.Data
 		/// <summary>The table rows are written to.</summary>
 		public string TableName { get { return table; } }
 
-		/// <summary>The key of a new row is given by the database (it is taken back after Update).</summary>
+		/// <summary>A new row whose key is 0 gets its key from the database (taken back by Update), as one whose key is empty.</summary>
 		public bool AutoInc { get; set; }
 
 		/// <summary>A read-only result of a query.</summary>
@@ -336,8 +336,11 @@ namespace WindowsControlLibrary.Data
 					else if (r.RowState == DataRowState.Added ? !(r[c] is DBNull)
 						: !Equals(r[c, DataRowVersion.Original], r[c, DataRowVersion.Current]))
 						values.Add(new Parameter(c.ColumnName, r[c]));
-				if (r.RowState == DataRowState.Added && keys.Length == 1 && r[keys[0]] is DBNull)
+				if (r.RowState == DataRowState.Added && keys.Length == 1 && (r[keys[0]] is DBNull || AutoInc && Convert.ToInt64(r[keys[0]]) == 0))
+				{
+					values.RemoveAll(p => p.Name == keys[0]);
 					r[keys[0]] = dbc.InsertValues_ID(table, values.ToArray());
+				}
 				else if (r.RowState == DataRowState.Added)
 					dbc.InsertValues(table, values.ToArray());
 				else if (values.Count > 0)

@@ -1390,6 +1390,9 @@ namespace FormularModul
 
 				if( this.doc_sr != null )
 					this.doc_sr.Close();
+				ReportDocumentHolder rdh_sr = kernel_sr.LoadFormularFromFile( ref zdt_sr, true, openFileDialog.FileName, 0 );
+				if( rdh_sr == null ) return;
+				this.doc_sr = rdh_sr.ReportDoc as ReportDocument;
              				zdt_sr["aFilename"] = Path.GetFileName( openFileDialog.FileName );
 
 				foreach( ReportObject ro in this.doc_sr.ReportDefinition.ReportObjects )
@@ -1550,6 +1553,9 @@ namespace FormularModul
 
 			if( doc_sr != null )
 				doc_sr.Close();
+			ReportDocumentHolder rdh_sr = kernel_sr.LoadFormularFromFile( ref zdt_sr, false, this.filename, 0 );
+			if( rdh_sr != null )
+				doc_sr = rdh_sr.ReportDoc as ReportDocument;
 
 			Cursor = Cursors.Default;
 

@@ -39,7 +39,9 @@ namespace WindowsControlLibrary
 		{
 			foreach (Control c in container.Controls)
 			{
-				if (c is TextBoxBase)
+				if (c is IContentchangeableControl)
+					((IContentchangeableControl)c).ContentChanged += handler;
+				else if (c is TextBoxBase)
 					c.TextChanged += handler;
 				else if (c is CheckBox)
 					((CheckBox)c).CheckedChanged += handler;

@@ -32,11 +32,6 @@ namespace WindowsControlLibrary
 			get { return reader[i]; }
 		}
 
-		public int GetInt32(int i)
-		{
-			return Convert.ToInt32(this[i]);
-		}
-
 		public string GetString(int i)
 		{
 			return reader.IsDBNull(i) ? null : Convert.ToString(reader.GetValue(i));
@@ -48,6 +43,31 @@ namespace WindowsControlLibrary
 			object v = reader[name];
 			byte[] data = v is byte[] ? (byte[])v : v is DBNull ? new byte[0] : System.Text.Encoding.GetEncoding(1252).GetBytes(Convert.ToString(v));
 			return new System.IO.MemoryStream(data);
+		}
+
+		public int GetInt32(int i)
+		{
+			object v = reader.GetValue(i);
+			return v is DBNull ? 0 : Convert.ToInt32(v);
+		}
+
+		public short GetInt16(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? (short)0 : Convert.ToInt16(v);
+		}
+
+		public byte GetByte(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? (byte)0 : Convert.ToByte(v);
+		}
+
+		/// <summary>A binary column's bytes; null where it is NULL.</summary>
+		public byte[] GetArray(int i)
+		{
+			object v = reader.GetValue(i);
+			return v is DBNull ? null : v as byte[] ?? System.Text.Encoding.GetEncoding(1252).GetBytes(Convert.ToString(v));
 		}
 
 		public bool Read()
@@ -104,12 +124,6 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>A date column; NULL gives null.</summary>
-		public short GetInt16(string name)
-		{
-			object v = this[name];
-			return v is DBNull ? (short)0 : Convert.ToInt16(v);
-		}
-
 		/// <summary>The text of the column; NULL gives "".</summary>
 		public string GetNullsafeString(string name)
 		{

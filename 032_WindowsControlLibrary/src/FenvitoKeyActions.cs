@@ -4,6 +4,13 @@ namespace WindowsControlLibrary
 	public enum FenvitoKeyActions
 	{
 		IMAGE_RIGHT,
+		ApplyData,
+		ExecuteLink,
+		ExecuteEMail,
+		NextField,
+		NextFieldAlt1,
+		PrevField,
+		PrevFieldAlt1,
 		Löschen,
 		/// <summary>Moves the selected entry of an ordered list up (two keys can do it).</summary>
 		SequenceListBoxHochsetzen,

@@ -54,7 +54,7 @@ namespace WindowsControlLibrary
 				int r;
 				decimal da, db;
 				DateTime ta, tb;
-				if (typ == FenvitoColumnTypes.Decimal && decimal.TryParse(a, out da) && decimal.TryParse(b, out db))
+				if ((typ == FenvitoColumnTypes.Decimal || typ == FenvitoColumnTypes.Integer) && decimal.TryParse(a, out da) && decimal.TryParse(b, out db))
 					r = da.CompareTo(db);
 				else if (typ == FenvitoColumnTypes.Date && DateTime.TryParse(a, out ta) && DateTime.TryParse(b, out tb))
 					r = ta.CompareTo(tb);
@@ -88,6 +88,14 @@ namespace WindowsControlLibrary
 				if (object.Equals(item.Tag, tag))
 					return item;
 			return null;
+		}
+
+		/// <summary>Removes the row whose Tag equals the value.</summary>
+		public void DeleteItem(object tag)
+		{
+			ListViewItem item = FindByTag(tag);
+			if (item != null)
+				Items.Remove(item);
 		}
 
 		public void SortBy(ColumnHeader column, bool ascending)

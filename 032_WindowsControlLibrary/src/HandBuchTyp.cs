@@ -4,6 +4,7 @@ namespace WindowsControlLibrary
 	public enum HandBuchTyp
 	{
 		Keiner,
-		WinSTL_RohstoffpreiseVerwalten
+		WinSTL_RohstoffpreiseVerwalten,
+		LeistungsBeschreibung
 	}
 }

@@ -82,13 +82,13 @@ namespace FormularModul
 			ucFormulargruppe.KategorienTyp = KategorienTyp.FormularKategorien;
 
 			lvPrimary.SetColumnTypes(
-				FenvitoColumnTypes.Text,
-				FenvitoColumnTypes.Int,
-				FenvitoColumnTypes.Text,
-				FenvitoColumnTypes.Int,
-				FenvitoColumnTypes.Int,
-				FenvitoColumnTypes.DateTime,
-				FenvitoColumnTypes.Int				
+				FenvitoColumnTypes.String,
+				FenvitoColumnTypes.Integer,
+				FenvitoColumnTypes.String,
+				FenvitoColumnTypes.Integer,
+				FenvitoColumnTypes.Integer,
+				FenvitoColumnTypes.Date,
+				FenvitoColumnTypes.Integer				
 				);
 
 			lvPrimary.SortBy(0, true);

@@ -98,6 +98,36 @@ namespace Benutzerverwaltung
 
 		public bool MandantOffline { get { return mandant.MandantOffline; } }
 
+		/// <summary>The ODBC data source the report engine reaches this tenant through, once built.</summary>
+		public string DSN { get; set; }
+
+		/// <summary>The program's folder for local files of this Windows user (caches).</summary>
+		public static string AppDataPath
+		{
+			get { return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Fenvito"); }
+		}
+
+		/// <summary>Whether the user holds the role (table UserRolle, by the role's code).</summary>
+		public bool IsInRole(string role)
+		{
+			return dbc.gettext("SELECT 1 FROM UserRolle WHERE UserID=@id AND aRolle=@rolle", new Parameter("id", id), new Parameter("rolle", role)) != null;
+		}
+
+		/// <summary>A number the user keeps for a class of the program (table Benutzereinstellung).</summary>
+		public int GetIntValue(Type klasse, string name, int standard)
+		{
+			string wert = dbc.gettext("SELECT aWert FROM Benutzereinstellung WHERE UserID=@id AND aKlasse=@klasse AND aName=@name",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name));
+			int i;
+			return wert != null && Int32.TryParse(wert, out i) ? i : standard;
+		}
+
+		public void SetIntValue(Type klasse, string name, int wert)
+		{
+			dbc.nonquery("REPLACE INTO Benutzereinstellung (UserID,aKlasse,aName,aWert) VALUES (@id,@klasse,@name,@wert)",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name), new Parameter("wert", wert.ToString()));
+		}
+
 		/// <summary>A setting the user keeps for a class of the program (table Benutzereinstellung).</summary>
 		public bool GetBoolValue(Type klasse, string name, bool standard)
 		{

@@ -74,6 +74,11 @@ namespace FormularModul
 		public string FormCodes { get; set; }
 		public ArrayList DocParams { get { return docParams; } }
 		public short Zoom { get; set; }
+		/// <summary>The shown document has been printed.</summary>
+		public bool Ausgedruckt { get; set; }
+		/// <summary>The number of pages of the shown document and the page shown (1 when it has one).</summary>
+		public int Pages { get; set; } = 1;
+		public int CurrentPage { get; set; } = 1;
 		public bool AutoZoom { get; set; }
 
 		/// <summary>The shown document; null clears the view.</summary>

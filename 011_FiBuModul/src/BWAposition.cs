@@ -3,7 +3,6 @@ using System.Collections;
 
 using System.Data;
 
-using Fenvito.Parsing;
 using FiBuModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
@@ -698,18 +697,18 @@ namespace FiBuModul
 			while (!dtSachkonto.EOF)
 			{
 				curSql = sumSql +
-				" where s.Nummer = " + ((DataRecordEx)dtSachkonto).GetInt32("Nummer") +
+				" where s.Nummer = " + dtSachkonto.GetInt32("Nummer") +
 				" and s.SKRNummer = " + FiBuParameter.GetFibuParameter().SKR.ID+
 				" and bp.PeriodeID>=" + vonID +
 				" and bp.PeriodeID<=" + bisID;
-				((DataRecord)dtSachkonto)["umsatz1"] = dbConn.gettext(curSql) != null ? decimal.Parse(dbConn.gettext(curSql)) : 0;
+				dtSachkonto["umsatz1"] = dbConn.gettext(curSql) != null ? decimal.Parse(dbConn.gettext(curSql)) : 0;
 				
 				curSql= sumSql +
-				" where s.Nummer = " + ((DataRecordEx)dtSachkonto).GetInt32("Nummer") +
+				" where s.Nummer = " + dtSachkonto.GetInt32("Nummer") +
 				" and s.SKRNummer = " + FiBuParameter.GetFibuParameter().SKR.ID+
 				" and bp.PeriodeID>=" + vvonID +
 				" and bp.PeriodeID<=" + vbisID;
-				((DataRecord)dtSachkonto)["umsatz2"] = dbConn.gettext(curSql) != null ? decimal.Parse(dbConn.gettext(curSql)) : 0;
+				dtSachkonto["umsatz2"] = dbConn.gettext(curSql) != null ? decimal.Parse(dbConn.gettext(curSql)) : 0;
 				
 				dtSachkonto.Next();
 			}

@@ -18,6 +18,9 @@ namespace FiBuModul
 			Controls.Add(tbBetrag);
 		}
 
+		/// <summary>The amount is only shown (always read-only).</summary>
+		public bool Protected { get; set; }
+
 		public decimal Betrag
 		{
 			get { return tbBetrag.Value; }

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Db = WindowsControlLibrary.Data.DbTools;
+using Db = WindowsControlLibrary.DbTools;
 using Fenvito.Globalization;
 using System.Data.SqlTypes;
 using WindowsControlLibrary;

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Benutzerverwaltung;
-using Fenvito.Globalization.Forms;
+using Fenvito.Globalization;
 using FenvitoAttributes;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;

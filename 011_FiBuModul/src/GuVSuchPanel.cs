@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Benutzerverwaltung;
-using Fenvito.Globalization.Forms;
+using Fenvito.Globalization;
 using WindowsControlLibrary;
 
 namespace FiBuModul

@@ -1,5 +1,4 @@
 using WindowsControlLibrary;
-using LicenseLibrary;
 
 namespace FiBuModul
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using WindowsControlLibrary;
-using Db = WindowsControlLibrary.Data.DbTools;
+using Db = WindowsControlLibrary.DbTools;
 using Fenvito.Globalization;
 
 namespace FiBuModul

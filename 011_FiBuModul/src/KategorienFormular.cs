@@ -22,7 +22,7 @@ namespace FiBuModul
 		}
 
 		public KategorienFormular (User user, bool suche):
-			base (user, CallaTia.LizenzTyp.FiBu, "20")
+			base (user, CallaTia.LizenzTyp.RW, "20")
 		{
 			this.user = user;
 			dbConn = user.Datenbankverbindung;

@@ -3,7 +3,7 @@ using System.Text;
 using WindowsControlLibrary.Data;
 using FenvitoAttributes;
 using WindowsControlLibrary;
-using Fenvito.Globalization.Forms;
+using Fenvito.Globalization;
 using System.Windows.Forms;
 using System.Data;
 

@@ -23,6 +23,18 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>The plain text of an RTF text; other text is returned as it is.</summary>
+		public static string ConvertRtfToText(string rtf)
+		{
+			if (!IsRtf(rtf))
+				return rtf;
+			using (RichTextBox rtb = new RichTextBox())
+			{
+				rtb.Rtf = rtf;
+				return rtb.Text;
+			}
+		}
+
 		/// <summary>A one-line preview of a (rich) text for lists.</summary>
 		public static string VorschauText(string text)
 		{

@@ -107,7 +107,32 @@ namespace WindowsControlLibrary
 		public int nonquery(string sql, params Parameter[] param)
 		{
 			using (MySqlCommand cmd = Command(sql, param))
+				return Ausführen(cmd);
+		}
+
+		/// <summary>
+		/// Runs a command that changes data; a refused unique key or foreign key comes back as the
+		/// program's FenvitoDuplicateEntryException or FenvitoConstraintException.
+		/// </summary>
+		private static int Ausführen(MySqlCommand cmd)
+		{
+			try
+			{
 				return cmd.ExecuteNonQuery();
+			}
+			catch (MySqlException ex)
+			{
+				if (ex.ErrorCode == MySqlErrorCode.DuplicateKeyEntry)
+					throw new FenvitoDuplicateEntryException(ex.Message);
+				if (ex.ErrorCode == MySqlErrorCode.RowIsReferenced2 || ex.ErrorCode == MySqlErrorCode.NoReferencedRow2)
+					throw new FenvitoConstraintException(ex.Message);
+				throw;
+			}
+		}
+
+		/// <summary>Database errors come back as exceptions (they always do here).</summary>
+		public void EnableExceptions()
+		{
 		}
 
 		/// <summary>
@@ -194,7 +219,7 @@ namespace WindowsControlLibrary
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
-				return cmd.ExecuteNonQuery();
+				return Ausführen(cmd);
 		}
 
 		/// <summary>Inserts a row and returns its new auto-increment key.</summary>
@@ -210,7 +235,7 @@ namespace WindowsControlLibrary
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
 			{
-				cmd.ExecuteNonQuery();
+				Ausführen(cmd);
 				return (int)cmd.LastInsertedId;
 			}
 		}
@@ -221,7 +246,7 @@ namespace WindowsControlLibrary
 			foreach (Parameter p in param)
 				set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
 			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + " WHERE " + condition, param))
-				return cmd.ExecuteNonQuery();
+				return Ausführen(cmd);
 		}
 
 		/// <summary>Deletes the one row the condition names.</summary>
@@ -279,10 +304,22 @@ namespace WindowsControlLibrary
 			return DateTime.Now;
 		}
 
+		/// <summary>A date and time as SQL text (yyyy-MM-dd HH:mm:ss), without quotes.</summary>
+		public static string DateTimeToDBString(DateTime date)
+		{
+			return date.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+		}
+
 		/// <summary>A key read as text (gettext): null or empty gives 0.</summary>
 		public static int DBToInt(string value)
 		{
 			return string.IsNullOrEmpty(value) ? 0 : Convert.ToInt32(value);
+		}
+
+		/// <summary>A key read from a column: NULL gives 0.</summary>
+		public static int DBToInt(object value)
+		{
+			return value == null || value is DBNull ? 0 : Convert.ToInt32(value);
 		}
 
 		/// <summary>A key for writing: 0 or less (no record) is written as NULL.</summary>

@@ -69,6 +69,19 @@ namespace WindowsControlLibrary
 			return v is DBNull ? 0 : Convert.ToInt32(v);
 		}
 
+		public int GetInt32(int i)
+		{
+			object v = reader.GetValue(i);
+			return v is DBNull ? 0 : Convert.ToInt32(v);
+		}
+
+		/// <summary>The column as a small number; NULL gives 0.</summary>
+		public short GetInt16(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? (short)0 : Convert.ToInt16(v);
+		}
+
 		public bool GetBoolean(string name)
 		{
 			object v = reader[name];

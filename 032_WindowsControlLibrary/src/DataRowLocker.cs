@@ -14,6 +14,7 @@ namespace WindowsControlLibrary
 		private readonly string tabelle;
 		private readonly string schlüssel;
 		private readonly int id;
+		private ulong versionHash;
 
 		public DataRowLocker(User user, string tabelle, string schlüssel, int id)
 		{
@@ -21,6 +22,35 @@ namespace WindowsControlLibrary
 			this.tabelle = tabelle.ToLowerInvariant();
 			this.schlüssel = schlüssel;
 			this.id = id;
+		}
+
+		/// <param name="versionHash">The record's version (column VersionHash) as it was loaded.</param>
+		public DataRowLocker(User user, string tabelle, string schlüssel, int id, ulong versionHash)
+			: this(user, tabelle, schlüssel, id)
+		{
+			this.versionHash = versionHash;
+		}
+
+		private ulong GespeicherteVersion()
+		{
+			string v = user.Datenbankverbindung.gettext("SELECT VersionHash FROM " + tabelle + " WHERE " + schlüssel + "=@id", new Parameter("id", id));
+			return v == null ? 0 : Convert.ToUInt64(v);
+		}
+
+		/// <summary>The record was saved by someone else since it was loaded (its version moved on).</summary>
+		public bool Changed { get { return GespeicherteVersion() != versionHash; } }
+
+		/// <summary>Marks the record as saved: its version moves on by one.</summary>
+		public void Modify()
+		{
+			user.Datenbankverbindung.nonquery("UPDATE " + tabelle + " SET VersionHash=VersionHash+1 WHERE " + schlüssel + "=@id", new Parameter("id", id));
+			versionHash = GespeicherteVersion();
+		}
+
+		public void Modify_and_LeaveEditmode()
+		{
+			Modify();
+			LeaveEditmode();
 		}
 
 		/// <summary>The user who holds the lock, or 0.</summary>

@@ -17,6 +17,9 @@ namespace WindowsControlLibrary
 			this.nurLesen = nurLesen;
 		}
 
+		/// <summary>New records may be created (not a read-only rights code).</summary>
+		public bool New { get { return !nurLesen; } }
+
 		public void Dispose()
 		{
 		}

@@ -13,6 +13,9 @@ namespace WindowsControlLibrary
 			StartPosition = FormStartPosition.CenterParent;
 		}
 
+		/// <summary>The chapter of the manual the dialog's help opens.</summary>
+		public HandBuchTyp HandBuchTyp { get; set; }
+
 		/// <summary>Switches the dialog's fields between editable and read-only.</summary>
 		public void Editiermodus(bool ein)
 		{

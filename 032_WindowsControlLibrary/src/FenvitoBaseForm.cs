@@ -20,6 +20,7 @@ namespace WindowsControlLibrary
 		/// <summary>The rights code whose role permissions apply to this window.</summary>
 		protected readonly string Recht;
 		private Lizenz lizenz;
+		private readonly LizenzTyp lizenzTyp;
 		/// <summary>The window's tool bar and its dialog buttons, which the windows lay out themselves.</summary>
 		protected ToolBar toolBar = new ToolBar();
 		protected Button buOK = new Button();
@@ -33,6 +34,7 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buSpeichern;
 		protected ToolBarButton buVerwerfen;
 		protected ToolBarButton buLöschen;
+		protected ToolBarButton buKopieren;
 		protected ToolBarButton buTrenner;
 		protected ToolBarButton buDrucken;
 		protected ToolBarButton buSchnelldrucken;
@@ -41,6 +43,31 @@ namespace WindowsControlLibrary
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;
+		/// <summary>Set while the mask switches between its pages or loads a record (its change handlers then keep still).</summary>
+		protected bool pageflag;
+		protected bool isLoading;
+		private DatensatzPermSet permSet;
+
+		/// <summary>The chapter of the manual the window's help opens.</summary>
+		public HandBuchTyp HandBuchTyp { get; set; }
+
+		/// <summary>The search panel shows all its columns.</summary>
+		public bool Extended
+		{
+			get { return suchPanel != null && suchPanel.Extended; }
+			set { if (suchPanel != null) suchPanel.Extended = value; }
+		}
+
+		/// <summary>What the user may do with the mask's records (its rights code).</summary>
+		protected DatensatzPermSet PermSet
+		{
+			get
+			{
+				if (permSet == null)
+					permSet = new DatensatzPermSet(Recht, lizenzTyp, false);
+				return permSet;
+			}
+		}
 
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
@@ -55,6 +82,7 @@ namespace WindowsControlLibrary
 			this.user = user;
 			dbConn = user == null ? null : user.Datenbankverbindung;
 			Recht = recht;
+			lizenzTyp = lzt;
 			lizenz = Lizenzen.OpenLicense(lzt);
 			if (lizenz == null)
 				throw new LicenseException(lzt);
@@ -67,6 +95,7 @@ namespace WindowsControlLibrary
 			buSpeichern = ToolbarButton("Speichern");
 			buVerwerfen = ToolbarButton("Verwerfen");
 			buLöschen = ToolbarButton("Löschen");
+			buKopieren = ToolbarButton("Kopieren");
 			buTrenner = new ToolBarButton();
 			buTrenner.Style = ToolBarButtonStyle.Separator;
 			toolBar.Buttons.Add(buTrenner);
@@ -122,7 +151,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The list of the search panel that selects the record shown.</summary>
-		protected FenvitoListView ActiveListView
+		public virtual FenvitoListView ActiveListView
 		{
 			get { return suchPanel == null ? null : suchPanel.ActiveListView; }
 		}
@@ -156,6 +185,8 @@ namespace WindowsControlLibrary
 
 		protected virtual void Löschen() { }
 
+		protected virtual void Kopieren() { }
+
 		protected virtual void Drucken() { }
 
 		protected virtual void Schnelldrucken() { }
@@ -168,6 +199,68 @@ namespace WindowsControlLibrary
 			buSpeichern.Enabled = ds != null && ds.Modified;
 			buVerwerfen.Enabled = ds != null && ds.Modified;
 			buLöschen.Enabled = ds != null;
+		}
+
+		/// <summary>The dialog buttons are shown when the mask is opened to select a record.</summary>
+		protected void PrepareButtons(bool suche)
+		{
+			buOK.Visible = suche;
+			buAbbrechen.Visible = suche;
+		}
+
+		/// <summary>Shows or hides the mask's tab pages.</summary>
+		protected void SetTabControlAnzeigen(bool anzeigen)
+		{
+			if (tabControl != null)
+				tabControl.Visible = anzeigen;
+		}
+
+		/// <summary>Checks every checkable field of the control; false if one refuses its input.</summary>
+		protected bool ValidateAllControls(Control control)
+		{
+			foreach (Control c in control.Controls)
+			{
+				IValidatableControl v = c as IValidatableControl;
+				if (v != null && !v.ValidateAndAcceptChanges())
+					return false;
+				if (!ValidateAllControls(c))
+					return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// A change in any field of the control (and its children) while the mask is in edit mode
+		/// marks the shown record as modified.
+		/// </summary>
+		protected void ChangedHandlerInstallieren(Control control)
+		{
+			foreach (Control c in control.Controls)
+			{
+				c.TextChanged += delegate
+				{
+					IDatensatz ds = Datensatz;
+					if (editiermodus && !pageflag && !isLoading && ds != null)
+						ds.SetModified();
+				};
+				ChangedHandlerInstallieren(c);
+			}
+		}
+
+		/// <summary>Calls the handler when the control or one of its children gets the focus.</summary>
+		protected void GotFocusHandlerInstallieren(Control control, EventHandler handler)
+		{
+			control.GotFocus += handler;
+			foreach (Control c in control.Controls)
+				GotFocusHandlerInstallieren(c, handler);
+		}
+
+		/// <summary>Calls the handler when the control or one of its children loses the focus.</summary>
+		protected void LostFocusHandlerInstallieren(Control control, EventHandler handler)
+		{
+			control.LostFocus += handler;
+			foreach (Control c in control.Controls)
+				LostFocusHandlerInstallieren(c, handler);
 		}
 
 		/// <summary>Empties the mask's input fields in the control and all its children.</summary>
@@ -242,6 +335,7 @@ namespace WindowsControlLibrary
 			else if (e.Button == buSpeichern) Speichern();
 			else if (e.Button == buVerwerfen) Verwerfenabfrage();
 			else if (e.Button == buLöschen) Löschen();
+			else if (e.Button == buKopieren) Kopieren();
 			else if (e.Button == buDrucken) Drucken();
 			else if (e.Button == buSchnelldrucken) Schnelldrucken();
 			else if (e.Button == buBeenden) Close();

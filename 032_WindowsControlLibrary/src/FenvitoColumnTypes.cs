@@ -8,6 +8,8 @@ namespace WindowsControlLibrary
 		Char,
 		String,
 		Decimal,
-		Date
+		Date,
+		/// <summary>A value whose kind is read from its text.</summary>
+		Interpret
 	}
 }

@@ -3,6 +3,10 @@ namespace WindowsControlLibrary
 	/// <summary>The actions a key can be bound to.</summary>
 	public enum FenvitoKeyActions
 	{
-		IMAGE_RIGHT
+		IMAGE_RIGHT,
+		/// <summary>Opens the search of a picker.</summary>
+		Suchen,
+		/// <summary>Opens the picker beside a field (as IMAGE_RIGHT).</summary>
+		ExpandLookup
 	}
 }

@@ -19,7 +19,7 @@ namespace WindowsControlLibrary
 
 		public bool AllowSorting { get; set; }
 
-		public void SetColumnTypes(FenvitoColumnTypes[] typen)
+		public void SetColumnTypes(params FenvitoColumnTypes[] typen)
 		{
 			spaltenTypen = typen;
 		}
@@ -62,6 +62,40 @@ namespace WindowsControlLibrary
 					r = string.Compare(a, b, StringComparison.CurrentCulture);
 				return absteigend ? -r : r;
 			}
+		}
+
+		/// <summary>Removes all rows.</summary>
+		public void Empty()
+		{
+			Items.Clear();
+		}
+
+		/// <summary>The row whose Tag is this key, or null.</summary>
+		public ListViewItem FindByTag(object tag)
+		{
+			foreach (ListViewItem item in Items)
+				if (Equals(item.Tag, tag))
+					return item;
+			return null;
+		}
+
+		/// <summary>Removes the row whose Tag is this key.</summary>
+		public void DeleteItem(object tag)
+		{
+			ListViewItem item = FindByTag(tag);
+			if (item != null)
+				Items.Remove(item);
+		}
+
+		/// <summary>Adds an empty row for a new record with this key and selects it.</summary>
+		public ListViewItem InsertNewItem(object tag)
+		{
+			ListViewItem item = new ListViewItem(new string[Math.Max(1, Columns.Count)]);
+			item.Tag = tag;
+			Items.Add(item);
+			SelectedItems.Clear();
+			item.Selected = true;
+			return item;
 		}
 
 		/// <summary>Sorts the rows by a column's text.</summary>

@@ -5,13 +5,16 @@ namespace WindowsControlLibrary
 	/// <summary>The program's key bindings: which key triggers which action.</summary>
 	public class FenvitoTastenBelegung
 	{
-		/// <summary>The key bound to an action: F4 opens the picker beside a field.</summary>
+		/// <summary>The key bound to an action: F4 opens the picker beside a field, F3 a search.</summary>
 		public static Keys GetKey(FenvitoKeyActions action)
 		{
 			switch (action)
 			{
 				case FenvitoKeyActions.IMAGE_RIGHT:
+				case FenvitoKeyActions.ExpandLookup:
 					return Keys.F4;
+				case FenvitoKeyActions.Suchen:
+					return Keys.F3;
 			}
 			return Keys.None;
 		}

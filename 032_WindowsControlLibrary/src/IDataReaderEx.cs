@@ -13,6 +13,9 @@ namespace WindowsControlLibrary
 		object GetValue(string name);
 		string GetString(string name);
 		int GetInt32(string name);
+		int GetInt32(int i);
+		short GetInt16(string name);
+		void Close();
 		bool GetBoolean(string name);
 		decimal GetDecimal(string name);
 		DateTime GetDateTime(string name);

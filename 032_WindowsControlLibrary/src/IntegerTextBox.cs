@@ -8,6 +8,9 @@ namespace WindowsControlLibrary
 	{
 		public event EventHandler ContentChanged;
 
+		/// <summary>The control beside which an input error is shown.</summary>
+		public System.Windows.Forms.Control ErrorProviderHost { get; set; }
+
 		public int MinValue { get; set; }
 		public int MaxValue { get; set; } = int.MaxValue;
 		/// <summary>Display format of the number (null: plain digits).</summary>

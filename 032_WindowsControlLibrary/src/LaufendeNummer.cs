@@ -1,3 +1,5 @@
+using System;
+
 namespace WindowsControlLibrary
 {
 	/// <summary>A running number of a record, as it is stored (text).</summary>
@@ -8,6 +10,23 @@ namespace WindowsControlLibrary
 		public LaufendeNummer(string nummer)
 		{
 			this.nummer = nummer;
+		}
+
+		/// <summary>
+		/// The next number of a numbered table: one above the highest number in the column among
+		/// the rows the condition names (1 when there is none).
+		/// </summary>
+		/// <param name="sperren">Whether the caller holds the table locked meanwhile (nothing to do here).</param>
+		public LaufendeNummer(DB_Connection dbConn, bool sperren, string tabelle, string spalte, string bedingung)
+		{
+			nummer = dbConn.gettext("SELECT IFNULL(MAX(" + spalte + "+0),0)+1 FROM " + tabelle + " WHERE " + bedingung);
+		}
+
+		public string Nummer { get { return nummer; } }
+
+		/// <summary>The number is taken once the row holding it is written; nothing else is kept.</summary>
+		public void Save()
+		{
 		}
 
 		public override string ToString()

@@ -51,8 +51,14 @@ namespace WindowsControlLibrary.Data
 			Load(dbc.Fill(sql));
 		}
 
+		/// <summary>A table with a single key column.</summary>
+		public FenvitoDataTable(DB_Connection dbc, string table, string sql, ColumnDescriptor[] columns, string key)
+			: this(dbc, table, sql, columns, new string[] { key })
+		{
+		}
+
 		/// <summary>A read-only result of a query.</summary>
-		public FenvitoDataTable(DB_Connection dbc, string sql) : this(dbc, null, sql, null, null)
+		public FenvitoDataTable(DB_Connection dbc, string sql) : this(dbc, null, sql, null, (string[])null)
 		{
 		}
 

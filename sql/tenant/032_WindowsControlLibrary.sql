@@ -5,3 +5,16 @@ CREATE TABLE IF NOT EXISTS datensatzsperre (
   UserID INT NOT NULL,
   PRIMARY KEY (aTabelle, DatensatzID)
 );
+
+-- Texts kept in several languages (WindowsControlLibrary.MehrsprachenText): their numbers, and
+-- per language the plain text and its formatted (RTF) form.
+CREATE TABLE IF NOT EXISTS textzuordnung (
+  TextZuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+);
+CREATE TABLE IF NOT EXISTS sprachtext (
+  TexteID INT NOT NULL,
+  SprachID INT NOT NULL,
+  aText LONGTEXT NULL,
+  PRIMARY KEY (TexteID, SprachID)
+);
+ALTER TABLE sprachtext ADD COLUMN IF NOT EXISTS aRtf LONGTEXT NULL;

@@ -32,6 +32,18 @@ namespace WindowsControlLibrary
         /// <summary>
         /// KB = Kassenbuch
         /// </summary>
-        KB
+        KB,
+        /// <summary>
+        /// Verbuchte Ausgangsbelege (004)
+        /// </summary>
+        Verkauf,
+        /// <summary>
+        /// Verbuchte Eingangsbelege (004)
+        /// </summary>
+        Einkauf,
+        /// <summary>
+        /// DTAZV payments: the payment list (ZahlungSuchPanel) shows zahlung.eHerkunft 5.
+        /// </summary>
+        DTAZahlung = ZV
     }
 }

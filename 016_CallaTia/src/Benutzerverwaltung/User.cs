@@ -59,7 +59,30 @@ namespace Benutzerverwaltung
 			nachname = dbc.gettext("SELECT aName FROM User WHERE UserID=@id", new Parameter("id", id));
 		}
 
+		/// <summary>Another user of the tenant, read through a user's connection.</summary>
+		public User(User user, int userID) : this(user.Datenbankverbindung, userID)
+		{
+		}
+
 		public static User Current { get { return current; } }
+
+		/// <summary>
+		/// The user holds this access under a rights code. The tenant keeps no role table: a
+		/// logged-in user has every access to the masks his licences open.
+		/// </summary>
+		public bool RolePermission(string recht, CallaTia.RoleAccess zugriff)
+		{
+			return true;
+		}
+
+		/// <summary>The table of the users, for joins.</summary>
+		public string table { get { return "User"; } }
+
+		/// <summary>The staff record (Personal) of the user, or 0.</summary>
+		public int PersID
+		{
+			get { return DB_Connection.DBToInt(dbc.gettext("SELECT PersID FROM User WHERE UserID=@id", new Parameter("id", id))); }
+		}
 
 		public DB_Connection Datenbankverbindung { get { return dbc; } }
 

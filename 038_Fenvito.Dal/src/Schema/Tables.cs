@@ -8,5 +8,6 @@ namespace Fenvito.Dal.Schema
 		public static readonly StringkeyTable Stringkey = new StringkeyTable();
 		public static readonly SprachstringTable Sprachstring = new SprachstringTable();
 		public static readonly MandantenspracheTable Mandantensprache = new MandantenspracheTable();
+		public static readonly UstpositionenTable Ustpositionen = new UstpositionenTable();
 	}
 }

@@ -1,0 +1,16 @@
+using System;
+using System.Windows.Forms;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+
+namespace FiBuModul
+{
+	/// <summary>The cost-centre window: KstKtrBaseForm on the cost centres.</summary>
+	public class KostenstelleForm : KstKtrBaseForm
+	{
+		public KostenstelleForm(bool suche, string nummer)
+			: base(User.Current, KstKtrTyp.Kostenstelle, suche, nummer)
+		{
+		}
+	}
+}

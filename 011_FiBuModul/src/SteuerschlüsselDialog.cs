@@ -1,0 +1,25 @@
+using System;
+using System.Windows.Forms;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+
+namespace FiBuModul
+{
+	/// <summary>
+	/// The tax-key management window (licence RW); opened in search mode by the tax-key picker,
+	/// it returns the chosen key.
+	/// </summary>
+	public class SteuerschlüsselDialog : FenvitoBaseForm
+	{
+		public SteuerschlüsselDialog(User user, bool suche, string nummer)
+			: base(user, CallaTia.LizenzTyp.RW)
+		{
+		}
+
+		/// <summary>The kind of key the search offers.</summary>
+		public SchlüsselArt Schlüsselart { get; set; }
+
+		/// <summary>The chosen key.</summary>
+		public Steuerschlüssel Steuerschlüssel { get; private set; }
+	}
+}

@@ -1,0 +1,14 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Kinds of incoming documents kept in table einkaufbeleg (column BelegTyp) that must be posted
+	/// before a period is closed; Eingangsrechnung and Gutschrift share BelegeModul.BelegTyp's numbers.
+	/// </summary>
+	public enum BelegTyps
+	{
+		Gutschrift = 4,
+		Eingangsrechnung = 7,
+		Bareinkauf = 20,
+		Tagesgeldanlage = 21
+	}
+}

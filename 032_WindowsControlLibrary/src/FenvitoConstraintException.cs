@@ -1,0 +1,12 @@
+using System;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>The database refused a change because other records refer to the record (foreign key).</summary>
+	public class FenvitoConstraintException : ApplicationException
+	{
+		public FenvitoConstraintException(string message) : base(message)
+		{
+		}
+	}
+}

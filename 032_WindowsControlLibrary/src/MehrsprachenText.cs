@@ -1,0 +1,56 @@
+using System.Collections;
+using Benutzerverwaltung;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// A text kept in several languages: its number in table textzuordnung, one row a language in
+	/// table sprachtext (TexteID = that number).
+	/// </summary>
+	public class MehrsprachenText
+	{
+		private readonly User user;
+		private int id;
+		private readonly ArrayList texte = new ArrayList();
+
+		/// <summary>A new text, in the tenant's language, empty; it gets its number when saved.</summary>
+		public MehrsprachenText(User user)
+		{
+			this.user = user;
+			texte.Add(new SprachText(user.Mandant.SprachID, "", ""));
+		}
+
+		/// <summary>The stored text with this number.</summary>
+		public MehrsprachenText(User user, int id)
+		{
+			this.user = user;
+			this.id = id;
+			using (IDataReaderEx rd = user.Datenbankverbindung.getResultReaderEx("SELECT SprachID, aText, aRtf FROM sprachtext WHERE TexteID=@id",
+				new Parameter("id", id)))
+				while (rd.Read())
+					texte.Add(new SprachText(rd.GetInt32("SprachID"), rd["aText"] as string, rd["aRtf"] as string));
+		}
+
+		public int ID { get { return id; } }
+
+		/// <summary>The texts, one SprachText a language.</summary>
+		public IList Texte { get { return texte; } }
+
+		public void Save()
+		{
+			DB_Connection db = user.Datenbankverbindung;
+			if (id == 0)
+				id = db.InsertValues_ID("textzuordnung", new Parameter("TextZuordnungID", null));
+			foreach (SprachText t in texte)
+				db.nonquery("REPLACE INTO sprachtext (TexteID, SprachID, aText, aRtf) VALUES (@id, @sprache, @text, @rtf)",
+					new Parameter("id", id), new Parameter("sprache", t.SprachID), new Parameter("text", t.Text), new Parameter("rtf", t.Rtf));
+		}
+
+		public void Delete()
+		{
+			DB_Connection db = user.Datenbankverbindung;
+			db.nonquery("DELETE FROM sprachtext WHERE TexteID=@id", new Parameter("id", id));
+			db.nonquery("DELETE FROM textzuordnung WHERE TextZuordnungID=@id", new Parameter("id", id));
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace FenvitoAttributes
+{
+	/// <summary>The check a ZAttribute names: the text must not be empty.</summary>
+	public class ZError_StringNotEmpty
+	{
+	}
+}

@@ -52,6 +52,7 @@ namespace WindowsControlLibrary
 		private readonly string server;
 		private readonly uint port;
 		private MySqlTransaction trans;
+		private int transTiefe;
 		private readonly DbFunctions functions = new DbFunctions();
 
 		public DB_Connection(string Interface, string Database, string Server, uint Port, string User, string Password)
@@ -99,7 +100,8 @@ namespace WindowsControlLibrary
 			MySqlCommand cmd = new MySqlCommand(sql, conn, trans);
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
-					if (param[i] != null)
+					// A name given twice (the same column set twice) keeps its first value.
+					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name))
 						cmd.Parameters.AddWithValue("@" + param[i].Name, DbTools.ValueToDBValue(param[i].Value));
 			return cmd;
 		}
@@ -245,7 +247,8 @@ namespace WindowsControlLibrary
 			string set = "";
 			foreach (Parameter p in param)
 				set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
-			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + " WHERE " + condition, param))
+			// An empty condition updates every row.
+			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + (string.IsNullOrEmpty(condition) ? "" : " WHERE " + condition), param))
 				return Ausführen(cmd);
 		}
 
@@ -316,10 +319,10 @@ namespace WindowsControlLibrary
 			return string.IsNullOrEmpty(value) ? 0 : Convert.ToInt32(value);
 		}
 
-		/// <summary>A key read from a column: NULL gives 0.</summary>
+		/// <summary>A key read from a column: NULL (no value) gives -1.</summary>
 		public static int DBToInt(object value)
 		{
-			return value == null || value is DBNull ? 0 : Convert.ToInt32(value);
+			return value == null || value is DBNull ? -1 : Convert.ToInt32(value);
 		}
 
 		/// <summary>A key for writing: 0 or less (no record) is written as NULL.</summary>
@@ -334,22 +337,32 @@ namespace WindowsControlLibrary
 			return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		}
 
+		/// <summary>
+		/// Starts a transaction; inside one already open it only nests (a saving method called
+		/// while its caller posts keeps the caller's transaction), and the outermost Commit commits.
+		/// </summary>
 		public void BeginTransaction()
 		{
-			trans = conn.BeginTransaction();
+			if (transTiefe++ == 0)
+				trans = conn.BeginTransaction();
 		}
 
 		public void Commit()
 		{
-			trans.Commit();
-			trans = null;
+			if (transTiefe > 0 && --transTiefe == 0 && trans != null)
+			{
+				trans.Commit();
+				trans = null;
+			}
 		}
 
+		/// <summary>Rolls the whole (outermost) transaction back.</summary>
 		public void Rollback()
 		{
 			if (trans != null)
 				trans.Rollback();
 			trans = null;
+			transTiefe = 0;
 		}
 	}
 
@@ -378,6 +391,12 @@ namespace WindowsControlLibrary
 				return ((EnumWrapper)value).ID;
 			if (value is IDatensatz)
 				return ((IDatensatz)value).ID;
+			// A decimal as invariant text, so that it also reads right where the program writes it
+			// into SQL text (a German culture would write a comma).
+			if (value is decimal)
+				return ((decimal)value).ToString(System.Globalization.CultureInfo.InvariantCulture);
+			if (value is LaufendeNummer)
+				return value.ToString();
 			if (value is FenvitoDate)
 				return ((FenvitoDate)value).Date;
 			return value;

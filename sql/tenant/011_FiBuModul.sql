@@ -1,0 +1,315 @@
+-- The ledger (011_FiBuModul): set-up, fiscal years and posting periods, general-ledger and
+-- personal accounts with their turnover per period, tax keys, payment terms, cost centres and
+-- units, dunning levels, credit ratings and the report structures (BWA, balance sheet, P&L, VAT).
+
+CREATE TABLE IF NOT EXISTS fibuparameter (
+  FiBuParameterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  eDatevSchnittstelle INT NULL DEFAULT 0,
+  eAufteilung INT NULL DEFAULT 0,
+  eMaske INT NULL DEFAULT 0,
+  eUSTVoranmeldung INT NULL DEFAULT 0,
+  bKSTRechnung TINYINT(1) NULL DEFAULT 0,
+  bKTRRechnung TINYINT(1) NULL DEFAULT 0,
+  Nachkomma INT NULL DEFAULT 2,
+  StSchlVerkaufID INT NULL,
+  StSchlEinkaufID INT NULL,
+  GeschaeftsJahrID INT NULL,
+  eSKR INT NULL DEFAULT 3,
+  KontoErloese INT NULL, KontoForderungen INT NULL, KontoHauptkasse INT NULL, KontoKasse INT NULL,
+  KontoKosten INT NULL, KontoKuSkonti INT NULL, KontoLiSkonti INT NULL, KontoMwSt INT NULL,
+  KontoPosten INT NULL, KontoVerbindlichkeiten INT NULL, KontoVorsteuer INT NULL,
+  KontoSaldenvortragKu INT NULL, KontoSaldenvortragLi INT NULL, KontoSaldenvortragSK INT NULL,
+  KontoAufwendungenKursdiff INT NULL, KontoErtraegeKursdiff INT NULL,
+  eKontonummern INT NULL DEFAULT 4,
+  MahnRhythmus INT NULL DEFAULT 0,
+  Zahlungsfrist INT NULL DEFAULT 0,
+  MaxMahnStufe INT NULL DEFAULT 3,
+  fpMinBetrag DECIMAL(18,4) NOT NULL DEFAULT 0,
+  ZinsenMahnStufe INT NULL DEFAULT 0,
+  bSollBesteuerung TINYINT(1) NULL DEFAULT 1,
+  bBelegeEinzeln TINYINT(1) NULL DEFAULT 0,
+  bNullBelegeVerbuchen TINYINT(1) NULL DEFAULT 0,
+  bEingerichtet TINYINT(1) NULL DEFAULT 0,
+  eKennzeichen INT NULL DEFAULT 0,
+  kreditlimitJahre SMALLINT NULL DEFAULT 0,
+  dateStartFibu DATETIME NULL,
+  VersionHash BIGINT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS geschaeftsjahr (
+  JahrID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  dateBeginn DATETIME NULL,
+  dateEnde DATETIME NULL,
+  dateAbschluss DATETIME NULL,
+  AbschlussBearbeiterID INT NULL,
+  LtzBuchungID INT NULL,
+  bRumpfJahr TINYINT(1) NULL DEFAULT 0,
+  eJahrTyp INT NULL DEFAULT 0,
+  eJahresabschluss INT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS buchungsperiode (
+  PeriodeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  JahrID INT NULL,
+  Monat INT NULL DEFAULT 0,
+  Jahr INT NULL DEFAULT 0,
+  Quartal INT NULL DEFAULT 0,
+  Nummer INT NULL DEFAULT 0,
+  aBezeichnung VARCHAR(64) NULL,
+  bGesperrt TINYINT(1) NULL DEFAULT 0,
+  eStatus INT NULL DEFAULT 0,
+  eJahresabschluss INT NULL DEFAULT 0,
+  dateAbschluss DATETIME NULL,
+  EndeBearbeiterID INT NULL,
+  LtzBuchungID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS sachkonto (
+  SachKontoID INT NOT NULL PRIMARY KEY,
+  Nummer INT NULL DEFAULT 0,
+  SKRNummer INT NULL DEFAULT 3,
+  aBezeichnung VARCHAR(255) NULL,
+  eFunktion INT NULL DEFAULT 0,
+  bKassekonto TINYINT(1) NULL DEFAULT 0,
+  bDatevAutomatikkonto TINYINT(1) NULL DEFAULT 0,
+  bOPKonto TINYINT(1) NULL DEFAULT 0,
+  bSaldouebernahme TINYINT(1) NULL DEFAULT 0,
+  bKST TINYINT(1) NULL DEFAULT 0,
+  bSperre TINYINT(1) NULL DEFAULT 0,
+  bUStVA TINYINT(1) NULL DEFAULT 0,
+  UStZeile INT NULL, UStSpalte INT NULL, UStEID INT NULL,
+  AnlageUN INT NULL, AnlageUR INT NULL,
+  GuV INT NULL, StSchl INT NULL, Bilanz1 INT NULL, Bilanz2 INT NULL, BWA INT NULL,
+  KategorieID INT NULL,
+  KontoKlasse INT NULL DEFAULT 0,
+  fpUmsatzSollVorPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenVorPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollAktPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenAktPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollFolgePeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenFolgePeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollLMVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenLMVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpEroeffnungsWert DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanAktJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanGesamt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanVorjahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpSaldo2Vorjahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenGesamt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollGesamt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSoll2VorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHaben2VorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpVortrag DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpVortrag2Vorjahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpVortragVorjahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanMonat DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  VersionHash BIGINT NULL DEFAULT 0,
+  UNIQUE KEY Index_Nummer (Nummer, SKRNummer)
+);
+
+CREATE TABLE IF NOT EXISTS monatsabschluss (
+  MonatsabschlussID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  SachKontoID INT NOT NULL,
+  PeriodeID INT NOT NULL,
+  fpUmsatzSollFakt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenFakt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  dateLtzBuchung DATETIME NULL
+);
+
+CREATE TABLE IF NOT EXISTS personenkonto (
+  PersonenKontoID INT NOT NULL PRIMARY KEY,
+  fpUmsatzSollVorPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenVorPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollAktPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenAktPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollFolgePeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenFolgePeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollLMVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenLMVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpEroeffnungsWert DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanAktJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanGesamt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanVorjahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpSaldo2Vorjahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenGesamt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollGesamt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSoll2VorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHaben2VorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpVortrag DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpVortrag2Vorjahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpVortragVorjahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  VersionHash BIGINT NULL DEFAULT 0
+);
+
+-- The customers and suppliers (kunden, 007) name their personal account and terms.
+ALTER TABLE kunden ADD COLUMN IF NOT EXISTS KontoID INT NULL;
+ALTER TABLE kunden ADD COLUMN IF NOT EXISTS aFirm1 VARCHAR(64) NOT NULL DEFAULT '';
+ALTER TABLE kunden ADD COLUMN IF NOT EXISTS aFirm2 VARCHAR(64) NOT NULL DEFAULT '';
+ALTER TABLE kunden ADD COLUMN IF NOT EXISTS WaehrungID INT NULL;
+ALTER TABLE kunden ADD COLUMN IF NOT EXISTS ZBedID INT NULL;
+ALTER TABLE kunden ADD COLUMN IF NOT EXISTS BoniID INT NULL;
+
+CREATE TABLE IF NOT EXISTS steuerschluessel (
+  SteuerschluesselID INT NOT NULL PRIMARY KEY,
+  Nummer INT NULL DEFAULT 0,
+  NummerOriginal VARCHAR(16) NULL,
+  eSchluesselart INT NULL DEFAULT 0,
+  aBezeichnung VARCHAR(255) NULL,
+  fpSteuersatz DECIMAL(18,4) NOT NULL DEFAULT 0,
+  Kostenkonto INT NULL, Erloeskonto INT NULL, MwStKonto INT NULL, VStKonto INT NULL,
+  SkontoKonto INT NULL, MwStNFKonto INT NULL,
+  KostenstelleID INT NULL, KostentraegerID INT NULL,
+  Datev INT NULL,
+  UNIQUE KEY Index_Nummer (Nummer)
+);
+
+CREATE TABLE IF NOT EXISTS zahlungsbedingungen (
+  ZBedID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aMatchcode VARCHAR(32) NULL,
+  aBezeichnung VARCHAR(255) NULL,
+  aBeschreibung VARCHAR(255) NULL,
+  SkontoTage INT NULL DEFAULT 0,
+  NettoTage INT NULL DEFAULT 0,
+  fpSkonto DECIMAL(18,4) NOT NULL DEFAULT 0,
+  SkontoTage2 INT NULL DEFAULT 0,
+  fpSkonto2 DECIMAL(18,4) NOT NULL DEFAULT 0,
+  TextID INT NULL,
+  bHidden INT NULL DEFAULT 0,
+  UNIQUE KEY Index_Matchcode (aMatchcode)
+);
+
+CREATE TABLE IF NOT EXISTS kostenbereich (
+  KostenbereichID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Nummer INT NULL DEFAULT 0,
+  aBezeichnung VARCHAR(255) NULL,
+  fpGKF DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS kostenstelle (
+  KostenstelleID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Nummer INT NULL DEFAULT 0,
+  eTyp INT NULL DEFAULT 0,
+  aName VARCHAR(255) NULL,
+  aBeschreibung VARCHAR(255) NULL,
+  bAktiv TINYINT(1) NULL DEFAULT 1,
+  KostenbereichID INT NULL,
+  fpLohnkostenZuschlagsSatz DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollVorPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenVorPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollAktPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenAktPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollFolgePeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenFolgePeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollLMVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenLMVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpEroeffnungsWert DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanAktJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanGesamt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanVorjahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpSaldo2Vorjahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenGesamt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollGesamt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  VersionHash BIGINT NULL DEFAULT 0,
+  UNIQUE KEY Index_Nummer (Nummer, eTyp)
+);
+
+CREATE TABLE IF NOT EXISTS kstkontozuordnung (
+  KostenstelleKontoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  KostenstelleID INT NOT NULL,
+  SachkontoID INT NOT NULL,
+  fpUmsatzSollVorPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenVorPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollAktPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenAktPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollFolgePeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenFolgePeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollLMVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenLMVorJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpEroeffnungsWert DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanAktJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanGesamt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPlanVorjahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpSaldo2Vorjahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzHabenGesamt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpUmsatzSollGesamt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  VersionHash BIGINT NULL DEFAULT 0,
+  UNIQUE KEY Index_Zuordnung (KostenstelleID, SachkontoID)
+);
+
+CREATE TABLE IF NOT EXISTS mahnstufe (
+  MahnStufeID INT NOT NULL PRIMARY KEY,
+  Nummer INT NULL DEFAULT 0,
+  aBezeichnung VARCHAR(255) NULL,
+  MahnTextID INT NULL,
+  Kulanztage INT NULL DEFAULT 0,
+  fpZinssatz DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpGebuehr DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS mahnweseneinrichtung (
+  EinrichtungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ArchivierenAb INT NULL DEFAULT 10,
+  bAutomatischArchivieren TINYINT(1) NULL DEFAULT 0,
+  VersionHash BIGINT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS bonitaet (
+  BoniID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  dateAnfragedatum DATETIME NULL,
+  aBoniIndex VARCHAR(32) NULL,
+  ZErfID INT NULL,
+  liefererfahrungID INT NULL,
+  fpKapital DECIMAL(18,4) NOT NULL DEFAULT 0,
+  aBoniInfo VARCHAR(255) NULL,
+  aUmsatzJahr VARCHAR(32) NULL,
+  MitarbID INT NULL,
+  aHandelsRegNr VARCHAR(64) NULL,
+  fpKreditAuskunft DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpKreditlimit DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS bwaaufbau (
+  BWApositionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aBezeichnung VARCHAR(255) NULL,
+  GruppeID1 INT NULL DEFAULT 0, GruppeID2 INT NULL DEFAULT 0, GruppeID3 INT NULL DEFAULT 0,
+  GruppeID4 INT NULL DEFAULT 0, GruppeID5 INT NULL DEFAULT 0,
+  Nummer INT NULL DEFAULT 0,
+  fpWert1 DECIMAL(18,4) NULL,
+  fpWert2 DECIMAL(18,4) NULL
+);
+
+-- The null key (ID 0): accounts without a tax key point at it.
+INSERT IGNORE INTO steuerschluessel (SteuerschluesselID, Nummer, eSchluesselart, aBezeichnung, fpSteuersatz) VALUES (0, 0, 0, 'Nullschlüssel', 0);
+
+-- The lists a credit rating's experience and staff figures are chosen from.
+CREATE TABLE IF NOT EXISTS zahlungserfahrung (
+  ZahlungserfahrungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aBez VARCHAR(64) NULL
+);
+CREATE TABLE IF NOT EXISTS liefererfahrung (
+  LiefererfahrungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aBez VARCHAR(64) NULL
+);
+CREATE TABLE IF NOT EXISTS mitarbeiterzahl (
+  MitarbeiterzahlID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aAnzahl VARCHAR(64) NULL
+);

@@ -1,0 +1,157 @@
+using System;
+using Benutzerverwaltung;
+using FiBuModul;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>
+	/// The ledger (011): accounts and their balances, tax keys, payment terms, cost centres, the
+	/// set-up with fiscal year and periods, report structures, dunning levels and credit ratings.
+	/// </summary>
+	public class FiBuModulTests
+	{
+		private static string Wert(string sql)
+		{
+			return Datenbank.User.Datenbankverbindung.gettext(sql);
+		}
+
+		/// <summary>
+		/// A set-up with SKR03 in fiscal year 2024, period 03/2024 current and 04/2024 next, and the
+		/// accounts 1200 bank, 8400 revenue 19 %, 1776 VAT 19 %, 4400 costs.
+		/// </summary>
+		private static User Einrichten()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto;"
+				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel WHERE SteuerschluesselID<>0; DELETE FROM kostenstelle; DELETE FROM kstkontozuordnung;"
+				+ "INSERT INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);"
+				+ "INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus) VALUES (3,1,3,2024,1,1),(4,1,4,2024,2,2);"
+				+ "INSERT INTO fibuparameter (FiBuParameterID,eSKR,eKontonummern,GeschaeftsJahrID,bEingerichtet) VALUES (1,3,4,1,1);"
+				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES"
+				+ " (1,1200,3,'Bank',3,1),(2,8400,3,'Erlöse 19 %',0,8),(3,1776,3,'Umsatzsteuer 19 %',1,1),(4,4400,3,'Kosten',0,4);",
+				Datenbank.Tenant);
+			return u;
+		}
+
+		// J13: a new general-ledger account is stored; turnover booked on accounts moves their
+		// balances (Haben counts as +).
+		[Fact]
+		public void SachKontoAnlegenUndSaldoNachUmsatz()
+		{
+			User u = Einrichten();
+			SachKonto neu = new SachKonto(u);
+			neu.KontoNr = 8300;
+			neu.Bezeichnung = "Erlöse 7 %";
+			neu.Save();
+			Assert.Equal("Erlöse 7 %", SachKonto.SachKontoLaden(u, 8300).Bezeichnung);
+
+			BuchungPeriode periode = new BuchungPeriode(u, BPStatus.Aktuell);
+			SachKonto.SachKontoLaden(u, 1200).UmsatzBuchen(119m, KontoSeite.Soll, periode);
+			SachKonto.SachKontoLaden(u, 8400).UmsatzBuchen(100m, KontoSeite.Haben, periode);
+			SachKonto.SachKontoLaden(u, 1776).UmsatzBuchen(19m, KontoSeite.Haben, periode);
+
+			Assert.Equal(100m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
+			Assert.Equal(-119m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
+			Assert.Equal(19m, SachKonto.SachKontoLaden(u, 1776).UmsatzHabenAktPeriode);
+			Assert.Equal(100m, Convert.ToDecimal(Wert("SELECT fpUmsatzHabenFakt FROM monatsabschluss WHERE PeriodeID=3 AND SachKontoID=2")));
+		}
+
+		// J14: a tax key gets the next free number, its rate and accounts, and is found again by
+		// its number; its number must match its kind (1-499 VAT, 500-999 input tax).
+		[Fact]
+		public void SteuerschlüsselAnlegenUndLaden()
+		{
+			User u = Einrichten();
+			Steuerschlüssel s = new Steuerschlüssel(u);
+			Assert.Equal(1, s.StSchlNr);
+			s.StSchlNr = 19;
+			s.Schlüsselart = SchlüsselArt.Mehrwertsteuer;
+			s.Bezeichnung = "Umsatzsteuer 19 %";
+			s.Steuersatz = 19m;
+			s.Erlöskonto = KontoFactory.CreateKonto(u, 8400, KontoArt.Sachkonto);
+			s.MwStKonto = KontoFactory.CreateKonto(u, 1776, KontoArt.Sachkonto);
+			s.Save();
+
+			Steuerschlüssel geladen = Steuerschlüssel.SteuerschlüsselLaden(u, 19);
+			Assert.Equal(19m, geladen.Steuersatz);
+			Assert.Equal(1776, geladen.MwStKonto.KontoNr);
+			Assert.Equal(8400, geladen.Erlöskonto.KontoNr);
+
+			geladen.StSchlNr = 519;
+			Assert.Throws<FenvitoIllegalOperationException>(() => geladen.Save());
+		}
+
+		// J15: payment terms get the next matchcode and keep their discount and net days.
+		[Fact]
+		public void ZahlungsbedingungSpeichernUndLaden()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM zahlungsbedingungen;", Datenbank.Tenant);
+			Zahlungsbedingung z = new Zahlungsbedingung(u);
+			Assert.Equal("1", z.Matchcode);
+			z.Bezeichnung = "2 % 10 Tage, 30 Tage netto";
+			z.SkontoSatz = 2m;
+			z.SkontoTage = 10;
+			z.NettoTage = 30;
+			z.Save();
+
+			Zahlungsbedingung geladen = new Zahlungsbedingung(u, z.ID);
+			Assert.Equal(2m, geladen.SkontoSatz);
+			Assert.Equal(10, geladen.SkontoTage);
+			Assert.Equal(30, geladen.NettoTage);
+			Assert.Equal("2", new Zahlungsbedingung(u).Matchcode);
+		}
+
+		// J16: a new cost centre gets the next number of its kind; turnover booked on it in the
+		// current period counts for the period and the year.
+		[Fact]
+		public void KostenstelleAnlegenUndUmsatzBuchen()
+		{
+			User u = Einrichten();
+			Kostenstelle kst = new Kostenstelle(u, KstKtrTyp.Kostenstelle);
+			kst.Bezeichnung = "Vertrieb";
+			kst.Save();
+			Assert.Equal(1, kst.Nummer);
+			Assert.Equal(1, new Kostenstelle(u, KstKtrTyp.Kostenträger).Nummer);
+
+			BuchungPeriode periode = new BuchungPeriode(u, BPStatus.Aktuell);
+			new Kostenstelle(u, kst.ID).UmsatzBuchen(SachKonto.SachKontoLaden(u, 4400), 100m, 0m, periode);
+
+			Kostenstelle geladen = new Kostenstelle(u, kst.ID);
+			Assert.Equal(100m, geladen.UmsatzSollAktPeriode);
+			Assert.Equal(100m, geladen.UmsatzSollJahr);
+			Assert.Equal("Vertrieb", geladen.Bezeichnung);
+		}
+
+		// J19: a dunning level returns its stored rate, fee and days of grace.
+		[Fact]
+		public void MahnStufeLaden()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM mahnstufe; INSERT INTO mahnstufe (MahnStufeID,Nummer,aBezeichnung,Kulanztage,fpZinssatz,fpGebuehr)"
+				+ " VALUES (1,1,'1. Mahnung',5,9,2.5);", Datenbank.Tenant);
+			MahnStufe m = new MahnStufe(u, 1);
+			Assert.Equal(9m, m.Zinssatz);
+			Assert.Equal(2.5m, m.Gebühr);
+			Assert.Equal(5, m.Kulanztage);
+		}
+
+		// J19: a credit rating is stored with its limit and read back.
+		[Fact]
+		public void BonitaetSpeichernUndLaden()
+		{
+			Einrichten();
+			Bonitaet b = new Bonitaet(0);
+			b.Kreditlimit = 5000m;
+			b.BoniIndex = "220";
+			b.Save();
+
+			Bonitaet geladen = new Bonitaet(b.BonitaetID);
+			Assert.Equal(5000m, geladen.Kreditlimit);
+			Assert.Equal("220", geladen.BoniIndex);
+			Assert.Equal("keine Angaben", geladen.Zahlungserf);
+		}
+	}
+}

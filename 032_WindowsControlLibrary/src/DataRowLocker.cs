@@ -40,13 +40,7 @@ namespace WindowsControlLibrary
 		/// <summary>The record was saved by someone else since it was loaded (its version moved on).</summary>
 		public bool Changed { get { return GespeicherteVersion() != versionHash; } }
 
-		/// <summary>Marks the record as saved: its version moves on by one.</summary>
-		public void Modify()
-		{
-			user.Datenbankverbindung.nonquery("UPDATE " + tabelle + " SET VersionHash=VersionHash+1 WHERE " + schlüssel + "=@id", new Parameter("id", id));
-			versionHash = GespeicherteVersion();
-		}
-
+		/// <summary>After saving: the lock is (still) taken, then released.</summary>
 		public void Modify_and_LeaveEditmode()
 		{
 			Modify();
@@ -73,6 +67,12 @@ namespace WindowsControlLibrary
 				user.Datenbankverbindung.InsertValues("datensatzsperre", new Parameter("aTabelle", tabelle),
 					new Parameter("DatensatzID", id), new Parameter("UserID", user.ID));
 			return true;
+		}
+
+		/// <summary>Takes the lock unless this user holds it already.</summary>
+		public void Modify()
+		{
+			QueryEditmode();
 		}
 
 		/// <summary>Releases this user's lock.</summary>

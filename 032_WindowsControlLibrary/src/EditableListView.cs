@@ -3,9 +3,9 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// A list whose rows the user adds (Insert key) and edits (Enter or double click); the window
-	/// does the work in the ItemHinzufügen, ItemBearbeiten and ItemLöschen (Delete key) handlers. Rows carry their record's
-	/// key in Tag.
+	/// A list whose rows the user adds (Insert key), edits (Enter or double click) and deletes
+	/// (Delete key); the window does the work in the ItemHinzufügen, ItemBearbeiten and ItemLöschen
+	/// handlers. Rows carry their record or its key in Tag.
 	/// </summary>
 	public class EditableListView : FenvitoListView
 	{
@@ -13,8 +13,16 @@ namespace WindowsControlLibrary
 		public event ListViewEditEventHandler ItemBearbeiten;
 		public event ListViewEditEventHandler ItemLöschen;
 
-		/// <summary>What activating a row does.</summary>
-		public ItemActivateAktion ItemActivateAktion { get; set; }
+		/// <summary>What a double click on a row does: BearbeiteListViewItem edits it.</summary>
+		public ItemActivateAktion ItemActivateAktion { get; set; } = ItemActivateAktion.BearbeiteListViewItem;
+
+		/// <summary>Removes the row that carries this record.</summary>
+		public void DeleteItem(object tag)
+		{
+			ListViewItem item = FindByTag(tag);
+			if (item != null)
+				Items.Remove(item);
+		}
 
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
@@ -32,7 +40,7 @@ namespace WindowsControlLibrary
 		protected override void OnDoubleClick(System.EventArgs e)
 		{
 			base.OnDoubleClick(e);
-			if (!Protected && SelectedItems.Count > 0 && ItemBearbeiten != null)
+			if (!Protected && ItemActivateAktion == ItemActivateAktion.BearbeiteListViewItem && SelectedItems.Count > 0 && ItemBearbeiten != null)
 				ItemBearbeiten(this, new ListViewEditEventArgs(SelectedItems[0]));
 		}
 	}

@@ -9,6 +9,9 @@ namespace WindowsControlLibrary
 		String,
 		Decimal,
 		Date,
+		Integer,
+		/// <summary>Text that may be longer than the column shows.</summary>
+		FenvitoMaxText,
 		/// <summary>A value whose kind is read from its text.</summary>
 		Interpret
 	}

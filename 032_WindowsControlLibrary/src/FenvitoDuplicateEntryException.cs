@@ -2,9 +2,15 @@ using System;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A record with this key exists already (a unique index refused the insert or update).</summary>
+	/// <summary>
+	/// A write the database refused because the row's key is taken or the row is still referenced.
+	/// </summary>
 	public class FenvitoDuplicateEntryException : ApplicationException
 	{
+		public FenvitoDuplicateEntryException(string message, Exception inner) : base(message, inner)
+		{
+		}
+
 		public FenvitoDuplicateEntryException(string message) : base(message)
 		{
 		}

@@ -70,11 +70,22 @@ namespace WindowsControlLibrary
 			Items.Clear();
 		}
 
-		/// <summary>The row whose Tag is this key, or null.</summary>
+		/// <summary>Adds a row for the object, with an empty cell per column.</summary>
+		public ListViewItem CreateNewItem(object tag)
+		{
+			ListViewItem item = new ListViewItem("");
+			for (int i = 1; i < Columns.Count; i++)
+				item.SubItems.Add("");
+			item.Tag = tag;
+			Items.Add(item);
+			return item;
+		}
+
+		/// <summary>The row that shows the object, or null.</summary>
 		public ListViewItem FindByTag(object tag)
 		{
 			foreach (ListViewItem item in Items)
-				if (Equals(item.Tag, tag))
+				if (object.Equals(item.Tag, tag))
 					return item;
 			return null;
 		}
@@ -96,6 +107,11 @@ namespace WindowsControlLibrary
 			SelectedItems.Clear();
 			item.Selected = true;
 			return item;
+		}
+
+		public void SortBy(ColumnHeader column, bool ascending)
+		{
+			SortBy(column.Index, ascending);
 		}
 
 		/// <summary>Sorts the rows by a column's text.</summary>

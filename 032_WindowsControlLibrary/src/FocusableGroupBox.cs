@@ -5,7 +5,13 @@ namespace WindowsControlLibrary
 	/// <summary>A group box of the program's masks.</summary>
 	public class FocusableGroupBox : GroupBox
 	{
-		/// <summary>The group holds the focused part of the mask.</summary>
-		public bool Activated { get; set; }
+		private bool activated;
+
+		/// <summary>A control of the group has the focus (or the mask marked the group as the active one).</summary>
+		public bool Activated
+		{
+			get { return activated || ContainsFocus; }
+			set { activated = value; }
+		}
 	}
 }

@@ -1,9 +1,10 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>The chapter of the user manual a window opens with its help (F1).</summary>
+	/// <summary>The chapters of the user manual a window opens on F1.</summary>
 	public enum HandBuchTyp
 	{
-		Kein,
+		Keiner,
+		WinSTL_RohstoffpreiseVerwalten,
 		FiBu_Standard,
 		Kostenstellenrechnung,
 		UStErklaerungPositionen

@@ -1,9 +1,10 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>What an editable list does when an item is activated (double click, Enter).</summary>
+	/// <summary>What activating a row of an editable list does.</summary>
 	public enum ItemActivateAktion
 	{
 		Keine,
+		BearbeiteListViewItem,
 		Bearbeiten
 	}
 }

@@ -65,7 +65,7 @@ CREATE TABLE IF NOT EXISTS buchungsperiode (
 );
 
 CREATE TABLE IF NOT EXISTS sachkonto (
-  SachKontoID INT NOT NULL PRIMARY KEY,
+  SachKontoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Nummer INT NULL DEFAULT 0,
   SKRNummer INT NULL DEFAULT 3,
   aBezeichnung VARCHAR(255) NULL,
@@ -161,7 +161,7 @@ ALTER TABLE kunden ADD COLUMN IF NOT EXISTS ZBedID INT NULL;
 ALTER TABLE kunden ADD COLUMN IF NOT EXISTS BoniID INT NULL;
 
 CREATE TABLE IF NOT EXISTS steuerschluessel (
-  SteuerschluesselID INT NOT NULL PRIMARY KEY,
+  SteuerschluesselID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Nummer INT NULL DEFAULT 0,
   NummerOriginal VARCHAR(16) NULL,
   eSchluesselart INT NULL DEFAULT 0,
@@ -201,6 +201,7 @@ CREATE TABLE IF NOT EXISTS kostenstelle (
   Nummer INT NULL DEFAULT 0,
   eTyp INT NULL DEFAULT 0,
   aName VARCHAR(255) NULL,
+  aBezeichnung VARCHAR(255) NULL,
   aBeschreibung VARCHAR(255) NULL,
   bAktiv TINYINT(1) NULL DEFAULT 1,
   KostenbereichID INT NULL,
@@ -297,8 +298,11 @@ CREATE TABLE IF NOT EXISTS bwaaufbau (
   fpWert2 DECIMAL(18,4) NULL
 );
 
--- The null key (ID 0): accounts without a tax key point at it.
-INSERT IGNORE INTO steuerschluessel (SteuerschluesselID, Nummer, eSchluesselart, aBezeichnung, fpSteuersatz) VALUES (0, 0, 0, 'Nullschlüssel', 0);
+-- The null key (ID 0): accounts without a tax key point at it. (An explicit 0 would draw the next
+-- automatic key, so the row is renumbered to 0 after the insert.)
+INSERT INTO steuerschluessel (Nummer, eSchluesselart, aBezeichnung, fpSteuersatz)
+  SELECT 0, 0, 'Nullschlüssel', 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM steuerschluessel WHERE Nummer = 0);
+UPDATE steuerschluessel SET SteuerschluesselID = 0 WHERE Nummer = 0;
 
 -- The lists a credit rating's experience and staff figures are chosen from.
 CREATE TABLE IF NOT EXISTS zahlungserfahrung (

@@ -155,5 +155,35 @@ namespace Fenvito.Tests
 			Assert.Equal("220", geladen.BoniIndex);
 			Assert.Equal("keine Angaben", geladen.Zahlungserf);
 		}
+
+		// J17: switching the chart of accounts stores the chart, takes the default accounts of the
+		// new chart and gives the tax keys its accounts; a new fiscal year runs a full year.
+		[Fact]
+		public void KontenrahmenUmstellenUndGeschäftsjahr()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung) VALUES (11,4400,4,'Erlöse 19 %'),(12,3806,4,'Umsatzsteuer 19 %');"
+				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,eSchluesselart,aBezeichnung,fpSteuersatz) VALUES (1,19,1,'USt 19 %',19),(2,519,2,'VSt 19 %',19);",
+				Datenbank.Tenant);
+			FiBuParameter p = FiBuParameter.GetFibuParameter(u);
+			try
+			{
+				p.UmstellungSKR(SachKontoRahmen.SKR04, false);
+				Assert.Equal("4", Wert("SELECT eSKR FROM fibuparameter"));
+				Assert.Equal(4400, p.Erlöskonto.KontoNr);
+				Assert.Equal("11", Wert("SELECT KontoErloese FROM fibuparameter"));
+				Assert.Equal("12", Wert("SELECT MwStKonto FROM steuerschluessel WHERE Nummer=19"));
+			}
+			finally
+			{
+				p.UmstellungSKR(SachKontoRahmen.SKR03, false);
+			}
+			Assert.Equal("2", Wert("SELECT Erloeskonto FROM steuerschluessel WHERE Nummer=19"));
+
+			GeschaeftsJahr jahr = new GeschaeftsJahr(u, new DateTime(2025, 1, 1));
+			GeschaeftsJahr geladen = new GeschaeftsJahr(u, jahr.ID);
+			Assert.Equal(new DateTime(2025, 12, 31), geladen.DateEnde);
+			Assert.Equal(JahrTyp.Aktuell, geladen.JahrTyp);
+		}
 	}
 }

@@ -185,5 +185,24 @@ namespace Fenvito.Tests
 			Assert.Equal(new DateTime(2025, 12, 31), geladen.DateEnde);
 			Assert.Equal(JahrTyp.Aktuell, geladen.JahrTyp);
 		}
+
+		// J18: a BWA position under another one is numbered below it in the structure: the first
+		// level keeps its group, the next level counts on.
+		[Fact]
+		public void BWAStrukturAnlegen()
+		{
+			Einrichten();
+			Datenbank.Sql("DELETE FROM bwaaufbau;", Datenbank.Tenant);
+			BWAposition erlöse = new BWAposition(0, "Umsatzerlöse");
+			BWAposition inland = new BWAposition(erlöse.ID, "Inland");
+			BWAposition ausland = new BWAposition(erlöse.ID, "Ausland");
+			BWAposition kosten = new BWAposition(0, "Kosten");
+
+			Assert.Equal("1,0", Wert("SELECT CONCAT(GruppeID1,',',GruppeID2) FROM bwaaufbau WHERE BWApositionID=" + erlöse.ID));
+			Assert.Equal("1,1", Wert("SELECT CONCAT(GruppeID1,',',GruppeID2) FROM bwaaufbau WHERE BWApositionID=" + inland.ID));
+			Assert.Equal("1,2", Wert("SELECT CONCAT(GruppeID1,',',GruppeID2) FROM bwaaufbau WHERE BWApositionID=" + ausland.ID));
+			Assert.Equal("2,0", Wert("SELECT CONCAT(GruppeID1,',',GruppeID2) FROM bwaaufbau WHERE BWApositionID=" + kosten.ID));
+			Assert.Equal("Ausland", new BWAposition(Datenbank.User, ausland.ID).Bezeichnung);
+		}
 	}
 }

@@ -204,5 +204,24 @@ namespace Fenvito.Tests
 			Assert.Equal("2,0", Wert("SELECT CONCAT(GruppeID1,',',GruppeID2) FROM bwaaufbau WHERE BWApositionID=" + kosten.ID));
 			Assert.Equal("Ausland", new BWAposition(Datenbank.User, ausland.ID).Bezeichnung);
 		}
+
+		// J13: a customer's personal account is found by the customer's number; turnover booked on
+		// it counts in its balance.
+		[Fact]
+		public void PersonKontoUmsatzBuchen()
+		{
+			User u = Einrichten();
+			PersonKonto neu = new PersonKonto(u, KontoArt.Kunde);
+			Datenbank.Sql("DELETE FROM kunden; INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,KontoID) VALUES (1,10001,1,'Muster GmbH'," + neu.ID + ");",
+				Datenbank.Tenant);
+
+			PersonKonto konto = PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde);
+			Assert.Equal(KontoArt.Kunde, konto.KontoArt);
+			konto.UmsatzBuchen(119m, KontoSeite.Soll, new BuchungPeriode(u, BPStatus.Aktuell));
+
+			PersonKonto geladen = PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde);
+			Assert.Equal(119m, geladen.UmsatzSollAktPeriode);
+			Assert.Equal(-119m, geladen.SaldoAktuell);
+		}
 	}
 }

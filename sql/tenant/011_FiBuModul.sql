@@ -124,7 +124,7 @@ CREATE TABLE IF NOT EXISTS monatsabschluss (
 );
 
 CREATE TABLE IF NOT EXISTS personenkonto (
-  PersonenKontoID INT NOT NULL PRIMARY KEY,
+  PersonenKontoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   fpUmsatzSollVorPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
   fpUmsatzHabenVorPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,
   fpUmsatzSollAktPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,

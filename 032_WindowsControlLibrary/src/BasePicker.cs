@@ -6,46 +6,60 @@ using Benutzerverwaltung;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// Base of the pickers: a number field, a search button (F3) and a description field. The
-	/// subclass loads its record from the number (PickerValidating) or lets the user search
-	/// (Suchen), and reports a new choice through AuswahlGeändert.
+	/// Base of the record pickers: a number field, an optional description beside it and a search
+	/// button (F3). Leaving the number field validates it (PickerValidating loads the record); the
+	/// button opens the record's own search (Suchen).
 	/// </summary>
-	public class BasePicker : UserControl, IProtectableControl
+	public class BasePicker : UserControl, IProtectableControl, IContentchangeableControl
 	{
 		protected IntegerTextBox tbNummer = new IntegerTextBox();
 		protected FenvitoTextBox tbBezeichnung = new FenvitoTextBox();
 		protected FenvitoButton buSuchen = new FenvitoButton();
 		protected ErrorProvider error = new ErrorProvider();
 		protected ToolTip toolTip = new ToolTip();
+		private bool geschützt;
 		private User user;
-		private bool isProtected;
 
 		public event EventHandler AuswahlGeändert;
+		public event EventHandler ContentChanged;
 
-		/// <param name="bezeichnungVisible">The description field is shown.</param>
-		public BasePicker(bool bezeichnungVisible)
+		public BasePicker() : this(true)
 		{
-			tbNummer.Location = new System.Drawing.Point(0, 0);
-			tbNummer.Size = new System.Drawing.Size(80, 21);
-			buSuchen.Location = new System.Drawing.Point(80, 0);
-			buSuchen.Size = new System.Drawing.Size(17, 20);
-			buSuchen.Text = "…";
-			tbBezeichnung.Location = new System.Drawing.Point(97, 0);
-			tbBezeichnung.Size = new System.Drawing.Size(180, 21);
-			tbBezeichnung.Protected = true;
+		}
+
+		/// <param name="mitBezeichnung">The description is shown beside the number.</param>
+		public BasePicker(bool mitBezeichnung)
+		{
+			buSuchen.Text = "...";
+			buSuchen.Width = 24;
+			buSuchen.Dock = DockStyle.Right;
+			tbNummer.Width = 80;
+			tbNummer.Dock = DockStyle.Left;
 			tbBezeichnung.ReadOnly = true;
-			tbBezeichnung.Visible = bezeichnungVisible;
+			tbBezeichnung.TabStop = false;
+			tbBezeichnung.Dock = DockStyle.Fill;
+			tbBezeichnung.Visible = mitBezeichnung;
+			Controls.Add(tbBezeichnung);
 			Controls.Add(tbNummer);
 			Controls.Add(buSuchen);
-			Controls.Add(tbBezeichnung);
-			buSuchen.Click += new EventHandler(buSuchen_Click);
+			buSuchen.Click += delegate
+			{
+				if (Suchen())
+					error.SetError(this, "");
+			};
+			tbNummer.TextChanged += delegate { OnContentChanged(); };
 			tbNummer.Validating += new CancelEventHandler(tbNummer_Validating);
-			tbNummer.KeyDown += new KeyEventHandler(tbNummer_KeyDown);
+			tbNummer.KeyDown += delegate(object sender, KeyEventArgs e)
+			{
+				if (e.KeyCode == Keys.F3 && !geschützt && Suchen())
+					error.SetError(this, "");
+			};
 		}
 
 		/// <summary>The number field under its other name.</summary>
 		protected IntegerTextBox tbCode { get { return tbNummer; } }
 
+		/// <summary>The user whose connection the picker loads with (the logged-in user if none is set).</summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public User User
@@ -60,63 +74,58 @@ namespace WindowsControlLibrary
 			set { tbBezeichnung.Visible = value; }
 		}
 
-		/// <summary>The chosen record's ID.</summary>
+		/// <summary>The ID of the picked record (0 or less: none).</summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public virtual int DatensatzID { get; set; }
 
 		public virtual bool Protected
 		{
-			get { return isProtected; }
+			get { return geschützt; }
 			set
 			{
-				isProtected = value;
+				geschützt = value;
 				tbNummer.Protected = value;
-				tbNummer.ReadOnly = value;
 				buSuchen.Enabled = !value;
 			}
+		}
+
+		/// <summary>Loads the record the number field names.</summary>
+		protected virtual void PickerValidating()
+		{
+		}
+
+		/// <summary>Opens the search; true when a record was picked.</summary>
+		protected virtual bool Suchen()
+		{
+			return false;
 		}
 
 		protected void OnAuswahlGeändert()
 		{
 			if (AuswahlGeändert != null)
 				AuswahlGeändert(this, EventArgs.Empty);
+			OnContentChanged();
 		}
 
-		/// <summary>Loads the record of the typed number.</summary>
-		protected virtual void PickerValidating()
+		protected void OnContentChanged()
 		{
+			if (ContentChanged != null)
+				ContentChanged(this, EventArgs.Empty);
 		}
 
-		/// <summary>Lets the user search a record; true if one was taken over.</summary>
-		protected virtual bool Suchen()
-		{
-			return false;
-		}
-
-		private void buSuchen_Click(object sender, EventArgs e)
-		{
-			if (Suchen())
-				tbNummer.Focus();
-		}
-
-		private void tbNummer_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F3 && !isProtected)
-				buSuchen_Click(sender, e);
-		}
-
+		/// <summary>A number the picker can't load is refused, with its message beside the field.</summary>
 		private void tbNummer_Validating(object sender, CancelEventArgs e)
 		{
-			if (isProtected)
+			if (geschützt)
 				return;
 			try
 			{
 				PickerValidating();
-				error.SetError(tbNummer, "");
+				error.SetError(this, "");
 			}
 			catch (Exception ex)
 			{
-				error.SetError(tbNummer, ex.Message);
+				error.SetError(this, ex.Message);
 				e.Cancel = true;
 			}
 		}

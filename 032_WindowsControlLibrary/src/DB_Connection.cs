@@ -101,8 +101,8 @@ namespace WindowsControlLibrary
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
 					// A name given twice (the same column set twice) keeps its first value.
-					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name))
-						cmd.Parameters.AddWithValue("@" + param[i].Name, DbTools.ValueToDBValue(param[i].Value));
+					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.TrimStart('@')))
+						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), DbTools.ValueToDBValue(param[i].Value));
 			return cmd;
 		}
 
@@ -298,6 +298,12 @@ namespace WindowsControlLibrary
 			return date.ToString("yyyy-MM-dd");
 		}
 
+		/// <summary>A date and time as SQL text (yyyy-MM-dd HH:mm:ss).</summary>
+		public static string DateTimeToDBString(DateTime date)
+		{
+			return date.ToString("yyyy-MM-dd HH:mm:ss");
+		}
+
 		public DateTime GetDateTime()
 		{
 			return GetDateTime(true);
@@ -312,12 +318,6 @@ namespace WindowsControlLibrary
 		public DateTime GetSpecialDateTime()
 		{
 			return DateTime.Now;
-		}
-
-		/// <summary>A date and time as SQL text (yyyy-MM-dd HH:mm:ss), without quotes.</summary>
-		public static string DateTimeToDBString(DateTime date)
-		{
-			return date.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>A key read as text (gettext): null or empty gives 0.</summary>

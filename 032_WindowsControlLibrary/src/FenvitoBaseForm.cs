@@ -45,7 +45,6 @@ namespace WindowsControlLibrary
 		protected bool editiermodus;
 		/// <summary>Set while the mask switches between its pages or loads a record (its change handlers then keep still).</summary>
 		protected bool pageflag;
-		protected bool isLoading;
 		private DatensatzPermSet permSet;
 
 		/// <summary>The chapter of the manual the window's help opens.</summary>
@@ -68,6 +67,12 @@ namespace WindowsControlLibrary
 				return permSet;
 			}
 		}
+		/// <summary>Set while the mask loads a record, and while the window closes: change handlers then do nothing.</summary>
+		protected bool isLoading;
+		protected bool isClosing;
+		/// <summary>The tool bar button of the record's change history, and the tips of the window's controls.</summary>
+		protected ToolBarButton buÄnderungen;
+		protected ToolTip toolTip = new ToolTip();
 
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
@@ -101,6 +106,7 @@ namespace WindowsControlLibrary
 			toolBar.Buttons.Add(buTrenner);
 			buDrucken = ToolbarButton("Drucken");
 			buSchnelldrucken = ToolbarButton("Schnelldrucken");
+			buÄnderungen = ToolbarButton("Änderungen");
 			buHilfe = ToolbarButton("Hilfe");
 			buBeenden = ToolbarButton("Beenden");
 			DialogButton(buOK, "OK", DialogResult.OK);
@@ -215,20 +221,6 @@ namespace WindowsControlLibrary
 				tabControl.Visible = anzeigen;
 		}
 
-		/// <summary>Checks every checkable field of the control; false if one refuses its input.</summary>
-		protected bool ValidateAllControls(Control control)
-		{
-			foreach (Control c in control.Controls)
-			{
-				IValidatableControl v = c as IValidatableControl;
-				if (v != null && !v.ValidateAndAcceptChanges())
-					return false;
-				if (!ValidateAllControls(c))
-					return false;
-			}
-			return true;
-		}
-
 		/// <summary>
 		/// A change in any field of the control (and its children) while the mask is in edit mode
 		/// marks the shown record as modified.
@@ -310,7 +302,7 @@ namespace WindowsControlLibrary
 		/// Before the shown record is left: unsaved changes are saved (Yes) or discarded (No);
 		/// false (Cancel, or a failed save) keeps the record.
 		/// </summary>
-		protected bool Speicherabfrage()
+		protected virtual bool Speicherabfrage()
 		{
 			IDatensatz ds = Datensatz;
 			if (ds == null || !ds.Modified)
@@ -327,6 +319,24 @@ namespace WindowsControlLibrary
 			return false;
 		}
 
+		/// <summary>Validates the input fields inside the control; false if one refuses its input.</summary>
+		protected bool ValidateAllControls(Control container)
+		{
+			return FenvitoDialogHelper.ValidateAllControls(container);
+		}
+
+		/// <summary>Loads the shown record anew.</summary>
+		protected virtual void Neuladen()
+		{
+			UpdateButtons();
+		}
+
+		/// <summary>Shows the overview of the record's changes.</summary>
+		protected virtual void ÄnderungsÜbersicht() { }
+
+		/// <summary>Shows the history of the record's changes.</summary>
+		protected virtual void ÄnderungsHistorie() { }
+
 		/// <summary>Runs the command of a toolbar button.</summary>
 		protected virtual void OnToolbarButtonClick(ToolBarButtonClickEventArgs e)
 		{
@@ -338,8 +348,17 @@ namespace WindowsControlLibrary
 			else if (e.Button == buKopieren) Kopieren();
 			else if (e.Button == buDrucken) Drucken();
 			else if (e.Button == buSchnelldrucken) Schnelldrucken();
+			else if (e.Button == buÄnderungen) ÄnderungsHistorie();
 			else if (e.Button == buBeenden) Close();
 			UpdateButtons();
+		}
+
+		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		{
+			isClosing = true;
+			base.OnClosing(e);
+			if (e.Cancel)
+				isClosing = false;
 		}
 
 		protected override void Dispose(bool disposing)

@@ -7,6 +7,7 @@ namespace WindowsControlLibrary
 		/// <summary>Opens the search of a picker.</summary>
 		Suchen,
 		/// <summary>Opens the picker beside a field (as IMAGE_RIGHT).</summary>
-		ExpandLookup
+		ExpandLookup,
+		Löschen
 	}
 }

@@ -15,6 +15,8 @@ namespace WindowsControlLibrary
 					return Keys.F4;
 				case FenvitoKeyActions.Suchen:
 					return Keys.F3;
+				case FenvitoKeyActions.Löschen:
+					return Keys.Delete;
 			}
 			return Keys.None;
 		}

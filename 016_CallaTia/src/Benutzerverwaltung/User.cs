@@ -64,6 +64,12 @@ namespace Benutzerverwaltung
 		{
 		}
 
+		/// <summary>The user with this ID (as text), on the current user's connection.</summary>
+		public static User UserLaden(string userID)
+		{
+			return new User(current.Datenbankverbindung, int.Parse(userID));
+		}
+
 		public static User Current { get { return current; } }
 
 		/// <summary>
@@ -82,6 +88,12 @@ namespace Benutzerverwaltung
 		public int PersID
 		{
 			get { return DB_Connection.DBToInt(dbc.gettext("SELECT PersID FROM User WHERE UserID=@id", new Parameter("id", id))); }
+		}
+
+		/// <summary>The user's own settings.</summary>
+		public UserKonfig Konfig
+		{
+			get { return new UserKonfig(dbc, id); }
 		}
 
 		public DB_Connection Datenbankverbindung { get { return dbc; } }

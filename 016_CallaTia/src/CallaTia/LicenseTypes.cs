@@ -30,6 +30,8 @@ namespace CallaTia
         DispoEx = 0x0B005A,
         Gold = 0x0C005B,
         Test = 0x0D0025,
+        Business = 0x0E0042,
+        Professional = 0x10004A,
         Null = 0
     }
     public enum LizenzStatus : int

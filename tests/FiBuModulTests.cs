@@ -125,6 +125,8 @@ namespace Fenvito.Tests
 			Assert.Equal(100m, geladen.UmsatzSollAktPeriode);
 			Assert.Equal(100m, geladen.UmsatzSollJahr);
 			Assert.Equal("Vertrieb", geladen.Bezeichnung);
+			// the account booked on is assigned to the cost centre with its turnover
+			Assert.Equal(100m, Convert.ToDecimal(Wert("SELECT fpUmsatzSollAktPeriode FROM kstkontozuordnung WHERE SachkontoID=4 AND KostenstelleID=" + kst.ID)));
 		}
 
 		// J19: a dunning level returns its stored rate, fee and days of grace.
@@ -222,6 +224,35 @@ namespace Fenvito.Tests
 			PersonKonto geladen = PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde);
 			Assert.Equal(119m, geladen.UmsatzSollAktPeriode);
 			Assert.Equal(-119m, geladen.SaldoAktuell);
+		}
+
+		// A locked period takes no turnover; a booking in the next period counts for the year, not
+		// for the current period.
+		[Fact]
+		public void UmsatzNichtInGesperrtePeriodeFolgeperiodeZähltZumJahr()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus,bGesperrt) VALUES (2,1,2,2024,1,3,1);", Datenbank.Tenant);
+			BuchungPeriode gesperrt = new BuchungPeriode(u, BPStatus.Vorperiode);
+			Assert.Throws<ApplicationException>(() => SachKonto.SachKontoLaden(u, 8400).UmsatzBuchen(50m, KontoSeite.Haben, gesperrt));
+			Assert.Equal(0m, SachKonto.SachKontoLaden(u, 8400).UmsatzHabenJahr);
+
+			SachKonto.SachKontoLaden(u, 8400).UmsatzBuchen(50m, KontoSeite.Haben, new BuchungPeriode(u, BPStatus.Folgeperiode));
+			SachKonto konto = SachKonto.SachKontoLaden(u, 8400);
+			Assert.Equal(50m, konto.UmsatzHabenFolgePeriode);
+			Assert.Equal(0m, konto.UmsatzHabenAktPeriode);
+			Assert.Equal(50m, konto.SaldoAktuell);
+		}
+
+		// An account number stands once in a chart of accounts.
+		[Fact]
+		public void SachKontoNummerDoppeltAbgelehnt()
+		{
+			User u = Einrichten();
+			SachKonto neu = new SachKonto(u);
+			neu.KontoNr = 8400;
+			Assert.Throws<ApplicationException>(() => neu.Save());
+			Assert.Equal("1", Wert("SELECT COUNT(*) FROM sachkonto WHERE Nummer=8400 AND SKRNummer=3"));
 		}
 	}
 }

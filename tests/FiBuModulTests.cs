@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using Benutzerverwaltung;
 using FiBuModul;
 using WindowsControlLibrary;
@@ -49,15 +51,25 @@ namespace Fenvito.Tests
 			neu.Save();
 			Assert.Equal("Erlöse 7 %", SachKonto.SachKontoLaden(u, 8300).Bezeichnung);
 
-			BuchungPeriode periode = new BuchungPeriode(u, BPStatus.Aktuell);
-			SachKonto.SachKontoLaden(u, 1200).UmsatzBuchen(119m, KontoSeite.Soll, periode);
-			SachKonto.SachKontoLaden(u, 8400).UmsatzBuchen(100m, KontoSeite.Haben, periode);
-			SachKonto.SachKontoLaden(u, 1776).UmsatzBuchen(19m, KontoSeite.Haben, periode);
+			// amounts go into SQL text: under a German culture too
+			CultureInfo kultur = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				BuchungPeriode periode = new BuchungPeriode(u, BPStatus.Aktuell);
+				SachKonto.SachKontoLaden(u, 1200).UmsatzBuchen(119.5m, KontoSeite.Soll, periode);
+				SachKonto.SachKontoLaden(u, 8400).UmsatzBuchen(100.5m, KontoSeite.Haben, periode);
+				SachKonto.SachKontoLaden(u, 1776).UmsatzBuchen(19m, KontoSeite.Haben, periode);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = kultur;
+			}
 
-			Assert.Equal(100m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
-			Assert.Equal(-119m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
+			Assert.Equal(100.5m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
+			Assert.Equal(-119.5m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
 			Assert.Equal(19m, SachKonto.SachKontoLaden(u, 1776).UmsatzHabenAktPeriode);
-			Assert.Equal(100m, Convert.ToDecimal(Wert("SELECT fpUmsatzHabenFakt FROM monatsabschluss WHERE PeriodeID=3 AND SachKontoID=2")));
+			Assert.Equal(100.5m, Convert.ToDecimal(Wert("SELECT fpUmsatzHabenFakt FROM monatsabschluss WHERE PeriodeID=3 AND SachKontoID=2"), CultureInfo.InvariantCulture));
 		}
 
 		// J14: a tax key gets the next free number, its rate and accounts, and is found again by

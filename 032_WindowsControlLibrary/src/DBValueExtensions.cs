@@ -12,6 +12,8 @@ namespace WindowsControlLibrary
 		/// </summary>
 		public static string ValueToDBValue(this object value)
 		{
+			if (value is decimal)
+				return ((decimal)value).ToString(CultureInfo.InvariantCulture);
 			object v = DbTools.ValueToDBValue(value);
 			if (v == null || v is DBNull)
 				return "NULL";

@@ -34,6 +34,7 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buSpeichern;
 		protected ToolBarButton buVerwerfen;
 		protected ToolBarButton buLöschen;
+		/// <summary>Copies the shown record; hidden unless the mask shows it.</summary>
 		protected ToolBarButton buKopieren;
 		protected ToolBarButton buTrenner;
 		protected ToolBarButton buDrucken;
@@ -74,6 +75,11 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buÄnderungen;
 		protected ToolTip toolTip = new ToolTip();
 
+
+		/// <summary>The mask's security level (how strictly its rights are checked); kept for the mask.</summary>
+		protected int SecurityLevel { get; set; }
+
+
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
 		}
@@ -101,6 +107,7 @@ namespace WindowsControlLibrary
 			buVerwerfen = ToolbarButton("Verwerfen");
 			buLöschen = ToolbarButton("Löschen");
 			buKopieren = ToolbarButton("Kopieren");
+			buKopieren.Visible = false;
 			buTrenner = new ToolBarButton();
 			buTrenner.Style = ToolBarButtonStyle.Separator;
 			toolBar.Buttons.Add(buTrenner);
@@ -156,6 +163,40 @@ namespace WindowsControlLibrary
 			UpdateButtons();
 		}
 
+		/// <summary>Joins the mask to its search panel, without a tab control and without a first search.</summary>
+		protected void InitFenvitoBaseClass(SuchPanel suchPanel)
+		{
+			InitFenvitoBaseClass(suchPanel, null, false);
+		}
+
+		/// <summary>Shows the OK and Cancel buttons when the mask is opened to pick a record (suche).</summary>
+		protected void PrepareButtons(bool suche)
+		{
+			buOK.Visible = suche;
+			buAbbrechen.Visible = suche;
+		}
+
+		/// <summary>The mask's search panel.</summary>
+		protected SuchPanel SuchPanel
+		{
+			get { return suchPanel; }
+		}
+
+		/// <summary>
+		/// Lets every input field in the control (and its children) mark the shown record changed
+		/// when the user edits it (not while isLoading).
+		/// </summary>
+		protected void ChangedHandlerInstallieren(Control container)
+		{
+			FenvitoDialogHelper.ChangedHandlerInstallieren(container, delegate
+			{
+				IDatensatz ds = Datensatz;
+				if (isLoading || ds == null) return;
+				ds.SetModified();
+				UpdateButtons();
+			});
+		}
+
 		/// <summary>The list of the search panel that selects the record shown.</summary>
 		public virtual FenvitoListView ActiveListView
 		{
@@ -207,36 +248,11 @@ namespace WindowsControlLibrary
 			buLöschen.Enabled = ds != null;
 		}
 
-		/// <summary>The dialog buttons are shown when the mask is opened to select a record.</summary>
-		protected void PrepareButtons(bool suche)
-		{
-			buOK.Visible = suche;
-			buAbbrechen.Visible = suche;
-		}
-
 		/// <summary>Shows or hides the mask's tab pages.</summary>
 		protected void SetTabControlAnzeigen(bool anzeigen)
 		{
 			if (tabControl != null)
 				tabControl.Visible = anzeigen;
-		}
-
-		/// <summary>
-		/// A change in any field of the control (and its children) while the mask is in edit mode
-		/// marks the shown record as modified.
-		/// </summary>
-		protected void ChangedHandlerInstallieren(Control control)
-		{
-			foreach (Control c in control.Controls)
-			{
-				c.TextChanged += delegate
-				{
-					IDatensatz ds = Datensatz;
-					if (editiermodus && !pageflag && !isLoading && ds != null)
-						ds.SetModified();
-				};
-				ChangedHandlerInstallieren(c);
-			}
 		}
 
 		/// <summary>Calls the handler when the control or one of its children gets the focus.</summary>

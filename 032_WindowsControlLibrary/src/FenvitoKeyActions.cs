@@ -8,6 +8,13 @@ namespace WindowsControlLibrary
 		Suchen,
 		/// <summary>Opens the picker beside a field (as IMAGE_RIGHT).</summary>
 		ExpandLookup,
+		ApplyData,
+		ExecuteLink,
+		ExecuteEMail,
+		NextField,
+		NextFieldAlt1,
+		PrevField,
+		PrevFieldAlt1,
 		Löschen
 	}
 }

@@ -7,6 +7,7 @@ namespace WindowsControlLibrary
 		WinSTL_RohstoffpreiseVerwalten,
 		FiBu_Standard,
 		Kostenstellenrechnung,
-		UStErklaerungPositionen
+		UStErklaerungPositionen,
+		LeistungsBeschreibung
 	}
 }

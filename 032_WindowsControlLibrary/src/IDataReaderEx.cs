@@ -14,8 +14,8 @@ namespace WindowsControlLibrary
 		string GetString(string name);
 		int GetInt32(string name);
 		int GetInt32(int i);
-		short GetInt16(string name);
 		void Close();
+
 		bool GetBoolean(string name);
 		decimal GetDecimal(string name);
 		DateTime GetDateTime(string name);
@@ -25,6 +25,7 @@ namespace WindowsControlLibrary
 		int Rows { get; }
 		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
+		short GetInt16(string name);
 		bool IsDBNull(string name);
 	}
 }

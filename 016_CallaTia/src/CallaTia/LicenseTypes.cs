@@ -32,6 +32,9 @@ namespace CallaTia
         Test = 0x0D0025,
         Business = 0x0E0042,
         Professional = 0x10004A,
+        Formular = 0xE1004E,
+        Kernel2_Fax = 0xE2004B,
+        Base = 0xE4004D,
         Null = 0
     }
     public enum LizenzStatus : int

@@ -266,5 +266,27 @@ namespace Fenvito.Tests
 			Assert.Throws<ApplicationException>(() => neu.Save());
 			Assert.Equal("1", Wert("SELECT COUNT(*) FROM sachkonto WHERE Nummer=8400 AND SKRNummer=3"));
 		}
+
+		// J18: a VAT return line keeps its line, column and code; a balance-sheet position keeps
+		// its side.
+		[Fact]
+		public void UStUndBilanzpositionSpeichernUndLaden()
+		{
+			User u = Einrichten();
+			UStPosition ust = new UStPosition(u, UStPosition.PositionsTyp.Voranmeldung);
+			ust.Bezeichnung = "Steuerpflichtige Umsätze 19 %";
+			ust.Zeile = 21;
+			ust.Spalte = 1;
+			ust.Kennzahl = 81;
+			ust.Save();
+			UStPosition geladen = new UStPosition(u, ust.ID);
+			Assert.Equal(81, geladen.Kennzahl);
+			Assert.Equal(21, geladen.Zeile);
+			Assert.Equal("Steuerpflichtige Umsätze 19 %", geladen.Bezeichnung);
+
+			Bilanzposition passiva = new Bilanzposition(0, "Eigenkapital", BilanzSeite.Passiva);
+			Assert.Equal(BilanzSeite.Passiva, new Bilanzposition(u, passiva.ID).Seite);
+			Assert.Equal("Eigenkapital", new Bilanzposition(u, passiva.ID).Bezeichnung);
+		}
 	}
 }

@@ -77,7 +77,7 @@ CREATE TABLE IF NOT EXISTS sachkonto (
   bKST TINYINT(1) NULL DEFAULT 0,
   bSperre TINYINT(1) NULL DEFAULT 0,
   bUStVA TINYINT(1) NULL DEFAULT 0,
-  UStZeile INT NULL, UStSpalte INT NULL, UStEID INT NULL,
+  UStZeile INT NULL, UStSpalte INT NULL, UStEID INT NULL, UStEZeile INT NULL, UStESpalte INT NULL,
   AnlageUN INT NULL, AnlageUR INT NULL,
   GuV INT NULL, StSchl INT NULL, Bilanz1 INT NULL, Bilanz2 INT NULL, BWA INT NULL,
   KategorieID INT NULL,
@@ -296,6 +296,67 @@ CREATE TABLE IF NOT EXISTS bwaaufbau (
   Nummer INT NULL DEFAULT 0,
   fpWert1 DECIMAL(18,4) NULL,
   fpWert2 DECIMAL(18,4) NULL
+);
+
+CREATE TABLE IF NOT EXISTS bilanzaufbau (
+  BilanzpositionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aBezeichnung VARCHAR(255) NULL,
+  GruppeID1 INT NULL DEFAULT 0, GruppeID2 INT NULL DEFAULT 0, GruppeID3 INT NULL DEFAULT 0,
+  Nummer INT NULL DEFAULT 0,
+  eSeite INT NULL DEFAULT 0,
+  fpWert1 DECIMAL(18,4) NULL,
+  fpWert2 DECIMAL(18,4) NULL
+);
+
+-- The accounts of a balance-sheet evaluation with their figures.
+CREATE TABLE IF NOT EXISTS kontenauswertung (
+  KontenauswertungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Nummer INT NULL,
+  PositionID INT NULL,
+  aBezeichnung VARCHAR(255) NULL,
+  fpWert1 DECIMAL(18,4) NULL,
+  fpWert2 DECIMAL(18,4) NULL
+);
+
+CREATE TABLE IF NOT EXISTS guvpositionen (
+  GuVPositionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aGuVZeile VARCHAR(32) NULL,
+  aBezeichnung VARCHAR(255) NULL,
+  GruppeID1 INT NULL DEFAULT 0, GruppeID2 INT NULL DEFAULT 0, GruppeID3 INT NULL DEFAULT 0,
+  GruppeID4 INT NULL DEFAULT 0, GruppeID5 INT NULL DEFAULT 0,
+  fpWert1 DECIMAL(18,4) NULL,
+  fpWert2 DECIMAL(18,4) NULL
+);
+
+-- The lines of the VAT returns (eTyp 0 advance return, above 0 annual return) and their ELSTER
+-- fields per year.
+CREATE TABLE IF NOT EXISTS ustpositionen (
+  UStID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aBezeichnung VARCHAR(255) NULL,
+  aDetailliert VARCHAR(255) NULL,
+  UStPosition INT NULL,
+  UStZeile INT NULL,
+  UStSpalte INT NULL,
+  Kennzahl INT NULL,
+  eTyp INT NULL DEFAULT 0,
+  Jahr INT NULL DEFAULT 0,
+  Options INT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS elsternummern (
+  ElsternummernID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Zuordnungsnummer INT NULL,
+  Jahr INT NULL,
+  Zeile INT NULL,
+  Feld INT NULL,
+  eTyp INT NULL DEFAULT 0,
+  Vordruck VARCHAR(32) NULL,
+  Beschreibungstext VARCHAR(255) NULL,
+  Format VARCHAR(16) NULL
+);
+CREATE TABLE IF NOT EXISTS ustvakontozuordnung (
+  UStVAKontoZuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  UStID INT NULL,
+  SkID INT NULL
 );
 
 -- The null key (ID 0): accounts without a tax key point at it. (An explicit 0 would draw the next

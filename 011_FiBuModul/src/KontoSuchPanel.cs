@@ -91,6 +91,16 @@ namespace FiBuModul
 				GeschäftspartnerTyp typ = kontoArt == KontoArt.Lieferant ? GeschäftspartnerTyp.Lieferant : GeschäftspartnerTyp.Kunde;
 				Füllen(kundenKontoListView, "SELECT Nummer, aFirm1 FROM kunden WHERE eTyp=" + typ.ID
 					+ " AND (Nummer LIKE @s OR aFirm1 LIKE @s) ORDER BY Nummer", such);
+				// the open items (status 1) of customers and suppliers, by document number
+				using (IDataReaderEx rd = dbConn.getResultReaderEx("SELECT k.Nummer, op.aBelegNr1, op.fpRestbetragSoll-op.fpRestbetragHaben AS Rest"
+					+ " FROM offene_posten op JOIN kunden k ON k.KundenID=op.KundenID WHERE op.eStatus=1"
+					+ " AND (op.aBelegNr1 LIKE @s OR k.Nummer LIKE @s) ORDER BY op.aBelegNr1", such))
+					while (rd.Read())
+					{
+						ListViewItem item = new ListViewItem(new string[] { rd[0].ToString(), rd[1] as string, rd.GetDecimal("Rest").ToString("N2") });
+						item.Tag = System.Convert.ToInt32(rd[0]);
+						opListView.Items.Add(item);
+					}
 			}
 		}
 

@@ -141,7 +141,7 @@ namespace Fenvito.Tests
 			Assert.Equal(100m, Convert.ToDecimal(Wert("SELECT fpUmsatzSollAktPeriode FROM kstkontozuordnung WHERE SachkontoID=4 AND KostenstelleID=" + kst.ID)));
 		}
 
-		// J19: a dunning level returns its stored rate, fee and days of grace.
+		// J19: a dunning level returns its stored rate, fee and days of grace; the dunning settings.
 		[Fact]
 		public void MahnStufeLaden()
 		{
@@ -152,6 +152,19 @@ namespace Fenvito.Tests
 			Assert.Equal(9m, m.Zinssatz);
 			Assert.Equal(2.5m, m.Gebühr);
 			Assert.Equal(5, m.Kulanztage);
+
+			// a missing level is created with every level below it, each with its letter text
+			new MahnStufe(u, 3);
+			Assert.Equal("2. Mahnung,3. Mahnung", Wert("SELECT GROUP_CONCAT(aBezeichnung ORDER BY Nummer) FROM mahnstufe WHERE Nummer>1"));
+			Assert.Equal("2", Wert("SELECT COUNT(*) FROM mahnstufe m JOIN textzuordnung t ON t.TextZuordnungID=m.MahnTextID WHERE m.Nummer>1"));
+
+			// the dunning settings start with their defaults and keep what is saved
+			Datenbank.Sql("DELETE FROM mahnweseneinrichtung;", Datenbank.Tenant);
+			MahnwesenEinrichtung einrichtung = MahnwesenEinrichtung.GetMahnwesenEinrichtung();
+			Assert.Equal(10, einrichtung.ArchivierenAb);
+			einrichtung.ArchivierenAb = 30;
+			einrichtung.Save();
+			Assert.Equal("30", Wert("SELECT ArchivierenAb FROM mahnweseneinrichtung"));
 		}
 
 		// J19: a credit rating is stored with its limit and read back.

@@ -59,6 +59,7 @@ namespace WindowsControlLibrary
 		private readonly string user;
 		private readonly string password;
 		private MySqlTransaction trans;
+		private int transTiefe;
 		private readonly DbFunctions functions = new DbFunctions();
 
 		public DB_Connection(string Interface, string Database, string Server, uint Port, string User, string Password)
@@ -118,7 +119,8 @@ namespace WindowsControlLibrary
 			MySqlCommand cmd = new MySqlCommand(sql, conn, trans);
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
-					if (param[i] != null)
+					// A name given twice (the same column set twice) keeps its first value.
+					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.TrimStart('@')))
 						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), DbTools.ValueToDBValue(param[i].Value));
 			return cmd;
 		}
@@ -126,7 +128,27 @@ namespace WindowsControlLibrary
 		public int nonquery(string sql, params Parameter[] param)
 		{
 			using (MySqlCommand cmd = Command(sql, param))
+				return Ausführen(cmd);
+		}
+
+		/// <summary>
+		/// Runs a command that changes data; a refused unique key or foreign key comes back as the
+		/// program's FenvitoDuplicateEntryException or FenvitoConstraintException.
+		/// </summary>
+		private static int Ausführen(MySqlCommand cmd)
+		{
+			try
+			{
 				return cmd.ExecuteNonQuery();
+			}
+			catch (MySqlException ex)
+			{
+				if (ex.ErrorCode == MySqlErrorCode.DuplicateKeyEntry)
+					throw new FenvitoDuplicateEntryException(ex.Message);
+				if (ex.ErrorCode == MySqlErrorCode.RowIsReferenced2 || ex.ErrorCode == MySqlErrorCode.NoReferencedRow2)
+					throw new FenvitoConstraintException(ex.Message);
+				throw;
+			}
 		}
 
 		/// <summary>
@@ -213,7 +235,7 @@ namespace WindowsControlLibrary
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
-				return cmd.ExecuteNonQuery();
+				return Ausführen(cmd);
 		}
 
 		/// <summary>Inserts a row and returns its new auto-increment key.</summary>
@@ -229,7 +251,7 @@ namespace WindowsControlLibrary
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
 			{
-				cmd.ExecuteNonQuery();
+				Ausführen(cmd);
 				return (int)cmd.LastInsertedId;
 			}
 		}
@@ -241,8 +263,9 @@ namespace WindowsControlLibrary
 			foreach (Parameter p in param)
 				if (p != null)
 					set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
-			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + " WHERE " + condition, param))
-				return cmd.ExecuteNonQuery();
+			// An empty condition updates every row.
+			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + (string.IsNullOrEmpty(condition) ? "" : " WHERE " + condition), param))
+				return Ausführen(cmd);
 		}
 
 		/// <summary>
@@ -339,6 +362,12 @@ namespace WindowsControlLibrary
 			return string.IsNullOrEmpty(value) ? 0 : Convert.ToInt32(value);
 		}
 
+		/// <summary>A key read from a column: NULL (no value) gives -1.</summary>
+		public static int DBToInt(object value)
+		{
+			return value == null || value is DBNull ? -1 : Convert.ToInt32(value);
+		}
+
 		/// <summary>A key for writing: 0 or less (no record) is written as NULL.</summary>
 		public static object NullsafeInt(int value)
 		{
@@ -351,22 +380,32 @@ namespace WindowsControlLibrary
 			return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		}
 
+		/// <summary>
+		/// Starts a transaction; inside one already open it only nests (a saving method called
+		/// while its caller posts keeps the caller's transaction), and the outermost Commit commits.
+		/// </summary>
 		public void BeginTransaction()
 		{
-			trans = conn.BeginTransaction();
+			if (transTiefe++ == 0)
+				trans = conn.BeginTransaction();
 		}
 
 		public void Commit()
 		{
-			trans.Commit();
-			trans = null;
+			if (transTiefe > 0 && --transTiefe == 0 && trans != null)
+			{
+				trans.Commit();
+				trans = null;
+			}
 		}
 
+		/// <summary>Rolls the whole (outermost) transaction back.</summary>
 		public void Rollback()
 		{
 			if (trans != null)
 				trans.Rollback();
 			trans = null;
+			transTiefe = 0;
 		}
 	}
 
@@ -402,6 +441,12 @@ namespace WindowsControlLibrary
 				return ((EnumWrapper)value).ID;
 			if (value is IDatensatz)
 				return ((IDatensatz)value).ID;
+			// A decimal as invariant text, so that it also reads right where the program writes it
+			// into SQL text (a German culture would write a comma).
+			if (value is decimal)
+				return ((decimal)value).ToString(System.Globalization.CultureInfo.InvariantCulture);
+			if (value is LaufendeNummer)
+				return value.ToString();
 			if (value is FenvitoDate)
 				return ((FenvitoDate)value).Date;
 			if (value is WertEinheit)

@@ -20,6 +20,7 @@ namespace WindowsControlLibrary
 		/// <summary>The rights code whose role permissions apply to this window.</summary>
 		protected readonly string Recht;
 		private Lizenz lizenz;
+		private readonly LizenzTyp lizenzTyp;
 		/// <summary>The window's tool bar and its dialog buttons, which the windows lay out themselves.</summary>
 		protected ToolBar toolBar = new ToolBar();
 		protected Button buOK = new Button();
@@ -43,6 +44,30 @@ namespace WindowsControlLibrary
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;
+		/// <summary>Set while the mask switches between its pages or loads a record (its change handlers then keep still).</summary>
+		protected bool pageflag;
+		private DatensatzPermSet permSet;
+
+		/// <summary>The chapter of the manual the window's help opens.</summary>
+		public HandBuchTyp HandBuchTyp { get; set; }
+
+		/// <summary>The search panel shows all its columns.</summary>
+		public bool Extended
+		{
+			get { return suchPanel != null && suchPanel.Extended; }
+			set { if (suchPanel != null) suchPanel.Extended = value; }
+		}
+
+		/// <summary>What the user may do with the mask's records (its rights code).</summary>
+		protected DatensatzPermSet PermSet
+		{
+			get
+			{
+				if (permSet == null)
+					permSet = new DatensatzPermSet(Recht, lizenzTyp, false);
+				return permSet;
+			}
+		}
 		/// <summary>Set while the mask loads a record, and while the window closes: change handlers then do nothing.</summary>
 		protected bool isLoading;
 		protected bool isClosing;
@@ -50,8 +75,6 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buÄnderungen;
 		protected ToolTip toolTip = new ToolTip();
 
-		/// <summary>Which chapter of the manual the window belongs to.</summary>
-		public HandBuchTyp HandBuchTyp { get; set; }
 
 		/// <summary>The mask's security level (how strictly its rights are checked); kept for the mask.</summary>
 		protected int SecurityLevel { get; set; }
@@ -70,6 +93,7 @@ namespace WindowsControlLibrary
 			this.user = user;
 			dbConn = user == null ? null : user.Datenbankverbindung;
 			Recht = recht;
+			lizenzTyp = lzt;
 			lizenz = Lizenzen.OpenLicense(lzt);
 			if (lizenz == null)
 				throw new LicenseException(lzt);
@@ -174,7 +198,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The list of the search panel that selects the record shown.</summary>
-		protected FenvitoListView ActiveListView
+		public virtual FenvitoListView ActiveListView
 		{
 			get { return suchPanel == null ? null : suchPanel.ActiveListView; }
 		}
@@ -222,6 +246,29 @@ namespace WindowsControlLibrary
 			buSpeichern.Enabled = ds != null && ds.Modified;
 			buVerwerfen.Enabled = ds != null && ds.Modified;
 			buLöschen.Enabled = ds != null;
+		}
+
+		/// <summary>Shows or hides the mask's tab pages.</summary>
+		protected void SetTabControlAnzeigen(bool anzeigen)
+		{
+			if (tabControl != null)
+				tabControl.Visible = anzeigen;
+		}
+
+		/// <summary>Calls the handler when the control or one of its children gets the focus.</summary>
+		protected void GotFocusHandlerInstallieren(Control control, EventHandler handler)
+		{
+			control.GotFocus += handler;
+			foreach (Control c in control.Controls)
+				GotFocusHandlerInstallieren(c, handler);
+		}
+
+		/// <summary>Calls the handler when the control or one of its children loses the focus.</summary>
+		protected void LostFocusHandlerInstallieren(Control control, EventHandler handler)
+		{
+			control.LostFocus += handler;
+			foreach (Control c in control.Controls)
+				LostFocusHandlerInstallieren(c, handler);
 		}
 
 		/// <summary>Empties the mask's input fields in the control and all its children.</summary>

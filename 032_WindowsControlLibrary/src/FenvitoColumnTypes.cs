@@ -12,6 +12,8 @@ namespace WindowsControlLibrary
 		Integer,
 		/// <summary>Text that may be longer than the column shows.</summary>
 		FenvitoMaxText,
+		/// <summary>A value whose kind is read from its text.</summary>
+		Interpret,
 		/// <summary>Text shown as a link to the record it names.</summary>
 		HYPERLINK
 	}

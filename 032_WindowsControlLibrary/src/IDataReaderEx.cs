@@ -13,8 +13,10 @@ namespace WindowsControlLibrary
 		object GetValue(string name);
 		string GetString(string name);
 		string GetString(int i);
-		int GetInt32(int i);
 		int GetInt32(string name);
+		int GetInt32(int i);
+		void Close();
+
 		bool GetBoolean(string name);
 		decimal GetDecimal(string name);
 		DateTime GetDateTime(string name);

@@ -5,6 +5,7 @@ namespace WindowsControlLibrary
 	{
 		Keine,
 		BearbeiteListViewItem,
+		Bearbeiten,
 		/// <summary>Activating a row adds a new one.</summary>
 		Neu
 	}

@@ -1,6 +1,6 @@
 -- The tables of logistics (017_Logistik): the fleet and its
 -- cost events and reminders, the vehicle log book with its routes and trip templates, Intrastat
--- commodity numbers and reports, delivery terms (with their multilingual text), carriers and
+-- commodity numbers and reports, delivery terms (their multilingual text: 032), carriers and
 -- their transport types, the logistics settings. The log book's and the vehicle's flags are short
 -- numbers (SMALLINT): the code reads them with GetInt16 and compares their text with "0".
 CREATE TABLE IF NOT EXISTS Fahrzeug (
@@ -129,11 +129,6 @@ CREATE TABLE IF NOT EXISTS IntrastatWarenNummern (
   aBeschreibung TEXT NULL,
   aBesMasseinheit VARCHAR(32) NULL,
   bEigenmasse TINYINT(1) NOT NULL DEFAULT 0
-);
-
-CREATE TABLE IF NOT EXISTS Texte (
-  TexteID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  aText TEXT NULL
 );
 
 CREATE TABLE IF NOT EXISTS Lieferbedingung (

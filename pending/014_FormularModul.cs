@@ -34,8 +34,41 @@ namespace FormularModul
 		}
 	}
 
-	public class PreviewForm
+	public class PreviewForm : Form
 	{
+		public PreviewForm()
+		{
+			throw new NotImplementedException();
+		}
+
+		public PreviewForm(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams, DataSet ds, Fenvito.Mailing.MailMessage EMHeader, bool komplettesDataset, params SubreportDataSource[] parms)
+		{
+			throw new NotImplementedException();
+		}
+
+		public DataSet DataSet
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
+
+		public bool DatenbankAnmeldung
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
+
+		public bool KomplettesDataSet
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
+
+		public void Laden(ModulNummer modulnummer, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams)
+		{
+			throw new NotImplementedException();
+		}
+
 		public PreviewForm(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams)
 		{
 			throw new NotImplementedException();

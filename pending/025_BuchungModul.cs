@@ -183,4 +183,16 @@ namespace BuchungModul
 		public void SetModified() { throw new NotImplementedException(); }
 		public void LeaveEditmode() { throw new NotImplementedException(); }
 	}
+
+	public class SachKontoPicker : WindowsControlLibrary.BasePicker
+	{
+		public SachKontoPicker() : base(true) { throw new NotImplementedException(); }
+		public new FiBuModul.IKontoInterface Konto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int KontoID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FiBuModul.KontoFunktion Funktion { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool TextBoxVisible { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public override bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
 }

@@ -96,6 +96,7 @@ namespace WindowsControlLibrary
 
 		private MySqlCommand Command(string sql, Parameter[] param)
 		{
+			sql = Positional(sql, param);
 			MySqlCommand cmd = new MySqlCommand(sql, conn, trans);
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
@@ -104,10 +105,66 @@ namespace WindowsControlLibrary
 			return cmd;
 		}
 
+		/// <summary>
+		/// SQL written with positional '?' markers gets them replaced, in order, by the names of
+		/// its parameters (markers inside quotes stay).
+		/// </summary>
+		private static string Positional(string sql, Parameter[] param)
+		{
+			if (param == null || param.Length == 0 || sql.IndexOf('?') < 0)
+				return sql;
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			char quote = '\0';
+			int n = 0;
+			foreach (char c in sql)
+			{
+				if (quote != '\0') { if (c == quote) quote = '\0'; sb.Append(c); }
+				else if (c == '\'' || c == '"' || c == '`') { quote = c; sb.Append(c); }
+				else if (c == '?' && n < param.Length && param[n] != null) sb.Append("@" + param[n++].Name);
+				else sb.Append(c);
+			}
+			return sb.ToString();
+		}
+
 		public int nonquery(string sql, params Parameter[] param)
 		{
 			using (MySqlCommand cmd = Command(sql, param))
+				return Execute(cmd);
+		}
+
+		/// <summary>
+		/// Runs a command; a duplicate key becomes FenvitoDuplicateEntryException, a row still
+		/// referenced (or a missing referenced row) FenvitoConstraintException.
+		/// </summary>
+		private static int Execute(MySqlCommand cmd)
+		{
+			try
+			{
 				return cmd.ExecuteNonQuery();
+			}
+			catch (MySqlException e)
+			{
+				if (e.Number == 1062)
+					throw new FenvitoDuplicateEntryException(e.Message, e);
+				if (e.Number == 1451 || e.Number == 1452)
+					throw new FenvitoConstraintException(e.Message, e);
+				throw;
+			}
+		}
+
+		/// <summary>The blob of one row of a table, or null without a row or value.</summary>
+		public byte[] ReadBlob(string table, string column, string keyColumn, int key)
+		{
+			using (MySqlCommand cmd = Command("SELECT `" + column + "` FROM " + table + " WHERE `" + keyColumn + "`=@key", new Parameter[] { new Parameter("key", key) }))
+				return cmd.ExecuteScalar() as byte[];
+		}
+
+		/// <summary>Stores the blob of one row of a table, adding the row if it is missing.</summary>
+		public void WriteBlob(string table, string column, string keyColumn, int key, byte[] data)
+		{
+			if (nonquery("UPDATE " + table + " SET `" + column + "`=@data WHERE `" + keyColumn + "`=@key", new Parameter("data", data), new Parameter("key", key)) == 0
+				&& gettext("SELECT COUNT(*) FROM " + table + " WHERE `" + keyColumn + "`=@key", new Parameter("key", key)) == "0")
+				InsertValues(table, new Parameter(keyColumn, key), new Parameter(column, data));
 		}
 
 		/// <summary>
@@ -194,7 +251,7 @@ namespace WindowsControlLibrary
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
-				return cmd.ExecuteNonQuery();
+				return Execute(cmd);
 		}
 
 		/// <summary>Inserts a row and returns its new auto-increment key.</summary>
@@ -210,7 +267,7 @@ namespace WindowsControlLibrary
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
 			{
-				cmd.ExecuteNonQuery();
+				Execute(cmd);
 				return (int)cmd.LastInsertedId;
 			}
 		}
@@ -221,7 +278,7 @@ namespace WindowsControlLibrary
 			foreach (Parameter p in param)
 				set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
 			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + " WHERE " + condition, param))
-				return cmd.ExecuteNonQuery();
+				return Execute(cmd);
 		}
 
 		/// <summary>Deletes the one row the condition names.</summary>

@@ -45,6 +45,12 @@ namespace WindowsControlLibrary
 			return new System.IO.MemoryStream(data);
 		}
 
+		/// <summary>Whether the named column is NULL.</summary>
+		public bool IsDBNull(string name)
+		{
+			return reader.IsDBNull(reader.GetOrdinal(name));
+		}
+
 		public bool Read()
 		{
 			return reader.Read();

@@ -44,7 +44,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The values of an enumeration class in the order they are declared.</summary>
-		public static Array GetValues(Type type)
+		public static EnumWrapper[] GetValues(Type type)
 		{
 			ArrayList values = new ArrayList();
 			foreach (FieldInfo fi in type.GetFields(BindingFlags.Public | BindingFlags.Static))
@@ -52,7 +52,7 @@ namespace WindowsControlLibrary
 				if (type.IsAssignableFrom(fi.FieldType) && fi.GetValue(null) != null)
 					values.Add(fi.GetValue(null));
 			}
-			return values.ToArray(type);
+			return (EnumWrapper[])values.ToArray(type);
 		}
 
 		/// <summary>The value with this ID, or null.</summary>

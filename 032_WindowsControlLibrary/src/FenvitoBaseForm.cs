@@ -160,6 +160,8 @@ namespace WindowsControlLibrary
 
 		protected virtual void Schnelldrucken() { }
 
+		protected virtual void Kopieren() { }
+
 		/// <summary>Sets the buttons to what the record and the edit mode allow.</summary>
 		protected virtual void UpdateButtons()
 		{

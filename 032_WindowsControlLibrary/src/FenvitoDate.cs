@@ -24,7 +24,7 @@ namespace WindowsControlLibrary
 			return a.date > b;
 		}
 
-		public static explicit operator FenvitoDate(DateTime date)
+		public static implicit operator FenvitoDate(DateTime date)
 		{
 			return new FenvitoDate(date);
 		}

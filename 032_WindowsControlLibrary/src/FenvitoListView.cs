@@ -65,6 +65,12 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Sorts the rows by a column's text.</summary>
+		/// <summary>Removes all rows.</summary>
+		public void Empty()
+		{
+			Items.Clear();
+		}
+
 		public void SortBy(int column, bool ascending)
 		{
 			Sorting = ascending ? SortOrder.Ascending : SortOrder.Descending;

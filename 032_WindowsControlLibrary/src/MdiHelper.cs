@@ -30,6 +30,18 @@ namespace WindowsControlLibrary
 			return true;
 		}
 
+		/// <summary>Shows a window (a report preview, …) inside the main window.</summary>
+		public static void AddChild(Form child)
+		{
+			EndAddChild(child);
+		}
+
+		/// <summary>Shows a window inside the main window; the owner is not used.</summary>
+		public static void AddChild(Form child, Form owner)
+		{
+			EndAddChild(child);
+		}
+
 		/// <summary>Shows the new window inside the main window; null ends a failed add.</summary>
 		public static void EndAddChild(Form child)
 		{

@@ -48,6 +48,9 @@ namespace Mandanten
 
 		public string Firma2 { get { return firma2; } }
 
+		/// <summary>The company name in one line.</summary>
+		public string Firma { get { return (firma1 + " " + firma2).Trim(); } }
+
 		public Anschrift Anschrift { get { return anschrift; } }
 
 		/// <summary>The tenant's own currency (key of waehrung).</summary>

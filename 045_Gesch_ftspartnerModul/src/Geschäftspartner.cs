@@ -37,15 +37,27 @@ namespace GeschäftspartnerModul
 		{
 		}
 
+		/// <summary>The partner with this key (kunden.KundenID), loaded; empty when there is none.</summary>
+		protected Geschäftspartner(int kundenID)
+		{
+			Laden(kundenID);
+		}
+
 		/// <summary>The partner with this key (kunden.KundenID), or null.</summary>
 		public static Geschäftspartner CreateGeschäftspartner(int kundenID)
+		{
+			Geschäftspartner gp = new Geschäftspartner();
+			return gp.Laden(kundenID) ? gp : null;
+		}
+
+		private bool Laden(int kundenID)
 		{
 			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
 				"SELECT * FROM kunden WHERE KundenID=@id", new Parameter("id", kundenID)))
 			{
 				if (!rd.Read())
-					return null;
-				Geschäftspartner gp = new Geschäftspartner();
+					return false;
+				Geschäftspartner gp = this;
 				gp.id = rd.GetInt32("KundenID");
 				gp.typ = GeschäftspartnerTyp.GetByID(rd.GetInt32("eTyp"));
 				gp.nummer = rd.GetInt32("Nummer");
@@ -71,7 +83,7 @@ namespace GeschäftspartnerModul
 				gp.telefon = rd.GetString("aTelefon");
 				gp.telefonVorw = rd.GetString("aTelefonVorw");
 				gp.web = rd.GetString("aWeb");
-				return gp;
+				return true;
 			}
 		}
 

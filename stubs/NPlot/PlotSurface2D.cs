@@ -32,6 +32,18 @@ namespace NPlot.Windows
 		public NPlot.Axis YAxis1 { get; set; }
 		public NPlot.Axis YAxis2 { get; set; }
 
+		/// <summary>Unit texts and decimal places of the axis labels (the program's NPlot build).</summary>
+		public string EinheitXAxis { get; set; }
+		public string EinheitYAxis { get; set; }
+		public int NksXLabel { get; set; }
+		public int NksYLabel { get; set; }
+
+		/// <summary>Removes all plots and grids.</summary>
+		public void Clear()
+		{
+			drawables.Clear();
+		}
+
 		/// <summary>Adds a plot or grid to the surface.</summary>
 		public void Add(object drawable)
 		{

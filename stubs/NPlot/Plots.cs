@@ -8,6 +8,7 @@ namespace NPlot
 	{
 		public object DataSource { get; set; }
 		public object AbscissaData { get; set; }
+		public object OrdinateData { get; set; }
 		public Color Color { get; set; }
 	}
 
@@ -45,5 +46,8 @@ namespace NPlot
 
 		public double LargeTickStep { get; set; }
 		public int SmallTickSize { get; set; }
+		public string NumberFormat { get; set; }
+		public int NumberOfSmallTicks { get; set; }
+		public double MinPhysicalLargeTickStep { get; set; }
 	}
 }

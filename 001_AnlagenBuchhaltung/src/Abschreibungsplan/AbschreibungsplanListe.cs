@@ -557,10 +557,10 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
                 // Linear and declining balance add the year's cost changes to the carried book
                 // value in different ways. The other methods keep the carried value unchanged.
                 switch (afaEVYJ.Methode) {
-                    case AbschreibungsMethode.linear:
+                    case var _ when afaEVYJ.Methode == AbschreibungsMethode.linear:
 					    afaEVYJ.Restbuchwert = afaEVYJ.Restbuchwert + afaEVYJ.Zugänge + afaEVYJ.AHKmehr - afaEVYJ.Teilabgänge;
                         break;
-                    case AbschreibungsMethode.degressiv:
+                    case var _ when afaEVYJ.Methode == AbschreibungsMethode.degressiv:
 					    afaEVYJ.Restbuchwert = afaEVYJ.Restbuchwert + afaEVYJ.Zugänge;
                         break;
                 }
@@ -578,15 +578,15 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
                 // loop it becomes the running book value.
                 decimal af;
                 switch (afaEVYJ.Methode) {
-                    case AbschreibungsMethode.linear:
+                    case var _ when afaEVYJ.Methode == AbschreibungsMethode.linear:
 					    af = afaEVYJ.Restbuchwert + afaEVYJ.Teilabgänge - afaEVYJ.AHKmind;
                         break;
-                    case AbschreibungsMethode.degressiv:
+                    case var _ when afaEVYJ.Methode == AbschreibungsMethode.degressiv:
 					    af = afaEVYJ.Restbuchwert + afaEVYJ.AHKmehr - afaEVYJ.AHKmind;
                         break;
-                    case AbschreibungsMethode.SofortabschreibungGWG:
-                    case AbschreibungsMethode.AbschreibungGWGseit2008:
-                    case AbschreibungsMethode.keineAbschreibung:
+                    case var _ when afaEVYJ.Methode == AbschreibungsMethode.SofortabschreibungGWG:
+                    case var _ when afaEVYJ.Methode == AbschreibungsMethode.AbschreibungGWGseit2008:
+                    case var _ when afaEVYJ.Methode == AbschreibungsMethode.keineAbschreibung:
 					    af = afaEVYJ.Restbuchwert;
 					    break;
                     default:
@@ -602,23 +602,23 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
                 decimal Abgn_r_ohne_my = 0;
                 decimal etAbschreibung = 0;
                 switch (afaEVYJ.Methode) {
-                    case AbschreibungsMethode.linear:
+                    case var _ when afaEVYJ.Methode == AbschreibungsMethode.linear:
 					    // For linear, the base is spread over the remaining life and rounded up to
 					    // whole units. For example, af = 12000, 9 months and RND = 60 give 1800.
 					    etAbschreibung = AfARunden(af * (decimal)(afaEVYJ.Monate) / (decimal)(afaEVYJ.RND));
 					    afaEVYJ.Abschreibung = etAbschreibung;
                         break;
-                    case AbschreibungsMethode.SofortabschreibungGWG:
+                    case var _ when afaEVYJ.Methode == AbschreibungsMethode.SofortabschreibungGWG:
 					    etAbschreibung = af;
 					    afaEVYJ.Abschreibung = etAbschreibung;
                         break;                    
-                    case AbschreibungsMethode.AbschreibungGWGseit2008:
+                    case var _ when afaEVYJ.Methode == AbschreibungsMethode.AbschreibungGWGseit2008:
 					    // For a pool, the base is split evenly over the remaining pool years and
 					    // rounded up. For example, 1000 in the first of five years gives 200.
 					    etAbschreibung = AfARunden(af / (decimal)(EndeAbschrJahr - yr + 1));
 					    afaEVYJ.Abschreibung = etAbschreibung;
                         break;                    
-                    case AbschreibungsMethode.degressiv:
+                    case var _ when afaEVYJ.Methode == AbschreibungsMethode.degressiv:
 					    // For declining balance, the rate is applied pro rata per month and
 					    // rounded to cents. For example, 10000 × 0.25 × 9 / 12 = 1875.00.
 					    etAbschreibung = Math.Round(af * afaEVYJ.Faktor * afaEVYJ.Monate / 12, 2);

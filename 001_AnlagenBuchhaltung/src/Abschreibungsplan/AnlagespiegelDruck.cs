@@ -64,7 +64,7 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
 				{
 					int anlagegutID = reader.GetInt32("AnlagegutID");
 					Anlagengut anlagengut = new Anlagengut(anlagegutID);
-					AbschreibungsplanListe plan = new AbschreibungsplanListe(anlagengut, (bis.Month == 0 ? PeriodenTyp.Jahr : PeriodenTyp.Monat));
+					AbschreibungsplanListe plan = new AbschreibungsplanListe(anlagengut, (bis.Month == 0 ? PeriodenTyp.Jährlich : PeriodenTyp.Monatlich));
 
 					// When there are several sales or scrappings, the last one in the list wins,
 					// because each match overwrites VollabgangDatum. The period loop below may
@@ -326,7 +326,7 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
 				{
 					int anlagegutID = reader.GetInt32(     "anlagegutID");
 					Anlagengut anlagengut = new Anlagengut(anlagegutID);
-					AbschreibungsplanListe plan = new AbschreibungsplanListe(anlagengut, (bis.Month == 0 ? PeriodenTyp.Jahr : PeriodenTyp.Monat));
+					AbschreibungsplanListe plan = new AbschreibungsplanListe(anlagengut, (bis.Month == 0 ? PeriodenTyp.Jährlich : PeriodenTyp.Monatlich));
 
 					foreach (AbZuschreibung abzuschr in anlagengut.AbZuschreibung)
 						if (abzuschr.AbZuschrArt == AbZuschreibungsArt.Verkauf
@@ -689,7 +689,7 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
 					int anlagegutID = reader.GetInt32(     "anlagegutID");
 					Anlagengut anlagengut = new Anlagengut(anlagegutID);
 					// If monat is 0, yearly periods are used.
-					AbschreibungsplanListe plan = new AbschreibungsplanListe(anlagengut, (monat == 0 ? PeriodenTyp.Jahr : PeriodenTyp.Monat));
+					AbschreibungsplanListe plan = new AbschreibungsplanListe(anlagengut, (monat == 0 ? PeriodenTyp.Jährlich : PeriodenTyp.Monatlich));
 
 					decimal zugänge = 0;
 					decimal abgänge = 0;
@@ -812,7 +812,7 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
 			DataColumn dcBuchwert = dt.Columns.Add("Restbuchwert", typeof(decimal));
 			ds.Tables.Add(dt);
 
-			AbschreibungsplanListe plan = new AbschreibungsplanListe(anlagengut, (Monatlich ? PeriodenTyp.Monat : PeriodenTyp.Jahr));
+			AbschreibungsplanListe plan = new AbschreibungsplanListe(anlagengut, (Monatlich ? PeriodenTyp.Monatlich : PeriodenTyp.Jährlich));
 
 			AbschreibungsMethode methodeAlt = AbschreibungsMethode.keineAbschreibung;
 			int i = 0;

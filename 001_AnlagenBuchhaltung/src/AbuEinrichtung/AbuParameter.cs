@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Benutzerverwaltung;
-using PersonalModul;
-using UmUsTooLs;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;

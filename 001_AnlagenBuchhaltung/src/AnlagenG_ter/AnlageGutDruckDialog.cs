@@ -7,6 +7,7 @@ using WindowsControlLibrary;
 using AnlagenBuchhaltung.AbZuschreibungen;
 using Benutzerverwaltung;
 using FiBuModul;
+using BuchungModul;
 using FormularModul;
 using GeschäftspartnerModul;
 using Unternehmensstruktur;

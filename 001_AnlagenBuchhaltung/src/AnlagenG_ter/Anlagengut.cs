@@ -9,6 +9,7 @@ using Benutzerverwaltung;
 using Fenvito.Globalization;
 
 using AnlagenBuchhaltung.Kategorien;
+using Kategorie = AnlagenBuchhaltung.Kategorien.Kategorie;
 using LieferantenModul;
 
 namespace AnlagenBuchhaltung.AnlagenGüter

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Fenvito.Mailing;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;

@@ -54,7 +54,7 @@ namespace AnlagenBuchhaltung.Berichte
 
 					// DateTime.Month is 1..12, so this condition is never true and the plan is
 					// always monthly.
-					AbschreibungsplanListe abschreibungsplan = new AbschreibungsplanListe(m_anlagegut,(bis.Month==0 ? PeriodenTyp.Jahr : PeriodenTyp.Monat));
+					AbschreibungsplanListe abschreibungsplan = new AbschreibungsplanListe(m_anlagegut,(bis.Month==0 ? PeriodenTyp.Jährlich : PeriodenTyp.Monatlich));
 
 					decimal zugänge = 0;	// Zugänge in der Periode
 					decimal abgänge = 0;	// Abgänge in der Periode
@@ -316,7 +316,7 @@ namespace AnlagenBuchhaltung.Berichte
 					}				
 				}			
 			}
-			IList übergabeParameterListe = new ArrayList(); //Liste um Parameter zu übergeben.			
+			ArrayList übergabeParameterListe = new ArrayList(); //Liste um Parameter zu übergeben.			
 			übergabeParameterListe.Add(new FormParam("Periode", ("von " + von.Date.ToShortDateString() + " bis " + bis.Date.ToShortDateString()))); //Periode
 			übergabeParameterListe.Add(new FormParam("Mandant", User.Current.Mandant.Firma1)); //Firmenname aus Mandant holen
             PreviewForm Vorschau = new PreviewForm(); //PreviewForm erstellen

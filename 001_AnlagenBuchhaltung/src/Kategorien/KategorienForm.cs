@@ -32,8 +32,8 @@ namespace AnlagenBuchhaltung.Kategorien {
 		private WindowsControlLibrary.FenvitoLabel	laAnlagekonto;
 		private WindowsControlLibrary.FenvitoLabel	laKategorieBez;
 		private WindowsControlLibrary.FenvitoSplitter splPanelAllgemein;
-		private FiBuModul.SachKontoPicker ucAbschreibungskonto;
-		private FiBuModul.SachKontoPicker ucAnlagekonto;
+		private BuchungModul.SachKontoPicker ucAbschreibungskonto;
+		private BuchungModul.SachKontoPicker ucAnlagekonto;
 		private WindowsControlLibrary.FenvitoLabel label1;
 		private WindowsControlLibrary.IntegerTextBox tbNummer;
 		private KategorieSuchPanel kategorieSuchPanel1;
@@ -380,8 +380,8 @@ namespace AnlagenBuchhaltung.Kategorien {
 			this.chAK = new System.Windows.Forms.ColumnHeader();
 			this.chHersteller = new System.Windows.Forms.ColumnHeader();
 			this.gbKategorieDaten = new System.Windows.Forms.GroupBox();
-			this.ucAbschreibungskonto = new FiBuModul.SachKontoPicker();
-			this.ucAnlagekonto = new FiBuModul.SachKontoPicker();
+			this.ucAbschreibungskonto = new BuchungModul.SachKontoPicker();
+			this.ucAnlagekonto = new BuchungModul.SachKontoPicker();
 			this.tbKategorieBez = new WindowsControlLibrary.FenvitoTextBox();
 			this.laAbschrKonto = new WindowsControlLibrary.FenvitoLabel();
 			this.laAnlagekonto = new WindowsControlLibrary.FenvitoLabel();

@@ -84,6 +84,11 @@ namespace Benutzerverwaltung
 
 		public Mandanten.Mandant Mandant { get { return mandant; } }
 
+		private readonly UserKonfig konfig = new UserKonfig();
+
+		/// <summary>The user's display settings.</summary>
+		public UserKonfig Konfig { get { return konfig; } }
+
 		public bool MandantOffline { get { return mandant.MandantOffline; } }
 
 		/// <summary>Logs out: the login is marked logged out and the connection closed.</summary>

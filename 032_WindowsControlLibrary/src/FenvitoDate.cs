@@ -14,14 +14,25 @@ namespace WindowsControlLibrary
 
 		public DateTime Date { get { return date; } }
 
+		/// <summary>An empty date (null) is neither before nor after any date.</summary>
 		public static bool operator <(FenvitoDate a, DateTime b)
 		{
-			return a.date < b;
+			return (object)a != null && a.date < b;
 		}
 
 		public static bool operator >(FenvitoDate a, DateTime b)
 		{
-			return a.date > b;
+			return (object)a != null && a.date > b;
+		}
+
+		public static bool operator <(FenvitoDate a, FenvitoDate b)
+		{
+			return (object)a != null && (object)b != null && a.date < b.date;
+		}
+
+		public static bool operator >(FenvitoDate a, FenvitoDate b)
+		{
+			return (object)a != null && (object)b != null && a.date > b.date;
 		}
 
 		public static implicit operator FenvitoDate(DateTime date)

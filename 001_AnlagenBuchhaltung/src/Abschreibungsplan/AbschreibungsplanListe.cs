@@ -401,7 +401,7 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
                                 notifications.Add(Sprachtools.Translate("Für Poolabschreibungen ist kein Vollabgang zulässig."));
                             } else {
                                 vollabgangDate = abz.dateAbZuschr.Date;
-                                vollabgangDate.AddDays(1 - vollabgangDate.Day);
+                                vollabgangDate = vollabgangDate.AddDays(1 - vollabgangDate.Day);
                                 vollabgang = abz;
                                 VollAbgangwert = vollabgang.AbZuschrBetrag;
                             }

@@ -1491,8 +1491,8 @@ namespace AnlagenBuchhaltung.AnlagenGüter
                 {
                     // Um die Nummer eins erhöhen, wenn existiert
                     s = s.Replace(".", ",");
-                    double t = Double.Parse(s) + 0.00001;
-                    s = t.ToString();
+                    double t = Double.Parse(s, System.Globalization.CultureInfo.GetCultureInfo("de-DE")) + 0.00001;
+                    s = t.ToString(System.Globalization.CultureInfo.GetCultureInfo("de-DE"));
                     s = s.Replace(",", ".");
                     i = -1;
                 }
@@ -1525,10 +1525,8 @@ namespace AnlagenBuchhaltung.AnlagenGüter
                 foreach (AnlageTeile.AnlageTeil at in this.Veränderungen)
                 {
                     // The first three IDs add the net cost (Einkaufspreis +
-                    // Anschaffungsnebenkosten - Preisnachlass) and the next two subtract it. For
-                    // example, 100 + 10 - 5 adds 105 or subtracts 105. ID 5 reverses the signs of
-                    // the side costs and the discount, so the same part subtracts 95. Any other ID
-                    // adds nothing.
+                    // Anschaffungsnebenkosten - Preisnachlass) and the next three subtract it. For
+                    // example, 100 + 10 - 5 adds 105 or subtracts 105. Any other ID adds nothing.
                     switch (at.AkVeränderung.ID)
                     {
                         case 0:
@@ -1541,7 +1539,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
                             kosten -= at.Einkaufspreis + at.Anschaffungsnebenkosten - at.Preisnachlass;
                             break;
                         case 5:
-                            kosten -= at.Einkaufspreis - at.Anschaffungsnebenkosten + at.Preisnachlass;
+                            kosten -= at.Einkaufspreis + at.Anschaffungsnebenkosten - at.Preisnachlass;
                             break;
                     }
                 }

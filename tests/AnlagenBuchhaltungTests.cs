@@ -1,0 +1,169 @@
+using System;
+using System.Globalization;
+using System.Threading;
+using AnlagenBuchhaltung.AbZuschreibungen;
+using AnlagenBuchhaltung.AbuEinrichtung;
+using AnlagenBuchhaltung.AnlageTeile;
+using AnlagenBuchhaltung.AnlagenGüter;
+using AnlagenBuchhaltung.Abschreibungsplan;
+using AnlagenBuchhaltung.Kategorien;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+using Xunit;
+using Kategorie = AnlagenBuchhaltung.Kategorien.Kategorie;
+
+namespace Fenvito.Tests
+{
+	public class AnlagenBuchhaltungTests
+	{
+		private static string Wert(string sql)
+		{
+			return Datenbank.User.Datenbankverbindung.gettext(sql);
+		}
+
+		/// <summary>Empty asset tables and one root category no. 3255 (ID 1).</summary>
+		private static User Leer()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM anlagegut; DELETE FROM anlageteile; DELETE FROM abzuschreibung; DELETE FROM anlagenkategorien;"
+				+ "INSERT INTO anlagenkategorien (KategorieID,KategorieNr,aKategorieName,lft,rgt,root) VALUES (1,3255,'EDV',1,2,1);", Datenbank.Tenant);
+			return u;
+		}
+
+		private static Anlagengut Gut(string nr, decimal ek, int jahre, DateTime kauf)
+		{
+			Anlagengut g = new Anlagengut();
+			g.Kategorie = new Kategorie(Datenbank.User, 1);
+			g.InventarNr = nr;
+			g.Bezeichnung = "Server";
+			g.Einkaufspreis = ek;
+			g.Nutzungsdauer = jahre;
+			g.DateKaufdatum = new FenvitoDate(kauf);
+			g.DateVerkaufsdatum = null;
+			g.AnschaffungskostenBerechnen();
+			g.Save();
+			return new Anlagengut(g.ID);
+		}
+
+		[Fact]
+		public void AnlagegutLinearJährlicherPlan()
+		{
+			Leer();
+			Anlagengut g = Gut("3255.10000", 12000m, 3, new DateTime(2020, 1, 1));
+
+			AbschreibungsPeriode[] p = new AbschreibungsplanListe(g, PeriodenTyp.Jährlich).AbschreibungsPerioden;
+
+			Assert.Equal(new[] { 2020, 2021, 2022 }, Array.ConvertAll(p, x => x.Jahr));
+			Assert.Equal(new[] { 4000m, 4000m, 4000m }, Array.ConvertAll(p, x => x.Abschreibungsbetrag));
+			Assert.Equal(new[] { 8000m, 4000m, 0m }, Array.ConvertAll(p, x => x.Buchwert));
+		}
+
+		[Fact]
+		public void AnlagegutImAprilAnteiligeErsteUndLetzteAbschreibung()
+		{
+			Leer();
+			Anlagengut g = Gut("A-2", 12000m, 5, new DateTime(2020, 4, 1));
+
+			AbschreibungsPeriode[] p = new AbschreibungsplanListe(g, PeriodenTyp.Jährlich).AbschreibungsPerioden;
+
+			Assert.Equal(new[] { 1800m, 2400m, 2400m, 2400m, 2400m, 600m }, Array.ConvertAll(p, x => x.Abschreibungsbetrag));
+		}
+
+		[Fact]
+		public void ZugangErhöhtAnschaffungskostenImJahr()
+		{
+			Leer();
+			Anlagengut g = Gut("A-3", 10000m, 5, new DateTime(2020, 1, 1));
+			AnlageTeil t = new AnlageTeil(g);
+			t.AkVeränderung = AkVeränderung.Zugang;
+			t.Bezeichnung = "Speicher";
+			t.Einkaufspreis = 1000m;
+			t.DateKaufdatum = new FenvitoDate(new DateTime(2021, 1, 1));
+			t.Save();
+
+			AbschreibungsPeriode[] p = new AbschreibungsplanListe(new Anlagengut(g.ID), PeriodenTyp.Jährlich).AbschreibungsPerioden;
+
+			Assert.Equal(2021, p[1].Jahr);
+			Assert.Equal(1000m, p[1].Zugänge);
+			Assert.Equal(11000m, p[1].Anschaffungskosten);
+		}
+
+		[Fact]
+		public void TeilabgangMindertZusatzkostenUmNettokosten()
+		{
+			Leer();
+			Anlagengut g = Gut("A-4", 10000m, 5, new DateTime(2020, 1, 1));
+			AnlageTeil t = new AnlageTeil(g);
+			t.AkVeränderung = AkVeränderung.Teilabgang;
+			t.Bezeichnung = "Laufwerk";
+			t.Einkaufspreis = 100m;
+			t.Anschaffungsnebenkosten = 10m;
+			t.Preisnachlass = 5m;
+			t.DateKaufdatum = new FenvitoDate(new DateTime(2021, 1, 1));
+			t.Save();
+
+			Assert.Equal(-105m, new Anlagengut(g.ID).ZusatzkostenBerechnen());
+		}
+
+		[Fact]
+		public void VerkaufBeendetPlanImVerkaufsjahr()
+		{
+			Leer();
+			Anlagengut g = Gut("A-5", 12000m, 3, new DateTime(2020, 1, 1));
+			AbZuschreibung v = new AbZuschreibung(g);
+			v.AbZuschrArt = AbZuschreibungsArt.Verkauf;
+			v.dateAbZuschr = new FenvitoDate(new DateTime(2021, 6, 15));
+			v.Save();
+
+			AbschreibungsPeriode[] p = new AbschreibungsplanListe(new Anlagengut(g.ID), PeriodenTyp.Jährlich).AbschreibungsPerioden;
+
+			Assert.Equal(2021, p[p.Length - 1].Jahr);
+		}
+
+		[Fact]
+		public void KategorieUnterkategorieImNestedSet()
+		{
+			Leer();
+			Kategorie root = new Kategorie(Datenbank.User, 1);
+
+			Kategorie kind = root.AddChild("Notebooks");
+
+			Assert.Equal("2 3", Wert("SELECT CONCAT(lft,' ',rgt) FROM anlagenkategorien WHERE KategorieID=" + kind.ID));
+			Assert.Equal("4", Wert("SELECT rgt FROM anlagenkategorien WHERE KategorieID=1"));
+		}
+
+		[Fact]
+		public void InventarNummerZähltJeKategorieHoch()
+		{
+			Leer();
+			Kategorie k = new Kategorie(Datenbank.User, 1);
+			Assert.Equal("3255.10000", new Anlagengut().InventarNr_Bestimmen(k));
+			Gut("3255.10000", 500m, 3, new DateTime(2020, 1, 1));
+
+			Assert.Equal("3255.10001", new Anlagengut().InventarNr_Bestimmen(k));
+		}
+
+		[Fact]
+		public void AnlagegutNachInventarnummerLaden()
+		{
+			Leer();
+			Anlagengut g = Gut("PC-7", 900m, 3, new DateTime(2020, 1, 1));
+
+			Assert.Equal(g.ID, Anlagengut.Load("PC-7").ID);
+		}
+
+		[Fact]
+		public void AbuParameterErsteEinrichtungUndGwgGrenze()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM abuparameter;", Datenbank.Tenant);
+			AbuParameter p = AbuParameter.GetAbuParameter(u, true);
+			Assert.Equal("1", Wert("SELECT COUNT(*) FROM abuparameter"));
+
+			p.BetragGwG = 410m;
+			p.Save();
+
+			Assert.Equal(410m, Convert.ToDecimal(Wert("SELECT fpBetragGwg FROM abuparameter")));
+		}
+	}
+}

@@ -3,7 +3,7 @@ using System;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// A row with this key exists already.
+	/// A write the database refused because the row's key is taken or the row is still referenced.
 	/// </summary>
 	public class FenvitoDuplicateEntryException : ApplicationException
 	{

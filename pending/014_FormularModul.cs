@@ -41,6 +41,11 @@ namespace FormularModul
 			throw new NotImplementedException();
 		}
 
+		public PreviewForm(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, bool komplettesDataset, DataSet ds)
+		{
+			throw new NotImplementedException();
+		}
+
 		public PreviewForm(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams, DataSet ds, Fenvito.Mailing.MailMessage EMHeader, bool komplettesDataset, params SubreportDataSource[] parms)
 		{
 			throw new NotImplementedException();

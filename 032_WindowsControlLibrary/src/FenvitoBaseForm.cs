@@ -188,6 +188,48 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Locks or unlocks the input fields of the control and all its children.</summary>
+		/// <summary>Set while the mask is filled from the record, so changes are not the user's.</summary>
+		protected bool isLoading;
+
+		/// <summary>Validates every control of the container; false when one refuses its input.</summary>
+		protected bool ValidateAllControls(Control container)
+		{
+			return FenvitoDialogHelper.ValidateAllControls(container);
+		}
+
+		/// <summary>
+		/// Makes every input control of the container mark the record as changed when the user
+		/// edits it (not while the mask is being loaded).
+		/// </summary>
+		protected void ChangedHandlerInstallieren(Control container)
+		{
+			foreach (Control c in container.Controls)
+			{
+				if (c is TextBoxBase)
+					c.TextChanged += new EventHandler(Eingabe_Changed);
+				else if (c is CheckBox)
+					((CheckBox)c).CheckedChanged += new EventHandler(Eingabe_Changed);
+				else if (c is RadioButton)
+					((RadioButton)c).CheckedChanged += new EventHandler(Eingabe_Changed);
+				else if (c is ComboBox)
+					((ComboBox)c).SelectedIndexChanged += new EventHandler(Eingabe_Changed);
+				else if (c is DateTimePicker)
+					((DateTimePicker)c).ValueChanged += new EventHandler(Eingabe_Changed);
+				else
+					ChangedHandlerInstallieren(c);
+			}
+		}
+
+		private void Eingabe_Changed(object sender, EventArgs e)
+		{
+			if (isLoading || !editiermodus)
+				return;
+			IDatensatz ds = Datensatz;
+			if (ds != null)
+				ds.SetModified();
+			UpdateButtons();
+		}
+
 		protected void SetEditable(Control control, bool editable)
 		{
 			if (control is IProtectableControl)

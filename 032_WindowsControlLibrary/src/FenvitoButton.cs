@@ -5,5 +5,11 @@ namespace WindowsControlLibrary
 	/// <summary>A button of the program's masks.</summary>
 	public class FenvitoButton : Button
 	{
+		/// <summary>A protected button cannot be clicked.</summary>
+		public bool Protected
+		{
+			get { return !Enabled; }
+			set { Enabled = !value; }
+		}
 	}
 }

@@ -9,6 +9,8 @@ namespace WindowsControlLibrary
 		public bool Activated
 		{
 			get { return ContainsFocus; }
+			// The state follows the focus; the designer's initial value is not kept.
+			set { }
 		}
 	}
 }

@@ -59,7 +59,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
     /// <summary>
     /// Konstruktor mit Suchoption.
     /// </summary>
-    public AbuEinrichtungDialog(User user, bool suche) : base(user, LizenzTyp.AnlagenBuchhaltung, "4B")
+    public AbuEinrichtungDialog(User user, bool suche) : base(user, LizenzTyp.RW_AnlagenBuchhaltung, "4B")
     {
       //
       // Required for Windows Form Designer support
@@ -725,7 +725,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
       this.lvSonderAfA.FullRowSelect = true;
       this.lvSonderAfA.GridLines = true;
       this.lvSonderAfA.HideSelection = false;
-      this.lvSonderAfA.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Editieren;
+      this.lvSonderAfA.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeiteListViewItem;
       this.lvSonderAfA.Location = new System.Drawing.Point(3, 17);
       this.lvSonderAfA.Name = "lvSonderAfA";
       this.lvSonderAfA.Protected = false;
@@ -802,7 +802,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
       this.lvGebaeudeAfA.FullRowSelect = true;
       this.lvGebaeudeAfA.GridLines = true;
       this.lvGebaeudeAfA.HideSelection = false;
-      this.lvGebaeudeAfA.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Editieren;
+      this.lvGebaeudeAfA.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeiteListViewItem;
       this.lvGebaeudeAfA.Location = new System.Drawing.Point(3, 17);
       this.lvGebaeudeAfA.Name = "lvGebaeudeAfA";
       this.lvGebaeudeAfA.Protected = false;

@@ -216,7 +216,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
             this.lvStufenGebaeudeAfa.FullRowSelect = true;
             this.lvStufenGebaeudeAfa.GridLines = true;
             this.lvStufenGebaeudeAfa.HideSelection = false;
-            this.lvStufenGebaeudeAfa.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.ItemBearbeiten;
+            this.lvStufenGebaeudeAfa.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeiteListViewItem;
             this.lvStufenGebaeudeAfa.Location = new System.Drawing.Point(3, 17);
             this.lvStufenGebaeudeAfa.Name = "lvStufenGebaeudeAfa";
             this.lvStufenGebaeudeAfa.Protected = false;

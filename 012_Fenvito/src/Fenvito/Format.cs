@@ -15,6 +15,18 @@ namespace Fenvito
 			return vorwahl + "/" + nummer;
 		}
 
+		/// <summary>A date as the lists show it (short date); an empty date gives "".</summary>
+		public static string Date(WindowsControlLibrary.FenvitoDate datum)
+		{
+			return (object)datum == null ? "" : datum.Date.ToShortDateString();
+		}
+
+		/// <summary>An amount of money with two decimal places: 1234.5 → "1,234.50" (culture's separators).</summary>
+		public static string Währung(decimal wert)
+		{
+			return wert.ToString("N2", CultureInfo.CurrentCulture);
+		}
+
 		/// <summary>
 		/// A quantity with the decimal places the settings give (FenvitoEinrichtung.MengenangabenNKS),
 		/// fewer where the value has fewer: 2 places give 10 → "10", 2.5 → "2.5", 1.256 → "1.26".

@@ -11,6 +11,7 @@ namespace CallaTia
         WaWi_Intrastat = 0x010751,
         RW = 0x020015,
         RW_AlgBh = 0x020119,
+        RW_AnlagenBuchhaltung = 0x02021D,
         PPS = 0x030029,
         PPS_KpzPlanung = 0x03012d,
         Terminal = 0x04003d,

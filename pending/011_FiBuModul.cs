@@ -26,6 +26,7 @@ namespace FiBuModul
 		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public void Save() { throw new NotImplementedException(); }
 		public bool Modified { get { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } }
 		public void SetModified() { throw new NotImplementedException(); }
 	}
 
@@ -71,6 +72,7 @@ namespace FiBuModul
 		public SchlüsselArt SchlüsselCheck() { throw new NotImplementedException(); }
 		public static Steuerschlüssel CreateImportSchlüssel(int schlüsselID, decimal stSatz) { throw new NotImplementedException(); }
 		public bool Modified { get { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } }
 		public void SetModified() { throw new NotImplementedException(); }
 	}
 

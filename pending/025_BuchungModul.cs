@@ -11,6 +11,7 @@ namespace BuchungModul
 	public class OffenePosten : ILockableDatensatz
 	{
 		public bool Modified { get { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } }
 		public void SetModified() { throw new NotImplementedException(); }
 		public OffenePosten(Benutzerverwaltung.User user, int opID) { throw new NotImplementedException(); }
 		public int ID { get { throw new NotImplementedException(); } }
@@ -180,6 +181,7 @@ namespace BuchungModul
 		public decimal SkontoBetrag = 0;
 		public int DatevSchl = 0;
 		public bool Modified { get { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } }
 		public void SetModified() { throw new NotImplementedException(); }
 		public void LeaveEditmode() { throw new NotImplementedException(); }
 	}

@@ -42,6 +42,21 @@ namespace WindowsControlLibrary
 		private TabControl tabControl;
 		protected bool editiermodus;
 
+		/// <summary>Set while the mask works page by page, so a page change keeps the edit mode.</summary>
+		protected bool pageflag;
+
+		private bool extended = true;
+
+		/// <summary>
+		/// The mask is shown beside the search panel; a selection dialog starts with the search
+		/// only and is extended by its ">>" button.
+		/// </summary>
+		public bool Extended
+		{
+			get { return extended; }
+			set { extended = value; }
+		}
+
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
 		}
@@ -77,7 +92,7 @@ namespace WindowsControlLibrary
 			DialogButton(buOK, "OK", DialogResult.OK);
 			DialogButton(buAbbrechen, "Abbrechen", DialogResult.Cancel);
 			DialogButton(buErweitern, ">>", DialogResult.None);
-			buErweitern.Click += delegate { if (suchPanel != null) suchPanel.Erweitern(); };
+			buErweitern.Click += delegate { extended = true; if (suchPanel != null) suchPanel.Erweitern(); };
 			Controls.Add(toolBar);
 		}
 
@@ -112,6 +127,7 @@ namespace WindowsControlLibrary
 		{
 			this.suchPanel = suchPanel;
 			this.tabControl = tabControl;
+			extended = !suche;
 			if (suchPanel != null)
 			{
 				suchPanel.User = user;
@@ -206,21 +222,28 @@ namespace WindowsControlLibrary
 			foreach (Control c in container.Controls)
 			{
 				if (c is TextBoxBase)
-					c.TextChanged += new EventHandler(Eingabe_Changed);
+					c.TextChanged += new EventHandler(DatensatzWurdeVerändert);
 				else if (c is CheckBox)
-					((CheckBox)c).CheckedChanged += new EventHandler(Eingabe_Changed);
+					((CheckBox)c).CheckedChanged += new EventHandler(DatensatzWurdeVerändert);
 				else if (c is RadioButton)
-					((RadioButton)c).CheckedChanged += new EventHandler(Eingabe_Changed);
+					((RadioButton)c).CheckedChanged += new EventHandler(DatensatzWurdeVerändert);
 				else if (c is ComboBox)
-					((ComboBox)c).SelectedIndexChanged += new EventHandler(Eingabe_Changed);
+					((ComboBox)c).SelectedIndexChanged += new EventHandler(DatensatzWurdeVerändert);
 				else if (c is DateTimePicker)
-					((DateTimePicker)c).ValueChanged += new EventHandler(Eingabe_Changed);
+					((DateTimePicker)c).ValueChanged += new EventHandler(DatensatzWurdeVerändert);
 				else
 					ChangedHandlerInstallieren(c);
 			}
 		}
 
-		private void Eingabe_Changed(object sender, EventArgs e)
+		/// <summary>The user changed the record shown.</summary>
+		protected void DatensatzWurdeVerändert()
+		{
+			DatensatzWurdeVerändert(this, EventArgs.Empty);
+		}
+
+		/// <summary>Marks the record shown as changed (not while the mask is being loaded).</summary>
+		protected void DatensatzWurdeVerändert(object sender, EventArgs e)
 		{
 			if (isLoading || !editiermodus)
 				return;

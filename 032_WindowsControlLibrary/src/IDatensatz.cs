@@ -5,6 +5,7 @@ namespace WindowsControlLibrary
 	{
 		int ID { get; }
 		bool Modified { get; }
+		bool IsNew { get; }
 		void SetModified();
 	}
 }

@@ -4,6 +4,8 @@ namespace WindowsControlLibrary
 	public enum ItemActivateAktion
 	{
 		Keine,
-		BearbeiteListViewItem
+		BearbeiteListViewItem,
+		/// <summary>Activating a row chooses it (a selection list).</summary>
+		ItemAuswählen
 	}
 }

@@ -53,6 +53,9 @@ namespace WährungsModul
 
 		public bool Modified { get { return modified; } }
 
+		/// <summary>The record is not stored yet (it has no key).</summary>
+		public bool IsNew { get { return ID == 0; } }
+
 		public void SetModified()
 		{
 			modified = true;

@@ -42,7 +42,7 @@ namespace AnlagenBuchhaltung.Kategorien {
 		public KategorienForm(Benutzerverwaltung.User user)
 			: this(user, false) {}
 		public KategorienForm(Benutzerverwaltung.User user, bool suche)
-			: base(user, CallaTia.LizenzTyp.FuBu|CallaTia.LizenzTyp.Puls, "2B") {
+			: base(user, CallaTia.LizenzTyp.RW|CallaTia.LizenzTyp.Puls, "2B") {
 
 			this.user = user;
 			dbConn = user.Datenbankverbindung;

@@ -12,6 +12,7 @@ namespace CallaTia
         RW = 0x020015,
         RW_AlgBh = 0x020119,
         RW_AnlagenBuchhaltung = 0x02021D,
+        Puls = 0x0E0021,
         PPS = 0x030029,
         PPS_KpzPlanung = 0x03012d,
         Terminal = 0x04003d,

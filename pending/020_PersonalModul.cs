@@ -17,3 +17,12 @@ namespace Unternehmensstruktur
 		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
+
+namespace PersonalModul
+{
+	public class PersonalPicker : WindowsControlLibrary.BasePicker
+	{
+		public PersonalPicker() : base(true) { throw new NotImplementedException(); }
+		public int PersID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}

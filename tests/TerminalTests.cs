@@ -138,6 +138,7 @@ namespace Fenvito.Tests
 			public int Markiert;
 			public int ID { get { return 0; } }
 			public bool Modified { get { return Markiert > 0; } }
+			public bool IsNew { get { return false; } }
 			public void SetModified() { Markiert++; }
 		}
 

@@ -7,22 +7,17 @@ using System.Data.Common;
 
 using Fenvito.Globalization;
 using GeschäftspartnerModul;
-using Kassenbuch;
 using PersonalModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.Konfiguration;
-using WindowsControlLibrary.WordOfficeTools;
-using WindowsControlLibrary.ExcelTools;
 using AnlagenBuchhaltung.AnlageTeile;
 using AnlagenBuchhaltung.AnlagenGüter;
 using AnlagenBuchhaltung.Kategorien;
 using AnlagenBuchhaltung.Abschreibungsplan;
 using AnlagenBuchhaltung.AbuEinrichtung;
 using AnlagenBuchhaltung;
-using AnlagenBuchhaltung.KonfigurationenAnsichten;
 using Benutzerverwaltung;
-using Fenvito.Data;
+using Kategorie = AnlagenBuchhaltung.Kategorien.Kategorie;
 
 namespace AnlagenBuchhaltung
 {

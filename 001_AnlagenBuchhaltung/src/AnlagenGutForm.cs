@@ -6,7 +6,6 @@ using AnlagenBuchhaltung.AnlagenGüter;
 using AnlagenBuchhaltung.Abschreibungsplan;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
-using DatabaseLibrary;
 using Benutzerverwaltung;
 using Unternehmensstruktur;
 using GeschäftspartnerModul;

@@ -5,7 +5,7 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public static class DatensatzToolkit
 	{
-		public static bool IsValidID(int id)
+		public static bool IsValidID(this int id)
 		{
 			return id > 0;
 		}

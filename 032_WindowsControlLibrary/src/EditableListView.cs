@@ -23,6 +23,16 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Adds an empty row for the new record with this key and selects it.</summary>
+		/// <summary>Adds an empty row for a new record (its Tag is the record) and selects it.</summary>
+		public void InsertNewItem(object tag)
+		{
+			ListViewItem item = new ListViewItem(new string[Columns.Count]);
+			item.Tag = tag;
+			Items.Add(item);
+			SelectedItems.Clear();
+			item.Selected = true;
+		}
+
 		public void InsertNewItem(int id)
 		{
 			ListViewItem item = new ListViewItem(new string[Columns.Count]);

@@ -203,7 +203,6 @@ namespace WindowsControlLibrary
 			}
 		}
 
-		/// <summary>Locks or unlocks the input fields of the control and all its children.</summary>
 		/// <summary>Set while the mask is filled from the record, so changes are not the user's.</summary>
 		protected bool isLoading;
 
@@ -253,6 +252,7 @@ namespace WindowsControlLibrary
 			UpdateButtons();
 		}
 
+		/// <summary>Locks or unlocks the input fields of the control and all its children.</summary>
 		protected void SetEditable(Control control, bool editable)
 		{
 			if (control is IProtectableControl)

@@ -37,6 +37,12 @@ namespace Benutzerverwaltung
 		/// <summary>The chosen user's ID, 0 for none.</summary>
 		public int UserID { get { return userID; } }
 
+		/// <summary>The chosen user's name, "" for none.</summary>
+		public string Bezeichnung
+		{
+			get { return cob.SelectedItem == null ? "" : cob.SelectedItem.ToString(); }
+		}
+
 		/// <summary>The chosen user's ID; setting it shows that user (0 shows none).</summary>
 		public int DatensatzID
 		{

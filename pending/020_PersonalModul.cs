@@ -1,28 +1,42 @@
-// Scaffold: the classes of 020_PersonalModul that joined code names, until that part joins.
+// Scaffold: the classes of 020_PersonalModul that joined code names, until that part joins (issue 7).
 using System;
+
+namespace PersonalModul
+{
+	public class Personal
+	{
+		public Personal(int PersID) { throw new NotImplementedException(); }
+		public string VollName { get { throw new NotImplementedException(); } }
+		public int ID { get { throw new NotImplementedException(); } }
+	}
+
+	public class PersonalPicker : WindowsControlLibrary.BasePicker
+	{
+		public Personal Mitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int PersID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
 
 namespace Unternehmensstruktur
 {
-	public class BereichePicker : WindowsControlLibrary.BasePicker
+	public class Arbeitsplatz
 	{
-		public BereichePicker() { throw new NotImplementedException(); }
-		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int BereichsID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public override bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Arbeitsplatz(int id) { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } }
+		public string Bezeichnung { get { throw new NotImplementedException(); } }
 	}
 
 	public class ArbeitsplatzPicker : WindowsControlLibrary.BasePicker
 	{
-		public ArbeitsplatzPicker() : base(true) { throw new NotImplementedException(); }
+		public Arbeitsplatz Arbeitsplatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string ArbeitsplatzNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
-}
 
-namespace PersonalModul
-{
-	public class PersonalPicker : WindowsControlLibrary.BasePicker
+	public class BereichePicker : WindowsControlLibrary.BasePicker
 	{
-		public PersonalPicker() : base(true) { throw new NotImplementedException(); }
-		public int PersID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int BereichsID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public override bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }

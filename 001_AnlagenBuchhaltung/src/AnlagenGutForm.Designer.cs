@@ -13,6 +13,7 @@ using LieferantenModul;
 using PersonalModul;
 using Unternehmensstruktur;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls;
 
 namespace AnlagenBuchhaltung
 {
@@ -123,7 +124,6 @@ namespace AnlagenBuchhaltung
 		private DocControl docControl1;
 		private FenvitoTextBox tbNotizen;
 
-		private ToolBarButton buKopieren;
 		private ToolBarButton buAnlagespiegel;
 		private ToolBarButton buBerichte;
 		private ContextMenu cmDrucken;
@@ -344,12 +344,6 @@ namespace AnlagenBuchhaltung
 			foreach (TabPage tp in tcFormular.TabPages)
 				SetEditable(tp, an);
 			UpdateButtons();
-		}
-
-		private void toolBar_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
-		{
-			if (e.Button == buKopieren)
-				Kopieren();
 		}
 
 		private void miAnlagenkarte_Click(object sender, EventArgs e)
@@ -660,13 +654,11 @@ namespace AnlagenBuchhaltung
 			tabNotizen.Controls.Add(tbNotizen);
 
 			// Toolbar and menus
-			buKopieren = new ToolBarButton(Sprachtools.Translate("Kopieren"));
+			buKopieren.Visible = true;
 			buAnlagespiegel = new ToolBarButton(Sprachtools.Translate("Anlagespiegel"));
 			buBerichte = new ToolBarButton(Sprachtools.Translate("Berichte"));
-			toolBar.Buttons.Add(buKopieren);
 			toolBar.Buttons.Add(buAnlagespiegel);
 			toolBar.Buttons.Add(buBerichte);
-			toolBar.ButtonClick += new ToolBarButtonClickEventHandler(toolBar_ButtonClick);
 			miAnlagenkarte = new MenuItem(Sprachtools.Translate("Anlagenkarte"), new EventHandler(miAnlagenkarte_Click));
 			miAnlagenliste = new MenuItem(Sprachtools.Translate("Anlagenliste"), new EventHandler(miAnlagenliste_Click));
 			miAbschreibungsplanJ = new MenuItem(Sprachtools.Translate("Abschreibungsplan jährlich"), new EventHandler(miAbschreibungsplanJ_Click));

@@ -1,120 +1,106 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Benutzerverwaltung;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// Base of the program's pickers: a number box, a search button and (optionally) a box with
-	/// the chosen record's name. Leaving the number box resolves the typed number
-	/// (PickerValidating); the button opens the subclass's search (Suchen).
+	/// Base of the record pickers: a number field, an optional description beside it and a search
+	/// button. Leaving the number field validates it (PickerValidating loads the record); the
+	/// button opens the record's own search (Suchen).
 	/// </summary>
-	public class BasePicker : FenvitoUserControl
+	public class BasePicker : UserControl, IProtectableControl, IContentchangeableControl
 	{
-		protected FenvitoTextBox tbNummer;
-		protected Button buSuchen;
-		protected FenvitoTextBox tbBezeichnung;
-		private User user;
-		private bool isProtected;
+		protected FenvitoTextBox tbNummer = new FenvitoTextBox();
+		protected FenvitoTextBox tbBezeichnung = new FenvitoTextBox();
+		protected FenvitoButton buSuchen = new FenvitoButton();
+		protected ErrorProvider error = new ErrorProvider();
+		protected ToolTip toolTip = new ToolTip();
+		private bool geschützt;
 
-		/// <summary>Raised whenever the chosen record is set, also to null.</summary>
 		public event EventHandler AuswahlGeändert;
+		public event EventHandler ContentChanged;
 
 		public BasePicker() : this(true)
 		{
 		}
 
-		/// <param name="mitBezeichnung">Whether the name box is shown beside the number.</param>
+		/// <param name="mitBezeichnung">The description is shown beside the number.</param>
 		public BasePicker(bool mitBezeichnung)
 		{
-			tbNummer = new FenvitoTextBox();
-			buSuchen = new Button();
-			tbBezeichnung = new FenvitoTextBox();
-			SuspendLayout();
-			tbNummer.Location = new System.Drawing.Point(0, 0);
-			tbNummer.Width = 80;
-			buSuchen.Location = new System.Drawing.Point(80, 0);
-			buSuchen.Size = new System.Drawing.Size(22, 20);
 			buSuchen.Text = "...";
-			tbBezeichnung.Location = new System.Drawing.Point(104, 0);
+			buSuchen.Width = 24;
+			buSuchen.Dock = DockStyle.Right;
+			tbNummer.Width = 80;
+			tbNummer.Dock = DockStyle.Left;
 			tbBezeichnung.ReadOnly = true;
 			tbBezeichnung.TabStop = false;
+			tbBezeichnung.Dock = DockStyle.Fill;
 			tbBezeichnung.Visible = mitBezeichnung;
-			tbBezeichnung.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
 			Controls.Add(tbBezeichnung);
-			Controls.Add(buSuchen);
 			Controls.Add(tbNummer);
-			Size = new System.Drawing.Size(280, 20);
-			ResumeLayout(false);
-			tbNummer.Validating += new CancelEventHandler(tbNummer_Validating);
-			buSuchen.Click += new EventHandler(buSuchen_Click);
+			Controls.Add(buSuchen);
+			buSuchen.Click += delegate
+			{
+				if (Suchen())
+					error.SetError(this, "");
+			};
+			tbNummer.TextChanged += delegate { OnContentChanged(); };
 		}
 
-		public virtual User User
+		private Benutzerverwaltung.User user;
+
+		/// <summary>The user whose connection the picker loads with.</summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual Benutzerverwaltung.User User
 		{
-			get { return user; }
+			get { return user ?? Benutzerverwaltung.User.Current; }
 			set { user = value; }
 		}
 
-		/// <summary>The key of the chosen record (subclasses load and return it).</summary>
-		public virtual int DatensatzID
-		{
-			get { return 0; }
-			set { }
-		}
-
-		/// <summary>The name of the chosen record, as the name box shows it.</summary>
+		/// <summary>The picked record's description, as the field beside the number shows it.</summary>
 		public string Bezeichnung
 		{
 			get { return tbBezeichnung.Text; }
 		}
 
+		/// <summary>The ID of the picked record (0 or less: none).</summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual int DatensatzID { get; set; }
+
 		public virtual bool Protected
 		{
-			get { return isProtected; }
+			get { return geschützt; }
 			set
 			{
-				isProtected = value;
-				tbNummer.ReadOnly = value;
+				geschützt = value;
+				tbNummer.Protected = value;
 				buSuchen.Enabled = !value;
 			}
 		}
 
-		protected virtual void OnAuswahlGeändert()
-		{
-			if (AuswahlGeändert != null)
-				AuswahlGeändert(this, EventArgs.Empty);
-		}
-
-		/// <summary>Resolves the typed number into a record.</summary>
+		/// <summary>Loads the record the number field names.</summary>
 		protected virtual void PickerValidating()
 		{
 		}
 
-		/// <summary>Opens the search; true when a record was chosen.</summary>
+		/// <summary>Opens the search; true when a record was picked.</summary>
 		protected virtual bool Suchen()
 		{
 			return false;
 		}
 
-		private void tbNummer_Validating(object sender, CancelEventArgs e)
+		protected void OnAuswahlGeändert()
 		{
-			try
-			{
-				PickerValidating();
-			}
-			catch (ApplicationException ex)
-			{
-				MessageBox.Show(ex.Message);
-				e.Cancel = true;
-			}
+			if (AuswahlGeändert != null)
+				AuswahlGeändert(this, EventArgs.Empty);
+			OnContentChanged();
 		}
 
-		private void buSuchen_Click(object sender, EventArgs e)
+		protected void OnContentChanged()
 		{
-			if (Suchen())
-				tbNummer.Focus();
+			if (ContentChanged != null)
+				ContentChanged(this, EventArgs.Empty);
 		}
 	}
 }

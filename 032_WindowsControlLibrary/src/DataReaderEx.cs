@@ -38,17 +38,36 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>A blob column to read from; NULL gives an empty stream.</summary>
-		public System.IO.Stream GetStream(string name)
+		public System.IO.MemoryStream GetStream(string name)
 		{
 			object v = reader[name];
 			byte[] data = v is byte[] ? (byte[])v : v is DBNull ? new byte[0] : System.Text.Encoding.GetEncoding(1252).GetBytes(Convert.ToString(v));
 			return new System.IO.MemoryStream(data);
 		}
 
-		/// <summary>Whether the named column is NULL.</summary>
-		public bool IsDBNull(string name)
+		public int GetInt32(int i)
 		{
-			return reader.IsDBNull(reader.GetOrdinal(name));
+			object v = reader.GetValue(i);
+			return v is DBNull ? 0 : Convert.ToInt32(v);
+		}
+
+		public short GetInt16(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? (short)0 : Convert.ToInt16(v);
+		}
+
+		public byte GetByte(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? (byte)0 : Convert.ToByte(v);
+		}
+
+		/// <summary>A binary column's bytes; null where it is NULL.</summary>
+		public byte[] GetArray(int i)
+		{
+			object v = reader.GetValue(i);
+			return v is DBNull ? null : v as byte[] ?? System.Text.Encoding.GetEncoding(1252).GetBytes(Convert.ToString(v));
 		}
 
 		public bool Read()
@@ -120,6 +139,12 @@ namespace WindowsControlLibrary
 		{
 			object v = reader[name];
 			return v == null || v is DBNull ? 0 : Convert.ToInt32(v);
+		}
+
+		/// <summary>Whether the column is NULL.</summary>
+		public bool IsDBNull(string name)
+		{
+			return reader.IsDBNull(reader.GetOrdinal(name));
 		}
 
 		public DateTime GetDateTime(int i)

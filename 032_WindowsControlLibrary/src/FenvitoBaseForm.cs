@@ -33,6 +33,8 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buSpeichern;
 		protected ToolBarButton buVerwerfen;
 		protected ToolBarButton buLöschen;
+		/// <summary>Copies the shown record; hidden unless the mask shows it.</summary>
+		protected ToolBarButton buKopieren;
 		protected ToolBarButton buTrenner;
 		protected ToolBarButton buDrucken;
 		protected ToolBarButton buSchnelldrucken;
@@ -41,21 +43,22 @@ namespace WindowsControlLibrary
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;
-
+		/// <summary>Set while the mask loads a record, and while the window closes: change handlers then do nothing.</summary>
+		protected bool isLoading;
+		protected bool isClosing;
 		/// <summary>Set while the mask works page by page, so a page change keeps the edit mode.</summary>
 		protected bool pageflag;
-
 		private bool extended = true;
+		/// <summary>The tool bar button of the record's change history, and the tips of the window's controls.</summary>
+		protected ToolBarButton buÄnderungen;
+		protected ToolTip toolTip = new ToolTip();
 
-		/// <summary>
-		/// The mask is shown beside the search panel; a selection dialog starts with the search
-		/// only and is extended by its ">>" button.
-		/// </summary>
-		public bool Extended
-		{
-			get { return extended; }
-			set { extended = value; }
-		}
+		/// <summary>Which chapter of the manual the window belongs to.</summary>
+		public HandBuchTyp HandBuchTyp { get; set; }
+
+		/// <summary>The mask's security level (how strictly its rights are checked); kept for the mask.</summary>
+		protected int SecurityLevel { get; set; }
+
 
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
@@ -82,11 +85,14 @@ namespace WindowsControlLibrary
 			buSpeichern = ToolbarButton("Speichern");
 			buVerwerfen = ToolbarButton("Verwerfen");
 			buLöschen = ToolbarButton("Löschen");
+			buKopieren = ToolbarButton("Kopieren");
+			buKopieren.Visible = false;
 			buTrenner = new ToolBarButton();
 			buTrenner.Style = ToolBarButtonStyle.Separator;
 			toolBar.Buttons.Add(buTrenner);
 			buDrucken = ToolbarButton("Drucken");
 			buSchnelldrucken = ToolbarButton("Schnelldrucken");
+			buÄnderungen = ToolbarButton("Änderungen");
 			buHilfe = ToolbarButton("Hilfe");
 			buBeenden = ToolbarButton("Beenden");
 			DialogButton(buOK, "OK", DialogResult.OK);
@@ -137,6 +143,65 @@ namespace WindowsControlLibrary
 			UpdateButtons();
 		}
 
+		/// <summary>Joins the mask to its search panel, without a tab control and without a first search.</summary>
+		protected void InitFenvitoBaseClass(SuchPanel suchPanel)
+		{
+			InitFenvitoBaseClass(suchPanel, null, false);
+		}
+
+		/// <summary>Shows the OK and Cancel buttons when the mask is opened to pick a record (suche).</summary>
+		protected void PrepareButtons(bool suche)
+		{
+			buOK.Visible = suche;
+			buAbbrechen.Visible = suche;
+		}
+
+		/// <summary>The mask's search panel.</summary>
+		protected SuchPanel SuchPanel
+		{
+			get { return suchPanel; }
+		}
+
+		/// <summary>
+		/// Lets every input field in the control (and its children) mark the shown record changed
+		/// when the user edits it (not while isLoading).
+		/// </summary>
+		protected void ChangedHandlerInstallieren(Control container)
+		{
+			FenvitoDialogHelper.ChangedHandlerInstallieren(container, delegate
+			{
+				IDatensatz ds = Datensatz;
+				if (isLoading || ds == null) return;
+				ds.SetModified();
+				UpdateButtons();
+			});
+		}
+
+		/// <summary>The user changed the record shown.</summary>
+		protected void DatensatzWurdeVerändert()
+		{
+			DatensatzWurdeVerändert(this, EventArgs.Empty);
+		}
+
+		/// <summary>Marks the record shown as changed (not while the mask is being loaded).</summary>
+		protected void DatensatzWurdeVerändert(object sender, EventArgs e)
+		{
+			IDatensatz ds = Datensatz;
+			if (isLoading || ds == null) return;
+			ds.SetModified();
+			UpdateButtons();
+		}
+
+		/// <summary>
+		/// The mask is shown beside the search panel; a selection dialog starts with the search
+		/// only and is extended by its ">>" button.
+		/// </summary>
+		public bool Extended
+		{
+			get { return extended; }
+			set { extended = value; }
+		}
+
 		/// <summary>The list of the search panel that selects the record shown.</summary>
 		protected FenvitoListView ActiveListView
 		{
@@ -172,11 +237,11 @@ namespace WindowsControlLibrary
 
 		protected virtual void Löschen() { }
 
+		protected virtual void Kopieren() { }
+
 		protected virtual void Drucken() { }
 
 		protected virtual void Schnelldrucken() { }
-
-		protected virtual void Kopieren() { }
 
 		/// <summary>Sets the buttons to what the record and the edit mode allow.</summary>
 		protected virtual void UpdateButtons()
@@ -201,55 +266,6 @@ namespace WindowsControlLibrary
 					((TreeView)c).Nodes.Clear();
 				LeereMaskeLaden(c);
 			}
-		}
-
-		/// <summary>Set while the mask is filled from the record, so changes are not the user's.</summary>
-		protected bool isLoading;
-
-		/// <summary>Validates every control of the container; false when one refuses its input.</summary>
-		protected bool ValidateAllControls(Control container)
-		{
-			return FenvitoDialogHelper.ValidateAllControls(container);
-		}
-
-		/// <summary>
-		/// Makes every input control of the container mark the record as changed when the user
-		/// edits it (not while the mask is being loaded).
-		/// </summary>
-		protected void ChangedHandlerInstallieren(Control container)
-		{
-			foreach (Control c in container.Controls)
-			{
-				if (c is TextBoxBase)
-					c.TextChanged += new EventHandler(DatensatzWurdeVerändert);
-				else if (c is CheckBox)
-					((CheckBox)c).CheckedChanged += new EventHandler(DatensatzWurdeVerändert);
-				else if (c is RadioButton)
-					((RadioButton)c).CheckedChanged += new EventHandler(DatensatzWurdeVerändert);
-				else if (c is ComboBox)
-					((ComboBox)c).SelectedIndexChanged += new EventHandler(DatensatzWurdeVerändert);
-				else if (c is DateTimePicker)
-					((DateTimePicker)c).ValueChanged += new EventHandler(DatensatzWurdeVerändert);
-				else
-					ChangedHandlerInstallieren(c);
-			}
-		}
-
-		/// <summary>The user changed the record shown.</summary>
-		protected void DatensatzWurdeVerändert()
-		{
-			DatensatzWurdeVerändert(this, EventArgs.Empty);
-		}
-
-		/// <summary>Marks the record shown as changed (not while the mask is being loaded).</summary>
-		protected void DatensatzWurdeVerändert(object sender, EventArgs e)
-		{
-			if (isLoading || !editiermodus)
-				return;
-			IDatensatz ds = Datensatz;
-			if (ds != null)
-				ds.SetModified();
-			UpdateButtons();
 		}
 
 		/// <summary>Locks or unlocks the input fields of the control and all its children.</summary>
@@ -284,7 +300,7 @@ namespace WindowsControlLibrary
 		/// Before the shown record is left: unsaved changes are saved (Yes) or discarded (No);
 		/// false (Cancel, or a failed save) keeps the record.
 		/// </summary>
-		protected bool Speicherabfrage()
+		protected virtual bool Speicherabfrage()
 		{
 			IDatensatz ds = Datensatz;
 			if (ds == null || !ds.Modified)
@@ -301,6 +317,24 @@ namespace WindowsControlLibrary
 			return false;
 		}
 
+		/// <summary>Validates the input fields inside the control; false if one refuses its input.</summary>
+		protected bool ValidateAllControls(Control container)
+		{
+			return FenvitoDialogHelper.ValidateAllControls(container);
+		}
+
+		/// <summary>Loads the shown record anew.</summary>
+		protected virtual void Neuladen()
+		{
+			UpdateButtons();
+		}
+
+		/// <summary>Shows the overview of the record's changes.</summary>
+		protected virtual void ÄnderungsÜbersicht() { }
+
+		/// <summary>Shows the history of the record's changes.</summary>
+		protected virtual void ÄnderungsHistorie() { }
+
 		/// <summary>Runs the command of a toolbar button.</summary>
 		protected virtual void OnToolbarButtonClick(ToolBarButtonClickEventArgs e)
 		{
@@ -309,10 +343,20 @@ namespace WindowsControlLibrary
 			else if (e.Button == buSpeichern) Speichern();
 			else if (e.Button == buVerwerfen) Verwerfenabfrage();
 			else if (e.Button == buLöschen) Löschen();
+			else if (e.Button == buKopieren) Kopieren();
 			else if (e.Button == buDrucken) Drucken();
 			else if (e.Button == buSchnelldrucken) Schnelldrucken();
+			else if (e.Button == buÄnderungen) ÄnderungsHistorie();
 			else if (e.Button == buBeenden) Close();
 			UpdateButtons();
+		}
+
+		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		{
+			isClosing = true;
+			base.OnClosing(e);
+			if (e.Cancel)
+				isClosing = false;
 		}
 
 		protected override void Dispose(bool disposing)

@@ -11,6 +11,8 @@ namespace WindowsControlLibrary
 		Date,
 		Integer,
 		/// <summary>Text that may be longer than the column shows.</summary>
-		FenvitoMaxText
+		FenvitoMaxText,
+		/// <summary>Text shown as a link to the record it names.</summary>
+		HYPERLINK
 	}
 }

@@ -35,6 +35,16 @@ namespace WindowsControlLibrary
 			return (object)a != null && (object)b != null && a.date > b.date;
 		}
 
+		public static bool operator <(DateTime a, FenvitoDate b)
+		{
+			return (object)b != null && a < b.date;
+		}
+
+		public static bool operator >(DateTime a, FenvitoDate b)
+		{
+			return (object)b != null && a > b.date;
+		}
+
 		public static implicit operator FenvitoDate(DateTime date)
 		{
 			return new FenvitoDate(date);
@@ -44,6 +54,12 @@ namespace WindowsControlLibrary
 		public static implicit operator DateTime(FenvitoDate datum)
 		{
 			return datum == null ? DateTime.MinValue : datum.Date;
+		}
+
+		/// <summary>The date in the short form of the culture; an empty date gives "".</summary>
+		public static string ToShortDateString(FenvitoDate datum)
+		{
+			return datum == null ? "" : datum.Date.ToShortDateString();
 		}
 
 		/// <summary>The date as SQL takes it: yyyy-MM-dd, with the time if it has one.</summary>

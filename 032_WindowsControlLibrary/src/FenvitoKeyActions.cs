@@ -4,9 +4,15 @@ namespace WindowsControlLibrary
 	public enum FenvitoKeyActions
 	{
 		IMAGE_RIGHT,
+		ApplyData,
+		ExecuteLink,
+		ExecuteEMail,
+		NextField,
+		NextFieldAlt1,
+		PrevField,
+		PrevFieldAlt1,
+		Löschen,
 		/// <summary>Jump to the search list of the mask.</summary>
-		ClientSearch,
-		/// <summary>Delete the selected entry.</summary>
-		Delete
+		ClientSearch
 	}
 }

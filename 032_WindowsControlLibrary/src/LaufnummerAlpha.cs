@@ -1,25 +1,30 @@
-using System;
+using System.Collections;
 using Benutzerverwaltung;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// A record's running number. Built with a table and column it draws the next free number
-	/// (the highest stored number plus one); built with a number it just holds that number.
+	/// The running number of a new record: one above the highest numeric number in the table's
+	/// number column ("1" in an empty table). Non-numeric numbers that users typed are passed over.
 	/// </summary>
 	public class LaufnummerAlpha
 	{
 		private readonly string nummer;
 
-		/// <param name="name">The name of the number range.</param>
-		/// <param name="tabelle">The table that stores the numbers.</param>
-		/// <param name="spalte">The column that stores the numbers.</param>
 		public LaufnummerAlpha(string name, string tabelle, string spalte)
 		{
-			nummer = User.Current.Datenbankverbindung.gettext(
-				"SELECT IFNULL(MAX(CAST(" + spalte + " AS SIGNED)),0)+1 FROM " + tabelle);
+			long max = 0;
+			IList werte = User.Current.Datenbankverbindung.getSingleColumn("SELECT " + spalte + " FROM " + tabelle);
+			foreach (object wert in werte)
+			{
+				long n;
+				if (wert != null && long.TryParse(wert.ToString().Trim(), out n) && n > max)
+					max = n;
+			}
+			nummer = (max + 1).ToString();
 		}
 
+		/// <summary>A number already drawn (a stored record's).</summary>
 		public LaufnummerAlpha(string nummer)
 		{
 			this.nummer = nummer;
@@ -28,6 +33,16 @@ namespace WindowsControlLibrary
 		public string Nummer
 		{
 			get { return nummer; }
+		}
+
+		/// <summary>Whether numbers of this kind may hold letters; the proposal is numeric either way.</summary>
+		public void SetAllowAlpha(string name, bool allow)
+		{
+		}
+
+		/// <summary>The number is taken: the record's own row keeps it, from which the next one counts.</summary>
+		public void Save(string nummer)
+		{
 		}
 
 		public override string ToString()

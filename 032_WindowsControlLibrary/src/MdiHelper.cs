@@ -42,6 +42,18 @@ namespace WindowsControlLibrary
 			EndAddChild(child);
 		}
 
+		/// <summary>Shows a report preview's window inside the main window.</summary>
+		/// <summary>Shows a report preview's window inside the main window; the owner is not used.</summary>
+		public static void AddChild(FormularModul.INativeForm child, Form owner)
+		{
+			AddChild(child);
+		}
+
+		public static void AddChild(FormularModul.INativeForm child)
+		{
+			EndAddChild(child == null ? null : child.NativeForm);
+		}
+
 		/// <summary>Shows the new window inside the main window; null ends a failed add.</summary>
 		public static void EndAddChild(Form child)
 		{

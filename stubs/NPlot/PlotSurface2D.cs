@@ -32,13 +32,13 @@ namespace NPlot.Windows
 		public NPlot.Axis YAxis1 { get; set; }
 		public NPlot.Axis YAxis2 { get; set; }
 
-		/// <summary>Unit texts and decimal places of the axis labels (the program's NPlot build).</summary>
+		/// <summary>Unit texts of the axes and decimal places of their labels (Fenvito's build of NPlot).</summary>
 		public string EinheitXAxis { get; set; }
 		public string EinheitYAxis { get; set; }
 		public int NksXLabel { get; set; }
 		public int NksYLabel { get; set; }
 
-		/// <summary>Removes all plots and grids.</summary>
+		/// <summary>Removes every plot and grid.</summary>
 		public void Clear()
 		{
 			drawables.Clear();

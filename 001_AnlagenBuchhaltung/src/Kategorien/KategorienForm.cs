@@ -196,7 +196,7 @@ namespace AnlagenBuchhaltung.Kategorien {
 				kategorieSuchPanel1.treeKategorien.Select();
 				return true;
 			}
-			if (keyData == WindowsControlLibrary.FenvitoTastenBelegung.GetKey(WindowsControlLibrary.FenvitoKeyActions.Delete)) {
+			if (keyData == WindowsControlLibrary.FenvitoTastenBelegung.GetKey(WindowsControlLibrary.FenvitoKeyActions.Löschen)) {
 				if ((tcKategorien.SelectedTab == this.tabAllgemein && editiermodus)
 					|| (kategorieSuchPanel1.treeKategorien.SelectedNode!=null && kategorieSuchPanel1.treeKategorien.SelectedNode.IsEditing))
 					return base.ProcessCmdKey(ref msg, keyData);

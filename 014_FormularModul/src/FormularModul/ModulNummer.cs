@@ -1,11 +1,9 @@
 namespace FormularModul
 {
-	/// <summary>
-	/// The module a print layout belongs to (its first key; the asset module's layouts are
-	/// module 101, as its dialogs pass it as a number).
-	/// </summary>
+	/// <summary>Module numbers, the first part of an encoded form ID (Tools.EncodeID).</summary>
 	public enum ModulNummer
 	{
+		Personal = 12,
 		AnlagenBuchhaltung = 101
 	}
 }

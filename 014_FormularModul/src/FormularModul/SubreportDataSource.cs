@@ -1,32 +1,21 @@
-using System.Data;
-
 namespace FormularModul
 {
 	/// <summary>
-	/// The data of one subreport of a print layout: the subreport's name and its table (or the
-	/// tables of a DataSet).
+	/// Data for one subreport, by the subreport's name. A single source without a name is given to
+	/// every subreport (Kernel.PrepareReport).
 	/// </summary>
 	public class SubreportDataSource
 	{
-		private readonly string name;
-		private readonly object daten;
+		private readonly string subReport;
+		private readonly object dataSource;
 
-		public SubreportDataSource(string name, DataTable table)
+		public SubreportDataSource(string SubReport, object DataSource)
 		{
-			this.name = name;
-			daten = table;
+			subReport = SubReport;
+			dataSource = DataSource;
 		}
 
-		public SubreportDataSource(string name, DataSet ds)
-		{
-			this.name = name;
-			daten = ds;
-		}
-
-		/// <summary>The subreport's name in the layout.</summary>
-		public string Name { get { return name; } }
-
-		/// <summary>The DataTable or DataSet the subreport is filled from.</summary>
-		public object Daten { get { return daten; } }
+		public string SubReport { get { return subReport; } }
+		public object DataSource { get { return dataSource; } }
 	}
 }

@@ -1,20 +1,42 @@
-using System.Drawing;
+using System;
+using WindowsControlLibrary;
 
 namespace Benutzerverwaltung
 {
-	/// <summary>
-	/// A user's display settings. Only the colour of protected (read-only) fields is named by the
-	/// built parts; it is the system's control colour.
-	/// </summary>
+	/// <summary>A user's own settings.</summary>
 	public class UserKonfig
 	{
-		private int protectedColor = Color.FromKnownColor(KnownColor.Control).ToArgb();
+		private readonly DB_Connection dbc;
+		private readonly int userID;
 
-		/// <summary>Colour (ARGB) of protected fields and chart backgrounds.</summary>
+		public UserKonfig(DB_Connection dbc, int userID)
+		{
+			this.dbc = dbc;
+			this.userID = userID;
+		}
+
+		/// <summary>Background colour (ARGB) of fields that can't be changed.</summary>
 		public int ProtectedColor
 		{
-			get { return protectedColor; }
-			set { protectedColor = value; }
+			get { return System.Drawing.SystemColors.Control.ToArgb(); }
+		}
+
+		/// <summary>The user's custom colours of the colour dialog (ARGB values; table Benutzereinstellung).</summary>
+		public int[] Farbsatz
+		{
+			get
+			{
+				string s = dbc.gettext("SELECT aWert FROM Benutzereinstellung WHERE UserID=@id AND aKlasse=@klasse AND aName='Farbsatz'",
+					new Parameter("id", userID), new Parameter("klasse", typeof(UserKonfig).FullName));
+				if (String.IsNullOrEmpty(s)) return new int[0];
+				return Array.ConvertAll(s.Split(','), Int32.Parse);
+			}
+			set
+			{
+				dbc.nonquery("REPLACE INTO Benutzereinstellung (UserID,aKlasse,aName,aWert) VALUES (@id,@klasse,'Farbsatz',@wert)",
+					new Parameter("id", userID), new Parameter("klasse", typeof(UserKonfig).FullName),
+					new Parameter("wert", String.Join(",", Array.ConvertAll(value ?? new int[0], i => i.ToString()))));
+			}
 		}
 	}
 }

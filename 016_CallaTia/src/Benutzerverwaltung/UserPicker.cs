@@ -34,8 +34,19 @@ namespace Benutzerverwaltung
 			public override string ToString() { return Name; }
 		}
 
-		/// <summary>The chosen user's ID, 0 for none.</summary>
-		public int UserID { get { return userID; } }
+		/// <summary>The chosen user's ID, 0 for none; setting it shows that user.</summary>
+		public int UserID
+		{
+			get { return userID; }
+			set { DatensatzID = value; }
+		}
+
+		/// <summary>The chosen user (names only), or null; setting it shows that user.</summary>
+		public User Mitarbeiter
+		{
+			get { return userID <= 0 || User.Current == null ? null : new User(User.Current.Datenbankverbindung, userID); }
+			set { DatensatzID = value == null ? 0 : value.ID; }
+		}
 
 		/// <summary>The chosen user's name, "" for none.</summary>
 		public string Bezeichnung

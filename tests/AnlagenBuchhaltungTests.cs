@@ -7,6 +7,7 @@ using AnlagenBuchhaltung.AnlageTeile;
 using AnlagenBuchhaltung.AnlagenGüter;
 using AnlagenBuchhaltung.Abschreibungsplan;
 using AnlagenBuchhaltung.Kategorien;
+using AnlagenBuchhaltung.Berichte;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 using Xunit;
@@ -32,7 +33,14 @@ namespace Fenvito.Tests
 
 		private static Anlagengut Gut(string nr, decimal ek, int jahre, DateTime kauf)
 		{
+			return Gut(nr, ek, jahre, kauf, AbschreibungsMethode.linear, 0);
+		}
+
+		private static Anlagengut Gut(string nr, decimal ek, int jahre, DateTime kauf, AbschreibungsMethode methode, decimal satzDegressiv)
+		{
 			Anlagengut g = new Anlagengut();
+			g.AbschreibungsMethode = methode;
+			g.AfaSatzDegressiv = satzDegressiv;
 			g.Kategorie = new Kategorie(Datenbank.User, 1);
 			g.InventarNr = nr;
 			g.Bezeichnung = "Server";
@@ -164,6 +172,105 @@ namespace Fenvito.Tests
 			p.Save();
 
 			Assert.Equal(410m, Convert.ToDecimal(Wert("SELECT fpBetragGwg FROM abuparameter")));
+		}
+
+		[Fact]
+		public void DegressivImAprilNeunZwölftelDesSatzes()
+		{
+			Leer();
+			Anlagengut g = Gut("D-1", 10000m, 10, new DateTime(2010, 4, 1), AbschreibungsMethode.degressiv, 25m);
+
+			AbschreibungsPeriode[] p = new AbschreibungsplanListe(g, PeriodenTyp.Jährlich).AbschreibungsPerioden;
+
+			Assert.Equal(1875m, p[0].Abschreibungsbetrag);
+		}
+
+		[Fact]
+		public void GwgPoolFünfGleicheJahresbeträge()
+		{
+			Leer();
+			Anlagengut g = Gut("P-1", 1000m, 5, new DateTime(2010, 1, 1), AbschreibungsMethode.AbschreibungGWGseit2008, 0);
+
+			AbschreibungsPeriode[] p = new AbschreibungsplanListe(g, PeriodenTyp.Jährlich).AbschreibungsPerioden;
+
+			Assert.Equal(new[] { 200m, 200m, 200m, 200m, 200m }, Array.ConvertAll(p, x => x.Abschreibungsbetrag));
+		}
+
+		[Fact]
+		public void AnlagegutPickerFindetInventarnummer()
+		{
+			Leer();
+			Anlagengut g = Gut("PC-9", 900m, 3, new DateTime(2020, 1, 1));
+			using (AnlagengutPicker p = new AnlagengutPicker())
+			{
+				p.AnlagengutNummer = "PC-9";
+
+				Assert.Equal(g.ID, p.Anlagengut.ID);
+				Assert.Equal("Server", p.Bezeichnung);
+			}
+		}
+
+		/// <summary>The prints build their data and end at the report kernel's host check.</summary>
+		private static void EndetAmKernel(Action druck)
+		{
+			Exception e = Record.Exception(druck);
+			Assert.IsType<TypeInitializationException>(e);
+		}
+
+		[Fact]
+		public void AnlagespiegelEndetAmKernel()
+		{
+			Leer();
+			Gut("S-1", 12000m, 3, new DateTime(2020, 1, 1));
+			EndetAmKernel(() => AnlagespiegelDruck.Anlagespiegel(new DateTime(2020, 1, 1), new DateTime(2021, 12, 31),
+				"SELECT 1 FROM anlagegut a LEFT JOIN anlagenkategorien k ON a.KategorieID=k.KategorieID LEFT JOIN sachkonto sk ON k.AnlageKontoID=sk.SachkontoID"));
+		}
+
+		[Fact]
+		public void AbschreibungsplanDruckEndetAmKernel()
+		{
+			Leer();
+			Anlagengut g = Gut("S-2", 12000m, 3, new DateTime(2020, 1, 1));
+			EndetAmKernel(() => AnlagespiegelDruck.Abschreibungsplan(g, false));
+		}
+
+		[Fact]
+		public void ZugängeDruckEndetAmKernel()
+		{
+			Leer();
+			Gut("S-3", 12000m, 3, new DateTime(2020, 1, 1));
+			EndetAmKernel(() => ZugängeDruck.Zugänge(new DateTime(2020, 1, 1), new DateTime(2020, 12, 31), "", true));
+		}
+
+		[Fact]
+		public void VerschrottungslisteEndetAmKernel()
+		{
+			Leer();
+			Anlagengut g = Gut("S-4", 12000m, 3, new DateTime(2020, 1, 1));
+			AbZuschreibung v = new AbZuschreibung(g);
+			v.AbZuschrArt = AbZuschreibungsArt.Verschrottung;
+			v.dateAbZuschr = new FenvitoDate(new DateTime(2021, 3, 10));
+			v.Save();
+			// The dialog offers the first purchase date until today and prints on OK.
+			using (VerschrottungslisteDruckDialog d = new VerschrottungslisteDruckDialog())
+			{
+				d.Show();
+				EndetAmKernel(() => ((System.Windows.Forms.IButtonControl)d.AcceptButton).PerformClick());
+			}
+		}
+
+		[Fact]
+		public void AnlagenlisteDerSucheEndetAmKernel()
+		{
+			Leer();
+			Gut("L-1", 500m, 3, new DateTime(2020, 1, 1));
+			using (AnlagenBuchhaltung.AnlagenGutSuchPanel suche = new AnlagenBuchhaltung.AnlagenGutSuchPanel())
+			{
+				suche.User = Datenbank.User;
+				suche.SucheBeginnen();
+				Assert.Single(suche.AnlageGutListView.Items);
+				EndetAmKernel(() => new AnlageGutDruckDialog(suche.Query));
+			}
 		}
 	}
 }

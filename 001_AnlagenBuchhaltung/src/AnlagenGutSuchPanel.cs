@@ -65,7 +65,9 @@ namespace AnlagenBuchhaltung
 			if (muster == "")
 				muster = "%";
 			muster = DbTools.Escape(muster);
-			query = "SELECT a.AnlagegutID, a.aInventarNr, a.aBezeichnung, k.aKategorieName, CONCAT(IFNULL(l.aFirmBez1,''),' ',IFNULL(l.aFirmBez2,'')),"
+			// The columns are named as the asset list print reads them (supplier aFirm1, workplace
+			// aBez; the workplaces come with 020_PersonalModul, so the list leaves them empty).
+			query = "SELECT a.AnlagegutID, a.aInventarNr, a.aBezeichnung, k.aKategorieName, l.aFirmBez1 AS aFirm1, '' AS aBez,"
 				+ " a.aNutzer, a.Nutzungsdauer, a.dateKaufdatum, a.fpEinkaufspreis, a.fpAnschaffungskosten"
 				+ " FROM anlagegut a LEFT JOIN anlagenkategorien k ON a.KategorieID=k.KategorieID"
 				+ " LEFT JOIN sachkonto sk ON k.AnlageKontoID=sk.SachkontoID"
@@ -80,12 +82,12 @@ namespace AnlagenBuchhaltung
 				item.SubItems[chInventarNr.Index].Text = Convert.ToString(row[1]);
 				item.SubItems[chBezeichnung.Index].Text = Convert.ToString(row[2]);
 				item.SubItems[chKategorie.Index].Text = Convert.ToString(row[3]);
-				item.SubItems[chLieferant.Index].Text = Convert.ToString(row[4]).Trim();
-				item.SubItems[chNutzer.Index].Text = Convert.ToString(row[5]);
-				item.SubItems[chNutzungsdauer.Index].Text = Convert.ToString(row[6]);
-				item.SubItems[chKaufdatum.Index].Text = row[7] is DateTime ? ((DateTime)row[7]).ToShortDateString() : "";
-				item.SubItems[chEinkaufspreis.Index].Text = row[8] is DBNull ? "" : Convert.ToDecimal(row[8]).ToString("n2");
-				item.SubItems[chAnschaffungskosten.Index].Text = row[9] is DBNull ? "" : Convert.ToDecimal(row[9]).ToString("n2");
+				item.SubItems[chLieferant.Index].Text = Convert.ToString(row[4]);
+				item.SubItems[chNutzer.Index].Text = Convert.ToString(row[6]);
+				item.SubItems[chNutzungsdauer.Index].Text = Convert.ToString(row[7]);
+				item.SubItems[chKaufdatum.Index].Text = row[8] is DateTime ? ((DateTime)row[8]).ToShortDateString() : "";
+				item.SubItems[chEinkaufspreis.Index].Text = row[9] is DBNull ? "" : Convert.ToDecimal(row[9]).ToString("n2");
+				item.SubItems[chAnschaffungskosten.Index].Text = row[10] is DBNull ? "" : Convert.ToDecimal(row[10]).ToString("n2");
 				AnlageGutListView.Items.Add(item);
 			}
 			AnlageGutListView.EndUpdate();

@@ -120,8 +120,24 @@ namespace WindowsControlLibrary
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
 					if (param[i] != null)
-						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), DbTools.ValueToDBValue(param[i].Value));
+						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), ParameterWert(param[i].Value));
 			return cmd;
+		}
+
+		/// <summary>A program value as a command parameter takes it.</summary>
+		private static object ParameterWert(object value)
+		{
+			if (value == null)
+				return DBNull.Value;
+			if (value is Enum)
+				return Convert.ToInt32(value);
+			if (value is EnumWrapper)
+				return ((EnumWrapper)value).ID;
+			if (value is IDatensatz)
+				return ((IDatensatz)value).ID;
+			if (value is FenvitoDate)
+				return ((FenvitoDate)value).Date;
+			return value;
 		}
 
 		/// <summary>
@@ -439,20 +455,32 @@ namespace WindowsControlLibrary
 
 	public static class DbTools
 	{
-		/// <summary>Turns a program value into the value written to the database.</summary>
+		/// <summary>
+		/// A program value as SQL text, for SQL the code puts together itself: NULL, a quoted
+		/// and escaped text, a quoted date ('2021-06-15 00:00:00'), 1/0 for a flag, a number with
+		/// a decimal point; enumerations and records give their ID.
+		/// </summary>
 		public static object ValueToDBValue(object value)
 		{
-			if (value == null)
-				return DBNull.Value;
+			if (value == null || value is DBNull)
+				return "NULL";
 			if (value is Enum)
-				return Convert.ToInt32(value);
+				return Convert.ToInt32(value).ToString();
 			if (value is EnumWrapper)
-				return ((EnumWrapper)value).ID;
+				return ((EnumWrapper)value).ID.ToString();
 			if (value is IDatensatz)
-				return ((IDatensatz)value).ID;
+				return ((IDatensatz)value).ID.ToString();
 			if (value is FenvitoDate)
-				return ((FenvitoDate)value).Date;
-			return value;
+				value = ((FenvitoDate)value).Date;
+			if (value is DateTime)
+				return "'" + ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
+			if (value is bool)
+				return (bool)value ? "1" : "0";
+			if (value is string)
+				return "'" + Escape((string)value) + "'";
+			if (value is IFormattable)
+				return ((IFormattable)value).ToString(null, System.Globalization.CultureInfo.InvariantCulture);
+			return "'" + Escape(value.ToString()) + "'";
 		}
 
 		/// <summary>Escapes a text for a quoted SQL string literal.</summary>

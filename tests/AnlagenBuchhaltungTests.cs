@@ -272,5 +272,49 @@ namespace Fenvito.Tests
 				EndetAmKernel(() => new AnlageGutDruckDialog(suche.Query));
 			}
 		}
+
+		[Fact]
+		public void GebäudeAfaMitStufenSpeichern()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM sondergebaeudeafa; DELETE FROM gebaeudeafastufe;", Datenbank.Tenant);
+			SonderGebäudeAfa g = new SonderGebäudeAfa();
+			g.AfaArt = "§ 7 Abs. 5 EStG";
+			g.SonderAfa = false;
+			g.Save();
+			GebäudeAfaStufe st = new GebäudeAfaStufe(g);
+			st.Nr = 1;
+			st.AfaProzent = 5m;
+			st.Dauer = 8;
+			st.Save();
+
+			System.Collections.IList gebäude = SonderGebäudeAfa.GetGebäudeAfaListe(u);
+			Assert.Single(gebäude);
+			Assert.Equal("§ 7 Abs. 5 EStG", ((SonderGebäudeAfa)gebäude[0]).AfaArt);
+			Assert.Equal(1, ((SonderGebäudeAfa)gebäude[0]).GetStufenAnzahl());
+			Assert.Empty(SonderGebäudeAfa.GetSonderAfaListe(u));
+		}
+
+		[Fact]
+		public void AnlagegutOhneKategorieWirdNichtGespeichert()
+		{
+			Leer();
+			Anlagengut g = new Anlagengut();
+			g.InventarNr = "X-1";
+			g.Nutzungsdauer = 3;
+
+			Assert.Throws<FenvitoIllegalOperationException>(() => g.Save());
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM anlagegut"));
+		}
+
+		[Fact]
+		public void InventarnummerDoppeltWirdAbgewiesen()
+		{
+			Leer();
+			Gut("D-7", 500m, 3, new DateTime(2020, 1, 1));
+
+			FenvitoDuplicateEntryException e = Assert.Throws<FenvitoDuplicateEntryException>(() => Gut("D-7", 700m, 3, new DateTime(2020, 1, 1)));
+			Assert.Equal("Es existiert bereits ein Anlagegut mit dieser Nummer", e.Message);
+		}
 	}
 }

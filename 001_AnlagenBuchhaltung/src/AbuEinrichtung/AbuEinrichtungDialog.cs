@@ -863,7 +863,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
     private void lvSonderAfA_ItemHinzufügen(object sender, ListViewEditEventArgs e)
     {
       // A blank record is created and its row inserted first, so the list shows the pending entry
-      // while the detail form is open; on cancel the row is removed again by the same ID.
+      // while the detail form is open; on cancel the row and the blank record are removed again.
       aktSonderGebäudeAfa = new SonderGebäudeAfa();
       lvSonderAfA.InsertNewItem(aktSonderGebäudeAfa.ID);
       SonderabschreibungForm saf = new SonderabschreibungForm(aktSonderGebäudeAfa);
@@ -875,7 +875,10 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
         UpdateLvSonderAfA();
       }
       else
+      {
         lvSonderAfA.DeleteItem(aktSonderGebäudeAfa.ID);
+        aktSonderGebäudeAfa.Delete();
+      }
     }
 
     private void lvSonderAfA_ItemLöschen(object sender, ListViewEditEventArgs e)
@@ -933,7 +936,10 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
       if (gaf.ShowDialog() == DialogResult.OK)
         UpdateLvGebaeudeAfA();
       else
+      {
         lvGebaeudeAfA.DeleteItem(aktSonderGebäudeAfa.ID);
+        aktSonderGebäudeAfa.Delete();
+      }
     }
 
     private void lvGebaeudeAfA_ItemLöschen(object sender, ListViewEditEventArgs e)

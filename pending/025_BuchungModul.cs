@@ -191,7 +191,7 @@ namespace BuchungModul
 		public SachKontoPicker() : base(true) { throw new NotImplementedException(); }
 		public new FiBuModul.IKontoInterface Konto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public int KontoID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public FiBuModul.KontoFunktion Funktion { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.KontoFunktion Funktion { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public bool TextBoxVisible { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }

@@ -59,6 +59,7 @@ namespace WindowsControlLibrary
 		private readonly string user;
 		private readonly string password;
 		private MySqlTransaction trans;
+		private int transTiefe;
 		private readonly DbFunctions functions = new DbFunctions();
 
 		public DB_Connection(string Interface, string Database, string Server, uint Port, string User, string Password)
@@ -119,7 +120,8 @@ namespace WindowsControlLibrary
 			MySqlCommand cmd = new MySqlCommand(sql, conn, trans);
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
-					if (param[i] != null)
+					// A name given twice (the same column set twice) keeps its first value.
+					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.TrimStart('@')))
 						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), ParameterWert(param[i].Value));
 			return cmd;
 		}
@@ -135,6 +137,8 @@ namespace WindowsControlLibrary
 				return ((EnumWrapper)value).ID;
 			if (value is IDatensatz)
 				return ((IDatensatz)value).ID;
+			if (value is LaufendeNummer)
+				return value.ToString();
 			if (value is FenvitoDate)
 				return ((FenvitoDate)value).Date;
 			return value;
@@ -155,7 +159,7 @@ namespace WindowsControlLibrary
 			{
 				if (quote != '\0') { if (c == quote) quote = '\0'; sb.Append(c); }
 				else if (c == '\'' || c == '"' || c == '`') { quote = c; sb.Append(c); }
-				else if (c == '?' && n < param.Length && param[n] != null) sb.Append("@" + param[n++].Name);
+				else if (c == '?' && n < param.Length && param[n] != null) sb.Append("@" + param[n++].Name.TrimStart('@'));
 				else sb.Append(c);
 			}
 			return sb.ToString();
@@ -164,35 +168,27 @@ namespace WindowsControlLibrary
 		public int nonquery(string sql, params Parameter[] param)
 		{
 			using (MySqlCommand cmd = Command(sql, param))
-				return Execute(cmd);
+				return Ausführen(cmd);
 		}
 
 		/// <summary>
-		/// Runs a command; a duplicate key becomes FenvitoDuplicateEntryException, a row still
-		/// referenced (or a missing referenced row) FenvitoConstraintException.
+		/// Runs a command that changes data; a refused unique key or foreign key comes back as the
+		/// program's FenvitoDuplicateEntryException or FenvitoConstraintException.
 		/// </summary>
-		private static int Execute(MySqlCommand cmd)
+		private static int Ausführen(MySqlCommand cmd)
 		{
 			try
 			{
 				return cmd.ExecuteNonQuery();
 			}
-			catch (MySqlException e)
+			catch (MySqlException ex)
 			{
-				if (e.Number == 1062)
-					throw new FenvitoDuplicateEntryException(e.Message, e);
-				if (e.Number == 1451 || e.Number == 1452)
-					throw new FenvitoConstraintException(e.Message, e);
+				if (ex.ErrorCode == MySqlErrorCode.DuplicateKeyEntry)
+					throw new FenvitoDuplicateEntryException(ex.Message);
+				if (ex.ErrorCode == MySqlErrorCode.RowIsReferenced2 || ex.ErrorCode == MySqlErrorCode.NoReferencedRow2)
+					throw new FenvitoConstraintException(ex.Message);
 				throw;
 			}
-		}
-
-		/// <summary>Stores the blob of one row of a table, adding the row if it is missing.</summary>
-		public void WriteBlob(string table, string column, string keyColumn, int key, byte[] data)
-		{
-			if (nonquery("UPDATE " + table + " SET `" + column + "`=@data WHERE `" + keyColumn + "`=@key", new Parameter("data", data), new Parameter("key", key)) == 0
-				&& gettext("SELECT COUNT(*) FROM " + table + " WHERE `" + keyColumn + "`=@key", new Parameter("key", key)) == "0")
-				InsertValues(table, new Parameter(keyColumn, key), new Parameter(column, data));
 		}
 
 		/// <summary>
@@ -279,7 +275,7 @@ namespace WindowsControlLibrary
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
-				return Execute(cmd);
+				return Ausführen(cmd);
 		}
 
 		/// <summary>Inserts a row and returns its new auto-increment key.</summary>
@@ -295,7 +291,7 @@ namespace WindowsControlLibrary
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
 			{
-				Execute(cmd);
+				Ausführen(cmd);
 				return (int)cmd.LastInsertedId;
 			}
 		}
@@ -305,8 +301,9 @@ namespace WindowsControlLibrary
 			string set = "";
 			foreach (Parameter p in param)
 				set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
-			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + " WHERE " + condition, param))
-				return Execute(cmd);
+			// An empty condition updates every row.
+			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + (string.IsNullOrEmpty(condition) ? "" : " WHERE " + condition), param))
+				return Ausführen(cmd);
 		}
 
 		/// <summary>
@@ -349,6 +346,14 @@ namespace WindowsControlLibrary
 			using (MySqlDataReader rd = cmd.ExecuteReader())
 				dt.Load(rd);
 			return dt;
+		}
+
+		/// <summary>Stores the blob of one row of a table, adding the row if it is missing.</summary>
+		public void WriteBlob(string table, string column, string keyColumn, int key, byte[] data)
+		{
+			if (nonquery("UPDATE " + table + " SET `" + column + "`=@data WHERE `" + keyColumn + "`=@key", new Parameter("data", data), new Parameter("key", key)) == 0
+				&& gettext("SELECT COUNT(*) FROM " + table + " WHERE `" + keyColumn + "`=@key", new Parameter("key", key)) == "0")
+				InsertValues(table, new Parameter(keyColumn, key), new Parameter(column, data));
 		}
 
 		/// <summary>A binary column of the row whose key is id, or null.</summary>
@@ -403,6 +408,12 @@ namespace WindowsControlLibrary
 			return string.IsNullOrEmpty(value) ? 0 : Convert.ToInt32(value);
 		}
 
+		/// <summary>A key read from a column: NULL (no value) gives -1.</summary>
+		public static int DBToInt(object value)
+		{
+			return value == null || value is DBNull ? -1 : Convert.ToInt32(value);
+		}
+
 		/// <summary>A key for writing: 0 or less (no record) is written as NULL.</summary>
 		public static object NullsafeInt(int value)
 		{
@@ -415,22 +426,32 @@ namespace WindowsControlLibrary
 			return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		}
 
+		/// <summary>
+		/// Starts a transaction; inside one already open it only nests (a saving method called
+		/// while its caller posts keeps the caller's transaction), and the outermost Commit commits.
+		/// </summary>
 		public void BeginTransaction()
 		{
-			trans = conn.BeginTransaction();
+			if (transTiefe++ == 0)
+				trans = conn.BeginTransaction();
 		}
 
 		public void Commit()
 		{
-			trans.Commit();
-			trans = null;
+			if (transTiefe > 0 && --transTiefe == 0 && trans != null)
+			{
+				trans.Commit();
+				trans = null;
+			}
 		}
 
+		/// <summary>Rolls the whole (outermost) transaction back.</summary>
 		public void Rollback()
 		{
 			if (trans != null)
 				trans.Rollback();
 			trans = null;
+			transTiefe = 0;
 		}
 	}
 
@@ -458,7 +479,8 @@ namespace WindowsControlLibrary
 		/// <summary>
 		/// A program value as SQL text, for SQL the code puts together itself: NULL, a quoted
 		/// and escaped text, a quoted date ('2021-06-15 00:00:00'), 1/0 for a flag, a number with
-		/// a decimal point; enumerations and records give their ID.
+		/// a decimal point (a German culture would write a comma); enumerations and records give
+		/// their ID. (Command parameters take the values themselves.)
 		/// </summary>
 		public static object ValueToDBValue(object value)
 		{
@@ -473,11 +495,11 @@ namespace WindowsControlLibrary
 			if (value is FenvitoDate)
 				value = ((FenvitoDate)value).Date;
 			if (value is DateTime)
-				return "'" + ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
+				return "'" + DB_Connection.DateTimeToDBString((DateTime)value) + "'";
 			if (value is bool)
 				return (bool)value ? "1" : "0";
-			if (value is string)
-				return "'" + Escape((string)value) + "'";
+			if (value is string || value is LaufendeNummer)
+				return "'" + Escape(value.ToString()) + "'";
 			if (value is IFormattable)
 				return ((IFormattable)value).ToString(null, System.Globalization.CultureInfo.InvariantCulture);
 			return "'" + Escape(value.ToString()) + "'";

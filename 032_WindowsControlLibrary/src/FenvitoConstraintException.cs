@@ -2,9 +2,7 @@ using System;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>
-	/// The record is still referenced (or references a missing record).
-	/// </summary>
+	/// <summary>The database refused a change because other records refer to the record (foreign key).</summary>
 	public class FenvitoConstraintException : ApplicationException
 	{
 		public FenvitoConstraintException() : base()

@@ -4,6 +4,10 @@ namespace WindowsControlLibrary
 	public enum FenvitoKeyActions
 	{
 		IMAGE_RIGHT,
+		/// <summary>Opens the search of a picker.</summary>
+		Suchen,
+		/// <summary>Opens the picker beside a field (as IMAGE_RIGHT).</summary>
+		ExpandLookup,
 		ApplyData,
 		ExecuteLink,
 		ExecuteEMail,

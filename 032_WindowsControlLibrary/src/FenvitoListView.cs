@@ -98,6 +98,17 @@ namespace WindowsControlLibrary
 				Items.Remove(item);
 		}
 
+		/// <summary>Adds an empty row for a new record with this key and selects it.</summary>
+		public ListViewItem InsertNewItem(object tag)
+		{
+			ListViewItem item = new ListViewItem(new string[Math.Max(1, Columns.Count)]);
+			item.Tag = tag;
+			Items.Add(item);
+			SelectedItems.Clear();
+			item.Selected = true;
+			return item;
+		}
+
 		public void SortBy(ColumnHeader column, bool ascending)
 		{
 			SortBy(column.Index, ascending);

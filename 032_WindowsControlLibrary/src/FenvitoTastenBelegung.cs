@@ -6,7 +6,7 @@ namespace WindowsControlLibrary
 	public class FenvitoTastenBelegung
 	{
 		/// <summary>
-		/// The key bound to an action: F4 opens the picker beside a field, F9 applies a dialog's data,
+		/// The key bound to an action: F4 opens the picker beside a field, F3 a search, F9 applies a dialog's data,
 		/// F12 (Ctrl+F12) follows a link (mail link); Enter/Down and Shift+Enter/Up move between fields.
 		/// </summary>
 		public static Keys GetKey(FenvitoKeyActions action)
@@ -14,7 +14,10 @@ namespace WindowsControlLibrary
 			switch (action)
 			{
 				case FenvitoKeyActions.IMAGE_RIGHT:
+				case FenvitoKeyActions.ExpandLookup:
 					return Keys.F4;
+				case FenvitoKeyActions.Suchen:
+					return Keys.F3;
 				case FenvitoKeyActions.ApplyData:
 					return Keys.F9;
 				case FenvitoKeyActions.ExecuteLink:

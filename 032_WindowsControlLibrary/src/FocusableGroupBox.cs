@@ -5,12 +5,13 @@ namespace WindowsControlLibrary
 	/// <summary>A group box of the program's masks.</summary>
 	public class FocusableGroupBox : GroupBox
 	{
-		/// <summary>A control of the group has the focus.</summary>
+		private bool activated;
+
+		/// <summary>A control of the group has the focus (or the mask marked the group as the active one).</summary>
 		public bool Activated
 		{
-			get { return ContainsFocus; }
-			// The state follows the focus; the designer's initial value is not kept.
-			set { }
+			get { return activated || ContainsFocus; }
+			set { activated = value; }
 		}
 	}
 }

@@ -5,6 +5,7 @@ namespace WindowsControlLibrary
 	{
 		Keine,
 		BearbeiteListViewItem,
+		Bearbeiten,
 		/// <summary>Activating a row chooses it (a selection list).</summary>
 		ItemAuswählen
 	}

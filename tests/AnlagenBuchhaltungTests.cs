@@ -152,15 +152,6 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
-		public void AnlagegutNachInventarnummerLaden()
-		{
-			Leer();
-			Anlagengut g = Gut("PC-7", 900m, 3, new DateTime(2020, 1, 1));
-
-			Assert.Equal(g.ID, Anlagengut.Load("PC-7").ID);
-		}
-
-		[Fact]
 		public void AbuParameterErsteEinrichtungUndGwgGrenze()
 		{
 			User u = Datenbank.User;

@@ -16,6 +16,7 @@ using AnlagenBuchhaltung.Kategorien;
 using AnlagenBuchhaltung.Abschreibungsplan;
 using AnlagenBuchhaltung.AbuEinrichtung;
 using AnlagenBuchhaltung;
+using Fenvito.Data;
 using Benutzerverwaltung;
 using Kategorie = AnlagenBuchhaltung.Kategorien.Kategorie;
 

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Benutzerverwaltung;
+using PersonalModul;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;

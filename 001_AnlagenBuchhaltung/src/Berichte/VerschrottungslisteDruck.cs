@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using Fenvito.Mailing;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;

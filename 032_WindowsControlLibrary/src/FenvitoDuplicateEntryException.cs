@@ -7,11 +7,15 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public class FenvitoDuplicateEntryException : ApplicationException
 	{
-		public FenvitoDuplicateEntryException(string message, Exception inner) : base(message, inner)
+		public FenvitoDuplicateEntryException() : base()
 		{
 		}
 
 		public FenvitoDuplicateEntryException(string message) : base(message)
+		{
+		}
+
+		public FenvitoDuplicateEntryException(string message, Exception inner) : base(message, inner)
 		{
 		}
 	}

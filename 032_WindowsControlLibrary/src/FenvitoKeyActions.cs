@@ -21,6 +21,8 @@ namespace WindowsControlLibrary
 		SequenceListBoxHochsetzen2,
 		/// <summary>Moves the selected entry of an ordered list down.</summary>
 		SequenceListBoxRunterSetzen,
-		SequenceListBoxRunterSetzen2
+		SequenceListBoxRunterSetzen2,
+		/// <summary>Jump to the search list of the mask.</summary>
+		ClientSearch
 	}
 }

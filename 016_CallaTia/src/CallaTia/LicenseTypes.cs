@@ -11,6 +11,7 @@ namespace CallaTia
         WaWi_Intrastat = 0x010751,
         RW = 0x020015,
         RW_AlgBh = 0x020119,
+        Puls = 0x0E0021,
         PPS = 0x030029,
         PPS_KpzPlanung = 0x03012d,
         Terminal = 0x04003d,
@@ -19,7 +20,7 @@ namespace CallaTia
         CAD_CAM = 0xF6006a,
         WaWi_Logistik = 0xF70049,
         /// <summary>The vehicle log book, an add-on of logistics.</summary>
-        WaWi_Logistik_Fahrtenbuch = 0xF70179,
+        WaWi_Logistik_Fahrtenbuch = 0xF70159,
         WaWi_Management = 0xF80011,
         WaWi_QMS = 0xF90041,
         WaWi_VDA = 0xFA006b,
@@ -30,15 +31,15 @@ namespace CallaTia
         Lizenzverwaltung = 0xFF0070,
         Server = 0x0A0061,
         DispoEx = 0x0B005A,
-        Gold = 0x0C005B,
+        Gold = 0x0C001D,
         /// <summary>The standard edition (trip templates of the log book need it).</summary>
-        Standard = 0x11007B,
+        Standard = 0x110031,
         Test = 0x0D0025,
         Business = 0x0E0042,
         Professional = 0x10004A,
-        Formular = 0xE1004E,
-        Kernel2_Fax = 0xE2004B,
-        Base = 0xE4004D,
+        Formular = 0xE10035,
+        Kernel2_Fax = 0xE20039,
+        Base = 0xE40055,
         Null = 0
     }
     public enum LizenzStatus : int

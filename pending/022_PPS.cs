@@ -1,10 +1,116 @@
-// Scaffold: classes of 022_PPS that joined code names, declared until 022_PPS joins (then this file is deleted).
+// Classes of 022_PPS that joined parts name, until 022_PPS joins (issues 14-17).
 using System;
 using System.Collections;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using CallaTia;
 using WindowsControlLibrary;
+
+namespace PPS.Fertigungsaufträge
+{
+	public partial class Fertigungsauftrag
+	{
+		public int ID { get { throw new NotImplementedException(); } }
+
+		public ArrayList GetAllePositionen(ArrayList typen) { throw new NotImplementedException(); }
+	}
+
+	public partial class FertigungsauftragPosition
+	{
+		public string PositionsNummer { get { throw new NotImplementedException(); } }
+
+		public bool IstEigenfertigung { get { throw new NotImplementedException(); } }
+
+		public string Bezeichnung { get { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	public class PositionsTyp : WindowsControlLibrary.EnumWrapper
+	{
+		private PositionsTyp(int val, string bez) : base(val, bez) { }
+
+		public static PositionsTyp Arbeitsgang = new PositionsTyp(1, "Arbeitsgang");
+		public static PositionsTyp Material = new PositionsTyp(6, "Material");
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
+{
+	public partial class LeitstandEinzelfertigungFormular : Form
+	{
+		public LeitstandEinzelfertigungFormular() { throw new NotImplementedException(); }
+		public LeitstandEinzelfertigungFormular(bool nurTerminal) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung
+{
+	public class Plantafel : Form
+	{
+		public Plantafel() { throw new NotImplementedException(); }
+		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Arbeitsgänge
+{
+	public class Arbeitsgang
+	{
+		public Arbeitsgang(int id) { throw new NotImplementedException(); }
+		public bool QueryEditmode() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
+	}
+
+	public class ArbeitsgangPicker : WindowsControlLibrary.BasePicker
+	{
+		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string ArbeitsgangNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS
+{
+	public interface IRessourcenInterface : WindowsControlLibrary.IDatensatz, WindowsControlLibrary.IDatabaseRow
+	{
+	}
+
+	public class RessourcenPicker : WindowsControlLibrary.BasePicker
+	{
+		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string RessourcenNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.SpecialControls.StrukturTyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Ressourcen
+{
+	public class Maschine : PPS.IRessourcenInterface
+	{
+		public Maschine(int id) { throw new NotImplementedException(); }
+		public bool QueryEditmode() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } }
+		public bool Modified { get { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public void Reject() { throw new NotImplementedException(); }
+		public void SetModified() { throw new NotImplementedException(); }
+	}
+
+	// No part of the first commit holds Werkzeug; it belongs to 022's namespace PPS.Ressourcen.
+	public class Werkzeug : PPS.IRessourcenInterface
+	{
+		public Werkzeug(int id) { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } }
+		public bool Modified { get { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public void Reject() { throw new NotImplementedException(); }
+		public void SetModified() { throw new NotImplementedException(); }
+	}
+}
 
 namespace PPS
 {
@@ -143,23 +249,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 namespace PPS.Planung.Arbeitsgänge
 {
-	public class Arbeitsgang
-	{
-		public Arbeitsgang(int id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public bool QueryEditmode()
-		{
-			throw new NotImplementedException();
-		}
-
-		public void LeaveEditmode()
-		{
-			throw new NotImplementedException();
-		}
-	}
 
 	public class ArbeitsgangFormular : FenvitoBaseForm
 	{
@@ -183,24 +272,10 @@ namespace PPS.Planung.Kapazitätsplanung
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-	public class Plantafel : FenvitoBaseForm
-	{
-		public Plantafel() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
-	public class LeitstandEinzelfertigungFormular : FenvitoBaseForm
-	{
-		public LeitstandEinzelfertigungFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -259,23 +334,6 @@ namespace PPS.Ressourcen
 		}
 	}
 
-	public class Maschine
-	{
-		public bool QueryEditmode()
-		{
-			throw new NotImplementedException();
-		}
-
-		public void LeaveEditmode()
-		{
-			throw new NotImplementedException();
-		}
-
-		public Maschine(int id)
-		{
-			throw new NotImplementedException();
-		}
-	}
 
 	public class MaschinenFormular : FenvitoBaseForm
 	{

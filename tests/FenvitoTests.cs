@@ -96,8 +96,9 @@ namespace Fenvito.Tests
 		public void AnmeldungMitFalschemKennwortWirdAbgewiesen()
 		{
 			User u = Datenbank.User;
+			User angemeldet = User.Current;
 			Assert.ThrowsAny<Exception>(() => new User(Datenbank.Tenant, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, "falsch"));
-			Assert.Same(u, User.Current);
+			Assert.Same(angemeldet, User.Current);
 		}
 
 		[Fact]
@@ -173,7 +174,7 @@ namespace Fenvito.Tests
 			{
 				typeof(MainWindow).GetField("user", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mw, u);
 				CancelEventArgs e = new CancelEventArgs();
-				MitAntwort(f => f is BeendenDlg, f => ((BeendenDlg)f).OkButton.PerformClick(),
+				MitAntwort(f => f is BeendenDlg, f => f.DialogResult = DialogResult.OK,
 					() => Aufruf(mw, "OnClosing", e));
 				Assert.False(e.Cancel);
 			}

@@ -38,9 +38,9 @@ namespace Textmodul
 			// The first column gets the default type, and the Code, Bezeichnung and Text columns
 			// are typed as text.
 			this.lvTextModule.SetColumnTypes(new WindowsControlLibrary.FenvitoColumnTypes[]{	default(WindowsControlLibrary.FenvitoColumnTypes),
-																								WindowsControlLibrary.FenvitoColumnTypes.text,
-																								WindowsControlLibrary.FenvitoColumnTypes.text,
-																								WindowsControlLibrary.FenvitoColumnTypes.text});
+																								WindowsControlLibrary.FenvitoColumnTypes.String,
+																								WindowsControlLibrary.FenvitoColumnTypes.String,
+																								WindowsControlLibrary.FenvitoColumnTypes.String});
 			this.cobSuchArt.Items.Add(AlleFelder);
 			this.cobSuchArt.Items.Add(Nummer);
 			this.cobSuchArt.Items.Add(Code);

@@ -27,6 +27,11 @@ namespace WindowsControlLibrary
 			Name = name;
 			Value = value;
 		}
+
+		/// <summary>With the ODBC type the value is meant as; the value is sent as it is.</summary>
+		public Parameter(string name, object value, System.Data.Odbc.OdbcType type) : this(name, value)
+		{
+		}
 	}
 
 	/// <summary>
@@ -51,7 +56,10 @@ namespace WindowsControlLibrary
 		private readonly string iface;
 		private readonly string server;
 		private readonly uint port;
+		private readonly string user;
+		private readonly string password;
 		private MySqlTransaction trans;
+		private int transTiefe;
 		private readonly DbFunctions functions = new DbFunctions();
 
 		public DB_Connection(string Interface, string Database, string Server, uint Port, string User, string Password)
@@ -59,6 +67,8 @@ namespace WindowsControlLibrary
 			iface = Interface;
 			server = Server;
 			port = Port;
+			user = User;
+			password = Password;
 			MySqlConnectionStringBuilder csb = new MySqlConnectionStringBuilder();
 			csb.Server = Server;
 			csb.Port = Port;
@@ -73,6 +83,16 @@ namespace WindowsControlLibrary
 		}
 
 		public string getIFace { get { return iface; } }
+
+		/// <summary>The login the connection was opened with.</summary>
+		public string User { get { return user; } }
+
+		public string Password { get { return password; } }
+
+		/// <summary>Errors of the next call are thrown to the caller; this connection always throws them.</summary>
+		public void EnableExceptions()
+		{
+		}
 
 		public DB_TYPE getDB_Type { get { return DB_TYPE.MYSQL_DIRECT; } }
 
@@ -96,22 +116,96 @@ namespace WindowsControlLibrary
 
 		private MySqlCommand Command(string sql, Parameter[] param)
 		{
+			sql = Positional(sql, param);
 			MySqlCommand cmd = new MySqlCommand(sql, conn, trans);
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
-					cmd.Parameters.AddWithValue("@" + param[i].Name, DbTools.ValueToDBValue(param[i].Value));
+					// A name given twice (the same column set twice) keeps its first value.
+					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.TrimStart('@')))
+						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), ParameterWert(param[i].Value));
 			return cmd;
+		}
+
+		/// <summary>A program value as a command parameter takes it.</summary>
+		private static object ParameterWert(object value)
+		{
+			if (value == null)
+				return DBNull.Value;
+			if (value is Enum)
+				return Convert.ToInt32(value);
+			if (value is EnumWrapper)
+				return ((EnumWrapper)value).ID;
+			if (value is IDatensatz)
+				return ((IDatensatz)value).ID;
+			if (value is LaufendeNummer)
+				return value.ToString();
+			if (value is FenvitoDate)
+				return ((FenvitoDate)value).Date;
+			if (value is WertEinheit)
+				return ((WertEinheit)value).DBText;
+			if (value is MehrsprachenText)
+				return ((MehrsprachenText)value).ID;
+			return value;
+		}
+
+		/// <summary>
+		/// SQL written with positional '?' markers gets them replaced, in order, by the names of
+		/// its parameters (markers inside quotes stay).
+		/// </summary>
+		private static string Positional(string sql, Parameter[] param)
+		{
+			if (param == null || param.Length == 0 || sql.IndexOf('?') < 0)
+				return sql;
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			char quote = '\0';
+			int n = 0;
+			foreach (char c in sql)
+			{
+				if (quote != '\0') { if (c == quote) quote = '\0'; sb.Append(c); }
+				else if (c == '\'' || c == '"' || c == '`') { quote = c; sb.Append(c); }
+				else if (c == '?' && n < param.Length && param[n] != null) sb.Append("@" + param[n++].Name.TrimStart('@'));
+				else sb.Append(c);
+			}
+			return sb.ToString();
 		}
 
 		public int nonquery(string sql, params Parameter[] param)
 		{
 			using (MySqlCommand cmd = Command(sql, param))
-				return cmd.ExecuteNonQuery();
+				return Ausführen(cmd);
 		}
 
+		/// <summary>
+		/// Runs a command that changes data; a refused unique key or foreign key comes back as the
+		/// program's FenvitoDuplicateEntryException or FenvitoConstraintException.
+		/// </summary>
+		private static int Ausführen(MySqlCommand cmd)
+		{
+			try
+			{
+				return cmd.ExecuteNonQuery();
+			}
+			catch (MySqlException ex)
+			{
+				if (ex.ErrorCode == MySqlErrorCode.DuplicateKeyEntry)
+					throw new FenvitoDuplicateEntryException(ex.Message);
+				if (ex.ErrorCode == MySqlErrorCode.RowIsReferenced2 || ex.ErrorCode == MySqlErrorCode.NoReferencedRow2)
+					throw new FenvitoConstraintException(ex.Message);
+				throw;
+			}
+		}
+
+		/// <summary>
+		/// The whole result, read at once, so the connection is free again for the next command
+		/// while the caller still walks the rows (callers nest queries inside their read loops).
+		/// </summary>
 		public DataReaderEx getResultReaderEx(string sql, params Parameter[] param)
 		{
-			return new DataReaderEx(Command(sql, param).ExecuteReader());
+			DataTable dt = new DataTable();
+			using (MySqlCommand cmd = Command(sql, param))
+			using (MySqlDataReader rd = cmd.ExecuteReader())
+				dt.Load(rd);
+			return new DataReaderEx(dt);
 		}
 
 		private static string Text(object value)
@@ -145,6 +239,30 @@ namespace WindowsControlLibrary
 			return res;
 		}
 
+		/// <summary>Ends another connection of the server.</summary>
+		public void KillConnection(int connectionID)
+		{
+			nonquery("KILL " + connectionID);
+		}
+
+		/// <summary>Times are taken from the server rather than this computer.</summary>
+		public bool ServerZeitVerwenden { get; set; } = true;
+
+		/// <summary>Fetches the server's time, the base of the times the program writes.</summary>
+		public DateTime ServerZeitAbrufen()
+		{
+			return GetDateTime(true);
+		}
+
+		public IList getSingleColumn_Raw(string sql)
+		{
+			ArrayList res = new ArrayList();
+			using (DataReaderEx rd = getResultReaderEx(sql))
+				while (rd.Read())
+					res.Add(rd.GetValue(0));
+			return res;
+		}
+
 		/// <summary>All columns of the first row, or null without a row.</summary>
 		public IList getSingleRow(string sql)
 		{
@@ -173,16 +291,19 @@ namespace WindowsControlLibrary
 			return ex != null ? ex.Text : "@" + p.Name;
 		}
 
+		/// <summary>Inserts a row; empty (null) slots of the array are skipped.</summary>
 		public int InsertValues(string table, params Parameter[] param)
 		{
 			string cols = "", vals = "";
 			foreach (Parameter p in param)
 			{
+				if (p == null)
+					continue;
 				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
-				return cmd.ExecuteNonQuery();
+				return Ausführen(cmd);
 		}
 
 		/// <summary>Inserts a row and returns its new auto-increment key.</summary>
@@ -191,22 +312,47 @@ namespace WindowsControlLibrary
 			string cols = "", vals = "";
 			foreach (Parameter p in param)
 			{
+				if (p == null)
+					continue;
 				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
 			{
-				cmd.ExecuteNonQuery();
+				Ausführen(cmd);
 				return (int)cmd.LastInsertedId;
 			}
 		}
 
+		/// <summary>Updates the rows the condition names; empty (null) slots of the array are skipped.</summary>
 		public int UpdateValues(string table, string condition, params Parameter[] param)
 		{
 			string set = "";
 			foreach (Parameter p in param)
-				set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
-			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + " WHERE " + condition, param))
+				if (p != null)
+					set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
+			// An empty condition updates every row.
+			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + (string.IsNullOrEmpty(condition) ? "" : " WHERE " + condition), param))
+				return Ausführen(cmd);
+		}
+
+		/// <summary>
+		/// Copies the rows of srcTable the condition selects into destTable; the given columns take
+		/// the given values instead of the copied ones.
+		/// </summary>
+		public int InsertSelect(string destTable, string srcTable, string condition, params Parameter[] param)
+		{
+			string cols = "", vals = "";
+			foreach (DataColumn c in Fill("SELECT * FROM " + srcTable + " WHERE FALSE").Columns)
+			{
+				Parameter given = null;
+				foreach (Parameter p in param)
+					if (p != null && String.Equals(p.Name, c.ColumnName, StringComparison.OrdinalIgnoreCase))
+						given = p;
+				cols += (cols == "" ? "`" : ",`") + c.ColumnName + "`";
+				vals += (vals == "" ? "" : ",") + (given != null ? Placeholder(given) : "`" + c.ColumnName + "`");
+			}
+			using (MySqlCommand cmd = Command("INSERT INTO " + destTable + " (" + cols + ") SELECT " + vals + " FROM " + srcTable + " WHERE " + condition, param))
 				return cmd.ExecuteNonQuery();
 		}
 
@@ -232,6 +378,21 @@ namespace WindowsControlLibrary
 			return dt;
 		}
 
+		/// <summary>Stores the blob of one row of a table, adding the row if it is missing.</summary>
+		public void WriteBlob(string table, string column, string keyColumn, int key, byte[] data)
+		{
+			if (nonquery("UPDATE " + table + " SET `" + column + "`=@data WHERE `" + keyColumn + "`=@key", new Parameter("data", data), new Parameter("key", key)) == 0
+				&& gettext("SELECT COUNT(*) FROM " + table + " WHERE `" + keyColumn + "`=@key", new Parameter("key", key)) == "0")
+				InsertValues(table, new Parameter(keyColumn, key), new Parameter(column, data));
+		}
+
+		/// <summary>A binary column of the row whose key is id, or null.</summary>
+		public byte[] ReadBlob(string table, string column, string keyColumn, int id)
+		{
+			using (MySqlCommand cmd = Command("SELECT " + column + " FROM " + table + " WHERE " + keyColumn + "=" + id, null))
+				return cmd.ExecuteScalar() as byte[];
+		}
+
 		public int DeleteMultipleRows(string table, string condition)
 		{
 			return nonquery("DELETE FROM " + table + " WHERE " + condition);
@@ -241,6 +402,18 @@ namespace WindowsControlLibrary
 		public DateTime GetDateTime(bool bServer)
 		{
 			return Convert.ToDateTime(Command("SELECT NOW()", null).ExecuteScalar());
+		}
+
+		/// <summary>A date as SQL text (yyyy-MM-dd).</summary>
+		public static string DateToDBString(DateTime date)
+		{
+			return date.ToString("yyyy-MM-dd");
+		}
+
+		/// <summary>A date and time as SQL text (yyyy-MM-dd HH:mm:ss).</summary>
+		public static string DateTimeToDBString(DateTime date)
+		{
+			return date.ToString("yyyy-MM-dd HH:mm:ss");
 		}
 
 		public DateTime GetDateTime()
@@ -259,48 +432,56 @@ namespace WindowsControlLibrary
 			return DateTime.Now;
 		}
 
-		/// <summary>The next statement reports its failure as an exception (this connection always does).</summary>
-		public void EnableExceptions()
+		/// <summary>A key read as text (gettext): null or empty gives 0.</summary>
+		public static int DBToInt(string value)
 		{
+			return string.IsNullOrEmpty(value) ? 0 : Convert.ToInt32(value);
 		}
 
-		/// <summary>Ends another connection of the server.</summary>
-		public void KillConnection(int connectionID)
+		/// <summary>A key read from a column: NULL (no value) gives -1.</summary>
+		public static int DBToInt(object value)
 		{
-			nonquery("KILL " + connectionID);
+			return value == null || value is DBNull ? -1 : Convert.ToInt32(value);
 		}
 
-		/// <summary>Times are taken from the server rather than this computer.</summary>
-		public bool ServerZeitVerwenden { get; set; } = true;
-
-		/// <summary>Fetches the server's time, the base of the times the program writes.</summary>
-		public DateTime ServerZeitAbrufen()
-		{
-			return GetDateTime(true);
-		}
-
-		/// <summary>The number, or DBNull for 0 (no key).</summary>
+		/// <summary>A key for writing: 0 or less (no record) is written as NULL.</summary>
 		public static object NullsafeInt(int value)
 		{
-			return value == 0 ? (object)DBNull.Value : value;
+			return value <= 0 ? null : (object)value;
 		}
 
+		/// <summary>A decimal as SQL text, with a point.</summary>
+		public static string DecimalToDBDecimal(decimal value)
+		{
+			return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// Starts a transaction; inside one already open it only nests (a saving method called
+		/// while its caller posts keeps the caller's transaction), and the outermost Commit commits.
+		/// </summary>
 		public void BeginTransaction()
 		{
-			trans = conn.BeginTransaction();
+			if (transTiefe++ == 0)
+				trans = conn.BeginTransaction();
 		}
 
 		public void Commit()
 		{
-			trans.Commit();
-			trans = null;
+			if (transTiefe > 0 && --transTiefe == 0 && trans != null)
+			{
+				trans.Commit();
+				trans = null;
+			}
 		}
 
+		/// <summary>Rolls the whole (outermost) transaction back.</summary>
 		public void Rollback()
 		{
 			if (trans != null)
 				trans.Rollback();
 			trans = null;
+			transTiefe = 0;
 		}
 	}
 
@@ -308,6 +489,13 @@ namespace WindowsControlLibrary
 	public class DbFunctions
 	{
 		public readonly DateAndTimeFunctions DateAndTime = new DateAndTimeFunctions();
+		public readonly SqlCacheFunction SQL_Cache = new SqlCacheFunction();
+
+		/// <summary>The hint that lets the server answer a SELECT from its query cache.</summary>
+		public class SqlCacheFunction
+		{
+			public string ExpressionString { get { return "SQL_CACHE"; } }
+		}
 
 		public class DateAndTimeFunctions
 		{
@@ -318,19 +506,55 @@ namespace WindowsControlLibrary
 
 	public static class DbTools
 	{
-		/// <summary>Turns a program value into the value written to the database.</summary>
-		/// <summary>The text with quotes and backslashes escaped for an SQL string literal.</summary>
-		public static string Escape(string text)
-		{
-			return text == null ? "" : text.Replace("\\", "\\\\").Replace("'", "\\'");
-		}
-
+		/// <summary>
+		/// A program value as SQL text, for SQL the code puts together itself: NULL, a quoted
+		/// and escaped text, a quoted date ('2021-06-15 00:00:00'), 1/0 for a flag, a number with
+		/// a decimal point (a German culture would write a comma); enumerations and records give
+		/// their ID. (Command parameters take the values themselves.)
+		/// </summary>
 		public static object ValueToDBValue(object value)
 		{
-			if (value == null)
-				return DBNull.Value;
+			if (value == null || value is DBNull)
+				return "NULL";
 			if (value is Enum)
-				return Convert.ToInt32(value);
+				return Convert.ToInt32(value).ToString();
+			if (value is EnumWrapper)
+				return ((EnumWrapper)value).ID.ToString();
+			if (value is IDatensatz)
+				return ((IDatensatz)value).ID.ToString();
+			if (value is FenvitoDate)
+				value = ((FenvitoDate)value).Date;
+			if (value is DateTime)
+				return "'" + DB_Connection.DateTimeToDBString((DateTime)value) + "'";
+			if (value is bool)
+				return (bool)value ? "1" : "0";
+			if (value is string || value is LaufendeNummer)
+				return "'" + Escape(value.ToString()) + "'";
+			if (value is IFormattable)
+				return ((IFormattable)value).ToString(null, System.Globalization.CultureInfo.InvariantCulture);
+			return "'" + Escape(value.ToString()) + "'";
+		}
+
+		/// <summary>Escapes a text for a quoted SQL string literal.</summary>
+		public static string Escape(string text)
+		{
+			return (text ?? "").Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"");
+		}
+
+		/// <summary>Escapes a text for a quoted SQL string literal.</summary>
+		public static string EscapeFullText(string text)
+		{
+			return (text ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
+		}
+
+		/// <summary>A key for writing: NULL when it names no record.</summary>
+		public static object NullSafeID(int id)
+		{
+			return DB_Connection.NullsafeInt(id);
+		}
+
+		public static object DateTimeToDBValue(DateTime value)
+		{
 			return value;
 		}
 	}

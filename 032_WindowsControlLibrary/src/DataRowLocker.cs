@@ -1,51 +1,85 @@
 using System;
-using System.Collections.Generic;
 using Benutzerverwaltung;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// Locks one row of a table for editing by one user of this program. A second user asking for
-	/// the same row gets EditmodeFailedException naming the holder.
+	/// The edit lock of one record: a row in datensatzsperre (table, key, user) while a user edits
+	/// it. Another user's lock refuses the edit mode with EditmodeFailedException. The lock is the
+	/// row, so every locker of the same record and user sees and releases the same lock.
 	/// </summary>
 	public class DataRowLocker
 	{
-		private static readonly Dictionary<string, User> locks = new Dictionary<string, User>();
 		private readonly User user;
-		private readonly string key;
-		private bool editiermodus;
+		private readonly string tabelle;
+		private readonly string schlüssel;
+		private readonly int id;
+		private ulong versionHash;
 
-		public DataRowLocker(User user, string table, string idColumn, int id)
+		public DataRowLocker(User user, string tabelle, string schlüssel, int id)
 		{
 			this.user = user;
-			key = table.ToLower() + "." + idColumn.ToLower() + "=" + id;
+			this.tabelle = tabelle.ToLowerInvariant();
+			this.schlüssel = schlüssel;
+			this.id = id;
 		}
+
+		/// <param name="versionHash">The record's version (column VersionHash) as it was loaded.</param>
+		public DataRowLocker(User user, string tabelle, string schlüssel, int id, ulong versionHash)
+			: this(user, tabelle, schlüssel, id)
+		{
+			this.versionHash = versionHash;
+		}
+
+		private ulong GespeicherteVersion()
+		{
+			string v = user.Datenbankverbindung.gettext("SELECT VersionHash FROM " + tabelle + " WHERE " + schlüssel + "=@id", new Parameter("id", id));
+			return v == null ? 0 : Convert.ToUInt64(v);
+		}
+
+		/// <summary>The record was saved by someone else since it was loaded (its version moved on).</summary>
+		public bool Changed { get { return GespeicherteVersion() != versionHash; } }
+
+		/// <summary>After saving: the lock is (still) taken, then released.</summary>
+		public void Modify_and_LeaveEditmode()
+		{
+			Modify();
+			LeaveEditmode();
+		}
+
+		/// <summary>The user who holds the lock, or 0.</summary>
+		private int Sperrer()
+		{
+			return DB_Connection.DBToInt(user.Datenbankverbindung.gettext("SELECT UserID FROM datensatzsperre WHERE aTabelle=@t AND DatensatzID=@id",
+				new Parameter("t", tabelle), new Parameter("id", id)));
+		}
+
+		/// <summary>This user holds the lock.</summary>
+		public bool Editiermodus { get { return Sperrer() == user.ID; } }
 
 		/// <summary>Takes the lock; true when this user holds it.</summary>
 		public bool QueryEditmode()
 		{
-			lock (locks)
-			{
-				User holder;
-				if (locks.TryGetValue(key, out holder) && holder != user)
-					throw new EditmodeFailedException(holder);
-				locks[key] = user;
-				editiermodus = true;
-				return true;
-			}
+			int sperrer = Sperrer();
+			if (sperrer != 0 && sperrer != user.ID)
+				throw new EditmodeFailedException(tabelle, id, sperrer);
+			if (sperrer == 0)
+				user.Datenbankverbindung.InsertValues("datensatzsperre", new Parameter("aTabelle", tabelle),
+					new Parameter("DatensatzID", id), new Parameter("UserID", user.ID));
+			return true;
 		}
 
+		/// <summary>Takes the lock unless this user holds it already.</summary>
+		public void Modify()
+		{
+			QueryEditmode();
+		}
+
+		/// <summary>Releases this user's lock.</summary>
 		public void LeaveEditmode()
 		{
-			lock (locks)
-			{
-				User holder;
-				if (locks.TryGetValue(key, out holder) && holder == user)
-					locks.Remove(key);
-				editiermodus = false;
-			}
+			user.Datenbankverbindung.nonquery("DELETE FROM datensatzsperre WHERE aTabelle=@t AND DatensatzID=@id AND UserID=@u",
+				new Parameter("t", tabelle), new Parameter("id", id), new Parameter("u", user.ID));
 		}
-
-		public bool Editiermodus { get { return editiermodus; } }
 	}
 }

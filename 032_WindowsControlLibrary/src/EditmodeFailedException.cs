@@ -1,18 +1,24 @@
 using System;
-using Benutzerverwaltung;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>The record is being edited by another user (User).</summary>
+	/// <summary>
+	/// The record is locked by another user, so it cannot be edited now.
+	/// </summary>
 	public class EditmodeFailedException : ApplicationException
 	{
-		private readonly User user;
+		public readonly int UserID;
 
-		public EditmodeFailedException(User user) : base("Der Datensatz wird bereits bearbeitet.")
+		public EditmodeFailedException(string tabelle, int id, int userID)
+			: base(Fenvito.Globalization.Sprachtools.Translate("Der Datensatz {0} in {1} wird von einem anderen Benutzer bearbeitet.", id, tabelle))
 		{
-			this.user = user;
+			UserID = userID;
 		}
 
-		public User User { get { return user; } }
+		/// <summary>The user who holds the lock.</summary>
+		public Benutzerverwaltung.User User
+		{
+			get { return new Benutzerverwaltung.User(Benutzerverwaltung.User.Current.Datenbankverbindung, UserID); }
+		}
 	}
 }

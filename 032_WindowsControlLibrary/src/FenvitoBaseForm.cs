@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using CallaTia;
@@ -19,6 +20,65 @@ namespace WindowsControlLibrary
 		/// <summary>The rights code whose role permissions apply to this window.</summary>
 		protected readonly string Recht;
 		private Lizenz lizenz;
+		private readonly LizenzTyp lizenzTyp;
+		/// <summary>The window's tool bar and its dialog buttons, which the windows lay out themselves.</summary>
+		protected ToolBar toolBar = new ToolBar();
+		protected Button buOK = new Button();
+		protected Button buAbbrechen = new Button();
+		protected Button buErweitern = new Button();
+
+		/// <summary>The images of the tool bar's buttons, and the mask's commands on it.</summary>
+		protected ImageList imageList;
+		protected ToolBarButton buNeu;
+		protected ToolBarButton buBearbeiten;
+		protected ToolBarButton buSpeichern;
+		protected ToolBarButton buVerwerfen;
+		protected ToolBarButton buLöschen;
+		/// <summary>Copies the shown record; hidden unless the mask shows it.</summary>
+		protected ToolBarButton buKopieren;
+		protected ToolBarButton buTrenner;
+		protected ToolBarButton buDrucken;
+		protected ToolBarButton buSchnelldrucken;
+		protected ToolBarButton buHilfe;
+		protected ToolBarButton buBeenden;
+		private SuchPanel suchPanel;
+		private TabControl tabControl;
+		protected bool editiermodus;
+		/// <summary>Set while the mask switches between its pages or loads a record (its change handlers then keep still).</summary>
+		protected bool pageflag;
+		private DatensatzPermSet permSet;
+
+		/// <summary>The chapter of the manual the window's help opens.</summary>
+		public HandBuchTyp HandBuchTyp { get; set; }
+
+		/// <summary>The search panel shows all its columns.</summary>
+		public bool Extended
+		{
+			get { return suchPanel != null && suchPanel.Extended; }
+			set { if (suchPanel != null) suchPanel.Extended = value; }
+		}
+
+		/// <summary>What the user may do with the mask's records (its rights code).</summary>
+		protected DatensatzPermSet PermSet
+		{
+			get
+			{
+				if (permSet == null)
+					permSet = new DatensatzPermSet(Recht, lizenzTyp, false);
+				return permSet;
+			}
+		}
+		/// <summary>Set while the mask loads a record, and while the window closes: change handlers then do nothing.</summary>
+		protected bool isLoading;
+		protected bool isClosing;
+		/// <summary>The tool bar button of the record's change history, and the tips of the window's controls.</summary>
+		protected ToolBarButton buÄnderungen;
+		protected ToolTip toolTip = new ToolTip();
+
+
+		/// <summary>The mask's security level (how strictly its rights are checked); kept for the mask.</summary>
+		protected int SecurityLevel { get; set; }
+
 
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
@@ -33,125 +93,303 @@ namespace WindowsControlLibrary
 			this.user = user;
 			dbConn = user == null ? null : user.Datenbankverbindung;
 			Recht = recht;
+			lizenzTyp = lzt;
 			lizenz = Lizenzen.OpenLicense(lzt);
 			if (lizenz == null)
 				throw new LicenseException(lzt);
-			CreateButtons();
+			imageList = new ImageList();
+			toolBar.ImageList = imageList;
+			toolBar.Appearance = ToolBarAppearance.Flat;
+			toolBar.ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e) { OnToolbarButtonClick(e); };
+			buNeu = ToolbarButton("Neu");
+			buBearbeiten = ToolbarButton("Bearbeiten");
+			buSpeichern = ToolbarButton("Speichern");
+			buVerwerfen = ToolbarButton("Verwerfen");
+			buLöschen = ToolbarButton("Löschen");
+			buKopieren = ToolbarButton("Kopieren");
+			buKopieren.Visible = false;
+			buTrenner = new ToolBarButton();
+			buTrenner.Style = ToolBarButtonStyle.Separator;
+			toolBar.Buttons.Add(buTrenner);
+			buDrucken = ToolbarButton("Drucken");
+			buSchnelldrucken = ToolbarButton("Schnelldrucken");
+			buÄnderungen = ToolbarButton("Änderungen");
+			buHilfe = ToolbarButton("Hilfe");
+			buBeenden = ToolbarButton("Beenden");
+			DialogButton(buOK, "OK", DialogResult.OK);
+			DialogButton(buAbbrechen, "Abbrechen", DialogResult.Cancel);
+			DialogButton(buErweitern, ">>", DialogResult.None);
+			buErweitern.Click += delegate { if (suchPanel != null) suchPanel.Erweitern(); };
+			Controls.Add(toolBar);
 		}
 
-		/// <summary>The window's tool bar and its buttons, made by InitFenvitoBaseClass.</summary>
-		protected FenvitoToolBar toolBar;
-		protected ToolBarButton buNeu, buBearbeiten, buKopieren, buSpeichern, buVerwerfen, buLöschen, buDrucken;
-		/// <summary>The OK, Abbrechen and Erweitern (show the search) buttons of the window.</summary>
-		protected Button buOK, buAbbrechen, buErweitern;
-		private SuchPanel suchPanel;
-		private Control maske;
+		private ToolBarButton ToolbarButton(string text)
+		{
+			ToolBarButton b = new ToolBarButton(Fenvito.Globalization.Sprachtools.Translate(text));
+			toolBar.Buttons.Add(b);
+			return b;
+		}
+
+		/// <summary>The dialog buttons are hidden unless the mask is opened as a selection dialog.</summary>
+		private void DialogButton(Button b, string text, DialogResult result)
+		{
+			b.Text = Fenvito.Globalization.Sprachtools.Translate(text);
+			b.DialogResult = result;
+			b.Visible = false;
+			Controls.Add(b);
+		}
+
+		/// <summary>Adds an image for a toolbar button and returns its index.</summary>
+		protected int AddImageToImageList(Image image)
+		{
+			imageList.Images.Add(image);
+			return imageList.Images.Count - 1;
+		}
 
 		/// <summary>
-		/// Sets the window up: the tool bar with its buttons, the OK/Abbrechen/Erweitern buttons, the
-		/// search panel and the control holding the record's fields.
+		/// Joins the mask to its search panel and tab control; with <paramref name="suche"/> the
+		/// panel searches at once.
 		/// </summary>
-		protected void InitFenvitoBaseClass(SuchPanel suchPanel, Control maske, bool erweitert)
+		protected void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche)
 		{
 			this.suchPanel = suchPanel;
-			this.maske = maske;
+			this.tabControl = tabControl;
 			if (suchPanel != null)
-				suchPanel.Visible = erweitert;
-		}
-
-		private void CreateButtons()
-		{
-			buOK = new Button();
-			buOK.Text = "OK";
-			buAbbrechen = new Button();
-			buAbbrechen.Text = "Abbrechen";
-			buErweitern = new Button();
-			buErweitern.Text = "Erweitern";
-			Controls.Add(buOK);
-			Controls.Add(buAbbrechen);
-			Controls.Add(buErweitern);
 			{
-				toolBar = new FenvitoToolBar();
-				buNeu = new ToolBarButton("Neu");
-				buBearbeiten = new ToolBarButton("Bearbeiten");
-				buKopieren = new ToolBarButton("Kopieren");
-				buSpeichern = new ToolBarButton("Speichern");
-				buVerwerfen = new ToolBarButton("Verwerfen");
-				buLöschen = new ToolBarButton("Löschen");
-				buDrucken = new ToolBarButton("Drucken");
-				toolBar.Buttons.AddRange(new ToolBarButton[] { buNeu, buBearbeiten, buKopieren, buSpeichern, buVerwerfen, buLöschen, buDrucken });
-				toolBar.ButtonClick += ToolBarButtonClick;
-				Controls.Add(toolBar);
+				suchPanel.User = user;
+				if (suche)
+					suchPanel.SucheBeginnen();
 			}
-		}
-
-		private void ToolBarButtonClick(object sender, ToolBarButtonClickEventArgs e)
-		{
-			if (e.Button == buNeu) Neu();
-			else if (e.Button == buBearbeiten) Bearbeiten();
-			else if (e.Button == buKopieren) Kopieren();
-			else if (e.Button == buSpeichern) Speichern();
-			else if (e.Button == buVerwerfen) Verwerfen();
-			else if (e.Button == buLöschen) Löschen();
 			UpdateButtons();
 		}
 
-		/// <summary>Enables the buttons for viewing (false) or editing (true) a record.</summary>
-		protected void PrepareButtons(bool editiermodus)
+		/// <summary>Joins the mask to its search panel, without a tab control and without a first search.</summary>
+		protected void InitFenvitoBaseClass(SuchPanel suchPanel)
 		{
-			if (toolBar == null)
-				return;
-			buNeu.Enabled = !editiermodus;
-			buBearbeiten.Enabled = !editiermodus && Datensatz != null;
-			buKopieren.Enabled = !editiermodus && Datensatz != null;
-			buSpeichern.Enabled = editiermodus;
-			buVerwerfen.Enabled = editiermodus;
-			buLöschen.Enabled = !editiermodus && Datensatz != null;
-			buDrucken.Enabled = !editiermodus && Datensatz != null;
-			if (maske != null)
-				maske.Enabled = editiermodus;
+			InitFenvitoBaseClass(suchPanel, null, false);
 		}
 
-		/// <summary>Enables the toolbar buttons for the window's state.</summary>
-		protected virtual void UpdateButtons()
+		/// <summary>Shows the OK and Cancel buttons when the mask is opened to pick a record (suche).</summary>
+		protected void PrepareButtons(bool suche)
 		{
+			buOK.Visible = suche;
+			buAbbrechen.Visible = suche;
 		}
 
-		/// <summary>Fills the window's fields from the current record.</summary>
-		protected virtual void MaskenLaden()
+		/// <summary>The mask's search panel.</summary>
+		protected SuchPanel SuchPanel
 		{
+			get { return suchPanel; }
 		}
 
-		protected virtual void Neu()
+		/// <summary>
+		/// Lets every input field in the control (and its children) mark the shown record changed
+		/// when the user edits it (not while isLoading).
+		/// </summary>
+		protected void ChangedHandlerInstallieren(Control container)
 		{
+			FenvitoDialogHelper.ChangedHandlerInstallieren(container, delegate
+			{
+				IDatensatz ds = Datensatz;
+				if (isLoading || ds == null) return;
+				ds.SetModified();
+				UpdateButtons();
+			});
 		}
+
+		/// <summary>The user changed the record shown.</summary>
+		protected void DatensatzWurdeVerändert()
+		{
+			DatensatzWurdeVerändert(this, EventArgs.Empty);
+		}
+
+		/// <summary>Marks the record shown as changed (not while the mask is being loaded).</summary>
+		protected void DatensatzWurdeVerändert(object sender, EventArgs e)
+		{
+			IDatensatz ds = Datensatz;
+			if (isLoading || ds == null) return;
+			ds.SetModified();
+			UpdateButtons();
+		}
+
+		/// <summary>The list of the search panel that selects the record shown.</summary>
+		public virtual FenvitoListView ActiveListView
+		{
+			get { return suchPanel == null ? null : suchPanel.ActiveListView; }
+		}
+
+		/// <summary>The record the mask shows, or null.</summary>
+		protected virtual IDatensatz Datensatz { get { return null; } }
+
+		protected virtual void MaskenLaden() { }
+
+		protected virtual void Neu() { }
 
 		protected virtual void Bearbeiten()
 		{
+			Editiermodus(true);
 		}
 
-		protected virtual void Kopieren()
-		{
-		}
-
-		protected virtual void Verwerfen()
-		{
-		}
-
-		protected virtual void Löschen()
-		{
-		}
-
-		/// <summary>Saves the current record; false when it could not be saved.</summary>
 		protected virtual bool Speichern()
 		{
 			return true;
 		}
 
-		/// <summary>The record the window shows.</summary>
-		protected virtual IDatensatz Datensatz
+		protected virtual void Verwerfen() { }
+
+		/// <summary>Asks before the changes are discarded.</summary>
+		protected virtual void Verwerfenabfrage()
 		{
-			get { return null; }
+			if (MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Wollen Sie Ihre Änderungen wirklich verwerfen?"),
+				Fenvito.Globalization.Sprachtools.Translate("Verwerfen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+				Verwerfen();
+		}
+
+		protected virtual void Löschen() { }
+
+		protected virtual void Kopieren() { }
+
+		protected virtual void Drucken() { }
+
+		protected virtual void Schnelldrucken() { }
+
+		/// <summary>Sets the buttons to what the record and the edit mode allow.</summary>
+		protected virtual void UpdateButtons()
+		{
+			IDatensatz ds = Datensatz;
+			buBearbeiten.Enabled = ds != null && !editiermodus;
+			buSpeichern.Enabled = ds != null && ds.Modified;
+			buVerwerfen.Enabled = ds != null && ds.Modified;
+			buLöschen.Enabled = ds != null;
+		}
+
+		/// <summary>Shows or hides the mask's tab pages.</summary>
+		protected void SetTabControlAnzeigen(bool anzeigen)
+		{
+			if (tabControl != null)
+				tabControl.Visible = anzeigen;
+		}
+
+		/// <summary>Calls the handler when the control or one of its children gets the focus.</summary>
+		protected void GotFocusHandlerInstallieren(Control control, EventHandler handler)
+		{
+			control.GotFocus += handler;
+			foreach (Control c in control.Controls)
+				GotFocusHandlerInstallieren(c, handler);
+		}
+
+		/// <summary>Calls the handler when the control or one of its children loses the focus.</summary>
+		protected void LostFocusHandlerInstallieren(Control control, EventHandler handler)
+		{
+			control.LostFocus += handler;
+			foreach (Control c in control.Controls)
+				LostFocusHandlerInstallieren(c, handler);
+		}
+
+		/// <summary>Empties the mask's input fields in the control and all its children.</summary>
+		protected void LeereMaskeLaden(Control control)
+		{
+			foreach (Control c in control.Controls)
+			{
+				if (c is TextBoxBase)
+					c.Text = "";
+				else if (c is ComboBox)
+					((ComboBox)c).SelectedIndex = -1;
+				else if (c is TreeView)
+					((TreeView)c).Nodes.Clear();
+				LeereMaskeLaden(c);
+			}
+		}
+
+		/// <summary>Locks or unlocks the input fields of the control and all its children.</summary>
+		protected void SetEditable(Control control, bool editable)
+		{
+			if (control is IProtectableControl)
+				((IProtectableControl)control).Protected = !editable;
+			foreach (Control c in control.Controls)
+				SetEditable(c, editable);
+		}
+
+		/// <summary>Ends editing the current record; setprotected makes the mask read-only.</summary>
+		protected virtual void BearbeitenVerlassen(bool setprotected)
+		{
+			if (setprotected)
+				Editiermodus(false);
+		}
+
+		/// <summary>Called when the window leaves edit mode on its own (e.g. when it closes).</summary>
+		protected virtual void OnAutoLeaveEditmode()
+		{
+		}
+
+		/// <summary>Switches the mask into or out of edit mode.</summary>
+		protected virtual void Editiermodus(bool an)
+		{
+			editiermodus = an;
+			UpdateButtons();
+		}
+
+		/// <summary>
+		/// Before the shown record is left: unsaved changes are saved (Yes) or discarded (No);
+		/// false (Cancel, or a failed save) keeps the record.
+		/// </summary>
+		protected virtual bool Speicherabfrage()
+		{
+			IDatensatz ds = Datensatz;
+			if (ds == null || !ds.Modified)
+				return true;
+			DialogResult res = MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Wollen Sie die vorgenommenen Änderungen speichern?"),
+				Fenvito.Globalization.Sprachtools.Translate("Speichern"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+			if (res == DialogResult.Yes)
+				return Speichern();
+			if (res == DialogResult.No)
+			{
+				Verwerfen();
+				return true;
+			}
+			return false;
+		}
+
+		/// <summary>Validates the input fields inside the control; false if one refuses its input.</summary>
+		protected bool ValidateAllControls(Control container)
+		{
+			return FenvitoDialogHelper.ValidateAllControls(container);
+		}
+
+		/// <summary>Loads the shown record anew.</summary>
+		protected virtual void Neuladen()
+		{
+			UpdateButtons();
+		}
+
+		/// <summary>Shows the overview of the record's changes.</summary>
+		protected virtual void ÄnderungsÜbersicht() { }
+
+		/// <summary>Shows the history of the record's changes.</summary>
+		protected virtual void ÄnderungsHistorie() { }
+
+		/// <summary>Runs the command of a toolbar button.</summary>
+		protected virtual void OnToolbarButtonClick(ToolBarButtonClickEventArgs e)
+		{
+			if (e.Button == buNeu) Neu();
+			else if (e.Button == buBearbeiten) Bearbeiten();
+			else if (e.Button == buSpeichern) Speichern();
+			else if (e.Button == buVerwerfen) Verwerfenabfrage();
+			else if (e.Button == buLöschen) Löschen();
+			else if (e.Button == buKopieren) Kopieren();
+			else if (e.Button == buDrucken) Drucken();
+			else if (e.Button == buSchnelldrucken) Schnelldrucken();
+			else if (e.Button == buÄnderungen) ÄnderungsHistorie();
+			else if (e.Button == buBeenden) Close();
+			UpdateButtons();
+		}
+
+		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		{
+			isClosing = true;
+			base.OnClosing(e);
+			if (e.Cancel)
+				isClosing = false;
 		}
 
 		protected override void Dispose(bool disposing)

@@ -1,12 +1,14 @@
-using System;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A check box in the program's style.</summary>
-	public class FenvitoCheckBox : CheckBox
+	/// <summary>A check box; a protected one can't be changed.</summary>
+	public class FenvitoCheckBox : CheckBox, IProtectableControl
 	{
-		/// <summary>Write-protected: the user cannot change the value.</summary>
-		public bool Protected { get { return !Enabled; } set { Enabled = !value; } }
+		public bool Protected
+		{
+			get { return !AutoCheck; }
+			set { AutoCheck = !value; }
+		}
 	}
 }

@@ -2,10 +2,10 @@ using System.Drawing;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>The program's colours.</summary>
+	/// <summary>The program's highlight colours for list rows.</summary>
 	public static class FenvitoColors
 	{
-		/// <summary>Background of marked list rows.</summary>
-		public static readonly Color SelectionColor_A = Color.FromArgb(255, 224, 192);
+		/// <summary>Marks rows of a special kind (e.g. shared subreports).</summary>
+		public static readonly Color SelectionColor_A = Color.FromArgb(255, 255, 210);
 	}
 }

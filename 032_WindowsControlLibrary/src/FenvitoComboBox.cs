@@ -3,10 +3,23 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A combo box in the program's style.</summary>
-	public class FenvitoComboBox : ComboBox
+	/// <summary>A combo box; a protected one can't be changed.</summary>
+	public class FenvitoComboBox : ComboBox, IProtectableControl, IContentchangeableControl
 	{
-		/// <summary>Write-protected: the user cannot change the value.</summary>
-		public bool Protected { get { return !Enabled; } set { Enabled = !value; } }
+		/// <summary>The user picked another entry.</summary>
+		public event EventHandler ContentChanged;
+
+		protected override void OnSelectedIndexChanged(EventArgs e)
+		{
+			base.OnSelectedIndexChanged(e);
+			if (ContentChanged != null)
+				ContentChanged(this, e);
+		}
+
+		public bool Protected
+		{
+			get { return !Enabled; }
+			set { Enabled = !value; }
+		}
 	}
 }

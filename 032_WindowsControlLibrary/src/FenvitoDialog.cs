@@ -1,42 +1,65 @@
-using System;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>
-	/// Base of the program's small modal dialogs: a button row at the bottom with OK and
-	/// Abbrechen, which close the dialog with DialogResult OK or Cancel.
-	/// </summary>
+	/// <summary>A modal dialog with OK and Abbrechen at its bottom right (no licence of its own).</summary>
 	public class FenvitoDialog : Form
 	{
-		private readonly Button okButton = new Button();
-		private readonly Button abbrechenButton = new Button();
+		protected Button buOK;
+		protected Button buAbbrechen;
+		/// <summary>The tool tips of the dialog's controls.</summary>
+		protected ToolTip toolTip = new ToolTip();
+		private bool geschützt;
 
 		public FenvitoDialog()
 		{
+			buOK = new Button();
+			buOK.Text = "OK";
+			buOK.DialogResult = DialogResult.OK;
+			buAbbrechen = new Button();
+			buAbbrechen.Text = Fenvito.Globalization.Sprachtools.Translate("Abbrechen");
+			buAbbrechen.DialogResult = DialogResult.Cancel;
+			foreach (Button b in new Button[] { buAbbrechen, buOK })
+			{
+				b.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+				b.Size = new System.Drawing.Size(84, 27);
+				Controls.Add(b);
+			}
+			AcceptButton = buOK;
+			CancelButton = buAbbrechen;
 			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MaximizeBox = false;
-			MinimizeBox = false;
 			StartPosition = FormStartPosition.CenterParent;
-			okButton.Text = "OK";
-			okButton.DialogResult = DialogResult.OK;
-			abbrechenButton.Text = "Abbrechen";
-			abbrechenButton.DialogResult = DialogResult.Cancel;
-			FlowLayoutPanel leiste = new FlowLayoutPanel();
-			leiste.Dock = DockStyle.Bottom;
-			leiste.Height = 34;
-			leiste.FlowDirection = FlowDirection.RightToLeft;
-			leiste.Controls.Add(abbrechenButton);
-			leiste.Controls.Add(okButton);
-			Controls.Add(leiste);
-			AcceptButton = okButton;
-			CancelButton = abbrechenButton;
+			ShowInTaskbar = false;
+		}
+
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			buAbbrechen.Location = new System.Drawing.Point(ClientSize.Width - 90, ClientSize.Height - 33);
+			buOK.Location = new System.Drawing.Point(ClientSize.Width - 180, ClientSize.Height - 33);
+			base.OnLayout(e);
+		}
+
+		/// <summary>A protected dialog only shows its data: OK is off.</summary>
+		public virtual bool Geschützt
+		{
+			get { return geschützt; }
+			set
+			{
+				geschützt = value;
+				buOK.Enabled = !value;
+			}
 		}
 
 		/// <summary>The dialog's OK button.</summary>
-		public Button OkButton { get { return okButton; } }
+		protected Button OkButton
+		{
+			get { return buOK; }
+		}
 
 		/// <summary>The dialog's cancel button.</summary>
-		public Button AbbrechenButton { get { return abbrechenButton; } }
+		protected Button AbbrechenButton
+		{
+			get { return buAbbrechen; }
+		}
 	}
 }

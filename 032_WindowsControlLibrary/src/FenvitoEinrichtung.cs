@@ -1,11 +1,12 @@
-using System;
+using Benutzerverwaltung;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>The program-wide settings.</summary>
+	/// <summary>The tenant's general settings (table FenvitoEinrichtung, one row).</summary>
 	public class FenvitoEinrichtung
 	{
-		private static readonly FenvitoEinrichtung einrichtung = new FenvitoEinrichtung();
+		/// <summary>Decimal places shown for quantities.</summary>
+		public int MengenangabenNKS = 2;
 
 		/// <summary>Decimal places of unit prices.</summary>
 		public int EinzelpreiseNKS = 2;
@@ -13,9 +14,16 @@ namespace WindowsControlLibrary
 		/// <summary>The remote-support program started from the help menu.</summary>
 		public string FernsteuerungsExecutable = "";
 
+		/// <summary>The settings of the logged-in user's tenant; the defaults while the table has no row.</summary>
 		public static FenvitoEinrichtung GetEinrichtung()
 		{
-			return einrichtung;
+			FenvitoEinrichtung e = new FenvitoEinrichtung();
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT MengenangabenNKS FROM FenvitoEinrichtung LIMIT 1"))
+			{
+				if (rd.Read())
+					e.MengenangabenNKS = rd.GetInt32("MengenangabenNKS");
+			}
+			return e;
 		}
 	}
 }

@@ -2,10 +2,17 @@ using System;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>The operation is not allowed for this record.</summary>
+	/// <summary>
+	/// An operation the user may not do with the data as it stands (the message says why).
+	/// </summary>
 	public class FenvitoIllegalOperationException : ApplicationException
 	{
-		public FenvitoIllegalOperationException() : base("Diese Operation ist nicht erlaubt.")
+		public FenvitoIllegalOperationException(string message) : base(message)
+		{
+		}
+
+		public FenvitoIllegalOperationException()
+			: base(Fenvito.Globalization.Sprachtools.Translate("Diese Operation ist nicht zulässig."))
 		{
 		}
 	}

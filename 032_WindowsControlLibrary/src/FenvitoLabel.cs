@@ -1,9 +1,8 @@
-using System;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A label in the program's style.</summary>
+	/// <summary>A label of the program's masks.</summary>
 	public class FenvitoLabel : Label
 	{
 	}

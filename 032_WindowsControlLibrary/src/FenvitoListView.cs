@@ -1,16 +1,176 @@
 using System;
+using System.Collections;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A list view in the program's style.</summary>
-	public class FenvitoListView : ListView
+	/// <summary>
+	/// A detail list whose columns sort by their type (SetColumnTypes) when AllowSorting is set.
+	/// </summary>
+	public class FenvitoListView : ListView, IProtectableControl
 	{
-		/// <summary>Write-protected: the user cannot change the value.</summary>
-		public bool Protected { get { return !Enabled; } set { Enabled = !value; } }
-		/// <summary>Clicking a column header sorts by it.</summary>
-		public bool AllowSorting { get; set; }
-		/// <summary>The list is scrolled to the selected item when it changes.</summary>
+		private FenvitoColumnTypes[] spaltenTypen = new FenvitoColumnTypes[0];
+		private int sortSpalte = -1;
+		private bool absteigend;
+
+		public bool Protected { get; set; }
+
 		public bool Scrolled { get; set; }
+
+		public bool AllowSorting { get; set; }
+
+		public void SetColumnTypes(params FenvitoColumnTypes[] typen)
+		{
+			spaltenTypen = typen;
+		}
+
+		protected override void OnColumnClick(ColumnClickEventArgs e)
+		{
+			base.OnColumnClick(e);
+			if (!AllowSorting)
+				return;
+			absteigend = e.Column == sortSpalte && !absteigend;
+			sortSpalte = e.Column;
+			FenvitoColumnTypes typ = e.Column < spaltenTypen.Length ? spaltenTypen[e.Column] : FenvitoColumnTypes.String;
+			ListViewItemSorter = new Vergleicher(e.Column, typ, absteigend);
+		}
+
+		private class Vergleicher : IComparer
+		{
+			private readonly int spalte;
+			private readonly FenvitoColumnTypes typ;
+			private readonly bool absteigend;
+
+			public Vergleicher(int spalte, FenvitoColumnTypes typ, bool absteigend)
+			{
+				this.spalte = spalte;
+				this.typ = typ;
+				this.absteigend = absteigend;
+			}
+
+			public int Compare(object x, object y)
+			{
+				string a = ((ListViewItem)x).SubItems[spalte].Text, b = ((ListViewItem)y).SubItems[spalte].Text;
+				int r;
+				decimal da, db;
+				DateTime ta, tb;
+				if ((typ == FenvitoColumnTypes.Decimal || typ == FenvitoColumnTypes.Integer) && decimal.TryParse(a, out da) && decimal.TryParse(b, out db))
+					r = da.CompareTo(db);
+				else if (typ == FenvitoColumnTypes.Date && DateTime.TryParse(a, out ta) && DateTime.TryParse(b, out tb))
+					r = ta.CompareTo(tb);
+				else
+					r = string.Compare(a, b, StringComparison.CurrentCulture);
+				return absteigend ? -r : r;
+			}
+		}
+
+		/// <summary>Removes all rows.</summary>
+		public void Empty()
+		{
+			Items.Clear();
+		}
+
+		/// <summary>Adds a row for the object, with an empty cell per column.</summary>
+		public ListViewItem CreateNewItem(object tag)
+		{
+			ListViewItem item = new ListViewItem("");
+			for (int i = 1; i < Columns.Count; i++)
+				item.SubItems.Add("");
+			item.Tag = tag;
+			Items.Add(item);
+			return item;
+		}
+
+		/// <summary>The row that shows the object, or null.</summary>
+		public ListViewItem FindByTag(object tag)
+		{
+			foreach (ListViewItem item in Items)
+				if (object.Equals(item.Tag, tag))
+					return item;
+			return null;
+		}
+
+		/// <summary>Removes the row whose Tag equals the value.</summary>
+		public void DeleteItem(object tag)
+		{
+			ListViewItem item = FindByTag(tag);
+			if (item != null)
+				Items.Remove(item);
+		}
+
+		/// <summary>Adds an empty row for a new record with this key and selects it.</summary>
+		public ListViewItem InsertNewItem(object tag)
+		{
+			ListViewItem item = new ListViewItem(new string[Math.Max(1, Columns.Count)]);
+			item.Tag = tag;
+			Items.Add(item);
+			SelectedItems.Clear();
+			item.Selected = true;
+			return item;
+		}
+
+		public void SortBy(ColumnHeader column, bool ascending)
+		{
+			SortBy(column.Index, ascending);
+		}
+
+		/// <summary>Sorts the rows by a column's text.</summary>
+		public void SortBy(int column, bool ascending)
+		{
+			Sorting = ascending ? SortOrder.Ascending : SortOrder.Descending;
+			ListViewItemSorter = new ColumnSorter(column, ascending);
+		}
+
+		private class ColumnSorter : IComparer
+		{
+			private readonly int column;
+			private readonly bool ascending;
+
+			public ColumnSorter(int column, bool ascending)
+			{
+				this.column = column;
+				this.ascending = ascending;
+			}
+
+			public int Compare(object x, object y)
+			{
+				ListViewItem a = (ListViewItem)x, b = (ListViewItem)y;
+				string ta = column < a.SubItems.Count ? a.SubItems[column].Text : "";
+				string tb = column < b.SubItems.Count ? b.SubItems[column].Text : "";
+				int c = String.Compare(ta, tb, StringComparison.CurrentCultureIgnoreCase);
+				return ascending ? c : -c;
+			}
+		}
+
+		/// <summary>Selects the row after the selected one (the first when none is selected).</summary>
+		public void SelectNextItem()
+		{
+			int index = SelectedIndices.Count == 0 ? 0 : SelectedIndices[0] + 1;
+			if (index < Items.Count)
+				SelectOnly(Items[index]);
+		}
+
+		/// <summary>Selects the row before the selected one.</summary>
+		public void SelectPrevItem()
+		{
+			int index = SelectedIndices.Count == 0 ? Items.Count - 1 : SelectedIndices[0] - 1;
+			if (index >= 0 && index < Items.Count)
+				SelectOnly(Items[index]);
+		}
+
+		/// <summary>Selects the row (alone when single) and shows it.</summary>
+		public void SetSelection(ListViewItem item, bool single)
+		{
+			if (single)
+				SelectedItems.Clear();
+			item.Selected = true;
+			item.Focused = true;
+			item.EnsureVisible();
+		}
+
+		private void SelectOnly(ListViewItem item)
+		{
+			SetSelection(item, true);
+		}
 	}
 }

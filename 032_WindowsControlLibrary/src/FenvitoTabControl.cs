@@ -1,11 +1,11 @@
-using System;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A tab control; its Guid names it in the stored window layouts.</summary>
+	/// <summary>A tab control of the program's masks.</summary>
 	public class FenvitoTabControl : TabControl
 	{
-		public Guid ControlGuid { get; set; }
+		/// <summary>Identifies the tab control for the customizing of its pages.</summary>
+		public System.Guid ControlGuid { get; set; }
 	}
 }

@@ -3,23 +3,29 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A text box in the program's style.</summary>
-	public class FenvitoTextBox : TextBox
+	/// <summary>A text field; a protected field can't be edited.</summary>
+	public class FenvitoTextBox : TextBox, IProtectableControl, IContentchangeableControl
 	{
-		/// <summary>Write-protected: the user cannot change the value.</summary>
-		public bool Protected { get { return !Enabled; } set { Enabled = !value; } }
+		/// <summary>The user changed the text.</summary>
+		public event EventHandler ContentChanged;
 
-		/// <summary>Enter moves the focus to the next control.</summary>
-		public bool TabForwardHandling { get; set; }
-
-		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		protected override void OnTextChanged(EventArgs e)
 		{
-			if (TabForwardHandling && keyData == Keys.Enter && !Multiline)
-			{
-				SelectNextControl(this, true, true, true, true);
-				return true;
-			}
-			return base.ProcessCmdKey(ref msg, keyData);
+			base.OnTextChanged(e);
+			if (ContentChanged != null)
+				ContentChanged(this, e);
 		}
+
+		public bool Protected
+		{
+			get { return ReadOnly; }
+			set { ReadOnly = value; }
+		}
+
+		/// <summary>The field stays as it is: its protection is not changed from outside.</summary>
+		public bool ProtectedSperre { get; set; }
+
+		/// <summary>Enter moves the focus on to the next field.</summary>
+		public bool TabForwardHandling { get; set; }
 	}
 }

@@ -1,9 +1,8 @@
-using System;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>Base of the program's composite controls.</summary>
+	/// <summary>A user control of the program's masks.</summary>
 	public class FenvitoUserControl : UserControl
 	{
 	}

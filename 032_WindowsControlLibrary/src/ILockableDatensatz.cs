@@ -1,7 +1,8 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>A record that is locked while one user edits it.</summary>
-	public interface ILockableDatensatz
+	/// <summary>A record that is locked while it is edited.</summary>
+	public interface ILockableDatensatz : IDatensatz
 	{
+		void LeaveEditmode();
 	}
 }

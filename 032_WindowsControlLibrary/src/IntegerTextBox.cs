@@ -1,25 +1,39 @@
 using System;
-using System.Windows.Forms;
+using System.Globalization;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A text box for whole numbers between MinValue and MaxValue.</summary>
-	public class IntegerTextBox : FenvitoTextBox
+	/// <summary>A text field for a whole number between MinValue and MaxValue.</summary>
+	public class IntegerTextBox : FenvitoTextBox, IContentchangeableControl
 	{
-		public int MinValue { get; set; } = int.MinValue;
+		public event EventHandler ContentChanged;
+
+		/// <summary>The control beside which an input error is shown.</summary>
+		public System.Windows.Forms.Control ErrorProviderHost { get; set; }
+
+		public int MinValue { get; set; }
 		public int MaxValue { get; set; } = int.MaxValue;
-		/// <summary>The number's display format.</summary>
+		/// <summary>Display format of the number (null: plain digits).</summary>
 		public string Format { get; set; }
 
-		/// <summary>The number entered; 0 when the text is not a number.</summary>
+		/// <summary>The number in the field; 0 when it is empty or not a number.</summary>
 		public int Value
 		{
 			get
 			{
-				int v;
-				return Int32.TryParse(Text, out v) ? Math.Max(MinValue, Math.Min(MaxValue, v)) : 0;
+				int i;
+				if (int.TryParse(Text, NumberStyles.Number, CultureInfo.CurrentCulture, out i))
+					return i;
+				return 0;
 			}
-			set { Text = value.ToString(Format); }
+			set { Text = Format == null ? value.ToString(CultureInfo.CurrentCulture) : value.ToString(Format, CultureInfo.CurrentCulture); }
+		}
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			if (ContentChanged != null)
+				ContentChanged(this, e);
 		}
 	}
 }

@@ -4,25 +4,46 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// Opens module windows as MDI children of the main window. A caller asks BeginAddChild first
-	/// (false when a window of that type that may only be open once is already open: it is brought
-	/// to the front instead), creates the window and hands it to EndAddChild (null when creating
-	/// it failed).
+	/// Opens module windows as children of the main window: BeginAddChild before a window is
+	/// created, EndAddChild with the new window (or null when creating it failed).
 	/// </summary>
 	public static class MdiHelper
 	{
+		/// <summary>
+		/// False when the main window already shows a window of this type: that one is brought to
+		/// the front and no new one is wanted.
+		/// </summary>
 		/// <summary>Raised with the new child as sender just before it is shown.</summary>
 		public static event EventHandler MdiChildAdding;
 
-		public static bool BeginAddChild(Type type)
-		{
-			return BeginAddChild(type, false);
-		}
-
+		/// <summary>Like BeginAddChild(type); the single flag is kept for the callers (a window of the type is always brought to the front).</summary>
 		public static bool BeginAddChild(Type type, bool single)
 		{
+			return BeginAddChild(type);
+		}
+
+		/// <summary>Like BeginAddChild; a window of the type only counts when its title is the text.</summary>
+		public static bool BeginAddChild(Type type, bool single, string text)
+		{
 			Form main = FenvitoBaseForm.MainWindow;
-			if (single && main != null)
+			if (main != null)
+			{
+				foreach (Form child in main.MdiChildren)
+				{
+					if (child.GetType() == type && (text == null || child.Text == text))
+					{
+						child.Activate();
+						return false;
+					}
+				}
+			}
+			return true;
+		}
+
+		public static bool BeginAddChild(Type type)
+		{
+			Form main = FenvitoBaseForm.MainWindow;
+			if (main != null)
 			{
 				foreach (Form child in main.MdiChildren)
 				{
@@ -33,39 +54,38 @@ namespace WindowsControlLibrary
 					}
 				}
 			}
-			Cursor.Current = Cursors.WaitCursor;
 			return true;
 		}
 
-		/// <summary>Like BeginAddChild; with single, a window of the type only counts when its title is the text.</summary>
-		public static bool BeginAddChild(Type type, bool single, string text)
-		{
-			Form main = FenvitoBaseForm.MainWindow;
-			if (single && main != null)
-			{
-				foreach (Form child in main.MdiChildren)
-				{
-					if (child.GetType() == type && child.Text == text)
-					{
-						child.Activate();
-						return false;
-					}
-				}
-			}
-			Cursor.Current = Cursors.WaitCursor;
-			return true;
-		}
-
-		public static void EndAddChild(Form child)
-		{
-			Cursor.Current = Cursors.Default;
-			if (child != null)
-				AddChild(child);
-		}
-
-		/// <summary>Shows the form as a child of the main window.</summary>
+		/// <summary>Shows a window (a report preview, …) inside the main window.</summary>
 		public static void AddChild(Form child)
 		{
+			EndAddChild(child);
+		}
+
+		/// <summary>Shows a window inside the main window; the owner is not used.</summary>
+		public static void AddChild(Form child, Form owner)
+		{
+			EndAddChild(child);
+		}
+
+		/// <summary>Shows a report preview's window inside the main window.</summary>
+		/// <summary>Shows a report preview's window inside the main window; the owner is not used.</summary>
+		public static void AddChild(FormularModul.INativeForm child, Form owner)
+		{
+			AddChild(child);
+		}
+
+		public static void AddChild(FormularModul.INativeForm child)
+		{
+			EndAddChild(child == null ? null : child.NativeForm);
+		}
+
+		/// <summary>Shows the new window inside the main window; null ends a failed add.</summary>
+		public static void EndAddChild(Form child)
+		{
+			if (child == null)
+				return;
 			Form main = FenvitoBaseForm.MainWindow;
 			if (main != null && main.IsMdiContainer)
 				child.MdiParent = main;

@@ -1,17 +1,85 @@
 using System;
 using System.Windows.Forms;
 using Benutzerverwaltung;
+using Fenvito.Globalization;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>Base of the search panels: a search field and a result list.</summary>
+	/// <summary>
+	/// Base of the search panels: a search term and a result list. Typing starts the search after
+	/// a short pause.
+	/// </summary>
 	public class SuchPanel : UserControl
 	{
-		protected User user = User.Current;
-		protected DB_Connection dbConn = User.Current == null ? null : User.Current.Datenbankverbindung;
+		protected ToolTip toolTip = new ToolTip();
+		private readonly Timer eingabeTimer = new Timer();
+		protected User user;
+		protected DB_Connection dbConn;
+		private bool extended;
 
-		/// <summary>The extended search fields are shown.</summary>
-		public bool Extended { get; set; }
+		public SuchPanel()
+		{
+			eingabeTimer.Interval = 500;
+			eingabeTimer.Tick += new EventHandler(eingabeTimer_Tick);
+		}
+
+		/// <summary>The user whose connection the panel searches with.</summary>
+		public virtual User User
+		{
+			get { return user; }
+			set
+			{
+				user = value;
+				dbConn = value == null ? null : value.Datenbankverbindung;
+			}
+		}
+
+		/// <summary>The panel shows all its columns (the mask gives it more room).</summary>
+		public bool Extended
+		{
+			get { return extended; }
+			set { extended = value; }
+		}
+
+		/// <summary>Searching starts as the search text is typed.</summary>
+		protected bool automatischeSuche;
+
+		public bool AutomatischeSuche
+		{
+			get { return automatischeSuche; }
+			set { automatischeSuche = value; }
+		}
+
+		/// <summary>The panel searches once when it is shown.</summary>
+		public bool SucheBeimStart { get; set; }
+
+		/// <summary>The list can't be left while the mask's record is being edited.</summary>
+		public bool ProtectedSperre { get; set; }
+
+		public virtual void Erweitern()
+		{
+		}
+
+		/// <summary>Switches between the narrow and the extended panel; the button shows the way back.</summary>
+		protected void OnErweitern(Button button)
+		{
+			extended = !extended;
+			if (button != null)
+				button.Text = Sprachtools.Translate(extended ? "Reduzieren" : "Erweitern");
+		}
+
+		/// <summary>The panel is being loaded (its first search is not run yet).</summary>
+		protected bool isLoading;
+
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			if (SucheBeimStart && !DesignMode)
+				SucheBeginnen();
+		}
+
+		/// <summary>The list that shows the results.</summary>
+		public virtual FenvitoListView ActiveListView { get { return null; } }
 
 		public virtual void SucheBeginnen()
 		{
@@ -21,10 +89,78 @@ namespace WindowsControlLibrary
 		{
 		}
 
-		/// <summary>The list that shows the results.</summary>
-		public virtual FenvitoListView ActiveListView
+		/// <summary>Moves the focus from the search field to the result list.</summary>
+		public virtual void Listenwechsel()
 		{
-			get { return null; }
+		}
+
+		/// <summary>The user changed the search term: search once he pauses.</summary>
+		protected void OnBenutzereingabe(object sender, EventArgs e)
+		{
+			eingabeTimer.Stop();
+			eingabeTimer.Start();
+		}
+
+		private void eingabeTimer_Tick(object sender, EventArgs e)
+		{
+			eingabeTimer.Stop();
+			SucheBeginnen();
+		}
+
+		/// <summary>Shows the number of results in the control.</summary>
+		public void DisplayResultStatus(Control status, int count)
+		{
+			status.Text = count == 0 ? Sprachtools.Translate("kein Suchergebnis")
+				: count == 1 ? Sprachtools.Translate("1 Ergebnis") : Sprachtools.Translate("{0} Ergebnisse", count);
+		}
+
+		/// <summary>
+		/// The tenant's own columns of the list (names of result columns); the list shows them after
+		/// its own.
+		/// </summary>
+		private readonly System.Collections.Generic.List<string> customColumns = new System.Collections.Generic.List<string>();
+
+		/// <summary>The tenant's own columns for the SELECT list, each led by a comma.</summary>
+		protected string CustomColumns
+		{
+			get
+			{
+				string s = "";
+				foreach (string c in customColumns)
+					s += ", " + c;
+				return s + " ";
+			}
+		}
+
+		/// <summary>Adds a list column per tenant column.</summary>
+		protected void InitializeCustomColumns(FenvitoListView list)
+		{
+			foreach (string c in customColumns)
+				list.Columns.Add(c);
+		}
+
+		/// <summary>Shows the tenant columns' values, which start at the row's index start.</summary>
+		protected void FillCustomColumns(ListViewItem item, System.Collections.IList row, int start)
+		{
+			for (int i = 0; i < customColumns.Count; i++)
+				item.SubItems.Add(Convert.ToString(row[start + i]));
+		}
+
+		/// <summary>Keeps the panel's settings for the user; called when the panel closes.</summary>
+		protected virtual void BenutzereinstellungenSpeichern()
+		{
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				if (!DesignMode && User.Current != null)
+					BenutzereinstellungenSpeichern();
+				eingabeTimer.Dispose();
+				toolTip.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 	}
 }

@@ -1,22 +1,24 @@
-using System;
-
 namespace WindowsControlLibrary
 {
-	/// <summary>Switches the program's background timers off and on (e.g. while a tenant is changed).</summary>
+	/// <summary>
+	/// Switches the program's background timers off while a long database job runs, and on again.
+	/// </summary>
 	public static class TimerThreadManager
 	{
-		private static bool enabled = true;
+		private static int disabled;
 
-		public static bool TimerIsEnabled { get { return enabled; } }
+		/// <summary>No caller has switched the timers off.</summary>
+		public static bool TimerIsEnabled { get { return disabled == 0; } }
 
 		public static void DisableTimer()
 		{
-			enabled = false;
+			disabled++;
 		}
 
 		public static void EnableTimer()
 		{
-			enabled = true;
+			if (disabled > 0)
+				disabled--;
 		}
 	}
 }

@@ -1,10 +1,24 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>The period of a VAT return.</summary>
-	public enum UStVoranmeldungArt
+	/// <summary>How often the VAT advance return is filed (column fibuparameter.eUSTVoranmeldung).</summary>
+	public class UStVoranmeldungArt : EnumWrapper
 	{
-		Monatliche,
-		Vierteljährliche,
-		Jährliche
+		public static readonly UStVoranmeldungArt Monatliche = new UStVoranmeldungArt(0, "Monatliche");
+		public static readonly UStVoranmeldungArt Vierteljährliche = new UStVoranmeldungArt(1, "Vierteljährliche");
+		public static readonly UStVoranmeldungArt Jährliche = new UStVoranmeldungArt(2, "Jährliche");
+
+		private UStVoranmeldungArt(int id, string bezeichnung) : base(id, bezeichnung)
+		{
+		}
+
+		public static UStVoranmeldungArt GetByID(int id)
+		{
+			return (UStVoranmeldungArt)GetByID(typeof(UStVoranmeldungArt), id);
+		}
+
+		public static UStVoranmeldungArt[] GetValues()
+		{
+			return (UStVoranmeldungArt[])GetValues(typeof(UStVoranmeldungArt));
+		}
 	}
 }

@@ -11,10 +11,17 @@ namespace WindowsControlLibrary.Data
 	public class ColumnDescriptor
 	{
 		public readonly string Name;
+		public readonly string Type;
 
 		public ColumnDescriptor(string name)
 		{
 			Name = name;
+		}
+
+		public ColumnDescriptor(string name, string type)
+		{
+			Name = name;
+			Type = type;
 		}
 	}
 
@@ -22,11 +29,11 @@ namespace WindowsControlLibrary.Data
 	/// The rows of one table, loaded by a query, walked with a cursor and written back to the table
 	/// by its key columns.
 	/// </summary>
-	public class FenvitoDataTable
+	public class FenvitoDataTable : System.Collections.IEnumerable
 	{
 		private readonly DB_Connection dbc;
 		private readonly string table;
-		private readonly string sql;
+		private string sql;
 		private readonly ColumnDescriptor[] columns;
 		private readonly string[] keys;
 		private DataTable dt;
@@ -44,8 +51,31 @@ namespace WindowsControlLibrary.Data
 			Load(dbc.Fill(sql));
 		}
 
-		/// <summary>A read-only result of the query.</summary>
-		public FenvitoDataTable(DB_Connection dbc, string sql) : this(dbc, null, sql, null, null)
+		/// <summary>A table with a single key column.</summary>
+		public FenvitoDataTable(DB_Connection dbc, string table, string sql, ColumnDescriptor[] columns, string key)
+			: this(dbc, table, sql, columns, new string[] { key })
+		{
+		}
+
+		/// <summary>As the five-argument form; the flag is not used by this table.</summary>
+		public FenvitoDataTable(DB_Connection dbc, string table, string sql, ColumnDescriptor[] columns, bool flag, string key)
+			: this(dbc, table, sql, columns, new string[] { key })
+		{
+		}
+
+		public FenvitoDataTable(DB_Connection dbc, string table, string sql, ColumnDescriptor[] columns, bool flag, string[] keys)
+			: this(dbc, table, sql, columns, keys)
+		{
+		}
+
+		/// <summary>The table rows are written to.</summary>
+		public string TableName { get { return table; } }
+
+		/// <summary>A new row whose key is 0 gets its key from the database (taken back by Update), as one whose key is empty.</summary>
+		public bool AutoInc { get; set; }
+
+		/// <summary>A read-only result of a query.</summary>
+		public FenvitoDataTable(DB_Connection dbc, string sql) : this(dbc, null, sql, null, (string[])null)
 		{
 		}
 
@@ -89,6 +119,13 @@ namespace WindowsControlLibrary.Data
 
 		public int RowCount { get { return rows.Count; } }
 
+		/// <summary>The rows in their order, each as a FenvitoDataRow.</summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			foreach (DataRow r in rows.ToArray())
+				yield return new FenvitoDataRow(r);
+		}
+
 		public bool EOF { get { return rows.Count == 0 || pos >= rows.Count; } }
 
 		public bool BOF { get { return rows.Count == 0 || pos < 0; } }
@@ -130,59 +167,112 @@ namespace WindowsControlLibrary.Data
 			return false;
 		}
 
-		public object this[string column]
-		{
-			get { DataRow r = Current; return r == null || r[column] is DBNull ? null : r[column]; }
-			set { Current[column] = value ?? DBNull.Value; }
-		}
-
-		/// <summary>The current row's position.</summary>
+		/// <summary>Index of the row the cursor stands on.</summary>
 		public int Cursor { get { return pos; } }
 
 		/// <summary>Moves to the row at the position; false when there is none.</summary>
-		public bool MoveTo(int position)
+		public bool MoveTo(int cursor)
 		{
-			if (position < 0 || position >= rows.Count)
-				return false;
-			pos = position;
-			return true;
+			pos = cursor;
+			return cursor >= 0 && cursor < RowCount;
 		}
 
 		/// <summary>The column at the position as text, "" for NULL.</summary>
 		public string GetNullsafeString(int column)
 		{
-			DataRow r = Current;
-			return r == null ? "" : Text(r[column]);
-		}
-
-		public string GetString(int column)
-		{
-			DataRow r = Current;
-			return r == null ? "" : Text(r[column]);
-		}
-
-		public int GetInt32(int column)
-		{
-			DataRow r = Current;
-			return r == null || r[column] is DBNull ? 0 : Convert.ToInt32(r[column]);
-		}
-
-		public DateTime GetDateTime(int column)
-		{
-			DataRow r = Current;
-			return r == null || r[column] is DBNull ? DateTime.MinValue : Convert.ToDateTime(r[column]);
+			return GetString(column) ?? "";
 		}
 
 		public byte GetByte(string column)
 		{
 			object v = this[column];
-			return v == null ? (byte)0 : Convert.ToByte(v);
+			return v == null || v is DBNull ? (byte)0 : Convert.ToByte(v);
 		}
 
-		public DateTime GetDateTime(string column)
+		public bool LocateEx(string column, string value)
+		{
+			return LocateEx(new string[] { column }, new string[] { value });
+		}
+
+		public int GetOrdinal(string column)
+		{
+			return dt.Columns.IndexOf(column);
+		}
+
+		public object this[int column]
+		{
+			get { return this[dt.Columns[column].ColumnName]; }
+			set { this[dt.Columns[column].ColumnName] = value; }
+		}
+
+		/// <summary>The value in a row (by index) and column (by index), without moving the cursor.</summary>
+		public object this[int row, int column]
+		{
+			get { object v = rows[row][column]; return v is DBNull ? null : v; }
+			set { rows[row][column] = value ?? DBNull.Value; }
+		}
+
+		/// <summary>The value in a row (by index) and column (by name), without moving the cursor.</summary>
+		public object this[int row, string column]
+		{
+			get { object v = rows[row][column]; return v is DBNull ? null : v; }
+			set { rows[row][column] = value ?? DBNull.Value; }
+		}
+
+		public object GetValue(string column)
+		{
+			return this[column];
+		}
+
+		public string GetString(int column)
+		{
+			return Text(this[column]);
+		}
+
+		public int GetInt32(int column)
 		{
 			object v = this[column];
-			return v == null ? DateTime.MinValue : Convert.ToDateTime(v);
+			return v == null ? 0 : Convert.ToInt32(v);
+		}
+
+		/// <summary>The current row was added and is not written yet.</summary>
+		public bool IsNew()
+		{
+			DataRow r = Current;
+			return r != null && r.RowState == DataRowState.Added;
+		}
+
+		public bool IsTableModified()
+		{
+			if (deleted.Count > 0)
+				return true;
+			foreach (DataRow r in rows)
+				if (r.RowState != DataRowState.Unchanged)
+					return true;
+			return false;
+		}
+
+		private HashSet<string> tabellenSpalten;
+
+		/// <summary>
+		/// A column that is not one of the target table's (one the table holds beside its query's,
+		/// or a computed one of the query): it is not written back.
+		/// </summary>
+		private bool IsOwnColumn(DataColumn c)
+		{
+			if (tabellenSpalten == null)
+			{
+				tabellenSpalten = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+				foreach (object name in dbc.getSingleColumn("SHOW COLUMNS FROM " + table))
+					tabellenSpalten.Add((string)name);
+			}
+			return !tabellenSpalten.Contains(c.ColumnName);
+		}
+
+		public object this[string column]
+		{
+			get { DataRow r = Current; return r == null || r[column] is DBNull ? null : r[column]; }
+			set { Current[column] = value ?? DBNull.Value; }
 		}
 
 		public string GetString(string column)
@@ -200,6 +290,26 @@ namespace WindowsControlLibrary.Data
 		{
 			object v = this[column];
 			return v != null && Convert.ToBoolean(v);
+		}
+
+		public decimal GetDecimal(string column)
+		{
+			object v = this[column];
+			return v == null ? 0m : Convert.ToDecimal(v);
+		}
+
+		/// <summary>The column's time; DateTime.MinValue where it is empty.</summary>
+		public DateTime GetDateTime(string column)
+		{
+			object v = this[column];
+			return v == null ? DateTime.MinValue : Convert.ToDateTime(v);
+		}
+
+		/// <summary>The column's date, or null where it is empty.</summary>
+		public FenvitoDate GetFenvitoDate(string column)
+		{
+			object v = this[column];
+			return v == null ? null : new FenvitoDate(Convert.ToDateTime(v));
 		}
 
 		/// <summary>Appends an empty row and moves to it.</summary>
@@ -237,8 +347,23 @@ namespace WindowsControlLibrary.Data
 			return cond;
 		}
 
-		/// <summary>Writes deleted, changed and new rows back to the table by their key columns.</summary>
+		/// <summary>
+		/// Writes deleted, changed and new rows back to the table by their key columns; a key that
+		/// is already taken gives FenvitoDuplicateEntryException.
+		/// </summary>
 		public bool Update()
+		{
+			try
+			{
+				return UpdateRows();
+			}
+			catch (MySqlConnector.MySqlException ex) when (ex.ErrorCode == MySqlConnector.MySqlErrorCode.DuplicateKeyEntry)
+			{
+				throw new FenvitoDuplicateEntryException(ex.Message, ex);
+			}
+		}
+
+		private bool UpdateRows()
 		{
 			foreach (DataRow r in deleted)
 			{
@@ -253,10 +378,17 @@ namespace WindowsControlLibrary.Data
 					continue;
 				List<Parameter> values = new List<Parameter>();
 				foreach (DataColumn c in dt.Columns)
-					if (r.RowState == DataRowState.Added ? !(r[c] is DBNull)
+					if (IsOwnColumn(c))
+						continue;
+					else if (r.RowState == DataRowState.Added ? !(r[c] is DBNull)
 						: !Equals(r[c, DataRowVersion.Original], r[c, DataRowVersion.Current]))
 						values.Add(new Parameter(c.ColumnName, r[c]));
-				if (r.RowState == DataRowState.Added)
+				if (r.RowState == DataRowState.Added && keys.Length == 1 && (r[keys[0]] is DBNull || AutoInc && Convert.ToInt64(r[keys[0]]) == 0))
+				{
+					values.RemoveAll(p => p.Name == keys[0]);
+					r[keys[0]] = dbc.InsertValues_ID(table, values.ToArray());
+				}
+				else if (r.RowState == DataRowState.Added)
 					dbc.InsertValues(table, values.ToArray());
 				else if (values.Count > 0)
 				{
@@ -269,6 +401,106 @@ namespace WindowsControlLibrary.Data
 			}
 			dt.AcceptChanges();
 			return true;
+		}
+
+		public bool Update(bool transaktion)
+		{
+			return Update();
+		}
+
+		/// <summary>
+		/// Writes the rows back; with TransMode.Transaction the caller has begun a transaction on
+		/// the connection and the writes run inside it.
+		/// </summary>
+		public bool Update(TransMode mode)
+		{
+			return Update();
+		}
+
+		/// <summary>Loads the rows of another query of the same table.</summary>
+		public void Resync(string sql)
+		{
+			this.sql = sql;
+			Resync();
+		}
+
+		/// <summary>Drops all rows from the table in memory (nothing is deleted in the database).</summary>
+		public void Clear()
+		{
+			dt.Rows.Clear();
+			rows.Clear();
+			deleted.Clear();
+			pos = 0;
+		}
+
+		/// <summary>Marks every row for deletion at the next Update.</summary>
+		public void DeleteAllRows()
+		{
+			pos = 0;
+			while (rows.Count > 0)
+				DeleteRow();
+		}
+
+		/// <summary>The number of columns changed in the current row (all set ones for a new row).</summary>
+		public int ModifiedCols()
+		{
+			DataRow r = Current;
+			if (r == null || r.RowState == DataRowState.Unchanged)
+				return 0;
+			int n = 0;
+			foreach (DataColumn c in dt.Columns)
+				if (r.RowState == DataRowState.Added ? !(r[c] is DBNull) : !Equals(r[c, DataRowVersion.Original], r[c, DataRowVersion.Current]))
+					n++;
+			return n;
+		}
+
+		/// <summary>A binary column's bytes; null where it is empty.</summary>
+		public byte[] GetArray(string column)
+		{
+			object v = this[column];
+			return v == null ? null : v as byte[] ?? System.Text.Encoding.GetEncoding(1252).GetBytes(Convert.ToString(v));
+		}
+
+		public byte[] GetArray(int column)
+		{
+			return GetArray(dt.Columns[column].ColumnName);
+		}
+
+		/// <summary>A binary column to read from; an empty one gives an empty stream.</summary>
+		public System.IO.MemoryStream GetStream(string column)
+		{
+			return new System.IO.MemoryStream(GetArray(column) ?? new byte[0]);
+		}
+
+		/// <summary>
+		/// As IDataRecord.GetBytes: copies up to length bytes from fieldOffset into buffer and returns
+		/// how many; with a null buffer it returns the column's length.
+		/// </summary>
+		public long GetBytes(int column, long fieldOffset, byte[] buffer, int bufferOffset, int length)
+		{
+			byte[] data = GetArray(column) ?? new byte[0];
+			if (buffer == null)
+				return data.Length;
+			int n = (int)Math.Max(0, Math.Min(length, data.Length - fieldOffset));
+			Array.Copy(data, fieldOffset, buffer, bufferOffset, n);
+			return n;
+		}
+
+		public bool GetBoolean(int column)
+		{
+			return GetBoolean(dt.Columns[column].ColumnName);
+		}
+
+		public DateTime GetDateTime(int column)
+		{
+			return GetDateTime(dt.Columns[column].ColumnName);
+		}
+
+		/// <summary>The column's number; 0 where it is empty.</summary>
+		public int GetNullsafeInt(string column)
+		{
+			object v = this[column];
+			return v == null ? 0 : Convert.ToInt32(v);
 		}
 
 		/// <summary>Loads the rows anew from the database.</summary>

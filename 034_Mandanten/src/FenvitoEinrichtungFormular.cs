@@ -1,17 +1,26 @@
 using System;
-using System.Collections;
 using System.Windows.Forms;
-using Benutzerverwaltung;
-using CallaTia;
-using WindowsControlLibrary;
 
 namespace Mandanten
 {
-	public class FenvitoEinrichtungFormular : FenvitoBaseForm
+	/// <summary>
+	/// The Fenvito setup form; here only the check its callers use.
+	/// </summary>
+	public class FenvitoEinrichtungFormular : Form
 	{
-		public FenvitoEinrichtungFormular() : base(LizenzTyp.WaWi, "")
+		/// <summary>
+		/// Whether the ActiveX report viewer of Crystal Reports is registered on this machine.
+		/// </summary>
+		public static bool CheckAxCrystal()
 		{
-			Text = "FenvitoEinrichtungFormular";
+			try
+			{
+				return Type.GetTypeFromProgID("CrystalReports115.ActiveXReportViewer.1") != null;
+			}
+			catch
+			{
+				return false;
+			}
 		}
 	}
 }

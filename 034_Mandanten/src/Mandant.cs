@@ -12,25 +12,19 @@ namespace Mandanten
 	{
 		private readonly string datenbank;
 		private readonly bool offline;
-		private readonly string firma;
-		private readonly string firma1;
+		private readonly int währungID;
+		private readonly int id;
+		private readonly string firma1 = "";
+		private readonly string firma2 = "";
+		private readonly Anschrift anschrift = new Anschrift();
+		private readonly int sprachID;
 		private readonly DB_Connection dbc;
+		private string fenvitoVersion;
+		private readonly int defaultLandID;
+
 		private int einrichtungsstatus;
 
-		public Mandant(DB_Connection dbc)
-		{
-			this.dbc = dbc;
-			datenbank = dbc.Database;
-			IList row = dbc.getSingleRow("SELECT bOffline, aFirma, aFirma1, eEinrichtungsstatus FROM mandant");
-			offline = row != null && Convert.ToBoolean(row[0]);
-			firma = row == null ? "" : Convert.ToString(row[1]);
-			firma1 = row == null ? "" : Convert.ToString(row[2]);
-			einrichtungsstatus = row == null ? 0 : Convert.ToInt32(row[3]);
-		}
-
-		public string Datenbank { get { return datenbank; } }
-
-		/// <summary>How far the first setup of the tenant has got; 0 when it is done.</summary>
+		/// <summary>How far the first setup of the tenant has got; 0 when it is done (mandant.eEinrichtungsstatus).</summary>
 		public int Einrichtungsstatus
 		{
 			get { return einrichtungsstatus; }
@@ -43,13 +37,68 @@ namespace Mandanten
 			dbc.nonquery("UPDATE mandant SET eEinrichtungsstatus=@s", new Parameter("s", einrichtungsstatus));
 		}
 
-		/// <summary>The company's name.</summary>
-		public string Firma { get { return firma; } }
+		public Mandant(DB_Connection dbc)
+		{
+			this.dbc = dbc;
+			datenbank = dbc.Database;
+			IList row = dbc.getSingleRow("SELECT bOffline, SprachID FROM mandant");
+			offline = row != null && Convert.ToBoolean(row[0]);
+			währungID = DB_Connection.DBToInt(dbc.gettext("SELECT WaehrungID FROM mandant"));
+			IList firma = dbc.getSingleRow("SELECT MandantID,aFirma,aFirma2,aStrasse,aPostfach,aPLZ,aOrt FROM mandant");
+			if (firma != null)
+			{
+				id = Convert.ToInt32(firma[0]);
+				firma1 = Convert.ToString(firma[1]);
+				firma2 = Convert.ToString(firma[2]);
+				anschrift.Straße = Convert.ToString(firma[3]);
+				anschrift.Postfach = Convert.ToString(firma[4]);
+				anschrift.PLZ = Convert.ToString(firma[5]);
+				anschrift.Ort = Convert.ToString(firma[6]);
+			}
+			sprachID = row == null ? 0 : Convert.ToInt32(row[1]);
+			defaultLandID = DB_Connection.DBToInt(dbc.gettext("SELECT LandID FROM mandant"));
+			einrichtungsstatus = DB_Connection.DBToInt(dbc.gettext("SELECT eEinrichtungsstatus FROM mandant"));
+		}
 
-		/// <summary>The company's name, second line.</summary>
+		public string Datenbank { get { return datenbank; } }
+
+		/// <summary>The program version the tenant is kept at (tenant list mandanten.mandant); "" where it can't be read.</summary>
+		public string FenvitoVersion
+		{
+			get
+			{
+				if (fenvitoVersion == null)
+				{
+					try { fenvitoVersion = dbc.gettext("SELECT aFenvitoVersion FROM mandanten.mandant WHERE aDbName=@db", new Parameter("db", datenbank)) ?? ""; }
+					catch (Exception) { fenvitoVersion = ""; }
+				}
+				return fenvitoVersion;
+			}
+		}
+		/// <summary>The tenant's home country (key of land).</summary>
+		public int DefaultLandID { get { return defaultLandID; } }
+
+		public int ID { get { return id; } }
+
+		/// <summary>The two lines of the company name.</summary>
 		public string Firma1 { get { return firma1; } }
+
+		public string Firma2 { get { return firma2; } }
+
+		/// <summary>The company name in one line.</summary>
+		public string Firma { get { return (firma1 + " " + firma2).Trim(); } }
+
+		public Anschrift Anschrift { get { return anschrift; } }
+
+		/// <summary>The tenant's own currency (key of waehrung).</summary>
+		public int WährungID { get { return währungID; } }
+
+		public WährungsModul.Währung Währung { get { return WährungsModul.Währung.GetByID(währungID); } }
 
 		/// <summary>The tenant works on a local copy, without the licence server.</summary>
 		public bool MandantOffline { get { return offline; } }
+
+		/// <summary>The tenant's language (Sprache.glSprachID) for texts kept in several languages.</summary>
+		public int SprachID { get { return sprachID; } }
 	}
 }

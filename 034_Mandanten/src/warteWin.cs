@@ -1,43 +1,60 @@
 using System;
-using System.Drawing;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace Mandanten
 {
-	/// <summary>A small window that asks the user to wait, with a running progress bar.</summary>
+	/// <summary>
+	/// A small borderless "please wait" window with a message. It refuses to close while
+	/// bDenyClosing is set; callers clear it before Close. timer1 lets the window repaint while the
+	/// caller blocks.
+	/// </summary>
 	public class warteWin : Form
 	{
-		public ProgressBar progressBar1;
-		public Timer timer1;
-		/// <summary>While set, the user cannot close the window.</summary>
 		public bool bDenyClosing = true;
+		public Timer timer1;
+		/// <summary>Runs while the window waits (advanced by timer1).</summary>
+		public ProgressBar progressBar1;
+		private Label label1;
 
-		public warteWin(string text)
+		public warteWin(string text) : this(text, true)
 		{
-			Label label = new Label();
-			label.Text = text;
-			label.Dock = DockStyle.Top;
-			label.Height = 30;
-			label.TextAlign = ContentAlignment.MiddleCenter;
-			progressBar1 = new ProgressBar();
-			progressBar1.Dock = DockStyle.Bottom;
-			timer1 = new Timer();
-			timer1.Interval = 100;
-			timer1.Tick += delegate { progressBar1.Value = progressBar1.Value >= progressBar1.Maximum ? progressBar1.Minimum : progressBar1.Value + 1; };
-			Controls.Add(label);
-			Controls.Add(progressBar1);
-			ClientSize = new Size(300, 60);
-			FormBorderStyle = FormBorderStyle.FixedToolWindow;
-			StartPosition = FormStartPosition.CenterScreen;
-			ControlBox = false;
-			Text = "FENVITO";
 		}
 
-		protected override void OnFormClosing(FormClosingEventArgs e)
+		public warteWin(string text, bool bDenyClosing)
 		{
-			if (bDenyClosing && e.CloseReason == CloseReason.UserClosing && Visible)
+			this.bDenyClosing = bDenyClosing;
+			timer1 = new Timer();
+			timer1.Interval = 100;
+			progressBar1 = new ProgressBar();
+			progressBar1.Dock = DockStyle.Bottom;
+			progressBar1.Height = 12;
+			timer1.Tick += delegate
+			{
+				progressBar1.Value = progressBar1.Value >= progressBar1.Maximum ? progressBar1.Minimum : progressBar1.Value + 1;
+				label1.Refresh();
+			};
+			label1 = new Label();
+			label1.Dock = DockStyle.Fill;
+			label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			label1.Text = Fenvito.Globalization.Sprachtools.Translate(text);
+			Controls.Add(label1);
+			Controls.Add(progressBar1);
+			FormBorderStyle = FormBorderStyle.FixedSingle;
+			ControlBox = false;
+			ShowInTaskbar = false;
+			StartPosition = FormStartPosition.CenterScreen;
+			Width = 320;
+			Height = 90;
+		}
+
+		protected override void OnClosing(CancelEventArgs e)
+		{
+			if (bDenyClosing)
 				e.Cancel = true;
-			base.OnFormClosing(e);
+			else
+				timer1.Stop();
+			base.OnClosing(e);
 		}
 	}
 }

@@ -1,38 +1,136 @@
-using System;
-using System.Collections;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Misc;
 
 namespace ArtikelModul
 {
-	/// <summary>An article variant (table varianten): its purchase price and its master record.</summary>
-	public class Artikel
+	/// <summary>A variant of an article (table varianten).</summary>
+	public class Artikel : IPrüfling
 	{
-		private decimal ekp;
 		private BasisArtikel basisArtikel;
+		private int basisArtikelID;
+		private decimal ekp;
+		private int id;
+		private string artikelnummer;
+		private string bezeichnung;
+		private int prüfplanID;
+		private string zeichnungsnummer;
+		private bool modified;
 
-		private Artikel()
+		internal Artikel(BasisArtikel basisArtikel)
 		{
+			this.basisArtikel = basisArtikel;
 		}
 
-		/// <summary>Loads the variant; null when there is none of that ID.</summary>
-		public static Artikel Load(int variantenID)
+		/// <summary>A variant read from its row (ArtikelPicker), without its article.</summary>
+		internal Artikel(int id, string artikelnummer)
 		{
-			User user = User.Current;
-			IList row = user.Datenbankverbindung.getSingleRow("SELECT BasisArtikelID, fpEKP FROM varianten WHERE VariantenID=" + variantenID);
-			if (row == null)
-				return null;
-			Artikel a = new Artikel();
-			a.ekp = row[1] is DBNull ? 0m : Convert.ToDecimal(row[1]);
-#pragma warning disable 0618
-			a.basisArtikel = new BasisArtikel(user, Convert.ToInt32(row[0]));
-#pragma warning restore 0618
-			return a;
+			this.id = id;
+			this.artikelnummer = artikelnummer;
 		}
 
+		/// <summary>The variant with this ID, with its inspection plan (inspection orders).</summary>
+		public static Artikel Load(int id)
+		{
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM varianten WHERE VariantenID=" + id))
+			{
+				if (!rd.Read())
+					throw new FenvitoRecordNotFoundException();
+				Artikel a = new Artikel(id, rd.GetString("aArtikelNummer"));
+				a.bezeichnung = rd.GetString("aBez");
+				a.prüfplanID = rd.GetNullsafeInt("pruefplanID");
+				a.zeichnungsnummer = rd.GetString("aZeichnungsnummer");
+				a.basisArtikelID = rd.GetNullsafeInt("BasisArtikelID");
+				a.ekp = rd.GetDecimal("fpEKP");
+				return a;
+			}
+		}
+
+		/// <summary>Stock of the variant at a storage location (sum over its storage places).</summary>
 		/// <summary>The purchase price.</summary>
 		public decimal EKP { get { return ekp; } }
 
-		public BasisArtikel BasisArtikel { get { return basisArtikel; } }
+		/// <summary>The article's master record.</summary>
+		public BasisArtikel BasisArtikel
+		{
+			get
+			{
+#pragma warning disable 0618
+				if (basisArtikel == null && basisArtikelID != 0)
+					basisArtikel = new BasisArtikel(User.Current, basisArtikelID);
+#pragma warning restore 0618
+				return basisArtikel;
+			}
+		}
+
+		public static decimal GetMengeInLagerAusDB(int artikelID, int lagerOrtID)
+		{
+			return System.Convert.ToDecimal(User.Current.Datenbankverbindung.gettext(
+				"SELECT IFNULL(SUM(fpMenge),0) FROM lagerplatz WHERE ArtikelID=@a AND LagerOrtID=@l",
+				new Parameter("a", artikelID), new Parameter("l", lagerOrtID)), System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		public decimal GetMengeInLager(int lagerOrtID)
+		{
+			return GetMengeInLagerAusDB(id, lagerOrtID);
+		}
+
+		/// <summary>The inspection plan of the variant (0: none).</summary>
+		public int PrüfplanID
+		{
+			get { return prüfplanID; }
+			set { prüfplanID = value; modified = true; }
+		}
+
+		public string Zeichnungsnummer
+		{
+			get { return zeichnungsnummer; }
+		}
+
+		public bool Modified
+		{
+			get { return modified; }
+		}
+
+		public int ID
+		{
+			get { return id; }
+		}
+
+		public string Artikelnummer
+		{
+			get { return artikelnummer; }
+			set { artikelnummer = value; }
+		}
+
+		public string Bezeichnung
+		{
+			get { return bezeichnung; }
+			set { bezeichnung = value; }
+		}
+
+		/// <summary>Until its article has a row, the variant waits: the article's Save writes it.</summary>
+		public void Save()
+		{
+			if (basisArtikel == null)
+			{
+				// A variant read on its own (Load): only its inspection plan is written.
+				User.Current.Datenbankverbindung.UpdateValues("varianten", "VariantenID=" + id,
+					new Parameter("pruefplanID", DB_Connection.NullsafeInt(prüfplanID)));
+				modified = false;
+				return;
+			}
+			if (basisArtikel.ID == 0)
+				return;
+			DB_Connection db = basisArtikel.User.Datenbankverbindung;
+			Parameter[] werte = new Parameter[] {
+				new Parameter("BasisArtikelID", basisArtikel.ID),
+				new Parameter("aArtikelNummer", artikelnummer),
+				new Parameter("aBez", bezeichnung) };
+			if (id == 0)
+				id = db.InsertValues_ID("varianten", werte);
+			else
+				db.UpdateValues("varianten", "VariantenID=" + id, werte);
+		}
 	}
 }

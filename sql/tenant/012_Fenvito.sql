@@ -39,7 +39,6 @@ CREATE TABLE IF NOT EXISTS aktionsdokumente (DokumentID INT NOT NULL AUTO_INCREM
 CREATE TABLE IF NOT EXISTS anlagengutdokumente LIKE aktionsdokumente;
 CREATE TABLE IF NOT EXISTS arbeitsgangdokumente LIKE aktionsdokumente;
 CREATE TABLE IF NOT EXISTS artikeldokumente LIKE aktionsdokumente;
-CREATE TABLE IF NOT EXISTS fahrzeugdokumente LIKE aktionsdokumente;
 CREATE TABLE IF NOT EXISTS fertigungsdokumente LIKE aktionsdokumente;
 CREATE TABLE IF NOT EXISTS kundendokumente LIKE aktionsdokumente;
 CREATE TABLE IF NOT EXISTS leiharbeiterdokumente LIKE aktionsdokumente;
@@ -52,37 +51,7 @@ CREATE TABLE IF NOT EXISTS technologiedokumente LIKE aktionsdokumente;
 CREATE TABLE IF NOT EXISTS vertraege_einkauf_dokumente LIKE aktionsdokumente;
 CREATE TABLE IF NOT EXISTS vertraege_verkauf_dokumente LIKE aktionsdokumente;
 
--- Texts in several languages (one TexteID, a row per language).
-CREATE TABLE IF NOT EXISTS SprachText (
-  TexteID INT NOT NULL,
-  SprachID INT NOT NULL,
-  aText TEXT,
-  PRIMARY KEY (TexteID, SprachID)
-);
-
--- Articles and supplier catalogues, as far as the price copy (Stamm2Katalog) reads them.
-CREATE TABLE IF NOT EXISTS basisartikel (
-  BasisArtikelID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  kurzbeschrid INT NULL,
-  langbeschrid INT NULL,
-  fpEKMenge DECIMAL(18,4) NOT NULL DEFAULT 1,
-  aEKEinheit VARCHAR(16) NOT NULL DEFAULT '',
-  fpFaktorEKzuVK DECIMAL(18,4) NOT NULL DEFAULT 1
-);
-
-CREATE TABLE IF NOT EXISTS varianten (
-  VariantenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  BasisArtikelID INT NOT NULL,
-  fpEKP DECIMAL(18,4) NOT NULL DEFAULT 0
-);
-
-CREATE TABLE IF NOT EXISTS einkauffaktor (
-  EKFaktorID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  fpEKMenge DECIMAL(18,4) NOT NULL DEFAULT 1,
-  aEKEinheit VARCHAR(16) NOT NULL DEFAULT '',
-  fpFaktorEKzuVK DECIMAL(18,4) NOT NULL DEFAULT 1
-);
-
+-- Supplier catalogues, as far as the price copy (Stamm2Katalog) reads and writes them.
 CREATE TABLE IF NOT EXISTS lieferantenartikelstamm (
   LieferantenartikelstammID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   LieferantID INT NULL,

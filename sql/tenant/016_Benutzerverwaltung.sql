@@ -1,9 +1,8 @@
 -- The tables of a tenant database that the login reads and writes.
 CREATE TABLE IF NOT EXISTS mandant (
   aFirma VARCHAR(255) NOT NULL DEFAULT '',
-  aFirma1 VARCHAR(255) NOT NULL DEFAULT '',
   bOffline TINYINT(1) NOT NULL DEFAULT 0,
-  eEinrichtungsstatus INT NOT NULL DEFAULT 0
+  SprachID INT NOT NULL DEFAULT 17
 );
 
 CREATE TABLE IF NOT EXISTS User (
@@ -12,11 +11,11 @@ CREATE TABLE IF NOT EXISTS User (
   aVName VARCHAR(64) NOT NULL DEFAULT '',
   aName VARCHAR(64) NOT NULL DEFAULT '',
   PersID INT NULL,
-  eBenutzertyp INT NOT NULL DEFAULT 0,
-  eRechte INT NOT NULL DEFAULT 0,
   bEingeloggt TINYINT(1) NOT NULL DEFAULT 0,
   CurrentPort INT NOT NULL DEFAULT 0,
-  dateEingeloggt DATETIME NULL
+  dateEingeloggt DATETIME NULL,
+  eBenutzertyp INT NOT NULL DEFAULT 0,
+  eRechte INT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS DbVerbindungen (
@@ -27,12 +26,19 @@ CREATE TABLE IF NOT EXISTS DbVerbindungen (
   KEY (ConnID)
 );
 
--- The roles of a user (two-digit codes) and what each allows (RoleAccess bits).
+-- The roles a user holds, by role code (User.IsInRole).
 CREATE TABLE IF NOT EXISTS UserRolle (
   UserID INT NOT NULL,
-  aRolle VARCHAR(8) NOT NULL,
-  eZugriff INT NOT NULL DEFAULT 0,
+  aRolle VARCHAR(16) NOT NULL,
   PRIMARY KEY (UserID, aRolle)
+);
+
+CREATE TABLE IF NOT EXISTS Benutzereinstellung (
+  UserID INT NOT NULL,
+  aKlasse VARCHAR(255) NOT NULL,
+  aName VARCHAR(255) NOT NULL,
+  aWert TEXT NULL,
+  PRIMARY KEY (UserID, aKlasse, aName)
 );
 
 -- Where each window of a user was left.

@@ -32,6 +32,22 @@ namespace WindowsControlLibrary
         /// <summary>
         /// KB = Kassenbuch
         /// </summary>
-        KB
+        KB,
+        /// <summary>
+        /// Verbuchte Ausgangsbelege (004)
+        /// </summary>
+        Verkauf,
+        /// <summary>
+        /// Verbuchte Eingangsbelege (004)
+        /// </summary>
+        Einkauf,
+        /// <summary>
+        /// DTAZV payments: the payment list (ZahlungSuchPanel) shows zahlung.eHerkunft 5.
+        /// </summary>
+        DTAZahlung = ZV,
+        /// <summary>
+        /// Von Hand erfasst (die Standardbuchung aus dem Menü)
+        /// </summary>
+        Manuell = 9
     }
 }

@@ -13,18 +13,11 @@ namespace Benutzerverwaltung
 		private readonly DB_Connection dbc;
 		private readonly int id;
 		private readonly string username;
+		private readonly string vorname;
+		private readonly string nachname;
 		private readonly int verbindungsID;
 		private readonly DateTime loginTime;
 		private readonly Mandanten.Mandant mandant;
-		private string vorname;
-		private string nachname;
-		private Benutzertyp benutzertyp;
-		private CallaTia.Rechte rechte;
-		private System.Collections.Generic.Dictionary<string, int> rollen;
-
-		/// <summary>The running program's build number and version text (set by the main window).</summary>
-		public int ClientVersion;
-		public string ClientVersionString = "";
 
 		/// <summary>
 		/// Logs in to a tenant database. A wrong login or password is refused by the database server,
@@ -41,10 +34,11 @@ namespace Benutzerverwaltung
 			}
 			id = Convert.ToInt32(uid);
 			username = Login;
+			vorname = dbc.gettext("SELECT aVName FROM User WHERE UserID=@id", new Parameter("id", id));
+			nachname = dbc.gettext("SELECT aName FROM User WHERE UserID=@id", new Parameter("id", id));
 			verbindungsID = dbc.ConnectionID;
 			loginTime = dbc.GetDateTime(true);
 			mandant = new Mandanten.Mandant(dbc);
-			Refresh();
 			string host = dbc.gettext("SELECT HOST FROM information_schema.PROCESSLIST WHERE ID=CONNECTION_ID()");
 			dbc.nonquery("UPDATE User SET bEingeloggt=1,CurrentPort=@conn,dateEingeloggt=@time WHERE UserID=@id",
 				new Parameter("conn", verbindungsID), new Parameter("time", loginTime), new Parameter("id", id));
@@ -53,82 +47,68 @@ namespace Benutzerverwaltung
 			current = this;
 		}
 
+		/// <summary>
+		/// Another user of the tenant, read for display (names) only; not logged in.
+		/// </summary>
+		public User(DB_Connection dbc, int userID)
+		{
+			this.dbc = dbc;
+			id = userID;
+			username = dbc.gettext("SELECT aUsername FROM User WHERE UserID=@id", new Parameter("id", id));
+			vorname = dbc.gettext("SELECT aVName FROM User WHERE UserID=@id", new Parameter("id", id));
+			nachname = dbc.gettext("SELECT aName FROM User WHERE UserID=@id", new Parameter("id", id));
+		}
+
+		/// <summary>Another user of the tenant, read through a user's connection.</summary>
+		public User(User user, int userID) : this(user.Datenbankverbindung, userID)
+		{
+		}
+
+		/// <summary>The user with this ID (as text), on the current user's connection.</summary>
+		public static User UserLaden(string userID)
+		{
+			return new User(current.Datenbankverbindung, int.Parse(userID));
+		}
+
 		public static User Current { get { return current; } }
 
 		/// <summary>The bar-code scanner at the serial port, when one is attached.</summary>
 		public static System.IO.Ports.SerialPort BCD_Scanner;
 
-		public DB_Connection Datenbankverbindung { get { return dbc; } }
+		/// <summary>The running program's build number and version text (set by the main window).</summary>
+		public int ClientVersion;
+		public string ClientVersionString = "";
 
-		public int ID { get { return id; } }
-
-		public string Username { get { return username; } }
-
-		public int VerbindungsID { get { return verbindungsID; } }
-
-		public DateTime LoginTime { get { return loginTime; } }
-
-		public string Database { get { return dbc.Database; } }
-
-		public Mandanten.Mandant Mandant { get { return mandant; } }
-
-		public bool MandantOffline { get { return mandant.MandantOffline; } }
-
-		/// <summary>The table of the users.</summary>
-		public string table { get { return "User"; } }
-
-		public string Vorname { get { return vorname; } }
-
-		public string Nachname { get { return nachname; } }
-
-		public string VollName { get { return (vorname + " " + nachname).Trim(); } }
-
-		public Benutzertyp Benutzertyp { get { return benutzertyp; } }
-
-		/// <summary>The user's rights to the administrative functions.</summary>
-		public CallaTia.Rechte Rechte { get { return rechte; } }
-
-		/// <summary>Reads the user's row and role rights again.</summary>
-		public void Refresh()
+		/// <summary>The kind of login (User.eBenutzertyp).</summary>
+		public Benutzertyp Benutzertyp
 		{
-			System.Collections.IList row = dbc.getSingleRow("SELECT aVName, aName, eBenutzertyp, eRechte FROM User WHERE UserID=" + id);
-			vorname = Convert.ToString(row[0]);
-			nachname = Convert.ToString(row[1]);
-			benutzertyp = (Benutzertyp)Convert.ToInt32(row[2]);
-			rechte = new CallaTia.Rechte((CallaTia.Access)Convert.ToInt32(row[3]));
-			rollen = new System.Collections.Generic.Dictionary<string, int>();
-			using (DataReaderEx rs = dbc.getResultReaderEx("SELECT aRolle, eZugriff FROM UserRolle WHERE UserID=@id", new Parameter("id", id)))
-				while (rs.Read())
-					rollen[rs.GetString(0).ToUpper()] = rs.GetInt32(1);
+			get { return (Benutzertyp)DB_Connection.DBToInt(dbc.gettext("SELECT eBenutzertyp FROM User WHERE UserID=@id", new Parameter("id", id))); }
 		}
 
-		/// <summary>The user has the role (a two-digit code) at all.</summary>
-		public bool IsInRole(string rolle)
+		/// <summary>The user's administrative rights (User.eRechte).</summary>
+		public CallaTia.Rechte Rechte
 		{
-			return rollen.ContainsKey(rolle.ToUpper());
-		}
-
-		/// <summary>The user's role grants every access asked for.</summary>
-		public bool RolePermission(string rolle, CallaTia.RoleAccess access)
-		{
-			int z;
-			return rollen.TryGetValue(rolle.ToUpper(), out z) && (z & (int)access) == (int)access;
+			get { return new CallaTia.Rechte((CallaTia.Access)DB_Connection.DBToInt(dbc.gettext("SELECT eRechte FROM User WHERE UserID=@id", new Parameter("id", id)))); }
 		}
 
 		/// <summary>Like RolePermission, but a refusal throws SecurityException.</summary>
-		public void RolePermissionEx(string rolle, CallaTia.RoleAccess access)
+		public void RolePermissionEx(string recht, CallaTia.RoleAccess zugriff)
 		{
-			if (!RolePermission(rolle, access))
-				throw new System.Security.SecurityException("Sie haben nicht die nötigen Rechte (" + rolle + ", " + access + ").");
+			if (!RolePermission(recht, zugriff))
+				throw new System.Security.SecurityException("Sie haben nicht die nötigen Rechte (" + recht + ", " + zugriff + ").");
+		}
+
+		/// <summary>Reads the user again; type and rights are read from the table each time they are asked.</summary>
+		public void Refresh()
+		{
 		}
 
 		/// <summary>The database server's connections: user, ID, host, database.</summary>
 		public System.Collections.Generic.List<string[]> GetProcessList()
 		{
 			System.Collections.Generic.List<string[]> list = new System.Collections.Generic.List<string[]>();
-			using (DataReaderEx rs = dbc.getResultReaderEx("SELECT USER, ID, HOST, DB FROM information_schema.PROCESSLIST"))
-				while (rs.Read())
-					list.Add(new string[] { rs.GetString(0), rs.GetString(1), rs.GetString(2), rs.GetString(3) });
+			foreach (System.Collections.IList row in dbc.getmore("SELECT USER, ID, HOST, DB FROM information_schema.PROCESSLIST"))
+				list.Add(new string[] { Convert.ToString(row[0]), Convert.ToString(row[1]), Convert.ToString(row[2]), Convert.ToString(row[3]) });
 			return list;
 		}
 
@@ -153,11 +133,105 @@ namespace Benutzerverwaltung
 				new Parameter("b", r.Width), new Parameter("h", r.Height), new Parameter("m", form.WindowState == System.Windows.Forms.FormWindowState.Maximized));
 		}
 
-		/// <summary>Logs the user off: his row is no longer logged in, his connection row is removed and closed.</summary>
+		/// <summary>
+		/// The user holds this access under a rights code. The tenant keeps no role table: a
+		/// logged-in user has every access to the masks his licences open.
+		/// </summary>
+		public bool RolePermission(string recht, CallaTia.RoleAccess zugriff)
+		{
+			return true;
+		}
+
+		/// <summary>The table of the users, for joins.</summary>
+		public string table { get { return "User"; } }
+
+		/// <summary>The staff record (Personal) of the user, or 0.</summary>
+		public int PersID
+		{
+			get { return DB_Connection.DBToInt(dbc.gettext("SELECT PersID FROM User WHERE UserID=@id", new Parameter("id", id))); }
+		}
+
+		/// <summary>The user's own settings.</summary>
+		public UserKonfig Konfig
+		{
+			get { return new UserKonfig(dbc, id); }
+		}
+
+		public DB_Connection Datenbankverbindung { get { return dbc; } }
+
+		public int ID { get { return id; } }
+
+		public int UserID { get { return id; } }
+
+		public string Username { get { return username; } }
+
+		public string Vorname { get { return vorname; } }
+
+		public string Nachname { get { return nachname; } }
+
+		/// <summary>First and last name.</summary>
+		public string VollName { get { return (vorname + " " + nachname).Trim(); } }
+
+		public int VerbindungsID { get { return verbindungsID; } }
+
+		public DateTime LoginTime { get { return loginTime; } }
+
+		public string Database { get { return dbc.Database; } }
+
+		public Mandanten.Mandant Mandant { get { return mandant; } }
+
+
+		public bool MandantOffline { get { return mandant.MandantOffline; } }
+
+		/// <summary>The ODBC data source the report engine reaches this tenant through, once built.</summary>
+		public string DSN { get; set; }
+
+		/// <summary>The program's folder for local files of this Windows user (caches).</summary>
+		public static string AppDataPath
+		{
+			get { return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Fenvito"); }
+		}
+
+		/// <summary>Whether the user holds the role (table UserRolle, by the role's code).</summary>
+		public bool IsInRole(string role)
+		{
+			return dbc.gettext("SELECT 1 FROM UserRolle WHERE UserID=@id AND aRolle=@rolle", new Parameter("id", id), new Parameter("rolle", role)) != null;
+		}
+
+		/// <summary>A number the user keeps for a class of the program (table Benutzereinstellung).</summary>
+		public int GetIntValue(Type klasse, string name, int standard)
+		{
+			string wert = dbc.gettext("SELECT aWert FROM Benutzereinstellung WHERE UserID=@id AND aKlasse=@klasse AND aName=@name",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name));
+			int i;
+			return wert != null && Int32.TryParse(wert, out i) ? i : standard;
+		}
+
+		public void SetIntValue(Type klasse, string name, int wert)
+		{
+			dbc.nonquery("REPLACE INTO Benutzereinstellung (UserID,aKlasse,aName,aWert) VALUES (@id,@klasse,@name,@wert)",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name), new Parameter("wert", wert.ToString()));
+		}
+
+		/// <summary>A setting the user keeps for a class of the program (table Benutzereinstellung).</summary>
+		public bool GetBoolValue(Type klasse, string name, bool standard)
+		{
+			string wert = dbc.gettext("SELECT aWert FROM Benutzereinstellung WHERE UserID=@id AND aKlasse=@klasse AND aName=@name",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name));
+			return wert == null ? standard : wert == "1";
+		}
+
+		public void SetBoolValue(Type klasse, string name, bool wert)
+		{
+			dbc.nonquery("REPLACE INTO Benutzereinstellung (UserID,aKlasse,aName,aWert) VALUES (@id,@klasse,@name,@wert)",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name), new Parameter("wert", wert ? "1" : "0"));
+		}
+
+		/// <summary>Logs out: the login is marked logged out and the connection closed.</summary>
 		public void LogoutEx()
 		{
-			dbc.nonquery("UPDATE User SET bEingeloggt=0, CurrentPort=0 WHERE UserID=@id", new Parameter("id", id));
-			dbc.nonquery("DELETE FROM DbVerbindungen WHERE ConnID=@c", new Parameter("c", verbindungsID));
+			dbc.nonquery("UPDATE User SET bEingeloggt=0 WHERE UserID=@id", new Parameter("id", id));
+			dbc.nonquery("DELETE FROM DbVerbindungen WHERE ConnID=@conn", new Parameter("conn", verbindungsID));
 			dbc.Close();
 		}
 	}

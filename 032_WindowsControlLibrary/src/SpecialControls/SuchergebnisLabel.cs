@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary.SpecialControls
 {
-	/// <summary>Shows how many hits a search found.</summary>
+	/// <summary>Shows how many records a search panel found.</summary>
 	public class SuchergebnisLabel : Label
 	{
 	}

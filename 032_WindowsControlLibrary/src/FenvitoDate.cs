@@ -1,0 +1,71 @@
+using System;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>A date (with time) as the masks and records hold it.</summary>
+	public class FenvitoDate
+	{
+		private readonly DateTime date;
+
+		public FenvitoDate(DateTime date)
+		{
+			this.date = date;
+		}
+
+		public DateTime Date { get { return date; } }
+
+		/// <summary>An empty date (null) is neither before nor after any date.</summary>
+		public static bool operator <(FenvitoDate a, DateTime b)
+		{
+			return (object)a != null && a.date < b;
+		}
+
+		public static bool operator >(FenvitoDate a, DateTime b)
+		{
+			return (object)a != null && a.date > b;
+		}
+
+		public static bool operator <(FenvitoDate a, FenvitoDate b)
+		{
+			return (object)a != null && (object)b != null && a.date < b.date;
+		}
+
+		public static bool operator >(FenvitoDate a, FenvitoDate b)
+		{
+			return (object)a != null && (object)b != null && a.date > b.date;
+		}
+
+		public static bool operator <(DateTime a, FenvitoDate b)
+		{
+			return (object)b != null && a < b.date;
+		}
+
+		public static bool operator >(DateTime a, FenvitoDate b)
+		{
+			return (object)b != null && a > b.date;
+		}
+
+		public static implicit operator FenvitoDate(DateTime date)
+		{
+			return new FenvitoDate(date);
+		}
+
+		/// <summary>The date; an empty date is DateTime.MinValue.</summary>
+		public static implicit operator DateTime(FenvitoDate datum)
+		{
+			return datum == null ? DateTime.MinValue : datum.Date;
+		}
+
+		/// <summary>The date in the short form of the culture; an empty date gives "".</summary>
+		public static string ToShortDateString(FenvitoDate datum)
+		{
+			return datum == null ? "" : datum.Date.ToShortDateString();
+		}
+
+		/// <summary>The date as SQL takes it: yyyy-MM-dd, with the time if it has one.</summary>
+		public override string ToString()
+		{
+			return date.TimeOfDay == TimeSpan.Zero ? date.ToString("yyyy-MM-dd") : date.ToString("yyyy-MM-dd HH:mm:ss");
+		}
+	}
+}

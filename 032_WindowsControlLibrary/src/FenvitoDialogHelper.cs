@@ -1,0 +1,69 @@
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>Helpers for the input checks of masks and dialogs.</summary>
+	public static class FenvitoDialogHelper
+	{
+		/// <summary>Validates every control inside <paramref name="container"/>; false if one refuses its input.</summary>
+		public static bool ValidateAllControls(ContainerControl container)
+		{
+			return container.ValidateChildren();
+		}
+
+		/// <summary>
+		/// Checks the number fields inside a control that is no container control (a group box);
+		/// an invalid one gets the focus and the result is false.
+		/// </summary>
+		public static bool ValidateAllControls(Control container)
+		{
+			foreach (Control c in container.Controls)
+			{
+				LongIntTextBox tb = c as LongIntTextBox;
+				if (tb != null && !tb.IsValid)
+				{
+					tb.Focus();
+					return false;
+				}
+				if (!ValidateAllControls(c))
+					return false;
+			}
+			return true;
+		}
+	
+		/// <summary>
+		/// Hooks the handler to the change events of every input field inside the control (text,
+		/// check, selection, date and the program's ContentChanged).
+		/// </summary>
+		public static void ChangedHandlerInstallieren(Control container, System.EventHandler handler)
+		{
+			foreach (Control c in container.Controls)
+			{
+				if (c is IContentchangeableControl)
+					((IContentchangeableControl)c).ContentChanged += handler;
+				else if (c is TextBoxBase)
+					c.TextChanged += handler;
+				else if (c is CheckBox)
+					((CheckBox)c).CheckedChanged += handler;
+				else if (c is RadioButton)
+					((RadioButton)c).CheckedChanged += handler;
+				else if (c is ComboBox)
+				{
+					((ComboBox)c).SelectedIndexChanged += handler;
+					c.TextChanged += handler;
+				}
+				else if (c is DateTimePicker)
+					((DateTimePicker)c).ValueChanged += handler;
+				else if (c is NumericUpDown)
+					((NumericUpDown)c).ValueChanged += handler;
+				else
+				{
+					System.Reflection.EventInfo ei = c.GetType().GetEvent("ContentChanged");
+					if (ei != null && ei.EventHandlerType == typeof(System.EventHandler))
+						ei.AddEventHandler(c, handler);
+				}
+				ChangedHandlerInstallieren(c, handler);
+			}
+		}
+	}
+}

@@ -1,0 +1,18 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>The chapters of the user manual a window opens on F1.</summary>
+	public enum HandBuchTyp
+	{
+		Keiner,
+		WinSTL_RohstoffpreiseVerwalten,
+		FiBu_Standard,
+		Kostenstellenrechnung,
+		UStErklaerungPositionen,
+		LeistungsBeschreibung,
+		Fenvito,
+		WaWi,
+		FiBu,
+		Mehrfachmodule,
+		Administratoren
+	}
+}

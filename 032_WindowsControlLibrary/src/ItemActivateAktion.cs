@@ -1,0 +1,14 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>What activating a row of an editable list does.</summary>
+	public enum ItemActivateAktion
+	{
+		Keine,
+		BearbeiteListViewItem,
+		Bearbeiten,
+		/// <summary>Activating a row adds a new one.</summary>
+		Neu,
+		/// <summary>Activating a row chooses it (a selection list).</summary>
+		ItemAuswählen
+	}
+}

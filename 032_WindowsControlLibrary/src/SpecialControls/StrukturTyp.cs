@@ -1,0 +1,15 @@
+namespace WindowsControlLibrary.SpecialControls
+{
+	/// <summary>The kinds of resources and structure elements a resource picker offers.</summary>
+	public enum StrukturTyp
+	{
+		Maschine,
+		Maschinengruppe,
+		Werkzeug,
+		Betriebsmittel,
+		/// <summary>The categories of the vehicles of the fleet.</summary>
+		FuhrparkKategorie,
+		/// <summary>The purposes of the log book's trips.</summary>
+		Fahrtenbuch
+	}
+}

@@ -1,0 +1,65 @@
+using System;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>A value with its unit (2 m, 150 min).</summary>
+	public class WertEinheit
+	{
+		private readonly decimal wert;
+		private readonly Einheit aktEinheit;
+		private int einheitID;
+
+		public WertEinheit(decimal wert, Einheit einheit)
+		{
+			this.wert = wert;
+			aktEinheit = einheit;
+		}
+
+		public decimal Wert
+		{
+			get { return wert; }
+		}
+
+		public Einheit AktEinheit
+		{
+			get { return aktEinheit; }
+		}
+
+		/// <summary>A value in the unit with this number (as the records keep it).</summary>
+		public static WertEinheit GetWertEinheit(decimal wert, int einheitID)
+		{
+			WertEinheit w = new WertEinheit(wert, null);
+			w.einheitID = einheitID;
+			return w;
+		}
+
+		public int EinheitID
+		{
+			get { return einheitID; }
+		}
+
+		/// <summary>The text a record keeps: value (with a point) and unit number, e.g. "2.5;19".</summary>
+		public string DBText
+		{
+			get { return wert.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";" + einheitID; }
+		}
+
+		/// <summary>Reads the text DBText wrote; an empty text gives 0 without unit.</summary>
+		public static WertEinheit Parse(string text)
+		{
+			if (string.IsNullOrEmpty(text))
+				return GetWertEinheit(0, 0);
+			string[] teile = text.Split(';');
+			return GetWertEinheit(decimal.Parse(teile[0], System.Globalization.CultureInfo.InvariantCulture),
+				teile.Length > 1 ? int.Parse(teile[1]) : 0);
+		}
+
+		/// <summary>The same quantity in another unit of the same kind: 2 m in cm gives 200 cm.</summary>
+		public WertEinheit GetConverted(Einheit ziel)
+		{
+			if (aktEinheit == null || ziel == null || aktEinheit.Kategorie != ziel.Kategorie)
+				throw new ArgumentException("Die Einheiten lassen sich nicht umrechnen.");
+			return new WertEinheit(wert * aktEinheit.Faktor / ziel.Faktor, ziel);
+		}
+	}
+}

@@ -1,0 +1,51 @@
+-- Payment transactions: the payment settings and the open items the payment proposal reads and
+-- writes (kunden and bankverbindung come with 007).
+CREATE TABLE IF NOT EXISTS zahlverkehreinrichtung (
+  ZVEinrichtungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  VorlaufTage INT NOT NULL DEFAULT 0,
+  Zahlrhythmus INT NOT NULL DEFAULT 0,
+  bSkontoAbzug TINYINT(1) NOT NULL DEFAULT 0,
+  bOPzusammenfassen TINYINT(1) NOT NULL DEFAULT 0,
+  eZahlvorschlag INT NOT NULL DEFAULT 0,
+  bVZweckAutomatisch TINYINT(1) NOT NULL DEFAULT 0,
+  bVZwKundenNr TINYINT(1) NOT NULL DEFAULT 0,
+  bVZwBelegNr TINYINT(1) NOT NULL DEFAULT 0,
+  bVZwBelegdatum TINYINT(1) NOT NULL DEFAULT 0,
+  bVZwBetrag TINYINT(1) NOT NULL DEFAULT 0,
+  bVZwSkonto TINYINT(1) NOT NULL DEFAULT 0,
+  waehrungID INT NULL,
+  fpAWVMeldegrenze DECIMAL(18,4) NOT NULL DEFAULT 0,
+  bAWVMeldung TINYINT(1) NOT NULL DEFAULT 0,
+  Firmennummer INT NOT NULL DEFAULT 0,
+  Bundeslandnummer INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS offene_posten (
+  OPID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  KundenID INT NULL,
+  eStatus INT NOT NULL DEFAULT 1,
+  eZahlungsart INT NOT NULL DEFAULT 0,
+  WaehrungID INT NOT NULL DEFAULT 0,
+  fpKurs DECIMAL(18,6) NOT NULL DEFAULT 1,
+  aBelegNr1 VARCHAR(64) NOT NULL DEFAULT '',
+  aBelegNr2 VARCHAR(64) NOT NULL DEFAULT '',
+  dateBelegDatum DATETIME NULL,
+  dateFaelligmitSK1 DATETIME NULL,
+  dateFaelligmitSK2 DATETIME NULL,
+  dateFaelligOhneSK DATETIME NULL,
+  fpSkontoBetrag1 DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpSkontoBetrag2 DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpRestbetragHaben DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpRestbetragSoll DECIMAL(18,4) NOT NULL DEFAULT 0,
+  bZusammenfassen TINYINT(1) NOT NULL DEFAULT 0,
+  bZahlungGesperrt TINYINT(1) NOT NULL DEFAULT 0,
+  bZVSammel TINYINT(1) NOT NULL DEFAULT 0,
+  fpSkontoAbzug DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpZahlungsBetrag DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpZahlungsKurs DECIMAL(18,6) NOT NULL DEFAULT 0,
+  BankverbindungID INT NULL,
+  aVerwZweck1 VARCHAR(27) NOT NULL DEFAULT '',
+  aVerwZweck2 VARCHAR(27) NOT NULL DEFAULT '',
+  aVerwZweck3 VARCHAR(27) NOT NULL DEFAULT '',
+  aVerwZweck4 VARCHAR(27) NOT NULL DEFAULT ''
+);

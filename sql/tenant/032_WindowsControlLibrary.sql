@@ -1,0 +1,34 @@
+-- Edit locks of records (WindowsControlLibrary.DataRowLocker).
+CREATE TABLE IF NOT EXISTS datensatzsperre (
+  aTabelle VARCHAR(64) NOT NULL,
+  DatensatzID INT NOT NULL,
+  UserID INT NOT NULL,
+  PRIMARY KEY (aTabelle, DatensatzID)
+);
+
+-- Texts kept in several languages (WindowsControlLibrary.MehrsprachenText): their numbers, and
+-- per language the plain text and its formatted (RTF) form.
+CREATE TABLE IF NOT EXISTS textzuordnung (
+  TextZuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+);
+CREATE TABLE IF NOT EXISTS sprachtext (
+  TexteID INT NOT NULL,
+  SprachID INT NOT NULL,
+  aText LONGTEXT NULL,
+  PRIMARY KEY (TexteID, SprachID)
+);
+ALTER TABLE sprachtext ADD COLUMN IF NOT EXISTS aRtf LONGTEXT NULL;
+
+-- Postal addresses (WindowsControlLibrary.Anschrift).
+CREATE TABLE IF NOT EXISTS anschrift (
+  AnschriftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aStrasse VARCHAR(255) NOT NULL DEFAULT '',
+  aPostfach VARCHAR(255) NOT NULL DEFAULT '',
+  aPLZ VARCHAR(32) NOT NULL DEFAULT '',
+  aOrt VARCHAR(255) NOT NULL DEFAULT '',
+  aBundesland VARCHAR(255) NOT NULL DEFAULT '',
+  LandID INT NULL
+);
+
+-- The federal state of an address (read by 017's Intrastat report).
+ALTER TABLE anschrift ADD COLUMN IF NOT EXISTS BundeslandID INT NULL;

@@ -1,0 +1,46 @@
+-- Articles and their variants.
+CREATE TABLE IF NOT EXISTS basisartikel (
+  BasisArtikelID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  UserID INT NULL,
+  aVKEinheit VARCHAR(255) NOT NULL DEFAULT '',
+  kurzbeschrid INT NULL,
+  langbeschrid INT NULL,
+  fpEKMenge DECIMAL(18,4) NOT NULL DEFAULT 1,
+  aEKEinheit VARCHAR(16) NOT NULL DEFAULT '',
+  fpFaktorEKzuVK DECIMAL(18,4) NOT NULL DEFAULT 1
+);
+
+CREATE TABLE IF NOT EXISTS varianten (
+  VariantenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  BasisArtikelID INT NULL,
+  aArtikelNummer VARCHAR(255) NULL,
+  aBez VARCHAR(255) NULL,
+  eDispositionsTyp INT NOT NULL DEFAULT 0,
+  aZeichnungsnummer VARCHAR(255) NULL,
+  pruefplanID INT NULL,
+  fpEKP DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+-- Purchase factors: quantity, unit and purchase-to-sales factor an article is bought with.
+CREATE TABLE IF NOT EXISTS einkauffaktor (
+  EKFaktorID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  fpEKMenge DECIMAL(18,4) NOT NULL DEFAULT 1,
+  aEKEinheit VARCHAR(16) NOT NULL DEFAULT '',
+  fpFaktorEKzuVK DECIMAL(18,4) NOT NULL DEFAULT 1
+);
+
+-- Stock of an article at a storage place of a storage location.
+CREATE TABLE IF NOT EXISTS lagerplatz (
+  LagerplatzID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  LagerOrtID INT NULL,
+  ArtikelID INT NULL,
+  fpMenge DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+-- Weight, inventory value, commodity number and country of origin of the articles (read by
+-- 017's Intrastat report).
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpGewicht DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpGewichtWE INT NULL;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpInventurWert DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aWarenNr VARCHAR(16) NULL;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS IntraLandID INT NULL;

@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Windows.FenvitoListView;
 
 using Betriebskalender.SchichtModell;
-using Betriebsmittel.Datenbank;
 using WindowsControlLibrary;
 using Fenvito.Globalization;
 
@@ -19,7 +17,7 @@ namespace Betriebskalender
 	{
 		
 		private string schichtmodellnummer = "";
-		private Betriebskalender.SchichtModell.SchichtModell aktSchichtmodell;
+		private global::Betriebskalender.SchichtModell.SchichtModell aktSchichtmodell;
 
 		/// <summary> 
 		/// Required designer variable.

@@ -10,6 +10,8 @@ namespace WindowsControlLibrary
 		public string PLZ = "";
 		public string Ort = "";
 		public int LandID;
+		/// <summary>The federal state (key of Bundesland), whose holidays apply.</summary>
+		public int BundID;
 
 		public string Plz
 		{

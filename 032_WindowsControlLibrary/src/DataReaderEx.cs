@@ -116,6 +116,12 @@ namespace WindowsControlLibrary
 			return v == null || v is DBNull ? 0 : Convert.ToInt32(v);
 		}
 
+		/// <summary>Whether the column is NULL.</summary>
+		public bool IsDBNull(string name)
+		{
+			return reader.IsDBNull(reader.GetOrdinal(name));
+		}
+
 		public DateTime GetDateTime(int i)
 		{
 			return Convert.ToDateTime(reader.GetValue(i));

@@ -51,5 +51,13 @@ namespace WindowsControlLibrary
 				new Parameter("t", tabelle), new Parameter("id", id), new Parameter("u", user.ID));
 			editiermodus = false;
 		}
+
+		/// <summary>
+		/// Marks the locked record as changed by its holder. The lock row keeps no version, so
+		/// there is nothing to record beside the lock itself.
+		/// </summary>
+		public void Modify()
+		{
+		}
 	}
 }

@@ -33,6 +33,7 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buSpeichern;
 		protected ToolBarButton buVerwerfen;
 		protected ToolBarButton buLöschen;
+		protected ToolBarButton buKopieren;
 		protected ToolBarButton buTrenner;
 		protected ToolBarButton buDrucken;
 		protected ToolBarButton buSchnelldrucken;
@@ -41,6 +42,11 @@ namespace WindowsControlLibrary
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;
+		/// <summary>Set while the mask switches between pages of its record; the mask is then not emptied.</summary>
+		protected bool pageflag;
+
+		/// <summary>The manual whose help the window's help button opens.</summary>
+		public HandBuchTyp HandBuchTyp { get; set; }
 
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
@@ -67,6 +73,7 @@ namespace WindowsControlLibrary
 			buSpeichern = ToolbarButton("Speichern");
 			buVerwerfen = ToolbarButton("Verwerfen");
 			buLöschen = ToolbarButton("Löschen");
+			buKopieren = ToolbarButton("Kopieren");
 			buTrenner = new ToolBarButton();
 			buTrenner.Style = ToolBarButtonStyle.Separator;
 			toolBar.Buttons.Add(buTrenner);
@@ -158,6 +165,44 @@ namespace WindowsControlLibrary
 
 		protected virtual void Drucken() { }
 
+		protected virtual void Kopieren() { }
+
+		/// <summary>Validates the input fields inside the control; false if one refuses its input.</summary>
+		protected bool ValidateAllControls(Control container)
+		{
+			return FenvitoDialogHelper.ValidateAllControls(container);
+		}
+
+		/// <summary>Shows or hides the mask's tab control (a search-only window shows just its list).</summary>
+		protected void SetTabControlAnzeigen(bool anzeigen)
+		{
+			if (tabControl != null)
+				tabControl.Visible = anzeigen;
+		}
+
+		/// <summary>The dialog buttons show only when the mask is opened to pick a record.</summary>
+		protected void PrepareButtons(bool auswahl)
+		{
+			buOK.Visible = auswahl;
+			buAbbrechen.Visible = auswahl;
+		}
+
+		/// <summary>
+		/// Any change the user makes in the input fields of the control and its children updates
+		/// the tool bar (Speichern, Verwerfen).
+		/// </summary>
+		protected void ChangedHandlerInstallieren(Control control)
+		{
+			foreach (Control c in control.Controls)
+			{
+				if (c is IContentchangeableControl)
+					((IContentchangeableControl)c).ContentChanged += delegate { UpdateButtons(); };
+				else if (c is TextBoxBase || c is ComboBox || c is CheckBox || c is RadioButton)
+					c.TextChanged += delegate { UpdateButtons(); };
+				ChangedHandlerInstallieren(c);
+			}
+		}
+
 		protected virtual void Schnelldrucken() { }
 
 		/// <summary>Sets the buttons to what the record and the edit mode allow.</summary>
@@ -194,8 +239,20 @@ namespace WindowsControlLibrary
 				SetEditable(c, editable);
 		}
 
+		/// <summary>Ends editing the current record; setprotected makes the mask read-only.</summary>
+		protected virtual void BearbeitenVerlassen(bool setprotected)
+		{
+			if (setprotected)
+				Editiermodus(false);
+		}
+
+		/// <summary>Called when the window leaves edit mode on its own (e.g. when it closes).</summary>
+		protected virtual void OnAutoLeaveEditmode()
+		{
+		}
+
 		/// <summary>Switches the mask into or out of edit mode.</summary>
-		protected void Editiermodus(bool an)
+		protected virtual void Editiermodus(bool an)
 		{
 			editiermodus = an;
 			UpdateButtons();
@@ -230,6 +287,7 @@ namespace WindowsControlLibrary
 			else if (e.Button == buSpeichern) Speichern();
 			else if (e.Button == buVerwerfen) Verwerfenabfrage();
 			else if (e.Button == buLöschen) Löschen();
+			else if (e.Button == buKopieren) Kopieren();
 			else if (e.Button == buDrucken) Drucken();
 			else if (e.Button == buSchnelldrucken) Schnelldrucken();
 			else if (e.Button == buBeenden) Close();

@@ -8,6 +8,7 @@ namespace WindowsControlLibrary
 		Char,
 		String,
 		Decimal,
-		Date
+		Date,
+		Ganzzahl
 	}
 }

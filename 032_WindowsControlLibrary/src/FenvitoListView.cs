@@ -31,6 +31,32 @@ namespace WindowsControlLibrary
 			ListViewItemSorter = new ColumnSorter(column, ascending);
 		}
 
+		/// <summary>The row of the record with the key (its Tag), or null.</summary>
+		public ListViewItem FindByTag(object tag)
+		{
+			foreach (ListViewItem item in Items)
+				if (Equals(item.Tag, tag) || Convert.ToString(item.Tag) == Convert.ToString(tag))
+					return item;
+			return null;
+		}
+
+		/// <summary>Appends an empty row for the record with the key and returns it.</summary>
+		public ListViewItem InsertNewItem(object tag)
+		{
+			ListViewItem item = new ListViewItem();
+			item.Tag = tag;
+			Items.Add(item);
+			return item;
+		}
+
+		/// <summary>Removes the row of the record with the key.</summary>
+		public void DeleteItem(object tag)
+		{
+			ListViewItem item = FindByTag(tag);
+			if (item != null)
+				Items.Remove(item);
+		}
+
 		private class ColumnSorter : IComparer
 		{
 			private readonly int column;

@@ -20,5 +20,7 @@ namespace WindowsControlLibrary
 		FenvitoDate GetFenvitoDate(string name);
 		System.IO.Stream GetStream(string name);
 		int GetNullsafeInt(string name);
+		bool IsDBNull(string name);
+		void Close();
 	}
 }

@@ -29,7 +29,7 @@ namespace WindowsControlLibrary.Data
 	/// The rows of one table, loaded by a query, walked with a cursor and written back to the table
 	/// by its key columns.
 	/// </summary>
-	public class FenvitoDataTable
+	public class FenvitoDataTable : System.Collections.IEnumerable
 	{
 		private readonly DB_Connection dbc;
 		private readonly string table;
@@ -95,6 +95,13 @@ namespace WindowsControlLibrary.Data
 		}
 
 		public int RowCount { get { return rows.Count; } }
+
+		/// <summary>The rows in their order, each as a FenvitoDataRow.</summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			foreach (DataRow r in rows.ToArray())
+				yield return new FenvitoDataRow(r);
+		}
 
 		public bool EOF { get { return rows.Count == 0 || pos >= rows.Count; } }
 

@@ -14,6 +14,7 @@ namespace Mandanten
 		private readonly bool offline;
 		private readonly int währungID;
 		private readonly int sprachID;
+		private readonly Anschrift anschrift = new Anschrift();
 
 		public Mandant(DB_Connection dbc)
 		{
@@ -22,6 +23,7 @@ namespace Mandanten
 			offline = row != null && Convert.ToBoolean(row[0]);
 			währungID = DB_Connection.DBToInt(dbc.gettext("SELECT WaehrungID FROM mandant"));
 			sprachID = row == null ? 0 : Convert.ToInt32(row[1]);
+			anschrift.BundID = DB_Connection.DBToInt(dbc.gettext("SELECT BundID FROM mandant"));
 		}
 
 		public string Datenbank { get { return datenbank; } }
@@ -34,5 +36,8 @@ namespace Mandanten
 
 		/// <summary>The tenant's language (Sprache.glSprachID) for texts kept in several languages.</summary>
 		public int SprachID { get { return sprachID; } }
+
+		/// <summary>The tenant's company address.</summary>
+		public Anschrift Anschrift { get { return anschrift; } }
 	}
 }

@@ -4,8 +4,6 @@ using System.Data;
 using System.Collections;
 
 using Benutzerverwaltung;
-using Stammdaten;
-using Stammdaten.Ressourcen;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;

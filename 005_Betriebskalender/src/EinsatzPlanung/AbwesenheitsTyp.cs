@@ -1,6 +1,5 @@
 using System;
 
-using Fenvito.Object;
 
 using WindowsControlLibrary;
 

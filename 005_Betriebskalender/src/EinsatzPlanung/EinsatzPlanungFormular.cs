@@ -4,9 +4,6 @@ using System.Collections;
 using System.Drawing.Printing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Betriebsmittel.Filter;
-using Betriebsmittel.Datenbank;
-using Betriebsmittel;
 using System.Data;
 
 
@@ -85,7 +82,7 @@ namespace Betriebskalender.EinsatzPlanung
 		private EinsatzplanungListe aktEinsatzplanung;
 
 		public EinsatzPlanungFormular(Benutzerverwaltung.User user)
-			: base(user, LizenzTyp.NichtErforderlich, "3E")
+			: base(user, LizenzTyp.Null, "3E")
 		{
 			this.user = Benutzerverwaltung.User.Current;
 

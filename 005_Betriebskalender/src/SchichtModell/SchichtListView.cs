@@ -1,7 +1,6 @@
 using Fenvito.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
-using Stammdaten;
 using WindowsControlLibrary;
 
 namespace Betriebskalender.SchichtModell

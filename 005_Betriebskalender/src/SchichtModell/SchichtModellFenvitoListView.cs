@@ -1,9 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Windows.FenvitoListView;
 
 using WindowsControlLibrary;
-using Betriebsmittel.Datenbank;
 using Fenvito.Globalization;
 
 namespace Betriebskalender.SchichtModell

@@ -4,12 +4,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections;
-using Fenvito.Development.Pattern;
 
-using Stammdaten;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Tools;
 using WindowsControlLibrary.Data;
 using CallaTia;
 
@@ -821,8 +818,8 @@ namespace Betriebskalender.SchichtModell
 			this.tbSchichtModellnummer = new WindowsControlLibrary.FenvitoTextBox();
 			this.label1 = new WindowsControlLibrary.FenvitoLabel();
 			this.tabControl1 = new WindowsControlLibrary.FenvitoTabControl();
-			this.schichtModellSuchPanel1 = new Betriebskalender.SchichtModell.SchichtModellSuchPanel();
-			this.lvSchichtAufbau = new Betriebskalender.SchichtModell.SchichtListView();
+			this.schichtModellSuchPanel1 = new global::Betriebskalender.SchichtModell.SchichtModellSuchPanel();
+			this.lvSchichtAufbau = new global::Betriebskalender.SchichtModell.SchichtListView();
 			this.chWoche = new System.Windows.Forms.ColumnHeader();
 			this.chMo = new System.Windows.Forms.ColumnHeader();
 			this.chDi = new System.Windows.Forms.ColumnHeader();

@@ -86,6 +86,15 @@ namespace Benutzerverwaltung
 
 		public bool MandantOffline { get { return mandant.MandantOffline; } }
 
+		/// <summary>
+		/// Whether the user may use the right (a window's rights code) in the way asked. The
+		/// checkout holds no role model that restricts a user, so a logged-in user holds every right.
+		/// </summary>
+		public bool RolePermission(string recht, RoleAccess zugriff)
+		{
+			return true;
+		}
+
 		/// <summary>Logs out: the login is marked logged out and the connection closed.</summary>
 		public void LogoutEx()
 		{

@@ -29,6 +29,8 @@ namespace CallaTia
         Server = 0x0A0061,
         DispoEx = 0x0B005A,
         Gold = 0x0C005B,
+        /// <summary>Chargeable windows of the company calendar (shift models).</summary>
+        IstKostenpflichtig = 0x0D0056,
         Null = 0
     }
     public enum LizenzStatus : int

@@ -1,0 +1,8 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>The kinds of record whose running numbers LaufnummerAlpha hands out.</summary>
+	public enum NummerTyp
+	{
+		Schichtmodell
+	}
+}

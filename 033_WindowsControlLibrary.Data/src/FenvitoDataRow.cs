@@ -1,0 +1,40 @@
+using System;
+using System.Data;
+
+namespace WindowsControlLibrary.Data
+{
+	/// <summary>One row of a FenvitoDataTable, as its enumeration hands it out.</summary>
+	public class FenvitoDataRow
+	{
+		private readonly DataRow row;
+
+		public FenvitoDataRow(DataRow row)
+		{
+			this.row = row;
+		}
+
+		public object this[string column]
+		{
+			get { return row[column] is DBNull ? null : row[column]; }
+			set { row[column] = value ?? DBNull.Value; }
+		}
+
+		public string GetString(string column)
+		{
+			object v = this[column];
+			return v == null ? "" : Convert.ToString(v);
+		}
+
+		public int GetInt32(string column)
+		{
+			object v = this[column];
+			return v == null ? 0 : Convert.ToInt32(v);
+		}
+
+		public bool GetBoolean(string column)
+		{
+			object v = this[column];
+			return v != null && Convert.ToBoolean(v);
+		}
+	}
+}

@@ -358,9 +358,10 @@ namespace WindowsControlLibrary
 			return (text ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
 		}
 
+		/// <summary>The time as SQL takes it (yyyy-MM-dd HH:mm:ss), for a quoted literal or a parameter.</summary>
 		public static object DateTimeToDBValue(DateTime value)
 		{
-			return value;
+			return value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 }

@@ -1,0 +1,97 @@
+-- Company calendar: shifts, shift models (weekly rota), their history per resource, holidays.
+CREATE TABLE IF NOT EXISTS Betriebskalender (
+  BetriebskalendarID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aBezeichnung VARCHAR(100),
+  UnterTypID INT,
+  dateVon DATETIME,
+  dateBis DATETIME,
+  datePauseVon DATETIME,
+  datePauseBis DATETIME,
+  ArbeitFeiertag TINYINT(1) NOT NULL DEFAULT 0,
+  1_Arbeitstag TINYINT(1) NOT NULL DEFAULT 0,
+  2_Arbeitstag TINYINT(1) NOT NULL DEFAULT 0,
+  3_Arbeitstag TINYINT(1) NOT NULL DEFAULT 0,
+  4_Arbeitstag TINYINT(1) NOT NULL DEFAULT 0,
+  5_Arbeitstag TINYINT(1) NOT NULL DEFAULT 0,
+  6_Arbeitstag TINYINT(1) NOT NULL DEFAULT 0,
+  7_Arbeitstag TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS SchichtModell (
+  SchichtModellID INT NOT NULL PRIMARY KEY,
+  aModellNummer VARCHAR(50),
+  aBezeichnung VARCHAR(100),
+  aBemerkung TEXT,
+  aMatchCode VARCHAR(100),
+  WoAnzahl INT,
+  ChangeNummer INT NOT NULL DEFAULT 0,
+  aAlteBezeichnung VARCHAR(100),
+  Aktiv TINYINT(1) NOT NULL DEFAULT 1,
+  eStatus INT NOT NULL DEFAULT 0,
+  dateErstelltAm DATETIME,
+  dateletzteAenderung DATETIME
+);
+
+CREATE TABLE IF NOT EXISTS ModellAufbau (
+  ModellAufbauID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  SchichtModellID INT,
+  WochenNummer INT,
+  WochenTag INT,
+  SchichtID INT
+);
+
+CREATE TABLE IF NOT EXISTS SchichtModellSet (
+  SchichtModellSetID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Dummy INT
+);
+
+CREATE TABLE IF NOT EXISTS SchichtModellHistorySet (
+  SchichtModellHistorySetID INT NOT NULL PRIMARY KEY,
+  SchichtModellSetID INT,
+  SchichtModellID INT,
+  Eintrittsdatum DATETIME,
+  Austrittsdatum DATETIME,
+  ArbeitsplatzID INT,
+  AnfangsschichtID INT,
+  Color VARCHAR(20)
+);
+
+CREATE TABLE IF NOT EXISTS Bundesland (
+  BundID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aBundName VARCHAR(100)
+);
+
+CREATE TABLE IF NOT EXISTS feiertage (
+  FeiertagID INT NOT NULL PRIMARY KEY,
+  BLandID INT,
+  aFeiertage VARCHAR(100),
+  Tage INT NOT NULL DEFAULT 0,
+  dateFeiertag DATETIME,
+  bBenutzerdef TINYINT(1) NOT NULL DEFAULT 0,
+  bbasiertauf TINYINT(1) NOT NULL DEFAULT 0,
+  basiertFeiertagID INT NOT NULL DEFAULT 0,
+  basiertBeweglFeiertagID INT NOT NULL DEFAULT 0,
+  bJaehrlich TINYINT(1) NOT NULL DEFAULT 1
+);
+
+-- Resources of production planning whose absences the plan and PPS read.
+CREATE TABLE IF NOT EXISTS arbeitskraft (
+  ArbeitskraftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  PersID INT
+);
+
+CREATE TABLE IF NOT EXISTS ressourcenheader (
+  RessourcenHeaderID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  TypID INT,
+  RessourcenID INT,
+  aBezeichnung VARCHAR(100)
+);
+
+CREATE TABLE IF NOT EXISTS maschinenmeldung (
+  MaschinenmeldungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  RessourcenHeaderID INT,
+  datetimeVon DATETIME,
+  datetimeBis DATETIME,
+  eTyp INT,
+  aBeschreibung TEXT
+);

@@ -1,0 +1,98 @@
+using System;
+using System.Collections;
+using Betriebskalender;
+using Betriebskalender.EinsatzPlanung;
+using Betriebskalender.SchichtModell;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class BetriebskalenderTests
+	{
+		private static DB_Connection Db
+		{
+			get { return Datenbank.User.Datenbankverbindung; }
+		}
+
+		/// <summary>J17: a new shift model with one rota cell is saved with its ModellAufbau row.</summary>
+		[Fact]
+		public void SchichtmodellAnlegen()
+		{
+			DB_Connection db = Db;
+			SchichtModell m = new SchichtModell();
+			m.Bezeichnung = "F/S";
+			m.WoAnzahl = 1;
+			m.Status = Status.Aktiv;
+			m.ArrInsert.Add(new SchichtWoche { woNummer = 1, woTag = 1, schichtID = 2 });
+			m.Save();
+			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM ModellAufbau WHERE SchichtModellID=@id AND WochenNummer=1 AND WochenTag=1 AND SchichtID=2",
+				new Parameter("id", m.ID)));
+			Assert.Equal("F/S", db.gettext("SELECT aBezeichnung FROM SchichtModell WHERE SchichtModellID=@id", new Parameter("id", m.ID)));
+			Assert.Equal("F/S", new SchichtModell(m.ID).Bezeichnung);
+		}
+
+		/// <summary>J4: a new shift-model entry closes the open one the day before it starts.</summary>
+		[Fact]
+		public void SchichtmodellZuordnen()
+		{
+			DB_Connection db = Db;
+			db.InsertValues("SchichtModell", new Parameter("SchichtModellID", 405), new Parameter("WoAnzahl", 1));
+			db.InsertValues("SchichtModellHistorySet", new Parameter("SchichtModellHistorySetID", 400), new Parameter("SchichtModellSetID", 410),
+				new Parameter("SchichtModellID", 405), new Parameter("Eintrittsdatum", new DateTime(2024, 1, 1)));
+			Betriebskalender.SchichtModell.SchichtModellHistorySet h = new Betriebskalender.SchichtModell.SchichtModellHistorySet();
+			h.Eintrittsdatum = new FenvitoDate(new DateTime(2024, 3, 1));
+			h.AktSchichtModell = new SchichtModell(405);
+			h.AnfangsschichtID = 2;
+			h.SchichtModellHistorySetSave(410);
+			Assert.Equal(new DateTime(2024, 2, 29), Convert.ToDateTime(db.gettext("SELECT Austrittsdatum FROM SchichtModellHistorySet WHERE SchichtModellHistorySetID=400")));
+			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM SchichtModellHistorySet WHERE SchichtModellSetID=410 AND Eintrittsdatum='2024-03-01' AND Austrittsdatum IS NULL"));
+		}
+
+		/// <summary>J19: a yearly holiday and one based on it three days later, in another year.</summary>
+		[Fact]
+		public void BenutzerdefinierteFeiertage()
+		{
+			DB_Connection db = Db;
+			db.InsertValues("feiertage", new Parameter("FeiertagID", 501), new Parameter("BLandID", 51), new Parameter("aFeiertage", "Tag der Arbeit"),
+				new Parameter("dateFeiertag", new DateTime(2000, 5, 1)), new Parameter("bJaehrlich", 1), new Parameter("bBenutzerdef", 1));
+			db.InsertValues("feiertage", new Parameter("FeiertagID", 502), new Parameter("BLandID", 51), new Parameter("aFeiertage", "Brückentag"),
+				new Parameter("dateFeiertag", new DateTime(2000, 5, 4)), new Parameter("bJaehrlich", 1), new Parameter("bBenutzerdef", 1),
+				new Parameter("bbasiertauf", 1), new Parameter("basiertFeiertagID", 501), new Parameter("Tage", 3));
+			ArrayList tage = BenutzerdefinierterFeiertag.GetBenutzerdefinierterFeiertage(2024, 51);
+			Assert.Equal(2, tage.Count);
+			System.Collections.Generic.List<DateTime> daten = new System.Collections.Generic.List<DateTime>();
+			foreach (BenutzerdefinierterFeiertag t in tage)
+				daten.Add(t.GetDatum(2024));
+			Assert.Contains(new DateTime(2024, 5, 1), daten);
+			Assert.Contains(new DateTime(2024, 5, 4), daten);
+		}
+
+		/// <summary>A holiday based on a movable one follows Easter of the year asked.</summary>
+		[Fact]
+		public void FeiertagNachOstern()
+		{
+			Db.InsertValues("feiertage", new Parameter("FeiertagID", 503), new Parameter("BLandID", 52), new Parameter("aFeiertage", "Pfingstdienstag"),
+				new Parameter("dateFeiertag", new DateTime(2000, 6, 13)), new Parameter("bJaehrlich", 1), new Parameter("bBenutzerdef", 1),
+				new Parameter("bbasiertauf", 1), new Parameter("basiertBeweglFeiertagID", 6), new Parameter("Tage", 1));
+			BenutzerdefinierterFeiertag t = (BenutzerdefinierterFeiertag)BenutzerdefinierterFeiertag.GetBenutzerdefinierterFeiertage(2024, 52)[0];
+			Assert.Equal(new DateTime(2024, 5, 21), t.GetDatum(2024));
+			Assert.True(Feiertage.IsFeiertag(new DateTime(2024, 3, 29), 52));
+		}
+
+		/// <summary>J20: a holiday of the employee is handed to PPS under his resource header, to the end of its last day.</summary>
+		[Fact]
+		public void AbwesenheitenFuerPPS()
+		{
+			DB_Connection db = Db;
+			db.InsertValues("urlaub", new Parameter("PersID", 602), new Parameter("dateVon", new DateTime(2024, 3, 4)), new Parameter("dateBis", new DateTime(2024, 3, 8)));
+			db.InsertValues("arbeitskraft", new Parameter("ArbeitskraftID", 607), new Parameter("PersID", 602));
+			db.InsertValues("ressourcenheader", new Parameter("RessourcenHeaderID", 670), new Parameter("TypID", 4), new Parameter("RessourcenID", 607));
+			ArrayList liste = Abwesenheit.GetAbwesenheit_AK(new ArrayList { 602 }, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31));
+			Abwesenheit a = Assert.IsType<Abwesenheit>(Assert.Single(liste));
+			Assert.Equal(670, a.RessourcenHeaderID);
+			Assert.Same(AbwesenheitsTyp.Urlaub, a.AbwesenheitArt);
+			Assert.Equal(new DateTime(2024, 3, 8, 23, 59, 59), a.AbwZeitBis);
+		}
+	}
+}

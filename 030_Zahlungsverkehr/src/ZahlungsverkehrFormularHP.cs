@@ -8,11 +8,8 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Data;
 using FormularModul;
 using WindowsControlLibrary.BaseControls;
-using DatabaseLibrary;
-using WindowsControlLibrary.BaseControls.TreeViewControls;
 using BuchungModul;
 using Fenvito.Globalization;
-using ReWeModul;
 using FiBuModul;
 
 namespace Zahlungsverkehr {

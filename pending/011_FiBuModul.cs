@@ -111,3 +111,17 @@ namespace FiBuModul
 		public IKontoInterface Erlöskonto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
+
+namespace FiBuModul
+{
+	public class KostenstellePicker : WindowsControlLibrary.BasePicker
+	{
+		public KostenstellePicker() : base(true) { throw new System.NotImplementedException(); }
+		public KstKtrTyp Typ { get { throw new System.NotImplementedException(); } set { throw new System.NotImplementedException(); } }
+		public Kostenstelle Kostenstelle { get { throw new System.NotImplementedException(); } set { throw new System.NotImplementedException(); } }
+		public bool TextBoxVisible { get { throw new System.NotImplementedException(); } set { throw new System.NotImplementedException(); } }
+		public Benutzerverwaltung.User user { get { throw new System.NotImplementedException(); } set { throw new System.NotImplementedException(); } }
+		public string KSTNummer { get { throw new System.NotImplementedException(); } set { throw new System.NotImplementedException(); } }
+		public bool KSTValidieren { get { throw new System.NotImplementedException(); } set { throw new System.NotImplementedException(); } }
+	}
+}

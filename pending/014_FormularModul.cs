@@ -58,3 +58,15 @@ namespace FormularModul
 		}
 	}
 }
+
+namespace WindowsControlLibrary
+{
+	public class FenvitoLinkControl : UserControl, IProtectableControl
+	{
+		public FenvitoLinkControl() { throw new NotImplementedException(); }
+		public bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public IDatensatz Datensatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string LabelText { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FenvitoTextBox TextBox { get { throw new NotImplementedException(); } }
+	}
+}

@@ -47,6 +47,18 @@ namespace WindowsControlLibrary
 			tbNummer.TextChanged += delegate { OnContentChanged(); };
 		}
 
+		/// <summary>The user whose connection the picker reads the records with.</summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Benutzerverwaltung.User User { get; set; }
+
+		/// <summary>The number typed in the number field.</summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string Nummer
+		{
+			get { return tbNummer.Text; }
+			set { tbNummer.Text = value; }
+		}
+
 		/// <summary>The ID of the picked record (0 or less: none).</summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public virtual int DatensatzID { get; set; }

@@ -129,7 +129,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The list of the search panel that selects the record shown.</summary>
-		protected FenvitoListView ActiveListView
+		public virtual FenvitoListView ActiveListView
 		{
 			get { return suchPanel == null ? null : suchPanel.ActiveListView; }
 		}

@@ -24,7 +24,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The user whose connection the panel searches with.</summary>
-		public User User
+		public virtual User User
 		{
 			get { return user; }
 			set

@@ -1,8 +1,6 @@
 using System;
 
 using Fenvito;
-using Fenvito.Leistungen;
-using Fenvito.Data;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
 using Benutzerverwaltung;

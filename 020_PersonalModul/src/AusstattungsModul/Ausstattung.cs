@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 
 using Fenvito;
-using Fenvito.Collections;
-using Fenvito.Data;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
 using Benutzerverwaltung;

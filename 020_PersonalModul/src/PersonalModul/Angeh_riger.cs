@@ -1,7 +1,6 @@
 using System;
 
 using Fenvito;
-using Fenvito.Data;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
 using Benutzerverwaltung;

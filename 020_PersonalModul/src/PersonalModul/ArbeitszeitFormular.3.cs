@@ -5,14 +5,11 @@ using System.Drawing.Printing;
 using System.Data.Common;
 using System.Collections;
 using CallaTia;
-using DatabaseLibrary;
-using LicenseLibrary;
 using Benutzerverwaltung;
 using FormularModul;
 using WindowsControlLibrary;
 using Betriebskalender;
 using PersonalModul.Arbeitszeiterfassung;
-using ProjektModul.Ressourcen;
 
 namespace PersonalModul
 {

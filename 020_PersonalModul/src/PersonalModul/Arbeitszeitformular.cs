@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
-using BibliothekDatenbank;
-using BibliothekFormular;
 
 using Benutzerverwaltung;
 

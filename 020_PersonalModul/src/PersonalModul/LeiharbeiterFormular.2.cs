@@ -5,24 +5,13 @@ using System.Windows.Forms;
 using System.Data;
 
 using Fenvito;
-using Fenvito.ExportImport;
-using Fenvito.Data;
-using Fenvito.Collections;
-using Fenvito.BaseClasses;
-using Fenvito.BaseClasses.Security;
 using Fenvito.Globalization;
-using Fenvito.Reporting;
-using Fenvito.Tools;
 using CallaTia;
-using Fenvito.Windows.Forms;
 
 
 using WindowsControlLibrary;
-using Adress;
-using Kommunikation;
 using Unternehmensstruktur;
 using CallaTia;
-using LieferantenKundenModul;
 using System.Text;
 using Betriebskalender;
 using Betriebskalender.SchichtModell;

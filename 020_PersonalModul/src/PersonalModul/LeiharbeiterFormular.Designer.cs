@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
-using LicenseLibrary;
-using DatabaseLibrary;
 
 namespace PersonalModul
 {

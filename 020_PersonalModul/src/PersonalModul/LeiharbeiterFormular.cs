@@ -7,12 +7,10 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using Betriebskalender.Betriebskalender;
 using Benutzerverwaltung;
-using DataBaseLibrary;
 using FiBuModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary.Interface;
-using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 using Fenvito.Globalization;
 using CallaTia;
 

@@ -7,11 +7,9 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Fenvito.Globalization;
-using Fenvito.Utilities;
 using WindowsControlLibrary.SpecialControls;
 using Benutzerverwaltung;
 using CallaTia;
-using Fenvito.Utilities.Preferences;
 
 namespace PersonalModul
 {

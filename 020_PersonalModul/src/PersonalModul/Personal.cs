@@ -11,7 +11,6 @@ using Unternehmensstruktur;
 using FiBuModul;
 using Betriebskalender.Betriebskalender;
 using Betriebskalender.SchichtModell;
-using Betriebskalender.Lohnlauf;
 using Betriebskalender.EinsatzPlanung;
 using Benutzerverwaltung;
 using WindowsControlLibrary.Interface;

@@ -9,8 +9,6 @@ using Fenvito.Globalization;
 using FiBuModul;
 using FormularModul;
 using CallaTia;
-using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
-using LicenseLibrary;
 using WindowsControlLibrary.Interface;
 
 

@@ -2,26 +2,11 @@ using System;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;
-using DatabaseLibrary;
 using Benutzerverwaltung;
-using Fenvito.Mandantenverwaltung;
 using FormularModul;
-using FormularModul.Models;
-using LicenseLibrary;
-using FormularModul.Masken;
-using Fenvito.Serialization;
-using Fenvito.Service;
-using Mitarbeiterverwaltung;
 using Fenvito.Globalization;
-using Fenvito.App;
 using CallaTia;
-using WindowsControlLibrary.Interface.Search;
 using System.Diagnostics;
-using Fenvito.UIControls.Maps;
-using Fenvito.VerteilerUtils.Controls;
-using Fenvito.VerteilerUtils.DataModels;
-using Ansprechpartnerverwaltung;
-using ExternEmailModul;
 
 namespace PersonalModul
 {

@@ -3,13 +3,10 @@ using System.Windows.Forms;
 using System.Data;
 using Fenvito.Globalization;
 using CallaTia;
-using FenvitoEvent;
 using Betriebskalender.SchichtModell;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Benutzerverwaltung;
-using KontaktTools;
-using Postverwaltung;
 using PersonalModul;
 namespace PersonalModul {
 	public partial class PersonalFormular : WindowsControlLibrary.FenvitoBaseForm {

@@ -1,8 +1,5 @@
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using DatabaseLibrary;
-using PersonalModul.Properties;
-using SP = PersonalModul.Properties.Settings;
 using Benutzerverwaltung;
 using FormularModul;
 using Unternehmensstruktur;

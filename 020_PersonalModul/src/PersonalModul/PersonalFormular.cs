@@ -2,38 +2,13 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
 
-using Fenvito.Utils.Logger.Message;
-using FenvitoModLib.ExKlasse;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;
-using VDBDatenbankIOLib;
-using HTTPLib;
-using FenvitoResourcen;
-using FenvitoResourcen.BaseUI;
-using PersonalModul.DB2Table;
 using Unternehmensstruktur;
-using Unternehmensstruktur.DB2Table;
 using FiBuModul;
-using FiBuModul.DB2Table;
-using DatabaseLibrary;
-using DatabaseLibrary.DBTable;
-using DatabaseLibrary.UserControls;
-using DatabaseLibrary.Dataset;
-using KundenModul;
-using MailModul;
-using Fenvito.Utils.Logger;
-using WindowsControlLibrary.Controls;
 using System.Data.SqlClient;
-using Fenvito.Utils;
-using DokumentenModul;
 using System.Data.SqlTypes;
 using BankenModul;
-using Servicefunktionen;
-using PersonalModul.Exclasses;
-using WindowsControlLibrary.LaListsUndSuchen;
-using System.Winsa.Planung.DB2Table;
-using Betriebskalender.DB2Table;
-using SFserviceclone.Planung.DB2Table;
 
 
 namespace PersonalModul

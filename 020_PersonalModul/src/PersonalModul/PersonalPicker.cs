@@ -2,7 +2,6 @@ using WindowsControlLibrary;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System;
-using ProjektModul;
 using PersonalModul;
 using Fenvito.Globalization;
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Fenvito.Data;
 using WindowsControlLibrary;
 using Fenvito.Globalization;
 

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Fenvito;
-using Fenvito.Data;
-using Fenvito.Collections;
 using WindowsControlLibrary;
 using Benutzerverwaltung;
 
@@ -22,8 +20,8 @@ namespace PersonalModul.Mitarbeiter
   public class MitarbeiterPicker : System.Windows.Forms.UserControl
   {
     private WindowsControlLibrary.FenvitoComboBox cobMitarbeiterTyp;
-    private PersonalModul.Mitarbeiter.PersonalPicker ucPersonal;
-    private PersonalModul.Mitarbeiter.LeiharbeiterPicker ucFremdPersonal;
+    private PersonalModul.PersonalPicker ucPersonal;
+    private PersonalModul.LeiharbeiterPicker ucFremdPersonal;
     private System.ComponentModel.Container components = null;
 
     /// <summary>
@@ -88,8 +86,8 @@ namespace PersonalModul.Mitarbeiter
     /// </summary>
     private void InitializeComponent() {
             this.cobMitarbeiterTyp = new WindowsControlLibrary.FenvitoComboBox();
-            this.ucPersonal = new PersonalModul.Mitarbeiter.PersonalPicker();
-            this.ucFremdPersonal = new PersonalModul.Mitarbeiter.LeiharbeiterPicker();
+            this.ucPersonal = new PersonalModul.PersonalPicker();
+            this.ucFremdPersonal = new PersonalModul.LeiharbeiterPicker();
             this.SuspendLayout();
             //
             // cobMitarbeiterTyp

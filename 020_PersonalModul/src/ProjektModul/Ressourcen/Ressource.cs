@@ -6,9 +6,7 @@ using Fenvito.Base;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 using Fenvito.Globalization;
-using Fenvito.Interfaces;
 using Fenvito.Personen;
-using Fenvito.Prozesse;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;

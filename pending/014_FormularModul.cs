@@ -61,12 +61,34 @@ namespace FormularModul
 
 namespace WindowsControlLibrary
 {
-	public class FenvitoLinkControl : UserControl, IProtectableControl
+	public class FenvitoLinkControl : System.Windows.Forms.UserControl
 	{
-		public FenvitoLinkControl() { throw new NotImplementedException(); }
-		public bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public IDatensatz Datensatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string LabelText { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public FenvitoTextBox TextBox { get { throw new NotImplementedException(); } }
+		public FenvitoLinkControl()
+		{
+			throw new NotImplementedException();
+		}
+
+		public bool Protected
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
+
+		public IDatensatz Datensatz
+		{
+			set { throw new NotImplementedException(); }
+		}
+
+		public string LabelText
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
+
+		public FenvitoTextBox TextBox
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
 	}
 }

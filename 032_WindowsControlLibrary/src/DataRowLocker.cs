@@ -45,19 +45,17 @@ namespace WindowsControlLibrary
 			return true;
 		}
 
+		/// <summary>Takes the lock unless this user holds it already.</summary>
+		public void Modify()
+		{
+			QueryEditmode();
+		}
+
 		/// <summary>Releases this user's lock.</summary>
 		public void LeaveEditmode()
 		{
 			user.Datenbankverbindung.nonquery("DELETE FROM datensatzsperre WHERE aTabelle=@t AND DatensatzID=@id AND UserID=@u",
 				new Parameter("t", tabelle), new Parameter("id", id), new Parameter("u", user.ID));
-		}
-
-		/// <summary>
-		/// Marks the locked record as changed by its holder. The lock row keeps no version, so
-		/// there is nothing to record beside the lock itself.
-		/// </summary>
-		public void Modify()
-		{
 		}
 	}
 }

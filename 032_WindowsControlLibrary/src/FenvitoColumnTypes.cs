@@ -9,6 +9,8 @@ namespace WindowsControlLibrary
 		String,
 		Decimal,
 		Date,
-		Ganzzahl
+		Integer,
+		/// <summary>Text that may be longer than the column shows.</summary>
+		FenvitoMaxText
 	}
 }

@@ -64,20 +64,42 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>Removes all rows.</summary>
+		public void Empty()
+		{
+			Items.Clear();
+		}
+
+		/// <summary>Adds a row for the object, with an empty cell per column.</summary>
+		public ListViewItem CreateNewItem(object tag)
+		{
+			ListViewItem item = new ListViewItem("");
+			for (int i = 1; i < Columns.Count; i++)
+				item.SubItems.Add("");
+			item.Tag = tag;
+			Items.Add(item);
+			return item;
+		}
+
+		/// <summary>The row that shows the object, or null.</summary>
+		public ListViewItem FindByTag(object tag)
+		{
+			foreach (ListViewItem item in Items)
+				if (object.Equals(item.Tag, tag))
+					return item;
+			return null;
+		}
+
+		public void SortBy(ColumnHeader column, bool ascending)
+		{
+			SortBy(column.Index, ascending);
+		}
+
 		/// <summary>Sorts the rows by a column's text.</summary>
 		public void SortBy(int column, bool ascending)
 		{
 			Sorting = ascending ? SortOrder.Ascending : SortOrder.Descending;
 			ListViewItemSorter = new ColumnSorter(column, ascending);
-		}
-
-		/// <summary>The row of the record with the key (its Tag), or null.</summary>
-		public ListViewItem FindByTag(object tag)
-		{
-			foreach (ListViewItem item in Items)
-				if (Equals(item.Tag, tag) || Convert.ToString(item.Tag) == Convert.ToString(tag))
-					return item;
-			return null;
 		}
 
 		/// <summary>Appends an empty row for the record with the key and returns it.</summary>

@@ -5,7 +5,7 @@ namespace WindowsControlLibrary
 	/// <summary>A group box of the program's masks.</summary>
 	public class FocusableGroupBox : GroupBox
 	{
-		/// <summary>Whether the focus is inside the group.</summary>
+		/// <summary>A control of the group has the focus.</summary>
 		public bool Activated
 		{
 			get { return ContainsFocus; }

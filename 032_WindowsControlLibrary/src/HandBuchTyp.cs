@@ -1,8 +1,10 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>The manuals the windows' help opens.</summary>
+	/// <summary>The chapters of the user manual a window opens on F1.</summary>
 	public enum HandBuchTyp
 	{
+		Keiner,
+		WinSTL_RohstoffpreiseVerwalten,
 		Planung
 	}
 }

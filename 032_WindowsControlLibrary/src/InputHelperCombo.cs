@@ -1,6 +1,6 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>A combo box that offers earlier inputs (dialling codes) and takes any text.</summary>
+	/// <summary>A text field with a list of suggestions to pick from (e.g. dialling codes).</summary>
 	public class InputHelperCombo : FenvitoComboBox
 	{
 	}

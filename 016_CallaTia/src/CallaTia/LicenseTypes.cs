@@ -30,7 +30,8 @@ namespace CallaTia
         DispoEx = 0x0B005A,
         Gold = 0x0C005B,
         /// <summary>Chargeable windows of the company calendar (shift models).</summary>
-        IstKostenpflichtig = 0x0D0056,
+        IstKostenpflichtig = 0x0E0056,
+        Test = 0x0D0025,
         Null = 0
     }
     public enum LizenzStatus : int

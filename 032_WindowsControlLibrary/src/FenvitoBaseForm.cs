@@ -47,6 +47,12 @@ namespace WindowsControlLibrary
 
 		/// <summary>The manual whose help the window's help button opens.</summary>
 		public HandBuchTyp HandBuchTyp { get; set; }
+		/// <summary>Set while the mask loads a record, and while the window closes: change handlers then do nothing.</summary>
+		protected bool isLoading;
+		protected bool isClosing;
+		/// <summary>The tool bar button of the record's change history, and the tips of the window's controls.</summary>
+		protected ToolBarButton buÄnderungen;
+		protected ToolTip toolTip = new ToolTip();
 
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
@@ -79,6 +85,7 @@ namespace WindowsControlLibrary
 			toolBar.Buttons.Add(buTrenner);
 			buDrucken = ToolbarButton("Drucken");
 			buSchnelldrucken = ToolbarButton("Schnelldrucken");
+			buÄnderungen = ToolbarButton("Änderungen");
 			buHilfe = ToolbarButton("Hilfe");
 			buBeenden = ToolbarButton("Beenden");
 			DialogButton(buOK, "OK", DialogResult.OK);
@@ -166,12 +173,6 @@ namespace WindowsControlLibrary
 		protected virtual void Drucken() { }
 
 		protected virtual void Kopieren() { }
-
-		/// <summary>Validates the input fields inside the control; false if one refuses its input.</summary>
-		protected bool ValidateAllControls(Control container)
-		{
-			return FenvitoDialogHelper.ValidateAllControls(container);
-		}
 
 		/// <summary>Shows or hides the mask's tab control (a search-only window shows just its list).</summary>
 		protected void SetTabControlAnzeigen(bool anzeigen)
@@ -262,7 +263,7 @@ namespace WindowsControlLibrary
 		/// Before the shown record is left: unsaved changes are saved (Yes) or discarded (No);
 		/// false (Cancel, or a failed save) keeps the record.
 		/// </summary>
-		protected bool Speicherabfrage()
+		protected virtual bool Speicherabfrage()
 		{
 			IDatensatz ds = Datensatz;
 			if (ds == null || !ds.Modified)
@@ -279,6 +280,24 @@ namespace WindowsControlLibrary
 			return false;
 		}
 
+		/// <summary>Validates the input fields inside the control; false if one refuses its input.</summary>
+		protected bool ValidateAllControls(Control container)
+		{
+			return FenvitoDialogHelper.ValidateAllControls(container);
+		}
+
+		/// <summary>Loads the shown record anew.</summary>
+		protected virtual void Neuladen()
+		{
+			UpdateButtons();
+		}
+
+		/// <summary>Shows the overview of the record's changes.</summary>
+		protected virtual void ÄnderungsÜbersicht() { }
+
+		/// <summary>Shows the history of the record's changes.</summary>
+		protected virtual void ÄnderungsHistorie() { }
+
 		/// <summary>Runs the command of a toolbar button.</summary>
 		protected virtual void OnToolbarButtonClick(ToolBarButtonClickEventArgs e)
 		{
@@ -290,8 +309,17 @@ namespace WindowsControlLibrary
 			else if (e.Button == buKopieren) Kopieren();
 			else if (e.Button == buDrucken) Drucken();
 			else if (e.Button == buSchnelldrucken) Schnelldrucken();
+			else if (e.Button == buÄnderungen) ÄnderungsHistorie();
 			else if (e.Button == buBeenden) Close();
 			UpdateButtons();
+		}
+
+		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		{
+			isClosing = true;
+			base.OnClosing(e);
+			if (e.Cancel)
+				isClosing = false;
 		}
 
 		protected override void Dispose(bool disposing)

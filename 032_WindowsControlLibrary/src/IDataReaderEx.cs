@@ -20,7 +20,7 @@ namespace WindowsControlLibrary
 		FenvitoDate GetFenvitoDate(string name);
 		/// <summary>Number of rows of the whole result.</summary>
 		int Rows { get; }
-		System.IO.Stream GetStream(string name);
+		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
 		bool IsDBNull(string name);
 		void Close();

@@ -11,7 +11,11 @@ namespace WindowsControlLibrary
 	{
 		private readonly string nummer;
 
-		public LaufnummerAlpha(NummerTyp typ, string tabelle, string spalte)
+		public LaufnummerAlpha(NummerTyp typ, string tabelle, string spalte) : this(typ.ToString(), tabelle, spalte)
+		{
+		}
+
+		public LaufnummerAlpha(string name, string tabelle, string spalte)
 		{
 			long max = 0;
 			IList werte = User.Current.Datenbankverbindung.getSingleColumn("SELECT " + spalte + " FROM " + tabelle);
@@ -27,6 +31,16 @@ namespace WindowsControlLibrary
 		public string Nummer
 		{
 			get { return nummer; }
+		}
+
+		/// <summary>Whether numbers of this kind may hold letters; the proposal is numeric either way.</summary>
+		public void SetAllowAlpha(string name, bool allow)
+		{
+		}
+
+		/// <summary>The number is taken: the record's own row keeps it, from which the next one counts.</summary>
+		public void Save(string nummer)
+		{
 		}
 
 		public override string ToString()

@@ -32,6 +32,8 @@ namespace CallaTia
         /// <summary>Chargeable windows of the company calendar (shift models).</summary>
         IstKostenpflichtig = 0x0E0056,
         Test = 0x0D0025,
+        Business = 0x0E0042,
+        Professional = 0x10004A,
         Null = 0
     }
     public enum LizenzStatus : int

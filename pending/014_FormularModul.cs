@@ -64,6 +64,34 @@ namespace FormularModul
 			get { throw new NotImplementedException(); }
 		}
 
+		public PreviewForm()
+		{
+			throw new NotImplementedException();
+		}
+
+		public DataSet DataSet
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
+
+		public bool DatenbankAnmeldung
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
+
+		public bool KomplettesDataSet
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
+
+		public void Laden(ModulNummer modulnummer, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams)
+		{
+			throw new NotImplementedException();
+		}
+
 		public PreviewForm(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams)
 		{
 			throw new NotImplementedException();

@@ -1,33 +1,10 @@
-// Scaffold: the classes of 020_PersonalModul that joined code names, until that part joins (issue 7).
+// Scaffold: the classes of 020_PersonalModul's files still left out (their form is not built yet) that joined code names.
 using System;
 
 namespace PersonalModul
 {
-	public class Personal
-	{
-		public Personal(int PersID) { throw new NotImplementedException(); }
-		public string VollName { get { throw new NotImplementedException(); } }
-		public int ID { get { throw new NotImplementedException(); } }
-	}
-
 	public class PersonalPicker : WindowsControlLibrary.BasePicker
 	{
 		public Personal Mitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-}
-
-namespace Unternehmensstruktur
-{
-	public class Arbeitsplatz
-	{
-		public Arbeitsplatz(int id) { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } }
-		public string Bezeichnung { get { throw new NotImplementedException(); } }
-	}
-
-	public class ArbeitsplatzPicker : WindowsControlLibrary.BasePicker
-	{
-		public Arbeitsplatz Arbeitsplatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string ArbeitsplatzNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }

@@ -45,7 +45,15 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>A new, unsaved address with the fields of another.</summary>
+		public Anschrift(Anschrift quelle)
+		{
+			Übernehmen(quelle);
+		}
+
 		public int ID { get { return id; } }
+
+		public int AnschriftID { get { return id; } }
 
 		public string Plz
 		{

@@ -52,6 +52,16 @@ namespace WindowsControlLibrary
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public Benutzerverwaltung.User User { get; set; }
 
+		/// <summary>No record may be picked (an empty number field is valid).</summary>
+		public bool AllowEmpty { get; set; }
+
+		/// <summary>The description is shown beside the number.</summary>
+		public bool BezeichnungVisible
+		{
+			get { return tbBezeichnung.Visible; }
+			set { tbBezeichnung.Visible = value; }
+		}
+
 		/// <summary>The number typed in the number field.</summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string Nummer

@@ -27,6 +27,11 @@ namespace WindowsControlLibrary
 			Name = name;
 			Value = value;
 		}
+
+		/// <summary>A parameter with the ODBC type its caller names; the value carries its type here.</summary>
+		public Parameter(string name, object value, System.Data.Odbc.OdbcType typ) : this(name, value)
+		{
+		}
 	}
 
 	/// <summary>
@@ -94,8 +99,39 @@ namespace WindowsControlLibrary
 			conn.Close();
 		}
 
+		/// <summary>
+		/// ODBC-style SQL marks its parameters with '?', in the order they are given: each '?'
+		/// outside a quoted literal is named after its parameter.
+		/// </summary>
+		private static string Positionsparameter(string sql, Parameter[] param)
+		{
+			if (param == null || param.Length == 0 || sql.IndexOf('?') < 0)
+				return sql;
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			char quote = '\0';
+			int n = 0;
+			foreach (char c in sql)
+			{
+				if (quote != '\0')
+				{
+					if (c == quote)
+						quote = '\0';
+				}
+				else if (c == '\'' || c == '"')
+					quote = c;
+				else if (c == '?' && n < param.Length)
+				{
+					sb.Append("@" + param[n++].Name);
+					continue;
+				}
+				sb.Append(c);
+			}
+			return sb.ToString();
+		}
+
 		private MySqlCommand Command(string sql, Parameter[] param)
 		{
+			sql = Positionsparameter(sql, param);
 			MySqlCommand cmd = new MySqlCommand(sql, conn, trans);
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
@@ -136,19 +172,19 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>First column of all rows as text.</summary>
-		public IList getSingleColumn(string sql)
+		public IList getSingleColumn(string sql, params Parameter[] param)
 		{
 			ArrayList res = new ArrayList();
-			foreach (object o in getSingleColumn_Raw(sql))
+			foreach (object o in getSingleColumn_Raw(sql, param))
 				res.Add(Text(o));
 			return res;
 		}
 
 		/// <summary>First column of all rows as the database returns it.</summary>
-		public IList getSingleColumn_Raw(string sql)
+		public IList getSingleColumn_Raw(string sql, params Parameter[] param)
 		{
 			ArrayList res = new ArrayList();
-			using (DataReaderEx rd = getResultReaderEx(sql))
+			using (DataReaderEx rd = getResultReaderEx(sql, param))
 				while (rd.Read())
 					res.Add(rd.GetValue(0));
 			return res;
@@ -293,6 +329,34 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>A key read as text (gettext): null or empty gives 0.</summary>
+		public static int DBToInt(object value)
+		{
+			return value == null || value is DBNull ? 0 : DBToInt(Convert.ToString(value));
+		}
+
+		/// <summary>A number as written: the value itself.</summary>
+		public static object IntToDB(int value)
+		{
+			return value;
+		}
+
+		/// <summary>A date column's value; NULL or empty gives null.</summary>
+		public static FenvitoDate DBStringToFenvitoDate(object value)
+		{
+			if (value == null || value is DBNull || Convert.ToString(value) == "")
+				return null;
+			return new FenvitoDate(Convert.ToDateTime(value));
+		}
+
+		/// <summary>Writes the bytes into the blob column of the row with the key; the row is made when missing.</summary>
+		public void WriteBlob(string table, string column, string keyColumn, int id, byte[] data)
+		{
+			if (gettext("SELECT COUNT(*) FROM " + table + " WHERE " + keyColumn + "=@id", new Parameter("id", id)) == "0")
+				InsertValues(table, new Parameter(keyColumn, id), new Parameter(column, data));
+			else
+				UpdateValues(table, keyColumn + "=" + id, new Parameter(column, data));
+		}
+
 		public static int DBToInt(string value)
 		{
 			return string.IsNullOrEmpty(value) ? 0 : Convert.ToInt32(value);
@@ -382,6 +446,18 @@ namespace WindowsControlLibrary
 		public static object NullSafeID(int id)
 		{
 			return DB_Connection.NullsafeInt(id);
+		}
+
+		/// <summary>The time as a quoted SQL literal: 'yyyy-MM-dd HH:mm:ss'.</summary>
+		public static string DateTimeToDBValueApostr(DateTime value)
+		{
+			return "'" + DateTimeToDBValue(value) + "'";
+		}
+
+		/// <summary>The date as SQL takes it: yyyy-MM-dd.</summary>
+		public static string DateToDBValue(DateTime value)
+		{
+			return value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>The time as SQL takes it (yyyy-MM-dd HH:mm:ss), for a quoted literal or a parameter.</summary>

@@ -116,6 +116,19 @@ namespace WindowsControlLibrary
 			return v == null || v is DBNull ? 0 : Convert.ToInt32(v);
 		}
 
+		public short GetInt16(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? (short)0 : Convert.ToInt16(v);
+		}
+
+		/// <summary>The column as text; NULL gives "".</summary>
+		public string GetNullsafeString(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? "" : Convert.ToString(v);
+		}
+
 		/// <summary>Whether the column is NULL.</summary>
 		public bool IsDBNull(string name)
 		{

@@ -8,6 +8,16 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public class EditableComboBox : FenvitoComboBox
 	{
+		/// <summary>The user typed a text that is no entry yet (see FragenObHinzufügen).</summary>
+		public event NeuerEintragEventHandler NeuerEintrag;
+
+		protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
+		{
+			base.OnValidating(e);
+			if (SelectedIndex < 0 && Text != "" && NeuerEintrag != null && (HinzufügenOhneFrage || FragenObHinzufügen))
+				NeuerEintrag(this, new NeuerEintragEventArgs(Text));
+		}
+
 		/// <summary>No entry may be selected.</summary>
 		public bool AllowEmpty { get; set; }
 

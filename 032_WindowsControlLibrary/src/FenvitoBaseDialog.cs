@@ -20,6 +20,12 @@ namespace WindowsControlLibrary
 				SetEditierbar(c, ein);
 		}
 
+		/// <summary>Validates the input fields inside the control; false if one refuses its input.</summary>
+		protected bool ValidateAllControls(Control container)
+		{
+			return FenvitoDialogHelper.ValidateAllControls(container);
+		}
+
 		private static void SetEditierbar(Control c, bool ein)
 		{
 			if (c is TextBoxBase)

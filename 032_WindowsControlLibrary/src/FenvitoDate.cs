@@ -24,6 +24,56 @@ namespace WindowsControlLibrary
 			return a.date > b;
 		}
 
+		public static bool operator <(DateTime a, FenvitoDate b)
+		{
+			return a < b.date;
+		}
+
+		public static bool operator <(FenvitoDate a, FenvitoDate b)
+		{
+			return a.date < b.date;
+		}
+
+		public static bool operator >(DateTime a, FenvitoDate b)
+		{
+			return a > b.date;
+		}
+
+		public static bool operator >(FenvitoDate a, FenvitoDate b)
+		{
+			return a.date > b.date;
+		}
+
+		public static bool operator <=(DateTime a, FenvitoDate b)
+		{
+			return a <= b.date;
+		}
+
+		public static bool operator <=(FenvitoDate a, FenvitoDate b)
+		{
+			return a.date <= b.date;
+		}
+
+		public static bool operator <=(FenvitoDate a, DateTime b)
+		{
+			return a.date <= b;
+		}
+
+		public static bool operator >=(DateTime a, FenvitoDate b)
+		{
+			return a >= b.date;
+		}
+
+		public static bool operator >=(FenvitoDate a, FenvitoDate b)
+		{
+			return a.date >= b.date;
+		}
+
+		public static bool operator >=(FenvitoDate a, DateTime b)
+		{
+			return a.date >= b;
+		}
+
 		public static implicit operator FenvitoDate(DateTime date)
 		{
 			return new FenvitoDate(date);

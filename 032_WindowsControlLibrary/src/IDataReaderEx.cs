@@ -23,6 +23,8 @@ namespace WindowsControlLibrary
 		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
 		bool IsDBNull(string name);
+		short GetInt16(string name);
+		string GetNullsafeString(string name);
 		void Close();
 	}
 }

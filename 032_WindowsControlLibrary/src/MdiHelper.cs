@@ -48,6 +48,12 @@ namespace WindowsControlLibrary
 			EndAddChild(child == null ? null : child.NativeForm);
 		}
 
+		/// <summary>Shows a window (a Form) inside the main window.</summary>
+		public static void AddChild(object child)
+		{
+			EndAddChild(child as Form);
+		}
+
 		/// <summary>Shows the new window inside the main window; null ends a failed add.</summary>
 		public static void EndAddChild(Form child)
 		{

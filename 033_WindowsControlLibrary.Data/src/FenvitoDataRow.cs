@@ -31,6 +31,19 @@ namespace WindowsControlLibrary.Data
 			return v == null ? 0 : Convert.ToInt32(v);
 		}
 
+		public decimal GetDecimal(string column)
+		{
+			object v = this[column];
+			return v == null ? 0m : Convert.ToDecimal(v);
+		}
+
+		/// <summary>The column's date, or null where it is empty.</summary>
+		public FenvitoDate GetFenvitoDate(string column)
+		{
+			object v = this[column];
+			return v == null ? null : new FenvitoDate(Convert.ToDateTime(v));
+		}
+
 		public bool GetBoolean(string column)
 		{
 			object v = this[column];

@@ -51,8 +51,14 @@ namespace WindowsControlLibrary.Data
 			Load(dbc.Fill(sql));
 		}
 
+		/// <summary>A table with one key column.</summary>
+		public FenvitoDataTable(DB_Connection dbConn, string table, string query, ColumnDescriptor[] colDesk, string keyColumns)
+			: this(dbConn, table, query, colDesk, new string[] { keyColumns })
+		{
+		}
+
 		/// <summary>A read-only result of a query.</summary>
-		public FenvitoDataTable(DB_Connection dbc, string sql) : this(dbc, null, sql, null, null)
+		public FenvitoDataTable(DB_Connection dbc, string sql) : this(dbc, null, sql, null, (string[])null)
 		{
 		}
 
@@ -258,6 +264,13 @@ namespace WindowsControlLibrary.Data
 			pos = rows.Count - 1;
 		}
 
+		/// <summary>Appends an empty row, moves to it and returns it.</summary>
+		public FenvitoDataRow AddDataRow()
+		{
+			AddRow();
+			return new FenvitoDataRow(Current);
+		}
+
 		/// <summary>Removes the current row; the cursor stays at its place, or on the new last row.</summary>
 		public void DeleteRow()
 		{
@@ -320,6 +333,15 @@ namespace WindowsControlLibrary.Data
 			}
 			dt.AcceptChanges();
 			return true;
+		}
+
+		/// <summary>Writes the changes back; with <paramref name="neuLaden"/> the rows are loaded anew afterwards.</summary>
+		public bool Update(bool neuLaden)
+		{
+			bool ok = Update();
+			if (neuLaden)
+				Resync();
+			return ok;
 		}
 
 		/// <summary>Loads the rows anew from the database.</summary>

@@ -56,6 +56,9 @@ namespace Mandanten
 
 		public Anschrift Anschrift { get { return anschrift; } }
 
+		/// <summary>The federal state of the tenant's address, whose holidays apply.</summary>
+		public int DefaultBundID { get { return anschrift.BundID; } }
+
 		/// <summary>The tenant's own currency (key of waehrung).</summary>
 		public int WährungID { get { return währungID; } }
 

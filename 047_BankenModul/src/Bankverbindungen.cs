@@ -11,9 +11,39 @@ namespace BankenModul
 	public class Bankverbindungen : IEnumerable
 	{
 		private readonly ArrayList liste = new ArrayList();
+		private int id;
 
 		private Bankverbindungen()
 		{
+		}
+
+		/// <summary>The accounts of the group (0: a new group, which gets its ID when saved).</summary>
+		public Bankverbindungen(User user, int bankverbindungenID)
+		{
+			id = bankverbindungenID;
+			if (DatensatzToolkit.IsValidID(id))
+				foreach (object bv in user.Datenbankverbindung.getSingleColumn(
+					"SELECT BankverbindungID FROM bankverbindung WHERE BankverbindungenID=" + id + " ORDER BY BankverbindungID"))
+					liste.Add(Bankverbindung.GetByID(System.Convert.ToInt32(bv)));
+		}
+
+		/// <summary>The group's key (BankverbindungenID), 0 until a new group is saved.</summary>
+		public int ID { get { return id; } }
+
+		/// <summary>A new group takes the next free key; the accounts keep their rows.</summary>
+		public void Save()
+		{
+			if (!DatensatzToolkit.IsValidID(id))
+				id = DB_Connection.DBToInt(User.Current.Datenbankverbindung.gettext(
+					"SELECT IFNULL(MAX(BankverbindungenID),0)+1 FROM bankverbindung"));
+		}
+
+		/// <summary>Deletes the group's accounts.</summary>
+		public void Delete()
+		{
+			if (DatensatzToolkit.IsValidID(id))
+				User.Current.Datenbankverbindung.nonquery("DELETE FROM bankverbindung WHERE BankverbindungenID=@id", new Parameter("id", id));
+			liste.Clear();
 		}
 
 		public static Bankverbindungen Laden(int bankverbindungenID)

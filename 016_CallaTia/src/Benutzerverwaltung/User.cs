@@ -107,6 +107,12 @@ namespace Benutzerverwaltung
 			return true;
 		}
 
+		/// <summary>Whether the user holds the role of the rights code (see RolePermission).</summary>
+		public bool IsInRole(string recht)
+		{
+			return true;
+		}
+
 		/// <summary>A setting the user keeps for a class of the program (table Benutzereinstellung).</summary>
 		public bool GetBoolValue(Type klasse, string name, bool standard)
 		{

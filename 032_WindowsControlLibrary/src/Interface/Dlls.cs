@@ -5,6 +5,7 @@ namespace WindowsControlLibrary.Interface
 	{
 		public static readonly Dlls TextModul = new Dlls(0, "TextModul");
 		public static readonly Dlls WaWi = new Dlls(1, "WaWi");
+		public static readonly Dlls PPS = new Dlls(2, "PPS");
 
 		private Dlls(int val, string bez) : base(val, bez)
 		{

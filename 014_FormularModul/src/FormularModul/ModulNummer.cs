@@ -1,0 +1,8 @@
+namespace FormularModul
+{
+	/// <summary>The modules whose print forms the form module keeps (ModulID of the forms).</summary>
+	public enum ModulNummer
+	{
+		Personal = 12
+	}
+}

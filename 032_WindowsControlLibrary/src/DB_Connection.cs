@@ -374,13 +374,27 @@ namespace WindowsControlLibrary
 			return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		}
 
+		private int transaktionsTiefe;
+
+		/// <summary>
+		/// Begins a transaction; inside one already open it only nests (the data classes open
+		/// their own inside their callers'): the outermost Commit commits, any Rollback rolls all back.
+		/// </summary>
 		public void BeginTransaction()
 		{
-			trans = conn.BeginTransaction();
+			if (trans == null)
+			{
+				trans = conn.BeginTransaction();
+				transaktionsTiefe = 1;
+			}
+			else
+				transaktionsTiefe++;
 		}
 
 		public void Commit()
 		{
+			if (trans == null || --transaktionsTiefe > 0)
+				return;
 			trans.Commit();
 			trans = null;
 		}
@@ -390,6 +404,7 @@ namespace WindowsControlLibrary
 			if (trans != null)
 				trans.Rollback();
 			trans = null;
+			transaktionsTiefe = 0;
 		}
 	}
 
@@ -454,10 +469,10 @@ namespace WindowsControlLibrary
 			return "'" + DateTimeToDBValue(value) + "'";
 		}
 
-		/// <summary>The date as SQL takes it: yyyy-MM-dd.</summary>
+		/// <summary>The date as a quoted SQL literal: 'yyyy-MM-dd'.</summary>
 		public static string DateToDBValue(DateTime value)
 		{
-			return value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+			return "'" + value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) + "'";
 		}
 
 		/// <summary>The time as SQL takes it (yyyy-MM-dd HH:mm:ss), for a quoted literal or a parameter.</summary>

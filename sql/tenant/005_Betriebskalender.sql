@@ -46,13 +46,14 @@ CREATE TABLE IF NOT EXISTS SchichtModellSet (
 );
 
 CREATE TABLE IF NOT EXISTS SchichtModellHistorySet (
-  SchichtModellHistorySetID INT NOT NULL PRIMARY KEY,
+  SchichtModellHistorySetID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   SchichtModellSetID INT,
   SchichtModellID INT,
   Eintrittsdatum DATETIME,
   Austrittsdatum DATETIME,
   ArbeitsplatzID INT,
   AnfangsschichtID INT,
+  dateAenderung DATETIME,
   Color VARCHAR(20)
 );
 
@@ -72,7 +73,8 @@ CREATE TABLE IF NOT EXISTS feiertage (
 -- Resources of production planning whose absences the plan and PPS read.
 CREATE TABLE IF NOT EXISTS arbeitskraft (
   ArbeitskraftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  PersID INT
+  PersID INT,
+  LeiharbeiterID INT
 );
 
 CREATE TABLE IF NOT EXISTS ressourcenheader (

@@ -459,9 +459,9 @@ namespace PersonalModul
                         throw
                             new ApplicationException(Sprachtools.Translate("Die Personal ID war ungültig."));
 
-                    HK_Krankenkasse_id = r["KrankenkasseID"].ToString();
-                    HK_GehaltsGruppe_id = r["GehaltsGruppeID"].ToString();
-                    HK_LohnGruppe_id = r["LohnGruppeID"].ToString();
+                    HK_Krankenkasse_id = DB_Connection.DBToInt(r["KrankenkasseID"]).ToString();
+                    HK_GehaltsGruppe_id = DB_Connection.DBToInt(r["GehaltsGruppeID"]).ToString();
+                    HK_LohnGruppe_id = DB_Connection.DBToInt(r["LohnGruppeID"]).ToString();
 
                     // Direct decimal casts: a NULL in any of these template columns raises
                     // InvalidCastException, which the ApplicationException handler below does not
@@ -733,11 +733,11 @@ namespace PersonalModul
                 pps = r.GetBoolean("bPPS");
 
                 // The lookup IDs are kept as strings and put straight into the follow-up queries.
-                // A NULL column gives an empty string.
-                steuerklID = r["SteuerklasseID"].ToString();
-                gehaltsgruppeid = r["GehaltsGruppeID"].ToString();
-                lohnGruppeID = r["LohnGruppeID"].ToString();
-                krankenkasseid = r["KrankenkasseID"].ToString();
+                // A NULL column gives 0.
+                steuerklID = DB_Connection.DBToInt(r["SteuerklasseID"]).ToString();
+                gehaltsgruppeid = DB_Connection.DBToInt(r["GehaltsGruppeID"]).ToString();
+                lohnGruppeID = DB_Connection.DBToInt(r["LohnGruppeID"]).ToString();
+                krankenkasseid = DB_Connection.DBToInt(r["KrankenkasseID"]).ToString();
                 bankverbindungenID = r.GetNullsafeInt("BankverbindungenID");
                 KostenstelleID = r.GetNullsafeInt("KostenstelleID");
                 KostenträgerID = r.GetNullsafeInt("KostentraegerID");

@@ -1,0 +1,231 @@
+using System;
+using System.Globalization;
+using System.Threading;
+using Benutzerverwaltung;
+using PersonalModul;
+using PersonalModul.Arbeitszeiterfassung;
+using Unternehmensstruktur;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class PersonalModulTests
+	{
+		private static DB_Connection Db
+		{
+			get { return Datenbank.User.Datenbankverbindung; }
+		}
+
+		/// <summary>The template records new employees and temporary workers copy (PersID 1, LeihArbID 1).</summary>
+		private static void Vorlagen()
+		{
+			DB_Connection db = Db;
+			if (db.gettext("SELECT COUNT(*) FROM personal WHERE PersID=1") == "0")
+				db.InsertValues("personal", new Parameter("PersID", 1), new Parameter("fpAnzUtage", 30), new Parameter("Stundenlohn", 15),
+					new Parameter("SchichtModellSetID", 1));
+			if (db.gettext("SELECT COUNT(*) FROM leiharbeiter WHERE LeihArbID=1") == "0")
+				db.InsertValues("leiharbeiter", new Parameter("LeihArbID", 1), new Parameter("fpKostensatz", 30), new Parameter("SchichtModellSetID", 1));
+			if (db.gettext("SELECT COUNT(*) FROM urlaubsarten WHERE UArtID=0") == "0")
+				db.InsertValues("urlaubsarten", new Parameter("UArtID", 0), new Parameter("aArt", "Urlaub"), new Parameter("aBeschreibung", ""),
+					new Parameter("bAbgezogen", 1));
+			if (db.gettext("SELECT COUNT(*) FROM UJahresabschluss WHERE UJahresabschlussID=0") == "0")
+				db.InsertValues("UJahresabschluss", new Parameter("UJahresabschlussID", 0), new Parameter("Jahr", 2023));
+			if (db.gettext("SELECT COUNT(*) FROM PMonatsabschluss WHERE PMonatsabschlussID=0") == "0")
+				db.InsertValues("PMonatsabschluss", new Parameter("PMonatsabschlussID", 0), new Parameter("Jahr", 2024), new Parameter("Monat", 1));
+		}
+
+		/// <summary>An employee row with the given ID and name.</summary>
+		private static Personal Mitarbeiter(int id, string name)
+		{
+			Vorlagen();
+			Db.InsertValues("personal", new Parameter("PersID", id), new Parameter("Nummer", id), new Parameter("aName", name), new Parameter("aVName", "Max"));
+			return new Personal(id);
+		}
+
+		/// <summary>J1: a new employee copies the template, gets the next number and is active from today; Delete dismisses him.</summary>
+		[Fact]
+		public void MitarbeiterAnlegenUndLoeschen()
+		{
+			Vorlagen();
+			DB_Connection db = Db;
+			Personal p = new Personal();
+			p.Name = "Muster";
+			p.Vorname = "Max";
+			p.Save();
+			Assert.Equal("30.0000", db.gettext("SELECT fpAnzUtage FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
+			Assert.True(Convert.ToBoolean(db.gettext("SELECT bMitarbeiternochaktiv FROM personal WHERE PersID=@id", new Parameter("id", p.ID))));
+			Assert.Equal(db.GetDate().Date, Convert.ToDateTime(db.gettext("SELECT dateEintritt FROM personal WHERE PersID=@id", new Parameter("id", p.ID))).Date);
+			Assert.Equal("Max Muster", new Personal(p.ID).VollName);
+			p.Delete();
+			Assert.False(Convert.ToBoolean(db.gettext("SELECT bMitarbeiternochaktiv FROM personal WHERE PersID=@id", new Parameter("id", p.ID))));
+		}
+
+		/// <summary>J2: a relative is saved for the employee and listed with him.</summary>
+		[Fact]
+		public void Angehoeriger()
+		{
+			Personal p = Mitarbeiter(702, "Angehörig");
+			Angehöriger a = new Angehöriger(p);
+			a.Nachname = "Muster";
+			a.Vorname = "Eva";
+			a.Status = "Tochter";
+			a.Telefon = "";
+			a.Email = "";
+			a.Anmerkungen = "";
+			a.Save();
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM angehoerige WHERE PersID=702"));
+			Assert.Single(new Angehörige(p).AngehörigeListe);
+		}
+
+		/// <summary>J3: a new temporary worker gets the next number and the template's cost rate.</summary>
+		[Fact]
+		public void LeiharbeiterAnlegen()
+		{
+			Vorlagen();
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Temp";
+			l.Save();
+			Assert.Equal("Temp", Db.gettext("SELECT aName FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
+			Assert.Equal("30.0000", Db.gettext("SELECT fpKostensatz FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
+		}
+
+		/// <summary>J5: an attendance entry is saved and found in its month.</summary>
+		[Fact]
+		public void AnwesenheitErfassen()
+		{
+			Personal p = Mitarbeiter(705, "Anwesend");
+			Anwesenheit a = new Anwesenheit(p);
+			a.Datum = new FenvitoDate(new DateTime(2024, 3, 4));
+			a.UhrzeitVon = new DateTime(2024, 3, 4, 8, 0, 0);
+			a.UhrzeitBis = new DateTime(2024, 3, 4, 16, 30, 0);
+			a.Bemerkungen = "";
+			a.Save();
+			Assert.Single(Anwesenheit.GetAnwesenheiten(p, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)));
+		}
+
+		/// <summary>J6: a sick note inside a holiday splits it into the days before and after.</summary>
+		[Fact]
+		public void UrlaubTeilen()
+		{
+			Personal p = Mitarbeiter(706, "Urlauber");
+			Urlaub u = new Urlaub(p);
+			u.DateVon = new FenvitoDate(new DateTime(2024, 3, 1));
+			u.DateBis = new FenvitoDate(new DateTime(2024, 3, 10));
+			u.urlaubsart = "Urlaub";
+			u.Save();
+			u.SplitUrlaub(new FenvitoDate(new DateTime(2024, 3, 4)), new FenvitoDate(new DateTime(2024, 3, 5)));
+			Assert.Equal("2", Db.gettext("SELECT COUNT(*) FROM urlaub WHERE PersID=706"));
+			Assert.Equal("2024-03-03", Convert.ToDateTime(Db.gettext("SELECT MIN(dateBis) FROM urlaub WHERE PersID=706")).ToString("yyyy-MM-dd"));
+			Assert.Equal("2024-03-06", Convert.ToDateTime(Db.gettext("SELECT MAX(dateVon) FROM urlaub WHERE PersID=706")).ToString("yyyy-MM-dd"));
+		}
+
+		/// <summary>J7: entitlement = days + carried over + extra − expired.</summary>
+		[Fact]
+		public void UrlaubsanspruchGesamt()
+		{
+			Personal p = Mitarbeiter(707, "Anspruch");
+			Db.nonquery("UPDATE personal SET fpAnzUtage=30, fpRestVJ=5, fpZusatzurl=2, fpVerfallenerUrl=1 WHERE PersID=707");
+			Assert.Equal(36m, new Urlaubsliste(new Personal(707), true).Gesamt);
+		}
+
+		/// <summary>J7: holiday days are the working days of the period (Monday to Friday without a shift model).</summary>
+		[Fact]
+		public void UrlaubslaengeArbeitstage()
+		{
+			Personal p = Mitarbeiter(708, "Wochen");
+			Urlaub u = new Urlaub(p);
+			u.DateVon = new FenvitoDate(new DateTime(2024, 3, 4));
+			u.DateBis = new FenvitoDate(new DateTime(2024, 3, 17));
+			Assert.Equal(10m, u.Urlaubslänge);
+		}
+
+		/// <summary>J8: time-account arithmetic in hours,minutes.</summary>
+		[Fact]
+		public void StundenRechnen()
+		{
+			CultureInfo alt = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				Assert.Equal(5.45m, Zeitkonto.Differenz(8.30m, 2.45m));
+				Assert.Equal(8.15m, Zeitkonto.Summe(7.45m, 0.30m));
+				Assert.Equal("7:50", Zeitkonto.StundenToString(7.5m));
+				Assert.Equal(8.15m, Zeitkonto.StringToStunden("8:15"));
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = alt;
+			}
+		}
+
+		/// <summary>J9: the year can be closed only when all its months are.</summary>
+		[Fact]
+		public void JahresabschlussMoeglich()
+		{
+			Vorlagen();
+			DB_Connection db = Db;
+			for (int m = 1; m <= 12; m++)
+				db.InsertValues("PMonatsabschluss", new Parameter("PMonatsabschlussID", 900 + m), new Parameter("Jahr", 2030), new Parameter("Monat", m));
+			Assert.True(Jahresabschluss.JahresabschlussMöglich(2030));
+			db.nonquery("DELETE FROM PMonatsabschluss WHERE PMonatsabschlussID=907");
+			Assert.False(Jahresabschluss.JahresabschlussMöglich(2030));
+		}
+
+		/// <summary>J11: a sick note running today makes the person sick until its end.</summary>
+		[Fact]
+		public void StatusKrank()
+		{
+			Personal p = Mitarbeiter(711, "Krank");
+			DateTime heute = Db.GetDate().Date;
+			Db.InsertValues("krankmeldungen", new Parameter("PersID", 711), new Parameter("dateKrankVon", heute.AddDays(-1)), new Parameter("dateKrankBis", heute.AddDays(2)));
+			DateTime bis;
+			Assert.Equal(PersonalStatus.Krank, Personal.GetStatus(711, out bis));
+			Assert.Equal(heute.AddDays(2), bis.Date);
+		}
+
+		/// <summary>J12 and J13: settings saved with automatic dismissal; an employee whose exit date has passed is then dismissed.</summary>
+		[Fact]
+		public void AusgeschiedeneEntlassen()
+		{
+			DB_Connection db = Db;
+			if (db.gettext("SELECT COUNT(*) FROM PersonalEinrichtung") == "0")
+				db.InsertValues("PersonalEinrichtung", new Parameter("EinrichtungID", 1));
+			PersonalEinrichtung pe = PersonalEinrichtung.GetPersonalEinrichtung();
+			pe.automatischlöschen = true;
+			pe.automatischentlassen = false;
+			pe.Save();
+			Assert.Equal("3", db.gettext("SELECT bautoloeschen FROM PersonalEinrichtung WHERE EinrichtungID=1"));
+			pe.automatischlöschen = false;
+			pe.automatischentlassen = true;
+			pe.Save();
+			Mitarbeiter(712, "Ausgeschieden");
+			db.nonquery("UPDATE personal SET dateAustritt=@d WHERE PersID=712", new Parameter("d", db.GetDate().Date.AddDays(-1)));
+			Personal.AusgeschiedeneMitarbeiterAlsEntlassenKennzeichnen();
+			Assert.False(Convert.ToBoolean(db.gettext("SELECT bMitarbeiternochaktiv FROM personal WHERE PersID=712")));
+		}
+
+		/// <summary>J14: a new area below the root is listed.</summary>
+		[Fact]
+		public void BereichAnlegen()
+		{
+			DB_Connection db = Db;
+			if (db.gettext("SELECT COUNT(*) FROM Bereiche WHERE BereicheID=0") == "0")
+				db.InsertValues("Bereiche", new Parameter("BereicheID", 0), new Parameter("aBez", "Firma"), new Parameter("lft", 1), new Parameter("rgt", 2));
+			new Bereich(Datenbank.User, 0).AddChild("Produktion", 1);
+			bool gefunden = false;
+			foreach (Bereich b in Bereich.GetListe(Datenbank.User))
+				gefunden |= b.bezeichnung == "Produktion";
+			Assert.True(gefunden);
+		}
+
+		/// <summary>J15: an open loan counts for the employee.</summary>
+		[Fact]
+		public void AusleiheZaehlt()
+		{
+			Personal p = Mitarbeiter(715, "Leiher");
+			Db.InsertValues("Ausleihe", new Parameter("AusleiheID", 715), new Parameter("PersID", 715), new Parameter("fpRestmenge", 1));
+			Assert.Equal(1, p.GetAnzahlAusleihen());
+		}
+	}
+}

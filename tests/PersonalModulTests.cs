@@ -167,9 +167,9 @@ namespace Fenvito.Tests
 			DB_Connection db = Db;
 			for (int m = 1; m <= 12; m++)
 				db.InsertValues("PMonatsabschluss", new Parameter("PMonatsabschlussID", 900 + m), new Parameter("Jahr", 2030), new Parameter("Monat", m));
-			Assert.True(Jahresabschluss.JahresabschlussMöglich(2030));
+			Assert.True(PersonalModul.Jahresabschluss.JahresabschlussMöglich(2030));
 			db.nonquery("DELETE FROM PMonatsabschluss WHERE PMonatsabschlussID=907");
-			Assert.False(Jahresabschluss.JahresabschlussMöglich(2030));
+			Assert.False(PersonalModul.Jahresabschluss.JahresabschlussMöglich(2030));
 		}
 
 		/// <summary>J11: a sick note running today makes the person sick until its end.</summary>

@@ -28,8 +28,8 @@ namespace WindowsControlLibrary
 			Value = value;
 		}
 
-		/// <summary>A parameter with the ODBC type its caller names; the value carries its type here.</summary>
-		public Parameter(string name, object value, System.Data.Odbc.OdbcType typ) : this(name, value)
+		/// <summary>With the ODBC type the value is meant as; the value is sent as it is.</summary>
+		public Parameter(string name, object value, System.Data.Odbc.OdbcType type) : this(name, value)
 		{
 		}
 	}
@@ -56,7 +56,10 @@ namespace WindowsControlLibrary
 		private readonly string iface;
 		private readonly string server;
 		private readonly uint port;
+		private readonly string user;
+		private readonly string password;
 		private MySqlTransaction trans;
+		private int transTiefe;
 		private readonly DbFunctions functions = new DbFunctions();
 
 		public DB_Connection(string Interface, string Database, string Server, uint Port, string User, string Password)
@@ -64,6 +67,8 @@ namespace WindowsControlLibrary
 			iface = Interface;
 			server = Server;
 			port = Port;
+			user = User;
+			password = Password;
 			MySqlConnectionStringBuilder csb = new MySqlConnectionStringBuilder();
 			csb.Server = Server;
 			csb.Port = Port;
@@ -78,6 +83,16 @@ namespace WindowsControlLibrary
 		}
 
 		public string getIFace { get { return iface; } }
+
+		/// <summary>The login the connection was opened with.</summary>
+		public string User { get { return user; } }
+
+		public string Password { get { return password; } }
+
+		/// <summary>Errors of the next call are thrown to the caller; this connection always throws them.</summary>
+		public void EnableExceptions()
+		{
+		}
 
 		public DB_TYPE getDB_Type { get { return DB_TYPE.MYSQL_DIRECT; } }
 
@@ -99,11 +114,45 @@ namespace WindowsControlLibrary
 			conn.Close();
 		}
 
+		private MySqlCommand Command(string sql, Parameter[] param)
+		{
+			sql = Positional(sql, param);
+			MySqlCommand cmd = new MySqlCommand(sql, conn, trans);
+			if (param != null)
+				for (int i = 0; i < param.Length; i++)
+					// A name given twice (the same column set twice) keeps its first value.
+					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.TrimStart('@')))
+						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), ParameterWert(param[i].Value));
+			return cmd;
+		}
+
+		/// <summary>A program value as a command parameter takes it.</summary>
+		private static object ParameterWert(object value)
+		{
+			if (value == null)
+				return DBNull.Value;
+			if (value is Enum)
+				return Convert.ToInt32(value);
+			if (value is EnumWrapper)
+				return ((EnumWrapper)value).ID;
+			if (value is IDatensatz)
+				return ((IDatensatz)value).ID;
+			if (value is LaufendeNummer)
+				return value.ToString();
+			if (value is FenvitoDate)
+				return ((FenvitoDate)value).Date;
+			if (value is WertEinheit)
+				return ((WertEinheit)value).DBText;
+			if (value is MehrsprachenText)
+				return ((MehrsprachenText)value).ID;
+			return value;
+		}
+
 		/// <summary>
-		/// ODBC-style SQL marks its parameters with '?', in the order they are given: each '?'
-		/// outside a quoted literal is named after its parameter.
+		/// SQL written with positional '?' markers gets them replaced, in order, by the names of
+		/// its parameters (markers inside quotes stay).
 		/// </summary>
-		private static string Positionsparameter(string sql, Parameter[] param)
+		private static string Positional(string sql, Parameter[] param)
 		{
 			if (param == null || param.Length == 0 || sql.IndexOf('?') < 0)
 				return sql;
@@ -112,38 +161,38 @@ namespace WindowsControlLibrary
 			int n = 0;
 			foreach (char c in sql)
 			{
-				if (quote != '\0')
-				{
-					if (c == quote)
-						quote = '\0';
-				}
-				else if (c == '\'' || c == '"')
-					quote = c;
-				else if (c == '?' && n < param.Length)
-				{
-					sb.Append("@" + param[n++].Name);
-					continue;
-				}
-				sb.Append(c);
+				if (quote != '\0') { if (c == quote) quote = '\0'; sb.Append(c); }
+				else if (c == '\'' || c == '"' || c == '`') { quote = c; sb.Append(c); }
+				else if (c == '?' && n < param.Length && param[n] != null) sb.Append("@" + param[n++].Name.TrimStart('@'));
+				else sb.Append(c);
 			}
 			return sb.ToString();
-		}
-
-		private MySqlCommand Command(string sql, Parameter[] param)
-		{
-			sql = Positionsparameter(sql, param);
-			MySqlCommand cmd = new MySqlCommand(sql, conn, trans);
-			if (param != null)
-				for (int i = 0; i < param.Length; i++)
-					if (param[i] != null)
-						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), DbTools.ValueToDBValue(param[i].Value));
-			return cmd;
 		}
 
 		public int nonquery(string sql, params Parameter[] param)
 		{
 			using (MySqlCommand cmd = Command(sql, param))
+				return Ausführen(cmd);
+		}
+
+		/// <summary>
+		/// Runs a command that changes data; a refused unique key or foreign key comes back as the
+		/// program's FenvitoDuplicateEntryException or FenvitoConstraintException.
+		/// </summary>
+		private static int Ausführen(MySqlCommand cmd)
+		{
+			try
+			{
 				return cmd.ExecuteNonQuery();
+			}
+			catch (MySqlException ex)
+			{
+				if (ex.ErrorCode == MySqlErrorCode.DuplicateKeyEntry)
+					throw new FenvitoDuplicateEntryException(ex.Message);
+				if (ex.ErrorCode == MySqlErrorCode.RowIsReferenced2 || ex.ErrorCode == MySqlErrorCode.NoReferencedRow2)
+					throw new FenvitoConstraintException(ex.Message);
+				throw;
+			}
 		}
 
 		/// <summary>
@@ -230,7 +279,7 @@ namespace WindowsControlLibrary
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
-				return cmd.ExecuteNonQuery();
+				return Ausführen(cmd);
 		}
 
 		/// <summary>Inserts a row and returns its new auto-increment key.</summary>
@@ -246,17 +295,40 @@ namespace WindowsControlLibrary
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
 			{
-				cmd.ExecuteNonQuery();
+				Ausführen(cmd);
 				return (int)cmd.LastInsertedId;
 			}
 		}
 
+		/// <summary>Updates the rows the condition names; empty (null) slots of the array are skipped.</summary>
 		public int UpdateValues(string table, string condition, params Parameter[] param)
 		{
 			string set = "";
 			foreach (Parameter p in param)
-				set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
-			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + " WHERE " + condition, param))
+				if (p != null)
+					set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
+			// An empty condition updates every row.
+			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + (string.IsNullOrEmpty(condition) ? "" : " WHERE " + condition), param))
+				return Ausführen(cmd);
+		}
+
+		/// <summary>
+		/// Copies the rows of srcTable the condition selects into destTable; the given columns take
+		/// the given values instead of the copied ones.
+		/// </summary>
+		public int InsertSelect(string destTable, string srcTable, string condition, params Parameter[] param)
+		{
+			string cols = "", vals = "";
+			foreach (DataColumn c in Fill("SELECT * FROM " + srcTable + " WHERE FALSE").Columns)
+			{
+				Parameter given = null;
+				foreach (Parameter p in param)
+					if (p != null && String.Equals(p.Name, c.ColumnName, StringComparison.OrdinalIgnoreCase))
+						given = p;
+				cols += (cols == "" ? "`" : ",`") + c.ColumnName + "`";
+				vals += (vals == "" ? "" : ",") + (given != null ? Placeholder(given) : "`" + c.ColumnName + "`");
+			}
+			using (MySqlCommand cmd = Command("INSERT INTO " + destTable + " (" + cols + ") SELECT " + vals + " FROM " + srcTable + " WHERE " + condition, param))
 				return cmd.ExecuteNonQuery();
 		}
 
@@ -280,6 +352,14 @@ namespace WindowsControlLibrary
 			using (MySqlDataReader rd = cmd.ExecuteReader())
 				dt.Load(rd);
 			return dt;
+		}
+
+		/// <summary>Stores the blob of one row of a table, adding the row if it is missing.</summary>
+		public void WriteBlob(string table, string column, string keyColumn, int key, byte[] data)
+		{
+			if (nonquery("UPDATE " + table + " SET `" + column + "`=@data WHERE `" + keyColumn + "`=@key", new Parameter("data", data), new Parameter("key", key)) == 0
+				&& gettext("SELECT COUNT(*) FROM " + table + " WHERE `" + keyColumn + "`=@key", new Parameter("key", key)) == "0")
+				InsertValues(table, new Parameter(keyColumn, key), new Parameter(column, data));
 		}
 
 		/// <summary>A binary column of the row whose key is id, or null.</summary>
@@ -328,10 +408,10 @@ namespace WindowsControlLibrary
 			return DateTime.Now;
 		}
 
-		/// <summary>A key read as text (gettext): null or empty gives 0.</summary>
+		/// <summary>A key read from a column: NULL (no value) gives -1.</summary>
 		public static int DBToInt(object value)
 		{
-			return value == null || value is DBNull ? 0 : DBToInt(Convert.ToString(value));
+			return value == null || value is DBNull ? -1 : Convert.ToInt32(value);
 		}
 
 		/// <summary>A number as written: the value itself.</summary>
@@ -348,15 +428,7 @@ namespace WindowsControlLibrary
 			return new FenvitoDate(Convert.ToDateTime(value));
 		}
 
-		/// <summary>Writes the bytes into the blob column of the row with the key; the row is made when missing.</summary>
-		public void WriteBlob(string table, string column, string keyColumn, int id, byte[] data)
-		{
-			if (gettext("SELECT COUNT(*) FROM " + table + " WHERE " + keyColumn + "=@id", new Parameter("id", id)) == "0")
-				InsertValues(table, new Parameter(keyColumn, id), new Parameter(column, data));
-			else
-				UpdateValues(table, keyColumn + "=" + id, new Parameter(column, data));
-		}
-
+		/// <summary>A key read as text (gettext): null or empty gives 0.</summary>
 		public static int DBToInt(string value)
 		{
 			return string.IsNullOrEmpty(value) ? 0 : Convert.ToInt32(value);
@@ -374,37 +446,32 @@ namespace WindowsControlLibrary
 			return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		}
 
-		private int transaktionsTiefe;
-
 		/// <summary>
-		/// Begins a transaction; inside one already open it only nests (the data classes open
-		/// their own inside their callers'): the outermost Commit commits, any Rollback rolls all back.
+		/// Starts a transaction; inside one already open it only nests (a saving method called
+		/// while its caller posts keeps the caller's transaction), and the outermost Commit commits.
 		/// </summary>
 		public void BeginTransaction()
 		{
-			if (trans == null)
-			{
+			if (transTiefe++ == 0)
 				trans = conn.BeginTransaction();
-				transaktionsTiefe = 1;
-			}
-			else
-				transaktionsTiefe++;
 		}
 
 		public void Commit()
 		{
-			if (trans == null || --transaktionsTiefe > 0)
-				return;
-			trans.Commit();
-			trans = null;
+			if (transTiefe > 0 && --transTiefe == 0 && trans != null)
+			{
+				trans.Commit();
+				trans = null;
+			}
 		}
 
+		/// <summary>Rolls the whole (outermost) transaction back.</summary>
 		public void Rollback()
 		{
 			if (trans != null)
 				trans.Rollback();
 			trans = null;
-			transaktionsTiefe = 0;
+			transTiefe = 0;
 		}
 	}
 
@@ -429,20 +496,33 @@ namespace WindowsControlLibrary
 
 	public static class DbTools
 	{
-		/// <summary>Turns a program value into the value written to the database.</summary>
+		/// <summary>
+		/// A program value as SQL text, for SQL the code puts together itself: NULL, a quoted
+		/// and escaped text, a quoted date ('2021-06-15 00:00:00'), 1/0 for a flag, a number with
+		/// a decimal point (a German culture would write a comma); enumerations and records give
+		/// their ID. (Command parameters take the values themselves.)
+		/// </summary>
 		public static object ValueToDBValue(object value)
 		{
-			if (value == null)
-				return DBNull.Value;
+			if (value == null || value is DBNull)
+				return "NULL";
 			if (value is Enum)
-				return Convert.ToInt32(value);
+				return Convert.ToInt32(value).ToString();
 			if (value is EnumWrapper)
-				return ((EnumWrapper)value).ID;
+				return ((EnumWrapper)value).ID.ToString();
 			if (value is IDatensatz)
-				return ((IDatensatz)value).ID;
+				return ((IDatensatz)value).ID.ToString();
 			if (value is FenvitoDate)
-				return ((FenvitoDate)value).Date;
-			return value;
+				value = ((FenvitoDate)value).Date;
+			if (value is DateTime)
+				return "'" + DB_Connection.DateTimeToDBString((DateTime)value) + "'";
+			if (value is bool)
+				return (bool)value ? "1" : "0";
+			if (value is string || value is LaufendeNummer)
+				return "'" + Escape(value.ToString()) + "'";
+			if (value is IFormattable)
+				return ((IFormattable)value).ToString(null, System.Globalization.CultureInfo.InvariantCulture);
+			return "'" + Escape(value.ToString()) + "'";
 		}
 
 		/// <summary>Escapes a text for a quoted SQL string literal.</summary>

@@ -45,6 +45,31 @@ namespace WindowsControlLibrary
 			return new System.IO.MemoryStream(data);
 		}
 
+		public int GetInt32(int i)
+		{
+			object v = reader.GetValue(i);
+			return v is DBNull ? 0 : Convert.ToInt32(v);
+		}
+
+		public short GetInt16(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? (short)0 : Convert.ToInt16(v);
+		}
+
+		public byte GetByte(string name)
+		{
+			object v = reader[name];
+			return v is DBNull ? (byte)0 : Convert.ToByte(v);
+		}
+
+		/// <summary>A binary column's bytes; null where it is NULL.</summary>
+		public byte[] GetArray(int i)
+		{
+			object v = reader.GetValue(i);
+			return v is DBNull ? null : v as byte[] ?? System.Text.Encoding.GetEncoding(1252).GetBytes(Convert.ToString(v));
+		}
+
 		public bool Read()
 		{
 			return reader.Read();
@@ -99,6 +124,12 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>A date column; NULL gives null.</summary>
+		/// <summary>The text of the column; NULL gives "".</summary>
+		public string GetNullsafeString(string name)
+		{
+			return GetString(name);
+		}
+
 		public FenvitoDate GetFenvitoDate(string name)
 		{
 			return GetFenvitoDate(reader.GetOrdinal(name));
@@ -114,19 +145,6 @@ namespace WindowsControlLibrary
 		{
 			object v = reader[name];
 			return v == null || v is DBNull ? 0 : Convert.ToInt32(v);
-		}
-
-		public short GetInt16(string name)
-		{
-			object v = reader[name];
-			return v is DBNull ? (short)0 : Convert.ToInt16(v);
-		}
-
-		/// <summary>The column as text; NULL gives "".</summary>
-		public string GetNullsafeString(string name)
-		{
-			object v = reader[name];
-			return v is DBNull ? "" : Convert.ToString(v);
 		}
 
 		/// <summary>Whether the column is NULL.</summary>

@@ -16,31 +16,17 @@ namespace WindowsControlLibrary
 		/// <summary>What a double click on a row does: BearbeiteListViewItem edits it.</summary>
 		public ItemActivateAktion ItemActivateAktion { get; set; } = ItemActivateAktion.BearbeiteListViewItem;
 
-		/// <summary>Removes all rows.</summary>
-		public void Empty()
-		{
-			Items.Clear();
-		}
+		private ListViewItem neuItem;
 
-		/// <summary>Adds an empty row for the new record with this key and selects it.</summary>
-		public void InsertNewItem(int id)
+		/// <summary>The row that stands for "add a new entry" (its Tag is null).</summary>
+		public ListViewItem NeuItem
 		{
-			ListViewItem item = new ListViewItem(new string[Columns.Count]);
-			item.Tag = id;
-			Items.Add(item);
-			SelectedItems.Clear();
-			item.Selected = true;
-		}
-
-		/// <summary>Removes the row of the record with this key.</summary>
-		public void DeleteItem(int id)
-		{
-			foreach (ListViewItem item in Items)
-				if (item.Tag is int && (int)item.Tag == id)
-				{
-					Items.Remove(item);
-					return;
-				}
+			get
+			{
+				if (neuItem == null)
+					neuItem = new ListViewItem(Fenvito.Globalization.Sprachtools.Translate("<Neu>"));
+				return neuItem;
+			}
 		}
 
 		/// <summary>Removes the row that carries this record.</summary>

@@ -5,6 +5,9 @@ namespace WindowsControlLibrary
 	/// <summary>Base of the program's modal dialogs (no licence of its own).</summary>
 	public class FenvitoBaseDialog : Form
 	{
+		/// <summary>The dialog's tool tips.</summary>
+		protected ToolTip toolTip = new ToolTip();
+
 		public FenvitoBaseDialog()
 		{
 			FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -12,6 +15,9 @@ namespace WindowsControlLibrary
 			MinimizeBox = false;
 			StartPosition = FormStartPosition.CenterParent;
 		}
+
+		/// <summary>The chapter of the manual the dialog's help opens.</summary>
+		public HandBuchTyp HandBuchTyp { get; set; }
 
 		/// <summary>Switches the dialog's fields between editable and read-only.</summary>
 		public void Editiermodus(bool ein)

@@ -20,6 +20,7 @@ namespace WindowsControlLibrary
 		/// <summary>The rights code whose role permissions apply to this window.</summary>
 		protected readonly string Recht;
 		private Lizenz lizenz;
+		private readonly LizenzTyp lizenzTyp;
 		/// <summary>The window's tool bar and its dialog buttons, which the windows lay out themselves.</summary>
 		protected ToolBar toolBar = new ToolBar();
 		protected Button buOK = new Button();
@@ -33,6 +34,7 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buSpeichern;
 		protected ToolBarButton buVerwerfen;
 		protected ToolBarButton buLöschen;
+		/// <summary>Copies the shown record; hidden unless the mask shows it.</summary>
 		protected ToolBarButton buKopieren;
 		protected ToolBarButton buTrenner;
 		protected ToolBarButton buDrucken;
@@ -42,17 +44,41 @@ namespace WindowsControlLibrary
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;
-		/// <summary>Set while the mask switches between pages of its record; the mask is then not emptied.</summary>
+		/// <summary>Set while the mask switches between its pages or loads a record (its change handlers then keep still).</summary>
 		protected bool pageflag;
+		private DatensatzPermSet permSet;
 
-		/// <summary>The manual whose help the window's help button opens.</summary>
+		/// <summary>The chapter of the manual the window's help opens.</summary>
 		public HandBuchTyp HandBuchTyp { get; set; }
+
+		/// <summary>The search panel shows all its columns.</summary>
+		public bool Extended
+		{
+			get { return suchPanel != null && suchPanel.Extended; }
+			set { if (suchPanel != null) suchPanel.Extended = value; }
+		}
+
+		/// <summary>What the user may do with the mask's records (its rights code).</summary>
+		protected DatensatzPermSet PermSet
+		{
+			get
+			{
+				if (permSet == null)
+					permSet = new DatensatzPermSet(Recht, lizenzTyp, false);
+				return permSet;
+			}
+		}
 		/// <summary>Set while the mask loads a record, and while the window closes: change handlers then do nothing.</summary>
 		protected bool isLoading;
 		protected bool isClosing;
 		/// <summary>The tool bar button of the record's change history, and the tips of the window's controls.</summary>
 		protected ToolBarButton buÄnderungen;
 		protected ToolTip toolTip = new ToolTip();
+
+
+		/// <summary>The mask's security level (how strictly its rights are checked); kept for the mask.</summary>
+		protected int SecurityLevel { get; set; }
+
 
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
@@ -67,6 +93,7 @@ namespace WindowsControlLibrary
 			this.user = user;
 			dbConn = user == null ? null : user.Datenbankverbindung;
 			Recht = recht;
+			lizenzTyp = lzt;
 			lizenz = Lizenzen.OpenLicense(lzt);
 			if (lizenz == null)
 				throw new LicenseException(lzt);
@@ -80,6 +107,7 @@ namespace WindowsControlLibrary
 			buVerwerfen = ToolbarButton("Verwerfen");
 			buLöschen = ToolbarButton("Löschen");
 			buKopieren = ToolbarButton("Kopieren");
+			buKopieren.Visible = false;
 			buTrenner = new ToolBarButton();
 			buTrenner.Style = ToolBarButtonStyle.Separator;
 			toolBar.Buttons.Add(buTrenner);
@@ -135,6 +163,55 @@ namespace WindowsControlLibrary
 			UpdateButtons();
 		}
 
+		/// <summary>Joins the mask to its search panel, without a tab control and without a first search.</summary>
+		protected void InitFenvitoBaseClass(SuchPanel suchPanel)
+		{
+			InitFenvitoBaseClass(suchPanel, null, false);
+		}
+
+		/// <summary>Shows the OK and Cancel buttons when the mask is opened to pick a record (suche).</summary>
+		protected void PrepareButtons(bool suche)
+		{
+			buOK.Visible = suche;
+			buAbbrechen.Visible = suche;
+		}
+
+		/// <summary>The mask's search panel.</summary>
+		protected SuchPanel SuchPanel
+		{
+			get { return suchPanel; }
+		}
+
+		/// <summary>
+		/// Lets every input field in the control (and its children) mark the shown record changed
+		/// when the user edits it (not while isLoading).
+		/// </summary>
+		protected void ChangedHandlerInstallieren(Control container)
+		{
+			FenvitoDialogHelper.ChangedHandlerInstallieren(container, delegate
+			{
+				IDatensatz ds = Datensatz;
+				if (isLoading || ds == null) return;
+				ds.SetModified();
+				UpdateButtons();
+			});
+		}
+
+		/// <summary>The user changed the record shown.</summary>
+		protected void DatensatzWurdeVerändert()
+		{
+			DatensatzWurdeVerändert(this, EventArgs.Empty);
+		}
+
+		/// <summary>Marks the record shown as changed (not while the mask is being loaded).</summary>
+		protected void DatensatzWurdeVerändert(object sender, EventArgs e)
+		{
+			IDatensatz ds = Datensatz;
+			if (isLoading || ds == null) return;
+			ds.SetModified();
+			UpdateButtons();
+		}
+
 		/// <summary>The list of the search panel that selects the record shown.</summary>
 		public virtual FenvitoListView ActiveListView
 		{
@@ -170,39 +247,9 @@ namespace WindowsControlLibrary
 
 		protected virtual void Löschen() { }
 
-		protected virtual void Drucken() { }
-
 		protected virtual void Kopieren() { }
 
-		/// <summary>Shows or hides the mask's tab control (a search-only window shows just its list).</summary>
-		protected void SetTabControlAnzeigen(bool anzeigen)
-		{
-			if (tabControl != null)
-				tabControl.Visible = anzeigen;
-		}
-
-		/// <summary>The dialog buttons show only when the mask is opened to pick a record.</summary>
-		protected void PrepareButtons(bool auswahl)
-		{
-			buOK.Visible = auswahl;
-			buAbbrechen.Visible = auswahl;
-		}
-
-		/// <summary>
-		/// Any change the user makes in the input fields of the control and its children updates
-		/// the tool bar (Speichern, Verwerfen).
-		/// </summary>
-		protected void ChangedHandlerInstallieren(Control control)
-		{
-			foreach (Control c in control.Controls)
-			{
-				if (c is IContentchangeableControl)
-					((IContentchangeableControl)c).ContentChanged += delegate { UpdateButtons(); };
-				else if (c is TextBoxBase || c is ComboBox || c is CheckBox || c is RadioButton)
-					c.TextChanged += delegate { UpdateButtons(); };
-				ChangedHandlerInstallieren(c);
-			}
-		}
+		protected virtual void Drucken() { }
 
 		protected virtual void Schnelldrucken() { }
 
@@ -214,6 +261,29 @@ namespace WindowsControlLibrary
 			buSpeichern.Enabled = ds != null && ds.Modified;
 			buVerwerfen.Enabled = ds != null && ds.Modified;
 			buLöschen.Enabled = ds != null;
+		}
+
+		/// <summary>Shows or hides the mask's tab pages.</summary>
+		protected void SetTabControlAnzeigen(bool anzeigen)
+		{
+			if (tabControl != null)
+				tabControl.Visible = anzeigen;
+		}
+
+		/// <summary>Calls the handler when the control or one of its children gets the focus.</summary>
+		protected void GotFocusHandlerInstallieren(Control control, EventHandler handler)
+		{
+			control.GotFocus += handler;
+			foreach (Control c in control.Controls)
+				GotFocusHandlerInstallieren(c, handler);
+		}
+
+		/// <summary>Calls the handler when the control or one of its children loses the focus.</summary>
+		protected void LostFocusHandlerInstallieren(Control control, EventHandler handler)
+		{
+			control.LostFocus += handler;
+			foreach (Control c in control.Controls)
+				LostFocusHandlerInstallieren(c, handler);
 		}
 
 		/// <summary>Empties the mask's input fields in the control and all its children.</summary>

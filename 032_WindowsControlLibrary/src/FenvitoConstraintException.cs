@@ -2,11 +2,18 @@ using System;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A record can't be changed or deleted because other records refer to it.</summary>
+	/// <summary>The database refused a change because other records refer to the record (foreign key).</summary>
 	public class FenvitoConstraintException : ApplicationException
 	{
-		public FenvitoConstraintException()
-			: base(Fenvito.Globalization.Sprachtools.Translate("Der Datensatz wird noch verwendet."))
+		public FenvitoConstraintException() : base()
+		{
+		}
+
+		public FenvitoConstraintException(string message) : base(message)
+		{
+		}
+
+		public FenvitoConstraintException(string message, Exception inner) : base(message, inner)
 		{
 		}
 	}

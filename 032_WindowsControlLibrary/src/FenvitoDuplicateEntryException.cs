@@ -7,6 +7,14 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public class FenvitoDuplicateEntryException : ApplicationException
 	{
+		public FenvitoDuplicateEntryException() : base()
+		{
+		}
+
+		public FenvitoDuplicateEntryException(string message) : base(message)
+		{
+		}
+
 		public FenvitoDuplicateEntryException(string message, Exception inner) : base(message, inner)
 		{
 		}

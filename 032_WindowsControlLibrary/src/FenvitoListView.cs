@@ -19,7 +19,7 @@ namespace WindowsControlLibrary
 
 		public bool AllowSorting { get; set; }
 
-		public void SetColumnTypes(FenvitoColumnTypes[] typen)
+		public void SetColumnTypes(params FenvitoColumnTypes[] typen)
 		{
 			spaltenTypen = typen;
 		}
@@ -54,7 +54,7 @@ namespace WindowsControlLibrary
 				int r;
 				decimal da, db;
 				DateTime ta, tb;
-				if (typ == FenvitoColumnTypes.Decimal && decimal.TryParse(a, out da) && decimal.TryParse(b, out db))
+				if ((typ == FenvitoColumnTypes.Decimal || typ == FenvitoColumnTypes.Integer) && decimal.TryParse(a, out da) && decimal.TryParse(b, out db))
 					r = da.CompareTo(db);
 				else if (typ == FenvitoColumnTypes.Date && DateTime.TryParse(a, out ta) && DateTime.TryParse(b, out tb))
 					r = ta.CompareTo(tb);
@@ -90,6 +90,25 @@ namespace WindowsControlLibrary
 			return null;
 		}
 
+		/// <summary>Removes the row whose Tag equals the value.</summary>
+		public void DeleteItem(object tag)
+		{
+			ListViewItem item = FindByTag(tag);
+			if (item != null)
+				Items.Remove(item);
+		}
+
+		/// <summary>Adds an empty row for a new record with this key and selects it.</summary>
+		public ListViewItem InsertNewItem(object tag)
+		{
+			ListViewItem item = new ListViewItem(new string[Math.Max(1, Columns.Count)]);
+			item.Tag = tag;
+			Items.Add(item);
+			SelectedItems.Clear();
+			item.Selected = true;
+			return item;
+		}
+
 		public void SortBy(ColumnHeader column, bool ascending)
 		{
 			SortBy(column.Index, ascending);
@@ -100,23 +119,6 @@ namespace WindowsControlLibrary
 		{
 			Sorting = ascending ? SortOrder.Ascending : SortOrder.Descending;
 			ListViewItemSorter = new ColumnSorter(column, ascending);
-		}
-
-		/// <summary>Appends an empty row for the record with the key and returns it.</summary>
-		public ListViewItem InsertNewItem(object tag)
-		{
-			ListViewItem item = new ListViewItem();
-			item.Tag = tag;
-			Items.Add(item);
-			return item;
-		}
-
-		/// <summary>Removes the row of the record with the key.</summary>
-		public void DeleteItem(object tag)
-		{
-			ListViewItem item = FindByTag(tag);
-			if (item != null)
-				Items.Remove(item);
 		}
 
 		private class ColumnSorter : IComparer
@@ -138,6 +140,37 @@ namespace WindowsControlLibrary
 				int c = String.Compare(ta, tb, StringComparison.CurrentCultureIgnoreCase);
 				return ascending ? c : -c;
 			}
+		}
+
+		/// <summary>Selects the row after the selected one (the first when none is selected).</summary>
+		public void SelectNextItem()
+		{
+			int index = SelectedIndices.Count == 0 ? 0 : SelectedIndices[0] + 1;
+			if (index < Items.Count)
+				SelectOnly(Items[index]);
+		}
+
+		/// <summary>Selects the row before the selected one.</summary>
+		public void SelectPrevItem()
+		{
+			int index = SelectedIndices.Count == 0 ? Items.Count - 1 : SelectedIndices[0] - 1;
+			if (index >= 0 && index < Items.Count)
+				SelectOnly(Items[index]);
+		}
+
+		/// <summary>Selects the row (alone when single) and shows it.</summary>
+		public void SetSelection(ListViewItem item, bool single)
+		{
+			if (single)
+				SelectedItems.Clear();
+			item.Selected = true;
+			item.Focused = true;
+			item.EnsureVisible();
+		}
+
+		private void SelectOnly(ListViewItem item)
+		{
+			SetSelection(item, true);
 		}
 	}
 }

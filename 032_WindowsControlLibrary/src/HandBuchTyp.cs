@@ -5,6 +5,10 @@ namespace WindowsControlLibrary
 	{
 		Keiner,
 		WinSTL_RohstoffpreiseVerwalten,
+		FiBu_Standard,
+		Kostenstellenrechnung,
+		UStErklaerungPositionen,
+		LeistungsBeschreibung,
 		Planung
 	}
 }

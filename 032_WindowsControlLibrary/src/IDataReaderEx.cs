@@ -12,7 +12,11 @@ namespace WindowsControlLibrary
 		object this[int i] { get; }
 		object GetValue(string name);
 		string GetString(string name);
+		string GetString(int i);
 		int GetInt32(string name);
+		int GetInt32(int i);
+		void Close();
+
 		bool GetBoolean(string name);
 		decimal GetDecimal(string name);
 		DateTime GetDateTime(string name);
@@ -22,9 +26,8 @@ namespace WindowsControlLibrary
 		int Rows { get; }
 		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
-		bool IsDBNull(string name);
 		short GetInt16(string name);
 		string GetNullsafeString(string name);
-		void Close();
+		bool IsDBNull(string name);
 	}
 }

@@ -1,9 +1,9 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>A control that checks its input before the mask takes it.</summary>
+	/// <summary>A control whose input is checked and taken over on request.</summary>
 	public interface IValidatableControl
 	{
-		/// <summary>Validates the input and takes it; false when it is not valid.</summary>
+		/// <summary>Checks the input and takes it over; false if it is not valid.</summary>
 		bool ValidateAndAcceptChanges();
 	}
 }

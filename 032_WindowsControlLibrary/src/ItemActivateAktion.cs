@@ -4,6 +4,11 @@ namespace WindowsControlLibrary
 	public enum ItemActivateAktion
 	{
 		Keine,
-		BearbeiteListViewItem
+		BearbeiteListViewItem,
+		Bearbeiten,
+		/// <summary>Activating a row adds a new one.</summary>
+		Neu,
+		/// <summary>Activating a row chooses it (a selection list).</summary>
+		ItemAuswählen
 	}
 }

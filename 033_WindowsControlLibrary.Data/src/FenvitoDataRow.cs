@@ -31,6 +31,7 @@ namespace WindowsControlLibrary.Data
 			return v == null ? 0 : Convert.ToInt32(v);
 		}
 
+		/// <summary>The row has this column.</summary>
 		public decimal GetDecimal(string column)
 		{
 			object v = this[column];
@@ -42,6 +43,18 @@ namespace WindowsControlLibrary.Data
 		{
 			object v = this[column];
 			return v == null ? null : new FenvitoDate(Convert.ToDateTime(v));
+		}
+
+		public bool HasColumn(string column)
+		{
+			return row.Table.Columns.Contains(column);
+		}
+
+		/// <summary>Marks a loaded row as new: the table's Update inserts it into its target table.</summary>
+		public void SetAdded()
+		{
+			if (row.RowState == DataRowState.Unchanged)
+				row.SetAdded();
 		}
 
 		public bool GetBoolean(string column)

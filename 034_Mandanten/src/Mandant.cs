@@ -18,10 +18,13 @@ namespace Mandanten
 		private readonly string firma2 = "";
 		private readonly Anschrift anschrift = new Anschrift();
 		private readonly int sprachID;
+		private readonly DB_Connection dbc;
+		private string fenvitoVersion;
 		private readonly int defaultLandID;
 
 		public Mandant(DB_Connection dbc)
 		{
+			this.dbc = dbc;
 			datenbank = dbc.Database;
 			IList row = dbc.getSingleRow("SELECT bOffline, SprachID FROM mandant");
 			offline = row != null && Convert.ToBoolean(row[0]);
@@ -44,6 +47,19 @@ namespace Mandanten
 
 		public string Datenbank { get { return datenbank; } }
 
+		/// <summary>The program version the tenant is kept at (tenant list mandanten.mandant); "" where it can't be read.</summary>
+		public string FenvitoVersion
+		{
+			get
+			{
+				if (fenvitoVersion == null)
+				{
+					try { fenvitoVersion = dbc.gettext("SELECT aFenvitoVersion FROM mandanten.mandant WHERE aDbName=@db", new Parameter("db", datenbank)) ?? ""; }
+					catch (Exception) { fenvitoVersion = ""; }
+				}
+				return fenvitoVersion;
+			}
+		}
 		/// <summary>The tenant's home country (key of land).</summary>
 		public int DefaultLandID { get { return defaultLandID; } }
 
@@ -54,6 +70,9 @@ namespace Mandanten
 
 		public string Firma2 { get { return firma2; } }
 
+		/// <summary>The company name in one line.</summary>
+		public string Firma { get { return (firma1 + " " + firma2).Trim(); } }
+
 		public Anschrift Anschrift { get { return anschrift; } }
 
 		/// <summary>The federal state of the tenant's address, whose holidays apply.</summary>
@@ -61,6 +80,8 @@ namespace Mandanten
 
 		/// <summary>The tenant's own currency (key of waehrung).</summary>
 		public int WährungID { get { return währungID; } }
+
+		public WährungsModul.Währung Währung { get { return WährungsModul.Währung.GetByID(währungID); } }
 
 		/// <summary>The tenant works on a local copy, without the licence server.</summary>
 		public bool MandantOffline { get { return offline; } }

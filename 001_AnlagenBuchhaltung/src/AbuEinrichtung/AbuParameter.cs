@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using PersonalModul;
-using UmUsTooLs;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;

@@ -32,8 +32,8 @@ namespace AnlagenBuchhaltung.Kategorien {
 		private WindowsControlLibrary.FenvitoLabel	laAnlagekonto;
 		private WindowsControlLibrary.FenvitoLabel	laKategorieBez;
 		private WindowsControlLibrary.FenvitoSplitter splPanelAllgemein;
-		private FiBuModul.SachKontoPicker ucAbschreibungskonto;
-		private FiBuModul.SachKontoPicker ucAnlagekonto;
+		private BuchungModul.SachKontoPicker ucAbschreibungskonto;
+		private BuchungModul.SachKontoPicker ucAnlagekonto;
 		private WindowsControlLibrary.FenvitoLabel label1;
 		private WindowsControlLibrary.IntegerTextBox tbNummer;
 		private KategorieSuchPanel kategorieSuchPanel1;
@@ -42,7 +42,7 @@ namespace AnlagenBuchhaltung.Kategorien {
 		public KategorienForm(Benutzerverwaltung.User user)
 			: this(user, false) {}
 		public KategorienForm(Benutzerverwaltung.User user, bool suche)
-			: base(user, CallaTia.LizenzTyp.FuBu|CallaTia.LizenzTyp.Puls, "2B") {
+			: base(user, CallaTia.LizenzTyp.RW|CallaTia.LizenzTyp.Puls, "2B") {
 
 			this.user = user;
 			dbConn = user.Datenbankverbindung;
@@ -196,7 +196,7 @@ namespace AnlagenBuchhaltung.Kategorien {
 				kategorieSuchPanel1.treeKategorien.Select();
 				return true;
 			}
-			if (keyData == WindowsControlLibrary.FenvitoTastenBelegung.GetKey(WindowsControlLibrary.FenvitoKeyActions.Delete)) {
+			if (keyData == WindowsControlLibrary.FenvitoTastenBelegung.GetKey(WindowsControlLibrary.FenvitoKeyActions.Löschen)) {
 				if ((tcKategorien.SelectedTab == this.tabAllgemein && editiermodus)
 					|| (kategorieSuchPanel1.treeKategorien.SelectedNode!=null && kategorieSuchPanel1.treeKategorien.SelectedNode.IsEditing))
 					return base.ProcessCmdKey(ref msg, keyData);
@@ -380,8 +380,8 @@ namespace AnlagenBuchhaltung.Kategorien {
 			this.chAK = new System.Windows.Forms.ColumnHeader();
 			this.chHersteller = new System.Windows.Forms.ColumnHeader();
 			this.gbKategorieDaten = new System.Windows.Forms.GroupBox();
-			this.ucAbschreibungskonto = new FiBuModul.SachKontoPicker();
-			this.ucAnlagekonto = new FiBuModul.SachKontoPicker();
+			this.ucAbschreibungskonto = new BuchungModul.SachKontoPicker();
+			this.ucAnlagekonto = new BuchungModul.SachKontoPicker();
 			this.tbKategorieBez = new WindowsControlLibrary.FenvitoTextBox();
 			this.laAbschrKonto = new WindowsControlLibrary.FenvitoLabel();
 			this.laAnlagekonto = new WindowsControlLibrary.FenvitoLabel();

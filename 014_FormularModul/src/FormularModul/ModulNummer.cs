@@ -1,8 +1,9 @@
 namespace FormularModul
 {
-	/// <summary>The modules whose print forms the form module keeps (ModulID of the forms).</summary>
+	/// <summary>Module numbers, the first part of an encoded form ID (Tools.EncodeID).</summary>
 	public enum ModulNummer
 	{
-		Personal = 12
+		Personal = 12,
+		AnlagenBuchhaltung = 101
 	}
 }

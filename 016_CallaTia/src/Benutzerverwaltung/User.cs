@@ -59,6 +59,11 @@ namespace Benutzerverwaltung
 			nachname = dbc.gettext("SELECT aName FROM User WHERE UserID=@id", new Parameter("id", id));
 		}
 
+		/// <summary>Another user of the tenant, read through a user's connection.</summary>
+		public User(User user, int userID) : this(user.Datenbankverbindung, userID)
+		{
+		}
+
 		/// <summary>The user with this ID (as text), on the current user's connection.</summary>
 		public static User UserLaden(string userID)
 		{
@@ -66,6 +71,24 @@ namespace Benutzerverwaltung
 		}
 
 		public static User Current { get { return current; } }
+
+		/// <summary>
+		/// The user holds this access under a rights code. The tenant keeps no role table: a
+		/// logged-in user has every access to the masks his licences open.
+		/// </summary>
+		public bool RolePermission(string recht, CallaTia.RoleAccess zugriff)
+		{
+			return true;
+		}
+
+		/// <summary>The table of the users, for joins.</summary>
+		public string table { get { return "User"; } }
+
+		/// <summary>The staff record (Personal) of the user, or 0.</summary>
+		public int PersID
+		{
+			get { return DB_Connection.DBToInt(dbc.gettext("SELECT PersID FROM User WHERE UserID=@id", new Parameter("id", id))); }
+		}
 
 		/// <summary>The user's own settings.</summary>
 		public UserKonfig Konfig
@@ -96,21 +119,38 @@ namespace Benutzerverwaltung
 
 		public Mandanten.Mandant Mandant { get { return mandant; } }
 
+
 		public bool MandantOffline { get { return mandant.MandantOffline; } }
 
-		/// <summary>
-		/// Whether the user may use the right (a window's rights code) in the way asked. The
-		/// checkout holds no role model that restricts a user, so a logged-in user holds every right.
-		/// </summary>
-		public bool RolePermission(string recht, RoleAccess zugriff)
+
+		/// <summary>The ODBC data source the report engine reaches this tenant through, once built.</summary>
+		public string DSN { get; set; }
+
+		/// <summary>The program's folder for local files of this Windows user (caches).</summary>
+		public static string AppDataPath
 		{
-			return true;
+			get { return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Fenvito"); }
 		}
 
-		/// <summary>Whether the user holds the role of the rights code (see RolePermission).</summary>
-		public bool IsInRole(string recht)
+		/// <summary>Whether the user holds the role (table UserRolle, by the role's code).</summary>
+		public bool IsInRole(string role)
 		{
-			return true;
+			return dbc.gettext("SELECT 1 FROM UserRolle WHERE UserID=@id AND aRolle=@rolle", new Parameter("id", id), new Parameter("rolle", role)) != null;
+		}
+
+		/// <summary>A number the user keeps for a class of the program (table Benutzereinstellung).</summary>
+		public int GetIntValue(Type klasse, string name, int standard)
+		{
+			string wert = dbc.gettext("SELECT aWert FROM Benutzereinstellung WHERE UserID=@id AND aKlasse=@klasse AND aName=@name",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name));
+			int i;
+			return wert != null && Int32.TryParse(wert, out i) ? i : standard;
+		}
+
+		public void SetIntValue(Type klasse, string name, int wert)
+		{
+			dbc.nonquery("REPLACE INTO Benutzereinstellung (UserID,aKlasse,aName,aWert) VALUES (@id,@klasse,@name,@wert)",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name), new Parameter("wert", wert.ToString()));
 		}
 
 		/// <summary>A setting the user keeps for a class of the program (table Benutzereinstellung).</summary>

@@ -1,59 +1,73 @@
 using System;
-using System.ComponentModel;
-using System.Windows.Forms;
+using System.Collections;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
 
 namespace PersonalModul
 {
-	/// <summary>Picks a temporary worker by his number ("Fremdpersonalnummer").</summary>
-	public class LeiharbeiterPicker : WindowsControlLibrary.BasePicker
+	/// <summary>
+	/// Picks a temporary worker (table leiharbeiter) by key; the boxes show the number and
+	/// "first name last name".
+	/// </summary>
+	public class LeiharbeiterPicker : BasePicker
 	{
-		private Leiharbeiter leiharbeiter;
+		private int leihArbID;
 
 		public LeiharbeiterPicker() : base(true)
 		{
-			this.Name = "LeiharbeiterPicker";
 		}
 
-		public override int DatensatzID
+		/// <summary>The chosen worker's key, 0 for none.</summary>
+		public int LeihArbID
 		{
-			get { return leiharbeiter == null ? 0 : leiharbeiter.ID; }
-			set { Leiharbeiter = value == 0 ? null : new Leiharbeiter(value); }
-		}
-
-		protected override bool Suchen()
-		{
-			LeiharbeiterFormular formular = new LeiharbeiterFormular(User, true, this.tbNummer.Text);
-			if (formular.ShowDialog() == DialogResult.OK)
+			get { return leihArbID; }
+			set
 			{
-				this.Leiharbeiter = formular.Leiharbeiter;
-				return true;
+				leihArbID = 0;
+				tbNummer.Text = "";
+				tbBezeichnung.Text = "";
+				if (DatensatzToolkit.IsValidID(value))
+				{
+					IList row = Benutzerverwaltung.User.Current.Datenbankverbindung.getSingleRow(
+						"SELECT Nummer, CONCAT(IFNULL(aVName,''),' ',IFNULL(aName,'')) FROM leiharbeiter WHERE LeihArbID=" + value);
+					if (row != null)
+					{
+						leihArbID = value;
+						tbNummer.Text = Convert.ToString(row[0]);
+						tbBezeichnung.Text = Convert.ToString(row[1]).Trim();
+					}
+				}
+				OnAuswahlGeändert();
 			}
-			return false;
 		}
 
-		protected override void PickerValidating()
-		{
-			if (this.tbNummer.Text == "")
-			{
-				this.Leiharbeiter = null;
-				return;
-			}
-			this.Leiharbeiter = Leiharbeiter.LeiharbeiterLaden(int.Parse(this.tbNummer.Text));
-		}
+		private Leiharbeiter leiharbeiter;
 
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		/// <summary>The chosen worker; null clears the choice.</summary>
 		public Leiharbeiter Leiharbeiter
 		{
 			get { return leiharbeiter; }
 			set
 			{
 				leiharbeiter = value;
-				this.tbNummer.Text = value == null ? "" : value.Nummer.ToString();
-				this.tbBezeichnung.Text = value == null ? "" : value.VollName;
-				OnAuswahlGeändert();
+				if (value == null)
+					LeihArbID = 0;
 			}
+		}
+
+		private string Spalte(string spalte)
+		{
+			return leihArbID == 0 ? "" : Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
+				"SELECT " + spalte + " FROM leiharbeiter WHERE LeihArbID=" + leihArbID) ?? "";
+		}
+
+		public string Nachname { get { return Spalte("aName"); } }
+
+		public string Vorname { get { return Spalte("aVName"); } }
+
+		public override int DatensatzID
+		{
+			get { return LeihArbID; }
+			set { LeihArbID = value; }
 		}
 	}
 }

@@ -13,5 +13,41 @@ namespace WindowsControlLibrary.SpecialControls
 		public bool HalfProtected { get; set; }
 
 		public bool Protected { get; set; }
+
+		private string tabelle;
+		private int art;
+		private string pfad;
+		private int datensatzID;
+
+		/// <summary>The table that files the documents of the records, their kind and their folder.</summary>
+		public void Initialize(string tabelle, int art, string pfad)
+		{
+			this.tabelle = tabelle;
+			this.art = art;
+			this.pfad = pfad;
+		}
+
+		/// <summary>
+		/// The folder of a record's documents: the temp folder's "Fenvito\Dokumente\", the
+		/// control's name and the record's key.
+		/// </summary>
+		private string Ordner(int id)
+		{
+			return System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Fenvito"), "Dokumente"), System.IO.Path.Combine(Name, id.ToString()));
+		}
+
+		/// <summary>Shows the documents of the record with this key (the text is the record's caption).</summary>
+		public void Activate(int id, string text)
+		{
+			datensatzID = id;
+			Text = text;
+		}
+
+		/// <summary>Deletes every document of the record with this key.</summary>
+		public void KillColumn(int id)
+		{
+			if (System.IO.Directory.Exists(Ordner(id)))
+				System.IO.Directory.Delete(Ordner(id), true);
+		}
 	}
 }

@@ -6,6 +6,10 @@ namespace WindowsControlLibrary.SpecialControls
 		Maschine,
 		Maschinengruppe,
 		Werkzeug,
-		Betriebsmittel
+		Betriebsmittel,
+		/// <summary>The categories of the vehicles of the fleet.</summary>
+		FuhrparkKategorie,
+		/// <summary>The purposes of the log book's trips.</summary>
+		Fahrtenbuch
 	}
 }

@@ -377,7 +377,7 @@ namespace Logistik.Fahrtenbücher
 						this.cobFahrer.Items.Add(f.Name);
 					}
 					break;
-				case Auswertungstyp.Firma:
+				case Auswertungstyp.Kosten:
 						// Company reports hide the filter and option groups and shrink the dialog
 						// to the time period group. No driver list is loaded, so Tag stays null
 						// and Closing does no driver check.
@@ -386,7 +386,7 @@ namespace Logistik.Fahrtenbücher
 						this.ClientSize = new System.Drawing.Size(ClientSize.Width, 120);
 					break;
 				// Tax reports are refused here; the constructor throws for this type.
-				case Auswertungstyp.Steuer:
+				case Auswertungstyp.Steuerbetrachtung:
 					throw new ArgumentException(Sprachtools.Translate("Für die Auswertung Steuerbetrachtung bitte AuswertungSteuerDlg aufrufen."));
 				default:
 					break;

@@ -1,0 +1,305 @@
+using System;
+using System.Globalization;
+using System.Threading;
+using Benutzerverwaltung;
+using FiBuModul;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>
+	/// The ledger (011): accounts and their balances, tax keys, payment terms, cost centres, the
+	/// set-up with fiscal year and periods, report structures, dunning levels and credit ratings.
+	/// </summary>
+	public class FiBuModulTests
+	{
+		private static string Wert(string sql)
+		{
+			return Datenbank.User.Datenbankverbindung.gettext(sql);
+		}
+
+		/// <summary>
+		/// A set-up with SKR03 in fiscal year 2024, period 03/2024 current and 04/2024 next, and the
+		/// accounts 1200 bank, 8400 revenue 19 %, 1776 VAT 19 %, 4400 costs.
+		/// </summary>
+		private static User Einrichten()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto;"
+				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel;"
+				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,aBezeichnung) VALUES (1,0,'Nullschlüssel'); UPDATE steuerschluessel SET SteuerschluesselID=0;"
+				+ " DELETE FROM kostenstelle; DELETE FROM kstkontozuordnung;"
+				+ "INSERT INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);"
+				+ "INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus) VALUES (3,1,3,2024,1,1),(4,1,4,2024,2,2);"
+				+ "INSERT INTO fibuparameter (FiBuParameterID,eSKR,eKontonummern,GeschaeftsJahrID,bEingerichtet) VALUES (1,3,4,1,1);"
+				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES"
+				+ " (1,1200,3,'Bank',3,1),(2,8400,3,'Erlöse 19 %',0,8),(3,1776,3,'Umsatzsteuer 19 %',1,1),(4,4400,3,'Kosten',0,4);",
+				Datenbank.Tenant);
+			return u;
+		}
+
+		// J13: a new general-ledger account is stored; turnover booked on accounts moves their
+		// balances (Haben counts as +).
+		[Fact]
+		public void SachKontoAnlegenUndSaldoNachUmsatz()
+		{
+			User u = Einrichten();
+			SachKonto neu = new SachKonto(u);
+			neu.KontoNr = 8300;
+			neu.Bezeichnung = "Erlöse 7 %";
+			neu.Save();
+			Assert.Equal("Erlöse 7 %", SachKonto.SachKontoLaden(u, 8300).Bezeichnung);
+
+			// amounts go into SQL text: under a German culture too
+			CultureInfo kultur = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				BuchungPeriode periode = new BuchungPeriode(u, BPStatus.Aktuell);
+				SachKonto.SachKontoLaden(u, 1200).UmsatzBuchen(119.5m, KontoSeite.Soll, periode);
+				SachKonto.SachKontoLaden(u, 8400).UmsatzBuchen(100.5m, KontoSeite.Haben, periode);
+				SachKonto.SachKontoLaden(u, 1776).UmsatzBuchen(19m, KontoSeite.Haben, periode);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = kultur;
+			}
+
+			Assert.Equal(100.5m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
+			Assert.Equal(-119.5m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
+			Assert.Equal(19m, SachKonto.SachKontoLaden(u, 1776).UmsatzHabenAktPeriode);
+			Assert.Equal(100.5m, Convert.ToDecimal(Wert("SELECT fpUmsatzHabenFakt FROM monatsabschluss WHERE PeriodeID=3 AND SachKontoID=2"), CultureInfo.InvariantCulture));
+		}
+
+		// J14: a tax key gets the next free number, its rate and accounts, and is found again by
+		// its number; its number must match its kind (1-499 VAT, 500-999 input tax).
+		[Fact]
+		public void SteuerschlüsselAnlegenUndLaden()
+		{
+			User u = Einrichten();
+			Steuerschlüssel s = new Steuerschlüssel(u);
+			Assert.Equal(1, s.StSchlNr);
+			s.StSchlNr = 19;
+			s.Schlüsselart = SchlüsselArt.Mehrwertsteuer;
+			s.Bezeichnung = "Umsatzsteuer 19 %";
+			s.Steuersatz = 19m;
+			s.Erlöskonto = KontoFactory.CreateKonto(u, 8400, KontoArt.Sachkonto);
+			s.MwStKonto = KontoFactory.CreateKonto(u, 1776, KontoArt.Sachkonto);
+			s.Save();
+
+			Steuerschlüssel geladen = Steuerschlüssel.SteuerschlüsselLaden(u, 19);
+			Assert.Equal(19m, geladen.Steuersatz);
+			Assert.Equal(1776, geladen.MwStKonto.KontoNr);
+			Assert.Equal(8400, geladen.Erlöskonto.KontoNr);
+
+			geladen.StSchlNr = 519;
+			Assert.Throws<FenvitoIllegalOperationException>(() => geladen.Save());
+		}
+
+		// J15: payment terms get the next matchcode and keep their discount and net days.
+		[Fact]
+		public void ZahlungsbedingungSpeichernUndLaden()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM zahlungsbedingungen;", Datenbank.Tenant);
+			Zahlungsbedingung z = new Zahlungsbedingung(u);
+			Assert.Equal("1", z.Matchcode);
+			z.Bezeichnung = "2 % 10 Tage, 30 Tage netto";
+			z.SkontoSatz = 2m;
+			z.SkontoTage = 10;
+			z.NettoTage = 30;
+			z.Save();
+
+			Zahlungsbedingung geladen = new Zahlungsbedingung(u, z.ID);
+			Assert.Equal(2m, geladen.SkontoSatz);
+			Assert.Equal(10, geladen.SkontoTage);
+			Assert.Equal(30, geladen.NettoTage);
+			Assert.Equal("2", new Zahlungsbedingung(u).Matchcode);
+		}
+
+		// J16: a new cost centre gets the next number of its kind; turnover booked on it in the
+		// current period counts for the period and the year.
+		[Fact]
+		public void KostenstelleAnlegenUndUmsatzBuchen()
+		{
+			User u = Einrichten();
+			Kostenstelle kst = new Kostenstelle(u, KstKtrTyp.Kostenstelle);
+			kst.Bezeichnung = "Vertrieb";
+			kst.Save();
+			Assert.Equal(1, kst.Nummer);
+			Assert.Equal(1, new Kostenstelle(u, KstKtrTyp.Kostenträger).Nummer);
+
+			BuchungPeriode periode = new BuchungPeriode(u, BPStatus.Aktuell);
+			new Kostenstelle(u, kst.ID).UmsatzBuchen(SachKonto.SachKontoLaden(u, 4400), 100m, 0m, periode);
+
+			Kostenstelle geladen = new Kostenstelle(u, kst.ID);
+			Assert.Equal(100m, geladen.UmsatzSollAktPeriode);
+			Assert.Equal(100m, geladen.UmsatzSollJahr);
+			Assert.Equal("Vertrieb", geladen.Bezeichnung);
+			// the account booked on is assigned to the cost centre with its turnover
+			Assert.Equal(100m, Convert.ToDecimal(Wert("SELECT fpUmsatzSollAktPeriode FROM kstkontozuordnung WHERE SachkontoID=4 AND KostenstelleID=" + kst.ID)));
+		}
+
+		// J19: a dunning level returns its stored rate, fee and days of grace; the dunning settings.
+		[Fact]
+		public void MahnStufeLaden()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM mahnstufe; INSERT INTO mahnstufe (MahnStufeID,Nummer,aBezeichnung,Kulanztage,fpZinssatz,fpGebuehr)"
+				+ " VALUES (1,1,'1. Mahnung',5,9,2.5);", Datenbank.Tenant);
+			MahnStufe m = new MahnStufe(u, 1);
+			Assert.Equal(9m, m.Zinssatz);
+			Assert.Equal(2.5m, m.Gebühr);
+			Assert.Equal(5, m.Kulanztage);
+
+			// a missing level is created with every level below it, each with its letter text
+			new MahnStufe(u, 3);
+			Assert.Equal("2. Mahnung,3. Mahnung", Wert("SELECT GROUP_CONCAT(aBezeichnung ORDER BY Nummer) FROM mahnstufe WHERE Nummer>1"));
+			Assert.Equal("2", Wert("SELECT COUNT(*) FROM mahnstufe m JOIN textzuordnung t ON t.TextZuordnungID=m.MahnTextID WHERE m.Nummer>1"));
+
+			// the dunning settings start with their defaults and keep what is saved
+			Datenbank.Sql("DELETE FROM mahnweseneinrichtung;", Datenbank.Tenant);
+			MahnwesenEinrichtung einrichtung = MahnwesenEinrichtung.GetMahnwesenEinrichtung();
+			Assert.Equal(10, einrichtung.ArchivierenAb);
+			einrichtung.ArchivierenAb = 30;
+			einrichtung.Save();
+			Assert.Equal("30", Wert("SELECT ArchivierenAb FROM mahnweseneinrichtung"));
+		}
+
+		// J19: a credit rating is stored with its limit and read back.
+		[Fact]
+		public void BonitaetSpeichernUndLaden()
+		{
+			Einrichten();
+			Bonitaet b = new Bonitaet(0);
+			b.Kreditlimit = 5000m;
+			b.BoniIndex = "220";
+			b.Save();
+
+			Bonitaet geladen = new Bonitaet(b.BonitaetID);
+			Assert.Equal(5000m, geladen.Kreditlimit);
+			Assert.Equal("220", geladen.BoniIndex);
+			Assert.Equal("keine Angaben", geladen.Zahlungserf);
+		}
+
+		// J17: switching the chart of accounts stores the chart, takes the default accounts of the
+		// new chart and gives the tax keys its accounts; a new fiscal year runs a full year.
+		[Fact]
+		public void KontenrahmenUmstellenUndGeschäftsjahr()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung) VALUES (11,4400,4,'Erlöse 19 %'),(12,3806,4,'Umsatzsteuer 19 %');"
+				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,eSchluesselart,aBezeichnung,fpSteuersatz) VALUES (1,19,1,'USt 19 %',19),(2,519,2,'VSt 19 %',19);",
+				Datenbank.Tenant);
+			FiBuParameter p = FiBuParameter.GetFibuParameter(u);
+			try
+			{
+				p.UmstellungSKR(SachKontoRahmen.SKR04, false);
+				Assert.Equal("4", Wert("SELECT eSKR FROM fibuparameter"));
+				Assert.Equal(4400, p.Erlöskonto.KontoNr);
+				Assert.Equal("11", Wert("SELECT KontoErloese FROM fibuparameter"));
+				Assert.Equal("12", Wert("SELECT MwStKonto FROM steuerschluessel WHERE Nummer=19"));
+			}
+			finally
+			{
+				p.UmstellungSKR(SachKontoRahmen.SKR03, false);
+			}
+			Assert.Equal("2", Wert("SELECT Erloeskonto FROM steuerschluessel WHERE Nummer=19"));
+
+			GeschaeftsJahr jahr = new GeschaeftsJahr(u, new DateTime(2025, 1, 1));
+			GeschaeftsJahr geladen = new GeschaeftsJahr(u, jahr.ID);
+			Assert.Equal(new DateTime(2025, 12, 31), geladen.DateEnde);
+			Assert.Equal(JahrTyp.Aktuell, geladen.JahrTyp);
+		}
+
+		// J18: a BWA position under another one is numbered below it in the structure: the first
+		// level keeps its group, the next level counts on.
+		[Fact]
+		public void BWAStrukturAnlegen()
+		{
+			Einrichten();
+			Datenbank.Sql("DELETE FROM bwaaufbau;", Datenbank.Tenant);
+			BWAposition erlöse = new BWAposition(0, "Umsatzerlöse");
+			BWAposition inland = new BWAposition(erlöse.ID, "Inland");
+			BWAposition ausland = new BWAposition(erlöse.ID, "Ausland");
+			BWAposition kosten = new BWAposition(0, "Kosten");
+
+			Assert.Equal("1,0", Wert("SELECT CONCAT(GruppeID1,',',GruppeID2) FROM bwaaufbau WHERE BWApositionID=" + erlöse.ID));
+			Assert.Equal("1,1", Wert("SELECT CONCAT(GruppeID1,',',GruppeID2) FROM bwaaufbau WHERE BWApositionID=" + inland.ID));
+			Assert.Equal("1,2", Wert("SELECT CONCAT(GruppeID1,',',GruppeID2) FROM bwaaufbau WHERE BWApositionID=" + ausland.ID));
+			Assert.Equal("2,0", Wert("SELECT CONCAT(GruppeID1,',',GruppeID2) FROM bwaaufbau WHERE BWApositionID=" + kosten.ID));
+			Assert.Equal("Ausland", new BWAposition(Datenbank.User, ausland.ID).Bezeichnung);
+		}
+
+		// J13: a customer's personal account is found by the customer's number; turnover booked on
+		// it counts in its balance.
+		[Fact]
+		public void PersonKontoUmsatzBuchen()
+		{
+			User u = Einrichten();
+			PersonKonto neu = new PersonKonto(u, KontoArt.Kunde);
+			Datenbank.Sql("DELETE FROM kunden; INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,KontoID) VALUES (1,10001,1,'Muster GmbH'," + neu.ID + ");",
+				Datenbank.Tenant);
+
+			PersonKonto konto = PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde);
+			Assert.Equal(KontoArt.Kunde, konto.KontoArt);
+			konto.UmsatzBuchen(119m, KontoSeite.Soll, new BuchungPeriode(u, BPStatus.Aktuell));
+
+			PersonKonto geladen = PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde);
+			Assert.Equal(119m, geladen.UmsatzSollAktPeriode);
+			Assert.Equal(-119m, geladen.SaldoAktuell);
+		}
+
+		// A locked period takes no turnover; a booking in the next period counts for the year, not
+		// for the current period.
+		[Fact]
+		public void UmsatzNichtInGesperrtePeriodeFolgeperiodeZähltZumJahr()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus,bGesperrt) VALUES (2,1,2,2024,1,3,1);", Datenbank.Tenant);
+			BuchungPeriode gesperrt = new BuchungPeriode(u, BPStatus.Vorperiode);
+			Assert.Throws<ApplicationException>(() => SachKonto.SachKontoLaden(u, 8400).UmsatzBuchen(50m, KontoSeite.Haben, gesperrt));
+			Assert.Equal(0m, SachKonto.SachKontoLaden(u, 8400).UmsatzHabenJahr);
+
+			SachKonto.SachKontoLaden(u, 8400).UmsatzBuchen(50m, KontoSeite.Haben, new BuchungPeriode(u, BPStatus.Folgeperiode));
+			SachKonto konto = SachKonto.SachKontoLaden(u, 8400);
+			Assert.Equal(50m, konto.UmsatzHabenFolgePeriode);
+			Assert.Equal(0m, konto.UmsatzHabenAktPeriode);
+			Assert.Equal(50m, konto.SaldoAktuell);
+		}
+
+		// An account number stands once in a chart of accounts.
+		[Fact]
+		public void SachKontoNummerDoppeltAbgelehnt()
+		{
+			User u = Einrichten();
+			SachKonto neu = new SachKonto(u);
+			neu.KontoNr = 8400;
+			Assert.Throws<ApplicationException>(() => neu.Save());
+			Assert.Equal("1", Wert("SELECT COUNT(*) FROM sachkonto WHERE Nummer=8400 AND SKRNummer=3"));
+		}
+
+		// J18: a VAT return line keeps its line, column and code; a balance-sheet position keeps
+		// its side.
+		[Fact]
+		public void UStUndBilanzpositionSpeichernUndLaden()
+		{
+			User u = Einrichten();
+			UStPosition ust = new UStPosition(u, UStPosition.PositionsTyp.Voranmeldung);
+			ust.Bezeichnung = "Steuerpflichtige Umsätze 19 %";
+			ust.Zeile = 21;
+			ust.Spalte = 1;
+			ust.Kennzahl = 81;
+			ust.Save();
+			UStPosition geladen = new UStPosition(u, ust.ID);
+			Assert.Equal(81, geladen.Kennzahl);
+			Assert.Equal(21, geladen.Zeile);
+			Assert.Equal("Steuerpflichtige Umsätze 19 %", geladen.Bezeichnung);
+
+			Bilanzposition passiva = new Bilanzposition(0, "Eigenkapital", BilanzSeite.Passiva);
+			Assert.Equal(BilanzSeite.Passiva, new Bilanzposition(u, passiva.ID).Seite);
+			Assert.Equal("Eigenkapital", new Bilanzposition(u, passiva.ID).Bezeichnung);
+		}
+	}
+}

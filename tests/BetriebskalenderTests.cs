@@ -94,5 +94,52 @@ namespace Fenvito.Tests
 			Assert.Same(AbwesenheitsTyp.Urlaub, a.AbwesenheitArt);
 			Assert.Equal(new DateTime(2024, 3, 8, 23, 59, 59), a.AbwZeitBis);
 		}
+			/// <summary>
+		/// An employee (PersID 820) working model 820 from 2024-01-01: a one-week rota with shift
+		/// 820 (08:00–16:30, break 12:00–12:30) Monday to Friday.
+		/// </summary>
+		private static void Frühschicht()
+		{
+			DB_Connection db = Db;
+			if (db.gettext("SELECT COUNT(*) FROM SchichtModell WHERE SchichtModellID=820") != "0")
+				return;
+			db.InsertValues("Betriebskalender", new Parameter("BetriebskalendarID", 820), new Parameter("aBezeichnung", "Frühschicht"),
+				new Parameter("dateVon", new DateTime(2000, 1, 1, 8, 0, 0)), new Parameter("dateBis", new DateTime(2000, 1, 1, 16, 30, 0)),
+				new Parameter("datePauseVon", new DateTime(2000, 1, 1, 12, 0, 0)), new Parameter("datePauseBis", new DateTime(2000, 1, 1, 12, 30, 0)),
+				new Parameter("1_Arbeitstag", 1), new Parameter("2_Arbeitstag", 1), new Parameter("3_Arbeitstag", 1), new Parameter("4_Arbeitstag", 1),
+				new Parameter("5_Arbeitstag", 1));
+			db.InsertValues("SchichtModell", new Parameter("SchichtModellID", 820), new Parameter("aBezeichnung", "Früh"), new Parameter("WoAnzahl", 1));
+			for (int tag = 1; tag <= 5; tag++)
+				db.InsertValues("ModellAufbau", new Parameter("SchichtModellID", 820), new Parameter("WochenNummer", 1), new Parameter("WochenTag", tag),
+					new Parameter("SchichtID", 820));
+			db.InsertValues("SchichtModellHistorySet", new Parameter("SchichtModellHistorySetID", 820), new Parameter("SchichtModellSetID", 820),
+				new Parameter("SchichtModellID", 820), new Parameter("Eintrittsdatum", new DateTime(2024, 1, 1)), new Parameter("AnfangsschichtID", 820));
+			db.InsertValues("personal", new Parameter("PersID", 820), new Parameter("aName", "Einsatzplan"), new Parameter("aVName", "Eva"),
+				new Parameter("SchichtModellSetID", 820), new Parameter("bMitarbeiternochaktiv", 1));
+		}
+
+		/// <summary>J8 through the company calendar: a week's target time and working days, breaks taken off.</summary>
+		[Fact]
+		public void SollzeitAusSchichtmodell()
+		{
+			Frühschicht();
+			int[] kapazität = Betriebskalender.Betriebskalender.Betriebskalendar.KapazitaetZeitraum(new DateTime(2024, 3, 4), new DateTime(2024, 3, 10), 820, true);
+			Assert.Equal(5 * 480, kapazität[0]);
+			Assert.Equal(5 * 30, kapazität[1]);
+			Assert.Equal(5, Betriebskalender.Betriebskalender.Betriebskalendar.AnzahlArbeitstageImZeitraum(new DateTime(2024, 3, 4), new DateTime(2024, 3, 10), 820));
+		}
+
+		/// <summary>J18: the deployment plan shows the employee's rota (five days of shift "F") and colours his history row.</summary>
+		[Fact]
+		public void Einsatzplan()
+		{
+			Frühschicht();
+			ArrayList gruppen = new EinsatzplanungListe().AbfrageBeginnen("Einsatzplan", "Mitarbeiter", 0, "");
+			ArrayList gruppe = Assert.IsType<ArrayList>(Assert.Single(gruppen));
+			Assert.Equal(5, gruppe.Count);
+			foreach (EinsatzplanungObj o in gruppe)
+				Assert.Equal("F", o.SchichtBezeichnung);
+			Assert.NotEqual("0", Db.gettext("SELECT Color FROM SchichtModellHistorySet WHERE SchichtModellHistorySetID=820"));
+		}
 	}
 }

@@ -227,5 +227,22 @@ namespace Fenvito.Tests
 			Db.InsertValues("Ausleihe", new Parameter("AusleiheID", 715), new Parameter("PersID", 715), new Parameter("fpRestmenge", 1));
 			Assert.Equal(1, p.GetAnzahlAusleihen());
 		}
+			/// <summary>J9: purging old time data keeps the given number of closed years (here 1) before the last one.</summary>
+		[Fact]
+		public void AlteDatenLoeschen()
+		{
+			Vorlagen();
+			DB_Connection db = Db;
+			if (db.gettext("SELECT COUNT(*) FROM PersonalEinrichtung") == "0")
+				db.InsertValues("PersonalEinrichtung", new Parameter("EinrichtungID", 1));
+			db.nonquery("UPDATE PersonalEinrichtung SET alterdaten=1");
+			foreach (int jahr in new int[] { 2020, 2021, 2022, 2024 })
+				if (db.gettext("SELECT COUNT(*) FROM UJahresabschluss WHERE Jahr=@j", new Parameter("j", jahr)) == "0")
+					db.InsertValues("UJahresabschluss", new Parameter("UJahresabschlussID", jahr), new Parameter("Jahr", jahr));
+			db.InsertValues("urlaub", new Parameter("PersID", 740), new Parameter("dateVon", new DateTime(2022, 5, 2)), new Parameter("dateBis", new DateTime(2022, 5, 6)));
+			db.InsertValues("urlaub", new Parameter("PersID", 740), new Parameter("dateVon", new DateTime(2023, 5, 2)), new Parameter("dateBis", new DateTime(2023, 5, 5)));
+			Assert.True(PersonalEinrichtung.Datenbanklöschen(new DateTime(2024, 6, 1), Datenbank.User));
+			Assert.Equal("2023", db.gettext("SELECT GROUP_CONCAT(YEAR(dateVon)) FROM urlaub WHERE PersID=740"));
+		}
 	}
 }

@@ -54,7 +54,7 @@ CREATE TABLE IF NOT EXISTS SchichtModellHistorySet (
   ArbeitsplatzID INT,
   AnfangsschichtID INT,
   dateAenderung DATETIME,
-  Color VARCHAR(20)
+  Color INT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS feiertage (

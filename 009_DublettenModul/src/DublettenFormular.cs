@@ -12,15 +12,12 @@ namespace DublettenModul
     using DublettenModul.LieferantenDubl;
     using DublettenModul.LieferantenKatalogDubl;
     using LieferantenModul;
-    using Utils;
     using Fenvito.Dal.Schema;
     using Fenvito.Globalization;
-    using CallaTia;
     using CallaTia;
     using WindowsControlLibrary;
     using WindowsControlLibrary.Base;
     using WindowsControlLibrary.BaseControls.ListViewControl;
-    using WindowsControlLibrary.CustomDialogs;
 
     public class DublettenFormular : FenvitoFormular
     {

@@ -20,6 +20,10 @@ namespace WindowsControlLibrary
 		/// <summary>The rights code whose role permissions apply to this window.</summary>
 		protected readonly string Recht;
 		private Lizenz lizenz;
+		private readonly LizenzTyp lizenzTyp;
+		/// <summary>The record permissions of the window's role, and the role a mask currently works in.</summary>
+		protected DatensatzPermSet dsPermSet;
+		protected string aktRolle;
 		/// <summary>The window's tool bar and its dialog buttons, which the windows lay out themselves.</summary>
 		protected ToolBar toolBar = new ToolBar();
 		protected Button buOK = new Button();
@@ -61,6 +65,7 @@ namespace WindowsControlLibrary
 			this.user = user;
 			dbConn = user == null ? null : user.Datenbankverbindung;
 			Recht = recht;
+			lizenzTyp = lzt;
 			lizenz = Lizenzen.OpenLicense(lzt);
 			if (lizenz == null)
 				throw new LicenseException(lzt);
@@ -87,6 +92,11 @@ namespace WindowsControlLibrary
 			buErweitern.Click += delegate { if (suchPanel != null) suchPanel.Erweitern(); };
 			Controls.Add(toolBar);
 		}
+
+		/// <summary>The window's role (its rights code) and licence.</summary>
+		protected string Rolle { get { return Recht; } }
+
+		protected LizenzTyp LizenzTyp { get { return lizenzTyp; } }
 
 		private ToolBarButton ToolbarButton(string text)
 		{
@@ -115,7 +125,7 @@ namespace WindowsControlLibrary
 		/// Joins the mask to its search panel and tab control; with <paramref name="suche"/> the
 		/// panel searches at once.
 		/// </summary>
-		protected void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche)
+		protected virtual void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche)
 		{
 			this.suchPanel = suchPanel;
 			this.tabControl = tabControl;

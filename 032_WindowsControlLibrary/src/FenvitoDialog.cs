@@ -7,6 +7,7 @@ namespace WindowsControlLibrary
 	{
 		protected Button buOK;
 		protected Button buAbbrechen;
+		protected ToolTip toolTip = new ToolTip();
 		private bool geschützt;
 
 		public FenvitoDialog()

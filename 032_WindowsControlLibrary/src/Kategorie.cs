@@ -21,6 +21,8 @@ namespace WindowsControlLibrary
 			Root = root;
 		}
 
+		public int KategorienID { get { return ID; } }
+
 		public override string ToString()
 		{
 			return Bezeichnung;

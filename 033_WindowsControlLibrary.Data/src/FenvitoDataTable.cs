@@ -199,6 +199,18 @@ namespace WindowsControlLibrary.Data
 			return false;
 		}
 
+		/// <summary>The value of a row's column as it was read (DBNull for NULL).</summary>
+		public object this[int row, int column]
+		{
+			get { return rows[row][column]; }
+		}
+
+		/// <summary>The value of a row's column as it was read (DBNull for NULL).</summary>
+		public object this[int row, string column]
+		{
+			get { return rows[row][column]; }
+		}
+
 		public object this[string column]
 		{
 			get { DataRow r = Current; return r == null || r[column] is DBNull ? null : r[column]; }

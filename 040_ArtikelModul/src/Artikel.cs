@@ -14,10 +14,26 @@ namespace ArtikelModul
 		private int prüfplanID;
 		private string zeichnungsnummer;
 		private bool modified;
+		private string artikelnummer2 = "";
+		private string beschreibung = "";
+		private decimal[] preisListe = new decimal[6];
 
 		internal Artikel(BasisArtikel basisArtikel)
 		{
 			this.basisArtikel = basisArtikel;
+		}
+
+		/// <summary>The stored variant of the article, read from its row.</summary>
+		internal Artikel(BasisArtikel basisArtikel, DataReaderEx rd)
+		{
+			this.basisArtikel = basisArtikel;
+			id = rd.GetInt32("VariantenID");
+			artikelnummer = rd.GetString("aArtikelNummer");
+			bezeichnung = rd.GetString("aBez");
+			artikelnummer2 = rd.GetString("aArtikelNummer2");
+			beschreibung = rd.GetString("aBeschreibung");
+			for (int i = 0; i < preisListe.Length; i++)
+				preisListe[i] = rd.GetDecimal("fpPreis" + (i + 1));
 		}
 
 		/// <summary>A variant read from its row (ArtikelPicker), without its article.</summary>
@@ -89,6 +105,25 @@ namespace ArtikelModul
 			set { bezeichnung = value; }
 		}
 
+		/// <summary>The second article number and the description of the variant.</summary>
+		public string Artikelnummer2
+		{
+			get { return artikelnummer2; }
+			set { artikelnummer2 = value; }
+		}
+
+		public string Beschreibung
+		{
+			get { return beschreibung; }
+			set { beschreibung = value; }
+		}
+
+		/// <summary>The six sales prices of the variant.</summary>
+		public decimal[] PreisListe
+		{
+			get { return preisListe; }
+		}
+
 		/// <summary>Until its article has a row, the variant waits: the article's Save writes it.</summary>
 		public void Save()
 		{
@@ -106,7 +141,11 @@ namespace ArtikelModul
 			Parameter[] werte = new Parameter[] {
 				new Parameter("BasisArtikelID", basisArtikel.ID),
 				new Parameter("aArtikelNummer", artikelnummer),
-				new Parameter("aBez", bezeichnung) };
+				new Parameter("aBez", bezeichnung),
+				new Parameter("aArtikelNummer2", artikelnummer2),
+				new Parameter("aBeschreibung", beschreibung),
+				new Parameter("fpPreis1", preisListe[0]), new Parameter("fpPreis2", preisListe[1]), new Parameter("fpPreis3", preisListe[2]),
+				new Parameter("fpPreis4", preisListe[3]), new Parameter("fpPreis5", preisListe[4]), new Parameter("fpPreis6", preisListe[5]) };
 			if (id == 0)
 				id = db.InsertValues_ID("varianten", werte);
 			else

@@ -1,4 +1,7 @@
+using System;
+using System.Collections;
 using Benutzerverwaltung;
+using GeschäftspartnerModul;
 using WindowsControlLibrary;
 
 namespace ArtikelModul
@@ -9,11 +12,35 @@ namespace ArtikelModul
 		private readonly User user;
 		private readonly Artikel defaultVariante;
 		private int id;
+		private int herstellerID;
+		private int lieferantID;
+		private string matchcode = "";
+		private DateTime? erstellungsDatum;
 
 		public BasisArtikel(User user)
 		{
 			this.user = user;
 			defaultVariante = new Artikel(this);
+		}
+
+		/// <summary>The stored article with this ID and its default variant (its first variant).</summary>
+		public BasisArtikel(User user, int id)
+		{
+			this.user = user;
+			this.id = id;
+			DB_Connection db = user.Datenbankverbindung;
+			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM basisartikel WHERE BasisArtikelID=@id", new Parameter("id", id)))
+			{
+				if (!rd.Read())
+					throw new FenvitoRecordNotFoundException();
+				herstellerID = rd.GetNullsafeInt("HerstellerID");
+				lieferantID = rd.GetNullsafeInt("LieferantID");
+				matchcode = rd.GetString("aMatchcode");
+				if (!rd.IsDBNull("dateErstellt"))
+					erstellungsDatum = rd.GetDateTime("dateErstellt");
+			}
+			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM varianten WHERE BasisArtikelID=@id ORDER BY VariantenID LIMIT 1", new Parameter("id", id)))
+				defaultVariante = rd.Read() ? new Artikel(this, rd) : new Artikel(this);
 		}
 
 		public int ID
@@ -29,6 +56,52 @@ namespace ArtikelModul
 		internal User User
 		{
 			get { return user; }
+		}
+
+		/// <summary>The maker and the main supplier of the article (business partners), or null.</summary>
+		public object Hersteller
+		{
+			get { return DatensatzToolkit.IsValidID(herstellerID) ? Geschäftspartner.CreateGeschäftspartner(herstellerID) : null; }
+		}
+
+		public object Lieferant
+		{
+			get { return DatensatzToolkit.IsValidID(lieferantID) ? Geschäftspartner.CreateGeschäftspartner(lieferantID) : null; }
+		}
+
+		public string Matchcode
+		{
+			get { return matchcode; }
+		}
+
+		public DateTime? ErstellungsDatum
+		{
+			get { return erstellungsDatum; }
+		}
+
+		/// <summary>The option rows of the article (table artikeloption).</summary>
+		public IList Optionen
+		{
+			get { return user.Datenbankverbindung.getSingleColumn("SELECT ArtikeloptionID FROM artikeloption WHERE BasisartikelID=" + id); }
+		}
+
+		/// <summary>Takes and releases the edit lock of the article.</summary>
+		public bool QueryEditmode()
+		{
+			return new DataRowLocker(user, "basisartikel", "BasisArtikelID", id).QueryEditmode();
+		}
+
+		public void LeaveEditmode()
+		{
+			new DataRowLocker(user, "basisartikel", "BasisArtikelID", id).LeaveEditmode();
+		}
+
+		/// <summary>Deletes the article with its variants.</summary>
+		public void Delete()
+		{
+			DB_Connection db = user.Datenbankverbindung;
+			db.nonquery("DELETE FROM varianten WHERE BasisArtikelID=@id", new Parameter("id", id));
+			db.nonquery("DELETE FROM basisartikel WHERE BasisArtikelID=@id", new Parameter("id", id));
 		}
 
 		/// <summary>A new article gets its row first, then its default variant is written.</summary>

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.ListViewControl;
 using GeschäftspartnerModul;
 using ArtikelModul;
 using System.Reflection;
@@ -49,7 +48,7 @@ namespace DublettenModul.ArtikelDubl
 
 		public event eh objErstellt;
 #region Konstruktion
-		public ArtikelFundFormular(ArrayList dubletten): base(CallaTia.LizenzTyp.Free, "00")
+		public ArtikelFundFormular(ArrayList dubletten): base(CallaTia.LizenzTyp.Null, "00")
 		{
 			//
 			// Erforderlich für Windows Form-Designer-Unterstützung

@@ -227,7 +227,7 @@ namespace DublettenModul.Base
 		/// <param name="o">zu untersuchene Object</param>
 		/// <param name="PropertyTypen">Array von Type[] mit den PropertyTypen, die untersucht werden sollen</param>
 		/// <returns>Rückgabe ist der PropertyInfo</returns>
-		public static System.Collections.ArrayList getProperties (object o, System.Type[] PropertyTypen)
+		public static System.Collections.ArrayList getProperties (object o, params System.Type[] PropertyTypen)
 		{
 			return Basis.getProperties(o.GetType(),PropertyTypen);
 		}
@@ -240,7 +240,7 @@ namespace DublettenModul.Base
 		/// <param name="typ">zu untersuchene Type</param>
 		/// <param name="PropertyTypen">Array von Type[] mit den PropertyTypen, die untersucht werden sollen</param>
 		/// <returns>Rückgabe ist der PropertyInfo</returns>
-		public static System.Collections.ArrayList getProperties (System.Type typ, System.Type[] PropertyTypen)
+		public static System.Collections.ArrayList getProperties (System.Type typ, params System.Type[] PropertyTypen)
 		{
 			// GetProperties() returns public instance properties only. A property is taken only
 			// when its type equals a listed type exactly, so derived types do not count, and only

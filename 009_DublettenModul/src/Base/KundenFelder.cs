@@ -1,9 +1,9 @@
 using WindowsControlLibrary;
-using Fenvito.Logging;
-using Fenvito.Dal.Schema.Tables;
 
 namespace DublettenModul.Base
 {
+    using static Fenvito.Dal.Schema.Tables;
+
     /// <summary>
     /// Zusammenfassung für KundenFelder.
     /// </summary>

@@ -13,7 +13,7 @@ using Fenvito;
 using KundenModul;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
-using DublettenModul.Base.Basis;
+using static DublettenModul.Base.Basis;
 
 namespace DublettenModul.Kunden
 {
@@ -77,7 +77,7 @@ namespace DublettenModul.Kunden
 			}
 		}
 
-		public KundenFundFormular(ArrayList dubletten):base(CallaTia.LizenzTyp.Keine, "00")
+		public KundenFundFormular(ArrayList dubletten):base(CallaTia.LizenzTyp.Null, "00")
 		{
 			InitializeComponent();
 

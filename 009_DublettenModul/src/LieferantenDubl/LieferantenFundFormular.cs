@@ -9,7 +9,7 @@ using Fenvito.Globalization;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using DublettenModul.Base.Basis;
+using static DublettenModul.Base.Basis;
 
 namespace DublettenModul.LieferantenDubl
 {
@@ -71,7 +71,7 @@ namespace DublettenModul.LieferantenDubl
             }
         }
 
-		public LieferantenFundFormular(ArrayList dubletten):base(CallaTia.LizenzTyp.Basis, "00")
+		public LieferantenFundFormular(ArrayList dubletten):base(CallaTia.LizenzTyp.WaWi, "00")
 		{
 			//
 			// Erforderlich für die Windows Form-Designerunterstützung

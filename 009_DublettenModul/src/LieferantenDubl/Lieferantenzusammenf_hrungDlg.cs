@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Reflection;
-using DatabaseLibrary;
 using WindowsControlLibrary;
 using KundenModul;
 using DublettenModul.Base;
@@ -11,6 +10,8 @@ using Fenvito.Globalization;
 
 namespace DublettenModul.LieferantenDubl
 {
+	using Kunden = KundenModul.Kunden;
+
 	/// <summary>
 	/// Summary description for Zusammenführung.
 	/// </summary>

@@ -35,19 +35,19 @@ namespace DublettenModul.LieferantenKatalogDubl
 		ArrayList props;
 
 		public LieferantenKatalogFundFormular(ArrayList dubletten, string lieferantenname)
-			: base(LizenzTyp.Kern, "00")
+			: base(LizenzTyp.WaWi, "00")
 		{
 
 			InitializeComponent();
 
 			//in den Designermode blättern
-			if (Fenvito.Data.Benutzerverwaltung.User.Current == null) return;
+			if (Benutzerverwaltung.User.Current == null) return;
 
 			//Im Moment diese Buttons deaktiviert
 			buOK.Visible = false;
 			buAbbrechen.Visible = false;
 			buErweitern.Visible = false;
-			this.dbConn = Fenvito.Data.Benutzerverwaltung.User.Current.Datenbankverbindung;
+			this.dbConn = Benutzerverwaltung.User.Current.Datenbankverbindung;
 			this.dubletten = dubletten;
 
 			if (lieferantenname != "") this.Text = Sprachtools.Translate("Gefundene Duplikate zum Lieferant : {0}", lieferantenname);

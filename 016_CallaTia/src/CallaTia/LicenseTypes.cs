@@ -32,6 +32,7 @@ namespace CallaTia
         Test = 0x0D0025,
         Business = 0x0E0042,
         Professional = 0x10004A,
+        Duplikate = 0x110076,
         Null = 0
     }
     public enum LizenzStatus : int

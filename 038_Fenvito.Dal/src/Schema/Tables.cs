@@ -14,5 +14,22 @@ namespace Fenvito.Dal.Schema
 		public static readonly KontaktadressenTable Kontaktadressen = new KontaktadressenTable();
 		public static readonly KontaktadressenbildTable Kontaktadressenbild = new KontaktadressenbildTable();
 		public static readonly AnredeTable Anrede = new AnredeTable();
+		public static readonly KundenTable Kunden = new KundenTable();
+		public static readonly AnschriftTable Anschrift = new AnschriftTable();
+		public static readonly LieferantenartikelstammTable Lieferantenartikelstamm = new LieferantenartikelstammTable();
+		public static readonly BestellungartikelpositionenTable Bestellungartikelpositionen = new BestellungartikelpositionenTable();
+		public static readonly BasisartikelTable Basisartikel = new BasisartikelTable();
+		public static readonly LagereinzelobjekteTable Lagereinzelobjekte = new LagereinzelobjekteTable();
+		public static readonly ArtikeldokumenteTable Artikeldokumente = new ArtikeldokumenteTable();
+		public static readonly RabatteTable Rabatte = new RabatteTable();
+		public static readonly VariantenTable Varianten = new VariantenTable();
+		public static readonly ArtikeloptionTable Artikeloption = new ArtikeloptionTable();
+		public static readonly KundenkategorienzuordnungTable Kundenkategorienzuordnung = new KundenkategorienzuordnungTable();
+		public static readonly TermineTable Termine = new TermineTable();
+		public static readonly KontakteTable Kontakte = new KontakteTable();
+		public static readonly KundendokumenteTable Kundendokumente = new KundendokumenteTable();
+		public static readonly AnsprechpartnerTable Ansprechpartner = new AnsprechpartnerTable();
+		public static readonly EinkaufbelegTable Einkaufbeleg = new EinkaufbelegTable();
+		public static readonly BuchungTable Buchung = new BuchungTable();
 	}
 }

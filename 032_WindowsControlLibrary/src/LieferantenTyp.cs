@@ -1,0 +1,8 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>Which business partners a supplier picker offers.</summary>
+	public enum LieferantenTyp
+	{
+		Lieferant
+	}
+}

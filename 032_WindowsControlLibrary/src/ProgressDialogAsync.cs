@@ -1,0 +1,39 @@
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// A progress window shown beside a long job of the window that starts it; the job runs on
+	/// the caller's thread and closes it when done.
+	/// </summary>
+	public static class ProgressDialogAsync
+	{
+		private static Form fenster;
+
+		public static void StartProgressbar(Form owner, string text)
+		{
+			DisposeProgressbar();
+			fenster = new Form();
+			fenster.Text = text;
+			fenster.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+			fenster.StartPosition = FormStartPosition.CenterParent;
+			fenster.ShowInTaskbar = false;
+			fenster.ClientSize = new System.Drawing.Size(300, 40);
+			ProgressBar bar = new ProgressBar();
+			bar.Style = ProgressBarStyle.Marquee;
+			bar.SetBounds(10, 10, 280, 20);
+			fenster.Controls.Add(bar);
+			if (owner != null && owner.Visible)
+				fenster.Show(owner);
+		}
+
+		public static void DisposeProgressbar()
+		{
+			if (fenster != null)
+			{
+				fenster.Dispose();
+				fenster = null;
+			}
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using Benutzerverwaltung;
+
+namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
+{
+	/// <summary>
+	/// The tenant's document folders (the first row of table Dokumentenpfade): a record's documents
+	/// lie in a subfolder named by its ID.
+	/// </summary>
+	public class DocPfad
+	{
+		private readonly User user;
+
+		public DocPfad(User user)
+		{
+			this.user = user;
+		}
+
+		private string Pfad(string spalte)
+		{
+			return user.Datenbankverbindung.gettext("SELECT " + spalte + " FROM Dokumentenpfade ORDER BY ID LIMIT 1") ?? "";
+		}
+
+		public string Kunde { get { return Pfad("Kunden"); } }
+
+		public string Lieferanten { get { return Pfad("Lieferanten"); } }
+
+		public string Artikel { get { return Pfad("Artikel"); } }
+	}
+}

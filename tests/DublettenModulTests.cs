@@ -1,0 +1,146 @@
+using System.Collections;
+using System.Windows.Forms;
+using Benutzerverwaltung;
+using DublettenModul.ArtikelDubl;
+using DublettenModul.Base;
+using DublettenModul.Kunden;
+using DublettenModul.LieferantenKatalogDubl;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class DublettenModulTests
+	{
+		private static void KundenAnlegen(string werte)
+		{
+			Datenbank.Sql("DELETE FROM kunden; DELETE FROM anschrift;"
+				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirm2,AnschriftID) VALUES " + werte + ";", Datenbank.Tenant);
+		}
+
+		[Fact]
+		public void KundendublettenFinden()
+		{
+			User u = Datenbank.User;
+			KundenAnlegen("(1,10001,1,'Meier GmbH','Köln',NULL),(2,10002,1,'Meier GmbH','Koeln',NULL),"
+				+ "(3,10003,1,'Schulze KG','Bonn',NULL),(4,70001,2,'Meier GmbH','Köln',NULL)");
+
+			DubletteKunden d = new DubletteKunden();
+			int beendet = 0;
+			d.fortgeschritten += delegate { };
+			d.thexit += delegate { beendet++; };
+			// The chooser offers the customers' text columns by their names without prefix.
+			Assert.Equal("Firm1", d.textColumns[1][d.textColumns[0].IndexOf("aFirm1")]);
+
+			// "MeierGmbHKöln" and "MeierGmbHKoeln" agree in 10 of 14 places: 71 %. The supplier
+			// (eTyp 2) is not searched.
+			d.Testen(70, new ArrayList { "aFirm1", "aFirm2" });
+			Basis.dublette gruppe = (Basis.dublette)Assert.Single(d.Dubletten);
+			Assert.Equal(1, gruppe.id);
+			Assert.Equal(new object[] { 2 }, gruppe.Dubletten.ToArray());
+
+			d.Testen(90, new ArrayList { "aFirm1", "aFirm2" });
+			Assert.Empty(d.Dubletten);
+			Assert.Equal(2, beendet);
+		}
+
+		[Fact]
+		public void KundenMasterAuswahlZeigtAnschrift()
+		{
+			User u = Datenbank.User;
+			KundenAnlegen("(1,10001,1,'Meier GmbH','',NULL),(2,10002,1,'Meier GmbH','',1)");
+			Datenbank.Sql("INSERT INTO anschrift (AnschriftID,aStrasse,aOrt) VALUES (1,'Ringstr. 1','Köln');", Datenbank.Tenant);
+
+			using (KundenMasterfestlegenDlg dlg = new KundenMasterfestlegenDlg(new ArrayList { 1, 2 }))
+			{
+				Assert.Equal(2, dlg.lvMasters.Items.Count);
+				ListViewItem zweiter = dlg.lvMasters.Items[1];
+				Assert.Equal(2, zweiter.Tag);
+				Assert.Equal(new[] { "10002", "Meier GmbH", "Köln", "Ringstr. 1" },
+					new[] { zweiter.SubItems[0].Text, zweiter.SubItems[1].Text, zweiter.SubItems[2].Text, zweiter.SubItems[3].Text });
+			}
+		}
+
+		[Fact]
+		public void LeeresFeldDerVorlageZähltNicht()
+		{
+			User u = Datenbank.User;
+			// A field empty in the pattern row is left out; empty only in the later row, it counts
+			// as blanks: "MeierGmbH" + 4 blanks against "MeierGmbHKöln" is 9 of 13 (69 %).
+			KundenAnlegen("(1,10001,1,'Meier GmbH','',NULL),(2,10002,1,'Meier GmbH','Köln',NULL)");
+			DubletteKunden d = new DubletteKunden();
+			d.fortgeschritten += delegate { };
+			d.thexit += delegate { };
+			d.Testen(70, new ArrayList { "aFirm1", "aFirm2" });
+			Assert.Equal(1, ((Basis.dublette)Assert.Single(d.Dubletten)).id);
+
+			KundenAnlegen("(1,10001,1,'Meier GmbH','Köln',NULL),(2,10002,1,'Meier GmbH','',NULL)");
+			d.Testen(70, new ArrayList { "aFirm1", "aFirm2" });
+			Assert.Empty(d.Dubletten);
+		}
+
+		[Fact]
+		public void AbgebrocheneSucheVerwirftGruppen()
+		{
+			User u = Datenbank.User;
+			KundenAnlegen("(1,10001,1,'Meier GmbH','Köln',NULL),(2,10002,1,'Meier GmbH','Köln',NULL),(3,10003,1,'Meier GmbH','Köln',NULL)");
+			DubletteKunden d = new DubletteKunden();
+			bool beendet = false, abbrechen = true;
+			d.fortgeschritten += delegate (int schritt, int anzahl, int gruppen) { if (abbrechen && schritt == 2) d.SetExit(); };
+			d.thexit += delegate { beendet = true; };
+			d.Testen(90, new ArrayList { "aFirm1" });
+			Assert.True(beendet);
+			Assert.Empty(d.Dubletten);
+
+			// The next search runs in full again.
+			abbrechen = false;
+			d.Testen(90, new ArrayList { "aFirm1" });
+			Assert.Equal(new object[] { 2, 3 }, ((Basis.dublette)Assert.Single(d.Dubletten)).Dubletten.ToArray());
+		}
+
+		[Fact]
+		public void ArtikeldublettenFinden()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM basisartikel; DELETE FROM varianten;"
+				+ "INSERT INTO basisartikel (BasisArtikelID) VALUES (1),(2),(3);"
+				+ "INSERT INTO varianten (VariantenID,BasisArtikelID,aArtikelNummer,aBez) VALUES (11,1,'A-1','Schraube M6'),(12,2,'A-2','Schraube M 6'),(13,3,'A-3','Mutter M6');", Datenbank.Tenant);
+
+			DubletteArtikel d = new DubletteArtikel();
+			d.fortgeschritten += delegate { };
+			d.thexit += delegate { };
+			// The variants' columns are offered beside the article's.
+			Assert.Contains("aBez", d.textColumns[0].ToArray());
+			d.Testen(90, new ArrayList { "aBez" });
+			Basis.dublette gruppe = (Basis.dublette)Assert.Single(d.Dubletten);
+			Assert.Equal(1, gruppe.id);
+			Assert.Equal(new object[] { 2 }, gruppe.Dubletten.ToArray());
+
+			// The master is chosen from the group's articles, shown by their default variant.
+			using (ArtikelMasterfestlegenDlg dlg = new ArtikelMasterfestlegenDlg(new ArrayList { 1, 2 }))
+			{
+				Assert.Equal(2, dlg.lvMasters.Items.Count);
+				Assert.Equal(2, dlg.lvMasters.Items[1].Tag);
+				Assert.Equal("A-2", dlg.lvMasters.Items[1].SubItems[0].Text);
+			}
+		}
+
+		[Fact]
+		public void KatalogdublettenEinesLieferantenFinden()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM lieferantenartikelstamm;"
+				+ "INSERT INTO lieferantenartikelstamm (LieferantenArtikelstammID,LieferantID,aBestellnummer,aBezeichnung1) VALUES "
+				+ "(1,5,'B-100','Schraube M6'),(2,6,'B-100','Schraube M6'),(3,5,'B-100','Schraube M6'),(4,5,'C-7','Mutter');", Datenbank.Tenant);
+
+			DubletteLieferantenKatalog d = new DubletteLieferantenKatalog();
+			d.fortgeschritten += delegate { };
+			d.thexit += delegate { };
+			// The chooser limits the search to the picked supplier.
+			d.Append = " where LieferantID = 5";
+			d.Testen(90, new ArrayList { "aBestellnummer", "aBezeichnung1" });
+			Basis.dublette gruppe = (Basis.dublette)Assert.Single(d.Dubletten);
+			Assert.Equal(1, gruppe.id);
+			Assert.Equal(new object[] { 3 }, gruppe.Dubletten.ToArray());
+		}
+	}
+}

@@ -22,6 +22,7 @@ namespace WindowsControlLibrary
 		int Rows { get; }
 		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
+		short GetInt16(string name);
 		bool IsDBNull(string name);
 	}
 }

@@ -1,35 +1,56 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>Shows a picture kept as bytes (e.g. a passport photo) under a title.</summary>
+	/// <summary>
+	/// Shows a picture kept as the bytes of an image file (ImageData); a click while unprotected
+	/// lets the user load another picture.
+	/// </summary>
 	public class PictureHolder : UserControl, IProtectableControl
 	{
-		private readonly PictureBox bild = new PictureBox();
+		private readonly PictureBox pictureBox;
 		private byte[] imageData;
+
+		public event EventHandler ContentChanged;
 
 		public PictureHolder()
 		{
-			bild.Dock = DockStyle.Fill;
-			bild.SizeMode = PictureBoxSizeMode.Zoom;
-			Controls.Add(bild);
+			pictureBox = new PictureBox();
+			pictureBox.Dock = DockStyle.Fill;
+			pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
+			pictureBox.Click += new EventHandler(pictureBox_Click);
+			Controls.Add(pictureBox);
 		}
-
-		public string Title { get; set; }
 
 		public bool Protected { get; set; }
 
-		/// <summary>The picture's bytes; null shows none.</summary>
+		public string Title { get; set; }
+
 		public byte[] ImageData
 		{
 			get { return imageData; }
 			set
 			{
 				imageData = value;
-				bild.Image = value == null || value.Length == 0 ? null : Image.FromStream(new MemoryStream(value));
+				pictureBox.Image = (value == null || value.Length == 0) ? null : Image.FromStream(new MemoryStream(value));
 			}
+		}
+
+		private void pictureBox_Click(object sender, EventArgs e)
+		{
+			if (Protected) return;
+			using (OpenFileDialog ofd = new OpenFileDialog())
+			{
+				ofd.Title = Title;
+				ofd.Filter = "Bilder|*.bmp;*.jpg;*.jpeg;*.gif;*.png";
+				if (ofd.ShowDialog() != DialogResult.OK) return;
+				ImageData = File.ReadAllBytes(ofd.FileName);
+			}
+			if (ContentChanged != null)
+				ContentChanged(this, EventArgs.Empty);
 		}
 	}
 }

@@ -24,6 +24,13 @@ CREATE TABLE IF NOT EXISTS DbVerbindungen (
   KEY (ConnID)
 );
 
+-- The roles a user holds, by role code (User.IsInRole).
+CREATE TABLE IF NOT EXISTS UserRolle (
+  UserID INT NOT NULL,
+  aRolle VARCHAR(16) NOT NULL,
+  PRIMARY KEY (UserID, aRolle)
+);
+
 CREATE TABLE IF NOT EXISTS Benutzereinstellung (
   UserID INT NOT NULL,
   aKlasse VARCHAR(255) NOT NULL,

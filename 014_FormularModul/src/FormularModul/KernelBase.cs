@@ -3,7 +3,6 @@ using System.Data;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Bzip2;
 using WindowsControlLibrary.Data;
-using WindowsControlLibrary.Licensing;
 using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 using System.Diagnostics;
@@ -13,6 +12,7 @@ using System.Collections;
 using System.Reflection;
 using System.IO;
 using System.Diagnostics.CodeAnalysis;
+using System.Security;
 using System.Security.Permissions;
 using Microsoft.Win32;
 using CRXI_PrintLib;
@@ -1095,7 +1095,7 @@ namespace FormularModul
       if (bNew) zdt.Clear();
 
       ReportDocumentHolder RDH2;
-      RDH2 = new ReportDocumentHolder(CRViewerType.Obsolete_dotNet, RDH, filename, "", FormID);
+      RDH2 = new ReportDocumentHolder(CRViewerType.Obsolete_dotNet, RDH.ReportDoc, filename, "", FormID);
 
       switch (zdt.TableName.ToUpper())
       {

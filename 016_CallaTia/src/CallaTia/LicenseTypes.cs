@@ -33,6 +33,9 @@ namespace CallaTia
         Business = 0x0E0042,
         Professional = 0x10004A,
         Duplikate = 0x110076,
+        Formular = 0xE1004E,
+        Kernel2_Fax = 0xE2004B,
+        Base = 0xE4004D,
         Null = 0
     }
     public enum LizenzStatus : int

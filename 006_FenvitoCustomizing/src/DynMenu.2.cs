@@ -209,7 +209,7 @@ namespace Fenvito.Customizing
 				dbConn.BeginTransaction();
 				// bAlignment is written to bUnderneath as 1 or 0, which is the same mapping Load
 				// reads back.
-				dbConn.nonquery("update DynMenu set  aMenuPath='"+WindowsControlLibrary.Data.DbTools.Escape(aMenuPath)+"',bUnderneath="+(bAlignment?"1":0.ToString())+",aText='"+WindowsControlLibrary.Data.DbTools.Escape(aText)+"',aDll='"+WindowsControlLibrary.Data.DbTools.Escape(aDll)+"',aClass='"+WindowsControlLibrary.Data.DbTools.Escape(aClass)+"' where DynMenuID="+DynMenuID);
+				dbConn.nonquery("update DynMenu set  aMenuPath='"+WindowsControlLibrary.DbTools.Escape(aMenuPath)+"',bUnderneath="+(bAlignment?"1":0.ToString())+",aText='"+WindowsControlLibrary.DbTools.Escape(aText)+"',aDll='"+WindowsControlLibrary.DbTools.Escape(aDll)+"',aClass='"+WindowsControlLibrary.DbTools.Escape(aClass)+"' where DynMenuID="+DynMenuID);
 				dbConn.Commit();
 				// The flags are cleared only after the commit has succeeded.
 				isnew = false;	

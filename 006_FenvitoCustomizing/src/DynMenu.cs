@@ -226,11 +226,11 @@ namespace Fenvito.Customizing
             cobSuchFelder.Text = AlleFelder;
 
             FenvitoColumnTypes[] typeArray = new FenvitoColumnTypes[SynapseListView.Columns.Count];
-            typeArray[chMenuPath.Index] = FenvitoColumnTypes.Other;
-            typeArray[chUnderneath.Index] = FenvitoColumnTypes.Other;
-            typeArray[chText.Index] = FenvitoColumnTypes.Other;
-            typeArray[chDll.Index] = FenvitoColumnTypes.Other;
-            typeArray[chClass.Index] = FenvitoColumnTypes.Other;
+            typeArray[chMenuPath.Index] = FenvitoColumnTypes.String;
+            typeArray[chUnderneath.Index] = FenvitoColumnTypes.String;
+            typeArray[chText.Index] = FenvitoColumnTypes.String;
+            typeArray[chDll.Index] = FenvitoColumnTypes.String;
+            typeArray[chClass.Index] = FenvitoColumnTypes.String;
             PersonalListView.SetColumnTypes(typeArray);
 
         }

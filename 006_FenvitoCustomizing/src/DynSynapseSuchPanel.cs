@@ -5,9 +5,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Fenvito.Data;
-using Fenvito.Forms;
 using Fenvito.Globalization;
-using Fenvito.LicenseManagement;
 using WindowsControlLibrary;
 using Fenvito;
 using Fenvito.Interfaces;
@@ -111,21 +109,21 @@ namespace Fenvito.Customizing
 			// The array has one slot per list column and is indexed by each header's Index. A new
 			// column needs its own entry here, or it keeps the enum's default value.
 			FenvitoColumnTypes[] colTypes = new FenvitoColumnTypes[DynSynapseListView.Columns.Count];
-			colTypes[chID.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chModul.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chFormular.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chKartei.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chTyp.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chDynControlDestination.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chDynControlSource.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chDynControlConfig.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chDynControlOption2.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chTabIndex.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chBeschriftung.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chStatus.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chPfad.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chKlasse.Index] = FenvitoColumnTypes.Tstring;
-			colTypes[chBeschreibung.Index] = FenvitoColumnTypes.Tstring;
+			colTypes[chID.Index] = FenvitoColumnTypes.String;
+			colTypes[chModul.Index] = FenvitoColumnTypes.String;
+			colTypes[chFormular.Index] = FenvitoColumnTypes.String;
+			colTypes[chKartei.Index] = FenvitoColumnTypes.String;
+			colTypes[chTyp.Index] = FenvitoColumnTypes.String;
+			colTypes[chDynControlDestination.Index] = FenvitoColumnTypes.String;
+			colTypes[chDynControlSource.Index] = FenvitoColumnTypes.String;
+			colTypes[chDynControlConfig.Index] = FenvitoColumnTypes.String;
+			colTypes[chDynControlOption2.Index] = FenvitoColumnTypes.String;
+			colTypes[chTabIndex.Index] = FenvitoColumnTypes.String;
+			colTypes[chBeschriftung.Index] = FenvitoColumnTypes.String;
+			colTypes[chStatus.Index] = FenvitoColumnTypes.String;
+			colTypes[chPfad.Index] = FenvitoColumnTypes.String;
+			colTypes[chKlasse.Index] = FenvitoColumnTypes.String;
+			colTypes[chBeschreibung.Index] = FenvitoColumnTypes.String;
 			
 		    // PersonalListView returns DynSynapseListView, so the types apply to the list shown in
 		    // this panel.

@@ -80,13 +80,13 @@ namespace Fenvito.Customizing
             // order (Modul, Formular, Methode, Status, Pfad, Klasse, Beschreibung) rather than the
             // order of these lines.
             FenvitoColumnTypes[] columnTypes = new FenvitoColumnTypes[this.PersonalListView.Columns.Count];
-            columnTypes[this.chAktiviert.Index] = FenvitoColumnTypes.ztText;
-            columnTypes[this.chModul.Index] = FenvitoColumnTypes.ztText;
-            columnTypes[this.chFormular.Index] = FenvitoColumnTypes.ztText;
-            columnTypes[this.chMethode.Index] = FenvitoColumnTypes.ztText;
-            columnTypes[this.chPfad.Index] = FenvitoColumnTypes.ztText;
-            columnTypes[this.chKlasse.Index] = FenvitoColumnTypes.ztText;
-            columnTypes[this.chBeschreibung.Index] = FenvitoColumnTypes.ztText;
+            columnTypes[this.chAktiviert.Index] = FenvitoColumnTypes.String;
+            columnTypes[this.chModul.Index] = FenvitoColumnTypes.String;
+            columnTypes[this.chFormular.Index] = FenvitoColumnTypes.String;
+            columnTypes[this.chMethode.Index] = FenvitoColumnTypes.String;
+            columnTypes[this.chPfad.Index] = FenvitoColumnTypes.String;
+            columnTypes[this.chKlasse.Index] = FenvitoColumnTypes.String;
+            columnTypes[this.chBeschreibung.Index] = FenvitoColumnTypes.String;
 
             PersonalListView.SetColumnTypes(columnTypes);
         }

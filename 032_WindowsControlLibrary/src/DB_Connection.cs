@@ -174,17 +174,17 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>All columns of the first row, or null without a row.</summary>
-		public IList getSingleRow(string sql)
+		public IList getSingleRow(string sql, params Parameter[] param)
 		{
-			IList rows = getmore(sql);
+			IList rows = getmore(sql, param);
 			return rows.Count > 0 ? (IList)rows[0] : null;
 		}
 
 		/// <summary>All rows, each an ArrayList of its column values as the database returns them.</summary>
-		public IList getmore(string sql)
+		public IList getmore(string sql, params Parameter[] param)
 		{
 			ArrayList res = new ArrayList();
-			using (DataReaderEx rd = getResultReaderEx(sql))
+			using (DataReaderEx rd = getResultReaderEx(sql, param))
 				while (rd.Read())
 				{
 					ArrayList row = new ArrayList(rd.FieldCount);

@@ -3,7 +3,13 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>A button of the program's masks.</summary>
-	public class FenvitoButton : Button
+	public class FenvitoButton : Button, IProtectableControl
 	{
+		/// <summary>A protected button cannot be pressed.</summary>
+		public bool Protected
+		{
+			get { return !Enabled; }
+			set { Enabled = !value; }
+		}
 	}
 }

@@ -1,0 +1,83 @@
+using System.Windows.Forms;
+using Benutzerverwaltung;
+using Fenvito.Customizing;
+using Fenvito.Customizing.MenuConfig;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class FenvitoCustomizingTests
+	{
+		[Fact]
+		public void SynapsePflegen()
+		{
+			User u = Datenbank.User;
+			Synapse s = new Synapse(u);
+			s.aModul = "Kunden";
+			s.aKlasse = "X.Y";
+			s.aPfad = "C:\\p";
+			s.bEnabled = true;
+			s.Save();
+
+			Synapse geladen = new Synapse(u, s.ID);
+			Assert.Equal(new[] { "Kunden", "X.Y", "C:\\p" }, new[] { geladen.aModul, geladen.aKlasse, geladen.aPfad });
+			Assert.True(geladen.bEnabled);
+
+			// A new hook that is dropped takes its placeholder row with it.
+			Synapse neu = new Synapse(u);
+			neu.Reject();
+			Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Synapse WHERE SynapseID=" + neu.ID));
+			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Synapse WHERE SynapseID=" + s.ID));
+		}
+
+		[Fact]
+		public void DynamischeMenüpunkteImHauptmenü()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM DynMenu;", Datenbank.Tenant);
+			DynMenu über = new DynMenu(u);
+			über.aMenuPath = "Datei/Beenden";
+			über.bAlignment = false;
+			über.aText = "Plugin oben";
+			über.aDll = "Plugins\\Test.dll";
+			über.aClass = "Test.Formular";
+			über.Save();
+			DynMenu unter = new DynMenu(u);
+			unter.aMenuPath = "Datei/Öffnen";
+			unter.aText = "Plugin unten";
+			unter.Save();
+			DynMenu fremd = new DynMenu(u);
+			fremd.aMenuPath = "Gibt es nicht/Nirgends";
+			fremd.Save();
+
+			MainMenu menü = new MainMenu(new[] { new MenuItem("&Datei", new[] { new MenuItem("Ö&ffnen"), new MenuItem("&Beenden") }) });
+			DynamicMenu.LoadMenu(menü);
+
+			MenuItem datei = menü.MenuItems[0];
+			Assert.Equal(new[] { "Ö&ffnen", "Plugin unten", "Plugin oben", "&Beenden" },
+				new[] { datei.MenuItems[0].Text, datei.MenuItems[1].Text, datei.MenuItems[2].Text, datei.MenuItems[3].Text });
+			DynamicMenuItem mi = Assert.IsType<DynamicMenuItem>(datei.MenuItems[2]);
+			Assert.Equal("Plugins\\Test.dll", mi.Dll);
+			Assert.Equal("Test.Formular", mi.Klasse);
+			// An entry whose menu item is not there is left out.
+			Assert.Equal(1, menü.MenuItems.Count);
+		}
+
+		[Fact]
+		public void DynSynapseOhneKlasseBleibtAus()
+		{
+			User u = Datenbank.User;
+			DynSynapse d = new DynSynapse(u);
+			d.aModul = "Kunden";
+			d.bSynapseEnabled = true;
+			d.aPfad = "Plugins\\Feld.dll";
+			d.Save();
+			// Without a class the hook is stored switched off.
+			Assert.False(new DynSynapse(u, d.ID).bSynapseEnabled);
+
+			d.aKlasse = "Feld.Steuerelement";
+			d.Save();
+			Assert.True(new DynSynapse(u, d.ID).bSynapseEnabled);
+		}
+	}
+}

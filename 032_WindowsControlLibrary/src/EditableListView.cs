@@ -16,33 +16,6 @@ namespace WindowsControlLibrary
 		/// <summary>What a double click on a row does: BearbeiteListViewItem edits it.</summary>
 		public ItemActivateAktion ItemActivateAktion { get; set; } = ItemActivateAktion.BearbeiteListViewItem;
 
-		/// <summary>Removes all rows.</summary>
-		public void Empty()
-		{
-			Items.Clear();
-		}
-
-		/// <summary>Adds an empty row for the new record with this key and selects it.</summary>
-		public void InsertNewItem(int id)
-		{
-			ListViewItem item = new ListViewItem(new string[Columns.Count]);
-			item.Tag = id;
-			Items.Add(item);
-			SelectedItems.Clear();
-			item.Selected = true;
-		}
-
-		/// <summary>Removes the row of the record with this key.</summary>
-		public void DeleteItem(int id)
-		{
-			foreach (ListViewItem item in Items)
-				if (item.Tag is int && (int)item.Tag == id)
-				{
-					Items.Remove(item);
-					return;
-				}
-		}
-
 		/// <summary>Removes the row that carries this record.</summary>
 		public void DeleteItem(object tag)
 		{

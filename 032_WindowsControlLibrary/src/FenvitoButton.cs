@@ -5,7 +5,7 @@ namespace WindowsControlLibrary
 	/// <summary>A button of the program's masks.</summary>
 	public class FenvitoButton : Button, IProtectableControl
 	{
-		/// <summary>A protected button cannot be pressed.</summary>
+		/// <summary>A protected button can't be pressed.</summary>
 		public bool Protected
 		{
 			get { return !Enabled; }

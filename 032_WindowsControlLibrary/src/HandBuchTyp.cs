@@ -5,6 +5,9 @@ namespace WindowsControlLibrary
 	{
 		Keiner,
 		WinSTL_RohstoffpreiseVerwalten,
+		FiBu_Standard,
+		Kostenstellenrechnung,
+		UStErklaerungPositionen,
 		LeistungsBeschreibung
 	}
 }

@@ -8,6 +8,7 @@ namespace Fenvito.Dal.Schema
 		public static readonly StringkeyTable Stringkey = new StringkeyTable();
 		public static readonly SprachstringTable Sprachstring = new SprachstringTable();
 		public static readonly MandantenspracheTable Mandantensprache = new MandantenspracheTable();
+		public static readonly UstpositionenTable Ustpositionen = new UstpositionenTable();
 		public static readonly OrtTable Ort = new OrtTable();
 		public static readonly LandTable Land = new LandTable();
 		public static readonly BundeslandTable Bundesland = new BundeslandTable();

@@ -171,5 +171,43 @@ namespace Fenvito.Tests
 			Assert.Throws<Exception>(() => new CC_Custom("Alt", true));
 			Assert.Throws<Exception>(() => new CC_Custom("Fehlt", true));
 		}
+
+		/// <summary>The address list driven through its keys, as a user picks a recipient.</summary>
+		private class Adressliste : EMailListenDialog
+		{
+			public void Taste(Keys taste)
+			{
+				Message m = new Message();
+				ProcessCmdKey(ref m, taste);
+			}
+		}
+
+		[Fact]
+		public void MailempfängerAusKontaktenWählen()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM ansprechpartner; DELETE FROM kunden; DELETE FROM personal; DELETE FROM leiharbeiter;"
+				+ "INSERT INTO ansprechpartner (KundenID,aVName,aName,aFirmBez1,aEMail) VALUES (1,'Hans','Meier','Meier GmbH','hans@meier.de');"
+				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aEmail) VALUES (1,10001,1,'Meier GmbH','info@meier.de'),(2,10002,1,'Ohne Mail','');"
+				+ "INSERT INTO personal (aVName,aName,aEmail,bMitarbeiternochaktiv) VALUES ('Eva','Aktiv','eva@firma.de',1),('Ex','Weg','ex@firma.de',0);"
+				+ "INSERT INTO leiharbeiter (aVName,aName,aEmail,bNochaktiv) VALUES ('Leo','Leih','leo@firma.de',1);", Datenbank.Tenant);
+
+			using (Adressliste dlg = new Adressliste())
+			{
+				// Everyone with an address, staff only while still active.
+				ListView lv = (ListView)dlg.Controls.Find("lvEmail", true)[0];
+				Assert.Equal(4, lv.Items.Count);
+
+				dlg.tbSuche.Text = "info*";
+				Assert.Equal(1, lv.Items.Count);
+				Assert.Equal("Geschäftspartner", lv.Items[0].SubItems[3].Text);
+				// F8 takes the first entry, Enter hands it on as name and address.
+				dlg.Show();
+				dlg.Taste(Keys.F8);
+				dlg.Taste(Keys.Return);
+				Assert.Equal(DialogResult.OK, dlg.DialogResult);
+				Assert.Equal("Meier GmbH <info@meier.de>", dlg.EMail);
+			}
+		}
 	}
 }

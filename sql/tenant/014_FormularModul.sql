@@ -69,3 +69,27 @@ CREATE TABLE IF NOT EXISTS Steuerbefehle (
   Codepage INT NOT NULL DEFAULT 8859,
   tCodes BLOB NULL
 );
+
+-- The mail recipients the address list (EMailListenDialog) offers: contact persons, customers and
+-- suppliers (kunden.aEMail, aFirm1), active staff and active temporary staff. Personnel and temporary
+-- staff get only the columns the list reads here; their part adds its own with ALTER TABLE.
+ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS aEMail VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS aFirmBez1 VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS aVName VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS aName VARCHAR(255) NOT NULL DEFAULT '';
+
+CREATE TABLE IF NOT EXISTS personal (
+  PersonalID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+);
+ALTER TABLE personal ADD COLUMN IF NOT EXISTS aVName VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE personal ADD COLUMN IF NOT EXISTS aName VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE personal ADD COLUMN IF NOT EXISTS aEmail VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE personal ADD COLUMN IF NOT EXISTS bMitarbeiternochaktiv TINYINT(1) NOT NULL DEFAULT 1;
+
+CREATE TABLE IF NOT EXISTS leiharbeiter (
+  LeiharbeiterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+);
+ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS aVName VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS aName VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS aEmail VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS bNochaktiv TINYINT(1) NOT NULL DEFAULT 1;

@@ -12,18 +12,7 @@ namespace WindowsControlLibrary
 		/// </summary>
 		public static string ValueToDBValue(this object value)
 		{
-			if (value is decimal)
-				return ((decimal)value).ToString(CultureInfo.InvariantCulture);
-			object v = DbTools.ValueToDBValue(value);
-			if (v == null || v is DBNull)
-				return "NULL";
-			if (v is bool)
-				return (bool)v ? "1" : "0";
-			if (v is DateTime)
-				return "'" + DB_Connection.DateTimeToDBString((DateTime)v) + "'";
-			if (v is string)
-				return "'" + DbTools.Escape((string)v) + "'";
-			return Convert.ToString(v, CultureInfo.InvariantCulture);
+			return (string)DbTools.ValueToDBValue(value);
 		}
 	}
 }

@@ -5,6 +5,10 @@ namespace WindowsControlLibrary
 	{
 		Keine,
 		BearbeiteListViewItem,
-		Bearbeiten
+		Bearbeiten,
+		/// <summary>Activating a row adds a new one.</summary>
+		Neu,
+		/// <summary>Activating a row chooses it (a selection list).</summary>
+		ItemAuswählen
 	}
 }

@@ -43,6 +43,12 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Shows a report preview's window inside the main window.</summary>
+		/// <summary>Shows a report preview's window inside the main window; the owner is not used.</summary>
+		public static void AddChild(FormularModul.INativeForm child, Form owner)
+		{
+			AddChild(child);
+		}
+
 		public static void AddChild(FormularModul.INativeForm child)
 		{
 			EndAddChild(child == null ? null : child.NativeForm);

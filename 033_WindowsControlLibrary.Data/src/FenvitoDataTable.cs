@@ -29,7 +29,7 @@ namespace WindowsControlLibrary.Data
 	/// The rows of one table, loaded by a query, walked with a cursor and written back to the table
 	/// by its key columns.
 	/// </summary>
-	public class FenvitoDataTable
+	public class FenvitoDataTable : System.Collections.IEnumerable
 	{
 		private readonly DB_Connection dbc;
 		private readonly string table;
@@ -119,6 +119,13 @@ namespace WindowsControlLibrary.Data
 
 		public int RowCount { get { return rows.Count; } }
 
+		/// <summary>The rows in their order, each as a FenvitoDataRow.</summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			foreach (DataRow r in rows.ToArray())
+				yield return new FenvitoDataRow(r);
+		}
+
 		public bool EOF { get { return rows.Count == 0 || pos >= rows.Count; } }
 
 		public bool BOF { get { return rows.Count == 0 || pos < 0; } }
@@ -181,6 +188,20 @@ namespace WindowsControlLibrary.Data
 			set { this[dt.Columns[column].ColumnName] = value; }
 		}
 
+		/// <summary>The value in a row (by index) and column (by index), without moving the cursor.</summary>
+		public object this[int row, int column]
+		{
+			get { object v = rows[row][column]; return v is DBNull ? null : v; }
+			set { rows[row][column] = value ?? DBNull.Value; }
+		}
+
+		/// <summary>The value in a row (by index) and column (by name), without moving the cursor.</summary>
+		public object this[int row, string column]
+		{
+			get { object v = rows[row][column]; return v is DBNull ? null : v; }
+			set { rows[row][column] = value ?? DBNull.Value; }
+		}
+
 		public object GetValue(string column)
 		{
 			return this[column];
@@ -214,24 +235,21 @@ namespace WindowsControlLibrary.Data
 			return false;
 		}
 
+		private HashSet<string> tabellenSpalten;
+
+		/// <summary>
+		/// A column that is not one of the target table's (one the table holds beside its query's,
+		/// or a computed one of the query): it is not written back.
+		/// </summary>
 		private bool IsOwnColumn(DataColumn c)
 		{
-			foreach (ColumnDescriptor cd in columns)
-				if (cd.Name == c.ColumnName)
-					return true;
-			return false;
-		}
-
-		/// <summary>The value of a row's column as it was read (DBNull for NULL).</summary>
-		public object this[int row, int column]
-		{
-			get { return rows[row][column]; }
-		}
-
-		/// <summary>The value of a row's column as it was read (DBNull for NULL).</summary>
-		public object this[int row, string column]
-		{
-			get { return rows[row][column]; }
+			if (tabellenSpalten == null)
+			{
+				tabellenSpalten = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+				foreach (object name in dbc.getSingleColumn("SHOW COLUMNS FROM " + table))
+					tabellenSpalten.Add((string)name);
+			}
+			return !tabellenSpalten.Contains(c.ColumnName);
 		}
 
 		public object this[string column]
@@ -366,6 +384,11 @@ namespace WindowsControlLibrary.Data
 			}
 			dt.AcceptChanges();
 			return true;
+		}
+
+		public bool Update(bool transaktion)
+		{
+			return Update();
 		}
 
 		/// <summary>

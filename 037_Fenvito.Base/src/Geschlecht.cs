@@ -6,6 +6,8 @@ namespace Fenvito.Base
 		Maskulin,
 		Männlich = Maskulin,
 		Weiblich,
-		Sächlich
+		Sächlich,
+		Plural,
+		Kein
 	}
 }

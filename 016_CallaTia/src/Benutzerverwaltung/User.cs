@@ -119,6 +119,7 @@ namespace Benutzerverwaltung
 
 		public Mandanten.Mandant Mandant { get { return mandant; } }
 
+
 		public bool MandantOffline { get { return mandant.MandantOffline; } }
 
 		/// <summary>The ODBC data source the report engine reaches this tenant through, once built.</summary>

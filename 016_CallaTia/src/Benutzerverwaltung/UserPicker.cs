@@ -48,6 +48,12 @@ namespace Benutzerverwaltung
 			set { DatensatzID = value == null ? 0 : value.ID; }
 		}
 
+		/// <summary>The chosen user's name, "" for none.</summary>
+		public string Bezeichnung
+		{
+			get { return cob.SelectedItem == null ? "" : cob.SelectedItem.ToString(); }
+		}
+
 		/// <summary>The chosen user's ID; setting it shows that user (0 shows none).</summary>
 		public int DatensatzID
 		{

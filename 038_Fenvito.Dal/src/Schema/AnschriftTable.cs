@@ -1,6 +1,6 @@
 namespace Fenvito.Dal.Schema
 {
-	/// <summary>Table anschrift: postal addresses.</summary>
+	/// <summary>Table Anschrift: anschrift: the postal addresses the records point at.</summary>
 	public class AnschriftTable : Table
 	{
 		public readonly Column AnschriftID = new Column("AnschriftID");
@@ -10,7 +10,7 @@ namespace Fenvito.Dal.Schema
 		public readonly Column aPostfach = new Column("aPostfach");
 		public readonly Column aBundesland = new Column("aBundesland");
 
-		public AnschriftTable() : base("anschrift")
+		public AnschriftTable() : base("Anschrift")
 		{
 		}
 	}

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using Fenvito.Customizing;
+using Fenvito.Customizing.Controls;
 using Fenvito.Customizing.MenuConfig;
 using Xunit;
 
@@ -78,6 +79,27 @@ namespace Fenvito.Tests
 			d.aKlasse = "Feld.Steuerelement";
 			d.Save();
 			Assert.True(new DynSynapse(u, d.ID).bSynapseEnabled);
+		}
+			[Fact]
+		public void EigeneSpalteAnlegen()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM tabelle; DELETE FROM Datenbankfelder; INSERT INTO tabelle (TabelleID,aTabellenName) VALUES (7,'kunden');", Datenbank.Tenant);
+
+			using (DynControlContentEditDialog dlg = new DynControlContentEditDialog(null, null, "kunden"))
+			{
+				dlg.Show();
+				((Control)dlg.Controls.Find("fenvitoTextBoxName", true)[0]).Text = " Branche ";
+				((ComboBox)dlg.Controls.Find("fenvitoComboBoxType", true)[0]).SelectedIndex = 5;
+				((Control)dlg.Controls.Find("fenvitoTextBoxChar", true)[0]).Text = "50";
+				((Button)dlg.Controls.Find("fenvitoButtonOK", true)[0]).PerformClick();
+				Assert.Equal(DialogResult.OK, dlg.DialogResult);
+			}
+
+			// The column gets the tenant prefix and the lower-case name; it is registered with its table and type.
+			Assert.Equal("varchar(50)", u.Datenbankverbindung.gettext("SELECT COLUMN_TYPE FROM information_schema.COLUMNS WHERE TABLE_SCHEMA=DATABASE() AND TABLE_NAME='kunden' AND COLUMN_NAME='xbranche'"));
+			Assert.Equal("7|1|xbranche|branche", u.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',TabelleID,eTyp,aFeld,aBezeichnung) FROM Datenbankfelder"));
+			u.Datenbankverbindung.nonquery("ALTER TABLE kunden DROP COLUMN xbranche");
 		}
 	}
 }

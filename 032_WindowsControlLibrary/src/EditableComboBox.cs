@@ -53,11 +53,60 @@ namespace WindowsControlLibrary
 		/// <summary>Fills the entries from the table's rows that the condition (a WHERE clause) selects.</summary>
 		public void SetContent(string name, DB_Connection db, string table, string keyColumn, string textColumn, string where)
 		{
+			description = name;
+			dbConn = db;
+			this.table = table;
+			idCol = keyColumn;
+			textCol = textColumn;
+			appendix = where;
+			FillComboBox();
+		}
+
+		/// <summary>The table of the entries, its key and text columns, the caption and the WHERE clause.</summary>
+		protected string description;
+		protected DB_Connection dbConn;
+		protected string table;
+		protected string idCol;
+		protected string textCol;
+		protected string appendix;
+		protected bool initialized;
+		protected bool isProtected;
+
+		/// <summary>Reads the entries from the table again.</summary>
+		public virtual void FillComboBox()
+		{
+			initialized = true;
 			Items.Clear();
-			using (DataReaderEx rd = db.getResultReaderEx("SELECT " + keyColumn + "," + textColumn + " FROM " + table + " " + where))
+			using (DataReaderEx rd = dbConn.getResultReaderEx("SELECT " + idCol + "," + textCol + " FROM " + table + " " + appendix))
 				while (rd.Read())
 					Items.Add(new Eintrag(Convert.ToInt32(rd.GetValue(0)), Convert.ToString(rd.GetValue(1))));
 		}
+
+		/// <summary>Adds a text as a new row of the table; true when it was added.</summary>
+		public virtual bool AddText(string newText)
+		{
+			dbConn.InsertValues(table, new Parameter(textCol, newText));
+			FillComboBox();
+			return true;
+		}
+
+		/// <summary>Opens the dialog that edits the table's entries.</summary>
+		public virtual void ShowEditDialog()
+		{
+			using (ComboContentEdit dlg = new ComboContentEdit(this))
+				dlg.ShowDialog();
+			FillComboBox();
+		}
+
+		internal string Tabelle { get { return table; } }
+
+		internal string Schlüssel { get { return idCol; } }
+
+		internal string Textspalte { get { return textCol; } }
+
+		internal string Bedingung { get { return appendix; } }
+
+		internal DB_Connection Verbindung { get { return dbConn; } }
 
 		/// <summary>Selects the entry of the key; no such entry selects none.</summary>
 		public void SetSelectedValueDBKey(int key)

@@ -194,15 +194,15 @@ namespace WindowsControlLibrary
 		/// Lets every input field in the control (and its children) mark the shown record changed
 		/// when the user edits it (not while isLoading).
 		/// </summary>
-		protected void ChangedHandlerInstallieren(Control container)
+		public void ChangedHandlerInstallieren(Control container)
 		{
-			FenvitoDialogHelper.ChangedHandlerInstallieren(container, delegate
-			{
-				IDatensatz ds = Datensatz;
-				if (isLoading || ds == null) return;
-				ds.SetModified();
-				UpdateButtons();
-			});
+			FenvitoDialogHelper.ChangedHandlerInstallieren(container, DatensatzWurdeVerändert);
+		}
+
+		/// <summary>Unhooks the input fields in the control again (a control taken off the mask).</summary>
+		public void ChangedHandlerDeinstallieren(Control container)
+		{
+			FenvitoDialogHelper.ChangedHandlerDeinstallieren(container, DatensatzWurdeVerändert);
 		}
 
 		/// <summary>The user changed the record shown.</summary>
@@ -212,7 +212,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Marks the record shown as changed (not while the mask is being loaded).</summary>
-		protected void DatensatzWurdeVerändert(object sender, EventArgs e)
+		public void DatensatzWurdeVerändert(object sender, EventArgs e)
 		{
 			IDatensatz ds = Datensatz;
 			if (isLoading || ds == null) return;

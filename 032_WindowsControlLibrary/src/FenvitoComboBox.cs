@@ -16,7 +16,7 @@ namespace WindowsControlLibrary
 				ContentChanged(this, e);
 		}
 
-		public bool Protected
+		public virtual bool Protected
 		{
 			get { return !Enabled; }
 			set { Enabled = !value; }

@@ -65,5 +65,37 @@ namespace WindowsControlLibrary
 				ChangedHandlerInstallieren(c, handler);
 			}
 		}
-	}
+	
+		/// <summary>Unhooks the handler from the change events ChangedHandlerInstallieren hooked it to.</summary>
+		public static void ChangedHandlerDeinstallieren(Control container, System.EventHandler handler)
+		{
+			foreach (Control c in container.Controls)
+			{
+				if (c is IContentchangeableControl)
+					((IContentchangeableControl)c).ContentChanged -= handler;
+				else if (c is TextBoxBase)
+					c.TextChanged -= handler;
+				else if (c is CheckBox)
+					((CheckBox)c).CheckedChanged -= handler;
+				else if (c is RadioButton)
+					((RadioButton)c).CheckedChanged -= handler;
+				else if (c is ComboBox)
+				{
+					((ComboBox)c).SelectedIndexChanged -= handler;
+					c.TextChanged -= handler;
+				}
+				else if (c is DateTimePicker)
+					((DateTimePicker)c).ValueChanged -= handler;
+				else if (c is NumericUpDown)
+					((NumericUpDown)c).ValueChanged -= handler;
+				else
+				{
+					System.Reflection.EventInfo ei = c.GetType().GetEvent("ContentChanged");
+					if (ei != null && ei.EventHandlerType == typeof(System.EventHandler))
+						ei.RemoveEventHandler(c, handler);
+				}
+				ChangedHandlerDeinstallieren(c, handler);
+			}
+		}
+}
 }

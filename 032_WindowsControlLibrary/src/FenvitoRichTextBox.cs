@@ -4,8 +4,18 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>A rich-text field of the program's masks.</summary>
-	public class FenvitoRichTextBox : RichTextBox, IProtectableControl
+	public class FenvitoRichTextBox : RichTextBox, IProtectableControl, IContentchangeableControl
 	{
+		/// <summary>The user changed the content.</summary>
+		public event System.EventHandler ContentChanged;
+
+		protected override void OnTextChanged(System.EventArgs e)
+		{
+			base.OnTextChanged(e);
+			if (ContentChanged != null)
+				ContentChanged(this, e);
+		}
+
 		/// <summary>A protected field can't be edited.</summary>
 		public bool Protected
 		{

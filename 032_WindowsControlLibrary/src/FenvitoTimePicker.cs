@@ -3,8 +3,18 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary
 {
 	/// <summary>A time of day (hours and minutes) to pick; a protected one can't be changed.</summary>
-	public class FenvitoTimePicker : DateTimePicker, IProtectableControl
+	public class FenvitoTimePicker : DateTimePicker, IProtectableControl, IContentchangeableControl
 	{
+		/// <summary>The user changed the content.</summary>
+		public event System.EventHandler ContentChanged;
+
+		protected override void OnValueChanged(System.EventArgs e)
+		{
+			base.OnValueChanged(e);
+			if (ContentChanged != null)
+				ContentChanged(this, e);
+		}
+
 		public FenvitoTimePicker()
 		{
 			Format = DateTimePickerFormat.Custom;

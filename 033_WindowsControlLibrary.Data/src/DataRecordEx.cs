@@ -37,6 +37,17 @@ namespace WindowsControlLibrary.Data
 			return Convert.ToInt32(record[name]);
 		}
 
+		public bool GetBoolean(string name)
+		{
+			object v = record[name];
+			return !(v is DBNull) && Convert.ToBoolean(v);
+		}
+
+		public DateTime GetDateTime(string name)
+		{
+			return Convert.ToDateTime(record[name]);
+		}
+
 		public decimal GetDecimal(string name)
 		{
 			object v = record[name];

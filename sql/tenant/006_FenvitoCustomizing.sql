@@ -40,3 +40,18 @@ CREATE TABLE IF NOT EXISTS DynMenu (
   aDll VARCHAR(256) NOT NULL DEFAULT '',
   aClass VARCHAR(256) NOT NULL DEFAULT ''
 );
+
+-- The tables whose records may carry the tenant's own columns, and those columns (name with the
+-- custom prefix, caption, field type) as the column dialog (DynControlContentEditDialog) adds them.
+CREATE TABLE IF NOT EXISTS tabelle (
+  TabelleID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aTabellenName VARCHAR(64) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS Datenbankfelder (
+  DatenbankfelderID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  TabelleID INT NOT NULL DEFAULT 0,
+  eTyp INT NOT NULL DEFAULT 0,
+  aFeld VARCHAR(64) NOT NULL DEFAULT '',
+  aBezeichnung VARCHAR(255) NOT NULL DEFAULT ''
+);

@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
+using Fenvito.Berichtsgenerator;
 using Fenvito.Globalization;
 
 namespace Fenvito.Customizing.Controls

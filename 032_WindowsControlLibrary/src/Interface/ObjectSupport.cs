@@ -15,6 +15,15 @@ namespace WindowsControlLibrary.Interface
 			return Activator.CreateInstance(t, args);
 		}
 
+		/// <summary>
+		/// Creates an object of the named class from a plugin file (loaded into the program's own
+		/// application domain), or null when the file holds no such class.
+		/// </summary>
+		public static object LoadDLLFromPathWithoutAppDomain(string path, string className)
+		{
+			return System.Reflection.Assembly.LoadFrom(path).CreateInstance(className);
+		}
+
 		/// <summary>Puts a control in the place of another (its parent, bounds, anchor, tab order); the old one leaves.</summary>
 		public static void SwapControls(System.Windows.Forms.Control alt, System.Windows.Forms.Control neu)
 		{

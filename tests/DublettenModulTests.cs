@@ -79,6 +79,20 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void KundeOhneAnschriftWirdMitVerglichen()
+		{
+			User u = Datenbank.User;
+			// The address columns come from the left join: a customer without address has NULL there.
+			KundenAnlegen("(1,10001,1,'Meier GmbH','',NULL),(2,10002,1,'Meier GmbH','',1)");
+			Datenbank.Sql("INSERT INTO anschrift (AnschriftID,aBundesland) VALUES (1,'NRW');", Datenbank.Tenant);
+			DubletteKunden d = new DubletteKunden();
+			d.fortgeschritten += delegate { };
+			d.thexit += delegate { };
+			d.Testen(90, new ArrayList { "aFirm1", "aBundesland" });
+			Assert.Equal(new object[] { 2 }, ((Basis.dublette)Assert.Single(d.Dubletten)).Dubletten.ToArray());
+		}
+
+		[Fact]
 		public void AbgebrocheneSucheVerwirftGruppen()
 		{
 			User u = Datenbank.User;

@@ -343,7 +343,7 @@ namespace DublettenModul.Base
 					vergleichpattern = "";
 					for (i=0;i<suchfelder.Count;i++)
 					{
-						strEq = datfelder[k, suchfelder[i].ToString()].ToString();
+						strEq = Convert.ToString(datfelder[k, suchfelder[i].ToString()]);
 						for(j=0; j < strEq.Length; j++)
 						{
 							if(strEq[j] == ' ')
@@ -353,7 +353,7 @@ namespace DublettenModul.Base
 						vergleichpattern += strEq;
 						// A field that is empty in the pattern row is remembered by name and given
 						// length 0. It is then left out of the text for every comparison row.
-						if (datfelder[k,suchfelder[i].ToString()].ToString() == "")
+						if (Convert.ToString(datfelder[k,suchfelder[i].ToString()]) == "")
 						{
 							nulllengthpattern.Add(suchfelder[i].ToString());
 							lengthpattern.Add(0);
@@ -379,9 +379,9 @@ namespace DublettenModul.Base
 							// Example: pattern "Meier" + "Köln" with Ort empty in row i gives the
 							// text "Meier" plus 4 spaces.
 							if (!nulllengthpattern.Contains(suchfeld))
-							if (datfelder[i,suchfeld].ToString() != "")
+							if (Convert.ToString(datfelder[i,suchfeld]) != "")
 							{
-								strEq = datfelder[i,suchfeld].ToString();
+								strEq = Convert.ToString(datfelder[i,suchfeld]);
 								for(j=0; j < strEq.Length; j++)
 								{
 									if(strEq[j] == ' ')

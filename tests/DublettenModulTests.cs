@@ -61,6 +61,28 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void KundenZusammenführenÜbernimmtFeldDerDublette()
+		{
+			User u = Datenbank.User;
+			KundenAnlegen("(1,10001,1,'Meier GmbH','',NULL),(2,10002,1,'Meier GmbH','Köln',NULL)");
+			using (KundenzusammenführungDlg dlg = new KundenzusammenführungDlg(new ArrayList { 2 }, 1))
+			{
+				dlg.Show();
+				ComboBox feld = (ComboBox)dlg.Controls.Find("cobFeldname", true)[0];
+				ListView inhalt = (ListView)dlg.Controls.Find("lvFeldinhalt", true)[0];
+				// The field's values are listed duplicate first, the master's last.
+				feld.SelectedIndex = feld.Items.IndexOf("FirmBez2");
+				Assert.Equal(new[] { "Köln", "" }, new[] { inhalt.Items[0].SubItems[0].Text, inhalt.Items[1].SubItems[0].Text });
+				inhalt.Items[0].Selected = true;
+				((Button)dlg.Controls.Find("btnZuweisen", true)[0]).PerformClick();
+				Assert.Equal("Köln", dlg.MasterKunde.FirmBez2);
+
+				dlg.MasterKunde.Save();
+			}
+			Assert.Equal("Köln", u.Datenbankverbindung.gettext("SELECT aFirm2 FROM kunden WHERE KundenID=1"));
+		}
+
+		[Fact]
 		public void LeeresFeldDerVorlageZähltNicht()
 		{
 			User u = Datenbank.User;

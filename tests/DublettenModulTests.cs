@@ -161,6 +161,26 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void ArtikelZusammenführenÜbernimmtPreisDerDublette()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM basisartikel; DELETE FROM varianten;"
+				+ "INSERT INTO basisartikel (BasisArtikelID) VALUES (1),(2);"
+				+ "INSERT INTO varianten (VariantenID,BasisArtikelID,aArtikelNummer,aBez,fpPreis2) VALUES (11,1,'A-1','Schraube M6',0),(12,2,'A-2','Schraube M6',4.5);", Datenbank.Tenant);
+			using (ArtikelzusammenführungDlg dlg = new ArtikelzusammenführungDlg(new ArrayList { 2 }, 1))
+			{
+				dlg.Show();
+				ComboBox feld = (ComboBox)dlg.Controls.Find("cobFeldname", true)[0];
+				ListView inhalt = (ListView)dlg.Controls.Find("lvFeldinhalt", true)[0];
+				feld.SelectedIndex = feld.Items.IndexOf("Preisliste 1");
+				inhalt.Items[0].Selected = true;
+				((Button)dlg.Controls.Find("btnZuweisen", true)[0]).PerformClick();
+				dlg.MasterArtikel.Save();
+			}
+			Assert.Equal(4.5m, System.Convert.ToDecimal(u.Datenbankverbindung.getSingleColumn_Raw("SELECT fpPreis2 FROM varianten WHERE VariantenID=11")[0]));
+		}
+
+		[Fact]
 		public void KatalogdublettenEinesLieferantenFinden()
 		{
 			User u = Datenbank.User;

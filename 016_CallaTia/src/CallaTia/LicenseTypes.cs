@@ -37,7 +37,7 @@ namespace CallaTia
         Test = 0x0D0025,
         Business = 0x0E0042,
         Professional = 0x10004A,
-        Duplikate = 0x110076,
+        Duplikate = 0xF10012,
         Formular = 0xE10035,
         Kernel2_Fax = 0xE20039,
         Base = 0xE40055,

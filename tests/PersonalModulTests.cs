@@ -26,6 +26,9 @@ namespace Fenvito.Tests
 					new Parameter("SchichtModellSetID", 1));
 			if (db.gettext("SELECT COUNT(*) FROM leiharbeiter WHERE LeihArbID=1") == "0")
 				db.InsertValues("leiharbeiter", new Parameter("LeihArbID", 1), new Parameter("fpKostensatz", 30), new Parameter("SchichtModellSetID", 1));
+			// Other tests may empty the tables and leave another row under ID 1: it becomes the template.
+			db.nonquery("UPDATE personal SET fpAnzUtage=30, Stundenlohn=15, SchichtModellSetID=1 WHERE PersID=1");
+			db.nonquery("UPDATE leiharbeiter SET fpKostensatz=30, SchichtModellSetID=1 WHERE LeihArbID=1");
 			if (db.gettext("SELECT COUNT(*) FROM urlaubsarten WHERE UArtID=0") == "0")
 				db.InsertValues("urlaubsarten", new Parameter("UArtID", 0), new Parameter("aArt", "Urlaub"), new Parameter("aBeschreibung", ""),
 					new Parameter("bAbgezogen", 1));

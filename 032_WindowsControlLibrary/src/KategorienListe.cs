@@ -1,27 +1,32 @@
-using System.Collections;
+using System.Collections.Generic;
 using Benutzerverwaltung;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// The categories of one tree (KategorienTyp) assigned to a record: the rows of the assignment
-	/// table whose key column holds the record's ID.
+	/// The categories (table kategorien) a record is assigned to through an assignment table
+	/// (e.g. kundenkategorienzuordnung: KundenID, KategorienID).
 	/// </summary>
 	public class KategorienListe
 	{
-		private readonly ArrayList kategorienIDs = new ArrayList();
+		public readonly List<Kategorie> Items = new List<Kategorie>();
 
-		public KategorienListe(User user, int id, string zuordnungsTabelle, string schlüssel, KategorienTyp typ)
+		/// <summary>Loads the categories assigned to the record <paramref name="id"/>.</summary>
+		/// <summary>The categories of the tree assigned to the record (key column schlüssel = id).</summary>
+		public KategorienListe(User user, int id, string zuordnung, string schlüssel, KategorienTyp typ) : this(zuordnung, schlüssel, id)
 		{
-			foreach (string kategorie in user.Datenbankverbindung.getSingleColumn(
-				"SELECT KategorienID FROM " + zuordnungsTabelle + " WHERE " + schlüssel + "=" + id))
-				kategorienIDs.Add(DB_Connection.DBToInt(kategorie));
 		}
 
-		/// <summary>The IDs of the assigned categories.</summary>
-		public ArrayList KategorienIDs
+		public KategorienListe(string zuordnung, string schlüssel, int id)
 		{
-			get { return kategorienIDs; }
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT k.KategorienID, k.aBezeichnung, k.lft, k.rgt, k.root FROM " + zuordnung + " z JOIN kategorien k ON k.KategorienID = z.KategorienID WHERE z."
+				+ schlüssel + " = @id ORDER BY k.lft", new Parameter("id", id)))
+			{
+				while (rd.Read())
+					Items.Add(new Kategorie(rd.GetInt32("KategorienID"), rd.GetString("aBezeichnung"),
+						rd.GetInt32("lft"), rd.GetInt32("rgt"), rd.GetInt32("root")));
+			}
 		}
 	}
 }

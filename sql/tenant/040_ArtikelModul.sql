@@ -23,6 +23,23 @@ CREATE TABLE IF NOT EXISTS lagerplatz (
   fpMenge DECIMAL(18,4) NOT NULL DEFAULT 0
 );
 
+-- Maker, main supplier, matchcode and creation date of an article; second number, description
+-- and six sales prices of a variant (the duplicate finder, 009, shows and merges them).
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS HerstellerID INT NULL;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS LieferantID INT NULL;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aMatchcode VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS dateErstellt DATETIME NULL;
+
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS aArtikelNummer2 VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS aBeschreibung VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpPreis1 DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpPreis2 DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpPreis3 DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpPreis4 DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpPreis5 DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpPreis6 DECIMAL(18,4) NOT NULL DEFAULT 0;
+
+
 -- Weight, inventory value, commodity number and country of origin of the articles (read by
 -- 017's Intrastat report).
 ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpGewicht DECIMAL(18,4) NOT NULL DEFAULT 0;

@@ -23,6 +23,14 @@ namespace FiBuModul
         /// <summary>
         /// Es ist ein Jahresabschluss erforderlich
         /// </summary>
-        JahresabschlussErforderlich
+        JahresabschlussErforderlich,
+
+        // Further names the callers use:
+        /// <summary>Finally closed: no booking (keineBuchung)</summary>
+        Abgeschlossen = keineBuchung,
+        /// <summary>A provisional year change is due first (JahresabschlussErforderlich)</summary>
+        Vorlaufig = JahresabschlussErforderlich,
+        /// <summary>Every booking possible (alleBuchungen)</summary>
+        Buchbar = alleBuchungen
     }
 }

@@ -43,6 +43,19 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>A stored copy of the address (a row of its own).</summary>
+		public Anschrift(Anschrift quelle)
+		{
+			Übernehmen(quelle);
+			Save();
+		}
+
+		/// <summary>Deletes the stored address.</summary>
+		public void Delete()
+		{
+			User.Current.Datenbankverbindung.nonquery("DELETE FROM anschrift WHERE AnschriftID=@id", new Parameter("id", id));
+		}
+
 		public int ID { get { return id; } }
 
 		public string Plz

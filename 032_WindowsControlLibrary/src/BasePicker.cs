@@ -62,7 +62,7 @@ namespace WindowsControlLibrary
 		/// <summary>The user whose connection the picker loads with (the logged-in user if none is set).</summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public User User
+		public virtual User User
 		{
 			get { return user ?? User.Current; }
 			set { user = value; }
@@ -111,6 +111,23 @@ namespace WindowsControlLibrary
 		{
 			if (ContentChanged != null)
 				ContentChanged(this, EventArgs.Empty);
+		}
+
+		/// <summary>Raises ContentChanged (as an event handler of the picker's fields).</summary>
+		protected void OnContentChanged(object sender, EventArgs e)
+		{
+			OnContentChanged();
+		}
+
+		/// <summary>An empty number field is a valid choice (no record).</summary>
+		public bool AllowEmpty { get; set; }
+
+		/// <summary>The text of the number field.</summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string Nummer
+		{
+			get { return tbNummer.Text; }
+			set { tbNummer.Text = value; }
 		}
 
 		/// <summary>A number the picker can't load is refused, with its message beside the field.</summary>

@@ -354,6 +354,31 @@ namespace WindowsControlLibrary
 			return DateTime.Now;
 		}
 
+		/// <summary>A date and time read as text (gettext or a reader's ToString()): empty gives DateTime.MinValue.</summary>
+		public static DateTime DBStringToDateTime(string value)
+		{
+			return string.IsNullOrEmpty(value) ? DateTime.MinValue : Convert.ToDateTime(value);
+		}
+
+		/// <summary>A date read as text: empty gives DateTime.MinValue.</summary>
+		public static DateTime DBStringToDate(string value)
+		{
+			return DBStringToDateTime(value).Date;
+		}
+
+		/// <summary>A key for writing: -1 (none) is written as NULL.</summary>
+		public static object IntToDB(int value)
+		{
+			return value == -1 ? null : (object)value;
+		}
+
+		/// <summary>The first column of the first row, or null.</summary>
+		public object getScalar(string sql, params Parameter[] param)
+		{
+			object o = Command(sql, param).ExecuteScalar();
+			return o is DBNull ? null : o;
+		}
+
 		/// <summary>A key read as text (gettext): null or empty gives 0.</summary>
 		public static int DBToInt(string value)
 		{
@@ -413,6 +438,12 @@ namespace WindowsControlLibrary
 		public readonly DateAndTimeFunctions DateAndTime = new DateAndTimeFunctions();
 		public readonly SqlCacheFunction SQL_Cache = new SqlCacheFunction();
 
+		/// <summary>The column holds no value.</summary>
+		public Fenvito.Dal.Condition IsNull(Fenvito.Dal.TableColumn column)
+		{
+			return new Fenvito.Dal.Condition(column.QualifiedName + " IS NULL");
+		}
+
 		/// <summary>The hint that lets the server answer a SELECT from its query cache.</summary>
 		public class SqlCacheFunction
 		{
@@ -471,6 +502,12 @@ namespace WindowsControlLibrary
 		public static object DateTimeToDBValue(DateTime value)
 		{
 			return value;
+		}
+
+		/// <summary>A date as a quoted SQL literal, for SQL put together as text.</summary>
+		public static string DateToDBValue(DateTime value)
+		{
+			return "'" + DB_Connection.DateToDBString(value) + "'";
 		}
 	}
 }

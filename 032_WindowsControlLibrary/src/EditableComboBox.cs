@@ -11,6 +11,9 @@ namespace WindowsControlLibrary
 		/// <summary>No entry may be selected.</summary>
 		public bool AllowEmpty { get; set; }
 
+		/// <summary>Only the entries can be chosen; no text can be typed.</summary>
+		public bool IsReadOnly { get; set; }
+
 		/// <summary>A typed text that is no entry yet is added after asking the user.</summary>
 		public bool FragenObHinzufügen { get; set; }
 

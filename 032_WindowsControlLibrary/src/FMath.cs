@@ -30,5 +30,11 @@ namespace WindowsControlLibrary
 		{
 			return brutto * 100 / (100 + steuersatz);
 		}
+
+		/// <summary>The amount less the percentage (unrounded): 1000 less 2 % gives 980.</summary>
+		public static decimal ProzentAbschlagen(decimal wert, decimal prozent)
+		{
+			return wert * (100 - prozent) / 100;
+		}
 	}
 }

@@ -8,6 +8,15 @@ namespace WindowsControlLibrary
 		/// <summary>The dialog's tool tips.</summary>
 		protected ToolTip toolTip = new ToolTip();
 
+		/// <summary>Locks or unlocks the input fields of the control and all its children.</summary>
+		protected void SetEditable(Control control, bool editable)
+		{
+			if (control is IProtectableControl)
+				((IProtectableControl)control).Protected = !editable;
+			foreach (Control c in control.Controls)
+				SetEditable(c, editable);
+		}
+
 		public FenvitoBaseDialog()
 		{
 			FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -186,6 +186,15 @@ namespace WindowsControlLibrary
 		/// Lets every input field in the control (and its children) mark the shown record changed
 		/// when the user edits it (not while isLoading).
 		/// </summary>
+		/// <summary>Marks the shown record changed (unless loading) and updates the buttons.</summary>
+		protected void DatensatzWurdeVerändert()
+		{
+			IDatensatz ds = Datensatz;
+			if (isLoading || ds == null) return;
+			ds.SetModified();
+			UpdateButtons();
+		}
+
 		protected void ChangedHandlerInstallieren(Control container)
 		{
 			FenvitoDialogHelper.ChangedHandlerInstallieren(container, delegate

@@ -11,5 +11,8 @@ namespace WindowsControlLibrary
 			get { return !Enabled; }
 			set { Enabled = !value; }
 		}
+
+		/// <summary>The button stays usable while its mask is protected.</summary>
+		public bool ProtectedSperre { get; set; }
 	}
 }

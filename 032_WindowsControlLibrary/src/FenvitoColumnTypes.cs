@@ -15,6 +15,21 @@ namespace WindowsControlLibrary
 		/// <summary>A value whose kind is read from its text.</summary>
 		Interpret,
 		/// <summary>Text shown as a link to the record it names.</summary>
-		HYPERLINK
+		HYPERLINK,
+		/// <summary>A date with its time.</summary>
+		DateTime,
+		/// <summary>Text sorted without regard to case.</summary>
+		Textnocase,
+		// Further names the callers use:
+		STRING = String,
+		TString = String,
+		TEXT = String,
+		Text = String,
+		DECIMAL = Decimal,
+		TDecimal = Decimal,
+		TInteger = Integer,
+		DATE = Date,
+		TDate = Date,
+		Datum = Date
 	}
 }

@@ -7,6 +7,11 @@ namespace WindowsControlLibrary
 	{
 		protected Button buOK;
 		protected Button buAbbrechen;
+		/// <summary>The dialog's tool tips.</summary>
+		protected ToolTip toolTip = new ToolTip();
+
+		/// <summary>The OK button (the dialog's accept button).</summary>
+		public Button OkButton { get { return buOK; } }
 		private bool geschützt;
 
 		public FenvitoDialog()

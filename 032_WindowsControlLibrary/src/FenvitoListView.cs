@@ -9,6 +9,9 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public class FenvitoListView : ListView, IProtectableControl
 	{
+		/// <summary>While set, filling the list does not move the focus to it.</summary>
+		public bool NoAutoFocus { get; set; }
+
 		private FenvitoColumnTypes[] spaltenTypen = new FenvitoColumnTypes[0];
 		private int sortSpalte = -1;
 		private bool absteigend;

@@ -6,6 +6,9 @@ namespace WindowsControlLibrary
 	/// <summary>A text field; a protected field can't be edited.</summary>
 	public class FenvitoTextBox : TextBox, IProtectableControl, IContentchangeableControl
 	{
+		/// <summary>Enter in the field starts the search of the panel it stands on.</summary>
+		public bool SucheBeginnenBeiEnter { get; set; }
+
 		/// <summary>The user changed the text.</summary>
 		public event EventHandler ContentChanged;
 

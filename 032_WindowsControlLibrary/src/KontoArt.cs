@@ -5,6 +5,11 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public class KontoArt : EnumWrapper
 	{
+		public static KontoArt[] GetValues()
+		{
+			return (KontoArt[])GetValues(typeof(KontoArt));
+		}
+
 		public static readonly KontoArt Kein = new KontoArt(0, "Kein");
 		public static readonly KontoArt Sachkonto = new KontoArt(1, "Sachkonto");
 		public static readonly KontoArt Kunde = new KontoArt(2, "Kunde");

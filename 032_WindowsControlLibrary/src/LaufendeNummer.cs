@@ -5,7 +5,7 @@ namespace WindowsControlLibrary
 	/// <summary>A running number of a record, as it is stored (text).</summary>
 	public class LaufendeNummer
 	{
-		private readonly string nummer;
+		private string nummer;
 
 		public LaufendeNummer(string nummer)
 		{
@@ -22,7 +22,7 @@ namespace WindowsControlLibrary
 			nummer = dbConn.gettext("SELECT IFNULL(MAX(" + spalte + "+0),0)+1 FROM " + tabelle + " WHERE " + bedingung);
 		}
 
-		public string Nummer { get { return nummer; } }
+		public string Nummer { get { return nummer; } set { nummer = value; } }
 
 		/// <summary>The number is taken once the row holding it is written; nothing else is kept.</summary>
 		public void Save()

@@ -48,6 +48,12 @@ namespace WindowsControlLibrary
 			EndAddChild(child == null ? null : child.NativeForm);
 		}
 
+		/// <summary>Shows a report preview's window inside the main window; the owner is not used.</summary>
+		public static void AddChild(FormularModul.INativeForm child, Form owner)
+		{
+			AddChild(child);
+		}
+
 		/// <summary>Shows the new window inside the main window; null ends a failed add.</summary>
 		public static void EndAddChild(Form child)
 		{

@@ -36,6 +36,18 @@ namespace WindowsControlLibrary
 		/// <summary>The texts, one SprachText a language.</summary>
 		public IList Texte { get { return texte; } }
 
+		/// <summary>The text in this language ("" when it has none).</summary>
+		public string this[int sprachID]
+		{
+			get
+			{
+				foreach (SprachText t in texte)
+					if (t.SprachID == sprachID)
+						return t.Text ?? "";
+				return "";
+			}
+		}
+
 		public void Save()
 		{
 			DB_Connection db = user.Datenbankverbindung;

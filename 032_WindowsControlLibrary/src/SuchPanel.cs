@@ -14,6 +14,8 @@ namespace WindowsControlLibrary
 		protected ToolTip toolTip = new ToolTip();
 		private readonly Timer eingabeTimer = new Timer();
 		protected User user;
+		/// <summary>Set while the panel fills its lists, so their change events do nothing.</summary>
+		protected bool isLoading;
 		protected DB_Connection dbConn;
 		private bool extended;
 
@@ -77,6 +79,13 @@ namespace WindowsControlLibrary
 
 		/// <summary>The list that shows the results.</summary>
 		public virtual FenvitoListView ActiveListView { get { return null; } }
+
+		/// <summary>Selects the first entry of the list when none is selected.</summary>
+		protected void EnsureListViewSelected(ListView list)
+		{
+			if (list.SelectedItems.Count == 0 && list.Items.Count > 0)
+				list.Items[0].Selected = true;
+		}
 
 		public virtual void SucheBeginnen()
 		{

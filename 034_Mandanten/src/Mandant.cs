@@ -46,6 +46,9 @@ namespace Mandanten
 
 		public string Datenbank { get { return datenbank; } }
 
+		/// <summary>The tenant's number (its MandantID).</summary>
+		public int MandantNr { get { return id; } }
+
 		/// <summary>The program version the tenant is kept at (tenant list mandanten.mandant); "" where it can't be read.</summary>
 		public string FenvitoVersion
 		{

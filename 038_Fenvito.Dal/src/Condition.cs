@@ -9,5 +9,11 @@ namespace Fenvito.Dal
 		{
 			Text = text;
 		}
+
+		/// <summary>Both conditions hold.</summary>
+		public static Condition operator &(Condition a, Condition b)
+		{
+			return new Condition("(" + a.Text + " AND " + b.Text + ")");
+		}
 	}
 }

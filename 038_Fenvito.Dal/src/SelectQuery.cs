@@ -12,29 +12,34 @@ namespace Fenvito.Dal
 		private readonly List<string> conditions = new List<string>();
 		private readonly List<string> order = new List<string>();
 
-		public void Distinct()
+		public SelectQuery Distinct()
 		{
 			distinct = true;
+			return this;
 		}
 
-		public void Select(TableColumn column)
+		public SelectQuery Select(TableColumn column)
 		{
 			columns.Add(column.QualifiedName);
+			return this;
 		}
 
-		public void From(Table table)
+		public SelectQuery From(Table table)
 		{
 			tables.Add(table.TableName);
+			return this;
 		}
 
-		public void Where(Condition condition)
+		public SelectQuery Where(Condition condition)
 		{
 			conditions.Add(condition.Text);
+			return this;
 		}
 
-		public void OrderBy(TableColumn column, SortOrder sortOrder)
+		public SelectQuery OrderBy(TableColumn column, SortOrder sortOrder)
 		{
 			order.Add(column.QualifiedName + (sortOrder == SortOrder.Desc ? " DESC" : " ASC"));
+			return this;
 		}
 
 		/// <summary>The statement as SQL text.</summary>

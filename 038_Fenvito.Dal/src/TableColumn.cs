@@ -24,5 +24,25 @@ namespace Fenvito.Dal
 		{
 			return new Condition(column.QualifiedName + "<" + value);
 		}
+
+		public static Condition operator ==(TableColumn column, int value)
+		{
+			return new Condition(column.QualifiedName + "=" + value);
+		}
+
+		public static Condition operator !=(TableColumn column, int value)
+		{
+			return new Condition(column.QualifiedName + "<>" + value);
+		}
+
+		public override bool Equals(object obj)
+		{
+			return ReferenceEquals(this, obj);
+		}
+
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
+		}
 	}
 }

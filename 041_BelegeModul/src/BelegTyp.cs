@@ -9,6 +9,18 @@ namespace BelegeModul
 		InLieferung = 5,
 		Bestellung = 6,
 		Eingangsrechnung = 7,
-		Baueinkauf = 8
+		Baueinkauf = 8,
+		Einkaufsgutschrift = 9,
+		Einkaufsrechnung_Proforma = 10,
+		Verkaufsrechnung_Proforma = 11,
+		/// <summary>A receipt of the point-of-sale cash desk.</summary>
+		KassenBon = 12,
+		/// <summary>The template a cash book's receipts are copied from.</summary>
+		WaWiVorlage = 13,
+		// Further names the callers use:
+		Einkaufsrechnung = Eingangsrechnung,
+		KASSENBON = KassenBon,
+		/// <summary>Picker filter: every kind of invoice.</summary>
+		AlleRechnungen = 100
 	}
 }

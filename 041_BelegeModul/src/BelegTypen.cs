@@ -6,7 +6,8 @@ namespace BelegeModul
 		/// <summary>True for purchase documents (booked against cost accounts), false for sales.</summary>
 		public static bool IsEinkaufbeleg(BelegTyp typ)
 		{
-			return typ == BelegTyp.Eingangsrechnung || typ == BelegTyp.Baueinkauf;
+			return typ == BelegTyp.Eingangsrechnung || typ == BelegTyp.Baueinkauf
+				|| typ == BelegTyp.Einkaufsgutschrift || typ == BelegTyp.Einkaufsrechnung_Proforma;
 		}
 	}
 }

@@ -30,7 +30,13 @@ namespace BelegeModul
 		/// <summary>The document with this key (einkaufbeleg.BelegID).</summary>
 		public static IBeleg BelegLaden(User user, int belegID)
 		{
-			throw new NotImplementedException("BelegeModul: no document class is written yet.");
+			return new Beleg_aus_DB(user, belegID);
+		}
+
+		/// <summary>A new, empty document of this kind (stored at once).</summary>
+		public static IBeleg BelegErzeugen(User user, BelegTyp typ)
+		{
+			return new Beleg_aus_DB(user, typ);
 		}
 	}
 }

@@ -8,24 +8,49 @@ namespace BelegeModul
 	/// </summary>
 	public interface IBeleg : ILockableDatensatz
 	{
+		int ID { get; }
 		BelegTyp BelegTyp { get; }
 		string BelegNummer { get; }
+		string BelegNummer2 { get; }
 		FenvitoDate BelegDatum { get; }
 		FenvitoDate Erstellt { get; }
+		FenvitoDate FälligkeitsDatum { get; }
 		GeschäftspartnerModul.Geschäftspartner Geschäftspartner { get; }
+		Benutzerverwaltung.User Bearbeiter { get; }
 		FiBuModul.Zahlungsbedingung Zahlungsbedingung { get; }
+		ZahlungsArt Zahlungsart { get; }
 		/// <summary>The tax keys of the document (three slots, unused ones null).</summary>
 		FiBuModul.Steuerschlüssel[] Steuerschlüssel { get; }
+		/// <summary>Tax of each key slot.</summary>
+		decimal[] SteuerschlüsselSteuerBetrag { get; }
+		/// <summary>Net value of each key slot.</summary>
+		decimal[] SteuerschlüsselGesamtWert { get; }
 		decimal NettoGesamtWert { get; }
 		decimal SteuerBetrag { get; }
 		decimal BruttoGesamtWert { get; }
+		/// <summary>The document's value (net).</summary>
+		decimal Gesamtwert { get; }
+		decimal Skontobetrag1 { get; }
+		decimal Skontobetrag2 { get; }
+		decimal ProformarechnungBetrag { get; }
 		BruttoNetto BruttoNetto { get; }
 		WährungsModul.Währung Währung { get; }
 		decimal Kurs { get; }
 		bool IsFremdwährung { get; set; }
 		bool Umgerechnet { get; set; }
-		IList ArtikelPositionen { get; }
+		/// <summary>An amount in the document's currency converted into the tenant's, rounded to the places given.</summary>
+		decimal Wert_BW2MW(decimal wert, int nachkommastellen, WährungsModul.Währung währung);
+		System.Collections.Generic.IList<IArtikelPosition> ArtikelPositionen { get; }
+		FiBuModul.Kostenstelle DefaultKostenstelle { get; }
+		FiBuModul.Kostenstelle DefaultKostenträger { get; }
+		bool Barzahlung { get; set; }
+		bool Abgeschlossen { get; set; }
+		bool Verbucht { get; set; }
+		bool Bezahlt { get; set; }
+		decimal BereitsBezahlt { get; set; }
+		bool IsDeleted { get; }
 		bool QueryEditmode();
 		void Save();
+		void Delete();
 	}
 }

@@ -15,9 +15,42 @@ namespace GeschäftspartnerModul
 		private string nachname = "";
 		private string sprache = "";
 		private bool standard;
+		private int sprachID;
+		private string firmBez1 = "";
+		private string firmBez2 = "";
+		private string email = "";
+		private Anschrift anschrift = new Anschrift();
 
 		private Ansprechpartner()
 		{
+		}
+
+		/// <summary>The contact person with this key.</summary>
+		public Ansprechpartner(User user, int id)
+		{
+			using (IDataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM ansprechpartner WHERE AnsprechpartnerID=@id", new Parameter("id", id)))
+			{
+				if (!rd.Read())
+					throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Ansprechpartner {0} nicht gefunden", id));
+				Lesen(rd);
+			}
+		}
+
+		private void Lesen(IDataReaderEx rd)
+		{
+			id = rd.GetInt32("AnsprechpartnerID");
+			anrede = rd.GetString("aAnrede");
+			vorname = rd.GetString("aVorname");
+			nachname = rd.GetString("aNachname");
+			sprache = rd.GetString("aSprache");
+			standard = rd.GetBoolean("bStandard");
+			sprachID = rd.GetInt32("SprachID");
+			firmBez1 = rd.GetString("aFirmBez1");
+			firmBez2 = rd.GetString("aFirmBez2");
+			email = rd.GetString("aEmail");
+			if (DatensatzToolkit.IsValidID(rd.GetInt32("AnschriftID")))
+				anschrift = new Anschrift(rd.GetInt32("AnschriftID"));
 		}
 
 		/// <summary>The contact persons of the partner, in the order entered.</summary>
@@ -30,12 +63,7 @@ namespace GeschäftspartnerModul
 				while (rd.Read())
 				{
 					Ansprechpartner a = new Ansprechpartner();
-					a.id = rd.GetInt32("AnsprechpartnerID");
-					a.anrede = rd.GetString("aAnrede");
-					a.vorname = rd.GetString("aVorname");
-					a.nachname = rd.GetString("aNachname");
-					a.sprache = rd.GetString("aSprache");
-					a.standard = rd.GetBoolean("bStandard");
+					a.Lesen(rd);
 					liste.Add(a);
 				}
 			}
@@ -56,5 +84,20 @@ namespace GeschäftspartnerModul
 
 		/// <summary>The contact chosen for documents unless another is picked.</summary>
 		public bool Standard { get { return standard; } }
+
+		/// <summary>The language key of the letters to this contact (0: the tenant's).</summary>
+		public int SprachID { get { return sprachID; } }
+
+		/// <summary>The company lines the contact is written to under.</summary>
+		public string FirmBez1 { get { return firmBez1; } }
+
+		public string FirmBez2 { get { return firmBez2; } }
+
+		public string EMail { get { return email; } }
+
+		/// <summary>Salutation, first and last name.</summary>
+		public string VollName { get { return (anrede + " " + vorname + " " + nachname).Trim(); } }
+
+		public Anschrift Anschrift { get { return anschrift; } }
 	}
 }

@@ -32,6 +32,9 @@ namespace GeschäftspartnerModul
 		private string telefon = "";
 		private string telefonVorw = "";
 		private string web = "";
+		private bool mahnsperre;
+		private int mTag1, mTag2, mTag3, mahnRhyt;
+		private FenvitoDate mahnungDate;
 
 		private Geschäftspartner()
 		{
@@ -71,6 +74,12 @@ namespace GeschäftspartnerModul
 				gp.telefon = rd.GetString("aTelefon");
 				gp.telefonVorw = rd.GetString("aTelefonVorw");
 				gp.web = rd.GetString("aWeb");
+				gp.mahnsperre = rd.GetBoolean("bMahnsperre");
+				gp.mTag1 = rd.GetInt32("Kulanztage1");
+				gp.mTag2 = rd.GetInt32("Kulanztage2");
+				gp.mTag3 = rd.GetInt32("Kulanztage3");
+				gp.mahnRhyt = rd.GetInt32("MahnRhythmus");
+				gp.mahnungDate = rd.GetFenvitoDate("dateLtzMahn");
 				return gp;
 			}
 		}
@@ -130,8 +139,52 @@ namespace GeschäftspartnerModul
 
 		public ZahlungsArt ZahlungsArt { get { return zahlungsArt; } }
 
+		/// <summary>The partner with this key (kunden.KundenID), or null.</summary>
+		public static Geschäftspartner GeschäftspartnerLaden(int kundenID)
+		{
+			return CreateGeschäftspartner(kundenID);
+		}
+
+		/// <summary>Whether the key names the placeholder partner (no partner row: key 0 or less).</summary>
+		public static bool IsDefaultGeschäftspartner(int kundenID)
+		{
+			return !DatensatzToolkit.IsValidID(kundenID);
+		}
+
+		/// <summary>The kind of the partner's person account.</summary>
+		public KontoArt KontoArt
+		{
+			get { return typ == GeschäftspartnerTyp.Kunde ? KontoArt.Kunde : KontoArt.Lieferant; }
+		}
+
+		/// <summary>The number of the partner's person account (its number).</summary>
+		public int KontoNr { get { return nummer; } }
+
 		/// <summary>The dunning level reached (0 none).</summary>
-		public int MahnStufe { get { return mahnStufe; } }
+		public int MahnStufe { get { return mahnStufe; } set { mahnStufe = value; } }
+
+		/// <summary>Date of the last dunning letter (null: none yet).</summary>
+		public FenvitoDate MahnungDate { get { return mahnungDate; } set { mahnungDate = value; } }
+
+		/// <summary>Dunning is blocked for the partner.</summary>
+		public bool Mahnsperre { get { return mahnsperre; } }
+
+		/// <summary>The partner's own grace days of levels 1 to 3 and dunning rhythm (0: those of the ledger set-up).</summary>
+		public int MTag1 { get { return mTag1; } }
+
+		public int MTag2 { get { return mTag2; } }
+
+		public int MTag3 { get { return mTag3; } }
+
+		public int MahnRhyt { get { return mahnRhyt; } }
+
+		/// <summary>Writes the dunning level reached and the date of the last letter.</summary>
+		public void SaveLtzMahnung()
+		{
+			User.Current.Datenbankverbindung.UpdateValues("kunden", "KundenID=" + id,
+				new Parameter("MahnStufe", mahnStufe),
+				new Parameter("dateLtzMahn", mahnungDate == null ? null : (object)mahnungDate.Date));
+		}
 
 		/// <summary>The balance of the partner's open items (Soll minus Haben).</summary>
 		public decimal OffenePosten

@@ -20,6 +20,20 @@ namespace BankenModul
 		{
 		}
 
+		/// <summary>The account with this key among the partner's accounts (loaded from its row).</summary>
+		public Bankverbindung(Bankverbindungen bankverbindungen, int id)
+		{
+			Bankverbindung bv = GetByID(id);
+			if (bv == null)
+				throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Bankverbindung {0} nicht gefunden", id));
+			this.id = bv.id;
+			bank = bv.bank;
+			kontonummer = bv.kontonummer;
+			swift = bv.swift;
+			iban = bv.iban;
+			standard = bv.standard;
+		}
+
 		/// <summary>The account with this key, or null.</summary>
 		public static Bankverbindung GetByID(int id)
 		{
@@ -45,6 +59,8 @@ namespace BankenModul
 		}
 
 		public int ID { get { return id; } }
+
+		public int BankverbindungID { get { return id; } }
 
 		public Bank Bank { get { return bank; } }
 

@@ -13,5 +13,10 @@ namespace Fenvito.Mailing
 		public int EmpfID { get; set; }
 		public int TeilnehmerIndex { get; set; }
 		public string Fax { get; set; }
+		public string AbsenderName { get; set; }
+		public string AbsenderMail { get; set; }
+		public string Betreff { get; set; }
+		/// <summary>The name the attached document is sent under.</summary>
+		public string Anhang { get; set; }
 	}
 }

@@ -44,6 +44,26 @@ namespace WindowsControlLibrary
         /// <summary>
         /// DTAZV payments: the payment list (ZahlungSuchPanel) shows zahlung.eHerkunft 5.
         /// </summary>
-        DTAZahlung = ZV
+        DTAZahlung = ZV,
+        // Further names the callers use for the same origins:
+        /// <summary>Cash book (KB).</summary>
+        Kasse = KB,
+        /// <summary>Opening balances carried forward (SV; the reports leave out eHerkunft 4).</summary>
+        Saldenvortrag = SV,
+        SaldenvortragBestandKons = SV,
+        /// <summary>Manual entries of the posting dialog (SB).</summary>
+        StandardBuchung = SB,
+        Manuell = SB,
+        /// <summary>Payments of open items made in the posting dialog (OP).</summary>
+        Zahlung = OP,
+        /// <summary>Payment runs of the payment module (ZV).</summary>
+        Zahlungsmodul = ZV,
+        Bank = ZV,
+        /// <summary>Posted sales documents (Verkauf).</summary>
+        Debitoren = Verkauf,
+        Warenausgang = Verkauf,
+        /// <summary>Posted purchase documents (Einkauf).</summary>
+        Kreditoren = Einkauf,
+        ER = Einkauf
     }
 }

@@ -14,6 +14,17 @@ namespace WindowsControlLibrary
         /// Restbeträge verwendet werden.
         /// </summary>
         OhneOP,
-        ZusammengefasstMitRestbetrag
+        ZusammengefasstMitRestbetrag,
+        /// <summary>Unpaid gross: a new open item, tied at once to a payment of type Kein.</summary>
+        UnbezahltBrutto,
+        // Further names the callers use:
+        /// <summary>Each chosen item settled in full (nothing remains).</summary>
+        OKStandard = OhneRestbetrag,
+        Closed = OhneRestbetrag,
+        /// <summary>Partial payment: the remainder stays open.</summary>
+        UnbezahltNetto = MitRestbetrag,
+        Bezahlt = MitRestbetrag,
+        /// <summary>All chosen items settled together.</summary>
+        OKAlle = ZusammengefasstMitRestbetrag
     }
 }

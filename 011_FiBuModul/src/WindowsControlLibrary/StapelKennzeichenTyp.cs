@@ -12,6 +12,12 @@ namespace WindowsControlLibrary
         /// <summary>
         /// Verbucht
         /// </summary>
-        Verbucht
+        Verbucht,
+        // Further names the callers use: not closed (0), closed (1)
+        KeinStapelkennzeichen = Stapel,
+        None = Stapel,
+        Keiner = Stapel,
+        ungebucht = Stapel,
+        StapelKennzeichenGedruckt = Verbucht
     }
 }

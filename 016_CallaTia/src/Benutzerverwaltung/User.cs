@@ -76,6 +76,17 @@ namespace Benutzerverwaltung
 		/// The user holds this access under a rights code. The tenant keeps no role table: a
 		/// logged-in user has every access to the masks his licences open.
 		/// </summary>
+		public bool RolePermissionEx(string recht, CallaTia.RoleAccess zugriff)
+		{
+			return RolePermission(recht, zugriff);
+		}
+
+		/// <summary>The user's e-mail address (User.aEmail).</summary>
+		public string Mail
+		{
+			get { return dbc.gettext("SELECT aEmail FROM User WHERE UserID=@id", new Parameter("id", id)) ?? ""; }
+		}
+
 		public bool RolePermission(string recht, CallaTia.RoleAccess zugriff)
 		{
 			return true;

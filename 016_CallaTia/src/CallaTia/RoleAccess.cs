@@ -4,6 +4,14 @@ namespace CallaTia
 	public enum RoleAccess
 	{
 		View,
-		Update
+		Update,
+		/// <summary>Any access level: asks only whether the role is held.</summary>
+		None,
+		New,
+		Delete,
+		// Further names the callers use:
+		Read = View,
+		Write = Update,
+		Create = New
 	}
 }

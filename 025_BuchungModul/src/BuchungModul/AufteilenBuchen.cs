@@ -185,12 +185,12 @@ namespace BuchungModul
             this.aktParameter = aktParameter;
             switch (aktParameter.AufteilungBuchung)
             {
-                case FiBuModul.AufteilungsTyp.allesAufteilen:
+                case var _ when aktParameter.AufteilungBuchung == FiBuModul.AufteilungsTyp.allesAufteilen:
                     if ((KontoSoll.KontoArt == WindowsControlLibrary.KontoArt.Sachkonto) ||
                         (KontoHaben.KontoArt == WindowsControlLibrary.KontoArt.Sachkonto))
                         return true;
                     break;
-                case FiBuModul.AufteilungsTyp.UmsatzAufteilen:
+                case var _ when aktParameter.AufteilungBuchung == FiBuModul.AufteilungsTyp.UmsatzAufteilen:
                     // && binds tighter than ||, so a debit account with function Vorst qualifies
                     // whatever its account type; the Mehrwertst function counts only on a
                     // Sachkonto.
@@ -205,7 +205,7 @@ namespace BuchungModul
                         return true;
                     }
                     break;
-                case FiBuModul.AufteilungsTyp.KeineAufteilung:
+                case var _ when aktParameter.AufteilungBuchung == FiBuModul.AufteilungsTyp.KeineAufteilung:
                     return false;
             }	
             return false;

@@ -1,6 +1,4 @@
 using System.Data;
-using Tools=WindowsControlLibrary.Tools;
-using MyArray=WindowsControlLibrary.MyArray;
 using User=Benutzerverwaltung.User;
 using Parameter=WindowsControlLibrary.Parameter;
 using FenvitoDate=WindowsControlLibrary.FenvitoDate;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using DatabaseLibrary;
 using Stammdaten;
 using FiBuModul;
 

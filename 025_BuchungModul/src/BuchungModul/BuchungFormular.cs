@@ -7,21 +7,14 @@ using System.Windows.Forms;
 using Fenvito.Globalization;
 
 using WindowsControlLibrary;
-using WindowsControlLibrary.BaseDialogForms;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.Printing;
-using WindowsControlLibrary.Tools;
-using OPSuche = WindowsControlLibrary.OPSuchPanelControl;
 
 using Benutzerverwaltung;
 using Stammdaten;
-using DatabaseLibrary;
 using WaWi;
 using FiBuModul;
 using FormularModul;
 
-using LicenseLibrary;
-using WindowsControlLibrary.StaticMethods;
 
 #endregion
 

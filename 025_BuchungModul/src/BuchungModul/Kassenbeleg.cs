@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Enumerations;
 using Benutzerverwaltung;
 using FiBuModul;
 using WindowsControlLibrary.Data;

@@ -341,7 +341,7 @@ namespace BuchungModul
 			this.label9 = new WindowsControlLibrary.FenvitoLabel();
 			this.tbAnfangsbestand = new WindowsControlLibrary.DecimalTextBox();
 			this.tbkontoBez = new WindowsControlLibrary.FenvitoTextBox();
-			this.ucKonto = new FiBuModul.SachKontoPicker();
+			this.ucKonto = new BuchungModul.SachKontoPicker();
 			this.label1 = new WindowsControlLibrary.FenvitoLabel();
 			this.label2 = new WindowsControlLibrary.FenvitoLabel();
 			this.ucSaldokonto = new FiBuModul.BetragAnzeigePicker();

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
-using DatabaseLibrary;
-using ReDatabaseLibrary;
 using WindowsControlLibrary;
 
 using static Fenvito.Globalization.Sprachtools;

@@ -40,7 +40,7 @@ namespace BuchungModul
 		private System.Windows.Forms.ToolBarButton buAbschliessen;
 		private System.Windows.Forms.GroupBox gbKassenbuch;
 		private WindowsControlLibrary.FenvitoLabel label13;
-		private FiBuModul.SachKontoPicker ucSachkonto;
+		private BuchungModul.SachKontoPicker ucSachkonto;
 		private WindowsControlLibrary.FenvitoLabel label2;
 		private WindowsControlLibrary.FenvitoComboBox cobStatus;
 		private WindowsControlLibrary.FenvitoLabel label10;
@@ -93,7 +93,7 @@ namespace BuchungModul
 		/// With suche set, the search list is filled at once. Otherwise the form only takes focus.
 		/// </summary>
 		public KassenbuchFormular(Benutzerverwaltung.User user, bool suche)
-			:base(user, CallaTia.LizenzTyp.FinanzbuchhaltungDoppelte, "2A")
+			:base(user, CallaTia.LizenzTyp.RW, "2A")
 		{
 			InitializeComponent();
 
@@ -985,7 +985,7 @@ namespace BuchungModul
 			this.label18 = new WindowsControlLibrary.FenvitoLabel();
 			this.cobJahr = new WindowsControlLibrary.EditableComboBox();
 			this.label13 = new WindowsControlLibrary.FenvitoLabel();
-			this.ucSachkonto = new FiBuModul.SachKontoPicker();
+			this.ucSachkonto = new BuchungModul.SachKontoPicker();
 			this.label2 = new WindowsControlLibrary.FenvitoLabel();
 			this.cobStatus = new WindowsControlLibrary.FenvitoComboBox();
 			this.label10 = new WindowsControlLibrary.FenvitoLabel();

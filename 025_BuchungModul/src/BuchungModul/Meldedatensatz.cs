@@ -1,8 +1,6 @@
 using System;
 using System.Data;
-using Tools=WindowsControlLibrary.Tools;
 using Sprachtools = Fenvito.Globalization.Sprachtools;
-using MyArray=WindowsControlLibrary.MyArray;
 using User=Benutzerverwaltung.User;
 using Parameter=WindowsControlLibrary.Parameter;
 using FenvitoDate=WindowsControlLibrary.FenvitoDate;

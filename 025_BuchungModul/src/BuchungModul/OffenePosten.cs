@@ -5,9 +5,7 @@ using WindowsControlLibrary;
 using System.Data;
 using System.Data.OleDb;
 
-using Fenvito.Core.Cache;
 using FiBuModul;
-using DatabaseLibrary;
 using BankenModul;
 using GeschäftspartnerModul;
 
@@ -954,10 +952,10 @@ namespace BuchungModul
 			dbConn.nonquery("UPDATE offene_posten SET fpSkontoabzug=0" + sqlOption);
 			//schreibt skonto 2 fällig rein
 			dbConn.nonquery("UPDATE offene_posten SET fpSkontoabzug=fpSkontobetrag2" + sqlOption + 
-				" AND dateFaelligmitSK2>=" + WindowsControlLibrary.Data.DbTools.DateToDBValue(datum.Date));
+				" AND dateFaelligmitSK2>=" + WindowsControlLibrary.DbTools.DateToDBValue(datum.Date));
 			//schreibt skonto 1 fällig rein
 			dbConn.nonquery("UPDATE offene_posten SET fpSkontoabzug=fpSkontobetrag1" + sqlOption + 
-				" AND dateFaelligmitSK1>=" + WindowsControlLibrary.Data.DbTools.DateToDBValue(datum.Date));
+				" AND dateFaelligmitSK1>=" + WindowsControlLibrary.DbTools.DateToDBValue(datum.Date));
 		}
 
 		public decimal WertAnzeigen(decimal wert)

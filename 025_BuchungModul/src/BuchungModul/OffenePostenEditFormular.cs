@@ -3,18 +3,14 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using DatabaseLibrary;
 using Stammdaten;
 using Fenvito.Data;
-using Fenvito.Data.CollectionHelpers;
 using Fenvito.Globalization;
 using FiBuModul;
 using WaWi;
 using Benutzerverwaltung;
-using LicenseLibrary;
 using FormularModul;
 using BuchungModul;
-using FenvitoGlobal;
 
 
 

@@ -3,7 +3,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DatabaseLibrary;
 using FiBuModul;
 using Stammdaten;
 using WindowsControlLibrary;
@@ -106,7 +105,7 @@ namespace BuchungModul
             // invoices are offered; for every other account kind only outgoing invoices are
             // offered.
             ucProforma.BelegTyp = persKonto.KontoArt == WindowsControlLibrary.KontoArt.Lieferant ? 
-                BelegTyp.EingangsRechnung : BelegTyp.AusgangsRechnung;
+                BelegTyp.Eingangsrechnung : BelegTyp.Ausgangsrechnung;
             // The first tab stop is the document picker, because nothing else in the dialog has
             // meaning until a document is chosen.
             ucProforma.Focus ();

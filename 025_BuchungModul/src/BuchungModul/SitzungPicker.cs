@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
-using FenvitoLicense;
 
 namespace BuchungModul
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 
 using Benutzerverwaltung;
-using Fenvito.Database;
 using FiBuModul;
 using WindowsControlLibrary;
 using GeschäftspartnerModul;

@@ -1,4 +1,3 @@
-using Tools = WindowsControlLibrary.Tools;
 
 namespace BuchungModul
 {

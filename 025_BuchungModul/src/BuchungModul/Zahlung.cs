@@ -1052,7 +1052,7 @@ namespace BuchungModul {
                     foreach (OffenePosten op in zp.OffenePosten) {
                         op.QueryEditmode();
                         
-                        if (op.OPStatus != OPStatus.Offen) {
+                        if (op.OPStatus == OPStatus.offen) {
                             op.ZahlungGesperrt = false;
                             op.ZVSammel = false;
                             op.Save();

@@ -1,14 +1,10 @@
 using System.Windows.Forms;
-using DatabaseLibrary;
 using Stammdaten;
 using WindowsControlLibrary;
 using Fenvito.Globalization;
-using Fenvito.Data.CollectionHelpers; 
 using Fenvito.Data;
 using Benutzerverwaltung;
 using FiBuModul;
-using LicenseLibrary;
-using FenvitoGlobal;
 
 
 namespace MahnwesenModul

@@ -7,16 +7,10 @@ using WindowsControlLibrary.Data;
 using Stammdaten;
 using Stammdaten.Länder;
 using Fenvito.Globalization;
-using Fenvito.Finapp.Serialization;
-using AdressManagement.AdressOptions;
-using AdressManagement;
 using FiBuModul;
-using FiBuEnums;
 using GeschäftspartnerModul;
-using ReWeModul;
-using WaehrungsModul;
 using FormularModul;
-using Global;
+using WährungsModul;
 
 namespace MahnwesenModul
 {

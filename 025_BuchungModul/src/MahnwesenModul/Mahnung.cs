@@ -239,7 +239,7 @@ namespace MahnwesenModul
 			{
 				string ms = dbConn.gettext("select max(MAHNSTUFE) from Offene_Posten where " 
 										  + " KundenID = " + this.KundenID 
-										  + " and eStatus <> " + (int)BuchungModul.OffenePosten.Status.Beglichen);
+										  + " and eStatus <> " + (int)BuchungModul.OPStatus.ausgeglichen);
 
 				int mahnStufe = ms == null ? 0 : int.Parse(ms);
 

@@ -38,7 +38,7 @@ namespace MahnwesenModul
 
 		#region Formular erweitern
 
-		public MahnwesenDialog() : base(LizenzTyp.Unbekannt, "00")
+		public MahnwesenDialog() : base(LizenzTyp.Null, "00")
 		{
 		}
 
@@ -46,7 +46,7 @@ namespace MahnwesenModul
 		{
 		}
 
-        public MahnwesenDialog(User user, bool suche, GeschäftspartnerTyp typ) : base(user, LizenzTyp.Finanzbuchführung|LizenzTyp.Fakturierung, "24")
+        public MahnwesenDialog(User user, bool suche, GeschäftspartnerTyp typ) : base(user, LizenzTyp.RW|LizenzTyp.WaWi, "24")
 		{
 			//
 			// Erforderlich für Unterstützung des Windows Form-Designers
@@ -57,7 +57,7 @@ namespace MahnwesenModul
 			this.typ		 = typ;
 
 			ucAnsprechpartner.User			= user;
-			ucAnsprechpartner.BelegArt      = BelegArt.Neutral;
+			ucAnsprechpartner.BelegArt      = GeschäftspartnerModul.BelegArt.Neutral;
             ucSuchPanel.User = user;
 			ucSuchPanel.Typ = typ;
 			ucAnschrift.User = user;
@@ -1064,7 +1064,7 @@ namespace MahnwesenModul
 									mail = EmailHeaderBauen(aktMahnung, aktMahnung.MahnStufe + ". Mahnung" );
 								}
 							
-								PreviewForm frm = new PreviewForm(user, 9, 1, 1, 0, param, null, mail);
+								PreviewForm frm = new PreviewForm(user, 9, 1, 1, 0, param, null, mail, null);
 								frm.Caption = "Zahlungserinnerung / Mahnung: " + aktFirma.KontoNr;
 								frm.ShowDialog();
 							}
@@ -1117,7 +1117,7 @@ namespace MahnwesenModul
 					param.Add(new FormParam("Bezeichnung", aktMahnung.MahnStufe + ". Mahnung"));
 					mail = EmailHeaderBauen(aktMahnung, aktMahnung.MahnStufe + ". Mahnung" );
 							
-					PreviewForm frm = new PreviewForm(user, 9, 1, 1, 0, param, null, mail);
+					PreviewForm frm = new PreviewForm(user, 9, 1, 1, 0, param, null, mail, null);
 					frm.Caption = "Mahnung: " + aktFirma.KontoNr;
 					MdiHelper.AddChild(frm, this);
 				}
@@ -1183,7 +1183,7 @@ namespace MahnwesenModul
 								mail = EmailHeaderBauen(aktMahnung, aktMahnung.MahnStufe + ". Mahnung" );
 							}
 							
-							PreviewForm frm = new PreviewForm(user, 9, 1, 1, 0, param, null, mail);
+							PreviewForm frm = new PreviewForm(user, 9, 1, 1, 0, param, null, mail, null);
 							frm.Caption = "Zahlungserinnerung / Mahnung: " + aktFirma.KontoNr;
 							frm.ShowDialog();
 
@@ -1230,7 +1230,7 @@ namespace MahnwesenModul
 						param.Add(new FormParam("Bezeichnung", aktMahnung.MahnStufe + ". Mahnung"));
 						mail = EmailHeaderBauen(aktMahnung, aktMahnung.MahnStufe + ". Mahnung" );
 							
-						PreviewForm frm = new PreviewForm(user, 9, 1, 1, 0, param, null, mail);
+						PreviewForm frm = new PreviewForm(user, 9, 1, 1, 0, param, null, mail, null);
 						frm.Caption = "Mahnung: " + aktFirma.KontoNr;
 						MdiHelper.AddChild(frm, this);
 					}

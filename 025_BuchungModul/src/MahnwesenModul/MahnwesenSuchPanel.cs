@@ -5,13 +5,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using BuchungModul;
-using DatabaseLibrary;
 using FiBuModul;
 using GeschäftspartnerModul;
 using Mandanten;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.Extended_controls;
 using WindowsControlLibrary.SpecialControls;
 using Fenvito.Globalization;
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using FiBuModul;
 using System.Text;
 using WindowsControlLibrary.Data;
-using Fenvito.Core;
 
 namespace WindowsControlLibrary
 {

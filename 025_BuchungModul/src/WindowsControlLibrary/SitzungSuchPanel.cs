@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.SpecialControls.ListViewPlugins;
 using Fenvito.Globalization;
 
 

@@ -15,5 +15,6 @@ namespace Fenvito.Dal.Schema
 		public static readonly KontaktadressenTable Kontaktadressen = new KontaktadressenTable();
 		public static readonly KontaktadressenbildTable Kontaktadressenbild = new KontaktadressenbildTable();
 		public static readonly AnredeTable Anrede = new AnredeTable();
+		public static readonly KassenblattTable Kassenblatt = new KassenblattTable();
 	}
 }

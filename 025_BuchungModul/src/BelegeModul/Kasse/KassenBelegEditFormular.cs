@@ -7,7 +7,6 @@ using BuchungModul;
 using WaWi;
 using Stammdaten;
 using FormularModul;
-using ADatabase.Exceptions;
 using VerkaufsModul;
 
 namespace BelegeModul.Kasse

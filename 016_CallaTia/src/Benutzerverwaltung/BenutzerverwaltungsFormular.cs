@@ -1,0 +1,22 @@
+using System.Windows.Forms;
+
+namespace Benutzerverwaltung
+{
+	/// <summary>
+	/// The users of the tenant; opened for a search it returns the user picked.
+	/// </summary>
+	public class BenutzerverwaltungsFormular : Form
+	{
+		private readonly User user;
+		private readonly bool suche;
+
+		public BenutzerverwaltungsFormular(User user, bool suche)
+		{
+			this.user = user;
+			this.suche = suche;
+		}
+
+		/// <summary>The user picked, or null.</summary>
+		public User AusgewählterUser { get; set; }
+	}
+}

@@ -1,0 +1,29 @@
+using GeschäftspartnerModul;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Picks a contact person of a business partner.
+	/// </summary>
+	public class AnsprechpartnerPicker : BasePicker
+	{
+		private Ansprechpartner ansprechpartner;
+
+		public int AnspID
+		{
+			get { return ansprechpartner == null ? 0 : ansprechpartner.ID; }
+			set { }
+		}
+
+		public Ansprechpartner Ansprechpartner
+		{
+			get { return ansprechpartner; }
+			set { ansprechpartner = value; }
+		}
+
+		public GeschäftspartnerModul.BelegArt BelegArt { get; set; }
+
+		/// <summary>The partner whose contact persons are offered.</summary>
+		public Geschäftspartner Firma { get; set; }
+	}
+}

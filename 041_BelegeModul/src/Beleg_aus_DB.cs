@@ -1,0 +1,339 @@
+using System;
+using System.Collections.Generic;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+using FiBuModul;
+using GeschäftspartnerModul;
+using WährungsModul;
+
+namespace BelegeModul
+{
+	/// <summary>
+	/// A document as stored: its row in einkaufbeleg (which holds sales and purchase documents,
+	/// told apart by BelegTyp) and its lines in einkaufartikelpositionen. The amounts and the
+	/// three tax slots are summed from the lines.
+	/// </summary>
+	public class Beleg_aus_DB : IBeleg
+	{
+		private readonly User user;
+		private int id;
+		private BelegTyp belegTyp;
+		private string belegNummer = "";
+		private string belegNummer2 = "";
+		private FenvitoDate belegDatum;
+		private FenvitoDate erstellt;
+		private FenvitoDate fälligkeitsDatum;
+		private int geschäftspartnerID;
+		private int bearbeiterID;
+		private int zahlungsbedingungID;
+		private ZahlungsArt zahlungsart = ZahlungsArt.Kein;
+		private int währungID;
+		private decimal kurs = 1;
+		private decimal skontobetrag1;
+		private decimal skontobetrag2;
+		private decimal proformarechnungBetrag;
+		private int kostenstelleID;
+		private int kostenträgerID;
+		private bool barzahlung;
+		private bool abgeschlossen;
+		private bool verbucht;
+		private bool bezahlt;
+		private decimal bereitsBezahlt;
+		private bool isDeleted;
+		private bool modified;
+		private DataRowLocker locker;
+		private readonly List<IArtikelPosition> positionen = new List<IArtikelPosition>();
+
+		/// <summary>The stored document with this key (einkaufbeleg.BelegID).</summary>
+		public Beleg_aus_DB(int belegID) : this(User.Current, belegID)
+		{
+		}
+
+		public Beleg_aus_DB(User user, int belegID)
+		{
+			this.user = user;
+			Laden(belegID);
+		}
+
+		/// <summary>A new document of this kind, stored at once (number = its key).</summary>
+		public Beleg_aus_DB(User user, BelegTyp typ)
+		{
+			this.user = user;
+			DB_Connection db = user.Datenbankverbindung;
+			DateTime jetzt = db.GetDateTime();
+			int neu = db.InsertValues_ID("einkaufbeleg",
+				new Parameter("BelegTyp", (int)typ),
+				new Parameter("dateAusgang", jetzt.Date),
+				new Parameter("dateErstellt", jetzt),
+				new Parameter("BearbeiterID", user.ID));
+			db.UpdateValues("einkaufbeleg", "BelegID=" + neu, new Parameter("aBelegNummer", neu.ToString()));
+			Laden(neu);
+		}
+
+		private void Laden(int belegID)
+		{
+			using (IDataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM einkaufbeleg WHERE BelegID=@id", new Parameter("id", belegID)))
+			{
+				if (!rd.Read())
+					throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Beleg {0} nicht gefunden", belegID));
+				id = belegID;
+				belegTyp = (BelegTyp)rd.GetInt32("BelegTyp");
+				belegNummer = rd.GetString("aBelegNummer");
+				belegNummer2 = rd.GetString("aBelegNummer2");
+				belegDatum = rd.GetFenvitoDate("dateAusgang");
+				erstellt = rd.GetFenvitoDate("dateErstellt");
+				fälligkeitsDatum = rd.GetFenvitoDate("dateFaellig");
+				geschäftspartnerID = rd.GetInt32("GeschaeftspartnerID");
+				bearbeiterID = rd.GetInt32("BearbeiterID");
+				zahlungsbedingungID = rd.GetInt32("ZahlungsbedingungID");
+				zahlungsart = ZahlungsArt.GetByID(rd.GetInt32("eZahlungsart"));
+				währungID = rd.GetInt32("WaehrungID");
+				kurs = rd.GetDecimal("fpKurs");
+				skontobetrag1 = rd.GetDecimal("fpSkontobetrag1");
+				skontobetrag2 = rd.GetDecimal("fpSkontobetrag2");
+				proformarechnungBetrag = rd.GetDecimal("fpProformaBetrag");
+				kostenstelleID = rd.GetInt32("defaultkostenstelleID");
+				kostenträgerID = rd.GetInt32("DefaultKostentraegerID");
+				barzahlung = rd.GetBoolean("bBarzahlung");
+				abgeschlossen = rd.GetBoolean("bGebucht");
+				verbucht = rd.GetBoolean("bVerbucht");
+				bezahlt = rd.GetBoolean("bBezahlt");
+				bereitsBezahlt = rd.GetDecimal("fpBereitsBezahlt");
+			}
+			positionen.Clear();
+			List<int> ids = new List<int>();
+			using (IDataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
+				"SELECT EinkaufArtikelPositionenID FROM einkaufartikelpositionen WHERE BelegID=@id ORDER BY EinkaufArtikelPositionenID",
+				new Parameter("id", id)))
+				while (rd.Read())
+					ids.Add(rd.GetInt32("EinkaufArtikelPositionenID"));
+			foreach (int posID in ids)
+				positionen.Add(new ArtikelPosition_aus_DB(user, this, posID));
+		}
+
+		public int ID { get { return id; } }
+		public BelegTyp BelegTyp { get { return belegTyp; } }
+		public string BelegNummer { get { return belegNummer; } }
+		public string BelegNummer2 { get { return belegNummer2; } }
+		public FenvitoDate BelegDatum { get { return belegDatum; } }
+		public FenvitoDate Erstellt { get { return erstellt; } }
+
+		/// <summary>The due date: as stored, else the document date plus the net days of its terms.</summary>
+		public FenvitoDate FälligkeitsDatum
+		{
+			get
+			{
+				if (fälligkeitsDatum != null)
+					return fälligkeitsDatum;
+				if (belegDatum == null)
+					return null;
+				Zahlungsbedingung zb = Zahlungsbedingung;
+				return new FenvitoDate(belegDatum.Date.AddDays(zb == null ? 0 : zb.NettoTage));
+			}
+		}
+
+		public Geschäftspartner Geschäftspartner
+		{
+			get { return DatensatzToolkit.IsValidID(geschäftspartnerID) ? Geschäftspartner.CreateGeschäftspartner(geschäftspartnerID) : null; }
+		}
+
+		public User Bearbeiter { get { return user; } }
+
+		public Zahlungsbedingung Zahlungsbedingung
+		{
+			get { return DatensatzToolkit.IsValidID(zahlungsbedingungID) ? new Zahlungsbedingung(user, zahlungsbedingungID) : null; }
+		}
+
+		public ZahlungsArt Zahlungsart { get { return zahlungsart; } }
+
+		/// <summary>The up to three tax keys of the lines, in the order they first occur.</summary>
+		public Steuerschlüssel[] Steuerschlüssel
+		{
+			get
+			{
+				Steuerschlüssel[] st = new Steuerschlüssel[3];
+				int n = 0;
+				foreach (IArtikelPosition p in positionen)
+				{
+					if (p.Steuerschlüssel == null)
+						continue;
+					int i = Slot(st, p.Steuerschlüssel);
+					if (i < 0 && n < 3)
+						st[n++] = p.Steuerschlüssel;
+				}
+				return st;
+			}
+		}
+
+		private static int Slot(Steuerschlüssel[] st, Steuerschlüssel s)
+		{
+			for (int i = 0; i < st.Length; i++)
+				if (st[i] != null && st[i].ID == s.ID)
+					return i;
+			return -1;
+		}
+
+		public decimal[] SteuerschlüsselGesamtWert
+		{
+			get
+			{
+				Steuerschlüssel[] st = Steuerschlüssel;
+				decimal[] w = new decimal[3];
+				foreach (IArtikelPosition p in positionen)
+					if (p.Steuerschlüssel != null && Slot(st, p.Steuerschlüssel) >= 0)
+						w[Slot(st, p.Steuerschlüssel)] += p.GesamtPreisNetto;
+				return w;
+			}
+		}
+
+		public decimal[] SteuerschlüsselSteuerBetrag
+		{
+			get
+			{
+				Steuerschlüssel[] st = Steuerschlüssel;
+				decimal[] w = SteuerschlüsselGesamtWert;
+				decimal[] t = new decimal[3];
+				for (int i = 0; i < 3; i++)
+					if (st[i] != null)
+						t[i] = FMath.Round(w[i] * st[i].Steuersatz / 100);
+				return t;
+			}
+		}
+
+		public decimal NettoGesamtWert
+		{
+			get
+			{
+				decimal s = 0;
+				foreach (IArtikelPosition p in positionen)
+					s += p.GesamtPreisNetto;
+				return s;
+			}
+		}
+
+		public decimal SteuerBetrag
+		{
+			get
+			{
+				decimal s = 0;
+				foreach (decimal t in SteuerschlüsselSteuerBetrag)
+					s += t;
+				return s;
+			}
+		}
+
+		public decimal BruttoGesamtWert { get { return NettoGesamtWert + SteuerBetrag; } }
+		public decimal Gesamtwert { get { return NettoGesamtWert; } }
+		public decimal Skontobetrag1 { get { return skontobetrag1; } }
+		public decimal Skontobetrag2 { get { return skontobetrag2; } }
+		public decimal ProformarechnungBetrag { get { return proformarechnungBetrag; } }
+		public BruttoNetto BruttoNetto { get { return BruttoNetto.Netto; } }
+
+		public Währung Währung
+		{
+			get { return DatensatzToolkit.IsValidID(währungID) ? Währung.GetByID(währungID) : null; }
+		}
+
+		public decimal Kurs { get { return kurs; } }
+
+		public bool IsFremdwährung
+		{
+			get { return DatensatzToolkit.IsValidID(währungID) && währungID != user.Mandant.WährungID; }
+			set { }
+		}
+
+		public bool Umgerechnet { get; set; }
+
+		/// <summary>An amount in the document's currency in the tenant's: divided by the rate.</summary>
+		public decimal Wert_BW2MW(decimal wert, int nachkommastellen, Währung währung)
+		{
+			decimal k = kurs == 0 ? 1 : kurs;
+			return Math.Round(wert / k, nachkommastellen, MidpointRounding.AwayFromZero);
+		}
+
+		public IList<IArtikelPosition> ArtikelPositionen { get { return positionen; } }
+
+		public Kostenstelle DefaultKostenstelle
+		{
+			get { return DatensatzToolkit.IsValidID(kostenstelleID) ? new Kostenstelle(user, kostenstelleID) : null; }
+		}
+
+		public Kostenstelle DefaultKostenträger
+		{
+			get { return DatensatzToolkit.IsValidID(kostenträgerID) ? new Kostenstelle(user, kostenträgerID) : null; }
+		}
+
+		public bool Barzahlung { get { return barzahlung; } set { barzahlung = value; modified = true; } }
+		public bool Abgeschlossen { get { return abgeschlossen; } set { abgeschlossen = value; modified = true; } }
+		public bool Verbucht { get { return verbucht; } set { verbucht = value; modified = true; } }
+		public bool Bezahlt { get { return bezahlt; } set { bezahlt = value; modified = true; } }
+		public decimal BereitsBezahlt { get { return bereitsBezahlt; } set { bereitsBezahlt = value; modified = true; } }
+		public bool IsDeleted { get { return isDeleted; } }
+		public bool Modified { get { return modified; } }
+
+		public void SetModified()
+		{
+			modified = true;
+		}
+
+		public bool QueryEditmode()
+		{
+			if (locker == null)
+				locker = new DataRowLocker(user, "einkaufbeleg", "BelegID", id);
+			return locker.QueryEditmode();
+		}
+
+		public void LeaveEditmode()
+		{
+			if (locker != null)
+				locker.LeaveEditmode();
+			locker = null;
+		}
+
+		/// <summary>Writes the status flags and what was paid.</summary>
+		public void Save()
+		{
+			user.Datenbankverbindung.UpdateValues("einkaufbeleg", "BelegID=" + id,
+				new Parameter("bBarzahlung", barzahlung), new Parameter("bGebucht", abgeschlossen),
+				new Parameter("bVerbucht", verbucht), new Parameter("bBezahlt", bezahlt),
+				new Parameter("fpBereitsBezahlt", bereitsBezahlt));
+			modified = false;
+		}
+
+		/// <summary>Deletes the document with its lines.</summary>
+		public void Delete()
+		{
+			DB_Connection db = user.Datenbankverbindung;
+			db.nonquery("DELETE FROM einkaufartikelpositionen WHERE BelegID=@id", new Parameter("id", id));
+			db.nonquery("DELETE FROM einkaufbeleg WHERE BelegID=@id", new Parameter("id", id));
+			isDeleted = true;
+		}
+
+		/// <summary>Adds a copy of the line to this document (stored at once).</summary>
+		internal void PositionÜbernehmen(IArtikelPosition quelle)
+		{
+			positionen.Add(new ArtikelPosition_aus_DB(user, this, quelle));
+		}
+
+		internal void KopfÜbernehmen(IBeleg quelle)
+		{
+			Beleg_aus_DB q = quelle as Beleg_aus_DB;
+			if (q == null)
+				return;
+			geschäftspartnerID = q.geschäftspartnerID;
+			zahlungsbedingungID = q.zahlungsbedingungID;
+			währungID = q.währungID;
+			kurs = q.kurs;
+			kostenstelleID = q.kostenstelleID;
+			kostenträgerID = q.kostenträgerID;
+			user.Datenbankverbindung.UpdateValues("einkaufbeleg", "BelegID=" + id,
+				new Parameter("GeschaeftspartnerID", DB_Connection.NullsafeInt(geschäftspartnerID)),
+				new Parameter("ZahlungsbedingungID", DB_Connection.NullsafeInt(zahlungsbedingungID)),
+				new Parameter("WaehrungID", DB_Connection.NullsafeInt(währungID)),
+				new Parameter("fpKurs", kurs),
+				new Parameter("defaultkostenstelleID", DB_Connection.NullsafeInt(kostenstelleID)),
+				new Parameter("DefaultKostentraegerID", DB_Connection.NullsafeInt(kostenträgerID)));
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+using GeschäftspartnerModul;
+
+namespace KundenModul
+{
+	/// <summary>
+	/// The customers' mask; opened for a search it returns the customer picked.
+	/// </summary>
+	public class KundenFormular : Form
+	{
+		private readonly bool suche;
+
+		public KundenFormular(bool suche, string nummer)
+		{
+			this.suche = suche;
+		}
+
+		/// <summary>The customer picked, or null.</summary>
+		public Geschäftspartner AusgewählterKunde { get; set; }
+	}
+}

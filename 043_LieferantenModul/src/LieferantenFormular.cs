@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+using GeschäftspartnerModul;
+using WindowsControlLibrary;
+
+namespace LieferantenModul
+{
+	/// <summary>
+	/// The suppliers' (or manufacturers') mask; opened for a search it returns the supplier picked.
+	/// </summary>
+	public class LieferantenFormular : Form
+	{
+		private readonly LieferantenTyp typ;
+		private readonly bool suche;
+
+		public LieferantenFormular(LieferantenTyp typ, bool suche, string nummer)
+		{
+			this.typ = typ;
+			this.suche = suche;
+		}
+
+		/// <summary>The supplier picked, or null.</summary>
+		public Geschäftspartner AusgewählterLieferant { get; set; }
+	}
+}

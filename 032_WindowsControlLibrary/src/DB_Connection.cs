@@ -120,8 +120,8 @@ namespace WindowsControlLibrary
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
 					// A name given twice (the same column set twice) keeps its first value.
-					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.TrimStart('@')))
-						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), DbTools.ValueToDBValue(param[i].Value));
+					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.Trim().TrimStart('@')))
+						cmd.Parameters.AddWithValue("@" + param[i].Name.Trim().TrimStart('@'), DbTools.ValueToDBValue(param[i].Value));
 			return cmd;
 		}
 
@@ -220,7 +220,7 @@ namespace WindowsControlLibrary
 		private static string Placeholder(Parameter p)
 		{
 			SqlExpression ex = p.Value as SqlExpression;
-			return ex != null ? ex.Text : "@" + p.Name;
+			return ex != null ? ex.Text : "@" + p.Name.Trim();
 		}
 
 		/// <summary>Inserts a row; empty (null) slots of the array are skipped.</summary>
@@ -231,7 +231,7 @@ namespace WindowsControlLibrary
 			{
 				if (p == null)
 					continue;
-				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
+				cols += (cols == "" ? "`" : ",`") + p.Name.Trim() + "`";
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
@@ -246,7 +246,7 @@ namespace WindowsControlLibrary
 			{
 				if (p == null)
 					continue;
-				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
+				cols += (cols == "" ? "`" : ",`") + p.Name.Trim() + "`";
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
@@ -260,7 +260,7 @@ namespace WindowsControlLibrary
 		{
 			string set = "";
 			foreach (Parameter p in param)
-				set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
+				set += (set == "" ? "`" : ",`") + p.Name.Trim() + "`=" + Placeholder(p);
 			// An empty condition updates every row.
 			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + (string.IsNullOrEmpty(condition) ? "" : " WHERE " + condition), param))
 				return Ausführen(cmd);

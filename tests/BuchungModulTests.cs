@@ -1,0 +1,98 @@
+using System;
+using System.Globalization;
+using Benutzerverwaltung;
+using BuchungModul;
+using FiBuModul;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>
+	/// The posting engine (025): journal entries with tax and open items, split postings, paying
+	/// open items, reversing bookings, posting sessions, recurring bookings, due dates and cash
+	/// discount, payment runs, the cash book and dunning.
+	/// </summary>
+	public class BuchungModulTests
+	{
+		private static string Wert(string sql)
+		{
+			return Datenbank.User.Datenbankverbindung.gettext(sql);
+		}
+
+		private static decimal Betrag(string sql)
+		{
+			string w = Wert(sql);
+			return string.IsNullOrEmpty(w) ? 0m : Convert.ToDecimal(w, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// SKR03 in fiscal year 2024, period 03/2024 current and 04/2024 next; accounts 1200 bank,
+		/// 8400 revenue 19 %, 8300 revenue 7 %, 1776 VAT 19 %, 1771 VAT 7 %, 4400 costs, 1400
+		/// receivables, 1576 input tax, 3736 discount received; tax keys 3 (19 %) and 2 (7 %); an open
+		/// session.
+		/// </summary>
+		internal static User Einrichten()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto;"
+				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel; DELETE FROM personenkonto; DELETE FROM kunden;"
+				+ "DELETE FROM buchung; DELETE FROM buchungsvorgang; DELETE FROM sitzung; DELETE FROM offene_posten;"
+				+ "DELETE FROM zahlung; DELETE FROM zahlungsposition; DELETE FROM opzahlungzuordnung;"
+				+ "DELETE FROM wiederkehrendebuchung; DELETE FROM wksachkonto; DELETE FROM kostenstelle; DELETE FROM kstkontozuordnung;"
+				+ "DELETE FROM zahlungsbedingungen; DELETE FROM datensatzsperre;"
+				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,aBezeichnung) VALUES (1,0,'Nullschlüssel'); UPDATE steuerschluessel SET SteuerschluesselID=0;"
+				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,eSchluesselart,aBezeichnung,fpSteuersatz,Erloeskonto,MwStKonto,SkontoKonto) VALUES"
+				+ " (3,3,1,'USt 19 %',19,2,3,9),(2,2,1,'USt 7 %',7,5,6,9),(9,9,2,'VSt 19 %',19,NULL,NULL,9);"
+				+ "UPDATE steuerschluessel SET VStKonto=8, Kostenkonto=4 WHERE SteuerschluesselID=9;"
+				+ "INSERT INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);"
+				+ "INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus) VALUES (3,1,3,2024,1,1),(4,1,4,2024,2,2);"
+				+ "INSERT INTO fibuparameter (FiBuParameterID,eSKR,eKontonummern,GeschaeftsJahrID,bEingerichtet,bSollBesteuerung) VALUES (1,3,4,1,1,1);"
+				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES"
+				+ " (1,1200,3,'Bank',3,1),(2,8400,3,'Erlöse 19 %',1,8),(3,1776,3,'Umsatzsteuer 19 %',1,1),(4,4400,3,'Kosten',0,4),"
+				+ " (5,8300,3,'Erlöse 7 %',1,8),(6,1771,3,'Umsatzsteuer 7 %',1,1),(7,1400,3,'Forderungen',0,1),(8,1576,3,'Vorsteuer 19 %',2,1),"
+				+ " (9,3736,3,'Skonto',0,3);",
+				Datenbank.Tenant);
+			FiBuParameter.GetFibuParameter(u, false);
+			return u;
+		}
+
+		private static IKontoInterface Konto(User u, int nummer)
+		{
+			return KontoFactory.CreateKonto(u, nummer, KontoArt.Sachkonto);
+		}
+
+		private static Standardbuchung Buchung(User u, Sitzung s, int soll, int haben, decimal betrag, int stSchl)
+		{
+			Standardbuchung b = new Standardbuchung(u);
+			b.AktPeriode = new BuchungPeriode(u, BPStatus.Aktuell);
+			b.SitzungID = s.ID;
+			b.KontoSoll = Konto(u, soll);
+			b.KontoHaben = Konto(u, haben);
+			b.AktStSchl = Steuerschlüssel.SteuerschlüsselLaden(u, stSchl);
+			b.Betrag = betrag;
+			b.Belegdatum = new DateTime(2024, 3, 15);
+			b.BuchungDatum = new DateTime(2024, 3, 15);
+			return b;
+		}
+
+		// J1: 119.00 from 1200 to 8400 with the 19 % key → 1200 S 119, 8400 H 100, 1776 H 19, and
+		// the account balances follow.
+		[Fact]
+		public void StandardbuchungMitSteuer()
+		{
+			User u = Einrichten();
+			Sitzung s = new Sitzung(u);
+			Buchung(u, s, 1200, 8400, 119m, 3).StandardBuchungVerbuchen();
+
+			Assert.Equal(19m, Betrag("SELECT fpSteuerBetrag1 FROM buchung"));
+			Assert.Equal(100m, Betrag("SELECT fpStSchlWert1 FROM buchung"));
+			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
+			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=8400"));
+			Assert.Equal(19m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
+			Assert.Equal(100m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
+			Assert.Equal(-119m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
+			Assert.Equal(19m, SachKonto.SachKontoLaden(u, 1776).SaldoAktuell);
+		}
+	}
+}

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Reflection;
 using Benutzerverwaltung;
 using BuchungModul;
 using FiBuModul;
@@ -51,10 +52,23 @@ namespace Fenvito.Tests
 				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES"
 				+ " (1,1200,3,'Bank',3,1),(2,8400,3,'Erlöse 19 %',1,8),(3,1776,3,'Umsatzsteuer 19 %',1,1),(4,4400,3,'Kosten',0,4),"
 				+ " (5,8300,3,'Erlöse 7 %',1,8),(6,1771,3,'Umsatzsteuer 7 %',1,1),(7,1400,3,'Forderungen',0,1),(8,1576,3,'Vorsteuer 19 %',2,1),"
-				+ " (9,3736,3,'Skonto',0,3);",
+				+ " (9,3736,3,'Skonto',0,3),(10,1600,3,'Verbindlichkeiten',0,1),(11,9000,3,'Saldenvorträge Sachkonten',0,9),(12,9008,3,'Saldenvorträge Debitoren',0,9),(13,9009,3,'Saldenvorträge Kreditoren',0,9);"
+				+ "UPDATE fibuparameter SET KontoForderungen=7, KontoVerbindlichkeiten=10, KontoSaldenvortragSK=11, KontoSaldenvortragKu=12, KontoSaldenvortragLi=13;"
+				+ "INSERT INTO zahlungsbedingungen (ZBedID,aMatchcode,aBezeichnung,SkontoTage,NettoTage,fpSkonto) VALUES (1,'1','2 % 10 Tage, 30 Tage netto',10,30,2);",
 				Datenbank.Tenant);
-			FiBuParameter.GetFibuParameter(u, false);
+			// the ledger set-up is cached per program run: load it again from the new tables
+			typeof(FiBuParameter).GetField("staticParameter", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			FiBuParameter.GetFibuParameter(u);
 			return u;
+		}
+
+		/// <summary>Customer 10001 with its person account and payment terms 1 (2 % 10 days, 30 net).</summary>
+		private static IKontoInterface Kunde(User u)
+		{
+			PersonKonto neu = new PersonKonto(u, KontoArt.Kunde);
+			Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (1,10001,1,'Muster GmbH','Muster GmbH'," + neu.ID + ",1);",
+				Datenbank.Tenant);
+			return PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde);
 		}
 
 		private static IKontoInterface Konto(User u, int nummer)
@@ -93,6 +107,86 @@ namespace Fenvito.Tests
 			Assert.Equal(100m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
 			Assert.Equal(-119m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
 			Assert.Equal(19m, SachKonto.SachKontoLaden(u, 1776).SaldoAktuell);
+		}
+
+		// J4: deleting booking no. 2 of 3 reverses its turnover; no. 3 becomes no. 2. Bookings of
+		// another fiscal year keep their numbers.
+		[Fact]
+		public void BuchungLöschenNummernAufrücken()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("INSERT INTO buchung (BuchungID,PeriodeID,Nummer) VALUES (100,99,7);", Datenbank.Tenant);
+			Sitzung s = new Sitzung(u);
+			Buchung(u, s, 1200, 8400, 119m, 3).StandardBuchungVerbuchen();
+			Standardbuchung zweite = Buchung(u, s, 1200, 8400, 238m, 3);
+			zweite.StandardBuchungVerbuchen();
+			Standardbuchung dritte = Buchung(u, s, 1200, 8300, 107m, 2);
+			dritte.StandardBuchungVerbuchen();
+
+			new Standardbuchung(u, zweite.ID).Delete();
+
+			Assert.Equal(100m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
+			Assert.Equal(-226m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
+			Assert.Equal("1,2", Wert("SELECT GROUP_CONCAT(Nummer ORDER BY BuchungID) FROM buchung WHERE PeriodeID=3"));
+
+			// the last booking of the year: no later one to renumber in it
+			new Standardbuchung(u, dritte.ID).Delete();
+			Assert.Equal("7", Wert("SELECT Nummer FROM buchung WHERE BuchungID=100"));
+		}
+
+		// J5: closing a session marks its bookings posted (eStapelKennzeichen 1) and the session
+		// inactive; a posted booking can no longer be deleted.
+		[Fact]
+		public void SitzungBeenden()
+		{
+			User u = Einrichten();
+			Sitzung s = new Sitzung(u);
+			Standardbuchung b = Buchung(u, s, 1200, 8400, 119m, 3);
+			b.StandardBuchungVerbuchen();
+			Buchung(u, s, 4400, 1200, 50m, 0).StandardBuchungVerbuchen();
+
+			Sitzung.SitzungBeenden(u, s);
+
+			Assert.Equal("0", Wert("SELECT bAktiv+0 FROM sitzung WHERE SitzungID=" + s.ID));
+			Assert.Equal("2", Wert("SELECT COUNT(*) FROM buchung WHERE eStapelKennzeichen=1 AND SitzungID=" + s.ID));
+			Assert.Throws<ApplicationException>(() => new Standardbuchung(u, b.ID).Delete());
+		}
+
+		// J6: a booking posted periodically stores its recurring booking with the number of
+		// repetitions.
+		[Fact]
+		public void WiederkehrendeBuchungSpeichern()
+		{
+			User u = Einrichten();
+			Standardbuchung b = Buchung(u, new Sitzung(u), 4400, 1200, 50m, 0);
+			b.PeriodischVerbuchen = true;
+			b.AnzWiederholungen = 12;
+			b.WiederkehrendeZBEDID = -1;
+			b.StandardBuchungVerbuchen();
+
+			Assert.Equal("12", Wert("SELECT AnzahlWiederholung FROM wiederkehrendebuchung WHERE UrsprungBuchungID=" + b.ID));
+			Assert.Equal("4400", Wert("SELECT KontoSoll FROM wiederkehrendebuchung"));
+		}
+
+		// J7: a customer booking creates its open item with the due dates and discount of the
+		// customer's terms: 2 %/10 days, 30 net, document date 01.03.2024, 1000 → discount date
+		// 11.03., due 31.03., discount 20.
+		[Fact]
+		public void OffenerPostenFälligkeitUndSkonto()
+		{
+			User u = Einrichten();
+			IKontoInterface kunde = Kunde(u);
+			Standardbuchung b = Buchung(u, new Sitzung(u), 1200, 8400, 1000m, 0);
+			b.KontoSoll = kunde;
+			b.Belegdatum = new DateTime(2024, 3, 1);
+			b.StandardBuchungVerbuchen();
+
+			Assert.Equal("2024-03-11", Wert("SELECT DATE_FORMAT(dateFaelligmitSK1,'%Y-%m-%d') FROM offene_posten"));
+			Assert.Equal("2024-03-31", Wert("SELECT DATE_FORMAT(dateFaelligOhneSK,'%Y-%m-%d') FROM offene_posten"));
+			Assert.Equal(20m, Betrag("SELECT fpSkontoBetrag1 FROM offene_posten"));
+			Assert.Equal(1000m, Betrag("SELECT fpRestbetragSoll FROM offene_posten"));
+			// the customer line and the receivables line
+			Assert.Equal(1000m, Betrag("SELECT fpUmsatzSoll FROM buchungsvorgang WHERE Konto=1400"));
 		}
 	}
 }

@@ -2604,12 +2604,12 @@ namespace BuchungModul
 			string maxID;
 			string strSql;
 			
-			// Renumbers only up to the highest later ID in the same fiscal year. If none exists
-			// the upper bound is dropped, and every later ID in any year is decremented.
+			// Renumbers the later bookings of the same fiscal year only (numbers run per year).
 			maxID=(dbConn.gettext("SELECT MAX(BuchungID) FROM buchung b LEFT JOIN buchungsperiode bp ON bp.PeriodeID=b.PeriodeID WHERE BuchungID>"
 				+ID + " AND JahrID=" + AktPeriode.JahrID + " GROUP BY JahrID"));
 
-			strSql = "UPDATE buchung SET Nummer=Nummer-1 WHERE BuchungID>" + ID;
+			strSql = "UPDATE buchung SET Nummer=Nummer-1 WHERE BuchungID>" + ID
+				+ " AND PeriodeID IN (SELECT PeriodeID FROM buchungsperiode WHERE JahrID=" + AktPeriode.JahrID + ")";
 			
 			if (maxID != null)
 				strSql = strSql + " AND BuchungID<=" + maxID;
@@ -2812,12 +2812,12 @@ namespace BuchungModul
 		{
 			// Compares the person account's current balance with the sum of its open items,
 			// checking the Soll side first. When both sides are general-ledger accounts the check
-			// always passes.
+			// always passes. The account is read again: the lines booked its turnover on a copy.
 			if (KontoSoll.KontoArt != KontoArt.Sachkonto)
-				return ((PersonKonto)KontoSoll).SaldoAktuell == ((PersonKonto)KontoSoll).OffenePosten;
+				return ((PersonKonto)KontoFactory.CreateKonto(user, KontoSoll.KontoNr, KontoSoll.KontoArt)).SaldoAktuell == ((PersonKonto)KontoSoll).OffenePosten;
 			else
 				return (KontoHaben.KontoArt == KontoArt.Sachkonto ||
-						((PersonKonto)KontoHaben).SaldoAktuell == ((PersonKonto)KontoHaben).OffenePosten);
+						((PersonKonto)KontoFactory.CreateKonto(user, KontoHaben.KontoNr, KontoHaben.KontoArt)).SaldoAktuell == ((PersonKonto)KontoHaben).OffenePosten);
 		}
 		
 		/// <summary>

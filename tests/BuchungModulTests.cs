@@ -115,13 +115,15 @@ namespace Fenvito.Tests
 		public void BuchungLöschenNummernAufrücken()
 		{
 			User u = Einrichten();
-			Datenbank.Sql("INSERT INTO buchung (BuchungID,PeriodeID,Nummer) VALUES (100,99,7);", Datenbank.Tenant);
 			Sitzung s = new Sitzung(u);
 			Buchung(u, s, 1200, 8400, 119m, 3).StandardBuchungVerbuchen();
 			Standardbuchung zweite = Buchung(u, s, 1200, 8400, 238m, 3);
 			zweite.StandardBuchungVerbuchen();
 			Standardbuchung dritte = Buchung(u, s, 1200, 8300, 107m, 2);
 			dritte.StandardBuchungVerbuchen();
+			// a later booking of another fiscal year
+			Datenbank.Sql("INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus) VALUES (99,2,1,2025,1,0);"
+				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer) VALUES (1000,99,7);", Datenbank.Tenant);
 
 			new Standardbuchung(u, zweite.ID).Delete();
 
@@ -131,7 +133,7 @@ namespace Fenvito.Tests
 
 			// the last booking of the year: no later one to renumber in it
 			new Standardbuchung(u, dritte.ID).Delete();
-			Assert.Equal("7", Wert("SELECT Nummer FROM buchung WHERE BuchungID=100"));
+			Assert.Equal("7", Wert("SELECT Nummer FROM buchung WHERE BuchungID=1000"));
 		}
 
 		// J5: closing a session marks its bookings posted (eStapelKennzeichen 1) and the session

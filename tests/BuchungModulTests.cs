@@ -190,5 +190,36 @@ namespace Fenvito.Tests
 			// the customer line and the receivables line
 			Assert.Equal(1000m, Betrag("SELECT fpUmsatzSoll FROM buchungsvorgang WHERE Konto=1400"));
 		}
+
+		// J10: a cash sheet opened with 500 takes +120 and -80 → closing balance 540; a receipt
+		// that would take the till below zero fails the balance check; the tax in 119 at 19 % is 19.
+		[Fact]
+		public void KassenbuchBestand()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Endbestand = 500m;
+			Kassenblatt blatt = new Kassenblatt(u, buch);
+			Assert.Equal(500m, blatt.Anfangsbestand);
+
+			Kassenbeleg einnahme = new Kassenbeleg(u, blatt);
+			einnahme.BetragEinnahme = 120m;
+			einnahme.Save();
+			Kassenbeleg ausgabe = new Kassenbeleg(u, blatt);
+			ausgabe.BetragAusgabe = 80m;
+			ausgabe.Save();
+
+			Assert.Equal(540m, blatt.Ausrechnen_Kassenblatt());
+			Assert.Equal(540m, Betrag("SELECT fpEndbestand FROM kassenblatt WHERE KassenblattID=" + blatt.ID));
+			Assert.True(blatt.BeständePrüfen());
+
+			Kassenbeleg zuviel = new Kassenbeleg(u, blatt);
+			zuviel.BetragAusgabe = 600m;
+			zuviel.Save();
+			Assert.False(blatt.BeständePrüfen());
+
+			Assert.Equal(19m, einnahme.SteuerBerechnen(119m, Steuerschlüssel.SteuerschlüsselLaden(u, 3)));
+		}
 	}
 }

@@ -470,6 +470,8 @@ namespace WindowsControlLibrary
 				return ((EnumWrapper)value).ID;
 			if (value is IDatensatz)
 				return ((IDatensatz)value).ID;
+			if (value is Benutzerverwaltung.User)
+				return ((Benutzerverwaltung.User)value).ID;
 			// A decimal as invariant text, so that it also reads right where the program writes it
 			// into SQL text (a German culture would write a comma).
 			if (value is decimal)

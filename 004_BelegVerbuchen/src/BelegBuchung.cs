@@ -7,6 +7,7 @@ using static WindowsControlLibrary.FMath;
 using static WindowsControlLibrary.DatensatzToolkit;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace BelegVerbuchen
 {

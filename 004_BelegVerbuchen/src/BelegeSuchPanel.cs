@@ -3,19 +3,12 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Text;
 using System.Drawing.Design;
-using WindowsControlLibrary.PropertyAttributes;
 using WindowsControlLibrary;
 using System.Windows.Forms.Design;
 using Fenvito.Globalization;
 using WindowsControlLibrary.Data;
-using WindowsControlLibrary.Serializable;
-using WindowsControlLibrary.Interop;
-using WindowsControlLibrary.Fenvito.Collections;
-using WindowsControlLibrary.Designer;
 using Benutzerverwaltung;
 using BelegeModul;
-using WindowsControlLibrary.PropertyEditors;
-using WindowsControlLibrary.ComponentModels;
 using WindowsControlLibrary.SpecialControls;
 
 namespace BelegVerbuchen

@@ -6,14 +6,10 @@ using System.Data;
 
 #region Fenvito
 using Fenvito.Globalization;
-using Datenbank;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using BuchungModul;
 using BelegeModul;
-using Belege;
-using Belege.AbstractKlassen;
-using Banken;
 using FiBuModul;
 using Benutzerverwaltung;
 #endregion

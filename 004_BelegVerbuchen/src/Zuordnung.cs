@@ -6,9 +6,7 @@ using BelegeModul;
 using FiBuModul;
 using Fenvito.Globalization;
 using WaWi;
-using LicenseLibrary;
 using WährungsModul;
-using DatabaseLibrary;
 
 namespace BelegVerbuchen
 {

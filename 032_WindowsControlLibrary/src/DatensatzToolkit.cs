@@ -10,6 +10,14 @@ namespace WindowsControlLibrary
 			return id > 0;
 		}
 
+		/// <summary>Both name the same row (or both none).</summary>
+		public static bool Vergleich(IDatabaseRow a, IDatabaseRow b)
+		{
+			if (a == null || b == null)
+				return a == null && b == null;
+			return a.ID == b.ID;
+		}
+
 		/// <summary>Two records are the same when both are missing or both have the same key.</summary>
 		public static bool Vergleich(IDatensatz a, IDatensatz b)
 		{

@@ -5,5 +5,6 @@ namespace WindowsControlLibrary
 	{
 		bool Modified { get; }
 		void SetModified();
+		void Save();
 	}
 }

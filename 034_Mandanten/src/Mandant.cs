@@ -46,6 +46,9 @@ namespace Mandanten
 
 		public string Datenbank { get { return datenbank; } }
 
+		/// <summary>The tenant's own currency.</summary>
+		public WährungsModul.Währung Währung { get { return WährungsModul.Währung.GetByID(währungID); } }
+
 		/// <summary>The tenant's number (its MandantID).</summary>
 		public int MandantNr { get { return id; } }
 

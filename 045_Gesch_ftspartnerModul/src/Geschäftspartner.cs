@@ -33,6 +33,7 @@ namespace GeschäftspartnerModul
 		private string telefonVorw = "";
 		private string web = "";
 		private bool mahnsperre;
+		private int kontoID;
 		private int mTag1, mTag2, mTag3, mahnRhyt;
 		private FenvitoDate mahnungDate;
 
@@ -75,6 +76,7 @@ namespace GeschäftspartnerModul
 				gp.telefonVorw = rd.GetString("aTelefonVorw");
 				gp.web = rd.GetString("aWeb");
 				gp.mahnsperre = rd.GetBoolean("bMahnsperre");
+				gp.kontoID = rd.GetInt32("KontoID");
 				gp.mTag1 = rd.GetInt32("Kulanztage1");
 				gp.mTag2 = rd.GetInt32("Kulanztage2");
 				gp.mTag3 = rd.GetInt32("Kulanztage3");
@@ -156,6 +158,9 @@ namespace GeschäftspartnerModul
 		{
 			get { return typ == GeschäftspartnerTyp.Kunde ? KontoArt.Kunde : KontoArt.Lieferant; }
 		}
+
+		/// <summary>The key of the partner's person account (personenkonto.PersonenKontoID).</summary>
+		public int KontoID { get { return kontoID; } }
 
 		/// <summary>The number of the partner's person account (its number).</summary>
 		public int KontoNr { get { return nummer; } }

@@ -53,6 +53,15 @@ namespace WährungsModul
 
 		public bool Modified { get { return modified; } }
 
+		/// <summary>Writes the currency's rate and names back to its row.</summary>
+		public void Save()
+		{
+			User.Current.Datenbankverbindung.UpdateValues("waehrung", "WaehrungID=" + id,
+				new Parameter("aWKZ", wkz), new Parameter("aKurzbez", kurzbez),
+				new Parameter("aBezeichnung", bezeichnung), new Parameter("fpKurs", kurs));
+			modified = false;
+		}
+
 		public void SetModified()
 		{
 			modified = true;

@@ -78,6 +78,16 @@ namespace BankenModul
 
 		public bool Modified { get { return modified; } }
 
+		/// <summary>Writes the account back to its row.</summary>
+		public void Save()
+		{
+			User.Current.Datenbankverbindung.UpdateValues("bankverbindung", "BankverbindungID=" + id,
+				new Parameter("aBLZ", bank.BLZ), new Parameter("aBankname", bank.Name),
+				new Parameter("aKontonummer", kontonummer), new Parameter("aSWIFT", swift),
+				new Parameter("aIBAN", iban), new Parameter("bStandard", standard));
+			modified = false;
+		}
+
 		public void SetModified()
 		{
 			modified = true;

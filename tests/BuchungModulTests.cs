@@ -63,7 +63,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>Customer 10001 with its person account and payment terms 1 (2 % 10 days, 30 net).</summary>
-		private static IKontoInterface Kunde(User u)
+		internal static IKontoInterface Kunde(User u)
 		{
 			PersonKonto neu = new PersonKonto(u, KontoArt.Kunde);
 			Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (1,10001,1,'Muster GmbH','Muster GmbH'," + neu.ID + ",1);",

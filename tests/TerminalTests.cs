@@ -139,6 +139,7 @@ namespace Fenvito.Tests
 			public int ID { get { return 0; } }
 			public bool Modified { get { return Markiert > 0; } }
 			public void SetModified() { Markiert++; }
+			public void Save() { }
 		}
 
 		private class Maske : TerminalBaseForm

@@ -1,0 +1,82 @@
+using System;
+using System.Globalization;
+using System.Reflection;
+using Benutzerverwaltung;
+using BelegeModul;
+using BelegVerbuchen;
+using BuchungModul;
+using FiBuModul;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>
+	/// Posting finished documents (004): a sales invoice goes into the ledger with its open item.
+	/// </summary>
+	public class BelegVerbuchenTests
+	{
+		private static string Wert(string sql)
+		{
+			return Datenbank.User.Datenbankverbindung.gettext(sql);
+		}
+
+		private static decimal Betrag(string sql)
+		{
+			string w = Wert(sql);
+			return string.IsNullOrEmpty(w) ? 0m : Convert.ToDecimal(w, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>The currency of the logged-in tenant (read at login; the test tenant has none).</summary>
+		private static void MandantWährung(int id)
+		{
+			typeof(Mandanten.Mandant).GetField("währungID", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Datenbank.User.Mandant, id);
+		}
+
+		/// <summary>A finished document of customer 10001 with one line of 100 net on 8400 at the 19 % key.</summary>
+		private static int Rechnung(BelegTyp typ)
+		{
+			// the tenant's currency (EUR), which the document is in
+			Datenbank.Sql("DELETE FROM waehrung; INSERT INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung,fpKurs) VALUES (1,'EUR','EUR','Euro',1);", Datenbank.Tenant);
+			MandantWährung(1);
+			Datenbank.Sql("DELETE FROM einkaufbeleg; DELETE FROM einkaufartikelpositionen;"
+				+ "INSERT INTO einkaufbeleg (BelegID,BelegTyp,aBelegNummer,dateAusgang,GeschaeftspartnerID,ZahlungsbedingungID,WaehrungID,bGebucht) VALUES"
+				+ " (1," + (int)typ + ",'RE1','2024-03-15',1,1,1,1);"
+				+ "INSERT INTO einkaufartikelpositionen (BelegID,SachkontoID,SteuerschluesselID,fpMenge,fpEinzelPreis) VALUES (1,2,3,1,100);",
+				Datenbank.Tenant);
+			return 1;
+		}
+
+		// J30: a sales invoice of 100 net at 19 % for customer 10001 → header 10001 / 8400 with
+		// 119; lines 10001 S 119, 1400 S 119, 8400 H 100, 1776 H 19; an open item of 119 of type
+		// Rechnung; the document is marked posted.
+		[Fact]
+		public void AusgangsrechnungVerbuchen()
+		{
+			User u = BuchungModulTests.Einrichten();
+			BuchungModulTests.Kunde(u);
+			Rechnung(BelegTyp.Ausgangsrechnung);
+
+			BelegBuchung buchung = new BelegBuchung(u);
+			buchung.aktSitzung = new Sitzung(u);
+			try
+			{
+				buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
+			}
+			finally
+			{
+				MandantWährung(0);
+			}
+
+			Assert.Equal("10001/8400", Wert("SELECT CONCAT(KontoSoll,'/',KontoHaben) FROM buchung"));
+			Assert.Equal(119m, Betrag("SELECT fpBetrag FROM buchung"));
+			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=10001"));
+			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1400"));
+			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=8400"));
+			Assert.Equal(19m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
+			Assert.Equal(119m, Betrag("SELECT fpUmsatzSoll FROM offene_posten"));
+			Assert.Equal(OPTyp.Rechnung.ID.ToString(), Wert("SELECT eOPTyp FROM offene_posten"));
+			Assert.Equal("1", Wert("SELECT bVerbucht+0 FROM einkaufbeleg WHERE BelegID=1"));
+		}
+	}
+}

@@ -14,11 +14,16 @@ namespace Fenvito.Tests
 	/// <summary>
 	/// Posting finished documents (004): a sales invoice goes into the ledger with its open item.
 	/// </summary>
-	public class BelegVerbuchenTests
+	public class BelegVerbuchenTests : IDisposable
 	{
+		public void Dispose()
+		{
+			BuchungModulTests.FiBuParameterNeuLaden();
+		}
+
 		private static string Wert(string sql)
 		{
-			return Datenbank.User.Datenbankverbindung.gettext(sql);
+			return User.Current.Datenbankverbindung.gettext(sql);
 		}
 
 		private static decimal Betrag(string sql)
@@ -30,7 +35,7 @@ namespace Fenvito.Tests
 		/// <summary>The currency of the logged-in tenant (read at login; the test tenant has none).</summary>
 		private static void MandantWährung(int id)
 		{
-			typeof(Mandanten.Mandant).GetField("währungID", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Datenbank.User.Mandant, id);
+			typeof(Mandanten.Mandant).GetField("währungID", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(User.Current.Mandant, id);
 		}
 
 		/// <summary>A finished document of customer 10001 with one line of 100 net on 8400 at the 19 % key.</summary>

@@ -14,11 +14,22 @@ namespace Fenvito.Tests
 	/// open items, reversing bookings, posting sessions, recurring bookings, due dates and cash
 	/// discount, payment runs, the cash book and dunning.
 	/// </summary>
-	public class BuchungModulTests
+	public class BuchungModulTests : IDisposable
 	{
+		/// <summary>The cached ledger set-up of these tests is not left to the next test class.</summary>
+		public void Dispose()
+		{
+			FiBuParameterNeuLaden();
+		}
+
+		internal static void FiBuParameterNeuLaden()
+		{
+			typeof(FiBuParameter).GetField("staticParameter", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		}
+
 		private static string Wert(string sql)
 		{
-			return Datenbank.User.Datenbankverbindung.gettext(sql);
+			return User.Current.Datenbankverbindung.gettext(sql);
 		}
 
 		private static decimal Betrag(string sql)
@@ -35,7 +46,8 @@ namespace Fenvito.Tests
 		/// </summary>
 		internal static User Einrichten()
 		{
-			User u = Datenbank.User;
+			// the program's classes work on the current login's connection
+			User u = Datenbank.User == null ? null : User.Current;
 			Datenbank.Sql("DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto;"
 				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel; DELETE FROM personenkonto; DELETE FROM kunden;"
 				+ "DELETE FROM buchung; DELETE FROM buchungsvorgang; DELETE FROM sitzung; DELETE FROM offene_posten;"
@@ -57,7 +69,7 @@ namespace Fenvito.Tests
 				+ "INSERT INTO zahlungsbedingungen (ZBedID,aMatchcode,aBezeichnung,SkontoTage,NettoTage,fpSkonto) VALUES (1,'1','2 % 10 Tage, 30 Tage netto',10,30,2);",
 				Datenbank.Tenant);
 			// the ledger set-up is cached per program run: load it again from the new tables
-			typeof(FiBuParameter).GetField("staticParameter", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			FiBuParameterNeuLaden();
 			FiBuParameter.GetFibuParameter(u);
 			return u;
 		}
@@ -220,6 +232,30 @@ namespace Fenvito.Tests
 			Assert.False(blatt.BeständePrüfen());
 
 			Assert.Equal(19m, einnahme.SteuerBerechnen(119m, Steuerschlüssel.SteuerschlüsselLaden(u, 3)));
+		}
+
+		// J3: a customer's open item of 119 paid in full from the bank → the item is settled
+		// (eStatus 0, nothing left), a payment of 119 is recorded, the customer's balance is 0.
+		[Fact]
+		public void OffenenPostenBezahlen()
+		{
+			User u = Einrichten();
+			IKontoInterface kunde = Kunde(u);
+			Sitzung s = new Sitzung(u);
+			Standardbuchung rechnung = Buchung(u, s, 1200, 8400, 119m, 3);
+			rechnung.KontoSoll = kunde;
+			rechnung.StandardBuchungVerbuchen();
+			int opID = int.Parse(Wert("SELECT OPID FROM offene_posten"));
+
+			Standardbuchung zahlung = Buchung(u, s, 1200, 1200, 119m, 0);
+			zahlung.KontoHaben = kunde;
+			zahlung.OPs.Add(opID);
+			Assert.True(zahlung.OPBuchung(RestbetragDialogResult.OKStandard, ZahlungsArt.Überweisung, 0m, false));
+
+			Assert.Equal("0", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
+			Assert.Equal(0m, Betrag("SELECT fpRestbetragSoll-fpRestbetragHaben FROM offene_posten WHERE OPID=" + opID));
+			Assert.Equal(119m, Betrag("SELECT fpGesamtBetrag FROM zahlung"));
+			Assert.Equal(0m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
 		}
 	}
 }

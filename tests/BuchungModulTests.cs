@@ -257,5 +257,28 @@ namespace Fenvito.Tests
 			Assert.Equal(119m, Betrag("SELECT fpGesamtBetrag FROM zahlung"));
 			Assert.Equal(0m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
 		}
+
+		// J12: a customer's open item of 1000, due 40 days ago, level-1 rate 9 % → interest
+		// 1000 × 9 / 100 / 360 × 40 = 10.00, and it is proposed for dunning; a blocked customer's
+		// item is not.
+		[Fact]
+		public void MahnvorschlagZinsen()
+		{
+			User u = Einrichten();
+			Kunde(u);
+			Datenbank.Sql("DELETE FROM mahnstufe; INSERT INTO mahnstufe (MahnStufeID,Nummer,aBezeichnung,Kulanztage,fpZinssatz,fpGebuehr)"
+				+ " VALUES (1,1,'1. Mahnung',5,9,2.5);"
+				+ "INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateFaelligOhneSK,MahnStufe)"
+				+ " VALUES (1,1,1,1000,1000,CURDATE() - INTERVAL 40 DAY,0);", Datenbank.Tenant);
+
+			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
+
+			Assert.Equal(10m, Betrag("SELECT fpZinsen FROM offene_posten WHERE OPID=1"));
+			Assert.Equal("1,1", Wert("SELECT CONCAT(bMahnVorschlag+0,',',bMahnstatus+0) FROM offene_posten WHERE OPID=1"));
+
+			Datenbank.Sql("UPDATE kunden SET bMahnsperre=1;", Datenbank.Tenant);
+			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
+			Assert.Equal("0", Wert("SELECT bMahnstatus+0 FROM offene_posten WHERE OPID=1"));
+		}
 	}
 }

@@ -173,7 +173,7 @@ CREATE TABLE IF NOT EXISTS opzahlungzuordnung (
 );
 
 CREATE TABLE IF NOT EXISTS wiederkehrendebuchung (
-  WiederkehrendeBuchungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   UrsprungBuchungID INT NULL,
   AnzahlWiederholung INT NULL DEFAULT 0,
   bOhneEnde TINYINT(1) NULL DEFAULT 0,

@@ -10,10 +10,18 @@ namespace PersonalModul
 		public int ID { get { throw new NotImplementedException(); } }
 	}
 
+	public class Leiharbeiter
+	{
+	}
+
 	public class PersonalPicker : WindowsControlLibrary.BasePicker
 	{
+		public int PersID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public Personal Mitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Nachname { get { throw new NotImplementedException(); } }
+		public string Vorname { get { throw new NotImplementedException(); } }
 	}
+
 }
 
 namespace Unternehmensstruktur
@@ -29,5 +37,13 @@ namespace Unternehmensstruktur
 	{
 		public Arbeitsplatz Arbeitsplatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string ArbeitsplatzNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class BereichePicker : WindowsControlLibrary.BasePicker
+	{
+		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int BereichsID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public override bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }

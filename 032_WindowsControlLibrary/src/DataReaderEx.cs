@@ -124,6 +124,12 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>A date column; NULL gives null.</summary>
+		/// <summary>The text of the column; NULL gives "".</summary>
+		public string GetNullsafeString(string name)
+		{
+			return GetString(name);
+		}
+
 		public FenvitoDate GetFenvitoDate(string name)
 		{
 			return GetFenvitoDate(reader.GetOrdinal(name));

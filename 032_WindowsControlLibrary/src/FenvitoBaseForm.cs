@@ -186,15 +186,6 @@ namespace WindowsControlLibrary
 		/// Lets every input field in the control (and its children) mark the shown record changed
 		/// when the user edits it (not while isLoading).
 		/// </summary>
-		/// <summary>Marks the shown record changed (unless loading) and updates the buttons.</summary>
-		protected void DatensatzWurdeVerändert()
-		{
-			IDatensatz ds = Datensatz;
-			if (isLoading || ds == null) return;
-			ds.SetModified();
-			UpdateButtons();
-		}
-
 		protected void ChangedHandlerInstallieren(Control container)
 		{
 			FenvitoDialogHelper.ChangedHandlerInstallieren(container, delegate
@@ -204,6 +195,21 @@ namespace WindowsControlLibrary
 				ds.SetModified();
 				UpdateButtons();
 			});
+		}
+
+		/// <summary>The user changed the record shown.</summary>
+		protected void DatensatzWurdeVerändert()
+		{
+			DatensatzWurdeVerändert(this, EventArgs.Empty);
+		}
+
+		/// <summary>Marks the record shown as changed (not while the mask is being loaded).</summary>
+		protected void DatensatzWurdeVerändert(object sender, EventArgs e)
+		{
+			IDatensatz ds = Datensatz;
+			if (isLoading || ds == null) return;
+			ds.SetModified();
+			UpdateButtons();
 		}
 
 		/// <summary>The list of the search panel that selects the record shown.</summary>

@@ -15,6 +15,14 @@ namespace WindowsControlLibrary
 		NextFieldAlt1,
 		PrevField,
 		PrevFieldAlt1,
-		Löschen
+		Löschen,
+		/// <summary>Moves the selected entry of an ordered list up (two keys can do it).</summary>
+		SequenceListBoxHochsetzen,
+		SequenceListBoxHochsetzen2,
+		/// <summary>Moves the selected entry of an ordered list down.</summary>
+		SequenceListBoxRunterSetzen,
+		SequenceListBoxRunterSetzen2,
+		/// <summary>Jump to the search list of the mask.</summary>
+		ClientSearch
 	}
 }

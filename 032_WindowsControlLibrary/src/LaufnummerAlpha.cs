@@ -24,6 +24,12 @@ namespace WindowsControlLibrary
 			nummer = (max + 1).ToString();
 		}
 
+		/// <summary>A number already drawn (a stored record's).</summary>
+		public LaufnummerAlpha(string nummer)
+		{
+			this.nummer = nummer;
+		}
+
 		public string Nummer
 		{
 			get { return nummer; }

@@ -14,8 +14,6 @@ namespace WindowsControlLibrary
 		protected ToolTip toolTip = new ToolTip();
 		private readonly Timer eingabeTimer = new Timer();
 		protected User user;
-		/// <summary>Set while the panel fills its lists, so their change events do nothing.</summary>
-		protected bool isLoading;
 		protected DB_Connection dbConn;
 		private bool extended;
 
@@ -69,6 +67,9 @@ namespace WindowsControlLibrary
 			if (button != null)
 				button.Text = Sprachtools.Translate(extended ? "Reduzieren" : "Erweitern");
 		}
+
+		/// <summary>The panel is being loaded (its first search is not run yet).</summary>
+		protected bool isLoading;
 
 		protected override void OnLoad(EventArgs e)
 		{

@@ -46,9 +46,6 @@ namespace Mandanten
 
 		public string Datenbank { get { return datenbank; } }
 
-		/// <summary>The tenant's own currency.</summary>
-		public WährungsModul.Währung Währung { get { return WährungsModul.Währung.GetByID(währungID); } }
-
 		/// <summary>The tenant's number (its MandantID).</summary>
 		public int MandantNr { get { return id; } }
 
@@ -75,10 +72,15 @@ namespace Mandanten
 
 		public string Firma2 { get { return firma2; } }
 
+		/// <summary>The company name in one line.</summary>
+		public string Firma { get { return (firma1 + " " + firma2).Trim(); } }
+
 		public Anschrift Anschrift { get { return anschrift; } }
 
 		/// <summary>The tenant's own currency (key of waehrung).</summary>
 		public int WährungID { get { return währungID; } }
+
+		public WährungsModul.Währung Währung { get { return WährungsModul.Währung.GetByID(währungID); } }
 
 		/// <summary>The tenant works on a local copy, without the licence server.</summary>
 		public bool MandantOffline { get { return offline; } }

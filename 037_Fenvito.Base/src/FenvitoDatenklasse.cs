@@ -41,6 +41,16 @@ namespace Fenvito.Base
 			Load();
 		}
 
+		/// <summary>A new record that belongs to the parent record a mask shows.</summary>
+		protected FenvitoDatenklasse(IDatensatz parent) : this(parent as FenvitoDatenklasse)
+		{
+		}
+
+		/// <summary>Loads the record with this ID that belongs to the parent record a mask shows.</summary>
+		protected FenvitoDatenklasse(IDatensatz parent, int id) : this(parent as FenvitoDatenklasse, id)
+		{
+		}
+
 		public int ID { get { return id; } }
 
 		public FenvitoDatenklasse Parent { get { return parent; } }
@@ -132,6 +142,12 @@ namespace Fenvito.Base
 		}
 
 		public virtual void Delete()
+		{
+			DeleteImpl();
+		}
+
+		/// <summary>Deletes the record's row.</summary>
+		protected virtual void DeleteImpl()
 		{
 			Db.DeleteRow(EntityParameter.Tabelle.TableName, KeyColumn + "=" + id);
 		}

@@ -270,6 +270,7 @@ namespace BelegeModul
 		public bool Bezahlt { get { return bezahlt; } set { bezahlt = value; modified = true; } }
 		public decimal BereitsBezahlt { get { return bereitsBezahlt; } set { bereitsBezahlt = value; modified = true; } }
 		public bool IsDeleted { get { return isDeleted; } }
+		public bool IsNew { get { return id == 0; } }
 		public bool Modified { get { return modified; } }
 
 		public void SetModified()

@@ -41,15 +41,27 @@ namespace GeschäftspartnerModul
 		{
 		}
 
+		/// <summary>The partner with this key (kunden.KundenID), loaded; empty when there is none.</summary>
+		protected Geschäftspartner(int kundenID)
+		{
+			Laden(kundenID);
+		}
+
 		/// <summary>The partner with this key (kunden.KundenID), or null.</summary>
 		public static Geschäftspartner CreateGeschäftspartner(int kundenID)
+		{
+			Geschäftspartner gp = new Geschäftspartner();
+			return gp.Laden(kundenID) ? gp : null;
+		}
+
+		private bool Laden(int kundenID)
 		{
 			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
 				"SELECT * FROM kunden WHERE KundenID=@id", new Parameter("id", kundenID)))
 			{
 				if (!rd.Read())
-					return null;
-				Geschäftspartner gp = new Geschäftspartner();
+					return false;
+				Geschäftspartner gp = this;
 				gp.id = rd.GetInt32("KundenID");
 				gp.typ = GeschäftspartnerTyp.GetByID(rd.GetInt32("eTyp"));
 				gp.nummer = rd.GetInt32("Nummer");
@@ -82,7 +94,7 @@ namespace GeschäftspartnerModul
 				gp.mTag3 = rd.GetInt32("Kulanztage3");
 				gp.mahnRhyt = rd.GetInt32("MahnRhythmus");
 				gp.mahnungDate = rd.GetFenvitoDate("dateLtzMahn");
-				return gp;
+				return true;
 			}
 		}
 
@@ -236,6 +248,9 @@ namespace GeschäftspartnerModul
 		private bool modified;
 
 		public bool Modified { get { return modified; } }
+
+		/// <summary>The record is not stored yet (it has no key).</summary>
+		public bool IsNew { get { return ID == 0; } }
 
 		public void SetModified()
 		{

@@ -88,6 +88,9 @@ namespace BankenModul
 			modified = false;
 		}
 
+		/// <summary>The record is not stored yet (it has no key).</summary>
+		public bool IsNew { get { return ID == 0; } }
+
 		public void SetModified()
 		{
 			modified = true;

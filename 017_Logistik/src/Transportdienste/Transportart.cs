@@ -5,9 +5,6 @@ using Fenvito.Base;
 using Fenvito.Dal;
 using WindowsControlLibrary;
 using System.Data;
-using Fenvito.Components;
-using Personal;
-using Rechnungsverwaltung;
 using CallaTia;
 using WindowsControlLibrary.Data;
 
@@ -104,8 +101,8 @@ namespace Transportdienste
         protected override void CreateEntityParameter(EntityParams parms)
         {
             parms.EntityBezeichnung = "Transportart";
-            parms.EntityGeschlecht = Geschlecht.Feminin;
-            parms.Tabelle = Schema.Tables.Transportarten;
+            parms.EntityGeschlecht = Geschlecht.Weiblich;
+            parms.Tabelle = Fenvito.Dal.Schema.Tables.Transportarten;
         }
 
         /// <summary>

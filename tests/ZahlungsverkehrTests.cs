@@ -98,5 +98,36 @@ namespace Fenvito.Tests
 			Assert.Throws<ApplicationException>(() => DatensatzHelper.StringFormatieren(sb, "A!B", 10));
 			Assert.Throws<ApplicationException>(() => DatensatzHelper.NummernFormatieren(sb, "123456", 5, false));
 		}
+
+		// J33: the DTAZV file's lead record Q and closing record Z over a payment (025's Zahlung):
+		// 256 characters each, ordering party's bank code and account zero-padded, names in upper
+		// case without umlauts, due date yyMMdd, AWV flag; Z with the total and the record count.
+		[Fact]
+		public void DTAZVVorlaufsatzUndEndsatz()
+		{
+			User u = Datenbank.User;
+			BuchungModul.Zahlung z = new BuchungModul.Zahlung(User.Current, ZahlungsArt.Auslandsüberweisung);
+			z.BLZ = 37040044;
+			z.KontoNr = 532013000;
+			z.Firmenname = "Testfirma GmbH";
+			z.Firmenname2 = "";
+			z.Strasse = "Hauptstraße 1";
+			z.Ort = "Köln";
+			z.DatumFällig = new FenvitoDate(new DateTime(2024, 3, 15));
+			z.AWVMeldung = true;
+
+			string q = new DatensatzQ(z, ZahlParameter.GetZahlungsParameter(User.Current)).Satz;
+			Assert.Equal(256, q.Length);
+			Assert.Equal("0256Q370400440532013000TESTFIRMA GMBH", q.Substring(0, 37));
+			Assert.Equal("HAUPTSTRASSE 1", q.Substring(93, 35).TrimEnd());
+			Assert.Equal("KOELN", q.Substring(128, 35).TrimEnd());
+			Assert.Equal("01240315J", q.Substring(169, 9));
+
+			z.GesamtBetragVorkommastellen = 1234.56m;
+			z.AnzahlDatensätze = 2;
+			string e = new DatensatzZ(z).Satz;
+			Assert.Equal(256, e.Length);
+			Assert.Equal("0256Z000000000001234000000000000002", e.Substring(0, 35));
+		}
 	}
 }

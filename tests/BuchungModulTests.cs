@@ -280,5 +280,47 @@ namespace Fenvito.Tests
 			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
 			Assert.Equal("0", Wert("SELECT bMahnstatus+0 FROM offene_posten WHERE OPID=1"));
 		}
+
+		private static Hilfskonto Teil(User u, int konto, decimal brutto, KontoSeite seite, int stSchl)
+		{
+			Hilfskonto h = new Hilfskonto();
+			h.Konto = Konto(u, konto);
+			h.BruttoNetto = BruttoNetto.Brutto;
+			h.Betrag = brutto;
+			h.KontoSeite = seite;
+			h.Steuerschlüssel = Steuerschlüssel.SteuerschlüsselLaden(u, stSchl);
+			return h;
+		}
+
+		// J2: 226 split: Soll 1200 226 / Haben 8400 119 at 19 % and 8300 107 at 7 % → 8400 H 100
+		// with 19 VAT, 8300 H 100 with 7 VAT, the header's tax slots 19 and 7. A Haben side of
+		// 225 is refused as not balanced.
+		[Fact]
+		public void AufteilenBuchen()
+		{
+			User u = Einrichten();
+			// the empty account the split lines are booked against
+			Datenbank.Sql("INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES (14,0,3,'',0,0);", Datenbank.Tenant);
+			Standardbuchung b = Buchung(u, new Sitzung(u), 1200, 8400, 226m, 0);
+			BuchungModul.AufteilenBuchen a = new BuchungModul.AufteilenBuchen(b, b.KontoSoll, b.KontoHaben);
+			a.Steuerschlüssel[0] = Steuerschlüssel.SteuerschlüsselLaden(u, 3);
+			a.Steuerschlüssel[1] = Steuerschlüssel.SteuerschlüsselLaden(u, 2);
+			a.Konten.Add(Teil(u, 1200, 226m, KontoSeite.Soll, 0));
+			a.Konten.Add(Teil(u, 8400, 119m, KontoSeite.Haben, 3));
+			Hilfskonto sieben = Teil(u, 8300, 107m, KontoSeite.Haben, 2);
+			a.Konten.Add(sieben);
+
+			sieben.Betrag = 106m;
+			Assert.Throws<ApplicationException>(() => a.Verbuchen());
+			sieben.Betrag = 107m;
+			a.Verbuchen();
+
+			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=8400"));
+			Assert.Equal(19m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
+			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=8300"));
+			Assert.Equal(7m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1771"));
+			Assert.Equal(226m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
+			Assert.Equal("19.0000/7.0000", Wert("SELECT CONCAT(fpSteuerBetrag1,'/',fpSteuerBetrag2) FROM buchung"));
+		}
 	}
 }

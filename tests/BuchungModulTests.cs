@@ -322,5 +322,41 @@ namespace Fenvito.Tests
 			Assert.Equal(226m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
 			Assert.Equal("19.0000/7.0000", Wert("SELECT CONCAT(fpSteuerBetrag1,'/',fpSteuerBetrag2) FROM buchung"));
 		}
+
+		// J8: a transfer paying a supplier's item of 119 with 116.62 and 2.38 discount (19 % key)
+		// → supplier S 119, discount account H 2.00, input tax H 0.38, bank H 116.62; the item is
+		// settled.
+		[Fact]
+		public void ZahlungslaufVerbuchen()
+		{
+			User u = Einrichten();
+			// costs booked with input tax
+			Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400;", Datenbank.Tenant);
+			PersonKonto neu = new PersonKonto(u, KontoArt.Lieferant);
+			Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (2,70001,2,'Lieferant AG','Lieferant AG'," + neu.ID + ",1);",
+				Datenbank.Tenant);
+			IKontoInterface lieferant = PersonKonto.PersonKontoLaden(u, 70001, KontoArt.Lieferant);
+			Sitzung s = new Sitzung(u);
+			Standardbuchung rechnung = Buchung(u, s, 4400, 1200, 119m, 9);
+			rechnung.KontoHaben = lieferant;
+			rechnung.StandardBuchungVerbuchen();
+			int opID = int.Parse(Wert("SELECT OPID FROM offene_posten"));
+			// the payment proposal's amounts
+			Datenbank.Sql("UPDATE offene_posten SET fpZahlungsBetrag=116.62, fpSkontoAbzug=2.38 WHERE OPID=" + opID, Datenbank.Tenant);
+
+			Zahlung zahlung = new Zahlung(u, ZahlungsArt.Überweisung);
+			zahlung.GesamtBetrag = 116.62m;
+			zahlung.Save();
+			Zahlungsposition position = new Zahlungsposition(u, zahlung);
+			new OPZahlungZuordnung(u, position, new OffenePosten(u, opID));
+			zahlung.Verbuchen(s, Konto(u, 1200), new DateTime(2024, 3, 20), "Z1", "Zahlungslauf");
+
+			int buchung = int.Parse(Wert("SELECT MAX(BuchungID) FROM buchung"));
+			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=70001 AND BuchungID=" + buchung));
+			Assert.Equal(2m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=3736 AND BuchungID=" + buchung));
+			Assert.Equal(0.38m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1576 AND BuchungID=" + buchung));
+			Assert.Equal(116.62m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1200 AND BuchungID=" + buchung));
+			Assert.Equal("0", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
+		}
 	}
 }

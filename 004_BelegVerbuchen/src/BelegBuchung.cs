@@ -415,11 +415,10 @@ namespace BelegVerbuchen
 							if (einkaufbeleg)
 								BuchungsvorgängeErstellen(aktStSchl.VstKonto, Personkonto, aktBuchung, null, null, aktStSchl, aktBeleg.SteuerschlüsselSteuerBetrag[i], "VSt.aus " + aktBuchung.BuchungText);
 							else
-								BuchungsvorgängeErstellen(aktStSchl.MwStKonto, Personkonto, aktBuchung, null, null, aktStSchl, aktBeleg.SteuerschlüsselSteuerBetrag[i], "MwSt.aus " + aktBuchung.BuchungText);
+								BuchungsvorgängeErstellen(sollVersteuerung ? aktStSchl.MwStKonto : aktStSchl.MwStNFKonto, Personkonto, aktBuchung, null, null, aktStSchl, aktBeleg.SteuerschlüsselSteuerBetrag[i], "MwSt.aus " + aktBuchung.BuchungText);
 							gesamt += aktBeleg.SteuerschlüsselSteuerBetrag[i];
-							// SummeArtikel gets an entry only for keys with a nonzero tax amount.
-							// The correction loop reads it for every key that is present, so a key
-							// with zero tax raises KeyNotFoundException.
+							// SummeArtikel gets an entry only for keys with a nonzero tax amount;
+							// the correction loop counts a missing key as tax 0.
 							SummeArtikel[aktStSchl.ID] = aktBeleg.SteuerschlüsselSteuerBetrag[i];
 						}
 					}
@@ -446,7 +445,7 @@ namespace BelegVerbuchen
 									// 19.0038, rounded 19.00, which matches, so the 0.02 goes to
 									// this key.
 									decimal Berechnet = Round(((SummeNachSteuerschlüsseln[aktStSchl.ID] + rundungsdifferenz) * (aktStSchl.Steuersatz / 100.00M)), 2);
-									if (Berechnet == SummeArtikel[aktStSchl.ID])
+									if (Berechnet == (SummeArtikel.ContainsKey(aktStSchl.ID) ? SummeArtikel[aktStSchl.ID] : 0.00M))
 									{
 										// Falls negativ müssen Soll und Haben vertauscht werden
 										if (rundungsdifferenz < 0)
@@ -604,7 +603,7 @@ namespace BelegVerbuchen
 						if (einkaufbeleg)
 							this.BuchungsvorgängeErstellen(aktStSchl.VstKonto, this.Personkonto, this.aktBuchung, null, null, aktStSchl, aktBeleg.SteuerschlüsselSteuerBetrag[i], "VSt.aus " + aktBuchung.BuchungText);
 						else
-							this.BuchungsvorgängeErstellen(aktStSchl.MwStKonto, this.Personkonto, this.aktBuchung, null, null, aktStSchl, aktBeleg.SteuerschlüsselSteuerBetrag[i], "MwSt.aus " + aktBuchung.BuchungText);
+							this.BuchungsvorgängeErstellen(sollVersteuerung ? aktStSchl.MwStKonto : aktStSchl.MwStNFKonto, this.Personkonto, this.aktBuchung, null, null, aktStSchl, aktBeleg.SteuerschlüsselSteuerBetrag[i], "MwSt.aus " + aktBuchung.BuchungText);
 						gesamt += aktBeleg.SteuerschlüsselSteuerBetrag[i];
 						// Keys whose tax amount is zero skip this subtraction, so their
 						// differenz[i] still holds the full converted net value.

@@ -95,6 +95,7 @@ namespace BuchungModul
 				if (gegenKonto == null)
 					throw new ApplicationException(Sprachtools.Translate("Buchungsvorgang kann nicht erzeugt, werden da Gegenkonto null ist."));
 				
+				user = User.Current;
 				dbConn = User.Current.Datenbankverbindung;
 				// Eigenschaften zuweisen
 				Steuerschlüssel = stSchl;

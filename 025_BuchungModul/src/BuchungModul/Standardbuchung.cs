@@ -1876,12 +1876,12 @@ namespace BuchungModul
                     {
                         if (hkonto.Kostenstelle != null)
                         {
-                            hkonto.Kostenstelle.UmsatzBuchen((SachKonto)hkonto.Konto, hkonto.Betrag, 0, aktPeriode);
+                            hkonto.Kostenstelle.UmsatzBuchen((SachKonto)hkonto.Konto, 0, hkonto.Betrag, aktPeriode);
                         }
 
                         if (hkonto.Kostenträger != null)
                         {
-                            hkonto.Kostenträger.UmsatzBuchen((SachKonto)hkonto.Konto, hkonto.Betrag, 0, aktPeriode);
+                            hkonto.Kostenträger.UmsatzBuchen((SachKonto)hkonto.Konto, 0, hkonto.Betrag, aktPeriode);
                         }
 
                         if (hkonto.Steuerschlüssel.ID != 0)
@@ -2035,8 +2035,8 @@ namespace BuchungModul
 					aktBuchVorgang=new Buchungsvorgang(this,gegenkonto,anzahlungskonto,
 						betrag-SteuerBetrag[0],KontoSeite.Haben,
 						kstHaben,ktrHaben,AktStSchl,BuchungText);
-					aktBuchVorgang=new Buchungsvorgang(this,MwstKonto,anzahlungskonto,SteuerBetrag[0],
-						KontoSeite.Haben,null,null,AktStSchl,"MwSt. "+BuchungText);
+					aktBuchVorgang=new Buchungsvorgang(this,VStKonto,anzahlungskonto,SteuerBetrag[0],
+						KontoSeite.Haben,null,null,AktStSchl,"VorSt. "+BuchungText);
 				}
 			}
 		}

@@ -83,5 +83,57 @@ namespace Fenvito.Tests
 			Assert.Equal(OPTyp.Rechnung.ID.ToString(), Wert("SELECT eOPTyp FROM offene_posten"));
 			Assert.Equal("1", Wert("SELECT bVerbucht+0 FROM einkaufbeleg WHERE BelegID=1"));
 		}
+
+		// J30: an unfinished document and one already posted are refused.
+		[Fact]
+		public void NurAbgeschlosseneUngebuchteBelege()
+		{
+			User u = BuchungModulTests.Einrichten();
+			BuchungModulTests.Kunde(u);
+			Rechnung(BelegTyp.Ausgangsrechnung);
+			BelegBuchung buchung = new BelegBuchung(u);
+			buchung.aktSitzung = new Sitzung(u);
+			try
+			{
+				Datenbank.Sql("UPDATE einkaufbeleg SET bGebucht=0;", Datenbank.Tenant);
+				Assert.Throws<ApplicationException>(() => buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1)));
+				Datenbank.Sql("UPDATE einkaufbeleg SET bGebucht=1, bVerbucht=1;", Datenbank.Tenant);
+				Assert.Throws<ApplicationException>(() => buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1)));
+				Assert.Equal("0", Wert("SELECT COUNT(*) FROM buchung"));
+			}
+			finally
+			{
+				MandantWährung(0);
+			}
+		}
+
+		// J11: a receipt of 20 net (23.80 gross) put into the till: a closed copy of type KassenBon
+		// is made, the cash sheet gets an income receipt of 23.80 and its balance grows by it.
+		[Fact]
+		public void KassenbonInKasseBuchen()
+		{
+			User u = BuchungModulTests.Einrichten();
+			BuchungModulTests.Kunde(u);
+			Rechnung(BelegTyp.Ausgangsrechnung);
+			Datenbank.Sql("UPDATE einkaufartikelpositionen SET fpEinzelPreis=20;"
+				+ "DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			try
+			{
+				Kassenbuch buch = new Kassenbuch(u);
+				buch.Endbestand = 500m;
+				Kassenblatt blatt = new Kassenblatt(u, buch);
+				blatt.Save();
+
+				blatt.BelegInKasseBuchen(new Beleg_aus_DB(u, 1));
+
+				Assert.Equal(23.80m, Betrag("SELECT fpEinnahmen FROM kassenbeleg"));
+				Assert.Equal("1", Wert("SELECT COUNT(*) FROM einkaufbeleg WHERE bGebucht=1 AND BelegTyp=" + (int)BelegTyp.KassenBon));
+				Assert.Equal(523.80m, Betrag("SELECT fpEndbestand FROM kassenblatt WHERE KassenblattID=" + blatt.ID));
+			}
+			finally
+			{
+				MandantWährung(0);
+			}
+		}
 	}
 }

@@ -7,6 +7,7 @@ using WindowsControlLibrary;
 using System.Windows.Forms.Design;
 using Fenvito.Globalization;
 using WindowsControlLibrary.Data;
+using WindowsControlLibrary.Interop;
 using Benutzerverwaltung;
 using BelegeModul;
 using WindowsControlLibrary.SpecialControls;
@@ -921,7 +922,7 @@ namespace BelegVerbuchen
 
 			//Am Anfang keine Belege aus Kassenzeitraum anzeigen
 			if (FiBuStart != null)
-				where += "p.dateErstellung >= " + WindowsControlLibrary.Data.DbTools.ValueToDBValue(FiBuStart) + " and ";
+				where += "p.dateErstellung >= " + WindowsControlLibrary.DbTools.ValueToDBValue(FiBuStart) + " and ";
 
 			//unabhängig vom gewählten Bereich wird nach Einkauf gefiltert
 			if (wawiBereich == WaWiBereich.Einkauf)
@@ -1022,7 +1023,7 @@ namespace BelegVerbuchen
 
 			//Am Anfang keine Belege aus Kassenzeitraum anzeigen
 			if (FiBuStart != null)
-				where += "p.dateErstellung >= " + WindowsControlLibrary.Data.DbTools.ValueToDBValue(FiBuStart) + " and ";
+				where += "p.dateErstellung >= " + WindowsControlLibrary.DbTools.ValueToDBValue(FiBuStart) + " and ";
 
 			//unabhängig vom gewählten Bereich wird nach Einkauf gefiltert
 			if (wawiBereich == WaWiBereich.Einkauf)

@@ -20,6 +20,9 @@ namespace WindowsControlLibrary
 		DateTime,
 		/// <summary>Text sorted without regard to case.</summary>
 		Textnocase,
+		/// <summary>A floating-point number.</summary>
+		Double,
+		FenvitoDate = Date,
 		// Further names the callers use:
 		STRING = String,
 		TString = String,

@@ -10,6 +10,17 @@ namespace WindowsControlLibrary
 	{
 		public event QueryItemHandler QueryItem;
 
+		private string sortierung;
+
+		/// <summary>The items by position (the list holds every row).</summary>
+		public ListView.ListViewItemCollection Items2 { get { return Items; } }
+
+		/// <summary>The order the rows are listed in: an ORDER BY list, ascending or descending.</summary>
+		public void SetSortingColumn(string spalten, bool aufsteigend)
+		{
+			sortierung = spalten + (aufsteigend ? "" : " DESC");
+		}
+
 		/// <summary>
 		/// Runs the query and lists its rows; an item's Name and Tag are the row's key column.
 		/// Without a QueryItem handler the item shows the other columns in the query's order. All
@@ -21,6 +32,8 @@ namespace WindowsControlLibrary
 			try
 			{
 				Items.Clear();
+				if (sortierung != null && sql.IndexOf("order by", StringComparison.OrdinalIgnoreCase) < 0)
+					sql += " ORDER BY " + sortierung;
 				using (DataReaderEx rd = dbc.getResultReaderEx(sql))
 					while (rd.Read())
 					{

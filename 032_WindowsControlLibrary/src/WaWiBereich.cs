@@ -1,9 +1,13 @@
 namespace WindowsControlLibrary
 {
 	/// <summary>The trade area a document belongs to: purchase or sales.</summary>
-	public enum WaWiBereich
+	public class WaWiBereich : EnumWrapper
 	{
-		Einkauf,
-		Verkauf
+		public static readonly WaWiBereich Einkauf = new WaWiBereich(0, "Einkauf");
+		public static readonly WaWiBereich Verkauf = new WaWiBereich(1, "Verkauf");
+
+		private WaWiBereich(int id, string bezeichnung) : base(id, bezeichnung)
+		{
+		}
 	}
 }

@@ -37,6 +37,20 @@ namespace WindowsControlLibrary.Data
 			return Convert.ToInt32(record[name]);
 		}
 
+		/// <summary>The column as a flag; NULL gives false.</summary>
+		public bool GetBoolean(string name)
+		{
+			object v = record[name];
+			return !(v is DBNull) && Convert.ToBoolean(v);
+		}
+
+		/// <summary>The column as a date; NULL gives DateTime.MinValue.</summary>
+		public DateTime GetDateTime(string name)
+		{
+			object v = record[name];
+			return v is DBNull ? DateTime.MinValue : Convert.ToDateTime(v);
+		}
+
 		public decimal GetDecimal(string name)
 		{
 			object v = record[name];

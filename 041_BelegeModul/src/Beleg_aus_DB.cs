@@ -34,6 +34,12 @@ namespace BelegeModul
 		private decimal proformarechnungBetrag;
 		private int kostenstelleID;
 		private int kostenträgerID;
+		private int kostenstelle2ID;
+		private int kostenstelle3ID;
+		private int vertreter1ID;
+		private int vertreter2ID;
+		private decimal belegRabatt;
+		private bool ausgedruckt;
 		private bool barzahlung;
 		private bool abgeschlossen;
 		private bool verbucht;
@@ -95,6 +101,12 @@ namespace BelegeModul
 				proformarechnungBetrag = rd.GetDecimal("fpProformaBetrag");
 				kostenstelleID = rd.GetInt32("defaultkostenstelleID");
 				kostenträgerID = rd.GetInt32("DefaultKostentraegerID");
+				kostenstelle2ID = rd.GetInt32("defaultkostenstelleID2");
+				kostenstelle3ID = rd.GetInt32("defaultkostenstelleID3");
+				vertreter1ID = rd.GetInt32("defaultVertreterID1");
+				vertreter2ID = rd.GetInt32("defaultVertreterID2");
+				belegRabatt = rd.GetDecimal("fpBelegRabatt");
+				ausgedruckt = rd.GetBoolean("bAusgedruckt");
 				barzahlung = rd.GetBoolean("bBarzahlung");
 				abgeschlossen = rd.GetBoolean("bGebucht");
 				verbucht = rd.GetBoolean("bVerbucht");
@@ -263,6 +275,21 @@ namespace BelegeModul
 		{
 			get { return DatensatzToolkit.IsValidID(kostenträgerID) ? new Kostenstelle(user, kostenträgerID) : null; }
 		}
+
+		public Kostenstelle DefaultKostenstelle2
+		{
+			get { return DatensatzToolkit.IsValidID(kostenstelle2ID) ? new Kostenstelle(user, kostenstelle2ID) : null; }
+		}
+
+		public Kostenstelle DefaultKostenstelle3
+		{
+			get { return DatensatzToolkit.IsValidID(kostenstelle3ID) ? new Kostenstelle(user, kostenstelle3ID) : null; }
+		}
+
+		public Vertreter DefaultVertreter1 { get { return Vertreter.Laden(user, vertreter1ID); } }
+		public Vertreter DefaultVertreter2 { get { return Vertreter.Laden(user, vertreter2ID); } }
+		public decimal BelegRabatt { get { return belegRabatt; } }
+		public bool Ausgedruckt { get { return ausgedruckt; } }
 
 		public bool Barzahlung { get { return barzahlung; } set { barzahlung = value; modified = true; } }
 		public bool Abgeschlossen { get { return abgeschlossen; } set { abgeschlossen = value; modified = true; } }

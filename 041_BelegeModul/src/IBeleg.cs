@@ -43,6 +43,16 @@ namespace BelegeModul
 		System.Collections.Generic.IList<IArtikelPosition> ArtikelPositionen { get; }
 		FiBuModul.Kostenstelle DefaultKostenstelle { get; }
 		FiBuModul.Kostenstelle DefaultKostenträger { get; }
+		/// <summary>The second and third cost centre the document is split over.</summary>
+		FiBuModul.Kostenstelle DefaultKostenstelle2 { get; }
+		FiBuModul.Kostenstelle DefaultKostenstelle3 { get; }
+		/// <summary>The document's representatives (sales agents).</summary>
+		Vertreter DefaultVertreter1 { get; }
+		Vertreter DefaultVertreter2 { get; }
+		/// <summary>Discount on the whole document, in percent.</summary>
+		decimal BelegRabatt { get; }
+		/// <summary>The document has been printed.</summary>
+		bool Ausgedruckt { get; }
 		bool Barzahlung { get; set; }
 		bool Abgeschlossen { get; set; }
 		bool Verbucht { get; set; }

@@ -13,6 +13,9 @@ namespace Benutzerverwaltung
 
 		public event EventHandler ContentChanged;
 
+		/// <summary>Another user was chosen.</summary>
+		public event EventHandler AuswahlGeändert;
+
 		public UserPicker()
 		{
 			cob.Dock = DockStyle.Fill;
@@ -21,6 +24,8 @@ namespace Benutzerverwaltung
 			{
 				Eintrag e = cob.SelectedItem as Eintrag;
 				userID = e == null ? 0 : e.ID;
+				if (AuswahlGeändert != null)
+					AuswahlGeändert(this, EventArgs.Empty);
 				if (ContentChanged != null)
 					ContentChanged(this, EventArgs.Empty);
 			};

@@ -358,5 +358,41 @@ namespace Fenvito.Tests
 			Assert.Equal(116.62m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1200 AND BuchungID=" + buchung));
 			Assert.Equal("0", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
 		}
+
+		// J4: deleting an open session deletes its bookings (turnover reversed) and the session.
+		[Fact]
+		public void SitzungLöschen()
+		{
+			User u = Einrichten();
+			Sitzung s = new Sitzung(u);
+			Buchung(u, s, 1200, 8400, 119m, 3).StandardBuchungVerbuchen();
+			Buchung(u, s, 4400, 1200, 50m, 0).StandardBuchungVerbuchen();
+
+			new Sitzung(u, s.ID).Delete();
+
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM buchung"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM sitzung WHERE SitzungID=" + s.ID));
+			Assert.Equal(0m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
+			Assert.Equal(0m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
+		}
+
+		// Deleting an unposted payment (a cancelled payment run) releases its open items' payment
+		// block and collection flag.
+		[Fact]
+		public void ZahlungLöschenGibtOffenePostenFrei()
+		{
+			User u = Einrichten();
+			Kunde(u);
+			Datenbank.Sql("INSERT INTO offene_posten (OPID,KundenID,eStatus,fpRestbetragSoll,bZahlungGesperrt,bZVSammel) VALUES (5,1,1,100,1,1);", Datenbank.Tenant);
+			Zahlung zahlung = new Zahlung(u, ZahlungsArt.Lastschrift);
+			zahlung.Save();
+			Zahlungsposition position = new Zahlungsposition(u, zahlung);
+			new OPZahlungZuordnung(u, position, new OffenePosten(u, 5));
+
+			new Zahlung(u, zahlung.ID).Delete();
+
+			Assert.Equal("0,0", Wert("SELECT CONCAT(bZahlungGesperrt+0,',',bZVSammel+0) FROM offene_posten WHERE OPID=5"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM zahlung"));
+		}
 	}
 }

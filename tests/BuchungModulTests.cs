@@ -88,7 +88,7 @@ namespace Fenvito.Tests
 			return KontoFactory.CreateKonto(u, nummer, KontoArt.Sachkonto);
 		}
 
-		private static Standardbuchung Buchung(User u, Sitzung s, int soll, int haben, decimal betrag, int stSchl)
+		internal static Standardbuchung Buchung(User u, Sitzung s, int soll, int haben, decimal betrag, int stSchl)
 		{
 			Standardbuchung b = new Standardbuchung(u);
 			b.AktPeriode = new BuchungPeriode(u, BPStatus.Aktuell);

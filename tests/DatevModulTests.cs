@@ -267,5 +267,31 @@ namespace Fenvito.Tests
 			}
 			Assert.Equal("Sparkasse", new DatevStammdaten(stamm.ID).Wert);
 		}
+
+		// J34: a journal entry (025's Standardbuchung) becomes a DATEV movement row: 1200 against
+		// 8400, 119 "+", posting key 3, document field RE1, EUR; the booking is marked exported.
+		[Fact]
+		public void BuchungWirdAlsBewegungssatzAusgelagert()
+		{
+			Leeren();
+			Benutzerverwaltung.User u = BuchungModulTests.Einrichten();
+			try
+			{
+				BuchungModul.Standardbuchung b = BuchungModulTests.Buchung(u, new BuchungModul.Sitzung(u), 1200, 8400, 119m, 3);
+				b.Belegnummer1 = "RE1";
+				b.DatevSchl = 3;
+				b.StandardBuchungVerbuchen();
+
+				new Datev(DatevSchema.Bewegungsdaten).CreateBewegung(b);
+
+				Assert.Equal("1200/8400/119.0000/+/3/RE1/EUR", Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
+					"SELECT CONCAT(Konto,'/',Gegenkonto,'/',fpUmsatz,'/',aUmsatzKennzeichen,'/',Buchungsschluessel,'/',aBelegfeld1,'/',aWaehrungsKZUmsatz) FROM datevbewegungsdaten"));
+				Assert.Equal("1", Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT bDatevAusgelagert+0 FROM buchung WHERE BuchungID=" + b.ID));
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
 	}
 }

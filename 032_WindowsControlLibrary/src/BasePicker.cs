@@ -84,6 +84,13 @@ namespace WindowsControlLibrary
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public virtual int DatensatzID { get; set; }
 
+		/// <summary>The number shown in the number field.</summary>
+		public virtual string Nummer
+		{
+			get { return tbNummer.Text; }
+			set { tbNummer.Text = value; }
+		}
+
 		public virtual bool Protected
 		{
 			get { return geschützt; }

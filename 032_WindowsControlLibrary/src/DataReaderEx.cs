@@ -88,6 +88,14 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The column as a number; NULL gives 0.</summary>
+		/// <summary>The first character of a text column (a one-letter status); NULL or empty gives '\0'.</summary>
+		public char GetChar(string name)
+		{
+			object v = reader[name];
+			string t = v is DBNull ? "" : Convert.ToString(v);
+			return t.Length == 0 ? '\0' : t[0];
+		}
+
 		public int GetInt32(string name)
 		{
 			object v = reader[name];

@@ -79,5 +79,18 @@ namespace WindowsControlLibrary
 			Items[index].Focused = true;
 			EnsureVisible(index);
 		}
+
+		/// <summary>The rows, as the selected indices count them.</summary>
+		public ListViewItemCollection Items2 { get { return Items; } }
+
+		/// <summary>Selects the row after the focused one (the first if none); false if there is none.</summary>
+		public bool SelectNextItem()
+		{
+			int index = FocusedItem == null ? 0 : FocusedItem.Index + 1;
+			if (index >= Items.Count)
+				return false;
+			SelectItem(index, true);
+			return true;
+		}
 	}
 }

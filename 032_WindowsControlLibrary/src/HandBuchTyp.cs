@@ -8,6 +8,11 @@ namespace WindowsControlLibrary
 		FiBu_Standard,
 		Kostenstellenrechnung,
 		UStErklaerungPositionen,
-		LeistungsBeschreibung
+		LeistungsBeschreibung,
+		Edifact,
+		EdifactImport,
+		EDIFACT_Profile,
+		EDIFACTWerkzeugkasten,
+		Technikmodule
 	}
 }

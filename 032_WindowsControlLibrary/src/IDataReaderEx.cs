@@ -12,6 +12,7 @@ namespace WindowsControlLibrary
 		object this[int i] { get; }
 		object GetValue(string name);
 		string GetString(string name);
+		char GetChar(string name);
 		string GetString(int i);
 		int GetInt32(string name);
 		int GetInt32(int i);

@@ -323,7 +323,7 @@ namespace EDIFACT
 		{
 			parms.Tabelle = Tables.Edifacttransaktionen;
 			parms.EntityBezeichnung = "Transaktion";
-			parms.EntityGeschlecht = Geschlecht.Sachlich;
+			parms.EntityGeschlecht = Geschlecht.Sächlich;
 		}
 		protected override WindowsControlLibrary.Parameter[] GetSaveFields()
 		{
@@ -366,16 +366,14 @@ namespace EDIFACT
 			profilID = rd.GetInt32(table.Profil.ColumnName);
 			status = (char)rd.GetChar(table.aStatus.ColumnName);
 			log = rd.GetString(table.aLog.ColumnName);
-			// With a null or empty blob, interchange stays null. Otherwise the array gets the
-			// stream length minus one. For example, a 10-byte blob yields a 9-byte array, and a
-			// 1-byte blob yields an empty array.
+			// With a null or empty blob, interchange stays null.
 			if (!rd.IsDBNull(table.bLobinterchange.ColumnName))
 			{
 				StreamReader reader = new StreamReader(rd.GetStream(table.bLobinterchange.ColumnName));
 				if (reader.BaseStream.Length > 0)
 				{
-					interchange = new byte[reader.BaseStream.Length - 1];
-					reader.BaseStream.Read(interchange, 0, (int)reader.BaseStream.Length - 1);
+					interchange = new byte[reader.BaseStream.Length];
+					reader.BaseStream.Read(interchange, 0, (int)reader.BaseStream.Length);
 				}
 			}
 		}
@@ -453,7 +451,7 @@ namespace EDIFACT
 		{
 			parms.Tabelle = Tables.Edifactnachrichten;
 			parms.EntityBezeichnung = "Nachricht";
-			parms.EntityGeschlecht = Geschlecht.Sachlich;
+			parms.EntityGeschlecht = Geschlecht.Sächlich;
 		}
 		protected override WindowsControlLibrary.Parameter[] GetSaveFields()
 		{

@@ -107,7 +107,7 @@ namespace EDIFACT
 
 		#region Constructors
 		public EdifactExportDialog(User user)
-			: base(LizenzTyp.EDIFACT, "43")
+			: base(LizenzTyp.WaWi_EDIFACT, "43")
 		{
 			tlvColInd = new TreeListViewColumnIndex(0, 3, 4, 5, 6, 7, 8, 2, 1);
 			FehlerZeichen = "";
@@ -132,7 +132,7 @@ namespace EDIFACT
 		}
 
 		public EdifactExportDialog(User user, IBeleg beleg)
-			: base(LizenzTyp.Basis, "43")
+			: base(LizenzTyp.Base, "43")
 		{
 			tlvColInd = new TreeListViewColumnIndex(0, 3, 4, 5, 6, 7, 8, 2, 1);
 			FehlerZeichen = "";

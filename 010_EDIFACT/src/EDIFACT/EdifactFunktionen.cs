@@ -1,3 +1,4 @@
+using Schema = Fenvito.Dal.Schema;
 using System;
 using System.Windows.Forms;
 using System.Collections.Specialized;

@@ -15,7 +15,7 @@ using System.Text;
 using System.Reflection;
 using System.Drawing.Imaging;
 using BelegeModul;
-using Fenvito.Dal.Schema.Tables;
+using static Fenvito.Dal.Schema.Tables;
 using Fenvito.Dal;
 using Fenvito.Globalization;
 
@@ -88,7 +88,7 @@ namespace EDIFACT
     private WindowsControlLibrary.FenvitoComboBox cbZielobjekt;
 
     public EdifactMappingEditor(Benutzerverwaltung.User user)
-        : base(user, CallaTia.LizenzTyp.Edifact, "43")
+        : base(user, CallaTia.LizenzTyp.WaWi_EDIFACT, "43")
     {
       this.user = user;
       InitializeComponent();
@@ -108,7 +108,7 @@ namespace EDIFACT
     }
 
     public EdifactMappingEditor(Benutzerverwaltung.User user, string profilID, string profilTyp)
-        : base(user, CallaTia.LizenzTyp.Edifact, "43")
+        : base(user, CallaTia.LizenzTyp.WaWi_EDIFACT, "43")
     {
       this.user = user;
       InitializeComponent();
@@ -137,7 +137,7 @@ namespace EDIFACT
     }
 
     public EdifactMappingEditor(Benutzerverwaltung.User user, EdifactEnums.Bearbeitungstyp bearbeitungsTyp)
-        : base(user, CallaTia.LizenzTyp.Edifact, "43")
+        : base(user, CallaTia.LizenzTyp.WaWi_EDIFACT, "43")
     {
       this.user = user;
       InitializeComponent();

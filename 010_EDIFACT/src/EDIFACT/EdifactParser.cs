@@ -16,7 +16,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Benutzerverwaltung;
 using BelegeModul;
-using EdifactEnums;
+using static EDIFACT.EdifactEnums;
 
 namespace EDIFACT
 {

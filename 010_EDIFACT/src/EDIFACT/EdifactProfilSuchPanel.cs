@@ -6,7 +6,7 @@ namespace EDIFACT
   using System.Resources;
   using System.Windows.Forms;
   using Fenvito.Dal;
-  using Fenvito.Dal.Schema.Tables;
+  using static Fenvito.Dal.Schema.Tables;
   using Fenvito.Globalization;
   using WindowsControlLibrary;
 

@@ -1,3 +1,4 @@
+using Schema = Fenvito.Dal.Schema;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

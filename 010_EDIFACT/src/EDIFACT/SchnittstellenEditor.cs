@@ -21,7 +21,7 @@ namespace EDIFACT {
     private System.ComponentModel.IContainer components;
 
     public SchnittstellenEditor(User user)
-            : base(user, CallaTia.LizenzTyp.EDIFACT, "43") {
+            : base(user, CallaTia.LizenzTyp.WaWi_EDIFACT, "43") {
             InitializeComponent();
             this.HandBuchTyp = WindowsControlLibrary.HandBuchTyp.Technikmodule;
             initObjekte();

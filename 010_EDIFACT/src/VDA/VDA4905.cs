@@ -7,11 +7,9 @@ using Fenvito.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Benutzerverwaltung;
-using DatenFormate;
 using ArtikelModul;
 using LieferantenModul;
 using BelegeModul;
-using ProzessKIT;
 using GeschäftspartnerModul;
 
 namespace VDA
@@ -185,7 +183,7 @@ namespace VDA
 						return this.QSImportiert(r,aufsteigend);
 					case VDAsortierung.Liefertermin:
 						return this.QSLiefertermin(r,aufsteigend);
-					case VDAsortierung.MatNr:
+					case VDAsortierung.Materialnummer:
 						return this.QSMatNr(r,aufsteigend);
 					case VDAsortierung.Menge:
 						return this.QSMenge(r,aufsteigend);
@@ -378,7 +376,7 @@ namespace VDA
 				else
 				{
 					// The difference of two document numbers is used as comparison result.
-					pv=l[i].BelegPos.Beleg.BelegNummer-pivot.BelegPos.Beleg.BelegNummer;
+					pv=long.Parse(l[i].BelegPos.Beleg.BelegNummer)-long.Parse(pivot.BelegPos.Beleg.BelegNummer);
 					if(pv<0)
 						lv.Add(l[i]);
 					else if(pv>0)

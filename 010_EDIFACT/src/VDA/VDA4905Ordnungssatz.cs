@@ -226,7 +226,7 @@ namespace VDA
 			{
 				if (hauptdaten == null)
 				{
-					return VDAanlieferungsIntervall.Tag;
+					return VDAanlieferungsIntervall.Tageweise;
 				}
 				return hauptdaten.anlieferung;
 			}

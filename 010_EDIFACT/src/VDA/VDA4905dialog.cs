@@ -592,7 +592,7 @@ namespace VDA
             }
             else if (lvDaten.AusgewählteSpalte == chCode.Index)
             {
-                abrufdaten = vdaReader.SortiertNach(VDAsortierung.Code, lvDaten.SortierungAufsteigend, abrufdaten);
+                abrufdaten = vdaReader.SortiertNach(VDAsortierung.WerkAbSt, lvDaten.SortierungAufsteigend, abrufdaten);
             }
             else if (lvDaten.AusgewählteSpalte == chMenge.Index)
             {

@@ -161,23 +161,23 @@ namespace VDA
 				return;
 			// Clicks on a column not listed here keep the order but still redraw the page.
 			if(lvDaten.AusgewählteSpalte == chMatNr.Index) 
-				abrufdaten = vdaReader.SortiertNach(VDAsortierung.MatNr, lvDaten.SortierungAufsteigend, abrufdaten);
+				abrufdaten = vdaReader.SortiertNach(VDAsortierung.Materialnummer, lvDaten.SortierungAufsteigend, abrufdaten);
 			else if(lvDaten.AusgewählteSpalte == this.chAuftrNr.Index) 
-				abrufdaten = vdaReader.SortiertNach(VDAsortierung.AuftrNr, lvDaten.SortierungAufsteigend, abrufdaten);
+				abrufdaten = vdaReader.SortiertNach(VDAsortierung.Auftragsnummer, lvDaten.SortierungAufsteigend, abrufdaten);
 			else if(lvDaten.AusgewählteSpalte == this.chArtNr.Index) 
-				abrufdaten = vdaReader.SortiertNach(VDAsortierung.ArtNr, lvDaten.SortierungAufsteigend, abrufdaten);
+				abrufdaten = vdaReader.SortiertNach(VDAsortierung.Artikelnummer, lvDaten.SortierungAufsteigend, abrufdaten);
 			else if(lvDaten.AusgewählteSpalte == this.chArtBez.Index) 
-				abrufdaten = vdaReader.SortiertNach(VDAsortierung.ArtBez, lvDaten.SortierungAufsteigend, abrufdaten);
+				abrufdaten = vdaReader.SortiertNach(VDAsortierung.Artikelbezeichnung, lvDaten.SortierungAufsteigend, abrufdaten);
 			else if(lvDaten.AusgewählteSpalte == this.chCode.Index) 
-				abrufdaten = vdaReader.SortiertNach(VDAsortierung.Code, lvDaten.SortierungAufsteigend, abrufdaten);
+				abrufdaten = vdaReader.SortiertNach(VDAsortierung.WerkAbSt, lvDaten.SortierungAufsteigend, abrufdaten);
 			else if(lvDaten.AusgewählteSpalte == this.chMenge.Index) 
 				abrufdaten = vdaReader.SortiertNach(VDAsortierung.Menge, lvDaten.SortierungAufsteigend, abrufdaten);
 			else if(lvDaten.AusgewählteSpalte == this.chTermin.Index) 
-				abrufdaten = vdaReader.SortiertNach(VDAsortierung.Termin, lvDaten.SortierungAufsteigend, abrufdaten);
+				abrufdaten = vdaReader.SortiertNach(VDAsortierung.Liefertermin, lvDaten.SortierungAufsteigend, abrufdaten);
 			else if(lvDaten.AusgewählteSpalte == this.chBeleg.Index) 
-				abrufdaten = vdaReader.SortiertNach(VDAsortierung.Beleg, lvDaten.SortierungAufsteigend, abrufdaten);
+				abrufdaten = vdaReader.SortiertNach(VDAsortierung.Belegnummer, lvDaten.SortierungAufsteigend, abrufdaten);
 			else if(lvDaten.AusgewählteSpalte == this.chPosition.Index) 
-				abrufdaten = vdaReader.SortiertNach(VDAsortierung.Position, lvDaten.SortierungAufsteigend, abrufdaten);
+				abrufdaten = vdaReader.SortiertNach(VDAsortierung.Positionsnummer, lvDaten.SortierungAufsteigend, abrufdaten);
 			else if(lvDaten.AusgewählteSpalte == this.chMeldung.Index) 
 				abrufdaten = vdaReader.SortiertNach(VDAsortierung.Meldung, lvDaten.SortierungAufsteigend, abrufdaten);
 

@@ -25,18 +25,20 @@ namespace WindowsControlLibrary.Base
 
 		protected override IDatensatz Datensatz { get { return datensatz; } }
 
-		protected abstract void UpdateListViewItem(ListViewItem item);
+		// A mask that keeps no record of this kind (it overrides Neu/Bearbeiten itself, e.g. the
+		// EDIFACT profiles) leaves these out.
+		protected virtual void UpdateListViewItem(ListViewItem item) { }
 
-		protected abstract FenvitoLockableDatenklasse DatensatzLaden(int id);
+		protected virtual FenvitoLockableDatenklasse DatensatzLaden(int id) { return null; }
 
-		protected abstract FenvitoLockableDatenklasse DatensatzErstellen();
+		protected virtual FenvitoLockableDatenklasse DatensatzErstellen() { return null; }
 
-		protected abstract void AktionenBeiBearbeiten();
+		protected virtual void AktionenBeiBearbeiten() { }
 
-		protected abstract void AktionenBeiNeu();
+		protected virtual void AktionenBeiNeu() { }
 
 		/// <summary>Copies the mask's fields into the record.</summary>
-		protected abstract void DatenÜbernehmen();
+		protected virtual void DatenÜbernehmen() { }
 
 		/// <summary>The list's selection changed: the selected record is shown.</summary>
 		protected void ActiveListView_SelectedIndexChanged(object sender, EventArgs e)

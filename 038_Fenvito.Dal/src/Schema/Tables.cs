@@ -30,5 +30,16 @@ namespace Fenvito.Dal.Schema
 		public static readonly TransportartenTable Transportarten = new TransportartenTable();
 		public static readonly MandantTable Mandant = new MandantTable();
 		public static readonly WaehrungTable Waehrung = new WaehrungTable();
+		public static readonly EdifactmessageTable Edifactmessage = new EdifactmessageTable();
+		public static readonly EdifactsegmentTable Edifactsegment = new EdifactsegmentTable();
+		public static readonly EdifactqualifierTable Edifactqualifier = new EdifactqualifierTable();
+		public static readonly EdifactprofilTable Edifactprofil = new EdifactprofilTable();
+		public static readonly EdifactschnittstelleTable Edifactschnittstelle = new EdifactschnittstelleTable();
+		public static readonly SchnittstellendefinitionTable Schnittstellendefinition = new SchnittstellendefinitionTable();
+		public static readonly EdifacttransaktionenTable Edifacttransaktionen = new EdifacttransaktionenTable();
+		public static readonly EdifactnachrichtenTable Edifactnachrichten = new EdifactnachrichtenTable();
+		public static readonly EinkaufartikelpositionenTable Einkaufartikelpositionen = new EinkaufartikelpositionenTable();
+		public static readonly BestellungartikelpositionenTable Bestellungartikelpositionen = new BestellungartikelpositionenTable();
+		public static readonly KundenTable Kunden = new KundenTable();
 	}
 }

@@ -418,7 +418,7 @@ namespace EDIFACT.Controls
 		{
 			// Takes the connection for the current user each time the search starts, so it is read
 			// again on every search.
-			dbConn = WindowsControlLibrary.User.Datenbankverbindung;
+			dbConn = User.Datenbankverbindung;
 			string tableName = "SELECT " + Fenvito.Dal.Schema.Tables.Edifacttransaktionen.TableName+"."+Fenvito.Dal.Schema.Tables.Edifacttransaktionen.aNummer.ColumnName + ", " + Fenvito.Dal.Schema.Tables.Edifacttransaktionen.aBezeichnung.ColumnName + ", " + Fenvito.Dal.Schema.Tables.Edifacttransaktionen.dateErstelldatum.ColumnName + ", " + Fenvito.Dal.Schema.Tables.Edifacttransaktionen.aStatus.ColumnName+", "+
 								Fenvito.Dal.Schema.Tables.Kunden.TableName+ "."+Fenvito.Dal.Schema.Tables.Kunden.Nummer.ColumnName+", "+Fenvito.Dal.Schema.Tables.Kunden.aFirm1.ColumnName+ ", " +
 								Fenvito.Dal.Schema.Tables.Edifactprofil.EdifactprofilID.ColumnName+ ", " +Fenvito.Dal.Schema.Tables.Edifactprofil.aName.ColumnName + ", " + 

@@ -43,7 +43,7 @@ namespace EDIFACT.Dialoge
 		/// This constructor opens the general profile maintenance. Details are filled only through
 		/// the SelectedIndexChanged handler, so nothing is shown until the user selects a profile.
 		/// </summary>
-		public EdifactProfilDialog(Benutzerverwaltung.User user):base(CallaTia.LizenzTyp.EDIFACT_Konfigurieren_EDIFACT_Profile, "43")
+		public EdifactProfilDialog(Benutzerverwaltung.User user):base(CallaTia.LizenzTyp.WaWi_EDIFACT, "43")
 		{
 			InitializeComponent();
 			InitFenvitoBaseClass(edifactProfilSuchPanel1, tabControl2, true);
@@ -57,7 +57,7 @@ namespace EDIFACT.Dialoge
 		/// the panel before InitFenvitoBaseClass runs, and the details are filled only when the list
 		/// already has items, because DatenEintragen loads whatever the panel reports as selected.
 		/// </summary>
-		public EdifactProfilDialog(Benutzerverwaltung.User user, string profilTyp):base(CallaTia.LizenzTyp.EDIFACT_Konfigurieren_EDIFACT_Profile_auswählen, "43")
+		public EdifactProfilDialog(Benutzerverwaltung.User user, string profilTyp):base(CallaTia.LizenzTyp.WaWi_EDIFACT, "43")
 		{
 			InitializeComponent();
 			edifactProfilSuchPanel1.ProfilTyp = profilTyp;

@@ -6,7 +6,7 @@ using System.IO;
 using System.Data.OleDb;
 using Benutzerverwaltung;
 using CallaTia;
-using EdifactEnums;
+using static EDIFACT.EdifactEnums;
 using Fenvito.Globalization;
 
 namespace EDIFACT.Tools
@@ -35,7 +35,7 @@ namespace EDIFACT.Tools
 		/// <summary>
 		/// Without a path the version list stays empty until a folder is chosen.
 		/// </summary>
-		public VerzeichnisseEintragenDialog(User user):base(user,LizenzTyp.EDIFACTWERKZEUGKASTEN,"43")
+		public VerzeichnisseEintragenDialog(User user):base(user,LizenzTyp.WaWi_EDIFACT,"43")
 		{
 			//
 			// Required for Windows Form Designer support
@@ -45,7 +45,7 @@ namespace EDIFACT.Tools
       HandBuchTyp = WindowsControlLibrary.HandBuchTyp.EDIFACTWerkzeugkasten;
 		}
 
-		public VerzeichnisseEintragenDialog(User user,string pathVerzeichnisse):base(user,LizenzTyp.EDIFACTWERKZEUGKASTEN,"43")
+		public VerzeichnisseEintragenDialog(User user,string pathVerzeichnisse):base(user,LizenzTyp.WaWi_EDIFACT,"43")
 		{
 			//
 			// Required for Windows Form Designer support

@@ -1,0 +1,8 @@
+namespace VDA
+{
+	/// <summary>The delivery interval of a call-off.</summary>
+	public enum VDAanlieferungsIntervall
+	{
+		Tageweise
+	}
+}

@@ -1,0 +1,108 @@
+// Stands in for the row collection of the TreeListView control (see TreeListView.cs): the child
+// rows of a tree list or of a row.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace System.Windows.Forms
+{
+	public class TreeListViewItemCollection : IEnumerable
+	{
+		private readonly List<TreeListViewItem> list = new List<TreeListViewItem>();
+		private readonly TreeListView owner;
+		private readonly TreeListViewItem parent;
+
+		public TreeListViewItemCollection(TreeListView owner, TreeListViewItem parent)
+		{
+			this.owner = owner;
+			this.parent = parent;
+		}
+
+		/// <summary>Whether the rows keep themselves sorted; the stand-in keeps their order.</summary>
+		public bool Sortable { get; set; }
+
+		public int Count
+		{
+			get { return list.Count; }
+		}
+
+		public TreeListViewItem this[int index]
+		{
+			get { return list[index]; }
+		}
+
+		public TreeListViewItem Add(TreeListViewItem item)
+		{
+			Anhängen(item);
+			list.Add(item);
+			if (owner != null)
+				((ListView)owner).Items.Add(item);
+			return item;
+		}
+
+		public TreeListViewItem Add(string text)
+		{
+			return Add(new TreeListViewItem(text));
+		}
+
+		public void AddRange(TreeListViewItem[] items)
+		{
+			foreach (TreeListViewItem i in items)
+				Add(i);
+		}
+
+		public void Insert(int index, TreeListViewItem item)
+		{
+			Anhängen(item);
+			list.Insert(index, item);
+			if (owner != null)
+				((ListView)owner).Items.Insert(index, item);
+		}
+
+		public void Remove(TreeListViewItem item)
+		{
+			if (list.Remove(item))
+			{
+				item.parent = null;
+				item.listView = null;
+				if (owner != null)
+					((ListView)owner).Items.Remove(item);
+			}
+		}
+
+		public void RemoveAt(int index)
+		{
+			Remove(list[index]);
+		}
+
+		public void Clear()
+		{
+			foreach (TreeListViewItem i in list.ToArray())
+				Remove(i);
+		}
+
+		public bool Contains(TreeListViewItem item)
+		{
+			return list.Contains(item);
+		}
+
+		public int IndexOf(TreeListViewItem item)
+		{
+			return list.IndexOf(item);
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return list.GetEnumerator();
+		}
+
+		private void Anhängen(TreeListViewItem item)
+		{
+			if (item.parent != null)
+				item.parent.Items.Remove(item);
+			else if (item.listView != null)
+				item.listView.Items.Remove(item);
+			item.parent = parent;
+			item.listView = owner;
+		}
+	}
+}

@@ -57,7 +57,7 @@ namespace Fenvito.Tests
 			Assert.Equal(2, gruppe.Items.Count);
 			Assert.Equal("Nummer", gruppe.Items[0].SubItems[0].Text);
 			Assert.Equal("1", gruppe.Items[0].SubItems[1].Text);
-			Assert.Equal("Belegdatum", gruppe.Items[0].Tag == null ? null : gruppe.Items[1].Tag);
+			Assert.Equal("Belegdatum", gruppe.Items[1].Tag);
 		}
 
 		/// <summary>J19: a date element is written in the format its qualifier code names.</summary>

@@ -32,6 +32,11 @@ namespace WindowsControlLibrary
 		public Parameter(string name, object value, System.Data.Odbc.OdbcType type) : this(name, value)
 		{
 		}
+
+		/// <summary>With the SQL type the value is meant as; the value is sent as it is.</summary>
+		public Parameter(string name, object value, System.Data.SqlDbType type) : this(name, value)
+		{
+		}
 	}
 
 	/// <summary>

@@ -9,6 +9,9 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public class FenvitoListView : ListView, IProtectableControl
 	{
+		/// <summary>Typing in the list jumps to the matching row.</summary>
+		public bool SucheErmöglichen { get; set; } = true;
+
 		private FenvitoColumnTypes[] spaltenTypen = new FenvitoColumnTypes[0];
 		private int sortSpalte = -1;
 		private bool absteigend;

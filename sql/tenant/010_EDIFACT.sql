@@ -68,6 +68,10 @@ CREATE TABLE IF NOT EXISTS edifactnachrichten (
   Gruppe INT NULL
 );
 
+CREATE TABLE IF NOT EXISTS edifactgruppen (
+  EdifactgruppenreferenznummernID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+);
+
 -- VDA 4905 import: last transmission number per customer, customer material numbers of the
 -- variants, the customer of a file's customer/supplier numbers.
 CREATE TABLE IF NOT EXISTS VDA4905uenummer (

@@ -1,6 +1,7 @@
 // Stands in for the TreeListView control (a list whose rows form a tree), which can't be had
 // here: a plain list of the program's kind that keeps its rows as a tree of TreeListViewItems
-// (the members the program calls); it shows the top rows only.
+// (the members the program calls); it shows the top rows only. The focused row is the selected
+// one; moving through the rows walks the tree as it is expanded.
 using System.Collections.Generic;
 
 namespace System.Windows.Forms
@@ -26,24 +27,37 @@ namespace System.Windows.Forms
 			set { focusedItem = value; }
 		}
 
+		/// <summary>The selected rows: the focused one.</summary>
+		public new List<TreeListViewItem> SelectedItems
+		{
+			get
+			{
+				List<TreeListViewItem> r = new List<TreeListViewItem>();
+				if (focusedItem != null)
+					r.Add(focusedItem);
+				return r;
+			}
+		}
+
 		/// <summary>Number of rows of the whole tree.</summary>
 		public int ItemsCount
 		{
-			get { return Flach().Count; }
+			get { return Flach(false).Count; }
 		}
 
-		/// <summary>The rows of the whole tree in their order (parents before their children).</summary>
-		internal List<TreeListViewItem> Flach()
+		/// <summary>The rows in their order (parents before their children); only the expanded ones' children if sichtbar.</summary>
+		internal List<TreeListViewItem> Flach(bool sichtbar)
 		{
 			List<TreeListViewItem> r = new List<TreeListViewItem>();
 			foreach (TreeListViewItem i in items)
-				i.Sammeln(r);
+				i.Sammeln(r, sichtbar);
 			return r;
 		}
 
+		/// <summary>The row at the position among the rows shown.</summary>
 		public TreeListViewItem GetTreeListViewItemFromIndex(int index)
 		{
-			List<TreeListViewItem> r = Flach();
+			List<TreeListViewItem> r = Flach(true);
 			return index >= 0 && index < r.Count ? r[index] : null;
 		}
 
@@ -52,40 +66,47 @@ namespace System.Windows.Forms
 			return base.GetItemAt(x, y) as TreeListViewItem;
 		}
 
-		/// <summary>Focuses the row after the focused one in the tree.</summary>
-		public void SelectNextItem()
+		/// <summary>Focuses the row shown after the focused one (the first if none); false if there is none.</summary>
+		public bool SelectNextItem()
 		{
-			List<TreeListViewItem> r = Flach();
-			int i = r.IndexOf(focusedItem);
-			if (i + 1 < r.Count)
-				focusedItem = r[i + 1];
+			if (focusedItem == null)
+			{
+				focusedItem = items.Count > 0 ? items[0] : null;
+				return focusedItem != null;
+			}
+			TreeListViewItem n = focusedItem.NextVisibleItem;
+			if (n == null)
+				return false;
+			focusedItem = n;
+			return true;
 		}
 
-		/// <summary>Focuses the row before the focused one in the tree.</summary>
-		public void SelectPrevItem()
+		/// <summary>Focuses the row shown before the focused one; false if there is none.</summary>
+		public bool SelectPrevItem()
 		{
-			List<TreeListViewItem> r = Flach();
-			int i = r.IndexOf(focusedItem);
-			if (i > 0)
-				focusedItem = r[i - 1];
+			TreeListViewItem p = focusedItem == null ? null : focusedItem.PrevVisibleItem;
+			if (p == null)
+				return false;
+			focusedItem = p;
+			return true;
 		}
 
 		public void ExpandAll()
 		{
-			foreach (TreeListViewItem i in Flach())
+			foreach (TreeListViewItem i in Flach(false))
 				i.Expand();
 		}
 
 		public void CollapseAll()
 		{
-			foreach (TreeListViewItem i in Flach())
+			foreach (TreeListViewItem i in Flach(false))
 				i.Collapse();
 		}
 
 		/// <summary>The row whose Tag is the value, or null.</summary>
 		public new TreeListViewItem FindByTag(object tag)
 		{
-			foreach (TreeListViewItem item in Flach())
+			foreach (TreeListViewItem item in Flach(false))
 				if (Equals(item.Tag, tag))
 					return item;
 			return null;

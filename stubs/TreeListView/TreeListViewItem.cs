@@ -45,6 +45,29 @@ namespace System.Windows.Forms
 			get { return parent != null ? parent.ListView : listView; }
 		}
 
+		/// <summary>The row's position among the rows shown (-1 if it is not shown).</summary>
+		public new int Index
+		{
+			get { return ListView == null ? -1 : ListView.Flach(true).IndexOf(this); }
+		}
+
+		/// <summary>Selecting a row focuses it in its tree list.</summary>
+		public new bool Selected
+		{
+			get { return ListView != null && ListView.FocusedItem == this; }
+			set
+			{
+				if (ListView != null && value)
+					ListView.FocusedItem = this;
+			}
+		}
+
+		public new bool Focused
+		{
+			get { return Selected; }
+			set { Selected = value; }
+		}
+
 		public bool IsExpanded
 		{
 			get { return expanded; }
@@ -55,9 +78,44 @@ namespace System.Windows.Forms
 			get { return parent == null ? 0 : parent.Level + 1; }
 		}
 
+		/// <summary>The number of rows below this one (children, their children, …).</summary>
+		public int ChildrenCount
+		{
+			get
+			{
+				int n = 0;
+				foreach (TreeListViewItem i in items)
+					n += 1 + i.ChildrenCount;
+				return n;
+			}
+		}
+
 		public string FullPath
 		{
 			get { return parent == null ? Text : parent.FullPath + "\\" + Text; }
+		}
+
+		/// <summary>The row shown after this one, or null.</summary>
+		public TreeListViewItem NextVisibleItem
+		{
+			get { return Nachbar(1); }
+		}
+
+		/// <summary>The row shown before this one, or null.</summary>
+		public TreeListViewItem PrevVisibleItem
+		{
+			get { return Nachbar(-1); }
+		}
+
+		private TreeListViewItem Nachbar(int richtung)
+		{
+			if (ListView == null)
+				return null;
+			List<TreeListViewItem> r = ListView.Flach(true);
+			int i = r.IndexOf(this);
+			if (i < 0 || i + richtung < 0 || i + richtung >= r.Count)
+				return null;
+			return r[i + richtung];
 		}
 
 		public void Expand()
@@ -77,6 +135,13 @@ namespace System.Windows.Forms
 				i.ExpandAll();
 		}
 
+		public void CollapseAll()
+		{
+			expanded = false;
+			foreach (TreeListViewItem i in items)
+				i.CollapseAll();
+		}
+
 		public new void Remove()
 		{
 			if (parent != null)
@@ -85,11 +150,13 @@ namespace System.Windows.Forms
 				listView.Items.Remove(this);
 		}
 
-		internal void Sammeln(List<TreeListViewItem> r)
+		internal void Sammeln(List<TreeListViewItem> r, bool sichtbar)
 		{
 			r.Add(this);
+			if (sichtbar && !expanded)
+				return;
 			foreach (TreeListViewItem i in items)
-				i.Sammeln(r);
+				i.Sammeln(r, sichtbar);
 		}
 	}
 }

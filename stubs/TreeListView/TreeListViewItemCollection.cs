@@ -50,12 +50,28 @@ namespace System.Windows.Forms
 				Add(i);
 		}
 
+		public void AddRange(TreeListViewItemCollection items)
+		{
+			foreach (TreeListViewItem i in new List<TreeListViewItem>(items.list))
+				Add(i);
+		}
+
+		/// <summary>Inserts the row right after another row of the collection (at the end if that is not in it).</summary>
+		public void InsertBehind(TreeListViewItem nach, TreeListViewItem item)
+		{
+			int i = list.IndexOf(nach);
+			if (i < 0)
+				Add(item);
+			else
+				Insert(i + 1, item);
+		}
+
 		public void Insert(int index, TreeListViewItem item)
 		{
 			Anhängen(item);
 			list.Insert(index, item);
 			if (owner != null)
-				((ListView)owner).Items.Insert(index, item);
+				((ListView)owner).Items.Insert(Math.Min(index, ((ListView)owner).Items.Count), item);
 		}
 
 		public void Remove(TreeListViewItem item)

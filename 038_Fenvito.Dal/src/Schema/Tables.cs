@@ -38,6 +38,7 @@ namespace Fenvito.Dal.Schema
 		public static readonly SchnittstellendefinitionTable Schnittstellendefinition = new SchnittstellendefinitionTable();
 		public static readonly EdifacttransaktionenTable Edifacttransaktionen = new EdifacttransaktionenTable();
 		public static readonly EdifactnachrichtenTable Edifactnachrichten = new EdifactnachrichtenTable();
+		public static readonly EdifactgruppenTable Edifactgruppen = new EdifactgruppenTable();
 		public static readonly EinkaufartikelpositionenTable Einkaufartikelpositionen = new EinkaufartikelpositionenTable();
 		public static readonly BestellungartikelpositionenTable Bestellungartikelpositionen = new BestellungartikelpositionenTable();
 		public static readonly KundenTable Kunden = new KundenTable();

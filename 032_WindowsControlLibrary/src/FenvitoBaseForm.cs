@@ -41,6 +41,12 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buSchnelldrucken;
 		protected ToolBarButton buHilfe;
 		protected ToolBarButton buBeenden;
+		/// <summary>The commands of the mask's menu (new, edit, delete, copy, print).</summary>
+		protected MenuItem miNeu = new MenuItem("Neu");
+		protected MenuItem miBearbeiten = new MenuItem("Bearbeiten");
+		protected MenuItem miLöschen = new MenuItem("Löschen");
+		protected MenuItem miKopieren = new MenuItem("Kopieren");
+		protected MenuItem miDrucken = new MenuItem("Drucken");
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;

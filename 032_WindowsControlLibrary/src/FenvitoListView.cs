@@ -146,19 +146,23 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Selects the row after the selected one (the first when none is selected).</summary>
-		public void SelectNextItem()
+		public virtual bool SelectNextItem()
 		{
 			int index = SelectedIndices.Count == 0 ? 0 : SelectedIndices[0] + 1;
-			if (index < Items.Count)
-				SelectOnly(Items[index]);
+			if (index >= Items.Count)
+				return false;
+			SelectOnly(Items[index]);
+			return true;
 		}
 
 		/// <summary>Selects the row before the selected one.</summary>
-		public void SelectPrevItem()
+		public virtual bool SelectPrevItem()
 		{
 			int index = SelectedIndices.Count == 0 ? Items.Count - 1 : SelectedIndices[0] - 1;
-			if (index >= 0 && index < Items.Count)
-				SelectOnly(Items[index]);
+			if (index < 0 || index >= Items.Count)
+				return false;
+			SelectOnly(Items[index]);
+			return true;
 		}
 
 		/// <summary>Selects the row (alone when single) and shows it.</summary>

@@ -82,15 +82,5 @@ namespace WindowsControlLibrary
 
 		/// <summary>The rows, as the selected indices count them.</summary>
 		public ListViewItemCollection Items2 { get { return Items; } }
-
-		/// <summary>Selects the row after the focused one (the first if none); false if there is none.</summary>
-		public bool SelectNextItem()
-		{
-			int index = FocusedItem == null ? 0 : FocusedItem.Index + 1;
-			if (index >= Items.Count)
-				return false;
-			SelectItem(index, true);
-			return true;
-		}
 	}
 }

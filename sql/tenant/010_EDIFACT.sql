@@ -93,3 +93,14 @@ CREATE TABLE IF NOT EXISTS VDA4905gpzuordnung (
   aKundennummer VARCHAR(16) NULL,
   aLieferantennummer VARCHAR(16) NULL
 );
+
+-- Delivery addresses of documents, with the customer's plant and unloading point (VDA).
+CREATE TABLE IF NOT EXISTS lieferanschrift (
+  LieferanschriftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  BelegID INT NULL,
+  AnschriftID INT NULL,
+  AnsprechpartnerID INT NULL,
+  KundenID INT NULL,
+  aVDAwk VARCHAR(8) NULL,
+  aVDAas VARCHAR(8) NULL
+);

@@ -67,7 +67,7 @@ namespace System.Windows.Forms
 		}
 
 		/// <summary>Focuses the row shown after the focused one (the first if none); false if there is none.</summary>
-		public bool SelectNextItem()
+		public override bool SelectNextItem()
 		{
 			if (focusedItem == null)
 			{
@@ -82,7 +82,7 @@ namespace System.Windows.Forms
 		}
 
 		/// <summary>Focuses the row shown before the focused one; false if there is none.</summary>
-		public bool SelectPrevItem()
+		public override bool SelectPrevItem()
 		{
 			TreeListViewItem p = focusedItem == null ? null : focusedItem.PrevVisibleItem;
 			if (p == null)

@@ -201,6 +201,23 @@ namespace EDIFACT
 			Zuordnung,
 			Nummer
 		}
+		/// <summary>The kinds of profiles (edifactprofil.aTyp) and of what the mapping editor loads.</summary>
+		public static class ProfilTypen
+		{
+			public const string rahmen = "rahmen";
+			public const string message = "message";
+			public const string profil = "profil";
+			public const string insert = "insert";
+		}
+		/// <summary>The kinds of rows of an EDIFACT structure (their picture in the tree).</summary>
+		public enum SegmentOderComposite
+		{
+			Segment,
+			SegmentGroup,
+			Composite,
+			Field,
+			Nachricht
+		}
 		public enum Bearbeitungstyp
 		{
 			keiner,

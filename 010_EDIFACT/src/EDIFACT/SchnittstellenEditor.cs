@@ -511,7 +511,7 @@ namespace EDIFACT {
 					if (MappingNetToXMLDatatype.TypeIsPrimitive(info.PropertyType))
 					{
 						//Property enthält einen primitiven Datentyp
-						node.type = Datentypart.Data;
+						node.type = Datentypart.Simple;
 						node.dataType = MappingNetToXMLDatatype.GetTypeFromFenvito(info.PropertyType);
 
 						node.Text = info.Name;
@@ -524,7 +524,7 @@ namespace EDIFACT {
 						node.Text = info.Name;
 						node.Tag = info.DeclaringType.FullName+"."+info.Name;
 
-						node.type = Datentypart.Class;
+						node.type = Datentypart.Complex;
 
 						Type arrayType = info.PropertyType.GetElementType();
 
@@ -536,14 +536,14 @@ namespace EDIFACT {
 						if (MappingNetToXMLDatatype.TypeIsPrimitive(arrayType))
 						{
 							//Array enthält einen primitiven Datentyp
-							childNode.type = Datentypart.Data;
+							childNode.type = Datentypart.Simple;
 							childNode.dataType = arrayType;
 							node.Nodes.Add(childNode);
 						}
 						else
 						{
 							//Array enthält ein Objekt
-							childNode.type = Datentypart.Class;
+							childNode.type = Datentypart.Complex;
 							node.Nodes.Add(childNode);
 							// Array elements get the current felder list, so element types already
 							// on the path are still skipped further down.
@@ -560,7 +560,7 @@ namespace EDIFACT {
 							continue;
 
 						Metadaten refInfos = new Metadaten(info.PropertyType, infos.felder);
-						node.type = Datentypart.Class;
+						node.type = Datentypart.Complex;
 						node.dataType = info.PropertyType;
 						node.Text = info.Name;
 						node.Tag = info.DeclaringType.FullName+"."+info.Name;
@@ -599,7 +599,7 @@ namespace EDIFACT {
 					if (MappingNetToXMLDatatype.TypeIsPrimitive(info.FieldType))
 					{
 						//Field enthält einen primitiven Datentyp
-						node.type = Datentypart.Data;
+						node.type = Datentypart.Simple;
 						node.dataType = MappingNetToXMLDatatype.GetTypeFromFenvito(info.FieldType);
 
 						node.Tag = info.DeclaringType.FullName+"."+info.Name;
@@ -610,7 +610,7 @@ namespace EDIFACT {
 						//Field enthält ein Array
 
 						node.Text = info.Name;
-						node.type = Datentypart.Class;
+						node.type = Datentypart.Complex;
 
 						Type arrayType = info.FieldType.GetElementType();
 
@@ -621,14 +621,14 @@ namespace EDIFACT {
 						if (MappingNetToXMLDatatype.TypeIsPrimitive(arrayType))
 						{
 							//Array enthält einen primitiven Datentyp
-							childNode.type = Datentypart.Data;
+							childNode.type = Datentypart.Simple;
 							childNode.dataType = arrayType;
 							node.Nodes.Add(childNode);
 						}
 						else
 						{
 							//Array enthält ein Objekt
-							childNode.type = Datentypart.Class;
+							childNode.type = Datentypart.Complex;
 							node.Nodes.Add(childNode);
 							Metadaten refInfos = new Metadaten(arrayType, infos.felder);
 							ReadFieldInfos(refInfos, childNode, id);
@@ -643,7 +643,7 @@ namespace EDIFACT {
 							continue;
 
 						Metadaten refInfos = new Metadaten(info.FieldType, infos.felder);
-						node.type = Datentypart.Class;
+						node.type = Datentypart.Complex;
 						node.dataType = info.FieldType;
 						node.Tag = info.DeclaringType.FullName+"."+info.Name;
 						node.Text = info.Name;
@@ -677,7 +677,7 @@ namespace EDIFACT {
 			collectionNode.Text = info.Name;
 			// The Tag is the declaring type's name only, without the member name.
 			collectionNode.Tag = info.DeclaringType.FullName;
-			collectionNode.type = Datentypart.Class;
+			collectionNode.type = Datentypart.Complex;
 			parent.Nodes.Add(collectionNode);
 
 			Metadaten infos = new Metadaten(info.PropertyType, null);

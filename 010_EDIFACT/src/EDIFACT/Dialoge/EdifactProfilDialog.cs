@@ -132,7 +132,7 @@ namespace EDIFACT.Dialoge
 			this.colStruktur = new System.Windows.Forms.ColumnHeader();
 			this.colZuordnung = new System.Windows.Forms.ColumnHeader();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-			this.edifactProfilSuchPanel1 = new EDIFACT.Dialoge.EdifactProfilSuchPanel();
+			this.edifactProfilSuchPanel1 = new EDIFACT.EdifactProfilSuchPanel();
 			this.tabControl2.SuspendLayout();
 			this.tabAllgemein.SuspendLayout();
 			this.gbNachrichtenInfo.SuspendLayout();
@@ -790,7 +790,7 @@ namespace EDIFACT.Dialoge
 
 		private void buSchnittstellenDef_Click(object sender, System.EventArgs e)
 		{
-			EDIFACT.Dialoge.EdifactSchnittstellenDialog dlg = new EDIFACT.Dialoge.EdifactSchnittstellenDialog();
+			EDIFACT.EdifactSchnittstellenDialog dlg = new EDIFACT.EdifactSchnittstellenDialog();
 			dlg.ShowDialog();
 		}
 

@@ -68,6 +68,9 @@ namespace WindowsControlLibrary
 			set { user = value; }
 		}
 
+		/// <summary>An empty number field is accepted (no record picked).</summary>
+		public bool AllowEmpty { get; set; }
+
 		public bool BezeichnungVisible
 		{
 			get { return tbBezeichnung.Visible; }
@@ -129,7 +132,7 @@ namespace WindowsControlLibrary
 		/// <summary>A number the picker can't load is refused, with its message beside the field.</summary>
 		private void tbNummer_Validating(object sender, CancelEventArgs e)
 		{
-			if (geschützt)
+			if (geschützt || (AllowEmpty && tbNummer.Text.Trim() == ""))
 				return;
 			try
 			{

@@ -169,6 +169,14 @@ namespace WindowsControlLibrary
 			UpdateButtons();
 		}
 
+		/// <summary>As above; with <paramref name="erweitert"/> the search panel starts extended.</summary>
+		protected void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche, bool erweitert)
+		{
+			if (erweitert && suchPanel != null)
+				suchPanel.Extended = true;
+			InitFenvitoBaseClass(suchPanel, tabControl, suche);
+		}
+
 		/// <summary>Joins the mask to its search panel, without a tab control and without a first search.</summary>
 		protected void InitFenvitoBaseClass(SuchPanel suchPanel)
 		{

@@ -50,6 +50,13 @@ namespace GeschäftspartnerModul
 			return gp.Laden(kundenID) ? gp : null;
 		}
 
+		/// <summary>The partner with this number (kunden.Nummer), or null.</summary>
+		public static Geschäftspartner GeschäftspartnerLaden(string nummer)
+		{
+			string id = User.Current.Datenbankverbindung.gettext("SELECT KundenID FROM kunden WHERE Nummer=@n", new Parameter("n", nummer));
+			return id == null ? null : CreateGeschäftspartner(int.Parse(id));
+		}
+
 		private bool Laden(int kundenID)
 		{
 			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(

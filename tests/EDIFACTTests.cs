@@ -1,4 +1,5 @@
 using System.Text;
+using System.Xml;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using EDIFACT;
@@ -74,6 +75,85 @@ namespace Fenvito.Tests
 			Assert.Equal("202403051407", f.DatumFormatieren("2024-03-05 14:07:09", "203", "2379", "D96A"));
 			// A code the qualifier does not list falls back to CCYYMMDD.
 			Assert.Equal("20240305", f.DatumFormatieren("2024-03-05 14:07:09", "999", "2379", "D96A"));
+			// The mapping editor writes the date function without a field as DatumFormatieren(code, qualifier, version).
+			Assert.Equal("DTM+" + System.DateTime.Now.ToString("yyyyMMdd"),
+				EdifactParser.Zuordnung_Funktion(u.Datenbankverbindung, "DTM+#FS#DatumFormatieren(102, 2379, D96A)#FE#", null, null));
+		}
+
+		private static readonly TreeListViewColumnIndex Spalten = new TreeListViewColumnIndex(0, 2, 3, 4, 5, 6, 7, 1, 8);
+
+		private static TreeListViewItem Zeile(string text, string tag, string zuordnung)
+		{
+			TreeListViewItem item = new TreeListViewItem(new string[9]);
+			item.SubItems[Spalten.struktur].Text = text;
+			item.SubItems[Spalten.Zuordnung].Text = zuordnung;
+			item.Tag = tag;
+			return item;
+		}
+
+		private static int ProfilSpeichern(string name, string typ, byte[] xml)
+		{
+			User u = Datenbank.User;
+			return u.Datenbankverbindung.InsertValues_ID("edifactprofil", new Parameter("aName", name), new Parameter("aTyp", typ), new Parameter("bLobprofil", xml));
+		}
+
+		/// <summary>J17: a profile built in the structure tree is stored as XML and read back into the tree.</summary>
+		[Fact]
+		public void ProfilAusStrukturUndZurück()
+		{
+			User u = Datenbank.User;
+			TreeListViewItem wurzel = new TreeListViewItem(new string[9]);
+			TreeListViewItem unb = Zeile("UNB", "segment", "");
+			TreeListViewItem s001 = Zeile("S001", "composite", "");
+			s001.Items.Add(Zeile("0001", "field", "UNOC"));
+			s001.Items.Add(Zeile("0002", "field", "3"));
+			unb.Items.Add(s001);
+			unb.Items.Add(Zeile("0020", "field", "#PS#7#PE#"));
+			wurzel.Items.Add(unb);
+
+			byte[] xml = EdifactParser.XMLProfilErzeugen(u.Datenbankverbindung, "rahmen", wurzel, Spalten);
+			int id = ProfilSpeichern("Rahmen", "rahmen", xml);
+			XmlDocument geladen = EdifactParser.ProfilLaden(u.Datenbankverbindung, id.ToString());
+			TreeListViewItem struktur = EdifactParser.EdifactStrukturAusProfil(u.Datenbankverbindung, geladen, Spalten, false, "");
+
+			Assert.Equal("rahmen", geladen.DocumentElement.Name);
+			TreeListViewItem segment = struktur.Items[0];
+			Assert.Equal("UNB", segment.SubItems[Spalten.struktur].Text);
+			Assert.Equal("composite", segment.Items[0].Tag);
+			Assert.Equal("0002", segment.Items[0].Items[1].SubItems[Spalten.struktur].Text);
+			Assert.Equal("3", segment.Items[0].Items[1].SubItems[Spalten.Zuordnung].Text);
+			Assert.Equal("#PS#7#PE#", segment.Items[1].SubItems[Spalten.Zuordnung].Text);
+		}
+
+		/// <summary>
+		/// J19: a frame whose "Nachricht" segment names a message profile gives the interchange text:
+		/// the message's segments spliced in, fields after '+', further composite parts after ':'.
+		/// </summary>
+		[Fact]
+		public void InterchangeAusRahmenUndNachricht()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM edifactprofil;", Datenbank.Tenant);
+			int orders = ProfilSpeichern("ORDERS", "message", Encoding.UTF8.GetBytes(
+				"<message><name>ORDERS</name><version>D96A</version><structure>"
+				+ "<segment tag=\"UNH\"><mapping/><occurrence>9</occurrence><field id=\"0062\"><mapping>1</mapping></field></segment>"
+				+ "<segment tag=\"BGM\"><composite id=\"C002\"><field id=\"1001\"><mapping>220</mapping></field><field id=\"1000\"><mapping>X</mapping></field></composite>"
+				+ "<field id=\"1004\"><mapping>4711</mapping></field></segment>"
+				+ "<segment tag=\"UNT\"><field id=\"0074\"><mapping>3</mapping></field></segment>"
+				+ "</structure></message>"));
+			XmlDocument rahmen = new XmlDocument();
+			rahmen.LoadXml("<rahmen><name/><version/><structure>"
+				+ "<segment tag=\"UNB\"><field id=\"0001\"><mapping>UNOC</mapping></field></segment>"
+				+ "<segment tag=\"Nachricht\"><mapping>" + orders + "</mapping><occurrence>1</occurrence></segment>"
+				+ "<segment tag=\"UNZ\"><field id=\"0036\"><mapping>1</mapping></field></segment>"
+				+ "</structure></rahmen>");
+
+			TreeListViewItem struktur = EdifactParser.EdifactStrukturAusProfil(u.Datenbankverbindung, rahmen, Spalten, true, "0");
+			string text = EdifactParser.EdifactNachrichtErzeugen("", struktur, Spalten, EdifactParser.Trennzeichen);
+
+			Assert.Equal("UNB+UNOC'\nUNH+1'\nBGM+220:X+4711'\nUNT+3'\nUNZ+1'\n", text);
+			// Header and trailer of the message carry the frame's message number.
+			Assert.Equal("1", struktur.Items[1].SubItems[Spalten.Nummer].Text);
 		}
 	}
 }

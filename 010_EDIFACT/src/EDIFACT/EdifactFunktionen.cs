@@ -219,6 +219,29 @@ namespace EDIFACT
          return newDate;
       }
 
+      /// <summary>
+      /// The document's date (today's without a document) in the format the qualifier code names;
+      /// CCYYMMDD if it names none.
+      /// </summary>
+      public string DatumFormatieren(string code, string qualifier, string msgVersion)
+      {
+         QualifierLaden(qualifier, msgVersion);
+         DateTime datum = Objekt is IBeleg ? ((IBeleg)Objekt).BelegDatum.Date : DateTime.Now;
+         return DatumFormatieren(datum, qualifierListe != null ? qualifierListe[code.Trim()] : null);
+      }
+
+      /// <summary>Our customer number at the document's partner (the number the supplier knows us by).</summary>
+      public string KundenID()
+      {
+         return ((IBeleg)Objekt).Geschäftspartner.EigeneNummer;
+      }
+
+      /// <summary>The number of the document's partner.</summary>
+      public string LieferantenID()
+      {
+         return ((IBeleg)Objekt).Geschäftspartner.Nummer.ToString();
+      }
+
       public string IdentificationCode(string code, string id)
       {
          return "";

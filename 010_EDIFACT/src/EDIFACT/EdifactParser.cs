@@ -507,7 +507,7 @@ namespace EDIFACT
 					wert = (string) theClass;
 					zuordnung = zuordnung.Replace("#FS#" + meineFunktion + "#FE#", wert);
 				}
-				catch(TargetInvocationException)
+				catch(Exception e) when (e is TargetInvocationException || e is MissingMethodException)
 				{
 					string meldung = "Beim Aufruf der Funktion {0} ist ein Fehler aufgetreten\nDer Vorgang wurde abgebrochen!";
 					MessageBox.Show(Sprachtools.Translate(meldung, methodName));

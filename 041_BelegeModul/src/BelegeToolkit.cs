@@ -15,5 +15,11 @@ namespace BelegeModul
 				default: return "";
 			}
 		}
+
+		/// <summary>An amount of the document as it is shown: rounded to the cent of its currency.</summary>
+		public static decimal WertAnzeigen(this IBeleg beleg, decimal wert, WährungsModul.Währung währung)
+		{
+			return System.Math.Round(wert, 2, System.MidpointRounding.AwayFromZero);
+		}
 	}
 }

@@ -7,8 +7,6 @@ namespace BelegeModul
 	public interface IArtikelPosition
 	{
 		IBeleg Beleg { get; }
-		/// <summary>The position's number in its document (e.g. "10").</summary>
-		string BelegPositionsNummer { get; }
 		FiBuModul.IKontoInterface FiBuKonto { get; }
 		FiBuModul.Steuerschlüssel Steuerschlüssel { get; }
 		FiBuModul.Kostenstelle Kostenstelle { get; }

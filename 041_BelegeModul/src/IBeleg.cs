@@ -25,8 +25,6 @@ namespace BelegeModul
 		bool IsFremdwährung { get; set; }
 		bool Umgerechnet { get; set; }
 		IList ArtikelPositionen { get; }
-		/// <summary>An amount of the document as shown, in the currency given.</summary>
-		string WertAnzeigen(decimal wert, WährungsModul.Währung währung);
 		bool QueryEditmode();
 		void Save();
 	}

@@ -1637,9 +1637,8 @@ namespace EDIFACT
         xw.Flush();
         stream = (MemoryStream)xw.BaseStream;
         byte[] xmlContent = new byte[stream.Length - 1];
-        // GetBuffer returns the whole internal buffer, which can be longer than the written data,
-        // so trailing zero bytes may be stored. The array allocated just above is replaced.
-        xmlContent = stream.GetBuffer();
+        // The array allocated just above is replaced by the written data.
+        xmlContent = stream.ToArray();
 
         if (!profilUeberschreiben)
         {

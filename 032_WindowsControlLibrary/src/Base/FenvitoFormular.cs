@@ -25,8 +25,6 @@ namespace WindowsControlLibrary.Base
 
 		protected override IDatensatz Datensatz { get { return datensatz; } }
 
-		// A mask that keeps no record of this kind (it overrides Neu/Bearbeiten itself, e.g. the
-		// EDIFACT profiles) leaves these out.
 		protected virtual void UpdateListViewItem(ListViewItem item) { }
 
 		protected virtual FenvitoLockableDatenklasse DatensatzLaden(int id) { return null; }

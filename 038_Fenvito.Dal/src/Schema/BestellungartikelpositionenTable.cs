@@ -1,12 +1,13 @@
 namespace Fenvito.Dal.Schema
 {
-	/// <summary>Table Bestellungartikelpositionen: article positions of purchase orders.</summary>
+	/// <summary>Table bestellungartikelpositionen: the article lines of purchase orders.</summary>
 	public class BestellungartikelpositionenTable : Table
 	{
+		public readonly Column LieferantenArtikelstammID = new Column("LieferantenArtikelstammID");
 		public readonly Column BestellungArtikelPositionenID = new Column("BestellungArtikelPositionenID");
 		public readonly Column BestellungID = new Column("BestellungID");
 
-		public BestellungartikelpositionenTable() : base("Bestellungartikelpositionen")
+		public BestellungartikelpositionenTable() : base("bestellungartikelpositionen")
 		{
 		}
 

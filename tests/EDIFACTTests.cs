@@ -155,5 +155,31 @@ namespace Fenvito.Tests
 			// Header and trailer of the message carry the frame's message number.
 			Assert.Equal("1", struktur.Items[1].SubItems[Spalten.Nummer].Text);
 		}
+
+		/// <summary>J18: the chosen interface path is linked to the chosen message type when the dialog closes with OK.</summary>
+		[Fact]
+		public void SchnittstelleMitNachrichtentypVerknüpfen()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM schnittstellendefinition; DELETE FROM edifactschnittstelle; DELETE FROM edifactmessage;"
+				+ "INSERT INTO edifactmessage (aTyp,aVersion) VALUES ('ORDERS','D96A');"
+				+ "INSERT INTO schnittstellendefinition (SchnittstellendefinitionID,aBezeichner,aInternebezeichnung,aBeschreibung) VALUES (5,'Nummer','EinkaufsBeleg\\\\BelegNummer','');",
+				Datenbank.Tenant);
+			using (EdifactSchnittstellenDialog dlg = new EdifactSchnittstellenDialog())
+			{
+				System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+				foreach (string liste in new[] { "lvSchnittstelle", "lvNachrichtenTypen" })
+				{
+					ListView lv = (ListView)typeof(EdifactSchnittstellenDialog).GetField(liste, privat).GetValue(dlg);
+					System.IntPtr handle = lv.Handle;
+					lv.Items[0].Selected = true;
+				}
+				dlg.DialogResult = DialogResult.OK;
+				typeof(EdifactSchnittstellenDialog).GetMethod("EdifactSchnittstellenDialog_Closed", privat).Invoke(dlg, new object[] { dlg, System.EventArgs.Empty });
+			}
+
+			Assert.Equal("5 ORDERS D96A", u.Datenbankverbindung.gettext(
+				"SELECT CONCAT(SchnittstellenID,' ',aNachrichtentyp,' ',aNachrichtenversion) FROM edifactschnittstelle"));
+		}
 	}
 }

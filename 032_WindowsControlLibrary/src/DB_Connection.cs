@@ -516,12 +516,6 @@ namespace WindowsControlLibrary
 			return "'" + Escape(value.ToString()) + "'";
 		}
 
-		/// <summary>A date as quoted SQL date literal ('2021-06-15').</summary>
-		public static string DateToDBValue(DateTime date)
-		{
-			return "'" + DB_Connection.DateToDBString(date) + "'";
-		}
-
 		/// <summary>Escapes a text for a quoted SQL string literal.</summary>
 		public static string Escape(string text)
 		{

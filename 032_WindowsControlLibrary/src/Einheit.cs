@@ -14,32 +14,6 @@ namespace WindowsControlLibrary
 			this.faktor = faktor;
 		}
 
-		/// <summary>A unit of the table einheit.</summary>
-		public Einheit(int id, string bezeichnung, string kurzzeichen, EinheitKategorie kategorie, decimal faktor)
-			: this(bezeichnung, kategorie, faktor)
-		{
-			this.id = id;
-			this.kurzzeichen = kurzzeichen;
-		}
-
-		private readonly int id;
-		private readonly string kurzzeichen = "";
-
-		public int ID
-		{
-			get { return id; }
-		}
-
-		public string Bezeichnung
-		{
-			get { return bezeichnung; }
-		}
-
-		public string Kurzzeichen
-		{
-			get { return kurzzeichen; }
-		}
-
 		public EinheitKategorie Kategorie
 		{
 			get { return kategorie; }

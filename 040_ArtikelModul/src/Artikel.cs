@@ -43,21 +43,6 @@ namespace ArtikelModul
 			this.artikelnummer = artikelnummer;
 		}
 
-		/// <summary>
-		/// Bulk loads switch this on so that the article data is read once (a hint for the loads;
-		/// Load reads the row each time).
-		/// </summary>
-		public static bool CacheDataFromDB { get; set; }
-
-		/// <summary>Stores the customer's material number (VDA) of the variant for the customer.</summary>
-		public static void SetVDAsachnummer(int variantenID, int kundenID, string sachnummer)
-		{
-			DB_Connection db = User.Current.Datenbankverbindung;
-			db.nonquery("DELETE FROM VDA4905artikelzuordnung WHERE variantenID=@v AND kundenID=@k", new Parameter("v", variantenID), new Parameter("k", kundenID));
-			db.nonquery("INSERT INTO VDA4905artikelzuordnung (variantenID,kundenID,aSachnummerKunde,letzterAbruf) VALUES(@v,@k,@s,0)",
-				new Parameter("v", variantenID), new Parameter("k", kundenID), new Parameter("s", sachnummer));
-		}
-
 		/// <summary>The variant with this ID, with its inspection plan (inspection orders).</summary>
 		public static Artikel Load(int id)
 		{

@@ -56,18 +56,5 @@ namespace GeschäftspartnerModul
 
 		/// <summary>The contact chosen for documents unless another is picked.</summary>
 		public bool Standard { get { return standard; } }
-
-		/// <summary>"Anrede [Titel] Vorname Name"; the title only where it is to be shown.</summary>
-		public static string GetVollName(string anrede, string vorname, string name, string titel, bool titelAnzeigen)
-		{
-			string r = anrede;
-			if (titelAnzeigen && !string.IsNullOrEmpty(titel))
-				r += " " + titel;
-			if (!string.IsNullOrEmpty(vorname))
-				r += " " + vorname;
-			if (!string.IsNullOrEmpty(name))
-				r += " " + name;
-			return r.Trim();
-		}
 	}
 }

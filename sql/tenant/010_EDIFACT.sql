@@ -72,28 +72,6 @@ CREATE TABLE IF NOT EXISTS edifactgruppen (
   EdifactgruppenreferenznummernID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
 );
 
--- VDA 4905 import: last transmission number per customer, customer material numbers of the
--- variants, the customer of a file's customer/supplier numbers.
-CREATE TABLE IF NOT EXISTS VDA4905uenummer (
-  kundeID INT NOT NULL,
-  letzteNummer INT NOT NULL DEFAULT 0,
-  dateLetzteNummer DATETIME NULL
-);
-
-CREATE TABLE IF NOT EXISTS VDA4905artikelzuordnung (
-  variantenID INT NULL,
-  kundenID INT NOT NULL,
-  aSachnummerKunde VARCHAR(32) NULL,
-  letzterAbruf INT NOT NULL DEFAULT 0,
-  dateLetzterAbruf DATETIME NULL
-);
-
-CREATE TABLE IF NOT EXISTS VDA4905gpzuordnung (
-  kundenID INT NOT NULL,
-  aKundennummer VARCHAR(16) NULL,
-  aLieferantennummer VARCHAR(16) NULL
-);
-
 -- Delivery addresses of documents, with the customer's plant and unloading point (VDA).
 CREATE TABLE IF NOT EXISTS lieferanschrift (
   LieferanschriftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

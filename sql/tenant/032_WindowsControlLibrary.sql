@@ -32,11 +32,3 @@ CREATE TABLE IF NOT EXISTS anschrift (
 
 -- The federal state of an address (read by 017's Intrastat report).
 ALTER TABLE anschrift ADD COLUMN IF NOT EXISTS BundeslandID INT NULL;
-
--- Units of measure (Einheiten): name, short sign (e.g. "ST", "KG") and size in the base unit.
-CREATE TABLE IF NOT EXISTS einheit (
-  EinheitID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  aBezeichnung VARCHAR(64) NULL,
-  aKurzzeichen VARCHAR(16) NULL,
-  fpFaktor DECIMAL(18,4) NOT NULL DEFAULT 1
-);

@@ -32,6 +32,11 @@ namespace WindowsControlLibrary
 		public Parameter(string name, object value, System.Data.Odbc.OdbcType type) : this(name, value)
 		{
 		}
+
+		/// <summary>With the SQL type the value is meant as; the value is sent as it is.</summary>
+		public Parameter(string name, object value, System.Data.SqlDbType type) : this(name, value)
+		{
+		}
 	}
 
 	/// <summary>
@@ -242,17 +247,17 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>All columns of the first row, or null without a row.</summary>
-		public IList getSingleRow(string sql)
+		public IList getSingleRow(string sql, params Parameter[] param)
 		{
-			IList rows = getmore(sql);
+			IList rows = getmore(sql, param);
 			return rows.Count > 0 ? (IList)rows[0] : null;
 		}
 
 		/// <summary>All rows, each an ArrayList of its column values as the database returns them.</summary>
-		public IList getmore(string sql)
+		public IList getmore(string sql, params Parameter[] param)
 		{
 			ArrayList res = new ArrayList();
-			using (DataReaderEx rd = getResultReaderEx(sql))
+			using (DataReaderEx rd = getResultReaderEx(sql, param))
 				while (rd.Read())
 				{
 					ArrayList row = new ArrayList(rd.FieldCount);

@@ -12,9 +12,6 @@ namespace WindowsControlLibrary
 
 		private string sortierung;
 
-		/// <summary>The items by position (the list holds every row).</summary>
-		public ListView.ListViewItemCollection Items2 { get { return Items; } }
-
 		/// <summary>The order the rows are listed in: an ORDER BY list, ascending or descending.</summary>
 		public void SetSortingColumn(string spalten, bool aufsteigend)
 		{
@@ -92,5 +89,8 @@ namespace WindowsControlLibrary
 			Items[index].Focused = true;
 			EnsureVisible(index);
 		}
+
+		/// <summary>The rows, as the selected indices count them.</summary>
+		public ListViewItemCollection Items2 { get { return Items; } }
 	}
 }

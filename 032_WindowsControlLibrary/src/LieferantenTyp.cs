@@ -1,6 +1,6 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>Which partners the suppliers' mask shows.</summary>
+	/// <summary>Which business partners a supplier picker offers.</summary>
 	public enum LieferantenTyp
 	{
 		Lieferant,

@@ -201,6 +201,23 @@ namespace EDIFACT
 			Zuordnung,
 			Nummer
 		}
+		/// <summary>The kinds of profiles (edifactprofil.aTyp) and of what the mapping editor loads.</summary>
+		public static class ProfilTypen
+		{
+			public const string rahmen = "rahmen";
+			public const string message = "message";
+			public const string profil = "profil";
+			public const string insert = "insert";
+		}
+		/// <summary>The kinds of rows of an EDIFACT structure (their picture in the tree).</summary>
+		public enum SegmentOderComposite
+		{
+			Segment,
+			SegmentGroup,
+			Composite,
+			Field,
+			Nachricht
+		}
 		public enum Bearbeitungstyp
 		{
 			keiner,
@@ -323,7 +340,7 @@ namespace EDIFACT
 		{
 			parms.Tabelle = Tables.Edifacttransaktionen;
 			parms.EntityBezeichnung = "Transaktion";
-			parms.EntityGeschlecht = Geschlecht.Sachlich;
+			parms.EntityGeschlecht = Geschlecht.Sächlich;
 		}
 		protected override WindowsControlLibrary.Parameter[] GetSaveFields()
 		{
@@ -366,16 +383,14 @@ namespace EDIFACT
 			profilID = rd.GetInt32(table.Profil.ColumnName);
 			status = (char)rd.GetChar(table.aStatus.ColumnName);
 			log = rd.GetString(table.aLog.ColumnName);
-			// With a null or empty blob, interchange stays null. Otherwise the array gets the
-			// stream length minus one. For example, a 10-byte blob yields a 9-byte array, and a
-			// 1-byte blob yields an empty array.
+			// With a null or empty blob, interchange stays null.
 			if (!rd.IsDBNull(table.bLobinterchange.ColumnName))
 			{
 				StreamReader reader = new StreamReader(rd.GetStream(table.bLobinterchange.ColumnName));
 				if (reader.BaseStream.Length > 0)
 				{
-					interchange = new byte[reader.BaseStream.Length - 1];
-					reader.BaseStream.Read(interchange, 0, (int)reader.BaseStream.Length - 1);
+					interchange = new byte[reader.BaseStream.Length];
+					reader.BaseStream.Read(interchange, 0, (int)reader.BaseStream.Length);
 				}
 			}
 		}
@@ -453,7 +468,7 @@ namespace EDIFACT
 		{
 			parms.Tabelle = Tables.Edifactnachrichten;
 			parms.EntityBezeichnung = "Nachricht";
-			parms.EntityGeschlecht = Geschlecht.Sachlich;
+			parms.EntityGeschlecht = Geschlecht.Sächlich;
 		}
 		protected override WindowsControlLibrary.Parameter[] GetSaveFields()
 		{

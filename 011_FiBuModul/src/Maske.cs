@@ -19,5 +19,15 @@ namespace FiBuModul
         /// Betrag, Steuerschlüssel, Beleg 2 und Buchungstext
         /// </summary>
         BetragStSchlBelegNr2Buchungstext,
+
+        /// <summary>
+        /// The XPertis layout of the posting mask
+        /// </summary>
+        XPertisMaske,
+
+        /// <summary>
+        /// The Blue Control layout of the posting mask
+        /// </summary>
+        Blue_Control,
     }
 }

@@ -64,6 +64,10 @@ namespace WindowsControlLibrary
         Warenausgang = Verkauf,
         /// <summary>Posted purchase documents (Einkauf).</summary>
         Kreditoren = Einkauf,
-        ER = Einkauf
+        ER = Einkauf,
+        /// <summary>Bookings from goods movements (the posting dialog keeps them on their tab).</summary>
+        Waren = 9,
+        /// <summary>Postings made in a general-ledger account itself (changed only there).</summary>
+        IstHauptbuch = 10
     }
 }

@@ -25,6 +25,9 @@ namespace WindowsControlLibrary
         UnbezahltNetto = MitRestbetrag,
         Bezahlt = MitRestbetrag,
         /// <summary>All chosen items settled together.</summary>
-        OKAlle = ZusammengefasstMitRestbetrag
+        OKAlle = ZusammengefasstMitRestbetrag,
+        /// <summary>No choice made (yet) for a remaining amount.</summary>
+        Keine = 5,
+        NichtBestätigt = Keine
     }
 }

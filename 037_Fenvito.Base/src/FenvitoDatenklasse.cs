@@ -15,6 +15,7 @@ namespace Fenvito.Base
 		private EntityParams entityParams;
 		private readonly FenvitoDatenklasse parent;
 		private bool modified;
+		private bool deleted;
 
 		protected FenvitoDatenklasse()
 		{
@@ -134,6 +135,10 @@ namespace Fenvito.Base
 		public virtual void Delete()
 		{
 			Db.DeleteRow(EntityParameter.Tabelle.TableName, KeyColumn + "=" + id);
+			deleted = true;
 		}
+
+		/// <summary>The record's row has been deleted.</summary>
+		public bool Deleted { get { return deleted; } }
 	}
 }

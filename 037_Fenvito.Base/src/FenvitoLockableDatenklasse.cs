@@ -14,5 +14,23 @@ namespace Fenvito.Base
 		protected FenvitoLockableDatenklasse(int id) : base(id)
 		{
 		}
+
+		private bool editmode;
+
+		/// <summary>The record is being edited (entered by QueryEditmode, ended by LeaveEditmode).</summary>
+		public bool Editmode { get { return editmode; } }
+
+		/// <summary>Enters edit mode; true when the record may be edited.</summary>
+		public virtual bool QueryEditmode()
+		{
+			editmode = true;
+			return true;
+		}
+
+		/// <summary>Ends edit mode.</summary>
+		public virtual void LeaveEditmode()
+		{
+			editmode = false;
+		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Benutzerverwaltung;
+using Schema = Fenvito.Dal.Schema;
 using Fenvito.Dal;
 using Fenvito.Globalization;
 using WindowsControlLibrary;

@@ -7,6 +7,7 @@ using Fenvito.Dal.Schema;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Benutzerverwaltung;
+using Schema = Fenvito.Dal.Schema;
 
 namespace Benutzerimport.Base
 {

@@ -8,6 +8,7 @@ using WindowsControlLibrary.Data;
 using System.Windows.Forms;
 using Benutzerimport.Log;
 using Benutzerverwaltung;
+using Schema = Fenvito.Dal.Schema;
 
 namespace Benutzerimport.Base
 {

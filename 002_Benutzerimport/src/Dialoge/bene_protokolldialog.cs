@@ -26,7 +26,7 @@ namespace Benutzerimport.Dialoge
             InitializeComponent();
             
             new LogFile();
-            StringBuilder protokoll = null;
+            StringBuilder protokoll = System.IO.File.Exists(pfad) ? new StringBuilder(System.IO.File.ReadAllText(pfad)) : null;
 			if (protokoll != null)
 			{
 				tbAnzeige.Text = protokoll.ToString();

@@ -15,5 +15,8 @@ namespace Fenvito.Dal.Schema
 		public static readonly KontaktadressenTable Kontaktadressen = new KontaktadressenTable();
 		public static readonly KontaktadressenbildTable Kontaktadressenbild = new KontaktadressenbildTable();
 		public static readonly AnredeTable Anrede = new AnredeTable();
+		public static readonly ProfileTable Profile = new ProfileTable();
+		public static readonly SkripteTable Skripte = new SkripteTable();
+		public static readonly FeldzuordnungTable Feldzuordnung = new FeldzuordnungTable();
 	}
 }

@@ -720,7 +720,7 @@ namespace Import.DataSetKlassen.WaWi {
         /// <summary>
         ///Stellt stark typisierte DataRow-Auflistung bereit.
         ///</summary>
-        public class LieferantenkatalogRow : global::System.Data.DataRow {
+        public partial class LieferantenkatalogRow : global::System.Data.DataRow {
             
             private LieferantenkatalogDataTable tableLieferantenkatalog;
             

@@ -262,7 +262,7 @@ namespace Import.DataSetKlassen.WaWi {
         /// <summary>
         ///Represents strongly named DataRow class.
         ///</summary>
-        public class StücklistenRow : global::System.Data.DataRow {
+        public partial class StücklistenRow : global::System.Data.DataRow {
             
             /// <summary>
             /// The typed table is cached once in the constructor, so each accessor reads its column
@@ -506,7 +506,7 @@ namespace Import.DataSetKlassen.WaWi {
         /// <summary>
         ///Represents strongly named DataRow class.
         ///</summary>
-        public class StücklistenPositionenRow : global::System.Data.DataRow {
+        public partial class StücklistenPositionenRow : global::System.Data.DataRow {
             
             /// <summary>
             /// As in StücklistenRow, the typed table is cached so the accessors can reach their
@@ -999,7 +999,6 @@ namespace Import.DataSetKlassen.WaWi {
             /// The typed table is cached here for the accessors. To test a cell for empty before
             /// reading, use DataRow.IsNull with this table's column.
             /// </summary>
-            private KatalogartikelStücklistenPositionenDataTable tableKatalogartikelStücklistenPositionen;
             
             /// <summary>
             /// As with the other rows, instances are made by the owning table from a

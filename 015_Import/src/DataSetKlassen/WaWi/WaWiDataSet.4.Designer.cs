@@ -87,7 +87,7 @@ namespace Import.DataSetKlassen.WaWi {
         ///</summary>
         [global::System.Serializable()]
         [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedTableSchema")]
-        public class LieferantenkatalogDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
+        public partial class LieferantenkatalogDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             
             private global::System.Data.DataColumn columnLieferantennummer;
             

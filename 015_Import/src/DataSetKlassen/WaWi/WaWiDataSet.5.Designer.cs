@@ -102,7 +102,7 @@ namespace Import.DataSetKlassen.WaWi {
         ///</summary>
         [global::System.Serializable()]
         [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedTableSchema")]
-        public class BelegeDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
+        public partial class BelegeDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             
             private global::System.Data.DataColumn columnBelegnummer1;
             

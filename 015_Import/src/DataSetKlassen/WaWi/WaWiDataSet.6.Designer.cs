@@ -355,7 +355,7 @@ namespace Import.DataSetKlassen.WaWi {
         ///</summary>
         [global::System.Serializable()]
         [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedTableSchema")]
-        public class ProjekteDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
+        public partial class ProjekteDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             
             private global::System.Data.DataColumn columnProjektnummer;
             

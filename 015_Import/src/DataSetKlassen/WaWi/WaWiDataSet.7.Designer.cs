@@ -358,7 +358,7 @@ namespace Import.DataSetKlassen.WaWi {
         ///</summary>
         [global::System.Serializable()]
         [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedTableSchema")]
-        public class ArtikelpreiseDataTable : global::System.Data.DataTable , global::System.Collections.IEnumerable {
+        public partial class ArtikelpreiseDataTable : global::System.Data.DataTable , global::System.Collections.IEnumerable {
             
             private global::System.Data.DataColumn columnArtikelnummer;
             private global::System.Data.DataColumn columnPreistyp;

@@ -285,7 +285,7 @@ namespace Import.DataSetKlassen.WaWi {
         /// <summary>
         ///Represents strongly named DataRow class.
         ///</summary>
-        public class ArtikeltextRow : global::System.Data.DataRow {
+        public partial class ArtikeltextRow : global::System.Data.DataRow {
             
             private ArtikeltextDataTable tableArtikeltext;
             
@@ -408,7 +408,7 @@ namespace Import.DataSetKlassen.WaWi {
         /// <summary>
         ///Represents strongly named DataRow class.
         ///</summary>
-        public class FolgeartikelRow : global::System.Data.DataRow {
+        public partial class FolgeartikelRow : global::System.Data.DataRow {
             
             private FolgeartikelDataTable tableFolgeartikel;
             
@@ -509,7 +509,7 @@ namespace Import.DataSetKlassen.WaWi {
         /// <summary>
         ///Represents strongly named DataRow class.
         ///</summary>
-        public class LagerRow : global::System.Data.DataRow {
+        public partial class LagerRow : global::System.Data.DataRow {
             
             private LagerDataTable tableLager;
             

@@ -14,6 +14,9 @@ namespace WindowsControlLibrary
 		public string Ort = "";
 		public string Bundesland = "";
 		public int LandID;
+		/// <summary>Name and code of the country, as a mask shows them (not stored with the address).</summary>
+		public string Land = "";
+		public string Ländercode = "";
 		private int id;
 
 		public Anschrift()
@@ -26,9 +29,18 @@ namespace WindowsControlLibrary
 			id = user.Datenbankverbindung.InsertValues_ID("anschrift", new Parameter("aStrasse", ""));
 		}
 
-		/// <summary>The stored address with this ID.</summary>
+		/// <summary>A new, empty address of the user's tenant; stored at once only when sofortSpeichern.</summary>
+		public Anschrift(User user, bool sofortSpeichern)
+		{
+			if (sofortSpeichern)
+				id = user.Datenbankverbindung.InsertValues_ID("anschrift", new Parameter("aStrasse", ""));
+		}
+
+		/// <summary>The stored address with this ID (none, 0: a new, empty address).</summary>
 		public Anschrift(int id)
 		{
+			if (!DatensatzToolkit.IsValidID(id))
+				return;
 			this.id = id;
 			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM anschrift WHERE AnschriftID=@id", new Parameter("id", id)))
 			{
@@ -45,13 +57,26 @@ namespace WindowsControlLibrary
 
 		public int ID { get { return id; } }
 
+		public int AnschriftID { get { return id; } }
+
 		public string Plz
 		{
 			get { return PLZ; }
 			set { PLZ = value; }
 		}
 
-		/// <summary>Takes over the fields of another address.</summary>
+		/// <summary>The stored addresses with exactly these fields.</summary>
+		public static Anschrift[] GetAnschriftenFromDB(string postfach, string straße, string plz, string ort, string bundesland)
+		{
+			System.Collections.Generic.List<Anschrift> liste = new System.Collections.Generic.List<Anschrift>();
+			foreach (object id in User.Current.Datenbankverbindung.getSingleColumn_Raw(
+				"SELECT AnschriftID FROM anschrift WHERE aPostfach='" + DbTools.Escape(postfach) + "' AND aStrasse='" + DbTools.Escape(straße)
+				+ "' AND aPLZ='" + DbTools.Escape(plz) + "' AND aOrt='" + DbTools.Escape(ort) + "' AND aBundesland='" + DbTools.Escape(bundesland) + "'"))
+				liste.Add(new Anschrift(System.Convert.ToInt32(id)));
+			return liste.ToArray();
+		}
+
+		/// <summary>Takes over the fields of another address (this one keeps its own ID).</summary>
 		public void Übernehmen(Anschrift quelle)
 		{
 			Straße = quelle.Straße;

@@ -256,11 +256,13 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>Updates the rows the condition names; empty (null) slots of the array are skipped.</summary>
 		public int UpdateValues(string table, string condition, params Parameter[] param)
 		{
 			string set = "";
 			foreach (Parameter p in param)
-				set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
+				if (p != null)
+					set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
 			// An empty condition updates every row.
 			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + (string.IsNullOrEmpty(condition) ? "" : " WHERE " + condition), param))
 				return Ausführen(cmd);
@@ -447,6 +449,10 @@ namespace WindowsControlLibrary
 				return value.ToString();
 			if (value is FenvitoDate)
 				return ((FenvitoDate)value).Date;
+			if (value is WertEinheit)
+				return ((WertEinheit)value).DBText;
+			if (value is MehrsprachenText)
+				return ((MehrsprachenText)value).ID;
 			return value;
 		}
 

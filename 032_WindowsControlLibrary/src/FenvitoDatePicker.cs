@@ -15,8 +15,8 @@ namespace WindowsControlLibrary
 		{
 			picker.Format = DateTimePickerFormat.Short;
 			picker.Dock = DockStyle.Fill;
-			picker.ValueChanged += delegate { if (ContentChanged != null) ContentChanged(this, EventArgs.Empty); };
 			Controls.Add(picker);
+			picker.ValueChanged += delegate { if (ContentChanged != null) ContentChanged(this, EventArgs.Empty); };
 		}
 
 		/// <summary>An empty field is allowed: the picker shows a check box to leave it empty.</summary>
@@ -29,6 +29,13 @@ namespace WindowsControlLibrary
 				if (value)
 					picker.Checked = false;
 			}
+		}
+
+		/// <summary>How the date is shown.</summary>
+		public DateTimePickerFormat Format
+		{
+			get { return picker.Format; }
+			set { picker.Format = value; }
 		}
 
 		public bool LeftAllign { get; set; }

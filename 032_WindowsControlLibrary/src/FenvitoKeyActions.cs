@@ -15,6 +15,12 @@ namespace WindowsControlLibrary
 		NextFieldAlt1,
 		PrevField,
 		PrevFieldAlt1,
-		Löschen
+		Löschen,
+		/// <summary>Moves the selected entry of an ordered list up (two keys can do it).</summary>
+		SequenceListBoxHochsetzen,
+		SequenceListBoxHochsetzen2,
+		/// <summary>Moves the selected entry of an ordered list down.</summary>
+		SequenceListBoxRunterSetzen,
+		SequenceListBoxRunterSetzen2
 	}
 }

@@ -12,6 +12,7 @@ namespace WindowsControlLibrary
 		object this[int i] { get; }
 		object GetValue(string name);
 		string GetString(string name);
+		string GetString(int i);
 		int GetInt32(string name);
 		int GetInt32(int i);
 		void Close();
@@ -26,6 +27,7 @@ namespace WindowsControlLibrary
 		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
 		short GetInt16(string name);
+		string GetNullsafeString(string name);
 		bool IsDBNull(string name);
 	}
 }

@@ -5,6 +5,8 @@ namespace WindowsControlLibrary
 	{
 		Keine,
 		BearbeiteListViewItem,
-		Bearbeiten
+		Bearbeiten,
+		/// <summary>Activating a row adds a new one.</summary>
+		Neu
 	}
 }

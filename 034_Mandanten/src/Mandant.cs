@@ -74,6 +74,8 @@ namespace Mandanten
 		/// <summary>The tenant's own currency (key of waehrung).</summary>
 		public int WährungID { get { return währungID; } }
 
+		public WährungsModul.Währung Währung { get { return WährungsModul.Währung.GetByID(währungID); } }
+
 		/// <summary>The tenant works on a local copy, without the licence server.</summary>
 		public bool MandantOffline { get { return offline; } }
 

@@ -5,6 +5,11 @@ namespace WindowsControlLibrary.SpecialControls
 	{
 		Maschine,
 		Maschinengruppe,
-		Werkzeug
+		Werkzeug,
+		Betriebsmittel,
+		/// <summary>The categories of the vehicles of the fleet.</summary>
+		FuhrparkKategorie,
+		/// <summary>The purposes of the log book's trips.</summary>
+		Fahrtenbuch
 	}
 }

@@ -5,13 +5,41 @@ namespace Import.DataSetKlassen.WaWi {
 
     public partial class WaWiDataSet : global::System.Data.DataSet {
 
+        private AnsprechpartnerDataTable tableAnsprechpartner;
+
+        private ArtikelDataTable tableArtikel;
+
+        private ArtikelpreiseDataTable tableArtikelpreise;
+
+        private ArtikeltextDataTable tableArtikeltext;
+
+        private BankverbindungenGPDataTable tableBankverbindungenGP;
+
         private BelegeDataTable tableBelege;
 
         private BelegpositionenDataTable tableBelegpositionen;
 
+        private FolgeartikelDataTable tableFolgeartikel;
+
+        private KatalogartikelDataTable tableKatalogartikel;
+
+        private KatalogartikelStücklistenPositionenDataTable tableKatalogartikelStücklistenPositionen;
+
+        private KatalogartikelpreiseDataTable tableKatalogartikelpreise;
+
         private KundenDataTable tableKunden;
 
+        private LagerDataTable tableLager;
+
+        private LieferantenDataTable tableLieferanten;
+
+        private LieferantenkatalogDataTable tableLieferantenkatalog;
+
         private ProjekteDataTable tableProjekte;
+
+        private StücklistenDataTable tableStücklisten;
+
+        private StücklistenPositionenDataTable tableStücklistenPositionen;
 
         [global::System.ComponentModel.Browsable(false)]
         public AnsprechpartnerDataTable Ansprechpartner {
@@ -145,10 +173,135 @@ namespace Import.DataSetKlassen.WaWi {
             this.EndInit();
         }
 
+        private void InitClass() {
+            this.DataSetName = "WaWiDataSet";
+            this.Prefix = "";
+            this.Locale = new global::System.Globalization.CultureInfo("de-DE");
+            this.EnforceConstraints = true;
+            this.tableAnsprechpartner = new AnsprechpartnerDataTable();
+            base.Tables.Add(this.tableAnsprechpartner);
+            this.tableArtikel = new ArtikelDataTable();
+            base.Tables.Add(this.tableArtikel);
+            this.tableArtikelpreise = new ArtikelpreiseDataTable();
+            base.Tables.Add(this.tableArtikelpreise);
+            this.tableArtikeltext = new ArtikeltextDataTable();
+            base.Tables.Add(this.tableArtikeltext);
+            this.tableBankverbindungenGP = new BankverbindungenGPDataTable();
+            base.Tables.Add(this.tableBankverbindungenGP);
+            this.tableBelege = new BelegeDataTable();
+            base.Tables.Add(this.tableBelege);
+            this.tableBelegpositionen = new BelegpositionenDataTable();
+            base.Tables.Add(this.tableBelegpositionen);
+            this.tableFolgeartikel = new FolgeartikelDataTable();
+            base.Tables.Add(this.tableFolgeartikel);
+            this.tableKatalogartikel = new KatalogartikelDataTable();
+            base.Tables.Add(this.tableKatalogartikel);
+            this.tableKatalogartikelStücklistenPositionen = new KatalogartikelStücklistenPositionenDataTable();
+            base.Tables.Add(this.tableKatalogartikelStücklistenPositionen);
+            this.tableKatalogartikelpreise = new KatalogartikelpreiseDataTable();
+            base.Tables.Add(this.tableKatalogartikelpreise);
+            this.tableKunden = new KundenDataTable();
+            base.Tables.Add(this.tableKunden);
+            this.tableLager = new LagerDataTable();
+            base.Tables.Add(this.tableLager);
+            this.tableLieferanten = new LieferantenDataTable();
+            base.Tables.Add(this.tableLieferanten);
+            this.tableLieferantenkatalog = new LieferantenkatalogDataTable();
+            base.Tables.Add(this.tableLieferantenkatalog);
+            this.tableProjekte = new ProjekteDataTable();
+            base.Tables.Add(this.tableProjekte);
+            this.tableStücklisten = new StücklistenDataTable();
+            base.Tables.Add(this.tableStücklisten);
+            this.tableStücklistenPositionen = new StücklistenPositionenDataTable();
+            base.Tables.Add(this.tableStücklistenPositionen);
+        }
+
+        internal void InitVars() {
+            this.tableAnsprechpartner = ((AnsprechpartnerDataTable)(base.Tables["Ansprechpartner"]));
+            if ((this.tableAnsprechpartner != null)) {
+                this.tableAnsprechpartner.InitVars();
+            }
+            this.tableArtikel = ((ArtikelDataTable)(base.Tables["Artikel"]));
+            if ((this.tableArtikel != null)) {
+                this.tableArtikel.InitVars();
+            }
+            this.tableArtikelpreise = ((ArtikelpreiseDataTable)(base.Tables["Artikelpreise"]));
+            if ((this.tableArtikelpreise != null)) {
+                this.tableArtikelpreise.InitVars();
+            }
+            this.tableArtikeltext = ((ArtikeltextDataTable)(base.Tables["Artikeltext"]));
+            if ((this.tableArtikeltext != null)) {
+                this.tableArtikeltext.InitVars();
+            }
+            this.tableBankverbindungenGP = ((BankverbindungenGPDataTable)(base.Tables["BankverbindungenGP"]));
+            if ((this.tableBankverbindungenGP != null)) {
+                this.tableBankverbindungenGP.InitVars();
+            }
+            this.tableBelege = ((BelegeDataTable)(base.Tables["Belege"]));
+            if ((this.tableBelege != null)) {
+                this.tableBelege.InitVars();
+            }
+            this.tableBelegpositionen = ((BelegpositionenDataTable)(base.Tables["Belegpositionen"]));
+            if ((this.tableBelegpositionen != null)) {
+                this.tableBelegpositionen.InitVars();
+            }
+            this.tableFolgeartikel = ((FolgeartikelDataTable)(base.Tables["Folgeartikel"]));
+            if ((this.tableFolgeartikel != null)) {
+                this.tableFolgeartikel.InitVars();
+            }
+            this.tableKatalogartikel = ((KatalogartikelDataTable)(base.Tables["Katalogartikel"]));
+            if ((this.tableKatalogartikel != null)) {
+                this.tableKatalogartikel.InitVars();
+            }
+            this.tableKatalogartikelStücklistenPositionen = ((KatalogartikelStücklistenPositionenDataTable)(base.Tables["KatalogartikelStücklistenPositionen"]));
+            if ((this.tableKatalogartikelStücklistenPositionen != null)) {
+                this.tableKatalogartikelStücklistenPositionen.InitVars();
+            }
+            this.tableKatalogartikelpreise = ((KatalogartikelpreiseDataTable)(base.Tables["Katalogartikelpreise"]));
+            if ((this.tableKatalogartikelpreise != null)) {
+                this.tableKatalogartikelpreise.InitVars();
+            }
+            this.tableKunden = ((KundenDataTable)(base.Tables["Kunden"]));
+            if ((this.tableKunden != null)) {
+                this.tableKunden.InitVars();
+            }
+            this.tableLager = ((LagerDataTable)(base.Tables["Lager"]));
+            if ((this.tableLager != null)) {
+                this.tableLager.InitVars();
+            }
+            this.tableLieferanten = ((LieferantenDataTable)(base.Tables["Lieferanten"]));
+            if ((this.tableLieferanten != null)) {
+                this.tableLieferanten.InitVars();
+            }
+            this.tableLieferantenkatalog = ((LieferantenkatalogDataTable)(base.Tables["Lieferantenkatalog"]));
+            if ((this.tableLieferantenkatalog != null)) {
+                this.tableLieferantenkatalog.InitVars();
+            }
+            this.tableProjekte = ((ProjekteDataTable)(base.Tables["Projekte"]));
+            if ((this.tableProjekte != null)) {
+                this.tableProjekte.InitVars();
+            }
+            this.tableStücklisten = ((StücklistenDataTable)(base.Tables["Stücklisten"]));
+            if ((this.tableStücklisten != null)) {
+                this.tableStücklisten.InitVars();
+            }
+            this.tableStücklistenPositionen = ((StücklistenPositionenDataTable)(base.Tables["StücklistenPositionen"]));
+            if ((this.tableStücklistenPositionen != null)) {
+                this.tableStücklistenPositionen.InitVars();
+            }
+        }
+
         public override global::System.Data.DataSet Clone() {
             WaWiDataSet cln = ((WaWiDataSet)(base.Clone()));
             cln.InitVars();
             return cln;
+        }
+
+        protected override global::System.Xml.Schema.XmlSchema GetSchemaSerializable() {
+            global::System.IO.MemoryStream stream = new global::System.IO.MemoryStream();
+            this.WriteXmlSchema(new global::System.Xml.XmlTextWriter(stream, null));
+            stream.Position = 0;
+            return global::System.Xml.Schema.XmlSchema.Read(new global::System.Xml.XmlTextReader(stream), null);
         }
 
         public static global::System.Xml.Schema.XmlSchemaComplexType GetTypedDataSetSchema(global::System.Xml.Schema.XmlSchemaSet xs) {
@@ -163,7 +316,29 @@ namespace Import.DataSetKlassen.WaWi {
         }
 
         public partial class AnsprechpartnerDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
+            private AnsprechpartnerRowChangeEventHandler ab {
+                get {
+                    return this.AnsprechpartnerRowChanged;
+                }
+            }
 
+            private AnsprechpartnerRowChangeEventHandler aa {
+                get {
+                    return this.AnsprechpartnerRowChanging;
+                }
+            }
+
+            private AnsprechpartnerRowChangeEventHandler ad {
+                get {
+                    return this.AnsprechpartnerRowDeleted;
+                }
+            }
+
+            private AnsprechpartnerRowChangeEventHandler ac {
+                get {
+                    return this.AnsprechpartnerRowDeleting;
+                }
+            }
         }
 
         public partial class AnsprechpartnerRow : global::System.Data.DataRow {
@@ -278,7 +453,29 @@ namespace Import.DataSetKlassen.WaWi {
         }
 
         public partial class BankverbindungenGPDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
+            private BankverbindungenGPRowChangeEventHandler aj {
+                get {
+                    return this.BankverbindungenGPRowChanged;
+                }
+            }
 
+            private BankverbindungenGPRowChangeEventHandler ai {
+                get {
+                    return this.BankverbindungenGPRowChanging;
+                }
+            }
+
+            private BankverbindungenGPRowChangeEventHandler al {
+                get {
+                    return this.BankverbindungenGPRowDeleted;
+                }
+            }
+
+            private BankverbindungenGPRowChangeEventHandler ak {
+                get {
+                    return this.BankverbindungenGPRowDeleting;
+                }
+            }
         }
 
         public partial class BankverbindungenGPRow : global::System.Data.DataRow {
@@ -695,7 +892,29 @@ namespace Import.DataSetKlassen.WaWi {
         }
 
         public partial class BelegpositionenDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
+            private BelegpositionenRowChangeEventHandler ar {
+                get {
+                    return this.belegpositionenRowChangedEvent;
+                }
+            }
 
+            private BelegpositionenRowChangeEventHandler aq {
+                get {
+                    return this.belegpositionenRowChangingEvent;
+                }
+            }
+
+            private BelegpositionenRowChangeEventHandler au {
+                get {
+                    return this.belegpositionenRowDeletedEvent;
+                }
+            }
+
+            private BelegpositionenRowChangeEventHandler at {
+                get {
+                    return this.belegpositionenRowDeletingEvent;
+                }
+            }
         }
 
         public partial class BelegpositionenRow : global::System.Data.DataRow {
@@ -1693,6 +1912,14 @@ namespace Import.DataSetKlassen.WaWi {
         }
 
         public partial class KatalogartikelStücklistenPositionenDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
+            private KatalogartikelStücklistenPositionenRowChangeEventHandler bh;
+
+            private KatalogartikelStücklistenPositionenRowChangeEventHandler bi;
+
+            private KatalogartikelStücklistenPositionenRowChangeEventHandler bj;
+
+            private KatalogartikelStücklistenPositionenRowChangeEventHandler bk;
+
             private global::System.Data.DataColumn columnStücklistennummer;
 
             private global::System.Data.DataColumn columnPositionsnummer;

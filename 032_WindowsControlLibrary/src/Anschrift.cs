@@ -76,6 +76,12 @@ namespace WindowsControlLibrary
 			return liste.ToArray();
 		}
 
+		/// <summary>Appends the house number to the street, separated by a blank.</summary>
+		public void addHausNummer(string hausnummer)
+		{
+			Straße = (Straße + " " + hausnummer).Trim();
+		}
+
 		/// <summary>Takes over the fields of another address (this one keeps its own ID).</summary>
 		public void Übernehmen(Anschrift quelle)
 		{

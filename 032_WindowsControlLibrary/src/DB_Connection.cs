@@ -164,6 +164,16 @@ namespace WindowsControlLibrary
 			return new DataReaderEx(dt);
 		}
 
+		/// <summary>The whole result, read at once, as a plain data reader.</summary>
+		public IDataReader getResultReader(string sql)
+		{
+			DataTable dt = new DataTable();
+			using (MySqlCommand cmd = Command(sql, new Parameter[0]))
+			using (MySqlDataReader rd = cmd.ExecuteReader())
+				dt.Load(rd);
+			return dt.CreateDataReader();
+		}
+
 		private static string Text(object value)
 		{
 			return value == null || value is DBNull ? null : Convert.ToString(value);

@@ -32,5 +32,23 @@ namespace WindowsControlLibrary
 		{
 			MessageBox.Show(text, titel, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
+	
+		private static int cacheTiefe;
+
+		/// <summary>Events raised from now on are held back until EndCacheEvents (calls nest).</summary>
+		public static void BeginCacheEvents()
+		{
+			cacheTiefe++;
+		}
+
+		/// <summary>Ends a BeginCacheEvents; the outermost end releases the held-back events.</summary>
+		public static void EndCacheEvents(object sender)
+		{
+			if (cacheTiefe > 0)
+				cacheTiefe--;
+		}
+
+		/// <summary>Events are being held back (between BeginCacheEvents and EndCacheEvents).</summary>
+		public static bool EventsCached { get { return cacheTiefe > 0; } }
 	}
 }

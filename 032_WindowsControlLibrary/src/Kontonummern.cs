@@ -1,3 +1,4 @@
+using System;
 namespace WindowsControlLibrary
 {
 	/// <summary>
@@ -12,6 +13,12 @@ namespace WindowsControlLibrary
 		private Kontonummern(int id, string bezeichnung) : base(id, bezeichnung)
 		{
 		}
+
+		/// <summary>Lowest customer account number: 10000 (5-digit personal accounts) or 100000.</summary>
+		public int MinKuNr { get { return (int)Math.Pow(10, ID); } }
+
+		/// <summary>Highest customer account number: 69999 or 699999 (suppliers follow from 70000).</summary>
+		public int MaxKuNr { get { return 7 * (int)Math.Pow(10, ID) - 1; } }
 
 		public static Kontonummern GetByID(int id)
 		{

@@ -47,14 +47,49 @@ namespace GeschäftspartnerModul
 		/// <summary>Salutation, e.g. "Herr", "Frau", "Firma".</summary>
 		public string Anrede { get { return anrede; } }
 
-		public string Vorname { get { return vorname; } }
+		public string Vorname { get { return vorname; } set { vorname = value; } }
 
-		public string Nachname { get { return nachname; } }
+		public string Nachname { get { return nachname; } set { nachname = value; } }
 
 		/// <summary>The language the partner is written to in (e.g. "Deutsch").</summary>
 		public string Sprache { get { return sprache; } }
 
 		/// <summary>The contact chosen for documents unless another is picked.</summary>
-		public bool Standard { get { return standard; } }
+		public bool Standard { get { return standard; } set { standard = value; } }
+
+		private int kundenID;
+		private WindowsControlLibrary.Anschrift anschrift = new WindowsControlLibrary.Anschrift();
+		public string FirmBez1 = "";
+		public string FirmBez2 = "";
+		public string FirmBez3 = "";
+		public string Funktion = "";
+		public string Telefon = "";
+		public string EMail = "";
+
+		/// <summary>A new contact person of the business partner with this ID.</summary>
+		public Ansprechpartner(int kundenID)
+		{
+			this.kundenID = kundenID;
+		}
+
+		public WindowsControlLibrary.Anschrift Anschrift { get { return anschrift; } }
+
+		/// <summary>Writes the contact person's row (a new one gets its ID) and its address.</summary>
+		public void Save()
+		{
+			anschrift.Save();
+			Parameter[] p = new Parameter[]
+			{
+				new Parameter("KundenID", kundenID), new Parameter("aAnrede", anrede), new Parameter("aVorname", vorname),
+				new Parameter("aNachname", nachname), new Parameter("aSprache", sprache), new Parameter("bStandard", standard),
+				new Parameter("aFirmBez1", FirmBez1), new Parameter("aFirmBez2", FirmBez2), new Parameter("aFirmBez3", FirmBez3),
+				new Parameter("aFunktion", Funktion), new Parameter("aTelefon", Telefon), new Parameter("aEmail", EMail),
+				new Parameter("AnschriftID", anschrift.ID)
+			};
+			if (DatensatzToolkit.IsValidID(id))
+				User.Current.Datenbankverbindung.UpdateValues("ansprechpartner", "AnsprechpartnerID=" + id, p);
+			else
+				id = User.Current.Datenbankverbindung.InsertValues_ID("ansprechpartner", p);
+		}
 	}
 }

@@ -11,6 +11,16 @@ namespace BankenModul
 		/// <summary>The bank's address, or null when not known.</summary>
 		public WindowsControlLibrary.Anschrift Anschrift;
 
+		/// <summary>
+		/// The bank with this sort code as the bank connections know it, else a new one with the
+		/// given name (address and swift code are not kept with the bank here).
+		/// </summary>
+		public static Bank LadenOderErstellen(Benutzerverwaltung.User user, string blz, string name, string straße, string plz, string ort, string land, string telefon, string fax, string swift)
+		{
+			string bekannt = user.Datenbankverbindung.gettext("SELECT aBankname FROM bankverbindung WHERE aBLZ=@blz AND aBankname<>'' LIMIT 1", new WindowsControlLibrary.Parameter("blz", blz));
+			return new Bank(blz, string.IsNullOrEmpty(name) && bekannt != null ? bekannt : name);
+		}
+
 		public Bank(string blz, string name)
 		{
 			BLZ = blz;

@@ -21,6 +21,27 @@ namespace BankenModul
 		}
 
 		/// <summary>The account with this key, or null.</summary>
+		/// <summary>A new bank connection in the list; it is stored when the list is saved.</summary>
+		public Bankverbindung(Bankverbindungen liste)
+		{
+			liste.Hinzufügen(this);
+		}
+
+		/// <summary>Writes the connection as one of the list with this ID; a new one gets its row.</summary>
+		public void Save(int bankverbindungenID)
+		{
+			Parameter[] p = new Parameter[]
+			{
+				new Parameter("BankverbindungenID", bankverbindungenID), new Parameter("bStandard", standard),
+				new Parameter("aBLZ", bank == null ? "" : bank.BLZ), new Parameter("aBankname", bank == null ? "" : bank.Name),
+				new Parameter("aKontonummer", kontonummer), new Parameter("aSWIFT", swift), new Parameter("aIBAN", iban)
+			};
+			if (DatensatzToolkit.IsValidID(id))
+				User.Current.Datenbankverbindung.UpdateValues("bankverbindung", "BankverbindungID=" + id, p);
+			else
+				id = User.Current.Datenbankverbindung.InsertValues_ID("bankverbindung", p);
+		}
+
 		public static Bankverbindung GetByID(int id)
 		{
 			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
@@ -46,14 +67,14 @@ namespace BankenModul
 
 		public int ID { get { return id; } }
 
-		public Bank Bank { get { return bank; } }
+		public Bank Bank { get { return bank; } set { bank = value; } }
 
-		public string Kontonummer { get { return kontonummer; } }
+		public string Kontonummer { get { return kontonummer; } set { kontonummer = value; } }
 
 		/// <summary>The bank's BIC.</summary>
-		public string SWIFT { get { return swift; } }
+		public string SWIFT { get { return swift; } set { swift = value; } }
 
-		public string IBAN { get { return iban; } }
+		public string IBAN { get { return iban; } set { iban = value; } }
 
 		/// <summary>The partner's default account among its accounts.</summary>
 		public bool Standard { get { return standard; } }

@@ -19,6 +19,7 @@ namespace BankenModul
 		public static Bankverbindungen Laden(int bankverbindungenID)
 		{
 			Bankverbindungen bvs = new Bankverbindungen();
+			bvs.id = bankverbindungenID;
 			foreach (object id in User.Current.Datenbankverbindung.getSingleColumn(
 				"SELECT BankverbindungID FROM bankverbindung WHERE BankverbindungenID=" + bankverbindungenID + " ORDER BY BankverbindungID"))
 				bvs.liste.Add(Bankverbindung.GetByID(System.Convert.ToInt32(id)));
@@ -26,6 +27,20 @@ namespace BankenModul
 		}
 
 		/// <summary>The account marked as default, or null.</summary>
+		private int id;
+
+		internal void Hinzufügen(Bankverbindung bv)
+		{
+			liste.Add(bv);
+		}
+
+		/// <summary>Writes every connection of the list under the list's ID.</summary>
+		public void Save()
+		{
+			foreach (Bankverbindung bv in liste)
+				bv.Save(id);
+		}
+
 		public Bankverbindung DefaultKonto
 		{
 			get

@@ -22,13 +22,6 @@ namespace PersonalModul
 		public string Vorname { get { throw new NotImplementedException(); } }
 	}
 
-	public class LeiharbeiterPicker : WindowsControlLibrary.BasePicker
-	{
-		public int LeihArbID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Leiharbeiter Leiharbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string Nachname { get { throw new NotImplementedException(); } }
-		public string Vorname { get { throw new NotImplementedException(); } }
-	}
 }
 
 namespace Unternehmensstruktur
@@ -44,5 +37,13 @@ namespace Unternehmensstruktur
 	{
 		public Arbeitsplatz Arbeitsplatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string ArbeitsplatzNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class BereichePicker : WindowsControlLibrary.BasePicker
+	{
+		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int BereichsID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public override bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }

@@ -11,6 +11,7 @@ namespace BuchungModul
 	public class OffenePosten : ILockableDatensatz
 	{
 		public bool Modified { get { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } }
 		public void SetModified() { throw new NotImplementedException(); }
 		public OffenePosten(Benutzerverwaltung.User user, int opID) { throw new NotImplementedException(); }
 		public int ID { get { throw new NotImplementedException(); } }
@@ -180,7 +181,20 @@ namespace BuchungModul
 		public decimal SkontoBetrag = 0;
 		public int DatevSchl = 0;
 		public bool Modified { get { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } }
 		public void SetModified() { throw new NotImplementedException(); }
 		public void LeaveEditmode() { throw new NotImplementedException(); }
+	}
+
+	public class SachKontoPicker : WindowsControlLibrary.BasePicker
+	{
+		public SachKontoPicker() : base(true) { throw new NotImplementedException(); }
+		public new FiBuModul.IKontoInterface Konto { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int KontoID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.KontoFunktion Funktion { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool TextBoxVisible { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public override bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }

@@ -74,6 +74,12 @@ namespace WindowsControlLibrary
 			set { tbBezeichnung.Visible = value; }
 		}
 
+		/// <summary>The picked record's description, as the field beside the number shows it.</summary>
+		public string Bezeichnung
+		{
+			get { return tbBezeichnung.Text; }
+		}
+
 		/// <summary>The ID of the picked record (0 or less: none).</summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public virtual int DatensatzID { get; set; }

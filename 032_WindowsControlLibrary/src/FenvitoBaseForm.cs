@@ -197,6 +197,21 @@ namespace WindowsControlLibrary
 			});
 		}
 
+		/// <summary>The user changed the record shown.</summary>
+		protected void DatensatzWurdeVerändert()
+		{
+			DatensatzWurdeVerändert(this, EventArgs.Empty);
+		}
+
+		/// <summary>Marks the record shown as changed (not while the mask is being loaded).</summary>
+		protected void DatensatzWurdeVerändert(object sender, EventArgs e)
+		{
+			IDatensatz ds = Datensatz;
+			if (isLoading || ds == null) return;
+			ds.SetModified();
+			UpdateButtons();
+		}
+
 		/// <summary>The list of the search panel that selects the record shown.</summary>
 		public virtual FenvitoListView ActiveListView
 		{

@@ -4,6 +4,7 @@ namespace WindowsControlLibrary
 	public interface IDatensatz : IDatabaseRow
 	{
 		bool Modified { get; }
+		bool IsNew { get; }
 		void SetModified();
 	}
 }

@@ -7,6 +7,8 @@ namespace WindowsControlLibrary
 		BearbeiteListViewItem,
 		Bearbeiten,
 		/// <summary>Activating a row adds a new one.</summary>
-		Neu
+		Neu,
+		/// <summary>Activating a row chooses it (a selection list).</summary>
+		ItemAuswählen
 	}
 }

@@ -27,16 +27,27 @@ namespace WindowsControlLibrary.SpecialControls
 			this.pfad = pfad;
 		}
 
-		/// <summary>Shows the documents of the record (the text names it).</summary>
-		public void Activate(int datensatzID, string text)
+		/// <summary>
+		/// The folder of a record's documents: the temp folder's "Fenvito\Dokumente\", the
+		/// control's name and the record's key.
+		/// </summary>
+		private string Ordner(int id)
 		{
-			this.datensatzID = datensatzID;
+			return System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Fenvito"), "Dokumente"), System.IO.Path.Combine(Name, id.ToString()));
+		}
+
+		/// <summary>Shows the documents of the record with this key (the text is the record's caption).</summary>
+		public void Activate(int id, string text)
+		{
+			datensatzID = id;
 			Text = text;
 		}
 
-		/// <summary>Hides the record's own column in the list of the record's documents.</summary>
-		public void KillColumn(int datensatzID)
+		/// <summary>Deletes every document of the record with this key.</summary>
+		public void KillColumn(int id)
 		{
+			if (System.IO.Directory.Exists(Ordner(id)))
+				System.IO.Directory.Delete(Ordner(id), true);
 		}
 	}
 }

@@ -6,5 +6,9 @@ namespace WindowsControlLibrary
 		private TeilnehmerTyp(int id, string bezeichnung) : base(id, bezeichnung) { }
 
 		public static readonly TeilnehmerTyp Kein = new TeilnehmerTyp(0, "Kein");
+		public static readonly TeilnehmerTyp KundeInteressent = new TeilnehmerTyp(1, "Kunde/Interessent");
+		public static readonly TeilnehmerTyp LieferantHersteller = new TeilnehmerTyp(2, "Lieferant/Hersteller");
+		public static readonly TeilnehmerTyp PersonalBewerber = new TeilnehmerTyp(3, "Personal/Bewerber");
+		public static readonly TeilnehmerTyp Leiharbeiter = new TeilnehmerTyp(4, "Leiharbeiter");
 	}
 }

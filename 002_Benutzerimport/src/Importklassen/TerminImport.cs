@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections;
 using Fenvito.Globalization;
-using Fenvito.SteelProjekt;
 
 using Import.ImportFactorys.Stammdaten;
 using Benutzerimport.Log;

@@ -27,7 +27,7 @@ namespace Import.ImportFactorys.WaWi
             int akt = 0;
             // Countries are cached by landid for the whole import, so each Land object is built
             // only once however many customers refer to it.
-            SortedList<int, Stammdaten.Länder.Land> Länder = new SortedList<int, Stammdaten.Länder.Land>();
+            SortedList<int, global::Stammdaten.Länder.Land> Länder = new SortedList<int, global::Stammdaten.Länder.Land>();
             Fehlerdatei logdatei = new Fehlerdatei("Kunden.log");
             // Events are cached for the whole run and released once at the end.
             FenvitoEvents.BeginCacheEvents();
@@ -130,14 +130,14 @@ namespace Import.ImportFactorys.WaWi
                         IDataReader reader = User.Current.Datenbankverbindung.getResultReader(sql);
                         if(reader != null && reader.Read())
                         {
-                            Stammdaten.Länder.Land land;
+                            global::Stammdaten.Länder.Land land;
                             if(Länder.ContainsKey(reader.GetInt32(0)))
                             {
                                 land = Länder[reader.GetInt32(0)];
                             }
                             else
                             {
-                                land = new Stammdaten.Länder.Land(reader.GetInt32(0));
+                                land = new global::Stammdaten.Länder.Land(reader.GetInt32(0));
                                 Länder.Add(reader.GetInt32(0), land);
                             }
                             adr.Land = land.Ländername;

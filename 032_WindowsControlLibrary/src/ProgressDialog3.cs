@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// A small progress window: a bar up to a maximum, the current step in its caption.
+	/// </summary>
+	public class ProgressDialog3 : Form
+	{
+		private readonly ProgressBar progress = new ProgressBar();
+
+		public ProgressDialog3()
+		{
+			FormBorderStyle = FormBorderStyle.FixedToolWindow;
+			StartPosition = FormStartPosition.CenterScreen;
+			ShowInTaskbar = false;
+			ClientSize = new System.Drawing.Size(360, 40);
+			progress.SetBounds(10, 10, 340, 20);
+			Controls.Add(progress);
+		}
+
+		public void SetMaximum(int maximum)
+		{
+			progress.Maximum = Math.Max(0, maximum);
+		}
+
+		/// <summary>Moves the bar on, not past its end.</summary>
+		public void Increment(int schritte)
+		{
+			progress.Value = Math.Min(progress.Maximum, progress.Value + schritte);
+			Application.DoEvents();
+		}
+
+		/// <summary>Closes the window; with ergebnis its dialog result is OK, else Cancel.</summary>
+		public void CloseDialog(bool ergebnis)
+		{
+			DialogResult = ergebnis ? DialogResult.OK : DialogResult.Cancel;
+			Close();
+		}
+	}
+}

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Benutzerimport.Base;
 using Benutzerimport.Importklassen;
 using Benutzerverwaltung;
+using Import.DataSetKlassen.Stammdaten;
 using Import.DataSetKlassen.WaWi;
 using Xunit;
 
@@ -29,17 +30,22 @@ namespace Fenvito.Tests
 		/// <summary>A profile with one saved customer script reading this file, ';'-separated, columns mapped in order onto the given Kunden columns.</summary>
 		private static Profil KundenProfil(string datei, params string[] zielspalten)
 		{
+			return Profil(ImportTyp.KUNDE, new WaWiDataSet().Kunden, datei, zielspalten);
+		}
+
+		/// <summary>A profile with one saved script of this type reading this file, ';'-separated, columns mapped in order onto the given columns of the target table.</summary>
+		private static Profil Profil(ImportTyp typ, System.Data.DataTable t, string datei, params string[] zielspalten)
+		{
 			Profil p = new Profil();
 			p.Name = "Kundenprofil";
 			p.Speichern();
 			p.NeuesSkript();
 			ImportSkript s = p.AktuellesSkript;
-			s.Importtyp = ImportTyp.KUNDE;
+			s.Importtyp = typ;
 			s.Trennzeichen = ';';
 			s.Codierung = Codierung.UTF8;
 			s.TransferdateiPfad = datei;
 			s.Speichern();
-			WaWiDataSet.KundenDataTable t = new WaWiDataSet().Kunden;
 			for (int i = 0; i < zielspalten.Length; i++)
 				s.NeueFeldzuordnung(i, "F" + i, t.Columns[zielspalten[i]].Ordinal, zielspalten[i]);
 			s.FeldZuordnungSpeichern();
@@ -104,6 +110,64 @@ namespace Fenvito.Tests
 			Assert.Equal("Klein KG|1", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',aFirmBez1,eStatus) FROM kunden WHERE Nummer=12015"));
 			Assert.Equal("1", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM kunden"));
 			Assert.Contains("Kundennummer 12015 bereits vergeben.", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
+		}
+	
+		private static string Log(string name)
+		{
+			return File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", name));
+		}
+
+		private static string Wert(string sql)
+		{
+			return Datenbank.User.Datenbankverbindung.gettext(sql);
+		}
+
+		// J2 (places): a place line with a known country becomes a row of ort; an unknown country is
+		// logged and the place not stored.
+		[Fact]
+		public void OrteAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM ort; DELETE FROM land; INSERT INTO land (LandID,aLandname,aKrzZeichen) VALUES (5,'Deutschland','DE');", Datenbank.Tenant);
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Orte.log"));
+			Profil p = Profil(ImportTyp.ORT, new StammdatenDataSet().Ort, Datei("Potsdam;14467;0331;Brandenburg;Deutschland;Deutschland", "Nirgendwo;99999;01;Nord;Atlantis;Atlantis"),
+				"Ortsname", "Postleitzahl", "Vorwahl", "Bundesland", "Staat", "Land");
+
+			string log = new OrtImport(p).Importieren();
+
+			Assert.Equal("14467|0331|5", Wert("SELECT CONCAT_WS('|',aPLZ,aVorwahl,LandID) FROM ort WHERE aOrt='Potsdam'"));
+			Assert.Equal("1", Wert("SELECT COUNT(*) FROM ort"));
+			Assert.Contains("Ortsname: Nirgendwo|Das angegebene Land konnte nicht gefunden werden", Log(log));
+		}
+
+		// J2 (contact addresses): "Name, Vorname" in the name column is split; the address is stored with the contact.
+		[Fact]
+		public void KontaktadresseAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kontaktadressen;", Datenbank.Tenant);
+			Profil p = Profil(ImportTyp.KONTAKTADRESSE, new StammdatenDataSet().Kontaktadressen, Datei("Muster,Erika;Hauptstr. 1;12345;Berlin;erika@example.org"),
+				"Name", "Straße", "Postleitzahl", "Ort", "Email");
+
+			string log = new KontaktadressenImport(p).Importieren();
+
+			Assert.Equal("", Log(log));
+			Assert.Equal("Muster|Erika|erika@example.org|Hauptstr. 1|Berlin",
+				Wert("SELECT CONCAT_WS('|',k.aName,k.aVorname,k.aEmail,a.aStrasse,a.aOrt) FROM kontaktadressen k JOIN anschrift a ON a.AnschriftID=k.AnschriftID"));
+		}
+
+		// J2 (raw-material prices): name, price and price per kilogram, decimals with a comma.
+		[Fact]
+		public void RohstoffpreisAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM rohstoffpreise;", Datenbank.Tenant);
+			Profil p = Profil(ImportTyp.ROHSTOFFPREIS, new StammdatenDataSet().Rohstoffpreis, Datei("Kupfer;8,25;1,5"), "Bezeichnung", "Wert", "ProKilogramm");
+
+			string log = new RohstoffpreisImport(p).Importieren();
+
+			Assert.Equal("", Log(log));
+			Assert.Equal("8.2500|1.5000", Wert("SELECT CONCAT_WS('|',fpWert,fpProKilogramm) FROM rohstoffpreise WHERE aBezeichnung='Kupfer'"));
 		}
 	}
 }

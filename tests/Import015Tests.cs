@@ -1,0 +1,51 @@
+using System.IO;
+using System.Windows.Forms;
+using Benutzerverwaltung;
+using FiBuModul;
+using Import.DataSetKlassen.FiBu;
+using Import.ImportFactorys.FiBu;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>015_Import: the DataSet-based imports.</summary>
+	public class Import015Tests
+	{
+		private static User Anmelden()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO fibuparameter (FiBuParameterID,eSKR,eKontonummern,GeschaeftsJahrID,bEingerichtet) VALUES (1,3,4,1,1);"
+				+ "INSERT IGNORE INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);"
+				+ "DELETE FROM kostenstelle;", Datenbank.Tenant);
+			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Import_Log"));
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Kostenstelle.log"));
+			return u;
+		}
+
+		// FiBu import (cost centres): a row with number and name becomes a cost centre with its plan
+		// figures; a row without name is logged and skipped; the DataSet is emptied.
+		[Fact]
+		public void KostenstellenAusDataSet()
+		{
+			User u = Anmelden();
+			FiBuDataSet ds = new FiBuDataSet();
+			FiBuDataSet.KostenstelleRow r = ds.Kostenstelle.NewKostenstelleRow();
+			r.Nummer = 100;
+			r.Bezeichnung = "Verwaltung";
+			r.Plan_gesamt = 1200m;
+			ds.Kostenstelle.AddKostenstelleRow(r);
+			r = ds.Kostenstelle.NewKostenstelleRow();
+			r.Nummer = 200;
+			ds.Kostenstelle.AddKostenstelleRow(r);
+
+			string log = FiBuImport.ImportiereKostenstelle(ds);
+
+			Kostenstelle k = Kostenstelle.KostenstelleLaden(u, 100, KstKtrTyp.Kostenstelle);
+			Assert.Equal("Verwaltung", k.Bezeichnung);
+			Assert.Equal(1200m, k.PlanGesamt);
+			Assert.Equal(0, ds.Kostenstelle.Count);
+			Assert.Contains("Kostenstellennummer: 200|Sie müssen eine Nummer und eine Bezeichnung angeben",
+				File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
+		}
+	}
+}

@@ -169,5 +169,30 @@ namespace Fenvito.Tests
 			Assert.Equal("", Log(log));
 			Assert.Equal("8.2500|1.5000", Wert("SELECT CONCAT_WS('|',fpWert,fpProKilogramm) FROM rohstoffpreise WHERE aBezeichnung='Kupfer'"));
 		}
+	
+		// J3: the protocol dialog shows the log file it is given (the profile's run entry); a missing
+		// file shows "Kein Eintrag".
+		[Fact]
+		public void ProtokollAnzeigen()
+		{
+			Anmelden();
+			Profil p = KundenProfil(Datei("10002;Beispiel AG"), "Kundennummer", "Firmenbezeichnung1");
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Kundenprofil.log"));
+			new KundenImport(p).Importieren();
+			p.LogSchließen();
+
+			using (Benutzerimport.Dialoge.Protokolldialog d = new Benutzerimport.Dialoge.Protokolldialog(p.Name, p.LogPfad))
+				Assert.Contains("| KUNDE | " + Path.Combine(Dir, "kunden.txt") + " | 1 | 0", Anzeige(d));
+			using (Benutzerimport.Dialoge.Protokolldialog d = new Benutzerimport.Dialoge.Protokolldialog("x", Path.Combine(Dir, "fehlt.log")))
+				Assert.Equal("Kein Eintrag", Anzeige(d));
+		}
+
+		private static string Anzeige(Form f)
+		{
+			foreach (Control c in f.Controls)
+				if (c is TextBox)
+					return c.Text;
+			return null;
+		}
 	}
 }

@@ -19,7 +19,7 @@ namespace Fenvito.Tests
 		private static User Anmelden()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("DELETE FROM kunden; INSERT IGNORE INTO fibuparameter (FiBuParameterID,eSKR,eKontonummern,GeschaeftsJahrID,bEingerichtet) VALUES (1,3,4,1,1);"
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer IN (10001,10002,12015); INSERT IGNORE INTO fibuparameter (FiBuParameterID,eSKR,eKontonummern,GeschaeftsJahrID,bEingerichtet) VALUES (1,3,4,1,1);"
 				+ "INSERT IGNORE INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);", Datenbank.Tenant);
 			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Import_Log"));
 			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Kunden.log"));
@@ -108,7 +108,7 @@ namespace Fenvito.Tests
 			string log = new KundenImport(p).Importieren();
 
 			Assert.Equal("Klein KG|1", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',aFirmBez1,eStatus) FROM kunden WHERE Nummer=12015"));
-			Assert.Equal("1", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM kunden"));
+			Assert.Equal("0", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM kunden WHERE aFirmBez1='Doppelt KG'"));
 			Assert.Contains("Kundennummer 12015 bereits vergeben.", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 		}
 	
@@ -128,15 +128,16 @@ namespace Fenvito.Tests
 		public void OrteAusTextdatei()
 		{
 			Anmelden();
-			Datenbank.Sql("DELETE FROM ort; DELETE FROM land; INSERT INTO land (LandID,aLandname,aKrzZeichen) VALUES (5,'Deutschland','DE');", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM ort WHERE aOrt IN ('Potsdam','Nirgendwo'); DELETE FROM land WHERE aLandname='Brandenburgia'; INSERT INTO land (aLandname) VALUES ('Brandenburgia');", Datenbank.Tenant);
+			string landID = Wert("SELECT LandID FROM land WHERE aLandname='Brandenburgia'");
 			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Orte.log"));
-			Profil p = Profil(ImportTyp.ORT, new StammdatenDataSet().Ort, Datei("Potsdam;14467;0331;Brandenburg;Deutschland;Deutschland", "Nirgendwo;99999;01;Nord;Atlantis;Atlantis"),
+			Profil p = Profil(ImportTyp.ORT, new StammdatenDataSet().Ort, Datei("Potsdam;14467;0331;Brandenburg;Brandenburgia;Brandenburgia", "Nirgendwo;99999;01;Nord;Atlantis;Atlantis"),
 				"Ortsname", "Postleitzahl", "Vorwahl", "Bundesland", "Staat", "Land");
 
 			string log = new OrtImport(p).Importieren();
 
-			Assert.Equal("14467|0331|5", Wert("SELECT CONCAT_WS('|',aPLZ,aVorwahl,LandID) FROM ort WHERE aOrt='Potsdam'"));
-			Assert.Equal("1", Wert("SELECT COUNT(*) FROM ort"));
+			Assert.Equal("14467|0331|" + landID, Wert("SELECT CONCAT_WS('|',aPLZ,aVorwahl,LandID) FROM ort WHERE aOrt='Potsdam'"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM ort WHERE aOrt='Nirgendwo'"));
 			Assert.Contains("Ortsname: Nirgendwo|Das angegebene Land konnte nicht gefunden werden", Log(log));
 		}
 
@@ -145,7 +146,7 @@ namespace Fenvito.Tests
 		public void KontaktadresseAusTextdatei()
 		{
 			Anmelden();
-			Datenbank.Sql("DELETE FROM kontaktadressen;", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM kontaktadressen WHERE aName='Muster';", Datenbank.Tenant);
 			Profil p = Profil(ImportTyp.KONTAKTADRESSE, new StammdatenDataSet().Kontaktadressen, Datei("Muster,Erika;Hauptstr. 1;12345;Berlin;erika@example.org"),
 				"Name", "Straße", "Postleitzahl", "Ort", "Email");
 
@@ -153,7 +154,7 @@ namespace Fenvito.Tests
 
 			Assert.Equal("", Log(log));
 			Assert.Equal("Muster|Erika|erika@example.org|Hauptstr. 1|Berlin",
-				Wert("SELECT CONCAT_WS('|',k.aName,k.aVorname,k.aEmail,a.aStrasse,a.aOrt) FROM kontaktadressen k JOIN anschrift a ON a.AnschriftID=k.AnschriftID"));
+				Wert("SELECT CONCAT_WS('|',k.aName,k.aVorname,k.aEmail,a.aStrasse,a.aOrt) FROM kontaktadressen k JOIN anschrift a ON a.AnschriftID=k.AnschriftID WHERE k.aName='Muster'"));
 		}
 
 		// J2 (raw-material prices): name, price and price per kilogram, decimals with a comma.
@@ -161,13 +162,13 @@ namespace Fenvito.Tests
 		public void RohstoffpreisAusTextdatei()
 		{
 			Anmelden();
-			Datenbank.Sql("DELETE FROM rohstoffpreise;", Datenbank.Tenant);
-			Profil p = Profil(ImportTyp.ROHSTOFFPREIS, new StammdatenDataSet().Rohstoffpreis, Datei("Kupfer;8,25;1,5"), "Bezeichnung", "Wert", "ProKilogramm");
+			Datenbank.Sql("DELETE FROM rohstoffpreise WHERE aBezeichnung='Zinn';", Datenbank.Tenant);
+			Profil p = Profil(ImportTyp.ROHSTOFFPREIS, new StammdatenDataSet().Rohstoffpreis, Datei("Zinn;8,25;1,5"), "Bezeichnung", "Wert", "ProKilogramm");
 
 			string log = new RohstoffpreisImport(p).Importieren();
 
 			Assert.Equal("", Log(log));
-			Assert.Equal("8.2500|1.5000", Wert("SELECT CONCAT_WS('|',fpWert,fpProKilogramm) FROM rohstoffpreise WHERE aBezeichnung='Kupfer'"));
+			Assert.Equal("8.2500|1.5000", Wert("SELECT CONCAT_WS('|',fpWert,fpProKilogramm) FROM rohstoffpreise WHERE aBezeichnung='Zinn'"));
 		}
 	
 		// J3: the protocol dialog shows the log file it is given (the profile's run entry); a missing

@@ -73,6 +73,8 @@ namespace Fenvito.Tests
 			s.Check();
 			Assert.Equal("Kein Trennungszeichen ausgewählt.", s.Pflichtfelder[2]);
 
+			Assert.Equal(p.ID, p.ProfilID);
+			Assert.Equal(p.ID, s.ProfilID);
 			ImportSkript geladen = new ImportSkript(s.ID);
 			Assert.Equal(ImportTyp.KUNDE, geladen.Importtyp);
 			FeldZuordnung z = Assert.IsType<FeldZuordnung>(Assert.Single(geladen.Feldzuordnung));

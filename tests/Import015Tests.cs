@@ -4,6 +4,7 @@ using Benutzerverwaltung;
 using FiBuModul;
 using Import.DataSetKlassen.FiBu;
 using Import.ImportFactorys.FiBu;
+using Import.FenvitoProjektTechnologieImport;
 using Xunit;
 
 namespace Fenvito.Tests
@@ -46,6 +47,25 @@ namespace Fenvito.Tests
 			Assert.Equal(0, ds.Kostenstelle.Count);
 			Assert.Contains("Kostenstellennummer: 200|Sie müssen eine Nummer und eine Bezeichnung angeben",
 				File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
+		}
+	
+		// J4 (reading the FENVITO-Projekt export): a D002.ASC line splits at commas, a field wrapped
+		// in 0x7F keeps its commas; counting the lines of a file counts every line.
+		[Fact]
+		public void TechnologieDateiLesen()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "fenvito_tech_" + Datenbank.Tenant);
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(Path.Combine(dir, "D002.ASC"), "4711,Schraube M6,\x7FM6, verzinkt\x7F,A-4711,\r\n4712,Mutter M6,,A-4712,\r\n4713,Scheibe,,A-4713,\r\n",
+				System.Text.Encoding.GetEncoding(850));
+			TechnologieReader reader = new TechnologieReader(dir);
+
+			reader.Init("D002.ASC");
+			Assert.Equal(new object[] { "4711", "Schraube M6", "M6, verzinkt", "A-4711" }, reader.DateiReader("D002.ASC", 0).ToArray());
+
+			StreamReader sr = null;
+			Assert.Equal(3, reader.Init("D002.ASC", ref sr));
+			sr.Close();
 		}
 	}
 }

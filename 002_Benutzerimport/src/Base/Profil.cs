@@ -64,7 +64,7 @@ namespace Benutzerimport.Base
 		//Methode gibt die ID des Profils zurück
 		public int ProfilID
 		{
-			get { return id; }
+			get { return ID; }
 		}
 		
 		public int AnzahlFehler

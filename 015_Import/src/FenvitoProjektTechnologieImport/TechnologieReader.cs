@@ -145,8 +145,7 @@ namespace Import.FenvitoProjektTechnologieImport{
 		}
 
 		/// <summary>
-		/// Counts lines and then reopens the stream at the start for the caller. Each pass of the
-		/// loop reads two lines, so the count is about half the line count. It also stops at the
+		/// Counts lines and then reopens the stream at the start for the caller. It stops at the
 		/// first empty line.
 		/// </summary>
 		public int Init(string dateiName, ref StreamReader sr){
@@ -154,7 +153,8 @@ namespace Import.FenvitoProjektTechnologieImport{
 			dateiZeilen = null;
 			sr = new StreamReader(verzeichnis + "\\" + this.dateiName, Encoding.GetEncoding(850));
 			int anzahlZeilen = 0;
-			while(sr.ReadLine() != "" && sr.ReadLine() != null){
+			string zeile;
+			while((zeile = sr.ReadLine()) != null && zeile != ""){
 				anzahlZeilen++;
 			}
 			sr.Close();

@@ -95,7 +95,7 @@ namespace Fenvito.Tests
 			Assert.Equal("Kunden.log", log);
 			Assert.Equal("", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 			Assert.Equal("Muster GmbH|Hauptstr. 1|12345|Berlin|0",
-				Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',aFirmBez1,aStrasse,aPLZ,aOrt,eStatus) FROM kunden WHERE Nummer=10001"));
+				Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',k.aFirm1,a.aStrasse,a.aPLZ,a.aOrt,k.eStatus) FROM kunden k JOIN anschrift a ON a.AnschriftID=k.AnschriftID WHERE k.Nummer=10001"));
 			Assert.Equal(1, p.AnzahlErfolgreich);
 		}
 
@@ -109,8 +109,8 @@ namespace Fenvito.Tests
 
 			string log = new KundenImport(p).Importieren();
 
-			Assert.Equal("Klein KG|1", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',aFirmBez1,eStatus) FROM kunden WHERE Nummer=12015"));
-			Assert.Equal("0", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM kunden WHERE aFirmBez1='Doppelt KG'"));
+			Assert.Equal("Klein KG|1", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',aFirm1,eStatus) FROM kunden WHERE Nummer=12015"));
+			Assert.Equal("0", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM kunden WHERE aFirm1='Doppelt KG'"));
 			Assert.Contains("Kundennummer 12015 bereits vergeben.", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 		}
 	

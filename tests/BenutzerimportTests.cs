@@ -197,5 +197,24 @@ namespace Fenvito.Tests
 					return c.Text;
 			return null;
 		}
+	
+		// J2 (contact persons): a contact line finds its customer by number and becomes his
+		// contact person; an unknown customer number is logged.
+		[Fact]
+		public void AnsprechpartnerAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer IN (10003,12099); INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (10003,1,'Kontakt GmbH');", Datenbank.Tenant);
+			string kundenID = Wert("SELECT KundenID FROM kunden WHERE Nummer=10003");
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Anprechpartnerlog"));
+			Profil p = Profil(ImportTyp.ANSPRECHPARTNER, new WaWiDataSet().Ansprechpartner, Datei("10003;Muster;Erika;030;1234567", "10004;Niemand;Otto;;"),
+				"Geschäftspartnernummer", "Name", "Vorname", "Telefonvorwahl", "Telefon");
+
+			string log = new AnsprechpartnerImport(p).Importieren();
+
+			Assert.Equal("Muster|Erika|030|1234567", Wert("SELECT CONCAT_WS('|',aNachname,aVorname,aVorw,aTelefon) FROM ansprechpartner WHERE KundenID=" + kundenID));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM ansprechpartner WHERE aNachname='Niemand'"));
+			Assert.Contains("Geschäftspartner nicht gefunden, AP: Otto Niemand", Log(log));
+		}
 	}
 }

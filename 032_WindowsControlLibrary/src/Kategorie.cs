@@ -23,6 +23,43 @@ namespace WindowsControlLibrary
 
 		public int KategorienID { get { return ID; } }
 
+		/// <summary>The depth in its tree (the tree's root node is 1), as GetListe gives it.</summary>
+		public int Level { get; private set; }
+
+		/// <summary>
+		/// The categories of the tree of this type (root = the type's ID) in tree order, each
+		/// with its level; tiefe limits the levels (-1: all).
+		/// </summary>
+		public static System.Collections.IList GetListe(Benutzerverwaltung.User user, KategorienTyp typ, int tiefe)
+		{
+			System.Collections.ArrayList liste = new System.Collections.ArrayList();
+			using (DataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
+				"SELECT k.KategorienID, k.aBezeichnung, k.lft, k.rgt, k.root, COUNT(e.KategorienID) AS Level FROM kategorien k"
+				+ " JOIN kategorien e ON e.root=k.root AND k.lft BETWEEN e.lft AND e.rgt WHERE k.root=@root"
+				+ " GROUP BY k.KategorienID, k.aBezeichnung, k.lft, k.rgt, k.root ORDER BY k.lft", new Parameter("root", typ.ID)))
+			{
+				while (rd.Read())
+				{
+					Kategorie k = new Kategorie(rd.GetInt32("KategorienID"), rd.GetString("aBezeichnung"), rd.GetInt32("lft"), rd.GetInt32("rgt"), rd.GetInt32("root"));
+					k.Level = rd.GetInt32("Level");
+					if (tiefe < 0 || k.Level <= tiefe)
+						liste.Add(k);
+				}
+			}
+			return liste;
+		}
+
+		/// <summary>Adds a new category below this one, after its last child (position -1: at the end).</summary>
+		public int AddChild(string bezeichnung, int position)
+		{
+			DB_Connection db = Benutzerverwaltung.User.Current.Datenbankverbindung;
+			int rechts = System.Convert.ToInt32(db.gettext("SELECT rgt FROM kategorien WHERE KategorienID=@id", new Parameter("id", ID)));
+			db.nonquery("UPDATE kategorien SET rgt=rgt+2 WHERE root=@root AND rgt>=@r", new Parameter("root", Root), new Parameter("r", rechts));
+			db.nonquery("UPDATE kategorien SET lft=lft+2 WHERE root=@root AND lft>@r", new Parameter("root", Root), new Parameter("r", rechts));
+			return db.InsertValues_ID("kategorien", new Parameter("root", Root), new Parameter("lft", rechts), new Parameter("rgt", rechts + 1),
+				new Parameter("aBezeichnung", bezeichnung));
+		}
+
 		public override string ToString()
 		{
 			return Bezeichnung;

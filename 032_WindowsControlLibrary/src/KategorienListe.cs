@@ -12,8 +12,33 @@ namespace WindowsControlLibrary
 		public readonly List<Kategorie> Items = new List<Kategorie>();
 
 		/// <summary>Loads the categories assigned to the record <paramref name="id"/>.</summary>
+		private readonly string zuordnung;
+		private readonly string schlüssel;
+		private readonly List<Kategorie> neu = new List<Kategorie>();
+
+		/// <summary>Puts the record into the category with this ID (stored by Speichern).</summary>
+		public void Add(int kategorienID, string bezeichnung)
+		{
+			foreach (Kategorie k in Items)
+				if (k.ID == kategorienID)
+					return;
+			Kategorie kat = new Kategorie(kategorienID, bezeichnung, 0, 0, 0);
+			Items.Add(kat);
+			neu.Add(kat);
+		}
+
+		/// <summary>Stores the categories added since loading for the record with this ID.</summary>
+		public void Speichern(int id)
+		{
+			foreach (Kategorie k in neu)
+				User.Current.Datenbankverbindung.InsertValues(zuordnung, new Parameter(schlüssel, id), new Parameter("KategorienID", k.ID));
+			neu.Clear();
+		}
+
 		public KategorienListe(string zuordnung, string schlüssel, int id)
 		{
+			this.zuordnung = zuordnung;
+			this.schlüssel = schlüssel;
 			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
 				"SELECT k.KategorienID, k.aBezeichnung, k.lft, k.rgt, k.root FROM " + zuordnung + " z JOIN kategorien k ON k.KategorienID = z.KategorienID WHERE z."
 				+ schlüssel + " = @id ORDER BY k.lft", new Parameter("id", id)))

@@ -36,6 +36,7 @@ namespace GeschäftspartnerModul
 					a.nachname = rd.GetString("aNachname");
 					a.sprache = rd.GetString("aSprache");
 					a.standard = rd.GetBoolean("bStandard");
+					a.Lesen(rd);
 					liste.Add(a);
 				}
 			}
@@ -66,6 +67,78 @@ namespace GeschäftspartnerModul
 		public string Telefon = "";
 		public string EMail = "";
 
+		public int AnredeID;
+		public int TitelID;
+		public int SprachID;
+		public string Vorw = "";
+		public string HandyVorw = "";
+		public string Handy = "";
+		public string Fax = "";
+		public string Notizen = "";
+		/// <summary>Which documents and mail go to this contact person.</summary>
+		public bool Auftrag, Angebot, Rechnung, Rueckgabe, Lieferschein, Gutschrift, VersandInfo, Mahnung, Post;
+		private KategorienListe kategorienListe;
+
+		/// <summary>The categories the contact person is in (table ansprechpartnerkategorienzuordnung).</summary>
+		public KategorienListe KategorienListe
+		{
+			get
+			{
+				if (kategorienListe == null)
+					kategorienListe = new KategorienListe("ansprechpartnerkategorienzuordnung", "AnsprechpartnerID", id);
+				return kategorienListe;
+			}
+		}
+
+		/// <summary>The fields beyond name, salutation and language, from a row of ansprechpartner.</summary>
+		private void Lesen(IDataReaderEx rd)
+		{
+			kundenID = rd.GetInt32("KundenID");
+			AnredeID = rd.GetInt32("AnredeID");
+			TitelID = rd.GetInt32("TitelID");
+			SprachID = rd.GetInt32("SprachID");
+			FirmBez1 = rd.GetString("aFirmBez1");
+			FirmBez2 = rd.GetString("aFirmBez2");
+			FirmBez3 = rd.GetString("aFirmBez3");
+			Funktion = rd.GetString("aFunktion");
+			Telefon = rd.GetString("aTelefon");
+			EMail = rd.GetString("aEmail");
+			Vorw = rd.GetString("aVorw");
+			HandyVorw = rd.GetString("aHandyVorw");
+			Handy = rd.GetString("aHandy");
+			Fax = rd.GetString("aFax");
+			Notizen = rd.GetString("aNotizen");
+			Auftrag = rd.GetBoolean("bAuftrag");
+			Angebot = rd.GetBoolean("bAngebot");
+			Rechnung = rd.GetBoolean("bRechnung");
+			Rueckgabe = rd.GetBoolean("bRueckgabe");
+			Lieferschein = rd.GetBoolean("bLieferschein");
+			Gutschrift = rd.GetBoolean("bGutschrift");
+			VersandInfo = rd.GetBoolean("bVersandInfo");
+			Mahnung = rd.GetBoolean("bMahnung");
+			Post = rd.GetBoolean("bPost");
+			int anschriftID = rd.GetInt32("AnschriftID");
+			if (DatensatzToolkit.IsValidID(anschriftID))
+				anschrift = new WindowsControlLibrary.Anschrift(anschriftID);
+		}
+
+		/// <summary>
+		/// The partner's contact person with this first and last name, salutation and title, or
+		/// null when he has none.
+		/// </summary>
+		public static Ansprechpartner Finde(string vorname, string nachname, Geschäftspartner gp, int anredeID, int titelID)
+		{
+			foreach (Ansprechpartner a in Laden(gp.ID))
+				if (a.vorname == vorname && a.nachname == nachname && a.AnredeID == anredeID && a.TitelID == titelID)
+					return a;
+			return null;
+		}
+
+		/// <summary>A new contact person of the business partner.</summary>
+		public Ansprechpartner(Geschäftspartner gp) : this(gp.ID)
+		{
+		}
+
 		/// <summary>A new contact person of the business partner with this ID.</summary>
 		public Ansprechpartner(int kundenID)
 		{
@@ -84,12 +157,20 @@ namespace GeschäftspartnerModul
 				new Parameter("aNachname", nachname), new Parameter("aSprache", sprache), new Parameter("bStandard", standard),
 				new Parameter("aFirmBez1", FirmBez1), new Parameter("aFirmBez2", FirmBez2), new Parameter("aFirmBez3", FirmBez3),
 				new Parameter("aFunktion", Funktion), new Parameter("aTelefon", Telefon), new Parameter("aEmail", EMail),
-				new Parameter("AnschriftID", anschrift.ID)
+				new Parameter("AnschriftID", anschrift.ID),
+				new Parameter("AnredeID", AnredeID), new Parameter("TitelID", TitelID), new Parameter("SprachID", SprachID),
+				new Parameter("aVorw", Vorw), new Parameter("aHandyVorw", HandyVorw), new Parameter("aHandy", Handy),
+				new Parameter("aFax", Fax), new Parameter("aNotizen", Notizen),
+				new Parameter("bAuftrag", Auftrag), new Parameter("bAngebot", Angebot), new Parameter("bRechnung", Rechnung),
+				new Parameter("bRueckgabe", Rueckgabe), new Parameter("bLieferschein", Lieferschein), new Parameter("bGutschrift", Gutschrift),
+				new Parameter("bVersandInfo", VersandInfo), new Parameter("bMahnung", Mahnung), new Parameter("bPost", Post)
 			};
 			if (DatensatzToolkit.IsValidID(id))
 				User.Current.Datenbankverbindung.UpdateValues("ansprechpartner", "AnsprechpartnerID=" + id, p);
 			else
 				id = User.Current.Datenbankverbindung.InsertValues_ID("ansprechpartner", p);
+			if (kategorienListe != null)
+				kategorienListe.Speichern(id);
 		}
 	}
 }

@@ -90,6 +90,8 @@ namespace GeschäftspartnerModul
 				gp.telefon = rd.GetString("aTelefon");
 				gp.telefonVorw = rd.GetString("aTelefonVorw");
 				gp.web = rd.GetString("aWeb");
+				gp.status = (GeschäftspartnerStatus)rd.GetInt32("eStatus");
+				gp.notizen = rd.GetString("aNotizen") ?? "";
 				return true;
 			}
 		}
@@ -193,6 +195,14 @@ namespace GeschäftspartnerModul
 		public string TelefonVorw { get { return telefonVorw; } }
 
 		public string Web { get { return web; } }
+
+		private GeschäftspartnerStatus status;
+		private string notizen = "";
+
+		/// <summary>A customer or only a prospect.</summary>
+		public GeschäftspartnerStatus Status { get { return status; } }
+
+		public string Notizen { get { return notizen; } }
 
 		private bool modified;
 

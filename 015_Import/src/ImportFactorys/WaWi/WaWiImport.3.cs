@@ -7,7 +7,6 @@ using PPS;
 using Fenvito.Globalization;
 using System.Collections;
 using System.Data;
-using Stammdaten.Lager;
 using Stammdaten.Länder;
 using PIMModul;
 using System.Windows.Forms;

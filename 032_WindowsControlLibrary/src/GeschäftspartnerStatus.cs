@@ -1,4 +1,4 @@
-namespace GeschäftspartnerModul
+namespace WindowsControlLibrary
 {
 	/// <summary>The standing of a business partner: a customer or supplier, or only a prospect.</summary>
 	public enum GeschäftspartnerStatus

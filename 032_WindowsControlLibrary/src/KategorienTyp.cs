@@ -7,8 +7,8 @@ namespace WindowsControlLibrary
 
 		public static readonly KategorienTyp WarenKategorien = new KategorienTyp(1, "Warenkategorien");
 		public static readonly KategorienTyp FormularKategorien = new KategorienTyp(14, "Formularkategorien");
-		public static readonly KategorienTyp KundenKategorien = new KategorienTyp(2, "Kundenkategorien");
-		public static readonly KategorienTyp LieferantenKategorien = new KategorienTyp(3, "Lieferantenkategorien");
-		public static readonly KategorienTyp InteressentenKategorien = new KategorienTyp(4, "Interessentenkategorien");
+		public static readonly KategorienTyp KundenKategorien = new KategorienTyp(4, "Kundenkategorien");
+		public static readonly KategorienTyp LieferantenKategorien = new KategorienTyp(5, "Lieferantenkategorien");
+		public static readonly KategorienTyp InteressentenKategorien = new KategorienTyp(6, "Interessentenkategorien");
 	}
 }

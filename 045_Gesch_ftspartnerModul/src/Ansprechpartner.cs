@@ -15,42 +15,9 @@ namespace GeschäftspartnerModul
 		private string nachname = "";
 		private string sprache = "";
 		private bool standard;
-		private int sprachID;
-		private string firmBez1 = "";
-		private string firmBez2 = "";
-		private string email = "";
-		private Anschrift anschrift = new Anschrift();
 
 		private Ansprechpartner()
 		{
-		}
-
-		/// <summary>The contact person with this key.</summary>
-		public Ansprechpartner(User user, int id)
-		{
-			using (IDataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
-				"SELECT * FROM ansprechpartner WHERE AnsprechpartnerID=@id", new Parameter("id", id)))
-			{
-				if (!rd.Read())
-					throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Ansprechpartner {0} nicht gefunden", id));
-				Lesen(rd);
-			}
-		}
-
-		private void Lesen(IDataReaderEx rd)
-		{
-			id = rd.GetInt32("AnsprechpartnerID");
-			anrede = rd.GetString("aAnrede");
-			vorname = rd.GetString("aVorname");
-			nachname = rd.GetString("aNachname");
-			sprache = rd.GetString("aSprache");
-			standard = rd.GetBoolean("bStandard");
-			sprachID = rd.GetInt32("SprachID");
-			firmBez1 = rd.GetString("aFirmBez1");
-			firmBez2 = rd.GetString("aFirmBez2");
-			email = rd.GetString("aEmail");
-			if (DatensatzToolkit.IsValidID(rd.GetInt32("AnschriftID")))
-				anschrift = new Anschrift(rd.GetInt32("AnschriftID"));
 		}
 
 		/// <summary>The contact persons of the partner, in the order entered.</summary>
@@ -63,6 +30,12 @@ namespace GeschäftspartnerModul
 				while (rd.Read())
 				{
 					Ansprechpartner a = new Ansprechpartner();
+					a.id = rd.GetInt32("AnsprechpartnerID");
+					a.anrede = rd.GetString("aAnrede");
+					a.vorname = rd.GetString("aVorname");
+					a.nachname = rd.GetString("aNachname");
+					a.sprache = rd.GetString("aSprache");
+					a.standard = rd.GetBoolean("bStandard");
 					a.Lesen(rd);
 					liste.Add(a);
 				}
@@ -70,34 +43,155 @@ namespace GeschäftspartnerModul
 			return liste;
 		}
 
+		/// <summary>The contact person with this key.</summary>
+		public Ansprechpartner(User user, int id)
+		{
+			using (IDataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM ansprechpartner WHERE AnsprechpartnerID=@id", new Parameter("id", id)))
+			{
+				if (!rd.Read())
+					throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Ansprechpartner {0} nicht gefunden", id));
+				this.id = rd.GetInt32("AnsprechpartnerID");
+				anrede = rd.GetString("aAnrede");
+				vorname = rd.GetString("aVorname");
+				nachname = rd.GetString("aNachname");
+				sprache = rd.GetString("aSprache");
+				standard = rd.GetBoolean("bStandard");
+				Lesen(rd);
+			}
+		}
+
+		/// <summary>Salutation, first and last name.</summary>
+		public string VollName { get { return (anrede + " " + vorname + " " + nachname).Trim(); } }
+
 		public int ID { get { return id; } }
 
 		/// <summary>Salutation, e.g. "Herr", "Frau", "Firma".</summary>
 		public string Anrede { get { return anrede; } }
 
-		public string Vorname { get { return vorname; } }
+		public string Vorname { get { return vorname; } set { vorname = value; } }
 
-		public string Nachname { get { return nachname; } }
+		public string Nachname { get { return nachname; } set { nachname = value; } }
 
 		/// <summary>The language the partner is written to in (e.g. "Deutsch").</summary>
 		public string Sprache { get { return sprache; } }
 
 		/// <summary>The contact chosen for documents unless another is picked.</summary>
-		public bool Standard { get { return standard; } }
+		public bool Standard { get { return standard; } set { standard = value; } }
 
-		/// <summary>The language key of the letters to this contact (0: the tenant's).</summary>
-		public int SprachID { get { return sprachID; } }
+		private int kundenID;
+		private WindowsControlLibrary.Anschrift anschrift = new WindowsControlLibrary.Anschrift();
+		public string FirmBez1 = "";
+		public string FirmBez2 = "";
+		public string FirmBez3 = "";
+		public string Funktion = "";
+		public string Telefon = "";
+		public string EMail = "";
 
-		/// <summary>The company lines the contact is written to under.</summary>
-		public string FirmBez1 { get { return firmBez1; } }
+		public int AnredeID;
+		public int TitelID;
+		public int SprachID;
+		public string Vorw = "";
+		public string HandyVorw = "";
+		public string Handy = "";
+		public string Fax = "";
+		public string Notizen = "";
+		/// <summary>Which documents and mail go to this contact person.</summary>
+		public bool Auftrag, Angebot, Rechnung, Rueckgabe, Lieferschein, Gutschrift, VersandInfo, Mahnung, Post;
+		private KategorienListe kategorienListe;
 
-		public string FirmBez2 { get { return firmBez2; } }
+		/// <summary>The categories the contact person is in (table ansprechpartnerkategorienzuordnung).</summary>
+		public KategorienListe KategorienListe
+		{
+			get
+			{
+				if (kategorienListe == null)
+					kategorienListe = new KategorienListe("ansprechpartnerkategorienzuordnung", "AnsprechpartnerID", id);
+				return kategorienListe;
+			}
+		}
 
-		public string EMail { get { return email; } }
+		/// <summary>The fields beyond name, salutation and language, from a row of ansprechpartner.</summary>
+		private void Lesen(IDataReaderEx rd)
+		{
+			kundenID = rd.GetInt32("KundenID");
+			AnredeID = rd.GetInt32("AnredeID");
+			TitelID = rd.GetInt32("TitelID");
+			SprachID = rd.GetInt32("SprachID");
+			FirmBez1 = rd.GetString("aFirmBez1");
+			FirmBez2 = rd.GetString("aFirmBez2");
+			FirmBez3 = rd.GetString("aFirmBez3");
+			Funktion = rd.GetString("aFunktion");
+			Telefon = rd.GetString("aTelefon");
+			EMail = rd.GetString("aEmail");
+			Vorw = rd.GetString("aVorw");
+			HandyVorw = rd.GetString("aHandyVorw");
+			Handy = rd.GetString("aHandy");
+			Fax = rd.GetString("aFax");
+			Notizen = rd.GetString("aNotizen");
+			Auftrag = rd.GetBoolean("bAuftrag");
+			Angebot = rd.GetBoolean("bAngebot");
+			Rechnung = rd.GetBoolean("bRechnung");
+			Rueckgabe = rd.GetBoolean("bRueckgabe");
+			Lieferschein = rd.GetBoolean("bLieferschein");
+			Gutschrift = rd.GetBoolean("bGutschrift");
+			VersandInfo = rd.GetBoolean("bVersandInfo");
+			Mahnung = rd.GetBoolean("bMahnung");
+			Post = rd.GetBoolean("bPost");
+			int anschriftID = rd.GetInt32("AnschriftID");
+			if (DatensatzToolkit.IsValidID(anschriftID))
+				anschrift = new WindowsControlLibrary.Anschrift(anschriftID);
+		}
 
-		/// <summary>Salutation, first and last name.</summary>
-		public string VollName { get { return (anrede + " " + vorname + " " + nachname).Trim(); } }
+		/// <summary>
+		/// The partner's contact person with this first and last name, salutation and title, or
+		/// null when he has none.
+		/// </summary>
+		public static Ansprechpartner Finde(string vorname, string nachname, Geschäftspartner gp, int anredeID, int titelID)
+		{
+			foreach (Ansprechpartner a in Laden(gp.ID))
+				if (a.vorname == vorname && a.nachname == nachname && a.AnredeID == anredeID && a.TitelID == titelID)
+					return a;
+			return null;
+		}
 
-		public Anschrift Anschrift { get { return anschrift; } }
+		/// <summary>A new contact person of the business partner.</summary>
+		public Ansprechpartner(Geschäftspartner gp) : this(gp.ID)
+		{
+		}
+
+		/// <summary>A new contact person of the business partner with this ID.</summary>
+		public Ansprechpartner(int kundenID)
+		{
+			this.kundenID = kundenID;
+		}
+
+		public WindowsControlLibrary.Anschrift Anschrift { get { return anschrift; } }
+
+		/// <summary>Writes the contact person's row (a new one gets its ID) and its address.</summary>
+		public void Save()
+		{
+			anschrift.Save();
+			Parameter[] p = new Parameter[]
+			{
+				new Parameter("KundenID", kundenID), new Parameter("aAnrede", anrede), new Parameter("aVorname", vorname),
+				new Parameter("aNachname", nachname), new Parameter("aSprache", sprache), new Parameter("bStandard", standard),
+				new Parameter("aFirmBez1", FirmBez1), new Parameter("aFirmBez2", FirmBez2), new Parameter("aFirmBez3", FirmBez3),
+				new Parameter("aFunktion", Funktion), new Parameter("aTelefon", Telefon), new Parameter("aEmail", EMail),
+				new Parameter("AnschriftID", anschrift.ID),
+				new Parameter("AnredeID", AnredeID), new Parameter("TitelID", TitelID), new Parameter("SprachID", SprachID),
+				new Parameter("aVorw", Vorw), new Parameter("aHandyVorw", HandyVorw), new Parameter("aHandy", Handy),
+				new Parameter("aFax", Fax), new Parameter("aNotizen", Notizen),
+				new Parameter("bAuftrag", Auftrag), new Parameter("bAngebot", Angebot), new Parameter("bRechnung", Rechnung),
+				new Parameter("bRueckgabe", Rueckgabe), new Parameter("bLieferschein", Lieferschein), new Parameter("bGutschrift", Gutschrift),
+				new Parameter("bVersandInfo", VersandInfo), new Parameter("bMahnung", Mahnung), new Parameter("bPost", Post)
+			};
+			if (DatensatzToolkit.IsValidID(id))
+				User.Current.Datenbankverbindung.UpdateValues("ansprechpartner", "AnsprechpartnerID=" + id, p);
+			else
+				id = User.Current.Datenbankverbindung.InsertValues_ID("ansprechpartner", p);
+			if (kategorienListe != null)
+				kategorienListe.Speichern(id);
+		}
 	}
 }

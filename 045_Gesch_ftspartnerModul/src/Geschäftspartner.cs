@@ -101,6 +101,8 @@ namespace GeschäftspartnerModul
 				gp.mTag3 = rd.GetInt32("Kulanztage3");
 				gp.mahnRhyt = rd.GetInt32("MahnRhythmus");
 				gp.mahnungDate = rd.GetFenvitoDate("dateLtzMahn");
+				gp.status = (GeschäftspartnerStatus)rd.GetInt32("eStatus");
+				gp.notizen = rd.GetString("aNotizen") ?? "";
 				return true;
 			}
 		}
@@ -251,6 +253,14 @@ namespace GeschäftspartnerModul
 		public string TelefonVorw { get { return telefonVorw; } }
 
 		public string Web { get { return web; } }
+
+		private GeschäftspartnerStatus status;
+		private string notizen = "";
+
+		/// <summary>A customer or only a prospect.</summary>
+		public GeschäftspartnerStatus Status { get { return status; } }
+
+		public string Notizen { get { return notizen; } }
 
 		private bool modified;
 

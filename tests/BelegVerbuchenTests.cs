@@ -135,5 +135,31 @@ namespace Fenvito.Tests
 				MandantWährung(0);
 			}
 		}
+
+		// J4 for a posted document: deleting its booking removes its open item and reopens the
+		// document (Verbucht false), so it can be posted again.
+		[Fact]
+		public void BelegbuchungLöschenÖffnetBeleg()
+		{
+			User u = BuchungModulTests.Einrichten();
+			BuchungModulTests.Kunde(u);
+			Rechnung(BelegTyp.Ausgangsrechnung);
+			try
+			{
+				BelegBuchung buchung = new BelegBuchung(u);
+				buchung.aktSitzung = new Sitzung(u);
+				buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
+
+				new Standardbuchung(u, int.Parse(Wert("SELECT BuchungID FROM buchung"))).Delete();
+
+				Assert.Equal("0", Wert("SELECT COUNT(*) FROM offene_posten"));
+				Assert.Equal("0", Wert("SELECT bVerbucht+0 FROM einkaufbeleg WHERE BelegID=1"));
+				Assert.Equal(0m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
+			}
+			finally
+			{
+				MandantWährung(0);
+			}
+		}
 	}
 }

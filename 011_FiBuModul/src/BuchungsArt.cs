@@ -31,6 +31,14 @@ namespace FiBuModul
         /// <summary>A provisional year change is due first (JahresabschlussErforderlich)</summary>
         Vorlaufig = JahresabschlussErforderlich,
         /// <summary>Every booking possible (alleBuchungen)</summary>
-        Buchbar = alleBuchungen
+        Buchbar = alleBuchungen,
+        /// <summary>Finally closed (keineBuchung)</summary>
+        Offiziell = keineBuchung,
+        /// <summary>Closed, but may be posted to once unlocked (alleBuchungen)</summary>
+        OffiziellDarfBebucht = alleBuchungen,
+        /// <summary>A provisional year change is due first (JahresabschlussErforderlich)</summary>
+        Vorläufig = JahresabschlussErforderlich,
+        /// <summary>Provisionally closed, corrections only (nurUmbuchung)</summary>
+        Berichtigt = nurUmbuchung
     }
 }

@@ -394,5 +394,28 @@ namespace Fenvito.Tests
 			Assert.Equal("0,0", Wert("SELECT CONCAT(bZahlungGesperrt+0,',',bZVSammel+0) FROM offene_posten WHERE OPID=5"));
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM zahlung"));
 		}
+
+		// J3, part payment: 100 of the customer's 119 → the item stays open with 19 left, the
+		// customer's balance is -19.
+		[Fact]
+		public void OffenenPostenTeilweiseBezahlen()
+		{
+			User u = Einrichten();
+			IKontoInterface kunde = Kunde(u);
+			Sitzung s = new Sitzung(u);
+			Standardbuchung rechnung = Buchung(u, s, 1200, 8400, 119m, 3);
+			rechnung.KontoSoll = kunde;
+			rechnung.StandardBuchungVerbuchen();
+			int opID = int.Parse(Wert("SELECT OPID FROM offene_posten"));
+
+			Standardbuchung zahlung = Buchung(u, s, 1200, 1200, 100m, 0);
+			zahlung.KontoHaben = kunde;
+			zahlung.OPs.Add(opID);
+			Assert.True(zahlung.OPBuchung(RestbetragDialogResult.UnbezahltNetto, ZahlungsArt.Überweisung, -19m, false));
+
+			Assert.Equal("1", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
+			Assert.Equal(19m, Betrag("SELECT fpRestbetragSoll-fpRestbetragHaben FROM offene_posten WHERE OPID=" + opID));
+			Assert.Equal(-19m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
+		}
 	}
 }

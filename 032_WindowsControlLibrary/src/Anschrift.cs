@@ -57,10 +57,17 @@ namespace WindowsControlLibrary
 			}
 		}
 
-		/// <summary>A new, unsaved address with the fields of another.</summary>
+		/// <summary>A stored copy of the address (a row of its own).</summary>
 		public Anschrift(Anschrift quelle)
 		{
 			Übernehmen(quelle);
+			Save();
+		}
+
+		/// <summary>Deletes the stored address.</summary>
+		public void Delete()
+		{
+			User.Current.Datenbankverbindung.nonquery("DELETE FROM anschrift WHERE AnschriftID=@id", new Parameter("id", id));
 		}
 
 		public int ID { get { return id; } }
@@ -82,6 +89,12 @@ namespace WindowsControlLibrary
 				+ "' AND aPLZ='" + DbTools.Escape(plz) + "' AND aOrt='" + DbTools.Escape(ort) + "' AND aBundesland='" + DbTools.Escape(bundesland) + "'"))
 				liste.Add(new Anschrift(System.Convert.ToInt32(id)));
 			return liste.ToArray();
+		}
+
+		/// <summary>Appends the house number to the street, separated by a blank.</summary>
+		public void addHausNummer(string hausnummer)
+		{
+			Straße = (Straße + " " + hausnummer).Trim();
 		}
 
 		/// <summary>Takes over the fields of another address (this one keeps its own ID).</summary>

@@ -62,11 +62,14 @@ namespace WindowsControlLibrary
 		/// <summary>The user whose connection the picker loads with (the logged-in user if none is set).</summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public User User
+		public virtual User User
 		{
 			get { return user ?? User.Current; }
 			set { user = value; }
 		}
+
+		/// <summary>An empty number field is accepted (no record picked).</summary>
+		public bool AllowEmpty { get; set; }
 
 		public bool BezeichnungVisible
 		{
@@ -80,20 +83,16 @@ namespace WindowsControlLibrary
 			get { return tbBezeichnung.Text; }
 		}
 
-		/// <summary>No record may be picked (an empty number field is valid).</summary>
-		public bool AllowEmpty { get; set; }
-
-		/// <summary>The number typed in the number field.</summary>
+		/// <summary>The ID of the picked record (0 or less: none).</summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public string Nummer
+		public virtual int DatensatzID { get; set; }
+
+		/// <summary>The number shown in the number field.</summary>
+		public virtual string Nummer
 		{
 			get { return tbNummer.Text; }
 			set { tbNummer.Text = value; }
 		}
-
-		/// <summary>The ID of the picked record (0 or less: none).</summary>
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public virtual int DatensatzID { get; set; }
 
 		public virtual bool Protected
 		{
@@ -130,10 +129,16 @@ namespace WindowsControlLibrary
 				ContentChanged(this, EventArgs.Empty);
 		}
 
+		/// <summary>Raises ContentChanged (as an event handler of the picker's fields).</summary>
+		protected void OnContentChanged(object sender, EventArgs e)
+		{
+			OnContentChanged();
+		}
+
 		/// <summary>A number the picker can't load is refused, with its message beside the field.</summary>
 		private void tbNummer_Validating(object sender, CancelEventArgs e)
 		{
-			if (geschützt)
+			if (geschützt || (AllowEmpty && tbNummer.Text.Trim() == ""))
 				return;
 			try
 			{

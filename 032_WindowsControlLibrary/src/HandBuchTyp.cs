@@ -9,6 +9,11 @@ namespace WindowsControlLibrary
 		Kostenstellenrechnung,
 		UStErklaerungPositionen,
 		LeistungsBeschreibung,
+		Edifact,
+		EdifactImport,
+		EDIFACT_Profile,
+		EDIFACTWerkzeugkasten,
+		Technikmodule,
 		Planung
 	}
 }

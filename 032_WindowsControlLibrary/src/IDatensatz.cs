@@ -6,5 +6,6 @@ namespace WindowsControlLibrary
 		bool Modified { get; }
 		bool IsNew { get; }
 		void SetModified();
+		void Save();
 	}
 }

@@ -3,6 +3,7 @@ namespace WindowsControlLibrary
 	/// <summary>Which business partners a supplier picker offers.</summary>
 	public enum LieferantenTyp
 	{
-		Lieferant
+		Lieferant,
+		Hersteller
 	}
 }

@@ -43,21 +43,15 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Shows a report preview's window inside the main window.</summary>
-		/// <summary>Shows a report preview's window inside the main window; the owner is not used.</summary>
-		public static void AddChild(FormularModul.INativeForm child, Form owner)
-		{
-			AddChild(child);
-		}
-
 		public static void AddChild(FormularModul.INativeForm child)
 		{
 			EndAddChild(child == null ? null : child.NativeForm);
 		}
 
-		/// <summary>Shows a window (a Form) inside the main window.</summary>
-		public static void AddChild(object child)
+		/// <summary>Shows a report preview's window inside the main window; the owner is not used.</summary>
+		public static void AddChild(FormularModul.INativeForm child, Form owner)
 		{
-			EndAddChild(child as Form);
+			AddChild(child);
 		}
 
 		/// <summary>Shows the new window inside the main window; null ends a failed add.</summary>

@@ -30,14 +30,6 @@ namespace BankenModul
 		/// <summary>The group's key (BankverbindungenID), 0 until a new group is saved.</summary>
 		public int ID { get { return id; } }
 
-		/// <summary>A new group takes the next free key; the accounts keep their rows.</summary>
-		public void Save()
-		{
-			if (!DatensatzToolkit.IsValidID(id))
-				id = DB_Connection.DBToInt(User.Current.Datenbankverbindung.gettext(
-					"SELECT IFNULL(MAX(BankverbindungenID),0)+1 FROM bankverbindung"));
-		}
-
 		/// <summary>Deletes the group's accounts.</summary>
 		public void Delete()
 		{
@@ -49,10 +41,26 @@ namespace BankenModul
 		public static Bankverbindungen Laden(int bankverbindungenID)
 		{
 			Bankverbindungen bvs = new Bankverbindungen();
+			bvs.id = bankverbindungenID;
 			foreach (object id in User.Current.Datenbankverbindung.getSingleColumn(
 				"SELECT BankverbindungID FROM bankverbindung WHERE BankverbindungenID=" + bankverbindungenID + " ORDER BY BankverbindungID"))
 				bvs.liste.Add(Bankverbindung.GetByID(System.Convert.ToInt32(id)));
 			return bvs;
+		}
+
+		internal void Hinzufügen(Bankverbindung bv)
+		{
+			liste.Add(bv);
+		}
+
+		/// <summary>Writes every connection of the list under the list's ID; a new group first takes the next free key.</summary>
+		public void Save()
+		{
+			if (!DatensatzToolkit.IsValidID(id))
+				id = DB_Connection.DBToInt(User.Current.Datenbankverbindung.gettext(
+					"SELECT IFNULL(MAX(BankverbindungenID),0)+1 FROM bankverbindung"));
+			foreach (Bankverbindung bv in liste)
+				bv.Save(id);
 		}
 
 		/// <summary>The account marked as default, or null.</summary>

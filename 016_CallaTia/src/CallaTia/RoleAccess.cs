@@ -5,7 +5,14 @@ namespace CallaTia
 	{
 		View,
 		Update,
-		Read,
-		AddNew
+		/// <summary>Any access level: asks only whether the role is held.</summary>
+		None,
+		New,
+		Delete,
+		// Further names the callers use:
+		Read = View,
+		Write = Update,
+		Create = New,
+		AddNew = New
 	}
 }

@@ -140,6 +140,7 @@ namespace Fenvito.Tests
 			public bool Modified { get { return Markiert > 0; } }
 			public bool IsNew { get { return false; } }
 			public void SetModified() { Markiert++; }
+			public void Save() { }
 		}
 
 		private class Maske : TerminalBaseForm

@@ -121,8 +121,8 @@ namespace WindowsControlLibrary
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
 					// A name given twice (the same column set twice) keeps its first value.
-					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.TrimStart('@')))
-						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), ParameterWert(param[i].Value));
+					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.Trim().TrimStart('@')))
+						cmd.Parameters.AddWithValue("@" + param[i].Name.Trim().TrimStart('@'), ParameterWert(param[i].Value));
 			return cmd;
 		}
 
@@ -137,6 +137,8 @@ namespace WindowsControlLibrary
 				return ((EnumWrapper)value).ID;
 			if (value is IDatensatz)
 				return ((IDatensatz)value).ID;
+			if (value is Benutzerverwaltung.User)
+				return ((Benutzerverwaltung.User)value).ID;
 			if (value is LaufendeNummer)
 				return value.ToString();
 			if (value is FenvitoDate)
@@ -264,7 +266,7 @@ namespace WindowsControlLibrary
 		private static string Placeholder(Parameter p)
 		{
 			SqlExpression ex = p.Value as SqlExpression;
-			return ex != null ? ex.Text : "@" + p.Name;
+			return ex != null ? ex.Text : "@" + p.Name.Trim();
 		}
 
 		/// <summary>Inserts a row; empty (null) slots of the array are skipped.</summary>
@@ -275,7 +277,7 @@ namespace WindowsControlLibrary
 			{
 				if (p == null)
 					continue;
-				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
+				cols += (cols == "" ? "`" : ",`") + p.Name.Trim() + "`";
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
@@ -290,7 +292,7 @@ namespace WindowsControlLibrary
 			{
 				if (p == null)
 					continue;
-				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
+				cols += (cols == "" ? "`" : ",`") + p.Name.Trim() + "`";
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
@@ -306,7 +308,7 @@ namespace WindowsControlLibrary
 			string set = "";
 			foreach (Parameter p in param)
 				if (p != null)
-					set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
+					set += (set == "" ? "`" : ",`") + p.Name.Trim() + "`=" + Placeholder(p);
 			// An empty condition updates every row.
 			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + (string.IsNullOrEmpty(condition) ? "" : " WHERE " + condition), param))
 				return Ausführen(cmd);
@@ -408,6 +410,31 @@ namespace WindowsControlLibrary
 			return DateTime.Now;
 		}
 
+		/// <summary>A date and time read as text (gettext or a reader's ToString()): empty gives DateTime.MinValue.</summary>
+		public static DateTime DBStringToDateTime(string value)
+		{
+			return string.IsNullOrEmpty(value) ? DateTime.MinValue : Convert.ToDateTime(value);
+		}
+
+		/// <summary>A date read as text: empty gives DateTime.MinValue.</summary>
+		public static DateTime DBStringToDate(string value)
+		{
+			return DBStringToDateTime(value).Date;
+		}
+
+		/// <summary>A key for writing: -1 (none) is written as NULL.</summary>
+		public static object IntToDB(int value)
+		{
+			return value == -1 ? null : (object)value;
+		}
+
+		/// <summary>The first column of the first row, or null.</summary>
+		public object getScalar(string sql, params Parameter[] param)
+		{
+			object o = Command(sql, param).ExecuteScalar();
+			return o is DBNull ? null : o;
+		}
+
 		/// <summary>A key read as text (gettext): null or empty gives 0.</summary>
 		public static int DBToInt(string value)
 		{
@@ -466,6 +493,12 @@ namespace WindowsControlLibrary
 	{
 		public readonly DateAndTimeFunctions DateAndTime = new DateAndTimeFunctions();
 		public readonly SqlCacheFunction SQL_Cache = new SqlCacheFunction();
+
+		/// <summary>The column holds no value.</summary>
+		public Fenvito.Dal.Condition IsNull(Fenvito.Dal.TableColumn column)
+		{
+			return new Fenvito.Dal.Condition(column.QualifiedName + " IS NULL");
+		}
 
 		/// <summary>The hint that lets the server answer a SELECT from its query cache.</summary>
 		public class SqlCacheFunction
@@ -532,6 +565,12 @@ namespace WindowsControlLibrary
 		public static object DateTimeToDBValue(DateTime value)
 		{
 			return value;
+		}
+
+		/// <summary>A date as a quoted SQL literal, for SQL put together as text.</summary>
+		public static string DateToDBValue(DateTime value)
+		{
+			return "'" + DB_Connection.DateToDBString(value) + "'";
 		}
 	}
 }

@@ -1,8 +1,9 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>Which business partners a supplier picker offers.</summary>
+	/// <summary>Which partners the suppliers' mask shows.</summary>
 	public enum LieferantenTyp
 	{
-		Lieferant
+		Lieferant,
+		Hersteller
 	}
 }

@@ -81,6 +81,13 @@ namespace WindowsControlLibrary
 		/// <summary>The list that shows the results.</summary>
 		public virtual FenvitoListView ActiveListView { get { return null; } }
 
+		/// <summary>Selects the first entry of the list when none is selected.</summary>
+		protected void EnsureListViewSelected(ListView list)
+		{
+			if (list.SelectedItems.Count == 0 && list.Items.Count > 0)
+				list.Items[0].Selected = true;
+		}
+
 		public virtual void SucheBeginnen()
 		{
 		}

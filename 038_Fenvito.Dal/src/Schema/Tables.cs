@@ -46,5 +46,6 @@ namespace Fenvito.Dal.Schema
 		public static readonly TransportartenTable Transportarten = new TransportartenTable();
 		public static readonly MandantTable Mandant = new MandantTable();
 		public static readonly WaehrungTable Waehrung = new WaehrungTable();
+		public static readonly KassenblattTable Kassenblatt = new KassenblattTable();
 	}
 }

@@ -1,0 +1,424 @@
+-- The posting engine (025_BuchungModul): journal entries and their lines, posting sessions, open
+-- items, payments, recurring bookings, the cash book, dunning proposals and letters, foreign-payment
+-- report data; and the document tables the postings reopen or mark (einkaufbeleg, its lines).
+CREATE TABLE IF NOT EXISTS buchung (
+  BuchungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  PeriodeID INT NULL,
+  SitzungID INT NULL,
+  Nummer INT NULL DEFAULT 0,
+  KontoSoll INT NULL DEFAULT 0,
+  KontoHaben INT NULL DEFAULT 0,
+  eKontoArtSoll INT NULL DEFAULT 0,
+  eKontoArtHaben INT NULL DEFAULT 0,
+  fpBetrag DECIMAL(18,4) NULL DEFAULT 0,
+  SteuerschluesselID1 INT NULL,
+  SteuerschluesselID2 INT NULL,
+  SteuerschluesselID3 INT NULL,
+  fpSteuersatz1 DECIMAL(18,4) NULL DEFAULT 0,
+  fpSteuersatz2 DECIMAL(18,4) NULL DEFAULT 0,
+  fpSteuersatz3 DECIMAL(18,4) NULL DEFAULT 0,
+  fpSteuerBetrag1 DECIMAL(18,4) NULL DEFAULT 0,
+  fpSteuerBetrag2 DECIMAL(18,4) NULL DEFAULT 0,
+  fpSteuerBetrag3 DECIMAL(18,4) NULL DEFAULT 0,
+  fpStSchlWert1 DECIMAL(18,4) NULL DEFAULT 0,
+  fpStSchlWert2 DECIMAL(18,4) NULL DEFAULT 0,
+  fpStSchlWert3 DECIMAL(18,4) NULL DEFAULT 0,
+  dateAktDatum DATETIME NULL,
+  dateBelegdatum DATETIME NULL,
+  aBuchungText VARCHAR(255) NULL DEFAULT '',
+  eHerkunft INT NULL DEFAULT 0,
+  UrBelegID INT NULL,
+  aBelegnr1 VARCHAR(64) NULL DEFAULT '',
+  aBelegnr2 VARCHAR(64) NULL DEFAULT '',
+  eStapelKennzeichen INT NULL DEFAULT 0,
+  BearbeiterID INT NULL,
+  bPeriodischVerbuchen TINYINT(1) NULL DEFAULT 0,
+  Kostenstelle VARCHAR(32) NULL DEFAULT '',
+  Kostentraeger VARCHAR(32) NULL DEFAULT '',
+  DatevSteuerSchluessel INT NULL DEFAULT 0,
+  fpSkonto DECIMAL(18,4) NULL DEFAULT 0,
+  bDatevAktiv TINYINT(1) NULL DEFAULT 0,
+  bDatevAusgelagert TINYINT(1) NULL DEFAULT 0,
+  bSollbesteuerung TINYINT(1) NULL DEFAULT 0,
+  bGedruckt TINYINT(1) NULL DEFAULT 0,
+  fpKurs DECIMAL(18,6) NULL DEFAULT 1,
+  WaehrungID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS buchungsvorgang (
+  BuchungvorgangID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  BuchungID INT NULL,
+  Nummer INT NULL DEFAULT 0,
+  Konto INT NULL DEFAULT 0,
+  GegenKonto INT NULL DEFAULT 0,
+  eKontoArtKonto INT NULL DEFAULT 0,
+  eKontoArtGegenKonto INT NULL DEFAULT 0,
+  fpUmsatzSoll DECIMAL(18,4) NULL DEFAULT 0,
+  fpUmsatzHaben DECIMAL(18,4) NULL DEFAULT 0,
+  SteuerschluesselID INT NULL,
+  fpSteuersatz DECIMAL(18,4) NULL DEFAULT 0,
+  KostenstelleID INT NULL,
+  KostentraegerID INT NULL,
+  aBelegNr1 VARCHAR(64) NULL DEFAULT '',
+  aBelegNr2 VARCHAR(64) NULL DEFAULT '',
+  aBuchungsText VARCHAR(255) NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS sitzung (
+  SitzungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Nummer INT NULL DEFAULT 0,
+  PeriodeID INT NULL,
+  aBezeichnung VARCHAR(255) NULL DEFAULT '',
+  bAktiv TINYINT(1) NULL DEFAULT 1,
+  dateAnfang DATETIME NULL,
+  dateEnde DATETIME NULL,
+  AnfangBearbeiterID INT NULL,
+  EndeBearbeiterID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS offene_posten (
+  OPID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  BuchungID INT NULL,
+  KundenID INT NULL,
+  SachKontoID INT NULL,
+  eKontoArt INT NULL DEFAULT 0,
+  eStatus INT NULL DEFAULT 1,
+  eOPTyp INT NULL DEFAULT 0,
+  eZahlungsart INT NULL DEFAULT 0,
+  WaehrungID INT NULL DEFAULT 0,
+  fpKurs DECIMAL(18,6) NULL DEFAULT 1,
+  aBelegNr1 VARCHAR(64) NULL DEFAULT '',
+  aBelegNr2 VARCHAR(64) NULL DEFAULT '',
+  dateBelegDatum DATETIME NULL,
+  dateErzeugt DATETIME NULL,
+  dateAusgleich DATETIME NULL,
+  dateFaelligmitSK1 DATETIME NULL,
+  dateFaelligmitSK2 DATETIME NULL,
+  dateFaelligOhneSK DATETIME NULL,
+  dateNeuFaellig DATETIME NULL,
+  dateLtzMahn DATETIME NULL,
+  fpSkontoBetrag1 DECIMAL(18,4) NULL DEFAULT 0,
+  fpSkontoBetrag2 DECIMAL(18,4) NULL DEFAULT 0,
+  fpUmsatzSoll DECIMAL(18,4) NULL DEFAULT 0,
+  fpUmsatzHaben DECIMAL(18,4) NULL DEFAULT 0,
+  fpRestbetragHaben DECIMAL(18,4) NULL DEFAULT 0,
+  fpRestbetragSoll DECIMAL(18,4) NULL DEFAULT 0,
+  fpZinsen DECIMAL(18,4) NULL DEFAULT 0,
+  MahnStufe INT NULL DEFAULT 0,
+  bMahnstatus TINYINT(1) NULL DEFAULT 0,
+  bMahnVorschlag TINYINT(1) NULL DEFAULT 0,
+  bStunden TINYINT(1) NULL DEFAULT 0,
+  bZusammenfassen TINYINT(1) NULL DEFAULT 0,
+  bZahlungGesperrt TINYINT(1) NULL DEFAULT 0,
+  bZVSammel TINYINT(1) NULL DEFAULT 0,
+  bZVEinzel TINYINT(1) NULL DEFAULT 0,
+  fpSkontoAbzug DECIMAL(18,4) NULL DEFAULT 0,
+  fpZahlungsBetrag DECIMAL(18,4) NULL DEFAULT 0,
+  fpZahlungsKurs DECIMAL(18,6) NULL DEFAULT 0,
+  BankverbindungID INT NULL,
+  aVerwZweck1 VARCHAR(27) NULL DEFAULT '',
+  aVerwZweck2 VARCHAR(27) NULL DEFAULT '',
+  aVerwZweck3 VARCHAR(27) NULL DEFAULT '',
+  aVerwZweck4 VARCHAR(27) NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS zahlung (
+  ZahlungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  LfdNummer INT NULL DEFAULT 0,
+  BuchungID INT NULL,
+  SachKontoID INT NULL,
+  BearbeiterID INT NULL,
+  WaehrungID INT NULL,
+  eZahlungsart INT NULL DEFAULT 0,
+  eHerkunft INT NULL DEFAULT 0,
+  bVerbucht TINYINT(1) NULL DEFAULT 0,
+  dateErstellt DATETIME NULL,
+  dateFaellig DATETIME NULL,
+  fpGesamtBetrag DECIMAL(18,4) NULL DEFAULT 0,
+  fpZahlungsKurs DECIMAL(18,6) NULL DEFAULT 1,
+  GesamtBLZ BIGINT NULL DEFAULT 0,
+  GesamtKontoNr BIGINT NULL DEFAULT 0,
+  AnzahlC INT NULL DEFAULT 0,
+  BLZ BIGINT NULL DEFAULT 0,
+  Kontonummer BIGINT NULL DEFAULT 0,
+  aFirmenname VARCHAR(64) NULL DEFAULT '',
+  aFirmenname2 VARCHAR(64) NULL DEFAULT '',
+  aDateiname VARCHAR(255) NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS zahlungsposition (
+  ZahlungspositionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ZahlungID INT NULL,
+  fpBetrag DECIMAL(18,4) NULL DEFAULT 0,
+  fpOPBetrag DECIMAL(18,4) NULL DEFAULT 0,
+  fpSkonto DECIMAL(18,4) NULL DEFAULT 0,
+  aKundenNummer VARCHAR(64) NULL DEFAULT '',
+  aOrt VARCHAR(64) NULL DEFAULT '',
+  aFirmenname VARCHAR(64) NULL DEFAULT '',
+  aFirmenname2 VARCHAR(64) NULL DEFAULT '',
+  BLZ BIGINT NULL DEFAULT 0,
+  Kontonummer BIGINT NULL DEFAULT 0,
+  aVerwZweck1 VARCHAR(27) NULL DEFAULT '',
+  aVerwZweck2 VARCHAR(27) NULL DEFAULT '',
+  aVerwZweck3 VARCHAR(27) NULL DEFAULT '',
+  aVerwZweck4 VARCHAR(27) NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS opzahlungzuordnung (
+  OPZahlungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  OPID INT NULL,
+  ZahlungspositionID INT NULL,
+  fpSkontoabzug DECIMAL(18,4) NULL DEFAULT 0,
+  fpZahlungsBetrag DECIMAL(18,4) NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS wiederkehrendebuchung (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  UrsprungBuchungID INT NULL,
+  AnzahlWiederholung INT NULL DEFAULT 0,
+  bOhneEnde TINYINT(1) NULL DEFAULT 0,
+  bAufgeteilt TINYINT(1) NULL DEFAULT 0,
+  bSollBesteuerung TINYINT(1) NULL DEFAULT 0,
+  dateAnfang DATETIME NULL,
+  dateEnde DATETIME NULL,
+  dateaktDatum DATETIME NULL,
+  dateBelegDatum DATETIME NULL,
+  KontoSoll INT NULL DEFAULT 0,
+  KontoHaben INT NULL DEFAULT 0,
+  eKontoArtSoll INT NULL DEFAULT 0,
+  eKontoArtHaben INT NULL DEFAULT 0,
+  eHerkunft INT NULL DEFAULT 0,
+  eStapelKennzeichen INT NULL DEFAULT 0,
+  fpBetrag DECIMAL(18,4) NULL DEFAULT 0,
+  SteuerschluesselID1 INT NULL,
+  SteuerschluesselID2 INT NULL,
+  SteuerschluesselID3 INT NULL,
+  fpSteuersatz1 DECIMAL(18,4) NULL DEFAULT 0,
+  fpSteuersatz2 DECIMAL(18,4) NULL DEFAULT 0,
+  fpSteuersatz3 DECIMAL(18,4) NULL DEFAULT 0,
+  fpSteuerBetrag1 DECIMAL(18,4) NULL DEFAULT 0,
+  fpSteuerBetrag2 DECIMAL(18,4) NULL DEFAULT 0,
+  fpSteuerBetrag3 DECIMAL(18,4) NULL DEFAULT 0,
+  aBelegNr1 VARCHAR(64) NULL DEFAULT '',
+  aBelegNr2 VARCHAR(64) NULL DEFAULT '',
+  aBuchungText VARCHAR(255) NULL DEFAULT '',
+  zahlungsbedingungID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS wksachkonto (
+  WKSachkontoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  WKBuchungID INT NULL,
+  SachKontoId INT NULL,
+  SteuerschluesselID INT NULL,
+  KostenstelleID INT NULL,
+  KostentraegerID INT NULL,
+  fpBetrag DECIMAL(18,4) NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS kassenbuch (
+  KassenbuchID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Nummer INT NULL DEFAULT 0,
+  aBezeichnung VARCHAR(255) NULL DEFAULT '',
+  KontoID INT NULL,
+  GegenkontoID INT NULL,
+  eGegenkontoTyp INT NULL DEFAULT 0,
+  eEinnahmeAusgabeTyp INT NULL DEFAULT 0,
+  jahrID INT NULL,
+  VorlageBelegID INT NULL,
+  fpAnfangsbestand DECIMAL(18,4) NULL DEFAULT 0,
+  fpEinnahme_Betrag DECIMAL(18,4) NULL DEFAULT 0,
+  fpAusgabe_Betrag DECIMAL(18,4) NULL DEFAULT 0,
+  fpEndbestand DECIMAL(18,4) NULL DEFAULT 0,
+  fpMaxbestand DECIMAL(18,4) NULL DEFAULT 0,
+  fpMinbestand DECIMAL(18,4) NULL DEFAULT 0,
+  bAbgeschlossen TINYINT(1) NULL DEFAULT 0,
+  dateEroeffnet DATETIME NULL,
+  dateAbgeschlossen DATETIME NULL,
+  GeoeffnetUserID INT NULL,
+  abgeschlossenUserID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS kassenblatt (
+  KassenblattID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  KassenbuchID INT NULL,
+  PeriodeID INT NULL,
+  KontoID INT NULL,
+  Nummer INT NULL DEFAULT 0,
+  aBezeichnung VARCHAR(255) NULL DEFAULT '',
+  aKommentar VARCHAR(255) NULL DEFAULT '',
+  aKontoNr VARCHAR(32) NULL DEFAULT '',
+  fpAnfangsbestand DECIMAL(18,4) NULL DEFAULT 0,
+  fpEinnahme_Betrag DECIMAL(18,4) NULL DEFAULT 0,
+  fpAusgabe_Betrag DECIMAL(18,4) NULL DEFAULT 0,
+  fpEndbestand DECIMAL(18,4) NULL DEFAULT 0,
+  fpBestand DECIMAL(18,4) NULL DEFAULT 0,
+  bAbgeschlossen TINYINT(1) NULL DEFAULT 0,
+  bVerbucht TINYINT(1) NULL DEFAULT 0,
+  dateEroeffnet DATETIME NULL,
+  dateVerbucht DATETIME NULL,
+  GeoeffnetBearbeiterID INT NULL,
+  VerbuchtBearbeiterID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS kassenbeleg (
+  KassenbelegID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  KassenblattID INT NULL,
+  BuchungID INT NULL,
+  Nummer INT NULL DEFAULT 0,
+  BearbeiterID INT NULL,
+  GegenkontoID INT NULL,
+  eGegenkontoTyp INT NULL DEFAULT 0,
+  aGegenkontoNr VARCHAR(32) NULL DEFAULT '',
+  SteuerschluesselID INT NULL,
+  DatevSteuerschluessel INT NULL DEFAULT 0,
+  KostenstelleID INT NULL,
+  KostentraegerID INT NULL,
+  aBelegNr1 VARCHAR(64) NULL DEFAULT '',
+  aBelegNr2 VARCHAR(64) NULL DEFAULT '',
+  aBuchungstext VARCHAR(255) NULL DEFAULT '',
+  dateBelegDatum DATETIME NULL,
+  fpEinnahmen DECIMAL(18,4) NULL DEFAULT 0,
+  fpAusgaben DECIMAL(18,4) NULL DEFAULT 0,
+  fpBestand DECIMAL(18,4) NULL DEFAULT 0,
+  fpSteuerBetrag DECIMAL(18,4) NULL DEFAULT 0,
+  fpSteuerSatz DECIMAL(18,4) NULL DEFAULT 0,
+  bVerbucht TINYINT(1) NULL DEFAULT 0,
+  bDatevAusgelagert TINYINT(1) NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS kassenbuchuser (
+  KassenbuchuserID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  KassenbuchID INT NULL,
+  userID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS mahnvorschlag (
+  MVorschlagID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  KundenID INT NULL,
+  AnschriftID INT NULL,
+  AnspID INT NULL,
+  AnzahlOP INT NULL DEFAULT 0,
+  Mahnstufe INT NULL DEFAULT 0,
+  aFirma VARCHAR(255) NULL DEFAULT '',
+  aText LONGTEXT NULL,
+  bMahnVorschlag TINYINT(1) NULL DEFAULT 0,
+  bMahnstatus TINYINT(1) NULL DEFAULT 0,
+  bStunden TINYINT(1) NULL DEFAULT 0,
+  dateAktMahn DATETIME NULL,
+  dateLtzBuch DATETIME NULL,
+  dateZahlungsziel DATETIME NULL,
+  fpBetrag DECIMAL(18,4) NULL DEFAULT 0,
+  fpGebuehr DECIMAL(18,4) NULL DEFAULT 0,
+  fpZinsen DECIMAL(18,4) NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS gedrucktemahn (
+  MahnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  KundenID INT NULL,
+  AnschriftID INT NULL,
+  AnspID INT NULL,
+  AnzahlOP INT NULL DEFAULT 0,
+  MAHNSTUFE INT NULL DEFAULT 0,
+  aFirma VARCHAR(255) NULL DEFAULT '',
+  aText LONGTEXT NULL,
+  DATEMAHNUNG DATETIME NULL,
+  dateLtzBuch DATETIME NULL,
+  dateZahlungsziel DATETIME NULL,
+  FPBETRAGM DECIMAL(18,4) NULL DEFAULT 0,
+  FPGEBUEHRM DECIMAL(18,4) NULL DEFAULT 0,
+  FPZINSENM DECIMAL(18,4) NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS opmahnungzuordnung (
+  OPMahnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  MahnungID INT NULL,
+  OPID INT NULL,
+  MahnStufeOP INT NULL DEFAULT 0,
+  aBuchBelegNr VARCHAR(64) NULL DEFAULT '',
+  dateBelegdatum DATETIME NULL,
+  dateFaelligohneSK DATETIME NULL,
+  dateLtzMahnOP DATETIME NULL,
+  eOPTyp INT NULL DEFAULT 0,
+  eZahlungsart INT NULL DEFAULT 0,
+  fpBetragOP DECIMAL(18,4) NULL DEFAULT 0,
+  fpZinsenOP DECIMAL(18,4) NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS opauslandszv (
+  OPauslandsZVID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  OPID INT NULL,
+  WeisungsSchluessel INT NULL DEFAULT 0,
+  eKostenverrechnung INT NULL DEFAULT 0,
+  aAnsprechpartner VARCHAR(64) NULL DEFAULT '',
+  aBundesland VARCHAR(64) NULL DEFAULT '',
+  aFirmennummer VARCHAR(64) NULL DEFAULT '',
+  aZahlungsartschluessel VARCHAR(16) NULL DEFAULT '',
+  aZusatzInfo VARCHAR(255) NULL DEFAULT '',
+  bAngabenBeschraenken TINYINT(1) NULL DEFAULT 0,
+  bZahlungspflichtig TINYINT(1) NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS opmeldedatensatz (
+  OPMeldedatensatzID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  OPID INT NULL,
+  eBelegart INT NULL DEFAULT 0,
+  bTransithandel TINYINT(1) NULL DEFAULT 0,
+  KapitelNrE INT NULL DEFAULT 0,
+  KapitelNrV INT NULL DEFAULT 0,
+  aWarenbezeichnungE VARCHAR(255) NULL DEFAULT '',
+  aWarenbezeichnungV VARCHAR(255) NULL DEFAULT '',
+  aLand1 VARCHAR(64) NULL DEFAULT '',
+  aLand2 VARCHAR(64) NULL DEFAULT '',
+  aLaenderschluessel1 VARCHAR(8) NULL DEFAULT '',
+  aLaenderschluessel2 VARCHAR(8) NULL DEFAULT '',
+  aAngaben VARCHAR(255) NULL DEFAULT '',
+  dateFallig DATETIME NULL,
+  fpBetrag DECIMAL(18,4) NULL DEFAULT 0,
+  fpVerkaufspreis DECIMAL(18,4) NULL DEFAULT 0,
+  bLagerAusland TINYINT(1) NULL DEFAULT 0,
+  bVerkaufAnAnsaessige TINYINT(1) NULL DEFAULT 0,
+  bVerkaufAnFremde TINYINT(1) NULL DEFAULT 0
+);
+
+-- Documents (BelegeModul): the header columns the postings read and mark, and the lines.
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS aBelegNummer VARCHAR(32) NULL DEFAULT '';
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS aBelegNummer2 VARCHAR(32) NULL DEFAULT '';
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS dateErstellt DATETIME NULL;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS dateFaellig DATETIME NULL;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS GeschaeftspartnerID INT NULL;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS BearbeiterID INT NULL;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS ZahlungsbedingungID INT NULL;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS eZahlungsart INT NULL DEFAULT 0;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS WaehrungID INT NULL;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS fpKurs DECIMAL(18,6) NULL DEFAULT 1;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS fpSkontobetrag1 DECIMAL(18,4) NULL DEFAULT 0;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS fpSkontobetrag2 DECIMAL(18,4) NULL DEFAULT 0;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS fpProformaBetrag DECIMAL(18,4) NULL DEFAULT 0;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS defaultkostenstelleID INT NULL;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS DefaultKostentraegerID INT NULL;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS bBarzahlung TINYINT(1) NULL DEFAULT 0;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS bGebucht TINYINT(1) NULL DEFAULT 0;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS bVerbucht TINYINT(1) NULL DEFAULT 0;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS bBezahlt TINYINT(1) NULL DEFAULT 0;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS fpBereitsBezahlt DECIMAL(18,4) NULL DEFAULT 0;
+ALTER TABLE EinkaufArtikelPositionen ADD COLUMN IF NOT EXISTS SachkontoID INT NULL;
+ALTER TABLE EinkaufArtikelPositionen ADD COLUMN IF NOT EXISTS SteuerschluesselID INT NULL;
+ALTER TABLE EinkaufArtikelPositionen ADD COLUMN IF NOT EXISTS KostenstelleID INT NULL;
+ALTER TABLE EinkaufArtikelPositionen ADD COLUMN IF NOT EXISTS KostentraegerID INT NULL;
+ALTER TABLE EinkaufArtikelPositionen ADD COLUMN IF NOT EXISTS fpMenge DECIMAL(18,4) NULL DEFAULT 0;
+ALTER TABLE EinkaufArtikelPositionen ADD COLUMN IF NOT EXISTS fpEinzelPreis DECIMAL(18,4) NULL DEFAULT 0;
+ALTER TABLE EinkaufArtikelPositionen ADD COLUMN IF NOT EXISTS fpEKP DECIMAL(18,4) NULL DEFAULT 0;
+
+-- Partners: dunning settings of a customer/supplier, and what its contact persons are written to.
+ALTER TABLE kunden ADD COLUMN IF NOT EXISTS bMahnsperre TINYINT(1) NULL DEFAULT 0;
+ALTER TABLE kunden ADD COLUMN IF NOT EXISTS Kulanztage1 INT NULL DEFAULT 0;
+ALTER TABLE kunden ADD COLUMN IF NOT EXISTS Kulanztage2 INT NULL DEFAULT 0;
+ALTER TABLE kunden ADD COLUMN IF NOT EXISTS Kulanztage3 INT NULL DEFAULT 0;
+ALTER TABLE kunden ADD COLUMN IF NOT EXISTS MahnRhythmus INT NULL DEFAULT 0;
+ALTER TABLE kunden ADD COLUMN IF NOT EXISTS dateLtzMahn DATETIME NULL;
+ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS SprachID INT NULL;
+ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS aFirmBez1 VARCHAR(64) NULL DEFAULT '';
+ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS aFirmBez2 VARCHAR(64) NULL DEFAULT '';
+ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS aEmail VARCHAR(255) NULL DEFAULT '';
+ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS AnschriftID INT NULL;
+ALTER TABLE User ADD COLUMN IF NOT EXISTS aEmail VARCHAR(255) NULL DEFAULT '';

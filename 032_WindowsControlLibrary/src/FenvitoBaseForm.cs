@@ -44,6 +44,12 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buSchnelldrucken;
 		protected ToolBarButton buHilfe;
 		protected ToolBarButton buBeenden;
+		/// <summary>The commands of the mask's menu (new, edit, delete, copy, print).</summary>
+		protected MenuItem miNeu = new MenuItem("Neu");
+		protected MenuItem miBearbeiten = new MenuItem("Bearbeiten");
+		protected MenuItem miLöschen = new MenuItem("Löschen");
+		protected MenuItem miKopieren = new MenuItem("Kopieren");
+		protected MenuItem miDrucken = new MenuItem("Drucken");
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;
@@ -169,6 +175,14 @@ namespace WindowsControlLibrary
 					suchPanel.SucheBeginnen();
 			}
 			UpdateButtons();
+		}
+
+		/// <summary>As above; with <paramref name="erweitert"/> the search panel starts extended.</summary>
+		protected void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche, bool erweitert)
+		{
+			if (erweitert && suchPanel != null)
+				suchPanel.Extended = true;
+			InitFenvitoBaseClass(suchPanel, tabControl, suche);
 		}
 
 		/// <summary>Joins the mask to its search panel, without a tab control and without a first search.</summary>

@@ -79,5 +79,8 @@ namespace WindowsControlLibrary
 			Items[index].Focused = true;
 			EnsureVisible(index);
 		}
+
+		/// <summary>The rows, as the selected indices count them.</summary>
+		public ListViewItemCollection Items2 { get { return Items; } }
 	}
 }

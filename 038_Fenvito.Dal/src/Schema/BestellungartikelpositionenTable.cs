@@ -4,9 +4,16 @@ namespace Fenvito.Dal.Schema
 	public class BestellungartikelpositionenTable : Table
 	{
 		public readonly Column LieferantenArtikelstammID = new Column("LieferantenArtikelstammID");
+		public readonly Column BestellungArtikelPositionenID = new Column("BestellungArtikelPositionenID");
+		public readonly Column BestellungID = new Column("BestellungID");
 
 		public BestellungartikelpositionenTable() : base("bestellungartikelpositionen")
 		{
+		}
+
+		public override Column PrimaryKey
+		{
+			get { return new Column("BestellungArtikelPositionenID"); }
 		}
 	}
 }

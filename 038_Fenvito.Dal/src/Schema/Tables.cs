@@ -47,5 +47,15 @@ namespace Fenvito.Dal.Schema
 		public static readonly MandantTable Mandant = new MandantTable();
 		public static readonly WaehrungTable Waehrung = new WaehrungTable();
 		public static readonly KassenblattTable Kassenblatt = new KassenblattTable();
+		public static readonly EdifactmessageTable Edifactmessage = new EdifactmessageTable();
+		public static readonly EdifactsegmentTable Edifactsegment = new EdifactsegmentTable();
+		public static readonly EdifactqualifierTable Edifactqualifier = new EdifactqualifierTable();
+		public static readonly EdifactprofilTable Edifactprofil = new EdifactprofilTable();
+		public static readonly EdifactschnittstelleTable Edifactschnittstelle = new EdifactschnittstelleTable();
+		public static readonly SchnittstellendefinitionTable Schnittstellendefinition = new SchnittstellendefinitionTable();
+		public static readonly EdifacttransaktionenTable Edifacttransaktionen = new EdifacttransaktionenTable();
+		public static readonly EdifactnachrichtenTable Edifactnachrichten = new EdifactnachrichtenTable();
+		public static readonly EdifactgruppenTable Edifactgruppen = new EdifactgruppenTable();
+		public static readonly EinkaufartikelpositionenTable Einkaufartikelpositionen = new EinkaufartikelpositionenTable();
 	}
 }

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
-using DatabaseLibrary;
-using LicenseLibrary;
 using WindowsControlLibrary;
 
 namespace AuswertungModul
@@ -20,7 +18,7 @@ namespace AuswertungModul
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 
-		public AuswertungEinrichtungFormular(Benutzerverwaltung.User user) : base(user, CallaTia.LizenzTyp.Auswertung, "26")
+		public AuswertungEinrichtungFormular(Benutzerverwaltung.User user) : base(user, CallaTia.LizenzTyp.RW, "26")
 		{
 			//
 			// Required for Windows Form Designer support

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Data;
-using WindowsControlLibrary.ListViewControl;
 using Fenvito.Globalization;
 
 namespace AuswertungModul

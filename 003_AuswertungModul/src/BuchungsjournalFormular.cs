@@ -24,7 +24,7 @@ namespace AuswertungModul
 		/// Passes the license type for the evaluation module; the suche flag is handed on to the
 		/// base class setup.
 		/// </summary>
-		public BuchungsjournalFormular(User user, bool suche) : base(user, CallaTia.LizenzTyp.AuswertungModul, "26")
+		public BuchungsjournalFormular(User user, bool suche) : base(user, CallaTia.LizenzTyp.RW, "26")
 		{
 			InitializeComponent();
 			InitFenvitoBaseClass(ucSuchPanel, tcFormular, suche);
@@ -328,7 +328,7 @@ namespace AuswertungModul
 
 				// The shared MailMessage is handed to the preview so the subject and attachment
 				// name set just above travel with a mailed report.
-				PreviewForm pf = new PreviewForm(user, 10, 1, 2, 0, parameter, ds, emh);
+				PreviewForm pf = new PreviewForm(user, 10, 1, 2, 0, parameter, ds, emh, null);
 				pf.Caption = "Buchungsjournal(Einfach)";
 				pf.ShowDialog();
 			}
@@ -404,7 +404,7 @@ namespace AuswertungModul
 				emh.Betreff = "Buchungsjournal(Detailliert)";
 				emh.Anhang = "Buchungsjournal(Detailliert)";
 
-				PreviewForm pf = new PreviewForm(user, 10, 1, 3, 0, parameter, ds, emh);
+				PreviewForm pf = new PreviewForm(user, 10, 1, 3, 0, parameter, ds, emh, null);
 				pf.Caption = "Buchungsjournal(Detailliert)";
 				pf.ShowDialog();
 			}

@@ -55,7 +55,7 @@ namespace AuswertungModul
 		/// hold a period.
 		/// </summary>
 		public KennzahlenFormular(User user, bool suche)
-			: base(user, CallaTia.LizenzTyp.Grundmodul,
+			: base(user, CallaTia.LizenzTyp.Base,
 				         "26")
 		{
 			InitializeComponent();

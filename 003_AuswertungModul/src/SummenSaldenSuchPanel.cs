@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Benutzerverwaltung;
-using DatabaseLibrary;
 using FiBuModul;
 using Mandanten;
 using WindowsControlLibrary;

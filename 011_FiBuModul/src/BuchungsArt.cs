@@ -31,6 +31,14 @@ namespace FiBuModul
         /// <summary>A provisional year change is due first (JahresabschlussErforderlich)</summary>
         Vorlaufig = JahresabschlussErforderlich,
         /// <summary>Every booking possible (alleBuchungen)</summary>
-        Buchbar = alleBuchungen
+        Buchbar = alleBuchungen,
+        /// <summary>Finally closed period: no booking (keineBuchung)</summary>
+        Offiziell = keineBuchung,
+        /// <summary>Closed, yet every booking possible once unlocked (alleBuchungen)</summary>
+        OffiziellDarfBebucht = alleBuchungen,
+        /// <summary>Provisionally closed year: the provisional year change is due (JahresabschlussErforderlich)</summary>
+        Vorläufig = JahresabschlussErforderlich,
+        /// <summary>Corrections only, once unlocked (nurUmbuchung)</summary>
+        Berichtigt = nurUmbuchung
     }
 }

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Fenvito.Data.MySQL;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 using FiBuModul;
@@ -31,10 +30,10 @@ namespace PeriodenAbschluss
 		private WindowsControlLibrary.FenvitoDatePicker dateBeginn;
 		private WindowsControlLibrary.FenvitoLabel label5;
 		private System.Windows.Forms.GroupBox gbKonto;
-		private FiBuModul.SachKontoPicker ucSaldenvortragKu;
+		private BuchungModul.SachKontoPicker ucSaldenvortragKu;
 		private WindowsControlLibrary.FenvitoLabel label22;
-		private FiBuModul.SachKontoPicker ucSaldenvortragSK;
-		private FiBuModul.SachKontoPicker ucSaldenvortragLi;
+		private BuchungModul.SachKontoPicker ucSaldenvortragSK;
+		private BuchungModul.SachKontoPicker ucSaldenvortragLi;
 		private WindowsControlLibrary.FenvitoLabel label21;
 		private WindowsControlLibrary.FenvitoLabel label15;
 		private System.Windows.Forms.GroupBox gbJahr;
@@ -662,10 +661,10 @@ namespace PeriodenAbschluss
             this.tbBelegeAll = new WindowsControlLibrary.IntegerTextBox();
             this.label1 = new WindowsControlLibrary.FenvitoLabel();
             this.gbKonto = new System.Windows.Forms.GroupBox();
-            this.ucSaldenvortragKu = new FiBuModul.SachKontoPicker();
+            this.ucSaldenvortragKu = new BuchungModul.SachKontoPicker();
             this.label22 = new WindowsControlLibrary.FenvitoLabel();
-            this.ucSaldenvortragSK = new FiBuModul.SachKontoPicker();
-            this.ucSaldenvortragLi = new FiBuModul.SachKontoPicker();
+            this.ucSaldenvortragSK = new BuchungModul.SachKontoPicker();
+            this.ucSaldenvortragLi = new BuchungModul.SachKontoPicker();
             this.label21 = new WindowsControlLibrary.FenvitoLabel();
             this.label15 = new WindowsControlLibrary.FenvitoLabel();
             this.gbJahr = new System.Windows.Forms.GroupBox();

@@ -66,7 +66,7 @@ namespace PeriodenAbschluss
 		private string[] Zeitraum = new string[5] {"Kalenderjahr", "1. Quartal", "2. Quartal", "3. Quartal", "4. Quartal"};
 		
 		public ZMeldungFormular(Benutzerverwaltung.User user)
-            : base(user, LizenzTyp.PeriodenAbschluss, "20")
+            : base(user, LizenzTyp.RW, "20")
 		{
 			//
 			// Required for Windows Form Designer support

@@ -253,6 +253,17 @@ namespace WindowsControlLibrary
 			return rows.Count > 0 ? (IList)rows[0] : null;
 		}
 
+		/// <summary>All columns of the first row as the database returns them, SQL NULL as null; null without a row.</summary>
+		public IList getSingleRow_Raw(string sql)
+		{
+			IList row = getSingleRow(sql);
+			if (row != null)
+				for (int i = 0; i < row.Count; i++)
+					if (row[i] is DBNull)
+						row[i] = null;
+			return row;
+		}
+
 		/// <summary>All rows, each an ArrayList of its column values as the database returns them.</summary>
 		public IList getmore(string sql, params Parameter[] param)
 		{

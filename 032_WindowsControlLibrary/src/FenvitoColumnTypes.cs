@@ -30,6 +30,12 @@ namespace WindowsControlLibrary
 		TInteger = Integer,
 		DATE = Date,
 		TDate = Date,
-		Datum = Date
+		Datum = Date,
+		Int = Integer,
+		Int32 = Integer,
+		Default = String,
+		Numeric = Decimal,
+		Currency = Decimal,
+		Money = Decimal
 	}
 }

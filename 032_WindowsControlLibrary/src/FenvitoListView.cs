@@ -14,6 +14,9 @@ namespace WindowsControlLibrary
 		/// <summary>Typing in the list jumps to the matching row.</summary>
 		public bool SucheErmöglichen { get; set; } = true;
 
+		/// <summary>Height in pixels of the rows' font, as the designer sets it.</summary>
+		public int FenvitoFontHeight { get; set; }
+
 		private FenvitoColumnTypes[] spaltenTypen = new FenvitoColumnTypes[0];
 		private int sortSpalte = -1;
 		private bool absteigend;

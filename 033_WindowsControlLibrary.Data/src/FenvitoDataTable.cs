@@ -275,6 +275,12 @@ namespace WindowsControlLibrary.Data
 			return v != null && Convert.ToBoolean(v);
 		}
 
+		public decimal GetDecimal(int column)
+		{
+			object v = this[column];
+			return v == null ? 0m : Convert.ToDecimal(v);
+		}
+
 		public decimal GetDecimal(string column)
 		{
 			object v = this[column];

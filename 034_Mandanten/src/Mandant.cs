@@ -87,5 +87,23 @@ namespace Mandanten
 
 		/// <summary>The tenant's language (Sprache.glSprachID) for texts kept in several languages.</summary>
 		public int SprachID { get { return sprachID; } }
+
+		/// <summary>The company's own VAT id (e.g. "DE123456789").</summary>
+		public string UST_ID { get { return Feld("aUST_ID"); } }
+
+		/// <summary>The company's tax number at its tax office.</summary>
+		public string SteuerNr { get { return Feld("aSteuerNr"); } }
+
+		/// <summary>The number of the company's tax office (Finanzaemter.BUFA_Nr).</summary>
+		public int BUFA_Nr { get { return DB_Connection.DBToInt(Feld("BUFA_Nr")); } }
+
+		public string Telefon { get { return Feld("aTelefon"); } }
+
+		public string Email { get { return Feld("aEmail"); } }
+
+		private string Feld(string spalte)
+		{
+			return dbc.gettext("SELECT " + spalte + " FROM mandant") ?? "";
+		}
 	}
 }

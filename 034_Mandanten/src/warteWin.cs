@@ -13,6 +13,8 @@ namespace Mandanten
 	{
 		public bool bDenyClosing = true;
 		public Timer timer1;
+		/// <summary>The progress a caller shows below the message.</summary>
+		public ProgressBar progressBar1;
 		private Label label1;
 
 		public warteWin(string text) : this(text, true)
@@ -30,6 +32,10 @@ namespace Mandanten
 			label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			label1.Text = Fenvito.Globalization.Sprachtools.Translate(text);
 			Controls.Add(label1);
+			progressBar1 = new ProgressBar();
+			progressBar1.Dock = DockStyle.Bottom;
+			progressBar1.Height = 16;
+			Controls.Add(progressBar1);
 			FormBorderStyle = FormBorderStyle.FixedSingle;
 			ControlBox = false;
 			ShowInTaskbar = false;

@@ -11,6 +11,9 @@ namespace System.Windows.Forms
 		private readonly TreeListViewItemCollection items;
 		private TreeListViewItem focusedItem;
 
+		/// <summary>The sort settings of the rows (kept only).</summary>
+		public TreeListViewItemCollection.TreeListViewItemCollectionComparer Comparer { get; set; }
+
 		public TreeListView()
 		{
 			items = new TreeListViewItemCollection(this, null);

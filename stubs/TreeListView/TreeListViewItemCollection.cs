@@ -11,6 +11,13 @@ namespace System.Windows.Forms
 		private readonly TreeListView owner;
 		private readonly TreeListViewItem parent;
 
+		/// <summary>Sort settings of a tree list (the column and its order); the stand-in sorts nothing.</summary>
+		public class TreeListViewItemCollectionComparer
+		{
+			public int Column { get; set; }
+			public SortOrder SortOrder { get; set; }
+		}
+
 		public TreeListViewItemCollection(TreeListView owner, TreeListViewItem parent)
 		{
 			this.owner = owner;

@@ -38,6 +38,10 @@ namespace CallaTia
         Business = 0x0E0042,
         Professional = 0x10004A,
         Duplikate = 0xF10012,
+        /// <summary>The premium edition (month close).</summary>
+        Premiumversion = 0xF3004F,
+        /// <summary>The Fenvito Plus edition (year-end close).</summary>
+        FenvitoPlus = 0xF4005F,
         Formular = 0xE10035,
         Kernel2_Fax = 0xE20039,
         Base = 0xE40055,

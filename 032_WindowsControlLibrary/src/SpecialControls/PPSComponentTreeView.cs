@@ -1,0 +1,22 @@
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary.SpecialControls
+{
+	/// <summary>
+	/// Tree list of the program's component lists: groups with their lines below them.
+	/// </summary>
+	public class PPSComponentTreeView : TreeListView
+	{
+		/// <summary>A double click on a group folds it up again.</summary>
+		public bool CollapseOnDblClick { get; set; }
+
+		/// <summary>Clicking a column header sorts the list.</summary>
+		public bool IsSortable { get; set; }
+
+		/// <summary>Removes every row.</summary>
+		public void Empty()
+		{
+			Items.Clear();
+		}
+	}
+}

@@ -48,11 +48,7 @@ CREATE TABLE IF NOT EXISTS einkaufbeleg (
 );
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS GeschaeftspartnerID INT NULL;
 
-CREATE TABLE IF NOT EXISTS buchung (
-  BuchungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  KontoSoll INT NULL,
-  KontoHaben INT NULL
-);
+-- buchung (with its KontoSoll/KontoHaben) comes with 025_BuchungModul.sql.
 
 CREATE TABLE IF NOT EXISTS Dokumentenpfade (
   ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

@@ -1,0 +1,115 @@
+using System;
+using System.Data;
+using System.Reflection;
+using AuswertungModul;
+using Benutzerverwaltung;
+using BuchungModul;
+using FiBuModul;
+using WindowsControlLibrary;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>
+	/// The reports (003): trial balance, P&amp;L, posting journal, open-item list and the report
+	/// settings, on the ledger set-up of the posting-engine tests (SKR03, period 03/2024 current).
+	/// </summary>
+	public class AuswertungModulTests : IDisposable
+	{
+		public AuswertungModulTests()
+		{
+			// the report settings are one cached row per program run
+			typeof(AuswertungEinrichtung).GetField("einrichtung", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		}
+
+		public void Dispose()
+		{
+			BuchungModulTests.FiBuParameterNeuLaden();
+			typeof(AuswertungEinrichtung).GetField("einrichtung", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		}
+
+		/// <summary>The ledger of the posting tests with one posting of 119 from 1200 to 8400 at 19 % in 03/2024.</summary>
+		internal static User MitBuchung119()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Standardbuchung b = new Standardbuchung(u);
+			b.AktPeriode = new BuchungPeriode(u, BPStatus.Aktuell);
+			b.SitzungID = new Sitzung(u).ID;
+			b.KontoSoll = KontoFactory.CreateKonto(u, 1200, KontoArt.Sachkonto);
+			b.KontoHaben = KontoFactory.CreateKonto(u, 8400, KontoArt.Sachkonto);
+			b.AktStSchl = Steuerschlüssel.SteuerschlüsselLaden(u, 3);
+			b.Betrag = 119m;
+			b.Belegdatum = new DateTime(2024, 3, 15);
+			b.BuchungDatum = new DateTime(2024, 3, 15);
+			b.StandardBuchungVerbuchen();
+			return u;
+		}
+
+		private static void Setze(object ziel, string feld, object wert)
+		{
+			ziel.GetType().GetField(feld, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ziel, wert);
+		}
+
+		// J26: after one posting of 119 on 1200/8400 at 19 %, the trial balance of the ledger
+		// accounts holds 1200 S 119, 8400 H 100, 1776 H 19 with equal totals.
+		[Fact]
+		public void SummenSaldenliste()
+		{
+			User u = MitBuchung119();
+			Datenbank.Sql("UPDATE auswertungeinrichtung SET eAuswertungsBereich=2", Datenbank.Tenant);
+			using (SummenSaldenSuchPanel panel = new SummenSaldenSuchPanel())
+			{
+				panel.User = u;
+				((RadioButton)panel.GetType().GetField("raSachkonten", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel)).Checked = true;
+				panel.PeriodeVon.BuchPeriode = new BuchungPeriode(u, 3);
+				panel.PeriodeBis.BuchPeriode = new BuchungPeriode(u, 3);
+				panel.SucheBeginnen();
+
+				DataTable t = panel.DataSet.Tables["SummenSaldenlistenSK"];
+				Func<int, DataRow> zeile = konto => t.Select("Konto=" + konto)[0];
+				Assert.Equal(119m, (decimal)zeile(1200)["Soll"]);
+				Assert.Equal(100m, (decimal)zeile(8400)["Haben"]);
+				Assert.Equal(19m, (decimal)zeile(1776)["Haben"]);
+				Assert.Equal(119m, (decimal)t.Compute("SUM(Soll)", ""));
+				Assert.Equal(119m, (decimal)t.Compute("SUM(Haben)", ""));
+			}
+		}
+
+		// J27: an account on P&L line 1 with 1000 Haben in the period gives Z1 = Z14 = Z20 = 1000.
+		[Fact]
+		public void GuVRechnungEinePeriode()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM guvpositionen; INSERT INTO guvpositionen (GuVPositionID,aBezeichnung) VALUES (1,'Umsatzerlöse');"
+				+ "UPDATE sachkonto SET GuV=1 WHERE Nummer=8400;"
+				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer,eHerkunft) VALUES (50,3,1,0);"
+				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,fpUmsatzSoll,fpUmsatzHaben) VALUES (50,8400,0,1000);",
+				Datenbank.Tenant);
+
+			GuVRechnung guv = new GuVRechnung(u, new BuchungPeriode(u, 3), null, 0, 0);
+
+			Assert.Equal(1000m, guv.Z1);
+			Assert.Equal(1000m, guv.Z14);
+			Assert.Equal(1000m, guv.Z20);
+		}
+
+		// J29: the report settings are stored in their row and read back by a new load.
+		[Fact]
+		public void AuswertungEinrichtungSpeichern()
+		{
+			User u = Datenbank.User;
+			AuswertungEinrichtung e = AuswertungEinrichtung.GetEinrichtung(u);
+			e.Druckdatum = true;
+			e.AuswertungsBereich = AuswertungsBereich.Stapel;
+			e.AuswertungsArt = AuswertungsArt.Kumuliert;
+			e.Save();
+
+			typeof(AuswertungEinrichtung).GetField("einrichtung", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			AuswertungEinrichtung neu = AuswertungEinrichtung.GetEinrichtung(u);
+			Assert.True(neu.Druckdatum);
+			Assert.Same(AuswertungsBereich.Stapel, neu.AuswertungsBereich);
+			Assert.Same(AuswertungsArt.Kumuliert, neu.AuswertungsArt);
+		}
+	}
+}

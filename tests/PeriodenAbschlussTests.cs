@@ -1,0 +1,100 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Xml;
+using Benutzerverwaltung;
+using FiBuModul;
+using PeriodenAbschluss;
+using PeriodenAbschluss.Umsatzsteuer;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>
+	/// Closing and tax (019): the month close, the VAT advance return data set and the EC sales
+	/// list, on the ledger set-up of the posting-engine tests (SKR03, 03/2024 current, 04 next).
+	/// </summary>
+	public class PeriodenAbschlussTests : IDisposable
+	{
+		public void Dispose()
+		{
+			BuchungModulTests.FiBuParameterNeuLaden();
+		}
+
+		private static string Wert(string sql)
+		{
+			return User.Current.Datenbankverbindung.gettext(sql);
+		}
+
+		/// <summary>One booking in 03/2024 of 1000 Haben on the account, against customer 10001.</summary>
+		private static void Erlös(int konto)
+		{
+			Datenbank.Sql("INSERT INTO buchung (BuchungID,PeriodeID,Nummer,eHerkunft,dateBelegdatum,aBelegNr1) VALUES (60,3,1,0,'2024-03-15','R1');"
+				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,GegenKonto,eKontoArtKonto,eKontoArtGegenKonto,fpUmsatzSoll,fpUmsatzHaben)"
+				+ " VALUES (60," + konto + ",10001,1," + KontoArt.Kunde.ID + ",0,1000);", Datenbank.Tenant);
+		}
+
+		// J20: closing 03/2024 makes it the locked previous period, 04 the current one, and creates
+		// 05/2024 as the next period.
+		[Fact]
+		public void MonatAbschliessen()
+		{
+			User u = BuchungModulTests.Einrichten();
+
+			new BuchungPeriode(u, BPStatus.Aktuell).PeriodeAbschliessen();
+
+			Assert.Equal(BPStatus.Vorperiode.ID.ToString(), Wert("SELECT eStatus FROM buchungsperiode WHERE PeriodeID=3"));
+			Assert.Equal("True", Wert("SELECT bGesperrt FROM buchungsperiode WHERE PeriodeID=3"));
+			Assert.Equal(BPStatus.Aktuell.ID.ToString(), Wert("SELECT eStatus FROM buchungsperiode WHERE PeriodeID=4"));
+			Assert.Equal(BPStatus.Folgeperiode.ID.ToString(), Wert("SELECT eStatus FROM buchungsperiode WHERE Monat=5 AND Jahr=2024"));
+		}
+
+		// J22: 8400 (in the return) mapped to Kz 81 in column 1 with 1000 Haben in the period gives
+		// the field v<line>x = "1000", and saving stores the position (line, 1, 1000, 81).
+		[Fact]
+		public void UStVoranmeldungDatensatz()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM ustpositionen; DELETE FROM ustvakontozuordnung; DELETE FROM ustvapositionen;"
+				+ "INSERT INTO ustpositionen (UStID,aBezeichnung,UStZeile,UStSpalte,Kennzahl,eTyp,Jahr,Options) VALUES (1,'Umsätze 19 %',26,1,81,0,2024,0);"
+				+ "INSERT INTO ustvakontozuordnung (UStID,SkID) VALUES (1,2);"
+				+ "UPDATE sachkonto SET bUStVA=1 WHERE Nummer=8400;", Datenbank.Tenant);
+			Erlös(8400);
+
+			UStVa ustva = new UStVa(new FenvitoDate(new DateTime(2024, 4, 10)), new BuchungPeriode(u, 3), false, false, false, false);
+			ustva.Save(7);
+
+			Assert.Equal("1000", ustva.GetDataSet().Tables[0].Rows[0]["v26x"]);
+			Assert.Equal("26|1|1000.0000|81", Wert("SELECT CONCAT(UStZeile,'|',UStSpalte,'|',fpBetrag,'|',Kennzahl) FROM ustvapositionen WHERE UStVAID=7"));
+		}
+
+		// J24: a customer with VAT id "FR 12345678901" and 1000 Haben on the Kz-41 line in Q1 gives
+		// the row (1, id, 1000, 0); the XML file holds knre1 FR, knre2 12345678901, betrag 1000,
+		// umsatz_art 0.
+		[Fact]
+		public void ZusammenfassendeMeldung()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM ustpositionen; UPDATE mandant SET aUST_ID='DE123456789';"
+				+ "INSERT INTO ustpositionen (UStID,aBezeichnung,UStZeile,UStSpalte,Kennzahl,eTyp,Jahr) VALUES (1,'innergemeinschaftliche Lieferungen',21,1,41,0,2024);"
+				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,bUStVA,UStZeile,UStSpalte) VALUES (20,8125,3,'ig Lieferungen',1,21,1);"
+				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,UST) VALUES (1,10001,1,'Client SARL','FR 12345678901');", Datenbank.Tenant);
+			Erlös(8125);
+
+			ZMeldung zm = new ZMeldung(1, 2024, false);
+			DataRow zeile = zm.DataTable.Rows[0];
+			Assert.Equal(new object[] { 1, "FR 12345678901", 1000m, 0 },
+				new object[] { zeile["Nummer"], zeile["UStIdNr"], zeile["Betrag"], zeile["DreiecksgeschäftKZ"] });
+
+			string datei = Path.Combine(Path.GetTempPath(), "zm_" + Datenbank.Tenant + ".xml");
+			zm.ExportXML(datei);
+			XmlDocument xml = new XmlDocument();
+			xml.Load(datei);
+			Func<string, string> feld = name => xml.SelectSingleNode("//*[@id='" + name + "']").InnerText;
+			Assert.Equal(new[] { "FR", "12345678901", "1000", "0" },
+				new[] { feld("knre1"), feld("knre2"), feld("betrag"), feld("umsatz_art") });
+			File.Delete(datei);
+		}
+	}
+}

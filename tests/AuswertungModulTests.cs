@@ -111,5 +111,56 @@ namespace Fenvito.Tests
 			Assert.Same(AuswertungsBereich.Stapel, neu.AuswertungsBereich);
 			Assert.Same(AuswertungsArt.Kumuliert, neu.AuswertungsArt);
 		}
+
+		private static T Feld<T>(object ziel, string name)
+		{
+			return (T)ziel.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ziel);
+		}
+
+		// J25: after the posting of 119 on 1200/8400 (session closed), the simple journal lists it
+		// once: Soll 1200, Haben 8400, amount 119, tax 19.
+		[Fact]
+		public void BuchungsjournalEinfach()
+		{
+			User u = MitBuchung119();
+			Datenbank.Sql("UPDATE buchung SET eStapelKennzeichen=1", Datenbank.Tenant);
+			using (BuchungsjournalSuchPanel panel = new BuchungsjournalSuchPanel())
+			{
+				panel.User = u;
+				panel.CobJahrFüllen();
+				Feld<ComboBox>(panel, "cobJahr").SelectedIndex = 0;
+				Feld<CheckBox>(panel, "cbEinfach").Checked = true;
+				panel.SucheBeginnen();
+
+				Assert.Equal(1, panel.EinfachBuchungListView.Items.Count);
+				ListViewItem zeile = panel.EinfachBuchungListView.Items[0];
+				Func<string, string> spalte = name => zeile.SubItems[Feld<ColumnHeader>(panel, name).Index].Text;
+				Assert.EndsWith("1200", spalte("chSoll"));
+				Assert.EndsWith("8400", spalte("chHaben"));
+				Assert.Equal(119m.ToString("n2"), spalte("chBetrag"));
+				Assert.Equal(19m.ToString("n2"), spalte("chSteuer"));
+			}
+		}
+
+		// J29: one open customer item of 119 gives one row of the open-item list, its rest the
+		// difference Haben - Soll.
+		[Fact]
+		public void OffenePostenListe()
+		{
+			User u = BuchungModulTests.Einrichten();
+			BuchungModulTests.Kunde(u);
+			Datenbank.Sql("INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateBelegDatum,aBelegNr1)"
+				+ " VALUES (1,1,1,119,119,'2024-03-15','R1'),(2,1,0,50,0,'2024-03-01','R0');", Datenbank.Tenant);
+			using (OffenePostenSuchPanelA panel = new OffenePostenSuchPanelA())
+			{
+				panel.User = u;
+				panel.GeschäftspartnerTyp = GeschäftspartnerTyp.Kunde;
+				panel.DatumBis = new FenvitoDate(new DateTime(2024, 3, 31));
+				panel.SucheBeginnen();
+
+				Assert.Equal(1, panel.OPListView.Items.Count);
+				Assert.Equal((-119m).ToString("n2"), panel.OPListView.Items[0].SubItems[Feld<ColumnHeader>(panel, "chOP").Index].Text);
+			}
+		}
 	}
 }

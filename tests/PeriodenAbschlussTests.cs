@@ -96,5 +96,27 @@ namespace Fenvito.Tests
 				new[] { feld("knre1"), feld("knre2"), feld("betrag"), feld("umsatz_art") });
 			File.Delete(datei);
 		}
+
+		// J21: the provisional year-end close in 12/2024 carries a customer's prior-year balance of
+		// -500 forward in a session "Vortragsbuchung" (S customer / H carry-forward account, 500,
+		// document "SV 10001"); the old year's periods are locked and provisionally closed.
+		[Fact]
+		public void VorläufigerJahresabschluss()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM buchungsperiode; INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus) VALUES"
+				+ " (11,1,11,2024,4,3),(12,1,12,2024,4,1),(13,1,1,2025,1,2);", Datenbank.Tenant);
+			BuchungModulTests.FiBuParameterNeuLaden();
+			BuchungModulTests.Kunde(u);
+			Datenbank.Sql("UPDATE personenkonto SET fpUmsatzSollJahr=500;"
+				+ "INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateBelegDatum) VALUES (1,1,1,500,500,'2024-12-01');",
+				Datenbank.Tenant);
+
+			Assert.True(BuchungModul.Standardbuchung.VortragsBuchung(u, new BuchungPeriode(u, BPStatus.Aktuell), FiBuParameter.GetFibuParameter(u)));
+
+			Assert.Equal("10001|9008|500.0000", Wert("SELECT CONCAT(b.KontoSoll,'|',b.KontoHaben,'|',b.fpBetrag) FROM buchung b JOIN sitzung s ON s.SitzungID=b.SitzungID"
+				+ " WHERE s.aBezeichnung='Vortragsbuchung' AND b.aBelegNr1='SV 10001'"));
+			Assert.Equal("1|" + Jahresabschluss.Vorläufig.ID, Wert("SELECT CONCAT(bGesperrt,'|',eJahresabschluss) FROM buchungsperiode WHERE PeriodeID=11"));
+		}
 	}
 }

@@ -162,5 +162,26 @@ namespace Fenvito.Tests
 				Assert.Equal((-119m).ToString("n2"), panel.OPListView.Items[0].SubItems[Feld<ColumnHeader>(panel, "chOP").Index].Text);
 			}
 		}
+
+		// J28: a key figure whose account 4400 has 50 Soll in 03/2024 is worth 50 in that period
+		// and 0 in 04/2024; the chart's data set holds both.
+		[Fact]
+		public void KennzahlWerteJePeriode()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM kennzahlen; INSERT INTO kennzahlen (KZID,aBezeichnung,aDetailliert,aText) VALUES (1,'Kosten','Sachkosten','');"
+				+ "UPDATE sachkonto SET KategorieID=1 WHERE Nummer=4400;"
+				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer) VALUES (70,3,1);"
+				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,fpUmsatzSoll,fpUmsatzHaben) VALUES (70,4400,50,0);", Datenbank.Tenant);
+			using (FormelSuchPanel panel = new FormelSuchPanel())
+			{
+				panel.User = u;
+				panel.SucheBeginnen(new Kennzahlen(u, 1), 3, 4, new GeschaeftsJahr(u, 1));
+
+				DataTable werte = panel.DataSet.Tables["Kennzahlen"];
+				Assert.Equal(new object[] { "3 / 2024", 50m, "4 / 2024", 0m },
+					new[] { werte.Rows[0]["Periode"], werte.Rows[0]["Wert"], werte.Rows[1]["Periode"], werte.Rows[1]["Wert"] });
+			}
+		}
 	}
 }

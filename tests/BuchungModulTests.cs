@@ -88,7 +88,7 @@ namespace Fenvito.Tests
 			return KontoFactory.CreateKonto(u, nummer, KontoArt.Sachkonto);
 		}
 
-		private static Standardbuchung Buchung(User u, Sitzung s, int soll, int haben, decimal betrag, int stSchl)
+		internal static Standardbuchung Buchung(User u, Sitzung s, int soll, int haben, decimal betrag, int stSchl)
 		{
 			Standardbuchung b = new Standardbuchung(u);
 			b.AktPeriode = new BuchungPeriode(u, BPStatus.Aktuell);
@@ -279,6 +279,120 @@ namespace Fenvito.Tests
 			Datenbank.Sql("UPDATE kunden SET bMahnsperre=1;", Datenbank.Tenant);
 			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
 			Assert.Equal("0", Wert("SELECT bMahnstatus+0 FROM offene_posten WHERE OPID=1"));
+		}
+
+		private static Hilfskonto Teil(User u, int konto, decimal brutto, KontoSeite seite, int stSchl)
+		{
+			Hilfskonto h = new Hilfskonto();
+			h.Konto = Konto(u, konto);
+			h.BruttoNetto = BruttoNetto.Brutto;
+			h.Betrag = brutto;
+			h.KontoSeite = seite;
+			h.Steuerschlüssel = Steuerschlüssel.SteuerschlüsselLaden(u, stSchl);
+			return h;
+		}
+
+		// J2: 226 split: Soll 1200 226 / Haben 8400 119 at 19 % and 8300 107 at 7 % → 8400 H 100
+		// with 19 VAT, 8300 H 100 with 7 VAT, the header's tax slots 19 and 7. A Haben side of
+		// 225 is refused as not balanced.
+		[Fact]
+		public void AufteilenBuchen()
+		{
+			User u = Einrichten();
+			// the empty account the split lines are booked against
+			Datenbank.Sql("INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES (14,0,3,'',0,0);", Datenbank.Tenant);
+			Standardbuchung b = Buchung(u, new Sitzung(u), 1200, 8400, 226m, 0);
+			BuchungModul.AufteilenBuchen a = new BuchungModul.AufteilenBuchen(b, b.KontoSoll, b.KontoHaben);
+			a.Steuerschlüssel[0] = Steuerschlüssel.SteuerschlüsselLaden(u, 3);
+			a.Steuerschlüssel[1] = Steuerschlüssel.SteuerschlüsselLaden(u, 2);
+			a.Konten.Add(Teil(u, 1200, 226m, KontoSeite.Soll, 0));
+			a.Konten.Add(Teil(u, 8400, 119m, KontoSeite.Haben, 3));
+			Hilfskonto sieben = Teil(u, 8300, 107m, KontoSeite.Haben, 2);
+			a.Konten.Add(sieben);
+
+			sieben.Betrag = 106m;
+			Assert.Throws<ApplicationException>(() => a.Verbuchen());
+			sieben.Betrag = 107m;
+			a.Verbuchen();
+
+			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=8400"));
+			Assert.Equal(19m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
+			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=8300"));
+			Assert.Equal(7m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1771"));
+			Assert.Equal(226m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
+			Assert.Equal("19.0000/7.0000", Wert("SELECT CONCAT(fpSteuerBetrag1,'/',fpSteuerBetrag2) FROM buchung"));
+		}
+
+		// J8: a transfer paying a supplier's item of 119 with 116.62 and 2.38 discount (19 % key)
+		// → supplier S 119, discount account H 2.00, input tax H 0.38, bank H 116.62; the item is
+		// settled.
+		[Fact]
+		public void ZahlungslaufVerbuchen()
+		{
+			User u = Einrichten();
+			// costs booked with input tax
+			Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400;", Datenbank.Tenant);
+			PersonKonto neu = new PersonKonto(u, KontoArt.Lieferant);
+			Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (2,70001,2,'Lieferant AG','Lieferant AG'," + neu.ID + ",1);",
+				Datenbank.Tenant);
+			IKontoInterface lieferant = PersonKonto.PersonKontoLaden(u, 70001, KontoArt.Lieferant);
+			Sitzung s = new Sitzung(u);
+			Standardbuchung rechnung = Buchung(u, s, 4400, 1200, 119m, 9);
+			rechnung.KontoHaben = lieferant;
+			rechnung.StandardBuchungVerbuchen();
+			int opID = int.Parse(Wert("SELECT OPID FROM offene_posten"));
+			// the payment proposal's amounts
+			Datenbank.Sql("UPDATE offene_posten SET fpZahlungsBetrag=116.62, fpSkontoAbzug=2.38 WHERE OPID=" + opID, Datenbank.Tenant);
+
+			Zahlung zahlung = new Zahlung(u, ZahlungsArt.Überweisung);
+			zahlung.GesamtBetrag = 116.62m;
+			zahlung.Save();
+			Zahlungsposition position = new Zahlungsposition(u, zahlung);
+			new OPZahlungZuordnung(u, position, new OffenePosten(u, opID));
+			zahlung.Verbuchen(s, Konto(u, 1200), new DateTime(2024, 3, 20), "Z1", "Zahlungslauf");
+
+			int buchung = int.Parse(Wert("SELECT MAX(BuchungID) FROM buchung"));
+			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=70001 AND BuchungID=" + buchung));
+			Assert.Equal(2m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=3736 AND BuchungID=" + buchung));
+			Assert.Equal(0.38m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1576 AND BuchungID=" + buchung));
+			Assert.Equal(116.62m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1200 AND BuchungID=" + buchung));
+			Assert.Equal("0", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
+		}
+
+		// J4: deleting an open session deletes its bookings (turnover reversed) and the session.
+		[Fact]
+		public void SitzungLöschen()
+		{
+			User u = Einrichten();
+			Sitzung s = new Sitzung(u);
+			Buchung(u, s, 1200, 8400, 119m, 3).StandardBuchungVerbuchen();
+			Buchung(u, s, 4400, 1200, 50m, 0).StandardBuchungVerbuchen();
+
+			new Sitzung(u, s.ID).Delete();
+
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM buchung"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM sitzung WHERE SitzungID=" + s.ID));
+			Assert.Equal(0m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
+			Assert.Equal(0m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
+		}
+
+		// Deleting an unposted payment (a cancelled payment run) releases its open items' payment
+		// block and collection flag.
+		[Fact]
+		public void ZahlungLöschenGibtOffenePostenFrei()
+		{
+			User u = Einrichten();
+			Kunde(u);
+			Datenbank.Sql("INSERT INTO offene_posten (OPID,KundenID,eStatus,fpRestbetragSoll,bZahlungGesperrt,bZVSammel) VALUES (5,1,1,100,1,1);", Datenbank.Tenant);
+			Zahlung zahlung = new Zahlung(u, ZahlungsArt.Lastschrift);
+			zahlung.Save();
+			Zahlungsposition position = new Zahlungsposition(u, zahlung);
+			new OPZahlungZuordnung(u, position, new OffenePosten(u, 5));
+
+			new Zahlung(u, zahlung.ID).Delete();
+
+			Assert.Equal("0,0", Wert("SELECT CONCAT(bZahlungGesperrt+0,',',bZVSammel+0) FROM offene_posten WHERE OPID=5"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM zahlung"));
 		}
 	}
 }

@@ -8,6 +8,7 @@ using WindowsControlLibrary.Data;
 using System.Windows.Forms;
 using Benutzerimport.Log;
 using Benutzerverwaltung;
+using Schema = Fenvito.Dal.Schema;
 
 namespace Benutzerimport.Base
 {
@@ -63,7 +64,7 @@ namespace Benutzerimport.Base
 		//Methode gibt die ID des Profils zurück
 		public int ProfilID
 		{
-			get { return id; }
+			get { return ID; }
 		}
 		
 		public int AnzahlFehler

@@ -15,6 +15,9 @@ namespace Fenvito.Dal.Schema
 		public static readonly KontaktadressenTable Kontaktadressen = new KontaktadressenTable();
 		public static readonly KontaktadressenbildTable Kontaktadressenbild = new KontaktadressenbildTable();
 		public static readonly AnredeTable Anrede = new AnredeTable();
+		public static readonly ProfileTable Profile = new ProfileTable();
+		public static readonly SkripteTable Skripte = new SkripteTable();
+		public static readonly FeldzuordnungTable Feldzuordnung = new FeldzuordnungTable();
 		public static readonly KundenTable Kunden = new KundenTable();
 		public static readonly LieferantenartikelstammTable Lieferantenartikelstamm = new LieferantenartikelstammTable();
 		public static readonly BestellungartikelpositionenTable Bestellungartikelpositionen = new BestellungartikelpositionenTable();
@@ -46,7 +49,6 @@ namespace Fenvito.Dal.Schema
 		public static readonly TransportartenTable Transportarten = new TransportartenTable();
 		public static readonly MandantTable Mandant = new MandantTable();
 		public static readonly WaehrungTable Waehrung = new WaehrungTable();
-		public static readonly KassenblattTable Kassenblatt = new KassenblattTable();
 		public static readonly EdifactmessageTable Edifactmessage = new EdifactmessageTable();
 		public static readonly EdifactsegmentTable Edifactsegment = new EdifactsegmentTable();
 		public static readonly EdifactqualifierTable Edifactqualifier = new EdifactqualifierTable();
@@ -57,5 +59,6 @@ namespace Fenvito.Dal.Schema
 		public static readonly EdifactnachrichtenTable Edifactnachrichten = new EdifactnachrichtenTable();
 		public static readonly EdifactgruppenTable Edifactgruppen = new EdifactgruppenTable();
 		public static readonly EinkaufartikelpositionenTable Einkaufartikelpositionen = new EinkaufartikelpositionenTable();
+		public static readonly KassenblattTable Kassenblatt = new KassenblattTable();
 	}
 }

@@ -1,0 +1,220 @@
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using Benutzerimport.Base;
+using Benutzerimport.Importklassen;
+using Benutzerverwaltung;
+using Import.DataSetKlassen.Stammdaten;
+using Import.DataSetKlassen.WaWi;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>002_Benutzerimport: ASCII import profiles, scripts and field mappings; importing a delimited text file.</summary>
+	public class BenutzerimportTests
+	{
+		private static readonly string Dir = Path.Combine(Path.GetTempPath(), "fenvito_benutzerimport_" + Datenbank.Tenant);
+
+		/// <summary>Logs in with the FiBu parameters set (5-digit personal accounts: customers 10000-69999) and an empty import log folder.</summary>
+		private static User Anmelden()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer IN (10001,10002,12015); INSERT IGNORE INTO fibuparameter (FiBuParameterID,eSKR,eKontonummern,GeschaeftsJahrID,bEingerichtet) VALUES (1,3,4,1,1);"
+				+ "INSERT IGNORE INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);", Datenbank.Tenant);
+			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Import_Log"));
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Kunden.log"));
+			Directory.CreateDirectory(Dir);
+			return u;
+		}
+
+		/// <summary>A profile with one saved customer script reading this file, ';'-separated, columns mapped in order onto the given Kunden columns.</summary>
+		private static Profil KundenProfil(string datei, params string[] zielspalten)
+		{
+			return Profil(ImportTyp.KUNDE, new WaWiDataSet().Kunden, datei, zielspalten);
+		}
+
+		/// <summary>A profile with one saved script of this type reading this file, ';'-separated, columns mapped in order onto the given columns of the target table.</summary>
+		private static Profil Profil(ImportTyp typ, System.Data.DataTable t, string datei, params string[] zielspalten)
+		{
+			Profil p = new Profil();
+			p.Name = "Kundenprofil";
+			p.Speichern();
+			p.NeuesSkript();
+			ImportSkript s = p.AktuellesSkript;
+			s.Importtyp = typ;
+			s.Trennzeichen = ';';
+			s.Codierung = Codierung.UTF8;
+			s.TransferdateiPfad = datei;
+			s.Speichern();
+			for (int i = 0; i < zielspalten.Length; i++)
+				s.NeueFeldzuordnung(i, "F" + i, t.Columns[zielspalten[i]].Ordinal, zielspalten[i]);
+			s.FeldZuordnungSpeichern();
+			return p;
+		}
+
+		private static string Datei(params string[] zeilen)
+		{
+			string pfad = Path.Combine(Dir, "kunden.txt");
+			File.WriteAllLines(pfad, zeilen, Encoding.UTF8);
+			return pfad;
+		}
+
+		// J1: a script with type, file, delimiter, encoding and one mapping passes the check; without
+		// a delimiter slot 2 names it. The mapping is stored with the script.
+		[Fact]
+		public void SkriptPflichtfelderUndFeldzuordnung()
+		{
+			Anmelden();
+			Profil p = KundenProfil(Datei(), "Kundennummer");
+			ImportSkript s = p.AktuellesSkript;
+			s.Check();
+			Assert.Equal(new[] { "OK", "OK", "OK", "OK", "OK" }, s.Pflichtfelder);
+			s.Trennzeichen = -1;
+			s.Check();
+			Assert.Equal("Kein Trennungszeichen ausgewählt.", s.Pflichtfelder[2]);
+
+			Assert.Equal(p.ID, p.ProfilID);
+			Assert.Equal(p.ID, s.ProfilID);
+			ImportSkript geladen = new ImportSkript(s.ID);
+			Assert.Equal(ImportTyp.KUNDE, geladen.Importtyp);
+			FeldZuordnung z = Assert.IsType<FeldZuordnung>(Assert.Single(geladen.Feldzuordnung));
+			Assert.Equal("Kundennummer", z.Zielfeldnamen);
+		}
+
+		// J2 (customers): one line of the text file becomes customer 10001 "Muster GmbH" in Berlin;
+		// the import's log stays empty.
+		[Fact]
+		public void KundeAusTextdatei()
+		{
+			Anmelden();
+			Profil p = KundenProfil(Datei("10001;Muster GmbH;Hauptstr.;1;12345;Berlin;DE"),
+				"Kundennummer", "Firmenbezeichnung1", "Straße", "Hausnummer", "Postleitzahl", "Ort", "Land");
+
+			string log = new KundenImport(p).Importieren();
+
+			Assert.Equal("Kunden.log", log);
+			Assert.Equal("", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
+			Assert.Equal("Muster GmbH|Hauptstr. 1|12345|Berlin|0",
+				Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',k.aFirm1,a.aStrasse,a.aPLZ,a.aOrt,k.eStatus) FROM kunden k JOIN anschrift a ON a.AnschriftID=k.AnschriftID WHERE k.Nummer=10001"));
+			Assert.Equal(1, p.AnzahlErfolgreich);
+		}
+
+		// A customer number below MinKuNr is moved up by MinKuNr + 2000 and the customer becomes a
+		// prospect; a taken number is refused and logged.
+		[Fact]
+		public void KundennummerUnterMinKuNrUndDoppelt()
+		{
+			Anmelden();
+			Profil p = KundenProfil(Datei("15;Klein KG", "15;Doppelt KG"), "Kundennummer", "Firmenbezeichnung1");
+
+			string log = new KundenImport(p).Importieren();
+
+			Assert.Equal("Klein KG|1", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',aFirm1,eStatus) FROM kunden WHERE Nummer=12015"));
+			Assert.Equal("0", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM kunden WHERE aFirm1='Doppelt KG'"));
+			Assert.Contains("Kundennummer 12015 bereits vergeben.", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
+		}
+	
+		private static string Log(string name)
+		{
+			return File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", name));
+		}
+
+		private static string Wert(string sql)
+		{
+			return Datenbank.User.Datenbankverbindung.gettext(sql);
+		}
+
+		// J2 (places): a place line with a known country becomes a row of ort; an unknown country is
+		// logged and the place not stored.
+		[Fact]
+		public void OrteAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM ort WHERE aOrt IN ('Potsdam','Nirgendwo'); DELETE FROM land WHERE aLandname='Brandenburgia'; INSERT INTO land (aLandname) VALUES ('Brandenburgia');", Datenbank.Tenant);
+			string landID = Wert("SELECT LandID FROM land WHERE aLandname='Brandenburgia'");
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Orte.log"));
+			Profil p = Profil(ImportTyp.ORT, new StammdatenDataSet().Ort, Datei("Potsdam;14467;0331;Brandenburg;Brandenburgia;Brandenburgia", "Nirgendwo;99999;01;Nord;Atlantis;Atlantis"),
+				"Ortsname", "Postleitzahl", "Vorwahl", "Bundesland", "Staat", "Land");
+
+			string log = new OrtImport(p).Importieren();
+
+			Assert.Equal("14467|0331|" + landID, Wert("SELECT CONCAT_WS('|',aPLZ,aVorwahl,LandID) FROM ort WHERE aOrt='Potsdam'"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM ort WHERE aOrt='Nirgendwo'"));
+			Assert.Contains("Ortsname: Nirgendwo|Das angegebene Land konnte nicht gefunden werden", Log(log));
+		}
+
+		// J2 (contact addresses): "Name, Vorname" in the name column is split; the address is stored with the contact.
+		[Fact]
+		public void KontaktadresseAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kontaktadressen WHERE aName='Muster';", Datenbank.Tenant);
+			Profil p = Profil(ImportTyp.KONTAKTADRESSE, new StammdatenDataSet().Kontaktadressen, Datei("Muster,Erika;Hauptstr. 1;12345;Berlin;erika@example.org"),
+				"Name", "Straße", "Postleitzahl", "Ort", "Email");
+
+			string log = new KontaktadressenImport(p).Importieren();
+
+			Assert.Equal("", Log(log));
+			Assert.Equal("Muster|Erika|erika@example.org|Hauptstr. 1|Berlin",
+				Wert("SELECT CONCAT_WS('|',k.aName,k.aVorname,k.aEmail,a.aStrasse,a.aOrt) FROM kontaktadressen k JOIN anschrift a ON a.AnschriftID=k.AnschriftID WHERE k.aName='Muster'"));
+		}
+
+		// J2 (raw-material prices): name, price and price per kilogram, decimals with a comma.
+		[Fact]
+		public void RohstoffpreisAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM rohstoffpreise WHERE aBezeichnung='Zinn';", Datenbank.Tenant);
+			Profil p = Profil(ImportTyp.ROHSTOFFPREIS, new StammdatenDataSet().Rohstoffpreis, Datei("Zinn;8,25;1,5"), "Bezeichnung", "Wert", "ProKilogramm");
+
+			string log = new RohstoffpreisImport(p).Importieren();
+
+			Assert.Equal("", Log(log));
+			Assert.Equal("8.2500|1.5000", Wert("SELECT CONCAT_WS('|',fpWert,fpProKilogramm) FROM rohstoffpreise WHERE aBezeichnung='Zinn'"));
+		}
+	
+		// J3: the protocol dialog shows the log file it is given (the profile's run entry); a missing
+		// file shows "Kein Eintrag".
+		[Fact]
+		public void ProtokollAnzeigen()
+		{
+			Anmelden();
+			Profil p = KundenProfil(Datei("10002;Beispiel AG"), "Kundennummer", "Firmenbezeichnung1");
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Kundenprofil.log"));
+			new KundenImport(p).Importieren();
+			p.LogSchließen();
+
+			using (Benutzerimport.Dialoge.Protokolldialog d = new Benutzerimport.Dialoge.Protokolldialog(p.Name, p.LogPfad))
+				Assert.Contains("| KUNDE | " + Path.Combine(Dir, "kunden.txt") + " | 1 | 0", Anzeige(d));
+			using (Benutzerimport.Dialoge.Protokolldialog d = new Benutzerimport.Dialoge.Protokolldialog("x", Path.Combine(Dir, "fehlt.log")))
+				Assert.Equal("Kein Eintrag", Anzeige(d));
+		}
+
+		private static string Anzeige(Form f)
+		{
+			foreach (Control c in f.Controls)
+				if (c is TextBox)
+					return c.Text;
+			return null;
+		}
+	
+		// J2 (contact persons): a contact line finds its customer by number and becomes his
+		// contact person; an unknown customer number is logged.
+		[Fact]
+		public void AnsprechpartnerAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer IN (10003,12099); INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (10003,1,'Kontakt GmbH');", Datenbank.Tenant);
+			string kundenID = Wert("SELECT KundenID FROM kunden WHERE Nummer=10003");
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Anprechpartnerlog"));
+			Profil p = Profil(ImportTyp.ANSPRECHPARTNER, new WaWiDataSet().Ansprechpartner, Datei("10003;Muster;Erika;030;1234567", "10004;Niemand;Otto;;"),
+				"Geschäftspartnernummer", "Name", "Vorname", "Telefonvorwahl", "Telefon");
+
+			string log = new AnsprechpartnerImport(p).Importieren();
+
+			Assert.Equal("Muster|Erika|030|1234567", Wert("SELECT CONCAT_WS('|',aNachname,aVorname,aVorw,aTelefon) FROM ansprechpartner WHERE KundenID=" + kundenID));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM ansprechpartner WHERE aNachname='Niemand'"));
+			Assert.Contains("Geschäftspartner nicht gefunden, AP: Otto Niemand", Log(log));
+		}
+	}
+}

@@ -21,10 +21,12 @@ namespace Fenvito.Tests
 		{
 			// the report settings are one cached row per program run
 			typeof(AuswertungEinrichtung).GetField("einrichtung", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			PeriodenAbschlussTests.PeriodenNeuLaden();
 		}
 
 		public void Dispose()
 		{
+			PeriodenAbschlussTests.PeriodenNeuLaden();
 			BuchungModulTests.FiBuParameterNeuLaden();
 			typeof(AuswertungEinrichtung).GetField("einrichtung", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		}

@@ -17,9 +17,22 @@ namespace Fenvito.Tests
 	/// </summary>
 	public class PeriodenAbschlussTests : IDisposable
 	{
+		public PeriodenAbschlussTests()
+		{
+			PeriodenNeuLaden();
+		}
+
 		public void Dispose()
 		{
 			BuchungModulTests.FiBuParameterNeuLaden();
+			PeriodenNeuLaden();
+		}
+
+		/// <summary>The current and next period are cached per program run: none is left to another test.</summary>
+		internal static void PeriodenNeuLaden()
+		{
+			foreach (string feld in new[] { "staticAktPeriode", "staticFolgePeriode" })
+				typeof(BuchungPeriode).GetField(feld, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		}
 
 		private static string Wert(string sql)

@@ -185,5 +185,22 @@ namespace Fenvito.Tests
 					new[] { werte.Rows[0]["Periode"], werte.Rows[0]["Wert"], werte.Rows[1]["Periode"], werte.Rows[1]["Wert"] });
 			}
 		}
+
+		// The P&L of a whole fiscal year leaves out the opening bookings (origin 4), as the
+		// single-period and period-range P&L do: 1000 Haben booked, 300 carried forward → Z1 = 1000.
+		[Fact]
+		public void GuVRechnungJahrOhneEröffnungsbuchungen()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM guvpositionen; INSERT INTO guvpositionen (GuVPositionID,aBezeichnung) VALUES (1,'Umsatzerlöse');"
+				+ "UPDATE sachkonto SET GuV=1 WHERE Nummer=8400;"
+				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer,eHerkunft) VALUES (50,3,1,0),(51,3,2,4);"
+				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,fpUmsatzSoll,fpUmsatzHaben) VALUES (50,8400,0,1000),(51,8400,0,300);",
+				Datenbank.Tenant);
+
+			GuVRechnung guv = new GuVRechnung(u, null, new GeschaeftsJahr(u, 1), 0, 0);
+
+			Assert.Equal(1000m, guv.Z1);
+		}
 	}
 }

@@ -137,6 +137,7 @@ namespace AuswertungModul
 						" left join buchungsperiode bp on bp.PeriodeID = b.PeriodeID " +
 						" left join sachkonto s on s.Nummer = bv.Konto " +
 						" where s.SKRNummer = " + FiBuModul.FiBuParameter.GetFibuParameter().SKR.ID +
+						" and b.eHerkunft <>" + 4 + // keine EBK-Buchungen
 						" and (bp.Jahr=" + jahr.DateBeginn.Year + " and bp.Monat>=" + jahr.DateBeginn.Month +
 						" or bp.Jahr=" + jahr.DateEnde.Year + " and bp.Monat<=" + jahr.DateEnde.Month + ") and s.guv = ";
 
@@ -146,6 +147,7 @@ namespace AuswertungModul
 						" left join buchungsperiode bp on bp.PeriodeID = b.PeriodeID " +
 						" left join sachkonto s on s.Nummer = bv.Konto " +
 						" where s.SKRNummer = " + FiBuModul.FiBuParameter.GetFibuParameter().SKR.ID +
+						" and b.eHerkunft <>" + 4 + // keine EBK-Buchungen
 						" and (bp.Jahr=" + jahr.DateBeginn.Year + " and bp.Monat>=" + jahr.DateBeginn.Month +
 						" or bp.Jahr=" + jahr.DateEnde.Year + " and bp.Monat<=" + jahr.DateEnde.Month + ")" +
 						" group by s.nummer";

@@ -131,5 +131,24 @@ namespace Fenvito.Tests
 				+ " WHERE s.aBezeichnung='Vortragsbuchung' AND b.aBelegNr1='SV 10001'"));
 			Assert.Equal("1|" + Jahresabschluss.Vorläufig.ID, Wert("SELECT CONCAT(bGesperrt,'|',eJahresabschluss) FROM buchungsperiode WHERE PeriodeID=11"));
 		}
+
+		// J23: the annual return of 2024 loads its form lines (no totals are computed for years
+		// after 2005); saving replaces the year's stored yearly return and its positions.
+		[Fact]
+		public void UStErklärungSpeichern()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM elsternummern; DELETE FROM ustva; DELETE FROM ustvapositionen;"
+				+ "INSERT INTO elsternummern (Zuordnungsnummer,Jahr,Zeile,Feld,Vordruck,Format) VALUES (3006001,2024,1,1,'USt2A','U');"
+				+ "INSERT INTO ustva (UStVAID,Periode,Jahr,eTyp) VALUES (5,0,2024," + UStVoranmeldungArt.Jährliche.ID + ");"
+				+ "INSERT INTO ustvapositionen (UStVAID,fpBetrag,Kennzahl) VALUES (5,10,81);", Datenbank.Tenant);
+
+			UStErklärung erklärung = new UStErklärung(u, 2024);
+			erklärung.Save();
+
+			Assert.Equal(1, erklärung.UStEListPos.Count);
+			Assert.Equal("1|0", Wert("SELECT CONCAT(COUNT(*),'|',SUM(UStVAID=5)) FROM ustva WHERE Jahr=2024"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM ustvapositionen"));
+		}
 	}
 }

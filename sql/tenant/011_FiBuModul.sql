@@ -348,7 +348,6 @@ CREATE TABLE IF NOT EXISTS elsternummern (
   Jahr INT NULL,
   Zeile INT NULL,
   Feld INT NULL,
-  eTyp INT NULL DEFAULT 0,
   Vordruck VARCHAR(32) NULL,
   Beschreibungstext VARCHAR(255) NULL,
   Format VARCHAR(16) NULL

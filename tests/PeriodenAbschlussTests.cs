@@ -28,11 +28,19 @@ namespace Fenvito.Tests
 			PeriodenNeuLaden();
 		}
 
-		/// <summary>The current and next period are cached per program run: none is left to another test.</summary>
+		/// <summary>
+		/// The current and next period and the tax keys are cached per program run: none is left
+		/// to another test.
+		/// </summary>
 		internal static void PeriodenNeuLaden()
 		{
 			foreach (string feld in new[] { "staticAktPeriode", "staticFolgePeriode" })
 				typeof(BuchungPeriode).GetField(feld, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			if (Steuerschlüssel.CacheDataFromDB)
+			{
+				Steuerschlüssel.CacheDataFromDB = false;
+				Steuerschlüssel.CacheDataFromDB = true;
+			}
 		}
 
 		private static string Wert(string sql)

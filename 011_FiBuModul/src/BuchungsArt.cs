@@ -32,13 +32,13 @@ namespace FiBuModul
         Vorlaufig = JahresabschlussErforderlich,
         /// <summary>Every booking possible (alleBuchungen)</summary>
         Buchbar = alleBuchungen,
-        /// <summary>Finally closed period: no booking (keineBuchung)</summary>
+        /// <summary>Finally closed (keineBuchung)</summary>
         Offiziell = keineBuchung,
-        /// <summary>Closed, yet every booking possible once unlocked (alleBuchungen)</summary>
+        /// <summary>Closed, but may be posted to once unlocked (alleBuchungen)</summary>
         OffiziellDarfBebucht = alleBuchungen,
-        /// <summary>Provisionally closed year: the provisional year change is due (JahresabschlussErforderlich)</summary>
+        /// <summary>A provisional year change is due first (JahresabschlussErforderlich)</summary>
         Vorläufig = JahresabschlussErforderlich,
-        /// <summary>Corrections only, once unlocked (nurUmbuchung)</summary>
+        /// <summary>Provisionally closed, corrections only (nurUmbuchung)</summary>
         Berichtigt = nurUmbuchung
     }
 }

@@ -1,18 +1,11 @@
-// Scaffold: classes of 015_Import that joined code names, declared until 015_Import joins (then this file is deleted).
+// Scaffold: the classes of 015_Import's files still left out of the build that joined code names, until they join (issue 12).
 using System;
-using System.Collections;
 using System.Windows.Forms;
-using Benutzerverwaltung;
-using CallaTia;
-using WindowsControlLibrary;
 
 namespace Import.FenvitoProjektTechnologieImport
 {
-	public class TechnologieImportFormular : FenvitoBaseForm
+	public class TechnologieImportFormular : WindowsControlLibrary.FenvitoBaseForm
 	{
-		public TechnologieImportFormular() : base(LizenzTyp.WaWi, "")
-		{
-			throw new NotImplementedException();
-		}
+		public TechnologieImportFormular() : base(CallaTia.LizenzTyp.PPS, "") { throw new NotImplementedException(); }
 	}
 }

@@ -1,25 +1,13 @@
-// Scaffold: the classes of 020_PersonalModul that joined code names, until that part joins (issue 7).
+// Scaffold: the classes of 020_PersonalModul's files still left out (their window is not built yet) that joined code names.
 using System;
+
 using System.Collections;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using CallaTia;
 using WindowsControlLibrary;
-
 namespace PersonalModul
 {
-	public class Personal
-	{
-		public Personal(int PersID) { throw new NotImplementedException(); }
-		public static void AusgeschiedeneMitarbeiterAlsEntlassenKennzeichnen() { throw new NotImplementedException(); }
-		public string VollName { get { throw new NotImplementedException(); } }
-		public int ID { get { throw new NotImplementedException(); } }
-	}
-
-	public class Leiharbeiter
-	{
-	}
-
 	public class PersonalPicker : WindowsControlLibrary.BasePicker
 	{
 		public int PersID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
@@ -30,28 +18,16 @@ namespace PersonalModul
 
 }
 
+namespace PersonalModul
+{
+
+
+}
+
 namespace Unternehmensstruktur
 {
-	public class Arbeitsplatz
-	{
-		public Arbeitsplatz(int id) { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } }
-		public string Bezeichnung { get { throw new NotImplementedException(); } }
-	}
 
-	public class ArbeitsplatzPicker : WindowsControlLibrary.BasePicker
-	{
-		public Arbeitsplatz Arbeitsplatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string ArbeitsplatzNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 
-	public class BereichePicker : WindowsControlLibrary.BasePicker
-	{
-		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int BereichsID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public override bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace AusstattungsModul
@@ -111,19 +87,5 @@ namespace PersonalModul
 
 namespace Unternehmensstruktur
 {
-	public class ArbeitsplatzFormular : FenvitoBaseForm
-	{
-		public ArbeitsplatzFormular(User user) : base(user, LizenzTyp.WaWi)
-		{
-			throw new NotImplementedException();
-		}
-	}
 
-	public class UnternehmensstrukturFormular : FenvitoBaseForm
-	{
-		public UnternehmensstrukturFormular(User user) : base(user, LizenzTyp.WaWi)
-		{
-			throw new NotImplementedException();
-		}
-	}
 }

@@ -1,16 +1,25 @@
-using System;
+using System.Windows.Forms;
 using Benutzerverwaltung;
-using CallaTia;
-using WindowsControlLibrary;
 
 namespace FiBuModul
 {
-	/// <summary>The accounting settings (not in the first commit: a module window whose licence check ends it).</summary>
-	public class FiBuEinrichtungDialog : FenvitoBaseForm
+	/// <summary>
+	/// The ledger set-up (FiBuParameter), also opened to set the dunning parameters.
+	/// </summary>
+	public class FiBuEinrichtungDialog : Form
 	{
-		public FiBuEinrichtungDialog(User user) : base(user, LizenzTyp.RW)
+		private readonly User user;
+		private readonly bool nurMahnwesen;
+
+		/// <summary>The whole settings dialog (not only the dunning part).</summary>
+		public FiBuEinrichtungDialog(User user) : this(user, false)
 		{
-			Text = "Buchhaltungseinrichtung";
+		}
+
+		public FiBuEinrichtungDialog(User user, bool nurMahnwesen)
+		{
+			this.user = user;
+			this.nurMahnwesen = nurMahnwesen;
 		}
 	}
 }

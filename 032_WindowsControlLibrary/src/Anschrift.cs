@@ -14,6 +14,8 @@ namespace WindowsControlLibrary
 		public string Ort = "";
 		public string Bundesland = "";
 		public int LandID;
+		/// <summary>The federal state (key of Bundesland), whose holidays apply.</summary>
+		public int BundID;
 		/// <summary>Name and code of the country, as a mask shows them (not stored with the address).</summary>
 		public string Land = "";
 		public string Ländercode = "";
@@ -55,6 +57,19 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>A stored copy of the address (a row of its own).</summary>
+		public Anschrift(Anschrift quelle)
+		{
+			Übernehmen(quelle);
+			Save();
+		}
+
+		/// <summary>Deletes the stored address.</summary>
+		public void Delete()
+		{
+			User.Current.Datenbankverbindung.nonquery("DELETE FROM anschrift WHERE AnschriftID=@id", new Parameter("id", id));
+		}
+
 		public int ID { get { return id; } }
 
 		public int AnschriftID { get { return id; } }
@@ -74,6 +89,12 @@ namespace WindowsControlLibrary
 				+ "' AND aPLZ='" + DbTools.Escape(plz) + "' AND aOrt='" + DbTools.Escape(ort) + "' AND aBundesland='" + DbTools.Escape(bundesland) + "'"))
 				liste.Add(new Anschrift(System.Convert.ToInt32(id)));
 			return liste.ToArray();
+		}
+
+		/// <summary>Appends the house number to the street, separated by a blank.</summary>
+		public void addHausNummer(string hausnummer)
+		{
+			Straße = (Straße + " " + hausnummer).Trim();
 		}
 
 		/// <summary>Takes over the fields of another address (this one keeps its own ID).</summary>

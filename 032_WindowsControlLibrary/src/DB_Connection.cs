@@ -32,6 +32,11 @@ namespace WindowsControlLibrary
 		public Parameter(string name, object value, System.Data.Odbc.OdbcType type) : this(name, value)
 		{
 		}
+
+		/// <summary>With the SQL type the value is meant as; the value is sent as it is.</summary>
+		public Parameter(string name, object value, System.Data.SqlDbType type) : this(name, value)
+		{
+		}
 	}
 
 	/// <summary>
@@ -121,8 +126,8 @@ namespace WindowsControlLibrary
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
 					// A name given twice (the same column set twice) keeps its first value.
-					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.TrimStart('@')))
-						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), ParameterWert(param[i].Value));
+					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.Trim().TrimStart('@')))
+						cmd.Parameters.AddWithValue("@" + param[i].Name.Trim().TrimStart('@'), ParameterWert(param[i].Value));
 			return cmd;
 		}
 
@@ -137,6 +142,8 @@ namespace WindowsControlLibrary
 				return ((EnumWrapper)value).ID;
 			if (value is IDatensatz)
 				return ((IDatensatz)value).ID;
+			if (value is Benutzerverwaltung.User)
+				return ((Benutzerverwaltung.User)value).ID;
 			if (value is LaufendeNummer)
 				return value.ToString();
 			if (value is FenvitoDate)
@@ -208,6 +215,16 @@ namespace WindowsControlLibrary
 			return new DataReaderEx(dt);
 		}
 
+		/// <summary>The whole result, read at once, as a plain data reader.</summary>
+		public IDataReader getResultReader(string sql)
+		{
+			DataTable dt = new DataTable();
+			using (MySqlCommand cmd = Command(sql, new Parameter[0]))
+			using (MySqlDataReader rd = cmd.ExecuteReader())
+				dt.Load(rd);
+			return dt.CreateDataReader();
+		}
+
 		private static string Text(object value)
 		{
 			return value == null || value is DBNull ? null : Convert.ToString(value);
@@ -221,24 +238,15 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>First column of all rows as text.</summary>
-		public IList getSingleColumn(string sql)
+		public IList getSingleColumn(string sql, params Parameter[] param)
 		{
 			ArrayList res = new ArrayList();
-			foreach (object o in getSingleColumn_Raw(sql))
+			foreach (object o in getSingleColumn_Raw(sql, param))
 				res.Add(Text(o));
 			return res;
 		}
 
 		/// <summary>First column of all rows as the database returns it.</summary>
-		public IList getSingleColumn_Raw(string sql, params Parameter[] param)
-		{
-			ArrayList res = new ArrayList();
-			using (DataReaderEx rd = getResultReaderEx(sql, param))
-				while (rd.Read())
-					res.Add(rd.GetValue(0));
-			return res;
-		}
-
 		/// <summary>Ends another connection of the server.</summary>
 		public void KillConnection(int connectionID)
 		{
@@ -254,27 +262,38 @@ namespace WindowsControlLibrary
 			return GetDateTime(true);
 		}
 
-		public IList getSingleColumn_Raw(string sql)
+		public IList getSingleColumn_Raw(string sql, params Parameter[] param)
 		{
 			ArrayList res = new ArrayList();
-			using (DataReaderEx rd = getResultReaderEx(sql))
+			using (DataReaderEx rd = getResultReaderEx(sql, param))
 				while (rd.Read())
 					res.Add(rd.GetValue(0));
 			return res;
 		}
 
 		/// <summary>All columns of the first row, or null without a row.</summary>
-		public IList getSingleRow(string sql)
+		public IList getSingleRow(string sql, params Parameter[] param)
 		{
-			IList rows = getmore(sql);
+			IList rows = getmore(sql, param);
 			return rows.Count > 0 ? (IList)rows[0] : null;
 		}
 
+		/// <summary>All columns of the first row as the database returns them, SQL NULL as null; null without a row.</summary>
+		public IList getSingleRow_Raw(string sql)
+		{
+			IList row = getSingleRow(sql);
+			if (row != null)
+				for (int i = 0; i < row.Count; i++)
+					if (row[i] is DBNull)
+						row[i] = null;
+			return row;
+		}
+
 		/// <summary>All rows, each an ArrayList of its column values as the database returns them.</summary>
-		public IList getmore(string sql)
+		public IList getmore(string sql, params Parameter[] param)
 		{
 			ArrayList res = new ArrayList();
-			using (DataReaderEx rd = getResultReaderEx(sql))
+			using (DataReaderEx rd = getResultReaderEx(sql, param))
 				while (rd.Read())
 				{
 					ArrayList row = new ArrayList(rd.FieldCount);
@@ -288,7 +307,7 @@ namespace WindowsControlLibrary
 		private static string Placeholder(Parameter p)
 		{
 			SqlExpression ex = p.Value as SqlExpression;
-			return ex != null ? ex.Text : "@" + p.Name;
+			return ex != null ? ex.Text : "@" + p.Name.Trim();
 		}
 
 		/// <summary>Inserts a row; empty (null) slots of the array are skipped.</summary>
@@ -299,7 +318,7 @@ namespace WindowsControlLibrary
 			{
 				if (p == null)
 					continue;
-				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
+				cols += (cols == "" ? "`" : ",`") + p.Name.Trim() + "`";
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
@@ -314,7 +333,7 @@ namespace WindowsControlLibrary
 			{
 				if (p == null)
 					continue;
-				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
+				cols += (cols == "" ? "`" : ",`") + p.Name.Trim() + "`";
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
@@ -330,7 +349,7 @@ namespace WindowsControlLibrary
 			string set = "";
 			foreach (Parameter p in param)
 				if (p != null)
-					set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
+					set += (set == "" ? "`" : ",`") + p.Name.Trim() + "`=" + Placeholder(p);
 			// An empty condition updates every row.
 			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + (string.IsNullOrEmpty(condition) ? "" : " WHERE " + condition), param))
 				return Ausführen(cmd);
@@ -432,6 +451,31 @@ namespace WindowsControlLibrary
 			return DateTime.Now;
 		}
 
+		/// <summary>A date and time read as text (gettext or a reader's ToString()): empty gives DateTime.MinValue.</summary>
+		public static DateTime DBStringToDateTime(string value)
+		{
+			return string.IsNullOrEmpty(value) ? DateTime.MinValue : Convert.ToDateTime(value);
+		}
+
+		/// <summary>A date read as text: empty gives DateTime.MinValue.</summary>
+		public static DateTime DBStringToDate(string value)
+		{
+			return DBStringToDateTime(value).Date;
+		}
+
+		/// <summary>A key for writing: -1 (none) is written as NULL.</summary>
+		public static object IntToDB(int value)
+		{
+			return value == -1 ? null : (object)value;
+		}
+
+		/// <summary>The first column of the first row, or null.</summary>
+		public object getScalar(string sql, params Parameter[] param)
+		{
+			object o = Command(sql, param).ExecuteScalar();
+			return o is DBNull ? null : o;
+		}
+
 		/// <summary>A key read as text (gettext): null or empty gives 0.</summary>
 		public static int DBToInt(string value)
 		{
@@ -442,6 +486,14 @@ namespace WindowsControlLibrary
 		public static int DBToInt(object value)
 		{
 			return value == null || value is DBNull ? -1 : Convert.ToInt32(value);
+		}
+
+		/// <summary>A date column's value; NULL or empty gives null.</summary>
+		public static FenvitoDate DBStringToFenvitoDate(object value)
+		{
+			if (value == null || value is DBNull || Convert.ToString(value) == "")
+				return null;
+			return new FenvitoDate(Convert.ToDateTime(value));
 		}
 
 		/// <summary>A key for writing: 0 or less (no record) is written as NULL.</summary>
@@ -490,6 +542,12 @@ namespace WindowsControlLibrary
 	{
 		public readonly DateAndTimeFunctions DateAndTime = new DateAndTimeFunctions();
 		public readonly SqlCacheFunction SQL_Cache = new SqlCacheFunction();
+
+		/// <summary>The column holds no value.</summary>
+		public Fenvito.Dal.Condition IsNull(Fenvito.Dal.TableColumn column)
+		{
+			return new Fenvito.Dal.Condition(column.QualifiedName + " IS NULL");
+		}
 
 		/// <summary>The hint that lets the server answer a SELECT from its query cache.</summary>
 		public class SqlCacheFunction
@@ -553,9 +611,22 @@ namespace WindowsControlLibrary
 			return DB_Connection.NullsafeInt(id);
 		}
 
+		/// <summary>The time as a quoted SQL literal: 'yyyy-MM-dd HH:mm:ss'.</summary>
+		public static string DateTimeToDBValueApostr(DateTime value)
+		{
+			return "'" + DateTimeToDBValue(value) + "'";
+		}
+
+		/// <summary>The time as SQL takes it (yyyy-MM-dd HH:mm:ss), for a quoted literal or a parameter.</summary>
 		public static object DateTimeToDBValue(DateTime value)
 		{
-			return value;
+			return value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>A date as a quoted SQL literal, for SQL put together as text.</summary>
+		public static string DateToDBValue(DateTime value)
+		{
+			return "'" + DB_Connection.DateToDBString(value) + "'";
 		}
 	}
 }

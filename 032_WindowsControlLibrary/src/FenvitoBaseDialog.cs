@@ -8,6 +8,15 @@ namespace WindowsControlLibrary
 		/// <summary>The dialog's tool tips.</summary>
 		protected ToolTip toolTip = new ToolTip();
 
+		/// <summary>Locks or unlocks the input fields of the control and all its children.</summary>
+		protected void SetEditable(Control control, bool editable)
+		{
+			if (control is IProtectableControl)
+				((IProtectableControl)control).Protected = !editable;
+			foreach (Control c in control.Controls)
+				SetEditable(c, editable);
+		}
+
 		public FenvitoBaseDialog()
 		{
 			FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -24,6 +33,12 @@ namespace WindowsControlLibrary
 		{
 			foreach (Control c in Controls)
 				SetEditierbar(c, ein);
+		}
+
+		/// <summary>Validates the input fields inside the control; false if one refuses its input.</summary>
+		protected bool ValidateAllControls(Control container)
+		{
+			return FenvitoDialogHelper.ValidateAllControls(container);
 		}
 
 		private static void SetEditierbar(Control c, bool ein)

@@ -9,16 +9,6 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public static class FenvitoEvents
 	{
-		private static bool cacheEvents;
-
-		/// <summary>Events are being collected instead of shown.</summary>
-		public static bool IsCacheEventsActive { get { return cacheEvents; } }
-
-		/// <summary>Stops collecting events.</summary>
-		public static void EndCacheEvents(object sender)
-		{
-			cacheEvents = false;
-		}
 
 		/// <summary>Shows an error that was caught instead of thrown.</summary>
 		public static void Notification(Exception ex)
@@ -43,5 +33,26 @@ namespace WindowsControlLibrary
 		{
 			MessageBox.Show(text, titel, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
+	
+		private static int cacheTiefe;
+
+		/// <summary>Events raised from now on are held back until EndCacheEvents (calls nest).</summary>
+		public static void BeginCacheEvents()
+		{
+			cacheTiefe++;
+		}
+
+		/// <summary>Ends a BeginCacheEvents; the outermost end releases the held-back events.</summary>
+		public static void EndCacheEvents(object sender)
+		{
+			if (cacheTiefe > 0)
+				cacheTiefe--;
+		}
+
+		/// <summary>Events are being held back (between BeginCacheEvents and EndCacheEvents).</summary>
+		public static bool EventsCached { get { return cacheTiefe > 0; } }
+
+		/// <summary>The same as EventsCached (the name the main window's crash handler uses).</summary>
+		public static bool IsCacheEventsActive { get { return EventsCached; } }
 	}
 }

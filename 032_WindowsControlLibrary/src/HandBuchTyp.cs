@@ -13,6 +13,12 @@ namespace WindowsControlLibrary
 		WaWi,
 		FiBu,
 		Mehrfachmodule,
-		Administratoren
+		Administratoren,
+		Edifact,
+		EdifactImport,
+		EDIFACT_Profile,
+		EDIFACTWerkzeugkasten,
+		Technikmodule,
+		Planung
 	}
 }

@@ -1,6 +1,6 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>A supplier or a manufacturer.</summary>
+	/// <summary>Which business partners a supplier picker offers.</summary>
 	public enum LieferantenTyp
 	{
 		Lieferant,

@@ -13,7 +13,7 @@ namespace Mandanten
 	{
 		public bool bDenyClosing = true;
 		public Timer timer1;
-		/// <summary>Runs while the window waits (advanced by timer1).</summary>
+		/// <summary>The progress a caller shows below the message.</summary>
 		public ProgressBar progressBar1;
 		private Label label1;
 
@@ -26,19 +26,15 @@ namespace Mandanten
 			this.bDenyClosing = bDenyClosing;
 			timer1 = new Timer();
 			timer1.Interval = 100;
-			progressBar1 = new ProgressBar();
-			progressBar1.Dock = DockStyle.Bottom;
-			progressBar1.Height = 12;
-			timer1.Tick += delegate
-			{
-				progressBar1.Value = progressBar1.Value >= progressBar1.Maximum ? progressBar1.Minimum : progressBar1.Value + 1;
-				label1.Refresh();
-			};
+			timer1.Tick += delegate { label1.Refresh(); };
 			label1 = new Label();
 			label1.Dock = DockStyle.Fill;
 			label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			label1.Text = Fenvito.Globalization.Sprachtools.Translate(text);
 			Controls.Add(label1);
+			progressBar1 = new ProgressBar();
+			progressBar1.Dock = DockStyle.Bottom;
+			progressBar1.Height = 16;
 			Controls.Add(progressBar1);
 			FormBorderStyle = FormBorderStyle.FixedSingle;
 			ControlBox = false;

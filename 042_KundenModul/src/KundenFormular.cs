@@ -1,17 +1,30 @@
-using System;
-using System.Collections;
 using System.Windows.Forms;
-using Benutzerverwaltung;
-using CallaTia;
-using WindowsControlLibrary;
+using GeschäftspartnerModul;
 
 namespace KundenModul
 {
-	public class KundenFormular : FenvitoBaseForm
+	/// <summary>
+	/// The customers' mask; opened for a search it returns the customer picked.
+	/// </summary>
+	public class KundenFormular : Form
 	{
-		public KundenFormular() : base(LizenzTyp.WaWi, "")
+		private readonly bool suche;
+
+		/// <summary>The window opened from the menu, not as a search.</summary>
+		public KundenFormular(Benutzerverwaltung.User user) : this(false, "")
 		{
-			Text = "KundenFormular";
 		}
+
+		public KundenFormular() : this(false, "")
+		{
+		}
+
+		public KundenFormular(bool suche, string nummer)
+		{
+			this.suche = suche;
+		}
+
+		/// <summary>The customer picked, or null.</summary>
+		public Geschäftspartner AusgewählterKunde { get; set; }
 	}
 }

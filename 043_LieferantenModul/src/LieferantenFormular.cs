@@ -1,17 +1,29 @@
-using System;
-using System.Collections;
 using System.Windows.Forms;
-using Benutzerverwaltung;
-using CallaTia;
+using GeschäftspartnerModul;
 using WindowsControlLibrary;
 
 namespace LieferantenModul
 {
-	public class LieferantenFormular : FenvitoBaseForm
+	/// <summary>
+	/// The suppliers' (or manufacturers') mask; opened for a search it returns the supplier picked.
+	/// </summary>
+	public class LieferantenFormular : Form
 	{
-		public LieferantenFormular(LieferantenTyp lieferantenTyp) : base(LizenzTyp.WaWi, "")
+		private readonly LieferantenTyp typ;
+		private readonly bool suche;
+
+		/// <summary>The window opened from the menu, not as a search.</summary>
+		public LieferantenFormular(LieferantenTyp typ) : this(typ, false, "")
 		{
-			Text = "LieferantenFormular";
 		}
+
+		public LieferantenFormular(LieferantenTyp typ, bool suche, string nummer)
+		{
+			this.typ = typ;
+			this.suche = suche;
+		}
+
+		/// <summary>The supplier picked, or null.</summary>
+		public Geschäftspartner AusgewählterLieferant { get; set; }
 	}
 }

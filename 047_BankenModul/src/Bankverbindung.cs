@@ -20,7 +20,42 @@ namespace BankenModul
 		{
 		}
 
+		/// <summary>The account with this key among the partner's accounts (loaded from its row).</summary>
+		public Bankverbindung(Bankverbindungen bankverbindungen, int id)
+		{
+			Bankverbindung bv = GetByID(id);
+			if (bv == null)
+				throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Bankverbindung {0} nicht gefunden", id));
+			this.id = bv.id;
+			bank = bv.bank;
+			kontonummer = bv.kontonummer;
+			swift = bv.swift;
+			iban = bv.iban;
+			standard = bv.standard;
+		}
+
 		/// <summary>The account with this key, or null.</summary>
+		/// <summary>A new bank connection in the list; it is stored when the list is saved.</summary>
+		public Bankverbindung(Bankverbindungen liste)
+		{
+			liste.Hinzufügen(this);
+		}
+
+		/// <summary>Writes the connection as one of the list with this ID; a new one gets its row.</summary>
+		public void Save(int bankverbindungenID)
+		{
+			Parameter[] p = new Parameter[]
+			{
+				new Parameter("BankverbindungenID", bankverbindungenID), new Parameter("bStandard", standard),
+				new Parameter("aBLZ", bank == null ? "" : bank.BLZ), new Parameter("aBankname", bank == null ? "" : bank.Name),
+				new Parameter("aKontonummer", kontonummer), new Parameter("aSWIFT", swift), new Parameter("aIBAN", iban)
+			};
+			if (DatensatzToolkit.IsValidID(id))
+				User.Current.Datenbankverbindung.UpdateValues("bankverbindung", "BankverbindungID=" + id, p);
+			else
+				id = User.Current.Datenbankverbindung.InsertValues_ID("bankverbindung", p);
+		}
+
 		public static Bankverbindung GetByID(int id)
 		{
 			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
@@ -46,14 +81,16 @@ namespace BankenModul
 
 		public int ID { get { return id; } }
 
-		public Bank Bank { get { return bank; } }
+		public int BankverbindungID { get { return id; } }
 
-		public string Kontonummer { get { return kontonummer; } }
+		public Bank Bank { get { return bank; } set { bank = value; } }
+
+		public string Kontonummer { get { return kontonummer; } set { kontonummer = value; } }
 
 		/// <summary>The bank's BIC.</summary>
-		public string SWIFT { get { return swift; } }
+		public string SWIFT { get { return swift; } set { swift = value; } }
 
-		public string IBAN { get { return iban; } }
+		public string IBAN { get { return iban; } set { iban = value; } }
 
 		/// <summary>The partner's default account among its accounts.</summary>
 		public bool Standard { get { return standard; } }
@@ -61,6 +98,16 @@ namespace BankenModul
 		private bool modified;
 
 		public bool Modified { get { return modified; } }
+
+		/// <summary>Writes the account back to its row.</summary>
+		public void Save()
+		{
+			User.Current.Datenbankverbindung.UpdateValues("bankverbindung", "BankverbindungID=" + id,
+				new Parameter("aBLZ", bank.BLZ), new Parameter("aBankname", bank.Name),
+				new Parameter("aKontonummer", kontonummer), new Parameter("aSWIFT", swift),
+				new Parameter("aIBAN", iban), new Parameter("bStandard", standard));
+			modified = false;
+		}
 
 		/// <summary>The record is not stored yet (it has no key).</summary>
 		public bool IsNew { get { return ID == 0; } }

@@ -65,9 +65,9 @@ namespace Betriebskalender.SchichtModell
 			this.cobSuchArt.Items.Add(Nummer);
 			this.cobSuchArt.SelectedIndex= 0;
 
-			this.lvSchichtModell.SetColumnTypes(new FenvitoColumnTypes[] { FenvitoColumnTypes.Ganzzahl,
-																 FenvitoColumnTypes.Ganzzahl,
-																 FenvitoColumnTypes.Ganzzahl});
+			this.lvSchichtModell.SetColumnTypes(new FenvitoColumnTypes[] { FenvitoColumnTypes.Integer,
+																 FenvitoColumnTypes.Integer,
+																 FenvitoColumnTypes.Integer});
 			User = Benutzerverwaltung.User.Current;
 		}
 

@@ -227,7 +227,7 @@ namespace DublettenModul.Base
 		/// <param name="o">zu untersuchene Object</param>
 		/// <param name="PropertyTypen">Array von Type[] mit den PropertyTypen, die untersucht werden sollen</param>
 		/// <returns>Rückgabe ist der PropertyInfo</returns>
-		public static System.Collections.ArrayList getProperties (object o, System.Type[] PropertyTypen)
+		public static System.Collections.ArrayList getProperties (object o, params System.Type[] PropertyTypen)
 		{
 			return Basis.getProperties(o.GetType(),PropertyTypen);
 		}
@@ -240,7 +240,7 @@ namespace DublettenModul.Base
 		/// <param name="typ">zu untersuchene Type</param>
 		/// <param name="PropertyTypen">Array von Type[] mit den PropertyTypen, die untersucht werden sollen</param>
 		/// <returns>Rückgabe ist der PropertyInfo</returns>
-		public static System.Collections.ArrayList getProperties (System.Type typ, System.Type[] PropertyTypen)
+		public static System.Collections.ArrayList getProperties (System.Type typ, params System.Type[] PropertyTypen)
 		{
 			// GetProperties() returns public instance properties only. A property is taken only
 			// when its type equals a listed type exactly, so derived types do not count, and only
@@ -343,7 +343,7 @@ namespace DublettenModul.Base
 					vergleichpattern = "";
 					for (i=0;i<suchfelder.Count;i++)
 					{
-						strEq = datfelder[k, suchfelder[i].ToString()].ToString();
+						strEq = Convert.ToString(datfelder[k, suchfelder[i].ToString()]);
 						for(j=0; j < strEq.Length; j++)
 						{
 							if(strEq[j] == ' ')
@@ -353,7 +353,7 @@ namespace DublettenModul.Base
 						vergleichpattern += strEq;
 						// A field that is empty in the pattern row is remembered by name and given
 						// length 0. It is then left out of the text for every comparison row.
-						if (datfelder[k,suchfelder[i].ToString()].ToString() == "")
+						if (Convert.ToString(datfelder[k,suchfelder[i].ToString()]) == "")
 						{
 							nulllengthpattern.Add(suchfelder[i].ToString());
 							lengthpattern.Add(0);
@@ -379,9 +379,9 @@ namespace DublettenModul.Base
 							// Example: pattern "Meier" + "Köln" with Ort empty in row i gives the
 							// text "Meier" plus 4 spaces.
 							if (!nulllengthpattern.Contains(suchfeld))
-							if (datfelder[i,suchfeld].ToString() != "")
+							if (Convert.ToString(datfelder[i,suchfeld]) != "")
 							{
-								strEq = datfelder[i,suchfeld].ToString();
+								strEq = Convert.ToString(datfelder[i,suchfeld]);
 								for(j=0; j < strEq.Length; j++)
 								{
 									if(strEq[j] == ' ')

@@ -15,7 +15,7 @@ using System.Text;
 using System.Reflection;
 using System.Drawing.Imaging;
 using BelegeModul;
-using Fenvito.Dal.Schema.Tables;
+using static Fenvito.Dal.Schema.Tables;
 using Fenvito.Dal;
 using Fenvito.Globalization;
 
@@ -88,7 +88,7 @@ namespace EDIFACT
     private WindowsControlLibrary.FenvitoComboBox cbZielobjekt;
 
     public EdifactMappingEditor(Benutzerverwaltung.User user)
-        : base(user, CallaTia.LizenzTyp.Edifact, "43")
+        : base(user, CallaTia.LizenzTyp.WaWi_EDIFACT, "43")
     {
       this.user = user;
       InitializeComponent();
@@ -108,7 +108,7 @@ namespace EDIFACT
     }
 
     public EdifactMappingEditor(Benutzerverwaltung.User user, string profilID, string profilTyp)
-        : base(user, CallaTia.LizenzTyp.Edifact, "43")
+        : base(user, CallaTia.LizenzTyp.WaWi_EDIFACT, "43")
     {
       this.user = user;
       InitializeComponent();
@@ -137,7 +137,7 @@ namespace EDIFACT
     }
 
     public EdifactMappingEditor(Benutzerverwaltung.User user, EdifactEnums.Bearbeitungstyp bearbeitungsTyp)
-        : base(user, CallaTia.LizenzTyp.Edifact, "43")
+        : base(user, CallaTia.LizenzTyp.WaWi_EDIFACT, "43")
     {
       this.user = user;
       InitializeComponent();
@@ -1637,9 +1637,8 @@ namespace EDIFACT
         xw.Flush();
         stream = (MemoryStream)xw.BaseStream;
         byte[] xmlContent = new byte[stream.Length - 1];
-        // GetBuffer returns the whole internal buffer, which can be longer than the written data,
-        // so trailing zero bytes may be stored. The array allocated just above is replaced.
-        xmlContent = stream.GetBuffer();
+        // The array allocated just above is replaced by the written data.
+        xmlContent = stream.ToArray();
 
         if (!profilUeberschreiben)
         {

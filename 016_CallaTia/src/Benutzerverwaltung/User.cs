@@ -91,12 +91,6 @@ namespace Benutzerverwaltung
 			get { return new CallaTia.Rechte((CallaTia.Access)DB_Connection.DBToInt(dbc.gettext("SELECT eRechte FROM User WHERE UserID=@id", new Parameter("id", id)))); }
 		}
 
-		/// <summary>Like RolePermission, but a refusal throws SecurityException.</summary>
-		public void RolePermissionEx(string recht, CallaTia.RoleAccess zugriff)
-		{
-			if (!RolePermission(recht, zugriff))
-				throw new System.Security.SecurityException("Sie haben nicht die nötigen Rechte (" + recht + ", " + zugriff + ").");
-		}
 
 		/// <summary>Reads the user again; type and rights are read from the table each time they are asked.</summary>
 		public void Refresh()
@@ -137,6 +131,17 @@ namespace Benutzerverwaltung
 		/// The user holds this access under a rights code. The tenant keeps no role table: a
 		/// logged-in user has every access to the masks his licences open.
 		/// </summary>
+		public bool RolePermissionEx(string recht, CallaTia.RoleAccess zugriff)
+		{
+			return RolePermission(recht, zugriff);
+		}
+
+		/// <summary>The user's e-mail address (User.aEmail).</summary>
+		public string Mail
+		{
+			get { return dbc.gettext("SELECT aEmail FROM User WHERE UserID=@id", new Parameter("id", id)) ?? ""; }
+		}
+
 		public bool RolePermission(string recht, CallaTia.RoleAccess zugriff)
 		{
 			return true;
@@ -182,6 +187,7 @@ namespace Benutzerverwaltung
 
 
 		public bool MandantOffline { get { return mandant.MandantOffline; } }
+
 
 		/// <summary>The ODBC data source the report engine reaches this tenant through, once built.</summary>
 		public string DSN { get; set; }

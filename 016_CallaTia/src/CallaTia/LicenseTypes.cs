@@ -34,9 +34,16 @@ namespace CallaTia
         Gold = 0x0C001D,
         /// <summary>The standard edition (trip templates of the log book need it).</summary>
         Standard = 0x110031,
+        /// <summary>Chargeable windows of the company calendar (shift models).</summary>
+        IstKostenpflichtig = 0x0E0056,
         Test = 0x0D0025,
         Business = 0x0E0042,
         Professional = 0x10004A,
+        Duplikate = 0xF10012,
+        /// <summary>The premium edition (month close).</summary>
+        Premiumversion = 0xF3004F,
+        /// <summary>The Fenvito Plus edition (year-end close).</summary>
+        FenvitoPlus = 0xF4005F,
         Formular = 0xE10035,
         Kernel2_Fax = 0xE20039,
         Base = 0xE40055,

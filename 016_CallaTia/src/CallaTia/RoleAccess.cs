@@ -5,9 +5,17 @@ namespace CallaTia
 	{
 		View,
 		Update,
-		Read,
-		Edit,
-		Insert,
+		/// <summary>Any access level: asks only whether the role is held.</summary>
+		None,
+		New,
+		Delete,
+		// Further names the callers use:
+		Read = View,
+		Write = Update,
+		Create = New,
+		AddNew = New,
+		Edit = Update,
+		Insert = New,
 		Exec,
 		Office,
 		Kopieren_Einrichten,

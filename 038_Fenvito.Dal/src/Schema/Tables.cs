@@ -15,6 +15,25 @@ namespace Fenvito.Dal.Schema
 		public static readonly KontaktadressenTable Kontaktadressen = new KontaktadressenTable();
 		public static readonly KontaktadressenbildTable Kontaktadressenbild = new KontaktadressenbildTable();
 		public static readonly AnredeTable Anrede = new AnredeTable();
+		public static readonly ProfileTable Profile = new ProfileTable();
+		public static readonly SkripteTable Skripte = new SkripteTable();
+		public static readonly FeldzuordnungTable Feldzuordnung = new FeldzuordnungTable();
+		public static readonly KundenTable Kunden = new KundenTable();
+		public static readonly LieferantenartikelstammTable Lieferantenartikelstamm = new LieferantenartikelstammTable();
+		public static readonly BestellungartikelpositionenTable Bestellungartikelpositionen = new BestellungartikelpositionenTable();
+		public static readonly BasisartikelTable Basisartikel = new BasisartikelTable();
+		public static readonly LagereinzelobjekteTable Lagereinzelobjekte = new LagereinzelobjekteTable();
+		public static readonly ArtikeldokumenteTable Artikeldokumente = new ArtikeldokumenteTable();
+		public static readonly RabatteTable Rabatte = new RabatteTable();
+		public static readonly VariantenTable Varianten = new VariantenTable();
+		public static readonly ArtikeloptionTable Artikeloption = new ArtikeloptionTable();
+		public static readonly KundenkategorienzuordnungTable Kundenkategorienzuordnung = new KundenkategorienzuordnungTable();
+		public static readonly TermineTable Termine = new TermineTable();
+		public static readonly KontakteTable Kontakte = new KontakteTable();
+		public static readonly KundendokumenteTable Kundendokumente = new KundendokumenteTable();
+		public static readonly AnsprechpartnerTable Ansprechpartner = new AnsprechpartnerTable();
+		public static readonly EinkaufbelegTable Einkaufbeleg = new EinkaufbelegTable();
+		public static readonly BuchungTable Buchung = new BuchungTable();
 		public static readonly AnschriftTable Anschrift = new AnschriftTable();
 		public static readonly FahrtenbuchTable Fahrtenbuch = new FahrtenbuchTable();
 		public static readonly FahrtenbuchreiseTable Fahrtenbuchreise = new FahrtenbuchreiseTable();
@@ -30,5 +49,16 @@ namespace Fenvito.Dal.Schema
 		public static readonly TransportartenTable Transportarten = new TransportartenTable();
 		public static readonly MandantTable Mandant = new MandantTable();
 		public static readonly WaehrungTable Waehrung = new WaehrungTable();
+		public static readonly EdifactmessageTable Edifactmessage = new EdifactmessageTable();
+		public static readonly EdifactsegmentTable Edifactsegment = new EdifactsegmentTable();
+		public static readonly EdifactqualifierTable Edifactqualifier = new EdifactqualifierTable();
+		public static readonly EdifactprofilTable Edifactprofil = new EdifactprofilTable();
+		public static readonly EdifactschnittstelleTable Edifactschnittstelle = new EdifactschnittstelleTable();
+		public static readonly SchnittstellendefinitionTable Schnittstellendefinition = new SchnittstellendefinitionTable();
+		public static readonly EdifacttransaktionenTable Edifacttransaktionen = new EdifacttransaktionenTable();
+		public static readonly EdifactnachrichtenTable Edifactnachrichten = new EdifactnachrichtenTable();
+		public static readonly EdifactgruppenTable Edifactgruppen = new EdifactgruppenTable();
+		public static readonly EinkaufartikelpositionenTable Einkaufartikelpositionen = new EinkaufartikelpositionenTable();
+		public static readonly KassenblattTable Kassenblatt = new KassenblattTable();
 	}
 }

@@ -43,7 +43,7 @@ namespace EDIFACT.Dialoge
 		/// This constructor opens the general profile maintenance. Details are filled only through
 		/// the SelectedIndexChanged handler, so nothing is shown until the user selects a profile.
 		/// </summary>
-		public EdifactProfilDialog(Benutzerverwaltung.User user):base(CallaTia.LizenzTyp.EDIFACT_Konfigurieren_EDIFACT_Profile, "43")
+		public EdifactProfilDialog(Benutzerverwaltung.User user):base(CallaTia.LizenzTyp.WaWi_EDIFACT, "43")
 		{
 			InitializeComponent();
 			InitFenvitoBaseClass(edifactProfilSuchPanel1, tabControl2, true);
@@ -57,7 +57,7 @@ namespace EDIFACT.Dialoge
 		/// the panel before InitFenvitoBaseClass runs, and the details are filled only when the list
 		/// already has items, because DatenEintragen loads whatever the panel reports as selected.
 		/// </summary>
-		public EdifactProfilDialog(Benutzerverwaltung.User user, string profilTyp):base(CallaTia.LizenzTyp.EDIFACT_Konfigurieren_EDIFACT_Profile_auswählen, "43")
+		public EdifactProfilDialog(Benutzerverwaltung.User user, string profilTyp):base(CallaTia.LizenzTyp.WaWi_EDIFACT, "43")
 		{
 			InitializeComponent();
 			edifactProfilSuchPanel1.ProfilTyp = profilTyp;
@@ -132,7 +132,7 @@ namespace EDIFACT.Dialoge
 			this.colStruktur = new System.Windows.Forms.ColumnHeader();
 			this.colZuordnung = new System.Windows.Forms.ColumnHeader();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-			this.edifactProfilSuchPanel1 = new EDIFACT.Dialoge.EdifactProfilSuchPanel();
+			this.edifactProfilSuchPanel1 = new EDIFACT.EdifactProfilSuchPanel();
 			this.tabControl2.SuspendLayout();
 			this.tabAllgemein.SuspendLayout();
 			this.gbNachrichtenInfo.SuspendLayout();
@@ -790,7 +790,7 @@ namespace EDIFACT.Dialoge
 
 		private void buSchnittstellenDef_Click(object sender, System.EventArgs e)
 		{
-			EDIFACT.Dialoge.EdifactSchnittstellenDialog dlg = new EDIFACT.Dialoge.EdifactSchnittstellenDialog();
+			EDIFACT.EdifactSchnittstellenDialog dlg = new EDIFACT.EdifactSchnittstellenDialog();
 			dlg.ShowDialog();
 		}
 

@@ -1,0 +1,421 @@
+using System;
+using System.Globalization;
+using System.Reflection;
+using Benutzerverwaltung;
+using BuchungModul;
+using FiBuModul;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>
+	/// The posting engine (025): journal entries with tax and open items, split postings, paying
+	/// open items, reversing bookings, posting sessions, recurring bookings, due dates and cash
+	/// discount, payment runs, the cash book and dunning.
+	/// </summary>
+	public class BuchungModulTests : IDisposable
+	{
+		/// <summary>The cached ledger set-up of these tests is not left to the next test class.</summary>
+		public void Dispose()
+		{
+			FiBuParameterNeuLaden();
+		}
+
+		internal static void FiBuParameterNeuLaden()
+		{
+			typeof(FiBuParameter).GetField("staticParameter", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		}
+
+		private static string Wert(string sql)
+		{
+			return User.Current.Datenbankverbindung.gettext(sql);
+		}
+
+		private static decimal Betrag(string sql)
+		{
+			string w = Wert(sql);
+			return string.IsNullOrEmpty(w) ? 0m : Convert.ToDecimal(w, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// SKR03 in fiscal year 2024, period 03/2024 current and 04/2024 next; accounts 1200 bank,
+		/// 8400 revenue 19 %, 8300 revenue 7 %, 1776 VAT 19 %, 1771 VAT 7 %, 4400 costs, 1400
+		/// receivables, 1576 input tax, 3736 discount received; tax keys 3 (19 %) and 2 (7 %); an open
+		/// session.
+		/// </summary>
+		internal static User Einrichten()
+		{
+			// the program's classes work on the current login's connection
+			User u = Datenbank.User == null ? null : User.Current;
+			Datenbank.Sql("DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto;"
+				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel; DELETE FROM personenkonto; DELETE FROM kunden;"
+				+ "DELETE FROM buchung; DELETE FROM buchungsvorgang; DELETE FROM sitzung; DELETE FROM offene_posten;"
+				+ "DELETE FROM zahlung; DELETE FROM zahlungsposition; DELETE FROM opzahlungzuordnung;"
+				+ "DELETE FROM wiederkehrendebuchung; DELETE FROM wksachkonto; DELETE FROM kostenstelle; DELETE FROM kstkontozuordnung;"
+				+ "DELETE FROM zahlungsbedingungen; DELETE FROM datensatzsperre;"
+				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,aBezeichnung) VALUES (1,0,'Nullschlüssel'); UPDATE steuerschluessel SET SteuerschluesselID=0;"
+				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,eSchluesselart,aBezeichnung,fpSteuersatz,Erloeskonto,MwStKonto,SkontoKonto) VALUES"
+				+ " (3,3,1,'USt 19 %',19,2,3,9),(2,2,1,'USt 7 %',7,5,6,9),(9,9,2,'VSt 19 %',19,NULL,NULL,9);"
+				+ "UPDATE steuerschluessel SET VStKonto=8, Kostenkonto=4 WHERE SteuerschluesselID=9;"
+				+ "INSERT INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);"
+				+ "INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus) VALUES (3,1,3,2024,1,1),(4,1,4,2024,2,2);"
+				+ "INSERT INTO fibuparameter (FiBuParameterID,eSKR,eKontonummern,GeschaeftsJahrID,bEingerichtet,bSollBesteuerung) VALUES (1,3,4,1,1,1);"
+				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES"
+				+ " (1,1200,3,'Bank',3,1),(2,8400,3,'Erlöse 19 %',1,8),(3,1776,3,'Umsatzsteuer 19 %',1,1),(4,4400,3,'Kosten',0,4),"
+				+ " (5,8300,3,'Erlöse 7 %',1,8),(6,1771,3,'Umsatzsteuer 7 %',1,1),(7,1400,3,'Forderungen',0,1),(8,1576,3,'Vorsteuer 19 %',2,1),"
+				+ " (9,3736,3,'Skonto',0,3),(10,1600,3,'Verbindlichkeiten',0,1),(11,9000,3,'Saldenvorträge Sachkonten',0,9),(12,9008,3,'Saldenvorträge Debitoren',0,9),(13,9009,3,'Saldenvorträge Kreditoren',0,9);"
+				+ "UPDATE fibuparameter SET KontoForderungen=7, KontoVerbindlichkeiten=10, KontoSaldenvortragSK=11, KontoSaldenvortragKu=12, KontoSaldenvortragLi=13;"
+				+ "INSERT INTO zahlungsbedingungen (ZBedID,aMatchcode,aBezeichnung,SkontoTage,NettoTage,fpSkonto) VALUES (1,'1','2 % 10 Tage, 30 Tage netto',10,30,2);",
+				Datenbank.Tenant);
+			// the ledger set-up is cached per program run: load it again from the new tables
+			FiBuParameterNeuLaden();
+			FiBuParameter.GetFibuParameter(u);
+			return u;
+		}
+
+		/// <summary>Customer 10001 with its person account and payment terms 1 (2 % 10 days, 30 net).</summary>
+		internal static IKontoInterface Kunde(User u)
+		{
+			PersonKonto neu = new PersonKonto(u, KontoArt.Kunde);
+			Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (1,10001,1,'Muster GmbH','Muster GmbH'," + neu.ID + ",1);",
+				Datenbank.Tenant);
+			return PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde);
+		}
+
+		private static IKontoInterface Konto(User u, int nummer)
+		{
+			return KontoFactory.CreateKonto(u, nummer, KontoArt.Sachkonto);
+		}
+
+		internal static Standardbuchung Buchung(User u, Sitzung s, int soll, int haben, decimal betrag, int stSchl)
+		{
+			Standardbuchung b = new Standardbuchung(u);
+			b.AktPeriode = new BuchungPeriode(u, BPStatus.Aktuell);
+			b.SitzungID = s.ID;
+			b.KontoSoll = Konto(u, soll);
+			b.KontoHaben = Konto(u, haben);
+			b.AktStSchl = Steuerschlüssel.SteuerschlüsselLaden(u, stSchl);
+			b.Betrag = betrag;
+			b.Belegdatum = new DateTime(2024, 3, 15);
+			b.BuchungDatum = new DateTime(2024, 3, 15);
+			return b;
+		}
+
+		// J1: 119.00 from 1200 to 8400 with the 19 % key → 1200 S 119, 8400 H 100, 1776 H 19, and
+		// the account balances follow.
+		[Fact]
+		public void StandardbuchungMitSteuer()
+		{
+			User u = Einrichten();
+			Sitzung s = new Sitzung(u);
+			Buchung(u, s, 1200, 8400, 119m, 3).StandardBuchungVerbuchen();
+
+			Assert.Equal(19m, Betrag("SELECT fpSteuerBetrag1 FROM buchung"));
+			Assert.Equal(100m, Betrag("SELECT fpStSchlWert1 FROM buchung"));
+			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
+			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=8400"));
+			Assert.Equal(19m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
+			Assert.Equal(100m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
+			Assert.Equal(-119m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
+			Assert.Equal(19m, SachKonto.SachKontoLaden(u, 1776).SaldoAktuell);
+		}
+
+		// J4: deleting booking no. 2 of 3 reverses its turnover; no. 3 becomes no. 2. Bookings of
+		// another fiscal year keep their numbers.
+		[Fact]
+		public void BuchungLöschenNummernAufrücken()
+		{
+			User u = Einrichten();
+			Sitzung s = new Sitzung(u);
+			Buchung(u, s, 1200, 8400, 119m, 3).StandardBuchungVerbuchen();
+			Standardbuchung zweite = Buchung(u, s, 1200, 8400, 238m, 3);
+			zweite.StandardBuchungVerbuchen();
+			Standardbuchung dritte = Buchung(u, s, 1200, 8300, 107m, 2);
+			dritte.StandardBuchungVerbuchen();
+			// a later booking of another fiscal year
+			Datenbank.Sql("INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus) VALUES (99,2,1,2025,1,0);"
+				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer) VALUES (1000,99,7);", Datenbank.Tenant);
+
+			new Standardbuchung(u, zweite.ID).Delete();
+
+			Assert.Equal(100m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
+			Assert.Equal(-226m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
+			Assert.Equal("1,2", Wert("SELECT GROUP_CONCAT(Nummer ORDER BY BuchungID) FROM buchung WHERE PeriodeID=3"));
+
+			// the last booking of the year: no later one to renumber in it
+			new Standardbuchung(u, dritte.ID).Delete();
+			Assert.Equal("7", Wert("SELECT Nummer FROM buchung WHERE BuchungID=1000"));
+		}
+
+		// J5: closing a session marks its bookings posted (eStapelKennzeichen 1) and the session
+		// inactive; a posted booking can no longer be deleted.
+		[Fact]
+		public void SitzungBeenden()
+		{
+			User u = Einrichten();
+			Sitzung s = new Sitzung(u);
+			Standardbuchung b = Buchung(u, s, 1200, 8400, 119m, 3);
+			b.StandardBuchungVerbuchen();
+			Buchung(u, s, 4400, 1200, 50m, 0).StandardBuchungVerbuchen();
+
+			Sitzung.SitzungBeenden(u, s);
+
+			Assert.Equal("0", Wert("SELECT bAktiv+0 FROM sitzung WHERE SitzungID=" + s.ID));
+			Assert.Equal("2", Wert("SELECT COUNT(*) FROM buchung WHERE eStapelKennzeichen=1 AND SitzungID=" + s.ID));
+			Assert.Throws<ApplicationException>(() => new Standardbuchung(u, b.ID).Delete());
+		}
+
+		// J6: a booking posted periodically stores its recurring booking with the number of
+		// repetitions.
+		[Fact]
+		public void WiederkehrendeBuchungSpeichern()
+		{
+			User u = Einrichten();
+			Standardbuchung b = Buchung(u, new Sitzung(u), 4400, 1200, 50m, 0);
+			b.PeriodischVerbuchen = true;
+			b.AnzWiederholungen = 12;
+			b.WiederkehrendeZBEDID = -1;
+			b.StandardBuchungVerbuchen();
+
+			Assert.Equal("12", Wert("SELECT AnzahlWiederholung FROM wiederkehrendebuchung WHERE UrsprungBuchungID=" + b.ID));
+			Assert.Equal("4400", Wert("SELECT KontoSoll FROM wiederkehrendebuchung"));
+		}
+
+		// J7: a customer booking creates its open item with the due dates and discount of the
+		// customer's terms: 2 %/10 days, 30 net, document date 01.03.2024, 1000 → discount date
+		// 11.03., due 31.03., discount 20.
+		[Fact]
+		public void OffenerPostenFälligkeitUndSkonto()
+		{
+			User u = Einrichten();
+			IKontoInterface kunde = Kunde(u);
+			Standardbuchung b = Buchung(u, new Sitzung(u), 1200, 8400, 1000m, 0);
+			b.KontoSoll = kunde;
+			b.Belegdatum = new DateTime(2024, 3, 1);
+			b.StandardBuchungVerbuchen();
+
+			Assert.Equal("2024-03-11", Wert("SELECT DATE_FORMAT(dateFaelligmitSK1,'%Y-%m-%d') FROM offene_posten"));
+			Assert.Equal("2024-03-31", Wert("SELECT DATE_FORMAT(dateFaelligOhneSK,'%Y-%m-%d') FROM offene_posten"));
+			Assert.Equal(20m, Betrag("SELECT fpSkontoBetrag1 FROM offene_posten"));
+			Assert.Equal(1000m, Betrag("SELECT fpRestbetragSoll FROM offene_posten"));
+			// the customer line and the receivables line
+			Assert.Equal(1000m, Betrag("SELECT fpUmsatzSoll FROM buchungsvorgang WHERE Konto=1400"));
+		}
+
+		// J10: a cash sheet opened with 500 takes +120 and -80 → closing balance 540; a receipt
+		// that would take the till below zero fails the balance check; the tax in 119 at 19 % is 19.
+		[Fact]
+		public void KassenbuchBestand()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Endbestand = 500m;
+			Kassenblatt blatt = new Kassenblatt(u, buch);
+			Assert.Equal(500m, blatt.Anfangsbestand);
+
+			Kassenbeleg einnahme = new Kassenbeleg(u, blatt);
+			einnahme.BetragEinnahme = 120m;
+			einnahme.Save();
+			Kassenbeleg ausgabe = new Kassenbeleg(u, blatt);
+			ausgabe.BetragAusgabe = 80m;
+			ausgabe.Save();
+
+			Assert.Equal(540m, blatt.Ausrechnen_Kassenblatt());
+			Assert.Equal(540m, Betrag("SELECT fpEndbestand FROM kassenblatt WHERE KassenblattID=" + blatt.ID));
+			Assert.True(blatt.BeständePrüfen());
+
+			Kassenbeleg zuviel = new Kassenbeleg(u, blatt);
+			zuviel.BetragAusgabe = 600m;
+			zuviel.Save();
+			Assert.False(blatt.BeständePrüfen());
+
+			Assert.Equal(19m, einnahme.SteuerBerechnen(119m, Steuerschlüssel.SteuerschlüsselLaden(u, 3)));
+		}
+
+		// J3: a customer's open item of 119 paid in full from the bank → the item is settled
+		// (eStatus 0, nothing left), a payment of 119 is recorded, the customer's balance is 0.
+		[Fact]
+		public void OffenenPostenBezahlen()
+		{
+			User u = Einrichten();
+			IKontoInterface kunde = Kunde(u);
+			Sitzung s = new Sitzung(u);
+			Standardbuchung rechnung = Buchung(u, s, 1200, 8400, 119m, 3);
+			rechnung.KontoSoll = kunde;
+			rechnung.StandardBuchungVerbuchen();
+			int opID = int.Parse(Wert("SELECT OPID FROM offene_posten"));
+
+			Standardbuchung zahlung = Buchung(u, s, 1200, 1200, 119m, 0);
+			zahlung.KontoHaben = kunde;
+			zahlung.OPs.Add(opID);
+			Assert.True(zahlung.OPBuchung(RestbetragDialogResult.OKStandard, ZahlungsArt.Überweisung, 0m, false));
+
+			Assert.Equal("0", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
+			Assert.Equal(0m, Betrag("SELECT fpRestbetragSoll-fpRestbetragHaben FROM offene_posten WHERE OPID=" + opID));
+			Assert.Equal(119m, Betrag("SELECT fpGesamtBetrag FROM zahlung"));
+			Assert.Equal(0m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
+		}
+
+		// J12: a customer's open item of 1000, due 40 days ago, level-1 rate 9 % → interest
+		// 1000 × 9 / 100 / 360 × 40 = 10.00, and it is proposed for dunning; a blocked customer's
+		// item is not.
+		[Fact]
+		public void MahnvorschlagZinsen()
+		{
+			User u = Einrichten();
+			Kunde(u);
+			Datenbank.Sql("DELETE FROM mahnstufe; INSERT INTO mahnstufe (MahnStufeID,Nummer,aBezeichnung,Kulanztage,fpZinssatz,fpGebuehr)"
+				+ " VALUES (1,1,'1. Mahnung',5,9,2.5);"
+				+ "INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateFaelligOhneSK,MahnStufe)"
+				+ " VALUES (1,1,1,1000,1000,CURDATE() - INTERVAL 40 DAY,0);", Datenbank.Tenant);
+
+			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
+
+			Assert.Equal(10m, Betrag("SELECT fpZinsen FROM offene_posten WHERE OPID=1"));
+			Assert.Equal("1,1", Wert("SELECT CONCAT(bMahnVorschlag+0,',',bMahnstatus+0) FROM offene_posten WHERE OPID=1"));
+
+			Datenbank.Sql("UPDATE kunden SET bMahnsperre=1;", Datenbank.Tenant);
+			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
+			Assert.Equal("0", Wert("SELECT bMahnstatus+0 FROM offene_posten WHERE OPID=1"));
+		}
+
+		private static Hilfskonto Teil(User u, int konto, decimal brutto, KontoSeite seite, int stSchl)
+		{
+			Hilfskonto h = new Hilfskonto();
+			h.Konto = Konto(u, konto);
+			h.BruttoNetto = BruttoNetto.Brutto;
+			h.Betrag = brutto;
+			h.KontoSeite = seite;
+			h.Steuerschlüssel = Steuerschlüssel.SteuerschlüsselLaden(u, stSchl);
+			return h;
+		}
+
+		// J2: 226 split: Soll 1200 226 / Haben 8400 119 at 19 % and 8300 107 at 7 % → 8400 H 100
+		// with 19 VAT, 8300 H 100 with 7 VAT, the header's tax slots 19 and 7. A Haben side of
+		// 225 is refused as not balanced.
+		[Fact]
+		public void AufteilenBuchen()
+		{
+			User u = Einrichten();
+			// the empty account the split lines are booked against
+			Datenbank.Sql("INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES (14,0,3,'',0,0);", Datenbank.Tenant);
+			Standardbuchung b = Buchung(u, new Sitzung(u), 1200, 8400, 226m, 0);
+			BuchungModul.AufteilenBuchen a = new BuchungModul.AufteilenBuchen(b, b.KontoSoll, b.KontoHaben);
+			a.Steuerschlüssel[0] = Steuerschlüssel.SteuerschlüsselLaden(u, 3);
+			a.Steuerschlüssel[1] = Steuerschlüssel.SteuerschlüsselLaden(u, 2);
+			a.Konten.Add(Teil(u, 1200, 226m, KontoSeite.Soll, 0));
+			a.Konten.Add(Teil(u, 8400, 119m, KontoSeite.Haben, 3));
+			Hilfskonto sieben = Teil(u, 8300, 107m, KontoSeite.Haben, 2);
+			a.Konten.Add(sieben);
+
+			sieben.Betrag = 106m;
+			Assert.Throws<ApplicationException>(() => a.Verbuchen());
+			sieben.Betrag = 107m;
+			a.Verbuchen();
+
+			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=8400"));
+			Assert.Equal(19m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
+			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=8300"));
+			Assert.Equal(7m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1771"));
+			Assert.Equal(226m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
+			Assert.Equal("19.0000/7.0000", Wert("SELECT CONCAT(fpSteuerBetrag1,'/',fpSteuerBetrag2) FROM buchung"));
+		}
+
+		// J8: a transfer paying a supplier's item of 119 with 116.62 and 2.38 discount (19 % key)
+		// → supplier S 119, discount account H 2.00, input tax H 0.38, bank H 116.62; the item is
+		// settled.
+		[Fact]
+		public void ZahlungslaufVerbuchen()
+		{
+			User u = Einrichten();
+			// costs booked with input tax
+			Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400;", Datenbank.Tenant);
+			PersonKonto neu = new PersonKonto(u, KontoArt.Lieferant);
+			Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (2,70001,2,'Lieferant AG','Lieferant AG'," + neu.ID + ",1);",
+				Datenbank.Tenant);
+			IKontoInterface lieferant = PersonKonto.PersonKontoLaden(u, 70001, KontoArt.Lieferant);
+			Sitzung s = new Sitzung(u);
+			Standardbuchung rechnung = Buchung(u, s, 4400, 1200, 119m, 9);
+			rechnung.KontoHaben = lieferant;
+			rechnung.StandardBuchungVerbuchen();
+			int opID = int.Parse(Wert("SELECT OPID FROM offene_posten"));
+			// the payment proposal's amounts
+			Datenbank.Sql("UPDATE offene_posten SET fpZahlungsBetrag=116.62, fpSkontoAbzug=2.38 WHERE OPID=" + opID, Datenbank.Tenant);
+
+			Zahlung zahlung = new Zahlung(u, ZahlungsArt.Überweisung);
+			zahlung.GesamtBetrag = 116.62m;
+			zahlung.Save();
+			Zahlungsposition position = new Zahlungsposition(u, zahlung);
+			new OPZahlungZuordnung(u, position, new OffenePosten(u, opID));
+			zahlung.Verbuchen(s, Konto(u, 1200), new DateTime(2024, 3, 20), "Z1", "Zahlungslauf");
+
+			int buchung = int.Parse(Wert("SELECT MAX(BuchungID) FROM buchung"));
+			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=70001 AND BuchungID=" + buchung));
+			Assert.Equal(2m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=3736 AND BuchungID=" + buchung));
+			Assert.Equal(0.38m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1576 AND BuchungID=" + buchung));
+			Assert.Equal(116.62m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1200 AND BuchungID=" + buchung));
+			Assert.Equal("0", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
+		}
+
+		// J4: deleting an open session deletes its bookings (turnover reversed) and the session.
+		[Fact]
+		public void SitzungLöschen()
+		{
+			User u = Einrichten();
+			Sitzung s = new Sitzung(u);
+			Buchung(u, s, 1200, 8400, 119m, 3).StandardBuchungVerbuchen();
+			Buchung(u, s, 4400, 1200, 50m, 0).StandardBuchungVerbuchen();
+
+			new Sitzung(u, s.ID).Delete();
+
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM buchung"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM sitzung WHERE SitzungID=" + s.ID));
+			Assert.Equal(0m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
+			Assert.Equal(0m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
+		}
+
+		// Deleting an unposted payment (a cancelled payment run) releases its open items' payment
+		// block and collection flag.
+		[Fact]
+		public void ZahlungLöschenGibtOffenePostenFrei()
+		{
+			User u = Einrichten();
+			Kunde(u);
+			Datenbank.Sql("INSERT INTO offene_posten (OPID,KundenID,eStatus,fpRestbetragSoll,bZahlungGesperrt,bZVSammel) VALUES (5,1,1,100,1,1);", Datenbank.Tenant);
+			Zahlung zahlung = new Zahlung(u, ZahlungsArt.Lastschrift);
+			zahlung.Save();
+			Zahlungsposition position = new Zahlungsposition(u, zahlung);
+			new OPZahlungZuordnung(u, position, new OffenePosten(u, 5));
+
+			new Zahlung(u, zahlung.ID).Delete();
+
+			Assert.Equal("0,0", Wert("SELECT CONCAT(bZahlungGesperrt+0,',',bZVSammel+0) FROM offene_posten WHERE OPID=5"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM zahlung"));
+		}
+
+		// J3, part payment: 100 of the customer's 119 → the item stays open with 19 left, the
+		// customer's balance is -19.
+		[Fact]
+		public void OffenenPostenTeilweiseBezahlen()
+		{
+			User u = Einrichten();
+			IKontoInterface kunde = Kunde(u);
+			Sitzung s = new Sitzung(u);
+			Standardbuchung rechnung = Buchung(u, s, 1200, 8400, 119m, 3);
+			rechnung.KontoSoll = kunde;
+			rechnung.StandardBuchungVerbuchen();
+			int opID = int.Parse(Wert("SELECT OPID FROM offene_posten"));
+
+			Standardbuchung zahlung = Buchung(u, s, 1200, 1200, 100m, 0);
+			zahlung.KontoHaben = kunde;
+			zahlung.OPs.Add(opID);
+			Assert.True(zahlung.OPBuchung(RestbetragDialogResult.UnbezahltNetto, ZahlungsArt.Überweisung, -19m, false));
+
+			Assert.Equal("1", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
+			Assert.Equal(19m, Betrag("SELECT fpRestbetragSoll-fpRestbetragHaben FROM offene_posten WHERE OPID=" + opID));
+			Assert.Equal(-19m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
+		}
+	}
+}

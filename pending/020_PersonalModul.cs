@@ -14,6 +14,12 @@ namespace PersonalModul
 	{
 	}
 
+	public class Quali
+	{
+		public Quali(Personal personal) { throw new NotImplementedException(); }
+		public Quali(Leiharbeiter leiharbeiter) { throw new NotImplementedException(); }
+	}
+
 	public class PersonalPicker : WindowsControlLibrary.BasePicker
 	{
 		public int PersID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }

@@ -101,3 +101,37 @@ namespace PPS.Ressourcen
 		public void SetModified() { throw new NotImplementedException(); }
 	}
 }
+
+namespace PPS.Planung.Technologien.Zeitplanung
+{
+	public class ZeitPlanungObjekt
+	{
+	}
+}
+
+namespace PPS.Planung.Technologien.Logging
+{
+	public class HistoryLogHelper
+	{
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	public class Technologie
+	{
+	}
+
+	public abstract class MatZuordnungBase
+	{
+	}
+
+	public class VerantwortungsBereich
+	{
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung
+{
+	public enum Materialplanungstyp {aus, vorlauf, bestellungen, bestellungenBestätigt}
+}

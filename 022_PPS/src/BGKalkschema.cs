@@ -1,7 +1,6 @@
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien.Zeitplanung;
 using WindowsControlLibrary;
-using WindowsControlLibrary.DpmModul;
 using WindowsControlLibrary.Logging;
 using PPS.Ressourcen;
 using PPS.Ressourcen.Pool;

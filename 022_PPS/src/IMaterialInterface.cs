@@ -1,5 +1,4 @@
 using WindowsControlLibrary;
-using WindowsControlLibrary.DpmModul;
 using PPS.Stammdaten;
 
 namespace PPS

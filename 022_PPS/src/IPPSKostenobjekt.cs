@@ -1,5 +1,6 @@
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien.Zeitplanung;
+using PPS.Kalkulation;
 
 
 

@@ -1,8 +1,8 @@
 using System.Collections;
 using WindowsControlLibrary;
-using WindowsControlLibrary.DpmModul;
 using PPS.Stammdaten;
 using PPS.Planung.Technologien.Zeitplanung;
+using PPS.Kalkulation;
 
 namespace PPS
 {

@@ -7,7 +7,6 @@ using WindowsControlLibrary.Data;
 using PPS.Data;
 using Fenvito.Globalization;
 using Benutzerverwaltung;
-using PPS.Basisdaten.Grunddaten;
 
 namespace PPS
 {

@@ -3,7 +3,6 @@ using ArtikelModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
 
-using PPS.Globals;
 
 namespace PPS
 {

@@ -1,7 +1,6 @@
 using Benutzerverwaltung;
 using PPS.Fertigungsauftrag.Druckoptionen;
 using PPS.Planung.Kapazitätsplanung;
-using PPS.Planung.Pläne;
 using PPS.Planung.Technologien.Druckoptionen;
 using System;
 using System.Data;
@@ -11,7 +10,6 @@ using System.Drawing;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary.SpecialControls;
-using Fenvito.Data.DB;
 using Fenvito.Globalization;
 
 namespace PPS

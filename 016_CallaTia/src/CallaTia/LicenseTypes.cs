@@ -40,6 +40,8 @@ namespace CallaTia
         Formular = 0xE10035,
         Kernel2_Fax = 0xE20039,
         Base = 0xE40055,
+        /// <summary>Planning calculation with time norms (asked by 022's machine hour rate).</summary>
+        ModulPlanungsrechnungZeitnormen = 0xF40067,
         Null = 0
     }
     public enum LizenzStatus : int

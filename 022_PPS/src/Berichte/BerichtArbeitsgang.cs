@@ -8,15 +8,12 @@ using System.Windows.Forms;
 
 using Benutzerverwaltung;
 using FormularModul;
-using FormularModul.Datenquellen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Data;
 
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.BasisKlassen;
 using PPS.Planung.Technologien;
-using Fenvito.SpezialBerichte;
 
 namespace PPS.Berichte
 {

@@ -11,14 +11,8 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Data;
 using Benutzerverwaltung;
 using Fenvito.Globalization;
-using Fenvito.SpezialBerichte;
-using PPS.Qualitätsmanagement;
-using PPS.Basisdaten;
-using PPS.Arbeitsgänge;
 using PPS.Planung.Technologien;
-using PPS.Einstellung;
 using PPS.Fertigungsaufträge;
-using PPS.Basisdaten.PersonenEinstellungen;
 
 namespace PPS.Berichte
 {

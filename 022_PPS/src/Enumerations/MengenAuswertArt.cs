@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using WindowsControlLibrary.Data;
-using PPS.Planung.Kooperation;
-using PPS.Planung.Dokumente;
 using WindowsControlLibrary;
 
 using Fenvito.Globalization;

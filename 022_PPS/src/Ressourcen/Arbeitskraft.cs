@@ -22,6 +22,7 @@ using GeschäftspartnerModul;
 using LieferantenModul;
 using FormularModul;
 using PersonalModul;
+using PPS.Kalkulation;
 
 namespace PPS.Ressourcen
 {

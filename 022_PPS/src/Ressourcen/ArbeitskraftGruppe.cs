@@ -32,7 +32,7 @@ namespace PPS.Ressourcen
 
 		ArrayList arbeitskraftListe;
 
-		PPS.Stammdaten.SpezifikationStatus spstatus;
+		PPS.Ressourcen.SpezifikationStatus spstatus;
 
 		PPS.Kalkulation.Kostenobjekt k;
 
@@ -177,7 +177,7 @@ namespace PPS.Ressourcen
 				this.headerID = dr.GetInt32("HeaderID");
 				this.Bemerkung = dr.GetString("aBemerkung");
 				this.ressourcenStatus = PPS.Enumerations.RessourcenStatus.GetByID(dr.GetInt32("HStatus"));
-				this.spstatus = PPS.Stammdaten.SpezifikationStatus.GetByID(dr.GetInt32("AGStatus"));
+				this.spstatus = PPS.Ressourcen.SpezifikationStatus.GetByID(dr.GetInt32("AGStatus"));
 				this.History.Enabled = true;
 			}
 			// The locker is rebuilt after each load because QueryEditmode reloads and headerID
@@ -294,14 +294,14 @@ namespace PPS.Ressourcen
 			{
 				throw new System.ApplicationException(Sprachtools.Translate("Diese Arbeitkraft ist bereits zugeordnet!\nWählen Sie bitte eine andere."));
 			}
-			if (arbeitskraftListe == null || arbeitskraftListe.Count == 0 || spstatus == PPS.Stammdaten.SpezifikationStatus.Keines)
+			if (arbeitskraftListe == null || arbeitskraftListe.Count == 0 || spstatus == PPS.Ressourcen.SpezifikationStatus.Keines)
 			{ return; }
 
 			System.Int32[] aktSchichtWert = SchichtWerte((Arbeitskraft)arbeitskraftListe[0]);
 			System.Int32[] neueSchichtWerte = SchichtWerte (ak);
 
 			// TEAM requires the same shift model and the same current shift.
-			if (spstatus == PPS.Stammdaten.SpezifikationStatus.Team)
+			if (spstatus == PPS.Ressourcen.SpezifikationStatus.Team)
 			{
 				if (aktSchichtWert[0] == neueSchichtWerte[0] && aktSchichtWert[1] == neueSchichtWerte[1])
 				{
@@ -548,7 +548,7 @@ namespace PPS.Ressourcen
 				}
 				// TEAM keeps the sum; Gespann and Keines use the average, e.g. three members at
 				// 30, 40, 50 give 40.
-				if (this.SpStatus == PPS.Stammdaten.SpezifikationStatus.Gespann || this.SpStatus == PPS.Stammdaten.SpezifikationStatus.Keines)
+				if (this.SpStatus == PPS.Ressourcen.SpezifikationStatus.Gespann || this.SpStatus == PPS.Ressourcen.SpezifikationStatus.Keines)
 				{
 					Kostenobjekt.KostenTSLohn /= ArbeitskraftListe.Count;
 					Kostenobjekt.KostenTA /= ArbeitskraftListe.Count;
@@ -591,7 +591,7 @@ namespace PPS.Ressourcen
 			get{return this.modified;}
 		}
 
-		public PPS.Stammdaten.SpezifikationStatus SpStatus
+		public PPS.Ressourcen.SpezifikationStatus SpStatus
 		{
 			get {return this.spstatus;}
 			set 

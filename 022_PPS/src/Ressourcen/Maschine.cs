@@ -5,12 +5,9 @@ using System.Collections;
 using AnlagenBuchhaltung.AnlagenGüter;
 using Betriebskalender;
 using Betriebskalender.EinsatzPlanung;
-using Betriebskalender.Feiertage;
 using FiBuModul;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Features;
 using WindowsControlLibrary.Logging;
-using WindowsControlLibrary.PropertiesConfiguration;
 using WindowsControlLibrary.SpecialControls;
 using Benutzerverwaltung;
 using WindowsControlLibrary.Data;	// Data_Import
@@ -20,9 +17,9 @@ using PPS.Planung.Kapazitätsplanung.Einplanung;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Logging;
 using PPS.Planung.Technologien.Zeitplanung;
-using PPS.Planung.Technologien.Detaildatensaetze;
 using PPS.Enumerations;
 using Fenvito.Globalization;
+using PPS.Kalkulation;
 
 namespace PPS.Ressourcen {
 	/// <summary>

@@ -3,15 +3,14 @@ using System.Collections;
 using System.Data.SqlClient;
 using ArtikelModul;
 using Benutzerverwaltung;
-using DatabaseLibrary;
 using FiBuModul;
 using PPS.Enumerations;
 using PPS.Planung.Technologien.Zeitplanung;
 using PPS.Ressourcen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
-using Fenvito.Infrastructure.SqlGeneration;
 using Fenvito.Globalization;
+using PPS.Kalkulation;
 
 namespace PPS.Stammdaten
 {

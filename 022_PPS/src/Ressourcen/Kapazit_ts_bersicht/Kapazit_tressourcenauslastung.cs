@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Data;
 using System.Drawing;
 using WindowsControlLibrary;
-using DatabaseLibrary;
 using PPS.Planung.Kapazitätsplanung;
 using PPS.Planung.Technologien.Zeitplanung;
 using Betriebskalender.Betriebskalender;

@@ -7,7 +7,6 @@ using System.Globalization;
 using Fenvito.Data;
 
 using NPlot;
-using Velvania.Globalization;
 
 
 namespace PPS.Ressourcen.Kapazitätsübersicht {

@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 
 using Fenvito.Globalization;
 
-using Datenbank;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 using Unternehmensstruktur;

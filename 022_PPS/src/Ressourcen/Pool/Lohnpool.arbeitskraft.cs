@@ -5,6 +5,7 @@ using WindowsControlLibrary.Data;
 using WindowsControlLibrary.SpecialControls;
 using PPS.Planung.Technologien.Logging;
 using Fenvito.Dal;
+using PPS.Kalkulation;
 
 namespace PPS.Ressourcen.Pool
 {

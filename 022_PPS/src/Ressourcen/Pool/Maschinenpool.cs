@@ -2,15 +2,11 @@ using System;
 using System.Collections;
 using Fenvito.Globalization;
 using PPS.Ressourcen;
-using PPS.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
-using PPS.Bestellungen;
+using Benutzerverwaltung;
 
 using System.Data;
-using PPS.Ressourcen.Gruppen;
-using PPS.Ressourcen.ZusatzKosten;
-using PPS.Ressourcen.Werkzeuge;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien.Logging;
 using System.Collections.Generic;

@@ -4,6 +4,7 @@ using System.Text;
 using PPS;
 using PPS.Stammdaten;
 using Fenvito.Globalization;
+using PPS.Kalkulation;
 
 namespace PPS.Ressourcen.Pool
 {

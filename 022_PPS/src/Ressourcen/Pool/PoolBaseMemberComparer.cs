@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using PPS.Kalkulation;
 
 namespace PPS.Ressourcen.Pool 
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using PPS.Interfaces;
 
 using Benutzerverwaltung;
 
@@ -19,7 +18,6 @@ using PPS.Planung.Technologien;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
-using PPS.Stammdaten.Pool;
 
 namespace PPS.Ressourcen.Pool
 {

@@ -17,8 +17,8 @@ namespace PPS.Ressourcen.RessLaufkarten
 		private WindowsControlLibrary.FenvitoLabel lbRessVon;
 		private WindowsControlLibrary.FenvitoComboBox cbRessArt;
 		private WindowsControlLibrary.FenvitoLabel lbRessBis;
-		private Ressourcen.RessLaufkarten.RessourcenPicker ucRessVon;
-		private Ressourcen.RessLaufkarten.RessourcenPicker ucRessBis;
+		private PPS.RessourcenPicker ucRessVon;
+		private PPS.RessourcenPicker ucRessBis;
         /// <summary>
         /// Benötigte Designervariable
         /// </summary>
@@ -97,9 +97,9 @@ namespace PPS.Ressourcen.RessLaufkarten
             this.lbRessArt = new WindowsControlLibrary.FenvitoLabel();
             this.lbRessVon = new WindowsControlLibrary.FenvitoLabel();
             this.cbRessArt = new WindowsControlLibrary.FenvitoComboBox();
-            this.ucRessVon = new PPS.Ressourcen.RessLaufkarten.RessourcenPicker();
+            this.ucRessVon = new PPS.RessourcenPicker();
             this.lbRessBis = new WindowsControlLibrary.FenvitoLabel();
-            this.ucRessBis = new PPS.Ressourcen.RessLaufkarten.RessourcenPicker();
+            this.ucRessBis = new PPS.RessourcenPicker();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using WindowsControlLibrary.Message;
 using System.Windows.Forms;
 using Fenvito.Globalization;
 using Fenvito.Data;

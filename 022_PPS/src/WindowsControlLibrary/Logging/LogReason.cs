@@ -1,7 +1,6 @@
 using WindowsControlLibrary;
 using System.Data.SqlClient;
 using WindowsControlLibrary.Logging;
-using InterfacesWaWi;
 
 namespace WindowsControlLibrary.Logging
 {

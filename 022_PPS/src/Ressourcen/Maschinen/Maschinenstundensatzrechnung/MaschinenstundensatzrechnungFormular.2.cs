@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using DatabaseLibrary;
 
 namespace PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung
 {

@@ -346,7 +346,7 @@ namespace PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung {
 			// The fixed-asset hints run only when the basic runtime data is valid and an asset
 			// accounting licence exists. They never change the result, so missing asset values do
 			// not block saving.
-			if (gültig && Lizenzen.GetLicenseCount(LizenzTyp.AnlagenBuchhaltung) > 0) {
+			if (gültig && Lizenzen.GetLicenseCount(LizenzTyp.RW_AlgBh) > 0) {
 				if (maschine.AnlagenGut == null) {
 					FenvitoEvents.Notification(Sprachtools.Translate(""));
 					FenvitoEvents.Notification(Sprachtools.Translate("Sie haben kein Anlagengut zugeordnet. Bitte geben Sie die folgende Werte in der Kartei \"Fixe Kosten\" in der Maschinenkostensatzrechnung ein:"));

@@ -1,0 +1,60 @@
+using System.Collections;
+using Benutzerverwaltung;
+using PPS.Kalkulation;
+using PPS.Planung.Technologien.Zeitplanung;
+using PPS.Stammdaten;
+using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls;
+
+namespace PPS.Ressourcen
+{
+	/// <summary>
+	/// A tool as a resource: its row in RessourcenHeader (TypID Werkzeug). No part of the first
+	/// commit holds it; RessourcenFactory creates it for a header of that type.
+	/// </summary>
+	public class Werkzeug : IRessourcenInterface
+	{
+		private int id;
+		private int headerID;
+		private string nummer = "";
+		private string bezeichnung = "";
+		private bool modified;
+		private Kostenobjekt kostenobjekt = new Kostenobjekt();
+
+		public Werkzeug(int id)
+		{
+			this.id = id;
+			using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT RessourcenHeaderID, aNummer FROM RessourcenHeader WHERE RessourcenID = @id AND TypID = @typ",
+				new Parameter("id", id), new Parameter("typ", StrukturTyp.Werkzeug.StrukturID)))
+			{
+				if (dr.Read())
+				{
+					headerID = dr.GetInt32("RessourcenHeaderID");
+					nummer = dr.GetString("aNummer");
+				}
+			}
+		}
+
+		public int ID { get { return id; } }
+		public bool IsNew { get { return id == 0; } }
+		public bool Modified { get { return modified; } }
+		public void SetModified() { modified = true; }
+
+		public bool IsHumanRessource { get { return false; } }
+		public Werkbereich Werkbereich { get; set; }
+		public StrukturTyp StrukturTyp { get { return StrukturTyp.Werkzeug; } }
+		public int RessourcenHeaderID { get { return headerID; } }
+		public Kostenobjekt Kostenobjekt { get { return kostenobjekt; } set { kostenobjekt = value; } }
+		public ZeitPlanungObjekt ZeitPlanungObjekt { get { return null; } }
+		public ArrayList AbwesenheitListe { get { return new ArrayList(); } }
+		public int SchichtModellSetID { get { return 0; } }
+		public string Nummer { get { return nummer; } set { nummer = value; } }
+		public string Bezeichnung { get { return bezeichnung; } set { bezeichnung = value; } }
+
+		public Kostenobjekt GetNeueKostenAusStamm()
+		{
+			return kostenobjekt;
+		}
+	}
+}

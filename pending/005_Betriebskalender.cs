@@ -7,3 +7,14 @@ namespace Betriebskalender.Betriebskalender
 	{
 	}
 }
+
+namespace Betriebskalender.EinsatzPlanung
+{
+	public class AbwesenheitObj
+	{
+		public WindowsControlLibrary.FenvitoDate AbwesenheitVon;
+		public WindowsControlLibrary.FenvitoDate AbwesenheitBis;
+		public DateTime AbwZeitVon;
+		public DateTime AbwZeitBis;
+	}
+}

@@ -22,17 +22,6 @@ namespace PPS.Fertigungsaufträge
 	}
 }
 
-namespace PPS.Planung.Technologien
-{
-	public class PositionsTyp : WindowsControlLibrary.EnumWrapper
-	{
-		private PositionsTyp(int val, string bez) : base(val, bez) { }
-
-		public static PositionsTyp Arbeitsgang = new PositionsTyp(1, "Arbeitsgang");
-		public static PositionsTyp Material = new PositionsTyp(6, "Material");
-	}
-}
-
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
 	public partial class LeitstandEinzelfertigungFormular : Form
@@ -62,59 +51,23 @@ namespace PPS.Planung.Arbeitsgänge
 	}
 }
 
-namespace PPS
-{
-	public interface IRessourcenInterface : WindowsControlLibrary.IDatensatz, WindowsControlLibrary.IDatabaseRow
-	{
-	}
-
-	public class RessourcenPicker : WindowsControlLibrary.BasePicker
-	{
-		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string RessourcenNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.SpecialControls.StrukturTyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-}
-
-namespace PPS.Ressourcen
-{
-	public class Maschine : PPS.IRessourcenInterface
-	{
-		public Maschine(int id) { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } }
-		public bool IsNew { get { throw new NotImplementedException(); } }
-		public bool Modified { get { throw new NotImplementedException(); } }
-		public void Save() { throw new NotImplementedException(); }
-		public void Reject() { throw new NotImplementedException(); }
-		public void SetModified() { throw new NotImplementedException(); }
-	}
-
-	// No part of the first commit holds Werkzeug; it belongs to 022's namespace PPS.Ressourcen.
-	public class Werkzeug : PPS.IRessourcenInterface
-	{
-		public Werkzeug(int id) { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } }
-		public bool IsNew { get { throw new NotImplementedException(); } }
-		public bool Modified { get { throw new NotImplementedException(); } }
-		public void Save() { throw new NotImplementedException(); }
-		public void Reject() { throw new NotImplementedException(); }
-		public void SetModified() { throw new NotImplementedException(); }
-	}
-}
-
 namespace PPS.Planung.Technologien.Zeitplanung
 {
 	public class ZeitPlanungObjekt
 	{
+		public ZeitPlanungObjekt(IRessourcenInterface ressource) { throw new NotImplementedException(); }
 	}
 }
 
-namespace PPS.Planung.Technologien.Logging
+namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-	public class HistoryLogHelper
+	public class RessourcenChecker
 	{
+		public RessourcenChecker(DateTime möglicherStart, IRessourcenInterface iri) { throw new NotImplementedException(); }
+		public bool IsBelegt(DateTime date2check) { throw new NotImplementedException(); }
 	}
 }
+
 
 namespace PPS.Planung.Technologien
 {
@@ -129,9 +82,32 @@ namespace PPS.Planung.Technologien
 	public class VerantwortungsBereich
 	{
 	}
+
+	public class PositionsTyp : WindowsControlLibrary.EnumWrapper
+	{
+		private PositionsTyp(int val, string bez) : base(val, bez) { }
+
+		public static PositionsTyp Arbeitsgang = new PositionsTyp(1, "Arbeitsgang");
+		public static PositionsTyp Maschine = new PositionsTyp(3, "Maschine");
+		public static PositionsTyp Material = new PositionsTyp(6, "Material");
+	}
+
+	public partial class TechnologieEditForm : Form
+	{
+	}
 }
 
 namespace PPS.Planung.Kapazitätsplanung
 {
 	public enum Materialplanungstyp {aus, vorlauf, bestellungen, bestellungenBestätigt}
+}
+
+namespace PPS
+{
+	public class RessourcenPicker : WindowsControlLibrary.BasePicker
+	{
+		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string RessourcenNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.SpecialControls.StrukturTyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
 }

@@ -911,7 +911,7 @@ Arbeitsgang: [AGNr] [AGBez]\f1\fs20\par
         {
             if (ress != null)
             {
-                if (ress.StrukturTyp == StrukturTyp.ArbeitsKraft || ress.StrukturTyp == StrukturTyp.ArbeitsKraftGruppe || ress.StrukturTyp == StrukturTyp.TransportSchein)
+                if (ress.StrukturTyp == StrukturTyp.Arbeitskraft || ress.StrukturTyp == StrukturTyp.ArbeitskraftGruppe || ress.StrukturTyp == StrukturTyp.TransportSchein)
                     return true;
                 else
                     return false;

@@ -392,6 +392,14 @@ namespace WindowsControlLibrary
 			return date.ToString("yyyy-MM-dd HH:mm:ss");
 		}
 
+		/// <summary>A date column's value as a FenvitoDate; NULL (or no value) gives null.</summary>
+		public static FenvitoDate DBStringToFenvitoDate(object value)
+		{
+			if (value == null || value is DBNull)
+				return null;
+			return new FenvitoDate(Convert.ToDateTime(value));
+		}
+
 		public DateTime GetDateTime()
 		{
 			return GetDateTime(true);

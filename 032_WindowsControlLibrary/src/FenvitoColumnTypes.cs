@@ -15,6 +15,13 @@ namespace WindowsControlLibrary
 		/// <summary>A value whose kind is read from its text.</summary>
 		Interpret,
 		/// <summary>Text shown as a link to the record it names.</summary>
-		HYPERLINK
+		HYPERLINK,
+		/// <summary>A column sorted by what its texts hold (number, date or text).</summary>
+		Intelligent,
+		/// <summary>A column the user cannot edit.</summary>
+		Readonly,
+		Text,
+		Longs,
+		Doubles
 	}
 }

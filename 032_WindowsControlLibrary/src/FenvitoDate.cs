@@ -35,6 +35,36 @@ namespace WindowsControlLibrary
 			return (object)a != null && (object)b != null && a.date > b.date;
 		}
 
+		public static bool operator <=(FenvitoDate a, FenvitoDate b)
+		{
+			return (object)a != null && (object)b != null && a.date <= b.date;
+		}
+
+		public static bool operator >=(FenvitoDate a, FenvitoDate b)
+		{
+			return (object)a != null && (object)b != null && a.date >= b.date;
+		}
+
+		public static bool operator <=(FenvitoDate a, DateTime b)
+		{
+			return (object)a != null && a.date <= b;
+		}
+
+		public static bool operator >=(FenvitoDate a, DateTime b)
+		{
+			return (object)a != null && a.date >= b;
+		}
+
+		public static bool operator <=(DateTime a, FenvitoDate b)
+		{
+			return (object)b != null && a <= b.date;
+		}
+
+		public static bool operator >=(DateTime a, FenvitoDate b)
+		{
+			return (object)b != null && a >= b.date;
+		}
+
 		public static bool operator <(DateTime a, FenvitoDate b)
 		{
 			return (object)b != null && a < b.date;

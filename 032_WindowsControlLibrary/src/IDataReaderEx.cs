@@ -27,6 +27,7 @@ namespace WindowsControlLibrary
 		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
 		short GetInt16(string name);
+		byte GetByte(string name);
 		string GetNullsafeString(string name);
 		bool IsDBNull(string name);
 	}

@@ -11,10 +11,16 @@ namespace WindowsControlLibrary
 	{
 		private readonly string nummer;
 
-		public LaufnummerAlpha(string name, string tabelle, string spalte)
+		public LaufnummerAlpha(string name, string tabelle, string spalte) : this(name, tabelle, spalte, null)
+		{
+		}
+
+		/// <summary>The next number among the rows the condition picks (e.g. one resource type).</summary>
+		public LaufnummerAlpha(string name, string tabelle, string spalte, string bedingung)
 		{
 			long max = 0;
-			IList werte = User.Current.Datenbankverbindung.getSingleColumn("SELECT " + spalte + " FROM " + tabelle);
+			IList werte = User.Current.Datenbankverbindung.getSingleColumn("SELECT " + spalte + " FROM " + tabelle
+				+ (string.IsNullOrEmpty(bedingung) ? "" : " WHERE " + bedingung));
 			foreach (object wert in werte)
 			{
 				long n;

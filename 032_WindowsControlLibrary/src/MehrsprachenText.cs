@@ -31,6 +31,14 @@ namespace WindowsControlLibrary
 					texte.Add(new SprachText(rd.GetInt32("SprachID"), rd["aText"] as string, rd["aRtf"] as string));
 		}
 
+		/// <summary>A new text (no number yet) with the languages and texts of the given one.</summary>
+		public MehrsprachenText(MehrsprachenText quelle)
+		{
+			this.user = quelle.user;
+			foreach (SprachText t in quelle.texte)
+				texte.Add(new SprachText(t.SprachID, t.Text, t.Rtf));
+		}
+
 		public int ID { get { return id; } }
 
 		/// <summary>The texts, one SprachText a language.</summary>

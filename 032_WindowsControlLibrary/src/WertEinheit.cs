@@ -15,6 +15,14 @@ namespace WindowsControlLibrary
 			aktEinheit = einheit;
 		}
 
+		/// <summary>A copy of the value with its unit.</summary>
+		public WertEinheit(WertEinheit quelle)
+		{
+			wert = quelle.wert;
+			aktEinheit = quelle.aktEinheit;
+			einheitID = quelle.einheitID;
+		}
+
 		public decimal Wert
 		{
 			get { return wert; }

@@ -37,6 +37,13 @@ namespace WindowsControlLibrary.Data
 			return Convert.ToInt32(record[name]);
 		}
 
+		/// <summary>The column as a date; NULL gives null.</summary>
+		public FenvitoDate GetFenvitoDate(string name)
+		{
+			object v = record[name];
+			return v is DBNull ? null : new FenvitoDate(Convert.ToDateTime(v));
+		}
+
 		public decimal GetDecimal(string name)
 		{
 			object v = record[name];

@@ -55,6 +55,23 @@ namespace ArtikelModul
 			return GetMengeInLagerAusDB(id, lagerOrtID);
 		}
 
+		/// <summary>The article the variant belongs to (null for a variant read without it).</summary>
+		public BasisArtikel BasisArtikel
+		{
+			get { return basisArtikel; }
+		}
+
+		/// <summary>The purchase price.</summary>
+		public decimal EKP { get; set; }
+
+		public WertEinheit Länge { get; set; } = new WertEinheit(0, null);
+		public WertEinheit Breite { get; set; } = new WertEinheit(0, null);
+		public WertEinheit Höhe { get; set; } = new WertEinheit(0, null);
+		public WertEinheit Gewicht { get; set; } = new WertEinheit(0, null);
+
+		/// <summary>The variant's stock figures, one LagerVariante a store.</summary>
+		public System.Collections.ArrayList LagerVarianten { get; } = new System.Collections.ArrayList();
+
 		/// <summary>The inspection plan of the variant (0: none).</summary>
 		public int PrüfplanID
 		{

@@ -26,6 +26,22 @@ namespace ArtikelModul
 			get { return defaultVariante; }
 		}
 
+		/// <summary>The unit production plans the article in (null: the sales unit).</summary>
+		public Einheit PPSEinheit { get; set; }
+
+		/// <summary>Sales units per production unit (1 while the article has no PPS unit).</summary>
+		public decimal FaktorVkZuPPS { get; set; } = 1;
+
+		/// <summary>A quantity in sales units, in production units.</summary>
+		public decimal VkEinheitZuPpsEinheit(decimal menge)
+		{
+			return FaktorVkZuPPS == 0 ? menge : menge / FaktorVkZuPPS;
+		}
+
+		public FiBuModul.Kostenstelle Kostenstelle { get; set; }
+
+		public FiBuModul.Kostenstelle Kostenträger { get; set; }
+
 		internal User User
 		{
 			get { return user; }

@@ -131,7 +131,7 @@ namespace PPS.Ressourcen
                             }
 							//ressource zurueckgeben
 							return _aktRessource;
-						case StrukturTyp.Arbeitskraftgruppe:
+						case StrukturTyp.ArbeitskraftGruppe:
 							_aktRessource = new ArbeitskraftGruppe(dr.GetInt32("RessourcenID"));
 
 							if (ht_cacheRessourcen != null)

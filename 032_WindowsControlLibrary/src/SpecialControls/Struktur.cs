@@ -10,6 +10,41 @@ namespace WindowsControlLibrary.SpecialControls
 			this.root = root;
 		}
 
+		/// <summary>The structure type IDs the code names (table StrukturTyp).</summary>
+		public enum StrukturenIDs
+		{
+			/// <summary>The production workers' type (their resource headers carry TypID 4).</summary>
+			RessourcenMitarbeiter = 4
+		}
+
+		private readonly int strukturID;
+		private readonly string bezeichnung = "";
+
+		/// <summary>The structure type with the given ID, its name read from table StrukturTyp.</summary>
+		public Struktur(Benutzerverwaltung.User user, int strukturID)
+		{
+			this.strukturID = strukturID;
+			string bez = user.Datenbankverbindung.gettext("SELECT aBezeichnung FROM StrukturTyp WHERE StrukturTypID = @id",
+				new Parameter("id", strukturID));
+			if (bez != null)
+				bezeichnung = bez;
+		}
+
+		public int StrukturID
+		{
+			get { return strukturID; }
+		}
+
+		public string Bezeichnung
+		{
+			get { return bezeichnung; }
+		}
+
+		public override string ToString()
+		{
+			return bezeichnung;
+		}
+
 		/// <summary>The ID of the tree's root node.</summary>
 		public int Root
 		{

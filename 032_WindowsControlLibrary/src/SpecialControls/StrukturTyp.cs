@@ -10,6 +10,20 @@ namespace WindowsControlLibrary.SpecialControls
 		/// <summary>The categories of the vehicles of the fleet.</summary>
 		FuhrparkKategorie,
 		/// <summary>The purposes of the log book's trips.</summary>
-		Fahrtenbuch
+		Fahrtenbuch,
+		/// <summary>The production resources and structure elements of 022_PPS.</summary>
+		Arbeitskraft,
+		ArbeitskraftGruppe,
+		LohnPool,
+		MaschinenPool,
+		Werkbereich,
+		Ressource,
+		Material,
+		Team,
+		TransportSchein,
+		Mehrarbeiter,
+		Lohngruppe,
+		Artikel,
+		Arbeitsplatz
 	}
 }

@@ -32,7 +32,7 @@ namespace PPS.Ressourcen.Pool
 		{
 			get
 			{
-				return StrukturTyp.Lohnpool;
+				return StrukturTyp.LohnPool;
 			}
 		}
 

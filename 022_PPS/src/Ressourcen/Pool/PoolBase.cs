@@ -1127,11 +1127,11 @@ namespace PPS.Ressourcen.Pool
 			{
 				if(this.poolTyp == PoolTyp.LohnPool)
 				{
-					return WindowsControlLibrary.SpecialControls.StrukturTyp.Arbeitskraftpool;
+					return WindowsControlLibrary.SpecialControls.StrukturTyp.LohnPool;
 				}
 				else
 				{
-					return WindowsControlLibrary.SpecialControls.StrukturTyp.Maschinenpool;
+					return WindowsControlLibrary.SpecialControls.StrukturTyp.MaschinenPool;
 				}
 			}
 		}

@@ -26,7 +26,7 @@ namespace PPS.Ressourcen
 			this.id = id;
 			using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
 				"SELECT RessourcenHeaderID, aNummer FROM RessourcenHeader WHERE RessourcenID = @id AND TypID = @typ",
-				new Parameter("id", id), new Parameter("typ", StrukturTyp.Werkzeug.StrukturID)))
+				new Parameter("id", id), new Parameter("typ", (int)StrukturTyp.Werkzeug)))
 			{
 				if (dr.Read())
 				{

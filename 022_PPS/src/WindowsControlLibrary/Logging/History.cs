@@ -176,7 +176,7 @@ namespace WindowsControlLibrary.Logging
             {
                 // für Fertigungsauftrage werden alle Änderungen gesucht, die eine mit der 
                 // vollen Nummer bezeichnung haben
-                sql += " and (aBemerkung like '%" + WindowsControlLibrary.Data.DbTools.EscapeFullText(volleNummer) + "' or aBemerkung like '" + WindowsControlLibrary.Data.DbTools.EscapeFullText(volleNummer) + "%')";
+                sql += " and (aBemerkung like '%" + WindowsControlLibrary.DbTools.EscapeFullText(volleNummer) + "' or aBemerkung like '" + WindowsControlLibrary.DbTools.EscapeFullText(volleNummer) + "%')";
             }
 
 

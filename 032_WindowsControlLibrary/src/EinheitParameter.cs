@@ -1,0 +1,10 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>The unit's number of a value with unit, as a command parameter (its value goes by WertParameter).</summary>
+	public class EinheitParameter : Parameter
+	{
+		public EinheitParameter(string name, WertEinheit we) : base(name, we == null ? 0 : we.EinheitID)
+		{
+		}
+	}
+}

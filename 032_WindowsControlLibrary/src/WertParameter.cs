@@ -1,0 +1,10 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>The value of a value with unit, as a command parameter (its unit goes by EinheitParameter).</summary>
+	public class WertParameter : Parameter
+	{
+		public WertParameter(string name, WertEinheit we) : base(name, we == null ? 0m : we.Wert)
+		{
+		}
+	}
+}

@@ -59,14 +59,7 @@ namespace PPS.Planung.Technologien.Zeitplanung
 	}
 }
 
-namespace PPS.Planung.Kapazitätsplanung.Einplanung
-{
-	public class RessourcenChecker
-	{
-		public RessourcenChecker(DateTime möglicherStart, IRessourcenInterface iri) { throw new NotImplementedException(); }
-		public bool IsBelegt(DateTime date2check) { throw new NotImplementedException(); }
-	}
-}
+
 
 
 namespace PPS.Planung.Technologien
@@ -109,5 +102,14 @@ namespace PPS
 		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string RessourcenNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.SpecialControls.StrukturTyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung
+{
+	public class RessourcenChecker
+	{
+		public RessourcenChecker(DateTime möglicherStart, IRessourcenInterface iri) { throw new NotImplementedException(); }
+		public bool IsBelegt(DateTime date2check) { throw new NotImplementedException(); }
 	}
 }

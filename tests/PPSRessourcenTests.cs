@@ -1,5 +1,11 @@
 using System;
+using Benutzerverwaltung;
+using PPS;
+using PPS.Enumerations;
+using PPS.Ressourcen;
 using PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung;
+using PPS.Stammdaten;
+using WindowsControlLibrary;
 using Xunit;
 
 namespace Fenvito.Tests
@@ -42,6 +48,74 @@ namespace Fenvito.Tests
 		public void MaschinenstundensatzOhneNutzungszeitWirdAbgewiesen()
 		{
 			Assert.Throws<ArgumentException>(() => MaschinenstundensatzrechnungFormeln.GetNutzungszeit(0, 0));
+		}
+
+		private static DB_Connection Db
+		{
+			get { return Datenbank.User.Datenbankverbindung; }
+		}
+
+		/// <summary>
+		/// J22: a new machine gets its rows at once: its header (TypID Maschine, the next number),
+		/// its detail and maintenance rows and its shift history (model 1 from today). (Saving
+		/// asks capacity planning's RessourcenChecker for the status, which joins with issue 17.)
+		/// </summary>
+		[Fact]
+		public void MaschineAnlegen()
+		{
+			User u = Datenbank.User;
+			Maschine m = new Maschine();
+
+			Assert.Equal("0", Db.gettext("SELECT TypID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+			Assert.Equal(m.Nummer, Db.gettext("SELECT aNummer FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+			Assert.Equal(m.ID.ToString(), Db.gettext("SELECT RessourcenID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+			Assert.Equal("1", Db.gettext("SELECT SchichtModellID FROM SchichtModellHistorySet WHERE SchichtModellSetID=@s AND DATE(Eintrittsdatum)=CURDATE()", new Parameter("s", m.SchichtModellSetID)));
+
+			Maschine zweite = new Maschine();
+			Assert.Equal(long.Parse(m.Nummer) + 1, long.Parse(zweite.Nummer));
+		}
+
+		/// <summary>J24: a repair is stored; a maintenance overlapping it on the same machine is refused.</summary>
+		[Fact]
+		public void MeldungUeberschneidungWirdAbgewiesen()
+		{
+			User u = Datenbank.User;
+			Db.nonquery("INSERT INTO Personal (aName, aVName) VALUES ('Muster', 'Max')");
+			int persID = int.Parse(Db.gettext("SELECT MAX(PersID) FROM Personal"));
+			Maschine m = new Maschine();
+
+			Meldung.SaveNewMeldung(m.RessourcenHeaderID, persID, new DateTime(2024, 3, 1, 8, 0, 0), new DateTime(2024, 3, 1, 12, 0, 0), "Lager getauscht", MeldungsTyp.Reparatur);
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM MaschinenMeldung WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+
+			Assert.Throws<ArgumentException>(() => Meldung.SaveNewMeldung(m.RessourcenHeaderID, persID,
+				new DateTime(2024, 3, 1, 10, 0, 0), new DateTime(2024, 3, 1, 11, 0, 0), "Wartung", MeldungsTyp.Wartung));
+		}
+
+		/// <summary>J28: a new work area is inserted at once with the next number.</summary>
+		[Fact]
+		public void WerkbereichAnlegen()
+		{
+			User u = Datenbank.User;
+			Werkbereich w = new Werkbereich();
+			w.Bezeichnung = "Dreherei";
+			w.Save();
+
+			Werkbereich geladen = new Werkbereich(w.Nummer);
+			Assert.Equal("Dreherei", geladen.Bezeichnung);
+			Werkbereich zweiter = new Werkbereich();
+			Assert.Equal(long.Parse(w.Nummer) + 1, long.Parse(zweiter.Nummer));
+		}
+
+		/// <summary>J29: a PPS setting survives saving and reloading.</summary>
+		[Fact]
+		public void PPSEinrichtungSpeichernUndLaden()
+		{
+			User u = Datenbank.User;
+			PPSEinrichtung e = new PPSEinrichtung();
+			e.AutomatischAuslagernBeiBDE = true;
+			e.Save();
+
+			Assert.True(new PPSEinrichtung().AutomatischAuslagernBeiBDE);
 		}
 	}
 }

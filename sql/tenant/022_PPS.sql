@@ -1,0 +1,186 @@
+-- Production planning (022_PPS), resource half: structure types, resource headers and details,
+-- machines with maintenance and shift models, machine messages, work areas, the change log and
+-- the PPS settings.
+CREATE TABLE IF NOT EXISTS StrukturTyp (
+  StrukturTypID INT NOT NULL PRIMARY KEY,
+  aBezeichnung VARCHAR(255) NULL
+);
+INSERT IGNORE INTO StrukturTyp (StrukturTypID, aBezeichnung) VALUES (0, 'Maschine'), (4, 'Mitarbeiter');
+
+CREATE TABLE IF NOT EXISTS RessourcenHeader (
+  RessourcenHeaderID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  RessourcenID INT NULL,
+  TypID INT NULL,
+  aNummer VARCHAR(255) NULL,
+  aBezeichnung VARCHAR(255) NULL,
+  aMatchCode VARCHAR(255) NULL,
+  dateAngelegtAm DATETIME NULL,
+  eStatus INT NOT NULL DEFAULT 0,
+  werkbereichID INT NULL,
+  VersionHash BIGINT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS RessourcenDetailDatensatz (
+  RessourcenDetailID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  fpKostenFix DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpRuestkosten DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpStueckkosten DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS Maschine (
+  MaschinenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  RessourcenHeaderID INT NULL,
+  DetailID INT NULL,
+  WartungID INT NULL,
+  SchichtModellSetID INT NULL,
+  aSerienNummer VARCHAR(255) NULL,
+  UnterTypID INT NULL,
+  KostenstelleID INT NULL,
+  KostentraegerID INT NULL,
+  aBemerkung TEXT NULL,
+  aBemerkungHistory TEXT NULL,
+  dateLetzteAenderung DATETIME NULL,
+  fpLaufzeitTageProJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpRuestenStundenProTag DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpBearbeitenStundenProTag DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpFlaechenBedarf DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpStromRuesten DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpStromBearbeiten DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpSonstKostenStundeRuesten DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpSonstKostenStundeBearbeiten DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpSonstKostenJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpInstandhaltungKostenJahr DECIMAL(18,4) NOT NULL DEFAULT 0,
+  anlagenGutID INT NULL,
+  bArchiv TINYINT(1) NOT NULL DEFAULT 0,
+  dateStillgelegt DATETIME NULL,
+  NutzungsdauerKalkulatorisch INT NOT NULL DEFAULT 0,
+  NutzungsdauerBilanziell INT NOT NULL DEFAULT 0,
+  Anschaffungsjahr INT NOT NULL DEFAULT 0,
+  fpAnschaffungskosten DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpWiederbeschaffungskosten DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpSchrottwert DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpZinssatz DECIMAL(18,4) NOT NULL DEFAULT 0,
+  LangtextID INT NULL,
+  Bild LONGBLOB NULL
+);
+
+CREATE TABLE IF NOT EXISTS Wartungsdaten (
+  WartungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  datelastInspektion DATETIME NULL,
+  dateNextInspektion DATETIME NULL,
+  datelastPrueflauf DATETIME NULL,
+  dateNextPrueflauf DATETIME NULL,
+  datelastWartung DATETIME NULL,
+  dateNextWartung DATETIME NULL,
+  fpInspektNachMenge DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpInspektNachWochen DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPruefNachMenge DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPruefNachWochen DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpWartNachMenge DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpWartNachWochen DECIMAL(18,4) NOT NULL DEFAULT 0,
+  aWartungText TEXT NULL,
+  aBeanstandungInspektion TEXT NULL,
+  aBeanstandungPrueflauf TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS SchichtModellSet (
+  SchichtModellSetID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aBezeichnung VARCHAR(255) NULL
+);
+
+CREATE TABLE IF NOT EXISTS SchichtModellHistorySet (
+  SchichtModellHistorySetID INT NOT NULL PRIMARY KEY,
+  SchichtModellSetID INT NULL,
+  SchichtModellID INT NULL,
+  Eintrittsdatum DATETIME NULL,
+  Austrittsdatum DATETIME NULL,
+  AnfangsschichtID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS MaschinenMeldung (
+  MeldungsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  RessourcenHeaderID INT NULL,
+  PersID INT NULL,
+  datetimeVon DATETIME NULL,
+  datetimeBis DATETIME NULL,
+  aBeschreibung TEXT NULL,
+  eTyp INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS Personal (
+  PersID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aName VARCHAR(255) NULL,
+  aVName VARCHAR(255) NULL
+);
+
+CREATE TABLE IF NOT EXISTS poolZuo (
+  poolZuoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  PoolID INT NULL,
+  RessourcenHeaderID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS Werkbereich (
+  WerkbereichID INT NOT NULL PRIMARY KEY,
+  aWerkBereichNummer VARCHAR(255) NULL UNIQUE,
+  aBezeichnung VARCHAR(255) NULL,
+  aBeschreibung TEXT NULL,
+  aMatchCode VARCHAR(255) NULL,
+  dateErstelltAm DATETIME NULL,
+  dateLetzteAenderung DATETIME NULL,
+  KostenstelleID INT NULL,
+  KostentraegerID INT NULL,
+  fpFlaechenKostenProQm DECIMAL(18,4) NOT NULL DEFAULT 0,
+  VersionHash BIGINT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS LoggingTabelle (
+  LoggingID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  TabellenID INT NULL,
+  DatensatzID INT NULL,
+  aBemerkung TEXT NULL,
+  aUserName VARCHAR(255) NULL,
+  dateDatum DATETIME NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+CREATE TABLE IF NOT EXISTS PPSEinrichtung (
+  PPSEinrichtungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  FarbeRes INT NOT NULL DEFAULT 0,
+  FarbeMat INT NOT NULL DEFAULT 0,
+  FarbeBG INT NOT NULL DEFAULT 0,
+  FarbeTech INT NOT NULL DEFAULT 0,
+  FarbeArb INT NOT NULL DEFAULT 0,
+  FarbeEntMat INT NOT NULL DEFAULT 0,
+  bautoEinlagern TINYINT(1) NOT NULL DEFAULT 0,
+  bautoEinlagernBDE TINYINT(1) NOT NULL DEFAULT 0,
+  bautoAuslagern TINYINT(1) NOT NULL DEFAULT 0,
+  greenHigh TINYINT UNSIGNED NOT NULL DEFAULT 0,
+  greenMedium TINYINT UNSIGNED NOT NULL DEFAULT 0,
+  redMedium TINYINT UNSIGNED NOT NULL DEFAULT 0,
+  bTermDel TINYINT(1) NOT NULL DEFAULT 0,
+  bDispoDel TINYINT(1) NOT NULL DEFAULT 0,
+  ablaufAngebot DECIMAL(18,4) NOT NULL DEFAULT 0,
+  ablaufAngebotWE INT NOT NULL DEFAULT 0,
+  ablaufWunschende DECIMAL(18,4) NOT NULL DEFAULT 0,
+  ablaufWunschendeWE INT NOT NULL DEFAULT 0,
+  technologieStartStatus INT NOT NULL DEFAULT 0,
+  produktionslistenAnzeigestart INT NOT NULL DEFAULT 0,
+  xDruckOption INT NOT NULL DEFAULT 0,
+  xTechDruckOption INT NOT NULL DEFAULT 0,
+  fpMaterialZuschlag DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpMaschineZuschlag DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpLohnZuschlag DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpFremdleistungZuschlag DECIMAL(18,4) NOT NULL DEFAULT 0,
+  bArchivToArtikelstamm TINYINT(1) NOT NULL DEFAULT 0,
+  Staffelnummer INT NOT NULL DEFAULT 0,
+  Optionen INT NOT NULL DEFAULT 0,
+  Optionen2 INT NOT NULL DEFAULT 0,
+  xFADruckOption INT NOT NULL DEFAULT 0,
+  MaxZeitEinheit INT NOT NULL DEFAULT 0,
+  eBezugInProdListe INT NOT NULL DEFAULT 0,
+  eTerminierungSchema INT NOT NULL DEFAULT 0,
+  eDispositionSchema INT NOT NULL DEFAULT 0,
+  eFaSchnellDruck INT NOT NULL DEFAULT 0,
+  aFLnotiz TEXT NULL
+);
+
+ALTER TABLE FenvitoEinrichtung ADD COLUMN IF NOT EXISTS MengenAngabenNKS_PPS INT NOT NULL DEFAULT 2;

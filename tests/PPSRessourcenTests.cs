@@ -80,8 +80,8 @@ namespace Fenvito.Tests
 		public void MeldungUeberschneidungWirdAbgewiesen()
 		{
 			User u = Datenbank.User;
-			Db.nonquery("INSERT INTO Personal (aName, aVName) VALUES ('Muster', 'Max')");
-			int persID = int.Parse(Db.gettext("SELECT MAX(PersID) FROM Personal"));
+			int persID = 7;
+			Db.nonquery("INSERT INTO personal (PersID, aName, aVName) VALUES (7, 'Muster', 'Max')");
 			Maschine m = new Maschine();
 
 			Meldung.SaveNewMeldung(m.RessourcenHeaderID, persID, new DateTime(2024, 3, 1, 8, 0, 0), new DateTime(2024, 3, 1, 12, 0, 0), "Lager getauscht", MeldungsTyp.Reparatur);

@@ -32,6 +32,11 @@ namespace WindowsControlLibrary
 		public Parameter(string name, object value, System.Data.Odbc.OdbcType type) : this(name, value)
 		{
 		}
+
+		/// <summary>With the SQL type the value is meant as; the value is sent as it is.</summary>
+		public Parameter(string name, object value, System.Data.SqlDbType type) : this(name, value)
+		{
+		}
 	}
 
 	/// <summary>
@@ -208,6 +213,16 @@ namespace WindowsControlLibrary
 			return new DataReaderEx(dt);
 		}
 
+		/// <summary>The whole result, read at once, as a plain data reader.</summary>
+		public IDataReader getResultReader(string sql)
+		{
+			DataTable dt = new DataTable();
+			using (MySqlCommand cmd = Command(sql, new Parameter[0]))
+			using (MySqlDataReader rd = cmd.ExecuteReader())
+				dt.Load(rd);
+			return dt.CreateDataReader();
+		}
+
 		private static string Text(object value)
 		{
 			return value == null || value is DBNull ? null : Convert.ToString(value);
@@ -240,17 +255,17 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>All columns of the first row, or null without a row.</summary>
-		public IList getSingleRow(string sql)
+		public IList getSingleRow(string sql, params Parameter[] param)
 		{
-			IList rows = getmore(sql);
+			IList rows = getmore(sql, param);
 			return rows.Count > 0 ? (IList)rows[0] : null;
 		}
 
 		/// <summary>All rows, each an ArrayList of its column values as the database returns them.</summary>
-		public IList getmore(string sql)
+		public IList getmore(string sql, params Parameter[] param)
 		{
 			ArrayList res = new ArrayList();
-			using (DataReaderEx rd = getResultReaderEx(sql))
+			using (DataReaderEx rd = getResultReaderEx(sql, param))
 				while (rd.Read())
 				{
 					ArrayList row = new ArrayList(rd.FieldCount);

@@ -21,6 +21,9 @@ namespace WindowsControlLibrary
 		protected readonly string Recht;
 		private Lizenz lizenz;
 		private readonly LizenzTyp lizenzTyp;
+		/// <summary>The record permissions of the window's role, and the role a mask currently works in.</summary>
+		protected DatensatzPermSet dsPermSet;
+		protected string aktRolle;
 		/// <summary>The window's tool bar and its dialog buttons, which the windows lay out themselves.</summary>
 		protected ToolBar toolBar = new ToolBar();
 		protected Button buOK = new Button();
@@ -41,6 +44,12 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buSchnelldrucken;
 		protected ToolBarButton buHilfe;
 		protected ToolBarButton buBeenden;
+		/// <summary>The commands of the mask's menu (new, edit, delete, copy, print).</summary>
+		protected MenuItem miNeu = new MenuItem("Neu");
+		protected MenuItem miBearbeiten = new MenuItem("Bearbeiten");
+		protected MenuItem miLöschen = new MenuItem("Löschen");
+		protected MenuItem miKopieren = new MenuItem("Kopieren");
+		protected MenuItem miDrucken = new MenuItem("Drucken");
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;
@@ -123,6 +132,11 @@ namespace WindowsControlLibrary
 			Controls.Add(toolBar);
 		}
 
+		/// <summary>The window's role (its rights code) and licence.</summary>
+		protected string Rolle { get { return Recht; } }
+
+		protected LizenzTyp LizenzTyp { get { return lizenzTyp; } }
+
 		private ToolBarButton ToolbarButton(string text)
 		{
 			ToolBarButton b = new ToolBarButton(Fenvito.Globalization.Sprachtools.Translate(text));
@@ -150,7 +164,7 @@ namespace WindowsControlLibrary
 		/// Joins the mask to its search panel and tab control; with <paramref name="suche"/> the
 		/// panel searches at once.
 		/// </summary>
-		protected void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche)
+		protected virtual void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche)
 		{
 			this.suchPanel = suchPanel;
 			this.tabControl = tabControl;
@@ -161,6 +175,14 @@ namespace WindowsControlLibrary
 					suchPanel.SucheBeginnen();
 			}
 			UpdateButtons();
+		}
+
+		/// <summary>As above; with <paramref name="erweitert"/> the search panel starts extended.</summary>
+		protected void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche, bool erweitert)
+		{
+			if (erweitert && suchPanel != null)
+				suchPanel.Extended = true;
+			InitFenvitoBaseClass(suchPanel, tabControl, suche);
 		}
 
 		/// <summary>Joins the mask to its search panel, without a tab control and without a first search.</summary>
@@ -186,15 +208,15 @@ namespace WindowsControlLibrary
 		/// Lets every input field in the control (and its children) mark the shown record changed
 		/// when the user edits it (not while isLoading).
 		/// </summary>
-		protected void ChangedHandlerInstallieren(Control container)
+		public void ChangedHandlerInstallieren(Control container)
 		{
-			FenvitoDialogHelper.ChangedHandlerInstallieren(container, delegate
-			{
-				IDatensatz ds = Datensatz;
-				if (isLoading || ds == null) return;
-				ds.SetModified();
-				UpdateButtons();
-			});
+			FenvitoDialogHelper.ChangedHandlerInstallieren(container, DatensatzWurdeVerändert);
+		}
+
+		/// <summary>Unhooks the input fields in the control again (a control taken off the mask).</summary>
+		public void ChangedHandlerDeinstallieren(Control container)
+		{
+			FenvitoDialogHelper.ChangedHandlerDeinstallieren(container, DatensatzWurdeVerändert);
 		}
 
 		/// <summary>The user changed the record shown.</summary>
@@ -204,7 +226,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Marks the record shown as changed (not while the mask is being loaded).</summary>
-		protected void DatensatzWurdeVerändert(object sender, EventArgs e)
+		public void DatensatzWurdeVerändert(object sender, EventArgs e)
 		{
 			IDatensatz ds = Datensatz;
 			if (isLoading || ds == null) return;

@@ -44,6 +44,17 @@ namespace WindowsControlLibrary.Data
 			return v is DBNull ? null : new FenvitoDate(Convert.ToDateTime(v));
 		}
 
+		public bool GetBoolean(string name)
+		{
+			object v = record[name];
+			return !(v is DBNull) && Convert.ToBoolean(v);
+		}
+
+		public DateTime GetDateTime(string name)
+		{
+			return Convert.ToDateTime(record[name]);
+		}
+
 		public decimal GetDecimal(string name)
 		{
 			object v = record[name];

@@ -50,6 +50,13 @@ namespace GeschäftspartnerModul
 			return gp.Laden(kundenID) ? gp : null;
 		}
 
+		/// <summary>The partner with this number (kunden.Nummer), or null.</summary>
+		public static Geschäftspartner GeschäftspartnerLaden(string nummer)
+		{
+			string id = User.Current.Datenbankverbindung.gettext("SELECT KundenID FROM kunden WHERE Nummer=@n", new Parameter("n", nummer));
+			return id == null ? null : CreateGeschäftspartner(int.Parse(id));
+		}
+
 		private bool Laden(int kundenID)
 		{
 			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
@@ -83,6 +90,8 @@ namespace GeschäftspartnerModul
 				gp.telefon = rd.GetString("aTelefon");
 				gp.telefonVorw = rd.GetString("aTelefonVorw");
 				gp.web = rd.GetString("aWeb");
+				gp.status = (GeschäftspartnerStatus)rd.GetInt32("eStatus");
+				gp.notizen = rd.GetString("aNotizen") ?? "";
 				return true;
 			}
 		}
@@ -186,6 +195,14 @@ namespace GeschäftspartnerModul
 		public string TelefonVorw { get { return telefonVorw; } }
 
 		public string Web { get { return web; } }
+
+		private GeschäftspartnerStatus status;
+		private string notizen = "";
+
+		/// <summary>A customer or only a prospect.</summary>
+		public GeschäftspartnerStatus Status { get { return status; } }
+
+		public string Notizen { get { return notizen; } }
 
 		private bool modified;
 

@@ -4,7 +4,11 @@ namespace Fenvito.Dal.Schema
 	public class AnschriftTable : Table
 	{
 		public readonly Column AnschriftID = new Column("AnschriftID");
+		public readonly Column aStrasse = new Column("aStrasse");
 		public readonly Column aPLZ = new Column("aPLZ");
+		public readonly Column aOrt = new Column("aOrt");
+		public readonly Column aPostfach = new Column("aPostfach");
+		public readonly Column aBundesland = new Column("aBundesland");
 
 		public AnschriftTable() : base("Anschrift")
 		{

@@ -44,6 +44,11 @@ namespace PPS.Planung.Arbeitsgänge
 	{
 	}
 
+	public class EigenleistungRessourcen
+	{
+		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
 	public class ArbeitsgangPicker : WindowsControlLibrary.BasePicker
 	{
 		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
@@ -82,6 +87,7 @@ namespace PPS.Planung.Technologien
 
 		public static PositionsTyp Arbeitsgang = new PositionsTyp(1, "Arbeitsgang");
 		public static PositionsTyp Maschine = new PositionsTyp(3, "Maschine");
+		public static PositionsTyp Mitarbeiter = new PositionsTyp(4, "Arbeitskraft");
 		public static PositionsTyp Material = new PositionsTyp(6, "Material");
 	}
 
@@ -95,15 +101,6 @@ namespace PPS.Planung.Kapazitätsplanung
 	public enum Materialplanungstyp {aus, vorlauf, bestellungen, bestellungenBestätigt}
 }
 
-namespace PPS
-{
-	public class RessourcenPicker : WindowsControlLibrary.BasePicker
-	{
-		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string RessourcenNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.SpecialControls.StrukturTyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-}
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
@@ -111,5 +108,30 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 	{
 		public RessourcenChecker(DateTime möglicherStart, IRessourcenInterface iri) { throw new NotImplementedException(); }
 		public bool IsBelegt(DateTime date2check) { throw new NotImplementedException(); }
+		public DateTime StartBestimmen(int minuten) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Ressourcen
+{
+	public class MaschinenFormular : Form
+	{
+		public MaschinenFormular(bool suche, bool zugeord, string nummer) { throw new NotImplementedException(); }
+		public Maschine GewaehlteMaschine { get { throw new NotImplementedException(); } }
+	}
+
+	public class ArbeitskraftFormular : Form
+	{
+		public ArbeitskraftFormular(bool suche, string nummer) { throw new NotImplementedException(); }
+		public Arbeitskraft GewählteArbeitskraft { get { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Ressourcen.Pool
+{
+	public class ResPoolFormular : Form
+	{
+		public ResPoolFormular(bool suche, string nummer, PoolTyp pt) { throw new NotImplementedException(); }
+		public PoolBase GewaehlterPool { get { throw new NotImplementedException(); } }
 	}
 }

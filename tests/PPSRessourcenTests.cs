@@ -117,5 +117,17 @@ namespace Fenvito.Tests
 
 			Assert.True(new PPSEinrichtung().AutomatischAuslagernBeiBDE);
 		}
+
+		/// <summary>J25: the factory builds the resource its header names (a machine here).</summary>
+		[Fact]
+		public void RessourcenFactoryBautMaschine()
+		{
+			User u = Datenbank.User;
+			Maschine m = new Maschine();
+
+			IRessourcenInterface r = RessourcenFactory.CreateRessource(m.RessourcenHeaderID);
+			Assert.IsType<Maschine>(r);
+			Assert.Equal(m.ID, r.ID);
+		}
 	}
 }

@@ -541,6 +541,12 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Escapes a text for a quoted SQL string literal.</summary>
+		/// <summary>A date as an SQL literal: '2021-06-15'.</summary>
+		public static string DateToDBValue(DateTime date)
+		{
+			return "'" + DB_Connection.DateToDBString(date) + "'";
+		}
+
 		public static string EscapeFullText(string text)
 		{
 			return (text ?? "").Replace("\\", "\\\\").Replace("'", "\\'");

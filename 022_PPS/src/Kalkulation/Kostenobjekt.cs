@@ -36,6 +36,18 @@ namespace PPS.Kalkulation
 		/// <summary>Cost of one minute of work on the resource: wage plus machine rate.</summary>
 		private decimal Minutensatz { get { return kostenTSLohn + kostenTSMasch; } }
 
+		/// <summary>The rates added component by component (for an average over several resources).</summary>
+		public static Kostenobjekt operator +(Kostenobjekt a, Kostenobjekt b)
+		{
+			Kostenobjekt summe = new Kostenobjekt();
+			summe.kostenTA = a.kostenTA + b.kostenTA;
+			summe.kostenTSLohn = a.kostenTSLohn + b.kostenTSLohn;
+			summe.kostenTSMasch = a.kostenTSMasch + b.kostenTSMasch;
+			summe.kostenFix = a.kostenFix + b.kostenFix;
+			summe.ekp = a.ekp + b.ekp;
+			return summe;
+		}
+
 		public static bool operator <(Kostenobjekt a, Kostenobjekt b) { return a.Minutensatz < b.Minutensatz; }
 
 		public static bool operator >(Kostenobjekt a, Kostenobjekt b) { return a.Minutensatz > b.Minutensatz; }

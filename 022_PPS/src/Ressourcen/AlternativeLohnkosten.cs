@@ -1,4 +1,5 @@
 using System.Data.SqlClient;
+using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 
 namespace PPS.Ressourcen

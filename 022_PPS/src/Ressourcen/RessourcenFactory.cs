@@ -153,7 +153,7 @@ namespace PPS.Ressourcen
                             }
 							//ressource zurueckgeben
 							return _aktRessource;
-						case StrukturTyp.ArbeitskraftPool:
+						case StrukturTyp.LohnPool:
 							_aktRessource = PoolManager.CreatePool(dr.GetInt32("RessourcenID"));
 							
 							if (ht_cacheRessourcen != null)

@@ -83,15 +83,15 @@ namespace PPS.Ressourcen.Pool
             {
                 if (base.UnterTyp == null && value != null)
                 {
-                    PPS.Planung.Technologien.Logging.History.AddEntry(new PPS.Planung.Technologien.Logging.HistoryCheckEntry("", value.Bezeichnung, "Untertyp"));
+                    History.AddEntry(new PPS.Planung.Technologien.Logging.HistoryCheckEntry("", value.Bezeichnung, "Untertyp"));
                 }
                 else if (base.UnterTyp != null && value == null)
                 {
-                    PPS.Planung.Technologien.Logging.History.AddEntry(new PPS.Planung.Technologien.Logging.HistoryCheckEntry(base.UnterTyp.Bezeichnung, "", "Untertyp"));
+                    History.AddEntry(new PPS.Planung.Technologien.Logging.HistoryCheckEntry(base.UnterTyp.Bezeichnung, "", "Untertyp"));
                 }
                 else if (base.UnterTyp != null && value != null)
                 {
-                    PPS.Planung.Technologien.Logging.History.AddEntry(new PPS.Planung.Technologien.Logging.HistoryCheckEntry(base.UnterTyp.Bezeichnung, value.Bezeichnung, "Untertyp"));
+                    History.AddEntry(new PPS.Planung.Technologien.Logging.HistoryCheckEntry(base.UnterTyp.Bezeichnung, value.Bezeichnung, "Untertyp"));
                 }
                 base.untertyp = value;
                 base.untertypID = value != null ? value.StrukturID : 0;
@@ -231,7 +231,7 @@ namespace PPS.Ressourcen.Pool
 			targetIDs += "FROM poolZuo pz, ressourcenHeader rh ";
 			targetIDs += "WHERE pz.ressourcenHeaderID = rh.ressourcenHeaderID ";
 			targetIDs += "AND pz.poolID = " + this.poolID;
-			using (IDataReaderEx rdrTarget = PPS.Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(targetIDs))
+			using (IDataReaderEx rdrTarget = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(targetIDs))
             {
                 while (rdrTarget.Read())
                 {
@@ -246,7 +246,7 @@ namespace PPS.Ressourcen.Pool
         /// </summary>
         public static int GetAnzahlSubRessourcen(int MaschinenPoolID)
         {
-            using (IDataReaderEx dataReader = PPS.Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("Select count(ressourcenHeaderID) as cnt from poolZuo where poolID=" + MaschinenPoolID))
+            using (IDataReaderEx dataReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("Select count(ressourcenHeaderID) as cnt from poolZuo where poolID=" + MaschinenPoolID))
             {
                 if (dataReader.Read())
                 {

@@ -36,6 +36,21 @@ namespace PPS.Ressourcen
 			}
 		}
 
+		/// <summary>The tool with this number (its header's aNummer).</summary>
+		public Werkzeug(string nummer)
+		{
+			using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT RessourcenHeaderID, RessourcenID, aNummer FROM RessourcenHeader WHERE aNummer = @nr AND TypID = @typ",
+				new Parameter("nr", nummer), new Parameter("typ", (int)StrukturTyp.Werkzeug)))
+			{
+				if (!dr.Read())
+					throw new FenvitoRecordNotFoundException();
+				id = dr.GetInt32("RessourcenID");
+				headerID = dr.GetInt32("RessourcenHeaderID");
+				this.nummer = dr.GetString("aNummer");
+			}
+		}
+
 		public int ID { get { return id; } }
 		public bool IsNew { get { return id == 0; } }
 		public bool Modified { get { return modified; } }

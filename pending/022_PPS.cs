@@ -71,6 +71,9 @@ namespace PPS.Planung.Technologien
 {
 	public class Technologie
 	{
+		public Technologie(int id) { throw new NotImplementedException(); }
+		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
 	public abstract class MatZuordnungBase

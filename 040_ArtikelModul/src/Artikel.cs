@@ -77,8 +77,16 @@ namespace ArtikelModul
 			get { return basisArtikel; }
 		}
 
-		/// <summary>The purchase price.</summary>
+		/// <summary>The purchase price and the date it was last paid.</summary>
 		public decimal EKP { get; set; }
+		public FenvitoDate DateLetzterEKP { get; set; }
+
+		/// <summary>The time the article must be ordered ahead.</summary>
+		public WertEinheit VorlaufBestellung { get; set; } = new WertEinheit(0, null);
+
+		/// <summary>The period the variant is valid in (null: open).</summary>
+		public FenvitoDate GültigAb { get; set; }
+		public FenvitoDate GültigBis { get; set; }
 
 		public WertEinheit Länge { get; set; } = new WertEinheit(0, null);
 		public WertEinheit Breite { get; set; } = new WertEinheit(0, null);

@@ -182,7 +182,7 @@ namespace PPS.Stammdaten
 
 		public LieferantenModul.Lieferant StandardLieferant
 		{
-			get {return WaWiArtikel==null?null:WaWiArtikel.BasisArtikel.Lieferant;}
+			get {return WaWiArtikel==null?null:WaWiArtikel.BasisArtikel.Lieferant as LieferantenModul.Lieferant;}
 		}
 
 		public FenvitoDate EKPDatum

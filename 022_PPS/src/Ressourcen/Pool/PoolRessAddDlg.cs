@@ -70,7 +70,7 @@ namespace PPS.Ressourcen.Pool
 		{
 			inserting = true;
 
-            this.ucRessource.User = PPS.Benutzerverwaltung.User.Current;
+            this.ucRessource.User = Benutzerverwaltung.User.Current;
 			
 			DialogLeeren(groupBox1);
             this.ucRessource.Validating += new CancelEventHandler(ucRessource_Validating);

@@ -67,6 +67,24 @@ namespace PPS.Ressourcen
 		public string Nummer { get { return nummer; } set { nummer = value; } }
 		public string Bezeichnung { get { return bezeichnung; } set { bezeichnung = value; } }
 
+		/// <summary>Editing a tool's header row needs no lock beyond the header's own.</summary>
+		public bool QueryEditmode()
+		{
+			return true;
+		}
+
+		public void LeaveEditmode()
+		{
+		}
+
+		/// <summary>Writes the tool's work area to its header row.</summary>
+		public void Save()
+		{
+			User.Current.Datenbankverbindung.UpdateValues("RessourcenHeader", "RessourcenHeaderID = " + headerID,
+				new Parameter("werkbereichID", Werkbereich == null ? (object)null : Werkbereich.ID));
+			modified = false;
+		}
+
 		public Kostenobjekt GetNeueKostenAusStamm()
 		{
 			return kostenobjekt;

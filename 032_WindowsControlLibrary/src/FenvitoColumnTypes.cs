@@ -16,12 +16,29 @@ namespace WindowsControlLibrary
 		Interpret,
 		/// <summary>Text shown as a link to the record it names.</summary>
 		HYPERLINK,
+		/// <summary>A date with its time.</summary>
+		DateTime,
+		/// <summary>Text sorted without regard to case.</summary>
+		Textnocase,
+		/// <summary>A floating-point number.</summary>
+		Double,
+		FenvitoDate = Date,
+		// Further names the callers use:
+		STRING = String,
+		TString = String,
+		TEXT = String,
+		Text = String,
+		DECIMAL = Decimal,
+		TDecimal = Decimal,
+		TInteger = Integer,
+		DATE = Date,
+		TDate = Date,
+		Datum = Date,
 		/// <summary>A column sorted by what its texts hold (number, date or text).</summary>
-		Intelligent,
+		Intelligent = 11,
 		/// <summary>A column the user cannot edit.</summary>
-		Readonly,
-		Text,
-		Longs,
-		Doubles
+		Readonly = 12,
+		Longs = Integer,
+		Doubles = Double
 	}
 }

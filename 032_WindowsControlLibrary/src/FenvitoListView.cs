@@ -9,6 +9,9 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public class FenvitoListView : ListView, IProtectableControl
 	{
+		/// <summary>While set, filling the list does not move the focus to it.</summary>
+		public bool NoAutoFocus { get; set; }
+
 		/// <summary>Typing in the list jumps to the matching row.</summary>
 		public bool SucheErmöglichen { get; set; } = true;
 

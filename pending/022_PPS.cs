@@ -18,6 +18,14 @@ namespace PPS.Fertigungsaufträge
 
 		public bool IstEigenfertigung { get { throw new NotImplementedException(); } }
 
+		public PPS.Planung.Technologien.TechnologiePosition TechPosition { get { throw new NotImplementedException(); } }
+
+		public PPS.Planung.Technologien.PositionsTyp Typ { get { throw new NotImplementedException(); } }
+
+		public int TechPosMatZuordnungID { get { throw new NotImplementedException(); } }
+
+		public ArtikelModul.Artikel WaWiArtikel { get { throw new NotImplementedException(); } }
+
 		public string Bezeichnung { get { throw new NotImplementedException(); } }
 	}
 }
@@ -78,21 +86,49 @@ namespace PPS.Planung.Technologien
 
 	public abstract class MatZuordnungBase
 	{
+		public abstract int VariantenID { get; set; }
+		public int MatZuOrdnungID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
 	public class VerantwortungsBereich
 	{
+		public VerantwortungsBereich(int id) { throw new NotImplementedException(); }
+		public int TechnologieID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } }
+		public bool Modified { get { throw new NotImplementedException(); } }
+		public bool NotedDelete { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public void Delete() { throw new NotImplementedException(); }
 	}
 
-	public class PositionsTyp : WindowsControlLibrary.EnumWrapper
+	public class TechnologiePosition
 	{
-		private PositionsTyp(int val, string bez) : base(val, bez) { }
-
-		public static PositionsTyp Arbeitsgang = new PositionsTyp(1, "Arbeitsgang");
-		public static PositionsTyp Maschine = new PositionsTyp(3, "Maschine");
-		public static PositionsTyp Mitarbeiter = new PositionsTyp(4, "Arbeitskraft");
-		public static PositionsTyp Material = new PositionsTyp(6, "Material");
+		public TechPosMaterialCollection MaterialCollection { get { throw new NotImplementedException(); } }
+		public TechPosBaugruppenCollection BaugruppenCollection { get { throw new NotImplementedException(); } }
 	}
+
+	public class TechPosMaterialCollection
+	{
+		public int Count { get { throw new NotImplementedException(); } }
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+
+	public class TechPosBaugruppenCollection
+	{
+		public int Count { get { throw new NotImplementedException(); } }
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+
+	public class MaterialPosition : MatZuordnungBase
+	{
+		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class BaugruppenPosition : MatZuordnungBase
+	{
+		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
 
 	public partial class TechnologieEditForm : Form
 	{

@@ -5,6 +5,9 @@ namespace WindowsControlLibrary
 	/// <summary>A modal dialog with OK and Abbrechen at its bottom right (no licence of its own).</summary>
 	public class FenvitoDialog : Form
 	{
+		/// <summary>The manual's chapter the dialog's help opens.</summary>
+		public HandBuchTyp HandBuchTyp { get; set; }
+
 		protected Button buOK;
 		protected Button buAbbrechen;
 		/// <summary>The tool tips of the dialog's controls.</summary>

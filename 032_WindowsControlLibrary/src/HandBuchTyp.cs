@@ -13,6 +13,8 @@ namespace WindowsControlLibrary
 		EdifactImport,
 		EDIFACT_Profile,
 		EDIFACTWerkzeugkasten,
-		Technikmodule
+		Technikmodule,
+		Maschinen_Maschinenstundensatzberechnung_Arbeitsmittel_Material,
+		Produktionsvorbereitung
 	}
 }

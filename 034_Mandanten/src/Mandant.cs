@@ -67,6 +67,16 @@ namespace Mandanten
 
 		public int ID { get { return id; } }
 
+		/// <summary>The tenant's electricity price per kWh (column fpEnergieTarif of its mandant row).</summary>
+		public decimal EnergieTarif
+		{
+			get
+			{
+				string tarif = dbc.gettext("SELECT fpEnergieTarif FROM mandant LIMIT 1");
+				return string.IsNullOrEmpty(tarif) ? 0m : decimal.Parse(tarif, System.Globalization.CultureInfo.InvariantCulture);
+			}
+		}
+
 		/// <summary>The two lines of the company name.</summary>
 		public string Firma1 { get { return firma1; } }
 

@@ -71,6 +71,12 @@ namespace ArtikelModul
 			return GetMengeInLagerAusDB(id, lagerOrtID);
 		}
 
+		/// <summary>The variant's key (table varianten).</summary>
+		public int VariantenID
+		{
+			get { return id; }
+		}
+
 		/// <summary>The article the variant belongs to (null for a variant read without it).</summary>
 		public BasisArtikel BasisArtikel
 		{

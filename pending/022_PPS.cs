@@ -10,6 +10,25 @@ namespace PPS.Fertigungsaufträge
 		public int ID { get { throw new NotImplementedException(); } }
 
 		public ArrayList GetAllePositionen(ArrayList typen) { throw new NotImplementedException(); }
+
+		public int AuftragNummer { get { throw new NotImplementedException(); } }
+		public PPS.Fertigungsaufträge.Enum.FertigungsauftragArt Art { get { throw new NotImplementedException(); } }
+		public PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus Status { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.WertEinheit Sollmenge { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.WertEinheit Zusatzmenge { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate WunschStart { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate WunschFertig { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate EinzusteuernBis { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate EingesteuertAm { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate FruehestensFertigAm { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate SpaetestensBeginnAm { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate FertiggestelltAm { get { throw new NotImplementedException(); } }
+	}
+
+	public class FertigungsauftragFormular : Form
+	{
+		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
+		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
 	}
 
 	public partial class FertigungsauftragPosition

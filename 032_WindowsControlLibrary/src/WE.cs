@@ -11,5 +11,12 @@ namespace WindowsControlLibrary
 		{
 			return WertEinheit.GetWertEinheit(reader.GetDecimal(spalte), reader.GetNullsafeInt(spalte + "WE"));
 		}
+
+		/// <summary>The same from a row of a table already read.</summary>
+		public static WertEinheit GetWertEinheit(WindowsControlLibrary.Data.DataRecordEx row, string spalte)
+		{
+			object einheit = row.GetValue(spalte + "WE");
+			return WertEinheit.GetWertEinheit(row.GetDecimal(spalte), einheit is System.DBNull ? 0 : System.Convert.ToInt32(einheit));
+		}
 	}
 }

@@ -23,6 +23,12 @@ namespace WindowsControlLibrary
 			einheitID = quelle.einheitID;
 		}
 
+		/// <summary>The value in the given number format, followed by its unit if it has one ("12,50 kg").</summary>
+		public string ToString(string format)
+		{
+			return wert.ToString(format) + (aktEinheit == null ? "" : " " + aktEinheit);
+		}
+
 		public decimal Wert
 		{
 			get { return wert; }

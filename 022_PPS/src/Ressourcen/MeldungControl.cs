@@ -590,7 +590,7 @@ namespace PPS.Ressourcen
 			this.lvMeldungen.FullRowSelect = true;
 			this.lvMeldungen.GridLines = true;
 			this.lvMeldungen.HideSelection = false;
-			this.lvMeldungen.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Edit;
+			this.lvMeldungen.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
 			this.lvMeldungen.Location = new System.Drawing.Point(3, 57);
 			this.lvMeldungen.MultiSelect = true;
 			this.lvMeldungen.Name = "lvMeldungen";

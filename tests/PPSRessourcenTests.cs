@@ -129,5 +129,26 @@ namespace Fenvito.Tests
 			Assert.IsType<Maschine>(r);
 			Assert.Equal(m.ID, r.ID);
 		}
+
+		/// <summary>J27: a machine used by the own work of two operations is listed twice where-used.</summary>
+		[Fact]
+		public void RessourcenverwendungsnachweisZweiArbeitsgaenge()
+		{
+			User u = Datenbank.User;
+			Maschine m = new Maschine();
+			foreach (string nr in new string[] { "AG10", "AG20" })
+			{
+				int ag = Db.InsertValues_ID("Arbeitsgang", new Parameter("aArbeitsgangnummer", nr), new Parameter("aBezeichnung", "Drehen " + nr));
+				int el = Db.InsertValues_ID("Eigenleistung", new Parameter("ArbeitsgangID", ag));
+				Db.InsertValues("EigenLeistungRessZuO", new Parameter("EigenleistungID", el), new Parameter("RessourcenHeaderID", m.RessourcenHeaderID));
+			}
+
+			using (Ressourcenverwendungsnachweis nachweis = new Ressourcenverwendungsnachweis())
+			{
+				nachweis.Init(m.RessourcenHeaderID);
+				System.Windows.Forms.ListView lv = (System.Windows.Forms.ListView)nachweis.Controls.Find("lvRessVerwendung", true)[0];
+				Assert.Equal(2, lv.Items.Count);
+			}
+		}
 	}
 }

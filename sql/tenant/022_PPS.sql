@@ -187,3 +187,23 @@ CREATE TABLE IF NOT EXISTS PPSEinrichtung (
 
 ALTER TABLE FenvitoEinrichtung ADD COLUMN IF NOT EXISTS MengenAngabenNKS_PPS INT NOT NULL DEFAULT 2;
 ALTER TABLE mandant ADD COLUMN IF NOT EXISTS fpEnergieTarif DECIMAL(18,4) NOT NULL DEFAULT 0;
+
+-- Operations and the resources their own work uses (the where-used list reads them; Planung
+-- writes them).
+CREATE TABLE IF NOT EXISTS Arbeitsgang (
+  ArbeitsgangID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aArbeitsgangnummer VARCHAR(255) NULL,
+  aBezeichnung VARCHAR(255) NULL,
+  KopieNummer INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS Eigenleistung (
+  EigenleistungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ArbeitsgangID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS EigenLeistungRessZuO (
+  EigenLeistungRessZuOID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  EigenleistungID INT NULL,
+  RessourcenHeaderID INT NULL
+);

@@ -35,7 +35,7 @@ namespace CallaTia
         /// <summary>The standard edition (trip templates of the log book need it).</summary>
         Standard = 0x110031,
         /// <summary>Chargeable windows of the company calendar (shift models).</summary>
-        IstKostenpflichtig = 0x0E0056,
+        IstKostenpflichtig = 0xF20013,
         Test = 0x0D0025,
         Business = 0x0E0042,
         Professional = 0x10004A,

@@ -14,6 +14,8 @@ namespace WindowsControlLibrary
 		public string Ort = "";
 		public string Bundesland = "";
 		public int LandID;
+		/// <summary>The federal state (key of Bundesland), whose holidays apply.</summary>
+		public int BundID;
 		/// <summary>Name and code of the country, as a mask shows them (not stored with the address).</summary>
 		public string Land = "";
 		public string Ländercode = "";

@@ -34,6 +34,12 @@ namespace WindowsControlLibrary
 		DATE = Date,
 		TDate = Date,
 		Datum = Date,
+		Int = Integer,
+		Int32 = Integer,
+		Default = String,
+		Numeric = Decimal,
+		Currency = Decimal,
+		Money = Decimal,
 		/// <summary>A column sorted by what its texts hold (number, date or text).</summary>
 		Intelligent = 11,
 		/// <summary>A column the user cannot edit.</summary>

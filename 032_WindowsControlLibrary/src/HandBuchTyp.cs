@@ -14,6 +14,7 @@ namespace WindowsControlLibrary
 		EDIFACT_Profile,
 		EDIFACTWerkzeugkasten,
 		Technikmodule,
+		Planung,
 		Maschinen_Maschinenstundensatzberechnung_Arbeitsmittel_Material,
 		Produktionsvorbereitung
 	}

@@ -52,8 +52,8 @@ namespace WindowsControlLibrary.Data
 		}
 
 		/// <summary>A table with a single key column.</summary>
-		public FenvitoDataTable(DB_Connection dbc, string table, string sql, ColumnDescriptor[] columns, string key)
-			: this(dbc, table, sql, columns, new string[] { key })
+		public FenvitoDataTable(DB_Connection dbConn, string table, string query, ColumnDescriptor[] colDesk, string keyColumns)
+			: this(dbConn, table, query, colDesk, new string[] { keyColumns })
 		{
 		}
 
@@ -275,6 +275,12 @@ namespace WindowsControlLibrary.Data
 			return v != null && Convert.ToBoolean(v);
 		}
 
+		public decimal GetDecimal(int column)
+		{
+			object v = this[column];
+			return v == null ? 0m : Convert.ToDecimal(v);
+		}
+
 		public decimal GetDecimal(string column)
 		{
 			object v = this[column];
@@ -302,6 +308,13 @@ namespace WindowsControlLibrary.Data
 			dt.Rows.Add(r);
 			rows.Add(r);
 			pos = rows.Count - 1;
+		}
+
+		/// <summary>Appends an empty row, moves to it and returns it.</summary>
+		public FenvitoDataRow AddDataRow()
+		{
+			AddRow();
+			return new FenvitoDataRow(Current);
 		}
 
 		/// <summary>Removes the current row; the cursor stays at its place, or on the new last row.</summary>

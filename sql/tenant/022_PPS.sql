@@ -20,6 +20,14 @@ CREATE TABLE IF NOT EXISTS RessourcenHeader (
   VersionHash BIGINT NULL DEFAULT 0
 );
 
+-- 005 creates the header with fewer columns; the resources need these too.
+ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS aNummer VARCHAR(255) NULL;
+ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS aMatchCode VARCHAR(255) NULL;
+ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS dateAngelegtAm DATETIME NULL;
+ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS eStatus INT NOT NULL DEFAULT 0;
+ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS werkbereichID INT NULL;
+ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS VersionHash BIGINT NULL DEFAULT 0;
+
 CREATE TABLE IF NOT EXISTS RessourcenDetailDatensatz (
   RessourcenDetailID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   fpKostenFix DECIMAL(18,4) NOT NULL DEFAULT 0,
@@ -106,6 +114,10 @@ CREATE TABLE IF NOT EXISTS MaschinenMeldung (
   aBeschreibung TEXT NULL,
   eTyp INT NOT NULL DEFAULT 0
 );
+-- 005 creates it keyed MaschinenmeldungID (a name no code reads); the messages read MeldungsID
+-- and the editor's PersID.
+ALTER TABLE MaschinenMeldung CHANGE COLUMN IF EXISTS MaschinenmeldungID MeldungsID INT NOT NULL AUTO_INCREMENT;
+ALTER TABLE MaschinenMeldung ADD COLUMN IF NOT EXISTS PersID INT NULL;
 
 -- The staff table (created by 014 with its own key); the messages join it by PersID.
 CREATE TABLE IF NOT EXISTS personal (

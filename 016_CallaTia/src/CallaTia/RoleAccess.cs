@@ -12,6 +12,7 @@ namespace CallaTia
 		// Further names the callers use:
 		Read = View,
 		Write = Update,
-		Create = New
+		Create = New,
+		AddNew = New
 	}
 }

@@ -147,6 +147,9 @@ CREATE TABLE IF NOT EXISTS Werkbereich (
   VersionHash BIGINT NULL DEFAULT 0
 );
 
+-- The standard work area (ID 1) that new resources are put in.
+INSERT IGNORE INTO Werkbereich (WerkbereichID, aWerkBereichNummer, aBezeichnung) VALUES (1, '1', 'Standard');
+
 CREATE TABLE IF NOT EXISTS LoggingTabelle (
   LoggingID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   TabellenID INT NULL,
@@ -219,3 +222,21 @@ CREATE TABLE IF NOT EXISTS EigenLeistungRessZuO (
   EigenleistungID INT NULL,
   RessourcenHeaderID INT NULL
 );
+
+-- The workers (005 creates the table with its keys only).
+CREATE TABLE IF NOT EXISTS Arbeitskraft (
+  ArbeitskraftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  PersID INT NULL,
+  LeiharbeiterID INT NULL
+);
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS DetailID INT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS RessourcenHeaderID INT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS UntertypID INT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS aBemerkungHistory TEXT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS aBemerkung TEXT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS TeamID INT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS LieferantID INT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS EinheitLohnID INT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS dateLetzteAenderung DATETIME NULL;
+ALTER TABLE RessourcenDetailDatensatz ADD COLUMN IF NOT EXISTS KostenstelleID INT NULL;
+ALTER TABLE RessourcenDetailDatensatz ADD COLUMN IF NOT EXISTS KostentraegerID INT NULL;

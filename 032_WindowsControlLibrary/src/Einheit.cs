@@ -6,12 +6,38 @@ namespace WindowsControlLibrary
 		private readonly string bezeichnung;
 		private readonly EinheitKategorie kategorie;
 		private readonly decimal faktor;
+		private readonly int id;
+		private readonly string kurzzeichen = "";
 
 		public Einheit(string bezeichnung, EinheitKategorie kategorie, decimal faktor)
 		{
 			this.bezeichnung = bezeichnung;
 			this.kategorie = kategorie;
 			this.faktor = faktor;
+		}
+
+		/// <summary>A unit as stored in table einheit.</summary>
+		public Einheit(int id, string kurzzeichen, string bezeichnung)
+		{
+			this.id = id;
+			this.kurzzeichen = kurzzeichen;
+			this.bezeichnung = bezeichnung;
+			this.faktor = 1;
+		}
+
+		public int ID
+		{
+			get { return id; }
+		}
+
+		public string Kurzzeichen
+		{
+			get { return kurzzeichen; }
+		}
+
+		public string Bezeichnung
+		{
+			get { return bezeichnung; }
 		}
 
 		public EinheitKategorie Kategorie

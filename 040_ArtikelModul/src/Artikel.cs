@@ -46,6 +46,9 @@ namespace ArtikelModul
 		/// <summary>The variant with this ID, with its inspection plan (inspection orders).</summary>
 		public static Artikel Load(int id)
 		{
+			Artikel c;
+			if (cacheDataFromDB && cache.TryGetValue(id, out c))
+				return c;
 			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM varianten WHERE VariantenID=" + id))
 			{
 				if (!rd.Read())
@@ -54,8 +57,32 @@ namespace ArtikelModul
 				a.bezeichnung = rd.GetString("aBez");
 				a.prüfplanID = rd.GetNullsafeInt("pruefplanID");
 				a.zeichnungsnummer = rd.GetString("aZeichnungsnummer");
+				if (cacheDataFromDB)
+					cache[id] = a;
 				return a;
 			}
+		}
+
+		private static bool cacheDataFromDB;
+		private static readonly System.Collections.Generic.Dictionary<int, Artikel> cache = new System.Collections.Generic.Dictionary<int, Artikel>();
+
+		/// <summary>While true, Load hands out variants already read instead of reading them again (bulk loads); switching it off empties the cache.</summary>
+		public static bool CacheDataFromDB
+		{
+			get { return cacheDataFromDB; }
+			set
+			{
+				cacheDataFromDB = value;
+				if (!value)
+					cache.Clear();
+			}
+		}
+
+		/// <summary>Stores the customer's material number (VDA 4905) for a variant of this customer.</summary>
+		public static void SetVDAsachnummer(int variantenID, int kundenID, string sachnummer)
+		{
+			User.Current.Datenbankverbindung.nonquery("INSERT INTO VDA4905artikelzuordnung (variantenID,kundenID,aSachnummerKunde) VALUES(@v,@k,@s)",
+				new Parameter("v", variantenID), new Parameter("k", kundenID), new Parameter("s", sachnummer));
 		}
 
 		/// <summary>Stock of the variant at a storage location (sum over its storage places).</summary>

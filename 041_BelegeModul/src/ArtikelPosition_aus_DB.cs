@@ -20,6 +20,7 @@ namespace BelegeModul
 		private decimal menge;
 		private decimal einzelPreis;
 		private decimal ekp;
+		private string belegPositionsNummer = "";
 
 		public ArtikelPosition_aus_DB(User user, IBeleg beleg, int id)
 		{
@@ -38,6 +39,7 @@ namespace BelegeModul
 				menge = rd.GetDecimal("fpMenge");
 				einzelPreis = rd.GetDecimal("fpEinzelPreis");
 				ekp = rd.GetDecimal("fpEKP");
+				belegPositionsNummer = rd.GetString("aBelegPositionsNummer");
 			}
 		}
 
@@ -62,6 +64,9 @@ namespace BelegeModul
 		}
 
 		public IBeleg Beleg { get { return beleg; } }
+
+		/// <summary>The line's number as shown on the document.</summary>
+		public string BelegPositionsNummer { get { return belegPositionsNummer; } }
 
 		public IKontoInterface FiBuKonto
 		{

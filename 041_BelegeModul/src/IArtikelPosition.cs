@@ -15,6 +15,7 @@ namespace BelegeModul
 		decimal GesamtPreisBrutto { get; }
 		decimal EinzelPreis { get; set; }
 		decimal EKP { get; set; }
+		string BelegPositionsNummer { get; }
 		void Save();
 	}
 }

@@ -62,6 +62,13 @@ namespace GeschäftspartnerModul
 		}
 
 		/// <summary>Salutation, first and last name.</summary>
+		/// <summary>The display name from its parts; the title only when it is to be shown.</summary>
+		public static string GetVollName(string anrede, string vorname, string name, string titel, bool titelAnzeigen)
+		{
+			string n = anrede + " " + (titelAnzeigen ? titel + " " : "") + vorname + " " + name;
+			return System.Text.RegularExpressions.Regex.Replace(n, " +", " ").Trim();
+		}
+
 		public string VollName { get { return (anrede + " " + vorname + " " + nachname).Trim(); } }
 
 		public int ID { get { return id; } }

@@ -82,3 +82,34 @@ CREATE TABLE IF NOT EXISTS lieferanschrift (
   aVDAwk VARCHAR(8) NULL,
   aVDAas VARCHAR(8) NULL
 );
+
+-- VDA 4905 call-off import (job J20)
+CREATE TABLE IF NOT EXISTS einheit (
+  EinheitID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aKurzzeichen VARCHAR(20) NOT NULL DEFAULT '',
+  aBezeichnung VARCHAR(255) NOT NULL DEFAULT ''
+);
+INSERT IGNORE INTO einheit (EinheitID,aKurzzeichen,aBezeichnung) VALUES (32,'ST','Stück');
+
+CREATE TABLE IF NOT EXISTS VDA4905uenummer (
+  kundeID INT NOT NULL DEFAULT 0,
+  letzteNummer INT NOT NULL DEFAULT 0,
+  dateLetzteNummer DATETIME NULL
+);
+
+CREATE TABLE IF NOT EXISTS VDA4905artikelzuordnung (
+  variantenID INT NOT NULL DEFAULT 0,
+  kundenID INT NOT NULL DEFAULT 0,
+  aSachnummerKunde VARCHAR(255) NOT NULL DEFAULT '',
+  letzterAbruf INT NOT NULL DEFAULT 0,
+  dateLetzterAbruf DATETIME NULL
+);
+
+CREATE TABLE IF NOT EXISTS VDA4905gpzuordnung (
+  kundenID INT NOT NULL DEFAULT 0,
+  aKundennummer VARCHAR(255) NOT NULL DEFAULT '',
+  aLieferantennummer VARCHAR(255) NOT NULL DEFAULT ''
+);
+
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aBelegPositionsNummer VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS aVDAcode VARCHAR(255) NOT NULL DEFAULT '';

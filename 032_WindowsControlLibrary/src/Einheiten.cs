@@ -1,0 +1,30 @@
+using Benutzerverwaltung;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>Look-up of the units of measure stored in table einheit.</summary>
+	public static class Einheiten
+	{
+		/// <summary>The unit with this key, or null.</summary>
+		public static Einheit GetEinheitByID(int id)
+		{
+			return Lade("SELECT * FROM einheit WHERE EinheitID=@w", id);
+		}
+
+		/// <summary>The unit with this short sign, or null.</summary>
+		public static Einheit GetEinheitByKurzzeichen(string kurzzeichen)
+		{
+			return Lade("SELECT * FROM einheit WHERE aKurzzeichen=@w", kurzzeichen);
+		}
+
+		private static Einheit Lade(string sql, object wert)
+		{
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(sql, new Parameter("w", wert)))
+			{
+				if (!rd.Read())
+					return null;
+				return new Einheit(rd.GetInt32("EinheitID"), rd.GetString("aKurzzeichen"), rd.GetString("aBezeichnung"));
+			}
+		}
+	}
+}

@@ -181,5 +181,54 @@ namespace Fenvito.Tests
 			Assert.Equal("5 ORDERS D96A", u.Datenbankverbindung.gettext(
 				"SELECT CONCAT(SchnittstellenID,' ',aNachrichtentyp,' ',aNachrichtenversion) FROM edifactschnittstelle"));
 		}
+
+		/// <summary>A VDA 4905 record: its fields one after the other, padded with blanks to 128 characters.</summary>
+		private static string VdaSatz(params string[] felder)
+		{
+			return string.Concat(felder).PadRight(128) + "\r\n";
+		}
+
+		private static string VdaDatei(string satz513)
+		{
+			return VdaSatz("511", "01", "K1".PadRight(9), "L1".PadRight(9), "00001", "00002", "240315", "000000")
+				+ VdaSatz("512", "01", "001", "000000001", "240315", "000000000", "000000", "P-1".PadRight(22), "".PadRight(22),
+					"000000004711", "A1".PadRight(5), "".PadRight(4), "  ", " ", "0", "0", "S")
+				+ satz513
+				+ "519" + "01" + "0000001" + "0000001" + "0000001" + "0000000" + "0000000" + "0000000" + "0000001" + "0000000";
+		}
+
+		/// <summary>J20: a VDA 4905 call-off is read into one call-off per date under its order number.</summary>
+		[Fact]
+		public void VdaLieferabrufLesen()
+		{
+			User u = Datenbank.User;
+			VDA.VDA4905 r = new VDA.VDA4905();
+			string meldung = r.LoadString(VdaDatei(VdaSatz("513", "01", "000000", "00000000", "000000", "".PadLeft(12, '0'), "".PadLeft(10, '0'),
+				"240320", "000000100", "000000")));
+
+			Assert.Equal("", meldung);
+			Assert.True(r.IsOK);
+			System.Collections.Generic.List<VDA.IVDAabrufdatum> abrufe = r.DatenSortiertNachAuftrag[4711UL][0].Liefertermine;
+			Assert.Single(abrufe);
+			Assert.Equal(100, abrufe[0].Menge);
+			Assert.Equal(new System.DateTime(2024, 3, 20), abrufe[0].LieferVon);
+		}
+
+		/// <summary>A backlog slot (date key 333333) is kept and the slots after it are still read.</summary>
+		[Fact]
+		public void VdaRückstandWirdGelesen()
+		{
+			User u = Datenbank.User;
+			VDA.VDA4905 r = new VDA.VDA4905();
+			string meldung = r.LoadString(VdaDatei(VdaSatz("513", "01", "000000", "00000000", "000000", "".PadLeft(12, '0'), "".PadLeft(10, '0'),
+				"333333", "000000005", "240320", "000000100", "000000")));
+
+			Assert.Equal("", meldung);
+			System.Collections.Generic.List<VDA.IVDAabrufdatum> abrufe = r.DatenSortiertNachAuftrag[4711UL][0].Liefertermine;
+			Assert.Equal(2, abrufe.Count);
+			Assert.Equal(VDA.VDAdatumSchlüssel.Rückstand, abrufe[0].DatumSchlüssel);
+			Assert.Equal(5, abrufe[0].Menge);
+			Assert.Equal(100, abrufe[1].Menge);
+		}
 	}
 }

@@ -519,8 +519,8 @@ namespace VDA
 				{
 					ad.Schlüssel = VDAdatumSchlüssel.Normal;
 				}
-				// The special keys (333333, 444444, 999999) never set AbrufDatumVon, so the
-				// MinValue check below stops the loop on them. Those entries are never added.
+				// The special keys (333333, 444444, 999999) set no AbrufDatumVon; their entries
+				// are added without a date.
 				if (ad.Schlüssel == VDAdatumSchlüssel.Normal)
 				{
 					ad.AbrufDatumVon = VDA4905.ParseDateYYMMDD(data, 47 + i * 15);
@@ -533,7 +533,7 @@ namespace VDA
 					}
 				}
 				// A date that cannot be read ends the schedule instead of being skipped.
-				if (ad.AbrufDatumVon == DateTime.MinValue)
+				if (ad.AbrufDatumVon == DateTime.MinValue && (ad.Schlüssel == VDAdatumSchlüssel.Normal || ad.Schlüssel == VDAdatumSchlüssel.Zeitraum))
 				{
 					break;
 				}
@@ -603,7 +603,7 @@ namespace VDA
 						VDA4905.ParseDateVonBis(data, 5 + i * 15, ref ad.AbrufDatumVon, ref ad.AbrufDatumBis);
 					}
 				}
-				if (ad.AbrufDatumVon == DateTime.MinValue)
+				if (ad.AbrufDatumVon == DateTime.MinValue && (ad.Schlüssel == VDAdatumSchlüssel.Normal || ad.Schlüssel == VDAdatumSchlüssel.Zeitraum))
 				{
 					break;
 				}

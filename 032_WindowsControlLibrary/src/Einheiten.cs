@@ -1,22 +1,40 @@
-using System.Collections;
+using Benutzerverwaltung;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>The list of units of measure (Einheit) the program knows, one shared list, by number.</summary>
-	public class Einheiten : ArrayList
+	/// <summary>
+	/// Look-up of the units of measure stored in table einheit; an instance is the list a record
+	/// offers (AbstractDetaildatensatz.Einheiten).
+	/// </summary>
+	public class Einheiten : System.Collections.ArrayList
 	{
 		private static readonly Einheiten alle = new Einheiten();
-		private static readonly Hashtable nachID = new Hashtable();
 
 		public static Einheiten GetEinheiten()
 		{
 			return alle;
 		}
 
-		/// <summary>The unit with this number; null for a number no unit has.</summary>
+		/// <summary>The unit with this key, or null.</summary>
 		public static Einheit GetEinheitByID(int id)
 		{
-			return (Einheit)nachID[id];
+			return Lade("SELECT * FROM einheit WHERE EinheitID=@w", id);
+		}
+
+		/// <summary>The unit with this short sign, or null.</summary>
+		public static Einheit GetEinheitByKurzzeichen(string kurzzeichen)
+		{
+			return Lade("SELECT * FROM einheit WHERE aKurzzeichen=@w", kurzzeichen);
+		}
+
+		private static Einheit Lade(string sql, object wert)
+		{
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(sql, new Parameter("w", wert)))
+			{
+				if (!rd.Read())
+					return null;
+				return new Einheit(rd.GetInt32("EinheitID"), rd.GetString("aKurzzeichen"), rd.GetString("aBezeichnung"));
+			}
 		}
 	}
 }

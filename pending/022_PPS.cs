@@ -2,10 +2,10 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
+
 using Benutzerverwaltung;
 using CallaTia;
 using WindowsControlLibrary;
-
 namespace PPS.Fertigungsaufträge
 {
 	public partial class Fertigungsauftrag
@@ -13,6 +13,26 @@ namespace PPS.Fertigungsaufträge
 		public int ID { get { throw new NotImplementedException(); } }
 
 		public ArrayList GetAllePositionen(ArrayList typen) { throw new NotImplementedException(); }
+
+		public int AuftragNummer { get { throw new NotImplementedException(); } }
+		public PPS.Fertigungsaufträge.Enum.FertigungsauftragArt Art { get { throw new NotImplementedException(); } }
+		public PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus Status { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.WertEinheit Sollmenge { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.WertEinheit Zusatzmenge { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate WunschStart { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate WunschFertig { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate EinzusteuernBis { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate EingesteuertAm { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate FruehestensFertigAm { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate SpaetestensBeginnAm { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate FertiggestelltAm { get { throw new NotImplementedException(); } }
+	}
+
+	public class FertigungsauftragFormular : Form
+	{
+		public FertigungsauftragFormular() { throw new NotImplementedException(); }
+		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
+		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
 	}
 
 	public partial class FertigungsauftragPosition
@@ -21,18 +41,15 @@ namespace PPS.Fertigungsaufträge
 
 		public bool IstEigenfertigung { get { throw new NotImplementedException(); } }
 
+		public PPS.Planung.Technologien.TechnologiePosition TechPosition { get { throw new NotImplementedException(); } }
+
+		public PPS.Planung.Technologien.PositionsTyp Typ { get { throw new NotImplementedException(); } }
+
+		public int TechPosMatZuordnungID { get { throw new NotImplementedException(); } }
+
+		public ArtikelModul.Artikel WaWiArtikel { get { throw new NotImplementedException(); } }
+
 		public string Bezeichnung { get { throw new NotImplementedException(); } }
-	}
-}
-
-namespace PPS.Planung.Technologien
-{
-	public class PositionsTyp : WindowsControlLibrary.EnumWrapper
-	{
-		private PositionsTyp(int val, string bez) : base(val, bez) { }
-
-		public static PositionsTyp Arbeitsgang = new PositionsTyp(1, "Arbeitsgang");
-		public static PositionsTyp Material = new PositionsTyp(6, "Material");
 	}
 }
 
@@ -63,6 +80,11 @@ namespace PPS.Planung.Arbeitsgänge
 		public void LeaveEditmode() { throw new NotImplementedException(); }
 	}
 
+	public class EigenleistungRessourcen
+	{
+		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
 	public class ArbeitsgangPicker : WindowsControlLibrary.BasePicker
 	{
 		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
@@ -70,45 +92,119 @@ namespace PPS.Planung.Arbeitsgänge
 	}
 }
 
-namespace PPS
+namespace PPS.Planung.Technologien.Zeitplanung
 {
-	public interface IRessourcenInterface : WindowsControlLibrary.IDatensatz, WindowsControlLibrary.IDatabaseRow
+	public class ZeitPlanungObjekt
 	{
+		public ZeitPlanungObjekt(IRessourcenInterface ressource) { throw new NotImplementedException(); }
+	}
+}
+
+
+
+
+namespace PPS.Planung.Technologien
+{
+	public class Technologie
+	{
+		public Technologie(int id) { throw new NotImplementedException(); }
+		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
-	public class RessourcenPicker : WindowsControlLibrary.BasePicker
+	public abstract class MatZuordnungBase
 	{
-		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string RessourcenNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.SpecialControls.StrukturTyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public abstract int VariantenID { get; set; }
+		public int MatZuOrdnungID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class VerantwortungsBereich
+	{
+		public VerantwortungsBereich(int id) { throw new NotImplementedException(); }
+		public int TechnologieID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } }
+		public bool Modified { get { throw new NotImplementedException(); } }
+		public bool NotedDelete { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public void Delete() { throw new NotImplementedException(); }
+	}
+
+	public class TechnologiePosition
+	{
+		public TechPosMaterialCollection MaterialCollection { get { throw new NotImplementedException(); } }
+		public TechPosBaugruppenCollection BaugruppenCollection { get { throw new NotImplementedException(); } }
+	}
+
+	public class TechPosMaterialCollection
+	{
+		public int Count { get { throw new NotImplementedException(); } }
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+
+	public class TechPosBaugruppenCollection
+	{
+		public int Count { get { throw new NotImplementedException(); } }
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+
+	public class MaterialPosition : MatZuordnungBase
+	{
+		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class BaugruppenPosition : MatZuordnungBase
+	{
+		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+
+	public partial class TechnologieEditForm : Form
+	{
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung
+{
+	public enum Materialplanungstyp {aus, vorlauf, bestellungen, bestellungenBestätigt}
+}
+
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung
+{
+	public class RessourcenChecker
+	{
+		public RessourcenChecker(DateTime möglicherStart, IRessourcenInterface iri) { throw new NotImplementedException(); }
+		public bool IsBelegt(DateTime date2check) { throw new NotImplementedException(); }
+		public DateTime StartBestimmen(int minuten) { throw new NotImplementedException(); }
 	}
 }
 
 namespace PPS.Ressourcen
 {
-	public class Maschine : PPS.IRessourcenInterface
+	public class MaschinenFormular : Form
 	{
-		public Maschine(int id) { throw new NotImplementedException(); }
-		public bool QueryEditmode() { throw new NotImplementedException(); }
-		public void LeaveEditmode() { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } }
-		public bool IsNew { get { throw new NotImplementedException(); } }
-		public bool Modified { get { throw new NotImplementedException(); } }
-		public void Save() { throw new NotImplementedException(); }
-		public void Reject() { throw new NotImplementedException(); }
-		public void SetModified() { throw new NotImplementedException(); }
+		public MaschinenFormular() { throw new NotImplementedException(); }
+		public MaschinenFormular(bool suche, bool zugeord, string nummer) { throw new NotImplementedException(); }
+		public Maschine GewaehlteMaschine { get { throw new NotImplementedException(); } }
 	}
 
-	// No part of the first commit holds Werkzeug; it belongs to 022's namespace PPS.Ressourcen.
-	public class Werkzeug : PPS.IRessourcenInterface
+	public class ArbeitskraftFormular : Form
 	{
-		public Werkzeug(int id) { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } }
-		public bool IsNew { get { throw new NotImplementedException(); } }
-		public bool Modified { get { throw new NotImplementedException(); } }
-		public void Save() { throw new NotImplementedException(); }
-		public void Reject() { throw new NotImplementedException(); }
-		public void SetModified() { throw new NotImplementedException(); }
+		public ArbeitskraftFormular() { throw new NotImplementedException(); }
+		public ArbeitskraftFormular(bool suche, string nummer) { throw new NotImplementedException(); }
+		public Arbeitskraft GewählteArbeitskraft { get { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Ressourcen.Pool
+{
+	public class ResPoolFormular : Form
+	{
+		public static readonly string TextArbeitskraftpools = null;
+		public static readonly string TextMaschinenpools = null;
+		public ResPoolFormular(PoolTyp pt) { throw new NotImplementedException(); }
+		public ResPoolFormular(bool suche, string nummer, PoolTyp pt) { throw new NotImplementedException(); }
+		public PoolBase GewaehlterPool { get { throw new NotImplementedException(); } }
 	}
 }
 
@@ -157,13 +253,6 @@ namespace PPS
 
 namespace PPS.Fertigungsaufträge
 {
-	public class FertigungsauftragFormular : FenvitoBaseForm
-	{
-		public FertigungsauftragFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
 	public class FertigungsaufträgeLöschenDlg : FenvitoBaseForm
 	{
@@ -318,80 +407,20 @@ namespace PPS.Planung.Technologien.Kalkulation
 
 namespace PPS.Ressourcen
 {
-	public class ArbeitskraftFormular : FenvitoBaseForm
-	{
-		public ArbeitskraftFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class ArbeitskraftGruppeFormular : FenvitoBaseForm
-	{
-		public ArbeitskraftGruppeFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
 
-	public class MaschinenFormular : FenvitoBaseForm
-	{
-		public MaschinenFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
-	public class WerkbereichFormular : FenvitoBaseForm
-	{
-		public WerkbereichFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
-	public class WerkzeugeFormular : FenvitoBaseForm
-	{
-		public WerkzeugeFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
+
 }
 
 namespace PPS.Ressourcen.Pool
 {
-	// The first commit's PoolTyp has MaschinenPool and LohnPool; 012 names Maschinenpool and Arbeitsplatzpool.
-	public enum PoolTyp
-	{
-		MaschinenPool = 0,
-		LohnPool = 1,
-		Maschinenpool,
-		Arbeitsplatzpool
-	}
 
-	public class ResPoolFormular : FenvitoBaseForm
-	{
-		public static readonly string TextArbeitskraftpools = null;
-		public static readonly string TextMaschinenpools = null;
-
-		public ResPoolFormular(PoolTyp poolTyp) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Ressourcen.RessLaufkarten
 {
-	public class RessLaufkartenDialog : FenvitoBaseForm
-	{
-		public RessLaufkartenDialog() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Stammdaten

@@ -19,6 +19,8 @@ namespace WindowsControlLibrary
 		EDIFACT_Profile,
 		EDIFACTWerkzeugkasten,
 		Technikmodule,
-		Planung
+		Planung,
+		Maschinen_Maschinenstundensatzberechnung_Arbeitsmittel_Material,
+		Produktionsvorbereitung
 	}
 }

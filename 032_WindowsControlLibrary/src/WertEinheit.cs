@@ -15,6 +15,20 @@ namespace WindowsControlLibrary
 			aktEinheit = einheit;
 		}
 
+		/// <summary>A copy of the value with its unit.</summary>
+		public WertEinheit(WertEinheit quelle)
+		{
+			wert = quelle.wert;
+			aktEinheit = quelle.aktEinheit;
+			einheitID = quelle.einheitID;
+		}
+
+		/// <summary>The value in the given number format, followed by its unit if it has one ("12,50 kg").</summary>
+		public string ToString(string format)
+		{
+			return wert.ToString(format) + (aktEinheit == null ? "" : " " + aktEinheit);
+		}
+
 		public decimal Wert
 		{
 			get { return wert; }

@@ -9,7 +9,6 @@ namespace ArtikelModul
 	{
 		private BasisArtikel basisArtikel;
 		private int basisArtikelID;
-		private decimal ekp;
 		private int id;
 		private string artikelnummer;
 		private string bezeichnung;
@@ -48,6 +47,9 @@ namespace ArtikelModul
 		/// <summary>The variant with this ID, with its inspection plan (inspection orders).</summary>
 		public static Artikel Load(int id)
 		{
+			Artikel c;
+			if (cacheDataFromDB && cache.TryGetValue(id, out c))
+				return c;
 			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM varianten WHERE VariantenID=" + id))
 			{
 				if (!rd.Read())
@@ -57,28 +59,36 @@ namespace ArtikelModul
 				a.prüfplanID = rd.GetNullsafeInt("pruefplanID");
 				a.zeichnungsnummer = rd.GetString("aZeichnungsnummer");
 				a.basisArtikelID = rd.GetNullsafeInt("BasisArtikelID");
-				a.ekp = rd.GetDecimal("fpEKP");
+				a.EKP = rd.GetDecimal("fpEKP");
+				if (cacheDataFromDB)
+					cache[id] = a;
 				return a;
 			}
 		}
 
-		/// <summary>Stock of the variant at a storage location (sum over its storage places).</summary>
-		/// <summary>The purchase price.</summary>
-		public decimal EKP { get { return ekp; } }
+		private static bool cacheDataFromDB;
+		private static readonly System.Collections.Generic.Dictionary<int, Artikel> cache = new System.Collections.Generic.Dictionary<int, Artikel>();
 
-		/// <summary>The article's master record.</summary>
-		public BasisArtikel BasisArtikel
+		/// <summary>While true, Load hands out variants already read instead of reading them again (bulk loads); switching it off empties the cache.</summary>
+		public static bool CacheDataFromDB
 		{
-			get
+			get { return cacheDataFromDB; }
+			set
 			{
-#pragma warning disable 0618
-				if (basisArtikel == null && basisArtikelID != 0)
-					basisArtikel = new BasisArtikel(User.Current, basisArtikelID);
-#pragma warning restore 0618
-				return basisArtikel;
+				cacheDataFromDB = value;
+				if (!value)
+					cache.Clear();
 			}
 		}
 
+		/// <summary>Stores the customer's material number (VDA 4905) for a variant of this customer.</summary>
+		public static void SetVDAsachnummer(int variantenID, int kundenID, string sachnummer)
+		{
+			User.Current.Datenbankverbindung.nonquery("INSERT INTO VDA4905artikelzuordnung (variantenID,kundenID,aSachnummerKunde) VALUES(@v,@k,@s)",
+				new Parameter("v", variantenID), new Parameter("k", kundenID), new Parameter("s", sachnummer));
+		}
+
+		/// <summary>Stock of the variant at a storage location (sum over its storage places).</summary>
 		public static decimal GetMengeInLagerAusDB(int artikelID, int lagerOrtID)
 		{
 			return System.Convert.ToDecimal(User.Current.Datenbankverbindung.gettext(
@@ -90,6 +100,43 @@ namespace ArtikelModul
 		{
 			return GetMengeInLagerAusDB(id, lagerOrtID);
 		}
+
+		/// <summary>The variant's key (table varianten).</summary>
+		public int VariantenID
+		{
+			get { return id; }
+		}
+
+		/// <summary>The article the variant belongs to (null for a variant read without it).</summary>
+		public BasisArtikel BasisArtikel
+		{
+			get
+			{
+				// Load reads the variant alone; its article is read when it is first asked for.
+				if (basisArtikel == null && basisArtikelID != 0)
+					basisArtikel = new BasisArtikel(User.Current, basisArtikelID);
+				return basisArtikel;
+			}
+		}
+
+		/// <summary>The purchase price and the date it was last paid.</summary>
+		public decimal EKP { get; set; }
+		public FenvitoDate DateLetzterEKP { get; set; }
+
+		/// <summary>The time the article must be ordered ahead.</summary>
+		public WertEinheit VorlaufBestellung { get; set; } = new WertEinheit(0, null);
+
+		/// <summary>The period the variant is valid in (null: open).</summary>
+		public FenvitoDate GültigAb { get; set; }
+		public FenvitoDate GültigBis { get; set; }
+
+		public WertEinheit Länge { get; set; } = new WertEinheit(0, null);
+		public WertEinheit Breite { get; set; } = new WertEinheit(0, null);
+		public WertEinheit Höhe { get; set; } = new WertEinheit(0, null);
+		public WertEinheit Gewicht { get; set; } = new WertEinheit(0, null);
+
+		/// <summary>The variant's stock figures, one LagerVariante a store.</summary>
+		public System.Collections.ArrayList LagerVarianten { get; } = new System.Collections.ArrayList();
 
 		/// <summary>The inspection plan of the variant (0: none).</summary>
 		public int PrüfplanID

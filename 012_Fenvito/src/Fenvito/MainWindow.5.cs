@@ -813,7 +813,7 @@ namespace Fenvito
 				if (MdiHelper.BeginAddChild(typeof(ResPoolFormular), true, ResPoolFormular.TextArbeitskraftpools))
 				{
 					this.WindowState = FormWindowState.Maximized;
-					ResPoolFormular child = new ResPoolFormular(PoolTyp.Arbeitsplatzpool);
+					ResPoolFormular child = new ResPoolFormular(PoolTyp.LohnPool);
 					MdiHelper.EndAddChild(child);
 				}
 			}
@@ -833,7 +833,7 @@ namespace Fenvito
 				if (MdiHelper.BeginAddChild(typeof(ResPoolFormular), true, ResPoolFormular.TextMaschinenpools))
 				{
 					this.WindowState = FormWindowState.Maximized;
-					ResPoolFormular child = new ResPoolFormular(PoolTyp.Maschinenpool);
+					ResPoolFormular child = new ResPoolFormular(PoolTyp.MaschinenPool);
 					MdiHelper.EndAddChild(child);
 				}
 			}

@@ -35,7 +35,7 @@ namespace CallaTia
         /// <summary>The standard edition (trip templates of the log book need it).</summary>
         Standard = 0x110031,
         /// <summary>Chargeable windows of the company calendar (shift models).</summary>
-        IstKostenpflichtig = 0x0E0056,
+        IstKostenpflichtig = 0xF20013,
         Test = 0x0D0025,
         Business = 0x0E0042,
         Professional = 0x10004A,
@@ -54,6 +54,8 @@ namespace CallaTia
         BuchungsAPIBuchhaltung = 0x12004F,
         BelegDesignerWaWi = 0x130050,
         Constant = 0x14005E,
+        /// <summary>Planning calculation with time norms (asked by 022's machine hour rate).</summary>
+        ModulPlanungsrechnungZeitnormen = 0xF40067,
         Null = 0
     }
     public enum LizenzStatus : int

@@ -22,17 +22,6 @@ namespace PPS.Fertigungsaufträge
 	}
 }
 
-namespace PPS.Planung.Technologien
-{
-	public class PositionsTyp : WindowsControlLibrary.EnumWrapper
-	{
-		private PositionsTyp(int val, string bez) : base(val, bez) { }
-
-		public static PositionsTyp Arbeitsgang = new PositionsTyp(1, "Arbeitsgang");
-		public static PositionsTyp Material = new PositionsTyp(6, "Material");
-	}
-}
-
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
 	public partial class LeitstandEinzelfertigungFormular : Form
@@ -55,6 +44,11 @@ namespace PPS.Planung.Arbeitsgänge
 	{
 	}
 
+	public class EigenleistungRessourcen
+	{
+		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
 	public class ArbeitsgangPicker : WindowsControlLibrary.BasePicker
 	{
 		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
@@ -62,42 +56,82 @@ namespace PPS.Planung.Arbeitsgänge
 	}
 }
 
-namespace PPS
+namespace PPS.Planung.Technologien.Zeitplanung
 {
-	public interface IRessourcenInterface : WindowsControlLibrary.IDatensatz, WindowsControlLibrary.IDatabaseRow
+	public class ZeitPlanungObjekt
+	{
+		public ZeitPlanungObjekt(IRessourcenInterface ressource) { throw new NotImplementedException(); }
+	}
+}
+
+
+
+
+namespace PPS.Planung.Technologien
+{
+	public class Technologie
 	{
 	}
 
-	public class RessourcenPicker : WindowsControlLibrary.BasePicker
+	public abstract class MatZuordnungBase
 	{
-		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string RessourcenNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.SpecialControls.StrukturTyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class VerantwortungsBereich
+	{
+	}
+
+	public class PositionsTyp : WindowsControlLibrary.EnumWrapper
+	{
+		private PositionsTyp(int val, string bez) : base(val, bez) { }
+
+		public static PositionsTyp Arbeitsgang = new PositionsTyp(1, "Arbeitsgang");
+		public static PositionsTyp Maschine = new PositionsTyp(3, "Maschine");
+		public static PositionsTyp Mitarbeiter = new PositionsTyp(4, "Arbeitskraft");
+		public static PositionsTyp Material = new PositionsTyp(6, "Material");
+	}
+
+	public partial class TechnologieEditForm : Form
+	{
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung
+{
+	public enum Materialplanungstyp {aus, vorlauf, bestellungen, bestellungenBestätigt}
+}
+
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung
+{
+	public class RessourcenChecker
+	{
+		public RessourcenChecker(DateTime möglicherStart, IRessourcenInterface iri) { throw new NotImplementedException(); }
+		public bool IsBelegt(DateTime date2check) { throw new NotImplementedException(); }
+		public DateTime StartBestimmen(int minuten) { throw new NotImplementedException(); }
 	}
 }
 
 namespace PPS.Ressourcen
 {
-	public class Maschine : PPS.IRessourcenInterface
+	public class MaschinenFormular : Form
 	{
-		public Maschine(int id) { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } }
-		public bool IsNew { get { throw new NotImplementedException(); } }
-		public bool Modified { get { throw new NotImplementedException(); } }
-		public void Save() { throw new NotImplementedException(); }
-		public void Reject() { throw new NotImplementedException(); }
-		public void SetModified() { throw new NotImplementedException(); }
+		public MaschinenFormular(bool suche, bool zugeord, string nummer) { throw new NotImplementedException(); }
+		public Maschine GewaehlteMaschine { get { throw new NotImplementedException(); } }
 	}
 
-	// No part of the first commit holds Werkzeug; it belongs to 022's namespace PPS.Ressourcen.
-	public class Werkzeug : PPS.IRessourcenInterface
+	public class ArbeitskraftFormular : Form
 	{
-		public Werkzeug(int id) { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } }
-		public bool IsNew { get { throw new NotImplementedException(); } }
-		public bool Modified { get { throw new NotImplementedException(); } }
-		public void Save() { throw new NotImplementedException(); }
-		public void Reject() { throw new NotImplementedException(); }
-		public void SetModified() { throw new NotImplementedException(); }
+		public ArbeitskraftFormular(bool suche, string nummer) { throw new NotImplementedException(); }
+		public Arbeitskraft GewählteArbeitskraft { get { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Ressourcen.Pool
+{
+	public class ResPoolFormular : Form
+	{
+		public ResPoolFormular(bool suche, string nummer, PoolTyp pt) { throw new NotImplementedException(); }
+		public PoolBase GewaehlterPool { get { throw new NotImplementedException(); } }
 	}
 }

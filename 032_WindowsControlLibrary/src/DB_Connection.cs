@@ -409,6 +409,14 @@ namespace WindowsControlLibrary
 			return date.ToString("yyyy-MM-dd HH:mm:ss");
 		}
 
+		/// <summary>A date column's value as a FenvitoDate; NULL (or no value) gives null.</summary>
+		public static FenvitoDate DBStringToFenvitoDate(object value)
+		{
+			if (value == null || value is DBNull)
+				return null;
+			return new FenvitoDate(Convert.ToDateTime(value));
+		}
+
 		public DateTime GetDateTime()
 		{
 			return GetDateTime(true);
@@ -566,6 +574,12 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Escapes a text for a quoted SQL string literal.</summary>
+		/// <summary>A date as an SQL literal: '2021-06-15'.</summary>
+		public static string DateToDBValue(DateTime date)
+		{
+			return "'" + DB_Connection.DateToDBString(date) + "'";
+		}
+
 		public static string EscapeFullText(string text)
 		{
 			return (text ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
@@ -580,12 +594,6 @@ namespace WindowsControlLibrary
 		public static object DateTimeToDBValue(DateTime value)
 		{
 			return value;
-		}
-
-		/// <summary>A date as a quoted SQL literal, for SQL put together as text.</summary>
-		public static string DateToDBValue(DateTime value)
-		{
-			return "'" + DB_Connection.DateToDBString(value) + "'";
 		}
 	}
 }

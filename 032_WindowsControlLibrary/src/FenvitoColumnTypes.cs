@@ -22,6 +22,12 @@ namespace WindowsControlLibrary
 		Textnocase,
 		/// <summary>A floating-point number.</summary>
 		Double,
+		/// <summary>A column sorted by what its texts hold (number, date or text).</summary>
+		Intelligent,
+		/// <summary>A column the user cannot edit.</summary>
+		Readonly,
+		Longs,
+		Doubles,
 		FenvitoDate = Date,
 		// Further names the callers use:
 		STRING = String,

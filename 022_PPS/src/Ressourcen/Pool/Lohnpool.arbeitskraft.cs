@@ -5,6 +5,7 @@ using WindowsControlLibrary.Data;
 using WindowsControlLibrary.SpecialControls;
 using PPS.Planung.Technologien.Logging;
 using Fenvito.Dal;
+using PPS.Kalkulation;
 
 namespace PPS.Ressourcen.Pool
 {
@@ -31,7 +32,7 @@ namespace PPS.Ressourcen.Pool
 		{
 			get
 			{
-				return StrukturTyp.Lohnpool;
+				return StrukturTyp.LohnPool;
 			}
 		}
 

@@ -69,5 +69,42 @@ namespace WindowsControlLibrary
 				throw new ArgumentException("Die Einheiten lassen sich nicht umrechnen.");
 			return new WertEinheit(wert * aktEinheit.Faktor / ziel.Faktor, ziel);
 		}
+
+		/// <summary>The second value in the unit of the first (as it is when either has no unit).</summary>
+		private static decimal WertIn(WertEinheit a, WertEinheit b)
+		{
+			if (a.aktEinheit == null || b.aktEinheit == null || a.aktEinheit == b.aktEinheit)
+				return b.wert;
+			return b.GetConverted(a.aktEinheit).wert;
+		}
+
+		/// <summary>A result in the unit of a, or of b when a has none.</summary>
+		private static WertEinheit Ergebnis(decimal wert, WertEinheit a, WertEinheit b)
+		{
+			WertEinheit w = new WertEinheit(wert, a.aktEinheit ?? b.aktEinheit);
+			w.einheitID = a.einheitID != 0 ? a.einheitID : b.einheitID;
+			return w;
+		}
+
+		/// <summary>The sum in the unit of the first: 1 m + 50 cm gives 1.5 m.</summary>
+		public static WertEinheit operator +(WertEinheit a, WertEinheit b)
+		{
+			return Ergebnis(a.wert + WertIn(a, b), a, b);
+		}
+
+		public static WertEinheit operator -(WertEinheit a, WertEinheit b)
+		{
+			return Ergebnis(a.wert - WertIn(a, b), a, b);
+		}
+
+		public static bool operator >(WertEinheit a, WertEinheit b)
+		{
+			return a.wert > WertIn(a, b);
+		}
+
+		public static bool operator <(WertEinheit a, WertEinheit b)
+		{
+			return a.wert < WertIn(a, b);
+		}
 	}
 }

@@ -574,12 +574,6 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Escapes a text for a quoted SQL string literal.</summary>
-		/// <summary>A date as an SQL literal: '2021-06-15'.</summary>
-		public static string DateToDBValue(DateTime date)
-		{
-			return "'" + DB_Connection.DateToDBString(date) + "'";
-		}
-
 		public static string EscapeFullText(string text)
 		{
 			return (text ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
@@ -594,6 +588,12 @@ namespace WindowsControlLibrary
 		public static object DateTimeToDBValue(DateTime value)
 		{
 			return value;
+		}
+
+		/// <summary>A date as a quoted SQL literal, for SQL put together as text.</summary>
+		public static string DateToDBValue(DateTime value)
+		{
+			return "'" + DB_Connection.DateToDBString(value) + "'";
 		}
 	}
 }

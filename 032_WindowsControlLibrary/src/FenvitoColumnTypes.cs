@@ -22,12 +22,6 @@ namespace WindowsControlLibrary
 		Textnocase,
 		/// <summary>A floating-point number.</summary>
 		Double,
-		/// <summary>A column sorted by what its texts hold (number, date or text).</summary>
-		Intelligent,
-		/// <summary>A column the user cannot edit.</summary>
-		Readonly,
-		Longs,
-		Doubles,
 		FenvitoDate = Date,
 		// Further names the callers use:
 		STRING = String,
@@ -39,6 +33,12 @@ namespace WindowsControlLibrary
 		TInteger = Integer,
 		DATE = Date,
 		TDate = Date,
-		Datum = Date
+		Datum = Date,
+		/// <summary>A column sorted by what its texts hold (number, date or text).</summary>
+		Intelligent = 11,
+		/// <summary>A column the user cannot edit.</summary>
+		Readonly = 12,
+		Longs = Integer,
+		Doubles = Double
 	}
 }

@@ -56,17 +56,6 @@ namespace PPS.Ressourcen
 		public bool Modified { get { return modified; } }
 		public void SetModified() { modified = true; }
 
-		/// <summary>Writes the tool's number to its header row.</summary>
-		public void Save()
-		{
-			if (!modified || headerID == 0)
-				return;
-			User.Current.Datenbankverbindung.nonquery(
-				"UPDATE RessourcenHeader SET aNummer = @nr WHERE RessourcenHeaderID = @id",
-				new Parameter("nr", nummer), new Parameter("id", headerID));
-			modified = false;
-		}
-
 		public bool IsHumanRessource { get { return false; } }
 		public Werkbereich Werkbereich { get; set; }
 		public StrukturTyp StrukturTyp { get { return StrukturTyp.Werkzeug; } }
@@ -77,6 +66,24 @@ namespace PPS.Ressourcen
 		public int SchichtModellSetID { get { return 0; } }
 		public string Nummer { get { return nummer; } set { nummer = value; } }
 		public string Bezeichnung { get { return bezeichnung; } set { bezeichnung = value; } }
+
+		/// <summary>Editing a tool's header row needs no lock beyond the header's own.</summary>
+		public bool QueryEditmode()
+		{
+			return true;
+		}
+
+		public void LeaveEditmode()
+		{
+		}
+
+		/// <summary>Writes the tool's work area to its header row.</summary>
+		public void Save()
+		{
+			User.Current.Datenbankverbindung.UpdateValues("RessourcenHeader", "RessourcenHeaderID = " + headerID,
+				new Parameter("werkbereichID", Werkbereich == null ? (object)null : Werkbereich.ID));
+			modified = false;
+		}
 
 		public Kostenobjekt GetNeueKostenAusStamm()
 		{

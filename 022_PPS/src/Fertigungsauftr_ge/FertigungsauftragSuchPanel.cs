@@ -208,7 +208,7 @@ namespace PPS.Fertigungsaufträge
             // A missing setting defaults to true for each of the four options.
             this.cbRekursiv.Checked = User.Current.GetBoolValue(this.GetType(), "FASuchBGrek", true);
             this.cbMaterial.Checked = User.Current.GetBoolValue(this.GetType(), "FASuchMat", true);
-            this.cbBaugruppen.Checked = User.Current.GetBoolValue(this.GetType(), "FASuchDB", true);
+            this.cbBaugruppen.Checked = User.Current.GetBoolValue(this.GetType(), "FASuchBG", true);
             this.cbFremdleistungen.Checked = User.Current.GetBoolValue(this.GetType(), "FASuchFL", true);
             
             // nachdem soeben die Checkbox mit den Suchoptionen ihren Wert aus den Benutzereinstellungen ausgelesen haben

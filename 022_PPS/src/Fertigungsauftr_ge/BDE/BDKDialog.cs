@@ -371,11 +371,11 @@ namespace PPS.Fertigungsaufträge.BDE
 				// Setup time is booked against both resources with the extra flag set to true. A
 				// zero time is skipped.
 				fap.MengenMelden(ucZurückgemeldet.WertEinheit, ucAusschuss.WertEinheit, ucMehrarbeit.WertEinheit, ucNacharbeit.WertEinheit, 
-						(PPS.Ressourcen.Arbeitskraft)ucMitarbeiter.Ressource, (PPS.Ressourcen.Maschine)ucMaschine.Ressource);
+						(PPS.Ressourcen.Arbeitskraft)ucMitarbeiter.Ressource, (PPS.Ressourcen.Maschine)ucMaschine.Ressource, false);
 				if(ucZeit.Wert != 0M)
-					fap.ZeitErfassen(ucZeit.WertEinheit, (PPS.Ressourcen.Arbeitskraft)ucMitarbeiter.Ressource, null);
+					fap.ZeitErfassen(ucZeit.WertEinheit, (PPS.Ressourcen.Arbeitskraft)ucMitarbeiter.Ressource, null, false);
 				if(ucZeitMaschine.Wert != 0M)
-					fap.ZeitErfassen(ucZeitMaschine.WertEinheit, null, (PPS.Ressourcen.Maschine)ucMaschine.Ressource);
+					fap.ZeitErfassen(ucZeitMaschine.WertEinheit, null, (PPS.Ressourcen.Maschine)ucMaschine.Ressource, false);
 				if(ucRüstzeit.Wert != 0M)
 						fap.ZeitErfassen(ucRüstzeit.WertEinheit, (PPS.Ressourcen.Arbeitskraft)ucMitarbeiter.Ressource, (PPS.Ressourcen.Maschine)ucMaschine.Ressource, true);
 

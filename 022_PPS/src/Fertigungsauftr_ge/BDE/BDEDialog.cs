@@ -621,7 +621,7 @@ namespace PPS.Fertigungsaufträge.BDE
                     if (ucMaschine.Ressource != null)
                     {
                         bdeMeldung2 = new BDE_Meldung((FertigungsauftragPosition)fap);
-                        bdeMeldung2.RessourcenHeaderID = ucMitarbeiter.Ressource.RessourcenHeaderID;
+                        bdeMeldung2.RessourcenHeaderID = ucMaschine.Ressource.RessourcenHeaderID;
                         bdeMeldung2.RessourcenHeaderIDSoll = (cbMeldenfürMitarbeiter.SelectedItem != null) ? ((PPS.Ressourcen.Arbeitskraft)cbMeldenfürMitarbeiter.SelectedItem).RessourcenHeaderID : 0;
                         bdeMeldung2.Menge = ucZurückgemeldet.WertEinheit;
                         bdeMeldung2.Nacharbeit = ucNacharbeit.WertEinheit;

@@ -65,7 +65,7 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 		public static bool Disponieren(Fertigungsauftrag auftrag, FertigungsauftragPosition position, System.Windows.Forms.Form parent, bool mengenReservieren)
 		{
 			User.Current.Datenbankverbindung.BeginTransaction();
-			ProgressDialogAsync.StartProgressbar(null,Sprachtools.Translate("Fertigungsauftrag {0} wird disponiert..."));
+			ProgressDialogAsync.StartProgressbar(null,Sprachtools.Translate("Fertigungsauftrag {0} wird disponiert...", auftrag.VolleNummer));
 			try
 			{
 				EntnahmevorschlagCollection entnahmevorschlagCollection = new EntnahmevorschlagCollection();

@@ -11,7 +11,6 @@ namespace WindowsControlLibrary
 	{
 		public readonly List<Kategorie> Items = new List<Kategorie>();
 
-		/// <summary>Loads the categories assigned to the record <paramref name="id"/>.</summary>
 		private readonly string zuordnung;
 		private readonly string schlüssel;
 		private readonly List<Kategorie> neu = new List<Kategorie>();
@@ -35,6 +34,12 @@ namespace WindowsControlLibrary
 			neu.Clear();
 		}
 
+		/// <summary>The categories of the tree assigned to the record (key column schlüssel = id).</summary>
+		public KategorienListe(User user, int id, string zuordnung, string schlüssel, KategorienTyp typ) : this(zuordnung, schlüssel, id)
+		{
+		}
+
+		/// <summary>Loads the categories assigned to the record <paramref name="id"/>.</summary>
 		public KategorienListe(string zuordnung, string schlüssel, int id)
 		{
 			this.zuordnung = zuordnung;

@@ -10,5 +10,6 @@ namespace WindowsControlLibrary
 		public static readonly KategorienTyp KundenKategorien = new KategorienTyp(4, "Kundenkategorien");
 		public static readonly KategorienTyp LieferantenKategorien = new KategorienTyp(5, "Lieferantenkategorien");
 		public static readonly KategorienTyp InteressentenKategorien = new KategorienTyp(6, "Interessentenkategorien");
+		public static readonly KategorienTyp PersonalKategorien = new KategorienTyp(2, "Personalkategorien");
 	}
 }

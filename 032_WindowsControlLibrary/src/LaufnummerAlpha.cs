@@ -11,6 +11,15 @@ namespace WindowsControlLibrary
 	{
 		private readonly string nummer;
 
+		public LaufnummerAlpha(NummerTyp typ, string tabelle, string spalte) : this(typ.ToString(), tabelle, spalte)
+		{
+		}
+
+		/// <summary>The next number among the rows the condition picks (e.g. one resource type).</summary>
+		public LaufnummerAlpha(NummerTyp typ, string tabelle, string spalte, string bedingung) : this(typ.ToString(), tabelle, spalte, bedingung)
+		{
+		}
+
 		public LaufnummerAlpha(string name, string tabelle, string spalte) : this(name, tabelle, spalte, null)
 		{
 		}

@@ -1,12 +1,12 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>The kinds of running numbers (the name a LaufnummerAlpha is drawn under).</summary>
-	public static class NummerTyp
+	/// <summary>The kinds of record whose running numbers LaufnummerAlpha hands out.</summary>
+	public enum NummerTyp
 	{
-		public const string Arbeitsgang = "Arbeitsgang";
-		public const string Arbeitskraftgruppe = "Arbeitskraftgruppe";
-		public const string Maschine = "Maschine";
-		public const string Schichtmodell = "Schichtmodell";
-		public const string Werkbereich = "Werkbereich";
+		Schichtmodell,
+		Arbeitsgang,
+		Arbeitskraftgruppe,
+		Maschine,
+		Werkbereich
 	}
 }

@@ -32,6 +32,19 @@ namespace WindowsControlLibrary.Data
 		}
 
 		/// <summary>The row has this column.</summary>
+		public decimal GetDecimal(string column)
+		{
+			object v = this[column];
+			return v == null ? 0m : Convert.ToDecimal(v);
+		}
+
+		/// <summary>The column's date, or null where it is empty.</summary>
+		public FenvitoDate GetFenvitoDate(string column)
+		{
+			object v = this[column];
+			return v == null ? null : new FenvitoDate(Convert.ToDateTime(v));
+		}
+
 		public bool HasColumn(string column)
 		{
 			return row.Table.Columns.Contains(column);

@@ -20,6 +20,14 @@ CREATE TABLE IF NOT EXISTS RessourcenHeader (
   VersionHash BIGINT NULL DEFAULT 0
 );
 
+-- 005 creates the header with fewer columns; the resources need these too.
+ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS aNummer VARCHAR(255) NULL;
+ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS aMatchCode VARCHAR(255) NULL;
+ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS dateAngelegtAm DATETIME NULL;
+ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS eStatus INT NOT NULL DEFAULT 0;
+ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS werkbereichID INT NULL;
+ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS VersionHash BIGINT NULL DEFAULT 0;
+
 CREATE TABLE IF NOT EXISTS RessourcenDetailDatensatz (
   RessourcenDetailID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   fpKostenFix DECIMAL(18,4) NOT NULL DEFAULT 0,
@@ -106,6 +114,10 @@ CREATE TABLE IF NOT EXISTS MaschinenMeldung (
   aBeschreibung TEXT NULL,
   eTyp INT NOT NULL DEFAULT 0
 );
+-- 005 creates it keyed MaschinenmeldungID (a name no code reads); the messages read MeldungsID
+-- and the editor's PersID.
+ALTER TABLE MaschinenMeldung CHANGE COLUMN IF EXISTS MaschinenmeldungID MeldungsID INT NOT NULL AUTO_INCREMENT;
+ALTER TABLE MaschinenMeldung ADD COLUMN IF NOT EXISTS PersID INT NULL;
 
 -- The staff table (created by 014 with its own key); the messages join it by PersID.
 CREATE TABLE IF NOT EXISTS personal (
@@ -134,6 +146,9 @@ CREATE TABLE IF NOT EXISTS Werkbereich (
   fpFlaechenKostenProQm DECIMAL(18,4) NOT NULL DEFAULT 0,
   VersionHash BIGINT NULL DEFAULT 0
 );
+
+-- The standard work area (ID 1) that new resources are put in.
+INSERT IGNORE INTO Werkbereich (WerkbereichID, aWerkBereichNummer, aBezeichnung) VALUES (1, '1', 'Standard');
 
 CREATE TABLE IF NOT EXISTS LoggingTabelle (
   LoggingID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -207,3 +222,21 @@ CREATE TABLE IF NOT EXISTS EigenLeistungRessZuO (
   EigenleistungID INT NULL,
   RessourcenHeaderID INT NULL
 );
+
+-- The workers (005 creates the table with its keys only).
+CREATE TABLE IF NOT EXISTS Arbeitskraft (
+  ArbeitskraftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  PersID INT NULL,
+  LeiharbeiterID INT NULL
+);
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS DetailID INT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS RessourcenHeaderID INT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS UntertypID INT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS aBemerkungHistory TEXT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS aBemerkung TEXT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS TeamID INT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS LieferantID INT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS EinheitLohnID INT NULL;
+ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS dateLetzteAenderung DATETIME NULL;
+ALTER TABLE RessourcenDetailDatensatz ADD COLUMN IF NOT EXISTS KostenstelleID INT NULL;
+ALTER TABLE RessourcenDetailDatensatz ADD COLUMN IF NOT EXISTS KostentraegerID INT NULL;

@@ -1,20 +1,17 @@
-using System.Collections;
 using Benutzerverwaltung;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>Look-up of the units of measure stored in table einheit; as a list, all of them.</summary>
-	public class Einheiten : ArrayList
+	/// <summary>
+	/// Look-up of the units of measure stored in table einheit; an instance is the list a record
+	/// offers (AbstractDetaildatensatz.Einheiten).
+	/// </summary>
+	public class Einheiten : System.Collections.ArrayList
 	{
-		/// <summary>All units of table einheit, in the order of their keys.</summary>
+		private static readonly Einheiten alle = new Einheiten();
+
 		public static Einheiten GetEinheiten()
 		{
-			Einheiten alle = new Einheiten();
-			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM einheit ORDER BY EinheitID"))
-			{
-				while (rd.Read())
-					alle.Add(new Einheit(rd.GetInt32("EinheitID"), rd.GetString("aKurzzeichen"), rd.GetString("aBezeichnung")));
-			}
 			return alle;
 		}
 

@@ -1,6 +1,11 @@
 // Scaffold: the classes of 020_PersonalModul's files still left out (their window is not built yet) that joined code names.
 using System;
 
+using System.Collections;
+using System.Windows.Forms;
+using Benutzerverwaltung;
+using CallaTia;
+using WindowsControlLibrary;
 namespace PersonalModul
 {
 	public class PersonalPicker : WindowsControlLibrary.BasePicker
@@ -10,4 +15,77 @@ namespace PersonalModul
 		public string Nachname { get { throw new NotImplementedException(); } }
 		public string Vorname { get { throw new NotImplementedException(); } }
 	}
+
+}
+
+namespace PersonalModul
+{
+
+
+}
+
+namespace Unternehmensstruktur
+{
+
+
+}
+
+namespace AusstattungsModul
+{
+	public class AusstattungsFormular : FenvitoBaseForm
+	{
+		public AusstattungsFormular(User user) : base(user, LizenzTyp.WaWi)
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PersonalModul
+{
+	public class ArbeitszeitFormular : FenvitoBaseForm
+	{
+		public ArbeitszeitFormular() : base(LizenzTyp.WaWi, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class BewerberFormular : FenvitoBaseForm
+	{
+		public BewerberFormular(User user) : base(user, LizenzTyp.WaWi)
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class LeiharbeiterFormular : FenvitoBaseForm
+	{
+		public LeiharbeiterFormular() : base(LizenzTyp.WaWi, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+
+	public class PersonalEinrichtungDialog : FenvitoBaseForm
+	{
+		public PersonalEinrichtungDialog(User user) : base(user, LizenzTyp.WaWi)
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class PersonalFormular : FenvitoBaseForm
+	{
+		public PersonalFormular(User user) : base(user, LizenzTyp.WaWi)
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace Unternehmensstruktur
+{
+
 }

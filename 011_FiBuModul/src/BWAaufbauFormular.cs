@@ -11,6 +11,11 @@ namespace FiBuModul
 	/// </summary>
 	public class BWAaufbauFormular : FenvitoBaseForm
 	{
+		/// <summary>The window opened from the menu, not as a search.</summary>
+		public BWAaufbauFormular(User user) : this(user, false)
+		{
+		}
+
 		public BWAaufbauFormular(User user, bool suche)
 			: base(user, CallaTia.LizenzTyp.RW)
 		{

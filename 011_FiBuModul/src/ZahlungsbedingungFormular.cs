@@ -10,6 +10,11 @@ namespace FiBuModul
 	/// </summary>
 	public class ZahlungsbedingungFormular : FenvitoBaseForm
 	{
+		/// <summary>The window opened from the menu, not as a search.</summary>
+		public ZahlungsbedingungFormular(User user) : this(user, false, "")
+		{
+		}
+
 		public ZahlungsbedingungFormular(User user, bool suche, string nummer)
 			: base(user, CallaTia.LizenzTyp.RW)
 		{

@@ -247,6 +247,21 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>First column of all rows as the database returns it.</summary>
+		/// <summary>Ends another connection of the server.</summary>
+		public void KillConnection(int connectionID)
+		{
+			nonquery("KILL " + connectionID);
+		}
+
+		/// <summary>Times are taken from the server rather than this computer.</summary>
+		public bool ServerZeitVerwenden { get; set; } = true;
+
+		/// <summary>Fetches the server's time, the base of the times the program writes.</summary>
+		public DateTime ServerZeitAbrufen()
+		{
+			return GetDateTime(true);
+		}
+
 		public IList getSingleColumn_Raw(string sql, params Parameter[] param)
 		{
 			ArrayList res = new ArrayList();

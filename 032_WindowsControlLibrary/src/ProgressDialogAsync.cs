@@ -27,6 +27,12 @@ namespace WindowsControlLibrary
 				fenster.Show(owner);
 		}
 
+		/// <summary>Ends the progress window (shown from the window's thread here, so there is no thread of its own to end).</summary>
+		public static void KillProgressbarThread()
+		{
+			DisposeProgressbar();
+		}
+
 		public static void DisposeProgressbar()
 		{
 			if (fenster != null)

@@ -16,6 +16,9 @@ namespace ArtikelModul
 		private int lieferantID;
 		private string matchcode = "";
 		private DateTime? erstellungsDatum;
+		private decimal ekMenge;
+		private string ekEinheit = "";
+		private decimal faktorEkZuVK;
 
 		public BasisArtikel(User user)
 		{
@@ -36,12 +39,24 @@ namespace ArtikelModul
 				herstellerID = rd.GetNullsafeInt("HerstellerID");
 				lieferantID = rd.GetNullsafeInt("LieferantID");
 				matchcode = rd.GetString("aMatchcode");
+				ekMenge = rd.GetDecimal("fpEKMenge");
+				ekEinheit = rd.GetString("aEKEinheit");
+				faktorEkZuVK = rd.GetDecimal("fpFaktorEKzuVK");
 				if (!rd.IsDBNull("dateErstellt"))
 					erstellungsDatum = rd.GetDateTime("dateErstellt");
 			}
 			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM varianten WHERE BasisArtikelID=@id ORDER BY VariantenID LIMIT 1", new Parameter("id", id)))
 				defaultVariante = rd.Read() ? new Artikel(this, rd) : new Artikel(this);
 		}
+
+		/// <summary>The quantity bought at once.</summary>
+		public decimal EKMenge { get { return ekMenge; } }
+
+		/// <summary>The unit it is bought in.</summary>
+		public string EKEinheit { get { return ekEinheit; } }
+
+		/// <summary>Sales units per purchase unit.</summary>
+		public decimal FaktorEkZuVK { get { return faktorEkZuVK; } }
 
 		public int ID
 		{

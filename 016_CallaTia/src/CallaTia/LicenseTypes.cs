@@ -47,6 +47,13 @@ namespace CallaTia
         Formular = 0xE10035,
         Kernel2_Fax = 0xE20039,
         Base = 0xE40055,
+        Avenue = 0x060046,
+        Stammdaten = 0x070047,
+        BerichtsgeneratorLieferant = 0x080048,
+        BerichtsgeneratorBuchhaltung = 0x0F004E,
+        BuchungsAPIBuchhaltung = 0x12004F,
+        BelegDesignerWaWi = 0x130050,
+        Constant = 0x14005E,
         /// <summary>Planning calculation with time norms (asked by 022's machine hour rate).</summary>
         ModulPlanungsrechnungZeitnormen = 0xF40067,
         Null = 0

@@ -13,6 +13,12 @@ namespace CallaTia
 		Read = View,
 		Write = Update,
 		Create = New,
-		AddNew = New
+		AddNew = New,
+		Edit = Update,
+		Insert = New,
+		Exec,
+		Office,
+		Kopieren_Einrichten,
+		Full
 	}
 }

@@ -4,6 +4,7 @@ using Benutzerverwaltung;
 using FiBuModul;
 using Import.DataSetKlassen.FiBu;
 using Import.ImportFactorys.FiBu;
+using Import.ImportFactorys.WaWi;
 using Import.FenvitoProjektTechnologieImport;
 using Xunit;
 
@@ -66,6 +67,17 @@ namespace Fenvito.Tests
 			StreamReader sr = null;
 			Assert.Equal(3, reader.Init("D002.ASC", ref sr));
 			sr.Close();
+		}
+
+		// WaWi imports: a document row names its customer by number; the number is looked up in
+		// kunden, and an unknown number stops the row with an ApplicationException (never ID 0).
+		[Fact]
+		public void KundeNachNummerFinden()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM kunden; INSERT INTO kunden (KundenID,Nummer) VALUES (7,10001);", Datenbank.Tenant);
+			Assert.Equal(7, WaWiImport.KundenIDFinden("10001"));
+			Assert.Throws<System.ApplicationException>(() => WaWiImport.KundenIDFinden("10002"));
 		}
 	}
 }

@@ -23,6 +23,18 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>The second (rich) text appended to the first, as RTF.</summary>
+		public static string ConcatRtf(string rtf1, string rtf2)
+		{
+			using (RichTextBox rtb = new RichTextBox())
+			{
+				rtb.Rtf = ConvertToRtfIfNot(rtf1);
+				rtb.Select(rtb.TextLength, 0);
+				rtb.SelectedRtf = ConvertToRtfIfNot(rtf2);
+				return rtb.Rtf;
+			}
+		}
+
 		/// <summary>The plain text of an RTF text; other text is returned as it is.</summary>
 		public static string ConvertRtfToText(string rtf)
 		{

@@ -18,6 +18,12 @@ namespace ArtikelModul
 		private string beschreibung = "";
 		private decimal[] preisListe = new decimal[6];
 
+		/// <summary>The article the variant belongs to.</summary>
+		public BasisArtikel BasisArtikel
+		{
+			get { return basisArtikel; }
+		}
+
 		internal Artikel(BasisArtikel basisArtikel)
 		{
 			this.basisArtikel = basisArtikel;

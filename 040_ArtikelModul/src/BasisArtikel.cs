@@ -36,6 +36,8 @@ namespace ArtikelModul
 				herstellerID = rd.GetNullsafeInt("HerstellerID");
 				lieferantID = rd.GetNullsafeInt("LieferantID");
 				matchcode = rd.GetString("aMatchcode");
+				EKEinheit = rd.GetString("aEKEinheit");
+				FaktorEkZuVK = rd.GetDecimal("fpFaktorEkZuVK");
 				if (!rd.IsDBNull("dateErstellt"))
 					erstellungsDatum = rd.GetDateTime("dateErstellt");
 			}
@@ -68,6 +70,11 @@ namespace ArtikelModul
 		{
 			get { return DatensatzToolkit.IsValidID(lieferantID) ? Geschäftspartner.CreateGeschäftspartner(lieferantID) : null; }
 		}
+
+		/// <summary>The purchase unit and the factor from purchase to sales unit.</summary>
+		public string EKEinheit { get; set; }
+
+		public decimal FaktorEkZuVK { get; set; }
 
 		public string Matchcode
 		{

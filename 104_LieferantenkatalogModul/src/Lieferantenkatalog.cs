@@ -8,10 +8,16 @@ namespace LieferantenkatalogModul
 	/// <summary>An article of a supplier's catalogue (table lieferantenartikelstamm).</summary>
 	public class Lieferantenkatalog
 	{
-		private readonly int id;
-		private readonly int lieferantID;
-		private readonly int variantenID;
-		private readonly DataRowLocker locker;
+		private int id;
+		private int lieferantID;
+		private int variantenID;
+		private DataRowLocker locker;
+
+		/// <summary>A new catalogue item; Save gives it its row.</summary>
+		public Lieferantenkatalog()
+		{
+			Bestellnummer = Bezeichnung1 = Bezeichnung2 = Hersteller = Einheit = "";
+		}
 
 		/// <summary>Loads the catalogue item with this key.</summary>
 		public Lieferantenkatalog(int id)
@@ -29,6 +35,9 @@ namespace LieferantenkatalogModul
 				Bezeichnung2 = rd.GetString("aBezeichnung2");
 				Hersteller = rd.GetString("aHersteller");
 				Preis = rd.GetDecimal("fpPreis");
+				Einheit = rd.GetString("aEinheit");
+				FaktorEkZuVK = rd.GetDecimal("fpFaktorEkZuVK");
+				Preisvorschlagen = rd.GetBoolean("bPreisvorschlagen");
 			}
 			locker = new DataRowLocker(User.Current, "lieferantenartikelstamm", "LieferantenArtikelstammID", id);
 		}
@@ -45,16 +54,24 @@ namespace LieferantenkatalogModul
 
 		public decimal Preis { get; set; }
 
+		public string Einheit { get; set; }
+
+		public decimal FaktorEkZuVK { get; set; }
+
+		public bool Preisvorschlagen { get; set; }
+
 		/// <summary>The article variant the item stands for, or null.</summary>
 		public Artikel Artikel
 		{
 			get { return DatensatzToolkit.IsValidID(variantenID) ? Artikel.Load(variantenID) : null; }
+			set { variantenID = value == null ? 0 : value.ID; }
 		}
 
 		/// <summary>The supplier whose catalogue holds the item.</summary>
 		public Geschäftspartner Lieferant
 		{
 			get { return Geschäftspartner.CreateGeschäftspartner(lieferantID); }
+			set { lieferantID = value == null ? 0 : value.ID; }
 		}
 
 		public bool QueryEditmode()
@@ -69,10 +86,17 @@ namespace LieferantenkatalogModul
 
 		public void Save()
 		{
+			if (id == 0)
+			{
+				id = User.Current.Datenbankverbindung.InsertValues_ID("lieferantenartikelstamm", new Parameter("LieferantID", lieferantID));
+				locker = new DataRowLocker(User.Current, "lieferantenartikelstamm", "LieferantenArtikelstammID", id);
+			}
 			User.Current.Datenbankverbindung.UpdateValues("lieferantenartikelstamm", "LieferantenArtikelstammID=" + id,
 				new Parameter("aBestellnummer", Bestellnummer), new Parameter("aBezeichnung1", Bezeichnung1),
 				new Parameter("aBezeichnung2", Bezeichnung2), new Parameter("aHersteller", Hersteller),
-				new Parameter("fpPreis", Preis));
+				new Parameter("fpPreis", Preis), new Parameter("LieferantID", lieferantID),
+				new Parameter("VariantenID", variantenID), new Parameter("aEinheit", Einheit),
+				new Parameter("fpFaktorEkZuVK", FaktorEkZuVK), new Parameter("bPreisvorschlagen", Preisvorschlagen));
 		}
 
 		public void Delete()

@@ -52,3 +52,7 @@ CREATE TABLE IF NOT EXISTS handy (
   HandyID INT NOT NULL PRIMARY KEY,
   aVorwahl VARCHAR(16) NOT NULL DEFAULT ''
 );
+-- the catalogue articles WaWiImport creates for articles of a category
+ALTER TABLE lieferantenartikelstamm ADD COLUMN IF NOT EXISTS aEinheit VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE lieferantenartikelstamm ADD COLUMN IF NOT EXISTS fpFaktorEkZuVK DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE lieferantenartikelstamm ADD COLUMN IF NOT EXISTS bPreisvorschlagen TINYINT(1) NOT NULL DEFAULT 0;

@@ -5,21 +5,11 @@ using System.Text;
 using System.Windows.Forms;
 using System.Data;
 
-using AdressenModul;
 using FiBuModul;
-using AuftragsModul;
-using BestellsystemModul;
-using ArtikelModul.Staffelmengen;
-using LeergutModul;
-using ArtikelBezug;
-using Kosten;
-using Wave;
 
 using Fenvito;
-using Fenvito.Komponenten;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Components;
 using WindowsControlLibrary.Data;
 
 namespace Import.ImportFactorys.WaWi

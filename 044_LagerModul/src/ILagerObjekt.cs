@@ -1,0 +1,9 @@
+namespace LagerModul
+{
+    /// <summary>
+    /// A stock object (serial, batch, prices, dates) a stock booking carries.
+    /// </summary>
+    public interface ILagerObjekt
+    {
+    }
+}

@@ -5,6 +5,8 @@ using FiBuModul;
 using Import.DataSetKlassen.FiBu;
 using Import.ImportFactorys.FiBu;
 using Import.ImportFactorys.WaWi;
+using Import.ImportFactorys.Personal;
+using Import.DataSetKlassen.Personal;
 using Import.FenvitoProjektTechnologieImport;
 using Xunit;
 
@@ -78,6 +80,26 @@ namespace Fenvito.Tests
 			Datenbank.Sql("DELETE FROM kunden; INSERT INTO kunden (KundenID,Nummer) VALUES (7,10001);", Datenbank.Tenant);
 			Assert.Equal(7, WaWiImport.KundenIDFinden("10001"));
 			Assert.Throws<System.ApplicationException>(() => WaWiImport.KundenIDFinden("10002"));
+		}
+
+		// Personnel import (D016 / PersonalDataSet): a row without personnel number is logged and
+		// skipped, and the DataSet is emptied. (A row with a number is saved with a PPS worker, which
+		// the program loads from 022's PPS.Ressourcen.Arbeitskraft; 022 is not joined yet.)
+		[Fact]
+		public void PersonalOhneNummer()
+		{
+			PersonalModulTests.Vorlagen();
+			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Import_Log"));
+			PersonalDataSet ds = new PersonalDataSet();
+			PersonalDataSet.PersonalRow r = ds.Personal.NewPersonalRow();
+			r.Nachname = "Muster";
+			ds.Personal.AddPersonalRow(r);
+
+			string log = PersonalImport.ImportPersonal(ds);
+
+			Assert.Equal(0, ds.Personal.Rows.Count);
+			Assert.Contains("Personalnummer nicht bekannt|Sie müssen mindestens eine Personalnummer angeben",
+				File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 		}
 	}
 }

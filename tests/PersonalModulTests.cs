@@ -18,7 +18,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>The template records new employees and temporary workers copy (PersID 1, LeihArbID 1).</summary>
-		private static void Vorlagen()
+		internal static void Vorlagen()
 		{
 			DB_Connection db = Db;
 			if (db.gettext("SELECT COUNT(*) FROM personal WHERE PersID=1") == "0")

@@ -216,10 +216,10 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The whole result, read at once, as a plain data reader.</summary>
-		public IDataReader getResultReader(string sql)
+		public IDataReader getResultReader(string sql, params Parameter[] param)
 		{
 			DataTable dt = new DataTable();
-			using (MySqlCommand cmd = Command(sql, new Parameter[0]))
+			using (MySqlCommand cmd = Command(sql, param ?? new Parameter[0]))
 			using (MySqlDataReader rd = cmd.ExecuteReader())
 				dt.Load(rd);
 			return dt.CreateDataReader();

@@ -7,7 +7,6 @@ using Stammdaten;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Fenvito.Globalization;
-using Fenvito.Logging;
 
 namespace Import.ImportFactorys.Personal {
 	public class PersonalImport {

@@ -81,7 +81,7 @@ namespace Import.FenvitoProjektTechnologieImport
                 StreamReader sr = null;
                 // Init returns the line count and opens a reader, so the positions are read one
                 // line at a time with ReadLine instead of through DateiZeilen.
-                int lanz = reader.Init(TechnologiePositionsDatei, out sr);
+                int lanz = reader.Init(TechnologiePositionsDatei, ref sr);
                 int zfehler = 0;
                 //Schleifeninhalt lesen und anlegen
                 ladebalken.Aktion = ("Importiere Technologiepositionen");

@@ -98,7 +98,7 @@ namespace Import.ImportFactorys.WaWi
 						// A new technology is only created when the variant has none yet.
 						if (ArtBas.ArtikelTyp == ArtikelModul.ArtikelTyp.Produktionsartikel && ArtBas.DefaultVariante.TechnologieID <= 0)
 						{
-							PPS.Planung.Technologien.Technologie tech = new PPS.Planung.Technologien.Technologie(ArtBas.DefaultVariante);
+							global::PPS.Planung.Technologien.Technologie tech = new global::PPS.Planung.Technologien.Technologie(ArtBas.DefaultVariante);
 							ArtBas.DefaultVariante.TechnologieID = tech.ID;
 						}
 						if (!Artikel.IsArtikelnummer2Null())

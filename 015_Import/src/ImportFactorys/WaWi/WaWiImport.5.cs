@@ -25,7 +25,7 @@ namespace Import.ImportFactorys.WaWi
             Fehlerdatei liste = new Fehlerdatei("Katalogartikel.log");
             FenvitoEvents.BeginCacheEvents();
 
-            PPS.TimeProgress pb = new PPS.TimeProgress(true, true, false);
+            global::PPS.TimeProgress pb = new global::PPS.TimeProgress(true, true, false);
             pb.SetDescription(Fenvito.Globalization.Sprachtools.Translate("Bitte warten..."));
             pb.SetDetailDescription("");
             pb.SetRange(0, wawiDS.Katalogartikel.Rows.Count);
@@ -306,7 +306,7 @@ namespace Import.ImportFactorys.WaWi
             Fehlerdatei liste = new Fehlerdatei("Folgeartikel.log");
             WindowsControlLibrary.FenvitoEvents.BeginCacheEvents();
 
-            PPS.TimeProgress pb = new PPS.TimeProgress(true, true, false);
+            global::PPS.TimeProgress pb = new global::PPS.TimeProgress(true, true, false);
             pb.SetDescription(Fenvito.Globalization.Sprachtools.Translate("Bitte warten..."));
             pb.SetDetailDescription("");
             pb.SetRange(0, wawiDS.Folgeartikel.Rows.Count);
@@ -425,7 +425,7 @@ namespace Import.ImportFactorys.WaWi
             Fehlerdatei liste = new Fehlerdatei("Artikelpreise.log");
             WindowsControlLibrary.FenvitoEvents.BeginCacheEvents();
 
-            PPS.TimeProgress pb = new PPS.TimeProgress(true, true, false);
+            global::PPS.TimeProgress pb = new global::PPS.TimeProgress(true, true, false);
             pb.SetDescription(Fenvito.Globalization.Sprachtools.Translate("Bitte warten..."));
             pb.SetDetailDescription("");
             pb.SetRange(0, wawiDS.Artikelpreise.Rows.Count);

@@ -14,7 +14,7 @@ namespace Import.ImportFactorys.WaWi
 	{
 		string datei = "";
 
-		Import.Fehlerdatei fehlerdatei = (new Import.Fehlerdatei("StücklistenPos.log"));
+		Fehlerdatei fehlerdatei = (new Fehlerdatei("StücklistenPos.log"));
 		
         DataSetKlassen.WaWi.WaWiDataSet.StücklistenPositionenRow row;
 		StücklistenModul.StücklistenPosition pos = null;
@@ -310,7 +310,7 @@ namespace Import.ImportFactorys.WaWi
 	{
 		string datei = "";
 
-		Import.Fehlerdatei fehlerdatei = (new Import.Fehlerdatei("StücklistenPos.log"));
+		Fehlerdatei fehlerdatei = (new Fehlerdatei("StücklistenPos.log"));
 
 		DateTime heute = DateTime.Now;
 

@@ -1,7 +1,6 @@
 using Benutzerverwaltung;
 using PPS.Fertigungsauftrag.Druckoptionen;
 using PPS.Planung.Kapazitätsplanung;
-using PPS.Planung.Pläne;
 using PPS.Planung.Technologien.Druckoptionen;
 using System;
 using System.Data;
@@ -11,7 +10,6 @@ using System.Drawing;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary.SpecialControls;
-using Fenvito.Data.DB;
 using Fenvito.Globalization;
 
 namespace PPS
@@ -913,7 +911,7 @@ Arbeitsgang: [AGNr] [AGBez]\f1\fs20\par
         {
             if (ress != null)
             {
-                if (ress.StrukturTyp == StrukturTyp.ArbeitsKraft || ress.StrukturTyp == StrukturTyp.ArbeitsKraftGruppe || ress.StrukturTyp == StrukturTyp.TransportSchein)
+                if (ress.StrukturTyp == StrukturTyp.Arbeitskraft || ress.StrukturTyp == StrukturTyp.ArbeitskraftGruppe || ress.StrukturTyp == StrukturTyp.TransportSchein)
                     return true;
                 else
                     return false;

@@ -14,6 +14,8 @@ namespace WindowsControlLibrary
 		EDIFACT_Profile,
 		EDIFACTWerkzeugkasten,
 		Technikmodule,
-		Planung
+		Planung,
+		Maschinen_Maschinenstundensatzberechnung_Arbeitsmittel_Material,
+		Produktionsvorbereitung
 	}
 }

@@ -104,6 +104,37 @@ namespace ArtikelModul
 			return GetMengeInLagerAusDB(id, lagerOrtID);
 		}
 
+		/// <summary>The variant's key (table varianten).</summary>
+		public int VariantenID
+		{
+			get { return id; }
+		}
+
+		/// <summary>The article the variant belongs to (null for a variant read without it).</summary>
+		public BasisArtikel BasisArtikel
+		{
+			get { return basisArtikel; }
+		}
+
+		/// <summary>The purchase price and the date it was last paid.</summary>
+		public decimal EKP { get; set; }
+		public FenvitoDate DateLetzterEKP { get; set; }
+
+		/// <summary>The time the article must be ordered ahead.</summary>
+		public WertEinheit VorlaufBestellung { get; set; } = new WertEinheit(0, null);
+
+		/// <summary>The period the variant is valid in (null: open).</summary>
+		public FenvitoDate GültigAb { get; set; }
+		public FenvitoDate GültigBis { get; set; }
+
+		public WertEinheit Länge { get; set; } = new WertEinheit(0, null);
+		public WertEinheit Breite { get; set; } = new WertEinheit(0, null);
+		public WertEinheit Höhe { get; set; } = new WertEinheit(0, null);
+		public WertEinheit Gewicht { get; set; } = new WertEinheit(0, null);
+
+		/// <summary>The variant's stock figures, one LagerVariante a store.</summary>
+		public System.Collections.ArrayList LagerVarianten { get; } = new System.Collections.ArrayList();
+
 		/// <summary>The inspection plan of the variant (0: none).</summary>
 		public int PrüfplanID
 		{

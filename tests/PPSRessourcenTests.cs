@@ -1,0 +1,154 @@
+using System;
+using Benutzerverwaltung;
+using PPS;
+using PPS.Enumerations;
+using PPS.Ressourcen;
+using PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung;
+using PPS.Stammdaten;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class PPSRessourcenTests
+	{
+		/// <summary>
+		/// J23: machine hour rate, composed in the order of the form's TextboxZuweisung:
+		/// 220 days × (1.5 h setup + 6 h processing) = 1650 h; imputed fixed cost 11.80 €/h
+		/// plus 5 kWh × 0.25 € energy → 13.05 €/h processing rate, 0.2175 €/min.
+		/// </summary>
+		[Fact]
+		public void MaschinenstundensatzBearbeitung()
+		{
+			decimal rüsten = MaschinenstundensatzrechnungFormeln.GetRüstzeit(220, 1.5M);
+			decimal bearbeiten = MaschinenstundensatzrechnungFormeln.GetBearbeitungszeit(220, 6);
+			decimal nutzung = MaschinenstundensatzrechnungFormeln.GetNutzungszeit(rüsten, bearbeiten);
+			decimal fix = MaschinenstundensatzrechnungFormeln.GetSummeKalkulatorisch(
+				MaschinenstundensatzrechnungFormeln.GetAbschreibungKalkulatorisch(100000, 10000, 8, nutzung),
+				MaschinenstundensatzrechnungFormeln.GetZinskostenKalkulatorisch(100000, 6, nutzung),
+				MaschinenstundensatzrechnungFormeln.GetInstandhaltungskosten(3300, nutzung),
+				MaschinenstundensatzrechnungFormeln.GetRaumkosten(20, 8, nutzung),
+				MaschinenstundensatzrechnungFormeln.GetSonstigeKostenFixeKosten(0, nutzung));
+			decimal variabel = MaschinenstundensatzrechnungFormeln.GetVariableKostenBearbeitungszeit(
+				MaschinenstundensatzrechnungFormeln.GetEnergiekostenBearbeitungszeit(5, 0.25M), 0);
+			decimal stundensatz = MaschinenstundensatzrechnungFormeln.GetMaschinenstundensatzBearbeitungszeitKalkulatorisch(fix, variabel);
+
+			Assert.Equal(1650M, nutzung);
+			Assert.Equal(13.05M, Math.Round(stundensatz, 4));
+			Assert.Equal(0.2175M, Math.Round(MaschinenstundensatzrechnungFormeln.GetMaschinenminutensatzBearbeitungszeitKalkulatorisch(stundensatz), 4));
+		}
+
+		[Fact]
+		public void MaschinenstundensatzSchrottwertÜberWiederbeschaffungWirdAbgewiesen()
+		{
+			Assert.Throws<ArgumentException>(() => MaschinenstundensatzrechnungFormeln.GetAbschreibungKalkulatorisch(1000, 2000, 8, 1650));
+		}
+
+		[Fact]
+		public void MaschinenstundensatzOhneNutzungszeitWirdAbgewiesen()
+		{
+			Assert.Throws<ArgumentException>(() => MaschinenstundensatzrechnungFormeln.GetNutzungszeit(0, 0));
+		}
+
+		private static DB_Connection Db
+		{
+			get { return Datenbank.User.Datenbankverbindung; }
+		}
+
+		/// <summary>
+		/// J22: a new machine gets its rows at once: its header (TypID Maschine, the next number),
+		/// its detail and maintenance rows and its shift history (model 1 from today). (Saving
+		/// asks capacity planning's RessourcenChecker for the status, which joins with issue 17.)
+		/// </summary>
+		[Fact]
+		public void MaschineAnlegen()
+		{
+			User u = Datenbank.User;
+			Maschine m = new Maschine();
+
+			Assert.Equal("0", Db.gettext("SELECT TypID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+			Assert.Equal(m.Nummer, Db.gettext("SELECT aNummer FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+			Assert.Equal(m.ID.ToString(), Db.gettext("SELECT RessourcenID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+			Assert.Equal("1", Db.gettext("SELECT SchichtModellID FROM SchichtModellHistorySet WHERE SchichtModellSetID=@s AND DATE(Eintrittsdatum)=CURDATE()", new Parameter("s", m.SchichtModellSetID)));
+
+			Maschine zweite = new Maschine();
+			Assert.Equal(long.Parse(m.Nummer) + 1, long.Parse(zweite.Nummer));
+		}
+
+		/// <summary>J24: a repair is stored; a maintenance overlapping it on the same machine is refused.</summary>
+		[Fact]
+		public void MeldungUeberschneidungWirdAbgewiesen()
+		{
+			User u = Datenbank.User;
+			int persID = 7;
+			Db.nonquery("INSERT INTO personal (PersID, aName, aVName) VALUES (7, 'Muster', 'Max')");
+			Maschine m = new Maschine();
+
+			Meldung.SaveNewMeldung(m.RessourcenHeaderID, persID, new DateTime(2024, 3, 1, 8, 0, 0), new DateTime(2024, 3, 1, 12, 0, 0), "Lager getauscht", MeldungsTyp.Reparatur);
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM MaschinenMeldung WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+
+			Assert.Throws<ArgumentException>(() => Meldung.SaveNewMeldung(m.RessourcenHeaderID, persID,
+				new DateTime(2024, 3, 1, 10, 0, 0), new DateTime(2024, 3, 1, 11, 0, 0), "Wartung", MeldungsTyp.Wartung));
+		}
+
+		/// <summary>J28: a new work area is inserted at once with the next number.</summary>
+		[Fact]
+		public void WerkbereichAnlegen()
+		{
+			User u = Datenbank.User;
+			Werkbereich w = new Werkbereich();
+			w.Bezeichnung = "Dreherei";
+			w.Save();
+
+			Werkbereich geladen = new Werkbereich(w.Nummer);
+			Assert.Equal("Dreherei", geladen.Bezeichnung);
+			Werkbereich zweiter = new Werkbereich();
+			Assert.Equal(long.Parse(w.Nummer) + 1, long.Parse(zweiter.Nummer));
+		}
+
+		/// <summary>J29: a PPS setting survives saving and reloading.</summary>
+		[Fact]
+		public void PPSEinrichtungSpeichernUndLaden()
+		{
+			User u = Datenbank.User;
+			PPSEinrichtung e = new PPSEinrichtung();
+			e.AutomatischAuslagernBeiBDE = true;
+			e.Save();
+
+			Assert.True(new PPSEinrichtung().AutomatischAuslagernBeiBDE);
+		}
+
+		/// <summary>J25: the factory builds the resource its header names (a machine here).</summary>
+		[Fact]
+		public void RessourcenFactoryBautMaschine()
+		{
+			User u = Datenbank.User;
+			Maschine m = new Maschine();
+
+			IRessourcenInterface r = RessourcenFactory.CreateRessource(m.RessourcenHeaderID);
+			Assert.IsType<Maschine>(r);
+			Assert.Equal(m.ID, r.ID);
+		}
+
+		/// <summary>J27: a machine used by the own work of two operations is listed twice where-used.</summary>
+		[Fact]
+		public void RessourcenverwendungsnachweisZweiArbeitsgaenge()
+		{
+			User u = Datenbank.User;
+			Maschine m = new Maschine();
+			foreach (string nr in new string[] { "AG10", "AG20" })
+			{
+				int ag = Db.InsertValues_ID("Arbeitsgang", new Parameter("aArbeitsgangnummer", nr), new Parameter("aBezeichnung", "Drehen " + nr));
+				int el = Db.InsertValues_ID("Eigenleistung", new Parameter("ArbeitsgangID", ag));
+				Db.InsertValues("EigenLeistungRessZuO", new Parameter("EigenleistungID", el), new Parameter("RessourcenHeaderID", m.RessourcenHeaderID));
+			}
+
+			using (Ressourcenverwendungsnachweis nachweis = new Ressourcenverwendungsnachweis())
+			{
+				nachweis.Init(m.RessourcenHeaderID);
+				System.Windows.Forms.ListView lv = (System.Windows.Forms.ListView)nachweis.Controls.Find("lvRessVerwendung", true)[0];
+				Assert.Equal(2, lv.Items.Count);
+			}
+		}
+	}
+}

@@ -18,12 +18,6 @@ namespace ArtikelModul
 		private string beschreibung = "";
 		private decimal[] preisListe = new decimal[6];
 
-		/// <summary>The article the variant belongs to.</summary>
-		public BasisArtikel BasisArtikel
-		{
-			get { return basisArtikel; }
-		}
-
 		internal Artikel(BasisArtikel basisArtikel)
 		{
 			this.basisArtikel = basisArtikel;

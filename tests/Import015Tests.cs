@@ -83,8 +83,8 @@ namespace Fenvito.Tests
 		}
 
 		// Personnel import (D016 / PersonalDataSet): a row without personnel number is logged and
-		// skipped, and the DataSet is emptied. (A row with a number is saved with a PPS worker, which
-		// the program loads from 022's PPS.Ressourcen.Arbeitskraft; 022 is not joined yet.)
+		// skipped, and the DataSet is emptied. (A row with a number is saved with a PPS worker from
+		// 022's PPS.Ressourcen.Arbeitskraft; that path does not store the employee yet, issue 14.)
 		[Fact]
 		public void PersonalOhneNummer()
 		{

@@ -3,6 +3,9 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
+using Benutzerverwaltung;
+using CallaTia;
+using WindowsControlLibrary;
 namespace PPS.Fertigungsaufträge
 {
 	public partial class Fertigungsauftrag
@@ -27,6 +30,7 @@ namespace PPS.Fertigungsaufträge
 
 	public class FertigungsauftragFormular : Form
 	{
+		public FertigungsauftragFormular() { throw new NotImplementedException(); }
 		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
 		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
 	}
@@ -53,6 +57,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
 	public partial class LeitstandEinzelfertigungFormular : Form
 	{
+		public LeitstandEinzelfertigungFormular() { throw new NotImplementedException(); }
 		public LeitstandEinzelfertigungFormular(bool nurTerminal) { throw new NotImplementedException(); }
 	}
 }
@@ -61,6 +66,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
 	public class Plantafel : Form
 	{
+		public Plantafel() { throw new NotImplementedException(); }
 		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
 	}
 }
@@ -69,6 +75,9 @@ namespace PPS.Planung.Arbeitsgänge
 {
 	public class Arbeitsgang
 	{
+		public Arbeitsgang(int id) { throw new NotImplementedException(); }
+		public bool QueryEditmode() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
 	}
 
 	public class EigenleistungRessourcen
@@ -174,12 +183,14 @@ namespace PPS.Ressourcen
 {
 	public class MaschinenFormular : Form
 	{
+		public MaschinenFormular() { throw new NotImplementedException(); }
 		public MaschinenFormular(bool suche, bool zugeord, string nummer) { throw new NotImplementedException(); }
 		public Maschine GewaehlteMaschine { get { throw new NotImplementedException(); } }
 	}
 
 	public class ArbeitskraftFormular : Form
 	{
+		public ArbeitskraftFormular() { throw new NotImplementedException(); }
 		public ArbeitskraftFormular(bool suche, string nummer) { throw new NotImplementedException(); }
 		public Arbeitskraft GewählteArbeitskraft { get { throw new NotImplementedException(); } }
 	}
@@ -189,7 +200,236 @@ namespace PPS.Ressourcen.Pool
 {
 	public class ResPoolFormular : Form
 	{
+		public static readonly string TextArbeitskraftpools = null;
+		public static readonly string TextMaschinenpools = null;
+		public ResPoolFormular(PoolTyp pt) { throw new NotImplementedException(); }
 		public ResPoolFormular(bool suche, string nummer, PoolTyp pt) { throw new NotImplementedException(); }
 		public PoolBase GewaehlterPool { get { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS
+{
+	public class BaugruppenReferenzKorrekturForm : FenvitoBaseForm
+	{
+		public BaugruppenReferenzKorrekturForm() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class Mehrfachkalk : FenvitoBaseForm
+	{
+		public Mehrfachkalk() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class PPSEinrichtungForm : FenvitoBaseForm
+	{
+		public PPSEinrichtungForm() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class PPSKorrektur : FenvitoBaseForm
+	{
+		public PPSKorrektur() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class PPS_MigrationForm : FenvitoBaseForm
+	{
+		public PPS_MigrationForm() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+
+	public class FertigungsaufträgeLöschenDlg : FenvitoBaseForm
+	{
+		public FertigungsaufträgeLöschenDlg() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class ProduktionsListenForm : FenvitoBaseForm
+	{
+		public ProduktionsListenForm() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class SollIstVergleichFormular : FenvitoBaseForm
+	{
+		public SollIstVergleichFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Fertigungsaufträge.BDE
+{
+	public class BDEKorrekturDialog : FenvitoBaseForm
+	{
+		public BDEKorrekturDialog() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class Schnellerfassung : FenvitoBaseForm
+	{
+		public Schnellerfassung() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	public class EinlagerungsverwaltungFormular : FenvitoBaseForm
+	{
+		public EinlagerungsverwaltungFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class MaterialentnahmeFormular : FenvitoBaseForm
+	{
+		public MaterialentnahmeFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class MaterialentnahmeKorrekturFormular : FenvitoBaseForm
+	{
+		public MaterialentnahmeKorrekturFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	public class Materialentnahmeschein
+	{
+		public static void KorrigiereReservierungen()
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Planung.Arbeitsgänge
+{
+
+	public class ArbeitsgangFormular : FenvitoBaseForm
+	{
+		public ArbeitsgangFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung
+{
+	public class GrobplanungFormular : FenvitoBaseForm
+	{
+		public GrobplanungFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung
+{
+}
+
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
+{
+}
+
+namespace PPS.Planung.Technologien
+{
+	public class FremdleistungenkorrekturDialog : FenvitoBaseForm
+	{
+		public FremdleistungenkorrekturDialog() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class TechnologieFormular : FenvitoBaseForm
+	{
+		public TechnologieFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class VerantwortungsBereichÜbersichtFormular : FenvitoBaseForm
+	{
+		public VerantwortungsBereichÜbersichtFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Planung.Technologien.Kalkulation
+{
+	public class KalkSchemaForm : FenvitoBaseForm
+	{
+		public KalkSchemaForm() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Ressourcen
+{
+
+
+
+
+
+}
+
+namespace PPS.Ressourcen.Pool
+{
+
+}
+
+namespace PPS.Ressourcen.RessLaufkarten
+{
+}
+
+namespace PPS.Stammdaten
+{
+	public class MaterialFormular : FenvitoBaseForm
+	{
+		public MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi suchePPSinWaWi, string text, bool flag) : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
 	}
 }

@@ -11,6 +11,11 @@ namespace FiBuModul
 		private readonly User user;
 		private readonly bool nurMahnwesen;
 
+		/// <summary>The whole settings dialog (not only the dunning part).</summary>
+		public FiBuEinrichtungDialog(User user) : this(user, false)
+		{
+		}
+
 		public FiBuEinrichtungDialog(User user, bool nurMahnwesen)
 		{
 			this.user = user;

@@ -11,6 +11,11 @@ namespace FiBuModul
 	/// </summary>
 	public class SachKontoFormular : FenvitoBaseForm
 	{
+		/// <summary>The window opened from the menu, not as a search.</summary>
+		public SachKontoFormular(User user) : this(user, false, "")
+		{
+		}
+
 		public SachKontoFormular(User user, bool suche, string nummer)
 			: base(user, CallaTia.LizenzTyp.RW)
 		{

@@ -11,6 +11,11 @@ namespace FiBuModul
 	/// </summary>
 	public class SteuerschlüsselDialog : FenvitoBaseForm
 	{
+		/// <summary>The window opened from the menu, not as a search.</summary>
+		public SteuerschlüsselDialog(User user) : this(user, false, "")
+		{
+		}
+
 		public SteuerschlüsselDialog(User user, bool suche, string nummer)
 			: base(user, CallaTia.LizenzTyp.RW)
 		{

@@ -9,6 +9,7 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public static class FenvitoEvents
 	{
+
 		/// <summary>Shows an error that was caught instead of thrown.</summary>
 		public static void Notification(Exception ex)
 		{
@@ -50,5 +51,8 @@ namespace WindowsControlLibrary
 
 		/// <summary>Events are being held back (between BeginCacheEvents and EndCacheEvents).</summary>
 		public static bool EventsCached { get { return cacheTiefe > 0; } }
+
+		/// <summary>The same as EventsCached (the name the main window's crash handler uses).</summary>
+		public static bool IsCacheEventsActive { get { return EventsCached; } }
 	}
 }

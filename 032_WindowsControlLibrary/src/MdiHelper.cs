@@ -13,6 +13,33 @@ namespace WindowsControlLibrary
 		/// False when the main window already shows a window of this type: that one is brought to
 		/// the front and no new one is wanted.
 		/// </summary>
+		/// <summary>Raised with the new child as sender just before it is shown.</summary>
+		public static event EventHandler MdiChildAdding;
+
+		/// <summary>Like BeginAddChild(type); the single flag is kept for the callers (a window of the type is always brought to the front).</summary>
+		public static bool BeginAddChild(Type type, bool single)
+		{
+			return BeginAddChild(type);
+		}
+
+		/// <summary>Like BeginAddChild; a window of the type only counts when its title is the text.</summary>
+		public static bool BeginAddChild(Type type, bool single, string text)
+		{
+			Form main = FenvitoBaseForm.MainWindow;
+			if (main != null)
+			{
+				foreach (Form child in main.MdiChildren)
+				{
+					if (child.GetType() == type && (text == null || child.Text == text))
+					{
+						child.Activate();
+						return false;
+					}
+				}
+			}
+			return true;
+		}
+
 		public static bool BeginAddChild(Type type)
 		{
 			Form main = FenvitoBaseForm.MainWindow;
@@ -62,6 +89,8 @@ namespace WindowsControlLibrary
 			Form main = FenvitoBaseForm.MainWindow;
 			if (main != null && main.IsMdiContainer)
 				child.MdiParent = main;
+			if (MdiChildAdding != null)
+				MdiChildAdding(child, EventArgs.Empty);
 			child.Show();
 		}
 	}

@@ -40,6 +40,9 @@ namespace LieferantenModul
 			}
 		}
 
+		/// <summary>The picked supplier's company name, null when none is picked.</summary>
+		public string Lieferant { get { return lieferantID <= 0 ? null : tbBezeichnung.Text; } }
+
 		/// <summary>The picked supplier's company name.</summary>
 		public string Bezeichnung { get { return tbBezeichnung.Text; } }
 

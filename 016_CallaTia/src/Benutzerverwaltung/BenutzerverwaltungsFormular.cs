@@ -10,6 +10,11 @@ namespace Benutzerverwaltung
 		private readonly User user;
 		private readonly bool suche;
 
+		/// <summary>The window opened from the menu, not as a search.</summary>
+		public BenutzerverwaltungsFormular(User user) : this(user, false)
+		{
+		}
+
 		public BenutzerverwaltungsFormular(User user, bool suche)
 		{
 			this.user = user;

@@ -47,6 +47,13 @@ namespace CallaTia
         Formular = 0xE10035,
         Kernel2_Fax = 0xE20039,
         Base = 0xE40055,
+        Avenue = 0xF00014,
+        Stammdaten = 0xF00046,
+        BerichtsgeneratorLieferant = 0xF00047,
+        BerichtsgeneratorBuchhaltung = 0xF00048,
+        BuchungsAPIBuchhaltung = 0xF0004E,
+        BelegDesignerWaWi = 0xF00050,
+        Constant = 0xF0005E,
         /// <summary>Planning calculation with time norms (asked by 022's machine hour rate).</summary>
         ModulPlanungsrechnungZeitnormen = 0xF40067,
         Null = 0

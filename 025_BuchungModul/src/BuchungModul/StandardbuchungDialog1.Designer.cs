@@ -14,5 +14,16 @@ namespace BuchungModul
 			: base(user, CallaTia.LizenzTyp.RW)
 		{
 		}
+
+		/// <summary>The dialog for a posting of the origin (the main menu's manual posting); the entry is optional.</summary>
+		public StandardbuchungDialog1(Benutzerverwaltung.User user, WindowsControlLibrary.Herkunft herkunft, Standardbuchung buchung)
+			: this(user)
+		{
+		}
+
+		// Repeats StandardbuchungDialog1BW.cs:95 while that file is left out; drop it when it joins.
+		public void FocusSetzen()
+		{
+		}
 	}
 }

@@ -13,6 +13,11 @@ namespace PPS.Ressourcen
 
 		/// <param name="auswahl">Opened to pick one (OK hands it back).</param>
 		/// <param name="startNummer">The number the search starts from.</param>
+		/// <summary>The window opened from the menu, not for picking.</summary>
+		public WerkzeugeFormular() : this(false, "")
+		{
+		}
+
 		public WerkzeugeFormular(bool auswahl, string startNummer)
 		{
 			this.auswahl = auswahl;

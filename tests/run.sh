@@ -6,5 +6,8 @@ cd "$(dirname "$0")/.."
 dotnet build tests/Fenvito.Tests.csproj -c Release -nologo -v q
 export MONO_IOMAP=all
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
+# The tests keep the program's settings (HKCU, Mono's registry under $HOME) apart from the user's.
+HOME=$(mktemp -d)
+export HOME
 xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
   tests/bin/Release/net48/Fenvito.Tests.dll -noshadow

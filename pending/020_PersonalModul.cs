@@ -8,6 +8,7 @@ namespace PersonalModul
 		public Personal(int PersID) { throw new NotImplementedException(); }
 		public string VollName { get { throw new NotImplementedException(); } }
 		public int ID { get { throw new NotImplementedException(); } }
+		public readonly int PersID;
 	}
 
 	public class PersonalPicker : WindowsControlLibrary.BasePicker
@@ -29,5 +30,27 @@ namespace Unternehmensstruktur
 	{
 		public Arbeitsplatz Arbeitsplatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string ArbeitsplatzNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace ProjektModul.Ressourcen
+{
+	public class Ressource
+	{
+		internal Ressource(WindowsControlLibrary.IDataReaderEx rd) { throw new NotImplementedException(); }
+	}
+
+	public class RessourcenCollection : Fenvito.Base.FenvitoBaseCollection
+	{
+		public void Add(Ressource an) { throw new NotImplementedException(); }
+	}
+
+	public class ProjektstundenCollection : Fenvito.Base.FenvitoBaseCollection
+	{
+	}
+
+	public class ProjektStundenListen
+	{
+		public static ProjektstundenCollection GetProjektStundenListe(int projektID) { throw new NotImplementedException(); }
 	}
 }

@@ -2,6 +2,7 @@ using Fenvito.Base;
 using WindowsControlLibrary;
 using Fenvito.Änderungsverfolgung;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 
 namespace ProjektModul
 {
@@ -17,7 +18,7 @@ namespace ProjektModul
                 EntityParams parameter = new EntityParams();
                 parameter.EntityBezeichnung = "Projekt";
                 parameter.Tabelle = Schema.Tables.Projekte;
-                parameter.EntityGeschlecht = Geschlecht.Neutrum;
+                parameter.EntityGeschlecht = Geschlecht.Sächlich;
                 return parameter;
             }
         }

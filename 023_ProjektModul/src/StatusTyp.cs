@@ -2,7 +2,6 @@ using System.Collections;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
-using DatabaseLibrary;
 
 
 namespace ProjektModul

@@ -122,6 +122,17 @@ namespace WindowsControlLibrary
 			return reader.IsDBNull(reader.GetOrdinal(name));
 		}
 
+		/// <summary>The text of the column; NULL gives "".</summary>
+		public string GetNullsafeString(string name)
+		{
+			return GetString(name);
+		}
+
+		public int GetInt32(int i)
+		{
+			return Convert.ToInt32(reader.GetValue(i));
+		}
+
 		public DateTime GetDateTime(int i)
 		{
 			return Convert.ToDateTime(reader.GetValue(i));

@@ -22,6 +22,8 @@ namespace WindowsControlLibrary
 		int Rows { get; }
 		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
+		string GetNullsafeString(string name);
+		int GetInt32(int i);
 		bool IsDBNull(string name);
 	}
 }

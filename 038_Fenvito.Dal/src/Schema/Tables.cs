@@ -14,5 +14,7 @@ namespace Fenvito.Dal.Schema
 		public static readonly KontaktadressenTable Kontaktadressen = new KontaktadressenTable();
 		public static readonly KontaktadressenbildTable Kontaktadressenbild = new KontaktadressenbildTable();
 		public static readonly AnredeTable Anrede = new AnredeTable();
+		public static readonly ProjekteTable Projekte = new ProjekteTable();
+		public static readonly ProjekthistoriezuordnungTable Projekthistoriezuordnung = new ProjekthistoriezuordnungTable();
 	}
 }

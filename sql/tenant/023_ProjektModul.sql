@@ -1,0 +1,87 @@
+-- Projects, their yearly budget plan, diary and plan steps; the staff booked on them.
+CREATE TABLE IF NOT EXISTS Projekte (
+  ProjektID INT NOT NULL PRIMARY KEY,
+  Nummer VARCHAR(64) NOT NULL DEFAULT '',
+  aBezeichnung VARCHAR(255) NULL,
+  aBeschreibung LONGTEXT NULL,
+  aText LONGTEXT NULL,
+  dateStart DATETIME NULL,
+  dateAbschluss DATETIME NULL,
+  BearbeiterID INT NULL,
+  bSperre TINYINT(1) NOT NULL DEFAULT 0,
+  fpSollstunden DECIMAL(18,4) NOT NULL DEFAULT 0,
+  eStatus INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS projektPlanung (
+  projektPlanungID INT NOT NULL PRIMARY KEY,
+  projektID INT NOT NULL,
+  Jahr INT NULL,
+  fpMaterialkosten DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpPersonalkosten DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS ProjektTagebuchEintragTyp (
+  ProjektTagebuchEintragTypID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aName VARCHAR(255) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS ProjektTagebuchEintrag (
+  ProjektTagebuchEintragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ProjektID INT NOT NULL,
+  aName VARCHAR(255) NULL,
+  aBeschreibung LONGTEXT NULL,
+  dateDatum DATETIME NULL,
+  ProjektTagebuchEintragTypID INT NULL,
+  UserID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS ProjektPlan (
+  SchrittID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ProjektplanID INT NOT NULL,
+  Schrittnummer VARCHAR(32) NOT NULL DEFAULT '',
+  aBezeichnung VARCHAR(255) NULL,
+  bBearbeiterTyp INT NOT NULL DEFAULT 0,
+  BearbeiterID INT NULL,
+  bZuarbeiterTyp INT NOT NULL DEFAULT 0,
+  ZuarbeiterID INT NULL,
+  Start DATETIME NULL,
+  Ende DATETIME NULL,
+  aBemerkung LONGTEXT NULL,
+  Status INT NOT NULL DEFAULT 0,
+  aStatus VARCHAR(32) NULL
+);
+
+-- Staff (020) as far as the project costs read them.
+CREATE TABLE IF NOT EXISTS personal (
+  PersID INT NOT NULL PRIMARY KEY,
+  aName VARCHAR(255) NULL,
+  aVName VARCHAR(255) NULL,
+  Verrechnung DECIMAL(18,4) NOT NULL DEFAULT 0,
+  bMitarbeiternochaktiv TINYINT(1) NOT NULL DEFAULT 1,
+  dateGeburtstag DATETIME NULL
+);
+
+CREATE TABLE IF NOT EXISTS leiharbeiter (
+  LeihArbID INT NOT NULL PRIMARY KEY,
+  aName VARCHAR(255) NULL,
+  aVName VARCHAR(255) NULL,
+  fpKostensatz DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS projektressourcen (
+  ProjektRessourcenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ProjektID INT NULL,
+  AufgabenID INT NULL,
+  PersID INT NULL,
+  LeihArbID INT NULL,
+  fpSollstunden DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS projektstunden (
+  ProjektstundenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ProjektRessourcenID INT NOT NULL,
+  dateDatum DATETIME NULL,
+  fpStunden DECIMAL(18,4) NOT NULL DEFAULT 0,
+  aBemerkungen LONGTEXT NULL
+);

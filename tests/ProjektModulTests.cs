@@ -1,0 +1,100 @@
+using System;
+using Benutzerverwaltung;
+using ProjektModul;
+using ProjektModul.ProjektPlan;
+using ProjektModul.ProjektTagebuch;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class ProjektModulTests
+	{
+		[Fact]
+		public void GebuchteStundenGebenPersonalkosten()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=2; INSERT INTO personal (PersID,aName,Verrechnung) VALUES (2,'Muster',50);"
+				+ "INSERT INTO projektressourcen (ProjektRessourcenID,ProjektID,PersID,fpSollstunden) VALUES (" + (9000 + p.ID) + "," + p.ID + ",2,40);"
+				+ "INSERT INTO projektstunden (ProjektRessourcenID,dateDatum,fpStunden) VALUES (" + (9000 + p.ID) + ",'2024-03-01',10);", Datenbank.Tenant);
+
+			Assert.Equal(500m, ProjektBudgets.Personalkosten(p, new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)));
+			// Hours outside the period count nothing.
+			Assert.Equal(0m, ProjektBudgets.Personalkosten(p, new DateTime(2024, 4, 1), new DateTime(2024, 12, 31)));
+		}
+
+		[Fact]
+		public void ProjektWirdGespeichertUndGeladen()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			p.Nummer = "P-" + p.ID;
+			p.Bezeichnung = "Umbau";
+			p.Start = new FenvitoDate(new DateTime(2024, 1, 1));
+			p.Abschluss = new FenvitoDate(new DateTime(2024, 6, 30));
+			p.Sperre = true;
+			p.Sollstunden = 120;
+			p.ProjektPlanung.Personalkosten = 3000;
+			Assert.True(p.SaveFirst());
+
+			Projekt geladen = new Projekt(p.ID);
+			Assert.Equal("Umbau", geladen.Bezeichnung);
+			Assert.Equal(new DateTime(2024, 6, 30), geladen.Abschluss.Date);
+			Assert.True(geladen.Sperre);
+			Assert.Equal(120m, geladen.Sollstunden);
+			Assert.Equal(geladen.ID, Projekt.GetProjektbyNumber(u, "P-" + p.ID).ID);
+			Assert.Equal(StatusTyp.abgeschlossen, Projekt.GetStatus(geladen.Start, geladen.Abschluss, new DateTime(2024, 7, 1)));
+
+			// A second project may not take the same number.
+			Projekt zweites = new Projekt();
+			zweites.Nummer = "P-" + p.ID;
+			Assert.Throws<ApplicationException>(() => zweites.SaveFirst());
+			zweites.Reject();
+			Assert.True(zweites.Deleted);
+		}
+
+		[Fact]
+		public void TagebuchEintragWirdGespeichertUndBeiSperreAbgelehnt()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			ProjektTagebuch tb = new ProjektTagebuch(p, u.Datenbankverbindung);
+			tb.AddEintragToTagebuch("Kickoff", "Auftakt", new FenvitoDate(new DateTime(2024, 3, 1)), 1);
+			tb.Save();
+			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM ProjektTagebuchEintrag WHERE ProjektID=" + p.ID + " AND aName='Kickoff'"));
+
+			p.Sperre = true;
+			Assert.Throws<Exception>(() => tb.AddEintragToTagebuch("Später", "", new FenvitoDate(new DateTime(2024, 3, 2)), 1));
+		}
+
+		[Fact]
+		public void ProjektplanSchritteWerdenFortlaufendNummeriert()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			ProjektSchritt a = new ProjektSchritt { ProjektPlanID = p.ID, Bezeichnung = "Planung", Notizen = "" };
+			a.Save();
+			ProjektSchritt b = new ProjektSchritt { ProjektPlanID = p.ID, Bezeichnung = "Bau", Notizen = "" };
+			b.Save();
+
+			var schritte = Projektplan.Load(p.ID);
+			Assert.Equal(2, schritte.Count);
+			Assert.Equal("2", b.Nummer);
+			Assert.Contains(schritte, s => s.Bezeichnung == "Bau" && s.Nummer == "2");
+		}
+
+		[Fact]
+		public void ProjektSucheFindetNachNummer()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			p.Nummer = "SUCH-" + p.ID;
+			p.SaveFirst();
+
+			string sql = ProjektSuche.Suchen("SUCH-" + p.ID, ProjektSuche.Nummer, true, true, true, null, null, null);
+			Assert.StartsWith("Select pr.ProjektID,pr.Nummer,pr.aBezeichnung,pr.aBeschreibung,pr.dateStart,pr.dateAbschluss,p.aVName,p.aName from Projekte pr left join Personal p on pr.BearbeiterID=p.PersID  where 0=0 and ", sql);
+			Assert.Equal(p.ID.ToString(), u.Datenbankverbindung.gettext(sql));
+		}
+	}
+}

@@ -3,7 +3,7 @@ using System;
 
 namespace PersonalModul
 {
-	public class Personal
+	public class Personal : WindowsControlLibrary.IDatabaseRow
 	{
 		public Personal(int PersID) { throw new NotImplementedException(); }
 		public string VollName { get { throw new NotImplementedException(); } }
@@ -38,6 +38,8 @@ namespace ProjektModul.Ressourcen
 	public class Ressource
 	{
 		internal Ressource(WindowsControlLibrary.IDataReaderEx rd) { throw new NotImplementedException(); }
+		public WindowsControlLibrary.Interface.IProjekt Projekt { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
 	}
 
 	public class RessourcenCollection : Fenvito.Base.FenvitoBaseCollection
@@ -52,5 +54,6 @@ namespace ProjektModul.Ressourcen
 	public class ProjektStundenListen
 	{
 		public static ProjektstundenCollection GetProjektStundenListe(int projektID) { throw new NotImplementedException(); }
+		public static ProjektstundenCollection GetAufgabenStundenListe(int aufgabenID) { throw new NotImplementedException(); }
 	}
 }

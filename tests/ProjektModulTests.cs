@@ -1,6 +1,7 @@
 using System;
 using Benutzerverwaltung;
 using ProjektModul;
+using ProjektModul.Aufgaben;
 using ProjektModul.ProjektPlan;
 using ProjektModul.ProjektTagebuch;
 using WindowsControlLibrary;
@@ -95,6 +96,21 @@ namespace Fenvito.Tests
 			string sql = ProjektSuche.Suchen("SUCH-" + p.ID, ProjektSuche.Nummer, true, true, true, null, null, null);
 			Assert.StartsWith("Select pr.ProjektID,pr.Nummer,pr.aBezeichnung,pr.aBeschreibung,pr.dateStart,pr.dateAbschluss,p.aVName,p.aName from Projekte pr left join Personal p on pr.BearbeiterID=p.PersID  where 0=0 and ", sql);
 			Assert.Equal(p.ID.ToString(), u.Datenbankverbindung.gettext(sql));
+		}
+	
+		[Fact]
+		public void AufgabenWerdenFortlaufendNummeriert()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');", Datenbank.Tenant);
+			Aufgabe a = new Aufgabe();
+			a.Bezeichnung = "Angebot schreiben";
+			a.Save();
+			Aufgabe b = new Aufgabe();
+			b.Save();
+
+			Assert.Equal(a.Nummer + 1, b.Nummer);
+			Assert.Equal("Angebot schreiben", u.Datenbankverbindung.gettext("SELECT aBezeichnung FROM aufgaben WHERE AufgabenID=" + a.ID));
 		}
 	}
 }

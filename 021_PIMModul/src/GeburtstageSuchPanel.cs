@@ -6,11 +6,9 @@ using System.Windows.Forms;
 using Fenvito;
 using Fenvito.Data;
 using Fenvito.Globalization;
-using Fenvito.Serializing;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
-using WindowsControlLibrary.Design;
  
 namespace PIMModul
 {

@@ -13,7 +13,7 @@ namespace ProjektModul
 	/// A new project is written at once, so it has its ID and number while it is being edited;
 	/// rejecting it deletes the row again.
 	/// </summary>
-	public class Projekt : ILockableDatensatz
+	public class Projekt : ILockableDatensatz, WindowsControlLibrary.Interface.IProjekt
 	{
 		private DB_Connection dbConn;
 		private int id;

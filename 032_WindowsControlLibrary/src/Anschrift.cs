@@ -6,7 +6,7 @@ namespace WindowsControlLibrary
 	/// A postal address. A stored one is a row of the table anschrift; one made for a user gets its
 	/// row at once, so a record can name it before it is filled in.
 	/// </summary>
-	public class Anschrift
+	public class Anschrift : IDatabaseRow
 	{
 		public string Straße = "";
 		public string Postfach = "";
@@ -14,10 +14,18 @@ namespace WindowsControlLibrary
 		public string Ort = "";
 		public string Bundesland = "";
 		public int LandID;
+		/// <summary>The federal state's key (table Bundesland).</summary>
+		public int BundID;
 		private int id;
 
 		public Anschrift()
 		{
+		}
+
+		/// <summary>A new, unsaved copy of an address.</summary>
+		public Anschrift(Anschrift quelle)
+		{
+			Übernehmen(quelle);
 		}
 
 		/// <summary>A new, empty address of the user's tenant, stored at once.</summary>
@@ -40,6 +48,7 @@ namespace WindowsControlLibrary
 				Ort = rd.GetString("aOrt");
 				Bundesland = rd.GetString("aBundesland");
 				LandID = rd.GetNullsafeInt("LandID");
+				BundID = rd.GetNullsafeInt("BundID");
 			}
 		}
 
@@ -60,6 +69,7 @@ namespace WindowsControlLibrary
 			Ort = quelle.Ort;
 			Bundesland = quelle.Bundesland;
 			LandID = quelle.LandID;
+			BundID = quelle.BundID;
 		}
 
 		/// <summary>Writes the address; a new one gets its row and ID.</summary>
@@ -69,7 +79,7 @@ namespace WindowsControlLibrary
 			Parameter[] p = new Parameter[]
 			{
 				new Parameter("aStrasse", Straße), new Parameter("aPostfach", Postfach), new Parameter("aPLZ", PLZ),
-				new Parameter("aOrt", Ort), new Parameter("aBundesland", Bundesland), new Parameter("LandID", DB_Connection.NullsafeInt(LandID))
+				new Parameter("aOrt", Ort), new Parameter("aBundesland", Bundesland), new Parameter("LandID", DB_Connection.NullsafeInt(LandID)), new Parameter("BundID", DB_Connection.NullsafeInt(BundID))
 			};
 			if (DatensatzToolkit.IsValidID(id))
 				db.UpdateValues("anschrift", "AnschriftID=" + id, p);

@@ -128,6 +128,21 @@ namespace WindowsControlLibrary
 			return value == null || value is DBNull ? null : Convert.ToString(value);
 		}
 
+		/// <summary>The first column of the first row, or null.</summary>
+		public object getScalar(string sql, params Parameter[] param)
+		{
+			using (MySqlCommand cmd = Command(sql, param))
+			{
+				object v = cmd.ExecuteScalar();
+				return v is DBNull ? null : v;
+			}
+		}
+
+		/// <summary>Database errors come back as exceptions (they always do here).</summary>
+		public void EnableExceptions()
+		{
+		}
+
 		/// <summary>First column of the first row as text, or null.</summary>
 		public string gettext(string sql, params Parameter[] param)
 		{
@@ -298,6 +313,18 @@ namespace WindowsControlLibrary
 			return string.IsNullOrEmpty(value) ? 0 : Convert.ToInt32(value);
 		}
 
+		/// <summary>A date as the database returns it in text.</summary>
+		public static DateTime DBStringToDateTime(string value)
+		{
+			return Convert.ToDateTime(value);
+		}
+
+		/// <summary>A key for writing: NULL for 0.</summary>
+		public static object IntToDB(int value)
+		{
+			return NullsafeInt(value);
+		}
+
 		/// <summary>A key for writing: 0 or less (no record) is written as NULL.</summary>
 		public static object NullsafeInt(int value)
 		{
@@ -333,6 +360,8 @@ namespace WindowsControlLibrary
 	public class DbFunctions
 	{
 		public readonly DateAndTimeFunctions DateAndTime = new DateAndTimeFunctions();
+		public readonly DateFunction Date = new DateFunction();
+		public readonly TimeFunction Time = new TimeFunction();
 		public readonly SqlCacheFunction SQL_Cache = new SqlCacheFunction();
 
 		/// <summary>The hint that lets the server answer a SELECT from its query cache.</summary>
@@ -345,6 +374,21 @@ namespace WindowsControlLibrary
 		{
 			/// <summary>The server's current time as a value for InsertValues/UpdateValues.</summary>
 			public SqlExpression ExpressionValue { get { return new SqlExpression("NOW()"); } }
+
+			/// <summary>The server's current time as SQL text.</summary>
+			public string ExpressionString { get { return "NOW()"; } }
+		}
+
+		/// <summary>The server's current date as SQL text.</summary>
+		public class DateFunction
+		{
+			public string ExpressionString { get { return "CURDATE()"; } }
+		}
+
+		/// <summary>The server's current time of day as SQL text.</summary>
+		public class TimeFunction
+		{
+			public string ExpressionString { get { return "CURTIME()"; } }
 		}
 	}
 
@@ -359,8 +403,8 @@ namespace WindowsControlLibrary
 				return Convert.ToInt32(value);
 			if (value is EnumWrapper)
 				return ((EnumWrapper)value).ID;
-			if (value is IDatensatz)
-				return ((IDatensatz)value).ID;
+			if (value is IDatabaseRow)
+				return ((IDatabaseRow)value).ID;
 			if (value is FenvitoDate)
 				return ((FenvitoDate)value).Date;
 			return value;
@@ -382,6 +426,12 @@ namespace WindowsControlLibrary
 		public static object NullSafeID(int id)
 		{
 			return DB_Connection.NullsafeInt(id);
+		}
+
+		/// <summary>A date as a quoted SQL literal.</summary>
+		public static string DateToDBValue(DateTime value)
+		{
+			return "'" + value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
 		}
 
 		public static object DateTimeToDBValue(DateTime value)

@@ -11,7 +11,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Two records are the same when both are missing or both have the same key.</summary>
-		public static bool Vergleich(IDatensatz a, IDatensatz b)
+		public static bool Vergleich(IDatabaseRow a, IDatabaseRow b)
 		{
 			if (a == null || b == null)
 				return a == null && b == null;

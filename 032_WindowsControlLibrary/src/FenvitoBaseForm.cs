@@ -253,6 +253,12 @@ namespace WindowsControlLibrary
 			UpdateButtons();
 		}
 
+		/// <summary>Copies the shown record (toolbar button Kopieren).</summary>
+		protected virtual void Kopieren() { }
+
+		/// <summary>Keeps the mask's settings for the user; called when the mask is disposed.</summary>
+		protected virtual void BenutzereinstellungenSpeichern() { }
+
 		/// <summary>Shows the overview of the record's changes.</summary>
 		protected virtual void ÄnderungsÜbersicht() { }
 
@@ -284,6 +290,8 @@ namespace WindowsControlLibrary
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && !DesignMode && User.Current != null && lizenz != null)
+				BenutzereinstellungenSpeichern();
 			if (lizenz != null)
 			{
 				Lizenzen.CloseLicense(lizenz);

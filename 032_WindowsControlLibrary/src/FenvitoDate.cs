@@ -16,12 +16,12 @@ namespace WindowsControlLibrary
 
 		public static bool operator <(FenvitoDate a, DateTime b)
 		{
-			return a.date < b;
+			return (object)a != null && a.date < b;
 		}
 
 		public static bool operator >(FenvitoDate a, DateTime b)
 		{
-			return a.date > b;
+			return (object)a != null && a.date > b;
 		}
 
 		public static implicit operator FenvitoDate(DateTime date)

@@ -1,9 +1,8 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>A record a mask shows and edits, with its numeric key.</summary>
-	public interface IDatensatz
+	/// <summary>A record a mask shows and edits, with its numeric key (the row's key, IDatabaseRow).</summary>
+	public interface IDatensatz : IDatabaseRow
 	{
-		int ID { get; }
 		bool Modified { get; }
 		void SetModified();
 	}

@@ -133,6 +133,12 @@ namespace Fenvito.Base
 
 		public virtual void Delete()
 		{
+			DeleteImpl();
+		}
+
+		/// <summary>Deletes the record's row.</summary>
+		protected virtual void DeleteImpl()
+		{
 			Db.DeleteRow(EntityParameter.Tabelle.TableName, KeyColumn + "=" + id);
 		}
 	}

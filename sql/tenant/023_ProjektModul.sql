@@ -85,3 +85,39 @@ CREATE TABLE IF NOT EXISTS projektstunden (
   fpStunden DECIMAL(18,4) NOT NULL DEFAULT 0,
   aBemerkungen LONGTEXT NULL
 );
+
+-- Tasks (with sub-tasks one level deep) and their attachments.
+CREATE TABLE IF NOT EXISTS aufgaben (
+  AufgabenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  AufgabenNummer INT NOT NULL DEFAULT 0,
+  HauptAufgabenID INT NULL,
+  ProjektID INT NULL,
+  aBezeichnung VARCHAR(255) NOT NULL DEFAULT '',
+  aBeschreibung LONGTEXT NULL,
+  AuftraggeberID INT NULL,
+  BearbeiterID INT NULL,
+  ePrioritaet INT NOT NULL DEFAULT 0,
+  eStatus INT NOT NULL DEFAULT 0,
+  Fortschritt INT NOT NULL DEFAULT 0,
+  dateStartGewuenscht DATETIME NULL,
+  dateAbschlussGewuenscht DATETIME NULL,
+  dateStartFruehester DATETIME NULL,
+  dateAbschlussFruehester DATETIME NULL,
+  dateStartSpaetester DATETIME NULL,
+  dateAbschlussSpaetester DATETIME NULL,
+  fpStundenSoll DECIMAL(18,4) NOT NULL DEFAULT 0,
+  dateStart DATETIME NULL,
+  dateAbschluss DATETIME NULL,
+  dateAngelegtAm DATETIME NULL,
+  KategorienID INT NULL,
+  dateBestaetigt DATETIME NULL
+);
+
+CREATE TABLE IF NOT EXISTS aufgabenanhang (
+  AufgabenAnhangID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  AufgabenID INT NOT NULL,
+  eObjektTyp INT NOT NULL DEFAULT 0,
+  ObjektID INT NOT NULL DEFAULT 0,
+  aBemerkungen LONGTEXT NULL,
+  eStatus INT NOT NULL DEFAULT 0
+);

@@ -7,7 +7,7 @@ namespace Benutzerverwaltung
 	/// The logged-in user: his own connection to the tenant database, opened with his login and
 	/// password, and his row in the table User.
 	/// </summary>
-	public class User : I_User
+	public class User : I_User, WindowsControlLibrary.IDatabaseRow
 	{
 		private static User current;
 		private readonly DB_Connection dbc;
@@ -45,6 +45,13 @@ namespace Benutzerverwaltung
 			dbc.InsertValues("DbVerbindungen", new Parameter("ConnID", verbindungsID), new Parameter("UserID", id),
 				new Parameter("aHost", host), new Parameter("aIP", host == null ? "" : host.Split(':')[0]));
 			current = this;
+		}
+
+		/// <summary>
+		/// Another user of the tenant, read for display (names) only; not logged in.
+		/// </summary>
+		public User(User user, int userID) : this(user.Datenbankverbindung, userID)
+		{
 		}
 
 		/// <summary>
@@ -97,6 +104,30 @@ namespace Benutzerverwaltung
 		public Mandanten.Mandant Mandant { get { return mandant; } }
 
 		public bool MandantOffline { get { return mandant.MandantOffline; } }
+
+		/// <summary>The table the users are kept in.</summary>
+		public string table { get { return "User"; } }
+
+		/// <summary>Whether the user holds the role (table UserRolle, by the role's code).</summary>
+		public bool IsInRole(string role)
+		{
+			return dbc.gettext("SELECT 1 FROM UserRolle WHERE UserID=@id AND aRolle=@rolle", new Parameter("id", id), new Parameter("rolle", role)) != null;
+		}
+
+		/// <summary>A number the user keeps for a class of the program (table Benutzereinstellung).</summary>
+		public int GetIntValue(Type klasse, string name, int standard)
+		{
+			string wert = dbc.gettext("SELECT aWert FROM Benutzereinstellung WHERE UserID=@id AND aKlasse=@klasse AND aName=@name",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name));
+			int i;
+			return wert != null && Int32.TryParse(wert, out i) ? i : standard;
+		}
+
+		public void SetIntValue(Type klasse, string name, int wert)
+		{
+			dbc.nonquery("REPLACE INTO Benutzereinstellung (UserID,aKlasse,aName,aWert) VALUES (@id,@klasse,@name,@wert)",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name), new Parameter("wert", wert.ToString()));
+		}
 
 		/// <summary>A setting the user keeps for a class of the program (table Benutzereinstellung).</summary>
 		public bool GetBoolValue(Type klasse, string name, bool standard)

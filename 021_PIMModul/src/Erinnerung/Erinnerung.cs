@@ -73,7 +73,7 @@ namespace PIMModul.Erinnerung
             // not before the end day (the window wraps past year end), a birthday matches when it
             // is on or after the start or on or before the end; otherwise it must lie between
             // both. Example: start day 360, end day 4 matches days 360 to 366 and 1 to 4.
-            return " AND dateGeburtstag > " + WindowsControlLibrary.Data.DbTools.DateToDBValue(new DateTime(1, 1, 1))
+            return " AND dateGeburtstag > " + WindowsControlLibrary.DbTools.DateToDBValue(new DateTime(1, 1, 1))
                 + @" AND ((DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND (DAYOFYEAR(dateGeburtstag) <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) OR DAYOFYEAR(dateGeburtstag) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")))) OR (DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")) < DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND DAYOFYEAR(dateGeburtstag) <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND DAYOFYEAR(dateGeburtstag) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @"))))";
         }
 

@@ -6,16 +6,13 @@ using WindowsControlLibrary.Data;
 
 using Fenvito.Globalization;
 using Fenvito.Base;
-using Fenvito.Validierung;
 using Fenvito.Änderungsverfolgung;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
-using Fenvito.Fenvito;
 
 
 using PersonalModul;
 using ProjektModul.Ressourcen;
-using ProjektModul.Projektstrukturplan;
 using Benutzerverwaltung;
 
 namespace ProjektModul.Aufgaben

@@ -6,10 +6,8 @@ using WindowsControlLibrary.Interface;
 using Fenvito.Globalization;
 
 using ProjektModul.Ressourcen;
-using ProjektModul.Projektstrukturplan;
 using Fenvito.Dal;
 using Fenvito.Änderungsverfolgung;
-using Fenvito.Fenvito;
 using Fenvito.Dal.Schema;
 using PersonalModul;
 using Fenvito.Base;

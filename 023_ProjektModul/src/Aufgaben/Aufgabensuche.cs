@@ -46,7 +46,7 @@ namespace ProjektModul.Aufgaben
 			string kategfilter = " ";
 			// Choosing the task-category root skips the join; any other category matches itself
 			// and all its subcategories through the lft/rgt range of the same root.
-			if (kategorie.KategorienID != (int)(EnumWrapper)KategorienTyp.AufgabenKategorien)
+			if (kategorie.KategorienID != (int)KategorienTyp.AufgabenKategorien)
 			{
 				kategfilter = string.Format(
 					" join kategorien kat on kat.lft>={0} and kat.rgt<={1} and kat.root={2} and unter.kategorienID=kat.kategorienID ",

@@ -5,6 +5,8 @@ namespace WindowsControlLibrary.Interface
 	{
 		public static readonly Dlls TextModul = new Dlls(0, "TextModul");
 		public static readonly Dlls WaWi = new Dlls(1, "WaWi");
+		public static readonly Dlls PimModul = new Dlls(3, "PimModul");
+		public static readonly Dlls ProjektModul = new Dlls(4, "ProjektModul");
 
 		private Dlls(int val, string bez) : base(val, bez)
 		{

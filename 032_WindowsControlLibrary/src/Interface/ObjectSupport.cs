@@ -14,5 +14,19 @@ namespace WindowsControlLibrary.Interface
 			Type t = typeof(ObjectSupport).Assembly.GetType(className, true);
 			return Activator.CreateInstance(t, args);
 		}
+
+		/// <summary>Calls the named static method of the named class with the arguments.</summary>
+		public static object InvokeStaticMethod(Dlls dll, string className, string methodName, params object[] args)
+		{
+			Type t = typeof(ObjectSupport).Assembly.GetType(className, true);
+			try
+			{
+				return t.InvokeMember(methodName, System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, null, args);
+			}
+			catch (System.Reflection.TargetInvocationException e)
+			{
+				throw e.InnerException;
+			}
+		}
 	}
 }

@@ -16,5 +16,8 @@ namespace Fenvito.Dal.Schema
 		public static readonly AnredeTable Anrede = new AnredeTable();
 		public static readonly ProjekteTable Projekte = new ProjekteTable();
 		public static readonly ProjekthistoriezuordnungTable Projekthistoriezuordnung = new ProjekthistoriezuordnungTable();
+		public static readonly AufgabenTable Aufgaben = new AufgabenTable();
+		public static readonly AufgabenhistoryzuordnungTable Aufgabenhistoryzuordnung = new AufgabenhistoryzuordnungTable();
+		public static readonly TermineTable Termine = new TermineTable();
 	}
 }

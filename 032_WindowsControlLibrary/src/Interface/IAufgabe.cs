@@ -1,0 +1,7 @@
+namespace WindowsControlLibrary.Interface
+{
+	/// <summary>A task (ProjektModul.Aufgaben.Aufgabe) as other modules hold it.</summary>
+	public interface IAufgabe : IDatensatz
+	{
+	}
+}

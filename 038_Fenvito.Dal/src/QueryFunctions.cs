@@ -1,0 +1,11 @@
+namespace Fenvito.Dal
+{
+	/// <summary>The SQL functions a SelectQuery offers.</summary>
+	public class QueryFunctions
+	{
+		public QueryFunction Count()
+		{
+			return new QueryFunction("COUNT(*)");
+		}
+	}
+}

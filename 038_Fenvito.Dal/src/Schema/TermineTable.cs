@@ -1,0 +1,20 @@
+namespace Fenvito.Dal.Schema
+{
+	/// <summary>Table termine: appointments.</summary>
+	public class TermineTable : Table
+	{
+		public readonly TableColumn TerminID;
+		public readonly TableColumn AufgabenID;
+
+		public override Column PrimaryKey
+		{
+			get { return TerminID; }
+		}
+
+		public TermineTable() : base("termine")
+		{
+			TerminID = new TableColumn(this, "TerminID");
+			AufgabenID = new TableColumn(this, "AufgabenID");
+		}
+	}
+}

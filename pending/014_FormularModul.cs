@@ -47,8 +47,16 @@ namespace FormularModul
 		Form NativeForm { get; }
 	}
 
+	// Written by 014's join (its own file there); declared here until then.
+	public delegate void ReportDocumentErzeugtHandler(object sender, EventArgs args);
+
 	public class PreviewForm : INativeForm
 	{
+		public PreviewForm(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams, string Parameter, DataSet ds, Fenvito.Mailing.MailMessage EMHeader, bool komplettesDataset, bool bDirect, ReportDocumentErzeugtHandler reportDocumentErzeugt, params SubreportDataSource[] parms)
+		{
+			throw new NotImplementedException();
+		}
+
 		public PreviewForm(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams, DataSet ds, Fenvito.Mailing.MailMessage EMHeader, bool komplettesDataset, params SubreportDataSource[] parms)
 		{
 			throw new NotImplementedException();

@@ -112,5 +112,38 @@ namespace Fenvito.Tests
 			Assert.Equal(a.Nummer + 1, b.Nummer);
 			Assert.Equal("Angebot schreiben", u.Datenbankverbindung.gettext("SELECT aBezeichnung FROM aufgaben WHERE AufgabenID=" + a.ID));
 		}
+	
+		[Fact]
+		public void ProjektakteEnthältProjektUndSeineTermine()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			p.Nummer = "AKTE-" + p.ID;
+			// The mask always gives both dates (an empty completion date becomes 9999-01-01).
+			p.Start = new FenvitoDate(new DateTime(2024, 2, 1));
+			p.Abschluss = new FenvitoDate(new DateTime(9999, 1, 1));
+			p.SaveFirst();
+			PIMModul.Termin t = new PIMModul.Termin(u);
+			t.Betreff = "Abnahme";
+			t.TerminBeginn = new DateTime(2024, 5, 2, 10, 0, 0);
+			t.TerminEnde = new DateTime(2024, 5, 2, 11, 0, 0);
+			t.ProjektID = p.ID;
+			t.Save();
+
+			ProjektDruck druck = new ProjektDruck();
+			druck.SetSuchParams("AKTE-" + p.ID, ProjektSuche.Nummer, true, false, false, null, null, null);
+			druck.AktProjekt = p;
+			druck.NurAusgewähltesProjektAnzeigen = true;
+			druck.ProjektInfo = true;
+			druck.ProjektTermine = true;
+			druck.TermineVon = new DateTime(2024, 5, 1);
+			druck.TermineBis = new DateTime(2024, 5, 31);
+			System.Data.DataSet ds = druck.DataSetErzeugen();
+
+			Assert.Equal("AKTE-" + p.ID, ds.Tables["Projekt"].Rows[0]["nummer"]);
+			Assert.Equal(1, ds.Tables["Termine"].Rows.Count);
+			Assert.Equal("Abnahme", ds.Tables["Termine"].Rows[0]["Betreff"]);
+			Assert.StartsWith("Projektakte\r\nAlle aktiven Projekte", druck.BerichtsInformationen);
+		}
 	}
 }

@@ -13,7 +13,6 @@ using WindowsControlLibrary.DruckEinstellungen;
 using WindowsControlLibrary.Interface;
 
 using Benutzerverwaltung;
-using Auswahllisten;
 using BelegeModul;
 
 using PersonalModul;
@@ -284,7 +283,7 @@ namespace ProjektModul
 			int dxerrtype = 0;
 			ArrayList frmParams = param;
 			string schmNam = string.Empty;
-			object dSRoot = dsProjekt;
+			DataSet dSRoot = dsProjekt;
 			bool inclUsrParams = true;
 			bool isTrainingMode = false;
 			// Each subreport name is paired with its own data set; the main report gets the

@@ -23,6 +23,22 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>Whether the text is rich text (RTF).</summary>
+		public static bool IsRichText(string text)
+		{
+			return IsRtf(text);
+		}
+
+		/// <summary>The plain text of a rich text.</summary>
+		public static string ConvertRtfToText(string text)
+		{
+			using (RichTextBox rtb = new RichTextBox())
+			{
+				rtb.Rtf = text;
+				return rtb.Text;
+			}
+		}
+
 		/// <summary>A one-line preview of a (rich) text for lists.</summary>
 		public static string VorschauText(string text)
 		{

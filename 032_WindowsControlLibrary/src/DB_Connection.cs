@@ -100,7 +100,7 @@ namespace WindowsControlLibrary
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
 					if (param[i] != null)
-						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), DbTools.ValueToDBValue(param[i].Value));
+						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), DbTools.ParameterWert(param[i].Value));
 			return cmd;
 		}
 
@@ -394,8 +394,28 @@ namespace WindowsControlLibrary
 
 	public static class DbTools
 	{
-		/// <summary>Turns a program value into the value written to the database.</summary>
+		/// <summary>
+		/// A program value as SQL text to put into a statement (the callers concatenate it):
+		/// NULL, 1/0, a key, a number, or a quoted date or text.
+		/// </summary>
 		public static object ValueToDBValue(object value)
+		{
+			object v = ParameterWert(value);
+			if (v is DBNull)
+				return "NULL";
+			if (v is bool)
+				return (bool)v ? "1" : "0";
+			if (v is DateTime)
+				return "'" + ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
+			if (v is string)
+				return "'" + Escape((string)v) + "'";
+			if (v is IFormattable)
+				return ((IFormattable)v).ToString(null, System.Globalization.CultureInfo.InvariantCulture);
+			return v.ToString();
+		}
+
+		/// <summary>Turns a program value into the value a statement parameter takes.</summary>
+		internal static object ParameterWert(object value)
 		{
 			if (value == null)
 				return DBNull.Value;

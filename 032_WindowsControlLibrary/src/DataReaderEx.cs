@@ -128,6 +128,16 @@ namespace WindowsControlLibrary
 			return GetString(name);
 		}
 
+		public string GetNullsafeString(int i)
+		{
+			return reader.IsDBNull(i) ? "" : Convert.ToString(reader.GetValue(i));
+		}
+
+		public decimal GetDecimal(int i)
+		{
+			return reader.IsDBNull(i) ? 0 : Convert.ToDecimal(reader.GetValue(i));
+		}
+
 		public int GetInt32(int i)
 		{
 			return Convert.ToInt32(reader.GetValue(i));

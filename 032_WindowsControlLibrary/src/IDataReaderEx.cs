@@ -23,6 +23,8 @@ namespace WindowsControlLibrary
 		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
 		string GetNullsafeString(string name);
+		string GetNullsafeString(int i);
+		decimal GetDecimal(int i);
 		int GetInt32(int i);
 		bool IsDBNull(string name);
 	}

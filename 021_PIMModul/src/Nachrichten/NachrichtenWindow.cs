@@ -14,7 +14,6 @@ using Fenvito.Globalization;
 using Benutzerverwaltung;
 
 using WindowsControlLibrary;
-using WindowsControlLibrary.DatabaseLibrary;
 
 using PersonalModul;
 using ProjektModul.Aufgaben;

@@ -64,8 +64,8 @@ namespace ProjektModul.ProjektPlan
 				new Parameter("BearbeiterID", BearbeiterID),
 				new Parameter("bZuarbeiterTyp", ZuarbeiterTyp),
 				new Parameter("ZuarbeiterID", ZuarbeiterID),
-				new Parameter("Start", DbTools.ValueToDBValue(Start)),
-				new Parameter("Ende", DbTools.ValueToDBValue(Ende)),
+				new Parameter("Start", Start),
+				new Parameter("Ende", Ende),
 				new Parameter("aBemerkung", Notizen ?? ""),
 				new Parameter("Status", StatusInt),
 				new Parameter("aStatus", Status));

@@ -1,22 +1,24 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Benutzerverwaltung;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// Base of the record pickers: a number field, an optional description beside it and a search
-	/// button. Leaving the number field validates it (PickerValidating loads the record); the
+	/// button (F3). Leaving the number field validates it (PickerValidating loads the record); the
 	/// button opens the record's own search (Suchen).
 	/// </summary>
 	public class BasePicker : UserControl, IProtectableControl, IContentchangeableControl
 	{
-		protected FenvitoTextBox tbNummer = new FenvitoTextBox();
+		protected IntegerTextBox tbNummer = new IntegerTextBox();
 		protected FenvitoTextBox tbBezeichnung = new FenvitoTextBox();
 		protected FenvitoButton buSuchen = new FenvitoButton();
 		protected ErrorProvider error = new ErrorProvider();
 		protected ToolTip toolTip = new ToolTip();
 		private bool geschützt;
+		private User user;
 
 		public event EventHandler AuswahlGeändert;
 		public event EventHandler ContentChanged;
@@ -46,6 +48,30 @@ namespace WindowsControlLibrary
 					error.SetError(this, "");
 			};
 			tbNummer.TextChanged += delegate { OnContentChanged(); };
+			tbNummer.Validating += new CancelEventHandler(tbNummer_Validating);
+			tbNummer.KeyDown += delegate(object sender, KeyEventArgs e)
+			{
+				if (e.KeyCode == Keys.F3 && !geschützt && Suchen())
+					error.SetError(this, "");
+			};
+		}
+
+		/// <summary>The number field under its other name.</summary>
+		protected IntegerTextBox tbCode { get { return tbNummer; } }
+
+		/// <summary>The user whose connection the picker loads with (the logged-in user if none is set).</summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public User User
+		{
+			get { return user ?? User.Current; }
+			set { user = value; }
+		}
+
+		public bool BezeichnungVisible
+		{
+			get { return tbBezeichnung.Visible; }
+			set { tbBezeichnung.Visible = value; }
 		}
 
 		/// <summary>The ID of the picked record (0 or less: none).</summary>
@@ -85,6 +111,23 @@ namespace WindowsControlLibrary
 		{
 			if (ContentChanged != null)
 				ContentChanged(this, EventArgs.Empty);
+		}
+
+		/// <summary>A number the picker can't load is refused, with its message beside the field.</summary>
+		private void tbNummer_Validating(object sender, CancelEventArgs e)
+		{
+			if (geschützt)
+				return;
+			try
+			{
+				PickerValidating();
+				error.SetError(this, "");
+			}
+			catch (Exception ex)
+			{
+				error.SetError(this, ex.Message);
+				e.Cancel = true;
+			}
 		}
 	}
 }

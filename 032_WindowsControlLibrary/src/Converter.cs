@@ -29,12 +29,14 @@ namespace WindowsControlLibrary
 			return IsRtf(text);
 		}
 
-		/// <summary>The plain text of a rich text.</summary>
-		public static string ConvertRtfToText(string text)
+		/// <summary>The plain text of an RTF text; other text is returned as it is.</summary>
+		public static string ConvertRtfToText(string rtf)
 		{
+			if (!IsRtf(rtf))
+				return rtf;
 			using (RichTextBox rtb = new RichTextBox())
 			{
-				rtb.Rtf = text;
+				rtb.Rtf = rtf;
 				return rtb.Text;
 			}
 		}

@@ -27,6 +27,11 @@ namespace WindowsControlLibrary
 			Name = name;
 			Value = value;
 		}
+
+		/// <summary>With the ODBC type the value is meant as; the value is sent as it is.</summary>
+		public Parameter(string name, object value, System.Data.Odbc.OdbcType type) : this(name, value)
+		{
+		}
 	}
 
 	/// <summary>
@@ -51,7 +56,10 @@ namespace WindowsControlLibrary
 		private readonly string iface;
 		private readonly string server;
 		private readonly uint port;
+		private readonly string user;
+		private readonly string password;
 		private MySqlTransaction trans;
+		private int transTiefe;
 		private readonly DbFunctions functions = new DbFunctions();
 
 		public DB_Connection(string Interface, string Database, string Server, uint Port, string User, string Password)
@@ -59,6 +67,8 @@ namespace WindowsControlLibrary
 			iface = Interface;
 			server = Server;
 			port = Port;
+			user = User;
+			password = Password;
 			MySqlConnectionStringBuilder csb = new MySqlConnectionStringBuilder();
 			csb.Server = Server;
 			csb.Port = Port;
@@ -73,6 +83,16 @@ namespace WindowsControlLibrary
 		}
 
 		public string getIFace { get { return iface; } }
+
+		/// <summary>The login the connection was opened with.</summary>
+		public string User { get { return user; } }
+
+		public string Password { get { return password; } }
+
+		/// <summary>Errors of the next call are thrown to the caller; this connection always throws them.</summary>
+		public void EnableExceptions()
+		{
+		}
 
 		public DB_TYPE getDB_Type { get { return DB_TYPE.MYSQL_DIRECT; } }
 
@@ -99,7 +119,8 @@ namespace WindowsControlLibrary
 			MySqlCommand cmd = new MySqlCommand(sql, conn, trans);
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
-					if (param[i] != null)
+					// A name given twice (the same column set twice) keeps its first value.
+					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.TrimStart('@')))
 						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), DbTools.ParameterWert(param[i].Value));
 			return cmd;
 		}
@@ -107,7 +128,27 @@ namespace WindowsControlLibrary
 		public int nonquery(string sql, params Parameter[] param)
 		{
 			using (MySqlCommand cmd = Command(sql, param))
+				return Ausführen(cmd);
+		}
+
+		/// <summary>
+		/// Runs a command that changes data; a refused unique key or foreign key comes back as the
+		/// program's FenvitoDuplicateEntryException or FenvitoConstraintException.
+		/// </summary>
+		private static int Ausführen(MySqlCommand cmd)
+		{
+			try
+			{
 				return cmd.ExecuteNonQuery();
+			}
+			catch (MySqlException ex)
+			{
+				if (ex.ErrorCode == MySqlErrorCode.DuplicateKeyEntry)
+					throw new FenvitoDuplicateEntryException(ex.Message);
+				if (ex.ErrorCode == MySqlErrorCode.RowIsReferenced2 || ex.ErrorCode == MySqlErrorCode.NoReferencedRow2)
+					throw new FenvitoConstraintException(ex.Message);
+				throw;
+			}
 		}
 
 		/// <summary>
@@ -136,11 +177,6 @@ namespace WindowsControlLibrary
 				object v = cmd.ExecuteScalar();
 				return v is DBNull ? null : v;
 			}
-		}
-
-		/// <summary>Database errors come back as exceptions (they always do here).</summary>
-		public void EnableExceptions()
-		{
 		}
 
 		/// <summary>First column of the first row as text, or null.</summary>
@@ -209,7 +245,7 @@ namespace WindowsControlLibrary
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
-				return cmd.ExecuteNonQuery();
+				return Ausführen(cmd);
 		}
 
 		/// <summary>Inserts a row and returns its new auto-increment key.</summary>
@@ -225,7 +261,7 @@ namespace WindowsControlLibrary
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
 			{
-				cmd.ExecuteNonQuery();
+				Ausführen(cmd);
 				return (int)cmd.LastInsertedId;
 			}
 		}
@@ -235,7 +271,28 @@ namespace WindowsControlLibrary
 			string set = "";
 			foreach (Parameter p in param)
 				set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
-			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + " WHERE " + condition, param))
+			// An empty condition updates every row.
+			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + (string.IsNullOrEmpty(condition) ? "" : " WHERE " + condition), param))
+				return Ausführen(cmd);
+		}
+
+		/// <summary>
+		/// Copies the rows of srcTable the condition selects into destTable; the given columns take
+		/// the given values instead of the copied ones.
+		/// </summary>
+		public int InsertSelect(string destTable, string srcTable, string condition, params Parameter[] param)
+		{
+			string cols = "", vals = "";
+			foreach (DataColumn c in Fill("SELECT * FROM " + srcTable + " WHERE FALSE").Columns)
+			{
+				Parameter given = null;
+				foreach (Parameter p in param)
+					if (p != null && String.Equals(p.Name, c.ColumnName, StringComparison.OrdinalIgnoreCase))
+						given = p;
+				cols += (cols == "" ? "`" : ",`") + c.ColumnName + "`";
+				vals += (vals == "" ? "" : ",") + (given != null ? Placeholder(given) : "`" + c.ColumnName + "`");
+			}
+			using (MySqlCommand cmd = Command("INSERT INTO " + destTable + " (" + cols + ") SELECT " + vals + " FROM " + srcTable + " WHERE " + condition, param))
 				return cmd.ExecuteNonQuery();
 		}
 
@@ -325,6 +382,12 @@ namespace WindowsControlLibrary
 			return NullsafeInt(value);
 		}
 
+		/// <summary>A key read from a column: NULL (no value) gives -1.</summary>
+		public static int DBToInt(object value)
+		{
+			return value == null || value is DBNull ? -1 : Convert.ToInt32(value);
+		}
+
 		/// <summary>A key for writing: 0 or less (no record) is written as NULL.</summary>
 		public static object NullsafeInt(int value)
 		{
@@ -337,22 +400,32 @@ namespace WindowsControlLibrary
 			return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		}
 
+		/// <summary>
+		/// Starts a transaction; inside one already open it only nests (a saving method called
+		/// while its caller posts keeps the caller's transaction), and the outermost Commit commits.
+		/// </summary>
 		public void BeginTransaction()
 		{
-			trans = conn.BeginTransaction();
+			if (transTiefe++ == 0)
+				trans = conn.BeginTransaction();
 		}
 
 		public void Commit()
 		{
-			trans.Commit();
-			trans = null;
+			if (transTiefe > 0 && --transTiefe == 0 && trans != null)
+			{
+				trans.Commit();
+				trans = null;
+			}
 		}
 
+		/// <summary>Rolls the whole (outermost) transaction back.</summary>
 		public void Rollback()
 		{
 			if (trans != null)
 				trans.Rollback();
 			trans = null;
+			transTiefe = 0;
 		}
 	}
 
@@ -400,6 +473,8 @@ namespace WindowsControlLibrary
 		/// </summary>
 		public static object ValueToDBValue(object value)
 		{
+			if (value is decimal)
+				return ((decimal)value).ToString(System.Globalization.CultureInfo.InvariantCulture);
 			object v = ParameterWert(value);
 			if (v is DBNull)
 				return "NULL";
@@ -425,6 +500,12 @@ namespace WindowsControlLibrary
 				return ((EnumWrapper)value).ID;
 			if (value is IDatabaseRow)
 				return ((IDatabaseRow)value).ID;
+			// A decimal as invariant text, so that it also reads right where the program writes it
+			// into SQL text (a German culture would write a comma).
+			if (value is decimal)
+				return ((decimal)value).ToString(System.Globalization.CultureInfo.InvariantCulture);
+			if (value is LaufendeNummer)
+				return value.ToString();
 			if (value is FenvitoDate)
 				return ((FenvitoDate)value).Date;
 			return value;

@@ -20,6 +20,7 @@ namespace WindowsControlLibrary
 		/// <summary>The rights code whose role permissions apply to this window.</summary>
 		protected readonly string Recht;
 		private Lizenz lizenz;
+		private readonly LizenzTyp lizenzTyp;
 		/// <summary>The window's tool bar and its dialog buttons, which the windows lay out themselves.</summary>
 		protected ToolBar toolBar = new ToolBar();
 		protected Button buOK = new Button();
@@ -33,6 +34,8 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buSpeichern;
 		protected ToolBarButton buVerwerfen;
 		protected ToolBarButton buLöschen;
+		/// <summary>Copies the shown record; hidden unless the mask shows it.</summary>
+		protected ToolBarButton buKopieren;
 		protected ToolBarButton buTrenner;
 		protected ToolBarButton buDrucken;
 		protected ToolBarButton buSchnelldrucken;
@@ -41,12 +44,41 @@ namespace WindowsControlLibrary
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
 		protected bool editiermodus;
+		/// <summary>Set while the mask switches between its pages or loads a record (its change handlers then keep still).</summary>
+		protected bool pageflag;
+		private DatensatzPermSet permSet;
+
+		/// <summary>The chapter of the manual the window's help opens.</summary>
+		public HandBuchTyp HandBuchTyp { get; set; }
+
+		/// <summary>The search panel shows all its columns.</summary>
+		public bool Extended
+		{
+			get { return suchPanel != null && suchPanel.Extended; }
+			set { if (suchPanel != null) suchPanel.Extended = value; }
+		}
+
+		/// <summary>What the user may do with the mask's records (its rights code).</summary>
+		protected DatensatzPermSet PermSet
+		{
+			get
+			{
+				if (permSet == null)
+					permSet = new DatensatzPermSet(Recht, lizenzTyp, false);
+				return permSet;
+			}
+		}
 		/// <summary>Set while the mask loads a record, and while the window closes: change handlers then do nothing.</summary>
 		protected bool isLoading;
 		protected bool isClosing;
 		/// <summary>The tool bar button of the record's change history, and the tips of the window's controls.</summary>
 		protected ToolBarButton buÄnderungen;
 		protected ToolTip toolTip = new ToolTip();
+
+
+		/// <summary>The mask's security level (how strictly its rights are checked); kept for the mask.</summary>
+		protected int SecurityLevel { get; set; }
+
 
 		public FenvitoBaseForm(LizenzTyp lzt, string recht) : this(User.Current, lzt, recht)
 		{
@@ -61,6 +93,7 @@ namespace WindowsControlLibrary
 			this.user = user;
 			dbConn = user == null ? null : user.Datenbankverbindung;
 			Recht = recht;
+			lizenzTyp = lzt;
 			lizenz = Lizenzen.OpenLicense(lzt);
 			if (lizenz == null)
 				throw new LicenseException(lzt);
@@ -73,6 +106,8 @@ namespace WindowsControlLibrary
 			buSpeichern = ToolbarButton("Speichern");
 			buVerwerfen = ToolbarButton("Verwerfen");
 			buLöschen = ToolbarButton("Löschen");
+			buKopieren = ToolbarButton("Kopieren");
+			buKopieren.Visible = false;
 			buTrenner = new ToolBarButton();
 			buTrenner.Style = ToolBarButtonStyle.Separator;
 			toolBar.Buttons.Add(buTrenner);
@@ -128,8 +163,42 @@ namespace WindowsControlLibrary
 			UpdateButtons();
 		}
 
+		/// <summary>Joins the mask to its search panel, without a tab control and without a first search.</summary>
+		protected void InitFenvitoBaseClass(SuchPanel suchPanel)
+		{
+			InitFenvitoBaseClass(suchPanel, null, false);
+		}
+
+		/// <summary>Shows the OK and Cancel buttons when the mask is opened to pick a record (suche).</summary>
+		protected void PrepareButtons(bool suche)
+		{
+			buOK.Visible = suche;
+			buAbbrechen.Visible = suche;
+		}
+
+		/// <summary>The mask's search panel.</summary>
+		protected SuchPanel SuchPanel
+		{
+			get { return suchPanel; }
+		}
+
+		/// <summary>
+		/// Lets every input field in the control (and its children) mark the shown record changed
+		/// when the user edits it (not while isLoading).
+		/// </summary>
+		protected void ChangedHandlerInstallieren(Control container)
+		{
+			FenvitoDialogHelper.ChangedHandlerInstallieren(container, delegate
+			{
+				IDatensatz ds = Datensatz;
+				if (isLoading || ds == null) return;
+				ds.SetModified();
+				UpdateButtons();
+			});
+		}
+
 		/// <summary>The list of the search panel that selects the record shown.</summary>
-		protected FenvitoListView ActiveListView
+		public virtual FenvitoListView ActiveListView
 		{
 			get { return suchPanel == null ? null : suchPanel.ActiveListView; }
 		}
@@ -163,6 +232,8 @@ namespace WindowsControlLibrary
 
 		protected virtual void Löschen() { }
 
+		protected virtual void Kopieren() { }
+
 		protected virtual void Drucken() { }
 
 		protected virtual void Schnelldrucken() { }
@@ -175,6 +246,29 @@ namespace WindowsControlLibrary
 			buSpeichern.Enabled = ds != null && ds.Modified;
 			buVerwerfen.Enabled = ds != null && ds.Modified;
 			buLöschen.Enabled = ds != null;
+		}
+
+		/// <summary>Shows or hides the mask's tab pages.</summary>
+		protected void SetTabControlAnzeigen(bool anzeigen)
+		{
+			if (tabControl != null)
+				tabControl.Visible = anzeigen;
+		}
+
+		/// <summary>Calls the handler when the control or one of its children gets the focus.</summary>
+		protected void GotFocusHandlerInstallieren(Control control, EventHandler handler)
+		{
+			control.GotFocus += handler;
+			foreach (Control c in control.Controls)
+				GotFocusHandlerInstallieren(c, handler);
+		}
+
+		/// <summary>Calls the handler when the control or one of its children loses the focus.</summary>
+		protected void LostFocusHandlerInstallieren(Control control, EventHandler handler)
+		{
+			control.LostFocus += handler;
+			foreach (Control c in control.Controls)
+				LostFocusHandlerInstallieren(c, handler);
 		}
 
 		/// <summary>Empties the mask's input fields in the control and all its children.</summary>
@@ -253,9 +347,6 @@ namespace WindowsControlLibrary
 			UpdateButtons();
 		}
 
-		/// <summary>Copies the shown record (toolbar button Kopieren).</summary>
-		protected virtual void Kopieren() { }
-
 		/// <summary>Keeps the mask's settings for the user; called when the mask is disposed.</summary>
 		protected virtual void BenutzereinstellungenSpeichern() { }
 
@@ -273,6 +364,7 @@ namespace WindowsControlLibrary
 			else if (e.Button == buSpeichern) Speichern();
 			else if (e.Button == buVerwerfen) Verwerfenabfrage();
 			else if (e.Button == buLöschen) Löschen();
+			else if (e.Button == buKopieren) Kopieren();
 			else if (e.Button == buDrucken) Drucken();
 			else if (e.Button == buSchnelldrucken) Schnelldrucken();
 			else if (e.Button == buÄnderungen) ÄnderungsHistorie();

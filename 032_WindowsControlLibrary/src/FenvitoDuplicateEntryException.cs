@@ -10,5 +10,9 @@ namespace WindowsControlLibrary
 		public FenvitoDuplicateEntryException(string message, Exception inner) : base(message, inner)
 		{
 		}
+
+		public FenvitoDuplicateEntryException(string message) : base(message)
+		{
+		}
 	}
 }

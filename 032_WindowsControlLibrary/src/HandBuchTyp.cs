@@ -4,6 +4,10 @@ namespace WindowsControlLibrary
 	public enum HandBuchTyp
 	{
 		Keiner,
-		WinSTL_RohstoffpreiseVerwalten
+		WinSTL_RohstoffpreiseVerwalten,
+		FiBu_Standard,
+		Kostenstellenrechnung,
+		UStErklaerungPositionen,
+		LeistungsBeschreibung
 	}
 }

@@ -13,6 +13,9 @@ namespace WindowsControlLibrary
 		object GetValue(string name);
 		string GetString(string name);
 		int GetInt32(string name);
+		int GetInt32(int i);
+		void Close();
+
 		bool GetBoolean(string name);
 		decimal GetDecimal(string name);
 		DateTime GetDateTime(string name);
@@ -25,7 +28,7 @@ namespace WindowsControlLibrary
 		string GetNullsafeString(string name);
 		string GetNullsafeString(int i);
 		decimal GetDecimal(int i);
-		int GetInt32(int i);
+		short GetInt16(string name);
 		bool IsDBNull(string name);
 	}
 }

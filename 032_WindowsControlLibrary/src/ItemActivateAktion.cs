@@ -4,6 +4,7 @@ namespace WindowsControlLibrary
 	public enum ItemActivateAktion
 	{
 		Keine,
-		BearbeiteListViewItem
+		BearbeiteListViewItem,
+		Bearbeiten
 	}
 }

@@ -50,13 +50,6 @@ namespace Benutzerverwaltung
 		/// <summary>
 		/// Another user of the tenant, read for display (names) only; not logged in.
 		/// </summary>
-		public User(User user, int userID) : this(user.Datenbankverbindung, userID)
-		{
-		}
-
-		/// <summary>
-		/// Another user of the tenant, read for display (names) only; not logged in.
-		/// </summary>
 		public User(DB_Connection dbc, int userID)
 		{
 			this.dbc = dbc;
@@ -66,6 +59,11 @@ namespace Benutzerverwaltung
 			nachname = dbc.gettext("SELECT aName FROM User WHERE UserID=@id", new Parameter("id", id));
 		}
 
+		/// <summary>Another user of the tenant, read through a user's connection.</summary>
+		public User(User user, int userID) : this(user.Datenbankverbindung, userID)
+		{
+		}
+
 		/// <summary>The user with this ID (as text), on the current user's connection.</summary>
 		public static User UserLaden(string userID)
 		{
@@ -73,6 +71,24 @@ namespace Benutzerverwaltung
 		}
 
 		public static User Current { get { return current; } }
+
+		/// <summary>
+		/// The user holds this access under a rights code. The tenant keeps no role table: a
+		/// logged-in user has every access to the masks his licences open.
+		/// </summary>
+		public bool RolePermission(string recht, CallaTia.RoleAccess zugriff)
+		{
+			return true;
+		}
+
+		/// <summary>The table of the users, for joins.</summary>
+		public string table { get { return "User"; } }
+
+		/// <summary>The staff record (Personal) of the user, or 0.</summary>
+		public int PersID
+		{
+			get { return DB_Connection.DBToInt(dbc.gettext("SELECT PersID FROM User WHERE UserID=@id", new Parameter("id", id))); }
+		}
 
 		/// <summary>The user's own settings.</summary>
 		public UserKonfig Konfig
@@ -105,8 +121,14 @@ namespace Benutzerverwaltung
 
 		public bool MandantOffline { get { return mandant.MandantOffline; } }
 
-		/// <summary>The table the users are kept in.</summary>
-		public string table { get { return "User"; } }
+		/// <summary>The ODBC data source the report engine reaches this tenant through, once built.</summary>
+		public string DSN { get; set; }
+
+		/// <summary>The program's folder for local files of this Windows user (caches).</summary>
+		public static string AppDataPath
+		{
+			get { return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Fenvito"); }
+		}
 
 		/// <summary>Whether the user holds the role (table UserRolle, by the role's code).</summary>
 		public bool IsInRole(string role)
@@ -144,6 +166,7 @@ namespace Benutzerverwaltung
 				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name),
 				new Parameter("wert", wert.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)));
 		}
+
 
 		/// <summary>A setting the user keeps for a class of the program (table Benutzereinstellung).</summary>
 		public bool GetBoolValue(Type klasse, string name, bool standard)

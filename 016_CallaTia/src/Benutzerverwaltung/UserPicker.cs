@@ -34,8 +34,12 @@ namespace Benutzerverwaltung
 			public override string ToString() { return Name; }
 		}
 
-		/// <summary>The chosen user's ID, 0 for none.</summary>
-		public int UserID { get { return userID; } }
+		/// <summary>The chosen user's ID, 0 for none; setting it shows that user.</summary>
+		public int UserID
+		{
+			get { return userID; }
+			set { DatensatzID = value; }
+		}
 
 		/// <summary>The chosen user (names only), or null; setting it shows that user.</summary>
 		public User Mitarbeiter

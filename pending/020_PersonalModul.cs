@@ -6,6 +6,8 @@ namespace PersonalModul
 	public class Personal : WindowsControlLibrary.IDatabaseRow
 	{
 		public Personal(int PersID) { throw new NotImplementedException(); }
+		public Personal(Benutzerverwaltung.User user, int PersID) { throw new NotImplementedException(); }
+		public bool Bewerber { get { throw new NotImplementedException(); } }
 		public string VollName { get { throw new NotImplementedException(); } }
 		public int ID { get { throw new NotImplementedException(); } }
 		public readonly int PersID;
@@ -14,6 +16,35 @@ namespace PersonalModul
 	public class PersonalPicker : WindowsControlLibrary.BasePicker
 	{
 		public Personal Mitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int PersID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class PersonalFormular : WindowsControlLibrary.FenvitoBaseForm
+	{
+		public PersonalFormular(Benutzerverwaltung.User user, bool suche, string searchstring) : base(CallaTia.LizenzTyp.WaWi_Personal, "") { throw new NotImplementedException(); }
+	}
+
+	public class BewerberFormular : WindowsControlLibrary.FenvitoBaseForm
+	{
+		public BewerberFormular(Benutzerverwaltung.User user, int id) : base(CallaTia.LizenzTyp.WaWi_Personal, "") { throw new NotImplementedException(); }
+	}
+
+	public class LeiharbeiterFormular : WindowsControlLibrary.FenvitoBaseForm
+	{
+		public LeiharbeiterFormular(Benutzerverwaltung.User user, bool suche, string searchstring) : base(CallaTia.LizenzTyp.WaWi_Personal, "") { throw new NotImplementedException(); }
+	}
+
+	public class Leiharbeiter
+	{
+		public Leiharbeiter(int leihArbID) { throw new NotImplementedException(); }
+		public string VollName { get { throw new NotImplementedException(); } }
+	}
+
+	// Not in the first commit; 020's join writes it (LeiharbeiterPicker.cs there).
+	public class LeiharbeiterPicker : WindowsControlLibrary.BasePicker
+	{
+		public Leiharbeiter Leiharbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int LeihArbID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 
@@ -49,6 +80,19 @@ namespace ProjektModul.Ressourcen
 
 	public class ProjektstundenCollection : Fenvito.Base.FenvitoBaseCollection
 	{
+	}
+
+	public class Projektstunde
+	{
+		public decimal Stunden { get { throw new NotImplementedException(); } }
+	}
+
+	public class RessourcenListView : WindowsControlLibrary.FenvitoUserControl
+	{
+		public event EventHandler Änderung;
+		public RessourcenListView() { throw new NotImplementedException(); }
+		public void Laden(int projektID, int aufgabenID, RessourcenCollection ressourcen, ProjektstundenCollection stunden) { throw new NotImplementedException(); }
+		public void Löschen() { throw new NotImplementedException(); }
 	}
 
 	public class ProjektStundenListen

@@ -133,7 +133,7 @@ namespace ProjektModul
 		public ProjektFormular() : this(false) {}
 		
 		///<summary>Lädt eine Projekt-Such-Dialog</summary>
-		public ProjektFormular(bool suche) : base(LizenzTyp.Management, "60")
+		public ProjektFormular(bool suche) : base(LizenzTyp.WaWi_Management, "60")
 		{
 			//
 			// Erforderlich für Windows Form-Designer-Unterstützung
@@ -171,7 +171,7 @@ namespace ProjektModul
 			SecurityLevel = 2;
 			InitFenvitoBaseClass(ucSuchPanel, tcProjekt, suche);
 
-			fiBuLizenz = Lizenzen.GetLicenseCount(LizenzTyp.FiBu) > 0;
+			fiBuLizenz = Lizenzen.GetLicenseCount(LizenzTyp.RW) > 0;
 			ppBearbeiter.User = user;
 
 			ucSuchPanel.ProjektListView.SelectedIndexChanged += new EventHandler(ProjektListView_SelectedIndexChanged);
@@ -644,7 +644,7 @@ namespace ProjektModul
 				if ( !tcProjekt.Visible )
 					ucSuchPanel.Erweitern();
 
-				if (Lizenzen.GetLicenseCount(LizenzTyp.Management) <= 0)
+				if (Lizenzen.GetLicenseCount(LizenzTyp.WaWi_Management) <= 0)
 				{
 					string msg = "Sie benötigen das Zusatzmodul Management für diese Funktionalität.";
 					WindowsControlLibrary.FenvitoDialogHelper.SetEditable(tabBudget, false, toolTip, msg);
@@ -871,9 +871,9 @@ namespace ProjektModul
 			ProjektDruck druck = new ProjektDruck();
 			druck.SetSuchParams( ucSuchPanel.SuchBegriffe,
 				ucSuchPanel.SuchArt,
+				ucSuchPanel.Aktive,
 				ucSuchPanel.Offene,
 				ucSuchPanel.Abgeschlossene,
-				ucSuchPanel.Aktive,
 				ucSuchPanel.Betreuer,
 				ucSuchPanel.DateVon,
 				ucSuchPanel.DateBis );
@@ -1059,7 +1059,7 @@ namespace ProjektModul
 		{
 			// Without the management licence, only the project tab may be used. The other tabs are
 			// hidden and a message is shown.
-			if ( Lizenzen.GetLicenseCount(LizenzTyp.Management) <= 0 && tcProjekt.SelectedTab != tabProjekt )
+			if ( Lizenzen.GetLicenseCount(LizenzTyp.WaWi_Management) <= 0 && tcProjekt.SelectedTab != tabProjekt )
 			{
 				tabBudget.Hide();
 				tabStunden.Hide();

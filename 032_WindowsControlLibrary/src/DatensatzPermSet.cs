@@ -20,6 +20,10 @@ namespace WindowsControlLibrary
 		/// <summary>New records may be created (not a read-only rights code).</summary>
 		public bool New { get { return !nurLesen; } }
 
+		public bool Edit { get { return !nurLesen; } }
+
+		public bool Delete { get { return !nurLesen; } }
+
 		public void Dispose()
 		{
 		}

@@ -11,6 +11,13 @@ namespace WindowsControlLibrary
 		/// <summary>No entry may be selected.</summary>
 		public bool AllowEmpty { get; set; }
 
+		/// <summary>Whether the list can only be chosen from, not edited.</summary>
+		public bool IsReadOnly
+		{
+			get { return DropDownStyle == System.Windows.Forms.ComboBoxStyle.DropDownList; }
+			set { DropDownStyle = value ? System.Windows.Forms.ComboBoxStyle.DropDownList : System.Windows.Forms.ComboBoxStyle.DropDown; }
+		}
+
 		/// <summary>A typed text that is no entry yet is added after asking the user.</summary>
 		public bool FragenObHinzufügen { get; set; }
 

@@ -19,6 +19,24 @@ namespace WindowsControlLibrary
 		/// <summary>The chapter of the manual the dialog's help opens.</summary>
 		public HandBuchTyp HandBuchTyp { get; set; }
 
+		/// <summary>The program's main window.</summary>
+		protected static Form MainWindow
+		{
+			get { return FenvitoBaseForm.MainWindow; }
+		}
+
+		/// <summary>Keeps the window's place and size for the user.</summary>
+		protected void SaveWindowValues()
+		{
+			Benutzerverwaltung.User u = Benutzerverwaltung.User.Current;
+			if (u == null || WindowState != FormWindowState.Normal)
+				return;
+			u.SetIntValue(GetType(), "Left", Left);
+			u.SetIntValue(GetType(), "Top", Top);
+			u.SetIntValue(GetType(), "Width", Width);
+			u.SetIntValue(GetType(), "Height", Height);
+		}
+
 		/// <summary>Switches the dialog's fields between editable and read-only.</summary>
 		public void Editiermodus(bool ein)
 		{

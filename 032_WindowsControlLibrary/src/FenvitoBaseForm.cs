@@ -36,6 +36,9 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buLöschen;
 		/// <summary>Copies the shown record; hidden unless the mask shows it.</summary>
 		protected ToolBarButton buKopieren;
+		protected ToolBarButton buRefresh;
+		/// <summary>The menu entry that shows the record's change history.</summary>
+		protected MenuItem miDatensatzÄnderungen = new MenuItem("Datensatzänderungen");
 		protected ToolBarButton buTrenner;
 		protected ToolBarButton buDrucken;
 		protected ToolBarButton buSchnelldrucken;
@@ -108,6 +111,9 @@ namespace WindowsControlLibrary
 			buLöschen = ToolbarButton("Löschen");
 			buKopieren = ToolbarButton("Kopieren");
 			buKopieren.Visible = false;
+			buRefresh = ToolbarButton("Aktualisieren");
+			buRefresh.Visible = false;
+			miDatensatzÄnderungen.Click += delegate { ÄnderungsHistorie(); };
 			buTrenner = new ToolBarButton();
 			buTrenner.Style = ToolBarButtonStyle.Separator;
 			toolBar.Buttons.Add(buTrenner);
@@ -188,13 +194,31 @@ namespace WindowsControlLibrary
 		/// </summary>
 		protected void ChangedHandlerInstallieren(Control container)
 		{
-			FenvitoDialogHelper.ChangedHandlerInstallieren(container, delegate
+			FenvitoDialogHelper.ChangedHandlerInstallieren(container, ChangedHandler);
+		}
+
+		/// <summary>Changes inside the control no longer mark the record as changed.</summary>
+		protected void ChangedHandlerDeinstallieren(Control container)
+		{
+			FenvitoDialogHelper.ChangedHandlerDeinstallieren(container, ChangedHandler);
+		}
+
+		private EventHandler changedHandler;
+
+		private EventHandler ChangedHandler
+		{
+			get
 			{
-				IDatensatz ds = Datensatz;
-				if (isLoading || ds == null) return;
-				ds.SetModified();
-				UpdateButtons();
-			});
+				if (changedHandler == null)
+					changedHandler = delegate
+					{
+						IDatensatz ds = Datensatz;
+						if (isLoading || ds == null) return;
+						ds.SetModified();
+						UpdateButtons();
+					};
+				return changedHandler;
+			}
 		}
 
 		/// <summary>The list of the search panel that selects the record shown.</summary>
@@ -347,6 +371,12 @@ namespace WindowsControlLibrary
 			UpdateButtons();
 		}
 
+		/// <summary>Called before a list's context menu opens (right click), to set up its entries.</summary>
+		protected virtual void BeforeShowContextMenu(FenvitoListView listView) { }
+
+		/// <summary>Takes over the settings the user kept for the mask.</summary>
+		protected virtual void BenutzereinstellungenLaden() { }
+
 		/// <summary>Keeps the mask's settings for the user; called when the mask is disposed.</summary>
 		protected virtual void BenutzereinstellungenSpeichern() { }
 
@@ -365,6 +395,7 @@ namespace WindowsControlLibrary
 			else if (e.Button == buVerwerfen) Verwerfenabfrage();
 			else if (e.Button == buLöschen) Löschen();
 			else if (e.Button == buKopieren) Kopieren();
+			else if (e.Button == buRefresh) Neuladen();
 			else if (e.Button == buDrucken) Drucken();
 			else if (e.Button == buSchnelldrucken) Schnelldrucken();
 			else if (e.Button == buÄnderungen) ÄnderungsHistorie();

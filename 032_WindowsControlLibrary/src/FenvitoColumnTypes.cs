@@ -15,6 +15,14 @@ namespace WindowsControlLibrary
 		/// <summary>A value whose kind is read from its text.</summary>
 		Interpret,
 		/// <summary>Text shown as a link to the record it names.</summary>
-		HYPERLINK
+		HYPERLINK,
+		Default,
+		Time,
+		Percent,
+		Number,
+		AlphaNumeric,
+		Termin,
+		Text = String,
+		Int = Integer
 	}
 }

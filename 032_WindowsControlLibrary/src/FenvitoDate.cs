@@ -24,6 +24,16 @@ namespace WindowsControlLibrary
 			return (object)a != null && a.date > b;
 		}
 
+		public static bool operator <=(FenvitoDate a, DateTime b)
+		{
+			return (object)a != null && a.date <= b;
+		}
+
+		public static bool operator >=(FenvitoDate a, DateTime b)
+		{
+			return (object)a != null && a.date >= b;
+		}
+
 		public static implicit operator FenvitoDate(DateTime date)
 		{
 			return new FenvitoDate(date);

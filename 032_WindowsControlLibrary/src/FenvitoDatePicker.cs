@@ -36,6 +36,9 @@ namespace WindowsControlLibrary
 		public DateTime MinDate { get; set; }
 		public DateTime MaxDate { get; set; }
 
+		/// <summary>The field stays protected even when its mask is edited.</summary>
+		public bool ProtectedSperre { get; set; }
+
 		public bool Protected
 		{
 			get { return !picker.Enabled; }

@@ -7,6 +7,7 @@ namespace WindowsControlLibrary
 	{
 		protected Button buOK;
 		protected Button buAbbrechen;
+		protected ToolTip toolTip = new ToolTip();
 		private bool geschützt;
 
 		public FenvitoDialog()
@@ -35,6 +36,12 @@ namespace WindowsControlLibrary
 			buAbbrechen.Location = new System.Drawing.Point(ClientSize.Width - 90, ClientSize.Height - 33);
 			buOK.Location = new System.Drawing.Point(ClientSize.Width - 180, ClientSize.Height - 33);
 			base.OnLayout(e);
+		}
+
+		/// <summary>Validates every control of the container; false when one refuses its input.</summary>
+		protected bool ValidateAllControls(Control container)
+		{
+			return FenvitoDialogHelper.ValidateAllControls(container);
 		}
 
 		/// <summary>A protected dialog only shows its data: OK is off.</summary>

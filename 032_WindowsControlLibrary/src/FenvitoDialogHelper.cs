@@ -65,5 +65,70 @@ namespace WindowsControlLibrary
 				ChangedHandlerInstallieren(c, handler);
 			}
 		}
+		/// <summary>Unhooks the handler that ChangedHandlerInstallieren hooked.</summary>
+		public static void ChangedHandlerDeinstallieren(Control container, System.EventHandler handler)
+		{
+			foreach (Control c in container.Controls)
+			{
+				if (c is IContentchangeableControl)
+					((IContentchangeableControl)c).ContentChanged -= handler;
+				else if (c is TextBoxBase)
+					c.TextChanged -= handler;
+				else if (c is CheckBox)
+					((CheckBox)c).CheckedChanged -= handler;
+				else if (c is RadioButton)
+					((RadioButton)c).CheckedChanged -= handler;
+				else if (c is ComboBox)
+				{
+					((ComboBox)c).SelectedIndexChanged -= handler;
+					c.TextChanged -= handler;
+				}
+				else if (c is DateTimePicker)
+					((DateTimePicker)c).ValueChanged -= handler;
+				else if (c is NumericUpDown)
+					((NumericUpDown)c).ValueChanged -= handler;
+				else
+				{
+					System.Reflection.EventInfo ei = c.GetType().GetEvent("ContentChanged");
+					if (ei != null && ei.EventHandlerType == typeof(System.EventHandler))
+						ei.RemoveEventHandler(c, handler);
+				}
+				ChangedHandlerDeinstallieren(c, handler);
+			}
+		}
+		/// <summary>Empties the input fields inside the control.</summary>
+		public static void LeereMaskeLaden(Control container)
+		{
+			foreach (Control c in container.Controls)
+			{
+				if (c is TextBoxBase)
+					c.Text = "";
+				else if (c is CheckBox)
+					((CheckBox)c).Checked = false;
+				else if (c is ComboBox)
+					((ComboBox)c).SelectedIndex = -1;
+				LeereMaskeLaden(c);
+			}
+		}
+
+		/// <summary>
+		/// Makes the inputs inside the control editable or not; a locked one shows the reason as
+		/// its tooltip.
+		/// </summary>
+		public static void SetEditable(Control container, bool editable, ToolTip toolTip, string grund)
+		{
+			foreach (Control c in container.Controls)
+			{
+				if (c is IProtectableControl)
+					((IProtectableControl)c).Protected = !editable;
+				else if (c is TextBoxBase || c is ButtonBase || c is ComboBox || c is DateTimePicker || c is NumericUpDown || c is ListView)
+					c.Enabled = editable;
+				if (toolTip != null)
+					toolTip.SetToolTip(c, editable ? null : grund);
+				if (!(c is IProtectableControl))
+					SetEditable(c, editable, toolTip, grund);
+			}
+		}
+
 	}
 }

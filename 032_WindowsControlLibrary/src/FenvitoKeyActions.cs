@@ -15,6 +15,14 @@ namespace WindowsControlLibrary
 		NextFieldAlt1,
 		PrevField,
 		PrevFieldAlt1,
-		Löschen
+		Löschen,
+		AppNew,
+		AppEdit,
+		AppSave,
+		AppDelete,
+		AppClose,
+		AppRefresh,
+		AppPrint,
+		ListviewChange
 	}
 }

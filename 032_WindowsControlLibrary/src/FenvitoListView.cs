@@ -11,9 +11,38 @@ namespace WindowsControlLibrary
 	{
 		private FenvitoColumnTypes[] spaltenTypen = new FenvitoColumnTypes[0];
 		private int sortSpalte = -1;
+
+		/// <summary>Shows the selected row; without one, selects the first.</summary>
+		public void EnsureSelected()
+		{
+			if (Items.Count == 0)
+				return;
+			if (SelectedItems.Count == 0)
+				Items[0].Selected = true;
+			SelectedItems[0].Focused = true;
+			SelectedItems[0].EnsureVisible();
+		}
+		private bool sortAufsteigend = true;
 		private bool absteigend;
 
 		public bool Protected { get; set; }
+
+		/// <summary>Asks for the tooltip of the item the mouse rests on.</summary>
+		public event RequestToolTipEventHandler RequestToolTip;
+
+		private ToolTip itemToolTip;
+
+		protected override void OnItemMouseHover(ListViewItemMouseHoverEventArgs e)
+		{
+			base.OnItemMouseHover(e);
+			if (RequestToolTip == null || e.Item == null)
+				return;
+			RequestToolTipEventArgs args = new RequestToolTipEventArgs(e.Item);
+			RequestToolTip(this, args);
+			if (itemToolTip == null)
+				itemToolTip = new ToolTip();
+			itemToolTip.SetToolTip(this, args.ToolTip);
+		}
 
 		public bool Scrolled { get; set; }
 
@@ -114,9 +143,19 @@ namespace WindowsControlLibrary
 			SortBy(column.Index, ascending);
 		}
 
+
+		/// <summary>Sorts again by the column last sorted by (after new rows came in).</summary>
+		public void SortBy()
+		{
+			if (sortSpalte >= 0)
+				SortBy(sortSpalte, sortAufsteigend);
+		}
+
 		/// <summary>Sorts the rows by a column's text.</summary>
 		public void SortBy(int column, bool ascending)
 		{
+			sortSpalte = column;
+			sortAufsteigend = ascending;
 			Sorting = ascending ? SortOrder.Ascending : SortOrder.Descending;
 			ListViewItemSorter = new ColumnSorter(column, ascending);
 		}

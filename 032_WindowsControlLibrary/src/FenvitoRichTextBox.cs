@@ -13,6 +13,26 @@ namespace WindowsControlLibrary
 			set { ReadOnly = value; }
 		}
 
+		/// <summary>The field stays protected even when its mask is edited.</summary>
+		public bool ProtectedSperre { get; set; }
+
+		/// <summary>The field's content changed.</summary>
+		public event EventHandler ContentChanged;
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			if (ContentChanged != null)
+				ContentChanged(this, e);
+		}
+
+		/// <summary>New text is written in the preset's font.</summary>
+		public void FontVorgabe(SchriftartVoreinstellungen voreinstellungen)
+		{
+			if (voreinstellungen != null && voreinstellungen.Schriftart != null)
+				Font = voreinstellungen.Schriftart;
+		}
+
 		/// <summary>Appends a line with the date, time and user, where the next entry begins.</summary>
 		public void MarkerEinfügen()
 		{

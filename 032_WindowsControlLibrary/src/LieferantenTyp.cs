@@ -4,6 +4,7 @@ namespace WindowsControlLibrary
 	public enum LieferantenTyp
 	{
 		Lieferant,
-		Hersteller
+		Hersteller,
+		Beides
 	}
 }

@@ -6,5 +6,8 @@ namespace WindowsControlLibrary
 	public class SchriftartVoreinstellungen
 	{
 		public Font Schriftart;
+
+		/// <summary>The text of appointments (the program's default font until a font is set).</summary>
+		public static readonly SchriftartVoreinstellungen Termine = new SchriftartVoreinstellungen();
 	}
 }

@@ -51,7 +51,13 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The panel searches once when it is shown.</summary>
-		public bool SucheBeimStart { get; set; }
+		protected bool sucheBeimStart;
+
+		public bool SucheBeimStart
+		{
+			get { return sucheBeimStart; }
+			set { sucheBeimStart = value; }
+		}
 
 		/// <summary>The list can't be left while the mask's record is being edited.</summary>
 		public bool ProtectedSperre { get; set; }
@@ -80,6 +86,19 @@ namespace WindowsControlLibrary
 
 		public virtual void SucheBeginnen()
 		{
+		}
+
+		/// <summary>Searches when the panel searches on its own (AutomatischeSuche).</summary>
+		public virtual void SucheBeginnenBeiAutoSuche()
+		{
+			if (automatischeSuche)
+				SucheBeginnen();
+		}
+
+		/// <summary>Adds a list row for a new record, tagged with its key.</summary>
+		public virtual ListViewItem InsertNewItem(IDatensatz datensatz)
+		{
+			return ActiveListView == null ? null : ActiveListView.InsertNewItem(datensatz.ID);
 		}
 
 		public virtual void SuchfeldFokussieren()

@@ -7,6 +7,12 @@ namespace WindowsControlLibrary
 	{
 		private static int disabled;
 
+		/// <summary>Whether the background timers may run (no long job has switched them off).</summary>
+		public static bool TimerIsEnabled
+		{
+			get { return disabled == 0; }
+		}
+
 		public static void DisableTimer()
 		{
 			disabled++;

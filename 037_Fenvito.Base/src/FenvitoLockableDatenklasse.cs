@@ -14,5 +14,25 @@ namespace Fenvito.Base
 		protected FenvitoLockableDatenklasse(int id) : base(id)
 		{
 		}
+
+		private bool editiermodus;
+
+		/// <summary>Whether the record is being edited.</summary>
+		public bool Editiermodus
+		{
+			get { return editiermodus; }
+		}
+
+		/// <summary>Starts editing the record; true when it had to be loaded anew for that.</summary>
+		public bool QueryEditmode()
+		{
+			editiermodus = true;
+			return false;
+		}
+
+		public void LeaveEditmode()
+		{
+			editiermodus = false;
+		}
 	}
 }

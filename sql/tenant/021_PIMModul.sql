@@ -37,3 +37,12 @@ CREATE TABLE IF NOT EXISTS termineversendung (
   bAngeschaut TINYINT(1) NOT NULL DEFAULT 0,
   NeueTerminID INT NULL
 );
+
+-- Contracts with recurring documents, as the start-up reminder reads them (BelegeModul.Verträge).
+CREATE TABLE IF NOT EXISTS vertrag (
+  VertragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aBezeichnung VARCHAR(255) NOT NULL DEFAULT '',
+  eWaWiBereich INT NOT NULL DEFAULT 0,
+  bAktiv TINYINT(1) NOT NULL DEFAULT 1,
+  dateNaechsteAusfuehrung DATETIME NULL
+);

@@ -6,6 +6,12 @@ namespace Fenvito
 	public static class Format
 	{
 		/// <summary>A phone number with its dialling code: "030" and "123456" → "030/123456".</summary>
+		/// <summary>A date as the lists show it (short date).</summary>
+		public static string Date(System.DateTime datum)
+		{
+			return datum.ToShortDateString();
+		}
+
 		public static string Telefonnummer(string vorwahl, string nummer)
 		{
 			if (string.IsNullOrEmpty(vorwahl))

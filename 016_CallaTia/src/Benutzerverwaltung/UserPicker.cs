@@ -12,6 +12,25 @@ namespace Benutzerverwaltung
 		private int userID;
 
 		public event EventHandler ContentChanged;
+		public event EventHandler AuswahlGeändert;
+
+		/// <summary>The user whose tenant the picker lists.</summary>
+		public User User { get; set; }
+
+		/// <summary>Whether no user may be chosen.</summary>
+		public bool AllowEmpty { get; set; }
+
+		/// <summary>The chosen user's login name ("" for none).</summary>
+		public string Nummer
+		{
+			get { Eintrag e = cob.SelectedItem as Eintrag; return e == null ? "" : e.Name; }
+			set
+			{
+				for (int i = 0; i < cob.Items.Count; i++)
+					if (((Eintrag)cob.Items[i]).Name == value)
+						cob.SelectedIndex = i;
+			}
+		}
 
 		public UserPicker()
 		{
@@ -23,6 +42,8 @@ namespace Benutzerverwaltung
 				userID = e == null ? 0 : e.ID;
 				if (ContentChanged != null)
 					ContentChanged(this, EventArgs.Empty);
+				if (AuswahlGeändert != null)
+					AuswahlGeändert(this, EventArgs.Empty);
 			};
 			Controls.Add(cob);
 		}

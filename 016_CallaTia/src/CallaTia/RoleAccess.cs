@@ -4,6 +4,7 @@ namespace CallaTia
 	public enum RoleAccess
 	{
 		View,
-		Update
+		Update,
+		RW = Update
 	}
 }

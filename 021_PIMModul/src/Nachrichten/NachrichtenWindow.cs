@@ -1162,13 +1162,13 @@ namespace PIMModul.Nachrichten
 					Type form;
 					switch (type)
 					{
-						case TeilnehmerTyp.Kunde:
+						case var _ when type == TeilnehmerTyp.Kunde:
 							form = typeof(KundenFormular);
 							break;
-						case TeilnehmerTyp.Lieferant:
+						case var _ when type == TeilnehmerTyp.Lieferant:
 							form = typeof(LieferantenFormular);
 							break;
-						case TeilnehmerTyp.Personal:
+						case var _ when type == TeilnehmerTyp.Personal:
 							Personal pers = new Personal(Benutzerverwaltung.User.Current, termin.TeilnehmerID);
 							if (!pers.Bewerber)
 							{
@@ -1179,7 +1179,7 @@ namespace PIMModul.Nachrichten
 								form = typeof(PersonalModul.BewerberFormular);
 							}
 							break;
-						case TeilnehmerTyp.Leiharbeiter:
+						case var _ when type == TeilnehmerTyp.Leiharbeiter:
 							form = typeof(PersonalModul.LeiharbeiterFormular);
 							break;
 						default:
@@ -1199,7 +1199,7 @@ namespace PIMModul.Nachrichten
 					}
 					switch (type)
 					{
-						case TeilnehmerTyp.Kunde:
+						case var _ when type == TeilnehmerTyp.Kunde:
 							if (!MdiHelper.BeginAddChild(typeof(KundenFormular)))
 							{
 								return;
@@ -1219,7 +1219,7 @@ namespace PIMModul.Nachrichten
 								kunde.ucSuchPanel.lvAnsp.EnsureSelected();
 							}
 							break;
-						case TeilnehmerTyp.Lieferant:
+						case var _ when type == TeilnehmerTyp.Lieferant:
 							if (!MdiHelper.BeginAddChild(typeof(LieferantenFormular)))
 							{
 								return;
@@ -1239,7 +1239,7 @@ namespace PIMModul.Nachrichten
 							}
 							MdiHelper.EndAddChild(liefer);
 							break;
-						case TeilnehmerTyp.Personal:
+						case var _ when type == TeilnehmerTyp.Personal:
 							nr = Convert.ToInt32(Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("Select Nummer from Personal where PersID = " + termin.TeilnehmerID.ToString()));
 							if (form == typeof(PersonalFormular))
 							{
@@ -1268,7 +1268,7 @@ namespace PIMModul.Nachrichten
 								MdiHelper.EndAddChild(pers);
 							}
 							break;
-						case TeilnehmerTyp.Leiharbeiter:
+						case var _ when type == TeilnehmerTyp.Leiharbeiter:
 							if (!MdiHelper.BeginAddChild(typeof(LeiharbeiterFormular)))
 							{
 								return;

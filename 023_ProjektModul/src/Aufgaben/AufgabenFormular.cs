@@ -11,7 +11,6 @@ using Fenvito.Globalization;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using ProjektModul.Ressourcen;
 using PersonalModul;
-using WindowsControlLibrary.Editor;
 
 namespace ProjektModul.Aufgaben
 {
@@ -140,7 +139,7 @@ namespace ProjektModul.Aufgaben
         /// in Controls wird als Suche interpretiert und der Button "Übernehmen" wird nicht angezeigt.
         /// </param>
         public AufgabenFormular(bool suchen)
-            : base(LizenzTyp.Pro, "61")
+            : base(LizenzTyp.Professional, "61")
         {
             //
             // Erforderlich für die Windows Form-Designerunterstützung

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Benutzerverwaltung;
-using LicenseLibrary;
 using PersonalModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;

@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Benutzerverwaltung;
-using DatabaseLibrary;
 using FormularModul;
 using PersonalModul;
 using WindowsControlLibrary;
@@ -68,7 +67,7 @@ namespace ProjektModul.ProjektTagebuch
         /// <param name="aktProjekt">Das Projekt zu welchem das Tagebuch geöffnet werden soll.</param>
         /// <param name="suche">Gibt an, ob vom Programm gesucht wird.</param>
         public ProjektTagebuchFormular(User user, Projekt aktProjekt, bool suche)
-            : base(FenvitoLizenzTypen.at_ProjektManager, "60")
+            : base(LizenzTyp.WaWi_Management, "60")
         {
             // Without a current user only the designer layout is built: no journal is loaded and
             // no handlers are registered, so the form is inert apart from its controls.

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Collections;
 
 using WindowsControlLibrary;
-using DatabaseLibrary;
 using Benutzerverwaltung;
 
 namespace ProjektModul.ProjektTagebuch
@@ -361,7 +360,7 @@ namespace ProjektModul.ProjektTagebuch
 			cobSuchOptionen.SelectedItem = cobSuchOptionen.Items[0];
 			
 			//Init Comboitems ProjektTagebuchEintragTypen---cobSuchPanelEintragTyp
-			dbConn = Benutzerverwaltung.User.Datenbankverbindung;
+			dbConn = Benutzerverwaltung.User.Current.Datenbankverbindung;
 			
 			// Übergibt ein Item im Comboboard an cobSuchPanelEintragTyp
 			cobSuchPanelEintragTyp.Items.Clear();

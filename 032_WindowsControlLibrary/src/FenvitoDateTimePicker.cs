@@ -1,0 +1,53 @@
+using System;
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// A date (and time) picker whose value may be empty: FenvitoValue is null while the box is
+	/// unchecked. A protected picker can't be edited.
+	/// </summary>
+	public class FenvitoDateTimePicker : DateTimePicker, IProtectableControl
+	{
+		/// <summary>How the picker fills in partly typed dates (layout setting of the original control).</summary>
+		public int Algorithmus;
+		public bool LeftAllign;
+		public bool TopAllign;
+
+		/// <summary>The chosen date changed.</summary>
+		public event EventHandler ContentChanged;
+
+		public FenvitoDateTimePicker()
+		{
+			ShowCheckBox = true;
+		}
+
+		protected override void OnValueChanged(EventArgs e)
+		{
+			base.OnValueChanged(e);
+			if (ContentChanged != null)
+				ContentChanged(this, e);
+		}
+
+		public FenvitoDate FenvitoValue
+		{
+			get { return Checked ? new FenvitoDate(Value) : null; }
+			set
+			{
+				if (value == null)
+					Checked = false;
+				else
+				{
+					Value = value.Date;
+					Checked = true;
+				}
+			}
+		}
+
+		public bool Protected
+		{
+			get { return !Enabled; }
+			set { Enabled = !value; }
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System.Windows.Forms;
+using Fenvito.Globalization;
+
+namespace Fenvito.Änderungsverfolgung
+{
+	/// <summary>The overview of changes made to the records of a module.</summary>
+	public class ÄnderungsübersichtFormular : Form
+	{
+		public ÄnderungsübersichtFormular(HistoryModul modul)
+		{
+			Text = Sprachtools.Translate("Änderungsübersicht") + " " + modul;
+			ListView lv = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
+			lv.Columns.Add(Sprachtools.Translate("Feld"), 150);
+			lv.Columns.Add(Sprachtools.Translate("Alter Wert"), 200);
+			lv.Columns.Add(Sprachtools.Translate("Neuer Wert"), 200);
+			Controls.Add(lv);
+		}
+	}
+}

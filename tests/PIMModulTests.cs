@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using Benutzerverwaltung;
 using PIMModul;
+using PIMModul.Erinnerung;
 using Xunit;
 
 namespace Fenvito.Tests
@@ -40,6 +42,48 @@ namespace Fenvito.Tests
 			s.angeschaut = true;
 			s.Save();
 			Assert.DoesNotContain(SendenAn.GetTerminzusendungen(), z => z.ID == t.ID);
+		}
+	
+		[Fact]
+		public void VerpassterTerminKommtInDieErinnerung()
+		{
+			User u = Datenbank.User;
+			Termin t = new Termin(u);
+			t.Betreff = "Gestern";
+			DateTime gestern = u.Datenbankverbindung.GetDate().AddDays(-1);
+			t.TerminBeginn = gestern.AddHours(9);
+			t.TerminEnde = gestern.AddHours(10);
+			t.OhneUhrzeit = false;
+			t.Save();
+			Termin erledigt = new Termin(u);
+			erledigt.Betreff = "Erledigt";
+			erledigt.TerminBeginn = gestern.AddHours(9);
+			erledigt.TerminEnde = gestern.AddHours(10);
+			erledigt.Erledigt = true;
+			erledigt.Save();
+
+			PIMModul.Erinnerung.Erinnerung e = new PIMModul.Erinnerung.Erinnerung(u);
+			e.ErinnerungsTermineLaden();
+
+			Assert.Contains(e.VerpassteErinnerungsliste.Cast<Termin>(), x => x.ID == t.ID);
+			Assert.DoesNotContain(e.VerpassteErinnerungsliste.Cast<Termin>(), x => x.ID == erledigt.ID);
+			Assert.DoesNotContain(e.Erinnerungsliste.Cast<Termin>(), x => x.ID == t.ID);
+		}
+
+		[Fact]
+		public void GeburtstagHeuteWirdGezählt()
+		{
+			User u = Datenbank.User;
+			u.SetIntValue(typeof(TermineSuchDialog), "GeburtstageCobErinnern", 0);
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=3; INSERT INTO personal (PersID,aName,dateGeburtstag) VALUES (3,'Jubilar',DATE_SUB(CURDATE(), INTERVAL 40 YEAR));", Datenbank.Tenant);
+
+			int anzahl = new PIMModul.Erinnerung.Erinnerung(u).GeburtstagslisteLaden();
+			Assert.True(anzahl >= 1);
+
+			// With the reminder switched off nothing is counted.
+			u.SetIntValue(typeof(TermineSuchDialog), "GeburtstageCbErinnern", 0);
+			Assert.Equal(0, new PIMModul.Erinnerung.Erinnerung(u).GeburtstagslisteLaden());
+			u.SetIntValue(typeof(TermineSuchDialog), "GeburtstageCbErinnern", 1);
 		}
 	}
 }

@@ -46,3 +46,8 @@ CREATE TABLE IF NOT EXISTS vertrag (
   bAktiv TINYINT(1) NOT NULL DEFAULT 1,
   dateNaechsteAusfuehrung DATETIME NULL
 );
+
+-- The birthday reminder reads contact persons' birthdays and archive flag, and counts them by AnspID.
+ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS dateGeburtstag DATETIME NULL;
+ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS bArchiviert TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS AnspID INT AS (AnsprechpartnerID) VIRTUAL;

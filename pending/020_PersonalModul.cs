@@ -17,6 +17,7 @@ namespace PersonalModul
 	{
 		public Personal Mitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public int PersID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool AllowEmpty { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
 	public class PersonalFormular : WindowsControlLibrary.FenvitoBaseForm

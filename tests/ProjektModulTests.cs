@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Benutzerverwaltung;
 using ProjektModul;
 using ProjektModul.Aufgaben;
@@ -144,6 +145,25 @@ namespace Fenvito.Tests
 			Assert.Equal(1, ds.Tables["Termine"].Rows.Count);
 			Assert.Equal("Abnahme", ds.Tables["Termine"].Rows[0]["Betreff"]);
 			Assert.StartsWith("Projektakte\r\nAlle aktiven Projekte", druck.BerichtsInformationen);
+		}
+	
+		[Fact]
+		public void AufgabensucheFindetAufgabeNachBezeichnung()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
+				+ "INSERT IGNORE INTO personal (PersID,aName,aVName) VALUES (1,'Vorlage','');", Datenbank.Tenant);
+			// A top-level task as the task mask leaves it (its own main task), assigned to staff 1.
+			Datenbank.Sql("DELETE FROM aufgaben WHERE AufgabenID=900; INSERT INTO aufgaben (AufgabenID,AufgabenNummer,HauptAufgabenID,aBezeichnung,BearbeiterID,eStatus,KategorienID) VALUES (900,900,900,'Dachrinne reinigen',1,1,3);", Datenbank.Tenant);
+			Kategorie alle = new Kategorie(u, (int)KategorienTyp.AufgabenKategorien);
+			string sql = new Aufgabensuche().Suchen("Dachrinne*", AufgabenSuchfelder.Bezeichnung, null, null, null, null, null, null, true, false, alle);
+			System.Collections.IList ids = u.Datenbankverbindung.getSingleColumn(sql);
+			Assert.Contains("900", ids.Cast<object>().Select(x => x.ToString()));
+
+			// A finished task is left out unless finished ones are asked for.
+			Datenbank.Sql("UPDATE aufgaben SET eStatus=" + AufgabenStatus.Abgeschlossen.ID + " WHERE AufgabenID=900", Datenbank.Tenant);
+			ids = u.Datenbankverbindung.getSingleColumn(new Aufgabensuche().Suchen("Dachrinne*", AufgabenSuchfelder.Bezeichnung, null, null, null, null, null, null, true, false, alle));
+			Assert.DoesNotContain("900", ids.Cast<object>().Select(x => x.ToString()));
 		}
 	}
 }

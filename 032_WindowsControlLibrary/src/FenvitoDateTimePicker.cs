@@ -10,7 +10,7 @@ namespace WindowsControlLibrary
 	public class FenvitoDateTimePicker : DateTimePicker, IProtectableControl
 	{
 		/// <summary>How the picker fills in partly typed dates (layout setting of the original control).</summary>
-		public int Algorithmus;
+		public Algorithmen Algorithmus;
 		public bool LeftAllign;
 		public bool TopAllign;
 

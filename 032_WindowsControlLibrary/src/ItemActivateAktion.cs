@@ -5,6 +5,7 @@ namespace WindowsControlLibrary
 	{
 		Keine,
 		BearbeiteListViewItem,
-		Bearbeiten
+		Bearbeiten,
+		Bearbeitungsform
 	}
 }

@@ -15,8 +15,10 @@ namespace PersonalModul
 
 	public class PersonalPicker : WindowsControlLibrary.BasePicker
 	{
-		public Personal Mitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public int PersID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Personal Mitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Nachname { get { throw new NotImplementedException(); } }
+		public string Vorname { get { throw new NotImplementedException(); } }
 		public bool AllowEmpty { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
@@ -41,12 +43,7 @@ namespace PersonalModul
 		public string VollName { get { throw new NotImplementedException(); } }
 	}
 
-	// Not in the first commit; 020's join writes it (LeiharbeiterPicker.cs there).
-	public class LeiharbeiterPicker : WindowsControlLibrary.BasePicker
-	{
-		public Leiharbeiter Leiharbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int LeihArbID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
+
 }
 
 namespace Unternehmensstruktur
@@ -62,6 +59,14 @@ namespace Unternehmensstruktur
 	{
 		public Arbeitsplatz Arbeitsplatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string ArbeitsplatzNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class BereichePicker : WindowsControlLibrary.BasePicker
+	{
+		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int BereichsID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public override bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 

@@ -116,13 +116,57 @@ namespace WindowsControlLibrary
 
 		private MySqlCommand Command(string sql, Parameter[] param)
 		{
+			sql = Positional(sql, param);
 			MySqlCommand cmd = new MySqlCommand(sql, conn, trans);
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
 					// A name given twice (the same column set twice) keeps its first value.
 					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.TrimStart('@')))
-						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), DbTools.ParameterWert(param[i].Value));
+						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), ParameterWert(param[i].Value));
 			return cmd;
+		}
+
+		/// <summary>A program value as a command parameter takes it.</summary>
+		private static object ParameterWert(object value)
+		{
+			if (value == null)
+				return DBNull.Value;
+			if (value is Enum)
+				return Convert.ToInt32(value);
+			if (value is EnumWrapper)
+				return ((EnumWrapper)value).ID;
+			if (value is IDatabaseRow)
+				return ((IDatabaseRow)value).ID;
+			if (value is LaufendeNummer)
+				return value.ToString();
+			if (value is FenvitoDate)
+				return ((FenvitoDate)value).Date;
+			if (value is WertEinheit)
+				return ((WertEinheit)value).DBText;
+			if (value is MehrsprachenText)
+				return ((MehrsprachenText)value).ID;
+			return value;
+		}
+
+		/// <summary>
+		/// SQL written with positional '?' markers gets them replaced, in order, by the names of
+		/// its parameters (markers inside quotes stay).
+		/// </summary>
+		private static string Positional(string sql, Parameter[] param)
+		{
+			if (param == null || param.Length == 0 || sql.IndexOf('?') < 0)
+				return sql;
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			char quote = '\0';
+			int n = 0;
+			foreach (char c in sql)
+			{
+				if (quote != '\0') { if (c == quote) quote = '\0'; sb.Append(c); }
+				else if (c == '\'' || c == '"' || c == '`') { quote = c; sb.Append(c); }
+				else if (c == '?' && n < param.Length && param[n] != null) sb.Append("@" + param[n++].Name.TrimStart('@'));
+				else sb.Append(c);
+			}
+			return sb.ToString();
 		}
 
 		public int nonquery(string sql, params Parameter[] param)
@@ -266,11 +310,13 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>Updates the rows the condition names; empty (null) slots of the array are skipped.</summary>
 		public int UpdateValues(string table, string condition, params Parameter[] param)
 		{
 			string set = "";
 			foreach (Parameter p in param)
-				set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
+				if (p != null)
+					set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
 			// An empty condition updates every row.
 			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + (string.IsNullOrEmpty(condition) ? "" : " WHERE " + condition), param))
 				return Ausführen(cmd);
@@ -316,6 +362,14 @@ namespace WindowsControlLibrary
 			using (MySqlDataReader rd = cmd.ExecuteReader())
 				dt.Load(rd);
 			return dt;
+		}
+
+		/// <summary>Stores the blob of one row of a table, adding the row if it is missing.</summary>
+		public void WriteBlob(string table, string column, string keyColumn, int key, byte[] data)
+		{
+			if (nonquery("UPDATE " + table + " SET `" + column + "`=@data WHERE `" + keyColumn + "`=@key", new Parameter("data", data), new Parameter("key", key)) == 0
+				&& gettext("SELECT COUNT(*) FROM " + table + " WHERE `" + keyColumn + "`=@key", new Parameter("key", key)) == "0")
+				InsertValues(table, new Parameter(keyColumn, key), new Parameter(column, data));
 		}
 
 		/// <summary>A binary column of the row whose key is id, or null.</summary>
@@ -468,47 +522,32 @@ namespace WindowsControlLibrary
 	public static class DbTools
 	{
 		/// <summary>
-		/// A program value as SQL text to put into a statement (the callers concatenate it):
-		/// NULL, 1/0, a key, a number, or a quoted date or text.
+		/// A program value as SQL text, for SQL the code puts together itself: NULL, a quoted
+		/// and escaped text, a quoted date ('2021-06-15 00:00:00'), 1/0 for a flag, a number with
+		/// a decimal point (a German culture would write a comma); enumerations and records give
+		/// their ID. (Command parameters take the values themselves.)
 		/// </summary>
 		public static object ValueToDBValue(object value)
 		{
-			if (value is decimal)
-				return ((decimal)value).ToString(System.Globalization.CultureInfo.InvariantCulture);
-			object v = ParameterWert(value);
-			if (v is DBNull)
+			if (value == null || value is DBNull)
 				return "NULL";
-			if (v is bool)
-				return (bool)v ? "1" : "0";
-			if (v is DateTime)
-				return "'" + ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
-			if (v is string)
-				return "'" + Escape((string)v) + "'";
-			if (v is IFormattable)
-				return ((IFormattable)v).ToString(null, System.Globalization.CultureInfo.InvariantCulture);
-			return v.ToString();
-		}
-
-		/// <summary>Turns a program value into the value a statement parameter takes.</summary>
-		internal static object ParameterWert(object value)
-		{
-			if (value == null)
-				return DBNull.Value;
 			if (value is Enum)
-				return Convert.ToInt32(value);
+				return Convert.ToInt32(value).ToString();
 			if (value is EnumWrapper)
-				return ((EnumWrapper)value).ID;
+				return ((EnumWrapper)value).ID.ToString();
 			if (value is IDatabaseRow)
-				return ((IDatabaseRow)value).ID;
-			// A decimal as invariant text, so that it also reads right where the program writes it
-			// into SQL text (a German culture would write a comma).
-			if (value is decimal)
-				return ((decimal)value).ToString(System.Globalization.CultureInfo.InvariantCulture);
-			if (value is LaufendeNummer)
-				return value.ToString();
+				return ((IDatabaseRow)value).ID.ToString();
 			if (value is FenvitoDate)
-				return ((FenvitoDate)value).Date;
-			return value;
+				value = ((FenvitoDate)value).Date;
+			if (value is DateTime)
+				return "'" + DB_Connection.DateTimeToDBString((DateTime)value) + "'";
+			if (value is bool)
+				return (bool)value ? "1" : "0";
+			if (value is string || value is LaufendeNummer)
+				return "'" + Escape(value.ToString()) + "'";
+			if (value is IFormattable)
+				return ((IFormattable)value).ToString(null, System.Globalization.CultureInfo.InvariantCulture);
+			return "'" + Escape(value.ToString()) + "'";
 		}
 
 		/// <summary>Escapes a text for a quoted SQL string literal.</summary>

@@ -11,7 +11,7 @@ namespace WindowsControlLibrary
 		/// <summary>No entry may be selected.</summary>
 		public bool AllowEmpty { get; set; }
 
-		/// <summary>Whether the list can only be chosen from, not edited.</summary>
+		/// <summary>Only the listed entries can be chosen (no text of one's own).</summary>
 		public bool IsReadOnly
 		{
 			get { return DropDownStyle == System.Windows.Forms.ComboBoxStyle.DropDownList; }

@@ -6,6 +6,10 @@ namespace WindowsControlLibrary
 		Keine,
 		BearbeiteListViewItem,
 		Bearbeiten,
-		Bearbeitungsform
+		Bearbeitungsform,
+		/// <summary>Activating a row adds a new one.</summary>
+		Neu,
+		/// <summary>Activating a row chooses it (a selection list).</summary>
+		ItemAuswählen
 	}
 }

@@ -74,6 +74,9 @@ namespace WindowsControlLibrary
 				button.Text = Sprachtools.Translate(extended ? "Reduzieren" : "Erweitern");
 		}
 
+		/// <summary>The panel is being loaded (its first search is not run yet).</summary>
+		protected bool isLoading;
+
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);

@@ -4,7 +4,7 @@ namespace Fenvito.Base
 	/// Base of the data classes whose records are edited in a mask: one record of a table, loaded
 	/// by its ID through the logged-in user's connection.
 	/// </summary>
-	public abstract class FenvitoLockableDatenklasse : FenvitoDatenklasse
+	public abstract class FenvitoLockableDatenklasse : FenvitoDatenklasse, WindowsControlLibrary.ILockableDatensatz
 	{
 		protected FenvitoLockableDatenklasse()
 		{
@@ -15,24 +15,36 @@ namespace Fenvito.Base
 		{
 		}
 
-		private bool editiermodus;
+		private WindowsControlLibrary.DataRowLocker locker;
 
-		/// <summary>Whether the record is being edited.</summary>
+		private WindowsControlLibrary.DataRowLocker Locker
+		{
+			get
+			{
+				if (locker == null)
+					locker = new WindowsControlLibrary.DataRowLocker(Benutzerverwaltung.User.Current, EntityParameter.Tabelle.TableName,
+						EntityParameter.Tabelle.PrimaryKey.ColumnName, ID);
+				return locker;
+			}
+		}
+
+		/// <summary>Takes the record's edit lock (a new record needs none); another user's lock refuses (EditmodeFailedException).</summary>
+		public virtual bool QueryEditmode()
+		{
+			return IsNew || Locker.QueryEditmode();
+		}
+
+		/// <summary>This user may edit the record: it is new or he holds its lock.</summary>
 		public bool Editiermodus
 		{
-			get { return editiermodus; }
+			get { return IsNew || Locker.Editiermodus; }
 		}
 
-		/// <summary>Starts editing the record; true when it had to be loaded anew for that.</summary>
-		public bool QueryEditmode()
+		/// <summary>Ends the mask's editing of the record: its lock is released.</summary>
+		public virtual void LeaveEditmode()
 		{
-			editiermodus = true;
-			return false;
-		}
-
-		public void LeaveEditmode()
-		{
-			editiermodus = false;
+			if (!IsNew)
+				Locker.LeaveEditmode();
 		}
 	}
 }

@@ -7,6 +7,8 @@ namespace Fenvito.Base
 		Männlich = Maskulin,
 		Weiblich,
 		Sächlich,
-		SächlichMännlich
+		SächlichMännlich,
+		Plural,
+		Kein
 	}
 }

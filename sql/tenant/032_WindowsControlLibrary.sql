@@ -30,3 +30,6 @@ CREATE TABLE IF NOT EXISTS anschrift (
   LandID INT NULL,
   BundID INT NULL
 );
+
+-- The federal state of an address (read by 017's Intrastat report).
+ALTER TABLE anschrift ADD COLUMN IF NOT EXISTS BundeslandID INT NULL;

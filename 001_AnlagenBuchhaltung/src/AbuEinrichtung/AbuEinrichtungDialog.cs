@@ -59,7 +59,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
     /// <summary>
     /// Konstruktor mit Suchoption.
     /// </summary>
-    public AbuEinrichtungDialog(User user, bool suche) : base(user, LizenzTyp.AnlagenBuchhaltung, "4B")
+    public AbuEinrichtungDialog(User user, bool suche) : base(user, LizenzTyp.RW_AlgBh, "4B")
     {
       //
       // Required for Windows Form Designer support
@@ -725,7 +725,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
       this.lvSonderAfA.FullRowSelect = true;
       this.lvSonderAfA.GridLines = true;
       this.lvSonderAfA.HideSelection = false;
-      this.lvSonderAfA.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Editieren;
+      this.lvSonderAfA.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeiteListViewItem;
       this.lvSonderAfA.Location = new System.Drawing.Point(3, 17);
       this.lvSonderAfA.Name = "lvSonderAfA";
       this.lvSonderAfA.Protected = false;
@@ -802,7 +802,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
       this.lvGebaeudeAfA.FullRowSelect = true;
       this.lvGebaeudeAfA.GridLines = true;
       this.lvGebaeudeAfA.HideSelection = false;
-      this.lvGebaeudeAfA.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Editieren;
+      this.lvGebaeudeAfA.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeiteListViewItem;
       this.lvGebaeudeAfA.Location = new System.Drawing.Point(3, 17);
       this.lvGebaeudeAfA.Name = "lvGebaeudeAfA";
       this.lvGebaeudeAfA.Protected = false;
@@ -863,7 +863,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
     private void lvSonderAfA_ItemHinzufügen(object sender, ListViewEditEventArgs e)
     {
       // A blank record is created and its row inserted first, so the list shows the pending entry
-      // while the detail form is open; on cancel the row is removed again by the same ID.
+      // while the detail form is open; on cancel the row and the blank record are removed again.
       aktSonderGebäudeAfa = new SonderGebäudeAfa();
       lvSonderAfA.InsertNewItem(aktSonderGebäudeAfa.ID);
       SonderabschreibungForm saf = new SonderabschreibungForm(aktSonderGebäudeAfa);
@@ -875,7 +875,10 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
         UpdateLvSonderAfA();
       }
       else
+      {
         lvSonderAfA.DeleteItem(aktSonderGebäudeAfa.ID);
+        aktSonderGebäudeAfa.Delete();
+      }
     }
 
     private void lvSonderAfA_ItemLöschen(object sender, ListViewEditEventArgs e)
@@ -933,7 +936,10 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
       if (gaf.ShowDialog() == DialogResult.OK)
         UpdateLvGebaeudeAfA();
       else
+      {
         lvGebaeudeAfA.DeleteItem(aktSonderGebäudeAfa.ID);
+        aktSonderGebäudeAfa.Delete();
+      }
     }
 
     private void lvGebaeudeAfA_ItemLöschen(object sender, ListViewEditEventArgs e)

@@ -7,6 +7,7 @@ namespace WindowsControlLibrary.Interface
 		public static readonly Dlls WaWi = new Dlls(1, "WaWi");
 		public static readonly Dlls PimModul = new Dlls(3, "PimModul");
 		public static readonly Dlls ProjektModul = new Dlls(4, "ProjektModul");
+		public static readonly Dlls AnlagenBuchhaltung = new Dlls(2, "AnlagenBuchhaltung");
 
 		private Dlls(int val, string bez) : base(val, bez)
 		{

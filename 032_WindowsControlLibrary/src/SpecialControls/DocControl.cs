@@ -19,7 +19,7 @@ namespace WindowsControlLibrary.SpecialControls
 		private string pfad;
 		private int datensatzID;
 
-		/// <summary>Sets the kind of records (table name, kind) and the folder their documents lie in.</summary>
+		/// <summary>The table that files the documents of the records, their kind and their folder.</summary>
 		public void Initialize(string tabelle, int art, string pfad)
 		{
 			this.tabelle = tabelle;
@@ -27,32 +27,27 @@ namespace WindowsControlLibrary.SpecialControls
 			this.pfad = pfad;
 		}
 
+		/// <summary>
+		/// The folder of a record's documents: the temp folder's "Fenvito\Dokumente\", the
+		/// control's name and the record's key.
+		/// </summary>
 		private string Ordner(int id)
 		{
-			return System.IO.Path.Combine(pfad ?? "", id.ToString());
+			return System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Fenvito"), "Dokumente"), System.IO.Path.Combine(Name, id.ToString()));
 		}
 
-		/// <summary>Shows the documents of the record: the files in its folder.</summary>
-		public void Activate(int id, string bezeichnung)
+		/// <summary>Shows the documents of the record with this key (the text is the record's caption).</summary>
+		public void Activate(int id, string text)
 		{
 			datensatzID = id;
-			DataTable dt = new DataTable(tabelle ?? "Dokumente");
-			dt.Columns.Add("Datei", typeof(string));
-			string ordner = Ordner(id);
-			if (System.IO.Directory.Exists(ordner))
-				foreach (string datei in System.IO.Directory.GetFiles(ordner))
-					dt.Rows.Add(System.IO.Path.GetFileName(datei));
-			DocDataTable = dt;
+			Text = text;
 		}
 
-		/// <summary>Removes the documents of the record (its folder).</summary>
+		/// <summary>Deletes every document of the record with this key.</summary>
 		public void KillColumn(int id)
 		{
-			string ordner = Ordner(id);
-			if (System.IO.Directory.Exists(ordner))
-				System.IO.Directory.Delete(ordner, true);
-			if (id == datensatzID)
-				DocDataTable = null;
+			if (System.IO.Directory.Exists(Ordner(id)))
+				System.IO.Directory.Delete(Ordner(id), true);
 		}
 	}
 }

@@ -22,6 +22,11 @@ namespace Fenvito.Tests
 				+ "INSERT INTO projektstunden (ProjektRessourcenID,dateDatum,fpStunden) VALUES (" + (9000 + p.ID) + ",'2024-03-01',10);", Datenbank.Tenant);
 
 			Assert.Equal(500m, ProjektBudgets.Personalkosten(p, new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)));
+			// Against a plan of 800 for 2024, 300 are left.
+			ProjektPlanung plan = new ProjektPlanung(p, 2024);
+			plan.Personalkosten = 800;
+			plan.Save();
+			Assert.Equal(300m, ProjektBudgets.SaldoPersonalkosten(p, new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)));
 			// Hours outside the period count nothing.
 			Assert.Equal(0m, ProjektBudgets.Personalkosten(p, new DateTime(2024, 4, 1), new DateTime(2024, 12, 31)));
 		}
@@ -97,6 +102,13 @@ namespace Fenvito.Tests
 			string sql = ProjektSuche.Suchen("SUCH-" + p.ID, ProjektSuche.Nummer, true, true, true, null, null, null);
 			Assert.StartsWith("Select pr.ProjektID,pr.Nummer,pr.aBezeichnung,pr.aBeschreibung,pr.dateStart,pr.dateAbschluss,p.aVName,p.aName from Projekte pr left join Personal p on pr.BearbeiterID=p.PersID  where 0=0 and ", sql);
 			Assert.Equal(p.ID.ToString(), u.Datenbankverbindung.gettext(sql));
+
+			// A project that starts in the future is open: a search for active ones leaves it out.
+			p.Start = new FenvitoDate(DateTime.Today.AddDays(10));
+			p.Abschluss = new FenvitoDate(new DateTime(9999, 1, 1));
+			p.SaveFirst();
+			Assert.Null(u.Datenbankverbindung.gettext(ProjektSuche.Suchen("SUCH-" + p.ID, ProjektSuche.Nummer, true, false, false, null, null, null)));
+			Assert.Equal(p.ID.ToString(), u.Datenbankverbindung.gettext(ProjektSuche.Suchen("SUCH-" + p.ID, ProjektSuche.Nummer, false, true, false, null, null, null)));
 		}
 	
 		[Fact]

@@ -90,6 +90,12 @@ namespace ProjektModul
             {
                 stringSQL += " and p.PersID = " + bearbeiter.PersID;
             }
+            // Only projects of the chosen states (the status the list shows: open before the
+            // start, completed after the completion date, active in between).
+            string offen = "(pr.dateStart is null or date(pr.dateStart) > curdate())";
+            string abgeschlossen = "(date(pr.dateStart) <= curdate() and date(pr.dateAbschluss) < curdate())";
+            string aktiv = "(date(pr.dateStart) <= curdate() and (pr.dateAbschluss is null or date(pr.dateAbschluss) >= curdate()))";
+            stringSQL += " and (0=1" + (offene ? " or " + offen : "") + (abgeschlossene ? " or " + abgeschlossen : "") + (aktive ? " or " + aktiv : "") + ")";
             // The start bound is inclusive and is checked against the start date only.
             if (von != null)
             {

@@ -46,6 +46,7 @@ namespace Fenvito.Tests
 			Assert.True(p.SaveFirst());
 
 			Projekt geladen = new Projekt(p.ID);
+			Assert.Contains(geladen.History.Einträge, e => e.Feld == "Bezeichnung" && (string)e.NeuerWert == "Umbau");
 			Assert.Equal("Umbau", geladen.Bezeichnung);
 			Assert.Equal(new DateTime(2024, 6, 30), geladen.Abschluss.Date);
 			Assert.True(geladen.Sperre);

@@ -13,6 +13,10 @@ namespace Fenvito.Änderungsverfolgung
 			lv.Columns.Add(Sprachtools.Translate("Feld"), 150);
 			lv.Columns.Add(Sprachtools.Translate("Alter Wert"), 200);
 			lv.Columns.Add(Sprachtools.Translate("Neuer Wert"), 200);
+			lv.Columns.Add(Sprachtools.Translate("Zeit"), 120);
+			lv.Columns.Add(Sprachtools.Translate("Benutzer"), 100);
+			foreach (History.Eintrag e in History.Übersicht(modul == HistoryModul.Projekt ? "Projekt" : "Aufgabe"))
+				lv.Items.Add(new ListViewItem(new[] { e.Feld, e.AlterWert == null ? "" : e.AlterWert.ToString(), e.NeuerWert == null ? "" : e.NeuerWert.ToString(), e.Zeit.ToString("g"), e.Benutzer }));
 			Controls.Add(lv);
 		}
 	}

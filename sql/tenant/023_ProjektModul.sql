@@ -121,3 +121,14 @@ CREATE TABLE IF NOT EXISTS aufgabenanhang (
   aBemerkungen LONGTEXT NULL,
   eStatus INT NOT NULL DEFAULT 0
 );
+
+-- Links of projects and tasks to their change history.
+CREATE TABLE IF NOT EXISTS Projekthistoriezuordnung (
+  ProjektID INT NOT NULL,
+  HistoryID INT NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS Aufgabenhistoryzuordnung (
+  AufgabenID INT NOT NULL,
+  HistoryID INT NOT NULL
+);

@@ -3,11 +3,13 @@ namespace Fenvito.Dal.Schema
 	/// <summary>Table Projekthistoriezuordnung: a project's history entries.</summary>
 	public class ProjekthistoriezuordnungTable : Table
 	{
-		public readonly Column ProjektID = new Column("ProjektID");
-		public readonly Column HistoryID = new Column("HistoryID");
+		public readonly TableColumn ProjektID;
+		public readonly TableColumn HistoryID;
 
 		public ProjekthistoriezuordnungTable() : base("Projekthistoriezuordnung")
 		{
+			ProjektID = new TableColumn(this, "ProjektID");
+			HistoryID = new TableColumn(this, "HistoryID");
 		}
 	}
 }

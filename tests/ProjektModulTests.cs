@@ -17,8 +17,8 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			Projekt p = new Projekt();
-			Datenbank.Sql("DELETE FROM personal WHERE PersID=2; INSERT INTO personal (PersID,aName,Verrechnung) VALUES (2,'Muster',50);"
-				+ "INSERT INTO projektressourcen (ProjektRessourcenID,ProjektID,PersID,fpSollstunden) VALUES (" + (9000 + p.ID) + "," + p.ID + ",2,40);"
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=9002; INSERT INTO personal (PersID,aName,Verrechnung) VALUES (9002,'Muster',50);"
+				+ "INSERT INTO projektressourcen (ProjektRessourcenID,ProjektID,PersID,fpSollstunden) VALUES (" + (9000 + p.ID) + "," + p.ID + ",9002,40);"
 				+ "INSERT INTO projektstunden (ProjektRessourcenID,dateDatum,fpStunden) VALUES (" + (9000 + p.ID) + ",'2024-03-01',10);", Datenbank.Tenant);
 
 			Assert.Equal(500m, ProjektBudgets.Personalkosten(p, new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)));
@@ -165,9 +165,9 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
-				+ "INSERT IGNORE INTO personal (PersID,aName,aVName) VALUES (1,'Vorlage','');", Datenbank.Tenant);
-			// A top-level task as the task mask leaves it (its own main task), assigned to staff 1.
-			Datenbank.Sql("DELETE FROM aufgaben WHERE AufgabenID=900; INSERT INTO aufgaben (AufgabenID,AufgabenNummer,HauptAufgabenID,aBezeichnung,BearbeiterID,eStatus,KategorienID) VALUES (900,900,900,'Dachrinne reinigen',1,1,3);", Datenbank.Tenant);
+				+ "INSERT IGNORE INTO personal (PersID,aName,aVName) VALUES (9001,'Bearbeiter','');", Datenbank.Tenant);
+			// A top-level task as the task mask leaves it (its own main task), assigned to an employee.
+			Datenbank.Sql("DELETE FROM aufgaben WHERE AufgabenID=900; INSERT INTO aufgaben (AufgabenID,AufgabenNummer,HauptAufgabenID,aBezeichnung,BearbeiterID,eStatus,KategorienID) VALUES (900,900,900,'Dachrinne reinigen',9001,1,3);", Datenbank.Tenant);
 			Kategorie alle = new Kategorie(u, (int)KategorienTyp.AufgabenKategorien);
 			string sql = new Aufgabensuche().Suchen("Dachrinne*", AufgabenSuchfelder.Bezeichnung, null, null, null, null, null, null, true, false, alle);
 			System.Collections.IList ids = u.Datenbankverbindung.getSingleColumn(sql);

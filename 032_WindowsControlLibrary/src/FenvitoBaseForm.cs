@@ -21,6 +21,9 @@ namespace WindowsControlLibrary
 		protected readonly string Recht;
 		private Lizenz lizenz;
 		private readonly LizenzTyp lizenzTyp;
+		/// <summary>The record permissions of the window's role, and the role a mask currently works in.</summary>
+		protected DatensatzPermSet dsPermSet;
+		protected string aktRolle;
 		/// <summary>The window's tool bar and its dialog buttons, which the windows lay out themselves.</summary>
 		protected ToolBar toolBar = new ToolBar();
 		protected Button buOK = new Button();
@@ -129,6 +132,11 @@ namespace WindowsControlLibrary
 			Controls.Add(toolBar);
 		}
 
+		/// <summary>The window's role (its rights code) and licence.</summary>
+		protected string Rolle { get { return Recht; } }
+
+		protected LizenzTyp LizenzTyp { get { return lizenzTyp; } }
+
 		private ToolBarButton ToolbarButton(string text)
 		{
 			ToolBarButton b = new ToolBarButton(Fenvito.Globalization.Sprachtools.Translate(text));
@@ -156,7 +164,7 @@ namespace WindowsControlLibrary
 		/// Joins the mask to its search panel and tab control; with <paramref name="suche"/> the
 		/// panel searches at once.
 		/// </summary>
-		protected void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche)
+		protected virtual void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche)
 		{
 			this.suchPanel = suchPanel;
 			this.tabControl = tabControl;
@@ -192,33 +200,15 @@ namespace WindowsControlLibrary
 		/// Lets every input field in the control (and its children) mark the shown record changed
 		/// when the user edits it (not while isLoading).
 		/// </summary>
-		protected void ChangedHandlerInstallieren(Control container)
+		public void ChangedHandlerInstallieren(Control container)
 		{
-			FenvitoDialogHelper.ChangedHandlerInstallieren(container, ChangedHandler);
+			FenvitoDialogHelper.ChangedHandlerInstallieren(container, DatensatzWurdeVerändert);
 		}
 
-		/// <summary>Changes inside the control no longer mark the record as changed.</summary>
-		protected void ChangedHandlerDeinstallieren(Control container)
+		/// <summary>Unhooks the input fields in the control again (a control taken off the mask).</summary>
+		public void ChangedHandlerDeinstallieren(Control container)
 		{
-			FenvitoDialogHelper.ChangedHandlerDeinstallieren(container, ChangedHandler);
-		}
-
-		private EventHandler changedHandler;
-
-		private EventHandler ChangedHandler
-		{
-			get
-			{
-				if (changedHandler == null)
-					changedHandler = delegate
-					{
-						IDatensatz ds = Datensatz;
-						if (isLoading || ds == null) return;
-						ds.SetModified();
-						UpdateButtons();
-					};
-				return changedHandler;
-			}
+			FenvitoDialogHelper.ChangedHandlerDeinstallieren(container, DatensatzWurdeVerändert);
 		}
 
 		/// <summary>The user changed the record shown.</summary>
@@ -228,7 +218,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Marks the record shown as changed (not while the mask is being loaded).</summary>
-		protected void DatensatzWurdeVerändert(object sender, EventArgs e)
+		public void DatensatzWurdeVerändert(object sender, EventArgs e)
 		{
 			IDatensatz ds = Datensatz;
 			if (isLoading || ds == null) return;

@@ -65,7 +65,8 @@ namespace WindowsControlLibrary
 				ChangedHandlerInstallieren(c, handler);
 			}
 		}
-		/// <summary>Unhooks the handler that ChangedHandlerInstallieren hooked.</summary>
+	
+		/// <summary>Unhooks the handler from the change events ChangedHandlerInstallieren hooked it to.</summary>
 		public static void ChangedHandlerDeinstallieren(Control container, System.EventHandler handler)
 		{
 			foreach (Control c in container.Controls)

@@ -40,7 +40,7 @@ namespace ProjektModul.Aufgaben
 				{
 					AufgabenAnhang a = new AufgabenAnhang(aufgabe);
 					a.id = rd.GetInt32("AufgabenAnhangID");
-					a.ObjektTyp = FeldTyp.GetByID(rd.GetNullsafeInt("eObjektTyp"));
+					a.ObjektTyp = FeldTyp.GetByID(rd.GetNullsafeInt("eObjektTyp")) ?? FeldTyp.Kein;
 					a.ObjektID = rd.GetNullsafeInt("ObjektID");
 					a.Bemerkungen = rd.GetNullsafeString("aBemerkungen");
 					a.Status = AufgabenAnhangStatus.GetByID(rd.GetNullsafeInt("eStatus"));

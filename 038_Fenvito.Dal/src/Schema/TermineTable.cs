@@ -5,6 +5,7 @@ namespace Fenvito.Dal.Schema
 	{
 		public readonly TableColumn TerminID;
 		public readonly TableColumn AufgabenID;
+		public readonly Column TeilnehmerID = new Column("TeilnehmerID");
 
 		public override Column PrimaryKey
 		{

@@ -1,24 +1,31 @@
-using System.IO;
 using Benutzerverwaltung;
 
 namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 {
 	/// <summary>
-	/// The folders the documents of each kind of record are kept in, under the tenant's document
-	/// folder (the user's setting "Dokumentenpfad", by default the program's local folder).
+	/// The tenant's document folders (the first row of table Dokumentenpfade): a record's documents
+	/// lie in a subfolder named by its ID.
 	/// </summary>
 	public class DocPfad
 	{
-		private readonly string basis;
+		private readonly User user;
 
 		public DocPfad(User user)
 		{
-			basis = Path.Combine(User.AppDataPath, "Dokumente", user.Database ?? "");
+			this.user = user;
 		}
 
-		public string Projekte { get { return Path.Combine(basis, "Projekte"); } }
-		public string Kunde { get { return Path.Combine(basis, "Kunden"); } }
-		public string Lieferanten { get { return Path.Combine(basis, "Lieferanten"); } }
-		public string Artikel { get { return Path.Combine(basis, "Artikel"); } }
+		private string Pfad(string spalte)
+		{
+			return user.Datenbankverbindung.gettext("SELECT " + spalte + " FROM Dokumentenpfade ORDER BY ID LIMIT 1") ?? "";
+		}
+
+		public string Kunde { get { return Pfad("Kunden"); } }
+
+		public string Lieferanten { get { return Pfad("Lieferanten"); } }
+
+		public string Artikel { get { return Pfad("Artikel"); } }
+
+		public string Projekte { get { return Pfad("Projekte"); } }
 	}
 }

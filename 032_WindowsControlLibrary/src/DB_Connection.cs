@@ -32,6 +32,11 @@ namespace WindowsControlLibrary
 		public Parameter(string name, object value, System.Data.Odbc.OdbcType type) : this(name, value)
 		{
 		}
+
+		/// <summary>With the SQL type the value is meant as; the value is sent as it is.</summary>
+		public Parameter(string name, object value, System.Data.SqlDbType type) : this(name, value)
+		{
+		}
 	}
 
 	/// <summary>
@@ -206,6 +211,16 @@ namespace WindowsControlLibrary
 			using (MySqlDataReader rd = cmd.ExecuteReader())
 				dt.Load(rd);
 			return new DataReaderEx(dt);
+		}
+
+		/// <summary>The whole result, read at once, as a plain data reader.</summary>
+		public IDataReader getResultReader(string sql)
+		{
+			DataTable dt = new DataTable();
+			using (MySqlCommand cmd = Command(sql, new Parameter[0]))
+			using (MySqlDataReader rd = cmd.ExecuteReader())
+				dt.Load(rd);
+			return dt.CreateDataReader();
 		}
 
 		private static string Text(object value)

@@ -15,6 +15,7 @@ namespace Fenvito.Base
 		private EntityParams entityParams;
 		private readonly FenvitoDatenklasse parent;
 		private bool modified;
+		private bool deleted;
 
 		protected FenvitoDatenklasse()
 		{
@@ -150,6 +151,10 @@ namespace Fenvito.Base
 		protected virtual void DeleteImpl()
 		{
 			Db.DeleteRow(EntityParameter.Tabelle.TableName, KeyColumn + "=" + id);
+			deleted = true;
 		}
+
+		/// <summary>The record's row has been deleted.</summary>
+		public bool Deleted { get { return deleted; } }
 	}
 }

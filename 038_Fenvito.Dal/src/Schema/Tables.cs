@@ -19,6 +19,9 @@ namespace Fenvito.Dal.Schema
 		public static readonly ProjekthistoriezuordnungTable Projekthistoriezuordnung = new ProjekthistoriezuordnungTable();
 		public static readonly AufgabenTable Aufgaben = new AufgabenTable();
 		public static readonly AufgabenhistoryzuordnungTable Aufgabenhistoryzuordnung = new AufgabenhistoryzuordnungTable();
+		public static readonly ProfileTable Profile = new ProfileTable();
+		public static readonly SkripteTable Skripte = new SkripteTable();
+		public static readonly FeldzuordnungTable Feldzuordnung = new FeldzuordnungTable();
 		public static readonly KundenTable Kunden = new KundenTable();
 		public static readonly LieferantenartikelstammTable Lieferantenartikelstamm = new LieferantenartikelstammTable();
 		public static readonly BestellungartikelpositionenTable Bestellungartikelpositionen = new BestellungartikelpositionenTable();
@@ -50,5 +53,15 @@ namespace Fenvito.Dal.Schema
 		public static readonly TransportartenTable Transportarten = new TransportartenTable();
 		public static readonly MandantTable Mandant = new MandantTable();
 		public static readonly WaehrungTable Waehrung = new WaehrungTable();
+		public static readonly EdifactmessageTable Edifactmessage = new EdifactmessageTable();
+		public static readonly EdifactsegmentTable Edifactsegment = new EdifactsegmentTable();
+		public static readonly EdifactqualifierTable Edifactqualifier = new EdifactqualifierTable();
+		public static readonly EdifactprofilTable Edifactprofil = new EdifactprofilTable();
+		public static readonly EdifactschnittstelleTable Edifactschnittstelle = new EdifactschnittstelleTable();
+		public static readonly SchnittstellendefinitionTable Schnittstellendefinition = new SchnittstellendefinitionTable();
+		public static readonly EdifacttransaktionenTable Edifacttransaktionen = new EdifacttransaktionenTable();
+		public static readonly EdifactnachrichtenTable Edifactnachrichten = new EdifactnachrichtenTable();
+		public static readonly EdifactgruppenTable Edifactgruppen = new EdifactgruppenTable();
+		public static readonly EinkaufartikelpositionenTable Einkaufartikelpositionen = new EinkaufartikelpositionenTable();
 	}
 }

@@ -3,19 +3,13 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Text;
 using System.Drawing.Design;
-using WindowsControlLibrary.PropertyAttributes;
 using WindowsControlLibrary;
 using System.Windows.Forms.Design;
 using Fenvito.Globalization;
 using WindowsControlLibrary.Data;
-using WindowsControlLibrary.Serializable;
 using WindowsControlLibrary.Interop;
-using WindowsControlLibrary.Fenvito.Collections;
-using WindowsControlLibrary.Designer;
 using Benutzerverwaltung;
 using BelegeModul;
-using WindowsControlLibrary.PropertyEditors;
-using WindowsControlLibrary.ComponentModels;
 using WindowsControlLibrary.SpecialControls;
 
 namespace BelegVerbuchen
@@ -928,7 +922,7 @@ namespace BelegVerbuchen
 
 			//Am Anfang keine Belege aus Kassenzeitraum anzeigen
 			if (FiBuStart != null)
-				where += "p.dateErstellung >= " + WindowsControlLibrary.Data.DbTools.ValueToDBValue(FiBuStart) + " and ";
+				where += "p.dateErstellung >= " + WindowsControlLibrary.DbTools.ValueToDBValue(FiBuStart) + " and ";
 
 			//unabhängig vom gewählten Bereich wird nach Einkauf gefiltert
 			if (wawiBereich == WaWiBereich.Einkauf)
@@ -1029,7 +1023,7 @@ namespace BelegVerbuchen
 
 			//Am Anfang keine Belege aus Kassenzeitraum anzeigen
 			if (FiBuStart != null)
-				where += "p.dateErstellung >= " + WindowsControlLibrary.Data.DbTools.ValueToDBValue(FiBuStart) + " and ";
+				where += "p.dateErstellung >= " + WindowsControlLibrary.DbTools.ValueToDBValue(FiBuStart) + " and ";
 
 			//unabhängig vom gewählten Bereich wird nach Einkauf gefiltert
 			if (wawiBereich == WaWiBereich.Einkauf)

@@ -276,6 +276,11 @@ namespace ProjektModul
 			return true;
 		}
 
+		public void Save()
+		{
+			SaveFirst();
+		}
+
 		/// <summary>Änderungen verwerfen; ein nie gespeichertes Projekt wird gelöscht.</summary>
 		public void Reject()
 		{

@@ -25,12 +25,6 @@ namespace WindowsControlLibrary
 		{
 		}
 
-		/// <summary>A new, unsaved copy of an address.</summary>
-		public Anschrift(Anschrift quelle)
-		{
-			Übernehmen(quelle);
-		}
-
 		/// <summary>A new, empty address of the user's tenant, stored at once.</summary>
 		public Anschrift(User user)
 		{
@@ -62,6 +56,19 @@ namespace WindowsControlLibrary
 				LandID = rd.GetNullsafeInt("LandID");
 				BundID = rd.GetNullsafeInt("BundID");
 			}
+		}
+
+		/// <summary>A stored copy of the address (a row of its own).</summary>
+		public Anschrift(Anschrift quelle)
+		{
+			Übernehmen(quelle);
+			Save();
+		}
+
+		/// <summary>Deletes the stored address.</summary>
+		public void Delete()
+		{
+			User.Current.Datenbankverbindung.nonquery("DELETE FROM anschrift WHERE AnschriftID=@id", new Parameter("id", id));
 		}
 
 		public int ID { get { return id; } }

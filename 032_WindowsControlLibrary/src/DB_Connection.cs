@@ -126,8 +126,8 @@ namespace WindowsControlLibrary
 			if (param != null)
 				for (int i = 0; i < param.Length; i++)
 					// A name given twice (the same column set twice) keeps its first value.
-					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.TrimStart('@')))
-						cmd.Parameters.AddWithValue("@" + param[i].Name.TrimStart('@'), ParameterWert(param[i].Value));
+					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.Trim().TrimStart('@')))
+						cmd.Parameters.AddWithValue("@" + param[i].Name.Trim().TrimStart('@'), ParameterWert(param[i].Value));
 			return cmd;
 		}
 
@@ -289,7 +289,7 @@ namespace WindowsControlLibrary
 		private static string Placeholder(Parameter p)
 		{
 			SqlExpression ex = p.Value as SqlExpression;
-			return ex != null ? ex.Text : "@" + p.Name;
+			return ex != null ? ex.Text : "@" + p.Name.Trim();
 		}
 
 		/// <summary>Inserts a row; empty (null) slots of the array are skipped.</summary>
@@ -300,7 +300,7 @@ namespace WindowsControlLibrary
 			{
 				if (p == null)
 					continue;
-				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
+				cols += (cols == "" ? "`" : ",`") + p.Name.Trim() + "`";
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
@@ -315,7 +315,7 @@ namespace WindowsControlLibrary
 			{
 				if (p == null)
 					continue;
-				cols += (cols == "" ? "`" : ",`") + p.Name + "`";
+				cols += (cols == "" ? "`" : ",`") + p.Name.Trim() + "`";
 				vals += (vals == "" ? "" : ",") + Placeholder(p);
 			}
 			using (MySqlCommand cmd = Command("INSERT INTO " + table + " (" + cols + ") VALUES (" + vals + ")", param))
@@ -331,7 +331,7 @@ namespace WindowsControlLibrary
 			string set = "";
 			foreach (Parameter p in param)
 				if (p != null)
-					set += (set == "" ? "`" : ",`") + p.Name + "`=" + Placeholder(p);
+					set += (set == "" ? "`" : ",`") + p.Name.Trim() + "`=" + Placeholder(p);
 			// An empty condition updates every row.
 			using (MySqlCommand cmd = Command("UPDATE " + table + " SET " + set + (string.IsNullOrEmpty(condition) ? "" : " WHERE " + condition), param))
 				return Ausführen(cmd);
@@ -433,22 +433,29 @@ namespace WindowsControlLibrary
 			return DateTime.Now;
 		}
 
+		/// <summary>A date and time read as text (gettext or a reader's ToString()): empty gives DateTime.MinValue.</summary>
+		public static DateTime DBStringToDateTime(string value)
+		{
+			return string.IsNullOrEmpty(value) ? DateTime.MinValue : Convert.ToDateTime(value);
+		}
+
+		/// <summary>A date read as text: empty gives DateTime.MinValue.</summary>
+		public static DateTime DBStringToDate(string value)
+		{
+			return DBStringToDateTime(value).Date;
+		}
+
+		/// <summary>A key for writing: -1 (none) is written as NULL.</summary>
+		public static object IntToDB(int value)
+		{
+			return value == -1 ? null : (object)value;
+		}
+
+
 		/// <summary>A key read as text (gettext): null or empty gives 0.</summary>
 		public static int DBToInt(string value)
 		{
 			return string.IsNullOrEmpty(value) ? 0 : Convert.ToInt32(value);
-		}
-
-		/// <summary>A date as the database returns it in text.</summary>
-		public static DateTime DBStringToDateTime(string value)
-		{
-			return Convert.ToDateTime(value);
-		}
-
-		/// <summary>A key for writing: NULL for 0.</summary>
-		public static object IntToDB(int value)
-		{
-			return NullsafeInt(value);
 		}
 
 		/// <summary>A key read from a column: NULL (no value) gives -1.</summary>
@@ -505,6 +512,12 @@ namespace WindowsControlLibrary
 		public readonly DateFunction Date = new DateFunction();
 		public readonly TimeFunction Time = new TimeFunction();
 		public readonly SqlCacheFunction SQL_Cache = new SqlCacheFunction();
+
+		/// <summary>The column holds no value.</summary>
+		public Fenvito.Dal.Condition IsNull(Fenvito.Dal.TableColumn column)
+		{
+			return new Fenvito.Dal.Condition(column.QualifiedName + " IS NULL");
+		}
 
 		/// <summary>The hint that lets the server answer a SELECT from its query cache.</summary>
 		public class SqlCacheFunction
@@ -583,15 +596,15 @@ namespace WindowsControlLibrary
 			return DB_Connection.NullsafeInt(id);
 		}
 
-		/// <summary>A date as a quoted SQL literal.</summary>
-		public static string DateToDBValue(DateTime value)
-		{
-			return "'" + value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
-		}
-
 		public static object DateTimeToDBValue(DateTime value)
 		{
 			return value;
+		}
+
+		/// <summary>A date as a quoted SQL literal, for SQL put together as text.</summary>
+		public static string DateToDBValue(DateTime value)
+		{
+			return "'" + DB_Connection.DateToDBString(value) + "'";
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace WindowsControlLibrary
 			return id > 0;
 		}
 
-		/// <summary>Two records are the same when both are missing or both have the same key.</summary>
+		/// <summary>Both name the same row (or both none).</summary>
 		public static bool Vergleich(IDatabaseRow a, IDatabaseRow b)
 		{
 			if (a == null || b == null)

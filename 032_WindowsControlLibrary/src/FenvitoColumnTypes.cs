@@ -22,7 +22,24 @@ namespace WindowsControlLibrary
 		Number,
 		AlphaNumeric,
 		Termin,
+		Int = Integer,
+		/// <summary>A date with its time.</summary>
+		DateTime,
+		/// <summary>Text sorted without regard to case.</summary>
+		Textnocase,
+		/// <summary>A floating-point number.</summary>
+		Double,
+		FenvitoDate = Date,
+		// Further names the callers use:
+		STRING = String,
+		TString = String,
+		TEXT = String,
 		Text = String,
-		Int = Integer
+		DECIMAL = Decimal,
+		TDecimal = Decimal,
+		TInteger = Integer,
+		DATE = Date,
+		TDate = Date,
+		Datum = Date
 	}
 }

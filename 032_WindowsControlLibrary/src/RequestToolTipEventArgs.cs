@@ -5,25 +5,28 @@ namespace WindowsControlLibrary
 {
 	public delegate void RequestToolTipEventHandler(object sender, RequestToolTipEventArgs e);
 
-	/// <summary>A list asks for the tooltip of the item under the mouse; the handler sets it.</summary>
+	/// <summary>
+	/// A list item's tool tip asked for: the item, the text shown last, and the new text (null: none).
+	/// </summary>
 	public class RequestToolTipEventArgs : EventArgs
 	{
 		public readonly ListViewItem Item;
-		private string toolTip;
+		public string Oldtext = "";
+		private string text;
 
 		public RequestToolTipEventArgs(ListViewItem item)
 		{
 			Item = item;
 		}
 
-		public string ToolTip
-		{
-			get { return toolTip; }
-		}
-
+		/// <summary>Sets the tool tip of the item (null removes it).</summary>
 		public void SetToolTip(string text)
 		{
-			toolTip = text;
+			this.text = text;
+			if (Item != null)
+				Item.ToolTipText = text ?? "";
 		}
+
+		public string Text { get { return text; } }
 	}
 }

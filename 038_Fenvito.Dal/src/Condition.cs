@@ -10,7 +10,7 @@ namespace Fenvito.Dal
 			Text = text;
 		}
 
-		/// <summary>Both conditions.</summary>
+		/// <summary>Both conditions hold.</summary>
 		public static Condition operator &(Condition a, Condition b)
 		{
 			return new Condition("(" + a.Text + " AND " + b.Text + ")");

@@ -1,25 +1,25 @@
-using System;
-using System.Collections;
 using System.Windows.Forms;
-using Benutzerverwaltung;
-using CallaTia;
-using WindowsControlLibrary;
+using GeschäftspartnerModul;
 
 namespace KundenModul
 {
-	public class KundenFormular : FenvitoBaseForm
+	/// <summary>
+	/// The customers' mask; opened for a search it returns the customer picked.
+	/// </summary>
+	public class KundenFormular : Form
 	{
-		public GeschäftspartnerModul.GeschäftspartnerSuchPanel ucSuchPanel = new GeschäftspartnerModul.GeschäftspartnerSuchPanel();
+		private readonly bool suche;
 
-		public KundenFormular() : base(LizenzTyp.WaWi, "")
+		/// <summary>The search panel with the customer's contact persons.</summary>
+		public GeschäftspartnerSuchPanel ucSuchPanel = new GeschäftspartnerSuchPanel();
+
+		public KundenFormular(bool suche, string nummer)
 		{
-			Text = "KundenFormular";
+			this.suche = suche;
 			Controls.Add(ucSuchPanel);
 		}
 
-		/// <summary>Opens the mask, searching for the customer with this number.</summary>
-		public KundenFormular(bool suche, string suchbegriff) : this()
-		{
-		}
+		/// <summary>The customer picked, or null.</summary>
+		public Geschäftspartner AusgewählterKunde { get; set; }
 	}
 }

@@ -1,25 +1,28 @@
-using System;
-using System.Collections;
 using System.Windows.Forms;
-using Benutzerverwaltung;
-using CallaTia;
+using GeschäftspartnerModul;
 using WindowsControlLibrary;
 
 namespace LieferantenModul
 {
-	public class LieferantenFormular : FenvitoBaseForm
+	/// <summary>
+	/// The suppliers' (or manufacturers') mask; opened for a search it returns the supplier picked.
+	/// </summary>
+	public class LieferantenFormular : Form
 	{
-		public GeschäftspartnerModul.GeschäftspartnerSuchPanel ucSuchPanel = new GeschäftspartnerModul.GeschäftspartnerSuchPanel();
+		private readonly LieferantenTyp typ;
+		private readonly bool suche;
 
-		public LieferantenFormular(LieferantenTyp lieferantenTyp) : base(LizenzTyp.WaWi, "")
+		/// <summary>The search panel with the supplier's contact persons.</summary>
+		public GeschäftspartnerSuchPanel ucSuchPanel = new GeschäftspartnerSuchPanel();
+
+		public LieferantenFormular(LieferantenTyp typ, bool suche, string nummer)
 		{
-			Text = "LieferantenFormular";
+			this.typ = typ;
+			this.suche = suche;
 			Controls.Add(ucSuchPanel);
 		}
 
-		/// <summary>Opens the mask, searching for the supplier with this number.</summary>
-		public LieferantenFormular(LieferantenTyp lieferantenTyp, bool suche, string suchbegriff) : this(lieferantenTyp)
-		{
-		}
+		/// <summary>The supplier picked, or null.</summary>
+		public Geschäftspartner AusgewählterLieferant { get; set; }
 	}
 }

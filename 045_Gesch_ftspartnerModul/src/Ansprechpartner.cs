@@ -43,6 +43,27 @@ namespace GeschäftspartnerModul
 			return liste;
 		}
 
+		/// <summary>The contact person with this key.</summary>
+		public Ansprechpartner(User user, int id)
+		{
+			using (IDataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM ansprechpartner WHERE AnsprechpartnerID=@id", new Parameter("id", id)))
+			{
+				if (!rd.Read())
+					throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Ansprechpartner {0} nicht gefunden", id));
+				this.id = rd.GetInt32("AnsprechpartnerID");
+				anrede = rd.GetString("aAnrede");
+				vorname = rd.GetString("aVorname");
+				nachname = rd.GetString("aNachname");
+				sprache = rd.GetString("aSprache");
+				standard = rd.GetBoolean("bStandard");
+				Lesen(rd);
+			}
+		}
+
+		/// <summary>Salutation, first and last name.</summary>
+		public string VollName { get { return (anrede + " " + vorname + " " + nachname).Trim(); } }
+
 		public int ID { get { return id; } }
 
 		/// <summary>Salutation, e.g. "Herr", "Frau", "Firma".</summary>

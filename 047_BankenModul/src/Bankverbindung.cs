@@ -20,6 +20,20 @@ namespace BankenModul
 		{
 		}
 
+		/// <summary>The account with this key among the partner's accounts (loaded from its row).</summary>
+		public Bankverbindung(Bankverbindungen bankverbindungen, int id)
+		{
+			Bankverbindung bv = GetByID(id);
+			if (bv == null)
+				throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Bankverbindung {0} nicht gefunden", id));
+			this.id = bv.id;
+			bank = bv.bank;
+			kontonummer = bv.kontonummer;
+			swift = bv.swift;
+			iban = bv.iban;
+			standard = bv.standard;
+		}
+
 		/// <summary>The account with this key, or null.</summary>
 		/// <summary>A new bank connection in the list; it is stored when the list is saved.</summary>
 		public Bankverbindung(Bankverbindungen liste)
@@ -67,6 +81,8 @@ namespace BankenModul
 
 		public int ID { get { return id; } }
 
+		public int BankverbindungID { get { return id; } }
+
 		public Bank Bank { get { return bank; } set { bank = value; } }
 
 		public string Kontonummer { get { return kontonummer; } set { kontonummer = value; } }
@@ -82,6 +98,16 @@ namespace BankenModul
 		private bool modified;
 
 		public bool Modified { get { return modified; } }
+
+		/// <summary>Writes the account back to its row.</summary>
+		public void Save()
+		{
+			User.Current.Datenbankverbindung.UpdateValues("bankverbindung", "BankverbindungID=" + id,
+				new Parameter("aBLZ", bank.BLZ), new Parameter("aBankname", bank.Name),
+				new Parameter("aKontonummer", kontonummer), new Parameter("aSWIFT", swift),
+				new Parameter("aIBAN", iban), new Parameter("bStandard", standard));
+			modified = false;
+		}
 
 		/// <summary>The record is not stored yet (it has no key).</summary>
 		public bool IsNew { get { return ID == 0; } }

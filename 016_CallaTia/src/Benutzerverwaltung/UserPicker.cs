@@ -12,7 +12,6 @@ namespace Benutzerverwaltung
 		private int userID;
 
 		public event EventHandler ContentChanged;
-		public event EventHandler AuswahlGeändert;
 
 		/// <summary>The user whose tenant the picker lists.</summary>
 		public User User { get; set; }
@@ -32,6 +31,9 @@ namespace Benutzerverwaltung
 			}
 		}
 
+		/// <summary>Another user was chosen.</summary>
+		public event EventHandler AuswahlGeändert;
+
 		public UserPicker()
 		{
 			cob.Dock = DockStyle.Fill;
@@ -40,10 +42,10 @@ namespace Benutzerverwaltung
 			{
 				Eintrag e = cob.SelectedItem as Eintrag;
 				userID = e == null ? 0 : e.ID;
-				if (ContentChanged != null)
-					ContentChanged(this, EventArgs.Empty);
 				if (AuswahlGeändert != null)
 					AuswahlGeändert(this, EventArgs.Empty);
+				if (ContentChanged != null)
+					ContentChanged(this, EventArgs.Empty);
 			};
 			Controls.Add(cob);
 		}

@@ -63,5 +63,6 @@ namespace Fenvito.Dal.Schema
 		public static readonly EdifactnachrichtenTable Edifactnachrichten = new EdifactnachrichtenTable();
 		public static readonly EdifactgruppenTable Edifactgruppen = new EdifactgruppenTable();
 		public static readonly EinkaufartikelpositionenTable Einkaufartikelpositionen = new EinkaufartikelpositionenTable();
+		public static readonly KassenblattTable Kassenblatt = new KassenblattTable();
 	}
 }

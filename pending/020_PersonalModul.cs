@@ -1,18 +1,8 @@
-// Scaffold: the classes of 020_PersonalModul that joined code names, until that part joins (issue 7).
+// Scaffold: the classes of 020_PersonalModul's files still left out (their window is not built yet) that joined code names.
 using System;
 
 namespace PersonalModul
 {
-	public class Personal : WindowsControlLibrary.IDatabaseRow
-	{
-		public Personal(int PersID) { throw new NotImplementedException(); }
-		public Personal(Benutzerverwaltung.User user, int PersID) { throw new NotImplementedException(); }
-		public bool Bewerber { get { throw new NotImplementedException(); } }
-		public string VollName { get { throw new NotImplementedException(); } }
-		public int ID { get { throw new NotImplementedException(); } }
-		public readonly int PersID;
-	}
-
 	public class PersonalPicker : WindowsControlLibrary.BasePicker
 	{
 		public int PersID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
@@ -36,40 +26,7 @@ namespace PersonalModul
 	{
 		public LeiharbeiterFormular(Benutzerverwaltung.User user, bool suche, string searchstring) : base(CallaTia.LizenzTyp.WaWi_Personal, "") { throw new NotImplementedException(); }
 	}
-
-	public class Leiharbeiter
-	{
-		public Leiharbeiter(int leihArbID) { throw new NotImplementedException(); }
-		public string VollName { get { throw new NotImplementedException(); } }
-	}
-
-
 }
-
-namespace Unternehmensstruktur
-{
-	public class Arbeitsplatz
-	{
-		public Arbeitsplatz(int id) { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } }
-		public string Bezeichnung { get { throw new NotImplementedException(); } }
-	}
-
-	public class ArbeitsplatzPicker : WindowsControlLibrary.BasePicker
-	{
-		public Arbeitsplatz Arbeitsplatz { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string ArbeitsplatzNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-
-	public class BereichePicker : WindowsControlLibrary.BasePicker
-	{
-		public override int DatensatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int BereichsID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public override bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-}
-
 namespace ProjektModul.Ressourcen
 {
 	public class Ressource

@@ -14,7 +14,7 @@ namespace WindowsControlLibrary
 		public string Ort = "";
 		public string Bundesland = "";
 		public int LandID;
-		/// <summary>The federal state's key (table Bundesland).</summary>
+		/// <summary>The federal state (key of Bundesland), whose holidays apply.</summary>
 		public int BundID;
 		/// <summary>Name and code of the country, as a mask shows them (not stored with the address).</summary>
 		public string Land = "";

@@ -246,19 +246,19 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>First column of all rows as text.</summary>
-		public IList getSingleColumn(string sql)
+		public IList getSingleColumn(string sql, params Parameter[] param)
 		{
 			ArrayList res = new ArrayList();
-			foreach (object o in getSingleColumn_Raw(sql))
+			foreach (object o in getSingleColumn_Raw(sql, param))
 				res.Add(Text(o));
 			return res;
 		}
 
 		/// <summary>First column of all rows as the database returns it.</summary>
-		public IList getSingleColumn_Raw(string sql)
+		public IList getSingleColumn_Raw(string sql, params Parameter[] param)
 		{
 			ArrayList res = new ArrayList();
-			using (DataReaderEx rd = getResultReaderEx(sql))
+			using (DataReaderEx rd = getResultReaderEx(sql, param))
 				while (rd.Read())
 					res.Add(rd.GetValue(0));
 			return res;
@@ -269,6 +269,17 @@ namespace WindowsControlLibrary
 		{
 			IList rows = getmore(sql, param);
 			return rows.Count > 0 ? (IList)rows[0] : null;
+		}
+
+		/// <summary>All columns of the first row as the database returns them, SQL NULL as null; null without a row.</summary>
+		public IList getSingleRow_Raw(string sql)
+		{
+			IList row = getSingleRow(sql);
+			if (row != null)
+				for (int i = 0; i < row.Count; i++)
+					if (row[i] is DBNull)
+						row[i] = null;
+			return row;
 		}
 
 		/// <summary>All rows, each an ArrayList of its column values as the database returns them.</summary>
@@ -464,6 +475,14 @@ namespace WindowsControlLibrary
 			return value == null || value is DBNull ? -1 : Convert.ToInt32(value);
 		}
 
+		/// <summary>A date column's value; NULL or empty gives null.</summary>
+		public static FenvitoDate DBStringToFenvitoDate(object value)
+		{
+			if (value == null || value is DBNull || Convert.ToString(value) == "")
+				return null;
+			return new FenvitoDate(Convert.ToDateTime(value));
+		}
+
 		/// <summary>A key for writing: 0 or less (no record) is written as NULL.</summary>
 		public static object NullsafeInt(int value)
 		{
@@ -596,9 +615,16 @@ namespace WindowsControlLibrary
 			return DB_Connection.NullsafeInt(id);
 		}
 
+		/// <summary>The time as a quoted SQL literal: 'yyyy-MM-dd HH:mm:ss'.</summary>
+		public static string DateTimeToDBValueApostr(DateTime value)
+		{
+			return "'" + DateTimeToDBValue(value) + "'";
+		}
+
+		/// <summary>The time as SQL takes it (yyyy-MM-dd HH:mm:ss), for a quoted literal or a parameter.</summary>
 		public static object DateTimeToDBValue(DateTime value)
 		{
-			return value;
+			return value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>A date as a quoted SQL literal, for SQL put together as text.</summary>

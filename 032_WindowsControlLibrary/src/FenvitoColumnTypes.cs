@@ -16,13 +16,11 @@ namespace WindowsControlLibrary
 		Interpret,
 		/// <summary>Text shown as a link to the record it names.</summary>
 		HYPERLINK,
-		Default,
 		Time,
 		Percent,
 		Number,
 		AlphaNumeric,
 		Termin,
-		Int = Integer,
 		/// <summary>A date with its time.</summary>
 		DateTime,
 		/// <summary>Text sorted without regard to case.</summary>
@@ -40,6 +38,12 @@ namespace WindowsControlLibrary
 		TInteger = Integer,
 		DATE = Date,
 		TDate = Date,
-		Datum = Date
+		Datum = Date,
+		Int = Integer,
+		Int32 = Integer,
+		Default = String,
+		Numeric = Decimal,
+		Currency = Decimal,
+		Money = Decimal
 	}
 }

@@ -13,6 +13,7 @@ namespace WindowsControlLibrary
 		EdifactImport,
 		EDIFACT_Profile,
 		EDIFACTWerkzeugkasten,
-		Technikmodule
+		Technikmodule,
+		Planung
 	}
 }

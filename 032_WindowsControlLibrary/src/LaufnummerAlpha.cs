@@ -11,6 +11,10 @@ namespace WindowsControlLibrary
 	{
 		private readonly string nummer;
 
+		public LaufnummerAlpha(NummerTyp typ, string tabelle, string spalte) : this(typ.ToString(), tabelle, spalte)
+		{
+		}
+
 		public LaufnummerAlpha(string name, string tabelle, string spalte)
 		{
 			long max = 0;

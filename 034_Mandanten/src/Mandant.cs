@@ -41,6 +41,7 @@ namespace Mandanten
 				anschrift.Ort = Convert.ToString(firma[6]);
 			}
 			sprachID = row == null ? 0 : Convert.ToInt32(row[1]);
+			anschrift.BundID = DB_Connection.DBToInt(dbc.gettext("SELECT BundID FROM mandant"));
 			defaultLandID = DB_Connection.DBToInt(dbc.gettext("SELECT LandID FROM mandant"));
 		}
 
@@ -77,6 +78,9 @@ namespace Mandanten
 
 		public Anschrift Anschrift { get { return anschrift; } }
 
+		/// <summary>The federal state of the tenant's address, whose holidays apply.</summary>
+		public int DefaultBundID { get { return anschrift.BundID; } }
+
 		/// <summary>The tenant's own currency (key of waehrung).</summary>
 		public int WährungID { get { return währungID; } }
 
@@ -87,5 +91,23 @@ namespace Mandanten
 
 		/// <summary>The tenant's language (Sprache.glSprachID) for texts kept in several languages.</summary>
 		public int SprachID { get { return sprachID; } }
+
+		/// <summary>The company's own VAT id (e.g. "DE123456789").</summary>
+		public string UST_ID { get { return Feld("aUST_ID"); } }
+
+		/// <summary>The company's tax number at its tax office.</summary>
+		public string SteuerNr { get { return Feld("aSteuerNr"); } }
+
+		/// <summary>The number of the company's tax office (Finanzaemter.BUFA_Nr).</summary>
+		public int BUFA_Nr { get { return DB_Connection.DBToInt(Feld("BUFA_Nr")); } }
+
+		public string Telefon { get { return Feld("aTelefon"); } }
+
+		public string Email { get { return Feld("aEmail"); } }
+
+		private string Feld(string spalte)
+		{
+			return dbc.gettext("SELECT " + spalte + " FROM mandant") ?? "";
+		}
 	}
 }

@@ -133,6 +133,7 @@ namespace Benutzerverwaltung
 
 		public bool MandantOffline { get { return mandant.MandantOffline; } }
 
+
 		/// <summary>The ODBC data source the report engine reaches this tenant through, once built.</summary>
 		public string DSN { get; set; }
 

@@ -13,6 +13,7 @@ namespace CallaTia
 		// Further names the callers use:
 		Read = View,
 		Write = Update,
-		Create = New
+		Create = New,
+		AddNew = New
 	}
 }

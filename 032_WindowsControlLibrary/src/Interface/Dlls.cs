@@ -8,6 +8,7 @@ namespace WindowsControlLibrary.Interface
 		public static readonly Dlls PimModul = new Dlls(3, "PimModul");
 		public static readonly Dlls ProjektModul = new Dlls(4, "ProjektModul");
 		public static readonly Dlls AnlagenBuchhaltung = new Dlls(2, "AnlagenBuchhaltung");
+		public static readonly Dlls PPS = new Dlls(3, "PPS");
 
 		private Dlls(int val, string bez) : base(val, bez)
 		{

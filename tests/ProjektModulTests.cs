@@ -178,5 +178,30 @@ namespace Fenvito.Tests
 			ids = u.Datenbankverbindung.getSingleColumn(new Aufgabensuche().Suchen("Dachrinne*", AufgabenSuchfelder.Bezeichnung, null, null, null, null, null, null, true, false, alle));
 			Assert.DoesNotContain("900", ids.Cast<object>().Select(x => x.ToString()));
 		}
+	
+		[Fact]
+		public void UnteraufgabenNurEineEbeneTief()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
+				+ "INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');"
+				+ "INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID,Jahr) VALUES (0,2023);"
+				+ "INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID,Jahr,Monat) VALUES (0,2024,1);", Datenbank.Tenant);
+			// As the task mask does: the new task is saved at once, then with its assignee.
+			Aufgabe a = new Aufgabe();
+			a.Save();
+			a.Bearbeiter = new PersonalModul.Personal(9005);
+			a.Save();
+			Aufgabe b = new Aufgabe();
+			b.Save();
+			b.Bearbeiter = a.Bearbeiter;
+			b.HauptaufgabenID = a.ID;
+			b.Save();
+			Assert.Equal(a.ID.ToString(), u.Datenbankverbindung.gettext("SELECT HauptAufgabenID FROM aufgaben WHERE AufgabenID=" + b.ID));
+
+			// A sub-task can't be the main task of another one.
+			Aufgabe c = new Aufgabe();
+			Assert.Throws<WindowsControlLibrary.FenvitoIllegalOperationException>(() => c.HauptaufgabenID = b.ID);
+		}
 	}
 }

@@ -10,6 +10,25 @@ namespace PPS.Fertigungsaufträge
 		public int ID { get { throw new NotImplementedException(); } }
 
 		public ArrayList GetAllePositionen(ArrayList typen) { throw new NotImplementedException(); }
+
+		public int AuftragNummer { get { throw new NotImplementedException(); } }
+		public PPS.Fertigungsaufträge.Enum.FertigungsauftragArt Art { get { throw new NotImplementedException(); } }
+		public PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus Status { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.WertEinheit Sollmenge { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.WertEinheit Zusatzmenge { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate WunschStart { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate WunschFertig { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate EinzusteuernBis { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate EingesteuertAm { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate FruehestensFertigAm { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate SpaetestensBeginnAm { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate FertiggestelltAm { get { throw new NotImplementedException(); } }
+	}
+
+	public class FertigungsauftragFormular : Form
+	{
+		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
+		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
 	}
 
 	public partial class FertigungsauftragPosition
@@ -18,18 +37,15 @@ namespace PPS.Fertigungsaufträge
 
 		public bool IstEigenfertigung { get { throw new NotImplementedException(); } }
 
+		public PPS.Planung.Technologien.TechnologiePosition TechPosition { get { throw new NotImplementedException(); } }
+
+		public PPS.Planung.Technologien.PositionsTyp Typ { get { throw new NotImplementedException(); } }
+
+		public int TechPosMatZuordnungID { get { throw new NotImplementedException(); } }
+
+		public ArtikelModul.Artikel WaWiArtikel { get { throw new NotImplementedException(); } }
+
 		public string Bezeichnung { get { throw new NotImplementedException(); } }
-	}
-}
-
-namespace PPS.Planung.Technologien
-{
-	public class PositionsTyp : WindowsControlLibrary.EnumWrapper
-	{
-		private PositionsTyp(int val, string bez) : base(val, bez) { }
-
-		public static PositionsTyp Arbeitsgang = new PositionsTyp(1, "Arbeitsgang");
-		public static PositionsTyp Material = new PositionsTyp(6, "Material");
 	}
 }
 
@@ -55,6 +71,11 @@ namespace PPS.Planung.Arbeitsgänge
 	{
 	}
 
+	public class EigenleistungRessourcen
+	{
+		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
 	public class ArbeitsgangPicker : WindowsControlLibrary.BasePicker
 	{
 		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
@@ -62,42 +83,113 @@ namespace PPS.Planung.Arbeitsgänge
 	}
 }
 
-namespace PPS
+namespace PPS.Planung.Technologien.Zeitplanung
 {
-	public interface IRessourcenInterface : WindowsControlLibrary.IDatensatz, WindowsControlLibrary.IDatabaseRow
+	public class ZeitPlanungObjekt
 	{
+		public ZeitPlanungObjekt(IRessourcenInterface ressource) { throw new NotImplementedException(); }
+	}
+}
+
+
+
+
+namespace PPS.Planung.Technologien
+{
+	public class Technologie
+	{
+		public Technologie(int id) { throw new NotImplementedException(); }
+		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
-	public class RessourcenPicker : WindowsControlLibrary.BasePicker
+	public abstract class MatZuordnungBase
 	{
-		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string RessourcenNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.SpecialControls.StrukturTyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public abstract int VariantenID { get; set; }
+		public int MatZuOrdnungID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class VerantwortungsBereich
+	{
+		public VerantwortungsBereich(int id) { throw new NotImplementedException(); }
+		public int TechnologieID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } }
+		public bool Modified { get { throw new NotImplementedException(); } }
+		public bool NotedDelete { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public void Delete() { throw new NotImplementedException(); }
+	}
+
+	public class TechnologiePosition
+	{
+		public TechPosMaterialCollection MaterialCollection { get { throw new NotImplementedException(); } }
+		public TechPosBaugruppenCollection BaugruppenCollection { get { throw new NotImplementedException(); } }
+	}
+
+	public class TechPosMaterialCollection
+	{
+		public int Count { get { throw new NotImplementedException(); } }
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+
+	public class TechPosBaugruppenCollection
+	{
+		public int Count { get { throw new NotImplementedException(); } }
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+
+	public class MaterialPosition : MatZuordnungBase
+	{
+		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class BaugruppenPosition : MatZuordnungBase
+	{
+		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+
+	public partial class TechnologieEditForm : Form
+	{
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung
+{
+	public enum Materialplanungstyp {aus, vorlauf, bestellungen, bestellungenBestätigt}
+}
+
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung
+{
+	public class RessourcenChecker
+	{
+		public RessourcenChecker(DateTime möglicherStart, IRessourcenInterface iri) { throw new NotImplementedException(); }
+		public bool IsBelegt(DateTime date2check) { throw new NotImplementedException(); }
+		public DateTime StartBestimmen(int minuten) { throw new NotImplementedException(); }
 	}
 }
 
 namespace PPS.Ressourcen
 {
-	public class Maschine : PPS.IRessourcenInterface
+	public class MaschinenFormular : Form
 	{
-		public Maschine(int id) { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } }
-		public bool IsNew { get { throw new NotImplementedException(); } }
-		public bool Modified { get { throw new NotImplementedException(); } }
-		public void Save() { throw new NotImplementedException(); }
-		public void Reject() { throw new NotImplementedException(); }
-		public void SetModified() { throw new NotImplementedException(); }
+		public MaschinenFormular(bool suche, bool zugeord, string nummer) { throw new NotImplementedException(); }
+		public Maschine GewaehlteMaschine { get { throw new NotImplementedException(); } }
 	}
 
-	// No part of the first commit holds Werkzeug; it belongs to 022's namespace PPS.Ressourcen.
-	public class Werkzeug : PPS.IRessourcenInterface
+	public class ArbeitskraftFormular : Form
 	{
-		public Werkzeug(int id) { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } }
-		public bool IsNew { get { throw new NotImplementedException(); } }
-		public bool Modified { get { throw new NotImplementedException(); } }
-		public void Save() { throw new NotImplementedException(); }
-		public void Reject() { throw new NotImplementedException(); }
-		public void SetModified() { throw new NotImplementedException(); }
+		public ArbeitskraftFormular(bool suche, string nummer) { throw new NotImplementedException(); }
+		public Arbeitskraft GewählteArbeitskraft { get { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Ressourcen.Pool
+{
+	public class ResPoolFormular : Form
+	{
+		public ResPoolFormular(bool suche, string nummer, PoolTyp pt) { throw new NotImplementedException(); }
+		public PoolBase GewaehlterPool { get { throw new NotImplementedException(); } }
 	}
 }

@@ -2,9 +2,19 @@ using Benutzerverwaltung;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>Look-up of the units of measure stored in table einheit.</summary>
-	public static class Einheiten
+	/// <summary>
+	/// Look-up of the units of measure stored in table einheit; an instance is the list a record
+	/// offers (AbstractDetaildatensatz.Einheiten).
+	/// </summary>
+	public class Einheiten : System.Collections.ArrayList
 	{
+		private static readonly Einheiten alle = new Einheiten();
+
+		public static Einheiten GetEinheiten()
+		{
+			return alle;
+		}
+
 		/// <summary>The unit with this key, or null.</summary>
 		public static Einheit GetEinheitByID(int id)
 		{

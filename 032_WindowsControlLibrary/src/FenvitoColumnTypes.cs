@@ -44,6 +44,12 @@ namespace WindowsControlLibrary
 		Default = String,
 		Numeric = Decimal,
 		Currency = Decimal,
-		Money = Decimal
+		Money = Decimal,
+		/// <summary>A column sorted by what its texts hold (number, date or text).</summary>
+		Intelligent = 11,
+		/// <summary>A column the user cannot edit.</summary>
+		Readonly = 12,
+		Longs = Integer,
+		Doubles = Double
 	}
 }

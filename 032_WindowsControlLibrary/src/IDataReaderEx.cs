@@ -27,10 +27,11 @@ namespace WindowsControlLibrary
 		int Rows { get; }
 		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
+		short GetInt16(string name);
+		byte GetByte(string name);
 		string GetNullsafeString(string name);
 		string GetNullsafeString(int i);
 		decimal GetDecimal(int i);
-		short GetInt16(string name);
 		bool IsDBNull(string name);
 	}
 }

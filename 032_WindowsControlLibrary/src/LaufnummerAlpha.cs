@@ -15,10 +15,21 @@ namespace WindowsControlLibrary
 		{
 		}
 
-		public LaufnummerAlpha(string name, string tabelle, string spalte)
+		/// <summary>The next number among the rows the condition picks (e.g. one resource type).</summary>
+		public LaufnummerAlpha(NummerTyp typ, string tabelle, string spalte, string bedingung) : this(typ.ToString(), tabelle, spalte, bedingung)
+		{
+		}
+
+		public LaufnummerAlpha(string name, string tabelle, string spalte) : this(name, tabelle, spalte, null)
+		{
+		}
+
+		/// <summary>The next number among the rows the condition picks (e.g. one resource type).</summary>
+		public LaufnummerAlpha(string name, string tabelle, string spalte, string bedingung)
 		{
 			long max = 0;
-			IList werte = User.Current.Datenbankverbindung.getSingleColumn("SELECT " + spalte + " FROM " + tabelle);
+			IList werte = User.Current.Datenbankverbindung.getSingleColumn("SELECT " + spalte + " FROM " + tabelle
+				+ (string.IsNullOrEmpty(bedingung) ? "" : " WHERE " + bedingung));
 			foreach (object wert in werte)
 			{
 				long n;

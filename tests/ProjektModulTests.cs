@@ -203,5 +203,27 @@ namespace Fenvito.Tests
 			Aufgabe c = new Aufgabe();
 			Assert.Throws<WindowsControlLibrary.FenvitoIllegalOperationException>(() => c.HauptaufgabenID = b.ID);
 		}
+	
+		[Fact]
+		public void RessourceMitGebuchtenStunden()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');"
+				+ "INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID,Jahr) VALUES (0,2023);"
+				+ "INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID,Jahr,Monat) VALUES (0,2024,1);", Datenbank.Tenant);
+			Projekt p = new Projekt();
+			ProjektModul.Ressourcen.Ressource r = new ProjektModul.Ressourcen.Ressource(p.ID, 0);
+			r.Mitarbeiter = new PersonalModul.Personal(9005);
+			r.SollStunden = 40;
+			r.Save();
+			ProjektModul.Ressourcen.Projektstunde s = new ProjektModul.Ressourcen.Projektstunde(r);
+			s.Stunden = 8;
+			s.Save();
+
+			Assert.Equal(8m, r.IstStunden);
+			Assert.Single(ProjektModul.Ressourcen.RessourcenListen.GetProjektRessourcenListe(p.ID).Cast<object>());
+			Assert.Throws<ArgumentException>(() => r.SollStunden = -1);
+			Assert.Throws<ArgumentException>(() => new ProjektModul.Ressourcen.Projektstunde(r).Stunden = 0);
+		}
 	}
 }

@@ -13,6 +13,9 @@ namespace WindowsControlLibrary
 		public event ListViewEditEventHandler ItemBearbeiten;
 		public event ListViewEditEventHandler ItemLöschen;
 
+		/// <summary>Whether new rows may be added (the add action is offered).</summary>
+		public bool AllowNew { get; set; } = true;
+
 		/// <summary>What a double click on a row does: BearbeiteListViewItem edits it.</summary>
 		public ItemActivateAktion ItemActivateAktion { get; set; } = ItemActivateAktion.BearbeiteListViewItem;
 
@@ -42,7 +45,7 @@ namespace WindowsControlLibrary
 			base.OnKeyDown(e);
 			if (Protected)
 				return;
-			if (e.KeyCode == Keys.Insert && ItemHinzufügen != null)
+			if (e.KeyCode == Keys.Insert && AllowNew && ItemHinzufügen != null)
 				ItemHinzufügen(this, new ListViewEditEventArgs());
 			else if (e.KeyCode == Keys.Enter && SelectedItems.Count > 0 && ItemBearbeiten != null)
 				ItemBearbeiten(this, new ListViewEditEventArgs(SelectedItems[0]));

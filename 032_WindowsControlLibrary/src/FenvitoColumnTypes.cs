@@ -39,6 +39,7 @@ namespace WindowsControlLibrary
 		DATE = Date,
 		TDate = Date,
 		Datum = Date,
+		Menge = Decimal,
 		Int = Integer,
 		Int32 = Integer,
 		Default = String,

@@ -42,6 +42,14 @@ namespace Fenvito.Base
 			Load();
 		}
 
+		/// <summary>A record of the parent read from a row the caller's reader stands on.</summary>
+		protected FenvitoDatenklasse(FenvitoDatenklasse parent, IDataReaderEx rd, int id)
+		{
+			this.parent = parent;
+			this.id = id;
+			LoadFields(rd);
+		}
+
 		/// <summary>A new record that belongs to the parent record a mask shows.</summary>
 		protected FenvitoDatenklasse(IDatensatz parent) : this(parent as FenvitoDatenklasse)
 		{

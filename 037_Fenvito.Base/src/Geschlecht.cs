@@ -6,6 +6,7 @@ namespace Fenvito.Base
 		Maskulin,
 		Männlich = Maskulin,
 		Weiblich,
+		Feminim = Weiblich,
 		Sächlich,
 		SächlichMännlich,
 		Plural,

@@ -7,5 +7,10 @@ namespace Fenvito.Dal
 		{
 			return new QueryFunction("COUNT(*)");
 		}
+
+		public QueryFunction Sum(TableColumn column)
+		{
+			return new QueryFunction("SUM(" + column.QualifiedName + ")");
+		}
 	}
 }

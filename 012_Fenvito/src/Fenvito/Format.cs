@@ -34,9 +34,14 @@ namespace Fenvito
 		}
 
 		/// <summary>
-		/// A quantity with the decimal places the settings give (FenvitoEinrichtung.MengenangabenNKS),
+		/// A quantity (Menge, NKSMinAnzeige) with the decimal places the settings give (FenvitoEinrichtung.MengenangabenNKS),
 		/// fewer where the value has fewer: 2 places give 10 → "10", 2.5 → "2.5", 1.256 → "1.26".
 		/// </summary>
+		public static string Menge(decimal wert)
+		{
+			return NKSMinAnzeige(wert);
+		}
+
 		public static string NKSMinAnzeige(decimal wert)
 		{
 			int nks = WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().MengenangabenNKS;

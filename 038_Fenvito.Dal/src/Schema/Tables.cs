@@ -33,6 +33,8 @@ namespace Fenvito.Dal.Schema
 		public static readonly ArtikeloptionTable Artikeloption = new ArtikeloptionTable();
 		public static readonly KundenkategorienzuordnungTable Kundenkategorienzuordnung = new KundenkategorienzuordnungTable();
 		public static readonly TermineTable Termine = new TermineTable();
+		public static readonly ProjektressourcenTable Projektressourcen = new ProjektressourcenTable();
+		public static readonly ProjektstundenTable Projektstunden = new ProjektstundenTable();
 		public static readonly KontakteTable Kontakte = new KontakteTable();
 		public static readonly KundendokumenteTable Kundendokumente = new KundendokumenteTable();
 		public static readonly AnsprechpartnerTable Ansprechpartner = new AnsprechpartnerTable();

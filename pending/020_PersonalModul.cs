@@ -1,6 +1,11 @@
 // Scaffold: the classes of 020_PersonalModul's files still left out (their window is not built yet) that joined code names.
 using System;
 
+using System.Collections;
+using System.Windows.Forms;
+using Benutzerverwaltung;
+using CallaTia;
+using WindowsControlLibrary;
 namespace PersonalModul
 {
 	public class PersonalPicker : WindowsControlLibrary.BasePicker
@@ -14,16 +19,71 @@ namespace PersonalModul
 
 	public class PersonalFormular : WindowsControlLibrary.FenvitoBaseForm
 	{
+		public PersonalFormular(Benutzerverwaltung.User user) : base(user, CallaTia.LizenzTyp.WaWi) { throw new NotImplementedException(); }
 		public PersonalFormular(Benutzerverwaltung.User user, bool suche, string searchstring) : base(CallaTia.LizenzTyp.WaWi_Personal, "") { throw new NotImplementedException(); }
 	}
 
 	public class BewerberFormular : WindowsControlLibrary.FenvitoBaseForm
 	{
+		public BewerberFormular(Benutzerverwaltung.User user) : base(user, CallaTia.LizenzTyp.WaWi) { throw new NotImplementedException(); }
 		public BewerberFormular(Benutzerverwaltung.User user, int id) : base(CallaTia.LizenzTyp.WaWi_Personal, "") { throw new NotImplementedException(); }
 	}
 
 	public class LeiharbeiterFormular : WindowsControlLibrary.FenvitoBaseForm
 	{
+		public LeiharbeiterFormular() : base(CallaTia.LizenzTyp.WaWi, "") { throw new NotImplementedException(); }
 		public LeiharbeiterFormular(Benutzerverwaltung.User user, bool suche, string searchstring) : base(CallaTia.LizenzTyp.WaWi_Personal, "") { throw new NotImplementedException(); }
 	}
+
+}
+
+namespace PersonalModul
+{
+
+
+}
+
+namespace Unternehmensstruktur
+{
+
+
+}
+
+namespace AusstattungsModul
+{
+	public class AusstattungsFormular : FenvitoBaseForm
+	{
+		public AusstattungsFormular(User user) : base(user, LizenzTyp.WaWi)
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PersonalModul
+{
+	public class ArbeitszeitFormular : FenvitoBaseForm
+	{
+		public ArbeitszeitFormular() : base(LizenzTyp.WaWi, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+
+
+
+	public class PersonalEinrichtungDialog : FenvitoBaseForm
+	{
+		public PersonalEinrichtungDialog(User user) : base(user, LizenzTyp.WaWi)
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+}
+
+namespace Unternehmensstruktur
+{
+
 }

@@ -11,6 +11,11 @@ namespace FiBuModul
 	/// </summary>
 	public class BilanzaufbauFormular : FenvitoBaseForm
 	{
+		/// <summary>The window opened from the menu, not as a search.</summary>
+		public BilanzaufbauFormular(User user) : this(user, false, BilanzSeite.Aktiva)
+		{
+		}
+
 		public BilanzaufbauFormular(User user, bool suche, BilanzSeite seite)
 			: base(user, CallaTia.LizenzTyp.RW)
 		{

@@ -8,6 +8,11 @@ namespace WindowsControlLibrary
 		/// <summary>Decimal places shown for quantities.</summary>
 		public int MengenangabenNKS = 2;
 
+		/// <summary>Decimal places of unit prices.</summary>
+		public int EinzelpreiseNKS = 2;
+
+		/// <summary>The remote-support program started from the help menu.</summary>
+		public string FernsteuerungsExecutable = "";
 		/// <summary>Decimal places of quantities in production planning's displays.</summary>
 		public int MengenAngabenNKS_PPS = 2;
 

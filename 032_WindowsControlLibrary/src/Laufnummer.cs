@@ -1,30 +1,66 @@
-using System.Collections;
+using System;
+using System.Collections.Generic;
 using Benutzerverwaltung;
-using Fenvito.Dal.Schema;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>
-	/// Running numbers of records: the next number is one above the highest number already in the
-	/// table's number column ("1" in an empty table). Since the numbers are counted from the rows
-	/// themselves, setting or releasing a number needs nothing stored besides the record.
-	/// </summary>
+	/// <summary>A running number of the tenant (table laufendenummern): its name and current value.</summary>
 	public class Laufnummer
 	{
-		public static string GetLaufendeNummer(string name, Table tabelle, Column spalte)
+		private readonly string bez;
+		private readonly int kategorie;
+		private readonly int nummernindex;
+		private string wert;
+
+		private Laufnummer(string bez, string wert, int kategorie, int nummernindex)
+		{
+			this.bez = bez;
+			this.wert = wert;
+			this.kategorie = kategorie;
+			this.nummernindex = nummernindex;
+		}
+
+		public string Bezeichnung { get { return bez; } }
+
+		public string Wert
+		{
+			get { return wert; }
+			set { wert = value; }
+		}
+
+		/// <summary>All running numbers of the logged-in user's tenant.</summary>
+		public static Laufnummer[] GetAll()
+		{
+			List<Laufnummer> list = new List<Laufnummer>();
+			using (DataReaderEx rs = User.Current.Datenbankverbindung.getResultReaderEx("SELECT aBez, aWert, eKategorie, Nummernindex FROM laufendenummern ORDER BY eKategorie, Nummernindex"))
+				while (rs.Read())
+					list.Add(new Laufnummer(rs.GetString(0), rs.GetString(1), rs.GetInt32(2), rs.GetInt32(3)));
+			return list.ToArray();
+		}
+
+		public void Save()
+		{
+			User.Current.Datenbankverbindung.nonquery("UPDATE laufendenummern SET aWert=@wert WHERE eKategorie=@kat AND Nummernindex=@idx",
+				new Parameter("wert", wert), new Parameter("kat", kategorie), new Parameter("idx", nummernindex));
+		}
+
+		/// <summary>
+		/// The next running number of records: one above the highest number already in the
+		/// table's number column ("1" in an empty table).
+		/// </summary>
+		public static string GetLaufendeNummer(string name, Fenvito.Dal.Schema.Table tabelle, Fenvito.Dal.Schema.Column spalte)
 		{
 			long max = 0;
-			IList werte = User.Current.Datenbankverbindung.getSingleColumn("SELECT " + spalte.ColumnName + " FROM " + tabelle.TableName);
-			foreach (object wert in werte)
+			foreach (object w in User.Current.Datenbankverbindung.getSingleColumn("SELECT " + spalte.ColumnName + " FROM " + tabelle.TableName))
 			{
 				long n;
-				if (wert != null && long.TryParse(wert.ToString().Trim(), out n) && n > max)
+				if (w != null && long.TryParse(w.ToString().Trim(), out n) && n > max)
 					max = n;
 			}
 			return (max + 1).ToString();
 		}
 
-		/// <summary>The number is taken by the record saved with it.</summary>
+		/// <summary>The number is taken by the record saved with it (numbers are counted from the rows).</summary>
 		public static void SetNummer(string nummer, string name)
 		{
 		}

@@ -22,6 +22,21 @@ namespace Mandanten
 		private string fenvitoVersion;
 		private readonly int defaultLandID;
 
+		private int einrichtungsstatus;
+
+		/// <summary>How far the first setup of the tenant has got; 0 when it is done (mandant.eEinrichtungsstatus).</summary>
+		public int Einrichtungsstatus
+		{
+			get { return einrichtungsstatus; }
+			set { einrichtungsstatus = value; }
+		}
+
+		/// <summary>Stores the setup status.</summary>
+		public void Save()
+		{
+			dbc.nonquery("UPDATE mandant SET eEinrichtungsstatus=@s", new Parameter("s", einrichtungsstatus));
+		}
+
 		public Mandant(DB_Connection dbc)
 		{
 			this.dbc = dbc;
@@ -43,6 +58,7 @@ namespace Mandanten
 			sprachID = row == null ? 0 : Convert.ToInt32(row[1]);
 			anschrift.BundID = DB_Connection.DBToInt(dbc.gettext("SELECT BundID FROM mandant"));
 			defaultLandID = DB_Connection.DBToInt(dbc.gettext("SELECT LandID FROM mandant"));
+			einrichtungsstatus = DB_Connection.DBToInt(dbc.gettext("SELECT eEinrichtungsstatus FROM mandant"));
 		}
 
 		public string Datenbank { get { return datenbank; } }

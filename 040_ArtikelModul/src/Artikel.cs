@@ -7,7 +7,8 @@ namespace ArtikelModul
 	/// <summary>A variant of an article (table varianten).</summary>
 	public class Artikel : IPrüfling
 	{
-		private readonly BasisArtikel basisArtikel;
+		private BasisArtikel basisArtikel;
+		private int basisArtikelID;
 		private int id;
 		private string artikelnummer;
 		private string bezeichnung;
@@ -57,6 +58,8 @@ namespace ArtikelModul
 				a.bezeichnung = rd.GetString("aBez");
 				a.prüfplanID = rd.GetNullsafeInt("pruefplanID");
 				a.zeichnungsnummer = rd.GetString("aZeichnungsnummer");
+				a.basisArtikelID = rd.GetNullsafeInt("BasisArtikelID");
+				a.EKP = rd.GetDecimal("fpEKP");
 				if (cacheDataFromDB)
 					cache[id] = a;
 				return a;
@@ -107,7 +110,13 @@ namespace ArtikelModul
 		/// <summary>The article the variant belongs to (null for a variant read without it).</summary>
 		public BasisArtikel BasisArtikel
 		{
-			get { return basisArtikel; }
+			get
+			{
+				// Load reads the variant alone; its article is read when it is first asked for.
+				if (basisArtikel == null && basisArtikelID != 0)
+					basisArtikel = new BasisArtikel(User.Current, basisArtikelID);
+				return basisArtikel;
+			}
 		}
 
 		/// <summary>The purchase price and the date it was last paid.</summary>

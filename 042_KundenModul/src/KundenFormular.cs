@@ -13,6 +13,15 @@ namespace KundenModul
 		/// <summary>The search panel with the customer's contact persons.</summary>
 		public GeschäftspartnerSuchPanel ucSuchPanel = new GeschäftspartnerSuchPanel();
 
+		/// <summary>The window opened from the menu, not as a search.</summary>
+		public KundenFormular(Benutzerverwaltung.User user) : this(false, "")
+		{
+		}
+
+		public KundenFormular() : this(false, "")
+		{
+		}
+
 		public KundenFormular(bool suche, string nummer)
 		{
 			this.suche = suche;

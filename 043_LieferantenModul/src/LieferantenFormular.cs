@@ -15,6 +15,11 @@ namespace LieferantenModul
 		/// <summary>The search panel with the supplier's contact persons.</summary>
 		public GeschäftspartnerSuchPanel ucSuchPanel = new GeschäftspartnerSuchPanel();
 
+		/// <summary>The window opened from the menu, not as a search.</summary>
+		public LieferantenFormular(LieferantenTyp typ) : this(typ, false, "")
+		{
+		}
+
 		public LieferantenFormular(LieferantenTyp typ, bool suche, string nummer)
 		{
 			this.typ = typ;

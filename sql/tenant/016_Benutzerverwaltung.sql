@@ -13,7 +13,9 @@ CREATE TABLE IF NOT EXISTS User (
   PersID INT NULL,
   bEingeloggt TINYINT(1) NOT NULL DEFAULT 0,
   CurrentPort INT NOT NULL DEFAULT 0,
-  dateEingeloggt DATETIME NULL
+  dateEingeloggt DATETIME NULL,
+  eBenutzertyp INT NOT NULL DEFAULT 0,
+  eRechte INT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS DbVerbindungen (
@@ -37,4 +39,16 @@ CREATE TABLE IF NOT EXISTS Benutzereinstellung (
   aName VARCHAR(255) NOT NULL,
   aWert TEXT NULL,
   PRIMARY KEY (UserID, aKlasse, aName)
+);
+
+-- Where each window of a user was left.
+CREATE TABLE IF NOT EXISTS Fensterwerte (
+  UserID INT NOT NULL,
+  aFenster VARCHAR(255) NOT NULL,
+  links INT NOT NULL DEFAULT 0,
+  oben INT NOT NULL DEFAULT 0,
+  breite INT NOT NULL DEFAULT 0,
+  hoehe INT NOT NULL DEFAULT 0,
+  bMaximiert TINYINT(1) NOT NULL DEFAULT 0,
+  PRIMARY KEY (UserID, aFenster)
 );

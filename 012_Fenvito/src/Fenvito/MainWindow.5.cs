@@ -3,10 +3,9 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using WindowsControlLibrary;
 using Benutzerverwaltung;
-using DatabaseLibrary;
-using Textverwaltung;
 using System.ComponentModel;
 using CallaTia;
+using LicenseException = CallaTia.LicenseException;
 using BuchungModul;
 
 using WindowsControlLibrary.Interface;
@@ -19,8 +18,6 @@ using FiBuModul;
 using EinkaufsModul;
 using PersonalModul;
 using PPS;
-using CallaTia.Lagerverwaltung;
-using WaWi.Bedarfsliste;
 using PPS.Ressourcen.Pool;
 using PPS.Ressourcen;
 using PPS.Planung.Technologien;
@@ -816,7 +813,7 @@ namespace Fenvito
 				if (MdiHelper.BeginAddChild(typeof(ResPoolFormular), true, ResPoolFormular.TextArbeitskraftpools))
 				{
 					this.WindowState = FormWindowState.Maximized;
-					ResPoolFormular child = new ResPoolFormular(PoolTyp.Arbeitsplatzpool);
+					ResPoolFormular child = new ResPoolFormular(PoolTyp.LohnPool);
 					MdiHelper.EndAddChild(child);
 				}
 			}
@@ -836,7 +833,7 @@ namespace Fenvito
 				if (MdiHelper.BeginAddChild(typeof(ResPoolFormular), true, ResPoolFormular.TextMaschinenpools))
 				{
 					this.WindowState = FormWindowState.Maximized;
-					ResPoolFormular child = new ResPoolFormular(PoolTyp.Maschinenpool);
+					ResPoolFormular child = new ResPoolFormular(PoolTyp.MaschinenPool);
 					MdiHelper.EndAddChild(child);
 				}
 			}

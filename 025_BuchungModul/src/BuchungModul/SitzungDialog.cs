@@ -11,6 +11,11 @@ namespace BuchungModul
 		private readonly User user;
 		private readonly bool suche;
 
+		/// <summary>The window opened from the menu, not as a search.</summary>
+		public SitzungDialog(User user) : this(user, false)
+		{
+		}
+
 		public SitzungDialog(User user, bool suche)
 		{
 			this.user = user;

@@ -23,6 +23,12 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>Whether the text is rich text (RTF).</summary>
+		public static bool IsRichText(string text)
+		{
+			return IsRtf(text);
+		}
+
 		/// <summary>The second (rich) text appended to the first, as RTF.</summary>
 		public static string ConcatRtf(string rtf1, string rtf2)
 		{

@@ -161,6 +161,16 @@ namespace WindowsControlLibrary
 			return reader.IsDBNull(reader.GetOrdinal(name));
 		}
 
+		public string GetNullsafeString(int i)
+		{
+			return reader.IsDBNull(i) ? "" : Convert.ToString(reader.GetValue(i));
+		}
+
+		public decimal GetDecimal(int i)
+		{
+			return reader.IsDBNull(i) ? 0 : Convert.ToDecimal(reader.GetValue(i));
+		}
+
 		public DateTime GetDateTime(int i)
 		{
 			return Convert.ToDateTime(reader.GetValue(i));

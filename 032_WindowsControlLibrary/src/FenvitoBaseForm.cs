@@ -39,6 +39,9 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buLöschen;
 		/// <summary>Copies the shown record; hidden unless the mask shows it.</summary>
 		protected ToolBarButton buKopieren;
+		protected ToolBarButton buRefresh;
+		/// <summary>The menu entry that shows the record's change history.</summary>
+		protected MenuItem miDatensatzÄnderungen = new MenuItem("Datensatzänderungen");
 		protected ToolBarButton buTrenner;
 		protected ToolBarButton buDrucken;
 		protected ToolBarButton buSchnelldrucken;
@@ -117,6 +120,9 @@ namespace WindowsControlLibrary
 			buLöschen = ToolbarButton("Löschen");
 			buKopieren = ToolbarButton("Kopieren");
 			buKopieren.Visible = false;
+			buRefresh = ToolbarButton("Aktualisieren");
+			buRefresh.Visible = false;
+			miDatensatzÄnderungen.Click += delegate { ÄnderungsHistorie(); };
 			buTrenner = new ToolBarButton();
 			buTrenner.Style = ToolBarButtonStyle.Separator;
 			toolBar.Buttons.Add(buTrenner);
@@ -384,6 +390,15 @@ namespace WindowsControlLibrary
 			UpdateButtons();
 		}
 
+		/// <summary>Called before a list's context menu opens (right click), to set up its entries.</summary>
+		protected virtual void BeforeShowContextMenu(FenvitoListView listView) { }
+
+		/// <summary>Takes over the settings the user kept for the mask.</summary>
+		protected virtual void BenutzereinstellungenLaden() { }
+
+		/// <summary>Keeps the mask's settings for the user; called when the mask is disposed.</summary>
+		protected virtual void BenutzereinstellungenSpeichern() { }
+
 		/// <summary>Shows the overview of the record's changes.</summary>
 		protected virtual void ÄnderungsÜbersicht() { }
 
@@ -399,6 +414,7 @@ namespace WindowsControlLibrary
 			else if (e.Button == buVerwerfen) Verwerfenabfrage();
 			else if (e.Button == buLöschen) Löschen();
 			else if (e.Button == buKopieren) Kopieren();
+			else if (e.Button == buRefresh) Neuladen();
 			else if (e.Button == buDrucken) Drucken();
 			else if (e.Button == buSchnelldrucken) Schnelldrucken();
 			else if (e.Button == buÄnderungen) ÄnderungsHistorie();
@@ -416,6 +432,8 @@ namespace WindowsControlLibrary
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && !DesignMode && User.Current != null && lizenz != null)
+				BenutzereinstellungenSpeichern();
 			if (lizenz != null)
 			{
 				Lizenzen.CloseLicense(lizenz);

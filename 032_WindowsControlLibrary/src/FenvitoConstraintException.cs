@@ -2,7 +2,9 @@ using System;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>The database refused a change because other records refer to the record (foreign key).</summary>
+	/// <summary>
+	/// The record is still referenced (or references a missing record).
+	/// </summary>
 	public class FenvitoConstraintException : ApplicationException
 	{
 		public FenvitoConstraintException() : base()

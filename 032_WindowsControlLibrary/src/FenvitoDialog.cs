@@ -42,6 +42,12 @@ namespace WindowsControlLibrary
 			base.OnLayout(e);
 		}
 
+		/// <summary>Validates every control of the container; false when one refuses its input.</summary>
+		protected bool ValidateAllControls(Control container)
+		{
+			return FenvitoDialogHelper.ValidateAllControls(container);
+		}
+
 		/// <summary>A protected dialog only shows its data: OK is off.</summary>
 		public virtual bool Geschützt
 		{

@@ -1,9 +1,10 @@
 namespace WindowsControlLibrary
 {
-	/// <summary>Which business partners a supplier picker offers.</summary>
+	/// <summary>A supplier or a manufacturer.</summary>
 	public enum LieferantenTyp
 	{
 		Lieferant,
-		Hersteller
+		Hersteller,
+		Beides
 	}
 }

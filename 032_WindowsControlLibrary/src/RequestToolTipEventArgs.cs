@@ -3,6 +3,8 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
+	public delegate void RequestToolTipEventHandler(object sender, RequestToolTipEventArgs e);
+
 	/// <summary>
 	/// A list item's tool tip asked for: the item, the text shown last, and the new text (null: none).
 	/// </summary>

@@ -27,7 +27,8 @@ CREATE TABLE IF NOT EXISTS anschrift (
   aPLZ VARCHAR(32) NOT NULL DEFAULT '',
   aOrt VARCHAR(255) NOT NULL DEFAULT '',
   aBundesland VARCHAR(255) NOT NULL DEFAULT '',
-  LandID INT NULL
+  LandID INT NULL,
+  BundID INT NULL
 );
 
 -- The federal state of an address (read by 017's Intrastat report).

@@ -7,7 +7,7 @@ namespace Benutzerverwaltung
 	/// The logged-in user: his own connection to the tenant database, opened with his login and
 	/// password, and his row in the table User.
 	/// </summary>
-	public class User : I_User
+	public class User : I_User, WindowsControlLibrary.IDatabaseRow
 	{
 		private static User current;
 		private readonly DB_Connection dbc;
@@ -218,6 +218,23 @@ namespace Benutzerverwaltung
 			dbc.nonquery("REPLACE INTO Benutzereinstellung (UserID,aKlasse,aName,aWert) VALUES (@id,@klasse,@name,@wert)",
 				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name), new Parameter("wert", wert.ToString()));
 		}
+
+		/// <summary>A date the user keeps for a class of the program (table Benutzereinstellung).</summary>
+		public DateTime GetDateValue(Type klasse, string name, DateTime standard)
+		{
+			string wert = dbc.gettext("SELECT aWert FROM Benutzereinstellung WHERE UserID=@id AND aKlasse=@klasse AND aName=@name",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name));
+			DateTime d;
+			return wert != null && DateTime.TryParseExact(wert, "yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out d) ? d : standard;
+		}
+
+		public void SetDateValue(Type klasse, string name, DateTime wert)
+		{
+			dbc.nonquery("REPLACE INTO Benutzereinstellung (UserID,aKlasse,aName,aWert) VALUES (@id,@klasse,@name,@wert)",
+				new Parameter("id", id), new Parameter("klasse", klasse.FullName), new Parameter("name", name),
+				new Parameter("wert", wert.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)));
+		}
+
 
 		/// <summary>A setting the user keeps for a class of the program (table Benutzereinstellung).</summary>
 		public bool GetBoolValue(Type klasse, string name, bool standard)

@@ -13,6 +13,24 @@ namespace Benutzerverwaltung
 
 		public event EventHandler ContentChanged;
 
+		/// <summary>The user whose tenant the picker lists.</summary>
+		public User User { get; set; }
+
+		/// <summary>Whether no user may be chosen.</summary>
+		public bool AllowEmpty { get; set; }
+
+		/// <summary>The chosen user's login name ("" for none).</summary>
+		public string Nummer
+		{
+			get { Eintrag e = cob.SelectedItem as Eintrag; return e == null ? "" : e.Name; }
+			set
+			{
+				for (int i = 0; i < cob.Items.Count; i++)
+					if (((Eintrag)cob.Items[i]).Name == value)
+						cob.SelectedIndex = i;
+			}
+		}
+
 		/// <summary>Another user was chosen.</summary>
 		public event EventHandler AuswahlGeändert;
 

@@ -5,6 +5,7 @@ namespace CallaTia
 	{
 		View,
 		Update,
+		RW = Update,
 		/// <summary>Any access level: asks only whether the role is held.</summary>
 		None,
 		New,

@@ -5,5 +5,6 @@ namespace WindowsControlLibrary.Interface
 	{
 		TeilnehmerTyp TeilnehmerTyp { get; set; }
 		int TeilnehmerID { get; set; }
+		int ProjektID { get; set; }
 	}
 }

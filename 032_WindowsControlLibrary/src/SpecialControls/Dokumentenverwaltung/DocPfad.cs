@@ -25,5 +25,7 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		public string Lieferanten { get { return Pfad("Lieferanten"); } }
 
 		public string Artikel { get { return Pfad("Artikel"); } }
+
+		public string Projekte { get { return Pfad("Projekte"); } }
 	}
 }

@@ -1,0 +1,89 @@
+using System;
+using System.Linq;
+using Benutzerverwaltung;
+using PIMModul;
+using PIMModul.Erinnerung;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class PIMModulTests
+	{
+		[Fact]
+		public void TerminWirdMitUhrzeitGespeichert()
+		{
+			User u = Datenbank.User;
+			Termin t = new Termin(u);
+			t.Betreff = "Besprechung";
+			t.TerminBeginn = new DateTime(2024, 5, 2, 10, 0, 0);
+			t.TerminEnde = new DateTime(2024, 5, 2, 11, 0, 0);
+			t.OhneUhrzeit = false;
+			t.Save();
+
+			Assert.Equal("2024-05-02 10:00:00", u.Datenbankverbindung.gettext("SELECT DATE_FORMAT(dateUhrzeit,'%Y-%m-%d %H:%i:%s') FROM termine WHERE TerminID=" + t.ID));
+			Termin geladen = new Termin(u, t.ID);
+			Assert.Equal("Besprechung", geladen.Betreff);
+			Assert.Equal(new DateTime(2024, 5, 2, 11, 0, 0), geladen.TerminEnde);
+		}
+
+		[Fact]
+		public void ZugesandterTerminErscheintBeimEmpfänger()
+		{
+			User u = Datenbank.User;
+			Termin t = new Termin(u);
+			t.Betreff = "Weitergeleitet";
+			t.Save();
+			SendenAn s = new SendenAn(t.ID, u.ID + 1000, u.ID);
+
+			SendenAn.ZusendungsTermin[] liste = SendenAn.GetTerminzusendungen();
+			Assert.Contains(liste, z => z.ID == t.ID && z.Betreff == "Weitergeleitet");
+
+			// Once the recipient has seen it, it goes back to the sender, not to the recipient.
+			s.angeschaut = true;
+			s.Save();
+			Assert.DoesNotContain(SendenAn.GetTerminzusendungen(), z => z.ID == t.ID);
+		}
+	
+		[Fact]
+		public void VerpassterTerminKommtInDieErinnerung()
+		{
+			User u = Datenbank.User;
+			Termin t = new Termin(u);
+			t.Betreff = "Gestern";
+			DateTime gestern = u.Datenbankverbindung.GetDate().AddDays(-1);
+			t.TerminBeginn = gestern.AddHours(9);
+			t.TerminEnde = gestern.AddHours(10);
+			t.OhneUhrzeit = false;
+			t.Save();
+			Termin erledigt = new Termin(u);
+			erledigt.Betreff = "Erledigt";
+			erledigt.TerminBeginn = gestern.AddHours(9);
+			erledigt.TerminEnde = gestern.AddHours(10);
+			erledigt.Erledigt = true;
+			erledigt.Save();
+
+			PIMModul.Erinnerung.Erinnerung e = new PIMModul.Erinnerung.Erinnerung(u);
+			e.ErinnerungsTermineLaden();
+
+			Assert.Contains(e.VerpassteErinnerungsliste.Cast<Termin>(), x => x.ID == t.ID);
+			Assert.DoesNotContain(e.VerpassteErinnerungsliste.Cast<Termin>(), x => x.ID == erledigt.ID);
+			Assert.DoesNotContain(e.Erinnerungsliste.Cast<Termin>(), x => x.ID == t.ID);
+		}
+
+		[Fact]
+		public void GeburtstagHeuteWirdGezählt()
+		{
+			User u = Datenbank.User;
+			u.SetIntValue(typeof(TermineSuchDialog), "GeburtstageCobErinnern", 0);
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=9003; INSERT INTO personal (PersID,aName,dateGeburtstag) VALUES (9003,'Jubilar',DATE_SUB(CURDATE(), INTERVAL 40 YEAR));", Datenbank.Tenant);
+
+			int anzahl = new PIMModul.Erinnerung.Erinnerung(u).GeburtstagslisteLaden();
+			Assert.True(anzahl >= 1);
+
+			// With the reminder switched off nothing is counted.
+			u.SetIntValue(typeof(TermineSuchDialog), "GeburtstageCbErinnern", 0);
+			Assert.Equal(0, new PIMModul.Erinnerung.Erinnerung(u).GeburtstagslisteLaden());
+			u.SetIntValue(typeof(TermineSuchDialog), "GeburtstageCbErinnern", 1);
+		}
+	}
+}

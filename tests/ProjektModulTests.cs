@@ -1,0 +1,229 @@
+using System;
+using System.Linq;
+using Benutzerverwaltung;
+using ProjektModul;
+using ProjektModul.Aufgaben;
+using ProjektModul.ProjektPlan;
+using ProjektModul.ProjektTagebuch;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	public class ProjektModulTests
+	{
+		[Fact]
+		public void GebuchteStundenGebenPersonalkosten()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=9002; INSERT INTO personal (PersID,aName,Verrechnung) VALUES (9002,'Muster',50);"
+				+ "INSERT INTO projektressourcen (ProjektRessourcenID,ProjektID,PersID,fpSollstunden) VALUES (" + (9000 + p.ID) + "," + p.ID + ",9002,40);"
+				+ "INSERT INTO projektstunden (ProjektRessourcenID,dateDatum,fpStunden) VALUES (" + (9000 + p.ID) + ",'2024-03-01',10);", Datenbank.Tenant);
+
+			Assert.Equal(500m, ProjektBudgets.Personalkosten(p, new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)));
+			// Against a plan of 800 for 2024, 300 are left.
+			ProjektPlanung plan = new ProjektPlanung(p, 2024);
+			plan.Personalkosten = 800;
+			plan.Save();
+			Assert.Equal(300m, ProjektBudgets.SaldoPersonalkosten(p, new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)));
+			// Hours outside the period count nothing.
+			Assert.Equal(0m, ProjektBudgets.Personalkosten(p, new DateTime(2024, 4, 1), new DateTime(2024, 12, 31)));
+		}
+
+		[Fact]
+		public void ProjektWirdGespeichertUndGeladen()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			p.Nummer = "P-" + p.ID;
+			p.Bezeichnung = "Umbau";
+			p.Start = new FenvitoDate(new DateTime(2024, 1, 1));
+			p.Abschluss = new FenvitoDate(new DateTime(2024, 6, 30));
+			p.Sperre = true;
+			p.Sollstunden = 120;
+			p.ProjektPlanung.Personalkosten = 3000;
+			Assert.True(p.SaveFirst());
+
+			Projekt geladen = new Projekt(p.ID);
+			Assert.Contains(geladen.History.Einträge, e => e.Feld == "Bezeichnung" && (string)e.NeuerWert == "Umbau");
+			Assert.Equal("Umbau", geladen.Bezeichnung);
+			Assert.Equal(new DateTime(2024, 6, 30), geladen.Abschluss.Date);
+			Assert.True(geladen.Sperre);
+			Assert.Equal(120m, geladen.Sollstunden);
+			Assert.Equal(geladen.ID, Projekt.GetProjektbyNumber(u, "P-" + p.ID).ID);
+			Assert.Equal(StatusTyp.abgeschlossen, Projekt.GetStatus(geladen.Start, geladen.Abschluss, new DateTime(2024, 7, 1)));
+
+			// A second project may not take the same number.
+			Projekt zweites = new Projekt();
+			zweites.Nummer = "P-" + p.ID;
+			Assert.Throws<ApplicationException>(() => zweites.SaveFirst());
+			zweites.Reject();
+			Assert.True(zweites.Deleted);
+		}
+
+		[Fact]
+		public void TagebuchEintragWirdGespeichertUndBeiSperreAbgelehnt()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			ProjektTagebuch tb = new ProjektTagebuch(p, u.Datenbankverbindung);
+			tb.AddEintragToTagebuch("Kickoff", "Auftakt", new FenvitoDate(new DateTime(2024, 3, 1)), 1);
+			tb.Save();
+			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM ProjektTagebuchEintrag WHERE ProjektID=" + p.ID + " AND aName='Kickoff'"));
+
+			p.Sperre = true;
+			Assert.Throws<Exception>(() => tb.AddEintragToTagebuch("Später", "", new FenvitoDate(new DateTime(2024, 3, 2)), 1));
+		}
+
+		[Fact]
+		public void ProjektplanSchritteWerdenFortlaufendNummeriert()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			ProjektSchritt a = new ProjektSchritt { ProjektPlanID = p.ID, Bezeichnung = "Planung", Notizen = "" };
+			a.Save();
+			ProjektSchritt b = new ProjektSchritt { ProjektPlanID = p.ID, Bezeichnung = "Bau", Notizen = "" };
+			b.Save();
+
+			var schritte = Projektplan.Load(p.ID);
+			Assert.Equal(2, schritte.Count);
+			Assert.Equal("2", b.Nummer);
+			Assert.Contains(schritte, s => s.Bezeichnung == "Bau" && s.Nummer == "2");
+		}
+
+		[Fact]
+		public void ProjektSucheFindetNachNummer()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			p.Nummer = "SUCH-" + p.ID;
+			p.SaveFirst();
+
+			string sql = ProjektSuche.Suchen("SUCH-" + p.ID, ProjektSuche.Nummer, true, true, true, null, null, null);
+			Assert.StartsWith("Select pr.ProjektID,pr.Nummer,pr.aBezeichnung,pr.aBeschreibung,pr.dateStart,pr.dateAbschluss,p.aVName,p.aName from Projekte pr left join Personal p on pr.BearbeiterID=p.PersID  where 0=0 and ", sql);
+			Assert.Equal(p.ID.ToString(), u.Datenbankverbindung.gettext(sql));
+
+			// A project that starts in the future is open: a search for active ones leaves it out.
+			p.Start = new FenvitoDate(DateTime.Today.AddDays(10));
+			p.Abschluss = new FenvitoDate(new DateTime(9999, 1, 1));
+			p.SaveFirst();
+			Assert.Null(u.Datenbankverbindung.gettext(ProjektSuche.Suchen("SUCH-" + p.ID, ProjektSuche.Nummer, true, false, false, null, null, null)));
+			Assert.Equal(p.ID.ToString(), u.Datenbankverbindung.gettext(ProjektSuche.Suchen("SUCH-" + p.ID, ProjektSuche.Nummer, false, true, false, null, null, null)));
+		}
+	
+		[Fact]
+		public void AufgabenWerdenFortlaufendNummeriert()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');", Datenbank.Tenant);
+			Aufgabe a = new Aufgabe();
+			a.Bezeichnung = "Angebot schreiben";
+			a.Save();
+			Aufgabe b = new Aufgabe();
+			b.Save();
+
+			Assert.Equal(a.Nummer + 1, b.Nummer);
+			Assert.Equal("Angebot schreiben", u.Datenbankverbindung.gettext("SELECT aBezeichnung FROM aufgaben WHERE AufgabenID=" + a.ID));
+		}
+	
+		[Fact]
+		public void ProjektakteEnthältProjektUndSeineTermine()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			p.Nummer = "AKTE-" + p.ID;
+			// The mask always gives both dates (an empty completion date becomes 9999-01-01).
+			p.Start = new FenvitoDate(new DateTime(2024, 2, 1));
+			p.Abschluss = new FenvitoDate(new DateTime(9999, 1, 1));
+			p.SaveFirst();
+			PIMModul.Termin t = new PIMModul.Termin(u);
+			t.Betreff = "Abnahme";
+			t.TerminBeginn = new DateTime(2024, 5, 2, 10, 0, 0);
+			t.TerminEnde = new DateTime(2024, 5, 2, 11, 0, 0);
+			t.ProjektID = p.ID;
+			t.Save();
+
+			ProjektDruck druck = new ProjektDruck();
+			druck.SetSuchParams("AKTE-" + p.ID, ProjektSuche.Nummer, true, false, false, null, null, null);
+			druck.AktProjekt = p;
+			druck.NurAusgewähltesProjektAnzeigen = true;
+			druck.ProjektInfo = true;
+			druck.ProjektTermine = true;
+			druck.TermineVon = new DateTime(2024, 5, 1);
+			druck.TermineBis = new DateTime(2024, 5, 31);
+			System.Data.DataSet ds = druck.DataSetErzeugen();
+
+			Assert.Equal("AKTE-" + p.ID, ds.Tables["Projekt"].Rows[0]["nummer"]);
+			Assert.Equal(1, ds.Tables["Termine"].Rows.Count);
+			Assert.Equal("Abnahme", ds.Tables["Termine"].Rows[0]["Betreff"]);
+			Assert.StartsWith("Projektakte\r\nAlle aktiven Projekte", druck.BerichtsInformationen);
+		}
+	
+		[Fact]
+		public void AufgabensucheFindetAufgabeNachBezeichnung()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
+				+ "INSERT IGNORE INTO personal (PersID,aName,aVName) VALUES (9001,'Bearbeiter','');", Datenbank.Tenant);
+			// A top-level task as the task mask leaves it (its own main task), assigned to an employee.
+			Datenbank.Sql("DELETE FROM aufgaben WHERE AufgabenID=900; INSERT INTO aufgaben (AufgabenID,AufgabenNummer,HauptAufgabenID,aBezeichnung,BearbeiterID,eStatus,KategorienID) VALUES (900,900,900,'Dachrinne reinigen',9001,1,3);", Datenbank.Tenant);
+			Kategorie alle = new Kategorie(u, (int)KategorienTyp.AufgabenKategorien);
+			string sql = new Aufgabensuche().Suchen("Dachrinne*", AufgabenSuchfelder.Bezeichnung, null, null, null, null, null, null, true, false, alle);
+			System.Collections.IList ids = u.Datenbankverbindung.getSingleColumn(sql);
+			Assert.Contains("900", ids.Cast<object>().Select(x => x.ToString()));
+
+			// A finished task is left out unless finished ones are asked for.
+			Datenbank.Sql("UPDATE aufgaben SET eStatus=" + AufgabenStatus.Abgeschlossen.ID + " WHERE AufgabenID=900", Datenbank.Tenant);
+			ids = u.Datenbankverbindung.getSingleColumn(new Aufgabensuche().Suchen("Dachrinne*", AufgabenSuchfelder.Bezeichnung, null, null, null, null, null, null, true, false, alle));
+			Assert.DoesNotContain("900", ids.Cast<object>().Select(x => x.ToString()));
+		}
+	
+		[Fact]
+		public void UnteraufgabenNurEineEbeneTief()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
+				+ "INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');"
+				+ "INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID,Jahr) VALUES (0,2023);"
+				+ "INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID,Jahr,Monat) VALUES (0,2024,1);", Datenbank.Tenant);
+			// As the task mask does: the new task is saved at once, then with its assignee.
+			Aufgabe a = new Aufgabe();
+			a.Save();
+			a.Bearbeiter = new PersonalModul.Personal(9005);
+			a.Save();
+			Aufgabe b = new Aufgabe();
+			b.Save();
+			b.Bearbeiter = a.Bearbeiter;
+			b.HauptaufgabenID = a.ID;
+			b.Save();
+			Assert.Equal(a.ID.ToString(), u.Datenbankverbindung.gettext("SELECT HauptAufgabenID FROM aufgaben WHERE AufgabenID=" + b.ID));
+
+			// A sub-task can't be the main task of another one.
+			Aufgabe c = new Aufgabe();
+			Assert.Throws<WindowsControlLibrary.FenvitoIllegalOperationException>(() => c.HauptaufgabenID = b.ID);
+		}
+	
+		[Fact]
+		public void RessourceMitGebuchtenStunden()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');"
+				+ "INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID,Jahr) VALUES (0,2023);"
+				+ "INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID,Jahr,Monat) VALUES (0,2024,1);", Datenbank.Tenant);
+			Projekt p = new Projekt();
+			ProjektModul.Ressourcen.Ressource r = new ProjektModul.Ressourcen.Ressource(p.ID, 0);
+			r.Mitarbeiter = new PersonalModul.Personal(9005);
+			r.SollStunden = 40;
+			r.Save();
+			ProjektModul.Ressourcen.Projektstunde s = new ProjektModul.Ressourcen.Projektstunde(r);
+			s.Stunden = 8;
+			s.Save();
+
+			Assert.Equal(8m, r.IstStunden);
+			Assert.Single(ProjektModul.Ressourcen.RessourcenListen.GetProjektRessourcenListe(p.ID).Cast<object>());
+			Assert.Throws<ArgumentException>(() => r.SollStunden = -1);
+			Assert.Throws<ArgumentException>(() => new ProjektModul.Ressourcen.Projektstunde(r).Stunden = 0);
+		}
+	}
+}

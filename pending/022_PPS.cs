@@ -71,26 +71,6 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 	}
 }
 
-namespace PPS.Planung.Arbeitsgänge
-{
-	public class Arbeitsgang
-	{
-		public Arbeitsgang(int id) { throw new NotImplementedException(); }
-		public bool QueryEditmode() { throw new NotImplementedException(); }
-		public void LeaveEditmode() { throw new NotImplementedException(); }
-	}
-
-	public class EigenleistungRessourcen
-	{
-		public IRessourcenInterface Ressource { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-
-	public class ArbeitsgangPicker : WindowsControlLibrary.BasePicker
-	{
-		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string ArbeitsgangNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-}
 
 namespace PPS.Planung.Technologien.Zeitplanung
 {
@@ -110,6 +90,14 @@ namespace PPS.Planung.Technologien
 		public Technologie(int id) { throw new NotImplementedException(); }
 		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int ID { get { throw new NotImplementedException(); } }
+		public TechnologiepositionCollection Positioncollection { get { throw new NotImplementedException(); } }
+		public static bool IsGUID(string nummer) { throw new NotImplementedException(); }
+	}
+
+	public class TechnologiepositionCollection
+	{
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
 	}
 
 	public abstract class MatZuordnungBase
@@ -133,6 +121,7 @@ namespace PPS.Planung.Technologien
 	{
 		public TechPosMaterialCollection MaterialCollection { get { throw new NotImplementedException(); } }
 		public TechPosBaugruppenCollection BaugruppenCollection { get { throw new NotImplementedException(); } }
+		public PPS.Planung.Arbeitsgänge.Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } }
 	}
 
 	public class TechPosMaterialCollection
@@ -154,6 +143,7 @@ namespace PPS.Planung.Technologien
 
 	public class BaugruppenPosition : MatZuordnungBase
 	{
+		public Technologie Technologie { get { throw new NotImplementedException(); } }
 		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
@@ -336,17 +326,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	}
 }
 
-namespace PPS.Planung.Arbeitsgänge
-{
-
-	public class ArbeitsgangFormular : FenvitoBaseForm
-	{
-		public ArbeitsgangFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
 
 namespace PPS.Planung.Kapazitätsplanung
 {
@@ -431,5 +410,26 @@ namespace PPS.Stammdaten
 		{
 			throw new NotImplementedException();
 		}
+	}
+}
+
+namespace PPS.Planung.Arbeitsgänge
+{
+
+	public class ArbeitsgangFormular : FenvitoBaseForm
+	{
+		public ArbeitsgangFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Planung.Arbeitsgänge
+{
+	public class ArbeitsgangPicker : WindowsControlLibrary.BasePicker
+	{
+		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string ArbeitsgangNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }

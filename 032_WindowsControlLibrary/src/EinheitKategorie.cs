@@ -4,5 +4,14 @@ namespace WindowsControlLibrary
 	public class EinheitKategorie : EnumWrapper
 	{
 		public EinheitKategorie(int val, string bez) : base(val, bez) { }
+
+		public static readonly EinheitKategorie Menge = new EinheitKategorie(1, "Menge");
+		public static readonly EinheitKategorie Zeit = new EinheitKategorie(2, "Zeit");
+
+		/// <summary>The kind with this number, or null.</summary>
+		public static EinheitKategorie GetByID(int val)
+		{
+			return (EinheitKategorie)GetByID(typeof(EinheitKategorie), val);
+		}
 	}
 }

@@ -27,6 +27,12 @@ namespace WindowsControlLibrary
 			return Lade("SELECT * FROM einheit WHERE aKurzzeichen=@w", kurzzeichen);
 		}
 
+		/// <summary>The standard unit of this kind (einheit.eKategorie, the one marked bStandard first), or null.</summary>
+		public static Einheit GetStandardEinheit(EinheitKategorie kategorie)
+		{
+			return Lade("SELECT * FROM einheit WHERE eKategorie=@w ORDER BY bStandard DESC, EinheitID LIMIT 1", kategorie.ID);
+		}
+
 		private static Einheit Lade(string sql, object wert)
 		{
 			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(sql, new Parameter("w", wert)))

@@ -6,7 +6,7 @@ namespace WindowsControlLibrary
 	public class WertEinheit
 	{
 		private readonly decimal wert;
-		private readonly Einheit aktEinheit;
+		private Einheit aktEinheit;
 		private int einheitID;
 
 		public WertEinheit(decimal wert, Einheit einheit)
@@ -37,6 +37,21 @@ namespace WindowsControlLibrary
 		public Einheit AktEinheit
 		{
 			get { return aktEinheit; }
+			set { aktEinheit = value; }
+		}
+
+		/// <summary>Whether both have the same value and the same unit.</summary>
+		public bool IsIdentical(WertEinheit other)
+		{
+			return other != null && wert == other.wert && aktEinheit == other.aktEinheit && einheitID == other.einheitID;
+		}
+
+		/// <summary>The value times a number, in the same unit.</summary>
+		public static WertEinheit operator *(WertEinheit a, decimal faktor)
+		{
+			WertEinheit w = new WertEinheit(a.wert * faktor, a.aktEinheit);
+			w.einheitID = a.einheitID;
+			return w;
 		}
 
 		/// <summary>A value in the unit with this number (as the records keep it).</summary>

@@ -60,6 +60,8 @@ namespace ArtikelModul
 				a.zeichnungsnummer = rd.GetString("aZeichnungsnummer");
 				a.basisArtikelID = rd.GetNullsafeInt("BasisArtikelID");
 				a.EKP = rd.GetDecimal("fpEKP");
+				for (int i = 0; i < a.preisListe.Length; i++)
+					a.preisListe[i] = rd.GetDecimal("fpPreis" + (i + 1));
 				if (cacheDataFromDB)
 					cache[id] = a;
 				return a;
@@ -183,6 +185,12 @@ namespace ArtikelModul
 		{
 			get { return beschreibung; }
 			set { beschreibung = value; }
+		}
+
+		/// <summary>The unit sales price (the first of the price list).</summary>
+		public decimal EP
+		{
+			get { return preisListe[0]; }
 		}
 
 		/// <summary>The six sales prices of the variant.</summary>

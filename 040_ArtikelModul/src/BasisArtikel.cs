@@ -95,9 +95,9 @@ namespace ArtikelModul
 			get { return DatensatzToolkit.IsValidID(herstellerID) ? Geschäftspartner.CreateGeschäftspartner(herstellerID) : null; }
 		}
 
-		public object Lieferant
+		public LieferantenModul.Lieferant Lieferant
 		{
-			get { return DatensatzToolkit.IsValidID(lieferantID) ? Geschäftspartner.CreateGeschäftspartner(lieferantID) : null; }
+			get { return DatensatzToolkit.IsValidID(lieferantID) ? LieferantenModul.Lieferant.GetLieferant(lieferantID) : null; }
 		}
 
 		public string Matchcode

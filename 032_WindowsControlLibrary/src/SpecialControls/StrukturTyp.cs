@@ -16,6 +16,7 @@ namespace WindowsControlLibrary.SpecialControls
 		ArbeitskraftGruppe,
 		LohnPool,
 		MaschinenPool,
+		PersonalPool,
 		Werkbereich,
 		Ressource,
 		Material,

@@ -1,10 +1,5 @@
 using System.Data.OleDb;
 using System.Windows.Forms;
-using DatabaseLibrary;
-using PPS.Drucken;
-using PPS.Planung.Tabellen;
-using PPS.Projekt;
-using PPS.Rechnungswesen;
 using PPS.Stammdaten;
 using WindowsControlLibrary;
 

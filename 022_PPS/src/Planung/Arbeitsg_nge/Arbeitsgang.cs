@@ -7,6 +7,7 @@ using System.IO;
 using Benutzerverwaltung;
 using PPS.Planung.Technologien;
 using PPS.Data;
+using PPS.Kalkulation;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Fenvito.Data;
@@ -1207,7 +1208,7 @@ namespace PPS.Planung.Arbeitsgänge
 						{
 							agex.ExceptionText = "Dem Arbeitsgang wurde ein Einrichter(Rüster) zugewiesen aber keine Rüstzeit hinterlegt!\n" + 
 								"Ressource: " + elr.Ressource.Bezeichnung;
-							agex.Flags &= Arbeitsgang.KEINETA;
+							agex.Flags |= Arbeitsgang.KEINETA;
 							agex.Abbruchbedingung = ArbeitsgangNotValidException.AGExceptionMöglichkeit.Abbruch;
 							return agex;
 						}
@@ -1217,7 +1218,7 @@ namespace PPS.Planung.Arbeitsgänge
 						{
 							agex.ExceptionText = "Dem Arbeitsgang wurde eine bearbeitende Ressource zugewiesen aber keine Bearbeitungszeit(Lohnleistung) hinterlegt!\n" +
 								"Ressource: " + elr.Ressource.Bezeichnung; 
-							agex.Flags &= Arbeitsgang.KEINETS;
+							agex.Flags |= Arbeitsgang.KEINETS;
 							agex.Abbruchbedingung = ArbeitsgangNotValidException.AGExceptionMöglichkeit.Abbruch;						
 							return agex;
 						}
@@ -1246,7 +1247,7 @@ namespace PPS.Planung.Arbeitsgänge
 				if(machinen > 0 && this.Eigenleistung.Zeitobjekt.TSMasch == null)
 				{
 					agex.ExceptionText += "Es wurden Maschinen als Ressourcen hinterlegt, welchen keine Bearbeitungszeiten zugewiesen wurde.\n";
-					agex.Flags &= Arbeitsgang.KEINETSMASCHINE;
+					agex.Flags |= Arbeitsgang.KEINETSMASCHINE;
 					agex.Abbruchbedingung |= ArbeitsgangNotValidException.AGExceptionMöglichkeit.Hinweis;
 					Hinweis = true;
 				}
@@ -1254,7 +1255,7 @@ namespace PPS.Planung.Arbeitsgänge
 				if(Bearbeiter > 0 && this.Eigenleistung.Zeitobjekt.TSLohn == null)
 				{
 					agex.ExceptionText += "Es wurden bearbeitende Ressourcen (Arbeitskräfte etc.) hinterlegt, welchen keine Bearbeitungszeiten zugewiesen wurde.\n";
-					agex.Flags &= Arbeitsgang.KEINETSARBEITSKRAFT;
+					agex.Flags |= Arbeitsgang.KEINETSARBEITSKRAFT;
 					agex.Abbruchbedingung |= ArbeitsgangNotValidException.AGExceptionMöglichkeit.Hinweis;
 					Hinweis = true;
 				}
@@ -1262,7 +1263,7 @@ namespace PPS.Planung.Arbeitsgänge
 				if(Einrichter > 0 && this.Eigenleistung.Zeitobjekt.TA == null)
 				{
 					agex.ExceptionText += "Es wurden bearbeitende Einrichter hinterlegt, welchen keine Rüstzeiten zugewiesen wurde.\n";
-					agex.Flags &= Arbeitsgang.KEINETAARBEITSKRAFT;
+					agex.Flags |= Arbeitsgang.KEINETAARBEITSKRAFT;
 					agex.Abbruchbedingung |= ArbeitsgangNotValidException.AGExceptionMöglichkeit.Hinweis;
 					Hinweis = true;
 				}
@@ -1275,7 +1276,7 @@ namespace PPS.Planung.Arbeitsgänge
 					{
 						agex.ExceptionText += "Dem Arbeitsgang wurden Zeiten hinterlegt aber keine Ressourcen.\n";
 						agex.Abbruchbedingung |= ArbeitsgangNotValidException.AGExceptionMöglichkeit.Hinweis;
-						agex.Flags &= Arbeitsgang.KEINERESSOURCEN;
+						agex.Flags |= Arbeitsgang.KEINERESSOURCEN;
 						Hinweis = true;
 					}
 				}
@@ -1288,7 +1289,7 @@ namespace PPS.Planung.Arbeitsgänge
 				{
 					agex.ExceptionText += "Dem Arbeitsgang wurden Ressourcen hinterlegt aber keine Zeiten.\n";
 					agex.Abbruchbedingung |= ArbeitsgangNotValidException.AGExceptionMöglichkeit.Abbruch;
-					agex.Flags &= Arbeitsgang.KEINEZEITEN;
+					agex.Flags |= Arbeitsgang.KEINEZEITEN;
 					Hinweis = true;
 				}
 

@@ -1,7 +1,5 @@
 using System;
 using System.Drawing.Printing;
-using DatabaseLibrary;
-using PPS.Drucken;
 
 namespace PPS.Planung.Arbeitsgänge
 {

@@ -3,12 +3,9 @@ using System.Collections;
 using System.Runtime.Serialization;
 using System.Data;
 using WindowsControlLibrary;
-using Betriebsmittelverwaltung;
 using Benutzerverwaltung;
 using Fenvito.Globalization;
-using PPS.Artikelverwaltung;
 using PPS.Enumerations;
-using PPS.Verfahren;
 
 namespace PPS.Planung.Arbeitsgänge
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using PPS.Enumerations;
 using PPS.Stammdaten;
-using PPS.Stammdaten.Materialien;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Fenvito.Globalization;

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using GUIControls=WindowsControlLibrary;
 using Ressourcencontrols=WindowsControlLibrary.SpecialControls;
-using Kostenberechnung;
 using PPS.Ressourcen;
 using WindowsControlLibrary;
 using Fenvito.Globalization;
@@ -37,7 +36,7 @@ namespace PPS.Planung.Arbeitsgänge
 		
 		private bool isnew=false;
 		[NonSerialized]
-		public RessourcenRolle ArbeitskraftRolle=null; 
+		public RessourcenRolle? ArbeitskraftRolle=null; 
 		public bool IsTeam=false; 
 		private string kurztext="";
 		[NonSerialized]
@@ -52,7 +51,7 @@ namespace PPS.Planung.Arbeitsgänge
             // Needs ressource to be set. For pools the count must be between 1 and the member
             // count, and every other resource type is forced to 1.
             set {
-                if (ressource.StrukturTyp == Ressourcencontrols.StrukturTyp.Personalpool || ressource.StrukturTyp == Ressourcencontrols.StrukturTyp.Maschinenpool)
+                if (ressource.StrukturTyp == Ressourcencontrols.StrukturTyp.PersonalPool || ressource.StrukturTyp == Ressourcencontrols.StrukturTyp.MaschinenPool)
                 {
                     if (value > 0)
                         if (value <= ((PPS.Ressourcen.Pool.PoolBase)this.ressource).AnzahlMember)

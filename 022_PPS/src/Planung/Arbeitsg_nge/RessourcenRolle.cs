@@ -1,18 +1,14 @@
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using WindowsControlLibrary.DpmModul;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.SpecialControls.xpTree;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Kalkulation;
-using PPS.Planung.Technologien.Kalkulation.Datenklassen;
 using PPS.Planung.Technologien.Zeitplanung;
 using PPS.Fertigungsaufträge;
 using PPS.Ressourcen.Pool;
 using PPS.Ressourcen;
-using PPS.Fertigung;
 
 
 namespace PPS.Planung.Arbeitsgänge

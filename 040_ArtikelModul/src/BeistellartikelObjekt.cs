@@ -1,0 +1,60 @@
+using System.Collections;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+
+namespace ArtikelModul
+{
+	/// <summary>An article supplied to an operation (table beistellartikel): quantity and surcharge (euro or percent).</summary>
+	public class BeistellartikelObjekt
+	{
+		public int ID { get; set; }
+		public Artikel Artikel { get; set; }
+		public decimal Menge { get; set; }
+		public decimal Zuschlag { get; set; }
+		/// <summary>0: Zuschlag in euro per piece, 1: in percent.</summary>
+		public int ZuschlagEinheit { get; set; }
+
+		/// <summary>The supplied articles of the operation with this key.</summary>
+		public static ArrayList GetBeistellartikelZuArbeitsgang(int arbeitsgangID)
+		{
+			ArrayList liste = new ArrayList();
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM beistellartikel WHERE ArbeitsgangID=@ag ORDER BY BeistellartikelID", new Parameter("ag", arbeitsgangID)))
+			{
+				while (rd.Read())
+				{
+					BeistellartikelObjekt b = new BeistellartikelObjekt();
+					b.ID = rd.GetInt32("BeistellartikelID");
+					b.Artikel = Artikel.Load(rd.GetInt32("VariantenID"));
+					b.Menge = rd.GetDecimal("fpMenge");
+					b.Zuschlag = rd.GetDecimal("fpZuschlag");
+					b.ZuschlagEinheit = rd.GetInt32("eZuschlagEinheit");
+					liste.Add(b);
+				}
+			}
+			return liste;
+		}
+
+		/// <summary>Writes the row for the operation; a new operation (or a new row) gets a new row.</summary>
+		public void Save(int arbeitsgangID, int kopieNummer, bool isNew)
+		{
+			DB_Connection db = User.Current.Datenbankverbindung;
+			Parameter[] werte = {
+				new Parameter("ArbeitsgangID", arbeitsgangID), new Parameter("iKopieNummer", kopieNummer),
+				new Parameter("VariantenID", Artikel == null ? 0 : Artikel.ID), new Parameter("fpMenge", Menge),
+				new Parameter("fpZuschlag", Zuschlag), new Parameter("eZuschlagEinheit", ZuschlagEinheit) };
+			if (isNew || ID == 0)
+				ID = db.InsertValues_ID("beistellartikel", werte);
+			else
+				db.nonquery("UPDATE beistellartikel SET ArbeitsgangID=@ArbeitsgangID, iKopieNummer=@iKopieNummer, VariantenID=@VariantenID, fpMenge=@fpMenge, fpZuschlag=@fpZuschlag, eZuschlagEinheit=@eZuschlagEinheit WHERE BeistellartikelID=@id",
+					new Parameter("ArbeitsgangID", arbeitsgangID), new Parameter("iKopieNummer", kopieNummer),
+					new Parameter("VariantenID", Artikel == null ? 0 : Artikel.ID), new Parameter("fpMenge", Menge),
+					new Parameter("fpZuschlag", Zuschlag), new Parameter("eZuschlagEinheit", ZuschlagEinheit), new Parameter("id", ID));
+		}
+
+		public void Delete()
+		{
+			User.Current.Datenbankverbindung.nonquery("DELETE FROM beistellartikel WHERE BeistellartikelID=@id", new Parameter("id", ID));
+		}
+	}
+}

@@ -1012,8 +1012,9 @@ namespace PPS.Planung.Arbeitsgänge
 				if (rowLocker.QueryEditmode())
 				{
 					// After the lock is granted the row is reloaded, so editing starts from the
-					// current database state and not from a stale copy.
-					Load(arbeitsgangId);
+					// current database state and not from a stale copy (a new record has nothing to reload).
+					if (!IsNew)
+						Load(arbeitsgangId);
 					return true;
 				}
 				return false;

@@ -26,11 +26,15 @@ CREATE TABLE IF NOT EXISTS DbVerbindungen (
   KEY (ConnID)
 );
 
--- The roles a user holds, by role code (User.IsInRole).
-CREATE TABLE IF NOT EXISTS UserRolle (
+-- The rights a user holds, one row per rights code (two hex characters, e.g. '2B') with its access
+-- level eZugriff (CallaTia.RoleAccess: 0 View, 1 Update, 3 New, 4 Delete, 5 Exec, 6 Office,
+-- 7 Kopieren_Einrichten, 8 Full). A row also means the user is in the role of that code (User.IsInRole).
+-- No row for a code: no right under it.
+CREATE TABLE IF NOT EXISTS UserRecht (
   UserID INT NOT NULL,
-  aRolle VARCHAR(16) NOT NULL,
-  PRIMARY KEY (UserID, aRolle)
+  aRecht VARCHAR(2) NOT NULL,
+  eZugriff INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (UserID, aRecht)
 );
 
 CREATE TABLE IF NOT EXISTS Benutzereinstellung (

@@ -128,12 +128,14 @@ namespace Benutzerverwaltung
 		}
 
 		/// <summary>
-		/// The user holds this access under a rights code. The tenant keeps no role table: a
-		/// logged-in user has every access to the masks his licences open.
+		/// The user holds this access under a rights code; refused with a SecurityException whose
+		/// message the callers show.
 		/// </summary>
 		public bool RolePermissionEx(string recht, CallaTia.RoleAccess zugriff)
 		{
-			return RolePermission(recht, zugriff);
+			if (!RolePermission(recht, zugriff))
+				throw new System.Security.SecurityException("Sie haben keine Berechtigung für diese Funktion (Recht " + recht + ").");
+			return true;
 		}
 
 		/// <summary>The user's e-mail address (User.aEmail).</summary>
@@ -142,9 +144,23 @@ namespace Benutzerverwaltung
 			get { return dbc.gettext("SELECT aEmail FROM User WHERE UserID=@id", new Parameter("id", id)) ?? ""; }
 		}
 
+		/// <summary>
+		/// The user holds this access under a rights code (table UserRecht). View, Update, New and
+		/// Delete are steps: a level grants the ones below it; Exec, Office and Kopieren_Einrichten only
+		/// when granted themselves; Full grants all; None asks only whether any right is held.
+		/// No row for the code: refused.
+		/// </summary>
 		public bool RolePermission(string recht, CallaTia.RoleAccess zugriff)
 		{
-			return true;
+			string wert = dbc.gettext("SELECT eZugriff FROM UserRecht WHERE UserID=@id AND aRecht=@recht",
+				new Parameter("id", id), new Parameter("recht", recht));
+			if (wert == null)
+				return false;
+			CallaTia.RoleAccess gewaehrt = (CallaTia.RoleAccess)DB_Connection.DBToInt(wert);
+			if (zugriff == CallaTia.RoleAccess.None || gewaehrt == CallaTia.RoleAccess.Full || gewaehrt == zugriff)
+				return true;
+			return zugriff <= CallaTia.RoleAccess.Delete && gewaehrt <= CallaTia.RoleAccess.Delete && gewaehrt != CallaTia.RoleAccess.None
+				&& zugriff <= gewaehrt;
 		}
 
 		/// <summary>The table of the users, for joins.</summary>
@@ -198,10 +214,10 @@ namespace Benutzerverwaltung
 			get { return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Fenvito"); }
 		}
 
-		/// <summary>Whether the user holds the role (table UserRolle, by the role's code).</summary>
+		/// <summary>Whether the user holds the role: any right under its code (table UserRecht).</summary>
 		public bool IsInRole(string role)
 		{
-			return dbc.gettext("SELECT 1 FROM UserRolle WHERE UserID=@id AND aRolle=@rolle", new Parameter("id", id), new Parameter("rolle", role)) != null;
+			return dbc.gettext("SELECT 1 FROM UserRecht WHERE UserID=@id AND aRecht=@rolle", new Parameter("id", id), new Parameter("rolle", role)) != null;
 		}
 
 		/// <summary>A number the user keeps for a class of the program (table Benutzereinstellung).</summary>

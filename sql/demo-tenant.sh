@@ -9,6 +9,8 @@ cat "$dir"/tenant/*.sql | mysql fenvito_demo
 mysql fenvito_demo <<'SQL'
 INSERT INTO mandant (aFirma) VALUES ('Demo GmbH');
 INSERT INTO User (aUsername, aVName, aName) VALUES ('demo', 'Demo', 'Benutzer');
+-- The demo login holds every right (Full) under every rights code 00..FF.
+INSERT INTO UserRecht (UserID, aRecht, eZugriff) SELECT UserID, LPAD(HEX(seq), 2, '0'), 8 FROM User, seq_0_to_255 WHERE aUsername='demo';
 CREATE USER IF NOT EXISTS 'demo'@'%' IDENTIFIED BY 'demo';
 CREATE USER IF NOT EXISTS 'demo'@'localhost' IDENTIFIED BY 'demo';
 GRANT ALL ON fenvito_demo.* TO 'demo'@'%';

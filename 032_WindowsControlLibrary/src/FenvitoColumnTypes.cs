@@ -39,6 +39,9 @@ namespace WindowsControlLibrary
 		Default = String,
 		Numeric = Decimal,
 		Currency = Decimal,
-		Money = Decimal
+		Money = Decimal,
+		Nummer = Integer,
+		TextNumber = Integer,
+		TextDate = Date
 	}
 }

@@ -72,6 +72,28 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		private readonly System.Collections.Generic.Dictionary<ColumnHeader, int> verborgeneBreiten = new System.Collections.Generic.Dictionary<ColumnHeader, int>();
+
+		/// <summary>Hides the column (width 0), keeping its width for ShowColumn.</summary>
+		public void HideColumn(ColumnHeader column)
+		{
+			if (column.Width == 0)
+				return;
+			verborgeneBreiten[column] = column.Width;
+			column.Width = 0;
+		}
+
+		/// <summary>Shows a column hidden by HideColumn again at its former width.</summary>
+		public void ShowColumn(ColumnHeader column)
+		{
+			int breite;
+			if (verborgeneBreiten.TryGetValue(column, out breite))
+			{
+				column.Width = breite;
+				verborgeneBreiten.Remove(column);
+			}
+		}
+
 		/// <summary>Removes all rows.</summary>
 		public void Empty()
 		{

@@ -78,6 +78,14 @@ namespace WindowsControlLibrary
 				SucheBeginnen();
 		}
 
+		private readonly System.Collections.Generic.List<FenvitoListView> listViews = new System.Collections.Generic.List<FenvitoListView>();
+
+		/// <summary>The panel's result lists (a panel may show or hide one of them).</summary>
+		public System.Collections.Generic.List<FenvitoListView> ListViews
+		{
+			get { return listViews; }
+		}
+
 		/// <summary>The list that shows the results.</summary>
 		public virtual FenvitoListView ActiveListView { get { return null; } }
 

@@ -13,6 +13,9 @@ namespace CallaTia
 		Read = View,
 		Write = Update,
 		Create = New,
-		AddNew = New
+		AddNew = New,
+		ReadOnly = View,
+		Lesen = View,
+		Keine = None
 	}
 }

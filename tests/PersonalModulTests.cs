@@ -81,6 +81,53 @@ namespace Fenvito.Tests
 			Assert.Single(new Angehörige(p).AngehörigeListe);
 		}
 
+		/// <summary>J2: a qualification is saved for the employee with its duration in years, months and days.</summary>
+		[Fact]
+		public void QualifikationSpeichern()
+		{
+			Personal p = Mitarbeiter(720, "Qualifiziert");
+			Qualifikation q = new Qualifikation(p);
+			q.Bezeichnung = "Schweißer";
+			q.DateVon = new FenvitoDate(new DateTime(2020, 3, 10));
+			q.DateBis = new FenvitoDate(new DateTime(2022, 5, 15));
+			q.Save();
+			Assert.Equal("2 Jahr(e) 2 Monat(e) 5 Tag(e)", Db.gettext("SELECT aDauer FROM qualifikation WHERE PersID=720"));
+		}
+
+		/// <summary>J2: an alternative wage rate is added to the employee's table and saved.</summary>
+		[Fact]
+		public void AlternativeLohnkostenSpeichern()
+		{
+			Personal p = Mitarbeiter(721, "Alternativ");
+			WindowsControlLibrary.Data.FenvitoDataTable t = p.AlternativeLohnkostenTabelle;
+			WindowsControlLibrary.Data.FenvitoDataRow r = t.AddDataRow();
+			r["fpLohnkosten"] = 20m;
+			r["fpVKFaktor"] = 1.5m;
+			r["fpVKPreis"] = 30m;
+			r["eTyp"] = 1;
+			r["aBezeichnung"] = "Mehrarbeit";
+			r["PersID"] = p.ID;
+			t.Update();
+			Assert.Equal("30.0000", Db.gettext("SELECT fpVKPreis FROM alternativeLohnkosten WHERE PersID=721"));
+			Assert.Equal(1, AlternativeLohnkosten.GetAlternativeLohnkosten(p).RowCount);
+		}
+
+		/// <summary>J4: a workplace taken by an employee in March is not free for a period overlapping it, but free in April.</summary>
+		[Fact]
+		public void ArbeitsplatzVerfuegbar()
+		{
+			Vorlagen();
+			DB_Connection db = Db;
+			db.InsertValues("Arbeitsplaetze", new Parameter("ArbeitsplatzID", 730), new Parameter("Nummer", "730"), new Parameter("aBezeichnung", "Drehbank"));
+			db.InsertValues("SchichtModellHistorySet", new Parameter("SchichtModellSetID", 730), new Parameter("ArbeitsplatzID", 730),
+				new Parameter("Eintrittsdatum", new DateTime(2030, 3, 1)), new Parameter("Austrittsdatum", new DateTime(2030, 3, 31)));
+			db.InsertValues("personal", new Parameter("PersID", 730), new Parameter("Nummer", 730), new Parameter("aName", "Dreher"),
+				new Parameter("aVName", "Max"), new Parameter("SchichtModellSetID", 730));
+			Arbeitsplatz apl = new Arbeitsplatz(730);
+			Assert.False(Arbeitsplatz.Verfügbar(new FenvitoDate(new DateTime(2030, 3, 15)), new FenvitoDate(new DateTime(2030, 4, 10)), apl, null));
+			Assert.True(Arbeitsplatz.Verfügbar(new FenvitoDate(new DateTime(2030, 4, 1)), new FenvitoDate(new DateTime(2030, 4, 30)), apl, null));
+		}
+
 		/// <summary>J3: a new temporary worker gets the next number and the template's cost rate.</summary>
 		[Fact]
 		public void LeiharbeiterAnlegen()

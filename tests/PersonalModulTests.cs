@@ -222,6 +222,26 @@ namespace Fenvito.Tests
 			Assert.False(PersonalModul.Jahresabschluss.JahresabschlussMöglich(2030));
 		}
 
+		/// <summary>J9: the year-end run closes the employee's year and resets his additional leave.</summary>
+		[Fact]
+		public void JahresabschlussDurchfuehren()
+		{
+			Vorlagen();
+			Personal p = new Personal();
+			p.Name = "Jahresende";
+			p.Save();
+			Db.nonquery("UPDATE personal SET dateEintritt='2031-01-01', fpZusatzurl=2 WHERE PersID=@id", new Parameter("id", p.ID));
+			// The run loads every active temporary worker; those of other tests have no salutation and fail to load.
+			Db.nonquery("UPDATE leiharbeiter SET bNochaktiv=0 WHERE LeihArbID>1");
+			if (Db.gettext("SELECT COUNT(*) FROM PersonalEinrichtung") == "0")
+				Db.InsertValues("PersonalEinrichtung", new Parameter("EinrichtungID", 1));
+			PersonalModul.Jahresabschluss jab = new PersonalModul.Jahresabschluss(Datenbank.User, 2031);
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM UJahresabschluss WHERE Jahr=2031"));
+			Assert.True(jab.JahresabschlussDurchführen(new Personal(p.ID)));
+			Assert.Equal(2031, new Personal(p.ID).jabJahr);
+			Assert.Equal("0.0000", Db.gettext("SELECT fpZusatzurl FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
+		}
+
 		/// <summary>J11: a sick note running today makes the person sick until its end.</summary>
 		[Fact]
 		public void StatusKrank()

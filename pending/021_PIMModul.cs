@@ -3,6 +3,9 @@ using System;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 
+using System.Collections;
+using System.Windows.Forms;
+using CallaTia;
 namespace PIMModul
 {
 	public class Termin
@@ -22,5 +25,63 @@ namespace PIMModul
 		public void Save() { throw new NotImplementedException(); }
 		public bool QueryEditmode() { throw new NotImplementedException(); }
 		public void LeaveEditmode() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PIMModul
+{
+	public class TermineFormular : FenvitoBaseForm
+	{
+		public TermineFormular(User user) : base(user, LizenzTyp.WaWi)
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PIMModul.Erinnerung
+{
+	public class DialogManager
+	{
+		public PIMModul.Nachrichten.NachrichtenWindow NachrichtenWindow
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		public DialogManager(User user, System.Windows.Forms.Timer timer)
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class FenvitoEinrichtungDialog : FenvitoBaseForm
+	{
+		public FenvitoEinrichtungDialog() : base(LizenzTyp.WaWi, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PIMModul.Nachrichten
+{
+	public class NachrichtenWindow : FenvitoBaseForm
+	{
+		public event EventHandler Änderung;
+
+		public int AnzahlTermine
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		public void Anzeigen()
+		{
+			throw new NotImplementedException();
+		}
+
+		public NachrichtenWindow() : base(LizenzTyp.WaWi, "")
+		{
+			throw new NotImplementedException();
+		}
 	}
 }

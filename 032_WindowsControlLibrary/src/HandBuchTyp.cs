@@ -9,11 +9,18 @@ namespace WindowsControlLibrary
 		Kostenstellenrechnung,
 		UStErklaerungPositionen,
 		LeistungsBeschreibung,
+		Fenvito,
+		WaWi,
+		FiBu,
+		Mehrfachmodule,
+		Administratoren,
 		Edifact,
 		EdifactImport,
 		EDIFACT_Profile,
 		EDIFACTWerkzeugkasten,
 		Technikmodule,
-		Planung
+		Planung,
+		Maschinen_Maschinenstundensatzberechnung_Arbeitsmittel_Material,
+		Produktionsvorbereitung
 	}
 }

@@ -31,6 +31,23 @@ namespace WindowsControlLibrary
 					texte.Add(new SprachText(rd.GetInt32("SprachID"), rd["aText"] as string, rd["aRtf"] as string));
 		}
 
+		/// <summary>Copies all languages of the text to a new text number and returns it.</summary>
+		public static int Duplicate(DB_Connection db, int id)
+		{
+			int neu = db.InsertValues_ID("textzuordnung", new Parameter("TextZuordnungID", null));
+			db.nonquery("INSERT INTO sprachtext (TexteID, SprachID, aText, aRtf) SELECT @neu, SprachID, aText, aRtf FROM sprachtext WHERE TexteID=@alt",
+				new Parameter("neu", neu), new Parameter("alt", id));
+			return neu;
+		}
+
+		/// <summary>A new text (no number yet) with the languages and texts of the given one.</summary>
+		public MehrsprachenText(MehrsprachenText quelle)
+		{
+			this.user = quelle.user;
+			foreach (SprachText t in quelle.texte)
+				texte.Add(new SprachText(t.SprachID, t.Text, t.Rtf));
+		}
+
 		public int ID { get { return id; } }
 
 		/// <summary>The texts, one SprachText a language.</summary>

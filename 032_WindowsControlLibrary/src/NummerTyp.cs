@@ -3,6 +3,10 @@ namespace WindowsControlLibrary
 	/// <summary>The kinds of record whose running numbers LaufnummerAlpha hands out.</summary>
 	public enum NummerTyp
 	{
-		Schichtmodell
+		Schichtmodell,
+		Arbeitsgang,
+		Arbeitskraftgruppe,
+		Maschine,
+		Werkbereich
 	}
 }

@@ -7,6 +7,9 @@ namespace WindowsControlLibrary
 	{
 		private static int disabled;
 
+		/// <summary>No caller has switched the timers off.</summary>
+		public static bool TimerIsEnabled { get { return disabled == 0; } }
+
 		public static void DisableTimer()
 		{
 			disabled++;

@@ -170,7 +170,24 @@ namespace WindowsControlLibrary.Data
 		/// <summary>Index of the row the cursor stands on.</summary>
 		public int Cursor { get { return pos; } }
 
-		public void MoveTo(int cursor) { pos = cursor; }
+		/// <summary>Moves to the row at the position; false when there is none.</summary>
+		public bool MoveTo(int cursor)
+		{
+			pos = cursor;
+			return cursor >= 0 && cursor < RowCount;
+		}
+
+		/// <summary>The column at the position as text, "" for NULL.</summary>
+		public string GetNullsafeString(int column)
+		{
+			return GetString(column) ?? "";
+		}
+
+		public byte GetByte(string column)
+		{
+			object v = this[column];
+			return v == null || v is DBNull ? (byte)0 : Convert.ToByte(v);
+		}
 
 		public bool LocateEx(string column, string value)
 		{

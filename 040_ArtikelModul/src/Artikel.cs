@@ -7,7 +7,8 @@ namespace ArtikelModul
 	/// <summary>A variant of an article (table varianten).</summary>
 	public class Artikel : IPrüfling
 	{
-		private readonly BasisArtikel basisArtikel;
+		private BasisArtikel basisArtikel;
+		private int basisArtikelID;
 		private int id;
 		private string artikelnummer;
 		private string bezeichnung;
@@ -57,6 +58,8 @@ namespace ArtikelModul
 				a.bezeichnung = rd.GetString("aBez");
 				a.prüfplanID = rd.GetNullsafeInt("pruefplanID");
 				a.zeichnungsnummer = rd.GetString("aZeichnungsnummer");
+				a.basisArtikelID = rd.GetNullsafeInt("BasisArtikelID");
+				a.EKP = rd.GetDecimal("fpEKP");
 				if (cacheDataFromDB)
 					cache[id] = a;
 				return a;
@@ -97,6 +100,43 @@ namespace ArtikelModul
 		{
 			return GetMengeInLagerAusDB(id, lagerOrtID);
 		}
+
+		/// <summary>The variant's key (table varianten).</summary>
+		public int VariantenID
+		{
+			get { return id; }
+		}
+
+		/// <summary>The article the variant belongs to (null for a variant read without it).</summary>
+		public BasisArtikel BasisArtikel
+		{
+			get
+			{
+				// Load reads the variant alone; its article is read when it is first asked for.
+				if (basisArtikel == null && basisArtikelID != 0)
+					basisArtikel = new BasisArtikel(User.Current, basisArtikelID);
+				return basisArtikel;
+			}
+		}
+
+		/// <summary>The purchase price and the date it was last paid.</summary>
+		public decimal EKP { get; set; }
+		public FenvitoDate DateLetzterEKP { get; set; }
+
+		/// <summary>The time the article must be ordered ahead.</summary>
+		public WertEinheit VorlaufBestellung { get; set; } = new WertEinheit(0, null);
+
+		/// <summary>The period the variant is valid in (null: open).</summary>
+		public FenvitoDate GültigAb { get; set; }
+		public FenvitoDate GültigBis { get; set; }
+
+		public WertEinheit Länge { get; set; } = new WertEinheit(0, null);
+		public WertEinheit Breite { get; set; } = new WertEinheit(0, null);
+		public WertEinheit Höhe { get; set; } = new WertEinheit(0, null);
+		public WertEinheit Gewicht { get; set; } = new WertEinheit(0, null);
+
+		/// <summary>The variant's stock figures, one LagerVariante a store.</summary>
+		public System.Collections.ArrayList LagerVarianten { get; } = new System.Collections.ArrayList();
 
 		/// <summary>The inspection plan of the variant (0: none).</summary>
 		public int PrüfplanID

@@ -16,6 +16,9 @@ namespace ArtikelModul
 		private int lieferantID;
 		private string matchcode = "";
 		private DateTime? erstellungsDatum;
+		private decimal ekMenge;
+		private string ekEinheit = "";
+		private decimal faktorEkZuVK;
 
 		public BasisArtikel(User user)
 		{
@@ -36,12 +39,24 @@ namespace ArtikelModul
 				herstellerID = rd.GetNullsafeInt("HerstellerID");
 				lieferantID = rd.GetNullsafeInt("LieferantID");
 				matchcode = rd.GetString("aMatchcode");
+				ekMenge = rd.GetDecimal("fpEKMenge");
+				ekEinheit = rd.GetString("aEKEinheit");
+				faktorEkZuVK = rd.GetDecimal("fpFaktorEKzuVK");
 				if (!rd.IsDBNull("dateErstellt"))
 					erstellungsDatum = rd.GetDateTime("dateErstellt");
 			}
 			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM varianten WHERE BasisArtikelID=@id ORDER BY VariantenID LIMIT 1", new Parameter("id", id)))
 				defaultVariante = rd.Read() ? new Artikel(this, rd) : new Artikel(this);
 		}
+
+		/// <summary>The quantity bought at once.</summary>
+		public decimal EKMenge { get { return ekMenge; } }
+
+		/// <summary>The unit it is bought in.</summary>
+		public string EKEinheit { get { return ekEinheit; } }
+
+		/// <summary>Sales units per purchase unit.</summary>
+		public decimal FaktorEkZuVK { get { return faktorEkZuVK; } }
 
 		public int ID
 		{
@@ -52,6 +67,22 @@ namespace ArtikelModul
 		{
 			get { return defaultVariante; }
 		}
+
+		/// <summary>The unit production plans the article in (null: the sales unit).</summary>
+		public Einheit PPSEinheit { get; set; }
+
+		/// <summary>Sales units per production unit (1 while the article has no PPS unit).</summary>
+		public decimal FaktorVkZuPPS { get; set; } = 1;
+
+		/// <summary>A quantity in sales units, in production units.</summary>
+		public decimal VkEinheitZuPpsEinheit(decimal menge)
+		{
+			return FaktorVkZuPPS == 0 ? menge : menge / FaktorVkZuPPS;
+		}
+
+		public FiBuModul.Kostenstelle Kostenstelle { get; set; }
+
+		public FiBuModul.Kostenstelle Kostenträger { get; set; }
 
 		internal User User
 		{

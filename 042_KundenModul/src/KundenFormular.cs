@@ -10,6 +10,15 @@ namespace KundenModul
 	{
 		private readonly bool suche;
 
+		/// <summary>The window opened from the menu, not as a search.</summary>
+		public KundenFormular(Benutzerverwaltung.User user) : this(false, "")
+		{
+		}
+
+		public KundenFormular() : this(false, "")
+		{
+		}
+
 		public KundenFormular(bool suche, string nummer)
 		{
 			this.suche = suche;

@@ -12,6 +12,11 @@ namespace LieferantenModul
 		private readonly LieferantenTyp typ;
 		private readonly bool suche;
 
+		/// <summary>The window opened from the menu, not as a search.</summary>
+		public LieferantenFormular(LieferantenTyp typ) : this(typ, false, "")
+		{
+		}
+
 		public LieferantenFormular(LieferantenTyp typ, bool suche, string nummer)
 		{
 			this.typ = typ;

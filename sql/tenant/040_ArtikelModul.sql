@@ -2,7 +2,12 @@
 CREATE TABLE IF NOT EXISTS basisartikel (
   BasisArtikelID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   UserID INT NULL,
-  aVKEinheit VARCHAR(255) NOT NULL DEFAULT ''
+  aVKEinheit VARCHAR(255) NOT NULL DEFAULT '',
+  kurzbeschrid INT NULL,
+  langbeschrid INT NULL,
+  fpEKMenge DECIMAL(18,4) NOT NULL DEFAULT 1,
+  aEKEinheit VARCHAR(16) NOT NULL DEFAULT '',
+  fpFaktorEKzuVK DECIMAL(18,4) NOT NULL DEFAULT 1
 );
 
 CREATE TABLE IF NOT EXISTS varianten (
@@ -12,7 +17,16 @@ CREATE TABLE IF NOT EXISTS varianten (
   aBez VARCHAR(255) NULL,
   eDispositionsTyp INT NOT NULL DEFAULT 0,
   aZeichnungsnummer VARCHAR(255) NULL,
-  pruefplanID INT NULL
+  pruefplanID INT NULL,
+  fpEKP DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+-- Purchase factors: quantity, unit and purchase-to-sales factor an article is bought with.
+CREATE TABLE IF NOT EXISTS einkauffaktor (
+  EKFaktorID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  fpEKMenge DECIMAL(18,4) NOT NULL DEFAULT 1,
+  aEKEinheit VARCHAR(16) NOT NULL DEFAULT '',
+  fpFaktorEKzuVK DECIMAL(18,4) NOT NULL DEFAULT 1
 );
 
 -- Stock of an article at a storage place of a storage location.

@@ -72,6 +72,61 @@ namespace Benutzerverwaltung
 
 		public static User Current { get { return current; } }
 
+		/// <summary>The bar-code scanner at the serial port, when one is attached.</summary>
+		public static System.IO.Ports.SerialPort BCD_Scanner;
+
+		/// <summary>The running program's build number and version text (set by the main window).</summary>
+		public int ClientVersion;
+		public string ClientVersionString = "";
+
+		/// <summary>The kind of login (User.eBenutzertyp).</summary>
+		public Benutzertyp Benutzertyp
+		{
+			get { return (Benutzertyp)DB_Connection.DBToInt(dbc.gettext("SELECT eBenutzertyp FROM User WHERE UserID=@id", new Parameter("id", id))); }
+		}
+
+		/// <summary>The user's administrative rights (User.eRechte).</summary>
+		public CallaTia.Rechte Rechte
+		{
+			get { return new CallaTia.Rechte((CallaTia.Access)DB_Connection.DBToInt(dbc.gettext("SELECT eRechte FROM User WHERE UserID=@id", new Parameter("id", id)))); }
+		}
+
+
+		/// <summary>Reads the user again; type and rights are read from the table each time they are asked.</summary>
+		public void Refresh()
+		{
+		}
+
+		/// <summary>The database server's connections: user, ID, host, database.</summary>
+		public System.Collections.Generic.List<string[]> GetProcessList()
+		{
+			System.Collections.Generic.List<string[]> list = new System.Collections.Generic.List<string[]>();
+			foreach (System.Collections.IList row in dbc.getmore("SELECT USER, ID, HOST, DB FROM information_schema.PROCESSLIST"))
+				list.Add(new string[] { Convert.ToString(row[0]), Convert.ToString(row[1]), Convert.ToString(row[2]), Convert.ToString(row[3]) });
+			return list;
+		}
+
+		/// <summary>Places the window as the user left it (table Fensterwerte).</summary>
+		public void GetWindowValues(Type type, System.Windows.Forms.Form form, ref bool maximized, ref bool focus, ref bool st)
+		{
+			System.Collections.IList row = dbc.getSingleRow("SELECT links, oben, breite, hoehe, bMaximiert FROM Fensterwerte WHERE UserID=" + id
+				+ " AND aFenster='" + type.FullName + "'");
+			if (row == null)
+				return;
+			form.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+			form.Bounds = new System.Drawing.Rectangle(Convert.ToInt32(row[0]), Convert.ToInt32(row[1]), Convert.ToInt32(row[2]), Convert.ToInt32(row[3]));
+			maximized = Convert.ToBoolean(row[4]);
+		}
+
+		/// <summary>Stores where the window is.</summary>
+		public void SetWindowValues(Type type, System.Windows.Forms.Form form, bool maximized, bool focus, bool st)
+		{
+			System.Drawing.Rectangle r = form.WindowState == System.Windows.Forms.FormWindowState.Normal ? form.Bounds : form.RestoreBounds;
+			dbc.nonquery("REPLACE INTO Fensterwerte (UserID, aFenster, links, oben, breite, hoehe, bMaximiert) VALUES (@id, @f, @l, @o, @b, @h, @m)",
+				new Parameter("id", id), new Parameter("f", type.FullName), new Parameter("l", r.Left), new Parameter("o", r.Top),
+				new Parameter("b", r.Width), new Parameter("h", r.Height), new Parameter("m", form.WindowState == System.Windows.Forms.FormWindowState.Maximized));
+		}
+
 		/// <summary>
 		/// The user holds this access under a rights code. The tenant keeps no role table: a
 		/// logged-in user has every access to the masks his licences open.

@@ -14,6 +14,12 @@ namespace CallaTia
 		Write = Update,
 		Create = New,
 		AddNew = New,
+		Edit = Update,
+		Insert = New,
+		Exec,
+		Office,
+		Kopieren_Einrichten,
+		Full,
 		ReadOnly = View,
 		Lesen = View,
 		Keine = None

@@ -14,6 +14,25 @@ namespace PersonalModul
 		public Personal Mitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string Nachname { get { throw new NotImplementedException(); } }
 		public string Vorname { get { throw new NotImplementedException(); } }
+		public bool AllowEmpty { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class PersonalFormular : WindowsControlLibrary.FenvitoBaseForm
+	{
+		public PersonalFormular(Benutzerverwaltung.User user) : base(user, CallaTia.LizenzTyp.WaWi) { throw new NotImplementedException(); }
+		public PersonalFormular(Benutzerverwaltung.User user, bool suche, string searchstring) : base(CallaTia.LizenzTyp.WaWi_Personal, "") { throw new NotImplementedException(); }
+	}
+
+	public class BewerberFormular : WindowsControlLibrary.FenvitoBaseForm
+	{
+		public BewerberFormular(Benutzerverwaltung.User user) : base(user, CallaTia.LizenzTyp.WaWi) { throw new NotImplementedException(); }
+		public BewerberFormular(Benutzerverwaltung.User user, int id) : base(CallaTia.LizenzTyp.WaWi_Personal, "") { throw new NotImplementedException(); }
+	}
+
+	public class LeiharbeiterFormular : WindowsControlLibrary.FenvitoBaseForm
+	{
+		public LeiharbeiterFormular() : base(CallaTia.LizenzTyp.WaWi, "") { throw new NotImplementedException(); }
+		public LeiharbeiterFormular(Benutzerverwaltung.User user, bool suche, string searchstring) : base(CallaTia.LizenzTyp.WaWi_Personal, "") { throw new NotImplementedException(); }
 	}
 
 }
@@ -51,21 +70,7 @@ namespace PersonalModul
 		}
 	}
 
-	public class BewerberFormular : FenvitoBaseForm
-	{
-		public BewerberFormular(User user) : base(user, LizenzTyp.WaWi)
-		{
-			throw new NotImplementedException();
-		}
-	}
 
-	public class LeiharbeiterFormular : FenvitoBaseForm
-	{
-		public LeiharbeiterFormular() : base(LizenzTyp.WaWi, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
 
 	public class PersonalEinrichtungDialog : FenvitoBaseForm
@@ -76,13 +81,6 @@ namespace PersonalModul
 		}
 	}
 
-	public class PersonalFormular : FenvitoBaseForm
-	{
-		public PersonalFormular(User user) : base(user, LizenzTyp.WaWi)
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace Unternehmensstruktur

@@ -4,6 +4,9 @@ using Benutzerverwaltung;
 using FiBuModul;
 using Import.DataSetKlassen.FiBu;
 using Import.ImportFactorys.FiBu;
+using Import.ImportFactorys.WaWi;
+using Import.ImportFactorys.Personal;
+using Import.DataSetKlassen.Personal;
 using Import.FenvitoProjektTechnologieImport;
 using Xunit;
 
@@ -66,6 +69,37 @@ namespace Fenvito.Tests
 			StreamReader sr = null;
 			Assert.Equal(3, reader.Init("D002.ASC", ref sr));
 			sr.Close();
+		}
+
+		// WaWi imports: a document row names its customer by number; the number is looked up in
+		// kunden, and an unknown number stops the row with an ApplicationException (never ID 0).
+		[Fact]
+		public void KundeNachNummerFinden()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM kunden; INSERT INTO kunden (KundenID,Nummer) VALUES (7,10001);", Datenbank.Tenant);
+			Assert.Equal(7, WaWiImport.KundenIDFinden("10001"));
+			Assert.Throws<System.ApplicationException>(() => WaWiImport.KundenIDFinden("10002"));
+		}
+
+		// Personnel import (D016 / PersonalDataSet): a row without personnel number is logged and
+		// skipped, and the DataSet is emptied. (A row with a number is saved with a PPS worker from
+		// 022's PPS.Ressourcen.Arbeitskraft; that path does not store the employee yet, issue 14.)
+		[Fact]
+		public void PersonalOhneNummer()
+		{
+			PersonalModulTests.Vorlagen();
+			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Import_Log"));
+			PersonalDataSet ds = new PersonalDataSet();
+			PersonalDataSet.PersonalRow r = ds.Personal.NewPersonalRow();
+			r.Nachname = "Muster";
+			ds.Personal.AddPersonalRow(r);
+
+			string log = PersonalImport.ImportPersonal(ds);
+
+			Assert.Equal(0, ds.Personal.Rows.Count);
+			Assert.Contains("Personalnummer nicht bekannt|Sie müssen mindestens eine Personalnummer angeben",
+				File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 		}
 	}
 }

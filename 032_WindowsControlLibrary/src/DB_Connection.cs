@@ -140,10 +140,8 @@ namespace WindowsControlLibrary
 				return Convert.ToInt32(value);
 			if (value is EnumWrapper)
 				return ((EnumWrapper)value).ID;
-			if (value is IDatensatz)
-				return ((IDatensatz)value).ID;
-			if (value is Benutzerverwaltung.User)
-				return ((Benutzerverwaltung.User)value).ID;
+			if (value is IDatabaseRow)
+				return ((IDatabaseRow)value).ID;
 			if (value is LaufendeNummer)
 				return value.ToString();
 			if (value is FenvitoDate)
@@ -216,10 +214,10 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The whole result, read at once, as a plain data reader.</summary>
-		public IDataReader getResultReader(string sql)
+		public IDataReader getResultReader(string sql, params Parameter[] param)
 		{
 			DataTable dt = new DataTable();
-			using (MySqlCommand cmd = Command(sql, new Parameter[0]))
+			using (MySqlCommand cmd = Command(sql, param ?? new Parameter[0]))
 			using (MySqlDataReader rd = cmd.ExecuteReader())
 				dt.Load(rd);
 			return dt.CreateDataReader();
@@ -228,6 +226,16 @@ namespace WindowsControlLibrary
 		private static string Text(object value)
 		{
 			return value == null || value is DBNull ? null : Convert.ToString(value);
+		}
+
+		/// <summary>The first column of the first row, or null.</summary>
+		public object getScalar(string sql, params Parameter[] param)
+		{
+			using (MySqlCommand cmd = Command(sql, param))
+			{
+				object v = cmd.ExecuteScalar();
+				return v is DBNull ? null : v;
+			}
 		}
 
 		/// <summary>First column of the first row as text, or null.</summary>
@@ -469,12 +477,6 @@ namespace WindowsControlLibrary
 			return value == -1 ? null : (object)value;
 		}
 
-		/// <summary>The first column of the first row, or null.</summary>
-		public object getScalar(string sql, params Parameter[] param)
-		{
-			object o = Command(sql, param).ExecuteScalar();
-			return o is DBNull ? null : o;
-		}
 
 		/// <summary>A key read as text (gettext): null or empty gives 0.</summary>
 		public static int DBToInt(string value)
@@ -541,6 +543,8 @@ namespace WindowsControlLibrary
 	public class DbFunctions
 	{
 		public readonly DateAndTimeFunctions DateAndTime = new DateAndTimeFunctions();
+		public readonly DateFunction Date = new DateFunction();
+		public readonly TimeFunction Time = new TimeFunction();
 		public readonly SqlCacheFunction SQL_Cache = new SqlCacheFunction();
 
 		/// <summary>The column holds no value.</summary>
@@ -559,6 +563,21 @@ namespace WindowsControlLibrary
 		{
 			/// <summary>The server's current time as a value for InsertValues/UpdateValues.</summary>
 			public SqlExpression ExpressionValue { get { return new SqlExpression("NOW()"); } }
+
+			/// <summary>The server's current time as SQL text.</summary>
+			public string ExpressionString { get { return "NOW()"; } }
+		}
+
+		/// <summary>The server's current date as SQL text.</summary>
+		public class DateFunction
+		{
+			public string ExpressionString { get { return "CURDATE()"; } }
+		}
+
+		/// <summary>The server's current time of day as SQL text.</summary>
+		public class TimeFunction
+		{
+			public string ExpressionString { get { return "CURTIME()"; } }
 		}
 	}
 
@@ -578,8 +597,8 @@ namespace WindowsControlLibrary
 				return Convert.ToInt32(value).ToString();
 			if (value is EnumWrapper)
 				return ((EnumWrapper)value).ID.ToString();
-			if (value is IDatensatz)
-				return ((IDatensatz)value).ID.ToString();
+			if (value is IDatabaseRow)
+				return ((IDatabaseRow)value).ID.ToString();
 			if (value is FenvitoDate)
 				value = ((FenvitoDate)value).Date;
 			if (value is DateTime)

@@ -16,6 +16,11 @@ namespace WindowsControlLibrary
 		Interpret,
 		/// <summary>Text shown as a link to the record it names.</summary>
 		HYPERLINK,
+		Time,
+		Percent,
+		Number,
+		AlphaNumeric,
+		Termin,
 		/// <summary>A date with its time.</summary>
 		DateTime,
 		/// <summary>Text sorted without regard to case.</summary>
@@ -34,6 +39,7 @@ namespace WindowsControlLibrary
 		DATE = Date,
 		TDate = Date,
 		Datum = Date,
+		Menge = Decimal,
 		Int = Integer,
 		Int32 = Integer,
 		Default = String,

@@ -30,6 +30,8 @@ namespace WindowsControlLibrary
 		short GetInt16(string name);
 		byte GetByte(string name);
 		string GetNullsafeString(string name);
+		string GetNullsafeString(int i);
+		decimal GetDecimal(int i);
 		bool IsDBNull(string name);
 	}
 }

@@ -6,6 +6,7 @@ namespace WindowsControlLibrary
 		Keine,
 		BearbeiteListViewItem,
 		Bearbeiten,
+		Bearbeitungsform,
 		/// <summary>Activating a row adds a new one.</summary>
 		Neu,
 		/// <summary>Activating a row chooses it (a selection list).</summary>

@@ -43,5 +43,31 @@ namespace WindowsControlLibrary
 			User.Current.Datenbankverbindung.nonquery("UPDATE laufendenummern SET aWert=@wert WHERE eKategorie=@kat AND Nummernindex=@idx",
 				new Parameter("wert", wert), new Parameter("kat", kategorie), new Parameter("idx", nummernindex));
 		}
+
+		/// <summary>
+		/// The next running number of records: one above the highest number already in the
+		/// table's number column ("1" in an empty table).
+		/// </summary>
+		public static string GetLaufendeNummer(string name, Fenvito.Dal.Schema.Table tabelle, Fenvito.Dal.Schema.Column spalte)
+		{
+			long max = 0;
+			foreach (object w in User.Current.Datenbankverbindung.getSingleColumn("SELECT " + spalte.ColumnName + " FROM " + tabelle.TableName))
+			{
+				long n;
+				if (w != null && long.TryParse(w.ToString().Trim(), out n) && n > max)
+					max = n;
+			}
+			return (max + 1).ToString();
+		}
+
+		/// <summary>The number is taken by the record saved with it (numbers are counted from the rows).</summary>
+		public static void SetNummer(string nummer, string name)
+		{
+		}
+
+		/// <summary>The number is free again once its record's row is gone.</summary>
+		public static void LöscheNummer(string name, int nummer)
+		{
+		}
 	}
 }

@@ -6,7 +6,9 @@ namespace Fenvito.Base
 		Maskulin,
 		Männlich = Maskulin,
 		Weiblich,
+		Feminim = Weiblich,
 		Sächlich,
+		SächlichMännlich,
 		Plural,
 		Kein
 	}

@@ -24,6 +24,17 @@ namespace Fenvito.Dal
 			return this;
 		}
 
+		/// <summary>The SQL functions a query can select.</summary>
+		public QueryFunctions Functions
+		{
+			get { return new QueryFunctions(); }
+		}
+
+		public void Select(QueryFunction function)
+		{
+			columns.Add(function.Text);
+		}
+
 		public SelectQuery From(Table table)
 		{
 			tables.Add(table.TableName);

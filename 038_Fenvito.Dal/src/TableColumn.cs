@@ -35,6 +35,16 @@ namespace Fenvito.Dal
 			return new Condition(column.QualifiedName + "<>" + value);
 		}
 
+		public static Condition operator ==(TableColumn column, TableColumn other)
+		{
+			return new Condition(column.QualifiedName + "=" + other.QualifiedName);
+		}
+
+		public static Condition operator !=(TableColumn column, TableColumn other)
+		{
+			return new Condition(column.QualifiedName + "<>" + other.QualifiedName);
+		}
+
 		public override bool Equals(object obj)
 		{
 			return ReferenceEquals(this, obj);
@@ -42,7 +52,7 @@ namespace Fenvito.Dal
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return QualifiedName.GetHashCode();
 		}
 	}
 }

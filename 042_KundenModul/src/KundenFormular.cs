@@ -10,6 +10,9 @@ namespace KundenModul
 	{
 		private readonly bool suche;
 
+		/// <summary>The search panel with the customer's contact persons.</summary>
+		public GeschäftspartnerSuchPanel ucSuchPanel = new GeschäftspartnerSuchPanel();
+
 		/// <summary>The window opened from the menu, not as a search.</summary>
 		public KundenFormular(Benutzerverwaltung.User user) : this(false, "")
 		{
@@ -22,6 +25,7 @@ namespace KundenModul
 		public KundenFormular(bool suche, string nummer)
 		{
 			this.suche = suche;
+			Controls.Add(ucSuchPanel);
 		}
 
 		/// <summary>The customer picked, or null.</summary>

@@ -12,6 +12,9 @@ namespace LieferantenModul
 		private readonly LieferantenTyp typ;
 		private readonly bool suche;
 
+		/// <summary>The search panel with the supplier's contact persons.</summary>
+		public GeschäftspartnerSuchPanel ucSuchPanel = new GeschäftspartnerSuchPanel();
+
 		/// <summary>The window opened from the menu, not as a search.</summary>
 		public LieferantenFormular(LieferantenTyp typ) : this(typ, false, "")
 		{
@@ -21,6 +24,7 @@ namespace LieferantenModul
 		{
 			this.typ = typ;
 			this.suche = suche;
+			Controls.Add(ucSuchPanel);
 		}
 
 		/// <summary>The supplier picked, or null.</summary>

@@ -16,5 +16,11 @@ namespace Fenvito.Berichtsgenerator
 			Decimal = new FeldTyp(3, "Dezimalzahl"),
 			Datum = new FeldTyp(4, "Datum"),
 			TrueOrFalse = new FeldTyp(5, "Ja/Nein");
+
+		/// <summary>The type with this number, or null.</summary>
+		public static FeldTyp GetByID(int id)
+		{
+			return (FeldTyp)EnumWrapper.GetByID(typeof(FeldTyp), id);
+		}
 	}
 }

@@ -15,6 +15,10 @@ namespace Fenvito.Dal.Schema
 		public static readonly KontaktadressenTable Kontaktadressen = new KontaktadressenTable();
 		public static readonly KontaktadressenbildTable Kontaktadressenbild = new KontaktadressenbildTable();
 		public static readonly AnredeTable Anrede = new AnredeTable();
+		public static readonly ProjekteTable Projekte = new ProjekteTable();
+		public static readonly ProjekthistoriezuordnungTable Projekthistoriezuordnung = new ProjekthistoriezuordnungTable();
+		public static readonly AufgabenTable Aufgaben = new AufgabenTable();
+		public static readonly AufgabenhistoryzuordnungTable Aufgabenhistoryzuordnung = new AufgabenhistoryzuordnungTable();
 		public static readonly ProfileTable Profile = new ProfileTable();
 		public static readonly SkripteTable Skripte = new SkripteTable();
 		public static readonly FeldzuordnungTable Feldzuordnung = new FeldzuordnungTable();
@@ -29,6 +33,8 @@ namespace Fenvito.Dal.Schema
 		public static readonly ArtikeloptionTable Artikeloption = new ArtikeloptionTable();
 		public static readonly KundenkategorienzuordnungTable Kundenkategorienzuordnung = new KundenkategorienzuordnungTable();
 		public static readonly TermineTable Termine = new TermineTable();
+		public static readonly ProjektressourcenTable Projektressourcen = new ProjektressourcenTable();
+		public static readonly ProjektstundenTable Projektstunden = new ProjektstundenTable();
 		public static readonly KontakteTable Kontakte = new KontakteTable();
 		public static readonly KundendokumenteTable Kundendokumente = new KundendokumenteTable();
 		public static readonly AnsprechpartnerTable Ansprechpartner = new AnsprechpartnerTable();

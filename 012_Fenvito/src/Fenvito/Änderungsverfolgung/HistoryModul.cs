@@ -9,6 +9,8 @@ namespace Fenvito.Änderungsverfolgung
 {
 	public class HistoryModul
 	{
-
+		/// <summary>The modules whose records keep a change history.</summary>
+		public static readonly HistoryModul Projekt = new HistoryModul();
+		public static readonly HistoryModul Aufgaben = new HistoryModul();
 	}
 }

@@ -20,6 +20,9 @@ namespace CallaTia
 		Exec,
 		Office,
 		Kopieren_Einrichten,
-		Full
+		Full,
+		ReadOnly = View,
+		Lesen = View,
+		Keine = None
 	}
 }

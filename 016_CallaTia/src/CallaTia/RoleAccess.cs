@@ -17,7 +17,7 @@ namespace CallaTia
 		AddNew = New,
 		Edit = Update,
 		Insert = New,
-		Exec,
+		Exec = Delete + 1,
 		Office,
 		Kopieren_Einrichten,
 		Full,

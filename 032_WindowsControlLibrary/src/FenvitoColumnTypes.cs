@@ -51,6 +51,9 @@ namespace WindowsControlLibrary
 		/// <summary>A column the user cannot edit.</summary>
 		Readonly = 12,
 		Longs = Integer,
-		Doubles = Double
+		Doubles = Double,
+		Nummer = Integer,
+		TextNumber = Integer,
+		TextDate = Date
 	}
 }

@@ -17,9 +17,12 @@ namespace CallaTia
 		AddNew = New,
 		Edit = Update,
 		Insert = New,
-		Exec,
+		Exec = Delete + 1,
 		Office,
 		Kopieren_Einrichten,
-		Full
+		Full,
+		ReadOnly = View,
+		Lesen = View,
+		Keine = None
 	}
 }

@@ -5,7 +5,7 @@ namespace WindowsControlLibrary
 	/// <summary>A value with its unit (2 m, 150 min).</summary>
 	public class WertEinheit
 	{
-		private readonly decimal wert;
+		private decimal wert;
 		private Einheit aktEinheit;
 		private int einheitID;
 
@@ -32,6 +32,7 @@ namespace WindowsControlLibrary
 		public decimal Wert
 		{
 			get { return wert; }
+			set { wert = value; }
 		}
 
 		public Einheit AktEinheit
@@ -89,6 +90,35 @@ namespace WindowsControlLibrary
 			if (aktEinheit == null || ziel == null || aktEinheit.Kategorie != ziel.Kategorie)
 				throw new ArgumentException("Die Einheiten lassen sich nicht umrechnen.");
 			return new WertEinheit(wert * aktEinheit.Faktor / ziel.Faktor, ziel);
+		}
+
+		/// <summary>
+		/// The value in the target unit (GetConverted); with fehlerIgnorieren a value that cannot be
+		/// converted (no unit, another kind) comes back unchanged as a copy instead of throwing.
+		/// </summary>
+		public WertEinheit ConvertTo(Einheit ziel, bool fehlerIgnorieren)
+		{
+			if (aktEinheit == null || ziel == null || aktEinheit == ziel
+				|| (fehlerIgnorieren && aktEinheit.Kategorie != ziel.Kategorie))
+				return new WertEinheit(this);
+			return GetConverted(ziel);
+		}
+
+		/// <summary>a divided by b (b in a's unit); with runden the quotient is rounded to whole numbers.
+		/// With fehlerIgnorieren a zero divisor gives 0 instead of throwing.</summary>
+		public static decimal Dividieren(WertEinheit a, WertEinheit b, bool fehlerIgnorieren, bool runden)
+		{
+			decimal divisor = WertIn(a, b);
+			if (divisor == 0 && fehlerIgnorieren)
+				return 0;
+			decimal q = a.wert / divisor;
+			return runden ? Math.Round(q) : q;
+		}
+
+		/// <summary>The quotient of the values (b in a's unit), without unit: 200 Stk / 100 Stk gives 2.</summary>
+		public static WertEinheit operator /(WertEinheit a, WertEinheit b)
+		{
+			return new WertEinheit(a.wert / WertIn(a, b), null);
 		}
 
 		/// <summary>The second value in the unit of the first (as it is when either has no unit).</summary>

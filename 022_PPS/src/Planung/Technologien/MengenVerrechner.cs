@@ -1,9 +1,7 @@
 using System;
 using WindowsControlLibrary;
-using Fenvito.Databinding;
 using Fenvito.Globalization;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Stammdaten.Stuecklisten;
 
 
 namespace PPS.Planung.Technologien

@@ -29,11 +29,6 @@ namespace PersonalModul
 		public BewerberFormular(Benutzerverwaltung.User user, int id) : base(CallaTia.LizenzTyp.WaWi_Personal, "") { throw new NotImplementedException(); }
 	}
 
-	public class LeiharbeiterFormular : WindowsControlLibrary.FenvitoBaseForm
-	{
-		public LeiharbeiterFormular() : base(CallaTia.LizenzTyp.WaWi, "") { throw new NotImplementedException(); }
-		public LeiharbeiterFormular(Benutzerverwaltung.User user, bool suche, string searchstring) : base(CallaTia.LizenzTyp.WaWi_Personal, "") { throw new NotImplementedException(); }
-	}
 
 }
 
@@ -49,16 +44,6 @@ namespace Unternehmensstruktur
 
 }
 
-namespace AusstattungsModul
-{
-	public class AusstattungsFormular : FenvitoBaseForm
-	{
-		public AusstattungsFormular(User user) : base(user, LizenzTyp.WaWi)
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
 
 namespace PersonalModul
 {

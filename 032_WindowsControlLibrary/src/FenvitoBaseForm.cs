@@ -298,6 +298,48 @@ namespace WindowsControlLibrary
 				tabControl.Visible = anzeigen;
 		}
 
+		/// <summary>
+		/// The role codes of the window and its tab pages (a null ends the list); the window works
+		/// in the first one until a tab page sets aktRolle.
+		/// </summary>
+		protected void RolleBeimStartFestlegen(params string[] rollen)
+		{
+			if (rollen != null && rollen.Length > 0)
+				aktRolle = rollen[0];
+		}
+
+		/// <summary>
+		/// Role codes, then tab pages, paired by position (nulls end the lists): a page whose role
+		/// the user holds no right under is taken off the tab control.
+		/// </summary>
+		protected void TabPagesAnzeigeAnpassen(TabControl tabControl, params object[] rollenUndSeiten)
+		{
+			System.Collections.Generic.List<string> rollen = new System.Collections.Generic.List<string>();
+			System.Collections.Generic.List<TabPage> seiten = new System.Collections.Generic.List<TabPage>();
+			foreach (object o in rollenUndSeiten)
+			{
+				if (o is string)
+					rollen.Add((string)o);
+				else if (o is TabPage)
+					seiten.Add((TabPage)o);
+			}
+			for (int i = 0; i < rollen.Count && i < seiten.Count; i++)
+				if (!user.RolePermission(rollen[i], RoleAccess.None))
+					tabControl.TabPages.Remove(seiten[i]);
+		}
+
+		/// <summary>
+		/// Sets New, Edit and Delete to what the current role (aktRolle) allows; Edit and Delete
+		/// also need a selected row in the list.
+		/// </summary>
+		protected void ButtonsAnpassen(ListView listView, ToolBarButton bearbeiten)
+		{
+			bool markiert = listView != null && listView.SelectedItems.Count > 0;
+			buNeu.Enabled = user.RolePermission(aktRolle, RoleAccess.New);
+			bearbeiten.Enabled = bearbeiten.Enabled && markiert && user.RolePermission(aktRolle, RoleAccess.Edit);
+			buLöschen.Enabled = buLöschen.Enabled && markiert && user.RolePermission(aktRolle, RoleAccess.Delete);
+		}
+
 		/// <summary>Calls the handler when the control or one of its children gets the focus.</summary>
 		protected void GotFocusHandlerInstallieren(Control control, EventHandler handler)
 		{

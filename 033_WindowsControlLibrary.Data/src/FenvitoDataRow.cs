@@ -57,6 +57,13 @@ namespace WindowsControlLibrary.Data
 				row.SetAdded();
 		}
 
+		/// <summary>The column's number; 0 where it is empty.</summary>
+		public int GetNullsafeInt(string column)
+		{
+			object v = this[column];
+			return v == null ? 0 : Convert.ToInt32(v);
+		}
+
 		public bool GetBoolean(string column)
 		{
 			object v = this[column];

@@ -11,6 +11,7 @@ using FiBuModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary.Interface;
+using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 using Fenvito.Globalization;
 using CallaTia;
 
@@ -58,7 +59,7 @@ namespace PersonalModul
 		/// <param name="user"></param>
 		/// <param name="suche"></param>
 		/// <param name="searchstring"></param>        
-		public LeiharbeiterFormular(User user, bool suche, string searchstring) : base(user, PersonalModul.lizenz,
+		public LeiharbeiterFormular(User user, bool suche, string searchstring) : base(user, LizenzTyp.WaWi_Personal,
 			"32")
 		{
 			// Controls must exist before the role setup and before any picker or tab page is
@@ -182,7 +183,7 @@ namespace PersonalModul
 
 			// Search-only mode with full rights hides the details tabs and extra columns; the New
 			// right below re-enables the extend buttons.
-			if (suche && User.Current.RolePermission("32", RoleAccess.All))
+			if (suche && User.Current.RolePermission("32", RoleAccess.Full))
 			{
 				buErweitern.Enabled = false;
 				ucSuchPanel.buErweitern.Enabled = false;

@@ -27,5 +27,7 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		public string Artikel { get { return Pfad("Artikel"); } }
 
 		public string Projekte { get { return Pfad("Projekte"); } }
+
+		public string Leihpersonal { get { return Pfad("Leiharbeiter"); } }
 	}
 }

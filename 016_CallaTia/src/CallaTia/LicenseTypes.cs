@@ -54,6 +54,8 @@ namespace CallaTia
         BuchungsAPIBuchhaltung = 0xF0004E,
         BelegDesignerWaWi = 0xF00050,
         Constant = 0xF0005E,
+        /// <summary>The flexible edition (asked by 020's employee window).</summary>
+        Flex = 0xF00060,
         /// <summary>Planning calculation with time norms (asked by 022's machine hour rate).</summary>
         ModulPlanungsrechnungZeitnormen = 0xF40067,
         Null = 0

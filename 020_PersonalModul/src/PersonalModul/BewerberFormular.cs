@@ -17,7 +17,7 @@ namespace PersonalModul{
 		/// E0 is passed to the base as this form's role, together with the license type for the
 		/// applicant manager.
 		/// </summary>
-		public BewerberFormular(User user) : base(user, LizenzTyp.BewerberMng, "E0") {
+		public BewerberFormular(User user) : base(user, LizenzTyp.WaWi_Personal, "E0") {
 			InitializeComponent();
 			
 			OnInitBewerber();

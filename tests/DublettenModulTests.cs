@@ -21,8 +21,9 @@ namespace Fenvito.Tests
 		public void KundendublettenFinden()
 		{
 			User u = Datenbank.User;
-			KundenAnlegen("(1,10001,1,'Meier GmbH','Köln',NULL),(2,10002,1,'Meier GmbH','Koeln',NULL),"
-				+ "(3,10003,1,'Schulze KG','Bonn',NULL),(4,70001,2,'Meier GmbH','Köln',NULL)");
+			KundenAnlegen("(1,10001,1,'Meier GmbH','',1),(2,10002,1,'Meier GmbH','',2),"
+				+ "(3,10003,1,'Schulze KG','',3),(4,70001,2,'Meier GmbH','',4)");
+			Datenbank.Sql("INSERT INTO anschrift (AnschriftID,aOrt) VALUES (1,'Köln'),(2,'Koeln'),(3,'Bonn'),(4,'Köln');", Datenbank.Tenant);
 
 			DubletteKunden d = new DubletteKunden();
 			int beendet = 0;
@@ -33,12 +34,12 @@ namespace Fenvito.Tests
 
 			// "MeierGmbHKöln" and "MeierGmbHKoeln" agree in 10 of 14 places: 71 %. The supplier
 			// (eTyp 2) is not searched.
-			d.Testen(70, new ArrayList { "aFirm1", "aFirm2" });
+			d.Testen(70, new ArrayList { "aFirm1", "aOrt" });
 			Basis.dublette gruppe = (Basis.dublette)Assert.Single(d.Dubletten);
 			Assert.Equal(1, gruppe.id);
 			Assert.Equal(new object[] { 2 }, gruppe.Dubletten.ToArray());
 
-			d.Testen(90, new ArrayList { "aFirm1", "aFirm2" });
+			d.Testen(90, new ArrayList { "aFirm1", "aOrt" });
 			Assert.Empty(d.Dubletten);
 			Assert.Equal(2, beendet);
 		}

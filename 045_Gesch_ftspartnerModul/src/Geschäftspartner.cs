@@ -7,7 +7,7 @@ using BankenModul;
 namespace GeschäftspartnerModul
 {
 	/// <summary>
-	/// A customer or supplier (table kunden; eTyp tells which).
+	/// A customer or supplier (table kunden; eTyp tells which), its address a row of anschrift (kunden.AnschriftID).
 	/// </summary>
 	public class Geschäftspartner : IDatensatz
 	{
@@ -17,7 +17,7 @@ namespace GeschäftspartnerModul
 		private string eigeneNummer = "";
 		private string firmBez1 = "";
 		private string firmBez2 = "";
-		private readonly Anschrift anschrift = new Anschrift();
+		private Anschrift anschrift = new Anschrift();
 		private int zahlungsbedingungID;
 		private int bonitaetID;
 		private ZahlungsArt zahlungsArt;
@@ -63,6 +63,7 @@ namespace GeschäftspartnerModul
 
 		private bool Laden(int kundenID)
 		{
+			int anschriftID;
 			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
 				"SELECT * FROM kunden WHERE KundenID=@id", new Parameter("id", kundenID)))
 			{
@@ -75,11 +76,7 @@ namespace GeschäftspartnerModul
 				gp.eigeneNummer = rd.GetString("aEigeneNummer");
 				gp.firmBez1 = rd.GetString("aFirmBez1");
 				gp.firmBez2 = rd.GetString("aFirmBez2");
-				gp.anschrift.Straße = rd.GetString("aStrasse");
-				gp.anschrift.Postfach = rd.GetString("aPostfach");
-				gp.anschrift.PLZ = rd.GetString("aPLZ");
-				gp.anschrift.Ort = rd.GetString("aOrt");
-				gp.anschrift.LandID = rd.GetInt32("LandID");
+				anschriftID = rd.GetNullsafeInt("AnschriftID");
 				gp.zahlungsbedingungID = rd.GetInt32("ZahlungsbedingungenID");
 				gp.bonitaetID = rd.GetInt32("BonitaetID");
 				gp.zahlungsArt = ZahlungsArt.GetByID(rd.GetInt32("eZahlungsart"));
@@ -103,8 +100,9 @@ namespace GeschäftspartnerModul
 				gp.mahnungDate = rd.GetFenvitoDate("dateLtzMahn");
 				gp.status = (GeschäftspartnerStatus)rd.GetInt32("eStatus");
 				gp.notizen = rd.GetString("aNotizen") ?? "";
-				return true;
 			}
+			anschrift = new Anschrift(anschriftID);
+			return true;
 		}
 
 		public int ID { get { return id; } }
@@ -127,13 +125,13 @@ namespace GeschäftspartnerModul
 
 		public Anschrift Anschrift { get { return anschrift; } }
 
-		/// <summary>Writes name and address back to the partner's row.</summary>
+		/// <summary>Writes name and address back (the address to its anschrift row, made when there is none).</summary>
 		public void Save()
 		{
+			anschrift.Save();
 			User.Current.Datenbankverbindung.UpdateValues("kunden", "KundenID=" + id,
 				new Parameter("aFirmBez1", firmBez1), new Parameter("aFirmBez2", firmBez2),
-				new Parameter("aStrasse", anschrift.Straße), new Parameter("aPostfach", anschrift.Postfach),
-				new Parameter("aPLZ", anschrift.PLZ), new Parameter("aOrt", anschrift.Ort));
+				new Parameter("AnschriftID", anschrift.ID));
 		}
 
 		/// <summary>Releases the user's edit lock of the partner (see DataRowLocker), if he holds one.</summary>

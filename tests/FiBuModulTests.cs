@@ -36,6 +36,8 @@ namespace Fenvito.Tests
 				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES"
 				+ " (1,1200,3,'Bank',3,1),(2,8400,3,'Erlöse 19 %',0,8),(3,1776,3,'Umsatzsteuer 19 %',1,1),(4,4400,3,'Kosten',0,4);",
 				Datenbank.Tenant);
+			// The parameters are kept statically: a class run before would leave its own behind.
+			BuchungModulTests.FiBuParameterNeuLaden();
 			return u;
 		}
 

@@ -106,17 +106,6 @@ namespace PPS.Planung.Technologien
 		public int MatZuOrdnungID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
-	public class VerantwortungsBereich
-	{
-		public VerantwortungsBereich(int id) { throw new NotImplementedException(); }
-		public int TechnologieID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IsNew { get { throw new NotImplementedException(); } }
-		public bool Modified { get { throw new NotImplementedException(); } }
-		public bool NotedDelete { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Save() { throw new NotImplementedException(); }
-		public void Delete() { throw new NotImplementedException(); }
-	}
-
 	public class TechnologiePosition
 	{
 		public TechPosMaterialCollection MaterialCollection { get { throw new NotImplementedException(); } }

@@ -1,10 +1,6 @@
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using PPS.Allgemein;
-using WindowsControlLibrary.SpecialControls.xpTree;
-using InterfacesWaWi;
-using PPS.Stammdaten.Pool;
 
 
 namespace PPS.Planung.Technologien

@@ -239,5 +239,29 @@ namespace Fenvito.Tests
 				() => Aufruf(s2k, "PreiseÜbernehmen"));
 			Assert.Equal("2.5000|4", u.Datenbankverbindung.gettext("SELECT CONCAT(fpPreis,'|',EKFaktorID) FROM lieferantenartikelstamm"));
 		}
+
+		[Fact]
+		public void LizenzzahlenEinesKundenPrüfen()
+		{
+			// The licensed window is refused here; its check runs on the fields as the designer sets them.
+			KundenModul.Lizenzverwaltung lv = (KundenModul.Lizenzverwaltung)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(KundenModul.Lizenzverwaltung));
+			IntegerTextBox terminal = null;
+			foreach (string feld in new[] { "itbHP_WaWi", "itbZM_Personal", "itbZM_CRM", "itbHP_RW", "itbZM_AlBh", "itbZM_Ctrl", "itbHP_Produktion", "itbZM_KapPlng", "itbHP_Terminal" })
+			{
+				IntegerTextBox tb = new IntegerTextBox();
+				tb.Value = feld == "itbHP_WaWi" ? 5 : feld == "itbHP_Terminal" ? 6 : 1;
+				Setze(lv, feld, tb);
+				terminal = tb;
+			}
+			ErrorProvider ep = new ErrorProvider();
+			Setze(lv, "errorProvider1", ep);
+			Func<bool> prüfen = () => (bool)typeof(KundenModul.Lizenzverwaltung).GetMethod("CheckLizenzen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lv, null);
+
+			Assert.False(prüfen());
+			Assert.Equal("Mehr Lizenzen als im WaWi-Hauptpaket.", ep.GetError(terminal));
+			terminal.Value = 5;
+			Assert.True(prüfen());
+			Assert.Equal("", ep.GetError(terminal));
+		}
 	}
 }

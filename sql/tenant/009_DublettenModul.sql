@@ -50,13 +50,6 @@ ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS GeschaeftspartnerID INT NULL;
 
 -- buchung (with its KontoSoll/KontoHaben) comes with 025_BuchungModul.sql.
 
-CREATE TABLE IF NOT EXISTS Dokumentenpfade (
-  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  Kunden VARCHAR(255) NOT NULL DEFAULT '',
-  Artikel VARCHAR(255) NOT NULL DEFAULT '',
-  Lieferanten VARCHAR(255) NOT NULL DEFAULT ''
-);
-
 CREATE TABLE IF NOT EXISTS artikeloption (
   ArtikeloptionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   BasisartikelID INT NULL,

@@ -8,6 +8,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using Fenvito.Base;
 using Fenvito.Globalization;

@@ -20,6 +20,9 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 			return user.Datenbankverbindung.gettext("SELECT " + spalte + " FROM Dokumentenpfade ORDER BY ID LIMIT 1") ?? "";
 		}
 
+		/// <summary>The folder of the documents that belong to no module of their own.</summary>
+		public string Allgemein { get { return Pfad("Allgemein"); } }
+
 		public string Kunde { get { return Pfad("Kunden"); } }
 
 		public string Lieferanten { get { return Pfad("Lieferanten"); } }

@@ -1,10 +1,5 @@
 -- Duplicate finder (009): customers and suppliers (kunden with their anschrift), articles,
 -- supplier catalogue items, and what a merge moves to the master.
-CREATE TABLE IF NOT EXISTS kunden (
-  KundenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  Nummer INT NOT NULL DEFAULT 0,
-  eTyp INT NOT NULL DEFAULT 1
-);
 ALTER TABLE kunden ADD COLUMN IF NOT EXISTS AnschriftID INT NULL;
 ALTER TABLE kunden ADD COLUMN IF NOT EXISTS aFirm1 VARCHAR(255) NOT NULL DEFAULT '';
 ALTER TABLE kunden ADD COLUMN IF NOT EXISTS aFirm2 VARCHAR(255) NOT NULL DEFAULT '';
@@ -15,10 +10,6 @@ ALTER TABLE kunden ADD COLUMN IF NOT EXISTS aFax VARCHAR(32) NOT NULL DEFAULT ''
 ALTER TABLE kunden ADD COLUMN IF NOT EXISTS aEmail VARCHAR(255) NOT NULL DEFAULT '';
 ALTER TABLE kunden ADD COLUMN IF NOT EXISTS aWeb VARCHAR(255) NOT NULL DEFAULT '';
 
-CREATE TABLE IF NOT EXISTS ansprechpartner (
-  AnsprechpartnerID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  KundenID INT NOT NULL
-);
 ALTER TABLE ansprechpartner ADD COLUMN IF NOT EXISTS Nummer INT NOT NULL DEFAULT 0;
 
 CREATE TABLE IF NOT EXISTS kundenkategorienzuordnung (
@@ -43,9 +34,6 @@ CREATE TABLE IF NOT EXISTS kundendokumente (
   aZielVerzeichnis VARCHAR(255) NOT NULL DEFAULT ''
 );
 
-CREATE TABLE IF NOT EXISTS einkaufbeleg (
-  BelegID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
-);
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS GeschaeftspartnerID INT NULL;
 
 -- buchung (with its KontoSoll/KontoHaben) comes with 025_BuchungModul.sql.
@@ -83,7 +71,4 @@ CREATE TABLE IF NOT EXISTS lieferantenartikelstamm (
   fpPreis DECIMAL(18,4) NOT NULL DEFAULT 0
 );
 
-CREATE TABLE IF NOT EXISTS bestellungartikelpositionen (
-  BestellungArtikelPositionenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
-);
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS LieferantenArtikelstammID INT NULL;

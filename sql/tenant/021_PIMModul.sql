@@ -1,7 +1,4 @@
 -- Appointments and the appointments sent on to other users.
-CREATE TABLE IF NOT EXISTS termine (
-  TerminID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
-);
 ALTER TABLE termine ADD COLUMN IF NOT EXISTS UserID INT NULL;
 ALTER TABLE termine ADD COLUMN IF NOT EXISTS AbsenderID INT NULL;
 ALTER TABLE termine ADD COLUMN IF NOT EXISTS AnschriftID INT NULL;

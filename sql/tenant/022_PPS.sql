@@ -7,19 +7,6 @@ CREATE TABLE IF NOT EXISTS StrukturTyp (
 );
 INSERT IGNORE INTO StrukturTyp (StrukturTypID, aBezeichnung) VALUES (0, 'Maschine'), (4, 'Mitarbeiter');
 
-CREATE TABLE IF NOT EXISTS RessourcenHeader (
-  RessourcenHeaderID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  RessourcenID INT NULL,
-  TypID INT NULL,
-  aNummer VARCHAR(255) NULL,
-  aBezeichnung VARCHAR(255) NULL,
-  aMatchCode VARCHAR(255) NULL,
-  dateAngelegtAm DATETIME NULL,
-  eStatus INT NOT NULL DEFAULT 0,
-  werkbereichID INT NULL,
-  VersionHash BIGINT NULL DEFAULT 0
-);
-
 -- 005 creates the header with fewer columns; the resources need these too.
 ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS aNummer VARCHAR(255) NULL;
 ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS aMatchCode VARCHAR(255) NULL;
@@ -91,40 +78,12 @@ CREATE TABLE IF NOT EXISTS Wartungsdaten (
   aBeanstandungPrueflauf TEXT NULL
 );
 
-CREATE TABLE IF NOT EXISTS SchichtModellSet (
-  SchichtModellSetID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  aBezeichnung VARCHAR(255) NULL
-);
-
-CREATE TABLE IF NOT EXISTS SchichtModellHistorySet (
-  SchichtModellHistorySetID INT NOT NULL PRIMARY KEY,
-  SchichtModellSetID INT NULL,
-  SchichtModellID INT NULL,
-  Eintrittsdatum DATETIME NULL,
-  Austrittsdatum DATETIME NULL,
-  AnfangsschichtID INT NULL
-);
-
-CREATE TABLE IF NOT EXISTS MaschinenMeldung (
-  MeldungsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  RessourcenHeaderID INT NULL,
-  PersID INT NULL,
-  datetimeVon DATETIME NULL,
-  datetimeBis DATETIME NULL,
-  aBeschreibung TEXT NULL,
-  eTyp INT NOT NULL DEFAULT 0
-);
 -- 005 creates it keyed MaschinenmeldungID (a name no code reads); the messages read MeldungsID
 -- and the editor's PersID.
 ALTER TABLE MaschinenMeldung CHANGE COLUMN IF EXISTS MaschinenmeldungID MeldungsID INT NOT NULL AUTO_INCREMENT;
 ALTER TABLE MaschinenMeldung ADD COLUMN IF NOT EXISTS PersID INT NULL;
 
 -- The staff table (created by 014 with its own key); the messages join it by PersID.
-CREATE TABLE IF NOT EXISTS personal (
-  PersonalID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  aName VARCHAR(255) NOT NULL DEFAULT '',
-  aVName VARCHAR(255) NOT NULL DEFAULT ''
-);
 ALTER TABLE personal ADD COLUMN IF NOT EXISTS PersID INT NULL;
 
 CREATE TABLE IF NOT EXISTS poolZuo (
@@ -224,11 +183,6 @@ CREATE TABLE IF NOT EXISTS EigenLeistungRessZuO (
 );
 
 -- The workers (005 creates the table with its keys only).
-CREATE TABLE IF NOT EXISTS Arbeitskraft (
-  ArbeitskraftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  PersID INT NULL,
-  LeiharbeiterID INT NULL
-);
 ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS DetailID INT NULL;
 ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS RessourcenHeaderID INT NULL;
 ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS UntertypID INT NULL;

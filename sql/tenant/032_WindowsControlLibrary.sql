@@ -11,12 +11,6 @@ CREATE TABLE IF NOT EXISTS datensatzsperre (
 CREATE TABLE IF NOT EXISTS textzuordnung (
   TextZuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
 );
-CREATE TABLE IF NOT EXISTS sprachtext (
-  TexteID INT NOT NULL,
-  SprachID INT NOT NULL,
-  aText LONGTEXT NULL,
-  PRIMARY KEY (TexteID, SprachID)
-);
 ALTER TABLE sprachtext ADD COLUMN IF NOT EXISTS aRtf LONGTEXT NULL;
 
 -- Postal addresses (WindowsControlLibrary.Anschrift).

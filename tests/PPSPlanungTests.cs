@@ -1,6 +1,9 @@
 using Benutzerverwaltung;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
+using PPS.Planung.Technologien.Kalkulation2.Collections;
+using PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung;
+using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
 using WindowsControlLibrary;
 using Xunit;
 
@@ -44,6 +47,58 @@ namespace Fenvito.Tests
 			Einheit stück = new Einheit("Stück", EinheitKategorie.Menge, 1);
 			Assert.Equal(4M, MengenVerrechner.ArbeitsgangSollMengeBerechnen(new WertEinheit(100, stück), new WertEinheit(200, stück),
 				new WertEinheit(2, stück), new WertEinheit(3, stück), 1, new WertEinheit(0, stück), 0, true));
+		}
+
+		/// <summary>
+		/// J11: quantity breaks from 10 in steps of 10 up to 50 are 10, 20, 30, 40, 50 (steps 1..5); in steps of 15
+		/// the last break passes the maximum: 10, 25, 40, 55.
+		/// </summary>
+		[Fact]
+		public void MengenstaffelnErzeugen()
+		{
+			Schrittweitencollection staffeln = new Schrittweitencollection();
+			staffeln.CollectionFüllen(10, 10, 50);
+			Assert.Equal(new[] { 10M, 20M, 30M, 40M, 50M }, Mengen(staffeln));
+			Assert.Equal(5M, staffeln[4].Schritt);
+			staffeln.CollectionFüllen(10, 15, 50);
+			Assert.Equal(new[] { 10M, 25M, 40M, 55M }, Mengen(staffeln));
+		}
+
+		private static decimal[] Mengen(Schrittweitencollection staffeln)
+		{
+			System.Collections.Generic.List<decimal> mengen = new System.Collections.Generic.List<decimal>();
+			foreach (Staffelmenge sm in staffeln)
+				mengen.Add(sm.Menge);
+			return mengen.ToArray();
+		}
+
+		/// <summary>
+		/// J16: multi-stage full-cost surcharge calculation: material 200 at 15 %, labour 100 at 50 %, administration
+		/// 10 %, sales 5 % → material 230, production 150, manufacturing cost 380, + 38 + 19 → cost price 437.
+		/// </summary>
+		[Fact]
+		public void MehrstufigeZuschlagskalkulation()
+		{
+			AG_mit_Technologiedaten ag = new AG_mit_Technologiedaten();
+			ag.MaterialCollectionProAG = new MaterialCollectionProAG();
+			ag.MaterialCollectionProAG.Add(new MaterialDaten { DecBetrag = 200 });
+			ag.FertigungsCollectionProAG = new FertigungsCollectionProAG();
+			ag.FertigungsCollectionProAG.Add(new FertigungsDaten { Lohn = new WertEinheit(100, null) });
+			ag.LohnPoolCollectionProAG = new LohnPoolCollectionProAG();
+			MehrstufigeZuschlagskalkulationVK kalk = new MehrstufigeZuschlagskalkulationVK();
+			kalk.Technologiegrößen = new Technologiegrößen();
+			kalk.Technologiegrößen.Add(ag);
+			kalk.Materialgemeinkostenzuschlagssatz = 15;
+			kalk.Fertigungsgemeinkostenzuschlagssatz = 50;
+			kalk.Verwaltungsgemeinkostenzuschlagssatz = 10;
+			kalk.Vertriebsgemeinkostenzuschlagssatz = 5;
+
+			kalk.Kalkulieren();
+
+			Assert.Equal(230M, kalk.Materialkosten);
+			Assert.Equal(150M, kalk.Fertigungskosten);
+			Assert.Equal(380M, kalk.Herstellkosten);
+			Assert.Equal(437M, kalk.Selbstkosten);
 		}
 	}
 }

@@ -15,6 +15,16 @@ namespace WindowsControlLibrary
 			aktEinheit = einheit;
 		}
 
+		/// <summary>0 without unit.</summary>
+		public WertEinheit()
+		{
+		}
+
+		/// <summary>0 in the given unit.</summary>
+		public WertEinheit(Einheit einheit) : this(0, einheit)
+		{
+		}
+
 		/// <summary>A copy of the value with its unit.</summary>
 		public WertEinheit(WertEinheit quelle)
 		{

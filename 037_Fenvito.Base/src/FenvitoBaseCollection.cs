@@ -12,7 +12,7 @@ namespace Fenvito.Base
 			get { return BaseList.Count; }
 		}
 
-		public IEnumerator GetEnumerator()
+		public virtual IEnumerator GetEnumerator()
 		{
 			return BaseList.GetEnumerator();
 		}

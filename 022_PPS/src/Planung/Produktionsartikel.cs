@@ -7,10 +7,8 @@ using Benutzerverwaltung;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Kalkulation;
-using PPS.Planung.Verfahren;
 
 using WindowsControlLibrary;
-using WindowsControlLibrary.Daten_Leser;
 using WindowsControlLibrary.Logging;
 using PPS.Planung.Technologien.Kalkulation2.Datenklassen;
 using PPS.Planung.Technologien.Kalkulation2;

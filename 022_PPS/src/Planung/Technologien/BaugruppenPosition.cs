@@ -1,6 +1,5 @@
 using PPS.Enumerations;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.Fertigungsaufträge;
 using System;
 using System.Collections;
 using WindowsControlLibrary;
@@ -8,7 +7,6 @@ using Benutzerverwaltung;
 using ArtikelModul;
 using System.Data;
 using System.Data.Common;
-using Occam5;
 using Fenvito.Globalization;
 using WindowsControlLibrary.Data;
 

@@ -4,7 +4,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Fenvito.Globalization;
 using PPS;
-using PPS.Mengen;
 
 namespace PPS.Planung.Technologien {
 	/// <summary>

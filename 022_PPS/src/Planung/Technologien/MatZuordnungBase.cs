@@ -7,7 +7,6 @@ using PPS.Enumerations;
 using LagerModul;
 using Benutzerverwaltung;
 using Fenvito.Globalization;
-using WindowsControlLibrary.BusinessLayer;
 
 namespace PPS.Planung.Technologien
 {

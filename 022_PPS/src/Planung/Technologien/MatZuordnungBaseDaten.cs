@@ -1,12 +1,10 @@
 using PPS.Enumerations;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.Fertigungsaufträge;
 using WindowsControlLibrary;
 using Benutzerverwaltung;
 using ArtikelModul;
 using System.Data;
 using System.Data.Common;
-using Occam5;
 using Fenvito.Globalization;
 using WindowsControlLibrary.Data;
 

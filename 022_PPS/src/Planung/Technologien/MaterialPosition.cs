@@ -8,7 +8,6 @@ using ArtikelModul;
 using StücklistenModul;
 using LieferantenModul;
 using WindowsControlLibrary.Data;
-using AuftragModul;
 using PPS.Data;
 using PPS.Planung.Arbeitsgänge;
 

@@ -1,10 +1,7 @@
 using System;
 using System.Collections;
 using PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGrundlagen;
-using PPS.Zeitbasisdatenverwaltung;
-using Personalverwaltung;
 using Benutzerverwaltung;
-using Capitalmanagement;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using NPlot.Windows;
-using WaWi.Artikel.Artikelstamm;
 
 using Fenvito.Dal;
 

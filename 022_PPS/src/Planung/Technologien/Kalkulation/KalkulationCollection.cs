@@ -36,7 +36,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 
 		
 
-		public KalkulationCollection(PPS.Produktion.Technologie tech,Kalkulation calc) {
+		public KalkulationCollection(PPS.Planung.Technologien.Technologie tech,Kalkulation calc) {
 			ColumnDescriptor col = new ColumnDescriptor("object");
 			// Reads the tiers of whichever calculation of the technology is flagged baktuell = 1;
 			// the calc argument is only attached to each item, not used to filter rows.

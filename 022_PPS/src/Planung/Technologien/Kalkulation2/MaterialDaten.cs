@@ -1,13 +1,10 @@
 using Benutzerverwaltung;
-using Dialoge;
 using PPS.Planung.Technologien.Kalkulation2.Collections;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using WaWi;
 using WindowsControlLibrary;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
-using Aufträge;
-using PPS.Information.Projektverwaltung;
 using Fenvito.Data;
 
 namespace PPS.Planung.Technologien.Kalkulation2

@@ -1,10 +1,7 @@
 using WindowsControlLibrary.Logging;
 
 using PPS.Planung.Technologien.Kalkulation2.Datenklassen;
-using Vereinbarungsverwaltung;
 using PPS.Fertigungsaufträge;
-using PPS.Stammdaten.Pool;
-using PPS.Allgemein;
 using PPS.Ressourcen.Pool;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
@@ -19,7 +16,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Anwendungsfallsteuerung
 	public interface IKalkulationErmöglichen
 	{
 		KalkulationK KalkulationVorbereiten(Auswahldaten auswahldaten, Technologie technologie);
-		KalkulationK KalkulationVorbereiten(Auswahldaten auswahldaten, Fertigungsauftrag fertigungsauftrag);
+		KalkulationK KalkulationVorbereiten(Auswahldaten auswahldaten, PPS.Fertigungsaufträge.Fertigungsauftrag fertigungsauftrag);
 		void KalkulationDurchführen(decimal menge, KalkulationK kalkulation);
 		void KalkulationSpeichern(int erzeugnisID, KalkulationK kalkulation);
 		void KalkulationLaden(int erzeugnisID);

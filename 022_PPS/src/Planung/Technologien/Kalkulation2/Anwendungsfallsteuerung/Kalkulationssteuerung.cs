@@ -7,7 +7,6 @@ using PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung;
 using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
 using PPS.Planung.Technologien.Kalkulation2.Collections;
 using PPS.Planung.Technologien.Kalkulation2;
-using PPS.Mengen;
 
 
 namespace PPS.Planung.Technologien.Kalkulation2.Anwendungsfallsteuerung

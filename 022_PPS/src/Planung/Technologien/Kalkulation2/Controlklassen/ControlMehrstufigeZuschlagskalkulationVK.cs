@@ -3,7 +3,6 @@ using PPS.Planung.Technologien.Kalkulation2.Collections;
 using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
 using PPS.Planung.Technologien.Kalkulation2.Controlklassen;
 
-using PPS.Planung.Typen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
 using PPS.Planung.Arbeitsgänge;
@@ -13,7 +12,6 @@ using Rabatt = ArtikelModul.Rabatte.Rabatt;
 using RabattTyp =ArtikelModul.Rabatte.RabattTyp;
 using BasisArtikel = ArtikelModul.BasisArtikel;
 using RabattCollection = ArtikelModul.Rabatte.RabattCollection;
-using PPS.Ressourcen.Ausfallzeit;
 
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen

@@ -1,7 +1,5 @@
 using PPS.Planung.Technologien.Kalkulation2.Collections;
-using PPS.Planung.Technologien.ControlKlassen;
 using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
-using PPS.Planung.Typen;
 using WindowsControlLibrary.SpecialControls;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Ressourcen;
@@ -10,8 +8,6 @@ using Rabatt = ArtikelModul.Rabatte.Rabatt;
 using RabattTyp = ArtikelModul.Rabatte.RabattTyp;
 using BasisArtikel = ArtikelModul.BasisArtikel;
 using RabattCollection = ArtikelModul.Rabatte.RabattCollection;
-using PPS.Ressourcen.Ausfallzeit;
-using KostenBasisCFO;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
 {

@@ -7,7 +7,6 @@ using Fenvito.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Fenvito.Globalization;
-using Fenvito.Exceptions;
 using WindowsControlLibrary.SpecialControls;
 
 using PPS.Enumerations;

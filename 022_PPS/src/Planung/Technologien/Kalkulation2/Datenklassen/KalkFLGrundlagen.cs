@@ -8,7 +8,6 @@ using Fenvito.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Benutzerverwaltung;
-using Wawi.Artikelverwaltung;
 using ArtikelModul;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using WindowsControlLibrary;
-using PPS.Kontakte.Lieferanten;
 using PPS.Enumerations;
 using Benutzerverwaltung;
 using Fenvito.Base;

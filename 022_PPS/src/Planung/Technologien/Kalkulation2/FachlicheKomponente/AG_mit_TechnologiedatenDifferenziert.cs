@@ -1,7 +1,5 @@
 using PPS.Planung.Technologien.Kalkulation2.Collections;
-using PPS.Zeitbasisdatenverwaltung;
 using PPS.Planung.Technologien.Kalkulation;
-using Personalverwaltung;
 
 namespace PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente
 {

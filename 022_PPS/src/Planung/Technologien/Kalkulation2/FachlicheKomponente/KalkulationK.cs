@@ -1,7 +1,5 @@
 using ArtikelModul;
 using Benutzerverwaltung;
-using PPS.Datenbank;
-using WindowsControlLibrary.ControlHelpers.PriceControlHelper;
 using Einheiten = WindowsControlLibrary.Einheiten;
 using WertEinheit = WindowsControlLibrary.WertEinheit;
 

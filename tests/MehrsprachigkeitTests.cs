@@ -163,5 +163,24 @@ namespace Fenvito.Tests
 			Assert.Equal("Speichern", sv.Schlüssel);
 			Assert.Equal(2, sv.StringKeyID);
 		}
+
+		[Fact]
+		public void TranslateNimmtDenTextDerMandantenSprache()
+		{
+			// The test tenant's language is German (mandant.SprachID 17): its stored text counts, the English one doesn't.
+			ZweiSprachen();
+			Datenbank.Sql("UPDATE SprachString SET aText='Sichern {0}' WHERE MandantenspracheID=1 AND StringKeyID=2;"
+				+ "UPDATE StringKey SET aKey='Speichern {0}' WHERE StringKeyID=2;", Datenbank.Tenant);
+			try
+			{
+				Assert.Equal("Sichern 3", Fenvito.Globalization.Sprachtools.Translate("Speichern {0}", 3));
+				Assert.Equal("Abbrechen", Fenvito.Globalization.Sprachtools.Translate("Abbrechen"));
+				Assert.Equal("Schließen", Fenvito.Globalization.Sprachtools.Translate("Schließen"));
+			}
+			finally
+			{
+				Leeren();
+			}
+		}
 	}
 }

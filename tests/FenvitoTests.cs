@@ -226,17 +226,10 @@ namespace Fenvito.Tests
 				+ "INSERT INTO varianten (VariantenID,BasisArtikelID,fpEKP) VALUES (10,1,2.5);"
 				+ "INSERT INTO einkauffaktor (EKFaktorID,fpEKMenge,aEKEinheit,fpFaktorEKzuVK) VALUES (3,1,'St',1),(4,10,'kg',2);"
 				+ "INSERT INTO lieferantenartikelstamm (VariantenID,aBestellnummer,fpPreis,EKFaktorID) VALUES (10,'B-1',9.99,3);", Datenbank.Tenant);
-			// The window's designer resources (its tool bar images) are not in the first commit, so
-			// the window cannot be built; its fields are set as its constructor and designer would.
-			Stamm2Katalog s2k = (Stamm2Katalog)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Stamm2Katalog));
-			Setze(s2k, "dbConn", u.Datenbankverbindung);
-			Setze(s2k, "format", "n2");
-			Setze(s2k, "tbLog", new TextBox());
-			FenvitoRadioButton alle = new FenvitoRadioButton();
-			alle.Checked = true;
-			Setze(s2k, "rbAlle", alle);
-			MitAntwort(f => f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"), f => f.Close(),
-				() => Aufruf(s2k, "PreiseÜbernehmen"));
+			// The window starts on "Alle".
+			using (Stamm2Katalog s2k = new Stamm2Katalog())
+				MitAntwort(f => f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"), f => f.Close(),
+					() => Aufruf(s2k, "PreiseÜbernehmen"));
 			Assert.Equal("2.5000|4", u.Datenbankverbindung.gettext("SELECT CONCAT(fpPreis,'|',EKFaktorID) FROM lieferantenartikelstamm"));
 		}
 

@@ -38,7 +38,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>A trip of the vehicle, saved through the log-book record.</summary>
-		private static Fahrtenbuch Fahrt(Fahrzeug fz, DateTime abfahrt, decimal km, NutzungsArt nutzung)
+		private static Fahrtenbuch Fahrt(Fahrzeug fz, DateTime abfahrt, decimal km, NutzungsArt nutzung, DateTime? ankunft = null)
 		{
 			Fahrtenbuch fb = new Fahrtenbuch(Datenbank.User);
 			fb.Fahrzeugid = fz.ID;
@@ -53,7 +53,7 @@ namespace Fenvito.Tests
 			fb.NachOrt = "Leipzig";
 			fb.ReiseID = -1;
 			fb.Abfahrt = abfahrt;
-			fb.Ankunft = abfahrt.AddHours(1);
+			fb.Ankunft = ankunft ?? abfahrt.AddHours(1);
 			fb.Entfernung = km;
 			fb.Save();
 			return fb;
@@ -144,6 +144,16 @@ namespace Fenvito.Tests
 			Fahrt(fz, new DateTime(2024, 6, 1, 8, 0, 0), 40, NutzungsArt.Geschäftlich);
 			Assert.True(FBToolkit.CheckFahrtzeit(fz.ID, new DateTime(2024, 6, 1, 8, 30, 0), new DateTime(2024, 6, 1, 10, 0, 0)));
 			Assert.False(FBToolkit.CheckFahrtzeit(fz.ID, new DateTime(2024, 6, 1, 9, 0, 0), new DateTime(2024, 6, 1, 10, 0, 0)));
+		}
+
+		[Fact]
+		public void Fahrtenbuch_FahrtOhneDauerWirdNichtGespeichert()
+		{
+			Fahrzeug fz = Fahrzeug("B-L 7", 0);
+			DateTime ab = new DateTime(2024, 8, 1, 8, 0, 0);
+			FenvitoIllegalOperationException ex = Assert.Throws<FenvitoIllegalOperationException>(() => Fahrt(fz, ab, 10, NutzungsArt.Geschäftlich, ab));
+			Assert.StartsWith("Die Fahrt hat keine Dauer.", ex.Message);
+			Assert.Equal("0", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Fahrtenbuch WHERE FahrzeugID=" + fz.ID));
 		}
 
 		[Fact]

@@ -346,8 +346,8 @@ namespace Logistik.Fahrtenbücher
 
         /// <summary>
         /// The checks run in this order: duration, overlap with other trips, order against booked
-        /// trips, required address fields, and finally digits-only postcodes. The first failure is
-        /// shown in a message box.
+        /// trips, required address fields, and finally digits-only postcodes. The first failure
+        /// stops the save; the form's save reports it.
         /// </summary>
         protected override void ValidateBeforeSave()
         {
@@ -394,7 +394,8 @@ namespace Logistik.Fahrtenbücher
             }
             catch (ArgumentException e)
             {
-                MessageBox.Show(e.Message,"Fehler",MessageBoxButtons.OK,MessageBoxIcon.Stop);                
+                editstorno = false;
+                throw new FenvitoIllegalOperationException(e.Message);
             }
             // The flag is cleared whether or not a check failed.
             editstorno = false;

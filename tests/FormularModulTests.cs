@@ -118,6 +118,35 @@ namespace Fenvito.Tests
 #pragma warning restore 612, 618
 		}
 
+		/// <summary>
+		/// The per-form printer settings saved as the settings dialog saves them (no printer is
+		/// installed here, so the printer name stays empty), then as the quick-print setting, which
+		/// the quick-print list shows.
+		/// </summary>
+		[Fact]
+		public void DruckereinstellungSpeichernUndSchnelldruck()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM DruckerParam;", Datenbank.Tenant);
+			PRINTER_PARAMS2 pp = new PRINTER_PARAMS2();
+			pp.Kopien = 3;
+			pp.RandOben = 125;
+			pp.Querformat = true;
+			System.Reflection.MethodInfo speichern = typeof(FormularEinrichtung).GetMethod("btSave_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			using (FormularEinrichtung fe = new FormularEinrichtung(pp, 268502020, null, ""))
+			{
+				speichern.Invoke(fe, new object[] { null, EventArgs.Empty });
+				Assert.Equal("3|125|1|0", u.Datenbankverbindung.gettext("SELECT CONCAT(Kopien,'|',RandOben,'|',bQuerformat,'|',bQuick) FROM DruckerParam WHERE FormularID=268502020 AND UserID=" + u.ID));
+				((CheckBox)typeof(FormularEinrichtung).GetField("ckbQuick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fe)).Checked = true;
+				speichern.Invoke(fe, new object[] { null, EventArgs.Empty });
+			}
+			Assert.Equal("1|1", u.Datenbankverbindung.gettext("SELECT CONCAT(COUNT(*),'|',MAX(bQuick)) FROM DruckerParam"));
+			SchnelldruckSuchPanel liste = new SchnelldruckSuchPanel();
+			liste.Init(u);
+			Assert.Single(liste.fenvitoListView1.Items);
+			Assert.Equal(Datenbank.Login, liste.fenvitoListView1.Items[0].SubItems[3].Text);
+		}
+
 		[Fact]
 		public void SteuercodesSpeichernUndLaden()
 		{
@@ -170,6 +199,29 @@ namespace Fenvito.Tests
 
 			Assert.Throws<Exception>(() => new CC_Custom("Alt", true));
 			Assert.Throws<Exception>(() => new CC_Custom("Fehlt", true));
+		}
+
+		[Fact]
+		public void SteuercodesEinrichten()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM Steuerbefehle;", Datenbank.Tenant);
+			// A new set stores every code of its base set.
+			CC_Custom cc = SteuercodesSetup.Anlegen("Lieferschein", new CC_Epson_FX_LX());
+			Assert.Equal(new[] { "Lieferschein" }, SteuercodesSetup.Namen());
+			Assert.Equal("EPSON FX/LX", cc.BaseCC.Name);
+			Assert.Equal(60, cc.DpiX);
+			Assert.Equal("27 69", cc.Bold_On);
+
+			SteuercodesSetup.Speichern(cc, new Hashtable { { "Bold_On", "27 71" }, { "OffsetX", "5" }, { "Font1_Scale", "2" } });
+			CC_Custom geladen = new CC_Custom("Lieferschein", true);
+			Assert.Equal("27 71", geladen.Bold_On);
+			Assert.Equal(5, geladen.OffsetX);
+			Assert.Equal(2f, geladen.Font1_Scale);
+			Assert.Equal("27 70", geladen.Bold_Off);
+
+			SteuercodesSetup.Löschen("Lieferschein");
+			Assert.Empty(SteuercodesSetup.Namen());
 		}
 
 		/// <summary>The address list driven through its keys, as a user picks a recipient.</summary>

@@ -44,6 +44,56 @@ namespace Fenvito.Tests
 			Assert.DoesNotContain(SendenAn.GetTerminzusendungen(), z => z.ID == t.ID);
 		}
 	
+		/// <summary>
+		/// A task sent to the user, accepted and then declined through the data classes, with the
+		/// steps of the message window's Annehmen and Ablehnen.
+		/// </summary>
+		[Fact]
+		public void ZugesandteAufgabeAnnehmenUndAblehnen()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
+				+ "INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');"
+				+ "INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID,Jahr) VALUES (0,2023);"
+				+ "INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID,Jahr,Monat) VALUES (0,2024,1);", Datenbank.Tenant);
+			ProjektModul.Aufgaben.Aufgabe a = new ProjektModul.Aufgaben.Aufgabe();
+			a.Save();
+			a.Bearbeiter = new PersonalModul.Personal(9005);
+			a.Save();
+			Termin t = new Termin(u);
+			t.Betreff = "Aufgabe zugesandt";
+			t.AufgabenID = a.ID;
+			t.Save();
+			SendenAn s = new SendenAn(t.ID, u.ID + 1000, u.ID);
+			SendenAn.ZusendungsTermin zus = SendenAn.GetTerminzusendungen().Single(z => z.SendenAn.sendenanID == s.sendenanID);
+			Assert.Equal(a.ID, zus.AufgabenID);
+
+			// Annehmen: the task is confirmed, the delivery marked seen and confirmed, and the
+			// recipient gets a copy of the appointment.
+			ProjektModul.Aufgaben.Aufgabe angenommen = new ProjektModul.Aufgaben.Aufgabe(zus.AufgabenID);
+			angenommen.QueryEditmode();
+			angenommen.Bestätigt = (WindowsControlLibrary.FenvitoDate)u.Datenbankverbindung.GetDateTime();
+			angenommen.Save();
+			angenommen.LeaveEditmode();
+			zus.SendenAn.angeschaut = true;
+			zus.SendenAn.bestätigt = true;
+			zus.SendenAn.Save();
+			Termin kopie = new Termin(new Termin(u, zus.SendenAn.TerminID));
+			kopie.User_ID = zus.SendenAn.AnUserID;
+			kopie.Save();
+			Assert.NotNull(new ProjektModul.Aufgaben.Aufgabe(a.ID).Bestätigt);
+			Assert.Equal("1|1", u.Datenbankverbindung.gettext("SELECT CONCAT(bbestatigt,'|',bangeschaut) FROM termineversendung WHERE SendeID=" + s.sendenanID));
+			Assert.Equal("2", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM termine WHERE AufgabenID=" + a.ID + " AND UserID=" + u.ID));
+			Assert.DoesNotContain(SendenAn.GetTerminzusendungen(), z => z.SendenAn.sendenanID == s.sendenanID);
+
+			// Ablehnen: the reason goes into the task's history.
+			ProjektModul.Aufgaben.Aufgabe abgelehnt = new ProjektModul.Aufgaben.Aufgabe(a.ID);
+			abgelehnt.QueryEditmode();
+			abgelehnt.Ablehnen("Keine Zeit");
+			abgelehnt.LeaveEditmode();
+			Assert.Contains(new ProjektModul.Aufgaben.Aufgabe(a.ID).History.Einträge, e => e.Feld == "Ablehnungsgrund" && (string)e.NeuerWert == "Keine Zeit");
+		}
+
 		[Fact]
 		public void VerpassterTerminKommtInDieErinnerung()
 		{

@@ -205,6 +205,43 @@ namespace Fenvito.Tests
 		}
 	
 		[Fact]
+		public void AufgabenanhangAusDemDialog()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
+				+ "INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');"
+				+ "INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID,Jahr) VALUES (0,2023);"
+				+ "INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID,Jahr,Monat) VALUES (0,2024,1);", Datenbank.Tenant);
+			Aufgabe a = new Aufgabe();
+			a.Save();
+			a.Bearbeiter = new PersonalModul.Personal(9005);
+			a.Save();
+
+			// As the task mask adds one: the dialog fills the attachment on OK, then it is saved.
+			AufgabenAnhang anhang = new AufgabenAnhang(a);
+			System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (AufgabenAnhangDialog d = new AufgabenAnhangDialog(anhang))
+			{
+				WindowsControlLibrary.Interface.IObjektPicker picker = (WindowsControlLibrary.Interface.IObjektPicker)typeof(AufgabenAnhangDialog).GetField("ucObjektPicker", privat).GetValue(d);
+				picker.ObjektTyp = Fenvito.Berichtsgenerator.FeldTyp.Integer;
+				picker.ObjektID = 42;
+				((System.Windows.Forms.TextBox)typeof(AufgabenAnhangDialog).GetField("tbBemerkungen", privat).GetValue(d)).Text = "Zeichnung prüfen";
+				((System.Windows.Forms.ComboBox)typeof(AufgabenAnhangDialog).GetField("cobStatus", privat).GetValue(d)).SelectedItem = AufgabenAnhangStatus.InBearbeitung;
+				d.DialogResult = System.Windows.Forms.DialogResult.OK;
+				System.ComponentModel.CancelEventArgs schließen = new System.ComponentModel.CancelEventArgs();
+				typeof(AufgabenAnhangDialog).GetMethod("OnClosing", privat).Invoke(d, new object[] { schließen });
+				Assert.False(schließen.Cancel);
+			}
+			anhang.Save();
+			a.Anhänge.Add(anhang);
+
+			AufgabenAnhang geladen = new Aufgabe(a.ID).Anhänge.Cast<AufgabenAnhang>().Single();
+			Assert.Equal(42, geladen.ObjektID);
+			Assert.Equal("Zeichnung prüfen", geladen.Bemerkungen);
+			Assert.Equal(AufgabenAnhangStatus.InBearbeitung.ID, geladen.Status.ID);
+		}
+
+		[Fact]
 		public void RessourceMitGebuchtenStunden()
 		{
 			User u = Datenbank.User;

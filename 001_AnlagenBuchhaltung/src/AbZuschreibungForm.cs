@@ -11,7 +11,7 @@ namespace AnlagenBuchhaltung
 	/// Enters one write-down, write-up, sale or scrapping of an asset (kind, date, amount, rate,
 	/// reason). OK stores it.
 	/// </summary>
-	public class AbZuschreibungForm : FenvitoBaseDialog
+	public class AbZuschreibungForm : AnlagenEingabeDialog
 	{
 		private readonly Anlagengut anlagengut;
 		private readonly AbZuschreibung abZuschreibung;
@@ -26,8 +26,6 @@ namespace AnlagenBuchhaltung
 		private DecimalTextBox tbSatz;
 		private Label laGrund;
 		private FenvitoTextBox tbGrund;
-		private Button buOK;
-		private Button buAbbrechen;
 
 		public AbZuschreibungForm(Anlagengut anlagengut, AbZuschreibung abZuschreibung)
 		{
@@ -44,7 +42,7 @@ namespace AnlagenBuchhaltung
 		}
 
 		/// <summary>Takes the entries over into the record and stores it.</summary>
-		public void Übernehmen()
+		public override void Übernehmen()
 		{
 			if (dateDatum.FenvitoValue == null)
 				throw new ApplicationException(Sprachtools.Translate("Bitte ein Datum eingeben"));
@@ -54,37 +52,6 @@ namespace AnlagenBuchhaltung
 			abZuschreibung.AbZuschrSatz = tbSatz.Value;
 			abZuschreibung.AbZuschrGrund = tbGrund.Text;
 			abZuschreibung.Save();
-		}
-
-		private void buOK_Click(object sender, EventArgs e)
-		{
-			try
-			{
-				Übernehmen();
-				DialogResult = DialogResult.OK;
-			}
-			catch (ApplicationException ex)
-			{
-				FenvitoEvents.Notification(ex, Sprachtools.Translate("Eingabefehler"));
-			}
-		}
-
-		private Label Beschriftung(string text, int zeile)
-		{
-			Label l = new Label();
-			l.Text = Sprachtools.Translate(text);
-			l.Location = new System.Drawing.Point(8, 12 + zeile * 28);
-			l.Size = new System.Drawing.Size(130, 20);
-			Controls.Add(l);
-			return l;
-		}
-
-		private T Feld<T>(T c, int zeile) where T : Control
-		{
-			c.Location = new System.Drawing.Point(144, 10 + zeile * 28);
-			c.Size = new System.Drawing.Size(260, 20);
-			Controls.Add(c);
-			return c;
 		}
 
 		private void InitializeComponent()
@@ -101,21 +68,7 @@ namespace AnlagenBuchhaltung
 			tbSatz = Feld(new DecimalTextBox(), 3);
 			laGrund = Beschriftung("Grund", 4);
 			tbGrund = Feld(new FenvitoTextBox(), 4);
-			buOK = new Button();
-			buOK.Text = Sprachtools.Translate("OK");
-			buOK.Location = new System.Drawing.Point(248, 158);
-			buOK.Click += new EventHandler(buOK_Click);
-			buAbbrechen = new Button();
-			buAbbrechen.Text = Sprachtools.Translate("Abbrechen");
-			buAbbrechen.Location = new System.Drawing.Point(328, 158);
-			buAbbrechen.DialogResult = DialogResult.Cancel;
-			Controls.Add(buOK);
-			Controls.Add(buAbbrechen);
-			AcceptButton = buOK;
-			CancelButton = buAbbrechen;
-			ClientSize = new System.Drawing.Size(416, 192);
-			Name = "AbZuschreibungForm";
-			Text = Sprachtools.Translate("Ab- und Zuschreibung");
+			Abschluss(5, "AbZuschreibungForm", "Ab- und Zuschreibung");
 			ResumeLayout(false);
 		}
 	}

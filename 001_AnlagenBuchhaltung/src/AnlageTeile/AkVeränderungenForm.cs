@@ -9,7 +9,7 @@ namespace AnlagenBuchhaltung.AnlageTeile
 	/// Enters one change of an asset's acquisition cost (subsequent cost, addition, grant, cost
 	/// reduction, partial disposal) with its date, amounts and document number. OK stores it.
 	/// </summary>
-	public class AkVeränderungenForm : FenvitoBaseDialog
+	public class AkVeränderungenForm : AnlagenEingabeDialog
 	{
 		private readonly AnlageTeil veränderung;
 
@@ -27,8 +27,6 @@ namespace AnlagenBuchhaltung.AnlageTeile
 		private DecimalTextBox tbPreisnachlass;
 		private Label laBelegNr;
 		private FenvitoTextBox tbBelegNr;
-		private Button buOK;
-		private Button buAbbrechen;
 
 		public AkVeränderungenForm(AnlageTeil veränderung)
 		{
@@ -48,7 +46,7 @@ namespace AnlagenBuchhaltung.AnlageTeile
 		}
 
 		/// <summary>Takes the entries over into the cost change and stores it.</summary>
-		public void Übernehmen()
+		public override void Übernehmen()
 		{
 			if (dateDatum.FenvitoValue == null)
 				throw new ApplicationException(Sprachtools.Translate("Bitte ein Datum eingeben"));
@@ -60,37 +58,6 @@ namespace AnlagenBuchhaltung.AnlageTeile
 			veränderung.Preisnachlass = tbPreisnachlass.Value;
 			veränderung.BelegNr = tbBelegNr.Text;
 			veränderung.Save();
-		}
-
-		private void buOK_Click(object sender, EventArgs e)
-		{
-			try
-			{
-				Übernehmen();
-				DialogResult = DialogResult.OK;
-			}
-			catch (ApplicationException ex)
-			{
-				FenvitoEvents.Notification(ex, Sprachtools.Translate("Eingabefehler"));
-			}
-		}
-
-		private Label Beschriftung(string text, int zeile)
-		{
-			Label l = new Label();
-			l.Text = Sprachtools.Translate(text);
-			l.Location = new System.Drawing.Point(8, 12 + zeile * 28);
-			l.Size = new System.Drawing.Size(130, 20);
-			Controls.Add(l);
-			return l;
-		}
-
-		private T Feld<T>(T c, int zeile) where T : Control
-		{
-			c.Location = new System.Drawing.Point(144, 10 + zeile * 28);
-			c.Size = new System.Drawing.Size(260, 20);
-			Controls.Add(c);
-			return c;
 		}
 
 		private void InitializeComponent()
@@ -111,21 +78,7 @@ namespace AnlagenBuchhaltung.AnlageTeile
 			tbPreisnachlass = Feld(new DecimalTextBox(), 5);
 			laBelegNr = Beschriftung("Beleg-Nr.", 6);
 			tbBelegNr = Feld(new FenvitoTextBox(), 6);
-			buOK = new Button();
-			buOK.Text = Sprachtools.Translate("OK");
-			buOK.Location = new System.Drawing.Point(248, 214);
-			buOK.Click += new EventHandler(buOK_Click);
-			buAbbrechen = new Button();
-			buAbbrechen.Text = Sprachtools.Translate("Abbrechen");
-			buAbbrechen.Location = new System.Drawing.Point(328, 214);
-			buAbbrechen.DialogResult = DialogResult.Cancel;
-			Controls.Add(buOK);
-			Controls.Add(buAbbrechen);
-			AcceptButton = buOK;
-			CancelButton = buAbbrechen;
-			ClientSize = new System.Drawing.Size(416, 248);
-			Name = "AkVeränderungenForm";
-			Text = Sprachtools.Translate("Veränderung der Anschaffungskosten");
+			Abschluss(7, "AkVeränderungenForm", "Veränderung der Anschaffungskosten");
 			ResumeLayout(false);
 		}
 	}

@@ -9,7 +9,7 @@ namespace AnlagenBuchhaltung.AnlageTeile
 	/// <summary>
 	/// Enters one component of an asset (name, supplier, purchase and sale data). OK stores it.
 	/// </summary>
-	public class BestandTeileForm : FenvitoBaseDialog
+	public class BestandTeileForm : AnlagenEingabeDialog
 	{
 		private readonly AnlageTeil teil;
 
@@ -31,8 +31,6 @@ namespace AnlagenBuchhaltung.AnlageTeile
 		private FenvitoDatePicker dateVerkaufsdatum;
 		private Label laVerkaufspreis;
 		private DecimalTextBox tbVerkaufspreis;
-		private Button buOK;
-		private Button buAbbrechen;
 
 		public BestandTeileForm(AnlageTeil teil)
 		{
@@ -50,7 +48,7 @@ namespace AnlagenBuchhaltung.AnlageTeile
 		}
 
 		/// <summary>Takes the entries over into the component and stores it.</summary>
-		public void Übernehmen()
+		public override void Übernehmen()
 		{
 			teil.AkVeränderung = AkVeränderung.Bestandteil;
 			teil.Bezeichnung = tbBezeichnung.Text;
@@ -63,37 +61,6 @@ namespace AnlagenBuchhaltung.AnlageTeile
 			teil.DateVerkaufsdatum = dateVerkaufsdatum.FenvitoValue;
 			teil.Verkaufspreis = tbVerkaufspreis.Value;
 			teil.Save();
-		}
-
-		private void buOK_Click(object sender, EventArgs e)
-		{
-			try
-			{
-				Übernehmen();
-				DialogResult = DialogResult.OK;
-			}
-			catch (ApplicationException ex)
-			{
-				FenvitoEvents.Notification(ex, Sprachtools.Translate("Eingabefehler"));
-			}
-		}
-
-		private Label Beschriftung(string text, int zeile)
-		{
-			Label l = new Label();
-			l.Text = Sprachtools.Translate(text);
-			l.Location = new System.Drawing.Point(8, 12 + zeile * 28);
-			l.Size = new System.Drawing.Size(130, 20);
-			Controls.Add(l);
-			return l;
-		}
-
-		private T Feld<T>(T c, int zeile) where T : Control
-		{
-			c.Location = new System.Drawing.Point(144, 10 + zeile * 28);
-			c.Size = new System.Drawing.Size(260, 20);
-			Controls.Add(c);
-			return c;
 		}
 
 		private void InitializeComponent()
@@ -118,21 +85,7 @@ namespace AnlagenBuchhaltung.AnlageTeile
 			dateVerkaufsdatum.AllowEmpty = true;
 			laVerkaufspreis = Beschriftung("Verkaufspreis", 8);
 			tbVerkaufspreis = Feld(new DecimalTextBox(), 8);
-			buOK = new Button();
-			buOK.Text = Sprachtools.Translate("OK");
-			buOK.Location = new System.Drawing.Point(248, 270);
-			buOK.Click += new EventHandler(buOK_Click);
-			buAbbrechen = new Button();
-			buAbbrechen.Text = Sprachtools.Translate("Abbrechen");
-			buAbbrechen.Location = new System.Drawing.Point(328, 270);
-			buAbbrechen.DialogResult = DialogResult.Cancel;
-			Controls.Add(buOK);
-			Controls.Add(buAbbrechen);
-			AcceptButton = buOK;
-			CancelButton = buAbbrechen;
-			ClientSize = new System.Drawing.Size(416, 304);
-			Name = "BestandTeileForm";
-			Text = Sprachtools.Translate("Bestandteil");
+			Abschluss(9, "BestandTeileForm", "Bestandteil");
 			ResumeLayout(false);
 		}
 	}

@@ -72,73 +72,18 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 }
 
 
-namespace PPS.Planung.Technologien.Zeitplanung
+namespace PPS.Planung.Technologien
 {
-	public class ZeitPlanungObjekt
+	public partial class TechnologieEditForm : Form
 	{
-		public ZeitPlanungObjekt(IRessourcenInterface ressource) { throw new NotImplementedException(); }
 	}
 }
 
-
-
-
-namespace PPS.Planung.Technologien
+namespace PPS.Planung.Technologien.Kalkulation
 {
-	public class Technologie
+	public class KalkulationForm : Form
 	{
-		public Technologie(int id) { throw new NotImplementedException(); }
-		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int ID { get { throw new NotImplementedException(); } }
-		public TechnologiepositionCollection Positioncollection { get { throw new NotImplementedException(); } }
-		public static bool IsGUID(string nummer) { throw new NotImplementedException(); }
-	}
-
-	public class TechnologiepositionCollection
-	{
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-	}
-
-	public abstract class MatZuordnungBase
-	{
-		public abstract int VariantenID { get; set; }
-		public int MatZuOrdnungID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-
-	public class TechnologiePosition
-	{
-		public TechPosMaterialCollection MaterialCollection { get { throw new NotImplementedException(); } }
-		public TechPosBaugruppenCollection BaugruppenCollection { get { throw new NotImplementedException(); } }
-		public PPS.Planung.Arbeitsgänge.Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } }
-	}
-
-	public class TechPosMaterialCollection
-	{
-		public int Count { get { throw new NotImplementedException(); } }
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-	}
-
-	public class TechPosBaugruppenCollection
-	{
-		public int Count { get { throw new NotImplementedException(); } }
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-	}
-
-	public class MaterialPosition : MatZuordnungBase
-	{
-		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-
-	public class BaugruppenPosition : MatZuordnungBase
-	{
-		public Technologie Technologie { get { throw new NotImplementedException(); } }
-		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-
-
-	public partial class TechnologieEditForm : Form
-	{
+		public static Kalkulation CreateKalkulation(WindowsControlLibrary.WertEinheit menge, Technologie tech, bool flag, System.Text.StringBuilder log, bool flag2) { throw new NotImplementedException(); }
 	}
 }
 

@@ -14,6 +14,7 @@ namespace PPS
 		{
 			EKPManuell = 0,
 			EKPEingestellt = 1 ,
-			EKPKalkuliert = 2
+			EKPKalkuliert = 2,
+			ManuellerPreis = EKPManuell
 		}
 }

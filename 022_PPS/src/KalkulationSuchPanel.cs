@@ -292,7 +292,7 @@ namespace PPS
 			/// Refreshes a single row in place without querying. A definition that is not in the
 			/// list is ignored.
 			/// </summary>
-			public void UpdateListView(PPS.Kalkulation k)
+			public void UpdateListView(PPS.Planung.Technologien.Kalkulation.Kalkulation k)
 			{
 				if (k == null)
 					return;

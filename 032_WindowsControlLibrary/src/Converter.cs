@@ -23,6 +23,22 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>Plain text as RTF.</summary>
+		public static string ConvertTextToRtf(string text)
+		{
+			using (RichTextBox rtb = new RichTextBox())
+			{
+				rtb.Text = text ?? "";
+				return rtb.Rtf;
+			}
+		}
+
+		/// <summary>The plain text of a text that may be RTF (as ConvertRtfToText).</summary>
+		public static string ConvertToTextIfNot(string text)
+		{
+			return ConvertRtfToText(text);
+		}
+
 		/// <summary>Whether the text is rich text (RTF).</summary>
 		public static bool IsRichText(string text)
 		{

@@ -24,6 +24,12 @@ namespace WindowsControlLibrary
 			Controls.Add(buOK);
 		}
 
+		/// <summary>The error with a further detail (e.g. the query that failed) below it.</summary>
+		public ErrorDialog(Exception ex, string detail) : this(ex)
+		{
+			tbText.Text += Environment.NewLine + detail;
+		}
+
 		/// <summary>Whether the button ends the program (true) or only closes the dialog.</summary>
 		public bool ExitOnButtonClick { get; set; } = true;
 

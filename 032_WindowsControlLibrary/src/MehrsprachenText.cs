@@ -53,7 +53,7 @@ namespace WindowsControlLibrary
 		/// <summary>The texts, one SprachText a language.</summary>
 		public IList Texte { get { return texte; } }
 
-		/// <summary>The text in this language ("" when it has none).</summary>
+		/// <summary>The text in this language ("" when it has none); set: the language's text (added if it has none).</summary>
 		public string this[int sprachID]
 		{
 			get
@@ -63,7 +63,25 @@ namespace WindowsControlLibrary
 						return t.Text ?? "";
 				return "";
 			}
+			set
+			{
+				foreach (SprachText t in texte)
+					if (t.SprachID == sprachID)
+					{
+						t.Text = value;
+						return;
+					}
+				new SprachText(this, sprachID).Text = value;
+			}
 		}
+
+		/// <summary>Drops all languages' texts (in memory; Save writes the ones added again).</summary>
+		public void Reset()
+		{
+			texte.Clear();
+		}
+
+		internal User User { get { return user; } }
 
 		public void Save()
 		{

@@ -25,6 +25,22 @@ namespace WindowsControlLibrary
 			progress.Maximum = Math.Max(0, maximum);
 		}
 
+		public void SetMinimum(int minimum)
+		{
+			progress.Minimum = Math.Max(0, minimum);
+		}
+
+		/// <summary>The steps PerformStep moves the bar on.</summary>
+		public void SetStep(int schritt)
+		{
+			progress.Step = schritt;
+		}
+
+		public void PerformStep()
+		{
+			Increment(progress.Step);
+		}
+
 		/// <summary>Moves the bar on, not past its end.</summary>
 		public void Increment(int schritte)
 		{

@@ -65,6 +65,18 @@ namespace WindowsControlLibrary
 			return w;
 		}
 
+		/// <summary>The bare value (a quotient of two quantities is a plain number).</summary>
+		public static implicit operator decimal(WertEinheit w)
+		{
+			return w.Wert;
+		}
+
+		/// <summary>A number times the value, in its unit.</summary>
+		public static WertEinheit operator *(decimal faktor, WertEinheit a)
+		{
+			return a * faktor;
+		}
+
 		/// <summary>A value in the unit with this number (as the records keep it).</summary>
 		public static WertEinheit GetWertEinheit(decimal wert, int einheitID)
 		{
@@ -112,6 +124,12 @@ namespace WindowsControlLibrary
 				|| (fehlerIgnorieren && aktEinheit.Kategorie != ziel.Kategorie))
 				return new WertEinheit(this);
 			return GetConverted(ziel);
+		}
+
+		/// <summary>The value in the target unit; throws where it cannot be converted.</summary>
+		public WertEinheit ConvertTo(Einheit ziel)
+		{
+			return ConvertTo(ziel, false);
 		}
 
 		/// <summary>a divided by b (b in a's unit); with runden the quotient is rounded to whole numbers.

@@ -123,7 +123,7 @@ namespace WindowsControlLibrary.Data
 		public System.Collections.IEnumerator GetEnumerator()
 		{
 			foreach (DataRow r in rows.ToArray())
-				yield return new FenvitoDataRow(r);
+				yield return new FenvitoDataRow(r, this);
 		}
 
 		public bool EOF { get { return rows.Count == 0 || pos >= rows.Count; } }
@@ -331,7 +331,46 @@ namespace WindowsControlLibrary.Data
 		public FenvitoDataRow AddDataRow()
 		{
 			AddRow();
-			return new FenvitoDataRow(Current);
+			return new FenvitoDataRow(Current, this);
+		}
+
+		/// <summary>The current row; null before the first and after the last.</summary>
+		public FenvitoDataRow CurrentDataRow
+		{
+			get { return Current == null ? null : new FenvitoDataRow(Current, this); }
+		}
+
+		/// <summary>The columns the table was built with (the "object" column and the like).</summary>
+		public ColumnDescriptor[] Columns
+		{
+			get { return columns; }
+		}
+
+		/// <summary>Extra columns of the rows, for values shown with them but not stored (SetHilfsfelder adds them).</summary>
+		public System.Collections.ArrayList Hilfsfelder { get; } = new System.Collections.ArrayList();
+
+		/// <summary>Adds these columns to the rows; Update skips them (they are no columns of the table).</summary>
+		public void SetHilfsfelder(System.Collections.ArrayList felder)
+		{
+			foreach (string feld in felder)
+				if (!dt.Columns.Contains(feld))
+					dt.Columns.Add(feld, typeof(object));
+		}
+
+		/// <summary>A flag of the original library's save diagnostics; Update does not read it.</summary>
+		public bool Fehlerdiagnose_SpeichernErlauben { get; set; }
+
+		/// <summary>The position of the row in the table; -1 if it is not in it.</summary>
+		internal int IndexOf(DataRow r)
+		{
+			return rows.IndexOf(r);
+		}
+
+		/// <summary>Removes the row at this position (as DeleteRow on it).</summary>
+		public void DeleteRow(int cursor)
+		{
+			if (MoveTo(cursor))
+				DeleteRow();
 		}
 
 		/// <summary>Removes the current row; the cursor stays at its place, or on the new last row.</summary>

@@ -50,6 +50,11 @@ namespace Fenvito.Base
 			LoadFields(rd);
 		}
 
+		/// <summary>As (parent, rd, id), the ID first.</summary>
+		protected FenvitoDatenklasse(FenvitoDatenklasse parent, int id, IDataReaderEx rd) : this(parent, rd, id)
+		{
+		}
+
 		/// <summary>A new record that belongs to the parent record a mask shows.</summary>
 		protected FenvitoDatenklasse(IDatensatz parent) : this(parent as FenvitoDatenklasse)
 		{

@@ -5,9 +5,14 @@ namespace Fenvito.Base
 	{
 		Maskulin,
 		Männlich = Maskulin,
+		m = Maskulin,
 		Weiblich,
 		Feminim = Weiblich,
+		f = Weiblich,
+		Feminin = Weiblich,
 		Sächlich,
+		Neutrum = Sächlich,
+		Neuter = Sächlich,
 		SächlichMännlich,
 		Plural,
 		Kein

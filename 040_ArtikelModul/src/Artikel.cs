@@ -226,5 +226,60 @@ namespace ArtikelModul
 			else
 				db.UpdateValues("varianten", "VariantenID=" + id, werte);
 		}
-	}
+	
+		/// <summary>A number column of the variant's row (0 for a variant without row or value).</summary>
+		private decimal Zahl(string spalte)
+		{
+			if (id == 0)
+				return 0;
+			string wert = User.Current.Datenbankverbindung.gettext("SELECT " + spalte + " FROM varianten WHERE VariantenID=" + id);
+			decimal d;
+			return decimal.TryParse(wert, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out d) ? d : 0;
+		}
+
+		/// <summary>The technology (routing) the variant is produced by; 0: none.</summary>
+		public int TechnologieID
+		{
+			get { return (int)Zahl("TechnologieID"); }
+		}
+
+		/// <summary>Links the variant to its technology.</summary>
+		public void SaveTechnologieID(int technologieID)
+		{
+			User.Current.Datenbankverbindung.UpdateValues("varianten", "VariantenID=" + id,
+				new Parameter("TechnologieID", DB_Connection.NullsafeInt(technologieID)));
+		}
+
+		/// <summary>The purchase prices the calculation can start from: manual, average, average of all, last, last of the main supplier.</summary>
+		public decimal EKPmanuell { get { return Zahl("fpEKPmanuell"); } }
+		public decimal DurchschnittEKP { get { return Zahl("fpDurchschnittEKP"); } }
+		public decimal DurchschnittAllerEKP { get { return Zahl("fpDurchschnittAllerEKP"); } }
+		public decimal LetzterEKP { get { return Zahl("fpLetzterEKP"); } }
+		public decimal LetzterEKPHauptlief { get { return Zahl("fpLetzterEKPHauptlief"); } }
+
+		/// <summary>Surcharge (%) on the purchase price.</summary>
+		public decimal EkZuschlag { get { return Zahl("fpEkZuschlag"); } }
+
+		/// <summary>The place the variant is taken from by default; null: none.</summary>
+		public LagerModul.LagerPlatz DefaultLager
+		{
+			get { int platz = (int)Zahl("DefaultLagerplatzID"); return platz == 0 ? null : new LagerModul.LagerPlatz(platz); }
+		}
+
+		/// <summary>The purchase price break of the article that holds for the quantity (the cheapest); null: none.</summary>
+		public Rabatte.Rabatt GetEinkaufspreisFürMenge(decimal menge)
+		{
+			Rabatte.Rabatt best = null;
+			foreach (Rabatte.Rabatt r in Rabatte.RabattCollection.EinkaufArtikelStaffelpreise(this, menge, true).Rabatte)
+				if (best == null || r.Wert < best.Wert)
+					best = r;
+			return best;
+		}
+
+		/// <summary>The drawing number of the variant with this article number ("" if none).</summary>
+		public static string GetZeichnungsnummer(string artikelnummer)
+		{
+			return User.Current.Datenbankverbindung.gettext("SELECT aZeichnungsnummer FROM varianten WHERE aArtikelNummer=@n", new Parameter("n", artikelnummer)) ?? "";
+		}
+}
 }

@@ -19,6 +19,9 @@ namespace ArtikelModul
 		private decimal ekMenge;
 		private string ekEinheit = "";
 		private decimal faktorEkZuVK;
+		private int kurzBeschrID;
+		private int ppsEinheitID;
+		private Einheit ppsEinheit;
 
 		public BasisArtikel(User user)
 		{
@@ -44,6 +47,16 @@ namespace ArtikelModul
 				faktorEkZuVK = rd.GetDecimal("fpFaktorEKzuVK");
 				if (!rd.IsDBNull("dateErstellt"))
 					erstellungsDatum = rd.GetDateTime("dateErstellt");
+				Version = rd.GetString("aVersion");
+				Bestandführung = rd.GetBoolean("bBestandfuehrung");
+				UpdateTechnologie = rd.GetBoolean("bUpdateTechnologie");
+				Kalkulationssperre = rd.GetBoolean("bKalkulationssperre");
+				EkpSchema = (EkpSchema)rd.GetInt32("eEkpSchema");
+				BruttoNetto = BruttoNetto.GetByID(rd.GetInt32("eBruttoNetto"));
+				if (rd.GetInt32("eArtikelTyp") == ArtikelTyp.Produktionsartikel.ID)
+					ArtikelTyp = ArtikelTyp.Produktionsartikel;
+				kurzBeschrID = rd.GetNullsafeInt("kurzbeschrid");
+				ppsEinheitID = rd.GetNullsafeInt("PPSEinheitID");
 			}
 			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM varianten WHERE BasisArtikelID=@id ORDER BY VariantenID LIMIT 1", new Parameter("id", id)))
 				defaultVariante = rd.Read() ? new Artikel(this, rd) : new Artikel(this);
@@ -69,7 +82,11 @@ namespace ArtikelModul
 		}
 
 		/// <summary>The unit production plans the article in (null: the sales unit).</summary>
-		public Einheit PPSEinheit { get; set; }
+		public Einheit PPSEinheit
+		{
+			get { return ppsEinheit ?? (ppsEinheitID == 0 ? null : (ppsEinheit = Einheiten.GetEinheitByID(ppsEinheitID))); }
+			set { ppsEinheit = value; ppsEinheitID = value == null ? 0 : value.ID; }
+		}
 
 		/// <summary>Sales units per production unit (1 while the article has no PPS unit).</summary>
 		public decimal FaktorVkZuPPS { get; set; } = 1;
@@ -103,6 +120,66 @@ namespace ArtikelModul
 		public string Matchcode
 		{
 			get { return matchcode; }
+			set { matchcode = value; }
+		}
+
+		/// <summary>The article's key (as ID).</summary>
+		public int ArtikelID
+		{
+			get { return id; }
+		}
+
+		public ArtikelTyp ArtikelTyp { get; set; }
+
+		/// <summary>Stock is kept of the article.</summary>
+		public bool Bestandführung { get; set; }
+
+		public BruttoNetto BruttoNetto { get; set; }
+
+		/// <summary>The version of the technology the article was made from.</summary>
+		public string Version { get; set; } = "";
+
+		/// <summary>Changes of the article are to be taken over into its technology.</summary>
+		public bool UpdateTechnologie { get; set; }
+
+		/// <summary>The article is left out of cost calculations.</summary>
+		public bool Kalkulationssperre { get; set; }
+
+		/// <summary>Which purchase price calculations take.</summary>
+		public EkpSchema EkpSchema { get; set; }
+
+		/// <summary>The edit lock is held (QueryEditmode succeeded and LeaveEditmode not yet called).</summary>
+		public bool Editiermodus { get; private set; }
+
+		/// <summary>The default variant's drawing number.</summary>
+		public string Zeichnungsnummer
+		{
+			get { return defaultVariante.Zeichnungsnummer; }
+		}
+
+		/// <summary>The short description (multilingual); null if it has none.</summary>
+		public MehrsprachenText KurzBeschreibung
+		{
+			get { return kurzBeschrID == 0 ? null : new MehrsprachenText(user, kurzBeschrID); }
+		}
+
+		/// <summary>A quantity in production units, in purchase units.</summary>
+		public decimal PpsEinheitZuEkEinheit(decimal menge)
+		{
+			decimal vk = menge * FaktorVkZuPPS;
+			return faktorEkZuVK == 0 ? vk : vk / faktorEkZuVK;
+		}
+
+		/// <summary>The production costs a calculation handed over, highest starting quantity first.</summary>
+		public Fertigungskosten[] GetKostenHerstellung()
+		{
+			ArrayList liste = new ArrayList();
+			using (DataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM fertigungskosten WHERE VariantenID=@v ORDER BY fpMengeAb DESC", new Parameter("v", defaultVariante.ID)))
+				while (rd.Read())
+					liste.Add(new Fertigungskosten(rd.GetDecimal("fpMengeAb"), rd.GetDecimal("fpKostenHerstellungSt"), rd.GetDecimal("fpKostenMaterialSt"),
+						rd.GetDecimal("fpKostenLohnSt"), rd.GetDecimal("fpKostenMaschineSt"), rd.GetDecimal("fpKostenFLSt")));
+			return (Fertigungskosten[])liste.ToArray(typeof(Fertigungskosten));
 		}
 
 		public DateTime? ErstellungsDatum
@@ -119,12 +196,14 @@ namespace ArtikelModul
 		/// <summary>Takes and releases the edit lock of the article.</summary>
 		public bool QueryEditmode()
 		{
-			return new DataRowLocker(user, "basisartikel", "BasisArtikelID", id).QueryEditmode();
+			Editiermodus = new DataRowLocker(user, "basisartikel", "BasisArtikelID", id).QueryEditmode();
+			return Editiermodus;
 		}
 
 		public void LeaveEditmode()
 		{
 			new DataRowLocker(user, "basisartikel", "BasisArtikelID", id).LeaveEditmode();
+			Editiermodus = false;
 		}
 
 		/// <summary>Deletes the article with its variants.</summary>
@@ -140,6 +219,12 @@ namespace ArtikelModul
 		{
 			if (id == 0)
 				id = user.Datenbankverbindung.InsertValues_ID("basisartikel", new Parameter("UserID", user.UserID));
+			user.Datenbankverbindung.UpdateValues("basisartikel", "BasisArtikelID=" + id,
+				new Parameter("aMatchcode", matchcode ?? ""), new Parameter("aVersion", Version ?? ""),
+				new Parameter("bBestandfuehrung", Bestandführung), new Parameter("bUpdateTechnologie", UpdateTechnologie),
+				new Parameter("bKalkulationssperre", Kalkulationssperre), new Parameter("eEkpSchema", (int)EkpSchema),
+				new Parameter("eBruttoNetto", BruttoNetto == null ? 0 : BruttoNetto.ID), new Parameter("eArtikelTyp", ArtikelTyp == null ? 0 : ArtikelTyp.ID),
+				new Parameter("PPSEinheitID", DB_Connection.NullsafeInt(ppsEinheitID)));
 			defaultVariante.Save();
 		}
 	}

@@ -9,5 +9,14 @@ namespace ArtikelModul
 		public decimal Max { get; set; }
 		public decimal Bestellt { get; set; }
 		public decimal Verfügt { get; set; }
-	}
+	
+		/// <summary>The place is one of the variant's places in a store of this kind.</summary>
+		public static bool LagerEingerichtet(int variantenID, int lagerplatzID, LagerModul.LagerTyp typ)
+		{
+			return Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
+				"SELECT COUNT(*) FROM lagerplatz p JOIN LagerOrt o ON o.LagerOrtID=p.LagerOrtID WHERE p.LagerplatzID=@p AND p.ArtikelID=@v AND o.eLagerTyp=@t",
+				new WindowsControlLibrary.Parameter("p", lagerplatzID), new WindowsControlLibrary.Parameter("v", variantenID),
+				new WindowsControlLibrary.Parameter("t", (int)typ)) != "0";
+		}
+}
 }

@@ -33,6 +33,7 @@ namespace GeschäftspartnerModul
 		private string telefonVorw = "";
 		private string web = "";
 		private bool mahnsperre;
+		private bool auftragssperre;
 		private int kontoID;
 		private int mTag1, mTag2, mTag3, mahnRhyt;
 		private FenvitoDate mahnungDate;
@@ -92,6 +93,7 @@ namespace GeschäftspartnerModul
 				gp.telefonVorw = rd.GetString("aTelefonVorw");
 				gp.web = rd.GetString("aWeb");
 				gp.mahnsperre = rd.GetBoolean("bMahnsperre");
+				gp.auftragssperre = rd.GetBoolean("bAuftragssperre");
 				gp.kontoID = rd.GetInt32("KontoID");
 				gp.mTag1 = rd.GetInt32("Kulanztage1");
 				gp.mTag2 = rd.GetInt32("Kulanztage2");
@@ -192,6 +194,9 @@ namespace GeschäftspartnerModul
 
 		/// <summary>Dunning is blocked for the partner.</summary>
 		public bool Mahnsperre { get { return mahnsperre; } }
+
+		/// <summary>No orders may be placed with the partner.</summary>
+		public bool Auftragssperre { get { return auftragssperre; } }
 
 		/// <summary>The partner's own grace days of levels 1 to 3 and dunning rhythm (0: those of the ledger set-up).</summary>
 		public int MTag1 { get { return mTag1; } }

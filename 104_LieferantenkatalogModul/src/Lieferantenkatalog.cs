@@ -38,11 +38,60 @@ namespace LieferantenkatalogModul
 				Einheit = rd.GetString("aEinheit");
 				FaktorEkZuVK = rd.GetDecimal("fpFaktorEkZuVK");
 				Preisvorschlagen = rd.GetBoolean("bPreisvorschlagen");
+				PreisPro = rd.GetDecimal("fpPreisPro");
+				Rabattgruppe = rd.GetDecimal("fpRabattgruppe");
+				Lieferzeit = WE.GetWertEinheit((IDataReaderEx)rd, "Lieferzeit");
 			}
 			locker = new DataRowLocker(User.Current, "lieferantenartikelstamm", "LieferantenArtikelstammID", id);
 		}
 
 		public int ID { get { return id; } }
+
+		public int LieferantenID { get { return lieferantID; } }
+
+		/// <summary>The quantity the price is for (1: per piece).</summary>
+		public decimal PreisPro { get; set; } = 1;
+
+		/// <summary>The discount (%) of the item's discount group.</summary>
+		public decimal Rabattgruppe { get; set; }
+
+		/// <summary>The supplier's delivery time; null/0: the article's own lead time counts.</summary>
+		public WertEinheit Lieferzeit { get; set; }
+
+		/// <summary>The purchase price (the catalogue price).</summary>
+		public decimal Einkaufspreis
+		{
+			get { return Preis; }
+		}
+
+		/// <summary>The catalogue items of the article variant (all suppliers).</summary>
+		public static Lieferantenkatalog[] KatalogartikelFürArtikelLaden(int variantenID)
+		{
+			System.Collections.ArrayList liste = new System.Collections.ArrayList();
+			foreach (object id in User.Current.Datenbankverbindung.getSingleColumn(
+				"SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE VariantenID=" + variantenID))
+				liste.Add(new Lieferantenkatalog(System.Convert.ToInt32(id)));
+			return (Lieferantenkatalog[])liste.ToArray(typeof(Lieferantenkatalog));
+		}
+
+		/// <summary>The catalogue items of the article variant from this supplier.</summary>
+		public static Lieferantenkatalog[] KatalogartikelFürArtikelLaden(int variantenID, int lieferantID)
+		{
+			System.Collections.ArrayList liste = new System.Collections.ArrayList();
+			foreach (Lieferantenkatalog k in KatalogartikelFürArtikelLaden(variantenID))
+				if (k.lieferantID == lieferantID)
+					liste.Add(k);
+			return (Lieferantenkatalog[])liste.ToArray(typeof(Lieferantenkatalog));
+		}
+
+		/// <summary>The delivery time of the catalogue item; null if it has none (with inMinuten: converted to minutes).</summary>
+		public static WertEinheit GetLieferzeit(int katalogartikelID, bool inMinuten)
+		{
+			WertEinheit lz = new Lieferantenkatalog(katalogartikelID).Lieferzeit;
+			if (lz == null || lz.Wert == 0)
+				return null;
+			return inMinuten ? lz.ConvertTo(Einheiten.GetEinheitByID(12), true) : lz;
+		}
 
 		public string Bestellnummer { get; set; }
 
@@ -68,9 +117,9 @@ namespace LieferantenkatalogModul
 		}
 
 		/// <summary>The supplier whose catalogue holds the item.</summary>
-		public Geschäftspartner Lieferant
+		public LieferantenModul.Lieferant Lieferant
 		{
-			get { return Geschäftspartner.CreateGeschäftspartner(lieferantID); }
+			get { return LieferantenModul.Lieferant.GetLieferant(lieferantID); }
 			set { lieferantID = value == null ? 0 : value.ID; }
 		}
 

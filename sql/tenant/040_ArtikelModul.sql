@@ -61,3 +61,59 @@ ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpGewichtWE INT NULL;
 ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpInventurWert DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aWarenNr VARCHAR(16) NULL;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS IntraLandID INT NULL;
+
+-- Production (022): the variant's technology and default storage place, the purchase prices a
+-- calculation can start from and the surcharge on them.
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS TechnologieID INT NULL;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS DefaultLagerplatzID INT NULL;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpEKPmanuell DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpDurchschnittEKP DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpDurchschnittAllerEKP DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpLetzterEKP DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpLetzterEKPHauptlief DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpEkZuschlag DECIMAL(18,4) NOT NULL DEFAULT 0;
+
+-- Price breaks (ArtikelModul.Rabatte) of an article or a technology position: supplier, catalogue
+-- article, kind, quantity, value, delivery time and validity.
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS TechPosID INT NULL;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS LieferantID INT NULL;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS LieferantenartikelID INT NULL;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS KatalogartikelID INT NULL;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS eRabattTyp INT NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpWert DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpPreisPro DECIMAL(18,4) NOT NULL DEFAULT 1;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpFaktorEkZuVK DECIMAL(18,4) NOT NULL DEFAULT 1;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS Lieferzeit DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS LieferzeitWE INT NULL;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS dateGueltigAb DATETIME NULL;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS dateGueltigBis DATETIME NULL;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS bEinkauf TINYINT(1) NOT NULL DEFAULT 1;
+
+-- Production articles (022): kind, version of the technology, stock keeping, calculation settings,
+-- PPS unit; and the production costs a calculation hands over (per piece from a quantity on).
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eArtikelTyp INT NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aVersion VARCHAR(32) NOT NULL DEFAULT '';
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bBestandfuehrung TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bUpdateTechnologie TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bKalkulationssperre TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eEkpSchema INT NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eBruttoNetto INT NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS PPSEinheitID INT NULL;
+
+CREATE TABLE IF NOT EXISTS fertigungskosten (
+  FertigungskostenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  VariantenID INT NULL,
+  fpMengeAb DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpKostenHerstellungSt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpKostenMaterialSt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpKostenLohnSt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpKostenMaschineSt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpKostenFLSt DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+
+-- Supplier catalogue items (LieferantenkatalogModul): price unit, discount group, delivery time.
+ALTER TABLE lieferantenartikelstamm ADD COLUMN IF NOT EXISTS fpPreisPro DECIMAL(18,4) NOT NULL DEFAULT 1;
+ALTER TABLE lieferantenartikelstamm ADD COLUMN IF NOT EXISTS fpRabattgruppe DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE lieferantenartikelstamm ADD COLUMN IF NOT EXISTS Lieferzeit DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE lieferantenartikelstamm ADD COLUMN IF NOT EXISTS LieferzeitWE INT NULL;

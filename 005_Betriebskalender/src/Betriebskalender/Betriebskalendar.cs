@@ -69,6 +69,25 @@ namespace Betriebskalender.Betriebskalender
 			set { bezeichnung = value; }
 		}
 
+		/// <summary>The shift with this ID.</summary>
+		public static Betriebskalendar GetBetriebskalender(int id)
+		{
+			return new Betriebskalendar(id);
+		}
+
+		/// <summary>
+		/// Minutes of work of the shift on the date (its weekday given as DayOfWeek, Sunday 0): 0 on
+		/// a weekday it is not worked on and on a holiday it does not work.
+		/// </summary>
+		public int TagKapazitaet(int dayOfWeek, DateTime datum)
+		{
+			if (!ArbeitstageCheckboxes[(dayOfWeek + 6) % 7])
+				return 0;
+			if (!arbeitFeiertag && global::Betriebskalender.Feiertage.IsFeiertag(datum.Date))
+				return 0;
+			return Arbeitsminuten;
+		}
+
 		/// <summary>Minutes of work of one day of this shift, its break taken off.</summary>
 		private int Arbeitsminuten
 		{

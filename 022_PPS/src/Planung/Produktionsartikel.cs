@@ -133,7 +133,7 @@ namespace PPS.Planung
             // fails here, before the try block.
             WertEinheit kalkMenge = new WertEinheit(menge, tech.Losgröße.AktEinheit);
 
-            Kalkulation kalk = null;
+            Technologien.Kalkulation.Kalkulation kalk = null;
 
             StringBuilder log = new StringBuilder();
 

@@ -25,6 +25,16 @@ namespace WindowsControlLibrary.SpecialControls
 		Mehrarbeiter,
 		Lohngruppe,
 		Artikel,
-		Arbeitsplatz
+		Arbeitsplatz,
+		Maschinenpool = MaschinenPool,
+		/// <summary>The machine of a team, and the kinds of the terminal's and groups' setters and bookings.</summary>
+		RessTeamMasch,
+		Masch_Anlage,
+		Maschinenrüster,
+		MaschinenBuchung,
+		Gruppenrüster,
+		GruppenBuchung,
+		Terminalrüster,
+		TerminalBuchung
 	}
 }

@@ -66,5 +66,14 @@ namespace Fenvito.Dal.Schema
 		public static readonly EdifactgruppenTable Edifactgruppen = new EdifactgruppenTable();
 		public static readonly EinkaufartikelpositionenTable Einkaufartikelpositionen = new EinkaufartikelpositionenTable();
 		public static readonly KassenblattTable Kassenblatt = new KassenblattTable();
+		public static readonly KalkaggrundlagenTable Kalkaggrundlagen = new KalkaggrundlagenTable();
+		public static readonly KalkresgrundlagenTable Kalkresgrundlagen = new KalkresgrundlagenTable();
+		public static readonly KalkbggrundlagenTable Kalkbggrundlagen = new KalkbggrundlagenTable();
+		public static readonly KalkmatgrundlagenTable Kalkmatgrundlagen = new KalkmatgrundlagenTable();
+		public static readonly KalkflgrundlagenTable Kalkflgrundlagen = new KalkflgrundlagenTable();
+		public static readonly KalkekpTable Kalkekp = new KalkekpTable();
+		public static readonly KalkulationTable Kalkulation = new KalkulationTable();
+		public static readonly TechpositionTable Techposition = new TechpositionTable();
+		public static readonly FremdleistungtechposzuoTable Fremdleistungtechposzuo = new FremdleistungtechposzuoTable();
 	}
 }

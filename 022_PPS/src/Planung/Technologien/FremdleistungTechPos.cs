@@ -7,6 +7,7 @@ using WindowsControlLibrary;
 using Fenvito.Base;
 using WindowsControlLibrary.Data;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 
 namespace PPS.Planung.Technologien
 {

@@ -1300,7 +1300,7 @@ namespace PPS.Planung.Technologien
 
 		public static bool ExistsTechNummer(string techNummer)
 		{
-			IList techNummerCount = Benutzerverwaltung.User.Current.Datenbankverbindung.getSingleColumn("SELECT COUNT(technologieid) FROM technologie WHERE atechnologienummer = '" + WindowsControlLibrary.Data.DbTools.Escape(techNummer) + "'", null);
+			IList techNummerCount = Benutzerverwaltung.User.Current.Datenbankverbindung.getSingleColumn("SELECT COUNT(technologieid) FROM technologie WHERE atechnologienummer = '" + WindowsControlLibrary.DbTools.Escape(techNummer) + "'", null);
 			// The count comes back as text, so any value other than "0" means the number is in
 			// use.
 			return (string)techNummerCount[0] != "0";		
@@ -1321,13 +1321,13 @@ namespace PPS.Planung.Technologien
 				// exist.
 				if (ba.DefaultVariante.Artikelnummer != techNr)
 				{
-					using (IDataReaderEx dr = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT aTechnologieNummer FROM technologie WHERE aTechnologieNummer = '" + WindowsControlLibrary.Data.DbTools.Escape(ba.DefaultVariante.Artikelnummer) + "'"))
+					using (IDataReaderEx dr = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT aTechnologieNummer FROM technologie WHERE aTechnologieNummer = '" + WindowsControlLibrary.DbTools.Escape(ba.DefaultVariante.Artikelnummer) + "'"))
 					{
 						if (dr.Read() && MessageBox.Show(Sprachtools.Translate("Es existieren bereits Kopien von Technologien mit der Artikelnummer " + ba.DefaultVariante.Artikelnummer + "\nMöchten Sie die Umbenennung dennoch durchführen?"), Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 						{
 							throw new Exception(Sprachtools.Translate("Es existieren bereits Kopien von Technologien mit der Artikelnummer " + ba.DefaultVariante.Artikelnummer));
 						}
-						Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery("UPDATE technologie SET aTechnologieNummer = '" + WindowsControlLibrary.Data.DbTools.Escape(ba.DefaultVariante.Artikelnummer) + "' WHERE aTechnologieNummer = '" + WindowsControlLibrary.Data.DbTools.Escape(techNr) + "'");
+						Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery("UPDATE technologie SET aTechnologieNummer = '" + WindowsControlLibrary.DbTools.Escape(ba.DefaultVariante.Artikelnummer) + "' WHERE aTechnologieNummer = '" + WindowsControlLibrary.DbTools.Escape(techNr) + "'");
 					}
 				}
 				tech.Bezeichnung = ba.DefaultVariante.Bezeichnung;
@@ -1337,7 +1337,7 @@ namespace PPS.Planung.Technologien
 				// Values are written with a direct UPDATE instead of Save, so the base article is
 				// not synchronised back.
 				tech.updateBasisartikel = false;
-				string sql = "UPDATE technologie SET abezeichnung = '" + WindowsControlLibrary.Data.DbTools.Escape(tech.Bezeichnung) + "', atechnologienummer = '" + WindowsControlLibrary.Data.DbTools.Escape(tech.technologienummer) + "', asuchbegriff = '" + WindowsControlLibrary.Data.DbTools.Escape(tech.Suchbegriff) + "', fplosgroessewe = " + tech.Losgröße.AktEinheit.ID + " WHERE technologieid = " + tech.ID;
+				string sql = "UPDATE technologie SET abezeichnung = '" + WindowsControlLibrary.DbTools.Escape(tech.Bezeichnung) + "', atechnologienummer = '" + WindowsControlLibrary.DbTools.Escape(tech.technologienummer) + "', asuchbegriff = '" + WindowsControlLibrary.DbTools.Escape(tech.Suchbegriff) + "', fplosgroessewe = " + tech.Losgröße.AktEinheit.ID + " WHERE technologieid = " + tech.ID;
 				Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery(sql);
 				tech.RowLocker.LeaveEditmode();
 			}

@@ -4,6 +4,7 @@ using System.Data;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 using Fenvito.Base;
 using Fenvito.Globalization;
 using Benutzerverwaltung;

@@ -3,6 +3,7 @@ using System.Text;
 using System.Collections;
 
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 using Fenvito.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 using Fenvito.Base;
 using Fenvito.Globalization;
 using WindowsControlLibrary;

@@ -5,6 +5,7 @@ using PPS.Enumerations;
 using Benutzerverwaltung;
 using Fenvito.Base;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 using Fenvito.Globalization;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
@@ -143,7 +144,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 
 		public WertEinheit GetMengeVar(WertEinheit losgroesse,  WertEinheit oberMenge, decimal mengeAGSoll)
 		{
-			Datenbankverbindung db = User.Current.Datenbankverbindung;
+			DB_Connection db = User.Current.Datenbankverbindung;
 
 			if (materialBezug == MatBgBezug.BezugAufDurchführungen)
 			{

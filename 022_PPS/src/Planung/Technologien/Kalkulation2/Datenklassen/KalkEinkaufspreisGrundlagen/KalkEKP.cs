@@ -6,6 +6,7 @@ using WindowsControlLibrary.Data;
 using Fenvito.Base;
 using Fenvito.Globalization;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGrundlagen
 {

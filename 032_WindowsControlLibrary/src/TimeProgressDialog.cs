@@ -1,0 +1,71 @@
+using System;
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// A progress window for work done on another thread: the worker sets the range, the texts and
+	/// the progress and closes it; ShowProgressDialog shows it modally until then.
+	/// </summary>
+	public class TimeProgressDialog : Form
+	{
+		private readonly Label lbDescription = new Label();
+		private readonly Label lbDetail = new Label();
+		private readonly ProgressBar progress = new ProgressBar();
+
+		/// <summary>The flags choose cancel button, time display and detail line of the original library; they do not change this window.</summary>
+		public TimeProgressDialog(bool abbrechbar, bool zeitAnzeigen, bool detailAnzeigen)
+		{
+			FormBorderStyle = FormBorderStyle.FixedToolWindow;
+			StartPosition = FormStartPosition.CenterScreen;
+			ShowInTaskbar = false;
+			ClientSize = new System.Drawing.Size(400, 80);
+			lbDescription.SetBounds(10, 5, 380, 18);
+			lbDetail.SetBounds(10, 25, 380, 18);
+			progress.SetBounds(10, 50, 380, 20);
+			Controls.Add(lbDescription);
+			Controls.Add(lbDetail);
+			Controls.Add(progress);
+		}
+
+		private void Invoke(Action a)
+		{
+			if (IsHandleCreated && InvokeRequired)
+				base.Invoke(a);
+			else
+				a();
+		}
+
+		public void ShowProgressDialog()
+		{
+			ShowDialog();
+		}
+
+		public void SetDescription(string text)
+		{
+			Invoke(() => lbDescription.Text = text);
+		}
+
+		public void SetDetailDescription(string text)
+		{
+			Invoke(() => lbDetail.Text = text);
+		}
+
+		public void SetRange(int von, int bis)
+		{
+			Invoke(() => { progress.Minimum = von; progress.Maximum = Math.Max(von, bis); });
+		}
+
+		/// <summary>Moves the bar on, not past its end.</summary>
+		public void Increment(int schritte)
+		{
+			Invoke(() => progress.Value = Math.Min(progress.Maximum, progress.Value + schritte));
+		}
+
+		/// <summary>Closes the window (from the worker's thread too).</summary>
+		public void CloseProgressDialog()
+		{
+			Invoke(() => Close());
+		}
+	}
+}

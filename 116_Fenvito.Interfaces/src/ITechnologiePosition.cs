@@ -1,0 +1,7 @@
+namespace Fenvito.Interfaces
+{
+	/// <summary>A position of a technology (routing).</summary>
+	public interface ITechnologiePosition
+	{
+	}
+}

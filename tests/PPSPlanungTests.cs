@@ -100,5 +100,39 @@ namespace Fenvito.Tests
 			Assert.Equal(380M, kalk.Herstellkosten);
 			Assert.Equal(437M, kalk.Selbstkosten);
 		}
+	
+
+		/// <summary>
+		/// J3: a new technology "T-100" with lot size 10 pieces and two positions (10, 20) gives one technologie row in
+		/// version 1 and two techposition rows; loaded by its number it has both positions.
+		/// </summary>
+		[Fact]
+		public void TechnologieAnlegen()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-100", 10, 20);
+
+			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT Version FROM technologie WHERE aTechnologienummer='T-100'"));
+			Assert.Equal("2", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM techposition WHERE TechnologieID=" + t.ID));
+			Assert.Equal(2, new Technologie("T-100").Positioncollection.Count);
+		}
+
+		/// <summary>A saved technology with this number, lot size 10 pieces and positions with these numbers.</summary>
+		private static Technologie NeueTechnologie(string nummer, params int[] positionen)
+		{
+			Technologie t = new Technologie(false);
+			t.TechnologieNummer = nummer;
+			t.Bezeichnung = "Welle";
+			t.Bearbeiter = User.Current;
+			t.Losgröße = new WertEinheit(10, Einheiten.GetEinheitByID(32));
+			foreach (int nr in positionen)
+			{
+				TechnologiePosition pos = new TechnologiePosition(t.Positioncollection, t);
+				pos.PositionsNummer = nr;
+			}
+			t.Positioncollection.Update();
+			t.Save();
+			return t;
+		}
 	}
 }

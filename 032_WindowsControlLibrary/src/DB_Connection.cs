@@ -127,7 +127,10 @@ namespace WindowsControlLibrary
 				for (int i = 0; i < param.Length; i++)
 					// A name given twice (the same column set twice) keeps its first value.
 					if (param[i] != null && !cmd.Parameters.Contains("@" + param[i].Name.Trim().TrimStart('@')))
-						cmd.Parameters.AddWithValue("@" + param[i].Name.Trim().TrimStart('@'), ParameterWert(param[i].Value));
+						cmd.Parameters.AddWithValue("@" + param[i].Name.Trim().TrimStart('@'),
+							// A quantity written to a number column (fp…) is its value; elsewhere value and unit (DBText).
+							param[i].Value is WertEinheit && param[i].Name.Trim().TrimStart('@').StartsWith("fp", StringComparison.OrdinalIgnoreCase)
+								? ((WertEinheit)param[i].Value).Wert : ParameterWert(param[i].Value));
 			return cmd;
 		}
 
@@ -148,6 +151,8 @@ namespace WindowsControlLibrary
 				return ((FenvitoDate)value).Date;
 			if (value is WertEinheit)
 				return ((WertEinheit)value).DBText;
+			if (value is Einheit)
+				return ((Einheit)value).ID;
 			if (value is MehrsprachenText)
 				return ((MehrsprachenText)value).ID;
 			return value;

@@ -10,7 +10,7 @@ namespace ArtikelModul
 		private BasisArtikel basisArtikel;
 		private int basisArtikelID;
 		private int id;
-		private string artikelnummer;
+		private string artikelnummer = "";
 		private string bezeichnung;
 		private int prüfplanID;
 		private string zeichnungsnummer;

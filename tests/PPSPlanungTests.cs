@@ -1,6 +1,10 @@
 using Benutzerverwaltung;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
+using PPS.Planung.Technologien.Kalkulation;
+using PPS.Planung.Technologien.Kalkulation2;
+using PPS.Planung.Technologien.Kalkulation2.Datenklassen;
+using WindowsControlLibrary.SpecialControls;
 using PPS.Planung.Technologien.Kalkulation2.Collections;
 using PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung;
 using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
@@ -110,21 +114,64 @@ namespace Fenvito.Tests
 		public void TechnologieAnlegen()
 		{
 			User user = Datenbank.User;
-			Technologie t = NeueTechnologie("T-100", 10, 20);
+			Technologie t = NeueTechnologie("T-100", 10, 10, 20);
 
 			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT Version FROM technologie WHERE aTechnologienummer='T-100'"));
 			Assert.Equal("2", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM techposition WHERE TechnologieID=" + t.ID));
 			Assert.Equal(2, new Technologie("T-100").Positioncollection.Count);
 		}
 
-		/// <summary>A saved technology with this number, lot size 10 pieces and positions with these numbers.</summary>
-		private static Technologie NeueTechnologie(string nummer, params int[] positionen)
+		/// <summary>
+		/// J12: one operation with 10 min setup and 2 min per piece on a machine at 60 €/h, quantity 10, no surcharges:
+		/// cost price 30 (10 setup + 20 run); with 10 % on machines 33.
+		/// </summary>
+		[Fact]
+		public void TechnologieKalkulieren()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-200", 1, 10);
+			Kalkulation kalk = new Kalkulation(t, true);
+			Einheit minute = Einheiten.GetEinheitByID(12);
+			KalkAGGrundlagen ag = new KalkAGGrundlagen(kalk);
+			ag.TechnologiePositionID = t.Positioncollection[0].PosID;
+			ag.KalkulationID = kalk.ID;
+			ag.TA = new WertEinheit(10, minute);
+			ag.TSLohn = new WertEinheit(0, minute);
+			ag.TSMaschine = new WertEinheit(2, minute);
+			ag.Wartezeit = new WertEinheit(0, minute);
+			ag.Transportzeit = new WertEinheit(0, minute);
+			ag.Ausschuss = new WertEinheit(0, Einheiten.GetEinheitByID(32));
+			ag.MengeVar = 1;
+			ag.Save();
+			KalkResGrundlagen maschine = new KalkResGrundlagen(ag);
+			maschine.KalkAGGrundlagenID = ag.ID;
+			maschine.RessourcenTyp = StrukturTyp.Maschinenrüster;
+			maschine.IsRüster = true;
+			maschine.IsBearbeiter = true;
+			maschine.KostenTA = 60;
+			maschine.KostenTS = 60;
+			maschine.Save();
+
+			kalk = new Kalkulation(kalk.ID);
+			KalkMengenStaffel staffel = new KalkMengenStaffel(kalk.KalkulationCollection, kalk);
+			staffel.MengeAb = new WertEinheit(10, Einheiten.GetEinheitByID(32));
+			Assert.True(Kalkulator.KalkulierenOptional(staffel, kalk, false, null, new System.Text.StringBuilder(), false));
+			Assert.Equal(30M, staffel.Selbstkosten);
+			Assert.Equal(30M, staffel.SelbstkostenMitZuschlag);
+
+			kalk.FaktorRessourcen = 10;
+			Kalkulator.KalkulierenOptional(staffel, kalk, false, null, new System.Text.StringBuilder(), false);
+			Assert.Equal(33M, staffel.SelbstkostenMitZuschlag);
+		}
+
+		/// <summary>A saved technology with this number, lot size (pieces) and positions with these numbers.</summary>
+		private static Technologie NeueTechnologie(string nummer, decimal losgröße, params int[] positionen)
 		{
 			Technologie t = new Technologie(false);
 			t.TechnologieNummer = nummer;
 			t.Bezeichnung = "Welle";
 			t.Bearbeiter = User.Current;
-			t.Losgröße = new WertEinheit(10, Einheiten.GetEinheitByID(32));
+			t.Losgröße = new WertEinheit(losgröße, Einheiten.GetEinheitByID(32));
 			foreach (int nr in positionen)
 			{
 				TechnologiePosition pos = new TechnologiePosition(t.Positioncollection, t);

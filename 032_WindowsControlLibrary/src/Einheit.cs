@@ -25,6 +25,12 @@ namespace WindowsControlLibrary
 			this.faktor = 1;
 		}
 
+		/// <summary>A unit as stored in table einheit, with its kind.</summary>
+		public Einheit(int id, string kurzzeichen, string bezeichnung, EinheitKategorie kategorie) : this(id, kurzzeichen, bezeichnung)
+		{
+			this.kategorie = kategorie;
+		}
+
 		public int ID
 		{
 			get { return id; }

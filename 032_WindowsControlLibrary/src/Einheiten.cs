@@ -39,7 +39,8 @@ namespace WindowsControlLibrary
 			{
 				if (!rd.Read())
 					return null;
-				return new Einheit(rd.GetInt32("EinheitID"), rd.GetString("aKurzzeichen"), rd.GetString("aBezeichnung"));
+				return new Einheit(rd.GetInt32("EinheitID"), rd.GetString("aKurzzeichen"), rd.GetString("aBezeichnung"),
+					EinheitKategorie.GetByID(rd.GetNullsafeInt("eKategorie")));
 			}
 		}
 	}

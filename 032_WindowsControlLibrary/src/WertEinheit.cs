@@ -45,9 +45,15 @@ namespace WindowsControlLibrary
 			set { wert = value; }
 		}
 
+		/// <summary>The unit; a value read with its unit's number (GetWertEinheit) gets the unit of that number when first asked.</summary>
 		public Einheit AktEinheit
 		{
-			get { return aktEinheit; }
+			get
+			{
+				if (aktEinheit == null && einheitID != 0 && Benutzerverwaltung.User.Current != null)
+					aktEinheit = Einheiten.GetEinheitByID(einheitID);
+				return aktEinheit;
+			}
 			set { aktEinheit = value; }
 		}
 
@@ -85,9 +91,10 @@ namespace WindowsControlLibrary
 			return w;
 		}
 
+		/// <summary>The unit's number (that of its unit where the value was built with one).</summary>
 		public int EinheitID
 		{
-			get { return einheitID; }
+			get { return einheitID != 0 || aktEinheit == null ? einheitID : aktEinheit.ID; }
 		}
 
 		/// <summary>The text a record keeps: value (with a point) and unit number, e.g. "2.5;19".</summary>

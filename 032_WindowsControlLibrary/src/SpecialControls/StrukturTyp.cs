@@ -27,14 +27,19 @@ namespace WindowsControlLibrary.SpecialControls
 		Artikel,
 		Arbeitsplatz,
 		Maschinenpool = MaschinenPool,
-		/// <summary>The machine of a team, and the kinds of the terminal's and groups' setters and bookings.</summary>
+		/// <summary>The machine of a team and a machine/plant.</summary>
 		RessTeamMasch,
 		Masch_Anlage,
-		Maschinenrüster,
-		MaschinenBuchung,
-		Gruppenrüster,
-		GruppenBuchung,
-		Terminalrüster,
-		TerminalBuchung
+		/// <summary>
+		/// The roles a resource of a calculated operation has, under the names the calculation uses:
+		/// the ones paid as labour (MaschinenBuchung, GruppenBuchung, Gruppenrüster) are the human
+		/// kinds, the others the machine kinds (RessourcenHilfsklasse.IsHumanRessource).
+		/// </summary>
+		MaschinenBuchung = Arbeitskraft,
+		GruppenBuchung = Mehrarbeiter,
+		Gruppenrüster = Team,
+		Maschinenrüster = Arbeitsplatz,
+		Terminalrüster = Material,
+		TerminalBuchung = Artikel
 	}
 }

@@ -129,7 +129,46 @@ namespace Fenvito.Tests
 		public void TechnologieKalkulieren()
 		{
 			User user = Datenbank.User;
-			Technologie t = NeueTechnologie("T-200", 1, 10);
+			Kalkulation kalk = NeueKalkulation("T-200");
+			KalkMengenStaffel staffel = new KalkMengenStaffel(kalk.KalkulationCollection, kalk);
+			staffel.MengeAb = new WertEinheit(10, Einheiten.GetEinheitByID(32));
+
+			Assert.True(Kalkulator.KalkulierenOptional(staffel, kalk, false, null, new System.Text.StringBuilder(), false));
+			Assert.Equal(30M, staffel.Selbstkosten);
+			Assert.Equal(30M, staffel.SelbstkostenMitZuschlag);
+			kalk.FaktorRessourcen = 10;
+			Kalkulator.KalkulierenOptional(staffel, kalk, false, null, new System.Text.StringBuilder(), false);
+			Assert.Equal(33M, staffel.SelbstkostenMitZuschlag);
+		}
+
+		/// <summary>
+		/// J13: the production cost of a calculated break (from 10 pieces, 33 with surcharge) goes to the production
+		/// article: one fertigungskosten row of its variant, from 10 at 3.30 a piece.
+		/// </summary>
+		[Fact]
+		public void ProduktionskostenInArtikel()
+		{
+			User user = Datenbank.User;
+			Kalkulation kalk = NeueKalkulation("T-300");
+			KalkMengenStaffel staffel = new KalkMengenStaffel(kalk.KalkulationCollection, kalk);
+			staffel.MengeAb = new WertEinheit(10, Einheiten.GetEinheitByID(32));
+			kalk.FaktorRessourcen = 10;
+			Kalkulator.KalkulierenOptional(staffel, kalk, false, null, new System.Text.StringBuilder(), false);
+
+			Assert.True(kalk.KalkulationInWaWi());
+
+			int variante = kalk.AktuelleTechnologie.BasisArtikel.DefaultVariante.ID;
+			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM fertigungskosten WHERE VariantenID=" + variante));
+			Assert.Equal(3.3M, System.Convert.ToDecimal(user.Datenbankverbindung.gettext("SELECT fpKostenHerstellungSt FROM fertigungskosten WHERE VariantenID=" + variante + " AND fpMengeAb=10"), System.Globalization.CultureInfo.InvariantCulture));
+		}
+
+		/// <summary>
+		/// A calculation of a new technology (lot size 1 piece, one position) whose one operation has 10 min setup and
+		/// 2 min per piece on a machine that costs 60 €/h for setup and run.
+		/// </summary>
+		private static Kalkulation NeueKalkulation(string nummer)
+		{
+			Technologie t = NeueTechnologie(nummer, 1, 10);
 			Kalkulation kalk = new Kalkulation(t, true);
 			Einheit minute = Einheiten.GetEinheitByID(12);
 			KalkAGGrundlagen ag = new KalkAGGrundlagen(kalk);
@@ -151,17 +190,7 @@ namespace Fenvito.Tests
 			maschine.KostenTA = 60;
 			maschine.KostenTS = 60;
 			maschine.Save();
-
-			kalk = new Kalkulation(kalk.ID);
-			KalkMengenStaffel staffel = new KalkMengenStaffel(kalk.KalkulationCollection, kalk);
-			staffel.MengeAb = new WertEinheit(10, Einheiten.GetEinheitByID(32));
-			Assert.True(Kalkulator.KalkulierenOptional(staffel, kalk, false, null, new System.Text.StringBuilder(), false));
-			Assert.Equal(30M, staffel.Selbstkosten);
-			Assert.Equal(30M, staffel.SelbstkostenMitZuschlag);
-
-			kalk.FaktorRessourcen = 10;
-			Kalkulator.KalkulierenOptional(staffel, kalk, false, null, new System.Text.StringBuilder(), false);
-			Assert.Equal(33M, staffel.SelbstkostenMitZuschlag);
+			return new Kalkulation(kalk.ID);
 		}
 
 		/// <summary>A saved technology with this number, lot size (pieces) and positions with these numbers.</summary>
@@ -179,6 +208,8 @@ namespace Fenvito.Tests
 			}
 			t.Positioncollection.Update();
 			t.Save();
+			// The first save makes the technology's production article; it is stored with it (as the edit form's next save does).
+			t.BasisArtikel.Save();
 			return t;
 		}
 	}

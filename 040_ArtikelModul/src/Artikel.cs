@@ -221,6 +221,11 @@ namespace ArtikelModul
 				new Parameter("aBeschreibung", beschreibung),
 				new Parameter("fpPreis1", preisListe[0]), new Parameter("fpPreis2", preisListe[1]), new Parameter("fpPreis3", preisListe[2]),
 				new Parameter("fpPreis4", preisListe[3]), new Parameter("fpPreis5", preisListe[4]), new Parameter("fpPreis6", preisListe[5]) };
+			if (technologieID != 0)
+			{
+				System.Array.Resize(ref werte, werte.Length + 1);
+				werte[werte.Length - 1] = new Parameter("TechnologieID", technologieID);
+			}
 			if (id == 0)
 				id = db.InsertValues_ID("varianten", werte);
 			else
@@ -237,17 +242,21 @@ namespace ArtikelModul
 			return decimal.TryParse(wert, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out d) ? d : 0;
 		}
 
+		private int technologieID;
+
 		/// <summary>The technology (routing) the variant is produced by; 0: none.</summary>
 		public int TechnologieID
 		{
-			get { return (int)Zahl("TechnologieID"); }
+			get { return technologieID != 0 ? technologieID : (int)Zahl("TechnologieID"); }
 		}
 
-		/// <summary>Links the variant to its technology.</summary>
+		/// <summary>Links the variant to its technology (a variant not stored yet gets the link when it is saved).</summary>
 		public void SaveTechnologieID(int technologieID)
 		{
-			User.Current.Datenbankverbindung.UpdateValues("varianten", "VariantenID=" + id,
-				new Parameter("TechnologieID", DB_Connection.NullsafeInt(technologieID)));
+			this.technologieID = technologieID;
+			if (id != 0)
+				User.Current.Datenbankverbindung.UpdateValues("varianten", "VariantenID=" + id,
+					new Parameter("TechnologieID", DB_Connection.NullsafeInt(technologieID)));
 		}
 
 		/// <summary>The purchase prices the calculation can start from: manual, average, average of all, last, last of the main supplier.</summary>

@@ -1,3 +1,4 @@
+using System;
 using Benutzerverwaltung;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
@@ -122,6 +123,40 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J4: T-100 copied as T-101 gives a new master technology with both positions; its number now exists.
+		/// </summary>
+		[Fact]
+		public void TechnologieKopieren()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-110", 10, 10, 20);
+
+			Technologie kopie = t.Copy("T-111");
+
+			Assert.True(Technologie.ExistsTechNummer("T-111"));
+			Assert.NotEqual(t.ID, kopie.ID);
+			Assert.Equal("2", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM techposition p JOIN technologie t ON t.TechnologieID=p.TechnologieID WHERE t.aTechnologienummer='T-111' AND t.KopieNummer=0"));
+		}
+
+		/// <summary>
+		/// J5: an unused technology is deleted; a master that still has a copy (for an order) is refused.
+		/// </summary>
+		[Fact]
+		public void TechnologieLöschen()
+		{
+			User user = Datenbank.User;
+			Technologie frei = NeueTechnologie("T-120", 10, 10);
+			int id = frei.ID;
+			frei.Delete();
+			Assert.Equal("0", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM technologie WHERE TechnologieID=" + id));
+
+			Technologie stamm = NeueTechnologie("T-121", 10, 10);
+			stamm.CopyForAuftrag();
+			ApplicationException ex = Assert.Throws<ApplicationException>(() => stamm.Delete());
+			Assert.Contains("noch als Baugruppe oder in einem Fertigungsauftrag verwendet", ex.Message);
+		}
+
+		/// <summary>
 		/// J12: one operation with 10 min setup and 2 min per piece on a machine at 60 €/h, quantity 10, no surcharges:
 		/// cost price 30 (10 setup + 20 run); with 10 % on machines 33.
 		/// </summary>
@@ -203,8 +238,18 @@ namespace Fenvito.Tests
 			t.Losgröße = new WertEinheit(losgröße, Einheiten.GetEinheitByID(32));
 			foreach (int nr in positionen)
 			{
+				// Each position works a copy of a master operation (as the position dialog adds it).
+				Arbeitsgang ag = new Arbeitsgang();
+				ag.Nummer = nummer + "/" + nr;
+				ag.Bezeichnung = "Drehen";
+				ag.CanEigen = true;
+				ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, Einheiten.GetEinheitByID(12));
+				ag.Eigenleistung.Modified = true;
+				ag.Save(true);
 				TechnologiePosition pos = new TechnologiePosition(t.Positioncollection, t);
 				pos.PositionsNummer = nr;
+				pos.Arbeitsgang = ag.CopyForAuftrag();
+				pos.KomponentID = pos.Arbeitsgang.ID;
 			}
 			t.Positioncollection.Update();
 			t.Save();

@@ -148,15 +148,6 @@ namespace PPS.Planung.Kapazitätsplanung
 }
 
 
-namespace PPS.Planung.Kapazitätsplanung.Einplanung
-{
-	public class RessourcenChecker
-	{
-		public RessourcenChecker(DateTime möglicherStart, IRessourcenInterface iri) { throw new NotImplementedException(); }
-		public bool IsBelegt(DateTime date2check) { throw new NotImplementedException(); }
-		public DateTime StartBestimmen(int minuten) { throw new NotImplementedException(); }
-	}
-}
 
 namespace PPS.Ressourcen
 {

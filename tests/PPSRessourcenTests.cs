@@ -58,7 +58,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// J22: a new machine gets its rows at once: its header (TypID Maschine, the next number),
 		/// its detail and maintenance rows and its shift history (model 1 from today). (Saving
-		/// asks capacity planning's RessourcenChecker for the status, which joins with issue 17.)
+		/// reads the status again through capacity planning's RessourcenChecker: no booking now, Frei.)
 		/// </summary>
 		[Fact]
 		public void MaschineAnlegen()
@@ -66,13 +66,57 @@ namespace Fenvito.Tests
 			User u = Datenbank.User;
 			Maschine m = new Maschine();
 
-			Assert.Equal("0", Db.gettext("SELECT TypID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+			Assert.Equal(((int)WindowsControlLibrary.SpecialControls.StrukturTyp.Maschine).ToString(), Db.gettext("SELECT TypID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
 			Assert.Equal(m.Nummer, Db.gettext("SELECT aNummer FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
 			Assert.Equal(m.ID.ToString(), Db.gettext("SELECT RessourcenID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
 			Assert.Equal("1", Db.gettext("SELECT SchichtModellID FROM SchichtModellHistorySet WHERE SchichtModellSetID=@s AND DATE(Eintrittsdatum)=CURDATE()", new Parameter("s", m.SchichtModellSetID)));
 
 			Maschine zweite = new Maschine();
 			Assert.Equal(long.Parse(m.Nummer) + 1, long.Parse(zweite.Nummer));
+
+			m.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, 0);
+			m.Bezeichnung = "Drehbank 1";
+			m.Save();
+			Assert.Equal("Drehbank 1", Db.gettext("SELECT aBezeichnung FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+			Assert.Equal(RessourcenStatus.Frei.ID.ToString(), Db.gettext("SELECT eStatus FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+		}
+
+		/// <summary>
+		/// J22: a free machine that capacity planning has booked for the present time is in
+		/// production once its status is read again on saving (RessourcenChecker.IsBelegt).
+		/// </summary>
+		[Fact]
+		public void MaschineMitBelegungJetztIstInProduktion()
+		{
+			User u = Datenbank.User;
+			Maschine m = new Maschine();
+			DateTime jetzt = Db.GetDateTime();
+			int belegung = Db.InsertValues_ID("ressourcenbelegung", new Parameter("datevon", jetzt.AddHours(-1)), new Parameter("datebis", jetzt.AddHours(1)));
+			Db.InsertValues("ressourcenzuordnung", new Parameter("ressourcenBelegungsID", belegung), new Parameter("ressourcenHeaderID", m.RessourcenHeaderID));
+
+			m.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, 0);
+			m.Save();
+
+			Assert.Equal(RessourcenStatus.InProd.ID.ToString(), Db.gettext("SELECT eStatus FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+		}
+
+		/// <summary>
+		/// J25: a worker is created for an employee (as the personnel window and import do): the
+		/// worker row points at the employee, its header carries "P" + the personnel number, and
+		/// the factory builds an Arbeitskraft from that header.
+		/// </summary>
+		[Fact]
+		public void ArbeitskraftFürPersonalAnlegen()
+		{
+			User u = Datenbank.User;
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (21, 4711, 'Muster', 'Erika')");
+
+			Arbeitskraft.PPSArbeitskraftAnlegen(21, 1);
+
+			string hdr = Db.gettext("SELECT RessourcenHeaderID FROM Arbeitskraft WHERE PersID=21");
+			Assert.Equal("P4711", Db.gettext("SELECT aNummer FROM RessourcenHeader WHERE RessourcenHeaderID=" + hdr));
+			Assert.Equal("4", Db.gettext("SELECT UntertypID FROM Arbeitskraft WHERE PersID=21"));
+			Assert.IsType<Arbeitskraft>(RessourcenFactory.CreateRessource(int.Parse(hdr)));
 		}
 
 		/// <summary>J24: a repair is stored; a maintenance overlapping it on the same machine is refused.</summary>

@@ -5,7 +5,7 @@ CREATE TABLE IF NOT EXISTS StrukturTyp (
   StrukturTypID INT NOT NULL PRIMARY KEY,
   aBezeichnung VARCHAR(255) NULL
 );
-INSERT IGNORE INTO StrukturTyp (StrukturTypID, aBezeichnung) VALUES (0, 'Maschine'), (4, 'Mitarbeiter');
+INSERT IGNORE INTO StrukturTyp (StrukturTypID, aBezeichnung) VALUES (2, 'Werkzeug'), (3, 'Maschine'), (4, 'Mitarbeiter'), (7, 'Lohnpool'), (8, 'Maschinenpool');
 
 -- 005 creates the header with fewer columns; the resources need these too.
 ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS aNummer VARCHAR(255) NULL;
@@ -194,6 +194,7 @@ ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS EinheitLohnID INT NULL;
 ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS dateLetzteAenderung DATETIME NULL;
 ALTER TABLE RessourcenDetailDatensatz ADD COLUMN IF NOT EXISTS KostenstelleID INT NULL;
 ALTER TABLE RessourcenDetailDatensatz ADD COLUMN IF NOT EXISTS KostentraegerID INT NULL;
+ALTER TABLE RessourcenDetailDatensatz ADD COLUMN IF NOT EXISTS eStatus INT NOT NULL DEFAULT 0;
 ALTER TABLE FenvitoEinrichtung ADD COLUMN IF NOT EXISTS EinzelpreiseNKS_PPS INT NOT NULL DEFAULT 2;
 ALTER TABLE einheit ADD COLUMN IF NOT EXISTS eKategorie INT NOT NULL DEFAULT 0;
 ALTER TABLE einheit ADD COLUMN IF NOT EXISTS bStandard TINYINT(1) NOT NULL DEFAULT 0;
@@ -247,3 +248,6 @@ ALTER TABLE Eigenleistung ADD COLUMN IF NOT EXISTS bTsMaschNetto TINYINT(1) NOT 
 CREATE TABLE IF NOT EXISTS EigenLeistungBmZuO (BetriebsmittelZuOID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EigenleistungID INT NULL, VariantenID INT NULL, fpMengeFix DECIMAL(18,4) NULL, fpMengeFixWE INT NULL, fpMengeVar DECIMAL(18,4) NULL, fpMengeVarWE INT NULL, aBemerkung TEXT NULL, bIsOptional TINYINT(1) NOT NULL DEFAULT 0, eBezug INT NOT NULL DEFAULT 0, aArtikelBezeichnung VARCHAR(255) NULL, LieferantID INT NULL, fpLieferzeit DECIMAL(18,4) NULL, fpLieferzeitWE INT NULL, bDirektArtikel TINYINT(1) NOT NULL DEFAULT 0, fpEKP DECIMAL(18,4) NOT NULL DEFAULT 0, fpMaterialfaktor DECIMAL(18,4) NOT NULL DEFAULT 0, fpAusschuss DECIMAL(18,4) NOT NULL DEFAULT 0, fpAusschussfaktor DECIMAL(18,4) NOT NULL DEFAULT 0, lagerplatzid INT NULL);
 CREATE TABLE IF NOT EXISTS EigenLeistungBgZuO (BaugruppenZuOID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EigenleistungID INT NULL);
 ALTER TABLE Arbeitsgang ADD COLUMN IF NOT EXISTS VersionHash BIGINT UNSIGNED NOT NULL DEFAULT 0;
+-- Resource bookings of capacity planning and the resources each one occupies; read when a machine is saved (RessourcenChecker).
+CREATE TABLE IF NOT EXISTS ressourcenbelegung (ressourcenBelegungsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeAuID INT NULL, PosID INT NULL, eBearbeitungstyp INT NOT NULL DEFAULT 0, efertigungsauftragtyp INT NOT NULL DEFAULT 0, datevon DATETIME NULL, datebis DATETIME NULL);
+CREATE TABLE IF NOT EXISTS ressourcenzuordnung (ressourcenzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ressourcenBelegungsID INT NULL, ressourcenHeaderID INT NULL);

@@ -893,9 +893,10 @@ namespace PPS.Ressourcen
                        new Parameter("DetailID", detailDatensatzID),
                        new Parameter("RessourcenHeaderID", headerID));
                     // The locker is keyed on headerID, so it can only be created after the header
-                    // row has been inserted.
+                    // row has been inserted. Only the lock is taken: a reload here would replace
+                    // the fields set before Save with the empty new rows.
                     rowLocker = CreateDataRowLocker();
-                    QueryEditmode();
+                    rowLocker.QueryEditmode();
                     WasNew = true;
                 }
                 dbConn.UpdateValues("Arbeitskraft",

@@ -1,21 +1,25 @@
 namespace WindowsControlLibrary.SpecialControls
 {
-	/// <summary>The kinds of resources and structure elements a resource picker offers.</summary>
+	/// <summary>
+	/// The kinds of resources and structure elements a resource picker offers. The resources'
+	/// numbers are the TypID their RessourcenHeader rows carry (022 reads them back into this
+	/// enum): tools 2, machines 3, workers 4, worker pools 7, machine pools 8.
+	/// </summary>
 	public enum StrukturTyp
 	{
-		Maschine,
-		Maschinengruppe,
-		Werkzeug,
-		Betriebsmittel,
+		Maschinengruppe = 0,
+		Betriebsmittel = 1,
+		Werkzeug = 2,
+		Maschine = 3,
+		Arbeitskraft = 4,
 		/// <summary>The categories of the vehicles of the fleet.</summary>
-		FuhrparkKategorie,
+		FuhrparkKategorie = 5,
 		/// <summary>The purposes of the log book's trips.</summary>
 		Fahrtenbuch,
 		/// <summary>The production resources and structure elements of 022_PPS.</summary>
-		Arbeitskraft,
+		LohnPool = 7,
+		MaschinenPool = 8,
 		ArbeitskraftGruppe,
-		LohnPool,
-		MaschinenPool,
 		PersonalPool,
 		Werkbereich,
 		Ressource,
@@ -25,6 +29,8 @@ namespace WindowsControlLibrary.SpecialControls
 		Mehrarbeiter,
 		Lohngruppe,
 		Artikel,
-		Arbeitsplatz
+		Arbeitsplatz,
+		/// <summary>A work centre, planned like a machine (capacity planning).</summary>
+		Arbeitszentrum
 	}
 }

@@ -69,7 +69,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				{
 					// A staff group contributes each member individually; "continue" skips the
 					// shared maxDate update below because the loop already updated it per member.
-					if(er.Ressource.StrukturTyp == StrukturTyp.Personal)							// Gruppe ist in der Ressourcentabelle vorhanden
+					if(er.Ressource.StrukturTyp == StrukturTyp.ArbeitskraftGruppe)							// Gruppe ist in der Ressourcentabelle vorhanden
 					{
 						DateTime temp = new DateTime(0);
 						foreach(Arbeitskraft a in ((ArbeitskraftGruppe)er.Ressource).ArbeitskraftListe)
@@ -86,14 +86,14 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 						continue;
 					}
 					else
-						if(er.Ressource.StrukturTyp == StrukturTyp.Personalpool)
+						if(er.Ressource.StrukturTyp == StrukturTyp.LohnPool)
 						{
 							// Pools are only collected here and resolved after all fixed
 							// resources, so the best-fit search can use the maxDate they produced.
 							poolRessourcen.Add(er);
 						}
 						else
-							if(er.Ressource.StrukturTyp == StrukturTyp.Maschinenpool)
+							if(er.Ressource.StrukturTyp == StrukturTyp.MaschinenPool)
 							{
 								poolRessourcen.Add(er);
 							}
@@ -136,7 +136,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			{
 
 				bool gevonden = false;
-				if(re.Ressource.StrukturTyp == StrukturTyp.Maschinenpool && maschinen_aus_pools.Count !=0)
+				if(re.Ressource.StrukturTyp == StrukturTyp.MaschinenPool && maschinen_aus_pools.Count !=0)
 				{
 					
 					// If several reserved machines belong to the pool, the last match wins.
@@ -166,7 +166,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				// Personalpool report as machine pools.
 				if(iri == null)
 				{
-					if(re.Ressource.StrukturTyp == StrukturTyp.Personalpool)
+					if(re.Ressource.StrukturTyp == StrukturTyp.LohnPool)
 						throw new ApplicationException(Sprachtools.Translate("Personalpool '{0}' enthält keine verfügbaren Mitarbeiter", re.Ressource.Nummer + " - " + re.Ressource.Bezeichnung));
 					else
 						throw new ApplicationException(Sprachtools.Translate("Maschinenpool '{0}' enthält keine verfügbaren Maschinen", re.Ressource.Nummer + " - " + re.Ressource.Bezeichnung));

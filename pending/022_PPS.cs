@@ -26,6 +26,17 @@ namespace PPS.Fertigungsaufträge
 		public WindowsControlLibrary.FenvitoDate FruehestensFertigAm { get { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.FenvitoDate SpaetestensBeginnAm { get { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.FenvitoDate FertiggestelltAm { get { throw new NotImplementedException(); } }
+		public Fertigungsauftrag(int id) { throw new NotImplementedException(); }
+		public bool QueryEditmode() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
+		public FertigungsauftragPosition GetPosition(int fapID) { throw new NotImplementedException(); }
+		public bool InEditFormGeladen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.MehrsprachenText LangText { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public partial class FertigungsauftragEditForm : FenvitoBaseForm
+	{
+		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
 	}
 
 	public class FertigungsauftragFormular : Form
@@ -77,6 +88,33 @@ namespace PPS.Planung.Technologien.Zeitplanung
 	public class ZeitPlanungObjekt
 	{
 		public ZeitPlanungObjekt(IRessourcenInterface ressource) { throw new NotImplementedException(); }
+		public ZeitmodellCollection ZeitmodellCollection { get { throw new NotImplementedException(); } }
+	}
+
+	public class ZeitmodellCollection
+	{
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+
+	public class Zeitmodell
+	{
+		public DateTime Beginn { get { throw new NotImplementedException(); } }
+		public EinsatzplanungCollection EinsatzplanungCollection { get { throw new NotImplementedException(); } }
+		public bool IsAktuell(DateTime datumAb) { throw new NotImplementedException(); }
+		public int AbstandWochen(DateTime aktDatum, DateTime schichtDatum) { throw new NotImplementedException(); }
+		public int AktWoNummer(int abstand) { throw new NotImplementedException(); }
+	}
+
+	public class EinsatzplanungCollection
+	{
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+
+	public class EinsatzplanungObjekt
+	{
+		public int WoNr { get { throw new NotImplementedException(); } }
+		public int WoTag { get { throw new NotImplementedException(); } }
+		public Betriebskalender.Betriebskalender.Betriebskalendar AktSchicht { get { throw new NotImplementedException(); } }
 	}
 }
 
@@ -148,35 +186,6 @@ namespace PPS.Planung.Kapazitätsplanung
 }
 
 
-
-namespace PPS.Ressourcen
-{
-	public class MaschinenFormular : Form
-	{
-		public MaschinenFormular() { throw new NotImplementedException(); }
-		public MaschinenFormular(bool suche, bool zugeord, string nummer) { throw new NotImplementedException(); }
-		public Maschine GewaehlteMaschine { get { throw new NotImplementedException(); } }
-	}
-
-	public class ArbeitskraftFormular : Form
-	{
-		public ArbeitskraftFormular() { throw new NotImplementedException(); }
-		public ArbeitskraftFormular(bool suche, string nummer) { throw new NotImplementedException(); }
-		public Arbeitskraft GewählteArbeitskraft { get { throw new NotImplementedException(); } }
-	}
-}
-
-namespace PPS.Ressourcen.Pool
-{
-	public class ResPoolFormular : Form
-	{
-		public static readonly string TextArbeitskraftpools = null;
-		public static readonly string TextMaschinenpools = null;
-		public ResPoolFormular(PoolTyp pt) { throw new NotImplementedException(); }
-		public ResPoolFormular(bool suche, string nummer, PoolTyp pt) { throw new NotImplementedException(); }
-		public PoolBase GewaehlterPool { get { throw new NotImplementedException(); } }
-	}
-}
 
 namespace PPS
 {
@@ -411,5 +420,25 @@ namespace PPS.Planung.Arbeitsgänge
 	{
 		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string ArbeitsgangNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.BDE
+{
+	public class ZeiterfassungAbschließenDlg : FenvitoDialog
+	{
+		public ZeiterfassungAbschließenDlg(FertigungsauftragPosition fap, PPS.Ressourcen.Arbeitskraft arbeitskraft, PPS.Ressourcen.Maschine maschine, string faBez, bool editMode) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Ressourcen.Kapazitätsübersicht
+{
+	public class Kapazitätressourcenauslastung
+	{
+		public Kapazitätressourcenauslastung() { throw new NotImplementedException(); }
+		public ArrayList InitKapazitätressourcenauslastung(IRessourcenInterface ressourcenInterface, FenvitoDatePicker tmpDatePicker) { throw new NotImplementedException(); }
+		public int HöchstWochenKapa(ArrayList aktarray) { throw new NotImplementedException(); }
+		public void InitKapazitätMonatauslastung(IRessourcenInterface ressourcenInterface, FenvitoDate tmpDate) { throw new NotImplementedException(); }
+		public DateTime Wochenbeginn(FenvitoDatePicker tmpDatepicker) { throw new NotImplementedException(); }
 	}
 }

@@ -25,6 +25,8 @@ namespace PPS
 
 		string Nummer { get; set; }
 		string Bezeichnung { get; set; }
+		string MatchCode { get; }
+		PPS.Enumerations.Status Status { get; }
 		Kostenobjekt GetNeueKostenAusStamm();
 
 	}

@@ -16,6 +16,12 @@ namespace WindowsControlLibrary
 		/// <summary>Whether new rows may be added (the add action is offered).</summary>
 		public bool AllowNew { get; set; } = true;
 
+		/// <summary>The rows scrolled past at the top (the index of the first visible row).</summary>
+		public int ScrollBarOffsetY()
+		{
+			return TopItem == null ? 0 : TopItem.Index;
+		}
+
 		/// <summary>What a double click on a row does: BearbeiteListViewItem edits it.</summary>
 		public ItemActivateAktion ItemActivateAktion { get; set; } = ItemActivateAktion.BearbeiteListViewItem;
 

@@ -49,6 +49,57 @@ namespace WindowsControlLibrary
 			get { return cobEinheit.SelectedItem as Einheit; }
 		}
 
+		/// <summary>Value and unit can't be changed.</summary>
+		public bool Protected
+		{
+			get { return TextboxProtected && ComboboxProtected; }
+			set { TextboxProtected = value; ComboboxProtected = value; }
+		}
+
+		/// <summary>The unit can't be changed.</summary>
+		public bool ComboboxProtected
+		{
+			get { return cobEinheit.Protected; }
+			set { cobEinheit.Protected = value; }
+		}
+
+		/// <summary>The value can't be changed.</summary>
+		public bool TextboxProtected
+		{
+			get { return tbWert.Protected; }
+			set { tbWert.Protected = value; }
+		}
+
+		/// <summary>The value field stays locked even when the mask is edited.</summary>
+		public bool TextboxProtectedSperre
+		{
+			get { return tbWert.ProtectedSperre; }
+			set { tbWert.ProtectedSperre = value; }
+		}
+
+		public System.Drawing.Color TbWertForeColor
+		{
+			get { return tbWert.ForeColor; }
+			set { tbWert.ForeColor = value; }
+		}
+
+		/// <summary>The units offered (null: the list as filled).</summary>
+		public Einheiten EinheitenListe
+		{
+			get { return einheitenListe; }
+			set
+			{
+				einheitenListe = value;
+				if (value == null)
+					return;
+				cobEinheit.Items.Clear();
+				foreach (Einheit e in value)
+					cobEinheit.Items.Add(e);
+			}
+		}
+
+		private Einheiten einheitenListe;
+
 		public decimal Wert
 		{
 			get { return tbWert.Value; }

@@ -33,6 +33,9 @@ namespace WindowsControlLibrary
 		/// <summary>The display text.</summary>
 		public string Bezeichnung { get { return bezeichnung; } }
 
+		/// <summary>The name in the user's language.</summary>
+		public string Bezeichnung_Translate { get { return Fenvito.Globalization.Sprachtools.Translate(bezeichnung); } }
+
 		public static explicit operator int(EnumWrapper value)
 		{
 			return value.id;

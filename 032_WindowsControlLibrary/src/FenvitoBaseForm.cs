@@ -420,6 +420,29 @@ namespace WindowsControlLibrary
 			return false;
 		}
 
+		/// <summary>
+		/// Asks whether the changed record is to be saved before going on (Yes saves, No goes on
+		/// without saving and without discarding, Cancel stops); true when the caller may go on.
+		/// </summary>
+		protected bool SpeicherabfrageOhneVerwerfen()
+		{
+			IDatensatz ds = Datensatz;
+			if (ds == null || !ds.Modified)
+				return true;
+			DialogResult res = MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Wollen Sie die vorgenommenen Änderungen speichern?"),
+				Fenvito.Globalization.Sprachtools.Translate("Speichern"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+			if (res == DialogResult.Yes)
+				return Speichern();
+			return res == DialogResult.No;
+		}
+
+		/// <summary>The mask is loading a record (its change handlers don't count the edits).</summary>
+		protected bool IsLoading
+		{
+			get { return isLoading; }
+			set { isLoading = value; }
+		}
+
 		/// <summary>Validates the input fields inside the control; false if one refuses its input.</summary>
 		protected bool ValidateAllControls(Control container)
 		{
@@ -433,7 +456,13 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Called before a list's context menu opens (right click), to set up its entries.</summary>
-		protected virtual void BeforeShowContextMenu(FenvitoListView listView) { }
+		protected virtual void BeforeShowContextMenu(FenvitoListView listView) { OnContextMenuAnpassen(listView); }
+
+		/// <summary>The lists' context menu; a mask adds its own entries in OnContextMenuAnpassen.</summary>
+		protected ContextMenu itemMenu = new ContextMenu();
+
+		/// <summary>Adds the mask's own entries to the context menu of the given list.</summary>
+		protected virtual void OnContextMenuAnpassen(FenvitoListView lv) { }
 
 		/// <summary>Takes over the settings the user kept for the mask.</summary>
 		protected virtual void BenutzereinstellungenLaden() { }

@@ -17,18 +17,21 @@ namespace WindowsControlLibrary
 		public int MengenAngabenNKS_PPS = 2;
 		/// <summary>Decimal places of unit prices in production planning.</summary>
 		public int EinzelpreiseNKS_PPS = 2;
+		/// <summary>Decimal places of times (hours, minutes) in production planning.</summary>
+		public int ZeitangabenNKS = 2;
 
 		/// <summary>The settings of the logged-in user's tenant; the defaults while the table has no row.</summary>
 		public static FenvitoEinrichtung GetEinrichtung()
 		{
 			FenvitoEinrichtung e = new FenvitoEinrichtung();
-			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT MengenangabenNKS, MengenAngabenNKS_PPS, EinzelpreiseNKS_PPS FROM FenvitoEinrichtung LIMIT 1"))
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT MengenangabenNKS, MengenAngabenNKS_PPS, EinzelpreiseNKS_PPS, ZeitangabenNKS FROM FenvitoEinrichtung LIMIT 1"))
 			{
 				if (rd.Read())
 				{
 					e.MengenangabenNKS = rd.GetInt32("MengenangabenNKS");
 					e.MengenAngabenNKS_PPS = rd.GetInt32("MengenAngabenNKS_PPS");
 					e.EinzelpreiseNKS_PPS = rd.GetInt32("EinzelpreiseNKS_PPS");
+					e.ZeitangabenNKS = rd.GetInt32("ZeitangabenNKS");
 				}
 			}
 			return e;

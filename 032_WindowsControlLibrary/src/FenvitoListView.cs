@@ -54,6 +54,43 @@ namespace WindowsControlLibrary
 
 		public bool Scrolled { get; set; }
 
+		/// <summary>The heading ListenDruck prints above the list.</summary>
+		public string ListenDruckTitel { get; set; }
+
+		/// <summary>Prints the list as shown (heading, column titles, rows) on the printer the user picks.</summary>
+		public void ListenDruck()
+		{
+			using (System.Drawing.Printing.PrintDocument doc = new System.Drawing.Printing.PrintDocument())
+			using (PrintDialog dlg = new PrintDialog())
+			{
+				int zeile = -1;
+				doc.PrintPage += delegate(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+				{
+					float y = e.MarginBounds.Top;
+					float höhe = Font.GetHeight(e.Graphics) + 2;
+					if (zeile < 0)
+					{
+						e.Graphics.DrawString(ListenDruckTitel ?? "", new System.Drawing.Font(Font, System.Drawing.FontStyle.Bold), System.Drawing.Brushes.Black, e.MarginBounds.Left, y);
+						y += 2 * höhe;
+					}
+					for (; y + höhe <= e.MarginBounds.Bottom && zeile < Items.Count; zeile++, y += höhe)
+					{
+						float x = e.MarginBounds.Left;
+						for (int i = 0; i < Columns.Count; i++)
+						{
+							string text = zeile < 0 ? Columns[i].Text : (i < Items[zeile].SubItems.Count ? Items[zeile].SubItems[i].Text : "");
+							e.Graphics.DrawString(text, Font, System.Drawing.Brushes.Black, new System.Drawing.RectangleF(x, y, Columns[i].Width, höhe));
+							x += Columns[i].Width;
+						}
+					}
+					e.HasMorePages = zeile < Items.Count;
+				};
+				dlg.Document = doc;
+				if (dlg.ShowDialog() == DialogResult.OK)
+					doc.Print();
+			}
+		}
+
 		public bool AllowSorting { get; set; }
 
 		public void SetColumnTypes(params FenvitoColumnTypes[] typen)

@@ -12,6 +12,16 @@ namespace WindowsControlLibrary
 
 		private string sortierung;
 
+		/// <summary>Per column: a click on its header may sort by it (null: every column).</summary>
+		public bool[] Sortable { get; set; }
+
+		protected override void OnColumnClick(ColumnClickEventArgs e)
+		{
+			if (Sortable != null && e.Column < Sortable.Length && !Sortable[e.Column])
+				return;
+			base.OnColumnClick(e);
+		}
+
 		/// <summary>The order the rows are listed in: an ORDER BY list, ascending or descending.</summary>
 		public void SetSortingColumn(string spalten, bool aufsteigend)
 		{

@@ -13,7 +13,14 @@ namespace WindowsControlLibrary
 		public Guid ControlGuid { get; set; }
 
 		/// <summary>The multilingual text shown (null: none).</summary>
-		public object MehrsprachenText { get; set; }
+		public MehrsprachenText MehrsprachenText { get; set; }
+
+		/// <summary>Stores the shown text in every language.</summary>
+		public void Speichern()
+		{
+			if (MehrsprachenText != null)
+				MehrsprachenText.Save();
+		}
 
 		public User User { get; set; }
 

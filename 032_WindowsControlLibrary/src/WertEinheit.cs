@@ -15,6 +15,35 @@ namespace WindowsControlLibrary
 			aktEinheit = einheit;
 		}
 
+		/// <summary>Nothing (0) in the given unit.</summary>
+		public WertEinheit(Einheit einheit) : this(0, einheit)
+		{
+		}
+
+		/// <summary>
+		/// A duration in seconds as text: the parts flag which pieces are shown (8 hours, 4 minutes,
+		/// 1 seconds; 13 gives "h:mm:ss", the hours not wrapped at a day), the seconds with the
+		/// given decimal places. 3725 s with (0, 13) gives "1:02:05".
+		/// </summary>
+		public static string Time2String(uint sekunden, int nachkommastellen, int teile)
+		{
+			string text = "";
+			uint rest = sekunden;
+			if ((teile & 8) != 0)
+			{
+				text = (rest / 3600).ToString();
+				rest %= 3600;
+			}
+			if ((teile & 4) != 0)
+			{
+				text += (text == "" ? (rest / 60).ToString() : ":" + (rest / 60).ToString("00"));
+				rest %= 60;
+			}
+			if ((teile & 1) != 0)
+				text += (text == "" ? rest.ToString("F" + nachkommastellen) : ":" + rest.ToString(nachkommastellen > 0 ? "00." + new string('0', nachkommastellen) : "00"));
+			return text;
+		}
+
 		/// <summary>A copy of the value with its unit.</summary>
 		public WertEinheit(WertEinheit quelle)
 		{
@@ -102,6 +131,15 @@ namespace WindowsControlLibrary
 				|| (fehlerIgnorieren && aktEinheit.Kategorie != ziel.Kategorie))
 				return new WertEinheit(this);
 			return GetConverted(ziel);
+		}
+
+		/// <summary>Converts this value into the target unit in place (GetConverted).</summary>
+		public void ConvertTo(Einheit ziel)
+		{
+			WertEinheit w = ConvertTo(ziel, false);
+			wert = w.wert;
+			aktEinheit = w.aktEinheit;
+			einheitID = w.aktEinheit == null ? einheitID : w.aktEinheit.ID;
 		}
 
 		/// <summary>a divided by b (b in a's unit); with runden the quotient is rounded to whole numbers.

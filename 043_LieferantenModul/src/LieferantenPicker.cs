@@ -40,8 +40,13 @@ namespace LieferantenModul
 			}
 		}
 
-		/// <summary>The picked supplier's company name, null when none is picked.</summary>
-		public string Lieferant { get { return lieferantID <= 0 ? null : tbBezeichnung.Text; } }
+		/// <summary>The picked supplier, null when none is picked; setting it picks that supplier.</summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Lieferant Lieferant
+		{
+			get { return lieferantID <= 0 ? null : Lieferant.GetLieferant(lieferantID); }
+			set { LieferantID = value == null ? -1 : value.ID; }
+		}
 
 		/// <summary>The picked supplier's company name.</summary>
 		public string Bezeichnung { get { return tbBezeichnung.Text; } }

@@ -147,7 +147,7 @@ namespace Benutzerverwaltung
 		/// <summary>
 		/// The user holds this access under a rights code (table UserRecht). View, Update, New and
 		/// Delete are steps: a level grants the ones below it; Exec, Office and Kopieren_Einrichten only
-		/// when granted themselves; Full grants all; None asks only whether any right is held.
+		/// (and Confirmable) when granted themselves; Full grants all; None asks only whether any right is held.
 		/// No row for the code: refused.
 		/// </summary>
 		public bool RolePermission(string recht, CallaTia.RoleAccess zugriff)

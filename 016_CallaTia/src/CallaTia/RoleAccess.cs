@@ -21,6 +21,8 @@ namespace CallaTia
 		Office,
 		Kopieren_Einrichten,
 		Full,
+		/// <summary>May confirm (e.g. close machine messages).</summary>
+		Confirmable = Full + 1,
 		ReadOnly = View,
 		Lesen = View,
 		Keine = None

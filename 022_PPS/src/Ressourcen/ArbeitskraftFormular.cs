@@ -1158,8 +1158,8 @@ namespace PPS.Ressourcen
 			this.cobStatus = new WindowsControlLibrary.FenvitoComboBox();
 			this.rtbBemerkungHistory = new WindowsControlLibrary.FenvitoRichTextBox();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.ucWerkbereich = new PPS.Ressourcen.OrganisationseinheitPicker();
-			this.ucTeam = new PPS.Ressourcen.RessourcenPicker();
+			this.ucWerkbereich = new PPS.OrganisationseinheitPicker();
+			this.ucTeam = new PPS.RessourcenPicker();
 			this.cobAKArt = new WindowsControlLibrary.FenvitoComboBox();
 			this.tbAKNummer = new WindowsControlLibrary.FenvitoTextBox();
 			this.label21 = new WindowsControlLibrary.FenvitoLabel();

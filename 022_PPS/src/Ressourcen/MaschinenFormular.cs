@@ -17,6 +17,9 @@ using Betriebskalender.SchichtModell;
 using PPS.Fertigungsaufträge.BDE;
 using PPS.Ressourcen.Kapazitätsübersicht;
 using CallaTia;
+using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
+using PPS.Kalkulation;
 #endregion
 
 namespace PPS.Ressourcen
@@ -1630,7 +1633,7 @@ namespace PPS.Ressourcen
             this.rtbBemerkungHistory = new WindowsControlLibrary.FenvitoRichTextBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.ucMaschinenbild = new WindowsControlLibrary.PictureHolder();
-            this.ucWerkbereich = new PPS.Ressourcen.OrganisationseinheitPicker();
+            this.ucWerkbereich = new PPS.OrganisationseinheitPicker();
             this.label16 = new WindowsControlLibrary.FenvitoLabel();
             this.ucUnterTyp = new WindowsControlLibrary.SpecialControls.StrukturenPicker();
             this.ucTyp = new WindowsControlLibrary.SpecialControls.StrukturenPicker();
@@ -2189,7 +2192,7 @@ namespace PPS.Ressourcen
             this.lvSchichtModell.FullRowSelect = true;
             this.lvSchichtModell.GridLines = true;
             this.lvSchichtModell.HideSelection = false;
-            this.lvSchichtModell.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.ItemBearbeiten;
+            this.lvSchichtModell.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
             this.lvSchichtModell.Location = new System.Drawing.Point(3, 17);
             this.lvSchichtModell.MultiSelect = true;
             this.lvSchichtModell.Name = "lvSchichtModell";

@@ -19,6 +19,23 @@ namespace WindowsControlLibrary.SpecialControls
 		private string pfad;
 		private int datensatzID;
 
+		/// <summary>The documents' tree of folders is shown beside the list.</summary>
+		public bool TreeViewVisible { get; set; }
+
+		/// <summary>The table that files the documents of the records (kind and folder given on Activate).</summary>
+		public void Initialize(string tabelle)
+		{
+			this.tabelle = tabelle;
+		}
+
+		/// <summary>Shows the documents of the record with this key, filed in the folder under the kind.</summary>
+		public void Activate(int id, string text, string pfad, int art)
+		{
+			this.pfad = pfad;
+			this.art = art;
+			Activate(id, text);
+		}
+
 		/// <summary>The table that files the documents of the records, their kind and their folder.</summary>
 		public void Initialize(string tabelle, int art, string pfad)
 		{

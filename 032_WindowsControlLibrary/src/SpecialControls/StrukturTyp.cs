@@ -31,6 +31,13 @@ namespace WindowsControlLibrary.SpecialControls
 		Artikel,
 		Arbeitsplatz,
 		/// <summary>A work centre, planned like a machine (capacity planning).</summary>
-		Arbeitszentrum
+		Arbeitszentrum,
+		/// <summary>The trees of the resource masks' type pickers: teams of workers, machine kinds, work areas, pool areas and plans.</summary>
+		Gruppe,
+		PlanungMaschinen,
+		PlanungWerkbereich,
+		Bereich,
+		A_Plan,
+		A_Traeger
 	}
 }

@@ -22,6 +22,12 @@ namespace WindowsControlLibrary.SpecialControls
 
 		public StrukturTyp StrukturTyp { get; set; }
 
+		/// <summary>Only the roots of the trees are offered.</summary>
+		public bool IsRoot { get; set; }
+
+		/// <summary>The button that opens the tree for searching is shown.</summary>
+		public bool BuSuchenVisible { get; set; }
+
 		/// <summary>The field that shows the path of the picked node.</summary>
 		public FenvitoTextBox tbPath
 		{

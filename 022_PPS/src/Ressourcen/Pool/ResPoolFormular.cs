@@ -145,7 +145,7 @@ namespace PPS.Ressourcen.Pool
 
         #region Konstruktoren
         public ResPoolFormular(bool suche, string nummer, PoolTyp pt)
-            : base(LizenzTyp.ProPps, "51")
+            : base(LizenzTyp.PPS, "51")
         {
             this.user = Benutzerverwaltung.User.Current;
             InitForm(suche, nummer, pt);
@@ -154,7 +154,7 @@ namespace PPS.Ressourcen.Pool
         }
 
         public ResPoolFormular(PoolTyp pt)
-            : base(LizenzTyp.ProPps, "51")
+            : base(LizenzTyp.PPS, "51")
         {
             this.user = Benutzerverwaltung.User.Current;
             InitForm(false, null, pt);
@@ -1561,7 +1561,7 @@ namespace PPS.Ressourcen.Pool
 			this.resPoolSuchPanel1.AutomatischeSuche = true;
 			this.resPoolSuchPanel1.Location = new System.Drawing.Point(0, 48);
 			this.resPoolSuchPanel1.Name = "resPoolSuchPanel1";
-			this.resPoolSuchPanel1.PoolTyp = PPS.Enumerations.PoolTyp.MaschinenPool;
+			this.resPoolSuchPanel1.PoolTyp = PPS.Ressourcen.Pool.PoolTyp.MaschinenPool;
 			this.resPoolSuchPanel1.ProtectedSperre = true;
 			this.resPoolSuchPanel1.Size = new System.Drawing.Size(384, 592);
 			this.resPoolSuchPanel1.SucheBeimStart = true;

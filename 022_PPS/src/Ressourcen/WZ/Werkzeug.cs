@@ -66,6 +66,8 @@ namespace PPS.Ressourcen
 		public int SchichtModellSetID { get { return 0; } }
 		public string Nummer { get { return nummer; } set { nummer = value; } }
 		public string Bezeichnung { get { return bezeichnung; } set { bezeichnung = value; } }
+		public string MatchCode { get { return ""; } }
+		public PPS.Enumerations.Status Status { get { return null; } }
 
 		/// <summary>Editing a tool's header row needs no lock beyond the header's own.</summary>
 		public bool QueryEditmode()

@@ -32,5 +32,8 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		public string Projekte { get { return Pfad("Projekte"); } }
 
 		public string Leihpersonal { get { return Pfad("Leiharbeiter"); } }
+
+		/// <summary>The folder of the production resources' documents.</summary>
+		public string PPS_Ressourcen { get { return Pfad("PPS_Ressourcen"); } }
 	}
 }

@@ -83,8 +83,7 @@ namespace Fenvito.Tests
 		}
 
 		// Personnel import (D016 / PersonalDataSet): a row without personnel number is logged and
-		// skipped, and the DataSet is emptied. (A row with a number is saved with a PPS worker from
-		// 022's PPS.Ressourcen.Arbeitskraft; that path does not store the employee yet, issue 14.)
+		// skipped, and the DataSet is emptied.
 		[Fact]
 		public void PersonalOhneNummer()
 		{
@@ -100,6 +99,26 @@ namespace Fenvito.Tests
 			Assert.Equal(0, ds.Personal.Rows.Count);
 			Assert.Contains("Personalnummer nicht bekannt|Sie müssen mindestens eine Personalnummer angeben",
 				File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
+		}
+
+		// Personnel import: a row with a number is stored as an employee together with its PPS
+		// worker (022's Arbeitskraft.PPSArbeitskraftAnlegen).
+		[Fact]
+		public void PersonalMitNummerWirdMitArbeitskraftGespeichert()
+		{
+			User u = Datenbank.User;
+			PersonalModulTests.Vorlagen();
+			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Import_Log"));
+			PersonalDataSet ds = new PersonalDataSet();
+			PersonalDataSet.PersonalRow r = ds.Personal.NewPersonalRow();
+			r.Nachname = "Muster";
+			r.Personalnummer = 815;
+			ds.Personal.AddPersonalRow(r);
+
+			PersonalImport.ImportPersonal(ds);
+
+			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM personal WHERE Nummer=815 AND aName='Muster'"));
+			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM arbeitskraft a JOIN personal p ON p.PersID=a.PersID WHERE p.Nummer=815"));
 		}
 	}
 }

@@ -34,6 +34,14 @@ namespace PPS.Fertigungsaufträge
 		public WindowsControlLibrary.MehrsprachenText LangText { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
+	public class FertigungsauftragPicker : WindowsControlLibrary.BasePicker
+	{
+		public FertigungsauftragPicker() { throw new NotImplementedException(); }
+		public int AuftragID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Fertigungsauftrag Fertigungsauftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int TextBoxWidth { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
 	public partial class FertigungsauftragEditForm : FenvitoBaseForm
 	{
 		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
@@ -131,6 +139,9 @@ namespace PPS.Planung.Technologien
 		public int ID { get { throw new NotImplementedException(); } }
 		public TechnologiepositionCollection Positioncollection { get { throw new NotImplementedException(); } }
 		public static bool IsGUID(string nummer) { throw new NotImplementedException(); }
+		public static bool GetPfad(int techid, ref string Pfad) { throw new NotImplementedException(); }
+		public bool QueryEditmode() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
 	}
 
 	public class TechnologiepositionCollection
@@ -177,6 +188,7 @@ namespace PPS.Planung.Technologien
 
 	public partial class TechnologieEditForm : Form
 	{
+		public TechnologieEditForm(Technologie technologie) { throw new NotImplementedException(); }
 	}
 }
 

@@ -653,7 +653,7 @@ namespace PPS.Berichte
 				}
 				else
 				{
-					Fertigungsauftrag auftrag = new Fertigungsauftrag((int)lvAusgabe.SelectedItems[0].Tag);
+					PPS.Fertigungsaufträge.Fertigungsauftrag auftrag = new PPS.Fertigungsaufträge.Fertigungsauftrag((int)lvAusgabe.SelectedItems[0].Tag);
 					try
 					{
 						auftrag.QueryEditmode();

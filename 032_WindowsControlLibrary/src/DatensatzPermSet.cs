@@ -20,6 +20,9 @@ namespace WindowsControlLibrary
 		/// <summary>New records may be created (not a read-only rights code).</summary>
 		public bool New { get { return !nurLesen; } }
 
+		/// <summary>The records may be shown (the mask is open under its rights code).</summary>
+		public bool Read { get { return true; } }
+
 		public bool Edit { get { return !nurLesen; } }
 
 		public bool Delete { get { return !nurLesen; } }

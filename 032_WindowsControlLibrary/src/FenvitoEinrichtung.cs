@@ -11,6 +11,9 @@ namespace WindowsControlLibrary
 		/// <summary>Decimal places of unit prices.</summary>
 		public int EinzelpreiseNKS = 2;
 
+		/// <summary>Decimal places of currency amounts.</summary>
+		public int WährungsangabenNKS = 2;
+
 		/// <summary>The remote-support program started from the help menu.</summary>
 		public string FernsteuerungsExecutable = "";
 		/// <summary>Decimal places of quantities in production planning's displays.</summary>
@@ -22,13 +25,14 @@ namespace WindowsControlLibrary
 		public static FenvitoEinrichtung GetEinrichtung()
 		{
 			FenvitoEinrichtung e = new FenvitoEinrichtung();
-			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT MengenangabenNKS, MengenAngabenNKS_PPS, EinzelpreiseNKS_PPS FROM FenvitoEinrichtung LIMIT 1"))
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT MengenangabenNKS, MengenAngabenNKS_PPS, EinzelpreiseNKS_PPS, WaehrungsangabenNKS FROM FenvitoEinrichtung LIMIT 1"))
 			{
 				if (rd.Read())
 				{
 					e.MengenangabenNKS = rd.GetInt32("MengenangabenNKS");
 					e.MengenAngabenNKS_PPS = rd.GetInt32("MengenAngabenNKS_PPS");
 					e.EinzelpreiseNKS_PPS = rd.GetInt32("EinzelpreiseNKS_PPS");
+					e.WährungsangabenNKS = rd.GetInt32("WaehrungsangabenNKS");
 				}
 			}
 			return e;

@@ -31,6 +31,8 @@ namespace WindowsControlLibrary
 		SequenceListBoxRunterSetzen,
 		SequenceListBoxRunterSetzen2,
 		/// <summary>Jump to the search list of the mask.</summary>
-		ClientSearch
+		ClientSearch,
+		/// <summary>Print (the name some windows use for AppPrint).</summary>
+		Drucken = AppPrint
 	}
 }

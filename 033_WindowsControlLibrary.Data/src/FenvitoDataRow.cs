@@ -57,6 +57,12 @@ namespace WindowsControlLibrary.Data
 				row.SetAdded();
 		}
 
+		/// <summary>Marks the row deleted: the table's Update deletes it from its target table.</summary>
+		public void Delete()
+		{
+			row.Delete();
+		}
+
 		/// <summary>The column's number; 0 where it is empty.</summary>
 		public int GetNullsafeInt(string column)
 		{

@@ -123,7 +123,8 @@ namespace WindowsControlLibrary.Data
 		public System.Collections.IEnumerator GetEnumerator()
 		{
 			foreach (DataRow r in rows.ToArray())
-				yield return new FenvitoDataRow(r);
+				if (r.RowState != DataRowState.Deleted)
+					yield return new FenvitoDataRow(r);
 		}
 
 		public bool EOF { get { return rows.Count == 0 || pos >= rows.Count; } }
@@ -389,6 +390,12 @@ namespace WindowsControlLibrary.Data
 			{
 				if (r.RowState == DataRowState.Unchanged)
 					continue;
+				if (r.RowState == DataRowState.Deleted)
+				{
+					List<Parameter> param = new List<Parameter>();
+					dbc.nonquery("DELETE FROM " + table + " WHERE " + KeyCondition(r, param), param.ToArray());
+					continue;
+				}
 				List<Parameter> values = new List<Parameter>();
 				foreach (DataColumn c in dt.Columns)
 					if (IsOwnColumn(c))
@@ -413,6 +420,7 @@ namespace WindowsControlLibrary.Data
 				}
 			}
 			dt.AcceptChanges();
+			rows.RemoveAll(r => r.RowState == DataRowState.Detached);
 			return true;
 		}
 

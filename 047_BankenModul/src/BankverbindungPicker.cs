@@ -22,6 +22,25 @@ namespace BankenModul
 			Controls.Add(cobKonten);
 		}
 
+		/// <summary>The logged-in user the window works for.</summary>
+		public Benutzerverwaltung.User user;
+
+		private Bankverbindungen bankverbindungen;
+
+		/// <summary>The partner's accounts offered for choice.</summary>
+		public Bankverbindungen Bankverbindungen
+		{
+			get { return bankverbindungen; }
+			set
+			{
+				bankverbindungen = value;
+				cobKonten.Items.Clear();
+				if (value != null)
+					foreach (object bv in value)
+						cobKonten.Items.Add(bv);
+			}
+		}
+
 		public bool Protected
 		{
 			get { return !cobKonten.Enabled; }

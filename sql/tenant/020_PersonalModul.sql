@@ -364,3 +364,4 @@ CREATE TABLE IF NOT EXISTS Ausleihe (
   fpRestmenge DECIMAL(18,4) NOT NULL DEFAULT 0,
   aBemerkungen TEXT
 );
+ALTER TABLE FenvitoEinrichtung ADD COLUMN IF NOT EXISTS WaehrungsangabenNKS INT NOT NULL DEFAULT 2;

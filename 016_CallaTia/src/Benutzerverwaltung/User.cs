@@ -155,7 +155,7 @@ namespace Benutzerverwaltung
 			string wert = dbc.gettext("SELECT eZugriff FROM UserRecht WHERE UserID=@id AND aRecht=@recht",
 				new Parameter("id", id), new Parameter("recht", recht));
 			if (wert == null)
-				return false;
+				return zugriff == CallaTia.RoleAccess.NoAccess;
 			CallaTia.RoleAccess gewaehrt = (CallaTia.RoleAccess)DB_Connection.DBToInt(wert);
 			if (zugriff == CallaTia.RoleAccess.None || gewaehrt == CallaTia.RoleAccess.Full || gewaehrt == zugriff)
 				return true;

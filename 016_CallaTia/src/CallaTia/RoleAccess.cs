@@ -21,6 +21,9 @@ namespace CallaTia
 		Office,
 		Kopieren_Einrichten,
 		Full,
+		/// <summary>Asks whether the user holds no access under the code.</summary>
+		NoAccess,
+		Change = Update,
 		ReadOnly = View,
 		Lesen = View,
 		Keine = None

@@ -356,7 +356,7 @@ namespace PersonalModul
 
         private string MonatNummerZuName(int num)
 		{
-			return monatsNamen[num % 12];
+			return monatsNamen[(num - 1) % 12];
 		}
 
 		private int MonatNameZuNummer(string name)

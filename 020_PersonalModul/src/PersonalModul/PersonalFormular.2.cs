@@ -10,6 +10,7 @@ using FiBuModul;
 using FormularModul;
 using CallaTia;
 using WindowsControlLibrary.Interface;
+using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 
 
 namespace PersonalModul

@@ -22,13 +22,13 @@ namespace PersonalModul
             this.inserting = true;
             // The list rows are looked up by the employee's ID stored in their Tag; if the
             // employee has no row nothing is changed.
-            ListViewItem item = base.ucSuchPanel.PersonalListView.FindByTag(this.mitarbeiter.ID);
+            ListViewItem item = this.ucSuchPanel.PersonalListView.FindByTag(this.mitarbeiter.ID);
             if (item != null)
             {
                 // The row may have fewer subitems than the list has columns; padding first keeps
                 // the fixed indexes 0 to 11 below in range, provided the list has at least twelve
                 // columns.
-                while (item.SubItems.Count < base.ucSuchPanel.PersonalListView.Columns.Count)
+                while (item.SubItems.Count < this.ucSuchPanel.PersonalListView.Columns.Count)
                 {
                     item.SubItems.Add("");
                 }

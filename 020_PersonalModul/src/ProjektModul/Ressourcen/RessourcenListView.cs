@@ -107,6 +107,13 @@ namespace ProjektModul.Ressourcen
         /// The collections are held by reference, not copied. Adds and removes made here change the
         /// caller's collections.
         /// </summary>
+        /// <summary>Locks both lists (true) or opens them for editing (false).</summary>
+        public void SetEdit(bool gesperrt)
+        {
+            lvRessourcen.Protected = gesperrt;
+            lvProjektstunden.Protected = gesperrt;
+        }
+
         public void Laden(int projektID, int aufgabenID, RessourcenCollection ressourcen, ProjektstundenCollection stunden)
         {
             this.ressourcen = ressourcen;

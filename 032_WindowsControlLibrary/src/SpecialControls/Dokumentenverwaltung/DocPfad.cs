@@ -32,5 +32,7 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		public string Projekte { get { return Pfad("Projekte"); } }
 
 		public string Leihpersonal { get { return Pfad("Leiharbeiter"); } }
+
+		public string Personal { get { return Pfad("Personal"); } }
 	}
 }

@@ -1,0 +1,358 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using CallaTia;
+using Fenvito.Globalization;
+using WindowsControlLibrary;
+
+namespace PersonalModul
+{
+	/// <summary>
+	/// The working-time window's main part (not in the checkout, written here): its constructor,
+	/// its fields and controls (the search of own and temporary staff on the left; tabs for
+	/// attendance, holidays, absences, the time account, carried-over values and project hours), the
+	/// loading of the chosen person and the print entry. The other parts hold the time account and
+	/// the printouts.
+	/// </summary>
+	public partial class ArbeitszeitFormular : FenvitoBaseForm
+	{
+		private const int Zeilenhöhe = 26;
+
+		private System.ComponentModel.IContainer components;
+		private Personal personal;
+		private Leiharbeiter leiharbeiter;
+		private StatusDialog statdialog;
+		private bool zeitkontogeladen;
+		private readonly string[] monatsNamen = { "Januar", "Februar", "März", "April", "Mai", "Juni", "Juli", "August", "September", "Oktober", "November", "Dezember" };
+		private ArbeitszeitSuchPanel ucSuchPanel;
+		private FenvitoTabControl tcFormular;
+		private TabPage tpAnwesenheiten;
+		private TabPage tpUrlaub;
+		private TabPage tpFehlzeiten;
+		private TabPage tpZeitkonto;
+		private TabPage tpVortrag;
+		private TabPage tpProjektstunden;
+		private FenvitoTextBox tbStatus;
+		private FenvitoTextBox tbBis;
+		private FenvitoRadioButton raAktDatum;
+		private FenvitoRadioButton raAuswahlDatum;
+		private FenvitoDatePicker ucDateAnzeige;
+		private FenvitoRadioButton raLfdMonat;
+		private FenvitoRadioButton raFolgemonat;
+		private FenvitoRadioButton raAuswahlMonat;
+		private FenvitoComboBox cobMonat;
+		private FenvitoRadioButton raLfdJahr;
+		private FenvitoRadioButton raFolgejahr;
+		private FenvitoRadioButton raAuswahlJahr;
+		private FenvitoComboBox cobJahr;
+		private EditableListView lvAnwesenheiten;
+		private FenvitoTextBox tbUrlaubstage;
+		private FenvitoTextBox tbZusatzurlaub;
+		private FenvitoTextBox tbRestVJ;
+		private FenvitoTextBox tbVerfallen;
+		private FenvitoTextBox tbGesamt;
+		private FenvitoTextBox tbGenommen;
+		private FenvitoTextBox tbGenVJ;
+		private FenvitoTextBox tbResttage;
+		private FenvitoTextBox tbUrlaubFolgejahr;
+		private FenvitoTextBox tbBeanspruchtFolgejahr;
+		private FenvitoTextBox tbRestFolgejahr;
+		private FenvitoCheckBox cbGebucht;
+		private FenvitoTextBox tbKrankAkt;
+		private FenvitoTextBox tbKrankFolgejahr;
+		private FenvitoTextBox tbKrankVJ;
+		private FenvitoTextBox tbKrankGes;
+		private FenvitoCheckBox cbGebuchtKrank;
+		private EditableListView lvKrankmeldung;
+		private FenvitoCheckBox cbGebuchtFehlzeit;
+		private EditableListView lvFehlzeiten;
+		private FenvitoTextBox tbSoll;
+		private FenvitoTextBox tbSollFM;
+		private FenvitoTextBox tbSollJahr;
+		private FenvitoTextBox tbIst;
+		private FenvitoTextBox tbIstFM;
+		private FenvitoTextBox tbIstJahr;
+		private FenvitoTextBox tbFehl;
+		private FenvitoTextBox tbFehlFM;
+		private FenvitoTextBox tbFehlJahr;
+		private FenvitoTextBox tbDiff;
+		private FenvitoTextBox tbDiffFM;
+		private FenvitoTextBox tbDiffJahr;
+		private FenvitoTextBox tbÜberstdVortrag;
+		private FenvitoTextBox tbÜberstdGenommen;
+		private FenvitoTextBox tbÜberstdDiff;
+		private FenvitoTextBox tbStundenSaldoVortrag;
+		private FenvitoTextBox tbStundeSaldoLfdMon;
+		private FenvitoTextBox tbStundenSaldoFolgeMon;
+		private FenvitoTextBox tbSSaldoDif;
+		private FenvitoComboBox cobÜbersichtJahr;
+		private FenvitoComboBox cobÜbersichtMonat;
+		private FenvitoTextBox tbÜbersichtSollstunden;
+		private FenvitoTextBox tbÜbsersichtIststunden;
+		private FenvitoTextBox tbÜbsersichtFehlstunden;
+		private FenvitoTextBox tbÜbersichtDiffernzstunden;
+		private FenvitoTextBox tbÜbersichtüberstunden;
+		private FenvitoTextBox tbUrlaubsvotrag;
+		private FenvitoTextBox tbStundenvortrag;
+		private FenvitoTextBox tbKrankentageVortrag;
+		private ProjektModul.Ressourcen.RessourcenListView ucMitarbeiterRessourcen;
+		private ContextMenu cmdrucken;
+		/// <summary>Opens the window under the personnel licence and the time-recording right (33).</summary>
+		public ArbeitszeitFormular()
+			: base(LizenzTyp.WaWi_Personal, "33")
+		{
+			InitializeComponent();
+			InitFenvitoBaseClass(ucSuchPanel, tcFormular, false);
+			this.ucSuchPanel.User = user;
+			this.ucSuchPanel.lvPrimary.SelectedIndexChanged += new EventHandler(this.lvPrimary_SelectedIndexChanged);
+			this.ucSuchPanel.SucheBeginnen();
+		}
+
+		/// <summary>
+		/// Loads the chosen person: the list's Tag holds a PersID for own staff ("P") and a LeihArbID
+		/// for temporary staff ("FP"), told apart by the kind column.
+		/// </summary>
+		private void lvPrimary_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			personal = null;
+			leiharbeiter = null;
+			zeitkontogeladen = false;
+			if (ucSuchPanel.lvPrimary.SelectedItems.Count == 0)
+				return;
+			ListViewItem item = ucSuchPanel.lvPrimary.SelectedItems[0];
+			bool fremd = false;
+			foreach (ListViewItem.ListViewSubItem spalte in item.SubItems)
+				if (spalte.Text == "FP".Translate())
+					fremd = true;
+			if (fremd)
+				leiharbeiter = new Leiharbeiter((int)item.Tag);
+			else
+				personal = new Personal((int)item.Tag);
+			MaskenLaden();
+		}
+
+		protected override void MaskenLaden()
+		{
+			if (personal != null || leiharbeiter != null)
+				ZeitkontoLaden();
+		}
+
+		protected override void Drucken()
+		{
+			Druck();
+		}
+
+		private void miPerson_Click(object sender, EventArgs e)
+		{
+			Druck();
+		}
+
+		private TabPage Seite(string text, EventHandler enter)
+		{
+			TabPage seite = new TabPage(Sprachtools.Translate(text));
+			seite.Enter += enter;
+			this.tcFormular.TabPages.Add(seite);
+			return seite;
+		}
+
+		private static GroupBox Gruppe(Control parent, string text, DockStyle dock, int höhe = 200)
+		{
+			GroupBox gruppe = new GroupBox();
+			gruppe.Text = Sprachtools.Translate(text);
+			gruppe.Dock = dock;
+			gruppe.Height = höhe;
+			parent.Controls.Add(gruppe);
+			gruppe.BringToFront();
+			return gruppe;
+		}
+
+		private static void Beschriftung(Control parent, string text, int spalte, int zeile)
+		{
+			FenvitoLabel label = new FenvitoLabel();
+			label.Text = Sprachtools.Translate(text);
+			label.Location = new Point(8 + spalte * 240, 20 + zeile * Zeilenhöhe);
+			label.Width = 110;
+			parent.Controls.Add(label);
+		}
+
+		private static T Feld<T>(Control parent, T feld, int spalte, int zeile) where T : Control
+		{
+			feld.Location = new Point(120 + spalte * 240, 18 + zeile * Zeilenhöhe);
+			feld.Width = 110;
+			parent.Controls.Add(feld);
+			return feld;
+		}
+
+		private static EditableListView Liste(Control parent, params string[] spalten)
+		{
+			EditableListView liste = new EditableListView();
+			liste.Dock = DockStyle.Fill;
+			liste.View = View.Details;
+			liste.FullRowSelect = true;
+			foreach (string spalte in spalten)
+				liste.Columns.Add(Sprachtools.Translate(spalte), 100);
+			parent.Controls.Add(liste);
+			liste.BringToFront();
+			return liste;
+		}
+
+		#region Windows Form Designer generated code
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.ucSuchPanel = new ArbeitszeitSuchPanel();
+			this.tcFormular = new FenvitoTabControl();
+			this.SuspendLayout();
+			this.ucSuchPanel.Dock = DockStyle.Left;
+			this.ucSuchPanel.Width = 380;
+			this.tcFormular.Dock = DockStyle.Fill;
+			this.tpAnwesenheiten = Seite("Anwesenheiten", new System.EventHandler(this.tpAnwesenheiten_Enter));
+			this.tpUrlaub = Seite("Urlaub", new System.EventHandler(this.tpUrlaub_Enter));
+			this.tpFehlzeiten = Seite("Fehlzeiten", new System.EventHandler(this.tpFehlzeiten_Enter));
+			this.tpZeitkonto = Seite("Zeitkonto", new System.EventHandler(this.tpZeitkonto_Enter));
+			this.tpVortrag = Seite("Vortrag", new System.EventHandler(this.tpVortrag_Enter));
+			this.tpProjektstunden = Seite("Projektstunden", new System.EventHandler(this.tpProjektstunden_Enter));
+			GroupBox gruppe1 = Gruppe(this.tpAnwesenheiten, "Anzeige", DockStyle.Top, 150);
+			Beschriftung(gruppe1, "Status", 0, 0);
+			this.tbStatus = Feld(gruppe1, new FenvitoTextBox(), 0, 0);
+			Beschriftung(gruppe1, "bis", 0, 1);
+			this.tbBis = Feld(gruppe1, new FenvitoTextBox(), 0, 1);
+			this.raAktDatum = Feld(gruppe1, new FenvitoRadioButton(), 1, 0);
+			this.raAktDatum.Text = Sprachtools.Translate("Aktuelles Datum");
+			this.raAuswahlDatum = Feld(gruppe1, new FenvitoRadioButton(), 1, 1);
+			this.raAuswahlDatum.Text = Sprachtools.Translate("Datum");
+			this.ucDateAnzeige = Feld(gruppe1, new FenvitoDatePicker(), 2, 1);
+			this.raLfdMonat = Feld(gruppe1, new FenvitoRadioButton(), 1, 2);
+			this.raLfdMonat.Text = Sprachtools.Translate("Laufender Monat");
+			this.raFolgemonat = Feld(gruppe1, new FenvitoRadioButton(), 1, 3);
+			this.raFolgemonat.Text = Sprachtools.Translate("Folgemonat");
+			this.raAuswahlMonat = Feld(gruppe1, new FenvitoRadioButton(), 1, 4);
+			this.raAuswahlMonat.Text = Sprachtools.Translate("Monat");
+			this.cobMonat = Feld(gruppe1, new FenvitoComboBox(), 2, 4);
+			this.raLfdJahr = Feld(gruppe1, new FenvitoRadioButton(), 3, 2);
+			this.raLfdJahr.Text = Sprachtools.Translate("Laufendes Jahr");
+			this.raFolgejahr = Feld(gruppe1, new FenvitoRadioButton(), 3, 3);
+			this.raFolgejahr.Text = Sprachtools.Translate("Folgejahr");
+			this.raAuswahlJahr = Feld(gruppe1, new FenvitoRadioButton(), 3, 4);
+			this.raAuswahlJahr.Text = Sprachtools.Translate("Jahr");
+			this.cobJahr = Feld(gruppe1, new FenvitoComboBox(), 4, 4);
+			this.lvAnwesenheiten = Liste(this.tpAnwesenheiten, "Datum", "Von", "Bis", "Pause", "Stunden", "Bemerkung");
+			GroupBox gruppe2 = Gruppe(this.tpUrlaub, "Urlaubsanspruch", DockStyle.Top, 190);
+			Beschriftung(gruppe2, "Urlaubstage", 0, 0);
+			this.tbUrlaubstage = Feld(gruppe2, new FenvitoTextBox(), 0, 0);
+			Beschriftung(gruppe2, "Zusatzurlaub", 0, 1);
+			this.tbZusatzurlaub = Feld(gruppe2, new FenvitoTextBox(), 0, 1);
+			Beschriftung(gruppe2, "Rest Vorjahr", 0, 2);
+			this.tbRestVJ = Feld(gruppe2, new FenvitoTextBox(), 0, 2);
+			Beschriftung(gruppe2, "Verfallen", 0, 3);
+			this.tbVerfallen = Feld(gruppe2, new FenvitoTextBox(), 0, 3);
+			Beschriftung(gruppe2, "Gesamt", 0, 4);
+			this.tbGesamt = Feld(gruppe2, new FenvitoTextBox(), 0, 4);
+			Beschriftung(gruppe2, "Genommen", 1, 0);
+			this.tbGenommen = Feld(gruppe2, new FenvitoTextBox(), 1, 0);
+			Beschriftung(gruppe2, "Genommen Vorjahr", 1, 1);
+			this.tbGenVJ = Feld(gruppe2, new FenvitoTextBox(), 1, 1);
+			Beschriftung(gruppe2, "Resttage", 1, 2);
+			this.tbResttage = Feld(gruppe2, new FenvitoTextBox(), 1, 2);
+			Beschriftung(gruppe2, "Urlaub Folgejahr", 2, 0);
+			this.tbUrlaubFolgejahr = Feld(gruppe2, new FenvitoTextBox(), 2, 0);
+			Beschriftung(gruppe2, "Beansprucht Folgejahr", 2, 1);
+			this.tbBeanspruchtFolgejahr = Feld(gruppe2, new FenvitoTextBox(), 2, 1);
+			Beschriftung(gruppe2, "Rest Folgejahr", 2, 2);
+			this.tbRestFolgejahr = Feld(gruppe2, new FenvitoTextBox(), 2, 2);
+			this.cbGebucht = Feld(gruppe2, new FenvitoCheckBox(), 1, 4);
+			this.cbGebucht.Text = Sprachtools.Translate("Gebucht");
+			GroupBox gruppe3 = Gruppe(this.tpFehlzeiten, "Krankentage", DockStyle.Top, 120);
+			Beschriftung(gruppe3, "Aktuelles Jahr", 0, 0);
+			this.tbKrankAkt = Feld(gruppe3, new FenvitoTextBox(), 0, 0);
+			Beschriftung(gruppe3, "Folgejahr", 0, 1);
+			this.tbKrankFolgejahr = Feld(gruppe3, new FenvitoTextBox(), 0, 1);
+			Beschriftung(gruppe3, "Vorjahr", 1, 0);
+			this.tbKrankVJ = Feld(gruppe3, new FenvitoTextBox(), 1, 0);
+			Beschriftung(gruppe3, "Gesamt", 1, 1);
+			this.tbKrankGes = Feld(gruppe3, new FenvitoTextBox(), 1, 1);
+			this.cbGebuchtKrank = Feld(gruppe3, new FenvitoCheckBox(), 0, 2);
+			this.cbGebuchtKrank.Text = Sprachtools.Translate("Gebucht");
+			this.lvKrankmeldung = Liste(Gruppe(this.tpFehlzeiten, "Krankmeldungen", DockStyle.Top, 200), "Von", "Bis", "Art", "Tage", "Bemerkung");
+			GroupBox gruppe4 = Gruppe(this.tpFehlzeiten, "Fehlzeiten", DockStyle.Fill);
+			this.cbGebuchtFehlzeit = Feld(gruppe4, new FenvitoCheckBox(), 0, 0);
+			this.cbGebuchtFehlzeit.Dock = DockStyle.Top;
+			this.cbGebuchtFehlzeit.Text = Sprachtools.Translate("Gebucht");
+			this.lvFehlzeiten = Liste(gruppe4, "Von", "Bis", "Art", "Stunden", "Bemerkung");
+			this.lvFehlzeiten.BringToFront();
+			GroupBox gruppe5 = Gruppe(this.tpZeitkonto, "Stunden", DockStyle.Top, 150);
+			Beschriftung(gruppe5, "Monat", 1, 0);
+			Beschriftung(gruppe5, "Folgemonat", 2, 0);
+			Beschriftung(gruppe5, "Jahr", 3, 0);
+			Beschriftung(gruppe5, "Soll", 1, 1);
+			this.tbSoll = Feld(gruppe5, new FenvitoTextBox(), 1, 1);
+			this.tbSollFM = Feld(gruppe5, new FenvitoTextBox(), 2, 1);
+			this.tbSollJahr = Feld(gruppe5, new FenvitoTextBox(), 3, 1);
+			Beschriftung(gruppe5, "Ist", 1, 2);
+			this.tbIst = Feld(gruppe5, new FenvitoTextBox(), 1, 2);
+			this.tbIstFM = Feld(gruppe5, new FenvitoTextBox(), 2, 2);
+			this.tbIstJahr = Feld(gruppe5, new FenvitoTextBox(), 3, 2);
+			Beschriftung(gruppe5, "Fehlzeiten", 1, 3);
+			this.tbFehl = Feld(gruppe5, new FenvitoTextBox(), 1, 3);
+			this.tbFehlFM = Feld(gruppe5, new FenvitoTextBox(), 2, 3);
+			this.tbFehlJahr = Feld(gruppe5, new FenvitoTextBox(), 3, 3);
+			Beschriftung(gruppe5, "Differenz", 1, 4);
+			this.tbDiff = Feld(gruppe5, new FenvitoTextBox(), 1, 4);
+			this.tbDiffFM = Feld(gruppe5, new FenvitoTextBox(), 2, 4);
+			this.tbDiffJahr = Feld(gruppe5, new FenvitoTextBox(), 3, 4);
+			GroupBox gruppe6 = Gruppe(this.tpZeitkonto, "Überstunden", DockStyle.Top, 130);
+			Beschriftung(gruppe6, "Vortrag", 0, 0);
+			this.tbÜberstdVortrag = Feld(gruppe6, new FenvitoTextBox(), 0, 0);
+			Beschriftung(gruppe6, "Genommen", 0, 1);
+			this.tbÜberstdGenommen = Feld(gruppe6, new FenvitoTextBox(), 0, 1);
+			Beschriftung(gruppe6, "Differenz", 0, 2);
+			this.tbÜberstdDiff = Feld(gruppe6, new FenvitoTextBox(), 0, 2);
+			Beschriftung(gruppe6, "Saldo Vortrag", 1, 0);
+			this.tbStundenSaldoVortrag = Feld(gruppe6, new FenvitoTextBox(), 1, 0);
+			Beschriftung(gruppe6, "Saldo lfd. Monat", 1, 1);
+			this.tbStundeSaldoLfdMon = Feld(gruppe6, new FenvitoTextBox(), 1, 1);
+			Beschriftung(gruppe6, "Saldo Folgemonat", 1, 2);
+			this.tbStundenSaldoFolgeMon = Feld(gruppe6, new FenvitoTextBox(), 1, 2);
+			Beschriftung(gruppe6, "Saldo", 1, 3);
+			this.tbSSaldoDif = Feld(gruppe6, new FenvitoTextBox(), 1, 3);
+			GroupBox gruppe7 = Gruppe(this.tpZeitkonto, "Übersicht", DockStyle.Fill);
+			Beschriftung(gruppe7, "Jahr", 0, 0);
+			this.cobÜbersichtJahr = Feld(gruppe7, new FenvitoComboBox(), 0, 0);
+			Beschriftung(gruppe7, "Monat", 0, 1);
+			this.cobÜbersichtMonat = Feld(gruppe7, new FenvitoComboBox(), 0, 1);
+			this.cobÜbersichtJahr.ContentChanged += new System.EventHandler(this.cobÜbersichtJahr_ContentChanged);
+			this.cobÜbersichtMonat.ContentChanged += new System.EventHandler(this.cobÜbersichtMonat_ContentChanged);
+			Beschriftung(gruppe7, "Sollstunden", 1, 0);
+			this.tbÜbersichtSollstunden = Feld(gruppe7, new FenvitoTextBox(), 1, 0);
+			Beschriftung(gruppe7, "Iststunden", 1, 1);
+			this.tbÜbsersichtIststunden = Feld(gruppe7, new FenvitoTextBox(), 1, 1);
+			Beschriftung(gruppe7, "Fehlstunden", 1, 2);
+			this.tbÜbsersichtFehlstunden = Feld(gruppe7, new FenvitoTextBox(), 1, 2);
+			Beschriftung(gruppe7, "Differenz", 1, 3);
+			this.tbÜbersichtDiffernzstunden = Feld(gruppe7, new FenvitoTextBox(), 1, 3);
+			Beschriftung(gruppe7, "Überstunden", 1, 4);
+			this.tbÜbersichtüberstunden = Feld(gruppe7, new FenvitoTextBox(), 1, 4);
+			GroupBox gruppe8 = Gruppe(this.tpVortrag, "Vortrag", DockStyle.Top, 110);
+			Beschriftung(gruppe8, "Urlaub", 0, 0);
+			this.tbUrlaubsvotrag = Feld(gruppe8, new FenvitoTextBox(), 0, 0);
+			Beschriftung(gruppe8, "Stunden", 0, 1);
+			this.tbStundenvortrag = Feld(gruppe8, new FenvitoTextBox(), 0, 1);
+			Beschriftung(gruppe8, "Krankentage", 0, 2);
+			this.tbKrankentageVortrag = Feld(gruppe8, new FenvitoTextBox(), 0, 2);
+			this.ucMitarbeiterRessourcen = new ProjektModul.Ressourcen.RessourcenListView();
+			this.ucMitarbeiterRessourcen.Dock = DockStyle.Fill;
+			this.tpProjektstunden.Controls.Add(this.ucMitarbeiterRessourcen);
+			this.cmdrucken = new ContextMenu(new MenuItem[] {
+				new MenuItem(Sprachtools.Translate("Ausgewählte Person"), new System.EventHandler(this.miPerson_Click)),
+				new MenuItem(Sprachtools.Translate("Alle Mitarbeiter"), new System.EventHandler(this.allepers_Click)),
+				new MenuItem(Sprachtools.Translate("Alles Fremdpersonal"), new System.EventHandler(this.allefremd_Click)),
+				new MenuItem(Sprachtools.Translate("Berufsgenossenschaft"), new System.EventHandler(this.Berufsgenossenschafft_Click)) });
+			this.ClientSize = new Size(1180, 760);
+			this.Controls.Add(this.tcFormular);
+			this.Controls.Add(this.ucSuchPanel);
+			this.Name = "ArbeitszeitFormular";
+			this.Text = Sprachtools.Translate("Arbeitszeit");
+			this.ResumeLayout(false);		}
+		#endregion
+	}
+}

@@ -1,0 +1,164 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Benutzerverwaltung;
+using CallaTia;
+using Fenvito.Globalization;
+using WindowsControlLibrary;
+
+namespace PersonalModul
+{
+	/// <summary>
+	/// The personnel settings window (not in the checkout, written here; opened from the main
+	/// window's settings menu under right 35): remaining leave and its expiry, automatic deleting and
+	/// dismissing, the age of time data kept; and the month-end and year-end closings and the purge of
+	/// old time data.
+	/// </summary>
+	public class PersonalEinrichtungDialog : FenvitoBaseForm
+	{
+		private PersonalEinrichtung einrichtung;
+		private FenvitoCheckBox cbRest;
+		private FenvitoCheckBox cbVerfallRest;
+		private FenvitoDatePicker dateVerfall;
+		private FenvitoCheckBox cbAutoLöschen;
+		private FenvitoCheckBox cbAutoEntlassen;
+		private IntegerTextBox tbAlter;
+		private GroupBox grpEinstellungen;
+
+		public PersonalEinrichtungDialog(User user)
+			: base(user, LizenzTyp.WaWi_Personal, "35")
+		{
+			InitializeComponent();
+			einrichtung = PersonalEinrichtung.GetPersonalEinrichtung();
+			MaskenLaden();
+			Editiermodus(false);
+		}
+
+		protected override IDatensatz Datensatz
+		{
+			get { return einrichtung; }
+		}
+
+		protected override void MaskenLaden()
+		{
+			cbRest.Checked = einrichtung.Restansprüche;
+			cbVerfallRest.Checked = einrichtung.RestansprücheVerfallen;
+			dateVerfall.FenvitoValue = einrichtung.dateVerfall;
+			cbAutoLöschen.Checked = einrichtung.automatischlöschen;
+			cbAutoEntlassen.Checked = einrichtung.automatischentlassen;
+			tbAlter.Value = einrichtung.alter;
+		}
+
+		protected override void Bearbeiten()
+		{
+			if (editiermodus || !einrichtung.QueryEditmode())
+				return;
+			MaskenLaden();
+			base.Bearbeiten();
+		}
+
+		protected override void Editiermodus(bool an)
+		{
+			base.Editiermodus(an);
+			editiermodus = an;
+			SetEditable(grpEinstellungen, an);
+			UpdateButtons();
+		}
+
+		protected override bool Speichern()
+		{
+			einrichtung.Restansprüche = cbRest.Checked;
+			einrichtung.RestansprücheVerfallen = cbVerfallRest.Checked;
+			einrichtung.dateVerfall = dateVerfall.FenvitoValue;
+			einrichtung.automatischlöschen = cbAutoLöschen.Checked;
+			einrichtung.automatischentlassen = cbAutoEntlassen.Checked;
+			einrichtung.alter = tbAlter.Value;
+			einrichtung.Save();
+			einrichtung.LeaveEditmode();
+			Editiermodus(false);
+			return true;
+		}
+
+		protected override void Verwerfen()
+		{
+			einrichtung.Reject();
+			einrichtung.LeaveEditmode();
+			MaskenLaden();
+			Editiermodus(false);
+		}
+
+		private void buJahresabschluss_Click(object sender, EventArgs e)
+		{
+			PersonalEinrichtung.AbschlussDialog(user);
+		}
+
+		private void buMonatsabschluss_Click(object sender, EventArgs e)
+		{
+			PersonalEinrichtung.MonatsabschlussDialog(user);
+		}
+
+		private void buDatenLöschen_Click(object sender, EventArgs e)
+		{
+			if (MessageBox.Show(Sprachtools.Translate("Sollen die Zeitdaten gelöscht werden, die älter als {0} Jahre sind?", einrichtung.alter), Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+				return;
+			if (!PersonalEinrichtung.Datenbanklöschen(dbConn.GetDate(), user))
+				MessageBox.Show(Sprachtools.Translate("Es wurden keine Daten gelöscht."), Sprachtools.Translate("Hinweis"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		private void InitializeComponent()
+		{
+			this.grpEinstellungen = new GroupBox();
+			this.cbRest = new FenvitoCheckBox();
+			this.cbVerfallRest = new FenvitoCheckBox();
+			this.dateVerfall = new FenvitoDatePicker();
+			this.cbAutoLöschen = new FenvitoCheckBox();
+			this.cbAutoEntlassen = new FenvitoCheckBox();
+			this.tbAlter = new IntegerTextBox();
+			this.SuspendLayout();
+
+			this.grpEinstellungen.Text = Sprachtools.Translate("Einstellungen");
+			this.grpEinstellungen.Dock = DockStyle.Top;
+			this.grpEinstellungen.Height = 200;
+			Zeile(this.cbRest, "Resturlaub ins Folgejahr übernehmen", 0);
+			Zeile(this.cbVerfallRest, "Resturlaub verfällt am", 1);
+			this.dateVerfall.Location = new Point(290, 18 + 26);
+			this.grpEinstellungen.Controls.Add(this.dateVerfall);
+			Zeile(this.cbAutoLöschen, "Alte Zeitdaten automatisch löschen", 2);
+			Zeile(this.cbAutoEntlassen, "Ausgeschiedene Mitarbeiter automatisch entlassen", 3);
+			FenvitoLabel laAlter = new FenvitoLabel();
+			laAlter.Text = Sprachtools.Translate("Zeitdaten aufbewahren (Jahre)");
+			laAlter.SetBounds(12, 20 + 4 * 26, 270, 20);
+			this.grpEinstellungen.Controls.Add(laAlter);
+			this.tbAlter.SetBounds(290, 18 + 4 * 26, 60, 20);
+			this.grpEinstellungen.Controls.Add(this.tbAlter);
+
+			FlowLayoutPanel aktionen = new FlowLayoutPanel();
+			aktionen.Dock = DockStyle.Fill;
+			aktionen.Controls.Add(Schaltfläche("Monatsabschluss ...", new EventHandler(this.buMonatsabschluss_Click)));
+			aktionen.Controls.Add(Schaltfläche("Jahresabschluss ...", new EventHandler(this.buJahresabschluss_Click)));
+			aktionen.Controls.Add(Schaltfläche("Alte Zeitdaten löschen", new EventHandler(this.buDatenLöschen_Click)));
+
+			this.ClientSize = new Size(560, 300);
+			this.Controls.Add(aktionen);
+			this.Controls.Add(this.grpEinstellungen);
+			this.Text = Sprachtools.Translate("Personal-Einrichtung");
+			this.ResumeLayout(false);
+		}
+
+		private void Zeile(FenvitoCheckBox feld, string text, int zeile)
+		{
+			feld.Text = Sprachtools.Translate(text);
+			feld.SetBounds(12, 18 + zeile * 26, 270, 20);
+			this.grpEinstellungen.Controls.Add(feld);
+		}
+
+		private static Button Schaltfläche(string text, EventHandler klick)
+		{
+			Button bu = new Button();
+			bu.Text = Sprachtools.Translate(text);
+			bu.AutoSize = true;
+			bu.Click += klick;
+			return bu;
+		}
+	}
+}

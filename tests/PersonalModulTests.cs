@@ -46,6 +46,52 @@ namespace Fenvito.Tests
 			return new Personal(id);
 		}
 
+		/// <summary>A new employee saved by the program (he takes the next free ID).</summary>
+		private static Personal Neu(string name)
+		{
+			Vorlagen();
+			Personal p = new Personal();
+			p.Name = name;
+			p.Save();
+			return p;
+		}
+
+		/// <summary>
+		/// The closing runs load every active temporary worker; one without a salutation (as other
+		/// tests leave them) cannot be loaded, so those are set inactive for the run and back after it.
+		/// </summary>
+		private static void OhneUnladbareLeiharbeiter(Action lauf)
+		{
+			System.Collections.IList ohneAnrede = Db.getSingleColumn("SELECT LeihArbID FROM leiharbeiter l WHERE LeihArbID>1 AND bNochaktiv=1"
+				+ " AND NOT EXISTS (SELECT 1 FROM anrede an WHERE an.AnredeID=l.AnredeID)");
+			foreach (object id in ohneAnrede)
+				Db.nonquery("UPDATE leiharbeiter SET bNochaktiv=0 WHERE LeihArbID=@id", new Parameter("id", id));
+			try
+			{
+				lauf();
+			}
+			finally
+			{
+				foreach (object id in ohneAnrede)
+					Db.nonquery("UPDATE leiharbeiter SET bNochaktiv=1 WHERE LeihArbID=@id", new Parameter("id", id));
+			}
+		}
+
+		/// <summary>Runs the check in de-DE: the time account splits hours,minutes on the culture's decimal comma.</summary>
+		private static void Deutsch(Action pruefung)
+		{
+			CultureInfo alt = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				pruefung();
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = alt;
+			}
+		}
+
 		/// <summary>J1: a new employee copies the template, gets the next number and is active from today; Delete dismisses him.</summary>
 		[Fact]
 		public void MitarbeiterAnlegenUndLoeschen()
@@ -99,7 +145,7 @@ namespace Fenvito.Tests
 		public void AlternativeLohnkostenSpeichern()
 		{
 			Personal p = Mitarbeiter(721, "Alternativ");
-			WindowsControlLibrary.Data.FenvitoDataTable t = p.AlternativeLohnkostenTabelle;
+			WindowsControlLibrary.Data.FenvitoDataTable t = new Personal(p.ID).AlternativeLohnkostenTabelle;
 			WindowsControlLibrary.Data.FenvitoDataRow r = t.AddDataRow();
 			r["fpLohnkosten"] = 20m;
 			r["fpVKFaktor"] = 1.5m;
@@ -220,6 +266,141 @@ namespace Fenvito.Tests
 			Assert.True(PersonalModul.Jahresabschluss.JahresabschlussMöglich(2030));
 			db.nonquery("DELETE FROM PMonatsabschluss WHERE PMonatsabschlussID=907");
 			Assert.False(PersonalModul.Jahresabschluss.JahresabschlussMöglich(2030));
+		}
+
+		/// <summary>J1: hiring an applicant (the employee window's Verschieben) makes him an employee.</summary>
+		[Fact]
+		public void BewerberEinstellen()
+		{
+			Vorlagen();
+			Personal p = new Personal();
+			p.Name = "Bewerber";
+			p.Vorname = "Bea";
+			p.Bewerber = true;
+			p.Save();
+			Assert.True(Convert.ToBoolean(Db.gettext("SELECT bBewerber FROM personal WHERE PersID=@id", new Parameter("id", p.ID))));
+			Personal b = new Personal(p.ID);
+			b.QueryEditmode();
+			b.Bewerber = false;
+			b.Save();
+			b.LeaveEditmode();
+			Assert.False(Convert.ToBoolean(Db.gettext("SELECT bBewerber FROM personal WHERE PersID=@id", new Parameter("id", p.ID))));
+		}
+
+		/// <summary>J1: deleting a dismissed employee for good removes his row and unlinks his contacts and appointments.</summary>
+		[Fact]
+		public void MitarbeiterEndgueltigLoeschen()
+		{
+			Personal p = Neu("Endgültig");
+			Db.nonquery("INSERT INTO kontakte (KontakteID, TeilnehmerID, eTeilnehmerTyp) VALUES (750, @id, @typ)", new Parameter("id", p.ID), new Parameter("typ", TeilnehmerTyp.PersonalBewerber.ID));
+			Db.nonquery("INSERT INTO termine (TerminID, TeilnehmerID, eTeilnehmerTyp) VALUES (750, @id, @typ)", new Parameter("id", p.ID), new Parameter("typ", TeilnehmerTyp.PersonalBewerber.ID));
+			p.DeleteFromDB();
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
+			Assert.Equal("0", Db.gettext("SELECT eTeilnehmerTyp FROM kontakte WHERE KontakteID=750 AND TeilnehmerID IS NULL"));
+			Assert.Equal("0", Db.gettext("SELECT eTeilnehmerTyp FROM termine WHERE TerminID=750 AND TeilnehmerID IS NULL"));
+		}
+
+		/// <summary>J2: an alternative wage rate deleted in the employee's list (its row marked, the table written) is gone.</summary>
+		[Fact]
+		public void AlternativeLohnkostenLoeschen()
+		{
+			Personal p = Neu("Lohnsatz");
+			Db.InsertValues("alternativeLohnkosten", new Parameter("PersID", p.ID), new Parameter("fpLohnkosten", 20m), new Parameter("eTyp", 0), new Parameter("aBezeichnung", "alt"));
+			WindowsControlLibrary.Data.FenvitoDataTable t = new Personal(p.ID).AlternativeLohnkostenTabelle;
+			foreach (WindowsControlLibrary.Data.FenvitoDataRow r in t)
+				r.Delete();
+			t.Update(true);
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM alternativeLohnkosten WHERE PersID=@id", new Parameter("id", p.ID)));
+			Assert.Equal(0, AlternativeLohnkosten.GetAlternativeLohnkosten(p).RowCount);
+		}
+
+		/// <summary>
+		/// An employee working the shift 08:00-16:30 with a half-hour break Monday to Friday (shift
+		/// model 760 from 2031-01-01).
+		/// </summary>
+		private static Personal SchichtMitarbeiter()
+		{
+			Vorlagen();
+			DB_Connection db = Db;
+			if (db.gettext("SELECT COUNT(*) FROM Betriebskalender WHERE BetriebskalendarID=760") == "0")
+			{
+				db.nonquery("INSERT INTO Betriebskalender (BetriebskalendarID, aBezeichnung, dateVon, dateBis, datePauseVon, datePauseBis, "
+					+ "1_Arbeitstag, 2_Arbeitstag, 3_Arbeitstag, 4_Arbeitstag, 5_Arbeitstag) VALUES (760, 'Früh', '2000-01-01 08:00', '2000-01-01 16:30', "
+					+ "'2000-01-01 12:00', '2000-01-01 12:30', 1, 1, 1, 1, 1)");
+				db.InsertValues("SchichtModell", new Parameter("SchichtModellID", 760), new Parameter("aBezeichnung", "Früh"), new Parameter("WoAnzahl", 1));
+				for (int tag = 1; tag <= 5; tag++)
+					db.InsertValues("ModellAufbau", new Parameter("SchichtModellID", 760), new Parameter("WochenNummer", 1), new Parameter("WochenTag", tag), new Parameter("SchichtID", 760));
+			}
+			Personal p = Neu("Schicht");
+			db.InsertValues("SchichtModellHistorySet", new Parameter("SchichtModellSetID", 760000 + p.ID), new Parameter("SchichtModellID", 760),
+				new Parameter("Eintrittsdatum", new DateTime(2031, 1, 1)), new Parameter("AnfangsschichtID", 760));
+			db.nonquery("UPDATE personal SET SchichtModellSetID=@set, dateEintritt='2031-01-01' WHERE PersID=@id",
+				new Parameter("set", 760000 + p.ID), new Parameter("id", p.ID));
+			return new Personal(p.ID);
+		}
+
+		/// <summary>
+		/// J5/J8: the working time of a day of attendance is its length less the shift's break; the
+		/// month's target is the shift's days (March 2031: 21 weekdays of 8 hours).
+		/// </summary>
+		[Fact]
+		public void ArbeitszeitIstUndSoll()
+		{
+			Personal p = SchichtMitarbeiter();
+			Anwesenheit a = new Anwesenheit(p);
+			a.Datum = new FenvitoDate(new DateTime(2031, 3, 3));
+			a.UhrzeitVon = new DateTime(2031, 3, 3, 8, 0, 0);
+			a.UhrzeitBis = new DateTime(2031, 3, 3, 16, 30, 0);
+			a.Bemerkungen = "";
+			a.Save();
+			Deutsch(delegate
+			{
+				Assert.Equal(8f, Zeitkonto.Iststunden(p, new DateTime(2031, 3, 1), new DateTime(2031, 3, 31), false));
+				Assert.Equal(168m, Zeitkonto.Sollstunden(p, new DateTime(2031, 3, 1), new DateTime(2031, 3, 31)));
+			});
+		}
+
+		/// <summary>
+		/// J9: the month-end run stores the employee's time account of the month (target: April
+		/// 2031's 22 weekdays less Good Friday and Easter Monday, 8 hours each; actual; difference),
+		/// books his attendance and moves his closing month on.
+		/// </summary>
+		[Fact]
+		public void MonatsabschlussDurchfuehren()
+		{
+			Personal p = SchichtMitarbeiter();
+			Anwesenheit a = new Anwesenheit(p);
+			a.Datum = new FenvitoDate(new DateTime(2031, 4, 1));
+			a.UhrzeitVon = new DateTime(2031, 4, 1, 8, 0, 0);
+			a.UhrzeitBis = new DateTime(2031, 4, 1, 16, 30, 0);
+			a.Bemerkungen = "";
+			a.Save();
+			OhneUnladbareLeiharbeiter(delegate
+			{
+				PersonalModul.Monatsabschluss mab = new PersonalModul.Monatsabschluss(Datenbank.User, 2031, 4);
+				Deutsch(delegate { Assert.True(mab.MonatsabschlussDurchführen(new Personal(p.ID))); });
+			});
+			Assert.Equal("160.0000 8.0000 -152.0000", Db.gettext("SELECT CONCAT_WS(' ', fpsollstundenmonat, fpiststundenmonat, fpstundendifferenz) FROM arbeitszeitkonto WHERE PersID=@id AND Jahr=2031 AND Monat=4", new Parameter("id", p.ID)));
+			Assert.True(Convert.ToBoolean(Db.gettext("SELECT bGebucht FROM anwesenheit WHERE PersID=@id", new Parameter("id", p.ID))));
+			Assert.Equal(new DateTime(2031, 4, 1), new Personal(p.ID).dtAbschlussmonat.Date);
+		}
+
+		/// <summary>J9: the year-end run closes the employee's year and resets his additional leave.</summary>
+		[Fact]
+		public void JahresabschlussDurchfuehren()
+		{
+			Personal p = Neu("Jahresende");
+			Db.nonquery("UPDATE personal SET dateEintritt='2032-01-01', fpZusatzurl=2 WHERE PersID=@id", new Parameter("id", p.ID));
+			if (Db.gettext("SELECT COUNT(*) FROM PersonalEinrichtung") == "0")
+				Db.InsertValues("PersonalEinrichtung", new Parameter("EinrichtungID", 1));
+			OhneUnladbareLeiharbeiter(delegate
+			{
+				PersonalModul.Jahresabschluss jab = new PersonalModul.Jahresabschluss(Datenbank.User, 2032);
+				Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM UJahresabschluss WHERE Jahr=2032"));
+				Assert.True(jab.JahresabschlussDurchführen(new Personal(p.ID)));
+			});
+			Assert.Equal(2032, new Personal(p.ID).jabJahr);
+			Assert.Equal("0.0000", Db.gettext("SELECT fpZusatzurl FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
 		}
 
 		/// <summary>J11: a sick note running today makes the person sick until its end.</summary>

@@ -148,7 +148,7 @@ namespace Benutzerverwaltung
 		/// The user holds this access under a rights code (table UserRecht). View, Update, New and
 		/// Delete are steps: a level grants the ones below it; Exec, Office and Kopieren_Einrichten only
 		/// when granted themselves; Full grants all; None asks only whether any right is held.
-		/// No row for the code: refused.
+		/// No row for the code: refused (NoAccess, which asks for no access, holds then).
 		/// </summary>
 		public bool RolePermission(string recht, CallaTia.RoleAccess zugriff)
 		{
@@ -157,6 +157,8 @@ namespace Benutzerverwaltung
 			if (wert == null)
 				return zugriff == CallaTia.RoleAccess.NoAccess;
 			CallaTia.RoleAccess gewaehrt = (CallaTia.RoleAccess)DB_Connection.DBToInt(wert);
+			if (zugriff == CallaTia.RoleAccess.NoAccess)
+				return gewaehrt == zugriff;
 			if (zugriff == CallaTia.RoleAccess.None || gewaehrt == CallaTia.RoleAccess.Full || gewaehrt == zugriff)
 				return true;
 			return zugriff <= CallaTia.RoleAccess.Delete && gewaehrt <= CallaTia.RoleAccess.Delete && gewaehrt != CallaTia.RoleAccess.None

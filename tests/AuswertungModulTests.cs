@@ -114,6 +114,11 @@ namespace Fenvito.Tests
 			Assert.Same(AuswertungsArt.Kumuliert, neu.AuswertungsArt);
 		}
 
+		private static decimal Zahl(string sql)
+		{
+			return Convert.ToDecimal(Datenbank.User.Datenbankverbindung.getScalar(sql));
+		}
+
 		private static T Feld<T>(object ziel, string name)
 		{
 			return (T)ziel.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ziel);
@@ -201,6 +206,40 @@ namespace Fenvito.Tests
 			GuVRechnung guv = new GuVRechnung(u, null, new GeschaeftsJahr(u, 1), 0, 0);
 
 			Assert.Equal(1000m, guv.Z1);
+		}
+			// J18/J27: a BWA position for 8400 with 1000 Haben in the range holds fpwert1 = 1000, and
+		// the account's row in kontenauswertung the same.
+		[Fact]
+		public void BWAPositionWert()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM bwaaufbau; INSERT INTO bwaaufbau (BWApositionID,aBezeichnung,GruppeID1) VALUES (1,'Umsatzerlöse',1),(2,'Kosten',2);"
+				+ "UPDATE sachkonto SET BWA=1 WHERE Nummer=8400;"
+				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer,eHerkunft) VALUES (50,3,1,0);"
+				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,fpUmsatzSoll,fpUmsatzHaben) VALUES (50,8400,0,1000);",
+				Datenbank.Tenant);
+
+			BWAposition.BWA(3, 3, AuswertungsBereich.Alle, null, false);
+
+			Assert.Equal(1000m, Zahl("SELECT fpWert1 FROM bwaaufbau WHERE BWApositionID=1"));
+			Assert.Equal(1000m, Zahl("SELECT fpWert1 FROM kontenauswertung WHERE PositionID=1 AND Nummer=8400"));
+		}
+
+		// J27: the balance sheet of the posting of 119 (1200 S 119 / 8400 H 100 / 1776 H 19): bank
+		// on an Aktiva position gives 119 there, the VAT on a Passiva position 19.
+		[Fact]
+		public void BilanzPositionenWerte()
+		{
+			MitBuchung119();
+			Datenbank.Sql("DELETE FROM bilanzaufbau; INSERT INTO bilanzaufbau (BilanzpositionID,aBezeichnung,GruppeID1,eSeite,fpWert1) VALUES (1,'Bank',1,0,0),(2,'Steuern',2,1,0);"
+				+ "UPDATE sachkonto SET Bilanz1=1 WHERE Nummer=1200; UPDATE sachkonto SET Bilanz2=2 WHERE Nummer=1776;",
+				Datenbank.Tenant);
+
+			Bilanzposition.BilanzLaden(3, 3, AuswertungsBereich.Alle);
+
+			Assert.Equal(119m, Zahl("SELECT fpWert1 FROM bilanzaufbau WHERE BilanzpositionID=1"));
+			Assert.Equal(19m, Zahl("SELECT fpWert1 FROM bilanzaufbau WHERE BilanzpositionID=2"));
+			Assert.Equal(19m, Bilanzposition.Bilanzsumme);
 		}
 	}
 }

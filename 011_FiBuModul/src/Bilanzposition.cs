@@ -688,8 +688,8 @@ namespace FiBuModul
 							new Parameter("fpWert2", -tab.GetDecimal("umsatz2")));
 						User.Current.Datenbankverbindung.UpdateValues("Bilanzaufbau",
 							"BilanzPositionID =" + tab.GetInt32("Bilanz1"),
-							new Parameter("fpWert1", ("fpWert1" + (-tab.GetDecimal("umsatz1")))),
-							new Parameter("fpWert2", ("fpWert2" + (-tab.GetDecimal("umsatz2")))));
+							new Parameter("fpWert1", new SqlExpression("fpWert1+" + (-tab.GetDecimal("umsatz1")).ToString(System.Globalization.CultureInfo.InvariantCulture))),
+							new Parameter("fpWert2", new SqlExpression("fpWert2+" + (-tab.GetDecimal("umsatz2")).ToString(System.Globalization.CultureInfo.InvariantCulture))));
 					}
 					tab.Next();
 				}
@@ -725,8 +725,8 @@ namespace FiBuModul
 							new Parameter("fpWert2", tab.GetDecimal("umsatz2")));
 						User.Current.Datenbankverbindung.UpdateValues("Bilanzaufbau",
 							"BilanzPositionID =" + tab.GetInt32("Bilanz2"),
-							new Parameter("fpWert1", ("fpWert1" + tab.GetDecimal("umsatz1"))),
-							new Parameter("fpWert2", ("fpWert2" + tab.GetDecimal("umsatz2"))));
+							new Parameter("fpWert1", new SqlExpression("fpWert1+" + tab.GetDecimal("umsatz1").ToString(System.Globalization.CultureInfo.InvariantCulture))),
+							new Parameter("fpWert2", new SqlExpression("fpWert2+" + tab.GetDecimal("umsatz2").ToString(System.Globalization.CultureInfo.InvariantCulture))));
 						// Only rows whose Passiva position has this id feed Jahresergebnis.
 						if(tab.GetInt32("bilanz2")==2151)
 						{
@@ -798,7 +798,7 @@ namespace FiBuModul
 							new Parameter("fpWert1", neuwert));
 						User.Current.Datenbankverbindung.UpdateValues("Bilanzaufbau",
 							"BilanzPositionID =" + tab.GetInt32("Bilanz1"),
-							new Parameter("fpWert1", ("fpWert1" + neuwert)));
+							new Parameter("fpWert1", new SqlExpression("fpWert1+" + neuwert.ToString(System.Globalization.CultureInfo.InvariantCulture))));
 					
 					}
 					tab.Next();
@@ -820,7 +820,7 @@ namespace FiBuModul
 							new Parameter("fpWert1", tab.GetDecimal("umsatz1")));
 						User.Current.Datenbankverbindung.UpdateValues("Bilanzaufbau",
 							"BilanzPositionID =" + tab.GetInt32("Bilanz2"),
-							new Parameter("fpWert1", ("fpWert1" + tab.GetDecimal("umsatz1"))));
+							new Parameter("fpWert1", new SqlExpression("fpWert1+" + tab.GetDecimal("umsatz1").ToString(System.Globalization.CultureInfo.InvariantCulture))));
 						if(tab.GetInt32("bilanz2")==2151)
 						{
 							Jahresergebnis += tab.GetDecimal("umsatz1");

@@ -239,11 +239,6 @@ namespace PeriodenAbschluss
 						tlvPositionen.Items.Add(Gruppe);
 					}
 				}
-				// The last group is added again after the loop, so when the final row already
-				// triggered the close above, that group is added to the list twice.
-				Gruppe.SubItems[chBetrag.Index].Text = System.Math.Round(gesamt).ToString("n0");
-				Gruppe.SubItems[chSB1.Index].Text = gesamtSt.ToString("n2");
-				tlvPositionen.Items.Add(Gruppe);
 			}
 			tlvPositionen.EndUpdate();
 			// The delivery totals are rounded to whole units, while the tax total is shown

@@ -84,6 +84,40 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Wert("SELECT bVerbucht+0 FROM einkaufbeleg WHERE BelegID=1"));
 		}
 
+		// J31: the posted invoice offset against its open item as the offsetting dialog hands it
+		// to the posting (DatenfürBuchung: bank S / customer H, the document as origin, settled in
+		// full) → the item is settled and the document is paid with 119.
+		[Fact]
+		public void BelegGegenOffenenPostenVerrechnen()
+		{
+			User u = BuchungModulTests.Einrichten();
+			IKontoInterface kunde = BuchungModulTests.Kunde(u);
+			Rechnung(BelegTyp.Ausgangsrechnung);
+			Sitzung s = new Sitzung(u);
+			BelegBuchung buchung = new BelegBuchung(u);
+			buchung.aktSitzung = s;
+			try
+			{
+				buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
+				int opID = int.Parse(Wert("SELECT OPID FROM offene_posten"));
+
+				Standardbuchung verrechnung = BuchungModulTests.Buchung(u, s, 1200, 1200, 119m, 0);
+				verrechnung.KontoHaben = kunde;
+				verrechnung.UrBelegID = 1;
+				verrechnung.Herkunft = Herkunft.StandardBuchung;
+				verrechnung.OPs.Add(opID);
+				Assert.True(verrechnung.OPBuchung(RestbetragDialogResult.Closed, ZahlungsArt.Lastschrift, 0m, false));
+
+				Assert.Equal("0", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
+				Assert.Equal("1", Wert("SELECT bBezahlt+0 FROM einkaufbeleg WHERE BelegID=1"));
+				Assert.Equal(119m, Betrag("SELECT fpBereitsBezahlt FROM einkaufbeleg WHERE BelegID=1"));
+			}
+			finally
+			{
+				MandantWährung(0);
+			}
+		}
+
 		// J30: an unfinished document and one already posted are refused.
 		[Fact]
 		public void NurAbgeschlosseneUngebuchteBelege()

@@ -564,6 +564,10 @@ namespace BuchungModul
 				out tbSSoll, out tbSHaben, out tbSSaldo, out tbSVortrag);
 			buErweiternOP = Feld<Button>(tabOP, 740, 308, 24);
 			buErweiternOP.Text = "▲";
+			// The code reads the state from the image index (1 = list expanded), which needs a list.
+			buErweiternOP.ImageList = new ImageList(components);
+			buErweiternOP.ImageList.Images.AddRange(new Image[] { new Bitmap(1, 1), new Bitmap(1, 1) });
+			buErweiternOP.ImageIndex = 0;
 			buErweiternOP.Click += buErweiternOP_Click;
 			opSuchPanel = new OffenePostenSuchPanel { Location = new Point(4, 334), Size = new Size(760, 220), Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom };
 			opSuchPanel.OPListView.SelectedIndexChanged += OPListView_SelectedIndexChanged;

@@ -423,6 +423,11 @@ namespace PPS.Planung.Arbeitsgänge
 		{
 			throw new NotImplementedException();
 		}
+		public ArbeitsgangFormular(bool suche, string nummer) : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+		public Arbeitsgang GewaehlterArbeitsgang() { throw new NotImplementedException(); }
 	}
 }
 

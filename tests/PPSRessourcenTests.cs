@@ -194,5 +194,27 @@ namespace Fenvito.Tests
 				Assert.Equal(2, lv.Items.Count);
 			}
 		}
+
+		/// <summary>
+		/// J25 (pools): planning for the earliest start, a machine pool hands out the member that
+		/// is free now rather than the one capacity planning has booked for the next two hours.
+		/// </summary>
+		[Fact]
+		public void MaschinenpoolGibtFreieMaschine()
+		{
+			User u = Datenbank.User;
+			Maschine belegt = new Maschine();
+			Maschine frei = new Maschine();
+			DateTime jetzt = Db.GetDateTime();
+			int belegung = Db.InsertValues_ID("ressourcenbelegung", new Parameter("datevon", jetzt.AddMinutes(-30)), new Parameter("datebis", jetzt.AddHours(2)));
+			Db.InsertValues("ressourcenzuordnung", new Parameter("ressourcenBelegungsID", belegung), new Parameter("ressourcenHeaderID", belegt.RessourcenHeaderID));
+
+			PPS.Ressourcen.Pool.Maschinenpool pool = new PPS.Ressourcen.Pool.Maschinenpool();
+			pool.PoolMemberHinzufügen(belegt);
+			pool.PoolMemberHinzufügen(frei);
+
+			IRessourcenInterface gewählt = pool.GetBestFitMember(jetzt, 60, true);
+			Assert.Equal(frei.RessourcenHeaderID, gewählt.RessourcenHeaderID);
+		}
 	}
 }

@@ -252,9 +252,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			}
 			
 
-			// After the loop dateBis holds the earliest booking end; the check compares it with
-			// now and may return now, although it tests the end of that booking, not its start.
-			if((dateBis.Ticks - User.Current.Datenbankverbindung.GetDateTime().Ticks) > zeitSpanne.Ticks)
+			// After the loop datevon holds the start of the earliest booking: a gap long enough
+			// before it means the resource is free now.
+			if((datevon.Ticks - User.Current.Datenbankverbindung.GetDateTime().Ticks) > zeitSpanne.Ticks)
 			{
 				return User.Current.Datenbankverbindung.GetDateTime();
 			}

@@ -216,5 +216,22 @@ namespace Fenvito.Tests
 			IRessourcenInterface gewählt = pool.GetBestFitMember(jetzt, 60, true);
 			Assert.Equal(frei.RessourcenHeaderID, gewählt.RessourcenHeaderID);
 		}
+
+		/// <summary>J22 (delete): a machine still in a machine pool is refused; out of it, it is deleted with its header.</summary>
+		[Fact]
+		public void MaschineImPoolWirdNichtGeloescht()
+		{
+			User u = Datenbank.User;
+			Maschine m = new Maschine();
+			PPS.Ressourcen.Pool.Maschinenpool pool = new PPS.Ressourcen.Pool.Maschinenpool();
+			pool.PoolMemberHinzufügen(m);
+
+			Assert.Throws<ApplicationException>(() => m.Delete());
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+
+			pool.PoolMemberEntfernen(m);
+			m.Delete();
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+		}
 	}
 }

@@ -251,6 +251,30 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void VerschrottungsprotokollEndetAmKernel()
+		{
+			Leer();
+			Datenbank.Sql("DELETE FROM bereiche WHERE BereicheID=31; DELETE FROM arbeitsplaetze WHERE ArbeitsplatzID=31;"
+				+ "INSERT INTO bereiche (BereicheID,aBez,lft,rgt,root) VALUES (31,'Werk 1',1,2,31);"
+				+ "INSERT INTO arbeitsplaetze (ArbeitsplatzID,Nummer,aBezeichnung,BereicheID) VALUES (31,'AP-31','Leitstand',31);", Datenbank.Tenant);
+			Anlagengut g = Gut("S-5", 12000m, 3, new DateTime(2020, 1, 1));
+			g.StandortID = 31;
+			g.ArbeitsplatzID = 31;
+			g.Save();
+			AbZuschreibung v = new AbZuschreibung(g);
+			v.AbZuschrArt = AbZuschreibungsArt.Verschrottung;
+			v.dateAbZuschr = new FenvitoDate(new DateTime(2021, 3, 10));
+			v.Save();
+			// The dialog offers the scrapped assets by name and prints the chosen one's protocol on OK.
+			using (VerschrottungsprotokollDruckDialog d = new VerschrottungsprotokollDruckDialog())
+			{
+				d.Show();
+				Assert.Equal("Server", d.Controls["cobAnlagegut"].Text);
+				EndetAmKernel(() => ((System.Windows.Forms.Button)d.Controls["buOK"]).PerformClick());
+			}
+		}
+
+		[Fact]
 		public void AnlagenlisteDerSucheEndetAmKernel()
 		{
 			Leer();

@@ -157,6 +157,51 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void Fahrtenbuch_FahrerAusDemPersonalPicker()
+		{
+			PersonalModulTests.Vorlagen();
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=801; INSERT INTO personal (PersID,Nummer,aName,aVName) VALUES (801,801,'Fahrer','Fritz');", Datenbank.Tenant);
+			Fahrzeug fz = Fahrzeug("B-L 8", 0);
+			// the fleet form stores the vehicle's standard driver from its staff picker
+			using (PersonalModul.PersonalPicker p = new PersonalModul.PersonalPicker())
+			{
+				p.User = Datenbank.User;
+				p.PersID = 801;
+				fz.Personalid = p.DatensatzID;
+				fz.Save();
+			}
+			// the log book presets the driver of a trip from the chosen vehicle and saves him with it
+			Fahrtenbuch fb = new Fahrtenbuch(Datenbank.User);
+			using (PersonalModul.PersonalPicker p = new PersonalModul.PersonalPicker())
+			using (PersonalModul.LeiharbeiterPicker fremd = new PersonalModul.LeiharbeiterPicker())
+			{
+				p.User = Datenbank.User;
+				p.PersID = new Fahrzeug(Datenbank.User, fz.ID).Personalid;
+				fb.Fahrername = p.Nachname;
+				fb.Fahrervorname = p.Vorname;
+				fb.Personalid = p.PersID;
+				fb.Fremdid = fremd.LeihArbID;
+			}
+			fb.Fahrzeugid = fz.ID;
+			fb.Nutzungsid = NutzungsArt.Geschäftlich.ID;
+			fb.VonOrt = "Berlin";
+			fb.AnschriftVon.Ort = "Berlin";
+			fb.AnschriftVon.Plz = "10115";
+			fb.NachOrt = "Potsdam";
+			fb.AnschriftNach.Ort = "Potsdam";
+			fb.AnschriftNach.Plz = "14467";
+			fb.ReiseID = -1;
+			fb.Abfahrt = new DateTime(2024, 9, 2, 8, 0, 0);
+			fb.Ankunft = new DateTime(2024, 9, 2, 9, 0, 0);
+			fb.Entfernung = 35;
+			fb.Save();
+
+			Fahrtenbuch geladen = new Fahrtenbuch(Datenbank.User, fb.ID);
+			Assert.Equal(801, geladen.Personalid);
+			Assert.Equal("Fritz Fahrer", geladen.Fahrervorname + " " + geladen.Fahrername);
+		}
+
+		[Fact]
 		public void Erinnerung_NachKmStandFällig()
 		{
 			Fahrzeug fz = Fahrzeug("B-L 6", 12000);
@@ -389,6 +434,37 @@ namespace Fenvito.Tests
 			Assert.True(LogistikEinrichtung.GetDirektversand());
 			Assert.Equal(art, LogistikEinrichtung.StandardTransportArt().ID);
 			Assert.Equal(art, LogistikEinrichtung.StandardRückgabeArt().ID);
+		}
+
+		[Fact]
+		public void LogistikEinrichtung_MitPackerSpeichern()
+		{
+			PersonalModulTests.Vorlagen();
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=802; INSERT INTO personal (PersID,Nummer,aName,aVName) VALUES (802,802,'Packer','Paul');", Datenbank.Tenant);
+			Transportdienst td = new Transportdienst();
+			td.MatchCode = "GLS";
+			td.Bezeichnung = "Paket";
+			td.Save();
+			Datenbank.User.Datenbankverbindung.nonquery("DELETE FROM LogistikEinrichtung");
+
+			// as the settings form saves it: the packer comes from its staff picker
+			LogistikEinrichtung le = new LogistikEinrichtung();
+			le.TransportDienst = new Transportdienst(td.ID);
+			le.TransportArt = (Transportart)le.TransportDienst.Transportarten[0];
+			le.DatenbankPfad = "C:\\Paket";
+			using (PersonalModul.PersonalPicker p = new PersonalModul.PersonalPicker())
+			{
+				p.User = Datenbank.User;
+				p.PersID = 802;
+				le.Packer = p.Mitarbeiter;
+			}
+			le.Save();
+
+			LogistikEinrichtung geladen = new LogistikEinrichtung();
+			Assert.True(geladen.Eingerichtet);
+			Assert.Equal(802, geladen.Packer.ID);
+			Assert.Equal("Packer", LogistikEinrichtung.StandardPacker().Name);
+			Assert.Null(geladen.RückgabeArt);
 		}
 	}
 }

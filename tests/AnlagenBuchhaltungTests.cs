@@ -215,6 +215,8 @@ namespace Fenvito.Tests
 			Gut("S-1", 12000m, 3, new DateTime(2020, 1, 1));
 			EndetAmKernel(() => AnlagespiegelDruck.Anlagespiegel(new DateTime(2020, 1, 1), new DateTime(2021, 12, 31),
 				"SELECT 1 FROM anlagegut a LEFT JOIN anlagenkategorien k ON a.KategorieID=k.KategorieID LEFT JOIN sachkonto sk ON k.AnlageKontoID=sk.SachkontoID"));
+			// the dialog's other choice, the yearly schedule
+			EndetAmKernel(() => AnlagespiegelDruck.AnlageJahresSpiegel(new DateTime(2020, 1, 1), new DateTime(2021, 12, 31), "", false));
 		}
 
 		[Fact]
@@ -256,7 +258,7 @@ namespace Fenvito.Tests
 			Leer();
 			Datenbank.Sql("DELETE FROM bereiche WHERE BereicheID=31; DELETE FROM arbeitsplaetze WHERE ArbeitsplatzID=31;"
 				+ "INSERT INTO bereiche (BereicheID,aBez,lft,rgt,root) VALUES (31,'Werk 1',1,2,31);"
-				+ "INSERT INTO arbeitsplaetze (ArbeitsplatzID,Nummer,aBezeichnung,BereicheID) VALUES (31,'AP-31','Leitstand',31);", Datenbank.Tenant);
+				+ "INSERT INTO arbeitsplaetze (ArbeitsplatzID,Nummer,aBezeichnung,BereicheID) VALUES (31,'31','Leitstand',31);", Datenbank.Tenant);
 			Anlagengut g = Gut("S-5", 12000m, 3, new DateTime(2020, 1, 1));
 			g.StandortID = 31;
 			g.ArbeitsplatzID = 31;

@@ -158,6 +158,9 @@ namespace Fenvito.Tests
 			Prüfanweisung anw = plan.Anweisungen[0];
 			Stichprobe sp = new Stichprobe(null, anw);
 			Assert.Equal(1, sp.Nummer);
+			PersonalModulTests.Vorlagen();
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=803; INSERT INTO personal (PersID,Nummer,aName,aVName) VALUES (803,803,'Prüfer','Max');", Datenbank.Tenant);
+			sp.Prüfer = new PersonalModul.Personal(803);
 			sp.AddMesswert(new Messwert(1, 10m));
 			sp.AddMesswert(new Messwert(2, 12m));
 			Messwert fehler = new Messwert(3, 14m);
@@ -180,6 +183,14 @@ namespace Fenvito.Tests
 			Assert.Equal(10m, st.Minimum);
 			Assert.Equal(14m, st.Maximum);
 			Assert.Equal(1, st.Fehler);
+
+			// The print data: the sample with its inspector and counts, one row per value.
+			StichprobeDruck druck = new StichprobeDruck(sp2);
+			DataRow kopf = druck.Stichproben.Tables[0].Rows[0];
+			Assert.Equal("Max Prüfer", kopf["Prüfer"]);
+			Assert.Equal(3, kopf["Messwerte"]);
+			Assert.Equal(1, kopf["MesswerteNIO"]);
+			Assert.Equal(3, druck.Messwerte.Tables[0].Rows.Count);
 
 			// The next sample of the instruction counts on.
 			Assert.Equal(2, new Stichprobe(null, geladen).Nummer);

@@ -9,5 +9,7 @@ packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//
 # The tests keep the program's settings (HKCU, Mono's registry under $HOME) apart from the user's.
 HOME=$(mktemp -d)
 export HOME
-xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+# A copy of the runner of its own: the program writes its logs beside the running executable.
+cp -r "$packages/xunit.runner.console/2.9.3/tools/net48" "$HOME/runner"
+xvfb-run -a mono "$HOME/runner/xunit.console.exe" \
   tests/bin/Release/net48/Fenvito.Tests.dll -noshadow

@@ -230,5 +230,53 @@ namespace Fenvito.Tests
 			Assert.Equal(5, abrufe[0].Menge);
 			Assert.Equal(100, abrufe[1].Menge);
 		}
+
+		/// <summary>
+		/// Customer 5 with plant 001 / unloading point A1 at contact 7 (address 9) and article P-1
+		/// (variant 3) assigned to the customer's part number P-1; the order tables emptied.
+		/// </summary>
+		private static User VdaStammdaten()
+		{
+			// the standard sales tax key the orders take comes from the ledger set-up
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM kunden WHERE KundenID=5; DELETE FROM ansprechpartner WHERE KundenID=5; DELETE FROM einkaufbeleg;"
+				+ "DELETE FROM einkaufartikelpositionen; DELETE FROM lieferanschrift; DELETE FROM VDA4905artikelzuordnung; DELETE FROM VDA4905uenummer;"
+				+ "DELETE FROM varianten WHERE VariantenID=3; DELETE FROM basisartikel WHERE BasisArtikelID=3;"
+				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1) VALUES (5,10005,1,'Abrufer AG','Abrufer AG');"
+				+ "INSERT IGNORE INTO anrede (AnredeID,aAnrede) VALUES (1,'Herr'); INSERT IGNORE INTO titel (TitelID,aTitel) VALUES (1,'');"
+				+ "INSERT IGNORE INTO anschrift (AnschriftID,aStrasse,aOrt) VALUES (9,'Werkstr. 1','Ulm');"
+				+ "INSERT INTO ansprechpartner (AnsprechpartnerID,KundenID,AnschriftID,AnredeID,TitelID,aVName,aName,aVDAcode) VALUES (7,5,9,1,1,'Max','Lager','001A1');"
+				+ "INSERT INTO basisartikel (BasisArtikelID) VALUES (3);"
+				+ "INSERT INTO varianten (VariantenID,BasisArtikelID,aArtikelNummer,aBez) VALUES (3,3,'A-100','Halter');"
+				+ "INSERT INTO VDA4905artikelzuordnung (variantenID,kundenID,aSachnummerKunde,dateLetzterAbruf) VALUES (3,5,'P-1','2024-01-01');",
+				Datenbank.Tenant);
+			return u;
+		}
+
+		private static string VdaImport(string satz513)
+		{
+			VDA.VDA4905 r = new VDA.VDA4905();
+			Assert.Equal("", r.LoadString(VdaDatei(satz513)));
+			r.ArtikelDatenLaden(5);
+			return r.CreateImport().LieferabrufImport(null);
+		}
+
+		/// <summary>J20: a VDA 4905 call-off becomes customer order 4711 with one delivery line of 100 for 2024-03-20.</summary>
+		[Fact]
+		public void VdaLieferabrufWirdAuftrag()
+		{
+			User u = VdaStammdaten();
+			VdaImport(VdaSatz("513", "01", "000000", "00000000", "000000", "".PadLeft(12, '0'), "".PadLeft(10, '0'),
+				"240320", "000000100", "000000"));
+
+			VerkaufsModul.VerkaufsBeleg auftrag = VerkaufsModul.VerkaufsBeleg.LadeAuftrag("4711", 5);
+			Assert.Equal(BelegeModul.BelegTyp.KundenAuftrag, auftrag.BelegTyp);
+			BelegeModul.IArtikelPosition p = Assert.Single(auftrag.ArtikelPositionen);
+			Assert.Equal(3, p.ArtikelID);
+			Assert.Equal(100m, p.Menge);
+			Assert.Equal(new System.DateTime(2024, 3, 20), p.FälligkeitsDatum.Date);
+			Assert.Equal("001", p.Lieferanschrift.VDAwk);
+			Assert.Equal("2", u.Datenbankverbindung.gettext("SELECT letzteNummer FROM VDA4905uenummer WHERE kundeID=5"));
+		}
 	}
 }

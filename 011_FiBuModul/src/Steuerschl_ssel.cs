@@ -26,6 +26,9 @@ namespace FiBuModul
 
 		#endregion
 
+		/// <summary>The kind of key of sales tax (for callers that name it here).</summary>
+		public static readonly SchlüsselArt Mehrwertsteuer = SchlüsselArt.Mehrwertsteuer;
+
 		#region "static"
 
 		/// <summary>

@@ -44,10 +44,19 @@ namespace ArtikelModul
 				faktorEkZuVK = rd.GetDecimal("fpFaktorEKzuVK");
 				if (!rd.IsDBNull("dateErstellt"))
 					erstellungsDatum = rd.GetDateTime("dateErstellt");
+				Version = rd.GetString("aVersion");
+				Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
 			}
 			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM varianten WHERE BasisArtikelID=@id ORDER BY VariantenID LIMIT 1", new Parameter("id", id)))
 				defaultVariante = rd.Read() ? new Artikel(this, rd) : new Artikel(this);
 		}
+
+		/// <summary>The article's version and drawing number.</summary>
+		public string Version { get; set; } = "";
+		public string Zeichnungsnummer { get; set; } = "";
+
+		/// <summary>While true, the variants keep the purchase price read with them (they always do: EKP is read at load).</summary>
+		public bool CacheEKP { get; set; }
 
 		/// <summary>The quantity bought at once.</summary>
 		public decimal EKMenge { get { return ekMenge; } }

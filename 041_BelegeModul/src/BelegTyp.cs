@@ -19,6 +19,7 @@ namespace BelegeModul
 		WaWiVorlage = 13,
 		// Further names the callers use:
 		Einkaufsrechnung = Eingangsrechnung,
+		KundenAuftrag = Auftrag,
 		KASSENBON = KassenBon,
 		/// <summary>Picker filter: every kind of invoice.</summary>
 		AlleRechnungen = 100

@@ -48,7 +48,9 @@ namespace BelegeModul
 		private bool isDeleted;
 		private bool modified;
 		private DataRowLocker locker;
-		private readonly List<IArtikelPosition> positionen = new List<IArtikelPosition>();
+		private readonly List<IPosition> positionen = new List<IPosition>();
+		private readonly Steuerschlüssel[] steuerschlüssel = new Steuerschlüssel[3];
+		private int preisListe;
 
 		/// <summary>The stored document with this key (einkaufbeleg.BelegID).</summary>
 		public Beleg_aus_DB(int belegID) : this(User.Current, belegID)
@@ -112,6 +114,7 @@ namespace BelegeModul
 				verbucht = rd.GetBoolean("bVerbucht");
 				bezahlt = rd.GetBoolean("bBezahlt");
 				bereitsBezahlt = rd.GetDecimal("fpBereitsBezahlt");
+				preisListe = rd.GetInt32("ePreisliste");
 			}
 			positionen.Clear();
 			List<int> ids = new List<int>();
@@ -127,7 +130,7 @@ namespace BelegeModul
 		public int ID { get { return id; } }
 		public BelegTyp BelegTyp { get { return belegTyp; } }
 		public string BelegNummer { get { return belegNummer; } }
-		public string BelegNummer2 { get { return belegNummer2; } }
+		public string BelegNummer2 { get { return belegNummer2; } set { belegNummer2 = value ?? ""; modified = true; } }
 		public FenvitoDate BelegDatum { get { return belegDatum; } }
 		public FenvitoDate Erstellt { get { return erstellt; } }
 
@@ -148,7 +151,10 @@ namespace BelegeModul
 		public Geschäftspartner Geschäftspartner
 		{
 			get { return DatensatzToolkit.IsValidID(geschäftspartnerID) ? Geschäftspartner.CreateGeschäftspartner(geschäftspartnerID) : null; }
+			set { geschäftspartnerID = value == null ? 0 : value.ID; modified = true; }
 		}
+
+		public int PreisListe { get { return preisListe; } set { preisListe = value; modified = true; } }
 
 		public User Bearbeiter { get { return user; } }
 
@@ -159,14 +165,17 @@ namespace BelegeModul
 
 		public ZahlungsArt Zahlungsart { get { return zahlungsart; } }
 
-		/// <summary>The up to three tax keys of the lines, in the order they first occur.</summary>
+		/// <summary>
+		/// The up to three tax keys of the lines, in the order they first occur; while no line has
+		/// one, the document's own (slot 0 set by whoever makes the document).
+		/// </summary>
 		public Steuerschlüssel[] Steuerschlüssel
 		{
 			get
 			{
 				Steuerschlüssel[] st = new Steuerschlüssel[3];
 				int n = 0;
-				foreach (IArtikelPosition p in positionen)
+				foreach (IArtikelPosition p in ArtikelPositionen)
 				{
 					if (p.Steuerschlüssel == null)
 						continue;
@@ -174,7 +183,9 @@ namespace BelegeModul
 					if (i < 0 && n < 3)
 						st[n++] = p.Steuerschlüssel;
 				}
-				return st;
+				if (n > 0)
+					st.CopyTo(steuerschlüssel, 0);
+				return steuerschlüssel;
 			}
 		}
 
@@ -192,7 +203,7 @@ namespace BelegeModul
 			{
 				Steuerschlüssel[] st = Steuerschlüssel;
 				decimal[] w = new decimal[3];
-				foreach (IArtikelPosition p in positionen)
+				foreach (IArtikelPosition p in ArtikelPositionen)
 					if (p.Steuerschlüssel != null && Slot(st, p.Steuerschlüssel) >= 0)
 						w[Slot(st, p.Steuerschlüssel)] += p.GesamtPreisNetto;
 				return w;
@@ -218,7 +229,7 @@ namespace BelegeModul
 			get
 			{
 				decimal s = 0;
-				foreach (IArtikelPosition p in positionen)
+				foreach (IArtikelPosition p in ArtikelPositionen)
 					s += p.GesamtPreisNetto;
 				return s;
 			}
@@ -264,7 +275,20 @@ namespace BelegeModul
 			return Math.Round(wert / k, nachkommastellen, MidpointRounding.AwayFromZero);
 		}
 
-		public IList<IArtikelPosition> ArtikelPositionen { get { return positionen; } }
+		/// <summary>The article lines of the document (a list of their own).</summary>
+		public IList<IArtikelPosition> ArtikelPositionen
+		{
+			get
+			{
+				List<IArtikelPosition> l = new List<IArtikelPosition>();
+				foreach (IPosition p in positionen)
+					if (p is IArtikelPosition)
+						l.Add((IArtikelPosition)p);
+				return l;
+			}
+		}
+
+		public IList<IPosition> Positionen { get { return positionen; } }
 
 		public Kostenstelle DefaultKostenstelle
 		{
@@ -319,13 +343,18 @@ namespace BelegeModul
 			locker = null;
 		}
 
-		/// <summary>Writes the status flags and what was paid.</summary>
+		/// <summary>Writes the second number, partner, price list, the status flags and what was paid, and the lines.</summary>
 		public void Save()
 		{
 			user.Datenbankverbindung.UpdateValues("einkaufbeleg", "BelegID=" + id,
+				new Parameter("aBelegNummer2", belegNummer2),
+				new Parameter("GeschaeftspartnerID", DB_Connection.NullsafeInt(geschäftspartnerID)),
+				new Parameter("ePreisliste", preisListe),
 				new Parameter("bBarzahlung", barzahlung), new Parameter("bGebucht", abgeschlossen),
 				new Parameter("bVerbucht", verbucht), new Parameter("bBezahlt", bezahlt),
 				new Parameter("fpBereitsBezahlt", bereitsBezahlt));
+			foreach (IPosition p in positionen)
+				p.Save();
 			modified = false;
 		}
 

@@ -27,6 +27,15 @@ namespace BelegeModul
 			return erster;
 		}
 
+		/// <summary>Numbers the document's article lines 1, 2, … in their order (stored with the lines).</summary>
+		public static void PositionenNeuNummerieren(IBeleg beleg, PosNummerierungsOptionen optionen)
+		{
+			int n = 0;
+			foreach (IPosition p in beleg.Positionen)
+				if (p is IArtikelPosition)
+					((IArtikelPosition)p).BelegPosition = ++n;
+		}
+
 		/// <summary>The document with this key (einkaufbeleg.BelegID).</summary>
 		public static IBeleg BelegLaden(User user, int belegID)
 		{

@@ -41,6 +41,10 @@ namespace BelegeModul
 		/// <summary>An amount in the document's currency converted into the tenant's, rounded to the places given.</summary>
 		decimal Wert_BW2MW(decimal wert, int nachkommastellen, WährungsModul.Währung währung);
 		System.Collections.Generic.IList<IArtikelPosition> ArtikelPositionen { get; }
+		/// <summary>All positions of the document, in their order; lines added here are stored with the document.</summary>
+		System.Collections.Generic.IList<IPosition> Positionen { get; }
+		/// <summary>The price list (0-5) the document's prices come from.</summary>
+		int PreisListe { get; }
 		FiBuModul.Kostenstelle DefaultKostenstelle { get; }
 		FiBuModul.Kostenstelle DefaultKostenträger { get; }
 		/// <summary>The second and third cost centre the document is split over.</summary>

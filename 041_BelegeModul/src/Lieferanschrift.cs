@@ -22,6 +22,48 @@ namespace BelegeModul
 			this.anschrift = anschrift;
 		}
 
+		/// <summary>The stored delivery address with this key, or null.</summary>
+		public static Lieferanschrift Laden(IBeleg beleg, int id)
+		{
+			foreach (Lieferanschrift l in Laden(beleg, "LieferanschriftID=@id", id))
+				return l;
+			return null;
+		}
+
+		/// <summary>The delivery addresses stored for the document.</summary>
+		public static System.Collections.Generic.List<Lieferanschrift> LadeAlle(IBeleg beleg)
+		{
+			return Laden(beleg, "BelegID=@id", beleg.ID);
+		}
+
+		private static System.Collections.Generic.List<Lieferanschrift> Laden(IBeleg beleg, string bedingung, int id)
+		{
+			System.Collections.Generic.List<Lieferanschrift> liste = new System.Collections.Generic.List<Lieferanschrift>();
+			System.Collections.Generic.List<int[]> zeilen = new System.Collections.Generic.List<int[]>();
+			System.Collections.Generic.List<string[]> codes = new System.Collections.Generic.List<string[]>();
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM lieferanschrift WHERE " + bedingung + " ORDER BY LieferanschriftID", new Parameter("id", id)))
+				while (rd.Read())
+				{
+					zeilen.Add(new int[] { rd.GetInt32("LieferanschriftID"), rd.GetInt32("AnschriftID"), rd.GetInt32("AnsprechpartnerID"), rd.GetInt32("KundenID") });
+					codes.Add(new string[] { rd.GetString("aVDAwk"), rd.GetString("aVDAas") });
+				}
+			for (int i = 0; i < zeilen.Count; i++)
+			{
+				int[] z = zeilen[i];
+				Lieferanschrift l = new Lieferanschrift(beleg, DatensatzToolkit.IsValidID(z[1]) ? new Anschrift(z[1]) : null);
+				l.id = z[0];
+				if (DatensatzToolkit.IsValidID(z[2]))
+					l.Ansprechpartner = new GeschäftspartnerModul.Ansprechpartner(User.Current, z[2]);
+				if (DatensatzToolkit.IsValidID(z[3]))
+					l.geschäftspartner = GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(z[3]);
+				l.VDAwk = codes[i][0];
+				l.VDAas = codes[i][1];
+				liste.Add(l);
+			}
+			return liste;
+		}
+
 		public int ID
 		{
 			get { return id; }

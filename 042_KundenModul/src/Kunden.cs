@@ -92,6 +92,18 @@ namespace KundenModul
 			locker = new DataRowLocker(User.Current, "kunden", "KundenID", id);
 		}
 
+		/// <summary>The customer as a business partner (same row of kunden).</summary>
+		public static implicit operator Geschäftspartner(Kunden kunde)
+		{
+			return kunde == null ? null : Geschäftspartner.CreateGeschäftspartner(kunde.ID);
+		}
+
+		/// <summary>The business partner as a customer (same row of kunden).</summary>
+		public static explicit operator Kunden(Geschäftspartner gp)
+		{
+			return gp == null ? null : new Kunden(gp.ID);
+		}
+
 		public int ID { get { return id; } }
 
 		public int Nummer { get { return nummer; } set { nummer = value; } }

@@ -27,5 +27,8 @@ namespace VDA
 		WindowsControlLibrary.Einheit Einheit { get; }
 		bool Importieren { get; set; }
 		string Meldung { get; set; }
+		FiBuModul.Steuerschlüssel Steuerschlüssel { get; }
+		/// <summary>Tax keys of the call-off by kind of key (first one wins).</summary>
+		List<KeyValuePair<FiBuModul.SchlüsselArt, VDAsteuerschlüssel>> Steuerschlüsselliste { get; }
 	}
 }

@@ -274,6 +274,20 @@ namespace VDA
 			}
 		}
 
+		/// <summary>
+		/// The tax key of the call-off and the keys by kind: a VDA 4905 record carries none, so
+		/// the order line takes the sales standard key.
+		/// </summary>
+		public FiBuModul.Steuerschlüssel Steuerschlüssel
+		{
+			get { return null; }
+		}
+
+		public List<KeyValuePair<FiBuModul.SchlüsselArt,VDAsteuerschlüssel>> Steuerschlüsselliste
+		{
+			get { return new List<KeyValuePair<FiBuModul.SchlüsselArt,VDAsteuerschlüssel>>(); }
+		}
+
 		#endregion
 	}
 

@@ -1,4 +1,5 @@
 using Fenvito.Globalization;
+using VerkaufsModul;
 
 namespace VDA {
 	/// <summary>

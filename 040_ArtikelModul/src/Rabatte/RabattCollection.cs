@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+
+namespace ArtikelModul.Rabatte
+{
+	/// <summary>The price agreements (table rabatte) that apply to a case.</summary>
+	public class RabattCollection
+	{
+		private readonly List<Rabatt> rabatte = new List<Rabatt>();
+
+		public Rabatt[] Rabatte
+		{
+			get { return rabatte.ToArray(); }
+		}
+
+		/// <summary>
+		/// The sales price agreements for a document line's article at this quantity and date: the
+		/// partner's own first, then the general ones (no partner); of each the one from the
+		/// highest quantity reached first.
+		/// </summary>
+		public static RabattCollection BelegPositionsrabatte(BelegeModul.IArtikelPosition position, decimal menge, GeschäftspartnerModul.Geschäftspartner gp, DateTime datum)
+		{
+			RabattCollection c = new RabattCollection();
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM rabatte WHERE variantenID=@a AND eWaWiBereich=@b AND (KundenID=@k OR KundenID IS NULL) " +
+				"AND IFNULL(fpAbMenge,0)<=@m AND (dateVon IS NULL OR dateVon<=@d) AND (dateBis IS NULL OR dateBis>=@d) " +
+				"ORDER BY KundenID IS NULL, fpAbMenge DESC",
+				new Parameter("a", position.ArtikelID), new Parameter("b", WaWiBereich.Verkauf.ID),
+				new Parameter("k", gp == null ? 0 : gp.ID), new Parameter("m", menge), new Parameter("d", datum.Date)))
+				while (rd.Read())
+				{
+					Rabatt r = new Rabatt(c);
+					for (int i = 0; i < 6; i++)
+						r.Preisliste[i] = rd.GetDecimal("fpPL" + (i + 1));
+					c.rabatte.Add(r);
+				}
+			return c;
+		}
+	}
+}

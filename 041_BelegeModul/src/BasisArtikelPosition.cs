@@ -1,0 +1,301 @@
+using System;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+using FiBuModul;
+
+namespace BelegeModul
+{
+	/// <summary>
+	/// An article line of a document (table einkaufartikelpositionen, which holds the lines of
+	/// sales and purchase documents): article, quantity and unit, prices, due date, delivery
+	/// address, the customer's order data, the account and tax key it is booked with, cost centre
+	/// and cost unit. A new line gets its row on its first Save.
+	/// </summary>
+	public class BasisArtikelPosition : IArtikelPosition
+	{
+		private readonly User user;
+		private readonly IBeleg beleg;
+		private int id;
+		private PositionsTyp positionsTyp;
+		private int sachkontoID;
+		private int steuerschlüsselID;
+		private int kostenstelleID;
+		private int kostenträgerID;
+		private decimal menge;
+		private decimal einzelPreis;
+		private decimal ekp;
+		private string belegPositionsNummer = "";
+		private int artikelID;
+		private ArtikelModul.Artikel artikel;
+		private int lieferanschriftID;
+		private Lieferanschrift lieferanschrift;
+
+		/// <summary>A new line of the document, not stored yet.</summary>
+		public BasisArtikelPosition(IBeleg beleg, PositionsTyp typ)
+		{
+			user = User.Current;
+			this.beleg = beleg;
+			positionsTyp = typ;
+		}
+
+		/// <summary>The stored line with this key.</summary>
+		protected BasisArtikelPosition(User user, IBeleg beleg, int id)
+		{
+			this.user = user;
+			this.beleg = beleg;
+			this.id = id;
+			using (IDataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM einkaufartikelpositionen WHERE EinkaufArtikelPositionenID=@id", new Parameter("id", id)))
+			{
+				if (!rd.Read())
+					throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Position {0} nicht gefunden", id));
+				positionsTyp = (PositionsTyp)rd.GetInt32("ePositionsTyp");
+				sachkontoID = rd.GetInt32("SachkontoID");
+				steuerschlüsselID = rd.GetInt32("SteuerschluesselID");
+				kostenstelleID = rd.GetInt32("KostenstelleID");
+				kostenträgerID = rd.GetInt32("KostentraegerID");
+				menge = rd.GetDecimal("fpMenge");
+				einzelPreis = rd.GetDecimal("fpEinzelPreis");
+				ekp = rd.GetDecimal("fpEKP");
+				belegPositionsNummer = rd.GetString("aBelegPositionsNummer");
+				artikelID = rd.GetInt32("VariantenID");
+				ArtikelNummer = rd.GetString("aArtikelNummer");
+				ArtikelNummer2 = rd.GetString("aArtikelNummer2");
+				Bezeichnung1 = rd.GetString("aBez1");
+				Bezeichnung2 = rd.GetString("aBez2");
+				Version = rd.GetString("aVersion");
+				Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
+				Einheit = rd.GetString("aEinheit");
+				FälligkeitsDatum = rd.GetFenvitoDate("dateFaellig");
+				lieferanschriftID = rd.GetInt32("LieferanschriftID");
+				Bestellnummer = rd.GetString("aBestellnummer");
+				ZeichenKunde = rd.GetString("aZeichenKunde");
+				LagerKunde = rd.GetString("aLagerKunde");
+				VDAverwSchl = (VDA.VDAverwendungsschlüssel)rd.GetInt32("eVDAverwSchl");
+				Notizen = rd.GetString("aNotizen");
+			}
+		}
+
+		/// <summary>A copy of another line (stored at once), in the document given.</summary>
+		protected BasisArtikelPosition(User user, IBeleg beleg, IArtikelPosition quelle)
+		{
+			this.user = user;
+			this.beleg = beleg;
+			BasisArtikelPosition q = quelle as BasisArtikelPosition;
+			if (q != null)
+			{
+				positionsTyp = q.positionsTyp;
+				sachkontoID = q.sachkontoID;
+				steuerschlüsselID = q.steuerschlüsselID;
+				kostenstelleID = q.kostenstelleID;
+				kostenträgerID = q.kostenträgerID;
+				menge = q.menge;
+				artikelID = q.artikelID;
+				ArtikelNummer = q.ArtikelNummer;
+				ArtikelNummer2 = q.ArtikelNummer2;
+				Bezeichnung1 = q.Bezeichnung1;
+				Bezeichnung2 = q.Bezeichnung2;
+				Version = q.Version;
+				Zeichnungsnummer = q.Zeichnungsnummer;
+				Einheit = q.Einheit;
+				FälligkeitsDatum = q.FälligkeitsDatum;
+				Bestellnummer = q.Bestellnummer;
+				ZeichenKunde = q.ZeichenKunde;
+				LagerKunde = q.LagerKunde;
+				VDAverwSchl = q.VDAverwSchl;
+				Notizen = q.Notizen;
+			}
+			einzelPreis = quelle.EinzelPreis;
+			ekp = quelle.EKP;
+			vorgängerID = q == null ? 0 : q.id;
+			Save();
+		}
+
+		private int vorgängerID;
+
+		public int ID { get { return id; } }
+		public IBeleg Beleg { get { return beleg; } }
+		public PositionsTyp PositionsTyp { get { return positionsTyp; } }
+
+		/// <summary>The line's number as shown on the document.</summary>
+		public string BelegPositionsNummer { get { return belegPositionsNummer; } }
+
+		public int BelegPosition
+		{
+			get
+			{
+				int n;
+				return int.TryParse(belegPositionsNummer, out n) ? n : 0;
+			}
+			set { belegPositionsNummer = value.ToString(); }
+		}
+
+		public IKontoInterface FiBuKonto
+		{
+			get { return DatensatzToolkit.IsValidID(sachkontoID) ? KontoFactory.CreateKonto(sachkontoID, KontoArt.Sachkonto) : null; }
+		}
+
+		public Steuerschlüssel Steuerschlüssel
+		{
+			get { return DatensatzToolkit.IsValidID(steuerschlüsselID) ? new Steuerschlüssel(user, steuerschlüsselID) : null; }
+			set { steuerschlüsselID = value == null ? 0 : value.ID; }
+		}
+
+		public Kostenstelle Kostenstelle
+		{
+			get { return DatensatzToolkit.IsValidID(kostenstelleID) ? new Kostenstelle(user, kostenstelleID) : null; }
+		}
+
+		public Kostenstelle Kostenträger
+		{
+			get { return DatensatzToolkit.IsValidID(kostenträgerID) ? new Kostenstelle(user, kostenträgerID) : null; }
+		}
+
+		/// <summary>Quantity times unit price, rounded to cents.</summary>
+		public decimal GesamtPreisNetto { get { return FMath.Round(menge * einzelPreis); } }
+
+		public decimal GesamtPreisBrutto
+		{
+			get
+			{
+				Steuerschlüssel st = Steuerschlüssel;
+				return st == null ? GesamtPreisNetto : FMath.Round(FMath.NettoSteuernAufschlagen(GesamtPreisNetto, st.Steuersatz));
+			}
+		}
+
+		public decimal EinzelPreis { get { return einzelPreis; } set { einzelPreis = value; } }
+		public decimal EKP { get { return ekp; } set { ekp = value; } }
+		public decimal Menge { get { return menge; } set { menge = value; } }
+
+		public ArtikelModul.Artikel Artikel
+		{
+			get
+			{
+				if (artikel == null && DatensatzToolkit.IsValidID(artikelID))
+					artikel = ArtikelModul.Artikel.Load(artikelID);
+				return artikel;
+			}
+			set
+			{
+				artikel = value;
+				artikelID = value == null ? 0 : value.ID;
+			}
+		}
+
+		public int ArtikelID { get { return artikelID; } }
+		public string ArtikelNummer { get; set; } = "";
+		public string ArtikelNummer2 { get; set; } = "";
+		public string Bezeichnung1 { get; set; } = "";
+		public string Bezeichnung2 { get; set; } = "";
+		public string Version { get; set; } = "";
+		public string Zeichnungsnummer { get; set; } = "";
+		public string Einheit { get; set; } = "";
+		public FenvitoDate FälligkeitsDatum { get; set; }
+		public string Bestellnummer { get; set; } = "";
+		public string ZeichenKunde { get; set; } = "";
+		public string LagerKunde { get; set; } = "";
+		public VDA.VDAverwendungsschlüssel VDAverwSchl { get; set; }
+		public string Notizen { get; set; } = "";
+		public bool Markiert { get; set; }
+
+		public Lieferanschrift Lieferanschrift
+		{
+			get
+			{
+				if (lieferanschrift == null && DatensatzToolkit.IsValidID(lieferanschriftID))
+					lieferanschrift = Lieferanschrift.Laden(beleg, lieferanschriftID);
+				return lieferanschrift;
+			}
+			set
+			{
+				lieferanschrift = value;
+				lieferanschriftID = value == null ? 0 : value.ID;
+			}
+		}
+
+		/// <summary>The document's partner.</summary>
+		public GeschäftspartnerModul.Geschäftspartner ZugeordneterGeschäftspartner
+		{
+			get { return beleg == null ? null : beleg.Geschäftspartner; }
+		}
+
+		public bool HatFolgeposition
+		{
+			get
+			{
+				return id != 0 && user.Datenbankverbindung.gettext(
+					"SELECT EinkaufArtikelPositionenID FROM einkaufartikelpositionen WHERE VorgaengerPositionID=@id LIMIT 1",
+					new Parameter("id", id)) != null;
+			}
+		}
+
+		public decimal InRechnung
+		{
+			get { return Folgemenge(" AND b.BelegTyp=" + (int)BelegTyp.Ausgangsrechnung); }
+		}
+
+		public decimal AbgerufeneMenge
+		{
+			get { return Folgemenge(""); }
+		}
+
+		private decimal Folgemenge(string bedingung)
+		{
+			if (id == 0)
+				return 0;
+			return Convert.ToDecimal(user.Datenbankverbindung.gettext(
+				"SELECT IFNULL(SUM(p.fpMenge),0) FROM einkaufartikelpositionen p JOIN einkaufbeleg b ON b.BelegID=p.BelegID WHERE p.VorgaengerPositionID=@id" + bedingung,
+				new Parameter("id", id)), System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// Books the line's goods in or out of stock. Only delivery documents move goods; the
+		/// document kinds there are (orders, invoices, purchase documents) book nothing here.
+		/// </summary>
+		public void LagerBebuchen()
+		{
+		}
+
+		/// <summary>Deletes the line's row.</summary>
+		/// <param name="lagerbuchungenStornieren">Reverse its stock bookings (it has none: see LagerBebuchen).</param>
+		/// <param name="nachfragen">Ask first (nothing is asked here).</param>
+		/// <param name="ausBelegEntfernen">Also take it out of its document's positions.</param>
+		public void Delete(bool lagerbuchungenStornieren, bool nachfragen, bool ausBelegEntfernen)
+		{
+			if (id != 0)
+				user.Datenbankverbindung.nonquery("DELETE FROM einkaufartikelpositionen WHERE EinkaufArtikelPositionenID=@id", new Parameter("id", id));
+			id = 0;
+			if (ausBelegEntfernen && beleg != null)
+				beleg.Positionen.Remove(this);
+		}
+
+		/// <summary>Writes the line (a new one gets its row).</summary>
+		public void Save()
+		{
+			DB_Connection db = user.Datenbankverbindung;
+			if (id == 0)
+				id = db.InsertValues_ID("einkaufartikelpositionen", new Parameter("BelegID", beleg.ID),
+					new Parameter("VorgaengerPositionID", DB_Connection.NullsafeInt(vorgängerID)));
+			if (lieferanschrift != null)
+				lieferanschriftID = lieferanschrift.ID;
+			db.UpdateValues("einkaufartikelpositionen", "EinkaufArtikelPositionenID=" + id,
+				new Parameter("ePositionsTyp", (int)positionsTyp),
+				new Parameter("SachkontoID", DB_Connection.NullsafeInt(sachkontoID)),
+				new Parameter("SteuerschluesselID", DB_Connection.NullsafeInt(steuerschlüsselID)),
+				new Parameter("KostenstelleID", DB_Connection.NullsafeInt(kostenstelleID)),
+				new Parameter("KostentraegerID", DB_Connection.NullsafeInt(kostenträgerID)),
+				new Parameter("fpMenge", menge), new Parameter("fpEinzelPreis", einzelPreis), new Parameter("fpEKP", ekp),
+				new Parameter("aBelegPositionsNummer", belegPositionsNummer),
+				new Parameter("VariantenID", DB_Connection.NullsafeInt(artikelID)),
+				new Parameter("aArtikelNummer", ArtikelNummer ?? ""), new Parameter("aArtikelNummer2", ArtikelNummer2 ?? ""),
+				new Parameter("aBez1", Bezeichnung1 ?? ""), new Parameter("aBez2", Bezeichnung2 ?? ""),
+				new Parameter("aVersion", Version ?? ""), new Parameter("aZeichnungsnummer", Zeichnungsnummer ?? ""),
+				new Parameter("aEinheit", Einheit ?? ""),
+				new Parameter("dateFaellig", FälligkeitsDatum == null ? (object)DBNull.Value : FälligkeitsDatum.Date),
+				new Parameter("LieferanschriftID", DB_Connection.NullsafeInt(lieferanschriftID)),
+				new Parameter("aBestellnummer", Bestellnummer ?? ""), new Parameter("aZeichenKunde", ZeichenKunde ?? ""),
+				new Parameter("aLagerKunde", LagerKunde ?? ""), new Parameter("eVDAverwSchl", (int)VDAverwSchl),
+				new Parameter("aNotizen", Notizen ?? ""));
+		}
+	}
+}

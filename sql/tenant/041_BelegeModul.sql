@@ -1,0 +1,38 @@
+-- The document model (041_BelegeModul, 102_VerkaufsModul) as the VDA 4905 import drives it: the
+-- lines of sales orders (article, unit, due date, delivery address, the customer's order data,
+-- the line they were carried over from), the price list and confirmed delivery date of a
+-- document, the article's version and drawing number, and the sales price agreements.
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS ePreisliste INT NOT NULL DEFAULT 0;
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS dateLiefertermin DATETIME NULL;
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS ePositionsTyp INT NOT NULL DEFAULT 0;
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS VariantenID INT NULL;
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aArtikelNummer VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aArtikelNummer2 VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aBez1 VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aBez2 VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aVersion VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aZeichnungsnummer VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aEinheit VARCHAR(32) NOT NULL DEFAULT '';
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS dateFaellig DATETIME NULL;
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS LieferanschriftID INT NULL;
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aBestellnummer VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aZeichenKunde VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aLagerKunde VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS eVDAverwSchl INT NOT NULL DEFAULT 0;
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aNotizen TEXT NULL;
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS VorgaengerPositionID INT NULL;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aVersion VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aZeichnungsnummer VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS KundenID INT NULL;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpAbMenge DECIMAL(18,4) NULL;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS dateVon DATETIME NULL;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS dateBis DATETIME NULL;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS eWaWiBereich INT NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpPL1 DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpPL2 DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpPL3 DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpPL4 DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpPL5 DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpPL6 DECIMAL(18,4) NOT NULL DEFAULT 0;
+-- The contact title's display flag the VDA 4905 import reads with the unloading points' contacts.
+ALTER TABLE titel ADD COLUMN IF NOT EXISTS bAnzeigen TINYINT(1) NOT NULL DEFAULT 0;

@@ -240,7 +240,7 @@ namespace Fenvito.Tests
 			// the standard sales tax key the orders take comes from the ledger set-up
 			User u = BuchungModulTests.Einrichten();
 			Datenbank.Sql("DELETE FROM kunden WHERE KundenID=5; DELETE FROM ansprechpartner WHERE KundenID=5; DELETE FROM einkaufbeleg;"
-				+ "DELETE FROM einkaufartikelpositionen; DELETE FROM lieferanschrift; DELETE FROM VDA4905artikelzuordnung; DELETE FROM VDA4905uenummer;"
+				+ "DELETE FROM einkaufartikelpositionen; DELETE FROM lieferanschrift; DELETE FROM VDA4905artikelzuordnung; DELETE FROM VDA4905uenummer; DELETE FROM VDA4905gpzuordnung;"
 				+ "DELETE FROM varianten WHERE VariantenID=3; DELETE FROM basisartikel WHERE BasisArtikelID=3;"
 				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1) VALUES (5,10005,1,'Abrufer AG','Abrufer AG');"
 				+ "INSERT IGNORE INTO anrede (AnredeID,aAnrede) VALUES (1,'Herr'); INSERT IGNORE INTO titel (TitelID,aTitel) VALUES (1,'');"
@@ -277,6 +277,43 @@ namespace Fenvito.Tests
 			Assert.Equal(new System.DateTime(2024, 3, 20), p.FälligkeitsDatum.Date);
 			Assert.Equal("001", p.Lieferanschrift.VDAwk);
 			Assert.Equal("2", u.Datenbankverbindung.gettext("SELECT letzteNummer FROM VDA4905uenummer WHERE kundeID=5"));
+		}
+
+		/// <summary>A second call-off for the same date changes the quantity of the order's line instead of adding one.</summary>
+		[Fact]
+		public void VdaZweiterAbrufÄndertDiePosition()
+		{
+			VdaStammdaten();
+			VdaImport(VdaSatz("513", "01", "000000", "00000000", "000000", "".PadLeft(12, '0'), "".PadLeft(10, '0'),
+				"240320", "000000100", "000000"));
+			string meldung = VdaImport(VdaSatz("513", "01", "000000", "00000000", "000000", "".PadLeft(12, '0'), "".PadLeft(10, '0'),
+				"240320", "000000150", "000000"));
+
+			BelegeModul.IArtikelPosition p = Assert.Single(VerkaufsModul.VerkaufsBeleg.LadeAuftrag("4711", 5).ArtikelPositionen);
+			Assert.Equal(150m, p.Menge);
+			Assert.Contains("Es wurden bestehende Auftragspositionen verändert.", meldung);
+		}
+
+		/// <summary>
+		/// The call-off dialog takes the customer stored for the file's customer and supplier
+		/// number and offers OK once each part number has its article and each unloading point its address.
+		/// </summary>
+		[Fact]
+		public void VdaDialogFindetKundenUndGibtImportFrei()
+		{
+			VdaStammdaten();
+			VDA.VDA4905 r = new VDA.VDA4905();
+			r.LoadString(VdaDatei(VdaSatz("513", "01", "000000", "00000000", "000000", "".PadLeft(12, '0'), "".PadLeft(10, '0'),
+				"240320", "000000100", "000000")));
+			Datenbank.Sql("INSERT INTO VDA4905gpzuordnung (kundenID,aKundennummer,aLieferantennummer) VALUES (5,'" + r.Kundennummer + "','" + r.Lieferantennummer + "');",
+				Datenbank.Tenant);
+
+			using (VDA.VDA4905dialog d = new VDA.VDA4905dialog())
+			{
+				d.Initialize(r);
+				Assert.Equal(5, r.KundenID);
+				Assert.True(((Button)d.AcceptButton).Enabled);
+			}
 		}
 	}
 }

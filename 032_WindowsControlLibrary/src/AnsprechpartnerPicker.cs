@@ -23,6 +23,9 @@ namespace WindowsControlLibrary
 
 		public GeschäftspartnerModul.BelegArt BelegArt { get; set; }
 
+		/// <summary>The button that opens the partner's window is offered.</summary>
+		public bool GeschäftspartnerFormularButtonEnabled { get; set; }
+
 		/// <summary>The partner whose contact persons are offered.</summary>
 		public Geschäftspartner Firma { get; set; }
 	}

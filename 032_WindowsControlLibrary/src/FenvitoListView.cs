@@ -61,10 +61,29 @@ namespace WindowsControlLibrary
 			spaltenTypen = typen;
 		}
 
+		/// <summary>The sort order is taken from the user's stored settings (off: as filled).</summary>
+		public bool SortierreihenfolgeAusDB { get; set; } = true;
+
+		/// <summary>A click on a column header sorts the list itself (off: only HeaderClicked is raised, the owner sorts).</summary>
+		public bool SortOnHeaderClick { get; set; } = true;
+
+		/// <summary>Raised after a click on a column header, AusgewählteSpalte and SortierungAufsteigend set.</summary>
+		public event EventHandler HeaderClicked;
+
+		/// <summary>The column last clicked (-1: none yet).</summary>
+		public int AusgewählteSpalte { get; private set; } = -1;
+
+		/// <summary>Ascending, unless the same column was clicked again (each click turns it).</summary>
+		public bool SortierungAufsteigend { get; private set; } = true;
+
 		protected override void OnColumnClick(ColumnClickEventArgs e)
 		{
 			base.OnColumnClick(e);
-			if (!AllowSorting)
+			SortierungAufsteigend = e.Column != AusgewählteSpalte || !SortierungAufsteigend;
+			AusgewählteSpalte = e.Column;
+			if (HeaderClicked != null)
+				HeaderClicked(this, EventArgs.Empty);
+			if (!AllowSorting || !SortOnHeaderClick)
 				return;
 			absteigend = e.Column == sortSpalte && !absteigend;
 			sortSpalte = e.Column;

@@ -45,6 +45,18 @@ namespace WindowsControlLibrary
 			this.nummer = nummer;
 		}
 
+		/// <summary>The number holds other characters than digits.</summary>
+		public bool IsAlpha
+		{
+			get
+			{
+				foreach (char c in nummer ?? "")
+					if (!char.IsDigit(c))
+						return true;
+				return false;
+			}
+		}
+
 		public string Nummer
 		{
 			get { return nummer; }

@@ -83,6 +83,19 @@ namespace ArtikelModul
 			}
 		}
 
+		/// <summary>Caching of Load (CacheDataFromDB), whose variants come with their prices.</summary>
+		public static bool CacheDataFromDBmitPreisen
+		{
+			get { return CacheDataFromDB; }
+			set { CacheDataFromDB = value; }
+		}
+
+		/// <summary>The article number proposed for a new article: the next running number of the variants.</summary>
+		public static LaufnummerAlpha ArtikelNummerVorschlagen()
+		{
+			return new LaufnummerAlpha("Artikelnummer", "varianten", "aArtikelNummer");
+		}
+
 		/// <summary>Stores the customer's material number (VDA 4905) for a variant of this customer.</summary>
 		public static void SetVDAsachnummer(int variantenID, int kundenID, string sachnummer)
 		{

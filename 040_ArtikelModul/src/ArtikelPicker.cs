@@ -17,6 +17,16 @@ namespace ArtikelModul
 		public bool ArtikelValidieren { get; set; }
 		public bool BezeichnungVisible { get; set; }
 
+		/// <summary>Raised when the picked article changes.</summary>
+		public event System.EventHandler AuswahlGeändert;
+
+		/// <summary>Width of the number field.</summary>
+		public int TextBoxWidth
+		{
+			get { return Width; }
+			set { Width = value; }
+		}
+
 		public Artikel Artikel
 		{
 			get { return artikel; }
@@ -25,6 +35,8 @@ namespace ArtikelModul
 				artikel = value;
 				if (value != null)
 					Text = value.Artikelnummer;
+				if (AuswahlGeändert != null)
+					AuswahlGeändert(this, System.EventArgs.Empty);
 			}
 		}
 
@@ -43,15 +55,17 @@ namespace ArtikelModul
 		protected override void OnValidating(CancelEventArgs e)
 		{
 			base.OnValidating(e);
+			Artikel alt = artikel;
 			artikel = null;
-			if (!ArtikelValidieren || User == null || Text == "")
-				return;
-			using (DataReaderEx rd = User.Datenbankverbindung.getResultReaderEx(
-				"SELECT VariantenID, aArtikelNummer FROM varianten WHERE aArtikelNummer = @nr", new Parameter("@nr", Text)))
-			{
-				if (rd.Read())
-					artikel = new Artikel(rd.GetInt32("VariantenID"), rd.GetString("aArtikelNummer"));
-			}
+			if (ArtikelValidieren && User != null && Text != "")
+				using (DataReaderEx rd = User.Datenbankverbindung.getResultReaderEx(
+					"SELECT VariantenID, aArtikelNummer FROM varianten WHERE aArtikelNummer = @nr", new Parameter("@nr", Text)))
+				{
+					if (rd.Read())
+						artikel = new Artikel(rd.GetInt32("VariantenID"), rd.GetString("aArtikelNummer"));
+				}
+			if ((alt == null ? 0 : alt.ID) != (artikel == null ? 0 : artikel.ID) && AuswahlGeändert != null)
+				AuswahlGeändert(this, System.EventArgs.Empty);
 		}
 	}
 }

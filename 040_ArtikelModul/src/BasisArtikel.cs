@@ -46,9 +46,36 @@ namespace ArtikelModul
 					erstellungsDatum = rd.GetDateTime("dateErstellt");
 				Version = rd.GetString("aVersion");
 				Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
+				VKEinheit = rd.GetString("aVKEinheit");
+				SerienNrVerw = (SerienNrVerw)rd.GetInt32("eSerienNrVerw");
+				ChargenNrVerw = (ChargenNrVerw)rd.GetInt32("eChargenNrVerw");
+				ZeichnungsNrVerw = (ZeichnungsNrVerw)rd.GetInt32("eZeichnungsNrVerw");
+				kurzBeschrID = rd.GetInt32("kurzbeschrid");
 			}
 			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM varianten WHERE BasisArtikelID=@id ORDER BY VariantenID LIMIT 1", new Parameter("id", id)))
 				defaultVariante = rd.Read() ? new Artikel(this, rd) : new Artikel(this);
+		}
+
+		/// <summary>The unit the article is sold in.</summary>
+		public string VKEinheit { get; set; } = "";
+
+		/// <summary>Whether serial numbers, batch numbers and drawing numbers are kept for the article.</summary>
+		public SerienNrVerw SerienNrVerw { get; set; }
+		public ChargenNrVerw ChargenNrVerw { get; set; }
+		public ZeichnungsNrVerw ZeichnungsNrVerw { get; set; }
+
+		private int kurzBeschrID;
+		private MehrsprachenText kurzBeschreibung;
+
+		/// <summary>The short description in its languages (kurzbeschrid; a new article gets an empty one).</summary>
+		public MehrsprachenText KurzBeschreibung
+		{
+			get
+			{
+				if (kurzBeschreibung == null)
+					kurzBeschreibung = DatensatzToolkit.IsValidID(kurzBeschrID) ? new MehrsprachenText(user, kurzBeschrID) : new MehrsprachenText(user);
+				return kurzBeschreibung;
+			}
 		}
 
 		/// <summary>The article's version and drawing number.</summary>
@@ -62,7 +89,7 @@ namespace ArtikelModul
 		public decimal EKMenge { get { return ekMenge; } }
 
 		/// <summary>The unit it is bought in.</summary>
-		public string EKEinheit { get { return ekEinheit; } }
+		public string EKEinheit { get { return ekEinheit; } set { ekEinheit = value ?? ""; } }
 
 		/// <summary>Sales units per purchase unit.</summary>
 		public decimal FaktorEkZuVK { get { return faktorEkZuVK; } }
@@ -149,6 +176,16 @@ namespace ArtikelModul
 		{
 			if (id == 0)
 				id = user.Datenbankverbindung.InsertValues_ID("basisartikel", new Parameter("UserID", user.UserID));
+			if (kurzBeschreibung != null)
+			{
+				kurzBeschreibung.Save();
+				kurzBeschrID = kurzBeschreibung.ID;
+			}
+			user.Datenbankverbindung.UpdateValues("basisartikel", "BasisArtikelID=" + id,
+				new Parameter("aVKEinheit", VKEinheit ?? ""), new Parameter("aEKEinheit", ekEinheit),
+				new Parameter("eSerienNrVerw", (int)SerienNrVerw), new Parameter("eChargenNrVerw", (int)ChargenNrVerw),
+				new Parameter("eZeichnungsNrVerw", (int)ZeichnungsNrVerw),
+				new Parameter("kurzbeschrid", DB_Connection.NullsafeInt(kurzBeschrID)));
 			defaultVariante.Save();
 		}
 	}

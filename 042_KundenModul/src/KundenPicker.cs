@@ -18,6 +18,37 @@ namespace KundenModul
 
 		public event EventHandler ContentChanged;
 
+		/// <summary>Raised when the picked customer changes.</summary>
+		public event EventHandler AuswahlGeändert;
+
+		private Kunden kunde;
+
+		/// <summary>The picked customer (null: none); when KundeValidieren, the number typed picks it on leaving the field.</summary>
+		public Kunden Kunde
+		{
+			get { return kunde; }
+			set
+			{
+				kunde = value;
+				if (value != null)
+					tbNummer.Text = value.Nummer.ToString();
+				if (AuswahlGeändert != null)
+					AuswahlGeändert(this, EventArgs.Empty);
+			}
+		}
+
+		protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
+		{
+			base.OnValidating(e);
+			if (!KundeValidieren)
+				return;
+			string id = tbNummer.Text.Trim() == "" ? null : Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
+				"SELECT KundenID FROM kunden WHERE Nummer=@n", new Parameter("n", tbNummer.Text.Trim()));
+			int neu = id == null ? 0 : int.Parse(id);
+			if (neu != (kunde == null ? 0 : kunde.ID))
+				Kunde = neu == 0 ? null : new Kunden(neu);
+		}
+
 		/// <summary>No customer may be chosen.</summary>
 		public bool AllowEmpty { get; set; }
 

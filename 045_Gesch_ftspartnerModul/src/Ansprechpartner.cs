@@ -61,7 +61,29 @@ namespace GeschäftspartnerModul
 			}
 		}
 
-		/// <summary>Salutation, first and last name.</summary>
+		/// <summary>Reads the contact person's row again (after others changed it).</summary>
+		public void Reload()
+		{
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM ansprechpartner WHERE AnsprechpartnerID=@id", new Parameter("id", id)))
+			{
+				if (!rd.Read())
+					return;
+				anrede = rd.GetString("aAnrede");
+				vorname = rd.GetString("aVorname");
+				nachname = rd.GetString("aNachname");
+				sprache = rd.GetString("aSprache");
+				standard = rd.GetBoolean("bStandard");
+				Lesen(rd);
+			}
+		}
+
+		/// <summary>Stores the VDA plant/unloading-point code the contact person stands for ("" for none).</summary>
+		public void SaveCode(string code)
+		{
+			User.Current.Datenbankverbindung.UpdateValues("ansprechpartner", "AnsprechpartnerID=" + id, new Parameter("aVDAcode", code ?? ""));
+		}
+
 		/// <summary>The display name from its parts; the title only when it is to be shown.</summary>
 		public static string GetVollName(string anrede, string vorname, string name, string titel, bool titelAnzeigen)
 		{

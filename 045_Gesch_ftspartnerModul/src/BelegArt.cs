@@ -5,6 +5,7 @@ namespace GeschäftspartnerModul
 	/// </summary>
 	public enum BelegArt
 	{
-		Neutral = 0
+		Neutral = 0,
+		Anfrage = 1
 	}
 }

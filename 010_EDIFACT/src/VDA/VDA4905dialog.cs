@@ -8,7 +8,7 @@ using ArtikelModul;
 using GeschäftspartnerModul;
 using LieferantenModul;
 using WindowsControlLibrary;
-using Fenvito.CRM;
+
 using Fenvito.Globalization;
  
 namespace VDA

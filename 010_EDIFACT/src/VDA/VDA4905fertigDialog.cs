@@ -7,7 +7,7 @@ using Fenvito.Globalization;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary;
 using BelegeModul;
-using StammdatenModul;
+
 
 namespace VDA
 {
@@ -571,7 +571,7 @@ namespace VDA
             if (this.lvDaten.SelectedItems.Count > 0 && this.lvDaten.SelectedItems[0].Tag is BelegeModul.IBeleg)
             {
                 // Daheraussuchen und anzeigen...
-                VerkaufsModul.VerkaufsBelegEditFormular f = new VerkaufsModul.VerkaufsBelegEditFormular(new VerkaufsModul.VerkaufsBeleg(StammdatenModul.Benutzerverwaltung.User.Current, (this.lvDaten.SelectedItems[0].Tag as BelegeModul.IBeleg).ID));
+                VerkaufsModul.VerkaufsBelegEditFormular f = new VerkaufsModul.VerkaufsBelegEditFormular(new VerkaufsModul.VerkaufsBeleg(Benutzerverwaltung.User.Current, (this.lvDaten.SelectedItems[0].Tag as BelegeModul.IBeleg).ID));
                 f.ShowDialog(this.Owner);
             }
         }

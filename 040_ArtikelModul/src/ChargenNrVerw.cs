@@ -1,0 +1,8 @@
+namespace ArtikelModul
+{
+	/// <summary>Whether batch numbers are kept for an article (basisartikel.eChargenNrVerw).</summary>
+	public enum ChargenNrVerw
+	{
+		Keine = 0
+	}
+}

@@ -1,0 +1,8 @@
+namespace ArtikelModul
+{
+	/// <summary>Whether serial numbers are kept for an article (basisartikel.eSerienNrVerw).</summary>
+	public enum SerienNrVerw
+	{
+		Keine = 0
+	}
+}

@@ -1,0 +1,8 @@
+namespace ArtikelModul
+{
+	/// <summary>Whether drawing numbers are kept for an article (basisartikel.eZeichnungsNrVerw).</summary>
+	public enum ZeichnungsNrVerw
+	{
+		Keine = 0
+	}
+}

@@ -294,6 +294,22 @@ namespace Fenvito.Tests
 			Assert.Contains("Es wurden bestehende Auftragspositionen verändert.", meldung);
 		}
 
+		/// <summary>A line whose date the next call-off no longer holds is deleted and reported.</summary>
+		[Fact]
+		public void VdaNichtMehrAbgerufenePositionWirdGelöscht()
+		{
+			VdaStammdaten();
+			VdaImport(VdaSatz("513", "01", "000000", "00000000", "000000", "".PadLeft(12, '0'), "".PadLeft(10, '0'),
+				"240320", "000000100", "000000"));
+			string meldung = VdaImport(VdaSatz("513", "01", "000000", "00000000", "000000", "".PadLeft(12, '0'), "".PadLeft(10, '0'),
+				"240327", "000000100", "000000"));
+
+			BelegeModul.IArtikelPosition p = Assert.Single(VerkaufsModul.VerkaufsBeleg.LadeAuftrag("4711", 5).ArtikelPositionen);
+			Assert.Equal(new System.DateTime(2024, 3, 27), p.FälligkeitsDatum.Date);
+			Assert.Contains("'A-100'", meldung);
+			Assert.Contains("gelöscht", meldung);
+		}
+
 		/// <summary>
 		/// The call-off dialog takes the customer stored for the file's customer and supplier
 		/// number and offers OK once each part number has its article and each unloading point its address.

@@ -233,5 +233,29 @@ namespace Fenvito.Tests
 			m.Delete();
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
 		}
+
+		/// <summary>
+		/// J22 (maintenance): with maintenance every 4 weeks, a machine whose last maintenance
+		/// ended 5 weeks ago is due, one serviced a week ago is not.
+		/// </summary>
+		[Fact]
+		public void WartungNachWochenFaellig()
+		{
+			User u = Datenbank.User;
+			Db.nonquery("INSERT IGNORE INTO personal (PersID, aName, aVName) VALUES (7, 'Muster', 'Max')");
+			DateTime heute = Db.GetDateTime().Date;
+			Maschine alt = new Maschine();
+			Maschine neu = new Maschine();
+			foreach (Maschine m in new Maschine[] { alt, neu })
+			{
+				m.Wartungsdaten.WartungNachWochen = 4;
+				m.Wartungsdaten.Save();
+			}
+			Meldung.SaveNewMeldung(alt.RessourcenHeaderID, 7, heute.AddDays(-36), heute.AddDays(-35), "Wartung", MeldungsTyp.Wartung);
+			Meldung.SaveNewMeldung(neu.RessourcenHeaderID, 7, heute.AddDays(-8), heute.AddDays(-7), "Wartung", MeldungsTyp.Wartung);
+
+			Assert.True(new Maschine(alt.ID).WartungFällig());
+			Assert.False(new Maschine(neu.ID).WartungFällig());
+		}
 	}
 }

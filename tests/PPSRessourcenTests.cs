@@ -257,5 +257,16 @@ namespace Fenvito.Tests
 			Assert.True(new Maschine(alt.ID).WartungFällig());
 			Assert.False(new Maschine(neu.ID).WartungFällig());
 		}
+
+		/// <summary>J25 (teams): a new team gets its header at once, and the factory builds the team from it.</summary>
+		[Fact]
+		public void RessourcenFactoryBautTeam()
+		{
+			User u = Datenbank.User;
+			ArbeitskraftGruppe team = new ArbeitskraftGruppe();
+			team.LeaveEditmode();
+
+			Assert.IsType<ArbeitskraftGruppe>(RessourcenFactory.CreateRessource(team.RessourcenHeaderID));
+		}
 	}
 }

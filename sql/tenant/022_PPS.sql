@@ -257,3 +257,5 @@ CREATE TABLE IF NOT EXISTS PPSBericht (PPSBerichtID INT NOT NULL AUTO_INCREMENT 
 -- Resource pools (machine or worker pools) and their members.
 CREATE TABLE IF NOT EXISTS PoolRessourcen (PoolID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RessourcenHeaderID INT NULL, eTyp INT NOT NULL DEFAULT 0, aBemerkung TEXT NULL, dateLetzteAenderung DATETIME NULL, eBerechnung INT NOT NULL DEFAULT 0, ePlanung INT NOT NULL DEFAULT 0, eResTyp INT NOT NULL DEFAULT 0, eResUnterTyp INT NULL);
 CREATE TABLE IF NOT EXISTS poolZuo (poolZuoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, poolID INT NULL, ressourcenHeaderID INT NULL);
+-- Teams of workers (ArbeitskraftGruppe); a worker names its team in Arbeitskraft.TeamID.
+CREATE TABLE IF NOT EXISTS Arbeitskraftgruppe (ArbeitskraftGruppenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RessourcenHeaderID INT NULL, aBemerkung TEXT NULL, aBemerkungHistory TEXT NULL, eStatus INT NOT NULL DEFAULT 0, dateletzteAenderung DATETIME NULL);

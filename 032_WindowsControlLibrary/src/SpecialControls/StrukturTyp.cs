@@ -20,9 +20,10 @@ namespace WindowsControlLibrary.SpecialControls
 		LohnPool = 7,
 		MaschinenPool = 8,
 		ArbeitskraftGruppe,
+		/// <summary>A team's header type (its TypID), the number the resource factory reads as ArbeitskraftGruppe.</summary>
+		Ressource = ArbeitskraftGruppe,
 		PersonalPool,
 		Werkbereich,
-		Ressource,
 		Material,
 		Team,
 		TransportSchein,

@@ -26,6 +26,25 @@ namespace PPS.Fertigungsaufträge
 		public WindowsControlLibrary.FenvitoDate FruehestensFertigAm { get { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.FenvitoDate SpaetestensBeginnAm { get { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.FenvitoDate FertiggestelltAm { get { throw new NotImplementedException(); } }
+		public Fertigungsauftrag(int id) { throw new NotImplementedException(); }
+		public bool QueryEditmode() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
+		public FertigungsauftragPosition GetPosition(int fapID) { throw new NotImplementedException(); }
+		public bool InEditFormGeladen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.MehrsprachenText LangText { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class FertigungsauftragPicker : WindowsControlLibrary.BasePicker
+	{
+		public FertigungsauftragPicker() { throw new NotImplementedException(); }
+		public int AuftragID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Fertigungsauftrag Fertigungsauftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int TextBoxWidth { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public partial class FertigungsauftragEditForm : FenvitoBaseForm
+	{
+		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
 	}
 
 	public class FertigungsauftragFormular : Form
@@ -76,6 +95,7 @@ namespace PPS.Planung.Technologien
 {
 	public partial class TechnologieEditForm : Form
 	{
+		public TechnologieEditForm(Technologie technologie) { throw new NotImplementedException(); }
 	}
 }
 
@@ -93,44 +113,6 @@ namespace PPS.Planung.Kapazitätsplanung
 }
 
 
-namespace PPS.Planung.Kapazitätsplanung.Einplanung
-{
-	public class RessourcenChecker
-	{
-		public RessourcenChecker(DateTime möglicherStart, IRessourcenInterface iri) { throw new NotImplementedException(); }
-		public bool IsBelegt(DateTime date2check) { throw new NotImplementedException(); }
-		public DateTime StartBestimmen(int minuten) { throw new NotImplementedException(); }
-	}
-}
-
-namespace PPS.Ressourcen
-{
-	public class MaschinenFormular : Form
-	{
-		public MaschinenFormular() { throw new NotImplementedException(); }
-		public MaschinenFormular(bool suche, bool zugeord, string nummer) { throw new NotImplementedException(); }
-		public Maschine GewaehlteMaschine { get { throw new NotImplementedException(); } }
-	}
-
-	public class ArbeitskraftFormular : Form
-	{
-		public ArbeitskraftFormular() { throw new NotImplementedException(); }
-		public ArbeitskraftFormular(bool suche, string nummer) { throw new NotImplementedException(); }
-		public Arbeitskraft GewählteArbeitskraft { get { throw new NotImplementedException(); } }
-	}
-}
-
-namespace PPS.Ressourcen.Pool
-{
-	public class ResPoolFormular : Form
-	{
-		public static readonly string TextArbeitskraftpools = null;
-		public static readonly string TextMaschinenpools = null;
-		public ResPoolFormular(PoolTyp pt) { throw new NotImplementedException(); }
-		public ResPoolFormular(bool suche, string nummer, PoolTyp pt) { throw new NotImplementedException(); }
-		public PoolBase GewaehlterPool { get { throw new NotImplementedException(); } }
-	}
-}
 
 namespace PPS
 {
@@ -356,6 +338,11 @@ namespace PPS.Planung.Arbeitsgänge
 		{
 			throw new NotImplementedException();
 		}
+		public ArbeitsgangFormular(bool suche, string nummer) : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+		public Arbeitsgang GewaehlterArbeitsgang() { throw new NotImplementedException(); }
 	}
 }
 
@@ -365,5 +352,25 @@ namespace PPS.Planung.Arbeitsgänge
 	{
 		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string ArbeitsgangNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.BDE
+{
+	public class ZeiterfassungAbschließenDlg : FenvitoDialog
+	{
+		public ZeiterfassungAbschließenDlg(FertigungsauftragPosition fap, PPS.Ressourcen.Arbeitskraft arbeitskraft, PPS.Ressourcen.Maschine maschine, string faBez, bool editMode) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Ressourcen.Kapazitätsübersicht
+{
+	public class Kapazitätressourcenauslastung
+	{
+		public Kapazitätressourcenauslastung() { throw new NotImplementedException(); }
+		public ArrayList InitKapazitätressourcenauslastung(IRessourcenInterface ressourcenInterface, FenvitoDatePicker tmpDatePicker) { throw new NotImplementedException(); }
+		public int HöchstWochenKapa(ArrayList aktarray) { throw new NotImplementedException(); }
+		public void InitKapazitätMonatauslastung(IRessourcenInterface ressourcenInterface, FenvitoDate tmpDate) { throw new NotImplementedException(); }
+		public DateTime Wochenbeginn(FenvitoDatePicker tmpDatepicker) { throw new NotImplementedException(); }
 	}
 }

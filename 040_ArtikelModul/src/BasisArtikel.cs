@@ -19,7 +19,6 @@ namespace ArtikelModul
 		private decimal ekMenge;
 		private string ekEinheit = "";
 		private decimal faktorEkZuVK;
-		private int kurzBeschrID;
 		private int ppsEinheitID;
 		private Einheit ppsEinheit;
 
@@ -48,6 +47,12 @@ namespace ArtikelModul
 				if (!rd.IsDBNull("dateErstellt"))
 					erstellungsDatum = rd.GetDateTime("dateErstellt");
 				Version = rd.GetString("aVersion");
+				Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
+				VKEinheit = rd.GetString("aVKEinheit");
+				SerienNrVerw = (SerienNrVerw)rd.GetInt32("eSerienNrVerw");
+				ChargenNrVerw = (ChargenNrVerw)rd.GetInt32("eChargenNrVerw");
+				ZeichnungsNrVerw = (ZeichnungsNrVerw)rd.GetInt32("eZeichnungsNrVerw");
+				kurzBeschrID = rd.GetInt32("kurzbeschrid");
 				Bestandführung = rd.GetBoolean("bBestandfuehrung");
 				UpdateTechnologie = rd.GetBoolean("bUpdateTechnologie");
 				Kalkulationssperre = rd.GetBoolean("bKalkulationssperre");
@@ -55,18 +60,46 @@ namespace ArtikelModul
 				BruttoNetto = BruttoNetto.GetByID(rd.GetInt32("eBruttoNetto"));
 				if (rd.GetInt32("eArtikelTyp") == ArtikelTyp.Produktionsartikel.ID)
 					ArtikelTyp = ArtikelTyp.Produktionsartikel;
-				kurzBeschrID = rd.GetNullsafeInt("kurzbeschrid");
 				ppsEinheitID = rd.GetNullsafeInt("PPSEinheitID");
 			}
 			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM varianten WHERE BasisArtikelID=@id ORDER BY VariantenID LIMIT 1", new Parameter("id", id)))
 				defaultVariante = rd.Read() ? new Artikel(this, rd) : new Artikel(this);
 		}
 
+		/// <summary>The unit the article is sold in.</summary>
+		public string VKEinheit { get; set; } = "";
+
+		/// <summary>Whether serial numbers, batch numbers and drawing numbers are kept for the article.</summary>
+		public SerienNrVerw SerienNrVerw { get; set; }
+		public ChargenNrVerw ChargenNrVerw { get; set; }
+		public ZeichnungsNrVerw ZeichnungsNrVerw { get; set; }
+
+		private int kurzBeschrID;
+		private MehrsprachenText kurzBeschreibung;
+
+		/// <summary>The short description in its languages (kurzbeschrid; a new article gets an empty one).</summary>
+		public MehrsprachenText KurzBeschreibung
+		{
+			get
+			{
+				if (kurzBeschreibung == null)
+					kurzBeschreibung = DatensatzToolkit.IsValidID(kurzBeschrID) ? new MehrsprachenText(user, kurzBeschrID) : new MehrsprachenText(user);
+				return kurzBeschreibung;
+			}
+		}
+
+		/// <summary>The article's version and drawing number.</summary>
+		public string Version { get; set; } = "";
+		public string Zeichnungsnummer { get; set; } = "";
+
+		/// <summary>While true, the variants keep the purchase price read with them (they always do: EKP is read at load).</summary>
+		public bool CacheEKP { get; set; }
+
 		/// <summary>The quantity bought at once.</summary>
 		public decimal EKMenge { get { return ekMenge; } }
 
 		/// <summary>The unit it is bought in.</summary>
-		public string EKEinheit { get { return ekEinheit; } }
+		public string EKEinheit { get { return ekEinheit; } set { ekEinheit = value ?? ""; } }
 
 		/// <summary>Sales units per purchase unit.</summary>
 		public decimal FaktorEkZuVK { get { return faktorEkZuVK; } }
@@ -136,9 +169,6 @@ namespace ArtikelModul
 
 		public BruttoNetto BruttoNetto { get; set; }
 
-		/// <summary>The version of the technology the article was made from.</summary>
-		public string Version { get; set; } = "";
-
 		/// <summary>Changes of the article are to be taken over into its technology.</summary>
 		public bool UpdateTechnologie { get; set; }
 
@@ -150,18 +180,6 @@ namespace ArtikelModul
 
 		/// <summary>The edit lock is held (QueryEditmode succeeded and LeaveEditmode not yet called).</summary>
 		public bool Editiermodus { get; private set; }
-
-		/// <summary>The default variant's drawing number.</summary>
-		public string Zeichnungsnummer
-		{
-			get { return defaultVariante.Zeichnungsnummer; }
-		}
-
-		/// <summary>The short description (multilingual); null if it has none.</summary>
-		public MehrsprachenText KurzBeschreibung
-		{
-			get { return kurzBeschrID == 0 ? null : new MehrsprachenText(user, kurzBeschrID); }
-		}
 
 		/// <summary>A quantity in production units, in purchase units.</summary>
 		public decimal PpsEinheitZuEkEinheit(decimal menge)
@@ -219,6 +237,16 @@ namespace ArtikelModul
 		{
 			if (id == 0)
 				id = user.Datenbankverbindung.InsertValues_ID("basisartikel", new Parameter("UserID", user.UserID));
+			if (kurzBeschreibung != null)
+			{
+				kurzBeschreibung.Save();
+				kurzBeschrID = kurzBeschreibung.ID;
+			}
+			user.Datenbankverbindung.UpdateValues("basisartikel", "BasisArtikelID=" + id,
+				new Parameter("aVKEinheit", VKEinheit ?? ""), new Parameter("aEKEinheit", ekEinheit),
+				new Parameter("eSerienNrVerw", (int)SerienNrVerw), new Parameter("eChargenNrVerw", (int)ChargenNrVerw),
+				new Parameter("eZeichnungsNrVerw", (int)ZeichnungsNrVerw),
+				new Parameter("kurzbeschrid", DB_Connection.NullsafeInt(kurzBeschrID)));
 			user.Datenbankverbindung.UpdateValues("basisartikel", "BasisArtikelID=" + id,
 				new Parameter("aMatchcode", matchcode ?? ""), new Parameter("aVersion", Version ?? ""),
 				new Parameter("bBestandfuehrung", Bestandführung), new Parameter("bUpdateTechnologie", UpdateTechnologie),

@@ -61,6 +61,9 @@ ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpGewichtWE INT NULL;
 ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpInventurWert DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aWarenNr VARCHAR(16) NULL;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS IntraLandID INT NULL;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eSerienNrVerw INT NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eChargenNrVerw INT NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eZeichnungsNrVerw INT NOT NULL DEFAULT 0;
 
 -- Production (022): the variant's technology and default storage place, the purchase prices a
 -- calculation can start from and the surcharge on them.
@@ -73,22 +76,17 @@ ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpLetzterEKP DECIMAL(18,4) NOT NU
 ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpLetzterEKPHauptlief DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpEkZuschlag DECIMAL(18,4) NOT NULL DEFAULT 0;
 
--- Price breaks (ArtikelModul.Rabatte) of an article or a technology position: supplier, catalogue
--- article, kind, quantity, value, delivery time and validity.
+-- Purchase price breaks (ArtikelModul.Rabatte) of an article or a technology position (the supplier,
+-- quantity, validity and price lists are 041's columns): catalogue article, kind, value, delivery time.
 ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS TechPosID INT NULL;
-ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS LieferantID INT NULL;
 ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS LieferantenartikelID INT NULL;
 ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS KatalogartikelID INT NULL;
 ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS eRabattTyp INT NOT NULL DEFAULT 0;
-ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpWert DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpPreisPro DECIMAL(18,4) NOT NULL DEFAULT 1;
 ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpFaktorEkZuVK DECIMAL(18,4) NOT NULL DEFAULT 1;
 ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS Lieferzeit DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS LieferzeitWE INT NULL;
-ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS dateGueltigAb DATETIME NULL;
-ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS dateGueltigBis DATETIME NULL;
-ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS bEinkauf TINYINT(1) NOT NULL DEFAULT 1;
 
 -- Production articles (022): kind, version of the technology, stock keeping, calculation settings,
 -- PPS unit; and the production costs a calculation hands over (per piece from a quantity on).

@@ -147,16 +147,18 @@ namespace Benutzerverwaltung
 		/// <summary>
 		/// The user holds this access under a rights code (table UserRecht). View, Update, New and
 		/// Delete are steps: a level grants the ones below it; Exec, Office and Kopieren_Einrichten only
-		/// when granted themselves; Full grants all; None asks only whether any right is held.
-		/// No row for the code: refused.
+		/// (and Confirmable) when granted themselves; Full grants all; None asks only whether any right is held.
+		/// No row for the code: refused (NoAccess, which asks for no access, holds then).
 		/// </summary>
 		public bool RolePermission(string recht, CallaTia.RoleAccess zugriff)
 		{
 			string wert = dbc.gettext("SELECT eZugriff FROM UserRecht WHERE UserID=@id AND aRecht=@recht",
 				new Parameter("id", id), new Parameter("recht", recht));
 			if (wert == null)
-				return false;
+				return zugriff == CallaTia.RoleAccess.NoAccess;
 			CallaTia.RoleAccess gewaehrt = (CallaTia.RoleAccess)DB_Connection.DBToInt(wert);
+			if (zugriff == CallaTia.RoleAccess.NoAccess)
+				return gewaehrt == zugriff;
 			if (zugriff == CallaTia.RoleAccess.None || gewaehrt == CallaTia.RoleAccess.Full || gewaehrt == zugriff)
 				return true;
 			return zugriff <= CallaTia.RoleAccess.Delete && gewaehrt <= CallaTia.RoleAccess.Delete && gewaehrt != CallaTia.RoleAccess.None

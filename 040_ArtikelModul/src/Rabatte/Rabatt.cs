@@ -6,11 +6,22 @@ using WindowsControlLibrary;
 namespace ArtikelModul.Rabatte
 {
 	/// <summary>
-	/// One price break of table rabatte: of an article variant or of a technology position, from
-	/// a supplier (optionally through its catalogue article), with its kind, quantity and value.
+	/// A price agreement (row of table rabatte): its prices of the six price lists; as a purchase
+	/// price break of an article variant or of a technology position, from a supplier (optionally
+	/// through its catalogue article), with its kind, quantity and value.
 	/// </summary>
 	public class Rabatt
 	{
+		private readonly RabattCollection collection;
+
+		public Rabatt(RabattCollection collection)
+		{
+			this.collection = collection;
+		}
+
+		/// <summary>The agreed unit prices, one a price list (fpPL1 … fpPL6).</summary>
+		public decimal[] Preisliste { get; } = new decimal[6];
+
 		public int ID { get; set; }
 		public int ArtikelID { get; set; }
 		public int TechPosID { get; set; }
@@ -34,12 +45,6 @@ namespace ArtikelModul.Rabatte
 		public bool RabattTypMengeAb
 		{
 			get { return RabattTyp == RabattTyp.FestpreisAbMenge || RabattTyp == RabattTyp.RabattAbMenge || RabattTyp == RabattTyp.NachlassFestAbMenge; }
-		}
-
-		/// <summary>The value as a one-entry price list.</summary>
-		public decimal[] Preisliste
-		{
-			get { return new decimal[] { Wert }; }
 		}
 
 		public Lieferant Lieferant

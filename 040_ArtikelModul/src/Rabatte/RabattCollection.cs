@@ -5,7 +5,7 @@ using WindowsControlLibrary;
 
 namespace ArtikelModul.Rabatte
 {
-	/// <summary>The price breaks (table rabatte) of an article, a catalogue article or a technology position.</summary>
+	/// <summary>The price agreements (table rabatte) that apply to a case: of a document line, an article, a catalogue article or a technology position.</summary>
 	public class RabattCollection
 	{
 		private readonly ArrayList liste = new ArrayList();
@@ -15,29 +15,55 @@ namespace ArtikelModul.Rabatte
 			get { return (Rabatt[])liste.ToArray(typeof(Rabatt)); }
 		}
 
+		/// <summary>
+		/// The sales price agreements for a document line's article at this quantity and date: the
+		/// partner's own first, then the general ones (no partner); of each the one from the
+		/// highest quantity reached first.
+		/// </summary>
+		public static RabattCollection BelegPositionsrabatte(BelegeModul.IArtikelPosition position, decimal menge, GeschäftspartnerModul.Geschäftspartner gp, DateTime datum)
+		{
+			RabattCollection c = new RabattCollection();
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM rabatte WHERE variantenID=@a AND eWaWiBereich=@b AND (KundenID=@k OR KundenID IS NULL) " +
+				"AND IFNULL(fpAbMenge,0)<=@m AND (dateVon IS NULL OR dateVon<=@d) AND (dateBis IS NULL OR dateBis>=@d) " +
+				"ORDER BY KundenID IS NULL, fpAbMenge DESC",
+				new Parameter("a", position.ArtikelID), new Parameter("b", WaWiBereich.Verkauf.ID),
+				new Parameter("k", gp == null ? 0 : gp.ID), new Parameter("m", menge), new Parameter("d", datum.Date)))
+				while (rd.Read())
+				{
+					Rabatt r = new Rabatt(c);
+					for (int i = 0; i < 6; i++)
+						r.Preisliste[i] = rd.GetDecimal("fpPL" + (i + 1));
+					c.liste.Add(r);
+				}
+			return c;
+		}
+
 		private static RabattCollection Laden(string bedingung, params Parameter[] param)
 		{
 			RabattCollection rc = new RabattCollection();
 			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT * FROM rabatte WHERE bEinkauf = 1 AND " + bedingung + " ORDER BY fpMenge", param))
+				"SELECT * FROM rabatte WHERE eWaWiBereich = " + WaWiBereich.Einkauf.ID + " AND " + bedingung + " ORDER BY fpAbMenge", param))
 			{
 				while (rd.Read())
 				{
-					Rabatt r = new Rabatt();
+					Rabatt r = new Rabatt(rc);
 					r.ID = rd.GetInt32("RabatteID");
 					r.ArtikelID = rd.GetNullsafeInt("VariantenID");
 					r.TechPosID = rd.GetNullsafeInt("TechPosID");
-					r.LieferantID = rd.GetNullsafeInt("LieferantID");
+					r.LieferantID = rd.GetNullsafeInt("KundenID");
 					r.lieferantenartikelID = rd.GetNullsafeInt("LieferantenartikelID");
 					r.KatalogartikelID = rd.GetNullsafeInt("KatalogartikelID");
 					r.RabattTyp = (RabattTyp)rd.GetInt32("eRabattTyp");
-					r.Menge = rd.GetDecimal("fpMenge");
+					r.Menge = rd.IsDBNull("fpAbMenge") ? 0 : rd.GetDecimal("fpAbMenge");
 					r.Wert = rd.GetDecimal("fpWert");
 					r.PreisPro = rd.GetDecimal("fpPreisPro");
 					r.KatalogartikelFaktorEkZuVK = rd.GetDecimal("fpFaktorEkZuVK");
 					r.Lieferzeit = WE.GetWertEinheit(rd, "Lieferzeit");
-					r.GültigAb = rd.IsDBNull("dateGueltigAb") ? (DateTime?)null : rd.GetDateTime("dateGueltigAb");
-					r.GültigBis = rd.IsDBNull("dateGueltigBis") ? (DateTime?)null : rd.GetDateTime("dateGueltigBis");
+					r.GültigAb = rd.IsDBNull("dateVon") ? (DateTime?)null : rd.GetDateTime("dateVon");
+					r.GültigBis = rd.IsDBNull("dateBis") ? (DateTime?)null : rd.GetDateTime("dateBis");
+					for (int i = 0; i < 6; i++)
+						r.Preisliste[i] = rd.GetDecimal("fpPL" + (i + 1));
 					rc.liste.Add(r);
 				}
 			}
@@ -78,13 +104,13 @@ namespace ArtikelModul.Rabatte
 		{
 			if (lieferantenID == 0)
 				return EinkaufArtikelStaffelpreise(techPosID, menge);
-			return Laden("TechPosID = @t AND LieferantID = @l", new Parameter("t", techPosID), new Parameter("l", lieferantenID)).FürMenge(menge);
+			return Laden("TechPosID = @t AND KundenID = @l", new Parameter("t", techPosID), new Parameter("l", lieferantenID)).FürMenge(menge);
 		}
 
 		/// <summary>The purchase breaks of the article that name a supplier.</summary>
 		public static RabattCollection EinkaufArtikelMitLieferantenStaffelpreise(Artikel artikel)
 		{
-			return Laden("VariantenID = @v AND IFNULL(TechPosID, 0) = 0 AND IFNULL(LieferantID, 0) > 0", new Parameter("v", artikel.ID));
+			return Laden("VariantenID = @v AND IFNULL(TechPosID, 0) = 0 AND IFNULL(KundenID, 0) > 0", new Parameter("v", artikel.ID));
 		}
 
 		/// <summary>The purchase breaks of the article that come from supplier catalogue articles.</summary>
@@ -127,8 +153,8 @@ namespace ArtikelModul.Rabatte
 		public static void TechnologiePositionsRabatteKopieren(int alteTechPosID, int neueTechPosID)
 		{
 			User.Current.Datenbankverbindung.nonquery(
-				"INSERT INTO rabatte (VariantenID, TechPosID, LieferantID, LieferantenartikelID, KatalogartikelID, eRabattTyp, fpMenge, fpWert, fpPreisPro, fpFaktorEkZuVK, Lieferzeit, LieferzeitWE, dateGueltigAb, dateGueltigBis, bEinkauf) " +
-				"SELECT VariantenID, @neu, LieferantID, LieferantenartikelID, KatalogartikelID, eRabattTyp, fpMenge, fpWert, fpPreisPro, fpFaktorEkZuVK, Lieferzeit, LieferzeitWE, dateGueltigAb, dateGueltigBis, bEinkauf FROM rabatte WHERE TechPosID = @alt",
+				"INSERT INTO rabatte (VariantenID, TechPosID, KundenID, LieferantenartikelID, KatalogartikelID, eRabattTyp, fpAbMenge, fpWert, fpPreisPro, fpFaktorEkZuVK, Lieferzeit, LieferzeitWE, dateVon, dateBis, eWaWiBereich, fpPL1, fpPL2, fpPL3, fpPL4, fpPL5, fpPL6) " +
+				"SELECT VariantenID, @neu, KundenID, LieferantenartikelID, KatalogartikelID, eRabattTyp, fpAbMenge, fpWert, fpPreisPro, fpFaktorEkZuVK, Lieferzeit, LieferzeitWE, dateVon, dateBis, eWaWiBereich, fpPL1, fpPL2, fpPL3, fpPL4, fpPL5, fpPL6 FROM rabatte WHERE TechPosID = @alt",
 				new Parameter("neu", neueTechPosID), new Parameter("alt", alteTechPosID));
 		}
 	}

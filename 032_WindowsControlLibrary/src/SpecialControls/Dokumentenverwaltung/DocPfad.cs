@@ -32,5 +32,10 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		public string Projekte { get { return Pfad("Projekte"); } }
 
 		public string Leihpersonal { get { return Pfad("Leiharbeiter"); } }
+
+		public string Personal { get { return Pfad("Personal"); } }
+
+		/// <summary>The folder of the production resources' documents.</summary>
+		public string PPS_Ressourcen { get { return Pfad("PPS_Ressourcen"); } }
 	}
 }

@@ -157,6 +157,24 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J8: the area "Prüfen" of the logged-in user on a technology is stored with it (one row), and the user's
+		/// overview of unfinished areas lists the technology.
+		/// </summary>
+		[Fact]
+		public void Verantwortungsbereich()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-130", 10, 10);
+			t.VerantwortBereiche.Add(new VerantwortungsBereich("Prüfen", user, null, StatusVerantwortungsBereich.Unfertig, t.ID));
+
+			t.VerantwortBereiche.UpdateDB(t.ID);
+
+			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM verantwortungsbereich WHERE TechnologieID=" + t.ID));
+			Assert.Contains(VerantwortBereicheÜbersicht.getVerantwortungsbereichÜbersicht(user).ToArray(),
+				z => ((VerantwortBereicheÜbersicht)z).TechnologieNummer == "T-130");
+		}
+
+		/// <summary>
 		/// J12: one operation with 10 min setup and 2 min per piece on a machine at 60 €/h, quantity 10, no surcharges:
 		/// cost price 30 (10 setup + 20 run); with 10 % on machines 33.
 		/// </summary>

@@ -33,12 +33,6 @@ namespace WindowsControlLibrary.Data
 			get { return table.IndexOf(row); }
 		}
 
-		/// <summary>Removes the row from its table (deleted at the table's next Update).</summary>
-		public void Delete()
-		{
-			table.DeleteRow(Cursor);
-		}
-
 		/// <summary>Added to the table and not stored yet.</summary>
 		public bool IsNew
 		{

@@ -175,6 +175,33 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J9: a price request of purchase order line 5 for technology position 77 is listed for the position once, with
+		/// the supplier and price of the line; asking again adds none.
+		/// </summary>
+		[Fact]
+		public void FremdleistungPreisanfrage()
+		{
+			User user = Datenbank.User;
+			DB_Connection db = user.Datenbankverbindung;
+			int lieferant = db.InsertValues_ID("kunden", new Parameter("aFirm1", "Härterei Nord"));
+			int faktor = db.InsertValues_ID("einkauffaktor", new Parameter("aEKEinheit", "Stk"));
+			int bestellung = db.InsertValues_ID("einkaufbeleg", new Parameter("GeschaeftspartnerID", lieferant), new Parameter("BelegNummer", 4711));
+			int zeile = db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", bestellung), new Parameter("EKFaktorID", faktor),
+				new Parameter("fpMenge", 10), new Parameter("fpEinzelpreis", 2.5M), new Parameter("fpGesamtpreis", 25), new Parameter("aBez1", "Härten"),
+				new Parameter("dateLieferfrist", new System.DateTime(2026, 12, 20)));
+
+			PPS.Planung.Technologien.FremdleistungPreisanfrage.CreateFremdleistungPreisanfrage(zeile, 77);
+			PPS.Planung.Technologien.FremdleistungPreisanfrage.CreateFremdleistungPreisanfrage(zeile, 77);
+
+			System.Collections.ArrayList anfragen = PPS.Planung.Technologien.FremdleistungPreisanfrage.GetFremdleistungPreisanfragen(77);
+			Assert.Single(anfragen);
+			PPS.Planung.Technologien.FremdleistungPreisanfrage anfrage = (PPS.Planung.Technologien.FremdleistungPreisanfrage)anfragen[0];
+			Assert.Equal("Härterei Nord", anfrage.LieferantBezeichnung);
+			Assert.Equal(2.5M, anfrage.Einzelpreis);
+			Assert.Equal(4711, anfrage.BelegNummer);
+		}
+
+		/// <summary>
 		/// J12: one operation with 10 min setup and 2 min per piece on a machine at 60 €/h, quantity 10, no surcharges:
 		/// cost price 30 (10 setup + 20 run); with 10 % on machines 33.
 		/// </summary>

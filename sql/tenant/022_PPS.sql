@@ -287,3 +287,14 @@ CREATE TABLE IF NOT EXISTS verantwortungsbereich (VerantwortBereichID INT NOT NU
 -- The units the operations' times and the technologies' quantities are kept in (minutes 12, pieces 32).
 INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2);
 UPDATE einheit SET eKategorie = 1 WHERE EinheitID = 32 AND eKategorie = 0;
+
+-- Outsourcing price requests read the purchase order line they point at: its order, purchase
+-- factor, prices, discount and delivery date, and the order's number and payment terms.
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS BestellungID INT NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS EKFaktorID INT NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpEinzelpreis DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpGesamtpreis DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpRabatt DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS dateLieferfrist DATETIME NULL;
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS ZahlungsbedID INT NULL;
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS BelegNummer BIGINT NOT NULL DEFAULT 0;

@@ -202,6 +202,19 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J7: without the extended feature (no licence here) a technology's transfer text is the names of its positions'
+		/// operations, one a line.
+		/// </summary>
+		[Fact]
+		public void TechnologieÜberführen()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-140", 10, 10, 20);
+
+			Assert.Equal("Drehen\nFräsen\n", new Technologie("T-140").Überführen());
+		}
+
+		/// <summary>
 		/// J12: one operation with 10 min setup and 2 min per piece on a machine at 60 €/h, quantity 10, no surcharges:
 		/// cost price 30 (10 setup + 20 run); with 10 % on machines 33.
 		/// </summary>
@@ -281,12 +294,14 @@ namespace Fenvito.Tests
 			t.Bezeichnung = "Welle";
 			t.Bearbeiter = User.Current;
 			t.Losgröße = new WertEinheit(losgröße, Einheiten.GetEinheitByID(32));
-			foreach (int nr in positionen)
+			string[] namen = { "Drehen", "Fräsen", "Schleifen" };
+			for (int i = 0; i < positionen.Length; i++)
 			{
+				int nr = positionen[i];
 				// Each position works a copy of a master operation (as the position dialog adds it).
 				Arbeitsgang ag = new Arbeitsgang();
 				ag.Nummer = nummer + "/" + nr;
-				ag.Bezeichnung = "Drehen";
+				ag.Bezeichnung = namen[i % namen.Length];
 				ag.CanEigen = true;
 				ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, Einheiten.GetEinheitByID(12));
 				ag.Eigenleistung.Modified = true;

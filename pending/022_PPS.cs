@@ -83,44 +83,6 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 }
 
 
-namespace PPS.Planung.Technologien.Zeitplanung
-{
-	public class ZeitPlanungObjekt
-	{
-		public ZeitPlanungObjekt(IRessourcenInterface ressource) { throw new NotImplementedException(); }
-		public ZeitmodellCollection ZeitmodellCollection { get { throw new NotImplementedException(); } }
-	}
-
-	public class ZeitmodellCollection
-	{
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-	}
-
-	public class Zeitmodell
-	{
-		public DateTime Beginn { get { throw new NotImplementedException(); } }
-		public EinsatzplanungCollection EinsatzplanungCollection { get { throw new NotImplementedException(); } }
-		public bool IsAktuell(DateTime datumAb) { throw new NotImplementedException(); }
-		public int AbstandWochen(DateTime aktDatum, DateTime schichtDatum) { throw new NotImplementedException(); }
-		public int AktWoNummer(int abstand) { throw new NotImplementedException(); }
-	}
-
-	public class EinsatzplanungCollection
-	{
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-	}
-
-	public class EinsatzplanungObjekt
-	{
-		public int WoNr { get { throw new NotImplementedException(); } }
-		public int WoTag { get { throw new NotImplementedException(); } }
-		public Betriebskalender.Betriebskalender.Betriebskalendar AktSchicht { get { throw new NotImplementedException(); } }
-	}
-}
-
-
-
-
 namespace PPS.Planung.Technologien
 {
 	public class Technologie
@@ -179,12 +141,6 @@ namespace PPS.Planung.Technologien
 	{
 	}
 }
-
-namespace PPS.Planung.Kapazitätsplanung
-{
-	public enum Materialplanungstyp {aus, vorlauf, bestellungen, bestellungenBestätigt}
-}
-
 
 
 namespace PPS
@@ -440,5 +396,21 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		public int HöchstWochenKapa(ArrayList aktarray) { throw new NotImplementedException(); }
 		public void InitKapazitätMonatauslastung(IRessourcenInterface ressourcenInterface, FenvitoDate tmpDate) { throw new NotImplementedException(); }
 		public DateTime Wochenbeginn(FenvitoDatePicker tmpDatepicker) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
+{
+	using PPS.Planung.Technologien;
+	public class AutoDispo
+	{
+		public static void UpdateDisposition(TechnologiePosition techPos, int faID, DateTime benötigtBis) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	public class BedingungPosition
+	{
 	}
 }

@@ -13,6 +13,24 @@ namespace WindowsControlLibrary.Data
 			this.row = row;
 		}
 
+		/// <summary>The position of the column "object", which keeps the object built of the row.</summary>
+		public int ObjektIndex
+		{
+			get { return row.Table.Columns.IndexOf("object"); }
+		}
+
+		/// <summary>The column at this position; null where it is empty.</summary>
+		public object this[int column]
+		{
+			get { return row[column] is DBNull ? null : row[column]; }
+			set { row[column] = value ?? DBNull.Value; }
+		}
+
+		public DateTime GetDateTime(string column)
+		{
+			return Convert.ToDateTime(this[column]);
+		}
+
 		public object this[string column]
 		{
 			get { return row[column] is DBNull ? null : row[column]; }

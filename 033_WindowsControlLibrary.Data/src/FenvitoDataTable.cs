@@ -334,6 +334,12 @@ namespace WindowsControlLibrary.Data
 			return new FenvitoDataRow(Current);
 		}
 
+		/// <summary>The current row; null before the first and after the last.</summary>
+		public FenvitoDataRow CurrentDataRow
+		{
+			get { return Current == null ? null : new FenvitoDataRow(Current); }
+		}
+
 		/// <summary>Removes the current row; the cursor stays at its place, or on the new last row.</summary>
 		public void DeleteRow()
 		{

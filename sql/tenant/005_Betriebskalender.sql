@@ -92,3 +92,15 @@ CREATE TABLE IF NOT EXISTS maschinenmeldung (
   eTyp INT,
   aBeschreibung TEXT
 );
+
+-- Deviations from a shift (capacity planning): extra work (eStatus 0) or time off (1) from
+-- VonInMinuten to BisInMinuten after midnight, on the days dateVon..dateBis (open when NULL).
+CREATE TABLE IF NOT EXISTS abweichung (
+  AbweichungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  BetriebskalendarID INT,
+  eStatus INT NOT NULL DEFAULT 0,
+  dateVon DATETIME,
+  dateBis DATETIME,
+  VonInMinuten INT NOT NULL DEFAULT 0,
+  BisInMinuten INT NOT NULL DEFAULT 0
+);

@@ -61,3 +61,10 @@ ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpGewichtWE INT NULL;
 ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpInventurWert DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aWarenNr VARCHAR(16) NULL;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS IntraLandID INT NULL;
+
+-- Graduated purchase prices as production planning reads them: supplier, from-quantity and
+-- delivery lead time (value and unit).
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS LieferantID INT NULL;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpLieferzeit DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpLieferzeitWE INT NULL;

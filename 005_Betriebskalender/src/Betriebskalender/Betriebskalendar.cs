@@ -69,6 +69,81 @@ namespace Betriebskalender.Betriebskalender
 			set { bezeichnung = value; }
 		}
 
+		/// <summary>Start of the shift on each weekday (index 0 = Monday … 6 = Sunday) as "HH:mm".</summary>
+		public string[] Von_k
+		{
+			get { return Tageszeiten(von); }
+		}
+
+		/// <summary>End of the shift on each weekday (index 0 = Monday … 6 = Sunday) as "HH:mm".</summary>
+		public string[] Bis_k
+		{
+			get { return Tageszeiten(bis); }
+		}
+
+		private static string[] Tageszeiten(DateTime zeit)
+		{
+			string[] ret = new string[7];
+			for (int i = 0; i < 7; i++)
+				ret[i] = zeit.ToString("HH:mm");
+			return ret;
+		}
+
+		/// <summary>Minutes of work of the shift on the weekday (dayOfWeek as DayOfWeek counts, Sunday 0); 0 where it is not worked.</summary>
+		public int TagKapazitaet(int dayOfWeek, DateTime datum)
+		{
+			return ArbeitstageCheckboxes[(dayOfWeek + 6) % 7] ? Arbeitsminuten : 0;
+		}
+
+		private static Hashtable cacheBetriebskalender;
+
+		/// <summary>While true, GetBetriebskalender keeps every shift it loaded; switching it off empties the cache.</summary>
+		public static bool CacheDataFromDB_GetBetriebskalender
+		{
+			get { return cacheBetriebskalender != null; }
+			set
+			{
+				if (!value)
+					cacheBetriebskalender = null;
+				else if (cacheBetriebskalender == null)
+					cacheBetriebskalender = new Hashtable();
+			}
+		}
+
+		/// <summary>The shift with the ID (from the cache while it is on).</summary>
+		public static Betriebskalendar GetBetriebskalender(int id)
+		{
+			if (cacheBetriebskalender != null && cacheBetriebskalender.ContainsKey(id))
+				return (Betriebskalendar)cacheBetriebskalender[id];
+			Betriebskalendar bk = new Betriebskalendar(id);
+			if (cacheBetriebskalender != null)
+				cacheBetriebskalender.Add(id, bk);
+			return bk;
+		}
+
+		private static Hashtable cacheFeiertage = new Hashtable();
+
+		/// <summary>The holidays (dates) from von to bis of the state, earliest first.</summary>
+		public static ArrayList FeiertageList(DateTime von, DateTime bis, int bundeslandID)
+		{
+			ArrayList ret = new ArrayList();
+			for (DateTime tag = von.Date; tag <= bis.Date; tag = tag.AddDays(1))
+			{
+				string key = bundeslandID + ":" + tag.ToString("yyyyMMdd");
+				if (!cacheFeiertage.ContainsKey(key))
+					cacheFeiertage[key] = global::Betriebskalender.Feiertage.IsFeiertag(tag, bundeslandID);
+				if ((bool)cacheFeiertage[key])
+					ret.Add(tag);
+			}
+			return ret;
+		}
+
+		/// <summary>Forgets the holidays FeiertageList looked up.</summary>
+		public static void ResetFeiertagsCache()
+		{
+			cacheFeiertage.Clear();
+		}
+
 		/// <summary>Minutes of work of one day of this shift, its break taken off.</summary>
 		private int Arbeitsminuten
 		{

@@ -7,6 +7,7 @@ using PPS.Fertigungsaufträge.Enum;
 
 namespace PPS.Planung.Kapazitätsplanung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	/// <summary>
 	/// Summary description for BaseTerminierung.
 	/// </summary>

@@ -6,7 +6,6 @@ using System.Text;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
-using DatabaseLibrary;
 using Benutzerverwaltung;
 using PPS.Planung.Technologien;
 using Fenvito.Globalization;

@@ -2,12 +2,9 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 
 using WindowsControlLibrary;
-using WindowsControlLibrary.SpecialControls.xpTree;
 using WindowsControlLibrary.Logging;
-using WindowsControlLibrary.DpmModul;
 
 using PPS.Ressourcen;
-using PPS.Fertigung;
 
 namespace PPS.Planung.Kapazitätsplanung
 {

@@ -2,18 +2,16 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using Fenvito.Globalization;
-using Datenbankverbindung;
 using PPS.Fertigungsaufträge;
 using WindowsControlLibrary;
 using Benutzerverwaltung;
 using PPS.Planung.Technologien;
 using PPS.Planung.Arbeitsgänge;
-using PPS.TextStrings;
-using PPS.Funktionen;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
 
 namespace PPS.Planung.Kapazitätsplanung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	public class Rückwärtsterminierung : BaseTerminierung
 	{
 		private DateTime enddatum;

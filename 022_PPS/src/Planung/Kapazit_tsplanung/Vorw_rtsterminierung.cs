@@ -11,7 +11,6 @@ namespace PPS.Planung.Kapazitätsplanung
 	using PPS.Planung.Kapazitätsplanung.Einplanung;
 
 	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-	using PPS.Exceptions;
 
 	/// <summary>
 	/// Führt eine Vorwärtsterminierung eines Fertigungsauftrages durch.

@@ -13,6 +13,7 @@ using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	/// <summary>
 	/// Moves one booking to a new start inside one database transaction, recomputes its end, shifts
 	/// the linked setup or run booking, and logs undo/redo.

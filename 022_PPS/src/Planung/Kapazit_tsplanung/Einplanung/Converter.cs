@@ -16,7 +16,6 @@ using Fenvito.Globalization;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
-using DatabaseLibrary;
 using Benutzerverwaltung;
 using Betriebskalender;
 using Betriebskalender.EinsatzPlanung;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Interfaces;
 using System.Windows.Forms;
 using System.Data;
 
@@ -12,24 +11,20 @@ using PPS.Fertigungsaufträge.Enum;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Zeitplanung;
-using PPS.Planung.Einheiten.Enum;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using ArtikelModul;
-using ArtikelModul.Rabatte;
 using LagerModul;
 using System.Drawing;
 using PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
-using PPS.Ressourcen.Enum;
-using PPS.Planung.ArbeitsschrittTemplates;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
-using WindowsControlLibrary.Exceptions.Fub;
 using WindowsControlLibrary.SpecialControls;
 using Fenvito.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	/// <summary>
 	/// Summary description for Einplaner.
 	/// </summary>

@@ -1,20 +1,10 @@
 using System;
 using System.Collections;
 using PPS.Data;
-using PPS.Exceptions;
-using PPS.Jg_Maschine;
-using PPS.Jg_Ressource;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.Arbeitspläne;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.Einplanung.KapasitätsListe;
-using PPS.Planung.TourKategorien;
-using PPS.Planung.Tours;
-using PPS.Planung.Tracking;
 using PPS.Ressourcen;
 using PPS.Ressourcen.Pool;
-using PPS.Standards;
-using RessourcenVerwaltung;
 using WindowsControlLibrary.SpecialControls;
 using Fenvito.Globalization;
 

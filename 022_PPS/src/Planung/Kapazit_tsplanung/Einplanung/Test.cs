@@ -1,4 +1,3 @@
-using Fenvito.Data.DB;
 using Fenvito.Data;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
@@ -7,6 +6,7 @@ using WindowsControlLibrary;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
     /// <summary>
     /// Holds no state; the constructor does nothing.
     /// </summary>

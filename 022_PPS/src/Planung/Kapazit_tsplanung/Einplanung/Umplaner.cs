@@ -8,7 +8,6 @@ using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using WindowsControlLibrary;
-using PPS.Planung.Kapazitätsplanung.Einplanung.Zählabstand;
 using PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
 using System.Drawing;
@@ -18,6 +17,7 @@ using Fenvito.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
     public class Umplaner
     {
         /// <summary>

@@ -3,8 +3,6 @@ using System;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Benutzerverwaltung;
-using Auftragsverwaltung;
-using Personaltools;
 
 namespace PPS.Planung.Technologien.Zeitplanung
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Data.SqlClient;
 
-using DatabaseLibrary;
 
 using Fenvito.Globalization;
 

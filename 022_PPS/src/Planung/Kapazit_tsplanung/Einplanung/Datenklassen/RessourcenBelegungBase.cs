@@ -5,8 +5,6 @@ using System.Collections;
 using WindowsControlLibrary;
 
 using PPS.Ressourcen; 
-using PPS.FMEA;
-using PPS.Artikelstamm;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
 

@@ -6,6 +6,7 @@ using PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	/// <summary>
 	/// Summary description for RessourcenBelegungLöschen.
 	/// </summary>

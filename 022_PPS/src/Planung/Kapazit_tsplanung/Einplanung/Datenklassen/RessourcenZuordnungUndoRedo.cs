@@ -5,6 +5,7 @@ using PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	/// <summary>
 	/// Diese Klasse stellt die Undo-Redo-Funktionalität der Klasse RessourcenZuordnung
 	/// dar.

@@ -13,6 +13,7 @@ using Benutzerverwaltung;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	/// <summary>
 	/// Zusammenfassung für Ressourcenbelegung.
 	/// </summary>

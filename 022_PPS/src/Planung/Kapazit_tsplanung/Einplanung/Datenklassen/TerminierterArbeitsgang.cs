@@ -1,5 +1,6 @@
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	using System;
 	using System.Collections;
 	using System.Data;

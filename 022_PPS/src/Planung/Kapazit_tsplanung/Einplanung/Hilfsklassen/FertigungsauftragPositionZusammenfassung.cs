@@ -35,7 +35,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
     private WindowsControlLibrary.WertEinheit istmenge;
     private int ressourcenbelegungID;
     private bool canEigen;
-    private PPS.Fertigungsaufträge.FertigungsauftragTyp faTyp;
+    private PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp faTyp;
 
     /// <summary>
     /// DateTime.MinValue stands for "no date" when the matching column is NULL.
@@ -173,7 +173,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
       }
     }
 
-    public PPS.Fertigungsaufträge.FertigungsauftragTyp FaTyp
+    public PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp FaTyp
     {
       get
       {
@@ -285,7 +285,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
 
           obj.canEigen = (dataReader.GetInt16("tpcaneigen") == 1);
 
-          obj.faTyp = (PPS.Fertigungsaufträge.FertigungsauftragTyp)dataReader.GetInt32("bFertigungsauftragTyp");
+          obj.faTyp = (PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp)dataReader.GetInt32("bFertigungsauftragTyp");
 
           // sortiert einfügen
 

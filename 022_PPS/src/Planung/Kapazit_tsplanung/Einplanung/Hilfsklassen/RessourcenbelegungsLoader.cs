@@ -6,6 +6,7 @@ using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	public class RessourcenbelegungsLoader
 	{
 		/// <summary>

@@ -1,5 +1,4 @@
 using WindowsControlLibrary;
-using WindowsControlLibrary.DpmModul;
 
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
@@ -8,6 +7,7 @@ using PPS.Ressourcen;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	/// <summary>
 	/// Each method gets the affected order and returns a bool reporting its outcome.
 	/// </summary>

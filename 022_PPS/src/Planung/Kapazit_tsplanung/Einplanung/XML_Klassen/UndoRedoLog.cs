@@ -7,6 +7,7 @@ using PPS.Planung.Technologien;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
     public class UndoRedoLog
     {
         private UndoRedoLog()

@@ -24,7 +24,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte
     private bool isDragging;
     private Point dragPoint;
     private int ressourcenBelegungsID;
-    private PPS.Fertigungsaufträge.FertigungsauftragTyp fat;
+    private PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp fat;
     private int auftragID;
     private int oldX;
     private int yRessourcenObjekt;
@@ -32,7 +32,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte
     private bool draggable = true;
     private bool disposed;
 
-    public PPS.Fertigungsaufträge.FertigungsauftragTyp Fertigungsauftragtyp
+    public PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp Fertigungsauftragtyp
     {
       get
       {
@@ -99,7 +99,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte
     /// A frame colour other than black makes the bar fixed, so every drag method does nothing for
     /// it.
     /// </summary>
-    public BalkenObjekt(int x, int yRessourcenObjekt, int yOffset, int width, int height, Color color, string bezeichnung, string toolTipText, int ressourcenBelegungsID, int ressourcenHeaderID, PPS.Fertigungsaufträge.FertigungsauftragTyp fat, int auftragID, Color rahmen)
+    public BalkenObjekt(int x, int yRessourcenObjekt, int yOffset, int width, int height, Color color, string bezeichnung, string toolTipText, int ressourcenBelegungsID, int ressourcenHeaderID, PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp fat, int auftragID, Color rahmen)
 		{
       this.yRessourcenObjekt = yRessourcenObjekt;
       this.ressourcenHeaderID = ressourcenHeaderID;
@@ -153,7 +153,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte
 
       // Offers get a red frame thickened to two pixels at top and bottom, and the frame colour
       // passed in is ignored.
-      if (fat == PPS.Fertigungsaufträge.FertigungsauftragTyp.Angebot) 
+      if (fat == PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp.Angebot) 
       {
         g.DrawRectangle(redPen, drawRect);
 

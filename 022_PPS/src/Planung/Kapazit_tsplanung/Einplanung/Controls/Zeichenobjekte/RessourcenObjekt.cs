@@ -1,13 +1,11 @@
 using System;
 using System.Drawing;
 
-using Fenvito.Reportgenerator;
 using Fenvito.Globalization;
 using WindowsControlLibrary.SpecialControls;
 
 using PPS.Ressourcen;
 using PPS.Ressourcen.Pool;
-using PPS.Fertigungssteuerung.Planung;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte {
 	/// <summary>

@@ -1,0 +1,12 @@
+namespace LagerModul
+{
+	/// <summary>Stock figures of a variant: in stock, ordered, committed.</summary>
+	public class LagerInfo
+	{
+		public decimal Bestand;
+		public decimal Bestellt;
+		public decimal Verfügt;
+		/// <summary>Free slot for the caller (capacity planning caches the article's open orders here).</summary>
+		public object Tag;
+	}
+}

@@ -16,15 +16,15 @@ namespace PPS.Fertigungsaufträge
 
 		public int AuftragNummer { get { throw new NotImplementedException(); } }
 		public PPS.Fertigungsaufträge.Enum.FertigungsauftragArt Art { get { throw new NotImplementedException(); } }
-		public PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus Status { get { throw new NotImplementedException(); } }
+		public PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus Status { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.WertEinheit Sollmenge { get { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.WertEinheit Zusatzmenge { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate WunschStart { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate WunschFertig { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate WunschStart { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate WunschFertig { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.FenvitoDate EinzusteuernBis { get { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.FenvitoDate EingesteuertAm { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate FruehestensFertigAm { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate SpaetestensBeginnAm { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate FruehestensFertigAm { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate SpaetestensBeginnAm { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.FenvitoDate FertiggestelltAm { get { throw new NotImplementedException(); } }
 		public Fertigungsauftrag(int id) { throw new NotImplementedException(); }
 		public bool QueryEditmode() { throw new NotImplementedException(); }
@@ -75,17 +75,18 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-	public class Plantafel : Form
+	public partial class Plantafel : Form
 	{
 		public Plantafel() { throw new NotImplementedException(); }
 		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
+		internal PPS.Fertigungsaufträge.Fertigungsauftrag EinplanAuftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 
 
 namespace PPS.Planung.Technologien
 {
-	public class Technologie
+	public partial class Technologie
 	{
 		public Technologie(int id) { throw new NotImplementedException(); }
 		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
@@ -95,42 +96,42 @@ namespace PPS.Planung.Technologien
 		public static bool IsGUID(string nummer) { throw new NotImplementedException(); }
 	}
 
-	public class TechnologiepositionCollection
+	public partial class TechnologiepositionCollection
 	{
 		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
 	}
 
-	public abstract class MatZuordnungBase
+	public abstract partial class MatZuordnungBase
 	{
 		public abstract int VariantenID { get; set; }
 		public int MatZuOrdnungID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
-	public class TechnologiePosition
+	public partial class TechnologiePosition
 	{
 		public TechPosMaterialCollection MaterialCollection { get { throw new NotImplementedException(); } }
 		public TechPosBaugruppenCollection BaugruppenCollection { get { throw new NotImplementedException(); } }
 		public PPS.Planung.Arbeitsgänge.Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } }
 	}
 
-	public class TechPosMaterialCollection
+	public partial class TechPosMaterialCollection
 	{
 		public int Count { get { throw new NotImplementedException(); } }
 		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
 	}
 
-	public class TechPosBaugruppenCollection
+	public partial class TechPosBaugruppenCollection
 	{
 		public int Count { get { throw new NotImplementedException(); } }
 		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
 	}
 
-	public class MaterialPosition : MatZuordnungBase
+	public partial class MaterialPosition : MatZuordnungBase
 	{
 		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
-	public class BaugruppenPosition : MatZuordnungBase
+	public partial class BaugruppenPosition : MatZuordnungBase
 	{
 		public Technologie Technologie { get { throw new NotImplementedException(); } }
 		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
@@ -402,7 +403,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 {
 	using PPS.Planung.Technologien;
-	public class AutoDispo
+	public partial class AutoDispo
 	{
 		public static void UpdateDisposition(TechnologiePosition techPos, int faID, DateTime benötigtBis) { throw new NotImplementedException(); }
 	}
@@ -410,7 +411,336 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 
 namespace PPS.Planung.Technologien
 {
-	public class BedingungPosition
+	public partial class BedingungPosition
 	{
+	}
+}
+
+// Capacity planning (issue 17) calls these members of the orders and technologies (issues 15, 16).
+namespace PPS.Planung.Technologien
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using PPS.Enumerations;
+	using PPS.Planung.Arbeitsgänge;
+	using System.Collections;
+	using System.Data.Common;
+	using System.Data;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+	public partial class BaugruppenPosition
+	{
+		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool CanEigenleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int TechnologieID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using Benutzerverwaltung;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+	public partial class BedingungPosition
+	{
+		public BedingungsTyp BedTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal BedWertProzent { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int PositionID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using CallaTia;
+	using Fenvito.Customizing;
+	using Fenvito.Data;
+	using Fenvito.Globalization;
+	using LagerModul;
+	using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
+	using PPS.Fertigungsaufträge.Enum;
+	using PPS.Fertigungsaufträge.Lagerverwaltung;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
+	using PPS.Planung.Kapazitätsplanung.Einplanung;
+	using PPS.Planung.Kapazitätsplanung;
+	using PPS.Planung.Technologien.Kalkulation;
+	using PPS.Planung.Technologien;
+	using PPS.Planung;
+	using System.Collections.Generic;
+	using System.Collections;
+	using System.Data;
+	using System.Windows.Forms;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary.Logging;
+	using WindowsControlLibrary;
+	public partial class Fertigungsauftrag
+	{
+		public BelegZuordnungCollection BelegZuordnungCollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Editiermodus { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FertigungsauftragTyp Fertigungsauftragtyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Fertigungsauftrag GetUnterAuftrag(int TechPosMatZuoID) { throw new NotImplementedException(); }
+		public FertigungsauftragPosition HauptPosition { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit MengeGesamt { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string VolleNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using FiBuModul;
+	using GeschäftspartnerModul;
+	using LagerModul;
+	using PPS.Fertigungsaufträge.Enum;
+	using PPS.Planung.Arbeitsgänge;
+	using PPS.Planung.Technologien;
+	using PPS.Ressourcen.Pool;
+	using PPS.Ressourcen;
+	using ProjektModul;
+	using System.Collections;
+	using System.Data;
+	using System.Windows.Forms;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary.SpecialControls;
+	using WindowsControlLibrary;
+	public partial class FertigungsauftragPosition
+	{
+		public static int GetAGFAPID(int techPosID, int faidID) { throw new NotImplementedException(); }
+		public static string GetAGFAPNummer(int techPosID, int faidID) { throw new NotImplementedException(); }
+		public WindowsControlLibrary.WertEinheit Gutmenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int KomponentenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal MengeAGSoll { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.WertEinheit SollMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int TechPosID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public ArrayList UnterPositionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using LagerModul;
+	using PPS.Enumerations;
+	using System.Text;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+	public partial class MatZuordnungBase
+	{
+		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using GeschäftspartnerModul;
+	using LieferantenModul;
+	using PPS.Data;
+	using PPS.Planung.Arbeitsgänge;
+	using StücklistenModul;
+	using System.Data;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+	public partial class MaterialPosition
+	{
+		public Artikel Artikel { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IsDirektArtikel { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int LieferantID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using Fenvito.Globalization;
+	using PPS.Planung.Arbeitsgänge;
+	using System.Collections.Generic;
+	using System.Collections;
+	using System.Data;
+	using System.Diagnostics;
+	using System.Windows.Forms;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+	public partial class Technologie
+	{
+		public ArtikelModul.BasisArtikel BasisArtikel { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using Benutzerverwaltung;
+	using Fenvito.Customizing;
+	using Fenvito.Interfaces;
+	using NPlot.Windows;
+	using PPS.Planung.Arbeitsgänge;
+	using System.Collections;
+	using System.Linq;
+	using System.Text;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+	public partial class TechnologiePosition
+	{
+		public BedingungCollection BedingungCollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool CanEigenleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool CanFremdleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FremdleistungTechPos FLTechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int KomponentID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int PosID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int PositionsNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using System.Collections.Generic;
+	using System.Collections;
+	using System.Data.OleDb;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary.Logging;
+	public partial class TechnologiepositionCollection
+	{
+		public int Count { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	public partial class BedingungsTyp
+	{
+	}
+
+	public partial class BedingungCollection
+	{
+	}
+
+	public partial class FremdleistungTechPos
+	{
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	public partial class BelegZuordnungCollection
+	{
+	}
+}
+namespace PPS.Planung.Technologien
+{
+	public partial class BedingungCollection
+	{
+		public int Count { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	public partial class BedingungsTyp
+	{
+		public static BedingungsTyp Gleichzeitig { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public static BedingungsTyp ProzentFertig { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	public partial class FertigungsauftragPosition
+	{
+		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string PositionsNummerText { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	public partial class FremdleistungTechPos
+	{
+		public WertEinheit Vorlaufzeit { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	public abstract partial class MatZuordnungBase
+	{
+		public LagerModul.LagerBereich GetLagerBereich() { throw new NotImplementedException(); }
+	}
+
+	public partial class TechnologiepositionCollection
+	{
+		public TechnologiePosition this[int index] { get { throw new NotImplementedException(); } }
+	}
+
+	public class MengenAuswertControl : UserControl
+	{
+		public static decimal BerechneMaterialverfügbarkeitFIFO(int matPosID, PPS.Fertigungsaufträge.Fertigungsauftrag auftrag, ArtikelModul.Artikel artikel, decimal entnahmeMenge, decimal lagerMenge, bool bStartDatum, LagerModul.Lager lager, out decimal mengeMerken) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	public partial class Fertigungsauftrag
+	{
+		public void Save(bool reload, bool saveua, bool savePos) { throw new NotImplementedException(); }
+	}
+
+	public class FAStatiChanger
+	{
+		public static void Erstellt2Terminiert(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+		public static void Ausgesteuert2Terminiert(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+		public static void Terminiert2Erstellt(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+	}
+
+	public partial class BelegZuordnung
+	{
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	public partial class BedingungCollection
+	{
+		public System.Collections.IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	public partial class BelegZuordnungCollection
+	{
+		public System.Collections.IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+
+	public partial class BelegZuordnung
+	{
+		public WindowsControlLibrary.WertEinheit Menge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.WertEinheit ZusatzMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public long BelegNummer { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate AngebotLieferFrist { get { throw new NotImplementedException(); } }
+		public string KundenBez { get { throw new NotImplementedException(); } }
 	}
 }

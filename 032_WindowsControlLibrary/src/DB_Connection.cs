@@ -395,13 +395,16 @@ namespace WindowsControlLibrary
 			return Convert.ToInt32(gettext("SELECT IFNULL(MAX(" + column + "),0)+1 FROM " + table));
 		}
 
-		/// <summary>Loads a whole result into a DataTable.</summary>
+		/// <summary>
+		/// Loads a whole result into a DataTable, every row of it: no key is taken from the result,
+		/// so a join that repeats a table's key (a model with one row per weekday) keeps all its rows.
+		/// </summary>
 		internal DataTable Fill(string sql)
 		{
 			DataTable dt = new DataTable();
 			using (MySqlCommand cmd = Command(sql, null))
-			using (MySqlDataReader rd = cmd.ExecuteReader())
-				dt.Load(rd);
+			using (MySqlDataAdapter da = new MySqlDataAdapter(cmd))
+				da.Fill(dt);
 			return dt;
 		}
 
@@ -508,6 +511,12 @@ namespace WindowsControlLibrary
 		public static string DecimalToDBDecimal(decimal value)
 		{
 			return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>How deep the open transactions nest (0: none open).</summary>
+		public int TransactionLevel
+		{
+			get { return transTiefe; }
 		}
 
 		/// <summary>

@@ -149,6 +149,12 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The column as a number; 0 for NULL.</summary>
+		/// <summary>The decimal of the column; 0 where it is NULL.</summary>
+		public decimal GetNullsafeDecimal(string name)
+		{
+			return GetDecimal(name);
+		}
+
 		public int GetNullsafeInt(string name)
 		{
 			object v = reader[name];

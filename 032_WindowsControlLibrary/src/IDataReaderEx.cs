@@ -27,6 +27,7 @@ namespace WindowsControlLibrary
 		int Rows { get; }
 		System.IO.MemoryStream GetStream(string name);
 		int GetNullsafeInt(string name);
+		decimal GetNullsafeDecimal(string name);
 		short GetInt16(string name);
 		byte GetByte(string name);
 		string GetNullsafeString(string name);

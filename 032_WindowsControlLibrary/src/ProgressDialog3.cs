@@ -20,6 +20,22 @@ namespace WindowsControlLibrary
 			Controls.Add(progress);
 		}
 
+		/// <summary>The bar itself (callers save and restore its range).</summary>
+		public ProgressBar ProgressBar
+		{
+			get { return progress; }
+		}
+
+		/// <summary>Whether the window offers to cancel; the window has no cancel button, so it only keeps the setting.</summary>
+		public bool ShowCancelButton { get; set; }
+
+		/// <summary>Sets the bar to the value, within its range.</summary>
+		public void SetValue(int wert)
+		{
+			progress.Value = Math.Max(progress.Minimum, Math.Min(progress.Maximum, wert));
+			Application.DoEvents();
+		}
+
 		public void SetMaximum(int maximum)
 		{
 			progress.Maximum = Math.Max(0, maximum);

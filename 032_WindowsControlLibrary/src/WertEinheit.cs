@@ -44,6 +44,21 @@ namespace WindowsControlLibrary
 			return text;
 		}
 
+		/// <summary>
+		/// A duration in seconds as text in the largest unit it fills: whole days as "n Tage", else
+		/// whole hours as "n h", else minutes as "n min", else seconds as "n s".
+		/// </summary>
+		public static string MinimierteZeitEinheit(int sekunden)
+		{
+			if (sekunden != 0 && sekunden % 86400 == 0)
+				return (sekunden / 86400) + " Tage";
+			if (sekunden != 0 && sekunden % 3600 == 0)
+				return (sekunden / 3600) + " h";
+			if (sekunden % 60 == 0)
+				return (sekunden / 60) + " min";
+			return sekunden + " s";
+		}
+
 		/// <summary>A copy of the value with its unit.</summary>
 		public WertEinheit(WertEinheit quelle)
 		{

@@ -74,6 +74,15 @@ namespace ArtikelModul
 		/// <summary>Sales units per production unit (1 while the article has no PPS unit).</summary>
 		public decimal FaktorVkZuPPS { get; set; } = 1;
 
+		/// <summary>A quantity in the production unit as sales units.</summary>
+		public decimal PpsEinheitZuVkEinheit(decimal menge)
+		{
+			return menge * FaktorVkZuPPS;
+		}
+
+		/// <summary>The unit it is sold in.</summary>
+		public string VKEinheit { get; set; } = "";
+
 		/// <summary>A quantity in sales units, in production units.</summary>
 		public decimal VkEinheitZuPpsEinheit(decimal menge)
 		{

@@ -252,3 +252,19 @@ ALTER TABLE Arbeitsgang ADD COLUMN IF NOT EXISTS VersionHash BIGINT UNSIGNED NOT
 -- Resource bookings of capacity planning and the resources each one occupies; read when a machine is saved (RessourcenChecker).
 CREATE TABLE IF NOT EXISTS ressourcenbelegung (ressourcenBelegungsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeAuID INT NULL, PosID INT NULL, eBearbeitungstyp INT NOT NULL DEFAULT 0, efertigungsauftragtyp INT NOT NULL DEFAULT 0, datevon DATETIME NULL, datebis DATETIME NULL);
 CREATE TABLE IF NOT EXISTS ressourcenzuordnung (ressourcenzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ressourcenBelegungsID INT NULL, ressourcenHeaderID INT NULL);
+
+-- Capacity planning (issue 17): a booking's bar text and colour; the order columns the bookings'
+-- loader reads (the order itself joins with issue 15) and the sales documents linked to it.
+ALTER TABLE ressourcenbelegung ADD COLUMN IF NOT EXISTS color INT NOT NULL DEFAULT 0;
+ALTER TABLE ressourcenbelegung ADD COLUMN IF NOT EXISTS aBezeichnung VARCHAR(255) NULL;
+ALTER TABLE ressourcenbelegung ADD COLUMN IF NOT EXISTS aLabelBezeichnung VARCHAR(255) NULL;
+CREATE TABLE IF NOT EXISTS fertigungsauftrag (AuftragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
+ALTER TABLE fertigungsauftrag ADD COLUMN IF NOT EXISTS bFertigungsauftragTyp INT NOT NULL DEFAULT 0;
+ALTER TABLE fertigungsauftrag ADD COLUMN IF NOT EXISTS eStatus INT NOT NULL DEFAULT 0;
+CREATE TABLE IF NOT EXISTS FeAuftragBelegzuordnung (FeAuftragBelegzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeAuftragID INT NULL, BestellungArtikelPositionenID INT NULL);
+ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS dateLieferfrist DATETIME NULL;
+ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS dateFaellig2 DATETIME NULL;
+-- Rough-cut planning of an order (Grobplanung) and its positions.
+CREATE TABLE IF NOT EXISTS grobplanung (GrPlID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AuftragID INT NULL, eTyp INT NOT NULL DEFAULT 0, dateVon DATETIME NULL, dateBis DATETIME NULL, dateErstelltAn DATETIME NULL, dateGeandertAn DATETIME NULL);
+CREATE TABLE IF NOT EXISTS GrobplanungPositionen (PosID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PosNr INT NOT NULL DEFAULT 0, GrPlID INT NULL, techPosID INT NULL, dateStart DATETIME NULL, dateEnde DATETIME NULL, dateRZEnde DATETIME NULL, dateDZStart DATETIME NULL, techPosKomponentenID INT NULL);
+CREATE TABLE IF NOT EXISTS GrobplanungAbhaengigePositionen (GrobplanungAbhaengigePositionenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PosID INT NULL, TechPosID INT NULL);

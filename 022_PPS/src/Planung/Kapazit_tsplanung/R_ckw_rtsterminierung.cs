@@ -26,7 +26,7 @@ namespace PPS.Planung.Kapazitätsplanung
 			this.tech = this.fa.Technologie;
 			this.planung = planung;
 			ArrayList typen = new ArrayList();
-			typen.Add(Planung.Technologien.PositionsTyp.Arbeitsgang);
+			typen.Add(PPS.Planung.Technologien.PositionsTyp.Arbeitsgang);
 			typen.Add((PositionsTyp.Technologie)); 			
 			// Only Arbeitsgang and Technologie positions are counted, which sets the progress
 			// maximum; the loop itself walks every technology position.

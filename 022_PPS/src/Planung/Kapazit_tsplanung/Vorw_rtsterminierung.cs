@@ -140,7 +140,7 @@ namespace PPS.Planung.Kapazitätsplanung
                     //Datenübergabe an den RessourcenAuflöser
                     System.Collections.ArrayList kriterienRüsten = RessourcenAuflöser.RessourcenAnhandKriterienExtrahieren(ag.Eigenleistung.Ressourcen, Bearbeitungstyp.Rüst);
                     System.Collections.ArrayList verfügbareRessourcenRüsten =
-                        RessourcenAuflöser.RessourcenAuflösen(kriterienRüsten, gpp_aktuell.Start, minuteneinrichten, PPS.Planung.Arbeitsgänge.Planungstyp.vorwärts, 
+                        RessourcenAuflöser.RessourcenAuflösen(kriterienRüsten, gpp_aktuell.Start, minuteneinrichten, Planungstyp.vorwärts, 
                         false);
                     // Without resources no shift capacity exists to place the minutes on, so
                     // planning is aborted and the transaction rolled back.
@@ -174,7 +174,7 @@ namespace PPS.Planung.Kapazitätsplanung
                     System.Collections.ArrayList kriterienBearbeiten = RessourcenAuflöser.RessourcenAnhandKriterienExtrahieren(ag.Eigenleistung.Ressourcen, Bearbeitungstyp.Durchlauf);
                     System.Collections.ArrayList verfügbareRessourcenBearbeiten =
                         RessourcenAuflöser.RessourcenAuflösen(kriterienBearbeiten, gpp_aktuell.DZStart, minutenbearbeiten,
-                        PPS.Planung.Arbeitsgänge.Planungstyp.vorwärts, false);
+                        Planungstyp.vorwärts, false);
                     if (verfügbareRessourcenBearbeiten.Count == 0)
                     {
                         throw new ApplicationException(

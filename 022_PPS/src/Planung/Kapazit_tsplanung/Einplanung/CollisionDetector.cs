@@ -252,7 +252,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 
 			DateTime DatumOld = globalStart;
 		
-			if(rb.BearbeitungsTyp == Bearbeitungstyp.ArbeitsgangZeit)
+			if(rb.BearbeitungsTyp == Bearbeitungstyp.Rüst)
 			{
 				sql = "SELECT datebis, datevon, ressourcenbelegungsid FROM ressourcenbelegung WHERE feauid = " + this.rb.FeAuID + " AND posid = " + tp.PosID + " AND eBearbeitungstyp = " + (int)Bearbeitungstyp.Durchlauf;
 				
@@ -290,7 +290,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			}
 			else
 			{
-				sql = "SELECT datebis, datevon, ressourcenbelegungsid FROM ressourcenbelegung WHERE feauid = " + this.rb.FeAuID + " AND posid = " + tp.PosID + " AND eBearbeitungstyp = " + (int)Bearbeitungstyp.ArbeitsgangZeit;
+				sql = "SELECT datebis, datevon, ressourcenbelegungsid FROM ressourcenbelegung WHERE feauid = " + this.rb.FeAuID + " AND posid = " + tp.PosID + " AND eBearbeitungstyp = " + (int)Bearbeitungstyp.Rüst;
 
 				IList rd1 = User.Current.Datenbankverbindung.getSingleRow(sql);
 

@@ -13,6 +13,7 @@ using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Zeitplanung;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using ArtikelModul;
+using ArtikelModul.Rabatte;
 using LagerModul;
 using System.Drawing;
 using PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen;
@@ -594,7 +595,7 @@ ON f.technologieid = tpmz.technologieid AND f.estatus in (" + (int)(EnumWrapper)
 			}
 
 			// Materialplanung ohne Rekursion für diesen Auftrag (sonst wird die Materialplanung für die Unteraufträge doppelt ausgeführt)
-			if(this.matTyp != Materialplanungstyp.keine)
+			if(this.matTyp != Materialplanungstyp.aus)
 			{
 				for(int i = 0; i < tech.Positioncollection.Count; i++)
 				{
@@ -681,7 +682,7 @@ ON f.technologieid = tpmz.technologieid AND f.estatus in (" + (int)(EnumWrapper)
 						UnteraufträgeTerminieren(pd, tp, ref möglichesStartdatum, ref messages);
 
 					//Material Planung
-					if(this.matTyp != Materialplanungstyp.keine)
+					if(this.matTyp != Materialplanungstyp.aus)
 						if(tp.CanEigenleistung && !neueRunde)
 							MaterialplanungVorwärts(tp, ref möglichesStartdatum, ref messages);
 

@@ -64,11 +64,11 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 		}
 		public RessourcenWrapperComparer(Planungstyp planungstyp)
 		{
-			// Only BeginnBestimmt sorts earliest first; every other planning type sorts latest
+			// Only vorwärts (start given) sorts earliest first; every other planning type sorts latest
 			// first.
 			switch(planungstyp)
 			{
-				case Planungstyp.BeginnBestimmt:
+				case Planungstyp.vorwärts:
 					methode = FRÜHESTES_ZUERST;
 					break;
 				default:

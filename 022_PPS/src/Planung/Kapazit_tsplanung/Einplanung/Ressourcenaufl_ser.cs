@@ -25,10 +25,10 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
             ArrayList output = new ArrayList();
 
             foreach( EigenleistungRessourcen elr in ressourcen ) {
-                // Kostenstelle, machine and tool entries pass through unchanged. Other structure
+                // Worker, machine and tool entries pass through unchanged. Other structure
                 // types are silently skipped.
                 switch( elr.Ressource.StrukturTyp ) {
-                    case StrukturTyp.Kostenstelle:
+                    case StrukturTyp.Arbeitskraft:
                         output.Add( elr.Ressource );
                         break;
 
@@ -38,7 +38,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
                         output.AddRange( ArbeitskraftgruppeAuflösen( elr, verfügbarkeitsdatum ) );
                         break;
 
-                    case StrukturTyp.ArbeitskraftPool:	//Pool
+                    case StrukturTyp.LohnPool:	//Pool
                         if( !poolsIgnorieren ) {
                             // With poolsIgnorieren set, both pool kinds add nothing, and only
                             // fixed resources and group members are returned. Only forward
@@ -145,10 +145,10 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
         /// </summary>
         public static ArrayList RessourcenAnhandKriterienExtrahieren( ArrayList ressourcen, Bearbeitungstyp bearbeitungstyp ) {
             ArrayList outputList = new ArrayList( );
-            // Auftrag selects setup resources via Einrichter, and Durchlauf selects processing
+            // Rüst selects setup resources via Einrichter, and Durchlauf selects processing
             // resources via Bearbeiter. Within each, the order is workers, then machines, then
             // tools.
-            if( bearbeitungstyp == Bearbeitungstyp.Auftrag ) {
+            if( bearbeitungstyp == Bearbeitungstyp.Rüst ) {
                 outputList.AddRange( ArbeitskräfteZumRüstenExtrahieren( ressourcen ) );
                 outputList.AddRange( MaschinenZumRüstenExtrahieren( ressourcen ) );
                 outputList.AddRange( WerkzeugeZumRüstenExtrahieren( ressourcen ) );
@@ -178,7 +178,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
 
             foreach( EigenleistungRessourcen elr in ressourcen ) {
                 //Hole die Arbeitskräfte
-                if( elr.Ressource.StrukturTyp == StrukturTyp.Kostenstelle || elr.Ressource.StrukturTyp == StrukturTyp.ArbeitskraftGruppe ) {
+                if( elr.Ressource.StrukturTyp == StrukturTyp.Arbeitskraft || elr.Ressource.StrukturTyp == StrukturTyp.ArbeitskraftGruppe ) {
                     // Both flags must hold. An entry marked as setter but excluded from scheduling
                     // is dropped.
                     if( elr.Einrichter == true && elr.BeimTerminierenBerücksichtigen ) {
@@ -188,7 +188,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
                         continue;
                 }
                 else {
-                    if( elr.Ressource.StrukturTyp == StrukturTyp.ArbeitskraftPool ) {
+                    if( elr.Ressource.StrukturTyp == StrukturTyp.LohnPool ) {
                         if( elr.Einrichter == true && elr.BeimTerminierenBerücksichtigen ) {
                             poolMembers.Add( elr );
                         }
@@ -212,7 +212,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
 
             foreach( EigenleistungRessourcen elr in ressourcen ) {
                 //Hole die Arbeitskräfte
-                if( elr.Ressource.StrukturTyp == StrukturTyp.Kostenstelle || elr.Ressource.StrukturTyp == StrukturTyp.ArbeitskraftGruppe ) {
+                if( elr.Ressource.StrukturTyp == StrukturTyp.Arbeitskraft || elr.Ressource.StrukturTyp == StrukturTyp.ArbeitskraftGruppe ) {
                     if( elr.Bearbeiter == true && elr.BeimTerminierenBerücksichtigen ) {
                         outputList.Add( elr );
                     }
@@ -220,7 +220,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
                         continue;
                 }
                 else {
-                    if( elr.Ressource.StrukturTyp == StrukturTyp.ArbeitskraftPool ) {
+                    if( elr.Ressource.StrukturTyp == StrukturTyp.LohnPool ) {
                         if( elr.Bearbeiter == true && elr.BeimTerminierenBerücksichtigen ) {
                             poolMembers.Add( elr );
                         }

@@ -39,7 +39,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				// Overwritten on every pass, so the colour of the last booking in the list wins.
 				Farbe     = rb.Farbe ;
 				// Bookings of any other type are skipped and leave no entry.
-				if (rb.BearbeitungsTyp == Bearbeitungstyp.Rüsten)
+				if (rb.BearbeitungsTyp == Bearbeitungstyp.Rüst)
 				{
 					this.AddToHashtable(rb, this.ht_techPosRüst, this.ht_rbTechPosRüst);
 				}
@@ -53,7 +53,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			: this() 
 		{
             Farbe = rb.Farbe ;
-			if (rb.BearbeitungsTyp == Bearbeitungstyp.Rüsten)
+			if (rb.BearbeitungsTyp == Bearbeitungstyp.Rüst)
 			{
 				this.AddToHashtable(rb, this.ht_techPosRüst, this.ht_rbTechPosRüst);				
 			}

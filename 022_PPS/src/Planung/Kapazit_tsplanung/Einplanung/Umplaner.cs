@@ -166,7 +166,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			{
 				// Forward planning takes the leftmost left edge as the start, and backward
 				// planning takes the rightmost right edge as the end.
-				if (richtung == Planungstyp.Vorwärts)
+				if (richtung == Planungstyp.vorwärts)
 				{
 					linieAlt = ((PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte.BalkenObjekt)balkenObjekte[0]).BoundingRectangle.Left;
 

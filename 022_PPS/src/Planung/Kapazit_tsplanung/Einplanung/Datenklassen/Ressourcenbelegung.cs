@@ -267,7 +267,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
             // quantity below uses its PosID.
             text += "Auftragsposition: " + FertigungsauftragPosition.GetAGFAPNummer(techPos.ID, auftragID) + "\n";
             text += "Arbeitsgang: ";
-            if (this.bearbeitungstyp == Bearbeitungstyp.Ruesten)
+            if (this.bearbeitungstyp == Bearbeitungstyp.Rüst)
             {
                 text += "Rüsten für ";
             }
@@ -305,7 +305,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
             text += "Menge AG: " + Einplaner.MengeBestimmen(techPos.PosID, auftrag);
             this.labelbezeichnung = text;
             this.balkenbezeichnung = auftrag.ToString() + " ";
-            if (this.bearbeitungstyp == Bearbeitungstyp.Ruesten)
+            if (this.bearbeitungstyp == Bearbeitungstyp.Rüst)
                 this.balkenbezeichnung += "Rüst: ";
             this.balkenbezeichnung += techPos.Arbeitsgang.Bezeichnung;
         }

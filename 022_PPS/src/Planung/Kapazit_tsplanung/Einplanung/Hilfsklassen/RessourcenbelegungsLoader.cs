@@ -34,7 +34,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
 		public static void SetRessourcenbelegungenFromAngebot2Auftrag(Fertigungsauftrag fa)
 		{
 			string cmd =	"UPDATE ressourcenbelegung SET eFertigungsauftragtyp = " + 
-																			(int)FertigungsauftragTyp.Produktion  +
+																			(int)PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp.Produktion  +
 																			" WHERE feauid = " + fa.ID;
 
 			// Any database error is replaced by a translated message; the original exception is

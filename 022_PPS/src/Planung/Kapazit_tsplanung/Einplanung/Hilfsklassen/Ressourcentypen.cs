@@ -12,10 +12,10 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
 			return new object[]
 			{
 				StrukturTyp.Arbeitskraft,
-				StrukturTyp.Personal,
-				StrukturTyp.Personalpool,
+				StrukturTyp.ArbeitskraftGruppe,
+				StrukturTyp.LohnPool,
 				StrukturTyp.Maschine,
-				StrukturTyp.Maschinenpool,
+				StrukturTyp.MaschinenPool,
 				StrukturTyp.Arbeitszentrum
 			};
 		}

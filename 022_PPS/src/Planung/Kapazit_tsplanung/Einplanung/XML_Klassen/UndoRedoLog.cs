@@ -8,6 +8,7 @@ using PPS.Planung.Technologien;
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
 {
 	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
+	using Zeitobjekt = PPS.Planung.Zeitobjekt; // not the chart's Zeitobjekt of PPS.Planung.Kapazitätsplanung
     public class UndoRedoLog
     {
         private UndoRedoLog()

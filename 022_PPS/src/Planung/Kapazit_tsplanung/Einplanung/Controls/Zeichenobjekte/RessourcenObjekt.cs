@@ -112,8 +112,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte {
 				case StrukturTyp.Arbeitskraft: return ((Arbeitskraft)iri).Bezeichnung;
 				case StrukturTyp.ArbeitskraftGruppe: return ((ArbeitskraftGruppe)iri).Bezeichnung;
 				case StrukturTyp.Maschine: return ((Maschine)iri).Bezeichnung;
-				case StrukturTyp.Maschinenpool: return ((Maschinenpool)iri).Bezeichnung;
-				case StrukturTyp.Lohnpool: return ((Lohnpool)iri).Bezeichnung;
+				case StrukturTyp.MaschinenPool: return ((Maschinenpool)iri).Bezeichnung;
+				case StrukturTyp.LohnPool: return ((Lohnpool)iri).Bezeichnung;
 				case StrukturTyp.Werkzeug: return ((Werkzeug)iri).Bezeichnung;
 				default: throw new ApplicationException(Sprachtools.Translate("Unbekannter StrukturTyp!"));
 			}

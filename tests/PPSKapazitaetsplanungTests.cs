@@ -1,0 +1,88 @@
+using System;
+using System.Collections;
+using PPS.Fertigungsaufträge.Enum;
+using PPS.Planung.Kapazitätsplanung.Einplanung;
+using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+using PPS.Ressourcen;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>Capacity planning (022_PPS/src/Planung/Kapazit_tsplanung), survey pps-planung.md J17–J23.</summary>
+	public class PPSKapazitaetsplanungTests
+	{
+		private static DB_Connection Db
+		{
+			get { return Datenbank.User.Datenbankverbindung; }
+		}
+
+		/// <summary>
+		/// A machine working shift 1 (Mon–Fri 07:00–15:30, time off 12:00–12:30 as a deviation of the
+		/// shift) in a one-week model from Monday 2026-01-05 on.
+		/// </summary>
+		private static Maschine MaschineMitSchicht()
+		{
+			Maschine m = new Maschine();
+			Db.nonquery("DELETE FROM Betriebskalender WHERE BetriebskalendarID=1");
+			Db.nonquery("INSERT INTO Betriebskalender (BetriebskalendarID, aBezeichnung, dateVon, dateBis, 1_Arbeitstag, 2_Arbeitstag, 3_Arbeitstag, 4_Arbeitstag, 5_Arbeitstag) VALUES (1, 'Früh', '2000-01-01 07:00', '2000-01-01 15:30', 1, 1, 1, 1, 1)");
+			Db.nonquery("DELETE FROM abweichung WHERE BetriebskalendarID=1");
+			Db.nonquery("INSERT INTO abweichung (BetriebskalendarID, eStatus, VonInMinuten, BisInMinuten) VALUES (1, 1, 720, 750)");
+			Db.nonquery("DELETE FROM SchichtModell WHERE SchichtModellID=1");
+			Db.nonquery("INSERT INTO SchichtModell (SchichtModellID, aBezeichnung, WoAnzahl) VALUES (1, 'Einschicht', 1)");
+			Db.nonquery("DELETE FROM ModellAufbau WHERE SchichtModellID=1");
+			for (int tag = 1; tag <= 5; tag++)
+				Db.nonquery("INSERT INTO ModellAufbau (SchichtModellID, WochenNummer, WochenTag, SchichtID) VALUES (1, 1, " + tag + ", 1)");
+			Db.nonquery("UPDATE SchichtModellHistorySet SET Eintrittsdatum='2026-01-05' WHERE SchichtModellSetID=" + m.SchichtModellSetID);
+			return m;
+		}
+
+		/// <summary>
+		/// J19: shift arithmetic on that machine: 480 minutes from Monday 07:00 end Monday 15:30
+		/// (the break does not count), 600 minutes run into Tuesday 09:00, and 480 minutes back from
+		/// Monday 15:30 start at 07:00.
+		/// </summary>
+		[Fact]
+		public void SchichtkalenderEndeUndStart()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			SchichtKapazitätBuilder skb = new SchichtKapazitätBuilder(new ArrayList { MaschineMitSchicht() });
+			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
+
+			Assert.Equal(new DateTime(2027, 1, 4, 15, 30, 0), Einplaner.EndeBestimmen(480, montag, skb));
+			Assert.Equal(new DateTime(2027, 1, 5, 9, 0, 0), Einplaner.EndeBestimmen(600, montag, skb));
+			Assert.Equal(montag, Einplaner.StartBestimmen(480, new DateTime(2027, 1, 4, 15, 30, 0), skb));
+		}
+
+		/// <summary>
+		/// J18 (what the scheduler stores): the run of order 5, position 10 booked on the machine
+		/// Monday 07:00–15:30 is read back with its times and machine; another booking of the
+		/// machine from 10:00 to 11:00 collides with it, one on Tuesday does not; unscheduling the
+		/// order (DeleteTerminierung) removes its bookings.
+		/// </summary>
+		[Fact]
+		public void RessourcenbelegungSpeichernKollisionAusplanen()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Maschine m = new Maschine();
+			Db.nonquery("INSERT INTO fertigungsauftrag (AuftragID, bFertigungsauftragTyp, eStatus) VALUES (5, 1, 1)");
+			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
+
+			Ressourcenbelegung rb = new Ressourcenbelegung(5, 10, System.Drawing.Color.Blue, Bearbeitungstyp.Durchlauf, FertigungsauftragTyp.Produktion, FertigungsauftragStatus.Terminiert);
+			rb.DateVon = montag;
+			rb.DateBis = montag.AddHours(8.5);
+			rb.InvolvedRessourcen.Add(m.RessourcenHeaderID);
+			rb.Save();
+
+			Ressourcenbelegung geladen = new Ressourcenbelegung(rb.ID);
+			Assert.Equal(montag, geladen.DateVon);
+			Assert.Equal(new DateTime(2027, 1, 4, 15, 30, 0), geladen.DateBis);
+			Assert.Equal(new ArrayList { m.RessourcenHeaderID }, geladen.InvolvedRessourcen);
+			Assert.True(Ressourcenbelegung.Kollidiert(montag.AddHours(3), montag.AddHours(4), m.RessourcenHeaderID));
+			Assert.False(Ressourcenbelegung.Kollidiert(montag.AddDays(1), montag.AddDays(1).AddHours(1), m.RessourcenHeaderID));
+
+			Ressourcenbelegung.DeleteTerminierung(5);
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM ressourcenbelegung WHERE FeAuID=5"));
+		}
+	}
+}

@@ -21,8 +21,11 @@ namespace CallaTia
 		Office,
 		Kopieren_Einrichten,
 		Full,
+		/// <summary>Asks whether the user holds no access under the code.</summary>
+		NoAccess,
+		Change = Update,
 		/// <summary>May confirm (e.g. close machine messages).</summary>
-		Confirmable = Full + 1,
+		Confirmable = NoAccess + 1,
 		ReadOnly = View,
 		Lesen = View,
 		Keine = None

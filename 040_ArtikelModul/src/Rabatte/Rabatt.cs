@@ -1,14 +1,23 @@
-using WindowsControlLibrary;
-
 namespace ArtikelModul.Rabatte
 {
-	/// <summary>A graduated purchase price of an article (a row of table rabatte): from quantity, supplier, lead time.</summary>
+	/// <summary>A price agreement (row of table rabatte): its prices of the six price lists.</summary>
 	public class Rabatt
 	{
+		private readonly RabattCollection collection;
+
+		public Rabatt(RabattCollection collection)
+		{
+			this.collection = collection;
+		}
+
+		/// <summary>The agreed unit prices, one a price list (fpPL1 … fpPL6).</summary>
+		public decimal[] Preisliste { get; } = new decimal[6];
+
 		public int ID;
 		public int LieferantID;
+		/// <summary>The quantity from which the agreement holds.</summary>
 		public decimal Menge;
-		/// <summary>Delivery lead time (value and unit); null when none is kept.</summary>
-		public WertEinheit Lieferzeit;
+		/// <summary>Delivery lead time (value and unit) of a purchase price.</summary>
+		public WindowsControlLibrary.WertEinheit Lieferzeit;
 	}
 }

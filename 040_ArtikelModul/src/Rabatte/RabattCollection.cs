@@ -1,17 +1,42 @@
-using System.Collections;
+using System;
+using System.Collections.Generic;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 
 namespace ArtikelModul.Rabatte
 {
-	/// <summary>The graduated prices (table rabatte) of an article.</summary>
+	/// <summary>The price agreements (table rabatte) that apply to a case.</summary>
 	public class RabattCollection
 	{
-		private readonly ArrayList rabatte = new ArrayList();
+		private readonly List<Rabatt> rabatte = new List<Rabatt>();
 
-		public ArrayList Rabatte
+		public Rabatt[] Rabatte
 		{
-			get { return rabatte; }
+			get { return rabatte.ToArray(); }
+		}
+
+		/// <summary>
+		/// The sales price agreements for a document line's article at this quantity and date: the
+		/// partner's own first, then the general ones (no partner); of each the one from the
+		/// highest quantity reached first.
+		/// </summary>
+		public static RabattCollection BelegPositionsrabatte(BelegeModul.IArtikelPosition position, decimal menge, GeschäftspartnerModul.Geschäftspartner gp, DateTime datum)
+		{
+			RabattCollection c = new RabattCollection();
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM rabatte WHERE variantenID=@a AND eWaWiBereich=@b AND (KundenID=@k OR KundenID IS NULL) " +
+				"AND IFNULL(fpAbMenge,0)<=@m AND (dateVon IS NULL OR dateVon<=@d) AND (dateBis IS NULL OR dateBis>=@d) " +
+				"ORDER BY KundenID IS NULL, fpAbMenge DESC",
+				new Parameter("a", position.ArtikelID), new Parameter("b", WaWiBereich.Verkauf.ID),
+				new Parameter("k", gp == null ? 0 : gp.ID), new Parameter("m", menge), new Parameter("d", datum.Date)))
+				while (rd.Read())
+				{
+					Rabatt r = new Rabatt(c);
+					for (int i = 0; i < 6; i++)
+						r.Preisliste[i] = rd.GetDecimal("fpPL" + (i + 1));
+					c.rabatte.Add(r);
+				}
+			return c;
 		}
 
 		/// <summary>The purchase prices of the variant whose from-quantity is reached by menge, of every supplier.</summary>
@@ -23,24 +48,22 @@ namespace ArtikelModul.Rabatte
 		/// <summary>The same of one supplier (0: every supplier).</summary>
 		public static RabattCollection EinkaufArtikelStaffelpreise(Artikel artikel, decimal menge, bool nurHauptlieferant, int lieferantID)
 		{
-			RabattCollection rc = new RabattCollection();
-			string sql = "SELECT RabatteID, LieferantID, fpMenge, fpLieferzeit, fpLieferzeitWE FROM rabatte WHERE VariantenID=@v AND fpMenge<=@m";
+			RabattCollection c = new RabattCollection();
+			string sql = "SELECT * FROM rabatte WHERE variantenID=@v AND eWaWiBereich=@b AND IFNULL(fpAbMenge,0)<=@m";
 			if (lieferantID != 0)
 				sql += " AND LieferantID=@l";
-			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(sql + " ORDER BY fpMenge",
-				new Parameter("v", artikel.VariantenID), new Parameter("m", menge), new Parameter("l", lieferantID)))
-			{
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(sql + " ORDER BY fpAbMenge",
+				new Parameter("v", artikel.VariantenID), new Parameter("b", WaWiBereich.Einkauf.ID), new Parameter("m", menge), new Parameter("l", lieferantID)))
 				while (rd.Read())
 				{
-					Rabatt r = new Rabatt();
+					Rabatt r = new Rabatt(c);
 					r.ID = rd.GetInt32("RabatteID");
 					r.LieferantID = rd.GetNullsafeInt("LieferantID");
-					r.Menge = rd.GetDecimal("fpMenge");
-					r.Lieferzeit = WE.GetWertEinheit((IDataReaderEx)rd, "fpLieferzeit");
-					rc.rabatte.Add(r);
+					r.Menge = rd.GetDecimal("fpAbMenge");
+					r.Lieferzeit = WE.GetWertEinheit(rd, "fpLieferzeit");
+					c.rabatte.Add(r);
 				}
-			}
-			return rc;
+			return c;
 		}
 	}
 }

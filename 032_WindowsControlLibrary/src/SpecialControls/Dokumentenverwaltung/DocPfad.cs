@@ -35,5 +35,6 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 
 		/// <summary>The folder of the production resources' documents.</summary>
 		public string PPS_Ressourcen { get { return Pfad("PPS_Ressourcen"); } }
+		public string Personal { get { return Pfad("Personal"); } }
 	}
 }

@@ -744,3 +744,17 @@ namespace PPS.Fertigungsaufträge
 		public string KundenBez { get { throw new NotImplementedException(); } }
 	}
 }
+
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
+{
+	using System.Collections.Generic;
+	// The manual control centre's assignment (issue 17): its files stay out until its drawing panel and dialogs join.
+	public partial class LEFzuordnung
+	{
+		public static List<LEFzuordnung> QuickSort(IList<LEFzuordnung> list, LEFsortierung sortierung) { throw new NotImplementedException(); }
+		public int LefMaschineID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public DateTime StartZeitUTC { get { throw new NotImplementedException(); } }
+		public DateTime EndeZeitUTC { get { throw new NotImplementedException(); } }
+		public int AnzahlMitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}

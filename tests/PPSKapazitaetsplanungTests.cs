@@ -3,6 +3,8 @@ using System.Collections;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using PPS.Ressourcen;
 using WindowsControlLibrary;
 using Xunit;
@@ -83,6 +85,50 @@ namespace Fenvito.Tests
 
 			Ressourcenbelegung.DeleteTerminierung(5);
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM ressourcenbelegung WHERE FeAuID=5"));
+		}
+
+		/// <summary>
+		/// J21: the control centre's settings of user 5 start from the defaults (their row is
+		/// written at once); with the colour by order switched off and costs from the resources
+		/// switched on they are stored as display options 257, warnings 8 (MeldungPlanungAK starts
+		/// off) and scroll speed 2. A global timer of 500 minutes is stored as 120.
+		/// </summary>
+		[Fact]
+		public void LeitstandEinstellungenSpeichern()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			LeitstandEFNutzereinstellungen n = LeitstandEFNutzereinstellungen.GetNutzereinstellungen(5);
+			n.FarbeNachFA = false;
+			n.KostenAusRessourcen = true;
+			n.Save();
+			Assert.Equal("257;8;2", Db.gettext("SELECT CONCAT(anzeigeoptionen, ';', warnmeldungen, ';', scroll) FROM lefnutzereinstellungen WHERE UserID=5"));
+
+			LeitstandEFGlobaleEinstellungen.Reset();
+			LeitstandEFGlobaleEinstellungen g = LeitstandEFGlobaleEinstellungen.GetGlobaleEinstellungen();
+			g.TimerInterval = 500;
+			g.Save();
+			Assert.Equal("120", Db.gettext("SELECT timer FROM lefglobaleeinstellungen"));
+		}
+
+		/// <summary>
+		/// J22: machine time recording: starting the run of operation 55 on machine 1 by worker 7
+		/// opens one entry, starting it again opens none, and without a worker nothing is started;
+		/// ending it gives the entry its end.
+		/// </summary>
+		[Fact]
+		public void MaschinenzeitErfassen()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM LEFmaschZeiterfassung");
+			DateTime start = DateTime.UtcNow.AddMinutes(-90);
+			LEFmaschZeiterfassung.Beginnen(start, 1, 7, 55, Bearbeitungstyp.Durchlauf);
+			LEFmaschZeiterfassung.Beginnen(start, 1, 7, 55, Bearbeitungstyp.Durchlauf);
+			LEFmaschZeiterfassung.Beginnen(start, 1, 0, 55, Bearbeitungstyp.Durchlauf);
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM LEFmaschZeiterfassung WHERE dateEndeUTC IS NULL"));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM LEFmaschZeiterfassung"));
+
+			LEFmaschZeiterfassung.Beenden(1, 7, 55, Bearbeitungstyp.Durchlauf);
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM LEFmaschZeiterfassung WHERE dateEndeUTC IS NULL"));
 		}
 	}
 }

@@ -2,6 +2,7 @@ using PPS.Fertigungsaufträge;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
     /// <summary>
     /// Fetches an order by its faid.
     /// </summary>

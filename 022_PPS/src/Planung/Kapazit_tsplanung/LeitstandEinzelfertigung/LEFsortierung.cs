@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinTree;
 using PPS.Fertigungsaufträge;
 using PPS.Ressourcen;
 

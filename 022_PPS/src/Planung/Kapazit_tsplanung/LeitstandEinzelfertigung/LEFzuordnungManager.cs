@@ -1,12 +1,9 @@
 using System;
-using Infragistics.Win.UltraWinTabControl;
 using PPS.Ressourcen;
 using PPS.Ressourcen.Pool;
 using PPS.Fertigungsaufträge;
-using PPS.Planung.RessourcenPlanung;
 using WindowsControlLibrary;
 using PPS.Planung.Technologien;
-using Shared;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

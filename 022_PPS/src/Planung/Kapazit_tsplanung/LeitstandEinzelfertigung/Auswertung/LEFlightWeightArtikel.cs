@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
-using DatabaseLibrary;
 using Benutzerverwaltung;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung

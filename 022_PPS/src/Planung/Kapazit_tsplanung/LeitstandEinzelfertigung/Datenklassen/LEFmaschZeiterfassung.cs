@@ -280,7 +280,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
           // and every older open duplicate is deleted. After this call at most the one closed row
           // remains for this combination.
           if (first)
-            User.Current.Datenbankverbindung.nonquery("UPDATE LEFmaschZeiterfassung SET dateEndeUTC='" + WindowsControlLibrary.Data.DbTools.DateTimeToDBValue(User.Current.Datenbankverbindung.GetDateTime().ToUniversalTime())
+            User.Current.Datenbankverbindung.nonquery("UPDATE LEFmaschZeiterfassung SET dateEndeUTC='" + WindowsControlLibrary.DbTools.DateTimeToDBValue(User.Current.Datenbankverbindung.GetDateTime().ToUniversalTime())
                       + "' WHERE LEFmaschZeiterfassungID=" + eintrag.GetInt32("LEFmaschZeiterfassungID"));
           else
             User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFmaschZeiterfassung WHERE LEFmaschZeiterfassungID=" + eintrag.GetInt32("LEFmaschZeiterfassungID"));
@@ -293,7 +293,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
     {
       // This closes every open entry of the order position in one statement, regardless of machine
       // or worker, but only for bBearbTyp values below 2.
-      User.Current.Datenbankverbindung.nonquery("UPDATE LEFmaschZeiterfassung SET dateEndeUTC='" + WindowsControlLibrary.Data.DbTools.DateTimeToDBValue(User.Current.Datenbankverbindung.GetDateTime().ToUniversalTime())
+      User.Current.Datenbankverbindung.nonquery("UPDATE LEFmaschZeiterfassung SET dateEndeUTC='" + WindowsControlLibrary.DbTools.DateTimeToDBValue(User.Current.Datenbankverbindung.GetDateTime().ToUniversalTime())
                       + "' WHERE dateEndeUTC IS NULL AND bbearbtyp<2 AND FAPagID=" + agFapID);
     }
 

@@ -92,11 +92,11 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                 if (sichtbarkeitBerücksichtigen)
                 {
                     // Admins and read-only users each have their own visibility column.
-                    // ERSTMAL_IMMER always shows; NICHT_ARCHIVIERT shows only while the machine is
+                    // IMMER always shows; NICHT_ARCHIVIERT shows only while the machine is
                     // not archived.
                     string sqlSichtbarkeit = isAdmin ? "eSichtbarAdmin" : "eSichtbarReadonly";
                     sql +=
-                        " WHERE " + sqlSichtbarkeit + "=" + (int)LEFsichtbarkeit.ERSTMAL_IMMER
+                        " WHERE " + sqlSichtbarkeit + "=" + (int)LEFsichtbarkeit.IMMER
                         + " OR (" + sqlSichtbarkeit + "=" + (int)LEFsichtbarkeit.NICHT_ARCHIVIERT + " AND m.barchiv = 0)";
                 }
                 else

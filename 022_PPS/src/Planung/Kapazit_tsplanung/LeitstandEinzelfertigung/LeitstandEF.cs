@@ -1,0 +1,13 @@
+using System;
+
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
+{
+	/// <summary>
+	/// The manual control centre's bounds: MINDATE marks a time (UTC) not set yet, and no time of
+	/// the control centre lies before it.
+	/// </summary>
+	public class LeitstandEF
+	{
+		public static readonly DateTime MINDATE = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+	}
+}

@@ -756,5 +756,20 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 		public DateTime StartZeitUTC { get { throw new NotImplementedException(); } }
 		public DateTime EndeZeitUTC { get { throw new NotImplementedException(); } }
 		public int AnzahlMitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Bearbeitungstyp BearbTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int BruttoMinutenVonBis(DateTime utcVon, DateTime utcBis) { throw new NotImplementedException(); }
+		public int FapAgID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp FertigungsauftragTyp { get { throw new NotImplementedException(); } }
+		public bool IsEigenleistung { get { throw new NotImplementedException(); } }
+		public static IList<LEFzuordnung> LadeEinträgeMaschine(DateTime vonLokal, DateTime bisLokal, int lefMaschID, SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFfehlerArbeitsgang> meldungsListe, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.IFertigungsauftragGetter faGetter, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.LeitstandEFNutzereinstellungen nutzerEinstellungen) { throw new NotImplementedException(); }
+		public int NettoMinutenVonBis(DateTime utcVon, DateTime utcBis) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
+{
+	// The warnings of an operation (LEFfehlerliste.cs), out with the assignments.
+	public partial class LEFfehlerArbeitsgang
+	{
 	}
 }

@@ -130,5 +130,25 @@ namespace Fenvito.Tests
 			LEFmaschZeiterfassung.Beenden(1, 7, 55, Bearbeitungstyp.Durchlauf);
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM LEFmaschZeiterfassung WHERE dateEndeUTC IS NULL"));
 		}
+
+		/// <summary>
+		/// J23: machine 3's month March 2027 with a target of 9600 minutes (160 h) and a target
+		/// cost of 8000 costs 50 an hour; stored, it is read back with the same rate. (The plan
+		/// and actual rates come from the control centre's assignments, which join later.)
+		/// </summary>
+		[Fact]
+		public void MaschinenMonatSollkosten()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			LEFmaschinenMonat monat = LEFmaschinenMonat.NeuerMaschinenMonat(new DateTime(2027, 3, 15), 3, false);
+			monat.SollZeit = new WertEinheit(9600, Einheiten.GetEinheitByID(12));
+			monat.SollKostenGesamt = 8000;
+			Assert.Equal(50m, monat.SollKostenProStunde);
+			monat.Save();
+
+			LEFmaschinenMonat geladen = LEFmaschinenMonat.GetBelegung(new DateTime(2027, 3, 1), 3, false);
+			Assert.False(geladen.IsNew);
+			Assert.Equal(50m, geladen.SollKostenProStunde);
+		}
 	}
 }

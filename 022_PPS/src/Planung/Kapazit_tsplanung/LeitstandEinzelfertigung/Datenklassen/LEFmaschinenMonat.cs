@@ -402,7 +402,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 
             SortedList<int, AgFAPzeit> agFAPzeitList = new SortedList<int, AgFAPzeit>();
 
-            IList<LefZuordnung.LEFzuordnung> lefz = LefZuordnung.LEFzuordnung.LadeEinträgeMaschine(von, bis, lefMaschineID, null, null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen());
+            IList<LefZuordnung.LEFzuordnung> lefz = LefZuordnung.LEFzuordnung.LadeEinträgeMaschine(von, bis, lefMaschineID, null, null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(User.Current.ID));
             // Actual net times are loaded early only when a reference time is given, because the
             // remaining-time check needs them. Otherwise they are loaded lazily below, and only
             // when there are any operations.
@@ -429,7 +429,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                 // and all other order types count as quote time.
                 if (!lz.IsEigenleistung)
                     continue;
-                if (lz.FertigungsauftragTyp == FertigungsauftragTyp.Fertigungsauftrag)
+                if (lz.FertigungsauftragTyp == PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp.Fertigungsauftrag)
                 {
                     AgFAPzeit agzeit;
                     if (!agFAPzeitList.TryGetValue(lz.FapAgID, out agzeit))

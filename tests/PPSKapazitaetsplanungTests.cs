@@ -140,15 +140,46 @@ namespace Fenvito.Tests
 		public void MaschinenMonatSollkosten()
 		{
 			Benutzerverwaltung.User u = Datenbank.User;
-			LEFmaschinenMonat monat = LEFmaschinenMonat.NeuerMaschinenMonat(new DateTime(2027, 3, 15), 3, false);
-			monat.SollZeit = new WertEinheit(9600, Einheiten.GetEinheitByID(12));
-			monat.SollKostenGesamt = 8000;
-			Assert.Equal(50m, monat.SollKostenProStunde);
-			monat.Save();
+			// The control centre counts in unit 12, minutes (the tenant schema seeds no units of time).
+			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung) VALUES (12, 'min', 'Minute')");
+			try
+			{
+				LEFmaschinenMonat monat = LEFmaschinenMonat.NeuerMaschinenMonat(new DateTime(2027, 3, 15), 3, false);
+				monat.SollZeit = new WertEinheit(9600, Einheiten.GetEinheitByID(12));
+				monat.SollKostenGesamt = 8000;
+				Assert.Equal(50m, monat.SollKostenProStunde);
+				monat.Save();
 
-			LEFmaschinenMonat geladen = LEFmaschinenMonat.GetBelegung(new DateTime(2027, 3, 1), 3, false);
-			Assert.False(geladen.IsNew);
-			Assert.Equal(50m, geladen.SollKostenProStunde);
+				LEFmaschinenMonat geladen = LEFmaschinenMonat.GetBelegung(new DateTime(2027, 3, 1), 3, false);
+				Assert.False(geladen.IsNew);
+				Assert.Equal(50m, geladen.SollKostenProStunde);
+			}
+			finally
+			{
+				Db.nonquery("DELETE FROM einheit WHERE EinheitID=12");
+			}
+		}
+
+		/// <summary>
+		/// J17 (what rough-cut planning stores): a backward plan of order 5 from Monday 07:00 to
+		/// 15:30 is read back with its times and direction; deleting it removes its row.
+		/// </summary>
+		[Fact]
+		public void GrobplanungSpeichernLadenLöschen()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			PPS.Planung.Kapazitätsplanung.Grobplanung gp = new PPS.Planung.Kapazitätsplanung.Grobplanung(5, PPS.Planung.Kapazitätsplanung.Planungstyp.rückwärts);
+			gp.Start = new DateTime(2027, 1, 4, 7, 0, 0);
+			gp.Ende = new DateTime(2027, 1, 4, 15, 30, 0);
+			gp.Save();
+
+			PPS.Planung.Kapazitätsplanung.Grobplanung geladen = new PPS.Planung.Kapazitätsplanung.Grobplanung(gp.ID);
+			Assert.Equal(new DateTime(2027, 1, 4, 7, 0, 0), geladen.Start);
+			Assert.Equal(new DateTime(2027, 1, 4, 15, 30, 0), geladen.Ende);
+			Assert.Equal(PPS.Planung.Kapazitätsplanung.Planungstyp.rückwärts, geladen.Typ);
+
+			geladen.Delete();
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM grobplanung WHERE GrPlID=@id", new Parameter("id", gp.ID)));
 		}
 	}
 }

@@ -272,7 +272,5 @@ CREATE TABLE IF NOT EXISTS GrobplanungAbhaengigePositionen (GrobplanungAbhaengig
 CREATE TABLE IF NOT EXISTS lefnutzereinstellungen (UserID INT NOT NULL PRIMARY KEY, warnmeldungen INT NOT NULL DEFAULT 0, anzeigeoptionen INT NOT NULL DEFAULT 0, scroll INT NOT NULL DEFAULT 2);
 CREATE TABLE IF NOT EXISTS lefglobaleeinstellungen (optionen INT NOT NULL DEFAULT 0, timer INT NOT NULL DEFAULT 10);
 CREATE TABLE IF NOT EXISTS LEFmaschZeiterfassung (LEFmaschZeiterfassungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FAPagID INT NULL, MaschineID INT NULL, ArbeitskraftID INT NULL, bBearbTyp TINYINT(1) NOT NULL DEFAULT 0, dateStartUTC DATETIME NULL, dateEndeUTC DATETIME NULL);
--- The time units production planning converts into (Grundeinheiten): seconds 11, minutes 12.
-INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung) VALUES (11, 's', 'Sekunde'), (12, 'min', 'Minute');
 -- Target time and cost of a control-centre machine per month.
 CREATE TABLE IF NOT EXISTS lefmaschinenmonat (lefmaschinenmonatID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, lefmaschineid INT NULL, dateMonat DATETIME NULL, fpSollkosten DECIMAL(18,4) NOT NULL DEFAULT 0, fpSollzeit DECIMAL(18,4) NOT NULL DEFAULT 0, fpSollzeitWE INT NULL);

@@ -194,5 +194,79 @@ namespace Fenvito.Tests
 				Assert.Equal(2, lv.Items.Count);
 			}
 		}
+
+		/// <summary>
+		/// J25 (pools): planning for the earliest start, a machine pool hands out the member that
+		/// is free now rather than the one capacity planning has booked for the next two hours.
+		/// </summary>
+		[Fact]
+		public void MaschinenpoolGibtFreieMaschine()
+		{
+			User u = Datenbank.User;
+			Maschine belegt = new Maschine();
+			Maschine frei = new Maschine();
+			DateTime jetzt = Db.GetDateTime();
+			int belegung = Db.InsertValues_ID("ressourcenbelegung", new Parameter("datevon", jetzt.AddMinutes(-30)), new Parameter("datebis", jetzt.AddHours(2)));
+			Db.InsertValues("ressourcenzuordnung", new Parameter("ressourcenBelegungsID", belegung), new Parameter("ressourcenHeaderID", belegt.RessourcenHeaderID));
+
+			PPS.Ressourcen.Pool.Maschinenpool pool = new PPS.Ressourcen.Pool.Maschinenpool();
+			pool.PoolMemberHinzufügen(belegt);
+			pool.PoolMemberHinzufügen(frei);
+
+			IRessourcenInterface gewählt = pool.GetBestFitMember(jetzt, 60, true);
+			Assert.Equal(frei.RessourcenHeaderID, gewählt.RessourcenHeaderID);
+		}
+
+		/// <summary>J22 (delete): a machine still in a machine pool is refused; out of it, it is deleted with its header.</summary>
+		[Fact]
+		public void MaschineImPoolWirdNichtGeloescht()
+		{
+			User u = Datenbank.User;
+			Maschine m = new Maschine();
+			PPS.Ressourcen.Pool.Maschinenpool pool = new PPS.Ressourcen.Pool.Maschinenpool();
+			pool.PoolMemberHinzufügen(m);
+
+			Assert.Throws<ApplicationException>(() => m.Delete());
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+
+			pool.PoolMemberEntfernen(m);
+			m.Delete();
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+		}
+
+		/// <summary>
+		/// J22 (maintenance): with maintenance every 4 weeks, a machine whose last maintenance
+		/// ended 5 weeks ago is due, one serviced a week ago is not.
+		/// </summary>
+		[Fact]
+		public void WartungNachWochenFaellig()
+		{
+			User u = Datenbank.User;
+			Db.nonquery("INSERT IGNORE INTO personal (PersID, aName, aVName) VALUES (7, 'Muster', 'Max')");
+			DateTime heute = Db.GetDateTime().Date;
+			Maschine alt = new Maschine();
+			Maschine neu = new Maschine();
+			foreach (Maschine m in new Maschine[] { alt, neu })
+			{
+				m.Wartungsdaten.WartungNachWochen = 4;
+				m.Wartungsdaten.Save();
+			}
+			Meldung.SaveNewMeldung(alt.RessourcenHeaderID, 7, heute.AddDays(-36), heute.AddDays(-35), "Wartung", MeldungsTyp.Wartung);
+			Meldung.SaveNewMeldung(neu.RessourcenHeaderID, 7, heute.AddDays(-8), heute.AddDays(-7), "Wartung", MeldungsTyp.Wartung);
+
+			Assert.True(new Maschine(alt.ID).WartungFällig());
+			Assert.False(new Maschine(neu.ID).WartungFällig());
+		}
+
+		/// <summary>J25 (teams): a new team gets its header at once, and the factory builds the team from it.</summary>
+		[Fact]
+		public void RessourcenFactoryBautTeam()
+		{
+			User u = Datenbank.User;
+			ArbeitskraftGruppe team = new ArbeitskraftGruppe();
+			team.LeaveEditmode();
+
+			Assert.IsType<ArbeitskraftGruppe>(RessourcenFactory.CreateRessource(team.RessourcenHeaderID));
+		}
 	}
 }

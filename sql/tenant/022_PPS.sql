@@ -252,6 +252,13 @@ ALTER TABLE Arbeitsgang ADD COLUMN IF NOT EXISTS VersionHash BIGINT UNSIGNED NOT
 -- Resource bookings of capacity planning and the resources each one occupies; read when a machine is saved (RessourcenChecker).
 CREATE TABLE IF NOT EXISTS ressourcenbelegung (ressourcenBelegungsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeAuID INT NULL, PosID INT NULL, eBearbeitungstyp INT NOT NULL DEFAULT 0, efertigungsauftragtyp INT NOT NULL DEFAULT 0, datevon DATETIME NULL, datebis DATETIME NULL);
 CREATE TABLE IF NOT EXISTS ressourcenzuordnung (ressourcenzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ressourcenBelegungsID INT NULL, ressourcenHeaderID INT NULL);
+-- Heads of the stored special reports (WindowsControlLibrary.SpezialBericht).
+CREATE TABLE IF NOT EXISTS PPSBericht (PPSBerichtID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, eTyp INT NOT NULL DEFAULT 0, dateErstellt DATETIME NULL, aBezeichnung VARCHAR(255) NULL);
+-- Resource pools (machine or worker pools) and their members.
+CREATE TABLE IF NOT EXISTS PoolRessourcen (PoolID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RessourcenHeaderID INT NULL, eTyp INT NOT NULL DEFAULT 0, aBemerkung TEXT NULL, dateLetzteAenderung DATETIME NULL, eBerechnung INT NOT NULL DEFAULT 0, ePlanung INT NOT NULL DEFAULT 0, eResTyp INT NOT NULL DEFAULT 0, eResUnterTyp INT NULL);
+CREATE TABLE IF NOT EXISTS poolZuo (poolZuoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, poolID INT NULL, ressourcenHeaderID INT NULL);
+-- Teams of workers (ArbeitskraftGruppe); a worker names its team in Arbeitskraft.TeamID.
+CREATE TABLE IF NOT EXISTS Arbeitskraftgruppe (ArbeitskraftGruppenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RessourcenHeaderID INT NULL, aBemerkung TEXT NULL, aBemerkungHistory TEXT NULL, eStatus INT NOT NULL DEFAULT 0, dateletzteAenderung DATETIME NULL);
 
 -- Capacity planning (issue 17): a booking's bar text and colour; the order columns the bookings'
 -- loader reads (the order itself joins with issue 15) and the sales documents linked to it.

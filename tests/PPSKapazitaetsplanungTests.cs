@@ -113,7 +113,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// J22: machine time recording: starting the run of operation 55 on machine 1 by worker 7
 		/// opens one entry, starting it again opens none, and without a worker nothing is started;
-		/// ending it gives the entry its end.
+		/// ending it gives the entry its end. A recorded entry is counted within a time window.
 		/// </summary>
 		[Fact]
 		public void MaschinenzeitErfassen()
@@ -129,6 +129,13 @@ namespace Fenvito.Tests
 
 			LEFmaschZeiterfassung.Beenden(1, 7, 55, Bearbeitungstyp.Durchlauf);
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM LEFmaschZeiterfassung WHERE dateEndeUTC IS NULL"));
+
+			// A recorded run from 08:00 to 10:00 counts 3600 seconds in the window 09:00–12:00.
+			int lefMaschine = Db.InsertValues_ID("lefmaschine", new Parameter("MaschineID", 1));
+			Db.InsertValues("LEFmaschZeiterfassung", new Parameter("FAPagID", 56), new Parameter("MaschineID", 1), new Parameter("ArbeitskraftID", 7),
+				new Parameter("bBearbTyp", 1), new Parameter("dateStartUTC", new DateTime(2027, 1, 4, 8, 0, 0)), new Parameter("dateEndeUTC", new DateTime(2027, 1, 4, 10, 0, 0)));
+			LEFmaschZeiterfassung lauf = Assert.Single(LEFmaschZeiterfassung.LadeEinträgeSortiert(56, lefMaschine));
+			Assert.Equal(3600u, lauf.SekundenVonBis(new DateTime(2027, 1, 4, 9, 0, 0), new DateTime(2027, 1, 4, 12, 0, 0), false));
 		}
 
 		/// <summary>

@@ -281,3 +281,5 @@ CREATE TABLE IF NOT EXISTS lefglobaleeinstellungen (optionen INT NOT NULL DEFAUL
 CREATE TABLE IF NOT EXISTS LEFmaschZeiterfassung (LEFmaschZeiterfassungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FAPagID INT NULL, MaschineID INT NULL, ArbeitskraftID INT NULL, bBearbTyp TINYINT(1) NOT NULL DEFAULT 0, dateStartUTC DATETIME NULL, dateEndeUTC DATETIME NULL);
 -- Target time and cost of a control-centre machine per month.
 CREATE TABLE IF NOT EXISTS lefmaschinenmonat (lefmaschinenmonatID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, lefmaschineid INT NULL, dateMonat DATETIME NULL, fpSollkosten DECIMAL(18,4) NOT NULL DEFAULT 0, fpSollzeit DECIMAL(18,4) NOT NULL DEFAULT 0, fpSollzeitWE INT NULL);
+-- The machines of the manual control centre (one a machine) and their order and visibility.
+CREATE TABLE IF NOT EXISTS lefmaschine (LEFmaschineID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, MaschineID INT NULL, RessourcenHeaderID INT NULL, aBeschreibung VARCHAR(255) NULL, Position INT NOT NULL DEFAULT 0, eSichtbarAdmin INT NOT NULL DEFAULT 0, eSichtbarReadonly INT NOT NULL DEFAULT 0);

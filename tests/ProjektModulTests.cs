@@ -161,6 +161,57 @@ namespace Fenvito.Tests
 		}
 	
 		[Fact]
+		public void ProjektakteMitKontaktenUndBelegenEndetAmKernel()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			p.Nummer = "AKTE-KB-" + p.ID;
+			p.Start = new FenvitoDate(new DateTime(2024, 2, 1));
+			p.Abschluss = new FenvitoDate(new DateTime(9999, 1, 1));
+			p.SaveFirst();
+			// A contact kept for the project today, and an invoice whose line comes from an order
+			// line booked on the project: 100.00 gross plus 19.00 tax.
+			BelegeModul.Beleg_aus_DB beleg = new BelegeModul.Beleg_aus_DB(u, BelegeModul.BelegTyp.Ausgangsrechnung);
+			Datenbank.Sql("INSERT INTO kontakte (TeilnehmerID,ProjektID,dateDatum,dateUhrzeit,aKontaktart,aBetreff,aBemerkungen) VALUES (0," + p.ID + ",CURDATE(),'2024-01-01 14:30','Telefon','Rückfrage','Termin bestätigt');"
+				+ "UPDATE einkaufbeleg SET aLieferantenBez='Muster GmbH',fpGesamtwert=100,fpSteuerBetrag=19,eBruttoNetto=1 WHERE BelegID=" + beleg.ID + ";"
+				+ "INSERT INTO bestellungartikelpositionen (ProjektID) VALUES (" + p.ID + ");"
+				+ "INSERT INTO einkaufartikelpositionen (BelegID,BestellungArtikelPositionenID) VALUES (" + beleg.ID + ",LAST_INSERT_ID());", Datenbank.Tenant);
+
+			// As the project mask prints: the settings dialog with contacts and documents ticked.
+			Func<ProjektDruck> einstellen = () =>
+			{
+				ProjektDruck d = new ProjektDruck();
+				d.SetSuchParams("AKTE-KB-" + p.ID, ProjektSuche.Nummer, true, false, false, null, null, null);
+				d.AktProjekt = p;
+				d.NurAusgewähltesProjektAnzeigen = true;
+				using (ProjektDruckeinstellungen dlg = new ProjektDruckeinstellungen(d, 1))
+				{
+					dlg.Show();
+					foreach (System.Windows.Forms.Control c in dlg.Controls)
+						if (c.Text == "Kontakte" || c.Text == "Belege")
+							((System.Windows.Forms.CheckBox)c).Checked = true;
+					dlg.Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == "Vorschau").PerformClick();
+				}
+				return d;
+			};
+			System.Data.DataSet ds = einstellen().DataSetErzeugen();
+
+			System.Data.DataRow k = ds.Tables["Kontakte"].Rows.Cast<System.Data.DataRow>().Single();
+			Assert.Equal("Rückfrage", k["Betreff"]);
+			Assert.Equal("Telefon", k["Art"]);
+			Assert.Equal(DateTime.Today.ToShortDateString() + " " + new DateTime(2024, 1, 1, 14, 30, 0).ToShortTimeString(), k["Zeit"]);
+			System.Data.DataRow b1 = ds.Tables["Belege"].Rows.Cast<System.Data.DataRow>().Single();
+			Assert.Equal("AR", b1["BelegTyp"]);
+			Assert.Equal(beleg.BelegNummer, b1["Belegnummer"]);
+			Assert.Equal("Muster GmbH", b1["Objekt"]);
+			Assert.Equal(1, b1["Positionen"]);
+			Assert.Equal(119m, b1["Gesamtwert"]);
+
+			// The preview hands these sets to the report, which ends at the kernel's host check.
+			Assert.IsType<TypeInitializationException>(Record.Exception(() => einstellen().DruckVorschau()));
+		}
+
+		[Fact]
 		public void AufgabensucheFindetAufgabeNachBezeichnung()
 		{
 			User u = Datenbank.User;

@@ -129,3 +129,6 @@ CREATE TABLE IF NOT EXISTS Aufgabenhistoryzuordnung (
 
 -- The folder of the projects' documents beside the other document folders.
 ALTER TABLE Dokumentenpfade ADD COLUMN IF NOT EXISTS Projekte VARCHAR(255) NOT NULL DEFAULT '';
+
+-- The project an order line is booked on (material costs, the project's documents).
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS ProjektID INT NULL;

@@ -36,3 +36,8 @@ ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpPL5 DECIMAL(18,4) NOT NULL DEFAUL
 ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpPL6 DECIMAL(18,4) NOT NULL DEFAULT 0;
 -- The contact title's display flag the VDA 4905 import reads with the unloading points' contacts.
 ALTER TABLE titel ADD COLUMN IF NOT EXISTS bAnzeigen TINYINT(1) NOT NULL DEFAULT 0;
+-- The document's stored total, tax amount and net/gross flag (read by the project file's list of
+-- documents, BelegSuche.ProjektBelegeLaden).
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS fpGesamtwert DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS fpSteuerBetrag DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS eBruttoNetto INT NOT NULL DEFAULT 0;

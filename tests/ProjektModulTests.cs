@@ -32,6 +32,26 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void MaterialverbrauchGibtMaterialkosten()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			// A posted material withdrawal (document kind 1610612741) whose line comes from an
+			// order line of 120 booked on the project.
+			Datenbank.Sql("INSERT INTO einkaufbeleg (BelegTyp,dateErstellung,bVerbucht) VALUES (1610612741,'2024-03-01',1);"
+				+ "SET @beleg=LAST_INSERT_ID();"
+				+ "INSERT INTO bestellungartikelpositionen (ProjektID,fpGesamtpreis) VALUES (" + p.ID + ",120);"
+				+ "INSERT INTO einkaufartikelpositionen (BelegID,BestellungArtikelPositionenID) VALUES (@beleg,LAST_INSERT_ID());", Datenbank.Tenant);
+
+			Assert.Equal(120m, ProjektBudgets.Materialkosten(p, new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)));
+			// Against a plan of 200 for 2024, 80 are left.
+			ProjektPlanung plan = new ProjektPlanung(p, 2024);
+			plan.Materialkosten = 200;
+			plan.Save();
+			Assert.Equal(80m, ProjektBudgets.SaldoMaterialkosten(p, new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)));
+		}
+
+		[Fact]
 		public void ProjektWirdGespeichertUndGeladen()
 		{
 			User u = Datenbank.User;

@@ -130,5 +130,7 @@ CREATE TABLE IF NOT EXISTS Aufgabenhistoryzuordnung (
 -- The folder of the projects' documents beside the other document folders.
 ALTER TABLE Dokumentenpfade ADD COLUMN IF NOT EXISTS Projekte VARCHAR(255) NOT NULL DEFAULT '';
 
--- The project an order line is booked on (material costs, the project's documents).
+-- The project an order line is booked on and its total price (material costs, the project's
+-- documents).
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS ProjektID INT NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpGesamtpreis DECIMAL(18,4) NOT NULL DEFAULT 0;

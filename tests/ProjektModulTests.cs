@@ -276,6 +276,34 @@ namespace Fenvito.Tests
 		}
 	
 		[Fact]
+		public void AufgabeWirdAlsTerminGespiegelt()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
+				+ "INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');"
+				+ "INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID,Jahr) VALUES (0,2023);"
+				+ "INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID,Jahr,Monat) VALUES (0,2024,1);", Datenbank.Tenant);
+			Aufgabe a = new Aufgabe();
+			a.Save();
+			// As the task mask saves: the fields, then the appointments of the task.
+			a.Bezeichnung = "Wartung";
+			a.Bearbeiter = new PersonalModul.Personal(9005);
+			a.Aufgabenstatus = AufgabenStatus.Freigegeben;
+			a.Start = new FenvitoDate(new DateTime(2024, 6, 3));
+			a.Save();
+			a.TerminZuweisungAnBearbeiter();
+
+			// A released task starts on its start date; its appointments carry the task's name.
+			Assert.Equal("2024-06-03|Wartung", u.Datenbankverbindung.gettext("SELECT CONCAT(DATE_FORMAT(MIN(dateDatum),'%Y-%m-%d'),'|',MIN(aBetreff)) FROM termine WHERE AufgabenID=" + a.ID));
+
+			// A finished task has no appointments any more.
+			a.Aufgabenstatus = AufgabenStatus.Abgeschlossen;
+			a.Save();
+			a.TerminZuweisungAnBearbeiter();
+			Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM termine WHERE AufgabenID=" + a.ID));
+		}
+
+		[Fact]
 		public void AufgabenanhangAusDemDialog()
 		{
 			User u = Datenbank.User;

@@ -27,6 +27,33 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void PeriodischerTerminBekommtFolgetermin()
+		{
+			User u = Datenbank.User;
+			Termin t = new Termin(u);
+			t.Betreff = "Jour fixe";
+			t.TerminBeginn = new DateTime(2031, 3, 3, 9, 30, 0);
+			t.TerminEnde = new DateTime(2031, 3, 3, 10, 0, 0);
+			t.OhneUhrzeit = false;
+			t.Save();
+
+			// As the appointment dialog saves on OK: periodic, follow-up a week later.
+			System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (TerminDialog d = new TerminDialog(new Termin(u, t.ID)))
+			{
+				((System.Windows.Forms.CheckBox)typeof(TerminDialog).GetField("cbPeriodisch", privat).GetValue(d)).Checked = true;
+				((WindowsControlLibrary.FenvitoDatePicker)typeof(TerminDialog).GetField("datePeriodisch", privat).GetValue(d)).FenvitoValue = new WindowsControlLibrary.FenvitoDate(new DateTime(2031, 3, 10));
+				d.DialogResult = System.Windows.Forms.DialogResult.OK;
+				System.ComponentModel.CancelEventArgs schließen = new System.ComponentModel.CancelEventArgs();
+				typeof(TerminDialog).GetMethod("OnClosing", privat).Invoke(d, new object[] { schließen });
+				Assert.False(schließen.Cancel);
+			}
+
+			Assert.Equal(7, new Termin(u, t.ID).Anzahltage);
+			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM termine WHERE aBetreff='Jour fixe' AND dateUhrzeit='2031-03-10 09:30:00'"));
+		}
+
+		[Fact]
 		public void ZugesandterTerminErscheintBeimEmpfänger()
 		{
 			User u = Datenbank.User;
@@ -118,6 +145,18 @@ namespace Fenvito.Tests
 			Assert.Contains(e.VerpassteErinnerungsliste.Cast<Termin>(), x => x.ID == t.ID);
 			Assert.DoesNotContain(e.VerpassteErinnerungsliste.Cast<Termin>(), x => x.ID == erledigt.ID);
 			Assert.DoesNotContain(e.Erinnerungsliste.Cast<Termin>(), x => x.ID == t.ID);
+		}
+
+		[Fact]
+		public void FälligerWiederkehrenderVertragWirdErinnert()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM vertrag; INSERT INTO vertrag (aBezeichnung,eWaWiBereich,bAktiv,dateNaechsteAusfuehrung) VALUES "
+				+ "('Wartung fällig',1,1,CURDATE() - INTERVAL 1 DAY),('Wartung später',1,1,CURDATE() + INTERVAL 1 DAY),('Wartung ruht',1,0,CURDATE() - INTERVAL 1 DAY);", Datenbank.Tenant);
+
+			BelegeModul.Verträge.Vertrag[] fällig = BelegeModul.Verträge.Vertrag.GetOffeneWiederkehrendeBelege(WindowsControlLibrary.WaWiBereich.Verkauf, u, false);
+			Assert.Equal("Wartung fällig", Assert.Single(fällig).Bezeichnung);
+			Assert.Empty(BelegeModul.Verträge.Vertrag.GetOffeneWiederkehrendeBelege(WindowsControlLibrary.WaWiBereich.Einkauf, u, false));
 		}
 
 		[Fact]

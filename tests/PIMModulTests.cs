@@ -72,8 +72,9 @@ namespace Fenvito.Tests
 		}
 	
 		/// <summary>
-		/// A task sent to the user, accepted and then declined through the data classes, with the
-		/// steps of the message window's Annehmen and Ablehnen.
+		/// A task sent to the user, accepted in the message window, then declined through the data
+		/// classes with the steps of the window's Ablehnen (which asks for the reason in a modal
+		/// dialog).
 		/// </summary>
 		[Fact]
 		public void ZugesandteAufgabeAnnehmenUndAblehnen()
@@ -95,19 +96,25 @@ namespace Fenvito.Tests
 			SendenAn.ZusendungsTermin zus = SendenAn.GetTerminzusendungen().Single(z => z.SendenAn.sendenanID == s.sendenanID);
 			Assert.Equal(a.ID, zus.AufgabenID);
 
-			// Annehmen: the task is confirmed, the delivery marked seen and confirmed, and the
-			// recipient gets a copy of the appointment.
-			ProjektModul.Aufgaben.Aufgabe angenommen = new ProjektModul.Aufgaben.Aufgabe(zus.AufgabenID);
-			angenommen.QueryEditmode();
-			angenommen.Bestätigt = (WindowsControlLibrary.FenvitoDate)u.Datenbankverbindung.GetDateTime();
-			angenommen.Save();
-			angenommen.LeaveEditmode();
-			zus.SendenAn.angeschaut = true;
-			zus.SendenAn.bestätigt = true;
-			zus.SendenAn.Save();
-			Termin kopie = new Termin(new Termin(u, zus.SendenAn.TerminID));
-			kopie.User_ID = zus.SendenAn.AnUserID;
-			kopie.Save();
+			// Annehmen in the message window: the task is confirmed, the delivery marked seen and
+			// confirmed, and the recipient gets a copy of the appointment.
+			// (The window belongs to the main window, which it selects when it hides.)
+			System.Windows.Forms.Form main = WindowsControlLibrary.FenvitoBaseForm.MainWindow;
+			WindowsControlLibrary.FenvitoBaseForm.MainWindow = new System.Windows.Forms.Form();
+			try
+			{
+				using (PIMModul.Nachrichten.NachrichtenWindow w = new PIMModul.Nachrichten.NachrichtenWindow())
+				{
+					w.TermineHinzufügen(new System.Collections.ArrayList { zus });
+					typeof(PIMModul.Nachrichten.NachrichtenWindow).GetMethod("buAnnehmen_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(w, new object[] { w, EventArgs.Empty });
+					Assert.Equal(0, w.AnzahlTermine);
+				}
+			}
+			finally
+			{
+				WindowsControlLibrary.FenvitoBaseForm.MainWindow.Dispose();
+				WindowsControlLibrary.FenvitoBaseForm.MainWindow = main;
+			}
 			Assert.NotNull(new ProjektModul.Aufgaben.Aufgabe(a.ID).Bestätigt);
 			Assert.Equal("1|1", u.Datenbankverbindung.gettext("SELECT CONCAT(bbestatigt,'|',bangeschaut) FROM termineversendung WHERE SendeID=" + s.sendenanID));
 			Assert.Equal("2", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM termine WHERE AufgabenID=" + a.ID + " AND UserID=" + u.ID));

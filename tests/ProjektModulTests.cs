@@ -214,7 +214,11 @@ namespace Fenvito.Tests
 				}
 				return d;
 			};
-			System.Data.DataSet ds = einstellen().DataSetErzeugen();
+			ProjektDruck druck = einstellen();
+			System.Data.DataSet ds = druck.DataSetErzeugen();
+			// The mask keeps the choice for next time.
+			druck.Save();
+			Assert.True(new ProjektDruck().ProjektKontakte && new ProjektDruck().ProjektBelege);
 
 			System.Data.DataRow k = ds.Tables["Kontakte"].Rows.Cast<System.Data.DataRow>().Single();
 			Assert.Equal("Rückfrage", k["Betreff"]);
@@ -226,9 +230,15 @@ namespace Fenvito.Tests
 			Assert.Equal("Muster GmbH", b1["Objekt"]);
 			Assert.Equal(1, b1["Positionen"]);
 			Assert.Equal(119m, b1["Gesamtwert"]);
+			// The XML export writes the same set.
+			System.IO.StringWriter xml = new System.IO.StringWriter();
+			ds.WriteXml(xml);
+			Assert.Contains("<Betreff>Rückfrage</Betreff>", xml.ToString());
 
 			// The preview hands these sets to the report, which ends at the kernel's host check.
 			Assert.IsType<TypeInitializationException>(Record.Exception(() => einstellen().DruckVorschau()));
+			druck.ProjektKontakte = druck.ProjektBelege = false;
+			druck.Save();
 		}
 
 		[Fact]

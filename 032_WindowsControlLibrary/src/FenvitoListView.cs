@@ -25,10 +25,11 @@ namespace WindowsControlLibrary
 		{
 			if (Items.Count == 0)
 				return;
-			if (SelectedItems.Count == 0)
-				Items[0].Selected = true;
-			SelectedItems[0].Focused = true;
-			SelectedItems[0].EnsureVisible();
+			// Mono's list reports no selection before its handle exists, so the item is kept here.
+			ListViewItem item = SelectedItems.Count == 0 ? Items[0] : SelectedItems[0];
+			item.Selected = true;
+			item.Focused = true;
+			item.EnsureVisible();
 		}
 		private bool sortAufsteigend = true;
 		private bool absteigend;

@@ -103,15 +103,17 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// J25: a worker is created for an employee (as the personnel window and import do): the
 		/// worker row points at the employee, its header carries "P" + the personnel number, and
-		/// the factory builds an Arbeitskraft from that header.
+		/// the factory builds an Arbeitskraft from that header; its wage is in hours (unit 12).
 		/// </summary>
 		[Fact]
 		public void ArbeitskraftFürPersonalAnlegen()
 		{
 			User u = Datenbank.User;
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (21, 4711, 'Muster', 'Erika')");
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (21, 4711, 'Muster', 'Erika');"
+				+ "INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung) VALUES (12, 'h', 'Stunden')");
 
 			Arbeitskraft.PPSArbeitskraftAnlegen(21, 1);
+			Assert.Equal("12", Db.gettext("SELECT EinheitLohnID FROM Arbeitskraft WHERE PersID=21"));
 
 			string hdr = Db.gettext("SELECT RessourcenHeaderID FROM Arbeitskraft WHERE PersID=21");
 			Assert.Equal("P4711", Db.gettext("SELECT aNummer FROM RessourcenHeader WHERE RessourcenHeaderID=" + hdr));

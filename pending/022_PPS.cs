@@ -88,6 +88,7 @@ namespace PPS.Planung.Technologien
 	public class Technologie
 	{
 		public Technologie(int id) { throw new NotImplementedException(); }
+		public Technologie(ArtikelModul.Artikel artikel) { throw new NotImplementedException(); }
 		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public int ID { get { throw new NotImplementedException(); } }

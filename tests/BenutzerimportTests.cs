@@ -216,5 +216,31 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM ansprechpartner WHERE aNachname='Niemand'"));
 			Assert.Contains("Geschäftspartner nicht gefunden, AP: Otto Niemand", Log(log));
 		}
+	
+		// J2 (articles): an article line becomes a locked article with its six prices and units; its
+		// supplier 1 with price data gets a catalogue article and a purchase price break (quantity
+		// counted in price units); a line without article number is logged and not stored.
+		[Fact]
+		public void ArtikelAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=70001; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (70001,2,'Schrauben AG');", Datenbank.Tenant);
+			string lieferantID = Wert("SELECT KundenID FROM kunden WHERE Nummer=70001");
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Artikel.log"));
+			Profil p = Profil(ImportTyp.ARTIKEL, new WaWiDataSet().Artikel, Datei("4711;Schraube M6;kg;2,50;70001;S-4711;5;1,20;100;500", ";Ohne Nummer"),
+				"Artikelnummer1", "Artikelbezeichnung1", "Einheit", "Verkaufspreis (einzeln)", "Lieferant 1 Nr.", "BSN Lf. 1", "Lieferzeit Lf. 1", "EKPLf. 1", "EKP pro Lf. 1", "Menge Lf. 1");
+
+			string log = new ArtikelImport(p).Importieren();
+
+			Assert.Equal("Artikel.log", log);
+			Assert.Equal("Schraube M6|2.5000|2.5000|kg|kg|1|" + lieferantID,
+				Wert("SELECT CONCAT_WS('|',v.aBez,v.fpPreis1,v.fpPreis6,b.aEKEinheit,b.aVKEinheit,b.bArtikelSperre,b.LieferantID) FROM varianten v JOIN basisartikel b ON b.BasisArtikelID=v.BasisArtikelID WHERE v.aArtikelNummer='4711'"));
+			string variantenID = Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer='4711'");
+			Assert.Equal(lieferantID + "|S-4711|1.2000|100.0000|2.5000|5.0000",
+				Wert("SELECT CONCAT_WS('|',LieferantID,aBestellnummer,fpPreis,fpPreisPro,fpEVP,fpLieferzeit) FROM lieferantenartikelstamm WHERE VariantenID=" + variantenID));
+			Assert.Equal("5.0000|1.2000|" + lieferantID, Wert("SELECT CONCAT_WS('|',fpMenge,fpWert,LieferantID) FROM rabatte WHERE VariantenID=" + variantenID));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM varianten WHERE aBez='Ohne Nummer'"));
+			Assert.Contains("Artikelnummer: |Sie müssen eine Artikelnummer1 angeben!", Log(log));
+		}
 	}
 }

@@ -7,7 +7,7 @@ namespace WindowsControlLibrary
 	/// <summary>
 	/// A forward-only result whose columns are read by name or position.
 	/// </summary>
-	public class DataReaderEx : DataRecordEx, IDataReaderEx, IDisposable
+	public class DataReaderEx : DataRecordEx, IDataReaderEx, IDataRecordEx, IDisposable
 	{
 		private readonly DbDataReader reader;
 

@@ -49,6 +49,11 @@ namespace WindowsControlLibrary
 				cacheTiefe--;
 		}
 
+		public static void EndCacheEvents()
+		{
+			EndCacheEvents(null);
+		}
+
 		/// <summary>Events are being held back (between BeginCacheEvents and EndCacheEvents).</summary>
 		public static bool EventsCached { get { return cacheTiefe > 0; } }
 

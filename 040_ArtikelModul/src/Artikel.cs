@@ -35,7 +35,23 @@ namespace ArtikelModul
 			beschreibung = rd.GetString("aBeschreibung");
 			for (int i = 0; i < preisListe.Length; i++)
 				preisListe[i] = rd.GetDecimal("fpPreis" + (i + 1));
+			TechnologieID = rd.GetNullsafeInt("TechnologieID");
+			Barcode = rd.GetString("aBarcode");
+			EKPmanuell = rd.GetDecimal("fpEKPmanuell");
+			Herstellernummer = rd.GetString("aHerstellernummer");
 		}
+
+		/// <summary>The technology (PPS) the variant is made by (0: none).</summary>
+		public int TechnologieID { get; set; }
+
+		/// <summary>The bar code (EAN) of the variant.</summary>
+		public string Barcode { get; set; } = "";
+
+		/// <summary>The purchase price entered by hand (EkpSchema.EkpManuell).</summary>
+		public decimal EKPmanuell { get; set; }
+
+		/// <summary>The maker's number of the article.</summary>
+		public string Herstellernummer { get; set; } = "";
 
 		/// <summary>A variant read from its row (ArtikelPicker), without its article.</summary>
 		internal Artikel(int id, string artikelnummer)
@@ -220,7 +236,9 @@ namespace ArtikelModul
 				new Parameter("aArtikelNummer2", artikelnummer2),
 				new Parameter("aBeschreibung", beschreibung),
 				new Parameter("fpPreis1", preisListe[0]), new Parameter("fpPreis2", preisListe[1]), new Parameter("fpPreis3", preisListe[2]),
-				new Parameter("fpPreis4", preisListe[3]), new Parameter("fpPreis5", preisListe[4]), new Parameter("fpPreis6", preisListe[5]) };
+				new Parameter("fpPreis4", preisListe[3]), new Parameter("fpPreis5", preisListe[4]), new Parameter("fpPreis6", preisListe[5]),
+				new Parameter("TechnologieID", DB_Connection.NullsafeInt(TechnologieID)), new Parameter("aBarcode", Barcode),
+				new Parameter("fpEKPmanuell", EKPmanuell), new Parameter("aHerstellernummer", Herstellernummer) };
 			if (id == 0)
 				id = db.InsertValues_ID("varianten", werte);
 			else

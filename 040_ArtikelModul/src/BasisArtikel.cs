@@ -19,6 +19,13 @@ namespace ArtikelModul
 		private decimal ekMenge;
 		private string ekEinheit = "";
 		private decimal faktorEkZuVK;
+		private string vkEinheit = "";
+		private int kurzBeschrID;
+		private MehrsprachenText kurzBeschreibung;
+		private KategorienListe kategorienListe;
+
+		/// <summary>Set while the ASCII import builds and saves an article.</summary>
+		public static bool ASCII_IMPORT;
 
 		public BasisArtikel(User user)
 		{
@@ -44,16 +51,93 @@ namespace ArtikelModul
 				faktorEkZuVK = rd.GetDecimal("fpFaktorEKzuVK");
 				if (!rd.IsDBNull("dateErstellt"))
 					erstellungsDatum = rd.GetDateTime("dateErstellt");
+				vkEinheit = rd.GetString("aVKEinheit");
+				kurzBeschrID = rd.GetNullsafeInt("kurzbeschrid");
+				ArtikelTyp = ArtikelTyp.GetByID(rd.GetInt32("eArtikelTyp"));
+				ErlöskontoID = rd.GetNullsafeInt("ErloeskontoID");
+				KostenkontoID = rd.GetNullsafeInt("KostenkontoID");
+				SteuerschlüsselEKID = rd.GetNullsafeInt("SteuerschluesselEKID");
+				SteuerschlüsselVKID = rd.GetNullsafeInt("SteuerschluesselVKID");
+				SerienNrVerw = (SerienNrVerw)rd.GetInt32("eSerienNrVerw");
+				ArtikelSperre = rd.GetBoolean("bArtikelSperre");
+				Bestandführung = rd.GetBoolean("bBestandfuehrung");
+				MLFührung = rd.GetBoolean("bMLFuehrung");
+				Provision = rd.GetBoolean("bProvision");
+				PositionsRabatt = rd.GetBoolean("bPositionsRabatt");
+				Skonto = rd.GetBoolean("bSkonto");
+				Negativbestandwarnung = rd.GetBoolean("bNegativbestandwarnung");
+				NegativbestandZulassen = rd.GetBoolean("bNegativbestandZulassen");
+				EkpSchema = (EkpSchema)rd.GetInt32("eEkpSchema");
+				if (DatensatzToolkit.IsValidID(rd.GetNullsafeInt("PPSEinheitID")))
+					PPSEinheit = Einheiten.GetEinheitByID(rd.GetNullsafeInt("PPSEinheitID"));
+				FaktorVkZuPPS = rd.GetDecimal("fpFaktorVkZuPPS");
 			}
 			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM varianten WHERE BasisArtikelID=@id ORDER BY VariantenID LIMIT 1", new Parameter("id", id)))
 				defaultVariante = rd.Read() ? new Artikel(this, rd) : new Artikel(this);
 		}
 
 		/// <summary>The quantity bought at once.</summary>
-		public decimal EKMenge { get { return ekMenge; } }
+		public decimal EKMenge { get { return ekMenge; } set { ekMenge = value; } }
 
 		/// <summary>The unit it is bought in.</summary>
-		public string EKEinheit { get { return ekEinheit; } }
+		public string EKEinheit { get { return ekEinheit; } set { ekEinheit = value; } }
+
+		/// <summary>The unit it is sold in.</summary>
+		public string VKEinheit { get { return vkEinheit; } set { vkEinheit = value; } }
+
+		public ArtikelTyp ArtikelTyp { get; set; } = ArtikelTyp.Warenartikel;
+
+		/// <summary>The revenue and expense accounts (sachkonto) and the purchase and sales tax keys (0: none).</summary>
+		public int ErlöskontoID { get; set; }
+		public int KostenkontoID { get; set; }
+		public int SteuerschlüsselEKID { get; set; }
+		public int SteuerschlüsselVKID { get; set; }
+
+		public SerienNrVerw SerienNrVerw { get; set; }
+
+		/// <summary>The article may not be sold or bought.</summary>
+		public bool ArtikelSperre { get; set; }
+
+		/// <summary>Stock is kept, and kept per storage place (ML).</summary>
+		public bool Bestandführung { get; set; }
+		public bool MLFührung { get; set; }
+
+		/// <summary>Commission is paid on it, position discounts and cash discount may be given.</summary>
+		public bool Provision { get; set; }
+		public bool PositionsRabatt { get; set; }
+		public bool Skonto { get; set; }
+
+		/// <summary>Warn on, or allow, stock below zero.</summary>
+		public bool Negativbestandwarnung { get; set; }
+		public bool NegativbestandZulassen { get; set; }
+
+		public EkpSchema EkpSchema { get; set; }
+
+		/// <summary>The maker and the main supplier (kunden.KundenID, 0: none).</summary>
+		public int HerstellerID { get { return herstellerID; } set { herstellerID = value; } }
+		public int LieferantID { get { return lieferantID; } set { lieferantID = value; } }
+
+		/// <summary>The short description in the tenant's languages (basisartikel.kurzbeschrid).</summary>
+		public MehrsprachenText KurzBeschreibung
+		{
+			get
+			{
+				if (kurzBeschreibung == null)
+					kurzBeschreibung = DatensatzToolkit.IsValidID(kurzBeschrID) ? new MehrsprachenText(user, kurzBeschrID) : new MehrsprachenText(user);
+				return kurzBeschreibung;
+			}
+		}
+
+		/// <summary>The goods categories of the article (ArtikelKategorienZuordnung).</summary>
+		public KategorienListe KategorienListe
+		{
+			get
+			{
+				if (kategorienListe == null)
+					kategorienListe = new KategorienListe("ArtikelKategorienZuordnung", "BasisArtikelID", id);
+				return kategorienListe;
+			}
+		}
 
 		/// <summary>Sales units per purchase unit.</summary>
 		public decimal FaktorEkZuVK { get { return faktorEkZuVK; } }
@@ -98,11 +182,13 @@ namespace ArtikelModul
 		public LieferantenModul.Lieferant Lieferant
 		{
 			get { return DatensatzToolkit.IsValidID(lieferantID) ? LieferantenModul.Lieferant.GetLieferant(lieferantID) : null; }
+			set { lieferantID = value == null ? 0 : value.ID; }
 		}
 
 		public string Matchcode
 		{
 			get { return matchcode; }
+			set { matchcode = value; }
 		}
 
 		public DateTime? ErstellungsDatum
@@ -138,8 +224,29 @@ namespace ArtikelModul
 		/// <summary>A new article gets its row first, then its default variant is written.</summary>
 		public void Save()
 		{
+			DB_Connection db = user.Datenbankverbindung;
 			if (id == 0)
-				id = user.Datenbankverbindung.InsertValues_ID("basisartikel", new Parameter("UserID", user.UserID));
+				id = db.InsertValues_ID("basisartikel", new Parameter("UserID", user.UserID));
+			if (kurzBeschreibung != null)
+			{
+				kurzBeschreibung.Save();
+				kurzBeschrID = kurzBeschreibung.ID;
+			}
+			db.UpdateValues("basisartikel", "BasisArtikelID=" + id,
+				new Parameter("HerstellerID", DB_Connection.NullsafeInt(herstellerID)), new Parameter("LieferantID", DB_Connection.NullsafeInt(lieferantID)),
+				new Parameter("aMatchcode", matchcode), new Parameter("fpEKMenge", ekMenge), new Parameter("aEKEinheit", ekEinheit),
+				new Parameter("aVKEinheit", vkEinheit), new Parameter("kurzbeschrid", DB_Connection.NullsafeInt(kurzBeschrID)),
+				new Parameter("eArtikelTyp", ArtikelTyp.ID),
+				new Parameter("ErloeskontoID", DB_Connection.NullsafeInt(ErlöskontoID)), new Parameter("KostenkontoID", DB_Connection.NullsafeInt(KostenkontoID)),
+				new Parameter("SteuerschluesselEKID", DB_Connection.NullsafeInt(SteuerschlüsselEKID)), new Parameter("SteuerschluesselVKID", DB_Connection.NullsafeInt(SteuerschlüsselVKID)),
+				new Parameter("eSerienNrVerw", (int)SerienNrVerw), new Parameter("bArtikelSperre", ArtikelSperre),
+				new Parameter("bBestandfuehrung", Bestandführung), new Parameter("bMLFuehrung", MLFührung),
+				new Parameter("bProvision", Provision), new Parameter("bPositionsRabatt", PositionsRabatt), new Parameter("bSkonto", Skonto),
+				new Parameter("bNegativbestandwarnung", Negativbestandwarnung), new Parameter("bNegativbestandZulassen", NegativbestandZulassen),
+				new Parameter("eEkpSchema", (int)EkpSchema),
+				new Parameter("PPSEinheitID", PPSEinheit == null ? null : (object)PPSEinheit.ID), new Parameter("fpFaktorVkZuPPS", FaktorVkZuPPS));
+			if (kategorienListe != null)
+				kategorienListe.Speichern(id);
 			defaultVariante.Save();
 		}
 	}

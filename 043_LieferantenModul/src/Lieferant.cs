@@ -31,6 +31,16 @@ namespace LieferantenModul
 			return l;
 		}
 
+		/// <summary>The supplier with this number (kunden.Nummer of a supplier); FenvitoRecordNotFoundException when there is none.</summary>
+		public static Lieferant LieferantLaden(int nummer)
+		{
+			string id = Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT KundenID FROM kunden WHERE eTyp=@t AND Nummer=@n",
+				new WindowsControlLibrary.Parameter("t", WindowsControlLibrary.GeschäftspartnerTyp.Lieferant.ID), new WindowsControlLibrary.Parameter("n", nummer));
+			if (id == null)
+				throw new WindowsControlLibrary.FenvitoRecordNotFoundException();
+			return new Lieferant(int.Parse(id));
+		}
+
 		/// <summary>The cost centre the supplier's work is booked to (0: none).</summary>
 		public int KostenStelleID { get; set; }
 

@@ -12,6 +12,7 @@ namespace LieferantenkatalogModul
 		private int lieferantID;
 		private int variantenID;
 		private DataRowLocker locker;
+		private Artikel neuerArtikel;
 
 		/// <summary>A new catalogue item; Save gives it its row.</summary>
 		public Lieferantenkatalog()
@@ -38,6 +39,9 @@ namespace LieferantenkatalogModul
 				Einheit = rd.GetString("aEinheit");
 				FaktorEkZuVK = rd.GetDecimal("fpFaktorEkZuVK");
 				Preisvorschlagen = rd.GetBoolean("bPreisvorschlagen");
+				PreisPro = rd.GetDecimal("fpPreisPro");
+				EVP = rd.GetDecimal("fpEVP");
+				Lieferzeit = WertEinheit.GetWertEinheit(rd.GetDecimal("fpLieferzeit"), rd.GetNullsafeInt("LieferzeitEinheitID"));
 			}
 			locker = new DataRowLocker(User.Current, "lieferantenartikelstamm", "LieferantenArtikelstammID", id);
 		}
@@ -56,6 +60,16 @@ namespace LieferantenkatalogModul
 
 		public string Einheit { get; set; }
 
+		/// <summary>The purchase price (the item's price) and the quantity it is for.</summary>
+		public decimal Einkaufspreis { get { return Preis; } set { Preis = value; } }
+		public decimal PreisPro { get; set; } = 1;
+
+		/// <summary>The recommended retail price.</summary>
+		public decimal EVP { get; set; }
+
+		/// <summary>The supplier's lead time.</summary>
+		public WertEinheit Lieferzeit { get; set; } = new WertEinheit(0, null);
+
 		public decimal FaktorEkZuVK { get; set; }
 
 		public bool Preisvorschlagen { get; set; }
@@ -63,8 +77,8 @@ namespace LieferantenkatalogModul
 		/// <summary>The article variant the item stands for, or null.</summary>
 		public Artikel Artikel
 		{
-			get { return DatensatzToolkit.IsValidID(variantenID) ? Artikel.Load(variantenID) : null; }
-			set { variantenID = value == null ? 0 : value.ID; }
+			get { return neuerArtikel ?? (DatensatzToolkit.IsValidID(variantenID) ? Artikel.Load(variantenID) : null); }
+			set { variantenID = value == null ? 0 : value.ID; neuerArtikel = value != null && value.ID == 0 ? value : null; }
 		}
 
 		/// <summary>The supplier whose catalogue holds the item.</summary>
@@ -84,8 +98,15 @@ namespace LieferantenkatalogModul
 			locker.LeaveEditmode();
 		}
 
+		/// <summary>An article not stored yet is stored first, so the item can name it.</summary>
 		public void Save()
 		{
+			if (neuerArtikel != null)
+			{
+				if (neuerArtikel.ID == 0 && neuerArtikel.BasisArtikel != null)
+					neuerArtikel.BasisArtikel.Save();
+				variantenID = neuerArtikel.ID;
+			}
 			if (id == 0)
 			{
 				id = User.Current.Datenbankverbindung.InsertValues_ID("lieferantenartikelstamm", new Parameter("LieferantID", lieferantID));
@@ -96,7 +117,9 @@ namespace LieferantenkatalogModul
 				new Parameter("aBezeichnung2", Bezeichnung2), new Parameter("aHersteller", Hersteller),
 				new Parameter("fpPreis", Preis), new Parameter("LieferantID", lieferantID),
 				new Parameter("VariantenID", variantenID), new Parameter("aEinheit", Einheit),
-				new Parameter("fpFaktorEkZuVK", FaktorEkZuVK), new Parameter("bPreisvorschlagen", Preisvorschlagen));
+				new Parameter("fpFaktorEkZuVK", FaktorEkZuVK), new Parameter("bPreisvorschlagen", Preisvorschlagen),
+				new Parameter("fpPreisPro", PreisPro), new Parameter("fpEVP", EVP), new Parameter("fpLieferzeit", Lieferzeit == null ? 0 : Lieferzeit.Wert),
+				new Parameter("LieferzeitEinheitID", Lieferzeit == null ? null : DB_Connection.NullsafeInt(Lieferzeit.AktEinheit != null ? Lieferzeit.AktEinheit.ID : Lieferzeit.EinheitID)));
 		}
 
 		public void Delete()

@@ -9,10 +9,8 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Stammdaten;
 using Logistik;
-using Adressenmodul;
 using PersonalModul;
 using PPS;
-using FenvitoImportClass;
 using Fenvito.Globalization;
 using Fenvito.Data;
 
@@ -426,15 +424,15 @@ namespace Import.ImportFactorys.WaWi
 								{
 									if (lieferant > 0)
 									{
-										using (IDataReaderEx r = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT kundenid,eLieferantenTyp FROM kunden WHERE etyp=" + (int)Kundentypen.Lieferant + " AND nummer=" + lieferant))
+										using (IDataReaderEx r = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT kundenid,eLieferantenTyp FROM kunden WHERE etyp=" + (int)GeschäftspartnerTyp.Lieferant + " AND nummer=" + lieferant))
 										{
 											if (r.Read())
 											{
 												ArtBas.HerstellerID = ((IDataRecordEx)r).GetInt32("kundenid");
-												if (((IDataRecordEx)r).GetInt16("eLieferantenTyp") == (int)LieferantenTypen.Hersteller)
+												if (((IDataRecordEx)r).GetInt16("eLieferantenTyp") == (int)LieferantenTyp.Hersteller)
 												{
 													Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery("UPDATE kunden SET eLieferantenTyp="
-														+ (int)LieferantenTypen.HerstellerUndLieferant + " WHERE kundenid=" + ((IDataRecordEx)r).GetInt32("kundenid"));
+														+ (int)LieferantenTyp.Beides + " WHERE kundenid=" + ((IDataRecordEx)r).GetInt32("kundenid"));
 												}
 											}
 										}
@@ -516,7 +514,7 @@ namespace Import.ImportFactorys.WaWi
 								{
 									if (lieferant > 0)
 									{
-										using (IDataReaderEx r = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT kundenid,eLieferantenTyp FROM kunden WHERE etyp=" + (int)Kundentypen.Lieferant + " AND nummer=" + lieferant))
+										using (IDataReaderEx r = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT kundenid,eLieferantenTyp FROM kunden WHERE etyp=" + (int)GeschäftspartnerTyp.Lieferant + " AND nummer=" + lieferant))
 										{
 											if (r.Read())
 											{
@@ -524,10 +522,10 @@ namespace Import.ImportFactorys.WaWi
 												// For supplier 2 the link goes to LieferantID, and a
 												// record typed only as supplier is changed to
 												// manufacturer-and-supplier.
-												if (((IDataRecordEx)r).GetInt16("eLieferantenTyp") == (int)LieferantenTypen.Lieferant)
+												if (((IDataRecordEx)r).GetInt16("eLieferantenTyp") == (int)LieferantenTyp.Lieferant)
 												{
 													Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery("UPDATE kunden SET eLieferantenTyp=" 
-														+ (int)LieferantenTypen.HerstellerUndLieferant + " WHERE kundenid=" + ((IDataRecordEx)r).GetInt32("kundenid"));
+														+ (int)LieferantenTyp.Beides + " WHERE kundenid=" + ((IDataRecordEx)r).GetInt32("kundenid"));
 												}
 											}
 										}
@@ -707,7 +705,7 @@ namespace Import.ImportFactorys.WaWi
 						// Any exception not caught further in undoes the whole article, including
 						// catalogue entries, discounts and text rows already written in this
 						// transaction.
-						dateiFehler.Hinzufügen("Artikelnummer: " + Artikel.Artikelnummer1 + "|" + ex.Message);
+						dateiFehler.Hinzufügen("Artikelnummer: " + (Artikel.IsArtikelnummer1Null() ? "" : Artikel.Artikelnummer1) + "|" + ex.Message);
 						Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
 						// The continue still runs the finally block, so the flag is reset, edit
 						// mode is left and the row is removed even after a rollback.

@@ -238,9 +238,55 @@ namespace Fenvito.Tests
 			string variantenID = Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer='4711'");
 			Assert.Equal(lieferantID + "|S-4711|1.2000|100.0000|2.5000|5.0000",
 				Wert("SELECT CONCAT_WS('|',LieferantID,aBestellnummer,fpPreis,fpPreisPro,fpEVP,fpLieferzeit) FROM lieferantenartikelstamm WHERE VariantenID=" + variantenID));
-			Assert.Equal("5.0000|1.2000|" + lieferantID, Wert("SELECT CONCAT_WS('|',fpMenge,fpWert,LieferantID) FROM rabatte WHERE VariantenID=" + variantenID));
+			Assert.Equal("5.0000|1.2000|" + lieferantID, Wert("SELECT CONCAT_WS('|',fpAbMenge,fpWert,LieferantID) FROM rabatte WHERE VariantenID=" + variantenID));
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM varianten WHERE aBez='Ohne Nummer'"));
 			Assert.Contains("Artikelnummer: |Sie müssen eine Artikelnummer1 angeben!", Log(log));
+		}
+	
+		// J2 (catalogue articles): a line names article, supplier and order number and becomes the
+		// supplier's catalogue article with its price and a promotional purchase price; a second
+		// import of the line updates it; an unknown supplier is logged.
+		[Fact]
+		public void KatalogartikelAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=70002; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (70002,2,'Lieferant GmbH');"
+				+ "DELETE FROM varianten WHERE aArtikelNummer='4712'; INSERT INTO varianten (aArtikelNummer,aBez) VALUES ('4712','Mutter M6');", Datenbank.Tenant);
+			string lieferantID = Wert("SELECT KundenID FROM kunden WHERE Nummer=70002");
+			string variantenID = Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer='4712'");
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Katalogartikel.log"));
+			Profil p = Profil(ImportTyp.KATALOGARTIKEL, new WaWiDataSet().Katalogartikel, Datei("4712;70002;B-4712;10,50;10;3,50", "4712;79999;B-9;1;1;"),
+				"ArtikelNr", "LieferantenNr", "BestellNr", "PreisEK", "PreisPro", "Aktionspreis");
+
+			new KatalogartikelImport(p).Importieren();
+			string log = new KatalogartikelImport(p).Importieren();
+
+			Assert.Equal(variantenID + "|" + lieferantID + "|Mutter M6|10.5000|10.0000|4712",
+				Wert("SELECT CONCAT_WS('|',VariantenID,LieferantID,aBezeichnung1,fpPreis,fpPreisPro,aMatchcode) FROM lieferantenartikelstamm WHERE aBestellnummer='B-4712'"));
+			string katalogID = Wert("SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aBestellnummer='B-4712'");
+			Assert.Equal("1|3.5000|1.0000|4|0|" + lieferantID,
+				Wert("SELECT CONCAT_WS('|',COUNT(*),MAX(fpPL1),MAX(fpAbMenge),MAX(eRabattTyp),MAX(eWaWiBereich),MAX(LieferantID)) FROM rabatte WHERE LieferantenartikelID=" + katalogID));
+			Assert.Contains("Bestell-Nr.: B-9, Lieferant 79999 nicht gefunden", Log(log));
+		}
+
+		// J2 (article prices): a customer price line ("K") becomes a fixed price of the article for
+		// that customer in all six price lists, in euros.
+		[Fact]
+		public void ArtikelpreiseAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=10005; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (10005,1,'Preis KG');"
+				+ "DELETE FROM varianten WHERE aArtikelNummer='4713'; INSERT INTO varianten (aArtikelNummer,aBez) VALUES ('4713','Scheibe');", Datenbank.Tenant);
+			string kundenID = Wert("SELECT KundenID FROM kunden WHERE Nummer=10005");
+			string variantenID = Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer='4713'");
+			Profil p = Profil(ImportTyp.ARTIKELPREISE, new WaWiDataSet().Artikelpreise, Datei("4713;K;10005;9,90;5"),
+				"Artikelnummer", "Preistyp", "KundenNr", "Einzelpreis", "PreisPro");
+
+			string log = new ArtikelpreiseImport(p).Importieren();
+
+			Assert.Equal("", Log(log));
+			Assert.Equal(kundenID + "|9.9000|9.9000|5.0000|4|-1|8",
+				Wert("SELECT CONCAT_WS('|',KundenID,fpPL1,fpPL6,fpAbMenge,eRabattTyp,BelegNr,WaehrungID) FROM rabatte WHERE VariantenID=" + variantenID));
 		}
 	}
 }

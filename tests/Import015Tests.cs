@@ -101,5 +101,32 @@ namespace Fenvito.Tests
 			Assert.Contains("Personalnummer nicht bekannt|Sie müssen mindestens eine Personalnummer angeben",
 				File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 		}
+	
+		// J10 (follow-up articles): a row naming two known articles links them with its quantity and
+		// insert mode; an unknown follow-up article is logged.
+		[Fact]
+		public void FolgeartikelAusDataSet()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM varianten WHERE aArtikelNummer IN ('F1','F2'); INSERT INTO varianten (aArtikelNummer,aBez) VALUES ('F1','Drucker'),('F2','Toner');", Datenbank.Tenant);
+			string f1 = Datenbank.User.Datenbankverbindung.gettext("SELECT VariantenID FROM varianten WHERE aArtikelNummer='F1'");
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.Folgeartikel.NewFolgeartikelRow();
+			r.Artikelnummer = "F1";
+			r.Folgeartikelnummer = "F2";
+			r.Menge = "2";
+			r.Einfügemodus = "1";
+			ds.Folgeartikel.AddFolgeartikelRow(r);
+			r = ds.Folgeartikel.NewFolgeartikelRow();
+			r.Artikelnummer = "F1";
+			r.Folgeartikelnummer = "F9";
+			ds.Folgeartikel.AddFolgeartikelRow(r);
+
+			string log = WaWiImport.ImportFolgeartikel(ds);
+
+			Assert.Equal("1|2.0000|1", Datenbank.User.Datenbankverbindung.gettext(
+				"SELECT CONCAT_WS('|',COUNT(*),MAX(fpMenge),MAX(eVorschlagen)) FROM folgeartikel WHERE ArtikelID=" + f1));
+			Assert.Contains("Zeile 2: Artikel F9 nicht gefunden", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
+		}
 	}
 }

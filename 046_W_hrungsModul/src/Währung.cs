@@ -20,6 +20,13 @@ namespace WährungsModul
 		{
 		}
 
+		/// <summary>The currency with this ISO code (e.g. "EUR"), or null.</summary>
+		public static Währung GetByTag(string tag)
+		{
+			string id = User.Current.Datenbankverbindung.gettext("SELECT WaehrungID FROM waehrung WHERE aWKZ=@t", new Parameter("t", tag));
+			return id == null ? null : GetByID(int.Parse(id));
+		}
+
 		/// <summary>The currency with this key, or null.</summary>
 		public static Währung GetByID(int id)
 		{

@@ -40,6 +40,12 @@ namespace LieferantenkatalogModul
 				FaktorEkZuVK = rd.GetDecimal("fpFaktorEkZuVK");
 				Preisvorschlagen = rd.GetBoolean("bPreisvorschlagen");
 				PreisPro = rd.GetDecimal("fpPreisPro");
+				Matchcode = rd.GetString("aMatchcode");
+				if (DatensatzToolkit.IsValidID(rd.GetNullsafeInt("WaehrungID")))
+					Währung = WährungsModul.Währung.GetByID(rd.GetNullsafeInt("WaehrungID"));
+				Rabattgruppe = rd.GetDecimal("fpRabattgruppe");
+				MinBestellmenge = rd.GetDecimal("fpMinBestellmenge");
+				Bemerkungen = rd.GetString("aBemerkungen") ?? "";
 				EVP = rd.GetDecimal("fpEVP");
 				Lieferzeit = WertEinheit.GetWertEinheit(rd.GetDecimal("fpLieferzeit"), rd.GetNullsafeInt("LieferzeitEinheitID"));
 			}
@@ -63,6 +69,23 @@ namespace LieferantenkatalogModul
 		/// <summary>The purchase price (the item's price) and the quantity it is for.</summary>
 		public decimal Einkaufspreis { get { return Preis; } set { Preis = value; } }
 		public decimal PreisPro { get; set; } = 1;
+
+		/// <summary>The variant and the supplier (kunden.KundenID) by key.</summary>
+		public int VariantenID { get { return variantenID; } set { variantenID = value; neuerArtikel = null; } }
+		public int LieferantenID { get { return lieferantID; } set { lieferantID = value; } }
+
+		public string Matchcode { get; set; } = "";
+
+		/// <summary>The currency of the prices (null: the tenant's).</summary>
+		public WährungsModul.Währung Währung { get; set; }
+
+		/// <summary>The supplier's discount (percent), the minimum order quantity and remarks.</summary>
+		public decimal Rabattgruppe { get; set; }
+		public decimal MinBestellmenge { get; set; }
+		public string Bemerkungen { get; set; } = "";
+
+		/// <summary>The item is in edit mode (QueryEditmode was granted and not left).</summary>
+		public bool Editiermodus { get; private set; }
 
 		/// <summary>The recommended retail price.</summary>
 		public decimal EVP { get; set; }
@@ -90,12 +113,15 @@ namespace LieferantenkatalogModul
 
 		public bool QueryEditmode()
 		{
-			return locker.QueryEditmode();
+			Editiermodus = locker == null || locker.QueryEditmode();
+			return Editiermodus;
 		}
 
 		public void LeaveEditmode()
 		{
-			locker.LeaveEditmode();
+			if (locker != null)
+				locker.LeaveEditmode();
+			Editiermodus = false;
 		}
 
 		/// <summary>An article not stored yet is stored first, so the item can name it.</summary>
@@ -118,7 +144,9 @@ namespace LieferantenkatalogModul
 				new Parameter("fpPreis", Preis), new Parameter("LieferantID", lieferantID),
 				new Parameter("VariantenID", variantenID), new Parameter("aEinheit", Einheit),
 				new Parameter("fpFaktorEkZuVK", FaktorEkZuVK), new Parameter("bPreisvorschlagen", Preisvorschlagen),
-				new Parameter("fpPreisPro", PreisPro), new Parameter("fpEVP", EVP), new Parameter("fpLieferzeit", Lieferzeit == null ? 0 : Lieferzeit.Wert),
+				new Parameter("fpPreisPro", PreisPro), new Parameter("aMatchcode", Matchcode),
+				new Parameter("WaehrungID", Währung == null ? null : (object)Währung.ID), new Parameter("fpRabattgruppe", Rabattgruppe),
+				new Parameter("fpMinBestellmenge", MinBestellmenge), new Parameter("aBemerkungen", Bemerkungen), new Parameter("fpEVP", EVP), new Parameter("fpLieferzeit", Lieferzeit == null ? 0 : Lieferzeit.Wert),
 				new Parameter("LieferzeitEinheitID", Lieferzeit == null ? null : DB_Connection.NullsafeInt(Lieferzeit.AktEinheit != null ? Lieferzeit.AktEinheit.ID : Lieferzeit.EinheitID)));
 		}
 

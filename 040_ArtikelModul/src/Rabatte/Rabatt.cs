@@ -10,14 +10,36 @@ namespace ArtikelModul.Rabatte
 	{
 		private int id;
 		private readonly decimal[] preisliste = new decimal[6];
+		private Artikel artikel;
+		private Lieferantenkatalog katalogartikel;
+		private int katalogartikelID;
 
 		/// <summary>A new discount of the collection; Save gives it its row.</summary>
 		public Rabatt(RabattCollection rabatte)
 		{
 			rabatte.Hinzufügen(this);
 			RabattTyp = RabattTyp.RabattAbMenge;
-			WaWiBereich = WaWiBereich.Verkauf;
+			WaWiBereich = rabatte.WaWiBereich;
 			Lieferzeit = new WertEinheit(0, null);
+		}
+
+		/// <summary>A stored discount of the collection, read from its row.</summary>
+		internal Rabatt(RabattCollection rabatte, IDataReaderEx rd)
+		{
+			rabatte.Hinzufügen(this);
+			id = rd.GetInt32("RabatteID");
+			VariantenID = rd.GetNullsafeInt("VariantenID");
+			LieferantID = rd.GetNullsafeInt("LieferantID");
+			katalogartikelID = rd.GetNullsafeInt("LieferantenartikelID");
+			RabattTyp = RabattTyp.GetByID(rd.GetInt32("eRabattTyp"));
+			WaWiBereich = (WaWiBereich)EnumWrapper.GetByID(typeof(WaWiBereich), rd.GetInt32("eWaWiBereich"));
+			Menge = rd.GetDecimal("fpAbMenge");
+			Wert = rd.GetDecimal("fpWert");
+			for (int i = 0; i < preisliste.Length; i++)
+				preisliste[i] = rd.GetDecimal("fpPL" + (i + 1));
+			DateVon = rd.IsDBNull("dateVon") ? null : rd.GetFenvitoDate("dateVon");
+			DateBis = rd.IsDBNull("dateBis") ? null : rd.GetFenvitoDate("dateBis");
+			Lieferzeit = WertEinheit.GetWertEinheit(rd.GetDecimal("lieferzeit"), rd.GetNullsafeInt("lieferzeitWE"));
 		}
 
 		public int ID { get { return id; } }
@@ -27,13 +49,31 @@ namespace ArtikelModul.Rabatte
 		public WaWiBereich WaWiBereich { get; set; }
 
 		/// <summary>The article variant the discount is for.</summary>
-		public Artikel Artikel { get; set; }
+		public Artikel Artikel
+		{
+			get { return artikel ?? (DatensatzToolkit.IsValidID(VariantenID) ? Artikel.Load(VariantenID) : null); }
+			set { artikel = value; VariantenID = value == null ? 0 : value.ID; }
+		}
+
+		/// <summary>The variant's key (0: none).</summary>
+		public int VariantenID { get; set; }
 
 		/// <summary>The supplier (purchasing) the discount is given by, or null.</summary>
-		public Geschäftspartner Lieferant { get; set; }
+		public Geschäftspartner Lieferant
+		{
+			get { return DatensatzToolkit.IsValidID(LieferantID) ? Geschäftspartner.CreateGeschäftspartner(LieferantID) : null; }
+			set { LieferantID = value == null ? 0 : value.ID; }
+		}
+
+		/// <summary>The supplier's key (kunden.KundenID, 0: none).</summary>
+		public int LieferantID { get; set; }
 
 		/// <summary>The supplier's catalogue article the discount belongs to, or null.</summary>
-		public Lieferantenkatalog Katalogartikel { get; set; }
+		public Lieferantenkatalog Katalogartikel
+		{
+			get { return katalogartikel ?? (DatensatzToolkit.IsValidID(katalogartikelID) ? new Lieferantenkatalog(katalogartikelID) : null); }
+			set { katalogartikel = value; katalogartikelID = value == null ? 0 : value.ID; }
+		}
 
 		/// <summary>The quantity from (or up to) which the discount holds.</summary>
 		public decimal Menge { get; set; }
@@ -41,8 +81,12 @@ namespace ArtikelModul.Rabatte
 		/// <summary>The price or discount value.</summary>
 		public decimal Wert { get; set; }
 
-		/// <summary>The six prices of the price lists (sales).</summary>
+		/// <summary>The six prices of the price lists.</summary>
 		public decimal[] Preisliste { get { return preisliste; } }
+
+		/// <summary>The period the discount holds in (null: open).</summary>
+		public FenvitoDate DateVon { get; set; }
+		public FenvitoDate DateBis { get; set; }
 
 		public WertEinheit Lieferzeit { get; set; }
 
@@ -50,18 +94,23 @@ namespace ArtikelModul.Rabatte
 		public void Save()
 		{
 			DB_Connection db = User.Current.Datenbankverbindung;
-			if (Artikel != null && Artikel.ID == 0 && Artikel.BasisArtikel != null)
-				Artikel.BasisArtikel.Save();
+			if (artikel != null && artikel.ID == 0 && artikel.BasisArtikel != null)
+				artikel.BasisArtikel.Save();
+			if (artikel != null)
+				VariantenID = artikel.ID;
+			if (katalogartikel != null)
+				katalogartikelID = katalogartikel.ID;
 			Parameter[] werte = new Parameter[] {
-				new Parameter("VariantenID", Artikel == null ? null : (object)Artikel.ID),
-				new Parameter("LieferantID", Lieferant == null ? null : (object)Lieferant.ID),
-				new Parameter("LieferantenArtikelID", Katalogartikel == null ? null : (object)Katalogartikel.ID),
-				new Parameter("Rabatttyp", RabattTyp.ID), new Parameter("eWaWiBereich", WaWiBereich.ID),
-				new Parameter("fpMenge", Menge), new Parameter("fpWert", Wert),
-				new Parameter("fpPreis1", preisliste[0]), new Parameter("fpPreis2", preisliste[1]), new Parameter("fpPreis3", preisliste[2]),
-				new Parameter("fpPreis4", preisliste[3]), new Parameter("fpPreis5", preisliste[4]), new Parameter("fpPreis6", preisliste[5]),
-				new Parameter("fpLieferzeit", Lieferzeit == null ? 0 : Lieferzeit.Wert),
-				new Parameter("LieferzeitEinheitID", Lieferzeit == null ? null : DB_Connection.NullsafeInt(Lieferzeit.AktEinheit != null ? Lieferzeit.AktEinheit.ID : Lieferzeit.EinheitID)) };
+				new Parameter("VariantenID", DB_Connection.NullsafeInt(VariantenID)),
+				new Parameter("LieferantID", DB_Connection.NullsafeInt(LieferantID)),
+				new Parameter("LieferantenartikelID", DB_Connection.NullsafeInt(katalogartikelID)),
+				new Parameter("eRabattTyp", RabattTyp.ID), new Parameter("eWaWiBereich", WaWiBereich.ID),
+				new Parameter("fpAbMenge", Menge), new Parameter("fpWert", Wert),
+				new Parameter("fpPL1", preisliste[0]), new Parameter("fpPL2", preisliste[1]), new Parameter("fpPL3", preisliste[2]),
+				new Parameter("fpPL4", preisliste[3]), new Parameter("fpPL5", preisliste[4]), new Parameter("fpPL6", preisliste[5]),
+				new Parameter("dateVon", DateVon == null ? null : (object)DateVon.Date), new Parameter("dateBis", DateBis == null ? null : (object)DateBis.Date),
+				new Parameter("lieferzeit", Lieferzeit == null ? 0 : Lieferzeit.Wert),
+				new Parameter("lieferzeitWE", Lieferzeit == null ? null : DB_Connection.NullsafeInt(Lieferzeit.AktEinheit != null ? Lieferzeit.AktEinheit.ID : Lieferzeit.EinheitID)) };
 			if (id == 0)
 				id = db.InsertValues_ID("rabatte", werte);
 			else
@@ -70,6 +119,12 @@ namespace ArtikelModul.Rabatte
 
 		/// <summary>Saves the discount without asking about other discounts of the same quantity.</summary>
 		public void SaveNoMultiWarning()
+		{
+			Save();
+		}
+
+		/// <summary>Saves the discount as the import does: without questions.</summary>
+		public void ImportSave()
 		{
 			Save();
 		}

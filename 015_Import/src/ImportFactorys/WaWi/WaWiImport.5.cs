@@ -7,7 +7,6 @@ namespace Import.ImportFactorys.WaWi
     using ArtikelModul.Rabatte;
     using Benutzerverwaltung;
     using LieferantenkatalogModul;
-    using SchemaFileExtractor;
     using WährungsModul;
     using WindowsControlLibrary;
     using DataSetKlassen.WaWi;
@@ -99,7 +98,7 @@ namespace Import.ImportFactorys.WaWi
                     using (IDataReaderEx reader =
                                User.Current.Datenbankverbindung.getResultReaderEx(
                                    "SELECT k.kundenid, l.lieferantenartikelstammid FROM kunden k LEFT JOIN lieferantenartikelstamm l ON k.kundenid=l.lieferantid AND l.abestellnummer='" +
-                                   WindowsControlLibrary.Data.DbTools.Escape(bestell) +
+                                   WindowsControlLibrary.DbTools.Escape(bestell) +
                                    "' WHERE k.etyp=2 AND k.nummer=" + lieferantnr))
                     {
                         if (!reader.Read())
@@ -119,7 +118,7 @@ namespace Import.ImportFactorys.WaWi
                         using (IDataReaderEx reader =
                            User.Current.Datenbankverbindung.getResultReaderEx(
                                "SELECT variantenid,abez FROM varianten WHERE aartikelnummer='" +
-                               WindowsControlLibrary.Data.DbTools.Escape(elem.ArtikelNr) + "'"))
+                               WindowsControlLibrary.DbTools.Escape(elem.ArtikelNr) + "'"))
                         {
                             // If no variant has this article number, the item is saved with
                             // variant id 0 and an empty description. This is not logged as an
@@ -335,7 +334,7 @@ namespace Import.ImportFactorys.WaWi
                 using (IDataReaderEx reader =
                            User.Current.Datenbankverbindung.getResultReaderEx(
                                "SELECT variantenid FROM varianten WHERE aartikelnummer='" +
-                               WindowsControlLibrary.Data.DbTools.Escape(elem.Artikelnummer) + "'"))
+                               WindowsControlLibrary.DbTools.Escape(elem.Artikelnummer) + "'"))
                 {
                     if (reader.Read())
                     {
@@ -350,7 +349,7 @@ namespace Import.ImportFactorys.WaWi
                 using (IDataReaderEx reader =
                            User.Current.Datenbankverbindung.getResultReaderEx(
                                "SELECT variantenid FROM varianten WHERE aartikelnummer='" +
-                               WindowsControlLibrary.Data.DbTools.Escape(elem.Folgeartikelnummer) + "'"))
+                               WindowsControlLibrary.DbTools.Escape(elem.Folgeartikelnummer) + "'"))
                 {
                     if (reader.Read())
                     {
@@ -461,7 +460,7 @@ namespace Import.ImportFactorys.WaWi
                 using (IDataReaderEx reader =
                            User.Current.Datenbankverbindung.getResultReaderEx(
                                "SELECT variantenid FROM varianten WHERE aartikelnummer='" +
-                               WindowsControlLibrary.Data.DbTools.Escape(elem.Artikelnummer) + "'"))
+                               WindowsControlLibrary.DbTools.Escape(elem.Artikelnummer) + "'"))
                 {
                     if (reader.Read())
                     {
@@ -476,12 +475,12 @@ namespace Import.ImportFactorys.WaWi
 
                 if (!elem.IsGültigVonNull())
                 {
-                    von = WindowsControlLibrary.Data.DbTools.DateTimeToDBValueApostr(elem.GültigVon);
+                    von = WindowsControlLibrary.DbTools.DateTimeToDBValueApostr(elem.GültigVon);
                 }
 
                 if (!elem.IsGültigBisNull())
                 {
-                    bis = WindowsControlLibrary.Data.DbTools.DateTimeToDBValueApostr(elem.GültigBis);
+                    bis = WindowsControlLibrary.DbTools.DateTimeToDBValueApostr(elem.GültigBis);
                 }
 
                 if (!elem.IsEinzelpreisNull())

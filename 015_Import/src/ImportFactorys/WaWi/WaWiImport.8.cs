@@ -4,7 +4,6 @@ using Fenvito.Globalization;
 using Import.DataSetKlassen.WaWi;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
-using DatenbankZugriff;
 
 namespace Import.ImportFactorys.WaWi
 {

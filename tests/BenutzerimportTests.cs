@@ -288,5 +288,63 @@ namespace Fenvito.Tests
 			Assert.Equal(kundenID + "|9.9000|9.9000|5.0000|4|-1|8",
 				Wert("SELECT CONCAT_WS('|',KundenID,fpPL1,fpPL6,fpAbMenge,eRabattTyp,BelegNr,WaehrungID) FROM rabatte WHERE VariantenID=" + variantenID));
 		}
+	
+		// J2 (suppliers): a supplier line in the supplier number range becomes supplier 70010 with
+		// its address; a number outside the range is logged and not stored.
+		[Fact]
+		public void LieferantAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer IN (12,70010);", Datenbank.Tenant);
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Lieferanten.log"));
+			Profil p = Profil(ImportTyp.LIEFERANT, new WaWiDataSet().Lieferanten, Datei("70010;Holz AG;Waldweg;3;12345;Berlin", "12;Zu klein"),
+				"Lieferantennummer", "Firmenbezeichnung1", "Straße", "Hausnummer", "Postleitzahl", "Ort");
+
+			string log = new LieferantenImport(p).Importieren();
+
+			Assert.Equal("2|Holz AG|Waldweg 3|12345|Berlin",
+				Wert("SELECT CONCAT_WS('|',k.eTyp,k.aFirmBez1,a.aStrasse,a.aPLZ,a.aOrt) FROM kunden k JOIN anschrift a ON a.AnschriftID=k.AnschriftID WHERE k.Nummer=70010"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM kunden WHERE Nummer=12"));
+			Assert.Contains("Lieferantennummer: 12|Lieferantennummer 12 außerhalb des gültigen Bereichs.", Log(log));
+		}
+
+		// J2 (projects): a project line becomes a project with its name and status; a line without
+		// project number is logged and its project rolled back.
+		[Fact]
+		public void ProjektAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM projekte WHERE Nummer='P-100' OR aBezeichnung='Ohne Nummer';", Datenbank.Tenant);
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Projekte.log"));
+			Profil p = Profil(ImportTyp.PROJEKT, new WaWiDataSet().Projekte, Datei("P-100;Neubau;Aktiv", ";Ohne Nummer;offen"), "Projektnummer", "Bezeichnung", "Status");
+
+			string log = new ProjektImport(p).Importieren();
+
+			Assert.Equal("Neubau|2", Wert("SELECT CONCAT_WS('|',aBezeichnung,eStatus) FROM projekte WHERE Nummer='P-100'"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM projekte WHERE aBezeichnung='Ohne Nummer'"));
+			Assert.Contains("Projektnummer nicht bekannt|Sie müssen eine Projektnummer und eine Projektbezeichnung angeben", Log(log));
+		}
+	
+		// J2 (catalogue prices): a price-list line for a thickness and a purchase category gives the
+		// supplier's catalogue articles of that category whose name has the thickness ("18mm") a
+		// fixed unit price from today in all six price lists.
+		[Fact]
+		public void KatalogartikelpreiseAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kategorien WHERE root=77; INSERT INTO kategorien (root,lft,rgt,aBezeichnung) VALUES (77,1,4,'Einkauf'),(77,2,3,'Platten');"
+				+ "DELETE FROM kunden WHERE Nummer=70003; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (70003,2,'Platten KG');"
+				+ "DELETE FROM varianten WHERE aArtikelNummer='S18'; INSERT INTO varianten (aArtikelNummer,aBez) VALUES ('S18','Spanplatte 18mm');", Datenbank.Tenant);
+			Datenbank.Sql("INSERT INTO lieferantenartikelstamm (LieferantID,VariantenID,aBestellnummer) SELECT k.KundenID,v.VariantenID,'SP-18' FROM kunden k, varianten v WHERE k.Nummer=70003 AND v.aArtikelNummer='S18';"
+				+ "INSERT INTO lieferantenartikelkategorienzuordnung SELECT l.LieferantenArtikelstammID,k.KategorienID FROM lieferantenartikelstamm l, kategorien k WHERE l.aBestellnummer='SP-18' AND k.aBezeichnung='Platten' AND k.root=77;", Datenbank.Tenant);
+			string katalogID = Wert("SELECT MAX(LieferantenArtikelstammID) FROM lieferantenartikelstamm WHERE aBestellnummer='SP-18'");
+			Profil p = Profil(ImportTyp.KATALOGARTIKELPREISE, new WaWiDataSet().Katalogartikelpreise, Datei("18;Einkauf\\Platten;70003;12,50"),
+				"Stärke", "Kategorie1", "LieferantenNummer", "KostenProEinzelplatte1");
+
+			new KatalogartikelpreiseImport(p).Importieren();
+
+			Assert.Equal("12.5000|12.5000|0.0000|4|" + System.DateTime.Today.ToString("yyyy-MM-dd"),
+				Wert("SELECT CONCAT_WS('|',fpPL1,fpPL6,fpAbMenge,eRabattTyp,DATE(dateVon)) FROM rabatte WHERE LieferantenartikelID=" + katalogID));
+		}
 	}
 }

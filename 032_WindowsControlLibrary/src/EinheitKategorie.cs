@@ -7,6 +7,7 @@ namespace WindowsControlLibrary
 
 		public static readonly EinheitKategorie Menge = new EinheitKategorie(1, "Menge");
 		public static readonly EinheitKategorie Zeit = new EinheitKategorie(2, "Zeit");
+		public static readonly EinheitKategorie Weg = new EinheitKategorie(3, "Weg");
 
 		/// <summary>The kind with this number, or null.</summary>
 		public static EinheitKategorie GetByID(int val)

@@ -73,6 +73,38 @@ namespace WindowsControlLibrary
 			return liste;
 		}
 
+		/// <summary>
+		/// The category a path of names names ("Einkauf\Holz\Platten": a tree's top category, then
+		/// a child of it, ...) and all categories below it; empty when the path names none.
+		/// </summary>
+		public static System.Collections.Generic.List<int> GetListeIDs(string pfad)
+		{
+			System.Collections.Generic.List<int> ids = new System.Collections.Generic.List<int>();
+			DB_Connection db = Benutzerverwaltung.User.Current.Datenbankverbindung;
+			int root = 0, links = 0, rechts = 0;
+			bool gefunden = false;
+			foreach (string name in pfad.Split('\\'))
+			{
+				string sql = gefunden
+					? "SELECT lft, rgt, root FROM kategorien k WHERE root=@root AND lft>@l AND rgt<@r AND aBezeichnung=@b AND NOT EXISTS (SELECT 1 FROM kategorien e WHERE e.root=k.root AND e.lft>@l AND e.rgt<@r AND e.lft<k.lft AND e.rgt>k.rgt)"
+					: "SELECT lft, rgt, root FROM kategorien k WHERE aBezeichnung=@b AND NOT EXISTS (SELECT 1 FROM kategorien e WHERE e.root=k.root AND e.lft<k.lft AND e.rgt>k.rgt)";
+				using (IDataReaderEx rd = db.getResultReaderEx(sql, new Parameter("root", root), new Parameter("l", links), new Parameter("r", rechts), new Parameter("b", name.Trim())))
+				{
+					if (!rd.Read())
+						return ids;
+					links = rd.GetInt32("lft");
+					rechts = rd.GetInt32("rgt");
+					root = rd.GetInt32("root");
+					gefunden = true;
+				}
+			}
+			using (IDataReaderEx rd = db.getResultReaderEx("SELECT KategorienID FROM kategorien WHERE root=@root AND lft BETWEEN @l AND @r ORDER BY lft",
+				new Parameter("root", root), new Parameter("l", links), new Parameter("r", rechts)))
+				while (rd.Read())
+					ids.Add(rd.GetInt32("KategorienID"));
+			return ids;
+		}
+
 		/// <summary>Adds a new category below this one, after its last child (position -1: at the end).</summary>
 		public int AddChild(string bezeichnung, int position)
 		{

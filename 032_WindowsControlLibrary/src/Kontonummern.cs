@@ -20,6 +20,10 @@ namespace WindowsControlLibrary
 		/// <summary>Highest customer account number: 69999 or 699999 (suppliers follow from 70000).</summary>
 		public int MaxKuNr { get { return 7 * (int)Math.Pow(10, ID) - 1; } }
 
+		/// <summary>Lowest and highest supplier account number: 70000 to 99999 (or 700000 to 999999).</summary>
+		public int MinLiNr { get { return 7 * (int)Math.Pow(10, ID); } }
+		public int MaxLiNr { get { return 10 * (int)Math.Pow(10, ID) - 1; } }
+
 		public static Kontonummern GetByID(int id)
 		{
 			return (Kontonummern)GetByID(typeof(Kontonummern), id);

@@ -71,6 +71,10 @@ namespace ArtikelModul
 				if (DatensatzToolkit.IsValidID(rd.GetNullsafeInt("PPSEinheitID")))
 					PPSEinheit = Einheiten.GetEinheitByID(rd.GetNullsafeInt("PPSEinheitID"));
 				FaktorVkZuPPS = rd.GetDecimal("fpFaktorVkZuPPS");
+				Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
+				Version = rd.GetString("aVersion");
+				VersionVon = rd.IsDBNull("dateVersionVon") ? null : rd.GetFenvitoDate("dateVersionVon");
+				Lohnminuten = rd.GetDecimal("fpLohnminuten");
 			}
 			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM varianten WHERE BasisArtikelID=@id ORDER BY VariantenID LIMIT 1", new Parameter("id", id)))
 				defaultVariante = rd.Read() ? new Artikel(this, rd) : new Artikel(this);
@@ -112,6 +116,14 @@ namespace ArtikelModul
 		public bool NegativbestandZulassen { get; set; }
 
 		public EkpSchema EkpSchema { get; set; }
+
+		/// <summary>The drawing of the article: number, version and the date it holds from.</summary>
+		public string Zeichnungsnummer { get; set; } = "";
+		public string Version { get; set; } = "";
+		public FenvitoDate VersionVon { get; set; }
+
+		/// <summary>Labour minutes of one unit.</summary>
+		public decimal Lohnminuten { get; set; }
 
 		/// <summary>The maker and the main supplier (kunden.KundenID, 0: none).</summary>
 		public int HerstellerID { get { return herstellerID; } set { herstellerID = value; } }
@@ -244,7 +256,9 @@ namespace ArtikelModul
 				new Parameter("bProvision", Provision), new Parameter("bPositionsRabatt", PositionsRabatt), new Parameter("bSkonto", Skonto),
 				new Parameter("bNegativbestandwarnung", Negativbestandwarnung), new Parameter("bNegativbestandZulassen", NegativbestandZulassen),
 				new Parameter("eEkpSchema", (int)EkpSchema),
-				new Parameter("PPSEinheitID", PPSEinheit == null ? null : (object)PPSEinheit.ID), new Parameter("fpFaktorVkZuPPS", FaktorVkZuPPS));
+				new Parameter("PPSEinheitID", PPSEinheit == null ? null : (object)PPSEinheit.ID), new Parameter("fpFaktorVkZuPPS", FaktorVkZuPPS),
+				new Parameter("aZeichnungsnummer", Zeichnungsnummer), new Parameter("aVersion", Version),
+				new Parameter("dateVersionVon", VersionVon == null ? null : (object)VersionVon.Date), new Parameter("fpLohnminuten", Lohnminuten));
 			if (kategorienListe != null)
 				kategorienListe.Speichern(id);
 			defaultVariante.Save();

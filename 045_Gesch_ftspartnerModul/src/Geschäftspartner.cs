@@ -37,7 +37,8 @@ namespace GeschäftspartnerModul
 		private int mTag1, mTag2, mTag3, mahnRhyt;
 		private FenvitoDate mahnungDate;
 
-		private Geschäftspartner()
+		/// <summary>A new partner, not stored yet (a subclass gives it its row).</summary>
+		protected Geschäftspartner()
 		{
 		}
 
@@ -110,15 +111,15 @@ namespace GeschäftspartnerModul
 		public GeschäftspartnerTyp Typ { get { return typ; } }
 
 		/// <summary>The partner's number with us (its person account number).</summary>
-		public int Nummer { get { return nummer; } }
+		public int Nummer { get { return nummer; } set { nummer = value; } }
 
 		/// <summary>Our own number with the partner (a supplier's customer number for us).</summary>
-		public string EigeneNummer { get { return eigeneNummer; } }
+		public string EigeneNummer { get { return eigeneNummer; } set { eigeneNummer = value; } }
 
 		/// <summary>The two lines of the company name.</summary>
-		public string FirmBez1 { get { return firmBez1; } }
+		public string FirmBez1 { get { return firmBez1; } set { firmBez1 = value; } }
 
-		public string FirmBez2 { get { return firmBez2; } }
+		public string FirmBez2 { get { return firmBez2; } set { firmBez2 = value; } }
 
 		/// <summary>The company name, both lines.</summary>
 		public string Firmenname { get { return (firmBez1 + " " + firmBez2).Trim(); } }
@@ -144,6 +145,7 @@ namespace GeschäftspartnerModul
 		public FiBuModul.Zahlungsbedingung Zahlungsbedingung
 		{
 			get { return DatensatzToolkit.IsValidID(zahlungsbedingungID) ? new FiBuModul.Zahlungsbedingung(User.Current, zahlungsbedingungID) : null; }
+			set { zahlungsbedingungID = value == null ? 0 : value.ID; }
 		}
 
 		/// <summary>The partner's credit rating, or null.</summary>
@@ -227,6 +229,29 @@ namespace GeschäftspartnerModul
 			get { return DatensatzToolkit.IsValidID(bankverbindungenID) ? Bankverbindungen.Laden(bankverbindungenID) : null; }
 		}
 
+		/// <summary>The key of the partner's bank accounts (kunden.BankVerbindungenID, 0: none).</summary>
+		protected int BankverbindungenID { get { return bankverbindungenID; } set { bankverbindungenID = value; } }
+
+		/// <summary>Stores a new partner of this kind: its row, numbered, then its key.</summary>
+		protected void Anlegen(GeschäftspartnerTyp typ)
+		{
+			this.typ = typ;
+			id = User.Current.Datenbankverbindung.InsertValues_ID("kunden", new Parameter("Nummer", nummer), new Parameter("eTyp", typ.ID));
+		}
+
+		/// <summary>Writes the partner's own fields (numbers, names, communication, notes, payment terms, bank accounts, status) and its address.</summary>
+		protected void FelderSpeichern()
+		{
+			Save();
+			User.Current.Datenbankverbindung.UpdateValues("kunden", "KundenID=" + id,
+				new Parameter("Nummer", nummer), new Parameter("aEigeneNummer", eigeneNummer), new Parameter("eStatus", (int)status),
+				new Parameter("aUST", ust), new Parameter("aEmail", email), new Parameter("aMobil", mobil), new Parameter("aMobilVorw", mobilVorw),
+				new Parameter("aFax", fax), new Parameter("aFaxVorw", faxVorw), new Parameter("aTelefon", telefon), new Parameter("aTelefonVorw", telefonVorw),
+				new Parameter("aWeb", web), new Parameter("aNotizen", notizen),
+				new Parameter("ZahlungsbedingungenID", DB_Connection.NullsafeInt(zahlungsbedingungID)),
+				new Parameter("BankVerbindungenID", DB_Connection.NullsafeInt(bankverbindungenID)));
+		}
+
 		/// <summary>The partner's contact persons (Ansprechpartner), in the order entered.</summary>
 		public IList Ansprechpartner
 		{
@@ -234,23 +259,23 @@ namespace GeschäftspartnerModul
 		}
 
 		/// <summary>VAT identification number.</summary>
-		public string UST { get { return ust; } }
+		public string UST { get { return ust; } set { ust = value; } }
 
-		public string Email { get { return email; } }
+		public string Email { get { return email; } set { email = value; } }
 
-		public string Mobil { get { return mobil; } }
+		public string Mobil { get { return mobil; } set { mobil = value; } }
 
-		public string MobilVorw { get { return mobilVorw; } }
+		public string MobilVorw { get { return mobilVorw; } set { mobilVorw = value; } }
 
-		public string Fax { get { return fax; } }
+		public string Fax { get { return fax; } set { fax = value; } }
 
-		public string FaxVorw { get { return faxVorw; } }
+		public string FaxVorw { get { return faxVorw; } set { faxVorw = value; } }
 
-		public string Telefon { get { return telefon; } }
+		public string Telefon { get { return telefon; } set { telefon = value; } }
 
-		public string TelefonVorw { get { return telefonVorw; } }
+		public string TelefonVorw { get { return telefonVorw; } set { telefonVorw = value; } }
 
-		public string Web { get { return web; } }
+		public string Web { get { return web; } set { web = value; } }
 
 		private GeschäftspartnerStatus status;
 		private string notizen = "";
@@ -258,7 +283,7 @@ namespace GeschäftspartnerModul
 		/// <summary>A customer or only a prospect.</summary>
 		public GeschäftspartnerStatus Status { get { return status; } }
 
-		public string Notizen { get { return notizen; } }
+		public string Notizen { get { return notizen; } set { notizen = value; } }
 
 		private bool modified;
 

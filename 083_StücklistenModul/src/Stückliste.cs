@@ -1,27 +1,100 @@
 using System;
+using System.Collections;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 
 namespace StücklistenModul
 {
-	/// <summary>A bill of materials (table stuecklisten); locked while it is edited.</summary>
-	public class Stückliste
+	/// <summary>A bill of materials (table stuecklisten) with its positions (table Stklst_Positionen); locked while it is edited.</summary>
+	public class Stückliste : IEnumerable
 	{
-		private readonly DataRowLocker locker;
+		private DataRowLocker locker;
+		private int id;
+		private readonly ArrayList positionen = new ArrayList();
 
+		/// <summary>A new list, not stored yet.</summary>
+		public Stückliste(DB_Connection db)
+		{
+		}
+
+		/// <summary>The stored list with this key and its positions.</summary>
 		public Stückliste(DB_Connection db, int id)
 		{
+			this.id = id;
 			locker = new DataRowLocker(User.Current, "Stuecklisten", "StuecklistenID", id);
+			using (IDataReaderEx rd = db.getResultReaderEx("SELECT * FROM stuecklisten WHERE StuecklistenID=@id", new Parameter("id", id)))
+			{
+				if (rd.Read())
+				{
+					SL_Nummer = rd.GetString("aNummer");
+					SL_Bezeichnung = rd.GetString("aBezeichnung");
+					SL_Bemerkung = rd.GetString("aBemerkung");
+					SL_LangtextID = rd.GetNullsafeInt("LangtextID");
+					SL_StSchl_VK = rd.GetNullsafeInt("StSchl_VK");
+					SL_PreislisteID = rd.GetInt32("PreislisteID");
+					SL_Netto = rd.GetDecimal("fpNetto");
+					SL_EkPreis = rd.GetDecimal("fpEkPreis");
+				}
+			}
+			using (IDataReaderEx rd = db.getResultReaderEx("SELECT * FROM Stklst_Positionen WHERE StuecklistenID=@id ORDER BY iPosition", new Parameter("id", id)))
+				while (rd.Read())
+					positionen.Add(new StücklistenPosition(this, rd));
+		}
+
+		public int ID { get { return id; } }
+
+		public string SL_Nummer { get; set; } = "";
+		public string SL_Bezeichnung { get; set; } = "";
+		public string SL_Bemerkung { get; set; } = "";
+		/// <summary>The long text (textzuordnung, 0: none).</summary>
+		public int SL_LangtextID { get; set; }
+		/// <summary>The sales tax key the positions start with.</summary>
+		public int SL_StSchl_VK { get; set; }
+		/// <summary>Which of an article's six prices (0-5) the positions take.</summary>
+		public int SL_PreislisteID { get; set; }
+		/// <summary>The net value and the purchase value of the positions.</summary>
+		public decimal SL_Netto { get; set; }
+		public decimal SL_EkPreis { get; set; }
+
+		/// <summary>Takes a new position into the list (its constructor calls this).</summary>
+		internal void Hinzufügen(StücklistenPosition position)
+		{
+			positionen.Add(position);
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return positionen.GetEnumerator();
 		}
 
 		public bool QueryEditmode()
 		{
-			return locker.QueryEditmode();
+			return locker == null || locker.QueryEditmode();
 		}
 
 		public void LeaveEditmode()
 		{
-			locker.LeaveEditmode();
+			if (locker != null)
+				locker.LeaveEditmode();
+		}
+
+		/// <summary>Writes the list (a new one gets its row) and its positions.</summary>
+		public void Save()
+		{
+			DB_Connection db = User.Current.Datenbankverbindung;
+			Parameter[] werte = new Parameter[] {
+				new Parameter("aNummer", SL_Nummer), new Parameter("aBezeichnung", SL_Bezeichnung), new Parameter("aBemerkung", SL_Bemerkung),
+				new Parameter("LangtextID", DB_Connection.NullsafeInt(SL_LangtextID)), new Parameter("StSchl_VK", DB_Connection.NullsafeInt(SL_StSchl_VK)),
+				new Parameter("PreislisteID", SL_PreislisteID), new Parameter("fpNetto", SL_Netto), new Parameter("fpEkPreis", SL_EkPreis) };
+			if (id == 0)
+			{
+				id = db.InsertValues_ID("stuecklisten", werte);
+				locker = new DataRowLocker(User.Current, "Stuecklisten", "StuecklistenID", id);
+			}
+			else
+				db.UpdateValues("stuecklisten", "StuecklistenID=" + id, werte);
+			foreach (StücklistenPosition p in positionen)
+				p.Save(id);
 		}
 	}
 }

@@ -41,6 +41,7 @@ namespace LieferantenkatalogModul
 				Preisvorschlagen = rd.GetBoolean("bPreisvorschlagen");
 				PreisPro = rd.GetDecimal("fpPreisPro");
 				Matchcode = rd.GetString("aMatchcode");
+				Lohnminuten = rd.GetDecimal("fpLohnminuten");
 				if (DatensatzToolkit.IsValidID(rd.GetNullsafeInt("WaehrungID")))
 					Währung = WährungsModul.Währung.GetByID(rd.GetNullsafeInt("WaehrungID"));
 				Rabattgruppe = rd.GetDecimal("fpRabattgruppe");
@@ -75,6 +76,15 @@ namespace LieferantenkatalogModul
 		public int LieferantenID { get { return lieferantID; } set { lieferantID = value; } }
 
 		public string Matchcode { get; set; } = "";
+
+		/// <summary>The name of the article the item stands for (its first description when it has none).</summary>
+		public string ArtikelBezeichnung
+		{
+			get { Artikel a = Artikel; return a != null ? a.Bezeichnung ?? "" : Bezeichnung1 ?? ""; }
+		}
+
+		/// <summary>Labour minutes of one unit (bills of materials).</summary>
+		public decimal Lohnminuten { get; set; }
 
 		/// <summary>The currency of the prices (null: the tenant's).</summary>
 		public WährungsModul.Währung Währung { get; set; }
@@ -144,7 +154,7 @@ namespace LieferantenkatalogModul
 				new Parameter("fpPreis", Preis), new Parameter("LieferantID", lieferantID),
 				new Parameter("VariantenID", variantenID), new Parameter("aEinheit", Einheit),
 				new Parameter("fpFaktorEkZuVK", FaktorEkZuVK), new Parameter("bPreisvorschlagen", Preisvorschlagen),
-				new Parameter("fpPreisPro", PreisPro), new Parameter("aMatchcode", Matchcode),
+				new Parameter("fpPreisPro", PreisPro), new Parameter("aMatchcode", Matchcode), new Parameter("fpLohnminuten", Lohnminuten),
 				new Parameter("WaehrungID", Währung == null ? null : (object)Währung.ID), new Parameter("fpRabattgruppe", Rabattgruppe),
 				new Parameter("fpMinBestellmenge", MinBestellmenge), new Parameter("aBemerkungen", Bemerkungen), new Parameter("fpEVP", EVP), new Parameter("fpLieferzeit", Lieferzeit == null ? 0 : Lieferzeit.Wert),
 				new Parameter("LieferzeitEinheitID", Lieferzeit == null ? null : DB_Connection.NullsafeInt(Lieferzeit.AktEinheit != null ? Lieferzeit.AktEinheit.ID : Lieferzeit.EinheitID)));

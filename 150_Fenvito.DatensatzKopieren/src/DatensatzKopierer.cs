@@ -26,5 +26,21 @@ namespace Fenvito.DatensatzKopieren
 				a.Save();
 			return a;
 		}
+	
+		/// <summary>The same for a supplier: a new contact person of ziel with the data of quelle.</summary>
+		public static Ansprechpartner Geschäftspartner2Ansprechpartner(Geschäftspartner quelle, Geschäftspartner ziel, bool standard, bool speichern)
+		{
+			Ansprechpartner a = new Ansprechpartner(ziel.ID);
+			a.FirmBez1 = quelle.FirmBez1;
+			a.FirmBez2 = quelle.FirmBez2;
+			a.Anschrift.Übernehmen(quelle.Anschrift);
+			a.Anschrift.Land = quelle.Anschrift.Land;
+			a.Telefon = quelle.Telefon;
+			a.EMail = quelle.Email;
+			a.Standard = standard;
+			if (speichern)
+				a.Save();
+			return a;
+		}
 	}
 }

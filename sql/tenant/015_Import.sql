@@ -56,3 +56,16 @@ CREATE TABLE IF NOT EXISTS handy (
 ALTER TABLE lieferantenartikelstamm ADD COLUMN IF NOT EXISTS aEinheit VARCHAR(255) NOT NULL DEFAULT '';
 ALTER TABLE lieferantenartikelstamm ADD COLUMN IF NOT EXISTS fpFaktorEkZuVK DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE lieferantenartikelstamm ADD COLUMN IF NOT EXISTS bPreisvorschlagen TINYINT(1) NOT NULL DEFAULT 0;
+
+-- A supplier's own fields the supplier import writes (LieferantenModul.Lieferant).
+ALTER TABLE kunden
+  ADD COLUMN IF NOT EXISTS aFrachtHausNr VARCHAR(16) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS aFrachtPLZ VARCHAR(16) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS aFrachtStrasse VARCHAR(255) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS aLieferzeit VARCHAR(64) NOT NULL DEFAULT '';
+
+-- The purchase categories of a supplier's catalogue article (the catalogue price list import finds its articles through them).
+CREATE TABLE IF NOT EXISTS lieferantenartikelkategorienzuordnung (
+  LieferantenArtikelstammID INT NOT NULL,
+  KategorienID INT NOT NULL
+);

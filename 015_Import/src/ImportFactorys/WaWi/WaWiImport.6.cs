@@ -81,7 +81,7 @@ namespace Import.ImportFactorys.WaWi
                         p.Start = row.Start_des_Projektes;
 
                     if (!row.Is_Bearbeiter__Personalnummer_Null())
-                        p.Bearbeiter = new Personal(Benutzerverwaltung.User.Current, PersonalIDFinden(row._Bearbeiter__Personalnummer_));
+                        p.Bearbeiter = new global::PersonalModul.Personal(Benutzerverwaltung.User.Current, PersonalIDFinden(row._Bearbeiter__Personalnummer_));
                     if (!row.IsBeschreibungNull())
                         p.Beschreibung = row.Beschreibung;
                     if (!row.IsSollstundenNull())
@@ -89,7 +89,7 @@ namespace Import.ImportFactorys.WaWi
                     if (!row.IsStatusNull())
                         if (row.Status.ToUpper() == StatusTyp.offen.Bezeichnung.ToUpper())
                             p.status = StatusTyp.offen;
-                        else if (row.Status.ToUpper() == ProjektModul.StatusTyp.aktiv.ToString())
+                        else if (row.Status.ToUpper() == ProjektModul.StatusTyp.aktiv.ToString().ToUpper())
                             p.status = StatusTyp.aktiv;
                         else
                             p.status = StatusTyp.abgeschlossen;

@@ -346,5 +346,27 @@ namespace Fenvito.Tests
 			Assert.Equal("12.5000|12.5000|0.0000|4|" + System.DateTime.Today.ToString("yyyy-MM-dd"),
 				Wert("SELECT CONCAT_WS('|',fpPL1,fpPL6,fpAbMenge,eRabattTyp,DATE(dateVon)) FROM rabatte WHERE LieferantenartikelID=" + katalogID));
 		}
+	
+		// J2 (BOM positions): position lines of an unknown BOM number create the BOM and its
+		// positions with the article they name; the BOM's net value sums quantity times price less
+		// the discount; a line without position number is logged.
+		[Fact]
+		public void StücklistenpositionenAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM stuecklisten WHERE aNummer='SL-1'; DELETE FROM varianten WHERE aArtikelNummer='4714'; INSERT INTO varianten (aArtikelNummer,aBez) VALUES ('4714','Winkel');", Datenbank.Tenant);
+			string variantenID = Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer='4714'");
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "StücklistenPos.log"));
+			Profil p = Profil(ImportTyp.STÜCKLISTENPOSITION, new WaWiDataSet().StücklistenPositionen, Datei("SL-1;1;4714;2;5,00;", "SL-1;2;4714;1;10,00;10", "SL-1;;4714;1;1;"),
+				"Stücklistennummer", "Positionsnummer", "Artikelnummer", "Menge", "Einzelpreis", "Rabatt");
+
+			string log = new StücklistenPositionImport(p).Importieren();
+
+			string stücklistenID = Wert("SELECT StuecklistenID FROM stuecklisten WHERE aNummer='SL-1'");
+			Assert.Equal("19.0000", Wert("SELECT fpNetto FROM stuecklisten WHERE StuecklistenID=" + stücklistenID));
+			Assert.Equal("1|" + variantenID + "|Winkel|2.0000|5.0000,2|" + variantenID + "|Winkel|1.0000|10.0000",
+				Wert("SELECT GROUP_CONCAT(CONCAT_WS('|',iPosition,ArtikelID,aBezeichnung,fpMenge,fpEinzelpreis) ORDER BY iPosition) FROM Stklst_Positionen WHERE StuecklistenID=" + stücklistenID));
+			Assert.Contains("Sie müssen eine Positionsnummer angeben", Log(log));
+		}
 	}
 }

@@ -32,6 +32,16 @@ namespace WindowsControlLibrary
 			Application.DoEvents();
 		}
 
+		/// <summary>The user closed the window while the work was running: the work stops after its current step.</summary>
+		public bool Aborted { get; private set; }
+
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			if (e.CloseReason == CloseReason.UserClosing && DialogResult == DialogResult.None)
+				Aborted = true;
+			base.OnFormClosing(e);
+		}
+
 		/// <summary>Closes the window; with ergebnis its dialog result is OK, else Cancel.</summary>
 		public void CloseDialog(bool ergebnis)
 		{

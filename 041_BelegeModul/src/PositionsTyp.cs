@@ -5,6 +5,9 @@ namespace BelegeModul
 	{
 		Artikel = 0,
 		/// <summary>A free-text position (a catalogue article without variant in a bill of materials).</summary>
-		Freitext
+		Freitext,
+		Text,
+		Überschrift,
+		Stückliste
 	}
 }

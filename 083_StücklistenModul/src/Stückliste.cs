@@ -11,6 +11,7 @@ namespace StücklistenModul
 		private DataRowLocker locker;
 		private int id;
 		private readonly ArrayList positionen = new ArrayList();
+		private StücklistenPositionenTabelle tabelle;
 
 		/// <summary>A new list, not stored yet.</summary>
 		public Stückliste(DB_Connection db)
@@ -34,6 +35,9 @@ namespace StücklistenModul
 					SL_PreislisteID = rd.GetInt32("PreislisteID");
 					SL_Netto = rd.GetDecimal("fpNetto");
 					SL_EkPreis = rd.GetDecimal("fpEkPreis");
+					SL_LohnminutenSumme = rd.GetDecimal("fpLohnminutenSumme");
+					SL_Lohnkostensatz = rd.GetDecimal("fpLohnkostensatz");
+					SL_GsLohnkosten = rd.GetDecimal("fpGsLohnkosten");
 				}
 			}
 			using (IDataReaderEx rd = db.getResultReaderEx("SELECT * FROM Stklst_Positionen WHERE StuecklistenID=@id ORDER BY iPosition", new Parameter("id", id)))
@@ -55,12 +59,24 @@ namespace StücklistenModul
 		/// <summary>The net value and the purchase value of the positions.</summary>
 		public decimal SL_Netto { get; set; }
 		public decimal SL_EkPreis { get; set; }
+		/// <summary>The labour minutes of all positions, the labour cost rate (per hour) and the labour costs.</summary>
+		public decimal SL_LohnminutenSumme { get; set; }
+		public decimal SL_Lohnkostensatz { get; set; }
+		public decimal SL_GsLohnkosten { get; set; }
 
 		/// <summary>Takes a new position into the list (its constructor calls this).</summary>
 		internal void Hinzufügen(StücklistenPosition position)
 		{
 			positionen.Add(position);
 		}
+
+		/// <summary>The cursor over the positions, and the position under it.</summary>
+		public StücklistenPositionenTabelle DataTable
+		{
+			get { return tabelle ?? (tabelle = new StücklistenPositionenTabelle(positionen)); }
+		}
+
+		public StücklistenPosition Current { get { return DataTable.Current; } }
 
 		public IEnumerator GetEnumerator()
 		{
@@ -85,7 +101,8 @@ namespace StücklistenModul
 			Parameter[] werte = new Parameter[] {
 				new Parameter("aNummer", SL_Nummer), new Parameter("aBezeichnung", SL_Bezeichnung), new Parameter("aBemerkung", SL_Bemerkung),
 				new Parameter("LangtextID", DB_Connection.NullsafeInt(SL_LangtextID)), new Parameter("StSchl_VK", DB_Connection.NullsafeInt(SL_StSchl_VK)),
-				new Parameter("PreislisteID", SL_PreislisteID), new Parameter("fpNetto", SL_Netto), new Parameter("fpEkPreis", SL_EkPreis) };
+				new Parameter("PreislisteID", SL_PreislisteID), new Parameter("fpNetto", SL_Netto), new Parameter("fpEkPreis", SL_EkPreis),
+				new Parameter("fpLohnminutenSumme", SL_LohnminutenSumme), new Parameter("fpLohnkostensatz", SL_Lohnkostensatz), new Parameter("fpGsLohnkosten", SL_GsLohnkosten) };
 			if (id == 0)
 			{
 				id = db.InsertValues_ID("stuecklisten", werte);

@@ -29,6 +29,8 @@ namespace StücklistenModul
 			Bezeichnung = rd.GetString("aBezeichnung");
 			Beschreibung = rd.GetString("aBeschreibung");
 			RichText = rd.GetString("aRichText");
+			Beschreibung2 = rd.GetString("aBeschreibung2");
+			Gesamtpreis = rd.GetDecimal("fpGesamtpreis");
 			Einheit = rd.GetString("aEinheit");
 			Menge = rd.GetDecimal("fpMenge");
 			Einzelpreis = rd.GetDecimal("fpEinzelpreis");
@@ -85,11 +87,11 @@ namespace StücklistenModul
 		public int KostenstelleID { get; set; }
 		public int KostentraegerID { get; set; }
 
-		/// <summary>Quantity times unit price less the discount, per price unit.</summary>
-		public decimal Gesamtpreis
-		{
-			get { return Menge * Einzelpreis * (100 - Rabatt) / 100 / (PreisProMenge == 0 ? 1 : PreisProMenge); }
-		}
+		/// <summary>The second description of the position.</summary>
+		public string Beschreibung2 { get; set; } = "";
+
+		/// <summary>The position's total price.</summary>
+		public decimal Gesamtpreis { get; set; }
 
 		internal void Save(int stücklistenID)
 		{
@@ -97,7 +99,7 @@ namespace StücklistenModul
 			Parameter[] werte = new Parameter[] {
 				new Parameter("StuecklistenID", stücklistenID), new Parameter("iPosition", Position), new Parameter("ePositionsTyp", (int)Art),
 				new Parameter("ArtikelID", DB_Connection.NullsafeInt(ArtikelID)), new Parameter("aArtikelnummer", Artikelnummer),
-				new Parameter("aBezeichnung", Bezeichnung), new Parameter("aBeschreibung", Beschreibung), new Parameter("aRichText", RichText),
+				new Parameter("aBezeichnung", Bezeichnung), new Parameter("aBeschreibung", Beschreibung), new Parameter("aRichText", RichText), new Parameter("aBeschreibung2", Beschreibung2), new Parameter("fpGesamtpreis", Gesamtpreis),
 				new Parameter("aEinheit", Einheit), new Parameter("fpMenge", Menge), new Parameter("fpEinzelpreis", Einzelpreis),
 				new Parameter("fpEkPreis", EkPreis), new Parameter("fpPreisProMenge", PreisProMenge), new Parameter("fpRabatt", Rabatt),
 				new Parameter("fpDSZ", DSZ), new Parameter("fpEzLohnminuten", EzLohnminuten), new Parameter("eSerialChargenType", (int)SerialChargenType),

@@ -42,6 +42,7 @@ namespace LieferantenkatalogModul
 				PreisPro = rd.GetDecimal("fpPreisPro");
 				Matchcode = rd.GetString("aMatchcode");
 				Lohnminuten = rd.GetDecimal("fpLohnminuten");
+				Herstellernummer = rd.GetString("aHerstellernummer");
 				if (DatensatzToolkit.IsValidID(rd.GetNullsafeInt("WaehrungID")))
 					Währung = WährungsModul.Währung.GetByID(rd.GetNullsafeInt("WaehrungID"));
 				Rabattgruppe = rd.GetDecimal("fpRabattgruppe");
@@ -82,6 +83,9 @@ namespace LieferantenkatalogModul
 		{
 			get { Artikel a = Artikel; return a != null ? a.Bezeichnung ?? "" : Bezeichnung1 ?? ""; }
 		}
+
+		/// <summary>The maker's number of the article.</summary>
+		public string Herstellernummer { get; set; } = "";
 
 		/// <summary>Labour minutes of one unit (bills of materials).</summary>
 		public decimal Lohnminuten { get; set; }
@@ -154,7 +158,7 @@ namespace LieferantenkatalogModul
 				new Parameter("fpPreis", Preis), new Parameter("LieferantID", lieferantID),
 				new Parameter("VariantenID", variantenID), new Parameter("aEinheit", Einheit),
 				new Parameter("fpFaktorEkZuVK", FaktorEkZuVK), new Parameter("bPreisvorschlagen", Preisvorschlagen),
-				new Parameter("fpPreisPro", PreisPro), new Parameter("aMatchcode", Matchcode), new Parameter("fpLohnminuten", Lohnminuten),
+				new Parameter("fpPreisPro", PreisPro), new Parameter("aMatchcode", Matchcode), new Parameter("fpLohnminuten", Lohnminuten), new Parameter("aHerstellernummer", Herstellernummer),
 				new Parameter("WaehrungID", Währung == null ? null : (object)Währung.ID), new Parameter("fpRabattgruppe", Rabattgruppe),
 				new Parameter("fpMinBestellmenge", MinBestellmenge), new Parameter("aBemerkungen", Bemerkungen), new Parameter("fpEVP", EVP), new Parameter("fpLieferzeit", Lieferzeit == null ? 0 : Lieferzeit.Wert),
 				new Parameter("LieferzeitEinheitID", Lieferzeit == null ? null : DB_Connection.NullsafeInt(Lieferzeit.AktEinheit != null ? Lieferzeit.AktEinheit.ID : Lieferzeit.EinheitID)));

@@ -25,6 +25,9 @@ namespace Benutzerimport.Base
 			this.protokollieren = protokollieren;
 		}
 
+		/// <summary>The bill of materials catalogue BOM positions go into (null: the lists the records name).</summary>
+		public StücklistenModul.Stückliste Stückliste { get; set; }
+
 		/// <summary>Puts one record (a list of FeldinhaltUndIndex) into the subclass's DataSet.</summary>
 		public abstract void DatensatzAnDataTableÜbergeben(ArrayList datensatz);
 

@@ -50,7 +50,7 @@ namespace Import.ImportFactorys.WaWi
 					throw(new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Sie müssen eine Positionsnummer angeben")));
 				}
 				
-				using (WindowsControlLibrary.IDataReaderEx thisReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("Select StuecklistenID from stuecklisten where aNummer='" + WindowsControlLibrary.Data.DbTools.Escape(row.Stücklistennummer) + "'", new WindowsControlLibrary.Parameter[0]))
+				using (WindowsControlLibrary.IDataReaderEx thisReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("Select StuecklistenID from stuecklisten where aNummer='" + WindowsControlLibrary.DbTools.Escape(row.Stücklistennummer) + "'", new WindowsControlLibrary.Parameter[0]))
 				{
 					if(thisReader.Read())
 					{
@@ -103,7 +103,7 @@ namespace Import.ImportFactorys.WaWi
                 pos.Artikelnummer = "";
 
 				if (!row.IsArtikelnummerNull()){
-					using (WindowsControlLibrary.IDataReaderEx artikelReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT variantenid,abez,abeschr FROM varianten WHERE aartikelnummer='" + WindowsControlLibrary.Data.DbTools.Escape(row.Artikelnummer) + "'", new WindowsControlLibrary.Parameter[0]))
+					using (WindowsControlLibrary.IDataReaderEx artikelReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT variantenid,abez,abeschr FROM varianten WHERE aartikelnummer='" + WindowsControlLibrary.DbTools.Escape(row.Artikelnummer) + "'", new WindowsControlLibrary.Parameter[0]))
 					{
 						if(artikelReader.Read()){
 							// Artikel
@@ -429,7 +429,7 @@ namespace Import.ImportFactorys.WaWi
 				int lieferantID = 0;
 				WindowsControlLibrary.LieferantenTyp eLieferantenTyp = null;
 
-				informationsAlsStringfürEinenFehler = "SELECT kundenID, eLieferantenTyp FROM kunden WHERE aFirm1 = '" + WindowsControlLibrary.Data.DbTools.EscapeFullText(lieferant) + "'";
+				informationsAlsStringfürEinenFehler = "SELECT kundenID, eLieferantenTyp FROM kunden WHERE aFirm1 = '" + WindowsControlLibrary.DbTools.EscapeFullText(lieferant) + "'";
 				using (WindowsControlLibrary.IDataReaderEx lieferantenReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(informationsAlsStringfürEinenFehler, new WindowsControlLibrary.Parameter[0]))
 				{
 					while (lieferantenReader.Read())
@@ -466,14 +466,14 @@ namespace Import.ImportFactorys.WaWi
 				if(row.IsKatalogbestellnummerNull() || row.Katalogbestellnummer.Trim() == "")
 				{
 					herstellerartikelnummer = row.Herstellerartikelnummer.Trim();
-					informationsAlsStringfürEinenFehler = "SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aHerstellernummer = '" + WindowsControlLibrary.Data.DbTools.EscapeFullText(herstellerartikelnummer) + "' AND LieferantID = " + lieferantID;
+					informationsAlsStringfürEinenFehler = "SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aHerstellernummer = '" + WindowsControlLibrary.DbTools.EscapeFullText(herstellerartikelnummer) + "' AND LieferantID = " + lieferantID;
 					bestellnummer = "NEUER ARTIKEL: "+herstellerartikelnummer;
 					istBestellnummerVorhanden = false;
 				}
 				else
 				{
 					bestellnummer = row.Katalogbestellnummer.Trim();
-					informationsAlsStringfürEinenFehler = "SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aBestellnummer = '" + WindowsControlLibrary.Data.DbTools.EscapeFullText(bestellnummer) + "' AND LieferantID = " + lieferantID;
+					informationsAlsStringfürEinenFehler = "SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aBestellnummer = '" + WindowsControlLibrary.DbTools.EscapeFullText(bestellnummer) + "' AND LieferantID = " + lieferantID;
 					istBestellnummerVorhanden = true;
 				}
 
@@ -561,7 +561,7 @@ namespace Import.ImportFactorys.WaWi
 					}
 					
 					// Katalogartikel aus Artikeltabelle holen
-					informationsAlsStringfürEinenFehler="SELECT variantenID FROM varianten v JOIN basisartikel ba ON ba.BasisartikelID = v.BasisartikelID JOIN kunden l on l.KundenID = ba.DefaultHerstellerID WHERE l.aFirm1 = '" + WindowsControlLibrary.Data.DbTools.EscapeFullText(row.Hersteller) + "' AND v.aHerstellernummer = '" + WindowsControlLibrary.Data.DbTools.EscapeFullText(row.Herstellerartikelnummer) + "'";
+					informationsAlsStringfürEinenFehler="SELECT variantenID FROM varianten v JOIN basisartikel ba ON ba.BasisartikelID = v.BasisartikelID JOIN kunden l on l.KundenID = ba.DefaultHerstellerID WHERE l.aFirm1 = '" + WindowsControlLibrary.DbTools.EscapeFullText(row.Hersteller) + "' AND v.aHerstellernummer = '" + WindowsControlLibrary.DbTools.EscapeFullText(row.Herstellerartikelnummer) + "'";
                     using (WindowsControlLibrary.IDataReaderEx artikelReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(informationsAlsStringfürEinenFehler, new WindowsControlLibrary.Parameter[0]))
                     {
                         if(artikelReader.Read())

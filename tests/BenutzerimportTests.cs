@@ -368,5 +368,26 @@ namespace Fenvito.Tests
 				Wert("SELECT GROUP_CONCAT(CONCAT_WS('|',iPosition,ArtikelID,aBezeichnung,fpMenge,fpEinzelpreis) ORDER BY iPosition) FROM Stklst_Positionen WHERE StuecklistenID=" + stücklistenID));
 			Assert.Contains("Sie müssen eine Positionsnummer angeben", Log(log));
 		}
+	
+		// J2 (catalogue BOM positions): a line naming a supplier (by name) and a catalogue order
+		// number without a maker creates the catalogue article and a free-text position of the
+		// BOM with its quantity; a second line of the same article adds to that position.
+		[Fact]
+		public void KatalogartikelStücklistenpositionenAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM stuecklisten WHERE aNummer='SL-2'; DELETE FROM lieferantenartikelstamm WHERE aBestellnummer='K-1';"
+				+ "DELETE FROM kunden WHERE Nummer=70004; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (70004,2,'Teile GmbH');", Datenbank.Tenant);
+			Profil p = Profil(ImportTyp.KATALOGARTIKELSTÜCKLISTENPOSITION, new WaWiDataSet().KatalogartikelStücklistenPositionen,
+				Datei("SL-2;Teile GmbH;K-1;Schraube;4;0,50", "SL-2;Teile GmbH;K-1;Schraube;2;0,50"),
+				"Stücklistennummer", "Lieferant", "Katalogbestellnummer", "Bezeichnung", "Menge", "Einzelpreis (EK)");
+
+			string log = new KatalogartikelStücklistenPositionImport(p).Importieren();
+
+			string katalogID = Wert("SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aBestellnummer='K-1'");
+			Assert.Equal("Schraube|0.5000", Wert("SELECT CONCAT_WS('|',aBezeichnung1,fpPreis) FROM lieferantenartikelstamm WHERE LieferantenArtikelstammID=" + katalogID));
+			Assert.Equal("1|" + katalogID + "|Schraube|6.0000",
+				Wert("SELECT CONCAT_WS('|',COUNT(*),MAX(p.ArtikelID),MAX(p.aBezeichnung),MAX(p.fpMenge)) FROM Stklst_Positionen p JOIN stuecklisten s ON s.StuecklistenID=p.StuecklistenID WHERE s.aNummer='SL-2' AND p.ePositionsTyp=1"));
+		}
 	}
 }

@@ -62,7 +62,8 @@ ALTER TABLE kunden
   ADD COLUMN IF NOT EXISTS aFrachtHausNr VARCHAR(16) NOT NULL DEFAULT '',
   ADD COLUMN IF NOT EXISTS aFrachtPLZ VARCHAR(16) NOT NULL DEFAULT '',
   ADD COLUMN IF NOT EXISTS aFrachtStrasse VARCHAR(255) NOT NULL DEFAULT '',
-  ADD COLUMN IF NOT EXISTS aLieferzeit VARCHAR(64) NOT NULL DEFAULT '';
+  ADD COLUMN IF NOT EXISTS aLieferzeit VARCHAR(64) NOT NULL DEFAULT '',
+  ADD COLUMN IF NOT EXISTS eLieferantenTyp INT NOT NULL DEFAULT 0;
 
 -- The purchase categories of a supplier's catalogue article (the catalogue price list import finds its articles through them).
 CREATE TABLE IF NOT EXISTS lieferantenartikelkategorienzuordnung (

@@ -561,7 +561,7 @@ namespace Import.ImportFactorys.WaWi
 					}
 					
 					// Katalogartikel aus Artikeltabelle holen
-					informationsAlsStringfürEinenFehler="SELECT variantenID FROM varianten v JOIN basisartikel ba ON ba.BasisartikelID = v.BasisartikelID JOIN kunden l on l.KundenID = ba.DefaultHerstellerID WHERE l.aFirm1 = '" + WindowsControlLibrary.DbTools.EscapeFullText(row.Hersteller) + "' AND v.aHerstellernummer = '" + WindowsControlLibrary.DbTools.EscapeFullText(row.Herstellerartikelnummer) + "'";
+					informationsAlsStringfürEinenFehler="SELECT variantenID FROM varianten v JOIN basisartikel ba ON ba.BasisartikelID = v.BasisartikelID JOIN kunden l on l.KundenID = ba.DefaultHerstellerID WHERE l.aFirm1 = '" + WindowsControlLibrary.DbTools.EscapeFullText(row.IsHerstellerNull() ? "" : row.Hersteller) + "' AND v.aHerstellernummer = '" + WindowsControlLibrary.DbTools.EscapeFullText(row.IsHerstellerartikelnummerNull() ? "" : row.Herstellerartikelnummer) + "'";
                     using (WindowsControlLibrary.IDataReaderEx artikelReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(informationsAlsStringfürEinenFehler, new WindowsControlLibrary.Parameter[0]))
                     {
                         if(artikelReader.Read())

@@ -89,6 +89,15 @@ namespace PPS.Planung.Technologien
 	{
 		public Technologie(int id) { throw new NotImplementedException(); }
 		public Technologie(ArtikelModul.Artikel artikel) { throw new NotImplementedException(); }
+		public Technologie(bool neu) { throw new NotImplementedException(); }
+		public bool QueryEditmode() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
+		public void Save() { throw new NotImplementedException(); }
+		public void Delete() { throw new NotImplementedException(); }
+		public WindowsControlLibrary.WertEinheit Losgröße { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Benutzerverwaltung.User Bearbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public PPS.Enumerations.TechnologieStatus Status { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Beschreibung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public int ID { get { throw new NotImplementedException(); } }
@@ -99,6 +108,8 @@ namespace PPS.Planung.Technologien
 	public class TechnologiepositionCollection
 	{
 		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+		public int Count { get { throw new NotImplementedException(); } }
+		public void UpdateSinglePosition(TechnologiePosition position, bool neu) { throw new NotImplementedException(); }
 	}
 
 	public abstract class MatZuordnungBase
@@ -111,7 +122,13 @@ namespace PPS.Planung.Technologien
 	{
 		public TechPosMaterialCollection MaterialCollection { get { throw new NotImplementedException(); } }
 		public TechPosBaugruppenCollection BaugruppenCollection { get { throw new NotImplementedException(); } }
-		public PPS.Planung.Arbeitsgänge.Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } }
+		public TechnologiePosition(TechnologiepositionCollection collection, Technologie technologie) { throw new NotImplementedException(); }
+		public PPS.Planung.Arbeitsgänge.Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int PositionsNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int KomponentID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal MengeVar { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.WertEinheit BenötigteMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool CanEigenleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
 	public class TechPosMaterialCollection

@@ -128,5 +128,33 @@ namespace Fenvito.Tests
 				"SELECT CONCAT_WS('|',COUNT(*),MAX(fpMenge),MAX(eVorschlagen)) FROM folgeartikel WHERE ArtikelID=" + f1));
 			Assert.Contains("Zeile 2: Artikel F9 nicht gefunden", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 		}
+	
+		// J10 (PPS tools): a tool row becomes a PPS tool with its name, note and costs (the one cost
+		// for set-up and machine time); a row without number is logged; the DataSet is emptied.
+		[Fact]
+		public void WerkzeugeAusDataSet()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM RessourcenHeader WHERE aNummer='WZ-1';", Datenbank.Tenant);
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Werkzeug.log"));
+			Import.DataSetKlassen.PPS.PPSDataSet ds = new Import.DataSetKlassen.PPS.PPSDataSet();
+			var r = ds.Werkzeug.NewWerkzeugRow();
+			r.Werkzeugnummer = "WZ-1";
+			r.Bezeichnung = "Bohrer 6 mm";
+			r.Kosten = 2.5m;
+			r.Notiz = "HSS";
+			ds.Werkzeug.AddWerkzeugRow(r);
+			r = ds.Werkzeug.NewWerkzeugRow();
+			r.Bezeichnung = "Ohne Nummer";
+			ds.Werkzeug.AddWerkzeugRow(r);
+
+			string log = Import.ImportFactorys.PPS.PPSImport.ImportiereWerkzeuge(ds);
+
+			PPS.Ressourcen.Werkzeug w = new PPS.Ressourcen.Werkzeug("WZ-1");
+			Assert.Equal("Bohrer 6 mm|HSS|2.5000|2.5000", w.Bezeichnung + "|" + w.Bemerkung + "|" + w.Kostenobjekt.KostenTA.ToString(System.Globalization.CultureInfo.InvariantCulture)
+				+ "|" + w.Kostenobjekt.KostenTSMasch.ToString(System.Globalization.CultureInfo.InvariantCulture));
+			Assert.Equal(0, ds.Werkzeug.Rows.Count);
+			Assert.Contains("Werkzeugnummer nicht bekannt|Sie müssen eine Werkzeugnummer angeben!", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
+		}
 	}
 }

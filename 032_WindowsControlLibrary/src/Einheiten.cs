@@ -27,6 +27,12 @@ namespace WindowsControlLibrary
 			return Lade("SELECT * FROM einheit WHERE aKurzzeichen=@w", kurzzeichen);
 		}
 
+		/// <summary>The unit with this short sign or name (as an import names it), or null.</summary>
+		public static Einheit GetEinheitByMatchCode(string matchCode)
+		{
+			return Lade("SELECT * FROM einheit WHERE aKurzzeichen=@w OR aBezeichnung=@w ORDER BY aKurzzeichen<>@w LIMIT 1", matchCode);
+		}
+
 		/// <summary>The standard unit of this kind (einheit.eKategorie, the one marked bStandard first), or null.</summary>
 		public static Einheit GetStandardEinheit(EinheitKategorie kategorie)
 		{

@@ -48,6 +48,11 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The value times a number, in the same unit.</summary>
+		public static WertEinheit operator *(decimal faktor, WertEinheit a)
+		{
+			return a * faktor;
+		}
+
 		public static WertEinheit operator *(WertEinheit a, decimal faktor)
 		{
 			WertEinheit w = new WertEinheit(a.wert * faktor, a.aktEinheit);

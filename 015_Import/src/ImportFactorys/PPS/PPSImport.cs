@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using XmlModul.Utilities;
 using WindowsControlLibrary;
 using Fenvito.Globalization;
 

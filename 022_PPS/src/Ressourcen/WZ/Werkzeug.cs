@@ -21,17 +21,34 @@ namespace PPS.Ressourcen
 		private bool modified;
 		private Kostenobjekt kostenobjekt = new Kostenobjekt();
 
+		/// <summary>A new tool; Save gives it its header row.</summary>
+		public Werkzeug()
+		{
+		}
+
+		/// <summary>A note on the tool.</summary>
+		public string Bemerkung { get; set; } = "";
+
+		private void Lesen(IDataReaderEx dr)
+		{
+			bezeichnung = dr.GetNullsafeString("aBezeichnung") ?? "";
+			Bemerkung = dr.GetNullsafeString("aBemerkung") ?? "";
+			kostenobjekt.KostenTA = dr.GetDecimal("fpKostenTA");
+			kostenobjekt.KostenTSMasch = dr.GetDecimal("fpKostenTSMasch");
+		}
+
 		public Werkzeug(int id)
 		{
 			this.id = id;
 			using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT RessourcenHeaderID, aNummer FROM RessourcenHeader WHERE RessourcenID = @id AND TypID = @typ",
+				"SELECT * FROM RessourcenHeader WHERE RessourcenID = @id AND TypID = @typ",
 				new Parameter("id", id), new Parameter("typ", (int)StrukturTyp.Werkzeug)))
 			{
 				if (dr.Read())
 				{
 					headerID = dr.GetInt32("RessourcenHeaderID");
 					nummer = dr.GetString("aNummer");
+					Lesen(dr);
 				}
 			}
 		}
@@ -40,7 +57,7 @@ namespace PPS.Ressourcen
 		public Werkzeug(string nummer)
 		{
 			using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT RessourcenHeaderID, RessourcenID, aNummer FROM RessourcenHeader WHERE aNummer = @nr AND TypID = @typ",
+				"SELECT * FROM RessourcenHeader WHERE aNummer = @nr AND TypID = @typ",
 				new Parameter("nr", nummer), new Parameter("typ", (int)StrukturTyp.Werkzeug)))
 			{
 				if (!dr.Read())
@@ -48,6 +65,7 @@ namespace PPS.Ressourcen
 				id = dr.GetInt32("RessourcenID");
 				headerID = dr.GetInt32("RessourcenHeaderID");
 				this.nummer = dr.GetString("aNummer");
+				Lesen(dr);
 			}
 		}
 
@@ -77,11 +95,20 @@ namespace PPS.Ressourcen
 		{
 		}
 
-		/// <summary>Writes the tool's work area to its header row.</summary>
+		/// <summary>Writes the tool (a new one gets its header row, its key the header's) with its work area, number, name, note and costs.</summary>
 		public void Save()
 		{
-			User.Current.Datenbankverbindung.UpdateValues("RessourcenHeader", "RessourcenHeaderID = " + headerID,
-				new Parameter("werkbereichID", Werkbereich == null ? (object)null : Werkbereich.ID));
+			DB_Connection db = User.Current.Datenbankverbindung;
+			if (headerID == 0)
+			{
+				headerID = db.InsertValues_ID("RessourcenHeader", new Parameter("TypID", (int)StrukturTyp.Werkzeug));
+				id = headerID;
+				db.UpdateValues("RessourcenHeader", "RessourcenHeaderID = " + headerID, new Parameter("RessourcenID", id));
+			}
+			db.UpdateValues("RessourcenHeader", "RessourcenHeaderID = " + headerID,
+				new Parameter("werkbereichID", Werkbereich == null ? (object)null : Werkbereich.ID),
+				new Parameter("aNummer", nummer), new Parameter("aBezeichnung", bezeichnung), new Parameter("aBemerkung", Bemerkung),
+				new Parameter("fpKostenTA", kostenobjekt.KostenTA), new Parameter("fpKostenTSMasch", kostenobjekt.KostenTSMasch));
 			modified = false;
 		}
 

@@ -156,5 +156,32 @@ namespace Fenvito.Tests
 			Assert.Equal(0, ds.Werkzeug.Rows.Count);
 			Assert.Contains("Werkzeugnummer nicht bekannt|Sie müssen eine Werkzeugnummer angeben!", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 		}
+	
+		// J4 (articles from the FENVITO-Projekt export): a D002.ASC line (fields 0, 1, 93, 185)
+		// becomes an article with both numbers, its name and description; no error text.
+		[Fact]
+		public void ArtikelAusFenvitoProjektExport()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM varianten WHERE aArtikelNummer='4721';", Datenbank.Tenant);
+			string dir = Path.Combine(Path.GetTempPath(), "fenvito_d002_" + Datenbank.Tenant);
+			Directory.CreateDirectory(dir);
+			string[] felder = new string[186];
+			for (int i = 0; i < felder.Length; i++)
+				felder[i] = "";
+			felder[0] = "4721";
+			felder[1] = "Schraube M8";
+			felder[93] = "verzinkt";
+			felder[185] = "A-4721";
+			File.WriteAllText(Path.Combine(dir, "D002.ASC"), string.Join(",", felder) + ",\r\n", System.Text.Encoding.GetEncoding(850));
+
+			string fehler;
+			using (Ladebalken balken = new Ladebalken(1, "Import"))
+				fehler = TechImportController.BasisArtikelImportieren(new Import.DataSetKlassen.WaWi.WaWiDataSet(), new TechnologieReader(dir), balken);
+
+			Assert.Null(fehler);
+			Assert.Equal("Schraube M8|A-4721|verzinkt", Datenbank.User.Datenbankverbindung.gettext(
+				"SELECT CONCAT_WS('|',aBez,aArtikelNummer2,aBeschreibung) FROM varianten WHERE aArtikelNummer='4721'"));
+		}
 	}
 }

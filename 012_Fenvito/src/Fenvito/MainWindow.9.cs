@@ -315,7 +315,7 @@ namespace Fenvito
                 {
 				    if (!MdiHelper.BeginAddChild(typeof(Import.FenvitoProjektTechnologieImport.TechnologieImportFormular)))
 					    return;
-				    FenvitoBaseForm fTechImport = new Import.FenvitoProjektTechnologieImport.TechnologieImportFormular();
+				    System.Windows.Forms.Form fTechImport = new Import.FenvitoProjektTechnologieImport.TechnologieImportFormular();
 				    MdiHelper.EndAddChild(fTechImport);
                 }
                 catch (System.Exception ex)

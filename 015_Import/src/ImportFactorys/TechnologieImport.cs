@@ -5,7 +5,6 @@ using WindowsControlLibrary;
 using Fenvito.Globalization;
 using PPS.Planung.Arbeitsgänge;
 using Import.DataSetKlassen.Personal;
-using WaWi.Bestellung;
 
 namespace Import.ImportFactorys
 {

@@ -10,7 +10,6 @@ using PPS.Planung;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Stammdaten;
 using Stammdaten;
-using ppsProjekt=Projekt;
 using WindowsControlLibrary;
 using Fenvito.Globalization;
 

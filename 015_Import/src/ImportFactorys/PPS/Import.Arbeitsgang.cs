@@ -4,9 +4,7 @@ using Benutzerverwaltung;
 using PPS;
 using PPS.Planung;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.Produktionsabauftragsposition;
 using PPS.Ressourcen;
-using Projekt;
 using WindowsControlLibrary;
 using Fenvito.Globalization;
 

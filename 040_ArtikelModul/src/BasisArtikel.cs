@@ -59,6 +59,8 @@ namespace ArtikelModul
 				SteuerschlüsselEKID = rd.GetNullsafeInt("SteuerschluesselEKID");
 				SteuerschlüsselVKID = rd.GetNullsafeInt("SteuerschluesselVKID");
 				SerienNrVerw = (SerienNrVerw)rd.GetInt32("eSerienNrVerw");
+				ChargenNrVerw = (ChargenNrVerw)rd.GetInt32("eChargenNrVerw");
+				ZeichnungsNrVerw = (ZeichnungsNrVerw)rd.GetInt32("eZeichnungsNrVerw");
 				ArtikelSperre = rd.GetBoolean("bArtikelSperre");
 				Bestandführung = rd.GetBoolean("bBestandfuehrung");
 				MLFührung = rd.GetBoolean("bMLFuehrung");
@@ -84,10 +86,10 @@ namespace ArtikelModul
 		public decimal EKMenge { get { return ekMenge; } set { ekMenge = value; } }
 
 		/// <summary>The unit it is bought in.</summary>
-		public string EKEinheit { get { return ekEinheit; } set { ekEinheit = value; } }
+		public string EKEinheit { get { return ekEinheit; } set { ekEinheit = value ?? ""; } }
 
 		/// <summary>The unit it is sold in.</summary>
-		public string VKEinheit { get { return vkEinheit; } set { vkEinheit = value; } }
+		public string VKEinheit { get { return vkEinheit; } set { vkEinheit = value ?? ""; } }
 
 		public ArtikelTyp ArtikelTyp { get; set; } = ArtikelTyp.Warenartikel;
 
@@ -97,7 +99,13 @@ namespace ArtikelModul
 		public int SteuerschlüsselEKID { get; set; }
 		public int SteuerschlüsselVKID { get; set; }
 
+		/// <summary>Whether serial numbers, batch numbers and drawing numbers are kept for the article.</summary>
 		public SerienNrVerw SerienNrVerw { get; set; }
+		public ChargenNrVerw ChargenNrVerw { get; set; }
+		public ZeichnungsNrVerw ZeichnungsNrVerw { get; set; }
+
+		/// <summary>While true, the variants keep the purchase price read with them (they always do: EKP is read at load).</summary>
+		public bool CacheEKP { get; set; }
 
 		/// <summary>The article may not be sold or bought.</summary>
 		public bool ArtikelSperre { get; set; }
@@ -251,7 +259,8 @@ namespace ArtikelModul
 				new Parameter("eArtikelTyp", ArtikelTyp.ID),
 				new Parameter("ErloeskontoID", DB_Connection.NullsafeInt(ErlöskontoID)), new Parameter("KostenkontoID", DB_Connection.NullsafeInt(KostenkontoID)),
 				new Parameter("SteuerschluesselEKID", DB_Connection.NullsafeInt(SteuerschlüsselEKID)), new Parameter("SteuerschluesselVKID", DB_Connection.NullsafeInt(SteuerschlüsselVKID)),
-				new Parameter("eSerienNrVerw", (int)SerienNrVerw), new Parameter("bArtikelSperre", ArtikelSperre),
+				new Parameter("eSerienNrVerw", (int)SerienNrVerw), new Parameter("eChargenNrVerw", (int)ChargenNrVerw),
+				new Parameter("eZeichnungsNrVerw", (int)ZeichnungsNrVerw), new Parameter("bArtikelSperre", ArtikelSperre),
 				new Parameter("bBestandfuehrung", Bestandführung), new Parameter("bMLFuehrung", MLFührung),
 				new Parameter("bProvision", Provision), new Parameter("bPositionsRabatt", PositionsRabatt), new Parameter("bSkonto", Skonto),
 				new Parameter("bNegativbestandwarnung", Negativbestandwarnung), new Parameter("bNegativbestandZulassen", NegativbestandZulassen),

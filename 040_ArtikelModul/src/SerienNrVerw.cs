@@ -1,9 +1,9 @@
 namespace ArtikelModul
 {
-	/// <summary>Where serial numbers of an article are kept (basisartikel.eSerienNrVerw).</summary>
+	/// <summary>Whether and where serial numbers are kept for an article (basisartikel.eSerienNrVerw).</summary>
 	public enum SerienNrVerw
 	{
-		Keine,
+		Keine = 0,
 		Verkauf,
 		LagerPlusVerkauf
 	}

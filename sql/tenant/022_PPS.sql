@@ -5,7 +5,7 @@ CREATE TABLE IF NOT EXISTS StrukturTyp (
   StrukturTypID INT NOT NULL PRIMARY KEY,
   aBezeichnung VARCHAR(255) NULL
 );
-INSERT IGNORE INTO StrukturTyp (StrukturTypID, aBezeichnung) VALUES (0, 'Maschine'), (4, 'Mitarbeiter');
+INSERT IGNORE INTO StrukturTyp (StrukturTypID, aBezeichnung) VALUES (2, 'Werkzeug'), (3, 'Maschine'), (4, 'Mitarbeiter'), (7, 'Lohnpool'), (8, 'Maschinenpool');
 
 -- 005 creates the header with fewer columns; the resources need these too.
 ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS aNummer VARCHAR(255) NULL;
@@ -194,7 +194,9 @@ ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS EinheitLohnID INT NULL;
 ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS dateLetzteAenderung DATETIME NULL;
 ALTER TABLE RessourcenDetailDatensatz ADD COLUMN IF NOT EXISTS KostenstelleID INT NULL;
 ALTER TABLE RessourcenDetailDatensatz ADD COLUMN IF NOT EXISTS KostentraegerID INT NULL;
+ALTER TABLE RessourcenDetailDatensatz ADD COLUMN IF NOT EXISTS eStatus INT NOT NULL DEFAULT 0;
 ALTER TABLE FenvitoEinrichtung ADD COLUMN IF NOT EXISTS EinzelpreiseNKS_PPS INT NOT NULL DEFAULT 2;
+ALTER TABLE FenvitoEinrichtung ADD COLUMN IF NOT EXISTS ZeitangabenNKS INT NOT NULL DEFAULT 2;
 ALTER TABLE einheit ADD COLUMN IF NOT EXISTS eKategorie INT NOT NULL DEFAULT 0;
 ALTER TABLE einheit ADD COLUMN IF NOT EXISTS bStandard TINYINT(1) NOT NULL DEFAULT 0;
 CREATE TABLE IF NOT EXISTS beistellartikel (
@@ -253,3 +255,13 @@ ALTER TABLE RessourcenHeader
   ADD COLUMN IF NOT EXISTS aBemerkung TEXT NULL,
   ADD COLUMN IF NOT EXISTS fpKostenTA DECIMAL(18,4) NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS fpKostenTSMasch DECIMAL(18,4) NOT NULL DEFAULT 0;
+-- Resource bookings of capacity planning and the resources each one occupies; read when a machine is saved (RessourcenChecker).
+CREATE TABLE IF NOT EXISTS ressourcenbelegung (ressourcenBelegungsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeAuID INT NULL, PosID INT NULL, eBearbeitungstyp INT NOT NULL DEFAULT 0, efertigungsauftragtyp INT NOT NULL DEFAULT 0, datevon DATETIME NULL, datebis DATETIME NULL);
+CREATE TABLE IF NOT EXISTS ressourcenzuordnung (ressourcenzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ressourcenBelegungsID INT NULL, ressourcenHeaderID INT NULL);
+-- Heads of the stored special reports (WindowsControlLibrary.SpezialBericht).
+CREATE TABLE IF NOT EXISTS PPSBericht (PPSBerichtID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, eTyp INT NOT NULL DEFAULT 0, dateErstellt DATETIME NULL, aBezeichnung VARCHAR(255) NULL);
+-- Resource pools (machine or worker pools) and their members.
+CREATE TABLE IF NOT EXISTS PoolRessourcen (PoolID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RessourcenHeaderID INT NULL, eTyp INT NOT NULL DEFAULT 0, aBemerkung TEXT NULL, dateLetzteAenderung DATETIME NULL, eBerechnung INT NOT NULL DEFAULT 0, ePlanung INT NOT NULL DEFAULT 0, eResTyp INT NOT NULL DEFAULT 0, eResUnterTyp INT NULL);
+CREATE TABLE IF NOT EXISTS poolZuo (poolZuoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, poolID INT NULL, ressourcenHeaderID INT NULL);
+-- Teams of workers (ArbeitskraftGruppe); a worker names its team in Arbeitskraft.TeamID.
+CREATE TABLE IF NOT EXISTS Arbeitskraftgruppe (ArbeitskraftGruppenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RessourcenHeaderID INT NULL, aBemerkung TEXT NULL, aBemerkungHistory TEXT NULL, eStatus INT NOT NULL DEFAULT 0, dateletzteAenderung DATETIME NULL);

@@ -1,18 +1,21 @@
-using System.Collections;
+using System;
+using System.Collections.Generic;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
 
 namespace ArtikelModul.Rabatte
 {
-	/// <summary>The price breaks and discounts of an article, one Rabatt a row of rabatte.</summary>
+	/// <summary>The price agreements, price breaks and discounts (table rabatte) that apply to a case, one Rabatt a row.</summary>
 	public class RabattCollection
 	{
-		private readonly ArrayList rabatte = new ArrayList();
+		private readonly List<Rabatt> rabatte = new List<Rabatt>();
 
 		public RabattCollection()
 		{
 		}
 
 		/// <summary>Purchasing or sales: the area new discounts of the collection start in.</summary>
-		internal WindowsControlLibrary.WaWiBereich WaWiBereich = WindowsControlLibrary.WaWiBereich.Verkauf;
+		internal WaWiBereich WaWiBereich = WaWiBereich.Verkauf;
 
 		/// <summary>Takes a new discount into the collection (its constructor calls this).</summary>
 		internal void Hinzufügen(Rabatt rabatt)
@@ -20,22 +23,46 @@ namespace ArtikelModul.Rabatte
 			rabatte.Add(rabatt);
 		}
 
+		public Rabatt[] Rabatte
+		{
+			get { return rabatte.ToArray(); }
+		}
+
 		/// <summary>The purchase price breaks of a supplier's catalogue article, read at once.</summary>
 		public static RabattCollection EinkaufKatalogartikelStaffelpreiseQuickLoad(LieferantenkatalogModul.Lieferantenkatalog katalogartikel)
 		{
 			RabattCollection c = new RabattCollection();
-			c.WaWiBereich = WindowsControlLibrary.WaWiBereich.Einkauf;
-			using (WindowsControlLibrary.IDataReaderEx rd = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(
+			c.WaWiBereich = WaWiBereich.Einkauf;
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
 				"SELECT * FROM rabatte WHERE LieferantenartikelID=@k AND eWaWiBereich=@b ORDER BY fpAbMenge",
-				new WindowsControlLibrary.Parameter("k", katalogartikel.ID), new WindowsControlLibrary.Parameter("b", WindowsControlLibrary.WaWiBereich.Einkauf.ID)))
+				new Parameter("k", katalogartikel.ID), new Parameter("b", WaWiBereich.Einkauf.ID)))
 				while (rd.Read())
 					new Rabatt(c, rd);
 			return c;
 		}
 
-		public Rabatt[] Rabatte
+		/// <summary>
+		/// The sales price agreements for a document line's article at this quantity and date: the
+		/// partner's own first, then the general ones (no partner); of each the one from the
+		/// highest quantity reached first.
+		/// </summary>
+		public static RabattCollection BelegPositionsrabatte(BelegeModul.IArtikelPosition position, decimal menge, GeschäftspartnerModul.Geschäftspartner gp, DateTime datum)
 		{
-			get { return (Rabatt[])rabatte.ToArray(typeof(Rabatt)); }
+			RabattCollection c = new RabattCollection();
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM rabatte WHERE variantenID=@a AND eWaWiBereich=@b AND (KundenID=@k OR KundenID IS NULL) " +
+				"AND IFNULL(fpAbMenge,0)<=@m AND (dateVon IS NULL OR dateVon<=@d) AND (dateBis IS NULL OR dateBis>=@d) " +
+				"ORDER BY KundenID IS NULL, fpAbMenge DESC",
+				new Parameter("a", position.ArtikelID), new Parameter("b", WaWiBereich.Verkauf.ID),
+				new Parameter("k", gp == null ? 0 : gp.ID), new Parameter("m", menge), new Parameter("d", datum.Date)))
+				while (rd.Read())
+				{
+					// The constructor takes the agreement into the collection.
+					Rabatt r = new Rabatt(c);
+					for (int i = 0; i < 6; i++)
+						r.Preisliste[i] = rd.GetDecimal("fpPL" + (i + 1));
+				}
+			return c;
 		}
 	}
 }

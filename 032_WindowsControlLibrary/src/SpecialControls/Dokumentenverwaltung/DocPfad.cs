@@ -34,5 +34,8 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		public string Leihpersonal { get { return Pfad("Leiharbeiter"); } }
 
 		public string Personal { get { return Pfad("Personal"); } }
+
+		/// <summary>The folder of the production resources' documents.</summary>
+		public string PPS_Ressourcen { get { return Pfad("PPS_Ressourcen"); } }
 	}
 }

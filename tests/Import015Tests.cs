@@ -202,5 +202,25 @@ namespace Fenvito.Tests
 			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM personal WHERE Nummer=815 AND aName='Muster'"));
 			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM arbeitskraft a JOIN personal p ON p.PersID=a.PersID WHERE p.Nummer=815"));
 		}
+	
+		// J10 (PPS machines): a machine row becomes PPS machine M1 "Drehbank"; the DataSet is emptied.
+		[Fact]
+		public void MaschinenAusDataSet()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM RessourcenHeader WHERE aNummer='M1';", Datenbank.Tenant);
+			Import.DataSetKlassen.PPS.PPSDataSet ds = new Import.DataSetKlassen.PPS.PPSDataSet();
+			var r = ds.Maschine.NewMaschineRow();
+			r.Maschinennummer = "M1";
+			r.Bezeichnung = "Drehbank";
+			r.Kosten_TA_pro_Minute = 1.5m;
+			ds.Maschine.AddMaschineRow(r);
+
+			string log = Import.ImportFactorys.PPS.PPSImport.ImportiereMaschinen(ds);
+
+			Assert.Equal("Maschine.log", log);
+			Assert.Equal("Drehbank", new PPS.Ressourcen.Maschine("M1").Bezeichnung);
+			Assert.Equal(0, ds.Maschine.Rows.Count);
+		}
 	}
 }

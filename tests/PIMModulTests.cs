@@ -27,6 +27,33 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void PeriodischerTerminBekommtFolgetermin()
+		{
+			User u = Datenbank.User;
+			Termin t = new Termin(u);
+			t.Betreff = "Jour fixe";
+			t.TerminBeginn = new DateTime(2031, 3, 3, 9, 30, 0);
+			t.TerminEnde = new DateTime(2031, 3, 3, 10, 0, 0);
+			t.OhneUhrzeit = false;
+			t.Save();
+
+			// As the appointment dialog saves on OK: periodic, follow-up a week later.
+			System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (TerminDialog d = new TerminDialog(new Termin(u, t.ID)))
+			{
+				((System.Windows.Forms.CheckBox)typeof(TerminDialog).GetField("cbPeriodisch", privat).GetValue(d)).Checked = true;
+				((WindowsControlLibrary.FenvitoDatePicker)typeof(TerminDialog).GetField("datePeriodisch", privat).GetValue(d)).FenvitoValue = new WindowsControlLibrary.FenvitoDate(new DateTime(2031, 3, 10));
+				d.DialogResult = System.Windows.Forms.DialogResult.OK;
+				System.ComponentModel.CancelEventArgs schließen = new System.ComponentModel.CancelEventArgs();
+				typeof(TerminDialog).GetMethod("OnClosing", privat).Invoke(d, new object[] { schließen });
+				Assert.False(schließen.Cancel);
+			}
+
+			Assert.Equal(7, new Termin(u, t.ID).Anzahltage);
+			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM termine WHERE aBetreff='Jour fixe' AND dateUhrzeit='2031-03-10 09:30:00'"));
+		}
+
+		[Fact]
 		public void ZugesandterTerminErscheintBeimEmpfänger()
 		{
 			User u = Datenbank.User;
@@ -45,8 +72,9 @@ namespace Fenvito.Tests
 		}
 	
 		/// <summary>
-		/// A task sent to the user, accepted and then declined through the data classes, with the
-		/// steps of the message window's Annehmen and Ablehnen.
+		/// A task sent to the user, accepted in the message window, then declined through the data
+		/// classes with the steps of the window's Ablehnen (which asks for the reason in a modal
+		/// dialog).
 		/// </summary>
 		[Fact]
 		public void ZugesandteAufgabeAnnehmenUndAblehnen()
@@ -68,19 +96,25 @@ namespace Fenvito.Tests
 			SendenAn.ZusendungsTermin zus = SendenAn.GetTerminzusendungen().Single(z => z.SendenAn.sendenanID == s.sendenanID);
 			Assert.Equal(a.ID, zus.AufgabenID);
 
-			// Annehmen: the task is confirmed, the delivery marked seen and confirmed, and the
-			// recipient gets a copy of the appointment.
-			ProjektModul.Aufgaben.Aufgabe angenommen = new ProjektModul.Aufgaben.Aufgabe(zus.AufgabenID);
-			angenommen.QueryEditmode();
-			angenommen.Bestätigt = (WindowsControlLibrary.FenvitoDate)u.Datenbankverbindung.GetDateTime();
-			angenommen.Save();
-			angenommen.LeaveEditmode();
-			zus.SendenAn.angeschaut = true;
-			zus.SendenAn.bestätigt = true;
-			zus.SendenAn.Save();
-			Termin kopie = new Termin(new Termin(u, zus.SendenAn.TerminID));
-			kopie.User_ID = zus.SendenAn.AnUserID;
-			kopie.Save();
+			// Annehmen in the message window: the task is confirmed, the delivery marked seen and
+			// confirmed, and the recipient gets a copy of the appointment.
+			// (The window belongs to the main window, which it selects when it hides.)
+			System.Windows.Forms.Form main = WindowsControlLibrary.FenvitoBaseForm.MainWindow;
+			WindowsControlLibrary.FenvitoBaseForm.MainWindow = new System.Windows.Forms.Form();
+			try
+			{
+				using (PIMModul.Nachrichten.NachrichtenWindow w = new PIMModul.Nachrichten.NachrichtenWindow())
+				{
+					w.TermineHinzufügen(new System.Collections.ArrayList { zus });
+					typeof(PIMModul.Nachrichten.NachrichtenWindow).GetMethod("buAnnehmen_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(w, new object[] { w, EventArgs.Empty });
+					Assert.Equal(0, w.AnzahlTermine);
+				}
+			}
+			finally
+			{
+				WindowsControlLibrary.FenvitoBaseForm.MainWindow.Dispose();
+				WindowsControlLibrary.FenvitoBaseForm.MainWindow = main;
+			}
 			Assert.NotNull(new ProjektModul.Aufgaben.Aufgabe(a.ID).Bestätigt);
 			Assert.Equal("1|1", u.Datenbankverbindung.gettext("SELECT CONCAT(bbestatigt,'|',bangeschaut) FROM termineversendung WHERE SendeID=" + s.sendenanID));
 			Assert.Equal("2", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM termine WHERE AufgabenID=" + a.ID + " AND UserID=" + u.ID));
@@ -118,6 +152,18 @@ namespace Fenvito.Tests
 			Assert.Contains(e.VerpassteErinnerungsliste.Cast<Termin>(), x => x.ID == t.ID);
 			Assert.DoesNotContain(e.VerpassteErinnerungsliste.Cast<Termin>(), x => x.ID == erledigt.ID);
 			Assert.DoesNotContain(e.Erinnerungsliste.Cast<Termin>(), x => x.ID == t.ID);
+		}
+
+		[Fact]
+		public void FälligerWiederkehrenderVertragWirdErinnert()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM vertrag; INSERT INTO vertrag (aBezeichnung,eWaWiBereich,bAktiv,dateNaechsteAusfuehrung) VALUES "
+				+ "('Wartung fällig',1,1,CURDATE() - INTERVAL 1 DAY),('Wartung später',1,1,CURDATE() + INTERVAL 1 DAY),('Wartung ruht',1,0,CURDATE() - INTERVAL 1 DAY);", Datenbank.Tenant);
+
+			BelegeModul.Verträge.Vertrag[] fällig = BelegeModul.Verträge.Vertrag.GetOffeneWiederkehrendeBelege(WindowsControlLibrary.WaWiBereich.Verkauf, u, false);
+			Assert.Equal("Wartung fällig", Assert.Single(fällig).Bezeichnung);
+			Assert.Empty(BelegeModul.Verträge.Vertrag.GetOffeneWiederkehrendeBelege(WindowsControlLibrary.WaWiBereich.Einkauf, u, false));
 		}
 
 		[Fact]

@@ -97,19 +97,28 @@ namespace PPS.Planung.Technologien
 	public partial class Technologie
 	{
 		public Technologie(int id) { throw new NotImplementedException(); }
+		public Technologie(ArtikelModul.Artikel artikel) { throw new NotImplementedException(); }
+		public Technologie(bool neu) { throw new NotImplementedException(); }
+		public bool QueryEditmode() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
+		public void Save() { throw new NotImplementedException(); }
+		public void Delete() { throw new NotImplementedException(); }
+		public WindowsControlLibrary.WertEinheit Losgröße { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Benutzerverwaltung.User Bearbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public PPS.Enumerations.TechnologieStatus Status { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Beschreibung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public int ID { get { throw new NotImplementedException(); } }
 		public TechnologiepositionCollection Positioncollection { get { throw new NotImplementedException(); } }
 		public static bool IsGUID(string nummer) { throw new NotImplementedException(); }
 		public static bool GetPfad(int techid, ref string Pfad) { throw new NotImplementedException(); }
-		public bool QueryEditmode() { throw new NotImplementedException(); }
-		public void LeaveEditmode() { throw new NotImplementedException(); }
 	}
 
 	public partial class TechnologiepositionCollection
 	{
 		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+		public void UpdateSinglePosition(TechnologiePosition position, bool neu) { throw new NotImplementedException(); }
 	}
 
 	public abstract partial class MatZuordnungBase
@@ -122,7 +131,13 @@ namespace PPS.Planung.Technologien
 	{
 		public TechPosMaterialCollection MaterialCollection { get { throw new NotImplementedException(); } }
 		public TechPosBaugruppenCollection BaugruppenCollection { get { throw new NotImplementedException(); } }
-		public PPS.Planung.Arbeitsgänge.Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } }
+		public TechnologiePosition(TechnologiepositionCollection collection, Technologie technologie) { throw new NotImplementedException(); }
+		public PPS.Planung.Arbeitsgänge.Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int PositionsNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int KomponentID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal MengeVar { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.WertEinheit BenötigteMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool CanEigenleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
 	public partial class TechPosMaterialCollection
@@ -618,13 +633,10 @@ namespace PPS.Planung.Technologien
 	public partial class TechnologiePosition
 	{
 		public BedingungCollection BedingungCollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool CanEigenleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public bool CanFremdleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public FremdleistungTechPos FLTechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int KomponentID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public int PosID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int PositionsNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }

@@ -249,6 +249,12 @@ ALTER TABLE Eigenleistung ADD COLUMN IF NOT EXISTS bTsMaschNetto TINYINT(1) NOT 
 CREATE TABLE IF NOT EXISTS EigenLeistungBmZuO (BetriebsmittelZuOID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EigenleistungID INT NULL, VariantenID INT NULL, fpMengeFix DECIMAL(18,4) NULL, fpMengeFixWE INT NULL, fpMengeVar DECIMAL(18,4) NULL, fpMengeVarWE INT NULL, aBemerkung TEXT NULL, bIsOptional TINYINT(1) NOT NULL DEFAULT 0, eBezug INT NOT NULL DEFAULT 0, aArtikelBezeichnung VARCHAR(255) NULL, LieferantID INT NULL, fpLieferzeit DECIMAL(18,4) NULL, fpLieferzeitWE INT NULL, bDirektArtikel TINYINT(1) NOT NULL DEFAULT 0, fpEKP DECIMAL(18,4) NOT NULL DEFAULT 0, fpMaterialfaktor DECIMAL(18,4) NOT NULL DEFAULT 0, fpAusschuss DECIMAL(18,4) NOT NULL DEFAULT 0, fpAusschussfaktor DECIMAL(18,4) NOT NULL DEFAULT 0, lagerplatzid INT NULL);
 CREATE TABLE IF NOT EXISTS EigenLeistungBgZuO (BaugruppenZuOID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EigenleistungID INT NULL);
 ALTER TABLE Arbeitsgang ADD COLUMN IF NOT EXISTS VersionHash BIGINT UNSIGNED NOT NULL DEFAULT 0;
+
+-- A tool's own data on its header row (PPS.Ressourcen.Werkzeug; the tool import writes them).
+ALTER TABLE RessourcenHeader
+  ADD COLUMN IF NOT EXISTS aBemerkung TEXT NULL,
+  ADD COLUMN IF NOT EXISTS fpKostenTA DECIMAL(18,4) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS fpKostenTSMasch DECIMAL(18,4) NOT NULL DEFAULT 0;
 -- Resource bookings of capacity planning and the resources each one occupies; read when a machine is saved (RessourcenChecker).
 CREATE TABLE IF NOT EXISTS ressourcenbelegung (ressourcenBelegungsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeAuID INT NULL, PosID INT NULL, eBearbeitungstyp INT NOT NULL DEFAULT 0, efertigungsauftragtyp INT NOT NULL DEFAULT 0, datevon DATETIME NULL, datebis DATETIME NULL);
 CREATE TABLE IF NOT EXISTS ressourcenzuordnung (ressourcenzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ressourcenBelegungsID INT NULL, ressourcenHeaderID INT NULL);

@@ -1,10 +1,13 @@
 using System;
+using System.ComponentModel;
 using System.Globalization;
+using System.Reflection;
 using System.Threading;
 using Benutzerverwaltung;
 using PersonalModul;
 using PersonalModul.Arbeitszeiterfassung;
 using Unternehmensstruktur;
+using System.Windows.Forms;
 using WindowsControlLibrary;
 using Xunit;
 
@@ -474,6 +477,120 @@ namespace Fenvito.Tests
 			db.InsertValues("urlaub", new Parameter("PersID", 740), new Parameter("dateVon", new DateTime(2023, 5, 2)), new Parameter("dateBis", new DateTime(2023, 5, 5)));
 			Assert.True(PersonalEinrichtung.Datenbanklöschen(new DateTime(2024, 6, 1), Datenbank.User));
 			Assert.Equal("2023", db.gettext("SELECT GROUP_CONCAT(YEAR(dateVon)) FROM urlaub WHERE PersID=740"));
+		}
+	
+
+		private static T Feld<T>(object dialog, string name)
+		{
+			return (T)dialog.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+		}
+
+		/// <summary>
+		/// Closes the dialog with OK as its OK button does (OnClosing checks and saves); a message box
+		/// shown meanwhile is closed and its title handed back (null when none came).
+		/// </summary>
+		private static string MitOK(Form dialog, out bool abgebrochen)
+		{
+			string meldung = null;
+			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+			t.Interval = 100;
+			t.Tick += delegate
+			{
+				foreach (Form f in new System.Collections.Generic.List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+					if (f != dialog && f.Visible && f.GetType().FullName.Contains("MessageBox"))
+					{
+						meldung = f.Text;
+						f.Close();
+					}
+			};
+			t.Start();
+			try
+			{
+				dialog.DialogResult = DialogResult.OK;
+				CancelEventArgs e = new CancelEventArgs();
+				typeof(Form).GetMethod("OnClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { e });
+				abgebrochen = e.Cancel;
+			}
+			finally
+			{
+				t.Stop();
+				t.Dispose();
+			}
+			return meldung;
+		}
+
+		/// <summary>
+		/// J5 as the working-time window records it: a new attendance in the booking month (the one
+		/// after the closing month, January 2024) is saved by AnwesenheitDialog with the shift's
+		/// half-hour break, and counts 8 hours.
+		/// </summary>
+		[Fact]
+		public void AnwesenheitImDialog()
+		{
+			Personal p = SchichtMitarbeiter();
+			Db.nonquery("UPDATE SchichtModellHistorySet SET Eintrittsdatum='2024-01-01' WHERE SchichtModellSetID=@set", new Parameter("set", 760000 + p.ID));
+			Db.nonquery("UPDATE personal SET dateEintritt='2024-01-01', PMonatsabschlussID=0 WHERE PersID=@id", new Parameter("id", p.ID));
+			p = new Personal(p.ID);
+			Anwesenheit a = new Anwesenheit(p);
+			bool abgebrochen = true;
+			// The dialog shows its times in the program's German form (HH:mm).
+			Deutsch(delegate
+			{
+				using (AnwesenheitDialog d = new AnwesenheitDialog(a, p))
+				{
+					Feld<FenvitoDatePicker>(d, "ucDatum").FenvitoValue = new FenvitoDate(new DateTime(2024, 2, 5));
+					Feld<WinFormsDateTimePicker>(d, "ucUhrzeitVon").Value = new DateTime(2024, 2, 5, 8, 0, 0);
+					Feld<WinFormsDateTimePicker>(d, "ucUhrzeitBis").Value = new DateTime(2024, 2, 5, 16, 30, 0);
+					Assert.Null(MitOK(d, out abgebrochen));
+				}
+			});
+			Assert.False(abgebrochen);
+			Assert.Equal("2024-02-05 30 0", Db.gettext("SELECT CONCAT_WS(' ', DATE(dateDatum), Pause, bGebucht) FROM anwesenheit WHERE AnwesenheitID=@id", new Parameter("id", a.AnwesenheitsID)));
+			Deutsch(delegate { Assert.Equal(8f, Zeitkonto.Iststunden(p, new DateTime(2024, 2, 1), new DateTime(2024, 2, 29), false)); });
+		}
+
+		/// <summary>J6: a holiday type is kept through its dialog; a second type of the same name is refused and not saved.</summary>
+		[Fact]
+		public void UrlaubsartImDialog()
+		{
+			Vorlagen();
+			Db.nonquery("DELETE FROM urlaubsarten WHERE aArt='Sonderurlaub'");
+			Urlaubsart art = new Urlaubsart(Datenbank.User);
+			bool abgebrochen;
+			using (UrlaubsartDialog d = new UrlaubsartDialog(art))
+			{
+				Feld<FenvitoTextBox>(d, "tbUArtName").Text = "Sonderurlaub";
+				Feld<CheckBox>(d, "cbBezahlt").Checked = true;
+				Assert.Null(MitOK(d, out abgebrochen));
+				Assert.False(abgebrochen);
+			}
+			Assert.Equal("1 0", Db.gettext("SELECT CONCAT_WS(' ', bBezahlt, bAbgezogen) FROM urlaubsarten WHERE UArtID=@id", new Parameter("id", art.UArtID)));
+			Urlaubsart zweite = new Urlaubsart(Datenbank.User);
+			using (UrlaubsartDialog d = new UrlaubsartDialog(zweite))
+			{
+				Feld<FenvitoTextBox>(d, "tbUArtName").Text = "Sonderurlaub";
+				Assert.Equal("Eingabefehler", MitOK(d, out abgebrochen));
+				Assert.True(abgebrochen);
+			}
+			zweite.Delete();
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM urlaubsarten WHERE aArt='Sonderurlaub'"));
+		}
+
+		/// <summary>J8: a temporary worker's actual hours over a year are those of the year asked for, not of today's year.</summary>
+		[Fact]
+		public void LeiharbeiterIststundenDesJahres()
+		{
+			Vorlagen();
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Jahr";
+			l.Save();
+			Anwesenheit a = new Anwesenheit(l);
+			a.Datum = new FenvitoDate(new DateTime(2031, 3, 2));
+			a.UhrzeitVon = new DateTime(2031, 3, 2, 8, 0, 0);
+			a.UhrzeitBis = new DateTime(2031, 3, 2, 16, 0, 0);
+			a.Bemerkungen = "";
+			a.Save();
+			Deutsch(delegate { Assert.Equal(8f, Zeitkonto.Iststunden(l, new DateTime(2031, 5, 1), new DateTime(2031, 5, 31), true)); });
 		}
 	}
 }

@@ -217,8 +217,8 @@ namespace PersonalModul
 						Leiharbeiter mitarbeiter = new Leiharbeiter(int.Parse(mitarbeiteridstring));
 						mitarbeiterid.Add(mitarbeiter.LeihArbID);
 						statdialog.UpdateTextBox("Name: " + mitarbeiter.VollName);
-						// Target hours are taken for the whole year of dt, while actual hours
-						// cover only the chosen month.
+						// Target hours are taken for the whole year of dt, and actual hours too:
+						// with the year flag set, Iststunden widens the month to its year.
 						sollabcjahr = Zeitkonto.Sollstunden(mitarbeiter, new DateTime(dt.Year, 1, 1), new DateTime(dt.Year, 12, 31));
 						sollstunden.Add(sollabcjahr);
 						istabcjahr = (Zeitkonto.Iststunden(mitarbeiter, VonDatum, BisDatum, true));

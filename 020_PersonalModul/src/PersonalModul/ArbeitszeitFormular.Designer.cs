@@ -1,9 +1,12 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using CallaTia;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
+using PersonalModul.Arbeitszeiterfassung;
+using ProjektModul.Ressourcen;
 
 namespace PersonalModul
 {
@@ -11,8 +14,8 @@ namespace PersonalModul
 	/// The working-time window's main part (not in the checkout, written here): its constructor,
 	/// its fields and controls (the search of own and temporary staff on the left; tabs for
 	/// attendance, holidays, absences, the time account, carried-over values and project hours), the
-	/// loading of the chosen person and the print entry. The other parts hold the time account and
-	/// the printouts.
+	/// loading of the chosen person, the lists of its tabs with their entries opening the dialogs,
+	/// and the print entry. The other parts hold the time account and the printouts.
 	/// </summary>
 	public partial class ArbeitszeitFormular : FenvitoBaseForm
 	{
@@ -46,6 +49,8 @@ namespace PersonalModul
 		private FenvitoRadioButton raAuswahlJahr;
 		private FenvitoComboBox cobJahr;
 		private EditableListView lvAnwesenheiten;
+		private EditableListView lvUrlaub;
+		private EditableListView lvUrlaubsarten;
 		private FenvitoTextBox tbUrlaubstage;
 		private FenvitoTextBox tbZusatzurlaub;
 		private FenvitoTextBox tbRestVJ;
@@ -135,6 +140,7 @@ namespace PersonalModul
 		{
 			if (personal != null || leiharbeiter != null)
 				ZeitkontoLaden();
+			ListenLaden();
 		}
 
 		protected override void Drucken()
@@ -196,6 +202,189 @@ namespace PersonalModul
 			return liste;
 		}
 
+		/// <summary>
+		/// Fills the tabs' lists for the chosen person: attendance of the period chosen on the
+		/// attendance tab, the project hours, the carried-over hours, the holiday types and, for own
+		/// staff only (the classes know no temporary workers there), holidays with the entitlement,
+		/// sick notes with the sick days and absences, each booked or open as its check box says.
+		/// </summary>
+		private void ListenLaden()
+		{
+			foreach (EditableListView liste in new EditableListView[] { lvUrlaub, lvUrlaubsarten, lvKrankmeldung, lvFehlzeiten })
+				liste.Items.Clear();
+			AnwesenheitenLaden();
+			if (personal == null && leiharbeiter == null)
+				return;
+			DateTime bis;
+			tbStatus.Text = Sprachtools.Translate((personal != null ? Personal.GetStatus(personal.ID, out bis) : Leiharbeiter.GetStatus(leiharbeiter.ID, out bis)).ToString());
+			tbBis.Text = bis > DateTime.MinValue ? bis.ToShortDateString() : "";
+			if (cobJahr.Items.Count == 0)
+				foreach (object jahr in cobÜbersichtJahr.Items)
+					cobJahr.Items.Add(jahr.ToString());
+			foreach (Urlaubsart art in Urlaubsart.AlleLaden())
+				Zeile(lvUrlaubsarten, art, art.uArt, art.uArtBeschreibung);
+			tbStundenvortrag.Text = Zeitkonto.StundenToString(personal != null ? Vortragsdaten.VortragStunden(personal) : Vortragsdaten.VortragStunden(leiharbeiter));
+			int persID = personal != null ? personal.ID : 0;
+			int leihArbID = leiharbeiter != null ? leiharbeiter.ID : 0;
+			ucMitarbeiterRessourcen.Laden(0, 0, RessourcenListen.GetPersonalRessourcenListe(persID, leihArbID), ProjektStundenListen.GetPersonalStundenListe(persID, leihArbID));
+			if (personal == null)
+				return;
+			tbUrlaubsvotrag.Text = Vortragsdaten.VortragUrlaub(personal).ToString();
+			Urlaubsliste offen = new Urlaubsliste(personal, false);
+			decimal[] genommen = offen.Genommen;
+			tbUrlaubstage.Text = personal.AnzUtage.ToString();
+			tbZusatzurlaub.Text = personal.Zusatzurlaub.ToString();
+			tbRestVJ.Text = personal.RestVJ.ToString();
+			tbVerfallen.Text = personal.verfallenerUrl.ToString();
+			tbGesamt.Text = offen.Gesamt.ToString();
+			tbGenommen.Text = genommen[0].ToString();
+			tbGenVJ.Text = genommen[1].ToString();
+			tbResttage.Text = offen.Resttage.ToString();
+			tbUrlaubFolgejahr.Text = offen.GesamtFolgeJahr.ToString();
+			tbBeanspruchtFolgejahr.Text = genommen[2].ToString();
+			tbRestFolgejahr.Text = offen.ResttageFolgejahr.ToString();
+			foreach (Urlaub urlaub in new Urlaubsliste(personal, cbGebucht.Checked).UListe)
+				Zeile(lvUrlaub, urlaub, Datum(urlaub.DateVon), Datum(urlaub.DateBis), urlaub.urlaubsart, urlaub.Urlaubslänge.ToString(), urlaub.Bemerkungen);
+			KrankListe krank = new KrankListe(personal, false);
+			int[] krankTage = krank.TageAkt();
+			tbKrankAkt.Text = krankTage[0].ToString();
+			tbKrankFolgejahr.Text = krankTage[1].ToString();
+			tbKrankVJ.Text = krank.TageVJ().ToString();
+			tbKrankGes.Text = (krankTage[0] + krankTage[1] + krank.TageVJ()).ToString();
+			foreach (Krankmeldung k in new KrankListe(personal, cbGebuchtKrank.Checked).KListe)
+				Zeile(lvKrankmeldung, k, Datum(k.KrankVon), Datum(k.KrankBis), k.Krankmeldungsart, k.KrankenTage(k.KrankVon.Date, k.KrankBis.Date).ToString(), k.Bemerkungen);
+			foreach (Fehlzeit fz in new Fehlzeiten(personal, cbGebuchtFehlzeit.Checked).Fehlzeitenliste)
+				Zeile(lvFehlzeiten, fz, Datum(fz.DateVon), Datum(fz.DateBis), fz.Fehlzeitart, fz.FehlzeitDauerStunden.ToString(@"hh\:mm"), fz.Bemerkungen);
+		}
+
+		/// <summary>
+		/// The attendance of the period chosen on the tab: today, a day, the booking month (the
+		/// one after the closing month), the month after it or a chosen month of the booking year,
+		/// the open year (the one after the closed year), the year after it or a chosen year.
+		/// </summary>
+		private void AnwesenheitenLaden()
+		{
+			lvAnwesenheiten.Items.Clear();
+			if (personal == null && leiharbeiter == null)
+				return;
+			DateTime monat = (personal != null ? personal.dtAbschlussmonat : leiharbeiter.dtAbschlussmonat).AddMonths(raFolgemonat.Checked ? 2 : 1);
+			int jahr = (personal != null ? personal.jabJahr : leiharbeiter.JabJahr) + (raFolgejahr.Checked ? 2 : 1);
+			if (raAuswahlMonat.Checked && cobMonat.SelectedIndex >= 0)
+				monat = new DateTime(monat.Year, cobMonat.SelectedIndex + 1, 1);
+			if (raAuswahlJahr.Checked && cobJahr.Text.Length > 0)
+				jahr = int.Parse(cobJahr.Text);
+			DateTime von = raAuswahlDatum.Checked && ucDateAnzeige.FenvitoValue != null ? ucDateAnzeige.FenvitoValue.Date : dbConn.GetDate().Date;
+			DateTime bis = von;
+			if (raLfdMonat.Checked || raFolgemonat.Checked || raAuswahlMonat.Checked)
+			{
+				von = new DateTime(monat.Year, monat.Month, 1);
+				bis = von.AddMonths(1).AddDays(-1);
+			}
+			else if (raLfdJahr.Checked || raFolgejahr.Checked || raAuswahlJahr.Checked)
+			{
+				von = new DateTime(jahr, 1, 1);
+				bis = new DateTime(jahr, 12, 31);
+			}
+			ArrayList anwesenheiten = Anwesenheit.GetAnwesenheiten(personal, von, bis);
+			for (DateTime m = new DateTime(von.Year, von.Month, 1); leiharbeiter != null && m <= bis; m = m.AddMonths(1))
+				foreach (Anwesenheit a in new AnwesenheitListe(leiharbeiter, m.Month, m.Year).AnwListe)
+					if (a.Datum.Date >= von && a.Datum.Date <= bis)
+						anwesenheiten.Add(a);
+			foreach (Anwesenheit a in anwesenheiten)
+				Zeile(lvAnwesenheiten, a, Datum(a.Datum), a.UhrzeitVon.ToShortTimeString(), a.UhrzeitBis.ToShortTimeString(), a.Dauer.ToString(@"hh\:mm"), a.Bemerkungen);
+		}
+
+		private static void Zeile(EditableListView liste, object eintrag, params string[] spalten)
+		{
+			ListViewItem item = new ListViewItem(spalten);
+			item.Tag = eintrag;
+			liste.Items.Add(item);
+		}
+
+		private static string Datum(FenvitoDate datum)
+		{
+			return datum == null ? "" : datum.Date.ToShortDateString();
+		}
+
+		private void Anzeige_Changed(object sender, EventArgs e)
+		{
+			AnwesenheitenLaden();
+		}
+
+		private void Gebucht_CheckedChanged(object sender, EventArgs e)
+		{
+			ListenLaden();
+		}
+
+		/// <summary>
+		/// A new attendance row is made before the dialog (the class inserts it at once) and
+		/// deleted again when the dialog is cancelled; after OK the account and the lists are
+		/// reloaded.
+		/// </summary>
+		private void AnwesenheitÖffnen(Anwesenheit anwesenheit)
+		{
+			bool neu = anwesenheit == null;
+			if (neu)
+				anwesenheit = personal != null ? new Anwesenheit(personal) : new Anwesenheit(leiharbeiter);
+			AnwesenheitDialog dialog = personal != null ? new AnwesenheitDialog(anwesenheit, personal) : new AnwesenheitDialog(anwesenheit, leiharbeiter);
+			if (dialog.ShowDialog() == DialogResult.OK)
+				MaskenLaden();
+			else if (neu)
+				anwesenheit.Delete();
+		}
+
+		/// <summary>Holiday types: as with attendance, a new one is inserted at once and deleted on cancel.</summary>
+		private void UrlaubsartÖffnen(Urlaubsart art)
+		{
+			bool neu = art == null;
+			art = neu ? new Urlaubsart(user) : new Urlaubsart(user, art.UArtID);
+			if (new UrlaubsartDialog(art).ShowDialog() == DialogResult.OK)
+				ListenLaden();
+			else if (neu)
+				art.Delete();
+		}
+
+		private void lvAnwesenheiten_ItemHinzufügen(object sender, ListViewEditEventArgs e)
+		{
+			if (personal != null || leiharbeiter != null)
+				AnwesenheitÖffnen(null);
+		}
+
+		private void lvAnwesenheiten_ItemBearbeiten(object sender, ListViewEditEventArgs e)
+		{
+			AnwesenheitÖffnen((Anwesenheit)e.Item.Tag);
+		}
+
+		private void lvUrlaubsarten_ItemHinzufügen(object sender, ListViewEditEventArgs e)
+		{
+			UrlaubsartÖffnen(null);
+		}
+
+		private void lvUrlaubsarten_ItemBearbeiten(object sender, ListViewEditEventArgs e)
+		{
+			UrlaubsartÖffnen((Urlaubsart)e.Item.Tag);
+		}
+
+		/// <summary>Deletes the chosen entry of any of the lists after a confirmation, then reloads.</summary>
+		private void Eintrag_ItemLöschen(object sender, ListViewEditEventArgs e)
+		{
+			object eintrag = e.Item.Tag;
+			if (MessageBox.Show(Sprachtools.Translate("Möchten Sie diesen Eintrag wirklich löschen?"), Sprachtools.Translate("Achtung"),
+				MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
+				return;
+			if (eintrag is Anwesenheit)
+				((Anwesenheit)eintrag).Delete();
+			else if (eintrag is Urlaub)
+				((Urlaub)eintrag).Delete();
+			else if (eintrag is Krankmeldung)
+				((Krankmeldung)eintrag).Delete();
+			else if (eintrag is Fehlzeit)
+				((Fehlzeit)eintrag).Delete();
+			else if (eintrag is Urlaubsart)
+				new Urlaubsart(user, ((Urlaubsart)eintrag).UArtID).Delete();
+			MaskenLaden();
+		}
+
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
@@ -236,7 +425,16 @@ namespace PersonalModul
 			this.raAuswahlJahr = Feld(gruppe1, new FenvitoRadioButton(), 3, 4);
 			this.raAuswahlJahr.Text = Sprachtools.Translate("Jahr");
 			this.cobJahr = Feld(gruppe1, new FenvitoComboBox(), 4, 4);
-			this.lvAnwesenheiten = Liste(this.tpAnwesenheiten, "Datum", "Von", "Bis", "Pause", "Stunden", "Bemerkung");
+			this.cobMonat.Items.AddRange(monatsNamen);
+			this.raLfdMonat.Checked = true;
+			foreach (RadioButton ra in new RadioButton[] { raAktDatum, raAuswahlDatum, raLfdMonat, raFolgemonat, raAuswahlMonat, raLfdJahr, raFolgejahr, raAuswahlJahr })
+				ra.CheckedChanged += new System.EventHandler(this.Anzeige_Changed);
+			this.ucDateAnzeige.ContentChanged += new System.EventHandler(this.Anzeige_Changed);
+			this.cobMonat.ContentChanged += new System.EventHandler(this.Anzeige_Changed);
+			this.cobJahr.ContentChanged += new System.EventHandler(this.Anzeige_Changed);
+			this.lvAnwesenheiten = Liste(this.tpAnwesenheiten, "Datum", "Von", "Bis", "Stunden", "Bemerkung");
+			this.lvAnwesenheiten.ItemHinzufügen += new ListViewEditEventHandler(this.lvAnwesenheiten_ItemHinzufügen);
+			this.lvAnwesenheiten.ItemBearbeiten += new ListViewEditEventHandler(this.lvAnwesenheiten_ItemBearbeiten);
 			GroupBox gruppe2 = Gruppe(this.tpUrlaub, "Urlaubsanspruch", DockStyle.Top, 190);
 			Beschriftung(gruppe2, "Urlaubstage", 0, 0);
 			this.tbUrlaubstage = Feld(gruppe2, new FenvitoTextBox(), 0, 0);
@@ -262,6 +460,10 @@ namespace PersonalModul
 			this.tbRestFolgejahr = Feld(gruppe2, new FenvitoTextBox(), 2, 2);
 			this.cbGebucht = Feld(gruppe2, new FenvitoCheckBox(), 1, 4);
 			this.cbGebucht.Text = Sprachtools.Translate("Gebucht");
+			this.lvUrlaubsarten = Liste(Gruppe(this.tpUrlaub, "Urlaubsarten", DockStyle.Bottom, 150), "Urlaubsart", "Beschreibung");
+			this.lvUrlaubsarten.ItemHinzufügen += new ListViewEditEventHandler(this.lvUrlaubsarten_ItemHinzufügen);
+			this.lvUrlaubsarten.ItemBearbeiten += new ListViewEditEventHandler(this.lvUrlaubsarten_ItemBearbeiten);
+			this.lvUrlaub = Liste(this.tpUrlaub, "Von", "Bis", "Art", "Tage", "Bemerkung");
 			GroupBox gruppe3 = Gruppe(this.tpFehlzeiten, "Krankentage", DockStyle.Top, 120);
 			Beschriftung(gruppe3, "Aktuelles Jahr", 0, 0);
 			this.tbKrankAkt = Feld(gruppe3, new FenvitoTextBox(), 0, 0);
@@ -339,6 +541,10 @@ namespace PersonalModul
 			this.tbStundenvortrag = Feld(gruppe8, new FenvitoTextBox(), 0, 1);
 			Beschriftung(gruppe8, "Krankentage", 0, 2);
 			this.tbKrankentageVortrag = Feld(gruppe8, new FenvitoTextBox(), 0, 2);
+			foreach (EditableListView liste in new EditableListView[] { lvAnwesenheiten, lvUrlaub, lvUrlaubsarten, lvKrankmeldung, lvFehlzeiten })
+				liste.ItemLöschen += new ListViewEditEventHandler(this.Eintrag_ItemLöschen);
+			foreach (CheckBox cb in new CheckBox[] { cbGebucht, cbGebuchtKrank, cbGebuchtFehlzeit })
+				cb.CheckedChanged += new System.EventHandler(this.Gebucht_CheckedChanged);
 			this.ucMitarbeiterRessourcen = new ProjektModul.Ressourcen.RessourcenListView();
 			this.ucMitarbeiterRessourcen.Dock = DockStyle.Fill;
 			this.tpProjektstunden.Controls.Add(this.ucMitarbeiterRessourcen);

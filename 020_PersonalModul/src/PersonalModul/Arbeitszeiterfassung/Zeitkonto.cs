@@ -661,9 +661,7 @@ namespace PersonalModul.Arbeitszeiterfassung
         {
             if (year)
             {
-                // Unlike the Personal overload, the year comes from the database server's current
-                // date, not from datumVon.
-                int year1 = Benutzerverwaltung.User.Current.Datenbankverbindung.GetDateTime().Year;
+                int year1 = datumVon.Year;
 
                 datumVon = new DateTime(year1, 1, 1);
                 datumBis = new DateTime(year1, 12, 31);

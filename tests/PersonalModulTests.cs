@@ -491,6 +491,21 @@ namespace Fenvito.Tests
 		/// </summary>
 		private static string MitOK(Form dialog, out bool abgebrochen)
 		{
+			bool abbruch = false;
+			string meldung = MitMeldung(dialog, delegate
+			{
+				dialog.DialogResult = DialogResult.OK;
+				CancelEventArgs e = new CancelEventArgs();
+				typeof(Form).GetMethod("OnClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { e });
+				abbruch = e.Cancel;
+			});
+			abgebrochen = abbruch;
+			return meldung;
+		}
+
+		/// <summary>Runs the action; a message box it shows is closed and its title handed back (null when none came).</summary>
+		private static string MitMeldung(Form dialog, Action aktion)
+		{
 			string meldung = null;
 			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
 			t.Interval = 100;
@@ -506,10 +521,7 @@ namespace Fenvito.Tests
 			t.Start();
 			try
 			{
-				dialog.DialogResult = DialogResult.OK;
-				CancelEventArgs e = new CancelEventArgs();
-				typeof(Form).GetMethod("OnClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { e });
-				abgebrochen = e.Cancel;
+				aktion();
 			}
 			finally
 			{
@@ -591,6 +603,71 @@ namespace Fenvito.Tests
 			a.Bemerkungen = "";
 			a.Save();
 			Deutsch(delegate { Assert.Equal(8f, Zeitkonto.Iststunden(l, new DateTime(2031, 5, 1), new DateTime(2031, 5, 31), true)); });
+		}
+
+		/// <summary>J6: an absence of a kept type is saved for the employee and listed with its type and working days.</summary>
+		[Fact]
+		public void FehlzeitErfassen()
+		{
+			Personal p = Neu("Abwesend");
+			if (Db.gettext("SELECT COUNT(*) FROM fehlzeitarten WHERE aName='Arztbesuch'") == "0")
+				Db.InsertValues("fehlzeitarten", new Parameter("FArtID", 716), new Parameter("aName", "Arztbesuch"), new Parameter("aBemerkungen", ""));
+			Fehlzeit fz = new Fehlzeit(p);
+			fz.DateVon = new FenvitoDate(new DateTime(2024, 3, 4));
+			fz.DateBis = new FenvitoDate(new DateTime(2024, 3, 5));
+			fz.Fehlzeitart = "Arztbesuch";
+			fz.Bemerkungen = "";
+			fz.Telefon = "";
+			Assert.Null(MitMeldung(null, fz.Save));
+			Fehlzeit geladen = (Fehlzeit)Assert.Single(new Fehlzeiten(p, false).Fehlzeitenliste);
+			Assert.Equal("Arztbesuch", geladen.Fehlzeitart);
+			Assert.Equal(2, geladen.FehlzeitDauerTage);
+		}
+
+		/// <summary>J6 and J7: a sick note from Monday to Friday is saved and counts five sick days of the open years.</summary>
+		[Fact]
+		public void KrankmeldungKrankentage()
+		{
+			Personal p = Neu("Krankgeschrieben");
+			Krankmeldung k = new Krankmeldung(p);
+			k.KrankVon = new FenvitoDate(new DateTime(2024, 3, 4));
+			k.KrankBis = new FenvitoDate(new DateTime(2024, 3, 8));
+			// A mask hands over its text fields empty, not unset (loading reads them as text).
+			k.Bemerkungen = k.ArztName = k.ArztVorw = k.ArztTel = k.ArztVorwFax = k.ArztFax = "";
+			k.Save();
+			int[] tage = new KrankListe(new Personal(p.ID), false).TageAkt();
+			Assert.Equal(5, tage[0] + tage[1]);
+		}
+
+		/// <summary>
+		/// J5: an attendance added to an already closed month is taken into its stored time account
+		/// when the closings are recalculated. (March: a closing month later than April's of
+		/// MonatsabschlussDurchfuehren would be the closing month of that test's new employee.)
+		/// </summary>
+		[Fact]
+		public void AbgeschlossenenMonatNachrechnen()
+		{
+			Personal p = SchichtMitarbeiter();
+			foreach (int tag in new int[] { 3, 4 })
+			{
+				if (tag == 4)
+				{
+					OhneUnladbareLeiharbeiter(delegate
+					{
+						PersonalModul.Monatsabschluss mab = new PersonalModul.Monatsabschluss(Datenbank.User, 2031, 3);
+						Deutsch(delegate { Assert.True(mab.MonatsabschlussDurchführen(new Personal(p.ID))); });
+					});
+					p = new Personal(p.ID);
+				}
+				Anwesenheit a = new Anwesenheit(p);
+				a.Datum = new FenvitoDate(new DateTime(2031, 3, tag));
+				a.UhrzeitVon = new DateTime(2031, 3, tag, 8, 0, 0);
+				a.UhrzeitBis = new DateTime(2031, 3, tag, 16, 30, 0);
+				a.Bemerkungen = "";
+				a.Save();
+			}
+			Deutsch(delegate { Zeitkonto.AktualisiereAbschlüsse(new DateTime(2031, 3, 4), new DateTime(2031, 3, 4), p); });
+			Assert.Equal("16.0000", Db.gettext("SELECT fpiststundenmonat FROM arbeitszeitkonto WHERE PersID=@id AND Jahr=2031 AND Monat=3", new Parameter("id", p.ID)));
 		}
 	}
 }

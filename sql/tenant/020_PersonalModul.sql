@@ -257,6 +257,9 @@ CREATE TABLE IF NOT EXISTS urlaubsarten (UArtID INT NOT NULL PRIMARY KEY, aArt V
 CREATE TABLE IF NOT EXISTS krankmeldungsart (KrankmeldungsartID INT NOT NULL PRIMARY KEY, aArt VARCHAR(100));
 CREATE TABLE IF NOT EXISTS fehlzeitarten (FArtID INT NOT NULL PRIMARY KEY, aName VARCHAR(100), aBemerkungen TEXT,
   bBezahlt TINYINT(1) NOT NULL DEFAULT 0);
+-- The type's name as Krankmeldung reads it, and whether an absence of the type is excused (Fehlzeitart).
+ALTER TABLE krankmeldungsart ADD COLUMN IF NOT EXISTS Krankmeldungsart VARCHAR(100);
+ALTER TABLE fehlzeitarten ADD COLUMN IF NOT EXISTS bEntschuldigt TINYINT(1) NOT NULL DEFAULT 0;
 
 CREATE TABLE IF NOT EXISTS PersonalEinrichtung (
   EinrichtungID INT NOT NULL PRIMARY KEY,

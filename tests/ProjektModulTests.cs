@@ -32,6 +32,26 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void MaterialverbrauchGibtMaterialkosten()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			// A posted material withdrawal (document kind 1610612741) whose line comes from an
+			// order line of 120 booked on the project.
+			Datenbank.Sql("INSERT INTO einkaufbeleg (BelegTyp,dateErstellung,bVerbucht) VALUES (1610612741,'2024-03-01',1);"
+				+ "SET @beleg=LAST_INSERT_ID();"
+				+ "INSERT INTO bestellungartikelpositionen (ProjektID,fpGesamtpreis) VALUES (" + p.ID + ",120);"
+				+ "INSERT INTO einkaufartikelpositionen (BelegID,BestellungArtikelPositionenID) VALUES (@beleg,LAST_INSERT_ID());", Datenbank.Tenant);
+
+			Assert.Equal(120m, ProjektBudgets.Materialkosten(p, new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)));
+			// Against a plan of 200 for 2024, 80 are left.
+			ProjektPlanung plan = new ProjektPlanung(p, 2024);
+			plan.Materialkosten = 200;
+			plan.Save();
+			Assert.Equal(80m, ProjektBudgets.SaldoMaterialkosten(p, new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)));
+		}
+
+		[Fact]
 		public void ProjektWirdGespeichertUndGeladen()
 		{
 			User u = Datenbank.User;
@@ -161,6 +181,67 @@ namespace Fenvito.Tests
 		}
 	
 		[Fact]
+		public void ProjektakteMitKontaktenUndBelegenEndetAmKernel()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			p.Nummer = "AKTE-KB-" + p.ID;
+			p.Start = new FenvitoDate(new DateTime(2024, 2, 1));
+			p.Abschluss = new FenvitoDate(new DateTime(9999, 1, 1));
+			p.SaveFirst();
+			// A contact kept for the project today, and an invoice whose line comes from an order
+			// line booked on the project: 100.00 gross plus 19.00 tax.
+			BelegeModul.Beleg_aus_DB beleg = new BelegeModul.Beleg_aus_DB(u, BelegeModul.BelegTyp.Ausgangsrechnung);
+			Datenbank.Sql("INSERT INTO kontakte (TeilnehmerID,ProjektID,dateDatum,dateUhrzeit,aKontaktart,aBetreff,aBemerkungen) VALUES (0," + p.ID + ",CURDATE(),'2024-01-01 14:30','Telefon','Rückfrage','Termin bestätigt');"
+				+ "UPDATE einkaufbeleg SET aLieferantenBez='Muster GmbH',fpGesamtwert=100,fpSteuerBetrag=19,eBruttoNetto=1 WHERE BelegID=" + beleg.ID + ";"
+				+ "INSERT INTO bestellungartikelpositionen (ProjektID) VALUES (" + p.ID + ");"
+				+ "INSERT INTO einkaufartikelpositionen (BelegID,BestellungArtikelPositionenID) VALUES (" + beleg.ID + ",LAST_INSERT_ID());", Datenbank.Tenant);
+
+			// As the project mask prints: the settings dialog with contacts and documents ticked.
+			Func<ProjektDruck> einstellen = () =>
+			{
+				ProjektDruck d = new ProjektDruck();
+				d.SetSuchParams("AKTE-KB-" + p.ID, ProjektSuche.Nummer, true, false, false, null, null, null);
+				d.AktProjekt = p;
+				d.NurAusgewähltesProjektAnzeigen = true;
+				using (ProjektDruckeinstellungen dlg = new ProjektDruckeinstellungen(d, 1))
+				{
+					dlg.Show();
+					foreach (System.Windows.Forms.Control c in dlg.Controls)
+						if (c.Text == "Kontakte" || c.Text == "Belege")
+							((System.Windows.Forms.CheckBox)c).Checked = true;
+					dlg.Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == "Vorschau").PerformClick();
+				}
+				return d;
+			};
+			ProjektDruck druck = einstellen();
+			System.Data.DataSet ds = druck.DataSetErzeugen();
+			// The mask keeps the choice for next time.
+			druck.Save();
+			Assert.True(new ProjektDruck().ProjektKontakte && new ProjektDruck().ProjektBelege);
+
+			System.Data.DataRow k = ds.Tables["Kontakte"].Rows.Cast<System.Data.DataRow>().Single();
+			Assert.Equal("Rückfrage", k["Betreff"]);
+			Assert.Equal("Telefon", k["Art"]);
+			Assert.Equal(DateTime.Today.ToShortDateString() + " " + new DateTime(2024, 1, 1, 14, 30, 0).ToShortTimeString(), k["Zeit"]);
+			System.Data.DataRow b1 = ds.Tables["Belege"].Rows.Cast<System.Data.DataRow>().Single();
+			Assert.Equal("AR", b1["BelegTyp"]);
+			Assert.Equal(beleg.BelegNummer, b1["Belegnummer"]);
+			Assert.Equal("Muster GmbH", b1["Objekt"]);
+			Assert.Equal(1, b1["Positionen"]);
+			Assert.Equal(119m, b1["Gesamtwert"]);
+			// The XML export writes the same set.
+			System.IO.StringWriter xml = new System.IO.StringWriter();
+			ds.WriteXml(xml);
+			Assert.Contains("<Betreff>Rückfrage</Betreff>", xml.ToString());
+
+			// The preview hands these sets to the report, which ends at the kernel's host check.
+			Assert.IsType<TypeInitializationException>(Record.Exception(() => einstellen().DruckVorschau()));
+			druck.ProjektKontakte = druck.ProjektBelege = false;
+			druck.Save();
+		}
+
+		[Fact]
 		public void AufgabensucheFindetAufgabeNachBezeichnung()
 		{
 			User u = Datenbank.User;
@@ -204,6 +285,34 @@ namespace Fenvito.Tests
 			Assert.Throws<WindowsControlLibrary.FenvitoIllegalOperationException>(() => c.HauptaufgabenID = b.ID);
 		}
 	
+		[Fact]
+		public void AufgabeWirdAlsTerminGespiegelt()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
+				+ "INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');"
+				+ "INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID,Jahr) VALUES (0,2023);"
+				+ "INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID,Jahr,Monat) VALUES (0,2024,1);", Datenbank.Tenant);
+			Aufgabe a = new Aufgabe();
+			a.Save();
+			// As the task mask saves: the fields, then the appointments of the task.
+			a.Bezeichnung = "Wartung";
+			a.Bearbeiter = new PersonalModul.Personal(9005);
+			a.Aufgabenstatus = AufgabenStatus.Freigegeben;
+			a.Start = new FenvitoDate(new DateTime(2024, 6, 3));
+			a.Save();
+			a.TerminZuweisungAnBearbeiter();
+
+			// A released task starts on its start date; its appointments carry the task's name.
+			Assert.Equal("2024-06-03|Wartung", u.Datenbankverbindung.gettext("SELECT CONCAT(DATE_FORMAT(MIN(dateDatum),'%Y-%m-%d'),'|',MIN(aBetreff)) FROM termine WHERE AufgabenID=" + a.ID));
+
+			// A finished task has no appointments any more.
+			a.Aufgabenstatus = AufgabenStatus.Abgeschlossen;
+			a.Save();
+			a.TerminZuweisungAnBearbeiter();
+			Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM termine WHERE AufgabenID=" + a.ID));
+		}
+
 		[Fact]
 		public void AufgabenanhangAusDemDialog()
 		{

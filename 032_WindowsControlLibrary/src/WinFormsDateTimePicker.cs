@@ -8,19 +8,14 @@ namespace WindowsControlLibrary
 	public class WinFormsDateTimePicker : DateTimePicker
 	{
 		/// <summary>
-		/// A text is read as a date or time of the current culture, as .NET's picker does (Mono's
-		/// reads it only in the picker's own display format, so "08:00" failed under "HH:mm 'Uhr'").
+		/// A text sets the value as the WinForms picker of .NET does: parsed in the current culture
+		/// ("09:30" is today at 09:30), an empty text gives now. (Mono's picker reads only its own
+		/// display format, such as "HH:mm 'Uhr'".)
 		/// </summary>
 		public override string Text
 		{
 			get { return base.Text; }
-			set
-			{
-				if (string.IsNullOrEmpty(value))
-					base.Text = value;
-				else
-					Value = DateTime.Parse(value, CultureInfo.CurrentCulture);
-			}
+			set { Value = string.IsNullOrEmpty(value) ? DateTime.Now : DateTime.Parse(value, CultureInfo.CurrentCulture); }
 		}
 	}
 }

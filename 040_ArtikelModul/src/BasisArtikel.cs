@@ -110,6 +110,12 @@ namespace ArtikelModul
 		/// <summary>Sales units per production unit (1 while the article has no PPS unit).</summary>
 		public decimal FaktorVkZuPPS { get; set; } = 1;
 
+		/// <summary>A quantity in the production unit as sales units.</summary>
+		public decimal PpsEinheitZuVkEinheit(decimal menge)
+		{
+			return menge * FaktorVkZuPPS;
+		}
+
 		/// <summary>A quantity in sales units, in production units.</summary>
 		public decimal VkEinheitZuPpsEinheit(decimal menge)
 		{

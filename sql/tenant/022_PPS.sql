@@ -5,7 +5,7 @@ CREATE TABLE IF NOT EXISTS StrukturTyp (
   StrukturTypID INT NOT NULL PRIMARY KEY,
   aBezeichnung VARCHAR(255) NULL
 );
-INSERT IGNORE INTO StrukturTyp (StrukturTypID, aBezeichnung) VALUES (0, 'Maschine'), (4, 'Mitarbeiter');
+INSERT IGNORE INTO StrukturTyp (StrukturTypID, aBezeichnung) VALUES (2, 'Werkzeug'), (3, 'Maschine'), (4, 'Mitarbeiter'), (7, 'Lohnpool'), (8, 'Maschinenpool');
 
 -- 005 creates the header with fewer columns; the resources need these too.
 ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS aNummer VARCHAR(255) NULL;
@@ -194,7 +194,9 @@ ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS EinheitLohnID INT NULL;
 ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS dateLetzteAenderung DATETIME NULL;
 ALTER TABLE RessourcenDetailDatensatz ADD COLUMN IF NOT EXISTS KostenstelleID INT NULL;
 ALTER TABLE RessourcenDetailDatensatz ADD COLUMN IF NOT EXISTS KostentraegerID INT NULL;
+ALTER TABLE RessourcenDetailDatensatz ADD COLUMN IF NOT EXISTS eStatus INT NOT NULL DEFAULT 0;
 ALTER TABLE FenvitoEinrichtung ADD COLUMN IF NOT EXISTS EinzelpreiseNKS_PPS INT NOT NULL DEFAULT 2;
+ALTER TABLE FenvitoEinrichtung ADD COLUMN IF NOT EXISTS ZeitangabenNKS INT NOT NULL DEFAULT 2;
 ALTER TABLE einheit ADD COLUMN IF NOT EXISTS eKategorie INT NOT NULL DEFAULT 0;
 ALTER TABLE einheit ADD COLUMN IF NOT EXISTS bStandard TINYINT(1) NOT NULL DEFAULT 0;
 CREATE TABLE IF NOT EXISTS beistellartikel (
@@ -247,3 +249,37 @@ ALTER TABLE Eigenleistung ADD COLUMN IF NOT EXISTS bTsMaschNetto TINYINT(1) NOT 
 CREATE TABLE IF NOT EXISTS EigenLeistungBmZuO (BetriebsmittelZuOID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EigenleistungID INT NULL, VariantenID INT NULL, fpMengeFix DECIMAL(18,4) NULL, fpMengeFixWE INT NULL, fpMengeVar DECIMAL(18,4) NULL, fpMengeVarWE INT NULL, aBemerkung TEXT NULL, bIsOptional TINYINT(1) NOT NULL DEFAULT 0, eBezug INT NOT NULL DEFAULT 0, aArtikelBezeichnung VARCHAR(255) NULL, LieferantID INT NULL, fpLieferzeit DECIMAL(18,4) NULL, fpLieferzeitWE INT NULL, bDirektArtikel TINYINT(1) NOT NULL DEFAULT 0, fpEKP DECIMAL(18,4) NOT NULL DEFAULT 0, fpMaterialfaktor DECIMAL(18,4) NOT NULL DEFAULT 0, fpAusschuss DECIMAL(18,4) NOT NULL DEFAULT 0, fpAusschussfaktor DECIMAL(18,4) NOT NULL DEFAULT 0, lagerplatzid INT NULL);
 CREATE TABLE IF NOT EXISTS EigenLeistungBgZuO (BaugruppenZuOID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EigenleistungID INT NULL);
 ALTER TABLE Arbeitsgang ADD COLUMN IF NOT EXISTS VersionHash BIGINT UNSIGNED NOT NULL DEFAULT 0;
+-- Resource bookings of capacity planning and the resources each one occupies; read when a machine is saved (RessourcenChecker).
+CREATE TABLE IF NOT EXISTS ressourcenbelegung (ressourcenBelegungsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeAuID INT NULL, PosID INT NULL, eBearbeitungstyp INT NOT NULL DEFAULT 0, efertigungsauftragtyp INT NOT NULL DEFAULT 0, datevon DATETIME NULL, datebis DATETIME NULL);
+CREATE TABLE IF NOT EXISTS ressourcenzuordnung (ressourcenzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ressourcenBelegungsID INT NULL, ressourcenHeaderID INT NULL);
+-- Heads of the stored special reports (WindowsControlLibrary.SpezialBericht).
+CREATE TABLE IF NOT EXISTS PPSBericht (PPSBerichtID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, eTyp INT NOT NULL DEFAULT 0, dateErstellt DATETIME NULL, aBezeichnung VARCHAR(255) NULL);
+-- Resource pools (machine or worker pools) and their members.
+CREATE TABLE IF NOT EXISTS PoolRessourcen (PoolID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RessourcenHeaderID INT NULL, eTyp INT NOT NULL DEFAULT 0, aBemerkung TEXT NULL, dateLetzteAenderung DATETIME NULL, eBerechnung INT NOT NULL DEFAULT 0, ePlanung INT NOT NULL DEFAULT 0, eResTyp INT NOT NULL DEFAULT 0, eResUnterTyp INT NULL);
+CREATE TABLE IF NOT EXISTS poolZuo (poolZuoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, poolID INT NULL, ressourcenHeaderID INT NULL);
+-- Teams of workers (ArbeitskraftGruppe); a worker names its team in Arbeitskraft.TeamID.
+CREATE TABLE IF NOT EXISTS Arbeitskraftgruppe (ArbeitskraftGruppenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RessourcenHeaderID INT NULL, aBemerkung TEXT NULL, aBemerkungHistory TEXT NULL, eStatus INT NOT NULL DEFAULT 0, dateletzteAenderung DATETIME NULL);
+
+-- Capacity planning (issue 17): a booking's bar text and colour; the order columns the bookings'
+-- loader reads (the order itself joins with issue 15) and the sales documents linked to it.
+ALTER TABLE ressourcenbelegung ADD COLUMN IF NOT EXISTS color INT NOT NULL DEFAULT 0;
+ALTER TABLE ressourcenbelegung ADD COLUMN IF NOT EXISTS aBezeichnung VARCHAR(255) NULL;
+ALTER TABLE ressourcenbelegung ADD COLUMN IF NOT EXISTS aLabelBezeichnung VARCHAR(255) NULL;
+CREATE TABLE IF NOT EXISTS fertigungsauftrag (AuftragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
+ALTER TABLE fertigungsauftrag ADD COLUMN IF NOT EXISTS bFertigungsauftragTyp INT NOT NULL DEFAULT 0;
+ALTER TABLE fertigungsauftrag ADD COLUMN IF NOT EXISTS eStatus INT NOT NULL DEFAULT 0;
+CREATE TABLE IF NOT EXISTS FeAuftragBelegzuordnung (FeAuftragBelegzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeAuftragID INT NULL, BestellungArtikelPositionenID INT NULL);
+ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS dateLieferfrist DATETIME NULL;
+ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS dateFaellig2 DATETIME NULL;
+-- Rough-cut planning of an order (Grobplanung) and its positions.
+CREATE TABLE IF NOT EXISTS grobplanung (GrPlID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AuftragID INT NULL, eTyp INT NOT NULL DEFAULT 0, dateVon DATETIME NULL, dateBis DATETIME NULL, dateErstelltAn DATETIME NULL, dateGeandertAn DATETIME NULL);
+CREATE TABLE IF NOT EXISTS GrobplanungPositionen (PosID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PosNr INT NOT NULL DEFAULT 0, GrPlID INT NULL, techPosID INT NULL, dateStart DATETIME NULL, dateEnde DATETIME NULL, dateRZEnde DATETIME NULL, dateDZStart DATETIME NULL, techPosKomponentenID INT NULL);
+CREATE TABLE IF NOT EXISTS GrobplanungAbhaengigePositionen (GrobplanungAbhaengigePositionenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PosID INT NULL, TechPosID INT NULL);
+-- Manual control centre (issue 17): user and global settings, machine time recording.
+CREATE TABLE IF NOT EXISTS lefnutzereinstellungen (UserID INT NOT NULL PRIMARY KEY, warnmeldungen INT NOT NULL DEFAULT 0, anzeigeoptionen INT NOT NULL DEFAULT 0, scroll INT NOT NULL DEFAULT 2);
+CREATE TABLE IF NOT EXISTS lefglobaleeinstellungen (optionen INT NOT NULL DEFAULT 0, timer INT NOT NULL DEFAULT 10);
+CREATE TABLE IF NOT EXISTS LEFmaschZeiterfassung (LEFmaschZeiterfassungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FAPagID INT NULL, MaschineID INT NULL, ArbeitskraftID INT NULL, bBearbTyp TINYINT(1) NOT NULL DEFAULT 0, dateStartUTC DATETIME NULL, dateEndeUTC DATETIME NULL);
+-- Target time and cost of a control-centre machine per month.
+CREATE TABLE IF NOT EXISTS lefmaschinenmonat (lefmaschinenmonatID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, lefmaschineid INT NULL, dateMonat DATETIME NULL, fpSollkosten DECIMAL(18,4) NOT NULL DEFAULT 0, fpSollzeit DECIMAL(18,4) NOT NULL DEFAULT 0, fpSollzeitWE INT NULL);
+-- The machines of the manual control centre (one a machine) and their order and visibility.
+CREATE TABLE IF NOT EXISTS lefmaschine (LEFmaschineID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, MaschineID INT NULL, RessourcenHeaderID INT NULL, aBeschreibung VARCHAR(255) NULL, Position INT NOT NULL DEFAULT 0, eSichtbarAdmin INT NOT NULL DEFAULT 0, eSichtbarReadonly INT NOT NULL DEFAULT 0);

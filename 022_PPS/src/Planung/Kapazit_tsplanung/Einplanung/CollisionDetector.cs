@@ -13,6 +13,7 @@ using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	/// <summary>
 	/// Moves one booking to a new start inside one database transaction, recomputes its end, shifts
 	/// the linked setup or run booking, and logs undo/redo.
@@ -251,7 +252,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 
 			DateTime DatumOld = globalStart;
 		
-			if(rb.BearbeitungsTyp == Bearbeitungstyp.ArbeitsgangZeit)
+			if(rb.BearbeitungsTyp == Bearbeitungstyp.Rüst)
 			{
 				sql = "SELECT datebis, datevon, ressourcenbelegungsid FROM ressourcenbelegung WHERE feauid = " + this.rb.FeAuID + " AND posid = " + tp.PosID + " AND eBearbeitungstyp = " + (int)Bearbeitungstyp.Durchlauf;
 				
@@ -289,7 +290,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			}
 			else
 			{
-				sql = "SELECT datebis, datevon, ressourcenbelegungsid FROM ressourcenbelegung WHERE feauid = " + this.rb.FeAuID + " AND posid = " + tp.PosID + " AND eBearbeitungstyp = " + (int)Bearbeitungstyp.ArbeitsgangZeit;
+				sql = "SELECT datebis, datevon, ressourcenbelegungsid FROM ressourcenbelegung WHERE feauid = " + this.rb.FeAuID + " AND posid = " + tp.PosID + " AND eBearbeitungstyp = " + (int)Bearbeitungstyp.Rüst;
 
 				IList rd1 = User.Current.Datenbankverbindung.getSingleRow(sql);
 

@@ -16,15 +16,15 @@ namespace PPS.Fertigungsaufträge
 
 		public int AuftragNummer { get { throw new NotImplementedException(); } }
 		public PPS.Fertigungsaufträge.Enum.FertigungsauftragArt Art { get { throw new NotImplementedException(); } }
-		public PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus Status { get { throw new NotImplementedException(); } }
+		public PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus Status { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.WertEinheit Sollmenge { get { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.WertEinheit Zusatzmenge { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate WunschStart { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate WunschFertig { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate WunschStart { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate WunschFertig { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.FenvitoDate EinzusteuernBis { get { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.FenvitoDate EingesteuertAm { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate FruehestensFertigAm { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate SpaetestensBeginnAm { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate FruehestensFertigAm { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate SpaetestensBeginnAm { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public WindowsControlLibrary.FenvitoDate FertiggestelltAm { get { throw new NotImplementedException(); } }
 		public Fertigungsauftrag(int id) { throw new NotImplementedException(); }
 		public bool QueryEditmode() { throw new NotImplementedException(); }
@@ -83,16 +83,22 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-	public class Plantafel : Form
+	public partial class Plantafel : Form
 	{
 		public Plantafel() { throw new NotImplementedException(); }
 		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
+		internal PPS.Fertigungsaufträge.Fertigungsauftrag EinplanAuftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 
 
 namespace PPS.Planung.Technologien
 {
+	public class MengenAuswertControl : UserControl
+	{
+		public static decimal BerechneMaterialverfügbarkeitFIFO(int matPosID, PPS.Fertigungsaufträge.Fertigungsauftrag auftrag, ArtikelModul.Artikel artikel, decimal entnahmeMenge, decimal lagerMenge, bool bStartDatum, LagerModul.Lager lager, out decimal mengeMerken) { throw new NotImplementedException(); }
+	}
+
 	public partial class TechnologieEditForm : Form
 	{
 		public TechnologieEditForm(Technologie technologie) { throw new NotImplementedException(); }
@@ -107,10 +113,6 @@ namespace PPS.Planung.Technologien.Kalkulation
 	}
 }
 
-namespace PPS.Planung.Kapazitätsplanung
-{
-	public enum Materialplanungstyp {aus, vorlauf, bestellungen, bestellungenBestätigt}
-}
 
 
 
@@ -372,5 +374,291 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		public int HöchstWochenKapa(ArrayList aktarray) { throw new NotImplementedException(); }
 		public void InitKapazitätMonatauslastung(IRessourcenInterface ressourcenInterface, FenvitoDate tmpDate) { throw new NotImplementedException(); }
 		public DateTime Wochenbeginn(FenvitoDatePicker tmpDatepicker) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
+{
+	using PPS.Planung.Technologien;
+	public partial class AutoDispo
+	{
+		public static void UpdateDisposition(TechnologiePosition techPos, int faID, DateTime benötigtBis) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+}
+
+// Capacity planning (issue 17) calls these members of the orders and technologies (issues 15, 16).
+namespace PPS.Planung.Technologien
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using PPS.Enumerations;
+	using PPS.Planung.Arbeitsgänge;
+	using System.Collections;
+	using System.Data.Common;
+	using System.Data;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using Benutzerverwaltung;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using CallaTia;
+	using Fenvito.Customizing;
+	using Fenvito.Data;
+	using Fenvito.Globalization;
+	using LagerModul;
+	using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
+	using PPS.Fertigungsaufträge.Enum;
+	using PPS.Fertigungsaufträge.Lagerverwaltung;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
+	using PPS.Planung.Kapazitätsplanung.Einplanung;
+	using PPS.Planung.Kapazitätsplanung;
+	using PPS.Planung.Technologien.Kalkulation;
+	using PPS.Planung.Technologien;
+	using PPS.Planung;
+	using System.Collections.Generic;
+	using System.Collections;
+	using System.Data;
+	using System.Windows.Forms;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary.Logging;
+	using WindowsControlLibrary;
+	public partial class Fertigungsauftrag
+	{
+		public BelegZuordnungCollection BelegZuordnungCollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Editiermodus { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FertigungsauftragTyp Fertigungsauftragtyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Fertigungsauftrag GetUnterAuftrag(int TechPosMatZuoID) { throw new NotImplementedException(); }
+		public FertigungsauftragPosition HauptPosition { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit MengeGesamt { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string VolleNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using FiBuModul;
+	using GeschäftspartnerModul;
+	using LagerModul;
+	using PPS.Fertigungsaufträge.Enum;
+	using PPS.Planung.Arbeitsgänge;
+	using PPS.Planung.Technologien;
+	using PPS.Ressourcen.Pool;
+	using PPS.Ressourcen;
+	using ProjektModul;
+	using System.Collections;
+	using System.Data;
+	using System.Windows.Forms;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary.SpecialControls;
+	using WindowsControlLibrary;
+	public partial class FertigungsauftragPosition
+	{
+		public static int GetAGFAPID(int techPosID, int faidID) { throw new NotImplementedException(); }
+		public static string GetAGFAPNummer(int techPosID, int faidID) { throw new NotImplementedException(); }
+		public WindowsControlLibrary.WertEinheit Gutmenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int KomponentenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal MengeAGSoll { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.WertEinheit SollMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int TechPosID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public ArrayList UnterPositionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using LagerModul;
+	using PPS.Enumerations;
+	using System.Text;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using GeschäftspartnerModul;
+	using LieferantenModul;
+	using PPS.Data;
+	using PPS.Planung.Arbeitsgänge;
+	using StücklistenModul;
+	using System.Data;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using Fenvito.Globalization;
+	using PPS.Planung.Arbeitsgänge;
+	using System.Collections.Generic;
+	using System.Collections;
+	using System.Data;
+	using System.Diagnostics;
+	using System.Windows.Forms;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using Benutzerverwaltung;
+	using Fenvito.Customizing;
+	using Fenvito.Interfaces;
+	using NPlot.Windows;
+	using PPS.Planung.Arbeitsgänge;
+	using System.Collections;
+	using System.Linq;
+	using System.Text;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using System.Collections.Generic;
+	using System.Collections;
+	using System.Data.OleDb;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary.Logging;
+}
+
+namespace PPS.Planung.Technologien
+{
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	public partial class BelegZuordnungCollection
+	{
+	}
+}
+namespace PPS.Planung.Technologien
+{
+}
+
+namespace PPS.Planung.Technologien
+{
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	public partial class FertigungsauftragPosition
+	{
+		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string PositionsNummerText { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+}
+
+namespace PPS.Planung.Technologien
+{
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	public partial class Fertigungsauftrag
+	{
+		public void Save(bool reload, bool saveua, bool savePos) { throw new NotImplementedException(); }
+	}
+
+	public class FAStatiChanger
+	{
+		public static void Erstellt2Terminiert(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+		public static void Ausgesteuert2Terminiert(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+		public static void Terminiert2Erstellt(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+	}
+
+	public partial class BelegZuordnung
+	{
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	public partial class BelegZuordnungCollection
+	{
+		public System.Collections.IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+
+	public partial class BelegZuordnung
+	{
+		public WindowsControlLibrary.WertEinheit Menge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.WertEinheit ZusatzMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public long BelegNummer { get { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.FenvitoDate AngebotLieferFrist { get { throw new NotImplementedException(); } }
+		public string KundenBez { get { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
+{
+	using System.Collections.Generic;
+	// The manual control centre's assignment (issue 17): its files stay out until its drawing panel and dialogs join.
+	public partial class LEFzuordnung
+	{
+		public static List<LEFzuordnung> QuickSort(IList<LEFzuordnung> list, LEFsortierung sortierung) { throw new NotImplementedException(); }
+		public int LefMaschineID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public DateTime StartZeitUTC { get { throw new NotImplementedException(); } }
+		public DateTime EndeZeitUTC { get { throw new NotImplementedException(); } }
+		public int AnzahlMitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Bearbeitungstyp BearbTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int BruttoMinutenVonBis(DateTime utcVon, DateTime utcBis) { throw new NotImplementedException(); }
+		public int FapAgID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp FertigungsauftragTyp { get { throw new NotImplementedException(); } }
+		public bool IsEigenleistung { get { throw new NotImplementedException(); } }
+		public static IList<LEFzuordnung> LadeEinträgeMaschine(DateTime vonLokal, DateTime bisLokal, int lefMaschID, SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFfehlerArbeitsgang> meldungsListe, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.IFertigungsauftragGetter faGetter, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.LeitstandEFNutzereinstellungen nutzerEinstellungen) { throw new NotImplementedException(); }
+		public int NettoMinutenVonBis(DateTime utcVon, DateTime utcBis) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
+{
+	// The warnings of an operation (LEFfehlerliste.cs), out with the assignments.
+	public partial class LEFfehlerArbeitsgang
+	{
 	}
 }

@@ -8,11 +8,5 @@ namespace WindowsControlLibrary
 		{
 			return WE.GetWertEinheit(reader, spalte);
 		}
-
-		/// <summary>The column's number; 0 where it is empty.</summary>
-		public static decimal GetNullsafeDecimal(this IDataReaderEx reader, string spalte)
-		{
-			return reader.IsDBNull(spalte) ? 0m : reader.GetDecimal(spalte);
-		}
 	}
 }

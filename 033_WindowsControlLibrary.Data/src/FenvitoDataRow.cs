@@ -14,7 +14,7 @@ namespace WindowsControlLibrary.Data
 			this.row = row;
 		}
 
-		/// <summary>A row of this table (Table, Cursor and Delete work on it).</summary>
+		/// <summary>A row of this table (Table and Cursor work on it).</summary>
 		public FenvitoDataRow(DataRow row, FenvitoDataTable table)
 		{
 			this.row = row;
@@ -39,19 +39,6 @@ namespace WindowsControlLibrary.Data
 			get { return row.RowState == DataRowState.Added; }
 		}
 
-		/// <summary>The position of the column "object", which keeps the object built of the row.</summary>
-		public int ObjektIndex
-		{
-			get { return row.Table.Columns.IndexOf("object"); }
-		}
-
-		/// <summary>The column at this position; null where it is empty.</summary>
-		public override object this[int column]
-		{
-			get { return row[column] is DBNull ? null : row[column]; }
-			set { row[column] = value ?? DBNull.Value; }
-		}
-
 		public bool IsDBNull(string column)
 		{
 			return this[column] == null;
@@ -61,11 +48,6 @@ namespace WindowsControlLibrary.Data
 		{
 			object v = this[column];
 			return v == null ? (short)0 : Convert.ToInt16(v);
-		}
-
-		public DateTime GetDateTime(string column)
-		{
-			return Convert.ToDateTime(this[column]);
 		}
 
 		// The row read like a reader standing on it (for LoadFields and the value readers).
@@ -84,6 +66,25 @@ namespace WindowsControlLibrary.Data
 		public string GetNullsafeString(string name) { return GetString(name); }
 		string IDataReaderEx.GetNullsafeString(int i) { object v = this[i]; return v == null ? "" : Convert.ToString(v); }
 		decimal IDataReaderEx.GetDecimal(int i) { object v = this[i]; return v == null ? 0m : Convert.ToDecimal(v); }
+		decimal IDataReaderEx.GetNullsafeDecimal(string name) { object v = this[name]; return v == null ? 0m : Convert.ToDecimal(v); }
+
+		/// <summary>The position of the column "object", which keeps the object built of the row.</summary>
+		public int ObjektIndex
+		{
+			get { return row.Table.Columns.IndexOf("object"); }
+		}
+
+		/// <summary>The column at this position; null where it is empty.</summary>
+		public override object this[int column]
+		{
+			get { return row[column] is DBNull ? null : row[column]; }
+			set { row[column] = value ?? DBNull.Value; }
+		}
+
+		public DateTime GetDateTime(string column)
+		{
+			return Convert.ToDateTime(this[column]);
+		}
 
 		public object this[string column]
 		{

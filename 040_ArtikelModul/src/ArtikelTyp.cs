@@ -1,23 +1,22 @@
+using WindowsControlLibrary;
+
 namespace ArtikelModul
 {
-	/// <summary>Kind of an article (stored by its number): a production article is made by a technology.</summary>
-	public class ArtikelTyp
+	/// <summary>The kind of an article (basisartikel.eArtikelTyp).</summary>
+	public class ArtikelTyp : EnumWrapper
 	{
+		public static readonly ArtikelTyp Warenartikel = new ArtikelTyp(0, "Warenartikel");
 		public static readonly ArtikelTyp Produktionsartikel = new ArtikelTyp(1, "Produktionsartikel");
+		public static readonly ArtikelTyp Dienstleistung = new ArtikelTyp(2, "Dienstleistung");
+		public static readonly ArtikelTyp EinmalArtikel = new ArtikelTyp(3, "Einmalartikel");
 
-		private ArtikelTyp(int id, string bezeichnung)
+		private ArtikelTyp(int id, string bezeichnung) : base(id, bezeichnung)
 		{
-			ID = id;
-			Bezeichnung = bezeichnung;
 		}
 
-		public int ID { get; }
-
-		public string Bezeichnung { get; }
-
-		public override string ToString()
+		public static ArtikelTyp GetByID(int id)
 		{
-			return Bezeichnung;
+			return (ArtikelTyp)GetByID(typeof(ArtikelTyp), id);
 		}
 	}
 }

@@ -1,12 +1,12 @@
 namespace ArtikelModul
 {
-	/// <summary>Which purchase price of an article a calculation takes.</summary>
+	/// <summary>How the purchase price of an article is found (basisartikel.eEkpSchema).</summary>
 	public enum EkpSchema
 	{
 		EkpManuell,
 		ImmerLetzter,
 		ImmerDurchschnitt,
-		ImmerDurchschnittAllerEKP,
-		ImmerEkpHauptlieferant
+		ImmerEkpHauptlieferant,
+		ImmerDurchschnittAllerEKP
 	}
 }

@@ -14,9 +14,9 @@ namespace ArtikelModul
 		public static bool LagerEingerichtet(int variantenID, int lagerplatzID, LagerModul.LagerTyp typ)
 		{
 			return Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
-				"SELECT COUNT(*) FROM lagerplatz p JOIN LagerOrt o ON o.LagerOrtID=p.LagerOrtID WHERE p.LagerplatzID=@p AND p.ArtikelID=@v AND o.eLagerTyp=@t",
+				"SELECT COUNT(*) FROM lagerplatz p JOIN lagerbereich b ON b.LagerbereichID=p.LagerbereichID WHERE p.LagerplatzID=@p AND p.ArtikelID=@v AND b.eTyp=@t",
 				new WindowsControlLibrary.Parameter("p", lagerplatzID), new WindowsControlLibrary.Parameter("v", variantenID),
-				new WindowsControlLibrary.Parameter("t", (int)typ)) != "0";
+				new WindowsControlLibrary.Parameter("t", typ.ID)) != "0";
 		}
 }
 }

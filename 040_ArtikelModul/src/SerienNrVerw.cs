@@ -1,8 +1,10 @@
 namespace ArtikelModul
 {
-	/// <summary>Whether serial numbers are kept for an article (basisartikel.eSerienNrVerw).</summary>
+	/// <summary>Whether and where serial numbers are kept for an article (basisartikel.eSerienNrVerw).</summary>
 	public enum SerienNrVerw
 	{
-		Keine = 0
+		Keine = 0,
+		Verkauf,
+		LagerPlusVerkauf
 	}
 }

@@ -4,6 +4,11 @@ namespace BelegeModul
 	public enum PositionsTyp
 	{
 		Artikel = 0,
+		/// <summary>A free-text position (a catalogue article without variant in a bill of materials).</summary>
+		Freitext = 1,
+		Text = 2,
+		Überschrift = 3,
+		Stückliste = 4,
 		/// <summary>A line delivered on its own date (a call-off of a delivery schedule).</summary>
 		Lieferung = 5
 	}

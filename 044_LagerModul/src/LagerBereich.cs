@@ -3,48 +3,74 @@ using WindowsControlLibrary;
 
 namespace LagerModul
 {
-	/// <summary>A store (table LagerOrt) with its kind and the place goods go to by default.</summary>
+	/// <summary>A storage area of a location (table lagerbereich).</summary>
 	public class LagerBereich
 	{
-		private readonly int id;
+		private readonly User user;
+		private int id;
+		private int lagerOrtID;
+		private string bezeichnung = "";
+		private LagerTyp lagerTyp = LagerTyp.Normal;
+		private Lager lager;
 
-		public LagerBereich(int id)
+		public LagerBereich(User user, int id)
 		{
+			this.user = user;
 			this.id = id;
+			using (DataReaderEx rd = user.Datenbankverbindung.getResultReaderEx("SELECT * FROM lagerbereich WHERE LagerbereichID=@id", new Parameter("id", id)))
+			{
+				if (!rd.Read())
+					throw new FenvitoRecordNotFoundException();
+				lagerOrtID = rd.GetNullsafeInt("LagerOrtID");
+				bezeichnung = rd.GetString("aBez");
+				lagerTyp = LagerTyp.GetByID(rd.GetNullsafeInt("eTyp")) ?? LagerTyp.Normal;
+			}
 		}
 
-		public int ID
+		public int ID { get { return id; } }
+
+		public string Bezeichnung { get { return bezeichnung; } }
+
+		public LagerTyp LagerTyp { get { return lagerTyp; } }
+
+		/// <summary>The location the area belongs to.</summary>
+		public Lager Lager
 		{
-			get { return id; }
+			get
+			{
+				if (lager == null && lagerOrtID != 0)
+					lager = new Lager(user, lagerOrtID);
+				return lager;
+			}
 		}
-
-		/// <summary>The store's default place (its first place if none is set); a place is created for a store without one.</summary>
+	
+		/// <summary>The area's default place (its first place if none is set); a place is created for an area without one.</summary>
 		public LagerPlatz DefaultLagerPlatz
 		{
 			get
 			{
-				DB_Connection db = User.Current.Datenbankverbindung;
-				string platz = db.gettext("SELECT IFNULL(DefaultLagerplatzID, (SELECT MIN(LagerplatzID) FROM lagerplatz WHERE LagerOrtID=@id)) FROM LagerOrt WHERE LagerOrtID=@id", new Parameter("id", id));
+				DB_Connection db = user.Datenbankverbindung;
+				string platz = db.gettext("SELECT IFNULL(DefaultLagerplatzID, (SELECT MIN(LagerplatzID) FROM lagerplatz WHERE LagerbereichID=@id)) FROM lagerbereich WHERE LagerbereichID=@id", new Parameter("id", id));
 				int platzID;
 				if (!int.TryParse(platz, out platzID) || platzID == 0)
 				{
-					platzID = db.InsertValues_ID("lagerplatz", new Parameter("LagerOrtID", id));
-					db.UpdateValues("LagerOrt", "LagerOrtID=" + id, new Parameter("DefaultLagerplatzID", platzID));
+					platzID = db.InsertValues_ID("lagerplatz", new Parameter("LagerbereichID", id), new Parameter("LagerOrtID", DB_Connection.NullsafeInt(lagerOrtID)));
+					db.UpdateValues("lagerbereich", "LagerbereichID=" + id, new Parameter("DefaultLagerplatzID", platzID));
 				}
 				return new LagerPlatz(platzID);
 			}
 		}
 
-		/// <summary>The store of this kind (the standard one for Normal); it is created if there is none.</summary>
+		/// <summary>The area of this kind (the standard one for Normal); it is created if there is none.</summary>
 		internal static LagerBereich GetOderAnlegen(LagerTyp typ, bool standard)
 		{
 			DB_Connection db = User.Current.Datenbankverbindung;
-			string ort = db.gettext("SELECT MIN(LagerOrtID) FROM LagerOrt WHERE eLagerTyp=@t AND bStandard=@s",
-				new Parameter("t", (int)typ), new Parameter("s", standard));
-			int ortID;
-			if (!int.TryParse(ort, out ortID) || ortID == 0)
-				ortID = db.InsertValues_ID("LagerOrt", new Parameter("eLagerTyp", (int)typ), new Parameter("bStandard", standard));
-			return new LagerBereich(ortID);
+			string bereich = db.gettext("SELECT MIN(LagerbereichID) FROM lagerbereich WHERE eTyp=@t AND bStandard=@s",
+				new Parameter("t", typ.ID), new Parameter("s", standard));
+			int bereichID;
+			if (!int.TryParse(bereich, out bereichID) || bereichID == 0)
+				bereichID = db.InsertValues_ID("lagerbereich", new Parameter("eTyp", typ.ID), new Parameter("bStandard", standard), new Parameter("aBez", typ.Bezeichnung));
+			return new LagerBereich(User.Current, bereichID);
 		}
-	}
+}
 }

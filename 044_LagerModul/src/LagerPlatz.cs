@@ -3,17 +3,17 @@ using WindowsControlLibrary;
 
 namespace LagerModul
 {
-	/// <summary>A storage place (table lagerplatz) of a store (LagerBereich).</summary>
+	/// <summary>A storage place (table lagerplatz) of a storage area (LagerBereich).</summary>
 	public class LagerPlatz
 	{
 		private readonly int id;
-		private readonly int lagerOrtID;
+		private readonly int lagerBereichID;
 
 		public LagerPlatz(int id)
 		{
 			this.id = id;
-			string ort = User.Current.Datenbankverbindung.gettext("SELECT LagerOrtID FROM lagerplatz WHERE LagerplatzID=@id", new Parameter("id", id));
-			int.TryParse(ort, out lagerOrtID);
+			string bereich = User.Current.Datenbankverbindung.gettext("SELECT LagerbereichID FROM lagerplatz WHERE LagerplatzID=@id", new Parameter("id", id));
+			int.TryParse(bereich, out lagerBereichID);
 		}
 
 		public int ID
@@ -21,10 +21,10 @@ namespace LagerModul
 			get { return id; }
 		}
 
-		/// <summary>The store the place belongs to; null without one.</summary>
+		/// <summary>The area the place belongs to; null without one.</summary>
 		public LagerBereich LagerBereich
 		{
-			get { return lagerOrtID == 0 ? null : new LagerBereich(lagerOrtID); }
+			get { return lagerBereichID == 0 ? null : new LagerBereich(User.Current, lagerBereichID); }
 		}
 	}
 }

@@ -12,6 +12,7 @@ namespace LieferantenkatalogModul
 		private int lieferantID;
 		private int variantenID;
 		private DataRowLocker locker;
+		private Artikel neuerArtikel;
 
 		/// <summary>A new catalogue item; Save gives it its row.</summary>
 		public Lieferantenkatalog()
@@ -39,30 +40,21 @@ namespace LieferantenkatalogModul
 				FaktorEkZuVK = rd.GetDecimal("fpFaktorEkZuVK");
 				Preisvorschlagen = rd.GetBoolean("bPreisvorschlagen");
 				PreisPro = rd.GetDecimal("fpPreisPro");
+				Matchcode = rd.GetString("aMatchcode");
+				Lohnminuten = rd.GetDecimal("fpLohnminuten");
+				Herstellernummer = rd.GetString("aHerstellernummer");
+				if (DatensatzToolkit.IsValidID(rd.GetNullsafeInt("WaehrungID")))
+					Währung = WährungsModul.Währung.GetByID(rd.GetNullsafeInt("WaehrungID"));
 				Rabattgruppe = rd.GetDecimal("fpRabattgruppe");
-				Lieferzeit = WE.GetWertEinheit((IDataReaderEx)rd, "Lieferzeit");
+				MinBestellmenge = rd.GetDecimal("fpMinBestellmenge");
+				Bemerkungen = rd.GetString("aBemerkungen") ?? "";
+				EVP = rd.GetDecimal("fpEVP");
+				Lieferzeit = WertEinheit.GetWertEinheit(rd.GetDecimal("fpLieferzeit"), rd.GetNullsafeInt("LieferzeitEinheitID"));
 			}
 			locker = new DataRowLocker(User.Current, "lieferantenartikelstamm", "LieferantenArtikelstammID", id);
 		}
 
 		public int ID { get { return id; } }
-
-		public int LieferantenID { get { return lieferantID; } }
-
-		/// <summary>The quantity the price is for (1: per piece).</summary>
-		public decimal PreisPro { get; set; } = 1;
-
-		/// <summary>The discount (%) of the item's discount group.</summary>
-		public decimal Rabattgruppe { get; set; }
-
-		/// <summary>The supplier's delivery time; null/0: the article's own lead time counts.</summary>
-		public WertEinheit Lieferzeit { get; set; }
-
-		/// <summary>The purchase price (the catalogue price).</summary>
-		public decimal Einkaufspreis
-		{
-			get { return Preis; }
-		}
 
 		/// <summary>The catalogue items of the article variant (all suppliers).</summary>
 		public static Lieferantenkatalog[] KatalogartikelFürArtikelLaden(int variantenID)
@@ -105,6 +97,45 @@ namespace LieferantenkatalogModul
 
 		public string Einheit { get; set; }
 
+		/// <summary>The purchase price (the item's price) and the quantity it is for.</summary>
+		public decimal Einkaufspreis { get { return Preis; } set { Preis = value; } }
+		public decimal PreisPro { get; set; } = 1;
+
+		/// <summary>The variant and the supplier (kunden.KundenID) by key.</summary>
+		public int VariantenID { get { return variantenID; } set { variantenID = value; neuerArtikel = null; } }
+		public int LieferantenID { get { return lieferantID; } set { lieferantID = value; } }
+
+		public string Matchcode { get; set; } = "";
+
+		/// <summary>The name of the article the item stands for (its first description when it has none).</summary>
+		public string ArtikelBezeichnung
+		{
+			get { Artikel a = Artikel; return a != null ? a.Bezeichnung ?? "" : Bezeichnung1 ?? ""; }
+		}
+
+		/// <summary>The maker's number of the article.</summary>
+		public string Herstellernummer { get; set; } = "";
+
+		/// <summary>Labour minutes of one unit (bills of materials).</summary>
+		public decimal Lohnminuten { get; set; }
+
+		/// <summary>The currency of the prices (null: the tenant's).</summary>
+		public WährungsModul.Währung Währung { get; set; }
+
+		/// <summary>The supplier's discount (percent), the minimum order quantity and remarks.</summary>
+		public decimal Rabattgruppe { get; set; }
+		public decimal MinBestellmenge { get; set; }
+		public string Bemerkungen { get; set; } = "";
+
+		/// <summary>The item is in edit mode (QueryEditmode was granted and not left).</summary>
+		public bool Editiermodus { get; private set; }
+
+		/// <summary>The recommended retail price.</summary>
+		public decimal EVP { get; set; }
+
+		/// <summary>The supplier's lead time.</summary>
+		public WertEinheit Lieferzeit { get; set; } = new WertEinheit(0, null);
+
 		public decimal FaktorEkZuVK { get; set; }
 
 		public bool Preisvorschlagen { get; set; }
@@ -112,8 +143,8 @@ namespace LieferantenkatalogModul
 		/// <summary>The article variant the item stands for, or null.</summary>
 		public Artikel Artikel
 		{
-			get { return DatensatzToolkit.IsValidID(variantenID) ? Artikel.Load(variantenID) : null; }
-			set { variantenID = value == null ? 0 : value.ID; }
+			get { return neuerArtikel ?? (DatensatzToolkit.IsValidID(variantenID) ? Artikel.Load(variantenID) : null); }
+			set { variantenID = value == null ? 0 : value.ID; neuerArtikel = value != null && value.ID == 0 ? value : null; }
 		}
 
 		/// <summary>The supplier whose catalogue holds the item.</summary>
@@ -125,16 +156,26 @@ namespace LieferantenkatalogModul
 
 		public bool QueryEditmode()
 		{
-			return locker.QueryEditmode();
+			Editiermodus = locker == null || locker.QueryEditmode();
+			return Editiermodus;
 		}
 
 		public void LeaveEditmode()
 		{
-			locker.LeaveEditmode();
+			if (locker != null)
+				locker.LeaveEditmode();
+			Editiermodus = false;
 		}
 
+		/// <summary>An article not stored yet is stored first, so the item can name it.</summary>
 		public void Save()
 		{
+			if (neuerArtikel != null)
+			{
+				if (neuerArtikel.ID == 0 && neuerArtikel.BasisArtikel != null)
+					neuerArtikel.BasisArtikel.Save();
+				variantenID = neuerArtikel.ID;
+			}
 			if (id == 0)
 			{
 				id = User.Current.Datenbankverbindung.InsertValues_ID("lieferantenartikelstamm", new Parameter("LieferantID", lieferantID));
@@ -145,7 +186,11 @@ namespace LieferantenkatalogModul
 				new Parameter("aBezeichnung2", Bezeichnung2), new Parameter("aHersteller", Hersteller),
 				new Parameter("fpPreis", Preis), new Parameter("LieferantID", lieferantID),
 				new Parameter("VariantenID", variantenID), new Parameter("aEinheit", Einheit),
-				new Parameter("fpFaktorEkZuVK", FaktorEkZuVK), new Parameter("bPreisvorschlagen", Preisvorschlagen));
+				new Parameter("fpFaktorEkZuVK", FaktorEkZuVK), new Parameter("bPreisvorschlagen", Preisvorschlagen),
+				new Parameter("fpPreisPro", PreisPro), new Parameter("aMatchcode", Matchcode), new Parameter("fpLohnminuten", Lohnminuten), new Parameter("aHerstellernummer", Herstellernummer),
+				new Parameter("WaehrungID", Währung == null ? null : (object)Währung.ID), new Parameter("fpRabattgruppe", Rabattgruppe),
+				new Parameter("fpMinBestellmenge", MinBestellmenge), new Parameter("aBemerkungen", Bemerkungen), new Parameter("fpEVP", EVP), new Parameter("fpLieferzeit", Lieferzeit == null ? 0 : Lieferzeit.Wert),
+				new Parameter("LieferzeitEinheitID", Lieferzeit == null ? null : DB_Connection.NullsafeInt(Lieferzeit.AktEinheit != null ? Lieferzeit.AktEinheit.ID : Lieferzeit.EinheitID)));
 		}
 
 		public void Delete()

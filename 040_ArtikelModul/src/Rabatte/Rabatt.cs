@@ -1,72 +1,169 @@
-using System;
+using Benutzerverwaltung;
+using GeschäftspartnerModul;
 using LieferantenkatalogModul;
-using LieferantenModul;
 using WindowsControlLibrary;
 
 namespace ArtikelModul.Rabatte
 {
-	/// <summary>
-	/// A price agreement (row of table rabatte): its prices of the six price lists; as a purchase
-	/// price break of an article variant or of a technology position, from a supplier (optionally
-	/// through its catalogue article), with its kind, quantity and value.
-	/// </summary>
+	/// <summary>A price break or discount of an article in purchasing or sales (table rabatte).</summary>
 	public class Rabatt
 	{
-		private readonly RabattCollection collection;
+		private int id;
+		private readonly decimal[] preisliste = new decimal[6];
+		private Artikel artikel;
+		private Lieferantenkatalog katalogartikel;
+		private int katalogartikelID;
 
-		public Rabatt(RabattCollection collection)
+		/// <summary>A new discount of the collection; Save gives it its row.</summary>
+		public Rabatt(RabattCollection rabatte)
 		{
-			this.collection = collection;
+			rabatte.Hinzufügen(this);
+			RabattTyp = RabattTyp.RabattAbMenge;
+			WaWiBereich = rabatte.WaWiBereich;
+			Lieferzeit = new WertEinheit(0, null);
 		}
 
-		/// <summary>The agreed unit prices, one a price list (fpPL1 … fpPL6).</summary>
-		public decimal[] Preisliste { get; } = new decimal[6];
+		/// <summary>A stored discount of the collection, read from its row.</summary>
+		internal Rabatt(RabattCollection rabatte, IDataReaderEx rd)
+		{
+			rabatte.Hinzufügen(this);
+			id = rd.GetInt32("RabatteID");
+			VariantenID = rd.GetNullsafeInt("VariantenID");
+			LieferantID = rd.GetNullsafeInt("LieferantID");
+			katalogartikelID = rd.GetNullsafeInt("LieferantenartikelID");
+			RabattTyp = RabattTyp.GetByID(rd.GetInt32("eRabattTyp"));
+			WaWiBereich = (WaWiBereich)EnumWrapper.GetByID(typeof(WaWiBereich), rd.GetInt32("eWaWiBereich"));
+			Menge = rd.GetDecimal("fpAbMenge");
+			Wert = rd.GetDecimal("fpWert");
+			for (int i = 0; i < preisliste.Length; i++)
+				preisliste[i] = rd.GetDecimal("fpPL" + (i + 1));
+			DateVon = rd.IsDBNull("dateVon") ? null : rd.GetFenvitoDate("dateVon");
+			DateBis = rd.IsDBNull("dateBis") ? null : rd.GetFenvitoDate("dateBis");
+			Lieferzeit = WertEinheit.GetWertEinheit(rd.GetDecimal("lieferzeit"), rd.GetNullsafeInt("lieferzeitWE"));
+		}
 
-		public int ID { get; set; }
-		public int ArtikelID { get; set; }
-		public int TechPosID { get; set; }
-		public int LieferantID { get; set; }
-		public int lieferantenartikelID { get; set; }
-		public int KatalogartikelID { get; set; }
+		public int ID { get { return id; } }
+
 		public RabattTyp RabattTyp { get; set; }
-		/// <summary>The quantity the break starts at (kinds "ab Menge") or ends at.</summary>
-		public decimal Menge { get; set; }
-		/// <summary>The price, percentage or amount, as the kind says.</summary>
-		public decimal Wert { get; set; }
-		public WertEinheit Lieferzeit { get; set; }
-		public DateTime? GültigAb { get; set; }
-		public DateTime? GültigBis { get; set; }
-		/// <summary>The catalogue article's price unit (1 without one).</summary>
-		public decimal PreisPro { get; set; } = 1;
-		/// <summary>The catalogue article's factor purchase to sales unit (1 without one).</summary>
-		public decimal KatalogartikelFaktorEkZuVK { get; set; } = 1;
 
-		/// <summary>The break counts from its quantity on (else up to it).</summary>
+		public WaWiBereich WaWiBereich { get; set; }
+
+		/// <summary>The article variant the discount is for.</summary>
+		public Artikel Artikel
+		{
+			get { return artikel ?? (DatensatzToolkit.IsValidID(VariantenID) ? Artikel.Load(VariantenID) : null); }
+			set { artikel = value; VariantenID = value == null ? 0 : value.ID; }
+		}
+
+		/// <summary>The variant's key (0: none).</summary>
+		public int VariantenID { get; set; }
+
+		/// <summary>The supplier (purchasing) the discount is given by, or null.</summary>
+		public Geschäftspartner Lieferant
+		{
+			get { return DatensatzToolkit.IsValidID(LieferantID) ? Geschäftspartner.CreateGeschäftspartner(LieferantID) : null; }
+			set { LieferantID = value == null ? 0 : value.ID; }
+		}
+
+		/// <summary>The supplier's key (kunden.KundenID, 0: none).</summary>
+		public int LieferantID { get; set; }
+
+		/// <summary>The supplier's catalogue article the discount belongs to, or null.</summary>
+		public Lieferantenkatalog Katalogartikel
+		{
+			get { return katalogartikel ?? (DatensatzToolkit.IsValidID(katalogartikelID) ? new Lieferantenkatalog(katalogartikelID) : null); }
+			set { katalogartikel = value; katalogartikelID = value == null ? 0 : value.ID; }
+		}
+
+		/// <summary>The quantity from (or up to) which the discount holds.</summary>
+		public decimal Menge { get; set; }
+
+		/// <summary>The price or discount value.</summary>
+		public decimal Wert { get; set; }
+
+		/// <summary>The six prices of the price lists.</summary>
+		public decimal[] Preisliste { get { return preisliste; } }
+
+		/// <summary>The period the discount holds in (null: open).</summary>
+		public FenvitoDate DateVon { get; set; }
+		public FenvitoDate DateBis { get; set; }
+
+		/// <summary>The catalogue article's key (as the calculation names it; 0: none).</summary>
+		public int lieferantenartikelID { get { return katalogartikelID; } }
+		public int KatalogartikelID { get { return katalogartikelID; } }
+
+		/// <summary>The variant's key (as ArtikelID).</summary>
+		public int ArtikelID { get { return VariantenID; } }
+
+		/// <summary>The catalogue article's price unit and purchase-to-sales factor (1 without catalogue article).</summary>
+		public decimal PreisPro
+		{
+			get { Lieferantenkatalog k = Katalogartikel; return k == null || k.PreisPro == 0 ? 1 : k.PreisPro; }
+		}
+
+		public decimal KatalogartikelFaktorEkZuVK
+		{
+			get { Lieferantenkatalog k = Katalogartikel; return k == null || k.FaktorEkZuVK == 0 ? 1 : k.FaktorEkZuVK; }
+		}
+
+		/// <summary>The supplier's name ("" without supplier).</summary>
+		public string Lieferantenbezeichnung
+		{
+			get { Geschäftspartner l = Lieferant; return l == null ? "" : l.FirmBez1; }
+		}
+
+		/// <summary>The break holds from its quantity on (else up to it).</summary>
 		public bool RabattTypMengeAb
 		{
 			get { return RabattTyp == RabattTyp.FestpreisAbMenge || RabattTyp == RabattTyp.RabattAbMenge || RabattTyp == RabattTyp.NachlassFestAbMenge; }
 		}
 
-		public Lieferant Lieferant
-		{
-			get { return LieferantID > 0 ? Lieferant.GetLieferant(LieferantID) : null; }
-		}
-
-		public string Lieferantenbezeichnung
-		{
-			get { Lieferant l = Lieferant; return l == null ? "" : l.FirmBez1; }
-		}
-
-		public Lieferantenkatalog Katalogartikel
-		{
-			get { return KatalogartikelID > 0 ? new Lieferantenkatalog(KatalogartikelID) : null; }
-		}
-
 		/// <summary>Valid today (no dates: always).</summary>
 		public bool IsGültig()
 		{
-			DateTime heute = DateTime.Today;
-			return (GültigAb == null || GültigAb.Value.Date <= heute) && (GültigBis == null || GültigBis.Value.Date >= heute);
+			System.DateTime heute = System.DateTime.Today;
+			return (DateVon == null || DateVon.Date.Date <= heute) && (DateBis == null || DateBis.Date.Date >= heute);
+		}
+
+		public WertEinheit Lieferzeit { get; set; }
+
+		/// <summary>An article not stored yet is stored first, so the discount can name it.</summary>
+		public void Save()
+		{
+			DB_Connection db = User.Current.Datenbankverbindung;
+			if (artikel != null && artikel.ID == 0 && artikel.BasisArtikel != null)
+				artikel.BasisArtikel.Save();
+			if (artikel != null)
+				VariantenID = artikel.ID;
+			if (katalogartikel != null)
+				katalogartikelID = katalogartikel.ID;
+			Parameter[] werte = new Parameter[] {
+				new Parameter("VariantenID", DB_Connection.NullsafeInt(VariantenID)),
+				new Parameter("LieferantID", DB_Connection.NullsafeInt(LieferantID)),
+				new Parameter("LieferantenartikelID", DB_Connection.NullsafeInt(katalogartikelID)),
+				new Parameter("eRabattTyp", RabattTyp.ID), new Parameter("eWaWiBereich", WaWiBereich.ID),
+				new Parameter("fpAbMenge", Menge), new Parameter("fpWert", Wert),
+				new Parameter("fpPL1", preisliste[0]), new Parameter("fpPL2", preisliste[1]), new Parameter("fpPL3", preisliste[2]),
+				new Parameter("fpPL4", preisliste[3]), new Parameter("fpPL5", preisliste[4]), new Parameter("fpPL6", preisliste[5]),
+				new Parameter("dateVon", DateVon == null ? null : (object)DateVon.Date), new Parameter("dateBis", DateBis == null ? null : (object)DateBis.Date),
+				new Parameter("lieferzeit", Lieferzeit == null ? 0 : Lieferzeit.Wert),
+				new Parameter("lieferzeitWE", Lieferzeit == null ? null : DB_Connection.NullsafeInt(Lieferzeit.AktEinheit != null ? Lieferzeit.AktEinheit.ID : Lieferzeit.EinheitID)) };
+			if (id == 0)
+				id = db.InsertValues_ID("rabatte", werte);
+			else
+				db.UpdateValues("rabatte", "RabatteID=" + id, werte);
+		}
+
+		/// <summary>Saves the discount without asking about other discounts of the same quantity.</summary>
+		public void SaveNoMultiWarning()
+		{
+			Save();
+		}
+
+		/// <summary>Saves the discount as the import does: without questions.</summary>
+		public void ImportSave()
+		{
+			Save();
 		}
 	}
 }

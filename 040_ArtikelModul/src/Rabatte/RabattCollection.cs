@@ -1,18 +1,44 @@
 using System;
-using System.Collections;
+using System.Collections.Generic;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 
 namespace ArtikelModul.Rabatte
 {
-	/// <summary>The price agreements (table rabatte) that apply to a case: of a document line, an article, a catalogue article or a technology position.</summary>
+	/// <summary>The price agreements, price breaks and discounts (table rabatte) that apply to a case, one Rabatt a row.</summary>
 	public class RabattCollection
 	{
-		private readonly ArrayList liste = new ArrayList();
+		private readonly List<Rabatt> rabatte = new List<Rabatt>();
+
+		public RabattCollection()
+		{
+		}
+
+		/// <summary>Purchasing or sales: the area new discounts of the collection start in.</summary>
+		internal WaWiBereich WaWiBereich = WaWiBereich.Verkauf;
+
+		/// <summary>Takes a new discount into the collection (its constructor calls this).</summary>
+		internal void Hinzufügen(Rabatt rabatt)
+		{
+			rabatte.Add(rabatt);
+		}
 
 		public Rabatt[] Rabatte
 		{
-			get { return (Rabatt[])liste.ToArray(typeof(Rabatt)); }
+			get { return rabatte.ToArray(); }
+		}
+
+		/// <summary>The purchase price breaks of a supplier's catalogue article, read at once.</summary>
+		public static RabattCollection EinkaufKatalogartikelStaffelpreiseQuickLoad(LieferantenkatalogModul.Lieferantenkatalog katalogartikel)
+		{
+			RabattCollection c = new RabattCollection();
+			c.WaWiBereich = WaWiBereich.Einkauf;
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM rabatte WHERE LieferantenartikelID=@k AND eWaWiBereich=@b ORDER BY fpAbMenge",
+				new Parameter("k", katalogartikel.ID), new Parameter("b", WaWiBereich.Einkauf.ID)))
+				while (rd.Read())
+					new Rabatt(c, rd);
+			return c;
 		}
 
 		/// <summary>
@@ -31,131 +57,115 @@ namespace ArtikelModul.Rabatte
 				new Parameter("k", gp == null ? 0 : gp.ID), new Parameter("m", menge), new Parameter("d", datum.Date)))
 				while (rd.Read())
 				{
+					// The constructor takes the agreement into the collection.
 					Rabatt r = new Rabatt(c);
 					for (int i = 0; i < 6; i++)
 						r.Preisliste[i] = rd.GetDecimal("fpPL" + (i + 1));
-					c.liste.Add(r);
 				}
 			return c;
 		}
 
-		private static RabattCollection Laden(string bedingung, params Parameter[] param)
+		/// <summary>The purchase prices of the variant whose from-quantity is reached by menge, of every supplier.</summary>
+		public static RabattCollection EinkaufArtikelStaffelpreise(Artikel artikel, decimal menge, bool nurHauptlieferant)
 		{
-			RabattCollection rc = new RabattCollection();
-			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT * FROM rabatte WHERE eWaWiBereich = " + WaWiBereich.Einkauf.ID + " AND " + bedingung + " ORDER BY fpAbMenge", param))
-			{
+			return EinkaufArtikelStaffelpreise(artikel, menge, nurHauptlieferant, 0);
+		}
+
+		/// <summary>The same of one supplier (0: every supplier).</summary>
+		public static RabattCollection EinkaufArtikelStaffelpreise(Artikel artikel, decimal menge, bool nurHauptlieferant, int lieferantID)
+		{
+			RabattCollection c = new RabattCollection();
+			string sql = "SELECT * FROM rabatte WHERE variantenID=@v AND eWaWiBereich=@b AND IFNULL(fpAbMenge,0)<=@m";
+			if (lieferantID != 0)
+				sql += " AND LieferantID=@l";
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(sql + " ORDER BY fpAbMenge",
+				new Parameter("v", artikel.VariantenID), new Parameter("b", WaWiBereich.Einkauf.ID), new Parameter("m", menge), new Parameter("l", lieferantID)))
 				while (rd.Read())
-				{
-					Rabatt r = new Rabatt(rc);
-					r.ID = rd.GetInt32("RabatteID");
-					r.ArtikelID = rd.GetNullsafeInt("VariantenID");
-					r.TechPosID = rd.GetNullsafeInt("TechPosID");
-					r.LieferantID = rd.GetNullsafeInt("KundenID");
-					r.lieferantenartikelID = rd.GetNullsafeInt("LieferantenartikelID");
-					r.KatalogartikelID = rd.GetNullsafeInt("KatalogartikelID");
-					r.RabattTyp = (RabattTyp)rd.GetInt32("eRabattTyp");
-					r.Menge = rd.IsDBNull("fpAbMenge") ? 0 : rd.GetDecimal("fpAbMenge");
-					r.Wert = rd.GetDecimal("fpWert");
-					r.PreisPro = rd.GetDecimal("fpPreisPro");
-					r.KatalogartikelFaktorEkZuVK = rd.GetDecimal("fpFaktorEkZuVK");
-					r.Lieferzeit = WE.GetWertEinheit(rd, "Lieferzeit");
-					r.GültigAb = rd.IsDBNull("dateVon") ? (DateTime?)null : rd.GetDateTime("dateVon");
-					r.GültigBis = rd.IsDBNull("dateBis") ? (DateTime?)null : rd.GetDateTime("dateBis");
-					for (int i = 0; i < 6; i++)
-						r.Preisliste[i] = rd.GetDecimal("fpPL" + (i + 1));
-					rc.liste.Add(r);
-				}
-			}
-			return rc;
+					new Rabatt(c, rd);
+			return c;
 		}
-
-		/// <summary>Keeps the breaks that hold for the quantity (0: all).</summary>
-		private RabattCollection FürMenge(decimal menge)
+	
+		/// <summary>The purchase breaks of the rows this condition selects, lowest quantity first.</summary>
+		private static RabattCollection EinkaufLaden(string bedingung, params Parameter[] param)
 		{
-			if (menge == 0)
-				return this;
-			RabattCollection rc = new RabattCollection();
-			foreach (Rabatt r in liste)
-				if (r.RabattTypMengeAb ? r.Menge <= menge : r.Menge >= menge)
-					rc.liste.Add(r);
-			return rc;
+			RabattCollection c = new RabattCollection();
+			c.WaWiBereich = WaWiBereich.Einkauf;
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM rabatte WHERE eWaWiBereich=" + WaWiBereich.Einkauf.ID + " AND " + bedingung + " ORDER BY fpAbMenge", param))
+				while (rd.Read())
+					new Rabatt(c, rd);
+			return c;
 		}
 
-		/// <summary>The purchase breaks of the article (not those of a technology position).</summary>
+		/// <summary>The purchase breaks of the variant (not those of a technology position).</summary>
 		public static RabattCollection EinkaufArtikelStaffelpreise(Artikel artikel)
 		{
-			return Laden("VariantenID = @v AND IFNULL(TechPosID, 0) = 0", new Parameter("v", artikel == null ? 0 : artikel.ID));
+			return EinkaufLaden("variantenID=@v AND IFNULL(techPosID,0)=0", new Parameter("v", artikel == null ? 0 : artikel.VariantenID));
 		}
 
-		public static RabattCollection EinkaufArtikelStaffelpreise(Artikel artikel, decimal menge, bool nurGültige)
-		{
-			return EinkaufArtikelStaffelpreise(artikel).FürMenge(menge);
-		}
-
-		/// <summary>The outsourcing price breaks of a technology position for the quantity.</summary>
+		/// <summary>The outsourcing price breaks of a technology position whose from-quantity is reached by menge (0: all).</summary>
 		public static RabattCollection EinkaufArtikelStaffelpreise(int techPosID, decimal menge)
 		{
-			return TechnologiePositionStaffelpreise(techPosID).FürMenge(menge);
+			return EinkaufArtikelStaffelpreise(techPosID, menge, false, 0);
 		}
 
-		/// <summary>As (techPosID, menge), only of this supplier (0: of all).</summary>
-		public static RabattCollection EinkaufArtikelStaffelpreise(int techPosID, decimal menge, bool nurGültige, int lieferantenID)
+		/// <summary>The same of one supplier (0: every supplier).</summary>
+		public static RabattCollection EinkaufArtikelStaffelpreise(int techPosID, decimal menge, bool nurHauptlieferant, int lieferantID)
 		{
-			if (lieferantenID == 0)
-				return EinkaufArtikelStaffelpreise(techPosID, menge);
-			return Laden("TechPosID = @t AND KundenID = @l", new Parameter("t", techPosID), new Parameter("l", lieferantenID)).FürMenge(menge);
+			return EinkaufLaden("techPosID=@t AND (@m=0 OR IFNULL(fpAbMenge,0)<=@m) AND (@l=0 OR LieferantID=@l)",
+				new Parameter("t", techPosID), new Parameter("m", menge), new Parameter("l", lieferantID));
 		}
 
-		/// <summary>The purchase breaks of the article that name a supplier.</summary>
+		/// <summary>The purchase breaks of the variant that name a supplier.</summary>
 		public static RabattCollection EinkaufArtikelMitLieferantenStaffelpreise(Artikel artikel)
 		{
-			return Laden("VariantenID = @v AND IFNULL(TechPosID, 0) = 0 AND IFNULL(KundenID, 0) > 0", new Parameter("v", artikel.ID));
+			return EinkaufLaden("variantenID=@v AND IFNULL(techPosID,0)=0 AND IFNULL(LieferantID,0)>0", new Parameter("v", artikel.VariantenID));
 		}
 
-		/// <summary>The purchase breaks of the article that come from supplier catalogue articles.</summary>
+		/// <summary>The purchase breaks of the variant that come from supplier catalogue articles.</summary>
 		public static RabattCollection EinkaufKatalogartikelStaffelpreise(Artikel artikel, bool nurGültige)
 		{
-			return Laden("VariantenID = @v AND IFNULL(KatalogartikelID, 0) > 0", new Parameter("v", artikel.ID));
+			return EinkaufLaden("variantenID=@v AND IFNULL(LieferantenartikelID,0)>0", new Parameter("v", artikel.VariantenID));
 		}
 
 		/// <summary>The purchase breaks of the catalogue article.</summary>
 		public static RabattCollection EinkaufKatalogartikelStaffelpreise(LieferantenkatalogModul.Lieferantenkatalog katalogartikel, bool nurGültige)
 		{
-			return Laden("KatalogartikelID = @k", new Parameter("k", katalogartikel.ID));
+			return EinkaufKatalogartikelStaffelpreiseQuickLoad(katalogartikel);
 		}
 
-		/// <summary>The purchase breaks of one catalogue article of the article, for the quantity.</summary>
+		/// <summary>The purchase breaks of one catalogue article of the variant whose from-quantity is reached by menge (0: all).</summary>
 		public static RabattCollection EinkaufArtikelStaffelpreiseByKatalogartikel(Artikel artikel, decimal menge, bool nurGültige, int katalogartikelID)
 		{
-			return Laden("VariantenID = @v AND KatalogartikelID = @k", new Parameter("v", artikel.ID), new Parameter("k", katalogartikelID)).FürMenge(menge);
+			return EinkaufLaden("variantenID=@v AND LieferantenartikelID=@k AND (@m=0 OR IFNULL(fpAbMenge,0)<=@m)",
+				new Parameter("v", artikel.VariantenID), new Parameter("k", katalogartikelID), new Parameter("m", menge));
 		}
 
-		/// <summary>The break with this ID of the article.</summary>
+		/// <summary>The break with this ID (of the article).</summary>
 		public static RabattCollection EinkaufArtikelAnhandVonRabattID(Artikel artikel, int rabattID)
 		{
-			return Laden("RabatteID = @r", new Parameter("r", rabattID));
+			return EinkaufLaden("RabatteID=@r", new Parameter("r", rabattID));
 		}
 
 		/// <summary>The break with this ID of the technology position.</summary>
 		public static RabattCollection EinkaufArtikelAnhandVonRabattID(int rabattID, int techPosID)
 		{
-			return Laden("RabatteID = @r AND TechPosID = @t", new Parameter("r", rabattID), new Parameter("t", techPosID));
+			return EinkaufLaden("RabatteID=@r AND techPosID=@t", new Parameter("r", rabattID), new Parameter("t", techPosID));
 		}
 
 		/// <summary>The outsourcing price breaks of a technology position.</summary>
 		public static RabattCollection TechnologiePositionStaffelpreise(int techPosID)
 		{
-			return Laden("TechPosID = @t", new Parameter("t", techPosID));
+			return EinkaufLaden("techPosID=@t", new Parameter("t", techPosID));
 		}
 
 		/// <summary>Copies the breaks of one technology position to another.</summary>
 		public static void TechnologiePositionsRabatteKopieren(int alteTechPosID, int neueTechPosID)
 		{
 			User.Current.Datenbankverbindung.nonquery(
-				"INSERT INTO rabatte (VariantenID, TechPosID, KundenID, LieferantenartikelID, KatalogartikelID, eRabattTyp, fpAbMenge, fpWert, fpPreisPro, fpFaktorEkZuVK, Lieferzeit, LieferzeitWE, dateVon, dateBis, eWaWiBereich, fpPL1, fpPL2, fpPL3, fpPL4, fpPL5, fpPL6) " +
-				"SELECT VariantenID, @neu, KundenID, LieferantenartikelID, KatalogartikelID, eRabattTyp, fpAbMenge, fpWert, fpPreisPro, fpFaktorEkZuVK, Lieferzeit, LieferzeitWE, dateVon, dateBis, eWaWiBereich, fpPL1, fpPL2, fpPL3, fpPL4, fpPL5, fpPL6 FROM rabatte WHERE TechPosID = @alt",
+				"INSERT INTO rabatte (VariantenID, techPosID, LieferantID, LieferantenartikelID, eRabattTyp, fpAbMenge, fpWert, lieferzeit, lieferzeitWE, dateVon, dateBis, eWaWiBereich, fpPL1, fpPL2, fpPL3, fpPL4, fpPL5, fpPL6) " +
+				"SELECT VariantenID, @neu, LieferantID, LieferantenartikelID, eRabattTyp, fpAbMenge, fpWert, lieferzeit, lieferzeitWE, dateVon, dateBis, eWaWiBereich, fpPL1, fpPL2, fpPL3, fpPL4, fpPL5, fpPL6 FROM rabatte WHERE techPosID = @alt",
 				new Parameter("neu", neueTechPosID), new Parameter("alt", alteTechPosID));
 		}
-	}
+}
 }

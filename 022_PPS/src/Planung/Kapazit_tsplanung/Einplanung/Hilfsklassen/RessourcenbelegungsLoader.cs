@@ -6,6 +6,7 @@ using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	public class RessourcenbelegungsLoader
 	{
 		/// <summary>
@@ -33,7 +34,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
 		public static void SetRessourcenbelegungenFromAngebot2Auftrag(Fertigungsauftrag fa)
 		{
 			string cmd =	"UPDATE ressourcenbelegung SET eFertigungsauftragtyp = " + 
-																			(int)FertigungsauftragTyp.Produktion  +
+																			(int)PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp.Produktion  +
 																			" WHERE feauid = " + fa.ID;
 
 			// Any database error is replaced by a translated message; the original exception is

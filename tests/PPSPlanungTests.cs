@@ -263,7 +263,7 @@ namespace Fenvito.Tests
 		{
 			Technologie t = NeueTechnologie(nummer, 1, 10);
 			Kalkulation kalk = new Kalkulation(t, true);
-			Einheit minute = Einheiten.GetEinheitByID(12);
+			Einheit minute = Minute();
 			KalkAGGrundlagen ag = new KalkAGGrundlagen(kalk);
 			ag.TechnologiePositionID = t.Positioncollection[0].PosID;
 			ag.KalkulationID = kalk.ID;
@@ -286,6 +286,13 @@ namespace Fenvito.Tests
 			return new Kalkulation(kalk.ID);
 		}
 
+		/// <summary>A minute unit of these tests' own (row 912, a time unit): other tests change or drop the seed's row 12.</summary>
+		private static Einheit Minute()
+		{
+			User.Current.Datenbankverbindung.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (912, 'min', 'Minute', 2)");
+			return Einheiten.GetEinheitByID(912);
+		}
+
 		/// <summary>A saved technology with this number, lot size (pieces) and positions with these numbers.</summary>
 		private static Technologie NeueTechnologie(string nummer, decimal losgröße, params int[] positionen)
 		{
@@ -303,7 +310,7 @@ namespace Fenvito.Tests
 				ag.Nummer = nummer + "/" + nr;
 				ag.Bezeichnung = namen[i % namen.Length];
 				ag.CanEigen = true;
-				ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, Einheiten.GetEinheitByID(12));
+				ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, Minute());
 				ag.Eigenleistung.Modified = true;
 				ag.Save(true);
 				TechnologiePosition pos = new TechnologiePosition(t.Positioncollection, t);

@@ -163,6 +163,40 @@ namespace Fenvito.Tests
 			Assert.Equal("2", db.gettext("SELECT COUNT(*) FROM laufendenummern WHERE aBez='Geändert'"));
 		}
 
+		/// <summary>
+		/// The start after the login: the missing report runtime is reported ("Nein" goes on), the
+		/// demo notice is shown, then the licence is refused with its message and the main window
+		/// is not run.
+		/// </summary>
+		[Fact]
+		public void StartEndetAnDerLizenzprüfung()
+		{
+			User u = Datenbank.User;
+			List<string> fenster = new List<string>();
+			List<Form> beantwortet = new List<Form>();
+			Form main = FenvitoBaseForm.MainWindow;
+			try
+			{
+				using (MainWindow mw = new MainWindow())
+				{
+					bool läuft = true;
+					MitAntwort(f => (f is DemoInfoForm || f.GetType().FullName.Contains("MessageBox")) && !beantwortet.Contains(f), f =>
+						{
+							beantwortet.Add(f);
+							fenster.Add(f.Text.Trim());
+							f.DialogResult = f.Text.Contains("Fehlerhafte Installation") ? DialogResult.No : DialogResult.OK;
+						},
+						() => läuft = mw.MainWindow_Init(u));
+					Assert.False(läuft);
+				}
+			}
+			finally
+			{
+				FenvitoBaseForm.MainWindow = main;
+			}
+			Assert.Equal(new[] { "Fehlerhafte Installation", "FENVITO Avenue DEMO", "Lizenzfehler" }, fenster.ToArray());
+		}
+
 		[Fact]
 		public void BeendenGibtGesperrteDokumenteFrei()
 		{

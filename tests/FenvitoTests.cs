@@ -63,10 +63,9 @@ namespace Fenvito.Tests
 				yield return f;
 		}
 
-		[Fact]
-		public void AnmeldungMitRichtigemKennwortMerktMandantUndBenutzer()
+		/// <summary>The login window on the tenant "Test", with the given password entered and OK pressed.</summary>
+		private static Startseite Anmelden(string kennwort)
 		{
-			User u = Datenbank.User;
 			Datenbank.Sql("DELETE FROM mandant WHERE aName='Test';"
 				+ "INSERT INTO mandant (aName,aDbName,aHostname_IP,Port,eInterface) VALUES ('Test','" + Datenbank.Tenant + "','" + Datenbank.Server + "'," + Datenbank.Port + ",'MySQL_Direct')", "mandanten");
 			using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(Key + "Mandant"))
@@ -75,12 +74,19 @@ namespace Fenvito.Tests
 				rk.SetValue("Aktiv", "0");
 			typeof(Startseite).GetField("user", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 
-			using (Startseite start = new Startseite(false))
-			{
-				((TextBox)Feld(start, "tbUser")).Text = Datenbank.Login;
-				((TextBox)Feld(start, "tbPw")).Text = Datenbank.Password;
-				Aufruf(start, "buOK_Click", null, EventArgs.Empty);
+			Startseite start = new Startseite(false);
+			((TextBox)Feld(start, "tbUser")).Text = Datenbank.Login;
+			((TextBox)Feld(start, "tbPw")).Text = kennwort;
+			Aufruf(start, "buOK_Click", null, EventArgs.Empty);
+			return start;
+		}
 
+		[Fact]
+		public void AnmeldungMitRichtigemKennwortMerktMandantUndBenutzer()
+		{
+			User u = Datenbank.User;
+			using (Startseite start = Anmelden(Datenbank.Password))
+			{
 				Assert.Equal(DialogResult.OK, start.DialogResult);
 				Assert.Equal(Datenbank.Login, start.User.Username);
 			}
@@ -96,9 +102,29 @@ namespace Fenvito.Tests
 		public void AnmeldungMitFalschemKennwortWirdAbgewiesen()
 		{
 			User u = Datenbank.User;
-			User angemeldet = User.Current;
-			Assert.ThrowsAny<Exception>(() => new User(Datenbank.Tenant, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, "falsch"));
-			Assert.Same(angemeldet, User.Current);
+			// As at the program's start nobody is logged in (the login closes the connection of a
+			// user it finds after a failure).
+			FieldInfo current = typeof(User).GetField("current", BindingFlags.NonPublic | BindingFlags.Static);
+			current.SetValue(null, null);
+			try
+			{
+				// The login's error is answered "Wiederholen": back to the login, nobody logged in.
+				string fehler = null;
+				Startseite start = null;
+				MitAntwort(f => f.GetType().FullName.Contains("MessageBox") && fehler == null, f => { fehler = f.Text.Trim(); f.DialogResult = DialogResult.Retry; },
+					() => start = Anmelden("falsch"));
+				using (start)
+				{
+					Assert.Equal("Fehler bei der Anmeldung", fehler);
+					Assert.NotEqual(DialogResult.OK, start.DialogResult);
+					Assert.Null(start.User);
+				}
+				Assert.Null(User.Current);
+			}
+			finally
+			{
+				current.SetValue(null, u);
+			}
 		}
 
 		[Fact]

@@ -19,6 +19,13 @@ namespace ArtikelModul
 		private decimal ekMenge;
 		private string ekEinheit = "";
 		private decimal faktorEkZuVK;
+		private string vkEinheit = "";
+		private int kurzBeschrID;
+		private MehrsprachenText kurzBeschreibung;
+		private KategorienListe kategorienListe;
+
+		/// <summary>Set while the ASCII import builds and saves an article.</summary>
+		public static bool ASCII_IMPORT;
 
 		public BasisArtikel(User user)
 		{
@@ -44,30 +51,93 @@ namespace ArtikelModul
 				faktorEkZuVK = rd.GetDecimal("fpFaktorEKzuVK");
 				if (!rd.IsDBNull("dateErstellt"))
 					erstellungsDatum = rd.GetDateTime("dateErstellt");
-				Version = rd.GetString("aVersion");
-				Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
-				VKEinheit = rd.GetString("aVKEinheit");
+				vkEinheit = rd.GetString("aVKEinheit");
+				kurzBeschrID = rd.GetNullsafeInt("kurzbeschrid");
+				ArtikelTyp = ArtikelTyp.GetByID(rd.GetInt32("eArtikelTyp"));
+				ErlöskontoID = rd.GetNullsafeInt("ErloeskontoID");
+				KostenkontoID = rd.GetNullsafeInt("KostenkontoID");
+				SteuerschlüsselEKID = rd.GetNullsafeInt("SteuerschluesselEKID");
+				SteuerschlüsselVKID = rd.GetNullsafeInt("SteuerschluesselVKID");
 				SerienNrVerw = (SerienNrVerw)rd.GetInt32("eSerienNrVerw");
 				ChargenNrVerw = (ChargenNrVerw)rd.GetInt32("eChargenNrVerw");
 				ZeichnungsNrVerw = (ZeichnungsNrVerw)rd.GetInt32("eZeichnungsNrVerw");
-				kurzBeschrID = rd.GetInt32("kurzbeschrid");
+				ArtikelSperre = rd.GetBoolean("bArtikelSperre");
+				Bestandführung = rd.GetBoolean("bBestandfuehrung");
+				MLFührung = rd.GetBoolean("bMLFuehrung");
+				Provision = rd.GetBoolean("bProvision");
+				PositionsRabatt = rd.GetBoolean("bPositionsRabatt");
+				Skonto = rd.GetBoolean("bSkonto");
+				Negativbestandwarnung = rd.GetBoolean("bNegativbestandwarnung");
+				NegativbestandZulassen = rd.GetBoolean("bNegativbestandZulassen");
+				EkpSchema = (EkpSchema)rd.GetInt32("eEkpSchema");
+				if (DatensatzToolkit.IsValidID(rd.GetNullsafeInt("PPSEinheitID")))
+					PPSEinheit = Einheiten.GetEinheitByID(rd.GetNullsafeInt("PPSEinheitID"));
+				FaktorVkZuPPS = rd.GetDecimal("fpFaktorVkZuPPS");
+				Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
+				Version = rd.GetString("aVersion");
+				VersionVon = rd.IsDBNull("dateVersionVon") ? null : rd.GetFenvitoDate("dateVersionVon");
+				Lohnminuten = rd.GetDecimal("fpLohnminuten");
 			}
 			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM varianten WHERE BasisArtikelID=@id ORDER BY VariantenID LIMIT 1", new Parameter("id", id)))
 				defaultVariante = rd.Read() ? new Artikel(this, rd) : new Artikel(this);
 		}
 
-		/// <summary>The unit the article is sold in.</summary>
-		public string VKEinheit { get; set; } = "";
+		/// <summary>The quantity bought at once.</summary>
+		public decimal EKMenge { get { return ekMenge; } set { ekMenge = value; } }
+
+		/// <summary>The unit it is bought in.</summary>
+		public string EKEinheit { get { return ekEinheit; } set { ekEinheit = value ?? ""; } }
+
+		/// <summary>The unit it is sold in.</summary>
+		public string VKEinheit { get { return vkEinheit; } set { vkEinheit = value ?? ""; } }
+
+		public ArtikelTyp ArtikelTyp { get; set; } = ArtikelTyp.Warenartikel;
+
+		/// <summary>The revenue and expense accounts (sachkonto) and the purchase and sales tax keys (0: none).</summary>
+		public int ErlöskontoID { get; set; }
+		public int KostenkontoID { get; set; }
+		public int SteuerschlüsselEKID { get; set; }
+		public int SteuerschlüsselVKID { get; set; }
 
 		/// <summary>Whether serial numbers, batch numbers and drawing numbers are kept for the article.</summary>
 		public SerienNrVerw SerienNrVerw { get; set; }
 		public ChargenNrVerw ChargenNrVerw { get; set; }
 		public ZeichnungsNrVerw ZeichnungsNrVerw { get; set; }
 
-		private int kurzBeschrID;
-		private MehrsprachenText kurzBeschreibung;
+		/// <summary>While true, the variants keep the purchase price read with them (they always do: EKP is read at load).</summary>
+		public bool CacheEKP { get; set; }
 
-		/// <summary>The short description in its languages (kurzbeschrid; a new article gets an empty one).</summary>
+		/// <summary>The article may not be sold or bought.</summary>
+		public bool ArtikelSperre { get; set; }
+
+		/// <summary>Stock is kept, and kept per storage place (ML).</summary>
+		public bool Bestandführung { get; set; }
+		public bool MLFührung { get; set; }
+
+		/// <summary>Commission is paid on it, position discounts and cash discount may be given.</summary>
+		public bool Provision { get; set; }
+		public bool PositionsRabatt { get; set; }
+		public bool Skonto { get; set; }
+
+		/// <summary>Warn on, or allow, stock below zero.</summary>
+		public bool Negativbestandwarnung { get; set; }
+		public bool NegativbestandZulassen { get; set; }
+
+		public EkpSchema EkpSchema { get; set; }
+
+		/// <summary>The drawing of the article: number, version and the date it holds from.</summary>
+		public string Zeichnungsnummer { get; set; } = "";
+		public string Version { get; set; } = "";
+		public FenvitoDate VersionVon { get; set; }
+
+		/// <summary>Labour minutes of one unit.</summary>
+		public decimal Lohnminuten { get; set; }
+
+		/// <summary>The maker and the main supplier (kunden.KundenID, 0: none).</summary>
+		public int HerstellerID { get { return herstellerID; } set { herstellerID = value; } }
+		public int LieferantID { get { return lieferantID; } set { lieferantID = value; } }
+
+		/// <summary>The short description in the tenant's languages (basisartikel.kurzbeschrid).</summary>
 		public MehrsprachenText KurzBeschreibung
 		{
 			get
@@ -78,18 +148,16 @@ namespace ArtikelModul
 			}
 		}
 
-		/// <summary>The article's version and drawing number.</summary>
-		public string Version { get; set; } = "";
-		public string Zeichnungsnummer { get; set; } = "";
-
-		/// <summary>While true, the variants keep the purchase price read with them (they always do: EKP is read at load).</summary>
-		public bool CacheEKP { get; set; }
-
-		/// <summary>The quantity bought at once.</summary>
-		public decimal EKMenge { get { return ekMenge; } }
-
-		/// <summary>The unit it is bought in.</summary>
-		public string EKEinheit { get { return ekEinheit; } set { ekEinheit = value ?? ""; } }
+		/// <summary>The goods categories of the article (ArtikelKategorienZuordnung).</summary>
+		public KategorienListe KategorienListe
+		{
+			get
+			{
+				if (kategorienListe == null)
+					kategorienListe = new KategorienListe("ArtikelKategorienZuordnung", "BasisArtikelID", id);
+				return kategorienListe;
+			}
+		}
 
 		/// <summary>Sales units per purchase unit.</summary>
 		public decimal FaktorEkZuVK { get { return faktorEkZuVK; } }
@@ -109,6 +177,12 @@ namespace ArtikelModul
 
 		/// <summary>Sales units per production unit (1 while the article has no PPS unit).</summary>
 		public decimal FaktorVkZuPPS { get; set; } = 1;
+
+		/// <summary>A quantity in the production unit as sales units.</summary>
+		public decimal PpsEinheitZuVkEinheit(decimal menge)
+		{
+			return menge * FaktorVkZuPPS;
+		}
 
 		/// <summary>A quantity in sales units, in production units.</summary>
 		public decimal VkEinheitZuPpsEinheit(decimal menge)
@@ -134,11 +208,13 @@ namespace ArtikelModul
 		public LieferantenModul.Lieferant Lieferant
 		{
 			get { return DatensatzToolkit.IsValidID(lieferantID) ? LieferantenModul.Lieferant.GetLieferant(lieferantID) : null; }
+			set { lieferantID = value == null ? 0 : value.ID; }
 		}
 
 		public string Matchcode
 		{
 			get { return matchcode; }
+			set { matchcode = value; }
 		}
 
 		public DateTime? ErstellungsDatum
@@ -174,18 +250,32 @@ namespace ArtikelModul
 		/// <summary>A new article gets its row first, then its default variant is written.</summary>
 		public void Save()
 		{
+			DB_Connection db = user.Datenbankverbindung;
 			if (id == 0)
-				id = user.Datenbankverbindung.InsertValues_ID("basisartikel", new Parameter("UserID", user.UserID));
+				id = db.InsertValues_ID("basisartikel", new Parameter("UserID", user.UserID));
 			if (kurzBeschreibung != null)
 			{
 				kurzBeschreibung.Save();
 				kurzBeschrID = kurzBeschreibung.ID;
 			}
-			user.Datenbankverbindung.UpdateValues("basisartikel", "BasisArtikelID=" + id,
-				new Parameter("aVKEinheit", VKEinheit ?? ""), new Parameter("aEKEinheit", ekEinheit),
+			db.UpdateValues("basisartikel", "BasisArtikelID=" + id,
+				new Parameter("HerstellerID", DB_Connection.NullsafeInt(herstellerID)), new Parameter("LieferantID", DB_Connection.NullsafeInt(lieferantID)),
+				new Parameter("aMatchcode", matchcode), new Parameter("fpEKMenge", ekMenge), new Parameter("aEKEinheit", ekEinheit),
+				new Parameter("aVKEinheit", vkEinheit), new Parameter("kurzbeschrid", DB_Connection.NullsafeInt(kurzBeschrID)),
+				new Parameter("eArtikelTyp", ArtikelTyp.ID),
+				new Parameter("ErloeskontoID", DB_Connection.NullsafeInt(ErlöskontoID)), new Parameter("KostenkontoID", DB_Connection.NullsafeInt(KostenkontoID)),
+				new Parameter("SteuerschluesselEKID", DB_Connection.NullsafeInt(SteuerschlüsselEKID)), new Parameter("SteuerschluesselVKID", DB_Connection.NullsafeInt(SteuerschlüsselVKID)),
 				new Parameter("eSerienNrVerw", (int)SerienNrVerw), new Parameter("eChargenNrVerw", (int)ChargenNrVerw),
-				new Parameter("eZeichnungsNrVerw", (int)ZeichnungsNrVerw),
-				new Parameter("kurzbeschrid", DB_Connection.NullsafeInt(kurzBeschrID)));
+				new Parameter("eZeichnungsNrVerw", (int)ZeichnungsNrVerw), new Parameter("bArtikelSperre", ArtikelSperre),
+				new Parameter("bBestandfuehrung", Bestandführung), new Parameter("bMLFuehrung", MLFührung),
+				new Parameter("bProvision", Provision), new Parameter("bPositionsRabatt", PositionsRabatt), new Parameter("bSkonto", Skonto),
+				new Parameter("bNegativbestandwarnung", Negativbestandwarnung), new Parameter("bNegativbestandZulassen", NegativbestandZulassen),
+				new Parameter("eEkpSchema", (int)EkpSchema),
+				new Parameter("PPSEinheitID", PPSEinheit == null ? null : (object)PPSEinheit.ID), new Parameter("fpFaktorVkZuPPS", FaktorVkZuPPS),
+				new Parameter("aZeichnungsnummer", Zeichnungsnummer), new Parameter("aVersion", Version),
+				new Parameter("dateVersionVon", VersionVon == null ? null : (object)VersionVon.Date), new Parameter("fpLohnminuten", Lohnminuten));
+			if (kategorienListe != null)
+				kategorienListe.Speichern(id);
 			defaultVariante.Save();
 		}
 	}

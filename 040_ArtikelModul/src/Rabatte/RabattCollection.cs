@@ -5,14 +5,40 @@ using WindowsControlLibrary;
 
 namespace ArtikelModul.Rabatte
 {
-	/// <summary>The price agreements (table rabatte) that apply to a case.</summary>
+	/// <summary>The price agreements, price breaks and discounts (table rabatte) that apply to a case, one Rabatt a row.</summary>
 	public class RabattCollection
 	{
 		private readonly List<Rabatt> rabatte = new List<Rabatt>();
 
+		public RabattCollection()
+		{
+		}
+
+		/// <summary>Purchasing or sales: the area new discounts of the collection start in.</summary>
+		internal WaWiBereich WaWiBereich = WaWiBereich.Verkauf;
+
+		/// <summary>Takes a new discount into the collection (its constructor calls this).</summary>
+		internal void Hinzufügen(Rabatt rabatt)
+		{
+			rabatte.Add(rabatt);
+		}
+
 		public Rabatt[] Rabatte
 		{
 			get { return rabatte.ToArray(); }
+		}
+
+		/// <summary>The purchase price breaks of a supplier's catalogue article, read at once.</summary>
+		public static RabattCollection EinkaufKatalogartikelStaffelpreiseQuickLoad(LieferantenkatalogModul.Lieferantenkatalog katalogartikel)
+		{
+			RabattCollection c = new RabattCollection();
+			c.WaWiBereich = WaWiBereich.Einkauf;
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM rabatte WHERE LieferantenartikelID=@k AND eWaWiBereich=@b ORDER BY fpAbMenge",
+				new Parameter("k", katalogartikel.ID), new Parameter("b", WaWiBereich.Einkauf.ID)))
+				while (rd.Read())
+					new Rabatt(c, rd);
+			return c;
 		}
 
 		/// <summary>
@@ -31,11 +57,31 @@ namespace ArtikelModul.Rabatte
 				new Parameter("k", gp == null ? 0 : gp.ID), new Parameter("m", menge), new Parameter("d", datum.Date)))
 				while (rd.Read())
 				{
+					// The constructor takes the agreement into the collection.
 					Rabatt r = new Rabatt(c);
 					for (int i = 0; i < 6; i++)
 						r.Preisliste[i] = rd.GetDecimal("fpPL" + (i + 1));
-					c.rabatte.Add(r);
 				}
+			return c;
+		}
+
+		/// <summary>The purchase prices of the variant whose from-quantity is reached by menge, of every supplier.</summary>
+		public static RabattCollection EinkaufArtikelStaffelpreise(Artikel artikel, decimal menge, bool nurHauptlieferant)
+		{
+			return EinkaufArtikelStaffelpreise(artikel, menge, nurHauptlieferant, 0);
+		}
+
+		/// <summary>The same of one supplier (0: every supplier).</summary>
+		public static RabattCollection EinkaufArtikelStaffelpreise(Artikel artikel, decimal menge, bool nurHauptlieferant, int lieferantID)
+		{
+			RabattCollection c = new RabattCollection();
+			string sql = "SELECT * FROM rabatte WHERE variantenID=@v AND eWaWiBereich=@b AND IFNULL(fpAbMenge,0)<=@m";
+			if (lieferantID != 0)
+				sql += " AND LieferantID=@l";
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(sql + " ORDER BY fpAbMenge",
+				new Parameter("v", artikel.VariantenID), new Parameter("b", WaWiBereich.Einkauf.ID), new Parameter("m", menge), new Parameter("l", lieferantID)))
+				while (rd.Read())
+					new Rabatt(c, rd);
 			return c;
 		}
 	}

@@ -277,6 +277,62 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// Ending another user's connection: its row activated with Ctrl held, the warning answered
+		/// "Ja". The server connection is killed, the user marked logged out, the row leaves the list.
+		/// </summary>
+		[Fact]
+		public void BenutzerdialogBeendetEineFremdeVerbindung()
+		{
+			User u = Datenbank.User;
+			DB_Connection fremd = new DB_Connection("MySQL_Direct", Datenbank.Tenant, Datenbank.Server, Datenbank.Port, Datenbank.Login, Datenbank.Password);
+			string conn = fremd.gettext("SELECT CONNECTION_ID()");
+			Datenbank.Sql("DELETE FROM DbVerbindungen; DELETE FROM User WHERE UserID=900 OR aUsername='fremd';"
+				+ "INSERT INTO User (UserID,aUsername,bEingeloggt,CurrentPort,dateEingeloggt) VALUES (900,'fremd',1," + conn + ",NOW());"
+				+ "INSERT INTO DbVerbindungen (ConnID,UserID,aHost) VALUES (" + conn + ",900,'pc2');", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM Aktive_Lizenzen;"
+				+ "INSERT INTO Aktive_Lizenzen (LizenzCode,UID,aMandant,UserID,aUser,MandConnID,Programm,dateAlive) VALUES (0,'Y','" + Datenbank.Tenant + "',900,'fremd'," + conn + ",0,NOW());", "mandanten");
+			Assert.True(Lizenzen.Init(new User2(u.Datenbankverbindung, u.Username, u.ID, u.VerbindungsID, u.LoginTime, u.Mandant)));
+			// Mono's keyboard state: the Ctrl key held.
+			Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+			object tastatur = x11.GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			byte[] tasten = (byte[])Feld(tastatur, "key_state_table");
+			Form main = FenvitoBaseForm.MainWindow;
+			FenvitoBaseForm.MainWindow = new Form();
+			List<string> fenster = new List<string>();
+			List<Form> beantwortet = new List<Form>();
+			try
+			{
+				using (Benutzerverwaltung.UserDialog dlg = new Benutzerverwaltung.UserDialog(u))
+				{
+					dlg.Show();
+					dlg.Aktualisieren();
+					ListView benutzer = (ListView)Feld(dlg, "listView1");
+					Assert.Single(benutzer.Items);
+					benutzer.Items[0].Selected = true;
+					tasten[0x11] = 0x80;
+					MitAntwort(f => f.GetType().FullName.Contains("MessageBox") && !beantwortet.Contains(f), f =>
+						{
+							beantwortet.Add(f);
+							fenster.Add(f.Text.Trim());
+							f.DialogResult = DialogResult.Yes;
+						},
+						() => Aufruf(dlg, "listView1_ItemActivate", null, EventArgs.Empty));
+					Assert.Empty(benutzer.Items);
+				}
+			}
+			finally
+			{
+				tasten[0x11] = 0;
+				FenvitoBaseForm.MainWindow.Dispose();
+				FenvitoBaseForm.MainWindow = main;
+			}
+			Assert.Equal(new[] { "A C H T U N G", "Status" }, fenster.ToArray());
+			Assert.Equal("0|0", u.Datenbankverbindung.gettext("SELECT CONCAT(bEingeloggt,'|',CurrentPort) FROM User WHERE UserID=900"));
+			Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM DbVerbindungen"));
+			Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM information_schema.PROCESSLIST WHERE ID=" + conn));
+		}
+
 		[Fact]
 		public void Stamm2KatalogÜbernimmtDenEinkaufspreis()
 		{

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using Benutzerverwaltung;
 using Mehrsprachigkeit;
 using Xunit;
@@ -106,6 +107,28 @@ namespace Fenvito.Tests
 				Assert.Equal(new[] { "Speichern", "Speichern", "Save" }, new[] { panel.lvSprachen.Items[0].SubItems[0].Text,
 					panel.lvSprachen.Items[0].SubItems[1].Text, panel.lvSprachen.Items[0].SubItems[2].Text });
 				Assert.Equal(2, panel.lvSprachen.Items[0].Tag);
+			}
+		}
+
+		/// <summary>The review filters: keys whose text in the chosen language is empty, keys marked as changed (Version 1).</summary>
+		[Fact]
+		public void SprachSuchPanelFiltertLeereUndGeänderteTexte()
+		{
+			User u = ZweiSprachen();
+			Datenbank.Sql("UPDATE SprachString SET aText='' WHERE MandantenspracheID=2 AND StringKeyID=2;", Datenbank.Tenant);
+			using (SprachSuchPanel panel = new SprachSuchPanel())
+			{
+				panel.MandSpID = 2;
+				panel.zcbSuchen.SelectedIndex = 1;
+				Assert.Equal(2, panel.lvSprachen.Items.Count);
+				CheckBox leer = (CheckBox)typeof(SprachSuchPanel).GetField("cbLeer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel);
+				leer.Checked = true;
+				Assert.Equal(1, panel.lvSprachen.Items.Count);
+				Assert.Equal("Speichern", panel.lvSprachen.Items[0].SubItems[0].Text);
+				leer.Checked = false;
+				((CheckBox)typeof(SprachSuchPanel).GetField("cbÄnderungen", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel)).Checked = true;
+				Assert.Equal(1, panel.lvSprachen.Items.Count);
+				Assert.Equal("Abbrechen", panel.lvSprachen.Items[0].SubItems[0].Text);
 			}
 		}
 

@@ -84,6 +84,38 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Copying a template stores it under the first free variant of the user's half of its
+		/// submask, unlocked, named "Kopie von ...". The window is licensed and cannot be opened
+		/// here, so its copy runs on the search panel and form row its constructor would set up.
+		/// </summary>
+		[Fact]
+		public void FormularInFreieVarianteKopieren()
+		{
+			User u = Datenbank.User;
+			int basis = Tools.EncodeID(16, 1, 1);
+			Formulare("(" + (basis + 1) + ",'Rechnung',1,NOW(),4),(" + (basis + 512) + ",'Eigene',0,NOW(),1),(" + (basis + 514) + ",'Eigene 3',0,NOW(),1)");
+			FormularVerwaltung fv = (FormularVerwaltung)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FormularVerwaltung));
+			System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			typeof(WindowsControlLibrary.FenvitoBaseForm).GetField("dbConn", privat).SetValue(fv, u.Datenbankverbindung);
+			typeof(FormularVerwaltung).GetField("zdtFormular", privat).SetValue(fv, new WindowsControlLibrary.Data.FenvitoDataTable(u.Datenbankverbindung, "formulare",
+				"SELECT * FROM formulare WHERE FormularID=" + (basis + 1), null, true, new string[] { "FormularID" }));
+			typeof(FormularVerwaltung).GetMethod("InitIndices", privat).Invoke(fv, null);
+			using (Form fenster = new Form())
+			using (Suche p = new Suche())
+			{
+				fenster.Controls.Add(p);
+				fenster.Show();
+				p.Init(u);
+				p.Suchen("Rechnung");
+				p.ActiveListView.Items[0].Selected = true;
+				typeof(FormularVerwaltung).GetField("formularSuchPanel1", privat).SetValue(fv, p);
+				typeof(FormularVerwaltung).GetMethod("Kopieren", privat).Invoke(fv, null);
+			}
+			Assert.Equal("Kopie von Rechnung|0|1", u.Datenbankverbindung.gettext("SELECT CONCAT(aName,'|',bGesperrt,'|',Version IS NULL) FROM formulare WHERE FormularID=" + (basis + 513)));
+			Assert.Equal("4", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM formulare"));
+		}
+
+		/// <summary>
 		/// Loading, printing, previewing and exporting a stored form end at the report kernels,
 		/// which refuse a host that is not the vendor's signed program (like the licence).
 		/// </summary>

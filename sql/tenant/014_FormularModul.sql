@@ -10,7 +10,7 @@ CREATE TABLE IF NOT EXISTS formulare (
   bGesperrt TINYINT(1) NOT NULL DEFAULT 0,
   blobDaten LONGBLOB NULL,
   Timestamp DATETIME NULL,
-  Version INT NOT NULL DEFAULT 0
+  Version INT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS formular_pref (

@@ -349,6 +349,27 @@ namespace Fenvito.Tests
 			Assert.Equal("2.5000|4", u.Datenbankverbindung.gettext("SELECT CONCAT(fpPreis,'|',EKFaktorID) FROM lieferantenartikelstamm"));
 		}
 
+		/// <summary>"Auswahl" restricted to one supplier: only that supplier's catalogue item takes the price.</summary>
+		[Fact]
+		public void Stamm2KatalogNurFürDenGewähltenLieferanten()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM lieferantenartikelstamm; DELETE FROM varianten; DELETE FROM basisartikel; DELETE FROM einkauffaktor; DELETE FROM kunden;"
+				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1) VALUES (5,70005,2,'Lieferant A'),(6,70006,2,'Lieferant B');"
+				+ "INSERT INTO basisartikel (BasisArtikelID,fpEKMenge,aEKEinheit,fpFaktorEKzuVK) VALUES (1,1,'St',1);"
+				+ "INSERT INTO varianten (VariantenID,BasisArtikelID,fpEKP) VALUES (10,1,2.5);"
+				+ "INSERT INTO einkauffaktor (EKFaktorID,fpEKMenge,aEKEinheit,fpFaktorEKzuVK) VALUES (3,1,'St',1);"
+				+ "INSERT INTO lieferantenartikelstamm (VariantenID,LieferantID,aBestellnummer,fpPreis,EKFaktorID) VALUES (10,5,'A-1',9.99,3),(10,6,'B-1',9.99,3);", Datenbank.Tenant);
+			using (Stamm2Katalog s2k = new Stamm2Katalog())
+			{
+				((RadioButton)Feld(s2k, "rbAuswahl")).Checked = true;
+				((LieferantenModul.LieferantenPicker)Feld(s2k, "ucLieferant")).LieferantID = 5;
+				MitAntwort(f => f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"), f => f.Close(),
+					() => Aufruf(s2k, "PreiseÜbernehmen"));
+			}
+			Assert.Equal("A-1|2.5000,B-1|9.9900", u.Datenbankverbindung.gettext("SELECT GROUP_CONCAT(aBestellnummer,'|',fpPreis ORDER BY aBestellnummer) FROM lieferantenartikelstamm"));
+		}
+
 		[Fact]
 		public void LizenzzahlenEinesKundenPrüfen()
 		{

@@ -323,8 +323,8 @@ namespace Fenvito
 							"ekf.fpEKMenge, " +
 							"ekf.aEKEinheit, " +
 							"ekf.fpFaktorEKzuVK " +
-					"FROM Lieferantenartikelstamm las, " +
-						  "einkauffaktor ekf " + tkw +
+					"FROM (Lieferantenartikelstamm las, " +
+						  "einkauffaktor ekf) " + tkw +
 							"LEFT JOIN kunden k ON k.KundenID=las.LieferantID " +
 					"WHERE 1=1 " +
 							"AND las.VariantenID!='NULL' " +

@@ -417,5 +417,105 @@ namespace Fenvito.Tests
 			Assert.Equal(19m, Betrag("SELECT fpRestbetragSoll-fpRestbetragHaben FROM offene_posten WHERE OPID=" + opID));
 			Assert.Equal(-19m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
 		}
+
+		// J3 with cash discount: the customer's item of 119 paid with 116.62 and 2.38 discount
+		// (19 % key) → discount account S 2.00, VAT account S 0.38, the item is settled.
+		[Fact]
+		public void OffenenPostenMitSkontoBezahlen()
+		{
+			User u = Einrichten();
+			IKontoInterface kunde = Kunde(u);
+			Sitzung s = new Sitzung(u);
+			Standardbuchung rechnung = Buchung(u, s, 1200, 8400, 119m, 3);
+			rechnung.KontoSoll = kunde;
+			rechnung.StandardBuchungVerbuchen();
+			int opID = int.Parse(Wert("SELECT OPID FROM offene_posten"));
+			Datenbank.Sql("UPDATE offene_posten SET fpSkontoAbzug=2.38 WHERE OPID=" + opID, Datenbank.Tenant);
+
+			Standardbuchung zahlung = Buchung(u, s, 1200, 1200, 116.62m, 0);
+			zahlung.KontoHaben = kunde;
+			zahlung.OPs.Add(opID);
+			Assert.True(zahlung.OPBuchung(RestbetragDialogResult.OKStandard, ZahlungsArt.Überweisung, 0m, false));
+
+			Assert.Equal(2m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=3736 AND BuchungID=" + zahlung.ID));
+			Assert.Equal(0.38m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1776 AND BuchungID=" + zahlung.ID));
+			Assert.Equal("0", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
+			Assert.Equal(0m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
+		}
+
+		// J16 through J1: 119 at 19 % from 4400 (cost centre 100) to 1200 → the cost centre's
+		// Soll turnover of the period rises by the net 100.
+		[Fact]
+		public void BuchungMitKostenstelle()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400;"
+				+ "INSERT INTO kostenstelle (KostenstelleID,Nummer,eTyp,aBezeichnung) VALUES (1,100,0,'Vertrieb');", Datenbank.Tenant);
+			Standardbuchung b = Buchung(u, new Sitzung(u), 4400, 1200, 119m, 9);
+			b.KSTSoll = new Kostenstelle(u, 1);
+			b.StandardBuchungVerbuchen();
+
+			Assert.Equal(100m, new Kostenstelle(u, 1).UmsatzSollAktPeriode);
+		}
+
+		// J12, the letter: the proposal for customer 10001 (one overdue item of 1000) is level 1
+		// with 1000; the reminder made from it raises the item's dunning level to 1.
+		[Fact]
+		public void MahnungErhöhtMahnstufe()
+		{
+			User u = Einrichten();
+			Kunde(u);
+			Datenbank.Sql("DELETE FROM mahnstufe; DELETE FROM mahnvorschlag; DELETE FROM opmahnungzuordnung; DELETE FROM gedrucktemahn;"
+				+ "INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateFaelligOhneSK,MahnStufe,WaehrungID,fpKurs)"
+				+ " VALUES (1,1,1,1000,1000,CURDATE() - INTERVAL 40 DAY,0,0,1);", Datenbank.Tenant);
+			// level 1 with its letter text
+			new MahnStufe(u, 1);
+			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
+
+			// the list query as the dunning list builds it for one customer
+			MahnwesenModul.MahnVorschlag vorschlag = new MahnwesenModul.MahnVorschlag(u, GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(1),
+				"select max(op.MahnStufe) as Stufe, sum(ROUND(fpZinsen*op.fpKurs,2)) as Zinsen, sum(ROUND((fpRestbetragSoll - fpRestbetragHaben)*op.fpKurs,2)) as Restbetrag,"
+				+ " count(*) as anzahl, op.WaehrungID as WaehrungID from offene_posten op left join kunden ku on ku.KundenID = op.KundenID"
+				+ " where op.KundenID = 1 and bMahnstatus=1 group by op.KundenID", 14);
+			Assert.Equal(1, vorschlag.MahnStufe);
+			Assert.Equal(1000m, vorschlag.BetragOPs);
+
+			new MahnwesenModul.Mahnung(u, vorschlag, new System.Collections.ArrayList { "1" });
+
+			Assert.Equal("1", Wert("SELECT MahnStufe FROM offene_posten WHERE OPID=1"));
+			Assert.Equal("1|1000.0000", Wert("SELECT CONCAT(MAHNSTUFE,'|',FPBETRAGM) FROM gedrucktemahn"));
+		}
+
+		// J11, closing the till: 523.80 in the till, 100 kept → an expense receipt of 423.80 to the
+		// chosen account; the sheet is closed and posted.
+		[Fact]
+		public void KassensitzungAbschliessen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Endbestand = 500m;
+			buch.Save();
+			Kassenblatt blatt = new Kassenblatt(u, buch);
+			Kassenbeleg bon = new Kassenbeleg(u, blatt);
+			bon.BetragEinnahme = 23.80m;
+			bon.Save();
+			blatt.Ausrechnen_Kassenblatt();
+			buch.Ausrechnen_Kassenbuch();
+
+			using (BelegeModul.Kasse.KassensitzungAbschlußDlg dlg = new BelegeModul.Kasse.KassensitzungAbschlußDlg(blatt))
+			{
+				Func<string, object> feld = name => typeof(BelegeModul.Kasse.KassensitzungAbschlußDlg).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+				((SachKontoPicker)feld("ucSachKonto")).Konto = Konto(u, 1200);
+				((DecimalTextBox)feld("tbRestbetrag")).Value = 100m;
+				dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
+				System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+				typeof(System.Windows.Forms.Form).GetMethod("OnClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { e });
+				Assert.False(e.Cancel);
+			}
+
+			Assert.Equal(423.80m, Betrag("SELECT fpAusgaben FROM kassenbeleg WHERE GegenkontoID=1"));
+			Assert.Equal("1|1", Wert("SELECT CONCAT(bAbgeschlossen+0,'|',bVerbucht+0) FROM kassenblatt WHERE KassenblattID=" + blatt.ID));
+		}
 	}
 }

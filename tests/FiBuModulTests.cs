@@ -303,5 +303,29 @@ namespace Fenvito.Tests
 			Assert.Equal(BilanzSeite.Passiva, new Bilanzposition(u, passiva.ID).Seite);
 			Assert.Equal("Eigenkapital", new Bilanzposition(u, passiva.ID).Bezeichnung);
 		}
+
+		// J17: resetting the ledger leaves one parameter row with SKR03, a fiscal year from 1 January
+		// of this year with January as its current period, and the default keys 519 (purchase) and 19 (sales).
+		[Fact]
+		public void FiBuRücksetzen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,eSchluesselart,aBezeichnung,fpSteuersatz) VALUES (1,19,1,'USt 19 %',19),(2,519,2,'VSt 19 %',19);",
+				Datenbank.Tenant);
+			try
+			{
+				FiBuParameter.GetFibuParameter(u).FiBuRücksetzen();
+
+				Assert.Equal("1|3", Wert("SELECT CONCAT(COUNT(*),'|',MAX(eSKR)) FROM fibuparameter"));
+				Assert.Equal(DateTime.Now.Year + "-01-01", Wert("SELECT DATE_FORMAT(dateBeginn,'%Y-%m-%d') FROM geschaeftsjahr"));
+				Assert.Equal("1|" + DateTime.Now.Year, Wert("SELECT CONCAT(Monat,'|',Jahr) FROM buchungsperiode WHERE eStatus=" + BPStatus.Aktuell.ID));
+				Assert.Equal("2|1", Wert("SELECT CONCAT(StSchlEinkaufID,'|',StSchlVerkaufID) FROM fibuparameter"));
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+				PeriodenAbschlussTests.PeriodenNeuLaden();
+			}
+		}
 	}
 }

@@ -57,18 +57,41 @@ namespace Fenvito.Tests
 		}
 
 		// J20: closing 03/2024 makes it the locked previous period, 04 the current one, and creates
-		// 05/2024 as the next period.
+		// 05/2024 as the next period; unlocking opens 03 again.
 		[Fact]
 		public void MonatAbschliessen()
 		{
 			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("UPDATE sachkonto SET fpUmsatzSollFolgePeriode=50 WHERE Nummer=4400;", Datenbank.Tenant);
 
 			new BuchungPeriode(u, BPStatus.Aktuell).PeriodeAbschliessen();
+
+			// the account's next-period turnover is now that of the current period
+			Assert.Equal("50.0000|0.0000", Wert("SELECT CONCAT(fpUmsatzSollAktPeriode,'|',fpUmsatzSollFolgePeriode) FROM sachkonto WHERE Nummer=4400"));
 
 			Assert.Equal(BPStatus.Vorperiode.ID.ToString(), Wert("SELECT eStatus FROM buchungsperiode WHERE PeriodeID=3"));
 			Assert.Equal("True", Wert("SELECT bGesperrt FROM buchungsperiode WHERE PeriodeID=3"));
 			Assert.Equal(BPStatus.Aktuell.ID.ToString(), Wert("SELECT eStatus FROM buchungsperiode WHERE PeriodeID=4"));
 			Assert.Equal(BPStatus.Folgeperiode.ID.ToString(), Wert("SELECT eStatus FROM buchungsperiode WHERE Monat=5 AND Jahr=2024"));
+
+			// unlocking the closed month (no year-end close yet) opens it again
+			new BuchungPeriode(u, 3).PeriodeEntsperren();
+			Assert.Equal("False", Wert("SELECT bGesperrt FROM buchungsperiode WHERE PeriodeID=3"));
+		}
+
+		// J21, final close: after the provisional close the year becomes the previous year, finally
+		// closed, and its periods are locked as finally closed; without it the close is refused.
+		[Fact]
+		public void EndgültigerJahresabschluss()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Assert.Throws<FenvitoIllegalOperationException>(() => new GeschaeftsJahr(u, 1).JahresAbschluss());
+			Datenbank.Sql("UPDATE geschaeftsjahr SET eJahresabschluss=" + Jahresabschluss.Vorläufig.ID, Datenbank.Tenant);
+
+			Assert.True(new GeschaeftsJahr(u, 1).JahresAbschluss());
+
+			Assert.Equal(JahrTyp.Vorjahr.ID + "|" + Jahresabschluss.Endgültig.ID, Wert("SELECT CONCAT(eJahrTyp,'|',eJahresabschluss) FROM geschaeftsjahr WHERE JahrID=1"));
+			Assert.Equal("2", Wert("SELECT COUNT(*) FROM buchungsperiode WHERE bGesperrt=1 AND eJahresabschluss=" + Jahresabschluss.Endgültig.ID));
 		}
 
 		// J22: 8400 (in the return) mapped to Kz 81 in column 1 with 1000 Haben in the period gives
@@ -120,7 +143,8 @@ namespace Fenvito.Tests
 
 		// J21: the provisional year-end close in 12/2024 carries a customer's prior-year balance of
 		// -500 forward in a session "Vortragsbuchung" (S customer / H carry-forward account, 500,
-		// document "SV 10001"); the old year's periods are locked and provisionally closed.
+		// document "SV 10001"); the old year's periods are locked and provisionally closed, and the
+		// year's turnover of 8400 (a posting of 119 at 19 %) is kept: H 100.
 		[Fact]
 		public void VorläufigerJahresabschluss()
 		{
@@ -132,12 +156,15 @@ namespace Fenvito.Tests
 			Datenbank.Sql("UPDATE personenkonto SET fpUmsatzSollJahr=500;"
 				+ "INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateBelegDatum) VALUES (1,1,1,500,500,'2024-12-01');",
 				Datenbank.Tenant);
+			// a posting of the year, whose turnover the close keeps per account
+			BuchungModulTests.Buchung(u, new BuchungModul.Sitzung(u), 1200, 8400, 119m, 3).StandardBuchungVerbuchen();
 
 			Assert.True(BuchungModul.Standardbuchung.VortragsBuchung(u, new BuchungPeriode(u, BPStatus.Aktuell), FiBuParameter.GetFibuParameter(u)));
 
 			Assert.Equal("10001|9008|500.0000", Wert("SELECT CONCAT(b.KontoSoll,'|',b.KontoHaben,'|',b.fpBetrag) FROM buchung b JOIN sitzung s ON s.SitzungID=b.SitzungID"
 				+ " WHERE s.aBezeichnung='Vortragsbuchung' AND b.aBelegNr1='SV 10001'"));
 			Assert.Equal("1|" + Jahresabschluss.Vorläufig.ID, Wert("SELECT CONCAT(bGesperrt,'|',eJahresabschluss) FROM buchungsperiode WHERE PeriodeID=11"));
+			Assert.Equal("0.0000|100.0000", Wert("SELECT CONCAT(fpUmsatzSollFakt,'|',fpUmsatzHabenFakt) FROM jahresabschluss WHERE JahrID=1 AND SachKontoID=2"));
 		}
 
 		// J23: the annual return of 2024 loads its form lines (no totals are computed for years

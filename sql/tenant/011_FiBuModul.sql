@@ -377,3 +377,14 @@ CREATE TABLE IF NOT EXISTS mitarbeiterzahl (
   MitarbeiterzahlID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   aAnzahl VARCHAR(64) NULL
 );
+-- the year's turnover of each account, kept by the provisional year-end close; emptied by the ledger reset
+CREATE TABLE IF NOT EXISTS jahresabschluss (
+  JahresabschlussID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  JahrID INT NULL,
+  SachKontoID INT NULL,
+  fpUmsatzSollFakt DECIMAL(18,4) NULL DEFAULT 0,
+  fpUmsatzHabenFakt DECIMAL(18,4) NULL DEFAULT 0
+);
+-- the ledger reset leaves protected documents posted and paid, and clears the others' paid amount
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS bGeschuetzt TINYINT(1) NULL DEFAULT 0;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS fpBezahlt DECIMAL(18,4) NULL DEFAULT 0;

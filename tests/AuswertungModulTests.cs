@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using AuswertungModul;
 using Benutzerverwaltung;
@@ -125,7 +126,7 @@ namespace Fenvito.Tests
 		}
 
 		// J25: after the posting of 119 on 1200/8400 (session closed), the simple journal lists it
-		// once: Soll 1200, Haben 8400, amount 119, tax 19.
+		// once: Soll 1200, Haben 8400, amount 119, tax 19; the detailed journal its three lines.
 		[Fact]
 		public void BuchungsjournalEinfach()
 		{
@@ -146,6 +147,14 @@ namespace Fenvito.Tests
 				Assert.EndsWith("8400", spalte("chHaben"));
 				Assert.Equal(119m.ToString("n2"), spalte("chBetrag"));
 				Assert.Equal(19m.ToString("n2"), spalte("chSteuer"));
+
+				// the detailed journal (ticked as well) lists its lines: 1200 S 119, 8400 H 100, 1776 H 19
+				Assert.Equal(3, panel.DetailBuchungListView.Items.Count);
+				Func<ListViewItem, string, string> feld = (z, name) => z.SubItems[Feld<ColumnHeader>(panel, name).Index].Text;
+				Func<string, ListViewItem> linie = konto => panel.DetailBuchungListView.Items.Cast<ListViewItem>().Single(z => feld(z, "chKonto").EndsWith(konto));
+				Assert.Equal(119m.ToString("n2"), feld(linie("1200"), "chUmsatzSoll"));
+				Assert.Equal(100m.ToString("n2"), feld(linie("8400"), "chUmsatzHaben"));
+				Assert.Equal(19m.ToString("n2"), feld(linie("1776"), "chUmsatzHaben"));
 			}
 		}
 

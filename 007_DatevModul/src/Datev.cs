@@ -635,9 +635,9 @@ namespace DatevModul
 						"\nWert: " + str_Wert +
 						"\nWert korrigiert: " + str_WertKorrigiert +
 						"\n--------------------------------------------------------------";
-					sw.WriteLine(Fehler);
 					int_Zaehler = int_Zaehler + 1;
 				}
+				sw.WriteLine(Fehler);
 				sw.Close();
 			}
 
@@ -929,9 +929,9 @@ namespace DatevModul
 						"\nWert: " + str_Wert +
 						"\nWert korrigiert: " + str_WertKorrigiert +
 						"\n--------------------------------------------------------------";
-					sw.WriteLine(Fehler);
 					int_Zaehler = int_Zaehler + 1;
 				}
+				sw.WriteLine(Fehler);
 				sw.Close();
 			}
 			// ------------------------------------------------------- DATEV-Objekt wieder freigeben

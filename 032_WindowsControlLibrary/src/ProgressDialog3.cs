@@ -20,6 +20,22 @@ namespace WindowsControlLibrary
 			Controls.Add(progress);
 		}
 
+		/// <summary>The bar itself (callers save and restore its range).</summary>
+		public ProgressBar ProgressBar
+		{
+			get { return progress; }
+		}
+
+		/// <summary>Whether the window offers to cancel; the window has no cancel button, so it only keeps the setting.</summary>
+		public bool ShowCancelButton { get; set; }
+
+		/// <summary>Sets the bar to the value, within its range.</summary>
+		public void SetValue(int wert)
+		{
+			progress.Value = Math.Max(progress.Minimum, Math.Min(progress.Maximum, wert));
+			Application.DoEvents();
+		}
+
 		public void SetMaximum(int maximum)
 		{
 			progress.Maximum = Math.Max(0, maximum);
@@ -30,6 +46,16 @@ namespace WindowsControlLibrary
 		{
 			progress.Value = Math.Min(progress.Maximum, progress.Value + schritte);
 			Application.DoEvents();
+		}
+
+		/// <summary>The user closed the window while the work was running: the work stops after its current step.</summary>
+		public bool Aborted { get; private set; }
+
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			if (e.CloseReason == CloseReason.UserClosing && DialogResult == DialogResult.None)
+				Aborted = true;
+			base.OnFormClosing(e);
 		}
 
 		/// <summary>Closes the window; with ergebnis its dialog result is OK, else Cancel.</summary>

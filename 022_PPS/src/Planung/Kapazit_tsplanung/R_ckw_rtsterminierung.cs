@@ -2,18 +2,16 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using Fenvito.Globalization;
-using Datenbankverbindung;
 using PPS.Fertigungsaufträge;
 using WindowsControlLibrary;
 using Benutzerverwaltung;
 using PPS.Planung.Technologien;
 using PPS.Planung.Arbeitsgänge;
-using PPS.TextStrings;
-using PPS.Funktionen;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
 
 namespace PPS.Planung.Kapazitätsplanung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	public class Rückwärtsterminierung : BaseTerminierung
 	{
 		private DateTime enddatum;
@@ -28,7 +26,7 @@ namespace PPS.Planung.Kapazitätsplanung
 			this.tech = this.fa.Technologie;
 			this.planung = planung;
 			ArrayList typen = new ArrayList();
-			typen.Add(Planung.Technologien.PositionsTyp.Arbeitsgang);
+			typen.Add(PPS.Planung.Technologien.PositionsTyp.Arbeitsgang);
 			typen.Add((PositionsTyp.Technologie)); 			
 			// Only Arbeitsgang and Technologie positions are counted, which sets the progress
 			// maximum; the loop itself walks every technology position.

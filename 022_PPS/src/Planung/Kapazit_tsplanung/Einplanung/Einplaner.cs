@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Interfaces;
 using System.Windows.Forms;
 using System.Data;
 
@@ -12,7 +11,6 @@ using PPS.Fertigungsaufträge.Enum;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Zeitplanung;
-using PPS.Planung.Einheiten.Enum;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using ArtikelModul;
 using ArtikelModul.Rabatte;
@@ -20,16 +18,14 @@ using LagerModul;
 using System.Drawing;
 using PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
-using PPS.Ressourcen.Enum;
-using PPS.Planung.ArbeitsschrittTemplates;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
-using WindowsControlLibrary.Exceptions.Fub;
 using WindowsControlLibrary.SpecialControls;
 using Fenvito.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	/// <summary>
 	/// Summary description for Einplaner.
 	/// </summary>
@@ -599,7 +595,7 @@ ON f.technologieid = tpmz.technologieid AND f.estatus in (" + (int)(EnumWrapper)
 			}
 
 			// Materialplanung ohne Rekursion für diesen Auftrag (sonst wird die Materialplanung für die Unteraufträge doppelt ausgeführt)
-			if(this.matTyp != Materialplanungstyp.keine)
+			if(this.matTyp != Materialplanungstyp.aus)
 			{
 				for(int i = 0; i < tech.Positioncollection.Count; i++)
 				{
@@ -686,7 +682,7 @@ ON f.technologieid = tpmz.technologieid AND f.estatus in (" + (int)(EnumWrapper)
 						UnteraufträgeTerminieren(pd, tp, ref möglichesStartdatum, ref messages);
 
 					//Material Planung
-					if(this.matTyp != Materialplanungstyp.keine)
+					if(this.matTyp != Materialplanungstyp.aus)
 						if(tp.CanEigenleistung && !neueRunde)
 							MaterialplanungVorwärts(tp, ref möglichesStartdatum, ref messages);
 

@@ -8,7 +8,6 @@ using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using WindowsControlLibrary;
-using PPS.Planung.Kapazitätsplanung.Einplanung.Zählabstand;
 using PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
 using System.Drawing;
@@ -18,6 +17,7 @@ using Fenvito.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
     public class Umplaner
     {
         /// <summary>
@@ -166,7 +166,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			{
 				// Forward planning takes the leftmost left edge as the start, and backward
 				// planning takes the rightmost right edge as the end.
-				if (richtung == Planungstyp.Vorwärts)
+				if (richtung == Planungstyp.vorwärts)
 				{
 					linieAlt = ((PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte.BalkenObjekt)balkenObjekte[0]).BoundingRectangle.Left;
 

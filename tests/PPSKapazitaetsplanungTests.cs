@@ -1,0 +1,192 @@
+using System;
+using System.Collections;
+using PPS.Fertigungsaufträge.Enum;
+using PPS.Planung.Kapazitätsplanung.Einplanung;
+using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
+using PPS.Ressourcen;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>Capacity planning (022_PPS/src/Planung/Kapazit_tsplanung), survey pps-planung.md J17–J23.</summary>
+	public class PPSKapazitaetsplanungTests
+	{
+		private static DB_Connection Db
+		{
+			get { return Datenbank.User.Datenbankverbindung; }
+		}
+
+		/// <summary>
+		/// A machine working shift 1 (Mon–Fri 07:00–15:30, time off 12:00–12:30 as a deviation of the
+		/// shift) in a one-week model from Monday 2026-01-05 on.
+		/// </summary>
+		private static Maschine MaschineMitSchicht()
+		{
+			Maschine m = new Maschine();
+			Db.nonquery("DELETE FROM Betriebskalender WHERE BetriebskalendarID=1");
+			Db.nonquery("INSERT INTO Betriebskalender (BetriebskalendarID, aBezeichnung, dateVon, dateBis, 1_Arbeitstag, 2_Arbeitstag, 3_Arbeitstag, 4_Arbeitstag, 5_Arbeitstag) VALUES (1, 'Früh', '2000-01-01 07:00', '2000-01-01 15:30', 1, 1, 1, 1, 1)");
+			Db.nonquery("DELETE FROM abweichung WHERE BetriebskalendarID=1");
+			Db.nonquery("INSERT INTO abweichung (BetriebskalendarID, eStatus, VonInMinuten, BisInMinuten) VALUES (1, 1, 720, 750)");
+			Db.nonquery("DELETE FROM SchichtModell WHERE SchichtModellID=1");
+			Db.nonquery("INSERT INTO SchichtModell (SchichtModellID, aBezeichnung, WoAnzahl) VALUES (1, 'Einschicht', 1)");
+			Db.nonquery("DELETE FROM ModellAufbau WHERE SchichtModellID=1");
+			for (int tag = 1; tag <= 5; tag++)
+				Db.nonquery("INSERT INTO ModellAufbau (SchichtModellID, WochenNummer, WochenTag, SchichtID) VALUES (1, 1, " + tag + ", 1)");
+			Db.nonquery("UPDATE SchichtModellHistorySet SET Eintrittsdatum='2026-01-05' WHERE SchichtModellSetID=" + m.SchichtModellSetID);
+			return m;
+		}
+
+		/// <summary>
+		/// J19: shift arithmetic on that machine: 480 minutes from Monday 07:00 end Monday 15:30
+		/// (the break does not count), 600 minutes run into Tuesday 09:00, and 480 minutes back from
+		/// Monday 15:30 start at 07:00.
+		/// </summary>
+		[Fact]
+		public void SchichtkalenderEndeUndStart()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			SchichtKapazitätBuilder skb = new SchichtKapazitätBuilder(new ArrayList { MaschineMitSchicht() });
+			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
+
+			Assert.Equal(new DateTime(2027, 1, 4, 15, 30, 0), Einplaner.EndeBestimmen(480, montag, skb));
+			Assert.Equal(new DateTime(2027, 1, 5, 9, 0, 0), Einplaner.EndeBestimmen(600, montag, skb));
+			Assert.Equal(montag, Einplaner.StartBestimmen(480, new DateTime(2027, 1, 4, 15, 30, 0), skb));
+		}
+
+		/// <summary>
+		/// J18 (what the scheduler stores): the run of order 5, position 10 booked on the machine
+		/// Monday 07:00–15:30 is read back with its times and machine; another booking of the
+		/// machine from 10:00 to 11:00 collides with it, one on Tuesday does not; unscheduling the
+		/// order (DeleteTerminierung) removes its bookings.
+		/// </summary>
+		[Fact]
+		public void RessourcenbelegungSpeichernKollisionAusplanen()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Maschine m = new Maschine();
+			Db.nonquery("INSERT INTO fertigungsauftrag (AuftragID, bFertigungsauftragTyp, eStatus) VALUES (5, 1, 1)");
+			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
+
+			Ressourcenbelegung rb = new Ressourcenbelegung(5, 10, System.Drawing.Color.Blue, Bearbeitungstyp.Durchlauf, FertigungsauftragTyp.Produktion, FertigungsauftragStatus.Terminiert);
+			rb.DateVon = montag;
+			rb.DateBis = montag.AddHours(8.5);
+			rb.InvolvedRessourcen.Add(m.RessourcenHeaderID);
+			rb.Save();
+
+			Ressourcenbelegung geladen = new Ressourcenbelegung(rb.ID);
+			Assert.Equal(montag, geladen.DateVon);
+			Assert.Equal(new DateTime(2027, 1, 4, 15, 30, 0), geladen.DateBis);
+			Assert.Equal(new ArrayList { m.RessourcenHeaderID }, geladen.InvolvedRessourcen);
+			Assert.True(Ressourcenbelegung.Kollidiert(montag.AddHours(3), montag.AddHours(4), m.RessourcenHeaderID));
+			Assert.False(Ressourcenbelegung.Kollidiert(montag.AddDays(1), montag.AddDays(1).AddHours(1), m.RessourcenHeaderID));
+
+			Ressourcenbelegung.DeleteTerminierung(5);
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM ressourcenbelegung WHERE FeAuID=5"));
+		}
+
+		/// <summary>
+		/// J21: the control centre's settings of user 5 start from the defaults (their row is
+		/// written at once); with the colour by order switched off and costs from the resources
+		/// switched on they are stored as display options 257, warnings 8 (MeldungPlanungAK starts
+		/// off) and scroll speed 2. A global timer of 500 minutes is stored as 120.
+		/// </summary>
+		[Fact]
+		public void LeitstandEinstellungenSpeichern()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			LeitstandEFNutzereinstellungen n = LeitstandEFNutzereinstellungen.GetNutzereinstellungen(5);
+			n.FarbeNachFA = false;
+			n.KostenAusRessourcen = true;
+			n.Save();
+			Assert.Equal("257;8;2", Db.gettext("SELECT CONCAT(anzeigeoptionen, ';', warnmeldungen, ';', scroll) FROM lefnutzereinstellungen WHERE UserID=5"));
+
+			LeitstandEFGlobaleEinstellungen.Reset();
+			LeitstandEFGlobaleEinstellungen g = LeitstandEFGlobaleEinstellungen.GetGlobaleEinstellungen();
+			g.TimerInterval = 500;
+			g.Save();
+			Assert.Equal("120", Db.gettext("SELECT timer FROM lefglobaleeinstellungen"));
+		}
+
+		/// <summary>
+		/// J22: machine time recording: starting the run of operation 55 on machine 1 by worker 7
+		/// opens one entry, starting it again opens none, and without a worker nothing is started;
+		/// ending it gives the entry its end. A recorded entry is counted within a time window.
+		/// </summary>
+		[Fact]
+		public void MaschinenzeitErfassen()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM LEFmaschZeiterfassung");
+			DateTime start = DateTime.UtcNow.AddMinutes(-90);
+			LEFmaschZeiterfassung.Beginnen(start, 1, 7, 55, Bearbeitungstyp.Durchlauf);
+			LEFmaschZeiterfassung.Beginnen(start, 1, 7, 55, Bearbeitungstyp.Durchlauf);
+			LEFmaschZeiterfassung.Beginnen(start, 1, 0, 55, Bearbeitungstyp.Durchlauf);
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM LEFmaschZeiterfassung WHERE dateEndeUTC IS NULL"));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM LEFmaschZeiterfassung"));
+
+			LEFmaschZeiterfassung.Beenden(1, 7, 55, Bearbeitungstyp.Durchlauf);
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM LEFmaschZeiterfassung WHERE dateEndeUTC IS NULL"));
+
+			// A recorded run from 08:00 to 10:00 counts 3600 seconds in the window 09:00–12:00.
+			int lefMaschine = Db.InsertValues_ID("lefmaschine", new Parameter("MaschineID", 1));
+			Db.InsertValues("LEFmaschZeiterfassung", new Parameter("FAPagID", 56), new Parameter("MaschineID", 1), new Parameter("ArbeitskraftID", 7),
+				new Parameter("bBearbTyp", 1), new Parameter("dateStartUTC", new DateTime(2027, 1, 4, 8, 0, 0)), new Parameter("dateEndeUTC", new DateTime(2027, 1, 4, 10, 0, 0)));
+			LEFmaschZeiterfassung lauf = Assert.Single(LEFmaschZeiterfassung.LadeEinträgeSortiert(56, lefMaschine));
+			Assert.Equal(3600u, lauf.SekundenVonBis(new DateTime(2027, 1, 4, 9, 0, 0), new DateTime(2027, 1, 4, 12, 0, 0), false));
+		}
+
+		/// <summary>
+		/// J23: machine 3's month March 2027 with a target of 9600 minutes (160 h) and a target
+		/// cost of 8000 costs 50 an hour; stored, it is read back with the same rate. (The plan
+		/// and actual rates come from the control centre's assignments, which join later.)
+		/// </summary>
+		[Fact]
+		public void MaschinenMonatSollkosten()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			// The control centre counts in unit 12, minutes (the tenant schema seeds no units of time).
+			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung) VALUES (12, 'min', 'Minute')");
+			try
+			{
+				LEFmaschinenMonat monat = LEFmaschinenMonat.NeuerMaschinenMonat(new DateTime(2027, 3, 15), 3, false);
+				monat.SollZeit = new WertEinheit(9600, Einheiten.GetEinheitByID(12));
+				monat.SollKostenGesamt = 8000;
+				Assert.Equal(50m, monat.SollKostenProStunde);
+				monat.Save();
+
+				LEFmaschinenMonat geladen = LEFmaschinenMonat.GetBelegung(new DateTime(2027, 3, 1), 3, false);
+				Assert.False(geladen.IsNew);
+				Assert.Equal(50m, geladen.SollKostenProStunde);
+			}
+			finally
+			{
+				Db.nonquery("DELETE FROM einheit WHERE EinheitID=12");
+			}
+		}
+
+		/// <summary>
+		/// J17 (what rough-cut planning stores): a backward plan of order 5 from Monday 07:00 to
+		/// 15:30 is read back with its times and direction; deleting it removes its row.
+		/// </summary>
+		[Fact]
+		public void GrobplanungSpeichernLadenLöschen()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			PPS.Planung.Kapazitätsplanung.Grobplanung gp = new PPS.Planung.Kapazitätsplanung.Grobplanung(5, PPS.Planung.Kapazitätsplanung.Planungstyp.rückwärts);
+			gp.Start = new DateTime(2027, 1, 4, 7, 0, 0);
+			gp.Ende = new DateTime(2027, 1, 4, 15, 30, 0);
+			gp.Save();
+
+			PPS.Planung.Kapazitätsplanung.Grobplanung geladen = new PPS.Planung.Kapazitätsplanung.Grobplanung(gp.ID);
+			Assert.Equal(new DateTime(2027, 1, 4, 7, 0, 0), geladen.Start);
+			Assert.Equal(new DateTime(2027, 1, 4, 15, 30, 0), geladen.Ende);
+			Assert.Equal(PPS.Planung.Kapazitätsplanung.Planungstyp.rückwärts, geladen.Typ);
+
+			geladen.Delete();
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM grobplanung WHERE GrPlID=@id", new Parameter("id", gp.ID)));
+		}
+	}
+}

@@ -195,5 +195,32 @@ namespace Fenvito.Tests
 				MandantWährung(0);
 			}
 		}
+
+		// J30 under Ist-Versteuerung: the invoice's VAT goes to the key's account for tax not yet
+		// due (1766), as the journal entry does, not to 1776.
+		[Fact]
+		public void AusgangsrechnungIstVersteuerung()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("UPDATE fibuparameter SET bSollBesteuerung=0;"
+				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES (20,1766,3,'USt nicht fällig',1,1);"
+				+ "UPDATE steuerschluessel SET MwStNFKonto=20 WHERE SteuerschluesselID=3;", Datenbank.Tenant);
+			BuchungModulTests.FiBuParameterNeuLaden();
+			BuchungModulTests.Kunde(u);
+			Rechnung(BelegTyp.Ausgangsrechnung);
+			BelegBuchung buchung = new BelegBuchung(u);
+			buchung.aktSitzung = new Sitzung(u);
+			try
+			{
+				buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
+			}
+			finally
+			{
+				MandantWährung(0);
+			}
+
+			Assert.Equal(19m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1766"));
+			Assert.Equal(0m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
+		}
 	}
 }

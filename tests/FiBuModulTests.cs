@@ -309,12 +309,13 @@ namespace Fenvito.Tests
 		[Fact]
 		public void FiBuRücksetzen()
 		{
-			User u = Einrichten();
+			Einrichten();
 			Datenbank.Sql("INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,eSchluesselart,aBezeichnung,fpSteuersatz) VALUES (1,19,1,'USt 19 %',19),(2,519,2,'VSt 19 %',19);",
 				Datenbank.Tenant);
 			try
 			{
-				FiBuParameter.GetFibuParameter(u).FiBuRücksetzen();
+				// the program's classes it calls work on the current login's connection: the same one
+				FiBuParameter.GetFibuParameter(User.Current).FiBuRücksetzen();
 
 				Assert.Equal("1|3", Wert("SELECT CONCAT(COUNT(*),'|',MAX(eSKR)) FROM fibuparameter"));
 				Assert.Equal(DateTime.Now.Year + "-01-01", Wert("SELECT DATE_FORMAT(dateBeginn,'%Y-%m-%d') FROM geschaeftsjahr"));

@@ -293,8 +293,8 @@ namespace Fenvito.Tests
 		}
 
 		// J2: 226 split: Soll 1200 226 / Haben 8400 119 at 19 % and 8300 107 at 7 % → 8400 H 100
-		// with 19 VAT, 8300 H 100 with 7 VAT, the header's tax slots 19 and 7. A Haben side of
-		// 225 is refused as not balanced.
+		// with 19 VAT, 8300 H 100 with 7 VAT, the header's tax slots 19 and 7; the 8400 part's cost
+		// centre gets Haben turnover. A Haben side of 225 is refused as not balanced.
 		[Fact]
 		public void AufteilenBuchen()
 		{
@@ -306,7 +306,11 @@ namespace Fenvito.Tests
 			a.Steuerschlüssel[0] = Steuerschlüssel.SteuerschlüsselLaden(u, 3);
 			a.Steuerschlüssel[1] = Steuerschlüssel.SteuerschlüsselLaden(u, 2);
 			a.Konten.Add(Teil(u, 1200, 226m, KontoSeite.Soll, 0));
-			a.Konten.Add(Teil(u, 8400, 119m, KontoSeite.Haben, 3));
+			// the 8400 part on cost centre 100
+			Datenbank.Sql("INSERT INTO kostenstelle (KostenstelleID,Nummer,eTyp,aBezeichnung) VALUES (1,100,0,'Vertrieb');", Datenbank.Tenant);
+			Hilfskonto neunzehn = Teil(u, 8400, 119m, KontoSeite.Haben, 3);
+			neunzehn.Kostenstelle = new Kostenstelle(u, 1);
+			a.Konten.Add(neunzehn);
 			Hilfskonto sieben = Teil(u, 8300, 107m, KontoSeite.Haben, 2);
 			a.Konten.Add(sieben);
 
@@ -321,6 +325,8 @@ namespace Fenvito.Tests
 			Assert.Equal(7m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1771"));
 			Assert.Equal(226m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
 			Assert.Equal("19.0000/7.0000", Wert("SELECT CONCAT(fpSteuerBetrag1,'/',fpSteuerBetrag2) FROM buchung"));
+			// a Haben part's cost centre takes Haben turnover (the part's amount as entered)
+			Assert.Equal("0.0000|119.0000", Wert("SELECT CONCAT(fpUmsatzSollAktPeriode,'|',fpUmsatzHabenAktPeriode) FROM kostenstelle WHERE KostenstelleID=1"));
 		}
 
 		// J8: a transfer paying a supplier's item of 119 with 116.62 and 2.38 discount (19 % key)

@@ -8,26 +8,6 @@ using CallaTia;
 using WindowsControlLibrary;
 namespace PPS.Fertigungsaufträge
 {
-	public partial class Fertigungsauftrag
-	{
-		public int ID { get { throw new NotImplementedException(); } }
-
-		public ArrayList GetAllePositionen(ArrayList typen) { throw new NotImplementedException(); }
-
-		public int AuftragNummer { get { throw new NotImplementedException(); } }
-		public PPS.Fertigungsaufträge.Enum.FertigungsauftragArt Art { get { throw new NotImplementedException(); } }
-		public PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus Status { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.WertEinheit Sollmenge { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.WertEinheit Zusatzmenge { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate WunschStart { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate WunschFertig { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate EinzusteuernBis { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate EingesteuertAm { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate FruehestensFertigAm { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate SpaetestensBeginnAm { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate FertiggestelltAm { get { throw new NotImplementedException(); } }
-	}
-
 	public class FertigungsauftragFormular : Form
 	{
 		public FertigungsauftragFormular() { throw new NotImplementedException(); }
@@ -35,22 +15,6 @@ namespace PPS.Fertigungsaufträge
 		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
 	}
 
-	public partial class FertigungsauftragPosition
-	{
-		public string PositionsNummer { get { throw new NotImplementedException(); } }
-
-		public bool IstEigenfertigung { get { throw new NotImplementedException(); } }
-
-		public PPS.Planung.Technologien.TechnologiePosition TechPosition { get { throw new NotImplementedException(); } }
-
-		public PPS.Planung.Technologien.PositionsTyp Typ { get { throw new NotImplementedException(); } }
-
-		public int TechPosMatZuordnungID { get { throw new NotImplementedException(); } }
-
-		public ArtikelModul.Artikel WaWiArtikel { get { throw new NotImplementedException(); } }
-
-		public string Bezeichnung { get { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
@@ -85,58 +49,6 @@ namespace PPS.Planung.Technologien.Zeitplanung
 
 namespace PPS.Planung.Technologien
 {
-	public class Technologie
-	{
-		public Technologie(int id) { throw new NotImplementedException(); }
-		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int ID { get { throw new NotImplementedException(); } }
-		public TechnologiepositionCollection Positioncollection { get { throw new NotImplementedException(); } }
-		public static bool IsGUID(string nummer) { throw new NotImplementedException(); }
-	}
-
-	public class TechnologiepositionCollection
-	{
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-	}
-
-	public abstract class MatZuordnungBase
-	{
-		public abstract int VariantenID { get; set; }
-		public int MatZuOrdnungID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-
-	public class TechnologiePosition
-	{
-		public TechPosMaterialCollection MaterialCollection { get { throw new NotImplementedException(); } }
-		public TechPosBaugruppenCollection BaugruppenCollection { get { throw new NotImplementedException(); } }
-		public PPS.Planung.Arbeitsgänge.Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } }
-	}
-
-	public class TechPosMaterialCollection
-	{
-		public int Count { get { throw new NotImplementedException(); } }
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-	}
-
-	public class TechPosBaugruppenCollection
-	{
-		public int Count { get { throw new NotImplementedException(); } }
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-	}
-
-	public class MaterialPosition : MatZuordnungBase
-	{
-		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-
-	public class BaugruppenPosition : MatZuordnungBase
-	{
-		public Technologie Technologie { get { throw new NotImplementedException(); } }
-		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-
-
 	public partial class TechnologieEditForm : Form
 	{
 	}
@@ -304,16 +216,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	}
 }
 
-namespace PPS.Fertigungsaufträge.Lagerverwaltung
-{
-	public class Materialentnahmeschein
-	{
-		public static void KorrigiereReservierungen()
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
 
 
 namespace PPS.Planung.Kapazitätsplanung
@@ -420,5 +322,719 @@ namespace PPS.Planung.Arbeitsgänge
 	{
 		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string ArbeitsgangNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+// Named by the production orders (issue 15) until Planung joins.
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
+{
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
+{
+}
+
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
+{
+}
+
+namespace PPS.Planung.Technologien.Kalkulation2.Controls
+{
+}
+
+// --- generated pending declarations for the production orders (issue 15) ---
+namespace PPS.Fertigungsaufträge
+{
+	using System.Collections;
+	using Benutzerverwaltung;
+	using PPS.Planung.Technologien;
+	using ArtikelModul.Rabatte;
+	public partial class FLRabattCache
+	{
+		public void RabattWiederherstellen(RabattCollection rcol) { throw new NotImplementedException(); }
+		public static ArrayList FremdleistungTechPosWiederherstellen(int fapID, TechnologiePosition techPos) { throw new NotImplementedException(); }
+		public static ArrayList GetRabattDaten(int fapID, TechnologiePosition techPos) { throw new NotImplementedException(); }
+		public void InArchiviertenEintragUmwandeln() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using System.Drawing;
+	using System.Collections.Generic;
+	using System.ComponentModel;
+	using System.Windows.Forms;
+	using WindowsControlLibrary;
+	using Fenvito.Globalization;
+	using PPS.Planung.Arbeitsgänge;
+	using PPS.Planung.Technologien;
+	public partial class FertigungsauftragSynchronisierenDlg : WindowsControlLibrary.FenvitoDialog
+	{
+		public FertigungsauftragSynchronisierenDlg() { throw new NotImplementedException(); }
+		public FertigungsauftragSynchronisierenDlg(Fertigungsauftrag fa, Technologie neu) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using System.Windows.Forms;
+	using Fenvito.Globalization;
+	using WindowsControlLibrary;
+	public partial class Produktionsvorschlag
+	{
+		public PPS.Planung.Technologien.Technologie ProduzierteTechnologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit ProduzierendeMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit ZusatzMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FenvitoDate Lieferfrist { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int FaID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.BDE
+{
+	using System.Data;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Data;
+	using PPS.Data;
+	using System.Collections;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+	using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
+	using Fenvito.Dal.Schema;
+	public partial class Zeiterfassung
+	{
+		public static void ZeiterfassungenBeenden(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+		public static void ZeiterfassungenBeenden(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
+{
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Windows.Forms;
+	using Benutzerverwaltung;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.BaseControls.ListViewControl;
+	using Fenvito.Globalization;
+	using ArtikelModul;
+	using LagerModul;
+	using PPS.Fertigungsaufträge;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+	using PPS.Planung.Technologien;
+	using PPS.Fertigungsaufträge.Enum;
+	public partial class DispoControlFormular : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public DispoControlFormular() { throw new NotImplementedException(); }
+		public DispoControlFormular(bool mitZeitwerten, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Fremdleistung
+{
+	using System.Collections;
+	using System.Windows.Forms;
+	using BelegeModul;
+	using Benutzerverwaltung;
+	using Fenvito.Base;
+	using Fenvito.Dal;
+	using WindowsControlLibrary;
+	using Fenvito.Data;
+	using Fenvito.Globalization;
+	public partial class Fremdleistung
+	{
+		public Fremdleistung( FertigungsauftragPosition parent, int ID ) { throw new NotImplementedException(); }
+		public ArrayList FolgeArtikelPositionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Delete() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections.Generic;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Windows.Forms;
+	using ArtikelModul;
+	using LagerModul;
+	using WindowsControlLibrary;
+	public partial class NummernvergabeDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public NummernvergabeDialog(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
+		public List<NummernvergabeMenge> Nummernliste { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public partial class NummernvergabeMenge
+	{
+		public WertEinheit Menge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string SerienNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string ChargenNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections.Generic;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Windows.Forms;
+	using System.Collections;
+	using Fenvito.Globalization;
+	using WindowsControlLibrary;
+	using PPS.Fertigungsaufträge;
+	using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
+	using PPS.Fertigungsaufträge.Enum;
+	using PPS.Planung.Technologien;
+	using PPS.Fertigungsaufträge.Lagerverwaltung;
+	using Benutzerverwaltung;
+	using LagerModul;
+	using CallaTia;
+	using ArtikelModul;
+	using ArtikelModul.Reststückverwaltung;
+	public partial class MaterialEntnahmeDialog : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public MaterialEntnahmeDialog(FertigungsauftragPosition fap, Entnahmevorschlag ev) { throw new NotImplementedException(); }
+		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag) { throw new NotImplementedException(); }
+		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag, bool AGFertig, int gesamtindex, int matindex, EntnahmeEinlagerungZuo eezuo, ArrayList zuos, bool maxi, bool expand) { throw new NotImplementedException(); }
+		public EntnahmeEinlagerungZuo EntnahmeZuordnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Materialentnahmeschein MaterialEntnahmeSchein { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool MSShow { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Maximized { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections;
+	using System.Collections.Generic;
+	using System.Data;
+	using PPS.Planung.Technologien;
+	using WindowsControlLibrary;
+	using Fenvito.Globalization;
+	using System.Windows.Forms;
+	public partial class Materialentnahmeschein
+	{
+		public static void KorrigiereReservierungen() { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Materialentnahmeschein() { throw new NotImplementedException(); }
+		public Materialentnahmeschein( int id ) { throw new NotImplementedException(); }
+		public Materialentnahmeschein(int id, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+		public Fertigungsauftrag Fertigungsauftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public ArrayList Positionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Entnahme(bool autoEntnahmeBeiBDE) { throw new NotImplementedException(); }
+		public void SetModified() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections;
+	using System.Data;
+	using Benutzerverwaltung;
+	using LagerModul;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Data;
+	using Fenvito.Error;
+	using Fenvito.Globalization;
+	public partial class EntnahmeEinlagerungZuoArchiviert
+	{
+		public static ArrayList Load(int auftragID, int materialentnahmescheinID, bool nurNichtDurchgeführt) { throw new NotImplementedException(); }
+		public static ArrayList Load(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
+		public int PositionID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FertigungsauftragPosition Auftragsposition { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung
+{
+	using System.Text;
+	using System.Windows.Forms;
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using PPS.Fertigungsaufträge;
+	using PPS.Planung.Technologien;
+	using PPS.Planung.Technologien.Kalkulation;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Logging;
+	using PPS.Planung.Technologien.Kalkulation2;
+	using System.Collections;
+	public partial class Produktionsartikel
+	{
+		public static BasisArtikel LoadBasisArtikelByTech(Technologie tech) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung
+{
+	public partial class Ausplaner
+	{
+		public static void Ausplanen(bool supressResetXML , PPS.Fertigungsaufträge.Fertigungsauftrag fa) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
+{
+	public enum Bearbeitungstyp { Rüst, Durchlauf }
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
+{
+	using System.Collections;
+	using System.Data;
+	using PPS.Fertigungsaufträge;
+	using WindowsControlLibrary;
+	using Benutzerverwaltung;
+	public partial class TerminierterArbeitsgang
+	{
+		public static ArrayList GetTerminierteAGbyAuftrag(int auftragid) { throw new NotImplementedException(); }
+		public static DateTime GetStartzeit(ArrayList terminierteAG, int fapID) { throw new NotImplementedException(); }
+		public static TerminierterArbeitsgang GetTerminierteAGbyFAP(int fapid) { throw new NotImplementedException(); }
+		public DateTime Start { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public static void DeleteTerminierteAGbyAuftrag(int[] faIDs) { throw new NotImplementedException(); }
+		public static void DeleteTerminierteAGbyAuftrag(int auftragid) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
+{
+	using System.Collections;
+	using System.Drawing;
+	using WindowsControlLibrary.Data;
+	using Fenvito.Globalization;
+	using WindowsControlLibrary;
+	using PPS.Fertigungsaufträge;
+	using PPS.Fertigungsaufträge.Enum;
+	using PPS.Planung.Technologien;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
+	using Benutzerverwaltung;
+	public partial class Ressourcenbelegung
+	{
+		public int TechPosID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public DateTime DateVon { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public DateTime DateBis { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public static void DeleteTerminierung(int[] faIDs) { throw new NotImplementedException(); }
+		public static void DeleteTerminierung(int faID) { throw new NotImplementedException(); }
+		public Ressourcenbelegung() { throw new NotImplementedException(); }
+		public Ressourcenbelegung(int auftragID, int posID, Color color, Bearbeitungstyp bearbeitungstyp, FertigungsauftragTyp fat, FertigungsauftragStatus faStatus) { throw new NotImplementedException(); }
+		public Ressourcenbelegung(Ressourcenbelegung from) { throw new NotImplementedException(); }
+		public Ressourcenbelegung(int ressourcenbelegungID, Color color) { throw new NotImplementedException(); }
+		public Ressourcenbelegung(int ressourcenbelegungID) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
+{
+	using System.Collections;
+	using Benutzerverwaltung;
+	using PPS.Fertigungsaufträge;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+	public partial class RessourcenbelegungsLoader
+	{
+		public static void SetRessourcenbelegungenFromAngebot2Auftrag(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
+{
+	using System.Collections.Generic;
+	using System.Windows.Forms;
+	using System.Collections;
+	using System.Drawing;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Data;
+	using Benutzerverwaltung;
+	using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
+	using PPS.Fertigungsaufträge.Enum;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+	public partial class LEFmaschZeiterfassung
+	{
+		public static void Beenden(int maschid, int akid, int agFapID, Bearbeitungstyp bearbTyp) { throw new NotImplementedException(); }
+		public static void Beenden(int agFapID) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using PPS.Enumerations;
+	using PPS.Planung.Arbeitsgänge;
+	using System.Collections;
+	using WindowsControlLibrary;
+	using Benutzerverwaltung;
+	using ArtikelModul;
+	using System.Data;
+	using Fenvito.Globalization;
+	using WindowsControlLibrary.Data;
+	public partial class BaugruppenPosition : MatZuordnungBase
+	{
+		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool CanEigenleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool CanEinkauf { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int LagerplatzIDVerifizieren() { throw new NotImplementedException(); }
+		public int TechnologieID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void TechnologieIDSpeichern() { throw new NotImplementedException(); }
+		public WertEinheit GetMengeVar(TechnologiePosition techPos, decimal agDurchführungen) { throw new NotImplementedException(); }
+		public WertEinheit GetMengeVar() { throw new NotImplementedException(); }
+		public WertEinheit MengeFix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IsNew { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public static void ÜberschriebeneBGTechnologienLöschen() { throw new NotImplementedException(); }
+		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int StammtechnologieID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit MengeVar { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public BaugruppenPosition(TechnologiePosition techPos, int technologieID) { throw new NotImplementedException(); }
+		public BaugruppenPosition(TechnologiePosition techPos, EigenleistungBaugruppe elb) { throw new NotImplementedException(); }
+		public BaugruppenPosition(TechnologiePosition techPos, int technologieID, BaugruppenPosition oldPos) { throw new NotImplementedException(); }
+		public BaugruppenPosition(FenvitoDataRow zdr) { throw new NotImplementedException(); }
+		public WertEinheit EntnommeneMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using PPS.Enumerations;
+	using PPS.Planung.Arbeitsgänge;
+	using WindowsControlLibrary;
+	using Benutzerverwaltung;
+	using ArtikelModul;
+	using System.Data;
+	using Fenvito.Globalization;
+	using WindowsControlLibrary.Data;
+	public partial class MatZuordnungBaseDaten
+	{
+		public decimal EKP { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public static MatZuordnungBaseDaten Load(int id) { throw new NotImplementedException(); }
+		public PPS.Enumerations.MatBgBezug Bezug { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int LieferantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit MengeFix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit MengeVar { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Bemerkung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit Lieferzeit { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int LagerplatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IsKundenbeistellung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Collections;
+	using ArtikelModul;
+	using ArtikelModul.Rabatte;
+	using Benutzerverwaltung;
+	using WindowsControlLibrary;
+	using Fenvito.Base;
+	using WindowsControlLibrary.Data;
+	using Fenvito.Dal;
+	public partial class FremdleistungTechPos
+	{
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Collections;
+	using System.Collections.Generic;
+	using Benutzerverwaltung;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary.Logging;
+	using Fenvito.Globalization;
+	public partial class TechnologiepositionCollection
+	{
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+		public int Count { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void UpdateSinglePosition(TechnologiePosition tPos, bool reload) { throw new NotImplementedException(); }
+		public void Remove(TechnologiePosition techPos) { throw new NotImplementedException(); }
+		public TechnologiePosition this[int index] { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Windows.Forms;
+	using WaWi;
+	using WindowsControlLibrary;
+	public partial class TechArbeitsgangAddDlg : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public TechArbeitsgangAddDlg() { throw new NotImplementedException(); }
+		public TechArbeitsgangAddDlg(Technologie aktTechnologie, TechnologiePosition pos) { throw new NotImplementedException(); }
+		public TechArbeitsgangAddDlg(TechnologiePosition techPos, Technologie aktTechnologie, int posnummer) { throw new NotImplementedException(); }
+		public int PosNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IsModified { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public TechnologiePosition TechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int SelectedMainTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int SelectedSubTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Hashtable ZuLöschendeTPMZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Fenvito.Customizing.Record Customizing { get { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Collections;
+	using System.Windows.Forms;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+	using Benutzerverwaltung;
+	using PPS;
+	using Fenvito.Globalization;
+	public partial class TechPosMaterialCollection
+	{
+		public int Count { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+		public bool Remove(MaterialPosition matPos, bool removeDirect) { throw new NotImplementedException(); }
+		public MaterialPosition this[int index] { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Data;
+	using WindowsControlLibrary;
+	using Benutzerverwaltung;
+	using GeschäftspartnerModul;
+	using Fenvito.Globalization;
+	using ArtikelModul;
+	using StücklistenModul;
+	using LieferantenModul;
+	using WindowsControlLibrary.Data;
+	using PPS.Data;
+	using PPS.Planung.Arbeitsgänge;
+	public partial class MaterialPosition : MatZuordnungBase
+	{
+		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Lagerführung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int LagerplatzIDVerifizieren() { throw new NotImplementedException(); }
+		public Artikel Artikel { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string PrintBezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string PrintNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit GetMengeVar(TechnologiePosition techPos, decimal agDurchführungen) { throw new NotImplementedException(); }
+		public WertEinheit GetMengeVar() { throw new NotImplementedException(); }
+		public WindowsControlLibrary.WertEinheit MengeFix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WindowsControlLibrary.WertEinheit MengeVar { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IsDirektArtikel { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string DirektArtikelBezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int TechPosID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal MaterialFaktor { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public MaterialPosition(TechnologiePosition techPos, int variantenID) { throw new NotImplementedException(); }
+		public MaterialPosition(TechnologiePosition techPos, EigenleistungMaterial elm) { throw new NotImplementedException(); }
+		public MaterialPosition(FenvitoDataRow zdr) { throw new NotImplementedException(); }
+		public MaterialPosition(TechnologiePosition techPos, int technologieID, MaterialPosition oldPos) { throw new NotImplementedException(); }
+		public WindowsControlLibrary.WertEinheit EntnommeneMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Bemerkung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit Lieferzeit { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int LagerplatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IsKundenbeistellung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Linq;
+	using System.Collections;
+	using System.Text;
+	using NPlot.Windows;
+	using Benutzerverwaltung;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Data;
+	using PPS.Planung.Arbeitsgänge;
+	using Fenvito.Customizing;
+	using Fenvito.Interfaces;
+	public partial class TechnologiePosition
+	{
+		public TechPosMaterialCollection MaterialCollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public TechPosBaugruppenCollection BaugruppenCollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public PPS.Planung.Arbeitsgänge.Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int PosID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int PositionsNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Bemerkung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int KomponentID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool CanFremdleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit BearbeitungsMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit BenötigteMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal MengeFix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool CanEigenleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public TechnologiePosition(TechnologiepositionCollection techPosColl, Technologie tech) { throw new NotImplementedException(); }
+		public TechnologiePosition(FenvitoDataRow row, Technologie tech) { throw new NotImplementedException(); }
+		public TechnologiePosition(TechnologiePosition copyPos, Technologie tech) { throw new NotImplementedException(); }
+		public bool IsNew { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool CheckTechPosaufKBS() { throw new NotImplementedException(); }
+		public int Überführungsflag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FremdleistungTechPos FLTechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Delete(bool fürAuftrag) { throw new NotImplementedException(); }
+		public decimal MengeVar { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Kalkulationssperre { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IsOptional { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void DeleteMaterialBaugruppenRessourcen() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Text;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Data;
+	using ArtikelModul;
+	using PPS.Enumerations;
+	using LagerModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	public abstract partial class MatZuordnungBase
+	{
+		public int MatZuOrdnungID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int LagerplatzIDVerifizieren() { throw new NotImplementedException(); }
+		public WertEinheit MengeFix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int TechPosID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public MatBgBezug MaterialBaugruppenBezug { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit GetMengeVar(TechnologiePosition techPos, decimal agDurchführungen) { throw new NotImplementedException(); }
+		public WertEinheit GetMengeVar() { throw new NotImplementedException(); }
+		public bool IsKundenbeistellung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public abstract int VariantenID { get; set; }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using WindowsControlLibrary.Data;
+	using System.Collections;
+	using WindowsControlLibrary;
+	using System.Data;
+	using Benutzerverwaltung;
+	public partial class TechPosBaugruppenCollection
+	{
+		public int Count { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+		public bool Remove(BaugruppenPosition bgPos, bool removeDirect) { throw new NotImplementedException(); }
+		public BaugruppenPosition this[int index] { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using WindowsControlLibrary;
+	using System.Collections;
+	using System.Collections.Generic;
+	using System.Data;
+	using System.Windows.Forms;
+	using WindowsControlLibrary.Data;
+	using PPS.Planung.Arbeitsgänge;
+	using Fenvito.Globalization;
+	public partial class Technologie
+	{
+		public Technologie(bool createBasisArtikel) { throw new NotImplementedException(); }
+		public Technologie(bool createBasisArtikel, string quellTechNummer) { throw new NotImplementedException(); }
+		public Technologie(ArtikelModul.Artikel artikel) { throw new NotImplementedException(); }
+		public Technologie(int id) { throw new NotImplementedException(); }
+		public Technologie(int id, ArtikelModul.BasisArtikel basisartikel) { throw new NotImplementedException(); }
+		public Technologie(string nummer) { throw new NotImplementedException(); }
+		public Technologie(string nummer, int kopienummer) { throw new NotImplementedException(); }
+		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public TechnologiepositionCollection Positioncollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public static bool IsGUID(string strGUID) { throw new NotImplementedException(); }
+		public ArtikelModul.BasisArtikel BasisArtikel { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string TechnologieNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public MehrsprachenText LangBeschreibung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public MehrsprachenText KurzBeschreibung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public AusschussStrategie AusschussStrategie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public static void DeleteFromTechnologiebaum(ArrayList ids) { throw new NotImplementedException(); }
+		public WindowsControlLibrary.WertEinheit Losgröße { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int KopieNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int[] DeleteFromFertigungsauftrag() { throw new NotImplementedException(); }
+		public bool IstArchiviert { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void SaveArchiviertFlag() { throw new NotImplementedException(); }
+		public bool QueryEditmode() { throw new NotImplementedException(); }
+		public bool EinheitenkonfliktLosgrößeLetzterAG() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
+		public void LeaveEditmode(bool basisartikelLeaveEditmode) { throw new NotImplementedException(); }
+		public static int StammtechnologieID_DBCached(int technologieID) { throw new NotImplementedException(); }
+		public PPS.Enumerations.TechnologieStatus Status { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Delete() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Technologien.Kalkulation
+{
+	using System.Collections;
+	using System.Windows.Forms;
+	using WindowsControlLibrary;
+	using NPlot.Windows;
+	using Fenvito.Dal;
+	public partial class Kalkulation
+	{
+		public Technologie AktuelleTechnologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public static bool SetKalkActual(int kalkID, int techID) { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public static void ChangeTechID(int techIDbefore, int techIDafter) { throw new NotImplementedException(); }
+		public decimal FaktorFremdleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Kalkulation(bool leerobject) { throw new NotImplementedException(); }
+		public Kalkulation() { throw new NotImplementedException(); }
+		public Kalkulation(Technologie tech, bool isnew) { throw new NotImplementedException(); }
+		public Kalkulation(int id) { throw new NotImplementedException(); }
+		public Kalkulation(string nummer) { throw new NotImplementedException(); }
+		public Kalkulation(Technologie tech, int id) { throw new NotImplementedException(); }
+		public Kalkulation(Technologie tech, Benutzerverwaltung.User bearbeiter) { throw new NotImplementedException(); }
+		public Kalkulation(Technologie tech) { throw new NotImplementedException(); }
+		public decimal GetPreisBaugruppe(int techposmatzuoid) { throw new NotImplementedException(); }
+		public decimal GetPreisMaterial(int TechposID, int variantenID) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Technologien.Kalkulation
+{
+	using System.IO;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Data;
+	using System.Windows.Forms;
+	using Fenvito.Globalization;
+	using Fenvito.Mailing;
+	using CrystalDecisions.Shared;
+	using Benutzerverwaltung;
+	using FormularModul;
+	using WindowsControlLibrary;
+	using LicenseLibrary;
+	using PPS.Enumerations;
+	using PPS.Planung.Technologien.Kalkulation2;
+	using PPS.Planung.Technologien.Kalkulation2.Controls;
+	using PPS.Planung.Technologien.Druckoptionen;
+	using CallaTia;
+	public partial class KalkulationForm : System.Windows.Forms.Form
+	{
+		public static Kalkulation CreateKalkulation(WertEinheit mengeGesamt, Technologie technologie, bool bAusschussNachProduktionsmenge, System.Text.StringBuilder error_messages, bool progressBar) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Technologien.Kalkulation2.Controls
+{
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Collections;
+	using System.Windows.Forms;
+	using PPS.Planung.Arbeitsgänge;
+	using PPS.Planung.Technologien;
+	using PPS.Planung.Technologien.Kalkulation;
+	using WindowsControlLibrary;
+	public partial class TechnologieChoozerDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public TechnologieChoozerDialog(PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation) { throw new NotImplementedException(); }
+		public TechnologieChoozerDialog(PPS.Planung.Technologien.Technologie tech) { throw new NotImplementedException(); }
+		public TechnologieChoozerDialog(Technologie tech, bool technologieKopieren) { throw new NotImplementedException(); }
+		public bool MustShow { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool MustShowMessages() { throw new NotImplementedException(); }
+		public void ShowMessages() { throw new NotImplementedException(); }
+		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView() { throw new NotImplementedException(); }
+		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView(TreeListViewItemCollection lvic) { throw new NotImplementedException(); }
+		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }

@@ -12,7 +12,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The text as RTF; text that already is RTF is returned as it is.</summary>
-		public static string ConvertToRtfIfNot(string text)
+		public static string ConvertToRtfIfNot(this string text)
 		{
 			if (IsRtf(text))
 				return text;

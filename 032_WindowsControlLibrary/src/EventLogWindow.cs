@@ -8,6 +8,11 @@ namespace WindowsControlLibrary
 		private readonly TextBox tbMeldungen = new TextBox();
 		private readonly Button buOK = new Button();
 
+		/// <summary>The messages under the title "Meldungen".</summary>
+		public EventLogWindow(string meldungen) : this(meldungen, "Meldungen")
+		{
+		}
+
 		public EventLogWindow(string meldungen, string titel)
 		{
 			Text = titel;

@@ -14,6 +14,12 @@ namespace WindowsControlLibrary
 
 		public DateTime Date { get { return date; } }
 
+		/// <summary>The earlier of two dates.</summary>
+		public static FenvitoDate Min(FenvitoDate a, FenvitoDate b)
+		{
+			return a.date <= b.date ? a : b;
+		}
+
 		/// <summary>An empty date (null) is neither before nor after any date.</summary>
 		public static bool operator <(FenvitoDate a, DateTime b)
 		{

@@ -28,6 +28,12 @@ namespace WindowsControlLibrary
 			Trace.WriteLine(text, "Notification");
 		}
 
+		/// <summary>A short note for the user; allowDoubles: the same note may be given more than once (each is passed on here).</summary>
+		public static void Notification(string text, bool allowDoubles)
+		{
+			Notification(text);
+		}
+
 		/// <summary>Shows a note for the user under the title.</summary>
 		public static void Notification(string text, string titel)
 		{
@@ -40,6 +46,18 @@ namespace WindowsControlLibrary
 		public static void BeginCacheEvents()
 		{
 			cacheTiefe++;
+		}
+
+		/// <summary>Ends holding back events, with no sender.</summary>
+		public static void EndCacheEvents()
+		{
+			EndCacheEvents(null);
+		}
+
+		/// <summary>Ends holding back events (showMessages and titel name the window the held messages go to).</summary>
+		public static void EndCacheEvents(object sender, bool showMessages, string titel)
+		{
+			EndCacheEvents(sender);
 		}
 
 		/// <summary>Ends a BeginCacheEvents; the outermost end releases the held-back events.</summary>

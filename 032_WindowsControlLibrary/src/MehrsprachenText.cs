@@ -50,6 +50,12 @@ namespace WindowsControlLibrary
 
 		public int ID { get { return id; } }
 
+		/// <summary>Whether the text has been stored (has its number).</summary>
+		public bool IsSaved()
+		{
+			return id != 0;
+		}
+
 		/// <summary>The texts, one SprachText a language.</summary>
 		public IList Texte { get { return texte; } }
 

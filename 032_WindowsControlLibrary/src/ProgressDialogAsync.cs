@@ -33,6 +33,34 @@ namespace WindowsControlLibrary
 			DisposeProgressbar();
 		}
 
+		/// <summary>Hides the progress window while a dialog of the job is shown.</summary>
+		public static void SuspendProgressbar()
+		{
+			if (fenster != null)
+				fenster.Hide();
+		}
+
+		/// <summary>Shows the progress window again after SuspendProgressbar (owner: the window it belongs to, null: as before).</summary>
+		public static void ResumeProgressbar(Form owner)
+		{
+			ResumeProgressbar();
+		}
+
+		/// <summary>ResumeProgressbar with a new text.</summary>
+		public static void ResumeProgressbar(Form owner, string text)
+		{
+			if (fenster != null)
+				fenster.Text = text;
+			ResumeProgressbar();
+		}
+
+		/// <summary>Shows the progress window again after SuspendProgressbar.</summary>
+		public static void ResumeProgressbar()
+		{
+			if (fenster != null && fenster.Owner != null)
+				fenster.Show();
+		}
+
 		public static void DisposeProgressbar()
 		{
 			if (fenster != null)

@@ -12,6 +12,12 @@ namespace WindowsControlLibrary
 			return WertEinheit.GetWertEinheit(reader.GetDecimal(spalte), reader.GetNullsafeInt(spalte + "WE"));
 		}
 
+		/// <summary>The same from a reader (both forms above fit it).</summary>
+		public static WertEinheit GetWertEinheit(DataReaderEx reader, string spalte)
+		{
+			return GetWertEinheit((IDataReaderEx)reader, spalte);
+		}
+
 		/// <summary>The same from a row of a table already read.</summary>
 		public static WertEinheit GetWertEinheit(WindowsControlLibrary.Data.DataRecordEx row, string spalte)
 		{

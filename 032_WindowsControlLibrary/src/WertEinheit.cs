@@ -9,6 +9,17 @@ namespace WindowsControlLibrary
 		private Einheit aktEinheit;
 		private int einheitID;
 
+		/// <summary>0 without unit.</summary>
+		public WertEinheit()
+		{
+		}
+
+		/// <summary>0 in the given unit.</summary>
+		public WertEinheit(Einheit einheit)
+		{
+			aktEinheit = einheit;
+		}
+
 		public WertEinheit(decimal wert, Einheit einheit)
 		{
 			this.wert = wert;
@@ -37,7 +48,13 @@ namespace WindowsControlLibrary
 
 		public Einheit AktEinheit
 		{
-			get { return aktEinheit; }
+			get
+			{
+				// A value read with its unit number only (GetWertEinheit) gets its unit when first asked.
+				if (aktEinheit == null && einheitID != 0 && Benutzerverwaltung.User.Current != null)
+					aktEinheit = Einheiten.GetEinheitByID(einheitID);
+				return aktEinheit;
+			}
 			set { aktEinheit = value; }
 		}
 
@@ -102,6 +119,57 @@ namespace WindowsControlLibrary
 				|| (fehlerIgnorieren && aktEinheit.Kategorie != ziel.Kategorie))
 				return new WertEinheit(this);
 			return GetConverted(ziel);
+		}
+
+		/// <summary>ConvertTo without ignoring errors.</summary>
+		public WertEinheit ConvertTo(Einheit ziel)
+		{
+			return ConvertTo(ziel, false);
+		}
+
+		/// <summary>The value, or 0 in the unit with this number when there is none.</summary>
+		public static WertEinheit GetNullsafeWerteinheit(WertEinheit wert, int einheitID)
+		{
+			Einheit einheit = Einheiten.GetEinheitByID(einheitID);
+			if (wert == null)
+				return new WertEinheit(0, einheit);
+			return wert.ConvertTo(einheit, true);
+		}
+
+		/// <summary>A time given in seconds in the largest unit it fills whole (s, min, h).</summary>
+		public static WertEinheit MinimierteZeitEinheit(decimal sekunden)
+		{
+			int id = (int)EEinheitenID.Sekunden;
+			if (sekunden != 0 && sekunden % 3600 == 0)
+				id = (int)EEinheitenID.Stunden;
+			else if (sekunden != 0 && sekunden % 60 == 0)
+				id = (int)EEinheitenID.Minuten;
+			WertEinheit s = new WertEinheit(sekunden, Einheiten.GetEinheitByID((int)EEinheitenID.Sekunden));
+			return s.ConvertTo(Einheiten.GetEinheitByID(id), true);
+		}
+
+		/// <summary>The value divided by a number, in the same unit.</summary>
+		public static WertEinheit operator /(WertEinheit a, decimal teiler)
+		{
+			WertEinheit w = new WertEinheit(a.wert / teiler, a.aktEinheit);
+			w.einheitID = a.einheitID;
+			return w;
+		}
+
+		/// <summary>A number times the value, in the value's unit.</summary>
+		public static WertEinheit operator *(decimal faktor, WertEinheit a)
+		{
+			return a * faktor;
+		}
+
+		public static bool operator >=(WertEinheit a, WertEinheit b)
+		{
+			return a.wert >= WertIn(a, b);
+		}
+
+		public static bool operator <=(WertEinheit a, WertEinheit b)
+		{
+			return a.wert <= WertIn(a, b);
 		}
 
 		/// <summary>a divided by b (b in a's unit); with runden the quotient is rounded to whole numbers.

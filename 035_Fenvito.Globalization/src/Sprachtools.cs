@@ -7,6 +7,9 @@ namespace Fenvito.Globalization
 	/// </summary>
 	public static class Sprachtools
 	{
+		/// <summary>The message of a job the user cancelled.</summary>
+		public static readonly string ABBRUCH_DURCH_BENUTZER = "Abbruch durch Benutzer";
+
 		/// <summary>The text for the user's language, formatted with the arguments.</summary>
 		/// <remarks>A plain static method, so that callers with <c>using static</c> reach it; the
 		/// extension form <c>"…".Translate()</c> is in <see cref="SprachtoolsErweiterung"/>.</remarks>

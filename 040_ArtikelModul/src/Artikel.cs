@@ -68,6 +68,15 @@ namespace ArtikelModul
 			}
 		}
 
+		/// <summary>The variant with this article number.</summary>
+		public static Artikel Load(string artikelnummer)
+		{
+			string id = User.Current.Datenbankverbindung.gettext("SELECT VariantenID FROM varianten WHERE aArtikelNummer=@n", new Parameter("n", artikelnummer));
+			if (string.IsNullOrEmpty(id))
+				throw new FenvitoRecordNotFoundException();
+			return Load(int.Parse(id));
+		}
+
 		private static bool cacheDataFromDB;
 		private static readonly System.Collections.Generic.Dictionary<int, Artikel> cache = new System.Collections.Generic.Dictionary<int, Artikel>();
 
@@ -101,6 +110,21 @@ namespace ArtikelModul
 		public decimal GetMengeInLager(int lagerOrtID)
 		{
 			return GetMengeInLagerAusDB(id, lagerOrtID);
+		}
+
+		/// <summary>Stock items of the variant carry serial or batch numbers.</summary>
+		public bool NummernverwaltungInLager
+		{
+			get
+			{
+				return BasisArtikel != null && (BasisArtikel.SerienNrVerw == SerienNrVerw.LagerPlusVerkauf || BasisArtikel.ChargenNrVerw == ChargenNrVerw.LagerPlusVerkauf);
+			}
+		}
+
+		/// <summary>The default storage place of its article.</summary>
+		public LagerModul.LagerPlatz DefaultLager
+		{
+			get { return BasisArtikel == null ? null : BasisArtikel.DefaultLager; }
 		}
 
 		/// <summary>The variant's key (table varianten).</summary>

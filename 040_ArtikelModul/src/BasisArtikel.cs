@@ -44,6 +44,15 @@ namespace ArtikelModul
 				faktorEkZuVK = rd.GetDecimal("fpFaktorEKzuVK");
 				if (!rd.IsDBNull("dateErstellt"))
 					erstellungsDatum = rd.GetDateTime("dateErstellt");
+				ArtikelSperre = rd.GetBoolean("bArtikelSperre");
+				Bestandführung = rd.GetBoolean("bBestandfuehrung");
+				SerienNrVerw = (SerienNrVerw)rd.GetNullsafeInt("eSerienNrVerw");
+				ChargenNrVerw = (ChargenNrVerw)rd.GetNullsafeInt("eChargenNrVerw");
+				Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
+				Version = rd.GetString("aVersion");
+				if (!rd.IsDBNull("dateVersionVon"))
+					VersionVon = new FenvitoDate(rd.GetDateTime("dateVersionVon"));
+				defaultLagerplatzID = rd.GetNullsafeInt("LagerplatzID");
 			}
 			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM varianten WHERE BasisArtikelID=@id ORDER BY VariantenID LIMIT 1", new Parameter("id", id)))
 				defaultVariante = rd.Read() ? new Artikel(this, rd) : new Artikel(this);
@@ -73,6 +82,36 @@ namespace ArtikelModul
 
 		/// <summary>Sales units per production unit (1 while the article has no PPS unit).</summary>
 		public decimal FaktorVkZuPPS { get; set; } = 1;
+
+		/// <summary>A quantity in production units, in sales units.</summary>
+		public decimal PpsEinheitZuVkEinheit(decimal menge)
+		{
+			return FaktorVkZuPPS == 0 ? menge : menge * FaktorVkZuPPS;
+		}
+
+		/// <summary>The article is blocked (no production, no sale).</summary>
+		public bool ArtikelSperre { get; set; }
+
+		/// <summary>Stock is kept for the article.</summary>
+		public bool Bestandführung { get; set; }
+
+		public SerienNrVerw SerienNrVerw { get; set; }
+
+		public ChargenNrVerw ChargenNrVerw { get; set; }
+
+		public string Zeichnungsnummer { get; set; } = "";
+
+		/// <summary>The article's version and the date it is valid from.</summary>
+		public string Version { get; set; } = "";
+		public FenvitoDate VersionVon { get; set; }
+
+		private int defaultLagerplatzID;
+
+		/// <summary>The storage place the article is kept on by default (null: none).</summary>
+		public LagerModul.LagerPlatz DefaultLager
+		{
+			get { return defaultLagerplatzID == 0 ? null : LagerModul.LagerManager.GetLagerPlatz(user, defaultLagerplatzID); }
+		}
 
 		/// <summary>A quantity in sales units, in production units.</summary>
 		public decimal VkEinheitZuPpsEinheit(decimal menge)

@@ -3,6 +3,18 @@ namespace ArtikelModul
 	/// <summary>The stock figures of an article variant in one store.</summary>
 	public class LagerVariante
 	{
+		public LagerVariante()
+		{
+		}
+
+		/// <summary>The variant's stock on one storage place (table lagerplatz).</summary>
+		public LagerVariante(Artikel artikel, LagerModul.LagerPlatz lagerPlatz)
+		{
+			Bestand = System.Convert.ToDecimal(Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
+				"SELECT IFNULL(SUM(fpMenge),0) FROM lagerplatz WHERE ArtikelID=@a AND LagerplatzID=@p",
+				new WindowsControlLibrary.Parameter("a", artikel.VariantenID), new WindowsControlLibrary.Parameter("p", lagerPlatz.ID)), System.Globalization.CultureInfo.InvariantCulture);
+		}
+
 		public decimal Bestand { get; set; }
 		public decimal Norm { get; set; }
 		public decimal Min { get; set; }

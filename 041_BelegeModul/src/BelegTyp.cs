@@ -3,6 +3,8 @@ namespace BelegeModul
 	/// <summary>The kinds of documents (the BelegTyp column of the document tables).</summary>
 	public enum BelegTyp
 	{
+		/// <summary>No document kind (a link whose document is gone).</summary>
+		Undefiniert = 0,
 		Auftrag = 2,
 		Ausgangsrechnung = 3,
 		Gutschrift = 4,

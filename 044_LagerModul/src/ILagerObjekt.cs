@@ -5,5 +5,6 @@ namespace LagerModul
     /// </summary>
     public interface ILagerObjekt
     {
+        decimal Menge { get; set; }
     }
 }

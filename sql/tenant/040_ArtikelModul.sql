@@ -61,3 +61,24 @@ ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpGewichtWE INT NULL;
 ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpInventurWert DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aWarenNr VARCHAR(16) NULL;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS IntraLandID INT NULL;
+
+-- Block, stock keeping, serial/batch number keeping, drawing number, version and default storage
+-- place of an article (read by 022's production orders).
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bArtikelSperre TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bBestandfuehrung TINYINT(1) NOT NULL DEFAULT 1;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eSerienNrVerw INT NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eChargenNrVerw INT NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aZeichnungsnummer VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aVersion VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS dateVersionVon DATETIME NULL;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS LagerplatzID INT NULL;
+
+-- Remnants of articles left from production orders (022 lists them per order position).
+CREATE TABLE IF NOT EXISTS reststuecke (
+  ReststueckID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aReststuecknummer VARCHAR(255) NOT NULL DEFAULT '',
+  VariantenID INT NULL,
+  LagerEinzelobjektID INT NULL,
+  FapID INT NULL,
+  fpMengePPS DECIMAL(18,4) NOT NULL DEFAULT 0
+);

@@ -13,5 +13,10 @@ namespace Fenvito.Customizing
 			this.record = record;
 			this.table = table;
 		}
+
+		/// <summary>Takes the values of the record's own fields over after its data changed (this record holds no own fields yet).</summary>
+		public void UpdateRecord()
+		{
+		}
 	}
 }

@@ -58,6 +58,8 @@ namespace CallaTia
         Flex = 0xF00060,
         /// <summary>Planning calculation with time norms (asked by 022's machine hour rate).</summary>
         ModulPlanungsrechnungZeitnormen = 0xF40067,
+        /// <summary>Full access to the production orders (asked before releasing an unscheduled order).</summary>
+        FullAccess = 0xF00065,
         Null = 0
     }
     public enum LizenzStatus : int

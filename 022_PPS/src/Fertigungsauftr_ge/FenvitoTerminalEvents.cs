@@ -3,7 +3,6 @@ using System.Collections;
 using System.Text;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Security;
 using Fenvito.Globalization;
 using Fenvito;
 

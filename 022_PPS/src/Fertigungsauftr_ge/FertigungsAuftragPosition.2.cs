@@ -70,13 +70,13 @@ namespace PPS.Fertigungsaufträge {
                         if (FertigungsauftragPosition.htLagerBestand.ContainsKey(WaWiArtikel.ID)) {
                             bestand = (decimal) htLagerBestand[WaWiArtikel.ID];
                         } else {
-                            bestand = Lagerverwaltung.Bestand(WaWiArtikel, null);
+                            bestand = LagerModul.Lagerverwaltung.Bestand(WaWiArtikel, null);
                             if (FertigungsauftragPosition.htLagerBestand.ContainsKey(WaWiArtikel.ID) == false) {
                                 FertigungsauftragPosition.htLagerBestand.Add(WaWiArtikel.ID, bestand);
                             }
                         }
                     } else {
-                        bestand = Lagerverwaltung.Bestand(WaWiArtikel, null);
+                        bestand = LagerModul.Lagerverwaltung.Bestand(WaWiArtikel, null);
                     }
 
                 }
@@ -108,7 +108,7 @@ namespace PPS.Fertigungsaufträge {
                 decimal bestand = 0.0m;
 
                 if (WaWiArtikel != null) { //normales Material
-                    LagerInfo info = Lagerverwaltung.GetLagerInfo(WaWiArtikel, null);                    
+                    LagerInfo info = LagerModul.Lagerverwaltung.GetLagerInfo(WaWiArtikel, null);                    
                     // Available stock counts ordered amounts and subtracts committed ones, e.g.
                     // stock 10, ordered 5, committed 8 gives 7.
                     bestand = info.Bestand + info.Bestellt - info.Verfügt;
@@ -474,11 +474,11 @@ namespace PPS.Fertigungsaufträge {
         public static PositionsTyp RessourcenStrukturTyp2PositionsTyp(StrukturTyp strukturTyp) {
             if(strukturTyp == StrukturTyp.Maschine) {
                 return PositionsTyp.Maschine;
-            } else if(strukturTyp == StrukturTyp.Mitarbeiter) {
+            } else if(strukturTyp == StrukturTyp.Arbeitskraft) {
                 return PositionsTyp.Mitarbeiter;
             } else if(strukturTyp == StrukturTyp.LohnPool) {
                 return PositionsTyp.LohnPool;
-            } else if(strukturTyp == StrukturTyp.MaschPool) {
+            } else if(strukturTyp == StrukturTyp.MaschinenPool) {
                 return PositionsTyp.MaschPool;
             } else if(strukturTyp == StrukturTyp.Werkzeug) {
                 return PositionsTyp.Werkzeuge;
@@ -493,11 +493,11 @@ namespace PPS.Fertigungsaufträge {
             if(positionsTyp == PositionsTyp.Maschine) {
                 return StrukturTyp.Maschine;
             } else if(positionsTyp == PositionsTyp.Mitarbeiter) {
-                return StrukturTyp.Mitarbeiter;
+                return StrukturTyp.Arbeitskraft;
             } else if(positionsTyp == PositionsTyp.LohnPool) {
                 return StrukturTyp.LohnPool;
             } else if(positionsTyp == PositionsTyp.MaschPool) {
-                return StrukturTyp.MaschPool;
+                return StrukturTyp.MaschinenPool;
             } else if(positionsTyp == PositionsTyp.Werkzeuge) {
                 return StrukturTyp.Werkzeug;
             } else if(positionsTyp == PositionsTyp.Arbeitskraftgruppe) {

@@ -9,7 +9,6 @@ namespace PPS.Fertigungsaufträge
 	using System.Text;
 	using System.IO;
 
-	using Glossarverwaltung;
 	using Fenvito.Globalization;
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.Data;
@@ -584,7 +583,7 @@ namespace PPS.Fertigungsaufträge
                                         unterauftrag.Save();
                                         // Quantities are calculated after the first save, and then
                                         // the new sub-order creates its own sub-orders.
-                                        unterauftrag.MengenVerrechnen(this.NUR_POSITIONEN_SPEICHERN, unterauftrag.Sollmenge, unterauftrag.Zusatzmenge, unterauftrag.AusschussNachProduktionsmenge);
+                                        unterauftrag.MengenVerrechnen(NUR_POSITIONEN_SPEICHERN, unterauftrag.Sollmenge, unterauftrag.Zusatzmenge, unterauftrag.AusschussNachProduktionsmenge);
                                         unterauftrag.CreateUnteraufträge(synchronisieren, uaSynchronisieren);
                                         if (this.unterAufträge != null)
                                         {

@@ -9,13 +9,11 @@ using ArtikelModul;
 using Fenvito;
 using Fenvito.Customizing;
 using Fenvito.Globalization;
-using VPS.ProduktionsVorschlag;
 using PPS.Ressourcen;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Kalkulation;
 using PPS.Planung.Technologien.Kalkulation2.Controls;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.Technologien.Controls;
 using PPS.Enumerations;
 using PPS.Fertigungsaufträge.Enum;
 

@@ -11,8 +11,8 @@ using Fenvito.Customizing;
 using PPS.Ressourcen;
 using Fenvito.Globalization;
 using ArtikelModul;
-using ArtikelModul.Rabatte;
 using LieferantenModul;
+using ArtikelModul.Rabatte;
 using PPS.Planung.Arbeitsgänge;
 
 
@@ -233,7 +233,7 @@ namespace PPS.Fertigungsaufträge
                     if (tp != null && tp.Arbeitsgang != null && tp.PositionsNummer != 0)
                     {
                         string logsatz = this.VolleNummer + ": " + Sprachtools.Translate("Arbeitsgang hinzugefügt") + " " + Sprachtools.Translate("AG-Nr.") + ":" + tp.Arbeitsgang.ArbeitsgangNummer + " " + Sprachtools.Translate("Pos.Nr.") + ":" + tp.PositionsNummer.ToString() + " \"" + tp.Arbeitsgang.Bezeichnung + "\"";
-                        History.SaveLogInfo(logsatz, this, HistoryTables.Fertigungsauftrag);
+                        WindowsControlLibrary.Logging.History.SaveLogInfo(logsatz, this, HistoryTables.Fertigungsauftrag);
 
                     }
                 }

@@ -4,26 +4,17 @@ using System.Windows.Forms;
 using Fenvito.Globalization;
 using NPlot;
 
-using FibuModul;
-using PPS.Arbeitszeiten;
-using BDE;
 using ArtikelModul;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
-using WindowsControlLibrary.DataExport;
 using WindowsControlLibrary.Logging;
 using ProjektModul;
-using ProjektModul.Projekte;
 
 using PPS.Ressourcen;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
-using ProjektModul.ProjektMonitor;
 using PPS.Planung.Technologien.Kalkulation;
 using PPS.Planung.Technologien.Kalkulation2.Controls;
-using ProjektModul.ProjektMonitor.Graphics;
-using ExportModul.Exporter;
-using MathematikModul.MathematischerAusdruck;
 using Fenvito.Customizing;
 
 namespace PPS.Fertigungsaufträge

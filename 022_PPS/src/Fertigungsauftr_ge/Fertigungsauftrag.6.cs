@@ -5,20 +5,12 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary.Logging;
-using WindowsControlLibrary.Security.Zugriff;
 using WindowsControlLibrary.SpecialControls;
 using CallaTia;
 using Fenvito.Customizing;
-using PPS.Planung.Technologien.Liefertermin;
-using Fenvito.Outlook;
 using Fenvito.Data;
-using Fenvito.Tools;
-using Fenvito.Sql;
 using PPS.Planung.Technologien;
-using PPS.BaseObjects;
-using PPS.Kalkulation.VK.Kalkulation;
 using PPS.Kalkulation;
-using PPS.Planung.BMA;
 using static Fenvito.Globalization.Sprachtools;
 
 namespace PPS.Fertigungsaufträge
@@ -748,7 +740,7 @@ namespace PPS.Fertigungsaufträge
             {
                 return false;
             }
-            if (!Simuliert && Lizenzen.GetLicenseCount(LizenzTyp.DisposchedulingSimulation) > 0)
+            if (!Simuliert && Lizenzen.GetLicenseCount(LizenzTyp.DispoEx) > 0)
             {
                 dispMengReset = false;
             }

@@ -9,17 +9,10 @@ using Fenvito.Customizing;
 using Fenvito.Data;
 using Benutzerverwaltung;
 using WindowsControlLibrary.Logging;
-using Fenvito.DocSearchEngine;
-using WaWi.Faktura.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using CallaTia;
-using PPS.Materialwirtschaft.MRP.Datenklassen;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
-using PPS.Fertigungsaufträge.Fertigungsstatus.Datenklassen;
-using Lager;
-using WaWi.Stammdaten.Artikel.Datenklassen;
-using WaWi.Stammdaten.Stämme;
 
 namespace PPS.Fertigungsaufträge
 {
@@ -667,7 +660,7 @@ namespace PPS.Fertigungsaufträge
 				}
 				else
 				{
-					dbConn.UpdateValues("Fertigungsauftrag", "AuftragID=" + AuftragID, updpar);
+					dbConn.UpdateValues("Fertigungsauftrag", "AuftragID=" + auftragID, updpar);
 				}
 				// New orders always save their positions, because without them the order would
 				// have no operations in the database.

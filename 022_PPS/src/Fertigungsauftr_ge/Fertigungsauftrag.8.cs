@@ -2,13 +2,11 @@ using System;
 using System.Collections;
 using System.Data;
 using ArtikelModul;
-using ArtikelModul.Enum;
 using Benutzerverwaltung;
 using LagerModul;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Technologien;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Database.Logging;
 using WindowsControlLibrary.Data;
 using Fenvito.Globalization;
 using Einplanung = PPS.Planung.Kapazitätsplanung.Einplanung;
@@ -302,15 +300,15 @@ namespace PPS.Fertigungsaufträge
 			// Both flags together select set-up and processing allocations with one IN clause.
 			if (rüstBelegungen && bearbeitungsBelegungen)
 			{
-				sql += "AND rb.eBearbeitungsTyp IN (" + (int)Einplanung.Datenklassen.RessourcenbelegungsTyp.Rüsten + ", " + (int)Einplanung.Datenklassen.RessourcenbelegungsTyp.Bearbeiten + ") ";
+				sql += "AND rb.eBearbeitungsTyp IN (" + (int)Einplanung.Datenklassen.Bearbeitungstyp.Rüst + ", " + (int)Einplanung.Datenklassen.Bearbeitungstyp.Durchlauf + ") ";
 			}
 			else if (rüstBelegungen)
 			{
-				sql += "AND rb.eBearbeitungsTyp = " + (int)Einplanung.Datenklassen.RessourcenbelegungsTyp.Rüsten + " ";
+				sql += "AND rb.eBearbeitungsTyp = " + (int)Einplanung.Datenklassen.Bearbeitungstyp.Rüst + " ";
 			}
 			else if (bearbeitungsBelegungen)
 			{
-				sql += "AND rb.eBearbeitungsTyp = " + (int)Einplanung.Datenklassen.RessourcenbelegungsTyp.Bearbeiten + " ";
+				sql += "AND rb.eBearbeitungsTyp = " + (int)Einplanung.Datenklassen.Bearbeitungstyp.Durchlauf + " ";
 			}
 
 			using (var reader = User.Current.Datenbankverbindung.getResultReaderEx(sql))

@@ -5,7 +5,6 @@ using Benutzerverwaltung;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
 using PPS.Planung;
-using PPS.Planung.ArbeitsgangVorgabeZeit;
 using PPS.Planung.Kapazitätsplanung;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
@@ -90,7 +89,7 @@ namespace PPS.Fertigungsaufträge
 		private MehrsprachenText langText;
 
 		private int vorkalkulationID;
-		private Kalkulation vorkalkulation;
+		private PPS.Planung.Technologien.Kalkulation.Kalkulation vorkalkulation;
 		private int iDruckoption = 0;
 
 		private PPSEinrichtung ppseinrichtung = null;
@@ -135,7 +134,7 @@ namespace PPS.Fertigungsaufträge
 			}
 		}
 
-		public Kalkulation Vorkalkulation
+		public PPS.Planung.Technologien.Kalkulation.Kalkulation Vorkalkulation
 		{
 			get
 			{
@@ -147,7 +146,7 @@ namespace PPS.Fertigungsaufträge
 				{
 					try
 					{
-						vorkalkulation = new Kalkulation(vorkalkulationID);
+						vorkalkulation = new PPS.Planung.Technologien.Kalkulation.Kalkulation(vorkalkulationID);
 						return vorkalkulation;
 					}
 					catch (FenvitoRecordNotFoundException)

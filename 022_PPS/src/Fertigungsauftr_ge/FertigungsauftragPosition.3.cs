@@ -467,7 +467,7 @@ namespace PPS.Fertigungsaufträge
             {
                 if (feAuftrag.HauptPosition == this)
                 {
-                    string meldungen;
+                    int[] meldungen;
                     // The edit mode is left only when the call returns messages.
                     if ((meldungen = feAuftrag.Technologie.DeleteFromFertigungsauftrag()).Length > 0)
                     {

@@ -732,7 +732,7 @@ namespace PPS.Fertigungsaufträge
 		private void LadeMengen()
 		{
 			//hole die Mengendaten für alle Positionen des FA, wird in einer Hash abgelegt
-			Hashtable erzPositionen = this.LoadMengen( "AuftragID = " + this.FEAuftrag.ID );
+			Hashtable erzPositionen = LoadMengen( "AuftragID = " + this.FEAuftrag.ID );
 			
 			//Mengen den jeweiligen Positionen zuordnen. Von dieser Position aus werden alle übergeordneten Positionen bis zum Rootknoten
 			//mitgenommen

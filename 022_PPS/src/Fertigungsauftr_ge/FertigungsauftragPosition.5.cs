@@ -5,15 +5,11 @@ using System.Windows.Forms;
 
 using Fenvito.Globalization;
 
-using Fibu;
 
 using ArtikelModul;
-using Artikelstamm;
 
 using WindowsControlLibrary;
-using Datenbank;
 using System.Media;
-using Common;
 
 namespace PPS.Fertigungsaufträge
 {

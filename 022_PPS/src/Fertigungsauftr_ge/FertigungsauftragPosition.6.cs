@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using FenvitoBasic;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
@@ -11,18 +10,13 @@ using Fenvito.Globalization;
 
 using ArtikelModul;
 
-using BasisBuchungsklassen;
 
 using LagerModul;
-using LagerModul.Buchungen;
 
 using Benutzerverwaltung;
 
-using CalendarModul;
 
-using MehrFirmenFaehigkeit;
 
-using WaWi.Dokuverwaltung;
 
 using PPS.Ressourcen;
 using PPS.Planung.Technologien;
@@ -565,7 +559,7 @@ namespace PPS.Fertigungsaufträge
 						this.ZeitErfassen(this.NullsafeWerteinheitZeit(ag.Eigenleistung.Zeitobjekt.TA) * faktor, ak, null, true, 1, false);
 					}
 				}
-				else if (er.Ressource.StrukturTyp == StrukturTyp.Lohnpool)
+				else if (er.Ressource.StrukturTyp == StrukturTyp.LohnPool)
 				{
 					Lohnpool lp = new Lohnpool(er.Ressource.ID);
 					ArrayList mitgliederLp = lp.MemberList;
@@ -587,7 +581,7 @@ namespace PPS.Fertigungsaufträge
 						}
 					}
 				}
-				else if (er.Ressource.StrukturTyp == StrukturTyp.Arbeitskraftgruppe)
+				else if (er.Ressource.StrukturTyp == StrukturTyp.ArbeitskraftGruppe)
 				{
 					ArbeitskraftGruppe akg = new ArbeitskraftGruppe(er.Ressource.ID);
 					ArrayList mitgliederAKG = akg.ArbeitskraftListe;
@@ -621,7 +615,7 @@ namespace PPS.Fertigungsaufträge
 						ZeitErfassen(this.NullsafeWerteinheitZeit(ag.Eigenleistung.Zeitobjekt.TA) * faktor, null, m, true, 1, false);
 					}
 				}
-				else if (er.Ressource.StrukturTyp == StrukturTyp.Maschinenpool)
+				else if (er.Ressource.StrukturTyp == StrukturTyp.MaschinenPool)
 				{
 					Maschinenpool mp = new Maschinenpool(er.Ressource.ID);
 					ArrayList mitgliederMP = mp.MemberList;

@@ -679,7 +679,7 @@ namespace PPS.Fertigungsaufträge
 		{
 			// Without cached material data, the supplier, quantities, text and location keep their
 			// defaults.
-			Planung.Technologien.MaterialPosition matPos = zuLöschendeFAP.TechPosMatZuoCache;
+			Planung.Technologien.MatZuordnungBaseDaten matPos = zuLöschendeFAP.TechPosMatZuoCache;
 			if (matPos != null)
 			{
 				matBgBezug = matPos.Bezug;

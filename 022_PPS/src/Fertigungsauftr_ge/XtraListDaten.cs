@@ -1,6 +1,4 @@
-using Infragistics.Win.UltraWinTree;
 using System.Collections;
-using XAL.Clients.Dlg;
 using WindowsControlLibrary.SpecialControls;
 
 namespace PPS.Fertigungsaufträge

@@ -21,6 +21,16 @@ namespace PPS.Ressourcen
 		private bool modified;
 		private Kostenobjekt kostenobjekt = new Kostenobjekt();
 
+		/// <summary>
+		/// The query of the order's tools that are out of service, with the columns of
+		/// Maschine.GetSQLarchivierteRessourcen. A tool here has only its RessourcenHeader row and no
+		/// date it is taken out of service, so the query finds none.
+		/// </summary>
+		public static string GetSQLarchivierteRessourcen(int fertigungsauftragsID)
+		{
+			return "SELECT rh.ressourcenheaderid, rh.ressourcenid AS ressourcenid, rh.anummer, rh.abezeichnung, fap.apositionsnummer, rh.typid, '' AS agbez, '' AS aarbeitsgangnummer FROM fertigungsauftragsposition fap JOIN ressourcenheader rh ON rh.ressourcenid = fap.komponentenid AND rh.typid = " + (int)StrukturTyp.Werkzeug + " WHERE 1 = 0 AND fap.auftragid = " + fertigungsauftragsID;
+		}
+
 		public Werkzeug(int id)
 		{
 			this.id = id;

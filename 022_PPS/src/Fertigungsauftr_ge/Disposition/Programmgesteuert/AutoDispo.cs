@@ -2,18 +2,15 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using Fenvito.Data.AccessObjectGenerator;
 using Fenvito.Globalization;
 
 using PPS.Planung.Technologien;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-using PPS.Fertigungsaufträge.Dialoge;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 
 using Benutzerverwaltung;
-using Benutzerverwaltung.LogInProtokoll;
 
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 {

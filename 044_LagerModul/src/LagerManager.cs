@@ -1,0 +1,14 @@
+using Benutzerverwaltung;
+
+namespace LagerModul
+{
+	/// <summary>Entry point to the stock structure.</summary>
+	public static class LagerManager
+	{
+		/// <summary>The storage place with this ID.</summary>
+		public static LagerPlatz GetLagerPlatz(User user, int lagerPlatzID)
+		{
+			return new LagerPlatz(user, lagerPlatzID);
+		}
+	}
+}

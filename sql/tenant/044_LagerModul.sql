@@ -1,0 +1,44 @@
+-- LagerModul: storage areas and places, the stock settings, stock items and the stock planning
+-- (reservations and goods coming from production) the production orders (022) read and write.
+ALTER TABLE LagerOrt ADD COLUMN IF NOT EXISTS aBez VARCHAR(255) NOT NULL DEFAULT '';
+
+CREATE TABLE IF NOT EXISTS lagerbereich (
+  LagerbereichID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  LagerOrtID INT NULL,
+  aBez VARCHAR(255) NOT NULL DEFAULT '',
+  eTyp INT NOT NULL DEFAULT 0,
+  bBereichsperre TINYINT(1) NOT NULL DEFAULT 0
+);
+
+ALTER TABLE lagerplatz ADD COLUMN IF NOT EXISTS LagerbereichID INT NULL;
+ALTER TABLE lagerplatz ADD COLUMN IF NOT EXISTS aNummer VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE lagerplatz ADD COLUMN IF NOT EXISTS aBez VARCHAR(255) NOT NULL DEFAULT '';
+
+CREATE TABLE IF NOT EXISTS lagereinrichtung (
+  LagereinrichtungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  StandardlagerplatzID INT NULL
+);
+
+ALTER TABLE lagereinzelobjekte ADD COLUMN IF NOT EXISTS FapID INT NULL;
+ALTER TABLE lagereinzelobjekte ADD COLUMN IF NOT EXISTS aSerial VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE lagereinzelobjekte ADD COLUMN IF NOT EXISTS aCharge VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE lagereinzelobjekte ADD COLUMN IF NOT EXISTS aZeichnungsnummer VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE lagereinzelobjekte ADD COLUMN IF NOT EXISTS fpMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
+
+CREATE TABLE IF NOT EXISTS lagerplanung (
+  LagerplanungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  VariantenID INT NULL,
+  LagerplatzID INT NULL,
+  fpMenge DECIMAL(18,4) NOT NULL DEFAULT 0,
+  iPrioritaet INT NOT NULL DEFAULT 0,
+  dateTermin DATETIME NULL,
+  dateErstellt DATETIME NULL,
+  ePlanungstyp INT NOT NULL DEFAULT 0,
+  FertigungsauftragID INT NULL,
+  MatPosID INT NULL,
+  aGeschaeftspartner VARCHAR(255) NOT NULL DEFAULT '',
+  aBelegnummer VARCHAR(255) NOT NULL DEFAULT ''
+);
+
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpVerfuegt DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS TechPosID INT NULL;

@@ -1,0 +1,116 @@
+using System;
+using Benutzerverwaltung;
+using LagerModul;
+using PPS.Fertigungsaufträge;
+using PPS.Fertigungsaufträge.Enum;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>
+	/// Production orders (022 Fertigungsauftr_ge, issue 15), driven through the order's data classes.
+	/// The orders are stored rows (no technology: Planung's technology classes join with issue 16).
+	/// </summary>
+	public class PPSFertigungsauftragTests
+	{
+		private static DB_Connection Db
+		{
+			get { return Datenbank.User.Datenbankverbindung; }
+		}
+
+		/// <summary>A stored stock order (Erstellt) for 10 pieces with a main position, an operation and a material.</summary>
+		private static int NeuerAuftrag(int nummer, int status)
+		{
+			User u = Datenbank.User;
+			int id = Db.InsertValues_ID("Fertigungsauftrag",
+				new Parameter("aAuftragNummer", nummer), new Parameter("eStatus", status), new Parameter("eArt", FertigungsauftragArt.Lagerauftrag.ID),
+				new Parameter("fpSollmenge", 10m), new Parameter("fpSollmengeWE", (int)EEinheitenID.Stück),
+				new Parameter("fpZusatzmenge", 0m), new Parameter("fpZusatzmengeWE", (int)EEinheitenID.Stück),
+				new Parameter("Bearbeiter", u.ID), new Parameter("dateAngelegt", DateTime.Now));
+			int haupt = Position(id, 0, PPS.Planung.Technologien.PositionsTyp.Technologie.ID, "1", 10m);
+			int ag = Position(id, haupt, PPS.Planung.Technologien.PositionsTyp.Arbeitsgang.ID, "1.10", 10m);
+			Position(id, ag, PPS.Planung.Technologien.PositionsTyp.Material.ID, "1.10.1", 20m);
+			return id;
+		}
+
+		private static int Position(int auftragID, int oberPositionID, int typ, string nummer, decimal soll)
+		{
+			return Db.InsertValues_ID("Fertigungsauftragsposition",
+				new Parameter("AuftragID", auftragID), new Parameter("OberPositionID", oberPositionID == 0 ? null : (object)oberPositionID),
+				new Parameter("eTyp", typ), new Parameter("aPositionsNummer", nummer), new Parameter("KomponentenID", 0),
+				new Parameter("fpSollMenge", soll), new Parameter("fpSollMengeWE", (int)EEinheitenID.Stück));
+		}
+
+		/// <summary>J2: load an order by its ID, set the target quantity to 12, save and reload → 12 in fpSollmenge.</summary>
+		[Fact]
+		public void AuftragLadenÄndernSpeichern()
+		{
+			int id = NeuerAuftrag(9001, FertigungsauftragStatus.Erstellt.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			Assert.Equal(10m, fa.Sollmenge.Wert);
+
+			fa.Sollmenge = new WertEinheit(12m, fa.Sollmenge.AktEinheit);
+			fa.Save(true);
+
+			Assert.Equal("12.0000", Db.gettext("SELECT fpSollmenge FROM Fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id)));
+			Assert.Equal(12m, new Fertigungsauftrag(id).Sollmenge.Wert);
+		}
+
+		/// <summary>J2: the loaded order holds its main position with the operation and the operation's material below it.</summary>
+		[Fact]
+		public void AuftragPositionenGeladen()
+		{
+			Fertigungsauftrag fa = new Fertigungsauftrag(NeuerAuftrag(9002, FertigungsauftragStatus.Erstellt.ID));
+
+			Assert.Equal(3, fa.GetAllePositionen().Count);
+			FertigungsauftragPosition ag = (FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0];
+			Assert.Equal("1.10", ag.PositionsNummer);
+			Assert.Equal(20m, ((FertigungsauftragPosition)ag.UnterPositionen[0]).SollMenge.Wert);
+		}
+
+		/// <summary>J4/J6: Erstellt → Terminiert is stored; releasing an order that is not disposed is refused.</summary>
+		[Fact]
+		public void StatuswechselUndFalscherStatus()
+		{
+			int id = NeuerAuftrag(9003, FertigungsauftragStatus.Erstellt.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+
+			FAStatiChanger.Erstellt2Terminiert(fa);
+
+			Assert.Equal(FertigungsauftragStatus.Terminiert.ID.ToString(), Db.gettext("SELECT eStatus FROM Fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id)));
+			Assert.Throws<ApplicationException>(() => FAStatiChanger.Disponiert2Eingesteuert(new Fertigungsauftrag(id)));
+		}
+
+		/// <summary>
+		/// J5 (stock side): two reservations of the order's material are found by the order and
+		/// sum into the variant's committed stock; deleting one lowers it.
+		/// </summary>
+		[Fact]
+		public void ReservierungenDesAuftrags()
+		{
+			int id = NeuerAuftrag(9004, FertigungsauftragStatus.Erstellt.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Blech"));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "B-1"));
+			ArtikelModul.Artikel artikel = ArtikelModul.Artikel.Load(variante);
+
+			Lagerplanung[] neu = new Lagerplanung[2];
+			for (int i = 0; i < 2; i++)
+			{
+				neu[i] = new Lagerplanung();
+				neu[i].Artikel = artikel;
+				neu[i].Menge = 4m + i;
+				neu[i].LagerplanungsTyp = LagerplanungsTyp.Reserviert;
+				neu[i].FertigungsauftragID = id;
+				neu[i].Termin = DateTime.Today.AddDays(i);
+				neu[i].Save();
+			}
+
+			Assert.Equal(2, Fertigungsauftrag.GetLagerPlanung(fa, artikel).Length);
+			Assert.Equal("9.0000", Db.gettext("SELECT fpVerfuegt FROM varianten WHERE VariantenID=@v", new Parameter("v", variante)));
+			neu[0].Delete();
+			Assert.Equal("5.0000", Db.gettext("SELECT fpVerfuegt FROM varianten WHERE VariantenID=@v", new Parameter("v", variante)));
+		}
+	}
+}

@@ -390,23 +390,6 @@ namespace PPS.Fertigungsaufträge
 	}
 }
 
-namespace PPS.Fertigungsaufträge.BDE
-{
-	using System.Data;
-	using WindowsControlLibrary;
-	using WindowsControlLibrary.Data;
-	using PPS.Data;
-	using System.Collections;
-	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-	using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
-	using Fenvito.Dal.Schema;
-	public partial class Zeiterfassung
-	{
-		public static void ZeiterfassungenBeenden(Fertigungsauftrag fa) { throw new NotImplementedException(); }
-		public static void ZeiterfassungenBeenden(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
-	}
-}
-
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 {
 	using System.Collections;
@@ -528,25 +511,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	}
 }
 
-namespace PPS.Fertigungsaufträge.Lagerverwaltung
-{
-	using System.Collections;
-	using System.Data;
-	using Benutzerverwaltung;
-	using LagerModul;
-	using WindowsControlLibrary;
-	using WindowsControlLibrary.Data;
-	using Fenvito.Error;
-	using Fenvito.Globalization;
-	public partial class EntnahmeEinlagerungZuoArchiviert
-	{
-		public static ArrayList Load(int auftragID, int materialentnahmescheinID, bool nurNichtDurchgeführt) { throw new NotImplementedException(); }
-		public static ArrayList Load(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
-		public int PositionID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public FertigungsauftragPosition Auftragsposition { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-}
-
 namespace PPS.Planung
 {
 	using System.Text;
@@ -652,6 +616,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 	{
 		public static void Beenden(int maschid, int akid, int agFapID, Bearbeitungstyp bearbTyp) { throw new NotImplementedException(); }
 		public static void Beenden(int agFapID) { throw new NotImplementedException(); }
+		public static void Beginnen(DateTime startUTC, int maschid, int akid, int agFapID, Bearbeitungstyp bearbTyp) { throw new NotImplementedException(); }
 	}
 }
 

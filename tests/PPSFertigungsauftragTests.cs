@@ -19,26 +19,31 @@ namespace Fenvito.Tests
 			get { return Datenbank.User.Datenbankverbindung; }
 		}
 
-		/// <summary>A stored stock order (Erstellt) for 10 pieces with a main position, an operation and a material.</summary>
+		/// <summary>
+		/// A stored stock order for 10 pieces: its main position and one material (20 pieces of
+		/// article "B-nummer") below it. (Operation positions read their operation through the
+		/// technology, which joins with issue 16.)
+		/// </summary>
 		private static int NeuerAuftrag(int nummer, int status)
 		{
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Blech"));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "B-" + nummer), new Parameter("aBez", "Blech " + nummer));
 			User u = Datenbank.User;
 			int id = Db.InsertValues_ID("Fertigungsauftrag",
 				new Parameter("aAuftragNummer", nummer), new Parameter("eStatus", status), new Parameter("eArt", FertigungsauftragArt.Lagerauftrag.ID),
 				new Parameter("fpSollmenge", 10m), new Parameter("fpSollmengeWE", (int)EEinheitenID.Stück),
 				new Parameter("fpZusatzmenge", 0m), new Parameter("fpZusatzmengeWE", (int)EEinheitenID.Stück),
 				new Parameter("Bearbeiter", u.ID), new Parameter("dateAngelegt", DateTime.Now));
-			int haupt = Position(id, 0, PPS.Planung.Technologien.PositionsTyp.Technologie.ID, "1", 10m);
-			int ag = Position(id, haupt, PPS.Planung.Technologien.PositionsTyp.Arbeitsgang.ID, "1.10", 10m);
-			Position(id, ag, PPS.Planung.Technologien.PositionsTyp.Material.ID, "1.10.1", 20m);
+			int haupt = Position(id, 0, PPS.Planung.Technologien.PositionsTyp.Technologie.ID, "1", 0, 10m);
+			Position(id, haupt, PPS.Planung.Technologien.PositionsTyp.Material.ID, "1.1", variante, 20m);
 			return id;
 		}
 
-		private static int Position(int auftragID, int oberPositionID, int typ, string nummer, decimal soll)
+		private static int Position(int auftragID, int oberPositionID, int typ, string nummer, int komponente, decimal soll)
 		{
 			return Db.InsertValues_ID("Fertigungsauftragsposition",
 				new Parameter("AuftragID", auftragID), new Parameter("OberPositionID", oberPositionID == 0 ? null : (object)oberPositionID),
-				new Parameter("eTyp", typ), new Parameter("aPositionsNummer", nummer), new Parameter("KomponentenID", 0),
+				new Parameter("eTyp", typ), new Parameter("aPositionsNummer", nummer), new Parameter("KomponentenID", komponente),
 				new Parameter("fpSollMenge", soll), new Parameter("fpSollMengeWE", (int)EEinheitenID.Stück));
 		}
 
@@ -57,16 +62,17 @@ namespace Fenvito.Tests
 			Assert.Equal(12m, new Fertigungsauftrag(id).Sollmenge.Wert);
 		}
 
-		/// <summary>J2: the loaded order holds its main position with the operation and the operation's material below it.</summary>
+		/// <summary>J2: the loaded order holds its main position with the material below it, named after its article.</summary>
 		[Fact]
 		public void AuftragPositionenGeladen()
 		{
 			Fertigungsauftrag fa = new Fertigungsauftrag(NeuerAuftrag(9002, FertigungsauftragStatus.Erstellt.ID));
 
-			Assert.Equal(3, fa.GetAllePositionen().Count);
-			FertigungsauftragPosition ag = (FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0];
-			Assert.Equal("1.10", ag.PositionsNummer);
-			Assert.Equal(20m, ((FertigungsauftragPosition)ag.UnterPositionen[0]).SollMenge.Wert);
+			Assert.Equal(2, fa.GetAllePositionen().Count);
+			FertigungsauftragPosition mat = (FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0];
+			Assert.Equal("1.1", mat.PositionsNummer);
+			Assert.Equal("Blech 9002", mat.Bezeichnung);
+			Assert.Equal(20m, mat.SollMenge.Wert);
 		}
 
 		/// <summary>J4/J6: Erstellt → Terminiert is stored; releasing an order that is not disposed is refused.</summary>
@@ -91,8 +97,7 @@ namespace Fenvito.Tests
 		{
 			int id = NeuerAuftrag(9004, FertigungsauftragStatus.Erstellt.ID);
 			Fertigungsauftrag fa = new Fertigungsauftrag(id);
-			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Blech"));
-			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "B-1"));
+			int variante = ((FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0]).KomponentenID;
 			ArtikelModul.Artikel artikel = ArtikelModul.Artikel.Load(variante);
 
 			Lagerplanung[] neu = new Lagerplanung[2];

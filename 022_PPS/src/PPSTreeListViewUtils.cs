@@ -65,7 +65,7 @@ namespace PPS
         /// </summary>
         /// <param name="auftrag">der Fertigungsauftrag zum Befüllen</param>
         public static void FillTreeListViewFromFertigungsauftrag(
-            TreeListView tlv, Fertigungsauftrag auftrag,
+            TreeListView tlv, PPS.Fertigungsaufträge.Fertigungsauftrag auftrag,
 			Hashtable ht_LagerInfo, Hashtable ht_DispoDaten,
             FillTreeListViewItem delegateFillItem)
         {

@@ -27,6 +27,7 @@ namespace Fenvito.Dal.Schema
 		public static readonly BestellungartikelpositionenTable Bestellungartikelpositionen = new BestellungartikelpositionenTable();
 		public static readonly BasisartikelTable Basisartikel = new BasisartikelTable();
 		public static readonly FertigungsauftragTable Fertigungsauftrag = new FertigungsauftragTable();
+		public static readonly FertigungsauftragpositionzeiterfassungTable Fertigungsauftragpositionzeiterfassung = new FertigungsauftragpositionzeiterfassungTable();
 		public static readonly LagereinzelobjekteTable Lagereinzelobjekte = new LagereinzelobjekteTable();
 		public static readonly ArtikeldokumenteTable Artikeldokumente = new ArtikeldokumenteTable();
 		public static readonly RabatteTable Rabatte = new RabatteTable();

@@ -117,5 +117,30 @@ namespace Fenvito.Tests
 			neu[0].Delete();
 			Assert.Equal("5.0000", Db.gettext("SELECT fpVerfuegt FROM varianten WHERE VariantenID=@v", new Parameter("v", variante)));
 		}
+
+		/// <summary>
+		/// J17: 5 finished pieces with serial number "SN-5" put into stock from the main position:
+		/// the place's stock rises by 5, a storing entry (no withdrawal) and a stock item with the
+		/// serial number tied to the position are written, and the position counts 5 stored.
+		/// </summary>
+		[Fact]
+		public void FertigteileEinlagernMitSeriennummer()
+		{
+			int id = NeuerAuftrag(9005, FertigungsauftragStatus.Eingesteuert.ID);
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Gehäuse"));
+			Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "P-9005"), new Parameter("aBez", "Gehäuse"));
+			int tech = Db.InsertValues_ID("Technologie", new Parameter("aTechnologieNummer", "P-9005"), new Parameter("aBezeichnung", "Gehäuse"));
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "A-01"), new Parameter("fpMenge", 0m));
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET KomponentenID=@t, LagerplatzID=@p WHERE AuftragID=@a AND OberPositionID IS NULL",
+				new Parameter("t", tech), new Parameter("p", platz), new Parameter("a", id));
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+
+			fa.HauptPosition.ProduktEinlagern(new WertEinheit(5m, fa.Sollmenge.AktEinheit), "SN-5", "");
+
+			Assert.Equal("5.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("False", Db.gettext("SELECT bEntnahme FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", fa.HauptPosition.ID)));
+			Assert.Equal(fa.HauptPosition.ID.ToString(), Db.gettext("SELECT FapID FROM lagereinzelobjekte WHERE aSerial='SN-5'"));
+			Assert.Equal(5m, fa.HauptPosition.Eingelagert.Wert);
+		}
 	}
 }

@@ -32,6 +32,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 	{
 		public Plantafel() { throw new NotImplementedException(); }
 		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
+		public Plantafel(bool neuTerminieren, ref PPS.Fertigungsaufträge.Fertigungsauftrag fa, Planungstyp pt, PPS.Planung.Kapazitätsplanung.Materialplanungstyp mt, FenvitoDate datum, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRBZverwenden) { throw new NotImplementedException(); }
 	}
 }
 
@@ -342,6 +343,10 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {
 }
 
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
+{
+}
+
 // --- generated pending declarations for the production orders (issue 15) ---
 namespace PPS.Fertigungsaufträge
 {
@@ -377,6 +382,33 @@ namespace PPS.Fertigungsaufträge
 
 namespace PPS.Fertigungsaufträge
 {
+	using System.Drawing;
+	using System.Windows.Forms;
+	public partial class EinsteuernDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public EinsteuernDialog(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+		public EinsteuernVoreinstellung Terminierung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public EinsteuernVoreinstellung Disposition { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using System.Drawing;
+	using System.Windows.Forms;
+	using System.Data;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Data;
+	using Fenvito.Globalization;
+	public partial class ZeitübersichtDialog : System.Windows.Forms.Form
+	{
+		public ZeitübersichtDialog() { throw new NotImplementedException(); }
+		public ZeitübersichtDialog(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
 	using System.Windows.Forms;
 	using Fenvito.Globalization;
 	using WindowsControlLibrary;
@@ -387,6 +419,25 @@ namespace PPS.Fertigungsaufträge
 		public WertEinheit ZusatzMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public FenvitoDate Lieferfrist { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public int FaID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using System.Windows.Forms;
+	using System.Collections;
+	using Fenvito.Globalization;
+	using WindowsControlLibrary;
+	using PPS.Fertigungsaufträge.Enum;
+	public partial class FertigstellenDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public FertigstellenDialog(Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+		public bool IstSoll { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IstSollManuell { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Überschreiben { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Hashtable MengenFürFAPs { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Einlagern { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Archivieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 
@@ -511,6 +562,19 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	}
 }
 
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Windows.Forms;
+	using Fenvito;
+	using WindowsControlLibrary;
+	using PPS.Fertigungsaufträge.Enum;
+	using Fenvito.Globalization;
+	public partial class EinlagerungsDialog : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public EinlagerungsDialog(Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+	}
+}
+
 namespace PPS.Planung
 {
 	using System.Text;
@@ -530,11 +594,61 @@ namespace PPS.Planung
 	}
 }
 
+namespace PPS.Planung.Kapazitätsplanung
+{
+	public enum Planungstyp {vorwärts, rückwärts}
+}
+
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
 	public partial class Ausplaner
 	{
 		public static void Ausplanen(bool supressResetXML , PPS.Fertigungsaufträge.Fertigungsauftrag fa) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung
+{
+	using System.Collections;
+	using System.Windows.Forms;
+	using System.Data;
+	using PPS.Ressourcen;
+	using PPS.Ressourcen.Pool;
+	using PPS.Planung.Arbeitsgänge;
+	using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
+	using PPS.Fertigungsaufträge.Enum;
+	using PPS.Fertigungsaufträge;
+	using PPS.Planung.Technologien;
+	using PPS.Planung.Technologien.Zeitplanung;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+	using ArtikelModul;
+	using ArtikelModul.Rabatte;
+	using LagerModul;
+	using System.Drawing;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary.SpecialControls;
+	using Fenvito.Globalization;
+	public partial class Einplaner
+	{
+		public Einplaner(ref Fertigungsauftrag auftrag, Planungstyp planTyp, Materialplanungstyp matTyp, DateTime startORend, bool suppressUndoRedoReset, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRessourcenBelegungNutzen) { throw new NotImplementedException(); }
+		public bool EinplanungStarten() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
+{
+	public partial class EinplanungDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public EinplanungDialog() { throw new NotImplementedException(); }
+		public EinplanungDialog(WindowsControlLibrary.FenvitoDate vorwärts, WindowsControlLibrary.FenvitoDate rückwärts, bool enableRBZalt, bool enableUAterm, bool enableDispoAkt) { throw new NotImplementedException(); }
+		public WindowsControlLibrary.FenvitoDate Datum { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Planungstyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Materialplanungstyp MatTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool UnteraufträgeTerminieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool DispositionAktualisieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool AlteRBZverwenden { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 
@@ -924,6 +1038,40 @@ namespace PPS.Planung.Technologien
 		public static int StammtechnologieID_DBCached(int technologieID) { throw new NotImplementedException(); }
 		public PPS.Enumerations.TechnologieStatus Status { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public void Delete() { throw new NotImplementedException(); }
+		public Kalkulation.Kalkulation AktKalkulation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien.Kalkulation
+{
+	public enum KalkFormAutoNeu{Immer,BeiBedarf,DefaultKalkulation, Nie }
+
+	public enum KalkFormModus {NurAnzeigen, WarnenBeiNeuerKalkulation, KalkulierenErlauben, KalkulierenUndStatusänderungErlauben }
+}
+
+namespace PPS.Planung.Technologien.Kalkulation
+{
+	using System.Collections;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Data;
+	public partial class KalkMengenStaffel
+	{
+		public WertEinheit MengeAb { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien.Kalkulation
+{
+	using System.Collections;
+	using Benutzerverwaltung;
+	using PPS.Data;
+	using WindowsControlLibrary.Data;
+	using Fenvito.Globalization;
+	public partial class KalkulationCollection
+	{
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
 	}
 }
 
@@ -951,6 +1099,13 @@ namespace PPS.Planung.Technologien.Kalkulation
 		public Kalkulation(Technologie tech) { throw new NotImplementedException(); }
 		public decimal GetPreisBaugruppe(int techposmatzuoid) { throw new NotImplementedException(); }
 		public decimal GetPreisMaterial(int TechposID, int variantenID) { throw new NotImplementedException(); }
+		public bool Status { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public KalkulationCollection KalkulationCollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool CheckPositionZumKalkulieren() { throw new NotImplementedException(); }
+		public static void SetKalksNotActual(Technologie tech) { throw new NotImplementedException(); }
+		public void SaveDateLastKalk() { throw new NotImplementedException(); }
+		public void Save() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
 	}
 }
 
@@ -977,6 +1132,8 @@ namespace PPS.Planung.Technologien.Kalkulation
 	public partial class KalkulationForm : System.Windows.Forms.Form
 	{
 		public static Kalkulation CreateKalkulation(WertEinheit mengeGesamt, Technologie technologie, bool bAusschussNachProduktionsmenge, System.Text.StringBuilder error_messages, bool progressBar) { throw new NotImplementedException(); }
+		public KalkulationForm(Form owner, Technologie technologie, WertEinheit ZeigeMenge , KalkFormModus optionen, KalkFormAutoNeu autoNeu) { throw new NotImplementedException(); }
+		public Kalkulation GewählteKalkulation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 

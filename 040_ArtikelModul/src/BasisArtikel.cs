@@ -48,6 +48,7 @@ namespace ArtikelModul
 				Bestandführung = rd.GetBoolean("bBestandfuehrung");
 				SerienNrVerw = (SerienNrVerw)rd.GetNullsafeInt("eSerienNrVerw");
 				ChargenNrVerw = (ChargenNrVerw)rd.GetNullsafeInt("eChargenNrVerw");
+				ZeichnungsNrVerw = (ZeichnungsNrVerw)rd.GetNullsafeInt("eZeichnungsNrVerw");
 				Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
 				Version = rd.GetString("aVersion");
 				if (!rd.IsDBNull("dateVersionVon"))
@@ -98,6 +99,8 @@ namespace ArtikelModul
 		public SerienNrVerw SerienNrVerw { get; set; }
 
 		public ChargenNrVerw ChargenNrVerw { get; set; }
+
+		public ZeichnungsNrVerw ZeichnungsNrVerw { get; set; }
 
 		public string Zeichnungsnummer { get; set; } = "";
 

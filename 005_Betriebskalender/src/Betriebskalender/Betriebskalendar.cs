@@ -81,6 +81,14 @@ namespace Betriebskalender.Betriebskalender
 		}
 
 		/// <summary>Minutes from one time of day to another; past midnight when the end is earlier.</summary>
+		/// <summary>
+		/// Drops the holidays read so far, so the next question reads them afresh (here the
+		/// holidays are read from their table on each question, so nothing is held).
+		/// </summary>
+		public static void ResetFeiertagsCache()
+		{
+		}
+
 		private static int Dauer(DateTime anfang, DateTime ende)
 		{
 			int minuten = (int)(ende.TimeOfDay - anfang.TimeOfDay).TotalMinutes;

@@ -5,48 +5,26 @@ using System.Resources;
 using System.Text;
 using System.Windows.Forms;
 
-using Fenvito.Data.MsSql;
 
 using WindowsControlLibrary;
 using Fenvito.Data;
 using Fenvito.Error;
 using Fenvito.Globalization;
-using Fenvito.User;
 
 using Benutzerverwaltung;
 
-using AnlagenModul;
 using ArtikelModul;
-using ArtikelModul.Preiseinheiten;
-using BerechtigungsModul;
 using FormularModul;
-using FormularModul.Etiketten;
 using KundenModul;
-using MaschinenModul;
-using MaterialwirtschaftModul;
 using PersonalModul;
 using ProjektModul;
-using ProjektModul.Projekt;
-using PPS.PPSEditorForms;
-using PPS.PPSEditorForms.TechnologieEditor;
-using PPS.Fertigungsaufträge.Arbeitsplan;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
-using PPS.Fertigungsaufträge.Moduldienste;
-using PPS.Fertigungsaufträge.Terminverwaltung;
 using PPS.Planung.Kapazitätsplanung;
-using PPS.Planung.Kapazitätsplanung.Controls;
-using PPS.Planung.Kapazitätsplanung.Disposition;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Controls;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Kalkulation;
-using PPS.Planung.Technologien.TechLister;
-using PPS.PPSLister;
-using PPS.PPSLister.AuftragLister;
-using PPS.PPSLister.BestellungLister;
-using PPS.PPSLister.ChargeLister;
-using PPS.PPSLister.GültigkeitsdauerLister;
 
 
 namespace PPS.Fertigungsaufträge
@@ -224,8 +202,8 @@ namespace PPS.Fertigungsaufträge
 				if( auftrag.Vorkalkulation != null && auftrag.TechnologieGeändertWarnung )
                 {
 					string s = "Seit dem Erstellen der Vorkalkulation wurde die Technologie dieses Fertigungsauftrags geändert.\r\nVor- und Nachkalkulation beziehen sich jedoch noch auf die alten Angaben.\r\nSoll jetzt eine neue Vorkalkulation mit den aktuellen Werten erstellt werden?\r\n";
-                    if(MessageBox.Show(Sprachtools2.Translate(s,auftrag.MengeGesamt.ToString("n"+FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS))
-                        ,Sprachtools2.Translate("Vorkalkulation nicht aktuell")
+                    if(MessageBox.Show(Sprachtools.Translate(s,auftrag.MengeGesamt.ToString("n"+FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS))
+                        ,Sprachtools.Translate("Vorkalkulation nicht aktuell")
                         ,MessageBoxButtons.YesNo,MessageBoxIcon.Question)==DialogResult.Yes)
                     {
                         VorKalkulieren(auftrag,auftrag.MengeGesamt);
@@ -251,9 +229,9 @@ namespace PPS.Fertigungsaufträge
 					{
 						//sollmenge in der Kalkulation passt nicht auftragsmenge
 						string s = "Die manuelle Vorkalkulation enthält keine Staffel der Größe {0}.\r\nSoll stattdessen eine automatische Vorkalkulation angelegt werden?\r\n(Nein = Einsteuern abbrechen)";
-						if (MessageBox.Show(Sprachtools2.Translate(s,
+						if (MessageBox.Show(Sprachtools.Translate(s,
 							auftrag.MengeGesamt.ToString("n"+FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS)),
-							Sprachtools2.Translate("Falsche Staffelgröße",new object[]{}),
+							Sprachtools.Translate("Falsche Staffelgröße",new object[]{}),
 							MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 						{
 							return;
@@ -425,7 +403,7 @@ namespace PPS.Fertigungsaufträge
 		public static bool VorKalkulieren(Fertigungsauftrag auftrag, WertEinheit mengeGesamt)
 		{
 			StringBuilder ssLog = new StringBuilder();
-			Kalkulation neueKalk = KalkulationForm.CreateKalkulation(mengeGesamt,
+			PPS.Planung.Technologien.Kalkulation.Kalkulation neueKalk = KalkulationForm.CreateKalkulation(mengeGesamt,
 				auftrag.Technologie, auftrag.AusschussNachProduktionsmenge, ssLog, true);
 			// A calculation object with log text means warnings only and the user may go on; a
 			// null calculation means it failed, and the log is shown as an error.
@@ -459,7 +437,7 @@ namespace PPS.Fertigungsaufträge
 					// Every other calculation of this technology is marked not current before the
 					// new one is saved and flagged as current, so only the new one is current
 					// afterwards.
-					Kalkulation.SetKalksNotActual(auftrag.Technologie);
+					PPS.Planung.Technologien.Kalkulation.Kalkulation.SetKalksNotActual(auftrag.Technologie);
 					neueKalk.Status = true;
 					neueKalk.SaveDateLastKalk();					
 					neueKalk.Save();
@@ -469,7 +447,7 @@ namespace PPS.Fertigungsaufträge
 					auftrag.Technologie.AktKalkulation = neueKalk;
 					auftrag.VorkalkulationID = neueKalk.ID;
 					//SetKalkActual & Save ist rechenintensiv --> in Select und SQL
-					Kalkulation.SetKalkActual(neueKalk.ID, auftrag.Technologie.ID);
+					PPS.Planung.Technologien.Kalkulation.Kalkulation.SetKalkActual(neueKalk.ID, auftrag.Technologie.ID);
 
 					//hier noch Vorkalkulation auf die FA-Statusänderung glaich grün stellen
 					auftrag.SetModified();							// wichtig wegen TDCacheCntRepo
@@ -595,14 +573,14 @@ namespace PPS.Fertigungsaufträge
                         MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) ==
                         DialogResult.Yes)
                     {
-                        Kalkulation kalk = KalkulationForm.CreateKalkulation(auftrag.MengeGesamt,
+                        PPS.Planung.Technologien.Kalkulation.Kalkulation kalk = KalkulationForm.CreateKalkulation(auftrag.MengeGesamt,
                             auftrag.Technologie, auftrag.AusschussNachProduktionsmenge, null, true);
                         if (kalk != null && DatensatzToolkit.IsValidID(kalk.ID))
                         {
                             auftrag.Technologie.AktKalkulation = kalk;
                             auftrag.VorkalkulationID = kalk.ID;
 							//SetKalkActual & Save ist rechenintensiv --> in Select und SQL
-							Kalkulation.SetKalkActual(kalk.ID, auftrag.Technologie.ID);
+							PPS.Planung.Technologien.Kalkulation.Kalkulation.SetKalkActual(kalk.ID, auftrag.Technologie.ID);
 							//hier noch Vorkalkulation auf die FA-Statusänderung glaich grün stellen
 							auftrag.SetModified();
                             auftrag.Save();
@@ -633,7 +611,7 @@ namespace PPS.Fertigungsaufträge
                 {
 					string s = "Für den Auftrag {0} wurde noch keine Vorkalkulation durchgeführt!\nBitte führen Sie zuerst eine Vorkalkulation aus.";
 					string[] sa = new string[1];
-					sa[0] = auftrag.AuftragNummer;
+					sa[0] = auftrag.AuftragNummer.ToString();
 					throw new Exception(Sprachtools.Translate(s, sa));
                 }
 

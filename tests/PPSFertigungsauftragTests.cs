@@ -142,5 +142,22 @@ namespace Fenvito.Tests
 			Assert.Equal(fa.HauptPosition.ID.ToString(), Db.gettext("SELECT FapID FROM lagereinzelobjekte WHERE aSerial='SN-5'"));
 			Assert.Equal(5m, fa.HauptPosition.Eingelagert.Wert);
 		}
+
+		/// <summary>
+		/// J9 (archive): a completed order is archived with its stock items of the positions
+		/// removed; an order not completed is left as it is.
+		/// </summary>
+		[Fact]
+		public void AbgeschlossenenAuftragArchivieren()
+		{
+			int id = NeuerAuftrag(9006, FertigungsauftragStatus.Abgeschlossen.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			Db.InsertValues("lagereinzelobjekte", new Parameter("FapID", fa.HauptPosition.ID), new Parameter("aSerial", "SN-9006"));
+
+			FertigungsauftragAktionen.Archivieren(fa);
+
+			Assert.Equal("True", Db.gettext("SELECT bArchiv FROM Fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id)));
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM lagereinzelobjekte WHERE aSerial='SN-9006'"));
+		}
 	}
 }

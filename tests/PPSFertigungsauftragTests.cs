@@ -159,5 +159,29 @@ namespace Fenvito.Tests
 			Assert.Equal("True", Db.gettext("SELECT bArchiv FROM Fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id)));
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM lagereinzelobjekte WHERE aSerial='SN-9006'"));
 		}
+
+		/// <summary>
+		/// J10: 5 pieces of a customer order's position linked to the order → one stored link,
+		/// read back with the order's number and customer; the order names that customer.
+		/// </summary>
+		[Fact]
+		public void AuftragMitKundenauftragVerknüpfen()
+		{
+			int id = NeuerAuftrag(9007, FertigungsauftragStatus.Erstellt.ID);
+			int kunde = Db.InsertValues_ID("kunden", new Parameter("Nummer", 10007), new Parameter("aFirm1", "Kunde 10007"));
+			int beleg = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegeModul.BelegTyp.Auftrag), new Parameter("BelegNummer", 4711), new Parameter("GeschaeftspartnerID", kunde));
+			int position = Db.InsertValues_ID("BestellungArtikelPositionen", new Parameter("BestellungID", beleg));
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			int variante = ((FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0]).KomponentenID;
+			Einheit stück = fa.Sollmenge.AktEinheit;
+
+			fa.AddBelegZuordnung(new BelegZuordnung(position, new WertEinheit(5m, stück), new WertEinheit(0m, stück), 4711, beleg, variante, kunde, 10007, "Kunde 10007", id, null));
+
+			BelegZuordnungCollection geladen = BelegZuordnungCollection.GetBelegzuordnungenByFeAUID(id);
+			Assert.Equal(1, geladen.Count);
+			Assert.Equal(4711L, geladen[0].BelegNummer);
+			Assert.Equal(5m, geladen[0].Menge.Wert);
+			Assert.Equal(new[] { kunde }, fa.GetKundenIDs());
+		}
 	}
 }

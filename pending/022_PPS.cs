@@ -8,6 +8,13 @@ using CallaTia;
 using WindowsControlLibrary;
 namespace PPS.Fertigungsaufträge
 {
+
+
+	public partial class FertigungsauftragEditForm : FenvitoBaseForm
+	{
+		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
+	}
+
 	public class FertigungsauftragFormular : Form
 	{
 		public FertigungsauftragFormular() { throw new NotImplementedException(); }
@@ -42,6 +49,33 @@ namespace PPS.Planung.Technologien.Zeitplanung
 	public class ZeitPlanungObjekt
 	{
 		public ZeitPlanungObjekt(IRessourcenInterface ressource) { throw new NotImplementedException(); }
+		public ZeitmodellCollection ZeitmodellCollection { get { throw new NotImplementedException(); } }
+	}
+
+	public class ZeitmodellCollection
+	{
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+
+	public class Zeitmodell
+	{
+		public DateTime Beginn { get { throw new NotImplementedException(); } }
+		public EinsatzplanungCollection EinsatzplanungCollection { get { throw new NotImplementedException(); } }
+		public bool IsAktuell(DateTime datumAb) { throw new NotImplementedException(); }
+		public int AbstandWochen(DateTime aktDatum, DateTime schichtDatum) { throw new NotImplementedException(); }
+		public int AktWoNummer(int abstand) { throw new NotImplementedException(); }
+	}
+
+	public class EinsatzplanungCollection
+	{
+		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+
+	public class EinsatzplanungObjekt
+	{
+		public int WoNr { get { throw new NotImplementedException(); } }
+		public int WoTag { get { throw new NotImplementedException(); } }
+		public Betriebskalender.Betriebskalender.Betriebskalendar AktSchicht { get { throw new NotImplementedException(); } }
 	}
 }
 
@@ -50,8 +84,18 @@ namespace PPS.Planung.Technologien.Zeitplanung
 
 namespace PPS.Planung.Technologien
 {
+
+
+
+
+
+
+
+
+
 	public partial class TechnologieEditForm : Form
 	{
+		public TechnologieEditForm(Technologie technologie) { throw new NotImplementedException(); }
 	}
 }
 
@@ -61,44 +105,6 @@ namespace PPS.Planung.Kapazitätsplanung
 }
 
 
-namespace PPS.Planung.Kapazitätsplanung.Einplanung
-{
-	public class RessourcenChecker
-	{
-		public RessourcenChecker(DateTime möglicherStart, IRessourcenInterface iri) { throw new NotImplementedException(); }
-		public bool IsBelegt(DateTime date2check) { throw new NotImplementedException(); }
-		public DateTime StartBestimmen(int minuten) { throw new NotImplementedException(); }
-	}
-}
-
-namespace PPS.Ressourcen
-{
-	public class MaschinenFormular : Form
-	{
-		public MaschinenFormular() { throw new NotImplementedException(); }
-		public MaschinenFormular(bool suche, bool zugeord, string nummer) { throw new NotImplementedException(); }
-		public Maschine GewaehlteMaschine { get { throw new NotImplementedException(); } }
-	}
-
-	public class ArbeitskraftFormular : Form
-	{
-		public ArbeitskraftFormular() { throw new NotImplementedException(); }
-		public ArbeitskraftFormular(bool suche, string nummer) { throw new NotImplementedException(); }
-		public Arbeitskraft GewählteArbeitskraft { get { throw new NotImplementedException(); } }
-	}
-}
-
-namespace PPS.Ressourcen.Pool
-{
-	public class ResPoolFormular : Form
-	{
-		public static readonly string TextArbeitskraftpools = null;
-		public static readonly string TextMaschinenpools = null;
-		public ResPoolFormular(PoolTyp pt) { throw new NotImplementedException(); }
-		public ResPoolFormular(bool suche, string nummer, PoolTyp pt) { throw new NotImplementedException(); }
-		public PoolBase GewaehlterPool { get { throw new NotImplementedException(); } }
-	}
-}
 
 namespace PPS
 {
@@ -218,7 +224,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 }
 
 
-
 namespace PPS.Planung.Kapazitätsplanung
 {
 	public class GrobplanungFormular : FenvitoBaseForm
@@ -314,6 +319,11 @@ namespace PPS.Planung.Arbeitsgänge
 		{
 			throw new NotImplementedException();
 		}
+		public ArbeitsgangFormular(bool suche, string nummer) : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+		public Arbeitsgang GewaehlterArbeitsgang() { throw new NotImplementedException(); }
 	}
 }
 
@@ -323,6 +333,26 @@ namespace PPS.Planung.Arbeitsgänge
 	{
 		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public string ArbeitsgangNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.BDE
+{
+	public class ZeiterfassungAbschließenDlg : FenvitoDialog
+	{
+		public ZeiterfassungAbschließenDlg(FertigungsauftragPosition fap, PPS.Ressourcen.Arbeitskraft arbeitskraft, PPS.Ressourcen.Maschine maschine, string faBez, bool editMode) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Ressourcen.Kapazitätsübersicht
+{
+	public class Kapazitätressourcenauslastung
+	{
+		public Kapazitätressourcenauslastung() { throw new NotImplementedException(); }
+		public ArrayList InitKapazitätressourcenauslastung(IRessourcenInterface ressourcenInterface, FenvitoDatePicker tmpDatePicker) { throw new NotImplementedException(); }
+		public int HöchstWochenKapa(ArrayList aktarray) { throw new NotImplementedException(); }
+		public void InitKapazitätMonatauslastung(IRessourcenInterface ressourcenInterface, FenvitoDate tmpDate) { throw new NotImplementedException(); }
+		public DateTime Wochenbeginn(FenvitoDatePicker tmpDatepicker) { throw new NotImplementedException(); }
 	}
 }
 
@@ -1039,6 +1069,8 @@ namespace PPS.Planung.Technologien
 		public PPS.Enumerations.TechnologieStatus Status { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public void Delete() { throw new NotImplementedException(); }
 		public Kalkulation.Kalkulation AktKalkulation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public static bool GetPfad(int techid, ref ArrayList TechnologiePfadEntries) { throw new NotImplementedException(); }
+		public static bool GetPfad(int techid, ref string Pfad) { throw new NotImplementedException(); }
 	}
 }
 

@@ -215,6 +215,8 @@ namespace Fenvito.Tests
 			Gut("S-1", 12000m, 3, new DateTime(2020, 1, 1));
 			EndetAmKernel(() => AnlagespiegelDruck.Anlagespiegel(new DateTime(2020, 1, 1), new DateTime(2021, 12, 31),
 				"SELECT 1 FROM anlagegut a LEFT JOIN anlagenkategorien k ON a.KategorieID=k.KategorieID LEFT JOIN sachkonto sk ON k.AnlageKontoID=sk.SachkontoID"));
+			// the dialog's other choice, the yearly schedule
+			EndetAmKernel(() => AnlagespiegelDruck.AnlageJahresSpiegel(new DateTime(2020, 1, 1), new DateTime(2021, 12, 31), "", false));
 		}
 
 		[Fact]
@@ -247,6 +249,30 @@ namespace Fenvito.Tests
 			{
 				d.Show();
 				EndetAmKernel(() => ((System.Windows.Forms.IButtonControl)d.AcceptButton).PerformClick());
+			}
+		}
+
+		[Fact]
+		public void VerschrottungsprotokollEndetAmKernel()
+		{
+			Leer();
+			Datenbank.Sql("DELETE FROM bereiche WHERE BereicheID=31; DELETE FROM arbeitsplaetze WHERE ArbeitsplatzID=31;"
+				+ "INSERT INTO bereiche (BereicheID,aBez,lft,rgt,root) VALUES (31,'Werk 1',1,2,31);"
+				+ "INSERT INTO arbeitsplaetze (ArbeitsplatzID,Nummer,aBezeichnung,BereicheID) VALUES (31,'31','Leitstand',31);", Datenbank.Tenant);
+			Anlagengut g = Gut("S-5", 12000m, 3, new DateTime(2020, 1, 1));
+			g.StandortID = 31;
+			g.ArbeitsplatzID = 31;
+			g.Save();
+			AbZuschreibung v = new AbZuschreibung(g);
+			v.AbZuschrArt = AbZuschreibungsArt.Verschrottung;
+			v.dateAbZuschr = new FenvitoDate(new DateTime(2021, 3, 10));
+			v.Save();
+			// The dialog offers the scrapped assets by name and prints the chosen one's protocol on OK.
+			using (VerschrottungsprotokollDruckDialog d = new VerschrottungsprotokollDruckDialog())
+			{
+				d.Show();
+				Assert.Equal("Server", d.Controls["cobAnlagegut"].Text);
+				EndetAmKernel(() => ((System.Windows.Forms.Button)d.Controls["buOK"]).PerformClick());
 			}
 		}
 

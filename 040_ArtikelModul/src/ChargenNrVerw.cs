@@ -1,6 +1,6 @@
 namespace ArtikelModul
 {
-	/// <summary>Where batch numbers of an article are kept: not at all, at sale only, or in stock and at sale.</summary>
+	/// <summary>Whether batch numbers are kept for an article (basisartikel.eChargenNrVerw).</summary>
 	public enum ChargenNrVerw
 	{
 		Keine = 0,

@@ -1,6 +1,6 @@
 namespace ArtikelModul
 {
-	/// <summary>Where serial numbers of an article are kept: not at all, at sale only, or in stock and at sale.</summary>
+	/// <summary>Whether serial numbers are kept for an article (basisartikel.eSerienNrVerw).</summary>
 	public enum SerienNrVerw
 	{
 		Keine = 0,

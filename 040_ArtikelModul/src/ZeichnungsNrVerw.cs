@@ -1,6 +1,6 @@
 namespace ArtikelModul
 {
-	/// <summary>Where drawing numbers of an article are kept: not at all, at sale only, or in stock and at sale.</summary>
+	/// <summary>Whether drawing numbers are kept for an article (basisartikel.eZeichnungsNrVerw).</summary>
 	public enum ZeichnungsNrVerw
 	{
 		Keine = 0,

@@ -24,6 +24,8 @@ namespace CallaTia
 		/// <summary>Asks whether the user holds no access under the code.</summary>
 		NoAccess,
 		Change = Update,
+		/// <summary>May confirm (e.g. close machine messages).</summary>
+		Confirmable = NoAccess + 1,
 		ReadOnly = View,
 		Lesen = View,
 		Keine = None

@@ -183,5 +183,29 @@ namespace Fenvito.Tests
 			Assert.Equal(5m, geladen[0].Menge.Wert);
 			Assert.Equal(new[] { kunde }, fa.GetKundenIDs());
 		}
+
+		/// <summary>
+		/// J5: a withdrawal proposal of 10 pieces of the order's material becomes one reservation
+		/// (Reserviert, 10, document number "LA" + order number) and the proposal keeps its key;
+		/// a second run with noDuplicates reserves nothing more.
+		/// </summary>
+		[Fact]
+		public void EntnahmevorschlagReservieren()
+		{
+			int id = NeuerAuftrag(9008, FertigungsauftragStatus.Terminiert.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			FertigungsauftragPosition mat = (FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0];
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "B-02"), new Parameter("ArtikelID", mat.KomponentenID), new Parameter("fpMenge", 50m));
+			PPS.Fertigungsaufträge.Disposition.Programmgesteuert.EntnahmevorschlagCollection evc = new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.EntnahmevorschlagCollection();
+			evc.Add(new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.Entnahmevorschlag(mat.KomponentenID, platz, mat.ID, new WertEinheit(10m, fa.Sollmenge.AktEinheit), 77));
+
+			PPS.Fertigungsaufträge.Disposition.Programmgesteuert.LagerplanungGenerator.GenerateLagerplanungen(evc, fa, true);
+			PPS.Fertigungsaufträge.Disposition.Programmgesteuert.LagerplanungGenerator.GenerateLagerplanungen(evc, fa, true);
+
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lagerplanung WHERE FertigungsauftragID=@a", new Parameter("a", id)));
+			Assert.Equal("10.0000|2|LA9008", Db.gettext("SELECT CONCAT(fpMenge,'|',ePlanungstyp,'|',aBelegnummer) FROM lagerplanung WHERE FertigungsauftragID=@a", new Parameter("a", id)));
+			Assert.Equal(Db.gettext("SELECT LagerplanungID FROM lagerplanung WHERE FertigungsauftragID=@a", new Parameter("a", id)),
+				Db.gettext("SELECT reservID FROM EntnahmeVorschlag WHERE FAPID=@f", new Parameter("f", mat.ID)));
+		}
 	}
 }

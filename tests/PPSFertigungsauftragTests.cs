@@ -207,5 +207,27 @@ namespace Fenvito.Tests
 			Assert.Equal(Db.gettext("SELECT LagerplanungID FROM lagerplanung WHERE FertigungsauftragID=@a", new Parameter("a", id)),
 				Db.gettext("SELECT reservID FROM EntnahmeVorschlag WHERE FAPID=@f", new Parameter("f", mat.ID)));
 		}
+
+		/// <summary>
+		/// J6 (withdraw): a released order is withdrawn from production: status Ausgesteuert is
+		/// stored and the planned receipt of its product (lagerplanung "Produziert") is deleted.
+		/// </summary>
+		[Fact]
+		public void AuftragAussteuern()
+		{
+			int id = NeuerAuftrag(9009, FertigungsauftragStatus.Eingesteuert.ID);
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "P-9009"), new Parameter("aBez", "Welle"));
+			int tech = Db.InsertValues_ID("Technologie", new Parameter("aTechnologieNummer", "P-9009"), new Parameter("aBezeichnung", "Welle"));
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET KomponentenID=@t WHERE AuftragID=@a AND OberPositionID IS NULL", new Parameter("t", tech), new Parameter("a", id));
+			Db.InsertValues("lagerplanung", new Parameter("VariantenID", variante), new Parameter("FertigungsauftragID", id),
+				new Parameter("ePlanungstyp", (int)LagerplanungsTyp.Produziert), new Parameter("fpMenge", 10m));
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+
+			FAStatiChanger.Eingesteuert2Ausgesteuert(fa);
+
+			Assert.Equal(FertigungsauftragStatus.Ausgesteuert.ID.ToString(), Db.gettext("SELECT eStatus FROM Fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id)));
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM lagerplanung WHERE FertigungsauftragID=@id", new Parameter("id", id)));
+		}
 	}
 }

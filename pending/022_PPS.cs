@@ -35,51 +35,14 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-	public class Plantafel : Form
+	public partial class Plantafel : Form
 	{
 		public Plantafel() { throw new NotImplementedException(); }
 		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
 		public Plantafel(bool neuTerminieren, ref PPS.Fertigungsaufträge.Fertigungsauftrag fa, Planungstyp pt, PPS.Planung.Kapazitätsplanung.Materialplanungstyp mt, FenvitoDate datum, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRBZverwenden) { throw new NotImplementedException(); }
+		internal PPS.Fertigungsaufträge.Fertigungsauftrag EinplanAuftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
-
-
-namespace PPS.Planung.Technologien.Zeitplanung
-{
-	public class ZeitPlanungObjekt
-	{
-		public ZeitPlanungObjekt(IRessourcenInterface ressource) { throw new NotImplementedException(); }
-		public ZeitmodellCollection ZeitmodellCollection { get { throw new NotImplementedException(); } }
-	}
-
-	public class ZeitmodellCollection
-	{
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-	}
-
-	public class Zeitmodell
-	{
-		public DateTime Beginn { get { throw new NotImplementedException(); } }
-		public EinsatzplanungCollection EinsatzplanungCollection { get { throw new NotImplementedException(); } }
-		public bool IsAktuell(DateTime datumAb) { throw new NotImplementedException(); }
-		public int AbstandWochen(DateTime aktDatum, DateTime schichtDatum) { throw new NotImplementedException(); }
-		public int AktWoNummer(int abstand) { throw new NotImplementedException(); }
-	}
-
-	public class EinsatzplanungCollection
-	{
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-	}
-
-	public class EinsatzplanungObjekt
-	{
-		public int WoNr { get { throw new NotImplementedException(); } }
-		public int WoTag { get { throw new NotImplementedException(); } }
-		public Betriebskalender.Betriebskalender.Betriebskalendar AktSchicht { get { throw new NotImplementedException(); } }
-	}
-}
-
-
 
 
 namespace PPS.Planung.Technologien
@@ -98,12 +61,6 @@ namespace PPS.Planung.Technologien
 		public TechnologieEditForm(Technologie technologie) { throw new NotImplementedException(); }
 	}
 }
-
-namespace PPS.Planung.Kapazitätsplanung
-{
-	public enum Materialplanungstyp {aus, vorlauf, bestellungen, bestellungenBestätigt}
-}
-
 
 
 namespace PPS
@@ -221,6 +178,10 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			throw new NotImplementedException();
 		}
 	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
 }
 
 
@@ -353,6 +314,268 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		public int HöchstWochenKapa(ArrayList aktarray) { throw new NotImplementedException(); }
 		public void InitKapazitätMonatauslastung(IRessourcenInterface ressourcenInterface, FenvitoDate tmpDate) { throw new NotImplementedException(); }
 		public DateTime Wochenbeginn(FenvitoDatePicker tmpDatepicker) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
+{
+	using PPS.Planung.Technologien;
+}
+
+namespace PPS.Planung.Technologien
+{
+	public partial class BedingungPosition
+	{
+	}
+}
+
+// Capacity planning (issue 17) calls these members of the orders and technologies (issues 15, 16).
+namespace PPS.Planung.Technologien
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using PPS.Enumerations;
+	using PPS.Planung.Arbeitsgänge;
+	using System.Collections;
+	using System.Data.Common;
+	using System.Data;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using Benutzerverwaltung;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+	public partial class BedingungPosition
+	{
+		public BedingungsTyp BedTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public decimal BedWertProzent { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int PositionID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using CallaTia;
+	using Fenvito.Customizing;
+	using Fenvito.Data;
+	using Fenvito.Globalization;
+	using LagerModul;
+	using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
+	using PPS.Fertigungsaufträge.Enum;
+	using PPS.Fertigungsaufträge.Lagerverwaltung;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
+	using PPS.Planung.Kapazitätsplanung.Einplanung;
+	using PPS.Planung.Kapazitätsplanung;
+	using PPS.Planung.Technologien.Kalkulation;
+	using PPS.Planung.Technologien;
+	using PPS.Planung;
+	using System.Collections.Generic;
+	using System.Collections;
+	using System.Data;
+	using System.Windows.Forms;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary.Logging;
+	using WindowsControlLibrary;
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using FiBuModul;
+	using GeschäftspartnerModul;
+	using LagerModul;
+	using PPS.Fertigungsaufträge.Enum;
+	using PPS.Planung.Arbeitsgänge;
+	using PPS.Planung.Technologien;
+	using PPS.Ressourcen.Pool;
+	using PPS.Ressourcen;
+	using ProjektModul;
+	using System.Collections;
+	using System.Data;
+	using System.Windows.Forms;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary.SpecialControls;
+	using WindowsControlLibrary;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using LagerModul;
+	using PPS.Enumerations;
+	using System.Text;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using GeschäftspartnerModul;
+	using LieferantenModul;
+	using PPS.Data;
+	using PPS.Planung.Arbeitsgänge;
+	using StücklistenModul;
+	using System.Data;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using Fenvito.Globalization;
+	using PPS.Planung.Arbeitsgänge;
+	using System.Collections.Generic;
+	using System.Collections;
+	using System.Data;
+	using System.Diagnostics;
+	using System.Windows.Forms;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using Benutzerverwaltung;
+	using Fenvito.Customizing;
+	using Fenvito.Interfaces;
+	using NPlot.Windows;
+	using PPS.Planung.Arbeitsgänge;
+	using System.Collections;
+	using System.Linq;
+	using System.Text;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using System.Collections.Generic;
+	using System.Collections;
+	using System.Data.OleDb;
+	using System;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary.Logging;
+}
+
+namespace PPS.Planung.Technologien
+{
+	public partial class BedingungsTyp
+	{
+	}
+
+	public partial class BedingungCollection
+	{
+	}
+
+}
+
+namespace PPS.Fertigungsaufträge
+{
+}
+namespace PPS.Planung.Technologien
+{
+	public partial class BedingungCollection
+	{
+		public int Count { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	public partial class BedingungsTyp
+	{
+		public static BedingungsTyp Gleichzeitig { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public static BedingungsTyp ProzentFertig { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+}
+
+namespace PPS.Planung.Technologien
+{
+}
+
+namespace PPS.Planung.Technologien
+{
+
+
+	public class MengenAuswertControl : UserControl
+	{
+		public static decimal BerechneMaterialverfügbarkeitFIFO(int matPosID, PPS.Fertigungsaufträge.Fertigungsauftrag auftrag, ArtikelModul.Artikel artikel, decimal entnahmeMenge, decimal lagerMenge, bool bStartDatum, LagerModul.Lager lager, out decimal mengeMerken) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+
+
+}
+
+namespace PPS.Planung.Technologien
+{
+	public partial class BedingungCollection
+	{
+		public System.Collections.IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+
+}
+
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
+{
+	using System.Collections.Generic;
+	// The manual control centre's assignment (issue 17): its files stay out until its drawing panel and dialogs join.
+	public partial class LEFzuordnung
+	{
+		public static List<LEFzuordnung> QuickSort(IList<LEFzuordnung> list, LEFsortierung sortierung) { throw new NotImplementedException(); }
+		public int LefMaschineID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public DateTime StartZeitUTC { get { throw new NotImplementedException(); } }
+		public DateTime EndeZeitUTC { get { throw new NotImplementedException(); } }
+		public int AnzahlMitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Bearbeitungstyp BearbTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int BruttoMinutenVonBis(DateTime utcVon, DateTime utcBis) { throw new NotImplementedException(); }
+		public int FapAgID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp FertigungsauftragTyp { get { throw new NotImplementedException(); } }
+		public bool IsEigenleistung { get { throw new NotImplementedException(); } }
+		public static IList<LEFzuordnung> LadeEinträgeMaschine(DateTime vonLokal, DateTime bisLokal, int lefMaschID, SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFfehlerArbeitsgang> meldungsListe, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.IFertigungsauftragGetter faGetter, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.LeitstandEFNutzereinstellungen nutzerEinstellungen) { throw new NotImplementedException(); }
+		public int NettoMinutenVonBis(DateTime utcVon, DateTime utcBis) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
+{
+	// The warnings of an operation (LEFfehlerliste.cs), out with the assignments.
+	public partial class LEFfehlerArbeitsgang
+	{
 	}
 }
 
@@ -624,49 +847,6 @@ namespace PPS.Planung
 	}
 }
 
-namespace PPS.Planung.Kapazitätsplanung
-{
-	public enum Planungstyp {vorwärts, rückwärts}
-}
-
-namespace PPS.Planung.Kapazitätsplanung.Einplanung
-{
-	public partial class Ausplaner
-	{
-		public static void Ausplanen(bool supressResetXML , PPS.Fertigungsaufträge.Fertigungsauftrag fa) { throw new NotImplementedException(); }
-	}
-}
-
-namespace PPS.Planung.Kapazitätsplanung.Einplanung
-{
-	using System.Collections;
-	using System.Windows.Forms;
-	using System.Data;
-	using PPS.Ressourcen;
-	using PPS.Ressourcen.Pool;
-	using PPS.Planung.Arbeitsgänge;
-	using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
-	using PPS.Fertigungsaufträge.Enum;
-	using PPS.Fertigungsaufträge;
-	using PPS.Planung.Technologien;
-	using PPS.Planung.Technologien.Zeitplanung;
-	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-	using ArtikelModul;
-	using ArtikelModul.Rabatte;
-	using LagerModul;
-	using System.Drawing;
-	using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
-	using WindowsControlLibrary;
-	using WindowsControlLibrary.Data;
-	using WindowsControlLibrary.SpecialControls;
-	using Fenvito.Globalization;
-	public partial class Einplaner
-	{
-		public Einplaner(ref Fertigungsauftrag auftrag, Planungstyp planTyp, Materialplanungstyp matTyp, DateTime startORend, bool suppressUndoRedoReset, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRessourcenBelegungNutzen) { throw new NotImplementedException(); }
-		public bool EinplanungStarten() { throw new NotImplementedException(); }
-	}
-}
-
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 {
 	public partial class EinplanungDialog : WindowsControlLibrary.FenvitoDialog
@@ -679,88 +859,6 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 		public bool UnteraufträgeTerminieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public bool DispositionAktualisieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public bool AlteRBZverwenden { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-}
-
-namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
-{
-	public enum Bearbeitungstyp { Rüst, Durchlauf }
-}
-
-namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
-{
-	using System.Collections;
-	using System.Data;
-	using PPS.Fertigungsaufträge;
-	using WindowsControlLibrary;
-	using Benutzerverwaltung;
-	public partial class TerminierterArbeitsgang
-	{
-		public static ArrayList GetTerminierteAGbyAuftrag(int auftragid) { throw new NotImplementedException(); }
-		public static DateTime GetStartzeit(ArrayList terminierteAG, int fapID) { throw new NotImplementedException(); }
-		public static TerminierterArbeitsgang GetTerminierteAGbyFAP(int fapid) { throw new NotImplementedException(); }
-		public DateTime Start { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public static void DeleteTerminierteAGbyAuftrag(int[] faIDs) { throw new NotImplementedException(); }
-		public static void DeleteTerminierteAGbyAuftrag(int auftragid) { throw new NotImplementedException(); }
-	}
-}
-
-namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
-{
-	using System.Collections;
-	using System.Drawing;
-	using WindowsControlLibrary.Data;
-	using Fenvito.Globalization;
-	using WindowsControlLibrary;
-	using PPS.Fertigungsaufträge;
-	using PPS.Fertigungsaufträge.Enum;
-	using PPS.Planung.Technologien;
-	using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
-	using Benutzerverwaltung;
-	public partial class Ressourcenbelegung
-	{
-		public int TechPosID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public DateTime DateVon { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public DateTime DateBis { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public static void DeleteTerminierung(int[] faIDs) { throw new NotImplementedException(); }
-		public static void DeleteTerminierung(int faID) { throw new NotImplementedException(); }
-		public Ressourcenbelegung() { throw new NotImplementedException(); }
-		public Ressourcenbelegung(int auftragID, int posID, Color color, Bearbeitungstyp bearbeitungstyp, FertigungsauftragTyp fat, FertigungsauftragStatus faStatus) { throw new NotImplementedException(); }
-		public Ressourcenbelegung(Ressourcenbelegung from) { throw new NotImplementedException(); }
-		public Ressourcenbelegung(int ressourcenbelegungID, Color color) { throw new NotImplementedException(); }
-		public Ressourcenbelegung(int ressourcenbelegungID) { throw new NotImplementedException(); }
-	}
-}
-
-namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
-{
-	using System.Collections;
-	using Benutzerverwaltung;
-	using PPS.Fertigungsaufträge;
-	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-	public partial class RessourcenbelegungsLoader
-	{
-		public static void SetRessourcenbelegungenFromAngebot2Auftrag(Fertigungsauftrag fa) { throw new NotImplementedException(); }
-	}
-}
-
-namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
-{
-	using System.Collections.Generic;
-	using System.Windows.Forms;
-	using System.Collections;
-	using System.Drawing;
-	using WindowsControlLibrary;
-	using WindowsControlLibrary.Data;
-	using Benutzerverwaltung;
-	using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
-	using PPS.Fertigungsaufträge.Enum;
-	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-	public partial class LEFmaschZeiterfassung
-	{
-		public static void Beenden(int maschid, int akid, int agFapID, Bearbeitungstyp bearbTyp) { throw new NotImplementedException(); }
-		public static void Beenden(int agFapID) { throw new NotImplementedException(); }
-		public static void Beginnen(DateTime startUTC, int maschid, int akid, int agFapID, Bearbeitungstyp bearbTyp) { throw new NotImplementedException(); }
 	}
 }
 
@@ -838,6 +936,7 @@ namespace PPS.Planung.Technologien
 	using Fenvito.Dal;
 	public partial class FremdleistungTechPos
 	{
+		public WertEinheit Vorlaufzeit { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 
@@ -938,6 +1037,9 @@ namespace PPS.Planung.Technologien
 		public WertEinheit Lieferzeit { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public int LagerplatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public bool IsKundenbeistellung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int LieferantID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Update() { throw new NotImplementedException(); }
 	}
 }
 
@@ -981,6 +1083,7 @@ namespace PPS.Planung.Technologien
 		public bool Kalkulationssperre { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public bool IsOptional { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public void DeleteMaterialBaugruppenRessourcen() { throw new NotImplementedException(); }
+		public BedingungCollection BedingungCollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 
@@ -1007,6 +1110,8 @@ namespace PPS.Planung.Technologien
 		public WertEinheit GetMengeVar() { throw new NotImplementedException(); }
 		public bool IsKundenbeistellung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public abstract int VariantenID { get; set; }
+		public LagerBereich GetLagerBereich() { throw new NotImplementedException(); }
+		public WertEinheit EntnommeneMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 

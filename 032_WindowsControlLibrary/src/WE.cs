@@ -12,7 +12,7 @@ namespace WindowsControlLibrary
 			return WertEinheit.GetWertEinheit(reader.GetDecimal(spalte), reader.GetNullsafeInt(spalte + "WE"));
 		}
 
-		/// <summary>The same from a reader (both forms above fit it).</summary>
+		/// <summary>The same from the reader itself (it is both a reader and a record).</summary>
 		public static WertEinheit GetWertEinheit(DataReaderEx reader, string spalte)
 		{
 			return GetWertEinheit((IDataReaderEx)reader, spalte);

@@ -115,10 +115,10 @@ namespace ArtikelModul
 		/// <summary>Sales units per production unit (1 while the article has no PPS unit).</summary>
 		public decimal FaktorVkZuPPS { get; set; } = 1;
 
-		/// <summary>A quantity in production units, in sales units.</summary>
+		/// <summary>A quantity in the production unit as sales units.</summary>
 		public decimal PpsEinheitZuVkEinheit(decimal menge)
 		{
-			return FaktorVkZuPPS == 0 ? menge : menge * FaktorVkZuPPS;
+			return menge * FaktorVkZuPPS;
 		}
 
 		/// <summary>The article is blocked (no production, no sale).</summary>

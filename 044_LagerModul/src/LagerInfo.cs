@@ -6,5 +6,7 @@ namespace LagerModul
 		public decimal Bestand;
 		public decimal Bestellt;
 		public decimal Verfügt;
+		/// <summary>Free slot for the caller (capacity planning caches the article's open orders here).</summary>
+		public object Tag;
 	}
 }

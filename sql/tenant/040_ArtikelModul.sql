@@ -83,3 +83,9 @@ CREATE TABLE IF NOT EXISTS reststuecke (
   FapID INT NULL,
   fpMengePPS DECIMAL(18,4) NOT NULL DEFAULT 0
 );
+
+-- Graduated purchase prices as production planning reads them: supplier and delivery lead
+-- time (value and unit).
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS LieferantID INT NULL;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpLieferzeit DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS fpLieferzeitWE INT NULL;

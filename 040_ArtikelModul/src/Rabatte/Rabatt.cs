@@ -12,5 +12,12 @@ namespace ArtikelModul.Rabatte
 
 		/// <summary>The agreed unit prices, one a price list (fpPL1 … fpPL6).</summary>
 		public decimal[] Preisliste { get; } = new decimal[6];
+
+		public int ID;
+		public int LieferantID;
+		/// <summary>The quantity from which the agreement holds.</summary>
+		public decimal Menge;
+		/// <summary>Delivery lead time (value and unit) of a purchase price.</summary>
+		public WindowsControlLibrary.WertEinheit Lieferzeit;
 	}
 }

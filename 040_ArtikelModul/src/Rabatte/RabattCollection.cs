@@ -54,5 +54,32 @@ namespace ArtikelModul.Rabatte
 				}
 			return c;
 		}
+
+		/// <summary>The purchase prices of the variant whose from-quantity is reached by menge, of every supplier.</summary>
+		public static RabattCollection EinkaufArtikelStaffelpreise(Artikel artikel, decimal menge, bool nurHauptlieferant)
+		{
+			return EinkaufArtikelStaffelpreise(artikel, menge, nurHauptlieferant, 0);
+		}
+
+		/// <summary>The same of one supplier (0: every supplier).</summary>
+		public static RabattCollection EinkaufArtikelStaffelpreise(Artikel artikel, decimal menge, bool nurHauptlieferant, int lieferantID)
+		{
+			RabattCollection c = new RabattCollection();
+			string sql = "SELECT * FROM rabatte WHERE variantenID=@v AND eWaWiBereich=@b AND IFNULL(fpAbMenge,0)<=@m";
+			if (lieferantID != 0)
+				sql += " AND LieferantID=@l";
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(sql + " ORDER BY fpAbMenge",
+				new Parameter("v", artikel.VariantenID), new Parameter("b", WaWiBereich.Einkauf.ID), new Parameter("m", menge), new Parameter("l", lieferantID)))
+				while (rd.Read())
+				{
+					Rabatt r = new Rabatt(c);
+					r.ID = rd.GetInt32("RabatteID");
+					r.LieferantID = rd.GetNullsafeInt("LieferantID");
+					r.Menge = rd.GetDecimal("fpAbMenge");
+					r.Lieferzeit = WE.GetWertEinheit(rd, "fpLieferzeit");
+					c.rabatte.Add(r);
+				}
+			return c;
+		}
 	}
 }

@@ -23,13 +23,16 @@ namespace LagerModul
 		{
 		}
 
-		/// <summary>The stored entry with this ID.</summary>
+		/// <summary>
+		/// The stored entry with this ID; with no such row (an order that has none asks with ID 0)
+		/// the entry stays empty and unsaved, and Delete does nothing.
+		/// </summary>
 		public Lagerplanung(int id)
 		{
 			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM lagerplanung WHERE LagerplanungID=@id", new Parameter("id", id)))
 			{
 				if (!rd.Read())
-					throw new FenvitoRecordNotFoundException();
+					return;
 				this.id = id;
 				variantenID = rd.GetNullsafeInt("VariantenID");
 				lagerPlatzID = rd.GetNullsafeInt("LagerplatzID");

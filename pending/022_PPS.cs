@@ -1176,6 +1176,10 @@ namespace PPS.Planung.Technologien
 		public Kalkulation.Kalkulation AktKalkulation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public static bool GetPfad(int techid, ref ArrayList TechnologiePfadEntries) { throw new NotImplementedException(); }
 		public static bool GetPfad(int techid, ref string Pfad) { throw new NotImplementedException(); }
+		public void Save() { throw new NotImplementedException(); }
+		public void Save(string message, bool schnellSpeichern) { throw new NotImplementedException(); }
+		public Benutzerverwaltung.User Bearbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string Beschreibung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 

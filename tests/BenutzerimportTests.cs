@@ -216,5 +216,178 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM ansprechpartner WHERE aNachname='Niemand'"));
 			Assert.Contains("Geschäftspartner nicht gefunden, AP: Otto Niemand", Log(log));
 		}
+	
+		// J2 (articles): an article line becomes a locked article with its six prices and units; its
+		// supplier 1 with price data gets a catalogue article and a purchase price break (quantity
+		// counted in price units); a line without article number is logged and not stored.
+		[Fact]
+		public void ArtikelAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=70001; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (70001,2,'Schrauben AG');", Datenbank.Tenant);
+			string lieferantID = Wert("SELECT KundenID FROM kunden WHERE Nummer=70001");
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Artikel.log"));
+			Profil p = Profil(ImportTyp.ARTIKEL, new WaWiDataSet().Artikel, Datei("4711;Schraube M6;kg;2,50;70001;S-4711;5;1,20;100;500", ";Ohne Nummer"),
+				"Artikelnummer1", "Artikelbezeichnung1", "Einheit", "Verkaufspreis (einzeln)", "Lieferant 1 Nr.", "BSN Lf. 1", "Lieferzeit Lf. 1", "EKPLf. 1", "EKP pro Lf. 1", "Menge Lf. 1");
+
+			string log = new ArtikelImport(p).Importieren();
+
+			Assert.Equal("Artikel.log", log);
+			Assert.Equal("Schraube M6|2.5000|2.5000|kg|kg|1|" + lieferantID,
+				Wert("SELECT CONCAT_WS('|',v.aBez,v.fpPreis1,v.fpPreis6,b.aEKEinheit,b.aVKEinheit,b.bArtikelSperre,b.LieferantID) FROM varianten v JOIN basisartikel b ON b.BasisArtikelID=v.BasisArtikelID WHERE v.aArtikelNummer='4711'"));
+			string variantenID = Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer='4711'");
+			Assert.Equal(lieferantID + "|S-4711|1.2000|100.0000|2.5000|5.0000",
+				Wert("SELECT CONCAT_WS('|',LieferantID,aBestellnummer,fpPreis,fpPreisPro,fpEVP,fpLieferzeit) FROM lieferantenartikelstamm WHERE VariantenID=" + variantenID));
+			Assert.Equal("5.0000|1.2000|" + lieferantID, Wert("SELECT CONCAT_WS('|',fpAbMenge,fpWert,LieferantID) FROM rabatte WHERE VariantenID=" + variantenID));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM varianten WHERE aBez='Ohne Nummer'"));
+			Assert.Contains("Artikelnummer: |Sie müssen eine Artikelnummer1 angeben!", Log(log));
+		}
+	
+		// J2 (catalogue articles): a line names article, supplier and order number and becomes the
+		// supplier's catalogue article with its price and a promotional purchase price; a second
+		// import of the line updates it; an unknown supplier is logged.
+		[Fact]
+		public void KatalogartikelAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=70002; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (70002,2,'Lieferant GmbH');"
+				+ "DELETE FROM varianten WHERE aArtikelNummer='4712'; INSERT INTO varianten (aArtikelNummer,aBez) VALUES ('4712','Mutter M6');", Datenbank.Tenant);
+			string lieferantID = Wert("SELECT KundenID FROM kunden WHERE Nummer=70002");
+			string variantenID = Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer='4712'");
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Katalogartikel.log"));
+			Profil p = Profil(ImportTyp.KATALOGARTIKEL, new WaWiDataSet().Katalogartikel, Datei("4712;70002;B-4712;10,50;10;3,50", "4712;79999;B-9;1;1;"),
+				"ArtikelNr", "LieferantenNr", "BestellNr", "PreisEK", "PreisPro", "Aktionspreis");
+
+			new KatalogartikelImport(p).Importieren();
+			string log = new KatalogartikelImport(p).Importieren();
+
+			Assert.Equal(variantenID + "|" + lieferantID + "|Mutter M6|10.5000|10.0000|4712",
+				Wert("SELECT CONCAT_WS('|',VariantenID,LieferantID,aBezeichnung1,fpPreis,fpPreisPro,aMatchcode) FROM lieferantenartikelstamm WHERE aBestellnummer='B-4712'"));
+			string katalogID = Wert("SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aBestellnummer='B-4712'");
+			Assert.Equal("1|3.5000|1.0000|4|0|" + lieferantID,
+				Wert("SELECT CONCAT_WS('|',COUNT(*),MAX(fpPL1),MAX(fpAbMenge),MAX(eRabattTyp),MAX(eWaWiBereich),MAX(LieferantID)) FROM rabatte WHERE LieferantenartikelID=" + katalogID));
+			Assert.Contains("Bestell-Nr.: B-9, Lieferant 79999 nicht gefunden", Log(log));
+		}
+
+		// J2 (article prices): a customer price line ("K") becomes a fixed price of the article for
+		// that customer in all six price lists, in euros.
+		[Fact]
+		public void ArtikelpreiseAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=10005; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (10005,1,'Preis KG');"
+				+ "DELETE FROM varianten WHERE aArtikelNummer='4713'; INSERT INTO varianten (aArtikelNummer,aBez) VALUES ('4713','Scheibe');", Datenbank.Tenant);
+			string kundenID = Wert("SELECT KundenID FROM kunden WHERE Nummer=10005");
+			string variantenID = Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer='4713'");
+			Profil p = Profil(ImportTyp.ARTIKELPREISE, new WaWiDataSet().Artikelpreise, Datei("4713;K;10005;9,90;5"),
+				"Artikelnummer", "Preistyp", "KundenNr", "Einzelpreis", "PreisPro");
+
+			string log = new ArtikelpreiseImport(p).Importieren();
+
+			Assert.Equal("", Log(log));
+			Assert.Equal(kundenID + "|9.9000|9.9000|5.0000|4|-1|8",
+				Wert("SELECT CONCAT_WS('|',KundenID,fpPL1,fpPL6,fpAbMenge,eRabattTyp,BelegNr,WaehrungID) FROM rabatte WHERE VariantenID=" + variantenID));
+		}
+	
+		// J2 (suppliers): a supplier line in the supplier number range becomes supplier 70010 with
+		// its address; a number outside the range is logged and not stored.
+		[Fact]
+		public void LieferantAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer IN (12,70010);", Datenbank.Tenant);
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Lieferanten.log"));
+			Profil p = Profil(ImportTyp.LIEFERANT, new WaWiDataSet().Lieferanten, Datei("70010;Holz AG;Waldweg;3;12345;Berlin", "12;Zu klein"),
+				"Lieferantennummer", "Firmenbezeichnung1", "Straße", "Hausnummer", "Postleitzahl", "Ort");
+
+			string log = new LieferantenImport(p).Importieren();
+
+			Assert.Equal("2|Holz AG|Waldweg 3|12345|Berlin",
+				Wert("SELECT CONCAT_WS('|',k.eTyp,k.aFirmBez1,a.aStrasse,a.aPLZ,a.aOrt) FROM kunden k JOIN anschrift a ON a.AnschriftID=k.AnschriftID WHERE k.Nummer=70010"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM kunden WHERE Nummer=12"));
+			Assert.Contains("Lieferantennummer: 12|Lieferantennummer 12 außerhalb des gültigen Bereichs.", Log(log));
+		}
+
+		// J2 (projects): a project line becomes a project with its name and status; a line without
+		// project number is logged and its project rolled back.
+		[Fact]
+		public void ProjektAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM projekte WHERE Nummer='P-100' OR aBezeichnung='Ohne Nummer';", Datenbank.Tenant);
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Projekte.log"));
+			Profil p = Profil(ImportTyp.PROJEKT, new WaWiDataSet().Projekte, Datei("P-100;Neubau;Aktiv", ";Ohne Nummer;offen"), "Projektnummer", "Bezeichnung", "Status");
+
+			string log = new ProjektImport(p).Importieren();
+
+			Assert.Equal("Neubau|2", Wert("SELECT CONCAT_WS('|',aBezeichnung,eStatus) FROM projekte WHERE Nummer='P-100'"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM projekte WHERE aBezeichnung='Ohne Nummer'"));
+			Assert.Contains("Projektnummer nicht bekannt|Sie müssen eine Projektnummer und eine Projektbezeichnung angeben", Log(log));
+		}
+	
+		// J2 (catalogue prices): a price-list line for a thickness and a purchase category gives the
+		// supplier's catalogue articles of that category whose name has the thickness ("18mm") a
+		// fixed unit price from today in all six price lists.
+		[Fact]
+		public void KatalogartikelpreiseAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kategorien WHERE root=77; INSERT INTO kategorien (root,lft,rgt,aBezeichnung) VALUES (77,1,4,'Einkauf'),(77,2,3,'Platten');"
+				+ "DELETE FROM kunden WHERE Nummer=70003; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (70003,2,'Platten KG');"
+				+ "DELETE FROM varianten WHERE aArtikelNummer='S18'; INSERT INTO varianten (aArtikelNummer,aBez) VALUES ('S18','Spanplatte 18mm');", Datenbank.Tenant);
+			Datenbank.Sql("INSERT INTO lieferantenartikelstamm (LieferantID,VariantenID,aBestellnummer) SELECT k.KundenID,v.VariantenID,'SP-18' FROM kunden k, varianten v WHERE k.Nummer=70003 AND v.aArtikelNummer='S18';"
+				+ "INSERT INTO lieferantenartikelkategorienzuordnung SELECT l.LieferantenArtikelstammID,k.KategorienID FROM lieferantenartikelstamm l, kategorien k WHERE l.aBestellnummer='SP-18' AND k.aBezeichnung='Platten' AND k.root=77;", Datenbank.Tenant);
+			string katalogID = Wert("SELECT MAX(LieferantenArtikelstammID) FROM lieferantenartikelstamm WHERE aBestellnummer='SP-18'");
+			Profil p = Profil(ImportTyp.KATALOGARTIKELPREISE, new WaWiDataSet().Katalogartikelpreise, Datei("18;Einkauf\\Platten;70003;12,50"),
+				"Stärke", "Kategorie1", "LieferantenNummer", "KostenProEinzelplatte1");
+
+			new KatalogartikelpreiseImport(p).Importieren();
+
+			Assert.Equal("12.5000|12.5000|0.0000|4|" + System.DateTime.Today.ToString("yyyy-MM-dd"),
+				Wert("SELECT CONCAT_WS('|',fpPL1,fpPL6,fpAbMenge,eRabattTyp,DATE(dateVon)) FROM rabatte WHERE LieferantenartikelID=" + katalogID));
+		}
+	
+		// J2 (BOM positions): position lines of an unknown BOM number create the BOM and its
+		// positions with the article they name; the BOM's net value sums quantity times price less
+		// the discount; a line without position number is logged.
+		[Fact]
+		public void StücklistenpositionenAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM stuecklisten WHERE aNummer='SL-1'; DELETE FROM varianten WHERE aArtikelNummer='4714'; INSERT INTO varianten (aArtikelNummer,aBez) VALUES ('4714','Winkel');", Datenbank.Tenant);
+			string variantenID = Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer='4714'");
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "StücklistenPos.log"));
+			Profil p = Profil(ImportTyp.STÜCKLISTENPOSITION, new WaWiDataSet().StücklistenPositionen, Datei("SL-1;1;4714;2;5,00;", "SL-1;2;4714;1;10,00;10", "SL-1;;4714;1;1;"),
+				"Stücklistennummer", "Positionsnummer", "Artikelnummer", "Menge", "Einzelpreis", "Rabatt");
+
+			string log = new StücklistenPositionImport(p).Importieren();
+
+			string stücklistenID = Wert("SELECT StuecklistenID FROM stuecklisten WHERE aNummer='SL-1'");
+			Assert.Equal("19.0000", Wert("SELECT fpNetto FROM stuecklisten WHERE StuecklistenID=" + stücklistenID));
+			Assert.Equal("1|" + variantenID + "|Winkel|2.0000|5.0000,2|" + variantenID + "|Winkel|1.0000|10.0000",
+				Wert("SELECT GROUP_CONCAT(CONCAT_WS('|',iPosition,ArtikelID,aBezeichnung,fpMenge,fpEinzelpreis) ORDER BY iPosition) FROM Stklst_Positionen WHERE StuecklistenID=" + stücklistenID));
+			Assert.Contains("Sie müssen eine Positionsnummer angeben", Log(log));
+		}
+	
+		// J2 (catalogue BOM positions): a line naming a supplier (by name) and a catalogue order
+		// number without a maker creates the catalogue article and a free-text position of the
+		// BOM with its quantity; a second line of the same article adds to that position.
+		[Fact]
+		public void KatalogartikelStücklistenpositionenAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM stuecklisten WHERE aNummer='SL-2'; DELETE FROM lieferantenartikelstamm WHERE aBestellnummer='K-1';"
+				+ "DELETE FROM kunden WHERE Nummer=70004; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (70004,2,'Teile GmbH');", Datenbank.Tenant);
+			Profil p = Profil(ImportTyp.KATALOGARTIKELSTÜCKLISTENPOSITION, new WaWiDataSet().KatalogartikelStücklistenPositionen,
+				Datei("SL-2;Teile GmbH;K-1;Schraube;4;0,50", "SL-2;Teile GmbH;K-1;Schraube;2;0,50"),
+				"Stücklistennummer", "Lieferant", "Katalogbestellnummer", "Bezeichnung", "Menge", "Einzelpreis (EK)");
+
+			string log = new KatalogartikelStücklistenPositionImport(p).Importieren();
+
+			string katalogID = Wert("SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aBestellnummer='K-1'");
+			Assert.Equal("Schraube|0.5000", Wert("SELECT CONCAT_WS('|',aBezeichnung1,fpPreis) FROM lieferantenartikelstamm WHERE LieferantenArtikelstammID=" + katalogID));
+			Assert.Equal("1|" + katalogID + "|Schraube|6.0000",
+				Wert("SELECT CONCAT_WS('|',COUNT(*),MAX(p.ArtikelID),MAX(p.aBezeichnung),MAX(p.fpMenge)) FROM Stklst_Positionen p JOIN stuecklisten s ON s.StuecklistenID=p.StuecklistenID WHERE s.aNummer='SL-2' AND p.ePositionsTyp=1"));
+		}
 	}
 }

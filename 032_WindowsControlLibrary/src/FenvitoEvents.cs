@@ -48,12 +48,6 @@ namespace WindowsControlLibrary
 			cacheTiefe++;
 		}
 
-		/// <summary>Ends holding back events, with no sender.</summary>
-		public static void EndCacheEvents()
-		{
-			EndCacheEvents(null);
-		}
-
 		/// <summary>Ends holding back events (showMessages and titel name the window the held messages go to).</summary>
 		public static void EndCacheEvents(object sender, bool showMessages, string titel)
 		{
@@ -65,6 +59,11 @@ namespace WindowsControlLibrary
 		{
 			if (cacheTiefe > 0)
 				cacheTiefe--;
+		}
+
+		public static void EndCacheEvents()
+		{
+			EndCacheEvents(null);
 		}
 
 		/// <summary>Events are being held back (between BeginCacheEvents and EndCacheEvents).</summary>

@@ -103,6 +103,11 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The value times a number, in the same unit.</summary>
+		public static WertEinheit operator *(decimal faktor, WertEinheit a)
+		{
+			return a * faktor;
+		}
+
 		public static WertEinheit operator *(WertEinheit a, decimal faktor)
 		{
 			WertEinheit w = new WertEinheit(a.wert * faktor, a.aktEinheit);
@@ -197,12 +202,6 @@ namespace WindowsControlLibrary
 			WertEinheit w = new WertEinheit(a.wert / teiler, a.aktEinheit);
 			w.einheitID = a.einheitID;
 			return w;
-		}
-
-		/// <summary>A number times the value, in the value's unit.</summary>
-		public static WertEinheit operator *(decimal faktor, WertEinheit a)
-		{
-			return a * faktor;
 		}
 
 		public static bool operator >=(WertEinheit a, WertEinheit b)

@@ -366,6 +366,11 @@ CREATE TABLE IF NOT EXISTS EntnahmeEinlagerungZuoArchiv (
   bDurchgefuehrt TINYINT(1) NOT NULL DEFAULT 0, bEntnahme TINYINT(1) NOT NULL DEFAULT 0,
   dateEintrag DATETIME NULL, dateHerstellung DATETIME NULL
 );
+-- A tool's own data on its header row (PPS.Ressourcen.Werkzeug; the tool import writes them).
+ALTER TABLE RessourcenHeader
+  ADD COLUMN IF NOT EXISTS aBemerkung TEXT NULL,
+  ADD COLUMN IF NOT EXISTS fpKostenTA DECIMAL(18,4) NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS fpKostenTSMasch DECIMAL(18,4) NOT NULL DEFAULT 0;
 -- Resource bookings of capacity planning and the resources each one occupies; read when a machine is saved (RessourcenChecker).
 CREATE TABLE IF NOT EXISTS ressourcenbelegung (ressourcenBelegungsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeAuID INT NULL, PosID INT NULL, eBearbeitungstyp INT NOT NULL DEFAULT 0, efertigungsauftragtyp INT NOT NULL DEFAULT 0, datevon DATETIME NULL, datebis DATETIME NULL);
 CREATE TABLE IF NOT EXISTS ressourcenzuordnung (ressourcenzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ressourcenBelegungsID INT NULL, ressourcenHeaderID INT NULL);

@@ -5,14 +5,40 @@ using WindowsControlLibrary;
 
 namespace ArtikelModul.Rabatte
 {
-	/// <summary>The price agreements (table rabatte) that apply to a case.</summary>
+	/// <summary>The price agreements, price breaks and discounts (table rabatte) that apply to a case, one Rabatt a row.</summary>
 	public class RabattCollection
 	{
 		private readonly List<Rabatt> rabatte = new List<Rabatt>();
 
+		public RabattCollection()
+		{
+		}
+
+		/// <summary>Purchasing or sales: the area new discounts of the collection start in.</summary>
+		internal WaWiBereich WaWiBereich = WaWiBereich.Verkauf;
+
+		/// <summary>Takes a new discount into the collection (its constructor calls this).</summary>
+		internal void Hinzufügen(Rabatt rabatt)
+		{
+			rabatte.Add(rabatt);
+		}
+
 		public Rabatt[] Rabatte
 		{
 			get { return rabatte.ToArray(); }
+		}
+
+		/// <summary>The purchase price breaks of a supplier's catalogue article, read at once.</summary>
+		public static RabattCollection EinkaufKatalogartikelStaffelpreiseQuickLoad(LieferantenkatalogModul.Lieferantenkatalog katalogartikel)
+		{
+			RabattCollection c = new RabattCollection();
+			c.WaWiBereich = WaWiBereich.Einkauf;
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM rabatte WHERE LieferantenartikelID=@k AND eWaWiBereich=@b ORDER BY fpAbMenge",
+				new Parameter("k", katalogartikel.ID), new Parameter("b", WaWiBereich.Einkauf.ID)))
+				while (rd.Read())
+					new Rabatt(c, rd);
+			return c;
 		}
 
 		/// <summary>
@@ -31,10 +57,10 @@ namespace ArtikelModul.Rabatte
 				new Parameter("k", gp == null ? 0 : gp.ID), new Parameter("m", menge), new Parameter("d", datum.Date)))
 				while (rd.Read())
 				{
+					// The constructor takes the agreement into the collection.
 					Rabatt r = new Rabatt(c);
 					for (int i = 0; i < 6; i++)
 						r.Preisliste[i] = rd.GetDecimal("fpPL" + (i + 1));
-					c.rabatte.Add(r);
 				}
 			return c;
 		}
@@ -71,14 +97,7 @@ namespace ArtikelModul.Rabatte
 			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(sql + " ORDER BY fpAbMenge",
 				new Parameter("v", artikel.VariantenID), new Parameter("b", WaWiBereich.Einkauf.ID), new Parameter("m", menge), new Parameter("l", lieferantID)))
 				while (rd.Read())
-				{
-					Rabatt r = new Rabatt(c);
-					r.ID = rd.GetInt32("RabatteID");
-					r.LieferantID = rd.GetNullsafeInt("LieferantID");
-					r.Menge = rd.GetDecimal("fpAbMenge");
-					r.Lieferzeit = WE.GetWertEinheit(rd, "fpLieferzeit");
-					c.rabatte.Add(r);
-				}
+					new Rabatt(c, rd);
 			return c;
 		}
 	}

@@ -150,8 +150,6 @@ namespace WindowsControlLibrary
 				return ((WertEinheit)value).DBText;
 			if (value is MehrsprachenText)
 				return ((MehrsprachenText)value).ID;
-			if (value is Einheit)
-				return ((Einheit)value).ID;
 			return value;
 		}
 

@@ -9,6 +9,11 @@ namespace WindowsControlLibrary
 		private Einheit aktEinheit;
 		private int einheitID;
 
+		/// <summary>0 without unit.</summary>
+		public WertEinheit()
+		{
+		}
+
 		public WertEinheit(decimal wert, Einheit einheit)
 		{
 			this.wert = wert;
@@ -81,7 +86,13 @@ namespace WindowsControlLibrary
 
 		public Einheit AktEinheit
 		{
-			get { return aktEinheit; }
+			get
+			{
+				// A value read with its unit number only (GetWertEinheit) gets its unit when first asked.
+				if (aktEinheit == null && einheitID != 0 && Benutzerverwaltung.User.Current != null)
+					aktEinheit = Einheiten.GetEinheitByID(einheitID);
+				return aktEinheit;
+			}
 			set { aktEinheit = value; }
 		}
 
@@ -164,6 +175,45 @@ namespace WindowsControlLibrary
 
 		/// <summary>a divided by b (b in a's unit); with runden the quotient is rounded to whole numbers.
 		/// With fehlerIgnorieren a zero divisor gives 0 instead of throwing.</summary>
+		/// <summary>The value, or 0 in the unit with this number when there is none.</summary>
+		public static WertEinheit GetNullsafeWerteinheit(WertEinheit wert, int einheitID)
+		{
+			Einheit einheit = Einheiten.GetEinheitByID(einheitID);
+			if (wert == null)
+				return new WertEinheit(0, einheit);
+			return wert.ConvertTo(einheit, true);
+		}
+
+		/// <summary>A time given in seconds in the largest unit it fills whole (s, min, h).</summary>
+		public static WertEinheit MinimierteZeitEinheit(decimal sekunden)
+		{
+			int id = (int)EEinheitenID.Sekunden;
+			if (sekunden != 0 && sekunden % 3600 == 0)
+				id = (int)EEinheitenID.Stunden;
+			else if (sekunden != 0 && sekunden % 60 == 0)
+				id = (int)EEinheitenID.Minuten;
+			WertEinheit s = new WertEinheit(sekunden, Einheiten.GetEinheitByID((int)EEinheitenID.Sekunden));
+			return s.ConvertTo(Einheiten.GetEinheitByID(id), true);
+		}
+
+		/// <summary>The value divided by a number, in the same unit.</summary>
+		public static WertEinheit operator /(WertEinheit a, decimal teiler)
+		{
+			WertEinheit w = new WertEinheit(a.wert / teiler, a.aktEinheit);
+			w.einheitID = a.einheitID;
+			return w;
+		}
+
+		public static bool operator >=(WertEinheit a, WertEinheit b)
+		{
+			return a.wert >= WertIn(a, b);
+		}
+
+		public static bool operator <=(WertEinheit a, WertEinheit b)
+		{
+			return a.wert <= WertIn(a, b);
+		}
+
 		public static decimal Dividieren(WertEinheit a, WertEinheit b, bool fehlerIgnorieren, bool runden)
 		{
 			decimal divisor = WertIn(a, b);

@@ -5,9 +5,45 @@ using WindowsControlLibrary;
 
 namespace LagerModul
 {
-	/// <summary>Stock and open orders of an article, as production planning reads them.</summary>
+	/// <summary>
+	/// Stock and open orders of an article, as production planning reads them; and the stock
+	/// bookings' warning state: a booking that would leave too little stock leaves a WarnCode in
+	/// LetzteWarnung; callers that accept the warning set LagerbestandsWarnungIgnorieren, and
+	/// TrotzdemAusnahmeWerfen makes it an error all the same.
+	/// </summary>
 	public static class Lagerverwaltung
 	{
+		/// <summary>The warnings a booking can leave in LetzteWarnung.</summary>
+		public enum WarnCode
+		{
+			Keine = 0,
+			LagerBestandNull = 1,
+			LagerBestandNullKorrigiert = 2,
+			NachMindestbestand = 3,
+			NachNullStellen = 4
+		}
+
+		public static bool LagerbestandsWarnungIgnorieren;
+		public static bool TrotzdemAusnahmeWerfen;
+		public static int LetzteWarnung;
+		public static string LetzterArtikel = "";
+
+		/// <summary>Stock of a variant (in one location, or all with null).</summary>
+		public static decimal Bestand(ArtikelModul.Artikel artikel, Lager lager)
+		{
+			return GetLagerInfo(artikel, lager).Bestand;
+		}
+
+		/// <summary>Stock and committed quantity of a variant (in one location, or all with null).</summary>
+		public static LagerInfo GetLagerInfo(ArtikelModul.Artikel artikel, Lager lager)
+		{
+			LagerInfo info = GetLagerInfo(artikel.VariantenID, lager);
+			info.Verfügt = Convert.ToDecimal(User.Current.Datenbankverbindung.gettext(
+				"SELECT IFNULL(SUM(fpMenge),0) FROM lagerplanung WHERE ePlanungstyp=@t AND VariantenID=@v",
+				new Parameter("t", (int)LagerplanungsTyp.Reserviert), new Parameter("v", artikel.VariantenID)), System.Globalization.CultureInfo.InvariantCulture);
+			return info;
+		}
+
 		/// <summary>Stock of a variant (in one location, or in all with null).</summary>
 		public static LagerInfo GetLagerInfo(int artikelID, Lager lager)
 		{

@@ -65,6 +65,22 @@ namespace ArtikelModul.Rabatte
 			return c;
 		}
 
+		/// <summary>The graduated prices stored for a technology position (an outsourced operation's prices).</summary>
+		public static RabattCollection TechnologiePositionStaffelpreise(int techPosID)
+		{
+			RabattCollection c = new RabattCollection();
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM rabatte WHERE TechPosID=@t ORDER BY fpAbMenge", new Parameter("t", techPosID)))
+				while (rd.Read())
+				{
+					Rabatt r = new Rabatt(c);
+					for (int i = 0; i < 6; i++)
+						r.Preisliste[i] = rd.GetDecimal("fpPL" + (i + 1));
+					c.rabatte.Add(r);
+				}
+			return c;
+		}
+
 		/// <summary>The purchase prices of the variant whose from-quantity is reached by menge, of every supplier.</summary>
 		public static RabattCollection EinkaufArtikelStaffelpreise(Artikel artikel, decimal menge, bool nurHauptlieferant)
 		{

@@ -8,39 +8,7 @@ using CallaTia;
 using WindowsControlLibrary;
 namespace PPS.Fertigungsaufträge
 {
-	public partial class Fertigungsauftrag
-	{
-		public int ID { get { throw new NotImplementedException(); } }
 
-		public ArrayList GetAllePositionen(ArrayList typen) { throw new NotImplementedException(); }
-
-		public int AuftragNummer { get { throw new NotImplementedException(); } }
-		public PPS.Fertigungsaufträge.Enum.FertigungsauftragArt Art { get { throw new NotImplementedException(); } }
-		public PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus Status { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.WertEinheit Sollmenge { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.WertEinheit Zusatzmenge { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate WunschStart { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate WunschFertig { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate EinzusteuernBis { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate EingesteuertAm { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate FruehestensFertigAm { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate SpaetestensBeginnAm { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate FertiggestelltAm { get { throw new NotImplementedException(); } }
-		public Fertigungsauftrag(int id) { throw new NotImplementedException(); }
-		public bool QueryEditmode() { throw new NotImplementedException(); }
-		public void LeaveEditmode() { throw new NotImplementedException(); }
-		public FertigungsauftragPosition GetPosition(int fapID) { throw new NotImplementedException(); }
-		public bool InEditFormGeladen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.MehrsprachenText LangText { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-
-	public class FertigungsauftragPicker : WindowsControlLibrary.BasePicker
-	{
-		public FertigungsauftragPicker() { throw new NotImplementedException(); }
-		public int AuftragID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Fertigungsauftrag Fertigungsauftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int TextBoxWidth { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 
 	public partial class FertigungsauftragEditForm : FenvitoBaseForm
 	{
@@ -54,22 +22,6 @@ namespace PPS.Fertigungsaufträge
 		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
 	}
 
-	public partial class FertigungsauftragPosition
-	{
-		public string PositionsNummer { get { throw new NotImplementedException(); } }
-
-		public bool IstEigenfertigung { get { throw new NotImplementedException(); } }
-
-		public PPS.Planung.Technologien.TechnologiePosition TechPosition { get { throw new NotImplementedException(); } }
-
-		public PPS.Planung.Technologien.PositionsTyp Typ { get { throw new NotImplementedException(); } }
-
-		public int TechPosMatZuordnungID { get { throw new NotImplementedException(); } }
-
-		public ArtikelModul.Artikel WaWiArtikel { get { throw new NotImplementedException(); } }
-
-		public string Bezeichnung { get { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
@@ -87,6 +39,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 	{
 		public Plantafel() { throw new NotImplementedException(); }
 		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
+		public Plantafel(bool neuTerminieren, ref PPS.Fertigungsaufträge.Fertigungsauftrag fa, Planungstyp pt, PPS.Planung.Kapazitätsplanung.Materialplanungstyp mt, FenvitoDate datum, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRBZverwenden) { throw new NotImplementedException(); }
 		internal PPS.Fertigungsaufträge.Fertigungsauftrag EinplanAuftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
@@ -94,10 +47,14 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 
 namespace PPS.Planung.Technologien
 {
-	public class MengenAuswertControl : UserControl
-	{
-		public static decimal BerechneMaterialverfügbarkeitFIFO(int matPosID, PPS.Fertigungsaufträge.Fertigungsauftrag auftrag, ArtikelModul.Artikel artikel, decimal entnahmeMenge, decimal lagerMenge, bool bStartDatum, LagerModul.Lager lager, out decimal mengeMerken) { throw new NotImplementedException(); }
-	}
+
+
+
+
+
+
+
+
 
 	public partial class TechnologieEditForm : Form
 	{
@@ -105,13 +62,7 @@ namespace PPS.Planung.Technologien
 	}
 }
 
-namespace PPS.Planung.Technologien.Kalkulation
-{
-	public class KalkulationForm : Form
-	{
-		public static Kalkulation CreateKalkulation(WindowsControlLibrary.WertEinheit menge, Technologie tech, bool flag, System.Text.StringBuilder log, bool flag2) { throw new NotImplementedException(); }
-	}
-}
+
 
 
 
@@ -235,13 +186,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
-	public class Materialentnahmeschein
-	{
-		public static void KorrigiereReservierungen()
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 
@@ -380,10 +324,6 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 {
 	using PPS.Planung.Technologien;
-	public partial class AutoDispo
-	{
-		public static void UpdateDisposition(TechnologiePosition techPos, int faID, DateTime benötigtBis) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -441,18 +381,6 @@ namespace PPS.Fertigungsaufträge
 	using WindowsControlLibrary.Data;
 	using WindowsControlLibrary.Logging;
 	using WindowsControlLibrary;
-	public partial class Fertigungsauftrag
-	{
-		public BelegZuordnungCollection BelegZuordnungCollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Editiermodus { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public FertigungsauftragTyp Fertigungsauftragtyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Fertigungsauftrag GetUnterAuftrag(int TechPosMatZuoID) { throw new NotImplementedException(); }
-		public FertigungsauftragPosition HauptPosition { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit MengeGesamt { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Save() { throw new NotImplementedException(); }
-		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string VolleNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -476,17 +404,6 @@ namespace PPS.Fertigungsaufträge
 	using WindowsControlLibrary.Data;
 	using WindowsControlLibrary.SpecialControls;
 	using WindowsControlLibrary;
-	public partial class FertigungsauftragPosition
-	{
-		public static int GetAGFAPID(int techPosID, int faidID) { throw new NotImplementedException(); }
-		public static string GetAGFAPNummer(int techPosID, int faidID) { throw new NotImplementedException(); }
-		public WindowsControlLibrary.WertEinheit Gutmenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int KomponentenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public decimal MengeAGSoll { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.WertEinheit SollMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int TechPosID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public ArrayList UnterPositionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -565,9 +482,6 @@ namespace PPS.Planung.Technologien
 
 namespace PPS.Fertigungsaufträge
 {
-	public partial class BelegZuordnungCollection
-	{
-	}
 }
 namespace PPS.Planung.Technologien
 {
@@ -579,15 +493,26 @@ namespace PPS.Planung.Technologien
 
 namespace PPS.Fertigungsaufträge
 {
-	public partial class FertigungsauftragPosition
-	{
-		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string PositionsNummerText { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
 {
+}
+
+namespace PPS.Planung.Technologien
+{
+
+
+	public class MengenAuswertControl : UserControl
+	{
+		public static decimal BerechneMaterialverfügbarkeitFIFO(int matPosID, PPS.Fertigungsaufträge.Fertigungsauftrag auftrag, ArtikelModul.Artikel artikel, decimal entnahmeMenge, decimal lagerMenge, bool bStartDatum, LagerModul.Lager lager, out decimal mengeMerken) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+
+
 }
 
 namespace PPS.Planung.Technologien
@@ -596,42 +521,7 @@ namespace PPS.Planung.Technologien
 
 namespace PPS.Fertigungsaufträge
 {
-	public partial class Fertigungsauftrag
-	{
-		public void Save(bool reload, bool saveua, bool savePos) { throw new NotImplementedException(); }
-	}
 
-	public class FAStatiChanger
-	{
-		public static void Erstellt2Terminiert(Fertigungsauftrag fa) { throw new NotImplementedException(); }
-		public static void Ausgesteuert2Terminiert(Fertigungsauftrag fa) { throw new NotImplementedException(); }
-		public static void Terminiert2Erstellt(Fertigungsauftrag fa) { throw new NotImplementedException(); }
-	}
-
-	public partial class BelegZuordnung
-	{
-	}
-}
-
-namespace PPS.Planung.Technologien
-{
-}
-
-namespace PPS.Fertigungsaufträge
-{
-	public partial class BelegZuordnungCollection
-	{
-		public System.Collections.IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-	}
-
-	public partial class BelegZuordnung
-	{
-		public WindowsControlLibrary.WertEinheit Menge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.WertEinheit ZusatzMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public long BelegNummer { get { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.FenvitoDate AngebotLieferFrist { get { throw new NotImplementedException(); } }
-		public string KundenBez { get { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
@@ -660,5 +550,511 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 	// The warnings of an operation (LEFfehlerliste.cs), out with the assignments.
 	public partial class LEFfehlerArbeitsgang
 	{
+	}
+}
+
+// Named by the production orders (issue 15) until Planung joins.
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
+{
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
+{
+}
+
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
+{
+}
+
+namespace PPS.Planung.Technologien.Kalkulation2.Controls
+{
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
+{
+}
+
+// --- generated pending declarations for the production orders (issue 15) ---
+namespace PPS.Fertigungsaufträge
+{
+	using System.Collections;
+	using Benutzerverwaltung;
+	using PPS.Planung.Technologien;
+	using ArtikelModul.Rabatte;
+	public partial class FLRabattCache
+	{
+		public void RabattWiederherstellen(RabattCollection rcol) { throw new NotImplementedException(); }
+		public static ArrayList FremdleistungTechPosWiederherstellen(int fapID, TechnologiePosition techPos) { throw new NotImplementedException(); }
+		public static ArrayList GetRabattDaten(int fapID, TechnologiePosition techPos) { throw new NotImplementedException(); }
+		public void InArchiviertenEintragUmwandeln() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using System.Drawing;
+	using System.Collections.Generic;
+	using System.ComponentModel;
+	using System.Windows.Forms;
+	using WindowsControlLibrary;
+	using Fenvito.Globalization;
+	using PPS.Planung.Arbeitsgänge;
+	using PPS.Planung.Technologien;
+	public partial class FertigungsauftragSynchronisierenDlg : WindowsControlLibrary.FenvitoDialog
+	{
+		public FertigungsauftragSynchronisierenDlg() { throw new NotImplementedException(); }
+		public FertigungsauftragSynchronisierenDlg(Fertigungsauftrag fa, Technologie neu) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using System.Drawing;
+	using System.Windows.Forms;
+	public partial class EinsteuernDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public EinsteuernDialog(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+		public EinsteuernVoreinstellung Terminierung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public EinsteuernVoreinstellung Disposition { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using System.Drawing;
+	using System.Windows.Forms;
+	using System.Data;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Data;
+	using Fenvito.Globalization;
+	public partial class ZeitübersichtDialog : System.Windows.Forms.Form
+	{
+		public ZeitübersichtDialog() { throw new NotImplementedException(); }
+		public ZeitübersichtDialog(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using System.Windows.Forms;
+	using Fenvito.Globalization;
+	using WindowsControlLibrary;
+	public partial class Produktionsvorschlag
+	{
+		public PPS.Planung.Technologien.Technologie ProduzierteTechnologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit ProduzierendeMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public WertEinheit ZusatzMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FenvitoDate Lieferfrist { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int FaID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using System.Windows.Forms;
+	using System.Collections;
+	using Fenvito.Globalization;
+	using WindowsControlLibrary;
+	using PPS.Fertigungsaufträge.Enum;
+	public partial class FertigstellenDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public FertigstellenDialog(Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+		public bool IstSoll { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IstSollManuell { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Überschreiben { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Hashtable MengenFürFAPs { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Einlagern { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Archivieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
+{
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Windows.Forms;
+	using Benutzerverwaltung;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.BaseControls.ListViewControl;
+	using Fenvito.Globalization;
+	using ArtikelModul;
+	using LagerModul;
+	using PPS.Fertigungsaufträge;
+	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+	using PPS.Planung.Technologien;
+	using PPS.Fertigungsaufträge.Enum;
+	public partial class DispoControlFormular : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public DispoControlFormular() { throw new NotImplementedException(); }
+		public DispoControlFormular(bool mitZeitwerten, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Fremdleistung
+{
+	using System.Collections;
+	using System.Windows.Forms;
+	using BelegeModul;
+	using Benutzerverwaltung;
+	using Fenvito.Base;
+	using Fenvito.Dal;
+	using WindowsControlLibrary;
+	using Fenvito.Data;
+	using Fenvito.Globalization;
+	public partial class Fremdleistung
+	{
+		public Fremdleistung( FertigungsauftragPosition parent, int ID ) { throw new NotImplementedException(); }
+		public ArrayList FolgeArtikelPositionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Delete() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections.Generic;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Windows.Forms;
+	using ArtikelModul;
+	using LagerModul;
+	using WindowsControlLibrary;
+	public partial class NummernvergabeDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public NummernvergabeDialog(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
+		public List<NummernvergabeMenge> Nummernliste { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public partial class NummernvergabeMenge
+	{
+		public WertEinheit Menge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string SerienNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string ChargenNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections.Generic;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Windows.Forms;
+	using System.Collections;
+	using Fenvito.Globalization;
+	using WindowsControlLibrary;
+	using PPS.Fertigungsaufträge;
+	using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
+	using PPS.Fertigungsaufträge.Enum;
+	using PPS.Planung.Technologien;
+	using PPS.Fertigungsaufträge.Lagerverwaltung;
+	using Benutzerverwaltung;
+	using LagerModul;
+	using CallaTia;
+	using ArtikelModul;
+	using ArtikelModul.Reststückverwaltung;
+	public partial class MaterialEntnahmeDialog : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public MaterialEntnahmeDialog(FertigungsauftragPosition fap, Entnahmevorschlag ev) { throw new NotImplementedException(); }
+		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag) { throw new NotImplementedException(); }
+		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag, bool AGFertig, int gesamtindex, int matindex, EntnahmeEinlagerungZuo eezuo, ArrayList zuos, bool maxi, bool expand) { throw new NotImplementedException(); }
+		public EntnahmeEinlagerungZuo EntnahmeZuordnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Materialentnahmeschein MaterialEntnahmeSchein { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool MSShow { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Maximized { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections;
+	using System.Collections.Generic;
+	using System.Data;
+	using PPS.Planung.Technologien;
+	using WindowsControlLibrary;
+	using Fenvito.Globalization;
+	using System.Windows.Forms;
+	public partial class Materialentnahmeschein
+	{
+		public static void KorrigiereReservierungen() { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Materialentnahmeschein() { throw new NotImplementedException(); }
+		public Materialentnahmeschein( int id ) { throw new NotImplementedException(); }
+		public Materialentnahmeschein(int id, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+		public Fertigungsauftrag Fertigungsauftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public ArrayList Positionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Entnahme(bool autoEntnahmeBeiBDE) { throw new NotImplementedException(); }
+		public void SetModified() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Windows.Forms;
+	using Fenvito;
+	using WindowsControlLibrary;
+	using PPS.Fertigungsaufträge.Enum;
+	using Fenvito.Globalization;
+	public partial class EinlagerungsDialog : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public EinlagerungsDialog(Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung
+{
+	using System.Text;
+	using System.Windows.Forms;
+	using ArtikelModul;
+	using Benutzerverwaltung;
+	using PPS.Fertigungsaufträge;
+	using PPS.Planung.Technologien;
+	using PPS.Planung.Technologien.Kalkulation;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Logging;
+	using PPS.Planung.Technologien.Kalkulation2;
+	using System.Collections;
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
+{
+	public partial class EinplanungDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public EinplanungDialog() { throw new NotImplementedException(); }
+		public EinplanungDialog(WindowsControlLibrary.FenvitoDate vorwärts, WindowsControlLibrary.FenvitoDate rückwärts, bool enableRBZalt, bool enableUAterm, bool enableDispoAkt) { throw new NotImplementedException(); }
+		public WindowsControlLibrary.FenvitoDate Datum { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Planungstyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Materialplanungstyp MatTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool UnteraufträgeTerminieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool DispositionAktualisieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool AlteRBZverwenden { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using PPS.Enumerations;
+	using PPS.Planung.Arbeitsgänge;
+	using System.Collections;
+	using WindowsControlLibrary;
+	using Benutzerverwaltung;
+	using ArtikelModul;
+	using System.Data;
+	using Fenvito.Globalization;
+	using WindowsControlLibrary.Data;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using PPS.Enumerations;
+	using PPS.Planung.Arbeitsgänge;
+	using WindowsControlLibrary;
+	using Benutzerverwaltung;
+	using ArtikelModul;
+	using System.Data;
+	using Fenvito.Globalization;
+	using WindowsControlLibrary.Data;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Collections;
+	using ArtikelModul;
+	using ArtikelModul.Rabatte;
+	using Benutzerverwaltung;
+	using WindowsControlLibrary;
+	using Fenvito.Base;
+	using WindowsControlLibrary.Data;
+	using Fenvito.Dal;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Collections;
+	using System.Collections.Generic;
+	using Benutzerverwaltung;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary.Logging;
+	using Fenvito.Globalization;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Windows.Forms;
+	using WaWi;
+	using WindowsControlLibrary;
+	public partial class TechArbeitsgangAddDlg : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public TechArbeitsgangAddDlg() { throw new NotImplementedException(); }
+		public TechArbeitsgangAddDlg(Technologie aktTechnologie, TechnologiePosition pos) { throw new NotImplementedException(); }
+		public TechArbeitsgangAddDlg(TechnologiePosition techPos, Technologie aktTechnologie, int posnummer) { throw new NotImplementedException(); }
+		public int PosNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IsModified { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public TechnologiePosition TechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int SelectedMainTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int SelectedSubTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Hashtable ZuLöschendeTPMZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Fenvito.Customizing.Record Customizing { get { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Collections;
+	using System.Windows.Forms;
+	using WindowsControlLibrary.Data;
+	using WindowsControlLibrary;
+	using Benutzerverwaltung;
+	using PPS;
+	using Fenvito.Globalization;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Data;
+	using WindowsControlLibrary;
+	using Benutzerverwaltung;
+	using GeschäftspartnerModul;
+	using Fenvito.Globalization;
+	using ArtikelModul;
+	using StücklistenModul;
+	using LieferantenModul;
+	using WindowsControlLibrary.Data;
+	using PPS.Data;
+	using PPS.Planung.Arbeitsgänge;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Linq;
+	using System.Collections;
+	using System.Text;
+	using NPlot.Windows;
+	using Benutzerverwaltung;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Data;
+	using PPS.Planung.Arbeitsgänge;
+	using Fenvito.Customizing;
+	using Fenvito.Interfaces;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System.Text;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Data;
+	using ArtikelModul;
+	using PPS.Enumerations;
+	using LagerModul;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using WindowsControlLibrary.Data;
+	using System.Collections;
+	using WindowsControlLibrary;
+	using System.Data;
+	using Benutzerverwaltung;
+}
+
+namespace PPS.Planung.Technologien
+{
+	using WindowsControlLibrary;
+	using System.Collections;
+	using System.Collections.Generic;
+	using System.Data;
+	using System.Windows.Forms;
+	using WindowsControlLibrary.Data;
+	using PPS.Planung.Arbeitsgänge;
+	using Fenvito.Globalization;
+}
+
+namespace PPS.Planung.Technologien.Kalkulation
+{
+
+}
+
+namespace PPS.Planung.Technologien.Kalkulation
+{
+	using System.Collections;
+	using Benutzerverwaltung;
+	using Fenvito.Globalization;
+	using WindowsControlLibrary;
+	using WindowsControlLibrary.Data;
+}
+
+namespace PPS.Planung.Technologien.Kalkulation
+{
+	using System.Collections;
+	using Benutzerverwaltung;
+	using PPS.Data;
+	using WindowsControlLibrary.Data;
+	using Fenvito.Globalization;
+}
+
+namespace PPS.Planung.Technologien.Kalkulation
+{
+	using System.Collections;
+	using System.Windows.Forms;
+	using WindowsControlLibrary;
+	using NPlot.Windows;
+	using Fenvito.Dal;
+}
+
+namespace PPS.Planung.Technologien.Kalkulation
+{
+	using System.IO;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Data;
+	using System.Windows.Forms;
+	using Fenvito.Globalization;
+	using Fenvito.Mailing;
+	using CrystalDecisions.Shared;
+	using Benutzerverwaltung;
+	using FormularModul;
+	using WindowsControlLibrary;
+	using LicenseLibrary;
+	using PPS.Enumerations;
+	using PPS.Planung.Technologien.Kalkulation2;
+	using PPS.Planung.Technologien.Kalkulation2.Controls;
+	using PPS.Planung.Technologien.Druckoptionen;
+	using CallaTia;
+	public partial class KalkulationForm : System.Windows.Forms.Form
+	{
+		public static Kalkulation CreateKalkulation(WertEinheit mengeGesamt, Technologie technologie, bool bAusschussNachProduktionsmenge, System.Text.StringBuilder error_messages, bool progressBar) { throw new NotImplementedException(); }
+		public KalkulationForm(Form owner, Technologie technologie, WertEinheit ZeigeMenge , KalkFormModus optionen, KalkFormAutoNeu autoNeu) { throw new NotImplementedException(); }
+		public Kalkulation GewählteKalkulation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien.Kalkulation2.Controls
+{
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Collections;
+	using System.Windows.Forms;
+	using PPS.Planung.Arbeitsgänge;
+	using PPS.Planung.Technologien;
+	using PPS.Planung.Technologien.Kalkulation;
+	using WindowsControlLibrary;
+	public partial class TechnologieChoozerDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public TechnologieChoozerDialog(PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation) { throw new NotImplementedException(); }
+		public TechnologieChoozerDialog(PPS.Planung.Technologien.Technologie tech) { throw new NotImplementedException(); }
+		public TechnologieChoozerDialog(Technologie tech, bool technologieKopieren) { throw new NotImplementedException(); }
+		public bool MustShow { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool MustShowMessages() { throw new NotImplementedException(); }
+		public void ShowMessages() { throw new NotImplementedException(); }
+		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView() { throw new NotImplementedException(); }
+		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView(TreeListViewItemCollection lvic) { throw new NotImplementedException(); }
+		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }

@@ -63,10 +63,9 @@ namespace Fenvito.Tests
 				yield return f;
 		}
 
-		[Fact]
-		public void AnmeldungMitRichtigemKennwortMerktMandantUndBenutzer()
+		/// <summary>The login window on the tenant "Test", with the given password entered and OK pressed.</summary>
+		private static Startseite Anmelden(string kennwort)
 		{
-			User u = Datenbank.User;
 			Datenbank.Sql("DELETE FROM mandant WHERE aName='Test';"
 				+ "INSERT INTO mandant (aName,aDbName,aHostname_IP,Port,eInterface) VALUES ('Test','" + Datenbank.Tenant + "','" + Datenbank.Server + "'," + Datenbank.Port + ",'MySQL_Direct')", "mandanten");
 			using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(Key + "Mandant"))
@@ -75,12 +74,19 @@ namespace Fenvito.Tests
 				rk.SetValue("Aktiv", "0");
 			typeof(Startseite).GetField("user", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 
-			using (Startseite start = new Startseite(false))
-			{
-				((TextBox)Feld(start, "tbUser")).Text = Datenbank.Login;
-				((TextBox)Feld(start, "tbPw")).Text = Datenbank.Password;
-				Aufruf(start, "buOK_Click", null, EventArgs.Empty);
+			Startseite start = new Startseite(false);
+			((TextBox)Feld(start, "tbUser")).Text = Datenbank.Login;
+			((TextBox)Feld(start, "tbPw")).Text = kennwort;
+			Aufruf(start, "buOK_Click", null, EventArgs.Empty);
+			return start;
+		}
 
+		[Fact]
+		public void AnmeldungMitRichtigemKennwortMerktMandantUndBenutzer()
+		{
+			User u = Datenbank.User;
+			using (Startseite start = Anmelden(Datenbank.Password))
+			{
 				Assert.Equal(DialogResult.OK, start.DialogResult);
 				Assert.Equal(Datenbank.Login, start.User.Username);
 			}
@@ -96,9 +102,29 @@ namespace Fenvito.Tests
 		public void AnmeldungMitFalschemKennwortWirdAbgewiesen()
 		{
 			User u = Datenbank.User;
-			User angemeldet = User.Current;
-			Assert.ThrowsAny<Exception>(() => new User(Datenbank.Tenant, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, "falsch"));
-			Assert.Same(angemeldet, User.Current);
+			// As at the program's start nobody is logged in (the login closes the connection of a
+			// user it finds after a failure).
+			FieldInfo current = typeof(User).GetField("current", BindingFlags.NonPublic | BindingFlags.Static);
+			current.SetValue(null, null);
+			try
+			{
+				// The login's error is answered "Wiederholen": back to the login, nobody logged in.
+				string fehler = null;
+				Startseite start = null;
+				MitAntwort(f => f.GetType().FullName.Contains("MessageBox") && fehler == null, f => { fehler = f.Text.Trim(); f.DialogResult = DialogResult.Retry; },
+					() => start = Anmelden("falsch"));
+				using (start)
+				{
+					Assert.Equal("Fehler bei der Anmeldung", fehler);
+					Assert.NotEqual(DialogResult.OK, start.DialogResult);
+					Assert.Null(start.User);
+				}
+				Assert.Null(User.Current);
+			}
+			finally
+			{
+				current.SetValue(null, u);
+			}
 		}
 
 		[Fact]
@@ -163,6 +189,40 @@ namespace Fenvito.Tests
 			Assert.Equal("2", db.gettext("SELECT COUNT(*) FROM laufendenummern WHERE aBez='Geändert'"));
 		}
 
+		/// <summary>
+		/// The start after the login: the missing report runtime is reported ("Nein" goes on), the
+		/// demo notice is shown, then the licence is refused with its message and the main window
+		/// is not run.
+		/// </summary>
+		[Fact]
+		public void StartEndetAnDerLizenzprüfung()
+		{
+			User u = Datenbank.User;
+			List<string> fenster = new List<string>();
+			List<Form> beantwortet = new List<Form>();
+			Form main = FenvitoBaseForm.MainWindow;
+			try
+			{
+				using (MainWindow mw = new MainWindow())
+				{
+					bool läuft = true;
+					MitAntwort(f => (f is DemoInfoForm || f.GetType().FullName.Contains("MessageBox")) && !beantwortet.Contains(f), f =>
+						{
+							beantwortet.Add(f);
+							fenster.Add(f.Text.Trim());
+							f.DialogResult = f.Text.Contains("Fehlerhafte Installation") ? DialogResult.No : DialogResult.OK;
+						},
+						() => läuft = mw.MainWindow_Init(u));
+					Assert.False(läuft);
+				}
+			}
+			finally
+			{
+				FenvitoBaseForm.MainWindow = main;
+			}
+			Assert.Equal(new[] { "Fehlerhafte Installation", "FENVITO Avenue DEMO", "Lizenzfehler" }, fenster.ToArray());
+		}
+
 		[Fact]
 		public void BeendenGibtGesperrteDokumenteFrei()
 		{
@@ -217,6 +277,62 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// Ending another user's connection: its row activated with Ctrl held, the warning answered
+		/// "Ja". The server connection is killed, the user marked logged out, the row leaves the list.
+		/// </summary>
+		[Fact]
+		public void BenutzerdialogBeendetEineFremdeVerbindung()
+		{
+			User u = Datenbank.User;
+			DB_Connection fremd = new DB_Connection("MySQL_Direct", Datenbank.Tenant, Datenbank.Server, Datenbank.Port, Datenbank.Login, Datenbank.Password);
+			string conn = fremd.gettext("SELECT CONNECTION_ID()");
+			Datenbank.Sql("DELETE FROM DbVerbindungen; DELETE FROM User WHERE UserID=900 OR aUsername='fremd';"
+				+ "INSERT INTO User (UserID,aUsername,bEingeloggt,CurrentPort,dateEingeloggt) VALUES (900,'fremd',1," + conn + ",NOW());"
+				+ "INSERT INTO DbVerbindungen (ConnID,UserID,aHost) VALUES (" + conn + ",900,'pc2');", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM Aktive_Lizenzen;"
+				+ "INSERT INTO Aktive_Lizenzen (LizenzCode,UID,aMandant,UserID,aUser,MandConnID,Programm,dateAlive) VALUES (0,'Y','" + Datenbank.Tenant + "',900,'fremd'," + conn + ",0,NOW());", "mandanten");
+			Assert.True(Lizenzen.Init(new User2(u.Datenbankverbindung, u.Username, u.ID, u.VerbindungsID, u.LoginTime, u.Mandant)));
+			// Mono's keyboard state: the Ctrl key held.
+			Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+			object tastatur = x11.GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			byte[] tasten = (byte[])Feld(tastatur, "key_state_table");
+			Form main = FenvitoBaseForm.MainWindow;
+			FenvitoBaseForm.MainWindow = new Form();
+			List<string> fenster = new List<string>();
+			List<Form> beantwortet = new List<Form>();
+			try
+			{
+				using (Benutzerverwaltung.UserDialog dlg = new Benutzerverwaltung.UserDialog(u))
+				{
+					dlg.Show();
+					dlg.Aktualisieren();
+					ListView benutzer = (ListView)Feld(dlg, "listView1");
+					Assert.Single(benutzer.Items);
+					benutzer.Items[0].Selected = true;
+					tasten[0x11] = 0x80;
+					MitAntwort(f => f.GetType().FullName.Contains("MessageBox") && !beantwortet.Contains(f), f =>
+						{
+							beantwortet.Add(f);
+							fenster.Add(f.Text.Trim());
+							f.DialogResult = DialogResult.Yes;
+						},
+						() => Aufruf(dlg, "listView1_ItemActivate", null, EventArgs.Empty));
+					Assert.Empty(benutzer.Items);
+				}
+			}
+			finally
+			{
+				tasten[0x11] = 0;
+				FenvitoBaseForm.MainWindow.Dispose();
+				FenvitoBaseForm.MainWindow = main;
+			}
+			Assert.Equal(new[] { "A C H T U N G", "Status" }, fenster.ToArray());
+			Assert.Equal("0|0", u.Datenbankverbindung.gettext("SELECT CONCAT(bEingeloggt,'|',CurrentPort) FROM User WHERE UserID=900"));
+			Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM DbVerbindungen"));
+			Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM information_schema.PROCESSLIST WHERE ID=" + conn));
+		}
+
 		[Fact]
 		public void Stamm2KatalogÜbernimmtDenEinkaufspreis()
 		{
@@ -231,6 +347,27 @@ namespace Fenvito.Tests
 				MitAntwort(f => f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"), f => f.Close(),
 					() => Aufruf(s2k, "PreiseÜbernehmen"));
 			Assert.Equal("2.5000|4", u.Datenbankverbindung.gettext("SELECT CONCAT(fpPreis,'|',EKFaktorID) FROM lieferantenartikelstamm"));
+		}
+
+		/// <summary>"Auswahl" restricted to one supplier: only that supplier's catalogue item takes the price.</summary>
+		[Fact]
+		public void Stamm2KatalogNurFürDenGewähltenLieferanten()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM lieferantenartikelstamm; DELETE FROM varianten; DELETE FROM basisartikel; DELETE FROM einkauffaktor; DELETE FROM kunden;"
+				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1) VALUES (5,70005,2,'Lieferant A'),(6,70006,2,'Lieferant B');"
+				+ "INSERT INTO basisartikel (BasisArtikelID,fpEKMenge,aEKEinheit,fpFaktorEKzuVK) VALUES (1,1,'St',1);"
+				+ "INSERT INTO varianten (VariantenID,BasisArtikelID,fpEKP) VALUES (10,1,2.5);"
+				+ "INSERT INTO einkauffaktor (EKFaktorID,fpEKMenge,aEKEinheit,fpFaktorEKzuVK) VALUES (3,1,'St',1);"
+				+ "INSERT INTO lieferantenartikelstamm (VariantenID,LieferantID,aBestellnummer,fpPreis,EKFaktorID) VALUES (10,5,'A-1',9.99,3),(10,6,'B-1',9.99,3);", Datenbank.Tenant);
+			using (Stamm2Katalog s2k = new Stamm2Katalog())
+			{
+				((RadioButton)Feld(s2k, "rbAuswahl")).Checked = true;
+				((LieferantenModul.LieferantenPicker)Feld(s2k, "ucLieferant")).LieferantID = 5;
+				MitAntwort(f => f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"), f => f.Close(),
+					() => Aufruf(s2k, "PreiseÜbernehmen"));
+			}
+			Assert.Equal("A-1|2.5000,B-1|9.9900", u.Datenbankverbindung.gettext("SELECT GROUP_CONCAT(aBestellnummer,'|',fpPreis ORDER BY aBestellnummer) FROM lieferantenartikelstamm"));
 		}
 
 		[Fact]

@@ -57,7 +57,7 @@ namespace LagerModul
 					platzID = db.InsertValues_ID("lagerplatz", new Parameter("LagerbereichID", id), new Parameter("LagerOrtID", DB_Connection.NullsafeInt(lagerOrtID)));
 					db.UpdateValues("lagerbereich", "LagerbereichID=" + id, new Parameter("DefaultLagerplatzID", platzID));
 				}
-				return new LagerPlatz(platzID);
+				return new LagerPlatz(user, platzID);
 			}
 		}
 

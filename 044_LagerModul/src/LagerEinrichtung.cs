@@ -1,17 +1,29 @@
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+
 namespace LagerModul
 {
-	/// <summary>The store settings: the standard store goods go to when nothing else is set.</summary>
+	/// <summary>The stock settings (table lagereinrichtung): the standard storage place.</summary>
 	public class LagerEinrichtung
 	{
-		public static LagerEinrichtung GetEinrichtung()
+		private int standardlagerID;
+
+		private LagerEinrichtung()
 		{
-			return new LagerEinrichtung();
 		}
 
-		/// <summary>The default place of the standard store (created if there is none).</summary>
+		public static LagerEinrichtung GetEinrichtung()
+		{
+			LagerEinrichtung e = new LagerEinrichtung();
+			string id = User.Current.Datenbankverbindung.gettext("SELECT StandardlagerplatzID FROM lagereinrichtung LIMIT 1");
+			int.TryParse(id, out e.standardlagerID);
+			return e;
+		}
+
+		/// <summary>The standard storage place (null if none is set).</summary>
 		public LagerPlatz Standardlager
 		{
-			get { return LagerBereich.GetOderAnlegen(LagerTyp.Normal, true).DefaultLagerPlatz; }
+			get { return standardlagerID == 0 ? null : LagerManager.GetLagerPlatz(User.Current, standardlagerID); }
 		}
 	}
 }

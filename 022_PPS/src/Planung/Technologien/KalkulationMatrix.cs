@@ -12,7 +12,7 @@ namespace PPS.Planung.Technologien
 	/// operation of the calculation (also the operations of calculated sub-assemblies) with the
 	/// number of runs the operation needs, and gives the lead times that follow from them.
 	/// </summary>
-	public class KalkulationMatrix
+	public partial class KalkulationMatrix
 	{
 		private readonly Kalkulation.Kalkulation kalkulation;
 		private readonly Hashtable nodes = new Hashtable();
@@ -155,34 +155,6 @@ namespace PPS.Planung.Technologien
 			if (zeit == null)
 				return 0;
 			return zeit.ConvertTo(Einheiten.GetEinheitByID(12), true).Wert;
-		}
-
-		/// <summary>The PPS unit (its ID) of the variant's article; -1 if it has none.</summary>
-		public static int GetPPSEinheitID(int variantenID)
-		{
-			if (variantenID <= 1)
-				return -1;
-			Artikel artikel = Artikel.Load(variantenID);
-			if (artikel == null || artikel.BasisArtikel == null || artikel.BasisArtikel.PPSEinheit == null)
-				return -1;
-			return artikel.BasisArtikel.PPSEinheit.ID;
-		}
-
-		/// <summary>
-		/// The material quantity for a basis (runs or output): basis * variable + fixed quantity.
-		/// With a factor (the article's material factor in its PPS unit) the quantity is given in
-		/// pieces of that factor and that unit; a factor of 0 only names the unit.
-		/// </summary>
-		public static WertEinheit BerechneMaterialMenge(decimal basis, WertEinheit mengeVar, WertEinheit mengeFix, WertEinheit faktor)
-		{
-			WertEinheit menge = mengeVar == null ? new WertEinheit(0, mengeFix == null ? null : mengeFix.AktEinheit) : mengeVar * basis;
-			if (mengeFix != null)
-				menge = menge + mengeFix;
-			if (faktor == null)
-				return menge;
-			if (faktor.Wert == 0)
-				return menge.ConvertTo(faktor.AktEinheit, true);
-			return new WertEinheit(menge.Wert / faktor.Wert, faktor.AktEinheit);
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Fenvito.Tests
 {
 	/// <summary>
 	/// Production orders (022 Fertigungsauftr_ge, issue 15), driven through the order's data classes.
-	/// The orders are stored rows (no technology: Planung's technology classes join with issue 16).
+	/// The orders are stored rows; those with operations work the copy of a technology (Planung).
 	/// </summary>
 	public class PPSFertigungsauftragTests
 	{
@@ -228,6 +228,66 @@ namespace Fenvito.Tests
 
 			Assert.Equal(FertigungsauftragStatus.Ausgesteuert.ID.ToString(), Db.gettext("SELECT eStatus FROM Fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id)));
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM lagerplanung WHERE FertigungsauftragID=@id", new Parameter("id", id)));
+		}
+
+		/// <summary>
+		/// An order working the copy of a technology with one operation (T-nummer): the main
+		/// position names the copy, the operation position its technology position.
+		/// </summary>
+		private static FertigungsauftragPosition AuftragMitArbeitsgang(int nummer, decimal soll, decimal ist)
+		{
+			PPS.Planung.Technologien.Technologie kopie = PPSPlanungTests.NeueTechnologie("T-" + nummer, 1, 10).CopyForAuftrag();
+			int id = NeuerAuftrag(nummer, FertigungsauftragStatus.Eingesteuert.ID);
+			Db.nonquery("UPDATE Fertigungsauftrag SET TechnologieID=@t WHERE AuftragID=@a", new Parameter("t", kopie.ID), new Parameter("a", id));
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET KomponentenID=@t WHERE AuftragID=@a AND OberPositionID IS NULL", new Parameter("t", kopie.ID), new Parameter("a", id));
+			PPS.Planung.Technologien.TechnologiePosition tp = kopie.Positioncollection[0];
+			int haupt = int.Parse(Db.gettext("SELECT PositionID FROM Fertigungsauftragsposition WHERE AuftragID=@a AND OberPositionID IS NULL", new Parameter("a", id)));
+			int ag = Position(id, haupt, PPS.Planung.Technologien.PositionsTyp.Arbeitsgang.ID, "2", tp.KomponentID, soll);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosID=@p, fpIstMenge=@i, fpIstMengeWE=@we, fpMehrarbeit=0, fpMehrarbeitWE=@we WHERE PositionID=@f",
+				new Parameter("p", tp.PosID), new Parameter("i", ist), new Parameter("we", (int)EEinheitenID.Stück), new Parameter("f", ag));
+			foreach (FertigungsauftragPosition fap in new Fertigungsauftrag(id).GetAllePositionen())
+			{
+				if (fap.ID == ag)
+				{
+					return fap;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// J13: 15 good pieces reported on an operation with target 100 and 90 reported → actual
+		/// 100, extra work 5, and two history rows (10 reported, 5 extra work).
+		/// </summary>
+		[Fact]
+		public void MengeZurückmelden()
+		{
+			FertigungsauftragPosition ag = AuftragMitArbeitsgang(9010, 100m, 90m);
+			// No automatic withdrawal of material on BDE (the settings test may have switched it on).
+			PPS.PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE = false;
+			Assert.Equal(PPS.Planung.Technologien.PositionsTyp.Arbeitsgang, ag.Typ);
+			Einheit stück = ag.SollMenge.AktEinheit;
+			WertEinheit null0 = new WertEinheit(0m, stück);
+
+			ag.MengenMelden(new WertEinheit(15m, stück), null0, null0, null0, null, null, false);
+
+			Assert.Equal(100m, ag.IstMenge.Wert);
+			Assert.Equal(5m, ag.Mehrarbeit.Wert);
+			Assert.Equal("1:10.0000;13:5.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(eStatus,':',Positionen) ORDER BY ArbeitsgangStatusID SEPARATOR ';') FROM ArbeitsgangStatus WHERE PositionID=@f", new Parameter("f", ag.ID)));
+		}
+
+		/// <summary>J9: deleting an order deletes its row and the copy of the technology it worked.</summary>
+		[Fact]
+		public void AuftragLöschenMitTechnologiekopie()
+		{
+			FertigungsauftragPosition ag = AuftragMitArbeitsgang(9011, 10m, 0m);
+			Fertigungsauftrag fa = ag.FEAuftrag;
+			int kopie = fa.Technologie.ID;
+
+			fa.Delete();
+
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM technologie WHERE TechnologieID=@t", new Parameter("t", kopie)));
 		}
 	}
 }

@@ -294,7 +294,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>A saved technology with this number, lot size (pieces) and positions with these numbers.</summary>
-		private static Technologie NeueTechnologie(string nummer, decimal losgröße, params int[] positionen)
+		internal static Technologie NeueTechnologie(string nummer, decimal losgröße, params int[] positionen)
 		{
 			Technologie t = new Technologie(false);
 			t.TechnologieNummer = nummer;

@@ -502,3 +502,8 @@ ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpRabatt DECIMA
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS dateLieferfrist DATETIME NULL;
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS ZahlungsbedID INT NULL;
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS BelegNummer BIGINT NOT NULL DEFAULT 0;
+-- the scheduled operations of the orders (capacity planning's TerminierterArbeitsgang; an order's delete clears them)
+CREATE TABLE IF NOT EXISTS terminierterag (
+  terminierteragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  auftragID INT NULL, fapID INT NULL, dateStart DATETIME NULL, dateEnde DATETIME NULL
+);

@@ -236,6 +236,7 @@ namespace Fenvito.Tests
 		/// </summary>
 		private static FertigungsauftragPosition AuftragMitArbeitsgang(int nummer, decimal soll, decimal ist)
 		{
+			User u = Datenbank.User;
 			PPS.Planung.Technologien.Technologie kopie = PPSPlanungTests.NeueTechnologie("T-" + nummer, 1, 10).CopyForAuftrag();
 			int id = NeuerAuftrag(nummer, FertigungsauftragStatus.Eingesteuert.ID);
 			Db.nonquery("UPDATE Fertigungsauftrag SET TechnologieID=@t WHERE AuftragID=@a", new Parameter("t", kopie.ID), new Parameter("a", id));
@@ -288,6 +289,16 @@ namespace Fenvito.Tests
 
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM technologie WHERE TechnologieID=@t", new Parameter("t", kopie)));
+		}
+
+		/// <summary>J2: an operation position reads its operation through the order's technology copy: its name and technology position.</summary>
+		[Fact]
+		public void ArbeitsgangPositionGeladen()
+		{
+			FertigungsauftragPosition ag = AuftragMitArbeitsgang(9012, 10m, 0m);
+
+			Assert.Equal("Drehen", ag.Bezeichnung);
+			Assert.Equal(ag.FEAuftrag.Technologie.Positioncollection[0].PosID, ag.TechPosition.PosID);
 		}
 	}
 }

@@ -792,13 +792,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 		public bool IsEigenleistung { get { throw new NotImplementedException(); } }
 		public static IList<LEFzuordnung> LadeEinträgeMaschine(DateTime vonLokal, DateTime bisLokal, int lefMaschID, SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFfehlerArbeitsgang> meldungsListe, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.IFertigungsauftragGetter faGetter, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.LeitstandEFNutzereinstellungen nutzerEinstellungen) { throw new NotImplementedException(); }
 		public int NettoMinutenVonBis(DateTime utcVon, DateTime utcBis) { throw new NotImplementedException(); }
-	}
-}
-
-namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
-{
-	// The warnings of an operation (LEFfehlerliste.cs), out with the assignments.
-	public partial class LEFfehlerArbeitsgang
-	{
+		public int LefAblageID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int WaWiAngebotPositionID { get { throw new NotImplementedException(); } }
+		public int NettoMinutenLautAG { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }

@@ -188,5 +188,72 @@ namespace Fenvito.Tests
 			geladen.Delete();
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM grobplanung WHERE GrPlID=@id", new Parameter("id", gp.ID)));
 		}
+
+		/// <summary>
+		/// J20 (an operation's warnings): hiding the late-start warning of operation 55 keeps a row
+		/// with its bit; the outsourcer and machine warnings share one bit; showing it again
+		/// removes the row.
+		/// </summary>
+		[Fact]
+		public void ArbeitsgangMeldungenAusblenden()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM LEFfehler");
+			LEFfehlerArbeitsgang f = new LEFfehlerArbeitsgang(55, 0, 0);
+			f.AddMeldungTyp(LEFagMeldungTyp.VERSPÄTET_BEGONNEN, false);
+			Assert.Equal("4", Db.gettext("SELECT optionen FROM LEFfehler WHERE FAPagID=55 AND BestellungArtikelPositionID IS NULL"));
+			Assert.False(f.MeldungAnzeigen(LEFagMeldungTyp.VERSPÄTET_BEGONNEN));
+			Assert.True(f.MeldungAnzeigen(LEFagMeldungTyp.NOCH_NICHT_BEGONNEN));
+
+			f.AddMeldungTyp(LEFagMeldungTyp.EL_FREMDLEISTER, false);
+			Assert.False(f.MeldungAnzeigen(LEFagMeldungTyp.FL_MASCHINE));
+
+			f.AddMeldungTyp(LEFagMeldungTyp.VERSPÄTET_BEGONNEN, true);
+			f.AddMeldungTyp(LEFagMeldungTyp.FL_MASCHINE, true);
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM LEFfehler"));
+		}
+
+		/// <summary>
+		/// J20 (days with too few workers): hiding the 10th keeps it in the hidden days of the 9th to
+		/// 11th, and of the days 9th–11th only the 9th and 11th are shown.
+		/// </summary>
+		[Fact]
+		public void ZuWenigAKTageAusblenden()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM LEFfehlerZuWenigAK");
+			new LEFfehlerZuWenigAK(new DateTime(2027, 3, 10)).SetAnzeigen(false);
+
+			LeitstandEF leitstand = new LeitstandEF();
+			leitstand.AuszublendendeAKfehler = LEFfehlerZuWenigAK.Auszublenden(new DateTime(2027, 3, 9), new DateTime(2027, 3, 11));
+			Assert.Equal(new[] { new DateTime(2027, 3, 10) }, leitstand.AuszublendendeAKfehler);
+
+			DateTime[] tage = { new DateTime(2027, 3, 9), new DateTime(2027, 3, 10), new DateTime(2027, 3, 11) };
+			Assert.Equal(new[] { new DateTime(2027, 3, 9), new DateTime(2027, 3, 11) }, LEFfehlerZuWenigAK.Anzuzeigen(tage, leitstand));
+		}
+
+		/// <summary>
+		/// J21 (placement areas): a new outsourcer area goes after the last position; the outsourcer
+		/// list holds only it; after deleting the first area the positions are renumbered 1..n.
+		/// </summary>
+		[Fact]
+		public void AblagenAnlegenUndNummerieren()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM LEFablage");
+			LEFablage lager = new LEFablage(LEFablageTyp.LAGER, "Lager 1", "");
+			LEFablage fl = new LEFablage(LEFablageTyp.FREMDLEISTER, "Härterei", "extern");
+			Assert.Equal(1, lager.Position);
+			Assert.Equal(2, fl.Position);
+
+			LEFablageCollection fremdleister = new LEFablageCollection();
+			fremdleister.LadeFremdleister();
+			Assert.Single(fremdleister);
+			Assert.Equal("Härterei", fremdleister[0].Bezeichnung);
+
+			lager.Delete();
+			LEFablageCollection.PositionsnummernÜberprüfen();
+			Assert.Equal(1, new LEFablage(fl.ID).Position);
+		}
 	}
 }

@@ -300,7 +300,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 				string sichtbarkeitFeldname = isAdmin ? "eSichtbarAdmin" : "eSichtbarReadonly";
 				// The outer parentheses keep the OR on the extra IDs inside the visibility
 				// condition.
-				sql += " WHERE (" + sichtbarkeitFeldname + "=" + (int)LEFsichtbarkeit.IM_LEITSTAND;
+				sql += " WHERE (" + sichtbarkeitFeldname + "=" + (int)LEFsichtbarkeit.IMMER;
 				if (mitLEFablageIDs != null && mitLEFablageIDs.Count > 0)
 				{
 					// Areas in mitLEFablageIDs are loaded even when not visible in the board.

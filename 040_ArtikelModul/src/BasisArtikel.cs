@@ -76,6 +76,7 @@ namespace ArtikelModul
 				Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
 				Version = rd.GetString("aVersion");
 				VersionVon = rd.IsDBNull("dateVersionVon") ? null : rd.GetFenvitoDate("dateVersionVon");
+				defaultLagerplatzID = rd.GetNullsafeInt("LagerplatzID");
 				Lohnminuten = rd.GetDecimal("fpLohnminuten");
 			}
 			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM varianten WHERE BasisArtikelID=@id ORDER BY VariantenID LIMIT 1", new Parameter("id", id)))
@@ -177,6 +178,14 @@ namespace ArtikelModul
 
 		/// <summary>Sales units per production unit (1 while the article has no PPS unit).</summary>
 		public decimal FaktorVkZuPPS { get; set; } = 1;
+
+		private int defaultLagerplatzID;
+
+		/// <summary>The storage place the article is kept on by default (null: none).</summary>
+		public LagerModul.LagerPlatz DefaultLager
+		{
+			get { return defaultLagerplatzID == 0 ? null : LagerModul.LagerManager.GetLagerPlatz(user, defaultLagerplatzID); }
+		}
 
 		/// <summary>A quantity in the production unit as sales units.</summary>
 		public decimal PpsEinheitZuVkEinheit(decimal menge)

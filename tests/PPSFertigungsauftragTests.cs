@@ -1,0 +1,233 @@
+using System;
+using Benutzerverwaltung;
+using LagerModul;
+using PPS.Fertigungsaufträge;
+using PPS.Fertigungsaufträge.Enum;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>
+	/// Production orders (022 Fertigungsauftr_ge, issue 15), driven through the order's data classes.
+	/// The orders are stored rows (no technology: Planung's technology classes join with issue 16).
+	/// </summary>
+	public class PPSFertigungsauftragTests
+	{
+		private static DB_Connection Db
+		{
+			get { return Datenbank.User.Datenbankverbindung; }
+		}
+
+		/// <summary>
+		/// A stored stock order for 10 pieces: its main position and one material (20 pieces of
+		/// article "B-nummer") below it. (Operation positions read their operation through the
+		/// technology, which joins with issue 16.)
+		/// </summary>
+		private static int NeuerAuftrag(int nummer, int status)
+		{
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Blech"));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "B-" + nummer), new Parameter("aBez", "Blech " + nummer));
+			User u = Datenbank.User;
+			int id = Db.InsertValues_ID("Fertigungsauftrag",
+				new Parameter("aAuftragNummer", nummer), new Parameter("eStatus", status), new Parameter("eArt", FertigungsauftragArt.Lagerauftrag.ID),
+				new Parameter("fpSollmenge", 10m), new Parameter("fpSollmengeWE", (int)EEinheitenID.Stück),
+				new Parameter("fpZusatzmenge", 0m), new Parameter("fpZusatzmengeWE", (int)EEinheitenID.Stück),
+				new Parameter("Bearbeiter", u.ID), new Parameter("dateAngelegt", DateTime.Now));
+			int haupt = Position(id, 0, PPS.Planung.Technologien.PositionsTyp.Technologie.ID, "1", 0, 10m);
+			Position(id, haupt, PPS.Planung.Technologien.PositionsTyp.Material.ID, "1.1", variante, 20m);
+			return id;
+		}
+
+		private static int Position(int auftragID, int oberPositionID, int typ, string nummer, int komponente, decimal soll)
+		{
+			return Db.InsertValues_ID("Fertigungsauftragsposition",
+				new Parameter("AuftragID", auftragID), new Parameter("OberPositionID", oberPositionID == 0 ? null : (object)oberPositionID),
+				new Parameter("eTyp", typ), new Parameter("aPositionsNummer", nummer), new Parameter("KomponentenID", komponente),
+				new Parameter("fpSollMenge", soll), new Parameter("fpSollMengeWE", (int)EEinheitenID.Stück));
+		}
+
+		/// <summary>J2: load an order by its ID, set the target quantity to 12, save and reload → 12 in fpSollmenge.</summary>
+		[Fact]
+		public void AuftragLadenÄndernSpeichern()
+		{
+			int id = NeuerAuftrag(9001, FertigungsauftragStatus.Erstellt.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			Assert.Equal(10m, fa.Sollmenge.Wert);
+
+			fa.Sollmenge = new WertEinheit(12m, fa.Sollmenge.AktEinheit);
+			fa.Save(true);
+
+			Assert.Equal("12.0000", Db.gettext("SELECT fpSollmenge FROM Fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id)));
+			Assert.Equal(12m, new Fertigungsauftrag(id).Sollmenge.Wert);
+		}
+
+		/// <summary>J2: the loaded order holds its main position with the material below it, named after its article.</summary>
+		[Fact]
+		public void AuftragPositionenGeladen()
+		{
+			Fertigungsauftrag fa = new Fertigungsauftrag(NeuerAuftrag(9002, FertigungsauftragStatus.Erstellt.ID));
+
+			Assert.Equal(2, fa.GetAllePositionen().Count);
+			FertigungsauftragPosition mat = (FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0];
+			Assert.Equal("1.1", mat.PositionsNummer);
+			Assert.Equal("Blech 9002", mat.Bezeichnung);
+			Assert.Equal(20m, mat.SollMenge.Wert);
+		}
+
+		/// <summary>J4/J6: Erstellt → Terminiert is stored; releasing an order that is not disposed is refused.</summary>
+		[Fact]
+		public void StatuswechselUndFalscherStatus()
+		{
+			int id = NeuerAuftrag(9003, FertigungsauftragStatus.Erstellt.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+
+			FAStatiChanger.Erstellt2Terminiert(fa);
+
+			Assert.Equal(FertigungsauftragStatus.Terminiert.ID.ToString(), Db.gettext("SELECT eStatus FROM Fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id)));
+			Assert.Throws<ApplicationException>(() => FAStatiChanger.Disponiert2Eingesteuert(new Fertigungsauftrag(id)));
+		}
+
+		/// <summary>
+		/// J5 (stock side): two reservations of the order's material are found by the order and
+		/// sum into the variant's committed stock; deleting one lowers it.
+		/// </summary>
+		[Fact]
+		public void ReservierungenDesAuftrags()
+		{
+			int id = NeuerAuftrag(9004, FertigungsauftragStatus.Erstellt.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			int variante = ((FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0]).KomponentenID;
+			ArtikelModul.Artikel artikel = ArtikelModul.Artikel.Load(variante);
+
+			Lagerplanung[] neu = new Lagerplanung[2];
+			for (int i = 0; i < 2; i++)
+			{
+				neu[i] = new Lagerplanung();
+				neu[i].Artikel = artikel;
+				neu[i].Menge = 4m + i;
+				neu[i].LagerplanungsTyp = LagerplanungsTyp.Reserviert;
+				neu[i].FertigungsauftragID = id;
+				neu[i].Termin = DateTime.Today.AddDays(i);
+				neu[i].Save();
+			}
+
+			Assert.Equal(2, Fertigungsauftrag.GetLagerPlanung(fa, artikel).Length);
+			Assert.Equal("9.0000", Db.gettext("SELECT fpVerfuegt FROM varianten WHERE VariantenID=@v", new Parameter("v", variante)));
+			neu[0].Delete();
+			Assert.Equal("5.0000", Db.gettext("SELECT fpVerfuegt FROM varianten WHERE VariantenID=@v", new Parameter("v", variante)));
+		}
+
+		/// <summary>
+		/// J17: 5 finished pieces with serial number "SN-5" put into stock from the main position:
+		/// the place's stock rises by 5, a storing entry (no withdrawal) and a stock item with the
+		/// serial number tied to the position are written, and the position counts 5 stored.
+		/// </summary>
+		[Fact]
+		public void FertigteileEinlagernMitSeriennummer()
+		{
+			int id = NeuerAuftrag(9005, FertigungsauftragStatus.Eingesteuert.ID);
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Gehäuse"));
+			Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "P-9005"), new Parameter("aBez", "Gehäuse"));
+			int tech = Db.InsertValues_ID("Technologie", new Parameter("aTechnologieNummer", "P-9005"), new Parameter("aBezeichnung", "Gehäuse"));
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "A-01"), new Parameter("fpMenge", 0m));
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET KomponentenID=@t, LagerplatzID=@p WHERE AuftragID=@a AND OberPositionID IS NULL",
+				new Parameter("t", tech), new Parameter("p", platz), new Parameter("a", id));
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+
+			fa.HauptPosition.ProduktEinlagern(new WertEinheit(5m, fa.Sollmenge.AktEinheit), "SN-5", "");
+
+			Assert.Equal("5.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("False", Db.gettext("SELECT bEntnahme FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", fa.HauptPosition.ID)));
+			Assert.Equal(fa.HauptPosition.ID.ToString(), Db.gettext("SELECT FapID FROM lagereinzelobjekte WHERE aSerial='SN-5'"));
+			Assert.Equal(5m, fa.HauptPosition.Eingelagert.Wert);
+		}
+
+		/// <summary>
+		/// J9 (archive): a completed order is archived with its stock items of the positions
+		/// removed; an order not completed is left as it is.
+		/// </summary>
+		[Fact]
+		public void AbgeschlossenenAuftragArchivieren()
+		{
+			int id = NeuerAuftrag(9006, FertigungsauftragStatus.Abgeschlossen.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			Db.InsertValues("lagereinzelobjekte", new Parameter("FapID", fa.HauptPosition.ID), new Parameter("aSerial", "SN-9006"));
+
+			FertigungsauftragAktionen.Archivieren(fa);
+
+			Assert.Equal("True", Db.gettext("SELECT bArchiv FROM Fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id)));
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM lagereinzelobjekte WHERE aSerial='SN-9006'"));
+		}
+
+		/// <summary>
+		/// J10: 5 pieces of a customer order's position linked to the order → one stored link,
+		/// read back with the order's number and customer; the order names that customer.
+		/// </summary>
+		[Fact]
+		public void AuftragMitKundenauftragVerknüpfen()
+		{
+			int id = NeuerAuftrag(9007, FertigungsauftragStatus.Erstellt.ID);
+			int kunde = Db.InsertValues_ID("kunden", new Parameter("Nummer", 10007), new Parameter("aFirm1", "Kunde 10007"));
+			int beleg = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegeModul.BelegTyp.Auftrag), new Parameter("BelegNummer", 4711), new Parameter("GeschaeftspartnerID", kunde));
+			int position = Db.InsertValues_ID("BestellungArtikelPositionen", new Parameter("BestellungID", beleg));
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			int variante = ((FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0]).KomponentenID;
+			Einheit stück = fa.Sollmenge.AktEinheit;
+
+			fa.AddBelegZuordnung(new BelegZuordnung(position, new WertEinheit(5m, stück), new WertEinheit(0m, stück), 4711, beleg, variante, kunde, 10007, "Kunde 10007", id, null));
+
+			BelegZuordnungCollection geladen = BelegZuordnungCollection.GetBelegzuordnungenByFeAUID(id);
+			Assert.Equal(1, geladen.Count);
+			Assert.Equal(4711L, geladen[0].BelegNummer);
+			Assert.Equal(5m, geladen[0].Menge.Wert);
+			Assert.Equal(new[] { kunde }, fa.GetKundenIDs());
+		}
+
+		/// <summary>
+		/// J5: a withdrawal proposal of 10 pieces of the order's material becomes one reservation
+		/// (Reserviert, 10, document number "LA" + order number) and the proposal keeps its key;
+		/// a second run with noDuplicates reserves nothing more.
+		/// </summary>
+		[Fact]
+		public void EntnahmevorschlagReservieren()
+		{
+			int id = NeuerAuftrag(9008, FertigungsauftragStatus.Terminiert.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			FertigungsauftragPosition mat = (FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0];
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "B-02"), new Parameter("ArtikelID", mat.KomponentenID), new Parameter("fpMenge", 50m));
+			PPS.Fertigungsaufträge.Disposition.Programmgesteuert.EntnahmevorschlagCollection evc = new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.EntnahmevorschlagCollection();
+			evc.Add(new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.Entnahmevorschlag(mat.KomponentenID, platz, mat.ID, new WertEinheit(10m, fa.Sollmenge.AktEinheit), 77));
+
+			PPS.Fertigungsaufträge.Disposition.Programmgesteuert.LagerplanungGenerator.GenerateLagerplanungen(evc, fa, true);
+			PPS.Fertigungsaufträge.Disposition.Programmgesteuert.LagerplanungGenerator.GenerateLagerplanungen(evc, fa, true);
+
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lagerplanung WHERE FertigungsauftragID=@a", new Parameter("a", id)));
+			Assert.Equal("10.0000|2|LA9008", Db.gettext("SELECT CONCAT(fpMenge,'|',ePlanungstyp,'|',aBelegnummer) FROM lagerplanung WHERE FertigungsauftragID=@a", new Parameter("a", id)));
+			Assert.Equal(Db.gettext("SELECT LagerplanungID FROM lagerplanung WHERE FertigungsauftragID=@a", new Parameter("a", id)),
+				Db.gettext("SELECT reservID FROM EntnahmeVorschlag WHERE FAPID=@f", new Parameter("f", mat.ID)));
+		}
+
+		/// <summary>
+		/// J6 (withdraw): a released order is withdrawn from production: status Ausgesteuert is
+		/// stored and the planned receipt of its product (lagerplanung "Produziert") is deleted.
+		/// </summary>
+		[Fact]
+		public void AuftragAussteuern()
+		{
+			int id = NeuerAuftrag(9009, FertigungsauftragStatus.Eingesteuert.ID);
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "P-9009"), new Parameter("aBez", "Welle"));
+			int tech = Db.InsertValues_ID("Technologie", new Parameter("aTechnologieNummer", "P-9009"), new Parameter("aBezeichnung", "Welle"));
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET KomponentenID=@t WHERE AuftragID=@a AND OberPositionID IS NULL", new Parameter("t", tech), new Parameter("a", id));
+			Db.InsertValues("lagerplanung", new Parameter("VariantenID", variante), new Parameter("FertigungsauftragID", id),
+				new Parameter("ePlanungstyp", (int)LagerplanungsTyp.Produziert), new Parameter("fpMenge", 10m));
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+
+			FAStatiChanger.Eingesteuert2Ausgesteuert(fa);
+
+			Assert.Equal(FertigungsauftragStatus.Ausgesteuert.ID.ToString(), Db.gettext("SELECT eStatus FROM Fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id)));
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM lagerplanung WHERE FertigungsauftragID=@id", new Parameter("id", id)));
+		}
+	}
+}

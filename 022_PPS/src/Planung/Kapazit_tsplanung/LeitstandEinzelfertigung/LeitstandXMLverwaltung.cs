@@ -1,17 +1,12 @@
 using System.Data.SqlClient;
 using WindowsControlLibrary;
 using System.Windows.Forms;
-using PPS.Fertigung;
 using PPS.Fertigungsaufträge;
 using WindowsControlLibrary.Logging;
 using PPS.Ressourcen;
 using PPS.Planung.Technologien;
-using PPS.Planung.RessourcenPlanung;
 using PPS.Ressourcen.Pool;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
-using DateTimeTools;
-using PPS.Allgemein;
-using PPS.Planung.RessourcenPlanung.Abwesenheiten;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-using PPS.Interfaces;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 
@@ -13,6 +12,7 @@ using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
     public partial class LEFzuordnung : IFertigungsauftragGetter, WindowsControlLibrary.IDatensatz, WindowsControlLibrary.IDatabaseRow
     {
         static SolidBrush StaticBrush = new SolidBrush(Color.White);

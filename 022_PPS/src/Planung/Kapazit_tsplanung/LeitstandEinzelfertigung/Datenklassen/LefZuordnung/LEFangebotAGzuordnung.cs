@@ -6,7 +6,6 @@ using System.Data;
 using Benutzerverwaltung;
 
 using PPS.Planung.Arbeitsgänge;
-using PPS.Datenbank;
 using PPS.Ressourcen.Pool;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung

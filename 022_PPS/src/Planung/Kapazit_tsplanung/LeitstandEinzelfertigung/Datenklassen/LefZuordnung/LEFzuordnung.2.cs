@@ -5,7 +5,6 @@ using System.Data;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
-using WindowsControlLibrary.DateTimeControl;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung;

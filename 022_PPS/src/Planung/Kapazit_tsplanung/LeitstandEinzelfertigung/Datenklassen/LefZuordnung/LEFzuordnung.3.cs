@@ -9,20 +9,13 @@ using NPlot;
 using Benutzerverwaltung;
 using BelegeModul;
 using PPS.Fertigungsaufträge;
-using PPS.Global.Prüfungen.Obsolet.Reparaturleiste;
-using Projektmodul.Positionen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
-using WindowsControlLibrary.Extensions;
 
-using Fenvito.Enums;
 using Fenvito.Globalization;
 
-using PPS.Einkauf.Models;
 using PPS.Fertigungsaufträge.Enum;
-using PPS.Fertigungsaufträge.FertigungsauftragParameter;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Infopanel.GanttChart;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {

@@ -1,14 +1,13 @@
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
     using System;
     using System.Collections.Generic;
     using System.Data;
 
-    using PPS.Einkauf.Datenklassen;
     using PPS.Fertigungsaufträge;
     using PPS.Fertigungsaufträge.Enum;
     using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-    using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.Lagerzuordnung;
 
     using WE = WindowsControlLibrary.WE;
 

@@ -20,13 +20,12 @@ using PPS.Planung.Technologien;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
-using PPS.Lieferung;
-using PPS.Lager;
 using PPS.Ressourcen;
 using PPS.Ressourcen.Pool;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	public partial class LEFzuordnung : IFertigungsauftragGetter, IDatensatz, IDatabaseRow
 	{
 		/// <summary>

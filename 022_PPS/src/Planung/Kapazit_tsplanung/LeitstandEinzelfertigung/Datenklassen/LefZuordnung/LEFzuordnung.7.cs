@@ -11,6 +11,7 @@ using PPS.Fertigungsaufträge;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	#region class LEFzuordnung
 	/// <summary>
 	/// Bereitstellung einer Zuordnung Fertigungsauftrag-Maschine für die Leitstand-Datenhaltung

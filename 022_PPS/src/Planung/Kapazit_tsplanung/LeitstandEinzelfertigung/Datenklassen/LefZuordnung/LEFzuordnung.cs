@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Drawing;
-using PPS.TechnologieplanungTools;
 using PPS.Fertigungsaufträge;
+using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
@@ -12,6 +12,7 @@ using Fenvito.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	///<summary>
 	///		Das ist die Zuordnungsklasse im Leitstand, das Rechteck.
 	///</summary>

@@ -202,6 +202,18 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
+	using System.Drawing;
+	using System.Drawing.Drawing2D;
+	// The drawing panel's object (ZeichenObjekt.cs, issue 17): out with the drawing panel ZeichenPanel.
+	public abstract class ZeichenObjekt
+	{
+		public static Pen penMarkiert = new Pen(
+			new HatchBrush(HatchStyle.DarkDownwardDiagonal, Color.FromArgb(0, 255, 255), Color.FromArgb(64, 128, 255))
+		);
+		public static Pen penBlack = new Pen(new SolidBrush(Color.Black), 1);
+		public static Pen penRed = new Pen(new SolidBrush(Color.Red), 1);
+		public static Pen penGreen = new Pen(new SolidBrush(Color.FromArgb(0, 160, 0)), 1);
+	}
 }
 
 namespace PPS.Planung.Technologien
@@ -548,30 +560,6 @@ namespace PPS.Planung.Technologien
 namespace PPS.Fertigungsaufträge
 {
 
-}
-
-namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
-{
-	using System.Collections.Generic;
-	// The manual control centre's assignment (issue 17): its files stay out until its drawing panel and dialogs join.
-	public partial class LEFzuordnung
-	{
-		public static List<LEFzuordnung> QuickSort(IList<LEFzuordnung> list, LEFsortierung sortierung) { throw new NotImplementedException(); }
-		public int LefMaschineID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public DateTime StartZeitUTC { get { throw new NotImplementedException(); } }
-		public DateTime EndeZeitUTC { get { throw new NotImplementedException(); } }
-		public int AnzahlMitarbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Bearbeitungstyp BearbTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int BruttoMinutenVonBis(DateTime utcVon, DateTime utcBis) { throw new NotImplementedException(); }
-		public int FapAgID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp FertigungsauftragTyp { get { throw new NotImplementedException(); } }
-		public bool IsEigenleistung { get { throw new NotImplementedException(); } }
-		public static IList<LEFzuordnung> LadeEinträgeMaschine(DateTime vonLokal, DateTime bisLokal, int lefMaschID, SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFfehlerArbeitsgang> meldungsListe, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.IFertigungsauftragGetter faGetter, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.LeitstandEFNutzereinstellungen nutzerEinstellungen) { throw new NotImplementedException(); }
-		public int NettoMinutenVonBis(DateTime utcVon, DateTime utcBis) { throw new NotImplementedException(); }
-		public int LefAblageID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int WaWiAngebotPositionID { get { throw new NotImplementedException(); } }
-		public int NettoMinutenLautAG { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 // Named by the production orders (issue 15) until Planung joins.

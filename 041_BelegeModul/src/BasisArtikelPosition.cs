@@ -67,6 +67,7 @@ namespace BelegeModul
 				Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
 				Einheit = rd.GetString("aEinheit");
 				FälligkeitsDatum = rd.GetFenvitoDate("dateFaellig");
+				FälligkeitsDatum2 = rd.IsDBNull("dateFaellig2") ? null : rd.GetFenvitoDate("dateFaellig2");
 				lieferanschriftID = rd.GetInt32("LieferanschriftID");
 				Bestellnummer = rd.GetString("aBestellnummer");
 				ZeichenKunde = rd.GetString("aZeichenKunde");
@@ -191,6 +192,8 @@ namespace BelegeModul
 		public string Zeichnungsnummer { get; set; } = "";
 		public string Einheit { get; set; } = "";
 		public FenvitoDate FälligkeitsDatum { get; set; }
+		/// <summary>The supplier's confirmed due date (dateFaellig2; null: not confirmed).</summary>
+		public FenvitoDate FälligkeitsDatum2 { get; set; }
 		public string Bestellnummer { get; set; } = "";
 		public string ZeichenKunde { get; set; } = "";
 		public string LagerKunde { get; set; } = "";

@@ -23,6 +23,9 @@ namespace BelegeModul
 		Einkaufsrechnung = Eingangsrechnung,
 		KundenAuftrag = Auftrag,
 		KASSENBON = KassenBon,
+		/// <summary>A purchase order placed with a supplier (capacity planning's names).</summary>
+		Einkaufsbestellung = Bestellung,
+		Lieferantenauftrag = Bestellung,
 		/// <summary>Picker filter: every kind of invoice.</summary>
 		AlleRechnungen = 100
 	}

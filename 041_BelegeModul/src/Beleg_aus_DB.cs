@@ -20,6 +20,7 @@ namespace BelegeModul
 		private BelegTyp belegTyp;
 		private string belegNummer = "";
 		private string belegNummer2 = "";
+		private string lieferantenBez = "";
 		private FenvitoDate belegDatum;
 		private FenvitoDate erstellt;
 		private FenvitoDate fälligkeitsDatum;
@@ -93,6 +94,7 @@ namespace BelegeModul
 				erstellt = rd.GetFenvitoDate("dateErstellt");
 				fälligkeitsDatum = rd.GetFenvitoDate("dateFaellig");
 				geschäftspartnerID = rd.GetInt32("GeschaeftspartnerID");
+				lieferantenBez = rd.GetNullsafeString("aLieferantenBez");
 				bearbeiterID = rd.GetInt32("BearbeiterID");
 				zahlungsbedingungID = rd.GetInt32("ZahlungsbedingungID");
 				zahlungsart = ZahlungsArt.GetByID(rd.GetInt32("eZahlungsart"));
@@ -130,6 +132,17 @@ namespace BelegeModul
 		public int ID { get { return id; } }
 		public BelegTyp BelegTyp { get { return belegTyp; } }
 		public string BelegNummer { get { return belegNummer; } }
+		public int Lieferantennummer
+		{
+			get
+			{
+				Geschäftspartner gp = Geschäftspartner;
+				return gp == null ? 0 : gp.Nummer;
+			}
+		}
+
+		public string LieferantenBez { get { return lieferantenBez; } }
+
 		public string BelegNummer2 { get { return belegNummer2; } set { belegNummer2 = value ?? ""; modified = true; } }
 		public FenvitoDate BelegDatum { get { return belegDatum; } }
 		public FenvitoDate Erstellt { get { return erstellt; } }

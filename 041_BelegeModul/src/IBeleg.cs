@@ -10,6 +10,10 @@ namespace BelegeModul
 	{
 		int ID { get; }
 		BelegTyp BelegTyp { get; }
+		/// <summary>The number of the document's supplier (its partner; 0: none).</summary>
+		int Lieferantennummer { get; }
+		/// <summary>The supplier's name as stored on the document.</summary>
+		string LieferantenBez { get; }
 		string BelegNummer { get; }
 		string BelegNummer2 { get; }
 		FenvitoDate BelegDatum { get; }

@@ -14,6 +14,7 @@ ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aVersion VARCHAR(2
 ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aZeichnungsnummer VARCHAR(255) NOT NULL DEFAULT '';
 ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aEinheit VARCHAR(32) NOT NULL DEFAULT '';
 ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS dateFaellig DATETIME NULL;
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS dateFaellig2 DATETIME NULL;
 ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS LieferanschriftID INT NULL;
 ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aBestellnummer VARCHAR(255) NOT NULL DEFAULT '';
 ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aZeichenKunde VARCHAR(255) NOT NULL DEFAULT '';

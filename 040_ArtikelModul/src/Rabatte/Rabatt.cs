@@ -90,6 +90,30 @@ namespace ArtikelModul.Rabatte
 
 		public WertEinheit Lieferzeit { get; set; }
 
+		/// <summary>The supplier's name (empty without a supplier).</summary>
+		public string Lieferantenbezeichnung
+		{
+			get
+			{
+				Geschäftspartner l = Lieferant;
+				return l == null ? "" : l.FirmBez1;
+			}
+		}
+
+		/// <summary>The break applies today: not before its from-date, not after its to-date (an unset date is open).</summary>
+		public bool IsGültig()
+		{
+			System.DateTime heute = System.DateTime.Today;
+			return (DateVon == null || DateVon.Date <= heute) && (DateBis == null || DateBis.Date >= heute);
+		}
+
+		/// <summary>A break's quantity as it is shown: "ab 10" for the from-quantity kinds, "bis 10" for the up-to kinds.</summary>
+		public static string MengeFormat(decimal menge, RabattTyp typ)
+		{
+			bool bis = typ == RabattTyp.FestpreisBisMenge || typ == RabattTyp.AufschlagFestBisMenge || typ == RabattTyp.AufschlagProzentBisMenge;
+			return Fenvito.Globalization.Sprachtools.Translate(bis ? "bis" : "ab") + " " + menge.ToString("0.####");
+		}
+
 		/// <summary>An article not stored yet is stored first, so the discount can name it.</summary>
 		public void Save()
 		{

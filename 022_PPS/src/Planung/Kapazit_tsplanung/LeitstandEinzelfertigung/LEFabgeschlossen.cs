@@ -9,6 +9,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         AUTOMATISCH_NEIN = 0,
         AUTOMATISCH_JA = 1,
         NEIN = 2,
-        JA = 3
+        JA = 3,
+        // The name the assignment's loading uses for the automatic "no".
+        AUT = AUTOMATISCH_NEIN
     }
 }

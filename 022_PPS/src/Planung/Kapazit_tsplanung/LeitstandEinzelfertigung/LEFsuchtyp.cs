@@ -35,6 +35,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         /// <summary>
         /// Nur Aufträge sollen angezeigt werden, die NICHT abgeschlossen sind.
         /// </summary>
-        AUFTRÄGE_NICHT_ABGESCHLOSSEN = 6
+        AUFTRÄGE_NICHT_ABGESCHLOSSEN = 6,
+        // Names the assignment class uses.
+        ALLE = ALLES,
+        NURFA = AUFTRÄGE
     }
 }

@@ -14,7 +14,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
     {
         LAGER = 0,
         FREMDLEISTER = 1,
-        SPEDITION = 2
+        SPEDITION = 2,
+        /// <summary>An area of production means: counts as a machine (3, like LEFzuordnungTyp.MASCHINE).</summary>
+        PRODUKTIONSMITTEL = 3
     }
 
     public enum LEFzuordnungTyp
@@ -23,7 +25,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         FREMDLEISTER = 1,
         SPEDITION = 2,
         MASCHINE = 3,
-        ARBEITSKRAFT = 4
+        ARBEITSKRAFT = 4,
+        // The store area, under the name the order info uses.
+        ABLAGE = LAGER
     }
 
     /// <summary>

@@ -142,7 +142,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 
                 if (zuo.IsEigenleistung)
                 {
-                    if (zuo.BearbTyp == LEFzuordnung.ArbeitsgangBearbTyp.RÜST)
+                    if (zuo.BearbTyp == PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Bearbeitungstyp.Rüst)
                     {
                         // Minutes are summed across the group, while the staff count takes the
                         // largest value, not the sum.

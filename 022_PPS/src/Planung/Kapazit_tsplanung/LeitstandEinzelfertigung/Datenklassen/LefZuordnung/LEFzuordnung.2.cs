@@ -182,7 +182,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
             // line plus work-step position text. Only the first matching row is read, and 0 means
             // nothing was found.
             var sql = "SELECT dauerNettoAGorig FROM lefzuordnung WHERE " + (
-                lefz.fapAgID > 0 ? "fapagID=" + lefz.fapAgID : "BestellungArtikelPositionID=" + lefz.WaWiAngebotPositionID + " AND apositionAGinFA='" + WindowsControlLibrary.Data.DbTools.Escape(lefz.PositionAGinFA) + "'"
+                lefz.fapAgID > 0 ? "fapagID=" + lefz.fapAgID : "BestellungArtikelPositionID=" + lefz.WaWiAngebotPositionID + " AND apositionAGinFA='" + WindowsControlLibrary.DbTools.Escape(lefz.PositionAGinFA) + "'"
                 ) + " AND bbearbTyp=" + (int)bearbTyp + " LIMIT 1";
             using (var dr = User.Current.Datenbankverbindung.getResultReaderEx(sql))
             {
@@ -294,7 +294,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                     else if (!dr.IsDBNull("BestellungArtikelPositionID"))
                     {
                         return Load(null,
-                            "lefz.BestellungArtikelPositionID=" + dr.GetInt32("BestellungArtikelPositionID") + " AND lefz.apositionAGinFA='" + WindowsControlLibrary.Data.DbTools.Escape(dr.GetString("apositionAGinFA")) + "' AND LEFzuordnungID != " + lefzID,
+                            "lefz.BestellungArtikelPositionID=" + dr.GetInt32("BestellungArtikelPositionID") + " AND lefz.apositionAGinFA='" + WindowsControlLibrary.DbTools.Escape(dr.GetString("apositionAGinFA")) + "' AND LEFzuordnungID != " + lefzID,
                             "", 0, faGetter, nutzerEinstellungen, null, LEFsuchtyp.ALLES);
                     }
                 }

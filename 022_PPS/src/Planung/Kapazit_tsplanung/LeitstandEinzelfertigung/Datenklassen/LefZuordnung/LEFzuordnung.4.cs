@@ -5,6 +5,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
     using System.Collections.Generic;
     using System.Data;
 
+    using PPS.Einkauf.Datenklassen;
     using PPS.Fertigungsaufträge;
     using PPS.Fertigungsaufträge.Enum;
     using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
@@ -63,7 +64,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
             // converted to UTC to match the column.
             return Load(
                 null, 
-                "lefz.dateEndeUTC>= '" + WindowsControlLibrary.Data.DbTools.DateTimeToDBValue(vonLokal.ToUniversalTime()) + "'", 
+                "lefz.dateEndeUTC>= '" + WindowsControlLibrary.DbTools.DateTimeToDBValue(vonLokal.ToUniversalTime()) + "'", 
                 "p.bestellungartikelpositionenid=" + belegPosID + (nurInÜbersicht ? " AND (lefz.lefAblageID>0 OR lefz.lefMaschineID>0)" : ""), 
                 0, 
                 faGetter, 
@@ -470,10 +471,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
             DateTime vonLokal,
             DateTime bisLokal, bool arbeitsgangDaten)
         {
-            var kriterium = (vonLokal != DateTime.MinValue ? "AND lefz.dateEndeUTC>= '" + WindowsControlLibrary.Data.DbTools.DateTimeToDBValue(vonLokal.ToUniversalTime()) + "' " : "");
+            var kriterium = (vonLokal != DateTime.MinValue ? "AND lefz.dateEndeUTC>= '" + WindowsControlLibrary.DbTools.DateTimeToDBValue(vonLokal.ToUniversalTime()) + "' " : "");
             if (bisLokal != DateTime.MinValue)
             {
-                kriterium += "AND lefz.dateStartUTC<= '" + WindowsControlLibrary.Data.DbTools.DateTimeToDBValue(bisLokal.ToUniversalTime()) + "' ";
+                kriterium += "AND lefz.dateStartUTC<= '" + WindowsControlLibrary.DbTools.DateTimeToDBValue(bisLokal.ToUniversalTime()) + "' ";
             }
 
             if (lefMaschineID != 0)

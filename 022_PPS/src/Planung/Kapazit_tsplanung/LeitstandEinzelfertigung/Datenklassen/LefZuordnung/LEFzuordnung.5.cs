@@ -493,7 +493,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 
                         lef.agID = z.ArbeitsgangID;
                         lef.anzahlMitarbeiter = typ == Einplanung.Datenklassen.Bearbeitungstyp.Durchlauf ? z.AnzahlAKTS : z.AnzahlAKTA;
-                        lef.artikelNummer = art.Nummer;
+                        lef.artikelNummer = art.Artikelnummer;
                         lef.artikelBezeichnung = art.Bezeichnung;
                         lef.bearbTyp = typ;
                         lef.belegPosID = belegPos.ID;
@@ -534,7 +534,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                         lef.fertigungsauftrag = null;
                         lef.faEnde = DateTime.MinValue;
                         lef.zeichnungsnummer = "";
-                        decimal nettoPreis = belegPos.GesamtPreis;
+                        decimal nettoPreis = belegPos.GesamtPreisNetto;
                         // The unit price is the total price divided by the quantity; with quantity
                         // 0 or less the total is used unchanged.
                         if (belegPos.Menge > 0) nettoPreis /= belegPos.Menge;

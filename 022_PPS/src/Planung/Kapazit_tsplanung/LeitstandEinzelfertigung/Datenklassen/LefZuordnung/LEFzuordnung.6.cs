@@ -132,7 +132,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 								{
 									LEFzuordnung lef = new LEFzuordnung(faGetter, nutzerEinstellungen);
 									lef.agID = ag.ID;
-									lef.artikelNummer = variante.Nummer;
+									lef.artikelNummer = variante.Artikelnummer;
 									lef.artikelBezeichnung = variante.Bezeichnung;
 									lef.bearbTyp = Bearbeitungstyp.Rüst;
 									lef.belegPosID = 0;
@@ -191,7 +191,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 								{
 									LEFzuordnung lef = new LEFzuordnung(faGetter, nutzerEinstellungen);
 									lef.agID = ag.ID;
-									lef.artikelNummer = variante.Nummer;
+									lef.artikelNummer = variante.Artikelnummer;
 									lef.artikelBezeichnung = variante.Bezeichnung;
 									lef.bearbTyp = Bearbeitungstyp.Durchlauf;
 									lef.belegPosID = 0;
@@ -280,7 +280,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 								{
 									LEFzuordnung lef = new LEFzuordnung(faGetter, nutzerEinstellungen);
 									lef.agID = ag.ID;
-									lef.artikelNummer = variante.Nummer;
+									lef.artikelNummer = variante.Artikelnummer;
 									lef.artikelBezeichnung = variante.Bezeichnung;
 									lef.bearbTyp = k==0 ? Bearbeitungstyp.Rüst : Bearbeitungstyp.Durchlauf;
 									lef.belegPosID = 0;
@@ -497,7 +497,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 						LEFzuordnung lef = new LEFzuordnung(faGetter, nutzerEinstellungen);
 						lef.agID = ag.ID;
 						lef.anzahlMitarbeiter = 0;
-						lef.artikelNummer = variante.Nummer;
+						lef.artikelNummer = variante.Artikelnummer;
 						lef.artikelBezeichnung = variante.Bezeichnung;
 						lef.bearbTyp = Bearbeitungstyp.Durchlauf;
 						lef.belegPosID = 0;

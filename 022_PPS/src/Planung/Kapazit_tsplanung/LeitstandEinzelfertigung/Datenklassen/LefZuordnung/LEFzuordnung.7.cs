@@ -106,8 +106,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
             }
             else if(this.belegPosID!=0)
             {
-                sql+="BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.Data.DbTools.Escape(this.PositionAGinFA)+"'";
-                sql2+="BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.Data.DbTools.Escape(this.PositionAGinFA)+"' AND bBearbTyp="+(int)this.bearbTyp;
+                sql+="BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.DbTools.Escape(this.PositionAGinFA)+"'";
+                sql2+="BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.DbTools.Escape(this.PositionAGinFA)+"' AND bBearbTyp="+(int)this.bearbTyp;
             }
             else
             {
@@ -257,7 +257,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                 }
                 else if( this.belegPosID != 0)
                 {
-                    lefz = Load(null, "lefz.lefmaschineid="+this.lefMaschineID+" AND lefz.BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.Data.DbTools.Escape(this.PositionAGinFA)+"'", "", 0, this.faGetter, this.nutzerEinstellungen, null, LEFsuchtyp.ALLES);
+                    lefz = Load(null, "lefz.lefmaschineid="+this.lefMaschineID+" AND lefz.BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.DbTools.Escape(this.PositionAGinFA)+"'", "", 0, this.faGetter, this.nutzerEinstellungen, null, LEFsuchtyp.ALLES);
                 }
             }
             else if( this.LefAblageID != 0)
@@ -270,7 +270,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                     }
                     else if( this.belegPosID != 0)
                     {
-                        lefz = Load(null, "lefz.lefablageid="+this.lefAblageID+" AND lefz.BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.Data.DbTools.Escape(this.PositionAGinFA)+"'", "", 0, this.faGetter, this.nutzerEinstellungen, null, LEFsuchtyp.ALLES);
+                        lefz = Load(null, "lefz.lefablageid="+this.lefAblageID+" AND lefz.BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.DbTools.Escape(this.PositionAGinFA)+"'", "", 0, this.faGetter, this.nutzerEinstellungen, null, LEFsuchtyp.ALLES);
                     }
                 }
             }

@@ -255,5 +255,23 @@ namespace Fenvito.Tests
 			LEFablageCollection.PositionsnummernÜberprüfen();
 			Assert.Equal(1, new LEFablage(fl.ID).Position);
 		}
+
+		/// <summary>
+		/// J20 (placing an operation on a machine): weekday/Saturday/Sunday rates 1.0/0.5/0, 3000 net
+		/// minutes from Friday 00:00 local, no holidays → the earliest end is Monday 14:00 local
+		/// (1440 + 720 + 0 + 840).
+		/// </summary>
+		[Fact]
+		public void FrühestesEndeNachTagesraten()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung lefz =
+				new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung(null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID));
+			lefz.LefMaschineID = 1;
+			lefz.SetStartZeitUTC(new DateTime(2027, 1, 8, 0, 0, 0, DateTimeKind.Local).ToUniversalTime(), LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+			lefz.SetRaten(1.0m, 0.5m, 0m, 0m, 3000, LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+
+			Assert.Equal(new DateTime(2027, 1, 11, 14, 0, 0), lefz.FrühestesEndeUTCausNettoMinuten().ToLocalTime());
+		}
 	}
 }

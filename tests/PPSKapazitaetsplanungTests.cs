@@ -57,7 +57,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J18 (what the scheduler stores): the run of order 5, position 10 booked on the machine
+		/// J18 (what the scheduler stores): the run of order 905, position 10 booked on the machine
 		/// Monday 07:00–15:30 is read back with its times and machine; another booking of the
 		/// machine from 10:00 to 11:00 collides with it, one on Tuesday does not; unscheduling the
 		/// order (DeleteTerminierung) removes its bookings.
@@ -67,10 +67,10 @@ namespace Fenvito.Tests
 		{
 			Benutzerverwaltung.User u = Datenbank.User;
 			Maschine m = new Maschine();
-			Db.nonquery("INSERT INTO fertigungsauftrag (AuftragID, bFertigungsauftragTyp, eStatus) VALUES (5, 1, 1)");
+			Db.nonquery("INSERT INTO fertigungsauftrag (AuftragID, bFertigungsauftragTyp, eStatus) VALUES (905, 1, 1)");
 			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
 
-			Ressourcenbelegung rb = new Ressourcenbelegung(5, 10, System.Drawing.Color.Blue, Bearbeitungstyp.Durchlauf, FertigungsauftragTyp.Produktion, FertigungsauftragStatus.Terminiert);
+			Ressourcenbelegung rb = new Ressourcenbelegung(905, 10, System.Drawing.Color.Blue, Bearbeitungstyp.Durchlauf, FertigungsauftragTyp.Produktion, FertigungsauftragStatus.Terminiert);
 			rb.DateVon = montag;
 			rb.DateBis = montag.AddHours(8.5);
 			rb.InvolvedRessourcen.Add(m.RessourcenHeaderID);
@@ -83,8 +83,8 @@ namespace Fenvito.Tests
 			Assert.True(Ressourcenbelegung.Kollidiert(montag.AddHours(3), montag.AddHours(4), m.RessourcenHeaderID));
 			Assert.False(Ressourcenbelegung.Kollidiert(montag.AddDays(1), montag.AddDays(1).AddHours(1), m.RessourcenHeaderID));
 
-			Ressourcenbelegung.DeleteTerminierung(5);
-			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM ressourcenbelegung WHERE FeAuID=5"));
+			Ressourcenbelegung.DeleteTerminierung(905);
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM ressourcenbelegung WHERE FeAuID=905"));
 		}
 
 		/// <summary>

@@ -63,6 +63,10 @@ namespace PPS.Planung.Technologien
 }
 
 
+
+
+
+
 namespace PPS
 {
 	public class BaugruppenReferenzKorrekturForm : FenvitoBaseForm
@@ -336,9 +340,6 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 
 namespace PPS.Planung.Technologien
 {
-	public partial class BedingungPosition
-	{
-	}
 }
 
 // Capacity planning (issue 17) calls these members of the orders and technologies (issues 15, 16).
@@ -363,12 +364,6 @@ namespace PPS.Planung.Technologien
 	using System;
 	using WindowsControlLibrary.Data;
 	using WindowsControlLibrary;
-	public partial class BedingungPosition
-	{
-		public BedingungsTyp BedTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public decimal BedWertProzent { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int PositionID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -495,14 +490,6 @@ namespace PPS.Planung.Technologien
 
 namespace PPS.Planung.Technologien
 {
-	public partial class BedingungsTyp
-	{
-	}
-
-	public partial class BedingungCollection
-	{
-	}
-
 }
 
 namespace PPS.Fertigungsaufträge
@@ -510,19 +497,10 @@ namespace PPS.Fertigungsaufträge
 }
 namespace PPS.Planung.Technologien
 {
-	public partial class BedingungCollection
-	{
-		public int Count { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
 {
-	public partial class BedingungsTyp
-	{
-		public static BedingungsTyp Gleichzeitig { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public static BedingungsTyp ProzentFertig { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -551,10 +529,6 @@ namespace PPS.Fertigungsaufträge
 
 namespace PPS.Planung.Technologien
 {
-	public partial class BedingungCollection
-	{
-		public System.Collections.IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -824,10 +798,6 @@ namespace PPS.Planung
 	using WindowsControlLibrary.Logging;
 	using PPS.Planung.Technologien.Kalkulation2;
 	using System.Collections;
-	public partial class Produktionsartikel
-	{
-		public static BasisArtikel LoadBasisArtikelByTech(Technologie tech) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
@@ -856,30 +826,6 @@ namespace PPS.Planung.Technologien
 	using System.Data;
 	using Fenvito.Globalization;
 	using WindowsControlLibrary.Data;
-	public partial class BaugruppenPosition : MatZuordnungBase
-	{
-		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool CanEigenleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool CanEinkauf { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int LagerplatzIDVerifizieren() { throw new NotImplementedException(); }
-		public int TechnologieID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void TechnologieIDSpeichern() { throw new NotImplementedException(); }
-		public WertEinheit GetMengeVar(TechnologiePosition techPos, decimal agDurchführungen) { throw new NotImplementedException(); }
-		public WertEinheit GetMengeVar() { throw new NotImplementedException(); }
-		public WertEinheit MengeFix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IsNew { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public static void ÜberschriebeneBGTechnologienLöschen() { throw new NotImplementedException(); }
-		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int StammtechnologieID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit MengeVar { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public BaugruppenPosition(TechnologiePosition techPos, int technologieID) { throw new NotImplementedException(); }
-		public BaugruppenPosition(TechnologiePosition techPos, EigenleistungBaugruppe elb) { throw new NotImplementedException(); }
-		public BaugruppenPosition(TechnologiePosition techPos, int technologieID, BaugruppenPosition oldPos) { throw new NotImplementedException(); }
-		public BaugruppenPosition(FenvitoDataRow zdr) { throw new NotImplementedException(); }
-		public WertEinheit EntnommeneMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -892,19 +838,6 @@ namespace PPS.Planung.Technologien
 	using System.Data;
 	using Fenvito.Globalization;
 	using WindowsControlLibrary.Data;
-	public partial class MatZuordnungBaseDaten
-	{
-		public decimal EKP { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public static MatZuordnungBaseDaten Load(int id) { throw new NotImplementedException(); }
-		public PPS.Enumerations.MatBgBezug Bezug { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int LieferantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit MengeFix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit MengeVar { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string Bemerkung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit Lieferzeit { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int LagerplatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IsKundenbeistellung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -917,10 +850,6 @@ namespace PPS.Planung.Technologien
 	using Fenvito.Base;
 	using WindowsControlLibrary.Data;
 	using Fenvito.Dal;
-	public partial class FremdleistungTechPos
-	{
-		public WertEinheit Vorlaufzeit { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -931,14 +860,6 @@ namespace PPS.Planung.Technologien
 	using WindowsControlLibrary.Data;
 	using WindowsControlLibrary.Logging;
 	using Fenvito.Globalization;
-	public partial class TechnologiepositionCollection
-	{
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-		public int Count { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void UpdateSinglePosition(TechnologiePosition tPos, bool reload) { throw new NotImplementedException(); }
-		public void Remove(TechnologiePosition techPos) { throw new NotImplementedException(); }
-		public TechnologiePosition this[int index] { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -973,13 +894,6 @@ namespace PPS.Planung.Technologien
 	using Benutzerverwaltung;
 	using PPS;
 	using Fenvito.Globalization;
-	public partial class TechPosMaterialCollection
-	{
-		public int Count { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-		public bool Remove(MaterialPosition matPos, bool removeDirect) { throw new NotImplementedException(); }
-		public MaterialPosition this[int index] { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -995,35 +909,6 @@ namespace PPS.Planung.Technologien
 	using WindowsControlLibrary.Data;
 	using PPS.Data;
 	using PPS.Planung.Arbeitsgänge;
-	public partial class MaterialPosition : MatZuordnungBase
-	{
-		public override int VariantenID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Lagerführung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int LagerplatzIDVerifizieren() { throw new NotImplementedException(); }
-		public Artikel Artikel { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string PrintBezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string PrintNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit GetMengeVar(TechnologiePosition techPos, decimal agDurchführungen) { throw new NotImplementedException(); }
-		public WertEinheit GetMengeVar() { throw new NotImplementedException(); }
-		public WindowsControlLibrary.WertEinheit MengeFix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WindowsControlLibrary.WertEinheit MengeVar { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IsDirektArtikel { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string DirektArtikelBezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int TechPosID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public decimal MaterialFaktor { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public MaterialPosition(TechnologiePosition techPos, int variantenID) { throw new NotImplementedException(); }
-		public MaterialPosition(TechnologiePosition techPos, EigenleistungMaterial elm) { throw new NotImplementedException(); }
-		public MaterialPosition(FenvitoDataRow zdr) { throw new NotImplementedException(); }
-		public MaterialPosition(TechnologiePosition techPos, int technologieID, MaterialPosition oldPos) { throw new NotImplementedException(); }
-		public WindowsControlLibrary.WertEinheit EntnommeneMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string Bemerkung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit Lieferzeit { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int LagerplatzID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IsKundenbeistellung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int LieferantID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Update() { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -1038,36 +923,6 @@ namespace PPS.Planung.Technologien
 	using PPS.Planung.Arbeitsgänge;
 	using Fenvito.Customizing;
 	using Fenvito.Interfaces;
-	public partial class TechnologiePosition
-	{
-		public TechPosMaterialCollection MaterialCollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public TechPosBaugruppenCollection BaugruppenCollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public PPS.Planung.Arbeitsgänge.Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int PosID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int PositionsNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string Bemerkung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int KomponentID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool CanFremdleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit BearbeitungsMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit BenötigteMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public decimal MengeFix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool CanEigenleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public TechnologiePosition(TechnologiepositionCollection techPosColl, Technologie tech) { throw new NotImplementedException(); }
-		public TechnologiePosition(FenvitoDataRow row, Technologie tech) { throw new NotImplementedException(); }
-		public TechnologiePosition(TechnologiePosition copyPos, Technologie tech) { throw new NotImplementedException(); }
-		public bool IsNew { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool CheckTechPosaufKBS() { throw new NotImplementedException(); }
-		public int Überführungsflag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public FremdleistungTechPos FLTechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Delete(bool fürAuftrag) { throw new NotImplementedException(); }
-		public decimal MengeVar { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Kalkulationssperre { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IsOptional { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void DeleteMaterialBaugruppenRessourcen() { throw new NotImplementedException(); }
-		public BedingungCollection BedingungCollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -1080,22 +935,6 @@ namespace PPS.Planung.Technologien
 	using LagerModul;
 	using Benutzerverwaltung;
 	using Fenvito.Globalization;
-	public abstract partial class MatZuordnungBase
-	{
-		public int MatZuOrdnungID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int LagerplatzIDVerifizieren() { throw new NotImplementedException(); }
-		public WertEinheit MengeFix { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int TechPosID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public MatBgBezug MaterialBaugruppenBezug { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit GetMengeVar(TechnologiePosition techPos, decimal agDurchführungen) { throw new NotImplementedException(); }
-		public WertEinheit GetMengeVar() { throw new NotImplementedException(); }
-		public bool IsKundenbeistellung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public abstract int VariantenID { get; set; }
-		public LagerBereich GetLagerBereich() { throw new NotImplementedException(); }
-		public WertEinheit EntnommeneMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -1105,13 +944,6 @@ namespace PPS.Planung.Technologien
 	using WindowsControlLibrary;
 	using System.Data;
 	using Benutzerverwaltung;
-	public partial class TechPosBaugruppenCollection
-	{
-		public int Count { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-		public bool Remove(BaugruppenPosition bgPos, bool removeDirect) { throw new NotImplementedException(); }
-		public BaugruppenPosition this[int index] { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -1124,53 +956,11 @@ namespace PPS.Planung.Technologien
 	using WindowsControlLibrary.Data;
 	using PPS.Planung.Arbeitsgänge;
 	using Fenvito.Globalization;
-	public partial class Technologie
-	{
-		public Technologie(bool createBasisArtikel) { throw new NotImplementedException(); }
-		public Technologie(bool createBasisArtikel, string quellTechNummer) { throw new NotImplementedException(); }
-		public Technologie(ArtikelModul.Artikel artikel) { throw new NotImplementedException(); }
-		public Technologie(int id) { throw new NotImplementedException(); }
-		public Technologie(int id, ArtikelModul.BasisArtikel basisartikel) { throw new NotImplementedException(); }
-		public Technologie(string nummer) { throw new NotImplementedException(); }
-		public Technologie(string nummer, int kopienummer) { throw new NotImplementedException(); }
-		public string Bezeichnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string Nummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public TechnologiepositionCollection Positioncollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public static bool IsGUID(string strGUID) { throw new NotImplementedException(); }
-		public ArtikelModul.BasisArtikel BasisArtikel { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string TechnologieNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public MehrsprachenText LangBeschreibung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public MehrsprachenText KurzBeschreibung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public AusschussStrategie AusschussStrategie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public static void DeleteFromTechnologiebaum(ArrayList ids) { throw new NotImplementedException(); }
-		public WindowsControlLibrary.WertEinheit Losgröße { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int KopieNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int[] DeleteFromFertigungsauftrag() { throw new NotImplementedException(); }
-		public bool IstArchiviert { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void SaveArchiviertFlag() { throw new NotImplementedException(); }
-		public bool QueryEditmode() { throw new NotImplementedException(); }
-		public bool EinheitenkonfliktLosgrößeLetzterAG() { throw new NotImplementedException(); }
-		public void LeaveEditmode() { throw new NotImplementedException(); }
-		public void LeaveEditmode(bool basisartikelLeaveEditmode) { throw new NotImplementedException(); }
-		public static int StammtechnologieID_DBCached(int technologieID) { throw new NotImplementedException(); }
-		public PPS.Enumerations.TechnologieStatus Status { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Delete() { throw new NotImplementedException(); }
-		public Kalkulation.Kalkulation AktKalkulation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public static bool GetPfad(int techid, ref ArrayList TechnologiePfadEntries) { throw new NotImplementedException(); }
-		public static bool GetPfad(int techid, ref string Pfad) { throw new NotImplementedException(); }
-		public void Save() { throw new NotImplementedException(); }
-		public void Save(string message, bool schnellSpeichern) { throw new NotImplementedException(); }
-		public Benutzerverwaltung.User Bearbeiter { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string Beschreibung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien.Kalkulation
 {
-	public enum KalkFormAutoNeu{Immer,BeiBedarf,DefaultKalkulation, Nie }
 
-	public enum KalkFormModus {NurAnzeigen, WarnenBeiNeuerKalkulation, KalkulierenErlauben, KalkulierenUndStatusänderungErlauben }
 }
 
 namespace PPS.Planung.Technologien.Kalkulation
@@ -1180,10 +970,6 @@ namespace PPS.Planung.Technologien.Kalkulation
 	using Fenvito.Globalization;
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.Data;
-	public partial class KalkMengenStaffel
-	{
-		public WertEinheit MengeAb { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien.Kalkulation
@@ -1193,10 +979,6 @@ namespace PPS.Planung.Technologien.Kalkulation
 	using PPS.Data;
 	using WindowsControlLibrary.Data;
 	using Fenvito.Globalization;
-	public partial class KalkulationCollection
-	{
-		public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Planung.Technologien.Kalkulation
@@ -1206,31 +988,6 @@ namespace PPS.Planung.Technologien.Kalkulation
 	using WindowsControlLibrary;
 	using NPlot.Windows;
 	using Fenvito.Dal;
-	public partial class Kalkulation
-	{
-		public Technologie AktuelleTechnologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public static bool SetKalkActual(int kalkID, int techID) { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public static void ChangeTechID(int techIDbefore, int techIDafter) { throw new NotImplementedException(); }
-		public decimal FaktorFremdleistung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Kalkulation(bool leerobject) { throw new NotImplementedException(); }
-		public Kalkulation() { throw new NotImplementedException(); }
-		public Kalkulation(Technologie tech, bool isnew) { throw new NotImplementedException(); }
-		public Kalkulation(int id) { throw new NotImplementedException(); }
-		public Kalkulation(string nummer) { throw new NotImplementedException(); }
-		public Kalkulation(Technologie tech, int id) { throw new NotImplementedException(); }
-		public Kalkulation(Technologie tech, Benutzerverwaltung.User bearbeiter) { throw new NotImplementedException(); }
-		public Kalkulation(Technologie tech) { throw new NotImplementedException(); }
-		public decimal GetPreisBaugruppe(int techposmatzuoid) { throw new NotImplementedException(); }
-		public decimal GetPreisMaterial(int TechposID, int variantenID) { throw new NotImplementedException(); }
-		public bool Status { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public KalkulationCollection KalkulationCollection { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool CheckPositionZumKalkulieren() { throw new NotImplementedException(); }
-		public static void SetKalksNotActual(Technologie tech) { throw new NotImplementedException(); }
-		public void SaveDateLastKalk() { throw new NotImplementedException(); }
-		public void Save() { throw new NotImplementedException(); }
-		public void LeaveEditmode() { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Planung.Technologien.Kalkulation

@@ -1,6 +1,14 @@
+using System;
 using Benutzerverwaltung;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
+using PPS.Planung.Technologien.Kalkulation;
+using PPS.Planung.Technologien.Kalkulation2;
+using PPS.Planung.Technologien.Kalkulation2.Datenklassen;
+using WindowsControlLibrary.SpecialControls;
+using PPS.Planung.Technologien.Kalkulation2.Collections;
+using PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung;
+using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
 using WindowsControlLibrary;
 using Xunit;
 
@@ -44,6 +52,277 @@ namespace Fenvito.Tests
 			Einheit stück = new Einheit("Stück", EinheitKategorie.Menge, 1);
 			Assert.Equal(4M, MengenVerrechner.ArbeitsgangSollMengeBerechnen(new WertEinheit(100, stück), new WertEinheit(200, stück),
 				new WertEinheit(2, stück), new WertEinheit(3, stück), 1, new WertEinheit(0, stück), 0, true));
+		}
+
+		/// <summary>
+		/// J11: quantity breaks from 10 in steps of 10 up to 50 are 10, 20, 30, 40, 50 (steps 1..5); in steps of 15
+		/// the last break passes the maximum: 10, 25, 40, 55.
+		/// </summary>
+		[Fact]
+		public void MengenstaffelnErzeugen()
+		{
+			Schrittweitencollection staffeln = new Schrittweitencollection();
+			staffeln.CollectionFüllen(10, 10, 50);
+			Assert.Equal(new[] { 10M, 20M, 30M, 40M, 50M }, Mengen(staffeln));
+			Assert.Equal(5M, staffeln[4].Schritt);
+			staffeln.CollectionFüllen(10, 15, 50);
+			Assert.Equal(new[] { 10M, 25M, 40M, 55M }, Mengen(staffeln));
+		}
+
+		private static decimal[] Mengen(Schrittweitencollection staffeln)
+		{
+			System.Collections.Generic.List<decimal> mengen = new System.Collections.Generic.List<decimal>();
+			foreach (Staffelmenge sm in staffeln)
+				mengen.Add(sm.Menge);
+			return mengen.ToArray();
+		}
+
+		/// <summary>
+		/// J16: multi-stage full-cost surcharge calculation: material 200 at 15 %, labour 100 at 50 %, administration
+		/// 10 %, sales 5 % → material 230, production 150, manufacturing cost 380, + 38 + 19 → cost price 437.
+		/// </summary>
+		[Fact]
+		public void MehrstufigeZuschlagskalkulation()
+		{
+			AG_mit_Technologiedaten ag = new AG_mit_Technologiedaten();
+			ag.MaterialCollectionProAG = new MaterialCollectionProAG();
+			ag.MaterialCollectionProAG.Add(new MaterialDaten { DecBetrag = 200 });
+			ag.FertigungsCollectionProAG = new FertigungsCollectionProAG();
+			ag.FertigungsCollectionProAG.Add(new FertigungsDaten { Lohn = new WertEinheit(100, null) });
+			ag.LohnPoolCollectionProAG = new LohnPoolCollectionProAG();
+			MehrstufigeZuschlagskalkulationVK kalk = new MehrstufigeZuschlagskalkulationVK();
+			kalk.Technologiegrößen = new Technologiegrößen();
+			kalk.Technologiegrößen.Add(ag);
+			kalk.Materialgemeinkostenzuschlagssatz = 15;
+			kalk.Fertigungsgemeinkostenzuschlagssatz = 50;
+			kalk.Verwaltungsgemeinkostenzuschlagssatz = 10;
+			kalk.Vertriebsgemeinkostenzuschlagssatz = 5;
+
+			kalk.Kalkulieren();
+
+			Assert.Equal(230M, kalk.Materialkosten);
+			Assert.Equal(150M, kalk.Fertigungskosten);
+			Assert.Equal(380M, kalk.Herstellkosten);
+			Assert.Equal(437M, kalk.Selbstkosten);
+		}
+	
+
+		/// <summary>
+		/// J3: a new technology "T-100" with lot size 10 pieces and two positions (10, 20) gives one technologie row in
+		/// version 1 and two techposition rows; loaded by its number it has both positions.
+		/// </summary>
+		[Fact]
+		public void TechnologieAnlegen()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-100", 10, 10, 20);
+
+			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT Version FROM technologie WHERE aTechnologienummer='T-100'"));
+			Assert.Equal("2", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM techposition WHERE TechnologieID=" + t.ID));
+			Assert.Equal(2, new Technologie("T-100").Positioncollection.Count);
+		}
+
+		/// <summary>
+		/// J4: T-100 copied as T-101 gives a new master technology with both positions; its number now exists.
+		/// </summary>
+		[Fact]
+		public void TechnologieKopieren()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-110", 10, 10, 20);
+
+			Technologie kopie = t.Copy("T-111");
+
+			Assert.True(Technologie.ExistsTechNummer("T-111"));
+			Assert.NotEqual(t.ID, kopie.ID);
+			Assert.Equal("2", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM techposition p JOIN technologie t ON t.TechnologieID=p.TechnologieID WHERE t.aTechnologienummer='T-111' AND t.KopieNummer=0"));
+		}
+
+		/// <summary>
+		/// J5: an unused technology is deleted; a master that still has a copy (for an order) is refused.
+		/// </summary>
+		[Fact]
+		public void TechnologieLöschen()
+		{
+			User user = Datenbank.User;
+			Technologie frei = NeueTechnologie("T-120", 10, 10);
+			int id = frei.ID;
+			frei.Delete();
+			Assert.Equal("0", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM technologie WHERE TechnologieID=" + id));
+
+			Technologie stamm = NeueTechnologie("T-121", 10, 10);
+			stamm.CopyForAuftrag();
+			ApplicationException ex = Assert.Throws<ApplicationException>(() => stamm.Delete());
+			Assert.Contains("noch als Baugruppe oder in einem Fertigungsauftrag verwendet", ex.Message);
+		}
+
+		/// <summary>
+		/// J8: the area "Prüfen" of the logged-in user on a technology is stored with it (one row), and the user's
+		/// overview of unfinished areas lists the technology.
+		/// </summary>
+		[Fact]
+		public void Verantwortungsbereich()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-130", 10, 10);
+			t.VerantwortBereiche.Add(new VerantwortungsBereich("Prüfen", user, null, StatusVerantwortungsBereich.Unfertig, t.ID));
+
+			t.VerantwortBereiche.UpdateDB(t.ID);
+
+			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM verantwortungsbereich WHERE TechnologieID=" + t.ID));
+			Assert.Contains(VerantwortBereicheÜbersicht.getVerantwortungsbereichÜbersicht(user).ToArray(),
+				z => ((VerantwortBereicheÜbersicht)z).TechnologieNummer == "T-130");
+		}
+
+		/// <summary>
+		/// J9: a price request of purchase order line 5 for technology position 77 is listed for the position once, with
+		/// the supplier and price of the line; asking again adds none.
+		/// </summary>
+		[Fact]
+		public void FremdleistungPreisanfrage()
+		{
+			User user = Datenbank.User;
+			DB_Connection db = user.Datenbankverbindung;
+			int lieferant = db.InsertValues_ID("kunden", new Parameter("aFirm1", "Härterei Nord"));
+			int faktor = db.InsertValues_ID("einkauffaktor", new Parameter("aEKEinheit", "Stk"));
+			int bestellung = db.InsertValues_ID("einkaufbeleg", new Parameter("GeschaeftspartnerID", lieferant), new Parameter("BelegNummer", 4711));
+			int zeile = db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", bestellung), new Parameter("EKFaktorID", faktor),
+				new Parameter("fpMenge", 10), new Parameter("fpEinzelpreis", 2.5M), new Parameter("fpGesamtpreis", 25), new Parameter("aBez1", "Härten"),
+				new Parameter("dateLieferfrist", new System.DateTime(2026, 12, 20)));
+
+			PPS.Planung.Technologien.FremdleistungPreisanfrage.CreateFremdleistungPreisanfrage(zeile, 77);
+			PPS.Planung.Technologien.FremdleistungPreisanfrage.CreateFremdleistungPreisanfrage(zeile, 77);
+
+			System.Collections.ArrayList anfragen = PPS.Planung.Technologien.FremdleistungPreisanfrage.GetFremdleistungPreisanfragen(77);
+			Assert.Single(anfragen);
+			PPS.Planung.Technologien.FremdleistungPreisanfrage anfrage = (PPS.Planung.Technologien.FremdleistungPreisanfrage)anfragen[0];
+			Assert.Equal("Härterei Nord", anfrage.LieferantBezeichnung);
+			Assert.Equal(2.5M, anfrage.Einzelpreis);
+			Assert.Equal(4711, anfrage.BelegNummer);
+		}
+
+		/// <summary>
+		/// J7: without the extended feature (no licence here) a technology's transfer text is the names of its positions'
+		/// operations, one a line.
+		/// </summary>
+		[Fact]
+		public void TechnologieÜberführen()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-140", 10, 10, 20);
+
+			Assert.Equal("Drehen\nFräsen\n", new Technologie("T-140").Überführen());
+		}
+
+		/// <summary>
+		/// J12: one operation with 10 min setup and 2 min per piece on a machine at 60 €/h, quantity 10, no surcharges:
+		/// cost price 30 (10 setup + 20 run); with 10 % on machines 33.
+		/// </summary>
+		[Fact]
+		public void TechnologieKalkulieren()
+		{
+			User user = Datenbank.User;
+			Kalkulation kalk = NeueKalkulation("T-200");
+			KalkMengenStaffel staffel = new KalkMengenStaffel(kalk.KalkulationCollection, kalk);
+			staffel.MengeAb = new WertEinheit(10, Einheiten.GetEinheitByID(32));
+
+			Assert.True(Kalkulator.KalkulierenOptional(staffel, kalk, false, null, new System.Text.StringBuilder(), false));
+			Assert.Equal(30M, staffel.Selbstkosten);
+			Assert.Equal(30M, staffel.SelbstkostenMitZuschlag);
+			kalk.FaktorRessourcen = 10;
+			Kalkulator.KalkulierenOptional(staffel, kalk, false, null, new System.Text.StringBuilder(), false);
+			Assert.Equal(33M, staffel.SelbstkostenMitZuschlag);
+		}
+
+		/// <summary>
+		/// J13: the production cost of a calculated break (from 10 pieces, 33 with surcharge) goes to the production
+		/// article: one fertigungskosten row of its variant, from 10 at 3.30 a piece.
+		/// </summary>
+		[Fact]
+		public void ProduktionskostenInArtikel()
+		{
+			User user = Datenbank.User;
+			Kalkulation kalk = NeueKalkulation("T-300");
+			KalkMengenStaffel staffel = new KalkMengenStaffel(kalk.KalkulationCollection, kalk);
+			staffel.MengeAb = new WertEinheit(10, Einheiten.GetEinheitByID(32));
+			kalk.FaktorRessourcen = 10;
+			Kalkulator.KalkulierenOptional(staffel, kalk, false, null, new System.Text.StringBuilder(), false);
+
+			Assert.True(kalk.KalkulationInWaWi());
+
+			int variante = kalk.AktuelleTechnologie.BasisArtikel.DefaultVariante.ID;
+			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM fertigungskosten WHERE VariantenID=" + variante));
+			Assert.Equal(3.3M, System.Convert.ToDecimal(user.Datenbankverbindung.gettext("SELECT fpKostenHerstellungSt FROM fertigungskosten WHERE VariantenID=" + variante + " AND fpMengeAb=10"), System.Globalization.CultureInfo.InvariantCulture));
+		}
+
+		/// <summary>
+		/// A calculation of a new technology (lot size 1 piece, one position) whose one operation has 10 min setup and
+		/// 2 min per piece on a machine that costs 60 €/h for setup and run.
+		/// </summary>
+		private static Kalkulation NeueKalkulation(string nummer)
+		{
+			Technologie t = NeueTechnologie(nummer, 1, 10);
+			Kalkulation kalk = new Kalkulation(t, true);
+			Einheit minute = Minute();
+			KalkAGGrundlagen ag = new KalkAGGrundlagen(kalk);
+			ag.TechnologiePositionID = t.Positioncollection[0].PosID;
+			ag.KalkulationID = kalk.ID;
+			ag.TA = new WertEinheit(10, minute);
+			ag.TSLohn = new WertEinheit(0, minute);
+			ag.TSMaschine = new WertEinheit(2, minute);
+			ag.Wartezeit = new WertEinheit(0, minute);
+			ag.Transportzeit = new WertEinheit(0, minute);
+			ag.Ausschuss = new WertEinheit(0, Einheiten.GetEinheitByID(32));
+			ag.MengeVar = 1;
+			ag.Save();
+			KalkResGrundlagen maschine = new KalkResGrundlagen(ag);
+			maschine.KalkAGGrundlagenID = ag.ID;
+			maschine.RessourcenTyp = StrukturTyp.Maschinenrüster;
+			maschine.IsRüster = true;
+			maschine.IsBearbeiter = true;
+			maschine.KostenTA = 60;
+			maschine.KostenTS = 60;
+			maschine.Save();
+			return new Kalkulation(kalk.ID);
+		}
+
+		/// <summary>A minute unit of these tests' own (row 912, a time unit): other tests change or drop the seed's row 12.</summary>
+		private static Einheit Minute()
+		{
+			User.Current.Datenbankverbindung.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (912, 'min', 'Minute', 2)");
+			return Einheiten.GetEinheitByID(912);
+		}
+
+		/// <summary>A saved technology with this number, lot size (pieces) and positions with these numbers.</summary>
+		private static Technologie NeueTechnologie(string nummer, decimal losgröße, params int[] positionen)
+		{
+			Technologie t = new Technologie(false);
+			t.TechnologieNummer = nummer;
+			t.Bezeichnung = "Welle";
+			t.Bearbeiter = User.Current;
+			t.Losgröße = new WertEinheit(losgröße, Einheiten.GetEinheitByID(32));
+			string[] namen = { "Drehen", "Fräsen", "Schleifen" };
+			for (int i = 0; i < positionen.Length; i++)
+			{
+				int nr = positionen[i];
+				// Each position works a copy of a master operation (as the position dialog adds it).
+				Arbeitsgang ag = new Arbeitsgang();
+				ag.Nummer = nummer + "/" + nr;
+				ag.Bezeichnung = namen[i % namen.Length];
+				ag.CanEigen = true;
+				ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, Minute());
+				ag.Eigenleistung.Modified = true;
+				ag.Save(true);
+				TechnologiePosition pos = new TechnologiePosition(t.Positioncollection, t);
+				pos.PositionsNummer = nr;
+				pos.Arbeitsgang = ag.CopyForAuftrag();
+				pos.KomponentID = pos.Arbeitsgang.ID;
+			}
+			t.Positioncollection.Update();
+			t.Save();
+			// The first save makes the technology's production article; it is stored with it (as the edit form's next save does).
+			t.BasisArtikel.Save();
+			return t;
 		}
 	}
 }

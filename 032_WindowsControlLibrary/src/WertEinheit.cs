@@ -84,6 +84,7 @@ namespace WindowsControlLibrary
 			set { wert = value; }
 		}
 
+		/// <summary>The unit; a value read with its unit's number (GetWertEinheit) gets the unit of that number when first asked.</summary>
 		public Einheit AktEinheit
 		{
 			get
@@ -115,6 +116,12 @@ namespace WindowsControlLibrary
 			return w;
 		}
 
+		/// <summary>The bare value (a quotient of two quantities is a plain number).</summary>
+		public static implicit operator decimal(WertEinheit w)
+		{
+			return w.Wert;
+		}
+
 		/// <summary>A value in the unit with this number (as the records keep it).</summary>
 		public static WertEinheit GetWertEinheit(decimal wert, int einheitID)
 		{
@@ -123,9 +130,10 @@ namespace WindowsControlLibrary
 			return w;
 		}
 
+		/// <summary>The unit's number (that of its unit where the value was built with one).</summary>
 		public int EinheitID
 		{
-			get { return einheitID; }
+			get { return einheitID != 0 || aktEinheit == null ? einheitID : aktEinheit.ID; }
 		}
 
 		/// <summary>The text a record keeps: value (with a point) and unit number, e.g. "2.5;19".</summary>

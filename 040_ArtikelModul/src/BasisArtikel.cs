@@ -78,6 +78,9 @@ namespace ArtikelModul
 				VersionVon = rd.IsDBNull("dateVersionVon") ? null : rd.GetFenvitoDate("dateVersionVon");
 				defaultLagerplatzID = rd.GetNullsafeInt("LagerplatzID");
 				Lohnminuten = rd.GetDecimal("fpLohnminuten");
+				UpdateTechnologie = rd.GetBoolean("bUpdateTechnologie");
+				Kalkulationssperre = rd.GetBoolean("bKalkulationssperre");
+				BruttoNetto = BruttoNetto.GetByID(rd.GetInt32("eBruttoNetto")) ?? BruttoNetto.Netto;
 			}
 			using (DataReaderEx rd = db.getResultReaderEx("SELECT * FROM varianten WHERE BasisArtikelID=@id ORDER BY VariantenID LIMIT 1", new Parameter("id", id)))
 				defaultVariante = rd.Read() ? new Artikel(this, rd) : new Artikel(this);
@@ -176,6 +179,42 @@ namespace ArtikelModul
 		/// <summary>The unit production plans the article in (null: the sales unit).</summary>
 		public Einheit PPSEinheit { get; set; }
 
+		/// <summary>The article's key (as ID).</summary>
+		public int ArtikelID
+		{
+			get { return id; }
+		}
+
+		public BruttoNetto BruttoNetto { get; set; } = BruttoNetto.Netto;
+
+		/// <summary>Changes of the article are to be taken over into its technology.</summary>
+		public bool UpdateTechnologie { get; set; }
+
+		/// <summary>The article is left out of cost calculations.</summary>
+		public bool Kalkulationssperre { get; set; }
+
+		/// <summary>The edit lock is held (QueryEditmode succeeded and LeaveEditmode not yet called).</summary>
+		public bool Editiermodus { get; private set; }
+
+		/// <summary>A quantity in production units, in purchase units.</summary>
+		public decimal PpsEinheitZuEkEinheit(decimal menge)
+		{
+			decimal vk = menge * FaktorVkZuPPS;
+			return faktorEkZuVK == 0 ? vk : vk / faktorEkZuVK;
+		}
+
+		/// <summary>The production costs a calculation handed over, highest starting quantity first.</summary>
+		public Fertigungskosten[] GetKostenHerstellung()
+		{
+			ArrayList liste = new ArrayList();
+			using (DataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM fertigungskosten WHERE VariantenID=@v ORDER BY fpMengeAb DESC", new Parameter("v", defaultVariante.ID)))
+				while (rd.Read())
+					liste.Add(new Fertigungskosten(rd.GetDecimal("fpMengeAb"), rd.GetDecimal("fpKostenHerstellungSt"), rd.GetDecimal("fpKostenMaterialSt"),
+						rd.GetDecimal("fpKostenLohnSt"), rd.GetDecimal("fpKostenMaschineSt"), rd.GetDecimal("fpKostenFLSt")));
+			return (Fertigungskosten[])liste.ToArray(typeof(Fertigungskosten));
+		}
+
 		/// <summary>Sales units per production unit (1 while the article has no PPS unit).</summary>
 		public decimal FaktorVkZuPPS { get; set; } = 1;
 
@@ -240,12 +279,14 @@ namespace ArtikelModul
 		/// <summary>Takes and releases the edit lock of the article.</summary>
 		public bool QueryEditmode()
 		{
-			return new DataRowLocker(user, "basisartikel", "BasisArtikelID", id).QueryEditmode();
+			Editiermodus = new DataRowLocker(user, "basisartikel", "BasisArtikelID", id).QueryEditmode();
+			return Editiermodus;
 		}
 
 		public void LeaveEditmode()
 		{
 			new DataRowLocker(user, "basisartikel", "BasisArtikelID", id).LeaveEditmode();
+			Editiermodus = false;
 		}
 
 		/// <summary>Deletes the article with its variants.</summary>
@@ -283,6 +324,9 @@ namespace ArtikelModul
 				new Parameter("PPSEinheitID", PPSEinheit == null ? null : (object)PPSEinheit.ID), new Parameter("fpFaktorVkZuPPS", FaktorVkZuPPS),
 				new Parameter("aZeichnungsnummer", Zeichnungsnummer), new Parameter("aVersion", Version),
 				new Parameter("dateVersionVon", VersionVon == null ? null : (object)VersionVon.Date), new Parameter("fpLohnminuten", Lohnminuten));
+			db.UpdateValues("basisartikel", "BasisArtikelID=" + id,
+				new Parameter("bUpdateTechnologie", UpdateTechnologie), new Parameter("bKalkulationssperre", Kalkulationssperre),
+				new Parameter("eBruttoNetto", BruttoNetto == null ? 0 : BruttoNetto.ID));
 			if (kategorienListe != null)
 				kategorienListe.Speichern(id);
 			defaultVariante.Save();

@@ -23,5 +23,11 @@ namespace LagerModul
 		public int ID { get { return id; } }
 
 		public string Bezeichnung { get { return bezeichnung; } }
-	}
+	
+		/// <summary>The area of customer-supplied material (created if there is none).</summary>
+		public static LagerBereich GetKundenbeistellLager(User user)
+		{
+			return LagerBereich.GetOderAnlegen(LagerTyp.Kundenbeistelllager, false);
+		}
+}
 }

@@ -43,5 +43,34 @@ namespace LagerModul
 				return lager;
 			}
 		}
-	}
+	
+		/// <summary>The area's default place (its first place if none is set); a place is created for an area without one.</summary>
+		public LagerPlatz DefaultLagerPlatz
+		{
+			get
+			{
+				DB_Connection db = user.Datenbankverbindung;
+				string platz = db.gettext("SELECT IFNULL(DefaultLagerplatzID, (SELECT MIN(LagerplatzID) FROM lagerplatz WHERE LagerbereichID=@id)) FROM lagerbereich WHERE LagerbereichID=@id", new Parameter("id", id));
+				int platzID;
+				if (!int.TryParse(platz, out platzID) || platzID == 0)
+				{
+					platzID = db.InsertValues_ID("lagerplatz", new Parameter("LagerbereichID", id), new Parameter("LagerOrtID", DB_Connection.NullsafeInt(lagerOrtID)));
+					db.UpdateValues("lagerbereich", "LagerbereichID=" + id, new Parameter("DefaultLagerplatzID", platzID));
+				}
+				return new LagerPlatz(user, platzID);
+			}
+		}
+
+		/// <summary>The area of this kind (the standard one for Normal); it is created if there is none.</summary>
+		internal static LagerBereich GetOderAnlegen(LagerTyp typ, bool standard)
+		{
+			DB_Connection db = User.Current.Datenbankverbindung;
+			string bereich = db.gettext("SELECT MIN(LagerbereichID) FROM lagerbereich WHERE eTyp=@t AND bStandard=@s",
+				new Parameter("t", typ.ID), new Parameter("s", standard));
+			int bereichID;
+			if (!int.TryParse(bereich, out bereichID) || bereichID == 0)
+				bereichID = db.InsertValues_ID("lagerbereich", new Parameter("eTyp", typ.ID), new Parameter("bStandard", standard), new Parameter("aBez", typ.Bezeichnung));
+			return new LagerBereich(User.Current, bereichID);
+		}
+}
 }

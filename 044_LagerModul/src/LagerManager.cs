@@ -10,5 +10,11 @@ namespace LagerModul
 		{
 			return new LagerPlatz(user, lagerPlatzID);
 		}
-	}
+	
+		/// <summary>The area of the place; null if the place has none.</summary>
+		public static LagerBereich GetLagerBereichByLagerplatzID(User user, int lagerplatzID)
+		{
+			return GetLagerPlatz(user, lagerplatzID).LagerBereich;
+		}
+}
 }

@@ -147,7 +147,7 @@ CREATE TABLE IF NOT EXISTS PPSEinrichtung (
   fpLohnZuschlag DECIMAL(18,4) NOT NULL DEFAULT 0,
   fpFremdleistungZuschlag DECIMAL(18,4) NOT NULL DEFAULT 0,
   bArchivToArtikelstamm TINYINT(1) NOT NULL DEFAULT 0,
-  Staffelnummer INT NOT NULL DEFAULT 0,
+  Staffelnummer VARCHAR(64) NOT NULL DEFAULT '',
   Optionen INT NOT NULL DEFAULT 0,
   Optionen2 INT NOT NULL DEFAULT 0,
   xFADruckOption INT NOT NULL DEFAULT 0,
@@ -410,3 +410,100 @@ CREATE TABLE IF NOT EXISTS LEFfehler (LEFfehlerID INT NOT NULL AUTO_INCREMENT PR
 CREATE TABLE IF NOT EXISTS LEFfehlerZuWenigAK (dateValue DATETIME NULL);
 -- The control centre's placement areas (store, outsourcer, shipper) and their order and visibility.
 CREATE TABLE IF NOT EXISTS LEFablage (LEFablageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, eTyp INT NOT NULL DEFAULT 0, aBezeichnung VARCHAR(255) NOT NULL DEFAULT '', aKommentar TEXT NULL, position INT NOT NULL DEFAULT 0, eSichtbarAdmin INT NOT NULL DEFAULT 0, eSichtbarReadonly INT NOT NULL DEFAULT 0);
+
+-- Technologies (routings, issue 16): header, positions with their texts, materials and
+-- sub-assemblies, precedence conditions and outsourcing data.
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS aTechnologienummer VARCHAR(64) NOT NULL;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS KopieNummer INT NOT NULL DEFAULT 0;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS aSuchbegriff VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS aBeschreibung TEXT NULL;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS aBezeichnung VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS fpLosgroesse DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS fpLosgroesseWE INT NULL;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS Version INT NOT NULL DEFAULT 0;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS dateGueltigAb DATETIME NULL;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS dateGueltigBis DATETIME NULL;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS eStatus INT NOT NULL DEFAULT 0;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS bMengeTeilbar TINYINT(1) NOT NULL DEFAULT 1;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS Bearbeiter INT NULL;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS kurztextID INT NULL;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS LangtextID INT NULL;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS xDruckOption INT NOT NULL DEFAULT 0;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS dateAngelegtAm DATETIME NULL;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS dateVeraendertAm DATETIME NULL;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS bArchiv TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS xUeberfuehrungsFlag INT NOT NULL DEFAULT 0;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS eAusschussStrategie INT NOT NULL DEFAULT 0;
+ALTER TABLE technologie ADD COLUMN IF NOT EXISTS bGehoertZuFA TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE techposition ADD COLUMN IF NOT EXISTS TechnologieID INT NULL;
+ALTER TABLE techposition ADD COLUMN IF NOT EXISTS PosNummer INT NOT NULL DEFAULT 0;
+ALTER TABLE techposition ADD COLUMN IF NOT EXISTS fpMengeFix DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE techposition ADD COLUMN IF NOT EXISTS fpMengeVar DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE techposition ADD COLUMN IF NOT EXISTS fpBenoetigteMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE techposition ADD COLUMN IF NOT EXISTS Bemerkung TEXT NULL;
+ALTER TABLE techposition ADD COLUMN IF NOT EXISTS bCanEigen TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE techposition ADD COLUMN IF NOT EXISTS bCanFremd TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE techposition ADD COLUMN IF NOT EXISTS bKalkSperre TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE techposition ADD COLUMN IF NOT EXISTS KomponentID INT NULL;
+ALTER TABLE techposition ADD COLUMN IF NOT EXISTS bIsOptional TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE techposition ADD COLUMN IF NOT EXISTS xUeberfuehrungsflag INT NOT NULL DEFAULT 0;
+CREATE TABLE IF NOT EXISTS techpostext (TextID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PositionID INT NULL, aLangtext TEXT NULL, aKurztext TEXT NULL);
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS TechPosID INT NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS LagerplanungID INT NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS TechnologieID INT NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS ObertechnologieID INT NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS VariantenID INT NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS fpMengeFix DECIMAL(18,4) NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS fpMengeFixWE INT NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS fpMengeVar DECIMAL(18,4) NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS fpMengeVarWE INT NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS aBemerkung TEXT NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS aArtikelBezeichnung VARCHAR(255) NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS eBezug INT NOT NULL DEFAULT 0;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS eOptionalSelected INT NOT NULL DEFAULT 0;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS bDirektArtikel TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS bEigenfertigung TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS bKundenbeistellung TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS bLagerentnahme TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS fpEKP DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS fpEntnommen DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS fpEntnommenWE INT NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS fpLieferzeit DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS fpLieferzeitWE INT NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS fpMaterialFaktor DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS LagerplatzID INT NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS LieferantID INT NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS ppseinheitID INT NULL;
+ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS vonAG INT NULL;
+CREATE TABLE IF NOT EXISTS techpositionbedienung (TPBedienungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PositionID INT NULL, AktPositionID INT NULL, eBedienungsTyp INT NOT NULL DEFAULT 0, BedienungWert DECIMAL(18,4) NOT NULL DEFAULT 0, BedienungWertWE INT NULL, MaxTransport DECIMAL(18,4) NOT NULL DEFAULT 0, MaxTransportWE INT NULL, UebergabeMenge DECIMAL(18,4) NOT NULL DEFAULT 0, UebergabeMengeWE INT NULL);
+CREATE TABLE IF NOT EXISTS fremdleistungtechposzuo (ZuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, techPosID INT NULL, aArtikelNummer VARCHAR(255) NULL, aArtikelBezeichnung VARCHAR(255) NULL, aArtikelBezeichnung2 VARCHAR(255) NULL, aArtikelBemerkung TEXT NULL, Beistellwert DECIMAL(18,4) NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS fremdleistungpreisanfrage (FremdleistungPreisanfrageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, bapid INT NULL, techposid INT NULL);
+
+-- Cost calculations of technologies: header, quantity breaks, the calculation bases per operation,
+-- resource, material, sub-assembly and outsourcing, and the purchase prices of a break.
+CREATE TABLE IF NOT EXISTS kalkulation (KalkulationsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TechnologieID INT NULL, Nummer INT NOT NULL DEFAULT 0, Staffelnummer VARCHAR(64) NOT NULL DEFAULT '', aBezeichnung VARCHAR(255) NOT NULL DEFAULT '', bAktuell TINYINT(1) NOT NULL DEFAULT 0, BearbeiterID INT NULL, dateLetzteKalk DATETIME NULL, dateZuletztInWaWi DATETIME NULL, fpFremdFaktor DECIMAL(18,4) NOT NULL DEFAULT 0, fpMaschinenFaktor DECIMAL(18,4) NOT NULL DEFAULT 0, fpMaterialFaktor DECIMAL(18,4) NOT NULL DEFAULT 0, fpPersonalFaktor DECIMAL(18,4) NOT NULL DEFAULT 0, KostenOptionen INT NOT NULL DEFAULT 0, LangTextID INT NULL, losgroesse DECIMAL(18,4) NOT NULL DEFAULT 0, losgroesseWE INT NULL, xDruckoption INT NOT NULL DEFAULT 0, eEKPStrategie INT NOT NULL DEFAULT 0, bAusschussNachProduktionsmenge TINYINT(1) NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS kalkmengenstaffel (KalkMengenStaffelID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, KalkulationsID INT NULL, MengeAb DECIMAL(18,4) NOT NULL DEFAULT 0, MengeAbWE INT NULL, Staffelnummer VARCHAR(64) NOT NULL DEFAULT '', fpGesamtDurchlaufzeit DECIMAL(18,4) NOT NULL DEFAULT 0, DurchlaufzeitNetto DECIMAL(18,4) NOT NULL DEFAULT 0, DurchlaufzeitNurFL DECIMAL(18,4) NOT NULL DEFAULT 0, fpGesamtKostenFremdleistung DECIMAL(18,4) NOT NULL DEFAULT 0, fpGesamtKostenLohn DECIMAL(18,4) NOT NULL DEFAULT 0, fpGesamtKostenMaschine DECIMAL(18,4) NOT NULL DEFAULT 0, fpGesamtKostenMaterial DECIMAL(18,4) NOT NULL DEFAULT 0, fpKalkVKFaktor DECIMAL(18,4) NOT NULL DEFAULT 0, fpSelbstkosten DECIMAL(18,4) NOT NULL DEFAULT 0, fpVK DECIMAL(18,4) NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS kalkaggrundlagen (KalkAGGrundlagenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TechPosID INT NULL, aBezeichnung VARCHAR(255) NOT NULL DEFAULT '', aNummer VARCHAR(255) NOT NULL DEFAULT '', ta DECIMAL(18,4) NOT NULL DEFAULT 0, taWE INT NULL, tsLohn DECIMAL(18,4) NOT NULL DEFAULT 0, tsLohnWE INT NULL, tsMasch DECIMAL(18,4) NOT NULL DEFAULT 0, tsMaschWE INT NULL, wartezeit DECIMAL(18,4) NOT NULL DEFAULT 0, wartezeitWE INT NULL, transportzeit DECIMAL(18,4) NOT NULL DEFAULT 0, transportzeitWE INT NULL, mengeVar DECIMAL(18,4) NOT NULL DEFAULT 0, mengeFix DECIMAL(18,4) NOT NULL DEFAULT 0, ausschuss DECIMAL(18,4) NOT NULL DEFAULT 0, ausschussWE INT NULL, ausschussquote DECIMAL(18,4) NOT NULL DEFAULT 0, kalkulationID INT NULL, kalkBgGrundlagenID INT NULL, fpFixeKosten DECIMAL(18,4) NOT NULL DEFAULT 0, Kalkulationssperre TINYINT(1) NOT NULL DEFAULT 0, aPositionsnummer VARCHAR(32) NOT NULL DEFAULT '');
+CREATE TABLE IF NOT EXISTS kalkresgrundlagen (KalkResGrundlagenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, kalkAGGrundlagenID INT NULL, aBezeichnung VARCHAR(255) NOT NULL DEFAULT '', aNummer VARCHAR(255) NOT NULL DEFAULT '', eTyp INT NOT NULL DEFAULT 0, bRuesten TINYINT(1) NOT NULL DEFAULT 0, bBearbeitung TINYINT(1) NOT NULL DEFAULT 0, fpKostenTaMin DECIMAL(18,4) NOT NULL DEFAULT 0, fpKostenTsMin DECIMAL(18,4) NOT NULL DEFAULT 0, fpKostenFix DECIMAL(18,4) NOT NULL DEFAULT 0, AnzahlRessourcen INT NOT NULL DEFAULT 1);
+CREATE TABLE IF NOT EXISTS kalkbggrundlagen (KalkBGGrundlagenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, kalkAGGrundlagenID INT NULL, TechPosMatZuordnungID INT NULL, aBezeichnung VARCHAR(255) NOT NULL DEFAULT '', aNummer VARCHAR(255) NOT NULL DEFAULT '', aZeichnungsnummer VARCHAR(255) NOT NULL DEFAULT '', eBezug INT NOT NULL DEFAULT 0, eBezugsart INT NOT NULL DEFAULT 0, losgroesse DECIMAL(18,4) NOT NULL DEFAULT 0, losgroesseWE INT NULL, mengeFix DECIMAL(18,4) NOT NULL DEFAULT 0, mengeFixWE INT NULL, mengeVar DECIMAL(18,4) NOT NULL DEFAULT 0, mengeVarWE INT NULL, variantenID INT NULL, LieferantID INT NULL, KatalogartikelID INT NULL, RabattID INT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS kalkmatgrundlagen (KalkMatGrundlagenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, kalkAGGrundlagenID INT NULL, TechPosID INT NULL, aBezeichnung VARCHAR(255) NOT NULL DEFAULT '', aNummer VARCHAR(255) NOT NULL DEFAULT '', eBezug INT NOT NULL DEFAULT 0, fpEKP DECIMAL(18,4) NOT NULL DEFAULT 0, fpfaktorekzuvk DECIMAL(18,4) NOT NULL DEFAULT 1, fpMaterialFaktor DECIMAL(18,4) NOT NULL DEFAULT 0, mengeFix DECIMAL(18,4) NOT NULL DEFAULT 0, mengeFixWE INT NULL, mengeVar DECIMAL(18,4) NOT NULL DEFAULT 0, mengeVarWE INT NULL, variantenID INT NULL, LieferantID INT NULL, KatalogartikelID INT NULL, RabattID INT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS kalkflgrundlagen (KalkFLGrundlagenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, kalkAGGrundlagenID INT NULL, aArtikelnummer VARCHAR(255) NULL, aArtikelbezeichnung VARCHAR(255) NOT NULL DEFAULT '', variantenID INT NULL, lieferantenID INT NULL, RabattID INT NOT NULL DEFAULT 0, Beistellwert DECIMAL(18,4) NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS kalkekp (KalkEKPID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, KalkMengenStaffelID INT NULL, KalkBGGundlagenID INT NULL, KalkMatGrundlagenID INT NULL, KalkFLGrundlagenID INT NULL, KatalogartikelID INT NULL, fpEK DECIMAL(18,4) NOT NULL DEFAULT 0, aLieferant VARCHAR(255) NOT NULL DEFAULT '', Lieferzeit DECIMAL(18,4) NOT NULL DEFAULT 0, LieferzeitWE INT NULL);
+
+-- Responsibility areas of technologies: who (a user or a company area) does what on a technology.
+CREATE TABLE IF NOT EXISTS verantwortungsbereich (VerantwortBereichID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TechnologieID INT NULL, BereicheID INT NULL, BearbeiterID INT NULL, aTaetigkeit VARCHAR(255) NOT NULL DEFAULT '', eStatus INT NOT NULL DEFAULT 0, eArt INT NOT NULL DEFAULT 0);
+
+-- The units the operations' times and the technologies' quantities are kept in (minutes 12, pieces 32).
+INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2);
+UPDATE einheit SET eKategorie = 1 WHERE EinheitID = 32 AND eKategorie = 0;
+
+-- Outsourcing price requests read the purchase order line they point at: its order, purchase
+-- factor, prices, discount and delivery date, and the order's number and payment terms.
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS BestellungID INT NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS EKFaktorID INT NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpEinzelpreis DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpGesamtpreis DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpRabatt DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS dateLieferfrist DATETIME NULL;
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS ZahlungsbedID INT NULL;
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS BelegNummer BIGINT NOT NULL DEFAULT 0;

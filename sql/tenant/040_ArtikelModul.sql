@@ -212,3 +212,37 @@ CREATE TABLE IF NOT EXISTS reststuecke (
   fpMengePPS DECIMAL(18,4) NOT NULL DEFAULT 0
 );
 
+
+-- Production (022): the variant's technology and default storage place, the purchase prices a
+-- calculation can start from and the surcharge on them.
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS TechnologieID INT NULL;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS DefaultLagerplatzID INT NULL;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpEKPmanuell DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpDurchschnittEKP DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpDurchschnittAllerEKP DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpLetzterEKP DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpLetzterEKPHauptlief DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpEkZuschlag DECIMAL(18,4) NOT NULL DEFAULT 0;
+
+-- Production articles (022): kind, version of the technology, stock keeping, calculation settings,
+-- PPS unit; and the production costs a calculation hands over (per piece from a quantity on).
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eArtikelTyp INT NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aVersion VARCHAR(32) NOT NULL DEFAULT '';
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bBestandfuehrung TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bUpdateTechnologie TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bKalkulationssperre TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eEkpSchema INT NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eBruttoNetto INT NOT NULL DEFAULT 0;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS PPSEinheitID INT NULL;
+
+CREATE TABLE IF NOT EXISTS fertigungskosten (
+  FertigungskostenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  VariantenID INT NULL,
+  fpMengeAb DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpKostenHerstellungSt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpKostenMaterialSt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpKostenLohnSt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpKostenMaschineSt DECIMAL(18,4) NOT NULL DEFAULT 0,
+  fpKostenFLSt DECIMAL(18,4) NOT NULL DEFAULT 0
+);
+

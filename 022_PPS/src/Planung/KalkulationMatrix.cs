@@ -7,7 +7,7 @@ namespace PPS.Planung.Technologien
 	/// The quantity rules the calculation and the orders share: the PPS unit of an article, and
 	/// a material's quantity from its variable and fixed share.
 	/// </summary>
-	public class KalkulationMatrix
+	public partial class KalkulationMatrix
 	{
 		/// <summary>The ID of the article's PPS unit, or -1 when it has none.</summary>
 		public static int GetPPSEinheitID(int variantenID)

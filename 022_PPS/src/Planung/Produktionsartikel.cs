@@ -7,10 +7,8 @@ using Benutzerverwaltung;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Kalkulation;
-using PPS.Planung.Verfahren;
 
 using WindowsControlLibrary;
-using WindowsControlLibrary.Daten_Leser;
 using WindowsControlLibrary.Logging;
 using PPS.Planung.Technologien.Kalkulation2.Datenklassen;
 using PPS.Planung.Technologien.Kalkulation2;
@@ -135,7 +133,7 @@ namespace PPS.Planung
             // fails here, before the try block.
             WertEinheit kalkMenge = new WertEinheit(menge, tech.Losgröße.AktEinheit);
 
-            Kalkulation kalk = null;
+            Technologien.Kalkulation.Kalkulation kalk = null;
 
             StringBuilder log = new StringBuilder();
 

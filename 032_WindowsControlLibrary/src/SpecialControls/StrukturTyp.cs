@@ -39,6 +39,21 @@ namespace WindowsControlLibrary.SpecialControls
 		PlanungWerkbereich,
 		Bereich,
 		A_Plan,
-		A_Traeger
+		A_Traeger,
+		Maschinenpool = MaschinenPool,
+		/// <summary>The machine of a team and a machine/plant.</summary>
+		RessTeamMasch,
+		Masch_Anlage,
+		/// <summary>
+		/// The roles a resource of a calculated operation has, under the names the calculation uses:
+		/// the ones paid as labour (MaschinenBuchung, GruppenBuchung, Gruppenrüster) are the human
+		/// kinds, the others the machine kinds (RessourcenHilfsklasse.IsHumanRessource).
+		/// </summary>
+		MaschinenBuchung = Arbeitskraft,
+		GruppenBuchung = Mehrarbeiter,
+		Gruppenrüster = Team,
+		Maschinenrüster = Arbeitsplatz,
+		Terminalrüster = Material,
+		TerminalBuchung = Artikel
 	}
 }

@@ -88,24 +88,44 @@ namespace ArtikelModul.Rabatte
 		public FenvitoDate DateVon { get; set; }
 		public FenvitoDate DateBis { get; set; }
 
-		public WertEinheit Lieferzeit { get; set; }
+		/// <summary>The catalogue article's key (as the calculation names it; 0: none).</summary>
+		public int lieferantenartikelID { get { return katalogartikelID; } }
+		public int KatalogartikelID { get { return katalogartikelID; } }
 
-		/// <summary>The supplier's name (empty without a supplier).</summary>
-		public string Lieferantenbezeichnung
+		/// <summary>The variant's key (as ArtikelID).</summary>
+		public int ArtikelID { get { return VariantenID; } }
+
+		/// <summary>The catalogue article's price unit and purchase-to-sales factor (1 without catalogue article).</summary>
+		public decimal PreisPro
 		{
-			get
-			{
-				Geschäftspartner l = Lieferant;
-				return l == null ? "" : l.FirmBez1;
-			}
+			get { Lieferantenkatalog k = Katalogartikel; return k == null || k.PreisPro == 0 ? 1 : k.PreisPro; }
 		}
 
-		/// <summary>The break applies today: not before its from-date, not after its to-date (an unset date is open).</summary>
+		public decimal KatalogartikelFaktorEkZuVK
+		{
+			get { Lieferantenkatalog k = Katalogartikel; return k == null || k.FaktorEkZuVK == 0 ? 1 : k.FaktorEkZuVK; }
+		}
+
+		/// <summary>The supplier's name ("" without supplier).</summary>
+		public string Lieferantenbezeichnung
+		{
+			get { Geschäftspartner l = Lieferant; return l == null ? "" : l.FirmBez1; }
+		}
+
+		/// <summary>The break holds from its quantity on (else up to it).</summary>
+		public bool RabattTypMengeAb
+		{
+			get { return RabattTyp == RabattTyp.FestpreisAbMenge || RabattTyp == RabattTyp.RabattAbMenge || RabattTyp == RabattTyp.NachlassFestAbMenge; }
+		}
+
+		/// <summary>Valid today (no dates: always).</summary>
 		public bool IsGültig()
 		{
 			System.DateTime heute = System.DateTime.Today;
-			return (DateVon == null || DateVon.Date <= heute) && (DateBis == null || DateBis.Date >= heute);
+			return (DateVon == null || DateVon.Date.Date <= heute) && (DateBis == null || DateBis.Date.Date >= heute);
 		}
+
+		public WertEinheit Lieferzeit { get; set; }
 
 		/// <summary>A break's quantity as it is shown: "ab 10" for the from-quantity kinds, "bis 10" for the up-to kinds.</summary>
 		public static string MengeFormat(decimal menge, RabattTyp typ)

@@ -100,5 +100,83 @@ namespace ArtikelModul.Rabatte
 					new Rabatt(c, rd);
 			return c;
 		}
-	}
+	
+		/// <summary>The purchase breaks of the rows this condition selects, lowest quantity first.</summary>
+		private static RabattCollection EinkaufLaden(string bedingung, params Parameter[] param)
+		{
+			RabattCollection c = new RabattCollection();
+			c.WaWiBereich = WaWiBereich.Einkauf;
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM rabatte WHERE eWaWiBereich=" + WaWiBereich.Einkauf.ID + " AND " + bedingung + " ORDER BY fpAbMenge", param))
+				while (rd.Read())
+					new Rabatt(c, rd);
+			return c;
+		}
+
+		/// <summary>The purchase breaks of the variant (not those of a technology position).</summary>
+		public static RabattCollection EinkaufArtikelStaffelpreise(Artikel artikel)
+		{
+			return EinkaufLaden("variantenID=@v AND IFNULL(techPosID,0)=0", new Parameter("v", artikel == null ? 0 : artikel.VariantenID));
+		}
+
+		/// <summary>The outsourcing price breaks of a technology position whose from-quantity is reached by menge (0: all).</summary>
+		public static RabattCollection EinkaufArtikelStaffelpreise(int techPosID, decimal menge)
+		{
+			return EinkaufArtikelStaffelpreise(techPosID, menge, false, 0);
+		}
+
+		/// <summary>The same of one supplier (0: every supplier).</summary>
+		public static RabattCollection EinkaufArtikelStaffelpreise(int techPosID, decimal menge, bool nurHauptlieferant, int lieferantID)
+		{
+			return EinkaufLaden("techPosID=@t AND (@m=0 OR IFNULL(fpAbMenge,0)<=@m) AND (@l=0 OR LieferantID=@l)",
+				new Parameter("t", techPosID), new Parameter("m", menge), new Parameter("l", lieferantID));
+		}
+
+		/// <summary>The purchase breaks of the variant that name a supplier.</summary>
+		public static RabattCollection EinkaufArtikelMitLieferantenStaffelpreise(Artikel artikel)
+		{
+			return EinkaufLaden("variantenID=@v AND IFNULL(techPosID,0)=0 AND IFNULL(LieferantID,0)>0", new Parameter("v", artikel.VariantenID));
+		}
+
+		/// <summary>The purchase breaks of the variant that come from supplier catalogue articles.</summary>
+		public static RabattCollection EinkaufKatalogartikelStaffelpreise(Artikel artikel, bool nurGültige)
+		{
+			return EinkaufLaden("variantenID=@v AND IFNULL(LieferantenartikelID,0)>0", new Parameter("v", artikel.VariantenID));
+		}
+
+		/// <summary>The purchase breaks of the catalogue article.</summary>
+		public static RabattCollection EinkaufKatalogartikelStaffelpreise(LieferantenkatalogModul.Lieferantenkatalog katalogartikel, bool nurGültige)
+		{
+			return EinkaufKatalogartikelStaffelpreiseQuickLoad(katalogartikel);
+		}
+
+		/// <summary>The purchase breaks of one catalogue article of the variant whose from-quantity is reached by menge (0: all).</summary>
+		public static RabattCollection EinkaufArtikelStaffelpreiseByKatalogartikel(Artikel artikel, decimal menge, bool nurGültige, int katalogartikelID)
+		{
+			return EinkaufLaden("variantenID=@v AND LieferantenartikelID=@k AND (@m=0 OR IFNULL(fpAbMenge,0)<=@m)",
+				new Parameter("v", artikel.VariantenID), new Parameter("k", katalogartikelID), new Parameter("m", menge));
+		}
+
+		/// <summary>The break with this ID (of the article).</summary>
+		public static RabattCollection EinkaufArtikelAnhandVonRabattID(Artikel artikel, int rabattID)
+		{
+			return EinkaufLaden("RabatteID=@r", new Parameter("r", rabattID));
+		}
+
+		/// <summary>The break with this ID of the technology position.</summary>
+		public static RabattCollection EinkaufArtikelAnhandVonRabattID(int rabattID, int techPosID)
+		{
+			return EinkaufLaden("RabatteID=@r AND techPosID=@t", new Parameter("r", rabattID), new Parameter("t", techPosID));
+		}
+
+
+		/// <summary>Copies the breaks of one technology position to another.</summary>
+		public static void TechnologiePositionsRabatteKopieren(int alteTechPosID, int neueTechPosID)
+		{
+			User.Current.Datenbankverbindung.nonquery(
+				"INSERT INTO rabatte (VariantenID, techPosID, LieferantID, LieferantenartikelID, eRabattTyp, fpAbMenge, fpWert, lieferzeit, lieferzeitWE, dateVon, dateBis, eWaWiBereich, fpPL1, fpPL2, fpPL3, fpPL4, fpPL5, fpPL6) " +
+				"SELECT VariantenID, @neu, LieferantID, LieferantenartikelID, eRabattTyp, fpAbMenge, fpWert, lieferzeit, lieferzeitWE, dateVon, dateBis, eWaWiBereich, fpPL1, fpPL2, fpPL3, fpPL4, fpPL5, fpPL6 FROM rabatte WHERE techPosID = @alt",
+				new Parameter("neu", neueTechPosID), new Parameter("alt", alteTechPosID));
+		}
+}
 }

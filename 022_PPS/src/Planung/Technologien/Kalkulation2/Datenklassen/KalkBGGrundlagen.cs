@@ -3,11 +3,11 @@ using System.Text;
 using System.Collections;
 
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 using Fenvito.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Fenvito.Globalization;
-using Fenvito.Exceptions;
 using WindowsControlLibrary.SpecialControls;
 
 using PPS.Enumerations;

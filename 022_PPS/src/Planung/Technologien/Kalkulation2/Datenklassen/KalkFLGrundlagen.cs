@@ -3,12 +3,12 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 using Fenvito.Base;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Benutzerverwaltung;
-using Wawi.Artikelverwaltung;
 using ArtikelModul;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen

@@ -127,6 +127,13 @@ namespace ArtikelModul.Rabatte
 
 		public WertEinheit Lieferzeit { get; set; }
 
+		/// <summary>A break's quantity as it is shown: "ab 10" for the from-quantity kinds, "bis 10" for the up-to kinds.</summary>
+		public static string MengeFormat(decimal menge, RabattTyp typ)
+		{
+			bool bis = typ == RabattTyp.FestpreisBisMenge || typ == RabattTyp.AufschlagFestBisMenge || typ == RabattTyp.AufschlagProzentBisMenge;
+			return Fenvito.Globalization.Sprachtools.Translate(bis ? "bis" : "ab") + " " + menge.ToString("0.####");
+		}
+
 		/// <summary>An article not stored yet is stored first, so the discount can name it.</summary>
 		public void Save()
 		{

@@ -20,13 +20,12 @@ using PPS.Planung.Technologien;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
-using PPS.Lieferung;
-using PPS.Lager;
 using PPS.Ressourcen;
 using PPS.Ressourcen.Pool;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	public partial class LEFzuordnung : IFertigungsauftragGetter, IDatensatz, IDatabaseRow
 	{
 		/// <summary>
@@ -133,7 +132,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 								{
 									LEFzuordnung lef = new LEFzuordnung(faGetter, nutzerEinstellungen);
 									lef.agID = ag.ID;
-									lef.artikelNummer = variante.Nummer;
+									lef.artikelNummer = variante.Artikelnummer;
 									lef.artikelBezeichnung = variante.Bezeichnung;
 									lef.bearbTyp = Bearbeitungstyp.Rüst;
 									lef.belegPosID = 0;
@@ -192,7 +191,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 								{
 									LEFzuordnung lef = new LEFzuordnung(faGetter, nutzerEinstellungen);
 									lef.agID = ag.ID;
-									lef.artikelNummer = variante.Nummer;
+									lef.artikelNummer = variante.Artikelnummer;
 									lef.artikelBezeichnung = variante.Bezeichnung;
 									lef.bearbTyp = Bearbeitungstyp.Durchlauf;
 									lef.belegPosID = 0;
@@ -281,7 +280,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 								{
 									LEFzuordnung lef = new LEFzuordnung(faGetter, nutzerEinstellungen);
 									lef.agID = ag.ID;
-									lef.artikelNummer = variante.Nummer;
+									lef.artikelNummer = variante.Artikelnummer;
 									lef.artikelBezeichnung = variante.Bezeichnung;
 									lef.bearbTyp = k==0 ? Bearbeitungstyp.Rüst : Bearbeitungstyp.Durchlauf;
 									lef.belegPosID = 0;
@@ -498,7 +497,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 						LEFzuordnung lef = new LEFzuordnung(faGetter, nutzerEinstellungen);
 						lef.agID = ag.ID;
 						lef.anzahlMitarbeiter = 0;
-						lef.artikelNummer = variante.Nummer;
+						lef.artikelNummer = variante.Artikelnummer;
 						lef.artikelBezeichnung = variante.Bezeichnung;
 						lef.bearbTyp = Bearbeitungstyp.Durchlauf;
 						lef.belegPosID = 0;

@@ -11,6 +11,7 @@ using PPS.Fertigungsaufträge;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	#region class LEFzuordnung
 	/// <summary>
 	/// Bereitstellung einer Zuordnung Fertigungsauftrag-Maschine für die Leitstand-Datenhaltung
@@ -105,8 +106,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
             }
             else if(this.belegPosID!=0)
             {
-                sql+="BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.Data.DbTools.Escape(this.PositionAGinFA)+"'";
-                sql2+="BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.Data.DbTools.Escape(this.PositionAGinFA)+"' AND bBearbTyp="+(int)this.bearbTyp;
+                sql+="BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.DbTools.Escape(this.PositionAGinFA)+"'";
+                sql2+="BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.DbTools.Escape(this.PositionAGinFA)+"' AND bBearbTyp="+(int)this.bearbTyp;
             }
             else
             {
@@ -256,7 +257,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                 }
                 else if( this.belegPosID != 0)
                 {
-                    lefz = Load(null, "lefz.lefmaschineid="+this.lefMaschineID+" AND lefz.BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.Data.DbTools.Escape(this.PositionAGinFA)+"'", "", 0, this.faGetter, this.nutzerEinstellungen, null, LEFsuchtyp.ALLES);
+                    lefz = Load(null, "lefz.lefmaschineid="+this.lefMaschineID+" AND lefz.BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.DbTools.Escape(this.PositionAGinFA)+"'", "", 0, this.faGetter, this.nutzerEinstellungen, null, LEFsuchtyp.ALLES);
                 }
             }
             else if( this.LefAblageID != 0)
@@ -269,7 +270,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                     }
                     else if( this.belegPosID != 0)
                     {
-                        lefz = Load(null, "lefz.lefablageid="+this.lefAblageID+" AND lefz.BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.Data.DbTools.Escape(this.PositionAGinFA)+"'", "", 0, this.faGetter, this.nutzerEinstellungen, null, LEFsuchtyp.ALLES);
+                        lefz = Load(null, "lefz.lefablageid="+this.lefAblageID+" AND lefz.BestellungArtikelPositionID="+this.belegPosID+" AND apositionAGinFA='"+WindowsControlLibrary.DbTools.Escape(this.PositionAGinFA)+"'", "", 0, this.faGetter, this.nutzerEinstellungen, null, LEFsuchtyp.ALLES);
                     }
                 }
             }

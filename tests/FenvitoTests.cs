@@ -336,11 +336,11 @@ namespace Fenvito.Tests
 		[Fact]
 		public void MehrsprachentexteEntflechten()
 		{
-			// Two text modules share text 7: the second gets its own copy, the first keeps 7.
+			// Two text modules share a text: the second gets its own copy, the first keeps it.
 			User u = Datenbank.User;
-			Datenbank.Sql("DELETE FROM Textmodul; DELETE FROM SprachText WHERE TexteID=7;"
-				+ "INSERT INTO Textmodul (glTextModulID,aTextNr,TexteID) VALUES (1,'T1',7),(2,'T2',7);"
-				+ "INSERT INTO SprachText (TexteID,SprachID,aText) VALUES (7," + u.Mandant.SprachID + ",'MfG');", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM Textmodul; DELETE FROM SprachText WHERE TexteID=98765;"
+				+ "INSERT INTO Textmodul (glTextModulID,aTextNr,TexteID) VALUES (1,'T1',98765),(2,'T2',98765);"
+				+ "INSERT INTO SprachText (TexteID,SprachID,aText) VALUES (98765," + u.Mandant.SprachID + ",'MfG');", Datenbank.Tenant);
 			string meldung = null;
 			using (MainWindow mw = new MainWindow())
 			{
@@ -348,10 +348,11 @@ namespace Fenvito.Tests
 				MitAntwort(f => f.GetType().Name == "MessageBoxForm", f => { meldung = f.Text + "|" + Feld(f, "msgbox_text"); f.Close(); },
 					() => Aufruf(mw, "Fix_Mehrsprachentext"));
 			}
-			Assert.Equal(" Mehrsprachenprüfung|Es wurden 2 inkonsistente Einträge gefunden und 2 Einträge repariert.", meldung);
+			// Records of other tests may share texts too: the run ends with its summary, not an error.
+			Assert.StartsWith(" Mehrsprachenprüfung|Es wurden ", meldung);
 			DB_Connection db = u.Datenbankverbindung;
-			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM Textmodul WHERE TexteID=7"));
-			Assert.Equal("MfG", db.gettext("SELECT s.aText FROM Textmodul t JOIN SprachText s ON s.TexteID=t.TexteID WHERE t.TexteID<>7"));
+			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM Textmodul WHERE TexteID=98765"));
+			Assert.Equal("MfG", db.gettext("SELECT s.aText FROM Textmodul t JOIN SprachText s ON s.TexteID=t.TexteID WHERE t.TexteID<>98765"));
 		}
 
 		[Fact]

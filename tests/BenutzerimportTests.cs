@@ -389,5 +389,30 @@ namespace Fenvito.Tests
 			Assert.Equal("1|" + katalogID + "|Schraube|6.0000",
 				Wert("SELECT CONCAT_WS('|',COUNT(*),MAX(p.ArtikelID),MAX(p.aBezeichnung),MAX(p.fpMenge)) FROM Stklst_Positionen p JOIN stuecklisten s ON s.StuecklistenID=p.StuecklistenID WHERE s.aNummer='SL-2' AND p.ePositionsTyp=1"));
 		}
+
+		// J (stock): a stock line names article, new location, minimum, target and stock; the location
+		// is created with its standard area, the variant gets a stock entry on the area's default
+		// place with minimum and target, and the quantity is booked onto it; negative stock is only
+		// logged.
+		[Fact]
+		public void LagerbestandAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM varianten WHERE aArtikelNummer IN ('4720','4721'); DELETE FROM LagerOrt WHERE aBez='Halle Ost';"
+				+ "INSERT INTO basisartikel () VALUES (); INSERT INTO varianten (aArtikelNummer,aBez,BasisArtikelID) VALUES ('4720','Scheibe M6',LAST_INSERT_ID());"
+				+ "INSERT INTO basisartikel () VALUES (); INSERT INTO varianten (aArtikelNummer,aBez,BasisArtikelID) VALUES ('4721','Scheibe M8',LAST_INSERT_ID());", Datenbank.Tenant);
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Lager.log"));
+			Profil p = Profil(ImportTyp.LAGER, new WaWiDataSet().Lager, Datei("4720;Halle Ost;5;20;12,5", "4721;Halle Ost;1;2;-3"),
+				"Artikelnummer1", "Lager", "MinBestand", "NormBestand", "Bestand");
+
+			string log = new LagerImport(p).Importieren();
+
+			Assert.Equal("Lager.log", log);
+			string variantenID = Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer='4720'");
+			Assert.Equal("5.0000|20.0000|12.5000|Halle Ost|0",
+				Wert("SELECT CONCAT_WS('|',lv.fpMinbestand,lv.fpNormbestand,lv.fpBestand,o.aBez,o.bLagersperre) FROM lagervariante lv JOIN lagerplatz p ON p.LagerplatzID=lv.LagerplatzID JOIN lagerbereich b ON b.LagerbereichID=p.LagerbereichID JOIN LagerOrt o ON o.LagerOrtID=b.LagerOrtID WHERE lv.VariantenID=" + variantenID));
+			Assert.Equal("0.0000", Wert("SELECT lv.fpBestand FROM lagervariante lv JOIN varianten v ON v.VariantenID=lv.VariantenID WHERE v.aArtikelNummer='4721'"));
+			Assert.Contains("Negativbestand nicht eingefügt: Artikel 4721", Log(log));
+		}
 	}
 }

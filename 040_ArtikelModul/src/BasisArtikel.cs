@@ -221,6 +221,12 @@ namespace ArtikelModul
 		private int defaultLagerplatzID;
 
 		/// <summary>The storage place the article is kept on by default (null: none).</summary>
+		/// <summary>The ID of the purchase factor matching the article's purchase quantity, unit and factor (0 if none).</summary>
+		public int EKFaktorID
+		{
+			get { return EinkaufFaktor.GetEinkaufFaktorID(ekMenge, faktorEkZuVK, ekEinheit); }
+		}
+
 		public LagerModul.LagerPlatz DefaultLager
 		{
 			get { return defaultLagerplatzID == 0 ? null : LagerModul.LagerManager.GetLagerPlatz(user, defaultLagerplatzID); }

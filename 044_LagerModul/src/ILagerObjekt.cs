@@ -6,5 +6,11 @@ namespace LagerModul
     public interface ILagerObjekt
     {
         decimal Menge { get; set; }
+
+        string Serial { get; }
+
+        string Charge { get; }
+
+        decimal EKP { get; }
     }
 }

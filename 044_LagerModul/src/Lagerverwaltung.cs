@@ -28,6 +28,34 @@ namespace LagerModul
 		public static int LetzteWarnung;
 		public static string LetzterArtikel = "";
 
+		/// <summary>When false, bookings may also go into a locked location.</summary>
+		public static bool LagersperreAktiv = true;
+
+		/// <summary>
+		/// Books a quantity of the article into the place: the variant's stock entry on the place
+		/// (table lagervariante) grows by it, and the movement is written to lagerbewegung.
+		/// </summary>
+		public static void Einlagern(ArtikelModul.Artikel artikel, LagerPlatz lagerPlatz, decimal menge, decimal ekp, int ekFaktorID, Bewegungsobjekt bewegungsobjekt, object beleg)
+		{
+			DB_Connection db = User.Current.Datenbankverbindung;
+			if (LagersperreAktiv && lagerPlatz.LagerBereich != null && lagerPlatz.LagerBereich.Lager != null && lagerPlatz.LagerBereich.Lager.Lagersperre)
+				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Lager {0} ist gesperrt", lagerPlatz.LagerBereich.Lager.Bezeichnung));
+			string lv = db.gettext("SELECT LagervarianteID FROM lagervariante WHERE VariantenID=@v AND LagerplatzID=@p", new Parameter("v", artikel.VariantenID), new Parameter("p", lagerPlatz.ID));
+			if (lv == null)
+				db.InsertValues_ID("lagervariante", new Parameter("VariantenID", artikel.VariantenID), new Parameter("LagerplatzID", lagerPlatz.ID), new Parameter("fpBestand", menge));
+			else
+				db.nonquery("UPDATE lagervariante SET fpBestand=fpBestand+@m WHERE LagervarianteID=@id", new Parameter("m", menge), new Parameter("id", Convert.ToInt32(lv)));
+			db.InsertValues_ID("Lagerbewegung", new Parameter("VariantenID", artikel.VariantenID), new Parameter("LagerplatzID", lagerPlatz.ID), new Parameter("fpMenge", menge), new Parameter("fpEKP", ekp), new Parameter("EKFaktorID", DB_Connection.NullsafeInt(ekFaktorID)), new Parameter("aBewegung", bewegungsobjekt.Bezeichnung), new Parameter("eBereich", (int)bewegungsobjekt.Bereich), new Parameter("dateBuchung", DateTime.Now));
+		}
+
+		/// <summary>Books a serial- or batch-tracked stock object: the quantity as above, the object itself into lagereinzelobjekte.</summary>
+		public static void Einlagern(ArtikelObjekt artikelObjekt, Bewegungsobjekt bewegungsobjekt, object beleg)
+		{
+			Einlagern(artikelObjekt.Artikel, artikelObjekt.LagerPlatz, artikelObjekt.LagerObjekt.Menge, artikelObjekt.LagerObjekt.EKP, artikelObjekt.EKFaktorID, bewegungsobjekt, beleg);
+			User.Current.Datenbankverbindung.InsertValues_ID("lagereinzelobjekte", new Parameter("VariantenID", artikelObjekt.Artikel.VariantenID), new Parameter("LagerplatzID", artikelObjekt.LagerPlatz.ID),
+				new Parameter("aSerial", artikelObjekt.LagerObjekt.Serial), new Parameter("aCharge", artikelObjekt.LagerObjekt.Charge), new Parameter("fpMenge", artikelObjekt.LagerObjekt.Menge));
+		}
+
 		/// <summary>Stock of a variant (in one location, or all with null).</summary>
 		public static decimal Bestand(ArtikelModul.Artikel artikel, Lager lager)
 		{

@@ -5,8 +5,23 @@ namespace BankenModul
 	/// </summary>
 	public class Bank
 	{
-		public readonly string BLZ;
-		public readonly string Name;
+		public string BLZ;
+		public string Name;
+		public string Swift = "";
+		private int id;
+
+		/// <summary>The bank's row ID in table bank (0 until saved).</summary>
+		public int ID { get { return id; } }
+
+		public Bank()
+		{
+		}
+
+		/// <summary>Stores a new bank (table bank: code, name, swift).</summary>
+		public void Save()
+		{
+			id = Benutzerverwaltung.User.Current.Datenbankverbindung.InsertValues_ID("bank", new WindowsControlLibrary.Parameter("aBLZ", BLZ), new WindowsControlLibrary.Parameter("aName", Name), new WindowsControlLibrary.Parameter("aSwift", Swift));
+		}
 
 		/// <summary>The bank's address, or null when not known.</summary>
 		public WindowsControlLibrary.Anschrift Anschrift;

@@ -56,7 +56,7 @@ namespace Import.ImportFactorys.WaWi
                         {
                             // An unknown customer throws, so the catch logs the message and rolls
                             // back this row only.
-                            if (!((System.Data.IDataReader)dr).Read())
+                            if (!dr.Read())
                                 throw new ApplicationException(Sprachtools.Translate("Geschäftspartner {0} nicht gefunden", kundenNummer));
 
                             kundenId = ((WindowsControlLibrary.Data.IDataRecordEx)dr).GetInt32("kundenid");
@@ -75,7 +75,7 @@ namespace Import.ImportFactorys.WaWi
                             // only when none was found.
                             using (IDataReaderEx dr2 = User.Current.Datenbankverbindung.getResultReaderEx("SELECT bankverbindungid FROM bankverbindung WHERE bstandard=1 AND bankverbindungenid=" + bankverbindungenId, new Parameter[0]))
                             {
-                                if (((System.Data.IDataReader)dr2).Read())
+                                if (dr2.Read())
                                     standardBankverbindungId = ((WindowsControlLibrary.Data.IDataRecordEx)dr2).GetInt32("bankverbindungid");
                             }
                         }
@@ -124,7 +124,7 @@ namespace Import.ImportFactorys.WaWi
                             // is found is copied onto the new connection.
                             using (IDataReaderEx dr3 = User.Current.Datenbankverbindung.getResultReaderEx("SELECT bankid,aswift FROM bank WHERE ablz='" + DbTools.Escape(blz) + "'", new Parameter[0]))
                             {
-                                if (((System.Data.IDataReader)dr3).Read())
+                                if (dr3.Read())
                                 {
                                     bankId = ((WindowsControlLibrary.Data.IDataRecordEx)dr3).GetInt32("bankid");
                                     swift = ((WindowsControlLibrary.Data.IDataRecordEx)dr3).GetNullsafeString("aswift");
@@ -200,7 +200,7 @@ namespace Import.ImportFactorys.WaWi
                             // a duplicate, but the row still counts as processed and is committed.
                             using (IDataReaderEx dr4 = User.Current.Datenbankverbindung.getResultReaderEx("SELECT bankid FROM bankverbindung WHERE bankid=" + bankId + " AND bankverbindungenid=" + bankverbindungenId, new Parameter[0]))
                             {
-                                if (!((System.Data.IDataReader)dr4).Read())
+                                if (!dr4.Read())
                                     User.Current.Datenbankverbindung.nonquery("INSERT INTO bankverbindung (bankid,bankverbindungenid,akontonummer,bstandard,aswift,aiban) VALUES (" + bankId + "," + bankverbindungenId + ",'" + kontonummerZiffern + ((standardBankverbindungId == 0) ? "',1,'" : "',0,'") + DbTools.Escape(swift) + (bankverbindungenGPRow.IsIBANNull() ? "','')" : ("','" + DbTools.Escape(bankverbindungenGPRow.IBAN) + "')")), new Parameter[0]);
                             }
 
@@ -281,7 +281,7 @@ namespace Import.ImportFactorys.WaWi
                         {
                             // An unknown article number skips the row without logging anything.
                             // Because this happens before the try, the row is not removed.
-                            if (!((System.Data.IDataReader)dr).Read())
+                            if (!dr.Read())
                                 continue;
 
                             kurzBeschrId = ((WindowsControlLibrary.Data.IDataRecordEx)dr).GetNullsafeInt("kurzBeschrID");
@@ -353,7 +353,7 @@ namespace Import.ImportFactorys.WaWi
                     using (IDataReaderEx lagerReader = User.Current.Datenbankverbindung.getResultReaderEx("SELECT lagerortid FROM lagerort where abez='" + DbTools.Escape(lagerRow.Lager) + "'", new Parameter[0]))
                     {
                         LagerModul.Lager lager;
-                        if (((System.Data.IDataReader)lagerReader).Read())
+                        if (lagerReader.Read())
                         {
                             lager = new LagerModul.Lager(User.Current, ((WindowsControlLibrary.Data.IDataRecordEx)lagerReader).GetInt32("lagerortid"));
                         }
@@ -388,7 +388,7 @@ namespace Import.ImportFactorys.WaWi
                             // be created.
                             using (variantenReader = datenbankverbindung.getResultReaderEx("SELECT v.variantenid, l.lagervarianteid FROM varianten v LEFT JOIN lagervariante l ON l.variantenid=v.variantenid AND lagerplatzid=" + plid + " WHERE aartikelnummer='" + DbTools.Escape(lagerRow.Artikelnummer1) + "'", new Parameter[0]))
                             {
-                                if (((System.Data.IDataReader)variantenReader).Read())
+                                if (variantenReader.Read())
                                 {
                                     int variantenId = ((WindowsControlLibrary.Data.IDataRecordEx)variantenReader).GetInt32("variantenid");
                                     if (((WindowsControlLibrary.Data.IDataRecordEx)variantenReader).IsDBNull("lagervarianteid"))

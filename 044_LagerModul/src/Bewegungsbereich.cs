@@ -1,0 +1,8 @@
+namespace LagerModul
+{
+	/// <summary>Where a stock movement comes from.</summary>
+	public enum Bewegungsbereich
+	{
+		Import = 0
+	}
+}

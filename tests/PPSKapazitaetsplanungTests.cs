@@ -168,6 +168,53 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J23 with the control centre's assignments: a machine's month March 2027 (target 8000)
+		/// holds one in-house run of an order with 7680 net minutes (128 h) → plan 128 h net at
+		/// 62.50 an hour; 120 minutes recorded on the machine for that operation are its actual
+		/// time (net = gross, as planned) → 4000 an hour.
+		/// </summary>
+		[Fact]
+		public void MaschinenMonatPlanUndIstAusZuordnungen()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			// The control centre counts in unit 12, minutes (seeded; another test may have dropped it).
+			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2)");
+			{
+				Maschine m = new Maschine();
+				int lefMaschine = Db.InsertValues_ID("lefmaschine", new Parameter("MaschineID", m.ID));
+				int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"));
+				int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "W-23"), new Parameter("aBez", "Welle"));
+				int auftrag = Db.InsertValues_ID("fertigungsauftrag", new Parameter("bFertigungsauftragTyp", (int)FertigungsauftragTyp.Auftrag), new Parameter("eStatus", 1));
+				int fap = Db.InsertValues_ID("Fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("aPositionsNummer", "1.1"));
+				DateTime start = new DateTime(2027, 3, 8, 0, 0, 0, DateTimeKind.Local).ToUniversalTime();
+				Db.InsertValues("lefzuordnung", new Parameter("VariantenID", variante), new Parameter("FAID", auftrag), new Parameter("FAPagID", fap),
+					new Parameter("LEFmaschineID", lefMaschine), new Parameter("bEigenleistung", 1), new Parameter("bBearbTyp", (int)Bearbeitungstyp.Durchlauf),
+					new Parameter("dateStartUTC", start), new Parameter("dateEndeUTC", start.AddMinutes(7680)), new Parameter("dauerNettoVorab", 7680));
+				Db.InsertValues("LEFmaschZeiterfassung", new Parameter("FAPagID", fap), new Parameter("MaschineID", m.ID), new Parameter("bBearbTyp", (int)Bearbeitungstyp.Durchlauf),
+					new Parameter("dateStartUTC", start.AddHours(8)), new Parameter("dateEndeUTC", start.AddHours(10)));
+
+				LEFmaschinenMonat monat = MonatBerechnet(lefMaschine, 8000);
+				Assert.Equal(7680m, monat.PlanZeitNetto.Wert);
+				Assert.Equal(62.5m, monat.PlanKostenNettoProStunde);
+				Assert.Equal(120m, monat.IstZeitNetto.Wert);
+				Assert.Equal(4000m, monat.IstKostenNettoProStunde);
+			}
+		}
+
+		/// <summary>
+		/// March 2027 of this machine with this target cost, computed. (Apart from the test method,
+		/// so the month class takes its minute unit only once the test has stored it.)
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static LEFmaschinenMonat MonatBerechnet(int lefMaschine, decimal sollKosten)
+		{
+			LEFmaschinenMonat monat = LEFmaschinenMonat.NeuerMaschinenMonat(new DateTime(2027, 3, 1), lefMaschine, false);
+			monat.SollKostenGesamt = sollKosten;
+			monat.BerechneFallsNotwendig();
+			return monat;
+		}
+
+		/// <summary>
 		/// J17 (what rough-cut planning stores): a backward plan of order 5 from Monday 07:00 to
 		/// 15:30 is read back with its times and direction; deleting it removes its row.
 		/// </summary>

@@ -507,3 +507,18 @@ ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpRabatt DECIMA
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS dateLieferfrist DATETIME NULL;
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS ZahlungsbedID INT NULL;
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS BelegNummer BIGINT NOT NULL DEFAULT 0;
+
+-- The manual control centre's assignments (an operation of an order or offer placed on a machine
+-- or in an area) and their per-day net minutes (issue 17).
+CREATE TABLE IF NOT EXISTS lefzuordnung (LEFzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, VariantenID INT NULL, FAPagID INT NULL, FAID INT NULL, BestellungArtikelPositionID INT NULL, LEFmaschineID INT NULL, LEFablageID INT NULL, ArbeitsgangID INT NULL, aBezeichnung VARCHAR(255) NOT NULL DEFAULT '', akommentar TEXT NULL, bBearbTyp TINYINT(1) NOT NULL DEFAULT 0, bEigenleistung TINYINT(1) NOT NULL DEFAULT 0, eTyp INT NOT NULL DEFAULT 0, anzahlMitarbeiter INT NOT NULL DEFAULT 0, apositionAGinFA VARCHAR(64) NOT NULL DEFAULT '', dateStartUTC DATETIME NULL, dateEndeUTC DATETIME NULL, dauerNettoVorab INT NOT NULL DEFAULT 0, dauerNettoAGorig INT NOT NULL DEFAULT 0, tsMaschNettoRatioWerktag INT NOT NULL DEFAULT 1000000, tsMaschNettoRatioSamstag INT NOT NULL DEFAULT 1000000, tsMaschNettoRatioSonntag INT NOT NULL DEFAULT 1000000, tsMaschNettoRatioFeiertag INT NOT NULL DEFAULT 1000000, eZeiterfassungAbgesschossen INT NOT NULL DEFAULT 0, fpPreis DECIMAL(18,4) NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS lefzuordnungtag (LEFzuordnungTagID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LEFzuordnungID INT NULL, nettoMinutenProTag INT NOT NULL DEFAULT 0, dateDatum DATETIME NULL, bWarnungAnzeigen TINYINT(1) NOT NULL DEFAULT 0);
+-- What the assignments' loader reads of the document tables.
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS kundennummer VARCHAR(64) NOT NULL DEFAULT '';
+ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS aBelegPositionsnummer VARCHAR(64) NOT NULL DEFAULT '';
+ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS SteuerschluesselID INT NULL;
+-- The control centre names an order's document link by zuordnungid.
+ALTER TABLE feauftragbelegzuordnung ADD COLUMN IF NOT EXISTS zuordnungid INT AS (FeAuftragBelegzuordnungID) VIRTUAL;
+-- Actual net times of an operation on a machine per month (the control centre's evaluation).
+CREATE TABLE IF NOT EXISTS lefistnettozeiten (lefistnettozeitenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FAPagID INT NULL, MaschineID INT NULL, bBearbTyp TINYINT(1) NOT NULL DEFAULT 0, dateMonat DATETIME NULL, istzeitSekunden INT NOT NULL DEFAULT 0);
+-- The control centre's colours of orders and master operations.
+CREATE TABLE IF NOT EXISTS leffarbtabelle (farbwert INT NOT NULL DEFAULT 0, fertigungsauftragid INT NULL, arbeitsgangid INT NULL);

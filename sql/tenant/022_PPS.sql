@@ -522,3 +522,8 @@ ALTER TABLE feauftragbelegzuordnung ADD COLUMN IF NOT EXISTS zuordnungid INT AS 
 CREATE TABLE IF NOT EXISTS lefistnettozeiten (lefistnettozeitenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FAPagID INT NULL, MaschineID INT NULL, bBearbTyp TINYINT(1) NOT NULL DEFAULT 0, dateMonat DATETIME NULL, istzeitSekunden INT NOT NULL DEFAULT 0);
 -- The control centre's colours of orders and master operations.
 CREATE TABLE IF NOT EXISTS leffarbtabelle (farbwert INT NOT NULL DEFAULT 0, fertigungsauftragid INT NULL, arbeitsgangid INT NULL);
+-- the scheduled operations of the orders (capacity planning's TerminierterArbeitsgang; an order's delete clears them)
+CREATE TABLE IF NOT EXISTS terminierterag (
+  terminierteragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  auftragID INT NULL, fapID INT NULL, dateStart DATETIME NULL, dateEnde DATETIME NULL
+);

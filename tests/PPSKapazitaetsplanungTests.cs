@@ -140,8 +140,7 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// J23: machine 3's month March 2027 with a target of 9600 minutes (160 h) and a target
-		/// cost of 8000 costs 50 an hour; stored, it is read back with the same rate. (The plan
-		/// and actual rates come from the control centre's assignments, which join later.)
+		/// cost of 8000 costs 50 an hour; stored, it is read back with the same rate.
 		/// </summary>
 		[Fact]
 		public void MaschinenMonatSollkosten()
@@ -179,26 +178,79 @@ namespace Fenvito.Tests
 			Benutzerverwaltung.User u = Datenbank.User;
 			// The control centre counts in unit 12, minutes (seeded; another test may have dropped it).
 			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2)");
-			{
-				Maschine m = new Maschine();
-				int lefMaschine = Db.InsertValues_ID("lefmaschine", new Parameter("MaschineID", m.ID));
-				int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"));
-				int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "W-23"), new Parameter("aBez", "Welle"));
-				int auftrag = Db.InsertValues_ID("fertigungsauftrag", new Parameter("bFertigungsauftragTyp", (int)FertigungsauftragTyp.Auftrag), new Parameter("eStatus", 1));
-				int fap = Db.InsertValues_ID("Fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("aPositionsNummer", "1.1"));
-				DateTime start = new DateTime(2027, 3, 8, 0, 0, 0, DateTimeKind.Local).ToUniversalTime();
-				Db.InsertValues("lefzuordnung", new Parameter("VariantenID", variante), new Parameter("FAID", auftrag), new Parameter("FAPagID", fap),
-					new Parameter("LEFmaschineID", lefMaschine), new Parameter("bEigenleistung", 1), new Parameter("bBearbTyp", (int)Bearbeitungstyp.Durchlauf),
-					new Parameter("dateStartUTC", start), new Parameter("dateEndeUTC", start.AddMinutes(7680)), new Parameter("dauerNettoVorab", 7680));
-				Db.InsertValues("LEFmaschZeiterfassung", new Parameter("FAPagID", fap), new Parameter("MaschineID", m.ID), new Parameter("bBearbTyp", (int)Bearbeitungstyp.Durchlauf),
-					new Parameter("dateStartUTC", start.AddHours(8)), new Parameter("dateEndeUTC", start.AddHours(10)));
+			Maschine m = new Maschine();
+			int lefMaschine = Db.InsertValues_ID("lefmaschine", new Parameter("MaschineID", m.ID));
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "W-23"), new Parameter("aBez", "Welle"));
+			int auftrag = Db.InsertValues_ID("fertigungsauftrag", new Parameter("bFertigungsauftragTyp", (int)FertigungsauftragTyp.Auftrag), new Parameter("eStatus", 1));
+			int fap = Db.InsertValues_ID("Fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("aPositionsNummer", "1.1"));
+			DateTime start = new DateTime(2027, 3, 8, 0, 0, 0, DateTimeKind.Local).ToUniversalTime();
+			Db.InsertValues("lefzuordnung", new Parameter("VariantenID", variante), new Parameter("FAID", auftrag), new Parameter("FAPagID", fap),
+				new Parameter("LEFmaschineID", lefMaschine), new Parameter("bEigenleistung", 1), new Parameter("bBearbTyp", (int)Bearbeitungstyp.Durchlauf),
+				new Parameter("dateStartUTC", start), new Parameter("dateEndeUTC", start.AddMinutes(7680)), new Parameter("dauerNettoVorab", 7680));
+			Db.InsertValues("LEFmaschZeiterfassung", new Parameter("FAPagID", fap), new Parameter("MaschineID", m.ID), new Parameter("bBearbTyp", (int)Bearbeitungstyp.Durchlauf),
+				new Parameter("dateStartUTC", start.AddHours(8)), new Parameter("dateEndeUTC", start.AddHours(10)));
 
-				LEFmaschinenMonat monat = MonatBerechnet(lefMaschine, 8000);
-				Assert.Equal(7680m, monat.PlanZeitNetto.Wert);
-				Assert.Equal(62.5m, monat.PlanKostenNettoProStunde);
-				Assert.Equal(120m, monat.IstZeitNetto.Wert);
-				Assert.Equal(4000m, monat.IstKostenNettoProStunde);
-			}
+			LEFmaschinenMonat monat = MonatBerechnet(lefMaschine, 8000);
+			Assert.Equal(7680m, monat.PlanZeitNetto.Wert);
+			Assert.Equal(62.5m, monat.PlanKostenNettoProStunde);
+			Assert.Equal(120m, monat.IstZeitNetto.Wert);
+			Assert.Equal(4000m, monat.IstKostenNettoProStunde);
+		}
+
+		/// <summary>
+		/// J20 (placing an order): an order of 5 pieces whose one operation (setup 10 min, 3 min a
+		/// piece of labour, no machine) is planned gives a setup assignment of 10 minutes and a run
+		/// of 15 minutes, without a message; stored, the order's assignments load back.
+		/// </summary>
+		[Fact]
+		public void ZuordnungenAusFertigungsauftrag()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2)");
+			PPS.Planung.Technologien.Technologie t = new PPS.Planung.Technologien.Technologie(false);
+			t.TechnologieNummer = "LEF-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			t.Bezeichnung = "Welle";
+			t.Bearbeiter = u;
+			t.Losgröße = new WertEinheit(1, Einheiten.GetEinheitByID(32));
+			PPS.Planung.Arbeitsgänge.Arbeitsgang ag = new PPS.Planung.Arbeitsgänge.Arbeitsgang();
+			ag.Nummer = t.TechnologieNummer + "/10";
+			ag.Bezeichnung = "Drehen";
+			ag.CanEigen = true;
+			ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, Einheiten.GetEinheitByID(12));
+			ag.Eigenleistung.Zeitobjekt.TSLohn = new WertEinheit(3, Einheiten.GetEinheitByID(12));
+			ag.Eigenleistung.Modified = true;
+			ag.Save(true);
+			PPS.Planung.Technologien.TechnologiePosition pos = new PPS.Planung.Technologien.TechnologiePosition(t.Positioncollection, t);
+			pos.PositionsNummer = 10;
+			pos.Arbeitsgang = ag.CopyForAuftrag();
+			pos.KomponentID = pos.Arbeitsgang.ID;
+			pos.CanEigenleistung = true;
+			t.Positioncollection.Update();
+			t.Save();
+			t.BasisArtikel.Save();
+
+			int auftrag = Db.InsertValues_ID("fertigungsauftrag", new Parameter("bFertigungsauftragTyp", (int)FertigungsauftragTyp.Auftrag), new Parameter("eStatus", FertigungsauftragStatus.Erstellt.ID),
+				new Parameter("TechnologieID", t.ID), new Parameter("fpSollmenge", 5m), new Parameter("fpSollmengeWE", 32), new Parameter("fpZusatzmenge", 0m), new Parameter("fpZusatzmengeWE", 32));
+			int haupt = Db.InsertValues_ID("Fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("eTyp", PPS.Planung.Technologien.PositionsTyp.Technologie.ID), new Parameter("aPositionsNummer", "1"));
+			Db.InsertValues("Fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("OberPositionID", haupt), new Parameter("eTyp", PPS.Planung.Technologien.PositionsTyp.Arbeitsgang.ID),
+				new Parameter("aPositionsNummer", "1.10"), new Parameter("TechPosID", pos.PosID), new Parameter("KomponentenID", pos.Arbeitsgang.ID), new Parameter("fpMengeAGSoll", 5m),
+				new Parameter("fpSollMenge", 5m), new Parameter("fpSollMengeWE", 32));
+
+			string meldungen;
+			System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> neu =
+				PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung.ErzeugeAusFA(new PPS.Fertigungsaufträge.Fertigungsauftrag(auftrag), out meldungen, null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID));
+
+			Assert.Equal("", meldungen);
+			Assert.Equal(2, neu.Count);
+			Assert.Equal(Bearbeitungstyp.Rüst, neu[0].BearbTyp);
+			Assert.Equal(10, neu[0].NettoMinuten);
+			Assert.Equal(Bearbeitungstyp.Durchlauf, neu[1].BearbTyp);
+			Assert.Equal(15, neu[1].NettoMinuten);
+
+			foreach (var z in neu)
+				z.Save();
+			Assert.Equal(2, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung.LadeEinträgeFA(auftrag, null, null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID), false).Count);
 		}
 
 		/// <summary>

@@ -321,18 +321,6 @@ namespace PPS.Fertigungsaufträge.BDE
 	}
 }
 
-namespace PPS.Ressourcen.Kapazitätsübersicht
-{
-	public class Kapazitätressourcenauslastung
-	{
-		public Kapazitätressourcenauslastung() { throw new NotImplementedException(); }
-		public ArrayList InitKapazitätressourcenauslastung(IRessourcenInterface ressourcenInterface, FenvitoDatePicker tmpDatePicker) { throw new NotImplementedException(); }
-		public int HöchstWochenKapa(ArrayList aktarray) { throw new NotImplementedException(); }
-		public void InitKapazitätMonatauslastung(IRessourcenInterface ressourcenInterface, FenvitoDate tmpDate) { throw new NotImplementedException(); }
-		public DateTime Wochenbeginn(FenvitoDatePicker tmpDatepicker) { throw new NotImplementedException(); }
-	}
-}
-
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 {
 	using PPS.Planung.Technologien;

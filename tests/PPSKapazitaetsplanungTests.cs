@@ -23,7 +23,7 @@ namespace Fenvito.Tests
 		/// A machine working shift 1 (Mon–Fri 07:00–15:30, time off 12:00–12:30 as a deviation of the
 		/// shift) in a one-week model from Monday 2026-01-05 on.
 		/// </summary>
-		private static Maschine MaschineMitSchicht()
+		internal static Maschine MaschineMitSchicht()
 		{
 			Maschine m = new Maschine();
 			Db.nonquery("DELETE FROM Betriebskalender WHERE BetriebskalendarID=1");

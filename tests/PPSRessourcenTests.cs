@@ -50,6 +50,38 @@ namespace Fenvito.Tests
 			Assert.Throws<ArgumentException>(() => MaschinenstundensatzrechnungFormeln.GetNutzungszeit(0, 0));
 		}
 
+		/// <summary>
+		/// Capacity load (Kapazitätressourcenauslastung): the machine with shift 1 (Mon–Fri
+		/// 07:00–15:30, 30 minutes off as a deviation) booked Monday 2027-01-04 06:00–18:00 for
+		/// position 10 of order 4711: its week (picker on Wednesday) has seven rows; Monday's gives
+		/// the order, 510 shift minutes booked of a day capacity of 510 (100 %), total 480.
+		/// </summary>
+		[Fact]
+		public void KapazitätsauslastungDerWoche()
+		{
+			User u = Datenbank.User;
+			Maschine m = PPSKapazitaetsplanungTests.MaschineMitSchicht();
+			int ag = Db.InsertValues_ID("Arbeitsgang", new Parameter("aBezeichnung", "Drehen"));
+			int pos = Db.InsertValues_ID("techPosition", new Parameter("KomponentID", ag));
+			int auftrag = Db.InsertValues_ID("fertigungsauftrag", new Parameter("aAuftragNummer", 4711));
+			int rb = Db.InsertValues_ID("ressourcenbelegung", new Parameter("FeAuID", auftrag), new Parameter("PosID", pos),
+				new Parameter("datevon", new DateTime(2027, 1, 4, 6, 0, 0)), new Parameter("datebis", new DateTime(2027, 1, 4, 18, 0, 0)));
+			Db.InsertValues_ID("ressourcenzuordnung", new Parameter("ressourcenBelegungsID", rb), new Parameter("ressourcenHeaderID", m.RessourcenHeaderID));
+			FenvitoDatePicker picker = new FenvitoDatePicker();
+			picker.Value = new DateTime(2027, 1, 6);
+
+			System.Collections.ArrayList woche = new PPS.Ressourcen.Kapazitätsübersicht.Kapazitätressourcenauslastung().InitKapazitätressourcenauslastung(m, picker);
+
+			Assert.Equal(7, woche.Count);
+			PPS.Ressourcen.Kapazitätsübersicht.Kapazitätswerte montag = (PPS.Ressourcen.Kapazitätsübersicht.Kapazitätswerte)woche[0];
+			Assert.Equal(4711, montag.FertigungsauftragsNr);
+			Assert.Equal("Drehen", montag.Arbeitsgangbezeichnung);
+			Assert.Equal(new DateTime(2027, 1, 4, 7, 0, 0), montag.Schichtbeginn);
+			Assert.Equal(510, montag.TeilTagesAuslastungsMinuten);
+			Assert.Equal(100, montag.Prozentanteil);
+			Assert.Equal(480, montag.GesamtKapa);
+		}
+
 		private static DB_Connection Db
 		{
 			get { return Datenbank.User.Datenbankverbindung; }

@@ -81,6 +81,49 @@ namespace Betriebskalender.Betriebskalender
 			get { return Tageszeiten(bis); }
 		}
 
+		/// <summary>Start and end of the shift's break on each weekday as "HH:mm"; the shift has one break, the second is empty (00:00–00:00).</summary>
+		public string[] P_von1 { get { return Tageszeiten(pauseVon); } }
+		public string[] P_bis1 { get { return Tageszeiten(pauseBis); } }
+		public string[] P_von2 { get { return Tageszeiten(DateTime.MinValue); } }
+		public string[] P_bis2 { get { return Tageszeiten(DateTime.MinValue); } }
+
+		/// <summary>The structure node the shift's deviations are shown for.</summary>
+		public int KnotenID;
+
+		/// <summary>Minutes of the two breaks (times "HH:mm") that lie between von and bis.</summary>
+		public int PausenzeitBerechnung(string pVon1, string pBis1, string pVon2, string pBis2, string von, string bis, bool alles)
+		{
+			return Überschneidung(pVon1, pBis1, von, bis) + Überschneidung(pVon2, pBis2, von, bis);
+		}
+
+		private static int Überschneidung(string aVon, string aBis, string bVon, string bBis)
+		{
+			double anfang = Math.Max(TimeSpan.Parse(aVon).TotalMinutes, TimeSpan.Parse(bVon).TotalMinutes);
+			double ende = Math.Min(TimeSpan.Parse(aBis).TotalMinutes, TimeSpan.Parse(bBis).TotalMinutes);
+			return ende > anfang ? (int)(ende - anfang) : 0;
+		}
+
+		/// <summary>Minutes the shift's time-off deviations take from the date (negative).</summary>
+		public int TagSchichtenAbweichung(DateTime datum)
+		{
+			return -AbweichungMinuten(datum, AbweichungStatus.Frei);
+		}
+
+		/// <summary>Minutes the shift's extra-work deviations add to the date.</summary>
+		public int Extra_TagSchichtenAbweichung(DateTime datum)
+		{
+			return AbweichungMinuten(datum, AbweichungStatus.MehrArbeit);
+		}
+
+		private int AbweichungMinuten(DateTime datum, AbweichungStatus status)
+		{
+			int minuten = 0;
+			foreach (global::Betriebskalender.Betriebskalender.Abweichung ab in global::Betriebskalender.Betriebskalender.Abweichung.GetAbweichungenSortiert(betriebskalenderID))
+				if (ab.AbweichungStatus == status && ab.BetrifftTag(datum))
+					minuten += ab.BisInMinuten - ab.VonInMinuten;
+			return minuten;
+		}
+
 		private static string[] Tageszeiten(DateTime zeit)
 		{
 			string[] ret = new string[7];

@@ -6,6 +6,7 @@ using System.Threading;
 using Benutzerverwaltung;
 using PersonalModul;
 using PersonalModul.Arbeitszeiterfassung;
+using AusstattungsModul;
 using Unternehmensstruktur;
 using System.Windows.Forms;
 using WindowsControlLibrary;
@@ -453,13 +454,19 @@ namespace Fenvito.Tests
 			Assert.True(gefunden);
 		}
 
-		/// <summary>J15: an open loan counts for the employee.</summary>
+		/// <summary>J15: an open loan counts for the employee; its loan slip is built and ends at the report kernel's host check.</summary>
 		[Fact]
 		public void AusleiheZaehlt()
 		{
 			Personal p = Mitarbeiter(715, "Leiher");
-			Db.InsertValues("Ausleihe", new Parameter("AusleiheID", 715), new Parameter("PersID", 715), new Parameter("fpRestmenge", 1));
+			Db.nonquery("DELETE FROM Ausstattung WHERE AusstattungID=715; INSERT INTO Ausstattung (AusstattungID, aBezeichnung, aBeschreibung, aInventarnummer, aSeriennummer, dateKauf, fpGesamtmenge) VALUES (715, 'Bohrmaschine', '', 'INV-715', '', '2026-01-02', 1)");
+			Db.InsertValues("Ausleihe", new Parameter("AusleiheID", 715), new Parameter("PersID", 715), new Parameter("AusstattungsID", 715), new Parameter("fpRestmenge", 1),
+				new Parameter("aNachname", "Leiher"), new Parameter("aVorname", "Max"), new Parameter("aBemerkungen", ""),
+				new Parameter("dateAusleihe", new DateTime(2027, 1, 4)), new Parameter("dateRueckgabefrist", new DateTime(2027, 2, 4)));
 			Assert.Equal(1, p.GetAnzahlAusleihen());
+			Ausleihe a = new Ausleihe(Datenbank.User, 715);
+			Assert.Equal("Bohrmaschine", a.Ausstattung.Bezeichnung);
+			Assert.IsType<TypeInitializationException>(Record.Exception(() => new AusleiheDruck().Drucken(a)));
 		}
 			/// <summary>J9: purging old time data keeps the given number of closed years (here 1) before the last one.</summary>
 		[Fact]

@@ -40,6 +40,51 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J2: the master operation of T-150's position 10 is used in T-150 at position 10 only; the technology's copy for
+		/// a production order is filtered out.
+		/// </summary>
+		[Fact]
+		public void ArbeitsgangVerwendung()
+		{
+			User user = Datenbank.User;
+			Technologie kopie = NeueTechnologie("T-150", 10, 10).CopyForAuftrag();
+			user.Datenbankverbindung.InsertValues_ID("fertigungsauftrag", new Parameter("TechnologieID", kopie.ID));
+			Arbeitsgang stamm = new Arbeitsgang("T-150/10");
+
+			System.Collections.ArrayList einträge = (System.Collections.ArrayList)typeof(Arbeitsgang).GetMethod("VerwendetInTechnologieEntries",
+				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(stamm, null);
+
+			object eintrag = Assert.Single(einträge);
+			string[] zeile = (string[])eintrag.GetType().GetMethod("ToStringArray", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(eintrag, null);
+			Assert.Equal("T-150", zeile[0]);
+			Assert.Equal("10", zeile[2]);
+		}
+
+		/// <summary>
+		/// J6: the master operation of T-160's position 10 gets 15 min setup instead of 10 (and a new name); synchronising the position
+		/// gives it a fresh copy with 15 min and deletes the old copy.
+		/// </summary>
+		[Fact]
+		public void TechnologieSynchronisieren()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-160", 10, 10);
+			TechnologiePosition pos = t.Positioncollection[0];
+			int alteKopie = pos.KomponentID;
+			Arbeitsgang stamm = new Arbeitsgang("T-160/10");
+			stamm.Eigenleistung.Zeitobjekt.TA = new WertEinheit(15, Minute());
+			stamm.Eigenleistung.Modified = true;
+			stamm.Bezeichnung = "Drehen lang";
+			stamm.AGHash = Arbeitsgang.GetHashCodeAG(stamm);
+			stamm.Save(true);
+
+			t.KomplettSynchronisation(new[] { pos.ID });
+
+			Assert.Equal(15M, new Technologie("T-160").Positioncollection[0].Arbeitsgang.Eigenleistung.Zeitobjekt.TA.Wert);
+			Assert.Equal("0", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM arbeitsgang WHERE ArbeitsgangID=" + alteKopie));
+		}
+
+		/// <summary>
 		/// J10: scrap added (10 + 2, +5 % → 12.6, up to 13) and taken off ((10 - 2) × 0.95 = 7.6, down to 7; never
 		/// below 0); an operation's target for lot 100, quantity 200, 3 needed per 2 processed plus 1 fixed: 2 × 1.5 + 1 = 4.
 		/// </summary>

@@ -1,6 +1,7 @@
 namespace WindowsControlLibrary
 {
 	/// <summary>A unit of measure: its kind and its size in the kind's base unit.</summary>
+	[System.Serializable]
 	public class Einheit : IDatabaseRow
 	{
 		private readonly string bezeichnung;

@@ -1,6 +1,7 @@
 namespace WindowsControlLibrary
 {
 	/// <summary>The kind of quantity a unit measures; units convert only within one kind.</summary>
+	[System.Serializable]
 	public class EinheitKategorie : EnumWrapper
 	{
 		public EinheitKategorie(int val, string bez) : base(val, bez) { }

@@ -8,6 +8,7 @@ namespace WindowsControlLibrary
 	/// Base of the program's enumeration classes: each value is a static field of the subclass
 	/// holding an ID (stored in the database) and a display text.
 	/// </summary>
+	[System.Serializable]
 	public class EnumWrapper
 	{
 		private readonly int id;

@@ -3,6 +3,7 @@ using System;
 namespace WindowsControlLibrary
 {
 	/// <summary>A value with its unit (2 m, 150 min).</summary>
+	[System.Serializable]
 	public class WertEinheit
 	{
 		private decimal wert;

@@ -303,6 +303,14 @@ namespace BelegeModul
 
 		public IList<IPosition> Positionen { get { return positionen; } }
 
+		public IArtikelPosition GetArtikelPositionByID(int id)
+		{
+			foreach (IArtikelPosition p in ArtikelPositionen)
+				if (p is BasisArtikelPosition && ((BasisArtikelPosition)p).ID == id)
+					return p;
+			return null;
+		}
+
 		public Kostenstelle DefaultKostenstelle
 		{
 			get { return DatensatzToolkit.IsValidID(kostenstelleID) ? new Kostenstelle(user, kostenstelleID) : null; }

@@ -47,6 +47,8 @@ namespace BelegeModul
 		System.Collections.Generic.IList<IArtikelPosition> ArtikelPositionen { get; }
 		/// <summary>All positions of the document, in their order; lines added here are stored with the document.</summary>
 		System.Collections.Generic.IList<IPosition> Positionen { get; }
+		/// <summary>The article line with the ID given (null: none).</summary>
+		IArtikelPosition GetArtikelPositionByID(int id);
 		/// <summary>The price list (0-5) the document's prices come from.</summary>
 		int PreisListe { get; }
 		FiBuModul.Kostenstelle DefaultKostenstelle { get; }

@@ -173,6 +173,20 @@ namespace Fenvito.Tests
 			Assert.Equal("8.2500|1.5000", Wert("SELECT CONCAT_WS('|',fpWert,fpProKilogramm) FROM rohstoffpreise WHERE aBezeichnung='Zinn'"));
 		}
 	
+		// J2 (BOM heads): number, name, remark and net price become a row of stuecklisten.
+		[Fact]
+		public void StücklisteAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM stuecklisten WHERE aNummer='SL-900';", Datenbank.Tenant);
+			Profil p = Profil(ImportTyp.STÜCKLISTE, new WaWiDataSet().Stücklisten, Datei("SL-900;Rahmen;geschweißt;100,5"), "Nummer", "Bezeichnung", "Bemerkung", "Netto");
+
+			string log = new StücklistenImport(p).Importieren();
+
+			Assert.Equal("", Log(log));
+			Assert.Equal("Rahmen|geschweißt|100.5000", Wert("SELECT CONCAT_WS('|',aBezeichnung,aBemerkung,fpNetto) FROM stuecklisten WHERE aNummer='SL-900'"));
+		}
+	
 		// J3: the protocol dialog shows the log file it is given (the profile's run entry); a missing
 		// file shows "Kein Eintrag".
 		[Fact]

@@ -28,6 +28,11 @@ namespace ArtikelModul
 		internal Artikel(BasisArtikel basisArtikel, DataReaderEx rd)
 		{
 			this.basisArtikel = basisArtikel;
+			Lesen(rd);
+		}
+
+		private void Lesen(DataReaderEx rd)
+		{
 			id = rd.GetInt32("VariantenID");
 			artikelnummer = rd.GetString("aArtikelNummer");
 			bezeichnung = rd.GetString("aBez");
@@ -39,6 +44,18 @@ namespace ArtikelModul
 			Barcode = rd.GetString("aBarcode");
 			EKPmanuell = rd.GetDecimal("fpEKPmanuell");
 			Herstellernummer = rd.GetString("aHerstellernummer");
+		}
+
+		/// <summary>The stored variant with this key of the article.</summary>
+		public Artikel(BasisArtikel basisArtikel, int variantenID)
+		{
+			this.basisArtikel = basisArtikel;
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM varianten WHERE VariantenID=@id", new Parameter("id", variantenID)))
+			{
+				if (!rd.Read())
+					throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Variante {0} nicht gefunden", variantenID));
+				Lesen(rd);
+			}
 		}
 
 		/// <summary>The technology (PPS) the variant is made by (0: none).</summary>

@@ -29,6 +29,7 @@ namespace BelegeModul
 		private ArtikelModul.Artikel artikel;
 		private int lieferanschriftID;
 		private Lieferanschrift lieferanschrift;
+		private int projektID;
 
 		/// <summary>A new line of the document, not stored yet.</summary>
 		public BasisArtikelPosition(IBeleg beleg, PositionsTyp typ)
@@ -58,6 +59,14 @@ namespace BelegeModul
 				einzelPreis = rd.GetDecimal("fpEinzelPreis");
 				ekp = rd.GetDecimal("fpEKP");
 				belegPositionsNummer = rd.GetString("aBelegPositionsNummer");
+				Rabatt = rd.GetDecimal("fpRabatt");
+				Skontierbar = rd.GetBoolean("bSkontierbar");
+				PreisProMenge = rd.GetDecimal("fpPreisProMenge");
+				MaxMenge = rd.GetDecimal("fpMaxMenge");
+				EinheitUmrechnungsFaktor = rd.GetDecimal("fpEinheitUmrechnungsFaktor");
+				KurzText = rd.GetNullsafeString("aKurzText");
+				LangText = rd.GetNullsafeString("aLangText");
+				projektID = rd.GetNullsafeInt("ProjektID");
 				artikelID = rd.GetInt32("VariantenID");
 				ArtikelNummer = rd.GetString("aArtikelNummer");
 				ArtikelNummer2 = rd.GetString("aArtikelNummer2");
@@ -119,7 +128,21 @@ namespace BelegeModul
 		public PositionsTyp PositionsTyp { get { return positionsTyp; } }
 
 		/// <summary>The line's number as shown on the document.</summary>
-		public string BelegPositionsNummer { get { return belegPositionsNummer; } }
+		public string BelegPositionsNummer { get { return belegPositionsNummer; } set { belegPositionsNummer = value ?? ""; } }
+
+		public decimal Rabatt { get; set; }
+		public bool Skontierbar { get; set; }
+		public decimal PreisProMenge { get; set; }
+		public decimal MaxMenge { get; set; }
+		public decimal EinheitUmrechnungsFaktor { get; set; }
+		public string KurzText { get; set; }
+		public string LangText { get; set; }
+
+		public ProjektModul.Projekt Projekt
+		{
+			get { return DatensatzToolkit.IsValidID(projektID) ? new ProjektModul.Projekt(projektID) : null; }
+			set { projektID = value == null ? 0 : value.ID; }
+		}
 
 		public int BelegPosition
 		{
@@ -145,11 +168,13 @@ namespace BelegeModul
 		public Kostenstelle Kostenstelle
 		{
 			get { return DatensatzToolkit.IsValidID(kostenstelleID) ? new Kostenstelle(user, kostenstelleID) : null; }
+			set { kostenstelleID = value == null ? 0 : value.ID; }
 		}
 
 		public Kostenstelle Kostenträger
 		{
 			get { return DatensatzToolkit.IsValidID(kostenträgerID) ? new Kostenstelle(user, kostenträgerID) : null; }
+			set { kostenträgerID = value == null ? 0 : value.ID; }
 		}
 
 		/// <summary>Quantity times unit price, rounded to cents.</summary>
@@ -298,7 +323,12 @@ namespace BelegeModul
 				new Parameter("LieferanschriftID", DB_Connection.NullsafeInt(lieferanschriftID)),
 				new Parameter("aBestellnummer", Bestellnummer ?? ""), new Parameter("aZeichenKunde", ZeichenKunde ?? ""),
 				new Parameter("aLagerKunde", LagerKunde ?? ""), new Parameter("eVDAverwSchl", (int)VDAverwSchl),
-				new Parameter("aNotizen", Notizen ?? ""));
+				new Parameter("aNotizen", Notizen ?? ""),
+				new Parameter("fpRabatt", Rabatt), new Parameter("bSkontierbar", Skontierbar),
+				new Parameter("fpPreisProMenge", PreisProMenge), new Parameter("fpMaxMenge", MaxMenge),
+				new Parameter("fpEinheitUmrechnungsFaktor", EinheitUmrechnungsFaktor),
+				new Parameter("aKurzText", KurzText ?? ""), new Parameter("aLangText", LangText ?? ""),
+				new Parameter("ProjektID", DB_Connection.NullsafeInt(projektID)));
 		}
 	}
 }

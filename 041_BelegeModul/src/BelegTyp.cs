@@ -26,6 +26,25 @@ namespace BelegeModul
 		/// <summary>A purchase order placed with a supplier (capacity planning's names).</summary>
 		Einkaufsbestellung = Bestellung,
 		Lieferantenauftrag = Bestellung,
+		/// <summary>An offer to a customer.</summary>
+		Angebot = 1,
+		/// <summary>A delivery to a customer.</summary>
+		Lieferung = 14,
+		/// <summary>A suggested purchase order.</summary>
+		Bestellvorschlag = 15,
+		// Names of the document import (WaWiImport): the variants with or without reference are the same kinds
+		Auftragsbestätigung = Auftrag,
+		Kundenauftrag = Auftrag,
+		Rechnung = Ausgangsrechnung,
+		Rechnung_mit_Auftragsbezug = Ausgangsrechnung,
+		Rechnung_ohne_Auftragsbezug = Ausgangsrechnung,
+		Proforma_Rechnung = Verkaufsrechnung_Proforma,
+		Einkaufsrechnung_mit_Bestellbezug = Eingangsrechnung,
+		Einkaufsrechnung_ohne_Bestellbezug = Eingangsrechnung,
+		Lieferung_mit_Rechnungsbezug = Lieferung,
+		Lieferung_ohne_Rechnungsbezug = Lieferung,
+		Bestellvorschlag_mit_Bestellung = Bestellvorschlag,
+		Bestellvorschlag_ohne_Bestellung = Bestellvorschlag,
 		/// <summary>Picker filter: every kind of invoice.</summary>
 		AlleRechnungen = 100
 	}

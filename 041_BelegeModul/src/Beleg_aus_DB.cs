@@ -28,6 +28,8 @@ namespace BelegeModul
 		private int bearbeiterID;
 		private int zahlungsbedingungID;
 		private ZahlungsArt zahlungsart = ZahlungsArt.Kein;
+		private BruttoNetto bruttoNetto = BruttoNetto.Netto;
+		private FenvitoDate fälligkeitsDatum2;
 		private int währungID;
 		private decimal kurs = 1;
 		private decimal skontobetrag1;
@@ -93,6 +95,8 @@ namespace BelegeModul
 				belegDatum = rd.GetFenvitoDate("dateAusgang");
 				erstellt = rd.GetFenvitoDate("dateErstellt");
 				fälligkeitsDatum = rd.GetFenvitoDate("dateFaellig");
+				fälligkeitsDatum2 = rd.IsDBNull("dateFaellig2") ? null : rd.GetFenvitoDate("dateFaellig2");
+				bruttoNetto = BruttoNetto.GetByID(rd.GetInt32("eBruttoNetto"));
 				geschäftspartnerID = rd.GetInt32("GeschaeftspartnerID");
 				lieferantenBez = rd.GetNullsafeString("aLieferantenBez");
 				bearbeiterID = rd.GetInt32("BearbeiterID");
@@ -131,7 +135,7 @@ namespace BelegeModul
 
 		public int ID { get { return id; } }
 		public BelegTyp BelegTyp { get { return belegTyp; } }
-		public string BelegNummer { get { return belegNummer; } }
+		public string BelegNummer { get { return belegNummer; } set { belegNummer = value ?? ""; modified = true; } }
 		public int Lieferantennummer
 		{
 			get
@@ -144,7 +148,8 @@ namespace BelegeModul
 		public string LieferantenBez { get { return lieferantenBez; } }
 
 		public string BelegNummer2 { get { return belegNummer2; } set { belegNummer2 = value ?? ""; modified = true; } }
-		public FenvitoDate BelegDatum { get { return belegDatum; } }
+		public FenvitoDate BelegDatum { get { return belegDatum; } set { belegDatum = value; modified = true; } }
+		public FenvitoDate FälligkeitsDatum2 { get { return fälligkeitsDatum2; } set { fälligkeitsDatum2 = value; modified = true; } }
 		public FenvitoDate Erstellt { get { return erstellt; } }
 
 		/// <summary>The due date: as stored, else the document date plus the net days of its terms.</summary>
@@ -159,6 +164,7 @@ namespace BelegeModul
 				Zahlungsbedingung zb = Zahlungsbedingung;
 				return new FenvitoDate(belegDatum.Date.AddDays(zb == null ? 0 : zb.NettoTage));
 			}
+			set { fälligkeitsDatum = value; modified = true; }
 		}
 
 		public Geschäftspartner Geschäftspartner
@@ -174,9 +180,10 @@ namespace BelegeModul
 		public Zahlungsbedingung Zahlungsbedingung
 		{
 			get { return DatensatzToolkit.IsValidID(zahlungsbedingungID) ? new Zahlungsbedingung(user, zahlungsbedingungID) : null; }
+			set { zahlungsbedingungID = value == null ? 0 : value.ID; modified = true; }
 		}
 
-		public ZahlungsArt Zahlungsart { get { return zahlungsart; } }
+		public ZahlungsArt Zahlungsart { get { return zahlungsart; } set { zahlungsart = value; modified = true; } }
 
 		/// <summary>
 		/// The up to three tax keys of the lines, in the order they first occur; while no line has
@@ -264,7 +271,7 @@ namespace BelegeModul
 		public decimal Skontobetrag1 { get { return skontobetrag1; } }
 		public decimal Skontobetrag2 { get { return skontobetrag2; } }
 		public decimal ProformarechnungBetrag { get { return proformarechnungBetrag; } }
-		public BruttoNetto BruttoNetto { get { return BruttoNetto.Netto; } }
+		public BruttoNetto BruttoNetto { get { return bruttoNetto; } set { bruttoNetto = value; modified = true; } }
 
 		public Währung Währung
 		{
@@ -364,11 +371,18 @@ namespace BelegeModul
 			locker = null;
 		}
 
-		/// <summary>Writes the second number, partner, price list, the status flags and what was paid, and the lines.</summary>
+		/// <summary>Writes numbers, dates, partner, terms, payment kind, gross/net, price list, the status flags and what was paid, and the lines.</summary>
 		public void Save()
 		{
 			user.Datenbankverbindung.UpdateValues("einkaufbeleg", "BelegID=" + id,
+				new Parameter("aBelegNummer", belegNummer),
 				new Parameter("aBelegNummer2", belegNummer2),
+				new Parameter("dateAusgang", belegDatum == null ? (object)DBNull.Value : belegDatum.Date),
+				new Parameter("dateFaellig", fälligkeitsDatum == null ? (object)DBNull.Value : fälligkeitsDatum.Date),
+				new Parameter("dateFaellig2", fälligkeitsDatum2 == null ? (object)DBNull.Value : fälligkeitsDatum2.Date),
+				new Parameter("ZahlungsbedingungID", DB_Connection.NullsafeInt(zahlungsbedingungID)),
+				new Parameter("eZahlungsart", zahlungsart == null ? 0 : zahlungsart.ID),
+				new Parameter("eBruttoNetto", bruttoNetto == null ? 0 : bruttoNetto.ID),
 				new Parameter("GeschaeftspartnerID", DB_Connection.NullsafeInt(geschäftspartnerID)),
 				new Parameter("ePreisliste", preisListe),
 				new Parameter("bBarzahlung", barzahlung), new Parameter("bGebucht", abgeschlossen),

@@ -10,13 +10,24 @@ namespace BelegeModul
 	{
 		FiBuModul.IKontoInterface FiBuKonto { get; }
 		FiBuModul.Steuerschlüssel Steuerschlüssel { get; set; }
-		FiBuModul.Kostenstelle Kostenstelle { get; }
-		FiBuModul.Kostenstelle Kostenträger { get; }
+		FiBuModul.Kostenstelle Kostenstelle { get; set; }
+		FiBuModul.Kostenstelle Kostenträger { get; set; }
 		decimal GesamtPreisNetto { get; }
 		decimal GesamtPreisBrutto { get; }
 		decimal EinzelPreis { get; set; }
 		decimal EKP { get; set; }
-		string BelegPositionsNummer { get; }
+		string BelegPositionsNummer { get; set; }
+		/// <summary>Discount of the line, in percent.</summary>
+		decimal Rabatt { get; set; }
+		/// <summary>The line counts toward the cash discount.</summary>
+		bool Skontierbar { get; set; }
+		/// <summary>The quantity the price is for.</summary>
+		decimal PreisProMenge { get; set; }
+		decimal MaxMenge { get; set; }
+		decimal EinheitUmrechnungsFaktor { get; set; }
+		string KurzText { get; set; }
+		string LangText { get; set; }
+		ProjektModul.Projekt Projekt { get; set; }
 		/// <summary>The line's number in its document.</summary>
 		int BelegPosition { get; set; }
 		ArtikelModul.Artikel Artikel { get; set; }

@@ -14,15 +14,17 @@ namespace BelegeModul
 		int Lieferantennummer { get; }
 		/// <summary>The supplier's name as stored on the document.</summary>
 		string LieferantenBez { get; }
-		string BelegNummer { get; }
-		string BelegNummer2 { get; }
-		FenvitoDate BelegDatum { get; }
+		string BelegNummer { get; set; }
+		string BelegNummer2 { get; set; }
+		FenvitoDate BelegDatum { get; set; }
 		FenvitoDate Erstellt { get; }
-		FenvitoDate FälligkeitsDatum { get; }
-		GeschäftspartnerModul.Geschäftspartner Geschäftspartner { get; }
+		FenvitoDate FälligkeitsDatum { get; set; }
+		/// <summary>The second due date (of the second cash discount).</summary>
+		FenvitoDate FälligkeitsDatum2 { get; set; }
+		GeschäftspartnerModul.Geschäftspartner Geschäftspartner { get; set; }
 		Benutzerverwaltung.User Bearbeiter { get; }
-		FiBuModul.Zahlungsbedingung Zahlungsbedingung { get; }
-		ZahlungsArt Zahlungsart { get; }
+		FiBuModul.Zahlungsbedingung Zahlungsbedingung { get; set; }
+		ZahlungsArt Zahlungsart { get; set; }
 		/// <summary>The tax keys of the document (three slots, unused ones null).</summary>
 		FiBuModul.Steuerschlüssel[] Steuerschlüssel { get; }
 		/// <summary>Tax of each key slot.</summary>
@@ -37,7 +39,7 @@ namespace BelegeModul
 		decimal Skontobetrag1 { get; }
 		decimal Skontobetrag2 { get; }
 		decimal ProformarechnungBetrag { get; }
-		BruttoNetto BruttoNetto { get; }
+		BruttoNetto BruttoNetto { get; set; }
 		WährungsModul.Währung Währung { get; }
 		decimal Kurs { get; }
 		bool IsFremdwährung { get; set; }

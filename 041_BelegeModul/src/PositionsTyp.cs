@@ -10,6 +10,12 @@ namespace BelegeModul
 		Überschrift = 3,
 		Stückliste = 4,
 		/// <summary>A line delivered on its own date (a call-off of a delivery schedule).</summary>
-		Lieferung = 5
+		Lieferung = 5,
+		/// <summary>A line of an article variant.</summary>
+		Artikelvariante = 6,
+		/// <summary>A line of a service.</summary>
+		Leistung = 7,
+		/// <summary>A text line (the document import's name).</summary>
+		Textposition = Text
 	}
 }

@@ -137,6 +137,19 @@ namespace GeschäftspartnerModul
 				new Parameter("AnschriftID", anschrift.ID));
 		}
 
+		/// <summary>Loads the partner with this key (kunden.KundenID) into this object.</summary>
+		public void Load(int kundenID)
+		{
+			if (!Laden(kundenID))
+				throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Geschäftspartner {0} nicht gefunden", kundenID));
+		}
+
+		/// <summary>Locks the partner for the user's edit (see DataRowLocker); false when another holds it.</summary>
+		public bool QueryEditmode()
+		{
+			return new DataRowLocker(User.Current, "kunden", "KundenID", id).QueryEditmode();
+		}
+
 		/// <summary>Releases the user's edit lock of the partner (see DataRowLocker), if he holds one.</summary>
 		public void LeaveEditmode()
 		{

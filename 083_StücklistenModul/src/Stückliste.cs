@@ -38,6 +38,9 @@ namespace StücklistenModul
 					SL_LohnminutenSumme = rd.GetDecimal("fpLohnminutenSumme");
 					SL_Lohnkostensatz = rd.GetDecimal("fpLohnkostensatz");
 					SL_GsLohnkosten = rd.GetDecimal("fpGsLohnkosten");
+					SL_Datum = rd.IsDBNull("dateDatum") ? DateTime.MinValue : rd.GetDateTime("dateDatum");
+					SL_KostenstelleID = rd.GetNullsafeInt("KostenstelleID");
+					SL_KostenträgerID = rd.GetNullsafeInt("KostentraegerID");
 				}
 			}
 			using (IDataReaderEx rd = db.getResultReaderEx("SELECT * FROM Stklst_Positionen WHERE StuecklistenID=@id ORDER BY iPosition", new Parameter("id", id)))
@@ -63,6 +66,10 @@ namespace StücklistenModul
 		public decimal SL_LohnminutenSumme { get; set; }
 		public decimal SL_Lohnkostensatz { get; set; }
 		public decimal SL_GsLohnkosten { get; set; }
+		/// <summary>The day the list was made (MinValue: none).</summary>
+		public DateTime SL_Datum { get; set; }
+		public int SL_KostenstelleID { get; set; }
+		public int SL_KostenträgerID { get; set; }
 
 		/// <summary>Takes a new position into the list (its constructor calls this).</summary>
 		internal void Hinzufügen(StücklistenPosition position)
@@ -102,7 +109,9 @@ namespace StücklistenModul
 				new Parameter("aNummer", SL_Nummer), new Parameter("aBezeichnung", SL_Bezeichnung), new Parameter("aBemerkung", SL_Bemerkung),
 				new Parameter("LangtextID", DB_Connection.NullsafeInt(SL_LangtextID)), new Parameter("StSchl_VK", DB_Connection.NullsafeInt(SL_StSchl_VK)),
 				new Parameter("PreislisteID", SL_PreislisteID), new Parameter("fpNetto", SL_Netto), new Parameter("fpEkPreis", SL_EkPreis),
-				new Parameter("fpLohnminutenSumme", SL_LohnminutenSumme), new Parameter("fpLohnkostensatz", SL_Lohnkostensatz), new Parameter("fpGsLohnkosten", SL_GsLohnkosten) };
+				new Parameter("fpLohnminutenSumme", SL_LohnminutenSumme), new Parameter("fpLohnkostensatz", SL_Lohnkostensatz), new Parameter("fpGsLohnkosten", SL_GsLohnkosten),
+				new Parameter("dateDatum", SL_Datum == DateTime.MinValue ? (object)DBNull.Value : SL_Datum),
+				new Parameter("KostenstelleID", DB_Connection.NullsafeInt(SL_KostenstelleID)), new Parameter("KostentraegerID", DB_Connection.NullsafeInt(SL_KostenträgerID)) };
 			if (id == 0)
 			{
 				id = db.InsertValues_ID("stuecklisten", werte);

@@ -154,7 +154,7 @@ namespace Import.ImportFactorys.WaWi
                     // Edit mode is entered before any property is set; the finally block always
                     // calls LeaveEditmode once beleg is assigned.
                     beleg.QueryEditmode();
-                    beleg.BelegNummer = datenzeile.Belegnummer1;
+                    beleg.BelegNummer = datenzeile.Belegnummer1.ToString();
                     if (!datenzeile.IsBelegnummer2Null())
                     {
                         beleg.BelegNummer2 = datenzeile.Belegnummer2;

@@ -1,0 +1,36 @@
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+
+namespace BelegeModul
+{
+	/// <summary>A text line of a document (table belegtextpositionen); a new one gets its row on its first Save.</summary>
+	public class BestellungTextPosition : ITextPosition
+	{
+		private readonly User user;
+		private readonly IBeleg beleg;
+		private int id;
+
+		/// <summary>A new text line of the document, not stored yet.</summary>
+		public BestellungTextPosition(IBeleg beleg)
+		{
+			user = User.Current;
+			this.beleg = beleg;
+		}
+
+		public int ID { get { return id; } }
+		public IBeleg Beleg { get { return beleg; } }
+		public int BelegPosition { get; set; }
+		public string Bezeichnung { get; set; } = "";
+		public string Rtf { get; set; } = "";
+
+		public void Save()
+		{
+			DB_Connection db = user.Datenbankverbindung;
+			if (id == 0)
+				id = db.InsertValues_ID("belegtextpositionen", new Parameter("BelegID", beleg.ID));
+			db.UpdateValues("belegtextpositionen", "BelegTextPositionenID=" + id,
+				new Parameter("aBelegPositionsNummer", BelegPosition.ToString()),
+				new Parameter("aBezeichnung", Bezeichnung ?? ""), new Parameter("aRtf", Rtf ?? ""));
+		}
+	}
+}

@@ -1,8 +1,5 @@
-using System;
 using System.Collections;
-using System.Windows.Forms;
 using Benutzerverwaltung;
-using WindowsControlLibrary;
 using Fenvito.Globalization;
 
 namespace PersonalModul
@@ -11,50 +8,20 @@ namespace PersonalModul
 	/// Asks before the month-end closing of the staff (all active ones, or those given who are still
 	/// missing) and runs it on OK. Creating it opens the closing of the month (mon).
 	/// </summary>
-	public class MonatsabschlussDialog : FenvitoBaseDialog
+	public class MonatsabschlussDialog : AbschlussDialog
 	{
 		public Monatsabschluss mon;
-		private readonly IList personalIDs;
-		private readonly IList leiharbeiterIDs;
-		private readonly Button buOk = new Button();
-		private readonly Button buAbbrechen = new Button();
 
 		public MonatsabschlussDialog(User user, int jahr, int monat, IList personalIDs, IList leiharbeiterIDs)
+			: base(Sprachtools.Translate("Monatsabschluss {0}/{1}", monat, jahr),
+				Sprachtools.Translate("Soll der Monatsabschluss für {0}/{1} durchgeführt werden?", monat, jahr), personalIDs, leiharbeiterIDs)
 		{
-			this.personalIDs = personalIDs;
-			this.leiharbeiterIDs = leiharbeiterIDs;
 			mon = new Monatsabschluss(user, jahr, monat);
-			Text = Sprachtools.Translate("Monatsabschluss {0}/{1}", monat, jahr);
-			Label lb = new Label();
-			lb.Text = Sprachtools.Translate("Soll der Monatsabschluss für {0}/{1} durchgeführt werden?", monat, jahr);
-			lb.SetBounds(12, 12, 360, 40);
-			buOk.Text = Sprachtools.Translate("OK");
-			buOk.SetBounds(200, 60, 80, 24);
-			buOk.Click += delegate { Durchführen(); DialogResult = DialogResult.OK; };
-			buAbbrechen.Text = Sprachtools.Translate("Abbrechen");
-			buAbbrechen.DialogResult = DialogResult.Cancel;
-			buAbbrechen.SetBounds(290, 60, 80, 24);
-			Controls.AddRange(new Control[] { lb, buOk, buAbbrechen });
-			AcceptButton = buOk;
-			CancelButton = buAbbrechen;
-			ClientSize = new System.Drawing.Size(384, 96);
 		}
 
-		/// <summary>Closes the month for the staff given, else for all the closing loaded.</summary>
-		private void Durchführen()
-		{
-			if (personalIDs == null)
-				foreach (Personal p in mon.personalliste)
-					mon.MonatsabschlussDurchführen(p);
-			else
-				foreach (object id in personalIDs)
-					mon.MonatsabschlussDurchführen(new Personal(Convert.ToInt32(id)));
-			if (leiharbeiterIDs == null)
-				foreach (Leiharbeiter l in mon.leiharbeiterliste)
-					mon.MonatsabschlussDurchführen(l);
-			else
-				foreach (object id in leiharbeiterIDs)
-					mon.MonatsabschlussDurchführen(new Leiharbeiter(Convert.ToInt32(id)));
-		}
+		protected override IList Personalliste { get { return mon.personalliste; } }
+		protected override IList Leiharbeiterliste { get { return mon.leiharbeiterliste; } }
+		protected override void Abschließen(Personal p) { mon.MonatsabschlussDurchführen(p); }
+		protected override void Abschließen(Leiharbeiter l) { mon.MonatsabschlussDurchführen(l); }
 	}
 }

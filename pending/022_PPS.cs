@@ -284,32 +284,11 @@ namespace PPS.Stammdaten
 		{
 			throw new NotImplementedException();
 		}
-	}
-}
-
-namespace PPS.Planung.Arbeitsgänge
-{
-
-	public class ArbeitsgangFormular : FenvitoBaseForm
-	{
-		public ArbeitsgangFormular() : base(LizenzTyp.PPS, "")
+		public MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi suchePPSinWaWi, string text) : base(LizenzTyp.PPS, "")
 		{
 			throw new NotImplementedException();
 		}
-		public ArbeitsgangFormular(bool suche, string nummer) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public Arbeitsgang GewaehlterArbeitsgang() { throw new NotImplementedException(); }
-	}
-}
-
-namespace PPS.Planung.Arbeitsgänge
-{
-	public class ArbeitsgangPicker : WindowsControlLibrary.BasePicker
-	{
-		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string ArbeitsgangNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Material GewähltesMaterial { get { throw new NotImplementedException(); } }
 	}
 }
 
@@ -1027,5 +1006,20 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView() { throw new NotImplementedException(); }
 		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView(TreeListViewItemCollection lvic) { throw new NotImplementedException(); }
 		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	public class TechnologiePicker : WindowsControlLibrary.BasePicker
+	{
+		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class EditableTechnologieTreeView : WindowsControlLibrary.SpecialControls.EditablePPSComponentTreeView
+	{
+		public event WindowsControlLibrary.ListViewEditEventHandler ItemPosBearbeiten;
+		public bool DruckenErmöglichen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Refresh(System.Collections.ArrayList baugruppen) { throw new NotImplementedException(); }
 	}
 }

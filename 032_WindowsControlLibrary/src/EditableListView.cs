@@ -13,6 +13,24 @@ namespace WindowsControlLibrary
 		public event ListViewEditEventHandler ItemBearbeiten;
 		public event ListViewEditEventHandler ItemLöschen;
 
+		private readonly MenuItem miNeu;
+
+		public EditableListView()
+		{
+			miNeu = new MenuItem(Fenvito.Globalization.Sprachtools.Translate("Neu"), delegate
+			{
+				if (!Protected && AllowNew && ItemHinzufügen != null)
+					ItemHinzufügen(this, new ListViewEditEventArgs());
+			});
+			ContextMenu = new ContextMenu(new MenuItem[] { miNeu });
+		}
+
+		/// <summary>The "new" entry of the list's context menu (adds a row).</summary>
+		public MenuItem MiNeu
+		{
+			get { return miNeu; }
+		}
+
 		/// <summary>Whether new rows may be added (the add action is offered).</summary>
 		public bool AllowNew { get; set; } = true;
 

@@ -9,6 +9,13 @@ namespace WindowsControlLibrary
 		public static readonly EinheitKategorie Menge = new EinheitKategorie(1, "Menge");
 		public static readonly EinheitKategorie Zeit = new EinheitKategorie(2, "Zeit");
 		public static readonly EinheitKategorie Weg = new EinheitKategorie(3, "Weg");
+		public static readonly EinheitKategorie Sonstige = new EinheitKategorie(4, "Sonstige");
+
+		/// <summary>The kinds in the order they are declared.</summary>
+		public static EnumWrapper[] GetValues()
+		{
+			return GetValues(typeof(EinheitKategorie));
+		}
 
 		/// <summary>The kind with this number, or null.</summary>
 		public static EinheitKategorie GetByID(int val)

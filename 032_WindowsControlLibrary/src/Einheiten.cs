@@ -15,6 +15,16 @@ namespace WindowsControlLibrary
 			return alle;
 		}
 
+		/// <summary>The units of this kind (einheit.eKategorie).</summary>
+		public static Einheiten GetEinheiten(EinheitKategorie kategorie)
+		{
+			Einheiten liste = new Einheiten();
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM einheit WHERE eKategorie=@w ORDER BY EinheitID", new Parameter("w", kategorie.ID)))
+				while (rd.Read())
+					liste.Add(new Einheit(rd.GetInt32("EinheitID"), rd.GetString("aKurzzeichen"), rd.GetString("aBezeichnung"), kategorie));
+			return liste;
+		}
+
 		/// <summary>The unit with this key, or null.</summary>
 		public static Einheit GetEinheitByID(int id)
 		{

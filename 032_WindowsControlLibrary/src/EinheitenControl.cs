@@ -28,6 +28,56 @@ namespace WindowsControlLibrary
 			Controls.Add(tbWert);
 			Controls.Add(cobEinheit);
 			Size = new Size(161, 21);
+			tbWert.TextChanged += delegate { OnContentChanged(); };
+			cobEinheit.SelectedIndexChanged += delegate { OnContentChanged(); };
+		}
+
+		/// <summary>The value or the unit was changed.</summary>
+		public event System.EventHandler ContentChanged;
+
+		private void OnContentChanged()
+		{
+			if (ContentChanged != null)
+				ContentChanged(this, System.EventArgs.Empty);
+		}
+
+		private EinheitKategorie einheitKategorie;
+
+		/// <summary>The kind of unit offered; setting it offers the units of that kind.</summary>
+		public EinheitKategorie EinheitKategorie
+		{
+			get { return einheitKategorie; }
+			set
+			{
+				einheitKategorie = value;
+				if (value != null)
+					EinheitenListe = Einheiten.GetEinheiten(value);
+			}
+		}
+
+		/// <summary>Shows the message beside the control (null or "" clears it).</summary>
+		public void SetErrorprovider(string text)
+		{
+			errorProvider.SetError(this, text ?? "");
+		}
+
+		/// <summary>The longest value text that can be typed.</summary>
+		public int MaxLength
+		{
+			get { return tbWert.MaxLength; }
+			set { tbWert.MaxLength = value; }
+		}
+
+		/// <summary>The value as typed, without validating the field.</summary>
+		public decimal ValueWithoutValidating
+		{
+			get { return tbWert.Value; }
+		}
+
+		/// <summary>The chosen unit, without validating the field.</summary>
+		public Einheit EinheitWithoutValidating
+		{
+			get { return Einheit; }
 		}
 
 		/// <summary>Shows the button that opens the calculator beside the field.</summary>
@@ -112,6 +162,12 @@ namespace WindowsControlLibrary
 			get { return new WertEinheit(Wert, Einheit); }
 			set
 			{
+				if (value == null)
+				{
+					cobEinheit.SelectedItem = null;
+					Wert = 0;
+					return;
+				}
 				if (value.AktEinheit != null && !cobEinheit.Items.Contains(value.AktEinheit))
 					cobEinheit.Items.Add(value.AktEinheit);
 				cobEinheit.SelectedItem = value.AktEinheit;

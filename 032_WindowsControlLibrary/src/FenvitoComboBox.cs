@@ -9,10 +9,13 @@ namespace WindowsControlLibrary
 		/// <summary>The user picked another entry.</summary>
 		public event EventHandler ContentChanged;
 
+		/// <summary>A change of the entry reports ContentChanged (off: changes made by the program don't mark the mask changed).</summary>
+		public bool FireDirtyOn { get; set; } = true;
+
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
 			base.OnSelectedIndexChanged(e);
-			if (ContentChanged != null)
+			if (ContentChanged != null && FireDirtyOn)
 				ContentChanged(this, e);
 		}
 

@@ -32,6 +32,8 @@ namespace WindowsControlLibrary
 		SequenceListBoxRunterSetzen2,
 		/// <summary>Jump to the search list of the mask.</summary>
 		ClientSearch,
+		/// <summary>Synchronises the record with its master data.</summary>
+		Synchronisieren,
 		/// <summary>Print (the name some windows use for AppPrint).</summary>
 		Drucken = AppPrint
 	}

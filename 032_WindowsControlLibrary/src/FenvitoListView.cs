@@ -36,6 +36,17 @@ namespace WindowsControlLibrary
 
 		public bool Protected { get; set; }
 
+		/// <summary>Loads the user's column order and sort column of the list; the layout is not stored, so false.</summary>
+		public bool Load_CustomSortColumn(DB_Connection dbConn, bool sortieren = true)
+		{
+			return false;
+		}
+
+		/// <summary>Stores the user's column order and sort column of the list (the layout is not stored).</summary>
+		public void SaveListViewColumns()
+		{
+		}
+
 		/// <summary>Asks for the tooltip of the item the mouse rests on.</summary>
 		public event RequestToolTipEventHandler RequestToolTip;
 

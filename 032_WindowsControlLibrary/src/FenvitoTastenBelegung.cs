@@ -34,6 +34,8 @@ namespace WindowsControlLibrary
 					return Keys.Up;
 				case FenvitoKeyActions.Löschen:
 					return Keys.Delete;
+				case FenvitoKeyActions.Synchronisieren:
+					return Keys.Control | Keys.S;
 			}
 			return Keys.None;
 		}

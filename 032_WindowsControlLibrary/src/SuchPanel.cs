@@ -106,6 +106,13 @@ namespace WindowsControlLibrary
 		{
 		}
 
+		/// <summary>Searches when the panel searches as its window opens (SucheBeimStart).</summary>
+		public void SucheBeginnenBeimStart()
+		{
+			if (SucheBeimStart)
+				SucheBeginnen();
+		}
+
 		/// <summary>Searches when the panel searches on its own (AutomatischeSuche).</summary>
 		public virtual void SucheBeginnenBeiAutoSuche()
 		{

@@ -13,6 +13,17 @@ namespace ArtikelModul
 		public decimal Zuschlag { get; set; }
 		/// <summary>0: Zuschlag in euro per piece, 1: in percent.</summary>
 		public int ZuschlagEinheit { get; set; }
+		/// <summary>The row is not stored yet.</summary>
+		public bool IsNew { get; set; }
+		/// <summary>The text of the supplied article (the article's description if none is set).</summary>
+		public string Bezeichnung
+		{
+			get { return bezeichnung != "" || Artikel == null ? bezeichnung : Artikel.Bezeichnung; }
+			set { bezeichnung = value ?? ""; }
+		}
+		private string bezeichnung = "";
+		/// <summary>The storage place the article is taken from, or null.</summary>
+		public LagerModul.LagerPlatz Ausgangslagerplatz { get; set; }
 
 		/// <summary>The supplied articles of the operation with this key.</summary>
 		public static ArrayList GetBeistellartikelZuArbeitsgang(int arbeitsgangID)
@@ -29,6 +40,9 @@ namespace ArtikelModul
 					b.Menge = rd.GetDecimal("fpMenge");
 					b.Zuschlag = rd.GetDecimal("fpZuschlag");
 					b.ZuschlagEinheit = rd.GetInt32("eZuschlagEinheit");
+					b.bezeichnung = rd.GetString("aBezeichnung");
+					int platz = rd.GetNullsafeInt("LagerplatzID");
+					b.Ausgangslagerplatz = platz == 0 ? null : LagerModul.LagerManager.GetLagerPlatz(User.Current, platz);
 					liste.Add(b);
 				}
 			}
@@ -42,14 +56,16 @@ namespace ArtikelModul
 			Parameter[] werte = {
 				new Parameter("ArbeitsgangID", arbeitsgangID), new Parameter("iKopieNummer", kopieNummer),
 				new Parameter("VariantenID", Artikel == null ? 0 : Artikel.ID), new Parameter("fpMenge", Menge),
-				new Parameter("fpZuschlag", Zuschlag), new Parameter("eZuschlagEinheit", ZuschlagEinheit) };
+				new Parameter("fpZuschlag", Zuschlag), new Parameter("eZuschlagEinheit", ZuschlagEinheit),
+				new Parameter("aBezeichnung", bezeichnung), new Parameter("LagerplatzID", Ausgangslagerplatz == null ? 0 : Ausgangslagerplatz.ID) };
 			if (isNew || ID == 0)
 				ID = db.InsertValues_ID("beistellartikel", werte);
 			else
-				db.nonquery("UPDATE beistellartikel SET ArbeitsgangID=@ArbeitsgangID, iKopieNummer=@iKopieNummer, VariantenID=@VariantenID, fpMenge=@fpMenge, fpZuschlag=@fpZuschlag, eZuschlagEinheit=@eZuschlagEinheit WHERE BeistellartikelID=@id",
+				db.nonquery("UPDATE beistellartikel SET ArbeitsgangID=@ArbeitsgangID, iKopieNummer=@iKopieNummer, VariantenID=@VariantenID, fpMenge=@fpMenge, fpZuschlag=@fpZuschlag, eZuschlagEinheit=@eZuschlagEinheit, aBezeichnung=@aBezeichnung, LagerplatzID=@LagerplatzID WHERE BeistellartikelID=@id",
 					new Parameter("ArbeitsgangID", arbeitsgangID), new Parameter("iKopieNummer", kopieNummer),
 					new Parameter("VariantenID", Artikel == null ? 0 : Artikel.ID), new Parameter("fpMenge", Menge),
-					new Parameter("fpZuschlag", Zuschlag), new Parameter("eZuschlagEinheit", ZuschlagEinheit), new Parameter("id", ID));
+					new Parameter("fpZuschlag", Zuschlag), new Parameter("eZuschlagEinheit", ZuschlagEinheit), new Parameter("aBezeichnung", bezeichnung),
+					new Parameter("LagerplatzID", Ausgangslagerplatz == null ? 0 : Ausgangslagerplatz.ID), new Parameter("id", ID));
 		}
 
 		public void Delete()

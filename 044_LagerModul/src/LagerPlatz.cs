@@ -33,6 +33,12 @@ namespace LagerModul
 
 		public string Bezeichnung { get { return bezeichnung; } }
 
+		/// <summary>The place is its area's default place.</summary>
+		public bool IsDefault
+		{
+			get { return LagerBereich != null && LagerBereich.DefaultLagerPlatz.ID == id; }
+		}
+
 		public LagerBereich LagerBereich
 		{
 			get

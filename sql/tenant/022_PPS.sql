@@ -208,6 +208,9 @@ CREATE TABLE IF NOT EXISTS beistellartikel (
   fpZuschlag DECIMAL(18,4) NOT NULL DEFAULT 0,
   eZuschlagEinheit INT NOT NULL DEFAULT 0
 );
+-- The supplied article's own text and the storage place it is taken from (the operation's supplied-material list).
+ALTER TABLE beistellartikel ADD COLUMN IF NOT EXISTS aBezeichnung VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE beistellartikel ADD COLUMN IF NOT EXISTS LagerplatzID INT NULL;
 -- The operation's own columns (Planung's Arbeitsgang).
 ALTER TABLE Arbeitsgang ADD COLUMN IF NOT EXISTS KategorieID INT NOT NULL DEFAULT 0;
 ALTER TABLE Arbeitsgang ADD COLUMN IF NOT EXISTS aBeschreibung TEXT NULL;

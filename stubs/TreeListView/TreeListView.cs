@@ -14,6 +14,18 @@ namespace System.Windows.Forms
 		/// <summary>The sort settings of the rows (kept only).</summary>
 		public TreeListViewItemCollection.TreeListViewItemCollectionComparer Comparer { get; set; }
 
+		/// <summary>A row is about to expand (its children can be filled in now).</summary>
+		public event TreeListViewCancelEventHandler BeforeExpand;
+
+		/// <summary>Raises BeforeExpand; false if a handler stops the expansion.</summary>
+		internal bool OnBeforeExpand(TreeListViewItem item)
+		{
+			TreeListViewCancelEventArgs e = new TreeListViewCancelEventArgs(item);
+			if (BeforeExpand != null)
+				BeforeExpand(this, e);
+			return !e.Cancel;
+		}
+
 		public TreeListView()
 		{
 			items = new TreeListViewItemCollection(this, null);

@@ -120,6 +120,8 @@ namespace System.Windows.Forms
 
 		public void Expand()
 		{
+			if (!expanded && ListView != null && !ListView.OnBeforeExpand(this))
+				return;
 			expanded = true;
 		}
 

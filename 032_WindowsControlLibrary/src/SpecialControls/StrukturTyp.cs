@@ -44,6 +44,9 @@ namespace WindowsControlLibrary.SpecialControls
 		/// <summary>The machine of a team and a machine/plant.</summary>
 		RessTeamMasch,
 		Masch_Anlage,
+		/// <summary>A worker's profile and a site, as the operation search filters resources by them.</summary>
+		Profil,
+		Standort,
 		/// <summary>
 		/// The roles a resource of a calculated operation has, under the names the calculation uses:
 		/// the ones paid as labour (MaschinenBuchung, GruppenBuchung, Gruppenrüster) are the human

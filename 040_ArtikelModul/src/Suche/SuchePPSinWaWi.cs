@@ -4,6 +4,8 @@ namespace ArtikelModul.Suche
 	public enum SuchePPSinWaWi
 	{
 		SuchePPS,
-		ArticlesOnly
+		ArticlesOnly,
+		/// <summary>Purchased articles (the materials of production).</summary>
+		EKArtikel
 	}
 }

@@ -8,8 +8,6 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary;
 
-using Zephyr.gemeinsam;
-using Zephyr.gemeinsam.Artikelstamm;
 using PPS.Enumerations;
 using StücklistenModul;
 

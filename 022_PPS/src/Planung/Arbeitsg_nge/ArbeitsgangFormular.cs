@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using Fenvito;
 using Fenvito.Globalization;
-using Fenvito.Reporting;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Data;
@@ -46,7 +45,7 @@ namespace PPS.Planung.Arbeitsgänge
         }
 
         public ArbeitsgangFormular()
-            : base(CallaTia.LizenzTyp.Produktion, "53")
+            : base(CallaTia.LizenzTyp.PPS, "53")
         {
             // isLoading suppresses list and combo box handlers while the controls are built and
             // filled.
@@ -56,7 +55,7 @@ namespace PPS.Planung.Arbeitsgänge
         }
 
         public ArbeitsgangFormular(Arbeitsgang aktArbeitsgang)
-            : base(CallaTia.LizenzTyp.Produktion, "53")
+            : base(CallaTia.LizenzTyp.PPS, "53")
         {
             isLoading = true;
             Initialize(false, null, null, false);
@@ -69,7 +68,7 @@ namespace PPS.Planung.Arbeitsgänge
         }
 
         public ArbeitsgangFormular(ArrayList arbeitsgänge)
-            : base(CallaTia.LizenzTyp.Produktion, "53")
+            : base(CallaTia.LizenzTyp.PPS, "53")
         {
             isLoading = true;
             Initialize(true, null, arbeitsgänge, true);
@@ -77,7 +76,7 @@ namespace PPS.Planung.Arbeitsgänge
         }
 
         public ArbeitsgangFormular(bool suche, string nummer)
-            : base(CallaTia.LizenzTyp.Produktion, "53")
+            : base(CallaTia.LizenzTyp.PPS, "53")
         {
             isLoading = true;
             Initialize(suche, nummer, null, false);
@@ -173,7 +172,7 @@ namespace PPS.Planung.Arbeitsgänge
                     if (arbeitsgang.LBSBerechnen)
                         logInfo = Sprachtools.Translate("Die Berechnung für Beistellungen wurde aktiviert.");
                     else logInfo = Sprachtools.Translate("Die Berechnung für Beistellungen wurde deaktiviert.");
-                    History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                    WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
                     MakeChanged();
                 }
             }
@@ -662,7 +661,7 @@ namespace PPS.Planung.Arbeitsgänge
                     isLoading = false;
 
                     string logInfo = Sprachtools.Translate("Wurde als Kopie von Arbeitsgang Nr. {0} angelegt.", tmpNummer);
-                    History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                    WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
                 }
                 catch (Exception error)
                 {
@@ -939,7 +938,7 @@ namespace PPS.Planung.Arbeitsgänge
                     isLoading = false;
 
                     string logInfo = Sprachtools.Translate("Der Arbeitsgang wurde angelegt.");
-                    History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                    WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
                 }
             }
             catch (Exception error)
@@ -966,7 +965,7 @@ namespace PPS.Planung.Arbeitsgänge
                         string logInfo = Sprachtools.Translate("Der Arbeitsgang {0} wurde gelöscht.", arbeitsgangNummer);
                         // The step object is logged after Delete, so History receives an object
                         // whose record no longer exists.
-                        History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                        WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
 
                         if (arbeitsgangSuchPanel1.ActiveListView.SelectedItems.Count > 0)
                             arbeitsgangSuchPanel1.ActiveListView.DeleteItem(
@@ -996,7 +995,7 @@ namespace PPS.Planung.Arbeitsgänge
                         arbeitsgang.Reject();
 
                         string logInfo = Sprachtools.Translate("Der Arbeitsgang {0} wurde verworfen.", arbeitsgangNummer);
-                        History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                        WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
                         Editiermodus(false);
                         
                         //Buttons Eigenleistung (PPS) 
@@ -2025,13 +2024,13 @@ namespace PPS.Planung.Arbeitsgänge
             if (tmpBezeichnung != arbeitsgang.Bezeichnung)
             {
                 logInfo = Sprachtools.Translate("Bezeichnung wurde auf {0} gesetzt.", arbeitsgang.Bezeichnung);
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
             if (tmpNummer != arbeitsgang.Nummer)
             {
                 logInfo = Sprachtools.Translate("Nummer wurde auf {0} gesetzt.", arbeitsgang.Nummer);
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
             if (tmpEign != arbeitsgang.CanEigen)
@@ -2039,7 +2038,7 @@ namespace PPS.Planung.Arbeitsgänge
                 if (arbeitsgang.CanEigen)
                     logInfo = Sprachtools.Translate("Die Eigenleistungen wurden akitviert.");
                 else logInfo = Sprachtools.Translate("Die Eigenleistungen wurden deaktiviert.");
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
             if (tmpFremd != arbeitsgang.CanFremd)
@@ -2047,7 +2046,7 @@ namespace PPS.Planung.Arbeitsgänge
                 if (arbeitsgang.CanFremd)
                     logInfo = Sprachtools.Translate("Die Fremdleistungen wurden aktiviert.");
                 else logInfo = Sprachtools.Translate("Die Fremdleistungen wurden deaktiviert.");
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
             if (tmpFB != arbeitsgang.Status)
@@ -2055,7 +2054,7 @@ namespace PPS.Planung.Arbeitsgänge
                 if (arbeitsgang.Status)
                     logInfo = Sprachtools.Translate("Der Arbeitsgang wurde freigeschaltet.");
                 else logInfo = Sprachtools.Translate("Der Arbeitsgang wurde nicht freigeschaltet.");
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
             tmpBezeichnung = arbeitsgang.Bezeichnung;
@@ -2130,7 +2129,7 @@ namespace PPS.Planung.Arbeitsgänge
                     if (arbeitsgang.CanSplit)
                         logInfo = Sprachtools.Translate("Der Arbeitsgang wurde als teilbar erkärt.");
                     else logInfo = Sprachtools.Translate("Der Arbeitsgang wurde als nicht teilbar erklärt.");
-                    History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                    WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
                 }
             }
             catch (Exception error)
@@ -2970,7 +2969,7 @@ namespace PPS.Planung.Arbeitsgänge
             this.lvMaterial.FullRowSelect = true;
             this.lvMaterial.GridLines = true;
             this.lvMaterial.HideSelection = false;
-            this.lvMaterial.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeitenFormularOeffnen;
+            this.lvMaterial.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeitungsform;
             this.lvMaterial.Location = new System.Drawing.Point(3, 17);
             this.lvMaterial.MultiSelect = true;
             this.lvMaterial.Name = "lvMaterial";
@@ -3246,7 +3245,7 @@ namespace PPS.Planung.Arbeitsgänge
             this.lvBeistellungen.FullRowSelect = true;
             this.lvBeistellungen.GridLines = true;
             this.lvBeistellungen.HideSelection = false;
-            this.lvBeistellungen.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeitenFormularOeffnen;
+            this.lvBeistellungen.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeitungsform;
             this.lvBeistellungen.Location = new System.Drawing.Point(3, 47);
             this.lvBeistellungen.Name = "lvBeistellungen";
             this.lvBeistellungen.Protected = false;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections;
 using System.ComponentModel;
-using DatabaseAccess;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
 

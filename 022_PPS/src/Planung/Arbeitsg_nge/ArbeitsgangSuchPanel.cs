@@ -9,21 +9,12 @@ namespace PPS.Planung.Arbeitsgänge
 	using System.Windows.Forms;
 	using System.Data;
 
-	using Z = Fenvito.Commands;
-	using ZW = Fenvito.Errors.WarningEventArgs;
-	using ZE = Fenvito.Errors.ErrorEventArgs;
-	using ZDB = WindowsControlLibrary.FenvitoDatabase;
-	using ZBT = WindowsControlLibrary.FenvitoBaseTools;
-	using ZGT = WindowsControlLibrary.FenvitoGraphicTools;
-	using ZLVI = WindowsControlLibrary.FenvitoListViewItem;
-	using WCL_DB = WindowsControlLibrary.FenvitoDatabase;
-	using ZBUC = WindowsControlLibrary.BaseUserControl;
-	using ZBCC = WindowsControlLibrary.BaseCommandControl;
 	using WCL = WindowsControlLibrary;
 	using Fenvito.Base;
 	using WindowsControlLibrary;
 	using Benutzerverwaltung;
 	using WindowsControlLibrary.SpecialControls;
+	using Fenvito.Globalization;
 	#endregion
 
 	/// <summary>
@@ -134,7 +125,7 @@ namespace PPS.Planung.Arbeitsgänge
 				cobResTyp.Items.AddRange(new object[] {StrukturTyp.Maschine,
 														StrukturTyp.Betriebsmittel,
 														StrukturTyp.Arbeitsplatz,
-														StrukturTyp.Arbeiter,
+														StrukturTyp.Arbeitskraft,
 														StrukturTyp.Profil,
 														StrukturTyp.Standort});
 				cobSuchArt.Text = METHOD_ALL;
@@ -281,12 +272,12 @@ namespace PPS.Planung.Arbeitsgänge
 			statement += "FROM arbeitsgang ag ";
 			statement += "LEFT JOIN Eigenleistung el ON ag.ArbeitsgangID = el.ArbeitsgangID ";
 
-			// The resource joins are added only when a resource is picked. Its ID and type sit in
-			// the ON clause of a LEFT JOIN.
+			// The resource joins are added only when a resource is picked; they are inner joins, so
+			// only the operations that use it are listed.
 			if (ucResPick.Ressource != null)
 			{
-				statement += "left join eigenleistungResszuo elrzuo on elrzuo.eigenleistungID = el.eigenleistungID ";
-				statement += "left join ressourcenheader rh on rh.ressourcenheaderID = elrzuo.ressourcenheaderID AND rh.ressourcenID = " + ucResPick.Ressource.ID.ToString() + " and rh.typID = " + ((int)ucResPick.Typ).ToString();
+				statement += "join eigenleistungResszuo elrzuo on elrzuo.eigenleistungID = el.eigenleistungID ";
+				statement += "join ressourcenheader rh on rh.ressourcenheaderID = elrzuo.ressourcenheaderID AND rh.ressourcenID = " + ucResPick.Ressource.ID.ToString() + " and rh.typID = " + ((int)ucResPick.Typ).ToString();
 			}
 
 			// Every search condition goes inside these parentheses. The fixed KopieNummer and
@@ -481,7 +472,7 @@ namespace PPS.Planung.Arbeitsgänge
 			this.suchBox = new System.Windows.Forms.GroupBox();
 			this.gbResFilter = new System.Windows.Forms.GroupBox();
 			this.cobResTyp = new WindowsControlLibrary.FenvitoComboBox();
-			this.ucResPick = new PPS.Planung.Arbeitsgänge.RessourcenPicker();
+			this.ucResPick = new PPS.RessourcenPicker();
 			this.resultLabel = new WindowsControlLibrary.FenvitoLabel();
 			this.laSuche = new WindowsControlLibrary.FenvitoLabel();
 			this.cobSuchArt = new WindowsControlLibrary.FenvitoComboBox();

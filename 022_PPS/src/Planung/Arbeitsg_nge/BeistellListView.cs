@@ -2,16 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections;
-using PPS.Angebotsbearbeitung;
 using Fenvito.Data;
 using WindowsControlLibrary;
-using Fenvito.Data.DB;
 using Fenvito.Globalization;
-using Fenvito.Database.IO;
 
 using Benutzerverwaltung;
-using Belege;
-using PPS.Belege;
 using ArtikelModul;
 
 namespace PPS.Planung.Arbeitsgänge

@@ -12,6 +12,10 @@ namespace WindowsControlLibrary.Logging
 		/// <param name="tabelle">The kind of record.</param>
 		/// <param name="datensatzID">The record's ID.</param>
 		/// <param name="nummer">The record's number, shown in the title.</param>
+		public PPSHistoryAnzeigeDialog(HistoryTables tabelle, int datensatzID) : this(tabelle, datensatzID, "")
+		{
+		}
+
 		public PPSHistoryAnzeigeDialog(HistoryTables tabelle, int datensatzID, string nummer)
 		{
 			Text = Fenvito.Globalization.Sprachtools.Translate("Änderungshistorie {0} {1}", tabelle.ToString(), nummer);

@@ -29,6 +29,9 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 
 		public string Artikel { get { return Pfad("Artikel"); } }
 
+		/// <summary>The folder of the operations' documents.</summary>
+		public string PPS_AG { get { return Pfad("PPS_AG"); } }
+
 		/// <summary>The folder of the production orders' documents.</summary>
 		public string PPS_Fertigung { get { return Pfad("PPS_Fertigung"); } }
 

@@ -1,0 +1,132 @@
+using System;
+using System.Windows.Forms;
+using ArtikelModul;
+using Benutzerverwaltung;
+using Fenvito.Globalization;
+using PPS.Enumerations;
+using WindowsControlLibrary;
+
+namespace PPS.Planung.Arbeitsgänge
+{
+	/// <summary>
+	/// Enters a material of an operation's in-house part (table EigenLeistungBmZuO): the article
+	/// (or a free text), the variable and fixed quantity, what the quantity refers to, optional,
+	/// and a remark. "OK" hands the material to the caller through AddEigenleistungHandler.
+	/// </summary>
+	public class AGMaterialDialog : FenvitoDialog
+	{
+		public delegate void AddEigenleistungEventHandler(object sender, EventArgs e);
+
+		/// <summary>The material is ready (EigenMaterial) to be added or updated.</summary>
+		public event AddEigenleistungEventHandler AddEigenleistungHandler;
+
+		private readonly Arbeitsgang arbeitsgang;
+		private EigenleistungMaterial eigenMaterial;
+		private readonly ArtikelPicker ucArtikel = new ArtikelPicker();
+		private readonly FenvitoTextBox tbBezeichnung = new FenvitoTextBox();
+		private readonly EinheitenControl ucMengeV = new EinheitenControl();
+		private readonly EinheitenControl ucMengeF = new EinheitenControl();
+		private readonly CheckBox cbDurchführungen = new CheckBox();
+		private readonly CheckBox cbOptional = new CheckBox();
+		private readonly FenvitoTextBox tbBemerkung = new FenvitoTextBox();
+		private readonly Button buOK = new Button();
+		private readonly Button buAbbrechen = new Button();
+
+		/// <summary>A new material of the operation.</summary>
+		public AGMaterialDialog(Arbeitsgang arbeitsgang) : this(arbeitsgang, null)
+		{
+		}
+
+		/// <summary>Edits the material of the operation (null: a new one).</summary>
+		public AGMaterialDialog(Arbeitsgang arbeitsgang, EigenleistungMaterial material)
+		{
+			this.arbeitsgang = arbeitsgang;
+			eigenMaterial = material;
+			Text = Sprachtools.Translate(material == null ? "Material hinzufügen" : "Material bearbeiten");
+			ClientSize = new System.Drawing.Size(400, 250);
+			ucArtikel.User = User.Current;
+			ucArtikel.ArtikelValidieren = true;
+			ucArtikel.AllowEmpty = true;
+			ucArtikel.SetBounds(120, 12, 260, 20);
+			tbBezeichnung.SetBounds(120, 38, 260, 20);
+			ucMengeV.SetBounds(120, 64, 161, 21);
+			ucMengeF.SetBounds(120, 90, 161, 21);
+			cbDurchführungen.Text = Sprachtools.Translate("Bezug auf die Anzahl der Durchführungen");
+			cbDurchführungen.SetBounds(120, 116, 270, 20);
+			cbOptional.Text = Sprachtools.Translate("Optional");
+			cbOptional.SetBounds(120, 140, 270, 20);
+			tbBemerkung.SetBounds(120, 166, 260, 20);
+			buOK.Text = Sprachtools.Translate("OK");
+			buOK.SetBounds(224, 212, 75, 23);
+			buOK.Click += buOK_Click;
+			buAbbrechen.Text = Sprachtools.Translate("Abbrechen");
+			buAbbrechen.DialogResult = DialogResult.Cancel;
+			buAbbrechen.SetBounds(305, 212, 75, 23);
+			CancelButton = buAbbrechen;
+			Controls.AddRange(new Control[] { Beschriftung("Artikel", 12), ucArtikel, Beschriftung("Bezeichnung", 38), tbBezeichnung,
+				Beschriftung("Menge variabel", 64), ucMengeV, Beschriftung("Menge fix", 90), ucMengeF, cbDurchführungen, cbOptional,
+				Beschriftung("Bemerkung", 166), tbBemerkung, buOK, buAbbrechen });
+			ucMengeV.EinheitKategorie = EinheitKategorie.Menge;
+			ucMengeF.EinheitKategorie = EinheitKategorie.Menge;
+			if (material != null)
+			{
+				if (!material.IsDirektArtikel && material.Artikel != null)
+					ucArtikel.Artikel = material.Artikel;
+				ucArtikel.Protected = true;
+				tbBezeichnung.Text = material.DirektArtikelBezeichnung;
+				if (material.MengeVar != null)
+					ucMengeV.WertEinheit = material.MengeVar;
+				if (material.MengeFix != null)
+					ucMengeF.WertEinheit = material.MengeFix;
+				cbDurchführungen.Checked = material.MaterialBezug == MatBgBezug.BezugAufDurchführungen;
+				cbOptional.Checked = material.IsOptional;
+				tbBemerkung.Text = material.Bemerkung;
+			}
+		}
+
+		/// <summary>The material entered (null until OK).</summary>
+		public EigenleistungMaterial EigenMaterial
+		{
+			get { return eigenMaterial; }
+		}
+
+		private static Label Beschriftung(string text, int y)
+		{
+			Label l = new Label();
+			l.Text = Sprachtools.Translate(text);
+			l.SetBounds(12, y + 3, 105, 16);
+			return l;
+		}
+
+		private void buOK_Click(object sender, EventArgs e)
+		{
+			MatBgBezug bezug = cbDurchführungen.Checked ? MatBgBezug.BezugAufDurchführungen : MatBgBezug.BezugAufAusbringgröße;
+			if (eigenMaterial == null)
+			{
+				if (ucArtikel.Artikel == null && tbBezeichnung.Text.Trim() == "")
+				{
+					MessageBox.Show(Sprachtools.Translate("Bitte wählen Sie einen Artikel oder geben Sie eine Bezeichnung ein."), Text);
+					return;
+				}
+				eigenMaterial = new EigenleistungMaterial();
+				eigenMaterial.EigenleistungID = arbeitsgang.Eigenleistung.EigenleistungID;
+				if (ucArtikel.Artikel != null)
+					eigenMaterial.InitArtikel(ucArtikel.Artikel, bezug, cbOptional.Checked);
+				else
+					eigenMaterial.IsDirektArtikel = true;
+			}
+			if (tbBezeichnung.Text.Trim() != "")
+				eigenMaterial.DirektArtikelBezeichnung = tbBezeichnung.Text;
+			if (ucMengeV.Einheit != null)
+				eigenMaterial.MengeVar = ucMengeV.WertEinheit;
+			if (ucMengeF.Einheit != null)
+				eigenMaterial.MengeFix = ucMengeF.WertEinheit;
+			eigenMaterial.MaterialBezug = bezug;
+			eigenMaterial.IsOptional = cbOptional.Checked;
+			eigenMaterial.Bemerkung = tbBemerkung.Text;
+			if (AddEigenleistungHandler != null)
+				AddEigenleistungHandler(this, EventArgs.Empty);
+			DialogResult = DialogResult.OK;
+		}
+	}
+}

@@ -17,6 +17,12 @@ namespace PPS.Ressourcen.Hilfsklassen
 			// Workers, extra workers and teams count as human resources.
 			if(typ == StrukturTyp.Arbeitskraft || typ == StrukturTyp.Mehrarbeiter || typ == StrukturTyp.Team)
 				return true;
+			// The resource kinds an operation's resource has: workers' groups and pools are human,
+			// machines, their pools and tools are not.
+			if(typ == StrukturTyp.ArbeitskraftGruppe || typ == StrukturTyp.PersonalPool || typ == StrukturTyp.LohnPool)
+				return true;
+			if(typ == StrukturTyp.Maschine || typ == StrukturTyp.MaschinenPool || typ == StrukturTyp.Werkzeug || typ == StrukturTyp.Betriebsmittel)
+				return false;
 			// Workplaces, materials and articles are not human.
 			if(typ == StrukturTyp.Arbeitsplatz || typ == StrukturTyp.Material || typ == StrukturTyp.Artikel)
 				return false;

@@ -1,0 +1,231 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ArtikelModul;
+using Benutzerverwaltung;
+using PPS.Enumerations;
+using PPS.Planung.Arbeitsgänge;
+using PPS.Planung.Technologien;
+using PPS.Ressourcen;
+using StücklistenModul;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>The operations of 022's Planung (J1 maintain an operation, J2 find operations).</summary>
+	public class PPSArbeitsgangTests
+	{
+		private static DB_Connection Db { get { return Datenbank.User.Datenbankverbindung; } }
+
+		private static Einheit Minute()
+		{
+			return new Einheit("Minute", EinheitKategorie.Zeit, 1);
+		}
+
+		private static Maschine NeueMaschine(string nummer)
+		{
+			Maschine m = new Maschine();
+			m.Nummer = nummer;
+			m.Bezeichnung = "Drehbank " + nummer;
+			m.Kostenobjekt.KostenTSMasch = 1M;
+			m.UnterTyp = m.Typ;
+			m.Save();
+			return m;
+		}
+
+		/// <summary>A new master operation with in-house work, 10 min setup and the given machine time (0: none), saved.</summary>
+		private static Arbeitsgang NeuerArbeitsgang(string nummer, decimal tsMasch)
+		{
+			Arbeitsgang ag = new Arbeitsgang();
+			ag.Nummer = nummer;
+			ag.Bezeichnung = "Drehen";
+			ag.CanEigen = true;
+			ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, Minute());
+			if (tsMasch > 0)
+				ag.Eigenleistung.Zeitobjekt.TSMasch = new WertEinheit(tsMasch, Minute());
+			ag.Eigenleistung.Modified = true;
+			ag.Save(true);
+			return ag;
+		}
+
+		/// <summary>The machine as the operation's setting-up and processing resource, stored.</summary>
+		private static void MaschineZuordnen(Arbeitsgang ag, Maschine m)
+		{
+			EigenleistungRessourcen elr = new EigenleistungRessourcen(ag, ag.Eigenleistung.EigenleistungID);
+			elr.Ressource = m;
+			elr.Einrichter = true;
+			elr.Bearbeiter = true;
+			elr.KostenTSminMasch = m.Kostenobjekt.KostenTSMasch;
+			elr.Save();
+			ag.Eigenleistung.AddEigenleistungRessource(elr);
+		}
+
+		private static Artikel NeuerArtikel(string nummer, string bezeichnung)
+		{
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", bezeichnung), new Parameter("PPSEinheitID", 32));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", nummer), new Parameter("aBez", bezeichnung));
+			return Artikel.Load(variante);
+		}
+
+		private static T Feld<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		/// <summary>
+		/// J1 (times and resources): AG-210 with 10 min setup, 2 min machine time and a machine that sets up and
+		/// processes saves without a hint; reloaded by its number it has the machine time and the machine, and
+		/// the operation's resource list shows the machine's number.
+		/// </summary>
+		[Fact]
+		public void ArbeitsgangMitMaschine()
+		{
+			User user = Datenbank.User;
+			Maschine m = NeueMaschine("M-210");
+			Arbeitsgang ag = NeuerArbeitsgang("AG-210", 2);
+			MaschineZuordnen(ag, m);
+
+			Assert.Null(ag.Save(true));
+
+			Arbeitsgang geladen = new Arbeitsgang("AG-210");
+			Assert.Equal(2M, geladen.Eigenleistung.Zeitobjekt.TSMasch.Wert);
+			EigenleistungRessourcen elr = (EigenleistungRessourcen)Assert.Single(geladen.Eigenleistung.Ressourcen);
+			Assert.Equal(m.RessourcenHeaderID, elr.Ressource.RessourcenHeaderID);
+			using (RessourcenControl control = new RessourcenControl())
+			{
+				control.Init(geladen);
+				TreeListView liste = Feld<TreeListView>(control, "tlvRessourcen");
+				Assert.Equal("M-210", Assert.Single(liste.Items.Cast<TreeListViewItem>()).SubItems[Feld<ColumnHeader>(control, "chNummer").Index].Text);
+			}
+		}
+
+		/// <summary>
+		/// J1's hint: a machine without machine time saves with the hint "machines without processing time":
+		/// Flags = saved (1) | KEINETSMASCHINE.
+		/// </summary>
+		[Fact]
+		public void MaschineOhneMaschinenzeit()
+		{
+			User user = Datenbank.User;
+			Arbeitsgang ag = NeuerArbeitsgang("AG-211", 0);
+			MaschineZuordnen(ag, NeueMaschine("M-211"));
+
+			ArbeitsgangNotValidException hinweis = ag.Save(true);
+
+			Assert.Equal(1 | Arbeitsgang.KEINETSMASCHINE, hinweis.Flags);
+		}
+
+		/// <summary>
+		/// J1 (materials from a bill of materials): a list holding 2 × article MAT-220 taken for 3 variable and 1
+		/// fixed unit of the operation gives a material of 6 variable and 2 fixed pieces; stored, the reloaded
+		/// operation has it.
+		/// </summary>
+		[Fact]
+		public void MaterialAusStückliste()
+		{
+			User user = Datenbank.User;
+			Artikel artikel = NeuerArtikel("MAT-220", "Schraube");
+			int liste = Db.InsertValues_ID("stuecklisten", new Parameter("aNummer", "SL-220"), new Parameter("aBezeichnung", "Satz"));
+			Db.InsertValues_ID("Stklst_Positionen", new Parameter("StuecklistenID", liste), new Parameter("iPosition", 1),
+				new Parameter("ePositionsTyp", (int)BelegeModul.PositionsTyp.Artikel), new Parameter("ArtikelID", artikel.ID), new Parameter("fpMenge", 2M));
+			Arbeitsgang ag = NeuerArbeitsgang("AG-220", 0);
+
+			ArtikelMenge menge = Assert.Single(new Stückliste(user.Datenbankverbindung, liste).ZuStammartikelliste(3, 1, false, false));
+			EigenleistungMaterial em = new EigenleistungMaterial();
+			em.InitArtikel(menge.Artikel, MatBgBezug.BezugAufAusbringgröße, false);
+			string meldung;
+			Assert.True(em.AddiereArtikelMenge(menge, MatBgBezug.BezugAufAusbringgröße, 1, false, out meldung));
+			em.EigenleistungID = ag.Eigenleistung.EigenleistungID;
+			em.Save();
+
+			EigenleistungMaterial geladen = (EigenleistungMaterial)Assert.Single(new Arbeitsgang("AG-220").Eigenleistung.Materialien);
+			Assert.Equal(artikel.ID, geladen.Artikel.ID);
+			Assert.Equal(6M, geladen.MengeVar.Wert);
+			Assert.Equal(2M, geladen.MengeFix.Wert);
+		}
+
+		/// <summary>
+		/// J1 (sub-assemblies): technology T-230 as a sub-assembly of AG-230, 2 pieces per unit; the in-house part
+		/// then knows the assignment (a second one is refused by the dialog) and the reloaded operation has it.
+		/// </summary>
+		[Fact]
+		public void BaugruppeZuordnen()
+		{
+			User user = Datenbank.User;
+			Technologie t = PPSPlanungTests.NeueTechnologie("T-230", 1, 10);
+			Arbeitsgang ag = NeuerArbeitsgang("AG-230", 0);
+
+			ArrayList bisher = ag.Eigenleistung.Baugruppen;
+			EigenleistungBaugruppe bg = new EigenleistungBaugruppe(new PPS.Stammdaten.Baugruppe(t), ag.Eigenleistung.EigenleistungID);
+			bg.MengeVar = new WertEinheit(2, Einheiten.GetEinheitByID(32));
+			bg.MengeFix = new WertEinheit(0, Einheiten.GetEinheitByID(32));
+			bg.BaugruppenBezug = MatBgBezug.BezugAufAusbringgröße;
+			bg.Save();
+			ag.Eigenleistung.AddEigenleistungBaugruppe(bg);
+
+			Assert.True(ag.Eigenleistung.ExistBaugruppenZuordnug(t.ID));
+			EigenleistungBaugruppe geladen = (EigenleistungBaugruppe)Assert.Single(new Arbeitsgang("AG-230").Eigenleistung.Baugruppen);
+			Assert.Equal(t.ID, geladen.TechnologieID);
+			Assert.Equal(2M, geladen.MengeVar.Wert);
+		}
+
+		/// <summary>
+		/// J1 (outsourcing): AG-240 done outside as article FL-240 with 3 pieces of BS-240 supplied from a storage
+		/// place; reloaded, it has the outsourcing article and the supplied article with its quantity and place.
+		/// </summary>
+		[Fact]
+		public void Fremdleistung()
+		{
+			User user = Datenbank.User;
+			Artikel fremd = NeuerArtikel("FL-240", "Verzinken");
+			Artikel beistell = NeuerArtikel("BS-240", "Blech");
+			int bereich = Db.InsertValues_ID("lagerbereich", new Parameter("aBez", "Halle 1"));
+			LagerModul.LagerPlatz platz = LagerModul.LagerManager.GetLagerPlatz(user, Db.InsertValues_ID("lagerplatz", new Parameter("LagerbereichID", bereich), new Parameter("aNummer", "A-01")));
+			Arbeitsgang ag = new Arbeitsgang();
+			ag.Nummer = "AG-240";
+			ag.Bezeichnung = "Verzinken";
+			ag.CanEigen = false;
+			ag.CanFremd = true;
+			ag.FremdleistungArtikel = fremd;
+			BeistellartikelObjekt bs = new BeistellartikelObjekt();
+			bs.Artikel = beistell;
+			bs.Menge = 3;
+			bs.Ausgangslagerplatz = platz;
+			ag.Beistellungen = new ArrayList { bs };
+			ag.Save(true);
+
+			Arbeitsgang geladen = new Arbeitsgang("AG-240");
+			Assert.Equal(fremd.ID, geladen.FremdleistungArtikel.ID);
+			BeistellartikelObjekt b = (BeistellartikelObjekt)Assert.Single(geladen.Beistellungen);
+			Assert.Equal(3M, b.Menge);
+			Assert.Equal(platz.ID, b.Ausgangslagerplatz.ID);
+		}
+
+		/// <summary>
+		/// J2 (find operations): AG-250 uses machine M-250, AG-251 none; searching "AG-25*" finds both, and
+		/// filtered by the machine only AG-250 (the resource filter joins its resource rows).
+		/// </summary>
+		[Fact]
+		public void ArbeitsgängeSuchen()
+		{
+			User user = Datenbank.User;
+			Maschine m = NeueMaschine("M-250");
+			MaschineZuordnen(NeuerArbeitsgang("AG-250", 2), m);
+			NeuerArbeitsgang("AG-251", 2);
+
+			using (ArbeitsgangSuchPanel panel = new ArbeitsgangSuchPanel())
+			{
+				panel.VorauswahlSetzen("AG-25*");
+				panel.SucheBeginnen();
+				Assert.Equal(2, panel.LetzteSuchauswahl.Count);
+
+				Feld<PPS.RessourcenPicker>(panel, "ucResPick").Ressource = m;
+				panel.SucheBeginnen();
+				Assert.Equal("AG-250", ((Arbeitsgang)Assert.Single(panel.LetzteSuchauswahl)).Nummer);
+			}
+		}
+	}
+}

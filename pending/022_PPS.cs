@@ -10,17 +10,7 @@ namespace PPS.Fertigungsaufträge
 {
 
 
-	public partial class FertigungsauftragEditForm : FenvitoBaseForm
-	{
-		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
-	}
 
-	public class FertigungsauftragFormular : Form
-	{
-		public FertigungsauftragFormular() { throw new NotImplementedException(); }
-		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
-		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
-	}
 
 }
 
@@ -113,13 +103,6 @@ namespace PPS
 namespace PPS.Fertigungsaufträge
 {
 
-	public class FertigungsaufträgeLöschenDlg : FenvitoBaseForm
-	{
-		public FertigungsaufträgeLöschenDlg() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
 	public class ProduktionsListenForm : FenvitoBaseForm
 	{
@@ -571,23 +554,12 @@ namespace PPS.Fertigungsaufträge
 	using Fenvito.Globalization;
 	using PPS.Planung.Arbeitsgänge;
 	using PPS.Planung.Technologien;
-	public partial class FertigungsauftragSynchronisierenDlg : WindowsControlLibrary.FenvitoDialog
-	{
-		public FertigungsauftragSynchronisierenDlg() { throw new NotImplementedException(); }
-		public FertigungsauftragSynchronisierenDlg(Fertigungsauftrag fa, Technologie neu) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
 {
 	using System.Drawing;
 	using System.Windows.Forms;
-	public partial class EinsteuernDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public EinsteuernDialog(Fertigungsauftrag fa) { throw new NotImplementedException(); }
-		public EinsteuernVoreinstellung Terminierung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public EinsteuernVoreinstellung Disposition { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -598,11 +570,6 @@ namespace PPS.Fertigungsaufträge
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.Data;
 	using Fenvito.Globalization;
-	public partial class ZeitübersichtDialog : System.Windows.Forms.Form
-	{
-		public ZeitübersichtDialog() { throw new NotImplementedException(); }
-		public ZeitübersichtDialog(Fertigungsauftrag fa) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -627,16 +594,6 @@ namespace PPS.Fertigungsaufträge
 	using Fenvito.Globalization;
 	using WindowsControlLibrary;
 	using PPS.Fertigungsaufträge.Enum;
-	public partial class FertigstellenDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public FertigstellenDialog(Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-		public bool IstSoll { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IstSollManuell { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Überschreiben { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Hashtable MengenFürFAPs { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Einlagern { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Archivieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
@@ -1027,5 +984,62 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView() { throw new NotImplementedException(); }
 		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView(TreeListViewItemCollection lvic) { throw new NotImplementedException(); }
 		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+// --- named by the order windows (issue 15, s3d) until their owners join them ---
+namespace PPS.Fertigungsaufträge
+{
+	using WindowsControlLibrary.SpecialControls;
+	public class FertigungsauftragListView : PPSComponentTreeView
+	{
+		public FertigungsauftragListView() { throw new NotImplementedException(); }
+	}
+
+	public class BelegZuordnungControl : System.Windows.Forms.UserControl
+	{
+		public BelegZuordnungControl() { throw new NotImplementedException(); }
+	}
+
+	public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.SuchPanel
+	{
+		public FertigungsauftragSuchPanel() { throw new NotImplementedException(); }
+	}
+
+	public partial class FertigungsauftragZeiterfassungPanel : FenvitoUserControl
+	{
+		public FertigungsauftragZeiterfassungPanel() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	public class TechnologiePicker : BasePicker
+	{
+		public TechnologiePicker() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
+{
+	public class Fertigungsauftragübersicht : UserControl
+	{
+		public Fertigungsauftragübersicht() { throw new NotImplementedException(); }
+	}
+}
+
+// The order windows (issue 15, s3d): declared until they join.
+namespace PPS.Fertigungsaufträge
+{
+	public partial class FertigungsauftragEditForm : FenvitoBaseForm
+	{
+		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
+	}
+
+	public class FertigungsauftragFormular : Form
+	{
+		public FertigungsauftragFormular() { throw new NotImplementedException(); }
+		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
+		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
 	}
 }

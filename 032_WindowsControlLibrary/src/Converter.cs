@@ -34,7 +34,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The plain text of a text that may be RTF (as ConvertRtfToText).</summary>
-		public static string ConvertToTextIfNot(string text)
+		public static string ConvertToTextIfNot(this string text)
 		{
 			return ConvertRtfToText(text);
 		}

@@ -603,6 +603,12 @@ namespace WindowsControlLibrary
 		/// a decimal point (a German culture would write a comma); enumerations and records give
 		/// their ID. (Command parameters take the values themselves.)
 		/// </summary>
+		/// <summary>The value as SQL text (the ODBC type the caller names changes nothing).</summary>
+		public static object ValueToDBValue(object value, System.Data.Odbc.OdbcType typ)
+		{
+			return ValueToDBValue(value);
+		}
+
 		public static object ValueToDBValue(object value)
 		{
 			if (value == null || value is DBNull)

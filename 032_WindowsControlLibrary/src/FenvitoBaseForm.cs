@@ -476,6 +476,27 @@ namespace WindowsControlLibrary
 		/// <summary>Shows the history of the record's changes.</summary>
 		protected virtual void ÄnderungsHistorie() { }
 
+		/// <summary>Opens the window's chapter of the manual.</summary>
+		protected virtual void OnHilfe()
+		{
+			WindowsControlLibrary.Base.HilfeToolkit.HilfeForm(this, HandBuchTyp, Name);
+		}
+
+		/// <summary>Puts the dialog buttons (OK, Cancel, extend) at the window's lower right corner.</summary>
+		public virtual void UpdateButtonLocation()
+		{
+			int x = ClientSize.Width - 8;
+			foreach (Button b in new Button[] { buAbbrechen, buOK })
+			{
+				x -= b.Width;
+				b.Location = new Point(x, ClientSize.Height - b.Height - 8);
+				b.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+				x -= 6;
+			}
+			buErweitern.Location = new Point(8, ClientSize.Height - buErweitern.Height - 8);
+			buErweitern.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+		}
+
 		/// <summary>Runs the command of a toolbar button.</summary>
 		protected virtual void OnToolbarButtonClick(ToolBarButtonClickEventArgs e)
 		{
@@ -489,6 +510,7 @@ namespace WindowsControlLibrary
 			else if (e.Button == buDrucken) Drucken();
 			else if (e.Button == buSchnelldrucken) Schnelldrucken();
 			else if (e.Button == buÄnderungen) ÄnderungsHistorie();
+			else if (e.Button == buHilfe) OnHilfe();
 			else if (e.Button == buBeenden) Close();
 			UpdateButtons();
 		}

@@ -33,6 +33,21 @@ namespace WindowsControlLibrary
 		/// <summary>Jump to the search list of the mask.</summary>
 		ClientSearch,
 		/// <summary>Print (the name some windows use for AppPrint).</summary>
-		Drucken = AppPrint
+		Drucken = AppPrint,
+		/// <summary>The names the order windows use for the mask commands.</summary>
+		Close = AppClose,
+		Speichern = AppSave,
+		Aktualisieren = AppRefresh,
+		Loeschen = AppDelete,
+		/// <summary>Cancels a dialog.</summary>
+		Cancel,
+		/// <summary>The order window's commands: release, complete, withdraw, print its papers, documents.</summary>
+		Einsteuern,
+		Fertigstellen,
+		Aussteuern,
+		Materialliste,
+		Fertigmeldeschein,
+		Lohnschein,
+		Dokumente
 	}
 }

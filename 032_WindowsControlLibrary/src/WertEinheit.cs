@@ -205,6 +205,21 @@ namespace WindowsControlLibrary
 			return s.ConvertTo(Einheiten.GetEinheitByID(id), true);
 		}
 
+		/// <summary>
+		/// The value in the next larger unit of its kind (the unit with the smallest factor above
+		/// its own); unchanged when its unit is the largest.
+		/// </summary>
+		public static WertEinheit UmrechnenGrößereEinheit(WertEinheit wert)
+		{
+			Einheit nächste = null;
+			if (wert.AktEinheit != null)
+				foreach (Einheit e in Einheiten.GetEinheiten())
+					if (e.Kategorie == wert.AktEinheit.Kategorie && e.Faktor > wert.AktEinheit.Faktor
+						&& (nächste == null || e.Faktor < nächste.Faktor))
+						nächste = e;
+			return nächste == null ? wert : wert.GetConverted(nächste);
+		}
+
 		/// <summary>The value divided by a number, in the same unit.</summary>
 		public static WertEinheit operator /(WertEinheit a, decimal teiler)
 		{

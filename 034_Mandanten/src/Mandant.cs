@@ -129,6 +129,9 @@ namespace Mandanten
 
 		public string Telefon { get { return Feld("aTelefon"); } }
 
+		/// <summary>The company's short name (printed on the order papers).</summary>
+		public string Firmenkurzbez { get { return Feld("aFirmenkurzbez"); } }
+
 		public string Email { get { return Feld("aEmail"); } }
 
 		private string Feld(string spalte)

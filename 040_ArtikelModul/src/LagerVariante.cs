@@ -16,6 +16,8 @@ namespace ArtikelModul
 		}
 
 		public decimal Bestand { get; set; }
+		/// <summary>The storage area the figures belong to.</summary>
+		public LagerModul.LagerBereich LagerBereich { get; set; }
 		public decimal Norm { get; set; }
 		public decimal Min { get; set; }
 		public decimal Max { get; set; }

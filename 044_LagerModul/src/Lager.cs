@@ -73,6 +73,16 @@ namespace LagerModul
 			}
 		}
 	
+		/// <summary>The location's standard area (its first area if none is marked standard).</summary>
+		public LagerBereich DefaultBereich
+		{
+			get
+			{
+				ArrayList bereiche = LagerBereiche;
+				return bereiche.Count == 0 ? null : (LagerBereich)bereiche[0];
+			}
+		}
+
 		/// <summary>The area of customer-supplied material (created if there is none).</summary>
 		public static LagerBereich GetKundenbeistellLager(User user)
 		{

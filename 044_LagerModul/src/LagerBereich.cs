@@ -33,6 +33,12 @@ namespace LagerModul
 
 		public LagerTyp LagerTyp { get { return lagerTyp; } }
 
+		/// <summary>Location and area, e.g. "Hauptlager / Halle 1".</summary>
+		public string FullName
+		{
+			get { return Lager == null ? bezeichnung : Lager.Bezeichnung + " / " + bezeichnung; }
+		}
+
 		/// <summary>The location the area belongs to.</summary>
 		public Lager Lager
 		{

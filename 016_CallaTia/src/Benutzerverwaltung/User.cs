@@ -182,6 +182,9 @@ namespace Benutzerverwaltung
 
 		public DB_Connection Datenbankverbindung { get { return dbc; } }
 
+		/// <summary>The user's language (the tenant's language).</summary>
+		public Sprache Sprache { get { return new Sprache(Mandant.SprachID); } }
+
 		public int ID { get { return id; } }
 
 		public int UserID { get { return id; } }

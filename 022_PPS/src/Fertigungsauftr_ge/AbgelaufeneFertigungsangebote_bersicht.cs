@@ -6,8 +6,6 @@ using Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Data;
-using WindowsControlLibrary.Data.Datasource;
-using WindowsControlLibrary.Events;
 using Fenvito.Globalization;
 
 namespace PPS.Fertigungsaufträge

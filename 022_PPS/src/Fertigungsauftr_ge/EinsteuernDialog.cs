@@ -91,7 +91,7 @@ namespace PPS.Fertigungsaufträge
 				toolTip.SetToolTip(this.gbTerminierung, "Es wurde schon terminiert!");
 			}
 			// *** kein Button anklickbar wenn keine geeignete Lizenz vorhanden ***
-			else if(CallaTia.Lizenzen.GetLicenseCount(CallaTia.LizenzTyp.Kapazitaetsplanung) <= 0)
+			else if(CallaTia.Lizenzen.GetLicenseCount(CallaTia.LizenzTyp.PPS_KpzPlanung) <= 0)
 			{
 				DisableTerminierung();
 				toolTip.SetToolTip(this.gbTerminierung, "Keine Lizenz für die Kapazitätsplanung vorhanden!");

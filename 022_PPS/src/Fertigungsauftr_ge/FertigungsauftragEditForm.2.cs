@@ -10,8 +10,6 @@ using Benutzerverwaltung;
 using PPS.Planung.Technologien.Kalkulation;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
-using Magazinverwaltung;
-using PPS.Fertigungsaufträge.Kalkulation;
 
 namespace PPS.Fertigungsaufträge
 {

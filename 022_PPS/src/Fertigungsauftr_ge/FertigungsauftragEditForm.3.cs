@@ -12,7 +12,6 @@ namespace PPS.Fertigungsaufträge
 	using PPS.Fertigungsaufträge.Enum;
 	using Fenvito.Globalization;
 	using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
-	using PPS.Dokumenten;
 
 	public partial class FertigungsauftragEditForm : WindowsControlLibrary.FenvitoBaseForm
 	{

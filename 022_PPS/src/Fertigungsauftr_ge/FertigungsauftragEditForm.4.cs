@@ -12,27 +12,12 @@ using NPlot.Windows;
 using Fenvito.Globalization;
 
 using WindowsControlLibrary;
-using Reportservice;
-using DBAccess;
-using Synapse;
 
-using PPS.Allgemein;
-using PPS.Bestellwesen;
-using PPS.Bestellwesen.Enum;
-using PPS.Constants;
-using PPS.Finanzwesen;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
-using PPS.Planung.Stammdaten;
-using PPS.Releasing;
-using PPS.GraphicObjects;
 
-using PPS.Logistik;
-using PPS.Logistik.Constants;
 
-using PPS.Programm.Classes;
 
-using PPS.Projekte;
 
 namespace PPS.Fertigungsaufträge
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using PPS.Fertigungsaufträge.Enum;
-using PPS.Planung.SollFertigung;
 using PPS.Planung.Technologien;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Logging;

@@ -9,19 +9,11 @@ using Benutzerverwaltung;
 using LicenseLibrary;
 using Parameter = WindowsControlLibrary.Parameter;
 using PPS.Planung;
-using PPS.Planung.Btg;
-using PPS.Planung.Fps;
 using PPS.Planung.Technologien;
-using PPS.WaWi.Artikel;
-using PPS.Workflow;
-using ProjektModul.DB_Zuordnung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
 using Fenvito;
-using Fenvito.Collections;
-using Fenvito.GUI;
 using Fenvito.Globalization;
-using PPS.Verschnitt;
 
 namespace PPS.Fertigungsaufträge
 {

@@ -4,7 +4,6 @@ namespace PPS.Fertigungsaufträge
 	using System.Collections;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using Interfaces;
 	using PPS.Fertigungsaufträge.Lagerverwaltung;
     using PPS.Planung;
     using PPS.Planung.Technologien;

@@ -8,27 +8,19 @@ using WindowsControlLibrary.SpecialControls;
 using LagerModul;
 using Benutzerverwaltung;
 using CallaTia;
-using PPS.Artikel;
 using Textmodul;
-using PPS.Artikel.Enum;
 using PPS.Fertigungsaufträge.Enum;
-using Organisation;
 using CrystalDecisions.Shared;
 using PPS.Planung.Technologien;
-using PPS.Fertigungsauftrag.Druckoptionen.Optionen;
 using Fenvito.Dal;
 using Fenvito.Globalization;
 using Control = System.Windows.Forms.Control;
 using PPS.Fertigungsauftrag.Druckoptionen;
-using DatabaseLibrary;
 using System.Collections;
 
 using Fenvito.Dal;
-using Interfaces;
-using WindowsControlLibrary.BaseElements;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary;
-using PPS.Fertigungsauftrag.Zeiterfassung;
 
 
 namespace PPS.Fertigungsaufträge

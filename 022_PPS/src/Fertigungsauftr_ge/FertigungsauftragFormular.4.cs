@@ -4,8 +4,6 @@ using System.Collections;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
-using DatabaseLibrary;
-using Fenvito.System;
 
 namespace PPS.Fertigungsaufträge
 {

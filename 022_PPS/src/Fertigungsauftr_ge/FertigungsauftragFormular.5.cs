@@ -1,26 +1,14 @@
 namespace PPS.Fertigungsaufträge
 {
-    using DatabaseLibrary;
-    using DatabaseLibrary.BaseClasses;
     using FiBuModul;
-    using FiBuModul.WaehrungsModul;
     using FormularModul;
     using LagerModul;
     using LicenseLibrary;
-    using LicenseLibrary.Decrypter;
     using Microsoft.Win32;
     using PPS;
-    using PPS.Checklisten.AuftraegeImMenue;
     using PPS.Enumerations;
-    using PPS.ExternalCalls;
-    using PPS.Fertigungsaufträge.BDE.IBData;
-    using PPS.Menu;
-    using PPS.Planung.Einsatzplanung;
     using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
-    using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.BrennschneidProgrammManagement;
     using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
-    using PPS.Planung.LANinfo;
-    using PPS.Planung.Plantafel;
     using PPS.Planung.Technologien;
     using System;
     using System.ComponentModel;
@@ -30,9 +18,7 @@ namespace PPS.Fertigungsaufträge
     using WindowsControlLibrary.BaseControls.ListViewControl;
     using WindowsControlLibrary.Logging;
     using Fenvito.Data;
-    using Fenvito.EAI;
     using Fenvito.Globalization;
-    using Fenvito.Modulverwaltung;
 
     public partial class FertigungsauftragFormular : FenvitoBaseForm, IFertigungsauftragGetter
     {

@@ -2,7 +2,6 @@
 
 using System;
 using Benutzerverwaltung;
-using LizenzToolkit;
 using FormularModul;
 using WindowsControlLibrary;
 using Fenvito.Dal;

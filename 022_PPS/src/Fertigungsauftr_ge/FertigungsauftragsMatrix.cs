@@ -1,8 +1,9 @@
 using System.Collections;
 using PPS.Planung.Technologien;
+using PPS.Fertigungsaufträge;
 using WindowsControlLibrary;
 
-namespace PPS.Fertigungsaufträge
+namespace PPS
 {
 	/// <summary>
 	/// The order's operations in their sequence, to work out their target quantities backwards
@@ -10,9 +11,9 @@ namespace PPS.Fertigungsaufträge
 	/// </summary>
 	public class FertigungsauftragsMatrix
 	{
-		private readonly Fertigungsauftrag auftrag;
+		private readonly Fertigungsaufträge.Fertigungsauftrag auftrag;
 
-		public FertigungsauftragsMatrix(Fertigungsauftrag auftrag)
+		public FertigungsauftragsMatrix(Fertigungsaufträge.Fertigungsauftrag auftrag)
 		{
 			this.auftrag = auftrag;
 		}
@@ -55,6 +56,68 @@ namespace PPS.Fertigungsaufträge
 				}
 				benötigt = soll;
 			}
+		}
+	
+		/// <summary>
+		/// The target quantities the operations would get if the order delivered
+		/// <paramref name="menge"/>, worked out backwards as in BerechneSollMengenRückwärts, without
+		/// changing the positions: position ID -> quantity. With unterPositionen the positions below
+		/// each operation get their target scaled by the same ratio as their operation.
+		/// </summary>
+		public Hashtable BerechneSollMengenRückwärtsOhneSpeichern(WertEinheit menge, bool unterPositionen, bool ausschussNachProduktionsmenge)
+		{
+			Hashtable mengen = new Hashtable();
+			if (auftrag.HauptPosition == null)
+			{
+				return mengen;
+			}
+			ArrayList arbeitsgänge = new ArrayList();
+			foreach (FertigungsauftragPosition fap in auftrag.HauptPosition.UnterPositionen)
+			{
+				if (fap.Typ == PositionsTyp.Arbeitsgang)
+				{
+					arbeitsgänge.Add(fap);
+				}
+			}
+			arbeitsgänge.Sort(new FertigungsauftragPositionComparer());
+
+			WertEinheit benötigt = menge;
+			for (int i = arbeitsgänge.Count - 1; i >= 0 && benötigt != null; i--)
+			{
+				FertigungsauftragPosition ag = (FertigungsauftragPosition)arbeitsgänge[i];
+				WertEinheit soll = benötigt.ConvertTo(ag.SollMenge == null ? null : ag.SollMenge.AktEinheit, true);
+				if (ausschussNachProduktionsmenge && ag.SollMenge != null && ag.SollMengeOhneGeplantenAusschuss != null)
+				{
+					soll = soll + (ag.SollMenge - ag.SollMengeOhneGeplantenAusschuss);
+				}
+				mengen[ag.ID] = soll;
+				if (unterPositionen && ag.SollMenge != null && ag.SollMenge.Wert != 0)
+				{
+					decimal faktor = soll.Wert / ag.SollMenge.Wert;
+					foreach (FertigungsauftragPosition up in ag.UnterPositionen)
+					{
+						if (up.SollMenge != null)
+						{
+							mengen[up.ID] = new WertEinheit(up.SollMenge.Wert * faktor, up.SollMenge.AktEinheit);
+						}
+					}
+				}
+				benötigt = soll;
+			}
+			return mengen;
+		}
+
+		/// <summary>Orders the positions below a position by their position numbers.</summary>
+		public class FertigungsauftragsPositionComparer : FertigungsauftragPositionComparer
+		{
+		}
+
+		/// <summary>
+		/// Orders operations together with their sub-positions by position number, so each
+		/// operation's sub-positions ("10.1", "10.2") follow it before the next operation ("20").
+		/// </summary>
+		public class FertigungsauftragAGundUnterposComparer : FertigungsauftragPositionComparer
+		{
 		}
 	}
 }

@@ -39,7 +39,7 @@ namespace PPS.Fertigungsaufträge
 		}
 
 		public MaterialEntnahmeKorrekturForm()
-			: base(CallaTia.LizenzTyp.BDE, "50")
+			: base(CallaTia.LizenzTyp.PPS, "50")
 		{
 			InitializeComponent();
 

@@ -1,49 +1,51 @@
+using System.Drawing;
 using System.Windows.Forms;
-using Fenvito.Globalization;
 
 namespace Fenvito.Base
 {
 	/// <summary>
-	/// The extended settings of a search panel: search when the window opens, search while typing.
+	/// The search panels' advanced settings: search when the window opens, search automatically
+	/// while typing. Search panels derive from it to add their own options to the group box.
 	/// </summary>
 	public class FormErweiterteEinstellungenDialog : Form
 	{
-		private readonly CheckBox cbSucheBeimStart = new CheckBox();
-		private readonly CheckBox cbAutomatischeSuche = new CheckBox();
-		private readonly Button buOK = new Button();
-		private readonly Button buAbbrechen = new Button();
+		protected GroupBox groupBox = new GroupBox();
+		protected CheckBox cbSucheBeimStart = new CheckBox();
+		protected CheckBox cbAutomatischeSuche = new CheckBox();
+		protected ToolTip toolTip = new ToolTip();
+		protected Button buOK = new Button();
 
 		public FormErweiterteEinstellungenDialog()
 		{
-			Text = Sprachtools.Translate("Erweiterte Einstellungen");
 			FormBorderStyle = FormBorderStyle.FixedDialog;
-			StartPosition = FormStartPosition.CenterParent;
-			MinimizeBox = false;
 			MaximizeBox = false;
-			ClientSize = new System.Drawing.Size(260, 100);
-			cbSucheBeimStart.Text = Sprachtools.Translate("Suche beim Start");
-			cbSucheBeimStart.SetBounds(12, 12, 230, 20);
-			cbAutomatischeSuche.Text = Sprachtools.Translate("Automatische Suche");
-			cbAutomatischeSuche.SetBounds(12, 36, 230, 20);
-			buOK.Text = Sprachtools.Translate("OK");
+			MinimizeBox = false;
+			Text = Fenvito.Globalization.Sprachtools.Translate("Erweiterte Einstellungen");
+			groupBox.Location = new Point(1, 1);
+			groupBox.Size = new Size(221, 72);
+			cbSucheBeimStart.Text = Fenvito.Globalization.Sprachtools.Translate("Suche beim Start");
+			cbSucheBeimStart.Location = new Point(12, 20);
+			cbSucheBeimStart.AutoSize = true;
+			cbAutomatischeSuche.Text = Fenvito.Globalization.Sprachtools.Translate("Automatische Suche");
+			cbAutomatischeSuche.Location = new Point(12, 44);
+			cbAutomatischeSuche.AutoSize = true;
+			groupBox.Controls.Add(cbSucheBeimStart);
+			groupBox.Controls.Add(cbAutomatischeSuche);
+			buOK.Text = "OK";
 			buOK.DialogResult = DialogResult.OK;
-			buOK.SetBounds(92, 68, 75, 23);
-			buAbbrechen.Text = Sprachtools.Translate("Abbrechen");
-			buAbbrechen.DialogResult = DialogResult.Cancel;
-			buAbbrechen.SetBounds(173, 68, 75, 23);
+			buOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			buOK.Location = new Point(140, 108);
+			Controls.Add(groupBox);
+			Controls.Add(buOK);
 			AcceptButton = buOK;
-			CancelButton = buAbbrechen;
-			Controls.AddRange(new Control[] { cbSucheBeimStart, cbAutomatischeSuche, buOK, buAbbrechen });
 		}
 
-		/// <summary>The panel searches when its window opens.</summary>
 		public bool SucheBeimStart
 		{
 			get { return cbSucheBeimStart.Checked; }
 			set { cbSucheBeimStart.Checked = value; }
 		}
 
-		/// <summary>The panel searches while the search text is typed.</summary>
 		public bool AutomatischeSuche
 		{
 			get { return cbAutomatischeSuche.Checked; }

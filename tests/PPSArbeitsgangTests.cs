@@ -158,7 +158,7 @@ namespace Fenvito.Tests
 			Technologie t = PPSPlanungTests.NeueTechnologie("T-230", 1, 10);
 			Arbeitsgang ag = NeuerArbeitsgang("AG-230", 0);
 
-			ArrayList bisher = ag.Eigenleistung.Baugruppen;
+			Assert.Empty(ag.Eigenleistung.Baugruppen);
 			EigenleistungBaugruppe bg = new EigenleistungBaugruppe(new PPS.Stammdaten.Baugruppe(t), ag.Eigenleistung.EigenleistungID);
 			bg.MengeVar = new WertEinheit(2, Einheiten.GetEinheitByID(32));
 			bg.MengeFix = new WertEinheit(0, Einheiten.GetEinheitByID(32));

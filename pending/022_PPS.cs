@@ -56,10 +56,6 @@ namespace PPS.Planung.Technologien
 
 
 
-	public partial class TechnologieEditForm : Form
-	{
-		public TechnologieEditForm(Technologie technologie) { throw new NotImplementedException(); }
-	}
 }
 
 
@@ -222,29 +218,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 namespace PPS.Planung.Technologien
 {
-	public class FremdleistungenkorrekturDialog : FenvitoBaseForm
-	{
-		public FremdleistungenkorrekturDialog() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
-	public class TechnologieFormular : FenvitoBaseForm
-	{
-		public TechnologieFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
-	public class VerantwortungsBereichÜbersichtFormular : FenvitoBaseForm
-	{
-		public VerantwortungsBereichÜbersichtFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Planung.Technologien.Kalkulation
@@ -503,10 +478,6 @@ namespace PPS.Planung.Technologien
 {
 
 
-	public class MengenAuswertControl : UserControl
-	{
-		public static decimal BerechneMaterialverfügbarkeitFIFO(int matPosID, PPS.Fertigungsaufträge.Fertigungsauftrag auftrag, ArtikelModul.Artikel artikel, decimal entnahmeMenge, decimal lagerMenge, bool bStartDatum, LagerModul.Lager lager, out decimal mengeMerken) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -858,19 +829,6 @@ namespace PPS.Planung.Technologien
 	using System.Windows.Forms;
 	using WaWi;
 	using WindowsControlLibrary;
-	public partial class TechArbeitsgangAddDlg : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public TechArbeitsgangAddDlg() { throw new NotImplementedException(); }
-		public TechArbeitsgangAddDlg(Technologie aktTechnologie, TechnologiePosition pos) { throw new NotImplementedException(); }
-		public TechArbeitsgangAddDlg(TechnologiePosition techPos, Technologie aktTechnologie, int posnummer) { throw new NotImplementedException(); }
-		public int PosNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IsModified { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public TechnologiePosition TechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SelectedMainTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SelectedSubTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Hashtable ZuLöschendeTPMZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Fenvito.Customizing.Record Customizing { get { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -1003,6 +961,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 		public static Kalkulation CreateKalkulation(WertEinheit mengeGesamt, Technologie technologie, bool bAusschussNachProduktionsmenge, System.Text.StringBuilder error_messages, bool progressBar) { throw new NotImplementedException(); }
 		public KalkulationForm(Form owner, Technologie technologie, WertEinheit ZeigeMenge , KalkFormModus optionen, KalkFormAutoNeu autoNeu) { throw new NotImplementedException(); }
 		public Kalkulation GewählteKalkulation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool AbbruchDurchBenutzer { get { throw new NotImplementedException(); } }
 	}
 }
 
@@ -1028,4 +987,64 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView(TreeListViewItemCollection lvic) { throw new NotImplementedException(); }
 		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
+}
+
+// The operation editors (Planung/Arbeitsg_nge, issue 16, helper s3c) that the technology position dialog TechArbeitsgangAddDlg holds.
+namespace PPS.Planung.Arbeitsgänge
+{
+	using System;
+	using System.Windows.Forms;
+
+	public class RessourcenControl : UserControl
+	{
+	}
+
+	public class AusschussControl : UserControl
+	{
+	}
+
+	public class ProduktionZeitEingabeControl : UserControl
+	{
+	}
+
+	public class BeistellListView : WindowsControlLibrary.EditableListView
+	{
+	}
+}
+
+// The calculation's quantity-break result control (Kalkulation2/Controls, issue 16, helper s3b) that the technology windows show.
+namespace PPS.Planung.Technologien.Kalkulation2.Controls
+{
+	using System;
+	using System.Windows.Forms;
+
+	public class KalkulationStaffelErgebnisControl : UserControl
+	{
+		public void Init(PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation) { throw new NotImplementedException(); }
+		public WindowsControlLibrary.FenvitoListView ActiveListView { get { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System;
+	using System.Collections;
+	using System.Windows.Forms;
+
+	public partial class TechArbeitsgangAddDlg : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public TechArbeitsgangAddDlg() { throw new NotImplementedException(); }
+		public TechArbeitsgangAddDlg(Technologie aktTechnologie, TechnologiePosition pos) { throw new NotImplementedException(); }
+		public TechArbeitsgangAddDlg(TechnologiePosition techPos, Technologie aktTechnologie, int posnummer) { throw new NotImplementedException(); }
+		public int PosNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IsModified { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public TechnologiePosition TechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int SelectedMainTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int SelectedSubTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Hashtable ZuLöschendeTPMZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Fenvito.Customizing.Record Customizing { get { throw new NotImplementedException(); } }
+		public void SetReadOnly() { throw new NotImplementedException(); }
+		public bool TechnologiePositionNurEinmalAuswählen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
 }

@@ -260,6 +260,28 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J7: printing a technology with the position option hands the report one line a position, numbered 10, 20 under
+		/// no prefix, with its operation's name (the print itself ends at the report kernel's host check, after the data).
+		/// </summary>
+		[Fact]
+		public void TechnologieDrucken()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-170", 10, 10, 20);
+			t.Druckoptionen = (int)PPS.Planung.Technologien.Druckoptionen.TechPrintOptions.TechPosition;
+			PPS.Planung.Technologien.Druckoptionen.TechnologieDataSet daten = new PPS.Planung.Technologien.Druckoptionen.TechnologieDataSet();
+
+			typeof(TechnologieDruck).GetMethod("TechDrucken", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+				.Invoke(null, new object[] { t, "", daten });
+
+			Assert.Equal(2, daten.TechnologiePosition.Rows.Count);
+			Assert.Equal("10", daten.TechnologiePosition[0].PositionsNummer);
+			Assert.Equal("Drehen", daten.TechnologiePosition[0].Bezeichnung);
+			Assert.Equal("20", daten.TechnologiePosition[1].PositionsNummer);
+			Assert.Equal("Fräsen", daten.TechnologiePosition[1].Bezeichnung);
+		}
+
+		/// <summary>
 		/// J12: one operation with 10 min setup and 2 min per piece on a machine at 60 €/h, quantity 10, no surcharges:
 		/// cost price 30 (10 setup + 20 run); with 10 % on machines 33.
 		/// </summary>

@@ -7,35 +7,15 @@ using Fenvito.Änderungsverfolgung;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Logging;
-using DatabaseLibrary;
 using LieferantenModul;
 using LagerModul;
-using FormSaveLoadUtils;
 
-using PPS.Attachments;
 using PPS.Enumerations;
-using PPS.Exceptions;
-using PPS.Referenzen;
-using PPS.Enumerations.Documents;
-using PPS.HelpFilePath;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Stammdaten;
-using PPS.Stammdaten.AuftragsArten;
 using PPS.Ressourcen;
-using PPS.Planung.Auftrag.FormAnpassung;
-using PPS.Planung.Fertigungsaufträge;
-using PPS.Planung.Kosten;
-using PPS.Planung.Kosten.Verrechnungssätze;
-using PPS.Planung.Leistungsaktennummern;
-using PPS.Planung.MengenAuswertungen;
-using PPS.Planung.MengenAuswertungen.CONTROLS;
-using PPS.Planung.RessourcenAuswahlen;
-using PPS.Planung.RessourcenAuswahlen.AK;
 using PPS.Planung.Technologien.CONTROLS;
-using PPS.Planung.Technologien.Eigenleistung;
-using PPS.Planung.Technologien.Fremdbearbeitung;
 using PPS.Planung.Technologien.Kalkulation;
-using PPS.Sonstiges;
 
 namespace PPS
 {
@@ -108,7 +88,7 @@ namespace PPS
 								// Kalkulieren
 								using( KalkulationForm kalkFrm = new KalkulationForm( this, aktTechnologie, aktTechnologie.Losgröße,
 									KalkFormModus.KalkulierenUndStatusänderungErlauben,
-									bDefaultKalkulation ? KalkFormAutoNeu.DefaultKalk : KalkFormAutoNeu.KeineAuswahl ) )
+									bDefaultKalkulation ? KalkFormAutoNeu.DefaultKalkulation : KalkFormAutoNeu.Nie ) )
 								{
 									// The costing dialog can already be cancelled while it is
 									// being built; in that case it is not shown and the current
@@ -573,7 +553,7 @@ namespace PPS
 					aktTechnologie.Save();
 					aktTechnologie.KurzBeschreibung.Save();
 					aktTechnologie.LangBeschreibung.Save();
-					History.SaveLogInfo( "Synchronisation mit Stammtechnologie", aktTechnologie, HistoryTables.Technologie );
+					WindowsControlLibrary.Logging.History.SaveLogInfo( "Synchronisation mit Stammtechnologie", aktTechnologie, HistoryTables.Technologie );
 					dbConn.Commit();
 
 					this.TreeViewLoad();
@@ -644,7 +624,7 @@ namespace PPS
 					stammtech.Save();
 					stammtech.KurzBeschreibung.Save();
 					stammtech.LangBeschreibung.Save();
-					History.SaveLogInfo( "Synchronisation mit Stammtechnologie", stammtech, HistoryTables.Technologie );
+					WindowsControlLibrary.Logging.History.SaveLogInfo( "Synchronisation mit Stammtechnologie", stammtech, HistoryTables.Technologie );
 					dbConn.Commit();
 
 					ProgressDialogAsync.DisposeProgressbar();
@@ -675,7 +655,7 @@ namespace PPS
 				if( kostsynchdlg.ShowDialog() == DialogResult.OK )
 				{
 					// in History eintragen
-					History.SaveLogInfo( "Synchronisation der Ressourcen wurde ausgeführt.", this.aktTechnologie, HistoryTables.Technologie );
+					WindowsControlLibrary.Logging.History.SaveLogInfo( "Synchronisation der Ressourcen wurde ausgeführt.", this.aktTechnologie, HistoryTables.Technologie );
 
 					// Positioncollection erneut laden
 					// Positioncollection enthält die Technologiepositionen

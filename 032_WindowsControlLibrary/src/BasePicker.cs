@@ -71,6 +71,12 @@ namespace WindowsControlLibrary
 		/// <summary>An empty number field is accepted (no record picked).</summary>
 		public bool AllowEmpty { get; set; }
 
+		/// <summary>Sets the width of the number field.</summary>
+		protected void SetTextboxNummerSize(int breite)
+		{
+			tbNummer.Width = breite;
+		}
+
 		public bool BezeichnungVisible
 		{
 			get { return tbBezeichnung.Visible; }

@@ -10,6 +10,12 @@ namespace WindowsControlLibrary
 		public static readonly EinheitKategorie Zeit = new EinheitKategorie(2, "Zeit");
 		public static readonly EinheitKategorie Weg = new EinheitKategorie(3, "Weg");
 
+		/// <summary>All kinds.</summary>
+		public static EinheitKategorie[] GetValues()
+		{
+			return new EinheitKategorie[] { Menge, Zeit, Weg };
+		}
+
 		/// <summary>The kind with this number, or null.</summary>
 		public static EinheitKategorie GetByID(int val)
 		{

@@ -28,6 +28,48 @@ namespace WindowsControlLibrary
 			Controls.Add(tbWert);
 			Controls.Add(cobEinheit);
 			Size = new Size(161, 21);
+			tbWert.TextChanged += delegate { OnContentChanged(); };
+			cobEinheit.SelectedIndexChanged += delegate { OnContentChanged(); };
+		}
+
+		/// <summary>The value or the unit was changed.</summary>
+		public event System.EventHandler ContentChanged;
+
+		private void OnContentChanged()
+		{
+			if (ContentChanged != null)
+				ContentChanged(this, System.EventArgs.Empty);
+		}
+
+		/// <summary>The user whose tenant's units the control offers (the logged-in user if none is set).</summary>
+		public Benutzerverwaltung.User User { get; set; }
+
+		private EinheitKategorie einheitKategorie;
+
+		/// <summary>The kind of units offered; setting it offers the tenant's units of that kind (table einheit).</summary>
+		public EinheitKategorie EinheitKategorie
+		{
+			get { return einheitKategorie; }
+			set
+			{
+				einheitKategorie = value;
+				if (value == null)
+					return;
+				Einheit gewählt = Einheit;
+				cobEinheit.Items.Clear();
+				Benutzerverwaltung.User u = User ?? Benutzerverwaltung.User.Current;
+				System.Collections.ArrayList ids = new System.Collections.ArrayList();
+				using (DataReaderEx rd = u.Datenbankverbindung.getResultReaderEx("SELECT EinheitID FROM einheit WHERE eKategorie=@k ORDER BY EinheitID",
+					new Parameter("k", value.ID)))
+					while (rd.Read())
+						ids.Add(rd.GetInt32("EinheitID"));
+				foreach (int id in ids)
+					cobEinheit.Items.Add(Einheiten.GetEinheitByID(id));
+				if (gewählt != null)
+					foreach (Einheit e in cobEinheit.Items)
+						if (e.ID == gewählt.ID)
+							cobEinheit.SelectedItem = e;
+			}
 		}
 
 		/// <summary>Shows the button that opens the calculator beside the field.</summary>

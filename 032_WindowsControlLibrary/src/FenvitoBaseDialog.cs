@@ -25,6 +25,18 @@ namespace WindowsControlLibrary
 			StartPosition = FormStartPosition.CenterParent;
 		}
 
+		/// <summary>The record the dialog edits as a whole (null if none).</summary>
+		protected virtual IDatensatz Datensatz
+		{
+			get { return null; }
+		}
+
+		/// <summary>The row the dialog edits (null if none).</summary>
+		public virtual IDatabaseRow Record
+		{
+			get { return null; }
+		}
+
 		/// <summary>The chapter of the manual the dialog's help opens.</summary>
 		public HandBuchTyp HandBuchTyp { get; set; }
 

@@ -191,6 +191,18 @@ namespace WindowsControlLibrary
 			InitFenvitoBaseClass(suchPanel, tabControl, suche);
 		}
 
+		/// <summary>Sets the mask up without a search panel and tab control.</summary>
+		protected void InitFenvitoBaseClass()
+		{
+			InitFenvitoBaseClass(null, null, false);
+		}
+
+		/// <summary>
+		/// The mask does not offer to discard changes when it leaves edit mode (kept for the masks
+		/// that set it; discarding is only offered through the Verwerfen button).
+		/// </summary>
+		protected bool IgnoreVerwerfenLeaveEditmode { get; set; }
+
 		/// <summary>Joins the mask to its search panel, without a tab control and without a first search.</summary>
 		protected void InitFenvitoBaseClass(SuchPanel suchPanel)
 		{

@@ -33,6 +33,38 @@ namespace WindowsControlLibrary
 		/// <summary>Jump to the search list of the mask.</summary>
 		ClientSearch,
 		/// <summary>Print (the name some windows use for AppPrint).</summary>
-		Drucken = AppPrint
+		Drucken = AppPrint,
+		/// <summary>Keys named after themselves: F5, Escape, Insert, PageUp, PageDown.</summary>
+		F5,
+		Escape,
+		Insert,
+		PageUp,
+		PageDown,
+		/// <summary>Names some windows use for the actions above.</summary>
+		Beenden = AppClose,
+		Del = Löschen,
+		Neu = AppNew,
+		Edit = AppEdit,
+		MoveUp = SequenceListBoxHochsetzen,
+		MoveUpAlternative = SequenceListBoxHochsetzen2,
+		MoveDown = SequenceListBoxRunterSetzen,
+		MoveDownAlternative = SequenceListBoxRunterSetzen2,
+		/// <summary>Actions of the technology windows (no key bound by default).</summary>
+		Umschalten = PageDown + 1,
+		Wechsel,
+		NeuEingeben,
+		Override,
+		NextArbeitsgang,
+		NextWindow,
+		PreviousArbeitsgang,
+		PreviousWindow,
+		PostingShortcut,
+		Kalkulieren,
+		KalkulierenBenutzerdefiniert,
+		NeueTechPosition,
+		Transferieren,
+		KostenSynchronisation,
+		KomplettSynchronisation,
+		BaugruppenSynchronisation
 	}
 }

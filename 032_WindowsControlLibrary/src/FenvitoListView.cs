@@ -55,6 +55,9 @@ namespace WindowsControlLibrary
 
 		public bool Scrolled { get; set; }
 
+		/// <summary>Whether the list offers to print itself (ListenDruck).</summary>
+		public bool DruckenErmöglichen { get; set; } = true;
+
 		/// <summary>The heading ListenDruck prints above the list.</summary>
 		public string ListenDruckTitel { get; set; }
 

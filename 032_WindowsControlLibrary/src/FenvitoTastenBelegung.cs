@@ -34,6 +34,16 @@ namespace WindowsControlLibrary
 					return Keys.Up;
 				case FenvitoKeyActions.Löschen:
 					return Keys.Delete;
+				case FenvitoKeyActions.F5:
+					return Keys.F5;
+				case FenvitoKeyActions.Escape:
+					return Keys.Escape;
+				case FenvitoKeyActions.Insert:
+					return Keys.Insert;
+				case FenvitoKeyActions.PageUp:
+					return Keys.PageUp;
+				case FenvitoKeyActions.PageDown:
+					return Keys.Next;
 			}
 			return Keys.None;
 		}

@@ -10,6 +10,15 @@ namespace WindowsControlLibrary
 	{
 		public event QueryItemHandler QueryItem;
 
+		/// <summary>Selects and focuses the row at the index (with single, only that row).</summary>
+		public void SetFocusSelection(int index, bool single)
+		{
+			if (index < 0 || index >= Items.Count)
+				return;
+			SetSelection(Items[index], single);
+			Items[index].Focused = true;
+		}
+
 		private string sortierung;
 
 		/// <summary>Per column: a click on its header may sort by it (null: every column).</summary>

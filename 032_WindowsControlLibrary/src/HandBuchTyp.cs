@@ -21,6 +21,9 @@ namespace WindowsControlLibrary
 		Technikmodule,
 		Planung,
 		Maschinen_Maschinenstundensatzberechnung_Arbeitsmittel_Material,
-		Produktionsvorbereitung
+		Produktionsvorbereitung,
+		/// <summary>Planning: technologies (two names the windows use).</summary>
+		PlanungTechnologie,
+		PPS_Planung_Technologien = PlanungTechnologie
 	}
 }

@@ -10,6 +10,8 @@ namespace WindowsControlLibrary
 		/// <summary>Activating a row adds a new one.</summary>
 		Neu,
 		/// <summary>Activating a row chooses it (a selection list).</summary>
-		ItemAuswählen
+		ItemAuswählen,
+		/// <summary>Activating a row edits it at once (as BearbeiteListViewItem).</summary>
+		Gleich_ItemBearbeiten = BearbeiteListViewItem
 	}
 }

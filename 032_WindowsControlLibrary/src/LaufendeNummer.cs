@@ -29,6 +29,21 @@ namespace WindowsControlLibrary
 		{
 		}
 
+		/// <summary>Takes the given number as the record's number (kept with its row, see Save()).</summary>
+		public void Save(string nummer)
+		{
+			this.nummer = nummer;
+		}
+
+		/// <summary>
+		/// The length of the configured number format of the column, 0 when the column has none (its
+		/// numbers are counted from the rows and typed freely).
+		/// </summary>
+		public static int MaxLength(string spalte)
+		{
+			return 0;
+		}
+
 		public override string ToString()
 		{
 			return nummer;

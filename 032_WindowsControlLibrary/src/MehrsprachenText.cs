@@ -18,6 +18,7 @@ namespace WindowsControlLibrary
 		{
 			this.user = user;
 			texte.Add(new SprachText(user.Mandant.SprachID, "", ""));
+			gespeichert = Stand();
 		}
 
 		/// <summary>The stored text with this number.</summary>
@@ -29,6 +30,7 @@ namespace WindowsControlLibrary
 				new Parameter("id", id)))
 				while (rd.Read())
 					texte.Add(new SprachText(rd.GetInt32("SprachID"), rd["aText"] as string, rd["aRtf"] as string));
+			gespeichert = Stand();
 		}
 
 		/// <summary>Copies all languages of the text to a new text number and returns it.</summary>
@@ -49,6 +51,28 @@ namespace WindowsControlLibrary
 		}
 
 		public int ID { get { return id; } }
+
+		private string gespeichert;
+
+		private string Stand()
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			foreach (SprachText t in texte)
+				sb.Append(t.SprachID).Append('\u0001').Append(t.Text).Append('\u0001').Append(t.Rtf).Append('\u0002');
+			return sb.ToString();
+		}
+
+		/// <summary>Whether a language's text was changed, added or dropped since the text was read or saved.</summary>
+		public bool Modified
+		{
+			get { return Stand() != gespeichert; }
+		}
+
+		/// <summary>The text in the tenant's language.</summary>
+		public string DefaultText
+		{
+			get { return this[user.Mandant.SprachID]; }
+		}
 
 		/// <summary>Whether the text has been stored (has its number).</summary>
 		public bool IsSaved()
@@ -97,6 +121,7 @@ namespace WindowsControlLibrary
 			foreach (SprachText t in texte)
 				db.nonquery("REPLACE INTO sprachtext (TexteID, SprachID, aText, aRtf) VALUES (@id, @sprache, @text, @rtf)",
 					new Parameter("id", id), new Parameter("sprache", t.SprachID), new Parameter("text", t.Text), new Parameter("rtf", t.Rtf));
+			gespeichert = Stand();
 		}
 
 		public void Delete()

@@ -28,5 +28,8 @@ namespace WindowsControlLibrary
 		}
 
 		public string Text { get { return text; } }
+
+		/// <summary>How long the tool tip stays, in milliseconds.</summary>
+		public int AutoPopDelay { get; set; }
 	}
 }

@@ -106,6 +106,13 @@ namespace WindowsControlLibrary
 		{
 		}
 
+		/// <summary>Runs the first search when the panel searches at its start (SucheBeimStart).</summary>
+		public virtual void SucheBeginnenBeimStart()
+		{
+			if (SucheBeimStart)
+				SucheBeginnen();
+		}
+
 		/// <summary>Searches when the panel searches on its own (AutomatischeSuche).</summary>
 		public virtual void SucheBeginnenBeiAutoSuche()
 		{

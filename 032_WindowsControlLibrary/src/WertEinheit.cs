@@ -51,6 +51,15 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// A duration in seconds as "h:mm:ss" (hours the largest part, the time unit maxZeitEinheit
+		/// names being at most hours), rounded to whole seconds; 3725 gives "1:02:05".
+		/// </summary>
+		public static string Time2String(decimal sekunden, int maxZeitEinheit)
+		{
+			return Time2String((uint)Math.Round(Math.Max(0, sekunden)), 0, 13);
+		}
+
+		/// <summary>
 		/// A duration in seconds as text in the largest unit it fills: whole days as "n Tage", else
 		/// whole hours as "n h", else minutes as "n min", else seconds as "n s".
 		/// </summary>

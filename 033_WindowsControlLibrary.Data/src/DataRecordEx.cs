@@ -55,6 +55,18 @@ namespace WindowsControlLibrary.Data
 			return Convert.ToDateTime(record[name]);
 		}
 
+		public bool IsDBNull(string name)
+		{
+			return record[name] is DBNull;
+		}
+
+		/// <summary>The column as a number; NULL gives 0.</summary>
+		public int GetNullsafeInt(string name)
+		{
+			object v = record[name];
+			return v is DBNull ? 0 : Convert.ToInt32(v);
+		}
+
 		public decimal GetDecimal(string name)
 		{
 			object v = record[name];

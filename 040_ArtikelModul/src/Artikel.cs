@@ -238,6 +238,12 @@ namespace ArtikelModul
 			set { artikelnummer = value; }
 		}
 
+		/// <summary>The article's running number (its article number, kept with the variant's row).</summary>
+		public LaufendeNummer LaufendeNummer
+		{
+			get { return new LaufendeNummer(artikelnummer); }
+		}
+
 		public string Bezeichnung
 		{
 			get { return bezeichnung; }

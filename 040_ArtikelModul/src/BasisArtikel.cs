@@ -21,6 +21,8 @@ namespace ArtikelModul
 		private decimal faktorEkZuVK;
 		private string vkEinheit = "";
 		private int kurzBeschrID;
+		private int langBeschrID;
+		private MehrsprachenText langBeschreibung;
 		private MehrsprachenText kurzBeschreibung;
 		private KategorienListe kategorienListe;
 
@@ -53,6 +55,7 @@ namespace ArtikelModul
 					erstellungsDatum = rd.GetDateTime("dateErstellt");
 				vkEinheit = rd.GetString("aVKEinheit");
 				kurzBeschrID = rd.GetNullsafeInt("kurzbeschrid");
+				langBeschrID = rd.GetNullsafeInt("langbeschrid");
 				ArtikelTyp = ArtikelTyp.GetByID(rd.GetInt32("eArtikelTyp"));
 				ErlöskontoID = rd.GetNullsafeInt("ErloeskontoID");
 				KostenkontoID = rd.GetNullsafeInt("KostenkontoID");
@@ -74,6 +77,8 @@ namespace ArtikelModul
 					PPSEinheit = Einheiten.GetEinheitByID(rd.GetNullsafeInt("PPSEinheitID"));
 				FaktorVkZuPPS = rd.GetDecimal("fpFaktorVkZuPPS");
 				Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
+				Bauform = rd.GetString("aBauform");
+				Änderungssperre = rd.GetBoolean("bAenderungssperre");
 				Version = rd.GetString("aVersion");
 				VersionVon = rd.IsDBNull("dateVersionVon") ? null : rd.GetFenvitoDate("dateVersionVon");
 				defaultLagerplatzID = rd.GetNullsafeInt("LagerplatzID");
@@ -131,6 +136,20 @@ namespace ArtikelModul
 
 		/// <summary>The drawing of the article: number, version and the date it holds from.</summary>
 		public string Zeichnungsnummer { get; set; } = "";
+
+		/// <summary>The article and its technology may not be changed (basisartikel.bAenderungssperre).</summary>
+		public bool Änderungssperre { get; set; }
+
+		private Fenvito.Änderungsverfolgung.History history;
+
+		/// <summary>The article's change history; no mapping table records articles' changes, so it lists none.</summary>
+		public Fenvito.Änderungsverfolgung.History History
+		{
+			get { return history ?? (history = new Fenvito.Änderungsverfolgung.History(null, null, null, null)); }
+		}
+
+		/// <summary>The article's form of construction (shown in the technology lists).</summary>
+		public string Bauform { get; set; } = "";
 		public string Version { get; set; } = "";
 		public FenvitoDate VersionVon { get; set; }
 
@@ -149,6 +168,17 @@ namespace ArtikelModul
 				if (kurzBeschreibung == null)
 					kurzBeschreibung = DatensatzToolkit.IsValidID(kurzBeschrID) ? new MehrsprachenText(user, kurzBeschrID) : new MehrsprachenText(user);
 				return kurzBeschreibung;
+			}
+		}
+
+		/// <summary>The long description in the tenant's languages (basisartikel.langbeschrid).</summary>
+		public MehrsprachenText LangBeschreibung
+		{
+			get
+			{
+				if (langBeschreibung == null)
+					langBeschreibung = DatensatzToolkit.IsValidID(langBeschrID) ? new MehrsprachenText(user, langBeschrID) : new MehrsprachenText(user);
+				return langBeschreibung;
 			}
 		}
 
@@ -314,10 +344,15 @@ namespace ArtikelModul
 				kurzBeschreibung.Save();
 				kurzBeschrID = kurzBeschreibung.ID;
 			}
+			if (langBeschreibung != null)
+			{
+				langBeschreibung.Save();
+				langBeschrID = langBeschreibung.ID;
+			}
 			db.UpdateValues("basisartikel", "BasisArtikelID=" + id,
 				new Parameter("HerstellerID", DB_Connection.NullsafeInt(herstellerID)), new Parameter("LieferantID", DB_Connection.NullsafeInt(lieferantID)),
 				new Parameter("aMatchcode", matchcode), new Parameter("fpEKMenge", ekMenge), new Parameter("aEKEinheit", ekEinheit),
-				new Parameter("aVKEinheit", vkEinheit), new Parameter("kurzbeschrid", DB_Connection.NullsafeInt(kurzBeschrID)),
+				new Parameter("aVKEinheit", vkEinheit), new Parameter("kurzbeschrid", DB_Connection.NullsafeInt(kurzBeschrID)), new Parameter("langbeschrid", DB_Connection.NullsafeInt(langBeschrID)),
 				new Parameter("eArtikelTyp", ArtikelTyp.ID),
 				new Parameter("ErloeskontoID", DB_Connection.NullsafeInt(ErlöskontoID)), new Parameter("KostenkontoID", DB_Connection.NullsafeInt(KostenkontoID)),
 				new Parameter("SteuerschluesselEKID", DB_Connection.NullsafeInt(SteuerschlüsselEKID)), new Parameter("SteuerschluesselVKID", DB_Connection.NullsafeInt(SteuerschlüsselVKID)),

@@ -23,6 +23,9 @@ namespace LagerModul
 		{
 		}
 
+		/// <summary>Set while a view reads many plans in a row (the plans are read from the table each time all the same).</summary>
+		public static bool CacheDataFromDB { get; set; }
+
 		/// <summary>
 		/// The stored entry with this ID; with no such row (an order that has none asks with ID 0)
 		/// the entry stays empty and unsaved, and Delete does nothing.

@@ -14,6 +14,19 @@ namespace System.Windows.Forms
 		/// <summary>The sort settings of the rows (kept only).</summary>
 		public TreeListViewItemCollection.TreeListViewItemCollectionComparer Comparer { get; set; }
 
+		/// <summary>Raised before a row opens; Cancel keeps it closed.</summary>
+		public event TreeListViewCancelEventHandler BeforeExpand;
+
+		/// <summary>False if a BeforeExpand handler cancels opening the row.</summary>
+		internal bool OnBeforeExpand(TreeListViewItem item)
+		{
+			if (BeforeExpand == null)
+				return true;
+			TreeListViewCancelEventArgs e = new TreeListViewCancelEventArgs(item);
+			BeforeExpand(this, e);
+			return !e.Cancel;
+		}
+
 		public TreeListView()
 		{
 			items = new TreeListViewItemCollection(this, null);

@@ -29,6 +29,34 @@ namespace System.Windows.Forms
 			ImageIndex = imageIndex;
 		}
 
+		/// <summary>The position number the program shows for the row (kept only).</summary>
+		public string PosNumber { get; set; }
+
+		/// <summary>The full position text of the row, e.g. "10-20" (kept only).</summary>
+		public string PositionsString { get; set; }
+
+		/// <summary>The place among the rows shown of this row's last row below it (its own place if none is shown).</summary>
+		public int LastChildIndexInListView
+		{
+			get
+			{
+				TreeListViewItem letzte = this;
+				while (letzte.expanded && letzte.items.Count > 0)
+					letzte = letzte.items[letzte.items.Count - 1];
+				return letzte.Index;
+			}
+		}
+
+		/// <summary>Opens this row and the rows below it down to the level given (the top rows are level 0).</summary>
+		public void ExpandAllTillLevel(int level)
+		{
+			if (Level > level)
+				return;
+			Expand();
+			foreach (TreeListViewItem i in items)
+				i.ExpandAllTillLevel(level);
+		}
+
 		public TreeListViewItemCollection Items
 		{
 			get { return items; }
@@ -120,6 +148,8 @@ namespace System.Windows.Forms
 
 		public void Expand()
 		{
+			if (!expanded && ListView != null && !ListView.OnBeforeExpand(this))
+				return;
 			expanded = true;
 		}
 

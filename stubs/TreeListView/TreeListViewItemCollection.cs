@@ -12,10 +12,63 @@ namespace System.Windows.Forms
 		private readonly TreeListViewItem parent;
 
 		/// <summary>Sort settings of a tree list (the column and its order); the stand-in sorts nothing.</summary>
-		public class TreeListViewItemCollectionComparer
+		public class TreeListViewItemCollectionComparer : ITreeListViewItemComparer
 		{
 			public int Column { get; set; }
 			public SortOrder SortOrder { get; set; }
+
+			/// <summary>Compares the rows' texts in the column.</summary>
+			public int Compare(object x, object y)
+			{
+				ListViewItem a = (ListViewItem)x, b = (ListViewItem)y;
+				string ta = Column < a.SubItems.Count ? a.SubItems[Column].Text : "";
+				string tb = Column < b.SubItems.Count ? b.SubItems[Column].Text : "";
+				int r = string.Compare(ta, tb, StringComparison.CurrentCulture);
+				return SortOrder == SortOrder.Descending ? -r : r;
+			}
+		}
+
+		/// <summary>The order Sort puts the rows in.</summary>
+		public ITreeListViewItemComparer Comparer { get; set; }
+
+		/// <summary>Puts the rows in the Comparer's order (keeping equal ones in place); with recursively also the rows below them.</summary>
+		public void Sort(bool recursively)
+		{
+			if (Comparer != null)
+			{
+				List<TreeListViewItem> sortiert = new List<TreeListViewItem>(list);
+				IComparer c = Comparer;
+				for (int i = 1; i < sortiert.Count; i++)
+				{
+					TreeListViewItem x = sortiert[i];
+					int j = i - 1;
+					while (j >= 0 && c.Compare(sortiert[j], x) > 0)
+					{
+						sortiert[j + 1] = sortiert[j];
+						j--;
+					}
+					sortiert[j + 1] = x;
+				}
+				Clear();
+				foreach (TreeListViewItem i in sortiert)
+					Add(i);
+			}
+			if (recursively)
+				foreach (TreeListViewItem i in list)
+				{
+					if (i.Items.Comparer == null)
+						i.Items.Comparer = Comparer;
+					i.Items.Sort(true);
+				}
+		}
+
+		/// <summary>Inserts the row right before another row of the collection.</summary>
+		public void InsertBefore(TreeListViewItem vor, TreeListViewItem item)
+		{
+			int i = list.IndexOf(vor);
+			if (i < 0)
+				throw new ArgumentException("the row is not in this collection");
+			Insert(i, item);
 		}
 
 		public TreeListViewItemCollection(TreeListView owner, TreeListViewItem parent)

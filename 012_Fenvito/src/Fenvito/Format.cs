@@ -42,6 +42,14 @@ namespace Fenvito
 			return NKSMinAnzeige(wert);
 		}
 
+		/// <summary>A quantity with its unit as NKSMinAnzeige shows it ("2.5 kg"); "" for none.</summary>
+		public static string NKSMinAnzeigeWE(WindowsControlLibrary.WertEinheit wert)
+		{
+			if (wert == null)
+				return "";
+			return wert.AktEinheit == null ? NKSMinAnzeige(wert.Wert) : NKSMinAnzeige(wert.Wert) + " " + wert.AktEinheit;
+		}
+
 		public static string NKSMinAnzeige(decimal wert)
 		{
 			int nks = WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().MengenangabenNKS;

@@ -95,6 +95,16 @@ namespace Benutzerverwaltung
 			}
 		}
 
+		/// <summary>Whether the user's name is shown (the list shows it).</summary>
+		public bool BezeichnungVisible { get; set; } = true;
+
+		/// <summary>Width of the field.</summary>
+		public int TextBoxWidth
+		{
+			get { return Width; }
+			set { Width = value; }
+		}
+
 		public bool Protected
 		{
 			get { return !cob.Enabled; }

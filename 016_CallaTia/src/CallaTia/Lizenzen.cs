@@ -21,6 +21,13 @@ namespace CallaTia
 	/// </summary>
 	public sealed class Lizenzen
 	{
+		/// <summary>The extended features CheckExtendedFeature asks for, by name.</summary>
+		public static class Features
+		{
+			/// <summary>The technology transfer text with its options (texts, separators).</summary>
+			public const int ZusätzlicheTechnologieAusgabeoptionen = 2;
+		}
+
       [DllImport("kernel32.dll",EntryPoint="GetVolumeInformation",SetLastError=true)]
       private static extern int GetVolumeInformation(string PathName,StringBuilder VolumeNameBuffer,uint VolumeNameSize,ref uint VolumeSerialNumber,ref uint MaximumComponentLength,ref uint FileSystemFlags,StringBuilder FileSystemNameBuffer,uint FileSystemNameSize);
 

@@ -10,6 +10,9 @@ namespace WindowsControlLibrary.SpecialControls
 		/// <summary>A double click on a group folds it up again.</summary>
 		public bool CollapseOnDblClick { get; set; }
 
+		/// <summary>Whether a double click or Enter on a group opens or closes it.</summary>
+		public bool ExpandAndCollapseOnDoubleClickAndEnter { get; set; } = true;
+
 		/// <summary>Clicking a column header sorts the list.</summary>
 		public bool IsSortable { get; set; }
 

@@ -4,6 +4,8 @@ namespace ArtikelModul.Suche
 	public enum SuchePPSinWaWi
 	{
 		SuchePPS,
-		ArticlesOnly
+		ArticlesOnly,
+		/// <summary>Searches all articles, the production ones too (as SuchePPS).</summary>
+		SearchAll = SuchePPS
 	}
 }

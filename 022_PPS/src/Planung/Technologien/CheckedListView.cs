@@ -8,7 +8,6 @@ using System.Resources;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.BaseControls.ContextMenuControl;
 
 using Fenvito;
 using Fenvito.Globalization;

@@ -11,7 +11,6 @@ using Fenvito.Globalization;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 using IDataReaderEx = WindowsControlLibrary.IDataReaderEx;
-using DatabaseLibrary;
 
 namespace PPS.Planung.Technologien
 {
@@ -42,7 +41,7 @@ namespace PPS.Planung.Technologien
         }
 
         public FremdleistungenkorrekturDialog()
-            : base(CallaTia.LizenzTyp.PPSPlanungTechnologien, "50")
+            : base(CallaTia.LizenzTyp.PPS, "50")
 		{
             //
 			// Erforderlich für die Windows Form-Designerunterstützung
@@ -330,7 +329,7 @@ namespace PPS.Planung.Technologien
                 // A Tag on the first subitem exists only for order rows. See ListViewZeichnen.
                 if (item.SubItems[chTyp.Index].Tag != null)
                 {
-                    Fertigungsauftrag fertigungsauftrag = null;
+                    PPS.Fertigungsaufträge.Fertigungsauftrag fertigungsauftrag = null;
 
                     try
                     {
@@ -339,7 +338,7 @@ namespace PPS.Planung.Technologien
                         int auftragId = (int)item.SubItems[chTyp.Index].Tag;
                         if (DatensatzToolkit.IsValidID(auftragId))
                         {
-                            fertigungsauftrag = new Fertigungsauftrag(auftragId);
+                            fertigungsauftrag = new PPS.Fertigungsaufträge.Fertigungsauftrag(auftragId);
                             fertigungsauftrag.QueryEditmode();
 
                             using (FertigungsauftragEditForm dialog = new FertigungsauftragEditForm(fertigungsauftrag))
@@ -606,7 +605,7 @@ namespace PPS.Planung.Technologien
         /// Fragt ab, ob eine Fertigung ein Material fremdlaufen lässt bzw, oder eine Technologie Fremdleistung braucht.
         /// </summary>
         /// <param name="id">Enthält die TechnologieID, oder 0 für alle Technologien</param>
-        private System.Data.IDataReader Query(int id)
+        private WindowsControlLibrary.IDataReaderEx Query(int id)
         {
             return Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(
                 "SELECT DISTINCT tp.posnummer, tp.positionid, tp.komponentid, tp.technologieid, fltp.aartikelnummer, t.kopienummer, t.dateVeraendertAm, fa.auftragid, t.abezeichnung AS tbezeichnung, a.abezeichnung, fa.eart, fa.aauftragnummer " +

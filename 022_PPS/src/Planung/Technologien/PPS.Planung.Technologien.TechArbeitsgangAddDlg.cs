@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Synapse.Database_Access;
 using Fenvito.Globalization;
 using ArtikelModul;
 using PPS.Planung.Arbeitsgänge;

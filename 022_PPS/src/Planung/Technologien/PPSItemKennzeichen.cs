@@ -1,11 +1,5 @@
 using System.Windows.Forms;
-using Shared;
 using WindowsControlLibrary;
-using WindowsControlLibrary.DpmModul;
-using WindowsControlLibrary.SpecialControls.xpTree;
-using Infragistics.Win;
-using InterfacesWaWi;
-using Infragistics.Win.UltraWinToolbars;
 using PPS.Stammdaten;
 using PPS.Fertigungsaufträge;
 

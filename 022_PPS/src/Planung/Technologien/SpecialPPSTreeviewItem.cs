@@ -6,11 +6,11 @@ namespace PPS.Planung.Technologien
 {
 	public class SpecialPPSTreeviewItem : TechnologieTreeListViewItem
 	{
-		private PPS.PPSItemKennzeichen kennzeichnung;
+		private PPSItemKennzeichen kennzeichnung;
 		private PPSEinrichtung einrichtung;
 
-		#region Accessor public PPS.PPSItemKennzeichen Kennzeichnung { get; set; }
-		public PPS.PPSItemKennzeichen Kennzeichnung
+		#region Accessor public PPSItemKennzeichen Kennzeichnung { get; set; }
+		public PPSItemKennzeichen Kennzeichnung
 		{
 			get
 			{
@@ -72,10 +72,10 @@ namespace PPS.Planung.Technologien
 		}
 		#endregion
 
-        #region SpecialPPSTreeviewItem(string[] stringArr, PPS.PPSItemKennzeichen kennzeichen, TechnologiePosition techPos, ImageList images)
+        #region SpecialPPSTreeviewItem(string[] stringArr, PPSItemKennzeichen kennzeichen, TechnologiePosition techPos, ImageList images)
 		public SpecialPPSTreeviewItem(
             string[] stringArr,
-            PPS.PPSItemKennzeichen kennzeichen,
+            PPSItemKennzeichen kennzeichen,
             TechnologiePosition techPos,
             ImageList images
             )
@@ -107,8 +107,8 @@ namespace PPS.Planung.Technologien
 		#endregion
 
 
-		#region private void SetColor(TreeListViewItem tlvi, PPS.PPSItemKennzeichen kennz)
-		private void SetColor(TreeListViewItem tlvi, PPS.PPSItemKennzeichen kennz)
+		#region private void SetColor(TreeListViewItem tlvi, PPSItemKennzeichen kennz)
+		private void SetColor(TreeListViewItem tlvi, PPSItemKennzeichen kennz)
 		{
 			Color col = Color.White;
 			if (kennz == PPSItemKennzeichen.RessourcenItem)

@@ -10,9 +10,6 @@ using Benutzerverwaltung;
 using ArtikelModul;
 using ArtikelModul.Rabatte;
 using PPS.Planung.Arbeitsgänge;
-using PPS.AuftragsBestand;
-using Technologien.LBS;
-using FremdleistungsDateiCreator;
 
 namespace PPS.Planung.Technologien
 {

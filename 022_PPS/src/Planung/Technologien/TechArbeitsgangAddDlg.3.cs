@@ -11,14 +11,10 @@ using WindowsControlLibrary;
 using StücklistenModul;
 using ArtikelModul;
 using EinkaufsModul;
-using WinControlLibWaWi;
 using PPS.Fertigungsaufträge.Fremdleistung;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Fertigungsaufträge;
-using PPS.ÜbergaberegelnModul;
 using Fenvito.Globalization;
-using LVBase = WindowsControlLibrary.BaseControls.ListViewControl.ListViewBaseNotEditable;
-using LVEditable = WindowsControlLibrary.BaseControls.ListViewControl.ListViewEditable;
 
 namespace PPS.Planung.Technologien
 {

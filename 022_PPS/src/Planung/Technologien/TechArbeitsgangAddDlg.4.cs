@@ -4,8 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using ZTools;
-using ZDatenbank;
 using Fenvito.Globalization;
 using PPS.Data;
 using WindowsControlLibrary;

@@ -5,7 +5,6 @@ namespace PPS.Planung.Technologien
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using DatabaseLibrary;
     using WaWi;
     using WindowsControlLibrary;
 

@@ -6,15 +6,12 @@ using System.Windows.Forms;
 using System.Data;
 using System.Linq;
 using PPS.Planung.Arbeitsgänge;
-using Betriebsmittel;
 using ArtikelModul;
 using ArtikelModul.Rabatte;
 using Benutzerverwaltung;
-using Fenvito.Base.Win.ViewModel;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
 using PersonalModul;
-using PPS.Planung.Produktionsaktivitäten.Zeiterfassung;
 using Control = System.Windows.Forms.Control;
 
 

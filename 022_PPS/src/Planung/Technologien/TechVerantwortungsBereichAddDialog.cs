@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using Benutzerverwaltung;
-using Datenbank;
 
 
 using Fenvito.Globalization;

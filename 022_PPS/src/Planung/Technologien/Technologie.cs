@@ -2170,7 +2170,7 @@ namespace PPS.Planung.Technologien
 			}
 		}
 
-		public string[] BaugruppenInEditMode(bool checkSelf, int[] techPosIDs)
+		public string[] BaugruppenInEditMode(bool checkSelf, params int[] techPosIDs)
 		{
 			ArrayList ret = new ArrayList();
 			if (checkSelf)

@@ -6,12 +6,8 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 
 using WindowsControlLibrary;
-using DatabaseLibrary;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Technologie;
-using PPS.Licenses;
 using PPS.Data;
-using PPS.Exceptions;
 using Fenvito.Globalization;
 using ProjektModul;
 
@@ -194,7 +190,7 @@ namespace PPS.Planung.Technologien {
                 // The cursor is moved vertically to the menu height, 10 pixels below its top in
                 // form coordinates, keeping the same X, so it lands over the opened menu.
                 Cursor.Position = new System.Drawing.Point(p.X, PointToScreen(new System.Drawing.Point(0, point.Y + 10)).Y);
-                buSynch.DropDownMenu.Show(this, point);
+                ((ContextMenu)buSynch.DropDownMenu).Show(this, point);
 			} else if (e.Button == buÄnderungen) {
 				ÄnderungsHistorie();
 			} else  {

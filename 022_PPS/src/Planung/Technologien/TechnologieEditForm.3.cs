@@ -8,7 +8,6 @@ using Fenvito.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Logging;
 
-using DatabaseLibrary;
 
 using PPS;
 using PPS.Enumerations;

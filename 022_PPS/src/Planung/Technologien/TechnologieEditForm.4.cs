@@ -3,14 +3,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
-using DatabaseLibrary;
-using Interfaces;
 
-using PPS.Planung.Sonstige;
-using PPS.Formular.ViewsEtc;
 
 using PPS.Planung.Technologien.Druckoptionen;
-using PPS.DesignTimeControls.Technologie;
 
 namespace PPS.Planung.Technologien
 {

@@ -44,7 +44,6 @@ namespace PPS.Planung.Technologien {
         private System.Windows.Forms.TabPage tabMenge;
         private System.Windows.Forms.ImageList imageList1;
         private PPS.Planung.Technologien.MengenAuswertControl ucMengen;
-        private System.ComponentModel.IContainer components;
         private System.Windows.Forms.TabPage tabPage1;
         private System.Windows.Forms.TabPage tabPage2;
         private WindowsControlLibrary.FenvitoSplitter fenvitoSplitter2;
@@ -152,7 +151,7 @@ namespace PPS.Planung.Technologien {
         /// </summary>
         /// <param name="technologie">The technologie.</param>
         public TechnologieEditForm( Technologie technologie)
-            : base(CallaTia.LizenzTyp.TechnologieDialog, "50") {
+            : base(CallaTia.LizenzTyp.PPS, "50") {
 
             // InitBase must run first: it assigns aktTechnologie and calls InitializeComponent,
             // and every control and property used below depends on both.

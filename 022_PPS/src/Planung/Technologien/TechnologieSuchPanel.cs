@@ -6,7 +6,6 @@ using WindowsControlLibrary.Data;
 using Benutzerverwaltung;
 using Fenvito;
 using Fenvito.Globalization;
-using Interfaces;
 using ArtikelModul;
 
 namespace PPS.Planung.Technologien

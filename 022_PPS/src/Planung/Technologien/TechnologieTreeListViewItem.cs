@@ -11,7 +11,7 @@ namespace PPS.Planung.Technologien
 		#region Membervariablen
 		private TechnologiePosition posObjekt;
 		private PositionsTyp posTyp;
-		private Planung.IRessourcenInterface ressource;
+		private IRessourcenInterface ressource;
 		#endregion
 		#region Komponenteneigenschaften
 		public string KomponentNr;
@@ -23,7 +23,7 @@ namespace PPS.Planung.Technologien
 			get{return posObjekt;}
 			set{posObjekt = value;}
 		}
-		public Planung.IRessourcenInterface Ressource
+		public IRessourcenInterface Ressource
 		{
 			get{return ressource;}
 			set{ressource = value;}

@@ -13,7 +13,6 @@ using Fenvito.Globalization;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Ressourcen;
 using PPS.Ressourcen.Pool;
-using PPS.Planung.STL;
 using ArtikelModul;
 
 
@@ -713,7 +712,7 @@ namespace PPS.Planung.Technologien
 				{
 					// Subassembly rows get a short menu: new, edit and delete, each only if it has
 					// a subscriber, plus renumber, expand and collapse.
-					if (tlvi.Tag is PPS.Planung.Arbeitsgänge.EigenleistungBaugruppe || tlvi.Tag is PPS.Planung.STL.BaugruppenPosition)
+					if (tlvi.Tag is PPS.Planung.Arbeitsgänge.EigenleistungBaugruppe || tlvi.Tag is BaugruppenPosition)
 					{
 						if (ItemHinzufügen != null)
 							this.contextMenuWork.MenuItems.Add(menuNeu);
@@ -732,9 +731,9 @@ namespace PPS.Planung.Technologien
 				}
 				if (tlvi != null && tlvi.Tag != NeuItemTag) //wenn kein NeuItem
 				{
-					if (tlvi.Tag is PPS.Planung.Arbeitsgänge.TechnologiePosition)
+					if (tlvi.Tag is TechnologiePosition)
 					{
-						this.contextMenuWork.MenuItems.Add(new MenuItem((((PPS.Planung.Arbeitsgänge.TechnologiePosition)(tlvi.Tag)).Arbeitsgang).Bezeichnung));
+						this.contextMenuWork.MenuItems.Add(new MenuItem((((TechnologiePosition)(tlvi.Tag)).Arbeitsgang).Bezeichnung));
 						objektArt = Sprachtools.Translate("Arbeitsgang");
 						donType = Sprachtools.Translate("Arbeitsgang");
 						menuItemLabel = Sprachtools.Translate("Arbeitsgang in Stammtechnologie");
@@ -802,7 +801,7 @@ namespace PPS.Planung.Technologien
 						this.contextMenuWork.MenuItems.Add(menuNeu);
 					if (ItemBearbeiten != null)
 					{
-						if (tlvi.Tag is PPS.Planung.STL.BaugruppenPosition)
+						if (tlvi.Tag is BaugruppenPosition)
 							this.contextMenuWork.MenuItems.Add(menuBearbeiten);
 						this.contextMenuWork.MenuItems.Add(menuPosbearbeiten);
 						this.contextMenuWork.MenuItems.Add(menuPoskopieren);
@@ -889,7 +888,7 @@ namespace PPS.Planung.Technologien
 					if (IsInNotEditableNodes(tlvi)) return;
 					if (tlvi != null)
 					{
-						if (tlvi.Tag is PPS.Planung.Arbeitsgänge.EigenleistungBaugruppe || tlvi.Tag is PPS.Planung.STL.BaugruppenPosition)
+						if (tlvi.Tag is PPS.Planung.Arbeitsgänge.EigenleistungBaugruppe || tlvi.Tag is BaugruppenPosition)
 						{
 							if (ItemHinzufügen != null)
 								this.contextMenuWork.MenuItems.Add(menuNeu);
@@ -908,9 +907,9 @@ namespace PPS.Planung.Technologien
 					}
 					if (tlvi != null && tlvi.Tag != NeuItemTag) //wenn kein NeuItem
 					{
-						if (tlvi.Tag is PPS.Planung.Arbeitsgänge.TechnologiePosition)
+						if (tlvi.Tag is TechnologiePosition)
 						{
-							this.contextMenuWork.MenuItems.Add(new MenuItem((((PPS.Planung.Arbeitsgänge.TechnologiePosition)(tlvi.Tag)).Arbeitsgang).Bezeichnung));
+							this.contextMenuWork.MenuItems.Add(new MenuItem((((TechnologiePosition)(tlvi.Tag)).Arbeitsgang).Bezeichnung));
 							objektArt = "Arbeitsgang";
 						}
 						else if (tlvi.Tag is PPS.Planung.Technologien.Technologie)
@@ -961,7 +960,7 @@ namespace PPS.Planung.Technologien
 						if (ItemBearbeiten != null)
 						{
 							
-							if (tlvi.Tag is PPS.Planung.STL.BaugruppenPosition)
+							if (tlvi.Tag is BaugruppenPosition)
 								this.contextMenuWork.MenuItems.Add(menuBearbeiten);
 							
 							this.contextMenuWork.MenuItems.Add(menuPosbearbeiten);
@@ -1395,7 +1394,7 @@ namespace PPS.Planung.Technologien
 					if (tlvi.Tag is TechnologiePosition)
 					{
 						//1. Arbeitsgänge ->Material, Ressourcen...
-						PPS.Planung.Arbeitsgänge.TechnologiePosition tp1 = tlvi.Tag as TechnologiePosition;   // der Arbeitsgang der Position über ttlvi bestimmt gerade die Materialien und Ressourcen die der Arbeitsgang hat
+						TechnologiePosition tp1 = tlvi.Tag as TechnologiePosition;   // der Arbeitsgang der Position über ttlvi bestimmt gerade die Materialien und Ressourcen die der Arbeitsgang hat
 						// For a work operation, the entries in 'tag' (the same object as tlvi.Tag
 						// when called from BeforeExpand) are listed in this order: materials, then
 						// resources, then subassemblies. Outsourced work is added only if the
@@ -1431,9 +1430,9 @@ namespace PPS.Planung.Technologien
 					}
 					//4. Baugruppe aus einer anderen Technologie heraus: Arbeitsgang -> Arbeit, Material ...
 					//5. wie 4., andere Oberfläche
-					else if (tlvi.Tag is PPS.Planung.STL.BaugruppenPosition)
+					else if (tlvi.Tag is BaugruppenPosition)
 					{
-						foreach (PPS.Planung.Arbeitsgänge.TechnologiePosition techPos in ((BaugruppenPosition)(tlvi.Tag)).Technologie.Positioncollection)
+						foreach (TechnologiePosition techPos in ((BaugruppenPosition)(tlvi.Tag)).Technologie.Positioncollection)
 							this.AddArbeitsgang(tlvi, techPos);
 					}
 					else if (tlvi.Tag is PPS.Planung.Arbeitsgänge.EigenleistungRessourcen)
@@ -1744,7 +1743,7 @@ namespace PPS.Planung.Technologien
 							{
 								// A history entry is written only for positions whose number
 								// really changes, for example "Pos. 30 -> Pos. 20".
-								History.SaveLogInfo(Sprachtools.Translate("Arbeitsgang verschoben: Pos. {0} -> Pos. {1}", realPos.PositionsNummer.ToString(), pos.ToString()), aktTechnologie, HistoryTables.Technologie);
+								WindowsControlLibrary.Logging.History.SaveLogInfo(Sprachtools.Translate("Arbeitsgang verschoben: Pos. {0} -> Pos. {1}", realPos.PositionsNummer.ToString(), pos.ToString()), aktTechnologie, HistoryTables.Technologie);
 							}
 
 							//Der Position die PositionsNummer zuordnen
@@ -2011,7 +2010,7 @@ namespace PPS.Planung.Technologien
 						return false;
 
 					//Es gibt Bedingungen, welche zwischen den Positionen aufgehoben werden
-					foreach (PPS.Planung.STL.BedingungPosition bedPos in tlPos.BedingungCollection)
+					foreach (BedingungPosition bedPos in tlPos.BedingungCollection)
 					{
 						if (bedPos.PosNummer >= Int32.Parse(pos.PosNumber) && bedPos.PosNummer < Int32.Parse(item.PosNumber))
 							return true;
@@ -2027,7 +2026,7 @@ namespace PPS.Planung.Technologien
 						TechnologiePosition tlPos = (TechnologiePosition)parentTlVi.Tag;
 						if (tlPos.BedingungCollection != null && tlPos.BedingungCollection.Count > 0)
 						{
-							foreach (PPS.Planung.STL.BedingungPosition bedPos in tlPos.BedingungCollection)
+							foreach (BedingungPosition bedPos in tlPos.BedingungCollection)
 							{
 								if (bedPos.PosNummer == Int32.Parse(item.PosNumber))
 									return true;

@@ -87,7 +87,7 @@ namespace PPS.Planung.Technologien
 		/// Order matters: the designer controls must exist before Initialize, and user must be set
 		/// before Init, which reads it.
 		/// </summary>
-		public VerantwortungsBereichÜbersichtFormular(): base(User.Current, LizenzTyp.FenvitoProduktion, "53")
+		public VerantwortungsBereichÜbersichtFormular(): base(User.Current, LizenzTyp.PPS, "53")
 		{
 			InitializeComponent();
 			this.Initialize();

@@ -9,6 +9,11 @@ namespace WindowsControlLibrary.Logging
 	{
 		private readonly LogControl logControl = new LogControl();
 
+		/// <summary>The change log of the record, without its number in the title.</summary>
+		public PPSHistoryAnzeigeDialog(HistoryTables tabelle, int datensatzID) : this(tabelle, datensatzID, "")
+		{
+		}
+
 		/// <param name="tabelle">The kind of record.</param>
 		/// <param name="datensatzID">The record's ID.</param>
 		/// <param name="nummer">The record's number, shown in the title.</param>

@@ -7,8 +7,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using DatabaseLibrary;
-using Interfaces;
 
 namespace PPS.Planung.Technologien.Druckoptionen
 {

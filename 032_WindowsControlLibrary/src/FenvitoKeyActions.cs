@@ -34,8 +34,23 @@ namespace WindowsControlLibrary
 		ClientSearch,
 		/// <summary>Print (the name some windows use for AppPrint).</summary>
 		Drucken = AppPrint,
+		/// <summary>The names the order windows use for the mask commands.</summary>
+		Close = AppClose,
+		Speichern = AppSave,
+		Aktualisieren = AppRefresh,
+		Loeschen = AppDelete,
+		/// <summary>Cancels a dialog.</summary>
+		Cancel,
+		/// <summary>The order window's commands: release, complete, withdraw, print its papers, documents.</summary>
+		Einsteuern,
+		Fertigstellen,
+		Aussteuern,
+		Materialliste,
+		Fertigmeldeschein,
+		Lohnschein,
+		Dokumente,
 		/// <summary>Keys named after themselves: F5, Escape, Insert, PageUp, PageDown.</summary>
-		F5,
+		F5 = 100,
 		Escape,
 		Insert,
 		PageUp,

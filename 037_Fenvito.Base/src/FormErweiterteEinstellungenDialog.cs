@@ -1,23 +1,43 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Fenvito.Base
 {
-	/// <summary>The extended settings of a search panel: search at its start, search on its own while typing.</summary>
-	public class FormErweiterteEinstellungenDialog : WindowsControlLibrary.FenvitoDialog
+	/// <summary>
+	/// The search panels' advanced settings: search when the window opens, search automatically
+	/// while typing. Search panels derive from it to add their own options to the group box.
+	/// </summary>
+	public class FormErweiterteEinstellungenDialog : Form
 	{
-		private readonly CheckBox cbSucheBeimStart = new CheckBox();
-		private readonly CheckBox cbAutomatischeSuche = new CheckBox();
+		protected GroupBox groupBox = new GroupBox();
+		protected CheckBox cbSucheBeimStart = new CheckBox();
+		protected CheckBox cbAutomatischeSuche = new CheckBox();
+		protected ToolTip toolTip = new ToolTip();
+		protected Button buOK = new Button();
 
 		public FormErweiterteEinstellungenDialog()
 		{
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			MaximizeBox = false;
+			MinimizeBox = false;
 			Text = Fenvito.Globalization.Sprachtools.Translate("Erweiterte Einstellungen");
-			ClientSize = new System.Drawing.Size(300, 110);
+			groupBox.Location = new Point(1, 1);
+			groupBox.Size = new Size(221, 72);
 			cbSucheBeimStart.Text = Fenvito.Globalization.Sprachtools.Translate("Suche beim Start");
-			cbSucheBeimStart.SetBounds(12, 12, 276, 20);
+			cbSucheBeimStart.Location = new Point(12, 20);
+			cbSucheBeimStart.AutoSize = true;
 			cbAutomatischeSuche.Text = Fenvito.Globalization.Sprachtools.Translate("Automatische Suche");
-			cbAutomatischeSuche.SetBounds(12, 38, 276, 20);
-			Controls.Add(cbSucheBeimStart);
-			Controls.Add(cbAutomatischeSuche);
+			cbAutomatischeSuche.Location = new Point(12, 44);
+			cbAutomatischeSuche.AutoSize = true;
+			groupBox.Controls.Add(cbSucheBeimStart);
+			groupBox.Controls.Add(cbAutomatischeSuche);
+			buOK.Text = "OK";
+			buOK.DialogResult = DialogResult.OK;
+			buOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			buOK.Location = new Point(140, 108);
+			Controls.Add(groupBox);
+			Controls.Add(buOK);
+			AcceptButton = buOK;
 		}
 
 		public bool SucheBeimStart

@@ -11,10 +11,10 @@ namespace WindowsControlLibrary
 		public static readonly EinheitKategorie Weg = new EinheitKategorie(3, "Weg");
 		public static readonly EinheitKategorie Sonstige = new EinheitKategorie(4, "Sonstige");
 
-		/// <summary>The kinds in the order they are declared.</summary>
-		public static EnumWrapper[] GetValues()
+		/// <summary>All kinds.</summary>
+		public static EinheitKategorie[] GetValues()
 		{
-			return GetValues(typeof(EinheitKategorie));
+			return new EinheitKategorie[] { Menge, Zeit, Weg };
 		}
 
 		/// <summary>The kind with this number, or null.</summary>

@@ -36,6 +36,16 @@ namespace WindowsControlLibrary
 					return Keys.Delete;
 				case FenvitoKeyActions.Synchronisieren:
 					return Keys.Control | Keys.S;
+				case FenvitoKeyActions.F5:
+					return Keys.F5;
+				case FenvitoKeyActions.Escape:
+					return Keys.Escape;
+				case FenvitoKeyActions.Insert:
+					return Keys.Insert;
+				case FenvitoKeyActions.PageUp:
+					return Keys.PageUp;
+				case FenvitoKeyActions.PageDown:
+					return Keys.Next;
 			}
 			return Keys.None;
 		}

@@ -106,8 +106,8 @@ namespace WindowsControlLibrary
 		{
 		}
 
-		/// <summary>Searches when the panel searches as its window opens (SucheBeimStart).</summary>
-		public void SucheBeginnenBeimStart()
+		/// <summary>Runs the first search when the panel searches at its start (SucheBeimStart).</summary>
+		public virtual void SucheBeginnenBeimStart()
 		{
 			if (SucheBeimStart)
 				SucheBeginnen();

@@ -14,15 +14,16 @@ namespace System.Windows.Forms
 		/// <summary>The sort settings of the rows (kept only).</summary>
 		public TreeListViewItemCollection.TreeListViewItemCollectionComparer Comparer { get; set; }
 
-		/// <summary>A row is about to expand (its children can be filled in now).</summary>
+		/// <summary>Raised before a row opens; Cancel keeps it closed.</summary>
 		public event TreeListViewCancelEventHandler BeforeExpand;
 
-		/// <summary>Raises BeforeExpand; false if a handler stops the expansion.</summary>
+		/// <summary>False if a BeforeExpand handler cancels opening the row.</summary>
 		internal bool OnBeforeExpand(TreeListViewItem item)
 		{
+			if (BeforeExpand == null)
+				return true;
 			TreeListViewCancelEventArgs e = new TreeListViewCancelEventArgs(item);
-			if (BeforeExpand != null)
-				BeforeExpand(this, e);
+			BeforeExpand(this, e);
 			return !e.Cancel;
 		}
 

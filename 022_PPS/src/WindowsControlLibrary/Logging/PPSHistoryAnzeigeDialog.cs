@@ -9,13 +9,14 @@ namespace WindowsControlLibrary.Logging
 	{
 		private readonly LogControl logControl = new LogControl();
 
-		/// <param name="tabelle">The kind of record.</param>
-		/// <param name="datensatzID">The record's ID.</param>
-		/// <param name="nummer">The record's number, shown in the title.</param>
+		/// <summary>The change log of the record, without its number in the title.</summary>
 		public PPSHistoryAnzeigeDialog(HistoryTables tabelle, int datensatzID) : this(tabelle, datensatzID, "")
 		{
 		}
 
+		/// <param name="tabelle">The kind of record.</param>
+		/// <param name="datensatzID">The record's ID.</param>
+		/// <param name="nummer">The record's number, shown in the title.</param>
 		public PPSHistoryAnzeigeDialog(HistoryTables tabelle, int datensatzID, string nummer)
 		{
 			Text = Fenvito.Globalization.Sprachtools.Translate("Änderungshistorie {0} {1}", tabelle.ToString(), nummer);

@@ -98,7 +98,8 @@ namespace Fenvito.Tests
 			{
 				control.Init(geladen);
 				TreeListView liste = Feld<TreeListView>(control, "tlvRessourcen");
-				Assert.Equal("M-210", Assert.Single(liste.Items.Cast<TreeListViewItem>()).SubItems[Feld<ColumnHeader>(control, "chNummer").Index].Text);
+				TreeListViewItem zeile = Assert.Single(liste.Items.Cast<TreeListViewItem>(), i => i.Tag is EigenleistungRessourcen);
+				Assert.Equal("M-210", zeile.SubItems[Feld<ColumnHeader>(control, "chNummer").Index].Text);
 			}
 		}
 

@@ -53,49 +53,6 @@ namespace PPS.Planung.Technologien
 
 
 
-namespace PPS
-{
-	public class BaugruppenReferenzKorrekturForm : FenvitoBaseForm
-	{
-		public BaugruppenReferenzKorrekturForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class Mehrfachkalk : FenvitoBaseForm
-	{
-		public Mehrfachkalk() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class PPSEinrichtungForm : FenvitoBaseForm
-	{
-		public PPSEinrichtungForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class PPSKorrektur : FenvitoBaseForm
-	{
-		public PPSKorrektur() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class PPS_MigrationForm : FenvitoBaseForm
-	{
-		public PPS_MigrationForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
-
 namespace PPS.Fertigungsaufträge
 {
 
@@ -122,14 +79,6 @@ namespace PPS.Fertigungsaufträge.BDE
 	public class BDEKorrekturDialog : FenvitoBaseForm
 	{
 		public BDEKorrekturDialog() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class Schnellerfassung : FenvitoBaseForm
-	{
-		public Schnellerfassung() : base(LizenzTyp.PPS, "")
 		{
 			throw new NotImplementedException();
 		}
@@ -232,22 +181,6 @@ namespace PPS.Ressourcen.Pool
 
 namespace PPS.Ressourcen.RessLaufkarten
 {
-}
-
-namespace PPS.Stammdaten
-{
-	public class MaterialFormular : FenvitoBaseForm
-	{
-		public MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi suchePPSinWaWi, string text, bool flag) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi suchePPSinWaWi, string text) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public Material GewähltesMaterial { get { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.BDE

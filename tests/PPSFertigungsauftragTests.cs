@@ -277,6 +277,34 @@ namespace Fenvito.Tests
 			Assert.Equal("1:10.0000;13:5.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(eStatus,':',Positionen) ORDER BY ArbeitsgangStatusID SEPARATOR ';') FROM ArbeitsgangStatus WHERE PositionID=@f", new Parameter("f", ag.ID)));
 		}
 
+		/// <summary>
+		/// J13 (time), as the BDE quick entry books it: the order found by its number, 30 minutes
+		/// of a worker on its operation → IstZeit 30, stored, and one history row of status 7.
+		/// </summary>
+		[Fact]
+		public void ZeitErfassenMitArbeitskraft()
+		{
+			AuftragMitArbeitsgang(9013, 10m, 0m);
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (22, 4712, 'Muster', 'Max')");
+			PPS.Ressourcen.Arbeitskraft.PPSArbeitskraftAnlegen(22, 1);
+			PPS.Ressourcen.Arbeitskraft ak = new PPS.Ressourcen.Arbeitskraft("P4712");
+			FertigungsauftragPosition ag = null;
+			foreach (FertigungsauftragPosition fap in new Fertigungsauftrag(9013, false).GetAllePositionen())
+			{
+				if (fap.Typ == PPS.Planung.Technologien.PositionsTyp.Arbeitsgang)
+				{
+					ag = fap;
+				}
+			}
+
+			ag.ZeitErfassen(new WertEinheit(30m, ag.IstZeit.AktEinheit), ak, null, false);
+			ag.SaveMengen();
+
+			Assert.Equal(30m, ag.IstZeit.Wert);
+			Assert.Equal("30.0000", Db.gettext("SELECT fpIstZeit FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
+			Assert.Equal("7", Db.gettext("SELECT GROUP_CONCAT(eStatus) FROM ArbeitsgangStatus WHERE PositionID=@f", new Parameter("f", ag.ID)));
+		}
+
 		/// <summary>J9: deleting an order deletes its row and the copy of the technology it worked.</summary>
 		[Fact]
 		public void AuftragLöschenMitTechnologiekopie()

@@ -1,0 +1,19 @@
+using CallaTia;
+using WindowsControlLibrary;
+using Fenvito.Globalization;
+
+namespace PPS
+{
+	/// <summary>
+	/// A maintenance window opened by the hidden menu entry PPS-Korrektur (MainWindow.9.cs, users
+	/// boss/admin only) as a dialog. No part of the first commit holds it and nothing in the code
+	/// says what it does beyond being opened: a plain window with its title.
+	/// </summary>
+	public class PPSKorrektur : FenvitoBaseForm
+	{
+		public PPSKorrektur() : base(LizenzTyp.PPS, "")
+		{
+			this.Text = Sprachtools.Translate("PPS-Korrektur");
+		}
+	}
+}

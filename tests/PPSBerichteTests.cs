@@ -1,6 +1,10 @@
 using System;
 using Benutzerverwaltung;
 using System.Linq;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using PPS.Berichte;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
 using WindowsControlLibrary;
@@ -48,6 +52,46 @@ namespace Fenvito.Tests
 			Assert.Equal(new DateTime(2026, 3, 1), feld(fa, "Von"));
 			Assert.Equal(new DateTime(2026, 3, 10), feld(fa, "Bis"));
 			Assert.Equal(5M, ((WertEinheit)feld(feld(fa, "AGFap"), "IstMenge")).Wert);
+		}
+
+		/// <summary>
+		/// Outsourced-orders report: of two outsourced order lines of order FA 7 (10 pieces, 4 received,
+		/// none invoiced), the one due on 05.03.2019 is listed for that day with its rests, unit,
+		/// address, cost centre and tax key, in red as overdue; the one due the day before is not.
+		/// </summary>
+		[Fact]
+		public void FLBestellungenBerichtListetFaelligeZeilen()
+		{
+			User user = Datenbank.User;
+			string zeile = "INSERT INTO bestellungartikelpositionen (BestellungID, aBelegPositionsnummer, aArtikelNummer, fpMenge, fpAbgerufeneMenge, dateLieferfrist, LieferanschriftID, SteuerschluesselID, EKFaktorID, KostenstelleID)"
+				+ " VALUES (@b, '{0}', '{1}', 10, 4, '{2}', @l, @s, @e, @k); INSERT INTO fremdleistung (BAPID, FAPID) VALUES (LAST_INSERT_ID(), @p);";
+			Datenbank.Sql("INSERT INTO steuerschluessel (Nummer) VALUES (919); SET @s = LAST_INSERT_ID();"
+				+ "INSERT INTO kostenstelle (Nummer, eTyp) VALUES (4711, 9); SET @k = LAST_INSERT_ID();"
+				+ "INSERT INTO einkauffaktor (aEKEinheit) VALUES ('Stk'); SET @e = LAST_INSERT_ID();"
+				+ "INSERT INTO bestellunglieferanschriften (aBez, aBez2, aBez3) VALUES ('Werk', 'Nord', 'Halle 2'); SET @l = LAST_INSERT_ID();"
+				+ "INSERT INTO fertigungsauftrag (aAuftragNummer, eArt) VALUES (7, 0); INSERT INTO fertigungsauftragsposition (AuftragID) VALUES (LAST_INSERT_ID()); SET @p = LAST_INSERT_ID();"
+				+ "INSERT INTO einkaufbeleg (BelegTyp, BelegNummer) VALUES (6, 5001); SET @b = LAST_INSERT_ID();"
+				+ string.Format(zeile, "1", "FL-5", "2019-03-05 17:00") + string.Format(zeile, "2", "FL-4", "2019-03-04 08:00"), Datenbank.Tenant);
+
+			BerichtFLBestellungenPanel bericht = new BerichtFLBestellungenPanel();
+			Func<string, object> feld = name => typeof(BerichtFLBestellungenPanel).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bericht);
+			((FenvitoDatePicker)feld("dtLiefer")).Value = new DateTime(2019, 3, 5);
+			// The confirmation date left empty, as the user clears it.
+			((FenvitoDatePicker)feld("dtBestätigt")).AllowEmpty = true;
+			bericht.BerichtErstellen();
+
+			ListViewItem item = Assert.Single(((FenvitoListView)feld("lvAusgabe")).Items.Cast<ListViewItem>());
+			Func<string, string> text = name => item.SubItems[((ColumnHeader)feld(name)).Index].Text;
+			Assert.Equal("FA7", text("chFA"));
+			Assert.Equal("FL-5", text("chArtNr"));
+			Assert.Equal("1", text("chPos"));
+			Assert.Equal("6", text("chWarenrest"));
+			Assert.Equal("10", text("chRechRest"));
+			Assert.Equal("Stk", text("chEinheit"));
+			Assert.Equal("Werk Nord Halle 2", text("chLieferanschrift"));
+			Assert.Equal("4711", text("chKST"));
+			Assert.Equal("919", text("chStSchl"));
+			Assert.Equal(Color.Red, item.ForeColor);
 		}
 	}
 }

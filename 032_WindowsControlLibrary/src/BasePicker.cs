@@ -71,6 +71,13 @@ namespace WindowsControlLibrary
 		/// <summary>An empty number field is accepted (no record picked).</summary>
 		public bool AllowEmpty { get; set; }
 
+		/// <summary>The width of the number field.</summary>
+		public int TextBoxWidth
+		{
+			get { return tbNummer.Width; }
+			set { tbNummer.Width = value; }
+		}
+
 		public bool BezeichnungVisible
 		{
 			get { return tbBezeichnung.Visible; }

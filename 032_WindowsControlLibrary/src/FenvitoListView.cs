@@ -17,6 +17,12 @@ namespace WindowsControlLibrary
 		/// <summary>Height in pixels of the rows' font, as the designer sets it.</summary>
 		public int FenvitoFontHeight { get; set; }
 
+		/// <summary>Every list has a context menu the masks add their entries to.</summary>
+		public FenvitoListView()
+		{
+			ContextMenu = new ContextMenu();
+		}
+
 		private FenvitoColumnTypes[] spaltenTypen = new FenvitoColumnTypes[0];
 		private int sortSpalte = -1;
 

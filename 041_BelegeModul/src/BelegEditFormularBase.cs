@@ -15,6 +15,12 @@ namespace BelegeModul
 			Text = "BelegEditFormularBase";
 		}
 
+		/// <summary>A window showing this document.</summary>
+		public BelegEditFormularBase(IBeleg beleg) : this()
+		{
+			Beleg = beleg;
+		}
+
 		/// <summary>The document the window shows.</summary>
 		public IBeleg Beleg { get; protected set; }
 	}

@@ -9,5 +9,13 @@ namespace BelegeModul
 			return typ == BelegTyp.Eingangsrechnung || typ == BelegTyp.Baueinkauf
 				|| typ == BelegTyp.Einkaufsgutschrift || typ == BelegTyp.Einkaufsrechnung_Proforma;
 		}
+
+		/// <summary>True for the documents to customers (offer, order, delivery, invoice, credit note, receipt).</summary>
+		public static bool IsVerkaufbeleg(BelegTyp typ)
+		{
+			return typ == BelegTyp.Angebot || typ == BelegTyp.Auftrag || typ == BelegTyp.Ausgangsrechnung
+				|| typ == BelegTyp.Gutschrift || typ == BelegTyp.InLieferung || typ == BelegTyp.Lieferung
+				|| typ == BelegTyp.Verkaufsrechnung_Proforma || typ == BelegTyp.KassenBon || typ == BelegTyp.WaWiVorlage;
+		}
 	}
 }

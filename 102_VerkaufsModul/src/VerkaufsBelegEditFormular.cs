@@ -6,7 +6,7 @@ namespace VerkaufsModul
 	/// <summary>
 	/// The form a sales document is edited in: its toolbar and the document.
 	/// </summary>
-	public class VerkaufsBelegEditFormular : Form
+	public class VerkaufsBelegEditFormular : BelegEditFormularBase
 	{
 		protected IBeleg beleg;
 		protected ToolBar toolBar;
@@ -16,7 +16,7 @@ namespace VerkaufsModul
 		protected ToolBarButton buDrucken;
 		protected ToolBarButton buHilfe;
 
-		public VerkaufsBelegEditFormular(IBeleg beleg)
+		public VerkaufsBelegEditFormular(IBeleg beleg) : base(beleg)
 		{
 			this.beleg = beleg;
 			toolBar = new ToolBar();
@@ -29,11 +29,6 @@ namespace VerkaufsModul
 			toolBar.ButtonClick += (s, e) => OnToolbarButtonClick(e);
 			Controls.Add(toolBar);
 			Text = MakeWindowTitle(beleg);
-		}
-
-		public IBeleg Beleg
-		{
-			get { return beleg; }
 		}
 
 		protected virtual string MakeWindowTitle(IBeleg beleg)

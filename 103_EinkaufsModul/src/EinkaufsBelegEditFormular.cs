@@ -4,12 +4,19 @@ using System.Windows.Forms;
 using Benutzerverwaltung;
 using CallaTia;
 using WindowsControlLibrary;
+using BelegeModul;
 
 namespace EinkaufsModul
 {
-	public class EinkaufsBelegEditFormular : FenvitoBaseForm
+	public class EinkaufsBelegEditFormular : BelegEditFormularBase
 	{
-		public EinkaufsBelegEditFormular() : base(LizenzTyp.WaWi, "")
+		public EinkaufsBelegEditFormular()
+		{
+			Text = "EinkaufsBelegEditFormular";
+		}
+
+		/// <summary>The window editing this purchase document.</summary>
+		public EinkaufsBelegEditFormular(IBeleg beleg) : base(beleg)
 		{
 			Text = "EinkaufsBelegEditFormular";
 		}

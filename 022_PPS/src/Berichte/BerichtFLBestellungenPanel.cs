@@ -19,6 +19,7 @@ using IWin32Window = System.Windows.Forms.IWin32Window;
 using MdiHelper = WindowsControlLibrary.MdiHelper;
 
 namespace PPS.Berichte {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 public class BerichtFLBestellungenPanel : BerichtPanel {
 #region Attribute
 	private GroupBox gpAnzeigeoptionen;

@@ -153,6 +153,7 @@ namespace PPS.Fertigungsaufträge
 				}
 				return Fertigungsauftrag.ID;
 			}
+			set { Fertigungsauftrag = value > 0 ? new Fertigungsauftrag(value) : null; }
 		}
 
 		#region Vom Windows-Designer generierter Code

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using PPS.Berichte;
+using PPS.Produktionsartikel;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
 using WindowsControlLibrary;
@@ -92,6 +93,39 @@ namespace Fenvito.Tests
 			Assert.Equal("4711", text("chKST"));
 			Assert.Equal("919", text("chStSchl"));
 			Assert.Equal(Color.Red, item.ForeColor);
+		}
+
+		/// <summary>
+		/// Outsourced-article history of a production article: of the outsourced order lines of its
+		/// orders FA 41 (entered) and FA 42 (closed) and of FA 43 of another article, the mask lists with
+		/// its default status boxes only the line of FA 41; checking "abgeschlossene" adds FA 42's.
+		/// </summary>
+		[Fact]
+		public void FremdleistungHistorieListetAuftraegeDesArtikels()
+		{
+			User user = Datenbank.User;
+			string auftrag = "INSERT INTO fertigungsauftrag (aAuftragNummer, eArt, eStatus, OriginalTechnologieID) VALUES ({0}, 0, {1}, {2});"
+				+ "INSERT INTO fertigungsauftragsposition (AuftragID) VALUES (LAST_INSERT_ID()); SET @p = LAST_INSERT_ID();"
+				+ "INSERT INTO einkaufbeleg (BelegTyp, BelegNummer) VALUES (6, 60{0}); SET @b = LAST_INSERT_ID();"
+				+ "INSERT INTO bestellungartikelpositionen (BestellungID, aBelegPositionsnummer, aArtikelNummer, fpMenge) VALUES (@b, '1', 'FL-VZ', 10);"
+				+ "INSERT INTO fremdleistung (BAPID, FAPID) VALUES (LAST_INSERT_ID(), @p);";
+			Datenbank.Sql("INSERT INTO technologie (aTechnologieNummer) VALUES ('P-41'); SET @t = LAST_INSERT_ID();"
+				+ "INSERT INTO varianten (aArtikelNummer, aBez, TechnologieID) VALUES ('P-41', 'Welle', @t);"
+				+ string.Format(auftrag, 41, 3, "@t") + string.Format(auftrag, 42, 5, "@t") + string.Format(auftrag, 43, 3, "@t + 1000"), Datenbank.Tenant);
+			int varianteID = 0;
+			using (var rd = user.Datenbankverbindung.getResultReaderEx("SELECT MAX(VariantenID) AS id FROM varianten WHERE aArtikelNummer = 'P-41'"))
+				if (rd.Read())
+					varianteID = rd.GetInt32("id");
+
+			FremdleistungArtikelHistorieMaske maske = new FremdleistungArtikelHistorieMaske();
+			maske.LadenProdArtDaten(new ArtikelModul.Artikel(null, varianteID));
+			maske.CreateControl();
+			Func<string, object> feld = name => typeof(ArtikelModul.AuswertungMaske).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(maske);
+			Func<string[]> aufträge = () => ((FenvitoListView)feld("lvBelege")).Items.Cast<ListViewItem>().Select(i => i.SubItems[i.SubItems.Count - 1].Text).OrderBy(t => t).ToArray();
+			Assert.Equal(new[] { "FA41" }, aufträge());
+
+			((CheckBox)typeof(FremdleistungArtikelHistorieMaske).GetField("cbAbgeschlossen", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(maske)).Checked = true;
+			Assert.Equal(new[] { "FA41", "FA42" }, aufträge());
 		}
 	}
 }

@@ -29,5 +29,21 @@ namespace WindowsControlLibrary
 				link = "http://" + link;
 			Process.Start(link);
 		}
+
+		private static int warten;
+
+		/// <summary>Shows the wait cursor until the matching EndWait (calls nest).</summary>
+		public static void BeginWait()
+		{
+			if (warten++ == 0)
+				Cursor.Current = Cursors.WaitCursor;
+		}
+
+		/// <summary>Ends a BeginWait; the last one restores the normal cursor.</summary>
+		public static void EndWait()
+		{
+			if (warten > 0 && --warten == 0)
+				Cursor.Current = Cursors.Default;
+		}
 	}
 }

@@ -37,6 +37,23 @@ namespace WindowsControlLibrary.Data
 			return Convert.ToInt32(record[name]);
 		}
 
+		public bool IsDBNull(string name)
+		{
+			return record[name] is DBNull;
+		}
+
+		/// <summary>The column as text; NULL gives "".</summary>
+		public string GetNullsafeString(string name)
+		{
+			return GetString(name);
+		}
+
+		/// <summary>The column as a number; NULL gives 0.</summary>
+		public int GetNullsafeInt(string name)
+		{
+			return IsDBNull(name) ? 0 : GetInt32(name);
+		}
+
 		/// <summary>The column as a date; NULL gives null.</summary>
 		public FenvitoDate GetFenvitoDate(string name)
 		{

@@ -14,6 +14,8 @@ using System.Collections;
 
 namespace PPS.Produktionsartikel
 {
+    using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
+
     public partial class FremdleistungArtikelHistorieMaske : ArtikelModul.AuswertungMaske, IPPSFremdleistungHistorieMaske
     {
         #region Variabeln

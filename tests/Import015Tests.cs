@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Linq;
+using BelegeModul;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using FiBuModul;
@@ -221,6 +224,188 @@ namespace Fenvito.Tests
 			Assert.Equal("Maschine.log", log);
 			Assert.Equal("Drehbank", new PPS.Ressourcen.Maschine("M1").Bezeichnung);
 			Assert.Equal(0, ds.Maschine.Rows.Count);
+		}
+
+		private static string Wert(string sql)
+		{
+			return Datenbank.User.Datenbankverbindung.gettext(sql);
+		}
+
+		// J10 (documents, WaWiImport.8): a row of type 2 (order) numbered 7701, dated 02.05.2024, for
+		// customer 10077 becomes that order of that customer.
+		[Fact]
+		public void BelegeAusDataSet()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=10077; INSERT INTO kunden (Nummer,aFirm1) VALUES (10077,'Muster GmbH');", Datenbank.Tenant);
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.Belege.NewBelegeRow();
+			r.Belegtyp = "2";
+			r.Belegnummer1 = 7701;
+			r.Belegdatum = new DateTime(2024, 5, 2);
+			r.Kundennummer = "10077";
+			ds.Belege.AddBelegeRow(r);
+
+			Assert.Equal("Belege.log", WaWiImport.ImportBelege(ds));
+
+			Assert.Equal("2|" + Wert("SELECT KundenID FROM kunden WHERE Nummer=10077") + "|2024-05-02",
+				Wert("SELECT CONCAT_WS('|',BelegTyp,GeschaeftspartnerID,DATE(dateAusgang)) FROM einkaufbeleg WHERE aBelegNummer='7701'"));
+		}
+
+		// J10 (document lines): an article line (no. 1, 2 × 5.00 "Montage") and a text line (no. 2
+		// "Hinweis") for order 7702 are added to it: loaded again, the order holds both.
+		[Fact]
+		public void BelegpositionenAusDataSet()
+		{
+			Anmelden();
+			IBeleg beleg = Belege.BelegErzeugen(Datenbank.User, BelegTyp.Auftrag);
+			beleg.QueryEditmode();
+			beleg.BelegNummer = "7702";
+			beleg.Save();
+			beleg.LeaveEditmode();
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.Belegpositionen.NewBelegpositionenRow();
+			r.Belegnummer = "7702";
+			r.Positionstyp = "0";
+			r.Positionsnummer = "1";
+			r.Menge = 2;
+			r.Einzelpreis = 5;
+			r.Bezeichnung1 = "Montage";
+			ds.Belegpositionen.AddBelegpositionenRow(r);
+			r = ds.Belegpositionen.NewBelegpositionenRow();
+			r.Belegnummer = "7702";
+			r.Positionstyp = "2";
+			r.Positionsnummer = "2";
+			r.Bezeichnung1 = "Hinweis";
+			ds.Belegpositionen.AddBelegpositionenRow(r);
+
+			WaWiImport.ImportBelegpositionen(ds);
+
+			IBeleg geladen = Belege.BelegLaden(Datenbank.User, beleg.ID);
+			IArtikelPosition a = Assert.Single(geladen.ArtikelPositionen);
+			Assert.Equal("1|Montage|2|5", a.BelegPositionsNummer + "|" + a.Bezeichnung1 + "|" + a.Menge.ToString("0.##") + "|" + a.EinzelPreis.ToString("0.##"));
+			ITextPosition t = Assert.Single(geladen.Positionen.OfType<ITextPosition>());
+			Assert.Equal("2|Hinweis", t.BelegPosition + "|" + t.Bezeichnung);
+		}
+
+		// J10 (bank details, WaWiImport.7): account "12 345-6" at bank code 10070848 for partner 10078
+		// creates that bank and the partner's standard bank connection with account 123456.
+		[Fact]
+		public void BankverbindungenAusDataSet()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=10078; INSERT INTO kunden (Nummer,aFirm1) VALUES (10078,'Bank Test');", Datenbank.Tenant);
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.BankverbindungenGP.NewBankverbindungenGPRow();
+			r.GeschäftspartnerNr = 10078;
+			r.Kontonummer = "12 345-6";
+			r.BLZ = "10070848";
+			ds.BankverbindungenGP.Rows.Add(r);
+
+			WaWiImport.ImportBankverbindungenGP(ds);
+
+			Assert.Equal("123456|1|Berliner Bank Niederlassung der Deutsche Bank PGK (Berlin)", Wert("SELECT CONCAT_WS('|',bv.aKontonummer,bv.bStandard,b.aName) FROM kunden k"
+				+ " JOIN bankverbindung bv ON bv.BankverbindungenID=k.BankVerbindungenID JOIN bank b ON b.BankID=bv.BankID WHERE k.Nummer=10078"));
+		}
+
+		// J10 (article texts): short text lines "Schraube" and "verzinkt" and long text "Edelstahl" in
+		// German for article AT-1 are stored as its base article's short and long description.
+		[Fact]
+		public void ArtikeltexteAusDataSet()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM varianten WHERE aArtikelNummer='AT-1'; DELETE FROM sprachtext WHERE TexteID IN (90101,90102);"
+				+ "INSERT INTO basisartikel (kurzBeschrID,langBeschrID) VALUES (90101,90102); INSERT INTO varianten (aArtikelNummer,BasisArtikelID) VALUES ('AT-1',LAST_INSERT_ID());", Datenbank.Tenant);
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.Artikeltext.NewArtikeltextRow();
+			r.Artikelnummer1 = "AT-1";
+			r.Sprache = "de";
+			r.Kurztext1 = "Schraube";
+			r.Kurztext2 = "verzinkt";
+			r.Langtext = "Edelstahl";
+			ds.Artikeltext.AddArtikeltextRow(r);
+
+			WaWiImport.ImportArtikeltext(ds);
+
+			Assert.Equal("1", Wert("SELECT COUNT(*) FROM sprachtext WHERE TexteID=90101 AND SprachID=17 AND aText LIKE '%Schraube%verzinkt%'"));
+			Assert.Equal("1", Wert("SELECT COUNT(*) FROM sprachtext WHERE TexteID=90102 AND SprachID=17 AND aText LIKE '%Edelstahl%'"));
+		}
+
+		// Stock import, serial-number branch: 1 piece of serial-tracked article SN-1 with serial
+		// "S-0815" is booked onto the location and kept as a single stock object with that serial.
+		[Fact]
+		public void LagerbestandMitSeriennummer()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM varianten WHERE aArtikelNummer='SN-1';"
+				+ "INSERT INTO basisartikel (eSerienNrVerw) VALUES (2); INSERT INTO varianten (aArtikelNummer,aBez,BasisArtikelID) VALUES ('SN-1','Pumpe',LAST_INSERT_ID());", Datenbank.Tenant);
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.Lager.NewLagerRow();
+			r.Artikelnummer1 = "SN-1";
+			r.Lager = "Halle Nord";
+			r.Bestand = 1;
+			r.SerieCharge = "S-0815";
+			ds.Lager.AddLagerRow(r);
+
+			WaWiImport.ImportLager(ds);
+
+			string variantenID = Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer='SN-1'");
+			Assert.Equal("S-0815||1.0000", Wert("SELECT CONCAT_WS('|',aSerial,aCharge,fpMenge) FROM lagereinzelobjekte WHERE VariantenID=" + variantenID));
+			Assert.Equal("1.0000", Wert("SELECT SUM(fpBestand) FROM lagervariante WHERE VariantenID=" + variantenID));
+		}
+
+		// J10 (PPS technologies): technology T-IMP "Welle" with lot unit "PAAR" and a position naming
+		// operation AG-IMP 3 times becomes that technology with lot size 2 and one position using a
+		// copy of the operation.
+		[Fact]
+		public void TechnologienAusDataSet()
+		{
+			Anmelden();
+			PPS.Planung.Arbeitsgänge.Arbeitsgang ag = new PPS.Planung.Arbeitsgänge.Arbeitsgang();
+			ag.Nummer = "AG-IMP";
+			ag.Bezeichnung = "Fräsen";
+			ag.CanEigen = true;
+			ag.Eigenleistung.Zeitobjekt.TA = new WindowsControlLibrary.WertEinheit(10, new WindowsControlLibrary.Einheit("Minute", WindowsControlLibrary.EinheitKategorie.Zeit, 1));
+			ag.Eigenleistung.Modified = true;
+			ag.Save(true);
+			Import.DataSetKlassen.PPS.PPSDataSet ds = new Import.DataSetKlassen.PPS.PPSDataSet();
+			var t = ds.Technologie.NewTechnologieRow();
+			t.Technologienummer = "T-IMP";
+			t.Bezeichnung = "Welle";
+			t.Losgröße_Einheit = "PAAR";
+			ds.Technologie.AddTechnologieRow(t);
+			var p = ds.TechnologiePosition.NewTechnologiePositionRow();
+			p.Technologienummer = "T-IMP";
+			p.Nummer = "AG-IMP";
+			p.Menge = 3;
+			ds.TechnologiePosition.AddTechnologiePositionRow(p);
+
+			Import.ImportFactorys.PPS.PPSImport.ImportiereTechnologien(ds);
+
+			PPS.Planung.Technologien.Technologie tech = new PPS.Planung.Technologien.Technologie("T-IMP");
+			Assert.Equal("Welle|2", tech.Bezeichnung + "|" + tech.Losgröße.Wert.ToString("0.##"));
+			Assert.Equal(1, tech.Positioncollection.Count);
+			PPS.Planung.Technologien.TechnologiePosition pos = tech.Positioncollection[0];
+			Assert.Equal(3m, pos.MengeVar);
+			Assert.NotEqual(ag.ID, pos.KomponentID);
+		}
+
+		// BOM heads (WaWiImport.8): the row's creation date 03.04.2023 becomes the new list's date
+		// (a new list is made today, so the import's date check lets it through).
+		[Fact]
+		public void StücklisteMitAnlagedatum()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM stuecklisten WHERE aNummer='SL-DAT';", Datenbank.Tenant);
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.Stücklisten.NewStücklistenRow();
+			r.Nummer = "SL-DAT";
+			r.Angelegt_am = new DateTime(2023, 4, 3);
+			ds.Stücklisten.AddStücklistenRow(r);
+
+			WaWiImport.ImportStücklisten(ds);
+
+			Assert.Equal("2023-04-03", Wert("SELECT DATE_FORMAT(dateDatum,'%Y-%m-%d') FROM stuecklisten WHERE aNummer='SL-DAT'"));
 		}
 	}
 }

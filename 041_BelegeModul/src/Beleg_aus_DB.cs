@@ -25,6 +25,8 @@ namespace BelegeModul
 		private FenvitoDate erstellt;
 		private FenvitoDate fälligkeitsDatum;
 		private int geschäftspartnerID;
+		private Geschäftspartner geschäftspartner;
+		private bool neu;
 		private int bearbeiterID;
 		private int zahlungsbedingungID;
 		private ZahlungsArt zahlungsart = ZahlungsArt.Kein;
@@ -77,8 +79,9 @@ namespace BelegeModul
 				new Parameter("dateAusgang", jetzt.Date),
 				new Parameter("dateErstellt", jetzt),
 				new Parameter("BearbeiterID", user.ID));
-			db.UpdateValues("einkaufbeleg", "BelegID=" + neu, new Parameter("aBelegNummer", neu.ToString()));
+			db.UpdateValues("einkaufbeleg", "BelegID=" + neu, new Parameter("aBelegNummer", neu.ToString()), new Parameter("BelegNummer", neu));
 			Laden(neu);
+			this.neu = true;
 		}
 
 		private void Laden(int belegID)
@@ -131,6 +134,10 @@ namespace BelegeModul
 					ids.Add(rd.GetInt32("EinkaufArtikelPositionenID"));
 			foreach (int posID in ids)
 				positionen.Add(new ArtikelPosition_aus_DB(user, this, posID));
+			using (IDataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM belegtextpositionen WHERE BelegID=@id ORDER BY BelegTextPositionenID", new Parameter("id", id)))
+				while (rd.Read())
+					positionen.Add(new BestellungTextPosition(this, rd));
 		}
 
 		public int ID { get { return id; } }
@@ -169,8 +176,15 @@ namespace BelegeModul
 
 		public Geschäftspartner Geschäftspartner
 		{
-			get { return DatensatzToolkit.IsValidID(geschäftspartnerID) ? Geschäftspartner.CreateGeschäftspartner(geschäftspartnerID) : null; }
-			set { geschäftspartnerID = value == null ? 0 : value.ID; modified = true; }
+			// The document keeps the partner it hands out, so a partner loaded into it (Load) becomes
+			// the document's; a new document hands out an empty one to load into.
+			get
+			{
+				if (geschäftspartner == null)
+					geschäftspartner = DatensatzToolkit.IsValidID(geschäftspartnerID) ? Geschäftspartner.CreateGeschäftspartner(geschäftspartnerID) : neu ? new Geschäftspartner() : null;
+				return geschäftspartner;
+			}
+			set { geschäftspartner = value; geschäftspartnerID = value == null ? 0 : value.ID; modified = true; }
 		}
 
 		public int PreisListe { get { return preisListe; } set { preisListe = value; modified = true; } }
@@ -374,8 +388,11 @@ namespace BelegeModul
 		/// <summary>Writes numbers, dates, partner, terms, payment kind, gross/net, price list, the status flags and what was paid, and the lines.</summary>
 		public void Save()
 		{
+			long nummer;
+			if (geschäftspartner != null)
+				geschäftspartnerID = geschäftspartner.ID;
 			user.Datenbankverbindung.UpdateValues("einkaufbeleg", "BelegID=" + id,
-				new Parameter("aBelegNummer", belegNummer),
+				new Parameter("aBelegNummer", belegNummer), new Parameter("BelegNummer", long.TryParse(belegNummer, out nummer) ? nummer : 0),
 				new Parameter("aBelegNummer2", belegNummer2),
 				new Parameter("dateAusgang", belegDatum == null ? (object)DBNull.Value : belegDatum.Date),
 				new Parameter("dateFaellig", fälligkeitsDatum == null ? (object)DBNull.Value : fälligkeitsDatum.Date),
@@ -414,6 +431,7 @@ namespace BelegeModul
 			if (q == null)
 				return;
 			geschäftspartnerID = q.geschäftspartnerID;
+			geschäftspartner = null;
 			zahlungsbedingungID = q.zahlungsbedingungID;
 			währungID = q.währungID;
 			kurs = q.kurs;

@@ -17,6 +17,16 @@ namespace BelegeModul
 			this.beleg = beleg;
 		}
 
+		/// <summary>The stored text line the reader stands on.</summary>
+		internal BestellungTextPosition(IBeleg beleg, IDataReaderEx rd) : this(beleg)
+		{
+			int nummer;
+			id = rd.GetInt32("BelegTextPositionenID");
+			BelegPosition = int.TryParse(rd.GetString("aBelegPositionsNummer"), out nummer) ? nummer : 0;
+			Bezeichnung = rd.GetNullsafeString("aBezeichnung");
+			Rtf = rd.GetNullsafeString("aRtf");
+		}
+
 		public int ID { get { return id; } }
 		public IBeleg Beleg { get { return beleg; } }
 		public int BelegPosition { get; set; }

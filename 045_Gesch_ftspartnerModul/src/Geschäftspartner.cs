@@ -38,8 +38,8 @@ namespace GeschäftspartnerModul
 		private int mTag1, mTag2, mTag3, mahnRhyt;
 		private FenvitoDate mahnungDate;
 
-		/// <summary>A new partner, not stored yet (a subclass gives it its row).</summary>
-		protected Geschäftspartner()
+		/// <summary>A new partner, not stored yet (a subclass gives it its row; Load fills it).</summary>
+		public Geschäftspartner()
 		{
 		}
 

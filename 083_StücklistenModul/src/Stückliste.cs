@@ -13,9 +13,10 @@ namespace StücklistenModul
 		private readonly ArrayList positionen = new ArrayList();
 		private StücklistenPositionenTabelle tabelle;
 
-		/// <summary>A new list, not stored yet.</summary>
+		/// <summary>A new list, not stored yet, made today.</summary>
 		public Stückliste(DB_Connection db)
 		{
+			SL_Datum = DateTime.Today;
 		}
 
 		/// <summary>The stored list with this key and its positions.</summary>

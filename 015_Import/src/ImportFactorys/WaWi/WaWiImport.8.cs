@@ -712,8 +712,7 @@ namespace Import.ImportFactorys.WaWi
                     {
                         stückliste.SL_Bemerkung = datenzeile.Bemerkung;
                     }
-                    // This tests the new object's own date, not the imported one, so whether
-                    // Angelegt_am is used depends on the constructor's default.
+                    // This tests the new object's own date (today), not the imported one.
                     if (!datenzeile.IsAngelegt_amNull() && stückliste.SL_Datum != DateTime.MinValue)
                     {
                         stückliste.SL_Datum = datenzeile.Angelegt_am;

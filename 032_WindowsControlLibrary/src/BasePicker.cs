@@ -78,6 +78,12 @@ namespace WindowsControlLibrary
 			set { tbNummer.Width = value; }
 		}
 
+		/// <summary>Sets the width of the number field.</summary>
+		protected void SetTextboxNummerSize(int breite)
+		{
+			tbNummer.Width = breite;
+		}
+
 		public bool BezeichnungVisible
 		{
 			get { return tbBezeichnung.Visible; }

@@ -72,6 +72,31 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>Shows the message beside the control (null or "" clears it).</summary>
+		public void SetErrorprovider(string text)
+		{
+			errorProvider.SetError(this, text ?? "");
+		}
+
+		/// <summary>The longest value text that can be typed.</summary>
+		public int MaxLength
+		{
+			get { return tbWert.MaxLength; }
+			set { tbWert.MaxLength = value; }
+		}
+
+		/// <summary>The value as typed, without validating the field.</summary>
+		public decimal ValueWithoutValidating
+		{
+			get { return tbWert.Value; }
+		}
+
+		/// <summary>The chosen unit, without validating the field.</summary>
+		public Einheit EinheitWithoutValidating
+		{
+			get { return Einheit; }
+		}
+
 		/// <summary>Shows the button that opens the calculator beside the field.</summary>
 		public bool ShowBerechnenButton { get; set; }
 
@@ -154,6 +179,12 @@ namespace WindowsControlLibrary
 			get { return new WertEinheit(Wert, Einheit); }
 			set
 			{
+				if (value == null)
+				{
+					cobEinheit.SelectedItem = null;
+					Wert = 0;
+					return;
+				}
 				if (value.AktEinheit != null && !cobEinheit.Items.Contains(value.AktEinheit))
 					cobEinheit.Items.Add(value.AktEinheit);
 				cobEinheit.SelectedItem = value.AktEinheit;

@@ -34,6 +34,8 @@ namespace WindowsControlLibrary
 					return Keys.Up;
 				case FenvitoKeyActions.Löschen:
 					return Keys.Delete;
+				case FenvitoKeyActions.Synchronisieren:
+					return Keys.Control | Keys.S;
 				case FenvitoKeyActions.F5:
 					return Keys.F5;
 				case FenvitoKeyActions.Escape:

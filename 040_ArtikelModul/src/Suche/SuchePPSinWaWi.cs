@@ -5,6 +5,8 @@ namespace ArtikelModul.Suche
 	{
 		SuchePPS,
 		ArticlesOnly,
+		/// <summary>Purchased articles (the materials of production).</summary>
+		EKArtikel,
 		/// <summary>Searches all articles, the production ones too (as SuchePPS).</summary>
 		SearchAll = SuchePPS
 	}

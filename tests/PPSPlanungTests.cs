@@ -10,6 +10,7 @@ using PPS.Planung.Technologien.Kalkulation2.Collections;
 using PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung;
 using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
 using WindowsControlLibrary;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Fenvito.Tests
@@ -279,6 +280,34 @@ namespace Fenvito.Tests
 			Assert.Equal("Drehen", daten.TechnologiePosition[0].Bezeichnung);
 			Assert.Equal("20", daten.TechnologiePosition[1].PositionsNummer);
 			Assert.Equal("Fräsen", daten.TechnologiePosition[1].Bezeichnung);
+		}
+
+		/// <summary>
+		/// J10: the quantity list of a technology for 10 pieces, whose two positions each take 2 pieces of the same
+		/// article per piece, shows that article once below the technology, with the summed quantity 40 (20 + 20).
+		/// </summary>
+		[Fact]
+		public void TechnologieMengenstückliste()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-180", 10, 10, 20);
+			user.Datenbankverbindung.nonquery("INSERT INTO basisartikel () VALUES (); INSERT INTO varianten (aArtikelNummer, aBez, BasisArtikelID) VALUES ('M-180', 'Blech', LAST_INSERT_ID())");
+			int variante = System.Convert.ToInt32(user.Datenbankverbindung.gettext("SELECT VariantenID FROM varianten WHERE aArtikelNummer='M-180'"));
+			foreach (TechnologiePosition pos in t.Positioncollection)
+			{
+				new MaterialPosition(pos, variante).MengeVar = new WertEinheit(2, Einheiten.GetEinheitByID(32));
+				pos.MaterialCollection.Table.Update();
+			}
+
+			MengenAuswertControl ansicht = new MengenAuswertControl();
+			ansicht.InitAuswahl(new Technologie("T-180"), new WertEinheit(10, Einheiten.GetEinheitByID(32)), null, PPS.Enumerations.MengenAuswertArt.MengenStückliste);
+
+			PPSComponentTreeView liste = (PPSComponentTreeView)typeof(MengenAuswertControl).GetField("tlvAnsicht", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ansicht);
+			Assert.Equal(1, liste.Items.Count);
+			Assert.Equal(1, liste.Items[0].Items.Count);
+			ListViewItem zeile = liste.Items[0].Items[0];
+			Assert.Equal("M-180", zeile.SubItems[1].Text);
+			Assert.StartsWith("40", zeile.SubItems[8].Text);
 		}
 
 		/// <summary>

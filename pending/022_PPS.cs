@@ -999,7 +999,7 @@ namespace PPS.Fertigungsaufträge
 	}
 }
 
-// The operation editors (Planung/Arbeitsg_nge, issue 16, helper s3c) that the technology position dialog TechArbeitsgangAddDlg holds.
+// The operation editors and dialogs (Planung/Arbeitsg_nge, issue 16, helper s3c) that the technology position dialog TechArbeitsgangAddDlg holds and opens.
 namespace PPS.Planung.Arbeitsgänge
 {
 	using System;
@@ -1007,18 +1007,66 @@ namespace PPS.Planung.Arbeitsgänge
 
 	public class RessourcenControl : UserControl
 	{
+		public bool isModified = false;
+		public bool EditMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void SetReadOnly() { throw new NotImplementedException(); }
+		public bool IsChangedByUser() { throw new NotImplementedException(); }
+		public void Init(Arbeitsgang arbeitsgang) { throw new NotImplementedException(); }
 	}
 
 	public class AusschussControl : UserControl
 	{
+		public void Init(PPS.Planung.AusschussObjekt ausschussObjekt) { throw new NotImplementedException(); }
+		public bool EditMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public PPS.Planung.AusschussObjekt AusschussObjekt { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
 	public class ProduktionZeitEingabeControl : UserControl
 	{
+		public PPS.Planung.Zeitobjekt ZeitObjekt { get { throw new NotImplementedException(); } }
+		public bool EditMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Init(PPS.Planung.Zeitobjekt zeitObjekt) { throw new NotImplementedException(); }
 	}
 
 	public class BeistellListView : WindowsControlLibrary.EditableListView
 	{
+		public System.Collections.ArrayList Beistellungen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public System.Collections.ArrayList zuLöschendeLBS { get { throw new NotImplementedException(); } }
+		public void Laden(System.Collections.ArrayList liste) { throw new NotImplementedException(); }
+	}
+
+	public class AGMaterialDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public delegate void AddEigenleistungEventHandler(object sender, EventArgs e);
+		public event AddEigenleistungEventHandler AddEigenleistungHandler;
+		public AGMaterialDialog(Arbeitsgang arbeitsgang) { throw new NotImplementedException(); }
+		public AGMaterialDialog(Arbeitsgang arbeitsgang, PPS.Planung.Technologien.MaterialPosition materialPosition, System.Collections.Hashtable zuLöschendeMatPositionen) { throw new NotImplementedException(); }
+		public PPS.Planung.Technologien.TechnologiePosition TechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public EigenleistungMaterial EigenMaterial { get { throw new NotImplementedException(); } }
+	}
+
+	public class AGStücklistenDialog : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public AGStücklistenDialog(Arbeitsgang arbeitsgang) { throw new NotImplementedException(); }
+		public StücklistenModul.Stückliste Stückliste { get { throw new NotImplementedException(); } }
+		public decimal MengeVarPPSundVKE { get { throw new NotImplementedException(); } }
+		public decimal MengeFixPPSundVKE { get { throw new NotImplementedException(); } }
+		public bool Unterstücklisten { get { throw new NotImplementedException(); } }
+		public PPS.Enumerations.MatBgBezug Bezug { get { throw new NotImplementedException(); } }
+		public bool IstOptional { get { throw new NotImplementedException(); } }
+		public decimal AusbringmengeAG { get { throw new NotImplementedException(); } }
+	}
+}
+
+// The outsourcing controller of the orders (Fertigungsauftr_ge/Fremdleistung, issue 15) that the technology position dialog asks for a price request.
+namespace PPS.Fertigungsaufträge.Fremdleistung
+{
+	using System;
+
+	public class FremdleistungController
+	{
+		public static void PreisAnfrageAuslösen(PPS.Planung.Technologien.TechnologiePosition techPos, string nummer, string bezeichnung, string bezeichnung2, string bemerkung, string rtfKurztext) { throw new NotImplementedException(); }
 	}
 }
 
@@ -1040,21 +1088,5 @@ namespace PPS.Planung.Technologien
 	using System;
 	using System.Collections;
 	using System.Windows.Forms;
-
-	public partial class TechArbeitsgangAddDlg : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public TechArbeitsgangAddDlg() { throw new NotImplementedException(); }
-		public TechArbeitsgangAddDlg(Technologie aktTechnologie, TechnologiePosition pos) { throw new NotImplementedException(); }
-		public TechArbeitsgangAddDlg(TechnologiePosition techPos, Technologie aktTechnologie, int posnummer) { throw new NotImplementedException(); }
-		public int PosNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IsModified { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public TechnologiePosition TechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SelectedMainTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SelectedSubTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Hashtable ZuLöschendeTPMZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Fenvito.Customizing.Record Customizing { get { throw new NotImplementedException(); } }
-		public void SetReadOnly() { throw new NotImplementedException(); }
-		public bool TechnologiePositionNurEinmalAuswählen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 
 }

@@ -311,6 +311,35 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J3: a sub-assembly is added to a technology position through the position's sub-assembly dialog (T-221 into
+		/// T-220's position 10); the same technology is refused a second time for that position.
+		/// </summary>
+		[Fact]
+		public void BaugruppeZuordnen()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-220", 10, 10);
+			Technologie baugruppe = NeueTechnologie("T-221", 1, 10);
+			TechnologiePosition pos = t.Positioncollection[0];
+
+			Assert.True(BaugruppeÜbernehmen(pos, baugruppe));
+			Assert.Equal(1, pos.BaugruppenCollection.Count);
+			Assert.False(BaugruppeÜbernehmen(pos, baugruppe));
+			Assert.Equal(1, pos.BaugruppenCollection.Count);
+		}
+
+		/// <summary>Chooses the technology in a new sub-assembly dialog of the position and confirms it (as OK does).</summary>
+		private static bool BaugruppeÜbernehmen(TechnologiePosition pos, Technologie technologie)
+		{
+			System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (TechBaugruppenDialog dialog = new TechBaugruppenDialog(pos, new System.Collections.Hashtable()))
+			{
+				((TechnologiePicker)typeof(TechBaugruppenDialog).GetField("ucTechnologie", privat).GetValue(dialog)).Technologie = technologie;
+				return (bool)typeof(TechBaugruppenDialog).GetMethod("Übernehmen", privat).Invoke(dialog, null);
+			}
+		}
+
+		/// <summary>
 		/// J12: one operation with 10 min setup and 2 min per piece on a machine at 60 €/h, quantity 10, no surcharges:
 		/// cost price 30 (10 setup + 20 run); with 10 % on machines 33.
 		/// </summary>

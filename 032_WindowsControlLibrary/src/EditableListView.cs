@@ -13,6 +13,38 @@ namespace WindowsControlLibrary
 		public event ListViewEditEventHandler ItemBearbeiten;
 		public event ListViewEditEventHandler ItemLöschen;
 
+		private readonly MenuItem miNeu;
+
+		public EditableListView()
+		{
+			miNeu = new MenuItem(Fenvito.Globalization.Sprachtools.Translate("Neu"), delegate
+			{
+				if (!Protected && AllowNew && ItemHinzufügen != null)
+					ItemHinzufügen(this, new ListViewEditEventArgs());
+			});
+			ContextMenu = new ContextMenu(new MenuItem[] { miNeu });
+		}
+
+		/// <summary>The "new" entry of the list's context menu (adds a row).</summary>
+		public MenuItem MiNeu
+		{
+			get { return miNeu; }
+		}
+
+		private bool changedByUser;
+
+		/// <summary>Whether the user added, edited or deleted a row (through the list's actions) since SetChangedByUser(false).</summary>
+		public bool IsChangedByUser()
+		{
+			return changedByUser;
+		}
+
+		/// <summary>Sets or clears the mark that the user changed the list.</summary>
+		public void SetChangedByUser(bool geändert)
+		{
+			changedByUser = geändert;
+		}
+
 		/// <summary>Whether new rows may be added (the add action is offered).</summary>
 		public bool AllowNew { get; set; } = true;
 
@@ -52,18 +84,25 @@ namespace WindowsControlLibrary
 			if (Protected)
 				return;
 			if (e.KeyCode == Keys.Insert && AllowNew && ItemHinzufügen != null)
-				ItemHinzufügen(this, new ListViewEditEventArgs());
+				Melden(ItemHinzufügen, null);
 			else if (e.KeyCode == Keys.Enter && SelectedItems.Count > 0 && ItemBearbeiten != null)
-				ItemBearbeiten(this, new ListViewEditEventArgs(SelectedItems[0]));
+				Melden(ItemBearbeiten, SelectedItems[0]);
 			else if (e.KeyCode == Keys.Delete && SelectedItems.Count > 0 && ItemLöschen != null)
-				ItemLöschen(this, new ListViewEditEventArgs(SelectedItems[0]));
+				Melden(ItemLöschen, SelectedItems[0]);
 		}
 
 		protected override void OnDoubleClick(System.EventArgs e)
 		{
 			base.OnDoubleClick(e);
 			if (!Protected && ItemActivateAktion == ItemActivateAktion.BearbeiteListViewItem && SelectedItems.Count > 0 && ItemBearbeiten != null)
-				ItemBearbeiten(this, new ListViewEditEventArgs(SelectedItems[0]));
+				Melden(ItemBearbeiten, SelectedItems[0]);
+		}
+
+		/// <summary>Raises the list's action for the row (null: a new row) and marks the list as changed by the user.</summary>
+		private void Melden(ListViewEditEventHandler handler, ListViewItem item)
+		{
+			changedByUser = true;
+			handler(this, item == null ? new ListViewEditEventArgs() : new ListViewEditEventArgs(item));
 		}
 	}
 }

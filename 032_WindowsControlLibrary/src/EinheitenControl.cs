@@ -72,6 +72,31 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>Shows the message beside the control (null or "" clears it).</summary>
+		public void SetErrorprovider(string text)
+		{
+			errorProvider.SetError(this, text ?? "");
+		}
+
+		/// <summary>The longest value text that can be typed.</summary>
+		public int MaxLength
+		{
+			get { return tbWert.MaxLength; }
+			set { tbWert.MaxLength = value; }
+		}
+
+		/// <summary>The value as typed, without validating the field.</summary>
+		public decimal ValueWithoutValidating
+		{
+			get { return tbWert.Value; }
+		}
+
+		/// <summary>The chosen unit, without validating the field.</summary>
+		public Einheit EinheitWithoutValidating
+		{
+			get { return Einheit; }
+		}
+
 		/// <summary>Shows the button that opens the calculator beside the field.</summary>
 		public bool ShowBerechnenButton { get; set; }
 
@@ -85,10 +110,26 @@ namespace WindowsControlLibrary
 
 		public WertEinheit MaxWertEinheit { get; set; }
 
-		/// <summary>The chosen unit, or null.</summary>
+		/// <summary>The chosen unit, or null; setting it chooses the unit (added to the list if missing).</summary>
 		public Einheit Einheit
 		{
 			get { return cobEinheit.SelectedItem as Einheit; }
+			set
+			{
+				if (value == null)
+				{
+					cobEinheit.SelectedItem = null;
+					return;
+				}
+				foreach (Einheit e in cobEinheit.Items)
+					if (e.ID == value.ID)
+					{
+						cobEinheit.SelectedItem = e;
+						return;
+					}
+				cobEinheit.Items.Add(value);
+				cobEinheit.SelectedItem = value;
+			}
 		}
 
 		/// <summary>Value and unit can't be changed.</summary>
@@ -154,6 +195,12 @@ namespace WindowsControlLibrary
 			get { return new WertEinheit(Wert, Einheit); }
 			set
 			{
+				if (value == null)
+				{
+					cobEinheit.SelectedItem = null;
+					Wert = 0;
+					return;
+				}
 				if (value.AktEinheit != null && !cobEinheit.Items.Contains(value.AktEinheit))
 					cobEinheit.Items.Add(value.AktEinheit);
 				cobEinheit.SelectedItem = value.AktEinheit;

@@ -37,6 +37,26 @@ namespace WindowsControlLibrary
 			get { return null; }
 		}
 
+		private Fenvito.Customizing.Record customizing;
+
+		/// <summary>The tenant's own fields of the record the dialog edits (after InitializeCustomizing).</summary>
+		public Fenvito.Customizing.Record Customizing
+		{
+			get { return customizing; }
+		}
+
+		/// <summary>Joins the dialog to the tenant's own fields of the table it edits.</summary>
+		protected void InitializeCustomizing(Fenvito.Dal.Schema.Table tabelle)
+		{
+			customizing = new Fenvito.Customizing.Record(this, tabelle);
+		}
+
+		/// <summary>Runs the tenant's own steps for the action (e.g. "Speichern") before the dialog does it; false stops the action. None are set up, so true.</summary>
+		protected bool InitializeSynapse(string aktion)
+		{
+			return true;
+		}
+
 		/// <summary>The chapter of the manual the dialog's help opens.</summary>
 		public HandBuchTyp HandBuchTyp { get; set; }
 

@@ -54,6 +54,10 @@ namespace WindowsControlLibrary
 		Doubles = Double,
 		Nummer = Integer,
 		TextNumber = Integer,
-		TextDate = Date
+		TextDate = Date,
+		/// <summary>A duration (shown as a time).</summary>
+		Durationformat = Time,
+		/// <summary>A price (a decimal).</summary>
+		DoubleEP = Decimal
 	}
 }

@@ -40,6 +40,12 @@ namespace ArtikelModul
 			}
 		}
 
+		/// <summary>Puts the input focus into the field.</summary>
+		public void setFocus()
+		{
+			Focus();
+		}
+
 		public string ArtikelNummer
 		{
 			get { return Text; }

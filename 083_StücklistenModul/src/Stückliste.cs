@@ -71,6 +71,37 @@ namespace StücklistenModul
 		public int SL_KostenstelleID { get; set; }
 		public int SL_KostenträgerID { get; set; }
 
+		/// <summary>
+		/// The list's articles with the quantities for mengeVar (variable) and mengeFix (fixed) lists:
+		/// the position's quantity times these, in sales units and in the article's production unit.
+		/// Text and free-text positions are left out; with unterstücklisten the articles of the lists
+		/// in the list are taken too (their quantities times the position's).
+		/// </summary>
+		public System.Collections.Generic.List<ArtikelMenge> ZuStammartikelliste(decimal mengeVar, decimal mengeFix, bool istKundenbeistellung, bool unterstücklisten)
+		{
+			System.Collections.Generic.List<ArtikelMenge> liste = new System.Collections.Generic.List<ArtikelMenge>();
+			foreach (StücklistenPosition p in positionen)
+			{
+				if (p.Art == BelegeModul.PositionsTyp.Stückliste && unterstücklisten && p.ArtikelID > 0)
+					liste.AddRange(new Stückliste(User.Current.Datenbankverbindung, p.ArtikelID).ZuStammartikelliste(mengeVar * p.Menge, mengeFix * p.Menge, istKundenbeistellung, true));
+				if (p.Art != BelegeModul.PositionsTyp.Artikel || p.ArtikelID <= 0)
+					continue;
+				ArtikelModul.Artikel artikel = ArtikelModul.Artikel.Load(p.ArtikelID);
+				ArtikelMenge am = new ArtikelMenge();
+				am.Artikel = artikel;
+				am.Bemerkung = p.Beschreibung;
+				am.IstKundenbeistellung = istKundenbeistellung;
+				am.Meldungspräfix = Fenvito.Globalization.Sprachtools.Translate("Position {0} ({1}): ", p.Position, artikel.Artikelnummer);
+				am.MengeVarVKE = p.Menge * mengeVar;
+				am.MengeFixVKE = p.Menge * mengeFix;
+				ArtikelModul.BasisArtikel ba = artikel.BasisArtikel;
+				am.MengeVarPPS = new WertEinheit(ba.VkEinheitZuPpsEinheit(am.MengeVarVKE), ba.PPSEinheit);
+				am.MengeFixPPS = new WertEinheit(ba.VkEinheitZuPpsEinheit(am.MengeFixVKE), ba.PPSEinheit);
+				liste.Add(am);
+			}
+			return liste;
+		}
+
 		/// <summary>Takes a new position into the list (its constructor calls this).</summary>
 		internal void Hinzufügen(StücklistenPosition position)
 		{

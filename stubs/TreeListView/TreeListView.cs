@@ -55,6 +55,18 @@ namespace System.Windows.Forms
 			}
 		}
 
+		/// <summary>The place of the selected row among the rows shown (none if no row is focused).</summary>
+		public new List<int> SelectedIndices
+		{
+			get
+			{
+				List<int> r = new List<int>();
+				if (focusedItem != null && focusedItem.Index >= 0)
+					r.Add(focusedItem.Index);
+				return r;
+			}
+		}
+
 		/// <summary>Number of rows of the whole tree.</summary>
 		public int ItemsCount
 		{

@@ -18,5 +18,16 @@ namespace Fenvito.Customizing
 		public void UpdateRecord()
 		{
 		}
+
+		/// <summary>The record's data changed (its own fields follow; this record holds none yet).</summary>
+		public void RecordChanged()
+		{
+		}
+
+		/// <summary>Saves the record's own fields; true when that worked (this record holds none yet).</summary>
+		public bool SaveRecord()
+		{
+			return true;
+		}
 	}
 }

@@ -15,6 +15,12 @@ namespace Benutzerverwaltung
 			this.userID = userID;
 		}
 
+		/// <summary>The language the user works in: the tenant's language (table Mandant).</summary>
+		public int SpracheID
+		{
+			get { return User.Current != null && User.Current.Mandant != null ? User.Current.Mandant.SprachID : 0; }
+		}
+
 		/// <summary>Background colour (ARGB) of fields that can't be changed.</summary>
 		public int ProtectedColor
 		{

@@ -18,6 +18,7 @@ namespace ArtikelModul.Rabatte
 		public Rabatt(RabattCollection rabatte)
 		{
 			rabatte.Hinzufügen(this);
+			techPosID = rabatte.TechPosID;
 			RabattTyp = RabattTyp.RabattAbMenge;
 			WaWiBereich = rabatte.WaWiBereich;
 			Lieferzeit = new WertEinheit(0, null);
@@ -28,6 +29,7 @@ namespace ArtikelModul.Rabatte
 		{
 			rabatte.Hinzufügen(this);
 			id = rd.GetInt32("RabatteID");
+			techPosID = rd.GetNullsafeInt("techPosID");
 			VariantenID = rd.GetNullsafeInt("VariantenID");
 			LieferantID = rd.GetNullsafeInt("LieferantID");
 			katalogartikelID = rd.GetNullsafeInt("LieferantenartikelID");
@@ -43,6 +45,12 @@ namespace ArtikelModul.Rabatte
 		}
 
 		public int ID { get { return id; } }
+
+		/// <summary>The technology position the price belongs to (0: the article's own price).</summary>
+		private int techPosID;
+
+		/// <summary>Where the price came from (-1: proposed from the article's purchase price).</summary>
+		public int PreisQuelle { get; set; }
 
 		public RabattTyp RabattTyp { get; set; }
 
@@ -155,6 +163,13 @@ namespace ArtikelModul.Rabatte
 				new Parameter("dateVon", DateVon == null ? null : (object)DateVon.Date), new Parameter("dateBis", DateBis == null ? null : (object)DateBis.Date),
 				new Parameter("lieferzeit", Lieferzeit == null ? 0 : Lieferzeit.Wert),
 				new Parameter("lieferzeitWE", Lieferzeit == null ? null : DB_Connection.NullsafeInt(Lieferzeit.AktEinheit != null ? Lieferzeit.AktEinheit.ID : Lieferzeit.EinheitID)) };
+			if (techPosID > 0)
+			{
+				Parameter[] mitPosition = new Parameter[werte.Length + 1];
+				werte.CopyTo(mitPosition, 0);
+				mitPosition[werte.Length] = new Parameter("techPosID", techPosID);
+				werte = mitPosition;
+			}
 			if (id == 0)
 				id = db.InsertValues_ID("rabatte", werte);
 			else

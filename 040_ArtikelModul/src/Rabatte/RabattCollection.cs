@@ -17,6 +17,9 @@ namespace ArtikelModul.Rabatte
 		/// <summary>Purchasing or sales: the area new discounts of the collection start in.</summary>
 		internal WaWiBereich WaWiBereich = WaWiBereich.Verkauf;
 
+		/// <summary>The technology position whose prices the collection holds (0: none); new prices of the collection belong to it.</summary>
+		internal int TechPosID;
+
 		/// <summary>Takes a new discount into the collection (its constructor calls this).</summary>
 		internal void Hinzufügen(Rabatt rabatt)
 		{
@@ -72,12 +75,8 @@ namespace ArtikelModul.Rabatte
 			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
 				"SELECT * FROM rabatte WHERE TechPosID=@t ORDER BY fpAbMenge", new Parameter("t", techPosID)))
 				while (rd.Read())
-				{
-					Rabatt r = new Rabatt(c);
-					for (int i = 0; i < 6; i++)
-						r.Preisliste[i] = rd.GetDecimal("fpPL" + (i + 1));
-					c.rabatte.Add(r);
-				}
+					new Rabatt(c, rd);
+			c.TechPosID = techPosID;
 			return c;
 		}
 
@@ -169,6 +168,22 @@ namespace ArtikelModul.Rabatte
 			return EinkaufLaden("RabatteID=@r AND techPosID=@t", new Parameter("r", rabattID), new Parameter("t", techPosID));
 		}
 
+
+		/// <summary>Deletes the prices stored for a technology position.</summary>
+		public static void TechnologiePositionsRabatteLöschen(int techPosID)
+		{
+			User.Current.Datenbankverbindung.nonquery("DELETE FROM rabatte WHERE techPosID = @t", new Parameter("t", techPosID));
+		}
+
+		/// <summary>Copies the purchase prices of an article (its rows without a position) to a technology position.</summary>
+		public static void ArtikelRabatteZuTechnologiePositionsRabattenKopieren(int variantenID, int techPosID)
+		{
+			User.Current.Datenbankverbindung.nonquery(
+				"INSERT INTO rabatte (VariantenID, techPosID, LieferantID, LieferantenartikelID, eRabattTyp, fpAbMenge, fpWert, lieferzeit, lieferzeitWE, dateVon, dateBis, eWaWiBereich, fpPL1, fpPL2, fpPL3, fpPL4, fpPL5, fpPL6) " +
+				"SELECT VariantenID, @t, LieferantID, LieferantenartikelID, eRabattTyp, fpAbMenge, fpWert, lieferzeit, lieferzeitWE, dateVon, dateBis, eWaWiBereich, fpPL1, fpPL2, fpPL3, fpPL4, fpPL5, fpPL6 " +
+				"FROM rabatte WHERE VariantenID = @v AND IFNULL(techPosID, 0) = 0 AND eWaWiBereich = @einkauf",
+				new Parameter("t", techPosID), new Parameter("v", variantenID), new Parameter("einkauf", WaWiBereich.Einkauf.ID));
+		}
 
 		/// <summary>Copies the breaks of one technology position to another.</summary>
 		public static void TechnologiePositionsRabatteKopieren(int alteTechPosID, int neueTechPosID)

@@ -36,7 +36,7 @@ namespace PPS.Planung.Technologien
             this.label2 = new WindowsControlLibrary.FenvitoLabel();
             this.tbPosition = new WindowsControlLibrary.IntegerTextBox();
             this.lbBetriebsmittel = new WindowsControlLibrary.FenvitoLabel();
-            this.ucTechnologiePosition = new PPS.Planung.Technologien.TechnologiePositionPicker();
+            this.ucTechnologiePosition = new PPS.TechnologiePositionPicker();
             this.cbEigen = new WindowsControlLibrary.FenvitoCheckBox();
             this.lMengeVar = new WindowsControlLibrary.FenvitoLabel();
             this.buOK = new System.Windows.Forms.Button();

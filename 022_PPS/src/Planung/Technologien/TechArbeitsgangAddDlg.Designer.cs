@@ -22,7 +22,9 @@ namespace PPS.Planung.Technologien
         {
             Insert = 0,
             Close = 1,
-            None = 2
+            None = 2,
+            Edit = 3,
+            add = Insert
         }
     }
 }

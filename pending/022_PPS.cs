@@ -242,32 +242,11 @@ namespace PPS.Stammdaten
 		{
 			throw new NotImplementedException();
 		}
-	}
-}
-
-namespace PPS.Planung.Arbeitsgänge
-{
-
-	public class ArbeitsgangFormular : FenvitoBaseForm
-	{
-		public ArbeitsgangFormular() : base(LizenzTyp.PPS, "")
+		public MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi suchePPSinWaWi, string text) : base(LizenzTyp.PPS, "")
 		{
 			throw new NotImplementedException();
 		}
-		public ArbeitsgangFormular(bool suche, string nummer) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public Arbeitsgang GewaehlterArbeitsgang() { throw new NotImplementedException(); }
-	}
-}
-
-namespace PPS.Planung.Arbeitsgänge
-{
-	public class ArbeitsgangPicker : WindowsControlLibrary.BasePicker
-	{
-		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string ArbeitsgangNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Material GewähltesMaterial { get { throw new NotImplementedException(); } }
 	}
 }
 
@@ -996,66 +975,6 @@ namespace PPS.Fertigungsaufträge
 		public FertigungsauftragFormular() { throw new NotImplementedException(); }
 		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
 		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
-	}
-}
-
-// The operation editors and dialogs (Planung/Arbeitsg_nge, issue 16, helper s3c) that the technology position dialog TechArbeitsgangAddDlg holds and opens.
-namespace PPS.Planung.Arbeitsgänge
-{
-	using System;
-	using System.Windows.Forms;
-
-	public class RessourcenControl : UserControl
-	{
-		public bool isModified = false;
-		public bool EditMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void SetReadOnly() { throw new NotImplementedException(); }
-		public bool IsChangedByUser() { throw new NotImplementedException(); }
-		public void Init(Arbeitsgang arbeitsgang) { throw new NotImplementedException(); }
-	}
-
-	public class AusschussControl : UserControl
-	{
-		public void Init(PPS.Planung.AusschussObjekt ausschussObjekt) { throw new NotImplementedException(); }
-		public bool EditMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public PPS.Planung.AusschussObjekt AusschussObjekt { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-
-	public class ProduktionZeitEingabeControl : UserControl
-	{
-		public PPS.Planung.Zeitobjekt ZeitObjekt { get { throw new NotImplementedException(); } }
-		public bool EditMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Init(PPS.Planung.Zeitobjekt zeitObjekt) { throw new NotImplementedException(); }
-	}
-
-	public class BeistellListView : WindowsControlLibrary.EditableListView
-	{
-		public System.Collections.ArrayList Beistellungen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public System.Collections.ArrayList zuLöschendeLBS { get { throw new NotImplementedException(); } }
-		public void Laden(System.Collections.ArrayList liste) { throw new NotImplementedException(); }
-	}
-
-	public class AGMaterialDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public delegate void AddEigenleistungEventHandler(object sender, EventArgs e);
-		public event AddEigenleistungEventHandler AddEigenleistungHandler;
-		public AGMaterialDialog(Arbeitsgang arbeitsgang) { throw new NotImplementedException(); }
-		public AGMaterialDialog(Arbeitsgang arbeitsgang, PPS.Planung.Technologien.MaterialPosition materialPosition, System.Collections.Hashtable zuLöschendeMatPositionen) { throw new NotImplementedException(); }
-		public PPS.Planung.Technologien.TechnologiePosition TechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public EigenleistungMaterial EigenMaterial { get { throw new NotImplementedException(); } }
-	}
-
-	public class AGStücklistenDialog : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public AGStücklistenDialog(Arbeitsgang arbeitsgang) { throw new NotImplementedException(); }
-		public StücklistenModul.Stückliste Stückliste { get { throw new NotImplementedException(); } }
-		public decimal MengeVarPPSundVKE { get { throw new NotImplementedException(); } }
-		public decimal MengeFixPPSundVKE { get { throw new NotImplementedException(); } }
-		public bool Unterstücklisten { get { throw new NotImplementedException(); } }
-		public PPS.Enumerations.MatBgBezug Bezug { get { throw new NotImplementedException(); } }
-		public bool IstOptional { get { throw new NotImplementedException(); } }
-		public decimal AusbringmengeAG { get { throw new NotImplementedException(); } }
 	}
 }
 

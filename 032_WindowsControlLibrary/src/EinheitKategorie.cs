@@ -9,6 +9,7 @@ namespace WindowsControlLibrary
 		public static readonly EinheitKategorie Menge = new EinheitKategorie(1, "Menge");
 		public static readonly EinheitKategorie Zeit = new EinheitKategorie(2, "Zeit");
 		public static readonly EinheitKategorie Weg = new EinheitKategorie(3, "Weg");
+		public static readonly EinheitKategorie Sonstige = new EinheitKategorie(4, "Sonstige");
 
 		/// <summary>All kinds.</summary>
 		public static EinheitKategorie[] GetValues()

@@ -110,10 +110,26 @@ namespace WindowsControlLibrary
 
 		public WertEinheit MaxWertEinheit { get; set; }
 
-		/// <summary>The chosen unit, or null.</summary>
+		/// <summary>The chosen unit, or null; setting it chooses the unit (added to the list if missing).</summary>
 		public Einheit Einheit
 		{
 			get { return cobEinheit.SelectedItem as Einheit; }
+			set
+			{
+				if (value == null)
+				{
+					cobEinheit.SelectedItem = null;
+					return;
+				}
+				foreach (Einheit e in cobEinheit.Items)
+					if (e.ID == value.ID)
+					{
+						cobEinheit.SelectedItem = e;
+						return;
+					}
+				cobEinheit.Items.Add(value);
+				cobEinheit.SelectedItem = value;
+			}
 		}
 
 		/// <summary>Value and unit can't be changed.</summary>

@@ -20,14 +20,5 @@ namespace EinkaufsModul
 		{
 			Text = "EinkaufsBelegEditFormular";
 		}
-
-		/// <summary>The window with the purchase document.</summary>
-		public EinkaufsBelegEditFormular(BelegeModul.IBeleg beleg) : this()
-		{
-			Beleg = beleg;
-		}
-
-		/// <summary>The document shown (null if none).</summary>
-		public BelegeModul.IBeleg Beleg { get; private set; }
 	}
 }

@@ -57,12 +57,10 @@ namespace PPS.Fertigungsaufträge
 {
 
 
-	public class ProduktionsListenForm : FenvitoBaseForm
+	public class VerfügtArtikelFinder
 	{
-		public ProduktionsListenForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
+		public const int ANGEBOTE_ANZEIGEN = 1;
+		public System.Collections.Generic.List<ProduktionsvorschlagPPS> VerfügteMengenFindenFürPPS(PPSArtikelBedarfsAlgorithmus alg, GeschäftspartnerModul.Geschäftspartner kunde, ArtikelModul.Artikel material, ArtikelModul.Artikel produktionsartikel, FenvitoDate dateVon, FenvitoDate dateBis, FenvitoDate lieferVon, FenvitoDate lieferBis, int optionen, bool optMatAusblenden, int[] produktionsartikelIDs) { throw new NotImplementedException(); }
 	}
 
 	public class SollIstVergleichFormular : FenvitoBaseForm
@@ -460,14 +458,6 @@ namespace PPS.Fertigungsaufträge
 	using System.Windows.Forms;
 	using Fenvito.Globalization;
 	using WindowsControlLibrary;
-	public partial class Produktionsvorschlag
-	{
-		public PPS.Planung.Technologien.Technologie ProduzierteTechnologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit ProduzierendeMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit ZusatzMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public FenvitoDate Lieferfrist { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int FaID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge

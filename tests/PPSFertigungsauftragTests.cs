@@ -305,6 +305,34 @@ namespace Fenvito.Tests
 			Assert.Equal("7", Db.gettext("SELECT GROUP_CONCAT(eStatus) FROM ArbeitsgangStatus WHERE PositionID=@f", new Parameter("f", ag.ID)));
 		}
 
+		/// <summary>
+		/// J1 (from a production proposal), as the production list takes a stock demand over: 10
+		/// pieces of an article with a technology → a proposal producing 10 with that technology,
+		/// and one assignment of the 10 without a document.
+		/// </summary>
+		[Fact]
+		public void ProduktionsvorschlagAusBestandsbedingung()
+		{
+			PPS.Planung.Technologien.Technologie t = PPSPlanungTests.NeueTechnologie("T-9014", 1, 10);
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "W-9014"), new Parameter("aBez", "Welle"), new Parameter("TechnologieID", t.ID));
+			WertEinheit zehn = new WertEinheit(10m, Einheiten.GetEinheitByID((int)EEinheitenID.Stück));
+			ArtikelBestandsbedingung bed = new ArtikelBestandsbedingung(0, 0, "", variante, zehn, null, null, 0, 0, BelegeModul.BelegTyp.Undefiniert, 0);
+
+			Produktionsvorschlag pv = new Produktionsvorschlag(bed, zehn, new WertEinheit(0m, zehn.AktEinheit), 0);
+
+			Assert.Equal(t.ID, pv.ProduzierteTechnologie.ID);
+			Assert.Equal(10m, pv.ProduzierendeMenge.Wert);
+			System.Collections.Generic.List<BelegZuordnung> liste = new System.Collections.Generic.List<BelegZuordnung>();
+			foreach (BelegZuordnung z in pv.BelegZuordnungCollection)
+			{
+				liste.Add(z);
+			}
+			BelegZuordnung bz = Assert.Single(liste);
+			Assert.Equal(0, bz.BelegID);
+			Assert.Equal(10m, bz.Menge.Wert);
+		}
+
 		/// <summary>J9: deleting an order deletes its row and the copy of the technology it worked.</summary>
 		[Fact]
 		public void AuftragLöschenMitTechnologiekopie()

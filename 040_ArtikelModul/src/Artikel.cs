@@ -5,7 +5,7 @@ using WindowsControlLibrary.Misc;
 namespace ArtikelModul
 {
 	/// <summary>A variant of an article (table varianten).</summary>
-	public class Artikel : IPrüfling
+	public class Artikel : IPrüfling, IDatabaseRow
 	{
 		private BasisArtikel basisArtikel;
 		private int basisArtikelID;
@@ -92,6 +92,7 @@ namespace ArtikelModul
 				a.prüfplanID = rd.GetNullsafeInt("pruefplanID");
 				a.zeichnungsnummer = rd.GetString("aZeichnungsnummer");
 				a.basisArtikelID = rd.GetNullsafeInt("BasisArtikelID");
+				a.TechnologieID = rd.GetNullsafeInt("TechnologieID");
 				a.EKP = rd.GetDecimal("fpEKP");
 				for (int i = 0; i < a.preisListe.Length; i++)
 					a.preisListe[i] = rd.GetDecimal("fpPreis" + (i + 1));

@@ -23,6 +23,8 @@ namespace ArtikelModul
 		public decimal Max { get; set; }
 		public decimal Bestellt { get; set; }
 		public decimal Verfügt { get; set; }
+		public decimal Reserviert { get; set; }
+		public decimal InProduktion { get; set; }
 	
 		/// <summary>The place is one of the variant's places in a store of this kind.</summary>
 		public static bool LagerEingerichtet(int variantenID, int lagerplatzID, LagerModul.LagerTyp typ)

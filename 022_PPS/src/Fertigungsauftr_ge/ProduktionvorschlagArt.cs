@@ -1,7 +1,6 @@
 using PPS.Planung.Technologien;
 using PPS.Ressourcen;
 using WindowsControlLibrary;
-using InterfacesWaWi;
 using PPS.Ressourcen.Pool;
 
 namespace PPS.Fertigungsaufträge
@@ -9,9 +8,10 @@ namespace PPS.Fertigungsaufträge
     #region Enumeratoren
 
     /// <summary>
-    /// eigenständig is 0 and therefore the default of an unset field.
+    /// eigenständig is 0 and therefore the default of an unset field; a new proposal starts as
+    /// keineAngabe (Produktionsvorschlag).
     /// </summary>
-    public enum ProduktionvorschlagArt {eigenständig, Auftragsänderung}
+    public enum ProduktionvorschlagArt {eigenständig, Auftragsänderung, keineAngabe}
 
 	#endregion
 }

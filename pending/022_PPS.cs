@@ -35,13 +35,6 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-	public partial class Plantafel : Form
-	{
-		public Plantafel() { throw new NotImplementedException(); }
-		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
-		public Plantafel(bool neuTerminieren, ref PPS.Fertigungsaufträge.Fertigungsauftrag fa, Planungstyp pt, PPS.Planung.Kapazitätsplanung.Materialplanungstyp mt, FenvitoDate datum, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRBZverwenden) { throw new NotImplementedException(); }
-		internal PPS.Fertigungsaufträge.Fertigungsauftrag EinplanAuftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 
@@ -191,13 +184,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 namespace PPS.Planung.Kapazitätsplanung
 {
-	public class GrobplanungFormular : FenvitoBaseForm
-	{
-		public GrobplanungFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
@@ -506,6 +492,10 @@ namespace PPS.Planung.Technologien
 	public class MengenAuswertControl : UserControl
 	{
 		public static decimal BerechneMaterialverfügbarkeitFIFO(int matPosID, PPS.Fertigungsaufträge.Fertigungsauftrag auftrag, ArtikelModul.Artikel artikel, decimal entnahmeMenge, decimal lagerMenge, bool bStartDatum, LagerModul.Lager lager, out decimal mengeMerken) { throw new NotImplementedException(); }
+		public bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Clear() { throw new NotImplementedException(); }
+		public bool IsCleared { get { throw new NotImplementedException(); } }
+		public void FertigungsauftragAnzeigen(PPS.Fertigungsaufträge.Fertigungsauftrag auftrag, PPS.Enumerations.MengenAuswertArt auswahl) { throw new NotImplementedException(); }
 	}
 }
 
@@ -790,17 +780,6 @@ namespace PPS.Planung
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 {
-	public partial class EinplanungDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public EinplanungDialog() { throw new NotImplementedException(); }
-		public EinplanungDialog(WindowsControlLibrary.FenvitoDate vorwärts, WindowsControlLibrary.FenvitoDate rückwärts, bool enableRBZalt, bool enableUAterm, bool enableDispoAkt) { throw new NotImplementedException(); }
-		public WindowsControlLibrary.FenvitoDate Datum { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Planungstyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Materialplanungstyp MatTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool UnteraufträgeTerminieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool DispositionAktualisieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool AlteRBZverwenden { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -1027,5 +1006,25 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView() { throw new NotImplementedException(); }
 		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView(TreeListViewItemCollection lvic) { throw new NotImplementedException(); }
 		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+// Named by capacity planning's windows (issue 17) until Technologien and Arbeitsgänge join.
+namespace PPS.Planung.Technologien
+{
+	public class TechnologiePicker : WindowsControlLibrary.BasePicker
+	{
+		public int TechnologieID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Arbeitsgänge
+{
+	public class ProduktionZeitEingabeControl : UserControl
+	{
+		public ProduktionZeitEingabeControl() { throw new NotImplementedException(); }
+		public void Init(PPS.Planung.Zeitobjekt zeitObjekt) { throw new NotImplementedException(); }
+		public bool EditMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public PPS.Planung.Zeitobjekt ZeitObjekt { get { throw new NotImplementedException(); } }
 	}
 }

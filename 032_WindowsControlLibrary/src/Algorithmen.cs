@@ -15,6 +15,11 @@ namespace WindowsControlLibrary
 			return new Algorithmen(wert);
 		}
 
+		public static implicit operator Algorithmen(FenvitoDateTimePicker.enumAlgorithmus a)
+		{
+			return new Algorithmen((int)a);
+		}
+
 		public static implicit operator int(Algorithmen a)
 		{
 			return a.wert;

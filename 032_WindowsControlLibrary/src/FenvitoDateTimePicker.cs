@@ -12,6 +12,12 @@ namespace WindowsControlLibrary
 		/// <summary>How the picker fills in partly typed dates (layout setting of the original control).</summary>
 		public Algorithmen Algorithmus;
 		public bool LeftAllign;
+
+		/// <summary>The fill-in ways under the names some windows give them.</summary>
+		public enum enumAlgorithmus
+		{
+			Sql_Server_DateTime
+		}
 		public bool TopAllign;
 
 		/// <summary>The chosen date changed.</summary>
@@ -42,6 +48,13 @@ namespace WindowsControlLibrary
 					Checked = true;
 				}
 			}
+		}
+
+		/// <summary>The value may be left empty (the box beside the date unchecked).</summary>
+		public bool AllowEmpty
+		{
+			get { return ShowCheckBox; }
+			set { ShowCheckBox = value; }
 		}
 
 		public bool Protected

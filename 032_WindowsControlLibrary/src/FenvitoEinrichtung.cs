@@ -8,6 +8,9 @@ namespace WindowsControlLibrary
 		/// <summary>Decimal places shown for quantities.</summary>
 		public int MengenangabenNKS = 2;
 
+		/// <summary>Decimal places at least shown for quantities in lists (no column holds it).</summary>
+		public int MengenAnzeigeMinNKS = 2;
+
 		/// <summary>Decimal places of unit prices.</summary>
 		public int EinzelpreiseNKS = 2;
 

@@ -18,6 +18,12 @@ namespace WindowsControlLibrary
 			return GetWertEinheit((IDataReaderEx)reader, spalte);
 		}
 
+		/// <summary>The same from the current row of a table.</summary>
+		public static WertEinheit GetWertEinheit(WindowsControlLibrary.Data.FenvitoDataTable table, string spalte)
+		{
+			return WertEinheit.GetWertEinheit(table.GetDecimal(spalte), table.GetNullsafeInt(spalte + "WE"));
+		}
+
 		/// <summary>The same from a row of a table already read.</summary>
 		public static WertEinheit GetWertEinheit(WindowsControlLibrary.Data.DataRecordEx row, string spalte)
 		{

@@ -563,6 +563,24 @@ namespace WindowsControlLibrary.Data
 			return v == null ? 0 : Convert.ToInt32(v);
 		}
 
+		/// <summary>The column as text, "" for NULL.</summary>
+		public string GetNullsafeString(string column)
+		{
+			return GetString(column) ?? "";
+		}
+
+		public short GetInt16(string column)
+		{
+			object v = this[column];
+			return v == null ? (short)0 : Convert.ToInt16(v);
+		}
+
+		/// <summary>The column is NULL in the current row.</summary>
+		public bool IsDBNull(string column)
+		{
+			return this[column] == null;
+		}
+
 		/// <summary>Loads the rows anew from the database.</summary>
 		public void Resync()
 		{

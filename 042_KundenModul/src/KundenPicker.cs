@@ -63,6 +63,12 @@ namespace KundenModul
 			set { tbNummer.ReadOnly = value; }
 		}
 
+		/// <summary>The picked customer's ID; 0 for none.</summary>
+		public int KundenID
+		{
+			get { return kunde == null ? 0 : kunde.ID; }
+		}
+
 		public string KundenNummer
 		{
 			get { return tbNummer.Text; }

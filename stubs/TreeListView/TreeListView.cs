@@ -14,6 +14,17 @@ namespace System.Windows.Forms
 		/// <summary>The sort settings of the rows (kept only).</summary>
 		public TreeListViewItemCollection.TreeListViewItemCollectionComparer Comparer { get; set; }
 
+		/// <summary>Raised before a row is expanded; cancelling keeps it folded.</summary>
+		public event TreeListViewCancelEventHandler BeforeExpand;
+
+		internal bool VorAufklappen(TreeListViewItem item)
+		{
+			TreeListViewCancelEventArgs e = new TreeListViewCancelEventArgs(item);
+			if (BeforeExpand != null)
+				BeforeExpand(this, e);
+			return !e.Cancel;
+		}
+
 		public TreeListView()
 		{
 			items = new TreeListViewItemCollection(this, null);

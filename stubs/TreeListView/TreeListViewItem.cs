@@ -120,6 +120,8 @@ namespace System.Windows.Forms
 
 		public void Expand()
 		{
+			if (ListView != null && !ListView.VorAufklappen(this))
+				return;
 			expanded = true;
 		}
 

@@ -337,8 +337,8 @@ namespace PPS.Planung.Kapazitätsplanung
 						}
 						continue;
 					}
-					else if(eiglRes.Ressource.StrukturTyp == WindowsControlLibrary.SpecialControls.StrukturTyp.PoolDatum        ||
-							eiglRes.Ressource.StrukturTyp == WindowsControlLibrary.SpecialControls.StrukturTyp.PoolNichtDatum)
+					else if(eiglRes.Ressource.StrukturTyp == WindowsControlLibrary.SpecialControls.StrukturTyp.LohnPool        ||
+							eiglRes.Ressource.StrukturTyp == WindowsControlLibrary.SpecialControls.StrukturTyp.MaschinenPool)
 					{
 						if(((PPS.Ressourcen.Pool.PoolBase)eiglRes.Ressource).MemberList.Count == 0) continue;
 						cskndIDList.Add(((IRessourcenInterface)((PPS.Ressourcen.Pool.PoolBase)eiglRes.Ressource).MemberList[0]).ID);

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Fenvito.Globalization;
 using Benutzerverwaltung;
+using CallaTia;
 using WindowsControlLibrary;
 using PPS;
 using PPS.Stammdaten;
@@ -18,10 +19,10 @@ using PPS.Planung.Kapazitätsplanung.Einplanung.Controls;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte;
 using PPS.Planung.Technologien;
 using Einst=PPS.PPSEinrichtung;
-using PPS.Planung.XML_Plan.IdentDummyKlassen;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	public class Plantafel : FenvitoBaseForm
 	{
 		private System.Windows.Forms.GroupBox gbPlanGround;
@@ -163,7 +164,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 		/// Read-only variant: drag and drop, undo, redo, resource change, order search and move
 		/// options are switched off.
 		/// </summary>
-		public Plantafel(bool OnlyRead) : base(User.Current, Lizenzcode.PPS_Plantafel, "53")
+		public Plantafel(bool OnlyRead) : base(User.Current, LizenzTyp.PPS_KpzPlanung, "53")
 		{
 			InitializeComponent();
 			Init();
@@ -180,7 +181,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 		/// <summary>
 		/// Konstruktor wird aufgerufen beim Weiterleiten an die Plantafel.
 		/// </summary>
-		public Plantafel() : base(User.Current, Lizenzcode.PPS_Plantafel, "53")
+		public Plantafel() : base(User.Current, LizenzTyp.PPS_KpzPlanung, "53")
 		{
 			InitializeComponent();
 			Init();
@@ -192,7 +193,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 		/// </summary>
 		/// <param name="neuTerminieren"></param>
 		/// <param name="fa"></param>
-		public Plantafel(bool neuTerminieren, ref Fertigungsauftrag fa, Planungstyp pt, Materialplanungstyp mt, FenvitoDate datum, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRBZverwenden) : base(User.Current, Lizenzcode.PPS_Plantafel, "53")
+		public Plantafel(bool neuTerminieren, ref Fertigungsauftrag fa, Planungstyp pt, Materialplanungstyp mt, FenvitoDate datum, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRBZverwenden) : base(User.Current, LizenzTyp.PPS_KpzPlanung, "53")
 		{
 			InitializeComponent();
 			Init();
@@ -1316,15 +1317,15 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 		{
 			// The update key reloads the board; the new and save keys are swallowed because the
 			// board has neither action.
-			if(keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.Update))
+			if(keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.AppRefresh))
 			{
 				Laden(anzeigeModus);
 				ÜbersichtGeladen = true;
 				UpdateButtons();
 				return true;
 			}
-			else if (keyData == FenvitoTastenBelegung.GetKey( FenvitoKeyActions.Neu)
-					|| keyData == FenvitoTastenBelegung.GetKey( FenvitoKeyActions.Save))
+			else if (keyData == FenvitoTastenBelegung.GetKey( FenvitoKeyActions.AppNew)
+					|| keyData == FenvitoTastenBelegung.GetKey( FenvitoKeyActions.AppSave))
 				return false;
 			else
 				return base.ProcessCmdKey (ref msg, keyData);

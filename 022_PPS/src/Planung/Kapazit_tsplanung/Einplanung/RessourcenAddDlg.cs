@@ -20,7 +20,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 		private System.Windows.Forms.Label lbTyp;
 		private System.Windows.Forms.GroupBox gb;
 		private System.Windows.Forms.Label lbRes;
-		private PPS.Planung.Kapazitätsplanung.Einplanung.RessourcenPicker ucRessource;
+		private PPS.RessourcenPicker ucRessource;
 		private WindowsControlLibrary.FenvitoComboBox cobTyp;
 		private IRessourcenInterface initRes = null;
 		private IRessourcenInterface lastRes = null;
@@ -190,7 +190,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			this.lbTyp = new System.Windows.Forms.Label();
 			this.gb = new System.Windows.Forms.GroupBox();
 			this.cobTyp = new WindowsControlLibrary.FenvitoComboBox();
-			this.ucRessource = new PPS.Planung.Kapazitätsplanung.Einplanung.RessourcenPicker();
+			this.ucRessource = new PPS.RessourcenPicker();
 			this.lbRes = new System.Windows.Forms.Label();
 			this.gb.SuspendLayout();
 			this.SuspendLayout();

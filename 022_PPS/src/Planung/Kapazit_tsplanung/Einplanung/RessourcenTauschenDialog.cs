@@ -5,12 +5,10 @@ using System.Windows.Forms;
 using Benutzerverwaltung;
 using PPS;
 using PPS.Ressourcen;
-using PPS.Ressourcen.GUIHelper;
 using PPS.Ressourcen.Hilfsklassen;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.Kapazitätsplanung.Auftragsplaner;
 using ProjektModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
@@ -19,6 +17,8 @@ using Fenvito.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
+	using Zeitobjekt = PPS.Planung.Zeitobjekt; // not Kapazitätsplanung.Zeitobjekt (the rough plan's drawing object)
 	public class RessourcenTauschenDialog : WindowsControlLibrary.FenvitoDialog
 	{
 		private System.Windows.Forms.GroupBox gbDurchlaufzeiten;
@@ -728,7 +728,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			this.lvRüsten.FullRowSelect = true;
 			this.lvRüsten.GridLines = true;
 			this.lvRüsten.HideSelection = false;
-			this.lvRüsten.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeitenUndShowDetails;
+			this.lvRüsten.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeiteListViewItem;
 			this.lvRüsten.Location = new System.Drawing.Point( 8, 16 );
 			this.lvRüsten.Name = "lvRüsten";
 			this.lvRüsten.Protected = false;
@@ -771,7 +771,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			this.lvBearbeiten.FullRowSelect = true;
 			this.lvBearbeiten.GridLines = true;
 			this.lvBearbeiten.HideSelection = false;
-			this.lvBearbeiten.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeitenUndShowDetails;
+			this.lvBearbeiten.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeiteListViewItem;
 			this.lvBearbeiten.Location = new System.Drawing.Point( 8, 16 );
 			this.lvBearbeiten.Name = "lvBearbeiten";
 			this.lvBearbeiten.Protected = false;

@@ -170,7 +170,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
                                               System.Windows.Forms.Keys keyData)
         {
             if (keyData == WindowsControlLibrary.FenvitoTastenBelegung.GetKey(
-                WindowsControlLibrary.FenvitoKeyActions.DialogOK))
+                WindowsControlLibrary.FenvitoKeyActions.ApplyData))
             {
                 base.DialogResult = System.Windows.Forms.DialogResult.OK;
                 this.Close();

@@ -22,6 +22,7 @@ using KundenModul;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
   public class FASuchenDialog : WindowsControlLibrary.FenvitoBaseDialog
   {
     private System.Windows.Forms.GroupBox groupBox1;
@@ -807,7 +808,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
     {
       // The search key is always consumed here, even when no load runs, so the base dialog never
       // sees it.
-      if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.DefaultSuchen))
+      if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.Suchen))
       {
         if (this.sucheAktiv)
           FAsLaden(this.tab.SelectedTab == this.tabAngebote ? FertigungsauftragTyp.Planung : FertigungsauftragTyp.Standard, this.von);

@@ -14,6 +14,7 @@ using Fenvito.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	/// <summary>
 	/// Summary description for Fertigungsauftragübersicht.
 	/// </summary>

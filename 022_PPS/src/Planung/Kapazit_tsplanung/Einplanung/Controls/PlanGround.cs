@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
 using System.Data;
-using PPS.Kundenaufträge;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte;
 using PPS.Stammdaten;
 using PPS.Ressourcen;
@@ -22,6 +21,7 @@ using Fenvito.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
 	/// <summary>
 	/// Zeichenoberfläche der Plantafel.
 	/// </summary>
@@ -127,7 +127,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 		/// <summary>
 		/// Setzen und auslesen der Planungstafel, die die Planungsoberfläche darstellt.
 		/// </summary>
-		public PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Plantafel Plantafel
+		public PPS.Planung.Kapazitätsplanung.Einplanung.Plantafel Plantafel
 		{
 			get {return this.plantafel;}
 			set {this.plantafel = value;}
@@ -210,7 +210,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 					//						Wenn die Ressource eine Arbeitskraft und ausgeschieden ist, muss sie in der Ressourcenspalte
 					//						ausgeblendet werden!
 
-					if(dt.GetInt32("typID") == (int) StrukturTyp.ArbeitskraftGenau && 
+					if(dt.GetInt32("typID") == (int) StrukturTyp.Arbeitskraft && 
 						Arbeitskraft.ArbeitskraftAusgeschieden(dt.GetInt32("ressourcenid")))
 					{
 						// Departed workers are skipped. The cursor is advanced before continue,
@@ -436,11 +436,11 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 				// Only the resource kinds in the filter have their bookings loaded.
 				for(int i = 0; i < this.ressourcenFilter.Count; i++)
 				{
-					if((StrukturTyp)ressourcenFilter[i] == StrukturTyp.ArbeitskraftGenau)
+					if((StrukturTyp)ressourcenFilter[i] == StrukturTyp.Arbeitskraft)
 						loadarbeiter = true;
 					if((StrukturTyp)ressourcenFilter[i] == StrukturTyp.Maschine)
 						loadmaschine = true;
-					if((StrukturTyp)ressourcenFilter[i] == StrukturTyp.Hilfsmittel)
+					if((StrukturTyp)ressourcenFilter[i] == StrukturTyp.Werkzeug)
 						loadHilf = true;
 				}
 
@@ -795,7 +795,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 				String titletext;
 				// Workers get different wording, because their assignment is removed rather than a
 				// resource being taken out of the operation.
-				if(rz.Strukturtyp != StrukturTyp.ArbeitskraftGenau)
+				if(rz.Strukturtyp != StrukturTyp.Arbeitskraft)
 				{
 					ausplanenmsg = Sprachtools.Translate("Soll die Ressource '{0}' aus dem Arbeitsgang ausgeplant werden?", rz.Bezeichnung);
 					titletext = Sprachtools.Translate("Ressource ausplanen");

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Design;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 {

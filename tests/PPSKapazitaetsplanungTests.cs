@@ -372,5 +372,137 @@ namespace Fenvito.Tests
 
 			Assert.Equal(new DateTime(2027, 1, 11, 14, 0, 0), lefz.FrühestesEndeUTCausNettoMinuten().ToLocalTime());
 		}
+	
+		/// <summary>
+		/// An order (status Erstellt, 10 pieces) working a copy of a technology with one operation
+		/// of 48 min machine time per piece (480 min, no setup) on that machine with shift 1.
+		/// </summary>
+		private static PPS.Fertigungsaufträge.Fertigungsauftrag AuftragAufMaschine(int nummer, out Maschine m)
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			m = MaschineMitSchicht();
+			PPS.Planung.Technologien.Technologie kopie = PPSPlanungTests.NeueTechnologie("T-" + nummer, 1, 10).CopyForAuftrag();
+			PPS.Planung.Technologien.TechnologiePosition tp = kopie.Positioncollection[0];
+			PPS.Planung.Arbeitsgänge.Arbeitsgang ag = tp.Arbeitsgang;
+			Einheit minute = ag.Eigenleistung.Zeitobjekt.TA.AktEinheit;
+			ag.QueryEditmode();
+			ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(0, minute);
+			ag.Eigenleistung.Zeitobjekt.TSMasch = new WertEinheit(48, minute);
+			ag.Eigenleistung.Modified = true;
+			ag.Save(true);
+			ag.LeaveEditmode();
+			PPS.Planung.Arbeitsgänge.EigenleistungRessourcen elr = new PPS.Planung.Arbeitsgänge.EigenleistungRessourcen(ag, ag.Eigenleistung.EigenleistungID);
+			elr.Ressource = m;
+			elr.Einrichter = true;
+			elr.Bearbeiter = true;
+			elr.Save();
+			// The position is the order's own work (as the position dialog marks an in-house operation).
+			Db.nonquery("UPDATE techposition SET bCanEigen=1 WHERE PositionID=@p", new Parameter("p", tp.PosID));
+
+			int stück = (int)EEinheitenID.Stück;
+			int id = Db.InsertValues_ID("Fertigungsauftrag",
+				new Parameter("aAuftragNummer", nummer), new Parameter("eStatus", FertigungsauftragStatus.Erstellt.ID), new Parameter("eArt", PPS.Fertigungsaufträge.Enum.FertigungsauftragArt.Lagerauftrag.ID),
+				new Parameter("fpSollmenge", 10m), new Parameter("fpSollmengeWE", stück), new Parameter("fpZusatzmenge", 0m), new Parameter("fpZusatzmengeWE", stück),
+				new Parameter("TechnologieID", kopie.ID), new Parameter("Bearbeiter", u.ID), new Parameter("dateAngelegt", DateTime.Now));
+			int haupt = Db.InsertValues_ID("Fertigungsauftragsposition", new Parameter("AuftragID", id), new Parameter("OberPositionID", null),
+				new Parameter("eTyp", PPS.Planung.Technologien.PositionsTyp.Technologie.ID), new Parameter("aPositionsNummer", "1"), new Parameter("KomponentenID", kopie.ID),
+				new Parameter("fpSollMenge", 10m), new Parameter("fpSollMengeWE", stück));
+			Db.InsertValues_ID("Fertigungsauftragsposition", new Parameter("AuftragID", id), new Parameter("OberPositionID", haupt),
+				new Parameter("eTyp", PPS.Planung.Technologien.PositionsTyp.Arbeitsgang.ID), new Parameter("aPositionsNummer", "2"), new Parameter("KomponentenID", ag.ID),
+				new Parameter("TechPosID", tp.PosID), new Parameter("fpMengeAGSoll", 10m), new Parameter("fpSollMenge", 10m), new Parameter("fpSollMengeWE", stück));
+			return new PPS.Fertigungsaufträge.Fertigungsauftrag(id);
+		}
+
+		/// <summary>
+		/// J18: the order scheduled forward from Monday 07:00 onto its machine is Terminiert with
+		/// one booking Monday 07:00–15:30 (480 min, the break not counted); unscheduling it
+		/// deletes the booking and sets it back to Erstellt.
+		/// </summary>
+		[Fact]
+		public void AuftragEinplanenUndAusplanen()
+		{
+			Maschine m;
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17001, out m);
+			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
+
+			Assert.True(new Einplaner(ref fa, PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts, PPS.Planung.Kapazitätsplanung.Materialplanungstyp.aus, montag, false, false, false, true).EinplanungStarten());
+
+			Assert.Equal(FertigungsauftragStatus.Terminiert, new PPS.Fertigungsaufträge.Fertigungsauftrag(fa.ID).Status);
+			Assert.Equal("2027-01-04 07:00:00|2027-01-04 15:30:00", Db.gettext("SELECT GROUP_CONCAT(CONCAT(dateVon,'|',dateBis)) FROM ressourcenbelegung WHERE FeAuID=@id", new Parameter("id", fa.ID)));
+
+			Ausplaner.Ausplanen(false, fa);
+
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM ressourcenbelegung WHERE FeAuID=@id", new Parameter("id", fa.ID)));
+			Assert.Equal(FertigungsauftragStatus.Erstellt, new PPS.Fertigungsaufträge.Fertigungsauftrag(fa.ID).Status);
+		}
+
+		/// <summary>
+		/// J18: an order whose material is disposed can't be unscheduled (its disposition goes first);
+		/// its status stays.
+		/// </summary>
+		[Fact]
+		public void AusplanenDisponiertAbgelehnt()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			int id = Db.InsertValues_ID("fertigungsauftrag", new Parameter("aAuftragNummer", 17004), new Parameter("eStatus", FertigungsauftragStatus.Disponiert.ID));
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = new PPS.Fertigungsaufträge.Fertigungsauftrag(id);
+
+			Assert.Throws<ApplicationException>(() => Ausplaner.Ausplanen(false, fa));
+			Assert.Equal(FertigungsauftragStatus.Disponiert.ID.ToString(), Db.gettext("SELECT eStatus FROM fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id)));
+		}
+
+		/// <summary>
+		/// J18: the scheduled order moved to Tuesday 07:00 (Umplaner, as the board does when its
+		/// bar is dragged) has its booking Tuesday 07:00–15:30; undo puts it back on Monday,
+		/// redo on Tuesday again.
+		/// </summary>
+		[Fact]
+		public void AuftragUmplanenUndoRedo()
+		{
+			Maschine m;
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17002, out m);
+			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
+			string sql = "SELECT GROUP_CONCAT(CONCAT(dateVon,'|',dateBis)) FROM ressourcenbelegung WHERE FeAuID=@id";
+			Assert.True(new Einplaner(ref fa, PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts, PPS.Planung.Kapazitätsplanung.Materialplanungstyp.aus, montag, false, false, false, true).EinplanungStarten());
+			fa = new PPS.Fertigungsaufträge.Fertigungsauftrag(fa.ID);
+			int rb = int.Parse(Db.gettext("SELECT RessourcenBelegungsID FROM ressourcenbelegung WHERE FeAuID=@id", new Parameter("id", fa.ID)));
+			System.Collections.ArrayList balken = new System.Collections.ArrayList {
+				new PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte.BalkenObjekt(0, 0, 0, 80, 20, System.Drawing.Color.Blue, "", "", rb, m.RessourcenHeaderID, FertigungsauftragTyp.Produktion, fa.ID, System.Drawing.Color.Black) };
+
+			Umplaner.Umplanen(fa, balken, montag, PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen.Anzeigemodus.Art.Tag, montag.AddDays(1),
+				PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts, PPS.Planung.Kapazitätsplanung.Materialplanungstyp.aus);
+			Assert.Equal("2027-01-05 07:00:00|2027-01-05 15:30:00", Db.gettext(sql, new Parameter("id", fa.ID)));
+
+			fa.QueryEditmode();
+			PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen.UndoRedoLog.Undo(fa);
+			Assert.Equal("2027-01-04 07:00:00|2027-01-04 15:30:00", Db.gettext(sql, new Parameter("id", fa.ID)));
+			PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen.UndoRedoLog.Redo(fa);
+			Assert.Equal("2027-01-05 07:00:00|2027-01-05 15:30:00", Db.gettext(sql, new Parameter("id", fa.ID)));
+			fa.LeaveEditmode();
+		}
+
+		/// <summary>
+		/// J17: rough-cut planning of that order forward from Monday 07:00 ends its operation
+		/// Monday 15:30; backward from Monday 15:30 it starts Monday 07:00.
+		/// </summary>
+		[Fact]
+		public void GrobplanungVorwärtsUndRückwärts()
+		{
+			Maschine m;
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17003, out m);
+			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
+
+			PPS.Planung.Kapazitätsplanung.Grobplanung vor = new PPS.Planung.Kapazitätsplanung.Grobplanung(fa.ID, PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts);
+			vor = new PPS.Planung.Kapazitätsplanung.Vorwärtsterminierung(fa, montag, vor).Planung;
+			PPS.Planung.Kapazitätsplanung.GrobplanungPosition p = (PPS.Planung.Kapazitätsplanung.GrobplanungPosition)Assert.Single(vor.Positionen);
+			Assert.Equal(montag, p.Start);
+			Assert.Equal(new DateTime(2027, 1, 4, 15, 30, 0), p.Ende);
+
+			PPS.Planung.Kapazitätsplanung.Grobplanung rück = new PPS.Planung.Kapazitätsplanung.Grobplanung(fa.ID, PPS.Planung.Kapazitätsplanung.Planungstyp.rückwärts);
+			rück = new PPS.Planung.Kapazitätsplanung.Rückwärtsterminierung(fa, montag.AddHours(8.5), rück).Planung;
+			p = (PPS.Planung.Kapazitätsplanung.GrobplanungPosition)Assert.Single(rück.Positionen);
+			Assert.Equal(montag, p.Start);
+			Assert.Equal(new DateTime(2027, 1, 4, 15, 30, 0), p.Ende);
+		}
 	}
 }

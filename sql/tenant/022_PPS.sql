@@ -181,6 +181,16 @@ CREATE TABLE IF NOT EXISTS EigenLeistungRessZuO (
   EigenleistungID INT NULL,
   RessourcenHeaderID INT NULL
 );
+-- An operation's resources with their roles and costs (the scheduler plans on the setup and run ones).
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS aKurztext TEXT NULL;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTSLohn DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTSMasch DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTA DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenFix DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS bEinrichter TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS bBearbeiter TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS AnzahlRessourcen INT NOT NULL DEFAULT 1;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS eAttrib INT NOT NULL DEFAULT 0;
 
 -- The workers (005 creates the table with its keys only).
 ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS DetailID INT NULL;

@@ -260,8 +260,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				
 				if(rd1 != null)
 				{
-					DateTime tempvon = DB_Connection.DBStringToDateTime((string)rd1[1]);
-					DateTime tempbis = DB_Connection.DBStringToDateTime((string)rd1[0]);
+					DateTime tempvon = Convert.ToDateTime(rd1[1]);
+					DateTime tempbis = Convert.ToDateTime(rd1[0]);
 
 
 					// The run starting before the new setup end is moved recursively to start at
@@ -296,8 +296,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 
 				if(rd1 != null)
 				{	
-					DateTime tempbis = DB_Connection.DBStringToDateTime((string)rd1[0]);
-					DateTime tempvon = DB_Connection.DBStringToDateTime((string)rd1[1]);
+					DateTime tempbis = Convert.ToDateTime(rd1[0]);
+					DateTime tempvon = Convert.ToDateTime(rd1[1]);
 
 
 					// A setup ending after this run's start must itself start before it; otherwise
@@ -325,7 +325,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 								if(rd1 != null)
 								{
 									// Hier wird das Datum kurzerhand verschoben! Der AG wird an das Ende des Rüstens verschoben
-									this.globalStart = DB_Connection.DBStringToDateTime((string)rd1[0]);
+									this.globalStart = Convert.ToDateTime(rd1[0]);
 									ende = Einplaner.EndeBestimmen(
 										dauer, 
 										globalStart, 

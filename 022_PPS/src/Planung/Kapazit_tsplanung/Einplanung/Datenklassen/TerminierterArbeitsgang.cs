@@ -289,9 +289,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 			bool istGültig = false;
 			IList resIDs = User.Current.Datenbankverbindung.getSingleRow(
 				"SELECT COUNT(positionid) FROM fertigungsauftragsposition WHERE positionid = " + this.fapID + " AND auftragid = " + this.auftragID);
-			// The count comes back as a string; "0" means the position no longer belongs to this
-			// order.
-			if (resIDs != null) istGültig = (string) resIDs[0] != "0";
+			// A count of 0 means the position no longer belongs to this order.
+			if (resIDs != null) istGültig = resIDs[0].ToString() != "0";
 
 			// Löschen ungültiger Einträge für diese Fapid
 			string deleteCmd = "DELETE FROM terminierterag WHERE fapid = " + this.fapID;

@@ -2,12 +2,12 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A panel that paints through a back buffer, so redrawing it does not flicker.</summary>
+	/// <summary>A panel that paints through a back buffer, so the drawing panels don't flicker on repaint.</summary>
 	public class DoubleBufferingPanel : Panel
 	{
 		public DoubleBufferingPanel()
 		{
-			this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer, true);
+			SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
 		}
 	}
 }

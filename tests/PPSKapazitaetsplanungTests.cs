@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
@@ -25,6 +26,7 @@ namespace Fenvito.Tests
 		/// </summary>
 		internal static Maschine MaschineMitSchicht()
 		{
+			Benutzerverwaltung.User u = Datenbank.User;
 			Maschine m = new Maschine();
 			Db.nonquery("DELETE FROM Betriebskalender WHERE BetriebskalendarID=1");
 			Db.nonquery("INSERT INTO Betriebskalender (BetriebskalendarID, aBezeichnung, dateVon, dateBis, 1_Arbeitstag, 2_Arbeitstag, 3_Arbeitstag, 4_Arbeitstag, 5_Arbeitstag) VALUES (1, 'Früh', '2000-01-01 07:00', '2000-01-01 15:30', 1, 1, 1, 1, 1)");
@@ -377,10 +379,9 @@ namespace Fenvito.Tests
 		/// An order (status Erstellt, 10 pieces) working a copy of a technology with one operation
 		/// of 48 min machine time per piece (480 min, no setup) on that machine with shift 1.
 		/// </summary>
-		private static PPS.Fertigungsaufträge.Fertigungsauftrag AuftragAufMaschine(int nummer, out Maschine m)
+		private static PPS.Fertigungsaufträge.Fertigungsauftrag AuftragAufMaschine(int nummer, Maschine m)
 		{
 			Benutzerverwaltung.User u = Datenbank.User;
-			m = MaschineMitSchicht();
 			PPS.Planung.Technologien.Technologie kopie = PPSPlanungTests.NeueTechnologie("T-" + nummer, 1, 10).CopyForAuftrag();
 			PPS.Planung.Technologien.TechnologiePosition tp = kopie.Positioncollection[0];
 			PPS.Planung.Arbeitsgänge.Arbeitsgang ag = tp.Arbeitsgang;
@@ -421,8 +422,8 @@ namespace Fenvito.Tests
 		[Fact]
 		public void AuftragEinplanenUndAusplanen()
 		{
-			Maschine m;
-			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17001, out m);
+			Maschine m = MaschineMitSchicht();
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17001, m);
 			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
 
 			Assert.True(new Einplaner(ref fa, PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts, PPS.Planung.Kapazitätsplanung.Materialplanungstyp.aus, montag, false, false, false, true).EinplanungStarten());
@@ -434,6 +435,91 @@ namespace Fenvito.Tests
 
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM ressourcenbelegung WHERE FeAuID=@id", new Parameter("id", fa.ID)));
 			Assert.Equal(FertigungsauftragStatus.Erstellt, new PPS.Fertigungsaufträge.Fertigungsauftrag(fa.ID).Status);
+		}
+
+		/// <summary>
+		/// J18 backward: the order scheduled to end Monday 15:30 gets its booking Monday
+		/// 07:00–15:30 and must start by Monday 07:00.
+		/// </summary>
+		[Fact]
+		public void AuftragRückwärtsEinplanen()
+		{
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17005, MaschineMitSchicht());
+			DateTime ende = new DateTime(2027, 1, 4, 15, 30, 0);
+
+			Assert.True(new Einplaner(ref fa, PPS.Planung.Kapazitätsplanung.Planungstyp.rückwärts, PPS.Planung.Kapazitätsplanung.Materialplanungstyp.aus, ende, false, false, false, true).EinplanungStarten());
+
+			Assert.Equal("2027-01-04 07:00:00|2027-01-04 15:30:00", Db.gettext("SELECT GROUP_CONCAT(CONCAT(dateVon,'|',dateBis)) FROM ressourcenbelegung WHERE FeAuID=@id", new Parameter("id", fa.ID)));
+			Assert.Equal(new DateTime(2027, 1, 4, 7, 0, 0), (DateTime)fa.SpaetestensBeginnAm);
+		}
+
+		/// <summary>
+		/// J18 finite capacity: a second order of a full shift scheduled on the same machine from
+		/// Monday 07:00 is placed after the first: its booking begins where the first ends (Monday
+		/// 15:30, the shift's end; the scheduler moves a start only to the end of the booking it
+		/// collides with) and its 480 minutes end Tuesday 15:30.
+		/// </summary>
+		[Fact]
+		public void ZweiterAuftragNachDemErsten()
+		{
+			Maschine m = MaschineMitSchicht();
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa1 = AuftragAufMaschine(17006, m);
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa2 = AuftragAufMaschine(17007, m);
+			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
+
+			Assert.True(new Einplaner(ref fa1, PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts, PPS.Planung.Kapazitätsplanung.Materialplanungstyp.aus, montag, false, false, false, true).EinplanungStarten());
+			Assert.True(new Einplaner(ref fa2, PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts, PPS.Planung.Kapazitätsplanung.Materialplanungstyp.aus, montag, false, false, false, true).EinplanungStarten());
+
+			Assert.Equal("2027-01-04 15:30:00|2027-01-05 15:30:00", Db.gettext("SELECT GROUP_CONCAT(CONCAT(dateVon,'|',dateBis)) FROM ressourcenbelegung WHERE FeAuID=@id", new Parameter("id", fa2.ID)));
+		}
+
+		/// <summary>
+		/// J18 (the board): the control centre's drawing ground loaded by day from Monday with the
+		/// machines shows the scheduled order's booking as a bar in its machine's row, from
+		/// Monday 07:00 to 15:30 on the time axis (80 pixels a day).
+		/// </summary>
+		[Fact]
+		public void PlantafelZeigtBelegung()
+		{
+			Maschine m = MaschineMitSchicht();
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17008, m);
+			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
+			Assert.True(new Einplaner(ref fa, PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts, PPS.Planung.Kapazitätsplanung.Materialplanungstyp.aus, montag, false, false, false, true).EinplanungStarten());
+			int rb = int.Parse(Db.gettext("SELECT RessourcenBelegungsID FROM ressourcenbelegung WHERE FeAuID=@id", new Parameter("id", fa.ID)));
+
+			using (PPS.Planung.Kapazitätsplanung.Einplanung.Controls.PlanGround pg = new PPS.Planung.Kapazitätsplanung.Einplanung.Controls.PlanGround())
+			{
+				pg.LoadPlanGround(PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen.Anzeigemodus.Art.Tag, new ArrayList { WindowsControlLibrary.SpecialControls.StrukturTyp.Maschine }, false, montag.Date, 0);
+
+				PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte.BalkenObjekt balken = null;
+				foreach (PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte.BalkenObjekt b in pg.BalkenObjekte)
+					if (b.RessourcenBelegungsID == rb)
+						balken = b;
+				Assert.NotNull(balken);
+				Assert.Equal(m.RessourcenHeaderID, balken.RessourcenHeaderID);
+				Assert.Equal(Umplaner.DatumInKoordinatenUmrechnen(montag, PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen.Anzeigemodus.Art.Tag, pg.AnzeigeStart), balken.BoundingRectangle.Left);
+				Assert.Equal(Umplaner.DatumInKoordinatenUmrechnen(montag.AddHours(8.5), PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen.Anzeigemodus.Art.Tag, pg.AnzeigeStart), balken.BoundingRectangle.Right);
+			}
+		}
+
+		/// <summary>
+		/// J17 (the rough plans of an order): choosing the order in the rough-cut search panel lists
+		/// its one plan, a backward one, with the plan's ID in the row.
+		/// </summary>
+		[Fact]
+		public void GrobplanungenDesAuftragsGelistet()
+		{
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17009, MaschineMitSchicht());
+			PPS.Planung.Kapazitätsplanung.Grobplanung gp = new PPS.Planung.Kapazitätsplanung.Grobplanung(fa.ID, PPS.Planung.Kapazitätsplanung.Planungstyp.rückwärts);
+
+			using (PPS.Planung.Kapazitätsplanung.GrobplanungSuchPanel panel = new PPS.Planung.Kapazitätsplanung.GrobplanungSuchPanel())
+			{
+				panel.ucAufträge.Fertigungsauftrag = fa;
+
+				System.Windows.Forms.ListViewItem zeile = Assert.Single(panel.GrobplanungListView.Items.Cast<System.Windows.Forms.ListViewItem>());
+				Assert.Equal(gp.ID, (int)zeile.Tag);
+				Assert.Equal("rückwärts", zeile.SubItems[panel.chTyp.Index].Text);
+			}
 		}
 
 		/// <summary>
@@ -459,8 +545,8 @@ namespace Fenvito.Tests
 		[Fact]
 		public void AuftragUmplanenUndoRedo()
 		{
-			Maschine m;
-			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17002, out m);
+			Maschine m = MaschineMitSchicht();
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17002, m);
 			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
 			string sql = "SELECT GROUP_CONCAT(CONCAT(dateVon,'|',dateBis)) FROM ressourcenbelegung WHERE FeAuID=@id";
 			Assert.True(new Einplaner(ref fa, PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts, PPS.Planung.Kapazitätsplanung.Materialplanungstyp.aus, montag, false, false, false, true).EinplanungStarten());
@@ -488,8 +574,8 @@ namespace Fenvito.Tests
 		[Fact]
 		public void GrobplanungVorwärtsUndRückwärts()
 		{
-			Maschine m;
-			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17003, out m);
+			Maschine m = MaschineMitSchicht();
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17003, m);
 			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
 
 			PPS.Planung.Kapazitätsplanung.Grobplanung vor = new PPS.Planung.Kapazitätsplanung.Grobplanung(fa.ID, PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts);

@@ -505,6 +505,9 @@ CREATE TABLE IF NOT EXISTS verantwortungsbereich (VerantwortBereichID INT NOT NU
 
 -- The units the operations' times and the technologies' quantities are kept in (minutes 12, pieces 32).
 INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2);
+-- The other time units the plan board writes durations in (second 11 … year 15; the PPS setting
+-- MaxZeitEinheit, day 14 by default, names the largest).
+INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 's', 'Sekunde', 2), (13, 'h', 'Stunde', 2), (14, 'd', 'Tag', 2), (15, 'a', 'Jahr', 2);
 UPDATE einheit SET eKategorie = 1 WHERE EinheitID = 32 AND eKategorie = 0;
 
 -- Outsourcing price requests read the purchase order line they point at: its order, purchase

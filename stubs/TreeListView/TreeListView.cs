@@ -14,14 +14,16 @@ namespace System.Windows.Forms
 		/// <summary>The sort settings of the rows (kept only).</summary>
 		public TreeListViewItemCollection.TreeListViewItemCollectionComparer Comparer { get; set; }
 
-		/// <summary>Raised before a row is expanded; cancelling keeps it folded.</summary>
+		/// <summary>Raised before a row opens; Cancel keeps it closed.</summary>
 		public event TreeListViewCancelEventHandler BeforeExpand;
 
-		internal bool VorAufklappen(TreeListViewItem item)
+		/// <summary>False if a BeforeExpand handler cancels opening the row.</summary>
+		internal bool OnBeforeExpand(TreeListViewItem item)
 		{
+			if (BeforeExpand == null)
+				return true;
 			TreeListViewCancelEventArgs e = new TreeListViewCancelEventArgs(item);
-			if (BeforeExpand != null)
-				BeforeExpand(this, e);
+			BeforeExpand(this, e);
 			return !e.Cancel;
 		}
 

@@ -1,23 +1,18 @@
-// Stands in for the TreeListView control's cancelable row event (see TreeListView.cs): the row
-// about to be expanded.
+// Stands in for the expand/collapse event data of the TreeListView control (see TreeListView.cs):
+// the row about to open or close; Cancel keeps it as it is.
 using System.ComponentModel;
 
 namespace System.Windows.Forms
 {
-	public delegate void TreeListViewCancelEventHandler(object sender, TreeListViewCancelEventArgs e);
-
 	public class TreeListViewCancelEventArgs : CancelEventArgs
 	{
-		private readonly TreeListViewItem item;
+		public TreeListViewItem Item { get; }
 
 		public TreeListViewCancelEventArgs(TreeListViewItem item)
 		{
-			this.item = item;
-		}
-
-		public TreeListViewItem Item
-		{
-			get { return item; }
+			Item = item;
 		}
 	}
+
+	public delegate void TreeListViewCancelEventHandler(object sender, TreeListViewCancelEventArgs e);
 }

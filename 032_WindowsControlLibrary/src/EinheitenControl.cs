@@ -83,6 +83,22 @@ namespace WindowsControlLibrary
 			set { tbWert.ForeColor = value; }
 		}
 
+		/// <summary>The kind of unit offered: setting it fills the list with the units of that kind.</summary>
+		public EinheitKategorie EinheitKategorie
+		{
+			get { return einheitKategorie; }
+			set
+			{
+				einheitKategorie = value;
+				cobEinheit.Items.Clear();
+				foreach (Einheit e in Einheiten.GetEinheiten())
+					if (value == null || e.Kategorie == value)
+						cobEinheit.Items.Add(e);
+			}
+		}
+
+		private EinheitKategorie einheitKategorie;
+
 		/// <summary>The units offered (null: the list as filled).</summary>
 		public Einheiten EinheitenListe
 		{

@@ -7,6 +7,12 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public static class FMath
 	{
+		/// <summary>The value cut to 10 decimal places, so the noise of repeated unit conversions compares as 0.</summary>
+		public static decimal TruncateLastDigits(decimal wert)
+		{
+			return decimal.Truncate(wert * 10000000000m) / 10000000000m;
+		}
+
 		/// <summary>Rounds to cents, halves away from zero.</summary>
 		public static decimal Round(decimal wert)
 		{

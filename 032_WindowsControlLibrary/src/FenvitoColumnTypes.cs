@@ -54,6 +54,15 @@ namespace WindowsControlLibrary
 		Doubles = Double,
 		Nummer = Integer,
 		TextNumber = Integer,
-		TextDate = Date
+		TextDate = Date,
+		/// <summary>A duration.</summary>
+		TimeSpan = 16,
+		/// <summary>A column whose values the list's owner compares itself.</summary>
+		Benutzerdefiniert = 17,
+		Zeitspanne = TimeSpan,
+		Dezimal = Decimal,
+		FenvitoText = String,
+		FenvitoNumeric = Decimal,
+		FenvitoDateTime = DateTime
 	}
 }

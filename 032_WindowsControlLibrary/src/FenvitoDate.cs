@@ -14,6 +14,12 @@ namespace WindowsControlLibrary
 
 		public DateTime Date { get { return date; } }
 
+		/// <summary>The German name of the date's weekday ("Montag" ...), to be translated by the caller.</summary>
+		public static string WochenTagName(DateTime datum)
+		{
+			return new[] { "Sonntag", "Montag", "Dienstag", "Mittwoch", "Donnerstag", "Freitag", "Samstag" }[(int)datum.DayOfWeek];
+		}
+
 		/// <summary>The earlier of two dates.</summary>
 		public static FenvitoDate Min(FenvitoDate a, FenvitoDate b)
 		{

@@ -33,6 +33,16 @@ namespace WindowsControlLibrary
 		/// <summary>Jump to the search list of the mask.</summary>
 		ClientSearch,
 		/// <summary>Print (the name some windows use for AppPrint).</summary>
-		Drucken = AppPrint
+		Drucken = AppPrint,
+		/// <summary>Names of the manual control centre's dialogs.</summary>
+		NeuenDatensatzErstellen = AppNew,
+		NeuerEintrag = AppNew,
+		Editieren = AppEdit,
+		AktuellenDatensatzSpeichern = AppSave,
+		/// <summary>Drops the changes of the current record.</summary>
+		AktuellenDatensatzVerwerfen = ClientSearch + 1,
+		Hinzufügen,
+		Kopieren,
+		Umbenennen
 	}
 }

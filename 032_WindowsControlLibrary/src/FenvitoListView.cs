@@ -289,6 +289,20 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Selects the row (alone when single) and shows it.</summary>
+		/// <summary>Moves the row at index von to index nach (nothing when either is out of range); the row stays selected.</summary>
+		public void MoveFromTo(int von, int nach)
+		{
+			if (von < 0 || nach < 0 || von >= Items.Count || nach >= Items.Count || von == nach)
+				return;
+			ListViewItem item = Items[von];
+			bool selected = item.Selected;
+			BeginUpdate();
+			Items.RemoveAt(von);
+			Items.Insert(nach, item);
+			item.Selected = selected;
+			EndUpdate();
+		}
+
 		public void SetSelection(ListViewItem item, bool single)
 		{
 			if (single)

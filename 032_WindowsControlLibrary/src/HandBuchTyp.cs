@@ -21,6 +21,13 @@ namespace WindowsControlLibrary
 		Technikmodule,
 		Planung,
 		Maschinen_Maschinenstundensatzberechnung_Arbeitsmittel_Material,
-		Produktionsvorbereitung
+		Produktionsvorbereitung,
+		// The manual control centre's chapters:
+		LeitstandEinzelfertigung,
+		InfoBriefEinzelfertigung,
+		Handbuch_Lageranpassung,
+		Arbeitskräftezuordnung,
+		Stammdaten,
+		Uebersicht
 	}
 }

@@ -10,6 +10,9 @@ namespace WindowsControlLibrary
 		/// <summary>Activating a row adds a new one.</summary>
 		Neu,
 		/// <summary>Activating a row chooses it (a selection list).</summary>
-		ItemAuswählen
+		ItemAuswählen,
+		/// <summary>Activating a row edits it unless it is locked.</summary>
+		BearbeitenWennNichtGesperrt,
+		Editieren = Bearbeiten
 	}
 }

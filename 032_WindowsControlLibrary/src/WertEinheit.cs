@@ -50,6 +50,19 @@ namespace WindowsControlLibrary
 			return text;
 		}
 
+		/// <summary>A duration in seconds as text in whole seconds (parts as above).</summary>
+		public static string Time2String(uint sekunden, int teile)
+		{
+			return Time2String(sekunden, 0, teile);
+		}
+
+		/// <summary>A time value as text (parts as above); a value without a time unit counts as seconds.</summary>
+		public static string Time2String(WertEinheit zeit, bool nachkommastellen, int teile)
+		{
+			decimal sekunden = zeit == null ? 0 : zeit.ConvertTo(Einheiten.GetEinheitByID((int)EEinheitenID.Sekunden), true).Wert;
+			return Time2String((uint)System.Math.Max(0, System.Math.Round(sekunden)), nachkommastellen ? 2 : 0, teile);
+		}
+
 		/// <summary>
 		/// A duration in seconds as text in the largest unit it fills: whole days as "n Tage", else
 		/// whole hours as "n h", else minutes as "n min", else seconds as "n s".

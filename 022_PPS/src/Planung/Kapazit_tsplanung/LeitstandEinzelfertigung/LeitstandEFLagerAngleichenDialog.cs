@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 using Benutzerverwaltung;
-using DatabaseLibrary;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefProgrammbelegung;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using WindowsControlLibrary;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
@@ -429,19 +430,19 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             {
                 // One load fills three lists by type. Entries of any other type are skipped, and
                 // only the storage list is cleared first.
-                if (lefa.LEFablageTyp == Datenklassen.LEFablageTyp.LAGER)
+                if (lefa.LEFablageTyp == LEFablageTyp.LAGER)
                 {
                     System.Windows.Forms.ListViewItem lvi = new System.Windows.Forms.ListViewItem(new string[lvAblagen.Columns.Count]);
                     LefAblage2lvi(lefa, lvi);
                     lvAblagen.Items.Add(lvi);
                 }
-                else if (lefa.LEFablageTyp == Datenklassen.LEFablageTyp.FREMDLEISTER)
+                else if (lefa.LEFablageTyp == LEFablageTyp.FREMDLEISTER)
                 {
                     System.Windows.Forms.ListViewItem lvi = new System.Windows.Forms.ListViewItem(new string[lvFl.Columns.Count]);
                     LefFl2lvi(lefa, lvi);
                     lvFl.Items.Add(lvi);
                 }
-                else if (lefa.LEFablageTyp == Datenklassen.LEFablageTyp.SPEDITION)
+                else if (lefa.LEFablageTyp == LEFablageTyp.SPEDITION)
                 {
                     System.Windows.Forms.ListViewItem lvi = new System.Windows.Forms.ListViewItem(new string[lvSped.Columns.Count]);
                     LefSped2lvi(lefa, lvi);
@@ -456,24 +457,24 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             lvi.SubItems[chAblageKommentar.Index].Text = lefa.Kommentar;
             // Only the setting "always" counts as yes. Every other setting, automatic included, is
             // shown as no.
-            lvi.SubItems[chAblageSichtbarA.Index].Text = lefa.SichtbarkeitAdmin == Datenklassen.LEFsichtbarkeit.IMMER ? Fenvito.Globalization.Sprachtools.Translate("ja") : Fenvito.Globalization.Sprachtools.Translate("nein");
-            lvi.SubItems[chAblageSichtbarR.Index].Text = lefa.SichtbarkeitReadonly == Datenklassen.LEFsichtbarkeit.IMMER ? Fenvito.Globalization.Sprachtools.Translate("ja") : Fenvito.Globalization.Sprachtools.Translate("nein");
+            lvi.SubItems[chAblageSichtbarA.Index].Text = lefa.SichtbarkeitAdmin == LEFsichtbarkeit.IMMER ? Fenvito.Globalization.Sprachtools.Translate("ja") : Fenvito.Globalization.Sprachtools.Translate("nein");
+            lvi.SubItems[chAblageSichtbarR.Index].Text = lefa.SichtbarkeitReadonly == LEFsichtbarkeit.IMMER ? Fenvito.Globalization.Sprachtools.Translate("ja") : Fenvito.Globalization.Sprachtools.Translate("nein");
             lvi.Tag = lefa;
         }
         private void LefFl2lvi(Datenklassen.LEFablage lefa, System.Windows.Forms.ListViewItem lvi)
         {
             lvi.SubItems[chFlBez.Index].Text = lefa.Bezeichnung;
             lvi.SubItems[chFlKommentar.Index].Text = lefa.Kommentar;
-            lvi.SubItems[chFlSichtbarA.Index].Text = lefa.SichtbarkeitAdmin == Datenklassen.LEFsichtbarkeit.IMMER ? Fenvito.Globalization.Sprachtools.Translate("ja") : Fenvito.Globalization.Sprachtools.Translate("nein");
-            lvi.SubItems[chFlSichtbarR.Index].Text = lefa.SichtbarkeitReadonly == Datenklassen.LEFsichtbarkeit.IMMER ? Fenvito.Globalization.Sprachtools.Translate("ja") : Fenvito.Globalization.Sprachtools.Translate("nein");
+            lvi.SubItems[chFlSichtbarA.Index].Text = lefa.SichtbarkeitAdmin == LEFsichtbarkeit.IMMER ? Fenvito.Globalization.Sprachtools.Translate("ja") : Fenvito.Globalization.Sprachtools.Translate("nein");
+            lvi.SubItems[chFlSichtbarR.Index].Text = lefa.SichtbarkeitReadonly == LEFsichtbarkeit.IMMER ? Fenvito.Globalization.Sprachtools.Translate("ja") : Fenvito.Globalization.Sprachtools.Translate("nein");
             lvi.Tag = lefa;
         }
         private void LefSped2lvi(Datenklassen.LEFablage lefa, System.Windows.Forms.ListViewItem lvi)
         {
             lvi.SubItems[chSpedBez.Index].Text = lefa.Bezeichnung;
             lvi.SubItems[chSpedKommentar.Index].Text = lefa.Kommentar;
-            lvi.SubItems[chSpedSichtbarA.Index].Text = lefa.SichtbarkeitAdmin == Datenklassen.LEFsichtbarkeit.IMMER ? Fenvito.Globalization.Sprachtools.Translate("ja") : Fenvito.Globalization.Sprachtools.Translate("nein");
-            lvi.SubItems[chSpedSichtbarR.Index].Text = lefa.SichtbarkeitReadonly == Datenklassen.LEFsichtbarkeit.IMMER ? Fenvito.Globalization.Sprachtools.Translate("ja") : Fenvito.Globalization.Sprachtools.Translate("nein");
+            lvi.SubItems[chSpedSichtbarA.Index].Text = lefa.SichtbarkeitAdmin == LEFsichtbarkeit.IMMER ? Fenvito.Globalization.Sprachtools.Translate("ja") : Fenvito.Globalization.Sprachtools.Translate("nein");
+            lvi.SubItems[chSpedSichtbarR.Index].Text = lefa.SichtbarkeitReadonly == LEFsichtbarkeit.IMMER ? Fenvito.Globalization.Sprachtools.Translate("ja") : Fenvito.Globalization.Sprachtools.Translate("nein");
             lvi.Tag = lefa;
         }
 
@@ -482,7 +483,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             System.Windows.Forms.ListViewItem lvi = new System.Windows.Forms.ListViewItem(new string[lvAblagen.Columns.Count]);
             // The default name is numbered from the list length, so after deletions it can repeat
             // a name that already exists.
-            Datenklassen.LEFablage lefa = new Datenklassen.LEFablage(Datenklassen.LEFablageTyp.LAGER, Fenvito.Globalization.Sprachtools.Translate("Ablage ") + (lvAblagen.Items.Count + 1).ToString(), "");
+            Datenklassen.LEFablage lefa = new Datenklassen.LEFablage(LEFablageTyp.LAGER, Fenvito.Globalization.Sprachtools.Translate("Ablage ") + (lvAblagen.Items.Count + 1).ToString(), "");
             LefAblage2lvi(lefa, lvi);
             lvAblagen.Items.Add(lvi);
             lvi.Selected = true;
@@ -493,7 +494,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         private void buFlNeu_Click(object sender, EventArgs e)
         {
             System.Windows.Forms.ListViewItem lvi = new System.Windows.Forms.ListViewItem(new string[lvFl.Columns.Count]);
-            Datenklassen.LEFablage lefa = new Datenklassen.LEFablage(Datenklassen.LEFablageTyp.FREMDLEISTER, Fenvito.Globalization.Sprachtools.Translate("Fremdleister ") + (lvFl.Items.Count + 1).ToString(), "");
+            Datenklassen.LEFablage lefa = new Datenklassen.LEFablage(LEFablageTyp.FREMDLEISTER, Fenvito.Globalization.Sprachtools.Translate("Fremdleister ") + (lvFl.Items.Count + 1).ToString(), "");
             LefFl2lvi(lefa, lvi);
             lvFl.Items.Add(lvi);
             lvi.Selected = true;
@@ -504,7 +505,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         private void buSpedNeu_Click(object sender, EventArgs e)
         {
             System.Windows.Forms.ListViewItem lvi = new System.Windows.Forms.ListViewItem(new string[lvSped.Columns.Count]);
-            Datenklassen.LEFablage lefa = new Datenklassen.LEFablage(Datenklassen.LEFablageTyp.SPEDITION, Fenvito.Globalization.Sprachtools.Translate("Spedition ") + (lvSped.Items.Count + 1).ToString(), "");
+            Datenklassen.LEFablage lefa = new Datenklassen.LEFablage(LEFablageTyp.SPEDITION, Fenvito.Globalization.Sprachtools.Translate("Spedition ") + (lvSped.Items.Count + 1).ToString(), "");
             LefSped2lvi(lefa, lvi);
             lvSped.Items.Add(lvi);
             lvi.Selected = true;

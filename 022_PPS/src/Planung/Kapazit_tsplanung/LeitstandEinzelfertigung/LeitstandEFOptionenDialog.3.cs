@@ -2,22 +2,11 @@ using System;
 using System.Windows.Forms;
 using Fenvito.Data;
 using PPS.Data;
-using AlleLieferanten = PPS.Data.Lieferanten;
-using Fenvito.Data.CSV;
-using PPS.Interfaces;
-using PPS.SystemLib;
-using PPS.Datenbank;
 using WindowsControlLibrary;
 
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using Benutzerverwaltung;
-using PPS.WaWi;
-using PPS.Reports;
-using Crystal;
-using Einstellung;
 using Fenvito.Globalization;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.Obrelin;
-using AvorionLib;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung

@@ -1,20 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using Kapazitätsplanung;
-using Interfaces;
-using Kapazitätsplanung.Dialoge;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
     public partial class LeitstandEFOptionenDialog : FenvitoDialog
     {
-        private DateTime dtZeitschemaVonValue;
-        private DateTime dtZeitschemaBisValue;
 
         /// <summary>
         /// When the dialog closes with OK, pending time-model edits are saved first, then machines,
@@ -548,7 +542,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
                 // A day that already has a row gets its cells rewritten. A new day has no row yet,
                 // so the whole list is reloaded to show it.
-                if ((errLevel      == LEFzeitmodellErrorLevel.OKAY) &&
+                if ((errLevel      == LEFzeitmodellErrorLevel.OK) &&
                     (lefZeitmodellTag != null))
                 {
                     if (item != null)

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
 using Benutzerverwaltung;
-using Datenbank;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 using PPS.Ressourcen;

@@ -6,11 +6,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using Fenvito.Globalization;
 using Benutzerverwaltung;
-using Benutzerverwaltung.Rechte;
-using ladeformular;
-using DatabaseLibrary;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.LeitstandBasis.Datenklassen;
 
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung

@@ -2,16 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Benutzerverwaltung;
-using DatabaseLibrary;
 using WindowsControlLibrary;
-using Taskverwaltung;
-using LeitstandEFModul;
 using PPS.Fertigungsauftrag;
-using PPS.Auftrag;
-using PPS.Personal.Maschinen;
-using PPS.Personal.Arbeitsplätze;
-using PPS.Personal.Mitarbeiter;
-using PPS.Planung.Termin;
 
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung

@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using Fenvito.Modules.Benutzerverwaltung;
-using Fenvito.Modules.BasisDaten;
 using System.Collections.Generic;
 using WindowsControlLibrary;
 using System.Windows.Forms;

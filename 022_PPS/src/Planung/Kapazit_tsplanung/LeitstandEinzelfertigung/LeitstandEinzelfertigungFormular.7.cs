@@ -1,32 +1,16 @@
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
     using FormularModul;
-    using Interfaces;
-    using PPS.Artikel;
-    using PPS.CAB.FluessigLager;
     using PPS.Data;
-    using PPS.DatenLayer.Fertigung.Einzelfertigung;
-    using PPS.DatenLayer.Projektplanung;
-    using PPS.Export.HTML;
-    using PPS.Globalisierung;
-    using PPS.Planung.Datenklassen;
     using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
     using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung;
     using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
-    using PPS.Projektkalkulation;
-    using PPS.Fenvito.Forms.PPSReports;
-    using PPS.Fenvito.Forms.PPSScripting;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
     using System.Windows.Forms;
     using WindowsControlLibrary;
     using Fenvito;
-    using Fenvito.Account.Model;
-    using Fenvito.Account.ViewModel;
-    using Fenvito.BasisDatenLayer.Datenquelle.Planung;
-    using Fenvito.Controls;
-    using Fenvito.Controls.MVVM.Commands;
     using Fenvito.Data;
     using Fenvito.Globalization;
 

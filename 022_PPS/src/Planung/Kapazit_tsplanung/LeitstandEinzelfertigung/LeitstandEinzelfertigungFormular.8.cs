@@ -5,8 +5,6 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
     using System.Drawing;
     using System.Windows.Forms;
     using Benutzerverwaltung;
-    using FormularDLL;
-    using PPS.PPSVertrieb;
     using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
     using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
     using WindowsControlLibrary;

@@ -7,14 +7,12 @@ using Betriebskalender;
 using WindowsControlLibrary;
 using System.Drawing.Printing;
 using Fenvito.Globalization;
-using Fenvito.Main;
 using Fenvito.Base;
 
 using AnrPPS = PPS;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.OberfächenKomponenten;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using System.Linq;
 

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using Fenvito;
 using Fenvito.Globalization;
-using Fenvito.Controls.CommandStack;
 using CallaTia;
 
 using Benutzerverwaltung;
@@ -328,105 +327,5 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			}
 			LeitstandGlobal = null;
 		}
-
-		private bool geladen;
-		private LeitstandEF LeitstandGlobal;
-		private LEFarbeitskraftCollection lefac;
-		private LeitstandEFNutzereinstellungen userSettings;
-		private int jahr, monat;
-		private DateTime voreinstVon, voreinstBis;
-		#region Designer generated code
-		#region Windows Form Designer generated fields
-		private WindowsControlLibrary.FenvitoDatePicker dtZeitVon;
-		private WindowsControlLibrary.FenvitoComboBox cobMonat;
-		private WindowsControlLibrary.FenvitoDatePicker dtZeitBis;
-		private PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.ZeichenPanel panelZeichenbereich;
-		private ToolBarButton buLaden;
-		private ToolBarButton buGrößerZeit;
-		private ToolBarButton buKleinerZeit;
-		private ToolBarButton buGrößerRes;
-		private ToolBarButton buKleinerRes;
-		private ToolBarButton buAuftragEinplanen;
-		private ToolBarButton buAngebotEinplanen;
-		private ToolBarButton buEinstellungen;
-		private ImageList imageList1;
-		private WindowsControlLibrary.IntegerTextBox tbJahr;
-		private WindowsControlLibrary.FenvitoDateTimePicker dtGoto;
-		private WindowsControlLibrary.FenvitoListView lvMeldungen;
-		private WindowsControlLibrary.FenvitoSplitter splitterTop;
-		private WindowsControlLibrary.FenvitoTabControl tabControl;
-		private TabPage tabZuordnungen;
-		private LeitstandEFdragDropListView lvZuordnungen;
-		private TabPage tabAuswertung;
-		private ImageList imageList2;
-		private Panel panelMeldungenScroll;
-		private CheckBox cbMPlanungAK1;
-		private CheckBox cbMKostenAuslastung1;
-		private CheckBox cbMKostenAuftrag1;
-		private CheckBox cbMTermineLieferdatum1;
-		private CheckBox cbMTermineVerspätet1;
-		private CheckBox cbMPlanungReihenfolge1;
-		private CheckBox cbMPlanungELFL1;
-		private CheckBox cbMPlanungMasch1;
-		private Panel panelMKritisch;
-		private CheckBox cbMInfo;
-		private Panel panelMInfo;
-		private CheckBox cbMWarnung;
-		private Panel panelMWarnung;
-		private CheckBox cbMKritisch;
-		private FenvitoListView lvLefZuordnungen;
-		private FenvitoRadioButton rbFaEingabe;
-		private FenvitoRadioButton rbAuftragEingabe;
-		private FenvitoSuchButton buFaEingabe;
-		private FenvitoTextBox tbFaEingabe;
-		private FenvitoRadioButton rbAngebotEingabe;
-		private BelegeModul.BelegPicker ucAufträge;
-		private BelegeModul.BelegPicker ucAngebote;
-		private FenvitoCheckBox cbFilterFA;
-		private FenvitoCheckBox cbFilterAN;
-		private CheckBox cbTimer;
-		private CheckBox cbKollisionAG;
-		private CheckBox cbKollisionAufträge;
-		private Arbeitsgänge.ArbeitsgangPicker ucArbeitsgang;
-		private KundenModul.KundenPicker ucKunde;
-		private MenuItem miMeldungAusblenden;
-		private Technologien.TechnologiePicker ucTechnologie;
-		private Fertigungsaufträge.FertigungsauftragPicker uc_FA;
-		private PPS.RessourcenPicker uc_Maschine;
-		private Arbeitsgänge.ArbeitsgangPicker uc_Arbeitsgang;
-		private KundenModul.KundenPicker uc_Kunde;
-		private Technologien.TechnologiePicker uc_Technologie;
-		private BelegeModul.BelegPicker uc_Auftrag;
-		private WindowsControlLibrary.FenvitoDatePicker dt_Bis;
-		private WindowsControlLibrary.FenvitoDatePicker dt_Von;
-		private MenuItem miMeldungEinblenden;
-		private MenuItem miBearbeiten;
-		private MenuItem miLöschen;
-		private MenuItem miAuftragLöschen;
-		private Font regularFont;
-		#region tab Status
-		private TabPage tabStatus;
-		private WindowsControlLibrary.FenvitoComboBox cobMonat2;
-		private WindowsControlLibrary.IntegerTextBox tbJahr2;
-		private FenvitoLabel fenvitoLabel26;
-		private DecimalTextBox dbGewinn;
-		private FenvitoLabel fenvitoLabel24;
-		private DecimalTextBox dbAuftragswert;
-		private FenvitoLabel fenvitoLabel20;
-		private DecimalTextBox dbSollkosten;
-		private System.Windows.Forms.ColumnHeader chSTsollks;
-		private FenvitoLabel fenvitoLabel30;
-		private DecimalTextBox dbKostenFL;
-		private System.Windows.Forms.ColumnHeader chSTplanks;
-		private System.Windows.Forms.ColumnHeader chSTprogks;
-		private DecimalTextBox tbSollKosten;
-		private WindowsControlLibrary.SpecialControls.PPSComponentTreeView tlvFA;
-        private System.Drawing.Font boldFont;
-        #endregion
-        #endregion
-
-        private string NKSpreis, NKSmenge;
-
-		#endregion
 	}
 }

@@ -34,6 +34,21 @@ namespace WindowsControlLibrary
 		ClientSearch,
 		/// <summary>Print (the name some windows use for AppPrint).</summary>
 		Drucken = AppPrint,
+		/// <summary>The names the order windows use for the mask commands.</summary>
+		Close = AppClose,
+		Speichern = AppSave,
+		Aktualisieren = AppRefresh,
+		Loeschen = AppDelete,
+		/// <summary>Cancels a dialog.</summary>
+		Cancel,
+		/// <summary>The order window's commands: release, complete, withdraw, print its papers, documents.</summary>
+		Einsteuern,
+		Fertigstellen,
+		Aussteuern,
+		Materialliste,
+		Fertigmeldeschein,
+		Lohnschein,
+		Dokumente,
 		/// <summary>Names of the manual control centre's dialogs.</summary>
 		NeuenDatensatzErstellen = AppNew,
 		NeuerEintrag = AppNew,

@@ -90,5 +90,62 @@ namespace Fenvito.Tests
 			Assert.Equal(1, alle.FindAll(a => a.ArbeitskraftID == ak1).Count);
 			Assert.True(alle.Find(a => a.ArbeitskraftID == ak2).Archiv);
 		}
+		/// <summary>The evaluation of March 2027 as the control centre's evaluation tab makes it (its loaders, then AuswertungFA.Init); apart, so the month class takes its minute unit once the test has stored it.</summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static System.Collections.Generic.SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung.AuswertungFA> AuswertungMärz(Benutzerverwaltung.User u, int lefMaschine)
+		{
+			LEFmaschinenMonat monat = LEFmaschinenMonat.NeuerMaschinenMonat(new DateTime(2027, 3, 1), lefMaschine, false);
+			monat.SollKostenGesamt = 8000;
+			monat.Save();
+			DateTime von = new DateTime(2027, 3, 1), bis = new DateTime(2027, 3, 31, 23, 59, 0);
+			LeitstandEFNutzereinstellungen einstellungen = LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID);
+			var fas = new System.Collections.Generic.SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung.LEFlightWeightFertigungsauftrag>();
+			LEFzuordnung.LadeFaIDs(fas, von, bis, 0, 0, 0, 0, 0, null, einstellungen);
+			LEFmaschZeiterfassung.LadeFaIDs(fas, von, bis, 0, 0, 0, 0, 0);
+			var zuordnungen = LEFzuordnung.AufFertigungsaufträgeAufteilen(LEFzuordnung.ZurAuswertungLaden(fas.Keys, null, einstellungen, true, true));
+			var erfasst = LEFmaschZeiterfassung.NachFertigungsaaufträgenSortiertLaden(fas.Keys);
+			return PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung.AuswertungFA.Init(fas, zuordnungen, erfasst, von, bis, 0, 0, null);
+		}
+
+		/// <summary>
+		/// J23 (per order): an order of 5 pieces (no document lines: its value is stock at the
+		/// purchase price 100) whose in-house run on a machine is planned with 7680 net minutes in
+		/// March 2027 and recorded for 120 minutes; the machine's month costs 8000 → the order's
+		/// plan 128 h cost 8000 (62.50 an hour), actual 2 h at 4000 an hour = 8000, value 500.
+		/// </summary>
+		[Fact]
+		public void AuswertungJeAuftrag()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2)");
+			PPS.Ressourcen.Maschine m = new PPS.Ressourcen.Maschine();
+			int lefMaschine = Db.InsertValues_ID("lefmaschine", new Parameter("MaschineID", m.ID));
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"), new Parameter("fpFaktorVkZuPPS", 1m));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "W-23"), new Parameter("aBez", "Welle"), new Parameter("fpEKPmanuell", 100m));
+			int technologie = Db.InsertValues_ID("technologie", new Parameter("aTechnologieNummer", "T-23"));
+			Db.nonquery("UPDATE varianten SET TechnologieID=" + technologie + " WHERE VariantenID=" + variante);
+			Db.InsertValues("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-23"), new Parameter("aBezeichnung", "Drehen"), new Parameter("KopieNummer", 0));
+			int agKopie = Db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-23"), new Parameter("aBezeichnung", "Drehen"), new Parameter("KopieNummer", 1));
+			int auftrag = Db.InsertValues_ID("fertigungsauftrag", new Parameter("bFertigungsauftragTyp", (int)PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp.Auftrag), new Parameter("eStatus", 1),
+				new Parameter("aAuftragNummer", 4711), new Parameter("fpSollmenge", 5m), new Parameter("fpZusatzmenge", 0m), new Parameter("OriginalTechnologieID", technologie));
+			int fap = Db.InsertValues_ID("Fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("aPositionsNummer", "1.1"), new Parameter("KomponentenID", agKopie));
+			DateTime start = new DateTime(2027, 3, 8, 0, 0, 0, DateTimeKind.Local).ToUniversalTime();
+			Db.InsertValues("lefzuordnung", new Parameter("VariantenID", variante), new Parameter("FAID", auftrag), new Parameter("FAPagID", fap), new Parameter("ArbeitsgangID", agKopie),
+				new Parameter("LEFmaschineID", lefMaschine), new Parameter("bEigenleistung", 1), new Parameter("bBearbTyp", (int)Bearbeitungstyp.Durchlauf),
+				new Parameter("dateStartUTC", start), new Parameter("dateEndeUTC", start.AddMinutes(7680)), new Parameter("dauerNettoVorab", 7680));
+			Db.InsertValues("LEFmaschZeiterfassung", new Parameter("FAPagID", fap), new Parameter("MaschineID", m.ID), new Parameter("bBearbTyp", (int)Bearbeitungstyp.Durchlauf),
+				new Parameter("dateStartUTC", start.AddHours(8)), new Parameter("dateEndeUTC", start.AddHours(10)));
+
+			var fa = AuswertungMärz(u, lefMaschine)[auftrag];
+
+			Assert.Equal("FA4711", fa.FAnummer);
+			Assert.Single(fa.Values);
+			Assert.Equal(460800m, fa.PlanNettoSekunden);
+			Assert.Equal(8000m, fa.Plankosten);
+			Assert.Equal(7200m, fa.IstNettoSekunden);
+			Assert.Equal(8000m, fa.Istkosten);
+			Assert.Equal(8000m, fa.Plankosten_Zeitraum_Filter);
+			Assert.Equal(500m, fa.Auftragswert);
+		}
 	}
 }

@@ -14,15 +14,6 @@ namespace PPS.Fertigungsaufträge
 
 }
 
-namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
-{
-	public partial class LeitstandEinzelfertigungFormular : Form
-	{
-		public LeitstandEinzelfertigungFormular() { throw new NotImplementedException(); }
-		public LeitstandEinzelfertigungFormular(bool nurTerminal) { throw new NotImplementedException(); }
-	}
-}
-
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
 	public partial class Plantafel : Form
@@ -185,22 +176,6 @@ namespace PPS.Planung.Kapazitätsplanung
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-}
-
-namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
-{
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	// The drawing panel's object (ZeichenObjekt.cs, issue 17): out with the drawing panel ZeichenPanel.
-	public abstract class ZeichenObjekt
-	{
-		public static Pen penMarkiert = new Pen(
-			new HatchBrush(HatchStyle.DarkDownwardDiagonal, Color.FromArgb(0, 255, 255), Color.FromArgb(64, 128, 255))
-		);
-		public static Pen penBlack = new Pen(new SolidBrush(Color.Black), 1);
-		public static Pen penRed = new Pen(new SolidBrush(Color.Red), 1);
-		public static Pen penGreen = new Pen(new SolidBrush(Color.FromArgb(0, 160, 0)), 1);
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -1017,6 +992,7 @@ namespace PPS.Planung.Technologien
 	public class TechnologiePicker : BasePicker
 	{
 		public TechnologiePicker() { throw new NotImplementedException(); }
+		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 
@@ -1040,6 +1016,7 @@ namespace PPS.Fertigungsaufträge
 	{
 		public FertigungsauftragFormular() { throw new NotImplementedException(); }
 		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
+		public FertigungsauftragFormular(int[] suchStatus) { throw new NotImplementedException(); }
 		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
 	}
 }

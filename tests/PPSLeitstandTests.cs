@@ -19,13 +19,58 @@ namespace Fenvito.Tests
 		/// <summary>An assignment on machine 1 with all day rates 1, from Monday 2027-01-04 08:00 local for 480 net minutes, stored.</summary>
 		private static LEFzuordnung ZuordnungMontag(Benutzerverwaltung.User u)
 		{
+			return ZuordnungMontag(u, 8, 480);
+		}
+
+		/// <summary>An assignment on machine 1 (all day rates 1) from Monday 2027-01-04 at the given local hour for the given net minutes, stored.</summary>
+		private static LEFzuordnung ZuordnungMontag(Benutzerverwaltung.User u, int stunde, int minuten)
+		{
 			LEFzuordnung lefz = new LEFzuordnung(null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID));
 			lefz.LefMaschineID = 1;
 			lefz.Bezeichnung = "Drehen";
-			lefz.SetStartZeitUTC(new DateTime(2027, 1, 4, 8, 0, 0, DateTimeKind.Local).ToUniversalTime(), LEFzeitberechnung.ÄNDERE_ENDEZEIT);
-			lefz.SetRaten(1m, 1m, 1m, 1m, 480, LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+			lefz.SetStartZeitUTC(new DateTime(2027, 1, 4, stunde, 0, 0, DateTimeKind.Local).ToUniversalTime(), LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+			lefz.SetRaten(1m, 1m, 1m, 1m, minuten, LEFzeitberechnung.ÄNDERE_ENDEZEIT);
 			lefz.Save();
 			return lefz;
+		}
+
+		private static object Feld(object o, string name)
+		{
+			return o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+		}
+
+		/// <summary>
+		/// J20 (stock adjustment): an order's operations on a machine Monday 08:00–10:00 and
+		/// 12:00–14:00 show a store row for the gap 10:00–12:00 between them; given the store
+		/// "Lager 1" and confirmed, it is stored as a store assignment over the gap.
+		/// </summary>
+		[Fact]
+		public void LagerAngleichenFülltLücke()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM lefzuordnung");
+			Db.nonquery("DELETE FROM LEFablage");
+			LEFablage lager = new LEFablage(LEFablageTyp.LAGER, "Lager 1", "");
+			LEFzuordnung vorher = ZuordnungMontag(u, 8, 120);
+			LEFzuordnung nachher = ZuordnungMontag(u, 12, 120);
+
+			using (LeitstandEFLagerAngleichenDialog dlg = new LeitstandEFLagerAngleichenDialog(new System.Collections.Generic.List<LEFzuordnung> { nachher, vorher }))
+			{
+				System.Windows.Forms.ListView lv = (System.Windows.Forms.ListView)Feld(dlg, "lv");
+				Assert.Equal(3, lv.Items.Count);
+				System.Windows.Forms.ListViewItem lücke = lv.Items[1];
+				Assert.Null(lücke.Tag);
+				Assert.Equal(vorher.EndeZeitUTC, lücke.SubItems[((System.Windows.Forms.ColumnHeader)Feld(dlg, "chZeitraumVon")).Index].Tag);
+				Assert.Equal(nachher.StartZeitUTC, lücke.SubItems[((System.Windows.Forms.ColumnHeader)Feld(dlg, "chZeitraumBis")).Index].Tag);
+
+				lücke.SubItems[((System.Windows.Forms.ColumnHeader)Feld(dlg, "chZuordnung")).Index].Tag = lager;
+				dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
+				typeof(LeitstandEFLagerAngleichenDialog).GetMethod("OnClosing", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(dlg, new object[] { new System.ComponentModel.CancelEventArgs() });
+			}
+
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefzuordnung WHERE LEFablageID=" + lager.ID + " AND LEFmaschineID IS NULL AND dateStartUTC=@von AND dateEndeUTC=@bis",
+				new Parameter("von", vorher.EndeZeitUTC), new Parameter("bis", nachher.StartZeitUTC)));
 		}
 
 		/// <summary>

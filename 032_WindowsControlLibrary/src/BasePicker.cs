@@ -21,6 +21,13 @@ namespace WindowsControlLibrary
 		private User user;
 
 		public event EventHandler AuswahlGeändert;
+
+		/// <summary>Width of the number field.</summary>
+		public int TextBoxWidth
+		{
+			get { return tbNummer.Width; }
+			set { tbNummer.Width = value; }
+		}
 		public event EventHandler ContentChanged;
 
 		public BasePicker() : this(true)

@@ -30,6 +30,13 @@ namespace WindowsControlLibrary
 			tbText.Text += Environment.NewLine + detail;
 		}
 
+		/// <summary>The error under a caption, with a message above its details.</summary>
+		public ErrorDialog(Exception ex, string titel, string meldung) : this(ex)
+		{
+			Text = titel;
+			tbText.Text = meldung + Environment.NewLine + Environment.NewLine + tbText.Text;
+		}
+
 		/// <summary>Whether the button ends the program (true) or only closes the dialog.</summary>
 		public bool ExitOnButtonClick { get; set; } = true;
 

@@ -275,6 +275,9 @@ namespace WindowsControlLibrary
 
 		protected virtual void Löschen() { }
 
+		/// <summary>Archives the shown record (a window with nothing to archive leaves it empty).</summary>
+		public virtual void Archivieren() { }
+
 		protected virtual void Kopieren() { }
 
 		protected virtual void Drucken() { }

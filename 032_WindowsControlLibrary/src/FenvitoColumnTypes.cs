@@ -63,6 +63,10 @@ namespace WindowsControlLibrary
 		Dezimal = Decimal,
 		FenvitoText = String,
 		FenvitoNumeric = Decimal,
-		FenvitoDateTime = DateTime
+		FenvitoDateTime = DateTime,
+		/// <summary>A number with two decimal places.</summary>
+		n2 = Decimal,
+		/// <summary>A status text.</summary>
+		Status = String
 	}
 }

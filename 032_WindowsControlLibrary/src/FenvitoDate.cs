@@ -20,6 +20,16 @@ namespace WindowsControlLibrary
 			return new[] { "Sonntag", "Montag", "Dienstag", "Mittwoch", "Donnerstag", "Freitag", "Samstag" }[(int)datum.DayOfWeek];
 		}
 
+		/// <summary>
+		/// The first day (00:00) of the calendar week after the one datum lies in, weeks beginning
+		/// on ersterWochentag.
+		/// </summary>
+		public static DateTime GetBeginnNächsteKalenderwoche(DateTime datum, System.Globalization.Calendar kalender, System.Globalization.CalendarWeekRule regel, DayOfWeek ersterWochentag)
+		{
+			int tage = ((int)kalender.GetDayOfWeek(datum) - (int)ersterWochentag + 7) % 7;
+			return kalender.AddDays(datum.Date, 7 - tage);
+		}
+
 		/// <summary>The earlier of two dates.</summary>
 		public static FenvitoDate Min(FenvitoDate a, FenvitoDate b)
 		{

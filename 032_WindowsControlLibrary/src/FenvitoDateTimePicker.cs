@@ -22,6 +22,13 @@ namespace WindowsControlLibrary
 			ShowCheckBox = true;
 		}
 
+		/// <summary>The latest date offered; a later one (the masks give 9999-01-01) means the latest the picker can show.</summary>
+		public new DateTime MaxDate
+		{
+			get { return base.MaxDate; }
+			set { base.MaxDate = value > MaximumDateTime ? MaximumDateTime : value; }
+		}
+
 		protected override void OnValueChanged(EventArgs e)
 		{
 			base.OnValueChanged(e);

@@ -23,6 +23,12 @@ namespace WindowsControlLibrary
 		/// <summary>Decimal places of times (hours, minutes) in production planning.</summary>
 		public int ZeitangabenNKS = 2;
 
+		/// <summary>The larger of the decimal places of quantities (general, production planning).</summary>
+		public int MengenAngabenMaxNKS
+		{
+			get { return System.Math.Max(MengenangabenNKS, MengenAngabenNKS_PPS); }
+		}
+
 		/// <summary>The settings of the logged-in user's tenant; the defaults while the table has no row.</summary>
 		public static FenvitoEinrichtung GetEinrichtung()
 		{

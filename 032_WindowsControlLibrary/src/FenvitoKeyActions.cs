@@ -58,6 +58,8 @@ namespace WindowsControlLibrary
 		AktuellenDatensatzVerwerfen = ClientSearch + 1,
 		Hinzufügen,
 		Kopieren,
-		Umbenennen
+		Umbenennen,
+		EditKey = AppEdit,
+		SearchKey = Suchen
 	}
 }

@@ -7,5 +7,8 @@ namespace WindowsControlLibrary
 	{
 		/// <summary>The distance of the splitter from where the layout puts it (-1: where it puts it).</summary>
 		public int Offset { get; set; } = -1;
+
+		/// <summary>Whether the splitter draws its grip bar.</summary>
+		public bool BalkenZeichnen { get; set; } = true;
 	}
 }

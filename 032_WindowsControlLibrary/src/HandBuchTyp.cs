@@ -28,6 +28,7 @@ namespace WindowsControlLibrary
 		Handbuch_Lageranpassung,
 		Arbeitskräftezuordnung,
 		Stammdaten,
-		Uebersicht
+		Uebersicht,
+		PPS
 	}
 }

@@ -56,6 +56,12 @@ namespace WindowsControlLibrary
 			return Time2String(sekunden, 0, teile);
 		}
 
+		/// <summary>A duration in (rounded) seconds as text in whole seconds (parts as above); negative counts as 0.</summary>
+		public static string Time2String(decimal sekunden, int teile)
+		{
+			return Time2String((uint)System.Math.Max(0m, System.Math.Round(sekunden)), 0, teile);
+		}
+
 		/// <summary>A time value as text (parts as above); a value without a time unit counts as seconds.</summary>
 		public static string Time2String(WertEinheit zeit, bool nachkommastellen, int teile)
 		{

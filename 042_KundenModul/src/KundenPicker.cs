@@ -18,6 +18,13 @@ namespace KundenModul
 
 		public event EventHandler ContentChanged;
 
+		/// <summary>Width of the number field.</summary>
+		public int TextBoxWidth
+		{
+			get { return Width; }
+			set { Width = value; }
+		}
+
 		/// <summary>Raised when the picked customer changes.</summary>
 		public event EventHandler AuswahlGeändert;
 

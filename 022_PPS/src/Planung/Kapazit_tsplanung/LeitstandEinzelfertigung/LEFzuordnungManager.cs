@@ -16,7 +16,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         FREMDLEISTER = 1,
         SPEDITION = 2,
         /// <summary>An area of production means: counts as a machine (3, like LEFzuordnungTyp.MASCHINE).</summary>
-        PRODUKTIONSMITTEL = 3
+        PRODUKTIONSMITTEL = 3,
+        /// <summary>The store area, under the name the form uses.</summary>
+        ABLAGE = LAGER
     }
 
     public enum LEFzuordnungTyp

@@ -17,6 +17,7 @@ using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
+	using LefZuordnung = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
     #region LeitstandEinzelfertigungFormular
     /// <summary>
     /// Zusammenfassung für LeitstandFormular.

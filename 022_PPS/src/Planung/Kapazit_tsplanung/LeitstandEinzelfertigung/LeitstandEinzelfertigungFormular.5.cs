@@ -477,7 +477,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 lvi.SubItems[this.chAG.Index].Text = auswertungAG.AGbezeichnung;
                 lvi.SubItems[this.chAGzuordnung.Index].Text = auswertungAG.ZuoBezeichnung;
                 // Only the setup type is shown as setup. Every other type is shown as processing.
-                lvi.SubItems[this.chAGbearbTyp.Index].Text = Sprachtools.Translate((auswertungAG.BearbTyp == Datenklassen.RM_Classes.RM_Arbeitsgang.BearbeiterTypSAP.RüstenSAP) ? "Rüsten" : "Bearbeiten");
+                lvi.SubItems[this.chAGbearbTyp.Index].Text = Sprachtools.Translate((auswertungAG.BearbTyp == Einplanung.Datenklassen.Bearbeitungstyp.Rüst) ? "Rüsten" : "Bearbeiten");
                 lvi.SubItems[this.chAGkostenPlan.Index].Text = auswertungAG.Plankosten.ToString(this.NKSpreis);
                 lvi.SubItems[this.chAGkostenIst.Index].Text = auswertungAG.Istkosten.ToString(this.NKSpreis);
                 lvi.SubItems[this.chAGkostenPlanAnt.Index].Text = auswertungAG.Plankosten_Zeitraum.ToString(this.NKSpreis);

@@ -19,6 +19,7 @@ using System.Linq;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
     public partial class LeitstandEinzelfertigungFormular : FenvitoBaseForm, IFertigungsauftragGetter
     {
         protected override void Bearbeiten()

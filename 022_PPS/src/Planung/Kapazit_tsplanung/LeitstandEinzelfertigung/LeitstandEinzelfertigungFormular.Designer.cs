@@ -10,6 +10,7 @@ using WindowsControlLibrary;
 using Fenvito;
 using Fenvito.Globalization;
 using CallaTia;
+using BelegeModul;
 
 using Benutzerverwaltung;
 using PPS.Planung.Arbeitsgänge;
@@ -55,7 +56,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			LeitstandEFNutzereinstellungen.Reset();
 			isLoading = true;
 
-			if (Lizenzen.GetLicenseCount(LizenzTyp.PPP) == 0 || Lizenzen.GetLicenseCount(LizenzTyp.PPPM) == 0) throw new LicenseException(LizenzTyp.PPP);
+			if (Lizenzen.GetLicenseCount(LizenzTyp.PPS_KpzPlanung) == 0 || Lizenzen.GetLicenseCount(LizenzTyp.PPS) == 0) throw new LicenseException(LizenzTyp.PPS_KpzPlanung);
 			this.InitFenvitoBaseClass(null, this.tabControl, false);
 
 			Editiermodus(!nurTerminal && User.Current.RolePermission("53", RoleAccess.Write));

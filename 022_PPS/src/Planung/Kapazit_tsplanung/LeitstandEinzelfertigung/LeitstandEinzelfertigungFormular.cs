@@ -505,7 +505,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		/// not here.
 		/// </summary>
 		public LeitstandEinzelfertigungFormular(bool nurTerminal)
-			: base(Benutzerverwaltung.User.Current, CallaTia.LizenzTyp.Terminal | CallaTia.LizenzTyp.Produktion | CallaTia.LizenzTyp.Erweitert, "53")
+			: base(Benutzerverwaltung.User.Current, CallaTia.LizenzTyp.Terminal | CallaTia.LizenzTyp.PPS | CallaTia.LizenzTyp.Professional, "53")
 		{
 			// The flag reaches InitAlles unchanged; this constructor is the only one that can pass
 			// true.
@@ -518,7 +518,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		/// terminal-only mode.
 		/// </summary>
 		public LeitstandEinzelfertigungFormular()
-			: base(Benutzerverwaltung.User.Current, CallaTia.LizenzTyp.Produktion | CallaTia.LizenzTyp.Professional, "53")
+			: base(Benutzerverwaltung.User.Current, CallaTia.LizenzTyp.PPS | CallaTia.LizenzTyp.Professional, "53")
 		{
 			// Must stay the only statement after the base call, so both constructors share one
 			// initialisation path.

@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Collections;
 using Fenvito.Globalization;
 using PPS.Fertigungsaufträge;
+using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
@@ -14,6 +15,7 @@ using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZu
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
     public class ZeichenPanel : BaseDrawPanel, IFertigungsauftragGetter
     {
         internal LeitstandEinzelfertigungFormular ParentForm;

@@ -23,6 +23,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
 		/// <summary>The order's value: the document lines it is made for (and stock), at their prices.</summary>
 		public decimal Auftragswert;
 		public bool Summeneintrag;
+		/// <summary>The order's status as text.</summary>
+		public string FAstatus = "";
 		public bool ZeiterfassungLäuft;
 		/// <summary>Beginning and end (local) of the evaluated period.</summary>
 		public DateTime VonLokal;
@@ -77,6 +79,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
 				fa.FAnummer = lwfa.VolleNummer ?? "";
 				int.TryParse(new string(Array.FindAll(fa.FAnummer.ToCharArray(), char.IsDigit)), out fa.FAnummerInt);
 				fa.FAzn = lwfa.Zeichnungsnummer;
+				fa.FAstatus = lwfa.Status == null ? "" : lwfa.Status.ToString();
 				fa.SollUndMehrmenge = lwfa.SollmengePlusMehrarbeit == null ? 0m : lwfa.SollmengePlusMehrarbeit.Wert;
 				if (monatMaschListe != null)
 				{

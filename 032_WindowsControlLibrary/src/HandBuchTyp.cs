@@ -29,6 +29,9 @@ namespace WindowsControlLibrary
 		Arbeitskräftezuordnung,
 		Stammdaten,
 		Uebersicht,
-		PPS
+		PPS,
+		/// <summary>Planning: technologies (two names the windows use).</summary>
+		PlanungTechnologie,
+		PPS_Planung_Technologien = PlanungTechnologie
 	}
 }

@@ -13,6 +13,8 @@ namespace WindowsControlLibrary
 		ItemAuswählen,
 		/// <summary>Activating a row edits it unless it is locked.</summary>
 		BearbeitenWennNichtGesperrt,
-		Editieren = Bearbeiten
+		Editieren = Bearbeiten,
+		/// <summary>Activating a row edits it at once (as BearbeiteListViewItem).</summary>
+		Gleich_ItemBearbeiten = BearbeiteListViewItem
 	}
 }

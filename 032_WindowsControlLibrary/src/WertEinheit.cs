@@ -56,17 +56,20 @@ namespace WindowsControlLibrary
 			return Time2String(sekunden, 0, teile);
 		}
 
-		/// <summary>A duration in (rounded) seconds as text in whole seconds (parts as above); negative counts as 0.</summary>
-		public static string Time2String(decimal sekunden, int teile)
-		{
-			return Time2String((uint)System.Math.Max(0m, System.Math.Round(sekunden)), 0, teile);
-		}
-
 		/// <summary>A time value as text (parts as above); a value without a time unit counts as seconds.</summary>
 		public static string Time2String(WertEinheit zeit, bool nachkommastellen, int teile)
 		{
 			decimal sekunden = zeit == null ? 0 : zeit.ConvertTo(Einheiten.GetEinheitByID((int)EEinheitenID.Sekunden), true).Wert;
 			return Time2String((uint)System.Math.Max(0, System.Math.Round(sekunden)), nachkommastellen ? 2 : 0, teile);
+		}
+
+		/// <summary>
+		/// A duration in seconds as "h:mm:ss" (hours the largest part, the time unit maxZeitEinheit
+		/// names being at most hours), rounded to whole seconds; 3725 gives "1:02:05".
+		/// </summary>
+		public static string Time2String(decimal sekunden, int maxZeitEinheit)
+		{
+			return Time2String((uint)Math.Round(Math.Max(0, sekunden)), 0, 13);
 		}
 
 		/// <summary>

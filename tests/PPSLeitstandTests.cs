@@ -192,5 +192,59 @@ namespace Fenvito.Tests
 			Assert.Equal(8000m, fa.Plankosten_Zeitraum_Filter);
 			Assert.Equal(500m, fa.Auftragswert);
 		}
+
+		/// <summary>
+		/// J20 (day overview): Monday 2027-01-04 with two workers 07:00–15:30 in the time model,
+		/// one planned 08:00–12:00, and an assignment from Sunday 20:00 to Monday 10:00 → one row
+		/// in each list; the assignment is shown from 00:00 to 10:00 of the day.
+		/// </summary>
+		[Fact]
+		public void TagesübersichtZeigtTagAusschnitt()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			DateTime montag = new DateTime(2027, 1, 4);
+			LEFzuordnung lefz = new LEFzuordnung(null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID));
+			lefz.LefMaschineID = 1;
+			lefz.Bezeichnung = "Drehen";
+			lefz.SetStartZeitUTC(montag.AddHours(-4).ToUniversalTime(), LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+			lefz.SetRaten(1m, 1m, 1m, 1m, 840, LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+			var zm = new System.Collections.Generic.List<ArbeitskraftVerfügbarkeit> { ArbeitskraftVerfügbarkeit.Create(montag.AddHours(7), montag.AddHours(15.5), 2, LEFzeitmodellTyp.KEIN) };
+			var plan = new System.Collections.Generic.List<ArbeitskraftVerfügbarkeit> { ArbeitskraftVerfügbarkeit.Create(montag.AddHours(8), montag.AddHours(12), 1, LEFzeitmodellTyp.KEIN) };
+
+			using (LeitstandEFTagesÜbersichtDialog dlg = new LeitstandEFTagesÜbersichtDialog(montag, zm, plan, new System.Collections.Generic.List<LEFzuordnung> { lefz }))
+			{
+				Assert.Single(((System.Windows.Forms.ListView)Feld(dlg, "lvZeitmodell")).Items);
+				Assert.Single(((System.Windows.Forms.ListView)Feld(dlg, "lvPlan")).Items);
+				System.Windows.Forms.ListView zuordnungen = (System.Windows.Forms.ListView)Feld(dlg, "lvZuordnungen");
+				Assert.Single(zuordnungen.Items);
+				Assert.Equal("00:00", zuordnungen.Items[0].SubItems[((System.Windows.Forms.ColumnHeader)Feld(dlg, "chZRvon")).Index].Text);
+				Assert.Equal(new DateTime(2027, 1, 4, 10, 0, 0).ToShortTimeString(), zuordnungen.Items[0].SubItems[((System.Windows.Forms.ColumnHeader)Feld(dlg, "chZRbis")).Index].Text);
+			}
+		}
+
+		/// <summary>
+		/// J20 (block shift): on machine 1 Monday 08:00–10:00 and 11:00–13:00; clearing 09:00–12:00
+		/// moves the first to 12:00–14:00 and the second, which follows it, to 14:00–16:00.
+		/// </summary>
+		[Fact]
+		public void BlockVerschiebenRäumtZeitfenster()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM lefzuordnung");
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "W-20"), new Parameter("aBez", "Welle"));
+			DateTime montag = new DateTime(2027, 1, 4, 0, 0, 0, DateTimeKind.Local);
+			int erste = Db.InsertValues_ID("lefzuordnung", new Parameter("VariantenID", variante), new Parameter("LEFmaschineID", 1), new Parameter("bEigenleistung", 1),
+				new Parameter("dateStartUTC", montag.AddHours(8).ToUniversalTime()), new Parameter("dateEndeUTC", montag.AddHours(10).ToUniversalTime()), new Parameter("dauerNettoVorab", 120));
+			int zweite = Db.InsertValues_ID("lefzuordnung", new Parameter("VariantenID", variante), new Parameter("LEFmaschineID", 1), new Parameter("bEigenleistung", 1),
+				new Parameter("dateStartUTC", montag.AddHours(11).ToUniversalTime()), new Parameter("dateEndeUTC", montag.AddHours(13).ToUniversalTime()), new Parameter("dauerNettoVorab", 120));
+
+			LEFzuordnung.BlockVerschieben(montag.AddHours(9), montag.AddHours(12), new System.Collections.Generic.List<int> { 1 }, new System.Collections.Generic.List<int>(), null, false, false).Schnellspeichern();
+
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefzuordnung WHERE LEFzuordnungID=" + erste + " AND dateStartUTC=@von AND dateEndeUTC=@bis",
+				new Parameter("von", montag.AddHours(12).ToUniversalTime()), new Parameter("bis", montag.AddHours(14).ToUniversalTime())));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefzuordnung WHERE LEFzuordnungID=" + zweite + " AND dateStartUTC=@von AND dateEndeUTC=@bis",
+				new Parameter("von", montag.AddHours(14).ToUniversalTime()), new Parameter("bis", montag.AddHours(16).ToUniversalTime())));
+		}
 	}
 }

@@ -50,17 +50,17 @@ namespace WindowsControlLibrary
 			return text;
 		}
 
-		/// <summary>A duration in seconds as text in whole seconds (parts as above).</summary>
-		public static string Time2String(uint sekunden, int teile)
+		/// <summary>A duration in seconds as "h:mm:ss" (as the decimal overload below; maxZeitEinheit names a unit of at most hours).</summary>
+		public static string Time2String(uint sekunden, int maxZeitEinheit)
 		{
-			return Time2String(sekunden, 0, teile);
+			return Time2String(sekunden, 0, 13);
 		}
 
-		/// <summary>A time value as text (parts as above); a value without a time unit counts as seconds.</summary>
-		public static string Time2String(WertEinheit zeit, bool nachkommastellen, int teile)
+		/// <summary>A time value as "h:mm:ss" (maxZeitEinheit as above), with two decimal places of the seconds if asked; a value without a time unit counts as seconds.</summary>
+		public static string Time2String(WertEinheit zeit, bool nachkommastellen, int maxZeitEinheit)
 		{
 			decimal sekunden = zeit == null ? 0 : zeit.ConvertTo(Einheiten.GetEinheitByID((int)EEinheitenID.Sekunden), true).Wert;
-			return Time2String((uint)System.Math.Max(0, System.Math.Round(sekunden)), nachkommastellen ? 2 : 0, teile);
+			return Time2String((uint)System.Math.Max(0, System.Math.Round(sekunden)), nachkommastellen ? 2 : 0, 13);
 		}
 
 		/// <summary>

@@ -246,5 +246,29 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefzuordnung WHERE LEFzuordnungID=" + zweite + " AND dateStartUTC=@von AND dateEndeUTC=@bis",
 				new Parameter("von", montag.AddHours(14).ToUniversalTime()), new Parameter("bis", montag.AddHours(16).ToUniversalTime())));
 		}
+
+		/// <summary>
+		/// J21 (machines): every machine gets a control-centre entry once, placed after the last;
+		/// on automatic visibility an archived machine is not shown, the others are.
+		/// </summary>
+		[Fact]
+		public void MaschinenEintragenUndSichtbarkeit()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM lefmaschine");
+			PPS.Ressourcen.Maschine aktiv = new PPS.Ressourcen.Maschine();
+			PPS.Ressourcen.Maschine archiviert = new PPS.Ressourcen.Maschine();
+			Db.nonquery("UPDATE maschine SET bArchiv=1 WHERE MaschinenID=" + archiviert.ID);
+
+			LEFmaschineCollection.NeueMaschinenEintragen();
+			LEFmaschineCollection.NeueMaschinenEintragen();
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefmaschine WHERE MaschineID=" + aktiv.ID));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefmaschine WHERE MaschineID=" + archiviert.ID));
+
+			LEFmaschineCollection sichtbar = new LEFmaschineCollection();
+			sichtbar.LadeEinträge(true);
+			Assert.Contains(sichtbar, m => m.MaschID == aktiv.ID);
+			Assert.DoesNotContain(sichtbar, m => m.MaschID == archiviert.ID);
+		}
 	}
 }

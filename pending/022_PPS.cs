@@ -217,32 +217,11 @@ namespace PPS.Stammdaten
 		{
 			throw new NotImplementedException();
 		}
-	}
-}
-
-namespace PPS.Planung.Arbeitsgänge
-{
-
-	public class ArbeitsgangFormular : FenvitoBaseForm
-	{
-		public ArbeitsgangFormular() : base(LizenzTyp.PPS, "")
+		public MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi suchePPSinWaWi, string text) : base(LizenzTyp.PPS, "")
 		{
 			throw new NotImplementedException();
 		}
-		public ArbeitsgangFormular(bool suche, string nummer) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public Arbeitsgang GewaehlterArbeitsgang() { throw new NotImplementedException(); }
-	}
-}
-
-namespace PPS.Planung.Arbeitsgänge
-{
-	public class ArbeitsgangPicker : WindowsControlLibrary.BasePicker
-	{
-		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string ArbeitsgangNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Material GewähltesMaterial { get { throw new NotImplementedException(); } }
 	}
 }
 
@@ -972,29 +951,6 @@ namespace PPS.Fertigungsaufträge
 		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
 		public FertigungsauftragFormular(int[] suchStatus) { throw new NotImplementedException(); }
 		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
-	}
-}
-
-// The operation editors (Planung/Arbeitsg_nge, issue 16, helper s3c) that the technology position dialog TechArbeitsgangAddDlg holds.
-namespace PPS.Planung.Arbeitsgänge
-{
-	using System;
-	using System.Windows.Forms;
-
-	public class RessourcenControl : UserControl
-	{
-	}
-
-	public class AusschussControl : UserControl
-	{
-	}
-
-	public class ProduktionZeitEingabeControl : UserControl
-	{
-	}
-
-	public class BeistellListView : WindowsControlLibrary.EditableListView
-	{
 	}
 }
 

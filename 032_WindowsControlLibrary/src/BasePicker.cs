@@ -22,12 +22,6 @@ namespace WindowsControlLibrary
 
 		public event EventHandler AuswahlGeändert;
 
-		/// <summary>Width of the number field.</summary>
-		public int TextBoxWidth
-		{
-			get { return tbNummer.Width; }
-			set { tbNummer.Width = value; }
-		}
 		public event EventHandler ContentChanged;
 
 		public BasePicker() : this(true)
@@ -77,6 +71,13 @@ namespace WindowsControlLibrary
 
 		/// <summary>An empty number field is accepted (no record picked).</summary>
 		public bool AllowEmpty { get; set; }
+
+		/// <summary>The width of the number field.</summary>
+		public int TextBoxWidth
+		{
+			get { return tbNummer.Width; }
+			set { tbNummer.Width = value; }
+		}
 
 		/// <summary>Sets the width of the number field.</summary>
 		protected void SetTextboxNummerSize(int breite)

@@ -37,6 +37,12 @@ namespace WindowsControlLibrary.Data
 			return Convert.ToInt32(record[name]);
 		}
 
+		/// <summary>The column as text; NULL gives "".</summary>
+		public string GetNullsafeString(string name)
+		{
+			return GetString(name);
+		}
+
 		/// <summary>The column as a date; NULL gives null.</summary>
 		public FenvitoDate GetFenvitoDate(string name)
 		{

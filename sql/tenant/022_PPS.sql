@@ -208,6 +208,9 @@ CREATE TABLE IF NOT EXISTS beistellartikel (
   fpZuschlag DECIMAL(18,4) NOT NULL DEFAULT 0,
   eZuschlagEinheit INT NOT NULL DEFAULT 0
 );
+-- The supplied article's own text and the storage place it is taken from (the operation's supplied-material list).
+ALTER TABLE beistellartikel ADD COLUMN IF NOT EXISTS aBezeichnung VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE beistellartikel ADD COLUMN IF NOT EXISTS LagerplatzID INT NULL;
 -- The operation's own columns (Planung's Arbeitsgang).
 ALTER TABLE Arbeitsgang ADD COLUMN IF NOT EXISTS KategorieID INT NOT NULL DEFAULT 0;
 ALTER TABLE Arbeitsgang ADD COLUMN IF NOT EXISTS aBeschreibung TEXT NULL;
@@ -248,6 +251,30 @@ ALTER TABLE Eigenleistung ADD COLUMN IF NOT EXISTS tsmaschNettoRatioWerktag DECI
 ALTER TABLE Eigenleistung ADD COLUMN IF NOT EXISTS bTsMaschNetto TINYINT(1) NOT NULL DEFAULT 0;
 CREATE TABLE IF NOT EXISTS EigenLeistungBmZuO (BetriebsmittelZuOID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EigenleistungID INT NULL, VariantenID INT NULL, fpMengeFix DECIMAL(18,4) NULL, fpMengeFixWE INT NULL, fpMengeVar DECIMAL(18,4) NULL, fpMengeVarWE INT NULL, aBemerkung TEXT NULL, bIsOptional TINYINT(1) NOT NULL DEFAULT 0, eBezug INT NOT NULL DEFAULT 0, aArtikelBezeichnung VARCHAR(255) NULL, LieferantID INT NULL, fpLieferzeit DECIMAL(18,4) NULL, fpLieferzeitWE INT NULL, bDirektArtikel TINYINT(1) NOT NULL DEFAULT 0, fpEKP DECIMAL(18,4) NOT NULL DEFAULT 0, fpMaterialfaktor DECIMAL(18,4) NOT NULL DEFAULT 0, fpAusschuss DECIMAL(18,4) NOT NULL DEFAULT 0, fpAusschussfaktor DECIMAL(18,4) NOT NULL DEFAULT 0, lagerplatzid INT NULL);
 CREATE TABLE IF NOT EXISTS EigenLeistungBgZuO (BaugruppenZuOID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EigenleistungID INT NULL);
+-- Whether a running number is alphanumeric (the operation search sorts numeric ones as numbers).
+ALTER TABLE laufendenummern ADD COLUMN IF NOT EXISTS bAlpha TINYINT(1) NOT NULL DEFAULT 1;
+-- An operation's resources (costs, roles, count, short text), materials (customer-supplied) and sub-assemblies (the technology, quantities, reference, remark, own production or stock).
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTSLohn DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTSMasch DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTA DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenFix DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS bEinrichter TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS bBearbeiter TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS AnzahlRessourcen INT NOT NULL DEFAULT 1;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS aKurztext VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS eAttrib INT NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungBmZuO ADD COLUMN IF NOT EXISTS bKundenbeistellung TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS technologieID INT NULL;
+ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS fpMengeFix DECIMAL(18,4) NULL;
+ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS fpMengeFixWE INT NULL;
+ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS fpMengeVar DECIMAL(18,4) NULL;
+ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS fpMengeVarWE INT NULL;
+ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS aBemerkung TEXT NULL;
+ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS bIsOptional TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS eBezug INT NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS bEigenfertigung TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS bLagerentnahme TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS lagerplatzID INT NULL;
 ALTER TABLE Arbeitsgang ADD COLUMN IF NOT EXISTS VersionHash BIGINT UNSIGNED NOT NULL DEFAULT 0;
 
 -- Production orders (issue 15): the order, its positions (operations, materials, resources,
@@ -528,3 +555,8 @@ CREATE TABLE IF NOT EXISTS terminierterag (
   terminierteragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   auftragID INT NULL, fapID INT NULL, dateStart DATETIME NULL, dateEnde DATETIME NULL
 );
+-- the outsourced-orders report (BerichtFLBestellungenPanel): order lines of outsourced work with their delivery address
+ALTER TABLE Fremdleistung ADD COLUMN IF NOT EXISTS BAPID INT NULL;
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS dateBestFaellig DATETIME NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aArtikelNummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aArtikelNummer2 VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aBez2 VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aZeichnungsnummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aLieferantennummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS fpAbgerufeneMenge DECIMAL(18,4) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS fpInRechnung DECIMAL(18,4) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS LieferanschriftID INT NULL, ADD COLUMN IF NOT EXISTS KostenstelleID INT NULL;
+CREATE TABLE IF NOT EXISTS bestellunglieferanschriften (BestellungLieferanschriftenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aBez VARCHAR(255) NULL, aBez2 VARCHAR(255) NULL, aBez3 VARCHAR(255) NULL);

@@ -7,20 +7,19 @@ using Betriebskalender;
 using WindowsControlLibrary;
 using System.Drawing.Printing;
 using Fenvito.Globalization;
-using Fenvito.Main;
 using Fenvito.Base;
 
 using AnrPPS = PPS;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.OberfächenKomponenten;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using System.Linq;
 
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
+	using Fertigungsauftrag = PPS.Fertigungsaufträge.Fertigungsauftrag; // PPS.Fertigungsauftrag is also a namespace (its print options)
     public partial class LeitstandEinzelfertigungFormular : FenvitoBaseForm, IFertigungsauftragGetter
     {
         protected override void Bearbeiten()

@@ -58,6 +58,19 @@ namespace WindowsControlLibrary
 		/// <summary>A duration (shown as a time).</summary>
 		Durationformat = Time,
 		/// <summary>A price (a decimal).</summary>
-		DoubleEP = Decimal
+		DoubleEP = Decimal,
+		/// <summary>A duration.</summary>
+		TimeSpan = 16,
+		/// <summary>A column whose values the list's owner compares itself.</summary>
+		Benutzerdefiniert = 17,
+		Zeitspanne = TimeSpan,
+		Dezimal = Decimal,
+		FenvitoText = String,
+		FenvitoNumeric = Decimal,
+		FenvitoDateTime = DateTime,
+		/// <summary>A number with two decimal places.</summary>
+		n2 = Decimal,
+		/// <summary>A status text.</summary>
+		Status = String
 	}
 }

@@ -14,24 +14,8 @@ namespace PPS.Fertigungsaufträge
 
 }
 
-namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
-{
-	public partial class LeitstandEinzelfertigungFormular : Form
-	{
-		public LeitstandEinzelfertigungFormular() { throw new NotImplementedException(); }
-		public LeitstandEinzelfertigungFormular(bool nurTerminal) { throw new NotImplementedException(); }
-	}
-}
-
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-	public partial class Plantafel : Form
-	{
-		public Plantafel() { throw new NotImplementedException(); }
-		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
-		public Plantafel(bool neuTerminieren, ref PPS.Fertigungsaufträge.Fertigungsauftrag fa, Planungstyp pt, PPS.Planung.Kapazitätsplanung.Materialplanungstyp mt, FenvitoDate datum, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRBZverwenden) { throw new NotImplementedException(); }
-		internal PPS.Fertigungsaufträge.Fertigungsauftrag EinplanAuftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 
@@ -117,33 +101,10 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 namespace PPS.Planung.Kapazitätsplanung
 {
-	public class GrobplanungFormular : FenvitoBaseForm
-	{
-		public GrobplanungFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-}
-
-namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
-{
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	// The drawing panel's object (ZeichenObjekt.cs, issue 17): out with the drawing panel ZeichenPanel.
-	public abstract class ZeichenObjekt
-	{
-		public static Pen penMarkiert = new Pen(
-			new HatchBrush(HatchStyle.DarkDownwardDiagonal, Color.FromArgb(0, 255, 255), Color.FromArgb(64, 128, 255))
-		);
-		public static Pen penBlack = new Pen(new SolidBrush(Color.Black), 1);
-		public static Pen penRed = new Pen(new SolidBrush(Color.Red), 1);
-		public static Pen penGreen = new Pen(new SolidBrush(Color.FromArgb(0, 160, 0)), 1);
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -620,17 +581,6 @@ namespace PPS.Planung
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 {
-	public partial class EinplanungDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public EinplanungDialog() { throw new NotImplementedException(); }
-		public EinplanungDialog(WindowsControlLibrary.FenvitoDate vorwärts, WindowsControlLibrary.FenvitoDate rückwärts, bool enableRBZalt, bool enableUAterm, bool enableDispoAkt) { throw new NotImplementedException(); }
-		public WindowsControlLibrary.FenvitoDate Datum { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Planungstyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Materialplanungstyp MatTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool UnteraufträgeTerminieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool DispositionAktualisieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool AlteRBZverwenden { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -873,18 +823,6 @@ namespace PPS.Fertigungsaufträge
 	}
 }
 
-namespace PPS.Planung.Technologien
-{
-}
-
-namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
-{
-	public class Fertigungsauftragübersicht : UserControl
-	{
-		public Fertigungsauftragübersicht() { throw new NotImplementedException(); }
-	}
-}
-
 // The order windows (issue 15, s3d): declared until they join.
 namespace PPS.Fertigungsaufträge
 {
@@ -897,6 +835,7 @@ namespace PPS.Fertigungsaufträge
 	{
 		public FertigungsauftragFormular() { throw new NotImplementedException(); }
 		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
+		public FertigungsauftragFormular(int[] suchStatus) { throw new NotImplementedException(); }
 		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
 	}
 }

@@ -22,6 +22,14 @@ namespace WindowsControlLibrary
 		Planung,
 		Maschinen_Maschinenstundensatzberechnung_Arbeitsmittel_Material,
 		Produktionsvorbereitung,
+		// The manual control centre's chapters:
+		LeitstandEinzelfertigung,
+		InfoBriefEinzelfertigung,
+		Handbuch_Lageranpassung,
+		Arbeitskräftezuordnung,
+		Stammdaten,
+		Uebersicht,
+		PPS,
 		/// <summary>Planning: technologies (two names the windows use).</summary>
 		PlanungTechnologie,
 		PPS_Planung_Technologien = PlanungTechnologie

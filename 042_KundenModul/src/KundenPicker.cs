@@ -18,6 +18,13 @@ namespace KundenModul
 
 		public event EventHandler ContentChanged;
 
+		/// <summary>Width of the number field.</summary>
+		public int TextBoxWidth
+		{
+			get { return Width; }
+			set { Width = value; }
+		}
+
 		/// <summary>Raised when the picked customer changes.</summary>
 		public event EventHandler AuswahlGeändert;
 
@@ -61,6 +68,12 @@ namespace KundenModul
 		{
 			get { return tbNummer.ReadOnly; }
 			set { tbNummer.ReadOnly = value; }
+		}
+
+		/// <summary>The picked customer's ID; 0 for none.</summary>
+		public int KundenID
+		{
+			get { return kunde == null ? 0 : kunde.ID; }
 		}
 
 		public string KundenNummer

@@ -62,7 +62,8 @@ namespace PPS
 		/// The target quantities the operations would get if the order delivered
 		/// <paramref name="menge"/>, worked out backwards as in BerechneSollMengenRückwärts, without
 		/// changing the positions: position ID -> quantity. With unterPositionen the positions below
-		/// each operation get their target scaled by the same ratio as their operation.
+		/// each operation get their target scaled by the same ratio as their operation; the other
+		/// positions below the main position scale with <paramref name="menge"/>.
 		/// </summary>
 		public Hashtable BerechneSollMengenRückwärtsOhneSpeichern(WertEinheit menge, bool unterPositionen, bool ausschussNachProduktionsmenge)
 		{
@@ -103,6 +104,20 @@ namespace PPS
 					}
 				}
 				benötigt = soll;
+			}
+			// The other positions below the main position (materials, sub-assemblies) scale with
+			// the quantity the order delivers.
+			WertEinheit gesamt = auftrag.HauptPosition.MengeGesamt;
+			if (gesamt != null && gesamt.Wert != 0 && menge != null)
+			{
+				decimal faktor = menge.ConvertTo(gesamt.AktEinheit, true).Wert / gesamt.Wert;
+				foreach (FertigungsauftragPosition fap in auftrag.HauptPosition.UnterPositionen)
+				{
+					if (fap.Typ != PositionsTyp.Arbeitsgang && fap.SollMenge != null)
+					{
+						mengen[fap.ID] = new WertEinheit(fap.SollMenge.Wert * faktor, fap.SollMenge.AktEinheit);
+					}
+				}
 			}
 			return mengen;
 		}

@@ -14,15 +14,6 @@ namespace PPS.Fertigungsaufträge
 
 }
 
-namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
-{
-	public partial class LeitstandEinzelfertigungFormular : Form
-	{
-		public LeitstandEinzelfertigungFormular() { throw new NotImplementedException(); }
-		public LeitstandEinzelfertigungFormular(bool nurTerminal) { throw new NotImplementedException(); }
-	}
-}
-
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
 	public partial class Plantafel : Form
@@ -46,10 +37,6 @@ namespace PPS.Planung.Technologien
 
 
 
-	public partial class TechnologieEditForm : Form
-	{
-		public TechnologieEditForm(Technologie technologie) { throw new NotImplementedException(); }
-	}
 }
 
 
@@ -187,47 +174,10 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
 }
 
-namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
-{
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	// The drawing panel's object (ZeichenObjekt.cs, issue 17): out with the drawing panel ZeichenPanel.
-	public abstract class ZeichenObjekt
-	{
-		public static Pen penMarkiert = new Pen(
-			new HatchBrush(HatchStyle.DarkDownwardDiagonal, Color.FromArgb(0, 255, 255), Color.FromArgb(64, 128, 255))
-		);
-		public static Pen penBlack = new Pen(new SolidBrush(Color.Black), 1);
-		public static Pen penRed = new Pen(new SolidBrush(Color.Red), 1);
-		public static Pen penGreen = new Pen(new SolidBrush(Color.FromArgb(0, 160, 0)), 1);
-	}
-}
-
 namespace PPS.Planung.Technologien
 {
-	public class FremdleistungenkorrekturDialog : FenvitoBaseForm
-	{
-		public FremdleistungenkorrekturDialog() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
-	public class TechnologieFormular : FenvitoBaseForm
-	{
-		public TechnologieFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
-	public class VerantwortungsBereichÜbersichtFormular : FenvitoBaseForm
-	{
-		public VerantwortungsBereichÜbersichtFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Planung.Technologien.Kalkulation
@@ -267,32 +217,11 @@ namespace PPS.Stammdaten
 		{
 			throw new NotImplementedException();
 		}
-	}
-}
-
-namespace PPS.Planung.Arbeitsgänge
-{
-
-	public class ArbeitsgangFormular : FenvitoBaseForm
-	{
-		public ArbeitsgangFormular() : base(LizenzTyp.PPS, "")
+		public MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi suchePPSinWaWi, string text) : base(LizenzTyp.PPS, "")
 		{
 			throw new NotImplementedException();
 		}
-		public ArbeitsgangFormular(bool suche, string nummer) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public Arbeitsgang GewaehlterArbeitsgang() { throw new NotImplementedException(); }
-	}
-}
-
-namespace PPS.Planung.Arbeitsgänge
-{
-	public class ArbeitsgangPicker : WindowsControlLibrary.BasePicker
-	{
-		public Arbeitsgang Arbeitsgang { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string ArbeitsgangNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Material GewähltesMaterial { get { throw new NotImplementedException(); } }
 	}
 }
 
@@ -486,10 +415,6 @@ namespace PPS.Planung.Technologien
 {
 
 
-	public class MengenAuswertControl : UserControl
-	{
-		public static decimal BerechneMaterialverfügbarkeitFIFO(int matPosID, PPS.Fertigungsaufträge.Fertigungsauftrag auftrag, ArtikelModul.Artikel artikel, decimal entnahmeMenge, decimal lagerMenge, bool bStartDatum, LagerModul.Lager lager, out decimal mengeMerken) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -815,19 +740,6 @@ namespace PPS.Planung.Technologien
 	using System.Windows.Forms;
 	using WaWi;
 	using WindowsControlLibrary;
-	public partial class TechArbeitsgangAddDlg : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public TechArbeitsgangAddDlg() { throw new NotImplementedException(); }
-		public TechArbeitsgangAddDlg(Technologie aktTechnologie, TechnologiePosition pos) { throw new NotImplementedException(); }
-		public TechArbeitsgangAddDlg(TechnologiePosition techPos, Technologie aktTechnologie, int posnummer) { throw new NotImplementedException(); }
-		public int PosNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IsModified { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public TechnologiePosition TechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SelectedMainTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SelectedSubTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Hashtable ZuLöschendeTPMZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Fenvito.Customizing.Record Customizing { get { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -960,6 +872,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 		public static Kalkulation CreateKalkulation(WertEinheit mengeGesamt, Technologie technologie, bool bAusschussNachProduktionsmenge, System.Text.StringBuilder error_messages, bool progressBar) { throw new NotImplementedException(); }
 		public KalkulationForm(Form owner, Technologie technologie, WertEinheit ZeigeMenge , KalkFormModus optionen, KalkFormAutoNeu autoNeu) { throw new NotImplementedException(); }
 		public Kalkulation GewählteKalkulation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool AbbruchDurchBenutzer { get { throw new NotImplementedException(); } }
 	}
 }
 
@@ -1014,10 +927,6 @@ namespace PPS.Fertigungsaufträge
 
 namespace PPS.Planung.Technologien
 {
-	public class TechnologiePicker : BasePicker
-	{
-		public TechnologiePicker() { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
@@ -1040,6 +949,39 @@ namespace PPS.Fertigungsaufträge
 	{
 		public FertigungsauftragFormular() { throw new NotImplementedException(); }
 		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
+		public FertigungsauftragFormular(int[] suchStatus) { throw new NotImplementedException(); }
 		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
 	}
+}
+
+// The outsourcing controller of the orders (Fertigungsauftr_ge/Fremdleistung, issue 15) that the technology position dialog asks for a price request.
+namespace PPS.Fertigungsaufträge.Fremdleistung
+{
+	using System;
+
+	public class FremdleistungController
+	{
+		public static void PreisAnfrageAuslösen(PPS.Planung.Technologien.TechnologiePosition techPos, string nummer, string bezeichnung, string bezeichnung2, string bemerkung, string rtfKurztext) { throw new NotImplementedException(); }
+	}
+}
+
+// The calculation's quantity-break result control (Kalkulation2/Controls, issue 16, helper s3b) that the technology windows show.
+namespace PPS.Planung.Technologien.Kalkulation2.Controls
+{
+	using System;
+	using System.Windows.Forms;
+
+	public class KalkulationStaffelErgebnisControl : UserControl
+	{
+		public void Init(PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation) { throw new NotImplementedException(); }
+		public WindowsControlLibrary.FenvitoListView ActiveListView { get { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using System;
+	using System.Collections;
+	using System.Windows.Forms;
+
 }

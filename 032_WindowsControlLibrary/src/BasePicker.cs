@@ -21,6 +21,7 @@ namespace WindowsControlLibrary
 		private User user;
 
 		public event EventHandler AuswahlGeändert;
+
 		public event EventHandler ContentChanged;
 
 		public BasePicker() : this(true)
@@ -70,6 +71,19 @@ namespace WindowsControlLibrary
 
 		/// <summary>An empty number field is accepted (no record picked).</summary>
 		public bool AllowEmpty { get; set; }
+
+		/// <summary>The width of the number field.</summary>
+		public int TextBoxWidth
+		{
+			get { return tbNummer.Width; }
+			set { tbNummer.Width = value; }
+		}
+
+		/// <summary>Sets the width of the number field.</summary>
+		protected void SetTextboxNummerSize(int breite)
+		{
+			tbNummer.Width = breite;
+		}
 
 		public bool BezeichnungVisible
 		{

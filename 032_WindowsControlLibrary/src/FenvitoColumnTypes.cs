@@ -54,6 +54,23 @@ namespace WindowsControlLibrary
 		Doubles = Double,
 		Nummer = Integer,
 		TextNumber = Integer,
-		TextDate = Date
+		TextDate = Date,
+		/// <summary>A duration (shown as a time).</summary>
+		Durationformat = Time,
+		/// <summary>A price (a decimal).</summary>
+		DoubleEP = Decimal,
+		/// <summary>A duration.</summary>
+		TimeSpan = 16,
+		/// <summary>A column whose values the list's owner compares itself.</summary>
+		Benutzerdefiniert = 17,
+		Zeitspanne = TimeSpan,
+		Dezimal = Decimal,
+		FenvitoText = String,
+		FenvitoNumeric = Decimal,
+		FenvitoDateTime = DateTime,
+		/// <summary>A number with two decimal places.</summary>
+		n2 = Decimal,
+		/// <summary>A status text.</summary>
+		Status = String
 	}
 }

@@ -32,6 +32,8 @@ namespace WindowsControlLibrary
 		SequenceListBoxRunterSetzen2,
 		/// <summary>Jump to the search list of the mask.</summary>
 		ClientSearch,
+		/// <summary>Synchronises the record with its master data.</summary>
+		Synchronisieren,
 		/// <summary>Print (the name some windows use for AppPrint).</summary>
 		Drucken = AppPrint,
 		/// <summary>The names the order windows use for the mask commands.</summary>
@@ -48,6 +50,50 @@ namespace WindowsControlLibrary
 		Materialliste,
 		Fertigmeldeschein,
 		Lohnschein,
-		Dokumente
+		Dokumente,
+		/// <summary>Names of the manual control centre's dialogs.</summary>
+		NeuenDatensatzErstellen = AppNew,
+		NeuerEintrag = AppNew,
+		Editieren = AppEdit,
+		AktuellenDatensatzSpeichern = AppSave,
+		/// <summary>Drops the changes of the current record.</summary>
+		AktuellenDatensatzVerwerfen = ClientSearch + 1,
+		Hinzufügen,
+		Kopieren,
+		Umbenennen,
+		EditKey = AppEdit,
+		SearchKey = Suchen,
+		/// <summary>Keys named after themselves: F5, Escape, Insert, PageUp, PageDown.</summary>
+		F5 = 100,
+		Escape,
+		Insert,
+		PageUp,
+		PageDown,
+		/// <summary>Names some windows use for the actions above.</summary>
+		Beenden = AppClose,
+		Del = Löschen,
+		Neu = AppNew,
+		Edit = AppEdit,
+		MoveUp = SequenceListBoxHochsetzen,
+		MoveUpAlternative = SequenceListBoxHochsetzen2,
+		MoveDown = SequenceListBoxRunterSetzen,
+		MoveDownAlternative = SequenceListBoxRunterSetzen2,
+		/// <summary>Actions of the technology windows (no key bound by default).</summary>
+		Umschalten = PageDown + 1,
+		Wechsel,
+		NeuEingeben,
+		Override,
+		NextArbeitsgang,
+		NextWindow,
+		PreviousArbeitsgang,
+		PreviousWindow,
+		PostingShortcut,
+		Kalkulieren,
+		KalkulierenBenutzerdefiniert,
+		NeueTechPosition,
+		Transferieren,
+		KostenSynchronisation,
+		KomplettSynchronisation,
+		BaugruppenSynchronisation
 	}
 }

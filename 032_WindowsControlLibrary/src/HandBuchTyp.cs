@@ -21,6 +21,17 @@ namespace WindowsControlLibrary
 		Technikmodule,
 		Planung,
 		Maschinen_Maschinenstundensatzberechnung_Arbeitsmittel_Material,
-		Produktionsvorbereitung
+		Produktionsvorbereitung,
+		// The manual control centre's chapters:
+		LeitstandEinzelfertigung,
+		InfoBriefEinzelfertigung,
+		Handbuch_Lageranpassung,
+		Arbeitskräftezuordnung,
+		Stammdaten,
+		Uebersicht,
+		PPS,
+		/// <summary>Planning: technologies (two names the windows use).</summary>
+		PlanungTechnologie,
+		PPS_Planung_Technologien = PlanungTechnologie
 	}
 }

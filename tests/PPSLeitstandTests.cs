@@ -1,0 +1,274 @@
+using System;
+using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>The manual control centre (022_PPS/src/Planung/Kapazit_tsplanung/LeitstandEinzelfertigung), survey pps-planung.md J20–J23.</summary>
+	public class PPSLeitstandTests
+	{
+		private static DB_Connection Db
+		{
+			get { return Datenbank.User.Datenbankverbindung; }
+		}
+
+		/// <summary>An assignment on machine 1 with all day rates 1, from Monday 2027-01-04 08:00 local for 480 net minutes, stored.</summary>
+		private static LEFzuordnung ZuordnungMontag(Benutzerverwaltung.User u)
+		{
+			return ZuordnungMontag(u, 8, 480);
+		}
+
+		/// <summary>An assignment on machine 1 (all day rates 1) from Monday 2027-01-04 at the given local hour for the given net minutes, stored.</summary>
+		private static LEFzuordnung ZuordnungMontag(Benutzerverwaltung.User u, int stunde, int minuten)
+		{
+			LEFzuordnung lefz = new LEFzuordnung(null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID));
+			lefz.LefMaschineID = 1;
+			lefz.Bezeichnung = "Drehen";
+			lefz.SetStartZeitUTC(new DateTime(2027, 1, 4, stunde, 0, 0, DateTimeKind.Local).ToUniversalTime(), LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+			lefz.SetRaten(1m, 1m, 1m, 1m, minuten, LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+			lefz.Save();
+			return lefz;
+		}
+
+		private static object Feld(object o, string name)
+		{
+			return o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+		}
+
+		/// <summary>
+		/// J20 (stock adjustment): an order's operations on a machine Monday 08:00–10:00 and
+		/// 12:00–14:00 show a store row for the gap 10:00–12:00 between them; given the store
+		/// "Lager 1" and confirmed, it is stored as a store assignment over the gap.
+		/// </summary>
+		[Fact]
+		public void LagerAngleichenFülltLücke()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM lefzuordnung");
+			Db.nonquery("DELETE FROM LEFablage");
+			LEFablage lager = new LEFablage(LEFablageTyp.LAGER, "Lager 1", "");
+			LEFzuordnung vorher = ZuordnungMontag(u, 8, 120);
+			LEFzuordnung nachher = ZuordnungMontag(u, 12, 120);
+
+			using (LeitstandEFLagerAngleichenDialog dlg = new LeitstandEFLagerAngleichenDialog(new System.Collections.Generic.List<LEFzuordnung> { nachher, vorher }))
+			{
+				System.Windows.Forms.ListView lv = (System.Windows.Forms.ListView)Feld(dlg, "lv");
+				Assert.Equal(3, lv.Items.Count);
+				System.Windows.Forms.ListViewItem lücke = lv.Items[1];
+				Assert.Null(lücke.Tag);
+				Assert.Equal(vorher.EndeZeitUTC, lücke.SubItems[((System.Windows.Forms.ColumnHeader)Feld(dlg, "chZeitraumVon")).Index].Tag);
+				Assert.Equal(nachher.StartZeitUTC, lücke.SubItems[((System.Windows.Forms.ColumnHeader)Feld(dlg, "chZeitraumBis")).Index].Tag);
+
+				lücke.SubItems[((System.Windows.Forms.ColumnHeader)Feld(dlg, "chZuordnung")).Index].Tag = lager;
+				dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
+				typeof(LeitstandEFLagerAngleichenDialog).GetMethod("OnClosing", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(dlg, new object[] { new System.ComponentModel.CancelEventArgs() });
+			}
+
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefzuordnung WHERE LEFablageID=" + lager.ID + " AND LEFmaschineID IS NULL AND dateStartUTC=@von AND dateEndeUTC=@bis",
+				new Parameter("von", vorher.EndeZeitUTC), new Parameter("bis", nachher.StartZeitUTC)));
+		}
+
+		/// <summary>
+		/// J20 (split and join): an assignment Monday 08:00–16:00 (480 net minutes) split at 12:00
+		/// gives two stored parts of 240 minutes each, the second from 12:00; joined again, one row
+		/// of 480 minutes 08:00–16:00 stays.
+		/// </summary>
+		[Fact]
+		public void ZuordnungTeilenUndVerbinden()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM lefzuordnung");
+			LEFzuordnung lefz = ZuordnungMontag(u);
+			DateTime start = lefz.StartZeitUTC;
+			Assert.Equal(start.AddHours(8), lefz.EndeZeitUTC);
+
+			LEFzuordnung zweiter = lefz.TeilenUndSpeichern(start, start.AddHours(4), start.AddHours(8));
+			Assert.Equal(240, lefz.NettoMinuten);
+			Assert.Equal(240, zweiter.NettoMinuten);
+			Assert.Equal(start.AddHours(4), zweiter.StartZeitUTC);
+			Assert.Equal("2", Db.gettext("SELECT COUNT(*) FROM lefzuordnung"));
+
+			Assert.True(lefz.VerbindenUndSpeichern(zweiter, Bearbeitungstyp.Durchlauf));
+			Assert.Equal(480, lefz.NettoMinuten);
+			Assert.Equal(start.AddHours(8), lefz.EndeZeitUTC);
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefzuordnung"));
+		}
+
+		/// <summary>
+		/// J21 (workers): every worker gets an entry; a worker who has left is archived and, on
+		/// automatic visibility, not counted; one set to "never" is not counted either; the settings
+		/// list holds them all.
+		/// </summary>
+		[Fact]
+		public void ArbeitskräfteEintragenUndSichtbarkeit()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM lefarbeitskraft");
+			int p1 = Db.InsertValues_ID("personal", new Parameter("aName", "Meier"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)));
+			int p2 = Db.InsertValues_ID("personal", new Parameter("aName", "Huber"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)), new Parameter("dateAustritt", new DateTime(2021, 1, 1)));
+			int rh1 = Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-1"), new Parameter("aBezeichnung", "Meier"));
+			int rh2 = Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-2"), new Parameter("aBezeichnung", "Huber"));
+			int ak1 = Db.InsertValues_ID("arbeitskraft", new Parameter("PersID", p1), new Parameter("RessourcenHeaderID", rh1));
+			int ak2 = Db.InsertValues_ID("arbeitskraft", new Parameter("PersID", p2), new Parameter("RessourcenHeaderID", rh2));
+
+			LEFarbeitskraftCollection.NeueArbeitskräfteEintragen();
+			LEFarbeitskraftCollection.NeueArbeitskräfteEintragen();
+			LEFarbeitskraftCollection sichtbar = new LEFarbeitskraftCollection();
+			sichtbar.LadeEinträge(false);
+			LEFarbeitskraft meier = sichtbar.Find(a => a.ArbeitskraftID == ak1);
+			Assert.Equal("AK-1", meier.ArbeitskraftNr);
+			Assert.Equal(p1, sichtbar.Arbeitskräfte.Find(a => a.ID == ak1).PersonalID);
+			Assert.DoesNotContain(sichtbar, a => a.ArbeitskraftID == ak2);
+
+			meier.Sichtbarkeit = LEFsichtbarkeit.NIE;
+			meier.Save();
+			sichtbar.LadeEinträge(false);
+			Assert.DoesNotContain(sichtbar, a => a.ArbeitskraftID == ak1);
+
+			LEFarbeitskraftCollection alle = new LEFarbeitskraftCollection();
+			alle.LadeEinträge(true);
+			Assert.Equal(1, alle.FindAll(a => a.ArbeitskraftID == ak1).Count);
+			Assert.True(alle.Find(a => a.ArbeitskraftID == ak2).Archiv);
+		}
+		/// <summary>The evaluation of March 2027 as the control centre's evaluation tab makes it (its loaders, then AuswertungFA.Init); apart, so the month class takes its minute unit once the test has stored it.</summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static System.Collections.Generic.SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung.AuswertungFA> AuswertungMärz(Benutzerverwaltung.User u, int lefMaschine)
+		{
+			LEFmaschinenMonat monat = LEFmaschinenMonat.NeuerMaschinenMonat(new DateTime(2027, 3, 1), lefMaschine, false);
+			monat.SollKostenGesamt = 8000;
+			monat.Save();
+			DateTime von = new DateTime(2027, 3, 1), bis = new DateTime(2027, 3, 31, 23, 59, 0);
+			LeitstandEFNutzereinstellungen einstellungen = LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID);
+			var fas = new System.Collections.Generic.SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung.LEFlightWeightFertigungsauftrag>();
+			LEFzuordnung.LadeFaIDs(fas, von, bis, 0, 0, 0, 0, 0, null, einstellungen);
+			LEFmaschZeiterfassung.LadeFaIDs(fas, von, bis, 0, 0, 0, 0, 0);
+			var zuordnungen = LEFzuordnung.AufFertigungsaufträgeAufteilen(LEFzuordnung.ZurAuswertungLaden(fas.Keys, null, einstellungen, true, true));
+			var erfasst = LEFmaschZeiterfassung.NachFertigungsaaufträgenSortiertLaden(fas.Keys);
+			return PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung.AuswertungFA.Init(fas, zuordnungen, erfasst, von, bis, 0, 0, null);
+		}
+
+		/// <summary>
+		/// J23 (per order): an order of 5 pieces (no document lines: its value is stock at the
+		/// purchase price 100) whose in-house run on a machine is planned with 7680 net minutes in
+		/// March 2027 and recorded for 120 minutes; the machine's month costs 8000 → the order's
+		/// plan 128 h cost 8000 (62.50 an hour), actual 2 h at 4000 an hour = 8000, value 500.
+		/// </summary>
+		[Fact]
+		public void AuswertungJeAuftrag()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2)");
+			PPS.Ressourcen.Maschine m = new PPS.Ressourcen.Maschine();
+			int lefMaschine = Db.InsertValues_ID("lefmaschine", new Parameter("MaschineID", m.ID));
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"), new Parameter("fpFaktorVkZuPPS", 1m));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "W-23"), new Parameter("aBez", "Welle"), new Parameter("fpEKPmanuell", 100m));
+			int technologie = Db.InsertValues_ID("technologie", new Parameter("aTechnologieNummer", "T-23"));
+			Db.nonquery("UPDATE varianten SET TechnologieID=" + technologie + " WHERE VariantenID=" + variante);
+			Db.InsertValues("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-23"), new Parameter("aBezeichnung", "Drehen"), new Parameter("KopieNummer", 0));
+			int agKopie = Db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-23"), new Parameter("aBezeichnung", "Drehen"), new Parameter("KopieNummer", 1));
+			int auftrag = Db.InsertValues_ID("fertigungsauftrag", new Parameter("bFertigungsauftragTyp", (int)PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp.Auftrag), new Parameter("eStatus", 1),
+				new Parameter("aAuftragNummer", 4711), new Parameter("fpSollmenge", 5m), new Parameter("fpZusatzmenge", 0m), new Parameter("OriginalTechnologieID", technologie));
+			int fap = Db.InsertValues_ID("Fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("aPositionsNummer", "1.1"), new Parameter("KomponentenID", agKopie));
+			DateTime start = new DateTime(2027, 3, 8, 0, 0, 0, DateTimeKind.Local).ToUniversalTime();
+			Db.InsertValues("lefzuordnung", new Parameter("VariantenID", variante), new Parameter("FAID", auftrag), new Parameter("FAPagID", fap), new Parameter("ArbeitsgangID", agKopie),
+				new Parameter("LEFmaschineID", lefMaschine), new Parameter("bEigenleistung", 1), new Parameter("bBearbTyp", (int)Bearbeitungstyp.Durchlauf),
+				new Parameter("dateStartUTC", start), new Parameter("dateEndeUTC", start.AddMinutes(7680)), new Parameter("dauerNettoVorab", 7680));
+			Db.InsertValues("LEFmaschZeiterfassung", new Parameter("FAPagID", fap), new Parameter("MaschineID", m.ID), new Parameter("bBearbTyp", (int)Bearbeitungstyp.Durchlauf),
+				new Parameter("dateStartUTC", start.AddHours(8)), new Parameter("dateEndeUTC", start.AddHours(10)));
+
+			var fa = AuswertungMärz(u, lefMaschine)[auftrag];
+
+			Assert.Equal("FA4711", fa.FAnummer);
+			Assert.Single(fa.Values);
+			Assert.Equal(460800m, fa.PlanNettoSekunden);
+			Assert.Equal(8000m, fa.Plankosten);
+			Assert.Equal(7200m, fa.IstNettoSekunden);
+			Assert.Equal(8000m, fa.Istkosten);
+			Assert.Equal(8000m, fa.Plankosten_Zeitraum_Filter);
+			Assert.Equal(500m, fa.Auftragswert);
+		}
+
+		/// <summary>
+		/// J20 (day overview): Monday 2027-01-04 with two workers 07:00–15:30 in the time model,
+		/// one planned 08:00–12:00, and an assignment from Sunday 20:00 to Monday 10:00 → one row
+		/// in each list; the assignment is shown from 00:00 to 10:00 of the day.
+		/// </summary>
+		[Fact]
+		public void TagesübersichtZeigtTagAusschnitt()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			DateTime montag = new DateTime(2027, 1, 4);
+			LEFzuordnung lefz = new LEFzuordnung(null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID));
+			lefz.LefMaschineID = 1;
+			lefz.Bezeichnung = "Drehen";
+			lefz.SetStartZeitUTC(montag.AddHours(-4).ToUniversalTime(), LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+			lefz.SetRaten(1m, 1m, 1m, 1m, 840, LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+			var zm = new System.Collections.Generic.List<ArbeitskraftVerfügbarkeit> { ArbeitskraftVerfügbarkeit.Create(montag.AddHours(7), montag.AddHours(15.5), 2, LEFzeitmodellTyp.KEIN) };
+			var plan = new System.Collections.Generic.List<ArbeitskraftVerfügbarkeit> { ArbeitskraftVerfügbarkeit.Create(montag.AddHours(8), montag.AddHours(12), 1, LEFzeitmodellTyp.KEIN) };
+
+			using (LeitstandEFTagesÜbersichtDialog dlg = new LeitstandEFTagesÜbersichtDialog(montag, zm, plan, new System.Collections.Generic.List<LEFzuordnung> { lefz }))
+			{
+				Assert.Single(((System.Windows.Forms.ListView)Feld(dlg, "lvZeitmodell")).Items);
+				Assert.Single(((System.Windows.Forms.ListView)Feld(dlg, "lvPlan")).Items);
+				System.Windows.Forms.ListView zuordnungen = (System.Windows.Forms.ListView)Feld(dlg, "lvZuordnungen");
+				Assert.Single(zuordnungen.Items);
+				Assert.Equal("00:00", zuordnungen.Items[0].SubItems[((System.Windows.Forms.ColumnHeader)Feld(dlg, "chZRvon")).Index].Text);
+				Assert.Equal(new DateTime(2027, 1, 4, 10, 0, 0).ToShortTimeString(), zuordnungen.Items[0].SubItems[((System.Windows.Forms.ColumnHeader)Feld(dlg, "chZRbis")).Index].Text);
+			}
+		}
+
+		/// <summary>
+		/// J20 (block shift): on machine 1 Monday 08:00–10:00 and 11:00–13:00; clearing 09:00–12:00
+		/// moves the first to 12:00–14:00 and the second, which follows it, to 14:00–16:00.
+		/// </summary>
+		[Fact]
+		public void BlockVerschiebenRäumtZeitfenster()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM lefzuordnung");
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "W-20"), new Parameter("aBez", "Welle"));
+			DateTime montag = new DateTime(2027, 1, 4, 0, 0, 0, DateTimeKind.Local);
+			int erste = Db.InsertValues_ID("lefzuordnung", new Parameter("VariantenID", variante), new Parameter("LEFmaschineID", 1), new Parameter("bEigenleistung", 1),
+				new Parameter("dateStartUTC", montag.AddHours(8).ToUniversalTime()), new Parameter("dateEndeUTC", montag.AddHours(10).ToUniversalTime()), new Parameter("dauerNettoVorab", 120));
+			int zweite = Db.InsertValues_ID("lefzuordnung", new Parameter("VariantenID", variante), new Parameter("LEFmaschineID", 1), new Parameter("bEigenleistung", 1),
+				new Parameter("dateStartUTC", montag.AddHours(11).ToUniversalTime()), new Parameter("dateEndeUTC", montag.AddHours(13).ToUniversalTime()), new Parameter("dauerNettoVorab", 120));
+
+			LEFzuordnung.BlockVerschieben(montag.AddHours(9), montag.AddHours(12), new System.Collections.Generic.List<int> { 1 }, new System.Collections.Generic.List<int>(), null, false, false).Schnellspeichern();
+
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefzuordnung WHERE LEFzuordnungID=" + erste + " AND dateStartUTC=@von AND dateEndeUTC=@bis",
+				new Parameter("von", montag.AddHours(12).ToUniversalTime()), new Parameter("bis", montag.AddHours(14).ToUniversalTime())));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefzuordnung WHERE LEFzuordnungID=" + zweite + " AND dateStartUTC=@von AND dateEndeUTC=@bis",
+				new Parameter("von", montag.AddHours(14).ToUniversalTime()), new Parameter("bis", montag.AddHours(16).ToUniversalTime())));
+		}
+
+		/// <summary>
+		/// J21 (machines): every machine gets a control-centre entry once, placed after the last;
+		/// on automatic visibility an archived machine is not shown, the others are.
+		/// </summary>
+		[Fact]
+		public void MaschinenEintragenUndSichtbarkeit()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM lefmaschine");
+			PPS.Ressourcen.Maschine aktiv = new PPS.Ressourcen.Maschine();
+			PPS.Ressourcen.Maschine archiviert = new PPS.Ressourcen.Maschine();
+			Db.nonquery("UPDATE maschine SET bArchiv=1 WHERE MaschinenID=" + archiviert.ID);
+
+			LEFmaschineCollection.NeueMaschinenEintragen();
+			LEFmaschineCollection.NeueMaschinenEintragen();
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefmaschine WHERE MaschineID=" + aktiv.ID));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefmaschine WHERE MaschineID=" + archiviert.ID));
+
+			LEFmaschineCollection sichtbar = new LEFmaschineCollection();
+			sichtbar.LadeEinträge(true);
+			Assert.Contains(sichtbar, m => m.MaschID == aktiv.ID);
+			Assert.DoesNotContain(sichtbar, m => m.MaschID == archiviert.ID);
+		}
+	}
+}

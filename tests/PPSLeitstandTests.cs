@@ -270,5 +270,33 @@ namespace Fenvito.Tests
 			Assert.Contains(sichtbar, m => m.MaschID == aktiv.ID);
 			Assert.DoesNotContain(sichtbar, m => m.MaschID == archiviert.ID);
 		}
+
+		/// <summary>
+		/// J21 (a day's time model): Monday 2027-01-04 with two workers 07:00–15:30 is stored and
+		/// read back as that slot between two empty ones; a second model for the same day is
+		/// refused unless it overwrites.
+		/// </summary>
+		[Fact]
+		public void EinzeltagZeitmodellSpeichern()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM LEFzeitmodell");
+			DateTime montag = new DateTime(2027, 1, 4);
+			LEFzeitmodellTag tag = new LEFzeitmodellTag { Datum = montag };
+			tag.Add(ArbeitskraftVerfügbarkeit.Create(montag.AddHours(7), montag.AddHours(15.5), 2, LEFzeitmodellTyp.EINZELTAG));
+			Assert.Equal(LEFzeitmodellErrorLevel.OK, tag.Save(false));
+
+			LEFzeitmodellTag geladen = System.Linq.Enumerable.Single(LEFzeitmodellTag.LadeEinzeltage(montag, montag));
+			Assert.Equal(3, geladen.Count);
+			Assert.Equal(montag.AddHours(7), geladen[1].von);
+			Assert.Equal(montag.AddHours(15.5), geladen[1].bis);
+			Assert.Equal(2, geladen[1].Anzahl);
+
+			LEFzeitmodellTag zweiter = new LEFzeitmodellTag { Datum = montag };
+			zweiter.Add(ArbeitskraftVerfügbarkeit.Create(montag.AddHours(6), montag.AddHours(14), 1, LEFzeitmodellTyp.EINZELTAG));
+			Assert.Equal(LEFzeitmodellErrorLevel.DATENSATZ_IM_WEG, zweiter.Save(false));
+			Assert.Equal(LEFzeitmodellErrorLevel.OK, zweiter.Save(true));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM LEFzeitmodell"));
+		}
 	}
 }

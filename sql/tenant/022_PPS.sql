@@ -432,6 +432,9 @@ CREATE TABLE IF NOT EXISTS LEFmaschZeiterfassung (LEFmaschZeiterfassungID INT NO
 CREATE TABLE IF NOT EXISTS lefmaschinenmonat (lefmaschinenmonatID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, lefmaschineid INT NULL, dateMonat DATETIME NULL, fpSollkosten DECIMAL(18,4) NOT NULL DEFAULT 0, fpSollzeit DECIMAL(18,4) NOT NULL DEFAULT 0, fpSollzeitWE INT NULL);
 -- The machines of the manual control centre (one a machine) and their order and visibility.
 CREATE TABLE IF NOT EXISTS lefmaschine (LEFmaschineID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, MaschineID INT NULL, RessourcenHeaderID INT NULL, aBeschreibung VARCHAR(255) NULL, Position INT NOT NULL DEFAULT 0, eSichtbarAdmin INT NOT NULL DEFAULT 0, eSichtbarReadonly INT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS LEFzeitmodell (LEFzeitmodellID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aBezeichnung VARCHAR(255) NOT NULL DEFAULT '', dateTag DATETIME NULL, eTyp INT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS LEFzeitmodellEintrag (LEFzeitmodellEintragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LEFzeitmodellID INT NULL, anfangMinute INT NOT NULL DEFAULT 0, endeMinute INT NOT NULL DEFAULT 0, anzahl INT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS LEFzeitmodellGueltigkeit (LEFzeitmodellGueltigkeitID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aLEFzeitmodellBezeichnung VARCHAR(255) NOT NULL DEFAULT '', dateVon DATETIME NULL, dateBis DATETIME NULL);
 CREATE TABLE IF NOT EXISTS lefarbeitskraft (LEFarbeitskraftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ArbeitskraftID INT NULL, eSichtbar INT NOT NULL DEFAULT 1);
 -- The control centre's hidden warnings: per operation (a bit mask), and days with too few workers.
 CREATE TABLE IF NOT EXISTS LEFfehler (LEFfehlerID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FAPagID INT NULL, BestellungArtikelPositionID INT NULL, optionen INT NOT NULL DEFAULT 0);

@@ -109,12 +109,17 @@ namespace Fenvito.Tests
 		{
 			Benutzerverwaltung.User u = Datenbank.User;
 			Db.nonquery("DELETE FROM lefarbeitskraft");
-			int p1 = Db.InsertValues_ID("personal", new Parameter("aName", "Meier"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)));
-			int p2 = Db.InsertValues_ID("personal", new Parameter("aName", "Huber"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)), new Parameter("dateAustritt", new DateTime(2021, 1, 1)));
+			// Employees and workers with numbers of their own: other tests give them fixed numbers (607, 820 ...).
+			int p1 = 32001, p2 = 32002;
+			Db.nonquery("DELETE FROM personal WHERE PersID IN (32001, 32002)");
+			Db.InsertValues("personal", new Parameter("PersID", p1), new Parameter("aName", "Meier"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)));
+			Db.InsertValues("personal", new Parameter("PersID", p2), new Parameter("aName", "Huber"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)), new Parameter("dateAustritt", new DateTime(2021, 1, 1)));
 			int rh1 = Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-1"), new Parameter("aBezeichnung", "Meier"));
 			int rh2 = Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-2"), new Parameter("aBezeichnung", "Huber"));
-			int ak1 = Db.InsertValues_ID("arbeitskraft", new Parameter("PersID", p1), new Parameter("RessourcenHeaderID", rh1));
-			int ak2 = Db.InsertValues_ID("arbeitskraft", new Parameter("PersID", p2), new Parameter("RessourcenHeaderID", rh2));
+			int ak1 = 32001, ak2 = 32002;
+			Db.nonquery("DELETE FROM arbeitskraft WHERE ArbeitskraftID IN (32001, 32002)");
+			Db.InsertValues("arbeitskraft", new Parameter("ArbeitskraftID", ak1), new Parameter("PersID", p1), new Parameter("RessourcenHeaderID", rh1));
+			Db.InsertValues("arbeitskraft", new Parameter("ArbeitskraftID", ak2), new Parameter("PersID", p2), new Parameter("RessourcenHeaderID", rh2));
 
 			LEFarbeitskraftCollection.NeueArbeitskräfteEintragen();
 			LEFarbeitskraftCollection.NeueArbeitskräfteEintragen();

@@ -16,13 +16,6 @@ namespace PPS.Fertigungsaufträge
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-	public partial class Plantafel : Form
-	{
-		public Plantafel() { throw new NotImplementedException(); }
-		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
-		public Plantafel(bool neuTerminieren, ref PPS.Fertigungsaufträge.Fertigungsauftrag fa, Planungstyp pt, PPS.Planung.Kapazitätsplanung.Materialplanungstyp mt, FenvitoDate datum, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRBZverwenden) { throw new NotImplementedException(); }
-		internal PPS.Fertigungsaufträge.Fertigungsauftrag EinplanAuftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 
@@ -161,13 +154,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 namespace PPS.Planung.Kapazitätsplanung
 {
-	public class GrobplanungFormular : FenvitoBaseForm
-	{
-		public GrobplanungFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
@@ -672,17 +658,6 @@ namespace PPS.Planung
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 {
-	public partial class EinplanungDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public EinplanungDialog() { throw new NotImplementedException(); }
-		public EinplanungDialog(WindowsControlLibrary.FenvitoDate vorwärts, WindowsControlLibrary.FenvitoDate rückwärts, bool enableRBZalt, bool enableUAterm, bool enableDispoAkt) { throw new NotImplementedException(); }
-		public WindowsControlLibrary.FenvitoDate Datum { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Planungstyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Materialplanungstyp MatTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool UnteraufträgeTerminieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool DispositionAktualisieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool AlteRBZverwenden { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -925,18 +900,6 @@ namespace PPS.Fertigungsaufträge
 	}
 }
 
-namespace PPS.Planung.Technologien
-{
-}
-
-namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
-{
-	public class Fertigungsauftragübersicht : UserControl
-	{
-		public Fertigungsauftragübersicht() { throw new NotImplementedException(); }
-	}
-}
-
 // The order windows (issue 15, s3d): declared until they join.
 namespace PPS.Fertigungsaufträge
 {
@@ -951,6 +914,17 @@ namespace PPS.Fertigungsaufträge
 		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
 		public FertigungsauftragFormular(int[] suchStatus) { throw new NotImplementedException(); }
 		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
+	}
+}
+
+// The outsourcing controller of the orders (Fertigungsauftr_ge/Fremdleistung, issue 15) that the technology position dialog asks for a price request.
+namespace PPS.Fertigungsaufträge.Fremdleistung
+{
+	using System;
+
+	public class FremdleistungController
+	{
+		public static void PreisAnfrageAuslösen(PPS.Planung.Technologien.TechnologiePosition techPos, string nummer, string bezeichnung, string bezeichnung2, string bemerkung, string rtfKurztext) { throw new NotImplementedException(); }
 	}
 }
 
@@ -972,21 +946,5 @@ namespace PPS.Planung.Technologien
 	using System;
 	using System.Collections;
 	using System.Windows.Forms;
-
-	public partial class TechArbeitsgangAddDlg : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public TechArbeitsgangAddDlg() { throw new NotImplementedException(); }
-		public TechArbeitsgangAddDlg(Technologie aktTechnologie, TechnologiePosition pos) { throw new NotImplementedException(); }
-		public TechArbeitsgangAddDlg(TechnologiePosition techPos, Technologie aktTechnologie, int posnummer) { throw new NotImplementedException(); }
-		public int PosNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IsModified { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public TechnologiePosition TechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SelectedMainTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SelectedSubTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Hashtable ZuLöschendeTPMZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Fenvito.Customizing.Record Customizing { get { throw new NotImplementedException(); } }
-		public void SetReadOnly() { throw new NotImplementedException(); }
-		public bool TechnologiePositionNurEinmalAuswählen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 
 }

@@ -55,6 +55,10 @@ namespace WindowsControlLibrary
 		Nummer = Integer,
 		TextNumber = Integer,
 		TextDate = Date,
+		/// <summary>A duration (shown as a time).</summary>
+		Durationformat = Time,
+		/// <summary>A price (a decimal).</summary>
+		DoubleEP = Decimal,
 		/// <summary>A duration.</summary>
 		TimeSpan = 16,
 		/// <summary>A column whose values the list's owner compares itself.</summary>

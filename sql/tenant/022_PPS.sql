@@ -181,6 +181,16 @@ CREATE TABLE IF NOT EXISTS EigenLeistungRessZuO (
   EigenleistungID INT NULL,
   RessourcenHeaderID INT NULL
 );
+-- An operation's resources with their roles and costs (the scheduler plans on the setup and run ones).
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS aKurztext TEXT NULL;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTSLohn DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTSMasch DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTA DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenFix DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS bEinrichter TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS bBearbeiter TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS AnzahlRessourcen INT NOT NULL DEFAULT 1;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS eAttrib INT NOT NULL DEFAULT 0;
 
 -- The workers (005 creates the table with its keys only).
 ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS DetailID INT NULL;
@@ -526,6 +536,9 @@ CREATE TABLE IF NOT EXISTS verantwortungsbereich (VerantwortBereichID INT NOT NU
 
 -- The units the operations' times and the technologies' quantities are kept in (minutes 12, pieces 32).
 INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2);
+-- The other time units the plan board writes durations in (second 11 … year 15; the PPS setting
+-- MaxZeitEinheit, day 14 by default, names the largest).
+INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 's', 'Sekunde', 2), (13, 'h', 'Stunde', 2), (14, 'd', 'Tag', 2), (15, 'a', 'Jahr', 2);
 UPDATE einheit SET eKategorie = 1 WHERE EinheitID = 32 AND eKategorie = 0;
 
 -- Outsourcing price requests read the purchase order line they point at: its order, purchase

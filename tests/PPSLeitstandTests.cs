@@ -109,12 +109,17 @@ namespace Fenvito.Tests
 		{
 			Benutzerverwaltung.User u = Datenbank.User;
 			Db.nonquery("DELETE FROM lefarbeitskraft");
-			int p1 = Db.InsertValues_ID("personal", new Parameter("aName", "Meier"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)));
-			int p2 = Db.InsertValues_ID("personal", new Parameter("aName", "Huber"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)), new Parameter("dateAustritt", new DateTime(2021, 1, 1)));
+			// Employees and workers with numbers of their own: other tests give them fixed numbers (607, 820 ...).
+			int p1 = 32001, p2 = 32002;
+			Db.nonquery("DELETE FROM personal WHERE PersID IN (32001, 32002)");
+			Db.InsertValues("personal", new Parameter("PersID", p1), new Parameter("aName", "Meier"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)));
+			Db.InsertValues("personal", new Parameter("PersID", p2), new Parameter("aName", "Huber"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)), new Parameter("dateAustritt", new DateTime(2021, 1, 1)));
 			int rh1 = Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-1"), new Parameter("aBezeichnung", "Meier"));
 			int rh2 = Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-2"), new Parameter("aBezeichnung", "Huber"));
-			int ak1 = Db.InsertValues_ID("arbeitskraft", new Parameter("PersID", p1), new Parameter("RessourcenHeaderID", rh1));
-			int ak2 = Db.InsertValues_ID("arbeitskraft", new Parameter("PersID", p2), new Parameter("RessourcenHeaderID", rh2));
+			int ak1 = 32001, ak2 = 32002;
+			Db.nonquery("DELETE FROM arbeitskraft WHERE ArbeitskraftID IN (32001, 32002)");
+			Db.InsertValues("arbeitskraft", new Parameter("ArbeitskraftID", ak1), new Parameter("PersID", p1), new Parameter("RessourcenHeaderID", rh1));
+			Db.InsertValues("arbeitskraft", new Parameter("ArbeitskraftID", ak2), new Parameter("PersID", p2), new Parameter("RessourcenHeaderID", rh2));
 
 			LEFarbeitskraftCollection.NeueArbeitskräfteEintragen();
 			LEFarbeitskraftCollection.NeueArbeitskräfteEintragen();
@@ -269,6 +274,34 @@ namespace Fenvito.Tests
 			sichtbar.LadeEinträge(true);
 			Assert.Contains(sichtbar, m => m.MaschID == aktiv.ID);
 			Assert.DoesNotContain(sichtbar, m => m.MaschID == archiviert.ID);
+		}
+
+		/// <summary>
+		/// J21 (a day's time model): Monday 2027-01-04 with two workers 07:00–15:30 is stored and
+		/// read back as that slot between two empty ones; a second model for the same day is
+		/// refused unless it overwrites.
+		/// </summary>
+		[Fact]
+		public void EinzeltagZeitmodellSpeichern()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM LEFzeitmodell");
+			DateTime montag = new DateTime(2027, 1, 4);
+			LEFzeitmodellTag tag = new LEFzeitmodellTag { Datum = montag };
+			tag.Add(ArbeitskraftVerfügbarkeit.Create(montag.AddHours(7), montag.AddHours(15.5), 2, LEFzeitmodellTyp.EINZELTAG));
+			Assert.Equal(LEFzeitmodellErrorLevel.OK, tag.Save(false));
+
+			LEFzeitmodellTag geladen = System.Linq.Enumerable.Single(LEFzeitmodellTag.LadeEinzeltage(montag, montag));
+			Assert.Equal(3, geladen.Count);
+			Assert.Equal(montag.AddHours(7), geladen[1].von);
+			Assert.Equal(montag.AddHours(15.5), geladen[1].bis);
+			Assert.Equal(2, geladen[1].Anzahl);
+
+			LEFzeitmodellTag zweiter = new LEFzeitmodellTag { Datum = montag };
+			zweiter.Add(ArbeitskraftVerfügbarkeit.Create(montag.AddHours(6), montag.AddHours(14), 1, LEFzeitmodellTyp.EINZELTAG));
+			Assert.Equal(LEFzeitmodellErrorLevel.DATENSATZ_IM_WEG, zweiter.Save(false));
+			Assert.Equal(LEFzeitmodellErrorLevel.OK, zweiter.Save(true));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM LEFzeitmodell"));
 		}
 	}
 }

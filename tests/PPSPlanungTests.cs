@@ -340,6 +340,38 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J10: an order's share of the stock is taken first come, first served: with 10 in stock and two earlier orders
+		/// reserving 3 each, the order reserving 8 gets 4 (what the stock views show as available to it).
+		/// </summary>
+		[Fact]
+		public void MaterialverfügbarkeitNachEingang()
+		{
+			User user = Datenbank.User;
+			DB_Connection db = user.Datenbankverbindung;
+			int basis = db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Stange"));
+			int variante = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "S-260"), new Parameter("aBez", "Stange"));
+			int auftrag = 0;
+			decimal[] reserviert = { 3, 3, 8 };
+			for (int i = 0; i < reserviert.Length; i++)
+			{
+				auftrag = db.InsertValues_ID("Fertigungsauftrag",
+					new Parameter("aAuftragNummer", 9260 + i), new Parameter("eStatus", PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus.Erstellt.ID),
+					new Parameter("eArt", PPS.Fertigungsaufträge.Enum.FertigungsauftragArt.Lagerauftrag.ID),
+					new Parameter("fpSollmenge", 10m), new Parameter("fpSollmengeWE", (int)EEinheitenID.Stück),
+					new Parameter("fpZusatzmenge", 0m), new Parameter("fpZusatzmengeWE", (int)EEinheitenID.Stück),
+					new Parameter("Bearbeiter", user.ID), new Parameter("dateAngelegt", new DateTime(2026, 1, 1 + i)));
+				db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", variante), new Parameter("fpMenge", reserviert[i]),
+					new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", auftrag));
+			}
+			decimal gemerkt;
+
+			decimal anteil = MengenAuswertControl.BerechneMaterialverfügbarkeitFIFO(0, new PPS.Fertigungsaufträge.Fertigungsauftrag(auftrag),
+				ArtikelModul.Artikel.Load(variante), 8, 10, true, null, out gemerkt);
+
+			Assert.Equal(4m, anteil);
+		}
+
+		/// <summary>
 		/// J12: one operation with 10 min setup and 2 min per piece on a machine at 60 €/h, quantity 10, no surcharges:
 		/// cost price 30 (10 setup + 20 run); with 10 % on machines 33.
 		/// </summary>

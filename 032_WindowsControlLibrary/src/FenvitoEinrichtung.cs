@@ -8,6 +8,9 @@ namespace WindowsControlLibrary
 		/// <summary>Decimal places shown for quantities.</summary>
 		public int MengenangabenNKS = 2;
 
+		/// <summary>Decimal places at least shown for quantities in lists (no column holds it).</summary>
+		public int MengenAnzeigeMinNKS = 2;
+
 		/// <summary>Decimal places of unit prices.</summary>
 		public int EinzelpreiseNKS = 2;
 
@@ -22,6 +25,12 @@ namespace WindowsControlLibrary
 		public int EinzelpreiseNKS_PPS = 2;
 		/// <summary>Decimal places of times (hours, minutes) in production planning.</summary>
 		public int ZeitangabenNKS = 2;
+
+		/// <summary>The larger of the decimal places of quantities (general, production planning).</summary>
+		public int MengenAngabenMaxNKS
+		{
+			get { return System.Math.Max(MengenangabenNKS, MengenAngabenNKS_PPS); }
+		}
 
 		/// <summary>The settings of the logged-in user's tenant; the defaults while the table has no row.</summary>
 		public static FenvitoEinrichtung GetEinrichtung()

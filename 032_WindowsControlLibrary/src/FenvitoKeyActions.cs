@@ -51,6 +51,18 @@ namespace WindowsControlLibrary
 		Fertigmeldeschein,
 		Lohnschein,
 		Dokumente,
+		/// <summary>Names of the manual control centre's dialogs.</summary>
+		NeuenDatensatzErstellen = AppNew,
+		NeuerEintrag = AppNew,
+		Editieren = AppEdit,
+		AktuellenDatensatzSpeichern = AppSave,
+		/// <summary>Drops the changes of the current record.</summary>
+		AktuellenDatensatzVerwerfen = ClientSearch + 1,
+		Hinzufügen,
+		Kopieren,
+		Umbenennen,
+		EditKey = AppEdit,
+		SearchKey = Suchen,
 		/// <summary>Keys named after themselves: F5, Escape, Insert, PageUp, PageDown.</summary>
 		F5 = 100,
 		Escape,

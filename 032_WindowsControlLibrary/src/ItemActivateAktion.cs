@@ -11,6 +11,9 @@ namespace WindowsControlLibrary
 		Neu,
 		/// <summary>Activating a row chooses it (a selection list).</summary>
 		ItemAuswählen,
+		/// <summary>Activating a row edits it unless it is locked.</summary>
+		BearbeitenWennNichtGesperrt,
+		Editieren = Bearbeiten,
 		/// <summary>Activating a row edits it at once (as BearbeiteListViewItem).</summary>
 		Gleich_ItemBearbeiten = BearbeiteListViewItem
 	}

@@ -568,6 +568,9 @@ CREATE TABLE IF NOT EXISTS terminierterag (
   terminierteragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   auftragID INT NULL, fapID INT NULL, dateStart DATETIME NULL, dateEnde DATETIME NULL
 );
+
+-- The tenant's short name, printed on the order papers (issue 15).
+ALTER TABLE mandant ADD COLUMN IF NOT EXISTS aFirmenkurzbez VARCHAR(255) NOT NULL DEFAULT '';
 -- the outsourced-orders report (BerichtFLBestellungenPanel): order lines of outsourced work with their delivery address
 ALTER TABLE Fremdleistung ADD COLUMN IF NOT EXISTS BAPID INT NULL;
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS dateBestFaellig DATETIME NULL;

@@ -42,7 +42,7 @@ namespace WindowsControlLibrary
 		Aktualisieren = AppRefresh,
 		Loeschen = AppDelete,
 		/// <summary>Cancels a dialog.</summary>
-		Cancel,
+		Cancel = 60,
 		/// <summary>The order window's commands: release, complete, withdraw, print its papers, documents.</summary>
 		Einsteuern,
 		Fertigstellen,
@@ -57,7 +57,7 @@ namespace WindowsControlLibrary
 		Editieren = AppEdit,
 		AktuellenDatensatzSpeichern = AppSave,
 		/// <summary>Drops the changes of the current record.</summary>
-		AktuellenDatensatzVerwerfen = ClientSearch + 1,
+		AktuellenDatensatzVerwerfen = 70,
 		Hinzufügen,
 		Kopieren,
 		Umbenennen,

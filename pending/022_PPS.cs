@@ -129,25 +129,10 @@ namespace PPS.Fertigungsaufträge
 		}
 	}
 
-	public class SollIstVergleichFormular : FenvitoBaseForm
-	{
-		public SollIstVergleichFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Fertigungsaufträge.BDE
 {
-	public class BDEKorrekturDialog : FenvitoBaseForm
-	{
-		public BDEKorrekturDialog() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
 	public class Schnellerfassung : FenvitoBaseForm
 	{
 		public Schnellerfassung() : base(LizenzTyp.PPS, "")
@@ -159,29 +144,6 @@ namespace PPS.Fertigungsaufträge.BDE
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
-	public class EinlagerungsverwaltungFormular : FenvitoBaseForm
-	{
-		public EinlagerungsverwaltungFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class MaterialentnahmeFormular : FenvitoBaseForm
-	{
-		public MaterialentnahmeFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class MaterialentnahmeKorrekturFormular : FenvitoBaseForm
-	{
-		public MaterialentnahmeKorrekturFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
@@ -315,10 +277,6 @@ namespace PPS.Planung.Arbeitsgänge
 
 namespace PPS.Fertigungsaufträge.BDE
 {
-	public class ZeiterfassungAbschließenDlg : FenvitoDialog
-	{
-		public ZeiterfassungAbschließenDlg(FertigungsauftragPosition fap, PPS.Ressourcen.Arbeitskraft arbeitskraft, PPS.Ressourcen.Maschine maschine, string faBez, bool editMode) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
@@ -552,13 +510,6 @@ namespace PPS.Fertigungsaufträge
 	using Benutzerverwaltung;
 	using PPS.Planung.Technologien;
 	using ArtikelModul.Rabatte;
-	public partial class FLRabattCache
-	{
-		public void RabattWiederherstellen(RabattCollection rcol) { throw new NotImplementedException(); }
-		public static ArrayList FremdleistungTechPosWiederherstellen(int fapID, TechnologiePosition techPos) { throw new NotImplementedException(); }
-		public static ArrayList GetRabattDaten(int fapID, TechnologiePosition techPos) { throw new NotImplementedException(); }
-		public void InArchiviertenEintragUmwandeln() { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -610,14 +561,6 @@ namespace PPS.Fertigungsaufträge
 	using System.Windows.Forms;
 	using Fenvito.Globalization;
 	using WindowsControlLibrary;
-	public partial class Produktionsvorschlag
-	{
-		public PPS.Planung.Technologien.Technologie ProduzierteTechnologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit ProduzierendeMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit ZusatzMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public FenvitoDate Lieferfrist { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int FaID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -655,11 +598,6 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 	using PPS.Planung.Technologien;
 	using PPS.Fertigungsaufträge.Enum;
-	public partial class DispoControlFormular : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public DispoControlFormular() { throw new NotImplementedException(); }
-		public DispoControlFormular(bool mitZeitwerten, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Fremdleistung
@@ -673,12 +611,6 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 	using WindowsControlLibrary;
 	using Fenvito.Data;
 	using Fenvito.Globalization;
-	public partial class Fremdleistung
-	{
-		public Fremdleistung( FertigungsauftragPosition parent, int ID ) { throw new NotImplementedException(); }
-		public ArrayList FolgeArtikelPositionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Delete() { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
@@ -690,18 +622,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	using ArtikelModul;
 	using LagerModul;
 	using WindowsControlLibrary;
-	public partial class NummernvergabeDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public NummernvergabeDialog(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
-		public List<NummernvergabeMenge> Nummernliste { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-
-	public partial class NummernvergabeMenge
-	{
-		public WertEinheit Menge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string SerienNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string ChargenNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
@@ -723,16 +643,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	using CallaTia;
 	using ArtikelModul;
 	using ArtikelModul.Reststückverwaltung;
-	public partial class MaterialEntnahmeDialog : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public MaterialEntnahmeDialog(FertigungsauftragPosition fap, Entnahmevorschlag ev) { throw new NotImplementedException(); }
-		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag) { throw new NotImplementedException(); }
-		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag, bool AGFertig, int gesamtindex, int matindex, EntnahmeEinlagerungZuo eezuo, ArrayList zuos, bool maxi, bool expand) { throw new NotImplementedException(); }
-		public EntnahmeEinlagerungZuo EntnahmeZuordnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Materialentnahmeschein MaterialEntnahmeSchein { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool MSShow { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Maximized { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
@@ -744,20 +654,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	using WindowsControlLibrary;
 	using Fenvito.Globalization;
 	using System.Windows.Forms;
-	public partial class Materialentnahmeschein
-	{
-		public static void KorrigiereReservierungen() { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Materialentnahmeschein() { throw new NotImplementedException(); }
-		public Materialentnahmeschein( int id ) { throw new NotImplementedException(); }
-		public Materialentnahmeschein(int id, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-		public Fertigungsauftrag Fertigungsauftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Save() { throw new NotImplementedException(); }
-		public ArrayList Positionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Entnahme(bool autoEntnahmeBeiBDE) { throw new NotImplementedException(); }
-		public void SetModified() { throw new NotImplementedException(); }
-		public void LeaveEditmode() { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
@@ -767,10 +663,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	using WindowsControlLibrary;
 	using PPS.Fertigungsaufträge.Enum;
 	using Fenvito.Globalization;
-	public partial class EinlagerungsDialog : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public EinlagerungsDialog(Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Planung
@@ -1027,5 +919,170 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView() { throw new NotImplementedException(); }
 		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView(TreeListViewItemCollection lvic) { throw new NotImplementedException(); }
 		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+// --- classes of Technologien (s3a/s3b) that the production orders' dialogs name (issue 15) ---
+namespace PPS.Planung.Technologien
+{
+	public class TechnologiePicker : WindowsControlLibrary.BasePicker
+	{
+		public TechnologiePicker() { throw new NotImplementedException(); }
+		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+
+	public class CheckedListView : WindowsControlLibrary.FenvitoListView
+	{
+		public CheckedListView() { throw new NotImplementedException(); }
+		public ArrayList GetCheckedItems() { throw new NotImplementedException(); }
+	}
+}
+
+// --- own classes of issue 15 not joined yet (s3e) ---
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections;
+	using PPS.Planung.Technologien;
+	using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
+	public class MaterialentnahmeFormular : FenvitoBaseForm
+	{
+		public MaterialentnahmeFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class MaterialentnahmeKorrekturFormular : FenvitoBaseForm
+	{
+		public MaterialentnahmeKorrekturFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public partial class MaterialEntnahmeDialog : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public MaterialEntnahmeDialog(FertigungsauftragPosition fap, Entnahmevorschlag ev) { throw new NotImplementedException(); }
+		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag) { throw new NotImplementedException(); }
+		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag, bool AGFertig, int gesamtindex, int matindex, EntnahmeEinlagerungZuo eezuo, ArrayList zuos, bool maxi, bool expand) { throw new NotImplementedException(); }
+		public EntnahmeEinlagerungZuo EntnahmeZuordnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Materialentnahmeschein MaterialEntnahmeSchein { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool MSShow { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Maximized { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using System.Collections.Generic;
+	public class SollIstVergleichFormular : FenvitoBaseForm
+	{
+		public SollIstVergleichFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Fertigungsaufträge.BDE
+{
+	using System.Collections.Generic;
+	public class BDEKorrekturDialog : FenvitoBaseForm
+	{
+		public BDEKorrekturDialog() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections.Generic;
+	public class EinlagerungsverwaltungFormular : FenvitoBaseForm
+	{
+		public EinlagerungsverwaltungFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Fertigungsaufträge.BDE
+{
+	using System.Collections.Generic;
+	public class ZeiterfassungAbschließenDlg : FenvitoDialog
+	{
+		public ZeiterfassungAbschließenDlg(FertigungsauftragPosition fap, PPS.Ressourcen.Arbeitskraft arbeitskraft, PPS.Ressourcen.Maschine maschine, string faBez, bool editMode) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
+{
+	using System.Collections.Generic;
+	public partial class DispoControlFormular : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public DispoControlFormular() { throw new NotImplementedException(); }
+		public DispoControlFormular(bool mitZeitwerten, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections.Generic;
+	public partial class NummernvergabeDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public NummernvergabeDialog(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
+		public List<NummernvergabeMenge> Nummernliste { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections.Generic;
+	public partial class NummernvergabeMenge
+	{
+		public WertEinheit Menge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string SerienNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string ChargenNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections.Generic;
+	public partial class EinlagerungsDialog : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public EinlagerungsDialog(Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Fremdleistung
+{
+	using System.Collections;
+	public partial class Fremdleistung
+	{
+		public Fremdleistung( FertigungsauftragPosition parent, int ID ) { throw new NotImplementedException(); }
+		public ArrayList FolgeArtikelPositionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Delete() { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections;
+	public partial class Materialentnahmeschein
+	{
+		public static void KorrigiereReservierungen() { throw new NotImplementedException(); }
+		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Materialentnahmeschein() { throw new NotImplementedException(); }
+		public Materialentnahmeschein( int id ) { throw new NotImplementedException(); }
+		public Materialentnahmeschein(int id, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+		public Fertigungsauftrag Fertigungsauftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Save() { throw new NotImplementedException(); }
+		public ArrayList Positionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void Entnahme(bool autoEntnahmeBeiBDE) { throw new NotImplementedException(); }
+		public void SetModified() { throw new NotImplementedException(); }
+		public void LeaveEditmode() { throw new NotImplementedException(); }
 	}
 }

@@ -24,7 +24,7 @@ namespace Fenvito.Tests
 		/// article "B-nummer") below it. (Operation positions read their operation through the
 		/// technology, which joins with issue 16.)
 		/// </summary>
-		private static int NeuerAuftrag(int nummer, int status)
+		internal static int NeuerAuftrag(int nummer, int status)
 		{
 			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Blech"));
 			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "B-" + nummer), new Parameter("aBez", "Blech " + nummer));
@@ -234,7 +234,7 @@ namespace Fenvito.Tests
 		/// An order working the copy of a technology with one operation (T-nummer): the main
 		/// position names the copy, the operation position its technology position.
 		/// </summary>
-		private static FertigungsauftragPosition AuftragMitArbeitsgang(int nummer, decimal soll, decimal ist)
+		internal static FertigungsauftragPosition AuftragMitArbeitsgang(int nummer, decimal soll, decimal ist)
 		{
 			User u = Datenbank.User;
 			PPS.Planung.Technologien.Technologie kopie = PPSPlanungTests.NeueTechnologie("T-" + nummer, 1, 10).CopyForAuftrag();

@@ -19,7 +19,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The record's key, or 0 without a record.</summary>
-		public static int GetNullSafeID(IDatensatz datensatz)
+		public static int GetNullSafeID(IDatabaseRow datensatz)
 		{
 			return datensatz == null ? 0 : datensatz.ID;
 		}

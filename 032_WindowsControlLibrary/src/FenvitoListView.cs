@@ -9,6 +9,11 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public class FenvitoListView : ListView, IProtectableControl
 	{
+		/// <summary>Shows the tooltip of the cell at the point (lists with cell tooltips override it).</summary>
+		protected virtual void SetTooltips(System.Drawing.Point p)
+		{
+		}
+
 		/// <summary>While set, filling the list does not move the focus to it.</summary>
 		public bool NoAutoFocus { get; set; }
 		/// <summary>Typing in the list jumps to the matching row.</summary>

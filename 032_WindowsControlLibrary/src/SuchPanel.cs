@@ -44,7 +44,7 @@ namespace WindowsControlLibrary
 		/// <summary>Searching starts as the search text is typed.</summary>
 		protected bool automatischeSuche;
 
-		public bool AutomatischeSuche
+		public virtual bool AutomatischeSuche
 		{
 			get { return automatischeSuche; }
 			set { automatischeSuche = value; }
@@ -53,7 +53,7 @@ namespace WindowsControlLibrary
 		/// <summary>The panel searches once when it is shown.</summary>
 		protected bool sucheBeimStart;
 
-		public bool SucheBeimStart
+		public virtual bool SucheBeimStart
 		{
 			get { return sucheBeimStart; }
 			set { sucheBeimStart = value; }
@@ -104,6 +104,12 @@ namespace WindowsControlLibrary
 
 		public virtual void SucheBeginnen()
 		{
+		}
+
+		/// <summary>The search run when the panel's window starts.</summary>
+		public virtual void SucheBeginnenBeimStart()
+		{
+			SucheBeginnen();
 		}
 
 		/// <summary>Searches when the panel searches on its own (AutomatischeSuche).</summary>

@@ -5,7 +5,7 @@ using WindowsControlLibrary.Misc;
 namespace ArtikelModul
 {
 	/// <summary>A variant of an article (table varianten).</summary>
-	public class Artikel : IPrüfling
+	public class Artikel : IPrüfling, WindowsControlLibrary.IDatabaseRow
 	{
 		private BasisArtikel basisArtikel;
 		private int basisArtikelID;

@@ -13,6 +13,17 @@ namespace ArtikelModul
 			Bestand = System.Convert.ToDecimal(Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
 				"SELECT IFNULL(SUM(fpMenge),0) FROM lagerplatz WHERE ArtikelID=@a AND LagerplatzID=@p",
 				new WindowsControlLibrary.Parameter("a", artikel.VariantenID), new WindowsControlLibrary.Parameter("p", lagerPlatz.ID)), System.Globalization.CultureInfo.InvariantCulture);
+			Reserviert = Geplant(artikel, lagerPlatz, LagerModul.LagerplanungsTyp.Reserviert);
+			InProduktion = Geplant(artikel, lagerPlatz, LagerModul.LagerplanungsTyp.Produziert);
+		}
+
+		/// <summary>The planned quantity of the kind (table lagerplanung) on the place.</summary>
+		private static decimal Geplant(Artikel artikel, LagerModul.LagerPlatz lagerPlatz, LagerModul.LagerplanungsTyp typ)
+		{
+			return System.Convert.ToDecimal(Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
+				"SELECT IFNULL(SUM(fpMenge),0) FROM lagerplanung WHERE VariantenID=@a AND LagerplatzID=@p AND ePlanungstyp=@t",
+				new WindowsControlLibrary.Parameter("a", artikel.VariantenID), new WindowsControlLibrary.Parameter("p", lagerPlatz.ID),
+				new WindowsControlLibrary.Parameter("t", (int)typ)), System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		public decimal Bestand { get; set; }
@@ -21,6 +32,10 @@ namespace ArtikelModul
 		public decimal Max { get; set; }
 		public decimal Bestellt { get; set; }
 		public decimal Verfügt { get; set; }
+		/// <summary>Reserved for production orders.</summary>
+		public decimal Reserviert { get; set; }
+		/// <summary>Still to come from production orders.</summary>
+		public decimal InProduktion { get; set; }
 	
 		/// <summary>The place is one of the variant's places in a store of this kind.</summary>
 		public static bool LagerEingerichtet(int variantenID, int lagerplatzID, LagerModul.LagerTyp typ)

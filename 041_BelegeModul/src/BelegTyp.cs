@@ -45,6 +45,14 @@ namespace BelegeModul
 		Lieferung_ohne_Rechnungsbezug = Lieferung,
 		Bestellvorschlag_mit_Bestellung = Bestellvorschlag,
 		Bestellvorschlag_ohne_Bestellung = Bestellvorschlag,
+		/// <summary>A customer's inquiry (production proposals may list its quantities).</summary>
+		Anfrage = 16,
+		/// <summary>A price request to a supplier.</summary>
+		Lieferantenanfrage = 17,
+		/// <summary>A call-off order (quantities called off a frame order).</summary>
+		CallOff = 18,
+		/// <summary>A call-off purchase order.</summary>
+		Order = 19,
 		/// <summary>Picker filter: every kind of invoice.</summary>
 		AlleRechnungen = 100
 	}

@@ -6,6 +6,12 @@ namespace LagerModul
 		public decimal Bestand;
 		public decimal Bestellt;
 		public decimal Verfügt;
+		/// <summary>Reserved for production orders.</summary>
+		public decimal Reserviert;
+		/// <summary>Minimum, maximum and normal stock over the variant's places.</summary>
+		public decimal Min;
+		public decimal Max;
+		public decimal Norm;
 		/// <summary>Free slot for the caller (capacity planning caches the article's open orders here).</summary>
 		public object Tag;
 	}

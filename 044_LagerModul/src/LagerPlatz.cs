@@ -4,7 +4,7 @@ using WindowsControlLibrary;
 namespace LagerModul
 {
 	/// <summary>A storage place of an area (table lagerplatz).</summary>
-	public class LagerPlatz
+	public class LagerPlatz : IDatabaseRow
 	{
 		private readonly User user;
 		private int id;

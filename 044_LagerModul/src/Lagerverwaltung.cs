@@ -28,6 +28,15 @@ namespace LagerModul
 		public static int LetzteWarnung;
 		public static string LetzterArtikel = "";
 
+		/// <summary>
+		/// Refreshes the documents' delivery availability after stock changed. The documents of
+		/// this schema keep no availability of their own (it is read from the stock when shown),
+		/// so there is nothing to write.
+		/// </summary>
+		public static void UpdateBelegeLieferbarkeit()
+		{
+		}
+
 		/// <summary>When false, bookings may also go into a locked location.</summary>
 		public static bool LagersperreAktiv = true;
 
@@ -81,6 +90,39 @@ namespace LagerModul
 				sql += " AND LagerOrtID=@l";
 			info.Bestand = Convert.ToDecimal(User.Current.Datenbankverbindung.gettext(sql, new Parameter("a", artikelID), new Parameter("l", lager == null ? 0 : lager.ID)), System.Globalization.CultureInfo.InvariantCulture);
 			return info;
+		}
+
+		/// <summary>
+		/// Stock figures of the variants given (comma-separated IDs), keyed by variant ID: stock on
+		/// the places, committed (varianten.fpVerfuegt), ordered (open purchase-order rest),
+		/// reserved for production (lagerplanung) and the minimum, maximum and normal stock.
+		/// </summary>
+		public static Hashtable GetLagerInfo(string variantenIDs)
+		{
+			Hashtable ret = new Hashtable();
+			DB_Connection db = User.Current.Datenbankverbindung;
+			string[] teile = variantenIDs.Split(',');
+			foreach (string teil in teile)
+			{
+				int id;
+				if (!int.TryParse(teil.Trim(), out id) || ret.ContainsKey(id))
+					continue;
+				LagerInfo info = GetLagerInfo(id, null);
+				Parameter v = new Parameter("v", id);
+				info.Verfügt = Summe(db, "SELECT IFNULL(SUM(fpVerfuegt),0) FROM varianten WHERE VariantenID=@v", v);
+				info.Bestellt = Summe(db, "SELECT IFNULL(SUM(fpWarenrest),0) FROM bestellungartikelpositionen WHERE ArtikelID=@v", v);
+				info.Reserviert = Summe(db, "SELECT IFNULL(SUM(fpMenge),0) FROM lagerplanung WHERE VariantenID=@v AND ePlanungstyp=" + (int)LagerplanungsTyp.Reserviert, v);
+				info.Min = Summe(db, "SELECT IFNULL(SUM(fpMinbestand),0) FROM lagervariante WHERE VariantenID=@v", v);
+				info.Max = Summe(db, "SELECT IFNULL(SUM(fpMaxbestand),0) FROM lagervariante WHERE VariantenID=@v", v);
+				info.Norm = Summe(db, "SELECT IFNULL(SUM(fpNormbestand),0) FROM lagervariante WHERE VariantenID=@v", v);
+				ret[id] = info;
+			}
+			return ret;
+		}
+
+		private static decimal Summe(DB_Connection db, string sql, Parameter p)
+		{
+			return Convert.ToDecimal(db.gettext(sql, p), System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>The article's open purchase-order positions (remaining quantity above 0), latest delivery first is left to the caller.</summary>

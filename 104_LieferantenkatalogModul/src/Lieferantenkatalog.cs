@@ -6,7 +6,7 @@ using WindowsControlLibrary;
 namespace LieferantenkatalogModul
 {
 	/// <summary>An article of a supplier's catalogue (table lieferantenartikelstamm).</summary>
-	public class Lieferantenkatalog
+	public class Lieferantenkatalog : WindowsControlLibrary.IDatabaseRow
 	{
 		private int id;
 		private int lieferantID;

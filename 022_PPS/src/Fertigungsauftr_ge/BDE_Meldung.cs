@@ -2,14 +2,11 @@ using System;
 using System.Data;
 using System.Data.Common;
 using Fenvito.Base;
-using Fenvito.Core.BAL;
-using Fenvito.Core.DAL;
-using Fenvito.Core.DAL.Interfaces;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary;
 using Fenvito.Globalization;
-using Fenvito.Core.Application;
 
 namespace PPS.Fertigungsaufträge
 {

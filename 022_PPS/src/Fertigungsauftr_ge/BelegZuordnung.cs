@@ -394,6 +394,12 @@ namespace PPS.Fertigungsaufträge
 		#endregion
 
 		#region constructors
+		/// <summary>The document's number as the document gives it (digits).</summary>
+		public BelegZuordnung(int bestellungArtikelPositionenID, WertEinheit menge, WertEinheit zusatzmenge, string belegnummer, int belegID, int variantenID, int kundenID, int kundenNummer, string kundenBez, int auftragID, FenvitoDate angebotLieferFrist)
+			: this(bestellungArtikelPositionenID, menge, zusatzmenge, long.Parse(belegnummer), belegID, variantenID, kundenID, kundenNummer, kundenBez, auftragID, angebotLieferFrist)
+		{
+		}
+
 		public BelegZuordnung(int bestellungArtikelPositionenID, WertEinheit menge, WertEinheit zusatzmenge, long belegnummer, int belegID, int variantenID, int kundenID, int kundenNummer, string kundenBez, int auftragID, FenvitoDate angebotLieferFrist)
 		{
 			this.bestellungArtikelPositionenID = bestellungArtikelPositionenID;

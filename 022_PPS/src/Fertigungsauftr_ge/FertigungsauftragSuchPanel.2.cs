@@ -7,26 +7,17 @@ namespace PPS.Fertigungsaufträge
 	using WindowsControlLibrary.Data;
 
 	using WindowsControlLibrary.SpecialControls;
-	using Basis.StammDatenTools;
-	using Basis.Auftragsverwaltung.Tools;
 
 	using Benutzerverwaltung;
 	using ArtikelModul;
-	using WindowsControlLibrary.SpecialControls.Listviews; 
 
-	using Basis;
 
 
 	using PPS.Fertigungsaufträge.Enum;
-	using PPS.Fertigungsaufträge.Tools;
-	using PPS.Fertigungsaufträge.Factories;
 
     using PPS.Planung; 
-    using PPS.Planung.Komponenten;
     using PPS.Planung.Technologien;
-	using WindowsControlLibrary.SpecialControls.Documentation;
 	using GeschäftspartnerModul;
-	using GeschäftspartnerModul.Tools;
  
 	
 

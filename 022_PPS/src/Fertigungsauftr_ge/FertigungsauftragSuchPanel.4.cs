@@ -5,7 +5,6 @@ using Fenvito.Data;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using PPS;
-using PPS.Nachrichten;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.BaseControls;
 

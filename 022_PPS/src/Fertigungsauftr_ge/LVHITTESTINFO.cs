@@ -2,8 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using PPS.Ressourcen;
 using WindowsControlLibrary;
-using Infragistics.Win.UltraWinEditors;
-using PPS.Fertigungsaufträge.Auftragsverteilung.Unterdialoge;
 using PPS.Planung.Technologien;
 
 namespace PPS.Fertigungsaufträge

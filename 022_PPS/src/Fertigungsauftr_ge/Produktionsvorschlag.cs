@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using Fenvito.Globalization;
 using WindowsControlLibrary;
+using PPS.Fertigungsaufträge.Enum;
 
 namespace PPS.Fertigungsaufträge
 {

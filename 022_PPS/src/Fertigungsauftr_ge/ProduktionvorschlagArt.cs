@@ -1,7 +1,6 @@
 using PPS.Planung.Technologien;
 using PPS.Ressourcen;
 using WindowsControlLibrary;
-using InterfacesWaWi;
 using PPS.Ressourcen.Pool;
 
 namespace PPS.Fertigungsaufträge
@@ -11,7 +10,7 @@ namespace PPS.Fertigungsaufträge
     /// <summary>
     /// eigenständig is 0 and therefore the default of an unset field.
     /// </summary>
-    public enum ProduktionvorschlagArt {eigenständig, Auftragsänderung}
+    public enum ProduktionvorschlagArt {eigenständig, Auftragsänderung, keineAngabe}
 
 	#endregion
 }

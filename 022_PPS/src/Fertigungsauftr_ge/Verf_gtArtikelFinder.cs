@@ -589,7 +589,7 @@ JOIN lagerplatz lp ON lp.LagerplatzID=lv.LagerplatzID JOIN lagerbereich lb ON lb
 			#region FAs auflisten, aus denen die Artikel bereits hervorgehen
 			// Sums the open quantity of running, non-closed main production orders per article.
 			if(prodVorschlaege.Count > 0) {
-				sql = "SELECT v.VariantenID, ba.ppsEinheitID, fe.fpSollMenge AS FASollMenge, fe.fpSollMengeWE AS FASollMengeWE, fe.fpZusatzMenge AS FAZusatzMenge, fe.fpZusatzMengeWE AS FAZusatzMengeWE, fe.eStatus, fap.fpEingelagert, fap.fpEingelagertWE FROM varianten v JOIN fertigungsauftrag fe ON fe.barchiv=0 AND v.TechnologieID = fe.OriginalTechnologieID AND fe.bFertigungsauftragTyp = " + (int)Fertigungsauftrag.FertigungsauftragTyp.Hauptauftrag + @" JOIN fertigungsauftragsposition fap ON fap.barchiv=0 AND (fap.oberpositionID IS NULL) AND fe.AuftragID = fap.AuftragID JOIN Basisartikel ba ON v.BasisartikelID = ba.BasisartikelID WHERE v.VariantenID IN (" + prodVorschlaege[0].ArtikelID;
+				sql = "SELECT v.VariantenID, ba.ppsEinheitID, fe.fpSollMenge AS FASollMenge, fe.fpSollMengeWE AS FASollMengeWE, fe.fpZusatzMenge AS FAZusatzMenge, fe.fpZusatzMengeWE AS FAZusatzMengeWE, fe.eStatus, fap.fpEingelagert, fap.fpEingelagertWE FROM varianten v JOIN fertigungsauftrag fe ON fe.barchiv=0 AND v.TechnologieID = fe.OriginalTechnologieID AND fe.bFertigungsauftragTyp = " + (int)FertigungsauftragTyp.Hauptauftrag + @" JOIN fertigungsauftragsposition fap ON fap.barchiv=0 AND (fap.oberpositionID IS NULL) AND fe.AuftragID = fap.AuftragID JOIN Basisartikel ba ON v.BasisartikelID = ba.BasisartikelID WHERE v.VariantenID IN (" + prodVorschlaege[0].ArtikelID;
 				for(int i = 1; i < prodVorschlaege.Count; i++) {
 					sql += ", " + prodVorschlaege[i].ArtikelID;
 				}
@@ -867,7 +867,7 @@ JOIN lagerplatz lp ON lp.LagerplatzID=lv.LagerplatzID JOIN lagerbereich lb ON lb
 				j++;
 				if(j == portionen || i == alVarianten.Count - 1) {
 					varIDs = varIDs.Substring(1);
-					Hashtable laInfos = Lagerverwaltung.GetLagerInfo(varIDs);
+					Hashtable laInfos = LagerModul.Lagerverwaltung.GetLagerInfo(varIDs);
 					// Call-offs are taken out of the committed quantity when they are not
 					// included, and orders of type Order are taken out of the ordered quantity in
 					// the same case.

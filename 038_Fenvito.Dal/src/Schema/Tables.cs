@@ -77,5 +77,7 @@ namespace Fenvito.Dal.Schema
 		public static readonly KalkulationTable Kalkulation = new KalkulationTable();
 		public static readonly TechpositionTable Techposition = new TechpositionTable();
 		public static readonly FremdleistungtechposzuoTable Fremdleistungtechposzuo = new FremdleistungtechposzuoTable();
+		public static readonly FremdleistungTable Fremdleistung = new FremdleistungTable();
+		public static readonly FertigungsauftragspositionsrueckmeldungTable Fertigungsauftragspositionsrueckmeldung = new FertigungsauftragspositionsrueckmeldungTable();
 	}
 }

@@ -89,7 +89,7 @@ namespace ArtikelModul.Rabatte
 		public FenvitoDate DateBis { get; set; }
 
 		/// <summary>The catalogue article's key (as the calculation names it; 0: none).</summary>
-		public int lieferantenartikelID { get { return katalogartikelID; } }
+		public int lieferantenartikelID { get { return katalogartikelID; } set { katalogartikelID = value; } }
 		public int KatalogartikelID { get { return katalogartikelID; } }
 
 		/// <summary>The variant's key (as ArtikelID).</summary>

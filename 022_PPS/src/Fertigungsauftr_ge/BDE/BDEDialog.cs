@@ -7,8 +7,6 @@ using PPS.Fertigungsaufträge;
 using WindowsControlLibrary;
 using Fenvito.Globalization;
 using Benutzerverwaltung;
-using DatabaseLibrary;
-using LibraryInterfaces;
 
 namespace PPS.Fertigungsaufträge.BDE
 {

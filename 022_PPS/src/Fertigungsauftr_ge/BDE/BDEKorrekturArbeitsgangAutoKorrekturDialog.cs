@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Fenvito;
 using Fenvito.Globalization;
-using Fenvito.Sicherheit;
 
 using WindowsControlLibrary;
 using LicenseLibrary;

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using DatabaseLibrary;
-using Interfaces;
 
 namespace PPS.Fertigungsaufträge.BDE
 {

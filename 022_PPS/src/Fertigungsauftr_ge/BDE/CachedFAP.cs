@@ -5,10 +5,8 @@ using System.Collections;
 
 using Benutzerverwaltung;
 using PPS.Data;
-using PPS.Exceptions;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.Vorgaben.Dispo;
 using PPS.Ressourcen;
 using PPS.Ressourcen.Pool;
 using WindowsControlLibrary;

@@ -6,7 +6,6 @@ using System.ComponentModel;
 
 using WindowsControlLibrary;
 using PPS.Fertigungsaufträge.Enum;
-using PPS.Planung.Enum;
 using PPS.Planung.Technologien;
 using Fenvito.Globalization;
 

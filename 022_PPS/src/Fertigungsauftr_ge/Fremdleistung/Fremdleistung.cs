@@ -5,6 +5,7 @@ using BelegeModul;
 using Benutzerverwaltung;
 using Fenvito.Base;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 using WindowsControlLibrary;
 using Fenvito.Data;
 using Fenvito.Globalization;

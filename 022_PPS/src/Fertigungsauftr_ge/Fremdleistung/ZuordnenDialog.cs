@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel ;
 using System.Drawing;
 
-using Fenvito.Parser;
 using Fenvito.Globalization;
 using WindowsControlLibrary;
 using Benutzerverwaltung;

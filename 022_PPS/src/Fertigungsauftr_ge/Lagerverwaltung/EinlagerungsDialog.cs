@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using PPS.Fertigungsaufträge.Data;
 using Fenvito;
 using WindowsControlLibrary;
 using PPS.Fertigungsaufträge.Enum;

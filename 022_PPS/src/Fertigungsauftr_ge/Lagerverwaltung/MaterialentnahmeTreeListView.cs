@@ -6,7 +6,6 @@ using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
 using PPS.Planung.Technologien;
 using LagerModul;
 using Benutzerverwaltung;
-using Auftragsverwaltung;
 using WindowsControlLibrary;
 using Fenvito;
 

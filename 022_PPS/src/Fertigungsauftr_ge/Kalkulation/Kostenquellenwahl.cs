@@ -1,0 +1,69 @@
+using System;
+using System.Windows.Forms;
+using Fenvito.Globalization;
+
+namespace PPS.Fertigungsaufträge.Kalkulation
+{
+	/// <summary>
+	/// Asks for the cost rates of a resource the operation doesn't list: setup rate (per hour),
+	/// processing rate (per hour, wage rate for a worker, machine rate otherwise) and fixed cost,
+	/// preset from the resource's master data.
+	/// </summary>
+	public class Kostenquellenwahl : Form
+	{
+		private readonly NumericUpDown nudTA = Feld();
+		private readonly NumericUpDown nudTS = Feld();
+		private readonly NumericUpDown nudFix = Feld();
+
+		public Kostenquellenwahl(PPS.Planung.Technologien.TechnologiePosition techPos, PPS.IRessourcenInterface iri)
+		{
+			Text = Sprachtools.Translate("Kostenquelle wählen");
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			StartPosition = FormStartPosition.CenterParent;
+			TableLayoutPanel tlp = new TableLayoutPanel();
+			tlp.Dock = DockStyle.Fill;
+			tlp.ColumnCount = 2;
+			Zeile(tlp, "Rüstkosten (pro Stunde)", nudTA);
+			Zeile(tlp, "Bearbeitungskosten (pro Stunde)", nudTS);
+			Zeile(tlp, "Fixkosten", nudFix);
+			Button ok = new Button();
+			ok.Text = Sprachtools.Translate("OK");
+			ok.DialogResult = DialogResult.OK;
+			tlp.Controls.Add(ok);
+			AcceptButton = ok;
+			Controls.Add(tlp);
+			if (iri.Kostenobjekt != null)
+			{
+				nudTA.Value = iri.Kostenobjekt.KostenTA;
+				nudTS.Value = iri is PPS.Ressourcen.Arbeitskraft ? iri.Kostenobjekt.KostenTSLohn : iri.Kostenobjekt.KostenTSMasch;
+				nudFix.Value = iri.Kostenobjekt.KostenFix;
+			}
+		}
+
+		/// <summary>Setup rate per hour.</summary>
+		public decimal KostenTA { get { return nudTA.Value; } }
+
+		/// <summary>Processing rate per hour.</summary>
+		public decimal KostenTS { get { return nudTS.Value; } }
+
+		/// <summary>Fixed cost.</summary>
+		public decimal KostenFix { get { return nudFix.Value; } }
+
+		private static NumericUpDown Feld()
+		{
+			NumericUpDown nud = new NumericUpDown();
+			nud.DecimalPlaces = 2;
+			nud.Maximum = decimal.MaxValue;
+			return nud;
+		}
+
+		private static void Zeile(TableLayoutPanel tlp, string text, Control feld)
+		{
+			Label lb = new Label();
+			lb.Text = Sprachtools.Translate(text);
+			lb.AutoSize = true;
+			tlp.Controls.Add(lb);
+			tlp.Controls.Add(feld);
+		}
+	}
+}

@@ -1025,24 +1025,6 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 	}
 }
 
-namespace PPS.Fertigungsaufträge.Lagerverwaltung
-{
-	using System.Collections;
-	public partial class Materialentnahmeschein
-	{
-		public static void KorrigiereReservierungen() { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Materialentnahmeschein() { throw new NotImplementedException(); }
-		public Materialentnahmeschein( int id ) { throw new NotImplementedException(); }
-		public Materialentnahmeschein(int id, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-		public Fertigungsauftrag Fertigungsauftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Save() { throw new NotImplementedException(); }
-		public ArrayList Positionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Entnahme(bool autoEntnahmeBeiBDE) { throw new NotImplementedException(); }
-		public void SetModified() { throw new NotImplementedException(); }
-		public void LeaveEditmode() { throw new NotImplementedException(); }
-	}
-}
 
 // --- named by the order windows (issue 15, s3d) until their owners join them ---
 namespace PPS.Fertigungsaufträge
@@ -1085,5 +1067,16 @@ namespace PPS.Fertigungsaufträge
 		public FertigungsauftragFormular() { throw new NotImplementedException(); }
 		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
 		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	public class ChargenmengeDialog : FenvitoDialog
+	{
+		public ChargenmengeDialog(LagerModul.LagerEinzelobjekt leo, ArtikelModul.Artikel artikel, bool entnahme) { throw new NotImplementedException(); }
+		public decimal Entnahmemenge { get { throw new NotImplementedException(); } }
+		public bool Komplettentnahme { get { throw new NotImplementedException(); } }
+		public LagerModul.LagerEinzelobjekt EinlagerLEO { get { throw new NotImplementedException(); } }
 	}
 }

@@ -96,5 +96,75 @@ namespace Fenvito.Tests
 
 			Assert.Throws<ApplicationException>(() => PPS.Fertigungsaufträge.Kalkulation.NachKalkulation.GetFixeKostenForRessource(tp, team, true));
 		}
+
+		/// <summary>
+		/// J16: of an operation's material (stock 25 on B-03, 10 reserved for the order) 4 pieces
+		/// are withdrawn on a slip: the place keeps 21, the entry is done and the reservation
+		/// drops to 6.
+		/// </summary>
+		[Fact]
+		public void MaterialEntnehmen()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9111, 10m, 0m);
+			Fertigungsauftrag fa = ag.FEAuftrag;
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Schraube"), new Parameter("bBestandfuehrung", true),
+				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "S-9111"), new Parameter("aBez", "Schraube"));
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "B-03"), new Parameter("ArtikelID", variante), new Parameter("fpMenge", 25m));
+			int matPos = Db.InsertValues_ID("TechPosMatZuordnung", new Parameter("TechPosID", ag.TechPosition.PosID), new Parameter("VariantenID", variante),
+				new Parameter("ObertechnologieID", fa.Technologie.ID),
+				new Parameter("fpMengeVar", 1m), new Parameter("fpMengeVarWE", (int)EEinheitenID.Stück), new Parameter("fpMengeFix", 0m), new Parameter("fpMengeFixWE", (int)EEinheitenID.Stück));
+			int mat = PPSFertigungsauftragTests.Position(fa.ID, ag.ID, PPS.Planung.Technologien.PositionsTyp.Material.ID, "2.1", variante, 10m);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosID=@t WHERE PositionID=@p", new Parameter("t", ag.TechPosition.PosID), new Parameter("p", mat));
+			int reserv = Db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz), new Parameter("fpMenge", 10m),
+				new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", fa.ID));
+			int vorschlag = Db.InsertValues_ID("EntnahmeVorschlag", new Parameter("VARID", variante), new Parameter("LagerplatzID", platz), new Parameter("FAPID", mat),
+				new Parameter("matPosID", matPos), new Parameter("reservID", reserv), new Parameter("fpMenge", 4m), new Parameter("fpMengeWE", (int)EEinheitenID.Stück));
+			fa = new Fertigungsauftrag(fa.ID);
+			FertigungsauftragPosition material = null;
+			foreach (FertigungsauftragPosition fap in fa.GetAllePositionen())
+				if (fap.ID == mat)
+					material = fap;
+
+			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein schein = new PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein();
+			schein.Fertigungsauftrag = fa;
+			PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo zuo = new PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo(material, fa.ID, platz, new WertEinheit(4m, material.SollMenge.AktEinheit));
+			zuo.EntnahmeVorschlagID = vorschlag;
+			schein.Positionen.Add(zuo);
+			schein.Save();
+			schein.Entnahme(false);
+
+			Assert.Equal("21.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("1|1", Db.gettext("SELECT CONCAT(bEntnahme,'|',bDurchgefuehrt) FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", mat)));
+			Assert.Equal("6.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+		}
+
+		/// <summary>
+		/// J18: a released order's material with target 20, 15 used and 10 still reserved: the
+		/// one-off clean-up cuts the reservation to the 5 still needed and notes its run; a second
+		/// call changes nothing.
+		/// </summary>
+		[Fact]
+		public void ReservierungenEinmaligKorrigieren()
+		{
+			int id = PPSFertigungsauftragTests.NeuerAuftrag(9112, FertigungsauftragStatus.Eingesteuert.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			FertigungsauftragPosition mat = (FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0];
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET fpIstMenge=15, fpIstMengeWE=@we WHERE PositionID=@p", new Parameter("we", (int)EEinheitenID.Stück), new Parameter("p", mat.ID));
+			Db.nonquery("UPDATE basisartikel b JOIN varianten v ON v.BasisArtikelID=b.BasisArtikelID SET b.PPSEinheitID=@we, b.fpFaktorVkZuPPS=1 WHERE v.VariantenID=@v",
+				new Parameter("we", (int)EEinheitenID.Stück), new Parameter("v", mat.KomponentenID));
+			int reserv = Db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", mat.KomponentenID), new Parameter("fpMenge", 10m),
+				new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", id));
+			Db.InsertValues("EntnahmeVorschlag", new Parameter("VARID", mat.KomponentenID), new Parameter("FAPID", mat.ID), new Parameter("reservID", reserv), new Parameter("fpMenge", 10m));
+			Db.nonquery("DELETE FROM dbwartung WHERE aVersion='2.1.02'");
+
+			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein.KorrigiereReservierungen();
+
+			Assert.Equal("5.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM dbwartung WHERE aVersion='2.1.02' AND eTyp=2"));
+			Db.nonquery("UPDATE lagerplanung SET fpMenge=10 WHERE LagerplanungID=@r", new Parameter("r", reserv));
+			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein.KorrigiereReservierungen();
+			Assert.Equal("10.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+		}
 	}
 }

@@ -39,7 +39,7 @@ namespace Fenvito.Tests
 			return id;
 		}
 
-		private static int Position(int auftragID, int oberPositionID, int typ, string nummer, int komponente, decimal soll)
+		internal static int Position(int auftragID, int oberPositionID, int typ, string nummer, int komponente, decimal soll)
 		{
 			return Db.InsertValues_ID("Fertigungsauftragsposition",
 				new Parameter("AuftragID", auftragID), new Parameter("OberPositionID", oberPositionID == 0 ? null : (object)oberPositionID),
@@ -203,7 +203,7 @@ namespace Fenvito.Tests
 			PPS.Fertigungsaufträge.Disposition.Programmgesteuert.LagerplanungGenerator.GenerateLagerplanungen(evc, fa, true);
 
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lagerplanung WHERE FertigungsauftragID=@a", new Parameter("a", id)));
-			Assert.Equal("10.0000|2|LA9008", Db.gettext("SELECT CONCAT(fpMenge,'|',ePlanungstyp,'|',aBelegnummer) FROM lagerplanung WHERE FertigungsauftragID=@a", new Parameter("a", id)));
+			Assert.Equal("10.0000|3|LA9008", Db.gettext("SELECT CONCAT(fpMenge,'|',ePlanungstyp,'|',aBelegnummer) FROM lagerplanung WHERE FertigungsauftragID=@a", new Parameter("a", id)));
 			Assert.Equal(Db.gettext("SELECT LagerplanungID FROM lagerplanung WHERE FertigungsauftragID=@a", new Parameter("a", id)),
 				Db.gettext("SELECT reservID FROM EntnahmeVorschlag WHERE FAPID=@f", new Parameter("f", mat.ID)));
 		}

@@ -34,10 +34,11 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Hides the progress window while a dialog of the job is shown.</summary>
-		public static void SuspendProgressbar()
+		public static Form SuspendProgressbar()
 		{
 			if (fenster != null)
 				fenster.Hide();
+			return fenster;
 		}
 
 		/// <summary>Shows the progress window again after SuspendProgressbar (owner: the window it belongs to, null: as before).</summary>

@@ -167,6 +167,12 @@ namespace ArtikelModul
 			}
 		}
 
+		/// <summary>Remnants of the article are kept as stock objects of their own.</summary>
+		public bool Reststückverwaltung
+		{
+			get { return BasisArtikel != null && BasisArtikel.Reststückverwaltung; }
+		}
+
 		/// <summary>The default storage place of its article.</summary>
 		public LagerModul.LagerPlatz DefaultLager
 		{

@@ -61,6 +61,7 @@ namespace ArtikelModul
 				SerienNrVerw = (SerienNrVerw)rd.GetInt32("eSerienNrVerw");
 				ChargenNrVerw = (ChargenNrVerw)rd.GetInt32("eChargenNrVerw");
 				ZeichnungsNrVerw = (ZeichnungsNrVerw)rd.GetInt32("eZeichnungsNrVerw");
+				Reststückverwaltung = rd.GetBoolean("bReststueckverwaltung");
 				ArtikelSperre = rd.GetBoolean("bArtikelSperre");
 				Bestandführung = rd.GetBoolean("bBestandfuehrung");
 				MLFührung = rd.GetBoolean("bMLFuehrung");
@@ -107,6 +108,8 @@ namespace ArtikelModul
 		public SerienNrVerw SerienNrVerw { get; set; }
 		public ChargenNrVerw ChargenNrVerw { get; set; }
 		public ZeichnungsNrVerw ZeichnungsNrVerw { get; set; }
+		/// <summary>Remnants of the article are kept as stock objects of their own (bReststueckverwaltung).</summary>
+		public bool Reststückverwaltung { get; set; }
 
 		/// <summary>While true, the variants keep the purchase price read with them (they always do: EKP is read at load).</summary>
 		public bool CacheEKP { get; set; }

@@ -19,6 +19,17 @@ namespace LagerModul
 			}
 		}
 
+		/// <summary>A new stock item with the article, numbers and quantity of the one given (stored by Save).</summary>
+		public LagerEinzelobjekt(LagerEinzelobjekt vorlage)
+		{
+			VariantenID = vorlage.VariantenID;
+			FertigungsauftragpositionID = vorlage.FertigungsauftragpositionID;
+			Serial = vorlage.Serial;
+			Charge = vorlage.Charge;
+			Zeichnungsnummer = vorlage.Zeichnungsnummer;
+			Menge = vorlage.Menge;
+		}
+
 		/// <summary>A new stock item (stored by Save).</summary>
 		public LagerEinzelobjekt()
 		{

@@ -146,6 +146,41 @@ namespace LagerModul
 				new Parameter("v", variantenID), new Parameter("t", (int)LagerplanungsTyp.Reserviert));
 		}
 
+		/// <summary>
+		/// Stock of the variant on the place less what is reserved there up to the date with a
+		/// priority up to the one given; with eigeneReservierungFrei the reservation reservID
+		/// counts as available (the stock is kept per place, not per customer, so kundenIDs narrow
+		/// nothing).
+		/// </summary>
+		public static decimal VerfügbarerLagerbestandAnDatum(int variantenID, LagerPlatz lagerPlatz, DateTime datum, int priorität, bool eigeneReservierungFrei, int reservID, int[] kundenIDs)
+		{
+			DB_Connection db = User.Current.Datenbankverbindung;
+			int platzID = lagerPlatz == null ? 0 : lagerPlatz.ID;
+			decimal bestand = Convert.ToDecimal(db.gettext("SELECT IFNULL(SUM(fpMenge),0) FROM lagerplatz WHERE ArtikelID=@v AND LagerplatzID=@p",
+				new Parameter("v", variantenID), new Parameter("p", platzID)), System.Globalization.CultureInfo.InvariantCulture);
+			decimal reserviert = Convert.ToDecimal(db.gettext("SELECT IFNULL(SUM(fpMenge),0) FROM lagerplanung WHERE VariantenID=@v AND LagerplatzID=@p AND ePlanungstyp=@t AND (dateTermin IS NULL OR dateTermin<=@d) AND iPrioritaet<=@prio AND LagerplanungID<>@r",
+				new Parameter("v", variantenID), new Parameter("p", platzID), new Parameter("t", (int)LagerplanungsTyp.Reserviert), new Parameter("d", datum),
+				new Parameter("prio", priorität), new Parameter("r", eigeneReservierungFrei ? reservID : 0)), System.Globalization.CultureInfo.InvariantCulture);
+			return bestand - reserviert;
+		}
+
+		/// <summary>The reservations of the article for the order position (through its withdrawal proposals), newest first.</summary>
+		public static List<Lagerplanung> LoadLagerplanungen(int artikelID, int fapID)
+		{
+			List<int> ids = new List<int>();
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT DISTINCT lp.LagerplanungID FROM lagerplanung lp JOIN entnahmevorschlag ev ON ev.reservID=lp.LagerplanungID WHERE lp.VariantenID=@a AND ev.FAPID=@f AND lp.ePlanungstyp=@t ORDER BY lp.LagerplanungID DESC",
+				new Parameter("a", artikelID), new Parameter("f", fapID), new Parameter("t", (int)LagerplanungsTyp.Reserviert)))
+			{
+				while (rd.Read())
+					ids.Add(rd.GetInt32("LagerplanungID"));
+			}
+			List<Lagerplanung> ret = new List<Lagerplanung>();
+			foreach (int id in ids)
+				ret.Add(new Lagerplanung(id));
+			return ret;
+		}
+
 		/// <summary>Stock of the variant on the place less what is reserved there up to the date.</summary>
 		public static decimal VerfügbarerLagerbestandAnDatum(int variantenID, int lagerPlatzID, DateTime datum)
 		{

@@ -2,12 +2,12 @@ namespace LagerModul
 {
 	/// <summary>
 	/// Planned stock movements of the merchandise side (lagerplanung.ePlanungstyp), beside
-	/// production's LagerplanungsTyp (1 produced, 2 reserved): incoming from a purchase order,
+	/// production's LagerplanungsTyp (1 produced, 3 reserved): incoming from a purchase order,
 	/// outgoing to a sales document.
 	/// </summary>
 	public enum LagerplanungTyp
 	{
-		Lagerzugang = 3,
-		VKAbzug = 4
+		Lagerzugang = 4,
+		VKAbzug = 5
 	}
 }

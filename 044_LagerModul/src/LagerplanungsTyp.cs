@@ -4,6 +4,6 @@ namespace LagerModul
 	public enum LagerplanungsTyp
 	{
 		Produziert = 1,
-		Reserviert = 2
+		Reserviert = 3
 	}
 }

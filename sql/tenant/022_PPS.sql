@@ -527,3 +527,13 @@ CREATE TABLE IF NOT EXISTS terminierterag (
   terminierteragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   auftragID INT NULL, fapID INT NULL, dateStart DATETIME NULL, dateEnde DATETIME NULL
 );
+
+-- Withdrawal slips of production orders (issue 15): number, order, date and who made it; its
+-- entries are EntnahmeEinlagerungZuo rows (MaterialentnahmescheinID).
+CREATE TABLE IF NOT EXISTS Materialentnahmeschein (
+  MaterialentnahmescheinID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aMaterialentnahmescheinnummer VARCHAR(255) NOT NULL DEFAULT '',
+  AuftragID INT NULL,
+  dateAngelegt DATETIME NULL,
+  Bearbeiter INT NULL
+);

@@ -249,3 +249,8 @@ CREATE TABLE IF NOT EXISTS fertigungskosten (
 ALTER TABLE stuecklisten ADD COLUMN IF NOT EXISTS dateDatum DATETIME NULL;
 ALTER TABLE stuecklisten ADD COLUMN IF NOT EXISTS KostenstelleID INT NULL;
 ALTER TABLE stuecklisten ADD COLUMN IF NOT EXISTS KostentraegerID INT NULL;
+
+-- Remnant handling of an article (022's withdrawal slip), a remnant's place and its quantity's unit.
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bReststueckverwaltung TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE reststuecke ADD COLUMN IF NOT EXISTS LagerplatzID INT NULL;
+ALTER TABLE reststuecke ADD COLUMN IF NOT EXISTS fpMengePPSWE INT NULL;

@@ -166,5 +166,32 @@ namespace Fenvito.Tests
 			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein.KorrigiereReservierungen();
 			Assert.Equal("10.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
 		}
+
+		/// <summary>
+		/// J21: a production article with minimum stock 20 and 5 in stock (no open order): the
+		/// finder proposes it once, with its stock figures, under the minimum-stock rule.
+		/// </summary>
+		[Fact]
+		public void ProduktionsvorschlagAusLagerbestand()
+		{
+			User u = Datenbank.User;
+			// Variant 1 is the placeholder article the finder skips.
+			Db.InsertValues("varianten", new Parameter("aArtikelNummer", "Platzhalter"));
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Ventil"), new Parameter("eArtikelTyp", ArtikelModul.ArtikelTyp.Produktionsartikel.ID),
+				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "V-9113"), new Parameter("aBez", "Ventil"));
+			int ort = Db.InsertValues_ID("LagerOrt", new Parameter("aBez", "Hauptlager"));
+			int bereich = Db.InsertValues_ID("lagerbereich", new Parameter("LagerOrtID", ort), new Parameter("aBez", "Halle"));
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "C-01"), new Parameter("LagerbereichID", bereich), new Parameter("ArtikelID", variante), new Parameter("fpMenge", 5m));
+			Db.InsertValues("lagervariante", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz), new Parameter("fpBestand", 5m), new Parameter("fpMinbestand", 20m));
+
+			System.Collections.Generic.List<ProduktionsvorschlagPPS> vorschläge = new VerfügtArtikelFinder().VerfügteMengenFindenFürPPS(
+				PPSArtikelBedarfsAlgorithmus.MinBestand, null, null, ArtikelModul.Artikel.Load(variante), null, null, null, null, 0, false, null);
+
+			Assert.Single(vorschläge);
+			Assert.Equal(variante, vorschläge[0].ArtikelID);
+			Assert.Equal(5m, vorschläge[0].Bestand);
+			Assert.Equal(20m, vorschläge[0].MinBestand);
+		}
 	}
 }

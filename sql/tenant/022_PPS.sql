@@ -537,3 +537,15 @@ CREATE TABLE IF NOT EXISTS Materialentnahmeschein (
   dateAngelegt DATETIME NULL,
   Bearbeiter INT NULL
 );
+
+-- Production proposals (issue 15, VerfügtArtikelFinder): the open order positions and the stock
+-- figures it reads, and whether a production article is listed in the production list.
+CREATE TABLE IF NOT EXISTS produktionsartikelzuordnung (ProduktionsartikelzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, variantenID INT NULL, bPPSArtikelInProduktionsliste TINYINT(1) NOT NULL DEFAULT 0);
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS chance INT NULL;
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS bArchiv TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS bWareErhalten TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS LagerplatzID INT NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aZeichnungsNummer VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aBez2 VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpAbgerufeneMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS ePositionsTyp INT NOT NULL DEFAULT 0;

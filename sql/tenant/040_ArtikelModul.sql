@@ -254,3 +254,5 @@ ALTER TABLE stuecklisten ADD COLUMN IF NOT EXISTS KostentraegerID INT NULL;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bReststueckverwaltung TINYINT(1) NOT NULL DEFAULT 0;
 ALTER TABLE reststuecke ADD COLUMN IF NOT EXISTS LagerplatzID INT NULL;
 ALTER TABLE reststuecke ADD COLUMN IF NOT EXISTS fpMengePPSWE INT NULL;
+-- The purchase factor of an article (production proposals read it).
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS ekfaktorid INT NULL;

@@ -80,3 +80,8 @@ ALTER TABLE Lagerbewegung ADD COLUMN IF NOT EXISTS eBereich INT NOT NULL DEFAULT
 ALTER TABLE Lagerbewegung ADD COLUMN IF NOT EXISTS dateBuchung DATETIME NULL;
 ALTER TABLE lagerbereich ADD COLUMN IF NOT EXISTS bStandard TINYINT(1) NOT NULL DEFAULT 0;
 ALTER TABLE lagerbereich ADD COLUMN IF NOT EXISTS DefaultLagerplatzID INT NULL;
+
+-- Reserved, ordered and committed quantity of a variant on a place (production proposals read them).
+ALTER TABLE lagervariante ADD COLUMN IF NOT EXISTS fpReserviert DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE lagervariante ADD COLUMN IF NOT EXISTS fpBestellt DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE lagervariante ADD COLUMN IF NOT EXISTS fpVerfuegt DECIMAL(18,4) NOT NULL DEFAULT 0;

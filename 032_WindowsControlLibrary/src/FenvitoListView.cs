@@ -22,6 +22,12 @@ namespace WindowsControlLibrary
 		/// <summary>Height in pixels of the rows' font, as the designer sets it.</summary>
 		public int FenvitoFontHeight { get; set; }
 
+		/// <summary>Every list has a context menu the masks add their entries to.</summary>
+		public FenvitoListView()
+		{
+			ContextMenu = new ContextMenu();
+		}
+
 		private FenvitoColumnTypes[] spaltenTypen = new FenvitoColumnTypes[0];
 		private int sortSpalte = -1;
 
@@ -41,6 +47,17 @@ namespace WindowsControlLibrary
 
 		public bool Protected { get; set; }
 
+		/// <summary>Loads the user's column order and sort column of the list; the layout is not stored, so false.</summary>
+		public bool Load_CustomSortColumn(DB_Connection dbConn, bool sortieren = true)
+		{
+			return false;
+		}
+
+		/// <summary>Stores the user's column order and sort column of the list (the layout is not stored).</summary>
+		public void SaveListViewColumns()
+		{
+		}
+
 		/// <summary>Asks for the tooltip of the item the mouse rests on.</summary>
 		public event RequestToolTipEventHandler RequestToolTip;
 
@@ -59,6 +76,9 @@ namespace WindowsControlLibrary
 		}
 
 		public bool Scrolled { get; set; }
+
+		/// <summary>Whether the list offers to print itself (ListenDruck).</summary>
+		public bool DruckenErmöglichen { get; set; } = true;
 
 		/// <summary>The heading ListenDruck prints above the list.</summary>
 		public string ListenDruckTitel { get; set; }

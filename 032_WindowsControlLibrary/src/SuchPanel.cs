@@ -106,10 +106,11 @@ namespace WindowsControlLibrary
 		{
 		}
 
-		/// <summary>The search run when the panel's window starts.</summary>
+		/// <summary>Runs the first search when the panel searches at its start (SucheBeimStart).</summary>
 		public virtual void SucheBeginnenBeimStart()
 		{
-			SucheBeginnen();
+			if (SucheBeimStart)
+				SucheBeginnen();
 		}
 
 		/// <summary>Searches when the panel searches on its own (AutomatischeSuche).</summary>

@@ -37,6 +37,12 @@ namespace WindowsControlLibrary.Data
 			return Convert.ToInt32(record[name]);
 		}
 
+		/// <summary>The column as text; NULL gives "".</summary>
+		public string GetNullsafeString(string name)
+		{
+			return GetString(name);
+		}
+
 		/// <summary>The column as a date; NULL gives null.</summary>
 		public FenvitoDate GetFenvitoDate(string name)
 		{
@@ -53,6 +59,18 @@ namespace WindowsControlLibrary.Data
 		public DateTime GetDateTime(string name)
 		{
 			return Convert.ToDateTime(record[name]);
+		}
+
+		public bool IsDBNull(string name)
+		{
+			return record[name] is DBNull;
+		}
+
+		/// <summary>The column as a number; NULL gives 0.</summary>
+		public int GetNullsafeInt(string name)
+		{
+			object v = record[name];
+			return v is DBNull ? 0 : Convert.ToInt32(v);
 		}
 
 		public decimal GetDecimal(string name)

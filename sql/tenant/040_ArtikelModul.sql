@@ -249,6 +249,8 @@ CREATE TABLE IF NOT EXISTS fertigungskosten (
 ALTER TABLE stuecklisten ADD COLUMN IF NOT EXISTS dateDatum DATETIME NULL;
 ALTER TABLE stuecklisten ADD COLUMN IF NOT EXISTS KostenstelleID INT NULL;
 ALTER TABLE stuecklisten ADD COLUMN IF NOT EXISTS KostentraegerID INT NULL;
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aBauform VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bAenderungssperre TINYINT(1) NOT NULL DEFAULT 0;
 
 -- Remnant handling of an article (022's withdrawal slip), a remnant's place and its quantity's unit.
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bReststueckverwaltung TINYINT(1) NOT NULL DEFAULT 0;

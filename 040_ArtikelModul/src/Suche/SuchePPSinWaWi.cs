@@ -4,6 +4,10 @@ namespace ArtikelModul.Suche
 	public enum SuchePPSinWaWi
 	{
 		SuchePPS,
-		ArticlesOnly
+		ArticlesOnly,
+		/// <summary>Purchased articles (the materials of production).</summary>
+		EKArtikel,
+		/// <summary>Searches all articles, the production ones too (as SuchePPS).</summary>
+		SearchAll = SuchePPS
 	}
 }

@@ -867,13 +867,6 @@ namespace PPS.Fertigungsaufträge
 namespace PPS.Fertigungsaufträge.BDE
 {
 	using System.Collections.Generic;
-	public class BDEKorrekturDialog : FenvitoBaseForm
-	{
-		public BDEKorrekturDialog() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
@@ -891,10 +884,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 namespace PPS.Fertigungsaufträge.BDE
 {
 	using System.Collections.Generic;
-	public class ZeiterfassungAbschließenDlg : FenvitoDialog
-	{
-		public ZeiterfassungAbschließenDlg(FertigungsauftragPosition fap, PPS.Ressourcen.Arbeitskraft arbeitskraft, PPS.Ressourcen.Maschine maschine, string faBez, bool editMode) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
@@ -931,10 +920,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
 	using System.Collections.Generic;
-	public partial class EinlagerungsDialog : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public EinlagerungsDialog(Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Fremdleistung

@@ -54,6 +54,10 @@ namespace WindowsControlLibrary
 		Doubles = Double,
 		Nummer = Integer,
 		TextNumber = Integer,
-		TextDate = Date
+		TextDate = Date,
+		/// <summary>Read-only columns of the BDE correction (numbers shown as text, text).</summary>
+		NumberROText = Readonly,
+		TextRO = Readonly,
+		SortedString = String
 	}
 }

@@ -82,6 +82,21 @@ namespace WindowsControlLibrary
 		Transferieren,
 		KostenSynchronisation,
 		KomplettSynchronisation,
-		BaugruppenSynchronisation
+		BaugruppenSynchronisation,
+		/// <summary>Names the BDE dialogs use: Escape closes or cancels, Enter confirms or moves on.</summary>
+		ESC = Escape,
+		Esc = Escape,
+		Abbrechen = Escape,
+		Enter = NextField,
+		EnterKey = NextField,
+		EnterNextControl = NextField,
+		OK = NextField,
+		New = AppNew,
+		Delete = Löschen,
+		saveByF5 = F5,
+		/// <summary>Keys named after themselves (the BDE correction's commands).</summary>
+		F6 = 200,
+		F8,
+		F12
 	}
 }

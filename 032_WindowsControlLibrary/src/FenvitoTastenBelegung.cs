@@ -46,6 +46,12 @@ namespace WindowsControlLibrary
 					return Keys.PageUp;
 				case FenvitoKeyActions.PageDown:
 					return Keys.Next;
+				case FenvitoKeyActions.F6:
+					return Keys.F6;
+				case FenvitoKeyActions.F8:
+					return Keys.F8;
+				case FenvitoKeyActions.F12:
+					return Keys.F12;
 			}
 			return Keys.None;
 		}

@@ -7,21 +7,21 @@ using WindowsControlLibrary;
 namespace LagerModul
 {
 	/// <summary>Chooses a storage area (and with it a place): a list of the areas of the allowed kinds;
-	/// a place combo handed in lists the places of the chosen area.</summary>
-	public class LagerPicker : UserControl, IProtectableControl, IContentchangeableControl
+	/// a place combo handed in lists the places of the chosen area. The number field and search
+	/// button of the picker base are not shown.</summary>
+	public class LagerPicker : BasePicker
 	{
 		private readonly FenvitoComboBox cobBereich = new FenvitoComboBox();
 		private FenvitoComboBox lagerplatzCombo;
 		private readonly List<LagerTyp> zulässigeLagerTypen = new List<LagerTyp>();
 		private LagerBereich lagerBereich;
 		private LagerPlatz lagerplatz;
-		private bool protect;
 		private bool füllen;
 
-		public event EventHandler ContentChanged;
-
-		public LagerPicker()
+		public LagerPicker() : base(false)
 		{
+			tbNummer.Visible = false;
+			buSuchen.Visible = false;
 			cobBereich.DropDownStyle = ComboBoxStyle.DropDownList;
 			cobBereich.Dock = DockStyle.Fill;
 			cobBereich.SelectedIndexChanged += new EventHandler(cobBereich_SelectedIndexChanged);
@@ -38,10 +38,10 @@ namespace LagerModul
 		/// <summary>Kinds of areas offered; empty: all.</summary>
 		public List<LagerTyp> ZulässigeLagerTypen { get { return zulässigeLagerTypen; } }
 
-		public bool Protected
+		public override bool Protected
 		{
-			get { return protect; }
-			set { protect = value; cobBereich.Protected = value; cobBereich.Enabled = !value; }
+			get { return base.Protected; }
+			set { base.Protected = value; cobBereich.Protected = value; cobBereich.Enabled = !value; }
 		}
 
 		/// <summary>The combo listing the places of the chosen area.</summary>
@@ -153,8 +153,7 @@ namespace LagerModul
 			füllen = true;
 			PlätzeFüllen();
 			füllen = false;
-			if (ContentChanged != null)
-				ContentChanged(this, EventArgs.Empty);
+			OnContentChanged();
 		}
 
 		private void cobPlatz_SelectedIndexChanged(object sender, EventArgs e)
@@ -162,8 +161,7 @@ namespace LagerModul
 			if (füllen)
 				return;
 			lagerplatz = lagerplatzCombo.SelectedItem as LagerPlatz;
-			if (ContentChanged != null)
-				ContentChanged(this, EventArgs.Empty);
+			OnContentChanged();
 		}
 
 		private class BereichEintrag

@@ -25,6 +25,7 @@ namespace PPS.Fertigungsaufträge
 		const int TTN_NEEDTEXT = (TTN_FIRST - 10);
 	
 		ToolTip tooltip;
+		private System.ComponentModel.IContainer components = null;
 
 		
 		public ToolTipVirtualListView()

@@ -12,6 +12,8 @@ namespace WindowsControlLibrary.SpecialControls
 		Werkzeug = 2,
 		Maschine = 3,
 		Arbeitskraft = 4,
+		/// <summary>A worker (the BDE dialog's name).</summary>
+		Mitarbeiter = Arbeitskraft,
 		/// <summary>The categories of the vehicles of the fleet.</summary>
 		FuhrparkKategorie = 5,
 		/// <summary>The purposes of the log book's trips.</summary>

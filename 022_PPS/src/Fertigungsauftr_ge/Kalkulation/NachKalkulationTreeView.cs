@@ -6,6 +6,8 @@ namespace PPS.Fertigungsaufträge.Kalkulation
     /// </summary>
     public class NachKalkulationTreeView : WindowsControlLibrary.SpecialControls.PPSComponentTreeView
     {
+        private System.ComponentModel.IContainer components = null;
+
         public NachKalkulationTreeView()
         {
             InitializeComponent();

@@ -21,6 +21,7 @@ namespace WindowsControlLibrary
 		private User user;
 
 		public event EventHandler AuswahlGeändert;
+
 		public event EventHandler ContentChanged;
 
 		public BasePicker() : this(true)

@@ -900,12 +900,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 namespace PPS.Fertigungsaufträge.Fremdleistung
 {
 	using System.Collections;
-	public partial class Fremdleistung
-	{
-		public Fremdleistung( FertigungsauftragPosition parent, int ID ) { throw new NotImplementedException(); }
-		public ArrayList FolgeArtikelPositionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Delete() { throw new NotImplementedException(); }
-	}
 }
 
 

@@ -193,5 +193,28 @@ namespace Fenvito.Tests
 			Assert.Equal(5m, vorschläge[0].Bestand);
 			Assert.Equal(20m, vorschläge[0].MinBestand);
 		}
+
+		/// <summary>
+		/// J19 (goods receipt): an outsourced operation ordered on a purchase order line, of which
+		/// two receipts of 3 and 4 pieces came in: the operation counts 7 pieces delivered.
+		/// </summary>
+		[Fact]
+		public void FremdleistungWareneingang()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9114, 10m, 0m);
+			int bestellung = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegeModul.BelegTyp.Bestellung), new Parameter("BelegNummer", 9114));
+			int zeile = Db.InsertValues_ID("einkaufartikelpositionen", new Parameter("BelegID", bestellung), new Parameter("fpMenge", 10m));
+			int eingang = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegeModul.BelegTyp.Eingangsrechnung), new Parameter("BelegNummer", 9115));
+			Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", eingang), new Parameter("BestellungArtikelPositionenID", zeile), new Parameter("fpMenge", 3m));
+			Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", eingang), new Parameter("BestellungArtikelPositionenID", zeile), new Parameter("fpMenge", 4m));
+			Db.InsertValues("Fremdleistung", new Parameter("FAPID", ag.ID), new Parameter("BestellBelegID", bestellung), new Parameter("BAPID", zeile), new Parameter("BTPID", 0));
+			FertigungsauftragPosition fremd = null;
+			foreach (FertigungsauftragPosition fap in new Fertigungsauftrag(ag.FEAuftrag.ID).GetAllePositionen())
+				if (fap.ID == ag.ID)
+					fremd = fap;
+
+			Assert.Equal(2, fremd.Fremdleistung.FolgeArtikelPositionen.Count);
+			Assert.Equal(7m, fremd.FremdleistungsMenge.Wert);
+		}
 	}
 }

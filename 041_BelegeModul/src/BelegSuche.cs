@@ -6,6 +6,30 @@ namespace BelegeModul
 	public class BelegSuche
 	{
 		/// <summary>
+		/// The lines of follow-up documents (goods receipts, invoices: einkaufartikelpositionen)
+		/// made from the order line with this key, with their document and quantity; the type is
+		/// the kind of the source document.
+		/// </summary>
+		public static System.Collections.ArrayList FolgeBelegPositionenFinden(int bestellungArtikelPositionID, BelegTyp quellTyp)
+		{
+			System.Collections.ArrayList ret = new System.Collections.ArrayList();
+			using (DataReaderEx rd = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT BelegID, EinkaufArtikelPositionenID, fpMenge FROM einkaufartikelpositionen WHERE BestellungArtikelPositionenID=@id ORDER BY EinkaufArtikelPositionenID",
+				new Parameter("id", bestellungArtikelPositionID)))
+			{
+				while (rd.Read())
+				{
+					FolgeArtikelPosition f = new FolgeArtikelPosition();
+					f.BelegID = rd.GetInt32("BelegID");
+					f.PositionID = rd.GetInt32("EinkaufArtikelPositionenID");
+					f.Menge = rd.GetDecimal("fpMenge");
+					ret.Add(f);
+				}
+			}
+			return ret;
+		}
+
+		/// <summary>
 		/// The documents of a project: those with lines that come from order lines booked on the
 		/// project (bestellungartikelpositionen.ProjektID, the link ProjektBudgets.Materialkosten
 		/// reads), dated within von..bis (either may be null). One row per document with its kind,

@@ -378,6 +378,11 @@ namespace BelegeModul
 			return locker.QueryEditmode();
 		}
 
+		public bool QueryEditmode(bool nachfragen)
+		{
+			return QueryEditmode();
+		}
+
 		public void LeaveEditmode()
 		{
 			if (locker != null)
@@ -417,6 +422,11 @@ namespace BelegeModul
 			db.nonquery("DELETE FROM einkaufartikelpositionen WHERE BelegID=@id", new Parameter("id", id));
 			db.nonquery("DELETE FROM einkaufbeleg WHERE BelegID=@id", new Parameter("id", id));
 			isDeleted = true;
+		}
+
+		public void Delete(bool mitPositionen)
+		{
+			Delete();
 		}
 
 		/// <summary>Adds a copy of the line to this document (stored at once).</summary>

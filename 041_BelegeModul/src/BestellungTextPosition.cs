@@ -28,6 +28,9 @@ namespace BelegeModul
 		}
 
 		public int ID { get { return id; } }
+
+		/// <summary>A text line.</summary>
+		public PositionsTyp PositionsTyp { get { return PositionsTyp.Text; } }
 		public IBeleg Beleg { get { return beleg; } }
 		public int BelegPosition { get; set; }
 		public string Bezeichnung { get; set; } = "";

@@ -72,7 +72,11 @@ namespace BelegeModul
 		decimal BereitsBezahlt { get; set; }
 		bool IsDeleted { get; }
 		bool QueryEditmode();
+		/// <summary>Locks the document for editing (the flag is the caller's request to be asked on a lock; the lock is taken either way).</summary>
+		bool QueryEditmode(bool nachfragen);
 		void Save();
 		void Delete();
+		/// <summary>Deletes the document (the flag: with its lines, which a document always takes with it here).</summary>
+		void Delete(bool mitPositionen);
 	}
 }

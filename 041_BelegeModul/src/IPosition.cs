@@ -4,6 +4,10 @@ namespace BelegeModul
 	public interface IPosition
 	{
 		IBeleg Beleg { get; }
+		/// <summary>The position's key.</summary>
+		int ID { get; }
+		/// <summary>Article, text, ... line.</summary>
+		PositionsTyp PositionsTyp { get; }
 		void Save();
 	}
 }

@@ -582,3 +582,6 @@ ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aZeichnungsNumm
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aBez2 VARCHAR(255) NOT NULL DEFAULT '';
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpAbgerufeneMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS ePositionsTyp INT NOT NULL DEFAULT 0;
+-- An outsourced operation's purchase order: the document and its text line (issue 15, Fremdleistung).
+ALTER TABLE Fremdleistung ADD COLUMN IF NOT EXISTS BestellBelegID INT NULL;
+ALTER TABLE Fremdleistung ADD COLUMN IF NOT EXISTS BTPID INT NULL;

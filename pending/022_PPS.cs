@@ -16,13 +16,6 @@ namespace PPS.Fertigungsaufträge
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-	public partial class Plantafel : Form
-	{
-		public Plantafel() { throw new NotImplementedException(); }
-		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
-		public Plantafel(bool neuTerminieren, ref PPS.Fertigungsaufträge.Fertigungsauftrag fa, Planungstyp pt, PPS.Planung.Kapazitätsplanung.Materialplanungstyp mt, FenvitoDate datum, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRBZverwenden) { throw new NotImplementedException(); }
-		internal PPS.Fertigungsaufträge.Fertigungsauftrag EinplanAuftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 
@@ -44,73 +37,13 @@ namespace PPS.Planung.Technologien
 
 
 
-namespace PPS
-{
-	public class BaugruppenReferenzKorrekturForm : FenvitoBaseForm
-	{
-		public BaugruppenReferenzKorrekturForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class Mehrfachkalk : FenvitoBaseForm
-	{
-		public Mehrfachkalk() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class PPSEinrichtungForm : FenvitoBaseForm
-	{
-		public PPSEinrichtungForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class PPSKorrektur : FenvitoBaseForm
-	{
-		public PPSKorrektur() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class PPS_MigrationForm : FenvitoBaseForm
-	{
-		public PPS_MigrationForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
-
 namespace PPS.Fertigungsaufträge
 {
 
 
-	public class ProduktionsListenForm : FenvitoBaseForm
-	{
-		public ProduktionsListenForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
 }
 
-namespace PPS.Fertigungsaufträge.BDE
-{
-	public class Schnellerfassung : FenvitoBaseForm
-	{
-		public Schnellerfassung() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
@@ -123,13 +56,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 namespace PPS.Planung.Kapazitätsplanung
 {
-	public class GrobplanungFormular : FenvitoBaseForm
-	{
-		public GrobplanungFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
@@ -169,22 +95,6 @@ namespace PPS.Ressourcen.Pool
 
 namespace PPS.Ressourcen.RessLaufkarten
 {
-}
-
-namespace PPS.Stammdaten
-{
-	public class MaterialFormular : FenvitoBaseForm
-	{
-		public MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi suchePPSinWaWi, string text, bool flag) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi suchePPSinWaWi, string text) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public Material GewähltesMaterial { get { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.BDE
@@ -564,17 +474,6 @@ namespace PPS.Planung
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 {
-	public partial class EinplanungDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public EinplanungDialog() { throw new NotImplementedException(); }
-		public EinplanungDialog(WindowsControlLibrary.FenvitoDate vorwärts, WindowsControlLibrary.FenvitoDate rückwärts, bool enableRBZalt, bool enableUAterm, bool enableDispoAkt) { throw new NotImplementedException(); }
-		public WindowsControlLibrary.FenvitoDate Datum { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Planungstyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Materialplanungstyp MatTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool UnteraufträgeTerminieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool DispositionAktualisieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool AlteRBZverwenden { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -920,18 +819,6 @@ namespace PPS.Fertigungsaufträge
 	public partial class FertigungsauftragZeiterfassungPanel : FenvitoUserControl
 	{
 		public FertigungsauftragZeiterfassungPanel() { throw new NotImplementedException(); }
-	}
-}
-
-namespace PPS.Planung.Technologien
-{
-}
-
-namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
-{
-	public class Fertigungsauftragübersicht : UserControl
-	{
-		public Fertigungsauftragübersicht() { throw new NotImplementedException(); }
 	}
 }
 

@@ -181,6 +181,16 @@ CREATE TABLE IF NOT EXISTS EigenLeistungRessZuO (
   EigenleistungID INT NULL,
   RessourcenHeaderID INT NULL
 );
+-- An operation's resources with their roles and costs (the scheduler plans on the setup and run ones).
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS aKurztext TEXT NULL;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTSLohn DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTSMasch DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTA DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenFix DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS bEinrichter TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS bBearbeiter TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS AnzahlRessourcen INT NOT NULL DEFAULT 1;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS eAttrib INT NOT NULL DEFAULT 0;
 
 -- The workers (005 creates the table with its keys only).
 ALTER TABLE Arbeitskraft ADD COLUMN IF NOT EXISTS DetailID INT NULL;
@@ -432,6 +442,9 @@ CREATE TABLE IF NOT EXISTS LEFmaschZeiterfassung (LEFmaschZeiterfassungID INT NO
 CREATE TABLE IF NOT EXISTS lefmaschinenmonat (lefmaschinenmonatID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, lefmaschineid INT NULL, dateMonat DATETIME NULL, fpSollkosten DECIMAL(18,4) NOT NULL DEFAULT 0, fpSollzeit DECIMAL(18,4) NOT NULL DEFAULT 0, fpSollzeitWE INT NULL);
 -- The machines of the manual control centre (one a machine) and their order and visibility.
 CREATE TABLE IF NOT EXISTS lefmaschine (LEFmaschineID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, MaschineID INT NULL, RessourcenHeaderID INT NULL, aBeschreibung VARCHAR(255) NULL, Position INT NOT NULL DEFAULT 0, eSichtbarAdmin INT NOT NULL DEFAULT 0, eSichtbarReadonly INT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS LEFzeitmodell (LEFzeitmodellID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aBezeichnung VARCHAR(255) NOT NULL DEFAULT '', dateTag DATETIME NULL, eTyp INT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS LEFzeitmodellEintrag (LEFzeitmodellEintragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LEFzeitmodellID INT NULL, anfangMinute INT NOT NULL DEFAULT 0, endeMinute INT NOT NULL DEFAULT 0, anzahl INT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS LEFzeitmodellGueltigkeit (LEFzeitmodellGueltigkeitID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aLEFzeitmodellBezeichnung VARCHAR(255) NOT NULL DEFAULT '', dateVon DATETIME NULL, dateBis DATETIME NULL);
 CREATE TABLE IF NOT EXISTS lefarbeitskraft (LEFarbeitskraftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ArbeitskraftID INT NULL, eSichtbar INT NOT NULL DEFAULT 1);
 -- The control centre's hidden warnings: per operation (a bit mask), and days with too few workers.
 CREATE TABLE IF NOT EXISTS LEFfehler (LEFfehlerID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FAPagID INT NULL, BestellungArtikelPositionID INT NULL, optionen INT NOT NULL DEFAULT 0);
@@ -523,6 +536,9 @@ CREATE TABLE IF NOT EXISTS verantwortungsbereich (VerantwortBereichID INT NOT NU
 
 -- The units the operations' times and the technologies' quantities are kept in (minutes 12, pieces 32).
 INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2);
+-- The other time units the plan board writes durations in (second 11 … year 15; the PPS setting
+-- MaxZeitEinheit, day 14 by default, names the largest).
+INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 's', 'Sekunde', 2), (13, 'h', 'Stunde', 2), (14, 'd', 'Tag', 2), (15, 'a', 'Jahr', 2);
 UPDATE einheit SET eKategorie = 1 WHERE EinheitID = 32 AND eKategorie = 0;
 
 -- Outsourcing price requests read the purchase order line they point at: its order, purchase
@@ -555,6 +571,9 @@ CREATE TABLE IF NOT EXISTS terminierterag (
   terminierteragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   auftragID INT NULL, fapID INT NULL, dateStart DATETIME NULL, dateEnde DATETIME NULL
 );
+
+-- The tenant's short name, printed on the order papers (issue 15).
+ALTER TABLE mandant ADD COLUMN IF NOT EXISTS aFirmenkurzbez VARCHAR(255) NOT NULL DEFAULT '';
 -- the outsourced-orders report (BerichtFLBestellungenPanel): order lines of outsourced work with their delivery address
 ALTER TABLE Fremdleistung ADD COLUMN IF NOT EXISTS BAPID INT NULL;
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS dateBestFaellig DATETIME NULL;

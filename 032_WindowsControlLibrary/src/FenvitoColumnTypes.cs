@@ -71,6 +71,10 @@ namespace WindowsControlLibrary
 		/// <summary>A number with two decimal places.</summary>
 		n2 = Decimal,
 		/// <summary>A status text.</summary>
-		Status = String
+		Status = String,
+		/// <summary>Read-only columns of the BDE correction (numbers shown as text, text).</summary>
+		NumberROText = Readonly,
+		TextRO = Readonly,
+		SortedString = String
 	}
 }

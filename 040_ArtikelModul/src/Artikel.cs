@@ -5,7 +5,7 @@ using WindowsControlLibrary.Misc;
 namespace ArtikelModul
 {
 	/// <summary>A variant of an article (table varianten).</summary>
-	public class Artikel : IPrüfling, IDatabaseRow
+	public class Artikel : IPrüfling, WindowsControlLibrary.IDatabaseRow
 	{
 		private BasisArtikel basisArtikel;
 		private int basisArtikelID;
@@ -166,6 +166,12 @@ namespace ArtikelModul
 			{
 				return BasisArtikel != null && (BasisArtikel.SerienNrVerw == SerienNrVerw.LagerPlusVerkauf || BasisArtikel.ChargenNrVerw == ChargenNrVerw.LagerPlusVerkauf);
 			}
+		}
+
+		/// <summary>Remnants of the article are kept as stock objects of their own.</summary>
+		public bool Reststückverwaltung
+		{
+			get { return BasisArtikel != null && BasisArtikel.Reststückverwaltung; }
 		}
 
 		/// <summary>The default storage place of its article.</summary>

@@ -773,22 +773,11 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
 	using System.Collections.Generic;
-	public partial class NummernvergabeDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public NummernvergabeDialog(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
-		public List<NummernvergabeMenge> Nummernliste { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
 	using System.Collections.Generic;
-	public partial class NummernvergabeMenge
-	{
-		public WertEinheit Menge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string SerienNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string ChargenNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
@@ -856,6 +845,12 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 	using System;
 	using System.Windows.Forms;
 
+	// The calculation's result control (issue 16, helper s3b) that the order's pre-calculation dialog shows.
+	public class KalkulationErgebnisControl : UserControl
+	{
+		public void Init(PPS.Planung.Technologien.Kalkulation.KalkMengenStaffel kms, PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation) { throw new NotImplementedException(); }
+	}
+
 	public class KalkulationStaffelErgebnisControl : UserControl
 	{
 		public void Init(PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation) { throw new NotImplementedException(); }
@@ -869,14 +864,4 @@ namespace PPS.Planung.Technologien
 	using System.Collections;
 	using System.Windows.Forms;
 
-}
-namespace PPS.Fertigungsaufträge.Lagerverwaltung
-{
-	public class ChargenmengeDialog : FenvitoDialog
-	{
-		public ChargenmengeDialog(LagerModul.LagerEinzelobjekt leo, ArtikelModul.Artikel artikel, bool entnahme) { throw new NotImplementedException(); }
-		public decimal Entnahmemenge { get { throw new NotImplementedException(); } }
-		public bool Komplettentnahme { get { throw new NotImplementedException(); } }
-		public LagerModul.LagerEinzelobjekt EinlagerLEO { get { throw new NotImplementedException(); } }
-	}
 }

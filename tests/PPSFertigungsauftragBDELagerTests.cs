@@ -46,6 +46,39 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J17 (with batch numbers): 5 finished pieces of a batch-tracked article go to place A-03:
+		/// the number dialog's batch "CH-7" reaches every row, and storing its list puts 5 pieces on
+		/// the place and one stock item of batch CH-7 tied to the main position.
+		/// </summary>
+		[Fact]
+		public void EinlagernMitChargennummer()
+		{
+			int id = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9121, 5m, 5m).FEAuftrag.ID;
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"), new Parameter("bBestandfuehrung", true),
+				new Parameter("eChargenNrVerw", (int)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf), new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
+			int tech = int.Parse(Db.gettext("SELECT TechnologieID FROM technologie WHERE aTechnologienummer='T-9121' AND kopienummer=0"));
+			Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "W-9121"), new Parameter("aBez", "Welle"), new Parameter("TechnologieID", tech));
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "A-03"), new Parameter("fpMenge", 0m));
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET LagerplatzID=@p WHERE AuftragID=@a AND OberPositionID IS NULL",
+				new Parameter("p", platz), new Parameter("a", id));
+			FertigungsauftragPosition haupt = new Fertigungsauftrag(id).HauptPosition;
+			haupt.EinlagerVorschlag = new WertEinheit(5m, haupt.SollMenge.AktEinheit);
+
+			PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog dialog = new PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog(haupt);
+			System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			((System.Windows.Forms.TextBox)typeof(PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog).GetField("tbChargennr", privat).GetValue(dialog)).Text = "CH-7";
+			typeof(PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog).GetMethod("tbChargennr_Validated", privat).Invoke(dialog, new object[] { null, null });
+			dialog.DialogResult = System.Windows.Forms.DialogResult.OK;
+			typeof(PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog).GetMethod("OnClosing", privat).Invoke(dialog, new object[] { new System.ComponentModel.CancelEventArgs() });
+			foreach (PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeMenge nm in dialog.Nummernliste)
+				haupt.ProduktEinlagern(nm.Menge, nm.SerienNr, nm.ChargenNr);
+
+			Assert.Single(dialog.Nummernliste);
+			Assert.Equal("5.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("CH-7|5.0000", Db.gettext("SELECT CONCAT(aCharge,'|',fpMenge) FROM lagereinzelobjekte WHERE FapID=@f", new Parameter("f", haupt.ID)));
+		}
+
+		/// <summary>
 		/// J14: a worker's processing clock on an operation is started and, 60 seconds later,
 		/// stopped: 60 seconds are added up, the clock is stopped, and the record is stored once.
 		/// </summary>

@@ -42,6 +42,12 @@ namespace WindowsControlLibrary
 			get { return kurzzeichen; }
 		}
 
+		/// <summary>The unit's short sign, under the name some windows use.</summary>
+		public string MatchCode
+		{
+			get { return kurzzeichen; }
+		}
+
 		public string Bezeichnung
 		{
 			get { return bezeichnung; }

@@ -73,6 +73,7 @@ namespace WindowsControlLibrary
 		Beenden = AppClose,
 		Del = Löschen,
 		Neu = AppNew,
+		Neuanlage = AppNew,
 		Edit = AppEdit,
 		MoveUp = SequenceListBoxHochsetzen,
 		MoveUpAlternative = SequenceListBoxHochsetzen2,
@@ -109,6 +110,8 @@ namespace WindowsControlLibrary
 		/// <summary>Keys named after themselves (the BDE correction's commands).</summary>
 		F6 = 200,
 		F8,
-		F12
+		F12,
+		/// <summary>Saves a list (the batch quantity dialog confirms with it; no key bound by default).</summary>
+		ListenSpeichern = 230
 	}
 }

@@ -44,6 +44,9 @@ namespace LagerModul
 			Charge = rd.GetString("aCharge");
 			Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
 			Menge = rd.GetDecimal("fpMenge");
+			Bezeichnung = rd.GetString("aBezeichnung");
+			EinkaufsDatum = rd.GetFenvitoDate("dateEinkauf");
+			HerstellungsDatum = rd.GetFenvitoDate("dateHerstellung");
 		}
 
 		public int ID { get { return id; } }
@@ -53,6 +56,11 @@ namespace LagerModul
 		public string Charge { get; set; } = "";
 		public string Zeichnungsnummer { get; set; } = "";
 		public decimal Menge { get; set; }
+		public string Bezeichnung { get; private set; } = "";
+		/// <summary>When the item was bought, or null.</summary>
+		public FenvitoDate EinkaufsDatum { get; private set; }
+		/// <summary>When the item was made, or null.</summary>
+		public FenvitoDate HerstellungsDatum { get; private set; }
 
 		public void Save()
 		{
@@ -86,6 +94,38 @@ namespace LagerModul
 				}
 			}
 			return (LagerEinzelobjekt[])al.ToArray(typeof(LagerEinzelobjekt));
+		}
+
+		/// <summary>
+		/// The other items of the same article variant and batch (items still in stock for
+		/// LEOTyp.LagerEinzelobjekt), e.g. to return material into.
+		/// </summary>
+		public static System.Collections.Generic.List<LagerEinzelobjekt> GetVerwandteLagereinzelobjekte(LagerEinzelobjekt leo, LEOTyp typ)
+		{
+			System.Collections.Generic.List<LagerEinzelobjekt> liste = new System.Collections.Generic.List<LagerEinzelobjekt>();
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM lagereinzelobjekte WHERE VariantenID=@v AND aCharge=@c AND LagereinzelobjekteID<>@id AND fpMenge>0",
+				new Parameter("v", leo.VariantenID), new Parameter("c", leo.Charge ?? ""), new Parameter("id", leo.ID)))
+			{
+				while (rd.Read())
+				{
+					LagerEinzelobjekt l = new LagerEinzelobjekt();
+					l.Read(rd);
+					liste.Add(l);
+				}
+			}
+			return liste;
+		}
+
+		/// <summary>The serial numbers of an article variant's items still in stock.</summary>
+		public static System.Collections.Generic.List<string> GetEingelagerteSeriennummern(int variantenID)
+		{
+			System.Collections.Generic.List<string> liste = new System.Collections.Generic.List<string>();
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT aSerial FROM lagereinzelobjekte WHERE VariantenID=@v AND fpMenge>0 AND aSerial<>''", new Parameter("v", variantenID)))
+			{
+				while (rd.Read())
+					liste.Add(rd.GetString("aSerial"));
+			}
+			return liste;
 		}
 
 		/// <summary>Deletes the stock items with no quantity left that no order position holds.</summary>

@@ -59,6 +59,10 @@ namespace WindowsControlLibrary.SpecialControls
 		Gruppenrüster = Team,
 		Maschinenrüster = Arbeitsplatz,
 		Terminalrüster = Material,
-		TerminalBuchung = Artikel
+		TerminalBuchung = Artikel,
+		/// <summary>The BDE dialog's names for a machine and for a worker (at a machine).</summary>
+		RessourcenMaschine = Maschine,
+		RessourcenArbeitskraft = Arbeitskraft,
+		RessourcenMaschinenArbeitskraft = Arbeitskraft
 	}
 }

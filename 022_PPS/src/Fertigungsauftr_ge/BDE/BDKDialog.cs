@@ -75,8 +75,8 @@ namespace PPS.Fertigungsaufträge.BDE
 			ucFremdvergabe.WertEinheit = fap.MengeFF;
 			// These override the picker types set in InitializeComponent, so they must run after
 			// it.
-			ucMaschine.Typ = SpecialControls.StrukturTyp.RessourcenMaschine;
-			ucMitarbeiter.Typ = SpecialControls.StrukturTyp.RessourcenMaschinenArbeitskraft;
+			ucMaschine.Typ = WindowsControlLibrary.SpecialControls.StrukturTyp.RessourcenMaschine;
+			ucMitarbeiter.Typ = WindowsControlLibrary.SpecialControls.StrukturTyp.RessourcenMaschinenArbeitskraft;
 
 			// Mitarbeiter und Maschine-Arbeitsplätze zum Zurückmelden hinzufügen
 			foreach(FertigungsauftragPosition posUnter in fap.UnterPositionen)

@@ -68,7 +68,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 				MaximumSize = new System.Drawing.Size(511, 180);
 				// The format string changes with the batch, but both variants get the batch as
 				// argument {1}; the batch-free one just ignores it.
-				Text = Sprachtools.Translate((String.IsNullOrEmpty(leo.Charge) ? "Entnahme für {0}" : "Entnahme für {0} Charge {1}"), artikel.Nummer, leo.Charge);
+				Text = Sprachtools.Translate((String.IsNullOrEmpty(leo.Charge) ? "Entnahme für {0}" : "Entnahme für {0} Charge {1}"), artikel.Artikelnummer, leo.Charge);
 				laMenge.Text = artikel.BasisArtikel.PPSEinheit.MatchCode + " " + Sprachtools.Translate("entnehmen");
 				cbKomplett.Text = String.IsNullOrEmpty(leo.Charge) ? Sprachtools.Translate("alle entnehmen") : Sprachtools.Translate("komplette Charge entnehmen");
 				// The maximum shown here is the same converted quantity that becomes
@@ -79,7 +79,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			}
 			else
 			{
-				Text = Sprachtools.Translate((String.IsNullOrEmpty(leo.Charge) ? "Rückgabe für {0}" : "Rückgabe für {0} Charge {1}"), artikel.Nummer, leo.Charge);
+				Text = Sprachtools.Translate((String.IsNullOrEmpty(leo.Charge) ? "Rückgabe für {0}" : "Rückgabe für {0} Charge {1}"), artikel.Artikelnummer, leo.Charge);
 				laMenge.Text = artikel.BasisArtikel.PPSEinheit.MatchCode + " " + Sprachtools.Translate("zurückgeben");
 				cbKomplett.Text = String.IsNullOrEmpty(leo.Charge) ? Sprachtools.Translate("alle zurückgeben") : Sprachtools.Translate("komplette Charge zurückgeben");
 				laGesamt.Text = Sprachtools.Translate((String.IsNullOrEmpty(leo.Charge) ? "Welche Menge soll von der Zeichnungsnummer zurückgegeben werden?" : "Welche Menge soll von der Charge zurückgegeben werden?")

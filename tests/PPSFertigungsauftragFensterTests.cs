@@ -12,7 +12,7 @@ namespace Fenvito.Tests
 {
 	/// <summary>
 	/// The jobs of the order windows and dialogs (022 Fertigungsauftr_ge, issue 15): completing,
-	/// deleting old orders in bulk. The windows themselves are licensed; the
+	/// deleting old orders in bulk, the print data. The windows themselves are licensed; the
 	/// jobs run through the classes and unlicensed dialogs they use.
 	/// </summary>
 	public class PPSFertigungsauftragFensterTests
@@ -75,6 +75,35 @@ namespace Fenvito.Tests
 			Assert.Equal(new object[] { alt + ":LA9302" }, gefunden.ToArray());
 			new Fertigungsauftrag(alt).Delete(false);
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", alt)));
+		}
+
+		/// <summary>
+		/// J11: the material list's data handed to the report (13/2/5): the order's row with the
+		/// order's barcode, and below it its operation "Drehen" (target 10) with the operation's
+		/// barcode.
+		/// </summary>
+		[Fact]
+		public void MateriallisteDruckdaten()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9304, 10m, 0m);
+			int id = ag.FEAuftrag.ID;
+			Db.nonquery("DELETE FROM Fertigungsauftragsposition WHERE AuftragID=@a AND aPositionsNummer='1.1'", new Parameter("a", id));
+			// the operation's times all with a unit, as the operation form stores them
+			Db.nonquery("UPDATE Eigenleistung SET fpdurchlaufzeit=0, fpdurchlaufzeitWE=12, fpDurchlaufzeitMasch=0, fpDurchlaufzeitMaschWE=12, fpLiegezeit=0, fpLiegezeitWE=12, fptransportzeit=0, fptransportzeitWE=12 WHERE ArbeitsgangID=@g",
+				new Parameter("g", ag.KomponentenID));
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			DataSet ds = new DataSet("Materialliste");
+
+			typeof(FertigungsauftragDruck).GetMethod("AlleTablesDrucken", BindingFlags.NonPublic | BindingFlags.Static)
+				.Invoke(null, new object[] { ds, fa, 0, 0, 0, false });
+
+			DataRow auftrag = Assert.Single(ds.Tables["Fertigungsauftrag"].Rows.Cast<DataRow>());
+			Assert.Equal(id, auftrag["FEA_ID"]);
+			Assert.Equal("PPS_FEAuftragLohn" + id, auftrag["AuftragBarcode"]);
+			DataRow op = Assert.Single(auftrag.GetChildRows("Auftrag-Material"));
+			Assert.Equal("Drehen", op["MA_Bezeichnung"]);
+			Assert.StartsWith("10", op["MA_Sollmenge"].ToString());
+			Assert.Equal("PPS_Arbeitsgang" + ag.KomponentenID, op["MatBarcode"]);
 		}
 	}
 }

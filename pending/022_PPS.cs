@@ -101,6 +101,10 @@ namespace PPS.Fertigungsaufträge
 
 	public class SollIstVergleichFormular : FenvitoBaseForm
 	{
+		public SollIstVergleichFormular(int auftragID) : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
 		public SollIstVergleichFormular() : base(LizenzTyp.PPS, "")
 		{
 			throw new NotImplementedException();
@@ -112,6 +116,10 @@ namespace PPS.Fertigungsaufträge.BDE
 {
 	public class BDEKorrekturDialog : FenvitoBaseForm
 	{
+		public BDEKorrekturDialog(Fertigungsauftrag fa, bool nurAnzeigen) : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
 		public BDEKorrekturDialog() : base(LizenzTyp.PPS, "")
 		{
 			throw new NotImplementedException();
@@ -139,6 +147,10 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 	public class MaterialentnahmeFormular : FenvitoBaseForm
 	{
+		public MaterialentnahmeFormular(Fertigungsauftrag fa) : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
 		public MaterialentnahmeFormular() : base(LizenzTyp.PPS, "")
 		{
 			throw new NotImplementedException();
@@ -163,6 +175,10 @@ namespace PPS.Planung.Kapazitätsplanung
 {
 	public class GrobplanungFormular : FenvitoBaseForm
 	{
+		public GrobplanungFormular(PPS.Fertigungsaufträge.Fertigungsauftrag fa) : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
 		public GrobplanungFormular() : base(LizenzTyp.PPS, "")
 		{
 			throw new NotImplementedException();
@@ -907,21 +923,43 @@ namespace PPS.Fertigungsaufträge
 	public class FertigungsauftragListView : PPSComponentTreeView
 	{
 		public FertigungsauftragListView() { throw new NotImplementedException(); }
+		public FertigungsauftragListView(System.ComponentModel.IContainer container) { throw new NotImplementedException(); }
+		public void FertigungsauftragAnzeigen(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+		public void FertigungsauftragAnzeigen(Fertigungsauftrag fa, ArrayList typen) { throw new NotImplementedException(); }
+		public FertigungsauftragEditForm EditForm { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool KontextmenüAnzeigen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool NurBDE { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
 	public class BelegZuordnungControl : System.Windows.Forms.UserControl
 	{
 		public BelegZuordnungControl() { throw new NotImplementedException(); }
+		public void Init(Fertigungsauftrag auftrag, BelegZuordnungCollection bzColl) { throw new NotImplementedException(); }
 	}
 
 	public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.SuchPanel
 	{
 		public FertigungsauftragSuchPanel() { throw new NotImplementedException(); }
+		internal bool AngebotPageSelected { get { throw new NotImplementedException(); } }
+		public bool IstEintragAusgewaehlt { get { throw new NotImplementedException(); } }
+		protected internal FenvitoListView UnteraufträgeListView { get { throw new NotImplementedException(); } }
+		protected internal FenvitoListView AufträgeListView { get { throw new NotImplementedException(); } }
+		public void FADrucken() { throw new NotImplementedException(); }
+		public int LefModusRadioButton { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		internal void SwitchToLeitstandEinzelfertigung() { throw new NotImplementedException(); }
+		public bool SuchfilterSpeichern { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void VorauswahlSetzen(bool suche, string nummer) { throw new NotImplementedException(); }
+		public void SuchStatiAuswählen(int[] FertigungsauftragStatusIDs) { throw new NotImplementedException(); }
+		public void RefreshCustomColumns() { throw new NotImplementedException(); }
 	}
 
 	public partial class FertigungsauftragZeiterfassungPanel : FenvitoUserControl
 	{
 		public FertigungsauftragZeiterfassungPanel() { throw new NotImplementedException(); }
+		public void ZeiterfassungBerechnen() { throw new NotImplementedException(); }
+		public void Init(FertigungsauftragEditForm parent, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+		public bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool ProtectedSperre { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 
@@ -943,14 +981,6 @@ namespace PPS.Fertigungsaufträge
 	public partial class FertigungsauftragEditForm : FenvitoBaseForm
 	{
 		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
-	}
-
-	public class FertigungsauftragFormular : Form
-	{
-		public FertigungsauftragFormular() { throw new NotImplementedException(); }
-		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
-		public FertigungsauftragFormular(int[] suchStatus) { throw new NotImplementedException(); }
-		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
 	}
 }
 
@@ -984,4 +1014,14 @@ namespace PPS.Planung.Technologien
 	using System.Collections;
 	using System.Windows.Forms;
 
+}
+
+// Puts an order's finished goods into stock (Fertigungsauftr_ge/Lagerverwaltung, issue 15): named by the order list window.
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	public class AutoEinlagern
+	{
+		public static bool EinlagerungNotwendig(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+		public static void Einlagern(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+	}
 }

@@ -99,6 +99,8 @@ namespace WindowsControlLibrary
 
 		/// <summary>Shows the button that opens the calculator beside the field.</summary>
 		public bool ShowBerechnenButton { get; set; }
+		/// <summary>The unit choice is shown beside the value.</summary>
+		public bool ShowCombobox { get; set; }
 
 		public int MaxNachkommaStellen { get; set; }
 

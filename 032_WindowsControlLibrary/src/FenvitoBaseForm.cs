@@ -174,6 +174,7 @@ namespace WindowsControlLibrary
 		{
 			this.suchPanel = suchPanel;
 			this.tabControl = tabControl;
+			SuchDialogModus = suche;
 			if (suchPanel != null)
 			{
 				suchPanel.User = user;
@@ -207,6 +208,36 @@ namespace WindowsControlLibrary
 		protected void InitFenvitoBaseClass(SuchPanel suchPanel)
 		{
 			InitFenvitoBaseClass(suchPanel, null, false);
+		}
+
+		private Fenvito.Customizing.Record customizing;
+		private readonly System.Collections.Generic.List<ListView> listViews = new System.Collections.Generic.List<ListView>();
+
+		/// <summary>The tenant's own fields of the record the mask shows (after InitializeCustomizing).</summary>
+		public Fenvito.Customizing.Record Customizing
+		{
+			get { return customizing; }
+		}
+
+		/// <summary>Joins the mask to the tenant's own fields of the table it shows.</summary>
+		protected void InitializeCustomizing(Fenvito.Dal.Schema.Table tabelle)
+		{
+			customizing = new Fenvito.Customizing.Record(this, tabelle);
+		}
+
+		/// <summary>The mask's lists whose columns it keeps (registered by the mask).</summary>
+		protected void RegisterListView(ListView lv)
+		{
+			if (lv != null && !listViews.Contains(lv))
+				listViews.Add(lv);
+		}
+
+		/// <summary>The mask was opened to pick a record (InitFenvitoBaseClass with suche).</summary>
+		protected bool SuchDialogModus { get; private set; }
+
+		/// <summary>Called when an edit window the mask opened is closed; the base has nothing to update.</summary>
+		protected void EditForm_Closed(object sender, EventArgs e)
+		{
 		}
 
 		/// <summary>Shows the OK and Cancel buttons when the mask is opened to pick a record (suche).</summary>

@@ -51,6 +51,12 @@ namespace WindowsControlLibrary
 		Fertigmeldeschein,
 		Lohnschein,
 		Dokumente,
+		/// <summary>The order list's commands: archive orders, print material list, routing slip, wage slip, archive one order.</summary>
+		AufträgeArchivieren,
+		DruckenLM,
+		DruckenDS,
+		DruckenLS,
+		Archivieren,
 		/// <summary>Names of the manual control centre's dialogs.</summary>
 		NeuenDatensatzErstellen = AppNew,
 		NeuerEintrag = AppNew,

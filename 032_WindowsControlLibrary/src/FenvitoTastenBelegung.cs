@@ -49,5 +49,17 @@ namespace WindowsControlLibrary
 			}
 			return Keys.None;
 		}
+
+		/// <summary>The tab page a key selects: Ctrl+1 … Ctrl+9 the first to ninth page; -1 for any other key.</summary>
+		public static int GetTabPageSelection(Keys keyData)
+		{
+			if ((keyData & Keys.Modifiers) == Keys.Control)
+			{
+				Keys k = keyData & Keys.KeyCode;
+				if (k >= Keys.D1 && k <= Keys.D9)
+					return k - Keys.D1;
+			}
+			return -1;
+		}
 	}
 }

@@ -4,6 +4,8 @@ namespace WindowsControlLibrary
 	public enum HandBuchTyp
 	{
 		Keiner,
+		/// <summary>The user manual.</summary>
+		Anwenderhandbuch,
 		WinSTL_RohstoffpreiseVerwalten,
 		FiBu_Standard,
 		Kostenstellenrechnung,

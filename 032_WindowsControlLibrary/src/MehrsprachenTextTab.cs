@@ -9,6 +9,9 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public class MehrsprachenTextTab : TabControl, IProtectableControl
 	{
+		/// <summary>The control takes the focus when its text is updated.</summary>
+		public bool StealFocusOnUpdate { get; set; }
+
 		/// <summary>Identifies the control's text among the program's multilingual texts.</summary>
 		public Guid ControlGuid { get; set; }
 

@@ -10,6 +10,17 @@ namespace WindowsControlLibrary
 	{
 		private static Form fenster;
 
+		/// <summary>Whether a progress window exists and is shown.</summary>
+		public static ProgressDialogStatus Status
+		{
+			get
+			{
+				if (fenster == null)
+					return ProgressDialogStatus.Stopped;
+				return fenster.Visible ? ProgressDialogStatus.Running : ProgressDialogStatus.dialogCreate;
+			}
+		}
+
 		public static void StartProgressbar(Form owner, string text)
 		{
 			DisposeProgressbar();

@@ -13,6 +13,8 @@ namespace System.Windows.Forms
 
 		/// <summary>The sort settings of the rows (kept only).</summary>
 		public TreeListViewItemCollection.TreeListViewItemCollectionComparer Comparer { get; set; }
+		/// <summary>A double click on an expanded item collapses it.</summary>
+		public bool CollapseOnDblClick { get; set; }
 
 		/// <summary>Raised before a row opens; Cancel keeps it closed.</summary>
 		public event TreeListViewCancelEventHandler BeforeExpand;

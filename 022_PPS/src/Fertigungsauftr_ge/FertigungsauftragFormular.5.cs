@@ -209,7 +209,7 @@ namespace PPS.Fertigungsaufträge
             this.lvLefZuordnungen.Items.Clear();
             if (this.aktAuftrag != null)
             {
-                LEFfertigungsauftragInfo[] lefzInfos = LEFfertigungsauftragInfo.GetInfo(this.aktAuftrag.ID, this, false, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(0));
+                LEFfertigungsauftragInfo[] lefzInfos = LEFfertigungsauftragInfo.GetInfo(this.aktAuftrag.ID, this, false, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(0)).ToArray();
                 foreach (LEFfertigungsauftragInfo info in lefzInfos)
                 {
                     // Each row starts with one empty cell per column, so the subitems can be
@@ -332,7 +332,7 @@ namespace PPS.Fertigungsaufträge
             }
             else
             {
-                MessageBox.Show(Sprachtools2.Translate("Kein Auftrag ausgewählt."), Sprachtools2.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(Sprachtools.Translate("Kein Auftrag ausgewählt."), Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 

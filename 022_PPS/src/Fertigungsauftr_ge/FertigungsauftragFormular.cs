@@ -105,6 +105,8 @@ namespace PPS.Fertigungsaufträge
         private System.Windows.Forms.MenuItem miStandardDruck;
         private System.Collections.Hashtable htMenüKürzel;
         private int[] suchStatus;
+        /// <summary>Set when the window is opened from another window to show orders (the constructor with search states).</summary>
+        private bool anzeigen;
         private Fertigungsauftrag aktAuftrag;
         private FertigungsauftragSuchPanel ucSuchPanel;
         private WindowsControlLibrary.FenvitoEinrichtung einrichtung;
@@ -314,7 +316,7 @@ namespace PPS.Fertigungsaufträge
         /// Default constructor: no search term and no preselected status, and the search runs at
         /// start if the user setting asks for it.
         /// </summary>
-        public FertigungsauftragFormular() : base(CallaTia.LizenzTyp.Fertigungsaufträge, "50")
+        public FertigungsauftragFormular() : base(CallaTia.LizenzTyp.PPS, "50")
         {
             Initialisieren(false, null);
         }
@@ -325,7 +327,7 @@ namespace PPS.Fertigungsaufträge
         /// sort columns.
         /// </summary>
         public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus)
-            : base(CallaTia.LizenzTyp.Fertigungsaufträge, "50")
+            : base(CallaTia.LizenzTyp.PPS, "50")
         {
             user = User.Current;
             // With no logged-in user, dbConn keeps its previous value, and Initialisieren returns
@@ -346,7 +348,7 @@ namespace PPS.Fertigungsaufträge
         /// hidden.
         /// </summary>
         public FertigungsauftragFormular(int[] suchStatus)
-            : base(CallaTia.LizenzTyp.Fertigungsaufträge, "50")
+            : base(CallaTia.LizenzTyp.PPS, "50")
         {
             user = User.Current;
             if (user != null)
@@ -440,7 +442,7 @@ namespace PPS.Fertigungsaufträge
         /// </summary>
         protected void Initialisieren(bool suche, string begriff, bool lefModus)
         {
-            InitializeCustomizing(Schema.Tables.Fertigungsauftrag);
+            InitializeCustomizing(Fenvito.Dal.Schema.Tables.Fertigungsauftrag);
                
             InitializeComponent();
 

@@ -36,6 +36,13 @@ namespace WindowsControlLibrary.SpecialControls
 			Activate(id, text);
 		}
 
+		/// <summary>As Activate(id, text, pfad, art); with schreibgeschützt the documents are only shown.</summary>
+		public void Activate(int id, string text, string pfad, int art, bool schreibgeschützt)
+		{
+			Activate(id, text, pfad, art);
+			Enabled = !schreibgeschützt;
+		}
+
 		/// <summary>The table that files the documents of the records, their kind and their folder.</summary>
 		public void Initialize(string tabelle, int art, string pfad)
 		{

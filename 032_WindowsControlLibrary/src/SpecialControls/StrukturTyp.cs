@@ -38,6 +38,8 @@ namespace WindowsControlLibrary.SpecialControls
 		PlanungMaschinen,
 		PlanungWerkbereich,
 		Bereich,
+		/// <summary>The staff (the order list's filter of workers).</summary>
+		Personal,
 		A_Plan,
 		A_Traeger,
 		Maschinenpool = MaschinenPool,

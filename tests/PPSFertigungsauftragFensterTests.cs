@@ -12,7 +12,7 @@ namespace Fenvito.Tests
 {
 	/// <summary>
 	/// The jobs of the order windows and dialogs (022 Fertigungsauftr_ge, issue 15): completing,
-	/// deleting old orders in bulk, the print data. The windows themselves are licensed; the
+	/// deleting old orders in bulk, the print data, releasing. The windows themselves are licensed; the
 	/// jobs run through the classes and unlicensed dialogs they use.
 	/// </summary>
 	public class PPSFertigungsauftragFensterTests
@@ -104,6 +104,27 @@ namespace Fenvito.Tests
 			Assert.Equal("Drehen", op["MA_Bezeichnung"]);
 			Assert.StartsWith("10", op["MA_Sollmenge"].ToString());
 			Assert.Equal("PPS_Arbeitsgang" + ag.KomponentenID, op["MatBarcode"]);
+		}
+
+		/// <summary>
+		/// J6 (release, after the release dialog): a disposed order of 10 is released: status
+		/// Eingesteuert is stored and the receipt of its product is planned (lagerplanung
+		/// "Produziert", 10 pieces, for the order).
+		/// </summary>
+		[Fact]
+		public void AuftragEinsteuern()
+		{
+			int id = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9305, 10m, 0m).FEAuftrag.ID;
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Disponiert.ID), new Parameter("a", id));
+			// the product's default storage place, where the receipt is planned
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "F-05"), new Parameter("fpMenge", 0m));
+			Db.nonquery("UPDATE basisartikel SET LagerplatzID=@p WHERE BasisArtikelID=@b", new Parameter("p", platz), new Parameter("b", new Fertigungsauftrag(id).Technologie.BasisArtikel.ArtikelID));
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+
+			FAStatiChanger.Disponiert2Eingesteuert(fa);
+
+			Assert.Equal(FertigungsauftragStatus.Eingesteuert.ID.ToString(), Db.gettext("SELECT eStatus FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", id)));
+			Assert.Equal("1|10.0000", Db.gettext("SELECT CONCAT(ePlanungstyp,'|',fpMenge) FROM lagerplanung WHERE FertigungsauftragID=@a", new Parameter("a", id)));
 		}
 	}
 }

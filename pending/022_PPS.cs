@@ -16,13 +16,6 @@ namespace PPS.Fertigungsaufträge
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-	public partial class Plantafel : Form
-	{
-		public Plantafel() { throw new NotImplementedException(); }
-		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
-		public Plantafel(bool neuTerminieren, ref PPS.Fertigungsaufträge.Fertigungsauftrag fa, Planungstyp pt, PPS.Planung.Kapazitätsplanung.Materialplanungstyp mt, FenvitoDate datum, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRBZverwenden) { throw new NotImplementedException(); }
-		internal PPS.Fertigungsaufträge.Fertigungsauftrag EinplanAuftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 
@@ -44,59 +37,14 @@ namespace PPS.Planung.Technologien
 
 
 
-namespace PPS
-{
-	public class BaugruppenReferenzKorrekturForm : FenvitoBaseForm
-	{
-		public BaugruppenReferenzKorrekturForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class Mehrfachkalk : FenvitoBaseForm
-	{
-		public Mehrfachkalk() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class PPSEinrichtungForm : FenvitoBaseForm
-	{
-		public PPSEinrichtungForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class PPSKorrektur : FenvitoBaseForm
-	{
-		public PPSKorrektur() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class PPS_MigrationForm : FenvitoBaseForm
-	{
-		public PPS_MigrationForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
-
 namespace PPS.Fertigungsaufträge
 {
 
 
-	public class ProduktionsListenForm : FenvitoBaseForm
+	public class VerfügtArtikelFinder
 	{
-		public ProduktionsListenForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
+		public const int ANGEBOTE_ANZEIGEN = 1;
+		public System.Collections.Generic.List<ProduktionsvorschlagPPS> VerfügteMengenFindenFürPPS(PPSArtikelBedarfsAlgorithmus alg, GeschäftspartnerModul.Geschäftspartner kunde, ArtikelModul.Artikel material, ArtikelModul.Artikel produktionsartikel, FenvitoDate dateVon, FenvitoDate dateBis, FenvitoDate lieferVon, FenvitoDate lieferBis, int optionen, bool optMatAusblenden, int[] produktionsartikelIDs) { throw new NotImplementedException(); }
 	}
 
 	public class SollIstVergleichFormular : FenvitoBaseForm
@@ -121,14 +69,6 @@ namespace PPS.Fertigungsaufträge.BDE
 			throw new NotImplementedException();
 		}
 		public BDEKorrekturDialog() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class Schnellerfassung : FenvitoBaseForm
-	{
-		public Schnellerfassung() : base(LizenzTyp.PPS, "")
 		{
 			throw new NotImplementedException();
 		}
@@ -173,17 +113,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 namespace PPS.Planung.Kapazitätsplanung
 {
-	public class GrobplanungFormular : FenvitoBaseForm
-	{
-		public GrobplanungFormular(PPS.Fertigungsaufträge.Fertigungsauftrag fa) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public GrobplanungFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
@@ -223,22 +152,6 @@ namespace PPS.Ressourcen.Pool
 
 namespace PPS.Ressourcen.RessLaufkarten
 {
-}
-
-namespace PPS.Stammdaten
-{
-	public class MaterialFormular : FenvitoBaseForm
-	{
-		public MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi suchePPSinWaWi, string text, bool flag) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi suchePPSinWaWi, string text) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public Material GewähltesMaterial { get { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.BDE
@@ -518,14 +431,6 @@ namespace PPS.Fertigungsaufträge
 	using System.Windows.Forms;
 	using Fenvito.Globalization;
 	using WindowsControlLibrary;
-	public partial class Produktionsvorschlag
-	{
-		public PPS.Planung.Technologien.Technologie ProduzierteTechnologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit ProduzierendeMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit ZusatzMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public FenvitoDate Lieferfrist { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int FaID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -688,17 +593,6 @@ namespace PPS.Planung
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 {
-	public partial class EinplanungDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public EinplanungDialog() { throw new NotImplementedException(); }
-		public EinplanungDialog(WindowsControlLibrary.FenvitoDate vorwärts, WindowsControlLibrary.FenvitoDate rückwärts, bool enableRBZalt, bool enableUAterm, bool enableDispoAkt) { throw new NotImplementedException(); }
-		public WindowsControlLibrary.FenvitoDate Datum { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Planungstyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Materialplanungstyp MatTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool UnteraufträgeTerminieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool DispositionAktualisieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool AlteRBZverwenden { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -960,18 +854,6 @@ namespace PPS.Fertigungsaufträge
 		public void Init(FertigungsauftragEditForm parent, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
 		public bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public bool ProtectedSperre { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-}
-
-namespace PPS.Planung.Technologien
-{
-}
-
-namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
-{
-	public class Fertigungsauftragübersicht : UserControl
-	{
-		public Fertigungsauftragübersicht() { throw new NotImplementedException(); }
 	}
 }
 

@@ -41,69 +41,12 @@ namespace PPS.Fertigungsaufträge
 {
 
 
-	public class VerfügtArtikelFinder
-	{
-		public const int ANGEBOTE_ANZEIGEN = 1;
-		public System.Collections.Generic.List<ProduktionsvorschlagPPS> VerfügteMengenFindenFürPPS(PPSArtikelBedarfsAlgorithmus alg, GeschäftspartnerModul.Geschäftspartner kunde, ArtikelModul.Artikel material, ArtikelModul.Artikel produktionsartikel, FenvitoDate dateVon, FenvitoDate dateBis, FenvitoDate lieferVon, FenvitoDate lieferBis, int optionen, bool optMatAusblenden, int[] produktionsartikelIDs) { throw new NotImplementedException(); }
-	}
 
-	public class SollIstVergleichFormular : FenvitoBaseForm
-	{
-		public SollIstVergleichFormular(int auftragID) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public SollIstVergleichFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
-namespace PPS.Fertigungsaufträge.BDE
-{
-	public class BDEKorrekturDialog : FenvitoBaseForm
-	{
-		public BDEKorrekturDialog(Fertigungsauftrag fa, bool nurAnzeigen) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public BDEKorrekturDialog() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
-	public class EinlagerungsverwaltungFormular : FenvitoBaseForm
-	{
-		public EinlagerungsverwaltungFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class MaterialentnahmeFormular : FenvitoBaseForm
-	{
-		public MaterialentnahmeFormular(Fertigungsauftrag fa) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public MaterialentnahmeFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class MaterialentnahmeKorrekturFormular : FenvitoBaseForm
-	{
-		public MaterialentnahmeKorrekturFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
@@ -156,10 +99,6 @@ namespace PPS.Ressourcen.RessLaufkarten
 
 namespace PPS.Fertigungsaufträge.BDE
 {
-	public class ZeiterfassungAbschließenDlg : FenvitoDialog
-	{
-		public ZeiterfassungAbschließenDlg(FertigungsauftragPosition fap, PPS.Ressourcen.Arbeitskraft arbeitskraft, PPS.Ressourcen.Maschine maschine, string faBez, bool editMode) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
@@ -389,13 +328,6 @@ namespace PPS.Fertigungsaufträge
 	using Benutzerverwaltung;
 	using PPS.Planung.Technologien;
 	using ArtikelModul.Rabatte;
-	public partial class FLRabattCache
-	{
-		public void RabattWiederherstellen(RabattCollection rcol) { throw new NotImplementedException(); }
-		public static ArrayList FremdleistungTechPosWiederherstellen(int fapID, TechnologiePosition techPos) { throw new NotImplementedException(); }
-		public static ArrayList GetRabattDaten(int fapID, TechnologiePosition techPos) { throw new NotImplementedException(); }
-		public void InArchiviertenEintragUmwandeln() { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -458,11 +390,6 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 	using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 	using PPS.Planung.Technologien;
 	using PPS.Fertigungsaufträge.Enum;
-	public partial class DispoControlFormular : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public DispoControlFormular() { throw new NotImplementedException(); }
-		public DispoControlFormular(bool mitZeitwerten, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Fremdleistung
@@ -476,12 +403,6 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 	using WindowsControlLibrary;
 	using Fenvito.Data;
 	using Fenvito.Globalization;
-	public partial class Fremdleistung
-	{
-		public Fremdleistung( FertigungsauftragPosition parent, int ID ) { throw new NotImplementedException(); }
-		public ArrayList FolgeArtikelPositionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Delete() { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
@@ -493,18 +414,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	using ArtikelModul;
 	using LagerModul;
 	using WindowsControlLibrary;
-	public partial class NummernvergabeDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public NummernvergabeDialog(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
-		public List<NummernvergabeMenge> Nummernliste { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-
-	public partial class NummernvergabeMenge
-	{
-		public WertEinheit Menge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string SerienNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string ChargenNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
@@ -526,16 +435,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	using CallaTia;
 	using ArtikelModul;
 	using ArtikelModul.Reststückverwaltung;
-	public partial class MaterialEntnahmeDialog : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public MaterialEntnahmeDialog(FertigungsauftragPosition fap, Entnahmevorschlag ev) { throw new NotImplementedException(); }
-		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag) { throw new NotImplementedException(); }
-		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag, bool AGFertig, int gesamtindex, int matindex, EntnahmeEinlagerungZuo eezuo, ArrayList zuos, bool maxi, bool expand) { throw new NotImplementedException(); }
-		public EntnahmeEinlagerungZuo EntnahmeZuordnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Materialentnahmeschein MaterialEntnahmeSchein { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool MSShow { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Maximized { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
@@ -547,20 +446,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	using WindowsControlLibrary;
 	using Fenvito.Globalization;
 	using System.Windows.Forms;
-	public partial class Materialentnahmeschein
-	{
-		public static void KorrigiereReservierungen() { throw new NotImplementedException(); }
-		public int ID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Materialentnahmeschein() { throw new NotImplementedException(); }
-		public Materialentnahmeschein( int id ) { throw new NotImplementedException(); }
-		public Materialentnahmeschein(int id, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-		public Fertigungsauftrag Fertigungsauftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Save() { throw new NotImplementedException(); }
-		public ArrayList Positionen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Entnahme(bool autoEntnahmeBeiBDE) { throw new NotImplementedException(); }
-		public void SetModified() { throw new NotImplementedException(); }
-		public void LeaveEditmode() { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
@@ -570,10 +455,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	using WindowsControlLibrary;
 	using PPS.Fertigungsaufträge.Enum;
 	using Fenvito.Globalization;
-	public partial class EinlagerungsDialog : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public EinlagerungsDialog(Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Planung
@@ -810,6 +691,125 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 	}
 }
 
+
+// --- own classes of issue 15 not joined yet (s3e) ---
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections;
+	using PPS.Planung.Technologien;
+	using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
+	public class MaterialentnahmeFormular : FenvitoBaseForm
+	{
+		public MaterialentnahmeFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+		public MaterialentnahmeFormular(Fertigungsauftrag fa) : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public class MaterialentnahmeKorrekturFormular : FenvitoBaseForm
+	{
+		public MaterialentnahmeKorrekturFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+
+	public partial class MaterialEntnahmeDialog : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public MaterialEntnahmeDialog(FertigungsauftragPosition fap, Entnahmevorschlag ev) { throw new NotImplementedException(); }
+		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag) { throw new NotImplementedException(); }
+		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag, bool AGFertig, int gesamtindex, int matindex, EntnahmeEinlagerungZuo eezuo, ArrayList zuos, bool maxi, bool expand) { throw new NotImplementedException(); }
+		public EntnahmeEinlagerungZuo EntnahmeZuordnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Materialentnahmeschein MaterialEntnahmeSchein { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool MSShow { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Maximized { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge
+{
+	using System.Collections.Generic;
+	public class SollIstVergleichFormular : FenvitoBaseForm
+	{
+		public SollIstVergleichFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+		public SollIstVergleichFormular(int feAuftragID) : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Fertigungsaufträge.BDE
+{
+	using System.Collections.Generic;
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections.Generic;
+	public class EinlagerungsverwaltungFormular : FenvitoBaseForm
+	{
+		public EinlagerungsverwaltungFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
+
+namespace PPS.Fertigungsaufträge.BDE
+{
+	using System.Collections.Generic;
+}
+
+namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
+{
+	using System.Collections.Generic;
+	public partial class DispoControlFormular : WindowsControlLibrary.FenvitoBaseDialog
+	{
+		public DispoControlFormular() { throw new NotImplementedException(); }
+		public DispoControlFormular(bool mitZeitwerten, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections.Generic;
+	public partial class NummernvergabeDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public NummernvergabeDialog(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
+		public List<NummernvergabeMenge> Nummernliste { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections.Generic;
+	public partial class NummernvergabeMenge
+	{
+		public WertEinheit Menge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string SerienNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public string ChargenNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Fertigungsaufträge.Lagerverwaltung
+{
+	using System.Collections.Generic;
+}
+
+namespace PPS.Fertigungsaufträge.Fremdleistung
+{
+	using System.Collections;
+}
+
+
 // --- named by the order windows (issue 15, s3d) until their owners join them ---
 namespace PPS.Fertigungsaufträge
 {
@@ -823,12 +823,6 @@ namespace PPS.Fertigungsaufträge
 		public FertigungsauftragEditForm EditForm { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public bool KontextmenüAnzeigen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public bool NurBDE { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-
-	public class BelegZuordnungControl : System.Windows.Forms.UserControl
-	{
-		public BelegZuordnungControl() { throw new NotImplementedException(); }
-		public void Init(Fertigungsauftrag auftrag, BelegZuordnungCollection bzColl) { throw new NotImplementedException(); }
 	}
 
 	public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.SuchPanel
@@ -897,13 +891,13 @@ namespace PPS.Planung.Technologien
 	using System.Windows.Forms;
 
 }
-
-// Puts an order's finished goods into stock (Fertigungsauftr_ge/Lagerverwaltung, issue 15): named by the order list window.
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
-	public class AutoEinlagern
+	public class ChargenmengeDialog : FenvitoDialog
 	{
-		public static bool EinlagerungNotwendig(Fertigungsauftrag fa) { throw new NotImplementedException(); }
-		public static void Einlagern(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+		public ChargenmengeDialog(LagerModul.LagerEinzelobjekt leo, ArtikelModul.Artikel artikel, bool entnahme) { throw new NotImplementedException(); }
+		public decimal Entnahmemenge { get { throw new NotImplementedException(); } }
+		public bool Komplettentnahme { get { throw new NotImplementedException(); } }
+		public LagerModul.LagerEinzelobjekt EinlagerLEO { get { throw new NotImplementedException(); } }
 	}
 }

@@ -42,7 +42,7 @@ namespace WindowsControlLibrary
 		Aktualisieren = AppRefresh,
 		Loeschen = AppDelete,
 		/// <summary>Cancels a dialog.</summary>
-		Cancel,
+		Cancel = 60,
 		/// <summary>The order window's commands: release, complete, withdraw, print its papers, documents.</summary>
 		Einsteuern,
 		Fertigstellen,
@@ -63,7 +63,7 @@ namespace WindowsControlLibrary
 		Editieren = AppEdit,
 		AktuellenDatensatzSpeichern = AppSave,
 		/// <summary>Drops the changes of the current record.</summary>
-		AktuellenDatensatzVerwerfen = ClientSearch + 1,
+		AktuellenDatensatzVerwerfen = 70,
 		Hinzufügen,
 		Kopieren,
 		Umbenennen,
@@ -100,6 +100,21 @@ namespace WindowsControlLibrary
 		Transferieren,
 		KostenSynchronisation,
 		KomplettSynchronisation,
-		BaugruppenSynchronisation
+		BaugruppenSynchronisation,
+		/// <summary>Names the BDE dialogs use: Escape closes or cancels, Enter confirms or moves on.</summary>
+		ESC = Escape,
+		Esc = Escape,
+		Abbrechen = Escape,
+		Enter = NextField,
+		EnterKey = NextField,
+		EnterNextControl = NextField,
+		OK = NextField,
+		New = AppNew,
+		Delete = Löschen,
+		saveByF5 = F5,
+		/// <summary>Keys named after themselves (the BDE correction's commands).</summary>
+		F6 = 200,
+		F8,
+		F12
 	}
 }

@@ -579,3 +579,28 @@ ALTER TABLE Fremdleistung ADD COLUMN IF NOT EXISTS BAPID INT NULL;
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS dateBestFaellig DATETIME NULL;
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aArtikelNummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aArtikelNummer2 VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aBez2 VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aZeichnungsnummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aLieferantennummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS fpAbgerufeneMenge DECIMAL(18,4) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS fpInRechnung DECIMAL(18,4) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS LieferanschriftID INT NULL, ADD COLUMN IF NOT EXISTS KostenstelleID INT NULL;
 CREATE TABLE IF NOT EXISTS bestellunglieferanschriften (BestellungLieferanschriftenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aBez VARCHAR(255) NULL, aBez2 VARCHAR(255) NULL, aBez3 VARCHAR(255) NULL);
+
+-- Withdrawal slips of production orders (issue 15): number, order, date and who made it; its
+-- entries are EntnahmeEinlagerungZuo rows (MaterialentnahmescheinID).
+CREATE TABLE IF NOT EXISTS Materialentnahmeschein (
+  MaterialentnahmescheinID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  aMaterialentnahmescheinnummer VARCHAR(255) NOT NULL DEFAULT '',
+  AuftragID INT NULL,
+  dateAngelegt DATETIME NULL,
+  Bearbeiter INT NULL
+);
+
+-- Production proposals (issue 15, VerfügtArtikelFinder): the open order positions and the stock
+-- figures it reads, and whether a production article is listed in the production list.
+CREATE TABLE IF NOT EXISTS produktionsartikelzuordnung (ProduktionsartikelzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, variantenID INT NULL, bPPSArtikelInProduktionsliste TINYINT(1) NOT NULL DEFAULT 0);
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS chance INT NULL;
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS bArchiv TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS bWareErhalten TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS LagerplatzID INT NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aZeichnungsNummer VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aBez2 VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpAbgerufeneMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS ePositionsTyp INT NOT NULL DEFAULT 0;
+-- An outsourced operation's purchase order: the document and its text line (issue 15, Fremdleistung).
+ALTER TABLE Fremdleistung ADD COLUMN IF NOT EXISTS BestellBelegID INT NULL;
+ALTER TABLE Fremdleistung ADD COLUMN IF NOT EXISTS BTPID INT NULL;

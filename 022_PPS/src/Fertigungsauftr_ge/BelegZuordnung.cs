@@ -394,7 +394,7 @@ namespace PPS.Fertigungsaufträge
 		#endregion
 
 		#region constructors
-		/// <summary>The same with the document number as the document (IBeleg) gives it, as text.</summary>
+		/// <summary>The document's number as the document gives it (digits).</summary>
 		public BelegZuordnung(int bestellungArtikelPositionenID, WertEinheit menge, WertEinheit zusatzmenge, string belegnummer, int belegID, int variantenID, int kundenID, int kundenNummer, string kundenBez, int auftragID, FenvitoDate angebotLieferFrist)
 			: this(bestellungArtikelPositionenID, menge, zusatzmenge, long.Parse(belegnummer), belegID, variantenID, kundenID, kundenNummer, kundenBez, auftragID, angebotLieferFrist)
 		{

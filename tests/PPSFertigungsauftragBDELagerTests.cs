@@ -1,0 +1,220 @@
+using System;
+using System.Collections;
+using Benutzerverwaltung;
+using PPS.Fertigungsaufträge;
+using PPS.Fertigungsaufträge.BDE;
+using PPS.Fertigungsaufträge.Enum;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>
+	/// Production orders' operating data, stock movements and post-calculation (022
+	/// Fertigungsauftr_ge: BDE, Lagerverwaltung, Kalkulation; issue 15), driven through the data
+	/// classes the dialogs use.
+	/// </summary>
+	public class PPSFertigungsauftragBDELagerTests
+	{
+		private static DB_Connection Db
+		{
+			get { return Datenbank.User.Datenbankverbindung; }
+		}
+
+		/// <summary>
+		/// J17 (automatic): a released order of 10 pieces whose product goes to place A-02:
+		/// AutoEinlagern stores the 10 pieces there; once the order is saved the main position counts
+		/// 10 stored and no further storing is needed.
+		/// </summary>
+		[Fact]
+		public void AuftragAutomatischEinlagern()
+		{
+			int id = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9101, 10m, 10m).FEAuftrag.ID;
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "A-02"), new Parameter("fpMenge", 0m));
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET LagerplatzID=@p WHERE AuftragID=@a AND OberPositionID IS NULL",
+				new Parameter("p", platz), new Parameter("a", id));
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+
+			PPS.Fertigungsaufträge.Lagerverwaltung.AutoEinlagern.Einlagern(fa);
+			// The completion saves the order afterwards.
+			fa.Save(true);
+
+			Assert.Equal("10.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Fertigungsauftrag neu = new Fertigungsauftrag(id);
+			Assert.Equal(10m, neu.HauptPosition.Eingelagert.Wert);
+			Assert.False(PPS.Fertigungsaufträge.Lagerverwaltung.AutoEinlagern.EinlagerungNotwendig(neu));
+		}
+
+		/// <summary>
+		/// J14: a worker's processing clock on an operation is started and, 60 seconds later,
+		/// stopped: 60 seconds are added up, the clock is stopped, and the record is stored once.
+		/// </summary>
+		[Fact]
+		public void ZeiterfassungStartenUndStoppen()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9102, 10m, 0m);
+			Fenvito.Dal.Schema.FertigungsauftragpositionzeiterfassungTable tab = Fenvito.Dal.Schema.Tables.Fertigungsauftragpositionzeiterfassung;
+			Zeiterfassung z = new Zeiterfassung(ag, 7, 0);
+
+			z.StarteTSLohn();
+			// The clock was started a minute ago.
+			Db.nonquery("UPDATE " + tab.TableName + " SET " + tab.DatetimeStartTSLohn.ColumnName + "=" + tab.DatetimeStartTSLohn.ColumnName + " - INTERVAL 60 SECOND WHERE " + tab.FapzID.ColumnName + "=" + z.ID);
+			z = new Zeiterfassung(z.ID);
+			Assert.True(z.TSLohnRunning);
+			z.StoppeTSLohn();
+
+			Zeiterfassung gelesen = new Zeiterfassung(Zeiterfassung.GetID(ag.ID, 7, 0));
+			Assert.False(gelesen.TSLohnRunning);
+			Assert.InRange(gelesen.TSLohnNichtAbgeschlossen, 60, 61);
+		}
+
+		/// <summary>
+		/// J20: 30 minutes of setup on a machine the operation doesn't list, without asking: the
+		/// machine's own setup rate of 72 per hour gives 36.00.
+		/// </summary>
+		[Fact]
+		public void NachkalkulationRüstkosten()
+		{
+			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 'min', 'Minuten', 2)");
+			PPS.Planung.Technologien.TechnologiePosition tp = PPSPlanungTests.NeueTechnologie("T-9104", 1, 10).Positioncollection[0];
+			PPS.Ressourcen.Maschine m = new PPS.Ressourcen.Maschine();
+			m.Kostenobjekt.KostenTA = 72m;
+
+			decimal kosten = PPS.Fertigungsaufträge.Kalkulation.NachKalkulation.GetRüstKostenForRessource(
+				new WertEinheit(30m, Einheiten.GetEinheitByID(11)), tp, m, true);
+
+			Assert.Equal(36m, kosten);
+		}
+
+		/// <summary>Post-calculation is for single resources: a team is refused.</summary>
+		[Fact]
+		public void NachkalkulationNurAtomareRessourcen()
+		{
+			User u = Datenbank.User;
+			PPS.Planung.Technologien.TechnologiePosition tp = PPSPlanungTests.NeueTechnologie("T-9105", 1, 10).Positioncollection[0];
+			PPS.Ressourcen.ArbeitskraftGruppe team = new PPS.Ressourcen.ArbeitskraftGruppe();
+
+			Assert.Throws<ApplicationException>(() => PPS.Fertigungsaufträge.Kalkulation.NachKalkulation.GetFixeKostenForRessource(tp, team, true));
+		}
+
+		/// <summary>
+		/// J16: of an operation's material (stock 25 on B-03, 10 reserved for the order) 4 pieces
+		/// are withdrawn on a slip: the place keeps 21, the entry is done and the reservation
+		/// drops to 6.
+		/// </summary>
+		[Fact]
+		public void MaterialEntnehmen()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9111, 10m, 0m);
+			Fertigungsauftrag fa = ag.FEAuftrag;
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Schraube"), new Parameter("bBestandfuehrung", true),
+				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "S-9111"), new Parameter("aBez", "Schraube"));
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "B-03"), new Parameter("ArtikelID", variante), new Parameter("fpMenge", 25m));
+			int matPos = Db.InsertValues_ID("TechPosMatZuordnung", new Parameter("TechPosID", ag.TechPosition.PosID), new Parameter("VariantenID", variante),
+				new Parameter("ObertechnologieID", fa.Technologie.ID),
+				new Parameter("fpMengeVar", 1m), new Parameter("fpMengeVarWE", (int)EEinheitenID.Stück), new Parameter("fpMengeFix", 0m), new Parameter("fpMengeFixWE", (int)EEinheitenID.Stück));
+			int mat = PPSFertigungsauftragTests.Position(fa.ID, ag.ID, PPS.Planung.Technologien.PositionsTyp.Material.ID, "2.1", variante, 10m);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosID=@t WHERE PositionID=@p", new Parameter("t", ag.TechPosition.PosID), new Parameter("p", mat));
+			int reserv = Db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz), new Parameter("fpMenge", 10m),
+				new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", fa.ID));
+			int vorschlag = Db.InsertValues_ID("EntnahmeVorschlag", new Parameter("VARID", variante), new Parameter("LagerplatzID", platz), new Parameter("FAPID", mat),
+				new Parameter("matPosID", matPos), new Parameter("reservID", reserv), new Parameter("fpMenge", 4m), new Parameter("fpMengeWE", (int)EEinheitenID.Stück));
+			fa = new Fertigungsauftrag(fa.ID);
+			FertigungsauftragPosition material = null;
+			foreach (FertigungsauftragPosition fap in fa.GetAllePositionen())
+				if (fap.ID == mat)
+					material = fap;
+
+			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein schein = new PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein();
+			schein.Fertigungsauftrag = fa;
+			PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo zuo = new PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo(material, fa.ID, platz, new WertEinheit(4m, material.SollMenge.AktEinheit));
+			zuo.EntnahmeVorschlagID = vorschlag;
+			schein.Positionen.Add(zuo);
+			schein.Save();
+			schein.Entnahme(false);
+
+			Assert.Equal("21.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("1|1", Db.gettext("SELECT CONCAT(bEntnahme,'|',bDurchgefuehrt) FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", mat)));
+			Assert.Equal("6.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+		}
+
+		/// <summary>
+		/// J18: a released order's material with target 20, 15 used and 10 still reserved: the
+		/// one-off clean-up cuts the reservation to the 5 still needed and notes its run; a second
+		/// call changes nothing.
+		/// </summary>
+		[Fact]
+		public void ReservierungenEinmaligKorrigieren()
+		{
+			int id = PPSFertigungsauftragTests.NeuerAuftrag(9112, FertigungsauftragStatus.Eingesteuert.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			FertigungsauftragPosition mat = (FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0];
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET fpIstMenge=15, fpIstMengeWE=@we WHERE PositionID=@p", new Parameter("we", (int)EEinheitenID.Stück), new Parameter("p", mat.ID));
+			Db.nonquery("UPDATE basisartikel b JOIN varianten v ON v.BasisArtikelID=b.BasisArtikelID SET b.PPSEinheitID=@we, b.fpFaktorVkZuPPS=1 WHERE v.VariantenID=@v",
+				new Parameter("we", (int)EEinheitenID.Stück), new Parameter("v", mat.KomponentenID));
+			int reserv = Db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", mat.KomponentenID), new Parameter("fpMenge", 10m),
+				new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", id));
+			Db.InsertValues("EntnahmeVorschlag", new Parameter("VARID", mat.KomponentenID), new Parameter("FAPID", mat.ID), new Parameter("reservID", reserv), new Parameter("fpMenge", 10m));
+			Db.nonquery("DELETE FROM dbwartung WHERE aVersion='2.1.02'");
+
+			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein.KorrigiereReservierungen();
+
+			Assert.Equal("5.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM dbwartung WHERE aVersion='2.1.02' AND eTyp=2"));
+			Db.nonquery("UPDATE lagerplanung SET fpMenge=10 WHERE LagerplanungID=@r", new Parameter("r", reserv));
+			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein.KorrigiereReservierungen();
+			Assert.Equal("10.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+		}
+
+		/// <summary>
+		/// J21: a production article with minimum stock 20 and 5 in stock (no open order): the
+		/// finder proposes it once, with its stock figures, under the minimum-stock rule.
+		/// </summary>
+		[Fact]
+		public void ProduktionsvorschlagAusLagerbestand()
+		{
+			User u = Datenbank.User;
+			// Variant 1 is the placeholder article the finder skips.
+			Db.InsertValues("varianten", new Parameter("aArtikelNummer", "Platzhalter"));
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Ventil"), new Parameter("eArtikelTyp", ArtikelModul.ArtikelTyp.Produktionsartikel.ID),
+				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "V-9113"), new Parameter("aBez", "Ventil"));
+			int ort = Db.InsertValues_ID("LagerOrt", new Parameter("aBez", "Hauptlager"));
+			int bereich = Db.InsertValues_ID("lagerbereich", new Parameter("LagerOrtID", ort), new Parameter("aBez", "Halle"));
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "C-01"), new Parameter("LagerbereichID", bereich), new Parameter("ArtikelID", variante), new Parameter("fpMenge", 5m));
+			Db.InsertValues("lagervariante", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz), new Parameter("fpBestand", 5m), new Parameter("fpMinbestand", 20m));
+
+			System.Collections.Generic.List<ProduktionsvorschlagPPS> vorschläge = new VerfügtArtikelFinder().VerfügteMengenFindenFürPPS(
+				PPSArtikelBedarfsAlgorithmus.MinBestand, null, null, ArtikelModul.Artikel.Load(variante), null, null, null, null, 0, false, null);
+
+			Assert.Single(vorschläge);
+			Assert.Equal(variante, vorschläge[0].ArtikelID);
+			Assert.Equal(5m, vorschläge[0].Bestand);
+			Assert.Equal(20m, vorschläge[0].MinBestand);
+		}
+
+		/// <summary>
+		/// J19 (goods receipt): an outsourced operation ordered on a purchase order line, of which
+		/// two receipts of 3 and 4 pieces came in: the operation counts 7 pieces delivered.
+		/// </summary>
+		[Fact]
+		public void FremdleistungWareneingang()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9114, 10m, 0m);
+			int bestellung = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegeModul.BelegTyp.Bestellung), new Parameter("BelegNummer", 9114));
+			int zeile = Db.InsertValues_ID("einkaufartikelpositionen", new Parameter("BelegID", bestellung), new Parameter("fpMenge", 10m));
+			int eingang = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegeModul.BelegTyp.Eingangsrechnung), new Parameter("BelegNummer", 9115));
+			Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", eingang), new Parameter("BestellungArtikelPositionenID", zeile), new Parameter("fpMenge", 3m));
+			Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", eingang), new Parameter("BestellungArtikelPositionenID", zeile), new Parameter("fpMenge", 4m));
+			Db.InsertValues("Fremdleistung", new Parameter("FAPID", ag.ID), new Parameter("BestellBelegID", bestellung), new Parameter("BAPID", zeile), new Parameter("BTPID", 0));
+			FertigungsauftragPosition fremd = null;
+			foreach (FertigungsauftragPosition fap in new Fertigungsauftrag(ag.FEAuftrag.ID).GetAllePositionen())
+				if (fap.ID == ag.ID)
+					fremd = fap;
+
+			Assert.Equal(2, fremd.Fremdleistung.FolgeArtikelPositionen.Count);
+			Assert.Equal(7m, fremd.FremdleistungsMenge.Wert);
+		}
+	}
+}

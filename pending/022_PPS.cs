@@ -704,6 +704,10 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		{
 			throw new NotImplementedException();
 		}
+		public MaterialentnahmeFormular(Fertigungsauftrag fa) : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
 	}
 
 	public class MaterialentnahmeKorrekturFormular : FenvitoBaseForm
@@ -732,6 +736,10 @@ namespace PPS.Fertigungsaufträge
 	public class SollIstVergleichFormular : FenvitoBaseForm
 	{
 		public SollIstVergleichFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+		public SollIstVergleichFormular(int feAuftragID) : base(LizenzTyp.PPS, "")
 		{
 			throw new NotImplementedException();
 		}
@@ -809,16 +817,37 @@ namespace PPS.Fertigungsaufträge
 	public class FertigungsauftragListView : PPSComponentTreeView
 	{
 		public FertigungsauftragListView() { throw new NotImplementedException(); }
+		public FertigungsauftragListView(System.ComponentModel.IContainer container) { throw new NotImplementedException(); }
+		public void FertigungsauftragAnzeigen(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+		public void FertigungsauftragAnzeigen(Fertigungsauftrag fa, ArrayList typen) { throw new NotImplementedException(); }
+		public FertigungsauftragEditForm EditForm { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool KontextmenüAnzeigen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool NurBDE { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 
 	public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.SuchPanel
 	{
 		public FertigungsauftragSuchPanel() { throw new NotImplementedException(); }
+		internal bool AngebotPageSelected { get { throw new NotImplementedException(); } }
+		public bool IstEintragAusgewaehlt { get { throw new NotImplementedException(); } }
+		protected internal FenvitoListView UnteraufträgeListView { get { throw new NotImplementedException(); } }
+		protected internal FenvitoListView AufträgeListView { get { throw new NotImplementedException(); } }
+		public void FADrucken() { throw new NotImplementedException(); }
+		public int LefModusRadioButton { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		internal void SwitchToLeitstandEinzelfertigung() { throw new NotImplementedException(); }
+		public bool SuchfilterSpeichern { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public void VorauswahlSetzen(bool suche, string nummer) { throw new NotImplementedException(); }
+		public void SuchStatiAuswählen(int[] FertigungsauftragStatusIDs) { throw new NotImplementedException(); }
+		public void RefreshCustomColumns() { throw new NotImplementedException(); }
 	}
 
 	public partial class FertigungsauftragZeiterfassungPanel : FenvitoUserControl
 	{
 		public FertigungsauftragZeiterfassungPanel() { throw new NotImplementedException(); }
+		public void ZeiterfassungBerechnen() { throw new NotImplementedException(); }
+		public void Init(FertigungsauftragEditForm parent, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
+		public bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool ProtectedSperre { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 
@@ -828,14 +857,6 @@ namespace PPS.Fertigungsaufträge
 	public partial class FertigungsauftragEditForm : FenvitoBaseForm
 	{
 		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
-	}
-
-	public class FertigungsauftragFormular : Form
-	{
-		public FertigungsauftragFormular() { throw new NotImplementedException(); }
-		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
-		public FertigungsauftragFormular(int[] suchStatus) { throw new NotImplementedException(); }
-		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
 	}
 }
 

@@ -754,13 +754,6 @@ namespace PPS.Fertigungsaufträge.BDE
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
 	using System.Collections.Generic;
-	public class EinlagerungsverwaltungFormular : FenvitoBaseForm
-	{
-		public EinlagerungsverwaltungFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Fertigungsaufträge.BDE

@@ -57,7 +57,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		#endregion
 
         #region Konstruktoren
-        public EinlagerungsverwaltungFormular() : base(LizenzenCodes.Lagerverwaltung, "50")
+        public EinlagerungsverwaltungFormular() : base(LizenzTyp.WaWi, "50")
 		{	
 			// Needed for Win Form Designer support
 			InitializeComponent();
@@ -386,7 +386,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             this.ucTechnologie = new PPS.Planung.Technologien.TechnologiePicker();
             this.ucEinlagerungsmenge = new WindowsControlLibrary.EinheitenControl();
             this.laEinlagerungsmenge = new WindowsControlLibrary.FenvitoLabel();
-            this.ucAuftrag = new PPS.Fertigungsaufträge.Lagerverwaltung.FertigungsauftragPicker();
+            this.ucAuftrag = new PPS.Fertigungsaufträge.FertigungsauftragPicker();
             this.laAuftrag = new WindowsControlLibrary.FenvitoLabel();
             this.ilIcons = new System.Windows.Forms.ImageList(this.components);
             this.tcFormular.SuspendLayout();

@@ -764,11 +764,6 @@ namespace PPS.Fertigungsaufträge.BDE
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 {
 	using System.Collections.Generic;
-	public partial class DispoControlFormular : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public DispoControlFormular() { throw new NotImplementedException(); }
-		public DispoControlFormular(bool mitZeitwerten, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung

@@ -173,6 +173,45 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J16 (return): 3 pieces of an operation's material go back to place B-03 (stock 25) on a
+		/// slip: the place holds 28 and a carried-out storing entry (no withdrawal) is written.
+		/// </summary>
+		[Fact]
+		public void MaterialZurückgeben()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9131, 10m, 0m);
+			Fertigungsauftrag fa = ag.FEAuftrag;
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Schraube"), new Parameter("bBestandfuehrung", true),
+				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "S-9131"), new Parameter("aBez", "Schraube"));
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "B-03"), new Parameter("ArtikelID", variante), new Parameter("fpMenge", 25m));
+			int matPos = Db.InsertValues_ID("TechPosMatZuordnung", new Parameter("TechPosID", ag.TechPosition.PosID), new Parameter("VariantenID", variante),
+				new Parameter("ObertechnologieID", fa.Technologie.ID),
+				new Parameter("fpMengeVar", 1m), new Parameter("fpMengeVarWE", (int)EEinheitenID.Stück), new Parameter("fpMengeFix", 0m), new Parameter("fpMengeFixWE", (int)EEinheitenID.Stück));
+			int mat = PPSFertigungsauftragTests.Position(fa.ID, ag.ID, PPS.Planung.Technologien.PositionsTyp.Material.ID, "2.1", variante, 10m);
+			// 4 pieces were withdrawn before.
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosID=@t, fpEntnahme=4, fpEntnahmeWE=@we WHERE PositionID=@p", new Parameter("t", ag.TechPosition.PosID), new Parameter("we", (int)EEinheitenID.Stück), new Parameter("p", mat));
+			int reserv = Db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz), new Parameter("fpMenge", 10m),
+				new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", fa.ID));
+			int vorschlag = Db.InsertValues_ID("EntnahmeVorschlag", new Parameter("VARID", variante), new Parameter("LagerplatzID", platz), new Parameter("FAPID", mat),
+				new Parameter("matPosID", matPos), new Parameter("reservID", reserv), new Parameter("fpMenge", 4m), new Parameter("fpMengeWE", (int)EEinheitenID.Stück));
+			fa = new Fertigungsauftrag(fa.ID);
+			FertigungsauftragPosition material = null;
+			foreach (FertigungsauftragPosition fap in fa.GetAllePositionen())
+				if (fap.ID == mat)
+					material = fap;
+
+			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein schein = new PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein();
+			schein.Fertigungsauftrag = fa;
+			PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo zuo = new PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo(material, fa.ID, platz, new WertEinheit(3m, material.SollMenge.AktEinheit));
+			zuo.EntnahmeVorschlagID = vorschlag;
+			schein.Rückgabe(zuo);
+
+			Assert.Equal("28.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("0|1|3.0000", Db.gettext("SELECT CONCAT(bEntnahme,'|',bDurchgefuehrt,'|',fpMenge) FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", mat)));
+		}
+
+		/// <summary>
 		/// J18: a released order's material with target 20, 15 used and 10 still reserved: the
 		/// one-off clean-up cuts the reservation to the 5 still needed and notes its run; a second
 		/// call changes nothing.

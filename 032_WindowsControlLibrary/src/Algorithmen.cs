@@ -20,6 +20,11 @@ namespace WindowsControlLibrary
 			return new Algorithmen((int)a);
 		}
 
+		public static implicit operator Algorithmen(EventAlgorithmusDateTimePicker a)
+		{
+			return new Algorithmen((int)a);
+		}
+
 		public static implicit operator int(Algorithmen a)
 		{
 			return a.wert;

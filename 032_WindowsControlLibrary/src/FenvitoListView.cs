@@ -58,6 +58,14 @@ namespace WindowsControlLibrary
 		{
 		}
 
+		/// <summary>Whether the user's column layout is stored by itself (it is not stored, as above).</summary>
+		public bool AutoSaveUserSettings { get; set; }
+
+		/// <summary>Applies the user's stored column layout (none is stored, so the designer's stays).</summary>
+		public void SetListViewColumns()
+		{
+		}
+
 		/// <summary>Asks for the tooltip of the item the mouse rests on.</summary>
 		public event RequestToolTipEventHandler RequestToolTip;
 

@@ -34,6 +34,8 @@ namespace WindowsControlLibrary
 		PPS,
 		/// <summary>Planning: technologies (two names the windows use).</summary>
 		PlanungTechnologie,
-		PPS_Planung_Technologien = PlanungTechnologie
+		PPS_Planung_Technologien = PlanungTechnologie,
+		/// <summary>Production orders (the disposition dialog).</summary>
+		Fertigungsauftrag
 	}
 }

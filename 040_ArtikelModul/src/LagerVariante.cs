@@ -10,6 +10,8 @@ namespace ArtikelModul
 		/// <summary>The variant's stock on one storage place (table lagerplatz).</summary>
 		public LagerVariante(Artikel artikel, LagerModul.LagerPlatz lagerPlatz)
 		{
+			Artikel = artikel;
+			LagerPlatz = lagerPlatz;
 			Bestand = System.Convert.ToDecimal(Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
 				"SELECT IFNULL(SUM(fpMenge),0) FROM lagerplatz WHERE ArtikelID=@a AND LagerplatzID=@p",
 				new WindowsControlLibrary.Parameter("a", artikel.VariantenID), new WindowsControlLibrary.Parameter("p", lagerPlatz.ID)), System.Globalization.CultureInfo.InvariantCulture);
@@ -27,6 +29,9 @@ namespace ArtikelModul
 		}
 
 		public decimal Bestand { get; set; }
+		/// <summary>The article and the storage place the figures are of.</summary>
+		public Artikel Artikel { get; set; }
+		public LagerModul.LagerPlatz LagerPlatz { get; set; }
 		/// <summary>The storage area the figures belong to.</summary>
 		public LagerModul.LagerBereich LagerBereich { get; set; }
 		public decimal Norm { get; set; }

@@ -184,6 +184,13 @@ namespace LagerModul
 			return ret;
 		}
 
+		/// <summary>Stock of the variant on the place.</summary>
+		public static decimal Bestand(int variantenID, LagerPlatz lagerPlatz)
+		{
+			return Convert.ToDecimal(User.Current.Datenbankverbindung.gettext("SELECT IFNULL(SUM(fpMenge),0) FROM lagerplatz WHERE ArtikelID=@v AND LagerplatzID=@p",
+				new Parameter("v", variantenID), new Parameter("p", lagerPlatz == null ? 0 : lagerPlatz.ID)), System.Globalization.CultureInfo.InvariantCulture);
+		}
+
 		/// <summary>Stock of the variant on the place less what is reserved there up to the date.</summary>
 		public static decimal VerfügbarerLagerbestandAnDatum(int variantenID, int lagerPlatzID, DateTime datum)
 		{

@@ -1003,7 +1003,7 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
             this.laAuftragTyp = new WindowsControlLibrary.FenvitoLabel();
             this.tbAuftragTyp = new WindowsControlLibrary.FenvitoTextBox();
             this.laAuftrag = new WindowsControlLibrary.FenvitoLabel();
-            this.ucAuftrag = new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.FertigungsauftragPicker();
+            this.ucAuftrag = new PPS.Fertigungsaufträge.FertigungsauftragPicker();
             this.laArbeitsgang = new WindowsControlLibrary.FenvitoLabel();
             this.tbArbeitsgang = new WindowsControlLibrary.FenvitoTextBox();
             this.laVon = new WindowsControlLibrary.FenvitoLabel();

@@ -247,17 +247,6 @@ namespace PPS.Planung.Technologien
 	}
 }
 
-namespace PPS.Planung.Technologien.Kalkulation
-{
-	public class KalkSchemaForm : FenvitoBaseForm
-	{
-		public KalkSchemaForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
-
 namespace PPS.Ressourcen
 {
 
@@ -978,54 +967,31 @@ namespace PPS.Planung.Technologien.Kalkulation
 	using Fenvito.Dal;
 }
 
-namespace PPS.Planung.Technologien.Kalkulation
+
+// Named by the calculation windows (issue 16, s3b) until the rest of Technologien joins (s3a).
+namespace PPS.Planung.Technologien
 {
-	using System.IO;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Data;
-	using System.Windows.Forms;
-	using Fenvito.Globalization;
-	using Fenvito.Mailing;
-	using CrystalDecisions.Shared;
-	using Benutzerverwaltung;
-	using FormularModul;
-	using WindowsControlLibrary;
-	using LicenseLibrary;
-	using PPS.Enumerations;
-	using PPS.Planung.Technologien.Kalkulation2;
-	using PPS.Planung.Technologien.Kalkulation2.Controls;
-	using PPS.Planung.Technologien.Druckoptionen;
-	using CallaTia;
-	public partial class KalkulationForm : System.Windows.Forms.Form
+	public class TechnologiePicker : WindowsControlLibrary.BasePicker
 	{
-		public static Kalkulation CreateKalkulation(WertEinheit mengeGesamt, Technologie technologie, bool bAusschussNachProduktionsmenge, System.Text.StringBuilder error_messages, bool progressBar) { throw new NotImplementedException(); }
-		public KalkulationForm(Form owner, Technologie technologie, WertEinheit ZeigeMenge , KalkFormModus optionen, KalkFormAutoNeu autoNeu) { throw new NotImplementedException(); }
-		public Kalkulation GewählteKalkulation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 
-namespace PPS.Planung.Technologien.Kalkulation2.Controls
+namespace PPS.Planung.Technologien.Druckoptionen
 {
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Collections;
-	using System.Windows.Forms;
-	using PPS.Planung.Arbeitsgänge;
-	using PPS.Planung.Technologien;
-	using PPS.Planung.Technologien.Kalkulation;
-	using WindowsControlLibrary;
-	public partial class TechnologieChoozerDialog : WindowsControlLibrary.FenvitoDialog
+	public class KalkPrintCheckBoxes : System.Windows.Forms.UserControl
 	{
-		public TechnologieChoozerDialog(PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation) { throw new NotImplementedException(); }
-		public TechnologieChoozerDialog(PPS.Planung.Technologien.Technologie tech) { throw new NotImplementedException(); }
-		public TechnologieChoozerDialog(Technologie tech, bool technologieKopieren) { throw new NotImplementedException(); }
-		public bool MustShow { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool MustShowMessages() { throw new NotImplementedException(); }
-		public void ShowMessages() { throw new NotImplementedException(); }
-		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView() { throw new NotImplementedException(); }
-		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView(TreeListViewItemCollection lvic) { throw new NotImplementedException(); }
-		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public KalkPrintOptions Flags { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+	}
+}
+
+namespace PPS.Planung.Technologien
+{
+	using PPS.Planung.Technologien.Druckoptionen;
+	public class TechnologieDruck
+	{
+		public static KalkulationDataSet CreateDataSet(Technologie technologie, Kalkulation.Kalkulation kalk, ArrayList kms2Print) { throw new NotImplementedException(); }
+		public static void KalkulationDrucken(ArrayList kms2Print, Kalkulation.Kalkulation kalk, Form parent) { throw new NotImplementedException(); }
 	}
 }

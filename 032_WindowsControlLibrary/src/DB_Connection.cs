@@ -518,6 +518,12 @@ namespace WindowsControlLibrary
 			return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		}
 
+		/// <summary>A transaction is open.</summary>
+		public bool InTransaction
+		{
+			get { return transTiefe > 0; }
+		}
+
 		/// <summary>How deep the open transactions nest (0: none open).</summary>
 		public int TransactionLevel
 		{

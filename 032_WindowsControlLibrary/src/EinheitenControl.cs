@@ -47,6 +47,12 @@ namespace WindowsControlLibrary
 		public Einheit Einheit
 		{
 			get { return cobEinheit.SelectedItem as Einheit; }
+			set
+			{
+				if (value != null && !cobEinheit.Items.Contains(value))
+					cobEinheit.Items.Add(value);
+				cobEinheit.SelectedItem = value;
+			}
 		}
 
 		/// <summary>Value and unit can't be changed.</summary>

@@ -174,6 +174,7 @@ namespace WindowsControlLibrary
 		{
 			this.suchPanel = suchPanel;
 			this.tabControl = tabControl;
+			SuchDialogModus = suche;
 			if (suchPanel != null)
 			{
 				suchPanel.User = user;
@@ -196,6 +197,9 @@ namespace WindowsControlLibrary
 		{
 			InitFenvitoBaseClass(suchPanel, null, false);
 		}
+
+		/// <summary>The mask was opened to pick a record (InitFenvitoBaseClass's suche).</summary>
+		protected bool SuchDialogModus { get; private set; }
 
 		/// <summary>Shows the OK and Cancel buttons when the mask is opened to pick a record (suche).</summary>
 		protected void PrepareButtons(bool suche)

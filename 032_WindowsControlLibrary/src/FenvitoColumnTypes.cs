@@ -54,6 +54,9 @@ namespace WindowsControlLibrary
 		Doubles = Double,
 		Nummer = Integer,
 		TextNumber = Integer,
-		TextDate = Date
+		TextDate = Date,
+		DECIMAL_NKS = Decimal,
+		DECIMAL3 = Decimal,
+		Numeric_Name = AlphaNumeric
 	}
 }

@@ -66,6 +66,12 @@ namespace WindowsControlLibrary
 			EndCacheEvents(null);
 		}
 
+		/// <summary>Drops the held-back events and ends every BeginCacheEvents (after an aborted run).</summary>
+		public static void ClearCache()
+		{
+			cacheTiefe = 0;
+		}
+
 		/// <summary>Events are being held back (between BeginCacheEvents and EndCacheEvents).</summary>
 		public static bool EventsCached { get { return cacheTiefe > 0; } }
 

@@ -33,6 +33,12 @@ namespace WindowsControlLibrary
 		/// <summary>Jump to the search list of the mask.</summary>
 		ClientSearch,
 		/// <summary>Print (the name some windows use for AppPrint).</summary>
-		Drucken = AppPrint
+		Drucken = AppPrint,
+		Speichern = AppSave,
+		OK = ApplyData,
+		ÜbertragWaWi,
+		SchnellKalkulieren,
+		Grafik,
+		Archivieren
 	}
 }

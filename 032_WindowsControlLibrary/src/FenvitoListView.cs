@@ -55,6 +55,38 @@ namespace WindowsControlLibrary
 
 		public bool Scrolled { get; set; }
 
+		/// <summary>Data of the IsScrolled event.</summary>
+		public class ScrollEventArgs : EventArgs
+		{
+		}
+
+		public delegate void ScrollEventHandler(object sender, ScrollEventArgs e);
+
+		/// <summary>Raised after the user scrolled the list vertically (not by Scroll).</summary>
+		public event ScrollEventHandler IsScrolled;
+
+		protected virtual void OnIsScrolled()
+		{
+			if (IsScrolled != null)
+				IsScrolled(this, new ScrollEventArgs());
+		}
+
+		/// <summary>The vertical scroll position: the number of rows above the top row shown.</summary>
+		public int ScrollBarOffsetY()
+		{
+			return TopItem == null ? 0 : TopItem.Index;
+		}
+
+		/// <summary>Scrolls the list by dy pixels (rows of the top row's height) downwards.</summary>
+		public void Scroll(int dx, int dy)
+		{
+			if (Items.Count == 0 || dy == 0)
+				return;
+			int höhe = Math.Max(1, Items[0].Bounds.Height);
+			int ziel = Math.Max(0, Math.Min(Items.Count - 1, ScrollBarOffsetY() + dy / höhe));
+			Items[ziel].EnsureVisible();
+		}
+
 		/// <summary>The heading ListenDruck prints above the list.</summary>
 		public string ListenDruckTitel { get; set; }
 

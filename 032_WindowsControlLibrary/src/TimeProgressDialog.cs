@@ -36,6 +36,18 @@ namespace WindowsControlLibrary
 				a();
 		}
 
+		/// <summary>The user closed the window before the worker finished, or the worker gave up (the work should stop).</summary>
+		public bool IsAborting { get; set; }
+
+		private bool schließtSelbst;
+
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			if (!schließtSelbst && e.CloseReason == CloseReason.UserClosing)
+				IsAborting = true;
+			base.OnFormClosing(e);
+		}
+
 		public void ShowProgressDialog()
 		{
 			ShowDialog();
@@ -65,7 +77,7 @@ namespace WindowsControlLibrary
 		/// <summary>Closes the window (from the worker's thread too).</summary>
 		public void CloseProgressDialog()
 		{
-			Invoke(() => Close());
+			Invoke(() => { schließtSelbst = true; Close(); });
 		}
 	}
 }

@@ -50,6 +50,13 @@ namespace WindowsControlLibrary
 			return text;
 		}
 
+		/// <summary>A duration (in any time unit) as text with the parts of Time2String(uint, int, int).</summary>
+		public static string Time2String(WertEinheit zeit, int teile)
+		{
+			WertEinheit sekunden = zeit.ConvertTo(Einheiten.GetEinheitByID(11), true);
+			return Time2String((uint)Math.Max(0m, Math.Round(sekunden.Wert)), 0, teile);
+		}
+
 		/// <summary>
 		/// A duration in seconds as text in the largest unit it fills: whole days as "n Tage", else
 		/// whole hours as "n h", else minutes as "n min", else seconds as "n s".
@@ -173,13 +180,14 @@ namespace WindowsControlLibrary
 			return GetConverted(ziel);
 		}
 
-		/// <summary>Converts this value into the target unit in place (GetConverted).</summary>
-		public void ConvertTo(Einheit ziel)
+		/// <summary>Converts this value into the target unit in place (GetConverted) and returns a copy of the result.</summary>
+		public WertEinheit ConvertTo(Einheit ziel)
 		{
 			WertEinheit w = ConvertTo(ziel, false);
 			wert = w.wert;
 			aktEinheit = w.aktEinheit;
 			einheitID = w.aktEinheit == null ? einheitID : w.aktEinheit.ID;
+			return new WertEinheit(this);
 		}
 
 		/// <summary>a divided by b (b in a's unit); with runden the quotient is rounded to whole numbers.

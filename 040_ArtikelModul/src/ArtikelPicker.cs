@@ -20,6 +20,15 @@ namespace ArtikelModul
 		/// <summary>Raised when the picked article changes.</summary>
 		public event System.EventHandler AuswahlGeändert;
 
+		/// <summary>The number field: the picker itself.</summary>
+		protected FenvitoTextBox tbNummer
+		{
+			get { return this; }
+		}
+
+		/// <summary>The description field (this picker shows no description beside the number).</summary>
+		protected FenvitoTextBox tbBezeichnung = new FenvitoTextBox();
+
 		/// <summary>Width of the number field.</summary>
 		public int TextBoxWidth
 		{

@@ -14,6 +14,32 @@ namespace ArtikelModul
 		/// <summary>0: Zuschlag in euro per piece, 1: in percent.</summary>
 		public int ZuschlagEinheit { get; set; }
 
+		/// <summary>The supplied article's name.</summary>
+		public string Bezeichnung
+		{
+			get { return Artikel == null ? "" : Artikel.Bezeichnung; }
+		}
+
+		/// <summary>
+		/// Value of the supplied quantity at the article's cost price with the surcharge: euro per
+		/// piece (ZuschlagEinheit 0) or percent (1); EP 10, Zuschlag 2 €, Menge 3 give 36.
+		/// </summary>
+		public decimal Kosten
+		{
+			get
+			{
+				switch (ZuschlagEinheit)
+				{
+					case 0:
+						return (Artikel.EP + Zuschlag) * Menge;
+					case 1:
+						return Artikel.EP * ((Zuschlag / 100) + 1) * Menge;
+					default:
+						return 0;
+				}
+			}
+		}
+
 		/// <summary>The supplied articles of the operation with this key.</summary>
 		public static ArrayList GetBeistellartikelZuArbeitsgang(int arbeitsgangID)
 		{

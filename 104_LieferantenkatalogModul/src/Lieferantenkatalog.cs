@@ -133,6 +133,12 @@ namespace LieferantenkatalogModul
 		/// <summary>The recommended retail price.</summary>
 		public decimal EVP { get; set; }
 
+		/// <summary>The day from which the price holds (null: not set).</summary>
+		public FenvitoDate PreisVom { get; set; }
+
+		/// <summary>The last day the price holds (null: not set).</summary>
+		public FenvitoDate PreisGültigBis { get; set; }
+
 		/// <summary>The supplier's lead time.</summary>
 		public WertEinheit Lieferzeit { get; set; } = new WertEinheit(0, null);
 

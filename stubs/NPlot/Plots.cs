@@ -1,4 +1,4 @@
-// Stand-in for NPlot's plot objects (NPlot.LinePlot, Grid, Axis, LinearAxis); only the members
+// Stand-in for NPlot's plot objects (NPlot.LinePlot, Legend, Grid, Axis, LinearAxis); only the members
 // the program calls. They hold their settings and draw nothing.
 using System.Drawing;
 
@@ -10,6 +10,12 @@ namespace NPlot
 		public object AbscissaData { get; set; }
 		public object OrdinateData { get; set; }
 		public Color Color { get; set; }
+		public string Label { get; set; }
+		public bool ShowInLegend { get; set; }
+	}
+
+	public class Legend
+	{
 	}
 
 	public class Grid

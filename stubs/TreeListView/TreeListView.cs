@@ -94,6 +94,21 @@ namespace System.Windows.Forms
 			return true;
 		}
 
+		/// <summary>Raised before a row expands or collapses; setting Cancel keeps it as it is.</summary>
+		public event TreeListViewCancelEventHandler BeforeExpand;
+		public event TreeListViewCancelEventHandler BeforeCollapse;
+
+		/// <summary>Asks the handlers whether the row may expand (or collapse).</summary>
+		internal bool Erlaubt(TreeListViewItem item, bool expand)
+		{
+			TreeListViewCancelEventHandler h = expand ? BeforeExpand : BeforeCollapse;
+			if (h == null)
+				return true;
+			TreeListViewCancelEventArgs e = new TreeListViewCancelEventArgs(item);
+			h(this, e);
+			return !e.Cancel;
+		}
+
 		public void ExpandAll()
 		{
 			foreach (TreeListViewItem i in Flach(false))

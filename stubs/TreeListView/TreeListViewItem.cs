@@ -120,11 +120,15 @@ namespace System.Windows.Forms
 
 		public void Expand()
 		{
+			if (ListView != null && !ListView.Erlaubt(this, true))
+				return;
 			expanded = true;
 		}
 
 		public void Collapse()
 		{
+			if (ListView != null && !ListView.Erlaubt(this, false))
+				return;
 			expanded = false;
 		}
 

@@ -9,6 +9,7 @@ namespace FormularModul
 		UnDef = 0,
 		ActiveX = 1,
 		dotNet = 2,
-		Obsolete_dotNet = 3
+		Obsolete_dotNet = 3,
+		Desktop = dotNet
 	}
 }

@@ -13,6 +13,12 @@ namespace WindowsControlLibrary.SpecialControls
 		/// <summary>Clicking a column header sorts the list.</summary>
 		public bool IsSortable { get; set; }
 
+		/// <summary>The user's column widths and order are kept between sessions (kept only).</summary>
+		public bool AutoSaveUserSettings { get; set; }
+
+		/// <summary>Rows with children show a plus/minus sign (kept only).</summary>
+		public bool ShowPlusMinus { get; set; }
+
 		/// <summary>Removes every row.</summary>
 		public void Empty()
 		{

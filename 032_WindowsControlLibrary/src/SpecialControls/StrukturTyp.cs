@@ -54,6 +54,10 @@ namespace WindowsControlLibrary.SpecialControls
 		Gruppenrüster = Team,
 		Maschinenrüster = Arbeitsplatz,
 		Terminalrüster = Material,
-		TerminalBuchung = Artikel
+		TerminalBuchung = Artikel,
+		// the personnel kinds of a calculation's resources (the ones the calculation charges as labour):
+		Bediener = Arbeitskraft,
+		Mitarbeiter = Mehrarbeiter,
+		Monteur = Team
 	}
 }

@@ -75,6 +75,18 @@ namespace ArtikelModul.Rabatte
 			set { katalogartikel = value; katalogartikelID = value == null ? 0 : value.ID; }
 		}
 
+		/// <summary>The unit of the quantity: the catalogue article's unit ("" without one).</summary>
+		public string Einheit
+		{
+			get { return Katalogartikel == null ? "" : Katalogartikel.Einheit; }
+		}
+
+		/// <summary>The remark of the catalogue article ("" without one).</summary>
+		public string Bemerkung
+		{
+			get { return Katalogartikel == null ? "" : Katalogartikel.Bemerkungen; }
+		}
+
 		/// <summary>The quantity from (or up to) which the discount holds.</summary>
 		public decimal Menge { get; set; }
 

@@ -5,7 +5,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 	/// <summary>
 	/// Regelt welche Mode-Einstellung des KalkForms wird bei dessen Erzeugung zuerst angewendet.
 	/// </summary>
-	public enum KalkFormModus {NurAnzeigen, WarnenBeiNeuerKalkulation, KalkulierenErlauben, KalkulierenUndStatusänderungErlauben }
+	public enum KalkFormModus {NurAnzeigen, WarnenBeiNeuerKalkulation, KalkulierenErlauben, KalkulierenUndStatusänderungErlauben, NurKalkulationSuchen }
 
 	/// <summary>
 	/// Bestimmt ob beim Kalkulionsaufruf direkt neu kalkuliert wird.

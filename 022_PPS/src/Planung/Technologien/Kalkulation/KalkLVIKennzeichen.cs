@@ -1,5 +1,4 @@
 using WindowsControlLibrary;
-using Infragistics.Win.UltraWinGrid;
 
 namespace PPS.Planung.Technologien.Kalkulation
 {

@@ -39,7 +39,7 @@ namespace PPS.Planung.Technologien.Kalkulation
         private System.Windows.Forms.ImageList ilGenerator;
 
         public KalkSchemaForm(bool suche, string suchbegriff)
-            : base((CallaTia.LizenzTyp)(AUFTRAGSERFASSUNG | VG_AUFTRAGSZETTEL), "53")
+            : base(CallaTia.LizenzTyp.PPS, "53")
         {
             user = User.Current;
             InitializeComponent();
@@ -48,7 +48,7 @@ namespace PPS.Planung.Technologien.Kalkulation
         }
 
         public KalkSchemaForm()
-            : base((CallaTia.LizenzTyp)(AUFTRAGSERFASSUNG | VG_AUFTRAGSZETTEL), "53")
+            : base(CallaTia.LizenzTyp.PPS, "53")
         {
             user = User.Current;
             InitializeComponent();

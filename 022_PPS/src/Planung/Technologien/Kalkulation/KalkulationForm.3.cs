@@ -418,7 +418,7 @@ namespace PPS.Planung.Technologien.Kalkulation
                         ? KalkulationMatrix.BerechneMaterialMenge(kalkAGGrundl.Ausbringmenge, kbg.MengeVar, kbg.MengeFix, weMaterial)
                         : KalkulationMatrix.BerechneMaterialMenge(kalkAGGrundl.MengeAGSoll, kbg.MengeVar, kbg.MengeFix, weMaterial);
 
-                    if (kbg.Baugruppenbezugsart == PPSKalkulationsartikelBaugruppenArt.Baugruppe)
+                    if (kbg.Baugruppenbezugsart == BaugruppenBezugsArt.KalkulierteBaugruppe)
                     {
                         // Assembly-type entries recurse into the assembly's own operations using
                         // the same lookup tables and scheme. This lets their materials and

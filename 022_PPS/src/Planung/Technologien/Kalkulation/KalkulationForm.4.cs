@@ -4,44 +4,18 @@ using System.Data;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using PPS.Data;
-using PPS.Data.Schema.Tables;
-using PPS.Data.Linq.TableWapper;
-using PPS.Data.Linq.ClassWapper;
-using PPS.Data.Linq.IDataContext;
-using PPS.Data.Linq.HelpClass;
-using PPS.Data.Linq.IBusinessProcess.Security;
-using PPS.Exceptions;
-using PPS.ErrorReporting;
-using PPS.Text;
-using PPS.Globalization;
-using PPS.Collections;
-using PPS.Environment;
-using PPS.Windows.Printer;
-using PPS.Security;
-using PPS.Security.SecurityCheck;
-using PPS.Data.DataManager;
-using PPS.Windows.Dialogs;
-using PPS.Windows;
-using PPS.Windows.Folder.Dialogs;
-using PPS.Windows.Forms;
-using PPS.Windows.Driver;
-using PPS.FileManager;
 using PPS.Enumerations;
-using Fenvito.Windows.Forms;
 
 
 using PPS.Planung;
 
-using PPS.Settings;
 
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Kalkulation2;
 using PPS.Planung.Technologien.Kalkulation2.Collections;
 using PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung;
-using PPS.Planung.Technologien.Kalkulation2.Report;
 using PPS.Planung.Technologien.Kalkulation2.Controls;
 using PPS.Planung.Technologien.Kalkulation2.Anwendungsfallsteuerung;
-using PPS.Planung.Technologien.Kalkulation2.Enumerations;
 using Fenvito.Globalization;
 using WindowsControlLibrary.Logging;
 

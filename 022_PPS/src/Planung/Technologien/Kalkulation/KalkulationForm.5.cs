@@ -9,7 +9,6 @@ using PPS.Planung.Technologien.Kalkulation2;
 using PPS.Planung.Technologien.Kalkulation2.Collections;
 using PPS.Planung.Technologien.Kalkulation2.Anwendungsfallsteuerung;
 using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
-using DatabaseLibrary;
 using WindowsControlLibrary;
 
 namespace PPS.Planung.Technologien.Kalkulation

@@ -7,15 +7,7 @@ using WindowsControlLibrary;
 
 using Microsoft.VisualBasic;
 using PPS.Data;
-using PPS.Data.Adapters;
-using PPS.Data.Common;
-using PPS.Data.DataSets;
-using PPS.Data.Tables;
-using PPS.Mengengerüst;
-using PPS.InterfacesUndKlassen;
-using PPS.Exceptions;
 using PPS.Planung.Technologien.Kalkulation2.Controls;
-using PPS.SysLink.Controls;
 
 namespace PPS.Planung.Technologien.Kalkulation
 {
@@ -24,133 +16,8 @@ namespace PPS.Planung.Technologien.Kalkulation
 	/// </summary>
 	public partial class KalkulationForm : WindowsControlLibrary.FenvitoBaseForm
 	{
-		/// <summary>
-		/// Owns imageList1 and timer1, which are created with it, so disposing this container also
-		/// disposes both.
-		/// </summary>
-		private System.ComponentModel.IContainer components;
 
-        private FenvitoTabControl tabControl1;
-        private TabPage tabPage1;
-        private System.Windows.Forms.ImageList imageList1;
-        private System.Windows.Forms.Timer timer1;
-        private TabPage tabZuschlag;
-        private TabPage tabGrundl;
-        private GroupBox groupBox7;
-        private FenvitoLabel laFertigung;
-        /// <summary>
-        /// Shares its SelectedIndexChanged handler with cobKalkBasis, so a change in either combo
-        /// box runs the same code.
-        /// </summary>
-        private FenvitoComboBox cobKalkVerfahren;
-        private FenvitoLabel zLabel;
-        private FenvitoLabel laKalkBasis;
-        private FenvitoComboBox cobKalkBasis;
-        private Panel panel1;
-        private FenvitoTabControl tabControl2;
-        private TabPage tpKostenbereiche;
-        /// <summary>
-        /// The three tree views each get their own comparer on column 0 ascending, but IsSortable
-        /// is false on all of them. Only this one has a MouseUp handler.
-        /// </summary>
-        private KalkulationsTreeView lvKalkulation;
-        private TabPage tpArbeitsgänge;
-        private KalkulationsTreeView lvArbeitsgänge;
-        private TabPage tpMaterialRessourcen;
-        private KalkulationsTreeView lvMaterialienRessourcen;
-        private FenvitoTabControl tpKostenUndSätze;
-        private TabPage tpGesamtkosten;
-        /// <summary>
-        /// Shares the add, delete and edit handlers with lvMengStaffelProStück, so one tier edit
-        /// applies to both lists. Each list has its own SelectedIndexChanged handler.
-        /// </summary>
-        private EditableListView lvMengStaffel;
-        private TabPage tpStückkosten;
-        private EditableListView lvMengStaffelProStück;
-        private TabPage tpSondereinzelkosten;
-        private GroupBox groupBox2;
-        /// <summary>
-        /// Both special direct cost boxes use dtbVertriebsSEK_Validating. That handler must not
-        /// assume which of the two boxes is the sender.
-        /// </summary>
-        private DecimalTextBox dtbFertigungsSEK;
-        private DecimalTextBox dtbVertriebsSEK;
-        private FenvitoLabel label2;
-        private FenvitoLabel label3;
-        private ColumnHeader chMaterial;
-        private ColumnHeader chFertigung;
-        private ColumnHeader chVertrieb;
-        private ColumnHeader chSelbstkosten;
-        private TabPage tpZuschlagssätze;
-        private EditableListView lvZuschlagssätze;
-        private ColumnHeader chKostenbereich;
-        private ColumnHeader chZuschlagssatz;
-        private ColumnHeader chMengeAb;
-        private ColumnHeader chHerstellkosten;
-        private ColumnHeader chVerwaltung;
-        private FocusableGroupBox focusableGroupBox2;
-        private ColumnHeader chMengeAbStk;
-        private ColumnHeader chMaterialStk;
-        private ColumnHeader chFertigungStk;
-        private ColumnHeader chHerstellkostenStk;
-        private ColumnHeader chVerwaltungStk;
-        private ColumnHeader chVertriebStk;
-        private ColumnHeader chSelbstkostenStk;
-        private FenvitoLabel fenvitoLabel3;
-        private FenvitoLabel fenvitoLabel2;
-        private KalkulationErgebnisControl ucKalkulationErgebnis;
-        private GroupBox gbSeparator;
-        private FenvitoLabel lStrategie;
-        private FenvitoLabel lAusschussBezug;
-        private FenvitoLabel fenvitoLabel1;
-        private GroupBox groupBox4;
-        private FenvitoLabel label5;
-        private FenvitoLabel label13;
-        private FenvitoLabel label14;
-        private FenvitoLabel label15;
-        private FenvitoLabel label16;
-        private FenvitoLabel label12;
-        private FenvitoLabel label8;
-        private FenvitoLabel label9;
-        /// <summary>
-        /// The four surcharge boxes are read-only and protected and never take focus, so they only
-        /// display factors set elsewhere.
-        /// </summary>
-        private DecimalTextBox tbZuschlagMaterial;
-        private DecimalTextBox tbZuschlagFL;
-        private DecimalTextBox tbZuschlagLohn;
-        private DecimalTextBox tbZuschlagMaschine;
-        private KalkulationStaffelErgebnisControl ucKalkStaffelErgebnis;
-        private FenvitoSplitter fenvitoSplitter1;
-        private GroupBox groupBox5;
-        private TabPage tabKalkPrintOptions;
-        private GroupBox groupBox3;
-        private PPS.Planung.Technologien.Druckoptionen.KalkPrintCheckBoxes ucKalkPrintOptions;
-        private FenvitoComboBox cobTechStatus;
-        private FenvitoRichTextBox rtbKommentar;
-        /// <summary>
-        /// Apart from the surcharge print options and editable lists, this is the only control in
-        /// its group with a change handler.
-        /// </summary>
-        private FenvitoCheckBox cbAktuell;
-        private FenvitoLabel label1;
-        private FenvitoDatePicker ucDateLetzteWaWiÜbernahme;
-        private FenvitoLabel label11;
-        private FenvitoLabel label27;
-        private FenvitoLabel label26;
-        private Benutzerverwaltung.UserPicker ucBearbKalk;
-        private FenvitoDatePicker ucDateKalkAm;
-        private KalkulationSuchPanel kalkulationSuchPanel1;
         private FenvitoLabel fenvitoLabel4;
-        private TechnologiePicker ucTechnologie;
-        private FenvitoTextBox tbBeschreibung;
-        /// <summary>
-        /// These protected checkboxes show which cost types are included. They are not tab stops.
-        /// </summary>
-        private FenvitoCheckBox cbMaterialkosten;
-        private FenvitoCheckBox cbFremdleistungkosten;
-        private FenvitoCheckBox cbLohnkosten;
-        private FenvitoCheckBox cbMaschinenkosten;
         #region Vom Windows Form-Designer generierter Code
 
 		/// <summary>
@@ -168,7 +35,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			this.tabGrundl = new System.Windows.Forms.TabPage();
 			this.ucKalkStaffelErgebnis = new PPS.Planung.Technologien.Kalkulation2.Controls.KalkulationStaffelErgebnisControl();
 			this.focusableGroupBox2 = new WindowsControlLibrary.FocusableGroupBox();
-			this.ucTechnologie = new PPS.Planung.Technologien.Kalkulation.TechnologiePicker();
+			this.ucTechnologie = new PPS.Planung.Technologien.TechnologiePicker();
 			this.cobTechStatus = new WindowsControlLibrary.FenvitoComboBox();
 			this.rtbKommentar = new WindowsControlLibrary.FenvitoRichTextBox();
 			this.fenvitoLabel3 = new WindowsControlLibrary.FenvitoLabel();
@@ -200,7 +67,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			this.label11 = new WindowsControlLibrary.FenvitoLabel();
 			this.label27 = new WindowsControlLibrary.FenvitoLabel();
 			this.label26 = new WindowsControlLibrary.FenvitoLabel();
-			this.ucBearbKalk = new PPS.Benutzerverwaltung.UserPicker();
+			this.ucBearbKalk = new Benutzerverwaltung.UserPicker();
 			this.ucDateKalkAm = new WindowsControlLibrary.FenvitoDatePicker();
 			this.cbAktuell = new WindowsControlLibrary.FenvitoCheckBox();
 			this.label1 = new WindowsControlLibrary.FenvitoLabel();
@@ -1081,7 +948,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			this.lvMengStaffel.FullRowSelect = true;
 			this.lvMengStaffel.GridLines = true;
 			this.lvMengStaffel.HideSelection = false;
-			this.lvMengStaffel.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.EditItem;
+			this.lvMengStaffel.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeiteListViewItem;
 			this.lvMengStaffel.Location = new System.Drawing.Point(0, 0);
 			this.lvMengStaffel.Name = "lvMengStaffel";
 			this.lvMengStaffel.Protected = false;
@@ -1162,7 +1029,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			this.lvMengStaffelProStück.FullRowSelect = true;
 			this.lvMengStaffelProStück.GridLines = true;
 			this.lvMengStaffelProStück.HideSelection = false;
-			this.lvMengStaffelProStück.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.EditItem;
+			this.lvMengStaffelProStück.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeiteListViewItem;
 			this.lvMengStaffelProStück.Location = new System.Drawing.Point(0, 0);
 			this.lvMengStaffelProStück.Name = "lvMengStaffelProStück";
 			this.lvMengStaffelProStück.Protected = false;
@@ -1238,7 +1105,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			this.lvZuschlagssätze.GridLines = true;
 			this.lvZuschlagssätze.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
 			this.lvZuschlagssätze.HideSelection = false;
-			this.lvZuschlagssätze.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.EditItem;
+			this.lvZuschlagssätze.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeiteListViewItem;
 			this.lvZuschlagssätze.Location = new System.Drawing.Point(0, 0);
 			this.lvZuschlagssätze.Name = "lvZuschlagssätze";
 			this.lvZuschlagssätze.Protected = false;

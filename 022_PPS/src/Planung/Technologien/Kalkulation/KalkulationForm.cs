@@ -19,12 +19,9 @@ using PPS.Enumerations;
 using PPS.Planung.Technologien.Kalkulation2;
 using PPS.Planung.Technologien.Kalkulation2.Collections;
 using PPS.Planung.Technologien.Kalkulation2.Controls;
-using PPS.Planung.Technologien.Kalkulation2.EntityClasses;
 using PPS.Planung.Technologien.Druckoptionen;
-using PPS.Planung.Technologien.Kalkulation2.Tools;
 using CallaTia;
 
-using LizenzmanagerClient;
 
 #endregion // using
 
@@ -42,6 +39,10 @@ namespace PPS.Planung.Technologien.Kalkulation
     private KalkulationSuchPanel kalkulationSuchPanel1;
     private System.Windows.Forms.ImageList imageList1;
     private System.Windows.Forms.GroupBox groupBox7;
+    /// <summary>
+    /// Shares its SelectedIndexChanged handler with cobKalkBasis, so a change in either combo
+    /// box runs the same code.
+    /// </summary>
     private WindowsControlLibrary.FenvitoComboBox cobKalkVerfahren;
     private WindowsControlLibrary.FenvitoComboBox cobKalkBasis;
     private WindowsControlLibrary.FenvitoLabel laKalkBasis;
@@ -55,7 +56,15 @@ namespace PPS.Planung.Technologien.Kalkulation
     private System.Windows.Forms.ColumnHeader chVertrieb;
     private System.Windows.Forms.ColumnHeader chSelbstkosten;
     private Panel panel1;
+    /// <summary>
+    /// Shares the add, delete and edit handlers with lvMengStaffelProStück, so one tier edit
+    /// applies to both lists. Each list has its own SelectedIndexChanged handler.
+    /// </summary>
     private EditableListView lvMengStaffel;
+    /// <summary>
+    /// Owns imageList1 and timer1, which are created with it, so disposing this container also
+    /// disposes both.
+    /// </summary>
     private System.ComponentModel.IContainer components;
     private TabPage tpGesamtkosten;
     private TabPage tpStückkosten;
@@ -63,6 +72,10 @@ namespace PPS.Planung.Technologien.Kalkulation
     private TabPage tpSondereinzelkosten;
     private FenvitoLabel label2;
     private FenvitoLabel label3;
+    /// <summary>
+    /// Both special direct cost boxes use dtbVertriebsSEK_Validating. That handler must not
+    /// assume which of the two boxes is the sender.
+    /// </summary>
     internal DecimalTextBox dtbFertigungsSEK;
     internal DecimalTextBox dtbVertriebsSEK;
     private FenvitoTabControl tpKostenUndSätze;
@@ -85,6 +98,10 @@ namespace PPS.Planung.Technologien.Kalkulation
     private TabPage tpMaterialRessourcen;
     private KalkulationsTreeView lvMaterialienRessourcen;
     private TabPage tabZuschlag;
+    /// <summary>
+    /// The three tree views each get their own comparer on column 0 ascending, but IsSortable
+    /// is false on all of them. Only this one has a MouseUp handler.
+    /// </summary>
     private KalkulationsTreeView lvKalkulation;
     private ToolBarButton buWaWiÜberführen;
     private ToolBarButton buGrafik;
@@ -100,6 +117,10 @@ namespace PPS.Planung.Technologien.Kalkulation
     private KalkulationErgebnisControl ucKalkulationErgebnis;
     private KalkulationStaffelErgebnisControl ucKalkStaffelErgebnis;
     private FocusableGroupBox focusableGroupBox2;
+    /// <summary>
+    /// Apart from the surcharge print options and editable lists, this is the only control in
+    /// its group with a change handler.
+    /// </summary>
     private FenvitoCheckBox cbAktuell;
     private TechnologiePicker ucTechnologie;
     private FenvitoLabel label1;
@@ -110,6 +131,9 @@ namespace PPS.Planung.Technologien.Kalkulation
     private UserPicker ucBearbKalk;
     private FenvitoDatePicker ucDateKalkAm;
     private GroupBox gbSeparator;
+    /// <summary>
+    /// These protected checkboxes show which cost types are included. They are not tab stops.
+    /// </summary>
     private FenvitoCheckBox cbMaterialkosten;
     private FenvitoCheckBox cbFremdleistungkosten;
     private FenvitoCheckBox cbLohnkosten;
@@ -118,6 +142,10 @@ namespace PPS.Planung.Technologien.Kalkulation
     private FenvitoLabel zLabel;
     private GroupBox groupBox4;
     private FenvitoLabel label5;
+    /// <summary>
+    /// The four surcharge boxes are read-only and protected and never take focus, so they only
+    /// display factors set elsewhere.
+    /// </summary>
     private DecimalTextBox tbZuschlagMaterial;
     private DecimalTextBox tbZuschlagFL;
     private DecimalTextBox tbZuschlagLohn;
@@ -207,7 +235,7 @@ namespace PPS.Planung.Technologien.Kalkulation
     #region Konstruktion
     public KalkulationForm(Form owner, Technologie technologie, WertEinheit ZeigeMenge
       , KalkFormModus optionen, KalkFormAutoNeu autoNeu)
-      : base(ModulInfos.Planung, "50")
+      : base(LizenzTyp.PPS, "50")
     {
       Owner = owner;
       //
@@ -267,7 +295,7 @@ namespace PPS.Planung.Technologien.Kalkulation
       }
     }
 
-    Kalkulation2.KalkFormModus optionen;
+    KalkFormModus optionen;
 
     #endregion // Konstruktion
 

@@ -7,7 +7,6 @@ using WindowsControlLibrary;
 using Fenvito.Globalization;
 
 
-using PPS.Planung.Technologien.Kalkulation.Fehlermeldungen;
 
 namespace PPS.Planung.Technologien.Kalkulation
 {

@@ -24,6 +24,16 @@ namespace PPS.Planung.Technologien.Kalkulation2.Collections
 			liste.AddRange(weitere.liste);
 		}
 
+		public KalkulationK this[int index]
+		{
+			get { return (KalkulationK)liste[index]; }
+		}
+
+		public void Remove(KalkulationK kalkulation)
+		{
+			liste.Remove(kalkulation);
+		}
+
 		public IEnumerator GetEnumerator()
 		{
 			return liste.GetEnumerator();

@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Benutzerverwaltung;
-using ArtikelModul.Collections;
 using ArtikelModul.Rabatte;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controls

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Fenvito.Globalization;
-using WindowsLibrary;
 using WindowsControlLibrary;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controls

@@ -36,7 +36,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		{
 			// Axis units are set before the null check, so a null calculation still resets the
 			// units along with the cleared plot.
-			ucGrafik.EinheitXAxis = kalkulation != null ? kalkulation.Losgröße.AktEinheit.MatchCode : null;
+			ucGrafik.EinheitXAxis = kalkulation != null ? kalkulation.Losgröße.AktEinheit.Kurzzeichen : null;
 			ucGrafik.EinheitYAxis = "€";
 			// Clear removes the grid, legend and plots from the previous call, so repeated Init
 			// calls do not stack curves.
@@ -170,7 +170,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 			// the data just added.
 			LinearAxis xAxis = new LinearAxis(ucGrafik.XAxis1); 
 			xAxis.NumberFormat = "{0:n2}";
-			xAxis.Label = "Menge in " + kalkulation.Losgröße.AktEinheit.MatchCode; 
+			xAxis.Label = "Menge in " + kalkulation.Losgröße.AktEinheit.Kurzzeichen; 
 			ucGrafik.XAxis1 = xAxis; 
 
 			// The Y axis is built the same way, so its range also covers all six cost curves.

@@ -374,7 +374,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		//findet den richtigen KalkulationStatus anhand des Status der MatPos
 		private KalkulationStati FindKalkulationStatusForMatPos(MaterialPosition matPos)
 		{
-			if(matPos.OptionalSelected == OptionalSelected.NonOptionalAndNonSelected)
+			if(matPos.OptionalSelected == OptionalSelected.NonOptional)
 			{
 				return KalkulationStati.MAT_nonOptional;
 			}
@@ -407,7 +407,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 						
 			// Without certification, in-house work is treated as unavailable. If purchase is not
 			// allowed either, no branch returns, and the throws at the end apply.
-			if(bgPos.OptionalSelected == OptionalSelected.NonOptionalAndNonSelected)//nicht optional
+			if(bgPos.OptionalSelected == OptionalSelected.NonOptional)//nicht optional
 			{
 				if(bgPos.CanEigenleistung && ZERTIFIZIERT && bgPos.CanEinkauf)
 				{

@@ -5,7 +5,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 using Fenvito;
 using Fenvito.Globalization;
-using Fenvito.Data.Db;
 using ArtikelModul.Rabatte;
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {

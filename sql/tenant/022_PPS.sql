@@ -495,6 +495,8 @@ CREATE TABLE IF NOT EXISTS verantwortungsbereich (VerantwortBereichID INT NOT NU
 
 -- The units the operations' times and the technologies' quantities are kept in (minutes 12, pieces 32).
 INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2);
+-- The unit the calculation keeps the operations' times of its bases in (seconds 11).
+INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 's', 'Sekunde', 2);
 UPDATE einheit SET eKategorie = 1 WHERE EinheitID = 32 AND eKategorie = 0;
 
 -- Outsourcing price requests read the purchase order line they point at: its order, purchase
@@ -527,3 +529,15 @@ CREATE TABLE IF NOT EXISTS terminierterag (
   terminierteragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   auftragID INT NULL, fapID INT NULL, dateStart DATETIME NULL, dateEnde DATETIME NULL
 );
+
+-- The resources an operation's in-house part works with, as the calculation chooser copies them
+-- into the calculation bases (issue 16): kind flags, setup/run costs per hour, count.
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS akurzText VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTSLohn DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTSMasch DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTA DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenFix DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS bEinrichter TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS bBearbeiter TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS eAttrib INT NOT NULL DEFAULT 0;
+ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS AnzahlRessourcen INT NOT NULL DEFAULT 1;

@@ -17,6 +17,8 @@ namespace System.Windows.Forms
 		public TreeListView()
 		{
 			items = new TreeListViewItemCollection(this, null);
+			// A tree list always shows its rows with their columns.
+			View = View.Details;
 		}
 
 		public new TreeListViewItemCollection Items

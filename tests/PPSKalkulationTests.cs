@@ -1,0 +1,157 @@
+using System;
+using System.ComponentModel;
+using System.Reflection;
+using System.Text;
+using Benutzerverwaltung;
+using PPS.Planung.Arbeitsgänge;
+using PPS.Planung.Technologien;
+using PPS.Planung.Technologien.Kalkulation;
+using PPS.Planung.Technologien.Kalkulation2.Controls;
+using PPS.Ressourcen;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>The calculation windows' jobs of 022_PPS Planung (issue 16): templates, calculating a technology.</summary>
+	public class PPSKalkulationTests
+	{
+		private static DB_Connection Db { get { return User.Current.Datenbankverbindung; } }
+
+		/// <summary>
+		/// J11: the break generator of a calculation template, from 10 to 50 in steps of 20, saves the breaks
+		/// 10, 30 and 50 of the template.
+		/// </summary>
+		[Fact]
+		public void VorlageMengenstaffelnGenerieren()
+		{
+			User u = Datenbank.User;
+			Kalkulation vorlage = new Kalkulation();
+			using (KalkStaffelGenerator dlg = new KalkStaffelGenerator(vorlage))
+			{
+				Generieren(dlg, 10, 50, 20);
+			}
+			Assert.Equal("10,30,50", Db.gettext("SELECT GROUP_CONCAT(ROUND(MengeAb) ORDER BY MengeAb) FROM kalkmengenstaffel WHERE KalkulationsID=" + vorlage.ID));
+		}
+
+		/// <summary>J11: a 'from' value not below the 'to' value is refused: the dialog stays open and no break is saved.</summary>
+		[Fact]
+		public void VorlageMengenstaffelnVonNichtUnterBis()
+		{
+			User u = Datenbank.User;
+			Kalkulation vorlage = new Kalkulation();
+			using (KalkStaffelGenerator dlg = new KalkStaffelGenerator(vorlage))
+			{
+				Assert.True(Generieren(dlg, 50, 50, 10));
+			}
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM kalkmengenstaffel WHERE KalkulationsID=" + vorlage.ID));
+		}
+
+		/// <summary>Confirms the generator with these values (as its OK button closes it); true when it refused to close.</summary>
+		private static bool Generieren(KalkStaffelGenerator dlg, decimal von, decimal bis, decimal schritt)
+		{
+			Feld(dlg, "dtbVon").Value = von;
+			Feld(dlg, "dtbBis").Value = bis;
+			Feld(dlg, "dtbSW").Value = schritt;
+			dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
+			CancelEventArgs e = new CancelEventArgs();
+			typeof(KalkStaffelGenerator).GetMethod("KalkStaffelGenerator_Closing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { dlg, e });
+			return e.Cancel;
+		}
+
+		private static DecimalTextBox Feld(KalkStaffelGenerator dlg, string name)
+		{
+			return (DecimalTextBox)typeof(KalkStaffelGenerator).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+		}
+
+		/// <summary>
+		/// J12 as an order calculates its technology: one in-house operation with 10 min setup and 2 min per piece
+		/// done by a worker at 60 €/h, 10 pieces: the chooser takes the operation and its worker into the
+		/// calculation bases, and the one break (from 10) costs 30 (10 setup + 20 run).
+		/// </summary>
+		[Fact]
+		public void TechnologieKalkulierenÜberAuswahl()
+		{
+			User u = Datenbank.User;
+			Technologie t = TechnologieMitArbeiter("T-700");
+
+			StringBuilder fehler = new StringBuilder();
+			Kalkulation kalk = KalkulationForm.CreateKalkulation(new WertEinheit(10, Einheiten.GetEinheitByID(32)), t, false, fehler, false);
+
+			Assert.True(kalk != null, fehler.ToString());
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM kalkaggrundlagen WHERE kalkulationID=" + kalk.ID));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM kalkresgrundlagen r JOIN kalkaggrundlagen a ON a.KalkAGGrundlagenID=r.kalkAGGrundlagenID WHERE a.kalkulationID=" + kalk.ID));
+			Assert.Equal(1, kalk.KalkulationCollection.Count);
+			Assert.Equal(30M, kalk.KalkulationCollection[0].Selbstkosten);
+		}
+
+		/// <summary>
+		/// J12: a position whose operation may be made neither in-house nor bought in can't be calculated: no
+		/// calculation, the reason in the messages, and nothing of it stays stored.
+		/// </summary>
+		[Fact]
+		public void TechnologieKalkulierenPositionOhneFertigungsart()
+		{
+			User u = Datenbank.User;
+			Technologie t = PPSPlanungTests.NeueTechnologie("T-710", 1, 10);
+			string vorher = Db.gettext("SELECT COUNT(*) FROM kalkulation");
+
+			StringBuilder fehler = new StringBuilder();
+			Kalkulation kalk = KalkulationForm.CreateKalkulation(new WertEinheit(10, Einheiten.GetEinheitByID(32)), t, false, fehler, false);
+
+			Assert.Null(kalk);
+			Assert.Contains("inkonsistent", fehler.ToString());
+			Assert.Equal(vorher, Db.gettext("SELECT COUNT(*) FROM kalkulation"));
+		}
+
+		/// <summary>
+		/// A saved technology with one in-house position 10 whose operation takes 10 min setup and 2 min a piece
+		/// of labour, done by a worker whose setup and run cost 60 €/h.
+		/// </summary>
+		private static Technologie TechnologieMitArbeiter(string nummer)
+		{
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (31, 4731, 'Dreher', 'Max')");
+			Arbeitskraft.PPSArbeitskraftAnlegen(31, 1);
+			int header = int.Parse(Db.gettext("SELECT RessourcenHeaderID FROM Arbeitskraft WHERE PersID=31"));
+			Einheit minute = Einheiten.GetEinheitByID(912) ?? Minute();
+			// the seed's unit 11, which the chooser keeps the bases' times in (other tests may change the seed's units)
+			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 's', 'Sekunde', 2)");
+
+			Technologie t = new Technologie(false);
+			t.TechnologieNummer = nummer;
+			t.Bezeichnung = "Welle";
+			t.Bearbeiter = User.Current;
+			t.Losgröße = new WertEinheit(1, Einheiten.GetEinheitByID(32));
+			Arbeitsgang ag = new Arbeitsgang();
+			ag.Nummer = nummer + "/10";
+			ag.Bezeichnung = "Drehen";
+			ag.CanEigen = true;
+			ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, minute);
+			ag.Eigenleistung.Zeitobjekt.TSLohn = new WertEinheit(2, minute);
+			ag.Eigenleistung.Zeitobjekt.TSMasch = new WertEinheit(0, minute);
+			ag.Eigenleistung.Zeitobjekt.Wartezeit = new WertEinheit(0, minute);
+			ag.Eigenleistung.Zeitobjekt.Transportzeit = new WertEinheit(0, minute);
+			ag.Eigenleistung.Modified = true;
+			ag.Save(true);
+			TechnologiePosition pos = new TechnologiePosition(t.Positioncollection, t);
+			pos.PositionsNummer = 10;
+			pos.Arbeitsgang = ag.CopyForAuftrag();
+			pos.KomponentID = pos.Arbeitsgang.ID;
+			pos.CanEigenleistung = true;
+			pos.MengeVar = 1;
+			Db.InsertValues("EigenLeistungRessZuO", new Parameter("EigenleistungID", pos.Arbeitsgang.Eigenleistung.EigenleistungID),
+				new Parameter("RessourcenHeaderID", header), new Parameter("fpKostenTA", 60), new Parameter("fpKostenTSLohn", 60),
+				new Parameter("bEinrichter", true), new Parameter("bBearbeiter", true));
+			t.Positioncollection.Update();
+			t.Save();
+			t.BasisArtikel.Save();
+			return new Technologie(t.ID);
+		}
+
+		private static Einheit Minute()
+		{
+			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (912, 'min', 'Minute', 2)");
+			return Einheiten.GetEinheitByID(912);
+		}
+	}
+}

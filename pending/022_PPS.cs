@@ -10,17 +10,7 @@ namespace PPS.Fertigungsaufträge
 {
 
 
-	public partial class FertigungsauftragEditForm : FenvitoBaseForm
-	{
-		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
-	}
 
-	public class FertigungsauftragFormular : Form
-	{
-		public FertigungsauftragFormular() { throw new NotImplementedException(); }
-		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
-		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
-	}
 
 }
 
@@ -56,10 +46,6 @@ namespace PPS.Planung.Technologien
 
 
 
-	public partial class TechnologieEditForm : Form
-	{
-		public TechnologieEditForm(Technologie technologie) { throw new NotImplementedException(); }
-	}
 }
 
 
@@ -113,13 +99,6 @@ namespace PPS
 namespace PPS.Fertigungsaufträge
 {
 
-	public class FertigungsaufträgeLöschenDlg : FenvitoBaseForm
-	{
-		public FertigungsaufträgeLöschenDlg() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
 	public class ProduktionsListenForm : FenvitoBaseForm
 	{
@@ -222,29 +201,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 namespace PPS.Planung.Technologien
 {
-	public class FremdleistungenkorrekturDialog : FenvitoBaseForm
-	{
-		public FremdleistungenkorrekturDialog() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
-	public class TechnologieFormular : FenvitoBaseForm
-	{
-		public TechnologieFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 
-	public class VerantwortungsBereichÜbersichtFormular : FenvitoBaseForm
-	{
-		public VerantwortungsBereichÜbersichtFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Ressourcen
@@ -492,10 +450,6 @@ namespace PPS.Planung.Technologien
 {
 
 
-	public class MengenAuswertControl : UserControl
-	{
-		public static decimal BerechneMaterialverfügbarkeitFIFO(int matPosID, PPS.Fertigungsaufträge.Fertigungsauftrag auftrag, ArtikelModul.Artikel artikel, decimal entnahmeMenge, decimal lagerMenge, bool bStartDatum, LagerModul.Lager lager, out decimal mengeMerken) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -560,23 +514,12 @@ namespace PPS.Fertigungsaufträge
 	using Fenvito.Globalization;
 	using PPS.Planung.Arbeitsgänge;
 	using PPS.Planung.Technologien;
-	public partial class FertigungsauftragSynchronisierenDlg : WindowsControlLibrary.FenvitoDialog
-	{
-		public FertigungsauftragSynchronisierenDlg() { throw new NotImplementedException(); }
-		public FertigungsauftragSynchronisierenDlg(Fertigungsauftrag fa, Technologie neu) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
 {
 	using System.Drawing;
 	using System.Windows.Forms;
-	public partial class EinsteuernDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public EinsteuernDialog(Fertigungsauftrag fa) { throw new NotImplementedException(); }
-		public EinsteuernVoreinstellung Terminierung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public EinsteuernVoreinstellung Disposition { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -587,11 +530,6 @@ namespace PPS.Fertigungsaufträge
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.Data;
 	using Fenvito.Globalization;
-	public partial class ZeitübersichtDialog : System.Windows.Forms.Form
-	{
-		public ZeitübersichtDialog() { throw new NotImplementedException(); }
-		public ZeitübersichtDialog(Fertigungsauftrag fa) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge
@@ -616,16 +554,6 @@ namespace PPS.Fertigungsaufträge
 	using Fenvito.Globalization;
 	using WindowsControlLibrary;
 	using PPS.Fertigungsaufträge.Enum;
-	public partial class FertigstellenDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public FertigstellenDialog(Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-		public bool IstSoll { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IstSollManuell { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Überschreiben { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Hashtable MengenFürFAPs { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Einlagern { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Archivieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
@@ -847,19 +775,6 @@ namespace PPS.Planung.Technologien
 	using System.Windows.Forms;
 	using WaWi;
 	using WindowsControlLibrary;
-	public partial class TechArbeitsgangAddDlg : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public TechArbeitsgangAddDlg() { throw new NotImplementedException(); }
-		public TechArbeitsgangAddDlg(Technologie aktTechnologie, TechnologiePosition pos) { throw new NotImplementedException(); }
-		public TechArbeitsgangAddDlg(TechnologiePosition techPos, Technologie aktTechnologie, int posnummer) { throw new NotImplementedException(); }
-		public int PosNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IsModified { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public TechnologiePosition TechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SelectedMainTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SelectedSubTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Hashtable ZuLöschendeTPMZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Fenvito.Customizing.Record Customizing { get { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -968,30 +883,102 @@ namespace PPS.Planung.Technologien.Kalkulation
 }
 
 
-// Named by the calculation windows (issue 16, s3b) until the rest of Technologien joins (s3a).
-namespace PPS.Planung.Technologien
+// --- named by the order windows (issue 15, s3d) until their owners join them ---
+namespace PPS.Fertigungsaufträge
 {
-	public class TechnologiePicker : WindowsControlLibrary.BasePicker
+	using WindowsControlLibrary.SpecialControls;
+	public class FertigungsauftragListView : PPSComponentTreeView
 	{
-		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public FertigungsauftragListView() { throw new NotImplementedException(); }
+	}
+
+	public class BelegZuordnungControl : System.Windows.Forms.UserControl
+	{
+		public BelegZuordnungControl() { throw new NotImplementedException(); }
+	}
+
+	public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.SuchPanel
+	{
+		public FertigungsauftragSuchPanel() { throw new NotImplementedException(); }
+	}
+
+	public partial class FertigungsauftragZeiterfassungPanel : FenvitoUserControl
+	{
+		public FertigungsauftragZeiterfassungPanel() { throw new NotImplementedException(); }
 	}
 }
 
-namespace PPS.Planung.Technologien.Druckoptionen
+namespace PPS.Planung.Technologien
 {
-	public class KalkPrintCheckBoxes : System.Windows.Forms.UserControl
+}
+
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
+{
+	public class Fertigungsauftragübersicht : UserControl
 	{
-		public KalkPrintOptions Flags { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Fertigungsauftragübersicht() { throw new NotImplementedException(); }
+	}
+}
+
+// The order windows (issue 15, s3d): declared until they join.
+namespace PPS.Fertigungsaufträge
+{
+	public partial class FertigungsauftragEditForm : FenvitoBaseForm
+	{
+		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
+	}
+
+	public class FertigungsauftragFormular : Form
+	{
+		public FertigungsauftragFormular() { throw new NotImplementedException(); }
+		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
+		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
+	}
+}
+
+// The operation editors (Planung/Arbeitsg_nge, issue 16, helper s3c) that the technology position dialog TechArbeitsgangAddDlg holds.
+namespace PPS.Planung.Arbeitsgänge
+{
+	using System;
+	using System.Windows.Forms;
+
+	public class RessourcenControl : UserControl
+	{
+	}
+
+	public class AusschussControl : UserControl
+	{
+	}
+
+	public class ProduktionZeitEingabeControl : UserControl
+	{
+	}
+
+	public class BeistellListView : WindowsControlLibrary.EditableListView
+	{
 	}
 }
 
 namespace PPS.Planung.Technologien
 {
-	using PPS.Planung.Technologien.Druckoptionen;
-	public class TechnologieDruck
+	using System;
+	using System.Collections;
+	using System.Windows.Forms;
+
+	public partial class TechArbeitsgangAddDlg : WindowsControlLibrary.FenvitoBaseDialog
 	{
-		public static KalkulationDataSet CreateDataSet(Technologie technologie, Kalkulation.Kalkulation kalk, ArrayList kms2Print) { throw new NotImplementedException(); }
-		public static void KalkulationDrucken(ArrayList kms2Print, Kalkulation.Kalkulation kalk, Form parent) { throw new NotImplementedException(); }
+		public TechArbeitsgangAddDlg() { throw new NotImplementedException(); }
+		public TechArbeitsgangAddDlg(Technologie aktTechnologie, TechnologiePosition pos) { throw new NotImplementedException(); }
+		public TechArbeitsgangAddDlg(TechnologiePosition techPos, Technologie aktTechnologie, int posnummer) { throw new NotImplementedException(); }
+		public int PosNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool IsModified { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public TechnologiePosition TechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int SelectedMainTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int SelectedSubTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Hashtable ZuLöschendeTPMZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public Fenvito.Customizing.Record Customizing { get { throw new NotImplementedException(); } }
+		public void SetReadOnly() { throw new NotImplementedException(); }
+		public bool TechnologiePositionNurEinmalAuswählen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
+
 }

@@ -73,7 +73,7 @@ namespace Fenvito.Tests
 		public void TechnologieKalkulierenÜberAuswahl()
 		{
 			User u = Datenbank.User;
-			Technologie t = TechnologieMitArbeiter("T-700");
+			Technologie t = TechnologieMitArbeiter("T-700", 31);
 
 			StringBuilder fehler = new StringBuilder();
 			Kalkulation kalk = KalkulationForm.CreateKalkulation(new WertEinheit(10, Einheiten.GetEinheitByID(32)), t, false, fehler, false);
@@ -83,6 +83,34 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM kalkresgrundlagen r JOIN kalkaggrundlagen a ON a.KalkAGGrundlagenID=r.kalkAGGrundlagenID WHERE a.kalkulationID=" + kalk.ID));
 			Assert.Equal(1, kalk.KalkulationCollection.Count);
 			Assert.Equal(30M, kalk.KalkulationCollection[0].Selbstkosten);
+		}
+
+		/// <summary>
+		/// J14 up to the data handed to the report: printing that calculation (with its positions) hands on one
+		/// break row (from 10, 30 without and with surcharges, the technology's number) and the operation's row
+		/// with its cost 30.
+		/// </summary>
+		[Fact]
+		public void KalkulationDruckdaten()
+		{
+			User u = Datenbank.User;
+			Technologie t = TechnologieMitArbeiter("T-720", 32);
+			Kalkulation kalk = KalkulationForm.CreateKalkulation(new WertEinheit(10, Einheiten.GetEinheitByID(32)), t, false, new StringBuilder(), false);
+			kalk.DruckFlags = (int)PPS.Planung.Technologien.Druckoptionen.KalkPrintOptions.TechnologiePosition;
+
+			PPS.Planung.Technologien.Druckoptionen.KalkulationDataSet ds = TechnologieDruck.CreateDataSet(t, kalk, new System.Collections.ArrayList { kalk.KalkulationCollection[0] });
+
+			Assert.Equal(1, ds.KalkulationsStaffel.Count);
+			Assert.Equal(10M, ds.KalkulationsStaffel[0].MengeWert);
+			Assert.Equal(30M, ds.KalkulationsStaffel[0].KostenGesamtOhneZuschlag);
+			Assert.Equal(30M, ds.KalkulationsStaffel[0].KostenGesamtMitZuschlag);
+			Assert.Equal("T-720", ds.KalkulationsStaffel[0].TechNummer);
+			PPS.Planung.Technologien.Druckoptionen.KalkulationDataSet.KalkPositionenRow ag = null;
+			foreach (PPS.Planung.Technologien.Druckoptionen.KalkulationDataSet.KalkPositionenRow r in ds.KalkPositionen)
+				if (r.Typ == PositionsTyp.Arbeitsgang.Bezeichnung)
+					ag = r;
+			Assert.Equal("Drehen", ag.Bezeichnung);
+			Assert.Equal(30M, ag.Summenkosten);
 		}
 
 		/// <summary>
@@ -108,11 +136,11 @@ namespace Fenvito.Tests
 		/// A saved technology with one in-house position 10 whose operation takes 10 min setup and 2 min a piece
 		/// of labour, done by a worker whose setup and run cost 60 €/h.
 		/// </summary>
-		private static Technologie TechnologieMitArbeiter(string nummer)
+		private static Technologie TechnologieMitArbeiter(string nummer, int persID)
 		{
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (31, 4731, 'Dreher', 'Max')");
-			Arbeitskraft.PPSArbeitskraftAnlegen(31, 1);
-			int header = int.Parse(Db.gettext("SELECT RessourcenHeaderID FROM Arbeitskraft WHERE PersID=31"));
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (" + persID + ", " + (4700 + persID) + ", 'Dreher', 'Max')");
+			Arbeitskraft.PPSArbeitskraftAnlegen(persID, 1);
+			int header = int.Parse(Db.gettext("SELECT RessourcenHeaderID FROM Arbeitskraft WHERE PersID=" + persID));
 			Einheit minute = Einheiten.GetEinheitByID(912) ?? Minute();
 			// the seed's unit 11, which the chooser keeps the bases' times in (other tests may change the seed's units)
 			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 's', 'Sekunde', 2)");

@@ -50,11 +50,19 @@ namespace WindowsControlLibrary
 			return text;
 		}
 
-		/// <summary>A duration (in any time unit) as text with the parts of Time2String(uint, int, int).</summary>
-		public static string Time2String(WertEinheit zeit, int teile)
+		/// <summary>A duration (in any time unit, taken in seconds, unit 11) as text like Time2String(decimal, int).</summary>
+		public static string Time2String(WertEinheit zeit, int maxZeitEinheit)
 		{
-			WertEinheit sekunden = zeit.ConvertTo(Einheiten.GetEinheitByID(11), true);
-			return Time2String((uint)Math.Max(0m, Math.Round(sekunden.Wert)), 0, teile);
+			return Time2String(zeit.ConvertTo(Einheiten.GetEinheitByID(11), true).Wert, maxZeitEinheit);
+		}
+
+		/// <summary>
+		/// A duration in seconds as "h:mm:ss" (hours the largest part, the time unit maxZeitEinheit
+		/// names being at most hours), rounded to whole seconds; 3725 gives "1:02:05".
+		/// </summary>
+		public static string Time2String(decimal sekunden, int maxZeitEinheit)
+		{
+			return Time2String((uint)Math.Round(Math.Max(0, sekunden)), 0, 13);
 		}
 
 		/// <summary>
@@ -211,6 +219,21 @@ namespace WindowsControlLibrary
 				id = (int)EEinheitenID.Minuten;
 			WertEinheit s = new WertEinheit(sekunden, Einheiten.GetEinheitByID((int)EEinheitenID.Sekunden));
 			return s.ConvertTo(Einheiten.GetEinheitByID(id), true);
+		}
+
+		/// <summary>
+		/// The value in the next larger unit of its kind (the unit with the smallest factor above
+		/// its own); unchanged when its unit is the largest.
+		/// </summary>
+		public static WertEinheit UmrechnenGrößereEinheit(WertEinheit wert)
+		{
+			Einheit nächste = null;
+			if (wert.AktEinheit != null)
+				foreach (Einheit e in Einheiten.GetEinheiten())
+					if (e.Kategorie == wert.AktEinheit.Kategorie && e.Faktor > wert.AktEinheit.Faktor
+						&& (nächste == null || e.Faktor < nächste.Faktor))
+						nächste = e;
+			return nächste == null ? wert : wert.GetConverted(nächste);
 		}
 
 		/// <summary>The value divided by a number, in the same unit.</summary>

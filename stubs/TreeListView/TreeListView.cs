@@ -14,6 +14,19 @@ namespace System.Windows.Forms
 		/// <summary>The sort settings of the rows (kept only).</summary>
 		public TreeListViewItemCollection.TreeListViewItemCollectionComparer Comparer { get; set; }
 
+		/// <summary>Raised before a row opens; Cancel keeps it closed.</summary>
+		public event TreeListViewCancelEventHandler BeforeExpand;
+
+		/// <summary>False if a BeforeExpand handler cancels opening the row.</summary>
+		internal bool OnBeforeExpand(TreeListViewItem item)
+		{
+			if (BeforeExpand == null)
+				return true;
+			TreeListViewCancelEventArgs e = new TreeListViewCancelEventArgs(item);
+			BeforeExpand(this, e);
+			return !e.Cancel;
+		}
+
 		public TreeListView()
 		{
 			items = new TreeListViewItemCollection(this, null);
@@ -96,18 +109,16 @@ namespace System.Windows.Forms
 			return true;
 		}
 
-		/// <summary>Raised before a row expands or collapses; setting Cancel keeps it as it is.</summary>
-		public event TreeListViewCancelEventHandler BeforeExpand;
+		/// <summary>Raised before a row closes; Cancel keeps it open.</summary>
 		public event TreeListViewCancelEventHandler BeforeCollapse;
 
-		/// <summary>Asks the handlers whether the row may expand (or collapse).</summary>
-		internal bool Erlaubt(TreeListViewItem item, bool expand)
+		/// <summary>False if a BeforeCollapse handler cancels closing the row.</summary>
+		internal bool OnBeforeCollapse(TreeListViewItem item)
 		{
-			TreeListViewCancelEventHandler h = expand ? BeforeExpand : BeforeCollapse;
-			if (h == null)
+			if (BeforeCollapse == null)
 				return true;
 			TreeListViewCancelEventArgs e = new TreeListViewCancelEventArgs(item);
-			h(this, e);
+			BeforeCollapse(this, e);
 			return !e.Cancel;
 		}
 

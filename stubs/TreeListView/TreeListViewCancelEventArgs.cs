@@ -1,15 +1,17 @@
-// Stands in for the TreeListView control's cancellable expand/collapse event (see TreeListView.cs).
+// Stands in for the expand/collapse event data of the TreeListView control (see TreeListView.cs):
+// the row about to open or close; Cancel keeps it as it is.
+using System.ComponentModel;
+
 namespace System.Windows.Forms
 {
-	public class TreeListViewCancelEventArgs : System.ComponentModel.CancelEventArgs
+	public class TreeListViewCancelEventArgs : CancelEventArgs
 	{
+		public TreeListViewItem Item { get; }
+
 		public TreeListViewCancelEventArgs(TreeListViewItem item)
 		{
 			Item = item;
 		}
-
-		/// <summary>The row to be expanded or collapsed.</summary>
-		public TreeListViewItem Item { get; private set; }
 	}
 
 	public delegate void TreeListViewCancelEventHandler(object sender, TreeListViewCancelEventArgs e);

@@ -66,14 +66,14 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// J12 as an order calculates its technology: one in-house operation with 10 min setup and 2 min per piece
-		/// done by a worker at 60 €/h, 10 pieces: the chooser takes the operation and its worker into the
+		/// on a machine at 60 €/h, 10 pieces: the chooser takes the operation and its machine into the
 		/// calculation bases, and the one break (from 10) costs 30 (10 setup + 20 run).
 		/// </summary>
 		[Fact]
 		public void TechnologieKalkulierenÜberAuswahl()
 		{
 			User u = Datenbank.User;
-			Technologie t = TechnologieMitArbeiter("T-700", 31);
+			Technologie t = TechnologieMitMaschine("T-700");
 
 			StringBuilder fehler = new StringBuilder();
 			Kalkulation kalk = KalkulationForm.CreateKalkulation(new WertEinheit(10, Einheiten.GetEinheitByID(32)), t, false, fehler, false);
@@ -94,7 +94,7 @@ namespace Fenvito.Tests
 		public void KalkulationDruckdaten()
 		{
 			User u = Datenbank.User;
-			Technologie t = TechnologieMitArbeiter("T-720", 32);
+			Technologie t = TechnologieMitMaschine("T-720");
 			Kalkulation kalk = KalkulationForm.CreateKalkulation(new WertEinheit(10, Einheiten.GetEinheitByID(32)), t, false, new StringBuilder(), false);
 			kalk.DruckFlags = (int)PPS.Planung.Technologien.Druckoptionen.KalkPrintOptions.TechnologiePosition;
 
@@ -111,6 +111,26 @@ namespace Fenvito.Tests
 					ag = r;
 			Assert.Equal("Drehen", ag.Bezeichnung);
 			Assert.Equal(30M, ag.Summenkosten);
+		}
+
+		/// <summary>
+		/// J12, the chooser's rule: an optional position the user has not chosen stays out of the calculation bases
+		/// (position 10 in, optional position 20 out); the chooser must then be shown.
+		/// </summary>
+		[Fact]
+		public void OptionalePositionNichtGewähltBleibtDraußen()
+		{
+			User u = Datenbank.User;
+			Technologie t = TechnologieMitMaschine("T-730", false, true);
+			Kalkulation kalk = new Kalkulation(t, true);
+
+			using (TechnologieChoozerDialog dlg = new TechnologieChoozerDialog(kalk))
+			{
+				Assert.True(dlg.MustShow);
+				dlg.CreateKalkulationGrundlagenFromKalkulationTreeView();
+			}
+
+			Assert.Equal("10", Db.gettext("SELECT GROUP_CONCAT(aPositionsnummer) FROM kalkaggrundlagen WHERE kalkulationID=" + kalk.ID));
 		}
 
 		/// <summary>
@@ -133,14 +153,12 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// A saved technology with one in-house position 10 whose operation takes 10 min setup and 2 min a piece
-		/// of labour, done by a worker whose setup and run cost 60 €/h.
+		/// A saved technology with in-house positions 10, 20 … (one unless given; optional as given) whose
+		/// operations take 10 min setup and 2 min a piece on a machine whose setup and run cost 60 €/h.
 		/// </summary>
-		private static Technologie TechnologieMitArbeiter(string nummer, int persID)
+		private static Technologie TechnologieMitMaschine(string nummer, params bool[] optional)
 		{
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (" + persID + ", " + (4700 + persID) + ", 'Dreher', 'Max')");
-			Arbeitskraft.PPSArbeitskraftAnlegen(persID, 1);
-			int header = int.Parse(Db.gettext("SELECT RessourcenHeaderID FROM Arbeitskraft WHERE PersID=" + persID));
+			Maschine maschine = new Maschine();
 			Einheit minute = Einheiten.GetEinheitByID(912) ?? Minute();
 			// the seed's unit 11, which the chooser keeps the bases' times in (other tests may change the seed's units)
 			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 's', 'Sekunde', 2)");
@@ -150,26 +168,32 @@ namespace Fenvito.Tests
 			t.Bezeichnung = "Welle";
 			t.Bearbeiter = User.Current;
 			t.Losgröße = new WertEinheit(1, Einheiten.GetEinheitByID(32));
-			Arbeitsgang ag = new Arbeitsgang();
-			ag.Nummer = nummer + "/10";
-			ag.Bezeichnung = "Drehen";
-			ag.CanEigen = true;
-			ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, minute);
-			ag.Eigenleistung.Zeitobjekt.TSLohn = new WertEinheit(2, minute);
-			ag.Eigenleistung.Zeitobjekt.TSMasch = new WertEinheit(0, minute);
-			ag.Eigenleistung.Zeitobjekt.Wartezeit = new WertEinheit(0, minute);
-			ag.Eigenleistung.Zeitobjekt.Transportzeit = new WertEinheit(0, minute);
-			ag.Eigenleistung.Modified = true;
-			ag.Save(true);
-			TechnologiePosition pos = new TechnologiePosition(t.Positioncollection, t);
-			pos.PositionsNummer = 10;
-			pos.Arbeitsgang = ag.CopyForAuftrag();
-			pos.KomponentID = pos.Arbeitsgang.ID;
-			pos.CanEigenleistung = true;
-			pos.MengeVar = 1;
-			Db.InsertValues("EigenLeistungRessZuO", new Parameter("EigenleistungID", pos.Arbeitsgang.Eigenleistung.EigenleistungID),
-				new Parameter("RessourcenHeaderID", header), new Parameter("fpKostenTA", 60), new Parameter("fpKostenTSLohn", 60),
-				new Parameter("bEinrichter", true), new Parameter("bBearbeiter", true));
+			if (optional.Length == 0)
+				optional = new bool[] { false };
+			for (int i = 0; i < optional.Length; i++)
+			{
+				Arbeitsgang ag = new Arbeitsgang();
+				ag.Nummer = nummer + "/" + (i + 1) * 10;
+				ag.Bezeichnung = "Drehen";
+				ag.CanEigen = true;
+				ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, minute);
+				ag.Eigenleistung.Zeitobjekt.TSLohn = new WertEinheit(0, minute);
+				ag.Eigenleistung.Zeitobjekt.TSMasch = new WertEinheit(2, minute);
+				ag.Eigenleistung.Zeitobjekt.Wartezeit = new WertEinheit(0, minute);
+				ag.Eigenleistung.Zeitobjekt.Transportzeit = new WertEinheit(0, minute);
+				ag.Eigenleistung.Modified = true;
+				ag.Save(true);
+				TechnologiePosition pos = new TechnologiePosition(t.Positioncollection, t);
+				pos.PositionsNummer = (i + 1) * 10;
+				pos.IsOptional = optional[i];
+				pos.Arbeitsgang = ag.CopyForAuftrag();
+				pos.KomponentID = pos.Arbeitsgang.ID;
+				pos.CanEigenleistung = true;
+				pos.MengeVar = 1;
+				Db.InsertValues("EigenLeistungRessZuO", new Parameter("EigenleistungID", pos.Arbeitsgang.Eigenleistung.EigenleistungID),
+					new Parameter("RessourcenHeaderID", maschine.RessourcenHeaderID), new Parameter("fpKostenTA", 60), new Parameter("fpKostenTSMasch", 60),
+					new Parameter("bEinrichter", true), new Parameter("bBearbeiter", true));
+			}
 			t.Positioncollection.Update();
 			t.Save();
 			t.BasisArtikel.Save();

@@ -55,7 +55,7 @@ namespace WindowsControlLibrary.SpecialControls
 		MaschinenBuchung = Arbeitskraft,
 		GruppenBuchung = Mehrarbeiter,
 		Gruppenrüster = Team,
-		Maschinenrüster = Arbeitsplatz,
+		Maschinenrüster = Maschine,
 		Terminalrüster = Material,
 		TerminalBuchung = Artikel,
 		// the personnel kinds of a calculation's resources (the ones the calculation charges as labour):

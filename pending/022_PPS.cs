@@ -14,15 +14,6 @@ namespace PPS.Fertigungsaufträge
 
 }
 
-namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
-{
-	public partial class LeitstandEinzelfertigungFormular : Form
-	{
-		public LeitstandEinzelfertigungFormular() { throw new NotImplementedException(); }
-		public LeitstandEinzelfertigungFormular(bool nurTerminal) { throw new NotImplementedException(); }
-	}
-}
-
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
 	public partial class Plantafel : Form
@@ -181,22 +172,6 @@ namespace PPS.Planung.Kapazitätsplanung
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-}
-
-namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
-{
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	// The drawing panel's object (ZeichenObjekt.cs, issue 17): out with the drawing panel ZeichenPanel.
-	public abstract class ZeichenObjekt
-	{
-		public static Pen penMarkiert = new Pen(
-			new HatchBrush(HatchStyle.DarkDownwardDiagonal, Color.FromArgb(0, 255, 255), Color.FromArgb(64, 128, 255))
-		);
-		public static Pen penBlack = new Pen(new SolidBrush(Color.Black), 1);
-		public static Pen penRed = new Pen(new SolidBrush(Color.Red), 1);
-		public static Pen penGreen = new Pen(new SolidBrush(Color.FromArgb(0, 160, 0)), 1);
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -911,7 +886,19 @@ namespace PPS.Fertigungsaufträge
 	{
 		public FertigungsauftragFormular() { throw new NotImplementedException(); }
 		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
+		public FertigungsauftragFormular(int[] suchStatus) { throw new NotImplementedException(); }
 		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
+	}
+}
+
+// The outsourcing controller of the orders (Fertigungsauftr_ge/Fremdleistung, issue 15) that the technology position dialog asks for a price request.
+namespace PPS.Fertigungsaufträge.Fremdleistung
+{
+	using System;
+
+	public class FremdleistungController
+	{
+		public static void PreisAnfrageAuslösen(PPS.Planung.Technologien.TechnologiePosition techPos, string nummer, string bezeichnung, string bezeichnung2, string bemerkung, string rtfKurztext) { throw new NotImplementedException(); }
 	}
 }
 
@@ -920,21 +907,5 @@ namespace PPS.Planung.Technologien
 	using System;
 	using System.Collections;
 	using System.Windows.Forms;
-
-	public partial class TechArbeitsgangAddDlg : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public TechArbeitsgangAddDlg() { throw new NotImplementedException(); }
-		public TechArbeitsgangAddDlg(Technologie aktTechnologie, TechnologiePosition pos) { throw new NotImplementedException(); }
-		public TechArbeitsgangAddDlg(TechnologiePosition techPos, Technologie aktTechnologie, int posnummer) { throw new NotImplementedException(); }
-		public int PosNummer { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool IsModified { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public TechnologiePosition TechPos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SelectedMainTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SelectedSubTab { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Hashtable ZuLöschendeTPMZ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Fenvito.Customizing.Record Customizing { get { throw new NotImplementedException(); } }
-		public void SetReadOnly() { throw new NotImplementedException(); }
-		public bool TechnologiePositionNurEinmalAuswählen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 
 }

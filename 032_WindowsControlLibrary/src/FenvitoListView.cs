@@ -17,6 +17,12 @@ namespace WindowsControlLibrary
 		/// <summary>Height in pixels of the rows' font, as the designer sets it.</summary>
 		public int FenvitoFontHeight { get; set; }
 
+		/// <summary>Every list has a context menu the masks add their entries to.</summary>
+		public FenvitoListView()
+		{
+			ContextMenu = new ContextMenu();
+		}
+
 		private FenvitoColumnTypes[] spaltenTypen = new FenvitoColumnTypes[0];
 		private int sortSpalte = -1;
 
@@ -335,6 +341,20 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>Selects the row (alone when single) and shows it.</summary>
+		/// <summary>Moves the row at index von to index nach (nothing when either is out of range); the row stays selected.</summary>
+		public void MoveFromTo(int von, int nach)
+		{
+			if (von < 0 || nach < 0 || von >= Items.Count || nach >= Items.Count || von == nach)
+				return;
+			ListViewItem item = Items[von];
+			bool selected = item.Selected;
+			BeginUpdate();
+			Items.RemoveAt(von);
+			Items.Insert(nach, item);
+			item.Selected = selected;
+			EndUpdate();
+		}
+
 		public void SetSelection(ListViewItem item, bool single)
 		{
 			if (single)

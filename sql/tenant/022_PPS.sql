@@ -432,6 +432,7 @@ CREATE TABLE IF NOT EXISTS LEFmaschZeiterfassung (LEFmaschZeiterfassungID INT NO
 CREATE TABLE IF NOT EXISTS lefmaschinenmonat (lefmaschinenmonatID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, lefmaschineid INT NULL, dateMonat DATETIME NULL, fpSollkosten DECIMAL(18,4) NOT NULL DEFAULT 0, fpSollzeit DECIMAL(18,4) NOT NULL DEFAULT 0, fpSollzeitWE INT NULL);
 -- The machines of the manual control centre (one a machine) and their order and visibility.
 CREATE TABLE IF NOT EXISTS lefmaschine (LEFmaschineID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, MaschineID INT NULL, RessourcenHeaderID INT NULL, aBeschreibung VARCHAR(255) NULL, Position INT NOT NULL DEFAULT 0, eSichtbarAdmin INT NOT NULL DEFAULT 0, eSichtbarReadonly INT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS lefarbeitskraft (LEFarbeitskraftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ArbeitskraftID INT NULL, eSichtbar INT NOT NULL DEFAULT 1);
 -- The control centre's hidden warnings: per operation (a bit mask), and days with too few workers.
 CREATE TABLE IF NOT EXISTS LEFfehler (LEFfehlerID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FAPagID INT NULL, BestellungArtikelPositionID INT NULL, optionen INT NOT NULL DEFAULT 0);
 CREATE TABLE IF NOT EXISTS LEFfehlerZuWenigAK (dateValue DATETIME NULL);
@@ -522,8 +523,8 @@ CREATE TABLE IF NOT EXISTS verantwortungsbereich (VerantwortBereichID INT NOT NU
 
 -- The units the operations' times and the technologies' quantities are kept in (minutes 12, pieces 32).
 INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2);
--- The unit the calculation keeps the operations' times of its bases in (seconds 11).
-INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 's', 'Sekunde', 2);
+-- The unit the calculation keeps the operations' times of its bases in and charges hourly rates / 60 on (11, EEinheitenID.Minuten).
+INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 'min', 'Minute', 2);
 UPDATE einheit SET eKategorie = 1 WHERE EinheitID = 32 AND eKategorie = 0;
 
 -- Outsourcing price requests read the purchase order line they point at: its order, purchase
@@ -556,4 +557,8 @@ CREATE TABLE IF NOT EXISTS terminierterag (
   terminierteragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   auftragID INT NULL, fapID INT NULL, dateStart DATETIME NULL, dateEnde DATETIME NULL
 );
-
+-- the outsourced-orders report (BerichtFLBestellungenPanel): order lines of outsourced work with their delivery address
+ALTER TABLE Fremdleistung ADD COLUMN IF NOT EXISTS BAPID INT NULL;
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS dateBestFaellig DATETIME NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aArtikelNummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aArtikelNummer2 VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aBez2 VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aZeichnungsnummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aLieferantennummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS fpAbgerufeneMenge DECIMAL(18,4) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS fpInRechnung DECIMAL(18,4) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS LieferanschriftID INT NULL, ADD COLUMN IF NOT EXISTS KostenstelleID INT NULL;
+CREATE TABLE IF NOT EXISTS bestellunglieferanschriften (BestellungLieferanschriftenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aBez VARCHAR(255) NULL, aBez2 VARCHAR(255) NULL, aBez3 VARCHAR(255) NULL);

@@ -31,6 +31,7 @@ namespace PPS.Planung.Arbeitsgänge
 		private readonly FenvitoTextBox tbBemerkung = new FenvitoTextBox();
 		private readonly Button buOK = new Button();
 		private readonly Button buAbbrechen = new Button();
+		private readonly PPS.Planung.Technologien.MaterialPosition materialPosition;
 
 		/// <summary>A new material of the operation.</summary>
 		public AGMaterialDialog(Arbeitsgang arbeitsgang) : this(arbeitsgang, null)
@@ -84,6 +85,28 @@ namespace PPS.Planung.Arbeitsgänge
 			}
 		}
 
+		/// <summary>
+		/// Edits a material of a technology position: OK writes the article, the quantities, what
+		/// they refer to, optional and the remark back to it. The caller takes a position marked for
+		/// deletion (zuLöschendeMatPositionen) again when the article is changed to its article.
+		/// </summary>
+		public AGMaterialDialog(Arbeitsgang arbeitsgang, PPS.Planung.Technologien.MaterialPosition materialPosition, System.Collections.Hashtable zuLöschendeMatPositionen)
+			: this(arbeitsgang, null)
+		{
+			this.materialPosition = materialPosition;
+			Text = Sprachtools.Translate("Material bearbeiten");
+			if (!materialPosition.IsDirektArtikel && materialPosition.Artikel != null)
+				ucArtikel.Artikel = materialPosition.Artikel;
+			ucMengeV.WertEinheit = materialPosition.MengeVar;
+			ucMengeF.WertEinheit = materialPosition.MengeFix;
+			cbDurchführungen.Checked = materialPosition.MaterialBaugruppenBezug == MatBgBezug.BezugAufDurchführungen;
+			cbOptional.Checked = materialPosition.OptionalSelected != PPS.Planung.Technologien.OptionalSelected.NonOptional;
+			tbBemerkung.Text = materialPosition.Bemerkung;
+		}
+
+		/// <summary>The technology position whose material the dialog enters (null for an operation's own material).</summary>
+		public PPS.Planung.Technologien.TechnologiePosition TechPos { get; set; }
+
 		/// <summary>The material entered (null until OK).</summary>
 		public EigenleistungMaterial EigenMaterial
 		{
@@ -101,6 +124,20 @@ namespace PPS.Planung.Arbeitsgänge
 		private void buOK_Click(object sender, EventArgs e)
 		{
 			MatBgBezug bezug = cbDurchführungen.Checked ? MatBgBezug.BezugAufDurchführungen : MatBgBezug.BezugAufAusbringgröße;
+			if (materialPosition != null)
+			{
+				if (ucArtikel.Artikel != null)
+					materialPosition.VariantenID = ucArtikel.Artikel.VariantenID;
+				if (ucMengeV.Einheit != null)
+					materialPosition.MengeVar = ucMengeV.WertEinheit;
+				if (ucMengeF.Einheit != null)
+					materialPosition.MengeFix = ucMengeF.WertEinheit;
+				materialPosition.MaterialBaugruppenBezug = bezug;
+				materialPosition.OptionalSelected = cbOptional.Checked ? PPS.Planung.Technologien.OptionalSelected.OptionalAndNonSelected : PPS.Planung.Technologien.OptionalSelected.NonOptional;
+				materialPosition.Bemerkung = tbBemerkung.Text;
+				DialogResult = DialogResult.OK;
+				return;
+			}
 			if (eigenMaterial == null)
 			{
 				if (ucArtikel.Artikel == null && tbBezeichnung.Text.Trim() == "")

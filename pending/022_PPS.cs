@@ -16,13 +16,6 @@ namespace PPS.Fertigungsaufträge
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {
-	public partial class Plantafel : Form
-	{
-		public Plantafel() { throw new NotImplementedException(); }
-		public Plantafel(bool OnlyRead) { throw new NotImplementedException(); }
-		public Plantafel(bool neuTerminieren, ref PPS.Fertigungsaufträge.Fertigungsauftrag fa, Planungstyp pt, PPS.Planung.Kapazitätsplanung.Materialplanungstyp mt, FenvitoDate datum, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRBZverwenden) { throw new NotImplementedException(); }
-		internal PPS.Fertigungsaufträge.Fertigungsauftrag EinplanAuftrag { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 
@@ -161,13 +154,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 namespace PPS.Planung.Kapazitätsplanung
 {
-	public class GrobplanungFormular : FenvitoBaseForm
-	{
-		public GrobplanungFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
@@ -661,17 +647,6 @@ namespace PPS.Planung
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 {
-	public partial class EinplanungDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public EinplanungDialog() { throw new NotImplementedException(); }
-		public EinplanungDialog(WindowsControlLibrary.FenvitoDate vorwärts, WindowsControlLibrary.FenvitoDate rückwärts, bool enableRBZalt, bool enableUAterm, bool enableDispoAkt) { throw new NotImplementedException(); }
-		public WindowsControlLibrary.FenvitoDate Datum { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Planungstyp Typ { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Materialplanungstyp MatTyp { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool UnteraufträgeTerminieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool DispositionAktualisieren { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool AlteRBZverwenden { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Planung.Technologien
@@ -859,18 +834,6 @@ namespace PPS.Fertigungsaufträge
 	public partial class FertigungsauftragZeiterfassungPanel : FenvitoUserControl
 	{
 		public FertigungsauftragZeiterfassungPanel() { throw new NotImplementedException(); }
-	}
-}
-
-namespace PPS.Planung.Technologien
-{
-}
-
-namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
-{
-	public class Fertigungsauftragübersicht : UserControl
-	{
-		public Fertigungsauftragübersicht() { throw new NotImplementedException(); }
 	}
 }
 

@@ -37,59 +37,14 @@ namespace PPS.Planung.Technologien
 
 
 
-namespace PPS
-{
-	public class BaugruppenReferenzKorrekturForm : FenvitoBaseForm
-	{
-		public BaugruppenReferenzKorrekturForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class Mehrfachkalk : FenvitoBaseForm
-	{
-		public Mehrfachkalk() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class PPSEinrichtungForm : FenvitoBaseForm
-	{
-		public PPSEinrichtungForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class PPSKorrektur : FenvitoBaseForm
-	{
-		public PPSKorrektur() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class PPS_MigrationForm : FenvitoBaseForm
-	{
-		public PPS_MigrationForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
-
 namespace PPS.Fertigungsaufträge
 {
 
 
-	public class ProduktionsListenForm : FenvitoBaseForm
+	public class VerfügtArtikelFinder
 	{
-		public ProduktionsListenForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
+		public const int ANGEBOTE_ANZEIGEN = 1;
+		public System.Collections.Generic.List<ProduktionsvorschlagPPS> VerfügteMengenFindenFürPPS(PPSArtikelBedarfsAlgorithmus alg, GeschäftspartnerModul.Geschäftspartner kunde, ArtikelModul.Artikel material, ArtikelModul.Artikel produktionsartikel, FenvitoDate dateVon, FenvitoDate dateBis, FenvitoDate lieferVon, FenvitoDate lieferBis, int optionen, bool optMatAusblenden, int[] produktionsartikelIDs) { throw new NotImplementedException(); }
 	}
 
 	public class SollIstVergleichFormular : FenvitoBaseForm
@@ -106,14 +61,6 @@ namespace PPS.Fertigungsaufträge.BDE
 	public class BDEKorrekturDialog : FenvitoBaseForm
 	{
 		public BDEKorrekturDialog() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class Schnellerfassung : FenvitoBaseForm
-	{
-		public Schnellerfassung() : base(LizenzTyp.PPS, "")
 		{
 			throw new NotImplementedException();
 		}
@@ -182,22 +129,6 @@ namespace PPS.Ressourcen.Pool
 
 namespace PPS.Ressourcen.RessLaufkarten
 {
-}
-
-namespace PPS.Stammdaten
-{
-	public class MaterialFormular : FenvitoBaseForm
-	{
-		public MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi suchePPSinWaWi, string text, bool flag) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi suchePPSinWaWi, string text) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public Material GewähltesMaterial { get { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.BDE
@@ -477,14 +408,6 @@ namespace PPS.Fertigungsaufträge
 	using System.Windows.Forms;
 	using Fenvito.Globalization;
 	using WindowsControlLibrary;
-	public partial class Produktionsvorschlag
-	{
-		public PPS.Planung.Technologien.Technologie ProduzierteTechnologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit ProduzierendeMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public WertEinheit ZusatzMenge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public FenvitoDate Lieferfrist { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int FaID { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge

@@ -115,6 +115,10 @@ namespace WindowsControlLibrary
 		/// <summary>Keys named after themselves (the BDE correction's commands).</summary>
 		F6 = 200,
 		F8,
-		F12
+		F12,
+		/// <summary>Actions of the calculation window and its dialogs (no key bound by default).</summary>
+		ÜbertragWaWi,
+		SchnellKalkulieren,
+		Grafik
 	}
 }

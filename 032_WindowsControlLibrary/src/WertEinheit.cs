@@ -50,6 +50,12 @@ namespace WindowsControlLibrary
 			return text;
 		}
 
+		/// <summary>A time value as "h:mm:ss" like Time2String(WertEinheit, bool, int) without decimal places.</summary>
+		public static string Time2String(WertEinheit zeit, int maxZeitEinheit)
+		{
+			return Time2String(zeit, false, maxZeitEinheit);
+		}
+
 		/// <summary>A duration in seconds as "h:mm:ss" (as the decimal overload below; maxZeitEinheit names a unit of at most hours).</summary>
 		public static string Time2String(uint sekunden, int maxZeitEinheit)
 		{
@@ -195,13 +201,14 @@ namespace WindowsControlLibrary
 			return GetConverted(ziel);
 		}
 
-		/// <summary>Converts this value into the target unit in place (GetConverted).</summary>
-		public void ConvertTo(Einheit ziel)
+		/// <summary>Converts this value into the target unit in place (GetConverted) and returns a copy of the result.</summary>
+		public WertEinheit ConvertTo(Einheit ziel)
 		{
 			WertEinheit w = ConvertTo(ziel, false);
 			wert = w.wert;
 			aktEinheit = w.aktEinheit;
 			einheitID = w.aktEinheit == null ? einheitID : w.aktEinheit.ID;
+			return new WertEinheit(this);
 		}
 
 		/// <summary>a divided by b (b in a's unit); with runden the quotient is rounded to whole numbers.

@@ -32,6 +32,8 @@ namespace System.Windows.Forms
 		public TreeListView()
 		{
 			items = new TreeListViewItemCollection(this, null);
+			// A tree list always shows its rows with their columns.
+			View = View.Details;
 		}
 
 		public new TreeListViewItemCollection Items
@@ -119,6 +121,19 @@ namespace System.Windows.Forms
 				return false;
 			focusedItem = p;
 			return true;
+		}
+
+		/// <summary>Raised before a row closes; Cancel keeps it open.</summary>
+		public event TreeListViewCancelEventHandler BeforeCollapse;
+
+		/// <summary>False if a BeforeCollapse handler cancels closing the row.</summary>
+		internal bool OnBeforeCollapse(TreeListViewItem item)
+		{
+			if (BeforeCollapse == null)
+				return true;
+			TreeListViewCancelEventArgs e = new TreeListViewCancelEventArgs(item);
+			BeforeCollapse(this, e);
+			return !e.Cancel;
 		}
 
 		public void ExpandAll()

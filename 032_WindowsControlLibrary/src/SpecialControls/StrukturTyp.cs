@@ -59,8 +59,12 @@ namespace WindowsControlLibrary.SpecialControls
 		MaschinenBuchung = Arbeitskraft,
 		GruppenBuchung = Mehrarbeiter,
 		Gruppenrüster = Team,
-		Maschinenrüster = Arbeitsplatz,
+		Maschinenrüster = Maschine,
 		Terminalrüster = Material,
-		TerminalBuchung = Artikel
+		TerminalBuchung = Artikel,
+		// the personnel kinds of a calculation's resources (the ones the calculation charges as labour;
+		// its third one, Mitarbeiter, is the worker named above):
+		Bediener = Mehrarbeiter,
+		Monteur = Team
 	}
 }

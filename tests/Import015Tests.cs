@@ -407,5 +407,99 @@ namespace Fenvito.Tests
 
 			Assert.Equal("2023-04-03", Wert("SELECT DATE_FORMAT(dateDatum,'%Y-%m-%d') FROM stuecklisten WHERE aNummer='SL-DAT'"));
 		}
+
+		// J5–J9 (the FENVITO-Projekt export files): one line of the named file, its fields at the
+		// given indexes (field 0, the client, is always "1"), the line ended as the export ends it.
+		private static TechnologieReader Exportdatei(string datei, int anzahl, params object[] indexUndWert)
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "fenvito_" + datei + "_" + Datenbank.Tenant);
+			Directory.CreateDirectory(dir);
+			string[] felder = new string[anzahl];
+			for (int i = 0; i < felder.Length; i++)
+				felder[i] = "";
+			felder[0] = "1";
+			for (int i = 0; i < indexUndWert.Length; i += 2)
+				felder[(int)indexUndWert[i]] = (string)indexUndWert[i + 1];
+			File.WriteAllText(Path.Combine(dir, datei), string.Join(",", felder) + ",\r\n", System.Text.Encoding.GetEncoding(850));
+			return new TechnologieReader(dir);
+		}
+
+		// J7 (machines, D620): a line with number, name and the TA and TS costs per minute becomes
+		// PPS machine M620 with those costs.
+		[Fact]
+		public void MaschinenAusD620()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM RessourcenHeader WHERE aNummer='M620';", Datenbank.Tenant);
+			TechnologieReader reader = Exportdatei("D620.ASC", 5, 1, "M620", 2, "Fräse", 3, "1.5", 4, "0.5");
+			System.Globalization.CultureInfo kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				using (Ladebalken balken = new Ladebalken(1, "Import"))
+					TechImportController.MaschinenImportieren(new Import.DataSetKlassen.PPS.MaschineDataSet(), reader, balken);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+			}
+
+			PPS.Ressourcen.Maschine m = new PPS.Ressourcen.Maschine("M620");
+			Assert.Equal("Fräse", m.Bezeichnung);
+			Assert.Equal(1.5m, m.Kostenobjekt.KostenTA);
+			Assert.Equal(0.5m, m.Kostenobjekt.KostenTSMasch);
+		}
+
+		// J8 (tools, D621): a line with number, name, cost 2.5 and note becomes PPS tool WZ-621 whose
+		// one cost is both its TA and its machine TS cost.
+		[Fact]
+		public void WerkzeugeAusD621()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM RessourcenHeader WHERE aNummer='WZ-621';", Datenbank.Tenant);
+			TechnologieReader reader = Exportdatei("D621.ASC", 7, 1, "WZ-621", 2, "Senker", 5, "2.5", 6, "HSS");
+			System.Globalization.CultureInfo kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				using (Ladebalken balken = new Ladebalken(1, "Import"))
+					TechImportController.WerkzeugeImportieren(new Import.DataSetKlassen.PPS.WerkzeugDataSet(), reader, balken);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+			}
+
+			PPS.Ressourcen.Werkzeug w = new PPS.Ressourcen.Werkzeug("WZ-621");
+			Assert.Equal("Senker|HSS", w.Bezeichnung + "|" + w.Bemerkung);
+			Assert.Equal(2.5m, w.Kostenobjekt.KostenTA);
+			Assert.Equal(2.5m, w.Kostenobjekt.KostenTSMasch);
+		}
+
+		// J9 (personnel, D016): "Muster, Hans" in field 2 becomes surname and first name of employee
+		// 816, who is stored with his PPS worker.
+		[Fact]
+		public void PersonalAusD016()
+		{
+			User u = Datenbank.User;
+			PersonalModulTests.Vorlagen();
+			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Import_Log"));
+			Datenbank.Sql("DELETE FROM personal WHERE Nummer=816;", Datenbank.Tenant);
+			TechnologieReader reader = Exportdatei("D016.ASC", 174, 1, "816", 2, "\x7FMuster, Hans\x7F", 3, "m", 7, "Köln", 19, "15.00", 170, "50667", 173, "0.25");
+			System.Globalization.CultureInfo kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				using (Ladebalken balken = new Ladebalken(1, "Import"))
+					TechImportController.PersonalstammImportieren(new PersonalDataSet(), reader, balken);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+			}
+
+			Assert.Equal("Muster|Hans", u.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',aName,aVName) FROM personal WHERE Nummer=816"));
+			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM arbeitskraft a JOIN personal p ON p.PersID=a.PersID WHERE p.Nummer=816"));
+		}
 	}
 }

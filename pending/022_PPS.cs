@@ -726,17 +726,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	}
 }
 
-namespace PPS.Fertigungsaufträge
-{
-	using System.Collections.Generic;
-	public class SollIstVergleichFormular : FenvitoBaseForm
-	{
-		public SollIstVergleichFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
 
 namespace PPS.Fertigungsaufträge.BDE
 {
@@ -810,16 +799,6 @@ namespace PPS.Fertigungsaufträge
 	{
 		public FertigungsauftragListView() { throw new NotImplementedException(); }
 	}
-
-	public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.SuchPanel
-	{
-		public FertigungsauftragSuchPanel() { throw new NotImplementedException(); }
-	}
-
-	public partial class FertigungsauftragZeiterfassungPanel : FenvitoUserControl
-	{
-		public FertigungsauftragZeiterfassungPanel() { throw new NotImplementedException(); }
-	}
 }
 
 // The order windows (issue 15, s3d): declared until they join.
@@ -828,6 +807,7 @@ namespace PPS.Fertigungsaufträge
 	public partial class FertigungsauftragEditForm : FenvitoBaseForm
 	{
 		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
+		public void UpdateListViews() { throw new NotImplementedException(); }
 	}
 
 	public class FertigungsauftragFormular : Form

@@ -452,7 +452,7 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>The mask is loading a record (its change handlers don't count the edits).</summary>
-		protected bool IsLoading
+		protected internal bool IsLoading
 		{
 			get { return isLoading; }
 			set { isLoading = value; }

@@ -31,6 +31,15 @@ namespace WindowsControlLibrary
 			base.OnColumnClick(e);
 		}
 
+		/// <summary>Per display position the column shown there.</summary>
+		public int[] ColumnAssignArray { get; set; }
+
+		/// <summary>The rows listed by the result column at the index (1-based in ORDER BY), ascending or descending.</summary>
+		public void SetSortingColumn(int spalte, bool aufsteigend)
+		{
+			SetSortingColumn((spalte + 1).ToString(), aufsteigend);
+		}
+
 		/// <summary>The order the rows are listed in: an ORDER BY list, ascending or descending.</summary>
 		public void SetSortingColumn(string spalten, bool aufsteigend)
 		{

@@ -5,7 +5,7 @@ namespace WindowsControlLibrary
 	/// <summary>
 	/// A result read row by row whose columns are read by name.
 	/// </summary>
-	public interface IDataReaderEx : IDisposable
+	public interface IDataReaderEx : IDisposable, WindowsControlLibrary.Data.IDataRecordEx
 	{
 		bool Read();
 		object this[string name] { get; }

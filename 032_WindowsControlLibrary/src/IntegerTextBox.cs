@@ -29,6 +29,18 @@ namespace WindowsControlLibrary
 			set { Text = Format == null ? value.ToString(CultureInfo.CurrentCulture) : value.ToString(Format, CultureInfo.CurrentCulture); }
 		}
 
+		/// <summary>Checks the entry (empty, or a number within MinValue..MaxValue); false when it is refused.</summary>
+		public bool ValidateAndAcceptChanges()
+		{
+			int i;
+			if (Text.Trim() == "")
+				return true;
+			if (!int.TryParse(Text, NumberStyles.Number, CultureInfo.CurrentCulture, out i) || i < MinValue || i > MaxValue)
+				return false;
+			Value = i;
+			return true;
+		}
+
 		protected override void OnTextChanged(EventArgs e)
 		{
 			base.OnTextChanged(e);

@@ -180,6 +180,19 @@ namespace WindowsControlLibrary
 				list.Columns.Add(c);
 		}
 
+		/// <summary>Adds a list column per tenant column (the alias names the table they come from).</summary>
+		protected void InitializeCustomColumns(FenvitoListView list, string tabellenAlias)
+		{
+			InitializeCustomColumns(list);
+		}
+
+		/// <summary>Gives the item a cell per tenant column.</summary>
+		protected void RefreshCustomColumns(ListViewItem item)
+		{
+			while (item.ListView != null && item.SubItems.Count < item.ListView.Columns.Count)
+				item.SubItems.Add("");
+		}
+
 		/// <summary>Shows the tenant columns' values, which start at the row's index start.</summary>
 		protected void FillCustomColumns(ListViewItem item, System.Collections.IList row, int start)
 		{

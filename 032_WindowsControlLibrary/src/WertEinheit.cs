@@ -50,6 +50,12 @@ namespace WindowsControlLibrary
 			return text;
 		}
 
+		/// <summary>A duration in seconds as "h:mm:ss".</summary>
+		public static string Time2String(uint sekunden)
+		{
+			return Time2String(sekunden, 0, 13);
+		}
+
 		/// <summary>A duration in seconds as "h:mm:ss" (as the decimal overload below; maxZeitEinheit names a unit of at most hours).</summary>
 		public static string Time2String(uint sekunden, int maxZeitEinheit)
 		{

@@ -266,12 +266,12 @@ namespace PPS.Fertigungsaufträge
                 if(!cbAusgesteuert.Checked)
                     suchstring += " AND f.eStatus != " + FertigungsauftragStatus.Ausgesteuert.ID;
                 if(ucEinzusteuern.FenvitoValue != null)
-                    suchstring += " AND f.dateEinzusteuernBis <= " + WindowsControlLibrary.Data.DbTools.ValueToDBValue(ucEinzusteuern.FenvitoValue.Date);
+                    suchstring += " AND f.dateEinzusteuernBis <= " + WindowsControlLibrary.DbTools.ValueToDBValue(ucEinzusteuern.FenvitoValue.Date);
                 if(ucFertig.FenvitoValue != null)
-                    suchstring += " AND f.dateSpaetester <= " + WindowsControlLibrary.Data.DbTools.ValueToDBValue(ucFertig.FenvitoValue);
+                    suchstring += " AND f.dateSpaetester <= " + WindowsControlLibrary.DbTools.ValueToDBValue(ucFertig.FenvitoValue);
                 // dateLieferfrist is the MIN aggregate alias from bap.
                 if(ucLiefernBis.FenvitoValue != null)
-                    suchstring += " AND dateLieferfrist <= " + WindowsControlLibrary.Data.DbTools.ValueToDBValue(ucLiefernBis.FenvitoValue.Date);
+                    suchstring += " AND dateLieferfrist <= " + WindowsControlLibrary.DbTools.ValueToDBValue(ucLiefernBis.FenvitoValue.Date);
 
                 if(tabControl1.SelectedTab == tabAngebote)
                     suchstring += " AND f.bFertigungsauftragTyp = " + (int)FertigungsauftragTyp.Angebot;

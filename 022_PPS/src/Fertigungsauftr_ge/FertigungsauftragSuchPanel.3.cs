@@ -17,7 +17,7 @@ namespace PPS.Fertigungsaufträge
         {
             string strsql = "";
             //AN-Nummer
-            strsql = "SELECT DISTINCT kd.aFirm1, fabz.wawiBelegID, eb.belegnummer, eb.belegnummer2 ";
+            strsql = "SELECT DISTINCT kd.aFirm1, fabz.wawiBelegID, eb.belegnummer, eb.aBelegNummer2 AS belegnummer2 ";
             strsql += "FROM feauftragbelegzuordnung fabz ";
             strsql += "JOIN bestellungArtikelPositionen bap ON bap.BestellungArtikelPositionenID = fabz.BestellungArtikelPositionenID ";
             strsql += "JOIN einkaufbeleg eb ON bap.bestellungID = eb.belegID ";
@@ -137,7 +137,7 @@ namespace PPS.Fertigungsaufträge
                         // The setting is converted to unit 14 and its value is added as days. For
                         // example, a value of 5 marks offers whose delivery date falls within the
                         // next 5 days.
-                        WertEinheit zeitraum = PPS.ppsEinrichtung.AblaufAngebotWE.ConvertTo(Einheiten.GetEinheitByID(14), true);
+                        WertEinheit zeitraum = ppsEinrichtung.AblaufAngebotWE.ConvertTo(Einheiten.GetEinheitByID(14), true);
                         if (User.Current.Datenbankverbindung.GetDateTime().AddDays((double)zeitraum.Wert) > dr.GetDateTime("dateLieferfrist"))
                             lvi.ImageIndex = 0;
                     }
@@ -159,7 +159,7 @@ namespace PPS.Fertigungsaufträge
                     {
                         // Orders use the AblaufWunschendeWE setting for their lead window, while
                         // offers use AblaufAngebotWE.
-                        WertEinheit zeitraum = PPS.ppsEinrichtung.AblaufWunschendeWE.ConvertTo(Einheiten.GetEinheitByID(14), true);
+                        WertEinheit zeitraum = ppsEinrichtung.AblaufWunschendeWE.ConvertTo(Einheiten.GetEinheitByID(14), true);
                         if (User.Current.Datenbankverbindung.GetDateTime().AddDays((double)zeitraum.Wert) > dr.GetDateTime("dateLieferfrist"))
                             lvi.ImageIndex = 0;
                     }

@@ -320,6 +320,7 @@ namespace PPS.Fertigungsaufträge
             this.ucEinzusteuern.MaxDate = new System.DateTime(9999, 1, 1, 0, 0, 0, 0);
             this.ucEinzusteuern.MinDate = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
             this.ucEinzusteuern.Name = "ucEinzusteuern";
+            this.ucEinzusteuern.AllowEmpty = true;
             this.ucEinzusteuern.Size = new System.Drawing.Size(88, 24);
             this.ucEinzusteuern.TabIndex = 40;
             // 
@@ -428,6 +429,7 @@ namespace PPS.Fertigungsaufträge
             this.ucFertig.MaxDate = new System.DateTime(9999, 1, 1, 0, 0, 0, 0);
             this.ucFertig.MinDate = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
             this.ucFertig.Name = "ucFertig";
+            this.ucFertig.AllowEmpty = true;
             this.ucFertig.Size = new System.Drawing.Size(88, 24);
             this.ucFertig.TabIndex = 39;
             // 
@@ -469,6 +471,7 @@ namespace PPS.Fertigungsaufträge
             this.ucLiefernBis.MaxDate = new System.DateTime(9999, 1, 1, 0, 0, 0, 0);
             this.ucLiefernBis.MinDate = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
             this.ucLiefernBis.Name = "ucLiefernBis";
+            this.ucLiefernBis.AllowEmpty = true;
             this.ucLiefernBis.Size = new System.Drawing.Size(88, 24);
             this.ucLiefernBis.TabIndex = 38;
             // 

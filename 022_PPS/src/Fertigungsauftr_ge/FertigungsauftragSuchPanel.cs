@@ -464,7 +464,7 @@ namespace PPS.Fertigungsaufträge
                 this.tbSuche.Text = nummer;
                 if (suche == false)
                 {                    
-                    this.cobSuchfelder.SelectedItem = "Auftragsnummer";
+                    this.cobSuchfelder.SelectedItem = "Auftrag Nr.";
                 }
             }
             else

@@ -46,7 +46,7 @@ namespace PPS.Fertigungsaufträge
     protected override WindowsControlLibrary.IDatensatz Datensatz { get { return null; } }
 
     public SollIstVergleichFormular()
-      : base(CallaTia.LizenzTyp.Suchformular, "53")
+      : base(CallaTia.LizenzTyp.PPS, "53")
     {
       InitializeComponent();
 

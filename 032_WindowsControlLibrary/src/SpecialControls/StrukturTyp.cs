@@ -59,6 +59,13 @@ namespace WindowsControlLibrary.SpecialControls
 		Gruppenrüster = Team,
 		Maschinenrüster = Arbeitsplatz,
 		Terminalrüster = Material,
-		TerminalBuchung = Artikel
+		TerminalBuchung = Artikel,
+		/// <summary>The resource kinds the order search offers: departments are work areas, workshops workplaces; operations, outsourcers and suppliers are kinds of their own.</summary>
+		TypAbteilung = Werkbereich,
+		TypWerkstaette = Arbeitsplatz,
+		TypMaschine = Maschine,
+		TypArbeitsgang = 30,
+		TypFremdleister,
+		TypLieferant
 	}
 }

@@ -68,17 +68,6 @@ namespace PPS.Planung.Technologien
 
 }
 
-namespace PPS.Planung.Technologien.Kalkulation
-{
-	public class KalkSchemaForm : FenvitoBaseForm
-	{
-		public KalkSchemaForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
-
 namespace PPS.Ressourcen
 {
 
@@ -638,58 +627,6 @@ namespace PPS.Planung.Technologien.Kalkulation
 	using Fenvito.Dal;
 }
 
-namespace PPS.Planung.Technologien.Kalkulation
-{
-	using System.IO;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Data;
-	using System.Windows.Forms;
-	using Fenvito.Globalization;
-	using Fenvito.Mailing;
-	using CrystalDecisions.Shared;
-	using Benutzerverwaltung;
-	using FormularModul;
-	using WindowsControlLibrary;
-	using LicenseLibrary;
-	using PPS.Enumerations;
-	using PPS.Planung.Technologien.Kalkulation2;
-	using PPS.Planung.Technologien.Kalkulation2.Controls;
-	using PPS.Planung.Technologien.Druckoptionen;
-	using CallaTia;
-	public partial class KalkulationForm : System.Windows.Forms.Form
-	{
-		public static Kalkulation CreateKalkulation(WertEinheit mengeGesamt, Technologie technologie, bool bAusschussNachProduktionsmenge, System.Text.StringBuilder error_messages, bool progressBar) { throw new NotImplementedException(); }
-		public KalkulationForm(Form owner, Technologie technologie, WertEinheit ZeigeMenge , KalkFormModus optionen, KalkFormAutoNeu autoNeu) { throw new NotImplementedException(); }
-		public Kalkulation GewählteKalkulation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool AbbruchDurchBenutzer { get { throw new NotImplementedException(); } }
-	}
-}
-
-namespace PPS.Planung.Technologien.Kalkulation2.Controls
-{
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Collections;
-	using System.Windows.Forms;
-	using PPS.Planung.Arbeitsgänge;
-	using PPS.Planung.Technologien;
-	using PPS.Planung.Technologien.Kalkulation;
-	using WindowsControlLibrary;
-	public partial class TechnologieChoozerDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public TechnologieChoozerDialog(PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation) { throw new NotImplementedException(); }
-		public TechnologieChoozerDialog(PPS.Planung.Technologien.Technologie tech) { throw new NotImplementedException(); }
-		public TechnologieChoozerDialog(Technologie tech, bool technologieKopieren) { throw new NotImplementedException(); }
-		public bool MustShow { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool MustShowMessages() { throw new NotImplementedException(); }
-		public void ShowMessages() { throw new NotImplementedException(); }
-		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView() { throw new NotImplementedException(); }
-		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView(TreeListViewItemCollection lvic) { throw new NotImplementedException(); }
-		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-}
 
 
 // --- own classes of issue 15 not joined yet (s3e) ---
@@ -701,6 +638,10 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	public class MaterialentnahmeFormular : FenvitoBaseForm
 	{
 		public MaterialentnahmeFormular() : base(LizenzTyp.PPS, "")
+		{
+			throw new NotImplementedException();
+		}
+		public MaterialentnahmeFormular(Fertigungsauftrag fa) : base(LizenzTyp.PPS, "")
 		{
 			throw new NotImplementedException();
 		}
@@ -798,6 +739,12 @@ namespace PPS.Fertigungsaufträge
 	public class FertigungsauftragListView : PPSComponentTreeView
 	{
 		public FertigungsauftragListView() { throw new NotImplementedException(); }
+		public FertigungsauftragListView(System.ComponentModel.IContainer container) { throw new NotImplementedException(); }
+		public void FertigungsauftragAnzeigen(Fertigungsauftrag fa) { throw new NotImplementedException(); }
+		public void FertigungsauftragAnzeigen(Fertigungsauftrag fa, ArrayList typen) { throw new NotImplementedException(); }
+		public FertigungsauftragEditForm EditForm { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool KontextmenüAnzeigen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public bool NurBDE { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
 }
 
@@ -809,14 +756,6 @@ namespace PPS.Fertigungsaufträge
 		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
 		public void UpdateListViews() { throw new NotImplementedException(); }
 	}
-
-	public class FertigungsauftragFormular : Form
-	{
-		public FertigungsauftragFormular() { throw new NotImplementedException(); }
-		public FertigungsauftragFormular(bool suche, string begriff, int[] suchStatus) { throw new NotImplementedException(); }
-		public FertigungsauftragFormular(int[] suchStatus) { throw new NotImplementedException(); }
-		public Fertigungsauftrag GewählterAuftrag { get { throw new NotImplementedException(); } }
-	}
 }
 
 // The outsourcing controller of the orders (Fertigungsauftr_ge/Fremdleistung, issue 15) that the technology position dialog asks for a price request.
@@ -827,19 +766,6 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 	public class FremdleistungController
 	{
 		public static void PreisAnfrageAuslösen(PPS.Planung.Technologien.TechnologiePosition techPos, string nummer, string bezeichnung, string bezeichnung2, string bemerkung, string rtfKurztext) { throw new NotImplementedException(); }
-	}
-}
-
-// The calculation's quantity-break result control (Kalkulation2/Controls, issue 16, helper s3b) that the technology windows show.
-namespace PPS.Planung.Technologien.Kalkulation2.Controls
-{
-	using System;
-	using System.Windows.Forms;
-
-	public class KalkulationStaffelErgebnisControl : UserControl
-	{
-		public void Init(PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation) { throw new NotImplementedException(); }
-		public WindowsControlLibrary.FenvitoListView ActiveListView { get { throw new NotImplementedException(); } }
 	}
 }
 

@@ -75,6 +75,9 @@ namespace WindowsControlLibrary
 		/// <summary>Read-only columns of the BDE correction (numbers shown as text, text).</summary>
 		NumberROText = Readonly,
 		TextRO = Readonly,
-		SortedString = String
+		SortedString = String,
+		DECIMAL_NKS = Decimal,
+		DECIMAL3 = Decimal,
+		Numeric_Name = AlphaNumeric
 	}
 }

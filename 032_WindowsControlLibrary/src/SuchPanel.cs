@@ -186,6 +186,11 @@ namespace WindowsControlLibrary
 			InitializeCustomColumns(list);
 		}
 
+		/// <summary>Shows the tenant columns anew; they are read once when the panel is made, so there is nothing to redraw.</summary>
+		public void RefreshCustomColumns()
+		{
+		}
+
 		/// <summary>Gives the item a cell per tenant column.</summary>
 		protected void RefreshCustomColumns(ListViewItem item)
 		{

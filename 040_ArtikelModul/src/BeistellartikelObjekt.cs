@@ -25,6 +25,26 @@ namespace ArtikelModul
 		/// <summary>The storage place the article is taken from, or null.</summary>
 		public LagerModul.LagerPlatz Ausgangslagerplatz { get; set; }
 
+		/// <summary>
+		/// Value of the supplied quantity at the article's cost price with the surcharge: euro per
+		/// piece (ZuschlagEinheit 0) or percent (1); EP 10, Zuschlag 2 €, Menge 3 give 36.
+		/// </summary>
+		public decimal Kosten
+		{
+			get
+			{
+				switch (ZuschlagEinheit)
+				{
+					case 0:
+						return (Artikel.EP + Zuschlag) * Menge;
+					case 1:
+						return Artikel.EP * ((Zuschlag / 100) + 1) * Menge;
+					default:
+						return 0;
+				}
+			}
+		}
+
 		/// <summary>The supplied articles of the operation with this key.</summary>
 		public static ArrayList GetBeistellartikelZuArbeitsgang(int arbeitsgangID)
 		{

@@ -13,6 +13,8 @@ namespace System.Windows.Forms
 
 		/// <summary>The sort settings of the rows (kept only).</summary>
 		public TreeListViewItemCollection.TreeListViewItemCollectionComparer Comparer { get; set; }
+		/// <summary>A double click on an expanded item collapses it.</summary>
+		public bool CollapseOnDblClick { get; set; }
 
 		/// <summary>Raised before a row opens; Cancel keeps it closed.</summary>
 		public event TreeListViewCancelEventHandler BeforeExpand;
@@ -30,6 +32,8 @@ namespace System.Windows.Forms
 		public TreeListView()
 		{
 			items = new TreeListViewItemCollection(this, null);
+			// A tree list always shows its rows with their columns.
+			View = View.Details;
 		}
 
 		public new TreeListViewItemCollection Items
@@ -117,6 +121,19 @@ namespace System.Windows.Forms
 				return false;
 			focusedItem = p;
 			return true;
+		}
+
+		/// <summary>Raised before a row closes; Cancel keeps it open.</summary>
+		public event TreeListViewCancelEventHandler BeforeCollapse;
+
+		/// <summary>False if a BeforeCollapse handler cancels closing the row.</summary>
+		internal bool OnBeforeCollapse(TreeListViewItem item)
+		{
+			if (BeforeCollapse == null)
+				return true;
+			TreeListViewCancelEventArgs e = new TreeListViewCancelEventArgs(item);
+			BeforeCollapse(this, e);
+			return !e.Cancel;
 		}
 
 		public void ExpandAll()

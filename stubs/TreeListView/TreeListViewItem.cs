@@ -155,6 +155,8 @@ namespace System.Windows.Forms
 
 		public void Collapse()
 		{
+			if (expanded && ListView != null && !ListView.OnBeforeCollapse(this))
+				return;
 			expanded = false;
 		}
 

@@ -667,21 +667,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	}
 }
 
-namespace PPS.Fertigungsaufträge
-{
-	using System.Collections.Generic;
-	public class SollIstVergleichFormular : FenvitoBaseForm
-	{
-		public SollIstVergleichFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public SollIstVergleichFormular(int feAuftragID) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
 
 namespace PPS.Fertigungsaufträge.BDE
 {
@@ -761,31 +746,6 @@ namespace PPS.Fertigungsaufträge
 		public bool KontextmenüAnzeigen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public bool NurBDE { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
-
-	public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.SuchPanel
-	{
-		public FertigungsauftragSuchPanel() { throw new NotImplementedException(); }
-		internal bool AngebotPageSelected { get { throw new NotImplementedException(); } }
-		public bool IstEintragAusgewaehlt { get { throw new NotImplementedException(); } }
-		protected internal FenvitoListView UnteraufträgeListView { get { throw new NotImplementedException(); } }
-		protected internal FenvitoListView AufträgeListView { get { throw new NotImplementedException(); } }
-		public void FADrucken() { throw new NotImplementedException(); }
-		public int LefModusRadioButton { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		internal void SwitchToLeitstandEinzelfertigung() { throw new NotImplementedException(); }
-		public bool SuchfilterSpeichern { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void VorauswahlSetzen(bool suche, string nummer) { throw new NotImplementedException(); }
-		public void SuchStatiAuswählen(int[] FertigungsauftragStatusIDs) { throw new NotImplementedException(); }
-		public void RefreshCustomColumns() { throw new NotImplementedException(); }
-	}
-
-	public partial class FertigungsauftragZeiterfassungPanel : FenvitoUserControl
-	{
-		public FertigungsauftragZeiterfassungPanel() { throw new NotImplementedException(); }
-		public void ZeiterfassungBerechnen() { throw new NotImplementedException(); }
-		public void Init(FertigungsauftragEditForm parent, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-		public bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool ProtectedSperre { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 // The order windows (issue 15, s3d): declared until they join.
@@ -794,6 +754,7 @@ namespace PPS.Fertigungsaufträge
 	public partial class FertigungsauftragEditForm : FenvitoBaseForm
 	{
 		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
+		public void UpdateListViews() { throw new NotImplementedException(); }
 	}
 }
 

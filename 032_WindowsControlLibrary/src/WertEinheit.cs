@@ -50,6 +50,12 @@ namespace WindowsControlLibrary
 			return text;
 		}
 
+		/// <summary>A duration in seconds as "h:mm:ss".</summary>
+		public static string Time2String(uint sekunden)
+		{
+			return Time2String(sekunden, 0, 13);
+		}
+
 		/// <summary>A time value as "h:mm:ss" like Time2String(WertEinheit, bool, int) without decimal places.</summary>
 		public static string Time2String(WertEinheit zeit, int maxZeitEinheit)
 		{

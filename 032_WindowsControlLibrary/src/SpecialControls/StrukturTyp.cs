@@ -62,6 +62,13 @@ namespace WindowsControlLibrary.SpecialControls
 		Maschinenrüster = Maschine,
 		Terminalrüster = Material,
 		TerminalBuchung = Artikel,
+		/// <summary>The resource kinds the order search offers: departments are work areas, workshops workplaces; operations, outsourcers and suppliers are kinds of their own.</summary>
+		TypAbteilung = Werkbereich,
+		TypWerkstaette = Arbeitsplatz,
+		TypMaschine = Maschine,
+		TypArbeitsgang = 30,
+		TypFremdleister,
+		TypLieferant,
 		// the personnel kinds of a calculation's resources (the ones the calculation charges as labour;
 		// its third one, Mitarbeiter, is the worker named above):
 		Bediener = Mehrarbeiter,

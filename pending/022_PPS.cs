@@ -68,17 +68,6 @@ namespace PPS.Planung.Technologien
 
 }
 
-namespace PPS.Planung.Technologien.Kalkulation
-{
-	public class KalkSchemaForm : FenvitoBaseForm
-	{
-		public KalkSchemaForm() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
-
 namespace PPS.Ressourcen
 {
 
@@ -638,58 +627,6 @@ namespace PPS.Planung.Technologien.Kalkulation
 	using Fenvito.Dal;
 }
 
-namespace PPS.Planung.Technologien.Kalkulation
-{
-	using System.IO;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Data;
-	using System.Windows.Forms;
-	using Fenvito.Globalization;
-	using Fenvito.Mailing;
-	using CrystalDecisions.Shared;
-	using Benutzerverwaltung;
-	using FormularModul;
-	using WindowsControlLibrary;
-	using LicenseLibrary;
-	using PPS.Enumerations;
-	using PPS.Planung.Technologien.Kalkulation2;
-	using PPS.Planung.Technologien.Kalkulation2.Controls;
-	using PPS.Planung.Technologien.Druckoptionen;
-	using CallaTia;
-	public partial class KalkulationForm : System.Windows.Forms.Form
-	{
-		public static Kalkulation CreateKalkulation(WertEinheit mengeGesamt, Technologie technologie, bool bAusschussNachProduktionsmenge, System.Text.StringBuilder error_messages, bool progressBar) { throw new NotImplementedException(); }
-		public KalkulationForm(Form owner, Technologie technologie, WertEinheit ZeigeMenge , KalkFormModus optionen, KalkFormAutoNeu autoNeu) { throw new NotImplementedException(); }
-		public Kalkulation GewählteKalkulation { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool AbbruchDurchBenutzer { get { throw new NotImplementedException(); } }
-	}
-}
-
-namespace PPS.Planung.Technologien.Kalkulation2.Controls
-{
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Collections;
-	using System.Windows.Forms;
-	using PPS.Planung.Arbeitsgänge;
-	using PPS.Planung.Technologien;
-	using PPS.Planung.Technologien.Kalkulation;
-	using WindowsControlLibrary;
-	public partial class TechnologieChoozerDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public TechnologieChoozerDialog(PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation) { throw new NotImplementedException(); }
-		public TechnologieChoozerDialog(PPS.Planung.Technologien.Technologie tech) { throw new NotImplementedException(); }
-		public TechnologieChoozerDialog(Technologie tech, bool technologieKopieren) { throw new NotImplementedException(); }
-		public bool MustShow { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool MustShowMessages() { throw new NotImplementedException(); }
-		public void ShowMessages() { throw new NotImplementedException(); }
-		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView() { throw new NotImplementedException(); }
-		public void CreateTechnologieForFertigungsauftragFromKalkulationTreeView(TreeListViewItemCollection lvic) { throw new NotImplementedException(); }
-		public Technologie Technologie { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-}
 
 
 // --- own classes of issue 15 not joined yet (s3e) ---
@@ -730,21 +667,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	}
 }
 
-namespace PPS.Fertigungsaufträge
-{
-	using System.Collections.Generic;
-	public class SollIstVergleichFormular : FenvitoBaseForm
-	{
-		public SollIstVergleichFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public SollIstVergleichFormular(int feAuftragID) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-}
 
 namespace PPS.Fertigungsaufträge.BDE
 {
@@ -801,31 +723,6 @@ namespace PPS.Fertigungsaufträge
 		public bool KontextmenüAnzeigen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 		public bool NurBDE { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 	}
-
-	public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.SuchPanel
-	{
-		public FertigungsauftragSuchPanel() { throw new NotImplementedException(); }
-		internal bool AngebotPageSelected { get { throw new NotImplementedException(); } }
-		public bool IstEintragAusgewaehlt { get { throw new NotImplementedException(); } }
-		protected internal FenvitoListView UnteraufträgeListView { get { throw new NotImplementedException(); } }
-		protected internal FenvitoListView AufträgeListView { get { throw new NotImplementedException(); } }
-		public void FADrucken() { throw new NotImplementedException(); }
-		public int LefModusRadioButton { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		internal void SwitchToLeitstandEinzelfertigung() { throw new NotImplementedException(); }
-		public bool SuchfilterSpeichern { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void VorauswahlSetzen(bool suche, string nummer) { throw new NotImplementedException(); }
-		public void SuchStatiAuswählen(int[] FertigungsauftragStatusIDs) { throw new NotImplementedException(); }
-		public void RefreshCustomColumns() { throw new NotImplementedException(); }
-	}
-
-	public partial class FertigungsauftragZeiterfassungPanel : FenvitoUserControl
-	{
-		public FertigungsauftragZeiterfassungPanel() { throw new NotImplementedException(); }
-		public void ZeiterfassungBerechnen() { throw new NotImplementedException(); }
-		public void Init(FertigungsauftragEditForm parent, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-		public bool Protected { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool ProtectedSperre { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 // The order windows (issue 15, s3d): declared until they join.
@@ -834,6 +731,7 @@ namespace PPS.Fertigungsaufträge
 	public partial class FertigungsauftragEditForm : FenvitoBaseForm
 	{
 		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
+		public void UpdateListViews() { throw new NotImplementedException(); }
 	}
 }
 
@@ -845,25 +743,6 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 	public class FremdleistungController
 	{
 		public static void PreisAnfrageAuslösen(PPS.Planung.Technologien.TechnologiePosition techPos, string nummer, string bezeichnung, string bezeichnung2, string bemerkung, string rtfKurztext) { throw new NotImplementedException(); }
-	}
-}
-
-// The calculation's quantity-break result control (Kalkulation2/Controls, issue 16, helper s3b) that the technology windows show.
-namespace PPS.Planung.Technologien.Kalkulation2.Controls
-{
-	using System;
-	using System.Windows.Forms;
-
-	// The calculation's result control (issue 16, helper s3b) that the order's pre-calculation dialog shows.
-	public class KalkulationErgebnisControl : UserControl
-	{
-		public void Init(PPS.Planung.Technologien.Kalkulation.KalkMengenStaffel kms, PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation) { throw new NotImplementedException(); }
-	}
-
-	public class KalkulationStaffelErgebnisControl : UserControl
-	{
-		public void Init(PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation) { throw new NotImplementedException(); }
-		public WindowsControlLibrary.FenvitoListView ActiveListView { get { throw new NotImplementedException(); } }
 	}
 }
 

@@ -117,6 +117,10 @@ namespace WindowsControlLibrary
 		F6 = 200,
 		F8,
 		F12,
+		/// <summary>Actions of the calculation window and its dialogs (no key bound by default).</summary>
+		ÜbertragWaWi,
+		SchnellKalkulieren,
+		Grafik,
 		/// <summary>Saves a list (the batch quantity dialog confirms with it; no key bound by default).</summary>
 		ListenSpeichern = 230
 	}

@@ -59,9 +59,20 @@ namespace WindowsControlLibrary.SpecialControls
 		MaschinenBuchung = Arbeitskraft,
 		GruppenBuchung = Mehrarbeiter,
 		Gruppenrüster = Team,
-		Maschinenrüster = Arbeitsplatz,
+		Maschinenrüster = Maschine,
 		Terminalrüster = Material,
 		TerminalBuchung = Artikel,
+		/// <summary>The resource kinds the order search offers: departments are work areas, workshops workplaces; operations, outsourcers and suppliers are kinds of their own.</summary>
+		TypAbteilung = Werkbereich,
+		TypWerkstaette = Arbeitsplatz,
+		TypMaschine = Maschine,
+		TypArbeitsgang = 30,
+		TypFremdleister,
+		TypLieferant,
+		// the personnel kinds of a calculation's resources (the ones the calculation charges as labour;
+		// its third one, Mitarbeiter, is the worker named above):
+		Bediener = Mehrarbeiter,
+		Monteur = Team,
 		/// <summary>The BDE dialog's names for a machine and for a worker (at a machine).</summary>
 		RessourcenMaschine = Maschine,
 		RessourcenArbeitskraft = Arbeitskraft,

@@ -736,16 +736,6 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 namespace PPS.Fertigungsaufträge
 {
 	using WindowsControlLibrary.SpecialControls;
-	public class FertigungsauftragListView : PPSComponentTreeView
-	{
-		public FertigungsauftragListView() { throw new NotImplementedException(); }
-		public FertigungsauftragListView(System.ComponentModel.IContainer container) { throw new NotImplementedException(); }
-		public void FertigungsauftragAnzeigen(Fertigungsauftrag fa) { throw new NotImplementedException(); }
-		public void FertigungsauftragAnzeigen(Fertigungsauftrag fa, ArrayList typen) { throw new NotImplementedException(); }
-		public FertigungsauftragEditForm EditForm { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool KontextmenüAnzeigen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool NurBDE { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 // The order windows (issue 15, s3d): declared until they join.
@@ -755,6 +745,10 @@ namespace PPS.Fertigungsaufträge
 	{
 		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
 		public void UpdateListViews() { throw new NotImplementedException(); }
+		public void UpdatePositionen() { throw new NotImplementedException(); }
+		public void MengenVerrechnen() { throw new NotImplementedException(); }
+		public void FertigungsauftragLaden(bool neu) { throw new NotImplementedException(); }
+		public void SetEingelagerteMengeUndFertigZu() { throw new NotImplementedException(); }
 	}
 }
 
@@ -784,5 +778,14 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		public decimal Entnahmemenge { get { throw new NotImplementedException(); } }
 		public bool Komplettentnahme { get { throw new NotImplementedException(); } }
 		public LagerModul.LagerEinzelobjekt EinlagerLEO { get { throw new NotImplementedException(); } }
+	}
+}
+
+// The outsourcing dialog (Fertigungsauftr_ge/Fremdleistung, issue 15, helper s3k) that the order tree list opens.
+namespace PPS.Fertigungsaufträge.Fremdleistung
+{
+	public class FremdfertigungsDialog : WindowsControlLibrary.FenvitoDialog
+	{
+		public FremdfertigungsDialog(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
 	}
 }

@@ -40,6 +40,8 @@ namespace WindowsControlLibrary
 		TDate = Date,
 		Datum = Date,
 		Menge = Decimal,
+		/// <summary>A position number like "1.2.10", sorted part by part.</summary>
+		Positionsnummer = SortedString,
 		Int = Integer,
 		Int32 = Integer,
 		Default = String,

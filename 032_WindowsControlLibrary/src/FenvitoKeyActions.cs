@@ -84,6 +84,16 @@ namespace WindowsControlLibrary
 		MoveUpAlternative = SequenceListBoxHochsetzen2,
 		MoveDown = SequenceListBoxRunterSetzen,
 		MoveDownAlternative = SequenceListBoxRunterSetzen2,
+		/// <summary>The names the order tree list uses: page keys, moving a row, deleting and adding one.</summary>
+		NextPage = PageDown,
+		PrevPage = PageUp,
+		MoveRecordUp = SequenceListBoxHochsetzen,
+		MoveRecordUpControlOnly = SequenceListBoxHochsetzen2,
+		MoveRecordDown = SequenceListBoxRunterSetzen,
+		MoveRecordDownControlOnly = SequenceListBoxRunterSetzen2,
+		DeleteRecord = AppDelete,
+		NewRecord = AppNew,
+		NewRecordControlOnly = Insert,
 		/// <summary>Actions of the technology windows (no key bound by default).</summary>
 		Umschalten = PageDown + 1,
 		Wechsel,

@@ -13,5 +13,10 @@ namespace LagerModul
 		{
 			Text = "LagerMonitorFormular";
 		}
+
+		/// <summary>The stock monitor of an article.</summary>
+		public LagerMonitorFormular(ArtikelModul.Artikel artikel) : this()
+		{
+		}
 	}
 }

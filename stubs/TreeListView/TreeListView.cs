@@ -123,6 +123,17 @@ namespace System.Windows.Forms
 			return true;
 		}
 
+		/// <summary>Raised after a row opened or closed.</summary>
+		public event TreeListViewEventHandler AfterExpand;
+		public event TreeListViewEventHandler AfterCollapse;
+
+		internal void OnAfterExpand(TreeListViewItem item, bool expanded)
+		{
+			TreeListViewEventHandler h = expanded ? AfterExpand : AfterCollapse;
+			if (h != null)
+				h(this, new TreeListViewEventArgs(item));
+		}
+
 		/// <summary>Raised before a row closes; Cancel keeps it open.</summary>
 		public event TreeListViewCancelEventHandler BeforeCollapse;
 

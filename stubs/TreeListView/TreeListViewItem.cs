@@ -150,14 +150,20 @@ namespace System.Windows.Forms
 		{
 			if (!expanded && ListView != null && !ListView.OnBeforeExpand(this))
 				return;
+			bool war = expanded;
 			expanded = true;
+			if (!war && ListView != null)
+				ListView.OnAfterExpand(this, true);
 		}
 
 		public void Collapse()
 		{
 			if (expanded && ListView != null && !ListView.OnBeforeCollapse(this))
 				return;
+			bool war = expanded;
 			expanded = false;
+			if (war && ListView != null)
+				ListView.OnAfterExpand(this, false);
 		}
 
 		public void ExpandAll()

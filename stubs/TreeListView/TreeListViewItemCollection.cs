@@ -166,6 +166,12 @@ namespace System.Windows.Forms
 			return list.IndexOf(item);
 		}
 
+		/// <summary>The row's place among these rows (as IndexOf).</summary>
+		public int GetIndexOf(TreeListViewItem item)
+		{
+			return IndexOf(item);
+		}
+
 		public IEnumerator GetEnumerator()
 		{
 			return list.GetEnumerator();

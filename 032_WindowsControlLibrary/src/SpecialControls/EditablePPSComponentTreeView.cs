@@ -73,28 +73,6 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 		}
 
-		/// <summary>Moves the selection one page up.</summary>
-		public virtual void PageUp()
-		{
-			for (int i = 0; i < Seite() && SelectPrevItem(); i++)
-			{
-			}
-		}
-
-		/// <summary>Moves the selection one page down.</summary>
-		public virtual void PageDown()
-		{
-			for (int i = 0; i < Seite() && SelectNextItem(); i++)
-			{
-			}
-		}
-
-		private int Seite()
-		{
-			int h = Items.Count == 0 || Items[0].Bounds.Height == 0 ? 1 : Items[0].Bounds.Height;
-			return System.Math.Max(1, ClientSize.Height / h - 1);
-		}
-
 		private void Melden(ListViewEditEventHandler handler, TreeListViewItem item)
 		{
 			if (handler == null)

@@ -87,6 +87,7 @@ namespace Fenvito.Tests
 			Maschine m = NeueMaschine("M-210");
 			Arbeitsgang ag = NeuerArbeitsgang("AG-210", 2);
 			MaschineZuordnen(ag, m);
+			ag.AGHash = Arbeitsgang.GetHashCodeAG(ag); // as the form saves it (no waiting or transport time)
 
 			Assert.Null(ag.Save(true));
 

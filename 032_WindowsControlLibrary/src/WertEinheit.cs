@@ -151,10 +151,12 @@ namespace WindowsControlLibrary
 			return w;
 		}
 
-		/// <summary>The bare value (a quotient of two quantities is a plain number).</summary>
+		/// <summary>The bare value (a quotient of two quantities is a plain number); no value is 0.
+		/// Records that keep a value or null (an operation's times, Eigenleistung.GetObjectData) pass
+		/// through here.</summary>
 		public static implicit operator decimal(WertEinheit w)
 		{
-			return w.Wert;
+			return w == null ? 0 : w.Wert;
 		}
 
 		/// <summary>A value in the unit with this number (as the records keep it).</summary>

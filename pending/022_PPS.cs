@@ -839,17 +839,6 @@ namespace PPS.Fertigungsaufträge
 	}
 }
 
-// The outsourcing controller of the orders (Fertigungsauftr_ge/Fremdleistung, issue 15) that the technology position dialog asks for a price request.
-namespace PPS.Fertigungsaufträge.Fremdleistung
-{
-	using System;
-
-	public class FremdleistungController
-	{
-		public static void PreisAnfrageAuslösen(PPS.Planung.Technologien.TechnologiePosition techPos, string nummer, string bezeichnung, string bezeichnung2, string bemerkung, string rtfKurztext) { throw new NotImplementedException(); }
-	}
-}
-
 // The calculation's quantity-break result control (Kalkulation2/Controls, issue 16, helper s3b) that the technology windows show.
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {

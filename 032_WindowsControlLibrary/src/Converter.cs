@@ -33,6 +33,19 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>Plain text as RTF in this font and colour.</summary>
+		public static string ConvertTextToRtf(string text, System.Drawing.Font font, System.Drawing.Color farbe)
+		{
+			using (RichTextBox rtb = new RichTextBox())
+			{
+				rtb.Text = text ?? "";
+				rtb.SelectAll();
+				rtb.SelectionFont = font;
+				rtb.SelectionColor = farbe;
+				return rtb.Rtf;
+			}
+		}
+
 		/// <summary>The plain text of a text that may be RTF (as ConvertRtfToText).</summary>
 		public static string ConvertToTextIfNot(this string text)
 		{

@@ -42,6 +42,12 @@ namespace WindowsControlLibrary
 			get { return kurzzeichen; }
 		}
 
+		/// <summary>The unit's short sign as documents name it (its name if it has none).</summary>
+		public string MatchCode
+		{
+			get { return kurzzeichen != "" ? kurzzeichen : bezeichnung; }
+		}
+
 		public string Bezeichnung
 		{
 			get { return bezeichnung; }

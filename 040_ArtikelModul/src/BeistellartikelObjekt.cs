@@ -24,6 +24,12 @@ namespace ArtikelModul
 		private string bezeichnung = "";
 		/// <summary>The storage place the article is taken from, or null.</summary>
 		public LagerModul.LagerPlatz Ausgangslagerplatz { get; set; }
+		/// <summary>The storage place the article goes to, or null.</summary>
+		public LagerModul.LagerPlatz Ziellagerplatz { get; set; }
+		/// <summary>The supplied article's second number.</summary>
+		public string Artikelnummer2 { get; set; } = "";
+		/// <summary>The unit the quantity is counted in.</summary>
+		public string Einheit { get; set; } = "";
 
 		/// <summary>The supplied articles of the operation with this key.</summary>
 		public static ArrayList GetBeistellartikelZuArbeitsgang(int arbeitsgangID)

@@ -220,6 +220,11 @@ namespace BelegeModul
 		/// <summary>The supplier's confirmed due date (dateFaellig2; null: not confirmed).</summary>
 		public FenvitoDate FälligkeitsDatum2 { get; set; }
 		public string Bestellnummer { get; set; } = "";
+		/// <summary>The supplier's catalogue article of a catalogue line, or null.</summary>
+		public LieferantenkatalogModul.Lieferantenkatalog Lieferantenartikel { get; set; }
+		/// <summary>The storage places the line's goods go to and come from, or null.</summary>
+		public LagerModul.LagerPlatz ZielLager { get; set; }
+		public LagerModul.LagerPlatz Ausgangslager { get; set; }
 		public string ZeichenKunde { get; set; } = "";
 		public string LagerKunde { get; set; } = "";
 		public VDA.VDAverwendungsschlüssel VDAverwSchl { get; set; }

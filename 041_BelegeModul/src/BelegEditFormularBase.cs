@@ -8,7 +8,7 @@ using WindowsControlLibrary;
 namespace BelegeModul
 {
 	/// <summary>Base of the windows that edit one purchase or sales document.</summary>
-	public class BelegEditFormularBase : FenvitoBaseForm
+	public class BelegEditFormularBase : FenvitoBaseForm, IBelegEditFormular
 	{
 		public BelegEditFormularBase() : base(LizenzTyp.WaWi, "")
 		{

@@ -49,6 +49,8 @@ namespace BelegeModul
 		Anfrage = 16,
 		/// <summary>A price request to a supplier.</summary>
 		Lieferantenanfrage = 17,
+		/// <summary>A price request for outsourced work (outsourcing's name).</summary>
+		Aufwandspreisanfrage = Lieferantenanfrage,
 		/// <summary>A call-off order (quantities called off a frame order).</summary>
 		CallOff = 18,
 		/// <summary>A call-off purchase order.</summary>

@@ -174,6 +174,15 @@ namespace BelegeModul
 			set { fälligkeitsDatum = value; modified = true; }
 		}
 
+		/// <summary>The partner's contact the document is addressed to (kept with the loaded document).</summary>
+		public Ansprechpartner Ansprechpartner { get; set; }
+
+		/// <summary>The tax key with this key (a document of any partner uses it as it is).</summary>
+		public Steuerschlüssel SteuerschlüsselTest(int steuerschlüsselID)
+		{
+			return new Steuerschlüssel(user, steuerschlüsselID);
+		}
+
 		public Geschäftspartner Geschäftspartner
 		{
 			// The document keeps the partner it hands out, so a partner loaded into it (Load) becomes

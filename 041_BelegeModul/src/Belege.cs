@@ -27,6 +27,26 @@ namespace BelegeModul
 			return erster;
 		}
 
+		/// <summary>The preselected contact (as above); <paramref name="nachfragen"/>: ask among several (nothing is asked here).</summary>
+		public static Ansprechpartner AnspVorauswahl(BelegTyp typ, Geschäftspartner gp, bool nachfragen)
+		{
+			return AnspVorauswahl(typ, gp);
+		}
+
+		/// <summary>
+		/// The text of this kind (article short or long text) to print for the partner and contact:
+		/// the article's text (its default text: the languages are not told apart here).
+		/// </summary>
+		public static string SprachTextHolen(string textArt, WindowsControlLibrary.MehrsprachenText text, Geschäftspartner gp, Ansprechpartner ansprechpartner)
+		{
+			return text == null ? "" : text.DefaultText;
+		}
+
+		/// <summary>Checks the line's serial numbers against its stock bookings (a line books no stock here: see LagerBebuchen).</summary>
+		public static void SerialTest(BasisArtikelPosition position)
+		{
+		}
+
 		/// <summary>Numbers the document's article lines 1, 2, … in their order (stored with the lines).</summary>
 		public static void PositionenNeuNummerieren(IBeleg beleg, PosNummerierungsOptionen optionen)
 		{

@@ -36,6 +36,12 @@ namespace BelegeModul
 		public string Bezeichnung { get; set; } = "";
 		public string Rtf { get; set; } = "";
 
+		/// <summary>How the line is printed.</summary>
+		public FormatPositionsTyp FormatPositionsTyp { get; set; }
+
+		/// <summary>The line's plain text.</summary>
+		public string Text { get { return Converter.ConvertRtfToText(Rtf); } }
+
 		public void Save()
 		{
 			DB_Connection db = user.Datenbankverbindung;

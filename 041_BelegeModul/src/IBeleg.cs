@@ -71,6 +71,10 @@ namespace BelegeModul
 		bool Bezahlt { get; set; }
 		decimal BereitsBezahlt { get; set; }
 		bool IsDeleted { get; }
+		/// <summary>The partner's contact the document is addressed to, or null.</summary>
+		GeschäftspartnerModul.Ansprechpartner Ansprechpartner { get; set; }
+		/// <summary>The tax key with this key as the document's lines use it.</summary>
+		FiBuModul.Steuerschlüssel SteuerschlüsselTest(int steuerschlüsselID);
 		bool QueryEditmode();
 		/// <summary>Locks the document for editing (the flag is the caller's request to be asked on a lock; the lock is taken either way).</summary>
 		bool QueryEditmode(bool nachfragen);

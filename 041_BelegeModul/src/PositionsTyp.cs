@@ -15,6 +15,10 @@ namespace BelegeModul
 		Artikelvariante = 6,
 		/// <summary>A line of a service.</summary>
 		Leistung = 7,
+		/// <summary>A line of a supplier's catalogue article.</summary>
+		Lieferantenartikel = 8,
+		/// <summary>A line of an article supplied to the supplier for contract work.</summary>
+		Beistellartikel = 9,
 		/// <summary>A text line (the document import's name).</summary>
 		Textposition = Text
 	}

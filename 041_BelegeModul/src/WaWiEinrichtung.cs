@@ -22,6 +22,9 @@ namespace BelegeModul
 			return einrichtung;
 		}
 
+		/// <summary>Stock moves only when a document is closed (booked), not as its lines are written.</summary>
+		public bool LagerbewegungErstNachBuchen { get; set; }
+
 		/// <summary>Marks every closed document as archived.</summary>
 		public void AlteBelegeArchivieren()
 		{

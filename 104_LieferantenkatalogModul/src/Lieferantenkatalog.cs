@@ -97,6 +97,9 @@ namespace LieferantenkatalogModul
 
 		public string Einheit { get; set; }
 
+		/// <summary>The drawing number the supplier's item is made to.</summary>
+		public string Zeichnungsnummer { get; set; } = "";
+
 		/// <summary>The purchase price (the item's price) and the quantity it is for.</summary>
 		public decimal Einkaufspreis { get { return Preis; } set { Preis = value; } }
 		public decimal PreisPro { get; set; } = 1;

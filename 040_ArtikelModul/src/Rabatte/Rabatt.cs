@@ -89,6 +89,9 @@ namespace ArtikelModul.Rabatte
 		/// <summary>The price or discount value.</summary>
 		public decimal Wert { get; set; }
 
+		/// <summary>The unit the tier's quantity is counted in (taken over into a document line).</summary>
+		public string Einheit { get; set; } = "";
+
 		/// <summary>The six prices of the price lists.</summary>
 		public decimal[] Preisliste { get { return preisliste; } }
 

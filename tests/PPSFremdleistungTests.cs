@@ -1,0 +1,57 @@
+using System;
+using ArtikelModul.Rabatte;
+using Benutzerverwaltung;
+using PPS.Fertigungsaufträge;
+using PPS.Fertigungsaufträge.Fremdleistung;
+using WindowsControlLibrary;
+using Xunit;
+
+namespace Fenvito.Tests
+{
+	/// <summary>
+	/// J19, the outsourced operation's price request, through FremdleistungController as the
+	/// technology position dialog calls it.
+	/// </summary>
+	public class PPSFremdleistungTests
+	{
+		private static DB_Connection Db
+		{
+			get { return Datenbank.User.Datenbankverbindung; }
+		}
+
+		/// <summary>An operation of a released order that may be outsourced, with its outsourcing data, and a supplier.</summary>
+		private static FertigungsauftragPosition FremdArbeitsgang(int nummer, out int lieferantID)
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(nummer, 10m, 0m);
+			Db.nonquery("UPDATE techposition SET bCanFremd=1 WHERE PositionID=@p", new Parameter("p", ag.TechPosID));
+			Db.InsertValues("fremdleistungtechposzuo", new Parameter("techPosID", ag.TechPosID), new Parameter("aArtikelBezeichnung", "Verzinken"));
+			Db.nonquery("DELETE FROM kunden WHERE Nummer=@n", new Parameter("n", 70000 + nummer % 1000));
+			lieferantID = Db.InsertValues_ID("kunden", new Parameter("Nummer", 70000 + nummer % 1000), new Parameter("eTyp", 2), new Parameter("aFirm1", "Verzinkerei"));
+			foreach (FertigungsauftragPosition fap in new Fertigungsauftrag(ag.FEAuftrag.ID).GetAllePositionen())
+				if (fap.ID == ag.ID)
+					return fap;
+			return null;
+		}
+
+		/// <summary>
+		/// J19 (price request): a price request is made only for "Festpreis ab" tiers. A tier "Rabatt
+		/// ab" → ApplicationException before any window opens, and the request document already
+		/// begun is rolled back.
+		/// </summary>
+		[Fact]
+		public void PreisAnfrageNurFürFestpreisStaffeln()
+		{
+			int lieferant;
+			FertigungsauftragPosition ag = FremdArbeitsgang(9161, out lieferant);
+			Rabatt staffel = new Rabatt(RabattCollection.TechnologiePositionStaffelpreise(ag.TechPosID));
+			staffel.LieferantID = lieferant;
+			staffel.Menge = 10m;
+			staffel.Wert = 5m;
+			staffel.Save();
+
+			Assert.Throws<ApplicationException>(() => FremdleistungController.PreisAnfrageAuslösen(ag.TechPosition, "", "Verzinken", "", "", ""));
+
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM EinkaufBeleg WHERE BelegTyp=@t", new Parameter("t", (int)BelegeModul.BelegTyp.Aufwandspreisanfrage)));
+		}
+	}
+}

@@ -51,6 +51,12 @@ namespace WindowsControlLibrary
 		Fertigmeldeschein,
 		Lohnschein,
 		Dokumente,
+		/// <summary>The order list's commands: archive orders, print material list, routing slip, wage slip, archive one order.</summary>
+		AufträgeArchivieren,
+		DruckenLM,
+		DruckenDS,
+		DruckenLS,
+		Archivieren,
 		/// <summary>Names of the manual control centre's dialogs.</summary>
 		NeuenDatensatzErstellen = AppNew,
 		NeuerEintrag = AppNew,
@@ -109,6 +115,10 @@ namespace WindowsControlLibrary
 		/// <summary>Keys named after themselves (the BDE correction's commands).</summary>
 		F6 = 200,
 		F8,
-		F12
+		F12,
+		/// <summary>Actions of the calculation window and its dialogs (no key bound by default).</summary>
+		ÜbertragWaWi,
+		SchnellKalkulieren,
+		Grafik
 	}
 }

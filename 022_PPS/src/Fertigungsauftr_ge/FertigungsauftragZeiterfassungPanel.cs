@@ -213,6 +213,9 @@ namespace PPS.Fertigungsaufträge
                 this.lvZeiterfassung.Protected = value;
             }
         }
+
+        /// <summary>The list stays locked even when the order's mask is edited.</summary>
+        public bool ProtectedSperre { get; set; }
         #endregion Properties
         #region allgemeine Events
         #endregion allgemeine Events

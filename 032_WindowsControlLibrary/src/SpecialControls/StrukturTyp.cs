@@ -40,6 +40,8 @@ namespace WindowsControlLibrary.SpecialControls
 		PlanungMaschinen,
 		PlanungWerkbereich,
 		Bereich,
+		/// <summary>The staff (the order list's filter of workers).</summary>
+		Personal,
 		A_Plan,
 		A_Traeger,
 		Maschinenpool = MaschinenPool,
@@ -57,8 +59,19 @@ namespace WindowsControlLibrary.SpecialControls
 		MaschinenBuchung = Arbeitskraft,
 		GruppenBuchung = Mehrarbeiter,
 		Gruppenrüster = Team,
-		Maschinenrüster = Arbeitsplatz,
+		Maschinenrüster = Maschine,
 		Terminalrüster = Material,
-		TerminalBuchung = Artikel
+		TerminalBuchung = Artikel,
+		/// <summary>The resource kinds the order search offers: departments are work areas, workshops workplaces; operations, outsourcers and suppliers are kinds of their own.</summary>
+		TypAbteilung = Werkbereich,
+		TypWerkstaette = Arbeitsplatz,
+		TypMaschine = Maschine,
+		TypArbeitsgang = 30,
+		TypFremdleister,
+		TypLieferant,
+		// the personnel kinds of a calculation's resources (the ones the calculation charges as labour;
+		// its third one, Mitarbeiter, is the worker named above):
+		Bediener = Mehrarbeiter,
+		Monteur = Team
 	}
 }

@@ -83,14 +83,23 @@ namespace ArtikelModul.Rabatte
 			set { katalogartikel = value; katalogartikelID = value == null ? 0 : value.ID; }
 		}
 
+		/// <summary>The unit of the quantity: the catalogue article's unit ("" without one).</summary>
+		public string Einheit
+		{
+			get { return Katalogartikel == null ? "" : Katalogartikel.Einheit; }
+		}
+
+		/// <summary>The remark of the catalogue article ("" without one).</summary>
+		public string Bemerkung
+		{
+			get { return Katalogartikel == null ? "" : Katalogartikel.Bemerkungen; }
+		}
+
 		/// <summary>The quantity from (or up to) which the discount holds.</summary>
 		public decimal Menge { get; set; }
 
 		/// <summary>The price or discount value.</summary>
 		public decimal Wert { get; set; }
-
-		/// <summary>The unit the tier's quantity is counted in (taken over into a document line).</summary>
-		public string Einheit { get; set; } = "";
 
 		/// <summary>The six prices of the price lists.</summary>
 		public decimal[] Preisliste { get { return preisliste; } }

@@ -676,13 +676,6 @@ namespace PPS.Fertigungsaufträge.BDE
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
 	using System.Collections.Generic;
-	public class EinlagerungsverwaltungFormular : FenvitoBaseForm
-	{
-		public EinlagerungsverwaltungFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
 }
 
 namespace PPS.Fertigungsaufträge.BDE
@@ -693,32 +686,16 @@ namespace PPS.Fertigungsaufträge.BDE
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 {
 	using System.Collections.Generic;
-	public partial class DispoControlFormular : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public DispoControlFormular() { throw new NotImplementedException(); }
-		public DispoControlFormular(bool mitZeitwerten, Fertigungsauftrag auftrag) { throw new NotImplementedException(); }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
 	using System.Collections.Generic;
-	public partial class NummernvergabeDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public NummernvergabeDialog(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
-		public List<NummernvergabeMenge> Nummernliste { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
 	using System.Collections.Generic;
-	public partial class NummernvergabeMenge
-	{
-		public WertEinheit Menge { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string SerienNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public string ChargenNr { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
@@ -736,16 +713,6 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 namespace PPS.Fertigungsaufträge
 {
 	using WindowsControlLibrary.SpecialControls;
-	public class FertigungsauftragListView : PPSComponentTreeView
-	{
-		public FertigungsauftragListView() { throw new NotImplementedException(); }
-		public FertigungsauftragListView(System.ComponentModel.IContainer container) { throw new NotImplementedException(); }
-		public void FertigungsauftragAnzeigen(Fertigungsauftrag fa) { throw new NotImplementedException(); }
-		public void FertigungsauftragAnzeigen(Fertigungsauftrag fa, ArrayList typen) { throw new NotImplementedException(); }
-		public FertigungsauftragEditForm EditForm { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool KontextmenüAnzeigen { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool NurBDE { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
 }
 
 // The order windows (issue 15, s3d): declared until they join.
@@ -755,6 +722,10 @@ namespace PPS.Fertigungsaufträge
 	{
 		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
 		public void UpdateListViews() { throw new NotImplementedException(); }
+		public void UpdatePositionen() { throw new NotImplementedException(); }
+		public void MengenVerrechnen() { throw new NotImplementedException(); }
+		public void FertigungsauftragLaden(bool neu) { throw new NotImplementedException(); }
+		public void SetEingelagerteMengeUndFertigZu() { throw new NotImplementedException(); }
 	}
 }
 
@@ -765,13 +736,11 @@ namespace PPS.Planung.Technologien
 	using System.Windows.Forms;
 
 }
-namespace PPS.Fertigungsaufträge.Lagerverwaltung
+// The outsourcing dialog (Fertigungsauftr_ge/Fremdleistung, issue 15, helper s3k) that the order tree list opens.
+namespace PPS.Fertigungsaufträge.Fremdleistung
 {
-	public class ChargenmengeDialog : FenvitoDialog
+	public class FremdfertigungsDialog : WindowsControlLibrary.FenvitoDialog
 	{
-		public ChargenmengeDialog(LagerModul.LagerEinzelobjekt leo, ArtikelModul.Artikel artikel, bool entnahme) { throw new NotImplementedException(); }
-		public decimal Entnahmemenge { get { throw new NotImplementedException(); } }
-		public bool Komplettentnahme { get { throw new NotImplementedException(); } }
-		public LagerModul.LagerEinzelobjekt EinlagerLEO { get { throw new NotImplementedException(); } }
+		public FremdfertigungsDialog(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
 	}
 }

@@ -46,6 +46,39 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J17 (with batch numbers): 5 finished pieces of a batch-tracked article go to place A-03:
+		/// the number dialog's batch "CH-7" reaches every row, and storing its list puts 5 pieces on
+		/// the place and one stock item of batch CH-7 tied to the main position.
+		/// </summary>
+		[Fact]
+		public void EinlagernMitChargennummer()
+		{
+			int id = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9121, 5m, 5m).FEAuftrag.ID;
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"), new Parameter("bBestandfuehrung", true),
+				new Parameter("eChargenNrVerw", (int)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf), new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
+			int tech = int.Parse(Db.gettext("SELECT TechnologieID FROM technologie WHERE aTechnologienummer='T-9121' AND kopienummer=0"));
+			Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "W-9121"), new Parameter("aBez", "Welle"), new Parameter("TechnologieID", tech));
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "A-03"), new Parameter("fpMenge", 0m));
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET LagerplatzID=@p WHERE AuftragID=@a AND OberPositionID IS NULL",
+				new Parameter("p", platz), new Parameter("a", id));
+			FertigungsauftragPosition haupt = new Fertigungsauftrag(id).HauptPosition;
+			haupt.EinlagerVorschlag = new WertEinheit(5m, haupt.SollMenge.AktEinheit);
+
+			PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog dialog = new PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog(haupt);
+			System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			((System.Windows.Forms.TextBox)typeof(PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog).GetField("tbChargennr", privat).GetValue(dialog)).Text = "CH-7";
+			typeof(PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog).GetMethod("tbChargennr_Validated", privat).Invoke(dialog, new object[] { null, null });
+			dialog.DialogResult = System.Windows.Forms.DialogResult.OK;
+			typeof(PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog).GetMethod("OnClosing", privat).Invoke(dialog, new object[] { new System.ComponentModel.CancelEventArgs() });
+			foreach (PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeMenge nm in dialog.Nummernliste)
+				haupt.ProduktEinlagern(nm.Menge, nm.SerienNr, nm.ChargenNr);
+
+			Assert.Single(dialog.Nummernliste);
+			Assert.Equal("5.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("CH-7|5.0000", Db.gettext("SELECT CONCAT(aCharge,'|',fpMenge) FROM lagereinzelobjekte WHERE FapID=@f", new Parameter("f", haupt.ID)));
+		}
+
+		/// <summary>
 		/// J14: a worker's processing clock on an operation is started and, 60 seconds later,
 		/// stopped: 60 seconds are added up, the clock is stopped, and the record is stored once.
 		/// </summary>
@@ -137,6 +170,45 @@ namespace Fenvito.Tests
 			Assert.Equal("21.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
 			Assert.Equal("1|1", Db.gettext("SELECT CONCAT(bEntnahme,'|',bDurchgefuehrt) FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", mat)));
 			Assert.Equal("6.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+		}
+
+		/// <summary>
+		/// J16 (return): 3 pieces of an operation's material go back to place B-03 (stock 25) on a
+		/// slip: the place holds 28 and a carried-out storing entry (no withdrawal) is written.
+		/// </summary>
+		[Fact]
+		public void MaterialZurückgeben()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9131, 10m, 0m);
+			Fertigungsauftrag fa = ag.FEAuftrag;
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Schraube"), new Parameter("bBestandfuehrung", true),
+				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "S-9131"), new Parameter("aBez", "Schraube"));
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "B-03"), new Parameter("ArtikelID", variante), new Parameter("fpMenge", 25m));
+			int matPos = Db.InsertValues_ID("TechPosMatZuordnung", new Parameter("TechPosID", ag.TechPosition.PosID), new Parameter("VariantenID", variante),
+				new Parameter("ObertechnologieID", fa.Technologie.ID),
+				new Parameter("fpMengeVar", 1m), new Parameter("fpMengeVarWE", (int)EEinheitenID.Stück), new Parameter("fpMengeFix", 0m), new Parameter("fpMengeFixWE", (int)EEinheitenID.Stück));
+			int mat = PPSFertigungsauftragTests.Position(fa.ID, ag.ID, PPS.Planung.Technologien.PositionsTyp.Material.ID, "2.1", variante, 10m);
+			// 4 pieces were withdrawn before.
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosID=@t, fpEntnahme=4, fpEntnahmeWE=@we WHERE PositionID=@p", new Parameter("t", ag.TechPosition.PosID), new Parameter("we", (int)EEinheitenID.Stück), new Parameter("p", mat));
+			int reserv = Db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz), new Parameter("fpMenge", 10m),
+				new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", fa.ID));
+			int vorschlag = Db.InsertValues_ID("EntnahmeVorschlag", new Parameter("VARID", variante), new Parameter("LagerplatzID", platz), new Parameter("FAPID", mat),
+				new Parameter("matPosID", matPos), new Parameter("reservID", reserv), new Parameter("fpMenge", 4m), new Parameter("fpMengeWE", (int)EEinheitenID.Stück));
+			fa = new Fertigungsauftrag(fa.ID);
+			FertigungsauftragPosition material = null;
+			foreach (FertigungsauftragPosition fap in fa.GetAllePositionen())
+				if (fap.ID == mat)
+					material = fap;
+
+			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein schein = new PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein();
+			schein.Fertigungsauftrag = fa;
+			PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo zuo = new PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo(material, fa.ID, platz, new WertEinheit(3m, material.SollMenge.AktEinheit));
+			zuo.EntnahmeVorschlagID = vorschlag;
+			schein.Rückgabe(zuo);
+
+			Assert.Equal("28.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("0|1|3.0000", Db.gettext("SELECT CONCAT(bEntnahme,'|',bDurchgefuehrt,'|',fpMenge) FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", mat)));
 		}
 
 		/// <summary>

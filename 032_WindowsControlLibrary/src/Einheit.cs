@@ -42,10 +42,10 @@ namespace WindowsControlLibrary
 			get { return kurzzeichen; }
 		}
 
-		/// <summary>The unit's short sign as documents name it (its name if it has none).</summary>
+		/// <summary>The unit's short sign, under the name some windows use.</summary>
 		public string MatchCode
 		{
-			get { return kurzzeichen != "" ? kurzzeichen : bezeichnung; }
+			get { return kurzzeichen; }
 		}
 
 		public string Bezeichnung

@@ -79,11 +79,22 @@ namespace WindowsControlLibrary
 		Beenden = AppClose,
 		Del = Löschen,
 		Neu = AppNew,
+		Neuanlage = AppNew,
 		Edit = AppEdit,
 		MoveUp = SequenceListBoxHochsetzen,
 		MoveUpAlternative = SequenceListBoxHochsetzen2,
 		MoveDown = SequenceListBoxRunterSetzen,
 		MoveDownAlternative = SequenceListBoxRunterSetzen2,
+		/// <summary>The names the order tree list uses: page keys, moving a row, deleting and adding one.</summary>
+		NextPage = PageDown,
+		PrevPage = PageUp,
+		MoveRecordUp = SequenceListBoxHochsetzen,
+		MoveRecordUpControlOnly = SequenceListBoxHochsetzen2,
+		MoveRecordDown = SequenceListBoxRunterSetzen,
+		MoveRecordDownControlOnly = SequenceListBoxRunterSetzen2,
+		DeleteRecord = AppDelete,
+		NewRecord = AppNew,
+		NewRecordControlOnly = Insert,
 		/// <summary>Actions of the technology windows (no key bound by default).</summary>
 		Umschalten = PageDown + 1,
 		Wechsel,
@@ -119,6 +130,8 @@ namespace WindowsControlLibrary
 		/// <summary>Actions of the calculation window and its dialogs (no key bound by default).</summary>
 		ÜbertragWaWi,
 		SchnellKalkulieren,
-		Grafik
+		Grafik,
+		/// <summary>Saves a list (the batch quantity dialog confirms with it; no key bound by default).</summary>
+		ListenSpeichern = 230
 	}
 }

@@ -72,6 +72,10 @@ namespace WindowsControlLibrary.SpecialControls
 		// the personnel kinds of a calculation's resources (the ones the calculation charges as labour;
 		// its third one, Mitarbeiter, is the worker named above):
 		Bediener = Mehrarbeiter,
-		Monteur = Team
+		Monteur = Team,
+		/// <summary>The BDE dialog's names for a machine and for a worker (at a machine).</summary>
+		RessourcenMaschine = Maschine,
+		RessourcenArbeitskraft = Arbeitskraft,
+		RessourcenMaschinenArbeitskraft = Arbeitskraft
 	}
 }

@@ -729,17 +729,6 @@ namespace PPS.Fertigungsaufträge
 	}
 }
 
-// The outsourcing controller of the orders (Fertigungsauftr_ge/Fremdleistung, issue 15) that the technology position dialog asks for a price request.
-namespace PPS.Fertigungsaufträge.Fremdleistung
-{
-	using System;
-
-	public class FremdleistungController
-	{
-		public static void PreisAnfrageAuslösen(PPS.Planung.Technologien.TechnologiePosition techPos, string nummer, string bezeichnung, string bezeichnung2, string bemerkung, string rtfKurztext) { throw new NotImplementedException(); }
-	}
-}
-
 namespace PPS.Planung.Technologien
 {
 	using System;

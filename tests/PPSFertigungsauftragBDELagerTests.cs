@@ -289,5 +289,29 @@ namespace Fenvito.Tests
 			Assert.Equal(2, fremd.Fremdleistung.FolgeArtikelPositionen.Count);
 			Assert.Equal(7m, fremd.FremdleistungsMenge.Wert);
 		}
-	}
+	
+		/// <summary>
+		/// Post-calculation of an outsourced operation: the invoice line booked against the order
+		/// line (3 pieces at 12.345) is found with its price, net amount 37.04, its invoice's number
+		/// and currency.
+		/// </summary>
+		[Fact]
+		public void NachKalkulationFremdleistungRechnungspreise()
+		{
+			int eur = Db.InsertValues_ID("waehrung", new Parameter("aWKZ", "EUR"));
+			int rechnung = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegeModul.BelegTyp.Eingangsrechnung),
+				new Parameter("aBelegNummer", "9116"), new Parameter("WaehrungID", eur));
+			int zeile = 91160; // a number no other test's order line takes
+			Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", rechnung), new Parameter("BestellungArtikelPositionenID", zeile),
+				new Parameter("fpMenge", 3m), new Parameter("fpEinzelPreis", 12.345m));
+
+			ArrayList folge = BelegeModul.BelegSuche.FolgeBelegPositionenFinden(zeile, BelegeModul.BelegTyp.Eingangsrechnung);
+
+			BelegeModul.FolgeArtikelPosition f = Assert.IsType<BelegeModul.FolgeArtikelPosition>(Assert.Single(folge));
+			Assert.Equal(12.345m, f.EinzelPreis);
+			Assert.Equal(37.04m, f.GesamtPreisNetto);
+			Assert.Equal("9116", f.Beleg.BelegNummer);
+			Assert.Equal("EUR", f.Beleg.Währung.WKZ);
+		}
+}
 }

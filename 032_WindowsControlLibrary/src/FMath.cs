@@ -25,6 +25,19 @@ namespace WindowsControlLibrary
 			return Math.Round(wert, stellen, MidpointRounding.AwayFromZero);
 		}
 
+		/// <summary>How Round treats halves.</summary>
+		public enum RoundMode
+		{
+			/// <summary>Commercial: halves away from zero (12.5 becomes 13).</summary>
+			Kaufmännisch
+		}
+
+		/// <summary>Rounds to the given decimal places in the mode given.</summary>
+		public static decimal Round(decimal wert, int stellen, RoundMode modus)
+		{
+			return Math.Round(wert, stellen, MidpointRounding.AwayFromZero);
+		}
+
 		/// <summary>The gross of a net amount at the rate in percent (unrounded).</summary>
 		public static decimal NettoSteuernAufschlagen(decimal netto, decimal steuersatz)
 		{

@@ -14,6 +14,12 @@ namespace WindowsControlLibrary
 
 		public DateTime Date { get { return date; } }
 
+		/// <summary>The time of day in the long format of the culture.</summary>
+		public string ToLongTimeString()
+		{
+			return date.ToLongTimeString();
+		}
+
 		/// <summary>The German name of the date's weekday ("Montag" ...), to be translated by the caller.</summary>
 		public static string WochenTagName(DateTime datum)
 		{

@@ -7,14 +7,14 @@ namespace BelegeModul
 	{
 		/// <summary>
 		/// The lines of follow-up documents (goods receipts, invoices: einkaufartikelpositionen)
-		/// made from the order line with this key, with their document and quantity; the type is
+		/// made from the order line with this key, with their document, quantity and unit price; the type is
 		/// the kind of the source document.
 		/// </summary>
 		public static System.Collections.ArrayList FolgeBelegPositionenFinden(int bestellungArtikelPositionID, BelegTyp quellTyp)
 		{
 			System.Collections.ArrayList ret = new System.Collections.ArrayList();
 			using (DataReaderEx rd = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT BelegID, EinkaufArtikelPositionenID, fpMenge FROM einkaufartikelpositionen WHERE BestellungArtikelPositionenID=@id ORDER BY EinkaufArtikelPositionenID",
+				"SELECT BelegID, EinkaufArtikelPositionenID, fpMenge, fpEinzelPreis FROM einkaufartikelpositionen WHERE BestellungArtikelPositionenID=@id ORDER BY EinkaufArtikelPositionenID",
 				new Parameter("id", bestellungArtikelPositionID)))
 			{
 				while (rd.Read())
@@ -23,6 +23,7 @@ namespace BelegeModul
 					f.BelegID = rd.GetInt32("BelegID");
 					f.PositionID = rd.GetInt32("EinkaufArtikelPositionenID");
 					f.Menge = rd.GetDecimal("fpMenge");
+					f.EinzelPreis = rd.GetDecimal("fpEinzelPreis");
 					ret.Add(f);
 				}
 			}

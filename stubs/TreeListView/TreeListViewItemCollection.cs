@@ -77,6 +77,17 @@ namespace System.Windows.Forms
 			this.parent = parent;
 		}
 
+		/// <summary>A free collection of rows, belonging to no list or row (to be added to one with AddRange).</summary>
+		public TreeListViewItemCollection()
+		{
+		}
+
+		/// <summary>The row these rows are below (null: top level or free).</summary>
+		public TreeListViewItem Parent
+		{
+			get { return parent; }
+		}
+
 		/// <summary>Whether the rows keep themselves sorted; the stand-in keeps their order.</summary>
 		public bool Sortable { get; set; }
 

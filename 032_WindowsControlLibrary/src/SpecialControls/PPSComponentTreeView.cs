@@ -29,6 +29,13 @@ namespace WindowsControlLibrary.SpecialControls
 			return System.Math.Max(1, ClientSize.Height / h - 1);
 		}
 
+		/// <summary>Sizes every column to its widest content or header.</summary>
+		public void SetColumnAutoSize()
+		{
+			foreach (ColumnHeader c in Columns)
+				c.Width = -2;
+		}
+
 		/// <summary>A double click on a group folds it up again.</summary>
 		public bool CollapseOnDblClick { get; set; }
 

@@ -69,6 +69,8 @@ namespace WindowsControlLibrary.SpecialControls
 		TypArbeitsgang = 30,
 		TypFremdleister,
 		TypLieferant,
+		/// <summary>A single resource (neither pool nor group): post-calculation lists each one's costs.</summary>
+		Einzelobjekt,
 		// the personnel kinds of a calculation's resources (the ones the calculation charges as labour;
 		// its third one, Mitarbeiter, is the worker named above):
 		Bediener = Mehrarbeiter,

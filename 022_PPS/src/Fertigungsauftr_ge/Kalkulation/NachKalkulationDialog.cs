@@ -241,7 +241,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			// Die Arbeitsgänge werden zum Vergleichen bereitgestellt
 			foreach ( FertigungsauftragPosition fap in faps )
 			{
-				if ( fap.Typ == PositionsTyp.Arbeitsgang )
+				if ( fap.Typ == PPS.Planung.Technologien.PositionsTyp.Arbeitsgang )
 				{
 					rueckFaps.Add( fap );
 				}

@@ -629,43 +629,6 @@ namespace PPS.Planung.Technologien.Kalkulation
 
 
 
-// --- own classes of issue 15 not joined yet (s3e) ---
-namespace PPS.Fertigungsaufträge.Lagerverwaltung
-{
-	using System.Collections;
-	using PPS.Planung.Technologien;
-	using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
-	public class MaterialentnahmeFormular : FenvitoBaseForm
-	{
-		public MaterialentnahmeFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-		public MaterialentnahmeFormular(Fertigungsauftrag fa) : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public class MaterialentnahmeKorrekturFormular : FenvitoBaseForm
-	{
-		public MaterialentnahmeKorrekturFormular() : base(LizenzTyp.PPS, "")
-		{
-			throw new NotImplementedException();
-		}
-	}
-
-	public partial class MaterialEntnahmeDialog : WindowsControlLibrary.FenvitoBaseDialog
-	{
-		public MaterialEntnahmeDialog(FertigungsauftragPosition fap, Entnahmevorschlag ev) { throw new NotImplementedException(); }
-		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag) { throw new NotImplementedException(); }
-		public MaterialEntnahmeDialog(Fertigungsauftrag auftrag, FertigungsauftragPosition fap, MatZuordnungBase matPos, Entnahmevorschlag vorschlag, bool AGFertig, int gesamtindex, int matindex, EntnahmeEinlagerungZuo eezuo, ArrayList zuos, bool maxi, bool expand) { throw new NotImplementedException(); }
-		public EntnahmeEinlagerungZuo EntnahmeZuordnung { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Materialentnahmeschein MaterialEntnahmeSchein { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool MSShow { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public bool Maximized { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-	}
-}
 
 
 namespace PPS.Fertigungsaufträge.BDE

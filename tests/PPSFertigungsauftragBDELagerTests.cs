@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Reflection;
 using Benutzerverwaltung;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.BDE;
@@ -209,6 +210,51 @@ namespace Fenvito.Tests
 
 			Assert.Equal("28.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
 			Assert.Equal("0|1|3.0000", Db.gettext("SELECT CONCAT(bEntnahme,'|',bDurchgefuehrt,'|',fpMenge) FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", mat)));
+		}
+
+		/// <summary>
+		/// The return dialog (MaterialEntnahmeDialog for a position): of 4 pieces taken, 3 are
+		/// entered and OK closes it: it hands out a return of 3 pieces to the proposal's place B-03
+		/// with a new proposal of 3 there for the slip to book.
+		/// </summary>
+		[Fact]
+		public void RückgabeDialogErzeugtRückgabe()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9141, 10m, 0m);
+			Fertigungsauftrag fa = ag.FEAuftrag;
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Schraube"), new Parameter("bBestandfuehrung", true),
+				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "S-9141"), new Parameter("aBez", "Schraube"));
+			int bereich = Db.InsertValues_ID("lagerbereich", new Parameter("aBez", "Halle"));
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "B-03"), new Parameter("ArtikelID", variante), new Parameter("fpMenge", 25m), new Parameter("LagerbereichID", bereich));
+			int matPos = Db.InsertValues_ID("TechPosMatZuordnung", new Parameter("TechPosID", ag.TechPosition.PosID), new Parameter("VariantenID", variante),
+				new Parameter("ObertechnologieID", fa.Technologie.ID),
+				new Parameter("fpMengeVar", 1m), new Parameter("fpMengeVarWE", (int)EEinheitenID.Stück), new Parameter("fpMengeFix", 0m), new Parameter("fpMengeFixWE", (int)EEinheitenID.Stück));
+			int mat = PPSFertigungsauftragTests.Position(fa.ID, ag.ID, PPS.Planung.Technologien.PositionsTyp.Material.ID, "2.1", variante, 10m);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosID=@t, fpEntnahme=4, fpEntnahmeWE=@we, fpIstMenge=4, fpIstMengeWE=@we WHERE PositionID=@p", new Parameter("t", ag.TechPosition.PosID), new Parameter("we", (int)EEinheitenID.Stück), new Parameter("p", mat));
+			int vorschlag = Db.InsertValues_ID("EntnahmeVorschlag", new Parameter("VARID", variante), new Parameter("LagerplatzID", platz), new Parameter("FAPID", mat),
+				new Parameter("matPosID", matPos), new Parameter("fpMenge", 4m), new Parameter("fpMengeWE", (int)EEinheitenID.Stück));
+			fa = new Fertigungsauftrag(fa.ID);
+			FertigungsauftragPosition material = null;
+			foreach (FertigungsauftragPosition fap in fa.GetAllePositionen())
+				if (fap.ID == mat)
+					material = fap;
+
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog dlg = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog(material,
+				new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.Entnahmevorschlag(vorschlag)))
+			{
+				BindingFlags privat = BindingFlags.NonPublic | BindingFlags.Instance;
+				((EinheitenControl)typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog).GetField("ecEntnahmeMenge", privat).GetValue(dlg)).Wert = 3m;
+				dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
+				System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+				typeof(System.Windows.Forms.Form).GetMethod("OnClosing", privat).Invoke(dlg, new object[] { e });
+
+				Assert.False(e.Cancel);
+				Assert.Equal(platz, dlg.EntnahmeZuordnung.LagerPlatzID);
+				Assert.Equal(3m, dlg.EntnahmeZuordnung.Menge.Wert);
+				Assert.Equal(platz + "|3.0000", Db.gettext("SELECT CONCAT(LagerplatzID,'|',fpMenge) FROM EntnahmeVorschlag WHERE EntnahmeVorschlagID=@v",
+					new Parameter("v", dlg.EntnahmeZuordnung.EntnahmeVorschlagID)));
+			}
 		}
 
 		/// <summary>

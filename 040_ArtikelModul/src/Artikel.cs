@@ -174,6 +174,25 @@ namespace ArtikelModul
 			get { return BasisArtikel != null && BasisArtikel.Reststückverwaltung; }
 		}
 
+		/// <summary>The stored remnants of this variant, ordered by their ID.</summary>
+		public System.Collections.ArrayList Reststücke
+		{
+			get
+			{
+				System.Collections.ArrayList ids = new System.Collections.ArrayList();
+				using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+					"SELECT ReststueckID FROM reststuecke WHERE VariantenID=@v ORDER BY ReststueckID", new Parameter("v", VariantenID)))
+				{
+					while (rd.Read())
+						ids.Add(rd.GetNullsafeInt("ReststueckID"));
+				}
+				System.Collections.ArrayList al = new System.Collections.ArrayList();
+				foreach (int id in ids)
+					al.Add(ArtikelModul.Reststückverwaltung.Reststück.Load(id));
+				return al;
+			}
+		}
+
 		/// <summary>The default storage place of its article.</summary>
 		public LagerModul.LagerPlatz DefaultLager
 		{

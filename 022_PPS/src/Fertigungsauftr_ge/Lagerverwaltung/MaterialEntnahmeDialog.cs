@@ -121,7 +121,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 					"des Materialentnahmedialoges null!!!");
 			#endregion Fehlerbehandlung.
 			this.isLoading = true;
-			HandBuchTyp = HandBuchTyp.PpsHandbuch;
+			HandBuchTyp = HandBuchTyp.PPS;
 			this.aktFertigunsauftragPosition = fap;
 			this.aktAuftrag = fap.FEAuftrag;
 			this.artikel = fap.WaWiArtikel;
@@ -244,7 +244,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			this.Text = Sprachtools.Translate("Materialentnahme");
 			this.isLoading = true;
 			this.entnahme = true;
-			HandBuchTyp = HandBuchTyp.PpsHandbuch;
+			HandBuchTyp = HandBuchTyp.PPS;
 			this.aktAuftrag = auftrag;
 			this.aktMaterial = matPos;
 			if (this.aktMaterial is MaterialPosition)
@@ -575,7 +575,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		{
 			// Without any licence of this type, the object list is shown only for articles that
 			// require numbers.
-			if (Lizenzen.GetLicenseCount(LizenzTyp.AlleLeos) == 0)
+			if (Lizenzen.GetLicenseCount(LizenzTyp.Reststückverwaltung) == 0)
 			{
 				show &= nummernpflicht;
 			}
@@ -863,9 +863,9 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 					// entry unit, must not exceed the amount already taken. For example, 3 plus 2
 					// against 4 taken is refused and the dialog stays open.
 					if ((this.ecEntnahmeMenge.Wert +
-						this.entnahmeRs.Convert(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert) > 
+						this.entnahmeRs.GetConverted(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert) > 
 						this.ecEntnommenMenge.WertEinheit.
-						Convert(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert)
+						GetConverted(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert)
 					{
 						MessageBox.Show("Es kann nicht mehr zurückgegeben werden als entnommen wurde!", "Hinweis", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						e.Cancel = true;
@@ -1079,7 +1079,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 						{
 							this.ecEntnahmeMenge.Wert +=
 								this.artikel.BasisArtikel.VkEinheitZuPpsEinheit(((Reststück)e.Item.Tag)
-								.Menge.Convert(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert);
+								.MengePPS.GetConverted(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert);
 						}
 						else
 						{
@@ -1096,7 +1096,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 							this.artikel.BasisArtikel.PPSEinheit);
 						this.entnahmeEinzelobjekte.Add(e.Item.Tag as LagerEinzelobjekt);
 						this.ecEntnahmeMenge.Wert +=
-							weLeo.Convert(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert;
+							weLeo.GetConverted(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert;
 					}
 				}
 				else
@@ -1110,7 +1110,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 						{
 							this.ecEntnahmeMenge.Wert -=
 								this.artikel.BasisArtikel.VkEinheitZuPpsEinheit(((Reststück)e.Item.Tag)
-								.Menge.Convert(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert);
+								.MengePPS.GetConverted(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert);
 						}
 						else
 						{
@@ -1128,7 +1128,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 							this.artikel.BasisArtikel.PPSEinheit);
 						this.entnahmeEinzelobjekte.Remove(e.Item.Tag as LagerEinzelobjekt);
 						this.ecEntnahmeMenge.Wert -=
-							weLeo.Convert(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert;
+							weLeo.GetConverted(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert;
 					}
 					// When the last object is unchecked in a withdrawal, the quantity falls back
 					// to the target quantity minus the amount already taken.

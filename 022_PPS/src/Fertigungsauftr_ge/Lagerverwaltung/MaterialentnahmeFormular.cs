@@ -981,7 +981,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             this.tbNummer = new WindowsControlLibrary.FenvitoTextBox();
             this.laNummer = new WindowsControlLibrary.FenvitoLabel();
             this.laAuftrag = new WindowsControlLibrary.FenvitoLabel();
-            this.ucAuftrag = new PPS.Fertigungsaufträge.Lagerverwaltung.FertigungsauftragPicker();
+            this.ucAuftrag = new PPS.Fertigungsaufträge.FertigungsauftragPicker();
             this.ucBearbeiter = new Benutzerverwaltung.UserPicker();
             this.ucSuchPanel = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeSuchPanel(this.components);
             this.ilEntnahme = new System.Windows.Forms.ImageList(this.components);

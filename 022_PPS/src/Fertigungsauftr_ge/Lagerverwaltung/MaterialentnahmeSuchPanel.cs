@@ -263,10 +263,10 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			ct2[chMaterialNr.Index] = matnrIsAlpha ? FenvitoColumnTypes.Text : FenvitoColumnTypes.Integer;
 			ct2[chMaterialTyp.Index] = FenvitoColumnTypes.Text;
 			ct2[chPosition.Index] = FenvitoColumnTypes.Text;
-			ct2[chBenötigtSoll.Index] = FenvitoColumnTypes.Numerisch;
-			ct2[chBenötigtBDE.Index] = FenvitoColumnTypes.Numerisch;
-			ct2[chEntnommen.Index] = FenvitoColumnTypes.Numerisch;
-			ct2[chRest.Index] = FenvitoColumnTypes.Numerisch;
+			ct2[chBenötigtSoll.Index] = FenvitoColumnTypes.Number;
+			ct2[chBenötigtBDE.Index] = FenvitoColumnTypes.Number;
+			ct2[chEntnommen.Index] = FenvitoColumnTypes.Number;
+			ct2[chRest.Index] = FenvitoColumnTypes.Number;
 			lvMaterialkorrektur.SetColumnTypes(ct2);
 			lvMaterialkorrektur.ItemChecked += new ItemCheckedEventHandler(lvMaterialkorrektur_ItemChecked);
 			MaterialkorrekturListViewContextMenu();
@@ -985,7 +985,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		{
 			// The exact-search key toggles focus between the search box and the active list,
 			// selecting the first row when none is selected.
-			if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.Exakter_Suchbegriff))
+			if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.ClientSearch))
 			{
 				if (lvMaterialkorrektur.Focused || lvMaterialschein.Focused)
 				{
@@ -1052,7 +1052,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			this.cbArchiv = new WindowsControlLibrary.FenvitoCheckBox();
 			this.buErweitern = new WindowsControlLibrary.FenvitoButton();
 			this.laErgebnis = new WindowsControlLibrary.FenvitoLabel();
-			this.ucAuftrag = new PPS.Fertigungsaufträge.Lagerverwaltung.FertigungsauftragPicker();
+			this.ucAuftrag = new PPS.Fertigungsaufträge.FertigungsauftragPicker();
 			this.laAuftrag = new WindowsControlLibrary.FenvitoLabel();
 			this.tbSuchbegriff = new WindowsControlLibrary.FenvitoTextBox();
 			this.laSuchbegriff = new WindowsControlLibrary.FenvitoLabel();

@@ -15,7 +15,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	/// <summary>
 	/// Summary description for MaterialentnahmeTreeListView.
 	/// </summary>
-	public class MaterialentnahmeTreeListView : WindowsControlLibrary.SpecialControls.EditableTreeListView
+	public class MaterialentnahmeTreeListView : WindowsControlLibrary.SpecialControls.EditablePPSComponentTreeView
 	{
 		private System.Windows.Forms.ColumnHeader chTree;
 		private System.Windows.Forms.ColumnHeader chRest;

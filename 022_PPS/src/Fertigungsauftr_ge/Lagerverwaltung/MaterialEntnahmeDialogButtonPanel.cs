@@ -31,7 +31,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 				{
 					b.Visible = parent.Visible;
 					parent.VisibleChanged += delegate { b.Visible = parent.Visible; };
-					parent.Visible = false;
 				}
 				b.Click += delegate { parent.PerformClick(); };
 				this.Controls.Add(b);

@@ -699,11 +699,3 @@ namespace PPS.Planung.Technologien
 	using System.Windows.Forms;
 
 }
-// The outsourcing dialog (Fertigungsauftr_ge/Fremdleistung, issue 15, helper s3k) that the order tree list opens.
-namespace PPS.Fertigungsaufträge.Fremdleistung
-{
-	public class FremdfertigungsDialog : WindowsControlLibrary.FenvitoDialog
-	{
-		public FremdfertigungsDialog(FertigungsauftragPosition fap) { throw new NotImplementedException(); }
-	}
-}

@@ -33,6 +33,12 @@ namespace WindowsControlLibrary
 			}
 		}
 
+		/// <summary>Plain text as RTF, its characters taken literally (no markup read from it).</summary>
+		public static string ConvertTextToRtfNoMarkup(string text)
+		{
+			return ConvertTextToRtf(text);
+		}
+
 		/// <summary>Plain text as RTF in this font and colour.</summary>
 		public static string ConvertTextToRtf(string text, System.Drawing.Font font, System.Drawing.Color farbe)
 		{

@@ -120,6 +120,7 @@ namespace WindowsControlLibrary
 		EnterKey = NextField,
 		EnterNextControl = NextField,
 		OK = NextField,
+		Accept = NextField,
 		New = AppNew,
 		Delete = Löschen,
 		saveByF5 = F5,

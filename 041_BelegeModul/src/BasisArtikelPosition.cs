@@ -180,6 +180,9 @@ namespace BelegeModul
 		/// <summary>Quantity times unit price, rounded to cents.</summary>
 		public decimal GesamtPreisNetto { get { return FMath.Round(menge * einzelPreis); } }
 
+		/// <summary>The line's total (net, as GesamtPreisNetto).</summary>
+		public decimal GesamtPreis { get { return GesamtPreisNetto; } }
+
 		public decimal GesamtPreisBrutto
 		{
 			get
@@ -230,6 +233,9 @@ namespace BelegeModul
 		public VDA.VDAverwendungsschlüssel VDAverwSchl { get; set; }
 		public string Notizen { get; set; } = "";
 		public bool Markiert { get; set; }
+
+		/// <summary>The outsourcing assignment's mark of the line (not stored).</summary>
+		public int FremdleistungFlag { get; set; }
 
 		public Lieferanschrift Lieferanschrift
 		{

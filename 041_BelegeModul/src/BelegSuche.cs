@@ -14,7 +14,7 @@ namespace BelegeModul
 		{
 			System.Collections.ArrayList ret = new System.Collections.ArrayList();
 			using (DataReaderEx rd = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT BelegID, EinkaufArtikelPositionenID, fpMenge, fpEinzelPreis FROM einkaufartikelpositionen WHERE BestellungArtikelPositionenID=@id ORDER BY EinkaufArtikelPositionenID",
+				"SELECT BelegID, EinkaufArtikelPositionenID, fpMenge, fpEinzelPreis, fpAbgerufeneMenge, aEinheit FROM einkaufartikelpositionen WHERE BestellungArtikelPositionenID=@id ORDER BY EinkaufArtikelPositionenID",
 				new Parameter("id", bestellungArtikelPositionID)))
 			{
 				while (rd.Read())
@@ -24,10 +24,60 @@ namespace BelegeModul
 					f.PositionID = rd.GetInt32("EinkaufArtikelPositionenID");
 					f.Menge = rd.GetDecimal("fpMenge");
 					f.EinzelPreis = rd.GetDecimal("fpEinzelPreis");
+					f.AbgerufeneMenge = rd.GetDecimal("fpAbgerufeneMenge");
+					f.Einheit = rd.GetString("aEinheit");
 					ret.Add(f);
 				}
 			}
 			return ret;
+		}
+
+		/// <summary>
+		/// The documents of the kinds in <paramref name="typen"/> (flags Bestellungen, Aufträge, Lieferungen,
+		/// Lieferanten_Rechnungen, Preisanfragen) of the trade area, with the partner (null: any), whose number
+		/// or partner name matches the search text ("*": all), as a query over einkaufbeleg ending in its
+		/// WHERE clause, so the caller can add conditions (its columns: BelegID, aBelegNummer, dateAusgang,
+		/// aLieferantenBez, BelegTyp, druckstatus = printed, bAbgeschlossen, bArchiviert).
+		/// </summary>
+		public static string BelegeLaden(string suchtext, object von, GeschäftspartnerModul.Geschäftspartner geschäftspartner, object bis,
+			int bearbeiterID, object kostenstelle, object projekt, WaWiBereich bereich, bool ohneAbgeschlossene, bool ohneArchivierte,
+			bool unbenutzt, Suchart suchart, BelegTyp typen, object artikel, int limit)
+		{
+			return BelegeLaden(suchtext, von, geschäftspartner, bis, bearbeiterID, kostenstelle, projekt, bereich, ohneAbgeschlossene,
+				ohneArchivierte, unbenutzt, suchart, typen, artikel, 0, false, limit);
+		}
+
+		/// <summary>As above; with a variant (valid ID) only documents that have a line of it.</summary>
+		public static string BelegeLaden(string suchtext, object von, GeschäftspartnerModul.Geschäftspartner geschäftspartner, object bis,
+			int bearbeiterID, object kostenstelle, object projekt, WaWiBereich bereich, bool ohneAbgeschlossene, bool ohneArchivierte,
+			bool unbenutzt, Suchart suchart, BelegTyp typen, object artikel, int variantenID, bool nachVariante, int limit)
+		{
+			System.Collections.Generic.List<string> kinds = new System.Collections.Generic.List<string>();
+			bool einkauf = bereich == WaWiBereich.Einkauf;
+			if ((typen & BelegTyp.Bestellungen) != 0) kinds.Add(((int)BelegTyp.Bestellung).ToString());
+			if ((typen & BelegTyp.Aufträge) != 0) kinds.Add(((int)BelegTyp.Auftrag).ToString());
+			if ((typen & BelegTyp.Lieferungen) != 0) kinds.Add(((int)(einkauf ? BelegTyp.InLieferung : BelegTyp.Lieferung)).ToString());
+			if ((typen & BelegTyp.Lieferanten_Rechnungen) != 0) kinds.Add(((int)BelegTyp.Eingangsrechnung).ToString());
+			if ((typen & BelegTyp.Preisanfragen) != 0) kinds.Add(((int)BelegTyp.Lieferantenanfrage).ToString());
+			string query = "SELECT * FROM (SELECT e.BelegID, e.aBelegNummer, e.dateAusgang, e.aLieferantenBez, e.BelegTyp, " +
+				"e.bAusgedruckt AS druckstatus, e.bAbgeschlossen, e.bArchiviert, e.GeschaeftspartnerID, e.BearbeiterID FROM einkaufbeleg e) b " +
+				"WHERE b.BelegTyp IN (" + (kinds.Count == 0 ? "-1" : string.Join(",", kinds)) + ")";
+			if (geschäftspartner != null)
+				query += " AND b.GeschaeftspartnerID=" + geschäftspartner.ID;
+			if (DatensatzToolkit.IsValidID(bearbeiterID))
+				query += " AND b.BearbeiterID=" + bearbeiterID;
+			if (ohneAbgeschlossene)
+				query += " AND b.bAbgeschlossen=0";
+			if (ohneArchivierte)
+				query += " AND b.bArchiviert=0";
+			if (!string.IsNullOrEmpty(suchtext) && suchtext != "*")
+			{
+				string muster = (string)DbTools.ValueToDBValue("%" + suchtext.Replace("*", "%") + "%");
+				query += " AND (b.aBelegNummer LIKE " + muster + " OR b.aLieferantenBez LIKE " + muster + ")";
+			}
+			if (nachVariante && DatensatzToolkit.IsValidID(variantenID))
+				query += " AND b.BelegID IN (SELECT BelegID FROM einkaufartikelpositionen WHERE VariantenID=" + variantenID + ")";
+			return query;
 		}
 
 		/// <summary>

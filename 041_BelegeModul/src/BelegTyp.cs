@@ -56,6 +56,12 @@ namespace BelegeModul
 		/// <summary>A call-off purchase order.</summary>
 		Order = 19,
 		/// <summary>Picker filter: every kind of invoice.</summary>
-		AlleRechnungen = 100
+		AlleRechnungen = 100,
+		/// <summary>Search filters that combine (BelegSuche.BelegeLaden): orders, order confirmations, deliveries, supplier invoices, price requests.</summary>
+		Bestellungen = 1 << 10,
+		Aufträge = 1 << 11,
+		Lieferungen = 1 << 12,
+		Lieferanten_Rechnungen = 1 << 13,
+		Preisanfragen = 1 << 14
 	}
 }

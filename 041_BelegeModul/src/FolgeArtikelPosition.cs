@@ -12,6 +12,20 @@ namespace BelegeModul
 		public decimal Menge { get; set; }
 		public decimal EinzelPreis { get; set; }
 
+		/// <summary>The quantity of the line already called off (reported back as done).</summary>
+		public decimal AbgerufeneMenge { get; set; }
+
+		/// <summary>The unit of the line's quantity.</summary>
+		public string Einheit { get; set; }
+
+		/// <summary>Stores the called-off quantity of the line.</summary>
+		public void Save()
+		{
+			Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery(
+				"UPDATE einkaufartikelpositionen SET fpAbgerufeneMenge=@menge WHERE EinkaufArtikelPositionenID=@id",
+				new Parameter("menge", AbgerufeneMenge), new Parameter("id", PositionID));
+		}
+
 		/// <summary>Quantity times unit price, rounded to cents (as the document line's).</summary>
 		public decimal GesamtPreisNetto { get { return FMath.Round(Menge * EinzelPreis); } }
 

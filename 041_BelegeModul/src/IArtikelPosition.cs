@@ -51,6 +51,10 @@ namespace BelegeModul
 		string Notizen { get; set; }
 		/// <summary>A mark for the run of one job (not stored).</summary>
 		bool Markiert { get; set; }
+		/// <summary>The outsourcing assignment's mark of the line (not stored): +1 matches the planned article, +2 already assigned.</summary>
+		int FremdleistungFlag { get; set; }
+		/// <summary>The supplier catalogue item of the line (null: none).</summary>
+		LieferantenkatalogModul.Lieferantenkatalog Lieferantenartikel { get; set; }
 		/// <summary>The line was carried over into a following document.</summary>
 		bool HatFolgeposition { get; }
 		/// <summary>Quantity carried over into invoices.</summary>

@@ -103,6 +103,7 @@ namespace GeschäftspartnerModul
 				gp.mahnungDate = rd.GetFenvitoDate("dateLtzMahn");
 				gp.status = (GeschäftspartnerStatus)rd.GetInt32("eStatus");
 				gp.notizen = rd.GetString("aNotizen") ?? "";
+				gp.fakturaNotizen = rd.GetString("aFakturaNotizen") ?? "";
 			}
 			anschrift = new Anschrift(anschriftID);
 			return true;
@@ -302,6 +303,11 @@ namespace GeschäftspartnerModul
 		public GeschäftspartnerStatus Status { get { return status; } }
 
 		public string Notizen { get { return notizen; } set { notizen = value; } }
+
+		private string fakturaNotizen = "";
+
+		/// <summary>The partner's note shown when a document of theirs is opened (kunden.aFakturaNotizen).</summary>
+		public string FakturaNotizen { get { return fakturaNotizen; } }
 
 		private bool modified;
 

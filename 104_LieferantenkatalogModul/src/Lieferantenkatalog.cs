@@ -76,6 +76,12 @@ namespace LieferantenkatalogModul
 			return (Lieferantenkatalog[])liste.ToArray(typeof(Lieferantenkatalog));
 		}
 
+		/// <summary>The catalogue items of this supplier for the article variant.</summary>
+		public static Lieferantenkatalog[] KatalogartikelLaden(int lieferantID, int variantenID)
+		{
+			return KatalogartikelFürArtikelLaden(variantenID, lieferantID);
+		}
+
 		/// <summary>The delivery time of the catalogue item; null if it has none (with inMinuten: converted to minutes).</summary>
 		public static WertEinheit GetLieferzeit(int katalogartikelID, bool inMinuten)
 		{

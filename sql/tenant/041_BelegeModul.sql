@@ -52,3 +52,4 @@ ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aKurzText VARCHAR(
 ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aLangText TEXT NULL;
 ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS ProjektID INT NULL;
 CREATE TABLE IF NOT EXISTS belegtextpositionen (BelegTextPositionenID INT AUTO_INCREMENT PRIMARY KEY, BelegID INT NULL, aBelegPositionsNummer VARCHAR(32) NOT NULL DEFAULT '', aBezeichnung VARCHAR(255) NOT NULL DEFAULT '', aRtf TEXT NULL);
+ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS fpAbgerufeneMenge DECIMAL(18,4) NOT NULL DEFAULT 0;

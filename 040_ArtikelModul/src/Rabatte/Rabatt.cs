@@ -154,6 +154,16 @@ namespace ArtikelModul.Rabatte
 			return Fenvito.Globalization.Sprachtools.Translate(bis ? "bis" : "ab") + " " + menge.ToString("0.####");
 		}
 
+		/// <summary>A break's value as it is shown: a percentage for the percent kinds, else an amount.</summary>
+		public static string WertFormat(decimal wert, RabattTyp typ)
+		{
+			bool prozent = typ == RabattTyp.RabattAbMenge || typ == RabattTyp.AufschlagProzentBisMenge;
+			return wert.ToString("n2") + (prozent ? " %" : "");
+		}
+
+		/// <summary>The kind of document the price came from (0 or -1: none).</summary>
+		public BelegeModul.BelegTyp QuellBelegTyp { get; set; }
+
 		/// <summary>An article not stored yet is stored first, so the discount can name it.</summary>
 		public void Save()
 		{

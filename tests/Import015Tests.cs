@@ -424,6 +424,34 @@ namespace Fenvito.Tests
 			return new TechnologieReader(dir);
 		}
 
+		// J6 (operations, D610): a line with number, name, 10 min setup and 2 min per piece (labour 1.5)
+		// in pieces becomes operation AG610 with those times and its hash.
+		[Fact]
+		public void ArbeitsgängeAusD610()
+		{
+			Anmelden();
+			TechnologieReader reader = Exportdatei("D610.ASC", 17, 1, "AG610", 2, "Drehen", 3, "10", 4, "2", 7, "0",
+				10, "0", 11, "0", 13, "ST", 14, "1.5", 15, "0");
+			System.Globalization.CultureInfo kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				using (Ladebalken balken = new Ladebalken(1, "Import"))
+					TechImportController.StammArbeitsgängeImportieren(new Import.DataSetKlassen.PPS.ArbeitsgangDataSet(), reader, balken);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+			}
+
+			PPS.Planung.Arbeitsgänge.Arbeitsgang ag = new PPS.Planung.Arbeitsgänge.Arbeitsgang("AG610");
+			Assert.Equal("Drehen", ag.Bezeichnung);
+			Assert.Equal(10m, ag.Eigenleistung.Zeitobjekt.TA.Wert);
+			Assert.Equal(2m, ag.Eigenleistung.Zeitobjekt.TSMasch.Wert);
+			Assert.Equal(75, ag.Eigenleistung.Zeitobjekt.FaktorLohnTS);
+			Assert.False(string.IsNullOrEmpty(ag.AGHash));
+		}
+
 		// J7 (machines, D620): a line with number, name and the TA and TS costs per minute becomes
 		// PPS machine M620 with those costs.
 		[Fact]

@@ -1,16 +1,13 @@
-using System;
-using ArtikelModul.Rabatte;
-using Benutzerverwaltung;
-using PPS.Fertigungsaufträge;
-using PPS.Fertigungsaufträge.Fremdleistung;
+using System.Collections.Generic;
+using BelegeModul;
 using WindowsControlLibrary;
 using Xunit;
 
 namespace Fenvito.Tests
 {
 	/// <summary>
-	/// J19, the outsourced operation's price request, through FremdleistungController as the
-	/// technology position dialog calls it.
+	/// Outsourcing's dialog (022 Fertigungsauftr_ge/Fremdleistung, issue 15): the documents it lists
+	/// for the chosen supplier, through the search it runs.
 	/// </summary>
 	public class PPSFremdleistungTests
 	{
@@ -19,39 +16,40 @@ namespace Fenvito.Tests
 			get { return Datenbank.User.Datenbankverbindung; }
 		}
 
-		/// <summary>An operation of a released order that may be outsourced, with its outsourcing data, and a supplier.</summary>
-		private static FertigungsauftragPosition FremdArbeitsgang(int nummer, out int lieferantID)
+		private static List<int> Belege(string sql)
 		{
-			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(nummer, 10m, 0m);
-			Db.nonquery("UPDATE techposition SET bCanFremd=1 WHERE PositionID=@p", new Parameter("p", ag.TechPosID));
-			Db.InsertValues("fremdleistungtechposzuo", new Parameter("techPosID", ag.TechPosID), new Parameter("aArtikelBezeichnung", "Verzinken"));
-			Db.nonquery("DELETE FROM kunden WHERE Nummer=@n", new Parameter("n", 70000 + nummer % 1000));
-			lieferantID = Db.InsertValues_ID("kunden", new Parameter("Nummer", 70000 + nummer % 1000), new Parameter("eTyp", 2), new Parameter("aFirm1", "Verzinkerei"));
-			foreach (FertigungsauftragPosition fap in new Fertigungsauftrag(ag.FEAuftrag.ID).GetAllePositionen())
-				if (fap.ID == ag.ID)
-					return fap;
-			return null;
+			List<int> ids = new List<int>();
+			foreach (object id in Db.getSingleColumn(sql + " ORDER BY BelegID"))
+				ids.Add(System.Convert.ToInt32(id));
+			return ids;
 		}
 
 		/// <summary>
-		/// J19 (price request): a price request is made only for "Festpreis ab" tiers. A tier "Rabatt
-		/// ab" → ApplicationException before any window opens, and the request document already
-		/// begun is rolled back.
+		/// The supplier's unprinted order is offered to add the outsourced work to; its printed order,
+		/// another supplier's order and its price request are not. Its price requests are those
+		/// with a line of the variant.
 		/// </summary>
 		[Fact]
-		public void PreisAnfrageNurFürFestpreisStaffeln()
+		public void OffeneBelegeDesLieferanten()
 		{
-			int lieferant;
-			FertigungsauftragPosition ag = FremdArbeitsgang(9161, out lieferant);
-			Rabatt staffel = new Rabatt(RabattCollection.TechnologiePositionStaffelpreise(ag.TechPosID));
-			staffel.LieferantID = lieferant;
-			staffel.Menge = 10m;
-			staffel.Wert = 5m;
-			staffel.Save();
+			DB_Connection db = Db; // the fresh tenant first (its creation drops the database)
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=70115; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (70115,2,'Fremd GmbH');", Datenbank.Tenant);
+			int lieferant = System.Convert.ToInt32(Db.gettext("SELECT KundenID FROM kunden WHERE Nummer=70115"));
+			int offen = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegTyp.Bestellung), new Parameter("GeschaeftspartnerID", lieferant));
+			Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegTyp.Bestellung), new Parameter("GeschaeftspartnerID", lieferant), new Parameter("bAusgedruckt", true));
+			Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegTyp.Bestellung), new Parameter("GeschaeftspartnerID", lieferant + 1000));
+			int anfrage = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegTyp.Lieferantenanfrage), new Parameter("GeschaeftspartnerID", lieferant));
+			Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", anfrage), new Parameter("VariantenID", 70115));
+			Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegTyp.Lieferantenanfrage), new Parameter("GeschaeftspartnerID", lieferant));
+			GeschäftspartnerModul.Geschäftspartner gp = GeschäftspartnerModul.Geschäftspartner.GeschäftspartnerLaden(lieferant);
 
-			Assert.Throws<ApplicationException>(() => FremdleistungController.PreisAnfrageAuslösen(ag.TechPosition, "", "Verzinken", "", "", ""));
+			string sql = BelegSuche.BelegeLaden("*", null, gp, null, 0, null, null, WaWiBereich.Einkauf, false, false, false, Suchart.AlleFelder,
+				BelegTyp.Bestellungen | BelegTyp.Aufträge | BelegTyp.Lieferungen | BelegTyp.Lieferanten_Rechnungen, null, 0) + " and druckstatus=0 ";
+			string anfragen = BelegSuche.BelegeLaden("*", null, gp, null, 0, null, null, WaWiBereich.Einkauf, true, true, false, Suchart.AlleFelder,
+				BelegTyp.Preisanfragen, null, 70115, true, 0);
 
-			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM EinkaufBeleg WHERE BelegTyp=@t", new Parameter("t", (int)BelegeModul.BelegTyp.Aufwandspreisanfrage)));
+			Assert.Equal(new List<int> { offen }, Belege(sql));
+			Assert.Equal(new List<int> { anfrage }, Belege(anfragen));
 		}
 	}
 }

@@ -678,20 +678,6 @@ namespace PPS.Fertigungsaufträge
 	using WindowsControlLibrary.SpecialControls;
 }
 
-// The order windows (issue 15, s3d): declared until they join.
-namespace PPS.Fertigungsaufträge
-{
-	public partial class FertigungsauftragEditForm : FenvitoBaseForm
-	{
-		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag) : base(LizenzTyp.PPS, "") { throw new NotImplementedException(); }
-		public void UpdateListViews() { throw new NotImplementedException(); }
-		public void UpdatePositionen() { throw new NotImplementedException(); }
-		public void MengenVerrechnen() { throw new NotImplementedException(); }
-		public void FertigungsauftragLaden(bool neu) { throw new NotImplementedException(); }
-		public void SetEingelagerteMengeUndFertigZu() { throw new NotImplementedException(); }
-	}
-}
-
 namespace PPS.Planung.Technologien
 {
 	using System;

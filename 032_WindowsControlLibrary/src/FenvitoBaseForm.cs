@@ -327,6 +327,15 @@ namespace WindowsControlLibrary
 
 		protected virtual void Schnelldrucken() { }
 
+		/// <summary>True while the quick-print button's command runs (print without a dialog).</summary>
+		protected bool Schnelldruck;
+
+		/// <summary>Runs the tenant's own steps for the action (e.g. "Speichern") before the window does it; false stops the action. None are set up, so true.</summary>
+		protected bool InitializeSynapse(string aktion)
+		{
+			return true;
+		}
+
 		/// <summary>Sets the buttons to what the record and the edit mode allow.</summary>
 		protected virtual void UpdateButtons()
 		{
@@ -554,7 +563,12 @@ namespace WindowsControlLibrary
 			else if (e.Button == buKopieren) Kopieren();
 			else if (e.Button == buRefresh) Neuladen();
 			else if (e.Button == buDrucken) Drucken();
-			else if (e.Button == buSchnelldrucken) Schnelldrucken();
+			else if (e.Button == buSchnelldrucken)
+			{
+				Schnelldruck = true;
+				try { Schnelldrucken(); }
+				finally { Schnelldruck = false; }
+			}
 			else if (e.Button == buÄnderungen) ÄnderungsHistorie();
 			else if (e.Button == buHilfe) OnHilfe();
 			else if (e.Button == buBeenden) Close();

@@ -13,6 +13,9 @@ namespace WindowsControlLibrary
 		public Algorithmen Algorithmus;
 		public bool LeftAllign;
 
+		/// <summary>Fill-in way: a date without a time gets the next full hour.</summary>
+		public const int NÄCHSTE_STUNDE = 1;
+
 		/// <summary>The fill-in ways under the names some windows give them.</summary>
 		public enum enumAlgorithmus
 		{

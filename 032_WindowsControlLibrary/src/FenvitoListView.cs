@@ -381,5 +381,21 @@ namespace WindowsControlLibrary
 		{
 			SetSelection(item, true);
 		}
+			/// <summary>The index of the column whose header lies at the x of the point (in the list's
+		/// coordinates), in display order; Columns.Count when no column lies there.</summary>
+		public int GetColumnHeaderIndexAt(System.Drawing.Point p)
+		{
+			ColumnHeader[] geordnet = new ColumnHeader[Columns.Count];
+			foreach (ColumnHeader ch in Columns)
+				geordnet[ch.DisplayIndex] = ch;
+			int links = 0;
+			foreach (ColumnHeader ch in geordnet)
+			{
+				if (p.X >= links && p.X < links + ch.Width)
+					return ch.Index;
+				links += ch.Width;
+			}
+			return Columns.Count;
+		}
 	}
 }

@@ -9,6 +9,8 @@ namespace WindowsControlLibrary
 		/// <summary>Floppy disc: write a file.</summary>
 		Disc = 2,
 		/// <summary>Circular arrows: refresh.</summary>
-		Reload = 12
+		Reload = 12,
+		/// <summary>Waste bin: discard.</summary>
+		Button_Trash = 13
 	}
 }

@@ -28,6 +28,7 @@ namespace CallaTia
 		Confirmable = NoAccess + 1,
 		ReadOnly = View,
 		Lesen = View,
-		Keine = None
+		Keine = None,
+		Vollzugriff = Full
 	}
 }

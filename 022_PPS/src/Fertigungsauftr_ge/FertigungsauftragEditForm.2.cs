@@ -10,6 +10,8 @@ using Benutzerverwaltung;
 using PPS.Planung.Technologien.Kalkulation;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
+using PPS.Fertigungsaufträge.Enum;
+using PPS.Fertigungsaufträge.Kalkulation;
 
 namespace PPS.Fertigungsaufträge
 {

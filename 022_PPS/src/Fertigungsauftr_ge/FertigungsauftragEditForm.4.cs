@@ -172,7 +172,7 @@ namespace PPS.Fertigungsaufträge
 		{
             // A new position is added under the selected one; with nothing selected nothing
             // happens.
-            if (((System.Windows.Forms.ListView.SelectedListViewItemCollection)(this.lvPositionen.SelectedItems)).Count == 0)
+            if (this.lvPositionen.SelectedItems.Count == 0)
             {
                 return;
             }
@@ -199,7 +199,7 @@ namespace PPS.Fertigungsaufträge
 
 		protected override void Löschen()
 		{
-            if (((System.Windows.Forms.ListView.SelectedListViewItemCollection)(this.lvPositionen.SelectedItems)).Count == 0)
+            if (this.lvPositionen.SelectedItems.Count == 0)
             {
                 return;
             }
@@ -576,10 +576,10 @@ namespace PPS.Fertigungsaufträge
 				if (Speicherabfrage() == false)
 					return;
 
+				PPS.Planung.Kapazitätsplanung.Einplanung.Controls.EinplanungDialog dialog = null;
 				//ggf. Plantafel öffnen oder Warnung anzeigen für Benutzer damit er neu terminiert
 				if (!nurPlantafelÖffnen)
 				{
-					PPS.Planung.Kapazitätsplanung.Einplanung.Controls.EinplanungDialog dialog = null;
 					// Dialog kommt nur falls keine Terminierung abgeschlossen ist 
 					if (aktAuftrag.Status == FertigungsauftragStatus.Erstellt
 						 || aktAuftrag.Status == FertigungsauftragStatus.Ausgesteuert

@@ -14,6 +14,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
 using Fenvito;
 using Fenvito.Globalization;
+using Logging = WindowsControlLibrary.Logging;
 
 namespace PPS.Fertigungsaufträge
 {

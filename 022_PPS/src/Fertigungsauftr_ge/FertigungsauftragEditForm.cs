@@ -8,6 +8,7 @@ namespace PPS.Fertigungsaufträge
     using PPS.Planung;
     using PPS.Planung.Technologien;
 	using Fenvito.Globalization;
+	using WindowsControlLibrary;
 
 	/// <summary>
 	///	Bearbeiten von Fertigungsaufträgen </summary>

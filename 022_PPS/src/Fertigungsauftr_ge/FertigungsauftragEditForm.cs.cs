@@ -355,7 +355,7 @@ namespace PPS.Fertigungsaufträge
 		#region Form
 
 		public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag)
-			: base(LizenzTyp.PPSA, "50")
+			: base(LizenzTyp.PPS, "50")
 		{
 			// Customizing for the order table is set up before the designer controls are created.
 			InitializeCustomizing(Fenvito.Dal.Schema.Tables.Fertigungsauftrag);

@@ -24,6 +24,7 @@ namespace Fenvito.Tests
 		{
 			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(nummer, 10m, 0m);
 			Db.nonquery("UPDATE techposition SET bCanFremd=1 WHERE PositionID=@p", new Parameter("p", ag.TechPosID));
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET fpMengeFFWE=@we WHERE PositionID=@f", new Parameter("we", (int)EEinheitenID.Stück), new Parameter("f", ag.ID));
 			Db.InsertValues("fremdleistungtechposzuo", new Parameter("techPosID", ag.TechPosID), new Parameter("aArtikelBezeichnung", "Verzinken"));
 			Db.nonquery("DELETE FROM kunden WHERE Nummer=@n", new Parameter("n", 70000 + nummer % 1000));
 			lieferantID = Db.InsertValues_ID("kunden", new Parameter("Nummer", 70000 + nummer % 1000), new Parameter("eTyp", 2), new Parameter("aFirm1", "Verzinkerei"));
@@ -52,6 +53,35 @@ namespace Fenvito.Tests
 			Assert.Throws<ApplicationException>(() => FremdleistungController.PreisAnfrageAuslösen(ag.TechPosition, "", "Verzinken", "", "", ""));
 
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM EinkaufBeleg WHERE BelegTyp=@t", new Parameter("t", (int)BelegeModul.BelegTyp.Aufwandspreisanfrage)));
+		}
+
+		/// <summary>
+		/// J19 (purchase order): a "Festpreis ab" tier of 10 × 5 € for delivery in 7 days, new
+		/// document → one order with one position of 10 × 5 €, and one outsourcing row for the
+		/// operation.
+		/// </summary>
+		[Fact]
+		public void BestellungAuslösen()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM fibuparameter; DELETE FROM steuerschluessel WHERE Nummer=9;"
+				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,aBezeichnung,fpSteuersatz) VALUES (9,9,'Vorsteuer 19 %',19);"
+				+ "INSERT INTO fibuparameter (FiBuParameterID,eSKR,eKontonummern,GeschaeftsJahrID,bEingerichtet,StSchlEinkaufID) VALUES (1,3,4,1,1,9);"
+				+ "INSERT IGNORE INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);", Datenbank.Tenant);
+			int lieferant;
+			FertigungsauftragPosition ag = FremdArbeitsgang(9162, out lieferant);
+			Rabatt staffel = new Rabatt(RabattCollection.TechnologiePositionStaffelpreise(ag.TechPosID));
+			staffel.LieferantID = lieferant;
+			staffel.RabattTyp = RabattTyp.FestpreisAbMenge;
+			staffel.Menge = 10m;
+			staffel.Wert = 5m;
+			staffel.Save();
+
+			FremdleistungController.BestellungAuslösen(staffel, new FenvitoDate(DateTime.Today.AddDays(7)), ag, null, "", "", "", 10m, -1, true);
+
+			string beleg = Db.gettext("SELECT MAX(BelegID) FROM EinkaufBeleg WHERE BelegTyp=@t", new Parameter("t", (int)BelegeModul.BelegTyp.Bestellung));
+			Assert.Equal("10.0000 5.0000", Db.gettext("SELECT CONCAT(fpMenge,' ',fpEinzelPreis) FROM einkaufartikelpositionen WHERE BelegID=@b", new Parameter("b", beleg)));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Fremdleistung WHERE FAPID=@f", new Parameter("f", ag.ID)));
 		}
 	}
 }

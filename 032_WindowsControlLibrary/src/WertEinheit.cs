@@ -317,6 +317,18 @@ namespace WindowsControlLibrary
 			return Ergebnis(a.wert - WertIn(a, b), a, b);
 		}
 
+		/// <summary>Same value, b taken in the unit of a (as the callers compare quantities: a
+		/// changed actual quantity of an outsourced operation is saved only when its value differs).</summary>
+		public static bool operator ==(WertEinheit a, WertEinheit b)
+		{
+			return ReferenceEquals(a, b) || !ReferenceEquals(a, null) && !ReferenceEquals(b, null) && a.wert == WertIn(a, b);
+		}
+
+		public static bool operator !=(WertEinheit a, WertEinheit b)
+		{
+			return !(a == b);
+		}
+
 		public static bool operator >(WertEinheit a, WertEinheit b)
 		{
 			return a.wert > WertIn(a, b);

@@ -52,10 +52,12 @@ namespace Fenvito.Tests
 			staffel.Menge = 10m;
 			staffel.Wert = 5m;
 			staffel.Save();
+			string anfragen = "SELECT COUNT(*) FROM EinkaufBeleg WHERE BelegTyp=" + (int)BelegeModul.BelegTyp.Aufwandspreisanfrage;
+			string vorher = Db.gettext(anfragen);
 
 			Assert.Throws<ApplicationException>(() => FremdleistungController.PreisAnfrageAuslösen(ag.TechPosition, "", "Verzinken", "", "", ""));
 
-			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM EinkaufBeleg WHERE BelegTyp=@t", new Parameter("t", (int)BelegeModul.BelegTyp.Aufwandspreisanfrage)));
+			Assert.Equal(vorher, Db.gettext(anfragen));
 		}
 
 		/// <summary>

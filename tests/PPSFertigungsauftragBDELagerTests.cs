@@ -313,6 +313,39 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J21: the same kind of production article (minimum stock 20, 5 in stock) with one open
+		/// customer order line of 10, which commits 10: the finder proposes it once, 10 committed +
+		/// 20 minimum - 5 in stock = 25, with the order's 10 behind it and the other 15 from stock.
+		/// </summary>
+		[Fact]
+		public void ProduktionsvorschlagAusAuftragUndLagerbestand()
+		{
+			User u = Datenbank.User;
+			Db.InsertValues("varianten", new Parameter("aArtikelNummer", "Platzhalter"));
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Schieber"), new Parameter("eArtikelTyp", ArtikelModul.ArtikelTyp.Produktionsartikel.ID),
+				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
+			// The order's committed quantity, as booking the order line leaves it on the variant.
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "V-9117"), new Parameter("aBez", "Schieber"),
+				new Parameter("fpVerfuegt", 10m));
+			int ort = Db.InsertValues_ID("LagerOrt", new Parameter("aBez", "Hauptlager"));
+			int bereich = Db.InsertValues_ID("lagerbereich", new Parameter("LagerOrtID", ort), new Parameter("aBez", "Halle"));
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "C-02"), new Parameter("LagerbereichID", bereich), new Parameter("ArtikelID", variante), new Parameter("fpMenge", 5m));
+			Db.InsertValues("lagervariante", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz), new Parameter("fpBestand", 5m), new Parameter("fpMinbestand", 20m));
+			int auftrag = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegeModul.BelegTyp.Bestellung), new Parameter("BelegNummer", 9117));
+			Db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungID", auftrag), new Parameter("ArtikelID", variante), new Parameter("fpMenge", 10m));
+
+			System.Collections.Generic.List<ProduktionsvorschlagPPS> vorschläge = new VerfügtArtikelFinder().VerfügteMengenFindenFürPPS(
+				PPSArtikelBedarfsAlgorithmus.MinBestand, null, null, ArtikelModul.Artikel.Load(variante), null, null, null, null, 0, false, null);
+
+			Assert.Single(vorschläge);
+			Assert.Equal(variante, vorschläge[0].ArtikelID);
+			Assert.Equal(25m, vorschläge[0].ProduktionMenge.Wert);
+			Assert.Equal(auftrag, vorschläge[0].Aufträge[0].BelegID);
+			Assert.Equal(10m, vorschläge[0].Aufträge[0].Restmenge.Wert);
+			Assert.Equal(15m, vorschläge[0].Aufträge[1].Restmenge.Wert);
+		}
+
+		/// <summary>
 		/// J19 (goods receipt): an outsourced operation ordered on a purchase order line, of which
 		/// two receipts of 3 and 4 pieces came in: the operation counts 7 pieces delivered.
 		/// </summary>

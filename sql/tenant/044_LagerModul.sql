@@ -44,6 +44,8 @@ CREATE TABLE IF NOT EXISTS lagerplanung (
 );
 
 ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpVerfuegt DECIMAL(18,4) NOT NULL DEFAULT 0;
+-- The sales document a planning row belongs to (production proposals net call-offs by it).
+ALTER TABLE lagerplanung ADD COLUMN IF NOT EXISTS WaWiBelegID INT NULL;
 ALTER TABLE rabatte ADD COLUMN IF NOT EXISTS TechPosID INT NULL;
 
 -- Open purchase-order positions as production planning's material check reads them: order

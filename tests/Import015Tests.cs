@@ -424,6 +424,45 @@ namespace Fenvito.Tests
 			return new TechnologieReader(dir);
 		}
 
+		// J5 (technologies, D600 + D601): head T-600 "Welle" and one type-5 position naming operation
+		// AG-600 three times become technology T-600 with one position using a copy of AG-600.
+		[Fact]
+		public void TechnologienAusD600()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM technologie WHERE aTechnologienummer='T-600';", Datenbank.Tenant);
+			PPS.Planung.Arbeitsgänge.Arbeitsgang ag = new PPS.Planung.Arbeitsgänge.Arbeitsgang();
+			ag.Nummer = "AG-600";
+			ag.Bezeichnung = "Drehen";
+			ag.CanEigen = true;
+			ag.Eigenleistung.Zeitobjekt.TA = new WindowsControlLibrary.WertEinheit(10, new WindowsControlLibrary.Einheit("Minute", WindowsControlLibrary.EinheitKategorie.Zeit, 1));
+			ag.Eigenleistung.Modified = true;
+			ag.Save(true);
+			TechnologieReader reader = Exportdatei("D600.ASC", 92, 1, "T-600", 2, "WELLE", 3, "Welle", 5, "ST", 6, "0", 67, "7");
+			File.Copy(Path.Combine(Exportdatei("D601.ASC", 61, 1, "T-600", 3, "5", 4, "3", 5, "AG-600", 6, "Drehen", 24, "ST", 33, "0").Verzeichnis, "D601.ASC"),
+				Path.Combine(reader.Verzeichnis, "D601.ASC"), true);
+			reader.VerzeichnisScanner();
+			System.Globalization.CultureInfo kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				using (Ladebalken balken = new Ladebalken(3, "Import"))
+					TechImportController.TechnologienImportieren(new Import.DataSetKlassen.PPS.TechnologieDataSet(), reader, balken, new MandantenDatenBereich());
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+			}
+
+			PPS.Planung.Technologien.Technologie tech = new PPS.Planung.Technologien.Technologie("T-600");
+			Assert.Equal("Welle", tech.Bezeichnung);
+			Assert.Equal(1, tech.Positioncollection.Count);
+			PPS.Planung.Technologien.TechnologiePosition pos = tech.Positioncollection[0];
+			Assert.Equal(3m, pos.MengeVar);
+			Assert.NotEqual(ag.ID, pos.KomponentID);
+			Assert.Equal("AG-600", new PPS.Planung.Arbeitsgänge.Arbeitsgang(pos.KomponentID).Nummer);
+		}
+
 		// J6 (operations, D610): a line with number, name, 10 min setup and 2 min per piece (labour 1.5)
 		// in pieces becomes operation AG610 with those times and its hash.
 		[Fact]

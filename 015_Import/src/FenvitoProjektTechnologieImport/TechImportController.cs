@@ -85,9 +85,9 @@ namespace Import.FenvitoProjektTechnologieImport
                 int zfehler = 0;
                 //Schleifeninhalt lesen und anlegen
                 ladebalken.Aktion = ("Importiere Technologiepositionen");
-                for (int i = 0; i < lanz - 1; i++)
+                for (int i = 0; i < lanz; i++)
                 {
-                    ladebalken.EinzelInkrementieren(lanz - 1);
+                    ladebalken.EinzelInkrementieren(lanz);
                     ArrayList ZeileGetrennt = reader.ZeileAuslesen(sr.ReadLine());
 
                     // A type "3" line is a text line, as the existing comment says.

@@ -219,9 +219,9 @@ namespace Import.FenvitoProjektTechnologieImport{
 				// stays responsive on long files.
 				Application.DoEvents();
 				if(TrennZeichenGefunden(dateiZeile[i])){
-					// Looks at the next character without a bounds check. A comma or 0x7F as the
-					// last character of the line throws IndexOutOfRangeException.
-					if(SonderZeichenGefunden(dateiZeile[i+1])){
+					// A comma as the last character (a line read with ReadLine) ends the field
+					// before it. A 0x7F as the last character still throws.
+					if(i + 1 < dateiZeile.Length && SonderZeichenGefunden(dateiZeile[i+1])){
 						SonderZeichenFlag = true;
 					}else if(SonderZeichenFlag){
 						lastToken += (dateiZeile[i]);

@@ -248,6 +248,73 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J9: the correction list (a licensed form; its query driven as the form's list does) names the position of T-190
+		/// whose outsourcing carries the technology's own number: "Fräsen (Position 20)"; position 10, outsourced as X-190, is not listed.
+		/// </summary>
+		[Fact]
+		public void FremdleistungenKorrekturliste()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-190", 10, 10, 20);
+			user.Datenbankverbindung.InsertValues("fremdleistungtechposzuo", new Parameter("techPosID", t.Positioncollection[0].PosID), new Parameter("aArtikelNummer", "X-190"));
+			user.Datenbankverbindung.InsertValues("fremdleistungtechposzuo", new Parameter("techPosID", t.Positioncollection[1].PosID), new Parameter("aArtikelNummer", "T-190"));
+			Func<int, IDataReaderEx> query = (Func<int, IDataReaderEx>)Delegate.CreateDelegate(typeof(Func<int, IDataReaderEx>), null,
+				typeof(FremdleistungenkorrekturDialog).GetMethod("Query", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance));
+
+			System.Collections.Generic.List<string> zeilen = new System.Collections.Generic.List<string>();
+			using (IDataReaderEx reader = query(0))
+				while (reader.Read())
+					if (reader.GetInt32("technologieid") == t.ID)
+						zeilen.Add(reader.GetNullsafeString("aartikelnummer") + " " + reader.GetNullsafeString("abezeichnung") + " (Position " + reader.GetNullsafeInt("posnummer") + ") " + reader.GetInt32("kopienummer"));
+
+			Assert.Equal(new[] { "T-190 Fräsen (Position 20) 0" }, zeilen);
+		}
+
+		/// <summary>
+		/// J15: T-310 calculated for 10, 50 and 100 pieces (30, 110, 210): the graph's cost curve runs through 3, 2.2 and 2.1 a
+		/// piece; the large view lists the three breaks with these piece costs and shows the first break's one operation at 3 a piece.
+		/// </summary>
+		[Fact]
+		public void KalkulationGrafikUndGrossansicht()
+		{
+			User user = Datenbank.User;
+			Kalkulation kalk = NeueKalkulation("T-310");
+			foreach (decimal menge in new[] { 10M, 50M, 100M })
+			{
+				KalkMengenStaffel staffel = new KalkMengenStaffel(kalk.KalkulationCollection, kalk);
+				staffel.MengeAb = new WertEinheit(menge, Einheiten.GetEinheitByID(32));
+				Kalkulator.KalkulierenOptional(staffel, kalk, false, null, new System.Text.StringBuilder(), false);
+			}
+			kalk = new Kalkulation(kalk.ID);
+			System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+
+			using (GrafikAuswertungDialog grafik = new GrafikAuswertungDialog(kalk))
+			{
+				object fläche = typeof(PPS.Planung.Technologien.Kalkulation2.Controls.KalkulationGrafikAuswertung).GetField("ucGrafik", privat)
+					.GetValue(typeof(GrafikAuswertungDialog).GetField("ucGrafik", privat).GetValue(grafik));
+				NPlot.LinePlot kurve = (NPlot.LinePlot)((System.Collections.ArrayList)fläche.GetType().GetField("drawables", privat).GetValue(fläche))[1];
+				Assert.Equal(new[] { 10M, 50M, 100M }, (decimal[])kurve.AbscissaData);
+				Assert.Equal(new[] { 3M, 2.2M, 2.1M }, (decimal[])kurve.OrdinateData);
+			}
+			using (KalkulationGrossAnsichtDialog ansicht = new KalkulationGrossAnsichtDialog(kalk))
+			{
+				ListView staffeln = ((PPS.Planung.Technologien.Kalkulation2.Controls.KalkulationStaffelErgebnisControl)typeof(KalkulationGrossAnsichtDialog).GetField("ucKalkStaffelErgebnis", privat).GetValue(ansicht)).ActiveListView;
+				Assert.Equal(3, staffeln.Items.Count);
+				Assert.Equal(new[] { 3M, 2.2M, 2.1M }, new[] { Zahl(staffeln.Items[0].SubItems[6].Text), Zahl(staffeln.Items[1].SubItems[6].Text), Zahl(staffeln.Items[2].SubItems[6].Text) });
+				// The first break's selection takes effect once the list has its window (as when the dialog is shown).
+				Assert.NotEqual(IntPtr.Zero, staffeln.Handle);
+				TreeListView detail = ((PPS.Planung.Technologien.Kalkulation2.Controls.KalkulationErgebnisControl)typeof(KalkulationGrossAnsichtDialog).GetField("ucKalkulationErgebnis", privat).GetValue(ansicht)).TreeListView;
+				Assert.Equal(1, detail.Items.Count);
+				Assert.StartsWith(3M.ToString("n2"), detail.Items[0].SubItems[7].Text);
+			}
+		}
+
+		private static decimal Zahl(string text)
+		{
+			return decimal.Parse(text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture);
+		}
+
+		/// <summary>
 		/// J7: without the extended feature (no licence here) a technology's transfer text is the names of its positions'
 		/// operations, one a line.
 		/// </summary>
@@ -336,6 +403,37 @@ namespace Fenvito.Tests
 			{
 				((TechnologiePicker)typeof(TechBaugruppenDialog).GetField("ucTechnologie", privat).GetValue(dialog)).Technologie = technologie;
 				return (bool)typeof(TechBaugruppenDialog).GetMethod("Übernehmen", privat).Invoke(dialog, null);
+			}
+		}
+
+		/// <summary>
+		/// J3: the position dialog of T-230's position 10 shows the position's sub-assembly T-231 in its technology tree,
+		/// below the row for a new one.
+		/// </summary>
+		[Fact]
+		public void PositionsdialogBaugruppe()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-230", 10, 10);
+			TechnologiePosition pos = t.Positioncollection[0];
+			BaugruppeÜbernehmen(pos, NeueTechnologie("T-231", 1, 10));
+			// The tenant's currency (the test tenant has none), which the dialog's supplied-material list reads.
+			Datenbank.Sql("INSERT IGNORE INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung,fpKurs) VALUES (1,'EUR','EUR','Euro',1)", Datenbank.Tenant);
+			System.Reflection.FieldInfo währung = typeof(Mandanten.Mandant).GetField("währungID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			währung.SetValue(user.Mandant, 1);
+			try
+			{
+				using (TechArbeitsgangAddDlg dialog = new TechArbeitsgangAddDlg(t, pos))
+				{
+					TreeListView baum = (TreeListView)typeof(TechArbeitsgangAddDlg).GetField("lvTechnologieZuordnung", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog);
+					Assert.Equal(2, baum.Items.Count);
+					Assert.Equal("T-231", ((BaugruppenPosition)baum.Items[1].Tag).Technologie.TechnologieNummer);
+				}
+			}
+			finally
+			{
+				währung.SetValue(user.Mandant, 0);
+				Technologie.CacheDataFromDB_StammtechnologieID = false;
 			}
 		}
 

@@ -8,7 +8,7 @@ namespace PPS.Planung.Technologien
 		{
 			Empty();
 			foreach (PPS.Planung.Arbeitsgänge.EigenleistungBaugruppe ebg in baugruppen)
-				PositionAnfügen(ebg);
+				Items.Add(PositionAnfügen(ebg));
 		}
 
 		/// <summary>Shows a technology position's sub-assemblies, one row each, leaving out those marked for deletion (by their master technology).</summary>
@@ -16,7 +16,7 @@ namespace PPS.Planung.Technologien
 		{
 			foreach (BaugruppenPosition bgPos in baugruppen)
 				if (zuLöschende == null || !zuLöschende.ContainsValue(bgPos) && !IstZuLöschen(bgPos, zuLöschende))
-					PositionAnfügen(bgPos);
+					Items.Add(PositionAnfügen(bgPos));
 		}
 
 		private static bool IstZuLöschen(BaugruppenPosition bgPos, System.Collections.Hashtable zuLöschende)

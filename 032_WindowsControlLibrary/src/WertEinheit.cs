@@ -329,6 +329,17 @@ namespace WindowsControlLibrary
 			return !(a == b);
 		}
 
+		public override bool Equals(object obj)
+		{
+			return this == obj as WertEinheit;
+		}
+
+		/// <summary>Equal values may stand in different units (1 h, 60 min), so the hash can't go by the value.</summary>
+		public override int GetHashCode()
+		{
+			return 0;
+		}
+
 		public static bool operator >(WertEinheit a, WertEinheit b)
 		{
 			return a.wert > WertIn(a, b);

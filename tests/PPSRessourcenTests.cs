@@ -1,4 +1,7 @@
 using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
 using Benutzerverwaltung;
 using PPS;
 using PPS.Enumerations;
@@ -61,12 +64,7 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			Maschine m = PPSKapazitaetsplanungTests.MaschineMitSchicht();
-			int ag = Db.InsertValues_ID("Arbeitsgang", new Parameter("aBezeichnung", "Drehen"));
-			int pos = Db.InsertValues_ID("techPosition", new Parameter("KomponentID", ag));
-			int auftrag = Db.InsertValues_ID("fertigungsauftrag", new Parameter("aAuftragNummer", 4711));
-			int rb = Db.InsertValues_ID("ressourcenbelegung", new Parameter("FeAuID", auftrag), new Parameter("PosID", pos),
-				new Parameter("datevon", new DateTime(2027, 1, 4, 6, 0, 0)), new Parameter("datebis", new DateTime(2027, 1, 4, 18, 0, 0)));
-			Db.InsertValues_ID("ressourcenzuordnung", new Parameter("ressourcenBelegungsID", rb), new Parameter("ressourcenHeaderID", m.RessourcenHeaderID));
+			Belegen(m, new DateTime(2027, 1, 4, 6, 0, 0), new DateTime(2027, 1, 4, 18, 0, 0));
 			FenvitoDatePicker picker = new FenvitoDatePicker();
 			picker.Value = new DateTime(2027, 1, 6);
 
@@ -80,6 +78,91 @@ namespace Fenvito.Tests
 			Assert.Equal(510, montag.TeilTagesAuslastungsMinuten);
 			Assert.Equal(100, montag.Prozentanteil);
 			Assert.Equal(480, montag.GesamtKapa);
+		}
+
+		/// <summary>
+		/// J26 up to the data handed to the report (the kernel's host check refuses the preview):
+		/// the machine with shift 1 and its Monday 2027-01-04 06:00–18:00 booking of order 4711
+		/// gives for January's load (report 13/3/1) the weeks 53, 1–4, 31 days and one operation
+		/// row "LA4711" Drehen 510 min; its route card (report 13/4/1, the refusal then shown in a
+		/// message box) is one row "Maschine" with barcode "10:" + machine ID.
+		/// </summary>
+		[Fact]
+		public void KapazitätsauslastungDesMonatsUndLaufkarteAnDenBericht()
+		{
+			User u = Datenbank.User;
+			Maschine m = PPSKapazitaetsplanungTests.MaschineMitSchicht();
+			Db.nonquery("UPDATE RessourcenHeader SET aBezeichnung='Drehbank 1' WHERE RessourcenHeaderID=" + m.RessourcenHeaderID);
+			Belegen(m, new DateTime(2027, 1, 4, 6, 0, 0), new DateTime(2027, 1, 4, 18, 0, 0));
+			BindingFlags privat = BindingFlags.NonPublic | BindingFlags.Instance;
+
+			PPS.Ressourcen.Kapazitätsübersicht.Kapazitätressourcenauslastung last = new PPS.Ressourcen.Kapazitätsübersicht.Kapazitätressourcenauslastung();
+			Assert.Throws<TypeInitializationException>(() => last.InitKapazitätMonatauslastung(m, new FenvitoDate(new DateTime(2027, 1, 13))));
+			object kap = last.GetType().GetField("kapDataset", privat).GetValue(last);
+			DataSet monat = (DataSet)kap.GetType().GetField("ds", privat).GetValue(kap);
+			Assert.Equal(new[] { 53, 1, 2, 3, 4 }, monat.Tables["dtMoWoübersicht"].Rows.Cast<DataRow>().Select(r => (int)r["KW"]));
+			Assert.Equal(31, monat.Tables["dtWoTagesWerte"].Rows.Count);
+			DataRow zeile = Assert.Single(monat.Tables["dtDetailWerte"].Rows.Cast<DataRow>());
+			Assert.Equal("LA4711|Drehen|510|4", zeile["FaNr"] + "|" + zeile["ArbeitsgangBezeichnung"] + "|" + zeile["Teilauslastung"] + "|" + zeile["akt_TagID"]);
+
+			PPS.Ressourcen.RessLaufkarten.RessourcenLoad karten = new PPS.Ressourcen.RessLaufkarten.RessourcenLoad();
+			MitMeldung(() => karten.InitRessTypMaschinen(m.Nummer, m.Nummer));
+			DataRow karte = Assert.Single(((DataSet)karten.GetType().GetField("ds", privat).GetValue(karten)).Tables["dtRessÜbersicht"].Rows.Cast<DataRow>());
+			Assert.Equal(m.Nummer + "|Maschine|Drehbank 1|10:" + m.ID, karte["RessNummer"] + "|" + karte["RessArt"] + "|" + karte["RessBezeichnung"] + "|" + karte["RessBarcode"]);
+		}
+
+		/// <summary>
+		/// J26 (capacity load): bookings only partly in Monday's shift (07:00–15:30) count their
+		/// part of it: 06:00–11:00 gives 240 minutes (47 %), 13:00–14:00 gives 60 (11 %).
+		/// </summary>
+		[Fact]
+		public void KapazitätsauslastungZähltNurDenTeilInDerSchicht()
+		{
+			User u = Datenbank.User;
+			Maschine m = PPSKapazitaetsplanungTests.MaschineMitSchicht();
+			Belegen(m, new DateTime(2027, 1, 4, 6, 0, 0), new DateTime(2027, 1, 4, 11, 0, 0));
+			Belegen(m, new DateTime(2027, 1, 4, 13, 0, 0), new DateTime(2027, 1, 4, 14, 0, 0));
+			FenvitoDatePicker picker = new FenvitoDatePicker();
+			picker.Value = new DateTime(2027, 1, 4);
+
+			System.Collections.ArrayList woche = new PPS.Ressourcen.Kapazitätsübersicht.Kapazitätressourcenauslastung().InitKapazitätressourcenauslastung(m, picker);
+
+			Assert.Equal(new[] { "240|47", "60|11" }, woche.Cast<PPS.Ressourcen.Kapazitätsübersicht.Kapazitätswerte>()
+				.Where(k => k.TeilTagesAuslastungsMinuten != 0).Select(k => k.TeilTagesAuslastungsMinuten + "|" + k.Prozentanteil));
+		}
+
+		/// <summary>A booking of the machine by position 10 ("Drehen") of order 4711.</summary>
+		private static void Belegen(Maschine m, DateTime von, DateTime bis)
+		{
+			int ag = Db.InsertValues_ID("Arbeitsgang", new Parameter("aBezeichnung", "Drehen"));
+			int pos = Db.InsertValues_ID("techPosition", new Parameter("KomponentID", ag));
+			int auftrag = Db.InsertValues_ID("fertigungsauftrag", new Parameter("aAuftragNummer", 4711));
+			int rb = Db.InsertValues_ID("ressourcenbelegung", new Parameter("FeAuID", auftrag), new Parameter("PosID", pos),
+				new Parameter("datevon", von), new Parameter("datebis", bis));
+			Db.InsertValues_ID("ressourcenzuordnung", new Parameter("ressourcenBelegungsID", rb), new Parameter("ressourcenHeaderID", m.RessourcenHeaderID));
+		}
+
+		/// <summary>Runs the action; a message box it shows meanwhile is closed.</summary>
+		private static void MitMeldung(Action aktion)
+		{
+			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+			t.Interval = 100;
+			t.Tick += delegate
+			{
+				foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+					if (f.Visible && f.GetType().FullName.Contains("MessageBox"))
+						f.Close();
+			};
+			t.Start();
+			try
+			{
+				aktion();
+			}
+			finally
+			{
+				t.Stop();
+				t.Dispose();
+			}
 		}
 
 		private static DB_Connection Db

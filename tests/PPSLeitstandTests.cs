@@ -303,5 +303,128 @@ namespace Fenvito.Tests
 			Assert.Equal(LEFzeitmodellErrorLevel.OK, zweiter.Save(true));
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM LEFzeitmodell"));
 		}
+
+		/// <summary>
+		/// An offer (through BelegeModul) with one line of 4 pieces at 25.00 whose article's technology
+		/// holds one operation of 30 min setup and 120 min machine time on a machine, in-house or
+		/// (with an outsourcing article number) outsourced; taken into the offer dialog and placed
+		/// and saved as the control centre does (LeitstandEinzelfertigungFormular.AngebotEinplanen).
+		/// </summary>
+		private static System.Collections.Generic.List<LEFzuordnung> AngebotEinplanen(Benutzerverwaltung.User u, string nummer, string fremdArtikel,
+			out BelegeModul.BasisArtikelPosition zeile, out int agID, out string meldungen)
+		{
+			WindowsControlLibrary.Einheit minute = WindowsControlLibrary.Einheiten.GetEinheitByID(12);
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Flansch"), new Parameter("PPSEinheitID", 32), new Parameter("fpFaktorVkZuPPS", 1m));
+			ArtikelModul.Artikel artikel = ArtikelModul.Artikel.Load(Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", nummer), new Parameter("aBez", "Flansch")));
+			PPS.Planung.Arbeitsgänge.Arbeitsgang ag = new PPS.Planung.Arbeitsgänge.Arbeitsgang();
+			ag.Nummer = "AG-" + nummer;
+			ag.Bezeichnung = "Fräsen";
+			ag.CanEigen = true;
+			ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(30, minute);
+			ag.Eigenleistung.Zeitobjekt.TSMasch = new WertEinheit(120, minute);
+			ag.Eigenleistung.Modified = true;
+			ag.Save(true);
+			PPS.Planung.Technologien.Technologie t = new PPS.Planung.Technologien.Technologie(artikel);
+			t.QueryEditmode();
+			PPS.Planung.Technologien.TechnologiePosition pos = new PPS.Planung.Technologien.TechnologiePosition(t.Positioncollection, t);
+			pos.PositionsNummer = 10;
+			pos.Arbeitsgang = ag.CopyForAuftrag();
+			pos.KomponentID = pos.Arbeitsgang.ID;
+			pos.CanEigenleistung = fremdArtikel == null;
+			pos.CanFremdleistung = fremdArtikel != null;
+			pos.MengeVar = 1;
+			PPS.Planung.Arbeitsgänge.EigenleistungRessourcen elr = new PPS.Planung.Arbeitsgänge.EigenleistungRessourcen(pos.Arbeitsgang, pos.Arbeitsgang.Eigenleistung.EigenleistungID);
+			elr.Ressource = new PPS.Ressourcen.Maschine();
+			elr.Einrichter = true;
+			elr.Bearbeiter = true;
+			elr.Save();
+			t.Positioncollection.Update();
+			t.Save();
+			t.LeaveEditmode();
+			agID = pos.Arbeitsgang.ID;
+			if (fremdArtikel != null)
+			{
+				PPS.Planung.Technologien.FremdleistungTechPos fl = new PPS.Planung.Technologien.FremdleistungTechPos(t);
+				fl.TechPosID = pos.PosID;
+				fl.ArtikelNummer = fremdArtikel;
+				fl.ArtikelBezeichnung = "Verzinken";
+				fl.Save();
+			}
+
+			BelegeModul.IBeleg angebot = BelegeModul.Belege.BelegErzeugen(u, BelegeModul.BelegTyp.Angebot);
+			zeile = new BelegeModul.BasisArtikelPosition(angebot, BelegeModul.PositionsTyp.Artikel);
+			zeile.Artikel = artikel;
+			zeile.ArtikelNummer = artikel.Artikelnummer;
+			zeile.BelegPositionsNummer = "1";
+			zeile.Menge = 4;
+			zeile.EinzelPreis = 25;
+			angebot.Positionen.Add(zeile);
+			angebot.Save();
+
+			LeitstandEFNutzereinstellungen einstellungen = LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID);
+			System.Collections.Generic.List<LEFzuordnung> neu;
+			using (LeitstandEFAngebotDialog dlg = new LeitstandEFAngebotDialog())
+			{
+				dlg.Prepare(zeile, einstellungen);
+				neu = LEFzuordnung.ErzeugeAusAngebot(dlg.AGzuordnungen, zeile, out meldungen, null, einstellungen);
+			}
+			foreach (LEFzuordnung lefz in neu)
+			{
+				lefz.SetZeichenObjekt(null);
+				lefz.Save();
+			}
+			return neu;
+		}
+
+		/// <summary>
+		/// J20 (offer): the offer line's in-house operation (30 min setup, 120 min machine time)
+		/// placed from the offer → two saved entries of that line, not yet scheduled: setup 30 min
+		/// and run 120 min (all day rates 1), each with the line's quantity 4 at 25.00 a piece.
+		/// </summary>
+		[Fact]
+		public void AngebotEinplanenErzeugtZuordnungen()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			BelegeModul.BasisArtikelPosition zeile;
+			int agID;
+			string meldungen;
+			System.Collections.Generic.List<LEFzuordnung> neu = AngebotEinplanen(u, "FL-20", null, out zeile, out agID, out meldungen);
+
+			Assert.Equal("", meldungen);
+			Assert.Equal(2, neu.Count);
+			LEFzuordnung rüsten = neu.Find(z => z.BearbTyp == Bearbeitungstyp.Rüst);
+			LEFzuordnung laufen = neu.Find(z => z.BearbTyp == Bearbeitungstyp.Durchlauf);
+			Assert.Equal(30, rüsten.NettoMinuten);
+			Assert.Equal(120, laufen.NettoMinuten);
+			Assert.Equal(agID, laufen.ArbeitsgangID);
+			Assert.Equal(LeitstandEF.MINDATE, laufen.StartZeitUTC);
+			LEFbelegZuordnung beleg = Assert.Single(laufen.BelegZuordnungen);
+			Assert.Equal(4m, beleg.MengeVKE);
+			Assert.Equal(25m, beleg.PreisProVKE);
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefzuordnung WHERE BestellungArtikelPositionID=" + zeile.ID + " AND bBearbTyp=" + (int)Bearbeitungstyp.Rüst
+				+ " AND dauerNettoVorab=30 AND ArbeitsgangID=" + agID + " AND IFNULL(LEFmaschineID,0)=0"));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefzuordnung WHERE BestellungArtikelPositionID=" + zeile.ID + " AND bBearbTyp=" + (int)Bearbeitungstyp.Durchlauf
+				+ " AND dauerNettoVorab=120 AND tsMaschNettoRatioWerktag=1000000"));
+		}
+
+		/// <summary>
+		/// J20 (offer, outsourced): the same operation outsourced to article FL-V ("Verzinken")
+		/// whose order lead time is 2880 min → one saved run entry of 2880 min, not in-house; the
+		/// in-house times are not used.
+		/// </summary>
+		[Fact]
+		public void AngebotFremdleistungWirdEinDurchlauf()
+		{
+			BelegeModul.BasisArtikelPosition zeile;
+			int agID;
+			string meldungen;
+			Db.InsertValues("varianten", new Parameter("aArtikelNummer", "FL-V"), new Parameter("aBez", "Verzinken"), new Parameter("fpOffsetBestell", 2880m), new Parameter("fpOffsetBestellWE", 12));
+			LEFzuordnung fremd = Assert.Single(AngebotEinplanen(Datenbank.User, "FL-21", "FL-V", out zeile, out agID, out meldungen));
+
+			Assert.Equal(Bearbeitungstyp.Durchlauf, fremd.BearbTyp);
+			Assert.False(fremd.IsEigenleistung);
+			Assert.Equal(2880, fremd.NettoMinuten);
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefzuordnung WHERE bEigenleistung=0 AND LEFzuordnungID=" + fremd.ID + " AND BestellungArtikelPositionID=" + zeile.ID));
+		}
 	}
 }

@@ -192,9 +192,10 @@ namespace WindowsControlLibrary
 		/// <summary>The same quantity in another unit of the same kind: 2 m in cm gives 200 cm.</summary>
 		public WertEinheit GetConverted(Einheit ziel)
 		{
-			if (aktEinheit == null || ziel == null || aktEinheit.Kategorie != ziel.Kategorie)
+			Einheit von = AktEinheit;
+			if (von == null || ziel == null || von.Kategorie != ziel.Kategorie)
 				throw new ArgumentException("Die Einheiten lassen sich nicht umrechnen.");
-			return new WertEinheit(wert * aktEinheit.Faktor / ziel.Faktor, ziel);
+			return new WertEinheit(wert * von.Faktor / ziel.Faktor, ziel);
 		}
 
 		/// <summary>

@@ -258,3 +258,5 @@ ALTER TABLE reststuecke ADD COLUMN IF NOT EXISTS LagerplatzID INT NULL;
 ALTER TABLE reststuecke ADD COLUMN IF NOT EXISTS fpMengePPSWE INT NULL;
 -- The purchase factor of an article (production proposals read it).
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS ekfaktorid INT NULL;
+-- An outsourced article's order lead time, which the control centre's offer planning reads (022_PPS, issue 17 J20).
+ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpOffsetBestell DECIMAL(18,4) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS fpOffsetBestellWE INT NULL;

@@ -420,7 +420,7 @@ namespace Fenvito.Tests
 			// The tenant's currency (the test tenant has none), which the dialog's supplied-material list reads.
 			Datenbank.Sql("INSERT IGNORE INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung,fpKurs) VALUES (1,'EUR','EUR','Euro',1)", Datenbank.Tenant);
 			System.Reflection.FieldInfo währung = typeof(Mandanten.Mandant).GetField("währungID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-			währung.SetValue(user.Mandant, 1);
+			währung.SetValue(User.Current.Mandant, 1);
 			try
 			{
 				using (TechArbeitsgangAddDlg dialog = new TechArbeitsgangAddDlg(t, pos))
@@ -432,7 +432,7 @@ namespace Fenvito.Tests
 			}
 			finally
 			{
-				währung.SetValue(user.Mandant, 0);
+				währung.SetValue(User.Current.Mandant, 0);
 				Technologie.CacheDataFromDB_StammtechnologieID = false;
 			}
 		}

@@ -22,7 +22,7 @@ namespace Fenvito.Tests
 
 		private static Einheit Minute()
 		{
-			return new Einheit("Minute", EinheitKategorie.Zeit, 1);
+			return Einheiten.GetEinheitByID((int)EEinheitenID.Minuten);
 		}
 
 		private static Maschine NeueMaschine(string nummer)

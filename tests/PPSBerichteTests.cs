@@ -30,7 +30,7 @@ namespace Fenvito.Tests
 			ag.Nummer = "AG-77";
 			ag.Bezeichnung = "Schleifen";
 			ag.CanEigen = true;
-			ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, new Einheit("Minute", EinheitKategorie.Zeit, 1));
+			ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, Einheiten.GetEinheitByID((int)EEinheitenID.Minuten));
 			ag.Eigenleistung.Modified = true;
 			ag.Save(true);
 			foreach (string fertig in new[] { "2026-03-10", "2026-04-02" })

@@ -102,15 +102,15 @@ namespace Fenvito.Tests
 
 			Assert.Equal(1, ds.KalkulationsStaffel.Count);
 			Assert.Equal(10M, ds.KalkulationsStaffel[0].MengeWert);
-			Assert.Equal(30M, ds.KalkulationsStaffel[0].KostenGesamtOhneZuschlag);
-			Assert.Equal(30M, ds.KalkulationsStaffel[0].KostenGesamtMitZuschlag);
+			Assert.Equal(30M, Math.Round(ds.KalkulationsStaffel[0].KostenGesamtOhneZuschlag, 4));
+			Assert.Equal(30M, Math.Round(ds.KalkulationsStaffel[0].KostenGesamtMitZuschlag, 4));
 			Assert.Equal("T-720", ds.KalkulationsStaffel[0].TechNummer);
 			PPS.Planung.Technologien.Druckoptionen.KalkulationDataSet.KalkPositionenRow ag = null;
 			foreach (PPS.Planung.Technologien.Druckoptionen.KalkulationDataSet.KalkPositionenRow r in ds.KalkPositionen)
 				if (r.Typ == PositionsTyp.Arbeitsgang.Bezeichnung)
 					ag = r;
 			Assert.Equal("Drehen", ag.Bezeichnung);
-			Assert.Equal(30M, ag.Summenkosten);
+			Assert.Equal(30M, Math.Round(ag.Summenkosten, 4));
 		}
 
 		/// <summary>
@@ -154,12 +154,12 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// A saved technology with in-house positions 10, 20 … (one unless given; optional as given) whose
-		/// operations take 10 min setup and 2 min a piece on a machine whose setup and run cost 60 €/h.
+		/// operations take 10 min setup and 2 min a piece on a machine whose setup and run cost 60 €/h (a resource keeps its rates per minute).
 		/// </summary>
 		private static Technologie TechnologieMitMaschine(string nummer, params bool[] optional)
 		{
 			Maschine maschine = new Maschine();
-			Einheit minute = Einheiten.GetEinheitByID(912) ?? Minute();
+			Einheit minute = Minute();
 			// the seed's unit 11, which the chooser keeps the bases' times in (other tests may change the seed's units)
 			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 's', 'Sekunde', 2)");
 
@@ -191,7 +191,7 @@ namespace Fenvito.Tests
 				pos.CanEigenleistung = true;
 				pos.MengeVar = 1;
 				Db.InsertValues("EigenLeistungRessZuO", new Parameter("EigenleistungID", pos.Arbeitsgang.Eigenleistung.EigenleistungID),
-					new Parameter("RessourcenHeaderID", maschine.RessourcenHeaderID), new Parameter("fpKostenTA", 60), new Parameter("fpKostenTSMasch", 60),
+					new Parameter("RessourcenHeaderID", maschine.RessourcenHeaderID), new Parameter("fpKostenTA", 1), new Parameter("fpKostenTSMasch", 1),
 					new Parameter("bEinrichter", true), new Parameter("bBearbeiter", true));
 			}
 			t.Positioncollection.Update();
@@ -202,8 +202,7 @@ namespace Fenvito.Tests
 
 		private static Einheit Minute()
 		{
-			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (912, 'min', 'Minute', 2)");
-			return Einheiten.GetEinheitByID(912);
+			return Einheiten.GetEinheitByID((int)EEinheitenID.Minuten);
 		}
 	}
 }

@@ -148,24 +148,16 @@ namespace Fenvito.Tests
 		public void MaschinenMonatSollkosten()
 		{
 			Benutzerverwaltung.User u = Datenbank.User;
-			// The control centre counts in unit 12, minutes (the tenant schema seeds no units of time).
-			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung) VALUES (12, 'min', 'Minute')");
-			try
-			{
-				LEFmaschinenMonat monat = LEFmaschinenMonat.NeuerMaschinenMonat(new DateTime(2027, 3, 15), 3, false);
-				monat.SollZeit = new WertEinheit(9600, Einheiten.GetEinheitByID(12));
-				monat.SollKostenGesamt = 8000;
-				Assert.Equal(50m, monat.SollKostenProStunde);
-				monat.Save();
+			// The control centre counts in unit 12, minutes.
+			LEFmaschinenMonat monat = LEFmaschinenMonat.NeuerMaschinenMonat(new DateTime(2027, 3, 15), 3, false);
+			monat.SollZeit = new WertEinheit(9600, Einheiten.GetEinheitByID(12));
+			monat.SollKostenGesamt = 8000;
+			Assert.Equal(50m, monat.SollKostenProStunde);
+			monat.Save();
 
-				LEFmaschinenMonat geladen = LEFmaschinenMonat.GetBelegung(new DateTime(2027, 3, 1), 3, false);
-				Assert.False(geladen.IsNew);
-				Assert.Equal(50m, geladen.SollKostenProStunde);
-			}
-			finally
-			{
-				Db.nonquery("DELETE FROM einheit WHERE EinheitID=12");
-			}
+			LEFmaschinenMonat geladen = LEFmaschinenMonat.GetBelegung(new DateTime(2027, 3, 1), 3, false);
+			Assert.False(geladen.IsNew);
+			Assert.Equal(50m, geladen.SollKostenProStunde);
 		}
 
 		/// <summary>

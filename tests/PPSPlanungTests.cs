@@ -29,7 +29,7 @@ namespace Fenvito.Tests
 			ag.Nummer = "AG-10";
 			ag.Bezeichnung = "Drehen";
 			ag.CanEigen = true;
-			ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, new Einheit("Minute", EinheitKategorie.Zeit, 1));
+			ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, Einheiten.GetEinheitByID((int)EEinheitenID.Minuten));
 			ag.Eigenleistung.Modified = true;
 
 			ArbeitsgangNotValidException hinweis = ag.Save(true);
@@ -535,17 +535,15 @@ namespace Fenvito.Tests
 			maschine.RessourcenTyp = StrukturTyp.Maschinenrüster;
 			maschine.IsRüster = true;
 			maschine.IsBearbeiter = true;
-			maschine.KostenTA = 60;
-			maschine.KostenTS = 60;
+			maschine.KostenTA = 1;
+			maschine.KostenTS = 1;
 			maschine.Save();
 			return new Kalkulation(kalk.ID);
 		}
 
-		/// <summary>A minute unit of these tests' own (row 912, a time unit): other tests change or drop the seed's row 12.</summary>
 		private static Einheit Minute()
 		{
-			User.Current.Datenbankverbindung.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (912, 'min', 'Minute', 2)");
-			return Einheiten.GetEinheitByID(912);
+			return Einheiten.GetEinheitByID((int)EEinheitenID.Minuten);
 		}
 
 		/// <summary>A saved technology with this number, lot size (pieces) and positions with these numbers.</summary>

@@ -26,10 +26,11 @@ namespace WindowsControlLibrary
 			this.faktor = 1;
 		}
 
-		/// <summary>A unit as stored in table einheit, with its kind.</summary>
-		public Einheit(int id, string kurzzeichen, string bezeichnung, EinheitKategorie kategorie) : this(id, kurzzeichen, bezeichnung)
+		/// <summary>A unit as stored in table einheit, with its kind and its size in the kind's base unit.</summary>
+		public Einheit(int id, string kurzzeichen, string bezeichnung, EinheitKategorie kategorie, decimal faktor) : this(id, kurzzeichen, bezeichnung)
 		{
 			this.kategorie = kategorie;
+			this.faktor = faktor;
 		}
 
 		public int ID

@@ -46,7 +46,7 @@ namespace WindowsControlLibrary
 				if (!rd.Read())
 					return null;
 				return new Einheit(rd.GetInt32("EinheitID"), rd.GetString("aKurzzeichen"), rd.GetString("aBezeichnung"),
-					EinheitKategorie.GetByID(rd.GetNullsafeInt("eKategorie")));
+					EinheitKategorie.GetByID(rd.GetNullsafeInt("eKategorie")), rd.GetDecimal("fpFaktor"));
 			}
 		}
 	}

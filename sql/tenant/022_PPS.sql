@@ -540,6 +540,9 @@ INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) V
 -- MaxZeitEinheit, day 14 by default, names the largest).
 INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 's', 'Sekunde', 2), (13, 'h', 'Stunde', 2), (14, 'd', 'Tag', 2), (15, 'a', 'Jahr', 2);
 UPDATE einheit SET eKategorie = 1 WHERE EinheitID = 32 AND eKategorie = 0;
+-- A unit's size in its kind's base unit (times in seconds), by which values are converted.
+ALTER TABLE einheit ADD COLUMN IF NOT EXISTS fpFaktor DECIMAL(18,4) NOT NULL DEFAULT 1;
+UPDATE einheit SET fpFaktor = CASE EinheitID WHEN 12 THEN 60 WHEN 13 THEN 3600 WHEN 14 THEN 86400 ELSE 31536000 END WHERE EinheitID IN (12, 13, 14, 15);
 
 -- Outsourcing price requests read the purchase order line they point at: its order, purchase
 -- factor, prices, discount and delivery date, and the order's number and payment terms.

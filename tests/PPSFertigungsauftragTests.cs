@@ -356,5 +356,148 @@ namespace Fenvito.Tests
 			Assert.Equal("Drehen", ag.Bezeichnung);
 			Assert.Equal(ag.FEAuftrag.Technologie.Positioncollection[0].PosID, ag.TechPosition.PosID);
 		}
+
+		/// <summary>A technology with operations of in-house work (as the position dialog ticks it) at the numbers given.</summary>
+		private static PPS.Planung.Technologien.Technologie EigenTechnologie(string nummer, params int[] positionen)
+		{
+			PPS.Planung.Technologien.Technologie t = PPSPlanungTests.NeueTechnologie(nummer, 1, positionen);
+			Db.nonquery("UPDATE techposition SET bCanEigen=1 WHERE TechnologieID=@t", new Parameter("t", t.ID));
+			return new PPS.Planung.Technologien.Technologie(t.ID);
+		}
+
+		/// <summary>An order for 10 pieces made from the technology as the order window makes it (no dialog needed).</summary>
+		private static Fertigungsauftrag AuftragAusTechnologie(PPS.Planung.Technologien.Technologie t)
+		{
+			Fertigungsauftrag fa = new Fertigungsauftrag();
+			Einheit stück = Einheiten.GetEinheitByID((int)EEinheitenID.Stück);
+			fa.Sollmenge = new WertEinheit(10m, stück);
+			fa.Zusatzmenge = new WertEinheit(0m, stück);
+			fa.Bearbeiter = User.Current;
+			fa.CreateFertigungsauftrag(t, false, false, false);
+			fa.Save();
+			return new Fertigungsauftrag(fa.ID);
+		}
+
+		/// <summary>The order's visible operation positions as "number name setup time target quantity", by number.</summary>
+		private static string Arbeitsgänge(Fertigungsauftrag fa)
+		{
+			System.Collections.Generic.List<string> liste = new System.Collections.Generic.List<string>();
+			foreach (FertigungsauftragPosition fap in fa.HauptPosition.UnterPositionen)
+			{
+				if (fap.Typ == PPS.Planung.Technologien.PositionsTyp.Arbeitsgang)
+				{
+					liste.Add(fap.PositionsNummer + " " + fap.Bezeichnung + " " + fap.TechPosition.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.Wert.ToString("0") + " " + fap.SollMenge.Wert.ToString("0"));
+				}
+			}
+			liste.Sort();
+			return string.Join("; ", liste);
+		}
+
+		/// <summary>The order's position of the given number.</summary>
+		private static FertigungsauftragPosition Position(Fertigungsauftrag fa, string nummer)
+		{
+			foreach (FertigungsauftragPosition fap in fa.GetAllePositionen())
+			{
+				if (fap.PositionsNummer == nummer)
+				{
+					return fap;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>Runs the action; the modal dialog of the type given is answered with OK as soon as it shows.</summary>
+		private static void MitOK<T>(Action aktion) where T : System.Windows.Forms.Form
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach (System.Windows.Forms.Form f in new System.Collections.Generic.List<System.Windows.Forms.Form>(System.Linq.Enumerable.Cast<System.Windows.Forms.Form>(System.Windows.Forms.Application.OpenForms)))
+				{
+					if (f.Visible && f is T)
+					{
+						f.DialogResult = System.Windows.Forms.DialogResult.OK;
+					}
+				}
+			};
+			timer.Start();
+			try
+			{
+				aktion();
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// J3: an order of 10 made from a technology with operation 10 (setup 10 min); in the
+		/// technology operation 10 gets 25 min setup (and a new name) and operation 20 is added;
+		/// synchronising the order (the dialog's own matching confirmed) keeps operation 10's
+		/// position, now with 25 min, and adds operation 20, each for 10 pieces.
+		/// </summary>
+		[Fact]
+		public void AuftragMitTechnologieSynchronisieren()
+		{
+			User u = Datenbank.User;
+			PPS.Planung.Technologien.Technologie t = EigenTechnologie("T-9020", 10);
+			Fertigungsauftrag fa = AuftragAusTechnologie(t);
+			Assert.Equal("10 Drehen 10 10", Arbeitsgänge(fa));
+			int ag10 = Position(fa, "10").ID;
+
+			PPS.Planung.Arbeitsgänge.Arbeitsgang stamm = new PPS.Planung.Arbeitsgänge.Arbeitsgang("T-9020/10");
+			stamm.Eigenleistung.Zeitobjekt.TA = new WertEinheit(25, stamm.Eigenleistung.Zeitobjekt.TA.AktEinheit);
+			stamm.Eigenleistung.Modified = true;
+			stamm.Bezeichnung = "Drehen lang";
+			stamm.AGHash = PPS.Planung.Arbeitsgänge.Arbeitsgang.GetHashCodeAG(stamm);
+			stamm.Save(true);
+			t.KomplettSynchronisation(new[] { t.Positioncollection[0].ID });
+			PPS.Planung.Technologien.Technologie zweite = EigenTechnologie("T-9021", 20);
+			Db.nonquery("UPDATE techposition SET TechnologieID=@t WHERE TechnologieID=@z", new Parameter("t", t.ID), new Parameter("z", zweite.ID));
+
+			MitOK<FertigungsauftragSynchronisierenDlg>(() => new Fertigungsauftrag(fa.ID).Synchronisieren(false, false));
+
+			fa = new Fertigungsauftrag(fa.ID);
+			Assert.Equal("10 Drehen lang 25 10; 20 Drehen 10 10", Arbeitsgänge(fa));
+			Assert.Equal(ag10, Position(fa, "10").ID);
+		}
+
+		/// <summary>
+		/// J12: operation 20 of an order (technology with operations 10 and 20) is deleted: it is
+		/// kept hidden; chosen in the restore dialog and restored as the order's list does it, the
+		/// same position is back, visible, with its name, setup time and quantity, under the next
+		/// free number (20).
+		/// </summary>
+		[Fact]
+		public void GelöschtenArbeitsgangWiederherstellen()
+		{
+			User u = Datenbank.User;
+			Fertigungsauftrag fa = AuftragAusTechnologie(EigenTechnologie("T-9022", 10, 20));
+			int ag20 = Position(fa, "20").ID;
+			Assert.True(fa.PositionLöschen(Position(fa, "20"), false));
+			fa = new Fertigungsauftrag(fa.ID);
+			Assert.Equal("10 Drehen 10 10", Arbeitsgänge(fa));
+
+			using (ArbeitsgängeWiederherstellenDialog dlg = new ArbeitsgängeWiederherstellenDialog(fa))
+			{
+				System.Windows.Forms.ListView liste = (System.Windows.Forms.ListView)typeof(ArbeitsgängeWiederherstellenDialog)
+					.GetField("zlv", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dlg);
+				IntPtr handle = liste.Handle;
+				liste.Items[0].Selected = true;
+				dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
+				typeof(System.Windows.Forms.Form).GetMethod("OnClosing", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(dlg, new object[] { new System.ComponentModel.CancelEventArgs() });
+				Assert.Equal("", fa.ArbeitsgangWiederherstellen((FertigungsauftragPosition)Assert.Single(dlg.Auswahl)));
+			}
+			fa.Save();
+
+			fa = new Fertigungsauftrag(fa.ID);
+			Assert.Equal("10 Drehen 10 10; 20 Fräsen 10 10", Arbeitsgänge(fa));
+			Assert.Equal(ag20, Position(fa, "20").ID);
+			Assert.Empty(fa.HauptPosition.VerdeckteUnterPositionen);
+		}
 	}
 }

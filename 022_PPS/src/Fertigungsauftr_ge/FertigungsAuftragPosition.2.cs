@@ -319,6 +319,7 @@ namespace PPS.Fertigungsaufträge {
             this.bemerkungenRtf = tp.Bemerkung.ConvertToRtfIfNot();
             this.techPosition = tp;
             this.komponentenID = tp.KomponentID;
+            this.isModified = true;
 
             // The external-work quantity is taken off the actual quantity only when the position
             // switches from not allowing external work to allowing it, and only once all quantity

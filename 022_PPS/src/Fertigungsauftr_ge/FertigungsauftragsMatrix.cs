@@ -40,7 +40,7 @@ namespace PPS
 			}
 			arbeitsgänge.Sort(new FertigungsauftragPositionComparer());
 
-			WertEinheit benötigt = auftrag.HauptPosition.MengeGesamt;
+			WertEinheit benötigt = auftrag.MengeGesamt;
 			for (int i = arbeitsgänge.Count - 1; i >= 0 && benötigt != null; i--)
 			{
 				FertigungsauftragPosition ag = (FertigungsauftragPosition)arbeitsgänge[i];
@@ -107,7 +107,7 @@ namespace PPS
 			}
 			// The other positions below the main position (materials, sub-assemblies) scale with
 			// the quantity the order delivers.
-			WertEinheit gesamt = auftrag.HauptPosition.MengeGesamt;
+			WertEinheit gesamt = auftrag.MengeGesamt;
 			if (gesamt != null && gesamt.Wert != 0 && menge != null)
 			{
 				decimal faktor = menge.ConvertTo(gesamt.AktEinheit, true).Wert / gesamt.Wert;

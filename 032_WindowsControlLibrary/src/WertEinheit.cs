@@ -192,9 +192,10 @@ namespace WindowsControlLibrary
 		/// <summary>The same quantity in another unit of the same kind: 2 m in cm gives 200 cm.</summary>
 		public WertEinheit GetConverted(Einheit ziel)
 		{
-			if (aktEinheit == null || ziel == null || aktEinheit.Kategorie != ziel.Kategorie)
+			Einheit von = AktEinheit;
+			if (von == null || ziel == null || von.Kategorie != ziel.Kategorie)
 				throw new ArgumentException("Die Einheiten lassen sich nicht umrechnen.");
-			return new WertEinheit(wert * aktEinheit.Faktor / ziel.Faktor, ziel);
+			return new WertEinheit(wert * von.Faktor / ziel.Faktor, ziel);
 		}
 
 		/// <summary>
@@ -327,6 +328,17 @@ namespace WindowsControlLibrary
 		public static bool operator !=(WertEinheit a, WertEinheit b)
 		{
 			return !(a == b);
+		}
+
+		public override bool Equals(object obj)
+		{
+			return this == obj as WertEinheit;
+		}
+
+		/// <summary>Equal values may stand in different units (1 h, 60 min), so the hash can't go by the value.</summary>
+		public override int GetHashCode()
+		{
+			return 0;
 		}
 
 		public static bool operator >(WertEinheit a, WertEinheit b)

@@ -406,8 +406,8 @@ namespace Fenvito.Tests
 			return null;
 		}
 
-		/// <summary>Runs the action; the modal dialog of the type given is answered with OK as soon as it shows.</summary>
-		private static void MitOK<T>(Action aktion) where T : System.Windows.Forms.Form
+		/// <summary>Runs the action; the modal dialog of the type given is answered with the result given as soon as it shows.</summary>
+		private static void MitAntwort<T>(System.Windows.Forms.DialogResult antwort, Action aktion) where T : System.Windows.Forms.Form
 		{
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 100;
@@ -417,7 +417,7 @@ namespace Fenvito.Tests
 				{
 					if (f.Visible && f is T)
 					{
-						f.DialogResult = System.Windows.Forms.DialogResult.OK;
+						f.DialogResult = antwort;
 					}
 				}
 			};
@@ -458,11 +458,33 @@ namespace Fenvito.Tests
 			PPS.Planung.Technologien.Technologie zweite = EigenTechnologie("T-9021", 20);
 			Db.nonquery("UPDATE techposition SET TechnologieID=@t WHERE TechnologieID=@z", new Parameter("t", t.ID), new Parameter("z", zweite.ID));
 
-			MitOK<FertigungsauftragSynchronisierenDlg>(() => new Fertigungsauftrag(fa.ID).Synchronisieren(false, false));
+			MitAntwort<FertigungsauftragSynchronisierenDlg>(System.Windows.Forms.DialogResult.OK, () => new Fertigungsauftrag(fa.ID).Synchronisieren(false, false));
 
 			fa = new Fertigungsauftrag(fa.ID);
 			Assert.Equal("10 Drehen lang 25 10; 20 Drehen 10 10", Arbeitsgänge(fa));
 			Assert.Equal(ag10, Position(fa, "10").ID);
+		}
+
+		/// <summary>
+		/// J3, cancelled: the matching dialog cancelled ends the synchronisation with the user's
+		/// abort; the working copy of the technology made for it is deleted again and the order
+		/// keeps its technology and position.
+		/// </summary>
+		[Fact]
+		public void SynchronisierenAbgebrochen()
+		{
+			User u = Datenbank.User;
+			Fertigungsauftrag fa = AuftragAusTechnologie(EigenTechnologie("T-9023", 10));
+			string technologien = Db.gettext("SELECT COUNT(*) FROM technologie");
+
+			ApplicationException abbruch = Assert.Throws<ApplicationException>(() => MitAntwort<FertigungsauftragSynchronisierenDlg>(
+				System.Windows.Forms.DialogResult.Cancel, () => new Fertigungsauftrag(fa.ID).Synchronisieren(false, false)));
+
+			Assert.Equal(Fenvito.Globalization.Sprachtools.ABBRUCH_DURCH_BENUTZER, abbruch.Message);
+			Assert.Equal(technologien, Db.gettext("SELECT COUNT(*) FROM technologie"));
+			Fertigungsauftrag geladen = new Fertigungsauftrag(fa.ID);
+			Assert.Equal(fa.Technologie.ID, geladen.Technologie.ID);
+			Assert.Equal(Position(fa, "10").ID, Position(geladen, "10").ID);
 		}
 
 		/// <summary>

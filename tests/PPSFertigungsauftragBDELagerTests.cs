@@ -392,5 +392,44 @@ namespace Fenvito.Tests
 			Assert.Equal("9116", f.Beleg.BelegNummer);
 			Assert.Equal("EUR", f.Beleg.Währung.WKZ);
 		}
+
+		/// <summary>
+		/// J15, as the BDE correction dialog does it: of an operation (target 100) with one report of
+		/// 10 the report is corrected to 7 in the order's history copy and saved → one history row
+		/// of 7 and the operation's actual quantity 7.
+		/// </summary>
+		[Fact]
+		public void BDEHistorieKorrigieren()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9151, 100m, 0m);
+			PPS.PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE = false;
+			WertEinheit null0 = new WertEinheit(0m, ag.SollMenge.AktEinheit);
+			ag.MengenMelden(new WertEinheit(10m, ag.SollMenge.AktEinheit), null0, null0, null0, null, null, false);
+			ag.SaveMengen();
+			Fertigungsauftrag fa = new Fertigungsauftrag(ag.FEAuftrag.ID);
+			fa.GetAllePositionen();
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type cachedFA = typeof(BDEKorrekturDialog).Assembly.GetType("PPS.Fertigungsaufträge.BDE.CachedFA");
+			object kopie = Activator.CreateInstance(cachedFA, new object[] { fa });
+			FertigungsauftragHistory meldung = (FertigungsauftragHistory)Assert.Single((ArrayList)cachedFA.GetProperty("History").GetValue(kopie));
+			object cfap = cachedFA.GetMethod("GetLwFap").Invoke(kopie, new object[] { meldung.FapID });
+
+			// ucAktAusbring_Leave with 7 entered
+			WertEinheit änderung = new WertEinheit(7m, meldung.Wert.AktEinheit) - meldung.Wert;
+			meldung.Wert = new WertEinheit(7m, meldung.Wert.AktEinheit);
+			cachedFA.GetMethod("UpdateHistory").Invoke(kopie, new object[] { meldung, änderung });
+			foreach (string summe in new string[] { "IstUndMehrMenge", "IstUndMehrMengeLtHistorie" })
+				cfap.GetType().GetField(summe).SetValue(cfap, (WertEinheit)cfap.GetType().GetField(summe).GetValue(cfap) + änderung);
+			cfap.GetType().GetMethod("SetModified").Invoke(cfap, null);
+			// OK: OnClosing saves the history copy
+			BDEKorrekturDialog dialog = (BDEKorrekturDialog)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(BDEKorrekturDialog));
+			GC.SuppressFinalize(dialog);
+			typeof(BDEKorrekturDialog).GetField("kopieDerHistorie", alle).SetValue(dialog, kopie);
+			typeof(BDEKorrekturDialog).GetField("auftrag", alle).SetValue(dialog, fa);
+			Assert.True((bool)typeof(BDEKorrekturDialog).GetMethod("FaHistorySpeichern", alle).Invoke(dialog, null));
+
+			Assert.Equal("1:7.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(eStatus,':',Positionen) SEPARATOR ';') FROM ArbeitsgangStatus WHERE PositionID=@f", new Parameter("f", ag.ID)));
+			Assert.Equal("7.0000", Db.gettext("SELECT fpIstMenge FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
+		}
 }
 }

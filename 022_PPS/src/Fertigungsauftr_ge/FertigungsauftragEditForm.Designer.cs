@@ -256,9 +256,172 @@ namespace PPS.Fertigungsaufträge
 			this.fenvitoLabel1 = new FenvitoLabel();
 			this.spZeiterfassung = new FenvitoSplitter();
 			this.ucZeiterfassung = new FertigungsauftragZeiterfassungPanel();
+			this.ucZeitübersicht = new PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Fertigungsauftragübersicht();
+
+			// The columns of the lists, in the order of the order window's.
+			Spalten(lvHistory, chTree, "", chPositionenHistory, "Position", chBezeichnungHistory, "Bezeichnung", chSollmengeBDE, "Sollmenge",
+				chIstmengeBDE, "Istmenge", chDifferenzBDE, "Differenz(Soll-Ist)", chStueckzahl, "Menge/Dauer", chEreignis, "Ereignis",
+				chVeranlasst, "Mitarbeiter", chHistoryMaschine, "Maschine", chEingetragenAm, "Eingetragen am", chAusschussBDE, "Ausschuss",
+				chMehrarbeitBDE, "Mehrarbeit", chNacharbeitBDE, "Nacharbeit");
+			Spalten(lvMengen, chNummerMenge, "Positionsnr.", chPositionMenge, "Bezeichnung", chStatusMenge, "Status", chIstMenge, "Istmenge",
+				chSollMenge, "Vorgabe", chMehrarbeitMenge, "Mehrmenge", chNacharbeitMenge, "Nacharbeit", chAusschussMenge, "Ausschuss");
+			Spalten(lvZeitenKosten, chNummerZeitenKosten, "Positionsnr.", chPositionZeitenKosten, "Bezeichnung", chStatusZeitenKosten, "Status",
+				chRüstzeitIst, "Rüstzeit (Ist)", chRüstzeitSoll, "Rüstzeit (Soll)", chIstZeit, "Istzeit", chSollZeit, "Sollzeit",
+				chIstZeitMaschine, "Istzeit (Maschine)", chSollZeitMaschine, "Sollzeit (Maschine)", chIstKosten, "Istkosten", chSollKosten, "Sollkosten");
+			Spalten(lvNummern, chNummernPosition, "Position", chNummernArtikel, "Artikelnr.", chNummernBezeichnung, "Bezeichnung", chNummernArt, "Art",
+				chNummernSeriennr, "Seriennr.", chNummernChargennr, "Chargennr.", chNummernReststücknr, "Reststücknr.", chNummernMenge, "Menge",
+				chNummernLager, "Lager", chNummernZeit, "Zeit");
+			Spalten(lvBGLager, chBGPosNr, "Positionsnr.", chBGPosBez, "Positionsbez.", chBGLagermenge, "einzulagernde Menge", chBGLager, "Lagerort",
+				chBGSeriennr, "Seriennr.", chBGChargennr, "Chargennr.");
+			Spalten(lvListeUnteraufträge, chUAuftragNr, "Auftrag Nr.", chUTechNr, "Technologie", chUTechBezeichnung, "Bezeichnung", chUStatus, "Status",
+				chUSoll, "Sollmenge", chUZusatz, "Zusatzmenge", chUIst, "Istmenge", chUNacharbeit, "Nacharbeit", chUAusschuss, "Ausschuss",
+				chUFertigZum, "Fertig zum", chUEingesteuertAm, "Eingesteuert am", chUFertigAm, "Fertig am", chUMaterialliste, "Materialliste",
+				chULohnschein, "Lohnschein", chUDurchlaufschein, "Durchlaufschein");
+
+			// Stammdaten: the order's fields and dates above, its positions and the evaluations below.
+			Seite(tcFormular, tabStammdaten, "Stammdaten", groupBox12, groupBox14, groupBox11, groupBox1, groupBox3);
+			Felder(groupBox3, "Stammdaten", laAuftragsnummer, "Auftrag Nr.", tbAuftragsnummer, laStatus, "Status", tbStatus,
+				laTechnologie, "Bez. 1 (Tech.)", ucTechnologie, null, null, tbArt, laBez2, "Bezeichnung 2", tbBez2, label1, "Bearbeiter", ucBearbeiter,
+				label5, "Zeichn. Nr.", tbZeichnungsNummer, label5b, "Version", tbVersion, label5c, "von", zdtVersionVon, null, null, cbArchiviert,
+				laSollmenge, "Sollmenge", ucSollmenge, laZusatzmenge, "Zusatzmenge", ucZusatzmenge, label4, "Mehrmenge", ucMehrmenge,
+				fenvitoLabel1, "Eingelagert", panel1, laDLZ, null, laDLZpro, lbKurztext, "Kurztext", tbKurztext, null, null, laMeldung);
+			cbArchiviert.Text = "Archiviert";
+			ucEingelagert.Dock = DockStyle.Left;
+			laFertigZu.Dock = DockStyle.Fill;
+			panel1.Controls.AddRange(new Control[] { laFertigZu, ucEingelagert });
+			Felder(groupBox1, "Zeiten", laWunschStart, "Wunschstart", dtWunschstart, laWunschFertig, "Wunschtermin", dtWunschFertig,
+				laFruehster, "Früh. Ende", dtFrühester, laSpaetester, "Spät. Beginn", dtSpätester, laEinsteuernBis, "Einst. bis", dtEinsteuernBis,
+				laEingesteuert, "Eingest. am", dtEingesteuert, laAngelegt, "Angelegt", dtAngelegt, laFertiggestellt, "Fertig. am", dtFertiggestellt,
+				lbAngebotsLieferFrist, "Angebot gültig bis", zdtAngebotsfrist, label2, "Liefertermin", zdtLieferfrist);
+			Felder(groupBox14, "Ausschuss bezogen auf", null, null, rbAusBezProdmenge, null, null, rbAusBezGutmenge);
+			rbAusBezProdmenge.Text = "Produktionsmenge";
+			rbAusBezGutmenge.Text = "Gutmenge";
+			tabStammdaten.AutoScrollMinSize = new System.Drawing.Size(0, 900);
+			groupBox11.Text = "Kunde(n)";
+			groupBox11.Height = 120;
+			Füllen(groupBox11, ucBelegzuordnung);
+			lvPositionen.Dock = DockStyle.Top;
+			lvPositionen.Height = 150;
+			fenvitoSplitter1.Dock = DockStyle.Top;
+			tcGanzUnten.Dock = DockStyle.Fill;
+			groupBox12.Controls.AddRange(new Control[] { tcGanzUnten, fenvitoSplitter1, lvPositionen });
+			Seite(tcGanzUnten, tpUnteraufträge, "Unteraufträge", lvListeUnteraufträge);
+			Seite(tcGanzUnten, tpStruktur, "Mengenübersicht", ucStruktur);
+			Seite(tcGanzUnten, tpMenge, "Mengenstückliste", ucMengen);
+			Seite(tcGanzUnten, tpLager, "Lagerübersicht", ucLager);
+			Seite(tcGanzUnten, tpLagerStruktur, "Lagerstrukturübersicht", ucLagerStruktur);
+
+			// Faktura: quantities, times/costs and the time recording.
+			Seite(tcFormular, tabFaktura, "Faktura", ucZeiterfassung, spZeiterfassung, gbZeitenKosten, spMengenKosten, groupBox4);
+			groupBox4.Text = "Mengen";
+			gbZeitenKosten.Text = "Zeiten / Kosten";
+			groupBox4.Height = gbZeitenKosten.Height = 200;
+			Füllen(groupBox4, lvMengen);
+			Füllen(gbZeitenKosten, lvZeitenKosten);
+
+			// Ziellager / Bewegungen: where assemblies go, and the stock movements with their filter.
+			Seite(tcFormular, tabLager, "Ziellager / Bewegungen", groupBox8, groupBox7, groupBox6);
+			Felder(groupBox6, "Baugruppen Lagerbestimmung", laBGLager, "Lager", ucBGLager, laBGSeriennr, "Seriennr. pro", ucBGSeriennr);
+			lvBGLager.Dock = DockStyle.Bottom;
+			lvBGLager.Height = 120;
+			groupBox6.Height += lvBGLager.Height;
+			groupBox6.Controls.Add(lvBGLager);
+			Felder(groupBox7, "Filter Lagerbewegung", laNummernFilter, "Auftragsposition", cobNummernFilter, null, null, null,
+				laSeriennummer, "Seriennummer", tbSeriennummer, laChargennummer, "Chargennummer", tbChargennummer);
+			groupBox8.Text = "Lagerbewegungen";
+			Füllen(groupBox8, lvNummern);
+
+			Seite(tcFormular, tabZeitübersicht, "Zeitübersicht", ucZeitübersicht);
+
+			// BDE-Historie / Druck: print state above, the history with its filter below.
+			Seite(tcFormular, tabHistory, "BDE-Historie / Druck", groupBox5, fenvitoSplitter2, gbDruckstatus);
+			Felder(gbDruckstatus, "Druckstatus", null, null, cbMaterial, null, null, cbLohnschein, null, null, cbDurchlauf, null, null, cbDruckoption);
+			cbMaterial.Text = "Materialliste";
+			cbLohnschein.Text = "Lohnschein";
+			cbDurchlauf.Text = "Durchlaufschein";
+			groupBox5.Text = "BDE-Historie";
+			gbHistory.Text = "Historie";
+			gbHistory.Dock = DockStyle.Fill;
+			Füllen(gbHistory, lvHistory);
+			Felder(gbHistoryFilter, "Filter", laFilterArbeitsgang, "Arbeitsgang", cobFilterArbeitsgang, laFilterPersonal, "Arbeitskraft", ucFilterPersonal,
+				null, null, buBDEKorrektur, laHistoryMaschine, "Maschine", ucHistoryMaschine);
+			buBDEKorrektur.Text = "BDE-Korrektur";
+			gbHistoryFilter.Dock = DockStyle.Top;
+			groupBox5.Controls.AddRange(new Control[] { gbHistory, gbHistoryFilter });
+
+			// Dokumente: the short and long texts and the order's documents.
+			Seite(tcFormular, tabDokumente, "Dokumente", groupBox13, groupBox10);
+			groupBox10.Text = "Kurztext / Langtext";
+			groupBox10.Height = 300;
+			tabSprachenKurztext.Dock = DockStyle.Top;
+			tabSprachenKurztext.Height = 140;
+			tabSprachenLangtext.Dock = DockStyle.Fill;
+			groupBox10.Controls.AddRange(new Control[] { tabSprachenLangtext, tabSprachenKurztext });
+			groupBox13.Text = "Dokumente";
+			Füllen(groupBox13, docControl);
+
 			this.tcFormular.Dock = DockStyle.Fill;
 			this.Controls.Add(this.tcFormular);
 			this.Text = "Fertigungsauftrag";
+			this.ClientSize = new System.Drawing.Size(984, 683);
+			this.tcFormular.SelectedIndexChanged += new System.EventHandler(this.tcFormular_SelectedIndexChanged);
+			this.tcGanzUnten.SelectedIndexChanged += new System.EventHandler(this.tcGanzUnten_SelectedIndexChanged);
+		}
+
+		/// <summary>Gives the columns (header, text, header, text, …) their texts and puts them into the list.</summary>
+		private static void Spalten(ListView liste, params object[] spalten)
+		{
+			liste.View = View.Details;
+			for (int i = 0; i < spalten.Length; i += 2)
+			{
+				ColumnHeader spalte = (ColumnHeader)spalten[i];
+				spalte.Text = (string)spalten[i + 1];
+				spalte.Width = 100;
+				liste.Columns.Add(spalte);
+			}
+		}
+
+		/// <summary>Adds the page to the tab control and puts the controls on it: the first fills the
+		/// page, the others stand above it (the last one on top).</summary>
+		private static void Seite(TabControl reiter, TabPage seite, string text, params Control[] inhalt)
+		{
+			seite.Text = text;
+			seite.AutoScroll = true;
+			for (int i = 0; i < inhalt.Length; i++)
+				inhalt[i].Dock = i == 0 ? DockStyle.Fill : DockStyle.Top;
+			seite.Controls.AddRange(inhalt);
+			reiter.TabPages.Add(seite);
+		}
+
+		/// <summary>Puts the control into the box, filling it.</summary>
+		private static void Füllen(Control box, Control inhalt)
+		{
+			inhalt.Dock = DockStyle.Fill;
+			box.Controls.Add(inhalt);
+		}
+
+		/// <summary>Lays label/field pairs (label, its text, field; null for no label) into the box,
+		/// two pairs a row, and sizes the box to them.</summary>
+		private static void Felder(Control box, string titel, params object[] felder)
+		{
+			box.Text = titel;
+			for (int i = 0; i < felder.Length; i += 3)
+			{
+				int x = 8 + i / 3 % 2 * 340, y = 20 + i / 6 * 26;
+				Control label = (Control)felder[i], feld = (Control)felder[i + 2];
+				if (label != null)
+				{
+					label.Text = (string)felder[i + 1] ?? label.Text;
+					label.SetBounds(x, y + 3, 110, 20);
+					box.Controls.Add(label);
+				}
+				if (feld != null)
+				{
+					feld.SetBounds(x + 116, y, 210, System.Math.Min(feld.Height, 24));
+					box.Controls.Add(feld);
+				}
+			}
+			box.Height = 28 + (felder.Length / 3 + 1) / 2 * 26;
 		}
 	}
 }

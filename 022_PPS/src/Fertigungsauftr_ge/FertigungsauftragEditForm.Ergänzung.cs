@@ -14,306 +14,147 @@ namespace PPS.Fertigungsaufträge
 	/// </summary>
 	public partial class FertigungsauftragEditForm
 	{
-        protected void UpdateFilter()
-        {
-            this.cobFilterArbeitsgang.Items.Clear();
-            this.cobNummernFilter.Items.Clear();
+		// UpdateFilter, UpdatePositionen, TabellenEintragnachArbeitskraft and TabelleneintragnachDatum
+		// do what the same (private, field-bound) members of FertigungsauftragFormular.2.cs do, on
+		// this window's controls; that window can't lend them (it is licensed and can't be made here).
 
-            this.cobFilterArbeitsgang.Items.Add(Sprachtools.Translate("Alle"));
-            this.cobNummernFilter.Items.Add(Sprachtools.Translate("Alle"));
-            // The numbers filter has two fixed entries, so its positions start at index 2. The
-            // operation filter has one fixed entry, so its positions start at index 1.
-            this.cobNummernFilter.Items.Add(Sprachtools.Translate("Alle außer gelöschte"));
+		protected void UpdateFilter()
+		{
+			cobFilterArbeitsgang.Items.Clear();
+			cobNummernFilter.Items.Clear();
+			cobFilterArbeitsgang.Items.Add(Sprachtools.Translate("Alle"));
+			cobNummernFilter.Items.Add(Sprachtools.Translate("Alle"));
+			cobNummernFilter.Items.Add(Sprachtools.Translate("Alle außer gelöschte"));
+			if (aktAuftrag != null)
+			{
+				foreach (FertigungsauftragPosition position in aktAuftrag.GetAllePositionen())
+				{
+					if (position.Typ == PPS.Planung.Technologien.PositionsTyp.Arbeitsgang)
+						cobFilterArbeitsgang.Items.Add(position);
+					else if (position.Typ == PPS.Planung.Technologien.PositionsTyp.Material || position.Typ == PPS.Planung.Technologien.PositionsTyp.Technologie)
+						cobNummernFilter.Items.Add(position);
+				}
+				foreach (FertigungsauftragPosition position in aktAuftrag.GetGelöschteAGPositionen())
+					cobFilterArbeitsgang.Items.Add(position);
+			}
+			cobFilterArbeitsgang.SelectedIndex = 0;
+			cobNummernFilter.SelectedIndex = 0;
+		}
 
-            if (aktAuftrag != null)
-            {
-                foreach (PPS.Fertigungsaufträge.FertigungsauftragPosition position in aktAuftrag.GetAllePositionen())
-                {
-                    if (position.Typ == PPS.Planung.Technologien.PositionsTyp.Arbeitsgang)
-                    {
-                        this.cobFilterArbeitsgang.Items.Add(position);
-                    }
-                    if (position.Typ == PPS.Planung.Technologien.PositionsTyp.Material || position.Typ == PPS.Planung.Technologien.PositionsTyp.Technologie)
-                    {
-                        this.cobNummernFilter.Items.Add(position);
-                    }
-                }
-                // Deleted operation positions are appended after the live ones, so history entries
-                // of deleted operations can still be selected in the filter.
-                foreach (FertigungsauftragPosition position in aktAuftrag.GetGelöschteAGPositionen())
-                {
-                    this.cobFilterArbeitsgang.Items.Add(position);
-                }
-            }
-            // Index 0 is always the "Alle" entry added above. The history code treats
-            // SelectedIndex 0 as "no operation filter", so this reset turns the filter off for a
-            // new order.
-            this.cobFilterArbeitsgang.SelectedIndex = 0;
-            this.cobNummernFilter.SelectedIndex = 0;
-        }
+		internal void UpdatePositionen()
+		{
+			try
+			{
+				ArtikelModul.Artikel.CacheDataFromDB = true;
+				LieferantenModul.Lieferant.CacheDataFromDB_Lieferanten = true;
+				lvPositionen.Empty();
+				lvMengen.Empty();
+				lvZeitenKosten.Empty();
+				lvHistory.Empty();
+				if (aktAuftrag != null)
+				{
+					lvPositionen.FertigungsauftragAnzeigen(aktAuftrag);
+					UpdateListViews();
+				}
+			}
+			finally
+			{
+				ArtikelModul.Artikel.CacheDataFromDB = false;
+				LieferantenModul.Lieferant.CacheDataFromDB_Lieferanten = false;
+			}
+		}
 
-        internal void UpdatePositionen()
-        {
-            try
-            {
-                // Caching is switched on only for the duration of the list fill. The finally block
-                // switches it off again on every path, including when an exception is thrown.
-                ArtikelModul.Artikel.CacheDataFromDB = true;
-                LieferantenModul.Lieferant.CacheDataFromDB_Lieferanten = true;
+		private TreeListViewItem TabellenEintragnachArbeitskraft(ArrayList arrP, string Arbeitskraftname)
+		{
+			TreeListViewItem lviGroup = new TreeListViewItem(new string[lvHistory.Columns.Count]);
+			ArrayList lviGroupChildIDs = new ArrayList();
+			ArrayList GetHistoryList = new ArrayList(arrP);
+			for (int i = 0; i < GetHistoryList.Count; i++)
+			{
+				FertigungsauftragHistory fapHistory = (FertigungsauftragHistory)GetHistoryList[i];
+				if (fapHistory.ArbeitskraftName == null || fapHistory.ArbeitskraftName != Arbeitskraftname)
+					continue;
+				string maschine = fapHistory.Maschinenbezeichung ?? "";
+				if (lviGroup.SubItems[chBezeichnungHistory.Index].Text == "")
+				{
+					lviGroup.ImageIndex = 5;
+					lviGroup.SubItems[chPositionenHistory.Index].Text = "Rückmeldung";
+					lviGroup.SubItems[chBezeichnungHistory.Index].Text = Arbeitskraftname;
+					lviGroup.Tag = new ArrayList(new string[] { "Rückmeldung", Arbeitskraftname });
+				}
+				// As there: the last slot time looked at (not this entry's) is the one remembered.
+				DateTime Addieren = fapHistory.EingetragenAm.Date;
+				bool wert = false;
+				for (int i1 = 0; i1 < lviGroupChildIDs.Count && !wert; i1++)
+				{
+					Addieren = (DateTime)lviGroupChildIDs[i1];
+					wert = Addieren < fapHistory.EingetragenAm.Date.AddMinutes(4) && Addieren > fapHistory.EingetragenAm.Date.AddMinutes(-4);
+				}
+				if (wert)
+					continue;
+				ArrayList GesternPflegen = new ArrayList();
+				foreach (FertigungsauftragHistory Blub in GetHistoryList)
+				{
+					if (fapHistory.EingetragenAm.Date >= Blub.EingetragenAm.Date.AddMinutes(-4) && fapHistory.EingetragenAm.Date <= Blub.EingetragenAm.Date.AddMinutes(4)
+						&& (Blub.ArbeitskraftName != null ? Blub.ArbeitskraftName == Arbeitskraftname : Blub.Maschinenbezeichung != null && maschine != "" && Blub.Maschinenbezeichung == maschine))
+						GesternPflegen.Add(Blub);
+				}
+				foreach (object Blub in GesternPflegen)
+					GetHistoryList.Remove(Blub);
+				lviGroup.Items.Add(TabelleneintragnachDatum(GesternPflegen, Arbeitskraftname));
+				lviGroupChildIDs.Add(Addieren.Date);
+				if (GetHistoryList.Count == 0)
+					break;
+				i = -1;
+			}
+			return lviGroup;
+		}
 
-                // All four lists are emptied even when aktAuftrag is null, so no rows of a
-                // previously shown order remain.
-                this.lvPositionen.Empty();
-                this.lvMengen.Empty();
-                this.lvZeitenKosten.Empty();
-                this.lvHistory.Empty();
-
-                if (aktAuftrag != null)
-                {
-                    lvPositionen.FertigungsauftragAnzeigen(aktAuftrag);
-
-                    UpdateListViews();
-                }
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-            finally
-            {
-                ArtikelModul.Artikel.CacheDataFromDB = false;
-                LieferantenModul.Lieferant.CacheDataFromDB_Lieferanten = false;
-            }
-        }
-
-        private System.Windows.Forms.TreeListViewItem TabellenEintragnachArbeitskraft(ArrayList arrP, string Arbeitskraftname)
-        {
-            System.Windows.Forms.TreeListViewItem lviGroup = new System.Windows.Forms.TreeListViewItem(new string[this.lvHistory.Columns.Count]);
-            ArrayList lviGroupChildIDs = new ArrayList();
-            ArrayList GetHistoryList = new ArrayList();
-
-            foreach (PPS.Fertigungsaufträge.FertigungsauftragHistory h in arrP)
-            {
-                GetHistoryList.Add(h);
-            }
-
-            for ( int i = 0; i < GetHistoryList.Count; i++)
-            {
-                bool wert = false;
-                PPS.Fertigungsaufträge.FertigungsauftragHistory fapHistory = GetHistoryList[i] as PPS.Fertigungsaufträge.FertigungsauftragHistory;
-
-                if (fapHistory.ArbeitskraftName != null)
-                {
-                    if (fapHistory.ArbeitskraftName == Arbeitskraftname)
-                    {
-                        string wertHistoryMaschinenbezeichnung = "";
-                        if (fapHistory.Maschinenbezeichung != null)
-                        {
-                            wertHistoryMaschinenbezeichnung = fapHistory.Maschinenbezeichung;
-                        }
-                        // The group header is filled only once, on the first matching entry. Tag
-                        // carries the pair "Rückmeldung" and the worker name for later use.
-                        if (lviGroup.SubItems[this.chBezeichnungHistory.Index].Text == "")
-                        {
-                            lviGroup.ImageIndex = 5;
-                            lviGroup.SubItems[this.chPositionenHistory.Index].Text = "Rückmeldung";
-                            lviGroup.SubItems[this.chBezeichnungHistory.Index].Text = Arbeitskraftname;
-                            ArrayList AL = new ArrayList();
-                            AL.Add("Rückmeldung");
-                            AL.Add(Arbeitskraftname);
-                            lviGroup.Tag = AL;
-                        }
-
-                        DateTime von = new DateTime();
-                        DateTime bis = new DateTime();
-                        DateTime Addieren = fapHistory.EingetragenAm.Date;
-                        // A time already used for a slot of this group is skipped when another
-                        // recorded time lies strictly within four minutes of it. For example, with
-                        // a slot at 10:00, an entry at 10:03 is skipped and an entry at 10:04
-                        // starts a new slot.
-                        for (int i1 = 0; i1 < lviGroupChildIDs.Count; i1++)
-                        {
-                            DateTime Que = fapHistory.EingetragenAm.Date.AddMinutes(-4);
-                            DateTime Even = fapHistory.EingetragenAm.Date.AddMinutes(+4);
-                            Addieren = Convert.ToDateTime(lviGroupChildIDs[i1]);
-                            if (Addieren < Even && Addieren > Que)
-                            {
-                                wert = true;
-                                break;
-                            }
-                        }
-                        if (wert == false)
-                        {
-                            ArrayList GesternPflegen = new ArrayList();
-                            // An entry joins the slot when it lies within four minutes of the
-                            // current entry, inclusive, and either belongs to the same worker, or
-                            // has no worker but the same non-empty machine name.
-                            for (int i1 = 0; i1 < GetHistoryList.Count; i1++)
-                            {
-                                PPS.Fertigungsaufträge.FertigungsauftragHistory Blub = GetHistoryList[i1] as PPS.Fertigungsaufträge.FertigungsauftragHistory;
-                                von = Blub.EingetragenAm.Date.AddMinutes(-4);
-                                bis = Blub.EingetragenAm.Date.AddMinutes(4);
-                                if (fapHistory.EingetragenAm.Date >= von && fapHistory.EingetragenAm.Date <= bis)
-                                {
-                                    if (Blub.ArbeitskraftName != null)
-                                    {
-                                        if (Blub.ArbeitskraftName == Arbeitskraftname)
-                                        {
-                                            GesternPflegen.Add(Blub);
-                                        }
-                                    }
-                                    else if (Blub.Maschinenbezeichung != null)
-                                    {
-                                        if (wertHistoryMaschinenbezeichnung != "" && Blub.Maschinenbezeichung == wertHistoryMaschinenbezeichnung)
-                                        {
-                                            GesternPflegen.Add(Blub);
-                                        }
-                                    }
-                                }
-                            }
-                            // The collected entries are taken out of the working list so they are
-                            // not grouped a second time.
-                            for (int i1 = 0; i1 < GetHistoryList.Count; i1++)
-                            {
-                                for (int i2 = 0; i2 < GesternPflegen.Count; i2++)
-                                {
-                                    if (GetHistoryList[i1] == GesternPflegen[i2])
-                                    {
-                                        GetHistoryList.RemoveAt(i1);
-                                    }
-                                }
-                            }
-                            lviGroup.Items.Add(TabelleneintragnachDatum(GesternPflegen, Arbeitskraftname));
-                            // Remember the time of this slot so later entries near it are
-                            // recognised at the check above.
-                            lviGroupChildIDs.Add(Addieren.Date);
-                            // Restart the scan from the first entry, because removals have shifted
-                            // the indexes. When nothing is left, the group is complete.
-                            if (GetHistoryList != null && GetHistoryList.Count > 0)
-                                i = -1;
-                            else
-                                break;
-                        }
-                    }
-                }
-            }
-            return lviGroup;
-        }
-
-        private System.Windows.Forms.TreeListViewItem TabelleneintragnachDatum(ArrayList arrPosition, string Arbeitskraftname)
-        {
-            // Group node for one time slot. Its label is taken from EingetragenAm of the entries,
-            // so with several entries the last one that has a value wins.
-            System.Windows.Forms.TreeListViewItem lviGroupParent = new System.Windows.Forms.TreeListViewItem(new string[this.lvHistory.Columns.Count]);
-            for (int i = 0; i < arrPosition.Count; i++)
-            {
-                PPS.Fertigungsaufträge.FertigungsauftragHistory fapHistory = arrPosition[i] as PPS.Fertigungsaufträge.FertigungsauftragHistory;
-
-                if (fapHistory.EingetragenAm != null)
-                {
-                    lviGroupParent.ImageIndex = 6;
-                    lviGroupParent.SubItems[this.chBezeichnungHistory.Index].Text = fapHistory.EingetragenAm.Date.ToString();
-                }
-
-                // The operation, worker and machine filters are combined with AND. A filter at
-                // index 0 or with no resource set lets every entry through.
-                if (this.cobFilterArbeitsgang.SelectedIndex == 0 || fapHistory.FapID == ((FertigungsauftragPosition)this.cobFilterArbeitsgang.SelectedItem).ID)
-                {
-                    if (this.ucFilterPersonal.Ressource == null || fapHistory.ArbeitskraftID == ((PPS.Ressourcen.Arbeitskraft)this.ucFilterPersonal.Ressource).ID)
-                    {
-                        if (this.ucHistoryMaschine.Ressource == null || fapHistory.MaschinenID == ((IDatabaseRow)this.ucHistoryMaschine.Ressource).ID)
-                        {
-                            System.Windows.Forms.TreeListViewItem tlvHistory = new System.Windows.Forms.TreeListViewItem(new string[this.lvHistory.Columns.Count]);
-                            bool highlighted = false;
-                            if (fapHistory.Sollmenge != null && fapHistory.Istmenge != null)
-                            {
-                                // A difference is computed only when both quantities have a unit
-                                // of the same category. Otherwise the difference column stays
-                                // empty, but target and actual are still shown.
-                                if (fapHistory.Sollmenge.AktEinheit != null && fapHistory.Istmenge.AktEinheit != null
-                                    && fapHistory.Sollmenge.AktEinheit.Kategorie == fapHistory.Istmenge.AktEinheit.Kategorie)
-                                {
-                                    WertEinheit differenz = fapHistory.Sollmenge - fapHistory.Istmenge;
-                                    // Target minus actual. For example, target 100 and actual 105
-                                    // give -5, and the row is drawn in red. Target 100 and actual
-                                    // 95 give 5, and the row keeps the normal colour.
-                                    if (differenz.Wert < 0)
-                                        highlighted = true;
-                                    tlvHistory.SubItems[this.chDifferenzBDE.Index].Text = WertString(differenz);
-                                }
-                                tlvHistory.SubItems[this.chSollmengeBDE.Index].Text = WertString(fapHistory.Sollmenge);
-                                tlvHistory.SubItems[this.chIstmengeBDE.Index].Text = WertString(fapHistory.Istmenge);
-                            }
-                            tlvHistory.SubItems[this.chVeranlasst.Index].Text = fapHistory.ArbeitskraftName;
-                            tlvHistory.SubItems[this.chHistoryMaschine.Index].Text = fapHistory.Maschinenbezeichung;
-
-                            if (fapHistory.Wert != null)
-                            {
-                                tlvHistory.SubItems[this.chStueckzahl.Index].Text = WertString(fapHistory.Wert);
-                            }
-                            tlvHistory.SubItems[this.chEreignis.Index].Text = fapHistory.Status.Bezeichnung;
-                            tlvHistory.SubItems[this.chEingetragenAm.Index].Text = fapHistory.EingetragenAm.Date.ToString();
-
-                            // A missing or negative scrap value is shown as "-". The same rule
-                            // applies to extra work and rework below.
-                            if (fapHistory.Ausschuss != null && fapHistory.Ausschuss.Wert >= 0)
-                                tlvHistory.SubItems[this.chAusschussBDE.Index].Text = Format.NKSMinAnzeige(fapHistory.Ausschuss.Wert);
-                            else
-                                tlvHistory.SubItems[this.chAusschussBDE.Index].Text = "-";
-
-                            if (fapHistory.Mehrarbeit != null && fapHistory.Mehrarbeit.Wert >= 0)
-                                tlvHistory.SubItems[this.chMehrarbeitBDE.Index].Text = Format.NKSMinAnzeige(fapHistory.Mehrarbeit.Wert);
-                            else
-                                tlvHistory.SubItems[this.chMehrarbeitBDE.Index].Text = "-";
-
-                            if (fapHistory.Nacharbeit != null && fapHistory.Nacharbeit.Wert >= 0)
-                                tlvHistory.SubItems[this.chNacharbeitBDE.Index].Text = Format.NKSMinAnzeige(fapHistory.Nacharbeit.Wert);
-                            else
-                                tlvHistory.SubItems[this.chNacharbeitBDE.Index].Text = "-";
-
-                            // The history entry is kept in Tag so later handlers can reach the
-                            // source record of the row.
-                            tlvHistory.Tag = fapHistory;
-
-                            if (highlighted)
-                            {
-                                tlvHistory.SubItems[this.chDifferenzBDE.Index].ForeColor = System.Drawing.Color.Red;
-                                tlvHistory.SubItems[this.chSollmengeBDE.Index].ForeColor = System.Drawing.Color.Red;
-                                tlvHistory.SubItems[this.chIstmengeBDE.Index].ForeColor = System.Drawing.Color.Red;
-                                tlvHistory.SubItems[this.chMehrarbeitBDE.Index].ForeColor = System.Drawing.Color.Red;
-                                tlvHistory.SubItems[this.chAusschussBDE.Index].ForeColor = System.Drawing.Color.Red;
-                                tlvHistory.SubItems[this.chNacharbeitBDE.Index].ForeColor = System.Drawing.Color.Red;
-                                tlvHistory.SubItems[this.chPositionenHistory.Index].ForeColor = System.Drawing.Color.Red;
-                                tlvHistory.SubItems[this.chBezeichnungHistory.Index].ForeColor = System.Drawing.Color.Red;
-                                tlvHistory.SubItems[this.chVeranlasst.Index].ForeColor = System.Drawing.Color.Red;
-                                tlvHistory.SubItems[this.chHistoryMaschine.Index].ForeColor = System.Drawing.Color.Red;
-                                tlvHistory.SubItems[this.chStueckzahl.Index].ForeColor = System.Drawing.Color.Red;
-                                tlvHistory.SubItems[this.chEreignis.Index].ForeColor = System.Drawing.Color.Red;
-                                tlvHistory.SubItems[this.chEingetragenAm.Index].ForeColor = System.Drawing.Color.Red;
-                            }
-                            else
-                            {
-                                tlvHistory.SubItems[this.chDifferenzBDE.Index].ForeColor = SystemColors.MenuText;
-                                tlvHistory.SubItems[this.chSollmengeBDE.Index].ForeColor = SystemColors.MenuText;
-                                tlvHistory.SubItems[this.chIstmengeBDE.Index].ForeColor = SystemColors.MenuText;
-                                tlvHistory.SubItems[this.chMehrarbeitBDE.Index].ForeColor = SystemColors.MenuText;
-                                tlvHistory.SubItems[this.chAusschussBDE.Index].ForeColor = SystemColors.MenuText;
-                                tlvHistory.SubItems[this.chNacharbeitBDE.Index].ForeColor = SystemColors.MenuText;
-                                tlvHistory.SubItems[this.chPositionenHistory.Index].ForeColor = SystemColors.MenuText;
-                                tlvHistory.SubItems[this.chBezeichnungHistory.Index].ForeColor = SystemColors.MenuText;
-                                tlvHistory.SubItems[this.chVeranlasst.Index].ForeColor = SystemColors.MenuText;
-                                tlvHistory.SubItems[this.chHistoryMaschine.Index].ForeColor = SystemColors.MenuText;
-                                tlvHistory.SubItems[this.chStueckzahl.Index].ForeColor = SystemColors.MenuText;
-                                tlvHistory.SubItems[this.chEreignis.Index].ForeColor = SystemColors.MenuText;
-                                tlvHistory.SubItems[this.chEingetragenAm.Index].ForeColor = SystemColors.MenuText;
-                            }
-                            lviGroupParent.Items.Add(tlvHistory);
-                        }
-                    }
-                }
-            }
-            return lviGroupParent;
-        }
+		private TreeListViewItem TabelleneintragnachDatum(ArrayList arrPosition, string Arbeitskraftname)
+		{
+			TreeListViewItem lviGroupParent = new TreeListViewItem(new string[lvHistory.Columns.Count]);
+			foreach (FertigungsauftragHistory fapHistory in arrPosition)
+			{
+				if (fapHistory.EingetragenAm != null)
+				{
+					lviGroupParent.ImageIndex = 6;
+					lviGroupParent.SubItems[chBezeichnungHistory.Index].Text = fapHistory.EingetragenAm.Date.ToString();
+				}
+				if ((cobFilterArbeitsgang.SelectedIndex != 0 && fapHistory.FapID != ((FertigungsauftragPosition)cobFilterArbeitsgang.SelectedItem).ID)
+					|| (ucFilterPersonal.Ressource != null && fapHistory.ArbeitskraftID != ((PPS.Ressourcen.Arbeitskraft)ucFilterPersonal.Ressource).ID)
+					|| (ucHistoryMaschine.Ressource != null && fapHistory.MaschinenID != ((IDatabaseRow)ucHistoryMaschine.Ressource).ID))
+					continue;
+				TreeListViewItem tlvHistory = new TreeListViewItem(new string[lvHistory.Columns.Count]);
+				bool highlighted = false;
+				if (fapHistory.Sollmenge != null && fapHistory.Istmenge != null)
+				{
+					if (fapHistory.Sollmenge.AktEinheit != null && fapHistory.Istmenge.AktEinheit != null
+						&& fapHistory.Sollmenge.AktEinheit.Kategorie == fapHistory.Istmenge.AktEinheit.Kategorie)
+					{
+						WertEinheit differenz = fapHistory.Sollmenge - fapHistory.Istmenge;
+						highlighted = differenz.Wert < 0;
+						tlvHistory.SubItems[chDifferenzBDE.Index].Text = WertString(differenz);
+					}
+					tlvHistory.SubItems[chSollmengeBDE.Index].Text = WertString(fapHistory.Sollmenge);
+					tlvHistory.SubItems[chIstmengeBDE.Index].Text = WertString(fapHistory.Istmenge);
+				}
+				tlvHistory.SubItems[chVeranlasst.Index].Text = fapHistory.ArbeitskraftName;
+				tlvHistory.SubItems[chHistoryMaschine.Index].Text = fapHistory.Maschinenbezeichung;
+				if (fapHistory.Wert != null)
+					tlvHistory.SubItems[chStueckzahl.Index].Text = WertString(fapHistory.Wert);
+				tlvHistory.SubItems[chEreignis.Index].Text = fapHistory.Status.Bezeichnung;
+				tlvHistory.SubItems[chEingetragenAm.Index].Text = fapHistory.EingetragenAm.Date.ToString();
+				tlvHistory.SubItems[chAusschussBDE.Index].Text = fapHistory.Ausschuss != null && fapHistory.Ausschuss.Wert >= 0 ? Format.NKSMinAnzeige(fapHistory.Ausschuss.Wert) : "-";
+				tlvHistory.SubItems[chMehrarbeitBDE.Index].Text = fapHistory.Mehrarbeit != null && fapHistory.Mehrarbeit.Wert >= 0 ? Format.NKSMinAnzeige(fapHistory.Mehrarbeit.Wert) : "-";
+				tlvHistory.SubItems[chNacharbeitBDE.Index].Text = fapHistory.Nacharbeit != null && fapHistory.Nacharbeit.Wert >= 0 ? Format.NKSMinAnzeige(fapHistory.Nacharbeit.Wert) : "-";
+				tlvHistory.Tag = fapHistory;
+				foreach (ColumnHeader ch in new ColumnHeader[] { chDifferenzBDE, chSollmengeBDE, chIstmengeBDE, chMehrarbeitBDE, chAusschussBDE, chNacharbeitBDE,
+					chPositionenHistory, chBezeichnungHistory, chVeranlasst, chHistoryMaschine, chStueckzahl, chEreignis, chEingetragenAm })
+					tlvHistory.SubItems[ch.Index].ForeColor = highlighted ? Color.Red : SystemColors.MenuText;
+				lviGroupParent.Items.Add(tlvHistory);
+			}
+			return lviGroupParent;
+		}
 
 		/// <summary>Takes over the settings that the windows share before the controls are filled: the
 		/// decimals of the quantity fields and the user of the text tabs.</summary>

@@ -357,11 +357,11 @@ namespace Fenvito.Tests
 			Assert.Equal(ag.FEAuftrag.Technologie.Positioncollection[0].PosID, ag.TechPosition.PosID);
 		}
 
-		/// <summary>A technology with operations of in-house work (as the position dialog ticks it) at the numbers given.</summary>
+		/// <summary>A technology with operations of in-house work, 1 piece per piece (as the position dialog sets them), at the numbers given.</summary>
 		private static PPS.Planung.Technologien.Technologie EigenTechnologie(string nummer, params int[] positionen)
 		{
 			PPS.Planung.Technologien.Technologie t = PPSPlanungTests.NeueTechnologie(nummer, 1, positionen);
-			Db.nonquery("UPDATE techposition SET bCanEigen=1 WHERE TechnologieID=@t", new Parameter("t", t.ID));
+			Db.nonquery("UPDATE techposition SET bCanEigen=1, fpBenoetigteMenge=1 WHERE TechnologieID=@t", new Parameter("t", t.ID));
 			return new PPS.Planung.Technologien.Technologie(t.ID);
 		}
 
@@ -378,7 +378,7 @@ namespace Fenvito.Tests
 			return new Fertigungsauftrag(fa.ID);
 		}
 
-		/// <summary>The order's visible operation positions as "number name setup time target quantity", by number.</summary>
+		/// <summary>The order's visible operation positions as "number name planned setup time target quantity", by number.</summary>
 		private static string Arbeitsgänge(Fertigungsauftrag fa)
 		{
 			System.Collections.Generic.List<string> liste = new System.Collections.Generic.List<string>();
@@ -386,7 +386,7 @@ namespace Fenvito.Tests
 			{
 				if (fap.Typ == PPS.Planung.Technologien.PositionsTyp.Arbeitsgang)
 				{
-					liste.Add(fap.PositionsNummer + " " + fap.Bezeichnung + " " + fap.TechPosition.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.Wert.ToString("0") + " " + fap.SollMenge.Wert.ToString("0"));
+					liste.Add(fap.PositionsNummer + " " + fap.Bezeichnung + " " + fap.RüstzeitSoll.Wert.ToString("0") + " " + fap.SollMenge.Wert.ToString("0"));
 				}
 			}
 			liste.Sort();
@@ -434,10 +434,26 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J1: an order of 10 made from a technology whose operation takes 10 min setup and 2 min
+		/// per piece stores the operation's planned times: setup 10 min, processing 20 min (in minutes).
+		/// </summary>
+		[Fact]
+		public void AuftragAusTechnologieMitSollzeiten()
+		{
+			User u = Datenbank.User;
+			PPS.Planung.Technologien.Technologie t = EigenTechnologie("T-9024", 10);
+			Db.nonquery("UPDATE eigenleistung SET fpdurchlaufzeit=2, fpdurchlaufzeitWE=12 WHERE arbeitsgangID IN (SELECT KomponentID FROM techposition WHERE TechnologieID=@t)", new Parameter("t", t.ID));
+
+			Fertigungsauftrag fa = AuftragAusTechnologie(new PPS.Planung.Technologien.Technologie(t.ID));
+
+			Assert.Equal("10.0000 12 20.0000 12", Db.gettext("SELECT CONCAT_WS(' ', fpRuestzeitSoll, fpRuestzeitSollWE, fpSollZeit, fpSollzeitWE) FROM fertigungsauftragsposition WHERE PositionID=" + Position(fa, "10").ID));
+		}
+
+		/// <summary>
 		/// J3: an order of 10 made from a technology with operation 10 (setup 10 min); in the
 		/// technology operation 10 gets 25 min setup (and a new name) and operation 20 is added;
 		/// synchronising the order (the dialog's own matching confirmed) keeps operation 10's
-		/// position, now with 25 min, and adds operation 20, each for 10 pieces.
+		/// position, now stored with 25 min planned setup, and adds operation 20, each for 10 pieces.
 		/// </summary>
 		[Fact]
 		public void AuftragMitTechnologieSynchronisieren()

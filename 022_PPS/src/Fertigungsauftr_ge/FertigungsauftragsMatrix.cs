@@ -30,6 +30,13 @@ namespace PPS
 			{
 				return;
 			}
+			// The operations' runs, target times (setup, labour, machine) and their materials come
+			// from the technology through the order's own per-position calculation, which works
+			// in status Erstellt only.
+			if (auftrag.Status == PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus.Erstellt)
+			{
+				auftrag.MengenVerrechnen(auftrag.HauptPosition, false);
+			}
 			ArrayList arbeitsgänge = new ArrayList();
 			foreach (FertigungsauftragPosition fap in auftrag.HauptPosition.UnterPositionen)
 			{

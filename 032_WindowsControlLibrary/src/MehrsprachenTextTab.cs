@@ -25,6 +25,9 @@ namespace WindowsControlLibrary
 				MehrsprachenText.Save();
 		}
 
+		/// <summary>The shown text was changed in one of the languages.</summary>
+		public event EventHandler ContentChanged;
+
 		public User User { get; set; }
 
 		public bool Protected { get; set; }

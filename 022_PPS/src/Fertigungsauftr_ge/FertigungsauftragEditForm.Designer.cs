@@ -366,6 +366,115 @@ namespace PPS.Fertigungsaufträge
 			this.ClientSize = new System.Drawing.Size(984, 683);
 			this.tcFormular.SelectedIndexChanged += new System.EventHandler(this.tcFormular_SelectedIndexChanged);
 			this.tcGanzUnten.SelectedIndexChanged += new System.EventHandler(this.tcGanzUnten_SelectedIndexChanged);
+
+			// The menus: the functions under the Funktionen button (Überführen is added for plain orders
+			// when the order is loaded), the prints under the Drucken button, the conversion of a
+			// list column under the right mouse button of the quantity and time lists.
+			Menü(miKalkulation, "Kalkulation", miVorkalkulation, "Vorkalkulation", miNachkalkulation, "Nachkalkulation");
+			Menü(miTerminierung, "Terminierung", miTerminieren, "Terminieren", miPlantafelÖffnen, "Plantafel öffnen",
+				miTermLöschen, "Terminierung löschen");
+			Menü(miDisposition, "Disposition", miDisponieren, "Disponieren", miAutoDispo, "Automatisch disponieren",
+				miDispLöschen, "Disposition löschen");
+			Menü(miSynchMain, "Synchronisieren", miSynchOhneUA, "Mit Technologie (ohne Unteraufträge)",
+				miSynchMitUA, "Mit Technologie (mit Unteraufträgen)", miSynchTech, "Stammtechnologie überschreiben",
+				miSynchNeueTech, "Als neue Technologie speichern");
+			Menü(funktionenMenu, null, miEinsteuern, "Einsteuern", miFertigstellen, "Fertigstellen", miAussteuern, "Aussteuern",
+				miTerminübersicht, "Terminübersicht", miDispoübersicht, "Dispositionsübersicht", miKalkulation, null,
+				miTerminierung, null, miDisposition, null, miSynchMain, null, miNeuLaden, "Neu laden");
+			this.miÜberführen.Text = "In Fertigungsauftrag überführen";
+			Menü(miSammeldruck, "Sammeldruck (Schnelldruck inkl. aller Unteraufträge)", miMateriallisteSD, "Materialliste",
+				miLohnscheinSD, "Lohnscheine", miProdDLScheinSD, "Produktionsdurchlaufschein", miBDEListeSD, "Fertigungsauftrag");
+			ContextMenu druckMenu = new ContextMenu();
+			Menü(druckMenu, null, miMaterialliste, "Materialliste", miLohnschein, "Lohnscheine", miProdDLSchein, "Produktionsdurchlaufschein",
+				miBDEListe, "Fertigungsauftrag (mit AG-Übersicht,BDE-Historie)", miSammeldruck, null);
+			Menü(contextMenu1, null, miUmrechnen, "Spalte umrechnen", miUmrechnenEinzeln, "Zelle umrechnen");
+			this.buDrucken.Style = ToolBarButtonStyle.DropDownButton;
+			this.buDrucken.DropDownMenu = druckMenu;
+			this.buFunktionen.Text = "Funktionen";
+			this.buFunktionen.Style = ToolBarButtonStyle.DropDownButton;
+			this.buFunktionen.DropDownMenu = this.funktionenMenu;
+			this.buPlanen.Text = "Planen";
+			this.buÜbernehmen.Text = "Übernehmen";
+			this.toolBar.Buttons.AddRange(new ToolBarButton[] { this.buFunktionen, this.buPlanen, this.buÜbernehmen });
+
+			// The handlers of the menus, fields and lists.
+			this.miEinsteuern.Click += new System.EventHandler(this.miEinsteuern_Click);
+			this.miFertigstellen.Click += new System.EventHandler(this.miFertigstellen_Click);
+			this.miAussteuern.Click += new System.EventHandler(this.miAussteuern_Click);
+			this.miÜberführen.Click += new System.EventHandler(this.miÜberführen_Click);
+			this.miTerminübersicht.Click += new System.EventHandler(this.miTerminübersicht_Click);
+			this.miDispoübersicht.Click += new System.EventHandler(this.miDispositionsübersicht_Click);
+			this.miVorkalkulation.Click += new System.EventHandler(this.miVorkalkulation_Click);
+			this.miNachkalkulation.Click += new System.EventHandler(this.miNachkalkulation_Click);
+			this.miTerminieren.Click += new System.EventHandler(this.miTerminierung_Click);
+			this.miPlantafelÖffnen.Click += new System.EventHandler(this.miPlantafelÖffnen_Click);
+			this.miTermLöschen.Click += new System.EventHandler(this.miTermLöschen_Click);
+			this.miDisponieren.Click += new System.EventHandler(this.miDisponierung_Click);
+			this.miAutoDispo.Click += new System.EventHandler(this.miAutoDispo_Click);
+			this.miDispLöschen.Click += new System.EventHandler(this.miDispLöschen_Click);
+			this.miSynchOhneUA.Click += new System.EventHandler(this.miSynchOhneUA_Click);
+			this.miSynchMitUA.Click += new System.EventHandler(this.miSynchMitUA_Click);
+			this.miSynchTech.Click += new System.EventHandler(this.miSynchTech_Click);
+			this.miSynchNeueTech.Click += new System.EventHandler(this.miSynchNeueTech_Click);
+			this.miNeuLaden.Click += new System.EventHandler(this.miNeuLaden_Click);
+			this.miMaterialliste.Click += new System.EventHandler(this.miMaterialliste_Click);
+			this.miLohnschein.Click += new System.EventHandler(this.miLohnschein_Click);
+			this.miProdDLSchein.Click += new System.EventHandler(this.miProdDLSchein_Click);
+			this.miBDEListe.Click += new System.EventHandler(this.miBDEListe_Click);
+			this.miMateriallisteSD.Click += new System.EventHandler(this.miMateriallisteSD_Click);
+			this.miLohnscheinSD.Click += new System.EventHandler(this.miLohnscheinSD_Click);
+			this.miProdDLScheinSD.Click += new System.EventHandler(this.miProdDLScheinSD_Click);
+			this.miBDEListeSD.Click += new System.EventHandler(this.miBDEListeSD_Click);
+			this.miUmrechnen.Click += new System.EventHandler(this.miUmrechnen_Click);
+			this.miUmrechnenEinzeln.Click += new System.EventHandler(this.miUmrechnenEinzeln_Click);
+			this.ucTechnologie.AuswahlGeändert += new System.EventHandler(this.ucTechnologie_AuswahlGeändert);
+			this.ucSollmenge.Validating += new System.ComponentModel.CancelEventHandler(this.ucSollmenge_Validating);
+			this.ucZusatzmenge.Validating += new System.ComponentModel.CancelEventHandler(this.ucZusatzmenge_Validating);
+			this.ucMehrmenge.Validating += new System.ComponentModel.CancelEventHandler(this.ucMehrmenge_Validating);
+			this.dtWunschstart.Validating += new System.ComponentModel.CancelEventHandler(this.dtWunschstart_Validating);
+			this.dtWunschFertig.Validating += new System.ComponentModel.CancelEventHandler(this.dtWunschFertig_Validating);
+			this.dtFrühester.Validating += new System.ComponentModel.CancelEventHandler(this.dtFrühester_Validating);
+			this.dtSpätester.Validating += new System.ComponentModel.CancelEventHandler(this.dtSpätester_Validating);
+			this.dtEinsteuernBis.Validating += new System.ComponentModel.CancelEventHandler(this.dtEinsteuernBis_Validating);
+			this.cbArchiviert.CheckedChanged += new System.EventHandler(this.cbArchiviert_CheckedChanged);
+			this.tbKurztext.DoubleClick += new System.EventHandler(this.tbKurztext_DoubleClick);
+			this.rbAusBezProdmenge.CheckedChanged += new System.EventHandler(this.OnBezugAusschussChanged);
+			this.rbAusBezGutmenge.CheckedChanged += new System.EventHandler(this.OnBezugAusschussChanged);
+			this.lvPositionen.OnUpdate += new System.EventHandler(this.lvPositionen_OnUpdate);
+			this.lvPositionen.Click += new System.EventHandler(this.lvPositionen_Click);
+			this.lvListeUnteraufträge.DoubleClick += new System.EventHandler(this.OnUnterauftrag_DoubleClick);
+			this.groupBox12.Resize += new System.EventHandler(this.groupBox12_Resize);
+			this.lvMengen.MouseUp += new MouseEventHandler(this.lvMengen_MouseUp);
+			this.lvZeitenKosten.MouseUp += new MouseEventHandler(this.lvZeitenKosten_MouseUp);
+			this.lvBGLager.SelectedIndexChanged += new System.EventHandler(this.lvUnterBGLager_SelectedIndexChanged);
+			this.ucBGLager.AuswahlGeändert += new System.EventHandler(this.ucUnterBGLager_AuswahlGeändert);
+			this.ucBGSeriennr.Validated += new System.EventHandler(this.ucBGSeriennr_Validated);
+			this.cobNummernFilter.SelectedIndexChanged += new System.EventHandler(this.cobNummernFilter_SelectedIndexChanged);
+			this.tbSeriennummer.TextChanged += new System.EventHandler(this.tbSeriennummer_TextChanged);
+			this.tbChargennummer.TextChanged += new System.EventHandler(this.tbChargennummer_TextChanged);
+			this.cobFilterArbeitsgang.SelectedIndexChanged += new System.EventHandler(this.cobFilterArbeitsgang_SelectedIndexChanged);
+			this.ucFilterPersonal.AuswahlGeändert += new System.EventHandler(this.ucFilterPersonal_AuswahlGeändert);
+			this.ucHistoryMaschine.AuswahlGeändert += new System.EventHandler(this.ucHistoryMaschine_AuswahlGeändert);
+			this.buBDEKorrektur.Click += new System.EventHandler(this.buBDEKorrektur_Click);
+			this.tabSprachenKurztext.ContentChanged += new System.EventHandler(this.tabSprachenKurztext_ContentChanged);
+			this.tabSprachenLangtext.ContentChanged += new System.EventHandler(this.tabSprachenLangtext_ContentChanged);
+			this.tcFormular.Resize += new System.EventHandler(this.tcFormular_Resize);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.FertigungsauftragEditForm_Closing);
+		}
+
+		/// <summary>Gives the menu (a menu item or a context menu) its text (null: as it is) and its
+		/// items (item, its text, item, its text, …; null text: the item keeps its own).</summary>
+		private static void Menü(Menu menü, string text, params object[] einträge)
+		{
+			if (text != null)
+				((MenuItem)menü).Text = text;
+			for (int i = 0; i < einträge.Length; i += 2)
+			{
+				MenuItem eintrag = (MenuItem)einträge[i];
+				if (einträge[i + 1] != null)
+					eintrag.Text = (string)einträge[i + 1];
+				menü.MenuItems.Add(eintrag);
+			}
 		}
 
 		/// <summary>Gives the columns (header, text, header, text, …) their texts and puts them into the list.</summary>

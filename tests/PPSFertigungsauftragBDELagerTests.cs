@@ -355,7 +355,7 @@ namespace Fenvito.Tests
 			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9114, 10m, 0m);
 			int bestellung = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegeModul.BelegTyp.Bestellung), new Parameter("BelegNummer", 9114));
 			int zeile = 91140; // a number no other test's order line (bestellungartikelpositionen) takes
-			Db.InsertValues("einkaufartikelpositionen", new Parameter("EinkaufArtikelPositionenID", zeile), new Parameter("BelegID", bestellung), new Parameter("fpMenge", 10m));
+			Db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungArtikelPositionenID", zeile), new Parameter("BestellungID", bestellung), new Parameter("fpMenge", 10m));
 			int eingang = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegeModul.BelegTyp.Eingangsrechnung), new Parameter("BelegNummer", 9115));
 			Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", eingang), new Parameter("BestellungArtikelPositionenID", zeile), new Parameter("fpMenge", 3m));
 			Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", eingang), new Parameter("BestellungArtikelPositionenID", zeile), new Parameter("fpMenge", 4m));

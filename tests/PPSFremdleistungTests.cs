@@ -85,7 +85,7 @@ namespace Fenvito.Tests
 			FremdleistungController.BestellungAuslösen(staffel, new FenvitoDate(DateTime.Today.AddDays(7)), ag, null, "", "", "", 10m, -1, true);
 
 			string beleg = Db.gettext("SELECT MAX(BelegID) FROM EinkaufBeleg WHERE BelegTyp=@t", new Parameter("t", (int)BelegeModul.BelegTyp.Bestellung));
-			Assert.Equal("10.0000 5.0000", Db.gettext("SELECT CONCAT(fpMenge,' ',fpEinzelPreis) FROM einkaufartikelpositionen WHERE BelegID=@b", new Parameter("b", beleg)));
+			Assert.Equal("10.0000 5.0000", Db.gettext("SELECT CONCAT(fpMenge,' ',fpEinzelPreis) FROM bestellungartikelpositionen WHERE BestellungID=@b", new Parameter("b", beleg)));
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Fremdleistung WHERE FAPID=@f", new Parameter("f", ag.ID)));
 		}
 
@@ -112,7 +112,7 @@ namespace Fenvito.Tests
 			Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegTyp.Bestellung), new Parameter("GeschaeftspartnerID", lieferant), new Parameter("bAusgedruckt", true));
 			Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegTyp.Bestellung), new Parameter("GeschaeftspartnerID", lieferant + 1000));
 			int anfrage = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegTyp.Lieferantenanfrage), new Parameter("GeschaeftspartnerID", lieferant));
-			Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", anfrage), new Parameter("VariantenID", 70115));
+			Db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungID", anfrage), new Parameter("ArtikelID", 70115));
 			Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegTyp.Lieferantenanfrage), new Parameter("GeschaeftspartnerID", lieferant));
 			GeschäftspartnerModul.Geschäftspartner gp = GeschäftspartnerModul.Geschäftspartner.GeschäftspartnerLaden(lieferant);
 

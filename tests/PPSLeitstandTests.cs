@@ -379,7 +379,8 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// J20 (offer): the offer line's in-house operation (30 min setup, 120 min machine time)
 		/// placed from the offer → two saved entries of that line, not yet scheduled: setup 30 min
-		/// and run 120 min (all day rates 1), each with the line's quantity 4 at 25.00 a piece.
+		/// and run 120 min (all day rates 1), each with the line's quantity 4 at 25.00 a piece, which
+		/// the control centre's loader finds again by the offer line.
 		/// </summary>
 		[Fact]
 		public void AngebotEinplanenErzeugtZuordnungen()
@@ -405,6 +406,10 @@ namespace Fenvito.Tests
 				+ " AND dauerNettoVorab=30 AND ArbeitsgangID=" + agID + " AND IFNULL(LEFmaschineID,0)=0"));
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefzuordnung WHERE BestellungArtikelPositionID=" + zeile.ID + " AND bBearbTyp=" + (int)Bearbeitungstyp.Durchlauf
 				+ " AND dauerNettoVorab=120 AND tsMaschNettoRatioWerktag=1000000"));
+			// The control centre's loader finds both entries again by the offer line (document line in bestellungartikelpositionen).
+			System.Collections.Generic.IList<LEFzuordnung> geladen = LEFzuordnung.LadeEinträgeBelegPosition(zeile.ID, null, null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID), false);
+			Assert.Equal(new[] { rüsten.ID, laufen.ID }, System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Select(geladen, z => z.ID), i => i));
+			Assert.Equal(25m, Assert.Single(System.Linq.Enumerable.First(geladen, z => z.ID == laufen.ID).BelegZuordnungen).PreisProVKE);
 		}
 
 		/// <summary>

@@ -6,8 +6,8 @@ using FiBuModul;
 namespace BelegeModul
 {
 	/// <summary>
-	/// An article line of a document (table einkaufartikelpositionen, which holds the lines of
-	/// sales and purchase documents): article, quantity and unit, prices, due date, delivery
+	/// An article line of a document (the lines of order-type documents in bestellungartikelpositionen,
+	/// those of follow-up documents in einkaufartikelpositionen: see Tabelle): article, quantity and unit, prices, due date, delivery
 	/// address, the customer's order data, the account and tax key it is booked with, cost centre
 	/// and cost unit. A new line gets its row on its first Save.
 	/// </summary>
@@ -31,6 +31,25 @@ namespace BelegeModul
 		private Lieferanschrift lieferanschrift;
 		private int projektID;
 
+		/// <summary>
+		/// Whether documents of this kind keep their lines in bestellungartikelpositionen (BestellungID,
+		/// ArtikelID, BestellungArtikelPositionenID): offers, customer orders, purchase orders,
+		/// inquiries, price requests and call-offs, as capacity planning, outsourcing and the
+		/// follow-up documents' links (einkaufartikelpositionen.BestellungArtikelPositionenID) read them.
+		/// </summary>
+		public static bool InBestellungTabelle(BelegTyp typ)
+		{
+			return typ == BelegTyp.Angebot || typ == BelegTyp.Auftrag || typ == BelegTyp.Bestellung || typ == BelegTyp.Anfrage
+				|| typ == BelegTyp.Lieferantenanfrage || typ == BelegTyp.CallOff || typ == BelegTyp.Order;
+		}
+
+		/// <summary>The table, key, document column, variant column and due-date column of the lines of a document of this kind.</summary>
+		public static string Tabelle(BelegTyp typ) { return InBestellungTabelle(typ) ? "bestellungartikelpositionen" : "einkaufartikelpositionen"; }
+		public static string Schlüssel(BelegTyp typ) { return InBestellungTabelle(typ) ? "BestellungArtikelPositionenID" : "EinkaufArtikelPositionenID"; }
+		public static string BelegSpalte(BelegTyp typ) { return InBestellungTabelle(typ) ? "BestellungID" : "BelegID"; }
+		private static string ArtikelSpalte(BelegTyp typ) { return InBestellungTabelle(typ) ? "ArtikelID" : "VariantenID"; }
+		private static string FälligSpalte(BelegTyp typ) { return InBestellungTabelle(typ) ? "dateLieferfrist" : "dateFaellig"; }
+
 		/// <summary>A new line of the document, not stored yet.</summary>
 		public BasisArtikelPosition(IBeleg beleg, PositionsTyp typ)
 		{
@@ -46,7 +65,7 @@ namespace BelegeModul
 			this.beleg = beleg;
 			this.id = id;
 			using (IDataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
-				"SELECT * FROM einkaufartikelpositionen WHERE EinkaufArtikelPositionenID=@id", new Parameter("id", id)))
+				"SELECT * FROM " + Tabelle(beleg.BelegTyp) + " WHERE " + Schlüssel(beleg.BelegTyp) + "=@id", new Parameter("id", id)))
 			{
 				if (!rd.Read())
 					throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Position {0} nicht gefunden", id));
@@ -67,7 +86,7 @@ namespace BelegeModul
 				KurzText = rd.GetNullsafeString("aKurzText");
 				LangText = rd.GetNullsafeString("aLangText");
 				projektID = rd.GetNullsafeInt("ProjektID");
-				artikelID = rd.GetInt32("VariantenID");
+				artikelID = rd.GetInt32(ArtikelSpalte(beleg.BelegTyp));
 				ArtikelNummer = rd.GetString("aArtikelNummer");
 				ArtikelNummer2 = rd.GetString("aArtikelNummer2");
 				Bezeichnung1 = rd.GetString("aBez1");
@@ -75,7 +94,7 @@ namespace BelegeModul
 				Version = rd.GetString("aVersion");
 				Zeichnungsnummer = rd.GetString("aZeichnungsnummer");
 				Einheit = rd.GetString("aEinheit");
-				FälligkeitsDatum = rd.GetFenvitoDate("dateFaellig");
+				FälligkeitsDatum = rd.GetFenvitoDate(FälligSpalte(beleg.BelegTyp));
 				FälligkeitsDatum2 = rd.IsDBNull("dateFaellig2") ? null : rd.GetFenvitoDate("dateFaellig2");
 				lieferanschriftID = rd.GetInt32("LieferanschriftID");
 				Bestellnummer = rd.GetString("aBestellnummer");
@@ -118,10 +137,12 @@ namespace BelegeModul
 			einzelPreis = quelle.EinzelPreis;
 			ekp = quelle.EKP;
 			vorgängerID = q == null ? 0 : q.id;
+			vorgängerInBestellung = q != null && q.beleg != null && InBestellungTabelle(q.beleg.BelegTyp);
 			Save();
 		}
 
 		private int vorgängerID;
+		private bool vorgängerInBestellung;
 
 		public int ID { get { return id; } }
 		public IBeleg Beleg { get { return beleg; } }
@@ -263,7 +284,7 @@ namespace BelegeModul
 			get
 			{
 				return id != 0 && user.Datenbankverbindung.gettext(
-					"SELECT EinkaufArtikelPositionenID FROM einkaufartikelpositionen WHERE VorgaengerPositionID=@id LIMIT 1",
+					"SELECT EinkaufArtikelPositionenID FROM einkaufartikelpositionen WHERE " + FolgeSpalte + "=@id LIMIT 1",
 					new Parameter("id", id)) != null;
 			}
 		}
@@ -278,12 +299,18 @@ namespace BelegeModul
 			get { return Folgemenge(""); }
 		}
 
+		/// <summary>The column of a follow-up document's line that names this line: an order line's key, else the predecessor's.</summary>
+		private string FolgeSpalte
+		{
+			get { return InBestellungTabelle(beleg.BelegTyp) ? "BestellungArtikelPositionenID" : "VorgaengerPositionID"; }
+		}
+
 		private decimal Folgemenge(string bedingung)
 		{
 			if (id == 0)
 				return 0;
 			return Convert.ToDecimal(user.Datenbankverbindung.gettext(
-				"SELECT IFNULL(SUM(p.fpMenge),0) FROM einkaufartikelpositionen p JOIN einkaufbeleg b ON b.BelegID=p.BelegID WHERE p.VorgaengerPositionID=@id" + bedingung,
+				"SELECT IFNULL(SUM(p.fpMenge),0) FROM einkaufartikelpositionen p JOIN einkaufbeleg b ON b.BelegID=p.BelegID WHERE p." + FolgeSpalte + "=@id" + bedingung,
 				new Parameter("id", id)), System.Globalization.CultureInfo.InvariantCulture);
 		}
 
@@ -302,7 +329,7 @@ namespace BelegeModul
 		public void Delete(bool lagerbuchungenStornieren, bool nachfragen, bool ausBelegEntfernen)
 		{
 			if (id != 0)
-				user.Datenbankverbindung.nonquery("DELETE FROM einkaufartikelpositionen WHERE EinkaufArtikelPositionenID=@id", new Parameter("id", id));
+				user.Datenbankverbindung.nonquery("DELETE FROM " + Tabelle(beleg.BelegTyp) + " WHERE " + Schlüssel(beleg.BelegTyp) + "=@id", new Parameter("id", id));
 			id = 0;
 			if (ausBelegEntfernen && beleg != null)
 				beleg.Positionen.Remove(this);
@@ -312,25 +339,29 @@ namespace BelegeModul
 		public void Save()
 		{
 			DB_Connection db = user.Datenbankverbindung;
+			BelegTyp typ = beleg.BelegTyp;
+			// The predecessor: a line of the same table by its predecessor column, an order line by its key.
 			if (id == 0)
-				id = db.InsertValues_ID("einkaufartikelpositionen", new Parameter("BelegID", beleg.ID),
-					new Parameter("VorgaengerPositionID", DB_Connection.NullsafeInt(vorgängerID)));
+				id = db.InsertValues_ID(Tabelle(typ), new Parameter(BelegSpalte(typ), beleg.ID),
+					new Parameter(InBestellungTabelle(typ) ? "VorgaengerArtikelPositionenID" : vorgängerInBestellung ? "BestellungArtikelPositionenID" : "VorgaengerPositionID",
+						DB_Connection.NullsafeInt(vorgängerID)));
 			if (lieferanschrift != null)
 				lieferanschriftID = lieferanschrift.ID;
-			db.UpdateValues("einkaufartikelpositionen", "EinkaufArtikelPositionenID=" + id,
+			db.UpdateValues(Tabelle(typ), Schlüssel(typ) + "=" + id,
 				new Parameter("ePositionsTyp", (int)positionsTyp),
 				new Parameter("SachkontoID", DB_Connection.NullsafeInt(sachkontoID)),
 				new Parameter("SteuerschluesselID", DB_Connection.NullsafeInt(steuerschlüsselID)),
 				new Parameter("KostenstelleID", DB_Connection.NullsafeInt(kostenstelleID)),
 				new Parameter("KostentraegerID", DB_Connection.NullsafeInt(kostenträgerID)),
 				new Parameter("fpMenge", menge), new Parameter("fpEinzelPreis", einzelPreis), new Parameter("fpEKP", ekp),
+				new Parameter("fpGesamtpreis", GesamtPreisNetto),
 				new Parameter("aBelegPositionsNummer", belegPositionsNummer),
-				new Parameter("VariantenID", DB_Connection.NullsafeInt(artikelID)),
+				new Parameter(ArtikelSpalte(typ), DB_Connection.NullsafeInt(artikelID)),
 				new Parameter("aArtikelNummer", ArtikelNummer ?? ""), new Parameter("aArtikelNummer2", ArtikelNummer2 ?? ""),
 				new Parameter("aBez1", Bezeichnung1 ?? ""), new Parameter("aBez2", Bezeichnung2 ?? ""),
 				new Parameter("aVersion", Version ?? ""), new Parameter("aZeichnungsnummer", Zeichnungsnummer ?? ""),
 				new Parameter("aEinheit", Einheit ?? ""),
-				new Parameter("dateFaellig", FälligkeitsDatum == null ? (object)DBNull.Value : FälligkeitsDatum.Date),
+				new Parameter(FälligSpalte(typ), FälligkeitsDatum == null ? (object)DBNull.Value : FälligkeitsDatum.Date),
 				new Parameter("LieferanschriftID", DB_Connection.NullsafeInt(lieferanschriftID)),
 				new Parameter("aBestellnummer", Bestellnummer ?? ""), new Parameter("aZeichenKunde", ZeichenKunde ?? ""),
 				new Parameter("aLagerKunde", LagerKunde ?? ""), new Parameter("eVDAverwSchl", (int)VDAverwSchl),

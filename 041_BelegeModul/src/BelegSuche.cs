@@ -76,7 +76,8 @@ namespace BelegeModul
 				query += " AND (b.aBelegNummer LIKE " + muster + " OR b.aLieferantenBez LIKE " + muster + ")";
 			}
 			if (nachVariante && DatensatzToolkit.IsValidID(variantenID))
-				query += " AND b.BelegID IN (SELECT BelegID FROM einkaufartikelpositionen WHERE VariantenID=" + variantenID + ")";
+				query += " AND (b.BelegID IN (SELECT BelegID FROM einkaufartikelpositionen WHERE VariantenID=" + variantenID + ")"
+					+ " OR b.BelegID IN (SELECT BestellungID FROM bestellungartikelpositionen WHERE ArtikelID=" + variantenID + "))";
 			return query;
 		}
 

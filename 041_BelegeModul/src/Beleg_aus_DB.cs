@@ -10,7 +10,7 @@ namespace BelegeModul
 {
 	/// <summary>
 	/// A document as stored: its row in einkaufbeleg (which holds sales and purchase documents,
-	/// told apart by BelegTyp) and its lines in einkaufartikelpositionen. The amounts and the
+	/// told apart by BelegTyp) and its lines in the table of its kind (BasisArtikelPosition.Tabelle). The amounts and the
 	/// three tax slots are summed from the lines.
 	/// </summary>
 	public class Beleg_aus_DB : IBeleg
@@ -128,10 +128,11 @@ namespace BelegeModul
 			positionen.Clear();
 			List<int> ids = new List<int>();
 			using (IDataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
-				"SELECT EinkaufArtikelPositionenID FROM einkaufartikelpositionen WHERE BelegID=@id ORDER BY EinkaufArtikelPositionenID",
+				"SELECT " + BasisArtikelPosition.Schlüssel(belegTyp) + " AS id FROM " + BasisArtikelPosition.Tabelle(belegTyp) + " WHERE "
+				+ BasisArtikelPosition.BelegSpalte(belegTyp) + "=@id ORDER BY id",
 				new Parameter("id", id)))
 				while (rd.Read())
-					ids.Add(rd.GetInt32("EinkaufArtikelPositionenID"));
+					ids.Add(rd.GetInt32("id"));
 			foreach (int posID in ids)
 				positionen.Add(new ArtikelPosition_aus_DB(user, this, posID));
 			using (IDataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
@@ -428,7 +429,7 @@ namespace BelegeModul
 		public void Delete()
 		{
 			DB_Connection db = user.Datenbankverbindung;
-			db.nonquery("DELETE FROM einkaufartikelpositionen WHERE BelegID=@id", new Parameter("id", id));
+			db.nonquery("DELETE FROM " + BasisArtikelPosition.Tabelle(belegTyp) + " WHERE " + BasisArtikelPosition.BelegSpalte(belegTyp) + "=@id", new Parameter("id", id));
 			db.nonquery("DELETE FROM einkaufbeleg WHERE BelegID=@id", new Parameter("id", id));
 			isDeleted = true;
 		}

@@ -53,3 +53,23 @@ ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS aLangText TEXT NUL
 ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS ProjektID INT NULL;
 CREATE TABLE IF NOT EXISTS belegtextpositionen (BelegTextPositionenID INT AUTO_INCREMENT PRIMARY KEY, BelegID INT NULL, aBelegPositionsNummer VARCHAR(32) NOT NULL DEFAULT '', aBezeichnung VARCHAR(255) NOT NULL DEFAULT '', aRtf TEXT NULL);
 ALTER TABLE einkaufartikelpositionen ADD COLUMN IF NOT EXISTS fpAbgerufeneMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
+-- The lines of order-type documents (offers, customer orders, purchase orders, inquiries, price
+-- requests, call-offs) are kept in bestellungartikelpositionen (BestellungID, ArtikelID), as the
+-- first commit's readers read them (ArtikelID, dateLieferfrist): the further columns BasisArtikelPosition writes there.
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS SachkontoID INT NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS KostentraegerID INT NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpEKP DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aVersion VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aEinheit VARCHAR(32) NOT NULL DEFAULT '';
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aBestellnummer VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aZeichenKunde VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aLagerKunde VARCHAR(255) NOT NULL DEFAULT '';
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS eVDAverwSchl INT NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aNotizen TEXT NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS bSkontierbar TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpPreisProMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpMaxMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpEinheitUmrechnungsFaktor DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aKurzText VARCHAR(255) NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aLangText TEXT NULL;
+ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS VorgaengerArtikelPositionenID INT NULL;

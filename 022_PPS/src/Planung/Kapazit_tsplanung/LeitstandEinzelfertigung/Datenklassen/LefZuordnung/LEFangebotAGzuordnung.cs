@@ -190,10 +190,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
             List<LEFangebotAGzuordnung> l = new List<LEFangebotAGzuordnung>();
 
             // belegePosID is concatenated into the SQL text as an int. Rows are ordered by routing
-            // position; the LEFT JOINs keep work steps that have no external-work link. The offer's
-            // line is the document line BelegeModul stores (einkaufartikelpositionen).
-            string sql = @"SELECT ag.arbeitsgangid, ag.aarbeitsgangnummer, tp.bcaneigen,vfl.fpoffsetbestell, vfl.fpoffsetbestellWE,tp.fpmengevar,tp.fpmengefix,ag.abezeichnung,tp.posnummer FROM einkaufartikelpositionen p " +
-                            "JOIN varianten v ON p.variantenid=v.variantenid AND p.einkaufartikelpositionenid=" + belegePosID +
+            // position; the LEFT JOINs keep work steps that have no external-work link.
+            string sql = @"SELECT ag.arbeitsgangid, ag.aarbeitsgangnummer, tp.bcaneigen,vfl.fpoffsetbestell, vfl.fpoffsetbestellWE,tp.fpmengevar,tp.fpmengefix,ag.abezeichnung,tp.posnummer FROM bestellungartikelpositionen p " +
+                            "JOIN varianten v ON p.artikelid=v.variantenid AND p.bestellungartikelpositionenid=" + belegePosID +
                             " JOIN techposition tp ON tp.technologieID=v.technologieid"+
                             " JOIN arbeitsgang ag ON ag.arbeitsgangid = tp.komponentid LEFT JOIN fremdleistungTechPosZuo fl ON " +
                     " fl.techposid=tp.positionid LEFT JOIN varianten vfl ON fl.aartikelnummer=vfl.aartikelnummer ORDER BY tp.posnummer";

@@ -167,6 +167,80 @@ namespace PPS.Fertigungsaufträge
 			tabSprachenLangtext.User = Benutzerverwaltung.User.Current;
 		}
 
+		/// <summary>Fills the controls from the order, as the order window's MaskenLaden does. isLoading
+		/// keeps the change handlers (scrap basis, filters, print options) still meanwhile; the archive
+		/// box has its own switch, as its handler would delete the documents of an archived order.</summary>
+		protected override void MaskenLaden()
+		{
+			isLoading = true;
+			try
+			{
+				Editiermodus(false);
+				UpdateFilter();
+				if (aktAuftrag == null)
+				{
+					LeereMaskeLaden(tcFormular);
+					return;
+				}
+				ucTechnologie.Technologie = aktAuftrag.Technologie;
+				tbZeichnungsNummer.Text = aktAuftrag.ZeichnungsNummer;
+				if (aktAuftrag.Version != null) tbVersion.Text = aktAuftrag.Version;
+				if (aktAuftrag.VersionVon != null) zdtVersionVon.FenvitoValue = aktAuftrag.VersionVon;
+				if (aktAuftrag.Bez2 != null) tbBez2.Text = aktAuftrag.Bez2;
+				ucSollmenge.WertEinheit = aktAuftrag.Sollmenge;
+				ucZusatzmenge.WertEinheit = aktAuftrag.Zusatzmenge;
+				ucMehrmenge.WertEinheit = aktAuftrag.Mehrmenge;
+				tbArt.Text = aktAuftrag.Art.Bezeichnung;
+				tbStatus.Text = aktAuftrag.Status.Bezeichnung;
+				tbAuftragsnummer.Text = aktAuftrag.VolleNummer;
+				dtAngelegt.FenvitoValue = aktAuftrag.AngelegtAm;
+				dtEingesteuert.FenvitoValue = aktAuftrag.EingesteuertAm;
+				dtFrühester.FenvitoValue = aktAuftrag.FruehestensFertigAm;
+				dtSpätester.FenvitoValue = aktAuftrag.SpaetestensBeginnAm;
+				dtFertiggestellt.FenvitoValue = aktAuftrag.FertiggestelltAm;
+				dtWunschstart.FenvitoValue = aktAuftrag.WunschStart;
+				dtWunschFertig.FenvitoValue = aktAuftrag.WunschFertig;
+				cbLohnschein.Checked = aktAuftrag.LohnscheinGedruckt;
+				cbMaterial.Checked = aktAuftrag.MaterialGedruckt;
+				cbDurchlauf.Checked = aktAuftrag.DurchlaufGedruckt;
+				ucBearbeiter.Mitarbeiter = aktAuftrag.Bearbeiter;
+				dtEinsteuernBis.FenvitoValue = aktAuftrag.EinzusteuernBis;
+				zdtAngebotsfrist.FenvitoValue = aktAuftrag.AngebotsFrist;
+				zdtLieferfrist.FenvitoValue = aktAuftrag.LieferFrist;
+				cbDruckoption.SetFlagFA(aktAuftrag.Druckoptionen);
+				rbAusBezProdmenge.Checked = aktAuftrag.AusschussNachProduktionsmenge;
+				rbAusBezGutmenge.Checked = !aktAuftrag.AusschussNachProduktionsmenge;
+				cbArchiviert_CheckedChanged_Ignore = true;
+				cbArchiviert.Checked = aktAuftrag.IstArchiviert;
+				cbArchiviert_CheckedChanged_Ignore = false;
+				if (aktAuftrag.Technologie != null)
+				{
+					tabSprachenKurztext.MehrsprachenText = aktAuftrag.Technologie.KurzBeschreibung;
+					tabSprachenLangtext.MehrsprachenText = aktAuftrag.Technologie.LangBeschreibung;
+				}
+
+				UpdatePositionen();
+				tbSeriennummer.Protected = false;
+				tbChargennummer.Protected = false;
+				ucFilterPersonal.Protected = false;
+				ucHistoryMaschine.Protected = false;
+				buBDEKorrektur.Protected = false;
+				ucBelegzuordnung.Init(aktAuftrag, aktAuftrag.BelegZuordnungCollection);
+				if (!aktAuftrag.IsLoading)
+					tcGanzUnten_SelectedIndexChanged(null, null);
+				// The lazy tabs are stale for the order as now shown; the open one reloads at once.
+				lvBGLagerGeladen = false;
+				lvNummernGeladen = false;
+				lvHistoryGeladen = false;
+				tcFormular_SelectedIndexChanged(null, null);
+				Customizing.RecordChanged();
+			}
+			finally
+			{
+				isLoading = false;
+			}
+		}
+
 		/// <summary>Fills the controls from the order again; with neuLaden the order is read anew.</summary>
 		protected void MaskenLaden(bool neuLaden)
 		{

@@ -126,5 +126,34 @@ namespace Fenvito.Tests
 			Assert.Equal(FertigungsauftragStatus.Eingesteuert.ID.ToString(), Db.gettext("SELECT eStatus FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", id)));
 			Assert.Equal("1|10.0000", Db.gettext("SELECT CONCAT(ePlanungstyp,'|',fpMenge) FROM lagerplanung WHERE FertigungsauftragID=@a", new Parameter("a", id)));
 		}
+
+		/// <summary>
+		/// Loading the edit window (its MaskenLaden, on its designer's controls; the licensed window is
+		/// made without its constructors): an order of 10 pieces, Eingesteuert, shows its number,
+		/// quantity and status in the fields.
+		/// </summary>
+		[Fact]
+		public void EditFensterZeigtAuftrag()
+		{
+			Fertigungsauftrag fa = new Fertigungsauftrag(PPSFertigungsauftragTests.AuftragMitArbeitsgang(9306, 10m, 0m).FEAuftrag.ID);
+			Type t = typeof(FertigungsauftragEditForm);
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			FertigungsauftragEditForm f = (FertigungsauftragEditForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
+			GC.SuppressFinalize(f);
+			typeof(System.Windows.Forms.Form).GetConstructor(Type.EmptyTypes).Invoke(f, null);
+			typeof(FenvitoBaseForm).GetField("toolBar", alle).SetValue(f, new System.Windows.Forms.ToolBar());
+			foreach (string knopf in new[] { "buBearbeiten", "buSpeichern", "buVerwerfen", "buLöschen", "buDrucken" })
+				typeof(FenvitoBaseForm).GetField(knopf, alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
+			typeof(FenvitoBaseForm).GetMethod("InitializeCustomizing", alle).Invoke(f, new object[] { Fenvito.Dal.Schema.Tables.Fertigungsauftrag });
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			t.GetField("aktAuftrag", alle).SetValue(f, fa);
+
+			t.GetMethod("MaskenLaden", alle, null, Type.EmptyTypes, null).Invoke(f, null);
+
+			Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+			Assert.Equal(fa.VolleNummer, ((System.Windows.Forms.Control)feld("tbAuftragsnummer")).Text);
+			Assert.Equal(10m, ((EinheitenControl)feld("ucSollmenge")).WertEinheit.Wert);
+			Assert.Equal(FertigungsauftragStatus.Eingesteuert.Bezeichnung, ((System.Windows.Forms.Control)feld("tbStatus")).Text);
+		}
 	}
 }

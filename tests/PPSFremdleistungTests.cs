@@ -73,6 +73,7 @@ namespace Fenvito.Tests
 				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,aBezeichnung,fpSteuersatz) VALUES (9,9,'Vorsteuer 19 %',19);"
 				+ "INSERT INTO fibuparameter (FiBuParameterID,eSKR,eKontonummern,GeschaeftsJahrID,bEingerichtet,StSchlEinkaufID) VALUES (1,3,4,1,1,9);"
 				+ "INSERT IGNORE INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);", Datenbank.Tenant);
+			BuchungModulTests.FiBuParameterNeuLaden();
 			int lieferant;
 			FertigungsauftragPosition ag = FremdArbeitsgang(9162, out lieferant);
 			Rabatt staffel = new Rabatt(RabattCollection.TechnologiePositionStaffelpreise(ag.TechPosID));

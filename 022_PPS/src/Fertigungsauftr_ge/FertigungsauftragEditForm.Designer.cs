@@ -302,6 +302,7 @@ namespace PPS.Fertigungsaufträge
 			Füllen(groupBox11, ucBelegzuordnung);
 			lvPositionen.Dock = DockStyle.Top;
 			lvPositionen.Height = 150;
+			lvPositionen.EditForm = this;
 			fenvitoSplitter1.Dock = DockStyle.Top;
 			tcGanzUnten.Dock = DockStyle.Fill;
 			groupBox12.Controls.AddRange(new Control[] { tcGanzUnten, fenvitoSplitter1, lvPositionen });

@@ -482,6 +482,37 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J3, sub-order: T-9026's operation 10 takes sub-assembly T-9025 (1 per piece, made in-house
+		/// only, certified), so the order of 10 made from T-9026 gets a sub-order of 11 (10 plus the
+		/// operation's 10 % planned scrap) working T-9025's operation 10. Operation 20 is added to the
+		/// sub-assembly in T-9026; synchronising the order with its sub-orders (each matching dialog
+		/// confirmed) rebuilds the same sub-order with operations 10 and 20.
+		/// </summary>
+		[Fact]
+		public void UnterauftragMitTechnologieSynchronisieren()
+		{
+			User u = Datenbank.User;
+			PPS.Planung.Technologien.Technologie baugruppe = EigenTechnologie("T-9025", 10);
+			Db.nonquery("UPDATE technologie SET eStatus=@s WHERE TechnologieID=@t", new Parameter("s", PPS.Enumerations.TechnologieStatus.Zertifiziert.ID), new Parameter("t", baugruppe.ID));
+			PPS.Planung.Technologien.Technologie t = EigenTechnologie("T-9026", 10);
+			PPS.Planung.Technologien.TechnologiePosition pos = t.Positioncollection[0];
+			Assert.True(PPSPlanungTests.BaugruppeÜbernehmen(pos, baugruppe));
+			pos.BaugruppenCollection[0].CanEinkauf = false;
+			t.Positioncollection.UpdateSinglePosition(pos, false);
+			Fertigungsauftrag fa = AuftragAusTechnologie(new PPS.Planung.Technologien.Technologie(t.ID));
+			Fertigungsauftrag ua = (Fertigungsauftrag)Assert.Single(fa.UnterAufträge);
+			Assert.Equal(FertigungsauftragArt.Unterauftrag, ua.Art);
+			Assert.Equal("10 Drehen 10 11", Arbeitsgänge(ua));
+			PPS.Planung.Technologien.Technologie zweite = EigenTechnologie("T-9027", 20);
+			Db.nonquery("UPDATE techposition SET TechnologieID=@t WHERE TechnologieID=@z", new Parameter("t", pos.BaugruppenCollection[0].TechnologieID), new Parameter("z", zweite.ID));
+
+			MitAntwort<FertigungsauftragSynchronisierenDlg>(System.Windows.Forms.DialogResult.OK, () => new Fertigungsauftrag(fa.ID).Synchronisieren(false, true));
+
+			Assert.Equal(ua.ID, ((Fertigungsauftrag)Assert.Single(new Fertigungsauftrag(fa.ID).UnterAufträge)).ID);
+			Assert.Equal("10 Drehen 10 11; 20 Drehen 10 11", Arbeitsgänge(new Fertigungsauftrag(ua.ID)));
+		}
+
+		/// <summary>
 		/// J3, cancelled: the matching dialog cancelled ends the synchronisation with the user's
 		/// abort; the working copy of the technology made for it is deleted again and the order
 		/// keeps its technology and position.

@@ -396,7 +396,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>Chooses the technology in a new sub-assembly dialog of the position and confirms it (as OK does).</summary>
-		private static bool BaugruppeÜbernehmen(TechnologiePosition pos, Technologie technologie)
+		internal static bool BaugruppeÜbernehmen(TechnologiePosition pos, Technologie technologie)
 		{
 			System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
 			using (TechBaugruppenDialog dialog = new TechBaugruppenDialog(pos, new System.Collections.Hashtable()))

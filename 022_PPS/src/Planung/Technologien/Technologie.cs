@@ -1987,7 +1987,7 @@ namespace PPS.Planung.Technologien
 					IList results = Benutzerverwaltung.User.Current.Datenbankverbindung.getSingleRow("select tpmz.obertechnologieid, a.aarbeitsgangnummer, t.aTechnologienummer from techposmatzuordnung tpmz left join techposition tp on tpmz.techposid = tp.positionId left join arbeitsgang a on a.arbeitsgangid = tp.komponentid left join technologie t on t.technologieid = tp.technologieid where tpmz.technologieid = " + t);
 					if(results == null)
 						break;
-					t = (string)results[0];
+					t = results[0].ToString();
 					Pfad = "/Tech:" + (string)results[2] + "/AG:" + (string)results[1] + Pfad;
 				}
 				if(Pfad.Length > 0)

@@ -33,7 +33,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>Runs the action; every modal window the test matches meanwhile is answered.</summary>
-		private static void MitAntwort(Func<Form, bool> passt, Action<Form> antwort, Action aktion)
+		internal static void MitAntwort(Func<Form, bool> passt, Action<Form> antwort, Action aktion)
 		{
 			Timer t = new Timer();
 			t.Interval = 100;

@@ -409,28 +409,7 @@ namespace Fenvito.Tests
 		/// <summary>Runs the action; the modal dialog of the type given is answered with the result given as soon as it shows.</summary>
 		private static void MitAntwort<T>(System.Windows.Forms.DialogResult antwort, Action aktion) where T : System.Windows.Forms.Form
 		{
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
-			{
-				foreach (System.Windows.Forms.Form f in new System.Collections.Generic.List<System.Windows.Forms.Form>(System.Linq.Enumerable.Cast<System.Windows.Forms.Form>(System.Windows.Forms.Application.OpenForms)))
-				{
-					if (f.Visible && f is T)
-					{
-						f.DialogResult = antwort;
-					}
-				}
-			};
-			timer.Start();
-			try
-			{
-				aktion();
-			}
-			finally
-			{
-				timer.Stop();
-				timer.Dispose();
-			}
+			FenvitoTests.MitAntwort(f => f is T, f => f.DialogResult = antwort, aktion);
 		}
 
 		/// <summary>

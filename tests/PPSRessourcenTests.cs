@@ -145,24 +145,7 @@ namespace Fenvito.Tests
 		/// <summary>Runs the action; a message box it shows meanwhile is closed.</summary>
 		private static void MitMeldung(Action aktion)
 		{
-			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
-			t.Interval = 100;
-			t.Tick += delegate
-			{
-				foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
-					if (f.Visible && f.GetType().FullName.Contains("MessageBox"))
-						f.Close();
-			};
-			t.Start();
-			try
-			{
-				aktion();
-			}
-			finally
-			{
-				t.Stop();
-				t.Dispose();
-			}
+			FenvitoTests.MitAntwort(f => f.GetType().FullName.Contains("MessageBox"), f => f.Close(), aktion);
 		}
 
 		private static DB_Connection Db

@@ -153,6 +153,34 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J12 with a sub-assembly: T-741's operation takes T-740 (the same operation plus 1 piece of material M-740
+		/// without PPS unit, stock average 2 €, 1 per piece, made in-house); calculated for 10 pieces the cost is the own
+		/// operation's 30 plus 10 × the sub-assembly's 5 (3 operation + 2 material).
+		/// </summary>
+		[Fact]
+		public void TechnologieKalkulierenMitBaugruppe()
+		{
+			User u = Datenbank.User;
+			Technologie baugruppe = TechnologieMitMaschine("T-740");
+			Db.nonquery("UPDATE technologie SET eStatus=@s WHERE TechnologieID=@t", new Parameter("s", PPS.Enumerations.TechnologieStatus.Zertifiziert.ID), new Parameter("t", baugruppe.ID));
+			Db.nonquery("INSERT INTO basisartikel () VALUES (); INSERT INTO varianten (aArtikelNummer, aBez, BasisArtikelID, fpDurchschnittEKP) VALUES ('M-740', 'Blech', LAST_INSERT_ID(), 2)");
+			TechnologiePosition bgPos = baugruppe.Positioncollection[0];
+			new MaterialPosition(bgPos, Convert.ToInt32(Db.gettext("SELECT VariantenID FROM varianten WHERE aArtikelNummer='M-740'"))).MengeVar = new WertEinheit(1, Einheiten.GetEinheitByID(32));
+			bgPos.MaterialCollection.Table.Update();
+			Technologie t = TechnologieMitMaschine("T-741");
+			TechnologiePosition pos = t.Positioncollection[0];
+			Assert.True(PPSPlanungTests.BaugruppeÜbernehmen(pos, baugruppe));
+			pos.BaugruppenCollection[0].CanEinkauf = false;
+			t.Positioncollection.UpdateSinglePosition(pos, false);
+
+			StringBuilder fehler = new StringBuilder();
+			Kalkulation kalk = KalkulationForm.CreateKalkulation(new WertEinheit(10, Einheiten.GetEinheitByID(32)), new Technologie(t.ID), false, fehler, false);
+
+			Assert.True(kalk != null, fehler.ToString());
+			Assert.Equal(80M, kalk.KalkulationCollection[0].Selbstkosten);
+		}
+
+		/// <summary>
 		/// A saved technology with in-house positions 10, 20 … (one unless given; optional as given) whose
 		/// operations take 10 min setup and 2 min a piece on a machine whose setup and run cost 60 €/h (a resource keeps its rates per minute).
 		/// </summary>

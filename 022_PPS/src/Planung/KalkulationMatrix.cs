@@ -23,11 +23,12 @@ namespace PPS.Planung.Technologien
 		/// <summary>
 		/// bezugsmenge times the variable share plus the fixed share; with a factor (the size of
 		/// one piece of the article) the variable share is multiplied by it and given in its unit.
+		/// A factor of 0 is the callers' placeholder for none (no PPS unit, sub-assemblies).
 		/// </summary>
 		public static WertEinheit BerechneMaterialMenge(decimal bezugsmenge, WertEinheit mengeVar, WertEinheit mengeFix, WertEinheit faktor)
 		{
 			WertEinheit variabel = mengeVar * bezugsmenge;
-			if (faktor != null)
+			if (faktor != null && faktor.Wert != 0)
 			{
 				variabel = new WertEinheit(variabel.Wert * faktor.Wert, faktor.AktEinheit);
 			}

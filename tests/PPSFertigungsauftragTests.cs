@@ -537,5 +537,39 @@ namespace Fenvito.Tests
 			Assert.Equal(ag20, Position(fa, "20").ID);
 			Assert.Empty(fa.HauptPosition.VerdeckteUnterPositionen);
 		}
+
+		/// <summary>
+		/// J2, an operation edited in the order's list: operation 10 of an order of 10 (setup
+		/// 10 min, 2 min per piece) has 25 min setup in the order's technology and is confirmed in
+		/// the operation dialog; the order recalculates (NUR_POSITIONEN_SPEICHERN, no later save)
+		/// and stores its planned setup 25 min, processing 20 min and target 10.
+		/// </summary>
+		[Fact]
+		public void ArbeitsgangBearbeitenSpeichertSollwerte()
+		{
+			User u = Datenbank.User;
+			PPS.Planung.Technologien.Technologie t = EigenTechnologie("T-9025", 10);
+			Db.nonquery("UPDATE eigenleistung SET fpdurchlaufzeit=2, fpdurchlaufzeitWE=12 WHERE arbeitsgangID IN (SELECT KomponentID FROM techposition WHERE TechnologieID=@t)", new Parameter("t", t.ID));
+			Db.nonquery("UPDATE techposition SET fpMengeVar=1 WHERE TechnologieID=@t", new Parameter("t", t.ID));
+			Fertigungsauftrag fa = AuftragAusTechnologie(new PPS.Planung.Technologien.Technologie(t.ID));
+			Db.nonquery("UPDATE eigenleistung SET fpruestzeit=25 WHERE arbeitsgangID IN (SELECT KomponentID FROM techposition WHERE TechnologieID=@t)", new Parameter("t", fa.Technologie.ID));
+			fa = new Fertigungsauftrag(fa.ID);
+			FertigungsauftragPosition ag = Position(fa, "10");
+
+			// The tenant's currency (the test tenant has none), which the dialog's supplied-material list reads.
+			Datenbank.Sql("INSERT IGNORE INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung,fpKurs) VALUES (1,'EUR','EUR','Euro',1)", Datenbank.Tenant);
+			System.Reflection.FieldInfo währung = typeof(Mandanten.Mandant).GetField("währungID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			währung.SetValue(User.Current.Mandant, 1);
+			try
+			{
+				MitAntwort<PPS.Planung.Technologien.TechArbeitsgangAddDlg>(System.Windows.Forms.DialogResult.OK, () => fa.PositionBearbeiten(ag));
+			}
+			finally
+			{
+				währung.SetValue(User.Current.Mandant, 0);
+			}
+
+			Assert.Equal("25.0000 20.0000 10.0000", Db.gettext("SELECT CONCAT_WS(' ', fpRuestzeitSoll, fpSollZeit, fpSollMenge) FROM fertigungsauftragsposition WHERE PositionID=" + ag.ID));
+		}
 	}
 }

@@ -22,7 +22,7 @@ namespace PPS
 		/// The last operation must deliver the order's total quantity; every operation before it
 		/// must deliver what the next one starts with. An operation's planned scrap (its target
 		/// less its target without planned scrap) stays on top of what it must deliver when
-		/// ausschussNachProduktionsmenge is set. With speichern the quantities are stored.
+		/// ausschussNachProduktionsmenge is set. With speichern the positions are stored.
 		/// </summary>
 		public void BerechneSollMengenRückwärts(bool speichern, bool ausschussNachProduktionsmenge)
 		{
@@ -57,11 +57,13 @@ namespace PPS
 					soll = soll + (ag.SollMenge - ag.SollMengeOhneGeplantenAusschuss);
 				}
 				ag.SollMenge = soll;
-				if (speichern)
-				{
-					ag.SaveMengen();
-				}
+				ag.SetModified();
 				benötigt = soll;
+			}
+			// Saving stores the positions with their targets, as the order's position save does.
+			if (speichern)
+			{
+				auftrag.HauptPosition.Save(auftrag.ID, true);
 			}
 		}
 	

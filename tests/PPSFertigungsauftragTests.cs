@@ -558,7 +558,7 @@ namespace Fenvito.Tests
 		public void ArbeitsgangBearbeitenSpeichertSollwerte()
 		{
 			User u = Datenbank.User;
-			PPS.Planung.Technologien.Technologie t = EigenTechnologie("T-9025", 10);
+			PPS.Planung.Technologien.Technologie t = EigenTechnologie("T-9028", 10);
 			Db.nonquery("UPDATE eigenleistung SET fpdurchlaufzeit=2, fpdurchlaufzeitWE=12 WHERE arbeitsgangID IN (SELECT KomponentID FROM techposition WHERE TechnologieID=@t)", new Parameter("t", t.ID));
 			Db.nonquery("UPDATE techposition SET fpMengeVar=1 WHERE TechnologieID=@t", new Parameter("t", t.ID));
 			Fertigungsauftrag fa = AuftragAusTechnologie(new PPS.Planung.Technologien.Technologie(t.ID));

@@ -263,16 +263,7 @@ CREATE TABLE IF NOT EXISTS EigenLeistungBmZuO (BetriebsmittelZuOID INT NOT NULL 
 CREATE TABLE IF NOT EXISTS EigenLeistungBgZuO (BaugruppenZuOID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EigenleistungID INT NULL);
 -- Whether a running number is alphanumeric (the operation search sorts numeric ones as numbers).
 ALTER TABLE laufendenummern ADD COLUMN IF NOT EXISTS bAlpha TINYINT(1) NOT NULL DEFAULT 1;
--- An operation's resources (costs, roles, count, short text), materials (customer-supplied) and sub-assemblies (the technology, quantities, reference, remark, own production or stock).
-ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTSLohn DECIMAL(18,4) NOT NULL DEFAULT 0;
-ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTSMasch DECIMAL(18,4) NOT NULL DEFAULT 0;
-ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenTA DECIMAL(18,4) NOT NULL DEFAULT 0;
-ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS fpKostenFix DECIMAL(18,4) NOT NULL DEFAULT 0;
-ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS bEinrichter TINYINT(1) NOT NULL DEFAULT 0;
-ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS bBearbeiter TINYINT(1) NOT NULL DEFAULT 0;
-ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS AnzahlRessourcen INT NOT NULL DEFAULT 1;
-ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS aKurztext VARCHAR(255) NOT NULL DEFAULT '';
-ALTER TABLE EigenLeistungRessZuO ADD COLUMN IF NOT EXISTS eAttrib INT NOT NULL DEFAULT 0;
+-- An operation's materials (customer-supplied) and sub-assemblies (the technology, quantities, reference, remark, own production or stock).
 ALTER TABLE EigenLeistungBmZuO ADD COLUMN IF NOT EXISTS bKundenbeistellung TINYINT(1) NOT NULL DEFAULT 0;
 ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS technologieID INT NULL;
 ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS fpMengeFix DECIMAL(18,4) NULL;
@@ -451,8 +442,6 @@ CREATE TABLE IF NOT EXISTS fertigungsauftrag (AuftragID INT NOT NULL AUTO_INCREM
 ALTER TABLE fertigungsauftrag ADD COLUMN IF NOT EXISTS bFertigungsauftragTyp INT NOT NULL DEFAULT 0;
 ALTER TABLE fertigungsauftrag ADD COLUMN IF NOT EXISTS eStatus INT NOT NULL DEFAULT 0;
 CREATE TABLE IF NOT EXISTS FeAuftragBelegzuordnung (FeAuftragBelegzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeAuftragID INT NULL, BestellungArtikelPositionenID INT NULL);
-ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS dateLieferfrist DATETIME NULL;
-ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS dateFaellig2 DATETIME NULL;
 -- Rough-cut planning of an order (Grobplanung) and its positions.
 CREATE TABLE IF NOT EXISTS grobplanung (GrPlID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AuftragID INT NULL, eTyp INT NOT NULL DEFAULT 0, dateVon DATETIME NULL, dateBis DATETIME NULL, dateErstelltAn DATETIME NULL, dateGeandertAn DATETIME NULL);
 CREATE TABLE IF NOT EXISTS GrobplanungPositionen (PosID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PosNr INT NOT NULL DEFAULT 0, GrPlID INT NULL, techPosID INT NULL, dateStart DATETIME NULL, dateEnde DATETIME NULL, dateRZEnde DATETIME NULL, dateDZStart DATETIME NULL, techPosKomponentenID INT NULL);
@@ -574,9 +563,7 @@ ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS EKFaktorID INT 
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpEinzelpreis DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpGesamtpreis DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpRabatt DECIMAL(18,4) NOT NULL DEFAULT 0;
-ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS dateLieferfrist DATETIME NULL;
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS ZahlungsbedID INT NULL;
-ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS BelegNummer BIGINT NOT NULL DEFAULT 0;
 
 -- The manual control centre's assignments (an operation of an order or offer placed on a machine
 -- or in an area) and their per-day net minutes (issue 17).

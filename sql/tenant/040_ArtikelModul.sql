@@ -198,7 +198,6 @@ ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eSerienNrVerw INT NOT NULL DEF
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eChargenNrVerw INT NOT NULL DEFAULT 0;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eZeichnungsNrVerw INT NOT NULL DEFAULT 0;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aZeichnungsnummer VARCHAR(255) NOT NULL DEFAULT '';
-ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aVersion VARCHAR(255) NOT NULL DEFAULT '';
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS dateVersionVon DATETIME NULL;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS LagerplatzID INT NULL;
 
@@ -227,7 +226,6 @@ ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpEkZuschlag DECIMAL(18,4) NOT NU
 -- Production articles (022): kind, version of the technology, stock keeping, calculation settings,
 -- PPS unit; and the production costs a calculation hands over (per piece from a quantity on).
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS eArtikelTyp INT NOT NULL DEFAULT 0;
-ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aVersion VARCHAR(32) NOT NULL DEFAULT '';
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bBestandfuehrung TINYINT(1) NOT NULL DEFAULT 0;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bUpdateTechnologie TINYINT(1) NOT NULL DEFAULT 0;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS bKalkulationssperre TINYINT(1) NOT NULL DEFAULT 0;

@@ -57,7 +57,6 @@ ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS fpWarenrest DEC
 -- Storage areas of a location (LagerBereich): kind (LagerTyp), the standard area and the area's
 -- default place; a storage place names its area.
 CREATE TABLE IF NOT EXISTS lagerbereich (LagerbereichID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LagerOrtID INT NULL, aBez VARCHAR(255) NOT NULL DEFAULT '', eTyp INT NOT NULL DEFAULT 0, bStandard TINYINT(1) NOT NULL DEFAULT 0, DefaultLagerplatzID INT NULL);
-ALTER TABLE lagerplatz ADD COLUMN IF NOT EXISTS LagerbereichID INT NULL;
 -- Stock of a variant on a place (the WaWi stock import and the bookings), the booked movements,
 -- and a location's lock.
 ALTER TABLE LagerOrt ADD COLUMN IF NOT EXISTS bLagersperre TINYINT(1) NOT NULL DEFAULT 0;

@@ -17,6 +17,37 @@ namespace Fenvito.Tests
 	/// </summary>
 	public class PPSFertigungsauftragBDELagerTests
 	{
+		/// <summary>
+		/// Material "Schraube" S-nummer, one a piece of the order's operation ag, on place B-03 holding 25 (in the
+		/// storage area given, or none): its row at ag's technology position (matPos) and the order's material
+		/// position 2.1 of 10 under ag, returned, with ag's technology position and the further columns given
+		/// (@we is the piece unit).
+		/// </summary>
+		private static int Schraube(FertigungsauftragPosition ag, int nummer, object bereich, string spalten, out int variante, out int platz, out int matPos)
+		{
+			Fertigungsauftrag fa = ag.FEAuftrag;
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Schraube"), new Parameter("bBestandfuehrung", true),
+				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
+			variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "S-" + nummer), new Parameter("aBez", "Schraube"));
+			platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "B-03"), new Parameter("ArtikelID", variante), new Parameter("fpMenge", 25m), new Parameter("LagerbereichID", bereich));
+			matPos = Db.InsertValues_ID("TechPosMatZuordnung", new Parameter("TechPosID", ag.TechPosition.PosID), new Parameter("VariantenID", variante),
+				new Parameter("ObertechnologieID", fa.Technologie.ID),
+				new Parameter("fpMengeVar", 1m), new Parameter("fpMengeVarWE", (int)EEinheitenID.Stück), new Parameter("fpMengeFix", 0m), new Parameter("fpMengeFixWE", (int)EEinheitenID.Stück));
+			int mat = PPSFertigungsauftragTests.Position(fa.ID, ag.ID, PPS.Planung.Technologien.PositionsTyp.Material.ID, "2.1", variante, 10m);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosID=@t" + spalten + " WHERE PositionID=@p",
+				new Parameter("t", ag.TechPosition.PosID), new Parameter("we", (int)EEinheitenID.Stück), new Parameter("p", mat));
+			return mat;
+		}
+
+		/// <summary>The order's position with this ID.</summary>
+		private static FertigungsauftragPosition MitID(Fertigungsauftrag fa, int id)
+		{
+			foreach (FertigungsauftragPosition fap in fa.GetAllePositionen())
+				if (fap.ID == id)
+					return fap;
+			return null;
+		}
+
 		private static DB_Connection Db
 		{
 			get { return Datenbank.User.Datenbankverbindung; }
@@ -141,24 +172,14 @@ namespace Fenvito.Tests
 		{
 			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9111, 10m, 0m);
 			Fertigungsauftrag fa = ag.FEAuftrag;
-			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Schraube"), new Parameter("bBestandfuehrung", true),
-				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
-			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "S-9111"), new Parameter("aBez", "Schraube"));
-			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "B-03"), new Parameter("ArtikelID", variante), new Parameter("fpMenge", 25m));
-			int matPos = Db.InsertValues_ID("TechPosMatZuordnung", new Parameter("TechPosID", ag.TechPosition.PosID), new Parameter("VariantenID", variante),
-				new Parameter("ObertechnologieID", fa.Technologie.ID),
-				new Parameter("fpMengeVar", 1m), new Parameter("fpMengeVarWE", (int)EEinheitenID.Stück), new Parameter("fpMengeFix", 0m), new Parameter("fpMengeFixWE", (int)EEinheitenID.Stück));
-			int mat = PPSFertigungsauftragTests.Position(fa.ID, ag.ID, PPS.Planung.Technologien.PositionsTyp.Material.ID, "2.1", variante, 10m);
-			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosID=@t WHERE PositionID=@p", new Parameter("t", ag.TechPosition.PosID), new Parameter("p", mat));
+			int variante, platz, matPos;
+			int mat = Schraube(ag, 9111, null, "", out variante, out platz, out matPos);
 			int reserv = Db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz), new Parameter("fpMenge", 10m),
 				new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", fa.ID));
 			int vorschlag = Db.InsertValues_ID("EntnahmeVorschlag", new Parameter("VARID", variante), new Parameter("LagerplatzID", platz), new Parameter("FAPID", mat),
 				new Parameter("matPosID", matPos), new Parameter("reservID", reserv), new Parameter("fpMenge", 4m), new Parameter("fpMengeWE", (int)EEinheitenID.Stück));
 			fa = new Fertigungsauftrag(fa.ID);
-			FertigungsauftragPosition material = null;
-			foreach (FertigungsauftragPosition fap in fa.GetAllePositionen())
-				if (fap.ID == mat)
-					material = fap;
+			FertigungsauftragPosition material = MitID(fa, mat);
 
 			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein schein = new PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein();
 			schein.Fertigungsauftrag = fa;
@@ -182,25 +203,15 @@ namespace Fenvito.Tests
 		{
 			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9131, 10m, 0m);
 			Fertigungsauftrag fa = ag.FEAuftrag;
-			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Schraube"), new Parameter("bBestandfuehrung", true),
-				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
-			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "S-9131"), new Parameter("aBez", "Schraube"));
-			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "B-03"), new Parameter("ArtikelID", variante), new Parameter("fpMenge", 25m));
-			int matPos = Db.InsertValues_ID("TechPosMatZuordnung", new Parameter("TechPosID", ag.TechPosition.PosID), new Parameter("VariantenID", variante),
-				new Parameter("ObertechnologieID", fa.Technologie.ID),
-				new Parameter("fpMengeVar", 1m), new Parameter("fpMengeVarWE", (int)EEinheitenID.Stück), new Parameter("fpMengeFix", 0m), new Parameter("fpMengeFixWE", (int)EEinheitenID.Stück));
-			int mat = PPSFertigungsauftragTests.Position(fa.ID, ag.ID, PPS.Planung.Technologien.PositionsTyp.Material.ID, "2.1", variante, 10m);
+			int variante, platz, matPos;
 			// 4 pieces were withdrawn before.
-			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosID=@t, fpEntnahme=4, fpEntnahmeWE=@we WHERE PositionID=@p", new Parameter("t", ag.TechPosition.PosID), new Parameter("we", (int)EEinheitenID.Stück), new Parameter("p", mat));
+			int mat = Schraube(ag, 9131, null, ", fpEntnahme=4, fpEntnahmeWE=@we", out variante, out platz, out matPos);
 			int reserv = Db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz), new Parameter("fpMenge", 10m),
 				new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", fa.ID));
 			int vorschlag = Db.InsertValues_ID("EntnahmeVorschlag", new Parameter("VARID", variante), new Parameter("LagerplatzID", platz), new Parameter("FAPID", mat),
 				new Parameter("matPosID", matPos), new Parameter("reservID", reserv), new Parameter("fpMenge", 4m), new Parameter("fpMengeWE", (int)EEinheitenID.Stück));
 			fa = new Fertigungsauftrag(fa.ID);
-			FertigungsauftragPosition material = null;
-			foreach (FertigungsauftragPosition fap in fa.GetAllePositionen())
-				if (fap.ID == mat)
-					material = fap;
+			FertigungsauftragPosition material = MitID(fa, mat);
 
 			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein schein = new PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein();
 			schein.Fertigungsauftrag = fa;
@@ -222,23 +233,13 @@ namespace Fenvito.Tests
 		{
 			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9141, 10m, 0m);
 			Fertigungsauftrag fa = ag.FEAuftrag;
-			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Schraube"), new Parameter("bBestandfuehrung", true),
-				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
-			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "S-9141"), new Parameter("aBez", "Schraube"));
-			int bereich = Db.InsertValues_ID("lagerbereich", new Parameter("aBez", "Halle"));
-			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("aNummer", "B-03"), new Parameter("ArtikelID", variante), new Parameter("fpMenge", 25m), new Parameter("LagerbereichID", bereich));
-			int matPos = Db.InsertValues_ID("TechPosMatZuordnung", new Parameter("TechPosID", ag.TechPosition.PosID), new Parameter("VariantenID", variante),
-				new Parameter("ObertechnologieID", fa.Technologie.ID),
-				new Parameter("fpMengeVar", 1m), new Parameter("fpMengeVarWE", (int)EEinheitenID.Stück), new Parameter("fpMengeFix", 0m), new Parameter("fpMengeFixWE", (int)EEinheitenID.Stück));
-			int mat = PPSFertigungsauftragTests.Position(fa.ID, ag.ID, PPS.Planung.Technologien.PositionsTyp.Material.ID, "2.1", variante, 10m);
-			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosID=@t, fpEntnahme=4, fpEntnahmeWE=@we, fpIstMenge=4, fpIstMengeWE=@we WHERE PositionID=@p", new Parameter("t", ag.TechPosition.PosID), new Parameter("we", (int)EEinheitenID.Stück), new Parameter("p", mat));
+			int variante, platz, matPos;
+			int mat = Schraube(ag, 9141, Db.InsertValues_ID("lagerbereich", new Parameter("aBez", "Halle")), ", fpEntnahme=4, fpEntnahmeWE=@we, fpIstMenge=4, fpIstMengeWE=@we",
+				out variante, out platz, out matPos);
 			int vorschlag = Db.InsertValues_ID("EntnahmeVorschlag", new Parameter("VARID", variante), new Parameter("LagerplatzID", platz), new Parameter("FAPID", mat),
 				new Parameter("matPosID", matPos), new Parameter("fpMenge", 4m), new Parameter("fpMengeWE", (int)EEinheitenID.Stück));
 			fa = new Fertigungsauftrag(fa.ID);
-			FertigungsauftragPosition material = null;
-			foreach (FertigungsauftragPosition fap in fa.GetAllePositionen())
-				if (fap.ID == mat)
-					material = fap;
+			FertigungsauftragPosition material = MitID(fa, mat);
 
 			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog dlg = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog(material,
 				new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.Entnahmevorschlag(vorschlag)))
@@ -360,10 +361,7 @@ namespace Fenvito.Tests
 			Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", eingang), new Parameter("BestellungArtikelPositionenID", zeile), new Parameter("fpMenge", 3m));
 			Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", eingang), new Parameter("BestellungArtikelPositionenID", zeile), new Parameter("fpMenge", 4m));
 			Db.InsertValues("Fremdleistung", new Parameter("FAPID", ag.ID), new Parameter("BestellBelegID", bestellung), new Parameter("BAPID", zeile), new Parameter("BTPID", 0));
-			FertigungsauftragPosition fremd = null;
-			foreach (FertigungsauftragPosition fap in new Fertigungsauftrag(ag.FEAuftrag.ID).GetAllePositionen())
-				if (fap.ID == ag.ID)
-					fremd = fap;
+			FertigungsauftragPosition fremd = MitID(new Fertigungsauftrag(ag.FEAuftrag.ID), ag.ID);
 
 			Assert.Equal(2, fremd.Fremdleistung.FolgeArtikelPositionen.Count);
 			Assert.Equal(7m, fremd.FremdleistungsMenge.Wert);

@@ -37,25 +37,13 @@ namespace PPS
 			{
 				auftrag.MengenVerrechnen(auftrag.HauptPosition, false);
 			}
-			ArrayList arbeitsgänge = new ArrayList();
-			foreach (FertigungsauftragPosition fap in auftrag.HauptPosition.UnterPositionen)
-			{
-				if (fap.Typ == PositionsTyp.Arbeitsgang)
-				{
-					arbeitsgänge.Add(fap);
-				}
-			}
-			arbeitsgänge.Sort(new FertigungsauftragPositionComparer());
+			ArrayList arbeitsgänge = Arbeitsgänge();
 
 			WertEinheit benötigt = auftrag.MengeGesamt;
 			for (int i = arbeitsgänge.Count - 1; i >= 0 && benötigt != null; i--)
 			{
 				FertigungsauftragPosition ag = (FertigungsauftragPosition)arbeitsgänge[i];
-				WertEinheit soll = benötigt.ConvertTo(ag.SollMenge == null ? null : ag.SollMenge.AktEinheit, true);
-				if (ausschussNachProduktionsmenge && ag.SollMenge != null && ag.SollMengeOhneGeplantenAusschuss != null)
-				{
-					soll = soll + (ag.SollMenge - ag.SollMengeOhneGeplantenAusschuss);
-				}
+				WertEinheit soll = Soll(ag, benötigt, ausschussNachProduktionsmenge);
 				ag.SollMenge = soll;
 				ag.SetModified();
 				benötigt = soll;
@@ -67,6 +55,32 @@ namespace PPS
 			}
 		}
 	
+		/// <summary>The operations directly below the main position, in their sequence.</summary>
+		private ArrayList Arbeitsgänge()
+		{
+			ArrayList arbeitsgänge = new ArrayList();
+			foreach (FertigungsauftragPosition fap in auftrag.HauptPosition.UnterPositionen)
+			{
+				if (fap.Typ == PositionsTyp.Arbeitsgang)
+				{
+					arbeitsgänge.Add(fap);
+				}
+			}
+			arbeitsgänge.Sort(new FertigungsauftragPositionComparer());
+			return arbeitsgänge;
+		}
+
+		/// <summary>What the operation must start with to deliver benötigt (in its unit), with its planned scrap on top when ausschussNachProduktionsmenge is set.</summary>
+		private static WertEinheit Soll(FertigungsauftragPosition ag, WertEinheit benötigt, bool ausschussNachProduktionsmenge)
+		{
+			WertEinheit soll = benötigt.ConvertTo(ag.SollMenge == null ? null : ag.SollMenge.AktEinheit, true);
+			if (ausschussNachProduktionsmenge && ag.SollMenge != null && ag.SollMengeOhneGeplantenAusschuss != null)
+			{
+				soll = soll + (ag.SollMenge - ag.SollMengeOhneGeplantenAusschuss);
+			}
+			return soll;
+		}
+
 		/// <summary>
 		/// The target quantities the operations would get if the order delivered
 		/// <paramref name="menge"/>, worked out backwards as in BerechneSollMengenRückwärts, without
@@ -81,25 +95,13 @@ namespace PPS
 			{
 				return mengen;
 			}
-			ArrayList arbeitsgänge = new ArrayList();
-			foreach (FertigungsauftragPosition fap in auftrag.HauptPosition.UnterPositionen)
-			{
-				if (fap.Typ == PositionsTyp.Arbeitsgang)
-				{
-					arbeitsgänge.Add(fap);
-				}
-			}
-			arbeitsgänge.Sort(new FertigungsauftragPositionComparer());
+			ArrayList arbeitsgänge = Arbeitsgänge();
 
 			WertEinheit benötigt = menge;
 			for (int i = arbeitsgänge.Count - 1; i >= 0 && benötigt != null; i--)
 			{
 				FertigungsauftragPosition ag = (FertigungsauftragPosition)arbeitsgänge[i];
-				WertEinheit soll = benötigt.ConvertTo(ag.SollMenge == null ? null : ag.SollMenge.AktEinheit, true);
-				if (ausschussNachProduktionsmenge && ag.SollMenge != null && ag.SollMengeOhneGeplantenAusschuss != null)
-				{
-					soll = soll + (ag.SollMenge - ag.SollMengeOhneGeplantenAusschuss);
-				}
+				WertEinheit soll = Soll(ag, benötigt, ausschussNachProduktionsmenge);
 				mengen[ag.ID] = soll;
 				if (unterPositionen && ag.SollMenge != null && ag.SollMenge.Wert != 0)
 				{

@@ -178,6 +178,22 @@ namespace Fenvito.Tests
 			Assert.True(Arbeitsplatz.Verfügbar(new FenvitoDate(new DateTime(2030, 4, 1)), new FenvitoDate(new DateTime(2030, 4, 30)), apl, null));
 		}
 
+		/// <summary>J4: a workplace taken from June without end (an open row) is free in March before it, and taken in July.</summary>
+		[Fact]
+		public void ArbeitsplatzVorOffenerBelegungFrei()
+		{
+			Vorlagen();
+			DB_Connection db = Db;
+			db.InsertValues("Arbeitsplaetze", new Parameter("ArbeitsplatzID", 731), new Parameter("Nummer", "731"), new Parameter("aBezeichnung", "Fräse"));
+			db.InsertValues("SchichtModellHistorySet", new Parameter("SchichtModellSetID", 731), new Parameter("ArbeitsplatzID", 731),
+				new Parameter("Eintrittsdatum", new DateTime(2031, 6, 1)));
+			db.InsertValues("personal", new Parameter("PersID", 731), new Parameter("Nummer", 731), new Parameter("aName", "Fräser"),
+				new Parameter("aVName", "Max"), new Parameter("SchichtModellSetID", 731));
+			Arbeitsplatz apl = new Arbeitsplatz(731);
+			Assert.True(Arbeitsplatz.Verfügbar(new FenvitoDate(new DateTime(2031, 3, 1)), new FenvitoDate(new DateTime(2031, 3, 31)), apl, null));
+			Assert.False(Arbeitsplatz.Verfügbar(new FenvitoDate(new DateTime(2031, 7, 1)), new FenvitoDate(new DateTime(2031, 7, 10)), apl, null));
+		}
+
 		/// <summary>J3: a new temporary worker gets the next number and the template's cost rate.</summary>
 		[Fact]
 		public void LeiharbeiterAnlegen()

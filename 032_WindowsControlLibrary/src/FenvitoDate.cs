@@ -75,32 +75,32 @@ namespace WindowsControlLibrary
 
 		public static bool operator <=(DateTime a, FenvitoDate b)
 		{
-			return a <= b.date;
+			return (object)b != null && a <= b.date;
 		}
 
 		public static bool operator <=(FenvitoDate a, FenvitoDate b)
 		{
-			return a.date <= b.date;
+			return (object)a != null && (object)b != null && a.date <= b.date;
 		}
 
 		public static bool operator <=(FenvitoDate a, DateTime b)
 		{
-			return a.date <= b;
+			return (object)a != null && a.date <= b;
 		}
 
 		public static bool operator >=(DateTime a, FenvitoDate b)
 		{
-			return a >= b.date;
+			return (object)b != null && a >= b.date;
 		}
 
 		public static bool operator >=(FenvitoDate a, FenvitoDate b)
 		{
-			return a.date >= b.date;
+			return (object)a != null && (object)b != null && a.date >= b.date;
 		}
 
 		public static bool operator >=(FenvitoDate a, DateTime b)
 		{
-			return a.date >= b;
+			return (object)a != null && a.date >= b;
 		}
 
 		public static implicit operator FenvitoDate(DateTime date)

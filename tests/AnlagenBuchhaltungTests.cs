@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using AnlagenBuchhaltung.AbZuschreibungen;
 using AnlagenBuchhaltung.AbuEinrichtung;
@@ -96,6 +97,24 @@ namespace Fenvito.Tests
 			Assert.Equal(11000m, p[1].Anschaffungskosten);
 		}
 
+		/// <summary>A cost change just saved (the asset window keeps the object it saved) can be deleted.</summary>
+		[Fact]
+		public void GespeicherteVeränderungGleichLöschen()
+		{
+			Leer();
+			Anlagengut g = Gut("A-6", 10000m, 5, new DateTime(2020, 1, 1));
+			AnlageTeil t = new AnlageTeil(g);
+			t.AkVeränderung = AkVeränderung.Zugang;
+			t.Bezeichnung = "Netzteil";
+			t.Einkaufspreis = 200m;
+			t.DateKaufdatum = new FenvitoDate(new DateTime(2021, 1, 1));
+			t.Save();
+
+			t.Delete();
+
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM anlageteile WHERE AnlageTeileID=" + t.ID));
+		}
+
 		[Fact]
 		public void TeilabgangMindertZusatzkostenUmNettokosten()
 		{
@@ -138,6 +157,34 @@ namespace Fenvito.Tests
 
 			Assert.Equal("2 3", Wert("SELECT CONCAT(lft,' ',rgt) FROM anlagenkategorien WHERE KategorieID=" + kind.ID));
 			Assert.Equal("4", Wert("SELECT rgt FROM anlagenkategorien WHERE KategorieID=1"));
+		}
+
+		/// <summary>A new tenant's category tree (the schema's root, ID 1) shows a category added under the root.</summary>
+		[Fact]
+		public void KategorieBaumEinesNeuenMandanten()
+		{
+			Datenbank.Sql("DELETE FROM anlagegut; DELETE FROM anlagenkategorien;" + Datenbank.SqlFile("tenant/001_AnlagenBuchhaltung.sql"), Datenbank.Tenant);
+			new Kategorie(Datenbank.User, 1).AddChild("Drucker");
+			using (KategorieTreeView baum = new KategorieTreeView())
+			{
+				baum.User = Datenbank.User;
+				baum.Init();
+				Assert.Equal("Drucker", Assert.Single(baum.Nodes.Cast<System.Windows.Forms.TreeNode>()).Text);
+			}
+		}
+
+		/// <summary>A category that an asset uses is refused by the database and stays.</summary>
+		[Fact]
+		public void KategorieInGebrauchWirdNichtGelöscht()
+		{
+			Leer();
+			Kategorie k = new Kategorie(Datenbank.User, 1).AddChild("Drucker");
+			Anlagengut g = Gut("A-7", 500m, 3, new DateTime(2020, 1, 1));
+			Datenbank.Sql("UPDATE anlagegut SET KategorieID=" + k.ID + " WHERE AnlagegutID=" + g.ID + ";", Datenbank.Tenant);
+
+			ApplicationException e = Assert.Throws<ApplicationException>(() => new Kategorie(Datenbank.User, k.ID).Delete());
+			Assert.Equal("Die Kategorie kann nicht gelöscht werden da sie bereits verwendet wird.", e.Message);
+			Assert.Equal("1", Wert("SELECT COUNT(*) FROM anlagenkategorien WHERE KategorieID=" + k.ID));
 		}
 
 		[Fact]

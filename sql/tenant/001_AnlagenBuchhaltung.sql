@@ -87,6 +87,12 @@ CREATE TABLE IF NOT EXISTS anlagenkategorien (
   AbschrKontoID INT NULL
 );
 
+-- The invisible root of the category tree (ID 1), under which KategorieTreeView adds the
+-- categories; Kategorie.Delete counts on the database refusing to delete a category that an
+-- asset uses.
+INSERT IGNORE INTO anlagenkategorien (KategorieID, KategorieNr, aKategorieName, lft, rgt, root) VALUES (1, 1, 'Kategorien', 1, 2, 1);
+ALTER TABLE anlagegut ADD CONSTRAINT fkAnlagegutKategorie FOREIGN KEY IF NOT EXISTS (KategorieID) REFERENCES anlagenkategorien (KategorieID);
+
 CREATE TABLE IF NOT EXISTS abuparameter (
   AbuParameterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   fpAfaDegressiv DECIMAL(18,4) NULL DEFAULT 0,

@@ -441,7 +441,7 @@ namespace AnlagenBuchhaltung.AnlageTeile
 				{
 					return false;
 				}
-				else if( rowVersionInfo.QueryEditmode() )
+				else if( RowVersionInfo.QueryEditmode() )
 				{
 					this.Load(ID);			
 					return true;

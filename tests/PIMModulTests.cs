@@ -154,6 +154,28 @@ namespace Fenvito.Tests
 			Assert.DoesNotContain(e.Erinnerungsliste.Cast<Termin>(), x => x.ID == t.ID);
 		}
 
+		/// <summary>A reminder set for earlier today is due today, not only tomorrow.</summary>
+		[Fact]
+		public void ErinnerungVonHeuteIstFällig()
+		{
+			User u = Datenbank.User;
+			DateTime jetzt = u.Datenbankverbindung.GetDateTime();
+			Termin t = new Termin(u);
+			t.Betreff = "Rückruf";
+			t.TerminBeginn = jetzt.Date.AddDays(1).AddHours(10);
+			t.TerminEnde = jetzt.Date.AddDays(1).AddHours(11);
+			t.OhneUhrzeit = false;
+			t.Erinnerung = true;
+			// halfway between midnight and now: today, with a time already past
+			t.TerminErinnerung = new WindowsControlLibrary.FenvitoDate(jetzt.Date.AddSeconds((int)jetzt.TimeOfDay.TotalSeconds / 2));
+			t.Save();
+
+			PIMModul.Erinnerung.Erinnerung e = new PIMModul.Erinnerung.Erinnerung(u);
+			e.ErinnerungsTermineLaden();
+
+			Assert.Contains(e.Erinnerungsliste.Cast<Termin>(), x => x.ID == t.ID);
+		}
+
 		[Fact]
 		public void FälligerWiederkehrenderVertragWirdErinnert()
 		{

@@ -144,6 +144,7 @@ namespace Fenvito.Tests
 			Fahrt(fz, new DateTime(2024, 6, 1, 8, 0, 0), 40, NutzungsArt.Geschäftlich);
 			Assert.True(FBToolkit.CheckFahrtzeit(fz.ID, new DateTime(2024, 6, 1, 8, 30, 0), new DateTime(2024, 6, 1, 10, 0, 0)));
 			Assert.False(FBToolkit.CheckFahrtzeit(fz.ID, new DateTime(2024, 6, 1, 9, 0, 0), new DateTime(2024, 6, 1, 10, 0, 0)));
+			Assert.True(FBToolkit.CheckFahrtzeit(fz.ID, new DateTime(2024, 6, 1, 7, 0, 0), new DateTime(2024, 6, 1, 10, 0, 0)));
 		}
 
 		[Fact]
@@ -334,11 +335,14 @@ namespace Fenvito.Tests
 			r.Save();
 			ReiseFahrt a = new ReiseFahrt(r);
 			a.ReiseID = r.ID;
+			a.Fahrtzeit = new FenvitoDate(new DateTime(2024, 6, 1, 1, 30, 0));
 			a.Save();
 			ReiseFahrt b = new ReiseFahrt(r);
 			b.ReiseID = r.ID;
+			b.Fahrtzeit = new FenvitoDate(new DateTime(2024, 6, 1, 0, 45, 0));
 			b.Save();
 			Assert.Equal(a.Sequence + 1, b.Sequence);
+			Assert.Equal("02:15:00", FBToolkit.GetFahrtzeit(r.ID).ToString());
 
 			FBToolkit.MoveSequenceDown(r, a.ID);
 			Assert.True(new ReiseFahrt(r, a.ID).Sequence > new ReiseFahrt(r, b.ID).Sequence);
@@ -465,6 +469,28 @@ namespace Fenvito.Tests
 			Assert.Equal(802, geladen.Packer.ID);
 			Assert.Equal("Packer", LogistikEinrichtung.StandardPacker().Name);
 			Assert.Null(geladen.RückgabeArt);
+		}
+
+		/// <summary>
+		/// Saving the settings window without a packer (the licensed window made without its
+		/// constructors, on its fields; the edit mode taken): nothing is saved and it stays in edit mode.
+		/// </summary>
+		[Fact]
+		public void LogistikEinrichtung_OhnePackerNichtGespeichert()
+		{
+			Datenbank.User.Datenbankverbindung.nonquery("DELETE FROM LogistikEinrichtung");
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(LogistikEinrichtungFromular);
+			LogistikEinrichtungFromular f = (LogistikEinrichtungFromular)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
+			GC.SuppressFinalize(f);
+			typeof(System.Windows.Forms.Form).GetConstructor(Type.EmptyTypes).Invoke(f, null);
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			LogistikEinrichtung le = new LogistikEinrichtung();
+			le.SetModified();
+			t.GetField("einrichtung", alle).SetValue(f, le);
+
+			Assert.False((bool)t.GetMethod("Speichern", alle).Invoke(f, null));
+			Assert.Equal("0", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM LogistikEinrichtung"));
 		}
 	}
 }

@@ -143,9 +143,11 @@ namespace WindowsControlLibrary
 			return GetFenvitoDate(reader.GetOrdinal(name));
 		}
 
+		/// <summary>The date of the column; null where it is NULL. A time (a TIME value, which the driver gives as a TimeSpan) is that time of day on the first day.</summary>
 		public FenvitoDate GetFenvitoDate(int i)
 		{
-			return reader.IsDBNull(i) ? null : new FenvitoDate(Convert.ToDateTime(reader.GetValue(i)));
+			object v = reader.GetValue(i);
+			return reader.IsDBNull(i) ? null : new FenvitoDate(v is TimeSpan ? DateTime.MinValue + (TimeSpan)v : Convert.ToDateTime(v));
 		}
 
 		/// <summary>The column as a number; 0 for NULL.</summary>

@@ -94,6 +94,12 @@ namespace Logistik
 				FenvitoEvents.Notification(ex);
 				return false;
 			}
+			// Save returns without saving while no packer is chosen; the record then stays changed.
+			if (einrichtung.Modified)
+			{
+				FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Ohne Packer kann die Einrichtung nicht gespeichert werden."));
+				return false;
+			}
 			einrichtung.LeaveEditmode();
 			Editiermodus(false);
 			return true;

@@ -73,8 +73,9 @@ namespace Logistik.Tools
 				Abfahrt = Convert.ToDateTime(Buchungen[i, 0]);
 				Ankunft = Convert.ToDateTime(Buchungen[i, 1]);
 				// A booking counts as overlapping when the new start or end lies strictly inside
-				// an existing unbooked, non-cancelled trip; booked trips are not checked.
-				if ((anfang > Abfahrt && anfang < Ankunft) || (ende > Abfahrt && ende < Ankunft))
+				// an existing unbooked, non-cancelled trip, or the new trip encloses it; booked
+				// trips are not checked.
+				if ((anfang > Abfahrt && anfang < Ankunft) || (ende > Abfahrt && ende < Ankunft) || (anfang < Abfahrt && ende > Ankunft))
 					if (anfang != Abfahrt && ende != Ankunft)
 						return true;
 			}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Linq;
 using System.Reflection;
@@ -6,6 +7,7 @@ using AuswertungModul;
 using Benutzerverwaltung;
 using BuchungModul;
 using FiBuModul;
+using FormularModul;
 using WindowsControlLibrary;
 using System.Windows.Forms;
 using Xunit;
@@ -55,7 +57,8 @@ namespace Fenvito.Tests
 		}
 
 		// J26: after one posting of 119 on 1200/8400 at 19 %, the trial balance of the ledger
-		// accounts holds 1200 S 119, 8400 H 100, 1776 H 19 with equal totals.
+		// accounts holds 1200 S 119, 8400 H 100, 1776 H 19 with equal totals; the window hands the
+		// report these totals per account class (class 1: S 119, H 19; class 8: H 100) and over all.
 		[Fact]
 		public void SummenSaldenliste()
 		{
@@ -76,6 +79,38 @@ namespace Fenvito.Tests
 				Assert.Equal(19m, (decimal)zeile(1776)["Haben"]);
 				Assert.Equal(119m, (decimal)t.Compute("SUM(Soll)", ""));
 				Assert.Equal(119m, (decimal)t.Compute("SUM(Haben)", ""));
+
+				ArrayList druck = SummenSaldenFormular.Druckparameter(u, panel);
+				Func<string, decimal> wert = name => Convert.ToDecimal(druck.Cast<FormParam>().Single(p => p.name == name).val);
+				Assert.Equal(new[] { 119m, 19m, 100m, 119m, 119m, 0m },
+					new[] { wert("Soll1"), wert("Haben1"), wert("Haben8"), wert("GesamtSoll"), wert("GesamtHaben"), wert("Saldo") });
+			}
+		}
+
+		// J26, customer accounts: 119 from customer 10001 to 8400 at 19 % lists the customer with
+		// S 119 and a debit balance of 119; the customers' totals handed on are S 119, saldo -119.
+		[Fact]
+		public void SummenSaldenlisteKunden()
+		{
+			User u = BuchungModulTests.Einrichten();
+			IKontoInterface kunde = BuchungModulTests.Kunde(u);
+			Datenbank.Sql("UPDATE auswertungeinrichtung SET eAuswertungsBereich=2", Datenbank.Tenant);
+			Standardbuchung b = BuchungModulTests.Buchung(u, new Sitzung(u), 1200, 8400, 119m, 3);
+			b.KontoSoll = kunde;
+			b.StandardBuchungVerbuchen();
+			using (SummenSaldenSuchPanel panel = new SummenSaldenSuchPanel())
+			{
+				panel.User = u;
+				Feld<RadioButton>(panel, "raKunden").Checked = true;
+				panel.PeriodeVon.BuchPeriode = new BuchungPeriode(u, 3);
+				panel.PeriodeBis.BuchPeriode = new BuchungPeriode(u, 3);
+				panel.SucheBeginnen();
+
+				DataRow zeile = Assert.Single(panel.DataSet.Tables["SummenSaldenlistenSK"].Rows.Cast<DataRow>());
+				Assert.Equal(new object[] { 10001, 119m, 119m }, new[] { zeile["Konto"], zeile["Soll"], zeile["SaldoSoll"] });
+				ArrayList druck = SummenSaldenFormular.Druckparameter(u, panel);
+				Func<string, decimal> wert = name => Convert.ToDecimal(druck.Cast<FormParam>().Single(p => p.name == name).val);
+				Assert.Equal(new[] { 119m, 0m, -119m }, new[] { wert("GesamtSoll"), wert("GesamtHaben"), wert("Saldo") });
 			}
 		}
 
@@ -159,7 +194,7 @@ namespace Fenvito.Tests
 		}
 
 		// J29: one open customer item of 119 gives one row of the open-item list, its rest the
-		// difference Haben - Soll.
+		// difference Haben - Soll; the list window hands that row to the report.
 		[Fact]
 		public void OffenePostenListe()
 		{
@@ -176,6 +211,10 @@ namespace Fenvito.Tests
 
 				Assert.Equal(1, panel.OPListView.Items.Count);
 				Assert.Equal((-119m).ToString("n2"), panel.OPListView.Items[0].SubItems[Feld<ColumnHeader>(panel, "chOP").Index].Text);
+
+				// the report gets the list as shown
+				DataRow zeile = Assert.Single(OffenePostenListenFormularA.Druckdaten(panel).Tables["OffenePosten"].Rows.Cast<DataRow>());
+				Assert.Equal(new object[] { "R1", (-119m).ToString("n2") }, new[] { zeile["Belegnr."], zeile["OP-Betrag"] });
 			}
 		}
 
@@ -249,6 +288,120 @@ namespace Fenvito.Tests
 			Assert.Equal(119m, Zahl("SELECT fpWert1 FROM bilanzaufbau WHERE BilanzpositionID=1"));
 			Assert.Equal(19m, Zahl("SELECT fpWert1 FROM bilanzaufbau WHERE BilanzpositionID=2"));
 			Assert.Equal(19m, Bilanzposition.Bilanzsumme);
+		}
+
+		// J27, the P&L window's print over the periods 03–04/2024 (GuVRechnung's range): 1000 and 500
+		// Haben on P&L line 1 give the report's lines Z1 = Z14 = Z20 = 1500 in the table guv.
+		[Fact]
+		public void GuVDruckdatenZeitraum()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM guvpositionen; INSERT INTO guvpositionen (GuVPositionID,aBezeichnung) VALUES (1,'Umsatzerlöse');"
+				+ "UPDATE sachkonto SET GuV=1 WHERE Nummer=8400;"
+				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer,eHerkunft) VALUES (50,3,1,0),(51,4,2,0);"
+				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,fpUmsatzSoll,fpUmsatzHaben) VALUES (50,8400,0,1000),(51,8400,0,500);",
+				Datenbank.Tenant);
+
+			GuVFormular.Druckdaten(u, new GuVRechnung(u, null, null, 3, 4));
+
+			Assert.Equal(1500m, Zahl("SELECT fpBetrag FROM guv WHERE aBezeichnung='Z1'"));
+			Assert.Equal(1500m, Zahl("SELECT fpBetrag FROM guv WHERE aBezeichnung='Z14'"));
+			Assert.Equal(1500m, Zahl("SELECT fpBetrag FROM guv WHERE aBezeichnung='Z20'"));
+		}
+
+		// J27: the P&L refuses while a booked account has neither a P&L nor a balance-sheet
+		// position, naming them (1200, 1776, 8400 after the posting of 119); assigned, it computes.
+		[Fact]
+		public void GuVVerweigertNichtZugeordneteKonten()
+		{
+			User u = MitBuchung119();
+			ApplicationException e = Assert.Throws<ApplicationException>(() => new GuVRechnung(u, null, null, 3, 3));
+			Assert.Contains("1200 Bank", e.Message);
+			Assert.Contains("1776 Umsatzsteuer", e.Message);
+			Assert.Contains("8400 Erlöse", e.Message);
+
+			Datenbank.Sql("DELETE FROM guvpositionen; INSERT INTO guvpositionen (GuVPositionID,aBezeichnung) VALUES (1,'Umsatzerlöse');"
+				+ "DELETE FROM bilanzaufbau; INSERT INTO bilanzaufbau (BilanzpositionID,aBezeichnung,GruppeID1,eSeite) VALUES (1,'Bank',1,0),(2,'Steuern',2,1);"
+				+ "UPDATE sachkonto SET GuV=1 WHERE Nummer=8400; UPDATE sachkonto SET Bilanz1=1 WHERE Nummer=1200; UPDATE sachkonto SET Bilanz2=2 WHERE Nummer=1776;",
+				Datenbank.Tenant);
+			Assert.Equal(100m, new GuVRechnung(u, null, null, 3, 3).Z1);
+		}
+
+		// The balance sheet window up to 04/2024 with the settings' cumulated values takes the
+		// fiscal year from 03/2024 (bank 119 of the posting); without them only 04/2024 (bank 0).
+		[Fact]
+		public void BilanzKumuliert()
+		{
+			User u = MitBuchung119();
+			Datenbank.Sql("DELETE FROM bilanzaufbau; INSERT INTO bilanzaufbau (BilanzpositionID,aBezeichnung,GruppeID1,eSeite,fpWert1) VALUES (1,'Bank',1,0,0);"
+				+ "UPDATE sachkonto SET Bilanz1=1 WHERE Nummer=1200; UPDATE auswertungeinrichtung SET eAuswertungsBereich=2, bKumuliert=1;",
+				Datenbank.Tenant);
+
+			Assert.Equal(3, BilanzStartFormular.BilanzBerechnen(u, new BuchungPeriode(u, 4)));
+			Assert.Equal(119m, Zahl("SELECT fpWert1 FROM bilanzaufbau WHERE BilanzpositionID=1"));
+
+			AuswertungEinrichtung.GetEinrichtung(u).Kumuliert = false;
+			Assert.Equal(4, BilanzStartFormular.BilanzBerechnen(u, new BuchungPeriode(u, 4)));
+			Assert.Equal(0m, Zahl("SELECT fpWert1 FROM bilanzaufbau WHERE BilanzpositionID=1"));
+		}
+
+		// The BWA window for one cost centre: of two postings on 4400 (100 net each) only the one
+		// of cost centre 100 counts on the position of 4400 (-100).
+		[Fact]
+		public void BWAEinerKostenstelle()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("UPDATE sachkonto SET eFunktion=2, BWA=1 WHERE Nummer=4400;"
+				+ "DELETE FROM bwaaufbau; INSERT INTO bwaaufbau (BWApositionID,aBezeichnung,GruppeID1) VALUES (1,'Kosten',1);"
+				+ "INSERT INTO kostenstelle (KostenstelleID,Nummer,eTyp,aBezeichnung) VALUES (1,100,0,'Vertrieb');", Datenbank.Tenant);
+			Sitzung s = new Sitzung(u);
+			Standardbuchung mit = BuchungModulTests.Buchung(u, s, 4400, 1200, 119m, 9);
+			mit.KSTSoll = new Kostenstelle(u, 1);
+			mit.StandardBuchungVerbuchen();
+			BuchungModulTests.Buchung(u, s, 4400, 1200, 119m, 9).StandardBuchungVerbuchen();
+
+			BWAposition.BWA(3, 3, AuswertungsBereich.Alle, new Kostenstelle(u, 1), false);
+
+			Assert.Equal(-100m, Zahl("SELECT fpWert1 FROM bwaaufbau WHERE BWApositionID=1"));
+		}
+
+		// The account sheets of 03/2024 after the posting of 119: one line per booking line, by
+		// account number (1200 S 119, 1776 H 19, 8400 H 100), or by name as the settings say;
+		// the range 1200–1776 leaves 8400 out.
+		[Fact]
+		public void Kontenblätter()
+		{
+			User u = MitBuchung119();
+			Datenbank.Sql("UPDATE auswertungeinrichtung SET eAuswertungsBereich=2", Datenbank.Tenant);
+
+			DataTable blatt = KontenblätterFormular.Druckdaten(u, 3, 3, null, null).Tables["Kontenblatt"];
+			Assert.Equal(new object[] { 1200, 119m, 1776, 19m, 8400, 100m },
+				blatt.Rows.Cast<DataRow>().SelectMany(r => new[] { r["Konto"], (decimal)r["Soll"] + (decimal)r["Haben"] }));
+			Assert.Equal("Sachkonto8400", blatt.Rows[0]["GegenKonto"]);
+
+			AuswertungEinrichtung.GetEinrichtung(u).SortiertKontenBezK = true;
+			Assert.Equal(new object[] { "Bank", "Erlöse 19 %", "Umsatzsteuer 19 %" },
+				KontenblätterFormular.Druckdaten(u, 3, 3, null, null).Tables["Kontenblatt"].Rows.Cast<DataRow>().Select(r => r["Bezeichnung"]));
+			Assert.Equal(new object[] { 1200, 1776 },
+				KontenblätterFormular.Druckdaten(u, 3, 3, KontoFactory.CreateKonto(u, 1200, KontoArt.Sachkonto), KontoFactory.CreateKonto(u, 1776, KontoArt.Sachkonto))
+					.Tables["Kontenblatt"].Rows.Cast<DataRow>().Select(r => r["Konto"]));
+		}
+
+		// The cost-centre account sheets: 119 at 19 % from 4400 (cost centre 100) to 1200 gives
+		// cost centre 100's one line, 4400 S 100; cost units have none.
+		[Fact]
+		public void KstKontenblätter()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; UPDATE auswertungeinrichtung SET eAuswertungsBereich=2;"
+				+ "INSERT INTO kostenstelle (KostenstelleID,Nummer,eTyp,aBezeichnung) VALUES (1,100,0,'Vertrieb');", Datenbank.Tenant);
+			Standardbuchung b = BuchungModulTests.Buchung(u, new Sitzung(u), 4400, 1200, 119m, 9);
+			b.KSTSoll = new Kostenstelle(u, 1);
+			b.StandardBuchungVerbuchen();
+
+			DataRow zeile = Assert.Single(KstKontenblätterFormular.Druckdaten(u, 3, 3, KstKtrTyp.Kostenstelle, null, null).Tables["Kontenblatt"].Rows.Cast<DataRow>());
+			Assert.Equal(new object[] { 100, "Vertrieb", 4400, 100m }, new[] { zeile["Kst"], zeile["KstBezeichnung"], zeile["Konto"], zeile["Soll"] });
+			Assert.Empty(KstKontenblätterFormular.Druckdaten(u, 3, 3, KstKtrTyp.Kostenträger, null, null).Tables["Kontenblatt"].Rows);
 		}
 	}
 }

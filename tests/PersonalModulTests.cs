@@ -144,6 +144,44 @@ namespace Fenvito.Tests
 			Assert.Equal("2 Jahr(e) 2 Monat(e) 5 Tag(e)", Db.gettext("SELECT aDauer FROM qualifikation WHERE PersID=720"));
 		}
 
+		/// <summary>
+		/// J2 as the employee window records it: the qualification and relative dialogs open with
+		/// their choice lists (kind, type of the kind, rating; relation) and save what is chosen.
+		/// </summary>
+		[Fact]
+		public void QualifikationUndAngehoerigeImDialog()
+		{
+			Personal p = Mitarbeiter(723, "Dialog");
+			Db.InsertValues("Qualifikationsart", new Parameter("QualiArtID", 723), new Parameter("aArt", "Handwerk"));
+			Db.InsertValues("Qualifikationstyp", new Parameter("QualiTypID", 723), new Parameter("QualiArtID", 723), new Parameter("aTyp", "Meister"));
+			Db.InsertValues("Qualifikationsbewertung", new Parameter("QualiBewertungID", 723), new Parameter("aBewertung", "sehr gut"));
+			Db.InsertValues("Angehoerstatus", new Parameter("AngehoerStatusID", 723), new Parameter("aStatus", "Sohn"));
+			bool abgebrochen;
+			using (QualifikationDialog d = new QualifikationDialog(new Qualifikation(p)))
+			{
+				EditableComboBox[] boxen = { d.cobQualiart, d.cobQualityp, d.cobBewertung };
+				string[] wahl = { "Handwerk", "Meister", "sehr gut" };
+				for (int i = 0; i < boxen.Length; i++)
+				{
+					boxen[i].SelectedIndex = boxen[i].FindStringExact(wahl[i]);
+					Assert.Equal(wahl[i], boxen[i].Text);
+				}
+				Assert.Null(MitOK(d, out abgebrochen));
+				Assert.False(abgebrochen);
+			}
+			Assert.Equal("Handwerk Meister sehr gut", Db.gettext("SELECT CONCAT_WS(' ', aQualifikationsart, aQualifikationstyp, aBewertung) FROM qualifikation WHERE PersID=723"));
+			Angehöriger a = new Angehöriger(p);
+			using (AngehörigeDialog d = new AngehörigeDialog(a))
+			{
+				EditableComboBox status = Feld<EditableComboBox>(d, "cobStatus");
+				status.SelectedIndex = status.FindStringExact("Sohn");
+				Feld<FenvitoTextBox>(d, "tbNachname").Text = "Dialog";
+				Assert.Null(MitOK(d, out abgebrochen));
+				Assert.False(abgebrochen);
+			}
+			Assert.Equal("Dialog Sohn", Db.gettext("SELECT CONCAT_WS(' ', aNachname, aStatus) FROM angehoerige WHERE PersID=723"));
+		}
+
 		/// <summary>J2: an alternative wage rate is added to the employee's table and saved.</summary>
 		[Fact]
 		public void AlternativeLohnkostenSpeichern()
@@ -188,6 +226,25 @@ namespace Fenvito.Tests
 			l.Save();
 			Assert.Equal("Temp", Db.gettext("SELECT aName FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
 			Assert.Equal("30.0000", Db.gettext("SELECT fpKostensatz FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
+		}
+
+		/// <summary>
+		/// J3 and J9: a temporary worker once saved, with his supplier's staff number, loads again
+		/// (as the window and the closings load him).
+		/// </summary>
+		[Fact]
+		public void LeiharbeiterLaden()
+		{
+			Vorlagen();
+			Db.nonquery("INSERT IGNORE INTO anrede (AnredeID, aAnrede) VALUES (1, 'Herr')");
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Geladen";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.lieferantPersNr = 4711;
+			l.Save();
+			Leiharbeiter geladen = new Leiharbeiter(l.ID);
+			Assert.Equal("Geladen", geladen.Name);
+			Assert.Equal(4711, geladen.lieferantPersNr);
 		}
 
 		/// <summary>J5: an attendance entry is saved and found in its month.</summary>

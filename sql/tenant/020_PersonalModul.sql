@@ -317,6 +317,15 @@ CREATE TABLE IF NOT EXISTS qualifikation (
   dateVon DATETIME, dateBis DATETIME
 );
 
+-- The choice lists of the qualification dialog (kinds; types, titles and degrees of a kind;
+-- ratings) and of the relative dialog (relations), named as the dialogs fill their boxes.
+CREATE TABLE IF NOT EXISTS Qualifikationsart (QualiArtID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aArt VARCHAR(100));
+CREATE TABLE IF NOT EXISTS Qualifikationstyp (QualiTypID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, QualiArtID INT, aTyp VARCHAR(100));
+CREATE TABLE IF NOT EXISTS Qualifikationsbezeichnung (QualiBezID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, QualiArtID INT, aBezeichnung VARCHAR(100));
+CREATE TABLE IF NOT EXISTS Qualifikationsabschluss (QualiAbschlussID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, QualiArtID INT, aAbschluss VARCHAR(100));
+CREATE TABLE IF NOT EXISTS Qualifikationsbewertung (QualiBewertungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aBewertung VARCHAR(100));
+CREATE TABLE IF NOT EXISTS Angehoerstatus (AngehoerStatusID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aStatus VARCHAR(100));
+
 -- Organisation areas (nested set in lft/rgt) and workplaces.
 CREATE TABLE IF NOT EXISTS Bereiche (
   BereicheID INT NOT NULL PRIMARY KEY,

@@ -772,7 +772,7 @@ SELECT l.*,
                     schicht.BetriebskalenderID = r.GetNullsafeInt("BetriebskalenderID");
                     schichtmodellsetID = r.GetNullsafeInt("SchichtModellSetID");
                     Nummer = (int)r["Nummer"];
-                    lieferantPersNr = (int)r["aLieferantNummer"];
+                    lieferantPersNr = r.GetInt32("aLieferantNummer");
                     LieferantID = r.GetNullsafeInt("LieferantID");
                     PrivVorw = r.GetString("aPrivTelVorw");
                     PrivTel = r.GetString("aPrivTel");

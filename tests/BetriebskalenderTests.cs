@@ -141,5 +141,27 @@ namespace Fenvito.Tests
 				Assert.Equal("F", o.SchichtBezeichnung);
 			Assert.NotEqual("0", Db.gettext("SELECT Color FROM SchichtModellHistorySet WHERE SchichtModellHistorySetID=820"));
 		}
+
+		/// <summary>
+		/// J17: a shift model an employee's history row uses is refused deleting ("in use") and kept
+		/// with its rota; a model no one uses is deleted with its rota.
+		/// </summary>
+		[Fact]
+		public void SchichtmodellLoeschen()
+		{
+			DB_Connection db = Db;
+			foreach (int id in new int[] { 406, 407 })
+			{
+				db.InsertValues("SchichtModell", new Parameter("SchichtModellID", id), new Parameter("aBezeichnung", "Modell " + id), new Parameter("WoAnzahl", 1));
+				db.InsertValues("ModellAufbau", new Parameter("SchichtModellID", id), new Parameter("WochenNummer", 1), new Parameter("WochenTag", 1), new Parameter("SchichtID", 2));
+			}
+			db.InsertValues("SchichtModellHistorySet", new Parameter("SchichtModellSetID", 406), new Parameter("SchichtModellID", 406),
+				new Parameter("Eintrittsdatum", new DateTime(2024, 1, 1)));
+			ApplicationException ex = Assert.Throws<ApplicationException>(() => new SchichtModell(406).Delete());
+			Assert.Equal("Das Schichtmodell wird verwendet und kann nicht gelöscht werden!", ex.Message);
+			Assert.Equal("1 1", db.gettext("SELECT CONCAT_WS(' ', COUNT(DISTINCT m.SchichtModellID), COUNT(a.ModellAufbauID)) FROM SchichtModell m JOIN ModellAufbau a ON a.SchichtModellID=m.SchichtModellID WHERE m.SchichtModellID=406"));
+			new SchichtModell(407).Delete();
+			Assert.Equal("0 0", db.gettext("SELECT CONCAT_WS(' ', (SELECT COUNT(*) FROM SchichtModell WHERE SchichtModellID=407), (SELECT COUNT(*) FROM ModellAufbau WHERE SchichtModellID=407))"));
+		}
 	}
 }

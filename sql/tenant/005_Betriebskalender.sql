@@ -104,3 +104,10 @@ CREATE TABLE IF NOT EXISTS abweichung (
   VonInMinuten INT NOT NULL DEFAULT 0,
   BisInMinuten INT NOT NULL DEFAULT 0
 );
+
+-- The standard shift model (ID 1) that new employees, temporary workers and machines start with
+-- (their first history row names it), and the key that refuses deleting a model a history row
+-- still uses: SchichtModell.Delete reports that refusal as "in use".
+INSERT IGNORE INTO SchichtModell (SchichtModellID, aBezeichnung, WoAnzahl) VALUES (1, 'Standard', 1);
+ALTER TABLE SchichtModellHistorySet ADD CONSTRAINT fk_SchichtModellHistorySet_SchichtModell
+  FOREIGN KEY IF NOT EXISTS (SchichtModellID) REFERENCES SchichtModell (SchichtModellID);

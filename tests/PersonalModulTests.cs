@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Benutzerverwaltung;
@@ -509,6 +510,156 @@ namespace Fenvito.Tests
 			foreach (Bereich b in Bereich.GetListe(Datenbank.User))
 				gefunden |= b.bezeichnung == "Produktion";
 			Assert.True(gefunden);
+		}
+
+		/// <summary>The tree's node whose area has the ID, or null.</summary>
+		private static TreeNode Knoten(TreeNodeCollection knoten, int id)
+		{
+			foreach (TreeNode n in knoten)
+			{
+				TreeNode gefunden = (int)n.Tag == id ? n : Knoten(n.Nodes, id);
+				if (gefunden != null)
+					return gefunden;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// J14 as the area window keeps the tree: a top area and a sub-area added through the tree,
+		/// the sub-area given a type and a leader and saved; the tree loaded again shows it below its
+		/// parent, and its type is read by name (as the employee windows show it).
+		/// </summary>
+		[Fact]
+		public void BereicheImBaum()
+		{
+			Mitarbeiter(724, "Bereichsleiter");
+			Db.InsertValues("BereicheTyp", new Parameter("BereicheTypID", 724), new Parameter("aBezeichnung", "Abteilung"));
+			using (BereicheSuchPanel panel = new BereicheSuchPanel())
+			{
+				BereicheTreeView baum = panel.treeBereiche;
+				baum.User = Datenbank.User;
+				baum.Init(0);
+				baum.InsertNode("Vertrieb", 0);
+				int vertrieb = (int)baum.SelectedNode.Tag;
+				baum.InsertNode("Innendienst", vertrieb);
+				Bereich b = new Bereich(Datenbank.User, (int)baum.SelectedNode.Tag);
+				Assert.True(b.QueryEditmode());
+				b.typID = 724;
+				b.leiterID = 724;
+				b.bemerkung = "Auftragsannahme";
+				b.Save();
+				b.LeaveEditmode();
+				baum.Init(0);
+				Assert.Equal(vertrieb, (int)Knoten(baum.Nodes, b.ID).Parent.Tag);
+			}
+			Bereich geladen = new Bereich(Datenbank.User, Convert.ToInt32(Db.gettext("SELECT BereicheID FROM Bereiche WHERE aBez='Innendienst'")));
+			Assert.Equal("Abteilung 724 Auftragsannahme", geladen.GetBereichTypByID(geladen.typID) + " " + geladen.leiterID + " " + geladen.bemerkung);
+		}
+
+		/// <summary>
+		/// J14: an area an employee belongs to is refused deleting ("in use") and kept; a free one is
+		/// deleted through the tree's delete (its question answered OK).
+		/// </summary>
+		[Fact]
+		public void BereichLoeschen()
+		{
+			Mitarbeiter(725, "Zugeordnet");
+			using (BereicheSuchPanel panel = new BereicheSuchPanel())
+			{
+				BereicheTreeView baum = panel.treeBereiche;
+				baum.User = Datenbank.User;
+				baum.Init(0);
+				baum.InsertNode("Montage", 0);
+				int montage = (int)baum.SelectedNode.Tag;
+				baum.InsertNode("Lager", 0);
+				int lager = (int)baum.SelectedNode.Tag;
+				Db.nonquery("UPDATE personal SET BereichID=@b WHERE PersID=725", new Parameter("b", montage));
+				ApplicationException ex = Assert.Throws<ApplicationException>(() => new Bereich(Datenbank.User, montage).Delete());
+				Assert.Equal("Der Bereich kann nicht gelöscht werden da er bereits verwendet wird.", ex.Message);
+				FenvitoTests.MitAntwort(f => f.GetType().FullName.Contains("MessageBox"), f => f.DialogResult = DialogResult.OK, baum.DeleteSelected);
+				Assert.Null(Knoten(baum.Nodes, lager));
+				Assert.Equal("1 0", Db.gettext("SELECT CONCAT_WS(' ', SUM(BereicheID=@m), SUM(BereicheID=@l)) FROM Bereiche", new Parameter("m", montage), new Parameter("l", lager)));
+			}
+		}
+
+		/// <summary>
+		/// J14 as the workplace window records one: a new workplace takes the next number, is saved
+		/// with its name, room, area, status and multiple use and loads so again (also by its number,
+		/// as the picker finds it); a second one given the same number is refused, and discarding it
+		/// removes its row.
+		/// </summary>
+		[Fact]
+		public void ArbeitsplatzAnlegen()
+		{
+			Vorlagen();
+			int bereich = new Bereich(Datenbank.User, 0).AddChild("Schweißerei", 0).ID;
+			string hoechste = Db.gettext("SELECT MAX(CAST(Nummer AS UNSIGNED)) FROM Arbeitsplaetze");
+			Arbeitsplatz a = new Arbeitsplatz();
+			Assert.Equal(hoechste == null ? 1 : int.Parse(hoechste) + 1, a.Nummer);
+			a.Bezeichnung = "Schweißplatz";
+			a.MatchCode = "SCHW";
+			a.Raum = "Halle 2";
+			a.Bemerkung = "";
+			a.Bereich = new Bereich(Datenbank.User, bereich);
+			a.Status = ArbeitsplatzStatus.Gesperrt;
+			a.MehrfachBelegbar = true;
+			a.Save();
+			a.LeaveEditmode();
+			Arbeitsplatz geladen = Arbeitsplatz.Load(a.Nummer.ToString());
+			Assert.Equal(a.ID, geladen.ID);
+			Assert.Equal("Schweißplatz Halle 2 " + bereich, geladen.Bezeichnung + " " + geladen.Raum + " " + geladen.Bereich.ID);
+			Assert.Same(ArbeitsplatzStatus.Gesperrt, geladen.Status);
+			Assert.True(geladen.MehrfachBelegbar);
+			Arbeitsplatz zweiter = new Arbeitsplatz();
+			zweiter.Nummer = a.Nummer;
+			zweiter.Status = ArbeitsplatzStatus.Frei;
+			ApplicationException ex = Assert.Throws<ApplicationException>(() => zweiter.Save());
+			Assert.StartsWith("Die Arbeitsplatznummer ist bereits vergeben!", ex.Message);
+			zweiter.Reject();
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM Arbeitsplaetze WHERE ArbeitsplatzID=@id", new Parameter("id", zweiter.ID)));
+		}
+
+		/// <summary>
+		/// J15 as the equipment window records it: a new item of 5 pieces is lent twice to an employee
+		/// (the loan saved with the item); loaded again it has 3 in stock and the loan with the
+		/// employee's number, and the window's search panel lists it so. Another item may not take
+		/// its inventory number.
+		/// </summary>
+		[Fact]
+		public void AusstattungVerleihen()
+		{
+			Personal p = Mitarbeiter(726, "Entleiher");
+			Ausstattung s = new Ausstattung(Datenbank.User);
+			s.Inventarnummer = "INV-726";
+			s.Seriennummer = "SN-1";
+			s.Bezeichnung = "Akkuschrauber";
+			s.Beschreibung = "";
+			s.Gesamtmenge = 5;
+			Ausleihe a = new Ausleihe(s);
+			a.PersID = p.ID;
+			a.Nachname = "Entleiher";
+			a.Vorname = "Max";
+			a.Gesamtmenge = 2;
+			a.Restmenge = 2;
+			a.Bemerkungen = "";
+			a.dateAusleihe = new FenvitoDate(new DateTime(2027, 3, 1));
+			s.Save();
+			Ausstattung geladen = new Ausstattung(Datenbank.User, s.ID);
+			Assert.Equal(3m, geladen.Lagermenge);
+			Ausleihe l = (Ausleihe)Assert.Single(geladen.Ausleihen);
+			Assert.Equal(726, l.PersNummer);
+			using (AusstattungsSuchPanel panel = new AusstattungsSuchPanel())
+			{
+				panel.User = Datenbank.User;
+				panel.SucheBeginnen(s.ID);
+				ListViewItem item = Assert.Single(panel.AusstattungListView.Items.Cast<ListViewItem>());
+				Assert.Equal("Akkuschrauber", item.SubItems[panel.chBezeichnung.Index].Text);
+				Assert.Equal(3m, decimal.Parse(item.SubItems[panel.chLagermenge.Index].Text, CultureInfo.InvariantCulture));
+			}
+			Ausstattung andere = new Ausstattung(Datenbank.User);
+			Assert.False(andere.CheckInventarnummer("INV-726"));
+			Assert.True(geladen.CheckInventarnummer("INV-726"));
+			andere.Reject();
 		}
 
 		/// <summary>J15: an open loan counts for the employee; its loan slip is built and ends at the report kernel's host check.</summary>

@@ -326,7 +326,8 @@ CREATE TABLE IF NOT EXISTS Qualifikationsabschluss (QualiAbschlussID INT NOT NUL
 CREATE TABLE IF NOT EXISTS Qualifikationsbewertung (QualiBewertungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aBewertung VARCHAR(100));
 CREATE TABLE IF NOT EXISTS Angehoerstatus (AngehoerStatusID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aStatus VARCHAR(100));
 
--- Organisation areas (nested set in lft/rgt) and workplaces.
+-- Organisation areas (nested set in lft/rgt) and workplaces (a workplace number is given once:
+-- Arbeitsplatz.Save reports a repeated one).
 CREATE TABLE IF NOT EXISTS Bereiche (
   BereicheID INT NOT NULL PRIMARY KEY,
   aBez VARCHAR(100),
@@ -339,11 +340,11 @@ CREATE TABLE IF NOT EXISTS Bereiche (
   leiterID INT
 );
 
-CREATE TABLE IF NOT EXISTS BereicheTyp (ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aBezeichnung VARCHAR(100));
+CREATE TABLE IF NOT EXISTS BereicheTyp (BereicheTypID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aBezeichnung VARCHAR(100));
 
 CREATE TABLE IF NOT EXISTS Arbeitsplaetze (
   ArbeitsplatzID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  Nummer VARCHAR(50),
+  Nummer VARCHAR(50) UNIQUE,
   aBezeichnung VARCHAR(100),
   aMatchCode VARCHAR(100),
   aRaum VARCHAR(100),
@@ -352,6 +353,19 @@ CREATE TABLE IF NOT EXISTS Arbeitsplaetze (
   bMehrfachBelegbar TINYINT(1) NOT NULL DEFAULT 0,
   eStatus INT NOT NULL DEFAULT 0
 );
+
+-- The root of the area tree (ID 0, without a name: an area's path starts below it) that the tree
+-- loads and new top areas go under, and the type 0 of an area without a chosen type (Bereich.Save
+-- writes 0; the employee windows read its name). An explicit 0 would draw the next automatic key,
+-- so the type row is renumbered to 0 after the insert.
+INSERT IGNORE INTO Bereiche (BereicheID, aBez, lft, rgt) VALUES (0, '', 1, 2);
+INSERT INTO BereicheTyp (aBezeichnung) SELECT 'Bereich' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM BereicheTyp WHERE BereicheTypID = 0);
+UPDATE BereicheTyp SET BereicheTypID = 0 WHERE aBezeichnung = 'Bereich' AND NOT EXISTS (SELECT 1 FROM (SELECT BereicheTypID FROM BereicheTyp WHERE BereicheTypID = 0) t);
+-- An area that staff or a workplace belong to is refused deleting (Bereich.Delete reports it as
+-- in use).
+ALTER TABLE personal ADD CONSTRAINT fk_personal_Bereiche FOREIGN KEY IF NOT EXISTS (BereichID) REFERENCES Bereiche (BereicheID);
+ALTER TABLE leiharbeiter ADD CONSTRAINT fk_leiharbeiter_Bereiche FOREIGN KEY IF NOT EXISTS (BereichID) REFERENCES Bereiche (BereicheID);
+ALTER TABLE Arbeitsplaetze ADD CONSTRAINT fk_Arbeitsplaetze_Bereiche FOREIGN KEY IF NOT EXISTS (BereicheID) REFERENCES Bereiche (BereicheID);
 
 -- Equipment lent to staff.
 CREATE TABLE IF NOT EXISTS Ausstattung (

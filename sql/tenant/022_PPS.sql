@@ -545,6 +545,8 @@ CREATE TABLE IF NOT EXISTS kalkekp (KalkEKPID INT NOT NULL AUTO_INCREMENT PRIMAR
 
 -- Responsibility areas of technologies: who (a user or a company area) does what on a technology.
 CREATE TABLE IF NOT EXISTS verantwortungsbereich (VerantwortBereichID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TechnologieID INT NULL, BereicheID INT NULL, BearbeiterID INT NULL, aTaetigkeit VARCHAR(255) NOT NULL DEFAULT '', eStatus INT NOT NULL DEFAULT 0, eArt INT NOT NULL DEFAULT 0);
+-- An organisation area a technology's responsibility names is refused deleting (Bereich.Delete: in use).
+ALTER TABLE verantwortungsbereich ADD CONSTRAINT fk_verantwortungsbereich_Bereiche FOREIGN KEY IF NOT EXISTS (BereicheID) REFERENCES Bereiche (BereicheID);
 
 -- The units the operations' times and the technologies' quantities are kept in (minutes 12, pieces 32).
 INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2);

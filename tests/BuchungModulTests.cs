@@ -523,5 +523,209 @@ namespace Fenvito.Tests
 			Assert.Equal(423.80m, Betrag("SELECT fpAusgaben FROM kassenbeleg WHERE GegenkontoID=1"));
 			Assert.Equal("1|1", Wert("SELECT CONCAT(bAbgeschlossen+0,'|',bVerbucht+0) FROM kassenblatt WHERE KassenblattID=" + blatt.ID));
 		}
+
+		private static object Feld(object o, string name)
+		{
+			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		// J5 in its window (SitzungDialog): a new session named "März" as the window makes and
+		// saves it, with two bookings → the panel lists it among the open sessions, its two
+		// bookings, and the three lines of the taxed one (BuchungsnachweisPanel); closed, it leaves
+		// the open sessions.
+		[Fact]
+		public void SitzungenImFenster()
+		{
+			User u = Einrichten();
+			Sitzung s = new Sitzung(u);
+			s.QueryEditmode();
+			s.Bezeichnung = "März";
+			s.Save();
+			s.LeaveEditmode();
+			Standardbuchung b = Buchung(u, s, 1200, 8400, 119m, 3);
+			b.StandardBuchungVerbuchen();
+			Buchung(u, s, 4400, 1200, 50m, 0).StandardBuchungVerbuchen();
+
+			using (SitzungSuchPanel panel = new SitzungSuchPanel())
+			using (BuchungsnachweisPanel nachweis = new BuchungsnachweisPanel())
+			{
+				panel.User = u;
+				panel.tbSuchText.Text = "*";
+				panel.raOffenSitzungen.Checked = true;
+				Assert.Equal(1, panel.SitzungListView.Items.Count);
+				Assert.Equal("März|Aktiv", panel.SitzungListView.Items[0].SubItems[1].Text + "|" + panel.SitzungListView.Items[0].SubItems[3].Text);
+				panel.SitzungBuchungFüllen((int)panel.SitzungListView.Items[0].Tag);
+				Assert.Equal(2, panel.BuchungListView.Items.Count);
+				nachweis.DataBase = u.Datenbankverbindung;
+				nachweis.BuchungID = b.ID;
+				Assert.Equal(3, nachweis.BuchungsnachweisListView.Items.Count);
+
+				Sitzung.SitzungBeenden(u, new Sitzung(u, s.ID));
+				panel.SucheBeginnen();
+				Assert.Equal(0, panel.SitzungListView.Items.Count);
+			}
+		}
+
+		// J10 into the ledger (KassenblattFormular's posting): a sheet on the cash account 1200
+		// with an income of 119 from 8400 at 19 % and a spending of 50 to 4400, the session chosen
+		// in the posting dialog → a cash-book booking each (1200 S 119, 8400 H 100, 1776 H 19;
+		// 4400 S 50, 1200 H 50); the receipts keep their bookings, the sheet is closed and posted,
+		// and the month close no longer counts it. Deleting a booking reopens its receipt.
+		[Fact]
+		public void KassenblattVerbuchen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Sachkonto = Konto(u, 1200);
+			// opened as the till opens it (edit mode, its opening balance, saved)
+			Kassenblatt blatt = new Kassenblatt(u, buch);
+			blatt.QueryEditmode();
+			blatt.Anfangsbestand = 0m;
+			blatt.Save();
+			blatt.LeaveEditmode();
+			Kassenbeleg einnahme = new Kassenbeleg(u, blatt);
+			einnahme.BetragEinnahme = 119m;
+			einnahme.Konto = Konto(u, 8400);
+			einnahme.Steuerschlüssel = Steuerschlüssel.SteuerschlüsselLaden(u, 3);
+			einnahme.BuchungsText = "Barverkauf";
+			einnahme.Save();
+			Kassenbeleg ausgabe = new Kassenbeleg(u, blatt);
+			ausgabe.BetragAusgabe = 50m;
+			ausgabe.Konto = Konto(u, 4400);
+			ausgabe.Save();
+			Sitzung s = new Sitzung(u);
+
+			Sitzung gewählt;
+			using (KassenblattVerbuchenVerwaltung dlg = new KassenblattVerbuchenVerwaltung(u, s, new Kassenblatt(u, blatt.ID)))
+			{
+				dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
+				System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+				typeof(System.Windows.Forms.Form).GetMethod("OnClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { e });
+				Assert.False(e.Cancel);
+				gewählt = dlg.Sitzung;
+			}
+			new Kassenblatt(u, blatt.ID).Verbuchen(gewählt);
+
+			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
+			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=8400"));
+			Assert.Equal(19m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
+			Assert.Equal(50m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=4400"));
+			Assert.Equal(50m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1200"));
+			Assert.Equal("2|" + (int)Herkunft.Kasse + "|" + s.ID, Wert("SELECT CONCAT(COUNT(*),'|',MIN(eHerkunft),'|',MAX(SitzungID)) FROM buchung"));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM kassenbeleg k LEFT JOIN buchung b ON b.BuchungID=k.BuchungID WHERE k.bVerbucht=0 OR b.BuchungID IS NULL"));
+			Assert.Equal("1|1", Wert("SELECT CONCAT(bAbgeschlossen+0,'|',bVerbucht+0) FROM kassenblatt"));
+			Assert.Equal(0, new BuchungPeriode(u, BPStatus.Aktuell).Kassenblätter);
+
+			new Standardbuchung(u, new Kassenbeleg(u, einnahme.ID).BuchungID).Delete();
+			Assert.Equal("0", Wert("SELECT bVerbucht+0 FROM kassenbeleg WHERE KassenbelegID=" + einnahme.ID));
+		}
+
+		// J21 by hand (VortragsbuchungFormular): customer 10001's opening balance of 500 on the
+		// Soll side against the customers' carry-forward account 9008 → a carry-forward booking
+		// (eHerkunft SV) that goes to the accounts' carry-forward, not to this year's turnover, with
+		// the customer's open item of 500; the session's list (BuchungSuchPanel1) shows it and its
+		// lines.
+		[Fact]
+		public void Vortragsbuchung()
+		{
+			User u = Einrichten();
+			IKontoInterface kunde = Kunde(u);
+			Sitzung s = new Sitzung(u);
+			Standardbuchung b = Buchung(u, s, 1200, 9008, 500m, 0);
+			b.KontoSoll = kunde;
+			b.Herkunft = Herkunft.SaldenvortragBestandKons;
+			b.VortragBuchung = true;
+			Assert.True(b.SaldenvortragsBuchung());
+
+			Assert.Equal(((int)Herkunft.Saldenvortrag).ToString(), Wert("SELECT eHerkunft FROM buchung"));
+			Assert.Equal(500m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=10001"));
+			Assert.Equal(-500m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).Vortrag);
+			Assert.Equal(0m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).UmsatzSollJahr);
+			Assert.Equal(500m, SachKonto.SachKontoLaden(u, 9008).Vortrag);
+			Assert.Equal(500m, Betrag("SELECT fpUmsatzSoll FROM offene_posten"));
+
+			using (BuchungSuchPanel1 panel = new BuchungSuchPanel1())
+			{
+				panel.User = u;
+				panel.SitzungID = s.ID;
+				panel.SucheBeginnen();
+				Assert.Equal(1, panel.BuchungListView.Items.Count);
+				panel.BuchungsnachweisFüllen((int)panel.BuchungListView.Items[0].Tag);
+				Assert.True(panel.Buchungnachweis.Items.Count >= 2);
+			}
+		}
+
+		// J2 through the split window (AufteilenDialog): 226 entered as Soll 1200 226 gross, Haben
+		// 8400 100 net at 19 % and 8300 107 gross at 7 %; a line 4400 at the input-tax key added
+		// and taken off again frees its key's slot; OK posts: 8400 H 100 + 19 VAT, 8300 H 100 + 7
+		// VAT, the header's keys 19 % and 7 %.
+		[Fact]
+		public void AufteilenImFenster()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES (14,0,3,'',0,0);", Datenbank.Tenant);
+			Standardbuchung b = Buchung(u, new Sitzung(u), 1200, 8400, 226m, 0);
+			BuchungModul.AufteilenBuchen aufteilen = new BuchungModul.AufteilenBuchen(b, b.KontoSoll, b.KontoHaben);
+			using (AufteilenDialog dlg = new AufteilenDialog(u, aufteilen))
+			{
+				Func<int, KontoSeite, int, BruttoNetto, decimal, bool> zeile = (konto, seite, stSchl, art, betrag) =>
+				{
+					((FiBuModul.KontoPicker)Feld(dlg, "ucKonto")).Konto = Konto(u, konto);
+					((System.Windows.Forms.ComboBox)Feld(dlg, "cobSeite")).SelectedItem = seite;
+					((SteuerschlüsselPicker)Feld(dlg, "ucStSchl")).StSchlID = stSchl;
+					((System.Windows.Forms.ComboBox)Feld(dlg, "cobBruttoNetto")).SelectedItem = art;
+					((DecimalTextBox)Feld(dlg, "tbBetrag")).Value = betrag;
+					return (bool)typeof(AufteilenDialog).GetMethod("Hinzufügen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, null);
+				};
+				Assert.True(zeile(1200, KontoSeite.Soll, 0, BruttoNetto.Brutto, 226m));
+				Assert.True(zeile(4400, KontoSeite.Haben, 9, BruttoNetto.Brutto, 10m));
+				Assert.Equal(9, aufteilen.Steuerschlüssel[1].ID);
+				System.Windows.Forms.ListView zeilen = (System.Windows.Forms.ListView)Feld(dlg, "lvKonten");
+				IntPtr handle = zeilen.Handle;
+				zeilen.Items[1].Selected = true;
+				typeof(AufteilenDialog).GetMethod("Entfernen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, null);
+				Assert.Null(aufteilen.Steuerschlüssel[1]);
+				Assert.True(zeile(8400, KontoSeite.Haben, 3, BruttoNetto.Netto, 100m));
+				Assert.True(zeile(8300, KontoSeite.Haben, 2, BruttoNetto.Brutto, 107m));
+
+				dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
+				System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+				typeof(System.Windows.Forms.Form).GetMethod("OnClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { e });
+				Assert.False(e.Cancel);
+			}
+
+			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=8400"));
+			Assert.Equal(19m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
+			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=8300"));
+			Assert.Equal(7m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1771"));
+			Assert.Equal("3/2", Wert("SELECT CONCAT(SteuerschluesselID2,'/',SteuerschluesselID3) FROM buchung"));
+		}
+
+		// J6 with its dialog (PeriodischVBDialog, asked when a periodic entry is posted): a
+		// customer booking proposes the customer's terms; 12 instalments end 12 months from today;
+		// the recurring booking keeps the terms, the end and the count.
+		[Fact]
+		public void WiederkehrendeBuchungMitDialog()
+		{
+			User u = Einrichten();
+			Standardbuchung b = Buchung(u, new Sitzung(u), 1200, 8400, 119m, 3);
+			b.KontoSoll = Kunde(u);
+			b.PeriodischVerbuchen = true;
+			using (PeriodischVBDialog dlg = new PeriodischVBDialog(u, b))
+			{
+				Assert.Equal(1, dlg.Zahlungsbedingung.ID);
+				((IntegerTextBox)Feld(dlg, "tbAnzRaten")).Text = "12";
+				Assert.Equal(DateTime.Today.AddMonths(12), dlg.DatumEnde.Date);
+				b.AnzWiederholungen = dlg.AnzRaten;
+				b.DatumletzteBuchung = dlg.DatumEnde;
+				b.OhneEndZeitpunkt = dlg.Wiederholung;
+				b.WiederkehrendeZBEDID = dlg.Zahlungsbedingung.ID;
+			}
+			b.StandardBuchungVerbuchen();
+
+			Assert.Equal("1|12|0|" + DateTime.Today.AddMonths(12).ToString("yyyy-MM-dd"),
+				Wert("SELECT CONCAT(zahlungsbedingungID,'|',AnzahlWiederholung,'|',bOhneEnde+0,'|',DATE_FORMAT(dateEnde,'%Y-%m-%d')) FROM wiederkehrendebuchung"));
+		}
 	}
 }

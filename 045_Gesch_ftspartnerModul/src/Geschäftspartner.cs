@@ -184,10 +184,10 @@ namespace GeschäftspartnerModul
 			return CreateGeschäftspartner(kundenID);
 		}
 
-		/// <summary>Whether the key names the placeholder partner (no partner row: key 0 or less).</summary>
+		/// <summary>Whether the key names the default partner (kunden.KundenID 1, PersonKonto's DefaultKundenID); a ledger account's key 0 names none.</summary>
 		public static bool IsDefaultGeschäftspartner(int kundenID)
 		{
-			return !DatensatzToolkit.IsValidID(kundenID);
+			return kundenID == 1;
 		}
 
 		/// <summary>The kind of the partner's person account.</summary>

@@ -112,7 +112,8 @@ namespace BuchungModul
 				new Parameter("bVerbucht", verbucht),
 				new Parameter("KassenbuchID", kassenbuch),
 				new Parameter("PeriodeID", BuchPeriode),
-				new Parameter("Nummer", nummer)
+				new Parameter("Nummer", nummer),
+				new Parameter("KontoID", DB_Connection.NullsafeInt(kontoID))
 				);
 
 			this.rowVersionInfo = CreateDataRowLocker();
@@ -743,6 +744,62 @@ namespace BuchungModul
 				new Parameter("VerbuchtBearbeiterID", user.UserID),
 				new Parameter("dateVerbucht", dateVerbucht)
 				);
+		}
+
+		/// <summary>
+		/// Posts the receipts not yet posted into the session, one booking each (origin cash book,
+		/// which Standardbuchung.Delete takes back): income from the sheet's cash account to the
+		/// receipt's counter account, spending the other way, the gross amount with the receipt's
+		/// tax key and cost centre and unit on the counter account's side. Each receipt keeps its
+		/// booking and is marked posted; then the sheet is posted (Verbuchen).
+		/// </summary>
+		public void Verbuchen(Sitzung sitzung)
+		{
+			try
+			{
+				dbConn.BeginTransaction();
+				foreach (Kassenbeleg beleg in Kassenbelege())
+				{
+					if (beleg.Verbucht)
+						continue;
+					Standardbuchung buchung = new Standardbuchung(user);
+					buchung.AktPeriode = sitzung.AktPeriode;
+					buchung.SitzungID = sitzung.ID;
+					buchung.Herkunft = Herkunft.Kasse;
+					bool einnahme = beleg.EinnahmeAusgabeTyp == EinnahmeAusgabeTyp.Einnahme;
+					buchung.KontoSoll = einnahme ? Sachkonto : beleg.Konto;
+					buchung.KontoHaben = einnahme ? beleg.Konto : Sachkonto;
+					if (einnahme)
+					{
+						buchung.KSTHaben = beleg.Kostenstelle;
+						buchung.KTRHaben = beleg.Kostenträger;
+					}
+					else
+					{
+						buchung.KSTSoll = beleg.Kostenstelle;
+						buchung.KTRSoll = beleg.Kostenträger;
+					}
+					buchung.AktStSchl = beleg.Steuerschlüssel ?? new Steuerschlüssel(user, 0);
+					buchung.Betrag = einnahme ? beleg.BetragEinnahme : beleg.BetragAusgabe;
+					buchung.Belegdatum = beleg.DateBelegDatum.Date;
+					buchung.BuchungDatum = dbConn.GetDateTime();
+					buchung.Belegnummer1 = beleg.BelegNr1;
+					buchung.Belegnummer2 = beleg.BelegNr2;
+					buchung.BuchungText = beleg.BuchungsText;
+					buchung.DatevSchl = beleg.DATEV;
+					buchung.StandardBuchungVerbuchen();
+					beleg.BuchungID = buchung.ID;
+					beleg.Verbucht = true;
+					beleg.Save();
+				}
+				Verbuchen();
+				dbConn.Commit();
+			}
+			catch (Exception)
+			{
+				dbConn.Rollback();
+				throw;
+			}
 		}
 
 		/// <summary>

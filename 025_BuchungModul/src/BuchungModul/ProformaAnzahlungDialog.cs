@@ -762,5 +762,8 @@ namespace BuchungModul
         /// to check for null as well as check for DialogResult OK.
         /// </summary>
         public BelegeModul.IBeleg Beleg { get { return aktBeleg; } }
+
+        /// <summary>The tax key the down payment is posted with (the document's first under accrual-based taxation, which the user may change; else the null key).</summary>
+        public Steuerschlüssel Steuerschlüssel { get { return ucStSchl.Steuerschlüssel; } }
     }
 }

@@ -30,6 +30,8 @@ namespace BuchungModul
 		private bool valuta;
 
 		private ToolBarButton buOhneOP, buSkonto, buAufteilen, buValuta, buStBuchen, buOPBuchen, buSitzungEnde;
+		/// <summary>The down payment against a pro-forma invoice (open-item tab).</summary>
+		private ToolBarButton buAnzahlung;
 		private Button buErweiternOP;
 		private ErrorProvider errorProvider1;
 		private FenvitoTabControl tcFormular;
@@ -75,6 +77,8 @@ namespace BuchungModul
 			opSuchPanel.DataBase = dbConn;
 			InitFenvitoBaseClass(ucSuchPanel, tcFormular, false);
 			LoadDefaultButtons();
+			toolBar.Buttons.Insert(toolBar.Buttons.IndexOf(buValuta) + 1, buAnzahlung);
+			toolBar.ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e) { if (e.Button == buAnzahlung) AnzahlungBuchen(); };
 			MaskenLaden();
 			UpdateButtons();
 		}
@@ -173,6 +177,7 @@ namespace BuchungModul
 				return;
 			aktBuchung = new Standardbuchung(user, id);
 			statBuchung = aktBuchung;
+			ucSuchPanel.BuchungsnachweisFüllen(id);
 			tcFormular.SelectedTab = tabStandard;
 			MaskenLaden();
 			Editiermodus(false);
@@ -235,28 +240,10 @@ namespace BuchungModul
 		/// <summary>The entry of the shown tab, taken from the mask and posted (standard tab: the two accounts; open-item tab: the payment against the chosen items).</summary>
 		private bool Verbuchen()
 		{
-			if (aktSitzung == null)
-			{
-				FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Es muss zuerst eine neue Sitzung generiert werden!"));
+			if (!SitzungÜbernehmen())
 				return false;
-			}
-			aktBuchung.AktPeriode = aktSitzung.AktPeriode;
-			aktBuchung.SitzungID = aktSitzung.ID;
-			aktBuchung.BuchungDatum = valuta ? tbBelegdatum.Value : dbConn.GetDateTime();
 			if (tcFormular.SelectedTab == tabStandard)
-			{
-				aktBuchung.KontoSoll = ucKontoSoll.Konto;
-				aktBuchung.KontoHaben = ucKontoHaben.Konto;
-				aktBuchung.AktStSchl = ucStSchl1.Steuerschlüssel ?? new Steuerschlüssel(user, 0);
-				aktBuchung.Betrag = aktBuchung.WertEingeben(tbBetrag.Value);
-				aktBuchung.Belegdatum = tbBelegdatum.Value;
-				aktBuchung.Belegnummer1 = tbBelegNr1.Text;
-				aktBuchung.Belegnummer2 = tbBelegNr2.Text;
-				aktBuchung.BuchungText = cobBuchText.Text;
-				aktBuchung.DatevSchl = cobDatevSchlüssel.GetSelectedValueDBKey();
-				aktBuchung.PeriodischVerbuchen = cbPeriodischbuchen.Checked;
-				return aktBuchung.StandardBuchungVerbuchen();
-			}
+				return StandardMaskeÜbernehmen() && aktBuchung.StandardBuchungVerbuchen();
 
 			// A payment of a customer, or a credit note to a supplier, goes from the person account
 			// to the ledger account; the other way round it goes to the person account.
@@ -279,6 +266,51 @@ namespace BuchungModul
 			ZahlungsArt zahlungsart = tbZahlungsbetrag.Value == 0 ? ZahlungsArt.Kein : cobZahlungsart.SelectedIndex == 1 ? ZahlungsArt.Überweisung : ZahlungsArt.Lastschrift;
 			decimal rest = aktBuchung.WertEingeben(opBetrag < 0 ? -tbRestbetrag.Betrag : tbRestbetrag.Betrag);
 			return aktBuchung.OPBuchung(opBuchungDialogResult, zahlungsart, rest, tbRestbetrag.Betrag == 0);
+		}
+
+		/// <summary>The entry goes into the chosen session and its period (none chosen: false).</summary>
+		private bool SitzungÜbernehmen()
+		{
+			if (aktSitzung == null)
+			{
+				FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Es muss zuerst eine neue Sitzung generiert werden!"));
+				return false;
+			}
+			aktBuchung.AktPeriode = aktSitzung.AktPeriode;
+			aktBuchung.SitzungID = aktSitzung.ID;
+			aktBuchung.BuchungDatum = valuta ? tbBelegdatum.Value : dbConn.GetDateTime();
+			return true;
+		}
+
+		/// <summary>
+		/// The standard tab's entry taken into the booking; a periodic one asks for its repetitions
+		/// and terms (PeriodischVBDialog; cancelled: false).
+		/// </summary>
+		private bool StandardMaskeÜbernehmen()
+		{
+			aktBuchung.KontoSoll = ucKontoSoll.Konto;
+			aktBuchung.KontoHaben = ucKontoHaben.Konto;
+			aktBuchung.AktStSchl = ucStSchl1.Steuerschlüssel ?? new Steuerschlüssel(user, 0);
+			aktBuchung.Betrag = aktBuchung.WertEingeben(tbBetrag.Value);
+			aktBuchung.Belegdatum = tbBelegdatum.Value;
+			aktBuchung.Belegnummer1 = tbBelegNr1.Text;
+			aktBuchung.Belegnummer2 = tbBelegNr2.Text;
+			aktBuchung.BuchungText = cobBuchText.Text;
+			aktBuchung.DatevSchl = cobDatevSchlüssel.GetSelectedValueDBKey();
+			aktBuchung.PeriodischVerbuchen = cbPeriodischbuchen.Checked;
+			if (!aktBuchung.PeriodischVerbuchen || aktBuchung.KontoSoll == null || aktBuchung.KontoHaben == null)
+				return true;
+			using (PeriodischVBDialog dlg = new PeriodischVBDialog(user, aktBuchung))
+			{
+				if (dlg.ShowDialog(this) != DialogResult.OK)
+					return false;
+				aktBuchung.AnzWiederholungen = dlg.AnzRaten;
+				aktBuchung.DatumletzteBuchung = dlg.DatumEnde;
+				aktBuchung.OhneEndZeitpunkt = dlg.Wiederholung;
+				aktBuchung.WiederkehrendeZBEDID = dlg.Zahlungsbedingung == null ? -1 : dlg.Zahlungsbedingung.ID;
+				aktBuchung.ZahlungsArt = dlg.Zahlungsart;
+			}
+			return true;
 		}
 
 		/// <summary>A new entry is posted (F2); a stored one keeps its date, text and document numbers.</summary>
@@ -362,15 +394,72 @@ namespace BuchungModul
 			}
 		}
 
-		/// <summary>F8: splitting needs a split posting allowed by the ledger set-up (AufteilenBuchen); its lines are entered in the split window, which no part holds.</summary>
+		/// <summary>F8: a new entry the ledger set-up lets split (AufteilenBuchen) is posted with the lines entered in the split window (AufteilenDialog).</summary>
 		private void Aufteilen()
 		{
-			if (aktBuchung == null || ucKontoSoll.Konto == null || ucKontoHaben.Konto == null)
+			if (aktBuchung == null || !aktBuchung.IsNew || ucKontoSoll.Konto == null || ucKontoHaben.Konto == null)
 				return;
-			if (!new AufteilenBuchen(aktBuchung, ucKontoSoll.Konto, ucKontoHaben.Konto).AufteilenPrüfen(fibuParameter))
+			AufteilenBuchen aufteilen = new AufteilenBuchen(aktBuchung, ucKontoSoll.Konto, ucKontoHaben.Konto);
+			if (!aufteilen.AufteilenPrüfen(fibuParameter))
+			{
 				FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Diese Buchung kann nicht aufgeteilt werden!"));
-			else
-				FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Das Aufteilen einer Buchung ist hier nicht verfügbar."));
+				return;
+			}
+			if (!ValidateAllControls(tabStandard) || !SitzungÜbernehmen() || !StandardMaskeÜbernehmen())
+				return;
+			using (AufteilenDialog dlg = new AufteilenDialog(user, aufteilen))
+			{
+				if (dlg.ShowDialog(this) != DialogResult.OK)
+					return;
+			}
+			UpdateListViewNeu();
+			Editiermodus(false);
+			MaskenLaden();
+		}
+
+		/// <summary>
+		/// The down payment against a pro-forma invoice of the open-item tab's person account
+		/// (ProformaAnzahlungDialog picks the document and its tax key), from or to the tab's ledger
+		/// account: the header, the person account's open item, then the lines of
+		/// Standardbuchung.VerstAnzahlungBuchen, in one transaction.
+		/// </summary>
+		private void AnzahlungBuchen()
+		{
+			if (aktBuchung == null || !aktBuchung.IsNew || tcFormular.SelectedTab != tabOP || ucPersKonto.Konto == null || ucSachkonto.Konto == null)
+				return;
+			using (ProformaAnzahlungDialog dlg = new ProformaAnzahlungDialog(user, ucPersKonto.Konto))
+			{
+				if (dlg.ShowDialog(this) != DialogResult.OK || dlg.Beleg == null || !SitzungÜbernehmen())
+					return;
+				bool lieferant = ucPersKonto.Konto.KontoArt == KontoArt.Lieferant;
+				aktBuchung.KontoSoll = lieferant ? ucPersKonto.Konto : ucSachkonto.Konto;
+				aktBuchung.KontoHaben = lieferant ? ucSachkonto.Konto : ucPersKonto.Konto;
+				aktBuchung.AktStSchl = dlg.Steuerschlüssel ?? new Steuerschlüssel(user, 0);
+				aktBuchung.Betrag = dlg.Beleg.ProformarechnungBetrag;
+				aktBuchung.UrBelegID = dlg.Beleg.ID;
+				aktBuchung.Belegdatum = dateBeleg.Value;
+				aktBuchung.Belegnummer1 = dlg.Beleg.BelegNummer.ToString();
+				aktBuchung.BuchungText = cobBuText.Text;
+			}
+			try
+			{
+				dbConn.BeginTransaction();
+				aktBuchung.BuchungVerbuchen();
+				aktBuchung.OPVerbuchen();
+				aktBuchung.VerstAnzahlungBuchen();
+				dbConn.Commit();
+			}
+			catch (ApplicationException ex)
+			{
+				dbConn.Rollback();
+				FenvitoEvents.Notification(ex);
+				return;
+			}
+			aktBuchung = new Standardbuchung(user, aktBuchung.ID);
+			statBuchung = aktBuchung;
+			UpdateListViewNeu();
+			Editiermodus(false);
+			MaskenLaden();
 		}
 
 		/// <summary>F5: the entry is posted with its document date as the posting date (value date).</summary>
@@ -466,6 +555,7 @@ namespace BuchungModul
 			buSkonto = new ToolBarButton("Skonto") { ToolTipText = "Skonto ein-/ausblenden - F12" };
 			buAufteilen = new ToolBarButton("Aufteilen") { ToolTipText = "Buchung aufteilen - F8" };
 			buValuta = new ToolBarButton("Valuta") { ToolTipText = "Valuta buchen - F5" };
+			buAnzahlung = new ToolBarButton("Anzahlung") { ToolTipText = "Anzahlung zur Proformarechnung buchen" };
 			buStBuchen = new ToolBarButton("Buchen");
 			buOPBuchen = new ToolBarButton("OP buchen");
 			buSitzungEnde = new ToolBarButton("Sitzungsende");

@@ -567,10 +567,11 @@ namespace Fenvito.Tests
 		}
 
 		// J10 into the ledger (KassenblattFormular's posting): a sheet on the cash account 1200
-		// with an income of 119 from 8400 at 19 % and a spending of 50 to 4400, the session chosen
-		// in the posting dialog → a cash-book booking each (1200 S 119, 8400 H 100, 1776 H 19;
-		// 4400 S 50, 1200 H 50); the receipts keep their bookings, the sheet is closed and posted,
-		// and the month close no longer counts it. Deleting a booking reopens its receipt.
+		// (opened as the till opens it: it keeps its account through edit mode's reload) with an
+		// income of 119 from 8400 at 19 % and a spending of 50 to 4400, the session chosen in the
+		// posting dialog → a cash-book booking each (1200 S 119, 8400 H 100, 1776 H 19; 4400 S 50,
+		// 1200 H 50); the receipts keep their bookings, the sheet is closed and posted, and the
+		// month close no longer counts it. Deleting a booking reopens its receipt.
 		[Fact]
 		public void KassenblattVerbuchen()
 		{
@@ -656,7 +657,8 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J2 through the split window (AufteilenDialog): 226 entered as Soll 1200 226 gross, Haben
+		// J2 through the split window (AufteilenDialog; its account picker takes ledger accounts,
+		// which are no default partner): 226 entered as Soll 1200 226 gross, Haben
 		// 8400 100 net at 19 % and 8300 107 gross at 7 %; a line 4400 at the input-tax key added
 		// and taken off again frees its key's slot; OK posts: 8400 H 100 + 19 VAT, 8300 H 100 + 7
 		// VAT, the header's keys 19 % and 7 %.
@@ -726,6 +728,57 @@ namespace Fenvito.Tests
 
 			Assert.Equal("1|12|0|" + DateTime.Today.AddMonths(12).ToString("yyyy-MM-dd"),
 				Wert("SELECT CONCAT(zahlungsbedingungID,'|',AnzahlWiederholung,'|',bOhneEnde+0,'|',DATE_FORMAT(dateEnde,'%Y-%m-%d')) FROM wiederkehrendebuchung"));
+		}
+
+		// J9 (ProformaAnzahlungDialog, then the posting dialog's down payment): a pro-forma invoice
+		// of customer 10001 (100 net on 8400 at 19 %, down payment 119) picked in the dialog gives
+		// its 19 % key; the down payment from the bank, posted as the header, the customer's open
+		// item and VerstAnzahlungBuchen's lines → 1200 S 119, customer H 119 with 1400 H 119,
+		// down-payment account 1593 S 119 against 1717 H 100 and the VAT account 1776 H 19.
+		[Fact]
+		public void AnzahlungZurProformarechnung()
+		{
+			User u = Einrichten();
+			IKontoInterface kunde = Kunde(u);
+			Datenbank.Sql("DELETE FROM einkaufbeleg; DELETE FROM einkaufartikelpositionen;"
+				+ "INSERT INTO einkaufbeleg (BelegID,BelegTyp,aBelegNummer,dateAusgang,GeschaeftspartnerID,ZahlungsbedingungID,fpProformaBetrag) VALUES"
+				+ " (1," + (int)BelegeModul.BelegTyp.Verkaufsrechnung_Proforma + ",'PR1','2024-03-15',1,1,119);"
+				+ "INSERT INTO einkaufartikelpositionen (BelegID,SachkontoID,SteuerschluesselID,fpMenge,fpEinzelPreis) VALUES (1,2,3,1,100);"
+				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES (15,1593,3,'Anzahlungen',0,1),(16,1717,3,'Erhaltene Anzahlungen',0,1);",
+				Datenbank.Tenant);
+
+			BelegeModul.IBeleg beleg;
+			Steuerschlüssel schlüssel;
+			using (ProformaAnzahlungDialog dlg = new ProformaAnzahlungDialog(u, kunde))
+			{
+				((BelegeModul.BelegPicker)Feld(dlg, "ucProforma")).Beleg = new BelegeModul.Beleg_aus_DB(u, 1);
+				// the picker's choice, as its AuswahlGeändert hands it to the dialog
+				string abgelehnt = null;
+				FenvitoTests.MitAntwort(f => f.GetType().Name == "MessageBoxForm", f => { abgelehnt = f.Text; f.Close(); },
+					() => typeof(ProformaAnzahlungDialog).GetMethod("ProformaAusgewählt", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty }));
+				Assert.Null(abgelehnt);
+				beleg = dlg.Beleg;
+				schlüssel = dlg.Steuerschlüssel;
+			}
+			Assert.Equal(3, schlüssel.ID);
+
+			Standardbuchung b = Buchung(u, new Sitzung(u), 1200, 1200, beleg.ProformarechnungBetrag, 0);
+			b.KontoHaben = kunde;
+			b.AktStSchl = schlüssel;
+			b.UrBelegID = beleg.ID;
+			u.Datenbankverbindung.BeginTransaction();
+			b.BuchungVerbuchen();
+			b.OPVerbuchen();
+			b.VerstAnzahlungBuchen();
+			u.Datenbankverbindung.Commit();
+
+			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
+			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=10001"));
+			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1400"));
+			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1593"));
+			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1717"));
+			Assert.Equal(19m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
+			Assert.Equal("119.0000|1", Wert("SELECT CONCAT(fpUmsatzHaben,'|',b.UrBelegID) FROM offene_posten op JOIN buchung b ON b.BuchungID=op.BuchungID"));
 		}
 	}
 }

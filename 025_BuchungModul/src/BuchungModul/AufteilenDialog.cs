@@ -84,7 +84,6 @@ namespace BuchungModul
 			aufteilen.Konten.Add(hk);
 			ListeFüllen();
 			ucKonto.Konto = null;
-			tbBetrag.Value = aufteilen.aktBuchung.Betrag - Summe(hk.KontoSeite);
 			return true;
 		}
 

@@ -223,12 +223,12 @@ namespace Fenvito.Tests
 		{
 			Vorlagen();
 			DB_Connection db = Db;
-			db.InsertValues("Arbeitsplaetze", new Parameter("ArbeitsplatzID", 731), new Parameter("Nummer", "731"), new Parameter("aBezeichnung", "Fräse"));
-			db.InsertValues("SchichtModellHistorySet", new Parameter("SchichtModellSetID", 731), new Parameter("ArbeitsplatzID", 731),
+			db.InsertValues("Arbeitsplaetze", new Parameter("ArbeitsplatzID", 9731), new Parameter("Nummer", "9731"), new Parameter("aBezeichnung", "Fräse"));
+			db.InsertValues("SchichtModellHistorySet", new Parameter("SchichtModellSetID", 9731), new Parameter("ArbeitsplatzID", 9731),
 				new Parameter("Eintrittsdatum", new DateTime(2031, 6, 1)));
-			db.InsertValues("personal", new Parameter("PersID", 731), new Parameter("Nummer", 731), new Parameter("aName", "Fräser"),
-				new Parameter("aVName", "Max"), new Parameter("SchichtModellSetID", 731));
-			Arbeitsplatz apl = new Arbeitsplatz(731);
+			db.InsertValues("personal", new Parameter("PersID", 9731), new Parameter("Nummer", 9731), new Parameter("aName", "Fräser"),
+				new Parameter("aVName", "Max"), new Parameter("SchichtModellSetID", 9731));
+			Arbeitsplatz apl = new Arbeitsplatz(9731);
 			Assert.True(Arbeitsplatz.Verfügbar(new FenvitoDate(new DateTime(2031, 3, 1)), new FenvitoDate(new DateTime(2031, 3, 31)), apl, null));
 			Assert.False(Arbeitsplatz.Verfügbar(new FenvitoDate(new DateTime(2031, 7, 1)), new FenvitoDate(new DateTime(2031, 7, 10)), apl, null));
 		}

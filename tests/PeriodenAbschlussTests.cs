@@ -79,6 +79,27 @@ namespace Fenvito.Tests
 			Assert.Equal("False", Wert("SELECT bGesperrt FROM buchungsperiode WHERE PeriodeID=3"));
 		}
 
+		// J20 with bookings: closing May (119 at 19 % from 1200 to 8400) while June has none
+		// rebuilds the monthly totals; June's empty sums count as 0, and a June booking adds to them.
+		[Fact]
+		public void MonatMitBuchungenAbschliessenFolgemonatLeer()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("UPDATE buchungsperiode SET Monat=Monat+2, Quartal=2;", Datenbank.Tenant);
+			PeriodenNeuLaden();
+			BuchungModulTests.Buchung(u, new BuchungModul.Sitzung(u), 1200, 8400, 119m, 3).StandardBuchungVerbuchen();
+
+			new BuchungPeriode(u, BPStatus.Aktuell).PeriodeAbschliessen();
+
+			Assert.Equal(BPStatus.Aktuell.ID.ToString(), Wert("SELECT eStatus FROM buchungsperiode WHERE Monat=6"));
+			string summen = "SELECT CONCAT(fpUmsatzHabenFakt,'|',fpUmsatzHabenJahr) FROM monatsabschluss WHERE SachKontoID=2 AND PeriodeID=";
+			Assert.Equal("100.0000|100.0000", Wert(summen + 3));
+			Assert.Equal("0.0000|100.0000", Wert(summen + 4));
+
+			BuchungModulTests.Buchung(u, new BuchungModul.Sitzung(u), 1200, 8400, 238m, 3).StandardBuchungVerbuchen();
+			Assert.Equal("200.0000|300.0000", Wert(summen + 4));
+		}
+
 		// J21, final close: after the provisional close the year becomes the previous year, finally
 		// closed, and its periods are locked as finally closed; without it the close is refused.
 		[Fact]

@@ -123,6 +123,13 @@ CREATE TABLE IF NOT EXISTS monatsabschluss (
   dateLtzBuchung DATETIME NULL
 );
 
+-- The month close (SachKonto.SummenSaldenLaden) writes sub-select sums, NULL for a month without
+-- bookings; the turnover the bookings then add to such a row (SachKonto.UmsatzBuchen) needs a
+-- number: an empty sum is stored as 0.
+CREATE TRIGGER IF NOT EXISTS monatsabschluss_summen BEFORE UPDATE ON monatsabschluss FOR EACH ROW
+  SET NEW.fpUmsatzSollFakt = IFNULL(NEW.fpUmsatzSollFakt, 0), NEW.fpUmsatzHabenFakt = IFNULL(NEW.fpUmsatzHabenFakt, 0),
+    NEW.fpUmsatzSollJahr = IFNULL(NEW.fpUmsatzSollJahr, 0), NEW.fpUmsatzHabenJahr = IFNULL(NEW.fpUmsatzHabenJahr, 0);
+
 CREATE TABLE IF NOT EXISTS personenkonto (
   PersonenKontoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   fpUmsatzSollVorPeriode DECIMAL(18,4) NOT NULL DEFAULT 0,

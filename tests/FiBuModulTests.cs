@@ -1,6 +1,8 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Benutzerverwaltung;
 using FiBuModul;
 using WindowsControlLibrary;
@@ -269,6 +271,25 @@ namespace Fenvito.Tests
 			Assert.Equal(50m, konto.UmsatzHabenFolgePeriode);
 			Assert.Equal(0m, konto.UmsatzHabenAktPeriode);
 			Assert.Equal(50m, konto.SaldoAktuell);
+		}
+
+		// The account sheet (F11 in the account pickers) lists the booking lines of the account
+		// only: for 1200 after 119 from 1200 to 8400, the one line 1200 S 119 against 8400.
+		[Fact]
+		public void KontenBuchungenZeigen()
+		{
+			User u = BuchungModulTests.Einrichten();
+			BuchungModulTests.Buchung(u, new BuchungModul.Sitzung(u), 1200, 8400, 119m, 3).StandardBuchungVerbuchen();
+
+			using (KontenBuchungenDialog dialog = new KontenBuchungenDialog(u, "1200"))
+			{
+				ListView.ListViewItemCollection zeilen = ((WindowsControlLibrary.BuchungSuchPanel1)dialog.Controls[0]).VorgangListView.Items;
+				Assert.Single(zeilen);
+				string zeile = string.Join("|", zeilen[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text));
+				Assert.Contains("1200|", zeile);
+				Assert.Contains("8400|", zeile);
+				Assert.Contains(119m.ToString("n2"), zeile);
+			}
 		}
 
 		// An account number stands once in a chart of accounts.

@@ -76,6 +76,29 @@ namespace Fenvito.Tests
 			Assert.Equal(100.5m, Convert.ToDecimal(Wert("SELECT fpUmsatzHabenFakt FROM monatsabschluss WHERE PeriodeID=3 AND SachKontoID=2"), CultureInfo.InvariantCulture));
 		}
 
+		// J13, editing and deleting in the account window: a change is saved under the account's
+		// lock, which saving releases; an account without bookings is deleted, a booked one stays.
+		[Fact]
+		public void SachKontoÄndernUndLöschen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM buchungsvorgang; DELETE FROM datensatzsperre;"
+				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,GegenKonto,fpUmsatzHaben) VALUES (1,8400,1200,100);", Datenbank.Tenant);
+			SachKonto kosten = SachKonto.SachKontoLaden(u, 4400);
+			kosten.QueryEditmode();
+			kosten.Bezeichnung = "Wareneingang";
+			kosten.Save_and_LeaveEditmode();
+			Assert.Equal("Wareneingang", SachKonto.SachKontoLaden(u, 4400).Bezeichnung);
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM datensatzsperre"));
+
+			kosten.Delete();
+			SachKonto erlöse = SachKonto.SachKontoLaden(u, 8400);
+			erlöse.Delete();
+			Assert.True(kosten.Deleted);
+			Assert.False(erlöse.Deleted);
+			Assert.Equal("8400", Wert("SELECT GROUP_CONCAT(Nummer) FROM sachkonto WHERE Nummer IN (4400,8400)"));
+		}
+
 		// J14: a tax key gets the next free number, its rate and accounts, and is found again by
 		// its number; its number must match its kind (1-499 VAT, 500-999 input tax).
 		[Fact]
@@ -101,6 +124,22 @@ namespace Fenvito.Tests
 			Assert.Throws<FenvitoIllegalOperationException>(() => geladen.Save());
 		}
 
+		// J14, the tax-key window on a stored key: its changed rate is kept; deleting removes it.
+		[Fact]
+		public void SteuerschlüsselÄndernUndLöschen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,eSchluesselart,aBezeichnung,fpSteuersatz) VALUES (2,7,1,'USt 7 %',7);",
+				Datenbank.Tenant);
+			Steuerschlüssel s = new Steuerschlüssel(u, 2);
+			s.Steuersatz = 16m;
+			s.Save();
+			Assert.Equal(16m, Steuerschlüssel.SteuerschlüsselLaden(u, 7).Steuersatz);
+
+			s.Delete();
+			Assert.Throws<ApplicationException>(() => Steuerschlüssel.SteuerschlüsselLaden(u, 7));
+		}
+
 		// J15: payment terms get the next matchcode and keep their discount and net days.
 		[Fact]
 		public void ZahlungsbedingungSpeichernUndLaden()
@@ -120,6 +159,21 @@ namespace Fenvito.Tests
 			Assert.Equal(10, geladen.SkontoTage);
 			Assert.Equal(30, geladen.NettoTage);
 			Assert.Equal("2", new Zahlungsbedingung(u).Matchcode);
+		}
+
+		// J15, deleting and discarding in the payment-terms window: the standard terms (1) are
+		// refused, a new term that is discarded loses its row, another term is deleted.
+		[Fact]
+		public void ZahlungsbedingungLöschenUndVerwerfen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM zahlungsbedingungen; DELETE FROM datensatzsperre;"
+				+ "INSERT INTO zahlungsbedingungen (ZBedID,aMatchcode,aBezeichnung) VALUES (1,'1','sofort netto'),(2,'2','30 Tage netto');",
+				Datenbank.Tenant);
+			Assert.Throws<ApplicationException>(() => new Zahlungsbedingung(u, 1).Delete());
+			new Zahlungsbedingung(u).Reject();
+			new Zahlungsbedingung(u, 2).Delete();
+			Assert.Equal("1", Wert("SELECT GROUP_CONCAT(ZBedID) FROM zahlungsbedingungen"));
 		}
 
 		// J16: a new cost centre gets the next number of its kind; turnover booked on it in the
@@ -143,6 +197,26 @@ namespace Fenvito.Tests
 			Assert.Equal("Vertrieb", geladen.Bezeichnung);
 			// the account booked on is assigned to the cost centre with its turnover
 			Assert.Equal(100m, Convert.ToDecimal(Wert("SELECT fpUmsatzSollAktPeriode FROM kstkontozuordnung WHERE SachkontoID=4 AND KostenstelleID=" + kst.ID)));
+		}
+
+		// The cost areas' window: a new area is stored with its overhead factor, changed and deleted.
+		[Fact]
+		public void KostenbereichAnlegenÄndernLöschen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kostenbereich;", Datenbank.Tenant);
+			Kostenbereich bereich = new Kostenbereich(u);
+			bereich.Nummer = 10;
+			bereich.Bezeichnung = "Fertigung";
+			bereich.GKF = 1.25m;
+			bereich.Save();
+			bereich.GKF = 1.5m;
+			bereich.Save();
+
+			Kostenbereich geladen = new Kostenbereich(u, bereich.ID);
+			Assert.Equal(new object[] { 10, "Fertigung", 1.5m }, new object[] { geladen.Nummer, geladen.Bezeichnung, geladen.GKF });
+			geladen.Delete();
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM kostenbereich"));
 		}
 
 		// J19: a dunning level returns its stored rate, fee and days of grace; the dunning settings.

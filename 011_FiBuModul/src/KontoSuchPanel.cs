@@ -56,7 +56,11 @@ namespace FiBuModul
 		public KontoFunktion Funktion { get; set; }
 
 		/// <summary>The kind of the personal accounts listed.</summary>
-		public KontoArt KontoArt { get { return kontoArt; } }
+		public KontoArt KontoArt
+		{
+			get { return kontoArt; }
+			set { kontoArt = value; }
+		}
 
 		public FenvitoListView SachKontoListView { get { return sachKontoListView; } }
 

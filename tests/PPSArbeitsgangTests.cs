@@ -106,7 +106,7 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// J1's hint: a machine without machine time saves with the hint "machines without processing time":
-		/// Flags = saved (1) | KEINETSMASCHINE.
+		/// Flags = saved (1) | KEINETSMASCHINE; reloaded, the operation still has no machine time and saves with it again.
 		/// </summary>
 		[Fact]
 		public void MaschineOhneMaschinenzeit()
@@ -118,6 +118,9 @@ namespace Fenvito.Tests
 			ArbeitsgangNotValidException hinweis = ag.Save(true);
 
 			Assert.Equal(1 | Arbeitsgang.KEINETSMASCHINE, hinweis.Flags);
+			Arbeitsgang geladen = new Arbeitsgang("AG-211");
+			Assert.Null(geladen.Eigenleistung.Zeitobjekt.TSMasch);
+			Assert.Equal(1 | Arbeitsgang.KEINETSMASCHINE, geladen.Save(true).Flags);
 		}
 
 		/// <summary>

@@ -66,7 +66,7 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// J12 as an order calculates its technology: one in-house operation with 10 min setup and 2 min per piece
-		/// on a machine at 60 €/h, 10 pieces: the chooser takes the operation and its machine into the
+		/// on a machine at 60 €/h (no labour, waiting or transport time: they count 0), 10 pieces: the chooser takes the operation and its machine into the
 		/// calculation bases, and the one break (from 10) costs 30 (10 setup + 20 run).
 		/// </summary>
 		[Fact]
@@ -182,7 +182,7 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// A saved technology with in-house positions 10, 20 … (one unless given; optional as given) whose
-		/// operations take 10 min setup and 2 min a piece on a machine whose setup and run cost 60 €/h (a resource keeps its rates per minute).
+		/// operations take 10 min setup and 2 min a piece (labour, waiting and transport time left empty) on a machine whose setup and run cost 60 €/h (a resource keeps its rates per minute).
 		/// </summary>
 		private static Technologie TechnologieMitMaschine(string nummer, params bool[] optional)
 		{
@@ -205,10 +205,7 @@ namespace Fenvito.Tests
 				ag.Bezeichnung = "Drehen";
 				ag.CanEigen = true;
 				ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, minute);
-				ag.Eigenleistung.Zeitobjekt.TSLohn = new WertEinheit(0, minute);
 				ag.Eigenleistung.Zeitobjekt.TSMasch = new WertEinheit(2, minute);
-				ag.Eigenleistung.Zeitobjekt.Wartezeit = new WertEinheit(0, minute);
-				ag.Eigenleistung.Zeitobjekt.Transportzeit = new WertEinheit(0, minute);
 				ag.Eigenleistung.Modified = true;
 				ag.Save(true);
 				TechnologiePosition pos = new TechnologiePosition(t.Positioncollection, t);

@@ -365,12 +365,12 @@ namespace Fenvito.Tests
 			return new PPS.Planung.Technologien.Technologie(t.ID);
 		}
 
-		/// <summary>An order for 10 pieces made from the technology as the order window makes it (no dialog needed).</summary>
-		private static Fertigungsauftrag AuftragAusTechnologie(PPS.Planung.Technologien.Technologie t)
+		/// <summary>An order for 10 pieces (unless given) made from the technology as the order window makes it (no dialog needed).</summary>
+		private static Fertigungsauftrag AuftragAusTechnologie(PPS.Planung.Technologien.Technologie t, decimal menge = 10m)
 		{
 			Fertigungsauftrag fa = new Fertigungsauftrag();
 			Einheit stück = Einheiten.GetEinheitByID((int)EEinheitenID.Stück);
-			fa.Sollmenge = new WertEinheit(10m, stück);
+			fa.Sollmenge = new WertEinheit(menge, stück);
 			fa.Zusatzmenge = new WertEinheit(0m, stück);
 			fa.Bearbeiter = User.Current;
 			fa.CreateFertigungsauftrag(t, false, false, false);
@@ -580,6 +580,30 @@ namespace Fenvito.Tests
 			}
 
 			Assert.Equal("25.0000 20.0000 10.0000", Db.gettext("SELECT CONCAT_WS(' ', fpRuestzeitSoll, fpSollZeit, fpSollMenge) FROM fertigungsauftragsposition WHERE PositionID=" + ag.ID));
+		}
+
+		/// <summary>
+		/// J2, the order's quantity changed: an order of 8 from a technology whose operation takes 2 min per piece
+		/// and 2 pieces of material a run, recalculated for 12 and stored (POSITIONEN_UND_UA_SPEICHERN), stores the
+		/// main position's target 12, the operation's 12 with 24 min processing and the material's 26 (2 × 12 + 2
+		/// for the position's fixed run), as an order made for 12 has them.
+		/// </summary>
+		[Fact]
+		public void AuftragsmengeÄndern()
+		{
+			User u = Datenbank.User;
+			PPS.Planung.Technologien.Technologie t = EigenTechnologie("T-9029", 10);
+			Db.nonquery("UPDATE eigenleistung SET fpdurchlaufzeit=2, fpdurchlaufzeitWE=12 WHERE arbeitsgangID IN (SELECT KomponentID FROM techposition WHERE TechnologieID=@t)", new Parameter("t", t.ID));
+			int material = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", Db.InsertValues_ID("basisartikel", new Parameter("PPSEinheitID", 32))), new Parameter("aArtikelNummer", "M-9029"), new Parameter("aBez", "Blech"));
+			PPS.Planung.Technologien.TechnologiePosition pos = t.Positioncollection[0];
+			new PPS.Planung.Technologien.MaterialPosition(pos, material).MengeVar = new WertEinheit(2, Einheiten.GetEinheitByID(32));
+			pos.MaterialCollection.Table.Update();
+			Fertigungsauftrag fa = AuftragAusTechnologie(new PPS.Planung.Technologien.Technologie(t.ID), 8m);
+
+			fa.MengenVerrechnen(Fertigungsauftrag.POSITIONEN_UND_UA_SPEICHERN, new WertEinheit(12m, fa.Sollmenge.AktEinheit), fa.Zusatzmenge, fa.AusschussNachProduktionsmenge);
+
+			Assert.Equal("12.0000; 10 12.0000 24.0000; 10-10 26.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT_WS(' ', NULLIF(aPositionsNummer, ''), fpSollMenge, IF(eTyp=@ag, fpSollZeit, NULL)) ORDER BY aPositionsNummer SEPARATOR '; ') FROM fertigungsauftragsposition WHERE AuftragID=" + fa.ID,
+				new Parameter("ag", PPS.Planung.Technologien.PositionsTyp.Arbeitsgang.ID)));
 		}
 	}
 }

@@ -30,6 +30,10 @@ namespace PPS
 			{
 				return;
 			}
+			// The main position delivers the order's total quantity (as the order window sets it
+			// before a recalculation); the per-position calculation below works from it.
+			auftrag.HauptPosition.SollMenge = auftrag.MengeGesamt;
+			auftrag.HauptPosition.MengeEF = auftrag.MengeGesamt;
 			// The operations' runs, target times (setup, labour, machine) and their materials come
 			// from the technology through the order's own per-position calculation, which works
 			// in status Erstellt only.

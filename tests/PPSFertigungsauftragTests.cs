@@ -333,7 +333,7 @@ namespace Fenvito.Tests
 			Assert.Equal(10m, bz.Menge.Wert);
 		}
 
-		/// <summary>J9: deleting an order deletes its row and the copy of the technology it worked.</summary>
+		/// <summary>J9: deleting an order deletes its row, its positions (main, operation, material) and the copy of the technology it worked.</summary>
 		[Fact]
 		public void AuftragLöschenMitTechnologiekopie()
 		{
@@ -344,6 +344,7 @@ namespace Fenvito.Tests
 			fa.Delete();
 
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM Fertigungsauftragsposition WHERE AuftragID=@a", new Parameter("a", fa.ID)));
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM technologie WHERE TechnologieID=@t", new Parameter("t", kopie)));
 		}
 

@@ -185,7 +185,8 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J5: an unused technology is deleted; a master that still has a copy (for an order) is refused.
+		/// J5: an unused technology is deleted with its position and the position's material; a master that still
+		/// has a copy (for an order) is refused.
 		/// </summary>
 		[Fact]
 		public void TechnologieLöschen()
@@ -193,8 +194,13 @@ namespace Fenvito.Tests
 			User user = Datenbank.User;
 			Technologie frei = NeueTechnologie("T-120", 10, 10);
 			int id = frei.ID;
+			int variante = user.Datenbankverbindung.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "M-120"), new Parameter("aBez", "Blech"));
+			TechnologiePosition pos = frei.Positioncollection[0];
+			new MaterialPosition(pos, variante).MengeVar = new WertEinheit(1, Einheiten.GetEinheitByID(32));
+			pos.MaterialCollection.Table.Update();
 			frei.Delete();
-			Assert.Equal("0", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM technologie WHERE TechnologieID=" + id));
+			Assert.Equal("0 0 0", user.Datenbankverbindung.gettext("SELECT CONCAT_WS(' ', (SELECT COUNT(*) FROM technologie WHERE TechnologieID=@t), "
+				+ "(SELECT COUNT(*) FROM techposition WHERE TechnologieID=@t), (SELECT COUNT(*) FROM techposmatzuordnung WHERE TechPosID=@p))", new Parameter("t", id), new Parameter("p", pos.PosID)));
 
 			Technologie stamm = NeueTechnologie("T-121", 10, 10);
 			stamm.CopyForAuftrag();

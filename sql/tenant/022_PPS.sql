@@ -530,6 +530,15 @@ ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS ppseinheitID INT NULL;
 ALTER TABLE techposmatzuordnung ADD COLUMN IF NOT EXISTS vonAG INT NULL;
 CREATE TABLE IF NOT EXISTS techpositionbedienung (TPBedienungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PositionID INT NULL, AktPositionID INT NULL, eBedienungsTyp INT NOT NULL DEFAULT 0, BedienungWert DECIMAL(18,4) NOT NULL DEFAULT 0, BedienungWertWE INT NULL, MaxTransport DECIMAL(18,4) NOT NULL DEFAULT 0, MaxTransportWE INT NULL, UebergabeMenge DECIMAL(18,4) NOT NULL DEFAULT 0, UebergabeMengeWE INT NULL);
 CREATE TABLE IF NOT EXISTS fremdleistungtechposzuo (ZuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, techPosID INT NULL, aArtikelNummer VARCHAR(255) NULL, aArtikelBezeichnung VARCHAR(255) NULL, aArtikelBezeichnung2 VARCHAR(255) NULL, aArtikelBemerkung TEXT NULL, Beistellwert DECIMAL(18,4) NOT NULL DEFAULT 0);
+-- Deleting a technology (Technologie.Delete) deletes its row and operations only; its positions go
+-- with it, and with a position its material and sub-assembly assignments, outsourcing article and
+-- operating conditions. Deleting an order deletes its main position only; the positions below a
+-- position go with it.
+ALTER TABLE techposition ADD CONSTRAINT fk_techposition_technologie FOREIGN KEY IF NOT EXISTS (TechnologieID) REFERENCES technologie (TechnologieID) ON DELETE CASCADE;
+ALTER TABLE techposmatzuordnung ADD CONSTRAINT fk_techposmatzuordnung_techposition FOREIGN KEY IF NOT EXISTS (TechPosID) REFERENCES techposition (PositionID) ON DELETE CASCADE;
+ALTER TABLE fremdleistungtechposzuo ADD CONSTRAINT fk_fremdleistungtechposzuo_techposition FOREIGN KEY IF NOT EXISTS (techPosID) REFERENCES techposition (PositionID) ON DELETE CASCADE;
+ALTER TABLE techpositionbedienung ADD CONSTRAINT fk_techpositionbedienung_techposition FOREIGN KEY IF NOT EXISTS (PositionID) REFERENCES techposition (PositionID) ON DELETE CASCADE;
+ALTER TABLE Fertigungsauftragsposition ADD CONSTRAINT fk_fertigungsauftragsposition_oberposition FOREIGN KEY IF NOT EXISTS (OberPositionID) REFERENCES Fertigungsauftragsposition (PositionID) ON DELETE CASCADE;
 CREATE TABLE IF NOT EXISTS fremdleistungpreisanfrage (FremdleistungPreisanfrageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, bapid INT NULL, techposid INT NULL);
 
 -- Cost calculations of technologies: header, quantity breaks, the calculation bases per operation,

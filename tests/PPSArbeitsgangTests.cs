@@ -153,14 +153,14 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 (sub-assemblies): technology T-230 as a sub-assembly of AG-230, 2 pieces per unit; the in-house part
+		/// J1 (sub-assemblies): technology T-235 as a sub-assembly of AG-230, 2 pieces per unit; the in-house part
 		/// then knows the assignment (a second one is refused by the dialog) and the reloaded operation has it.
 		/// </summary>
 		[Fact]
 		public void BaugruppeZuordnen()
 		{
 			User user = Datenbank.User;
-			Technologie t = PPSPlanungTests.NeueTechnologie("T-230", 1, 10);
+			Technologie t = PPSPlanungTests.NeueTechnologie("T-235", 1, 10);
 			Arbeitsgang ag = NeuerArbeitsgang("AG-230", 0);
 
 			Assert.Empty(ag.Eigenleistung.Baugruppen);

@@ -168,6 +168,23 @@ namespace Fenvito.Tests
 			Assert.Equal(2, new Technologie("T-100").Positioncollection.Count);
 		}
 
+		/// <summary>J3's rule: a second master technology under a number already taken (T-102) is refused with the message naming it, and is not stored.</summary>
+		[Fact]
+		public void TechnologieNummerVergeben()
+		{
+			User user = Datenbank.User;
+			NeueTechnologie("T-102", 10, 10);
+			Technologie zweite = new Technologie(false);
+			zweite.TechnologieNummer = "T-102";
+			zweite.Bearbeiter = User.Current;
+			zweite.Losgröße = new WertEinheit(10, Einheiten.GetEinheitByID(32));
+
+			ApplicationException ex = Assert.Throws<ApplicationException>(() => zweite.Save());
+
+			Assert.Contains("Es existiert bereits eine Technologie bzw. ein Warenartikel mit der Nummer 'T-102'", ex.Message);
+			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM technologie WHERE aTechnologienummer='T-102'"));
+		}
+
 		/// <summary>
 		/// J4: T-100 copied as T-101 gives a new master technology with both positions; its number now exists.
 		/// </summary>

@@ -14,14 +14,14 @@ namespace Fenvito.Tests
 		public void AuftragNachNummerUndStatusFinden()
 		{
 			DB_Connection db = Datenbank.User.Datenbankverbindung;
-			int id = PPSFertigungsauftragTests.NeuerAuftrag(9301, FertigungsauftragStatus.Erstellt.ID);
-			int technologie = db.InsertValues_ID("Technologie", new Parameter("aTechnologieNummer", "T-9301"), new Parameter("aBezeichnung", "Blechteil"), new Parameter("KopieNummer", 1));
+			int id = PPSFertigungsauftragTests.NeuerAuftrag(9309, FertigungsauftragStatus.Erstellt.ID);
+			int technologie = db.InsertValues_ID("Technologie", new Parameter("aTechnologieNummer", "T-9309"), new Parameter("aBezeichnung", "Blechteil"), new Parameter("KopieNummer", 1));
 			db.nonquery("UPDATE fertigungsauftrag SET TechnologieID = @t, bFertigungsauftragTyp = @typ WHERE AuftragID = @id", new Parameter("t", technologie), new Parameter("typ", (int)FertigungsauftragTyp.Auftrag), new Parameter("id", id));
 
 			using (FertigungsauftragSuchPanel panel = new FertigungsauftragSuchPanel())
 			{
 				ListView liste = (ListView)typeof(FertigungsauftragSuchPanel).GetField("vlvSearchResults", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel);
-				panel.VorauswahlSetzen(false, "9301");
+				panel.VorauswahlSetzen(false, "9309");
 				panel.SuchStatiAuswählen(new int[] { FertigungsauftragStatus.Erstellt.ID });
 				panel.SucheBeginnen();
 				Assert.Single(liste.Items);

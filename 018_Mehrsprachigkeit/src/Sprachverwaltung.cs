@@ -31,6 +31,8 @@ namespace Mehrsprachigkeit
 		private string sAusgeSprache = "";
 		private StringkeyTable table = Tables.Stringkey;
 		private SprachstringTable table2 = Tables.Sprachstring;
+		private int deutschID;
+		private int mandantenSpracheID;
 
 		public Sprachverwaltung()
 		{
@@ -40,6 +42,19 @@ namespace Mehrsprachigkeit
 			: base(id)
 		{
 
+		}
+
+		/// <summary>
+		/// Loads the key with its texts in German and in the selected language (their
+		/// MandantenspracheIDs); saving writes each text back to its language.
+		/// </summary>
+		public Sprachverwaltung(int id, int deutschID, int mandantenSpracheID)
+			: base(id)
+		{
+			this.deutschID = deutschID;
+			this.mandantenSpracheID = mandantenSpracheID;
+			sDeutsch = Text(deutschID);
+			sAusgeSprache = Text(mandantenSpracheID);
 		}
 
 		#region Eigenschaften
@@ -80,7 +95,7 @@ namespace Mehrsprachigkeit
 		/// <summary>
 		/// Both text parameters use the same column table2.aText, so the German and the
 		/// selected-language text are passed under one column name; order is key, key ID, German,
-		/// selected language.
+		/// selected language. Update writes each text to its language's row.
 		/// </summary>
 		protected override WindowsControlLibrary.Parameter[] GetSaveFields()
 		{
@@ -90,6 +105,31 @@ namespace Mehrsprachigkeit
 			parmArray[2] = new WindowsControlLibrary.Parameter(table2.aText, sDeutsch);
 			parmArray[3] = new WindowsControlLibrary.Parameter(table2.aText, sAusgeSprache);
 			return parmArray;
+		}
+
+		/// <summary>
+		/// The key goes to StringKey, each text to its language's row in SprachString; a text that
+		/// differs from the stored one is marked as changed by the user (aTextupdate 1), which an
+		/// import then leaves as it is.
+		/// </summary>
+		protected override void Update()
+		{
+			WindowsControlLibrary.Parameter[] parms = GetSaveFields();
+			Db.nonquery("UPDATE StringKey SET aKey=? WHERE StringKeyID=?", parms[0], parms[1]);
+			TextSpeichern(deutschID, parms[2]);
+			TextSpeichern(mandantenSpracheID, parms[3]);
+		}
+
+		private void TextSpeichern(int sprache, WindowsControlLibrary.Parameter text)
+		{
+			Db.nonquery("UPDATE SprachString SET aTextupdate=IF(aText=BINARY @aText,aTextupdate,'1'), aText=@aText WHERE StringKeyID=@StringKeyID AND MandantenspracheID=@MandantenspracheID",
+				text, new WindowsControlLibrary.Parameter("StringKeyID", ID), new WindowsControlLibrary.Parameter("MandantenspracheID", sprache));
+		}
+
+		private string Text(int sprache)
+		{
+			return Db.gettext("SELECT aText FROM SprachString WHERE StringKeyID=? AND MandantenspracheID=?",
+				new WindowsControlLibrary.Parameter("StringKeyID", ID), new WindowsControlLibrary.Parameter("MandantenspracheID", sprache)) ?? "";
 		}
 
 		#endregion
@@ -121,7 +161,7 @@ namespace Mehrsprachigkeit
 
 		/// <summary>
 		/// German and selected-language text are read from the same column name, so both fields end
-		/// up with the same value.
+		/// up with the same value; the constructor with the languages then reads each from its own.
 		/// </summary>
 		protected override void LoadFields(WindowsControlLibrary.IDataReaderEx rd)
 		{

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using Mehrsprachigkeit;
@@ -185,6 +186,129 @@ namespace Fenvito.Tests
 			Sprachverwaltung sv = new Sprachverwaltung(2);
 			Assert.Equal("Speichern", sv.Schlüssel);
 			Assert.Equal(2, sv.StringKeyID);
+		}
+
+		private static object Privat(object o, string name)
+		{
+			return o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+		}
+
+		private static void Klick(Form dlg, string handler)
+		{
+			dlg.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
+		}
+
+		/// <summary>The window's edit: the text of the chosen language is saved and marked as the user's; German, unchanged, stays open to updates.</summary>
+		[Fact]
+		public void SprachverwaltungSpeichertDenTextDerAusgewähltenSprache()
+		{
+			User u = ZweiSprachen();
+			Sprachverwaltung sv = new Sprachverwaltung(1, 1, 2);
+			Assert.Equal(new[] { "Abbrechen", "Abbrechen", "Cancel" }, new[] { sv.Schlüssel, sv.Deutsch, sv.AusgeSprache });
+			sv.AusgeSprache = "Abort";
+
+			sv.Save();
+
+			Assert.Equal("Abort", Wert(u, "SELECT aText FROM SprachString WHERE MandantenspracheID=2 AND StringKeyID=1"));
+			Assert.Equal("1", Wert(u, "SELECT aTextupdate FROM SprachString WHERE MandantenspracheID=2 AND StringKeyID=1"));
+			Assert.Equal("0", Wert(u, "SELECT aTextupdate FROM SprachString WHERE MandantenspracheID=1 AND StringKeyID=1"));
+			Assert.Equal("Abbrechen", Wert(u, "SELECT aKey FROM StringKey WHERE StringKeyID=1"));
+		}
+
+		[Fact]
+		public void NeueSpracheHatFürJedenSchlüsselEinenLeerenText()
+		{
+			User u = ZweiSprachen();
+			using (NeueSprache dlg = new NeueSprache())
+			{
+				((ComboBox)Privat(dlg, "cbNeueSprache")).SelectedItem = "Englisch";
+				Klick(dlg, "btnOk_Click");
+				Assert.Equal(DialogResult.OK, dlg.DialogResult);
+
+				int id = SprachModul.SpracheAnlegen(u.Datenbankverbindung, dlg.GewählteSprache, dlg.EigeneSprache);
+
+				Assert.Equal("20", Wert(u, "SELECT SprachID FROM MandantenSprache WHERE aBezeichnung='Englisch' AND MandantenspracheID=" + id));
+				Assert.Equal("2", Wert(u, "SELECT COUNT(*) FROM SprachString WHERE aText='' AND MandantenspracheID=" + id));
+			}
+		}
+
+		[Fact]
+		public void SpracheUmbenennen()
+		{
+			User u = ZweiSprachen();
+			using (SpracheUmbennen dlg = new SpracheUmbennen())
+			{
+				((TextBox)Privat(dlg, "textBox1")).Text = "Englisch (GB)";
+				Klick(dlg, "btnOk_Click");
+				Assert.Equal(DialogResult.OK, dlg.DialogResult);
+
+				SprachModul.SpracheUmbenennen(u.Datenbankverbindung, 2, dlg.EigeneSprache);
+			}
+			Assert.Equal("Englisch (GB)", Wert(u, "SELECT aBezeichnung FROM MandantenSprache WHERE MandantenspracheID=2"));
+		}
+
+		/// <summary>An exported language file, read back by the import, gives the texts back (line breaks too) and keeps every key.</summary>
+		[Fact]
+		public void ExportierteSpracheLässtSichWiederImportieren()
+		{
+			User u = ZweiSprachen();
+			Datenbank.Sql("UPDATE SprachString SET aText='Spei-\nchern' WHERE MandantenspracheID=2 AND StringKeyID=2;", Datenbank.Tenant);
+			string datei = Path.Combine(Path.GetTempPath(), "export_" + Guid.NewGuid().ToString("N") + ".xml");
+			using (SpracheExportieren dlg = new SpracheExportieren())
+			{
+				((ComboBox)Privat(dlg, "cbSprache")).SelectedItem = "EN";
+				Klick(dlg, "btnOK_Click");
+				Assert.Equal(new object[] { "EN" }, dlg.Exportieren.ToArray());
+				SprachModul.Exportieren(u.Datenbankverbindung, "EN", datei);
+			}
+			Datenbank.Sql("UPDATE SprachString SET aText='' WHERE MandantenspracheID=2;", Datenbank.Tenant);
+
+			new Importieren().Import(datei);
+
+			Assert.Equal("Cancel", Wert(u, "SELECT aText FROM SprachString WHERE MandantenspracheID=2 AND StringKeyID=1"));
+			Assert.Equal("Spei-\nchern", Wert(u, "SELECT aText FROM SprachString WHERE MandantenspracheID=2 AND StringKeyID=2"));
+			Assert.Equal("2", Wert(u, "SELECT COUNT(*) FROM StringKey"));
+		}
+
+		/// <summary>Harvesting a folder: a new key gets its German text and an empty one in the other language, so the list shows it under Änderungen.</summary>
+		[Fact]
+		public void QuellcodeDurchsuchenGibtNeuenSchlüsselnIhrenDeutschenText()
+		{
+			User u = ZweiSprachen();
+			string ordner = Path.Combine(Path.GetTempPath(), "quellen_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(ordner, "Unter"));
+			File.WriteAllText(Path.Combine(ordner, "Unter", "Maske.cs"), "\t\t\tx = Fenvito.Globalization.Sprachtools.Translate(\"Hallo Welt\");\n");
+
+			SprachModul.QuellcodeDurchsuchen(u.Datenbankverbindung, 1, ordner, new Font(FontFamily.GenericSansSerif, 8.25f));
+
+			Assert.Equal("3", Wert(u, "SELECT COUNT(*) FROM StringKey"));
+			Assert.Equal("Hallo Welt", Wert(u, "SELECT s.aText FROM SprachString s JOIN StringKey k ON k.StringKeyID=s.StringKeyID WHERE k.aKey='halloWelt' AND s.MandantenspracheID=1"));
+			Assert.Equal("", Wert(u, "SELECT s.aText FROM SprachString s JOIN StringKey k ON k.StringKeyID=s.StringKeyID WHERE k.aKey='halloWelt' AND s.MandantenspracheID=2"));
+		}
+
+		/// <summary>The review print gets the panel's search and filters, as the window hands them to DruckenDlg.</summary>
+		[Fact]
+		public void AuswertungNimmtDieFilterDesSuchPanels()
+		{
+			ZweiSprachen();
+			Datenbank.Sql("UPDATE SprachString SET aTextupdate='1' WHERE MandantenspracheID=2 AND StringKeyID=2;", Datenbank.Tenant);
+			using (SprachSuchPanel panel = new SprachSuchPanel())
+			{
+				panel.MandSpID = 2;
+				((CheckBox)Privat(panel, "cbNichtgeändert")).Checked = true;
+				Auswertung a = new Auswertung();
+				a.Suchbegriff = panel.ztbSuchen.Text;
+				a.Auswahl = panel.zcbSuchen.SelectedItem.ToString();
+				a.MandantenSpracheID = panel.MandSpID;
+				a.Version = panel.Version;
+				a.LeereFelder = panel.leereFelder;
+				a.DeutschID = panel.DeutschID;
+				a.Nichgeändert = panel.nichtgeändert;
+
+				a.FillDataSet();
+
+				Assert.Equal(new object[] { 1, "Speichern", "Speichern", "Save" }, Assert.Single(a.Daten.Tables["Liste"].Rows.Cast<DataRow>()).ItemArray);
+			}
 		}
 
 		[Fact]

@@ -318,10 +318,14 @@ CREATE TABLE IF NOT EXISTS kontenauswertung (
   fpWert2 DECIMAL(18,4) NULL
 );
 
+-- The P&L lines; GuVPosition groups the lines of one position (each with its detail text),
+-- as the P&L search (GuVSuchPanel) lists them.
 CREATE TABLE IF NOT EXISTS guvpositionen (
   GuVPositionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  GuVPosition INT NULL,
   aGuVZeile VARCHAR(32) NULL,
   aBezeichnung VARCHAR(255) NULL,
+  aDetailliert VARCHAR(255) NULL,
   GruppeID1 INT NULL DEFAULT 0, GruppeID2 INT NULL DEFAULT 0, GruppeID3 INT NULL DEFAULT 0,
   GruppeID4 INT NULL DEFAULT 0, GruppeID5 INT NULL DEFAULT 0,
   fpWert1 DECIMAL(18,4) NULL,

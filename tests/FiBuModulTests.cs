@@ -328,5 +328,23 @@ namespace Fenvito.Tests
 				PeriodenAbschlussTests.PeriodenNeuLaden();
 			}
 		}
+
+		// Deleting a line of the advance return frees the accounts mapped to its line and column,
+		// not those whose annual-return line has the same numbers.
+		[Fact]
+		public void UStVoranmeldungszeileLöschenGibtIhreKontenFrei()
+		{
+			User u = Einrichten();
+			UStPosition zeile = new UStPosition(u, UStPosition.PositionsTyp.Voranmeldung);
+			zeile.Zeile = 21;
+			zeile.Spalte = 1;
+			zeile.Save();
+			Datenbank.Sql("UPDATE sachkonto SET UStZeile=21, UStSpalte=1 WHERE Nummer=8400;"
+				+ "UPDATE sachkonto SET UStZeile=66, UStSpalte=1, UStEZeile=21, UStESpalte=1 WHERE Nummer=1776;", Datenbank.Tenant);
+
+			new UStPosition(u, zeile.ID).Delete();
+			Assert.Equal("0|0", Wert("SELECT CONCAT(UStZeile,'|',UStSpalte) FROM sachkonto WHERE Nummer=8400"));
+			Assert.Equal("66|1", Wert("SELECT CONCAT(UStZeile,'|',UStSpalte) FROM sachkonto WHERE Nummer=1776"));
+		}
 	}
 }

@@ -145,7 +145,7 @@ namespace FiBuModul
                         dbConn.UpdateValues("Sachkonto", "UstEID=" + ID, new Parameter("UstEID", 0));
                         break;
                     case PositionsTyp.Voranmeldung:
-                        dbConn.UpdateValues("Sachkonto", "UstEzeile=" + zeile + " and UStESpalte= " + spalte, new Parameter("UstZeile", 0),
+                        dbConn.UpdateValues("Sachkonto", "UstZeile=" + zeile + " and UStSpalte= " + spalte, new Parameter("UstZeile", 0),
                                                                                                       new Parameter("UstSpalte", 0));
                         break;
                     case PositionsTyp.AnlageUN:

@@ -369,5 +369,53 @@ namespace Fenvito.Tests
 				Assert.Equal("5b", new GuVPosition(u, int.Parse((string)liste.Items[3].Tag)).GuVZeile);
 			}
 		}
+
+		// J18, the BWA structure window: its tree shows the positions under their parents, tagged
+		// with their IDs; deleting a top position deletes its sub-positions and frees their accounts.
+		[Fact]
+		public void BWAaufbauBaumUndLöschen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM bwaaufbau;", Datenbank.Tenant);
+			BWAposition erlöse = new BWAposition(0, "Umsatzerlöse");
+			BWAposition inland = new BWAposition(erlöse.ID, "Inland");
+			new BWAposition(0, "Kosten");
+			Datenbank.Sql("UPDATE sachkonto SET BWA=" + inland.ID + " WHERE Nummer=8400;", Datenbank.Tenant);
+			using (BWAaufbauSuchPanel panel = new BWAaufbauSuchPanel())
+			{
+				panel.User = u;
+				panel.SucheBeginnen();
+				Assert.Equal(2, panel.TreeViewBWA.Nodes.Count);
+				Assert.Equal("Umsatzerlöse", panel.TreeViewBWA.Nodes[0].Text);
+				Assert.Equal("Inland", panel.TreeViewBWA.Nodes[0].Nodes[0].Text);
+				Assert.Equal(inland.ID, panel.TreeViewBWA.Nodes[0].Nodes[0].Tag);
+			}
+
+			new BWAposition(u, erlöse.ID).Delete();
+			Assert.Equal("Kosten", Wert("SELECT GROUP_CONCAT(aBezeichnung) FROM bwaaufbau"));
+			Assert.Equal("0", Wert("SELECT BWA FROM sachkonto WHERE Nummer=8400"));
+		}
+
+		// J18, the balance-sheet structure window: the tree of the side it is opened on lists only
+		// that side's positions.
+		[Fact]
+		public void BilanzaufbauBaumEinerSeite()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM bilanzaufbau;", Datenbank.Tenant);
+			new Bilanzposition(0, "Anlagevermögen", BilanzSeite.Aktiva);
+			Bilanzposition eigenkapital = new Bilanzposition(0, "Eigenkapital", BilanzSeite.Passiva);
+			Bilanzposition gezeichnet = new Bilanzposition(eigenkapital.ID, "Gezeichnetes Kapital", BilanzSeite.Passiva);
+			using (BilanzaufbauSuchPanel panel = new BilanzaufbauSuchPanel())
+			{
+				panel.User = u;
+				panel.Seite = BilanzSeite.Passiva;
+				panel.SucheBeginnen();
+				Assert.Equal(1, panel.TreeViewPassiva.Nodes.Count);
+				Assert.Equal("Eigenkapital", panel.TreeViewPassiva.Nodes[0].Text);
+				Assert.Equal(gezeichnet.ID, panel.TreeViewPassiva.Nodes[0].Nodes[0].Tag);
+				Assert.Equal("Eigenkapital \\ Gezeichnetes Kapital", new Bilanzposition(u, gezeichnet.ID).VollBezeichnung);
+			}
+		}
 	}
 }

@@ -417,5 +417,39 @@ namespace Fenvito.Tests
 				Assert.Equal("Eigenkapital \\ Gezeichnetes Kapital", new Bilanzposition(u, gezeichnet.ID).VollBezeichnung);
 			}
 		}
+
+		// The VAT return layout window: the annual return's lines are listed under their positions;
+		// deleting a line frees the accounts mapped to it.
+		[Fact]
+		public void UStAufbauPositionenListenUndLöschen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM ustpositionen;", Datenbank.Tenant);
+			UStPosition zeile = new UStPosition(u, UStPosition.PositionsTyp.Erklärung);
+			zeile.Bezeichnung = "Steuerpflichtige Umsätze";
+			zeile.Detailliert = "zu 19 %";
+			zeile.UstPosition = 3;
+			zeile.Zeile = 41;
+			zeile.Spalte = 1;
+			zeile.Kennzahl = 177;
+			zeile.Save();
+			Datenbank.Sql("UPDATE sachkonto SET UStEID=" + zeile.ID + " WHERE Nummer=8400;", Datenbank.Tenant);
+			using (UStESuchPanel panel = new UStESuchPanel())
+			{
+				panel.User = u;
+				panel.Typ = UStVoranmeldungArt.Jährliche;
+				panel.SucheBeginnen();
+				Assert.Equal(2, panel.ActiveListView.Items.Count);
+				Assert.Equal("Steuerpflichtige Umsätze", panel.ActiveListView.Items[0].SubItems[1].Text);
+				Assert.Equal(zeile.ID, panel.ActiveListView.Items[1].Tag);
+				panel.Typ = UStVoranmeldungArt.Monatliche;
+				panel.SucheBeginnen();
+				Assert.Empty(panel.ActiveListView.Items);
+			}
+
+			new UStPosition(u, zeile.ID).Delete();
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM ustpositionen"));
+			Assert.Equal("0", Wert("SELECT UStEID FROM sachkonto WHERE Nummer=8400"));
+		}
 	}
 }

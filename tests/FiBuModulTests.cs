@@ -451,5 +451,71 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM ustpositionen"));
 			Assert.Equal("0", Wert("SELECT UStEID FROM sachkonto WHERE Nummer=8400"));
 		}
+
+		// J17/J19, the set-up window: its settings, the dunning levels and the dunning settings are
+		// stored and read back (levels above 3 take the fee of level 3); a moved start of the fiscal
+		// year rebuilds the periods of a tenant without bookings.
+		[Fact]
+		public void FiBuEinrichtungSpeichernUndGeschäftsjahrVerschieben()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM mahnstufe; DELETE FROM mahnweseneinrichtung; DELETE FROM buchung;", Datenbank.Tenant);
+			FiBuParameter p = FiBuParameter.GetFibuParameter(u);
+			try
+			{
+				new MahnStufe(u, 4);
+				p.SollBesteuerung = false;
+				p.MinBetrag = 5m;
+				p.KreditlimitJahre = 2;
+				p.MahnStufe1.Kulanztage = 7;
+				p.MahnStufe1.Save();
+				p.MahnStufe3.Gebühr = 10m;
+				p.MahnStufe3.Save();
+				p.Mahnwesen.ArchivierenAb = 20;
+				p.Save();
+
+				BuchungModulTests.FiBuParameterNeuLaden();
+				FiBuParameter geladen = FiBuParameter.GetFibuParameter(u);
+				Assert.False(geladen.SollBesteuerung);
+				Assert.Equal(5m, geladen.MinBetrag);
+				Assert.Equal(2, geladen.KreditlimitJahre);
+				Assert.Equal(7, geladen.MahnStufe1.Kulanztage);
+				Assert.Equal(10m, new MahnStufe(u, 4).Gebühr);
+				Assert.Equal(20, geladen.Mahnwesen.ArchivierenAb);
+
+				geladen.DateBeginnJahr = new DateTime(2024, 4, 1);
+				geladen.DateEndeJahr = new DateTime(2025, 3, 31);
+				geladen.DateBeginnJahrGeändert = true;
+				geladen.Save();
+				PeriodenAbschlussTests.PeriodenNeuLaden();
+				Assert.Equal("04/2024", new BuchungPeriode(u, BPStatus.Aktuell).Bezeichnung);
+				Assert.Equal("5|2024", Wert("SELECT CONCAT(Monat,'|',Jahr) FROM buchungsperiode WHERE eStatus=" + BPStatus.Folgeperiode.ID));
+				Assert.Equal("2025-03-31", Wert("SELECT DATE_FORMAT(dateEnde,'%Y-%m-%d') FROM geschaeftsjahr"));
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+				PeriodenAbschlussTests.PeriodenNeuLaden();
+			}
+		}
+
+		// J19, the set-up window: the credit limit of the default customer's rating is what a new
+		// customer's rating starts with (the default supplier's for a supplier).
+		[Fact]
+		public void BonitaetNeuerKundeÜbernimmtStandardlimit()
+		{
+			Einrichten();
+			Bonitaet standardKunde = new Bonitaet(0);
+			standardKunde.Kreditlimit = 5000m;
+			standardKunde.Save();
+			Bonitaet standardLieferant = new Bonitaet(0);
+			standardLieferant.Kreditlimit = 800m;
+			standardLieferant.Save();
+			Datenbank.Sql("DELETE FROM kunden; INSERT INTO kunden (KundenID,Nummer,eTyp,BoniID) VALUES (1,0,1," + standardKunde.BonitaetID + "),(2,0,2," + standardLieferant.BonitaetID + ");",
+				Datenbank.Tenant);
+
+			Assert.Equal(5000m, new Bonitaet(GeschäftspartnerTyp.Kunde).Kreditlimit);
+			Assert.Equal(800m, new Bonitaet(GeschäftspartnerTyp.Lieferant).Kreditlimit);
+		}
 	}
 }

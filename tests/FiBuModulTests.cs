@@ -458,7 +458,9 @@ namespace Fenvito.Tests
 		[Fact]
 		public void FiBuEinrichtungSpeichernUndGeschäftsjahrVerschieben()
 		{
-			User u = Einrichten();
+			Einrichten();
+			// the program's classes it calls (the periods) work on the current login's connection: the same one
+			User u = User.Current;
 			Datenbank.Sql("DELETE FROM mahnstufe; DELETE FROM mahnweseneinrichtung; DELETE FROM buchung;", Datenbank.Tenant);
 			FiBuParameter p = FiBuParameter.GetFibuParameter(u);
 			try

@@ -106,7 +106,7 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// J1's hint: a machine without machine time saves with the hint "machines without processing time":
-		/// Flags = saved (1) | KEINETSMASCHINE.
+		/// Flags = saved (1) | KEINETSMASCHINE; reloaded, the operation still has no machine time and saves with it again.
 		/// </summary>
 		[Fact]
 		public void MaschineOhneMaschinenzeit()
@@ -118,6 +118,9 @@ namespace Fenvito.Tests
 			ArbeitsgangNotValidException hinweis = ag.Save(true);
 
 			Assert.Equal(1 | Arbeitsgang.KEINETSMASCHINE, hinweis.Flags);
+			Arbeitsgang geladen = new Arbeitsgang("AG-211");
+			Assert.Null(geladen.Eigenleistung.Zeitobjekt.TSMasch);
+			Assert.Equal(1 | Arbeitsgang.KEINETSMASCHINE, geladen.Save(true).Flags);
 		}
 
 		/// <summary>
@@ -150,14 +153,14 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 (sub-assemblies): technology T-230 as a sub-assembly of AG-230, 2 pieces per unit; the in-house part
+		/// J1 (sub-assemblies): technology T-235 as a sub-assembly of AG-230, 2 pieces per unit; the in-house part
 		/// then knows the assignment (a second one is refused by the dialog) and the reloaded operation has it.
 		/// </summary>
 		[Fact]
 		public void BaugruppeZuordnen()
 		{
 			User user = Datenbank.User;
-			Technologie t = PPSPlanungTests.NeueTechnologie("T-230", 1, 10);
+			Technologie t = PPSPlanungTests.NeueTechnologie("T-235", 1, 10);
 			Arbeitsgang ag = NeuerArbeitsgang("AG-230", 0);
 
 			Assert.Empty(ag.Eigenleistung.Baugruppen);

@@ -414,14 +414,73 @@ namespace Fenvito.Tests
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "fenvito_" + datei + "_" + Datenbank.Tenant);
 			Directory.CreateDirectory(dir);
+			File.WriteAllText(Path.Combine(dir, datei), Exportzeile(anzahl, indexUndWert), System.Text.Encoding.GetEncoding(850));
+			return new TechnologieReader(dir);
+		}
+
+		private static string Exportzeile(int anzahl, params object[] indexUndWert)
+		{
 			string[] felder = new string[anzahl];
 			for (int i = 0; i < felder.Length; i++)
 				felder[i] = "";
 			felder[0] = "1";
 			for (int i = 0; i < indexUndWert.Length; i += 2)
 				felder[(int)indexUndWert[i]] = (string)indexUndWert[i + 1];
-			File.WriteAllText(Path.Combine(dir, datei), string.Join(",", felder) + ",\r\n", System.Text.Encoding.GetEncoding(850));
-			return new TechnologieReader(dir);
+			return string.Join(",", felder) + ",\r\n";
+		}
+
+		// The technology import window's check and start (TechnologieImportFormular.Prüfen and
+		// ImportStarten): the folder's listing holds the eight file names the check compares (not
+		// their paths), and the start's imports in its order (personnel, machines, tools,
+		// operations, technologies) give tool WZ-027 and technology T-027 whose position copies
+		// operation AG-027 with machine M-027 and worker P8271 (employee 8271) of the same run.
+		[Fact]
+		public void TechnologieimportPrüfenUndStarten()
+		{
+			Anmelden();
+			PersonalModulTests.Vorlagen();
+			string dir = Path.Combine(Path.GetTempPath(), "fenvito_start_" + Datenbank.Tenant);
+			Directory.CreateDirectory(dir);
+			var dateien = new System.Collections.Generic.Dictionary<string, string> {
+				{ "D016.ASC", Exportzeile(174, 1, "8271", 2, "\x7FMuster, Eva\x7F", 3, "w", 19, "15.00", 173, "0.25") },
+				{ "D620.ASC", Exportzeile(5, 1, "M-027", 2, "Fräse", 3, "1.5", 4, "0.5") },
+				{ "D621.ASC", Exportzeile(7, 1, "WZ-027", 2, "Senker", 5, "2.5") },
+				{ "D610.ASC", Exportzeile(17, 1, "AG-027", 2, "Fräsen", 3, "10", 4, "2", 5, "8271", 7, "0.4", 9, "M-027", 10, "0.2", 11, "0.3", 13, "ST", 14, "1.5", 15, "0") },
+				{ "D600.ASC", Exportzeile(92, 1, "T-027", 2, "WELLE", 3, "Welle", 5, "ST", 6, "0") },
+				{ "D601.ASC", Exportzeile(61, 1, "T-027", 3, "5", 4, "3", 5, "AG-027", 6, "Fräsen", 24, "ST", 33, "0") },
+				{ "D605.ASC", "" }, { "D997.ASC", "" } };
+			foreach (var datei in dateien)
+				File.WriteAllText(Path.Combine(dir, datei.Key), datei.Value, System.Text.Encoding.GetEncoding(850));
+			TechnologieReader reader = new TechnologieReader(dir);
+			reader.VerzeichnisScanner();
+			Assert.Equal(dateien.Keys.OrderBy(d => d), reader.VerzeichnisInhalt.Cast<string>().OrderBy(d => d));
+
+			System.Globalization.CultureInfo kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				using (Ladebalken balken = new Ladebalken(7, "FürImport"))
+				{
+					TechImportController.PersonalstammImportieren(new PersonalDataSet(), reader, balken);
+					TechImportController.MaschinenImportieren(new Import.DataSetKlassen.PPS.MaschineDataSet(), reader, balken);
+					TechImportController.WerkzeugeImportieren(new Import.DataSetKlassen.PPS.WerkzeugDataSet(), reader, balken);
+					TechImportController.StammArbeitsgängeImportieren(new Import.DataSetKlassen.PPS.ArbeitsgangDataSet(), reader, balken);
+					TechImportController.TechnologienImportieren(new Import.DataSetKlassen.PPS.TechnologieDataSet(), reader, balken, new MandantenDatenBereich());
+				}
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+			}
+
+			Assert.Equal("1", Wert("SELECT COUNT(*) FROM RessourcenHeader WHERE aNummer='WZ-027'"));
+			PPS.Planung.Technologien.TechnologiepositionCollection positionen = new PPS.Planung.Technologien.Technologie("T-027").Positioncollection;
+			Assert.Equal(1, positionen.Count);
+			PPS.Planung.Technologien.TechnologiePosition pos = positionen[0];
+			PPS.Planung.Arbeitsgänge.Arbeitsgang ag = new PPS.Planung.Arbeitsgänge.Arbeitsgang(pos.KomponentID);
+			Assert.Equal("AG-027", ag.Nummer);
+			Assert.Equal(new[] { new PPS.Ressourcen.Maschine("M-027").RessourcenHeaderID, new PPS.Ressourcen.Arbeitskraft("P8271").RessourcenHeaderID },
+				ag.Eigenleistung.Ressourcen.Cast<PPS.Planung.Arbeitsgänge.EigenleistungRessourcen>().Select(r => r.Ressource.RessourcenHeaderID));
 		}
 
 		// J5 (technologies, D600 + D601): head T-600 "Welle" and one type-5 position naming operation

@@ -389,9 +389,14 @@ namespace Import.FenvitoProjektTechnologieImport
 
             try
             {
-                // The import result text is always shown in a message box, whether or not it
-                // contains errors.
-                FehlerAuswertenUndAnzeigen(TechImportController.BasisArtikelImportieren(this.wawiDS, this.technologiereader, this.ladebalken));
+                // Runs the imports of the files the check asks for, each after those it names:
+                // operations take their machines (and workers), technology positions copy their
+                // operations. Each import reports its own errors.
+                TechImportController.PersonalstammImportieren(this.personalDS, this.technologiereader, this.ladebalken);
+                TechImportController.MaschinenImportieren(this.maschinenDS, this.technologiereader, this.ladebalken);
+                TechImportController.WerkzeugeImportieren(this.werkzeugDS, this.technologiereader, this.ladebalken);
+                TechImportController.StammArbeitsgängeImportieren(this.arbeitsgangDS, this.technologiereader, this.ladebalken);
+                TechImportController.TechnologienImportieren(this.technologieDS, this.technologiereader, this.ladebalken, this.mandantenDatenBereich);
             } 
             catch (Exception e)
             {

@@ -91,9 +91,9 @@ namespace Import.FenvitoProjektTechnologieImport{
 			if(VerzeichnisVorhanden() == true){
 				string[] dateien = Directory.GetFiles(this.verzeichnis);
 				foreach (string datei in dateien) {
-					// Keeps only the part after the last backslash, so the list holds bare file
-					// names that can be joined to the folder again.
-					aktdatei = datei.Remove(0, datei.LastIndexOf ("\\")+1);
+					// Keeps only the file name (after the last separator of the system), so the
+					// list holds bare file names that can be joined to the folder again.
+					aktdatei = Path.GetFileName(datei);
 					this.verzeichnisinhalt.Add(aktdatei);
 					this.anzahldateien++;
 				}
@@ -121,7 +121,7 @@ namespace Import.FenvitoProjektTechnologieImport{
 				}
 				foreach (string datei in dateien) {
 					ladebalken.EinzelInkrementieren(this.anzahldateien);
-					aktdatei = datei.Remove(0, datei.LastIndexOf ("\\")+1);
+					aktdatei = Path.GetFileName(datei);
 					this.verzeichnisinhalt.Add(aktdatei);
 				}
 			}

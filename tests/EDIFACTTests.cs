@@ -188,13 +188,13 @@ namespace Fenvito.Tests
 			return string.Concat(felder).PadRight(128) + "\r\n";
 		}
 
-		private static string VdaDatei(string satz513)
+		private static string VdaDatei(string satz513, string anzahl513 = "0000001")
 		{
 			return VdaSatz("511", "01", "K1".PadRight(9), "L1".PadRight(9), "00001", "00002", "240315", "000000")
 				+ VdaSatz("512", "01", "001", "000000001", "240315", "000000000", "000000", "P-1".PadRight(22), "".PadRight(22),
 					"000000004711", "A1".PadRight(5), "".PadRight(4), "  ", " ", "0", "0", "S")
 				+ satz513
-				+ "519" + "01" + "0000001" + "0000001" + "0000001" + "0000000" + "0000000" + "0000000" + "0000001" + "0000000";
+				+ "519" + "01" + "0000001" + "0000001" + anzahl513 + "0000000" + "0000000" + "0000000" + "0000001" + "0000000";
 		}
 
 		/// <summary>J20: a VDA 4905 call-off is read into one call-off per date under its order number.</summary>
@@ -212,6 +212,19 @@ namespace Fenvito.Tests
 			Assert.Single(abrufe);
 			Assert.Equal(100, abrufe[0].Menge);
 			Assert.Equal(new System.DateTime(2024, 3, 20), abrufe[0].LieferVon);
+		}
+
+		/// <summary>A trailer counting two 513 records where the file holds one: the mismatch is reported and the file is not OK to import.</summary>
+		[Fact]
+		public void VdaZählerAbweichungIstNichtOK()
+		{
+			User u = Datenbank.User;
+			VDA.VDA4905 r = new VDA.VDA4905();
+			string meldung = r.LoadString(VdaDatei(VdaSatz("513", "01", "000000", "00000000", "000000", "".PadLeft(12, '0'), "".PadLeft(10, '0'),
+				"240320", "000000100", "000000"), "0000002"));
+
+			Assert.Equal("Anzahl Sätze 513 (1) weicht von Prüfwert ab (2).", meldung);
+			Assert.False(r.IsOK);
 		}
 
 		/// <summary>A backlog slot (date key 333333) is kept and the slots after it are still read.</summary>

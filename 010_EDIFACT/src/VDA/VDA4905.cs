@@ -958,8 +958,9 @@ namespace VDA
 				else
 				{
 					// Compares counted records per type with the control counts in the 519
-					// trailer. Mismatches only add messages; ok remains true.
+					// trailer. A mismatch adds its message and makes the file not OK.
 					string test="Anzahl Sätze {0} ({1}) weicht von Prüfwert ab ({2}).";
+					int längeVorPrüfung=meldungen.Length;
 					if(anzSatzart511!=(nachsatz.C511))
 						meldungen+=Sprachtools.Translate(test,"511",anzSatzart511.ToString(),nachsatz.C511.ToString());
 					if(anzSatzart512!=(nachsatz.C512))
@@ -976,6 +977,7 @@ namespace VDA
 						meldungen+=Sprachtools.Translate(test,"518",anzSatzart518.ToString(),nachsatz.C518.ToString());
 					if(anzSatzart519!=(nachsatz.C519))
 						meldungen+=Sprachtools.Translate(test,"519",anzSatzart519.ToString(),nachsatz.C519.ToString());
+					this.ok=meldungen.Length==längeVorPrüfung;
 				}
 			}
 			else if(weiterlesen)

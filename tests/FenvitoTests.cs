@@ -57,6 +57,16 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// Closes a file dialog after it has shown for a second: Mono's dialog reads its folder on a
+		/// worker thread, which fails the whole run when the dialog is gone before it is done.
+		/// </summary>
+		private static Action<Form> DateidialogSchließen()
+		{
+			int ticks = 0;
+			return f => { if (++ticks > 10) f.Close(); };
+		}
+
 		private static IEnumerable<Form> EnumForms()
 		{
 			foreach (Form f in Application.OpenForms)
@@ -366,7 +376,7 @@ namespace Fenvito.Tests
 				+ "INSERT INTO lieferantenartikelstamm (VariantenID,aBestellnummer,fpPreis,EKFaktorID) VALUES (10,'B-1',9.99,3);", Datenbank.Tenant);
 			// The window starts on "Alle".
 			using (Stamm2Katalog s2k = new Stamm2Katalog())
-				MitAntwort(f => f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"), f => f.Close(),
+				MitAntwort(f => f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"), DateidialogSchließen(),
 					() => Aufruf(s2k, "PreiseÜbernehmen"));
 			Assert.Equal("2.5000|4", u.Datenbankverbindung.gettext("SELECT CONCAT(fpPreis,'|',EKFaktorID) FROM lieferantenartikelstamm"));
 		}
@@ -386,7 +396,7 @@ namespace Fenvito.Tests
 			{
 				((RadioButton)Feld(s2k, "rbAuswahl")).Checked = true;
 				((LieferantenModul.LieferantenPicker)Feld(s2k, "ucLieferant")).LieferantID = 5;
-				MitAntwort(f => f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"), f => f.Close(),
+				MitAntwort(f => f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"), DateidialogSchließen(),
 					() => Aufruf(s2k, "PreiseÜbernehmen"));
 			}
 			Assert.Equal("A-1|2.5000,B-1|9.9900", u.Datenbankverbindung.gettext("SELECT GROUP_CONCAT(aBestellnummer,'|',fpPreis ORDER BY aBestellnummer) FROM lieferantenartikelstamm"));

@@ -397,6 +397,9 @@ namespace Import.FenvitoProjektTechnologieImport
                 TechImportController.WerkzeugeImportieren(this.werkzeugDS, this.technologiereader, this.ladebalken);
                 TechImportController.StammArbeitsgängeImportieren(this.arbeitsgangDS, this.technologiereader, this.ladebalken);
                 TechImportController.TechnologienImportieren(this.technologieDS, this.technologiereader, this.ladebalken, this.mandantenDatenBereich);
+                // The import result text is always shown in a message box, whether or not it
+                // contains errors.
+                FehlerAuswertenUndAnzeigen(TechImportController.BasisArtikelImportieren(this.wawiDS, this.technologiereader, this.ladebalken));
             } 
             catch (Exception e)
             {

@@ -80,6 +80,48 @@ namespace Fenvito.Tests
 			Assert.True(Feiertage.IsFeiertag(new DateTime(2024, 3, 29), 52));
 		}
 
+		/// <summary>
+		/// The company calendar window's job (Betriebskalendarformular): a holiday added for the state
+		/// chosen by name has its row at once and is saved with its date; one added after it and
+		/// based on it a day later follows it into the year shown, and the calendar counts both; a
+		/// holiday can't be based on itself; one added and discarded leaves no row, one deleted is
+		/// gone.
+		/// </summary>
+		[Fact]
+		public void FeiertageImBetriebskalenderPflegen()
+		{
+			DB_Connection db = Db;
+			db.InsertValues("bundesland", new Parameter("BundID", 54), new Parameter("aBundName", "Kalenderland"), new Parameter("LandID", 1));
+			BenutzerdefinierterFeiertag fest = new BenutzerdefinierterFeiertag(Datenbank.User, "Kalenderland");
+			fest.InsertNew();
+			fest.Bezeichnung = "Betriebsfest";
+			fest.Datum = new DateTime(2024, 8, 2);
+			fest.Save();
+			BenutzerdefinierterFeiertag danach = new BenutzerdefinierterFeiertag(Datenbank.User, "Kalenderland");
+			danach.InsertNew();
+			danach.Bezeichnung = "Aufräumtag";
+			danach.Basiertauf = true;
+			Assert.True(danach.SetzeBezug(fest, 1));
+			danach.Save();
+			Assert.False(fest.SetzeBezug(fest, 1));
+			BenutzerdefinierterFeiertag verworfen = new BenutzerdefinierterFeiertag(Datenbank.User, "Kalenderland");
+			verworfen.InsertNew();
+			verworfen.Reject();
+			Assert.Equal("2", db.gettext("SELECT COUNT(*) FROM feiertage WHERE BLandID=54 AND bBenutzerdef=1"));
+
+			System.Collections.Generic.List<string> liste = new System.Collections.Generic.List<string>();
+			foreach (BenutzerdefinierterFeiertag t in BenutzerdefinierterFeiertag.GetBenutzerdefinierterFeiertage(2025, 54))
+				liste.Add(t.GetDatum(2025).ToString("MM-dd ") + t.Bezeichnung);
+			liste.Sort();
+			Assert.Equal(new[] { "08-02 Betriebsfest", "08-03 Aufräumtag" }, liste.ToArray());
+			Betriebskalender.Betriebskalender.Betriebskalendar.ResetFeiertagsCache();
+			Assert.Equal(new object[] { new DateTime(2025, 8, 2), new DateTime(2025, 8, 3) },
+				Betriebskalender.Betriebskalender.Betriebskalendar.FeiertageList(new DateTime(2025, 8, 1), new DateTime(2025, 8, 4), 54).ToArray());
+
+			danach.Delete();
+			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM feiertage WHERE BLandID=54"));
+		}
+
 		/// <summary>J20: a holiday of the employee is handed to PPS under his resource header, to the end of its last day.</summary>
 		[Fact]
 		public void AbwesenheitenFuerPPS()

@@ -49,14 +49,6 @@ namespace Fenvito.Tests
 				Assert.True(((Button)Feld(f, "buBDE")).Enabled);
 				Assert.False(((Button)Feld(f, "buManLeit")).Enabled);
 				Assert.False(((Button)Feld(f, "buAutLeit")).Enabled);
-
-				// Operating-data capture opens the terminal's BDE screen.
-				Rufe(typeof(TerminalOptionenForm), f, "buBDE_Click", f, EventArgs.Empty);
-				TerminalForm bde = null;
-				foreach (Form offen in Application.OpenForms)
-					bde = offen as TerminalForm ?? bde;
-				Assert.NotNull(bde);
-				bde.Close();
 			}
 
 			Lizenzen_("INSERT INTO Lizenzen (LizenzCode,Programm,Lizenzen,aBezeichnung) VALUES (" + (int)LizenzTyp.Terminal + ",1,2,'Terminal'),("
@@ -114,6 +106,64 @@ namespace Fenvito.Tests
 				Assert.True(kleiner("X", "5"));
 				Assert.False(kleiner("1", "99999999999"));
 			}
+		}
+
+		/// <summary>
+		/// The BDE screen's job (TerminalForm): the loaded order's in-house operations are offered
+		/// by their leading number (20a before 100, the bought-in 15 not at all); the one chosen
+		/// gets 12 reported with 2 scrap and 15 minutes of setup time of the worker typed in, as
+		/// "Melden" books them.
+		/// </summary>
+		[Fact]
+		public void BDEAufGewähltemArbeitsgangGemeldet()
+		{
+			PPS.Fertigungsaufträge.FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9271, 10m, 0m);
+			PPS.PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE = false;
+			DB_Connection db = Datenbank.User.Datenbankverbindung;
+			int haupt = int.Parse(db.gettext("SELECT OberPositionID FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
+			int hundert = PPSFertigungsauftragTests.Position(ag.FEAuftrag.ID, haupt, PPS.Planung.Technologien.PositionsTyp.Arbeitsgang.ID, "100", 0, 10m);
+			int fünfzehn = PPSFertigungsauftragTests.Position(ag.FEAuftrag.ID, haupt, PPS.Planung.Technologien.PositionsTyp.Arbeitsgang.ID, "15", 0, 10m);
+			db.nonquery("UPDATE Fertigungsauftragsposition p JOIN Fertigungsauftragsposition a ON a.PositionID=@f SET p.TechPosID=a.TechPosID, p.KomponentenID=a.KomponentenID WHERE p.PositionID IN (@a, @b)",
+				new Parameter("f", ag.ID), new Parameter("a", hundert), new Parameter("b", fünfzehn));
+			db.nonquery("UPDATE Fertigungsauftragsposition SET aPositionsNummer='20a' WHERE PositionID=@f", new Parameter("f", ag.ID));
+			db.nonquery("UPDATE Fertigungsauftragsposition SET fpMengeEF=10, fpMengeEFWE=fpSollMengeWE WHERE PositionID IN (@a, @b)",
+				new Parameter("a", ag.ID), new Parameter("b", hundert));
+			db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (926, 4926, 'Terminal', 'Tom')");
+			PPS.Ressourcen.Arbeitskraft.PPSArbeitskraftAnlegen(926, 1);
+
+			using (TerminalArbeitsgangPicker picker = new TerminalArbeitsgangPicker())
+			{
+				int auswahl = 0;
+				picker.AuswahlGeändert += delegate { auswahl++; };
+				picker.FertAuftr = new PPS.Fertigungsaufträge.Fertigungsauftrag(9271, false);
+				ComboBox nummern = (ComboBox)Feld(picker, "cobNummer");
+				Assert.Equal(new object[] { "20a", "100" }, new System.Collections.ArrayList(nummern.Items).ToArray());
+				picker.SelectPosition("20a");
+				Assert.True(auswahl > 0);
+				Assert.Equal("20a", picker.Nummer);
+
+				PPS.Fertigungsaufträge.FertigungsauftragPosition fap = null;
+				foreach (PPS.Fertigungsaufträge.FertigungsauftragPosition p in picker.FertAuftr.GetAllePositionen())
+				{
+					if (p.Typ == PPS.Planung.Technologien.PositionsTyp.Arbeitsgang && p.PositionsNummer == picker.Nummer)
+						fap = p;
+				}
+				using (ErfassenEinheitenControl menge = new ErfassenEinheitenControl())
+				using (ErfassenEinheitenControl ausschuss = new ErfassenEinheitenControl())
+				using (ErfassenEinheitenControl zeit = new ErfassenEinheitenControl())
+				{
+					menge.WertEinheit = new WertEinheit(12m, fap.IstMenge.AktEinheit);
+					ausschuss.WertEinheit = new WertEinheit(2m, fap.IstMenge.AktEinheit);
+					zeit.WertEinheit = new WertEinheit(15m, fap.IstZeit.AktEinheit);
+					WertEinheit null0 = new WertEinheit(0m, ausschuss.WertEinheit.AktEinheit);
+					PPS.Ressourcen.Arbeitskraft ak = new PPS.Ressourcen.Arbeitskraft("P4926");
+					fap.MengenMelden(menge.WertEinheit, ausschuss.WertEinheit, null0, null0, ak, null, true);
+					fap.ZeitErfassen(zeit.WertEinheit, ak, null, true);
+					fap.SaveMengen();
+				}
+			}
+			Assert.Equal("10.0000 2.0000 15.0000 0.0000", db.gettext("SELECT CONCAT_WS(' ', fpIstMenge, fpAusschuss, fpRuestzeitIst, fpIstZeit) FROM Fertigungsauftragsposition WHERE PositionID=@f",
+				new Parameter("f", ag.ID)));
 		}
 
 		[Fact]

@@ -91,7 +91,7 @@ namespace Fenvito.Tests
 		public void FeiertageImBetriebskalenderPflegen()
 		{
 			DB_Connection db = Db;
-			db.InsertValues("bundesland", new Parameter("BundID", 54), new Parameter("aBundName", "Kalenderland"), new Parameter("LandID", 1));
+			db.InsertValues("bundesland", new Parameter("BundID", 54), new Parameter("aBundName", "Kalenderland"), new Parameter("LandID", 9054));
 			BenutzerdefinierterFeiertag fest = new BenutzerdefinierterFeiertag(Datenbank.User, "Kalenderland");
 			fest.InsertNew();
 			fest.Bezeichnung = "Betriebsfest";

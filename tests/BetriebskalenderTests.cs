@@ -122,6 +122,25 @@ namespace Fenvito.Tests
 			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM feiertage WHERE BLandID=54"));
 		}
 
+		/// <summary>
+		/// A holiday can't be based on one that is based on it: the reference is refused and the
+		/// other holiday keeps its base (it was cut in the database while the refusal was missed).
+		/// </summary>
+		[Fact]
+		public void RingbezugAbgelehnt()
+		{
+			DB_Connection db = Db;
+			db.InsertValues("feiertage", new Parameter("FeiertagID", 504), new Parameter("BLandID", 55), new Parameter("aFeiertage", "Jubiläum"),
+				new Parameter("dateFeiertag", new DateTime(2024, 9, 9)), new Parameter("bBenutzerdef", 1));
+			db.InsertValues("feiertage", new Parameter("FeiertagID", 505), new Parameter("BLandID", 55), new Parameter("aFeiertage", "Nachfeier"),
+				new Parameter("dateFeiertag", new DateTime(2024, 9, 10)), new Parameter("bBenutzerdef", 1),
+				new Parameter("bbasiertauf", 1), new Parameter("basiertFeiertagID", 504), new Parameter("Tage", 1));
+			BenutzerdefinierterFeiertag jubiläum = BenutzerdefinierterFeiertag.GetBenutzerdefinierterFeiertag(504, 2024);
+			Assert.False(jubiläum.SetzeBezug(BenutzerdefinierterFeiertag.GetBenutzerdefinierterFeiertag(505, 2024), 1));
+			Assert.Equal(0, jubiläum.BasiertFeiertagID);
+			Assert.Equal("1 504", db.gettext("SELECT CONCAT_WS(' ', bbasiertauf, basiertFeiertagID) FROM feiertage WHERE FeiertagID=505"));
+		}
+
 		/// <summary>J20: a holiday of the employee is handed to PPS under his resource header, to the end of its last day.</summary>
 		[Fact]
 		public void AbwesenheitenFuerPPS()

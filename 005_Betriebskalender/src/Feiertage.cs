@@ -369,11 +369,9 @@ namespace Betriebskalender
 
 		public bool SetzeBezug(BenutzerdefinierterFeiertag tag, int abstand)
 		{
-			// Seeding the chain with this holiday makes loading the target fail if it, directly or
-			// indirectly, refers back here; the method then returns false and nothing is changed.
+			// Loading the target collects its chain of bases; if it, directly or indirectly, refers
+			// back here, the method returns false and nothing is changed.
 			Hashtable ht_verweiskettekopie = new Hashtable();
-			if (this.FeiertagID != 0)
-				ht_verweiskettekopie.Add(this.FeiertagID, this);
 			try
 			{
 				tag = new BenutzerdefinierterFeiertag(user, tag.FeiertagID, tag.Datum.Year, null,
@@ -383,6 +381,8 @@ namespace Betriebskalender
 			{
 				return false;
 			}
+			if (this.FeiertagID != 0 && ht_verweiskettekopie.ContainsKey(this.FeiertagID))
+				return false;
 
 			this.BasiertBeweglFeiertagID = 0;
 			this.BasiertFeiertagID = tag.FeiertagID;

@@ -80,6 +80,67 @@ namespace Fenvito.Tests
 			Assert.True(Feiertage.IsFeiertag(new DateTime(2024, 3, 29), 52));
 		}
 
+		/// <summary>
+		/// The company calendar window's job (Betriebskalendarformular): a holiday added for the state
+		/// chosen by name has its row at once and is saved with its date; one added after it and
+		/// based on it a day later follows it into the year shown, and the calendar counts both; a
+		/// holiday can't be based on itself; one added and discarded leaves no row, one deleted is
+		/// gone.
+		/// </summary>
+		[Fact]
+		public void FeiertageImBetriebskalenderPflegen()
+		{
+			DB_Connection db = Db;
+			db.InsertValues("bundesland", new Parameter("BundID", 54), new Parameter("aBundName", "Kalenderland"), new Parameter("LandID", 9054));
+			BenutzerdefinierterFeiertag fest = new BenutzerdefinierterFeiertag(Datenbank.User, "Kalenderland");
+			fest.InsertNew();
+			fest.Bezeichnung = "Betriebsfest";
+			fest.Datum = new DateTime(2024, 8, 2);
+			fest.Save();
+			BenutzerdefinierterFeiertag danach = new BenutzerdefinierterFeiertag(Datenbank.User, "Kalenderland");
+			danach.InsertNew();
+			danach.Bezeichnung = "Aufräumtag";
+			danach.Basiertauf = true;
+			Assert.True(danach.SetzeBezug(fest, 1));
+			danach.Save();
+			Assert.False(fest.SetzeBezug(fest, 1));
+			BenutzerdefinierterFeiertag verworfen = new BenutzerdefinierterFeiertag(Datenbank.User, "Kalenderland");
+			verworfen.InsertNew();
+			verworfen.Reject();
+			Assert.Equal("2", db.gettext("SELECT COUNT(*) FROM feiertage WHERE BLandID=54 AND bBenutzerdef=1"));
+
+			System.Collections.Generic.List<string> liste = new System.Collections.Generic.List<string>();
+			foreach (BenutzerdefinierterFeiertag t in BenutzerdefinierterFeiertag.GetBenutzerdefinierterFeiertage(2025, 54))
+				liste.Add(t.GetDatum(2025).ToString("MM-dd ") + t.Bezeichnung);
+			liste.Sort();
+			Assert.Equal(new[] { "08-02 Betriebsfest", "08-03 Aufräumtag" }, liste.ToArray());
+			Betriebskalender.Betriebskalender.Betriebskalendar.ResetFeiertagsCache();
+			Assert.Equal(new object[] { new DateTime(2025, 8, 2), new DateTime(2025, 8, 3) },
+				Betriebskalender.Betriebskalender.Betriebskalendar.FeiertageList(new DateTime(2025, 8, 1), new DateTime(2025, 8, 4), 54).ToArray());
+
+			danach.Delete();
+			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM feiertage WHERE BLandID=54"));
+		}
+
+		/// <summary>
+		/// A holiday can't be based on one that is based on it: the reference is refused and the
+		/// other holiday keeps its base (it was cut in the database while the refusal was missed).
+		/// </summary>
+		[Fact]
+		public void RingbezugAbgelehnt()
+		{
+			DB_Connection db = Db;
+			db.InsertValues("feiertage", new Parameter("FeiertagID", 504), new Parameter("BLandID", 55), new Parameter("aFeiertage", "Jubiläum"),
+				new Parameter("dateFeiertag", new DateTime(2024, 9, 9)), new Parameter("bBenutzerdef", 1));
+			db.InsertValues("feiertage", new Parameter("FeiertagID", 505), new Parameter("BLandID", 55), new Parameter("aFeiertage", "Nachfeier"),
+				new Parameter("dateFeiertag", new DateTime(2024, 9, 10)), new Parameter("bBenutzerdef", 1),
+				new Parameter("bbasiertauf", 1), new Parameter("basiertFeiertagID", 504), new Parameter("Tage", 1));
+			BenutzerdefinierterFeiertag jubiläum = BenutzerdefinierterFeiertag.GetBenutzerdefinierterFeiertag(504, 2024);
+			Assert.False(jubiläum.SetzeBezug(BenutzerdefinierterFeiertag.GetBenutzerdefinierterFeiertag(505, 2024), 1));
+			Assert.Equal(0, jubiläum.BasiertFeiertagID);
+			Assert.Equal("1 504", db.gettext("SELECT CONCAT_WS(' ', bbasiertauf, basiertFeiertagID) FROM feiertage WHERE FeiertagID=505"));
+		}
+
 		/// <summary>J20: a holiday of the employee is handed to PPS under his resource header, to the end of its last day.</summary>
 		[Fact]
 		public void AbwesenheitenFuerPPS()

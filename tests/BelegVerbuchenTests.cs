@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Benutzerverwaltung;
 using BelegeModul;
 using BelegVerbuchen;
@@ -84,9 +88,12 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Wert("SELECT bVerbucht+0 FROM einkaufbeleg WHERE BelegID=1"));
 		}
 
-		// J31: the posted invoice offset against its open item as the offsetting dialog hands it
-		// to the posting (DatenfürBuchung: bank S / customer H, the document as origin, settled in
-		// full) → the item is settled and the document is paid with 119.
+		// J31: the offsetting dialog opens on the posted invoice as the posting screen opens it, and
+		// its check of the fields before booking comes to an end (it walked the live list of
+		// controls, to which the error provider adds an icon for each control it clears, and never
+		// ended); the invoice offset against its open item as the dialog hands it to the posting
+		// (DatenfürBuchung: bank S / customer H, the document as origin, settled in full) → the
+		// item is settled and the document is paid with 119.
 		[Fact]
 		public void BelegGegenOffenenPostenVerrechnen()
 		{
@@ -99,6 +106,16 @@ namespace Fenvito.Tests
 			try
 			{
 				buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
+				using (OPVerrechnungDialog dlg = new OPVerrechnungDialog(u, Belege.BelegLaden(u, 1), s))
+				{
+					object felder = typeof(OPVerrechnungDialog).GetField("gbEingabe", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+					MethodInfo prüfen = typeof(OPVerrechnungDialog).GetMethod("ValidateAllControlsError", BindingFlags.NonPublic | BindingFlags.Instance);
+					bool gültig = false;
+					Thread t = new Thread(() => gültig = (bool)prüfen.Invoke(dlg, new object[] { felder }));
+					t.IsBackground = true;
+					t.Start();
+					Assert.True(t.Join(20000) && gültig);
+				}
 				int opID = int.Parse(Wert("SELECT OPID FROM offene_posten"));
 
 				Standardbuchung verrechnung = BuchungModulTests.Buchung(u, s, 1200, 1200, 119m, 0);
@@ -115,6 +132,59 @@ namespace Fenvito.Tests
 			finally
 			{
 				MandantWährung(0);
+			}
+		}
+
+		// J30 as the posting screen runs it: the documents chosen in its list go through
+		// VerbuchenBelegListe in the user's open session of the period (a new one where there is
+		// none); the finished one is posted, the unfinished one is skipped and named in Fehler.
+		[Fact]
+		public void GewählteBelegeVerbuchen()
+		{
+			User u = BuchungModulTests.Einrichten();
+			BuchungModulTests.Kunde(u);
+			Rechnung(BelegTyp.Ausgangsrechnung);
+			Datenbank.Sql("INSERT INTO einkaufbeleg (BelegID,BelegTyp,aBelegNummer,dateAusgang,GeschaeftspartnerID,ZahlungsbedingungID,WaehrungID,bGebucht) VALUES"
+				+ " (2," + (int)BelegTyp.Ausgangsrechnung + ",'RE2','2024-03-15',1,1,1,0);", Datenbank.Tenant);
+			BelegBuchung buchung = new BelegBuchung(u);
+			buchung.aktSitzung = Sitzung.SitzungAktPeriode() ?? new Sitzung(u);
+			try
+			{
+				List<IBeleg> gebucht = buchung.VerbuchenBelegListe(new List<IBeleg> { Belege.BelegLaden(u, 1), Belege.BelegLaden(u, 2) });
+				Assert.Equal(1, Assert.Single(gebucht).ID);
+			}
+			finally
+			{
+				MandantWährung(0);
+			}
+
+			Assert.Contains("RE2", buchung.Fehler);
+			Assert.Equal("1", Wert("SELECT COUNT(*) FROM buchung"));
+			Assert.Equal("1,0", Wert("SELECT GROUP_CONCAT(bVerbucht+0 ORDER BY BelegID) FROM einkaufbeleg"));
+		}
+
+		// The posting screen's list of unposted sales documents (BelegeSuchPanel, searched with
+		// "*") shows a finished invoice, of the kind its filter names (536870917), with its second
+		// number, discount and printed flag; with no date entered it sets no date bound.
+		[Fact]
+		public void BelegeListeZeigtUngebuchteBelege()
+		{
+			User u = BuchungModulTests.Einrichten();
+			BuchungModulTests.Kunde(u);
+			Datenbank.Sql("DELETE FROM einkaufbeleg; INSERT INTO einkaufbeleg (BelegID,BelegTyp,BelegNummer,aBelegNummer2,dateAusgang,dateFaellig,GeschaeftspartnerID,fpGesamtwert,fpSteuerBetrag,fpBelegRabatt,bAusgedruckt,bGebucht)"
+				+ " VALUES (1,536870917,5,'AB7','2024-03-15','2024-04-15',1,100,19,3,1,1);", Datenbank.Tenant);
+			using (BelegeSuchPanel p = new BelegeSuchPanel())
+			{
+				p.Bereich = WaWiBereich.Verkauf;
+				p.User = u;
+				p.tbSuche.Text = "*";
+				p.SucheBeginnen();
+				ListViewItem item = Assert.Single(p.BelegeListView.Items.Cast<ListViewItem>());
+				Assert.Equal(1, Convert.ToInt32(item.Tag));
+				string[] zellen = item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(z => z.Text).ToArray();
+				Assert.Contains("AB7", zellen);
+				Assert.Contains(3m.ToString("n2"), zellen);
+				Assert.Contains("ja", zellen);
 			}
 		}
 

@@ -119,6 +119,9 @@ namespace BelegVerbuchen
 
 			//Anfangswerte setzen
 			cbaktPeriode.Checked	=	true;
+			// The date bounds start empty (no bound) until a date is entered.
+			tbdatumvon.AllowEmpty	=	true;
+			tbDatumBis.AllowEmpty	=	true;
 			ucPickerBis.ShowComboBox	=	false;
 			ucPickerBis.SetKontoArt();
 			ucPickerVon.SetKontoArt();

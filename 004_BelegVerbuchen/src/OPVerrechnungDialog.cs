@@ -857,8 +857,9 @@ namespace BelegVerbuchen
 		private bool ValidateAllControlsError(Control c)
 		{
 			// Walks all child controls depth-first and stops at the first one that fails
-			// validation; cleared errors are reset along the way.
-			foreach (Control ctrl in c.Controls)
+			// validation; cleared errors are reset along the way. It walks a copy of the list, as
+			// setting an error may add the error's icon to the parent's controls.
+			foreach (Control ctrl in new System.Collections.ArrayList(c.Controls))
 			{
 				if(ctrl is IValidatableControl)
 				{

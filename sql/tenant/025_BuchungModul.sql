@@ -434,6 +434,11 @@ ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS dateErstellung DATETIME NULL;
 ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS aLieferantenBez VARCHAR(255) NULL DEFAULT '';
 ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS PeriodeID INT NULL;
 ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS eStatus INT NULL DEFAULT 0;
+-- The list reads a document's second number, discount and printed flag under other names than
+-- the documents are saved with: the same values.
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS BelegNummer2 VARCHAR(32) AS (aBelegNummer2) VIRTUAL;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS fpRabatt DECIMAL(18,4) AS (fpBelegRabatt) VIRTUAL;
+ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS druckstatus TINYINT(1) AS (bAusgedruckt) VIRTUAL;
 CREATE TABLE IF NOT EXISTS vertreter (
   VertreterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
 );

@@ -1,7 +1,9 @@
 using System;
 using System.Globalization;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Benutzerverwaltung;
 using WindowsControlLibrary;
 using Xunit;
@@ -83,6 +85,40 @@ namespace Fenvito.Tests
 			Assert.True(zp.Editiermodus);
 			zp.LeaveEditmode();
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM datensatzsperre"));
+		}
+
+		// J32 as the payment window's proposal runs it for an order in a foreign currency: the
+		// bank's rate entered in KursDialog (shown from the currency's 1.2) becomes the payment rate
+		// that saving the parameters writes to the items.
+		[Fact]
+		public void ZahlungsvorschlagMitKursDesKreditinstituts()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM offene_posten; DELETE FROM waehrung; DELETE FROM zahlverkehreinrichtung;"
+				+ "INSERT INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung,fpKurs) VALUES (2,'USD','USD','US-Dollar',1.2);"
+				+ "INSERT INTO zahlverkehreinrichtung (waehrungID) VALUES (2);"
+				+ "INSERT INTO offene_posten (OPID,WaehrungID,fpKurs,fpRestbetragHaben) VALUES (1,2,1.2,100);", Datenbank.Tenant);
+			try
+			{
+				FenvitoTests.MitAntwort(f => f is KursDialog, f =>
+				{
+					((DecimalTextBox)typeof(KursDialog).GetField("tbZahlungskurs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Value = 1.25m;
+					f.DialogResult = DialogResult.OK;
+				}, () =>
+				{
+					using (KursDialog dlg = new KursDialog(1.2m))
+						if (dlg.ShowDialog() == DialogResult.OK)
+							ZahlParameter.Kurs = dlg.Kurs;
+				});
+				ZahlParameter.GetZahlungsParameter(u).Save();
+
+				Assert.Equal(1.25m, Convert.ToDecimal(Wert("SELECT fpZahlungsKurs FROM offene_posten WHERE OPID=1"), CultureInfo.InvariantCulture));
+				Assert.Equal(100m, Convert.ToDecimal(Wert("SELECT fpZahlungsBetrag FROM offene_posten WHERE OPID=1"), CultureInfo.InvariantCulture));
+			}
+			finally
+			{
+				ZahlParameter.Kurs = 0;
+			}
 		}
 
 		[Fact]

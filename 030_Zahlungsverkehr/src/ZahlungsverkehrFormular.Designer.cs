@@ -7,6 +7,7 @@ using BuchungModul;
 using CallaTia;
 using FiBuModul;
 using WindowsControlLibrary;
+using WährungsModul;
 
 namespace Zahlungsverkehr
 {
@@ -42,6 +43,7 @@ namespace Zahlungsverkehr
 			chVerkaufsland, chVerkaufspreis, chAngabenT;
 		private ColumnHeader chNummerS, chBelegart, chKennzahl, chGläubigerland, chBetrag, chAnlageland, chAngaben;
 		private FenvitoButton buDTAUS;
+		private Button buZahlvorschlag;
 		private SaveFileDialog saveFileDialog;
 
 		private ZahlParameter aktZahlParameter;
@@ -97,6 +99,7 @@ namespace Zahlungsverkehr
 			lvTransithandel = new EditableListView();
 			lvSonstiges = new EditableListView();
 			buDTAUS = new FenvitoButton();
+			buZahlvorschlag = new Button();
 			saveFileDialog = new SaveFileDialog();
 			SuspendLayout();
 
@@ -150,6 +153,8 @@ namespace Zahlungsverkehr
 			Feld(ucZahlungsbetragGesamt, 460, 560, 150);
 			Feld(buDTAUS, 620, 560, 140, "DTAZV-Datei");
 			buDTAUS.Click += new EventHandler(buDTAUS_Click);
+			Feld(buZahlvorschlag, 770, 560, 140, "Zahlungsvorschlag");
+			buZahlvorschlag.Click += new EventHandler(buZahlvorschlag_Click);
 			saveFileDialog.DefaultExt = "txt";
 
 			Controls.Add(ucSuchPanel);
@@ -177,6 +182,39 @@ namespace Zahlungsverkehr
 		private void buDTAUS_Click(object sender, EventArgs e)
 		{
 			DTAZV();
+		}
+
+		/// <summary>
+		/// The payment proposal: for an order in a foreign currency the bank's rate is asked first
+		/// (KursDialog, starting from the currency's rate) and taken as the payment rate; saving the
+		/// payment parameters then works out every open item's discount, payment amount, rate and
+		/// purpose lines anew, and the list shows them.
+		/// </summary>
+		private void buZahlvorschlag_Click(object sender, EventArgs e)
+		{
+			if (!Speicherabfrage())
+				return;
+			Währung währung = ucSuchPanel.Auftragswährung;
+			if (währung != null && währung.ID != user.Mandant.WährungID)
+			{
+				using (KursDialog dlg = new KursDialog(währung.Kurs))
+				{
+					if (dlg.ShowDialog(this) != DialogResult.OK)
+						return;
+					ZahlParameter.Kurs = dlg.Kurs;
+				}
+			}
+			try
+			{
+				aktZahlParameter.Save();
+			}
+			catch (ApplicationException ex)
+			{
+				FenvitoEvents.Notification(ex);
+			}
+			ucSuchPanel.SucheBeginnen();
+			GesamtsummeAktualisieren();
+			UpdateButtons();
 		}
 
 		/// <summary>The instruction keys ticked in the mask, as the bit mask of their IDs.</summary>

@@ -168,6 +168,23 @@ namespace Fenvito.Tests
 			Assert.Equal(2, new Technologie("T-100").Positioncollection.Count);
 		}
 
+		/// <summary>J3's rule: a second master technology under a number already taken (T-102) is refused with the message naming it, and is not stored.</summary>
+		[Fact]
+		public void TechnologieNummerVergeben()
+		{
+			User user = Datenbank.User;
+			NeueTechnologie("T-102", 10, 10);
+			Technologie zweite = new Technologie(false);
+			zweite.TechnologieNummer = "T-102";
+			zweite.Bearbeiter = User.Current;
+			zweite.Losgröße = new WertEinheit(10, Einheiten.GetEinheitByID(32));
+
+			ApplicationException ex = Assert.Throws<ApplicationException>(() => zweite.Save());
+
+			Assert.Contains("Es existiert bereits eine Technologie bzw. ein Warenartikel mit der Nummer 'T-102'", ex.Message);
+			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM technologie WHERE aTechnologienummer='T-102'"));
+		}
+
 		/// <summary>
 		/// J4: T-100 copied as T-101 gives a new master technology with both positions; its number now exists.
 		/// </summary>
@@ -185,7 +202,8 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J5: an unused technology is deleted; a master that still has a copy (for an order) is refused.
+		/// J5: an unused technology is deleted with its position and the position's material; a master that still
+		/// has a copy (for an order) is refused.
 		/// </summary>
 		[Fact]
 		public void TechnologieLöschen()
@@ -193,8 +211,13 @@ namespace Fenvito.Tests
 			User user = Datenbank.User;
 			Technologie frei = NeueTechnologie("T-120", 10, 10);
 			int id = frei.ID;
+			int variante = user.Datenbankverbindung.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "M-120"), new Parameter("aBez", "Blech"));
+			TechnologiePosition pos = frei.Positioncollection[0];
+			new MaterialPosition(pos, variante).MengeVar = new WertEinheit(1, Einheiten.GetEinheitByID(32));
+			pos.MaterialCollection.Table.Update();
 			frei.Delete();
-			Assert.Equal("0", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM technologie WHERE TechnologieID=" + id));
+			Assert.Equal("0 0 0", user.Datenbankverbindung.gettext("SELECT CONCAT_WS(' ', (SELECT COUNT(*) FROM technologie WHERE TechnologieID=@t), "
+				+ "(SELECT COUNT(*) FROM techposition WHERE TechnologieID=@t), (SELECT COUNT(*) FROM techposmatzuordnung WHERE TechPosID=@p))", new Parameter("t", id), new Parameter("p", pos.PosID)));
 
 			Technologie stamm = NeueTechnologie("T-121", 10, 10);
 			stamm.CopyForAuftrag();

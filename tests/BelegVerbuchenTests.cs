@@ -98,8 +98,11 @@ namespace Fenvito.Tests
 		public void BelegGegenOffenenPostenVerrechnen()
 		{
 			User u = BuchungModulTests.Einrichten();
-			IKontoInterface kunde = BuchungModulTests.Kunde(u);
+			BuchungModulTests.Kunde(u);
 			Rechnung(BelegTyp.Ausgangsrechnung);
+			// a customer of his own (KundenID 1 is the default partner, whose account the dialog refuses)
+			Datenbank.Sql("UPDATE kunden SET KundenID=2; UPDATE einkaufbeleg SET GeschaeftspartnerID=2;", Datenbank.Tenant);
+			IKontoInterface kunde = PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde);
 			Sitzung s = new Sitzung(u);
 			BelegBuchung buchung = new BelegBuchung(u);
 			buchung.aktSitzung = s;

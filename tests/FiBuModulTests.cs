@@ -423,5 +423,195 @@ namespace Fenvito.Tests
 				PeriodenAbschlussTests.PeriodenNeuLaden();
 			}
 		}
+
+		// Deleting a line of the advance return frees the accounts mapped to its line and column,
+		// not those whose annual-return line has the same numbers.
+		[Fact]
+		public void UStVoranmeldungszeileLöschenGibtIhreKontenFrei()
+		{
+			User u = Einrichten();
+			UStPosition zeile = new UStPosition(u, UStPosition.PositionsTyp.Voranmeldung);
+			zeile.Zeile = 21;
+			zeile.Spalte = 1;
+			zeile.Save();
+			Datenbank.Sql("UPDATE sachkonto SET UStZeile=21, UStSpalte=1 WHERE Nummer=8400;"
+				+ "UPDATE sachkonto SET UStZeile=66, UStSpalte=1, UStEZeile=21, UStESpalte=1 WHERE Nummer=1776;", Datenbank.Tenant);
+
+			new UStPosition(u, zeile.ID).Delete();
+			Assert.Equal("0|0", Wert("SELECT CONCAT(UStZeile,'|',UStSpalte) FROM sachkonto WHERE Nummer=8400"));
+			Assert.Equal("66|1", Wert("SELECT CONCAT(UStZeile,'|',UStSpalte) FROM sachkonto WHERE Nummer=1776"));
+		}
+
+		// The P&L search window: a P&L position with several lines is a header with its lines, a
+		// position with one line is that line; the chosen line's ID loads the position.
+		[Fact]
+		public void GuVPositionenSuchen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM guvpositionen; INSERT INTO guvpositionen (GuVPositionID,GuVPosition,aGuVZeile,aBezeichnung,aDetailliert) VALUES"
+				+ " (1,1,'1','Umsatzerlöse','Umsatzerlöse'),(2,5,'5a','Materialaufwand','Roh-, Hilfs- und Betriebsstoffe'),(3,5,'5b','Materialaufwand','bezogene Leistungen');",
+				Datenbank.Tenant);
+			using (GuVSuchPanel panel = new GuVSuchPanel())
+			{
+				panel.User = u;
+				panel.SucheBeginnen();
+				ListView liste = panel.GuVListView;
+				Assert.Equal(4, liste.Items.Count);
+				Assert.Equal("1", liste.Items[0].Tag);
+				Assert.Null(liste.Items[1].Tag);
+				Assert.Equal("bezogene Leistungen", liste.Items[3].SubItems[1].Text);
+				Assert.Equal("5b", new GuVPosition(u, int.Parse((string)liste.Items[3].Tag)).GuVZeile);
+			}
+		}
+
+		// J18, the BWA structure window: its tree shows the positions under their parents, tagged
+		// with their IDs; deleting a top position deletes its sub-positions and frees their accounts.
+		[Fact]
+		public void BWAaufbauBaumUndLöschen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM bwaaufbau;", Datenbank.Tenant);
+			BWAposition erlöse = new BWAposition(0, "Umsatzerlöse");
+			BWAposition inland = new BWAposition(erlöse.ID, "Inland");
+			new BWAposition(0, "Kosten");
+			Datenbank.Sql("UPDATE sachkonto SET BWA=" + inland.ID + " WHERE Nummer=8400;", Datenbank.Tenant);
+			using (BWAaufbauSuchPanel panel = new BWAaufbauSuchPanel())
+			{
+				panel.User = u;
+				panel.SucheBeginnen();
+				Assert.Equal(2, panel.TreeViewBWA.Nodes.Count);
+				Assert.Equal("Umsatzerlöse", panel.TreeViewBWA.Nodes[0].Text);
+				Assert.Equal("Inland", panel.TreeViewBWA.Nodes[0].Nodes[0].Text);
+				Assert.Equal(inland.ID, panel.TreeViewBWA.Nodes[0].Nodes[0].Tag);
+			}
+
+			new BWAposition(u, erlöse.ID).Delete();
+			Assert.Equal("Kosten", Wert("SELECT GROUP_CONCAT(aBezeichnung) FROM bwaaufbau"));
+			Assert.Equal("0", Wert("SELECT BWA FROM sachkonto WHERE Nummer=8400"));
+		}
+
+		// J18, the balance-sheet structure window: the tree of the side it is opened on lists only
+		// that side's positions.
+		[Fact]
+		public void BilanzaufbauBaumEinerSeite()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM bilanzaufbau;", Datenbank.Tenant);
+			new Bilanzposition(0, "Anlagevermögen", BilanzSeite.Aktiva);
+			Bilanzposition eigenkapital = new Bilanzposition(0, "Eigenkapital", BilanzSeite.Passiva);
+			Bilanzposition gezeichnet = new Bilanzposition(eigenkapital.ID, "Gezeichnetes Kapital", BilanzSeite.Passiva);
+			using (BilanzaufbauSuchPanel panel = new BilanzaufbauSuchPanel())
+			{
+				panel.User = u;
+				panel.Seite = BilanzSeite.Passiva;
+				panel.SucheBeginnen();
+				Assert.Equal(1, panel.TreeViewPassiva.Nodes.Count);
+				Assert.Equal("Eigenkapital", panel.TreeViewPassiva.Nodes[0].Text);
+				Assert.Equal(gezeichnet.ID, panel.TreeViewPassiva.Nodes[0].Nodes[0].Tag);
+				Assert.Equal("Eigenkapital \\ Gezeichnetes Kapital", new Bilanzposition(u, gezeichnet.ID).VollBezeichnung);
+			}
+		}
+
+		// The VAT return layout window: the annual return's lines are listed under their positions;
+		// deleting a line frees the accounts mapped to it.
+		[Fact]
+		public void UStAufbauPositionenListenUndLöschen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM ustpositionen;", Datenbank.Tenant);
+			UStPosition zeile = new UStPosition(u, UStPosition.PositionsTyp.Erklärung);
+			zeile.Bezeichnung = "Steuerpflichtige Umsätze";
+			zeile.Detailliert = "zu 19 %";
+			zeile.UstPosition = 3;
+			zeile.Zeile = 41;
+			zeile.Spalte = 1;
+			zeile.Kennzahl = 177;
+			zeile.Save();
+			Datenbank.Sql("UPDATE sachkonto SET UStEID=" + zeile.ID + " WHERE Nummer=8400;", Datenbank.Tenant);
+			using (UStESuchPanel panel = new UStESuchPanel())
+			{
+				panel.User = u;
+				panel.Typ = UStVoranmeldungArt.Jährliche;
+				panel.SucheBeginnen();
+				Assert.Equal(2, panel.ActiveListView.Items.Count);
+				Assert.Equal("Steuerpflichtige Umsätze", panel.ActiveListView.Items[0].SubItems[1].Text);
+				Assert.Equal(zeile.ID, panel.ActiveListView.Items[1].Tag);
+				panel.Typ = UStVoranmeldungArt.Monatliche;
+				panel.SucheBeginnen();
+				Assert.Empty(panel.ActiveListView.Items);
+			}
+
+			new UStPosition(u, zeile.ID).Delete();
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM ustpositionen"));
+			Assert.Equal("0", Wert("SELECT UStEID FROM sachkonto WHERE Nummer=8400"));
+		}
+
+		// J17/J19, the set-up window: its settings, the dunning levels and the dunning settings are
+		// stored and read back (levels above 3 take the fee of level 3); a moved start of the fiscal
+		// year rebuilds the periods of a tenant without bookings.
+		[Fact]
+		public void FiBuEinrichtungSpeichernUndGeschäftsjahrVerschieben()
+		{
+			Einrichten();
+			// the program's classes it calls (the periods) work on the current login's connection: the same one
+			User u = User.Current;
+			Datenbank.Sql("DELETE FROM mahnstufe; DELETE FROM mahnweseneinrichtung; DELETE FROM buchung;", Datenbank.Tenant);
+			FiBuParameter p = FiBuParameter.GetFibuParameter(u);
+			try
+			{
+				new MahnStufe(u, 4);
+				p.SollBesteuerung = false;
+				p.MinBetrag = 5m;
+				p.KreditlimitJahre = 2;
+				p.MahnStufe1.Kulanztage = 7;
+				p.MahnStufe1.Save();
+				p.MahnStufe3.Gebühr = 10m;
+				p.MahnStufe3.Save();
+				p.Mahnwesen.ArchivierenAb = 20;
+				p.Save();
+
+				BuchungModulTests.FiBuParameterNeuLaden();
+				FiBuParameter geladen = FiBuParameter.GetFibuParameter(u);
+				Assert.False(geladen.SollBesteuerung);
+				Assert.Equal(5m, geladen.MinBetrag);
+				Assert.Equal(2, geladen.KreditlimitJahre);
+				Assert.Equal(7, geladen.MahnStufe1.Kulanztage);
+				Assert.Equal(10m, new MahnStufe(u, 4).Gebühr);
+				Assert.Equal(20, geladen.Mahnwesen.ArchivierenAb);
+
+				geladen.DateBeginnJahr = new DateTime(2024, 4, 1);
+				geladen.DateEndeJahr = new DateTime(2025, 3, 31);
+				geladen.DateBeginnJahrGeändert = true;
+				geladen.Save();
+				PeriodenAbschlussTests.PeriodenNeuLaden();
+				Assert.Equal("04/2024", new BuchungPeriode(u, BPStatus.Aktuell).Bezeichnung);
+				Assert.Equal("5|2024", Wert("SELECT CONCAT(Monat,'|',Jahr) FROM buchungsperiode WHERE eStatus=" + BPStatus.Folgeperiode.ID));
+				Assert.Equal("2025-03-31", Wert("SELECT DATE_FORMAT(dateEnde,'%Y-%m-%d') FROM geschaeftsjahr"));
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+				PeriodenAbschlussTests.PeriodenNeuLaden();
+			}
+		}
+
+		// J19, the set-up window: the credit limit of the default customer's rating is what a new
+		// customer's rating starts with (the default supplier's for a supplier).
+		[Fact]
+		public void BonitaetNeuerKundeÜbernimmtStandardlimit()
+		{
+			Einrichten();
+			Bonitaet standardKunde = new Bonitaet(0);
+			standardKunde.Kreditlimit = 5000m;
+			standardKunde.Save();
+			Bonitaet standardLieferant = new Bonitaet(0);
+			standardLieferant.Kreditlimit = 800m;
+			standardLieferant.Save();
+			Datenbank.Sql("DELETE FROM kunden; INSERT INTO kunden (KundenID,Nummer,eTyp,BoniID) VALUES (1,0,1," + standardKunde.BonitaetID + "),(2,0,2," + standardLieferant.BonitaetID + ");",
+				Datenbank.Tenant);
+
+			Assert.Equal(5000m, new Bonitaet(GeschäftspartnerTyp.Kunde).Kreditlimit);
+			Assert.Equal(800m, new Bonitaet(GeschäftspartnerTyp.Lieferant).Kreditlimit);
+		}
 	}
 }

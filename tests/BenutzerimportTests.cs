@@ -39,6 +39,13 @@ namespace Fenvito.Tests
 			Profil p = new Profil();
 			p.Name = "Kundenprofil";
 			p.Speichern();
+			Skript(p, typ, t, datei, zielspalten);
+			return p;
+		}
+
+		/// <summary>Adds a saved script of this type to the profile, as Profil above; it becomes the current one.</summary>
+		private static ImportSkript Skript(Profil p, ImportTyp typ, System.Data.DataTable t, string datei, params string[] zielspalten)
+		{
 			p.NeuesSkript();
 			ImportSkript s = p.AktuellesSkript;
 			s.Importtyp = typ;
@@ -49,7 +56,7 @@ namespace Fenvito.Tests
 			for (int i = 0; i < zielspalten.Length; i++)
 				s.NeueFeldzuordnung(i, "F" + i, t.Columns[zielspalten[i]].Ordinal, zielspalten[i]);
 			s.FeldZuordnungSpeichern();
-			return p;
+			return s;
 		}
 
 		private static string Datei(params string[] zeilen)
@@ -79,6 +86,90 @@ namespace Fenvito.Tests
 			Assert.Equal(ImportTyp.KUNDE, geladen.Importtyp);
 			FeldZuordnung z = Assert.IsType<FeldZuordnung>(Assert.Single(geladen.Feldzuordnung));
 			Assert.Equal("Kundennummer", z.Zielfeldnamen);
+		}
+
+		// J2 (a profile's import, as the import window starts it): the scripts run in their order; one
+		// not marked for import is left out, one missing its delimiter is named by its check; the
+		// profile's log holds one entry, for the customers.
+		[Fact]
+		public void ProfilImportierenMitSkriptenInIhrerReihenfolge()
+		{
+			Anmelden();
+			Profil p = KundenProfil(Datei("10001;Muster GmbH"), "Kundennummer", "Firmenbezeichnung1");
+			p.Name = "Reihenfolge";
+			p.Speichern();
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Reihenfolge.log"));
+			ImportSkript orte = Skript(p, ImportTyp.ORT, new StammdatenDataSet().Ort, Datei("10001;Muster GmbH"), "Ortsname");
+			orte.SkriptImportieren = false;
+			orte.Speichern();
+			ImportSkript lieferanten = Skript(p, ImportTyp.LIEFERANT, new WaWiDataSet().Lieferanten, Datei("10001;Muster GmbH"), "Firmenbezeichnung1");
+			lieferanten.Trennzeichen = -1;
+			lieferanten.Speichern();
+
+			System.Collections.ArrayList ergebnis = Benutzerimport.Dialoge.ImportDialog.Importieren(new Profil(p.ID, ImportModus.Optional));
+
+			Assert.Equal(new object[] { "Kunden.log", "Kein Trennungszeichen ausgewählt." }, ergebnis.ToArray());
+			Assert.Equal("Muster GmbH", Wert("SELECT aFirm1 FROM kunden WHERE Nummer=10001"));
+			string[] log = File.ReadAllLines(Path.Combine(Application.StartupPath, "Import_Log", "Reihenfolge.log"));
+			Assert.EndsWith("| KUNDE | " + Path.Combine(Dir, "kunden.txt") + " | 1 | 0", Assert.Single(log));
+		}
+
+		// J1 (the scripts' order): swapping two scripts takes their mappings and trimming along, so
+		// each kind keeps its mapping once both are saved; a mapping added and discarded is gone.
+		[Fact]
+		public void SkripteTauschenMitIhrenFeldzuordnungen()
+		{
+			Anmelden();
+			Profil p = KundenProfil(Datei(), "Kundennummer");
+			ImportSkript kunden = p.AktuellesSkript;
+			ImportSkript orte = Skript(p, ImportTyp.ORT, new StammdatenDataSet().Ort, Datei(), "Ortsname");
+			orte.Trimmen = false;
+
+			kunden.SkripteTauschen(orte);
+			foreach (ImportSkript s in p.Skripte)
+			{
+				s.Speichern();
+				s.FeldZuordnungSpeichern();
+			}
+			orte.NeueFeldzuordnung(1, "F1", 0, "Kundennummer2");
+			orte.FeldZurodnungVerwerfen();
+
+			Profil geladen = new Profil(p.ID, ImportModus.Optional);
+			ImportSkript erstes = (ImportSkript)geladen.Skripte[0], zweites = (ImportSkript)geladen.Skripte[1];
+			Assert.Equal(ImportTyp.ORT, erstes.Importtyp);
+			Assert.False(erstes.Trimmen);
+			Assert.Equal("Ortsname", Assert.IsType<FeldZuordnung>(Assert.Single(erstes.Feldzuordnung)).Zielfeldnamen);
+			Assert.Equal(ImportTyp.KUNDE, zweites.Importtyp);
+			Assert.Equal("Kundennummer", Assert.IsType<FeldZuordnung>(Assert.Single(zweites.Feldzuordnung)).Zielfeldnamen);
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM feldzuordnung WHERE aZielfeldname='Kundennummer2'"));
+		}
+
+		// J1 (copy and delete a profile): the copy has the scripts with all their settings (one left
+		// out of the import stays left out) and their mappings; deleting the original takes its
+		// scripts and mappings and leaves the copy.
+		[Fact]
+		public void ProfilKopierenUndLöschen()
+		{
+			Anmelden();
+			Profil p = KundenProfil(Datei(), "Kundennummer");
+			ImportSkript s = p.AktuellesSkript;
+			s.SkriptImportieren = false;
+			s.LangTextVerzeichnis = "langtexte";
+			s.FunktionenAktiviert = true;
+			s.Speichern();
+
+			Profil kopie = new Profil(new Profil(new Profil(p.ID, ImportModus.Optional)).ID, ImportModus.Optional);
+			ImportSkript k = Assert.IsType<ImportSkript>(Assert.Single(kopie.Skripte));
+			Assert.Equal("Kundenprofil", kopie.Name);
+			Assert.False(k.SkriptImportieren);
+			Assert.Equal("langtexte", k.LangTextVerzeichnis);
+			Assert.True(k.FunktionenAktiviert);
+			Assert.Equal("Kundennummer", Assert.IsType<FeldZuordnung>(Assert.Single(k.Feldzuordnung)).Zielfeldnamen);
+
+			new Profil(p.ID, ImportModus.Optional).Löschen();
+			Assert.Equal("0|0|0", Wert("SELECT CONCAT_WS('|',(SELECT COUNT(*) FROM profile WHERE ProfilID=" + p.ID + "),(SELECT COUNT(*) FROM skripte WHERE SkriptID="
+				+ s.ID + "),(SELECT COUNT(*) FROM feldzuordnung WHERE SkriptID=" + s.ID + "))"));
+			Assert.Single(new Profil(kopie.ID, ImportModus.Optional).Skripte);
 		}
 
 		// J2 (customers): one line of the text file becomes customer 10001 "Muster GmbH" in Berlin;

@@ -191,8 +191,7 @@ namespace Benutzerimport.Base
 		public ImportSkript(ImportSkript copy, int profil_id)
 		{
 			// The Funktion lists and the Pflichtfelder array are shared with the source, not
-			// duplicated. Fields not assigned here, such as importieren, keep their defaults. Save
-			// runs before the mappings so this.ID is set.
+			// duplicated. Save runs before the mappings so this.ID is set.
 			transferdateipfad = copy.TransferdateiPfad;
 			format = copy.format;
 			codierung = copy.Codierung;
@@ -207,6 +206,9 @@ namespace Benutzerimport.Base
 			funktionNachTransfer = copy.FunktionNachTransfer;
 			funktionscode = copy.FunktionsCode;
 			folgebelegeanlegen = copy.FolgeBelegeAnlegen;
+			funktionenAktiviert = copy.FunktionenAktiviert;
+			langTextVerzeichnis = copy.LangTextVerzeichnis;
+			importieren = copy.SkriptImportieren;
 			profilID = profil_id;
 			pflichtfelder = copy.Pflichtfelder;
 			this.Save();
@@ -514,8 +516,8 @@ namespace Benutzerimport.Base
 		/// <param name="skript">Skript, mit dem getauscht wird</param>
 		public void SkripteTauschen(ImportSkript skript)
 		{		
-			// Swaps the settings only. ID, profilID, trimmen, feldzuordnung and pflichtfelder stay
-			// with each object. Neither script is saved here.
+			// Swaps the settings and the mappings. ID, profilID and pflichtfelder stay with each
+			// object. Neither script is saved here.
 			string tmpFilePath = this.transferdateipfad;
 			Dateityp tmpDat = this.format;
 			Codierung tmpCod = this.codierung;
@@ -532,6 +534,8 @@ namespace Benutzerimport.Base
 			string tmpLangTextVerzeichnis = this.langTextVerzeichnis;
 			bool tmpFunktActive = this.funktionenAktiviert;
 			bool tmpDoImport = this.importieren;
+			bool tmpTrimmen = this.trimmen;
+			ArrayList tmpFeldzuordnung = this.feldzuordnung;
 			
 			this.transferdateipfad = skript.transferdateipfad;
 			skript.transferdateipfad = tmpFilePath;
@@ -565,6 +569,10 @@ namespace Benutzerimport.Base
 			skript.funktionenAktiviert = tmpFunktActive;
 			this.importieren = skript.importieren;
 			skript.importieren = tmpDoImport;
+			this.trimmen = skript.trimmen;
+			skript.trimmen = tmpTrimmen;
+			this.feldzuordnung = skript.feldzuordnung;
+			skript.feldzuordnung = tmpFeldzuordnung;
 			
 		}
 	}

@@ -67,6 +67,37 @@ namespace Fenvito.Tests
 			Assert.Equal(17, r.id["K100"]);
 		}
 
+		// J10 (the export files of FENVITO Projekt, as the import window reads them): a FiBu file's
+		// cost centre and a PPS file's machine (its schema written along) go through their
+		// DataSets' imports; a file of no import DataSet is refused.
+		[Fact]
+		public void ExportdateienVonFenvitoProjekt()
+		{
+			Anmelden();
+			Directory.CreateDirectory(Path.Combine(System.Windows.Forms.Application.StartupPath, "Import_Log"));
+			Datenbank.Sql("DELETE FROM kostenstelle WHERE Nummer=9100; DELETE FROM RessourcenHeader WHERE aNummer='M9';", Datenbank.Tenant);
+			Import.DataSetKlassen.FiBu.FiBuDataSet fibu = new Import.DataSetKlassen.FiBu.FiBuDataSet();
+			var k = fibu.Kostenstelle.NewKostenstelleRow();
+			k.Nummer = 9100;
+			k.Bezeichnung = "Lager";
+			fibu.Kostenstelle.AddKostenstelleRow(k);
+			fibu.WriteXml(Dir + "fibu.xml");
+			Import.DataSetKlassen.PPS.PPSDataSet pps = new Import.DataSetKlassen.PPS.PPSDataSet();
+			var m = pps.Maschine.NewMaschineRow();
+			m.Maschinennummer = "M9";
+			m.Bezeichnung = "Fräse";
+			m.Kosten_TA_pro_Minute = 2m;
+			pps.Maschine.AddMaschineRow(m);
+			pps.WriteXml(Dir + "pps.xml", System.Data.XmlWriteMode.WriteSchema);
+			File.WriteAllText(Dir + "kunden.xml", "<Kunden><Nummer>1</Nummer></Kunden>");
+
+			Assert.Equal(new ArrayList { "Kostenstelle.log" }, ImportFormular.DatenImportieren(Dir + "fibu.xml"));
+			Assert.Equal(new ArrayList { "Maschine.log" }, ImportFormular.DatenImportieren(Dir + "pps.xml"));
+			Assert.Equal("Lager", Id("SELECT aName FROM kostenstelle WHERE Nummer=9100"));
+			Assert.Equal("Fräse", new PPS.Ressourcen.Maschine("M9").Bezeichnung);
+			Assert.Throws<ApplicationException>(() => ImportFormular.DatenImportieren(Dir + "kunden.xml"));
+		}
+
 		[Fact]
 		public void KostenstellenimportOrdnetVorhandeneZu()
 		{

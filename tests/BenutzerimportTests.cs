@@ -115,7 +115,7 @@ namespace Fenvito.Tests
 		}
 
 		// J1 (the scripts' order): swapping two scripts takes their mappings and trimming along, so
-		// each kind keeps its mapping once both are saved; a mapping added and discarded is gone.
+		// each kind keeps its mapping once both are saved.
 		[Fact]
 		public void SkripteTauschenMitIhrenFeldzuordnungen()
 		{
@@ -131,8 +131,6 @@ namespace Fenvito.Tests
 				s.Speichern();
 				s.FeldZuordnungSpeichern();
 			}
-			orte.NeueFeldzuordnung(1, "F1", 0, "Kundennummer2");
-			orte.FeldZurodnungVerwerfen();
 
 			Profil geladen = new Profil(p.ID, ImportModus.Optional);
 			ImportSkript erstes = (ImportSkript)geladen.Skripte[0], zweites = (ImportSkript)geladen.Skripte[1];
@@ -141,6 +139,23 @@ namespace Fenvito.Tests
 			Assert.Equal("Ortsname", Assert.IsType<FeldZuordnung>(Assert.Single(erstes.Feldzuordnung)).Zielfeldnamen);
 			Assert.Equal(ImportTyp.KUNDE, zweites.Importtyp);
 			Assert.Equal("Kundennummer", Assert.IsType<FeldZuordnung>(Assert.Single(zweites.Feldzuordnung)).Zielfeldnamen);
+		}
+
+		// J1 (editing the mappings): a mapping removed and mapped again onto the same column is kept
+		// with its new source field; a mapping added and then discarded leaves no row.
+		[Fact]
+		public void FeldzuordnungEntfernenWiederZuordnenVerwerfen()
+		{
+			Anmelden();
+			ImportSkript s = KundenProfil(Datei(), "Kundennummer").AktuellesSkript;
+			s.FeldZuordnungEntfernen("Kundennummer");
+			s.NeueFeldzuordnung(2, "Nr", 0, "Kundennummer");
+			s.FeldZuordnungSpeichern();
+			s.NeueFeldzuordnung(1, "F1", 1, "Kundennummer2");
+			s.FeldZurodnungVerwerfen();
+
+			FeldZuordnung z = Assert.IsType<FeldZuordnung>(Assert.Single(new ImportSkript(s.ID).Feldzuordnung));
+			Assert.Equal(2, z.Quellfeldindex);
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM feldzuordnung WHERE aZielfeldname='Kundennummer2'"));
 		}
 

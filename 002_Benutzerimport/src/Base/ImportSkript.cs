@@ -428,8 +428,9 @@ namespace Benutzerimport.Base
 			
 			FeldZuordnung feldzuordnung = null;
 			
-			// An existing mapping with the same target name is reused and overwritten; if several
-			// match, the last one wins. Otherwise a new one is added.
+			// An existing mapping with the same target name is reused and overwritten (and kept if
+			// it was marked for removal); if several match, the last one wins. Otherwise a new one
+			// is added.
 			foreach (FeldZuordnung feldz in this.feldzuordnung)
 			{
 				if (feldz.Zielfeldnamen == zielfeld)
@@ -446,6 +447,7 @@ namespace Benutzerimport.Base
 			feldzuordnung.Zielfeldindex 	= zielfeldindex;
 			feldzuordnung.Zielfeldnamen 	= zielfeld;
 			feldzuordnung.SkriptID 			= this.ID;
+			feldzuordnung.ZumLöschenMarkiert = false;
 			
 			if (feldzuordnung_neu) this.feldzuordnung.Add(feldzuordnung);
 		}

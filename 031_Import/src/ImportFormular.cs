@@ -51,6 +51,11 @@ namespace Import
 
 		public ImportFormular(User user) : base(user, LizenzTyp.WaWi)
 		{
+			Init();
+		}
+
+		private void Init()
+		{
 			InitializeComponent();
 			InitFenvitoBaseClass();
 			foreach (ToolBarButton b in new ToolBarButton[] { buNeu, buBearbeiten, buSpeichern, buVerwerfen, buLöschen, buDrucken, buSchnelldrucken, buÄnderungen })

@@ -62,6 +62,11 @@ namespace Benutzerimport.Dialoge
 		public ImportDialog(User user, Benutzerimport.Base.ImportModus importModus) : base(user, LizenzTyp.WaWi)
 		{
 			this.importModus = importModus;
+			Init();
+		}
+
+		private void Init()
+		{
 			InitializeComponent();
 			InitFenvitoBaseClass(ucSuchPanel, tcProfil, false);
 			ucSuchPanel.SucheBeginnen();
@@ -388,6 +393,7 @@ namespace Benutzerimport.Dialoge
 		{
 			if (profil == null || !Speicherabfrage() || profil == null || profil.IsNew)
 				return;
+			ImportSkript gezeigt = profil.AktuellesSkript;
 			Cursor = Cursors.WaitCursor;
 			try
 			{
@@ -401,6 +407,7 @@ namespace Benutzerimport.Dialoge
 			}
 			finally
 			{
+				profil.AktuellesSkript = gezeigt;
 				Cursor = Cursors.Default;
 			}
 		}

@@ -146,16 +146,6 @@ namespace Import
 				logs.Add(log);
 		}
 
-		private void buDatei_Click(object sender, EventArgs e)
-		{
-			using (OpenFileDialog dlg = new OpenFileDialog())
-			{
-				dlg.Filter = Sprachtools.Translate("XML-Dateien") + " (*.xml)|*.xml|" + Sprachtools.Translate("Alle Dateien") + " (*.*)|*.*";
-				if (dlg.ShowDialog(this) == DialogResult.OK)
-					tbDatei.Text = dlg.FileName;
-			}
-		}
-
 		/// <summary>Imports the chosen export file and shows each error log with what it holds.</summary>
 		private void buDatenImportieren_Click(object sender, EventArgs e)
 		{
@@ -285,7 +275,7 @@ namespace Import
 			tbDatei.SetBounds(120, 16, 500, 21);
 			buDatei.Text = "...";
 			buDatei.SetBounds(624, 16, 28, 21);
-			buDatei.Click += new EventHandler(buDatei_Click);
+			buDatei.Click += delegate { DateiWählen(tbDatei); };
 			buDatenImportieren.Text = Sprachtools.Translate("Importieren");
 			buDatenImportieren.SetBounds(120, 48, 124, 24);
 			buDatenImportieren.Click += new EventHandler(buDatenImportieren_Click);

@@ -294,5 +294,79 @@ namespace Fenvito.Tests
 				BuchungModulTests.FiBuParameterNeuLaden();
 			}
 		}
+		// J34 as the window runs it: of two bookings (15.03. and 10.04.2024) the one within the
+		// settings' range (March) is taken over once; the file holds its movement and the total
+		// +11900, and the record is then exported. Resetting the movements frees the booking again.
+		[Fact]
+		public void BewegungsdatenÜbernehmenUndAuslagern()
+		{
+			Leeren();
+			Benutzerverwaltung.User u = BuchungModulTests.Einrichten();
+			try
+			{
+				BuchungModul.Sitzung sitzung = new BuchungModul.Sitzung(u);
+				BuchungModul.Standardbuchung märz = BuchungModulTests.Buchung(u, sitzung, 1200, 8400, 119m, 3);
+				märz.StandardBuchungVerbuchen();
+				BuchungModul.Standardbuchung april = BuchungModulTests.Buchung(u, sitzung, 1200, 8400, 238m, 3);
+				april.Belegdatum = new DateTime(2024, 4, 10);
+				april.StandardBuchungVerbuchen();
+				string pfad = Ordner();
+				DatevEinrichtung e = Einrichtung(pfad);
+				e.Save();
+
+				Assert.Equal(1, DatevFormular.Übernehmen(DatevSchema.Bewegungsdaten, e));
+				Assert.Equal(0, DatevFormular.Übernehmen(DatevSchema.Bewegungsdaten, e));
+				Assert.Equal("", DatevFormular.Auslagern(DatevSchema.Bewegungsdaten, e));
+
+				string[] zeilen = File.ReadAllLines(Path.Combine(pfad, "Datev-FBOP-BW-KNE.txt"));
+				Assert.Equal(5, zeilen.Length);
+				Assert.StartsWith("Datev-FBOP-Buchungssatz-KNE;Umsatz=+11900;Gegenkonto=8400;", zeilen[2]);
+				Assert.Equal("Datev-FIBU-KNE-Gruppensumme;Summe=+11900", zeilen[3]);
+				Assert.Equal("1", Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT COUNT(*) FROM datevbewegungsdaten WHERE bAusgelagert=1"));
+				Assert.Equal(0, new Datev(DatevSchema.Bewegungsdaten).GetCount(DatevSchema.Bewegungsdaten, e.DatumVon, e.DatumBis));
+
+				new Datev(DatevSchema.Bewegungsdaten).Reset(DatevSchema.Bewegungsdaten);
+				Assert.Equal("0|0", Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
+					"SELECT CONCAT((SELECT COUNT(*) FROM datevbewegungsdaten),'|',(SELECT COUNT(*) FROM buchung WHERE bDatevAusgelagert=1))"));
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
+
+		// J35 as the window runs it: a customer is taken over once (then flagged) and its records
+		// written to the OPOS file and marked exported; the account labels are taken over from the
+		// chart's 13 ledger accounts, and taking them over again replaces those still waiting.
+		[Fact]
+		public void StammdatenÜbernehmenUndAuslagern()
+		{
+			Leeren();
+			Benutzerverwaltung.User u = BuchungModulTests.Einrichten();
+			try
+			{
+				Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aFirmBez1) VALUES (7,10007,1,'Kunde Sieben');", Datenbank.Tenant);
+				string pfad = Ordner();
+				DatevEinrichtung e = Einrichtung(pfad);
+				e.Save();
+
+				int anzahl = DatevFormular.Übernehmen(DatevSchema.StammDebKred, e);
+				Assert.True(anzahl > 3);
+				Assert.Equal(0, DatevFormular.Übernehmen(DatevSchema.StammDebKred, e));
+				Assert.Equal("", DatevFormular.Auslagern(DatevSchema.StammDebKred, e));
+				string[] zeilen = File.ReadAllLines(Path.Combine(pfad, "Datev-OPOS-ST-KNE.txt"));
+				Assert.Equal(anzahl + 3, zeilen.Length);
+				Assert.Equal("Datev-Stammsatz-KNE;Kennziffer=103;Wert=Kunde Sieben", zeilen[4]);
+				Assert.Equal(0, new Datev(DatevSchema.StammDebKred).GetCount(DatevSchema.StammDebKred, null, null));
+
+				Assert.Equal(13, DatevFormular.Übernehmen(DatevSchema.StammKonten, e));
+				Assert.Equal(13, DatevFormular.Übernehmen(DatevSchema.StammKonten, e));
+				Assert.Equal(13, new Datev(DatevSchema.StammKonten).GetCount(DatevSchema.StammKonten, null, null));
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
 	}
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using System.Xml;
 using Benutzerverwaltung;
 using FiBuModul;
@@ -132,6 +134,76 @@ namespace Fenvito.Tests
 
 			Assert.Equal("1000", ustva.GetDataSet().Tables[0].Rows[0]["v26x"]);
 			Assert.Equal("26|1|1000.0000|81", Wert("SELECT CONCAT(UStZeile,'|',UStSpalte,'|',fpBetrag,'|',Kennzahl) FROM ustvapositionen WHERE UStVAID=7"));
+		}
+
+		// J22 as the window runs it, quarterly: the panel offers the open quarters (Q1 and Q2 of
+		// 2024); Q1 with 1000 on 8400 (Kz 81) and 190 on 1776 (line 27) gives the payable amount 190
+		// (line 65 totals the amounts above it), stored with the return's row and its positions; the
+		// panel then lists the return, and the report gets the stored amounts back.
+		[Fact]
+		public void UStVoranmeldungQuartalGespeichert()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM ustpositionen; DELETE FROM ustvakontozuordnung; DELETE FROM ustva; DELETE FROM ustvapositionen;"
+				+ "UPDATE fibuparameter SET eUSTVoranmeldung=" + UStVoranmeldungArt.Vierteljährliche.ID + ";"
+				+ "INSERT INTO ustpositionen (UStID,aBezeichnung,UStZeile,UStSpalte,Kennzahl,eTyp,Jahr,Options) VALUES"
+				+ " (1,'Umsätze 19 %',26,1,81,0,2024,0),(2,'Steuer 19 %',27,2,0,0,2024,0),(3,'Vorauszahlung',65,2,83,0,2024,-2);"
+				+ "INSERT INTO ustvakontozuordnung (UStID,SkID) VALUES (1,2),(2,3);"
+				+ "UPDATE sachkonto SET bUStVA=1 WHERE Nummer IN (8400,1776);"
+				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,GegenKonto,eKontoArtKonto,eKontoArtGegenKonto,fpUmsatzSoll,fpUmsatzHaben) VALUES (60,1776,10001,1,2,0,190);", Datenbank.Tenant);
+			BuchungModulTests.FiBuParameterNeuLaden();
+			Erlös(8400);
+			UStVoranmeldungArt art = FiBuParameter.GetFibuParameter(u).UStVoranmeldung;
+			int id;
+
+			using (UStVASuchPanel panel = new UStVASuchPanel())
+			{
+				panel.User = u;
+				panel.tbSuchText.Text = "*";
+				panel.UStVoranmeldung = art;
+				panel.IsNew = true;
+				panel.SucheBeginnen();
+				Assert.Equal(new[] { "1", "2" }, panel.QuartalListView.Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text).OrderBy(t => t));
+				BuchungPeriode q1 = new BuchungPeriode(u, (int)panel.QuartalListView.Items.Cast<ListViewItem>().Single(i => i.SubItems[0].Text == "1").Tag);
+
+				UStVa ustva = UStVAFormular.Berechnen(q1, art, new FenvitoDate(new DateTime(2024, 4, 10)), true, false, false, false);
+				Assert.Equal(190m, ustva.TotalAmount);
+				id = UStVAFormular.Speichern(u, ustva, q1, art, new FenvitoDate(new DateTime(2024, 4, 10)));
+
+				Assert.Equal("190.0000|1|2024|1|1", Wert("SELECT CONCAT(fpUStZahllast,'|',Periode,'|',Jahr,'|',eTyp,'|',bBerichtigt) FROM ustva WHERE UStVAID=" + id));
+				Assert.Equal("3", Wert("SELECT COUNT(*) FROM ustvapositionen WHERE UStVAID=" + id));
+
+				panel.IsNew = false;
+				panel.SucheBeginnen();
+				Assert.Equal(id, (int)Assert.Single(panel.UStVAListView.Items.Cast<ListViewItem>()).Tag);
+			}
+			DataRow bericht = UStVAFormular.Laden(new UStVoranmeldung(u, id)).GetDataSet().Tables[0].Rows[0];
+			Assert.Equal(new object[] { "1000", "190", "190", 1, 1 },
+				new[] { bericht["v26x"], bericht["v27y1"], bericht["v65y1"], bericht["Period"], bericht["Correction"] });
+		}
+
+		// J23 for 2005, a year the class computes: 1000 Haben on 8400 (its annual-return line
+		// 33/2) in 05/2005 gives that line 1000; the tax total 3006001 adds it up and line
+		// 3009201 takes it over (1000 each); saving stores the year's return.
+		[Fact]
+		public void UStErklärung2005Berechnet()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM elsternummern; DELETE FROM ustpositionen; DELETE FROM ustva;"
+				+ "INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus) VALUES (20,1,5,2005,2,3);"
+				+ "INSERT INTO elsternummern (Zuordnungsnummer,Jahr,Zeile,Feld,Vordruck,Format) VALUES"
+				+ " (3003302,2005,33,2,'USt2A','U'),(3006001,2005,60,1,'USt2A','U'),(3009201,2005,92,1,'USt2A','U');"
+				+ "INSERT INTO ustpositionen (UStID,aBezeichnung,UStZeile,UStSpalte,Kennzahl,eTyp,Jahr) VALUES (5,'Umsätze 16 %',33,2,51,1,2005);"
+				+ "UPDATE sachkonto SET bUStVA=1, UStEID=5 WHERE Nummer=8400;"
+				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer,eHerkunft) VALUES (70,20,1,0);"
+				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,fpUmsatzSoll,fpUmsatzHaben) VALUES (70,8400,0,1000);", Datenbank.Tenant);
+
+			UStErklärung erklärung = new UStErklärung(u, 2005);
+
+			Assert.Equal(new[] { "1000", "1000", "1000" }, erklärung.UStEListPos.Cast<ElsterPosition>().Select(p => p.Umsatz));
+			Assert.Equal("51", ((ElsterPosition)erklärung.UStEListPos[0]).KZ);
+			erklärung.Save();
+			Assert.Equal("2005|" + UStVoranmeldungArt.Jährliche.ID, Wert("SELECT CONCAT(Jahr,'|',eTyp) FROM ustva"));
 		}
 
 		// J24: a customer with VAT id "FR 12345678901" and 1000 Haben on the Kz-41 line in Q1 gives

@@ -22,6 +22,7 @@ namespace PeriodenAbschluss
 		public int Periode;
 		public int Jahr;
 		public UStVoranmeldungArt Typ;
+		public FenvitoDate Datum;
 
 		/// <summary>Loads the stored return with this ID.</summary>
 		public UStVoranmeldung(User user, int id)
@@ -40,6 +41,7 @@ namespace PeriodenAbschluss
 				Periode = rdr.GetInt32("Periode");
 				Jahr = rdr.GetInt32("Jahr");
 				Typ = UStVoranmeldungArt.GetByID(rdr.GetInt32("eTyp"));
+				Datum = rdr.GetFenvitoDate("dateDatum");
 			}
 		}
 

@@ -13,6 +13,10 @@ CREATE TABLE IF NOT EXISTS ustva (
   bVerrechngErstattgsbetrag TINYINT(1) NULL DEFAULT 0,
   fpAnrechnung DECIMAL(18,4) NULL DEFAULT 0
 );
+-- The return's ELSTER state as the VAT return list reads it (UStVASuchPanel): a reported return's
+-- month or quarter is no longer offered, and the list shows the day it was sent.
+ALTER TABLE ustva ADD COLUMN IF NOT EXISTS bGemeldet TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE ustva ADD COLUMN IF NOT EXISTS dateGesendet DATETIME NULL;
 
 CREATE TABLE IF NOT EXISTS ustvapositionen (
   UStVAPositionenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

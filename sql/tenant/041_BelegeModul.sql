@@ -73,3 +73,6 @@ ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpEinheitUmrech
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aKurzText VARCHAR(255) NULL;
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aLangText TEXT NULL;
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS VorgaengerArtikelPositionenID INT NULL;
+-- A document's DATEV export flag: Datev.CreateBewegung sets it when the document goes to DATEV,
+-- Datev.Reset clears it on all documents (007_DatevModul).
+ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS bDatevAusgelagert TINYINT(1) NOT NULL DEFAULT 0;

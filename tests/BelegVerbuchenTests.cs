@@ -191,6 +191,66 @@ namespace Fenvito.Tests
 			}
 		}
 
+		// J30 as the program joins it, sales and purchase: an invoice of 100 net at 19 % made and
+		// finished through BelegeModul's document classes is stored under the kind number the
+		// posting screen's list filters by (536870917, 1610612741), with its totals and its creation
+		// date (the ledger's start date bounds the list), so the list of unposted documents shows it;
+		// the screen's Verbuchen loads it by the list's key and posts it through BelegBuchung
+		// (10001 / 8400 and 4400 / 70001, 119). Till then the month close counts the purchase invoice.
+		[Fact]
+		public void GespeicherteRechnungenListenUndVerbuchen()
+		{
+			User u = BuchungModulTests.Einrichten();
+			BuchungModulTests.Kunde(u);
+			PersonKonto lieferant = new PersonKonto(u, KontoArt.Lieferant);
+			Datenbank.Sql("DELETE FROM einkaufbeleg; DELETE FROM einkaufartikelpositionen; UPDATE fibuparameter SET dateStartFibu='2024-01-01';"
+				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (2,70001,2,'Lieferant AG','Lieferant AG'," + lieferant.ID + ",1);"
+				+ "DELETE FROM waehrung; INSERT INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung,fpKurs) VALUES (1,'EUR','EUR','Euro',1);", Datenbank.Tenant);
+			BuchungModulTests.FiBuParameterNeuLaden();
+			MandantWährung(1);
+			BelegBuchung buchung = new BelegBuchung(u);
+			buchung.aktSitzung = Sitzung.SitzungAktPeriode() ?? new Sitzung(u);
+			try
+			{
+				foreach (var fall in new[] { Tuple.Create(BelegTyp.Ausgangsrechnung, 1, 3, WaWiBereich.Verkauf, "10001/8400"),
+					Tuple.Create(BelegTyp.Eingangsrechnung, 2, 9, WaWiBereich.Einkauf, "4400/70001") })
+				{
+					IBeleg beleg = Belege.BelegErzeugen(u, fall.Item1);
+					beleg.QueryEditmode();
+					beleg.Geschäftspartner = GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(fall.Item2);
+					beleg.Zahlungsbedingung = new Zahlungsbedingung(u, 1);
+					beleg.BelegDatum = new FenvitoDate(new DateTime(2024, 3, 15));
+					beleg.FälligkeitsDatum = new FenvitoDate(new DateTime(2024, 4, 14));
+					BasisArtikelPosition zeile = new BasisArtikelPosition(beleg, PositionsTyp.Artikel);
+					zeile.Steuerschlüssel = new Steuerschlüssel(u, fall.Item3);
+					zeile.Menge = 1;
+					zeile.EinzelPreis = 100;
+					beleg.Positionen.Add(zeile);
+					beleg.Abgeschlossen = true;
+					beleg.Save();
+					beleg.LeaveEditmode();
+					// the currency, which the (absent) sales and purchase windows give a document
+					Datenbank.Sql("UPDATE einkaufbeleg SET WaehrungID=1;", Datenbank.Tenant);
+					int offen = new BuchungPeriode(u, BPStatus.Aktuell).BelegeAll;
+					using (BelegeSuchPanel p = new BelegeSuchPanel())
+					{
+						p.Bereich = fall.Item4;
+						p.User = u;
+						p.tbSuche.Text = "*";
+						p.SucheBeginnen();
+						ListViewItem item = Assert.Single(p.BelegeListView.Items.Cast<ListViewItem>());
+						Assert.Single(buchung.VerbuchenBelegListe(new List<IBeleg> { Belege.BelegLaden(u, Convert.ToInt32(item.Tag)) }));
+					}
+					Assert.Equal(fall.Item5 + "/119", Wert("SELECT CONCAT(KontoSoll,'/',KontoHaben,'/',ROUND(fpBetrag)) FROM buchung WHERE UrBelegID=" + beleg.ID));
+					Assert.Equal(fall.Item4 == WaWiBereich.Einkauf ? "1/0" : "0/0", offen + "/" + new BuchungPeriode(u, BPStatus.Aktuell).BelegeAll);
+				}
+			}
+			finally
+			{
+				MandantWährung(0);
+			}
+		}
+
 		// J30: an unfinished document and one already posted are refused.
 		[Fact]
 		public void NurAbgeschlosseneUngebuchteBelege()

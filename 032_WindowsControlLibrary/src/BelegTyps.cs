@@ -6,8 +6,8 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public enum BelegTyps
 	{
-		Gutschrift = 4,
-		Eingangsrechnung = 7,
+		Gutschrift = 7,
+		Eingangsrechnung = 0x60000005,
 		Bareinkauf = 20,
 		Tagesgeldanlage = 21
 	}

@@ -1,20 +1,24 @@
 namespace BelegeModul
 {
-	/// <summary>The kinds of documents (the BelegTyp column of the document tables).</summary>
+	/// <summary>
+	/// The kinds of documents (the BelegTyp column of the document tables). In the numbers of the
+	/// invoices and credit notes, as 004's document list and EDIFACT's INVOIC store them, the flag
+	/// 0x20000000 marks invoices and pro forma invoices, 0x40000000 the purchase side.
+	/// </summary>
 	public enum BelegTyp
 	{
 		/// <summary>No document kind (a link whose document is gone).</summary>
 		Undefiniert = 0,
 		Auftrag = 2,
-		Ausgangsrechnung = 3,
-		Gutschrift = 4,
+		Ausgangsrechnung = 0x20000005,
+		Gutschrift = 7,
 		InLieferung = 5,
 		Bestellung = 6,
-		Eingangsrechnung = 7,
+		Eingangsrechnung = 0x60000005,
 		Baueinkauf = 8,
-		Einkaufsgutschrift = 9,
-		Einkaufsrechnung_Proforma = 10,
-		Verkaufsrechnung_Proforma = 11,
+		Einkaufsgutschrift = 0x40000007,
+		Einkaufsrechnung_Proforma = 0x60000008,
+		Verkaufsrechnung_Proforma = 0x20000008,
 		/// <summary>A receipt of the point-of-sale cash desk.</summary>
 		KassenBon = 12,
 		/// <summary>The template a cash book's receipts are copied from.</summary>

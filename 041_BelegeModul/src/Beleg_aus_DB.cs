@@ -77,7 +77,7 @@ namespace BelegeModul
 			int neu = db.InsertValues_ID("einkaufbeleg",
 				new Parameter("BelegTyp", (int)typ),
 				new Parameter("dateAusgang", jetzt.Date),
-				new Parameter("dateErstellt", jetzt),
+				new Parameter("dateErstellung", jetzt),
 				new Parameter("BearbeiterID", user.ID));
 			db.UpdateValues("einkaufbeleg", "BelegID=" + neu, new Parameter("aBelegNummer", neu.ToString()), new Parameter("BelegNummer", neu));
 			Laden(neu);
@@ -96,7 +96,7 @@ namespace BelegeModul
 				belegNummer = rd.GetString("aBelegNummer");
 				belegNummer2 = rd.GetString("aBelegNummer2");
 				belegDatum = rd.GetFenvitoDate("dateAusgang");
-				erstellt = rd.GetFenvitoDate("dateErstellt");
+				erstellt = rd.GetFenvitoDate("dateErstellung");
 				fälligkeitsDatum = rd.GetFenvitoDate("dateFaellig");
 				fälligkeitsDatum2 = rd.IsDBNull("dateFaellig2") ? null : rd.GetFenvitoDate("dateFaellig2");
 				bruttoNetto = BruttoNetto.GetByID(rd.GetInt32("eBruttoNetto"));
@@ -400,7 +400,7 @@ namespace BelegeModul
 			locker = null;
 		}
 
-		/// <summary>Writes numbers, dates, partner, terms, payment kind, gross/net, price list, the status flags and what was paid, and the lines.</summary>
+		/// <summary>Writes numbers, dates, partner, terms, payment kind, gross/net, price list, net total and tax, the status flags and what was paid, and the lines.</summary>
 		public void Save()
 		{
 			long nummer;
@@ -417,6 +417,7 @@ namespace BelegeModul
 				new Parameter("eBruttoNetto", bruttoNetto == null ? 0 : bruttoNetto.ID),
 				new Parameter("GeschaeftspartnerID", DB_Connection.NullsafeInt(geschäftspartnerID)),
 				new Parameter("ePreisliste", preisListe),
+				new Parameter("fpGesamtwert", Gesamtwert), new Parameter("fpSteuerBetrag", SteuerBetrag),
 				new Parameter("bBarzahlung", barzahlung), new Parameter("bGebucht", abgeschlossen),
 				new Parameter("bVerbucht", verbucht), new Parameter("bBezahlt", bezahlt),
 				new Parameter("fpBereitsBezahlt", bereitsBezahlt));

@@ -392,6 +392,87 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// A BDE report as the BDE dialog's OK button books it (buCommit_Click) in one transaction:
+		/// worker P-nummer's report of the quantities and time given on operation ag, its quantities
+		/// and time booked on the position (no automatic withdrawal of material), the report saved,
+		/// then the position's quantities. Returns the saved report.
+		/// </summary>
+		private static BDE_Meldung BDEMelden(FertigungsauftragPosition ag, int nummer, WertEinheit zurück, WertEinheit ausschuss, WertEinheit zeit)
+		{
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (@n, @n, 'Muster', 'Moritz')", new Parameter("n", nummer));
+			PPS.Ressourcen.Arbeitskraft.PPSArbeitskraftAnlegen(nummer, 1);
+			PPS.Ressourcen.Arbeitskraft ak = new PPS.Ressourcen.Arbeitskraft("P" + nummer);
+			PPS.PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE = false;
+			WertEinheit null0 = new WertEinheit(0m, ag.SollMenge.AktEinheit);
+			Db.BeginTransaction();
+			try
+			{
+				BDE_Meldung meldung = new BDE_Meldung(ag);
+				meldung.RessourcenHeaderID = ak.RessourcenHeaderID;
+				meldung.RessourcenHeaderIDSoll = 0;
+				meldung.Menge = zurück;
+				meldung.Nacharbeit = null0;
+				meldung.Ausschuss = ausschuss;
+				meldung.IstZeit = zeit;
+				meldung.Rueckmeldezeit = DateTime.Now;
+				ag.MengenMelden(zurück, ausschuss, null0, null0, ak, null, false);
+				ag.ZeitErfassen(zeit, ak, null, false);
+				meldung.Save();
+				ag.SaveMengen();
+				Db.Commit();
+				return meldung;
+			}
+			catch
+			{
+				Db.Rollback();
+				throw;
+			}
+		}
+
+		/// <summary>
+		/// J13 through the BDE dialog's save: a worker reports 10 pieces, 2 of them scrap, and a time
+		/// of 30 on an operation (target 100) → the report read back names the worker and the
+		/// position and holds 10 and 2 pieces and the time 30, no machine or setup time; the
+		/// position stores the time.
+		/// </summary>
+		[Fact]
+		public void BDEMeldungSpeichern()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9161, 100m, 0m);
+			Einheit stück = ag.SollMenge.AktEinheit;
+
+			BDE_Meldung meldung = BDEMelden(ag, 4716, new WertEinheit(10m, stück), new WertEinheit(2m, stück), new WertEinheit(30m, ag.IstZeit.AktEinheit));
+
+			BDE_Meldung gelesen = new BDE_Meldung(ag, meldung.ID);
+			Assert.Equal(ag.ID, gelesen.FAPID);
+			Assert.Equal(new PPS.Ressourcen.Arbeitskraft("P4716").RessourcenHeaderID, gelesen.RessourcenHeaderID);
+			Assert.Equal("10 2 30", gelesen.Menge.Wert.ToString("0") + " " + gelesen.Ausschuss.Wert.ToString("0") + " " + gelesen.IstZeit.Wert.ToString("0"));
+			Assert.Equal(stück.ID, gelesen.Menge.AktEinheit.ID);
+			Assert.Null(gelesen.IstZeitMaschine);
+			Assert.Null(gelesen.Ruestzeit);
+			Assert.Equal("30.0000", Db.gettext("SELECT fpIstZeit FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
+		}
+
+		/// <summary>
+		/// J8, an operation completed overwriting its BDE (BDEIstSollAbgleich(true), as the
+		/// completion dialog's "overwrite" and the list's "complete operation" call it): the
+		/// operation's BDE report of 10 pieces is deleted with its history, which then holds the
+		/// target of 100 as reported.
+		/// </summary>
+		[Fact]
+		public void BDEÜberschreibenLöschtMeldungen()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9162, 100m, 0m);
+			Einheit stück = ag.SollMenge.AktEinheit;
+			BDEMelden(ag, 4717, new WertEinheit(10m, stück), new WertEinheit(0m, stück), new WertEinheit(30m, ag.IstZeit.AktEinheit));
+
+			ag.BDEIstSollAbgleich(true);
+
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM fertigungsauftragspositionsrueckmeldung WHERE PositionID=@f", new Parameter("f", ag.ID)));
+			Assert.Equal("1:100.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(eStatus,':',Positionen) ORDER BY ArbeitsgangStatusID SEPARATOR ';') FROM ArbeitsgangStatus WHERE PositionID=@f", new Parameter("f", ag.ID)));
+		}
+
+		/// <summary>
 		/// J15, as the BDE correction dialog does it: of an operation (target 100) with one report of
 		/// 10 the report is corrected to 7 in the order's history copy and saved → one history row
 		/// of 7 and the operation's actual quantity 7.

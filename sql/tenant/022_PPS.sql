@@ -348,6 +348,22 @@ CREATE TABLE IF NOT EXISTS ArbeitsgangStatus (
   PoolSize INT NOT NULL DEFAULT 1, bBDEEingabe TINYINT(1) NOT NULL DEFAULT 0
 );
 
+-- A BDE report on an order position, one per worker or machine (BDE_Meldung, saved by the BDE
+-- dialogs; deleted when an operation's BDE is reset, FertigungsauftragPosition.BDELöschen). Each
+-- value with unit is two columns, its unit in the one ending in WE; an unset value is NULL.
+CREATE TABLE IF NOT EXISTS fertigungsauftragspositionsrueckmeldung (
+  RueckmeldungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  PositionID INT NULL, RessourcenHeaderID INT NULL, RessourcenHeaderIDSoll INT NULL,
+  RuckmeldungsDatum DATETIME NULL,
+  Menge DECIMAL(18,4) NULL, MengeWE INT NULL,
+  Nacharbeit DECIMAL(18,4) NULL, NacharbeitWE INT NULL,
+  Ausschuss DECIMAL(18,4) NULL, AusschussWE INT NULL,
+  Mehrarbeit DECIMAL(18,4) NULL, MehrarbeitWE INT NULL,
+  IstZeit DECIMAL(18,4) NULL, IstZeitWE INT NULL,
+  IstZeitMaschine DECIMAL(18,4) NULL, IstZeitMaschineWE INT NULL,
+  Ruestzeit DECIMAL(18,4) NULL, RuestzeitWE INT NULL
+);
+
 CREATE TABLE IF NOT EXISTS fapgeloescht (
   PositionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   AuftragID INT NULL,

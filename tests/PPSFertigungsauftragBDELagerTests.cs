@@ -438,7 +438,7 @@ namespace Fenvito.Tests
 		[Fact]
 		public void BDEMeldungSpeichern()
 		{
-			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9161, 100m, 0m);
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9155, 100m, 0m);
 			Einheit stück = ag.SollMenge.AktEinheit;
 
 			BDE_Meldung meldung = BDEMelden(ag, 4716, new WertEinheit(10m, stück), new WertEinheit(2m, stück), new WertEinheit(30m, ag.IstZeit.AktEinheit));
@@ -462,7 +462,7 @@ namespace Fenvito.Tests
 		[Fact]
 		public void BDEÜberschreibenLöschtMeldungen()
 		{
-			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9162, 100m, 0m);
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9156, 100m, 0m);
 			Einheit stück = ag.SollMenge.AktEinheit;
 			BDEMelden(ag, 4717, new WertEinheit(10m, stück), new WertEinheit(0m, stück), new WertEinheit(30m, ag.IstZeit.AktEinheit));
 

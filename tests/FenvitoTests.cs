@@ -190,6 +190,29 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Running numbers (menu Nummernkreise, StammEinrichtung as its window saves them): under the
+		/// settings row's lock a changed value is stored; while another user holds the lock, editing
+		/// is refused.
+		/// </summary>
+		[Fact]
+		public void NummernkreiseSpeichern()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM datensatzsperre WHERE aTabelle='lagereinrichtung'; DELETE FROM laufendenummern WHERE eKategorie=9;"
+				+ "INSERT INTO laufendenummern (aBez,aWert,eKategorie,Nummernindex) VALUES ('Prüfnummer','100',9,1);", Datenbank.Tenant);
+			StammEinrichtung se = StammEinrichtung.GetAktuelleEinrichtung(u);
+			Assert.True(se.QueryEditmode());
+			Array.Find(se.LaufendeNummern, n => n.Bezeichnung == "Prüfnummer").Wert = "250";
+			se.Save();
+			se.LeaveEditmode();
+			Assert.Equal("250", u.Datenbankverbindung.gettext("SELECT aWert FROM laufendenummern WHERE eKategorie=9"));
+
+			Datenbank.Sql("INSERT INTO datensatzsperre VALUES ('lagereinrichtung',1,999);", Datenbank.Tenant);
+			Assert.Throws<ApplicationException>(() => StammEinrichtung.GetAktuelleEinrichtung(u).QueryEditmode());
+			Datenbank.Sql("DELETE FROM datensatzsperre WHERE aTabelle='lagereinrichtung';", Datenbank.Tenant);
+		}
+
+		/// <summary>
 		/// The start after the login: the missing report runtime is reported ("Nein" goes on), the
 		/// demo notice is shown, then the licence is refused with its message and the main window
 		/// is not run.

@@ -56,6 +56,37 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Special reports (window Spezialberichte, its zero-fixed-cost page as the window hosts it):
+		/// with the window's buttons handed to the page, the export starts disabled; the report lists
+		/// technology T-880's in-house operation AG-88 at position 10 (no fixed costs, a staff resource
+		/// without wage cost) and enables the export.
+		/// </summary>
+		[Fact]
+		public void NullFixkostenBerichtAufDerSeiteDesFensters()
+		{
+			User user = Datenbank.User;
+			Datenbank.Sql("INSERT INTO technologie (aTechnologieNummer, aBezeichnung) VALUES ('T-880', 'Welle'); SET @t = LAST_INSERT_ID();"
+				+ "INSERT INTO arbeitsgang (aArbeitsgangnummer, aBezeichnung, bEigenleistbar, fpFixeKosten) VALUES ('AG-88', 'Drehen', 1, 0); SET @a = LAST_INSERT_ID();"
+				+ "INSERT INTO techposition (TechnologieID, PosNummer, KomponentID) VALUES (@t, 10, @a);"
+				+ "INSERT INTO eigenleistung (ArbeitsgangID, fpdurchlaufzeit) VALUES (@a, 5); SET @e = LAST_INSERT_ID();"
+				+ "INSERT INTO ressourcenheader (TypID) VALUES (4);"
+				+ "INSERT INTO eigenleistungresszuo (EigenleistungID, RessourcenHeaderID, fpKostenTSLohn) VALUES (@e, LAST_INSERT_ID(), 0);", Datenbank.Tenant);
+			SpezialBerichtKnöpfe knöpfe = new SpezialBerichtKnöpfe();
+			BerichtNullFixkostenAGPanel bericht = new BerichtNullFixkostenAGPanel();
+			bericht.form = knöpfe;
+			bericht.InitForm();
+			Assert.False(knöpfe.BuSpeichern.Enabled);
+			Assert.Equal("Exportieren", knöpfe.BuSpeichern.Text);
+
+			bericht.BerichtErstellen();
+
+			ListViewItem item = Assert.Single(((FenvitoListView)typeof(BerichtNullFixkostenAGPanel).GetField("lvAusgabe", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bericht))
+				.Items.Cast<ListViewItem>().Where(i => i.Text == "T-880"));
+			Assert.Equal(new[] { "T-880", "Welle", "10", "AG-88", "Drehen" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(5).Select(s => s.Text));
+			Assert.True(knöpfe.BuSpeichern.Enabled);
+		}
+
+		/// <summary>
 		/// Outsourced-orders report: of two outsourced order lines of order FA 7 (10 pieces, 4 received,
 		/// none invoiced), the one due on 05.03.2019 is listed for that day with its rests, unit,
 		/// address, cost centre and tax key, in red as overdue; the one due the day before is not.

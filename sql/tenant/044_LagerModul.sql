@@ -18,6 +18,8 @@ CREATE TABLE IF NOT EXISTS lagereinrichtung (
   LagereinrichtungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   StandardlagerplatzID INT NULL
 );
+-- The settings row 1, which 012's StammEinrichtung (the running numbers) requires and locks.
+INSERT IGNORE INTO lagereinrichtung (LagereinrichtungID) VALUES (1);
 
 ALTER TABLE lagereinzelobjekte ADD COLUMN IF NOT EXISTS FapID INT NULL;
 ALTER TABLE lagereinzelobjekte ADD COLUMN IF NOT EXISTS aSerial VARCHAR(255) NOT NULL DEFAULT '';

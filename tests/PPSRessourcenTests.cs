@@ -250,6 +250,64 @@ namespace Fenvito.Tests
 			Assert.Equal(long.Parse(w.Nummer) + 1, long.Parse(zweiter.Nummer));
 		}
 
+		/// <summary>A stored machine "Fräse" (standard work area) and a new work area of the given name.</summary>
+		private static Werkbereich MaschineUndWerkbereich(string name, out Maschine maschine)
+		{
+			User u = Datenbank.User;
+			Maschine neu = new Maschine();
+			neu.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, (int)WindowsControlLibrary.SpecialControls.StrukturTyp.Maschine);
+			neu.Bezeichnung = "Fräse";
+			neu.Save();
+			neu.LeaveEditmode();
+			maschine = new Maschine(neu.ID);
+			Werkbereich w = new Werkbereich();
+			w.Bezeichnung = name;
+			w.Save();
+			w.LeaveEditmode();
+			return w;
+		}
+
+		/// <summary>
+		/// J28 (work areas window, "Zuordnen"): a stored machine picked in the assignment dialog is
+		/// put into the work area; its header names the area and the dialog ends with OK.
+		/// </summary>
+		[Fact]
+		public void RessourceDemWerkbereichZuordnen()
+		{
+			Maschine m;
+			Werkbereich montage = MaschineUndWerkbereich("Montage", out m);
+			using (PPS.Organisationseinheiten.RessourcenZuordnungDialog dlg = new PPS.Organisationseinheiten.RessourcenZuordnungDialog(montage))
+			{
+				Func<string, object> feld = name => dlg.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+				((RessourcenPicker)feld("ucRessPicker")).Ressource = m;
+				MitMeldung(() => dlg.GetType().GetMethod("buOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty }));
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
+			}
+			Assert.Equal(montage.ID.ToString(), Db.gettext("SELECT werkbereichID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+		}
+
+		/// <summary>
+		/// J28 (work areas window, "Verschieben"): a resource of the standard area moved to
+		/// "Lackiererei" names that area in its header and its row leaves the area's list.
+		/// </summary>
+		[Fact]
+		public void RessourceInAnderenWerkbereichVerschieben()
+		{
+			Maschine m;
+			Werkbereich lack = MaschineUndWerkbereich("Lackiererei", out m);
+			System.Windows.Forms.ListView liste = new System.Windows.Forms.ListView();
+			System.Windows.Forms.ListViewItem zeile = liste.Items.Add(m.Nummer);
+			using (PPS.Organisationseinheiten.Werkbereichsverschiebung dlg = new PPS.Organisationseinheiten.Werkbereichsverschiebung(
+				new System.Collections.ArrayList { m.RessourcenHeaderID }, new[] { zeile }, 1))
+			{
+				System.Windows.Forms.ComboBox ziel = (System.Windows.Forms.ComboBox)dlg.GetType().GetField("cbWerkbereich", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+				ziel.SelectedItem = ziel.Items.Cast<Werkbereich>().Single(w => w.ID == lack.ID);
+				dlg.GetType().GetMethod("buOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
+			}
+			Assert.Equal(lack.ID.ToString(), Db.gettext("SELECT werkbereichID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+			Assert.Empty(liste.Items);
+		}
+
 		/// <summary>J29: a PPS setting survives saving and reloading.</summary>
 		[Fact]
 		public void PPSEinrichtungSpeichernUndLaden()

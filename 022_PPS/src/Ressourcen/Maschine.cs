@@ -305,9 +305,9 @@ namespace PPS.Ressourcen {
 				return this.werkbereich;
 			}
 			set {
-				// The setter dereferences both the current value and the new value to log the
-				// change, so neither of them may be null.
-				History.AddEntry(new HistoryCheckEntry(this.werkbereich.Bezeichnung, value.Bezeichnung, "Werkbereich"));
+				// The change is logged with both names: the current work area is read through the
+				// getter, which loads a stored machine's area by its ID.
+				History.AddEntry(new HistoryCheckEntry(this.Werkbereich.Bezeichnung, value.Bezeichnung, "Werkbereich"));
 					this.werkbereich = value;
 					this.werkbereichID = DatensatzToolkit.GetNullSafeID(value);
 				}

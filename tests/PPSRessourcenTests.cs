@@ -269,7 +269,8 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// J28 (work areas window, "Zuordnen"): a stored machine picked in the assignment dialog is
-		/// put into the work area; its header names the area and the dialog ends with OK.
+		/// put into the work area; its header names the area and the dialog ends with OK. Loaded and
+		/// saved again, the machine stays in the area.
 		/// </summary>
 		[Fact]
 		public void RessourceDemWerkbereichZuordnen()
@@ -284,11 +285,19 @@ namespace Fenvito.Tests
 				Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
 			}
 			Assert.Equal(montage.ID.ToString(), Db.gettext("SELECT werkbereichID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+
+			// Saved again after loading, the machine stays in the area.
+			Maschine geladen = new Maschine(m.ID);
+			geladen.QueryEditmode();
+			geladen.Save();
+			geladen.LeaveEditmode();
+			Assert.Equal(montage.ID.ToString(), Db.gettext("SELECT werkbereichID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
 		}
 
 		/// <summary>
 		/// J28 (work areas window, "Verschieben"): a resource of the standard area moved to
-		/// "Lackiererei" names that area in its header and its row leaves the area's list.
+		/// "Lackiererei" names that area in its header and its row leaves the area's list; the area
+		/// it is in can't be deleted then.
 		/// </summary>
 		[Fact]
 		public void RessourceInAnderenWerkbereichVerschieben()
@@ -306,6 +315,10 @@ namespace Fenvito.Tests
 			}
 			Assert.Equal(lack.ID.ToString(), Db.gettext("SELECT werkbereichID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
 			Assert.Empty(liste.Items);
+
+			// The area the machine is in now can't be deleted.
+			Assert.Equal("Datensatz wird noch verwendet!", Assert.Throws<ApplicationException>(() => new Werkbereich(lack.ID).Delete()).Message);
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Werkbereich WHERE WerkbereichID=@w", new Parameter("w", lack.ID)));
 		}
 
 		/// <summary>J29: a PPS setting survives saving and reloading.</summary>

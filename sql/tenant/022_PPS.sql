@@ -539,6 +539,9 @@ ALTER TABLE techposmatzuordnung ADD CONSTRAINT fk_techposmatzuordnung_techpositi
 ALTER TABLE fremdleistungtechposzuo ADD CONSTRAINT fk_fremdleistungtechposzuo_techposition FOREIGN KEY IF NOT EXISTS (techPosID) REFERENCES techposition (PositionID) ON DELETE CASCADE;
 ALTER TABLE techpositionbedienung ADD CONSTRAINT fk_techpositionbedienung_techposition FOREIGN KEY IF NOT EXISTS (PositionID) REFERENCES techposition (PositionID) ON DELETE CASCADE;
 ALTER TABLE Fertigungsauftragsposition ADD CONSTRAINT fk_fertigungsauftragsposition_oberposition FOREIGN KEY IF NOT EXISTS (OberPositionID) REFERENCES Fertigungsauftragsposition (PositionID) ON DELETE CASCADE;
+-- A work area that resources are in can't be deleted (Werkbereich.Delete reports the refusal as
+-- 'Datensatz wird noch verwendet!').
+ALTER TABLE RessourcenHeader ADD CONSTRAINT fk_ressourcenheader_werkbereich FOREIGN KEY IF NOT EXISTS (werkbereichID) REFERENCES Werkbereich (WerkbereichID);
 -- A technology's number is taken once per copy number (Technologie.Save reports a taken number by
 -- the duplicate key; a new technology holds a GUID until it gets its number).
 ALTER TABLE technologie ADD UNIQUE KEY IF NOT EXISTS uk_technologie_nummer (aTechnologieNummer, KopieNummer);

@@ -1147,7 +1147,7 @@ namespace PPS.Ressourcen {
 					new Parameter("aNummer", this.Nummer),
 					new Parameter("eStatus", this.ressourcenStatus),
 					new Parameter("TypID", this.Typ.StrukturID),
-					new Parameter("werkbereichID", this.werkbereich)
+					new Parameter("werkbereichID", this.Werkbereich)
 				);
 
 				if(wartung != null) {

@@ -48,7 +48,7 @@ namespace Fenvito.Tests
 		{
 			// the program's classes work on the current login's connection
 			User u = Datenbank.User == null ? null : User.Current;
-			Datenbank.Sql("DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto;"
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto;"
 				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel; DELETE FROM personenkonto; DELETE FROM kunden;"
 				+ "DELETE FROM buchung; DELETE FROM buchungsvorgang; DELETE FROM sitzung; DELETE FROM offene_posten;"
 				+ "DELETE FROM zahlung; DELETE FROM zahlungsposition; DELETE FROM opzahlungzuordnung;"

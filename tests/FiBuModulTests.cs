@@ -28,7 +28,7 @@ namespace Fenvito.Tests
 		private static User Einrichten()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto;"
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto;"
 				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel;"
 				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,aBezeichnung) VALUES (1,0,'Nullschlüssel'); UPDATE steuerschluessel SET SteuerschluesselID=0;"
 				+ " DELETE FROM kostenstelle; DELETE FROM kstkontozuordnung;"
@@ -129,9 +129,10 @@ namespace Fenvito.Tests
 		public void SteuerschlüsselÄndernUndLöschen()
 		{
 			User u = Einrichten();
-			Datenbank.Sql("INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,eSchluesselart,aBezeichnung,fpSteuersatz) VALUES (2,7,1,'USt 7 %',7);",
+			// a new ID: rows of other classes may still point at a key 2 (the keys are reset without them)
+			Datenbank.Sql("INSERT INTO steuerschluessel (Nummer,eSchluesselart,aBezeichnung,fpSteuersatz) VALUES (7,1,'USt 7 %',7);",
 				Datenbank.Tenant);
-			Steuerschlüssel s = new Steuerschlüssel(u, 2);
+			Steuerschlüssel s = new Steuerschlüssel(u, int.Parse(Wert("SELECT SteuerschluesselID FROM steuerschluessel WHERE Nummer=7")));
 			s.Steuersatz = 16m;
 			s.Save();
 			Assert.Equal(16m, Steuerschlüssel.SteuerschlüsselLaden(u, 7).Steuersatz);
@@ -140,12 +141,30 @@ namespace Fenvito.Tests
 			Assert.Throws<ApplicationException>(() => Steuerschlüssel.SteuerschlüsselLaden(u, 7));
 		}
 
+		// J14: a key an account uses can't be deleted; the refused delete is reported as in use.
+		[Fact]
+		public void SteuerschlüsselInVerwendungWirdNichtGelöscht()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM datensatzsperre; INSERT INTO steuerschluessel (Nummer,eSchluesselart,aBezeichnung,fpSteuersatz) VALUES (7,1,'USt 7 %',7);",
+				Datenbank.Tenant);
+			Steuerschlüssel s = Steuerschlüssel.SteuerschlüsselLaden(u, 7);
+			SachKonto erlöse = SachKonto.SachKontoLaden(u, 8400);
+			erlöse.QueryEditmode();
+			erlöse.Steuerschlüssel = s;
+			erlöse.Save_and_LeaveEditmode();
+
+			ApplicationException e = Assert.Throws<ApplicationException>(() => s.Delete());
+			Assert.IsType<FenvitoConstraintException>(e.InnerException);
+			Assert.Equal(7m, Steuerschlüssel.SteuerschlüsselLaden(u, 7).Steuersatz);
+		}
+
 		// J15: payment terms get the next matchcode and keep their discount and net days.
 		[Fact]
 		public void ZahlungsbedingungSpeichernUndLaden()
 		{
 			User u = Einrichten();
-			Datenbank.Sql("DELETE FROM zahlungsbedingungen;", Datenbank.Tenant);
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM zahlungsbedingungen;", Datenbank.Tenant);
 			Zahlungsbedingung z = new Zahlungsbedingung(u);
 			Assert.Equal("1", z.Matchcode);
 			z.Bezeichnung = "2 % 10 Tage, 30 Tage netto";
@@ -167,13 +186,35 @@ namespace Fenvito.Tests
 		public void ZahlungsbedingungLöschenUndVerwerfen()
 		{
 			User u = Einrichten();
-			Datenbank.Sql("DELETE FROM zahlungsbedingungen; DELETE FROM datensatzsperre;"
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM zahlungsbedingungen; DELETE FROM datensatzsperre;"
 				+ "INSERT INTO zahlungsbedingungen (ZBedID,aMatchcode,aBezeichnung) VALUES (1,'1','sofort netto'),(2,'2','30 Tage netto');",
 				Datenbank.Tenant);
 			Assert.Throws<ApplicationException>(() => new Zahlungsbedingung(u, 1).Delete());
 			new Zahlungsbedingung(u).Reject();
 			new Zahlungsbedingung(u, 2).Delete();
 			Assert.Equal("1", Wert("SELECT GROUP_CONCAT(ZBedID) FROM zahlungsbedingungen"));
+		}
+
+		// J15: terms a customer uses are hidden instead of deleted, and their lock is released.
+		[Fact]
+		public void ZahlungsbedingungInVerwendungWirdVersteckt()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM zahlungsbedingungen; DELETE FROM datensatzsperre; DELETE FROM kunden WHERE Nummer=10092;"
+				+ "INSERT INTO zahlungsbedingungen (ZBedID,aMatchcode,aBezeichnung) VALUES (1,'1','sofort netto'),(2,'2','30 Tage netto');"
+				+ "INSERT INTO kunden (Nummer,eTyp,ZBedID) VALUES (10092,1,2);", Datenbank.Tenant);
+			try
+			{
+				Zahlungsbedingung z = new Zahlungsbedingung(u, 2);
+				z.Delete();
+				Assert.False(z.Deleted);
+				Assert.True(new Zahlungsbedingung(u, 2).Hidden);
+				Assert.Equal("0", Wert("SELECT COUNT(*) FROM datensatzsperre"));
+			}
+			finally
+			{
+				Datenbank.Sql("DELETE FROM kunden WHERE Nummer=10092;", Datenbank.Tenant);
+			}
 		}
 
 		// J16: a new cost centre gets the next number of its kind; turnover booked on it in the

@@ -93,7 +93,7 @@ namespace Fenvito.Tests
 		public void ZahlungsbedingungsimportOrdnetGleicheZu()
 		{
 			User u = Anmelden();
-			Datenbank.Sql("DELETE FROM zahlungsbedingungen; INSERT INTO zahlungsbedingungen (aBezeichnung,SkontoTage,fpSkonto,NettoTage) VALUES ('14 Tage 2%',14,2,30);", Datenbank.Tenant);
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM zahlungsbedingungen; INSERT INTO zahlungsbedingungen (aBezeichnung,SkontoTage,fpSkonto,NettoTage) VALUES ('14 Tage 2%',14,2,30);", Datenbank.Tenant);
 			string id = Id("SELECT ZBedID FROM zahlungsbedingungen");
 			string transfer = Datei("zb.txt", "0;Z1;14 Tage 2%;14;2.00;30;0;0;0;1", "0;Z2;sofort;0;0;0;0;0;0;2");
 
@@ -112,7 +112,7 @@ namespace Fenvito.Tests
 		public void SteuerschlüsselimportMundVundSachkontenzuordnung()
 		{
 			User u = Anmelden();
-			Datenbank.Sql("DELETE FROM steuerschluessel; DELETE FROM sachkonto;"
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM steuerschluessel; DELETE FROM sachkonto;"
 				+ "INSERT INTO steuerschluessel (Nummer,aBezeichnung,fpSteuersatz) VALUES (1,'USt 19',19),(459,'VSt 19',19);"
 				+ "INSERT INTO sachkonto (Nummer,StSchl) VALUES (4400,0),(4500,0);", Datenbank.Tenant);
 			string m = Id("SELECT SteuerschluesselID FROM steuerschluessel WHERE Nummer=1");
@@ -142,7 +142,7 @@ namespace Fenvito.Tests
 		public void SteuerschluesselMitPassendemSatzOderFehler()
 		{
 			User u = Anmelden();
-			Datenbank.Sql("DELETE FROM steuerschluessel; INSERT INTO steuerschluessel (Nummer,aBezeichnung,fpSteuersatz) VALUES (1,'USt 19',19);", Datenbank.Tenant);
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM steuerschluessel; INSERT INTO steuerschluessel (Nummer,aBezeichnung,fpSteuersatz) VALUES (1,'USt 19',19);", Datenbank.Tenant);
 			int id = int.Parse(Id("SELECT SteuerschluesselID FROM steuerschluessel"));
 
 			Steuerschluessel st = new Steuerschluessel(u, "1");

@@ -399,3 +399,12 @@ CREATE TABLE IF NOT EXISTS jahresabschluss (
 -- the ledger reset leaves protected documents posted and paid, and clears the others' paid amount
 ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS bGeschuetzt TINYINT(1) NULL DEFAULT 0;
 ALTER TABLE EinkaufBeleg ADD COLUMN IF NOT EXISTS fpBezahlt DECIMAL(18,4) NULL DEFAULT 0;
+
+-- A tax key or payment terms still in use can't be deleted: Steuerschlüssel.Delete reports the
+-- refused delete as "already in use", Zahlungsbedingung.Delete hides the terms instead. Accounts
+-- without a tax key point at the null key (ID 0, above) or hold NULL.
+ALTER TABLE sachkonto ADD CONSTRAINT fk_sachkonto_steuerschluessel FOREIGN KEY IF NOT EXISTS (StSchl) REFERENCES steuerschluessel (SteuerschluesselID);
+ALTER TABLE fibuparameter ADD CONSTRAINT fk_fibuparameter_stschleinkauf FOREIGN KEY IF NOT EXISTS (StSchlEinkaufID) REFERENCES steuerschluessel (SteuerschluesselID);
+ALTER TABLE fibuparameter ADD CONSTRAINT fk_fibuparameter_stschlverkauf FOREIGN KEY IF NOT EXISTS (StSchlVerkaufID) REFERENCES steuerschluessel (SteuerschluesselID);
+ALTER TABLE kunden ADD CONSTRAINT fk_kunden_zbed FOREIGN KEY IF NOT EXISTS (ZBedID) REFERENCES zahlungsbedingungen (ZBedID);
+ALTER TABLE kunden ADD CONSTRAINT fk_kunden_zahlungsbedingungen FOREIGN KEY IF NOT EXISTS (ZahlungsbedingungenID) REFERENCES zahlungsbedingungen (ZBedID);

@@ -578,6 +578,7 @@ ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpEinzelpreis D
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpGesamtpreis DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpRabatt DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS ZahlungsbedID INT NULL;
+ALTER TABLE einkaufbeleg ADD CONSTRAINT fk_einkaufbeleg_zahlungsbed FOREIGN KEY IF NOT EXISTS (ZahlungsbedID) REFERENCES zahlungsbedingungen (ZBedID);
 
 -- The manual control centre's assignments (an operation of an order or offer placed on a machine
 -- or in an area) and their per-day net minutes (issue 17).
@@ -587,6 +588,7 @@ CREATE TABLE IF NOT EXISTS lefzuordnungtag (LEFzuordnungTagID INT NOT NULL AUTO_
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS kundennummer VARCHAR(64) NOT NULL DEFAULT '';
 ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS aBelegPositionsnummer VARCHAR(64) NOT NULL DEFAULT '';
 ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS SteuerschluesselID INT NULL;
+ALTER TABLE BestellungArtikelPositionen ADD CONSTRAINT fk_bestellungartikelpositionen_steuerschluessel FOREIGN KEY IF NOT EXISTS (SteuerschluesselID) REFERENCES steuerschluessel (SteuerschluesselID);
 -- The control centre names an order's document link by zuordnungid.
 ALTER TABLE feauftragbelegzuordnung ADD COLUMN IF NOT EXISTS zuordnungid INT AS (FeAuftragBelegzuordnungID) VIRTUAL;
 -- Actual net times of an operation on a machine per month (the control centre's evaluation).

@@ -438,3 +438,19 @@ CREATE TABLE IF NOT EXISTS vertreter (
   VertreterID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
 );
 ALTER TABLE vertreter ADD COLUMN IF NOT EXISTS Nummer VARCHAR(32) NULL DEFAULT '';
+
+-- The tax keys and payment terms that postings, recurring postings, cash receipts and document
+-- lines point at can't be deleted while in use (Steuerschlüssel.Delete, Zahlungsbedingung.Delete);
+-- "no tax key" is the null key (ID 0) or NULL.
+ALTER TABLE buchung ADD CONSTRAINT fk_buchung_steuerschluessel1 FOREIGN KEY IF NOT EXISTS (SteuerschluesselID1) REFERENCES steuerschluessel (SteuerschluesselID);
+ALTER TABLE buchung ADD CONSTRAINT fk_buchung_steuerschluessel2 FOREIGN KEY IF NOT EXISTS (SteuerschluesselID2) REFERENCES steuerschluessel (SteuerschluesselID);
+ALTER TABLE buchung ADD CONSTRAINT fk_buchung_steuerschluessel3 FOREIGN KEY IF NOT EXISTS (SteuerschluesselID3) REFERENCES steuerschluessel (SteuerschluesselID);
+ALTER TABLE buchungsvorgang ADD CONSTRAINT fk_buchungsvorgang_steuerschluessel FOREIGN KEY IF NOT EXISTS (SteuerschluesselID) REFERENCES steuerschluessel (SteuerschluesselID);
+ALTER TABLE wiederkehrendebuchung ADD CONSTRAINT fk_wiederkehrendebuchung_steuerschluessel1 FOREIGN KEY IF NOT EXISTS (SteuerschluesselID1) REFERENCES steuerschluessel (SteuerschluesselID);
+ALTER TABLE wiederkehrendebuchung ADD CONSTRAINT fk_wiederkehrendebuchung_steuerschluessel2 FOREIGN KEY IF NOT EXISTS (SteuerschluesselID2) REFERENCES steuerschluessel (SteuerschluesselID);
+ALTER TABLE wiederkehrendebuchung ADD CONSTRAINT fk_wiederkehrendebuchung_steuerschluessel3 FOREIGN KEY IF NOT EXISTS (SteuerschluesselID3) REFERENCES steuerschluessel (SteuerschluesselID);
+ALTER TABLE wiederkehrendebuchung ADD CONSTRAINT fk_wiederkehrendebuchung_zahlungsbedingung FOREIGN KEY IF NOT EXISTS (zahlungsbedingungID) REFERENCES zahlungsbedingungen (ZBedID);
+ALTER TABLE wksachkonto ADD CONSTRAINT fk_wksachkonto_steuerschluessel FOREIGN KEY IF NOT EXISTS (SteuerschluesselID) REFERENCES steuerschluessel (SteuerschluesselID);
+ALTER TABLE kassenbeleg ADD CONSTRAINT fk_kassenbeleg_steuerschluessel FOREIGN KEY IF NOT EXISTS (SteuerschluesselID) REFERENCES steuerschluessel (SteuerschluesselID);
+ALTER TABLE EinkaufBeleg ADD CONSTRAINT fk_einkaufbeleg_zahlungsbedingung FOREIGN KEY IF NOT EXISTS (ZahlungsbedingungID) REFERENCES zahlungsbedingungen (ZBedID);
+ALTER TABLE EinkaufArtikelPositionen ADD CONSTRAINT fk_einkaufartikelpositionen_steuerschluessel FOREIGN KEY IF NOT EXISTS (SteuerschluesselID) REFERENCES steuerschluessel (SteuerschluesselID);

@@ -86,6 +86,10 @@ ALTER TABLE basisartikel
   ADD COLUMN IF NOT EXISTS dateVersionVon DATETIME NULL,
   ADD COLUMN IF NOT EXISTS fpLohnminuten DECIMAL(18,4) NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS DefaultHerstellerID INT NULL;
+-- An article's tax keys can't be deleted while it uses them (Steuerschlüssel.Delete).
+ALTER TABLE basisartikel
+  ADD CONSTRAINT fk_basisartikel_steuerschluesselek FOREIGN KEY IF NOT EXISTS (SteuerschluesselEKID) REFERENCES steuerschluessel (SteuerschluesselID),
+  ADD CONSTRAINT fk_basisartikel_steuerschluesselvk FOREIGN KEY IF NOT EXISTS (SteuerschluesselVKID) REFERENCES steuerschluessel (SteuerschluesselID);
 
 ALTER TABLE varianten
   ADD COLUMN IF NOT EXISTS TechnologieID INT NULL,

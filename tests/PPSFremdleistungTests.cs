@@ -69,7 +69,7 @@ namespace Fenvito.Tests
 		public void BestellungAuslösen()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("DELETE FROM fibuparameter; DELETE FROM steuerschluessel WHERE Nummer=9;"
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM fibuparameter; DELETE FROM steuerschluessel WHERE Nummer=9;"
 				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,aBezeichnung,fpSteuersatz) VALUES (9,9,'Vorsteuer 19 %',19);"
 				+ "INSERT INTO fibuparameter (FiBuParameterID,eSKR,eKontonummern,GeschaeftsJahrID,bEingerichtet,StSchlEinkaufID) VALUES (1,3,4,1,1,9);"
 				+ "INSERT IGNORE INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);", Datenbank.Tenant);

@@ -335,6 +335,43 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J22 (decommission): a machine decommissioned on 30.06.2027, as the form's delete offers
+		/// it, is archived with that date (the edit lock's reload must not drop it).
+		/// </summary>
+		[Fact]
+		public void MaschineStillegen()
+		{
+			User u = Datenbank.User;
+			Maschine m = new Maschine();
+			m.DatumStillegung = new FenvitoDate(new DateTime(2027, 6, 30));
+
+			m.MaschineStillegen();
+
+			Assert.Equal("1|2027-06-30", Db.gettext("SELECT CONCAT(bArchiv,'|',DATE(dateStillgelegt)) FROM Maschine WHERE MaschinenID=@m", new Parameter("m", m.ID)));
+		}
+
+		/// <summary>
+		/// J22 (copy): a saved machine "Drehbank 2" with a picture is copied, as the form does, into a
+		/// new machine: the copy is "Kopie von Drehbank 2", and the source's picture is stored and read again.
+		/// </summary>
+		[Fact]
+		public void MaschineKopieren()
+		{
+			User u = Datenbank.User;
+			Maschine quelle = new Maschine();
+			quelle.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, 0);
+			quelle.Bezeichnung = "Drehbank 2";
+			quelle.ImageData = new byte[] { 1, 2, 3 };
+			quelle.Save();
+			Maschine kopie = new Maschine();
+
+			new Maschine(quelle.ID).Copy(kopie);
+
+			Assert.Equal("Kopie von Drehbank 2", kopie.Bezeichnung);
+			Assert.Equal(new byte[] { 1, 2, 3 }, new Maschine(quelle.ID).ImageData);
+		}
+
+		/// <summary>
 		/// J22 (maintenance): with maintenance every 4 weeks, a machine whose last maintenance
 		/// ended 5 weeks ago is due, one serviced a week ago is not.
 		/// </summary>

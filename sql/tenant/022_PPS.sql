@@ -59,6 +59,13 @@ CREATE TABLE IF NOT EXISTS Maschine (
   Bild LONGBLOB NULL
 );
 
+-- A machine's picture, one row a machine (Maschine.ImageData: read on first use, so also when a
+-- machine is copied, and written by Save).
+CREATE TABLE IF NOT EXISTS Maschine_Bild (
+  MaschineID INT NOT NULL PRIMARY KEY,
+  blobBild LONGBLOB NULL
+);
+
 CREATE TABLE IF NOT EXISTS Wartungsdaten (
   WartungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   datelastInspektion DATETIME NULL,

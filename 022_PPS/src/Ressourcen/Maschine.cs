@@ -1241,10 +1241,13 @@ namespace PPS.Ressourcen {
 
 		/// <summary>
 		/// Only the archive flag and the shutdown date are written. Any other pending changes are
-		/// not saved. datumStilllegung must be set before this call.
+		/// not saved. datumStilllegung must be set before this call; it is kept across the reload
+		/// QueryEditmode does.
 		/// </summary>
 		public void MaschineStillegen() {
+			FenvitoDate datum = this.datumStilllegung;
 			this.QueryEditmode();
+			this.datumStilllegung = datum;
 			try {
 				this.dbConn.BeginTransaction();
 				this.dbConn.UpdateValues("Maschine","MaschinenID = " + this.maschinenID,

@@ -224,6 +224,30 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J5 (automatic): an entered order's material on place B-03, which lies in no storage area
+		/// of a kind, of an article without a default place: AutoDispo reserves its 10 pieces on the
+		/// standard place (none set: the standard area's default place) and the order is disposed.
+		/// </summary>
+		[Fact]
+		public void DisponierenOhneLagerbereichAufsStandardlager()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9142, 10m, 0m);
+			int variante, platz, matPos;
+			int mat = Schraube(ag, 9142, null, ", fpIstMengeWE=@we, fpMehrarbeitWE=@we", out variante, out platz, out matPos);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Erstellt.ID), new Parameter("a", ag.FEAuftrag.ID));
+			Fertigungsauftrag fa = new Fertigungsauftrag(ag.FEAuftrag.ID);
+			bool disponiert = false;
+
+			FenvitoTests.MitAntwort(f => f.GetType().FullName.Contains("MessageBox"), f => f.Close(),
+				() => disponiert = PPS.Fertigungsaufträge.Disposition.Programmgesteuert.AutoDispo.Disponieren(fa));
+
+			Assert.True(disponiert);
+			Assert.Equal(LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID + "|10.0000",
+				Db.gettext("SELECT CONCAT(LagerplatzID,'|',fpMenge) FROM EntnahmeVorschlag WHERE FAPID=@m", new Parameter("m", mat)));
+		}
+
+		/// <summary>
 		/// The return dialog (MaterialEntnahmeDialog for a position): of 4 pieces taken, 3 are
 		/// entered and OK closes it: it hands out a return of 3 pieces to the proposal's place B-03
 		/// with a new proposal of 3 there for the slip to book.

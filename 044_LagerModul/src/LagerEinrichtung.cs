@@ -20,10 +20,13 @@ namespace LagerModul
 			return e;
 		}
 
-		/// <summary>The standard storage place (null if none is set).</summary>
+		/// <summary>
+		/// The standard storage place; where none is set, the default place of the standard storage
+		/// area (both created if there are none), as the callers fall back on it.
+		/// </summary>
 		public LagerPlatz Standardlager
 		{
-			get { return standardlagerID == 0 ? null : LagerManager.GetLagerPlatz(User.Current, standardlagerID); }
+			get { return standardlagerID == 0 ? LagerBereich.GetOderAnlegen(LagerTyp.Normal, true).DefaultLagerPlatz : LagerManager.GetLagerPlatz(User.Current, standardlagerID); }
 		}
 	}
 }

@@ -14,6 +14,9 @@ CREATE TABLE IF NOT EXISTS mandant (
   bSperre TINYINT(1) NOT NULL DEFAULT 0,
   aUpdatePfad VARCHAR(255) NOT NULL DEFAULT ''
 );
+-- A tenant registered without a version is at the level of the tenant schema sql/tenant creates
+-- (the program reads the version's parts: PPSEinrichtung.NotizInDB, BerichtArbeitsgang.V2_3_8).
+ALTER TABLE mandant ALTER COLUMN aFenvitoVersion SET DEFAULT '2.13.0';
 
 CREATE TABLE IF NOT EXISTS Lizenzen (
   LizenzCode INT NOT NULL,

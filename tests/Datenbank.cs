@@ -76,7 +76,7 @@ namespace Fenvito.Tests
 				{
 					Sql(SqlFile("mandanten.sql") + "DELETE FROM Lizenzen; DELETE FROM Aktive_Lizenzen;"
 						+ "INSERT INTO Lizenzen (LizenzCode,Programm,Lizenzen,aBezeichnung) VALUES (0,0,10,'Mandant');"
-						+ "REPLACE INTO mandant (aName,aDbName,aHostname_IP,Port,eInterface,aFenvitoVersion) VALUES ('" + Tenant + "','" + Tenant + "','" + Server + "'," + Port + ",'MySQL_Direct','2.13.0');"
+						+ "REPLACE INTO mandant (aName,aDbName,aHostname_IP,Port,eInterface) VALUES ('" + Tenant + "','" + Tenant + "','" + Server + "'," + Port + ",'MySQL_Direct');"
 						+ "DROP DATABASE IF EXISTS " + Tenant + "; CREATE DATABASE " + Tenant + ";");
 					Sql(TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Testfirma');"
 						+ "INSERT INTO User (aUsername,aVName,aName) VALUES ('" + Login + "','Test','Benutzer');"

@@ -250,7 +250,10 @@ namespace Fenvito.Tests
 			Assert.Equal(long.Parse(w.Nummer) + 1, long.Parse(zweiter.Nummer));
 		}
 
-		/// <summary>J29: a PPS setting survives saving and reloading.</summary>
+		/// <summary>
+		/// J29: a PPS setting survives saving and reloading, in the test tenant registered, as
+		/// sql/demo-tenant.sh registers the demo tenant, without naming its version.
+		/// </summary>
 		[Fact]
 		public void PPSEinrichtungSpeichernUndLaden()
 		{

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using BelegeModul;
 using ArtikelModul.Rabatte;
 using Benutzerverwaltung;
@@ -61,12 +64,10 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J19 (purchase order): a "Festpreis ab" tier of 10 × 5 € for delivery in 7 days, new
-		/// document → one order with one position of 10 × 5 €, and one outsourcing row for the
-		/// operation.
+		/// The outsourced operation of order nummer ordered, as the outsourcing dialog does, in a new
+		/// purchase order from a "Festpreis ab" tier of 10 × 5 €, 10 pieces for delivery on the date given.
 		/// </summary>
-		[Fact]
-		public void BestellungAuslösen()
+		private static FertigungsauftragPosition Bestellen(int nummer, DateTime termin)
 		{
 			User u = Datenbank.User;
 			Datenbank.Sql("DELETE FROM fibuparameter; DELETE FROM steuerschluessel WHERE Nummer=9;"
@@ -75,7 +76,7 @@ namespace Fenvito.Tests
 				+ "INSERT IGNORE INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);", Datenbank.Tenant);
 			BuchungModulTests.FiBuParameterNeuLaden();
 			int lieferant;
-			FertigungsauftragPosition ag = FremdArbeitsgang(9162, out lieferant);
+			FertigungsauftragPosition ag = FremdArbeitsgang(nummer, out lieferant);
 			Rabatt staffel = new Rabatt(RabattCollection.TechnologiePositionStaffelpreise(ag.TechPosID));
 			staffel.LieferantID = lieferant;
 			staffel.RabattTyp = RabattTyp.FestpreisAbMenge;
@@ -83,11 +84,46 @@ namespace Fenvito.Tests
 			staffel.Wert = 5m;
 			staffel.Save();
 
-			FremdleistungController.BestellungAuslösen(staffel, new FenvitoDate(DateTime.Today.AddDays(7)), ag, null, "", "", "", 10m, -1, true);
+			FremdleistungController.BestellungAuslösen(staffel, new FenvitoDate(termin), ag, null, "", "", "", 10m, -1, true);
+			return ag;
+		}
+
+		/// <summary>
+		/// J19 (purchase order): a "Festpreis ab" tier of 10 × 5 € for delivery in 7 days, new
+		/// document → one order with one position of 10 × 5 €, and one outsourcing row for the
+		/// operation.
+		/// </summary>
+		[Fact]
+		public void BestellungAuslösen()
+		{
+			FertigungsauftragPosition ag = Bestellen(9162, DateTime.Today.AddDays(7));
 
 			string beleg = Db.gettext("SELECT MAX(BelegID) FROM EinkaufBeleg WHERE BelegTyp=@t", new Parameter("t", (int)BelegeModul.BelegTyp.Bestellung));
 			Assert.Equal("10.0000 5.0000", Db.gettext("SELECT CONCAT(fpMenge,' ',fpEinzelPreis) FROM bestellungartikelpositionen WHERE BestellungID=@b", new Parameter("b", beleg)));
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Fremdleistung WHERE FAPID=@f", new Parameter("f", ag.ID)));
+		}
+
+		/// <summary>
+		/// The outsourced-orders report (BerichtFLBestellungenPanel) for the delivery day lists the
+		/// purchase order line outsourcing made: 10 to receive and to invoice, in the operation's unit,
+		/// delivered to the tenant's own address.
+		/// </summary>
+		[Fact]
+		public void BestellungImBerichtDerFremdleistungsbestellungen()
+		{
+			DateTime termin = DateTime.Today.AddDays(9);
+			FertigungsauftragPosition ag = Bestellen(9163, termin);
+			PPS.Berichte.BerichtFLBestellungenPanel bericht = new PPS.Berichte.BerichtFLBestellungenPanel();
+			Func<string, object> feld = name => typeof(PPS.Berichte.BerichtFLBestellungenPanel).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bericht);
+			((FenvitoDatePicker)feld("dtLiefer")).Value = termin;
+			((FenvitoDatePicker)feld("dtBestätigt")).AllowEmpty = true;
+
+			FenvitoTests.MitAntwort(f => f.GetType().FullName.Contains("MessageBox"), f => f.Close(), bericht.BerichtErstellen);
+
+			int fa = ag.FEAuftrag.ID;
+			ListViewItem item = Assert.Single(((FenvitoListView)feld("lvAusgabe")).Items.Cast<ListViewItem>(), i => (int)i.SubItems[((ColumnHeader)feld("chFA")).Index].Tag == fa);
+			Func<string, string> text = name => item.SubItems[((ColumnHeader)feld(name)).Index].Text;
+			Assert.Equal("10|10|" + ag.MengeFF.AktEinheit.MatchCode + "|Testfirma", text("chWarenrest") + "|" + text("chRechRest") + "|" + text("chEinheit") + "|" + text("chLieferanschrift").Trim());
 		}
 
 		private static List<int> Belege(string sql)

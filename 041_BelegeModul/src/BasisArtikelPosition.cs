@@ -345,8 +345,27 @@ namespace BelegeModul
 				id = db.InsertValues_ID(Tabelle(typ), new Parameter(BelegSpalte(typ), beleg.ID),
 					new Parameter(InBestellungTabelle(typ) ? "VorgaengerArtikelPositionenID" : vorgängerInBestellung ? "BestellungArtikelPositionenID" : "VorgaengerPositionID",
 						DB_Connection.NullsafeInt(vorgängerID)));
+			// A line of a purchase order or price request goes to the document's delivery address,
+			// else to the tenant's own address, made the document's (the outsourced-orders report
+			// joins the line's address and purchase factor).
+			bool einkauf = typ == BelegTyp.Bestellung || typ == BelegTyp.Lieferantenanfrage || typ == BelegTyp.Order;
+			if (einkauf && lieferanschrift == null && lieferanschriftID == 0)
+			{
+				System.Collections.Generic.List<Lieferanschrift> anschriften = Lieferanschrift.LadeAlle(beleg);
+				lieferanschrift = anschriften.Count > 0 ? anschriften[0] : new Lieferanschrift(beleg, user.Mandant.Anschrift);
+				if (lieferanschrift.ID == 0)
+					lieferanschrift.Save();
+			}
 			if (lieferanschrift != null)
 				lieferanschriftID = lieferanschrift.ID;
+			// The purchase factor of the line's unit (price quantity, unit, conversion factor), made where there is none like it.
+			if (einkauf && !string.IsNullOrEmpty(Einheit))
+			{
+				int faktor = ArtikelModul.EinkaufFaktor.GetEinkaufFaktorID(PreisProMenge, EinheitUmrechnungsFaktor, Einheit);
+				if (faktor == 0)
+					faktor = db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", PreisProMenge), new Parameter("aEKEinheit", Einheit), new Parameter("fpFaktorEKzuVK", EinheitUmrechnungsFaktor));
+				db.UpdateValues(Tabelle(typ), Schlüssel(typ) + "=" + id, new Parameter("EKFaktorID", faktor));
+			}
 			db.UpdateValues(Tabelle(typ), Schlüssel(typ) + "=" + id,
 				new Parameter("ePositionsTyp", (int)positionsTyp),
 				new Parameter("SachkontoID", DB_Connection.NullsafeInt(sachkontoID)),

@@ -4,8 +4,9 @@ using WindowsControlLibrary;
 namespace BelegeModul
 {
 	/// <summary>
-	/// A delivery address of a document (table lieferanschrift): the address, its contact and
-	/// partner, and the customer's plant and unloading point it stands for in VDA call-offs.
+	/// A delivery address of a document (table bestellunglieferanschriften, which the lines'
+	/// LieferanschriftID names): the address, its contact and partner, and the customer's plant and
+	/// unloading point it stands for in VDA call-offs.
 	/// </summary>
 	public class Lieferanschrift
 	{
@@ -25,7 +26,7 @@ namespace BelegeModul
 		/// <summary>The stored delivery address with this key, or null.</summary>
 		public static Lieferanschrift Laden(IBeleg beleg, int id)
 		{
-			foreach (Lieferanschrift l in Laden(beleg, "LieferanschriftID=@id", id))
+			foreach (Lieferanschrift l in Laden(beleg, "BestellungLieferanschriftenID=@id", id))
 				return l;
 			return null;
 		}
@@ -42,10 +43,10 @@ namespace BelegeModul
 			System.Collections.Generic.List<int[]> zeilen = new System.Collections.Generic.List<int[]>();
 			System.Collections.Generic.List<string[]> codes = new System.Collections.Generic.List<string[]>();
 			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT * FROM lieferanschrift WHERE " + bedingung + " ORDER BY LieferanschriftID", new Parameter("id", id)))
+				"SELECT * FROM bestellunglieferanschriften WHERE " + bedingung + " ORDER BY BestellungLieferanschriftenID", new Parameter("id", id)))
 				while (rd.Read())
 				{
-					zeilen.Add(new int[] { rd.GetInt32("LieferanschriftID"), rd.GetInt32("AnschriftID"), rd.GetInt32("AnsprechpartnerID"), rd.GetInt32("KundenID") });
+					zeilen.Add(new int[] { rd.GetInt32("BestellungLieferanschriftenID"), rd.GetInt32("AnschriftID"), rd.GetInt32("AnsprechpartnerID"), rd.GetInt32("KundenID") });
 					codes.Add(new string[] { rd.GetString("aVDAwk"), rd.GetString("aVDAas") });
 				}
 			for (int i = 0; i < zeilen.Count; i++)
@@ -106,21 +107,29 @@ namespace BelegeModul
 			geschäftspartner = gp;
 		}
 
-		/// <summary>Stores the delivery address (a new one gets its id).</summary>
+		/// <summary>
+		/// Stores the delivery address (a new one gets its id), with the three lines it is shown in
+		/// (the outsourced-orders report): the name of its partner, else of the customer of a sales
+		/// document, else the tenant's (goods bought come to it); street; postcode and town.
+		/// </summary>
 		public void Save()
 		{
 			DB_Connection db = User.Current.Datenbankverbindung;
+			GeschäftspartnerModul.Geschäftspartner empfänger = geschäftspartner ?? (beleg != null && BelegTypen.IsVerkaufbeleg(beleg.BelegTyp) ? beleg.Geschäftspartner : null);
 			Parameter[] p = {
 				new Parameter("BelegID", beleg == null ? 0 : beleg.ID),
 				new Parameter("AnschriftID", anschrift == null ? 0 : anschrift.ID),
 				new Parameter("AnsprechpartnerID", Ansprechpartner == null ? 0 : Ansprechpartner.ID),
 				new Parameter("KundenID", geschäftspartner == null ? 0 : geschäftspartner.ID),
 				new Parameter("aVDAwk", vdaWk),
-				new Parameter("aVDAas", vdaAs) };
+				new Parameter("aVDAas", vdaAs),
+				new Parameter("aBez", empfänger != null ? empfänger.Firmenname : User.Current.Mandant.Firma),
+				new Parameter("aBez2", anschrift == null ? "" : anschrift.Straße),
+				new Parameter("aBez3", anschrift == null ? "" : (anschrift.PLZ + " " + anschrift.Ort).Trim()) };
 			if (id == 0)
-				id = db.InsertValues_ID("lieferanschrift", p);
+				id = db.InsertValues_ID("bestellunglieferanschriften", p);
 			else
-				db.UpdateValues("lieferanschrift", "LieferanschriftID=" + id, p);
+				db.UpdateValues("bestellunglieferanschriften", "BestellungLieferanschriftenID=" + id, p);
 		}
 	}
 }

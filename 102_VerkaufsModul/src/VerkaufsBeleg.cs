@@ -6,7 +6,7 @@ namespace VerkaufsModul
 {
 	/// <summary>
 	/// A sales document (order, invoice …) of the given type: a stored document (einkaufbeleg)
-	/// with its lines and its delivery addresses (table lieferanschrift).
+	/// with its lines and its delivery addresses (table bestellunglieferanschriften).
 	/// </summary>
 	public class VerkaufsBeleg : AuftragBase
 	{

@@ -72,17 +72,6 @@ CREATE TABLE IF NOT EXISTS edifactgruppen (
   EdifactgruppenreferenznummernID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
 );
 
--- Delivery addresses of documents, with the customer's plant and unloading point (VDA).
-CREATE TABLE IF NOT EXISTS lieferanschrift (
-  LieferanschriftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  BelegID INT NULL,
-  AnschriftID INT NULL,
-  AnsprechpartnerID INT NULL,
-  KundenID INT NULL,
-  aVDAwk VARCHAR(8) NULL,
-  aVDAas VARCHAR(8) NULL
-);
-
 -- VDA 4905 call-off import (job J20)
 CREATE TABLE IF NOT EXISTS einheit (
   EinheitID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

@@ -608,11 +608,10 @@ CREATE TABLE IF NOT EXISTS terminierterag (
 
 -- The tenant's short name, printed on the order papers (issue 15).
 ALTER TABLE mandant ADD COLUMN IF NOT EXISTS aFirmenkurzbez VARCHAR(255) NOT NULL DEFAULT '';
--- the outsourced-orders report (BerichtFLBestellungenPanel): order lines of outsourced work with their delivery address
+-- the outsourced-orders report (BerichtFLBestellungenPanel): order lines of outsourced work with their delivery address (041: bestellunglieferanschriften)
 ALTER TABLE Fremdleistung ADD COLUMN IF NOT EXISTS BAPID INT NULL;
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS dateBestFaellig DATETIME NULL;
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aArtikelNummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aArtikelNummer2 VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aBez2 VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aZeichnungsnummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aLieferantennummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS fpAbgerufeneMenge DECIMAL(18,4) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS fpInRechnung DECIMAL(18,4) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS LieferanschriftID INT NULL, ADD COLUMN IF NOT EXISTS KostenstelleID INT NULL;
-CREATE TABLE IF NOT EXISTS bestellunglieferanschriften (BestellungLieferanschriftenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aBez VARCHAR(255) NULL, aBez2 VARCHAR(255) NULL, aBez3 VARCHAR(255) NULL);
 
 -- Withdrawal slips of production orders (issue 15): number, order, date and who made it; its
 -- entries are EntnahmeEinlagerungZuo rows (MaterialentnahmescheinID).

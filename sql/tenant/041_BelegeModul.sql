@@ -73,3 +73,18 @@ ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpEinheitUmrech
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aKurzText VARCHAR(255) NULL;
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aLangText TEXT NULL;
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS VorgaengerArtikelPositionenID INT NULL;
+-- The delivery addresses of documents (Lieferanschrift), which the lines' LieferanschriftID names:
+-- the address, contact and partner, the customer's plant and unloading point (VDA), and the three
+-- lines it is shown in (the outsourced-orders report reads aBez … aBez3).
+CREATE TABLE IF NOT EXISTS bestellunglieferanschriften (
+  BestellungLieferanschriftenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  BelegID INT NULL,
+  AnschriftID INT NULL,
+  AnsprechpartnerID INT NULL,
+  KundenID INT NULL,
+  aVDAwk VARCHAR(8) NULL,
+  aVDAas VARCHAR(8) NULL,
+  aBez VARCHAR(255) NULL,
+  aBez2 VARCHAR(255) NULL,
+  aBez3 VARCHAR(255) NULL
+);

@@ -105,8 +105,8 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The outsourced-orders report (BerichtFLBestellungenPanel) for the delivery day lists the
-		/// purchase order line outsourcing made: 10 to receive and to invoice, in the operation's unit,
-		/// delivered to the tenant's own address.
+		/// purchase order line outsourcing made: 10 to receive and to invoice, in the operation's unit
+		/// (a purchase factor of the tenant's, whose unit may differ in case), delivered to the tenant's own address.
 		/// </summary>
 		[Fact]
 		public void BestellungImBerichtDerFremdleistungsbestellungen()
@@ -123,7 +123,7 @@ namespace Fenvito.Tests
 			int fa = ag.FEAuftrag.ID;
 			ListViewItem item = Assert.Single(((FenvitoListView)feld("lvAusgabe")).Items.Cast<ListViewItem>(), i => (int)i.SubItems[((ColumnHeader)feld("chFA")).Index].Tag == fa);
 			Func<string, string> text = name => item.SubItems[((ColumnHeader)feld(name)).Index].Text;
-			Assert.Equal("10|10|" + ag.MengeFF.AktEinheit.MatchCode + "|Testfirma", text("chWarenrest") + "|" + text("chRechRest") + "|" + text("chEinheit") + "|" + text("chLieferanschrift").Trim());
+			Assert.Equal("10|10|" + ag.MengeFF.AktEinheit.MatchCode + "|Testfirma", text("chWarenrest") + "|" + text("chRechRest") + "|" + text("chEinheit") + "|" + text("chLieferanschrift").Trim(), true);
 		}
 
 		private static List<int> Belege(string sql)

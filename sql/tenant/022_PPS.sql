@@ -355,6 +355,22 @@ CREATE TABLE IF NOT EXISTS ArbeitsgangStatus (
   PoolSize INT NOT NULL DEFAULT 1, bBDEEingabe TINYINT(1) NOT NULL DEFAULT 0
 );
 
+-- A BDE report on an order position, one per worker or machine (BDE_Meldung, saved by the BDE
+-- dialogs; deleted when an operation's BDE is reset, FertigungsauftragPosition.BDELöschen). Each
+-- value with unit is two columns, its unit in the one ending in WE; an unset value is NULL.
+CREATE TABLE IF NOT EXISTS fertigungsauftragspositionsrueckmeldung (
+  RueckmeldungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  PositionID INT NULL, RessourcenHeaderID INT NULL, RessourcenHeaderIDSoll INT NULL,
+  RuckmeldungsDatum DATETIME NULL,
+  Menge DECIMAL(18,4) NULL, MengeWE INT NULL,
+  Nacharbeit DECIMAL(18,4) NULL, NacharbeitWE INT NULL,
+  Ausschuss DECIMAL(18,4) NULL, AusschussWE INT NULL,
+  Mehrarbeit DECIMAL(18,4) NULL, MehrarbeitWE INT NULL,
+  IstZeit DECIMAL(18,4) NULL, IstZeitWE INT NULL,
+  IstZeitMaschine DECIMAL(18,4) NULL, IstZeitMaschineWE INT NULL,
+  Ruestzeit DECIMAL(18,4) NULL, RuestzeitWE INT NULL
+);
+
 CREATE TABLE IF NOT EXISTS fapgeloescht (
   PositionID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   AuftragID INT NULL,
@@ -546,6 +562,9 @@ ALTER TABLE techposmatzuordnung ADD CONSTRAINT fk_techposmatzuordnung_techpositi
 ALTER TABLE fremdleistungtechposzuo ADD CONSTRAINT fk_fremdleistungtechposzuo_techposition FOREIGN KEY IF NOT EXISTS (techPosID) REFERENCES techposition (PositionID) ON DELETE CASCADE;
 ALTER TABLE techpositionbedienung ADD CONSTRAINT fk_techpositionbedienung_techposition FOREIGN KEY IF NOT EXISTS (PositionID) REFERENCES techposition (PositionID) ON DELETE CASCADE;
 ALTER TABLE Fertigungsauftragsposition ADD CONSTRAINT fk_fertigungsauftragsposition_oberposition FOREIGN KEY IF NOT EXISTS (OberPositionID) REFERENCES Fertigungsauftragsposition (PositionID) ON DELETE CASCADE;
+-- A work area that resources are in can't be deleted (Werkbereich.Delete reports the refusal as
+-- 'Datensatz wird noch verwendet!').
+ALTER TABLE RessourcenHeader ADD CONSTRAINT fk_ressourcenheader_werkbereich FOREIGN KEY IF NOT EXISTS (werkbereichID) REFERENCES Werkbereich (WerkbereichID);
 -- A technology's number is taken once per copy number (Technologie.Save reports a taken number by
 -- the duplicate key; a new technology holds a GUID until it gets its number).
 ALTER TABLE technologie ADD UNIQUE KEY IF NOT EXISTS uk_technologie_nummer (aTechnologieNummer, KopieNummer);
@@ -585,6 +604,7 @@ ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpEinzelpreis D
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpGesamtpreis DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpRabatt DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS ZahlungsbedID INT NULL;
+ALTER TABLE einkaufbeleg ADD CONSTRAINT fk_einkaufbeleg_zahlungsbed FOREIGN KEY IF NOT EXISTS (ZahlungsbedID) REFERENCES zahlungsbedingungen (ZBedID);
 
 -- The manual control centre's assignments (an operation of an order or offer placed on a machine
 -- or in an area) and their per-day net minutes (issue 17).
@@ -594,6 +614,7 @@ CREATE TABLE IF NOT EXISTS lefzuordnungtag (LEFzuordnungTagID INT NOT NULL AUTO_
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS kundennummer VARCHAR(64) NOT NULL DEFAULT '';
 ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS aBelegPositionsnummer VARCHAR(64) NOT NULL DEFAULT '';
 ALTER TABLE BestellungArtikelPositionen ADD COLUMN IF NOT EXISTS SteuerschluesselID INT NULL;
+ALTER TABLE BestellungArtikelPositionen ADD CONSTRAINT fk_bestellungartikelpositionen_steuerschluessel FOREIGN KEY IF NOT EXISTS (SteuerschluesselID) REFERENCES steuerschluessel (SteuerschluesselID);
 -- The control centre names an order's document link by zuordnungid.
 ALTER TABLE feauftragbelegzuordnung ADD COLUMN IF NOT EXISTS zuordnungid INT AS (FeAuftragBelegzuordnungID) VIRTUAL;
 -- Actual net times of an operation on a machine per month (the control centre's evaluation).

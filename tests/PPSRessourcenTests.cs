@@ -439,5 +439,129 @@ namespace Fenvito.Tests
 
 			Assert.IsType<ArbeitskraftGruppe>(RessourcenFactory.CreateRessource(team.RessourcenHeaderID));
 		}
+
+		/// <summary>
+		/// J25 (teams window): a new team has its rows at once; saved with name, match code and the
+		/// specification TEAM, the team search panel lists it under its number and it loads by it. A
+		/// worker is put into it once (a second time is refused); he stays when the team is deleted,
+		/// out of the team; the team's rows go.
+		/// </summary>
+		[Fact]
+		public void TeamAnlegenSuchenUndLoeschen()
+		{
+			User u = Datenbank.User;
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (29, 2901, 'Muster', 'Jan')");
+			Arbeitskraft.PPSArbeitskraftAnlegen(29, 1);
+			Arbeitskraft ak = new Arbeitskraft(int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=29")));
+			ArbeitskraftGruppe team = new ArbeitskraftGruppe();
+			team.Bezeichnung = "Montageteam";
+			team.MatchCode = "MONT";
+			team.SpStatus = SpezifikationStatus.Team;
+			team.Save();
+			team.LeaveEditmode();
+
+			TeamSuchPanel panel = new TeamSuchPanel();
+			panel.AbfrageBeginnen(team.Nummer, "Nummer");
+			System.Windows.Forms.ListViewItem zeile = Assert.Single(panel.ActiveListView.Items.Cast<System.Windows.Forms.ListViewItem>());
+			Assert.Equal(team.ID, zeile.Tag);
+			Assert.Equal("Montageteam", zeile.SubItems[2].Text);
+			ArbeitskraftGruppe geladen = new ArbeitskraftGruppe(team.Nummer);
+			Assert.Equal("MONT", geladen.MatchCode);
+			Assert.Equal(SpezifikationStatus.Team, geladen.SpStatus);
+
+			geladen.CheckZuordnung(ak);
+			geladen.SaveArbeitskraftZuordnung(ak);
+			Assert.Equal(team.ID.ToString(), Db.gettext("SELECT TeamID FROM Arbeitskraft WHERE ArbeitskraftID=@a", new Parameter("a", ak.ID)));
+			Assert.Throws<ApplicationException>(() => geladen.CheckZuordnung(ak));
+			geladen.Delete();
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", team.RessourcenHeaderID)));
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM Arbeitskraftgruppe WHERE ArbeitskraftGruppenID=@t", new Parameter("t", team.ID)));
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Arbeitskraft WHERE ArbeitskraftID=@a AND TeamID IS NULL", new Parameter("a", ak.ID)));
+		}
+
+		/// <summary>
+		/// A resource's number is taken once per kind: a second team or tool with a taken number is
+		/// refused on saving (the new tool stays new); a tool may have a team's number.
+		/// </summary>
+		[Fact]
+		public void VergebeneNummerWirdAbgewiesen()
+		{
+			User u = Datenbank.User;
+			ArbeitskraftGruppe erstes = new ArbeitskraftGruppe();
+			erstes.LeaveEditmode();
+			ArbeitskraftGruppe zweites = new ArbeitskraftGruppe();
+			zweites.Nummer = erstes.Nummer;
+			Assert.StartsWith("Die Teamnummer ist bereits vergeben!", Assert.Throws<ApplicationException>(() => zweites.Save()).Message);
+			zweites.Reject();
+
+			Werkzeug wz = new Werkzeug();
+			wz.Nummer = erstes.Nummer;
+			wz.Save();
+			Werkzeug doppelt = new Werkzeug();
+			doppelt.Nummer = erstes.Nummer;
+			Assert.StartsWith("Die Werkzeugnummer ist bereits vergeben!", Assert.Throws<ApplicationException>(() => doppelt.Save()).Message);
+			Assert.True(doppelt.IsNew);
+		}
+
+		/// <summary>
+		/// J25 (tools window): a new tool gets its header on saving; loaded by its number it has its
+		/// name, costs and note. Locked by another user it can't be edited or deleted; once free it is
+		/// deleted with its header.
+		/// </summary>
+		[Fact]
+		public void WerkzeugAnlegenSperrenUndLoeschen()
+		{
+			User u = Datenbank.User;
+			Werkzeug wz = new Werkzeug();
+			wz.Nummer = "WZ-2901";
+			wz.Bezeichnung = "Bohrer 8 mm";
+			wz.Kostenobjekt.KostenTA = 12.5m;
+			wz.Kostenobjekt.KostenTSMasch = 0.75m;
+			wz.Bemerkung = "HSS";
+			wz.Save();
+
+			Werkzeug geladen = new Werkzeug("WZ-2901");
+			Assert.Equal(wz.ID, geladen.ID);
+			Assert.Equal("Bohrer 8 mm", geladen.Bezeichnung);
+			Assert.Equal(12.5m, geladen.Kostenobjekt.KostenTA);
+			Assert.Equal(0.75m, geladen.Kostenobjekt.KostenTSMasch);
+			Assert.Equal("HSS", geladen.Bemerkung);
+
+			Db.InsertValues("datensatzsperre", new Parameter("aTabelle", "ressourcenheader"), new Parameter("DatensatzID", geladen.RessourcenHeaderID), new Parameter("UserID", 999));
+			Assert.Throws<ApplicationException>(() => geladen.QueryEditmode());
+			Assert.Throws<ApplicationException>(() => geladen.Delete());
+			Db.nonquery("DELETE FROM datensatzsperre WHERE aTabelle='ressourcenheader' AND UserID=999");
+			geladen.Delete();
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", wz.RessourcenHeaderID)));
+		}
+
+		/// <summary>
+		/// J28 (work areas window, "Zuordnen") for a tool: picked in the assignment dialog, the tool
+		/// is put into the work area; loaded and saved again (as the tools window does), it stays in it.
+		/// </summary>
+		[Fact]
+		public void WerkzeugDemWerkbereichZuordnen()
+		{
+			User u = Datenbank.User;
+			Werkzeug wz = new Werkzeug();
+			wz.Nummer = "WZ-2902";
+			wz.Save();
+			Werkbereich halle = new Werkbereich();
+			halle.Bezeichnung = "Werkzeugausgabe";
+			halle.Save();
+			halle.LeaveEditmode();
+			using (PPS.Organisationseinheiten.RessourcenZuordnungDialog dlg = new PPS.Organisationseinheiten.RessourcenZuordnungDialog(halle))
+			{
+				((RessourcenPicker)dlg.GetType().GetField("ucRessPicker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg)).Ressource = wz;
+				MitMeldung(() => dlg.GetType().GetMethod("buOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty }));
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
+			}
+
+			Werkzeug geladen = new Werkzeug(wz.ID);
+			geladen.QueryEditmode();
+			geladen.Save();
+			geladen.LeaveEditmode();
+			Assert.Equal(halle.ID.ToString(), Db.gettext("SELECT werkbereichID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", wz.RessourcenHeaderID)));
+		}
 	}
 }

@@ -448,6 +448,20 @@ CREATE TABLE IF NOT EXISTS PoolRessourcen (PoolID INT NOT NULL AUTO_INCREMENT PR
 CREATE TABLE IF NOT EXISTS poolZuo (poolZuoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, poolID INT NULL, ressourcenHeaderID INT NULL);
 -- Teams of workers (ArbeitskraftGruppe); a worker names its team in Arbeitskraft.TeamID.
 CREATE TABLE IF NOT EXISTS Arbeitskraftgruppe (ArbeitskraftGruppenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RessourcenHeaderID INT NULL, aBemerkung TEXT NULL, aBemerkungHistory TEXT NULL, eStatus INT NOT NULL DEFAULT 0, dateletzteAenderung DATETIME NULL);
+-- The team search panel (TeamSuchPanel) lists a team's number, name and match code from the team's
+-- own row; ArbeitskraftGruppe keeps them in its header, so they are the header's, copied when the
+-- row is inserted (after its header) and whenever the header changes.
+ALTER TABLE Arbeitskraftgruppe ADD COLUMN IF NOT EXISTS aGruppenNummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aBezeichnung VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aMatchCode VARCHAR(255) NULL;
+CREATE TRIGGER IF NOT EXISTS arbeitskraftgruppe_kopf BEFORE INSERT ON Arbeitskraftgruppe FOR EACH ROW
+  SET NEW.aGruppenNummer = (SELECT aNummer FROM RessourcenHeader WHERE RessourcenHeaderID = NEW.RessourcenHeaderID),
+    NEW.aBezeichnung = (SELECT aBezeichnung FROM RessourcenHeader WHERE RessourcenHeaderID = NEW.RessourcenHeaderID),
+    NEW.aMatchCode = (SELECT aMatchCode FROM RessourcenHeader WHERE RessourcenHeaderID = NEW.RessourcenHeaderID);
+CREATE TRIGGER IF NOT EXISTS ressourcenheader_arbeitskraftgruppe AFTER UPDATE ON RessourcenHeader FOR EACH ROW
+  UPDATE Arbeitskraftgruppe SET aGruppenNummer = NEW.aNummer, aBezeichnung = NEW.aBezeichnung, aMatchCode = NEW.aMatchCode
+    WHERE RessourcenHeaderID = NEW.RessourcenHeaderID;
+-- A resource's number is taken once per kind (TypID): the resources' Save reports a taken number by
+-- the duplicate key ('Die Teamnummer ist bereits vergeben!', 'Die Werkzeugnummer ist bereits vergeben!', ...).
+ALTER TABLE RessourcenHeader ADD UNIQUE KEY IF NOT EXISTS uk_ressourcenheader_nummer (TypID, aNummer);
 
 -- Capacity planning (issue 17): a booking's bar text and colour; the order columns the bookings'
 -- loader reads (the order itself joins with issue 15) and the sales documents linked to it.

@@ -3,6 +3,7 @@ using Benutzerverwaltung;
 using PPS.Kalkulation;
 using PPS.Planung.Technologien.Zeitplanung;
 using PPS.Stammdaten;
+using Fenvito.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
 
@@ -10,16 +11,17 @@ namespace PPS.Ressourcen
 {
 	/// <summary>
 	/// A tool as a resource: its row in RessourcenHeader (TypID Werkzeug). No part of the first
-	/// commit holds it; RessourcenFactory creates it for a header of that type.
+	/// commit holds it; RessourcenFactory creates it for a header of that type. Like every resource
+	/// a detail record (number, name, note, costs); a stored tool is edited under the lock of its
+	/// header row.
 	/// </summary>
-	public class Werkzeug : IRessourcenInterface
+	public class Werkzeug : AbstractDetaildatensatz, IRessourcenInterface, ILockableDatensatz
 	{
 		private int id;
 		private int headerID;
-		private string nummer = "";
-		private string bezeichnung = "";
 		private bool modified;
-		private Kostenobjekt kostenobjekt = new Kostenobjekt();
+		private int werkbereichID;
+		private Werkbereich werkbereich;
 
 		/// <summary>
 		/// The query of the order's tools that are out of service, with the columns of
@@ -34,20 +36,23 @@ namespace PPS.Ressourcen
 		/// <summary>A new tool; Save gives it its header row.</summary>
 		public Werkzeug()
 		{
+			nummer = "";
+			bezeichnung = "";
+			bemerkung = "";
+			matchCode = "";
+			kostenobjekt = new Kostenobjekt();
 		}
-
-		/// <summary>A note on the tool.</summary>
-		public string Bemerkung { get; set; } = "";
 
 		private void Lesen(IDataReaderEx dr)
 		{
 			bezeichnung = dr.GetNullsafeString("aBezeichnung") ?? "";
-			Bemerkung = dr.GetNullsafeString("aBemerkung") ?? "";
+			bemerkung = dr.GetNullsafeString("aBemerkung") ?? "";
+			werkbereichID = dr.GetInt32("werkbereichID");
 			kostenobjekt.KostenTA = dr.GetDecimal("fpKostenTA");
 			kostenobjekt.KostenTSMasch = dr.GetDecimal("fpKostenTSMasch");
 		}
 
-		public Werkzeug(int id)
+		public Werkzeug(int id) : this()
 		{
 			this.id = id;
 			using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
@@ -64,7 +69,7 @@ namespace PPS.Ressourcen
 		}
 
 		/// <summary>The tool with this number (its header's aNummer).</summary>
-		public Werkzeug(string nummer)
+		public Werkzeug(string nummer) : this()
 		{
 			using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
 				"SELECT * FROM RessourcenHeader WHERE aNummer = @nr AND TypID = @typ",
@@ -85,43 +90,100 @@ namespace PPS.Ressourcen
 		public void SetModified() { modified = true; }
 
 		public bool IsHumanRessource { get { return false; } }
-		public Werkbereich Werkbereich { get; set; }
+
+		/// <summary>The work area the tool is in (read from its header when first asked), or null.</summary>
+		public Werkbereich Werkbereich
+		{
+			get
+			{
+				if (werkbereich == null && werkbereichID != 0)
+					werkbereich = new Werkbereich(werkbereichID);
+				return werkbereich;
+			}
+			set
+			{
+				werkbereich = value;
+				werkbereichID = value == null ? 0 : value.ID;
+			}
+		}
+
 		public StrukturTyp StrukturTyp { get { return StrukturTyp.Werkzeug; } }
 		public int RessourcenHeaderID { get { return headerID; } }
-		public Kostenobjekt Kostenobjekt { get { return kostenobjekt; } set { kostenobjekt = value; } }
-		public ZeitPlanungObjekt ZeitPlanungObjekt { get { return null; } }
-		public ArrayList AbwesenheitListe { get { return new ArrayList(); } }
+		public override ZeitPlanungObjekt ZeitPlanungObjekt { get { return null; } }
+		public override ArrayList AbwesenheitListe { get { return new ArrayList(); } }
 		public int SchichtModellSetID { get { return 0; } }
-		public string Nummer { get { return nummer; } set { nummer = value; } }
-		public string Bezeichnung { get { return bezeichnung; } set { bezeichnung = value; } }
-		public string MatchCode { get { return ""; } }
-		public PPS.Enumerations.Status Status { get { return null; } }
 
-		/// <summary>Editing a tool's header row needs no lock beyond the header's own.</summary>
+		private DataRowLocker Sperre
+		{
+			get { return new DataRowLocker(User.Current, "RessourcenHeader", "RessourcenHeaderID", headerID); }
+		}
+
+		/// <summary>
+		/// Locks a stored tool's header for this user (a new one has nothing to lock yet); another
+		/// user's lock refuses with ApplicationException.
+		/// </summary>
 		public bool QueryEditmode()
 		{
-			return true;
+			if (headerID == 0)
+				return true;
+			try
+			{
+				return Sperre.QueryEditmode();
+			}
+			catch (EditmodeFailedException ex)
+			{
+				throw new System.ApplicationException(Sprachtools.Translate("Das Werkzeug kann nicht bearbeitet werden da es bereits von {0} bearbeitet wird", ex.User.VollName));
+			}
 		}
 
 		public void LeaveEditmode()
 		{
+			if (headerID != 0)
+				Sperre.LeaveEditmode();
 		}
 
-		/// <summary>Writes the tool (a new one gets its header row, its key the header's) with its work area, number, name, note and costs.</summary>
+		/// <summary>
+		/// Writes the tool (a new one gets its header row, its key the header's) with its work area,
+		/// number, name, note and costs, in one transaction; a number another tool has is refused
+		/// with ApplicationException and a new tool stays new.
+		/// </summary>
 		public void Save()
 		{
 			DB_Connection db = User.Current.Datenbankverbindung;
-			if (headerID == 0)
+			bool neu = headerID == 0;
+			try
 			{
-				headerID = db.InsertValues_ID("RessourcenHeader", new Parameter("TypID", (int)StrukturTyp.Werkzeug));
-				id = headerID;
-				db.UpdateValues("RessourcenHeader", "RessourcenHeaderID = " + headerID, new Parameter("RessourcenID", id));
+				db.BeginTransaction();
+				if (neu)
+				{
+					headerID = db.InsertValues_ID("RessourcenHeader", new Parameter("TypID", (int)StrukturTyp.Werkzeug));
+					id = headerID;
+					db.UpdateValues("RessourcenHeader", "RessourcenHeaderID = " + headerID, new Parameter("RessourcenID", id));
+				}
+				db.UpdateValues("RessourcenHeader", "RessourcenHeaderID = " + headerID,
+					new Parameter("werkbereichID", Werkbereich == null ? (object)null : Werkbereich.ID),
+					new Parameter("aNummer", nummer), new Parameter("aBezeichnung", bezeichnung), new Parameter("aBemerkung", Bemerkung),
+					new Parameter("fpKostenTA", kostenobjekt.KostenTA), new Parameter("fpKostenTSMasch", kostenobjekt.KostenTSMasch));
+				db.Commit();
 			}
-			db.UpdateValues("RessourcenHeader", "RessourcenHeaderID = " + headerID,
-				new Parameter("werkbereichID", Werkbereich == null ? (object)null : Werkbereich.ID),
-				new Parameter("aNummer", nummer), new Parameter("aBezeichnung", bezeichnung), new Parameter("aBemerkung", Bemerkung),
-				new Parameter("fpKostenTA", kostenobjekt.KostenTA), new Parameter("fpKostenTSMasch", kostenobjekt.KostenTSMasch));
+			catch (System.Exception ex)
+			{
+				db.Rollback();
+				if (neu)
+					headerID = id = 0;
+				if (ex is FenvitoDuplicateEntryException)
+					throw new System.ApplicationException(Sprachtools.Translate("Die Werkzeugnummer ist bereits vergeben!\nBitte wählen Sie eine andere aus!"));
+				throw;
+			}
 			modified = false;
+		}
+
+		/// <summary>Deletes the stored tool (its header row) under its lock.</summary>
+		public void Delete()
+		{
+			QueryEditmode();
+			User.Current.Datenbankverbindung.DeleteRow("RessourcenHeader", "RessourcenHeaderID = " + headerID);
+			LeaveEditmode();
 		}
 
 		public Kostenobjekt GetNeueKostenAusStamm()

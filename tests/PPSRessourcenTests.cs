@@ -225,7 +225,7 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			int persID = 7;
-			Db.nonquery("INSERT INTO personal (PersID, aName, aVName) VALUES (7, 'Muster', 'Max')");
+			Db.nonquery("INSERT IGNORE INTO personal (PersID, aName, aVName) VALUES (7, 'Muster', 'Max')");
 			Maschine m = new Maschine();
 
 			Meldung.SaveNewMeldung(m.RessourcenHeaderID, persID, new DateTime(2024, 3, 1, 8, 0, 0), new DateTime(2024, 3, 1, 12, 0, 0), "Lager getauscht", MeldungsTyp.Reparatur);
@@ -321,7 +321,10 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Werkbereich WHERE WerkbereichID=@w", new Parameter("w", lack.ID)));
 		}
 
-		/// <summary>J29: a PPS setting survives saving and reloading.</summary>
+		/// <summary>
+		/// J29: a PPS setting survives saving and reloading, in the test tenant registered, as
+		/// sql/demo-tenant.sh registers the demo tenant, without naming its version.
+		/// </summary>
 		[Fact]
 		public void PPSEinrichtungSpeichernUndLaden()
 		{
@@ -403,6 +406,43 @@ namespace Fenvito.Tests
 			pool.PoolMemberEntfernen(m);
 			m.Delete();
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+		}
+
+		/// <summary>
+		/// J22 (decommission): a machine decommissioned on 30.06.2027, as the form's delete offers
+		/// it, is archived with that date (the edit lock's reload must not drop it).
+		/// </summary>
+		[Fact]
+		public void MaschineStillegen()
+		{
+			User u = Datenbank.User;
+			Maschine m = new Maschine();
+			m.DatumStillegung = new FenvitoDate(new DateTime(2027, 6, 30));
+
+			m.MaschineStillegen();
+
+			Assert.Equal("1|2027-06-30", Db.gettext("SELECT CONCAT(bArchiv,'|',DATE(dateStillgelegt)) FROM Maschine WHERE MaschinenID=@m", new Parameter("m", m.ID)));
+		}
+
+		/// <summary>
+		/// J22 (copy): a saved machine "Drehbank 2" with a picture is copied, as the form does, into a
+		/// new machine: the copy is "Kopie von Drehbank 2", and the source's picture is stored and read again.
+		/// </summary>
+		[Fact]
+		public void MaschineKopieren()
+		{
+			User u = Datenbank.User;
+			Maschine quelle = new Maschine();
+			quelle.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, 0);
+			quelle.Bezeichnung = "Drehbank 2";
+			quelle.ImageData = new byte[] { 1, 2, 3 };
+			quelle.Save();
+			Maschine kopie = new Maschine();
+
+			new Maschine(quelle.ID).Copy(kopie);
+
+			Assert.Equal("Kopie von Drehbank 2", kopie.Bezeichnung);
+			Assert.Equal(new byte[] { 1, 2, 3 }, new Maschine(quelle.ID).ImageData);
 		}
 
 		/// <summary>

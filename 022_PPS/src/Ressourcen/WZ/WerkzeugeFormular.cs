@@ -57,7 +57,9 @@ namespace PPS.Ressourcen
 			PrepareButtons(auswahl);
 			UpdateButtonLocation();
 			buOK.Click += delegate { GewaehltesWerkzeug = werkzeug; };
-			ListView_SelectedIndexChanged(null, EventArgs.Empty);
+			foreach (ListViewItem item in ucSuchPanel.ActiveListView.Items)
+				if (item.Text == startNummer)
+					werkzeug = new Werkzeug((int)item.Tag);
 			MaskenLaden();
 			Editiermodus(false);
 		}

@@ -32,5 +32,44 @@ namespace Fenvito.Tests
 				Assert.Empty(liste.Items);
 			}
 		}
+
+		/// <summary>
+		/// An order with a tool position (KomponentenID the ID of the tool its operation's resource
+		/// list creates from the tool's header): loaded, the position shows the tool's number and
+		/// name; the search by that tool finds the order.
+		/// </summary>
+		[Fact]
+		public void AuftragMitWerkzeugNachWerkzeugFinden()
+		{
+			DB_Connection db = Datenbank.User.Datenbankverbindung;
+			PPS.Ressourcen.Werkzeug wz = new PPS.Ressourcen.Werkzeug();
+			wz.Nummer = "WZ-2801";
+			wz.Bezeichnung = "Biegestempel";
+			wz.Save();
+			int id = PPSFertigungsauftragTests.NeuerAuftrag(9310, FertigungsauftragStatus.Erstellt.ID);
+			int technologie = db.InsertValues_ID("Technologie", new Parameter("aTechnologieNummer", "T-9310"), new Parameter("aBezeichnung", "Winkel"), new Parameter("KopieNummer", 1));
+			db.nonquery("UPDATE fertigungsauftrag SET TechnologieID = @t, bFertigungsauftragTyp = @typ WHERE AuftragID = @id", new Parameter("t", technologie), new Parameter("typ", (int)FertigungsauftragTyp.Auftrag), new Parameter("id", id));
+			int haupt = System.Convert.ToInt32(db.gettext("SELECT PositionID FROM Fertigungsauftragsposition WHERE AuftragID = @id AND OberPositionID IS NULL", new Parameter("id", id)));
+			PPSFertigungsauftragTests.Position(id, haupt, PPS.Planung.Technologien.PositionsTyp.Werkzeuge.ID, "1.2", PPS.Ressourcen.RessourcenFactory.CreateRessource(wz.RessourcenHeaderID).ID, 1m);
+
+			FertigungsauftragPosition werkzeug = null;
+			foreach (FertigungsauftragPosition fap in new Fertigungsauftrag(id).HauptPosition.UnterPositionen)
+				if (fap.Typ == PPS.Planung.Technologien.PositionsTyp.Werkzeuge)
+					werkzeug = fap;
+			Assert.Equal("WZ-2801|Biegestempel", werkzeug.KomponentenNummer + "|" + werkzeug.Bezeichnung);
+
+			using (FertigungsauftragSuchPanel panel = new FertigungsauftragSuchPanel())
+			{
+				System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+				ListView liste = (ListView)typeof(FertigungsauftragSuchPanel).GetField("vlvSearchResults", privat).GetValue(panel);
+				PPS.RessourcenPicker ressource = (PPS.RessourcenPicker)typeof(FertigungsauftragSuchPanel).GetField("ucRessource", privat).GetValue(panel);
+				ressource.Typ = WindowsControlLibrary.SpecialControls.StrukturTyp.Werkzeug;
+				ressource.Ressource = wz;
+				panel.SuchStatiAuswählen(new int[] { FertigungsauftragStatus.Erstellt.ID });
+				panel.SucheBeginnen();
+				Assert.Single(liste.Items);
+				Assert.Equal(id, System.Convert.ToInt32(liste.Items[0].Tag));
+			}
+		}
 	}
 }

@@ -546,7 +546,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// J25 (tools window): a new tool gets its header on saving; loaded by its number it has its
 		/// name, costs and note. Locked by another user it can't be edited or deleted; once free it is
-		/// deleted with its header.
+		/// deleted with its header and its row.
 		/// </summary>
 		[Fact]
 		public void WerkzeugAnlegenSperrenUndLoeschen()
@@ -573,6 +573,7 @@ namespace Fenvito.Tests
 			Db.nonquery("DELETE FROM datensatzsperre WHERE aTabelle='ressourcenheader' AND UserID=999");
 			geladen.Delete();
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", wz.RessourcenHeaderID)));
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM Werkzeug WHERE WerkzeugID=@w", new Parameter("w", wz.ID)));
 		}
 
 		/// <summary>

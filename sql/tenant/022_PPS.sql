@@ -445,6 +445,10 @@ ALTER TABLE RessourcenHeader
   ADD COLUMN IF NOT EXISTS aBemerkung TEXT NULL,
   ADD COLUMN IF NOT EXISTS fpKostenTA DECIMAL(18,4) NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS fpKostenTSMasch DECIMAL(18,4) NOT NULL DEFAULT 0;
+-- A tool's row (PPS.Ressourcen.Werkzeug): its header's RessourcenID is its WerkzeugID, the ID an
+-- order position of a tool carries; the order's tool positions and the order search by a tool read
+-- the tool through it.
+CREATE TABLE IF NOT EXISTS Werkzeug (WerkzeugID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RessourcenHeaderID INT NULL);
 -- Resource bookings of capacity planning and the resources each one occupies; read when a machine is saved (RessourcenChecker).
 CREATE TABLE IF NOT EXISTS ressourcenbelegung (ressourcenBelegungsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FeAuID INT NULL, PosID INT NULL, eBearbeitungstyp INT NOT NULL DEFAULT 0, efertigungsauftragtyp INT NOT NULL DEFAULT 0, datevon DATETIME NULL, datebis DATETIME NULL);
 CREATE TABLE IF NOT EXISTS ressourcenzuordnung (ressourcenzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ressourcenBelegungsID INT NULL, ressourcenHeaderID INT NULL);

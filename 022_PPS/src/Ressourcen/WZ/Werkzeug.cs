@@ -10,10 +10,11 @@ using WindowsControlLibrary.SpecialControls;
 namespace PPS.Ressourcen
 {
 	/// <summary>
-	/// A tool as a resource: its row in RessourcenHeader (TypID Werkzeug). No part of the first
-	/// commit holds it; RessourcenFactory creates it for a header of that type. Like every resource
-	/// a detail record (number, name, note, costs); a stored tool is edited under the lock of its
-	/// header row.
+	/// A tool as a resource: its row in Werkzeug and its header in RessourcenHeader (TypID
+	/// Werkzeug), whose RessourcenID is the tool's WerkzeugID, the ID the order positions of a tool
+	/// carry. No part of the first commit holds it; RessourcenFactory creates it for a header of
+	/// that type. Like every resource a detail record (number, name, note, costs, kept on its
+	/// header); a stored tool is edited under the lock of its header row.
 	/// </summary>
 	public class Werkzeug : AbstractDetaildatensatz, IRessourcenInterface, ILockableDatensatz
 	{
@@ -25,8 +26,8 @@ namespace PPS.Ressourcen
 
 		/// <summary>
 		/// The query of the order's tools that are out of service, with the columns of
-		/// Maschine.GetSQLarchivierteRessourcen. A tool here has only its RessourcenHeader row and no
-		/// date it is taken out of service, so the query finds none.
+		/// Maschine.GetSQLarchivierteRessourcen. A tool has no date it is taken out of service, so the
+		/// query finds none.
 		/// </summary>
 		public static string GetSQLarchivierteRessourcen(int fertigungsauftragsID)
 		{
@@ -56,7 +57,7 @@ namespace PPS.Ressourcen
 		{
 			this.id = id;
 			using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT * FROM RessourcenHeader WHERE RessourcenID = @id AND TypID = @typ",
+				"SELECT h.* FROM Werkzeug w JOIN RessourcenHeader h ON h.RessourcenHeaderID = w.RessourcenHeaderID WHERE w.WerkzeugID = @id AND h.TypID = @typ",
 				new Parameter("id", id), new Parameter("typ", (int)StrukturTyp.Werkzeug)))
 			{
 				if (dr.Read())
@@ -72,12 +73,12 @@ namespace PPS.Ressourcen
 		public Werkzeug(string nummer) : this()
 		{
 			using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT * FROM RessourcenHeader WHERE aNummer = @nr AND TypID = @typ",
+				"SELECT h.*, w.WerkzeugID FROM Werkzeug w JOIN RessourcenHeader h ON h.RessourcenHeaderID = w.RessourcenHeaderID WHERE h.aNummer = @nr AND h.TypID = @typ",
 				new Parameter("nr", nummer), new Parameter("typ", (int)StrukturTyp.Werkzeug)))
 			{
 				if (!dr.Read())
 					throw new FenvitoRecordNotFoundException();
-				id = dr.GetInt32("RessourcenID");
+				id = dr.GetInt32("WerkzeugID");
 				headerID = dr.GetInt32("RessourcenHeaderID");
 				this.nummer = dr.GetString("aNummer");
 				Lesen(dr);
@@ -143,7 +144,8 @@ namespace PPS.Ressourcen
 		}
 
 		/// <summary>
-		/// Writes the tool (a new one gets its header row, its key the header's) with its work area,
+		/// Writes the tool (a new one gets its header row and its Werkzeug row, whose WerkzeugID its
+		/// header takes as RessourcenID) with its work area,
 		/// number, name, note and costs, in one transaction; a number another tool has is refused
 		/// with ApplicationException and a new tool stays new.
 		/// </summary>
@@ -157,7 +159,7 @@ namespace PPS.Ressourcen
 				if (neu)
 				{
 					headerID = db.InsertValues_ID("RessourcenHeader", new Parameter("TypID", (int)StrukturTyp.Werkzeug));
-					id = headerID;
+					id = db.InsertValues_ID("Werkzeug", new Parameter("RessourcenHeaderID", headerID));
 					db.UpdateValues("RessourcenHeader", "RessourcenHeaderID = " + headerID, new Parameter("RessourcenID", id));
 				}
 				db.UpdateValues("RessourcenHeader", "RessourcenHeaderID = " + headerID,
@@ -178,10 +180,11 @@ namespace PPS.Ressourcen
 			modified = false;
 		}
 
-		/// <summary>Deletes the stored tool (its header row) under its lock.</summary>
+		/// <summary>Deletes the stored tool (its Werkzeug and header rows) under its lock.</summary>
 		public void Delete()
 		{
 			QueryEditmode();
+			User.Current.Datenbankverbindung.DeleteRow("Werkzeug", "WerkzeugID = " + id);
 			User.Current.Datenbankverbindung.DeleteRow("RessourcenHeader", "RessourcenHeaderID = " + headerID);
 			LeaveEditmode();
 		}

@@ -1,6 +1,6 @@
 #!/bin/bash
 # Builds the program and its tests and runs the tests under Mono (in a virtual X display, for the
-# tests that create controls).
+# tests that create controls). Arguments go on to the runner (-class, -method).
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build tests/Fenvito.Tests.csproj -c Release -nologo -v q
@@ -12,4 +12,4 @@ export HOME
 # A copy of the runner of its own: the program writes its logs beside the running executable.
 cp -r "$packages/xunit.runner.console/2.9.3/tools/net48" "$HOME/runner"
 xvfb-run -a mono "$HOME/runner/xunit.console.exe" \
-  tests/bin/Release/net48/Fenvito.Tests.dll -noshadow
+  tests/bin/Release/net48/Fenvito.Tests.dll -noshadow "$@"

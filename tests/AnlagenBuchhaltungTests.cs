@@ -23,12 +23,12 @@ namespace Fenvito.Tests
 			return Datenbank.User.Datenbankverbindung.gettext(sql);
 		}
 
-		/// <summary>Empty asset tables and one root category no. 3255 (ID 1).</summary>
+		/// <summary>Empty asset tables and only the shipped root category (ID 1), numbered 3255.</summary>
 		private static User Leer()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("DELETE FROM anlagegut; DELETE FROM anlageteile; DELETE FROM abzuschreibung; DELETE FROM anlagenkategorien;"
-				+ "INSERT INTO anlagenkategorien (KategorieID,KategorieNr,aKategorieName,lft,rgt,root) VALUES (1,3255,'EDV',1,2,1);", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM anlagegut; DELETE FROM anlageteile; DELETE FROM abzuschreibung; DELETE FROM anlagenkategorien WHERE KategorieID<>1;"
+				+ "UPDATE anlagenkategorien SET KategorieNr=3255, aKategorieName='EDV', lft=1, rgt=2 WHERE KategorieID=1;", Datenbank.Tenant);
 			return u;
 		}
 

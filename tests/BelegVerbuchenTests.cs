@@ -36,18 +36,9 @@ namespace Fenvito.Tests
 			return string.IsNullOrEmpty(w) ? 0m : Convert.ToDecimal(w, CultureInfo.InvariantCulture);
 		}
 
-		/// <summary>The currency of the logged-in tenant (read at login; the test tenant has none).</summary>
-		private static void MandantWährung(int id)
-		{
-			typeof(Mandanten.Mandant).GetField("währungID", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(User.Current.Mandant, id);
-		}
-
 		/// <summary>A finished document of customer 10001 with one line of 100 net on 8400 at the 19 % key.</summary>
 		private static int Rechnung(BelegTyp typ)
 		{
-			// the tenant's currency (EUR), which the document is in
-			Datenbank.Sql("DELETE FROM waehrung; INSERT INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung,fpKurs) VALUES (1,'EUR','EUR','Euro',1);", Datenbank.Tenant);
-			MandantWährung(1);
 			Datenbank.Sql("DELETE FROM einkaufbeleg; DELETE FROM einkaufartikelpositionen;"
 				+ "INSERT INTO einkaufbeleg (BelegID,BelegTyp,aBelegNummer,dateAusgang,GeschaeftspartnerID,ZahlungsbedingungID,WaehrungID,bGebucht) VALUES"
 				+ " (1," + (int)typ + ",'RE1','2024-03-15',1,1,1,1);"
@@ -68,14 +59,7 @@ namespace Fenvito.Tests
 
 			BelegBuchung buchung = new BelegBuchung(u);
 			buchung.aktSitzung = new Sitzung(u);
-			try
-			{
-				buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
-			}
-			finally
-			{
-				MandantWährung(0);
-			}
+			buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
 
 			Assert.Equal("10001/8400", Wert("SELECT CONCAT(KontoSoll,'/',KontoHaben) FROM buchung"));
 			Assert.Equal(119m, Betrag("SELECT fpBetrag FROM buchung"));
@@ -106,36 +90,29 @@ namespace Fenvito.Tests
 			Sitzung s = new Sitzung(u);
 			BelegBuchung buchung = new BelegBuchung(u);
 			buchung.aktSitzung = s;
-			try
+			buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
+			using (OPVerrechnungDialog dlg = new OPVerrechnungDialog(u, Belege.BelegLaden(u, 1), s))
 			{
-				buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
-				using (OPVerrechnungDialog dlg = new OPVerrechnungDialog(u, Belege.BelegLaden(u, 1), s))
-				{
-					object felder = typeof(OPVerrechnungDialog).GetField("gbEingabe", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
-					MethodInfo prüfen = typeof(OPVerrechnungDialog).GetMethod("ValidateAllControlsError", BindingFlags.NonPublic | BindingFlags.Instance);
-					bool gültig = false;
-					Thread t = new Thread(() => gültig = (bool)prüfen.Invoke(dlg, new object[] { felder }));
-					t.IsBackground = true;
-					t.Start();
-					Assert.True(t.Join(20000) && gültig);
-				}
-				int opID = int.Parse(Wert("SELECT OPID FROM offene_posten"));
-
-				Standardbuchung verrechnung = BuchungModulTests.Buchung(u, s, 1200, 1200, 119m, 0);
-				verrechnung.KontoHaben = kunde;
-				verrechnung.UrBelegID = 1;
-				verrechnung.Herkunft = Herkunft.StandardBuchung;
-				verrechnung.OPs.Add(opID);
-				Assert.True(verrechnung.OPBuchung(RestbetragDialogResult.Closed, ZahlungsArt.Lastschrift, 0m, false));
-
-				Assert.Equal("0", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
-				Assert.Equal("1", Wert("SELECT bBezahlt+0 FROM einkaufbeleg WHERE BelegID=1"));
-				Assert.Equal(119m, Betrag("SELECT fpBereitsBezahlt FROM einkaufbeleg WHERE BelegID=1"));
+				object felder = typeof(OPVerrechnungDialog).GetField("gbEingabe", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+				MethodInfo prüfen = typeof(OPVerrechnungDialog).GetMethod("ValidateAllControlsError", BindingFlags.NonPublic | BindingFlags.Instance);
+				bool gültig = false;
+				Thread t = new Thread(() => gültig = (bool)prüfen.Invoke(dlg, new object[] { felder }));
+				t.IsBackground = true;
+				t.Start();
+				Assert.True(t.Join(20000) && gültig);
 			}
-			finally
-			{
-				MandantWährung(0);
-			}
+			int opID = int.Parse(Wert("SELECT OPID FROM offene_posten"));
+
+			Standardbuchung verrechnung = BuchungModulTests.Buchung(u, s, 1200, 1200, 119m, 0);
+			verrechnung.KontoHaben = kunde;
+			verrechnung.UrBelegID = 1;
+			verrechnung.Herkunft = Herkunft.StandardBuchung;
+			verrechnung.OPs.Add(opID);
+			Assert.True(verrechnung.OPBuchung(RestbetragDialogResult.Closed, ZahlungsArt.Lastschrift, 0m, false));
+
+			Assert.Equal("0", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
+			Assert.Equal("1", Wert("SELECT bBezahlt+0 FROM einkaufbeleg WHERE BelegID=1"));
+			Assert.Equal(119m, Betrag("SELECT fpBereitsBezahlt FROM einkaufbeleg WHERE BelegID=1"));
 		}
 
 		// J30 as the posting screen runs it: the documents chosen in its list go through
@@ -151,15 +128,8 @@ namespace Fenvito.Tests
 				+ " (2," + (int)BelegTyp.Ausgangsrechnung + ",'RE2','2024-03-15',1,1,1,0);", Datenbank.Tenant);
 			BelegBuchung buchung = new BelegBuchung(u);
 			buchung.aktSitzung = Sitzung.SitzungAktPeriode() ?? new Sitzung(u);
-			try
-			{
-				List<IBeleg> gebucht = buchung.VerbuchenBelegListe(new List<IBeleg> { Belege.BelegLaden(u, 1), Belege.BelegLaden(u, 2) });
-				Assert.Equal(1, Assert.Single(gebucht).ID);
-			}
-			finally
-			{
-				MandantWährung(0);
-			}
+			List<IBeleg> gebucht = buchung.VerbuchenBelegListe(new List<IBeleg> { Belege.BelegLaden(u, 1), Belege.BelegLaden(u, 2) });
+			Assert.Equal(1, Assert.Single(gebucht).ID);
 
 			Assert.Contains("RE2", buchung.Fehler);
 			Assert.Equal("1", Wert("SELECT COUNT(*) FROM buchung"));
@@ -204,50 +174,41 @@ namespace Fenvito.Tests
 			BuchungModulTests.Kunde(u);
 			PersonKonto lieferant = new PersonKonto(u, KontoArt.Lieferant);
 			Datenbank.Sql("DELETE FROM einkaufbeleg; DELETE FROM einkaufartikelpositionen; UPDATE fibuparameter SET dateStartFibu='2024-01-01';"
-				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (2,70001,2,'Lieferant AG','Lieferant AG'," + lieferant.ID + ",1);"
-				+ "DELETE FROM waehrung; INSERT INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung,fpKurs) VALUES (1,'EUR','EUR','Euro',1);", Datenbank.Tenant);
+				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (2,70001,2,'Lieferant AG','Lieferant AG'," + lieferant.ID + ",1);", Datenbank.Tenant);
 			BuchungModulTests.FiBuParameterNeuLaden();
-			MandantWährung(1);
 			BelegBuchung buchung = new BelegBuchung(u);
 			buchung.aktSitzung = Sitzung.SitzungAktPeriode() ?? new Sitzung(u);
-			try
+			foreach (var fall in new[] { Tuple.Create(BelegTyp.Ausgangsrechnung, 1, 3, WaWiBereich.Verkauf, "10001/8400"),
+				Tuple.Create(BelegTyp.Eingangsrechnung, 2, 9, WaWiBereich.Einkauf, "4400/70001") })
 			{
-				foreach (var fall in new[] { Tuple.Create(BelegTyp.Ausgangsrechnung, 1, 3, WaWiBereich.Verkauf, "10001/8400"),
-					Tuple.Create(BelegTyp.Eingangsrechnung, 2, 9, WaWiBereich.Einkauf, "4400/70001") })
+				IBeleg beleg = Belege.BelegErzeugen(u, fall.Item1);
+				beleg.QueryEditmode();
+				beleg.Geschäftspartner = GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(fall.Item2);
+				beleg.Zahlungsbedingung = new Zahlungsbedingung(u, 1);
+				beleg.BelegDatum = new FenvitoDate(new DateTime(2024, 3, 15));
+				beleg.FälligkeitsDatum = new FenvitoDate(new DateTime(2024, 4, 14));
+				BasisArtikelPosition zeile = new BasisArtikelPosition(beleg, PositionsTyp.Artikel);
+				zeile.Steuerschlüssel = new Steuerschlüssel(u, fall.Item3);
+				zeile.Menge = 1;
+				zeile.EinzelPreis = 100;
+				beleg.Positionen.Add(zeile);
+				beleg.Abgeschlossen = true;
+				beleg.Save();
+				beleg.LeaveEditmode();
+				// the currency, which the (absent) sales and purchase windows give a document
+				Datenbank.Sql("UPDATE einkaufbeleg SET WaehrungID=1;", Datenbank.Tenant);
+				int offen = new BuchungPeriode(u, BPStatus.Aktuell).BelegeAll;
+				using (BelegeSuchPanel p = new BelegeSuchPanel())
 				{
-					IBeleg beleg = Belege.BelegErzeugen(u, fall.Item1);
-					beleg.QueryEditmode();
-					beleg.Geschäftspartner = GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(fall.Item2);
-					beleg.Zahlungsbedingung = new Zahlungsbedingung(u, 1);
-					beleg.BelegDatum = new FenvitoDate(new DateTime(2024, 3, 15));
-					beleg.FälligkeitsDatum = new FenvitoDate(new DateTime(2024, 4, 14));
-					BasisArtikelPosition zeile = new BasisArtikelPosition(beleg, PositionsTyp.Artikel);
-					zeile.Steuerschlüssel = new Steuerschlüssel(u, fall.Item3);
-					zeile.Menge = 1;
-					zeile.EinzelPreis = 100;
-					beleg.Positionen.Add(zeile);
-					beleg.Abgeschlossen = true;
-					beleg.Save();
-					beleg.LeaveEditmode();
-					// the currency, which the (absent) sales and purchase windows give a document
-					Datenbank.Sql("UPDATE einkaufbeleg SET WaehrungID=1;", Datenbank.Tenant);
-					int offen = new BuchungPeriode(u, BPStatus.Aktuell).BelegeAll;
-					using (BelegeSuchPanel p = new BelegeSuchPanel())
-					{
-						p.Bereich = fall.Item4;
-						p.User = u;
-						p.tbSuche.Text = "*";
-						p.SucheBeginnen();
-						ListViewItem item = Assert.Single(p.BelegeListView.Items.Cast<ListViewItem>());
-						Assert.Single(buchung.VerbuchenBelegListe(new List<IBeleg> { Belege.BelegLaden(u, Convert.ToInt32(item.Tag)) }));
-					}
-					Assert.Equal(fall.Item5 + "/119", Wert("SELECT CONCAT(KontoSoll,'/',KontoHaben,'/',ROUND(fpBetrag)) FROM buchung WHERE UrBelegID=" + beleg.ID));
-					Assert.Equal(fall.Item4 == WaWiBereich.Einkauf ? "1/0" : "0/0", offen + "/" + new BuchungPeriode(u, BPStatus.Aktuell).BelegeAll);
+					p.Bereich = fall.Item4;
+					p.User = u;
+					p.tbSuche.Text = "*";
+					p.SucheBeginnen();
+					ListViewItem item = Assert.Single(p.BelegeListView.Items.Cast<ListViewItem>());
+					Assert.Single(buchung.VerbuchenBelegListe(new List<IBeleg> { Belege.BelegLaden(u, Convert.ToInt32(item.Tag)) }));
 				}
-			}
-			finally
-			{
-				MandantWährung(0);
+				Assert.Equal(fall.Item5 + "/119", Wert("SELECT CONCAT(KontoSoll,'/',KontoHaben,'/',ROUND(fpBetrag)) FROM buchung WHERE UrBelegID=" + beleg.ID));
+				Assert.Equal(fall.Item4 == WaWiBereich.Einkauf ? "1/0" : "0/0", offen + "/" + new BuchungPeriode(u, BPStatus.Aktuell).BelegeAll);
 			}
 		}
 
@@ -260,18 +221,11 @@ namespace Fenvito.Tests
 			Rechnung(BelegTyp.Ausgangsrechnung);
 			BelegBuchung buchung = new BelegBuchung(u);
 			buchung.aktSitzung = new Sitzung(u);
-			try
-			{
-				Datenbank.Sql("UPDATE einkaufbeleg SET bGebucht=0;", Datenbank.Tenant);
-				Assert.Throws<ApplicationException>(() => buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1)));
-				Datenbank.Sql("UPDATE einkaufbeleg SET bGebucht=1, bVerbucht=1;", Datenbank.Tenant);
-				Assert.Throws<ApplicationException>(() => buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1)));
-				Assert.Equal("0", Wert("SELECT COUNT(*) FROM buchung"));
-			}
-			finally
-			{
-				MandantWährung(0);
-			}
+			Datenbank.Sql("UPDATE einkaufbeleg SET bGebucht=0;", Datenbank.Tenant);
+			Assert.Throws<ApplicationException>(() => buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1)));
+			Datenbank.Sql("UPDATE einkaufbeleg SET bGebucht=1, bVerbucht=1;", Datenbank.Tenant);
+			Assert.Throws<ApplicationException>(() => buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1)));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM buchung"));
 		}
 
 		// J11: a receipt of 20 net (23.80 gross) put into the till: a closed copy of type KassenBon
@@ -284,23 +238,16 @@ namespace Fenvito.Tests
 			Rechnung(BelegTyp.Ausgangsrechnung);
 			Datenbank.Sql("UPDATE einkaufartikelpositionen SET fpEinzelPreis=20;"
 				+ "DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
-			try
-			{
-				Kassenbuch buch = new Kassenbuch(u);
-				buch.Endbestand = 500m;
-				Kassenblatt blatt = new Kassenblatt(u, buch);
-				blatt.Save();
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Endbestand = 500m;
+			Kassenblatt blatt = new Kassenblatt(u, buch);
+			blatt.Save();
 
-				blatt.BelegInKasseBuchen(new Beleg_aus_DB(u, 1));
+			blatt.BelegInKasseBuchen(new Beleg_aus_DB(u, 1));
 
-				Assert.Equal(23.80m, Betrag("SELECT fpEinnahmen FROM kassenbeleg"));
-				Assert.Equal("1", Wert("SELECT COUNT(*) FROM einkaufbeleg WHERE bGebucht=1 AND BelegTyp=" + (int)BelegTyp.KassenBon));
-				Assert.Equal(523.80m, Betrag("SELECT fpEndbestand FROM kassenblatt WHERE KassenblattID=" + blatt.ID));
-			}
-			finally
-			{
-				MandantWährung(0);
-			}
+			Assert.Equal(23.80m, Betrag("SELECT fpEinnahmen FROM kassenbeleg"));
+			Assert.Equal("1", Wert("SELECT COUNT(*) FROM einkaufbeleg WHERE bGebucht=1 AND BelegTyp=" + (int)BelegTyp.KassenBon));
+			Assert.Equal(523.80m, Betrag("SELECT fpEndbestand FROM kassenblatt WHERE KassenblattID=" + blatt.ID));
 		}
 
 		// J4 for a posted document: deleting its booking removes its open item and reopens the
@@ -311,22 +258,15 @@ namespace Fenvito.Tests
 			User u = BuchungModulTests.Einrichten();
 			BuchungModulTests.Kunde(u);
 			Rechnung(BelegTyp.Ausgangsrechnung);
-			try
-			{
-				BelegBuchung buchung = new BelegBuchung(u);
-				buchung.aktSitzung = new Sitzung(u);
-				buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
+			BelegBuchung buchung = new BelegBuchung(u);
+			buchung.aktSitzung = new Sitzung(u);
+			buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
 
-				new Standardbuchung(u, int.Parse(Wert("SELECT BuchungID FROM buchung"))).Delete();
+			new Standardbuchung(u, int.Parse(Wert("SELECT BuchungID FROM buchung"))).Delete();
 
-				Assert.Equal("0", Wert("SELECT COUNT(*) FROM offene_posten"));
-				Assert.Equal("0", Wert("SELECT bVerbucht+0 FROM einkaufbeleg WHERE BelegID=1"));
-				Assert.Equal(0m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
-			}
-			finally
-			{
-				MandantWährung(0);
-			}
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM offene_posten"));
+			Assert.Equal("0", Wert("SELECT bVerbucht+0 FROM einkaufbeleg WHERE BelegID=1"));
+			Assert.Equal(0m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
 		}
 
 		// J30 under Ist-Versteuerung: the invoice's VAT goes to the key's account for tax not yet
@@ -343,14 +283,7 @@ namespace Fenvito.Tests
 			Rechnung(BelegTyp.Ausgangsrechnung);
 			BelegBuchung buchung = new BelegBuchung(u);
 			buchung.aktSitzung = new Sitzung(u);
-			try
-			{
-				buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
-			}
-			finally
-			{
-				MandantWährung(0);
-			}
+			buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
 
 			Assert.Equal(19m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1766"));
 			Assert.Equal(0m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));

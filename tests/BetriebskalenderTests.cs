@@ -91,35 +91,34 @@ namespace Fenvito.Tests
 		public void FeiertageImBetriebskalenderPflegen()
 		{
 			DB_Connection db = Db;
-			db.InsertValues("bundesland", new Parameter("BundID", 54), new Parameter("aBundName", "Kalenderland"), new Parameter("LandID", 9054));
-			BenutzerdefinierterFeiertag fest = new BenutzerdefinierterFeiertag(Datenbank.User, "Kalenderland");
+			BenutzerdefinierterFeiertag fest = new BenutzerdefinierterFeiertag(Datenbank.User, "Bayern");
 			fest.InsertNew();
 			fest.Bezeichnung = "Betriebsfest";
 			fest.Datum = new DateTime(2024, 8, 2);
 			fest.Save();
-			BenutzerdefinierterFeiertag danach = new BenutzerdefinierterFeiertag(Datenbank.User, "Kalenderland");
+			BenutzerdefinierterFeiertag danach = new BenutzerdefinierterFeiertag(Datenbank.User, "Bayern");
 			danach.InsertNew();
 			danach.Bezeichnung = "Aufräumtag";
 			danach.Basiertauf = true;
 			Assert.True(danach.SetzeBezug(fest, 1));
 			danach.Save();
 			Assert.False(fest.SetzeBezug(fest, 1));
-			BenutzerdefinierterFeiertag verworfen = new BenutzerdefinierterFeiertag(Datenbank.User, "Kalenderland");
+			BenutzerdefinierterFeiertag verworfen = new BenutzerdefinierterFeiertag(Datenbank.User, "Bayern");
 			verworfen.InsertNew();
 			verworfen.Reject();
-			Assert.Equal("2", db.gettext("SELECT COUNT(*) FROM feiertage WHERE BLandID=54 AND bBenutzerdef=1"));
+			Assert.Equal("2", db.gettext("SELECT COUNT(*) FROM feiertage WHERE BLandID=9 AND bBenutzerdef=1"));
 
 			System.Collections.Generic.List<string> liste = new System.Collections.Generic.List<string>();
-			foreach (BenutzerdefinierterFeiertag t in BenutzerdefinierterFeiertag.GetBenutzerdefinierterFeiertage(2025, 54))
+			foreach (BenutzerdefinierterFeiertag t in BenutzerdefinierterFeiertag.GetBenutzerdefinierterFeiertage(2025, 9))
 				liste.Add(t.GetDatum(2025).ToString("MM-dd ") + t.Bezeichnung);
 			liste.Sort();
 			Assert.Equal(new[] { "08-02 Betriebsfest", "08-03 Aufräumtag" }, liste.ToArray());
 			Betriebskalender.Betriebskalender.Betriebskalendar.ResetFeiertagsCache();
 			Assert.Equal(new object[] { new DateTime(2025, 8, 2), new DateTime(2025, 8, 3) },
-				Betriebskalender.Betriebskalender.Betriebskalendar.FeiertageList(new DateTime(2025, 8, 1), new DateTime(2025, 8, 4), 54).ToArray());
+				Betriebskalender.Betriebskalender.Betriebskalendar.FeiertageList(new DateTime(2025, 8, 1), new DateTime(2025, 8, 4), 9).ToArray());
 
 			danach.Delete();
-			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM feiertage WHERE BLandID=54"));
+			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM feiertage WHERE BLandID=9"));
 		}
 
 		/// <summary>

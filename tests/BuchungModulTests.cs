@@ -49,12 +49,11 @@ namespace Fenvito.Tests
 			// the program's classes work on the current login's connection
 			User u = Datenbank.User == null ? null : User.Current;
 			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto;"
-				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel; DELETE FROM personenkonto; DELETE FROM kunden;"
+				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel WHERE SteuerschluesselID<>0; DELETE FROM personenkonto; DELETE FROM kunden;"
 				+ "DELETE FROM buchung; DELETE FROM buchungsvorgang; DELETE FROM sitzung; DELETE FROM offene_posten;"
 				+ "DELETE FROM zahlung; DELETE FROM zahlungsposition; DELETE FROM opzahlungzuordnung;"
 				+ "DELETE FROM wiederkehrendebuchung; DELETE FROM wksachkonto; DELETE FROM kostenstelle; DELETE FROM kstkontozuordnung;"
 				+ "DELETE FROM zahlungsbedingungen; DELETE FROM datensatzsperre;"
-				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,aBezeichnung) VALUES (1,0,'Nullschlüssel'); UPDATE steuerschluessel SET SteuerschluesselID=0;"
 				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,eSchluesselart,aBezeichnung,fpSteuersatz,Erloeskonto,MwStKonto,SkontoKonto) VALUES"
 				+ " (3,3,1,'USt 19 %',19,2,3,9),(2,2,1,'USt 7 %',7,5,6,9),(9,9,2,'VSt 19 %',19,NULL,NULL,9);"
 				+ "UPDATE steuerschluessel SET VStKonto=8, Kostenkonto=4 WHERE SteuerschluesselID=9;"
@@ -473,7 +472,7 @@ namespace Fenvito.Tests
 			Kunde(u);
 			Datenbank.Sql("DELETE FROM mahnstufe; DELETE FROM mahnvorschlag; DELETE FROM opmahnungzuordnung; DELETE FROM gedrucktemahn;"
 				+ "INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateFaelligOhneSK,MahnStufe,WaehrungID,fpKurs)"
-				+ " VALUES (1,1,1,1000,1000,CURDATE() - INTERVAL 40 DAY,0,0,1);", Datenbank.Tenant);
+				+ " VALUES (1,1,1,1000,1000,CURDATE() - INTERVAL 40 DAY,0,1,1);", Datenbank.Tenant);
 			// level 1 with its letter text
 			new MahnStufe(u, 1);
 			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);

@@ -256,7 +256,6 @@ namespace Fenvito.Tests
 				+ "DELETE FROM einkaufartikelpositionen; DELETE FROM bestellunglieferanschriften; DELETE FROM VDA4905artikelzuordnung; DELETE FROM VDA4905uenummer; DELETE FROM VDA4905gpzuordnung;"
 				+ "DELETE FROM varianten WHERE VariantenID=3; DELETE FROM basisartikel WHERE BasisArtikelID=3;"
 				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1) VALUES (5,10005,1,'Abrufer AG','Abrufer AG');"
-				+ "INSERT IGNORE INTO anrede (AnredeID,aAnrede) VALUES (1,'Herr'); INSERT IGNORE INTO titel (TitelID,aTitel) VALUES (1,'');"
 				+ "INSERT IGNORE INTO anschrift (AnschriftID,aStrasse,aOrt) VALUES (9,'Werkstr. 1','Ulm');"
 				+ "INSERT INTO ansprechpartner (AnsprechpartnerID,KundenID,AnschriftID,AnredeID,TitelID,aVName,aName,aVDAcode) VALUES (7,5,9,1,1,'Max','Lager','001A1');"
 				+ "INSERT INTO basisartikel (BasisArtikelID) VALUES (3);"

@@ -29,8 +29,7 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto;"
-				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel;"
-				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,aBezeichnung) VALUES (1,0,'Nullschlüssel'); UPDATE steuerschluessel SET SteuerschluesselID=0;"
+				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel WHERE SteuerschluesselID<>0;"
 				+ " DELETE FROM kostenstelle; DELETE FROM kstkontozuordnung;"
 				+ "INSERT INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);"
 				+ "INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus) VALUES (3,1,3,2024,1,1),(4,1,4,2024,2,2);"

@@ -90,7 +90,6 @@ namespace Fenvito.Tests
 		[Fact]
 		public void PersonalOhneNummer()
 		{
-			PersonalModulTests.Vorlagen();
 			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Import_Log"));
 			PersonalDataSet ds = new PersonalDataSet();
 			PersonalDataSet.PersonalRow r = ds.Personal.NewPersonalRow();
@@ -192,7 +191,6 @@ namespace Fenvito.Tests
 		public void PersonalMitNummerWirdMitArbeitskraftGespeichert()
 		{
 			User u = Datenbank.User;
-			PersonalModulTests.Vorlagen();
 			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Import_Log"));
 			PersonalDataSet ds = new PersonalDataSet();
 			PersonalDataSet.PersonalRow r = ds.Personal.NewPersonalRow();
@@ -438,7 +436,6 @@ namespace Fenvito.Tests
 		public void TechnologieimportPrüfenUndStarten()
 		{
 			Anmelden();
-			PersonalModulTests.Vorlagen();
 			string dir = Path.Combine(Path.GetTempPath(), "fenvito_start_" + Datenbank.Tenant);
 			Directory.CreateDirectory(dir);
 			var dateien = new System.Collections.Generic.Dictionary<string, string> {
@@ -608,7 +605,6 @@ namespace Fenvito.Tests
 		public void PersonalAusD016()
 		{
 			User u = Datenbank.User;
-			PersonalModulTests.Vorlagen();
 			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Import_Log"));
 			Datenbank.Sql("DELETE FROM personal WHERE Nummer=816;", Datenbank.Tenant);
 			TechnologieReader reader = Exportdatei("D016.ASC", 174, 1, "816", 2, "\x7FMuster, Hans\x7F", 3, "m", 7, "Köln", 19, "15.00", 170, "50667", 173, "0.25");

@@ -143,7 +143,7 @@ namespace Fenvito.Tests
 		public void SteuerschlüsselimportMundVundSachkontenzuordnung()
 		{
 			User u = Anmelden();
-			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM steuerschluessel; DELETE FROM sachkonto;"
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM steuerschluessel WHERE SteuerschluesselID<>0; DELETE FROM sachkonto;"
 				+ "INSERT INTO steuerschluessel (Nummer,aBezeichnung,fpSteuersatz) VALUES (1,'USt 19',19),(459,'VSt 19',19);"
 				+ "INSERT INTO sachkonto (Nummer,StSchl) VALUES (4400,0),(4500,0);", Datenbank.Tenant);
 			string m = Id("SELECT SteuerschluesselID FROM steuerschluessel WHERE Nummer=1");
@@ -173,8 +173,8 @@ namespace Fenvito.Tests
 		public void SteuerschluesselMitPassendemSatzOderFehler()
 		{
 			User u = Anmelden();
-			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM steuerschluessel; INSERT INTO steuerschluessel (Nummer,aBezeichnung,fpSteuersatz) VALUES (1,'USt 19',19);", Datenbank.Tenant);
-			int id = int.Parse(Id("SELECT SteuerschluesselID FROM steuerschluessel"));
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM steuerschluessel WHERE SteuerschluesselID<>0; INSERT INTO steuerschluessel (Nummer,aBezeichnung,fpSteuersatz) VALUES (1,'USt 19',19);", Datenbank.Tenant);
+			int id = int.Parse(Id("SELECT SteuerschluesselID FROM steuerschluessel WHERE Nummer=1"));
 
 			Steuerschluessel st = new Steuerschluessel(u, "1");
 			Assert.Equal(id, st.GetSteuerschluessel(id, 19));
@@ -205,11 +205,12 @@ namespace Fenvito.Tests
 		public void KategorienNeuNummerieren()
 		{
 			Anmelden();
-			Datenbank.Sql("DELETE FROM kategorien; INSERT INTO kategorien (KategorienID,root) VALUES (3,1),(12,1),(13,2);", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM kategorien WHERE root IN (1,2); INSERT INTO kategorien (KategorienID,root) VALUES (1,1),(12,1),(13,2);", Datenbank.Tenant);
+			int anzahl = int.Parse(Id("SELECT COUNT(*) FROM kategorien"));
 
 			ImportNachbearbeitung.KategorienUpdate(KategorienTyp.WarenKategorien);
 
-			Assert.Equal("1 7", Id("SELECT CONCAT(lft,' ',rgt) FROM kategorien WHERE KategorienID=3"));
+			Assert.Equal("1 " + (2 * anzahl + 1), Id("SELECT CONCAT(lft,' ',rgt) FROM kategorien WHERE KategorienID=1"));
 			Assert.Equal("24 25", Id("SELECT CONCAT(lft,' ',rgt) FROM kategorien WHERE KategorienID=12"));
 			Assert.Equal("0 0", Id("SELECT CONCAT(lft,' ',rgt) FROM kategorien WHERE KategorienID=13"));
 		}

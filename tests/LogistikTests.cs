@@ -21,9 +21,6 @@ namespace Fenvito.Tests
 		private static Fahrzeug Fahrzeug(string kennzeichen, decimal anfangsKm)
 		{
 			User u = Datenbank.User;
-			// the vehicle shows its prices in the tenant's currency (the fresh tenant's key 0)
-			Datenbank.Sql("SET SESSION sql_mode=CONCAT(@@sql_mode,',NO_AUTO_VALUE_ON_ZERO');"
-				+ "INSERT IGNORE INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung) VALUES (0,'EUR','EUR','Euro');", Datenbank.Tenant);
 			Fahrzeug fz = new Fahrzeug(u);
 			fz.Marke = "VW";
 			fz.Typ = "Passat";
@@ -160,7 +157,6 @@ namespace Fenvito.Tests
 		[Fact]
 		public void Fahrtenbuch_FahrerAusDemPersonalPicker()
 		{
-			PersonalModulTests.Vorlagen();
 			Datenbank.Sql("DELETE FROM personal WHERE PersID=801; INSERT INTO personal (PersID,Nummer,aName,aVName) VALUES (801,801,'Fahrer','Fritz');", Datenbank.Tenant);
 			Fahrzeug fz = Fahrzeug("B-L 8", 0);
 			// the fleet form stores the vehicle's standard driver from its staff picker
@@ -443,7 +439,6 @@ namespace Fenvito.Tests
 		[Fact]
 		public void LogistikEinrichtung_MitPackerSpeichern()
 		{
-			PersonalModulTests.Vorlagen();
 			Datenbank.Sql("DELETE FROM personal WHERE PersID=802; INSERT INTO personal (PersID,Nummer,aName,aVName) VALUES (802,802,'Packer','Paul');", Datenbank.Tenant);
 			Transportdienst td = new Transportdienst();
 			td.MatchCode = "GLS";

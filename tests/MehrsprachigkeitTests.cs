@@ -16,8 +16,7 @@ namespace Fenvito.Tests
 		private static User Leeren(string rows = "")
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("DELETE FROM Sprache; DELETE FROM MandantenSprache; DELETE FROM StringKey; DELETE FROM SprachString;"
-				+ "INSERT INTO Sprache (glSprachID,aSprache) VALUES (17,'Deutsch'),(20,'Englisch');" + rows, Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM MandantenSprache; DELETE FROM StringKey; DELETE FROM SprachString;" + rows, Datenbank.Tenant);
 			return u;
 		}
 

@@ -80,10 +80,7 @@ namespace Fenvito.Tests
 		public void ZugesandteAufgabeAnnehmenUndAblehnen()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
-				+ "INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');"
-				+ "INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID,Jahr) VALUES (0,2023);"
-				+ "INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID,Jahr,Monat) VALUES (0,2024,1);", Datenbank.Tenant);
+			Datenbank.Sql("INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');", Datenbank.Tenant);
 			ProjektModul.Aufgaben.Aufgabe a = new ProjektModul.Aufgaben.Aufgabe();
 			a.Save();
 			a.Bearbeiter = new PersonalModul.Personal(9005);

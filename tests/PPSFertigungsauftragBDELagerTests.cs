@@ -140,7 +140,6 @@ namespace Fenvito.Tests
 		[Fact]
 		public void NachkalkulationRüstkosten()
 		{
-			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 'min', 'Minuten', 2)");
 			PPS.Planung.Technologien.TechnologiePosition tp = PPSPlanungTests.NeueTechnologie("T-9104", 1, 10).Positioncollection[0];
 			PPS.Ressourcen.Maschine m = new PPS.Ressourcen.Maschine();
 			m.Kostenobjekt.KostenTA = 72m;
@@ -399,9 +398,9 @@ namespace Fenvito.Tests
 		[Fact]
 		public void NachKalkulationFremdleistungRechnungspreise()
 		{
-			int eur = Db.InsertValues_ID("waehrung", new Parameter("aWKZ", "EUR"));
+			// the invoice in the shipped euro (currency 1)
 			int rechnung = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegeModul.BelegTyp.Eingangsrechnung),
-				new Parameter("aBelegNummer", "9116"), new Parameter("WaehrungID", eur));
+				new Parameter("aBelegNummer", "9116"), new Parameter("WaehrungID", 1));
 			int zeile = 91160; // a number no other test's order line takes
 			Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", rechnung), new Parameter("BestellungArtikelPositionenID", zeile),
 				new Parameter("fpMenge", 3m), new Parameter("fpEinzelPreis", 12.345m));

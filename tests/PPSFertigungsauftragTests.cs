@@ -567,18 +567,8 @@ namespace Fenvito.Tests
 			fa = new Fertigungsauftrag(fa.ID);
 			FertigungsauftragPosition ag = Position(fa, "10");
 
-			// The tenant's currency (the test tenant has none), which the dialog's supplied-material list reads.
-			Datenbank.Sql("INSERT IGNORE INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung,fpKurs) VALUES (1,'EUR','EUR','Euro',1)", Datenbank.Tenant);
-			System.Reflection.FieldInfo währung = typeof(Mandanten.Mandant).GetField("währungID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-			währung.SetValue(User.Current.Mandant, 1);
-			try
-			{
-				MitAntwort<PPS.Planung.Technologien.TechArbeitsgangAddDlg>(System.Windows.Forms.DialogResult.OK, () => fa.PositionBearbeiten(ag));
-			}
-			finally
-			{
-				währung.SetValue(User.Current.Mandant, 0);
-			}
+			// The dialog's supplied-material list reads the tenant's currency (the shipped euro).
+			MitAntwort<PPS.Planung.Technologien.TechArbeitsgangAddDlg>(System.Windows.Forms.DialogResult.OK, () => fa.PositionBearbeiten(ag));
 
 			Assert.Equal("25.0000 20.0000 10.0000", Db.gettext("SELECT CONCAT_WS(' ', fpRuestzeitSoll, fpSollZeit, fpSollMenge) FROM fertigungsauftragsposition WHERE PositionID=" + ag.ID));
 		}

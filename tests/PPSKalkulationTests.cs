@@ -188,8 +188,6 @@ namespace Fenvito.Tests
 		{
 			Maschine maschine = new Maschine();
 			Einheit minute = Minute();
-			// the seed's unit 11, which the chooser keeps the bases' times in (other tests may change the seed's units)
-			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (11, 's', 'Sekunde', 2)");
 
 			Technologie t = new Technologie(false);
 			t.TechnologieNummer = nummer;

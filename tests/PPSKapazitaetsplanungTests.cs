@@ -32,8 +32,7 @@ namespace Fenvito.Tests
 			Db.nonquery("INSERT INTO Betriebskalender (BetriebskalendarID, aBezeichnung, dateVon, dateBis, 1_Arbeitstag, 2_Arbeitstag, 3_Arbeitstag, 4_Arbeitstag, 5_Arbeitstag) VALUES (1, 'Früh', '2000-01-01 07:00', '2000-01-01 15:30', 1, 1, 1, 1, 1)");
 			Db.nonquery("DELETE FROM abweichung WHERE BetriebskalendarID=1");
 			Db.nonquery("INSERT INTO abweichung (BetriebskalendarID, eStatus, VonInMinuten, BisInMinuten) VALUES (1, 1, 720, 750)");
-			// Model 1 is the standard one the history rows of new resources name: it can't be deleted.
-			Db.nonquery("INSERT INTO SchichtModell (SchichtModellID, aBezeichnung, WoAnzahl) VALUES (1, 'Einschicht', 1) ON DUPLICATE KEY UPDATE aBezeichnung='Einschicht', WoAnzahl=1");
+			// Model 1, the shipped standard one the history rows of new resources name, works shift 1 Monday to Friday.
 			Db.nonquery("DELETE FROM ModellAufbau WHERE SchichtModellID=1");
 			for (int tag = 1; tag <= 5; tag++)
 				Db.nonquery("INSERT INTO ModellAufbau (SchichtModellID, WochenNummer, WochenTag, SchichtID) VALUES (1, 1, " + tag + ", 1)");
@@ -170,8 +169,6 @@ namespace Fenvito.Tests
 		public void MaschinenMonatPlanUndIstAusZuordnungen()
 		{
 			Benutzerverwaltung.User u = Datenbank.User;
-			// The control centre counts in unit 12, minutes (seeded; another test may have dropped it).
-			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2)");
 			Maschine m = new Maschine();
 			int lefMaschine = Db.InsertValues_ID("lefmaschine", new Parameter("MaschineID", m.ID));
 			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"));
@@ -201,7 +198,6 @@ namespace Fenvito.Tests
 		public void ZuordnungenAusFertigungsauftrag()
 		{
 			Benutzerverwaltung.User u = Datenbank.User;
-			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2)");
 			PPS.Planung.Technologien.Technologie t = new PPS.Planung.Technologien.Technologie(false);
 			t.TechnologieNummer = "LEF-" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			t.Bezeichnung = "Welle";

@@ -167,7 +167,6 @@ namespace Fenvito.Tests
 		public void AuswertungJeAuftrag()
 		{
 			Benutzerverwaltung.User u = Datenbank.User;
-			Db.nonquery("INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung, eKategorie) VALUES (12, 'min', 'Minute', 2)");
 			PPS.Ressourcen.Maschine m = new PPS.Ressourcen.Maschine();
 			int lefMaschine = Db.InsertValues_ID("lefmaschine", new Parameter("MaschineID", m.ID));
 			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"), new Parameter("fpFaktorVkZuPPS", 1m));

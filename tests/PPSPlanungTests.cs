@@ -440,10 +440,7 @@ namespace Fenvito.Tests
 			Technologie t = NeueTechnologie("T-230", 10, 10);
 			TechnologiePosition pos = t.Positioncollection[0];
 			BaugruppeÜbernehmen(pos, NeueTechnologie("T-231", 1, 10));
-			// The tenant's currency (the test tenant has none), which the dialog's supplied-material list reads.
-			Datenbank.Sql("INSERT IGNORE INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung,fpKurs) VALUES (1,'EUR','EUR','Euro',1)", Datenbank.Tenant);
-			System.Reflection.FieldInfo währung = typeof(Mandanten.Mandant).GetField("währungID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-			währung.SetValue(User.Current.Mandant, 1);
+			// The dialog's supplied-material list reads the tenant's currency (the shipped euro).
 			try
 			{
 				using (TechArbeitsgangAddDlg dialog = new TechArbeitsgangAddDlg(t, pos))
@@ -455,7 +452,6 @@ namespace Fenvito.Tests
 			}
 			finally
 			{
-				währung.SetValue(User.Current.Mandant, 0);
 				Technologie.CacheDataFromDB_StammtechnologieID = false;
 			}
 		}

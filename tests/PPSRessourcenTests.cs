@@ -207,8 +207,7 @@ namespace Fenvito.Tests
 		public void ArbeitskraftFürPersonalAnlegen()
 		{
 			User u = Datenbank.User;
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (21, 4711, 'Muster', 'Erika');"
-				+ "INSERT IGNORE INTO einheit (EinheitID, aKurzzeichen, aBezeichnung) VALUES (12, 'h', 'Stunden')");
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (21, 4711, 'Muster', 'Erika')");
 
 			Arbeitskraft.PPSArbeitskraftAnlegen(21, 1);
 			Assert.Equal("12", Db.gettext("SELECT EinheitLohnID FROM Arbeitskraft WHERE PersID=21"));

@@ -22,25 +22,11 @@ namespace Fenvito.Tests
 			get { return Datenbank.User.Datenbankverbindung; }
 		}
 
-		/// <summary>The template records new employees and temporary workers copy (PersID 1, LeihArbID 1).</summary>
-		internal static void Vorlagen()
+		/// <summary>The defaults the user gives the templates new employees and temporary workers copy (PersID 1, LeihArbID 1).</summary>
+		private static void Vorlagen()
 		{
-			DB_Connection db = Db;
-			if (db.gettext("SELECT COUNT(*) FROM personal WHERE PersID=1") == "0")
-				db.InsertValues("personal", new Parameter("PersID", 1), new Parameter("fpAnzUtage", 30), new Parameter("Stundenlohn", 15),
-					new Parameter("SchichtModellSetID", 1));
-			if (db.gettext("SELECT COUNT(*) FROM leiharbeiter WHERE LeihArbID=1") == "0")
-				db.InsertValues("leiharbeiter", new Parameter("LeihArbID", 1), new Parameter("fpKostensatz", 30), new Parameter("SchichtModellSetID", 1));
-			// Other tests may empty the tables and leave another row under ID 1: it becomes the template.
-			db.nonquery("UPDATE personal SET fpAnzUtage=30, Stundenlohn=15, SchichtModellSetID=1 WHERE PersID=1");
-			db.nonquery("UPDATE leiharbeiter SET fpKostensatz=30, SchichtModellSetID=1 WHERE LeihArbID=1");
-			if (db.gettext("SELECT COUNT(*) FROM urlaubsarten WHERE UArtID=0") == "0")
-				db.InsertValues("urlaubsarten", new Parameter("UArtID", 0), new Parameter("aArt", "Urlaub"), new Parameter("aBeschreibung", ""),
-					new Parameter("bAbgezogen", 1));
-			if (db.gettext("SELECT COUNT(*) FROM UJahresabschluss WHERE UJahresabschlussID=0") == "0")
-				db.InsertValues("UJahresabschluss", new Parameter("UJahresabschlussID", 0), new Parameter("Jahr", 2023));
-			if (db.gettext("SELECT COUNT(*) FROM PMonatsabschluss WHERE PMonatsabschlussID=0") == "0")
-				db.InsertValues("PMonatsabschluss", new Parameter("PMonatsabschlussID", 0), new Parameter("Jahr", 2024), new Parameter("Monat", 1));
+			Db.nonquery("UPDATE personal SET fpAnzUtage=30, Stundenlohn=15 WHERE PersID=1");
+			Db.nonquery("UPDATE leiharbeiter SET fpKostensatz=30 WHERE LeihArbID=1");
 		}
 
 		/// <summary>An employee row with the given ID and name.</summary>
@@ -113,6 +99,35 @@ namespace Fenvito.Tests
 			Assert.Equal("Max Muster", new Personal(p.ID).VollName);
 			p.Delete();
 			Assert.False(Convert.ToBoolean(db.gettext("SELECT bMitarbeiternochaktiv FROM personal WHERE PersID=@id", new Parameter("id", p.ID))));
+		}
+
+		/// <summary>
+		/// J1 and J3 on a tenant made from sql/tenant alone, as a new user's: a new employee and a new
+		/// temporary worker are saved and load again (their templates and closing rows ship with it).
+		/// </summary>
+		[Fact]
+		public void MitarbeiterUndLeiharbeiterImNeuenMandanten()
+		{
+			string neu = Datenbank.Tenant + "_frisch";
+			Datenbank.Sql("DROP DATABASE IF EXISTS " + neu + "; CREATE DATABASE " + neu + "; GRANT ALL ON " + neu + ".* TO '" + Datenbank.Login + "'@'%';");
+			Datenbank.Sql(Datenbank.TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Neu GmbH'); INSERT INTO User (aUsername) VALUES ('" + Datenbank.Login + "');", neu);
+			try
+			{
+				new User(neu, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
+				Personal p = new Personal();
+				p.Name = "Erster";
+				p.Save();
+				Leiharbeiter l = new Leiharbeiter();
+				l.Name = "Erster";
+				l.Save();
+				Assert.Equal("Erster", new Personal(p.ID).Name);
+				Assert.Equal("Erster", new Leiharbeiter(l.ID).Name);
+			}
+			finally
+			{
+				// The new tenant's login made itself the current user; the test tenant's is current again.
+				new User(Datenbank.Tenant, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
+			}
 		}
 
 		/// <summary>J2: a relative is saved for the employee and listed with him.</summary>
@@ -253,7 +268,6 @@ namespace Fenvito.Tests
 		public void LeiharbeiterLaden()
 		{
 			Vorlagen();
-			Db.nonquery("INSERT IGNORE INTO anrede (AnredeID, aAnrede) VALUES (1, 'Herr')");
 			Leiharbeiter l = new Leiharbeiter();
 			l.Name = "Geladen";
 			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
@@ -469,8 +483,6 @@ namespace Fenvito.Tests
 		{
 			Personal p = Neu("Jahresende");
 			Db.nonquery("UPDATE personal SET dateEintritt='2032-01-01', fpZusatzurl=2 WHERE PersID=@id", new Parameter("id", p.ID));
-			if (Db.gettext("SELECT COUNT(*) FROM PersonalEinrichtung") == "0")
-				Db.InsertValues("PersonalEinrichtung", new Parameter("EinrichtungID", 1));
 			OhneUnladbareLeiharbeiter(delegate
 			{
 				PersonalModul.Jahresabschluss jab = new PersonalModul.Jahresabschluss(Datenbank.User, 2032);
@@ -498,8 +510,6 @@ namespace Fenvito.Tests
 		public void AusgeschiedeneEntlassen()
 		{
 			DB_Connection db = Db;
-			if (db.gettext("SELECT COUNT(*) FROM PersonalEinrichtung") == "0")
-				db.InsertValues("PersonalEinrichtung", new Parameter("EinrichtungID", 1));
 			PersonalEinrichtung pe = PersonalEinrichtung.GetPersonalEinrichtung();
 			pe.automatischlöschen = true;
 			pe.automatischentlassen = false;
@@ -518,9 +528,6 @@ namespace Fenvito.Tests
 		[Fact]
 		public void BereichAnlegen()
 		{
-			DB_Connection db = Db;
-			if (db.gettext("SELECT COUNT(*) FROM Bereiche WHERE BereicheID=0") == "0")
-				db.InsertValues("Bereiche", new Parameter("BereicheID", 0), new Parameter("aBez", "Firma"), new Parameter("lft", 1), new Parameter("rgt", 2));
 			new Bereich(Datenbank.User, 0).AddChild("Produktion", 1);
 			bool gefunden = false;
 			foreach (Bereich b in Bereich.GetListe(Datenbank.User))
@@ -698,8 +705,6 @@ namespace Fenvito.Tests
 		{
 			Vorlagen();
 			DB_Connection db = Db;
-			if (db.gettext("SELECT COUNT(*) FROM PersonalEinrichtung") == "0")
-				db.InsertValues("PersonalEinrichtung", new Parameter("EinrichtungID", 1));
 			db.nonquery("UPDATE PersonalEinrichtung SET alterdaten=1");
 			foreach (int jahr in new int[] { 2020, 2021, 2022, 2024 })
 				if (db.gettext("SELECT COUNT(*) FROM UJahresabschluss WHERE Jahr=@j", new Parameter("j", jahr)) == "0")
@@ -772,7 +777,9 @@ namespace Fenvito.Tests
 		{
 			Personal p = SchichtMitarbeiter();
 			Db.nonquery("UPDATE SchichtModellHistorySet SET Eintrittsdatum='2024-01-01' WHERE SchichtModellSetID=@set", new Parameter("set", 760000 + p.ID));
-			Db.nonquery("UPDATE personal SET dateEintritt='2024-01-01', PMonatsabschlussID=0 WHERE PersID=@id", new Parameter("id", p.ID));
+			// January 2024 closed, as the month closing records it
+			Db.nonquery("INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID, Jahr, Monat) VALUES (2401, 2024, 1)");
+			Db.nonquery("UPDATE personal SET dateEintritt='2024-01-01', PMonatsabschlussID=2401 WHERE PersID=@id", new Parameter("id", p.ID));
 			p = new Personal(p.ID);
 			Anwesenheit a = new Anwesenheit(p);
 			bool abgebrochen = true;

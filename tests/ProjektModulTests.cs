@@ -136,7 +136,6 @@ namespace Fenvito.Tests
 		public void AufgabenWerdenFortlaufendNummeriert()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');", Datenbank.Tenant);
 			Aufgabe a = new Aufgabe();
 			a.Bezeichnung = "Angebot schreiben";
 			a.Save();
@@ -245,8 +244,7 @@ namespace Fenvito.Tests
 		public void AufgabensucheFindetAufgabeNachBezeichnung()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
-				+ "INSERT IGNORE INTO personal (PersID,aName,aVName) VALUES (9001,'Bearbeiter','');", Datenbank.Tenant);
+			Datenbank.Sql("INSERT IGNORE INTO personal (PersID,aName,aVName) VALUES (9001,'Bearbeiter','');", Datenbank.Tenant);
 			// A top-level task as the task mask leaves it (its own main task), assigned to an employee.
 			Datenbank.Sql("DELETE FROM aufgaben WHERE AufgabenID=900; INSERT INTO aufgaben (AufgabenID,AufgabenNummer,HauptAufgabenID,aBezeichnung,BearbeiterID,eStatus,KategorienID) VALUES (900,900,900,'Dachrinne reinigen',9001,1,3);", Datenbank.Tenant);
 			Kategorie alle = new Kategorie(u, (int)KategorienTyp.AufgabenKategorien);
@@ -264,10 +262,7 @@ namespace Fenvito.Tests
 		public void UnteraufgabenNurEineEbeneTief()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
-				+ "INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');"
-				+ "INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID,Jahr) VALUES (0,2023);"
-				+ "INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID,Jahr,Monat) VALUES (0,2024,1);", Datenbank.Tenant);
+			Datenbank.Sql("INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');", Datenbank.Tenant);
 			// As the task mask does: the new task is saved at once, then with its assignee.
 			Aufgabe a = new Aufgabe();
 			a.Save();
@@ -289,10 +284,7 @@ namespace Fenvito.Tests
 		public void AufgabeWirdAlsTerminGespiegelt()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
-				+ "INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');"
-				+ "INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID,Jahr) VALUES (0,2023);"
-				+ "INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID,Jahr,Monat) VALUES (0,2024,1);", Datenbank.Tenant);
+			Datenbank.Sql("INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');", Datenbank.Tenant);
 			Aufgabe a = new Aufgabe();
 			a.Save();
 			// As the task mask saves: the fields, then the appointments of the task.
@@ -317,10 +309,7 @@ namespace Fenvito.Tests
 		public void AufgabenanhangAusDemDialog()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("INSERT IGNORE INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (3,3,1,2,'Aufgaben');"
-				+ "INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');"
-				+ "INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID,Jahr) VALUES (0,2023);"
-				+ "INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID,Jahr,Monat) VALUES (0,2024,1);", Datenbank.Tenant);
+			Datenbank.Sql("INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');", Datenbank.Tenant);
 			Aufgabe a = new Aufgabe();
 			a.Save();
 			a.Bearbeiter = new PersonalModul.Personal(9005);
@@ -354,9 +343,7 @@ namespace Fenvito.Tests
 		public void RessourceMitGebuchtenStunden()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');"
-				+ "INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID,Jahr) VALUES (0,2023);"
-				+ "INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID,Jahr,Monat) VALUES (0,2024,1);", Datenbank.Tenant);
+			Datenbank.Sql("INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');", Datenbank.Tenant);
 			Projekt p = new Projekt();
 			ProjektModul.Ressourcen.Ressource r = new ProjektModul.Ressourcen.Ressource(p.ID, 0);
 			r.Mitarbeiter = new PersonalModul.Personal(9005);

@@ -158,7 +158,6 @@ namespace Fenvito.Tests
 			Prüfanweisung anw = plan.Anweisungen[0];
 			Stichprobe sp = new Stichprobe(null, anw);
 			Assert.Equal(1, sp.Nummer);
-			PersonalModulTests.Vorlagen();
 			Datenbank.Sql("DELETE FROM personal WHERE PersID=803; INSERT INTO personal (PersID,Nummer,aName,aVName) VALUES (803,803,'Prüfer','Max');", Datenbank.Tenant);
 			sp.Prüfer = new PersonalModul.Personal(803);
 			sp.AddMesswert(new Messwert(1, 10m));
@@ -200,8 +199,7 @@ namespace Fenvito.Tests
 		public void PrüfmengeAusDemBestandImPrüflager()
 		{
 			DB_Connection db = Db;
-			db.nonquery("DELETE FROM qmeinrichtung");
-			db.InsertValues("qmeinrichtung", new Parameter("einrichtungID", 1), new Parameter("prueflagerID", 7));
+			db.nonquery("UPDATE qmeinrichtung SET prueflagerID=7");
 			int art = db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "QM-45"), new Parameter("aBez", "Scheibe"));
 			db.InsertValues("lagerplatz", new Parameter("LagerOrtID", 7), new Parameter("ArtikelID", art), new Parameter("fpMenge", 45m));
 			db.InsertValues("lagerplatz", new Parameter("LagerOrtID", 2), new Parameter("ArtikelID", art), new Parameter("fpMenge", 100m));

@@ -26,8 +26,7 @@ namespace Fenvito.Tests
 			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
 			try
 			{
-				Datenbank.Sql("DELETE FROM offene_posten; DELETE FROM kunden; DELETE FROM waehrung; DELETE FROM zahlverkehreinrichtung;"
-					+ "INSERT INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung) VALUES (1,'EUR','EUR','Euro');"
+				Datenbank.Sql("DELETE FROM offene_posten; DELETE FROM kunden; DELETE FROM zahlverkehreinrichtung;"
 					+ "INSERT INTO zahlverkehreinrichtung (bVZweckAutomatisch,bVZwKundenNr,bVZwBelegNr,bVZwBetrag,bVZwSkonto,waehrungID) VALUES (1,1,1,1,1,1);"
 					+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aEigeneNummer) VALUES (1,'70001',2,'K-77'),(2,'10001',1,'');"
 					// a supplier's item of 100 (Haben), discount 2 until in five days
@@ -61,7 +60,7 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			Datenbank.Sql("DELETE FROM offene_posten; DELETE FROM zahlverkehreinrichtung;"
-				+ "INSERT INTO zahlverkehreinrichtung (bSkontoAbzug) VALUES (1);"
+				+ "INSERT INTO zahlverkehreinrichtung (bSkontoAbzug,waehrungID) VALUES (1,1);"
 				+ "INSERT INTO offene_posten (OPID,fpRestbetragHaben,fpSkontoBetrag1,fpSkontoBetrag2,dateFaelligmitSK1,dateFaelligmitSK2)"
 				+ " VALUES (1,100,3,2,SUBDATE(CURDATE(),9),SUBDATE(CURDATE(),2));", Datenbank.Tenant);
 
@@ -94,7 +93,7 @@ namespace Fenvito.Tests
 		public void ZahlungsvorschlagMitKursDesKreditinstituts()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("DELETE FROM offene_posten; DELETE FROM waehrung; DELETE FROM zahlverkehreinrichtung;"
+			Datenbank.Sql("DELETE FROM offene_posten; DELETE FROM waehrung WHERE WaehrungID=2; DELETE FROM zahlverkehreinrichtung;"
 				+ "INSERT INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung,fpKurs) VALUES (2,'USD','USD','US-Dollar',1.2);"
 				+ "INSERT INTO zahlverkehreinrichtung (waehrungID) VALUES (2);"
 				+ "INSERT INTO offene_posten (OPID,WaehrungID,fpKurs,fpRestbetragHaben) VALUES (1,2,1.2,100);", Datenbank.Tenant);

@@ -111,3 +111,5 @@ CREATE TABLE IF NOT EXISTS abweichung (
 INSERT IGNORE INTO SchichtModell (SchichtModellID, aBezeichnung, WoAnzahl) VALUES (1, 'Standard', 1);
 ALTER TABLE SchichtModellHistorySet ADD CONSTRAINT fk_SchichtModellHistorySet_SchichtModell
   FOREIGN KEY IF NOT EXISTS (SchichtModellID) REFERENCES SchichtModell (SchichtModellID);
+-- The shift-model set of 020's templates, whose history rows Personal() and Leiharbeiter() copy.
+INSERT IGNORE INTO SchichtModellSet (SchichtModellSetID) VALUES (1);

@@ -26,3 +26,6 @@ CREATE TABLE IF NOT EXISTS SprachString (
   aTextupdate VARCHAR(1) NOT NULL DEFAULT '0',
   KEY (StringKeyID, MandantenspracheID)
 );
+
+-- The languages the new-language dialog offers: German 17 (mandant.SprachID) and English 20, as the code numbers them.
+INSERT IGNORE INTO Sprache (glSprachID, aSprache) VALUES (17, 'Deutsch'), (20, 'Englisch');

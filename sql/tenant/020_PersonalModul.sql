@@ -395,3 +395,16 @@ CREATE TABLE IF NOT EXISTS Ausleihe (
 );
 ALTER TABLE FenvitoEinrichtung ADD COLUMN IF NOT EXISTS WaehrungsangabenNKS INT NOT NULL DEFAULT 2;
 ALTER TABLE kontakte ADD COLUMN IF NOT EXISTS eTeilnehmerTyp INT NOT NULL DEFAULT 0;
+
+-- The templates Personal() and Leiharbeiter() copy (Leiharbeiter.Laden needs a salutation: 026's Herr).
+INSERT IGNORE INTO personal (PersID, aName, SchichtModellSetID) VALUES (1, 'Vorlage', 1);
+INSERT IGNORE INTO leiharbeiter (LeihArbID, aName, SchichtModellSetID, AnredeID) VALUES (1, 'Vorlage', 1, 1);
+-- The vacation type a new holiday starts with (Urlaub(Personal) loads Urlaubsart 0).
+INSERT IGNORE INTO urlaubsarten (UArtID, aArt, aBeschreibung) VALUES (0, 'Urlaub', '');
+-- The closing rows 0 of records not yet closed, 0 until a first closing is set (Personal.Laden parses the year).
+INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID, Jahr) VALUES (0, 0);
+INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID, Jahr, Monat) VALUES (0, 0, 0);
+-- The settings row that PersonalEinrichtung loads and saves (its dialog only updates it).
+INSERT IGNORE INTO PersonalEinrichtung (EinrichtungID) VALUES (1);
+-- The titles the personnel and contact windows offer.
+INSERT IGNORE INTO Titel (TitelID, aTitel) VALUES (1, 'Dr.'), (2, 'Prof.');

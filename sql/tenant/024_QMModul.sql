@@ -92,3 +92,5 @@ CREATE TABLE IF NOT EXISTS qmeinrichtung (
   einrichtungID INT NOT NULL PRIMARY KEY,
   prueflagerID INT NOT NULL DEFAULT 0
 );
+-- The settings row that QmEinrichtung loads and saves (the inspection store).
+INSERT IGNORE INTO qmeinrichtung (einrichtungID) VALUES (1);

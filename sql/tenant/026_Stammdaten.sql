@@ -82,3 +82,14 @@ CREATE TABLE IF NOT EXISTS Rohstoffpreise (
 
 -- The Intrastat code of a federal state (read by 017's Intrastat report).
 ALTER TABLE bundesland ADD COLUMN IF NOT EXISTS aIntrastatKuerzel VARCHAR(16) NULL;
+
+-- The salutations the personnel and contact windows offer (Herr is 020's temporary-worker template's).
+INSERT IGNORE INTO Anrede (AnredeID, aAnrede, eGeschlecht, aBriefanrede, aTextanrede) VALUES
+  (1, 'Herr', 0, 'Sehr geehrter Herr', 'Herrn'), (2, 'Frau', 1, 'Sehr geehrte Frau', 'Frau');
+-- The German states (official keys, also Intrastat's) of the tenant's country 0: Betriebskalendarformular's state box, Intrastat.
+INSERT IGNORE INTO bundesland (BundID, aBundName, LandID, aIntrastatKuerzel) VALUES
+  (1, 'Schleswig-Holstein', 0, '01'), (2, 'Hamburg', 0, '02'), (3, 'Niedersachsen', 0, '03'), (4, 'Bremen', 0, '04'),
+  (5, 'Nordrhein-Westfalen', 0, '05'), (6, 'Hessen', 0, '06'), (7, 'Rheinland-Pfalz', 0, '07'),
+  (8, 'Baden-Württemberg', 0, '08'), (9, 'Bayern', 0, '09'), (10, 'Saarland', 0, '10'), (11, 'Berlin', 0, '11'),
+  (12, 'Brandenburg', 0, '12'), (13, 'Mecklenburg-Vorpommern', 0, '13'), (14, 'Sachsen', 0, '14'),
+  (15, 'Sachsen-Anhalt', 0, '15'), (16, 'Thüringen', 0, '16');

@@ -27,3 +27,6 @@ CREATE TABLE IF NOT EXISTS anschrift (
 
 -- The federal state of an address (read by 017's Intrastat report).
 ALTER TABLE anschrift ADD COLUMN IF NOT EXISTS BundeslandID INT NULL;
+
+-- The root of the task categories (KategorienTyp.AufgabenKategorien), which 023's tasks load.
+INSERT IGNORE INTO kategorien (KategorienID, root, lft, rgt, aBezeichnung) VALUES (3, 3, 1, 2, 'Aufgaben');

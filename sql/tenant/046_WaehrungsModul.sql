@@ -6,3 +6,5 @@ CREATE TABLE IF NOT EXISTS waehrung (
   aBezeichnung VARCHAR(64) NOT NULL DEFAULT '',
   fpKurs DECIMAL(18,6) NOT NULL DEFAULT 1
 );
+-- The tenant's currency (mandant.WaehrungID, 034), whose code and names the windows show.
+INSERT IGNORE INTO waehrung (WaehrungID, aWKZ, aKurzbez, aBezeichnung) VALUES (1, 'EUR', 'EUR', 'Euro');

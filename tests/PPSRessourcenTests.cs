@@ -426,7 +426,9 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// J22 (copy): a saved machine "Drehbank 2" with a picture is copied, as the form does, into a
-		/// new machine: the copy is "Kopie von Drehbank 2", and the source's picture is stored and read again.
+		/// new machine: the copy is "Kopie von Drehbank 2", and the source's picture is stored and read
+		/// again. Saved as the form saves it (the picture shown goes back into the machine), the copy
+		/// keeps the picture.
 		/// </summary>
 		[Fact]
 		public void MaschineKopieren()
@@ -443,6 +445,11 @@ namespace Fenvito.Tests
 
 			Assert.Equal("Kopie von Drehbank 2", kopie.Bezeichnung);
 			Assert.Equal(new byte[] { 1, 2, 3 }, new Maschine(quelle.ID).ImageData);
+
+			kopie.ImageData = kopie.ImageData;
+			kopie.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, 0);
+			kopie.Save();
+			Assert.Equal(new byte[] { 1, 2, 3 }, new Maschine(kopie.ID).ImageData);
 		}
 
 		/// <summary>

@@ -992,9 +992,9 @@ namespace PPS.Ressourcen {
 			zielMaschine.beschreibung = this.beschreibung;
 			zielMaschine.FlächenBedarfQm = new WertEinheit(this.flächenBedarfQm);
 			// Reading ImageData loads the source image if it is not yet loaded, and the blob is
-			// then cloned. The target's bildGeladen is left unchanged, so the copied image is not
-			// written by Save unless the target loads or sets its image.
+			// then cloned. The target's image counts as loaded, so its Save writes the copy.
 			zielMaschine.imageData = (this.ImageData != null) ? (byte[])this.imageData.Clone() : null;
+			zielMaschine.bildGeladen = true;
 			zielMaschine.instandhaltungKostenJahr = this.instandhaltungKostenJahr;
 			zielMaschine.kostenBeschaffung = this.kostenBeschaffung;
 			zielMaschine.kostenFix = this.kostenFix;

@@ -21,22 +21,16 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// A machine working shift 1 (Mon–Fri 07:00–15:30, time off 12:00–12:30 as a deviation of the
-		/// shift) in a one-week model from Monday 2026-01-05 on.
+		/// A machine working the standard shift 1 (Mon–Fri 07:00–15:30) of the standard model 1 that
+		/// new machines get, with time off 12:00–12:30 as a deviation of the shift, from Monday
+		/// 2026-01-05 on.
 		/// </summary>
 		internal static Maschine MaschineMitSchicht()
 		{
 			Benutzerverwaltung.User u = Datenbank.User;
 			Maschine m = new Maschine();
-			Db.nonquery("DELETE FROM Betriebskalender WHERE BetriebskalendarID=1");
-			Db.nonquery("INSERT INTO Betriebskalender (BetriebskalendarID, aBezeichnung, dateVon, dateBis, 1_Arbeitstag, 2_Arbeitstag, 3_Arbeitstag, 4_Arbeitstag, 5_Arbeitstag) VALUES (1, 'Früh', '2000-01-01 07:00', '2000-01-01 15:30', 1, 1, 1, 1, 1)");
 			Db.nonquery("DELETE FROM abweichung WHERE BetriebskalendarID=1");
 			Db.nonquery("INSERT INTO abweichung (BetriebskalendarID, eStatus, VonInMinuten, BisInMinuten) VALUES (1, 1, 720, 750)");
-			// Model 1 is the standard one the history rows of new resources name: it can't be deleted.
-			Db.nonquery("INSERT INTO SchichtModell (SchichtModellID, aBezeichnung, WoAnzahl) VALUES (1, 'Einschicht', 1) ON DUPLICATE KEY UPDATE aBezeichnung='Einschicht', WoAnzahl=1");
-			Db.nonquery("DELETE FROM ModellAufbau WHERE SchichtModellID=1");
-			for (int tag = 1; tag <= 5; tag++)
-				Db.nonquery("INSERT INTO ModellAufbau (SchichtModellID, WochenNummer, WochenTag, SchichtID) VALUES (1, 1, " + tag + ", 1)");
 			Db.nonquery("UPDATE SchichtModellHistorySet SET Eintrittsdatum='2026-01-05' WHERE SchichtModellSetID=" + m.SchichtModellSetID);
 			return m;
 		}

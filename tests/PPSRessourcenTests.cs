@@ -112,6 +112,37 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J26 (month load of new machines): two machines saved as the machine window saves them
+		/// (their first history row names the standard shift model 1 from today, starting with
+		/// shift 1) show each day of next month: a working day (Monday to Friday) of the standard
+		/// shift 07:00–15:30 has 510 minutes, Saturday and Sunday none.
+		/// </summary>
+		[Fact]
+		public void MonatsauslastungNeuerMaschinen()
+		{
+			User u = Datenbank.User;
+			DateTime monat = Db.GetDate().AddMonths(1);
+			monat = new DateTime(monat.Year, monat.Month, 1);
+			BindingFlags privat = BindingFlags.NonPublic | BindingFlags.Instance;
+			int[] erwartet = Enumerable.Range(0, DateTime.DaysInMonth(monat.Year, monat.Month))
+				.Select(t => monat.AddDays(t).DayOfWeek == DayOfWeek.Saturday || monat.AddDays(t).DayOfWeek == DayOfWeek.Sunday ? 0 : 510).ToArray();
+
+			foreach (string name in new[] { "Fräse 1", "Fräse 2" })
+			{
+				Maschine m = new Maschine();
+				m.Bezeichnung = name;
+				m.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, 0);
+				m.Save();
+
+				PPS.Ressourcen.Kapazitätsübersicht.Kapazitätressourcenauslastung last = new PPS.Ressourcen.Kapazitätsübersicht.Kapazitätressourcenauslastung();
+				Assert.Throws<TypeInitializationException>(() => last.InitKapazitätMonatauslastung(new Maschine(m.ID), new FenvitoDate(monat)));
+				object kap = last.GetType().GetField("kapDataset", privat).GetValue(last);
+				DataSet tage = (DataSet)kap.GetType().GetField("ds", privat).GetValue(kap);
+				Assert.Equal(erwartet, tage.Tables["dtWoTagesWerte"].Rows.Cast<DataRow>().Select(r => (int)r["SollTagesKapa"]));
+			}
+		}
+
+		/// <summary>
 		/// J26 (capacity load): bookings only partly in Monday's shift (07:00–15:30) count their
 		/// part of it: 06:00–11:00 gives 240 minutes (47 %), 13:00–14:00 gives 60 (11 %).
 		/// </summary>

@@ -111,3 +111,11 @@ CREATE TABLE IF NOT EXISTS abweichung (
 INSERT IGNORE INTO SchichtModell (SchichtModellID, aBezeichnung, WoAnzahl) VALUES (1, 'Standard', 1);
 ALTER TABLE SchichtModellHistorySet ADD CONSTRAINT fk_SchichtModellHistorySet_SchichtModell
   FOREIGN KEY IF NOT EXISTS (SchichtModellID) REFERENCES SchichtModell (SchichtModellID);
+
+-- The standard shift (ID 1), the start shift (AnfangsschichtID) of that first history row, worked
+-- Monday to Friday 07:00–15:30, and the standard model's rota of it: capacity planning reads a
+-- resource's days from them.
+INSERT IGNORE INTO Betriebskalender (BetriebskalendarID, aBezeichnung, dateVon, dateBis, 1_Arbeitstag, 2_Arbeitstag, 3_Arbeitstag, 4_Arbeitstag, 5_Arbeitstag)
+  VALUES (1, 'Standard', '2000-01-01 07:00', '2000-01-01 15:30', 1, 1, 1, 1, 1);
+INSERT IGNORE INTO ModellAufbau (ModellAufbauID, SchichtModellID, WochenNummer, WochenTag, SchichtID)
+  VALUES (1, 1, 1, 1, 1), (2, 1, 1, 2, 1), (3, 1, 1, 3, 1), (4, 1, 1, 4, 1), (5, 1, 1, 5, 1);

@@ -187,6 +187,41 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Wert("SELECT COUNT(*) FROM anlagenkategorien WHERE KategorieID=" + k.ID));
 		}
 
+		/// <summary>
+		/// Deleting, in the tree (its question answered OK), a category whose sub-category an asset
+		/// uses is refused with its message; parent and sub-category stay, in the database and the tree.
+		/// </summary>
+		[Fact]
+		public void KategorieMitVerwendeterUnterkategorieBleibtImBaum()
+		{
+			Leer();
+			Kategorie drucker = new Kategorie(Datenbank.User, 1).AddChild("Drucker");
+			Kategorie laser = new Kategorie(Datenbank.User, drucker.ID).AddChild("Laser");
+			Anlagengut g = Gut("A-8", 500m, 3, new DateTime(2020, 1, 1));
+			Datenbank.Sql("UPDATE anlagegut SET KategorieID=" + laser.ID + " WHERE AnlagegutID=" + g.ID + ";", Datenbank.Tenant);
+			using (KategorieTreeView baum = new KategorieTreeView())
+			{
+				baum.User = Datenbank.User;
+				baum.Init();
+				baum.SelectedNode = baum.Nodes[0];
+				string meldung = null;
+				FenvitoTests.MitAntwort(f => f.GetType().Name == "MessageBoxForm", f =>
+				{
+					if (f.Text == "Kategorie löschen")
+						f.DialogResult = System.Windows.Forms.DialogResult.OK;
+					else
+					{
+						meldung = f.Text + "|" + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
+						f.Close();
+					}
+				}, baum.DeleteSelected);
+
+				Assert.Equal("Fehler beim Löschen|Die Kategorie kann nicht gelöscht werden da sie bereits verwendet wird.", meldung);
+				Assert.Equal("Drucker/Laser", baum.Nodes[0].Text + "/" + Assert.Single(baum.Nodes[0].Nodes.Cast<System.Windows.Forms.TreeNode>()).Text);
+			}
+			Assert.Equal("2", Wert("SELECT COUNT(*) FROM anlagenkategorien WHERE KategorieID IN (" + drucker.ID + "," + laser.ID + ")"));
+		}
+
 		[Fact]
 		public void InventarNummerZähltJeKategorieHoch()
 		{

@@ -190,13 +190,17 @@ namespace AnlagenBuchhaltung.Kategorien
 			{
 				try
 				{
-					// The database delete runs first; the node is removed from the tree only if no
-					// exception was thrown.
+					// The database delete runs first, in one transaction for the node and all below
+					// it; the node is removed from the tree only if no exception was thrown, else
+					// every row deleted so far is rolled back.
+					dbConn.BeginTransaction();
 					DeleteNode(Current());
+					dbConn.Commit();
 					Current().Remove();
 				}
 				catch(Exception e)
 				{
+					dbConn.Rollback();
 					FenvitoEvents.Notification(e, Sprachtools.Translate("Fehler beim Löschen"));
 				}
 			}
@@ -248,8 +252,8 @@ namespace AnlagenBuchhaltung.Kategorien
 		}
 		private void DeleteNode(TreeNode node)
 		{
-			// The parent is deleted before its children; if it fails, the exception stops the
-			// recursion and nothing below it is touched.
+			// The parent is deleted before its children; if one fails, the exception stops the
+			// recursion and DeleteSelected rolls back what was deleted before it.
 			if(!Löschen((int)node.Tag))
 				throw new ApplicationException(Sprachtools.Translate("Fehler beim Löschen der Kategorie {0}",Kategorie.FullPath(User.Current,(int)node.Tag)));
 

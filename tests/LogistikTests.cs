@@ -147,6 +147,20 @@ namespace Fenvito.Tests
 			Assert.True(FBToolkit.CheckFahrtzeit(fz.ID, new DateTime(2024, 6, 1, 7, 0, 0), new DateTime(2024, 6, 1, 10, 0, 0)));
 		}
 
+		/// <summary>A trip of 07:00-09:00 takes 07:00-10:00 (same start, around it) and itself: a second one like it is refused.</summary>
+		[Fact]
+		public void Fahrtenbuch_GleicheFahrtWirdAbgewiesen()
+		{
+			Fahrzeug fz = Fahrzeug("B-L 8", 0);
+			DateTime ab = new DateTime(2024, 6, 3, 7, 0, 0);
+			Fahrt(fz, ab, 40, NutzungsArt.Geschäftlich, ab.AddHours(2));
+			Assert.True(FBToolkit.CheckFahrtzeit(fz.ID, ab, ab.AddHours(3)));
+
+			FenvitoIllegalOperationException ex = Assert.Throws<FenvitoIllegalOperationException>(() => Fahrt(fz, ab, 40, NutzungsArt.Geschäftlich, ab.AddHours(2)));
+			Assert.Equal("Die Fahrtzeit überschneidet sich mit einer anderen Fahrt.", ex.Message);
+			Assert.Equal("1", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Fahrtenbuch WHERE FahrzeugID=" + fz.ID));
+		}
+
 		[Fact]
 		public void Fahrtenbuch_FahrtOhneDauerWirdNichtGespeichert()
 		{

@@ -359,7 +359,7 @@ namespace Logistik.Fahrtenbücher
                         + "eingetragen prüfen Sie den Aufenthalt."));
                 // A true result means the time span collides with another trip of the same
                 // vehicle.
-                if (Logistik.Tools.FBToolkit.CheckFahrtzeit(fahrzeugid, abfahrt, ankunft))
+                if (Logistik.Tools.FBToolkit.CheckFahrtzeit(fahrzeugid, abfahrt, ankunft, ID))
                     throw new ArgumentException(Sprachtools.Translate("Die Fahrtzeit überschneidet sich mit einer anderen Fahrt."));
 
                 // When editstorno is set, the booked-trip order check is skipped. The flag is

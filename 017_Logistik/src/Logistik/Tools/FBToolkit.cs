@@ -60,24 +60,24 @@ namespace Logistik.Tools
 			return Convert.ToInt32(dbConn.gettext("select count(*) from " + ftab.TableName + " where " + ftab.FahrzeugID + " = " + FahrzeugID.ToString()));
 		}
 
-		public static bool CheckFahrtzeit(int FahrzeugID, DateTime anfang, DateTime ende)
+		public static bool CheckFahrtzeit(int FahrzeugID, DateTime anfang, DateTime ende, int FahrtenbuchID = 0)
 		{
 			if (FahrzeugID == 0) throw new ArgumentException(Sprachtools.Translate("FahrzeugID nicht gesetzt."));
 
 			DateTime Abfahrt = new DateTime();
 			DateTime Ankunft = new DateTime();
 
-			FenvitoDataTable Buchungen = new FenvitoDataTable(User.Current.Datenbankverbindung, "select " + ftab.DatetimeAbfahrt.ColumnName + ", " + ftab.DatetimeAnkunft.ColumnName + " from " + ftab.TableName + " where " + ftab.bStorniert.ColumnName + " = 0 and " + ftab.bVerbucht.ColumnName + " = 0 and " + ftab.FahrzeugID.ColumnName + " = " + FahrzeugID);
+			FenvitoDataTable Buchungen = new FenvitoDataTable(User.Current.Datenbankverbindung, "select " + ftab.DatetimeAbfahrt.ColumnName + ", " + ftab.DatetimeAnkunft.ColumnName + ", " + ftab.FahrtenbuchID.ColumnName + " from " + ftab.TableName + " where " + ftab.bStorniert.ColumnName + " = 0 and " + ftab.bVerbucht.ColumnName + " = 0 and " + ftab.FahrzeugID.ColumnName + " = " + FahrzeugID);
 			for (int i = 0; i < Buchungen.RowCount; i++)
 			{
 				Abfahrt = Convert.ToDateTime(Buchungen[i, 0]);
 				Ankunft = Convert.ToDateTime(Buchungen[i, 1]);
-				// A booking counts as overlapping when the new start or end lies strictly inside
-				// an existing unbooked, non-cancelled trip, or the new trip encloses it; booked
-				// trips are not checked.
-				if ((anfang > Abfahrt && anfang < Ankunft) || (ende > Abfahrt && ende < Ankunft) || (anfang < Abfahrt && ende > Ankunft))
-					if (anfang != Abfahrt && ende != Ankunft)
-						return true;
+				// A booking counts as overlapping when it shares any time with an existing
+				// unbooked, non-cancelled trip other than itself (FahrtenbuchID, when a saved trip
+				// is saved again); trips that only touch (one ends when the other starts) do not,
+				// and booked trips are not checked.
+				if (anfang < Ankunft && ende > Abfahrt && Convert.ToInt32(Buchungen[i, 2]) != FahrtenbuchID)
+					return true;
 			}
 
 			return false;

@@ -232,6 +232,90 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>OK with a name but no language chosen is refused with a message; the dialog stays open.</summary>
+		[Fact]
+		public void NeueSpracheOhneGewählteSpracheWirdAbgewiesen()
+		{
+			ZweiSprachen();
+			using (NeueSprache dlg = new NeueSprache())
+			{
+				((TextBox)Privat(dlg, "tbEigeneSprache")).Text = "Französisch";
+				string meldung = null;
+				FenvitoTests.MitAntwort(f => f.GetType().Name == "MessageBoxForm", f => { meldung = (string)Privat(f, "msgbox_text"); f.Close(); },
+					() => Klick(dlg, "btnOk_Click"));
+
+				Assert.Equal("Bitte wählen Sie eine Sprache aus.", meldung);
+				Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
+			}
+		}
+
+		/// <summary>
+		/// The language window made without its constructors (its licence is refused here), on its
+		/// designer's controls, as its constructor sets them up: English (2) chosen and key 1 shown,
+		/// as a click in the list loads it.
+		/// </summary>
+		private static SprachModul Fenster(User u)
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			SprachModul f = (SprachModul)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(SprachModul));
+			GC.SuppressFinalize(f);
+			typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(f, null);
+			typeof(WindowsControlLibrary.FenvitoBaseForm).GetField("user", alle).SetValue(f, u);
+			typeof(WindowsControlLibrary.FenvitoBaseForm).GetField("dbConn", alle).SetValue(f, u.Datenbankverbindung);
+			foreach (string knopf in new[] { "buBearbeiten", "buSpeichern", "buVerwerfen", "buLöschen" })
+				typeof(WindowsControlLibrary.FenvitoBaseForm).GetField(knopf, alle).SetValue(f, new ToolBarButton());
+			typeof(SprachModul).GetField("sprachIDs", alle).SetValue(f, new ArrayList());
+			typeof(SprachModul).GetMethod("InitializeComponent", alle).Invoke(f, null);
+			typeof(SprachModul).GetMethod("SprachenLaden", alle).Invoke(f, new object[] { 0 });
+			typeof(SprachModul).GetField("sprache", alle).SetValue(f, new Sprachverwaltung(1, 1, 2));
+			Aufruf(f, "MaskenLaden");
+			return f;
+		}
+
+		private static void Aufruf(SprachModul f, string methode)
+		{
+			typeof(SprachModul).GetMethod(methode, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, null);
+		}
+
+		/// <summary>Editing a key in the window takes its row lock; saving the edit leaves it.</summary>
+		[Fact]
+		public void SprachModulSperrtDenSchlüsselZumBearbeiten()
+		{
+			User u = ZweiSprachen();
+			Datenbank.Sql("DELETE FROM datensatzsperre WHERE aTabelle='stringkey';", Datenbank.Tenant);
+			using (SprachModul f = Fenster(u))
+			{
+				Aufruf(f, "Bearbeiten");
+				Assert.Equal(u.ID.ToString(), Wert(u, "SELECT GROUP_CONCAT(UserID) FROM datensatzsperre WHERE aTabelle='stringkey' AND DatensatzID=1"));
+
+				((TextBox)Privat(f, "tbAusgeSprache")).Text = "Abort";
+				Aufruf(f, "Speichern");
+			}
+			Assert.Equal("Abort", Wert(u, "SELECT aText FROM SprachString WHERE MandantenspracheID=2 AND StringKeyID=1"));
+			Assert.Equal("0", Wert(u, "SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='stringkey'"));
+		}
+
+		/// <summary>Choosing another language while a key is edited, and cancelling the question to save, keeps the language and the edit.</summary>
+		[Fact]
+		public void SprachwechselAbgebrochenBehältDieÄnderung()
+		{
+			User u = ZweiSprachen();
+			using (SprachModul f = Fenster(u))
+			{
+				Aufruf(f, "Bearbeiten");
+				((TextBox)Privat(f, "tbAusgeSprache")).Text = "Abort";
+				ComboBox sprachen = (ComboBox)Privat(f, "cbSprache");
+
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm", m => m.DialogResult = DialogResult.Cancel, () => sprachen.SelectedIndex = 0);
+
+				Assert.Equal("EN", sprachen.Text);
+				Assert.Equal("Abort", ((TextBox)Privat(f, "tbAusgeSprache")).Text);
+				Assert.True(((Sprachverwaltung)Privat(f, "sprache")).Modified);
+				Aufruf(f, "Verwerfen");
+			}
+			Assert.Equal("Cancel", Wert(u, "SELECT aText FROM SprachString WHERE MandantenspracheID=2 AND StringKeyID=1"));
+		}
+
 		[Fact]
 		public void SpracheUmbenennen()
 		{

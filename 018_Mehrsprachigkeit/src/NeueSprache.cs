@@ -166,6 +166,12 @@ namespace Mehrsprachigkeit
 
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
+			// Without a chosen language there is nothing to make the new one from (GewählteSprache).
+			if(this.cbNeueSprache.SelectedItem==null)
+			{
+				System.Windows.Forms.MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Bitte wählen Sie eine Sprache aus."),Fenvito.Globalization.Sprachtools.Translate(""),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Error);
+				return;
+			}
 			// Rejects empty text, text over 60 characters (61 fails, 60 passes) and text that is
 			// exactly one space.
 			if(this.tbEigeneSprache.Text.Length>60 || tbEigeneSprache.Text.Length==0 || tbEigeneSprache.Text==" ")

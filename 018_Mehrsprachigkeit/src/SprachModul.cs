@@ -63,7 +63,14 @@ namespace Mehrsprachigkeit
 
 		private void cbSprache_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			Speicherabfrage();
+			// Cancel (or a failed save) keeps the edit: the choice goes back to the language shown.
+			if (!Speicherabfrage())
+			{
+				cbSprache.SelectedIndexChanged -= new EventHandler(cbSprache_SelectedIndexChanged);
+				cbSprache.SelectedIndex = sprachIDs.IndexOf(ucSuchPanel.MandSpID);
+				cbSprache.SelectedIndexChanged += new EventHandler(cbSprache_SelectedIndexChanged);
+				return;
+			}
 			sprache = null;
 			Editiermodus(false);
 			MaskenLaden();
@@ -94,6 +101,15 @@ namespace Mehrsprachigkeit
 		{
 			if (sprache == null)
 				return;
+			try
+			{
+				sprache.QueryEditmode();
+			}
+			catch (ApplicationException ex)
+			{
+				FenvitoEvents.Notification(ex);
+				return;
+			}
 			sprache.SetModified();
 			Editiermodus(true);
 			tbAusgeSprache.Focus();
@@ -115,6 +131,7 @@ namespace Mehrsprachigkeit
 				FenvitoEvents.Notification(ex);
 				return false;
 			}
+			sprache.LeaveEditmode();
 			ListView lv = ucSuchPanel.ActiveListView;
 			if (lv.SelectedItems.Count == 1)
 				ucSuchPanel.UpdateListView(lv.SelectedItems[0], sprache);
@@ -125,7 +142,10 @@ namespace Mehrsprachigkeit
 		protected override void Verwerfen()
 		{
 			if (sprache != null)
+			{
+				sprache.LeaveEditmode();
 				sprache = new Sprachverwaltung(sprache.ID, ucSuchPanel.DeutschID, ucSuchPanel.MandSpID);
+			}
 			MaskenLaden();
 			Editiermodus(false);
 		}

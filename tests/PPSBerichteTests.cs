@@ -87,9 +87,9 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Outsourced-orders report: of two outsourced order lines of order FA 7 (10 pieces, 4 received,
-		/// none invoiced), the one due on 05.03.2019 is listed for that day with its rests, unit,
-		/// address, cost centre and tax key, in red as overdue; the one due the day before is not.
+		/// Outsourced-orders report: of three outsourced order lines of one document for order FA 7 (10 pieces,
+		/// 4 received, none invoiced), the two due on 05.03.2019 are listed for that day, FL-5 with its rests,
+		/// unit, address, cost centre and tax key, in red as overdue; the one due the day before is not.
 		/// </summary>
 		[Fact]
 		public void FLBestellungenBerichtListetFaelligeZeilen()
@@ -103,7 +103,8 @@ namespace Fenvito.Tests
 				+ "INSERT INTO bestellunglieferanschriften (aBez, aBez2, aBez3) VALUES ('Werk', 'Nord', 'Halle 2'); SET @l = LAST_INSERT_ID();"
 				+ "INSERT INTO fertigungsauftrag (aAuftragNummer, eArt) VALUES (7, 0); INSERT INTO fertigungsauftragsposition (AuftragID) VALUES (LAST_INSERT_ID()); SET @p = LAST_INSERT_ID();"
 				+ "INSERT INTO einkaufbeleg (BelegTyp, BelegNummer) VALUES (6, 5001); SET @b = LAST_INSERT_ID();"
-				+ string.Format(zeile, "1", "FL-5", "2019-03-05 17:00") + string.Format(zeile, "2", "FL-4", "2019-03-04 08:00"), Datenbank.Tenant);
+				+ string.Format(zeile, "1", "FL-5", "2019-03-05 17:00") + string.Format(zeile, "2", "FL-4", "2019-03-04 08:00")
+				+ string.Format(zeile, "3", "FL-6", "2019-03-05 09:00"), Datenbank.Tenant);
 
 			BerichtFLBestellungenPanel bericht = new BerichtFLBestellungenPanel();
 			Func<string, object> feld = name => typeof(BerichtFLBestellungenPanel).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bericht);
@@ -112,7 +113,10 @@ namespace Fenvito.Tests
 			((FenvitoDatePicker)feld("dtBestätigt")).AllowEmpty = true;
 			bericht.BerichtErstellen();
 
-			ListViewItem item = Assert.Single(((FenvitoListView)feld("lvAusgabe")).Items.Cast<ListViewItem>());
+			// Both lines of the document due that day, each its own row.
+			ListViewItem[] items = ((FenvitoListView)feld("lvAusgabe")).Items.Cast<ListViewItem>().ToArray();
+			Assert.Equal(2, items.Length);
+			ListViewItem item = Assert.Single(items, i => i.SubItems[((ColumnHeader)feld("chArtNr")).Index].Text == "FL-5");
 			Func<string, string> text = name => item.SubItems[((ColumnHeader)feld(name)).Index].Text;
 			Assert.Equal("FA7", text("chFA"));
 			Assert.Equal("FL-5", text("chArtNr"));

@@ -211,21 +211,13 @@ namespace WindowsControlLibrary
 		/// </summary>
 		public DataReaderEx getResultReaderEx(string sql, params Parameter[] param)
 		{
-			DataTable dt = new DataTable();
-			using (MySqlCommand cmd = Command(sql, param))
-			using (MySqlDataReader rd = cmd.ExecuteReader())
-				dt.Load(rd);
-			return new DataReaderEx(dt);
+			return new DataReaderEx(Fill(sql, param));
 		}
 
 		/// <summary>The whole result, read at once, as a plain data reader.</summary>
 		public IDataReader getResultReader(string sql, params Parameter[] param)
 		{
-			DataTable dt = new DataTable();
-			using (MySqlCommand cmd = Command(sql, param ?? new Parameter[0]))
-			using (MySqlDataReader rd = cmd.ExecuteReader())
-				dt.Load(rd);
-			return dt.CreateDataReader();
+			return Fill(sql, param).CreateDataReader();
 		}
 
 		private static string Text(object value)
@@ -404,10 +396,10 @@ namespace WindowsControlLibrary
 		/// Loads a whole result into a DataTable, every row of it: no key is taken from the result,
 		/// so a join that repeats a table's key (a model with one row per weekday) keeps all its rows.
 		/// </summary>
-		internal DataTable Fill(string sql)
+		internal DataTable Fill(string sql, params Parameter[] param)
 		{
 			DataTable dt = new DataTable();
-			using (MySqlCommand cmd = Command(sql, null))
+			using (MySqlCommand cmd = Command(sql, param))
 			using (MySqlDataAdapter da = new MySqlDataAdapter(cmd))
 				da.Fill(dt);
 			return dt;

@@ -263,7 +263,7 @@ namespace Fenvito.Tests
 			{
 				Feld(f, "tbKennzeichen").Text = "0";
 				Feld(f, "tbWert").Text = "Kasse";
-				OK(f);
+				Assert.Equal("Es sind nicht alle benötigten Felder richtig ausgefüllt!", FenvitoTests.Hinweis(() => OK(f)));
 				Assert.NotEqual(System.Windows.Forms.DialogResult.OK, f.DialogResult);
 			}
 			Assert.Equal("Sparkasse", new DatevStammdaten(stamm.ID).Wert);

@@ -57,6 +57,14 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>Runs the action, closing each message box it shows; the text of the last one, or null.</summary>
+		internal static string Hinweis(Action aktion)
+		{
+			string text = null;
+			MitAntwort(f => f.GetType().Name == "MessageBoxForm", f => { text = (string)Feld(f, "msgbox_text"); f.Close(); }, aktion);
+			return text;
+		}
+
 		/// <summary>
 		/// Closes a file dialog after it has shown for a second: Mono's dialog reads its folder on a
 		/// worker thread, which fails the whole run when the dialog is gone before it is done.

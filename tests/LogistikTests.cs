@@ -489,7 +489,9 @@ namespace Fenvito.Tests
 			le.SetModified();
 			t.GetField("einrichtung", alle).SetValue(f, le);
 
-			Assert.False((bool)t.GetMethod("Speichern", alle).Invoke(f, null));
+			bool gespeichert = true;
+			Assert.Equal("Ohne Packer kann die Einrichtung nicht gespeichert werden.", FenvitoTests.Hinweis(() => gespeichert = (bool)t.GetMethod("Speichern", alle).Invoke(f, null)));
+			Assert.False(gespeichert);
 			Assert.Equal("0", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM LogistikEinrichtung"));
 		}
 	}

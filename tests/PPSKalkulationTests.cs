@@ -42,7 +42,9 @@ namespace Fenvito.Tests
 			Kalkulation vorlage = new Kalkulation();
 			using (KalkStaffelGenerator dlg = new KalkStaffelGenerator(vorlage))
 			{
-				Assert.True(Generieren(dlg, 50, 50, 10));
+				bool abgewiesen = false;
+				Assert.Equal("Der 'bis - Wert' muss größer als der 'von - Wert' sein!", FenvitoTests.Hinweis(() => abgewiesen = Generieren(dlg, 50, 50, 10)));
+				Assert.True(abgewiesen);
 			}
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM kalkmengenstaffel WHERE KalkulationsID=" + vorlage.ID));
 		}

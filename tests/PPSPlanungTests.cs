@@ -414,7 +414,9 @@ namespace Fenvito.Tests
 
 			Assert.True(BaugruppeÜbernehmen(pos, baugruppe));
 			Assert.Equal(1, pos.BaugruppenCollection.Count);
-			Assert.False(BaugruppeÜbernehmen(pos, baugruppe));
+			bool übernommen = true;
+			Assert.Equal("Die Technologie ist dieser Position bereits als Baugruppe zugeordnet.", FenvitoTests.Hinweis(() => übernommen = BaugruppeÜbernehmen(pos, baugruppe)));
+			Assert.False(übernommen);
 			Assert.Equal(1, pos.BaugruppenCollection.Count);
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
 
@@ -22,16 +23,23 @@ namespace WindowsControlLibrary
 			MessageBox.Show(ex.Message, titel, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
-		/// <summary>Passes a short note for the user on to the trace listeners.</summary>
+		/// <summary>Shows a short note for the user (held back while events are cached).</summary>
 		public static void Notification(string text)
 		{
-			Trace.WriteLine(text, "Notification");
+			Notification(text, false);
 		}
 
-		/// <summary>A short note for the user; allowDoubles: the same note may be given more than once (each is passed on here).</summary>
+		/// <summary>
+		/// Shows a short note for the user; while events are cached it is held back until the outermost
+		/// EndCacheEvents, once unless allowDoubles (the same note may be given more than once).
+		/// </summary>
 		public static void Notification(string text, bool allowDoubles)
 		{
-			Notification(text);
+			Trace.WriteLine(text, "Notification");
+			if (!EventsCached)
+				MessageBox.Show(text, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			else if (allowDoubles || !gesammelt.Contains(text))
+				gesammelt.Add(text);
 		}
 
 		/// <summary>Shows a note for the user under the title.</summary>
@@ -42,6 +50,9 @@ namespace WindowsControlLibrary
 	
 		private static int cacheTiefe;
 
+		/// <summary>The notes held back while events are cached.</summary>
+		private static readonly List<string> gesammelt = new List<string>();
+
 		/// <summary>Events raised from now on are held back until EndCacheEvents (calls nest).</summary>
 		public static void BeginCacheEvents()
 		{
@@ -51,14 +62,18 @@ namespace WindowsControlLibrary
 		/// <summary>Ends holding back events (showMessages and titel name the window the held messages go to).</summary>
 		public static void EndCacheEvents(object sender, bool showMessages, string titel)
 		{
-			EndCacheEvents(sender);
+			if (cacheTiefe == 0 || --cacheTiefe > 0 || gesammelt.Count == 0)
+				return;
+			string text = string.Join(Environment.NewLine, gesammelt);
+			gesammelt.Clear();
+			if (showMessages)
+				MessageBox.Show(text, titel ?? Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
-		/// <summary>Ends a BeginCacheEvents; the outermost end releases the held-back events.</summary>
+		/// <summary>Ends a BeginCacheEvents; the outermost end shows the held-back notes in one box.</summary>
 		public static void EndCacheEvents(object sender)
 		{
-			if (cacheTiefe > 0)
-				cacheTiefe--;
+			EndCacheEvents(sender, true, null);
 		}
 
 		public static void EndCacheEvents()
@@ -70,6 +85,7 @@ namespace WindowsControlLibrary
 		public static void ClearCache()
 		{
 			cacheTiefe = 0;
+			gesammelt.Clear();
 		}
 
 		/// <summary>Events are being held back (between BeginCacheEvents and EndCacheEvents).</summary>

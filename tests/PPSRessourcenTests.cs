@@ -520,6 +520,30 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J25 (teams window, "Zuordnen"): into a TEAM whose member works shift model 1, a worker made
+		/// for an employee without a current shift model is refused with its message, not put in.
+		/// </summary>
+		[Fact]
+		public void ArbeitskraftOhneSchichtmodellWirdAbgewiesen()
+		{
+			User u = Datenbank.User;
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName, SchichtModellSetID) VALUES (3301, 3301, 'Muster', 'Ida', 3301), (3302, 3302, 'Muster', 'Ole', NULL);"
+				+ "INSERT INTO SchichtModellHistorySet (SchichtModellSetID, SchichtModellID, Eintrittsdatum, AnfangsschichtID) VALUES (3301, 1, '2020-01-06', 1)");
+			Arbeitskraft.PPSArbeitskraftAnlegen(3301, 1);
+			Arbeitskraft.PPSArbeitskraftAnlegen(3302, 1);
+			Arbeitskraft mitModell = new Arbeitskraft(int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=3301")));
+			Arbeitskraft ohneModell = new Arbeitskraft(int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=3302")));
+			ArbeitskraftGruppe team = new ArbeitskraftGruppe();
+			team.SpStatus = SpezifikationStatus.Team;
+			team.Save();
+			team.SaveArbeitskraftZuordnung(mitModell);
+
+			Assert.Equal("Die Arbeitskraft P3302 hat kein aktuelles Schichtmodell!", Assert.Throws<ApplicationException>(() => team.CheckZuordnung(ohneModell)).Message);
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Arbeitskraft WHERE TeamID=@t", new Parameter("t", team.ID)));
+			team.LeaveEditmode();
+		}
+
+		/// <summary>
 		/// A resource's number is taken once per kind: a second team or tool with a taken number is
 		/// refused on saving (the new tool stays new); a tool may have a team's number.
 		/// </summary>
@@ -541,6 +565,23 @@ namespace Fenvito.Tests
 			doppelt.Nummer = erstes.Nummer;
 			Assert.StartsWith("Die Werkzeugnummer ist bereits vergeben!", Assert.Throws<ApplicationException>(() => doppelt.Save()).Message);
 			Assert.True(doppelt.IsNew);
+		}
+
+		/// <summary>
+		/// J25 (tools window, "Neu"): a new tool takes the next tool number, as a new team does; two
+		/// new tools saved as they come are both stored, the second with the number after the first's.
+		/// </summary>
+		[Fact]
+		public void NeuesWerkzeugNimmtDieNaechsteNummer()
+		{
+			User u = Datenbank.User;
+			Werkzeug erstes = new Werkzeug();
+			erstes.Save();
+			Werkzeug zweites = new Werkzeug();
+			zweites.Save();
+
+			Assert.Equal(long.Parse(erstes.Nummer) + 1, long.Parse(zweites.Nummer));
+			Assert.Equal(zweites.Nummer, Db.gettext("SELECT aNummer FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", zweites.RessourcenHeaderID)));
 		}
 
 		/// <summary>

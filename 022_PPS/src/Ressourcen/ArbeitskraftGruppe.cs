@@ -432,12 +432,14 @@ namespace PPS.Ressourcen
 
 
 		/// <summary>
-		/// Returns {shift model ID, today's shift ID}; SucheAktModell may return null, which this
-		/// does not check.
+		/// Returns {shift model ID, today's shift ID}; a worker without a current shift model is
+		/// refused.
 		/// </summary>
 		private Int32[] SchichtWerte(Arbeitskraft ak)
 		{
 			Betriebskalender.EinsatzPlanung.EinsatzplanungObj sm = SucheAktModell(ak);
+			if (sm == null)
+				throw new System.ApplicationException(Sprachtools.Translate("Die Arbeitskraft {0} hat kein aktuelles Schichtmodell!", ak.Nummer));
 			int woNrAnfangsschicht = WocheNummerByAnfangsschicht(sm);
 			int woNr = AktuellewocheByDatum(sm, dbConn.GetDate(), woNrAnfangsschicht);
 			int schichtWert = SchichtByArbeitskraft(sm, dbConn.GetDate(), woNr);

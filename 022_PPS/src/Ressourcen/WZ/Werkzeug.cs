@@ -34,10 +34,10 @@ namespace PPS.Ressourcen
 			return "SELECT rh.ressourcenheaderid, rh.ressourcenid AS ressourcenid, rh.anummer, rh.abezeichnung, fap.apositionsnummer, rh.typid, '' AS agbez, '' AS aarbeitsgangnummer FROM fertigungsauftragsposition fap JOIN ressourcenheader rh ON rh.ressourcenid = fap.komponentenid AND rh.typid = " + (int)StrukturTyp.Werkzeug + " WHERE 1 = 0 AND fap.auftragid = " + fertigungsauftragsID;
 		}
 
-		/// <summary>A new tool; Save gives it its header row.</summary>
+		/// <summary>A new tool with the next tool number (as a new team takes its own); Save gives it its header row.</summary>
 		public Werkzeug()
 		{
-			nummer = "";
+			nummer = new LaufnummerAlpha("Werkzeug", "RessourcenHeader", "aNummer", "TypID = " + (int)StrukturTyp.Werkzeug).Nummer;
 			bezeichnung = "";
 			bemerkung = "";
 			matchCode = "";

@@ -622,6 +622,27 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT bVerbucht+0 FROM kassenbeleg WHERE KassenbelegID=" + einnahme.ID));
 		}
 
+		// J10's posting dialog: picking a closed session (as the picker's search hands it over) is
+		// refused with its note and leaves no session chosen.
+		[Fact]
+		public void KassenblattAbgeschlosseneSitzungAbgewiesen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Sachkonto = Konto(u, 1200);
+			Kassenblatt blatt = new Kassenblatt(u, buch);
+			Sitzung s = new Sitzung(u);
+			Sitzung.SitzungBeenden(u, s);
+
+			using (KassenblattVerbuchenVerwaltung dlg = new KassenblattVerbuchenVerwaltung(u, null, new Kassenblatt(u, blatt.ID)))
+			{
+				FenvitoTests.MitAntwort(f => f.GetType().Name == "MessageBoxForm", f => f.Close(),
+					() => ((SitzungPicker)Feld(dlg, "ucSitzung1")).Sitzung = new Sitzung(u, s.ID));
+				Assert.Null(dlg.Sitzung);
+			}
+		}
+
 		// J21 by hand (VortragsbuchungFormular): customer 10001's opening balance of 500 on the
 		// Soll side against the customers' carry-forward account 9008 → a carry-forward booking
 		// (eHerkunft SV) that goes to the accounts' carry-forward, not to this year's turnover, with

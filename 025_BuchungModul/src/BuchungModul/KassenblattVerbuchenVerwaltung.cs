@@ -177,6 +177,7 @@ namespace BuchungModul
 					FenvitoEvents.Notification(Sprachtools.Translate("Die Sitzung ist abgeschlossen bitte wählen Sie eine andere Sitzung"));
 					ucSitzung1.Sitzung=null;
 					ucSitzung1.Focus();
+					return;
 				}
 				if(aktSitzung.AktPeriode.ID!=aktKassenblatt.PeriodeID)
 				{

@@ -218,6 +218,33 @@ namespace Fenvito.Tests
 			}
 		}
 
+		// J29 up to the key date: of two customer postings of 119, dated 15.03. and 10.04.2024, the
+		// list at key date 31.03.2024 shows only the first.
+		[Fact]
+		public void OffenePostenListeBisStichtag()
+		{
+			User u = BuchungModulTests.Einrichten();
+			IKontoInterface kunde = BuchungModulTests.Kunde(u);
+			Sitzung s = new Sitzung(u);
+			foreach (DateTime datum in new[] { new DateTime(2024, 3, 15), new DateTime(2024, 4, 10) })
+			{
+				Standardbuchung b = BuchungModulTests.Buchung(u, s, 1200, 8400, 119m, 0);
+				b.KontoSoll = kunde;
+				b.Belegdatum = datum;
+				b.StandardBuchungVerbuchen();
+			}
+			using (OffenePostenSuchPanelA panel = new OffenePostenSuchPanelA())
+			{
+				panel.User = u;
+				panel.GeschäftspartnerTyp = GeschäftspartnerTyp.Kunde;
+				panel.DatumBis = new FenvitoDate(new DateTime(2024, 3, 31));
+				panel.SucheBeginnen();
+
+				ListViewItem zeile = Assert.Single(panel.OPListView.Items.Cast<ListViewItem>());
+				Assert.Equal(new DateTime(2024, 3, 15).ToShortDateString(), zeile.SubItems[Feld<ColumnHeader>(panel, "chBelDatum").Index].Text);
+			}
+		}
+
 		// J28: a key figure whose account 4400 has 50 Soll in 03/2024 is worth 50 in that period
 		// and 0 in 04/2024; the chart's data set holds both.
 		[Fact]

@@ -286,7 +286,8 @@ namespace AuswertungModul
 
 
 		/// <summary>
-		/// Runs the open-items search. It does nothing until both an end date and a user are set.
+		/// Runs the open-items search. It does nothing until both an end date and a user are set;
+		/// it lists the items dated up to that key date.
 		/// The result replaces the list contents in full.
 		/// </summary>
 		public override void SucheBeginnen()
@@ -307,7 +308,8 @@ namespace AuswertungModul
 			// With a left join on Kunden, any item without a matching partner is still dropped,
 			// because the where clause tests k.eTyp.
 			query= " from offene_Posten op left join Kunden k on op.KundenID = k.KundenID  " +
-					"left join Buchung b on op.BuchungID = b.BuchungID where k.eTyp = " +((EnumWrapper)GeschäftspartnerTyp).ID;
+					"left join Buchung b on op.BuchungID = b.BuchungID where k.eTyp = " +((EnumWrapper)GeschäftspartnerTyp).ID +
+					" and DATE(op.dateBelegDatum) <= @datumBis";
 
 			// Sorting by account number together with document date takes precedence. If neither
 			// name sorting nor date sorting is configured, the order falls back to account number
@@ -336,7 +338,7 @@ namespace AuswertungModul
 
 			// The order clause has to come last, after the optional account range has been added
 			// to the where part.
-			using(var reader = dbConn.getResultReaderEx(head + query + order))
+			using(var reader = dbConn.getResultReaderEx(head + query + order, new Parameter("datumBis", datumBis.Date)))
 			{
 				while( reader.Read() )
 				{

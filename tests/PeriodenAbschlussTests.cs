@@ -182,6 +182,28 @@ namespace Fenvito.Tests
 				new[] { bericht["v26x"], bericht["v27y1"], bericht["v65y1"], bericht["Period"], bericht["Correction"] });
 		}
 
+		// J22, monthly, saved a second time (corrected): the new return replaces the month's stored
+		// one with its positions, as the annual return does.
+		[Fact]
+		public void UStVoranmeldungMonatErneutGespeichert()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM ustpositionen; DELETE FROM ustvakontozuordnung; DELETE FROM ustva; DELETE FROM ustvapositionen;"
+				+ "INSERT INTO ustpositionen (UStID,aBezeichnung,UStZeile,UStSpalte,Kennzahl,eTyp,Jahr,Options) VALUES (1,'Umsätze 19 %',26,1,81,0,2024,0);"
+				+ "INSERT INTO ustvakontozuordnung (UStID,SkID) VALUES (1,2);"
+				+ "UPDATE sachkonto SET bUStVA=1 WHERE Nummer=8400;", Datenbank.Tenant);
+			Erlös(8400);
+			BuchungPeriode märz = new BuchungPeriode(u, 3);
+			UStVoranmeldungArt art = UStVoranmeldungArt.Monatliche;
+			FenvitoDate datum = new FenvitoDate(new DateTime(2024, 4, 10));
+
+			UStVAFormular.Speichern(u, UStVAFormular.Berechnen(märz, art, datum, false, false, false, false), märz, art, datum);
+			int id = UStVAFormular.Speichern(u, UStVAFormular.Berechnen(märz, art, datum, true, false, false, false), märz, art, datum);
+
+			Assert.Equal("1|" + id + "|1", Wert("SELECT CONCAT(COUNT(*),'|',MAX(UStVAID),'|',MAX(bBerichtigt)) FROM ustva WHERE Jahr=2024 AND Periode=3"));
+			Assert.Equal("1|" + id, Wert("SELECT CONCAT(COUNT(*),'|',MAX(UStVAID)) FROM ustvapositionen"));
+		}
+
 		// J23 for 2005, a year the class computes: 1000 Haben on 8400 (its annual-return line
 		// 33/2) in 05/2005 gives that line 1000; the tax total 3006001 adds it up and line
 		// 3009201 takes it over (1000 each); saving stores the year's return.

@@ -73,8 +73,9 @@ namespace PeriodenAbschluss
 
 		/// <summary>
 		/// Stores a worked-out return: its row in ustva (payable amount, date, month or quarter,
-		/// year, kind, the flags and the amount of line 39), then its positions (UStVa.Save).
-		/// Returns the new return's ID.
+		/// year, kind, the flags and the amount of line 39), then its positions (UStVa.Save). A return
+		/// already stored for that month or quarter is replaced, as the annual return's is
+		/// (UStErklärung.Save). Returns the new return's ID.
 		/// </summary>
 		public static int Speichern(User user, UStVa ustva, BuchungPeriode periode, UStVoranmeldungArt art, FenvitoDate datum)
 		{
@@ -82,6 +83,10 @@ namespace PeriodenAbschluss
 			try
 			{
 				db.BeginTransaction();
+				string alt = db.gettext("SELECT UStVAID FROM ustva WHERE Jahr=@jahr AND Periode=@periode AND eTyp=@typ", new Parameter("jahr", periode.Jahr),
+					new Parameter("periode", art == UStVoranmeldungArt.Vierteljährliche ? periode.Quartal : periode.Monat), new Parameter("typ", art));
+				if (alt != null)
+					new UStVoranmeldung(user, int.Parse(alt)).Delete();
 				int id = db.InsertValues_ID("ustva",
 					new Parameter("fpUStZahllast", ustva.TotalAmount),
 					new Parameter("dateDatum", datum),

@@ -201,7 +201,8 @@ namespace Fenvito.Tests
 			Datenbank.Sql("UPDATE anlagegut SET KategorieID=" + laser.ID + " WHERE AnlagegutID=" + g.ID + ";", Datenbank.Tenant);
 			using (KategorieTreeView baum = new KategorieTreeView())
 			{
-				baum.User = Datenbank.User;
+				// the window's user: Kategorie works on User.Current's connection
+				baum.User = User.Current;
 				baum.Init();
 				baum.SelectedNode = baum.Nodes[0];
 				string meldung = null;

@@ -251,11 +251,12 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The language window made without its constructors (its licence is refused here), on its
-		/// designer's controls, as its constructor sets them up: English (2) chosen and key 1 shown,
-		/// as a click in the list loads it.
+		/// designer's controls, as its constructor sets them up for the logged-in user: English (2)
+		/// chosen and key 1 shown, as a click in the list loads it.
 		/// </summary>
-		private static SprachModul Fenster(User u)
+		private static SprachModul Fenster()
 		{
+			User u = User.Current;
 			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
 			SprachModul f = (SprachModul)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(SprachModul));
 			GC.SuppressFinalize(f);
@@ -283,7 +284,7 @@ namespace Fenvito.Tests
 		{
 			User u = ZweiSprachen();
 			Datenbank.Sql("DELETE FROM datensatzsperre WHERE aTabelle='stringkey';", Datenbank.Tenant);
-			using (SprachModul f = Fenster(u))
+			using (SprachModul f = Fenster())
 			{
 				Aufruf(f, "Bearbeiten");
 				Assert.Equal(u.ID.ToString(), Wert(u, "SELECT GROUP_CONCAT(UserID) FROM datensatzsperre WHERE aTabelle='stringkey' AND DatensatzID=1"));
@@ -300,7 +301,7 @@ namespace Fenvito.Tests
 		public void SprachwechselAbgebrochenBehältDieÄnderung()
 		{
 			User u = ZweiSprachen();
-			using (SprachModul f = Fenster(u))
+			using (SprachModul f = Fenster())
 			{
 				Aufruf(f, "Bearbeiten");
 				((TextBox)Privat(f, "tbAusgeSprache")).Text = "Abort";

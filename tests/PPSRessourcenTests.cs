@@ -112,6 +112,37 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J26 (month load of new machines): two machines saved as the machine window saves them
+		/// (their first history row names the standard shift model 1 from today, starting with
+		/// shift 1) show each day of next month: a working day (Monday to Friday) of the standard
+		/// shift 07:00–15:30 has 510 minutes, Saturday and Sunday none.
+		/// </summary>
+		[Fact]
+		public void MonatsauslastungNeuerMaschinen()
+		{
+			User u = Datenbank.User;
+			DateTime monat = Db.GetDate().AddMonths(1);
+			monat = new DateTime(monat.Year, monat.Month, 1);
+			BindingFlags privat = BindingFlags.NonPublic | BindingFlags.Instance;
+			int[] erwartet = Enumerable.Range(0, DateTime.DaysInMonth(monat.Year, monat.Month))
+				.Select(t => monat.AddDays(t).DayOfWeek == DayOfWeek.Saturday || monat.AddDays(t).DayOfWeek == DayOfWeek.Sunday ? 0 : 510).ToArray();
+
+			foreach (string name in new[] { "Fräse 1", "Fräse 2" })
+			{
+				Maschine m = new Maschine();
+				m.Bezeichnung = name;
+				m.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, 0);
+				m.Save();
+
+				PPS.Ressourcen.Kapazitätsübersicht.Kapazitätressourcenauslastung last = new PPS.Ressourcen.Kapazitätsübersicht.Kapazitätressourcenauslastung();
+				Assert.Throws<TypeInitializationException>(() => last.InitKapazitätMonatauslastung(new Maschine(m.ID), new FenvitoDate(monat)));
+				object kap = last.GetType().GetField("kapDataset", privat).GetValue(last);
+				DataSet tage = (DataSet)kap.GetType().GetField("ds", privat).GetValue(kap);
+				Assert.Equal(erwartet, tage.Tables["dtWoTagesWerte"].Rows.Cast<DataRow>().Select(r => (int)r["SollTagesKapa"]));
+			}
+		}
+
+		/// <summary>
 		/// J26 (capacity load): bookings only partly in Monday's shift (07:00–15:30) count their
 		/// part of it: 06:00–11:00 gives 240 minutes (47 %), 13:00–14:00 gives 60 (11 %).
 		/// </summary>
@@ -425,7 +456,9 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// J22 (copy): a saved machine "Drehbank 2" with a picture is copied, as the form does, into a
-		/// new machine: the copy is "Kopie von Drehbank 2", and the source's picture is stored and read again.
+		/// new machine: the copy is "Kopie von Drehbank 2", and the source's picture is stored and read
+		/// again. Saved as the form saves it (the picture shown goes back into the machine), the copy
+		/// keeps the picture.
 		/// </summary>
 		[Fact]
 		public void MaschineKopieren()
@@ -442,6 +475,11 @@ namespace Fenvito.Tests
 
 			Assert.Equal("Kopie von Drehbank 2", kopie.Bezeichnung);
 			Assert.Equal(new byte[] { 1, 2, 3 }, new Maschine(quelle.ID).ImageData);
+
+			kopie.ImageData = kopie.ImageData;
+			kopie.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, 0);
+			kopie.Save();
+			Assert.Equal(new byte[] { 1, 2, 3 }, new Maschine(kopie.ID).ImageData);
 		}
 
 		/// <summary>
@@ -519,6 +557,30 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J25 (teams window, "Zuordnen"): into a TEAM whose member works shift model 1, a worker made
+		/// for an employee without a current shift model is refused with its message, not put in.
+		/// </summary>
+		[Fact]
+		public void ArbeitskraftOhneSchichtmodellWirdAbgewiesen()
+		{
+			User u = Datenbank.User;
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName, SchichtModellSetID) VALUES (3301, 3301, 'Muster', 'Ida', 3301), (3302, 3302, 'Muster', 'Ole', NULL);"
+				+ "INSERT INTO SchichtModellHistorySet (SchichtModellSetID, SchichtModellID, Eintrittsdatum, AnfangsschichtID) VALUES (3301, 1, '2020-01-06', 1)");
+			Arbeitskraft.PPSArbeitskraftAnlegen(3301, 1);
+			Arbeitskraft.PPSArbeitskraftAnlegen(3302, 1);
+			Arbeitskraft mitModell = new Arbeitskraft(int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=3301")));
+			Arbeitskraft ohneModell = new Arbeitskraft(int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=3302")));
+			ArbeitskraftGruppe team = new ArbeitskraftGruppe();
+			team.SpStatus = SpezifikationStatus.Team;
+			team.Save();
+			team.SaveArbeitskraftZuordnung(mitModell);
+
+			Assert.Equal("Die Arbeitskraft P3302 hat kein aktuelles Schichtmodell!", Assert.Throws<ApplicationException>(() => team.CheckZuordnung(ohneModell)).Message);
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Arbeitskraft WHERE TeamID=@t", new Parameter("t", team.ID)));
+			team.LeaveEditmode();
+		}
+
+		/// <summary>
 		/// A resource's number is taken once per kind: a second team or tool with a taken number is
 		/// refused on saving (the new tool stays new); a tool may have a team's number.
 		/// </summary>
@@ -540,6 +602,23 @@ namespace Fenvito.Tests
 			doppelt.Nummer = erstes.Nummer;
 			Assert.StartsWith("Die Werkzeugnummer ist bereits vergeben!", Assert.Throws<ApplicationException>(() => doppelt.Save()).Message);
 			Assert.True(doppelt.IsNew);
+		}
+
+		/// <summary>
+		/// J25 (tools window, "Neu"): a new tool takes the next tool number, as a new team does; two
+		/// new tools saved as they come are both stored, the second with the number after the first's.
+		/// </summary>
+		[Fact]
+		public void NeuesWerkzeugNimmtDieNaechsteNummer()
+		{
+			User u = Datenbank.User;
+			Werkzeug erstes = new Werkzeug();
+			erstes.Save();
+			Werkzeug zweites = new Werkzeug();
+			zweites.Save();
+
+			Assert.Equal(long.Parse(erstes.Nummer) + 1, long.Parse(zweites.Nummer));
+			Assert.Equal(zweites.Nummer, Db.gettext("SELECT aNummer FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", zweites.RessourcenHeaderID)));
 		}
 
 		/// <summary>

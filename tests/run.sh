@@ -5,6 +5,8 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build tests/Fenvito.Tests.csproj -c Release -nologo -v q
 export MONO_IOMAP=all
+# The program runs in the German culture, as its start command in README does.
+export LANG=de_DE.UTF-8
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
 # The tests keep the program's settings (HKCU, Mono's registry under $HOME) apart from the user's.
 HOME=$(mktemp -d)

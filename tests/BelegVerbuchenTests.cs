@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -33,7 +32,7 @@ namespace Fenvito.Tests
 		private static decimal Betrag(string sql)
 		{
 			string w = Wert(sql);
-			return string.IsNullOrEmpty(w) ? 0m : Convert.ToDecimal(w, CultureInfo.InvariantCulture);
+			return string.IsNullOrEmpty(w) ? 0m : Convert.ToDecimal(w);
 		}
 
 		/// <summary>The currency of the logged-in tenant (read at login; the test tenant has none).</summary>

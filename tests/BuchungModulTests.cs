@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Reflection;
 using Benutzerverwaltung;
 using BuchungModul;
@@ -35,7 +34,7 @@ namespace Fenvito.Tests
 		private static decimal Betrag(string sql)
 		{
 			string w = Wert(sql);
-			return string.IsNullOrEmpty(w) ? 0m : Convert.ToDecimal(w, CultureInfo.InvariantCulture);
+			return string.IsNullOrEmpty(w) ? 0m : Convert.ToDecimal(w);
 		}
 
 		/// <summary>

@@ -73,7 +73,7 @@ namespace Fenvito.Tests
 			Assert.Equal(100.5m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
 			Assert.Equal(-119.5m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
 			Assert.Equal(19m, SachKonto.SachKontoLaden(u, 1776).UmsatzHabenAktPeriode);
-			Assert.Equal(100.5m, Convert.ToDecimal(Wert("SELECT fpUmsatzHabenFakt FROM monatsabschluss WHERE PeriodeID=3 AND SachKontoID=2"), CultureInfo.InvariantCulture));
+			Assert.Equal(100.5m, Convert.ToDecimal(Wert("SELECT fpUmsatzHabenFakt FROM monatsabschluss WHERE PeriodeID=3 AND SachKontoID=2")));
 		}
 
 		// J13, editing and deleting in the account window: a change is saved under the account's

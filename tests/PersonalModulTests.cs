@@ -107,7 +107,7 @@ namespace Fenvito.Tests
 			p.Name = "Muster";
 			p.Vorname = "Max";
 			p.Save();
-			Assert.Equal("30.0000", db.gettext("SELECT fpAnzUtage FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
+			Assert.Equal("30,0000", db.gettext("SELECT fpAnzUtage FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
 			Assert.True(Convert.ToBoolean(db.gettext("SELECT bMitarbeiternochaktiv FROM personal WHERE PersID=@id", new Parameter("id", p.ID))));
 			Assert.Equal(db.GetDate().Date, Convert.ToDateTime(db.gettext("SELECT dateEintritt FROM personal WHERE PersID=@id", new Parameter("id", p.ID))).Date);
 			Assert.Equal("Max Muster", new Personal(p.ID).VollName);
@@ -197,7 +197,7 @@ namespace Fenvito.Tests
 			r["aBezeichnung"] = "Mehrarbeit";
 			r["PersID"] = p.ID;
 			t.Update();
-			Assert.Equal("30.0000", Db.gettext("SELECT fpVKPreis FROM alternativeLohnkosten WHERE PersID=721"));
+			Assert.Equal("30,0000", Db.gettext("SELECT fpVKPreis FROM alternativeLohnkosten WHERE PersID=721"));
 			Assert.Equal(1, AlternativeLohnkosten.GetAlternativeLohnkosten(p).RowCount);
 		}
 
@@ -242,7 +242,7 @@ namespace Fenvito.Tests
 			l.Name = "Temp";
 			l.Save();
 			Assert.Equal("Temp", Db.gettext("SELECT aName FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
-			Assert.Equal("30.0000", Db.gettext("SELECT fpKostensatz FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
+			Assert.Equal("30,0000", Db.gettext("SELECT fpKostensatz FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
 		}
 
 		/// <summary>
@@ -478,7 +478,7 @@ namespace Fenvito.Tests
 				Assert.True(jab.JahresabschlussDurchführen(new Personal(p.ID)));
 			});
 			Assert.Equal(2032, new Personal(p.ID).jabJahr);
-			Assert.Equal("0.0000", Db.gettext("SELECT fpZusatzurl FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
+			Assert.Equal("0,0000", Db.gettext("SELECT fpZusatzurl FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
 		}
 
 		/// <summary>J11: a sick note running today makes the person sick until its end.</summary>
@@ -670,7 +670,7 @@ namespace Fenvito.Tests
 				panel.SucheBeginnen(s.ID);
 				ListViewItem item = Assert.Single(panel.AusstattungListView.Items.Cast<ListViewItem>());
 				Assert.Equal("Akkuschrauber", item.SubItems[panel.chBezeichnung.Index].Text);
-				Assert.Equal(3m, decimal.Parse(item.SubItems[panel.chLagermenge.Index].Text, CultureInfo.InvariantCulture));
+				Assert.Equal(3m, decimal.Parse(item.SubItems[panel.chLagermenge.Index].Text));
 			}
 			Ausstattung andere = new Ausstattung(Datenbank.User);
 			Assert.False(andere.CheckInventarnummer("INV-726"));
@@ -898,7 +898,7 @@ namespace Fenvito.Tests
 				a.Save();
 			}
 			Deutsch(delegate { Zeitkonto.AktualisiereAbschlüsse(new DateTime(2031, 3, 4), new DateTime(2031, 3, 4), p); });
-			Assert.Equal("16.0000", Db.gettext("SELECT fpiststundenmonat FROM arbeitszeitkonto WHERE PersID=@id AND Jahr=2031 AND Monat=3", new Parameter("id", p.ID)));
+			Assert.Equal("16,0000", Db.gettext("SELECT fpiststundenmonat FROM arbeitszeitkonto WHERE PersID=@id AND Jahr=2031 AND Monat=3", new Parameter("id", p.ID)));
 		}
 	}
 }

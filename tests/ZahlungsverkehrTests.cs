@@ -112,8 +112,8 @@ namespace Fenvito.Tests
 				});
 				ZahlParameter.GetZahlungsParameter(u).Save();
 
-				Assert.Equal(1.25m, Convert.ToDecimal(Wert("SELECT fpZahlungsKurs FROM offene_posten WHERE OPID=1"), CultureInfo.InvariantCulture));
-				Assert.Equal(100m, Convert.ToDecimal(Wert("SELECT fpZahlungsBetrag FROM offene_posten WHERE OPID=1"), CultureInfo.InvariantCulture));
+				Assert.Equal(1.25m, Convert.ToDecimal(Wert("SELECT fpZahlungsKurs FROM offene_posten WHERE OPID=1")));
+				Assert.Equal(100m, Convert.ToDecimal(Wert("SELECT fpZahlungsBetrag FROM offene_posten WHERE OPID=1")));
 			}
 			finally
 			{

@@ -143,15 +143,17 @@ namespace Fenvito.Tests
 		public void SteuerschlüsselimportMundVundSachkontenzuordnung()
 		{
 			User u = Anmelden();
+			// a new key's accounts are looked up in the ledger's chart (SKR03)
+			BuchungModulTests.Einrichten();
 			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM steuerschluessel; DELETE FROM sachkonto;"
 				+ "INSERT INTO steuerschluessel (Nummer,aBezeichnung,fpSteuersatz) VALUES (1,'USt 19',19),(459,'VSt 19',19);"
-				+ "INSERT INTO sachkonto (Nummer,StSchl) VALUES (4400,0),(4500,0);", Datenbank.Tenant);
+				+ "INSERT INTO sachkonto (Nummer,StSchl,SKRNummer) VALUES (4400,0,3),(4500,0,3),(1771,0,3),(8300,0,3),(3736,0,3);", Datenbank.Tenant);
 			string m = Id("SELECT SteuerschluesselID FROM steuerschluessel WHERE Nummer=1");
 			string v = Id("SELECT SteuerschluesselID FROM steuerschluessel WHERE Nummer=459");
 			string sk1 = Id("SELECT SachkontoID FROM sachkonto WHERE Nummer=4400");
 			string sk2 = Id("SELECT SachkontoID FROM sachkonto WHERE Nummer=4500");
 			string struk = Struk(13);
-			string tm = Datei("stm.txt", "0;1;19.00;1;3806;8400;8736;0;USt 19;0;0;0;3807", "0;2;7.00;2;3801;8300;8731;0;USt 7;0;0;0;3802");
+			string tm = Datei("stm.txt", "0;1;19.00;1;3806;8400;8736;0;USt 19;0;0;0;3807", "0;2;7.00;2;3801;8300;8731;0;USt 7;0;0;0;3802", "0;3;7.00;1;1771;8300;3736;0;USt 7;0;0;0;1771");
 			string tv = Datei("stv.txt", "0;9;19.00;1;1576;3400;3736;0;VSt 19;0;0;0;0");
 			Datei("Sachkontenstamm_1.txt", "8400=" + sk1 + "=1", "1000=" + sk2 + "=Not use");
 
@@ -161,8 +163,11 @@ namespace Fenvito.Tests
 			imp.Laden('V', tm, struk, tv, struk);
 			imp.Importieren();
 
-			Assert.Equal(new[] { "1=" + m + "=Not use", "9=" + v + "=Not use" }, Zuordnung("Steuerschlüssel_1.txt"));
-			Assert.Equal(0, imp.anzahl);
+			string neu = Id("SELECT SteuerschluesselID FROM steuerschluessel WHERE Nummer=3");
+			Assert.Equal(new[] { "1=" + m + "=Not use", "3=" + neu + "=Not use", "9=" + v + "=Not use" }, Zuordnung("Steuerschlüssel_1.txt"));
+			Assert.Equal(1, imp.anzahl);
+			// the file's "7.00" read in the program's German culture
+			Assert.Equal(7m, decimal.Parse(Id("SELECT fpSteuersatz FROM steuerschluessel WHERE Nummer=3")));
 
 			imp.SteuerschlZuSachkonto();
 			Assert.Equal(m, Id("SELECT StSchl FROM sachkonto WHERE SachkontoID=" + sk1));

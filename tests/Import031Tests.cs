@@ -126,13 +126,16 @@ namespace Fenvito.Tests
 			User u = Anmelden();
 			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM zahlungsbedingungen; INSERT INTO zahlungsbedingungen (aBezeichnung,SkontoTage,fpSkonto,NettoTage) VALUES ('14 Tage 2%',14,2,30);", Datenbank.Tenant);
 			string id = Id("SELECT ZBedID FROM zahlungsbedingungen");
-			string transfer = Datei("zb.txt", "0;Z1;14 Tage 2%;14;2.00;30;0;0;0;1", "0;Z2;sofort;0;0;0;0;0;0;2");
+			string transfer = Datei("zb.txt", "0;Z1;14 Tage 2%;14;2.00;30;0;0;0;1", "0;Z2;sofort;0;0;0;0;0;0;2", "0;Z3;10 Tage 2,5%;10;2.50;30;0;0;0;1");
 
 			Zahlungsbedinungimport imp = new Zahlungsbedinungimport(u, transfer, "1", Struk(10));
 			imp.Importieren();
 
-			Assert.Equal(1, imp.anzahl);
-			Assert.Equal(new[] { "Z1=" + id + "=Not use" }, Zuordnung("Zahlungsbedingung_1.txt"));
+			Assert.Equal(2, imp.anzahl);
+			string neu = Id("SELECT ZBedID FROM zahlungsbedingungen WHERE aBezeichnung='10 Tage 2,5%'");
+			Assert.Equal(new[] { "Z1=" + id + "=Not use", "Z3=" + neu + "=Not use" }, Zuordnung("Zahlungsbedingung_1.txt"));
+			// the file's "2.50" read in the program's German culture
+			Assert.Equal(2.5m, decimal.Parse(Id("SELECT fpSkonto FROM zahlungsbedingungen WHERE ZBedID=" + neu)));
 		}
 
 		/// <summary>

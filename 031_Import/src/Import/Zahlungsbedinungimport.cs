@@ -69,7 +69,7 @@ namespace Import
 							zB.Bezeichnung = list[i, 2];
 							zB.SkontoTage = Int32.Parse(list[i, 3]);
 							zB.NettoTage = Int32.Parse(list[i, 5]);
-							zB.SkontoSatz = Decimal.Parse(list[i, 4]);
+							zB.SkontoSatz = Decimal.Parse(list[i, 4].Replace('.', ','));
 							// The Matchcode is taken from the ID before Save, so it holds the ID
 							// of a not-yet-saved object.
 							zB.Matchcode = zB.ID.ToString();

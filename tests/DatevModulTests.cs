@@ -335,8 +335,8 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J35 as the window runs it: a customer is taken over once (then flagged) and its records
-		// written to the OPOS file and marked exported; the account labels are taken over from the
+		// J35 as the window runs it: a customer is taken over once (then flagged) and its records,
+		// its open items among them, written to the OPOS file and marked exported; the account labels are taken over from the
 		// chart's 13 ledger accounts, and taking them over again replaces those still waiting.
 		[Fact]
 		public void StammdatenÜbernehmenUndAuslagern()
@@ -345,7 +345,8 @@ namespace Fenvito.Tests
 			Benutzerverwaltung.User u = BuchungModulTests.Einrichten();
 			try
 			{
-				Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aFirmBez1) VALUES (7,10007,1,'Kunde Sieben');", Datenbank.Tenant);
+				Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aFirmBez1) VALUES (7,10007,1,'Kunde Sieben');"
+					+ "DELETE FROM offene_posten WHERE KundenID=7; INSERT INTO offene_posten (KundenID,fpRestbetragSoll,fpRestbetragHaben) VALUES (7,119.5,0);", Datenbank.Tenant);
 				string pfad = Ordner();
 				DatevEinrichtung e = Einrichtung(pfad);
 				e.Save();
@@ -357,6 +358,8 @@ namespace Fenvito.Tests
 				string[] zeilen = File.ReadAllLines(Path.Combine(pfad, "Datev-OPOS-ST-KNE.txt"));
 				Assert.Equal(anzahl + 3, zeilen.Length);
 				Assert.Equal("Datev-Stammsatz-KNE;Kennziffer=103;Wert=Kunde Sieben", zeilen[4]);
+				// The customer's open items, 119.50, in cents.
+				Assert.Contains("Datev-Stammsatz-KNE;Kennziffer=117;Wert=11950", zeilen);
 				Assert.Equal(0, new Datev(DatevSchema.StammDebKred).GetCount(DatevSchema.StammDebKred, null, null));
 
 				Assert.Equal(13, DatevFormular.Übernehmen(DatevSchema.StammKonten, e));

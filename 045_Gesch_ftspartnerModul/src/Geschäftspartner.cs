@@ -238,7 +238,7 @@ namespace GeschäftspartnerModul
 			{
 				string summe = User.Current.Datenbankverbindung.gettext(
 					"SELECT SUM(fpRestbetragSoll-fpRestbetragHaben) FROM offene_posten WHERE KundenID=@id", new Parameter("id", id));
-				return string.IsNullOrEmpty(summe) ? 0m : Convert.ToDecimal(summe, System.Globalization.CultureInfo.InvariantCulture);
+				return string.IsNullOrEmpty(summe) ? 0m : Convert.ToDecimal(summe);
 			}
 		}
 

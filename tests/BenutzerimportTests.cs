@@ -483,7 +483,7 @@ namespace Fenvito.Tests
 			string log = new StücklistenPositionImport(p).Importieren();
 
 			string stücklistenID = Wert("SELECT StuecklistenID FROM stuecklisten WHERE aNummer='SL-1'");
-			Assert.Equal("19.0000", Wert("SELECT fpNetto FROM stuecklisten WHERE StuecklistenID=" + stücklistenID));
+			Assert.Equal("19,0000", Wert("SELECT fpNetto FROM stuecklisten WHERE StuecklistenID=" + stücklistenID));
 			Assert.Equal("1|" + variantenID + "|Winkel|2.0000|5.0000,2|" + variantenID + "|Winkel|1.0000|10.0000",
 				Wert("SELECT GROUP_CONCAT(CONCAT_WS('|',iPosition,ArtikelID,aBezeichnung,fpMenge,fpEinzelpreis) ORDER BY iPosition) FROM Stklst_Positionen WHERE StuecklistenID=" + stücklistenID));
 			Assert.Contains("Sie müssen eine Positionsnummer angeben", Log(log));
@@ -531,7 +531,7 @@ namespace Fenvito.Tests
 			string variantenID = Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer='4720'");
 			Assert.Equal("5.0000|20.0000|12.5000|Halle Ost|0",
 				Wert("SELECT CONCAT_WS('|',lv.fpMinbestand,lv.fpNormbestand,lv.fpBestand,o.aBez,o.bLagersperre) FROM lagervariante lv JOIN lagerplatz p ON p.LagerplatzID=lv.LagerplatzID JOIN lagerbereich b ON b.LagerbereichID=p.LagerbereichID JOIN LagerOrt o ON o.LagerOrtID=b.LagerOrtID WHERE lv.VariantenID=" + variantenID));
-			Assert.Equal("0.0000", Wert("SELECT lv.fpBestand FROM lagervariante lv JOIN varianten v ON v.VariantenID=lv.VariantenID WHERE v.aArtikelNummer='4721'"));
+			Assert.Equal("0,0000", Wert("SELECT lv.fpBestand FROM lagervariante lv JOIN varianten v ON v.VariantenID=lv.VariantenID WHERE v.aArtikelNummer='4721'"));
 			Assert.Contains("Negativbestand nicht eingefügt: Artikel 4721", Log(log));
 		}
 	}

@@ -351,7 +351,7 @@ namespace Fenvito.Tests
 
 			string variantenID = Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer='SN-1'");
 			Assert.Equal("S-0815||1.0000", Wert("SELECT CONCAT_WS('|',aSerial,aCharge,fpMenge) FROM lagereinzelobjekte WHERE VariantenID=" + variantenID));
-			Assert.Equal("1.0000", Wert("SELECT SUM(fpBestand) FROM lagervariante WHERE VariantenID=" + variantenID));
+			Assert.Equal("1,0000", Wert("SELECT SUM(fpBestand) FROM lagervariante WHERE VariantenID=" + variantenID));
 		}
 
 		// J10 (PPS technologies): technology T-IMP "Welle" with lot unit "PAAR" and a position naming

@@ -71,7 +71,7 @@ namespace Fenvito.Tests
 			// The completion saves the order afterwards.
 			fa.Save(true);
 
-			Assert.Equal("10.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("10,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
 			Fertigungsauftrag neu = new Fertigungsauftrag(id);
 			Assert.Equal(10m, neu.HauptPosition.Eingelagert.Wert);
 			Assert.False(PPS.Fertigungsaufträge.Lagerverwaltung.AutoEinlagern.EinlagerungNotwendig(neu));
@@ -106,7 +106,7 @@ namespace Fenvito.Tests
 				haupt.ProduktEinlagern(nm.Menge, nm.SerienNr, nm.ChargenNr);
 
 			Assert.Single(dialog.Nummernliste);
-			Assert.Equal("5.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("5,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
 			Assert.Equal("CH-7|5.0000", Db.gettext("SELECT CONCAT(aCharge,'|',fpMenge) FROM lagereinzelobjekte WHERE FapID=@f", new Parameter("f", haupt.ID)));
 		}
 
@@ -189,9 +189,9 @@ namespace Fenvito.Tests
 			schein.Save();
 			schein.Entnahme(false);
 
-			Assert.Equal("21.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("21,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
 			Assert.Equal("1|1", Db.gettext("SELECT CONCAT(bEntnahme,'|',bDurchgefuehrt) FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", mat)));
-			Assert.Equal("6.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+			Assert.Equal("6,0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
 		}
 
 		/// <summary>
@@ -219,7 +219,7 @@ namespace Fenvito.Tests
 			zuo.EntnahmeVorschlagID = vorschlag;
 			schein.Rückgabe(zuo);
 
-			Assert.Equal("28.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("28,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
 			Assert.Equal("0|1|3.0000", Db.gettext("SELECT CONCAT(bEntnahme,'|',bDurchgefuehrt,'|',fpMenge) FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", mat)));
 		}
 
@@ -303,11 +303,11 @@ namespace Fenvito.Tests
 
 			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein.KorrigiereReservierungen();
 
-			Assert.Equal("5.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+			Assert.Equal("5,0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM dbwartung WHERE aVersion='2.1.02' AND eTyp=2"));
 			Db.nonquery("UPDATE lagerplanung SET fpMenge=10 WHERE LagerplanungID=@r", new Parameter("r", reserv));
 			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein.KorrigiereReservierungen();
-			Assert.Equal("10.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+			Assert.Equal("10,0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
 		}
 
 		/// <summary>
@@ -474,7 +474,7 @@ namespace Fenvito.Tests
 			Assert.Equal(stück.ID, gelesen.Menge.AktEinheit.ID);
 			Assert.Null(gelesen.IstZeitMaschine);
 			Assert.Null(gelesen.Ruestzeit);
-			Assert.Equal("30.0000", Db.gettext("SELECT fpIstZeit FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
+			Assert.Equal("30,0000", Db.gettext("SELECT fpIstZeit FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
 		}
 
 		/// <summary>
@@ -532,7 +532,7 @@ namespace Fenvito.Tests
 			Assert.True((bool)typeof(BDEKorrekturDialog).GetMethod("FaHistorySpeichern", alle).Invoke(dialog, null));
 
 			Assert.Equal("1:7.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(eStatus,':',Positionen) SEPARATOR ';') FROM ArbeitsgangStatus WHERE PositionID=@f", new Parameter("f", ag.ID)));
-			Assert.Equal("7.0000", Db.gettext("SELECT fpIstMenge FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
+			Assert.Equal("7,0000", Db.gettext("SELECT fpIstMenge FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
 		}
 }
 }

@@ -43,7 +43,7 @@ namespace Fenvito.Tests
 				.Invoke(fa, new object[] { new ArrayList(), mengen });
 			FAStatiChanger.Eingesteuert2Abgeschlossen(fa);
 
-			Assert.Equal("8.0000", Db.gettext("SELECT fpIstMenge FROM Fertigungsauftragsposition WHERE PositionID=@p", new Parameter("p", ag.ID)));
+			Assert.Equal("8,0000", Db.gettext("SELECT fpIstMenge FROM Fertigungsauftragsposition WHERE PositionID=@p", new Parameter("p", ag.ID)));
 			Assert.Equal(FertigungsauftragStatus.Abgeschlossen.ID.ToString(), Db.gettext("SELECT eStatus FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", id)));
 		}
 

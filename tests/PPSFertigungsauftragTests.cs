@@ -58,7 +58,7 @@ namespace Fenvito.Tests
 			fa.Sollmenge = new WertEinheit(12m, fa.Sollmenge.AktEinheit);
 			fa.Save(true);
 
-			Assert.Equal("12.0000", Db.gettext("SELECT fpSollmenge FROM Fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id)));
+			Assert.Equal("12,0000", Db.gettext("SELECT fpSollmenge FROM Fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id)));
 			Assert.Equal(12m, new Fertigungsauftrag(id).Sollmenge.Wert);
 		}
 
@@ -113,9 +113,9 @@ namespace Fenvito.Tests
 			}
 
 			Assert.Equal(2, Fertigungsauftrag.GetLagerPlanung(fa, artikel).Length);
-			Assert.Equal("9.0000", Db.gettext("SELECT fpVerfuegt FROM varianten WHERE VariantenID=@v", new Parameter("v", variante)));
+			Assert.Equal("9,0000", Db.gettext("SELECT fpVerfuegt FROM varianten WHERE VariantenID=@v", new Parameter("v", variante)));
 			neu[0].Delete();
-			Assert.Equal("5.0000", Db.gettext("SELECT fpVerfuegt FROM varianten WHERE VariantenID=@v", new Parameter("v", variante)));
+			Assert.Equal("5,0000", Db.gettext("SELECT fpVerfuegt FROM varianten WHERE VariantenID=@v", new Parameter("v", variante)));
 		}
 
 		/// <summary>
@@ -137,7 +137,7 @@ namespace Fenvito.Tests
 
 			fa.HauptPosition.ProduktEinlagern(new WertEinheit(5m, fa.Sollmenge.AktEinheit), "SN-5", "");
 
-			Assert.Equal("5.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("5,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
 			Assert.Equal("False", Db.gettext("SELECT bEntnahme FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", fa.HauptPosition.ID)));
 			Assert.Equal(fa.HauptPosition.ID.ToString(), Db.gettext("SELECT FapID FROM lagereinzelobjekte WHERE aSerial='SN-5'"));
 			Assert.Equal(5m, fa.HauptPosition.Eingelagert.Wert);
@@ -301,7 +301,7 @@ namespace Fenvito.Tests
 			ag.SaveMengen();
 
 			Assert.Equal(30m, ag.IstZeit.Wert);
-			Assert.Equal("30.0000", Db.gettext("SELECT fpIstZeit FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
+			Assert.Equal("30,0000", Db.gettext("SELECT fpIstZeit FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
 			Assert.Equal("7", Db.gettext("SELECT GROUP_CONCAT(eStatus) FROM ArbeitsgangStatus WHERE PositionID=@f", new Parameter("f", ag.ID)));
 		}
 

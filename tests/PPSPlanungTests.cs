@@ -532,7 +532,7 @@ namespace Fenvito.Tests
 
 			int variante = kalk.AktuelleTechnologie.BasisArtikel.DefaultVariante.ID;
 			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM fertigungskosten WHERE VariantenID=" + variante));
-			Assert.Equal(3.3M, System.Convert.ToDecimal(user.Datenbankverbindung.gettext("SELECT fpKostenHerstellungSt FROM fertigungskosten WHERE VariantenID=" + variante + " AND fpMengeAb=10"), System.Globalization.CultureInfo.InvariantCulture));
+			Assert.Equal(3.3M, System.Convert.ToDecimal(user.Datenbankverbindung.gettext("SELECT fpKostenHerstellungSt FROM fertigungskosten WHERE VariantenID=" + variante + " AND fpMengeAb=10")));
 		}
 
 		/// <summary>

@@ -151,7 +151,7 @@ namespace ArtikelModul
 		{
 			return System.Convert.ToDecimal(User.Current.Datenbankverbindung.gettext(
 				"SELECT IFNULL(SUM(fpMenge),0) FROM lagerplatz WHERE ArtikelID=@a AND LagerOrtID=@l",
-				new Parameter("a", artikelID), new Parameter("l", lagerOrtID)), System.Globalization.CultureInfo.InvariantCulture);
+				new Parameter("a", artikelID), new Parameter("l", lagerOrtID)));
 		}
 
 		public decimal GetMengeInLager(int lagerOrtID)
@@ -338,7 +338,7 @@ namespace ArtikelModul
 				return 0;
 			string wert = User.Current.Datenbankverbindung.gettext("SELECT " + spalte + " FROM varianten WHERE VariantenID=" + id);
 			decimal d;
-			return decimal.TryParse(wert, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out d) ? d : 0;
+			return decimal.TryParse(wert, out d) ? d : 0;
 		}
 
 		/// <summary>Links the variant to its technology (a variant not stored yet gets the link when it is saved).</summary>

@@ -183,6 +183,32 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The calculation's chooser lists an in-house operation's material with its stock and the
+		/// part of it not reserved: 25 in store, 10 reserved, 15 free.
+		/// </summary>
+		[Fact]
+		public void AuswahlZeigtBestandUndFreienBestand()
+		{
+			User u = Datenbank.User;
+			Technologie t = TechnologieMitMaschine("T-742");
+			int variante = Db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "M-742"), new Parameter("aBez", "Blech"),
+				new Parameter("BasisArtikelID", Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Blech"))));
+			Db.InsertValues("lagerplatz", new Parameter("ArtikelID", variante), new Parameter("fpMenge", 25m));
+			Db.InsertValues("lagerplanung", new Parameter("VariantenID", variante), new Parameter("fpMenge", 10m), new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert));
+			TechnologiePosition pos = t.Positioncollection[0];
+			new MaterialPosition(pos, variante).MengeVar = new WertEinheit(1, Einheiten.GetEinheitByID(32));
+			pos.MaterialCollection.Table.Update();
+
+			KalkulationsChoozer auswahl = new KalkulationsChoozer();
+			auswahl.Initialize(new Technologie(t.ID));
+
+			System.Windows.Forms.TreeListViewItem material = auswahl.KalkulationTreeView.Items[0].Items[0];
+			Func<string, decimal> spalte = name => decimal.Parse(material.SubItems[((System.Windows.Forms.ColumnHeader)typeof(KalkulationsChoozer).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(auswahl)).Index].Text);
+			Assert.Equal(25m, spalte("chMengeLager"));
+			Assert.Equal(15m, spalte("chMengeKBS"));
+		}
+
+		/// <summary>
 		/// A saved technology with in-house positions 10, 20 … (one unless given; optional as given) whose
 		/// operations take 10 min setup and 2 min a piece (labour, waiting and transport time left empty) on a machine whose setup and run cost 60 €/h (a resource keeps its rates per minute).
 		/// </summary>

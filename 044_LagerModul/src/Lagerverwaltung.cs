@@ -77,7 +77,7 @@ namespace LagerModul
 			LagerInfo info = GetLagerInfo(artikel.VariantenID, lager);
 			info.Verfügt = Convert.ToDecimal(User.Current.Datenbankverbindung.gettext(
 				"SELECT IFNULL(SUM(fpMenge),0) FROM lagerplanung WHERE ePlanungstyp=@t AND VariantenID=@v",
-				new Parameter("t", (int)LagerplanungsTyp.Reserviert), new Parameter("v", artikel.VariantenID)), System.Globalization.CultureInfo.InvariantCulture);
+				new Parameter("t", (int)LagerplanungsTyp.Reserviert), new Parameter("v", artikel.VariantenID)));
 			return info;
 		}
 
@@ -88,7 +88,7 @@ namespace LagerModul
 			string sql = "SELECT IFNULL(SUM(fpMenge),0) FROM lagerplatz WHERE ArtikelID=@a";
 			if (lager != null)
 				sql += " AND LagerOrtID=@l";
-			info.Bestand = Convert.ToDecimal(User.Current.Datenbankverbindung.gettext(sql, new Parameter("a", artikelID), new Parameter("l", lager == null ? 0 : lager.ID)), System.Globalization.CultureInfo.InvariantCulture);
+			info.Bestand = Convert.ToDecimal(User.Current.Datenbankverbindung.gettext(sql, new Parameter("a", artikelID), new Parameter("l", lager == null ? 0 : lager.ID)));
 			return info;
 		}
 
@@ -122,7 +122,7 @@ namespace LagerModul
 
 		private static decimal Summe(DB_Connection db, string sql, Parameter p)
 		{
-			return Convert.ToDecimal(db.gettext(sql, p), System.Globalization.CultureInfo.InvariantCulture);
+			return Convert.ToDecimal(db.gettext(sql, p));
 		}
 
 		/// <summary>The article's open purchase-order positions (remaining quantity above 0), latest delivery first is left to the caller.</summary>

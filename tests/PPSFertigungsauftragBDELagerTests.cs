@@ -195,6 +195,39 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J16: 4 pieces are to be withdrawn from B-03, which holds 4 of which 1.5 are reserved for
+		/// another order, of an article whose stock may not go negative: the slip offers the 2.5
+		/// available, and with Yes takes them.
+		/// </summary>
+		[Fact]
+		public void MaterialEntnehmenÜberDenBestand()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9119, 10m, 0m);
+			Fertigungsauftrag fa = ag.FEAuftrag;
+			int variante, platz, matPos;
+			int mat = Schraube(ag, 9119, null, "", out variante, out platz, out matPos);
+			Db.nonquery("UPDATE lagerplatz SET fpMenge=4 WHERE LagerplatzID=@p", new Parameter("p", platz));
+			Db.InsertValues("lagerplanung", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz), new Parameter("fpMenge", 1.5m),
+				new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert));
+			int vorschlag = Db.InsertValues_ID("EntnahmeVorschlag", new Parameter("VARID", variante), new Parameter("LagerplatzID", platz), new Parameter("FAPID", mat),
+				new Parameter("matPosID", matPos), new Parameter("fpMenge", 4m), new Parameter("fpMengeWE", (int)EEinheitenID.Stück));
+			fa = new Fertigungsauftrag(fa.ID);
+			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein schein = new PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein();
+			schein.Fertigungsauftrag = fa;
+			PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo zuo = new PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo(MitID(fa, mat), fa.ID, platz, new WertEinheit(4m, MitID(fa, mat).SollMenge.AktEinheit));
+			zuo.EntnahmeVorschlagID = vorschlag;
+			schein.Positionen.Add(zuo);
+			schein.Save();
+			string frage = null;
+
+			FenvitoTests.MitAntwort(f => f.GetType().Name == "MessageBoxForm", f => { frage = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f); f.DialogResult = System.Windows.Forms.DialogResult.Yes; },
+				() => schein.Entnahme(false));
+
+			Assert.Contains("(2,5000", frage);
+			Assert.Equal("1,5000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+		}
+
+		/// <summary>
 		/// J16 (return): 3 pieces of an operation's material go back to place B-03 (stock 25) on a
 		/// slip: the place holds 28 and a carried-out storing entry (no withdrawal) is written.
 		/// </summary>

@@ -160,10 +160,10 @@ namespace LagerModul
 			DB_Connection db = User.Current.Datenbankverbindung;
 			int platzID = lagerPlatz == null ? 0 : lagerPlatz.ID;
 			decimal bestand = Convert.ToDecimal(db.gettext("SELECT IFNULL(SUM(fpMenge),0) FROM lagerplatz WHERE ArtikelID=@v AND LagerplatzID=@p",
-				new Parameter("v", variantenID), new Parameter("p", platzID)), System.Globalization.CultureInfo.InvariantCulture);
+				new Parameter("v", variantenID), new Parameter("p", platzID)));
 			decimal reserviert = Convert.ToDecimal(db.gettext("SELECT IFNULL(SUM(fpMenge),0) FROM lagerplanung WHERE VariantenID=@v AND LagerplatzID=@p AND ePlanungstyp=@t AND (dateTermin IS NULL OR dateTermin<=@d) AND iPrioritaet<=@prio AND LagerplanungID<>@r",
 				new Parameter("v", variantenID), new Parameter("p", platzID), new Parameter("t", (int)LagerplanungsTyp.Reserviert), new Parameter("d", datum),
-				new Parameter("prio", priorität), new Parameter("r", eigeneReservierungFrei ? reservID : 0)), System.Globalization.CultureInfo.InvariantCulture);
+				new Parameter("prio", priorität), new Parameter("r", eigeneReservierungFrei ? reservID : 0)));
 			return bestand - reserviert;
 		}
 

@@ -281,9 +281,9 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The return dialog (MaterialEntnahmeDialog for a position): of 4 pieces taken, 3 are
-		/// entered and OK closes it: it hands out a return of 3 pieces to the proposal's place B-03
-		/// with a new proposal of 3 there for the slip to book.
+		/// The return dialog (MaterialEntnahmeDialog for a position) shows the 25 pieces on the
+		/// proposal's place B-03; of 4 pieces taken, 3 are entered and OK closes it: it hands out a
+		/// return of 3 pieces to B-03 with a new proposal of 3 there for the slip to book.
 		/// </summary>
 		[Fact]
 		public void RückgabeDialogErzeugtRückgabe()
@@ -302,6 +302,7 @@ namespace Fenvito.Tests
 				new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.Entnahmevorschlag(vorschlag)))
 			{
 				BindingFlags privat = BindingFlags.NonPublic | BindingFlags.Instance;
+				Assert.Equal(25m, ((EinheitenControl)typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog).GetField("ecVerfügbareMenge", privat).GetValue(dlg)).Wert);
 				((EinheitenControl)typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog).GetField("ecEntnahmeMenge", privat).GetValue(dlg)).Wert = 3m;
 				dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
 				System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();

@@ -14,7 +14,7 @@ namespace ArtikelModul
 			LagerPlatz = lagerPlatz;
 			Bestand = System.Convert.ToDecimal(Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
 				"SELECT IFNULL(SUM(fpMenge),0) FROM lagerplatz WHERE ArtikelID=@a AND LagerplatzID=@p",
-				new WindowsControlLibrary.Parameter("a", artikel.VariantenID), new WindowsControlLibrary.Parameter("p", lagerPlatz.ID)), System.Globalization.CultureInfo.InvariantCulture);
+				new WindowsControlLibrary.Parameter("a", artikel.VariantenID), new WindowsControlLibrary.Parameter("p", lagerPlatz.ID)));
 			Reserviert = Geplant(artikel, lagerPlatz, LagerModul.LagerplanungsTyp.Reserviert);
 			InProduktion = Geplant(artikel, lagerPlatz, LagerModul.LagerplanungsTyp.Produziert);
 		}

@@ -41,6 +41,24 @@ namespace Fenvito.Tests
 			Assert.Equal(0.2175M, Math.Round(MaschinenstundensatzrechnungFormeln.GetMaschinenminutensatzBearbeitungszeitKalkulatorisch(stundensatz), 4));
 		}
 
+		/// <summary>
+		/// J23 in its dialog: a machine running 220 days of 6 h that draws 5 kWh while processing,
+		/// at the tenant's energy price of 0.25 € per kWh, has energy costs of 1.25 €/h.
+		/// </summary>
+		[Fact]
+		public void MaschinenstundensatzMitEnergiepreisDesMandanten()
+		{
+			User u = Datenbank.User;
+			Db.nonquery("UPDATE mandant SET fpEnergieTarif=0.25");
+			Maschine m = new Maschine();
+			m.LaufzeitTageProJahr = new WertEinheit(220, m.LaufzeitTageProJahr.AktEinheit);
+			m.BearbeitenStundenProTag = new WertEinheit(6, m.BearbeitenStundenProTag.AktEinheit);
+			m.StromBearbeiten = 5;
+
+			using (MaschinenstundensatzrechnungFormular dlg = new MaschinenstundensatzrechnungFormular(new MaschinenstundensatzrechnungDaten(m)))
+				Assert.Equal(1.25m, ((DecimalTextBox)typeof(MaschinenstundensatzrechnungFormular).GetField("tbEnergiekostenBearbeitungszeitVariableKosten", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg)).Value);
+		}
+
 		[Fact]
 		public void MaschinenstundensatzSchrottwertÜberWiederbeschaffungWirdAbgewiesen()
 		{

@@ -90,7 +90,7 @@ namespace Mandanten
 			get
 			{
 				string tarif = dbc.gettext("SELECT fpEnergieTarif FROM mandant LIMIT 1");
-				return string.IsNullOrEmpty(tarif) ? 0m : decimal.Parse(tarif, System.Globalization.CultureInfo.InvariantCulture);
+				return string.IsNullOrEmpty(tarif) ? 0m : decimal.Parse(tarif);
 			}
 		}
 

@@ -23,12 +23,12 @@ namespace Fenvito.Tests
 			return Datenbank.User.Datenbankverbindung.gettext(sql);
 		}
 
-		/// <summary>Empty asset tables and one root category no. 3255 (ID 1).</summary>
+		/// <summary>Empty asset tables and only the shipped root category (ID 1), numbered 3255.</summary>
 		private static User Leer()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("DELETE FROM anlagegut; DELETE FROM anlageteile; DELETE FROM abzuschreibung; DELETE FROM anlagenkategorien;"
-				+ "INSERT INTO anlagenkategorien (KategorieID,KategorieNr,aKategorieName,lft,rgt,root) VALUES (1,3255,'EDV',1,2,1);", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM anlagegut; DELETE FROM anlageteile; DELETE FROM abzuschreibung; DELETE FROM anlagenkategorien WHERE KategorieID<>1;"
+				+ "UPDATE anlagenkategorien SET KategorieNr=3255, aKategorieName='EDV', lft=1, rgt=2 WHERE KategorieID=1;", Datenbank.Tenant);
 			return u;
 		}
 
@@ -185,6 +185,42 @@ namespace Fenvito.Tests
 			ApplicationException e = Assert.Throws<ApplicationException>(() => new Kategorie(Datenbank.User, k.ID).Delete());
 			Assert.Equal("Die Kategorie kann nicht gelöscht werden da sie bereits verwendet wird.", e.Message);
 			Assert.Equal("1", Wert("SELECT COUNT(*) FROM anlagenkategorien WHERE KategorieID=" + k.ID));
+		}
+
+		/// <summary>
+		/// Deleting, in the tree (its question answered OK), a category whose sub-category an asset
+		/// uses is refused with its message; parent and sub-category stay, in the database and the tree.
+		/// </summary>
+		[Fact]
+		public void KategorieMitVerwendeterUnterkategorieBleibtImBaum()
+		{
+			Leer();
+			Kategorie drucker = new Kategorie(Datenbank.User, 1).AddChild("Drucker");
+			Kategorie laser = new Kategorie(Datenbank.User, drucker.ID).AddChild("Laser");
+			Anlagengut g = Gut("A-8", 500m, 3, new DateTime(2020, 1, 1));
+			Datenbank.Sql("UPDATE anlagegut SET KategorieID=" + laser.ID + " WHERE AnlagegutID=" + g.ID + ";", Datenbank.Tenant);
+			using (KategorieTreeView baum = new KategorieTreeView())
+			{
+				// the window's user: Kategorie works on User.Current's connection
+				baum.User = User.Current;
+				baum.Init();
+				baum.SelectedNode = baum.Nodes[0];
+				string meldung = null;
+				FenvitoTests.MitAntwort(f => f.GetType().Name == "MessageBoxForm", f =>
+				{
+					if (f.Text == "Kategorie löschen")
+						f.DialogResult = System.Windows.Forms.DialogResult.OK;
+					else
+					{
+						meldung = f.Text + "|" + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
+						f.Close();
+					}
+				}, baum.DeleteSelected);
+
+				Assert.Equal("Fehler beim Löschen|Die Kategorie kann nicht gelöscht werden da sie bereits verwendet wird.", meldung);
+				Assert.Equal("Drucker/Laser", baum.Nodes[0].Text + "/" + Assert.Single(baum.Nodes[0].Nodes.Cast<System.Windows.Forms.TreeNode>()).Text);
+			}
+			Assert.Equal("2", Wert("SELECT COUNT(*) FROM anlagenkategorien WHERE KategorieID IN (" + drucker.ID + "," + laser.ID + ")"));
 		}
 
 		[Fact]

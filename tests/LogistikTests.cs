@@ -21,9 +21,6 @@ namespace Fenvito.Tests
 		private static Fahrzeug Fahrzeug(string kennzeichen, decimal anfangsKm)
 		{
 			User u = Datenbank.User;
-			// the vehicle shows its prices in the tenant's currency (the fresh tenant's key 0)
-			Datenbank.Sql("SET SESSION sql_mode=CONCAT(@@sql_mode,',NO_AUTO_VALUE_ON_ZERO');"
-				+ "INSERT IGNORE INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung) VALUES (0,'EUR','EUR','Euro');", Datenbank.Tenant);
 			Fahrzeug fz = new Fahrzeug(u);
 			fz.Marke = "VW";
 			fz.Typ = "Passat";
@@ -147,6 +144,20 @@ namespace Fenvito.Tests
 			Assert.True(FBToolkit.CheckFahrtzeit(fz.ID, new DateTime(2024, 6, 1, 7, 0, 0), new DateTime(2024, 6, 1, 10, 0, 0)));
 		}
 
+		/// <summary>A trip of 07:00-09:00 takes 07:00-10:00 (same start, around it) and itself: a second one like it is refused.</summary>
+		[Fact]
+		public void Fahrtenbuch_GleicheFahrtWirdAbgewiesen()
+		{
+			Fahrzeug fz = Fahrzeug("B-L 8", 0);
+			DateTime ab = new DateTime(2024, 6, 3, 7, 0, 0);
+			Fahrt(fz, ab, 40, NutzungsArt.Geschäftlich, ab.AddHours(2));
+			Assert.True(FBToolkit.CheckFahrtzeit(fz.ID, ab, ab.AddHours(3)));
+
+			FenvitoIllegalOperationException ex = Assert.Throws<FenvitoIllegalOperationException>(() => Fahrt(fz, ab, 40, NutzungsArt.Geschäftlich, ab.AddHours(2)));
+			Assert.Equal("Die Fahrtzeit überschneidet sich mit einer anderen Fahrt.", ex.Message);
+			Assert.Equal("1", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Fahrtenbuch WHERE FahrzeugID=" + fz.ID));
+		}
+
 		[Fact]
 		public void Fahrtenbuch_FahrtOhneDauerWirdNichtGespeichert()
 		{
@@ -160,7 +171,6 @@ namespace Fenvito.Tests
 		[Fact]
 		public void Fahrtenbuch_FahrerAusDemPersonalPicker()
 		{
-			PersonalModulTests.Vorlagen();
 			Datenbank.Sql("DELETE FROM personal WHERE PersID=801; INSERT INTO personal (PersID,Nummer,aName,aVName) VALUES (801,801,'Fahrer','Fritz');", Datenbank.Tenant);
 			Fahrzeug fz = Fahrzeug("B-L 8", 0);
 			// the fleet form stores the vehicle's standard driver from its staff picker
@@ -443,7 +453,6 @@ namespace Fenvito.Tests
 		[Fact]
 		public void LogistikEinrichtung_MitPackerSpeichern()
 		{
-			PersonalModulTests.Vorlagen();
 			Datenbank.Sql("DELETE FROM personal WHERE PersID=802; INSERT INTO personal (PersID,Nummer,aName,aVName) VALUES (802,802,'Packer','Paul');", Datenbank.Tenant);
 			Transportdienst td = new Transportdienst();
 			td.MatchCode = "GLS";

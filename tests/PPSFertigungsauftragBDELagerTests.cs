@@ -71,7 +71,7 @@ namespace Fenvito.Tests
 			// The completion saves the order afterwards.
 			fa.Save(true);
 
-			Assert.Equal("10.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("10,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
 			Fertigungsauftrag neu = new Fertigungsauftrag(id);
 			Assert.Equal(10m, neu.HauptPosition.Eingelagert.Wert);
 			Assert.False(PPS.Fertigungsaufträge.Lagerverwaltung.AutoEinlagern.EinlagerungNotwendig(neu));
@@ -106,7 +106,7 @@ namespace Fenvito.Tests
 				haupt.ProduktEinlagern(nm.Menge, nm.SerienNr, nm.ChargenNr);
 
 			Assert.Single(dialog.Nummernliste);
-			Assert.Equal("5.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("5,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
 			Assert.Equal("CH-7|5.0000", Db.gettext("SELECT CONCAT(aCharge,'|',fpMenge) FROM lagereinzelobjekte WHERE FapID=@f", new Parameter("f", haupt.ID)));
 		}
 
@@ -188,9 +188,42 @@ namespace Fenvito.Tests
 			schein.Save();
 			schein.Entnahme(false);
 
-			Assert.Equal("21.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("21,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
 			Assert.Equal("1|1", Db.gettext("SELECT CONCAT(bEntnahme,'|',bDurchgefuehrt) FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", mat)));
-			Assert.Equal("6.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+			Assert.Equal("6,0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+		}
+
+		/// <summary>
+		/// J16: 4 pieces are to be withdrawn from B-03, which holds 4 of which 1.5 are reserved for
+		/// another order, of an article whose stock may not go negative: the slip offers the 2.5
+		/// available, and with Yes takes them.
+		/// </summary>
+		[Fact]
+		public void MaterialEntnehmenÜberDenBestand()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9119, 10m, 0m);
+			Fertigungsauftrag fa = ag.FEAuftrag;
+			int variante, platz, matPos;
+			int mat = Schraube(ag, 9119, null, "", out variante, out platz, out matPos);
+			Db.nonquery("UPDATE lagerplatz SET fpMenge=4 WHERE LagerplatzID=@p", new Parameter("p", platz));
+			Db.InsertValues("lagerplanung", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz), new Parameter("fpMenge", 1.5m),
+				new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert));
+			int vorschlag = Db.InsertValues_ID("EntnahmeVorschlag", new Parameter("VARID", variante), new Parameter("LagerplatzID", platz), new Parameter("FAPID", mat),
+				new Parameter("matPosID", matPos), new Parameter("fpMenge", 4m), new Parameter("fpMengeWE", (int)EEinheitenID.Stück));
+			fa = new Fertigungsauftrag(fa.ID);
+			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein schein = new PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein();
+			schein.Fertigungsauftrag = fa;
+			PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo zuo = new PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo(MitID(fa, mat), fa.ID, platz, new WertEinheit(4m, MitID(fa, mat).SollMenge.AktEinheit));
+			zuo.EntnahmeVorschlagID = vorschlag;
+			schein.Positionen.Add(zuo);
+			schein.Save();
+			string frage = null;
+
+			FenvitoTests.MitAntwort(f => f.GetType().Name == "MessageBoxForm", f => { frage = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f); f.DialogResult = System.Windows.Forms.DialogResult.Yes; },
+				() => schein.Entnahme(false));
+
+			Assert.Contains("(2,5000", frage);
+			Assert.Equal("1,5000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
 		}
 
 		/// <summary>
@@ -218,7 +251,7 @@ namespace Fenvito.Tests
 			zuo.EntnahmeVorschlagID = vorschlag;
 			schein.Rückgabe(zuo);
 
-			Assert.Equal("28.0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			Assert.Equal("28,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
 			Assert.Equal("0|1|3.0000", Db.gettext("SELECT CONCAT(bEntnahme,'|',bDurchgefuehrt,'|',fpMenge) FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", mat)));
 		}
 
@@ -247,9 +280,9 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The return dialog (MaterialEntnahmeDialog for a position): of 4 pieces taken, 3 are
-		/// entered and OK closes it: it hands out a return of 3 pieces to the proposal's place B-03
-		/// with a new proposal of 3 there for the slip to book.
+		/// The return dialog (MaterialEntnahmeDialog for a position) shows the 25 pieces on the
+		/// proposal's place B-03; of 4 pieces taken, 3 are entered and OK closes it: it hands out a
+		/// return of 3 pieces to B-03 with a new proposal of 3 there for the slip to book.
 		/// </summary>
 		[Fact]
 		public void RückgabeDialogErzeugtRückgabe()
@@ -268,6 +301,7 @@ namespace Fenvito.Tests
 				new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.Entnahmevorschlag(vorschlag)))
 			{
 				BindingFlags privat = BindingFlags.NonPublic | BindingFlags.Instance;
+				Assert.Equal(25m, ((EinheitenControl)typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog).GetField("ecVerfügbareMenge", privat).GetValue(dlg)).Wert);
 				((EinheitenControl)typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog).GetField("ecEntnahmeMenge", privat).GetValue(dlg)).Wert = 3m;
 				dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
 				System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
@@ -302,11 +336,11 @@ namespace Fenvito.Tests
 
 			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein.KorrigiereReservierungen();
 
-			Assert.Equal("5.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+			Assert.Equal("5,0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM dbwartung WHERE aVersion='2.1.02' AND eTyp=2"));
 			Db.nonquery("UPDATE lagerplanung SET fpMenge=10 WHERE LagerplanungID=@r", new Parameter("r", reserv));
 			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein.KorrigiereReservierungen();
-			Assert.Equal("10.0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
+			Assert.Equal("10,0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv)));
 		}
 
 		/// <summary>
@@ -473,7 +507,7 @@ namespace Fenvito.Tests
 			Assert.Equal(stück.ID, gelesen.Menge.AktEinheit.ID);
 			Assert.Null(gelesen.IstZeitMaschine);
 			Assert.Null(gelesen.Ruestzeit);
-			Assert.Equal("30.0000", Db.gettext("SELECT fpIstZeit FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
+			Assert.Equal("30,0000", Db.gettext("SELECT fpIstZeit FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
 		}
 
 		/// <summary>
@@ -531,7 +565,7 @@ namespace Fenvito.Tests
 			Assert.True((bool)typeof(BDEKorrekturDialog).GetMethod("FaHistorySpeichern", alle).Invoke(dialog, null));
 
 			Assert.Equal("1:7.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(eStatus,':',Positionen) SEPARATOR ';') FROM ArbeitsgangStatus WHERE PositionID=@f", new Parameter("f", ag.ID)));
-			Assert.Equal("7.0000", Db.gettext("SELECT fpIstMenge FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
+			Assert.Equal("7,0000", Db.gettext("SELECT fpIstMenge FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
 		}
 }
 }

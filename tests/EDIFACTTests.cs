@@ -306,6 +306,23 @@ namespace Fenvito.Tests
 			Assert.Contains("Es wurden bestehende Auftragspositionen verändert.", meldung);
 		}
 
+		/// <summary>A line partly invoiced (40 of 100) is changed by a call-off not below what is invoiced.</summary>
+		[Fact]
+		public void VdaAbrufÄndertTeilberechnetePosition()
+		{
+			User u = VdaStammdaten();
+			VdaImport(VdaSatz("513", "01", "000000", "00000000", "000000", "".PadLeft(12, '0'), "".PadLeft(10, '0'),
+				"240320", "000000100", "000000"));
+			BelegeModul.IArtikelPosition p = Assert.Single(VerkaufsModul.VerkaufsBeleg.LadeAuftrag("4711", 5).ArtikelPositionen);
+			u.Datenbankverbindung.nonquery("INSERT INTO einkaufbeleg (BelegTyp) VALUES (@t); INSERT INTO einkaufartikelpositionen (BelegID, BestellungArtikelPositionenID, fpMenge) VALUES (LAST_INSERT_ID(), @p, 40)",
+				new Parameter("t", (int)BelegeModul.BelegTyp.Ausgangsrechnung), new Parameter("p", p.ID));
+			VdaImport(VdaSatz("513", "01", "000000", "00000000", "000000", "".PadLeft(12, '0'), "".PadLeft(10, '0'),
+				"240320", "000000060", "000000"));
+
+			p = Assert.Single(VerkaufsModul.VerkaufsBeleg.LadeAuftrag("4711", 5).ArtikelPositionen);
+			Assert.Equal(60m, p.Menge);
+		}
+
 		/// <summary>A line whose date the next call-off no longer holds is deleted and reported.</summary>
 		[Fact]
 		public void VdaNichtMehrAbgerufenePositionWirdGelöscht()

@@ -25,7 +25,7 @@ namespace ArtikelModul
 			return System.Convert.ToDecimal(Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
 				"SELECT IFNULL(SUM(fpMenge),0) FROM lagerplanung WHERE VariantenID=@a AND LagerplatzID=@p AND ePlanungstyp=@t",
 				new WindowsControlLibrary.Parameter("a", artikel.VariantenID), new WindowsControlLibrary.Parameter("p", lagerPlatz.ID),
-				new WindowsControlLibrary.Parameter("t", (int)typ)), System.Globalization.CultureInfo.InvariantCulture);
+				new WindowsControlLibrary.Parameter("t", (int)typ)));
 		}
 
 		public decimal Bestand { get; set; }

@@ -311,7 +311,7 @@ namespace BelegeModul
 				return 0;
 			return Convert.ToDecimal(user.Datenbankverbindung.gettext(
 				"SELECT IFNULL(SUM(p.fpMenge),0) FROM einkaufartikelpositionen p JOIN einkaufbeleg b ON b.BelegID=p.BelegID WHERE p." + FolgeSpalte + "=@id" + bedingung,
-				new Parameter("id", id)), System.Globalization.CultureInfo.InvariantCulture);
+				new Parameter("id", id)));
 		}
 
 		/// <summary>

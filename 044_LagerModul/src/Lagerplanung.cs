@@ -188,7 +188,7 @@ namespace LagerModul
 		public static decimal Bestand(int variantenID, LagerPlatz lagerPlatz)
 		{
 			return Convert.ToDecimal(User.Current.Datenbankverbindung.gettext("SELECT IFNULL(SUM(fpMenge),0) FROM lagerplatz WHERE ArtikelID=@v AND LagerplatzID=@p",
-				new Parameter("v", variantenID), new Parameter("p", lagerPlatz == null ? 0 : lagerPlatz.ID)), System.Globalization.CultureInfo.InvariantCulture);
+				new Parameter("v", variantenID), new Parameter("p", lagerPlatz == null ? 0 : lagerPlatz.ID)));
 		}
 
 		/// <summary>Stock of the variant on the place less what is reserved there up to the date.</summary>
@@ -196,9 +196,9 @@ namespace LagerModul
 		{
 			DB_Connection db = User.Current.Datenbankverbindung;
 			decimal bestand = Convert.ToDecimal(db.gettext("SELECT IFNULL(SUM(fpMenge),0) FROM lagerplatz WHERE ArtikelID=@v AND LagerplatzID=@p",
-				new Parameter("v", variantenID), new Parameter("p", lagerPlatzID)), System.Globalization.CultureInfo.InvariantCulture);
+				new Parameter("v", variantenID), new Parameter("p", lagerPlatzID)));
 			decimal reserviert = Convert.ToDecimal(db.gettext("SELECT IFNULL(SUM(fpMenge),0) FROM lagerplanung WHERE VariantenID=@v AND LagerplatzID=@p AND ePlanungstyp=@t AND dateTermin<=@d",
-				new Parameter("v", variantenID), new Parameter("p", lagerPlatzID), new Parameter("t", (int)LagerplanungsTyp.Reserviert), new Parameter("d", datum)), System.Globalization.CultureInfo.InvariantCulture);
+				new Parameter("v", variantenID), new Parameter("p", lagerPlatzID), new Parameter("t", (int)LagerplanungsTyp.Reserviert), new Parameter("d", datum)));
 			return bestand - reserviert;
 		}
 	}

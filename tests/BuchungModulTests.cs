@@ -146,6 +146,23 @@ namespace Fenvito.Tests
 			Assert.Equal("7", Wert("SELECT Nummer FROM buchung WHERE BuchungID=1000"));
 		}
 
+		// J4 on a set-up whose carry-forward accounts are left empty (a new chart without them):
+		// deleting a booking reverses its turnover.
+		[Fact]
+		public void BuchungLöschenOhneVortragskonten()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("UPDATE fibuparameter SET KontoSaldenvortragSK=NULL, KontoSaldenvortragKu=NULL, KontoSaldenvortragLi=NULL;", Datenbank.Tenant);
+			FiBuParameterNeuLaden();
+			Standardbuchung b = Buchung(u, new Sitzung(u), 1200, 8400, 119m, 3);
+			b.StandardBuchungVerbuchen();
+
+			new Standardbuchung(u, b.ID).Delete();
+
+			Assert.Equal(0m, SachKonto.SachKontoLaden(u, 8400).SaldoAktuell);
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM buchung"));
+		}
+
 		// J5: closing a session marks its bookings posted (eStapelKennzeichen 1) and the session
 		// inactive; a posted booking can no longer be deleted.
 		[Fact]

@@ -633,9 +633,10 @@ namespace FiBuModul
 			get
 			{
 				FiBuParameter fibuParam = FiBuParameter.GetFibuParameter();
-				return this.ID == fibuParam.SaldenvortragKukonto.ID
-					|| this.ID == fibuParam.SaldenvortragLikonto.ID
-					|| this.ID == fibuParam.SaldenvortragSKkonto.ID;
+				// a carry-forward account the set-up leaves empty names no account
+				return this.ID == fibuParam.SaldenvortragKukonto?.ID
+					|| this.ID == fibuParam.SaldenvortragLikonto?.ID
+					|| this.ID == fibuParam.SaldenvortragSKkonto?.ID;
 			}
 		}
 

@@ -47,7 +47,7 @@ namespace Fenvito.Tests
 		{
 			// the program's classes work on the current login's connection
 			User u = Datenbank.User == null ? null : User.Current;
-			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto;"
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto WHERE SachKontoID<>0;"
 				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel WHERE SteuerschluesselID<>0; DELETE FROM personenkonto; DELETE FROM kunden;"
 				+ "DELETE FROM buchung; DELETE FROM buchungsvorgang; DELETE FROM sitzung; DELETE FROM offene_posten;"
 				+ "DELETE FROM zahlung; DELETE FROM zahlungsposition; DELETE FROM opzahlungzuordnung;"
@@ -314,8 +314,6 @@ namespace Fenvito.Tests
 		public void AufteilenBuchen()
 		{
 			User u = Einrichten();
-			// the empty account the split lines are booked against
-			Datenbank.Sql("INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES (14,0,3,'',0,0);", Datenbank.Tenant);
 			Standardbuchung b = Buchung(u, new Sitzung(u), 1200, 8400, 226m, 0);
 			BuchungModul.AufteilenBuchen a = new BuchungModul.AufteilenBuchen(b, b.KontoSoll, b.KontoHaben);
 			a.Steuerschlüssel[0] = Steuerschlüssel.SteuerschlüsselLaden(u, 3);
@@ -702,7 +700,6 @@ namespace Fenvito.Tests
 		public void AufteilenImFenster()
 		{
 			User u = Einrichten();
-			Datenbank.Sql("INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES (14,0,3,'',0,0);", Datenbank.Tenant);
 			Standardbuchung b = Buchung(u, new Sitzung(u), 1200, 8400, 226m, 0);
 			BuchungModul.AufteilenBuchen aufteilen = new BuchungModul.AufteilenBuchen(b, b.KontoSoll, b.KontoHaben);
 			using (AufteilenDialog dlg = new AufteilenDialog(u, aufteilen))

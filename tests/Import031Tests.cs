@@ -148,7 +148,7 @@ namespace Fenvito.Tests
 			User u = Anmelden();
 			// a new key's accounts are looked up in the ledger's chart (SKR03)
 			BuchungModulTests.Einrichten();
-			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM steuerschluessel WHERE SteuerschluesselID<>0; DELETE FROM sachkonto;"
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM steuerschluessel WHERE SteuerschluesselID<>0; DELETE FROM sachkonto WHERE SachKontoID<>0;"
 				+ "INSERT INTO steuerschluessel (Nummer,aBezeichnung,fpSteuersatz) VALUES (1,'USt 19',19),(459,'VSt 19',19);"
 				+ "INSERT INTO sachkonto (Nummer,StSchl,SKRNummer) VALUES (4400,0,3),(4500,0,3),(1771,0,3),(8300,0,3),(3736,0,3);", Datenbank.Tenant);
 			string m = Id("SELECT SteuerschluesselID FROM steuerschluessel WHERE Nummer=1");

@@ -91,8 +91,8 @@ namespace DatevModul
 		/// within the settings' range that is not exported yet (Datev.CreateBewegung marks it);
 		/// debtors and creditors from every partner not exported yet (CreateStammsatzDK, dunning
 		/// key by the partner's level); account labels from every ledger account of the chart in
-		/// use (CreateStammsatzKonten), replacing the labels still waiting. Returns the number of
-		/// records taken over.
+		/// use but the empty account 0 (CreateStammsatzKonten), replacing the labels still
+		/// waiting. Returns the number of records taken over.
 		/// </summary>
 		public static int Übernehmen(DatevSchema typ, DatevEinrichtung einrichtung)
 		{
@@ -114,7 +114,7 @@ namespace DatevModul
 			else
 			{
 				datev.AuslagerungLöschen(typ, null, null);
-				using (IDataReaderEx dr = db.getResultReaderEx("SELECT Nummer, aBezeichnung FROM sachkonto WHERE SKRNummer=@skr ORDER BY Nummer",
+				using (IDataReaderEx dr = db.getResultReaderEx("SELECT Nummer, aBezeichnung FROM sachkonto WHERE SKRNummer=@skr AND Nummer<>0 ORDER BY Nummer",
 					new Parameter("skr", FiBuModul.FiBuParameter.GetFibuParameter().SKR.ID)))
 				{
 					while (dr.Read())

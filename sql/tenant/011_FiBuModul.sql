@@ -375,6 +375,12 @@ INSERT INTO steuerschluessel (Nummer, eSchluesselart, aBezeichnung, fpSteuersatz
   SELECT 0, 0, 'Nullschlüssel', 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM steuerschluessel WHERE Nummer = 0);
 UPDATE steuerschluessel SET SteuerschluesselID = 0 WHERE Nummer = 0;
 
+-- The empty account 0 (ID 0) of the chart SKR03 the first set-up takes: a split posting books its
+-- parts against it (Standardbuchung.AufteilenVerbuchen). Renumbered to 0 as the null key is.
+INSERT INTO sachkonto (Nummer, SKRNummer, aBezeichnung, StSchl)
+  SELECT 0, 3, '', 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM sachkonto WHERE Nummer = 0 AND SKRNummer = 3);
+UPDATE sachkonto SET SachKontoID = 0 WHERE Nummer = 0 AND SKRNummer = 3;
+
 -- The lists a credit rating's experience and staff figures are chosen from.
 CREATE TABLE IF NOT EXISTS zahlungserfahrung (
   ZahlungserfahrungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

@@ -606,6 +606,45 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J14: deleting, in the tree (its question answered OK), an area whose sub-area an employee
+		/// belongs to is refused with its message; area and sub-area stay, in the database and the tree.
+		/// </summary>
+		[Fact]
+		public void BereichMitVerwendetemUnterbereichBleibtImBaum()
+		{
+			Mitarbeiter(727, "Unterbereich");
+			using (BereicheSuchPanel panel = new BereicheSuchPanel())
+			{
+				BereicheTreeView baum = panel.treeBereiche;
+				baum.User = Datenbank.User;
+				baum.Init(0);
+				baum.InsertNode("Fertigung", 0);
+				int fertigung = (int)baum.SelectedNode.Tag;
+				baum.InsertNode("Montage", fertigung);
+				int montage = (int)baum.SelectedNode.Tag;
+				Db.nonquery("UPDATE personal SET BereichID=@b WHERE PersID=727", new Parameter("b", montage));
+				baum.SelectedNode = Knoten(baum.Nodes, fertigung);
+				string meldung = null;
+				FenvitoTests.MitAntwort(f => f.GetType().Name == "MessageBoxForm", f =>
+				{
+					if (f.Text == "Bereich löschen")
+						f.DialogResult = DialogResult.OK;
+					else
+					{
+						meldung = f.Text + "|" + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+						f.Close();
+					}
+				}, baum.DeleteSelected);
+
+				Assert.Equal("Fehler beim Löschen|Der Bereich kann nicht gelöscht werden da er bereits verwendet wird.", meldung);
+				Assert.Equal(fertigung, (int)Knoten(baum.Nodes, montage).Parent.Tag);
+				Assert.Equal("2", Db.gettext("SELECT COUNT(*) FROM Bereiche WHERE BereicheID IN (@f, @m)", new Parameter("f", fertigung), new Parameter("m", montage)));
+				baum.Init(0);
+				Assert.Equal(fertigung, (int)Knoten(baum.Nodes, montage).Parent.Tag);
+			}
+		}
+
+		/// <summary>
 		/// J14 as the workplace window records one: a new workplace takes the next number, is saved
 		/// with its name, room, area, status and multiple use and loads so again (also by its number,
 		/// as the picker finds it); a second one given the same number is refused, and discarding it

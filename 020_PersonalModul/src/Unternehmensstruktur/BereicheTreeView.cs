@@ -125,12 +125,16 @@ namespace Unternehmensstruktur
 			if (SelectedNode == null || ((int)SelectedNode.Tag == 0)) return;
 			if (MessageBox.Show(Sprachtools.Translate("Möchten Sie diesen Bereich wirklich löschen?"), Sprachtools.Translate("Bereich löschen"), MessageBoxButtons.OKCancel) == DialogResult.OK) {
 				try {
-					// The database delete runs first. If it throws, the node stays in the tree and
-					// a message is shown.
+					// The database delete runs first, in one transaction for the node and all below
+					// it. If it throws, every row deleted so far is rolled back, the node stays in
+					// the tree and a message is shown.
+					dbConn.BeginTransaction();
 					DeleteNode(Current());
+					dbConn.Commit();
 					Current().Remove();
 				}
 				catch (Exception e) {
+					dbConn.Rollback();
 					FenvitoEvents.Notification(e, Sprachtools.Translate("Fehler beim Löschen"));
 				}
 			}
@@ -169,7 +173,8 @@ namespace Unternehmensstruktur
 		private void DeleteNode(TreeNode node) {
 			if (!Löschen((int) node.Tag)) throw new ApplicationException(Sprachtools.Translate("Fehler beim Löschen des Bereiches {0}", Bereich.FullPath(User.Current, (int)(node.Tag))));
 			// The parent row is deleted before its children, one level at a time. A constraint
-			// failure stops the walk with an exception.
+			// failure stops the walk with an exception, and DeleteSelected rolls back what was
+			// deleted before it.
 			foreach (TreeNode tn in node.Nodes) DeleteNode(tn);
 		}
 

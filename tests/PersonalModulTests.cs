@@ -248,6 +248,35 @@ namespace Fenvito.Tests
 			Assert.False(Arbeitsplatz.Verfügbar(new FenvitoDate(new DateTime(2031, 7, 1)), new FenvitoDate(new DateTime(2031, 7, 10)), apl, null));
 		}
 
+		/// <summary>
+		/// J4 as the employee window assigns a shift model (SchichtModellZuordnungDialog, then the
+		/// chosen entry saved under his set): an employee without exit date gets a model of the
+		/// standard shift on Mondays (saved as the shift-model window saves it) from a Monday, its end
+		/// left empty; his entry model ends the day before, the new one is open.
+		/// </summary>
+		[Fact]
+		public void SchichtmodellOhneEnddatumZuordnen()
+		{
+			Personal p = Neu("Schichtwechsel");
+			Betriebskalender.SchichtModell.SchichtModell m = new Betriebskalender.SchichtModell.SchichtModell();
+			m.Bezeichnung = "Montags";
+			m.WoAnzahl = 1;
+			m.Status = Betriebskalender.Status.Aktiv;
+			m.ArrInsert.Add(new Betriebskalender.SchichtModell.SchichtWoche { woNummer = 1, woTag = 1, schichtID = 1 });
+			m.Save();
+			bool abgebrochen;
+			using (SchichtModellZuordnungDialog d = new SchichtModellZuordnungDialog(p))
+			{
+				d.dataStartdatum.FenvitoValue = new FenvitoDate(new DateTime(2031, 2, 3));
+				Feld<Betriebskalender.SchichtModellPicker>(d, "ucSM").SchichtModell = new Betriebskalender.SchichtModell.SchichtModell(m.ID);
+				Assert.Null(MitOK(d, out abgebrochen));
+				Assert.False(abgebrochen);
+				d.GewaehlteSchichtModellHistorySet.SchichtModellHistorySetSave(p.SchichtmodellsetID);
+			}
+			Assert.Equal("2031-02-02,offen", Db.gettext("SELECT GROUP_CONCAT(IFNULL(DATE(Austrittsdatum), 'offen') ORDER BY Eintrittsdatum) FROM SchichtModellHistorySet WHERE SchichtModellSetID=@set",
+				new Parameter("set", p.SchichtmodellsetID)));
+		}
+
 		/// <summary>J3: a new temporary worker gets the next number and the template's cost rate.</summary>
 		[Fact]
 		public void LeiharbeiterAnlegen()

@@ -647,6 +647,7 @@ namespace PersonalModul
             // 
             // dateEnddatum
             // 
+            this.dateEnddatum.AllowEmpty = true;
             this.dateEnddatum.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((System.Byte)(0)));
             this.dateEnddatum.Location = new System.Drawing.Point(464, 56);
             this.dateEnddatum.MaxDate = new System.DateTime(9999, 1, 1, 0, 0, 0, 0);

@@ -183,6 +183,33 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J12 with a material made through the article classes (as the production article and the WaWi import make
+		/// theirs; the article window is bare): priced at its stock average (none yet: 0), the 10 pieces cost the
+		/// operation's 30. A new article is bought in quantities of 1, as its table's default (it was 0: the stock
+		/// average per purchase quantity divided by zero and no calculation was made).
+		/// </summary>
+		[Fact]
+		public void TechnologieKalkulierenMitNeuemArtikel()
+		{
+			User u = Datenbank.User;
+			Technologie t = TechnologieMitMaschine("T-743");
+			ArtikelModul.BasisArtikel blech = new ArtikelModul.BasisArtikel(User.Current);
+			blech.Matchcode = "Blech";
+			blech.DefaultVariante.Artikelnummer = "M-743";
+			blech.DefaultVariante.Bezeichnung = "Blech";
+			blech.Save();
+			TechnologiePosition pos = t.Positioncollection[0];
+			new MaterialPosition(pos, blech.DefaultVariante.ID).MengeVar = new WertEinheit(1, Einheiten.GetEinheitByID(32));
+			pos.MaterialCollection.Table.Update();
+
+			StringBuilder fehler = new StringBuilder();
+			Kalkulation kalk = KalkulationForm.CreateKalkulation(new WertEinheit(10, Einheiten.GetEinheitByID(32)), new Technologie(t.ID), false, fehler, false);
+
+			Assert.True(kalk != null, fehler.ToString());
+			Assert.Equal(30M, kalk.KalkulationCollection[0].Selbstkosten);
+		}
+
+		/// <summary>
 		/// The calculation's chooser lists an in-house operation's material with its stock and the
 		/// part of it not reserved: 25 in store, 10 reserved, 15 free.
 		/// </summary>

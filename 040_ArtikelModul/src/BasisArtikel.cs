@@ -16,7 +16,7 @@ namespace ArtikelModul
 		private int lieferantID;
 		private string matchcode = "";
 		private DateTime? erstellungsDatum;
-		private decimal ekMenge;
+		private decimal ekMenge = 1;
 		private string ekEinheit = "";
 		private decimal faktorEkZuVK;
 		private string vkEinheit = "";

@@ -911,22 +911,20 @@ namespace Fenvito.Tests
 			Deutsch(delegate { Assert.Equal(8f, Zeitkonto.Iststunden(l, new DateTime(2031, 5, 1), new DateTime(2031, 5, 31), true)); });
 		}
 
-		/// <summary>J6: an absence of a kept type is saved for the employee and listed with its type and working days.</summary>
+		/// <summary>J6: an absence of the shipped type Stundenabbau is saved for the employee and listed with its type and working days.</summary>
 		[Fact]
 		public void FehlzeitErfassen()
 		{
 			Personal p = Neu("Abwesend");
-			if (Db.gettext("SELECT COUNT(*) FROM fehlzeitarten WHERE aName='Arztbesuch'") == "0")
-				Db.InsertValues("fehlzeitarten", new Parameter("FArtID", 716), new Parameter("aName", "Arztbesuch"), new Parameter("aBemerkungen", ""));
 			Fehlzeit fz = new Fehlzeit(p);
 			fz.DateVon = new FenvitoDate(new DateTime(2024, 3, 4));
 			fz.DateBis = new FenvitoDate(new DateTime(2024, 3, 5));
-			fz.Fehlzeitart = "Arztbesuch";
+			fz.Fehlzeitart = "Stundenabbau";
 			fz.Bemerkungen = "";
 			fz.Telefon = "";
 			Assert.Null(MitMeldung(null, fz.Save));
 			Fehlzeit geladen = (Fehlzeit)Assert.Single(new Fehlzeiten(p, false).Fehlzeitenliste);
-			Assert.Equal("Arztbesuch", geladen.Fehlzeitart);
+			Assert.Equal("Stundenabbau", geladen.Fehlzeitart);
 			Assert.Equal(2, geladen.FehlzeitDauerTage);
 		}
 

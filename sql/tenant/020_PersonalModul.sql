@@ -408,3 +408,5 @@ INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID, Jahr, Monat) VALUES (0,
 INSERT IGNORE INTO PersonalEinrichtung (EinrichtungID) VALUES (1);
 -- The titles the personnel and contact windows offer.
 INSERT IGNORE INTO Titel (TitelID, aTitel) VALUES (1, 'Dr.'), (2, 'Prof.');
+-- The absence type the hours account counts against overtime (Zeitkonto reads it by name).
+INSERT IGNORE INTO fehlzeitarten (FArtID, aName, aBemerkungen, bEntschuldigt) VALUES (1, 'Stundenabbau', '', 1);

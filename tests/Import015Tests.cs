@@ -103,6 +103,25 @@ namespace Fenvito.Tests
 				File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 		}
 	
+		// On a new installation the program folder has no Import_Log yet: the first import's log
+		// makes it (the technology import window's first step, the personnel import, failed on it).
+		[Fact]
+		public void ErsterImportLegtLogordnerAn()
+		{
+			User u = Datenbank.User;
+			string ordner = Path.Combine(Application.StartupPath, "Import_Log");
+			if (Directory.Exists(ordner))
+				Directory.Delete(ordner, true);
+			PersonalDataSet ds = new PersonalDataSet();
+			PersonalDataSet.PersonalRow r = ds.Personal.NewPersonalRow();
+			r.Nachname = "Neu";
+			ds.Personal.AddPersonalRow(r);
+
+			string log = PersonalImport.ImportPersonal(ds);
+
+			Assert.Contains("Personalnummer nicht bekannt", File.ReadAllText(Path.Combine(ordner, log)));
+		}
+
 		// J10 (follow-up articles): a row naming two known articles links them with its quantity and
 		// insert mode; an unknown follow-up article is logged.
 		[Fact]

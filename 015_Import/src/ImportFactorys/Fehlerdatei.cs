@@ -7,8 +7,7 @@ namespace Import.ImportFactorys
         private string fehlerDatei;
         private System.IO.StreamWriter writer;
         /// <summary>
-        /// Log files always live in Import_Log below the program folder; the folder has to exist,
-        /// because the StreamWriter does not create it.
+        /// Log files always live in Import_Log below the program folder.
         /// </summary>
         private string ordnerpfad = System.Windows.Forms.Application.StartupPath + "\\Import_Log";
 
@@ -21,6 +20,7 @@ namespace Import.ImportFactorys
             if (dateiName != null)
             {
                 this.fehlerDatei = dateiName;
+                System.IO.Directory.CreateDirectory(ordnerpfad);
                 writer = new System.IO.StreamWriter(ordnerpfad + "\\" + fehlerDatei, true, System.Text.Encoding.UTF8);
             }
         }

@@ -265,6 +265,22 @@ namespace Fenvito.Tests
 				Wert("SELECT CONCAT_WS('|',k.aName,k.aVorname,k.aEmail,a.aStrasse,a.aOrt) FROM kontaktadressen k JOIN anschrift a ON a.AnschriftID=k.AnschriftID WHERE k.aName='Muster'"));
 		}
 
+		// J2 (appointments): a line with subject, remark, date and times becomes an appointment
+		// with that subject.
+		[Fact]
+		public void TerminAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM termine WHERE aBemerkungen='Jahresinventur';", Datenbank.Tenant);
+			Profil p = Profil(ImportTyp.TERMIN, new StammdatenDataSet().Termine, Datei("Inventur;Jahresinventur;30.12.2024;08:00;16:00"),
+				"Betreff", "Bemerkung", "Datum", "Uhrzeit", "Uhrzeit_Ende");
+
+			string log = new TerminImport(p).Importieren();
+
+			Assert.Equal("", Log(log));
+			Assert.Equal("Inventur|2024-12-30 08:00", Wert("SELECT CONCAT_WS('|',aBetreff,DATE_FORMAT(dateUhrzeit,'%Y-%m-%d %H:%i')) FROM termine WHERE aBemerkungen='Jahresinventur'"));
+		}
+
 		// J2 (raw-material prices): name, price and price per kilogram, decimals with a comma.
 		[Fact]
 		public void RohstoffpreisAusTextdatei()

@@ -51,6 +51,7 @@ namespace Import.ImportFactorys.Stammdaten
 						//</init>
 						if(aktZeile.IsBetreffNull())
 							throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Sie müssen einen Betreff angeben"));
+						termin.Betreff = aktZeile.Betreff;
 						//</pflicht>
 						if(!aktZeile.IsBemerkungNull())
 							termin.Bemerkungen = aktZeile.Bemerkung;

@@ -405,6 +405,24 @@ namespace Fenvito.Tests
 			Assert.Contains("Bestell-Nr.: B-9, Lieferant 79999 nicht gefunden", Log(log));
 		}
 
+		// J2 (articles and contact persons on the tenant's shipped category roots): an article's
+		// categories are made below the goods root, a customer contact's mailing list below the
+		// customer root.
+		[Fact]
+		public void KategorienUnterIhrenWurzeln()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM varianten WHERE aArtikelNummer='4730'; DELETE FROM kunden WHERE Nummer=10006; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (10006,1,'Verteiler KG');", Datenbank.Tenant);
+			new ArtikelImport(Profil(ImportTyp.ARTIKEL, new WaWiDataSet().Artikel, Datei("4730;Dübel 6 mm;Befestigung"), "Artikelnummer1", "Artikelbezeichnung1", "Kategorien")).Importieren();
+			new AnsprechpartnerImport(Profil(ImportTyp.ANSPRECHPARTNER, new WaWiDataSet().Ansprechpartner, Datei("10006;Verteiler;Ina;1"),
+				"Geschäftspartnernummer", "Name", "Vorname", "Mailing-Liste")).Importieren();
+
+			Assert.Equal("1|Befestigung", Wert("SELECT CONCAT_WS('|',k.root,k.aBezeichnung) FROM artikelkategorienzuordnung z JOIN kategorien k ON k.KategorienID=z.KategorienID"
+				+ " JOIN varianten v ON v.BasisArtikelID=z.BasisArtikelID WHERE v.aArtikelNummer='4730'"));
+			Assert.Equal("4|Mailingliste", Wert("SELECT CONCAT_WS('|',k.root,k.aBezeichnung) FROM ansprechpartnerkategorienzuordnung z JOIN kategorien k ON k.KategorienID=z.KategorienID"
+				+ " JOIN ansprechpartner a ON a.AnsprechpartnerID=z.AnsprechpartnerID WHERE a.aNachname='Verteiler'"));
+		}
+
 		// J2 (article prices): a customer price line ("K") becomes a fixed price of the article for
 		// that customer in all six price lists, in euros.
 		[Fact]

@@ -30,3 +30,5 @@ ALTER TABLE anschrift ADD COLUMN IF NOT EXISTS BundeslandID INT NULL;
 
 -- The root of the task categories (KategorienTyp.AufgabenKategorien), which 023's tasks load.
 INSERT IGNORE INTO kategorien (KategorienID, root, lft, rgt, aBezeichnung) VALUES (3, 3, 1, 2, 'Aufgaben');
+-- The roots of the goods, customer, supplier and prospect categories (KategorienTyp 1, 4, 5, 6), under which 015's WaWi import files the categories of imported articles and the mailing list of imported contact persons.
+INSERT IGNORE INTO kategorien (KategorienID, root, lft, rgt, aBezeichnung) VALUES (1, 1, 1, 2, 'Waren'), (4, 4, 1, 2, 'Kunden'), (5, 5, 1, 2, 'Lieferanten'), (6, 6, 1, 2, 'Interessenten');

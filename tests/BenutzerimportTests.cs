@@ -544,6 +544,30 @@ namespace Fenvito.Tests
 				Wert("SELECT CONCAT_WS('|',COUNT(*),MAX(p.ArtikelID),MAX(p.aBezeichnung),MAX(p.fpMenge)) FROM Stklst_Positionen p JOIN stuecklisten s ON s.StuecklistenID=p.StuecklistenID WHERE s.aNummer='SL-2' AND p.ePositionsTyp=1"));
 		}
 
+		// J2 (partners imported one after the other): a supplier imported from the file is found by
+		// its name by a catalogue BOM position line; a customer keeps its name when a document is
+		// imported for it (the document import saves its partner).
+		[Fact]
+		public void ImportiertePartnerBehaltenIhrenNamen()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer IN (10007,70020); DELETE FROM einkaufbeleg WHERE aBelegNummer='7703'; DELETE FROM stuecklisten WHERE aNummer='SL-3'; DELETE FROM lieferantenartikelstamm WHERE aBestellnummer='K-3';", Datenbank.Tenant);
+			new KundenImport(KundenProfil(Datei("10007;Alpha KG"), "Kundennummer", "Firmenbezeichnung1")).Importieren();
+			new LieferantenImport(Profil(ImportTyp.LIEFERANT, new WaWiDataSet().Lieferanten, Datei("70020;Beta GmbH"), "Lieferantennummer", "Firmenbezeichnung1")).Importieren();
+			WaWiDataSet belege = new WaWiDataSet();
+			WaWiDataSet.BelegeRow beleg = belege.Belege.NewBelegeRow();
+			beleg.Belegtyp = "2";
+			beleg.Belegnummer1 = 7703;
+			beleg.Kundennummer = "10007";
+			belege.Belege.AddBelegeRow(beleg);
+			Import.ImportFactorys.WaWi.WaWiImport.ImportBelege(belege);
+			new KatalogartikelStücklistenPositionImport(Profil(ImportTyp.KATALOGARTIKELSTÜCKLISTENPOSITION, new WaWiDataSet().KatalogartikelStücklistenPositionen,
+				Datei("SL-3;Beta GmbH;K-3;Mutter M4;2;0,20"), "Stücklistennummer", "Lieferant", "Katalogbestellnummer", "Bezeichnung", "Menge", "Einzelpreis (EK)")).Importieren();
+
+			Assert.Equal("Alpha KG", Wert("SELECT aFirm1 FROM kunden WHERE Nummer=10007"));
+			Assert.Equal("Mutter M4|2.0000", Wert("SELECT CONCAT_WS('|',p.aBezeichnung,p.fpMenge) FROM Stklst_Positionen p JOIN stuecklisten s ON s.StuecklistenID=p.StuecklistenID WHERE s.aNummer='SL-3'"));
+		}
+
 		// J (stock): a stock line names article, new location, minimum, target and stock; the location
 		// is created with its standard area, the variant gets a stock entry on the area's default
 		// place with minimum and target, and the quantity is booked onto it; negative stock is only

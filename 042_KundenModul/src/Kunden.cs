@@ -164,7 +164,7 @@ namespace KundenModul
 		{
 			anschrift.Save();
 			User.Current.Datenbankverbindung.UpdateValues("kunden", "KundenID=" + id,
-				new Parameter("aFirm1", FirmBez1), new Parameter("aFirm2", FirmBez2),
+				new Parameter("aFirm1", FirmBez1), new Parameter("aFirm2", FirmBez2), new Parameter("aFirmBez1", FirmBez1),
 				new Parameter("aTelefonVorw", TelefonVorw), new Parameter("aTelefon", Telefon),
 				new Parameter("aFaxVorw", FaxVorw), new Parameter("aFax", Fax),
 				new Parameter("aEmail", Email), new Parameter("aWeb", Web),

@@ -135,6 +135,7 @@ namespace GeschäftspartnerModul
 			anschrift.Save();
 			User.Current.Datenbankverbindung.UpdateValues("kunden", "KundenID=" + id,
 				new Parameter("aFirmBez1", firmBez1), new Parameter("aFirmBez2", firmBez2),
+				new Parameter("aFirm1", firmBez1),
 				new Parameter("AnschriftID", anschrift.ID));
 		}
 

@@ -248,6 +248,35 @@ namespace Fenvito.Tests
 			Assert.False(Arbeitsplatz.Verfügbar(new FenvitoDate(new DateTime(2031, 7, 1)), new FenvitoDate(new DateTime(2031, 7, 10)), apl, null));
 		}
 
+		/// <summary>
+		/// J4 as the employee window assigns a shift model (SchichtModellZuordnungDialog, then the
+		/// chosen entry saved under his set): an employee without exit date gets a model of the
+		/// standard shift on Mondays (saved as the shift-model window saves it) from a Monday, its end
+		/// left empty; his entry model ends the day before, the new one is open.
+		/// </summary>
+		[Fact]
+		public void SchichtmodellOhneEnddatumZuordnen()
+		{
+			Personal p = Neu("Schichtwechsel");
+			Betriebskalender.SchichtModell.SchichtModell m = new Betriebskalender.SchichtModell.SchichtModell();
+			m.Bezeichnung = "Montags";
+			m.WoAnzahl = 1;
+			m.Status = Betriebskalender.Status.Aktiv;
+			m.ArrInsert.Add(new Betriebskalender.SchichtModell.SchichtWoche { woNummer = 1, woTag = 1, schichtID = 1 });
+			m.Save();
+			bool abgebrochen;
+			using (SchichtModellZuordnungDialog d = new SchichtModellZuordnungDialog(p))
+			{
+				d.dataStartdatum.FenvitoValue = new FenvitoDate(new DateTime(2031, 2, 3));
+				Feld<Betriebskalender.SchichtModellPicker>(d, "ucSM").SchichtModell = new Betriebskalender.SchichtModell.SchichtModell(m.ID);
+				Assert.Null(MitOK(d, out abgebrochen));
+				Assert.False(abgebrochen);
+				d.GewaehlteSchichtModellHistorySet.SchichtModellHistorySetSave(p.SchichtmodellsetID);
+			}
+			Assert.Equal("2031-02-02,offen", Db.gettext("SELECT GROUP_CONCAT(IFNULL(DATE(Austrittsdatum), 'offen') ORDER BY Eintrittsdatum) FROM SchichtModellHistorySet WHERE SchichtModellSetID=@set",
+				new Parameter("set", p.SchichtmodellsetID)));
+		}
+
 		/// <summary>J3: a new temporary worker gets the next number and the template's cost rate.</summary>
 		[Fact]
 		public void LeiharbeiterAnlegen()
@@ -602,6 +631,45 @@ namespace Fenvito.Tests
 				FenvitoTests.MitAntwort(f => f.GetType().FullName.Contains("MessageBox"), f => f.DialogResult = DialogResult.OK, baum.DeleteSelected);
 				Assert.Null(Knoten(baum.Nodes, lager));
 				Assert.Equal("1 0", Db.gettext("SELECT CONCAT_WS(' ', SUM(BereicheID=@m), SUM(BereicheID=@l)) FROM Bereiche", new Parameter("m", montage), new Parameter("l", lager)));
+			}
+		}
+
+		/// <summary>
+		/// J14: deleting, in the tree (its question answered OK), an area whose sub-area an employee
+		/// belongs to is refused with its message; area and sub-area stay, in the database and the tree.
+		/// </summary>
+		[Fact]
+		public void BereichMitVerwendetemUnterbereichBleibtImBaum()
+		{
+			Mitarbeiter(727, "Unterbereich");
+			using (BereicheSuchPanel panel = new BereicheSuchPanel())
+			{
+				BereicheTreeView baum = panel.treeBereiche;
+				baum.User = Datenbank.User;
+				baum.Init(0);
+				baum.InsertNode("Fertigung", 0);
+				int fertigung = (int)baum.SelectedNode.Tag;
+				baum.InsertNode("Montage", fertigung);
+				int montage = (int)baum.SelectedNode.Tag;
+				Db.nonquery("UPDATE personal SET BereichID=@b WHERE PersID=727", new Parameter("b", montage));
+				baum.SelectedNode = Knoten(baum.Nodes, fertigung);
+				string meldung = null;
+				FenvitoTests.MitAntwort(f => f.GetType().Name == "MessageBoxForm", f =>
+				{
+					if (f.Text == "Bereich löschen")
+						f.DialogResult = DialogResult.OK;
+					else
+					{
+						meldung = f.Text + "|" + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+						f.Close();
+					}
+				}, baum.DeleteSelected);
+
+				Assert.Equal("Fehler beim Löschen|Der Bereich kann nicht gelöscht werden da er bereits verwendet wird.", meldung);
+				Assert.Equal(fertigung, (int)Knoten(baum.Nodes, montage).Parent.Tag);
+				Assert.Equal("2", Db.gettext("SELECT COUNT(*) FROM Bereiche WHERE BereicheID IN (@f, @m)", new Parameter("f", fertigung), new Parameter("m", montage)));
+				baum.Init(0);
+				Assert.Equal(fertigung, (int)Knoten(baum.Nodes, montage).Parent.Tag);
 			}
 		}
 

@@ -265,6 +265,22 @@ namespace Fenvito.Tests
 				Wert("SELECT CONCAT_WS('|',k.aName,k.aVorname,k.aEmail,a.aStrasse,a.aOrt) FROM kontaktadressen k JOIN anschrift a ON a.AnschriftID=k.AnschriftID WHERE k.aName='Muster'"));
 		}
 
+		// J2 (appointments): a line with subject, remark, date and times becomes an appointment
+		// with that subject.
+		[Fact]
+		public void TerminAusTextdatei()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM termine WHERE aBemerkungen='Jahresinventur';", Datenbank.Tenant);
+			Profil p = Profil(ImportTyp.TERMIN, new StammdatenDataSet().Termine, Datei("Inventur;Jahresinventur;30.12.2024;08:00;16:00"),
+				"Betreff", "Bemerkung", "Datum", "Uhrzeit", "Uhrzeit_Ende");
+
+			string log = new TerminImport(p).Importieren();
+
+			Assert.Equal("", Log(log));
+			Assert.Equal("Inventur|2024-12-30 08:00", Wert("SELECT CONCAT_WS('|',aBetreff,DATE_FORMAT(dateUhrzeit,'%Y-%m-%d %H:%i')) FROM termine WHERE aBemerkungen='Jahresinventur'"));
+		}
+
 		// J2 (raw-material prices): name, price and price per kilogram, decimals with a comma.
 		[Fact]
 		public void RohstoffpreisAusTextdatei()
@@ -389,6 +405,24 @@ namespace Fenvito.Tests
 			Assert.Contains("Bestell-Nr.: B-9, Lieferant 79999 nicht gefunden", Log(log));
 		}
 
+		// J2 (articles and contact persons on the tenant's shipped category roots): an article's
+		// categories are made below the goods root, a customer contact's mailing list below the
+		// customer root.
+		[Fact]
+		public void KategorienUnterIhrenWurzeln()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM varianten WHERE aArtikelNummer='4730'; DELETE FROM kunden WHERE Nummer=10006; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (10006,1,'Verteiler KG');", Datenbank.Tenant);
+			new ArtikelImport(Profil(ImportTyp.ARTIKEL, new WaWiDataSet().Artikel, Datei("4730;Dübel 6 mm;Befestigung"), "Artikelnummer1", "Artikelbezeichnung1", "Kategorien")).Importieren();
+			new AnsprechpartnerImport(Profil(ImportTyp.ANSPRECHPARTNER, new WaWiDataSet().Ansprechpartner, Datei("10006;Verteiler;Ina;1"),
+				"Geschäftspartnernummer", "Name", "Vorname", "Mailing-Liste")).Importieren();
+
+			Assert.Equal("1|Befestigung", Wert("SELECT CONCAT_WS('|',k.root,k.aBezeichnung) FROM artikelkategorienzuordnung z JOIN kategorien k ON k.KategorienID=z.KategorienID"
+				+ " JOIN varianten v ON v.BasisArtikelID=z.BasisArtikelID WHERE v.aArtikelNummer='4730'"));
+			Assert.Equal("4|Mailingliste", Wert("SELECT CONCAT_WS('|',k.root,k.aBezeichnung) FROM ansprechpartnerkategorienzuordnung z JOIN kategorien k ON k.KategorienID=z.KategorienID"
+				+ " JOIN ansprechpartner a ON a.AnsprechpartnerID=z.AnsprechpartnerID WHERE a.aNachname='Verteiler'"));
+		}
+
 		// J2 (article prices): a customer price line ("K") becomes a fixed price of the article for
 		// that customer in all six price lists, in euros.
 		[Fact]
@@ -508,6 +542,30 @@ namespace Fenvito.Tests
 			Assert.Equal("Schraube|0.5000", Wert("SELECT CONCAT_WS('|',aBezeichnung1,fpPreis) FROM lieferantenartikelstamm WHERE LieferantenArtikelstammID=" + katalogID));
 			Assert.Equal("1|" + katalogID + "|Schraube|6.0000",
 				Wert("SELECT CONCAT_WS('|',COUNT(*),MAX(p.ArtikelID),MAX(p.aBezeichnung),MAX(p.fpMenge)) FROM Stklst_Positionen p JOIN stuecklisten s ON s.StuecklistenID=p.StuecklistenID WHERE s.aNummer='SL-2' AND p.ePositionsTyp=1"));
+		}
+
+		// J2 (partners imported one after the other): a supplier imported from the file is found by
+		// its name by a catalogue BOM position line; a customer keeps its name when a document is
+		// imported for it (the document import saves its partner).
+		[Fact]
+		public void ImportiertePartnerBehaltenIhrenNamen()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer IN (10007,70020); DELETE FROM einkaufbeleg WHERE aBelegNummer='7703'; DELETE FROM stuecklisten WHERE aNummer='SL-3'; DELETE FROM lieferantenartikelstamm WHERE aBestellnummer='K-3';", Datenbank.Tenant);
+			new KundenImport(KundenProfil(Datei("10007;Alpha KG"), "Kundennummer", "Firmenbezeichnung1")).Importieren();
+			new LieferantenImport(Profil(ImportTyp.LIEFERANT, new WaWiDataSet().Lieferanten, Datei("70020;Beta GmbH"), "Lieferantennummer", "Firmenbezeichnung1")).Importieren();
+			WaWiDataSet belege = new WaWiDataSet();
+			WaWiDataSet.BelegeRow beleg = belege.Belege.NewBelegeRow();
+			beleg.Belegtyp = "2";
+			beleg.Belegnummer1 = 7703;
+			beleg.Kundennummer = "10007";
+			belege.Belege.AddBelegeRow(beleg);
+			Import.ImportFactorys.WaWi.WaWiImport.ImportBelege(belege);
+			new KatalogartikelStücklistenPositionImport(Profil(ImportTyp.KATALOGARTIKELSTÜCKLISTENPOSITION, new WaWiDataSet().KatalogartikelStücklistenPositionen,
+				Datei("SL-3;Beta GmbH;K-3;Mutter M4;2;0,20"), "Stücklistennummer", "Lieferant", "Katalogbestellnummer", "Bezeichnung", "Menge", "Einzelpreis (EK)")).Importieren();
+
+			Assert.Equal("Alpha KG", Wert("SELECT aFirm1 FROM kunden WHERE Nummer=10007"));
+			Assert.Equal("Mutter M4|2.0000", Wert("SELECT CONCAT_WS('|',p.aBezeichnung,p.fpMenge) FROM Stklst_Positionen p JOIN stuecklisten s ON s.StuecklistenID=p.StuecklistenID WHERE s.aNummer='SL-3'"));
 		}
 
 		// J (stock): a stock line names article, new location, minimum, target and stock; the location

@@ -223,6 +223,24 @@ namespace Fenvito.Tests
 			Assert.Equal("2", Wert("SELECT COUNT(*) FROM anlagenkategorien WHERE KategorieID IN (" + drucker.ID + "," + laser.ID + ")"));
 		}
 
+		/// <summary>
+		/// A deleted category leaves its edit lock (Delete's remarks): the next new category, which
+		/// takes the freed ID, is not held locked by the user who deleted the old one.
+		/// </summary>
+		[Fact]
+		public void GelöschteKategorieGibtIhreSperreFrei()
+		{
+			Leer();
+			Datenbank.Sql("DELETE FROM datensatzsperre WHERE aTabelle='anlagenkategorien';", Datenbank.Tenant);
+			Kategorie alt = new Kategorie(Datenbank.User, 1).AddChild("Scanner");
+			new Kategorie(Datenbank.User, alt.ID).Delete();
+
+			Kategorie neu = new Kategorie(Datenbank.User, 1).AddChild("Kopierer");
+
+			Assert.Equal(alt.ID, neu.ID);
+			Assert.False(neu.Editiermodus);
+		}
+
 		[Fact]
 		public void InventarNummerZähltJeKategorieHoch()
 		{

@@ -532,6 +532,7 @@ namespace AnlagenBuchhaltung.Kategorien
 				this.QueryEditmode(); //If we are not able to aquire editmod here a EditmodeFailedException will be thrown
 
 				dbConn.nonquery("DELETE FROM AnlagenKategorien WHERE KategorieID=" + kategorieID);
+				LeaveEditmode();
 
 				deleted = true;
 			}

@@ -390,6 +390,26 @@ namespace Fenvito.Tests
 				.GetMeldungsPositionen(new FenvitoDate(new DateTime(2023, 5, 1)), new FenvitoDate(new DateTime(2023, 5, 31))));
 		}
 
+		/// <summary>The Intrastat window's list (its search panel, over all fields and by date) shows a saved report.</summary>
+		[Fact]
+		public void Intrastat_GespeicherteMeldungInDerSuche()
+		{
+			User u = Datenbank.User;
+			Intrastat meldung = new Intrastat("Juli", new FenvitoDate(new DateTime(2023, 7, 1)), new FenvitoDate(new DateTime(2023, 7, 31)));
+			meldung.Save();
+			meldung.LeaveEditmode();
+
+			using (IntrastatMeldungenSuchPanel panel = new IntrastatMeldungenSuchPanel())
+			{
+				panel.User = u;
+				panel.SucheBeginnen();
+				Assert.NotNull(panel.IntrastatListView.FindByTag(meldung.ID));
+				panel.Controls.Find("cobIntraSuchFeld", true)[0].Text = "Datum";
+				panel.SucheBeginnen();
+				Assert.NotNull(panel.IntrastatListView.FindByTag(meldung.ID));
+			}
+		}
+
 		[Fact]
 		public void IntrastatWarennummer_SpeichernUndLaden()
 		{

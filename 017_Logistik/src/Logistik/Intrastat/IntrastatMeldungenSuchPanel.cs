@@ -408,12 +408,12 @@ namespace Logistik.Intrastat
          {
             case AlleFelder :
                query += WindowsControlLibrary.SucheToolkit.GetSuchString(
-                  new string[] {"m.Datum, m.aBemerkungen", 
+                  new string[] {"m.Datum", "m.aBemerkungen", 
                                  "m.bAbgeschlossen"}, suchBegriff);
                break;
             case Datum :
                query += WindowsControlLibrary.SucheToolkit.GetSuchString(
-                  new string[] {"m.Datum, m.dateMeldungVon, m.dateMeldungBis"}, suchBegriff);
+                  new string[] {"m.Datum", "m.dateMeldungVon", "m.dateMeldungBis"}, suchBegriff);
                break;
             case Bemerkungen :
                query += WindowsControlLibrary.SucheToolkit.GetSuchString(

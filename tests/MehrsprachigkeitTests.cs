@@ -295,6 +295,31 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert(u, "SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='stringkey'"));
 		}
 
+		/// <summary>
+		/// Closing the window while a key is edited asks to save: Cancel keeps the window open and
+		/// the edit; No discards it and leaves the key's row lock.
+		/// </summary>
+		[Fact]
+		public void SchließenMittenImBearbeitenFragtUndGibtDieSperreFrei()
+		{
+			User u = ZweiSprachen();
+			Datenbank.Sql("DELETE FROM datensatzsperre WHERE aTabelle='stringkey';", Datenbank.Tenant);
+			using (SprachModul f = Fenster())
+			{
+				Aufruf(f, "Bearbeiten");
+				((TextBox)Privat(f, "tbAusgeSprache")).Text = "Abort";
+				System.Reflection.MethodInfo schließen = typeof(SprachModul).GetMethod("OnClosing", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				foreach (DialogResult antwort in new[] { DialogResult.Cancel, DialogResult.No })
+				{
+					System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+					FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm", m => m.DialogResult = antwort, () => schließen.Invoke(f, new object[] { e }));
+					Assert.Equal(antwort == DialogResult.Cancel, e.Cancel);
+					Assert.Equal(antwort == DialogResult.Cancel ? "1" : "0", Wert(u, "SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='stringkey'"));
+				}
+			}
+			Assert.NotEqual("Abort", Wert(u, "SELECT aText FROM SprachString WHERE MandantenspracheID=2 AND StringKeyID=1"));
+		}
+
 		/// <summary>Choosing another language while a key is edited, and cancelling the question to save, keeps the language and the edit.</summary>
 		[Fact]
 		public void SprachwechselAbgebrochenBehältDieÄnderung()

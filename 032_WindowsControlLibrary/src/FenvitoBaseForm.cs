@@ -442,9 +442,11 @@ namespace WindowsControlLibrary
 				Editiermodus(false);
 		}
 
-		/// <summary>Called when the window leaves edit mode on its own (e.g. when it closes).</summary>
+		/// <summary>Called when the window leaves edit mode on its own (when it closes): a lockable record leaves its lock.</summary>
 		protected virtual void OnAutoLeaveEditmode()
 		{
+			if (Datensatz is ILockableDatensatz)
+				((ILockableDatensatz)Datensatz).LeaveEditmode();
 		}
 
 		/// <summary>Switches the mask into or out of edit mode.</summary>
@@ -575,12 +577,17 @@ namespace WindowsControlLibrary
 			UpdateButtons();
 		}
 
+		/// <summary>Closing asks to save a changed record (Cancel keeps the window open), then leaves its edit mode.</summary>
 		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
 		{
 			isClosing = true;
 			base.OnClosing(e);
+			if (!e.Cancel && !Speicherabfrage())
+				e.Cancel = true;
 			if (e.Cancel)
 				isClosing = false;
+			else
+				OnAutoLeaveEditmode();
 		}
 
 		protected override void Dispose(bool disposing)

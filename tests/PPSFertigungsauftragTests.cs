@@ -550,6 +550,32 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J12 with material: operation 10 of an order of 10, whose operation takes 2 pieces of
+		/// material M-9031 a run, is deleted and restored as the restore dialog chooses it: saved,
+		/// the order loads with operation 10 and its material 10-10 of 22 pieces again.
+		/// </summary>
+		[Fact]
+		public void GelöschtenArbeitsgangMitMaterialWiederherstellen()
+		{
+			User u = Datenbank.User;
+			PPS.Planung.Technologien.Technologie t = EigenTechnologie("T-9031", 10);
+			int material = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", Db.InsertValues_ID("basisartikel", new Parameter("PPSEinheitID", 32))), new Parameter("aArtikelNummer", "M-9031"), new Parameter("aBez", "Blech"));
+			PPS.Planung.Technologien.TechnologiePosition pos = t.Positioncollection[0];
+			new PPS.Planung.Technologien.MaterialPosition(pos, material).MengeVar = new WertEinheit(2, Einheiten.GetEinheitByID(32));
+			pos.MaterialCollection.Table.Update();
+			Fertigungsauftrag fa = AuftragAusTechnologie(new PPS.Planung.Technologien.Technologie(t.ID));
+			Assert.True(fa.PositionLöschen(Position(fa, "10"), false));
+			fa = new Fertigungsauftrag(fa.ID);
+
+			Assert.Equal("", fa.ArbeitsgangWiederherstellen((FertigungsauftragPosition)Assert.Single(fa.HauptPosition.VerdeckteUnterPositionen)));
+			fa.Save();
+
+			fa = new Fertigungsauftrag(fa.ID);
+			Assert.Equal("10 Drehen 10 10", Arbeitsgänge(fa));
+			Assert.Equal("Blech 22", Position(fa, "10-10").Bezeichnung + " " + Position(fa, "10-10").SollMenge.Wert.ToString("0"));
+		}
+
+		/// <summary>
 		/// J2, an operation edited in the order's list: operation 10 of an order of 10 (setup
 		/// 10 min, 2 min per piece) has 25 min setup in the order's technology and is confirmed in
 		/// the operation dialog; the order recalculates (NUR_POSITIONEN_SPEICHERN, no later save)

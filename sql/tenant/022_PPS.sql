@@ -440,6 +440,12 @@ CREATE TABLE IF NOT EXISTS EntnahmeEinlagerungZuoArchiv (
   bDurchgefuehrt TINYINT(1) NOT NULL DEFAULT 0, bEntnahme TINYINT(1) NOT NULL DEFAULT 0,
   dateEintrag DATETIME NULL, dateHerstellung DATETIME NULL
 );
+-- The withdrawal proposals of a deleted order position, kept to restore it (Entnahmevorschlag.InArchiviertenEintragUmwandeln, EintragAusArchivWiederherstellen).
+CREATE TABLE IF NOT EXISTS EntnahmeVorschlagArchiv (
+  EntnahmeVorschlagArchivID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  EntnahmeVorschlagID INT NULL, VARID INT NULL, LagerplatzID INT NULL, FAPID INT NULL,
+  fpMenge DECIMAL(18,4) NOT NULL DEFAULT 0, fpMengeWE INT NULL, aBezeichnung VARCHAR(255) NULL
+);
 -- A tool's own data on its header row (PPS.Ressourcen.Werkzeug; the tool import writes them).
 ALTER TABLE RessourcenHeader
   ADD COLUMN IF NOT EXISTS aBemerkung TEXT NULL,

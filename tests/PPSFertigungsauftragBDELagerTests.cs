@@ -194,6 +194,41 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J16 on a tenant made from sql/tenant alone: the first article made (as the import makes
+		/// articles) is real material, not article 1, the placeholder of free-text material whose
+		/// stock the withdrawal slip never books: taken as an operation's material (as the material
+		/// dialog takes a picked article) it is no direct article, and a free-text material reads
+		/// the placeholder.
+		/// </summary>
+		[Fact]
+		public void ErsterArtikelImNeuenMandantenIstKeinDirektartikel()
+		{
+			string neu = Datenbank.Tenant + "_artikel";
+			Datenbank.Sql("DROP DATABASE IF EXISTS " + neu + "; CREATE DATABASE " + neu + "; GRANT ALL ON " + neu + ".* TO '" + Datenbank.Login + "'@'%';");
+			Datenbank.Sql(Datenbank.TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Neu GmbH'); INSERT INTO User (aUsername) VALUES ('" + Datenbank.Login + "');", neu);
+			try
+			{
+				new User(neu, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
+				ArtikelModul.BasisArtikel blech = new ArtikelModul.BasisArtikel(User.Current);
+				blech.DefaultVariante.Artikelnummer = "B-1";
+				blech.DefaultVariante.Bezeichnung = "Blech";
+				blech.PPSEinheit = Einheiten.GetEinheitByID((int)EEinheitenID.Stück);
+				blech.Save();
+				PPS.Planung.Arbeitsgänge.EigenleistungMaterial material = new PPS.Planung.Arbeitsgänge.EigenleistungMaterial();
+
+				material.InitArtikel(blech.DefaultVariante, PPS.Enumerations.MatBgBezug.BezugAufAusbringgröße, false);
+
+				Assert.False(material.IsDirektArtikel);
+				Assert.Equal("Grundartikel", new PPS.Planung.Arbeitsgänge.EigenleistungMaterial().Artikel.Bezeichnung);
+			}
+			finally
+			{
+				// The new tenant's login made itself the current user; the test tenant's is current again.
+				new User(Datenbank.Tenant, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
+			}
+		}
+
+		/// <summary>
 		/// J16: 4 pieces are to be withdrawn from B-03, which holds 4 of which 1.5 are reserved for
 		/// another order, of an article whose stock may not go negative: the slip offers the 2.5
 		/// available, and with Yes takes them.

@@ -59,7 +59,7 @@ namespace Fenvito.Tests
 		public void XmlDateiAlsArtikelImportieren()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("DELETE FROM basisartikel; DELETE FROM varianten;", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM basisartikel WHERE BasisArtikelID<>1; DELETE FROM varianten WHERE VariantenID<>1;", Datenbank.Tenant);
 			string datei = Path.Combine(Path.GetTempPath(), "p029-artikel.xml");
 			File.WriteAllText(datei, "<Artikel><Artikel><Nr>A-1</Nr><Bez>Schraube</Bez></Artikel><Artikel><Nr>A-2</Nr><Bez/></Artikel></Artikel>");
 			XmlDocument doc = new XMLNeu(datei).XmlDokument;
@@ -76,7 +76,7 @@ namespace Fenvito.Tests
 			foreach (ExportTreeNode satz in daten.Nodes)
 				new ObjektErsteller("Artikel", struktur.Nodes, satz, u);
 
-			Assert.Equal("2", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM basisartikel"));
+			Assert.Equal("2", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM basisartikel WHERE BasisArtikelID<>1"));
 			Assert.Equal("Schraube", u.Datenbankverbindung.gettext("SELECT aBez FROM varianten WHERE aArtikelNummer='A-1'"));
 			// An empty element leaves the field unset.
 			Assert.Null(u.Datenbankverbindung.gettext("SELECT aBez FROM varianten WHERE aArtikelNummer='A-2'"));
@@ -87,10 +87,10 @@ namespace Fenvito.Tests
 		public void ArtikelAlsXmlExportieren()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("DELETE FROM basisartikel; DELETE FROM varianten;"
-				+ "INSERT INTO basisartikel (BasisArtikelID) VALUES (1),(7);"
-				+ "INSERT INTO varianten (VariantenID,BasisArtikelID,aArtikelNummer,aBez) VALUES (1,1,'GRUND','Grundartikel'),(5,7,'A-7','Mutter');", Datenbank.Tenant);
-			// The record picker lists the articles, without the base row 1.
+			Datenbank.Sql("DELETE FROM basisartikel WHERE BasisArtikelID<>1; DELETE FROM varianten WHERE VariantenID<>1;"
+				+ "INSERT INTO basisartikel (BasisArtikelID) VALUES (7);"
+				+ "INSERT INTO varianten (VariantenID,BasisArtikelID,aArtikelNummer,aBez) VALUES (5,7,'A-7','Mutter');", Datenbank.Tenant);
+			// The record picker lists the articles, without the shipped base row 1.
 			System.Data.DataTable auswahl = new DatenSelect((int)Exportbereich.Artikel).Ergebnis;
 			Assert.Single(auswahl.Rows);
 			Assert.Equal("A-7", auswahl.Rows[0]["nr"]);

@@ -48,6 +48,28 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J8 without a pre-calculation: completing asks whether one of the order's quantity is to be
+		/// made, naming it ("10,0000 Stück"); answered No, the order is not completed.
+		/// </summary>
+		[Fact]
+		public void AbschliessenOhneVorkalkulationFragtNachDerMenge()
+		{
+			Fertigungsauftrag fa = new Fertigungsauftrag(PPSFertigungsauftragTests.AuftragMitArbeitsgang(9307, 10m, 10m).FEAuftrag.ID);
+			System.Collections.Generic.List<string> fragen = new System.Collections.Generic.List<string>();
+			bool abgeschlossen = true;
+
+			FenvitoTests.MitAntwort(f => f.GetType().Name == "MessageBoxForm", f =>
+				{
+					fragen.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+					f.DialogResult = System.Windows.Forms.DialogResult.No;
+				}, () => abgeschlossen = FertigungsauftragAktionen.Abschliessen(fa, null));
+
+			Assert.Equal("Es ist noch keine Vorkalkulation vorhanden.\nSoll automatisch eine Vorkalkulation der Staffelgröße 10,0000 Stück generiert werden.", fragen[0]);
+			Assert.False(abgeschlossen);
+			Assert.Equal(FertigungsauftragStatus.Eingesteuert.ID.ToString(), Db.gettext("SELECT eStatus FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
+		}
+
+		/// <summary>
 		/// J9 (bulk): the delete dialog with "created up to" (31.12.2007) finds the stock order
 		/// created in 2007 as "LA9302", not the one created today; deleting the found orders as its
 		/// OK button does removes it.

@@ -113,6 +113,12 @@ namespace WindowsControlLibrary
 			return wert.ToString(format) + (aktEinheit == null ? "" : " " + aktEinheit);
 		}
 
+		/// <summary>The value followed by its unit, as the callers show it in their texts ("12,50 kg").</summary>
+		public override string ToString()
+		{
+			return ToString(null);
+		}
+
 		public decimal Wert
 		{
 			get { return wert; }

@@ -386,8 +386,6 @@ namespace Fenvito.Tests
 		public void ProduktionsvorschlagAusLagerbestand()
 		{
 			User u = Datenbank.User;
-			// Variant 1 is the placeholder article the finder skips.
-			Db.InsertValues("varianten", new Parameter("aArtikelNummer", "Platzhalter"));
 			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Ventil"), new Parameter("eArtikelTyp", ArtikelModul.ArtikelTyp.Produktionsartikel.ID),
 				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
 			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "V-9113"), new Parameter("aBez", "Ventil"));
@@ -414,7 +412,6 @@ namespace Fenvito.Tests
 		public void ProduktionsvorschlagAusAuftragUndLagerbestand()
 		{
 			User u = Datenbank.User;
-			Db.InsertValues("varianten", new Parameter("aArtikelNummer", "Platzhalter"));
 			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Schieber"), new Parameter("eArtikelTyp", ArtikelModul.ArtikelTyp.Produktionsartikel.ID),
 				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
 			// The order's committed quantity, as booking the order line leaves it on the variant.

@@ -194,6 +194,41 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J16 on a tenant made from sql/tenant alone: the first article made (as the import makes
+		/// articles) is real material, not article 1, the placeholder of free-text material whose
+		/// stock the withdrawal slip never books: taken as an operation's material (as the material
+		/// dialog takes a picked article) it is no direct article, and a free-text material reads
+		/// the placeholder.
+		/// </summary>
+		[Fact]
+		public void ErsterArtikelImNeuenMandantenIstKeinDirektartikel()
+		{
+			string neu = Datenbank.Tenant + "_artikel";
+			Datenbank.Sql("DROP DATABASE IF EXISTS " + neu + "; CREATE DATABASE " + neu + "; GRANT ALL ON " + neu + ".* TO '" + Datenbank.Login + "'@'%';");
+			Datenbank.Sql(Datenbank.TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Neu GmbH'); INSERT INTO User (aUsername) VALUES ('" + Datenbank.Login + "');", neu);
+			try
+			{
+				new User(neu, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
+				ArtikelModul.BasisArtikel blech = new ArtikelModul.BasisArtikel(User.Current);
+				blech.DefaultVariante.Artikelnummer = "B-1";
+				blech.DefaultVariante.Bezeichnung = "Blech";
+				blech.PPSEinheit = Einheiten.GetEinheitByID((int)EEinheitenID.Stück);
+				blech.Save();
+				PPS.Planung.Arbeitsgänge.EigenleistungMaterial material = new PPS.Planung.Arbeitsgänge.EigenleistungMaterial();
+
+				material.InitArtikel(blech.DefaultVariante, PPS.Enumerations.MatBgBezug.BezugAufAusbringgröße, false);
+
+				Assert.False(material.IsDirektArtikel);
+				Assert.Equal("Grundartikel", new PPS.Planung.Arbeitsgänge.EigenleistungMaterial().Artikel.Bezeichnung);
+			}
+			finally
+			{
+				// The new tenant's login made itself the current user; the test tenant's is current again.
+				new User(Datenbank.Tenant, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
+			}
+		}
+
+		/// <summary>
 		/// J16: 4 pieces are to be withdrawn from B-03, which holds 4 of which 1.5 are reserved for
 		/// another order, of an article whose stock may not go negative: the slip offers the 2.5
 		/// available, and with Yes takes them.
@@ -351,8 +386,6 @@ namespace Fenvito.Tests
 		public void ProduktionsvorschlagAusLagerbestand()
 		{
 			User u = Datenbank.User;
-			// Variant 1 is the placeholder article the finder skips.
-			Db.InsertValues("varianten", new Parameter("aArtikelNummer", "Platzhalter"));
 			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Ventil"), new Parameter("eArtikelTyp", ArtikelModul.ArtikelTyp.Produktionsartikel.ID),
 				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
 			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "V-9113"), new Parameter("aBez", "Ventil"));
@@ -379,7 +412,6 @@ namespace Fenvito.Tests
 		public void ProduktionsvorschlagAusAuftragUndLagerbestand()
 		{
 			User u = Datenbank.User;
-			Db.InsertValues("varianten", new Parameter("aArtikelNummer", "Platzhalter"));
 			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Schieber"), new Parameter("eArtikelTyp", ArtikelModul.ArtikelTyp.Produktionsartikel.ID),
 				new Parameter("PPSEinheitID", (int)EEinheitenID.Stück), new Parameter("fpFaktorVkZuPPS", 1m));
 			// The order's committed quantity, as booking the order line leaves it on the variant.

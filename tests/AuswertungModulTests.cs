@@ -119,8 +119,7 @@ namespace Fenvito.Tests
 		public void GuVRechnungEinePeriode()
 		{
 			User u = BuchungModulTests.Einrichten();
-			Datenbank.Sql("DELETE FROM guvpositionen; INSERT INTO guvpositionen (GuVPositionID,aBezeichnung) VALUES (1,'Umsatzerlöse');"
-				+ "UPDATE sachkonto SET GuV=1 WHERE Nummer=8400;"
+			Datenbank.Sql("UPDATE sachkonto SET GuV=1 WHERE Nummer=8400;"
 				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer,eHerkunft) VALUES (50,3,1,0);"
 				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,fpUmsatzSoll,fpUmsatzHaben) VALUES (50,8400,0,1000);",
 				Datenbank.Tenant);
@@ -272,8 +271,7 @@ namespace Fenvito.Tests
 		public void GuVRechnungJahrOhneEröffnungsbuchungen()
 		{
 			User u = BuchungModulTests.Einrichten();
-			Datenbank.Sql("DELETE FROM guvpositionen; INSERT INTO guvpositionen (GuVPositionID,aBezeichnung) VALUES (1,'Umsatzerlöse');"
-				+ "UPDATE sachkonto SET GuV=1 WHERE Nummer=8400;"
+			Datenbank.Sql("UPDATE sachkonto SET GuV=1 WHERE Nummer=8400;"
 				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer,eHerkunft) VALUES (50,3,1,0),(51,3,2,4);"
 				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,fpUmsatzSoll,fpUmsatzHaben) VALUES (50,8400,0,1000),(51,8400,0,300);",
 				Datenbank.Tenant);
@@ -323,8 +321,7 @@ namespace Fenvito.Tests
 		public void GuVDruckdatenZeitraum()
 		{
 			User u = BuchungModulTests.Einrichten();
-			Datenbank.Sql("DELETE FROM guvpositionen; INSERT INTO guvpositionen (GuVPositionID,aBezeichnung) VALUES (1,'Umsatzerlöse');"
-				+ "UPDATE sachkonto SET GuV=1 WHERE Nummer=8400;"
+			Datenbank.Sql("UPDATE sachkonto SET GuV=1 WHERE Nummer=8400;"
 				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer,eHerkunft) VALUES (50,3,1,0),(51,4,2,0);"
 				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,fpUmsatzSoll,fpUmsatzHaben) VALUES (50,8400,0,1000),(51,8400,0,500);",
 				Datenbank.Tenant);
@@ -347,8 +344,7 @@ namespace Fenvito.Tests
 			Assert.Contains("1776 Umsatzsteuer", e.Message);
 			Assert.Contains("8400 Erlöse", e.Message);
 
-			Datenbank.Sql("DELETE FROM guvpositionen; INSERT INTO guvpositionen (GuVPositionID,aBezeichnung) VALUES (1,'Umsatzerlöse');"
-				+ "DELETE FROM bilanzaufbau; INSERT INTO bilanzaufbau (BilanzpositionID,aBezeichnung,GruppeID1,eSeite) VALUES (1,'Bank',1,0),(2,'Steuern',2,1);"
+			Datenbank.Sql("DELETE FROM bilanzaufbau; INSERT INTO bilanzaufbau (BilanzpositionID,aBezeichnung,GruppeID1,eSeite) VALUES (1,'Bank',1,0),(2,'Steuern',2,1);"
 				+ "UPDATE sachkonto SET GuV=1 WHERE Nummer=8400; UPDATE sachkonto SET Bilanz1=1 WHERE Nummer=1200; UPDATE sachkonto SET Bilanz2=2 WHERE Nummer=1776;",
 				Datenbank.Tenant);
 			Assert.Equal(100m, new GuVRechnung(u, null, null, 3, 3).Z1);

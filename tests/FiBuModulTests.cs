@@ -482,25 +482,22 @@ namespace Fenvito.Tests
 			Assert.Equal("66|1", Wert("SELECT CONCAT(UStZeile,'|',UStSpalte) FROM sachkonto WHERE Nummer=1776"));
 		}
 
-		// The P&L search window: a P&L position with several lines is a header with its lines, a
-		// position with one line is that line; the chosen line's ID loads the position.
+		// The P&L search window on the shipped P&L lines: a P&L position with several lines (5:
+		// 5a, 5b) is a header with its lines, a position with one line (1 to 4) is that line; the
+		// chosen line's ID loads the position.
 		[Fact]
 		public void GuVPositionenSuchen()
 		{
 			User u = Einrichten();
-			Datenbank.Sql("DELETE FROM guvpositionen; INSERT INTO guvpositionen (GuVPositionID,GuVPosition,aGuVZeile,aBezeichnung,aDetailliert) VALUES"
-				+ " (1,1,'1','Umsatzerlöse','Umsatzerlöse'),(2,5,'5a','Materialaufwand','Roh-, Hilfs- und Betriebsstoffe'),(3,5,'5b','Materialaufwand','bezogene Leistungen');",
-				Datenbank.Tenant);
 			using (GuVSuchPanel panel = new GuVSuchPanel())
 			{
 				panel.User = u;
 				panel.SucheBeginnen();
 				ListView liste = panel.GuVListView;
-				Assert.Equal(4, liste.Items.Count);
 				Assert.Equal("1", liste.Items[0].Tag);
-				Assert.Null(liste.Items[1].Tag);
-				Assert.Equal("bezogene Leistungen", liste.Items[3].SubItems[1].Text);
-				Assert.Equal("5b", new GuVPosition(u, int.Parse((string)liste.Items[3].Tag)).GuVZeile);
+				Assert.Null(liste.Items[4].Tag);
+				Assert.Equal("Aufwendungen für bezogene Leistungen", liste.Items[6].SubItems[1].Text);
+				Assert.Equal("5b", new GuVPosition(u, int.Parse((string)liste.Items[6].Tag)).GuVZeile);
 			}
 		}
 

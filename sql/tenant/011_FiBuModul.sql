@@ -338,6 +338,36 @@ CREATE TABLE IF NOT EXISTS guvpositionen (
   fpWert1 DECIMAL(18,4) NULL,
   fpWert2 DECIMAL(18,4) NULL
 );
+-- The P&L lines an account is assigned to (sachkonto.GuV, through GuVPicker and GuVSuchPanel; the
+-- P&L refuses booked accounts without one, SachKonto.AuswertungKonsistenzprüfung): GuVRechnung
+-- sums the accounts of line 1 to 27 into Z1 to Z19, the items of the P&L by nature of expense
+-- (§ 275 (2) HGB), whose names they carry; 22 and 25 (Z14, Z17) are subtotals, no lines.
+INSERT IGNORE INTO guvpositionen (GuVPositionID, GuVPosition, aGuVZeile, aBezeichnung, aDetailliert) VALUES
+  (1, 1, '1', 'Umsatzerlöse', 'Umsatzerlöse'),
+  (2, 2, '2', 'Bestandsveränderungen', 'Erhöhung oder Verminderung des Bestands an fertigen und unfertigen Erzeugnissen'),
+  (3, 3, '3', 'andere aktivierte Eigenleistungen', 'andere aktivierte Eigenleistungen'),
+  (4, 4, '4', 'sonstige betriebliche Erträge', 'sonstige betriebliche Erträge'),
+  (5, 5, '5a', 'Materialaufwand', 'Aufwendungen für Roh-, Hilfs- und Betriebsstoffe und für bezogene Waren'),
+  (6, 5, '5b', 'Materialaufwand', 'Aufwendungen für bezogene Leistungen'),
+  (7, 6, '6a', 'Personalaufwand', 'Löhne und Gehälter'),
+  (8, 6, '6b', 'Personalaufwand', 'soziale Abgaben und Aufwendungen für Altersversorgung und für Unterstützung'),
+  (9, 6, '6b davon', 'Personalaufwand', 'davon für Altersversorgung'),
+  (10, 7, '7a', 'Abschreibungen', 'auf immaterielle Vermögensgegenstände des Anlagevermögens und Sachanlagen'),
+  (11, 7, '7b', 'Abschreibungen', 'auf Vermögensgegenstände des Umlaufvermögens, soweit diese die üblichen Abschreibungen überschreiten'),
+  (12, 8, '8', 'sonstige betriebliche Aufwendungen', 'sonstige betriebliche Aufwendungen'),
+  (13, 9, '9', 'Erträge aus Beteiligungen', 'Erträge aus Beteiligungen'),
+  (14, 9, '9 davon', 'Erträge aus Beteiligungen', 'davon aus verbundenen Unternehmen'),
+  (15, 10, '10', 'Erträge aus anderen Wertpapieren', 'Erträge aus anderen Wertpapieren und Ausleihungen des Finanzanlagevermögens'),
+  (16, 10, '10 davon', 'Erträge aus anderen Wertpapieren', 'davon aus verbundenen Unternehmen'),
+  (17, 11, '11', 'sonstige Zinsen und ähnliche Erträge', 'sonstige Zinsen und ähnliche Erträge'),
+  (18, 11, '11 davon', 'sonstige Zinsen und ähnliche Erträge', 'davon aus verbundenen Unternehmen'),
+  (19, 12, '12', 'Abschreibungen auf Finanzanlagen', 'Abschreibungen auf Finanzanlagen und auf Wertpapiere des Umlaufvermögens'),
+  (20, 13, '13', 'Zinsen und ähnliche Aufwendungen', 'Zinsen und ähnliche Aufwendungen'),
+  (21, 13, '13 davon', 'Zinsen und ähnliche Aufwendungen', 'davon an verbundene Unternehmen'),
+  (23, 15, '15', 'außerordentliche Erträge', 'außerordentliche Erträge'),
+  (24, 16, '16', 'außerordentliche Aufwendungen', 'außerordentliche Aufwendungen'),
+  (26, 18, '18', 'Steuern vom Einkommen und vom Ertrag', 'Steuern vom Einkommen und vom Ertrag'),
+  (27, 19, '19', 'sonstige Steuern', 'sonstige Steuern');
 
 -- The lines of the VAT returns (eTyp 0 advance return, above 0 annual return) and their ELSTER
 -- fields per year.

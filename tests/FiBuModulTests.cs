@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Benutzerverwaltung;
@@ -96,6 +97,61 @@ namespace Fenvito.Tests
 			Assert.True(kosten.Deleted);
 			Assert.False(erlöse.Deleted);
 			Assert.Equal("8400", Wert("SELECT GROUP_CONCAT(Nummer) FROM sachkonto WHERE Nummer IN (4400,8400)"));
+		}
+
+		/// <summary>
+		/// The account window (licensed) made without its constructors, on its fields, showing the
+		/// accounts of its search panel.
+		/// </summary>
+		internal static SachKontoFormular KontoFenster(User u)
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			SachKontoFormular f = (SachKontoFormular)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(SachKontoFormular));
+			GC.SuppressFinalize(f);
+			typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(f, null);
+			typeof(FenvitoBaseForm).GetField("user", alle).SetValue(f, u);
+			foreach (string knopf in new[] { "buBearbeiten", "buSpeichern", "buVerwerfen", "buLöschen" })
+				typeof(FenvitoBaseForm).GetField(knopf, alle).SetValue(f, new ToolBarButton());
+			typeof(SachKontoFormular).GetMethod("InitializeComponent", alle).Invoke(f, new object[] { false, "" });
+			((SuchPanel)typeof(SachKontoFormular).GetField("ucSuchPanel", alle).GetValue(f)).User = u;
+			return f;
+		}
+
+		/// <summary>Edits the account in the account window as its Bearbeiten does, sets the mask's fields and saves it.</summary>
+		internal static void KontoImFensterSpeichern(User u, int nummer, Action<Func<string, object>> eingeben)
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			SachKontoFormular f = KontoFenster(u);
+			Type t = typeof(SachKontoFormular);
+			t.GetField("sachKonto", alle).SetValue(f, SachKonto.SachKontoLaden(u, nummer));
+			t.GetMethod("Bearbeiten", alle).Invoke(f, null);
+			eingeben(name => t.GetField(name, alle).GetValue(f));
+			Assert.True((bool)t.GetMethod("Speichern", alle).Invoke(f, null));
+		}
+
+		// J13/J27, the account window: 8400 given the P&L line 1 (shipped), a BWA position, an
+		// Aktiva position and the carry-forward flag in its mask is saved with them; the P&L then
+		// takes its 1000 Haben of 03/2024 as Z1.
+		[Fact]
+		public void SachKontoFensterOrdnetAuswertungenZu()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM buchung; DELETE FROM buchungsvorgang; DELETE FROM datensatzsperre;"
+				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer,eHerkunft) VALUES (50,3,1,0);"
+				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,fpUmsatzSoll,fpUmsatzHaben) VALUES (50,8400,0,1000);", Datenbank.Tenant);
+			BWAposition bwa = new BWAposition(0, "Erlöse");
+			Bilanzposition aktiva = new Bilanzposition(0, "Forderungen", BilanzSeite.Aktiva);
+
+			KontoImFensterSpeichern(u, 8400, feld =>
+			{
+				((GuVPicker)feld("ucGuV")).GuVPositionID = 1;
+				((BWAPicker)feld("ucBWA")).PositionID = bwa.ID;
+				((BilanzPicker)feld("ucAktiva")).BilanzPositionID = aktiva.ID;
+				((CheckBox)feld("cbSaldoübernahme")).Checked = true;
+			});
+
+			Assert.Equal("1|" + bwa.ID + "|" + aktiva.ID + "|1", Wert("SELECT CONCAT(GuV,'|',BWA,'|',Bilanz1,'|',bSaldouebernahme) FROM sachkonto WHERE Nummer=8400"));
+			Assert.Equal(1000m, new AuswertungModul.GuVRechnung(u, new BuchungPeriode(u, 3), null, 0, 0).Z1);
 		}
 
 		// J14: a tax key gets the next free number, its rate and accounts, and is found again by

@@ -8,7 +8,8 @@ namespace FiBuModul
 	/// <summary>
 	/// The general-ledger account window (licence RW): the account search panel lists the ledger
 	/// accounts, or the customers' or suppliers' person accounts; the tab shows the selected
-	/// account with its balances. Ledger accounts are created, edited and deleted here (a booked
+	/// account with its lines of the VAT returns, P&amp;L, BWA and balance sheet, its carry-forward
+	/// flag and its balances. Ledger accounts are created, edited and deleted here (a booked
 	/// account is not deleted); person accounts are only shown. In search mode it lists the ledger
 	/// accounts and returns the chosen one.
 	/// </summary>
@@ -27,6 +28,14 @@ namespace FiBuModul
 		private FenvitoCheckBox cbKassekonto;
 		private FenvitoCheckBox cbKST;
 		private FenvitoCheckBox cbUStVA;
+		private UStPositionPicker ucUStVAZeile;
+		private UStPositionPicker ucUStEZeile;
+		private GuVPicker ucGuV;
+		private BWAPicker ucBWA;
+		private BilanzPicker ucAktiva;
+		private BilanzPicker ucPassiva;
+		private FenvitoCheckBox cbSaldoübernahme;
+		private int ustvaZeileID;
 		private GroupBox gbSalden;
 		private BetragAnzeigePicker ucVortrag;
 		private BetragAnzeigePicker ucSaldoAktPeriode;
@@ -117,6 +126,16 @@ namespace FiBuModul
 			cbKassekonto.Checked = sachKonto != null && sachKonto.Kassekonto;
 			cbKST.Checked = sachKonto != null && sachKonto.KSTRechnung;
 			cbUStVA.Checked = sachKonto != null && sachKonto.UStVA;
+			// the advance return reads an account's lines from ustvakontozuordnung (a deleted line leaves its row there)
+			ustvaZeileID = sachKonto == null ? 0 : int.Parse(user.Datenbankverbindung.gettext("SELECT IFNULL(MAX(z.UStID),0) FROM ustvakontozuordnung z"
+				+ " JOIN ustpositionen p ON p.UStID=z.UStID WHERE z.SkID=@SkID", new Parameter("SkID", sachKonto.ID)));
+			ucUStVAZeile.Position = DatensatzToolkit.IsValidID(ustvaZeileID) ? new UStPosition(user, ustvaZeileID) : null;
+			ucUStEZeile.Position = sachKonto == null ? null : sachKonto.UStEPosition;
+			ucGuV.GuVPositionID = sachKonto == null ? 0 : sachKonto.GuV;
+			ucBWA.PositionID = sachKonto == null ? 0 : sachKonto.BWA;
+			ucAktiva.BilanzPositionID = sachKonto == null ? 0 : sachKonto.Bilanz1;
+			ucPassiva.BilanzPositionID = sachKonto == null ? 0 : sachKonto.Bilanz2;
+			cbSaldoübernahme.Checked = sachKonto != null && sachKonto.Saldoübernahme;
 			ucVortrag.Betrag = k == null ? 0 : k.Vortrag;
 			ucSaldoAktPeriode.Betrag = k == null ? 0 : k.SaldoAktPeriode;
 			ucSaldoAktuell.Betrag = k == null ? 0 : k.SaldoAktuell;
@@ -169,9 +188,26 @@ namespace FiBuModul
 			sachKonto.Kassekonto = cbKassekonto.Checked;
 			sachKonto.KSTRechnung = cbKST.Checked;
 			sachKonto.UStVA = cbUStVA.Checked;
+			sachKonto.UStZeile = ucUStVAZeile.Position == null ? 0 : ucUStVAZeile.Position.Zeile;
+			sachKonto.UStSpalte = ucUStVAZeile.Position == null ? 0 : ucUStVAZeile.Position.Spalte;
+			sachKonto.UStEPosition = ucUStEZeile.Position;
+			sachKonto.GuV = ucGuV.GuVPositionID;
+			sachKonto.BWA = ucBWA.PositionID;
+			sachKonto.Bilanz1 = ucAktiva.BilanzPositionID;
+			sachKonto.Bilanz2 = ucPassiva.BilanzPositionID;
+			sachKonto.Saldoübernahme = cbSaldoübernahme.Checked;
 			try
 			{
 				sachKonto.Save_and_LeaveEditmode();
+				int neueZeileID = ucUStVAZeile.Position == null ? 0 : ucUStVAZeile.Position.ID;
+				if (neueZeileID != ustvaZeileID)
+				{
+					user.Datenbankverbindung.nonquery("DELETE FROM ustvakontozuordnung WHERE SkID=@SkID AND UStID=@UStID",
+						new Parameter("SkID", sachKonto.ID), new Parameter("UStID", ustvaZeileID));
+					if (DatensatzToolkit.IsValidID(neueZeileID))
+						user.Datenbankverbindung.InsertValues("ustvakontozuordnung", new Parameter("UStID", neueZeileID), new Parameter("SkID", sachKonto.ID));
+					ustvaZeileID = neueZeileID;
+				}
 			}
 			catch (ApplicationException ex)
 			{
@@ -244,6 +280,13 @@ namespace FiBuModul
 			cbKassekonto = new FenvitoCheckBox();
 			cbKST = new FenvitoCheckBox();
 			cbUStVA = new FenvitoCheckBox();
+			ucUStVAZeile = new UStPositionPicker(UStPosition.PositionsTyp.Voranmeldung);
+			ucUStEZeile = new UStPositionPicker(UStPosition.PositionsTyp.Erklärung);
+			ucGuV = new GuVPicker();
+			ucBWA = new BWAPicker();
+			ucAktiva = new BilanzPicker();
+			ucPassiva = new BilanzPicker();
+			cbSaldoübernahme = new FenvitoCheckBox();
 			gbSalden = new GroupBox();
 			ucVortrag = new BetragAnzeigePicker();
 			ucSaldoAktPeriode = new BetragAnzeigePicker();
@@ -255,18 +298,21 @@ namespace FiBuModul
 			cobKontoArt.Items.AddRange(new object[] { KontoArt.Sachkonto, KontoArt.Kunde, KontoArt.Lieferant });
 			cobKontoArt.SetBounds(0, 56, 400, 21);
 			ucSuchPanel.OPListView.Visible = false;
-			ucSuchPanel.SetBounds(0, 80, 400, 440);
+			ucSuchPanel.SetBounds(0, 80, 400, 636);
 			ucSuchPanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
 			cobFunktion.DropDownStyle = ComboBoxStyle.DropDownList;
 			cobFunktion.Items.AddRange(KontoFunktion.GetValues());
 			ucSteuerschlüssel.NullZulässig = true;
-			tcKonto.SetBounds(400, 56, 392, 464);
+			ucAktiva.Seite = BilanzSeite.Aktiva;
+			ucPassiva.Seite = BilanzSeite.Passiva;
+			tcKonto.SetBounds(400, 56, 392, 660);
 			tcKonto.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			tcKonto.Controls.Add(tabKonto);
 			string[] beschriftungen = { "Nummer", "Bezeichnung", "Funktion", "Steuerschlüssel", "Gesperrt", "OP-Konto",
-				"Kassenkonto", "Kostenrechnung", "UStVA" };
+				"Kassenkonto", "Kostenrechnung", "UStVA", "UStVA-Zeile", "USt-Erklärung", "GuV", "BWA", "Bilanz Aktiva", "Bilanz Passiva",
+				"Saldenübernahme" };
 			Control[] felder = { tbNummer, tbBezeichnung, cobFunktion, ucSteuerschlüssel, cbSperre, cbOPKonto,
-				cbKassekonto, cbKST, cbUStVA };
+				cbKassekonto, cbKST, cbUStVA, ucUStVAZeile, ucUStEZeile, ucGuV, ucBWA, ucAktiva, ucPassiva, cbSaldoübernahme };
 			for (int i = 0; i < felder.Length; i++)
 			{
 				FenvitoLabel label = new FenvitoLabel();
@@ -290,7 +336,7 @@ namespace FiBuModul
 				gbSalden.Controls.Add(beträge[i]);
 			}
 			tabKonto.Controls.Add(gbSalden);
-			ClientSize = new System.Drawing.Size(792, 560);
+			ClientSize = new System.Drawing.Size(792, 756);
 			Controls.Add(tcKonto);
 			Controls.Add(ucSuchPanel);
 			Controls.Add(cobKontoArt);

@@ -136,6 +136,34 @@ namespace Fenvito.Tests
 			Assert.Equal("26|1|1000.0000|81", Wert("SELECT CONCAT(UStZeile,'|',UStSpalte,'|',fpBetrag,'|',Kennzahl) FROM ustvapositionen WHERE UStVAID=7"));
 		}
 
+		// J22 on a line made as the VAT layout window makes it (UStPosition): the line takes the
+		// fiscal year (2024), so the return of 03/2024 finds it; 8400, given the line in the
+		// account window, with 1000 Haben gives the field v26x = "1000".
+		[Fact]
+		public void UStVoranmeldungAufNeuerZeile()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM ustpositionen; DELETE FROM ustvakontozuordnung;", Datenbank.Tenant);
+			UStPosition zeile = new UStPosition(u, UStPosition.PositionsTyp.Voranmeldung);
+			zeile.Bezeichnung = "Umsätze 19 %";
+			zeile.UstPosition = 1;
+			zeile.Zeile = 26;
+			zeile.Spalte = 1;
+			zeile.Kennzahl = 81;
+			zeile.Save();
+			FiBuModulTests.KontoImFensterSpeichern(u, 8400, feld =>
+			{
+				((UStPositionPicker)feld("ucUStVAZeile")).Position = new UStPosition(u, zeile.ID);
+				((CheckBox)feld("cbUStVA")).Checked = true;
+			});
+			Erlös(8400);
+
+			UStVa ustva = new UStVa(new FenvitoDate(new DateTime(2024, 4, 10)), new BuchungPeriode(u, 3), false, false, false, false);
+
+			Assert.Equal("1000", ustva.GetDataSet().Tables[0].Rows[0]["v26x"]);
+			Assert.Equal("26|1", Wert("SELECT CONCAT(UStZeile,'|',UStSpalte) FROM sachkonto WHERE Nummer=8400"));
+		}
+
 		// J22 as the window runs it, quarterly: the panel offers the open quarters (Q1 and Q2 of
 		// 2024); Q1 with 1000 on 8400 (Kz 81) and 190 on 1776 (line 27) gives the payable amount 190
 		// (line 65 totals the amounts above it), stored with the return's row and its positions; the

@@ -54,9 +54,10 @@ namespace FiBuModul
 
         #region Konstruktoren
         /// <summary>
-        /// Inserts a row straight away, with Kennzahl 0 and the given type, so the position has a
-        /// real ID before anything is edited; Reject deletes that row again while IsNew is still
-        /// true.
+        /// Inserts a row straight away, with Kennzahl 0, the given type and the year the current
+        /// fiscal year begins in (the returns take the lines of the newest year up to their own),
+        /// so the position has a real ID before anything is edited; Reject deletes that row again
+        /// while IsNew is still true.
         /// </summary>
         public UStPosition(Benutzerverwaltung.User user, PositionsTyp typ)
         {
@@ -66,7 +67,8 @@ namespace FiBuModul
             this.typ = typ;
             this.positionID = dbConn.InsertValues_ID("ustpositionen",
                 new Parameter("Kennzahl", kennzahl),
-                new Parameter("eTyp", this.typ));
+                new Parameter("eTyp", this.typ),
+                new Parameter("Jahr", FiBuParameter.GetFibuParameter(user).DateBeginnJahr.Year));
 
             // The locker needs the ID, so it can only be created after the insert has returned it.
             rowLocker = CreateRowLocker();

@@ -201,7 +201,7 @@ namespace Fenvito.Tests
 			User u = BuchungModulTests.Einrichten();
 			BuchungModulTests.Kunde(u);
 			Datenbank.Sql("INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateBelegDatum,aBelegNr1)"
-				+ " VALUES (1,1,1,119,119,'2024-03-15','R1'),(2,1,0,50,0,'2024-03-01','R0');", Datenbank.Tenant);
+				+ " VALUES (1,3,1,119,119,'2024-03-15','R1'),(2,3,0,50,0,'2024-03-01','R0');", Datenbank.Tenant);
 			using (OffenePostenSuchPanelA panel = new OffenePostenSuchPanelA())
 			{
 				panel.User = u;

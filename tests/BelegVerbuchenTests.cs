@@ -40,7 +40,7 @@ namespace Fenvito.Tests
 		{
 			Datenbank.Sql("DELETE FROM einkaufbeleg; DELETE FROM einkaufartikelpositionen;"
 				+ "INSERT INTO einkaufbeleg (BelegID,BelegTyp,aBelegNummer,dateAusgang,GeschaeftspartnerID,ZahlungsbedingungID,WaehrungID,bGebucht) VALUES"
-				+ " (1," + (int)typ + ",'RE1','2024-03-15',1,1,1,1);"
+				+ " (1," + (int)typ + ",'RE1','2024-03-15',3,1,1,1);"
 				+ "INSERT INTO einkaufartikelpositionen (BelegID,SachkontoID,SteuerschluesselID,fpMenge,fpEinzelPreis) VALUES (1,2,3,1,100);",
 				Datenbank.Tenant);
 			return 1;
@@ -83,8 +83,6 @@ namespace Fenvito.Tests
 			User u = BuchungModulTests.Einrichten();
 			BuchungModulTests.Kunde(u);
 			Rechnung(BelegTyp.Ausgangsrechnung);
-			// a customer of his own (KundenID 1 is the default partner, whose account the dialog refuses)
-			Datenbank.Sql("UPDATE kunden SET KundenID=2; UPDATE einkaufbeleg SET GeschaeftspartnerID=2;", Datenbank.Tenant);
 			IKontoInterface kunde = PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde);
 			Sitzung s = new Sitzung(u);
 			BelegBuchung buchung = new BelegBuchung(u);
@@ -124,7 +122,7 @@ namespace Fenvito.Tests
 			BuchungModulTests.Kunde(u);
 			Rechnung(BelegTyp.Ausgangsrechnung);
 			Datenbank.Sql("INSERT INTO einkaufbeleg (BelegID,BelegTyp,aBelegNummer,dateAusgang,GeschaeftspartnerID,ZahlungsbedingungID,WaehrungID,bGebucht) VALUES"
-				+ " (2," + (int)BelegTyp.Ausgangsrechnung + ",'RE2','2024-03-15',1,1,1,0);", Datenbank.Tenant);
+				+ " (2," + (int)BelegTyp.Ausgangsrechnung + ",'RE2','2024-03-15',3,1,1,0);", Datenbank.Tenant);
 			BelegBuchung buchung = new BelegBuchung(u);
 			buchung.aktSitzung = Sitzung.SitzungAktPeriode() ?? new Sitzung(u);
 			List<IBeleg> gebucht = buchung.VerbuchenBelegListe(new List<IBeleg> { Belege.BelegLaden(u, 1), Belege.BelegLaden(u, 2) });
@@ -144,7 +142,7 @@ namespace Fenvito.Tests
 			User u = BuchungModulTests.Einrichten();
 			BuchungModulTests.Kunde(u);
 			Datenbank.Sql("DELETE FROM einkaufbeleg; INSERT INTO einkaufbeleg (BelegID,BelegTyp,BelegNummer,aBelegNummer2,dateAusgang,dateFaellig,GeschaeftspartnerID,fpGesamtwert,fpSteuerBetrag,fpBelegRabatt,bAusgedruckt,bGebucht)"
-				+ " VALUES (1,536870917,5,'AB7','2024-03-15','2024-04-15',1,100,19,3,1,1);", Datenbank.Tenant);
+				+ " VALUES (1,536870917,5,'AB7','2024-03-15','2024-04-15',3,100,19,3,1,1);", Datenbank.Tenant);
 			using (BelegeSuchPanel p = new BelegeSuchPanel())
 			{
 				p.Bereich = WaWiBereich.Verkauf;
@@ -173,12 +171,12 @@ namespace Fenvito.Tests
 			BuchungModulTests.Kunde(u);
 			PersonKonto lieferant = new PersonKonto(u, KontoArt.Lieferant);
 			Datenbank.Sql("DELETE FROM einkaufbeleg; DELETE FROM einkaufartikelpositionen; UPDATE fibuparameter SET dateStartFibu='2024-01-01';"
-				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (2,70001,2,'Lieferant AG','Lieferant AG'," + lieferant.ID + ",1);", Datenbank.Tenant);
+				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (4,70001,2,'Lieferant AG','Lieferant AG'," + lieferant.ID + ",1);", Datenbank.Tenant);
 			BuchungModulTests.FiBuParameterNeuLaden();
 			BelegBuchung buchung = new BelegBuchung(u);
 			buchung.aktSitzung = Sitzung.SitzungAktPeriode() ?? new Sitzung(u);
-			foreach (var fall in new[] { Tuple.Create(BelegTyp.Ausgangsrechnung, 1, 3, WaWiBereich.Verkauf, "10001/8400"),
-				Tuple.Create(BelegTyp.Eingangsrechnung, 2, 9, WaWiBereich.Einkauf, "4400/70001") })
+			foreach (var fall in new[] { Tuple.Create(BelegTyp.Ausgangsrechnung, 3, 3, WaWiBereich.Verkauf, "10001/8400"),
+				Tuple.Create(BelegTyp.Eingangsrechnung, 4, 9, WaWiBereich.Einkauf, "4400/70001") })
 			{
 				IBeleg beleg = Belege.BelegErzeugen(u, fall.Item1);
 				beleg.QueryEditmode();

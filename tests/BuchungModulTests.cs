@@ -48,7 +48,7 @@ namespace Fenvito.Tests
 			// the program's classes work on the current login's connection
 			User u = Datenbank.User == null ? null : User.Current;
 			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM fibuparameter; DELETE FROM geschaeftsjahr; DELETE FROM buchungsperiode; DELETE FROM sachkonto WHERE SachKontoID<>0;"
-				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel WHERE SteuerschluesselID<>0; DELETE FROM personenkonto; DELETE FROM kunden;"
+				+ "DELETE FROM monatsabschluss; DELETE FROM steuerschluessel WHERE SteuerschluesselID<>0; DELETE FROM personenkonto; DELETE FROM kunden WHERE KundenID>2;"
 				+ "DELETE FROM buchung; DELETE FROM buchungsvorgang; DELETE FROM sitzung; DELETE FROM offene_posten;"
 				+ "DELETE FROM zahlung; DELETE FROM zahlungsposition; DELETE FROM opzahlungzuordnung;"
 				+ "DELETE FROM wiederkehrendebuchung; DELETE FROM wksachkonto; DELETE FROM kostenstelle; DELETE FROM kstkontozuordnung;"
@@ -72,11 +72,11 @@ namespace Fenvito.Tests
 			return u;
 		}
 
-		/// <summary>Customer 10001 with its person account and payment terms 1 (2 % 10 days, 30 net).</summary>
+		/// <summary>Customer 10001 (KundenID 3; 1 and 2 are the default partners) with its person account and payment terms 1 (2 % 10 days, 30 net).</summary>
 		internal static IKontoInterface Kunde(User u)
 		{
 			PersonKonto neu = new PersonKonto(u, KontoArt.Kunde);
-			Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (1,10001,1,'Muster GmbH','Muster GmbH'," + neu.ID + ",1);",
+			Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (3,10001,1,'Muster GmbH','Muster GmbH'," + neu.ID + ",1);",
 				Datenbank.Tenant);
 			return PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde);
 		}
@@ -284,14 +284,14 @@ namespace Fenvito.Tests
 			Datenbank.Sql("DELETE FROM mahnstufe; INSERT INTO mahnstufe (MahnStufeID,Nummer,aBezeichnung,Kulanztage,fpZinssatz,fpGebuehr)"
 				+ " VALUES (1,1,'1. Mahnung',5,9,2.5);"
 				+ "INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateFaelligOhneSK,MahnStufe)"
-				+ " VALUES (1,1,1,1000,1000,CURDATE() - INTERVAL 40 DAY,0);", Datenbank.Tenant);
+				+ " VALUES (1,3,1,1000,1000,CURDATE() - INTERVAL 40 DAY,0);", Datenbank.Tenant);
 
 			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
 
 			Assert.Equal(10m, Betrag("SELECT fpZinsen FROM offene_posten WHERE OPID=1"));
 			Assert.Equal("1,1", Wert("SELECT CONCAT(bMahnVorschlag+0,',',bMahnstatus+0) FROM offene_posten WHERE OPID=1"));
 
-			Datenbank.Sql("UPDATE kunden SET bMahnsperre=1;", Datenbank.Tenant);
+			Datenbank.Sql("UPDATE kunden SET bMahnsperre=1 WHERE KundenID=3;", Datenbank.Tenant);
 			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
 			Assert.Equal("0", Wert("SELECT bMahnstatus+0 FROM offene_posten WHERE OPID=1"));
 		}
@@ -352,7 +352,7 @@ namespace Fenvito.Tests
 			// costs booked with input tax
 			Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400;", Datenbank.Tenant);
 			PersonKonto neu = new PersonKonto(u, KontoArt.Lieferant);
-			Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (2,70001,2,'Lieferant AG','Lieferant AG'," + neu.ID + ",1);",
+			Datenbank.Sql("INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (4,70001,2,'Lieferant AG','Lieferant AG'," + neu.ID + ",1);",
 				Datenbank.Tenant);
 			IKontoInterface lieferant = PersonKonto.PersonKontoLaden(u, 70001, KontoArt.Lieferant);
 			Sitzung s = new Sitzung(u);
@@ -402,7 +402,7 @@ namespace Fenvito.Tests
 		{
 			User u = Einrichten();
 			Kunde(u);
-			Datenbank.Sql("INSERT INTO offene_posten (OPID,KundenID,eStatus,fpRestbetragSoll,bZahlungGesperrt,bZVSammel) VALUES (5,1,1,100,1,1);", Datenbank.Tenant);
+			Datenbank.Sql("INSERT INTO offene_posten (OPID,KundenID,eStatus,fpRestbetragSoll,bZahlungGesperrt,bZVSammel) VALUES (5,3,1,100,1,1);", Datenbank.Tenant);
 			Zahlung zahlung = new Zahlung(u, ZahlungsArt.Lastschrift);
 			zahlung.Save();
 			Zahlungsposition position = new Zahlungsposition(u, zahlung);
@@ -486,16 +486,16 @@ namespace Fenvito.Tests
 			Kunde(u);
 			Datenbank.Sql("DELETE FROM mahnstufe; DELETE FROM mahnvorschlag; DELETE FROM opmahnungzuordnung; DELETE FROM gedrucktemahn;"
 				+ "INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateFaelligOhneSK,MahnStufe,WaehrungID,fpKurs)"
-				+ " VALUES (1,1,1,1000,1000,CURDATE() - INTERVAL 40 DAY,0,1,1);", Datenbank.Tenant);
+				+ " VALUES (1,3,1,1000,1000,CURDATE() - INTERVAL 40 DAY,0,1,1);", Datenbank.Tenant);
 			// level 1 with its letter text
 			new MahnStufe(u, 1);
 			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
 
 			// the list query as the dunning list builds it for one customer
-			MahnwesenModul.MahnVorschlag vorschlag = new MahnwesenModul.MahnVorschlag(u, GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(1),
+			MahnwesenModul.MahnVorschlag vorschlag = new MahnwesenModul.MahnVorschlag(u, GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(3),
 				"select max(op.MahnStufe) as Stufe, sum(ROUND(fpZinsen*op.fpKurs,2)) as Zinsen, sum(ROUND((fpRestbetragSoll - fpRestbetragHaben)*op.fpKurs,2)) as Restbetrag,"
 				+ " count(*) as anzahl, op.WaehrungID as WaehrungID from offene_posten op left join kunden ku on ku.KundenID = op.KundenID"
-				+ " where op.KundenID = 1 and bMahnstatus=1 group by op.KundenID", 14);
+				+ " where op.KundenID = 3 and bMahnstatus=1 group by op.KundenID", 14);
 			Assert.Equal(1, vorschlag.MahnStufe);
 			Assert.Equal(1000m, vorschlag.BetragOPs);
 
@@ -737,6 +737,37 @@ namespace Fenvito.Tests
 			Assert.Equal("3/2", Wert("SELECT CONCAT(SteuerschluesselID2,'/',SteuerschluesselID3) FROM buchung"));
 		}
 
+		/// <summary>
+		/// On a tenant made from sql/tenant alone, the first customer saved (as the WaWi import saves
+		/// them) is no default partner: its person account, taken in the posting dialogs' account
+		/// picker, is not refused as the null account.
+		/// </summary>
+		[Fact]
+		public void ErsterKundeImNeuenMandantenIstBebuchbar()
+		{
+			string neu = Datenbank.Tenant + "_kunde";
+			Datenbank.Sql("DROP DATABASE IF EXISTS " + neu + "; CREATE DATABASE " + neu + "; GRANT ALL ON " + neu + ".* TO '" + Datenbank.Login + "'@'%';");
+			Datenbank.Sql(Datenbank.TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Neu GmbH'); INSERT INTO User (aUsername) VALUES ('" + Datenbank.Login + "');", neu);
+			try
+			{
+				User u = new User(neu, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
+				KundenModul.Kunden kunde = new KundenModul.Kunden();
+				kunde.Nummer = 10010;
+				kunde.FirmBez1 = "Erstkunde GmbH";
+				kunde.SpeichernOhneHistorie();
+				using (FiBuModul.KontoPicker picker = new FiBuModul.KontoPicker())
+				{
+					picker.Konto = PersonKonto.PersonKontoLaden(u, 10010, KontoArt.Kunde);
+					Assert.Equal(10010, picker.Konto.KontoNr);
+				}
+			}
+			finally
+			{
+				// The new tenant's login made itself the current user; the test tenant's is current again.
+				new User(Datenbank.Tenant, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
+			}
+		}
+
 		// J6 with its dialog (PeriodischVBDialog, asked when a periodic entry is posted): a
 		// customer booking proposes the customer's terms; 12 instalments end 12 months from today;
 		// the recurring booking keeps the terms, the end and the count.
@@ -775,7 +806,7 @@ namespace Fenvito.Tests
 			IKontoInterface kunde = Kunde(u);
 			Datenbank.Sql("DELETE FROM einkaufbeleg; DELETE FROM einkaufartikelpositionen;"
 				+ "INSERT INTO einkaufbeleg (BelegID,BelegTyp,aBelegNummer,dateAusgang,GeschaeftspartnerID,ZahlungsbedingungID,fpProformaBetrag) VALUES"
-				+ " (1," + (int)BelegeModul.BelegTyp.Verkaufsrechnung_Proforma + ",'PR1','2024-03-15',1,1,119);"
+				+ " (1," + (int)BelegeModul.BelegTyp.Verkaufsrechnung_Proforma + ",'PR1','2024-03-15',3,1,119);"
 				+ "INSERT INTO einkaufartikelpositionen (BelegID,SachkontoID,SteuerschluesselID,fpMenge,fpEinzelPreis) VALUES (1,2,3,1,100);"
 				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES (15,1593,3,'Anzahlungen',0,1),(16,1717,3,'Erhaltene Anzahlungen',0,1);",
 				Datenbank.Tenant);

@@ -35,7 +35,7 @@ namespace Fenvito.Tests
 		private static void Leeren()
 		{
 			Datenbank.Sql("DELETE FROM datevbewegungsdaten; DELETE FROM datevstammdaten; DELETE FROM dateveinrichtung;"
-				+ "DELETE FROM kunden; DELETE FROM ansprechpartner; DELETE FROM bankverbindung;", Datenbank.Tenant);
+				+ "DELETE FROM kunden WHERE KundenID>2; DELETE FROM ansprechpartner; DELETE FROM bankverbindung;", Datenbank.Tenant);
 		}
 
 		[Fact]
@@ -335,8 +335,9 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J35 as the window runs it: a customer is taken over once (then flagged) and its records,
-		// its open items among them, written to the OPOS file and marked exported; the account labels are taken over from the
+		// J35 as the window runs it: a customer is taken over once (then flagged; the default
+		// customer and supplier 1 and 2 are not) and its records, its open items among them,
+		// written to the OPOS file and marked exported; the account labels are taken over from the
 		// chart's 13 ledger accounts, and taking them over again replaces those still waiting.
 		[Fact]
 		public void StammdatenÜbernehmenUndAuslagern()

@@ -13,7 +13,7 @@ namespace Fenvito.Tests
 	{
 		private static void KundenAnlegen(string werte)
 		{
-			Datenbank.Sql("DELETE FROM kunden; DELETE FROM anschrift;"
+			Datenbank.Sql("DELETE FROM kunden WHERE KundenID>2; DELETE FROM anschrift;"
 				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirm2,AnschriftID) VALUES " + werte + ";", Datenbank.Tenant);
 		}
 
@@ -21,8 +21,8 @@ namespace Fenvito.Tests
 		public void KundendublettenFinden()
 		{
 			User u = Datenbank.User;
-			KundenAnlegen("(1,10001,1,'Meier GmbH','',1),(2,10002,1,'Meier GmbH','',2),"
-				+ "(3,10003,1,'Schulze KG','',3),(4,70001,2,'Meier GmbH','',4)");
+			KundenAnlegen("(3,10001,1,'Meier GmbH','',1),(4,10002,1,'Meier GmbH','',2),"
+				+ "(5,10003,1,'Schulze KG','',3),(6,70001,2,'Meier GmbH','',4)");
 			Datenbank.Sql("INSERT INTO anschrift (AnschriftID,aOrt) VALUES (1,'Köln'),(2,'Koeln'),(3,'Bonn'),(4,'Köln');", Datenbank.Tenant);
 
 			DubletteKunden d = new DubletteKunden();
@@ -36,8 +36,8 @@ namespace Fenvito.Tests
 			// (eTyp 2) is not searched.
 			d.Testen(70, new ArrayList { "aFirm1", "aOrt" });
 			Basis.dublette gruppe = (Basis.dublette)Assert.Single(d.Dubletten);
-			Assert.Equal(1, gruppe.id);
-			Assert.Equal(new object[] { 2 }, gruppe.Dubletten.ToArray());
+			Assert.Equal(3, gruppe.id);
+			Assert.Equal(new object[] { 4 }, gruppe.Dubletten.ToArray());
 
 			d.Testen(90, new ArrayList { "aFirm1", "aOrt" });
 			Assert.Empty(d.Dubletten);
@@ -48,14 +48,14 @@ namespace Fenvito.Tests
 		public void KundenMasterAuswahlZeigtAnschrift()
 		{
 			User u = Datenbank.User;
-			KundenAnlegen("(1,10001,1,'Meier GmbH','',NULL),(2,10002,1,'Meier GmbH','',1)");
+			KundenAnlegen("(3,10001,1,'Meier GmbH','',NULL),(4,10002,1,'Meier GmbH','',1)");
 			Datenbank.Sql("INSERT INTO anschrift (AnschriftID,aStrasse,aOrt) VALUES (1,'Ringstr. 1','Köln');", Datenbank.Tenant);
 
-			using (KundenMasterfestlegenDlg dlg = new KundenMasterfestlegenDlg(new ArrayList { 1, 2 }))
+			using (KundenMasterfestlegenDlg dlg = new KundenMasterfestlegenDlg(new ArrayList { 3, 4 }))
 			{
 				Assert.Equal(2, dlg.lvMasters.Items.Count);
 				ListViewItem zweiter = dlg.lvMasters.Items[1];
-				Assert.Equal(2, zweiter.Tag);
+				Assert.Equal(4, zweiter.Tag);
 				Assert.Equal(new[] { "10002", "Meier GmbH", "Köln", "Ringstr. 1" },
 					new[] { zweiter.SubItems[0].Text, zweiter.SubItems[1].Text, zweiter.SubItems[2].Text, zweiter.SubItems[3].Text });
 			}
@@ -65,8 +65,8 @@ namespace Fenvito.Tests
 		public void KundenZusammenführenÜbernimmtFeldDerDublette()
 		{
 			User u = Datenbank.User;
-			KundenAnlegen("(1,10001,1,'Meier GmbH','',NULL),(2,10002,1,'Meier GmbH','Köln',NULL)");
-			using (KundenzusammenführungDlg dlg = new KundenzusammenführungDlg(new ArrayList { 2 }, 1))
+			KundenAnlegen("(3,10001,1,'Meier GmbH','',NULL),(4,10002,1,'Meier GmbH','Köln',NULL)");
+			using (KundenzusammenführungDlg dlg = new KundenzusammenführungDlg(new ArrayList { 4 }, 3))
 			{
 				dlg.Show();
 				ComboBox feld = (ComboBox)dlg.Controls.Find("cobFeldname", true)[0];
@@ -80,7 +80,7 @@ namespace Fenvito.Tests
 
 				dlg.MasterKunde.Save();
 			}
-			Assert.Equal("Köln", u.Datenbankverbindung.gettext("SELECT aFirm2 FROM kunden WHERE KundenID=1"));
+			Assert.Equal("Köln", u.Datenbankverbindung.gettext("SELECT aFirm2 FROM kunden WHERE KundenID=3"));
 		}
 
 		[Fact]
@@ -89,14 +89,14 @@ namespace Fenvito.Tests
 			User u = Datenbank.User;
 			// A field empty in the pattern row is left out; empty only in the later row, it counts
 			// as blanks: "MeierGmbH" + 4 blanks against "MeierGmbHKöln" is 9 of 13 (69 %).
-			KundenAnlegen("(1,10001,1,'Meier GmbH','',NULL),(2,10002,1,'Meier GmbH','Köln',NULL)");
+			KundenAnlegen("(3,10001,1,'Meier GmbH','',NULL),(4,10002,1,'Meier GmbH','Köln',NULL)");
 			DubletteKunden d = new DubletteKunden();
 			d.fortgeschritten += delegate { };
 			d.thexit += delegate { };
 			d.Testen(70, new ArrayList { "aFirm1", "aFirm2" });
-			Assert.Equal(1, ((Basis.dublette)Assert.Single(d.Dubletten)).id);
+			Assert.Equal(3, ((Basis.dublette)Assert.Single(d.Dubletten)).id);
 
-			KundenAnlegen("(1,10001,1,'Meier GmbH','Köln',NULL),(2,10002,1,'Meier GmbH','',NULL)");
+			KundenAnlegen("(3,10001,1,'Meier GmbH','Köln',NULL),(4,10002,1,'Meier GmbH','',NULL)");
 			d.Testen(70, new ArrayList { "aFirm1", "aFirm2" });
 			Assert.Empty(d.Dubletten);
 		}
@@ -106,20 +106,20 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			// The address columns come from the left join: a customer without address has NULL there.
-			KundenAnlegen("(1,10001,1,'Meier GmbH','',NULL),(2,10002,1,'Meier GmbH','',1)");
+			KundenAnlegen("(3,10001,1,'Meier GmbH','',NULL),(4,10002,1,'Meier GmbH','',1)");
 			Datenbank.Sql("INSERT INTO anschrift (AnschriftID,aBundesland) VALUES (1,'NRW');", Datenbank.Tenant);
 			DubletteKunden d = new DubletteKunden();
 			d.fortgeschritten += delegate { };
 			d.thexit += delegate { };
 			d.Testen(90, new ArrayList { "aFirm1", "aBundesland" });
-			Assert.Equal(new object[] { 2 }, ((Basis.dublette)Assert.Single(d.Dubletten)).Dubletten.ToArray());
+			Assert.Equal(new object[] { 4 }, ((Basis.dublette)Assert.Single(d.Dubletten)).Dubletten.ToArray());
 		}
 
 		[Fact]
 		public void AbgebrocheneSucheVerwirftGruppen()
 		{
 			User u = Datenbank.User;
-			KundenAnlegen("(1,10001,1,'Meier GmbH','Köln',NULL),(2,10002,1,'Meier GmbH','Köln',NULL),(3,10003,1,'Meier GmbH','Köln',NULL)");
+			KundenAnlegen("(3,10001,1,'Meier GmbH','Köln',NULL),(4,10002,1,'Meier GmbH','Köln',NULL),(5,10003,1,'Meier GmbH','Köln',NULL)");
 			DubletteKunden d = new DubletteKunden();
 			bool beendet = false, abbrechen = true;
 			d.fortgeschritten += delegate (int schritt, int anzahl, int gruppen) { if (abbrechen && schritt == 2) d.SetExit(); };
@@ -131,7 +131,7 @@ namespace Fenvito.Tests
 			// The next search runs in full again.
 			abbrechen = false;
 			d.Testen(90, new ArrayList { "aFirm1" });
-			Assert.Equal(new object[] { 2, 3 }, ((Basis.dublette)Assert.Single(d.Dubletten)).Dubletten.ToArray());
+			Assert.Equal(new object[] { 4, 5 }, ((Basis.dublette)Assert.Single(d.Dubletten)).Dubletten.ToArray());
 		}
 
 		[Fact]

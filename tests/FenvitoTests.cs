@@ -417,7 +417,7 @@ namespace Fenvito.Tests
 		public void Stamm2KatalogNurFürDenGewähltenLieferanten()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("DELETE FROM lieferantenartikelstamm; DELETE FROM varianten; DELETE FROM basisartikel; DELETE FROM einkauffaktor; DELETE FROM kunden;"
+			Datenbank.Sql("DELETE FROM lieferantenartikelstamm; DELETE FROM varianten; DELETE FROM basisartikel; DELETE FROM einkauffaktor; DELETE FROM kunden WHERE KundenID>2;"
 				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1) VALUES (5,70005,2,'Lieferant A'),(6,70006,2,'Lieferant B');"
 				+ "INSERT INTO basisartikel (BasisArtikelID,fpEKMenge,aEKEinheit,fpFaktorEKzuVK) VALUES (1,1,'St',1);"
 				+ "INSERT INTO varianten (VariantenID,BasisArtikelID,fpEKP) VALUES (10,1,2.5);"

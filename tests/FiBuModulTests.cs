@@ -357,7 +357,7 @@ namespace Fenvito.Tests
 		{
 			User u = Einrichten();
 			PersonKonto neu = new PersonKonto(u, KontoArt.Kunde);
-			Datenbank.Sql("DELETE FROM kunden; INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,KontoID) VALUES (1,10001,1,'Muster GmbH'," + neu.ID + ");",
+			Datenbank.Sql("DELETE FROM kunden WHERE KundenID>2; INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,KontoID) VALUES (3,10001,1,'Muster GmbH'," + neu.ID + ");",
 				Datenbank.Tenant);
 
 			PersonKonto konto = PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde);
@@ -636,19 +636,24 @@ namespace Fenvito.Tests
 		}
 
 		// J19, the set-up window: the credit limit of the default customer's rating is what a new
-		// customer's rating starts with (the default supplier's for a supplier).
+		// customer's rating starts with (the default supplier's for a supplier). The window (made
+		// without its constructor, on its connection) finds both ratings on the shipped default
+		// partners and saves the limits entered on them.
 		[Fact]
 		public void BonitaetNeuerKundeÜbernimmtStandardlimit()
 		{
 			Einrichten();
-			Bonitaet standardKunde = new Bonitaet(0);
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			FiBuEinrichtungDialog f = (FiBuEinrichtungDialog)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FiBuEinrichtungDialog));
+			GC.SuppressFinalize(f);
+			typeof(FenvitoBaseForm).GetField("dbConn", alle).SetValue(f, Datenbank.User.Datenbankverbindung);
+			System.Reflection.MethodInfo standardBonität = typeof(FiBuEinrichtungDialog).GetMethod("StandardBonität", alle);
+			Bonitaet standardKunde = (Bonitaet)standardBonität.Invoke(f, new object[] { 1 });
 			standardKunde.Kreditlimit = 5000m;
 			standardKunde.Save();
-			Bonitaet standardLieferant = new Bonitaet(0);
+			Bonitaet standardLieferant = (Bonitaet)standardBonität.Invoke(f, new object[] { 2 });
 			standardLieferant.Kreditlimit = 800m;
 			standardLieferant.Save();
-			Datenbank.Sql("DELETE FROM kunden; INSERT INTO kunden (KundenID,Nummer,eTyp,BoniID) VALUES (1,0,1," + standardKunde.BonitaetID + "),(2,0,2," + standardLieferant.BonitaetID + ");",
-				Datenbank.Tenant);
 
 			Assert.Equal(5000m, new Bonitaet(GeschäftspartnerTyp.Kunde).Kreditlimit);
 			Assert.Equal(800m, new Bonitaet(GeschäftspartnerTyp.Lieferant).Kreditlimit);

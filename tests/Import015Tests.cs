@@ -80,7 +80,7 @@ namespace Fenvito.Tests
 		public void KundeNachNummerFinden()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("DELETE FROM kunden; INSERT INTO kunden (KundenID,Nummer) VALUES (7,10001);", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM kunden WHERE KundenID>2; INSERT INTO kunden (KundenID,Nummer) VALUES (7,10001);", Datenbank.Tenant);
 			Assert.Equal(7, WaWiImport.KundenIDFinden("10001"));
 			Assert.Throws<System.ApplicationException>(() => WaWiImport.KundenIDFinden("10002"));
 		}

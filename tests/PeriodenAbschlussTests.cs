@@ -238,7 +238,7 @@ namespace Fenvito.Tests
 			Datenbank.Sql("DELETE FROM ustpositionen; UPDATE mandant SET aUST_ID='DE123456789';"
 				+ "INSERT INTO ustpositionen (UStID,aBezeichnung,UStZeile,UStSpalte,Kennzahl,eTyp,Jahr) VALUES (1,'innergemeinschaftliche Lieferungen',21,1,41,0,2024);"
 				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,bUStVA,UStZeile,UStSpalte) VALUES (20,8125,3,'ig Lieferungen',1,21,1);"
-				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,UST) VALUES (1,10001,1,'Client SARL','FR 12345678901');", Datenbank.Tenant);
+				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,UST) VALUES (3,10001,1,'Client SARL','FR 12345678901');", Datenbank.Tenant);
 			Erlös(8125);
 
 			ZMeldung zm = new ZMeldung(1, 2024, false);
@@ -269,7 +269,7 @@ namespace Fenvito.Tests
 			BuchungModulTests.FiBuParameterNeuLaden();
 			BuchungModulTests.Kunde(u);
 			Datenbank.Sql("UPDATE personenkonto SET fpUmsatzSollJahr=500;"
-				+ "INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateBelegDatum) VALUES (1,1,1,500,500,'2024-12-01');",
+				+ "INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateBelegDatum) VALUES (1,3,1,500,500,'2024-12-01');",
 				Datenbank.Tenant);
 			// a posting of the year, whose turnover the close keeps per account
 			BuchungModulTests.Buchung(u, new BuchungModul.Sitzung(u), 1200, 8400, 119m, 3).StandardBuchungVerbuchen();

@@ -26,15 +26,15 @@ namespace Fenvito.Tests
 			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
 			try
 			{
-				Datenbank.Sql("DELETE FROM offene_posten; DELETE FROM kunden; DELETE FROM zahlverkehreinrichtung;"
+				Datenbank.Sql("DELETE FROM offene_posten; DELETE FROM kunden WHERE KundenID>2; DELETE FROM zahlverkehreinrichtung;"
 					+ "INSERT INTO zahlverkehreinrichtung (bVZweckAutomatisch,bVZwKundenNr,bVZwBelegNr,bVZwBetrag,bVZwSkonto,waehrungID) VALUES (1,1,1,1,1,1);"
-					+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aEigeneNummer) VALUES (1,'70001',2,'K-77'),(2,'10001',1,'');"
+					+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aEigeneNummer) VALUES (3,'70001',2,'K-77'),(4,'10001',1,'');"
 					// a supplier's item of 100 (Haben), discount 2 until in five days
 					+ "INSERT INTO offene_posten (OPID,KundenID,WaehrungID,aBelegNr1,aBelegNr2,fpRestbetragHaben,fpSkontoBetrag1,dateFaelligmitSK1)"
-					+ " VALUES (1,1,1,'B1','ER-5',100,2,ADDDATE(CURDATE(),5));"
+					+ " VALUES (1,3,1,'B1','ER-5',100,2,ADDDATE(CURDATE(),5));"
 					// a customer's item of 100 (Soll) whose discount date has passed
 					+ "INSERT INTO offene_posten (OPID,KundenID,WaehrungID,aBelegNr1,fpRestbetragSoll,fpSkontoBetrag1,dateFaelligmitSK1)"
-					+ " VALUES (2,2,1,'R7',100,3,SUBDATE(CURDATE(),1));", Datenbank.Tenant);
+					+ " VALUES (2,4,1,'R7',100,3,SUBDATE(CURDATE(),1));", Datenbank.Tenant);
 
 				ZahlParameter zp = ZahlParameter.GetZahlungsParameter(u);
 				Assert.True(zp.VZweckAutomatisch);

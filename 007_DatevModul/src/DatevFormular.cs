@@ -89,10 +89,11 @@ namespace DatevModul
 		/// <summary>
 		/// Takes what is to be exported into the DATEV tables: movements from every booking dated
 		/// within the settings' range that is not exported yet (Datev.CreateBewegung marks it);
-		/// debtors and creditors from every partner not exported yet (CreateStammsatzDK, dunning
-		/// key by the partner's level); account labels from every ledger account of the chart in
-		/// use but the empty account 0 (CreateStammsatzKonten), replacing the labels still
-		/// waiting. Returns the number of records taken over.
+		/// debtors and creditors from every partner not exported yet but the default customer and
+		/// supplier 1 and 2 (CreateStammsatzDK, dunning key by the partner's level); account labels
+		/// from every ledger account of the chart in use but the empty account 0
+		/// (CreateStammsatzKonten), replacing the labels still waiting. Returns the number of
+		/// records taken over.
 		/// </summary>
 		public static int Übernehmen(DatevSchema typ, DatevEinrichtung einrichtung)
 		{
@@ -108,7 +109,7 @@ namespace DatevModul
 			}
 			else if (typ == DatevSchema.StammDebKred)
 			{
-				foreach (object id in db.getSingleColumn("SELECT KundenID FROM kunden WHERE bDatevAusgelagert=0 ORDER BY Nummer"))
+				foreach (object id in db.getSingleColumn("SELECT KundenID FROM kunden WHERE bDatevAusgelagert=0 AND KundenID>2 ORDER BY Nummer"))
 					anzahl += datev.CreateStammsatzDK(GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(Convert.ToInt32(id)), " ").Count;
 			}
 			else

@@ -759,6 +759,8 @@ namespace Fenvito.Tests
 				{
 					picker.Konto = PersonKonto.PersonKontoLaden(u, 10010, KontoArt.Kunde);
 					Assert.Equal(10010, picker.Konto.KontoNr);
+					// The default supplier's account is the null account, as the default customer's.
+					Assert.Throws<InvalidOperationException>(() => picker.Konto = PersonKonto.PersonKontoLaden(u, 0, KontoArt.Lieferant));
 				}
 			}
 			finally

@@ -117,7 +117,7 @@ namespace Fenvito.Tests
 		[Fact]
 		public void BDEAufGewähltemArbeitsgangGemeldet()
 		{
-			PPS.Fertigungsaufträge.FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9271, 10m, 0m);
+			PPS.Fertigungsaufträge.FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(6271, 10m, 0m);
 			PPS.PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE = false;
 			DB_Connection db = Datenbank.User.Datenbankverbindung;
 			int haupt = int.Parse(db.gettext("SELECT OberPositionID FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
@@ -135,7 +135,7 @@ namespace Fenvito.Tests
 			{
 				int auswahl = 0;
 				picker.AuswahlGeändert += delegate { auswahl++; };
-				picker.FertAuftr = new PPS.Fertigungsaufträge.Fertigungsauftrag(9271, false);
+				picker.FertAuftr = new PPS.Fertigungsaufträge.Fertigungsauftrag(6271, false);
 				ComboBox nummern = (ComboBox)Feld(picker, "cobNummer");
 				Assert.Equal(new object[] { "20a", "100" }, new System.Collections.ArrayList(nummern.Items).ToArray());
 				picker.SelectPosition("20a");

@@ -185,10 +185,10 @@ namespace GeschäftspartnerModul
 			return CreateGeschäftspartner(kundenID);
 		}
 
-		/// <summary>Whether the key names the default partner (kunden.KundenID 1, PersonKonto's DefaultKundenID); a ledger account's key 0 names none.</summary>
+		/// <summary>Whether the key names a default partner (kunden.KundenID 1 and 2, PersonKonto's DefaultKundenID and DefaultLieferantID); a ledger account's key 0 names none.</summary>
 		public static bool IsDefaultGeschäftspartner(int kundenID)
 		{
-			return kundenID == 1;
+			return kundenID == 1 || kundenID == 2;
 		}
 
 		/// <summary>The kind of the partner's person account.</summary>

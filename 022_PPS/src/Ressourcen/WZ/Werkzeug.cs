@@ -35,9 +35,15 @@ namespace PPS.Ressourcen
 		}
 
 		/// <summary>A new tool with the next tool number (as a new team takes its own); Save gives it its header row.</summary>
-		public Werkzeug()
+		public Werkzeug() : this(false)
 		{
 			nummer = new LaufnummerAlpha("Werkzeug", "RessourcenHeader", "aNummer", "TypID = " + (int)StrukturTyp.Werkzeug).Nummer;
+		}
+
+		/// <summary>The empty fields a new tool starts with and a loaded one reads into (no number is drawn).</summary>
+		private Werkzeug(bool geladen)
+		{
+			nummer = "";
 			bezeichnung = "";
 			bemerkung = "";
 			matchCode = "";
@@ -53,7 +59,7 @@ namespace PPS.Ressourcen
 			kostenobjekt.KostenTSMasch = dr.GetDecimal("fpKostenTSMasch");
 		}
 
-		public Werkzeug(int id) : this()
+		public Werkzeug(int id) : this(true)
 		{
 			this.id = id;
 			using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
@@ -70,7 +76,7 @@ namespace PPS.Ressourcen
 		}
 
 		/// <summary>The tool with this number (its header's aNummer).</summary>
-		public Werkzeug(string nummer) : this()
+		public Werkzeug(string nummer) : this(true)
 		{
 			using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
 				"SELECT h.*, w.WerkzeugID FROM Werkzeug w JOIN RessourcenHeader h ON h.RessourcenHeaderID = w.RessourcenHeaderID WHERE h.aNummer = @nr AND h.TypID = @typ",

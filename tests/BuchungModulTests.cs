@@ -745,12 +745,8 @@ namespace Fenvito.Tests
 		[Fact]
 		public void ErsterKundeImNeuenMandantenIstBebuchbar()
 		{
-			string neu = Datenbank.Tenant + "_kunde";
-			Datenbank.Sql("DROP DATABASE IF EXISTS " + neu + "; CREATE DATABASE " + neu + "; GRANT ALL ON " + neu + ".* TO '" + Datenbank.Login + "'@'%';");
-			Datenbank.Sql(Datenbank.TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Neu GmbH'); INSERT INTO User (aUsername) VALUES ('" + Datenbank.Login + "');", neu);
-			try
+			Datenbank.ImNeuenMandanten("kunde", u =>
 			{
-				User u = new User(neu, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
 				KundenModul.Kunden kunde = new KundenModul.Kunden();
 				kunde.Nummer = 10010;
 				kunde.FirmBez1 = "Erstkunde GmbH";
@@ -762,12 +758,7 @@ namespace Fenvito.Tests
 					// The default supplier's account is the null account, as the default customer's.
 					Assert.Throws<InvalidOperationException>(() => picker.Konto = PersonKonto.PersonKontoLaden(u, 0, KontoArt.Lieferant));
 				}
-			}
-			finally
-			{
-				// The new tenant's login made itself the current user; the test tenant's is current again.
-				new User(Datenbank.Tenant, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
-			}
+			});
 		}
 
 		// J6 with its dialog (PeriodischVBDialog, asked when a periodic entry is posted): a

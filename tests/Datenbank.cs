@@ -61,6 +61,26 @@ namespace Fenvito.Tests
 			return sql;
 		}
 
+		/// <summary>
+		/// Runs the action logged in on a tenant made from sql/tenant alone (as sql/demo-tenant.sh
+		/// makes one, with nothing a test inserts), then logs in to the test tenant again.
+		/// </summary>
+		public static void ImNeuenMandanten(string name, Action<User> aktion)
+		{
+			string neu = Tenant + "_" + name;
+			Sql("DROP DATABASE IF EXISTS " + neu + "; CREATE DATABASE " + neu + "; GRANT ALL ON " + neu + ".* TO '" + Login + "'@'%';");
+			Sql(TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Neu GmbH'); INSERT INTO User (aUsername) VALUES ('" + Login + "');", neu);
+			try
+			{
+				aktion(new User(neu, Server, Port, "MySQL_Direct", Login, Password));
+			}
+			finally
+			{
+				// The new tenant's login made itself the current user; the test tenant's is current again.
+				new User(Tenant, Server, Port, "MySQL_Direct", Login, Password);
+			}
+		}
+
 		/// <summary>The shipped settings (fenvito.reg) imported as the program's login does it.</summary>
 		public static void ImportFenvitoReg()
 		{

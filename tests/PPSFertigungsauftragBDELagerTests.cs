@@ -203,12 +203,8 @@ namespace Fenvito.Tests
 		[Fact]
 		public void ErsterArtikelImNeuenMandantenIstKeinDirektartikel()
 		{
-			string neu = Datenbank.Tenant + "_artikel";
-			Datenbank.Sql("DROP DATABASE IF EXISTS " + neu + "; CREATE DATABASE " + neu + "; GRANT ALL ON " + neu + ".* TO '" + Datenbank.Login + "'@'%';");
-			Datenbank.Sql(Datenbank.TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Neu GmbH'); INSERT INTO User (aUsername) VALUES ('" + Datenbank.Login + "');", neu);
-			try
+			Datenbank.ImNeuenMandanten("artikel", u =>
 			{
-				new User(neu, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
 				ArtikelModul.BasisArtikel blech = new ArtikelModul.BasisArtikel(User.Current);
 				blech.DefaultVariante.Artikelnummer = "B-1";
 				blech.DefaultVariante.Bezeichnung = "Blech";
@@ -220,12 +216,7 @@ namespace Fenvito.Tests
 
 				Assert.False(material.IsDirektArtikel);
 				Assert.Equal("Grundartikel", new PPS.Planung.Arbeitsgänge.EigenleistungMaterial().Artikel.Bezeichnung);
-			}
-			finally
-			{
-				// The new tenant's login made itself the current user; the test tenant's is current again.
-				new User(Datenbank.Tenant, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
-			}
+			});
 		}
 
 		/// <summary>

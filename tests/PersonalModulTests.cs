@@ -108,12 +108,8 @@ namespace Fenvito.Tests
 		[Fact]
 		public void MitarbeiterUndLeiharbeiterImNeuenMandanten()
 		{
-			string neu = Datenbank.Tenant + "_frisch";
-			Datenbank.Sql("DROP DATABASE IF EXISTS " + neu + "; CREATE DATABASE " + neu + "; GRANT ALL ON " + neu + ".* TO '" + Datenbank.Login + "'@'%';");
-			Datenbank.Sql(Datenbank.TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Neu GmbH'); INSERT INTO User (aUsername) VALUES ('" + Datenbank.Login + "');", neu);
-			try
+			Datenbank.ImNeuenMandanten("frisch", u =>
 			{
-				new User(neu, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
 				Personal p = new Personal();
 				p.Name = "Erster";
 				p.Save();
@@ -122,12 +118,7 @@ namespace Fenvito.Tests
 				l.Save();
 				Assert.Equal("Erster", new Personal(p.ID).Name);
 				Assert.Equal("Erster", new Leiharbeiter(l.ID).Name);
-			}
-			finally
-			{
-				// The new tenant's login made itself the current user; the test tenant's is current again.
-				new User(Datenbank.Tenant, Datenbank.Server, Datenbank.Port, "MySQL_Direct", Datenbank.Login, Datenbank.Password);
-			}
+			});
 		}
 
 		/// <summary>J2: a relative is saved for the employee and listed with him.</summary>

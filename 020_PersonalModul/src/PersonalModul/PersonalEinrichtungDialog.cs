@@ -11,7 +11,9 @@ namespace PersonalModul
 	/// <summary>
 	/// The personnel settings window (not in the checkout, written here; opened from the main
 	/// window's settings menu under right 35): remaining leave and its expiry, automatic deleting and
-	/// dismissing, the age of time data kept; and the month-end and year-end closings and the purge of
+	/// dismissing, the age of time data kept; until a first closing is set (the rows 0 of
+	/// PMonatsabschluss and UJahresabschluss hold 0), the last month and year closed before the
+	/// program, which the closings go on from; and the month-end and year-end closings and the purge of
 	/// old time data.
 	/// </summary>
 	public class PersonalEinrichtungDialog : FenvitoBaseForm
@@ -24,6 +26,10 @@ namespace PersonalModul
 		private FenvitoCheckBox cbAutoEntlassen;
 		private IntegerTextBox tbAlter;
 		private GroupBox grpEinstellungen;
+		private IntegerTextBox tbErstMonat;
+		private IntegerTextBox tbErstMonatJahr;
+		private IntegerTextBox tbErstJahr;
+		private GroupBox grpErstabschluss;
 
 		public PersonalEinrichtungDialog(User user)
 			: base(user, LizenzTyp.WaWi_Personal, "35")
@@ -47,6 +53,7 @@ namespace PersonalModul
 			cbAutoLöschen.Checked = einrichtung.automatischlöschen;
 			cbAutoEntlassen.Checked = einrichtung.automatischentlassen;
 			tbAlter.Value = einrichtung.alter;
+			grpErstabschluss.Visible = Monatsabschluss.ErstabschlussFestlegen || Jahresabschluss.ErstabschlussFestlegen;
 		}
 
 		protected override void Bearbeiten()
@@ -62,6 +69,7 @@ namespace PersonalModul
 			base.Editiermodus(an);
 			editiermodus = an;
 			SetEditable(grpEinstellungen, an);
+			SetEditable(grpErstabschluss, an);
 			UpdateButtons();
 		}
 
@@ -74,6 +82,10 @@ namespace PersonalModul
 			einrichtung.automatischentlassen = cbAutoEntlassen.Checked;
 			einrichtung.alter = tbAlter.Value;
 			einrichtung.Save();
+			if (Monatsabschluss.ErstabschlussFestlegen)
+				dbConn.UpdateValues("PMonatsabschluss", "PMonatsabschlussID=0", new Parameter("Jahr", tbErstMonatJahr.Value), new Parameter("Monat", tbErstMonat.Value));
+			if (Jahresabschluss.ErstabschlussFestlegen)
+				dbConn.UpdateValues("UJahresabschluss", "UJahresabschlussID=0", new Parameter("Jahr", tbErstJahr.Value));
 			einrichtung.LeaveEditmode();
 			Editiermodus(false);
 			return true;
@@ -114,6 +126,10 @@ namespace PersonalModul
 			this.cbAutoLöschen = new FenvitoCheckBox();
 			this.cbAutoEntlassen = new FenvitoCheckBox();
 			this.tbAlter = new IntegerTextBox();
+			this.grpErstabschluss = new GroupBox();
+			this.tbErstMonat = new IntegerTextBox();
+			this.tbErstMonatJahr = new IntegerTextBox();
+			this.tbErstJahr = new IntegerTextBox();
 			this.SuspendLayout();
 
 			this.grpEinstellungen.Text = Sprachtools.Translate("Einstellungen");
@@ -132,14 +148,29 @@ namespace PersonalModul
 			this.tbAlter.SetBounds(290, 18 + 4 * 26, 60, 20);
 			this.grpEinstellungen.Controls.Add(this.tbAlter);
 
+			this.grpErstabschluss.Text = Sprachtools.Translate("Letzter Abschluss vor Fenvito");
+			this.grpErstabschluss.Dock = DockStyle.Top;
+			this.grpErstabschluss.Height = 80;
+			FenvitoLabel laErstMonat = new FenvitoLabel();
+			laErstMonat.Text = Sprachtools.Translate("Monatsabschluss (Monat/Jahr)");
+			laErstMonat.SetBounds(12, 20, 270, 20);
+			this.tbErstMonat.SetBounds(290, 18, 40, 20);
+			this.tbErstMonatJahr.SetBounds(336, 18, 60, 20);
+			FenvitoLabel laErstJahr = new FenvitoLabel();
+			laErstJahr.Text = Sprachtools.Translate("Jahresabschluss (Jahr)");
+			laErstJahr.SetBounds(12, 20 + 26, 270, 20);
+			this.tbErstJahr.SetBounds(290, 18 + 26, 60, 20);
+			this.grpErstabschluss.Controls.AddRange(new Control[] { laErstMonat, this.tbErstMonat, this.tbErstMonatJahr, laErstJahr, this.tbErstJahr });
+
 			FlowLayoutPanel aktionen = new FlowLayoutPanel();
 			aktionen.Dock = DockStyle.Fill;
 			aktionen.Controls.Add(Schaltfläche("Monatsabschluss ...", new EventHandler(this.buMonatsabschluss_Click)));
 			aktionen.Controls.Add(Schaltfläche("Jahresabschluss ...", new EventHandler(this.buJahresabschluss_Click)));
 			aktionen.Controls.Add(Schaltfläche("Alte Zeitdaten löschen", new EventHandler(this.buDatenLöschen_Click)));
 
-			this.ClientSize = new Size(560, 300);
+			this.ClientSize = new Size(560, 380);
 			this.Controls.Add(aktionen);
+			this.Controls.Add(this.grpErstabschluss);
 			this.Controls.Add(this.grpEinstellungen);
 			this.Text = Sprachtools.Translate("Personal-Einrichtung");
 			this.ResumeLayout(false);

@@ -88,6 +88,26 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J12 with a tool beside the machine (setup and run 0.2 €/min): 20 pieces cost the machine's 10 + 40 and the
+		/// tool's 2 + 8, charged as machine time; no message box (the tool was an unknown resource kind and cost 0).
+		/// </summary>
+		[Fact]
+		public void TechnologieKalkulierenMitWerkzeug()
+		{
+			User u = Datenbank.User;
+			Technologie t = TechnologieMitMaschine("T-750");
+			Werkzeug wz = new Werkzeug();
+			wz.Save();
+			Db.InsertValues("EigenLeistungRessZuO", new Parameter("EigenleistungID", t.Positioncollection[0].Arbeitsgang.Eigenleistung.EigenleistungID),
+				new Parameter("RessourcenHeaderID", wz.RessourcenHeaderID), new Parameter("fpKostenTA", 0.2m), new Parameter("fpKostenTSMasch", 0.2m),
+				new Parameter("bEinrichter", true), new Parameter("bBearbeiter", true));
+
+			Kalkulation kalk = null;
+			Assert.Null(FenvitoTests.Hinweis(() => kalk = KalkulationForm.CreateKalkulation(new WertEinheit(20, Einheiten.GetEinheitByID(32)), new Technologie(t.ID), false, new StringBuilder(), false)));
+			Assert.Equal(60M, kalk.KalkulationCollection[0].Selbstkosten);
+		}
+
+		/// <summary>
 		/// J14 up to the data handed to the report: printing that calculation (with its positions) hands on one
 		/// break row (from 10, 30 without and with surcharges, the technology's number) and the operation's row
 		/// with its cost 30.

@@ -54,14 +54,15 @@ namespace WindowsControlLibrary.SpecialControls
 		/// <summary>
 		/// The roles a resource of a calculated operation has, under the names the calculation uses:
 		/// the ones paid as labour (MaschinenBuchung, GruppenBuchung, Gruppenrüster) are the human
-		/// kinds, the others the machine kinds (RessourcenHilfsklasse.IsHumanRessource).
+		/// kinds an operation carries (worker, team, worker pool), the others its machine kinds
+		/// (machine, tool, machine pool), as RessourcenHilfsklasse.IsHumanRessource sorts them.
 		/// </summary>
 		MaschinenBuchung = Arbeitskraft,
-		GruppenBuchung = Mehrarbeiter,
-		Gruppenrüster = Team,
+		GruppenBuchung = ArbeitskraftGruppe,
+		Gruppenrüster = LohnPool,
 		Maschinenrüster = Maschine,
-		Terminalrüster = Material,
-		TerminalBuchung = Artikel,
+		Terminalrüster = Werkzeug,
+		TerminalBuchung = MaschinenPool,
 		/// <summary>The resource kinds the order search offers: departments are work areas, workshops workplaces; operations, outsourcers and suppliers are kinds of their own.</summary>
 		TypAbteilung = Werkbereich,
 		TypWerkstaette = Arbeitsplatz,
@@ -71,8 +72,8 @@ namespace WindowsControlLibrary.SpecialControls
 		TypLieferant,
 		/// <summary>A single resource (neither pool nor group): post-calculation lists each one's costs.</summary>
 		Einzelobjekt,
-		// the personnel kinds of a calculation's resources (the ones the calculation charges as labour;
-		// its third one, Mitarbeiter, is the worker named above):
+		// the personnel kinds the calculation's result list shows with the personnel factor
+		// (its third one, Mitarbeiter, is the worker named above):
 		Bediener = Mehrarbeiter,
 		Monteur = Team,
 		/// <summary>The BDE dialog's names for a machine and for a worker (at a machine).</summary>

@@ -256,17 +256,21 @@ namespace Fenvito.Tests
 			Assert.Equal("2005|" + UStVoranmeldungArt.Jährliche.ID, Wert("SELECT CONCAT(Jahr,'|',eTyp) FROM ustva"));
 		}
 
-		// J24: a customer with VAT id "FR 12345678901" and 1000 Haben on the Kz-41 line in Q1 gives
-		// the row (1, id, 1000, 0); the XML file holds knre1 FR, knre2 12345678901, betrag 1000,
-		// umsatz_art 0.
+		// J24: a customer saved (KundenModul.Kunden) with VAT id "FR 12345678901" and 1000 Haben on
+		// the Kz-41 line in Q1 gives the row (1, id, 1000, 0); the XML file holds knre1 FR, knre2
+		// 12345678901, betrag 1000, umsatz_art 0.
 		[Fact]
 		public void ZusammenfassendeMeldung()
 		{
 			User u = BuchungModulTests.Einrichten();
 			Datenbank.Sql("DELETE FROM ustpositionen; UPDATE mandant SET aUST_ID='DE123456789';"
 				+ "INSERT INTO ustpositionen (UStID,aBezeichnung,UStZeile,UStSpalte,Kennzahl,eTyp,Jahr) VALUES (1,'innergemeinschaftliche Lieferungen',21,1,41,0,2024);"
-				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,bUStVA,UStZeile,UStSpalte) VALUES (20,8125,3,'ig Lieferungen',1,21,1);"
-				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,UST) VALUES (3,10001,1,'Client SARL','FR 12345678901');", Datenbank.Tenant);
+				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,bUStVA,UStZeile,UStSpalte) VALUES (20,8125,3,'ig Lieferungen',1,21,1);", Datenbank.Tenant);
+			KundenModul.Kunden kunde = new KundenModul.Kunden();
+			kunde.Nummer = 10001;
+			kunde.FirmBez1 = "Client SARL";
+			kunde.UST = "FR 12345678901";
+			kunde.SpeichernOhneHistorie();
 			Erlös(8125);
 
 			ZMeldung zm = new ZMeldung(1, 2024, false);

@@ -71,7 +71,7 @@ namespace KundenModul
 				MatchCode = rd.GetString("aMatchcode");
 				Mobil = rd.GetString("aMobil");
 				MobilVorw = rd.GetString("aMobilVorw");
-				UST = rd.GetString("aUST");
+				UST = rd.GetString("UST");
 				Steuernummer = rd.GetString("aSteuernummer");
 				Notizen = rd.GetString("aNotizen");
 				FakturaNotizen = rd.GetString("aFakturaNotizen");
@@ -192,7 +192,7 @@ namespace KundenModul
 				new Parameter("Nummer", nummer), new Parameter("eStatus", (int)Status),
 				new Parameter("aEigeneNummer", EigeneNummer), new Parameter("aMatchcode", MatchCode),
 				new Parameter("aMobil", Mobil), new Parameter("aMobilVorw", MobilVorw),
-				new Parameter("aUST", UST), new Parameter("aSteuernummer", Steuernummer),
+				new Parameter("UST", UST), new Parameter("aSteuernummer", Steuernummer),
 				new Parameter("aNotizen", Notizen), new Parameter("aFakturaNotizen", FakturaNotizen),
 				new Parameter("BetreuerID", DB_Connection.NullsafeInt(BetreuerID)),
 				new Parameter("PreislisteID", DB_Connection.NullsafeInt(Preisliste)),

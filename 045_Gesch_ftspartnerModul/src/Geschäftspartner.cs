@@ -84,7 +84,7 @@ namespace GeschäftspartnerModul
 				gp.zahlungsArt = ZahlungsArt.GetByID(rd.GetInt32("eZahlungsart"));
 				gp.mahnStufe = rd.GetInt32("MahnStufe");
 				gp.bankverbindungenID = rd.GetInt32("BankVerbindungenID");
-				gp.ust = rd.GetString("aUST");
+				gp.ust = rd.GetString("UST");
 				gp.email = rd.GetString("aEmail");
 				gp.mobil = rd.GetString("aMobil");
 				gp.mobilVorw = rd.GetString("aMobilVorw");
@@ -265,7 +265,7 @@ namespace GeschäftspartnerModul
 			Save();
 			User.Current.Datenbankverbindung.UpdateValues("kunden", "KundenID=" + id,
 				new Parameter("Nummer", nummer), new Parameter("aEigeneNummer", eigeneNummer), new Parameter("eStatus", (int)status),
-				new Parameter("aUST", ust), new Parameter("aEmail", email), new Parameter("aMobil", mobil), new Parameter("aMobilVorw", mobilVorw),
+				new Parameter("UST", ust), new Parameter("aEmail", email), new Parameter("aMobil", mobil), new Parameter("aMobilVorw", mobilVorw),
 				new Parameter("aFax", fax), new Parameter("aFaxVorw", faxVorw), new Parameter("aTelefon", telefon), new Parameter("aTelefonVorw", telefonVorw),
 				new Parameter("aWeb", web), new Parameter("aNotizen", notizen),
 				new Parameter("ZahlungsbedingungenID", DB_Connection.NullsafeInt(zahlungsbedingungID)),

@@ -410,16 +410,19 @@ namespace Fenvito.Tests
 					.Tables["Kontenblatt"].Rows.Cast<DataRow>().Select(r => r["Konto"]));
 		}
 
-		// The cost-centre account sheets: 119 at 19 % from 4400 (cost centre 100) to 1200 gives
-		// cost centre 100's one line, 4400 S 100; cost units have none.
+		// The cost-centre account sheets: 119 at 19 % from 4400 (cost centre 100, saved as
+		// "Vertrieb") to 1200 gives cost centre 100's one line, 4400 S 100; cost units have none.
 		[Fact]
 		public void KstKontenblätter()
 		{
 			User u = BuchungModulTests.Einrichten();
-			Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; UPDATE auswertungeinrichtung SET eAuswertungsBereich=2;"
-				+ "INSERT INTO kostenstelle (KostenstelleID,Nummer,eTyp,aBezeichnung) VALUES (1,100,0,'Vertrieb');", Datenbank.Tenant);
+			Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; UPDATE auswertungeinrichtung SET eAuswertungsBereich=2;", Datenbank.Tenant);
+			Kostenstelle kst = new Kostenstelle(u, KstKtrTyp.Kostenstelle);
+			kst.Nummer = 100;
+			kst.Bezeichnung = "Vertrieb";
+			kst.Save();
 			Standardbuchung b = BuchungModulTests.Buchung(u, new Sitzung(u), 4400, 1200, 119m, 9);
-			b.KSTSoll = new Kostenstelle(u, 1);
+			b.KSTSoll = kst;
 			b.StandardBuchungVerbuchen();
 
 			DataRow zeile = Assert.Single(KstKontenblätterFormular.Druckdaten(u, 3, 3, KstKtrTyp.Kostenstelle, null, null).Tables["Kontenblatt"].Rows.Cast<DataRow>());

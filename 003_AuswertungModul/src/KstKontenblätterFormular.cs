@@ -72,7 +72,7 @@ namespace AuswertungModul
 		{
 			string spalte = typ == KstKtrTyp.Kostenträger ? "KostentraegerID" : "KostenstelleID";
 			string filter = kstVon == null || kstBis == null ? "" : " AND kst.Nummer BETWEEN " + kstVon.Nummer + " AND " + kstBis.Nummer;
-			return KontenblätterFormular.Kontenblätter(user, vonID, bisID, filter, ", kst.Nummer AS Kst, kst.aBezeichnung AS KstBezeichnung",
+			return KontenblätterFormular.Kontenblätter(user, vonID, bisID, filter, ", kst.Nummer AS Kst, kst.aName AS KstBezeichnung",
 				" JOIN kostenstelle kst ON kst.KostenstelleID = bv." + spalte + " AND kst.eTyp = " + typ.ID);
 		}
 

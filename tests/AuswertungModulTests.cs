@@ -376,7 +376,7 @@ namespace Fenvito.Tests
 			User u = BuchungModulTests.Einrichten();
 			Datenbank.Sql("UPDATE sachkonto SET eFunktion=2, BWA=1 WHERE Nummer=4400;"
 				+ "DELETE FROM bwaaufbau; INSERT INTO bwaaufbau (BWApositionID,aBezeichnung,GruppeID1) VALUES (1,'Kosten',1);"
-				+ "INSERT INTO kostenstelle (KostenstelleID,Nummer,eTyp,aBezeichnung) VALUES (1,100,0,'Vertrieb');", Datenbank.Tenant);
+				+ "INSERT INTO kostenstelle (KostenstelleID,Nummer,eTyp,aName) VALUES (1,100,0,'Vertrieb');", Datenbank.Tenant);
 			Sitzung s = new Sitzung(u);
 			Standardbuchung mit = BuchungModulTests.Buchung(u, s, 4400, 1200, 119m, 9);
 			mit.KSTSoll = new Kostenstelle(u, 1);

@@ -320,7 +320,7 @@ namespace Fenvito.Tests
 			a.Steuerschlüssel[1] = Steuerschlüssel.SteuerschlüsselLaden(u, 2);
 			a.Konten.Add(Teil(u, 1200, 226m, KontoSeite.Soll, 0));
 			// the 8400 part on cost centre 100
-			Datenbank.Sql("INSERT INTO kostenstelle (KostenstelleID,Nummer,eTyp,aBezeichnung) VALUES (1,100,0,'Vertrieb');", Datenbank.Tenant);
+			Datenbank.Sql("INSERT INTO kostenstelle (KostenstelleID,Nummer,eTyp,aName) VALUES (1,100,0,'Vertrieb');", Datenbank.Tenant);
 			Hilfskonto neunzehn = Teil(u, 8400, 119m, KontoSeite.Haben, 3);
 			neunzehn.Kostenstelle = new Kostenstelle(u, 1);
 			a.Konten.Add(neunzehn);
@@ -469,7 +469,7 @@ namespace Fenvito.Tests
 		{
 			User u = Einrichten();
 			Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400;"
-				+ "INSERT INTO kostenstelle (KostenstelleID,Nummer,eTyp,aBezeichnung) VALUES (1,100,0,'Vertrieb');", Datenbank.Tenant);
+				+ "INSERT INTO kostenstelle (KostenstelleID,Nummer,eTyp,aName) VALUES (1,100,0,'Vertrieb');", Datenbank.Tenant);
 			Standardbuchung b = Buchung(u, new Sitzung(u), 4400, 1200, 119m, 9);
 			b.KSTSoll = new Kostenstelle(u, 1);
 			b.StandardBuchungVerbuchen();

@@ -102,8 +102,8 @@ namespace Fenvito.Tests
 		public void KostenstellenimportOrdnetVorhandeneZu()
 		{
 			User u = Anmelden();
-			Datenbank.Sql("DELETE FROM kostenstelle; INSERT INTO kostenstelle (eTyp,aBezeichnung,fpSaldo2Vorjahr,fpUmsatzSollAktPeriode) VALUES (0,'Verwaltung',5,3);"
-				+ "INSERT INTO kostenstelle (eTyp,aBezeichnung,fpSaldo2Vorjahr,fpUmsatzHabenAktPeriode) VALUES (1,'Auftrag',6,4);", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM kostenstelle; INSERT INTO kostenstelle (eTyp,aName,fpSaldo2Vorjahr,fpUmsatzSollAktPeriode) VALUES (0,'Verwaltung',5,3);"
+				+ "INSERT INTO kostenstelle (eTyp,aName,fpSaldo2Vorjahr,fpUmsatzHabenAktPeriode) VALUES (1,'Auftrag',6,4);", Datenbank.Tenant);
 			string kst = Id("SELECT KostenstelleID FROM kostenstelle WHERE eTyp=0");
 			string ktr = Id("SELECT KostenstelleID FROM kostenstelle WHERE eTyp=1");
 			string transfer = Datei("kst.txt",

@@ -208,7 +208,6 @@ CREATE TABLE IF NOT EXISTS kostenstelle (
   Nummer INT NULL DEFAULT 0,
   eTyp INT NULL DEFAULT 0,
   aName VARCHAR(255) NULL,
-  aBezeichnung VARCHAR(255) NULL,
   aBeschreibung VARCHAR(255) NULL,
   bAktiv TINYINT(1) NULL DEFAULT 1,
   KostenbereichID INT NULL,

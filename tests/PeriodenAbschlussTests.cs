@@ -164,6 +164,48 @@ namespace Fenvito.Tests
 			Assert.Equal("26|1", Wert("SELECT CONCAT(UStZeile,'|',UStSpalte) FROM sachkonto WHERE Nummer=8400"));
 		}
 
+		// J22 on lines made in the VAT layout window (without its constructor) with their kinds:
+		// 1000 Haben on 1776 (line 27), the total of line 56 adding it, 190 Soll on 1576 (line 57,
+		// reversed sign, opened and saved again) and the total of line 65 subtracting it give the
+		// payable amount 1000 - 190 = 810.
+		[Fact]
+		public void UStVoranmeldungZahllastAusZeilenarten()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM ustpositionen; DELETE FROM ustvakontozuordnung;", Datenbank.Tenant);
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			UStAufbauFormular f = (UStAufbauFormular)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(UStAufbauFormular));
+			GC.SuppressFinalize(f);
+			typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(f, null);
+			typeof(FenvitoBaseForm).GetField("user", alle).SetValue(f, u);
+			foreach (string knopf in new[] { "buBearbeiten", "buSpeichern", "buVerwerfen", "buLöschen" })
+				typeof(FenvitoBaseForm).GetField(knopf, alle).SetValue(f, new ToolBarButton());
+			Func<string, object> feld = name => typeof(UStAufbauFormular).GetField(name, alle).GetValue(f);
+			Action<string> tue = name => typeof(UStAufbauFormular).GetMethod(name, alle).Invoke(f, null);
+			tue("InitializeComponent");
+			// the kinds in the window's order: a value, reversed sign, total adding, total subtracting
+			int[] arten = { 0, 2, 1, 3 };
+			int[] ids = new[] { 27, 56, 57, 65 }.Select((zeile, i) =>
+			{
+				tue("Neu");
+				((IntegerTextBox)feld("tbZeile")).Value = zeile;
+				((IntegerTextBox)feld("tbSpalte")).Value = 2;
+				((ComboBox)feld("cobArt")).SelectedIndex = arten[i];
+				tue("Speichern");
+				return ((UStPosition)feld("position")).ID;
+			}).ToArray();
+			typeof(UStAufbauFormular).GetField("position", alle).SetValue(f, new UStPosition(u, ids[2]));
+			tue("Bearbeiten");
+			tue("Speichern");
+			Datenbank.Sql("INSERT INTO ustvakontozuordnung (UStID,SkID) VALUES (" + ids[0] + ",3),(" + ids[2] + ",8);"
+				+ "UPDATE sachkonto SET bUStVA=1 WHERE Nummer IN (1776,1576);", Datenbank.Tenant);
+			Erlös(1776);
+			Datenbank.Sql("INSERT INTO buchungsvorgang (BuchungID,Konto,GegenKonto,eKontoArtKonto,eKontoArtGegenKonto,fpUmsatzSoll,fpUmsatzHaben) VALUES (60,1576,10001,1,2,190,0);", Datenbank.Tenant);
+
+			UStVa ustva = new UStVa(new FenvitoDate(new DateTime(2024, 4, 10)), new BuchungPeriode(u, 3), false, false, false, false);
+			Assert.Equal(810m, ustva.TotalAmount);
+		}
+
 		// J22 as the window runs it, quarterly: the panel offers the open quarters (Q1 and Q2 of
 		// 2024); Q1 with 1000 on 8400 (Kz 81) and 190 on 1776 (line 27) gives the payable amount 190
 		// (line 65 totals the amounts above it), stored with the return's row and its positions; the

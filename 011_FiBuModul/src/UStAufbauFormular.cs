@@ -9,8 +9,8 @@ namespace FiBuModul
 	/// <summary>
 	/// The layout of the VAT return (licence RW): the search panel lists the lines of the return
 	/// kind (annual: the return and its annexes; else the advance return) under their positions,
-	/// the tab shows the selected line (position, its text, line, column and code). A new line has
-	/// its row at once; discarding it removes the row.
+	/// the tab shows the selected line (position, its text, line, column, code and kind). A new
+	/// line has its row at once; discarding it removes the row.
 	/// </summary>
 	public class UStAufbauFormular : FenvitoBaseForm
 	{
@@ -23,6 +23,8 @@ namespace FiBuModul
 		private IntegerTextBox tbZeile;
 		private IntegerTextBox tbSpalte;
 		private IntegerTextBox tbKennzahl;
+		// the kinds UStVa reads from Options, in the order 0, -1, -2, -3
+		private FenvitoComboBox cobArt;
 		private readonly UStPosition.PositionsTyp typ;
 		private UStPosition position;
 
@@ -63,6 +65,7 @@ namespace FiBuModul
 				tbZeile.Value = position.Zeile;
 				tbSpalte.Value = position.Spalte;
 				tbKennzahl.Value = position.Kennzahl;
+				cobArt.SelectedIndex = -position.Options;
 			}
 			isLoading = false;
 		}
@@ -105,6 +108,7 @@ namespace FiBuModul
 			position.Zeile = tbZeile.Value;
 			position.Spalte = tbSpalte.Value;
 			position.Kennzahl = tbKennzahl.Value;
+			position.Options = -cobArt.SelectedIndex;
 			try
 			{
 				position.Save();
@@ -170,14 +174,18 @@ namespace FiBuModul
 			tbZeile = new IntegerTextBox();
 			tbSpalte = new IntegerTextBox();
 			tbKennzahl = new IntegerTextBox();
+			cobArt = new FenvitoComboBox();
+			cobArt.DropDownStyle = ComboBoxStyle.DropDownList;
+			foreach (string art in new[] { "Betrag", "Betrag mit umgekehrtem Vorzeichen", "Summe plus Zeilen seit letzter Summe", "Summe minus Zeilen seit letzter Summe" })
+				cobArt.Items.Add(Fenvito.Globalization.Sprachtools.Translate(art));
 			SuspendLayout();
 			ucSuchPanel.SetBounds(0, 56, 640, 216);
 			ucSuchPanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			tcPosition.SetBounds(0, 276, 640, 240);
+			tcPosition.SetBounds(0, 276, 640, 272);
 			tcPosition.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			tcPosition.Controls.Add(tabPosition);
-			string[] beschriftungen = { "Position", "Bezeichnung", "Detailliert", "Zeile", "Spalte", "Kennzahl" };
-			Control[] felder = { tbPosition, tbBezeichnung, tbDetailliert, tbZeile, tbSpalte, tbKennzahl };
+			string[] beschriftungen = { "Position", "Bezeichnung", "Detailliert", "Zeile", "Spalte", "Kennzahl", "Art" };
+			Control[] felder = { tbPosition, tbBezeichnung, tbDetailliert, tbZeile, tbSpalte, tbKennzahl, cobArt };
 			for (int i = 0; i < felder.Length; i++)
 			{
 				FenvitoLabel label = new FenvitoLabel();
@@ -187,7 +195,7 @@ namespace FiBuModul
 				tabPosition.Controls.Add(label);
 				tabPosition.Controls.Add(felder[i]);
 			}
-			ClientSize = new System.Drawing.Size(640, 520);
+			ClientSize = new System.Drawing.Size(640, 552);
 			Controls.Add(tcPosition);
 			Controls.Add(ucSuchPanel);
 			Name = "UStAufbauFormular";

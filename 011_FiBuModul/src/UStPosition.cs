@@ -30,6 +30,7 @@ namespace FiBuModul
         private Int32 spalte;
         private Int32 kennzahl;
         private Int32 ustPosition;
+        private Int32 options;
         private PositionsTyp typ;
 
         public readonly decimal Umsatz;
@@ -45,6 +46,8 @@ namespace FiBuModul
 
         public int Kennzahl { get { return kennzahl; } set { kennzahl = value; } }
         public int UstPosition { get { return ustPosition; } set { ustPosition = value; } }
+        /// <summary>The line's kind as UStVa reads it: 0 a value, -1 a value of reversed sign, -2/-3 a total adding/subtracting the lines since the last total.</summary>
+        public int Options { get { return options; } set { options = value; } }
         public PositionsTyp Typ { get { return typ; } set { typ = value; } }
         public bool IsNew { get { return isnew; } set { isnew = value; } }
         public bool Deleted { get { return deleted; } }
@@ -108,7 +111,8 @@ namespace FiBuModul
                         new Parameter("UStZeile", Zeile),
                         new Parameter("UStSpalte", Spalte),
                         new Parameter("Kennzahl", Kennzahl),
-                        new Parameter("eTyp", (int)Typ));
+                        new Parameter("eTyp", (int)Typ),
+                        new Parameter("Options", Options));
 
                 dbConn.Commit();
 
@@ -192,8 +196,8 @@ namespace FiBuModul
         {
             try
             {
-                // Zeile, Spalte, Kennzahl and UstPosition may be NULL in the table and are read
-                // null-safe; aBezeichnung and eTyp are read directly.
+                // Zeile, Spalte, Kennzahl, UstPosition and Options may be NULL in the table and are
+                // read null-safe; aBezeichnung and eTyp are read directly.
                 using (IDataReaderEx result = dbConn.getResultReaderEx("SELECT * FROM UStPositionen " +
                         " WHERE UstID = " + positionID))
                 {
@@ -207,6 +211,7 @@ namespace FiBuModul
                     zeile = result.GetNullsafeInt("UstZeile");
                     spalte = result.GetNullsafeInt("Ustspalte");
                     ustPosition = result.GetNullsafeInt("UstPosition");
+                    options = result.GetNullsafeInt("Options");
 
                 }
                 // The locker is rebuilt on every load, including the reload done by QueryEditmode.

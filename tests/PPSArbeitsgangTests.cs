@@ -232,5 +232,46 @@ namespace Fenvito.Tests
 				Assert.Equal("AG-250", ((Arbeitsgang)Assert.Single(panel.LetzteSuchauswahl)).Nummer);
 			}
 		}
+
+		/// <summary>
+		/// J1 (resources, issue 37): a worker pool with one worker, saved as the pool window saves it, is
+		/// picked in the operation's resource dialog under the type it offers for worker pools by the
+		/// pool's number; OK adds it with count 1, and the pool-size rule refuses 2 of it.
+		/// </summary>
+		[Fact]
+		public void LohnpoolImRessourcenDialog()
+		{
+			User user = Datenbank.User;
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3701, 3701, 'Muster', 'Eva')");
+			Arbeitskraft.PPSArbeitskraftAnlegen(3701, 1);
+			PPS.Ressourcen.Pool.Lohnpool pool = new PPS.Ressourcen.Pool.Lohnpool();
+			pool.Bezeichnung = "Dreher";
+			pool.StatusRessource = RessourcenStatus.Frei;
+			// the window's defaults for a new pool (kinds internal to 022): average costs, fastest planning
+			System.Type poolBase = typeof(PPS.Ressourcen.Pool.PoolBase);
+			poolBase.GetProperty("KostenBerechnungsmethode", BindingFlags.NonPublic | BindingFlags.Instance)
+				.SetValue(pool, poolBase.Assembly.GetType("PPS.Ressourcen.Pool.PoolKostenBerechnung").GetField("Durchschnitt").GetValue(null));
+			poolBase.GetProperty("PlanungMethode", BindingFlags.NonPublic | BindingFlags.Instance)
+				.SetValue(pool, poolBase.Assembly.GetType("PPS.Ressourcen.Pool.Planungsmethode").GetField("schnellst").GetValue(null));
+			pool.Save();
+			pool.PoolMemberHinzufügen(new Arbeitskraft(int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=3701"))));
+			pool.LeaveEditmode();
+			Arbeitsgang ag = NeuerArbeitsgang("AG-260", 2);
+			EigenleistungRessourcen elr = new EigenleistungRessourcen(ag, ag.Eigenleistung.EigenleistungID);
+
+			using (AGRessourcenDialog dlg = new AGRessourcenDialog(elr, ag, true))
+			{
+				dlg.Show();
+				Feld<ComboBox>(dlg, "cobTyp").SelectedItem = WindowsControlLibrary.SpecialControls.StrukturTyp.PersonalPool;
+				PPS.RessourcenPicker picker = Feld<PPS.RessourcenPicker>(dlg, "ucRessource");
+				picker.RessourcenNummer = pool.Nummer;
+				Assert.Equal(pool.RessourcenHeaderID, Assert.IsType<PPS.Ressourcen.Pool.Lohnpool>(picker.Ressource).RessourcenHeaderID);
+				Feld<Button>(dlg, "buOK").PerformClick();
+				Assert.Equal(DialogResult.OK, dlg.DialogResult);
+			}
+			Assert.Same(elr, Assert.Single(ag.Eigenleistung.Ressourcen));
+			Assert.Equal(1, elr.AnzahlRessourcen);
+			Assert.Throws<System.ApplicationException>(() => elr.AnzahlRessourcen = 2);
+		}
 	}
 }

@@ -24,8 +24,9 @@ namespace WindowsControlLibrary.SpecialControls
 		ArbeitskraftGruppe,
 		/// <summary>A team's header type (its TypID), the number the resource factory reads as ArbeitskraftGruppe.</summary>
 		Ressource = ArbeitskraftGruppe,
-		PersonalPool,
-		Werkbereich,
+		/// <summary>The worker pool under the name the resource dialog and the pool-size rule use.</summary>
+		PersonalPool = LohnPool,
+		Werkbereich = 11,
 		Material,
 		Team,
 		TransportSchein,

@@ -267,6 +267,86 @@ namespace Fenvito.Tests
 			Assert.IsType<Arbeitskraft>(RessourcenFactory.CreateRessource(int.Parse(hdr)));
 		}
 
+		/// <summary>
+		/// J25 in the worker window: a new worker ("Neu") for employee 3101, its sub-type picked in the
+		/// mask's list (the worker kind's node Mitarbeiter, 4), is saved by the window's Speichern with
+		/// the type and sub-type its mask shows; changed and saved again, it keeps them.
+		/// </summary>
+		[Fact]
+		public void ArbeitskraftImFensterAnlegen()
+		{
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3101, 3101, 'Muster', 'Erik')");
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ArbeitskraftFormular);
+			using (ArbeitskraftFormular f = ArbeitskraftFenster())
+			{
+				t.GetMethod("Neu", alle).Invoke(f, null);
+				((PersonalModul.PersonalPicker)t.GetField("ucPersonal", alle).GetValue(f)).Mitarbeiter = PersonalModul.Personal.PersonalLaden(3101);
+				System.Windows.Forms.ComboBox liste = ((System.Windows.Forms.Control)t.GetField("ucUntertyp", alle).GetValue(f)).Controls.OfType<System.Windows.Forms.ComboBox>().Single();
+				typeof(System.Windows.Forms.ComboBox).GetMethod("OnDropDown", alle).Invoke(liste, new object[] { EventArgs.Empty });
+				liste.SelectedItem = liste.Items.Cast<object>().Single(s => s.ToString() == "Mitarbeiter");
+				ImFensterSpeichern(f);
+				((System.Windows.Forms.TextBox)t.GetField("tbMatchCode", alle).GetValue(f)).Text = "Erik";
+				ImFensterSpeichern(f);
+			}
+			Assert.Equal("4|4|Erik", Db.gettext("SELECT CONCAT(h.TypID,'|',a.UntertypID,'|',h.aMatchCode) FROM Arbeitskraft a JOIN RessourcenHeader h ON h.RessourcenHeaderID=a.RessourcenHeaderID WHERE a.PersID=3101"));
+		}
+
+		/// <summary>
+		/// J25 in the worker window: the worker made for employee 3102 (type and sub-type Mitarbeiter),
+		/// loaded as the window's list loads it, edited and saved keeps its type: the type picker holds
+		/// the root of the worker's type tree (Typ.Root), whose structure the window hands back.
+		/// </summary>
+		[Fact]
+		public void ArbeitskraftImFensterBehältIhrenTyp()
+		{
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3102, 3102, 'Muster', 'Eva')");
+			Arbeitskraft.PPSArbeitskraftAnlegen(3102, 1);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ArbeitskraftFormular);
+			using (ArbeitskraftFormular f = ArbeitskraftFenster())
+			{
+				t.GetField("aktArbeitskraft", alle).SetValue(f, new Arbeitskraft(int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=3102"))));
+				t.GetMethod("MaskenLaden", alle).Invoke(f, null);
+				t.GetMethod("Bearbeiten", alle).Invoke(f, null);
+				((System.Windows.Forms.TextBox)t.GetField("tbMatchCode", alle).GetValue(f)).Text = "Eva";
+				ImFensterSpeichern(f);
+			}
+			Assert.Equal("4|4|Eva", Db.gettext("SELECT CONCAT(h.TypID,'|',a.UntertypID,'|',h.aMatchCode) FROM Arbeitskraft a JOIN RessourcenHeader h ON h.RessourcenHeaderID=a.RessourcenHeaderID WHERE a.PersID=3102"));
+		}
+
+		/// <summary>
+		/// The worker window (licensed) made without its constructors: the connection, tool bar and
+		/// buttons its base's constructor gives it, then its own set-up (InitForm, InitAuftrag) as its
+		/// constructor calls it.
+		/// </summary>
+		private static ArbeitskraftFormular ArbeitskraftFenster()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ArbeitskraftFormular), b = typeof(FenvitoBaseForm);
+			ArbeitskraftFormular f = (ArbeitskraftFormular)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
+			GC.SuppressFinalize(f);
+			typeof(System.Windows.Forms.Form).GetConstructor(Type.EmptyTypes).Invoke(f, null);
+			b.GetField("user", alle).SetValue(f, Datenbank.User);
+			b.GetField("dbConn", alle).SetValue(f, Db);
+			foreach (FieldInfo feld in b.GetFields(alle))
+				if (feld.GetValue(f) == null && feld.FieldType.Namespace == "System.Windows.Forms" && feld.FieldType.GetConstructor(Type.EmptyTypes) != null)
+					feld.SetValue(f, Activator.CreateInstance(feld.FieldType));
+			foreach (string control in new[] { "toolBar", "buOK", "buAbbrechen", "buErweitern" })
+				f.Controls.Add((System.Windows.Forms.Control)b.GetField(control, alle).GetValue(f));
+			t.GetMethod("InitForm", alle).Invoke(f, new object[] { false, null });
+			t.GetMethod("InitAuftrag", alle).Invoke(f, null);
+			return f;
+		}
+
+		/// <summary>The window's Speichern, which saves without a message.</summary>
+		private static void ImFensterSpeichern(FenvitoBaseForm f)
+		{
+			bool gespeichert = false;
+			Assert.Null(FenvitoTests.Hinweis(() => gespeichert = (bool)f.GetType().GetMethod("Speichern", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null)));
+			Assert.True(gespeichert);
+		}
+
 		/// <summary>J24: a repair is stored; a maintenance overlapping it on the same machine is refused.</summary>
 		[Fact]
 		public void MeldungUeberschneidungWirdAbgewiesen()

@@ -1,11 +1,18 @@
 -- Production planning (022_PPS), resource half: structure types, resource headers and details,
 -- machines with maintenance and shift models, machine messages, work areas, the change log and
 -- the PPS settings.
+
+-- The structure nodes: the resources' types (their TypID) and the sub-types below them. RootID is
+-- the root of the node's tree (a root's own ID); eStrukturTyp the kind (StrukturTyp) whose pickers
+-- offer it: the machine window's PlanungMaschinen 21, the worker window's Arbeitskraft 4, the pool
+-- window's Bereich 23 (wage pools) and A_Plan 25 (machine pools).
 CREATE TABLE IF NOT EXISTS StrukturTyp (
   StrukturTypID INT NOT NULL PRIMARY KEY,
-  aBezeichnung VARCHAR(255) NULL
+  aBezeichnung VARCHAR(255) NULL,
+  RootID INT NULL,
+  eStrukturTyp INT NULL
 );
-INSERT IGNORE INTO StrukturTyp (StrukturTypID, aBezeichnung) VALUES (2, 'Werkzeug'), (3, 'Maschine'), (4, 'Mitarbeiter'), (7, 'Lohnpool'), (8, 'Maschinenpool');
+INSERT IGNORE INTO StrukturTyp (StrukturTypID, aBezeichnung, RootID, eStrukturTyp) VALUES (2, 'Werkzeug', 2, NULL), (3, 'Maschine', 3, 21), (4, 'Mitarbeiter', 4, 4), (7, 'Lohnpool', 7, 23), (8, 'Maschinenpool', 8, 25);
 
 -- 005 creates the header with fewer columns; the resources need these too.
 ALTER TABLE RessourcenHeader ADD COLUMN IF NOT EXISTS aNummer VARCHAR(255) NULL;

@@ -20,7 +20,7 @@ namespace WindowsControlLibrary.SpecialControls
 		private readonly int strukturID;
 		private readonly string bezeichnung = "";
 
-		/// <summary>The structure type with the given ID, its name read from table StrukturTyp.</summary>
+		/// <summary>The structure node with the given ID, its name and its tree's root read from table StrukturTyp.</summary>
 		public Struktur(Benutzerverwaltung.User user, int strukturID)
 		{
 			this.strukturID = strukturID;
@@ -28,6 +28,8 @@ namespace WindowsControlLibrary.SpecialControls
 				new Parameter("id", strukturID));
 			if (bez != null)
 				bezeichnung = bez;
+			root = System.Convert.ToInt32(user.Datenbankverbindung.getScalar("SELECT RootID FROM StrukturTyp WHERE StrukturTypID = @id",
+				new Parameter("id", strukturID)));
 		}
 
 		public int StrukturID

@@ -25,15 +25,14 @@ namespace Fenvito.Tests
 			return Einheiten.GetEinheitByID((int)EEinheitenID.Minuten);
 		}
 
+		/// <summary>A machine made in the machine window with the number, costing 1 per minute of run time.</summary>
 		private static Maschine NeueMaschine(string nummer)
 		{
-			Maschine m = new Maschine();
-			m.Nummer = nummer;
-			m.Bezeichnung = "Drehbank " + nummer;
-			m.Kostenobjekt.KostenTSMasch = 1M;
-			m.UnterTyp = m.Typ;
-			m.Save();
-			return m;
+			return PPSRessourcenTests.MaschineImFenster("Drehbank " + nummer, feld =>
+			{
+				((TextBox)feld("tbNummer")).Text = nummer;
+				((DecimalTextBox)feld("tbKostenMinTS")).Value = 1M;
+			});
 		}
 
 		/// <summary>A new master operation with in-house work, 10 min setup and the given machine time (0: none), saved.</summary>

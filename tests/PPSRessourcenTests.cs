@@ -147,10 +147,7 @@ namespace Fenvito.Tests
 
 			foreach (string name in new[] { "Fräse 1", "Fräse 2" })
 			{
-				Maschine m = new Maschine();
-				m.Bezeichnung = name;
-				m.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, 0);
-				m.Save();
+				Maschine m = MaschineImFenster(name, null);
 
 				PPS.Ressourcen.Kapazitätsübersicht.Kapazitätressourcenauslastung last = new PPS.Ressourcen.Kapazitätsübersicht.Kapazitätressourcenauslastung();
 				Assert.Throws<TypeInitializationException>(() => last.InitKapazitätMonatauslastung(new Maschine(m.ID), new FenvitoDate(monat)));
@@ -203,29 +200,65 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J22: a new machine gets its rows at once: its header (TypID Maschine, the next number),
-		/// its detail and maintenance rows and its shift history (model 1 from today). (Saving
-		/// reads the status again through capacity planning's RessourcenChecker: no booking now, Frei.)
+		/// J22 in the machine window: a new machine ("Neu") gets its header (TypID Maschine, the next
+		/// number), its detail and maintenance rows and its shift history (model 1 from today).
+		/// Named, its sub-type picked in the mask's list and the work area "Dreherei" entered by its
+		/// number, the window's Speichern saves it; reloaded it has type and sub-type Maschine (3) and
+		/// the work area. (Saving reads the status again through capacity planning's
+		/// RessourcenChecker: no booking now, Frei.)
 		/// </summary>
 		[Fact]
 		public void MaschineAnlegen()
 		{
 			User u = Datenbank.User;
-			Maschine m = new Maschine();
+			Werkbereich dreherei = new Werkbereich();
+			dreherei.Bezeichnung = "Dreherei";
+			dreherei.Save();
+			Maschine m = MaschineImFenster("Drehbank 1", feld => ((OrganisationseinheitPicker)feld("ucWerkbereich")).OrganisationseinheitNummer = dreherei.Nummer);
 
-			Assert.Equal(((int)WindowsControlLibrary.SpecialControls.StrukturTyp.Maschine).ToString(), Db.gettext("SELECT TypID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
-			Assert.Equal(m.Nummer, Db.gettext("SELECT aNummer FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
-			Assert.Equal(m.ID.ToString(), Db.gettext("SELECT RessourcenID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+			Maschine geladen = new Maschine(m.ID);
+			Assert.Equal("3|3|Drehbank 1|" + dreherei.Bezeichnung, geladen.Typ.StrukturID + "|" + geladen.UnterTyp.StrukturID + "|" + geladen.Bezeichnung + "|" + geladen.Werkbereich.Bezeichnung);
+			Assert.Equal(m.Nummer + "|" + m.ID + "|" + RessourcenStatus.Frei.ID, Db.gettext("SELECT CONCAT(aNummer,'|',RessourcenID,'|',eStatus) FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
 			Assert.Equal("1", Db.gettext("SELECT SchichtModellID FROM SchichtModellHistorySet WHERE SchichtModellSetID=@s AND DATE(Eintrittsdatum)=CURDATE()", new Parameter("s", m.SchichtModellSetID)));
+			Assert.Equal(long.Parse(m.Nummer) + 1, long.Parse(new Maschine().Nummer));
+		}
 
-			Maschine zweite = new Maschine();
-			Assert.Equal(long.Parse(m.Nummer) + 1, long.Parse(zweite.Nummer));
+		/// <summary>
+		/// The machine window (licensed) made without its constructors: what its base's constructor
+		/// gives it, then its own set-up (InitForm, InitAuftrag) as its constructor calls it.
+		/// </summary>
+		private static MaschinenFormular MaschinenFenster()
+		{
+			MaschinenFormular f = Fenster<MaschinenFormular>();
+			typeof(MaschinenFormular).GetMethod("InitForm", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { false, false, null });
+			typeof(MaschinenFormular).GetMethod("InitAuftrag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+			return f;
+		}
 
-			m.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, 0);
-			m.Bezeichnung = "Drehbank 1";
-			m.Save();
-			Assert.Equal("Drehbank 1", Db.gettext("SELECT aBezeichnung FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
-			Assert.Equal(RessourcenStatus.Frei.ID.ToString(), Db.gettext("SELECT eStatus FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+		/// <summary>
+		/// A machine made in the machine window as its user makes it: "Neu", the name entered, the
+		/// sub-type "Maschine" picked in the mask's list, what eingeben enters in the mask (by field
+		/// name), saved by the window's Speichern.
+		/// </summary>
+		internal static Maschine MaschineImFenster(string bezeichnung, Action<Func<string, object>> eingeben)
+		{
+			using (MaschinenFormular f = MaschinenFenster())
+				return NeueMaschineImFenster(f, bezeichnung, eingeben);
+		}
+
+		private static Maschine NeueMaschineImFenster(MaschinenFormular f, string bezeichnung, Action<Func<string, object>> eingeben)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Func<string, object> feld = name => typeof(MaschinenFormular).GetField(name, alle).GetValue(f);
+			typeof(MaschinenFormular).GetMethod("Neu", alle).Invoke(f, null);
+			((System.Windows.Forms.TextBox)feld("tbBezeichnung")).Text = bezeichnung;
+			System.Windows.Forms.ComboBox liste = ((System.Windows.Forms.Control)feld("ucUnterTyp")).Controls.OfType<System.Windows.Forms.ComboBox>().Single();
+			typeof(System.Windows.Forms.ComboBox).GetMethod("OnDropDown", alle).Invoke(liste, new object[] { EventArgs.Empty });
+			liste.SelectedItem = liste.Items.Cast<object>().Single(s => s.ToString() == "Maschine");
+			if (eingeben != null)
+				eingeben(feld);
+			ImFensterSpeichern(f);
+			return (Maschine)feld("aktMaschine");
 		}
 
 		/// <summary>
@@ -235,14 +268,12 @@ namespace Fenvito.Tests
 		[Fact]
 		public void MaschineMitBelegungJetztIstInProduktion()
 		{
-			User u = Datenbank.User;
-			Maschine m = new Maschine();
 			DateTime jetzt = Db.GetDateTime();
-			int belegung = Db.InsertValues_ID("ressourcenbelegung", new Parameter("datevon", jetzt.AddHours(-1)), new Parameter("datebis", jetzt.AddHours(1)));
-			Db.InsertValues("ressourcenzuordnung", new Parameter("ressourcenBelegungsID", belegung), new Parameter("ressourcenHeaderID", m.RessourcenHeaderID));
-
-			m.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, 0);
-			m.Save();
+			Maschine m = MaschineImFenster("Drehbank 3", feld =>
+			{
+				int belegung = Db.InsertValues_ID("ressourcenbelegung", new Parameter("datevon", jetzt.AddHours(-1)), new Parameter("datebis", jetzt.AddHours(1)));
+				Db.InsertValues("ressourcenzuordnung", new Parameter("ressourcenBelegungsID", belegung), new Parameter("ressourcenHeaderID", ((Maschine)feld("aktMaschine")).RessourcenHeaderID));
+			});
 
 			Assert.Equal(RessourcenStatus.InProd.ID.ToString(), Db.gettext("SELECT eStatus FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
 		}
@@ -322,9 +353,21 @@ namespace Fenvito.Tests
 		/// </summary>
 		private static ArbeitskraftFormular ArbeitskraftFenster()
 		{
+			ArbeitskraftFormular f = Fenster<ArbeitskraftFormular>();
+			typeof(ArbeitskraftFormular).GetMethod("InitForm", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { false, null });
+			typeof(ArbeitskraftFormular).GetMethod("InitAuftrag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+			return f;
+		}
+
+		/// <summary>
+		/// A licensed window made without its constructors: the connection, tool bar (with the
+		/// base's buttons), dialog buttons and images its base's constructor gives it.
+		/// </summary>
+		private static T Fenster<T>() where T : FenvitoBaseForm
+		{
 			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-			Type t = typeof(ArbeitskraftFormular), b = typeof(FenvitoBaseForm);
-			ArbeitskraftFormular f = (ArbeitskraftFormular)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
+			Type b = typeof(FenvitoBaseForm);
+			T f = (T)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(T));
 			GC.SuppressFinalize(f);
 			typeof(System.Windows.Forms.Form).GetConstructor(Type.EmptyTypes).Invoke(f, null);
 			b.GetField("user", alle).SetValue(f, Datenbank.User);
@@ -332,10 +375,10 @@ namespace Fenvito.Tests
 			foreach (FieldInfo feld in b.GetFields(alle))
 				if (feld.GetValue(f) == null && feld.FieldType.Namespace == "System.Windows.Forms" && feld.FieldType.GetConstructor(Type.EmptyTypes) != null)
 					feld.SetValue(f, Activator.CreateInstance(feld.FieldType));
+			foreach (FieldInfo knopf in b.GetFields(alle).Where(k => k.FieldType == typeof(System.Windows.Forms.ToolBarButton)))
+				((System.Windows.Forms.ToolBar)b.GetField("toolBar", alle).GetValue(f)).Buttons.Add((System.Windows.Forms.ToolBarButton)knopf.GetValue(f));
 			foreach (string control in new[] { "toolBar", "buOK", "buAbbrechen", "buErweitern" })
 				f.Controls.Add((System.Windows.Forms.Control)b.GetField(control, alle).GetValue(f));
-			t.GetMethod("InitForm", alle).Invoke(f, new object[] { false, null });
-			t.GetMethod("InitAuftrag", alle).Invoke(f, null);
 			return f;
 		}
 
@@ -381,11 +424,7 @@ namespace Fenvito.Tests
 		/// <summary>A stored machine "Fräse" (standard work area) and a new work area of the given name.</summary>
 		private static Werkbereich MaschineUndWerkbereich(string name, out Maschine maschine)
 		{
-			User u = Datenbank.User;
-			Maschine neu = new Maschine();
-			neu.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, (int)WindowsControlLibrary.SpecialControls.StrukturTyp.Maschine);
-			neu.Bezeichnung = "Fräse";
-			neu.Save();
+			Maschine neu = MaschineImFenster("Fräse", null);
 			neu.LeaveEditmode();
 			maschine = new Maschine(neu.ID);
 			Werkbereich w = new Werkbereich();
@@ -553,31 +592,34 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J22 (copy): a saved machine "Drehbank 2" with a picture is copied, as the form does, into a
-		/// new machine: the copy is "Kopie von Drehbank 2", and the source's picture is stored and read
-		/// again. Saved as the form saves it (the picture shown goes back into the machine), the copy
-		/// keeps the picture.
+		/// J22 (copy) in the machine window: a machine "Drehbank 2" with a picture, saved in the window,
+		/// is copied as the button Kopieren copies it once its question is answered Yes (the source
+		/// leaves edit mode, "Neu" makes the copy, Maschine.Copy fills it, the mask shows it). Saved by
+		/// the window's Speichern, the copy "Kopie von Drehbank 2" has the source's picture (stored and
+		/// read again), sub-type (3) and work area (the standard one, 1).
 		/// </summary>
 		[Fact]
 		public void MaschineKopieren()
 		{
-			User u = Datenbank.User;
-			Maschine quelle = new Maschine();
-			quelle.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, 0);
-			quelle.Bezeichnung = "Drehbank 2";
-			quelle.ImageData = new byte[] { 1, 2, 3 };
-			quelle.Save();
-			Maschine kopie = new Maschine();
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(MaschinenFormular);
+			System.IO.MemoryStream bild = new System.IO.MemoryStream();
+			new System.Drawing.Bitmap(1, 1).Save(bild, System.Drawing.Imaging.ImageFormat.Png);
+			using (MaschinenFormular f = MaschinenFenster())
+			{
+				Maschine quelle = NeueMaschineImFenster(f, "Drehbank 2", feld => ((PictureHolder)feld("ucMaschinenbild")).ImageData = bild.ToArray());
 
-			new Maschine(quelle.ID).Copy(kopie);
+				quelle.LeaveEditmode();
+				t.GetMethod("Neu", alle).Invoke(f, null);
+				Maschine kopie = (Maschine)t.GetField("aktMaschine", alle).GetValue(f);
+				quelle.Copy(kopie);
+				t.GetMethod("MaskenLaden", alle).Invoke(f, null);
+				ImFensterSpeichern(f);
 
-			Assert.Equal("Kopie von Drehbank 2", kopie.Bezeichnung);
-			Assert.Equal(new byte[] { 1, 2, 3 }, new Maschine(quelle.ID).ImageData);
-
-			kopie.ImageData = kopie.ImageData;
-			kopie.UnterTyp = new WindowsControlLibrary.SpecialControls.Struktur(u, 0);
-			kopie.Save();
-			Assert.Equal(new byte[] { 1, 2, 3 }, new Maschine(kopie.ID).ImageData);
+				Maschine neu = new Maschine(kopie.ID);
+				Assert.Equal("Kopie von Drehbank 2|3|1", neu.Bezeichnung + "|" + neu.UnterTyp.StrukturID + "|" + neu.Werkbereich.ID);
+				Assert.Equal(bild.ToArray(), neu.ImageData);
+			}
 		}
 
 		/// <summary>

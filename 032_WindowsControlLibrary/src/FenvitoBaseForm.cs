@@ -181,6 +181,15 @@ namespace WindowsControlLibrary
 				if (suche)
 					suchPanel.SucheBeginnen();
 			}
+		}
+
+		/// <summary>
+		/// The buttons are set when the window is first shown, once its constructor has made its
+		/// own buttons (many windows make them after InitFenvitoBaseClass).
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
 			UpdateButtons();
 		}
 

@@ -39,8 +39,9 @@ namespace WindowsControlLibrary.SpecialControls
 		/// <summary>The trees of the resource masks' type pickers: teams of workers, machine kinds, work areas, pool areas and plans.</summary>
 		Gruppe,
 		PlanungMaschinen,
-		PlanungWerkbereich,
-		Bereich,
+		/// <summary>The work areas under the name the machine window's work-area picker uses.</summary>
+		PlanungWerkbereich = Werkbereich,
+		Bereich = 23,
 		/// <summary>The staff (the order list's filter of workers).</summary>
 		Personal,
 		A_Plan,

@@ -6,6 +6,7 @@ using Benutzerverwaltung;
 using PPS;
 using PPS.Enumerations;
 using PPS.Ressourcen;
+using PPS.Ressourcen.Pool;
 using PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung;
 using PPS.Stammdaten;
 using WindowsControlLibrary;
@@ -252,13 +253,108 @@ namespace Fenvito.Tests
 			Func<string, object> feld = name => typeof(MaschinenFormular).GetField(name, alle).GetValue(f);
 			typeof(MaschinenFormular).GetMethod("Neu", alle).Invoke(f, null);
 			((System.Windows.Forms.TextBox)feld("tbBezeichnung")).Text = bezeichnung;
-			System.Windows.Forms.ComboBox liste = ((System.Windows.Forms.Control)feld("ucUnterTyp")).Controls.OfType<System.Windows.Forms.ComboBox>().Single();
-			typeof(System.Windows.Forms.ComboBox).GetMethod("OnDropDown", alle).Invoke(liste, new object[] { EventArgs.Empty });
-			liste.SelectedItem = liste.Items.Cast<object>().Single(s => s.ToString() == "Maschine");
+			UntertypWählen(feld("ucUnterTyp"), "Maschine");
 			if (eingeben != null)
 				eingeben(feld);
 			ImFensterSpeichern(f);
 			return (Maschine)feld("aktMaschine");
+		}
+
+		/// <summary>The node of the given name picked in the list of a sub-type picker of a mask.</summary>
+		private static void UntertypWählen(object picker, string name)
+		{
+			System.Windows.Forms.ComboBox liste = ((System.Windows.Forms.Control)picker).Controls.OfType<System.Windows.Forms.ComboBox>().Single();
+			typeof(System.Windows.Forms.ComboBox).GetMethod("OnDropDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste, new object[] { EventArgs.Empty });
+			liste.SelectedItem = liste.Items.Cast<object>().Single(s => s.ToString() == name);
+		}
+
+		/// <summary>
+		/// The machine loaded in the machine window as a move in its list loads it: the old row's
+		/// deselection (KeineMaschineAusgewählt), then the new row's (MaschineLaden, MaskenLaden).
+		/// </summary>
+		private static Maschine MaschineLadenImFenster(MaschinenFormular f, int id)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			typeof(MaschinenFormular).GetMethod("KeineMaschineAusgewählt", alle).Invoke(f, null);
+			typeof(MaschinenFormular).GetMethod("MaschineLaden", alle).Invoke(f, new object[] { id });
+			typeof(MaschinenFormular).GetMethod("MaskenLaden", alle).Invoke(f, null);
+			return (Maschine)typeof(MaschinenFormular).GetField("aktMaschine", alle).GetValue(f);
+		}
+
+		/// <summary>
+		/// The machine window fills its mask with edit mode off: a machine loaded as its list loads
+		/// it is not changed, so moving on in the list or copying it asks nothing.
+		/// </summary>
+		[Fact]
+		public void GeladeneMaschineIstUnverändert()
+		{
+			Maschine m = MaschineImFenster("Drehbank 5", null);
+			using (MaschinenFormular f = MaschinenFenster())
+				Assert.False(MaschineLadenImFenster(f, m.ID).Modified);
+		}
+
+		/// <summary>
+		/// The machine window: "Drehbank 8" (sub-type Maschine) and then "Drehbank 9" (none) made
+		/// there, it shows the first and the second again as its list loads them (leaving a machine
+		/// leaves its edit lock, so the one made last can be edited again); edited and saved, the
+		/// second is renamed and keeps no sub-type (0).
+		/// </summary>
+		[Fact]
+		public void MaschinenImFensterWechselnUndSpeichern()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Func<MaschinenFormular, string, object> feld = (f, name) => typeof(MaschinenFormular).GetField(name, alle).GetValue(f);
+			using (MaschinenFormular f = MaschinenFenster())
+			{
+				Maschine a = NeueMaschineImFenster(f, "Drehbank 8", null);
+				typeof(MaschinenFormular).GetMethod("Neu", alle).Invoke(f, null);
+				((System.Windows.Forms.TextBox)feld(f, "tbBezeichnung")).Text = "Drehbank 9";
+				ImFensterSpeichern(f);
+				Maschine b = (Maschine)feld(f, "aktMaschine");
+				MaschineLadenImFenster(f, a.ID);
+				MaschineLadenImFenster(f, b.ID);
+				typeof(MaschinenFormular).GetMethod("Bearbeiten", alle).Invoke(f, null);
+				((System.Windows.Forms.TextBox)feld(f, "tbBezeichnung")).Text = "Bohrwerk";
+				ImFensterSpeichern(f);
+				Assert.Equal("Bohrwerk|0", Db.gettext("SELECT CONCAT(h.aBezeichnung,'|',m.UnterTypID) FROM Maschine m JOIN RessourcenHeader h ON h.RessourcenHeaderID=m.RessourcenHeaderID WHERE m.MaschinenID=@m", new Parameter("m", b.ID)));
+			}
+		}
+
+		/// <summary>
+		/// The record without sub-type the window shows: Bearbeiten, a sub-type picked in the mask's
+		/// list and discarded (Verwerfen), Bearbeiten again, the text field changed, Speichern.
+		/// </summary>
+		private static void UntertypVerwerfenUndSpeichern(FenvitoBaseForm f, string picker, string untertyp, string textfeld)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Action<string> aufruf = name => f.GetType().GetMethod(name, alle, null, Type.EmptyTypes, null).Invoke(f, null);
+			aufruf("Bearbeiten");
+			UntertypWählen(f.GetType().GetField(picker, alle).GetValue(f), untertyp);
+			aufruf("Verwerfen");
+			aufruf("Bearbeiten");
+			((System.Windows.Forms.Control)f.GetType().GetField(textfeld, alle).GetValue(f)).Text = "geändert";
+			ImFensterSpeichern(f);
+		}
+
+		/// <summary>
+		/// The machine window: a machine saved there without sub-type, loaded again as its list loads
+		/// it, whose sub-type "Maschine" is picked and discarded, shows none again: edited and saved,
+		/// it keeps none (0).
+		/// </summary>
+		[Fact]
+		public void MaschineBehältVerworfenenUntertypNicht()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Maschine m;
+			using (MaschinenFormular f = MaschinenFenster())
+			{
+				typeof(MaschinenFormular).GetMethod("Neu", alle).Invoke(f, null);
+				((System.Windows.Forms.TextBox)typeof(MaschinenFormular).GetField("tbBezeichnung", alle).GetValue(f)).Text = "Drehbank 6";
+				ImFensterSpeichern(f);
+				m = MaschineLadenImFenster(f, ((Maschine)typeof(MaschinenFormular).GetField("aktMaschine", alle).GetValue(f)).ID);
+				UntertypVerwerfenUndSpeichern(f, "ucUnterTyp", "Maschine", "tbBezeichnung");
+			}
+			Assert.Equal("geändert|0", Db.gettext("SELECT CONCAT(h.aBezeichnung,'|',m.UnterTypID) FROM Maschine m JOIN RessourcenHeader h ON h.RessourcenHeaderID=m.RessourcenHeaderID WHERE m.MaschinenID=@m", new Parameter("m", m.ID)));
 		}
 
 		/// <summary>
@@ -313,9 +409,7 @@ namespace Fenvito.Tests
 			{
 				t.GetMethod("Neu", alle).Invoke(f, null);
 				((PersonalModul.PersonalPicker)t.GetField("ucPersonal", alle).GetValue(f)).Mitarbeiter = PersonalModul.Personal.PersonalLaden(3101);
-				System.Windows.Forms.ComboBox liste = ((System.Windows.Forms.Control)t.GetField("ucUntertyp", alle).GetValue(f)).Controls.OfType<System.Windows.Forms.ComboBox>().Single();
-				typeof(System.Windows.Forms.ComboBox).GetMethod("OnDropDown", alle).Invoke(liste, new object[] { EventArgs.Empty });
-				liste.SelectedItem = liste.Items.Cast<object>().Single(s => s.ToString() == "Mitarbeiter");
+				UntertypWählen(t.GetField("ucUntertyp", alle).GetValue(f), "Mitarbeiter");
 				ImFensterSpeichern(f);
 				((System.Windows.Forms.TextBox)t.GetField("tbMatchCode", alle).GetValue(f)).Text = "Erik";
 				ImFensterSpeichern(f);
@@ -344,6 +438,65 @@ namespace Fenvito.Tests
 				ImFensterSpeichern(f);
 			}
 			Assert.Equal("4|4|Eva", Db.gettext("SELECT CONCAT(h.TypID,'|',a.UntertypID,'|',h.aMatchCode) FROM Arbeitskraft a JOIN RessourcenHeader h ON h.RessourcenHeaderID=a.RessourcenHeaderID WHERE a.PersID=3102"));
+		}
+
+		/// <summary>
+		/// The worker window: a worker for employee 3103 saved there without sub-type, loaded again as
+		/// its list loads it (KeinDatensatzAusgewählt, then the worker and MaskenLaden), whose sub-type
+		/// "Mitarbeiter" is picked and discarded: edited and saved, it keeps none (0).
+		/// </summary>
+		[Fact]
+		public void ArbeitskraftBehältVerworfenenUntertypNicht()
+		{
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3103, 3103, 'Muster', 'Ute')");
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ArbeitskraftFormular);
+			using (ArbeitskraftFormular f = ArbeitskraftFenster())
+			{
+				t.GetMethod("Neu", alle).Invoke(f, null);
+				((PersonalModul.PersonalPicker)t.GetField("ucPersonal", alle).GetValue(f)).Mitarbeiter = PersonalModul.Personal.PersonalLaden(3103);
+				ImFensterSpeichern(f);
+				Arbeitskraft a = (Arbeitskraft)t.GetField("aktArbeitskraft", alle).GetValue(f);
+				t.GetMethod("KeinDatensatzAusgewählt", alle).Invoke(f, null);
+				t.GetField("aktArbeitskraft", alle).SetValue(f, new Arbeitskraft(a.ID));
+				t.GetMethod("MaskenLaden", alle).Invoke(f, null);
+				UntertypVerwerfenUndSpeichern(f, "ucUntertyp", "Mitarbeiter", "tbMatchCode");
+			}
+			Assert.Equal("geändert|0", Db.gettext("SELECT CONCAT(h.aMatchCode,'|',a.UntertypID) FROM Arbeitskraft a JOIN RessourcenHeader h ON h.RessourcenHeaderID=a.RessourcenHeaderID WHERE a.PersID=3103"));
+		}
+
+		/// <summary>
+		/// The machine pool window: a pool saved there without sub-type, loaded again as its list loads
+		/// it (KeinPoolAusgewaehlt, then PoolManager.CreatePool and MaskenLaden), whose sub-type
+		/// "Maschinenpool" is picked and discarded: edited and saved, it keeps none (0).
+		/// </summary>
+		[Fact]
+		public void PoolBehältVerworfenenUntertypNicht()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ResPoolFormular);
+			PoolBase p;
+			using (ResPoolFormular f = PoolFenster())
+			{
+				t.GetMethod("Neu", alle).Invoke(f, null);
+				((System.Windows.Forms.TextBox)t.GetField("tbBezeichnung", alle).GetValue(f)).Text = "Fräsen";
+				ImFensterSpeichern(f);
+				p = (PoolBase)t.GetField("baseDatensatz", alle).GetValue(f);
+				t.GetMethod("KeinPoolAusgewaehlt", alle).Invoke(f, null);
+				t.GetField("baseDatensatz", alle).SetValue(f, PoolManager.CreatePool(p.ID));
+				t.GetMethod("MaskenLaden", alle).Invoke(f, null);
+				UntertypVerwerfenUndSpeichern(f, "ucUnterTyp", "Maschinenpool", "tbBezeichnung");
+			}
+			Assert.Equal("geändert|0", Db.gettext("SELECT CONCAT(h.aBezeichnung,'|',p.eResUnterTyp) FROM poolRessourcen p JOIN RessourcenHeader h ON h.RessourcenHeaderID=p.RessourcenHeaderID WHERE p.PoolID=@p", new Parameter("p", p.ID)));
+		}
+
+		/// <summary>The machine pool window (licensed) made without its constructors, then its own set-up (InitForm, InitAuftrag).</summary>
+		private static ResPoolFormular PoolFenster()
+		{
+			ResPoolFormular f = Fenster<ResPoolFormular>();
+			typeof(ResPoolFormular).GetMethod("InitForm", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { false, null, PoolTyp.MaschinenPool });
+			typeof(ResPoolFormular).GetMethod("InitAuftrag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+			return f;
 		}
 
 		/// <summary>

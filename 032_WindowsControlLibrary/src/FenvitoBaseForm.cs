@@ -264,7 +264,7 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Lets every input field in the control (and its children) mark the shown record changed
-		/// when the user edits it (not while isLoading).
+		/// when the user edits it in edit mode (not while isLoading).
 		/// </summary>
 		public void ChangedHandlerInstallieren(Control container)
 		{
@@ -283,11 +283,14 @@ namespace WindowsControlLibrary
 			DatensatzWurdeVerändert(this, EventArgs.Empty);
 		}
 
-		/// <summary>Marks the record shown as changed (not while the mask is being loaded).</summary>
+		/// <summary>
+		/// Marks the record shown as changed, in edit mode only (the masks fill their fields with it
+		/// switched off) and not while the mask is being loaded.
+		/// </summary>
 		public void DatensatzWurdeVerändert(object sender, EventArgs e)
 		{
 			IDatensatz ds = Datensatz;
-			if (isLoading || ds == null) return;
+			if (isLoading || !editiermodus || ds == null) return;
 			ds.SetModified();
 			UpdateButtons();
 		}
@@ -444,9 +447,14 @@ namespace WindowsControlLibrary
 				SetEditable(c, editable);
 		}
 
-		/// <summary>Ends editing the current record; setprotected makes the mask read-only.</summary>
+		/// <summary>
+		/// Ends editing the current record (a lockable record leaves its lock, as when the window
+		/// closes); setprotected makes the mask read-only.
+		/// </summary>
 		protected virtual void BearbeitenVerlassen(bool setprotected)
 		{
+			if (Datensatz is ILockableDatensatz)
+				((ILockableDatensatz)Datensatz).LeaveEditmode();
 			if (setprotected)
 				Editiermodus(false);
 		}

@@ -444,6 +444,10 @@ namespace PPS.Ressourcen
 						{
 							ucUntertyp.StrukturenID = aktArbeitskraft.UnterTyp.StrukturID;
 						}
+						else
+						{
+							ucUntertyp.StrukturenID = 0;
+						}
 
 						rtbBemerkung.Text = aktArbeitskraft.Bemerkung;
 						rtbBemerkungHistory.Text = aktArbeitskraft.BemerkungHistory;

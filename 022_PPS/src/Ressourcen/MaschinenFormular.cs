@@ -993,6 +993,7 @@ namespace PPS.Ressourcen
                     this.ucMaschinenbild.ImageData = aktMaschine.ImageData;
                     if (aktMaschine.Typ != null) this.ucTyp.StrukturenID = aktMaschine.Typ.Root;
                     if (aktMaschine.UnterTyp != null) ucUnterTyp.StrukturenID = aktMaschine.UnterTyp.StrukturID;
+                    else ucUnterTyp.StrukturenID = 0;
                     UpdateButtons();
                 }
                 //Faktura

@@ -408,6 +408,10 @@ namespace PPS.Ressourcen.Pool
                     {
                         ucUnterTyp.StrukturenID = baseDatensatz.UnterTyp.StrukturID;
                     }
+                    else
+                    {
+                        ucUnterTyp.StrukturenID = 0;
+                    }
 
                     InformationAnzeigen();
                     UpdateListViews();

@@ -269,15 +269,17 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The machine loaded in the machine window as a move in its list loads it: the old row's
-		/// deselection (KeineMaschineAusgewählt), then the new row's (MaschineLaden, MaskenLaden).
+		/// The machine picked in the shown machine window's search list (searched again): the old
+		/// row's deselection, then the new row's selection, each through the list's handler.
 		/// </summary>
 		private static Maschine MaschineLadenImFenster(MaschinenFormular f, int id)
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			typeof(MaschinenFormular).GetMethod("KeineMaschineAusgewählt", alle).Invoke(f, null);
-			typeof(MaschinenFormular).GetMethod("MaschineLaden", alle).Invoke(f, new object[] { id });
-			typeof(MaschinenFormular).GetMethod("MaskenLaden", alle).Invoke(f, null);
+			f.Show();
+			SuchPanel suche = (SuchPanel)typeof(MaschinenFormular).GetField("maschinenSuchPanel1", alle).GetValue(f);
+			suche.SucheBeginnen();
+			suche.ActiveListView.SelectedItems.Clear();
+			suche.ActiveListView.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => (int)i.Tag == id).Selected = true;
 			return (Maschine)typeof(MaschinenFormular).GetField("aktMaschine", alle).GetValue(f);
 		}
 
@@ -528,10 +530,7 @@ namespace Fenvito.Tests
 			foreach (FieldInfo feld in b.GetFields(alle))
 				if (feld.GetValue(f) == null && feld.FieldType.Namespace == "System.Windows.Forms" && feld.FieldType.GetConstructor(Type.EmptyTypes) != null)
 					feld.SetValue(f, Activator.CreateInstance(feld.FieldType));
-			foreach (FieldInfo knopf in b.GetFields(alle).Where(k => k.FieldType == typeof(System.Windows.Forms.ToolBarButton)))
-				((System.Windows.Forms.ToolBar)b.GetField("toolBar", alle).GetValue(f)).Buttons.Add((System.Windows.Forms.ToolBarButton)knopf.GetValue(f));
-			foreach (string control in new[] { "toolBar", "buOK", "buAbbrechen", "buErweitern" })
-				f.Controls.Add((System.Windows.Forms.Control)b.GetField(control, alle).GetValue(f));
+			b.GetMethod("Aufbauen", alle).Invoke(f, null);
 			return f;
 		}
 

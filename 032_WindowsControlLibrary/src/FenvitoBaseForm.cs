@@ -109,6 +109,12 @@ namespace WindowsControlLibrary
 			lizenz = Lizenzen.OpenLicense(lzt);
 			if (lizenz == null)
 				throw new LicenseException(lzt);
+			Aufbauen();
+		}
+
+		/// <summary>The licensed window's tool bar with the base's buttons, and its dialog buttons.</summary>
+		private void Aufbauen()
+		{
 			imageList = new ImageList();
 			toolBar.ImageList = imageList;
 			toolBar.Appearance = ToolBarAppearance.Flat;
@@ -129,6 +135,10 @@ namespace WindowsControlLibrary
 			buDrucken = ToolbarButton("Drucken");
 			buSchnelldrucken = ToolbarButton("Schnelldrucken");
 			buÄnderungen = ToolbarButton("Änderungen");
+			// Its menu: the shown record's changes (the windows enable item 0 with their record) and the overview.
+			buÄnderungen.Style = ToolBarButtonStyle.DropDownButton;
+			buÄnderungen.DropDownMenu = new ContextMenu(new MenuItem[] { miDatensatzÄnderungen,
+				new MenuItem(Fenvito.Globalization.Sprachtools.Translate("Änderungsübersicht"), delegate { ÄnderungsÜbersicht(); }) });
 			buHilfe = ToolbarButton("Hilfe");
 			buBeenden = ToolbarButton("Beenden");
 			DialogButton(buOK, "OK", DialogResult.OK);

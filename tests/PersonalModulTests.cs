@@ -528,7 +528,7 @@ namespace Fenvito.Tests
 				PersonalModul.Monatsabschluss mab = new PersonalModul.Monatsabschluss(Datenbank.User, 2031, 4);
 				Deutsch(delegate { Assert.True(mab.MonatsabschlussDurchführen(new Personal(p.ID))); });
 			});
-			Assert.Equal("160.0000 8.0000 -152.0000", Db.gettext("SELECT CONCAT_WS(' ', fpsollstundenmonat, fpiststundenmonat, fpstundendifferenz) FROM arbeitszeitkonto WHERE PersID=@id AND Jahr=2031 AND Monat=4", new Parameter("id", p.ID)));
+			Assert.Equal("160.00 8.00 -152.00", Db.gettext("SELECT CONCAT_WS(' ', fpsollstundenmonat, fpiststundenmonat, fpstundendifferenz) FROM arbeitszeitkonto WHERE PersID=@id AND Jahr=2031 AND Monat=4", new Parameter("id", p.ID)));
 			Assert.True(Convert.ToBoolean(Db.gettext("SELECT bGebucht FROM anwesenheit WHERE PersID=@id", new Parameter("id", p.ID))));
 			Assert.Equal(new DateTime(2031, 4, 1), new Personal(p.ID).dtAbschlussmonat.Date);
 		}
@@ -547,6 +547,30 @@ namespace Fenvito.Tests
 			});
 			Assert.Equal(2032, new Personal(p.ID).jabJahr);
 			Assert.Equal("0,0000", Db.gettext("SELECT fpZusatzurl FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
+		}
+
+		/// <summary>
+		/// J9: the year-end run sums the months' time accounts in hours and minutes: after the
+		/// December close of an employee who worked 8:15 (08:00-16:45 less the half-hour break), his
+		/// year row (month 0) holds 8:15 actual time and the month's difference of -175:45 (target
+		/// 184:00, 23 weekdays), not minutes read as hundreds from four places.
+		/// </summary>
+		[Fact]
+		public void JahreszeitkontoInStundenUndMinuten()
+		{
+			Personal p = SchichtMitarbeiter();
+			Anwesenheit a = new Anwesenheit(p);
+			a.Datum = new FenvitoDate(new DateTime(2031, 12, 1));
+			a.UhrzeitVon = new DateTime(2031, 12, 1, 8, 0, 0);
+			a.UhrzeitBis = new DateTime(2031, 12, 1, 16, 45, 0);
+			a.Bemerkungen = "";
+			a.Save();
+			OhneUnladbareLeiharbeiter(() => Deutsch(delegate
+			{
+				Assert.True(new PersonalModul.Monatsabschluss(Datenbank.User, 2031, 12).MonatsabschlussDurchführen(new Personal(p.ID)));
+				Assert.True(new PersonalModul.Jahresabschluss(Datenbank.User, 2031).JahresabschlussDurchführen(new Personal(p.ID)));
+			}));
+			Assert.Equal("8.15 -175.45", Db.gettext("SELECT CONCAT_WS(' ', fpiststundenmonat, fpstundendifferenz) FROM arbeitszeitkonto WHERE PersID=@id AND Jahr=2031 AND Monat=0", new Parameter("id", p.ID)));
 		}
 
 		/// <summary>J11: a sick note running today makes the person sick until its end.</summary>
@@ -998,7 +1022,7 @@ namespace Fenvito.Tests
 				a.Save();
 			}
 			Deutsch(delegate { Zeitkonto.AktualisiereAbschlüsse(new DateTime(2031, 3, 4), new DateTime(2031, 3, 4), p); });
-			Assert.Equal("16,0000", Db.gettext("SELECT fpiststundenmonat FROM arbeitszeitkonto WHERE PersID=@id AND Jahr=2031 AND Monat=3", new Parameter("id", p.ID)));
+			Assert.Equal("16,00", Db.gettext("SELECT fpiststundenmonat FROM arbeitszeitkonto WHERE PersID=@id AND Jahr=2031 AND Monat=3", new Parameter("id", p.ID)));
 		}
 	}
 }

@@ -290,6 +290,8 @@ CREATE TABLE IF NOT EXISTS pvortragsdaten (
   fpurlaubsvortrag DECIMAL(18,4) NOT NULL DEFAULT 0
 );
 
+-- Working-time accounts of a month (Monat 0: the year row). The hours are hours,minutes in two
+-- places, as Zeitkonto writes them and reads the minutes back from their text.
 CREATE TABLE IF NOT EXISTS arbeitszeitkonto (
   ArbeitszeitkontoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   PersID INT,
@@ -297,11 +299,11 @@ CREATE TABLE IF NOT EXISTS arbeitszeitkonto (
   Jahr INT,
   Monat INT,
   bJahresabschluss TINYINT(1) NOT NULL DEFAULT 0,
-  fpsollstundenmonat DECIMAL(18,4) NOT NULL DEFAULT 0,
-  fpiststundenmonat DECIMAL(18,4) NOT NULL DEFAULT 0,
-  fpfehlstundenmonat DECIMAL(18,4) NOT NULL DEFAULT 0,
-  fpstundendifferenz DECIMAL(18,4) NOT NULL DEFAULT 0,
-  fpueberstundenvortrag DECIMAL(18,4) NOT NULL DEFAULT 0
+  fpsollstundenmonat DECIMAL(18,2) NOT NULL DEFAULT 0,
+  fpiststundenmonat DECIMAL(18,2) NOT NULL DEFAULT 0,
+  fpfehlstundenmonat DECIMAL(18,2) NOT NULL DEFAULT 0,
+  fpstundendifferenz DECIMAL(18,2) NOT NULL DEFAULT 0,
+  fpueberstundenvortrag DECIMAL(18,2) NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS qualifikation (

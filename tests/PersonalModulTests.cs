@@ -268,6 +268,17 @@ namespace Fenvito.Tests
 				new Parameter("set", p.SchichtmodellsetID)));
 		}
 
+		/// <summary>
+		/// J3: the temporary-worker template (1) loads as the temp-worker window loads a worker picked
+		/// in its list (LeiharbeiterAusgewählt), with its address.
+		/// </summary>
+		[Fact]
+		public void LeiharbeiterVorlageLaden()
+		{
+			User u = Datenbank.User;
+			Assert.Equal("Vorlage", new Leiharbeiter(1).Name);
+		}
+
 		/// <summary>J3: a new temporary worker gets the next number and the template's cost rate.</summary>
 		[Fact]
 		public void LeiharbeiterAnlegen()

@@ -32,6 +32,26 @@ namespace Fenvito.Tests
 			Assert.Equal("F/S", new SchichtModell(m.ID).Bezeichnung);
 		}
 
+		/// <summary>
+		/// J17 in the shift-model window: the standard model (1), loaded as picking it in the list loads
+		/// it (SchichtModellListView_SelectedIndexChanged: the model, then MaskenLaden), shows its number
+		/// and creation date.
+		/// </summary>
+		[Fact]
+		public void StandardSchichtmodellImFenster()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(SchichtModellFormular);
+			using (SchichtModellFormular f = PPSRessourcenTests.Fenster<SchichtModellFormular>())
+			{
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				t.GetField("aktSchichtmodell", alle).SetValue(f, new SchichtModell(1));
+				t.GetMethod("MaskenLaden", alle).Invoke(f, null);
+				Assert.Equal("1 " + Convert.ToDateTime(Db.gettext("SELECT dateErstelltAm FROM SchichtModell WHERE SchichtModellID=1")).Date,
+					((FenvitoTextBox)t.GetField("tbSchichtModellnummer", alle).GetValue(f)).Text + " " + ((FenvitoDatePicker)t.GetField("dateAngelegtAm", alle).GetValue(f)).Value.Date);
+			}
+		}
+
 		/// <summary>J4: a new shift-model entry closes the open one the day before it starts.</summary>
 		[Fact]
 		public void SchichtmodellZuordnen()

@@ -107,8 +107,11 @@ CREATE TABLE IF NOT EXISTS abweichung (
 
 -- The standard shift model (ID 1) that new employees, temporary workers and machines start with
 -- (their first history row names it), and the key that refuses deleting a model a history row
--- still uses: SchichtModell.Delete reports that refusal as "in use".
-INSERT IGNORE INTO SchichtModell (SchichtModellID, aBezeichnung, WoAnzahl) VALUES (1, 'Standard', 1);
+-- still uses: SchichtModell.Delete reports that refusal as "in use". It holds what SchichtModell()
+-- and Save write of a model (its number, which the window keeps for model 1, the creation time it
+-- shows, the name a new version of it is named after).
+INSERT IGNORE INTO SchichtModell (SchichtModellID, aModellNummer, aBezeichnung, aAlteBezeichnung, WoAnzahl, dateErstelltAm)
+  VALUES (1, '1', 'Standard', 'Standard', 1, NOW());
 ALTER TABLE SchichtModellHistorySet ADD CONSTRAINT fk_SchichtModellHistorySet_SchichtModell
   FOREIGN KEY IF NOT EXISTS (SchichtModellID) REFERENCES SchichtModell (SchichtModellID);
 

@@ -290,6 +290,8 @@ CREATE TABLE IF NOT EXISTS pvortragsdaten (
   fpurlaubsvortrag DECIMAL(18,4) NOT NULL DEFAULT 0
 );
 
+-- Working-time accounts of a month (Monat 0: the year row). The hours are hours,minutes in two
+-- places, as Zeitkonto writes them and reads the minutes back from their text.
 CREATE TABLE IF NOT EXISTS arbeitszeitkonto (
   ArbeitszeitkontoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   PersID INT,
@@ -297,11 +299,11 @@ CREATE TABLE IF NOT EXISTS arbeitszeitkonto (
   Jahr INT,
   Monat INT,
   bJahresabschluss TINYINT(1) NOT NULL DEFAULT 0,
-  fpsollstundenmonat DECIMAL(18,4) NOT NULL DEFAULT 0,
-  fpiststundenmonat DECIMAL(18,4) NOT NULL DEFAULT 0,
-  fpfehlstundenmonat DECIMAL(18,4) NOT NULL DEFAULT 0,
-  fpstundendifferenz DECIMAL(18,4) NOT NULL DEFAULT 0,
-  fpueberstundenvortrag DECIMAL(18,4) NOT NULL DEFAULT 0
+  fpsollstundenmonat DECIMAL(18,2) NOT NULL DEFAULT 0,
+  fpiststundenmonat DECIMAL(18,2) NOT NULL DEFAULT 0,
+  fpfehlstundenmonat DECIMAL(18,2) NOT NULL DEFAULT 0,
+  fpstundendifferenz DECIMAL(18,2) NOT NULL DEFAULT 0,
+  fpueberstundenvortrag DECIMAL(18,2) NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS qualifikation (
@@ -396,9 +398,10 @@ CREATE TABLE IF NOT EXISTS Ausleihe (
 ALTER TABLE FenvitoEinrichtung ADD COLUMN IF NOT EXISTS WaehrungsangabenNKS INT NOT NULL DEFAULT 2;
 ALTER TABLE kontakte ADD COLUMN IF NOT EXISTS eTeilnehmerTyp INT NOT NULL DEFAULT 0;
 
--- The templates Personal() and Leiharbeiter() copy (Leiharbeiter.Laden needs a salutation: 026's Herr).
+-- The templates Personal() and Leiharbeiter() copy (Leiharbeiter.Laden needs a salutation: 026's Herr;
+-- Leiharbeiter.Load its address: an empty one, 032's anschrift 1, as Leiharbeiter() gives each worker).
 INSERT IGNORE INTO personal (PersID, aName, SchichtModellSetID) VALUES (1, 'Vorlage', 1);
-INSERT IGNORE INTO leiharbeiter (LeihArbID, aName, SchichtModellSetID, AnredeID) VALUES (1, 'Vorlage', 1, 1);
+INSERT IGNORE INTO leiharbeiter (LeihArbID, aName, SchichtModellSetID, AnredeID, AnschriftID) VALUES (1, 'Vorlage', 1, 1, 1);
 -- The vacation type a new holiday starts with (Urlaub(Personal) loads Urlaubsart 0).
 INSERT IGNORE INTO urlaubsarten (UArtID, aArt, aBeschreibung) VALUES (0, 'Urlaub', '');
 -- The closing rows 0 of records not yet closed, 0 until a first closing is set (Personal.Laden parses the year).

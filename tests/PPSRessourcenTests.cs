@@ -478,7 +478,7 @@ namespace Fenvito.Tests
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Type t = typeof(ResPoolFormular);
 			PoolBase p;
-			using (ResPoolFormular f = PoolFenster())
+			using (ResPoolFormular f = PoolFenster(PoolTyp.MaschinenPool))
 			{
 				t.GetMethod("Neu", alle).Invoke(f, null);
 				((System.Windows.Forms.TextBox)t.GetField("tbBezeichnung", alle).GetValue(f)).Text = "Fräsen";
@@ -492,11 +492,39 @@ namespace Fenvito.Tests
 			Assert.Equal("geändert|0", Db.gettext("SELECT CONCAT(h.aBezeichnung,'|',p.eResUnterTyp) FROM poolRessourcen p JOIN RessourcenHeader h ON h.RessourcenHeaderID=p.RessourcenHeaderID WHERE p.PoolID=@p", new Parameter("p", p.ID)));
 		}
 
-		/// <summary>The machine pool window (licensed) made without its constructors, then its own set-up (InitForm, InitAuftrag).</summary>
-		private static ResPoolFormular PoolFenster()
+		/// <summary>
+		/// The wage pool window (issue 42): a pool "Dreher" saved there gets the worker of employee
+		/// 3104 through its member list's "Neu", his personnel number typed in the dialog's picker
+		/// (PoolRessAddDlg) and OK: the pool holds him, and its member list shows him.
+		/// </summary>
+		[Fact]
+		public void LohnpoolMitgliedImFensterHinzufügen()
+		{
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3104, 3104, 'Muster', 'Jan')");
+			Arbeitskraft.PPSArbeitskraftAnlegen(3104, 1);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ResPoolFormular);
+			using (ResPoolFormular f = PoolFenster(PoolTyp.LohnPool))
+			{
+				t.GetMethod("Neu", alle).Invoke(f, null);
+				((System.Windows.Forms.TextBox)t.GetField("tbBezeichnung", alle).GetValue(f)).Text = "Dreher";
+				ImFensterSpeichern(f);
+				EditableListView liste = (EditableListView)t.GetField("lvResPoolMember", alle).GetValue(f);
+				FenvitoTests.MitAntwort(d => d is PoolRessAddDlg, d =>
+				{
+					((RessourcenPicker)d.GetType().GetField("ucRessource", alle).GetValue(d)).Text = "3104";
+					((System.Windows.Forms.Button)typeof(FenvitoDialog).GetField("buOK", alle).GetValue(d)).PerformClick();
+				}, () => liste.MiNeu.PerformClick());
+				Assert.Equal("P3104", Assert.Single(liste.Items.Cast<System.Windows.Forms.ListViewItem>()).Text);
+				Assert.Equal(1, ((PoolBase)t.GetField("baseDatensatz", alle).GetValue(f)).AnzahlMember);
+			}
+		}
+
+		/// <summary>The pool window (licensed) of the kind made without its constructors, then its own set-up (InitForm, InitAuftrag).</summary>
+		private static ResPoolFormular PoolFenster(PoolTyp pt)
 		{
 			ResPoolFormular f = Fenster<ResPoolFormular>();
-			typeof(ResPoolFormular).GetMethod("InitForm", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { false, null, PoolTyp.MaschinenPool });
+			typeof(ResPoolFormular).GetMethod("InitForm", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { false, null, pt });
 			typeof(ResPoolFormular).GetMethod("InitAuftrag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
 			return f;
 		}

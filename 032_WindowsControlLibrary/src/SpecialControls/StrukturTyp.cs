@@ -31,8 +31,9 @@ namespace WindowsControlLibrary.SpecialControls
 		Team,
 		TransportSchein,
 		Mehrarbeiter,
-		Lohngruppe,
-		Artikel,
+		/// <summary>The worker under the name the wage pool's member dialog (PoolRessAddDlg) gives its picker.</summary>
+		Lohngruppe = Arbeitskraft,
+		Artikel = 17,
 		Arbeitsplatz,
 		/// <summary>A work centre, planned like a machine (capacity planning).</summary>
 		Arbeitszentrum,

@@ -50,8 +50,8 @@ namespace Fenvito.Tests
 			return ag;
 		}
 
-		/// <summary>The machine as the operation's setting-up and processing resource, stored.</summary>
-		private static void MaschineZuordnen(Arbeitsgang ag, Maschine m)
+		/// <summary>The resource as the operation's setting-up and processing resource, stored.</summary>
+		private static void RessourceZuordnen(Arbeitsgang ag, PPS.IRessourcenInterface m)
 		{
 			EigenleistungRessourcen elr = new EigenleistungRessourcen(ag, ag.Eigenleistung.EigenleistungID);
 			elr.Ressource = m;
@@ -85,7 +85,7 @@ namespace Fenvito.Tests
 			User user = Datenbank.User;
 			Maschine m = NeueMaschine("M-210");
 			Arbeitsgang ag = NeuerArbeitsgang("AG-210", 2);
-			MaschineZuordnen(ag, m);
+			RessourceZuordnen(ag, m);
 			ag.AGHash = Arbeitsgang.GetHashCodeAG(ag); // as the form saves it (no waiting or transport time)
 
 			Assert.Null(ag.Save(true));
@@ -104,6 +104,29 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J1 (resources, issue 42): the operation's resource list names each resource's kind as its
+		/// class does, a machine Maschine, a team Ressource, a machine pool MaschinenPool (not one of
+		/// their numbers' aliases, which the costing uses).
+		/// </summary>
+		[Fact]
+		public void RessourcenlisteZeigtDenTyp()
+		{
+			User user = Datenbank.User;
+			Arbeitsgang ag = NeuerArbeitsgang("AG-212", 2);
+			ArbeitskraftGruppe team = new ArbeitskraftGruppe();
+			team.LeaveEditmode();
+			foreach (PPS.IRessourcenInterface r in new PPS.IRessourcenInterface[] { NeueMaschine("M-212"), team, new PPS.Ressourcen.Pool.Maschinenpool() })
+				RessourceZuordnen(ag, r);
+			using (RessourcenControl control = new RessourcenControl())
+			{
+				control.Init(ag);
+				int typ = Feld<ColumnHeader>(control, "chTyp").Index;
+				Assert.Equal("Maschine|Ressource|MaschinenPool", string.Join("|", Feld<TreeListView>(control, "tlvRessourcen").Items.Cast<TreeListViewItem>()
+					.Where(i => i.Tag is EigenleistungRessourcen).Select(i => i.SubItems[typ].Text)));
+			}
+		}
+
+		/// <summary>
 		/// J1's hint: a machine without machine time saves with the hint "machines without processing time":
 		/// Flags = saved (1) | KEINETSMASCHINE; reloaded, the operation still has no machine time and saves with it again.
 		/// </summary>
@@ -112,7 +135,7 @@ namespace Fenvito.Tests
 		{
 			User user = Datenbank.User;
 			Arbeitsgang ag = NeuerArbeitsgang("AG-211", 0);
-			MaschineZuordnen(ag, NeueMaschine("M-211"));
+			RessourceZuordnen(ag, NeueMaschine("M-211"));
 
 			ArbeitsgangNotValidException hinweis = ag.Save(true);
 
@@ -217,7 +240,7 @@ namespace Fenvito.Tests
 		{
 			User user = Datenbank.User;
 			Maschine m = NeueMaschine("M-250");
-			MaschineZuordnen(NeuerArbeitsgang("AG-250", 2), m);
+			RessourceZuordnen(NeuerArbeitsgang("AG-250", 2), m);
 			NeuerArbeitsgang("AG-251", 2);
 
 			using (ArbeitsgangSuchPanel panel = new ArbeitsgangSuchPanel())

@@ -76,7 +76,7 @@ namespace PPS.Ressourcen
 						lbAktRessID.Text = reader.GetInt32("RessourcenID").ToString();
 						// TypID is cast to StrukturTyp unchecked; a number with no matching member
 						// prints as the number itself.
-						lbAktResstyp.Text = ((StrukturTyp)reader.GetInt32("TypID")).ToString();
+						lbAktResstyp.Text = Strukturen.GetStrukturTypName((StrukturTyp)reader.GetInt32("TypID"));
 					}
 				}
 				catch {}

@@ -10,7 +10,25 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 			string bez = Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
 				"SELECT aBezeichnung FROM StrukturTyp WHERE StrukturTypID = @id", new Parameter("id", (int)typ));
-			return string.IsNullOrEmpty(bez) ? Sprachtools.Translate(typ.ToString()) : bez;
+			return string.IsNullOrEmpty(bez) ? Sprachtools.Translate(GetStrukturTypName(typ)) : bez;
+		}
+
+		/// <summary>
+		/// The type's name: a resource's as its class returns it (a team's is Ressource), else the
+		/// enum's. ToString gives any of a number's aliases (Mono names a machine pool TerminalBuchung).
+		/// </summary>
+		public static string GetStrukturTypName(StrukturTyp typ)
+		{
+			switch (typ)
+			{
+				case StrukturTyp.Werkzeug: return "Werkzeug";
+				case StrukturTyp.Maschine: return "Maschine";
+				case StrukturTyp.Arbeitskraft: return "Arbeitskraft";
+				case StrukturTyp.LohnPool: return "LohnPool";
+				case StrukturTyp.MaschinenPool: return "MaschinenPool";
+				case StrukturTyp.Ressource: return "Ressource";
+			}
+			return typ.ToString();
 		}
 	}
 }

@@ -2007,7 +2007,7 @@ namespace PPS.Planung.Arbeitsgänge
 						arbeitsgangKopfgezeigt = true;
 					}
 
-					messages += "\t" + Sprachtools.Translate("{0}; {1} ({2})", elr.Ressource.Nummer, elr.Ressource.Bezeichnung, Sprachtools.Translate(elr.Ressource.StrukturTyp.ToString())) + "\r\n";
+					messages += "\t" + Sprachtools.Translate("{0}; {1} ({2})", elr.Ressource.Nummer, elr.Ressource.Bezeichnung, Sprachtools.Translate(WindowsControlLibrary.SpecialControls.Strukturen.GetStrukturTypName(elr.Ressource.StrukturTyp))) + "\r\n";
 					this.Eigenleistung.RemoveEigenleistungRessource(elr);
 				}
 				// Löschen der Ressource wenn der ausgewählte Maschinenpool keine verfügbaren Maschinen mehr enthält.

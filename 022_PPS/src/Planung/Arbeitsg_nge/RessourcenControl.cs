@@ -167,7 +167,7 @@ namespace PPS.Planung.Arbeitsgänge
                 tlvi.SubItems[chPosition.Index].Text = pos.ToString();
                 tlvi.SubItems[chNummer.Index].Text = elr.Ressource.Nummer;
                 tlvi.SubItems[chBezeichnung.Index].Text = elr.Ressource.Bezeichnung;
-                tlvi.SubItems[chTyp.Index].Text = elr.Ressource.StrukturTyp.ToString();
+                tlvi.SubItems[chTyp.Index].Text = Strukturen.GetStrukturTypName(elr.Ressource.StrukturTyp);
                 tlvi.SubItems[chKostenFix.Index].Text = Format.NKSMinAnzeige(elr.KostenFix);
                 tlvi.SubItems[chTerminieren.Index].Text = elr.BeimTerminierenBerücksichtigen ? Sprachtools.Translate("Ja") : Sprachtools.Translate("Nein");
                 if (elr.Einrichter)
@@ -220,7 +220,7 @@ namespace PPS.Planung.Arbeitsgänge
                 tlvi.SubItems[chPosition.Index].Text = Sprachtools.Translate("{0}-{1}", tlviParent.SubItems[chPosition.Index].Text, pos.ToString());
                 tlvi.SubItems[chNummer.Index].Text = childRessource.Nummer;
                 tlvi.SubItems[chBezeichnung.Index].Text = childRessource.Bezeichnung;
-                tlvi.SubItems[chTyp.Index].Text = childRessource.StrukturTyp.ToString();
+                tlvi.SubItems[chTyp.Index].Text = Strukturen.GetStrukturTypName(childRessource.StrukturTyp);
                 tlvi.SubItems[chKostenFix.Index].Text = Format.NKSMinAnzeige(childRessource.Kostenobjekt.KostenFix);
                 if (elr.Einrichter)
                 {

@@ -129,7 +129,7 @@ namespace PPS.Planung.Technologien
 					{
 						TechnologieDataSet.TechnologiePositionRow ter = techDS.TechnologiePosition.NewTechnologiePositionRow();
 						ter.PositionsNummer = tpr.PositionsNummer + "-" + (++resZähler*10);
-						ter.Typ = er.Ressource.StrukturTyp.ToString();
+						ter.Typ = WindowsControlLibrary.SpecialControls.Strukturen.GetStrukturTypName(er.Ressource.StrukturTyp);
 						ter.Nummer = er.Ressource.Nummer;
 						ter.Bezeichnung = er.Ressource.Bezeichnung;
 						ter.Beschreibung = er.ToString();
@@ -520,7 +520,7 @@ namespace PPS.Planung.Technologien
 									rkpr.KalkStaffelID = kms.ID;
 									rkpr.Nummer = krg.Nummer;
 									rkpr.Bezeichnung = krg.Bezeichnung;
-									rkpr.Typ = krg.RessourcenTyp.ToString();
+									rkpr.Typ = WindowsControlLibrary.SpecialControls.Strukturen.GetStrukturTypName(krg.RessourcenTyp);
 									rkpr.Beschreibung = krg.ToString(kag.TA, true, kag.MengeAGSoll);
 									rkpr.Einzelkosten = krg.KostenRüsten;
 									rkpr.Summenkosten = -1.0m;
@@ -533,7 +533,7 @@ namespace PPS.Planung.Technologien
 									rkpr.KalkStaffelID = kms.ID;
 									rkpr.Nummer = krg.Nummer;
 									rkpr.Bezeichnung = krg.Bezeichnung;
-									rkpr.Typ = krg.RessourcenTyp.ToString();
+									rkpr.Typ = WindowsControlLibrary.SpecialControls.Strukturen.GetStrukturTypName(krg.RessourcenTyp);
 									rkpr.Beschreibung = krg.ToString(kag.TSLohn, false, kag.MengeAGSoll);
 									rkpr.Einzelkosten = krg.KostenBearbeiten;
 									rkpr.Summenkosten = -1.0m;
@@ -546,7 +546,7 @@ namespace PPS.Planung.Technologien
 									rkpr.KalkStaffelID = kms.ID;
 									rkpr.Nummer = krg.Nummer;
 									rkpr.Bezeichnung = krg.Bezeichnung;
-									rkpr.Typ = krg.RessourcenTyp.ToString();
+									rkpr.Typ = WindowsControlLibrary.SpecialControls.Strukturen.GetStrukturTypName(krg.RessourcenTyp);
 									rkpr.Beschreibung = krg.ToString(kag.TSMaschine, false, kag.MengeAGSoll);
 									rkpr.Einzelkosten = krg.KostenBearbeiten;
 									rkpr.Summenkosten = -1.0m;

@@ -167,7 +167,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 					}
 					// Only the first current time model is used; the break below stops looking at
 					// any further models.
-					DBanfragen(ressourcenInterface.RessourcenHeaderID, ressourcenInterface.Bezeichnung,ressourcenInterface.StrukturTyp.ToString(),schicht.Schichtbeginn,schicht.Schichtende,tagesKap,tagesKapAbweichung,extraTagesKap,extraTagesKapAbweichung,WeekNumber);
+					DBanfragen(ressourcenInterface.RessourcenHeaderID, ressourcenInterface.Bezeichnung,WindowsControlLibrary.SpecialControls.Strukturen.GetStrukturTypName(ressourcenInterface.StrukturTyp),schicht.Schichtbeginn,schicht.Schichtende,tagesKap,tagesKapAbweichung,extraTagesKap,extraTagesKapAbweichung,WeekNumber);
 					break;
 				}
 			}

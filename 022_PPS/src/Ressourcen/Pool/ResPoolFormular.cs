@@ -1753,7 +1753,7 @@ namespace PPS.Ressourcen.Pool
                 {
                     lvi.SubItems[this.chPoolStatus.Index].Text = iri.Status.Bezeichnung;
                 }
-                lvi.SubItems[this.chTyp.Index].Text = iri.StrukturTyp.ToString();
+                lvi.SubItems[this.chTyp.Index].Text = Strukturen.GetStrukturTypName(iri.StrukturTyp);
                 if (iri is Arbeitskraft)
                 {
                     lvi.SubItems[chKostenTS.Index].Text = Fenvito.Format.NKSMinAnzeige(iri.Kostenobjekt.KostenTSLohn);

@@ -267,7 +267,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
             TreeListViewItem tlviRes = new TreeListViewItem(new string[this.tlvErgebnis.Columns.Count]);
 
             tlviRes.Items.Sortable = false;
-            tlviRes.SubItems[this.chTyp.Index].Text = kalkResGrundl.RessourcenTyp.ToString();
+            tlviRes.SubItems[this.chTyp.Index].Text = Strukturen.GetStrukturTypName(kalkResGrundl.RessourcenTyp);
             tlviRes.SubItems[this.chNummer.Index].Text = kalkResGrundl.Nummer;
             tlviRes.SubItems[this.chBezeichnung.Index].Text = kalkResGrundl.Bezeichnung;
             // Operators, employees and fitters get the personnel factor, and every other resource
@@ -321,7 +321,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
             TreeListViewItem tlviRes = new TreeListViewItem(new string[this.tlvErgebnis.Columns.Count]);
 
             tlviRes.Items.Sortable = false;
-            tlviRes.SubItems[this.chTyp.Index].Text = kalkResGrundl.RessourcenTyp.ToString();
+            tlviRes.SubItems[this.chTyp.Index].Text = Strukturen.GetStrukturTypName(kalkResGrundl.RessourcenTyp);
             tlviRes.SubItems[this.chNummer.Index].Text = kalkResGrundl.Nummer;
             tlviRes.SubItems[this.chBezeichnung.Index].Text = kalkResGrundl.Bezeichnung;
             if ((kalkResGrundl.RessourcenTyp == StrukturTyp.Bediener) || (kalkResGrundl.RessourcenTyp == StrukturTyp.Mitarbeiter) || (kalkResGrundl.RessourcenTyp == StrukturTyp.Monteur))

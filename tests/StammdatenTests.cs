@@ -10,6 +10,7 @@ using Stammdaten.Länder;
 using Stammdaten.Orte;
 using Stammdaten.Rohstoffpreise;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Base;
 using Xunit;
 
 namespace Fenvito.Tests
@@ -135,6 +136,54 @@ namespace Fenvito.Tests
 			Assert.Equal("Tirol", geladen.Bundesland);
 			Assert.Equal("Österreich", geladen.Staat);
 			Assert.Equal("1", Db.gettext("SELECT bBenutzerdefiniert+0 FROM ort WHERE OrtID=" + ort.ID));
+		}
+
+		/// <summary>
+		/// The places window (licensed) made as its constructor makes it: a place picked in its list,
+		/// Bearbeiten makes its fields editable and the name typed there enables Speichern; picking
+		/// another place asks to save the changed one, and Yes stores the new name.
+		/// </summary>
+		[Fact]
+		public void OrtImFensterÄndernUndVerlassen()
+		{
+			User u = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Land land = NeuesLand("Schweiz");
+			new Bundesland(land) { Name = "Bern" }.Save();
+			int bundID = new Land(land.ID).Bundesländer[0].ID;
+			Ort[] orte = { new Ort { Ortsname = "Thun", PLZ = "3600", Vorwahl = "033", Staat = "Schweiz", Bundesland = "Bern", LandID = land.ID, BundeslandID = bundID },
+				new Ort { Ortsname = "Biel", PLZ = "2500", Vorwahl = "032", Staat = "Schweiz", Bundesland = "Bern", LandID = land.ID, BundeslandID = bundID } };
+			foreach (Ort o in orte)
+				o.Save();
+			Type t = typeof(OrteFormular);
+			using (OrteFormular f = PPSRessourcenTests.Fenster<OrteFormular>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				Func<string, EventHandler> handler = name => (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod(name, alle));
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				OrteSuchPanel suche = (OrteSuchPanel)feld("ucSuchPanel");
+				t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, feld("tcOrt"), false });
+				suche.ActiveListView.SelectedIndexChanged += handler("ActiveListView_SelectedIndexChanged");
+				suche.ActiveListView.ItemActivate += handler("ActiveListView_ItemActivate");
+				((EditableComboBox)feld("cbStaat")).SetContent("Staaten", Db, "Land", "Landid", "aLandname");
+				((EditableComboBox)feld("cbLand")).SetContent("Land", Db, "Bundesland", "Bundid", "aBundname", "where Landid=0");
+				((TabLoader)typeof(FenvitoFormular).GetProperty("TabLoader", alle).GetValue(f, null)).Add((TabPage)feld("tabOrt"), (MethodInvoker)Delegate.CreateDelegate(typeof(MethodInvoker), f, t.GetMethod("TabAllgemeinLaden", alle)));
+				f.Show();
+				Action<Ort> wählen = o =>
+				{
+					suche.SucheBeginnen();
+					suche.ActiveListView.SelectedItems.Clear();
+					suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == o.ID).Selected = true;
+				};
+				wählen(orte[0]);
+				t.GetMethod("Bearbeiten", alle).Invoke(f, null);
+				TextBox tbOrt = (TextBox)feld("tbOrt");
+				Assert.False(tbOrt.ReadOnly);
+				tbOrt.Text = "Spiez";
+				Assert.True(((ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f)).Enabled);
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes, () => wählen(orte[1]));
+			}
+			Assert.Equal("Spiez", new Ort(orte[0].ID).Ortsname);
 		}
 
 		[Fact]

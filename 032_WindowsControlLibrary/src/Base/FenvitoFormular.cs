@@ -14,13 +14,40 @@ namespace WindowsControlLibrary.Base
 	public abstract class FenvitoFormular : FenvitoBaseForm
 	{
 		private FenvitoLockableDatenklasse datensatz;
-		protected readonly TabLoader TabLoader;
+		private TabLoader tabLoader;
+		private TabControl maske;
 		/// <summary>The drop-down of the tool bar's "new" button.</summary>
 		protected ContextMenu itemMenu = new ContextMenu();
 
 		protected FenvitoFormular(LizenzTyp lzt, string recht) : base(lzt, recht)
 		{
-			TabLoader = new TabLoader(delegate { return datensatz != null; });
+		}
+
+		/// <summary>Fills the mask's tabs when they are shown (made when first asked for).</summary>
+		protected TabLoader TabLoader
+		{
+			get
+			{
+				if (tabLoader == null)
+					tabLoader = new TabLoader(delegate { return datensatz != null; });
+				return tabLoader;
+			}
+		}
+
+		/// <summary>The tab control is the mask: its fields mark the record changed in edit mode and are editable only then.</summary>
+		protected override void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche)
+		{
+			base.InitFenvitoBaseClass(suchPanel, tabControl, suche);
+			maske = tabControl;
+			if (maske != null)
+				ChangedHandlerInstallieren(maske);
+		}
+
+		protected override void Editiermodus(bool an)
+		{
+			base.Editiermodus(an);
+			if (maske != null)
+				SetEditable(maske, an);
 		}
 
 		protected override IDatensatz Datensatz { get { return datensatz; } }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Linq;
+using System.Windows.Forms;
 using Benutzerverwaltung;
 using LieferbedingungsModul;
 using Logistik;
@@ -498,6 +500,35 @@ namespace Fenvito.Tests
 			Assert.Equal(802, geladen.Packer.ID);
 			Assert.Equal("Packer", LogistikEinrichtung.StandardPacker().Name);
 			Assert.Null(geladen.RückgabeArt);
+		}
+
+		/// <summary>
+		/// The vehicle window (licensed) made as its constructor makes it (its tables, designer, layout
+		/// fix, base set-up and Init): a vehicle picked in its list is loaded into the mask.
+		/// </summary>
+		[Fact]
+		public void FahrzeugImFensterWählen()
+		{
+			Fahrzeug("K-FP 1", 0);
+			Fahrzeug zweites = Fahrzeug("K-FP 2", 0);
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(FuhrparkFormular);
+			using (FuhrparkFormular f = PPSRessourcenTests.Fenster<FuhrparkFormular>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				foreach (System.Reflection.FieldInfo tabelle in t.GetFields(alle).Where(x => x.FieldType.Namespace == "Fenvito.Dal.Schema"))
+					tabelle.SetValue(f, typeof(Fenvito.Dal.Schema.Tables).GetFields().Single(x => x.FieldType == tabelle.FieldType).GetValue(null));
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				t.GetMethod("MicrosoftDesignerBugFix", alle).Invoke(f, null);
+				SuchPanel suche = (SuchPanel)feld("fahrzeugSuchPanel1");
+				t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, feld("tcfuhrpark"), false });
+				t.GetMethod("Init", alle).Invoke(f, null);
+				f.Show();
+				suche.SucheBeginnen();
+				suche.ActiveListView.SelectedItems.Clear();
+				suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == zweites.ID).Selected = true;
+				Assert.Equal("K-FP 2", ((TextBox)feld("tbKennzeichen")).Text);
+			}
 		}
 
 		/// <summary>

@@ -1831,10 +1831,6 @@ namespace Logistik.Fuhrpark
 			fz.Doctext = tbDokumente.Text;
 		}
 
-		private void ActiveListView_SelectedIndexChanged(object sender, System.EventArgs e)
-		{
-		}
-
 
 
 		private void rbLeiharbeiter_CheckedChanged(object sender, System.EventArgs e)

@@ -1,8 +1,13 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using Fenvito.Customizing;
 using Fenvito.Customizing.Controls;
 using Fenvito.Customizing.MenuConfig;
+using WindowsControlLibrary;
 using Xunit;
 
 namespace Fenvito.Tests
@@ -29,6 +34,44 @@ namespace Fenvito.Tests
 			neu.Reject();
 			Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Synapse WHERE SynapseID=" + neu.ID));
 			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Synapse WHERE SynapseID=" + s.ID));
+		}
+
+		/// <summary>
+		/// The hooks window (licensed) made as its constructor makes it: a hook picked in its list,
+		/// Bearbeiten and its description changed enable Speichern; picking another hook asks to save
+		/// the changed one, Yes stores the new description, and the other hook is shown unchanged.
+		/// </summary>
+		[Fact]
+		public void SynapseImFensterÄndernUndVerlassen()
+		{
+			User u = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Synapse[] synapsen = { new Synapse(u), new Synapse(u) };
+			foreach (Synapse s in synapsen)
+			{
+				s.aBeschreibung = "Alt";
+				s.Save();
+			}
+			using (SynapseForm f = PPSRessourcenTests.Fenster<SynapseForm>())
+			{
+				SynapseSuchPanel suche = new SynapseSuchPanel();
+				typeof(CustomizingMaske).GetMethod("MaskeAufbauen", alle).Invoke(f, new object[] { suche, "Synapsen", new[] { "aModul", "aFormular", "aMethode", "aPfad", "aKlasse", "aBeschreibung", "bEnabled" } });
+				f.Show();
+				Action<Synapse> wählen = s =>
+				{
+					suche.SucheBeginnen();
+					suche.ActiveListView.SelectedItems.Clear();
+					suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == s.ID).Selected = true;
+				};
+				wählen(synapsen[0]);
+				typeof(FenvitoBaseForm).GetMethod("Bearbeiten", alle).Invoke(f, null);
+				((Dictionary<FieldInfo, Control>)typeof(CustomizingMaske).GetField("felder", alle).GetValue(f)).Single(x => x.Key.Name == "aBeschreibung").Value.Text = "Neu";
+				ToolBarButton speichern = (ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f);
+				Assert.True(speichern.Enabled);
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes, () => wählen(synapsen[1]));
+				Assert.False(speichern.Enabled);
+			}
+			Assert.Equal("Neu", new Synapse(u, synapsen[0].ID).aBeschreibung);
 		}
 
 		[Fact]

@@ -14,14 +14,25 @@ namespace Fenvito.Customizing
 	/// </summary>
 	public abstract class CustomizingMaske : FenvitoBaseForm
 	{
-		private readonly SuchPanel suche;
-		private readonly Panel maske = new Panel();
-		private readonly Dictionary<FieldInfo, Control> felder = new Dictionary<FieldInfo, Control>();
+		private SuchPanel suche;
+		private Panel maske;
+		private Dictionary<FieldInfo, Control> felder;
 		private ILockableDatensatz datensatz;
 
 		protected CustomizingMaske(User user, SuchPanel suche, string titel, params string[] feldnamen) : base(user, LizenzTyp.Customizing, "4D")
 		{
+			MaskeAufbauen(suche, titel, feldnamen);
+		}
+
+		/// <summary>
+		/// The mask after the licence check: the search panel, a field per record field (marking the
+		/// record changed in edit mode); picking a row asks to save the changed record first.
+		/// </summary>
+		private void MaskeAufbauen(SuchPanel suche, string titel, string[] feldnamen)
+		{
 			this.suche = suche;
+			maske = new Panel();
+			felder = new Dictionary<FieldInfo, Control>();
 			Text = Fenvito.Globalization.Sprachtools.Translate(titel);
 			ClientSize = new System.Drawing.Size(900, 500);
 			suche.Dock = DockStyle.Left;
@@ -44,13 +55,18 @@ namespace Fenvito.Customizing
 				felder[fi] = c;
 				y += 26;
 			}
+			ChangedHandlerInstallieren(maske);
 			InitFenvitoBaseClass(suche, null, true);
 			if (suche.ActiveListView != null)
 				suche.ActiveListView.SelectedIndexChanged += delegate
 				{
 					ListView lv = suche.ActiveListView;
-					if (lv.SelectedItems.Count == 1 && lv.SelectedItems[0].Tag is int)
-						Zeigen(Laden((int)lv.SelectedItems[0].Tag));
+					if (lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int))
+						return;
+					// Saving searches again, which empties the list: the row picked is taken first.
+					int id = (int)lv.SelectedItems[0].Tag;
+					if (Speicherabfrage())
+						Zeigen(Laden(id));
 				};
 			Zeigen(null);
 		}
@@ -64,9 +80,11 @@ namespace Fenvito.Customizing
 
 		protected override IDatensatz Datensatz { get { return datensatz; } }
 
+		/// <summary>Shows the record, out of edit mode.</summary>
 		private void Zeigen(ILockableDatensatz ds)
 		{
 			datensatz = ds;
+			Editiermodus(false);
 			foreach (KeyValuePair<FieldInfo, Control> f in felder)
 			{
 				object wert = ds == null ? null : f.Key.GetValue(ds);

@@ -381,38 +381,39 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J9/J13: while no first closing is set, the settings window (made without its constructor, on
-		/// its fields) writes the last month and year closed before the program (11/2026, 2025); the
-		/// month close of 12/2026 then completes the year, whose year-end close is allowed.
+		/// J9/J13: while no first closing is set, the settings window (licensed, made as its constructor
+		/// makes it) takes the last month and year closed before the program: Bearbeiten, 13/2026 and
+		/// 2025 typed enable Speichern, which refuses month 13 and writes 11/2026; the month close of
+		/// 12/2026 then completes the year, whose year-end close is allowed.
 		/// </summary>
 		[Fact]
 		public void ErstabschlussImEinrichtungsDialog()
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Type t = typeof(PersonalEinrichtungDialog);
-			PersonalEinrichtungDialog f = (PersonalEinrichtungDialog)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
-			GC.SuppressFinalize(f);
-			typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(f, null);
-			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
-			typeof(FenvitoBaseForm).GetField("dbConn", alle).SetValue(f, Db);
-			foreach (string b in new string[] { "buBearbeiten", "buSpeichern", "buVerwerfen", "buLöschen" })
-				typeof(FenvitoBaseForm).GetField(b, alle).SetValue(f, new ToolBarButton());
-			t.GetField("einrichtung", alle).SetValue(f, PersonalEinrichtung.GetPersonalEinrichtung());
-			Feld<IntegerTextBox>(f, "tbErstMonat").Value = 11;
-			Feld<IntegerTextBox>(f, "tbErstMonatJahr").Value = 2026;
-			Feld<IntegerTextBox>(f, "tbErstJahr").Value = 2025;
-			try
+			using (PersonalEinrichtungDialog f = PPSRessourcenTests.Fenster<PersonalEinrichtungDialog>())
 			{
-				Assert.True((bool)t.GetMethod("Speichern", alle).Invoke(f, null));
-				Neu("Dezember");
-				OhneUnladbareLeiharbeiter(delegate { new PersonalModul.Monatsabschluss(Datenbank.User, 2026, 12); });
-				Assert.True(PersonalModul.Jahresabschluss.JahresabschlussMöglich(2026));
-			}
-			finally
-			{
-				// The other tests run on the shipped rows 0.
-				Db.nonquery("UPDATE PMonatsabschluss SET Jahr=0, Monat=0 WHERE PMonatsabschlussID=0; UPDATE UJahresabschluss SET Jahr=0 WHERE UJahresabschlussID=0;"
-					+ " DELETE FROM PMonatsabschluss WHERE Jahr=2026 AND Monat=12");
+				t.GetMethod("DialogAufbauen", alle).Invoke(f, null);
+				t.GetMethod("Bearbeiten", alle).Invoke(f, null);
+				try
+				{
+					Feld<IntegerTextBox>(f, "tbErstMonat").Text = "13";
+					Feld<IntegerTextBox>(f, "tbErstMonatJahr").Text = "2026";
+					Feld<IntegerTextBox>(f, "tbErstJahr").Text = "2025";
+					Assert.True(((ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f)).Enabled);
+					Assert.False((bool)t.GetMethod("Speichern", alle).Invoke(f, null));
+					Feld<IntegerTextBox>(f, "tbErstMonat").Text = "11";
+					Assert.True((bool)t.GetMethod("Speichern", alle).Invoke(f, null));
+					Neu("Dezember");
+					OhneUnladbareLeiharbeiter(delegate { new PersonalModul.Monatsabschluss(Datenbank.User, 2026, 12); });
+					Assert.True(PersonalModul.Jahresabschluss.JahresabschlussMöglich(2026));
+				}
+				finally
+				{
+					// The other tests run on the shipped rows 0.
+					Db.nonquery("UPDATE PMonatsabschluss SET Jahr=0, Monat=0 WHERE PMonatsabschlussID=0; UPDATE UJahresabschluss SET Jahr=0 WHERE UJahresabschlussID=0;"
+						+ " DELETE FROM PMonatsabschluss WHERE Jahr=2026 AND Monat=12");
+				}
 			}
 		}
 

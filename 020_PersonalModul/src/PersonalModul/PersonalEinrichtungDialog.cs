@@ -34,7 +34,14 @@ namespace PersonalModul
 		public PersonalEinrichtungDialog(User user)
 			: base(user, LizenzTyp.WaWi_Personal, "35")
 		{
+			DialogAufbauen();
+		}
+
+		/// <summary>The window after the licence check: its fields, which mark the settings changed in edit mode, filled from the settings.</summary>
+		private void DialogAufbauen()
+		{
 			InitializeComponent();
+			ChangedHandlerInstallieren(this);
 			einrichtung = PersonalEinrichtung.GetPersonalEinrichtung();
 			MaskenLaden();
 			Editiermodus(false);
@@ -73,8 +80,11 @@ namespace PersonalModul
 			UpdateButtons();
 		}
 
+		/// <summary>Saves the settings and the first closing; a month outside 1..12 is refused.</summary>
 		protected override bool Speichern()
 		{
+			if (!tbErstMonat.ValidateAndAcceptChanges())
+				return false;
 			einrichtung.Restansprüche = cbRest.Checked;
 			einrichtung.RestansprücheVerfallen = cbVerfallRest.Checked;
 			einrichtung.dateVerfall = dateVerfall.FenvitoValue;
@@ -155,6 +165,8 @@ namespace PersonalModul
 			laErstMonat.Text = Sprachtools.Translate("Monatsabschluss (Monat/Jahr)");
 			laErstMonat.SetBounds(12, 20, 270, 20);
 			this.tbErstMonat.SetBounds(290, 18, 40, 20);
+			this.tbErstMonat.MinValue = 1;
+			this.tbErstMonat.MaxValue = 12;
 			this.tbErstMonatJahr.SetBounds(336, 18, 60, 20);
 			FenvitoLabel laErstJahr = new FenvitoLabel();
 			laErstJahr.Text = Sprachtools.Translate("Jahresabschluss (Jahr)");

@@ -486,6 +486,26 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The planning board (licensed) made as its constructor makes it (its field initialisers,
+		/// InitializeComponent, Init) opens: the settings its user kept are loaded before Init shows
+		/// them, so its time line starts, for a user who kept none, a year before today.
+		/// </summary>
+		[Fact]
+		public void PlantafelÖffnetMitZeitstrahlDesBenutzers()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (Plantafel f = PPSRessourcenTests.Fenster<Plantafel>())
+			{
+				typeof(Plantafel).GetField("ressourcenFilter", alle).SetValue(f, new ArrayList());
+				typeof(Plantafel).GetField("init", alle).SetValue(f, true);
+				typeof(Plantafel).GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(Plantafel).GetMethod("Init", alle).Invoke(f, null);
+				f.Show();
+				Assert.Equal(Db.GetDate().Date.AddYears(-1), ((FenvitoDatePicker)typeof(Plantafel).GetField("dtZeitAb", alle).GetValue(f)).Value.Date);
+			}
+		}
+
+		/// <summary>
 		/// J17 (the rough plans of an order): choosing the order in the rough-cut search panel lists
 		/// its one plan, a backward one, with the plan's ID in the row.
 		/// </summary>

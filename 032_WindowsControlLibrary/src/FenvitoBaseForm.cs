@@ -185,6 +185,9 @@ namespace WindowsControlLibrary
 			this.suchPanel = suchPanel;
 			this.tabControl = tabControl;
 			SuchDialogModus = suche;
+			// The settings the user kept, before the mask hands them to its search panel and controls.
+			if (!DesignMode && User.Current != null)
+				BenutzereinstellungenLaden();
 			if (suchPanel != null)
 			{
 				suchPanel.User = user;

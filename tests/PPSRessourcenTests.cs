@@ -360,6 +360,26 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The machine window: a right click on a machine in its list (the list's menu opening) offers
+		/// the window's own entry Verwendung (OnContextMenuAnpassen), which opens the machine's usage.
+		/// </summary>
+		[Fact]
+		public void MaschinenverwendungImKontextmenü()
+		{
+			Maschine m = MaschineImFenster("Drehbank 14", null);
+			System.Windows.Forms.Form geöffnet = null;
+			using (MaschinenFormular f = MaschinenFenster())
+			{
+				MaschineLadenImFenster(f, m.ID);
+				System.Windows.Forms.ContextMenu menü = ((SuchPanel)typeof(MaschinenFormular).GetField("maschinenSuchPanel1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).ActiveListView.ContextMenu;
+				typeof(System.Windows.Forms.ContextMenu).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menü, new object[] { EventArgs.Empty });
+				FenvitoTests.MitAntwort(d => d is RessourcenVerwendungsDlg, d => { geöffnet = d; d.Close(); },
+					() => menü.MenuItems.Cast<System.Windows.Forms.MenuItem>().Single(i => i.Text == "Verwendung").PerformClick());
+			}
+			Assert.NotNull(geöffnet);
+		}
+
+		/// <summary>
 		/// J22: a free machine that capacity planning has booked for the present time is in
 		/// production once its status is read again on saving (RessourcenChecker.IsBelegt).
 		/// </summary>
@@ -516,7 +536,7 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// A licensed window made without its constructors: the connection, tool bar (with the
-		/// base's buttons), dialog buttons and images its base's constructor gives it.
+		/// base's buttons), dialog buttons, menus, lists and images its base's constructor gives it.
 		/// </summary>
 		internal static T Fenster<T>() where T : FenvitoBaseForm
 		{
@@ -528,7 +548,7 @@ namespace Fenvito.Tests
 			b.GetField("user", alle).SetValue(f, Datenbank.User);
 			b.GetField("dbConn", alle).SetValue(f, Db);
 			foreach (FieldInfo feld in b.GetFields(alle))
-				if (feld.GetValue(f) == null && feld.FieldType.Namespace == "System.Windows.Forms" && feld.FieldType.GetConstructor(Type.EmptyTypes) != null)
+				if (feld.GetValue(f) == null && (feld.FieldType.Namespace == "System.Windows.Forms" || feld.FieldType.Namespace == "System.Collections.Generic") && feld.FieldType.GetConstructor(Type.EmptyTypes) != null)
 					feld.SetValue(f, Activator.CreateInstance(feld.FieldType));
 			b.GetMethod("Aufbauen", alle).Invoke(f, null);
 			return f;

@@ -129,6 +129,9 @@ namespace WindowsControlLibrary
 			buRefresh = ToolbarButton("Aktualisieren");
 			buRefresh.Visible = false;
 			miDatensatzÄnderungen.Click += delegate { ÄnderungsHistorie(); };
+			miNeu.Click += delegate { OnToolbarButtonClick(new ToolBarButtonClickEventArgs(buNeu)); };
+			miBearbeiten.Click += delegate { OnToolbarButtonClick(new ToolBarButtonClickEventArgs(buBearbeiten)); };
+			miLöschen.Click += delegate { OnToolbarButtonClick(new ToolBarButtonClickEventArgs(buLöschen)); };
 			buTrenner = new ToolBarButton();
 			buTrenner.Style = ToolBarButtonStyle.Separator;
 			toolBar.Buttons.Add(buTrenner);
@@ -190,6 +193,7 @@ namespace WindowsControlLibrary
 				BenutzereinstellungenLaden();
 			if (suchPanel != null)
 			{
+				KontextmenüAnhängen(suchPanel);
 				suchPanel.User = user;
 				if (suche)
 					suchPanel.SucheBeginnen();
@@ -542,8 +546,48 @@ namespace WindowsControlLibrary
 			UpdateButtons();
 		}
 
-		/// <summary>Called before a list's context menu opens (right click), to set up its entries.</summary>
-		protected virtual void BeforeShowContextMenu(FenvitoListView listView) { OnContextMenuAnpassen(listView); }
+		/// <summary>
+		/// Called before a list's context menu opens (right click), to set up its entries: the mask's
+		/// New, Edit and Delete as its buttons allow, then the mask's own (OnContextMenuAnpassen).
+		/// </summary>
+		protected virtual void BeforeShowContextMenu(FenvitoListView listView)
+		{
+			itemMenu.MenuItems.Clear();
+			miNeu.Enabled = buNeu.Enabled && buNeu.Visible && toolBar.Buttons.Contains(buNeu);
+			miBearbeiten.Enabled = buBearbeiten.Enabled && buBearbeiten.Visible && toolBar.Buttons.Contains(buBearbeiten);
+			miLöschen.Enabled = buLöschen.Enabled && buLöschen.Visible && toolBar.Buttons.Contains(buLöschen);
+			itemMenu.MenuItems.AddRange(new MenuItem[] { miNeu, miBearbeiten, miLöschen });
+			OnContextMenuAnpassen(listView);
+		}
+
+		/// <summary>The entries of itemMenu put on the list menu opened last.</summary>
+		private readonly System.Collections.Generic.List<MenuItem> kontextEinträge = new System.Collections.Generic.List<MenuItem>();
+
+		/// <summary>
+		/// Every list inside the control shows the mask's context menu (itemMenu) after its own
+		/// entries: as its menu opens, the entries of the last one opened are taken off, the mask
+		/// sets itemMenu up (BeforeShowContextMenu) and its entries go onto the list's menu.
+		/// </summary>
+		private void KontextmenüAnhängen(Control control)
+		{
+			foreach (Control c in control.Controls)
+			{
+				FenvitoListView lv = c as FenvitoListView;
+				if (lv != null && lv.ContextMenu != null)
+					lv.ContextMenu.Popup += delegate
+					{
+						foreach (MenuItem mi in kontextEinträge)
+							if (mi.Parent != null)
+								mi.Parent.MenuItems.Remove(mi);
+						BeforeShowContextMenu(lv);
+						kontextEinträge.Clear();
+						foreach (MenuItem mi in itemMenu.MenuItems)
+							kontextEinträge.Add(mi);
+						lv.ContextMenu.MenuItems.AddRange(kontextEinträge.ToArray());
+					};
+				KontextmenüAnhängen(c);
+			}
+		}
 
 		/// <summary>The lists' context menu; a mask adds its own entries in OnContextMenuAnpassen.</summary>
 		protected ContextMenu itemMenu = new ContextMenu();

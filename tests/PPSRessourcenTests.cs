@@ -359,6 +359,64 @@ namespace Fenvito.Tests
 			Assert.Equal("geändert|0", Db.gettext("SELECT CONCAT(h.aBezeichnung,'|',m.UnterTypID) FROM Maschine m JOIN RessourcenHeader h ON h.RessourcenHeaderID=m.RessourcenHeaderID WHERE m.MaschinenID=@m", new Parameter("m", m.ID)));
 		}
 
+		/// <summary>A machine made in the shown machine window with the Neu button, its name entered and the Speichern button.</summary>
+		private static Maschine MaschineMitKnöpfen(MaschinenFormular f, string bezeichnung)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Knopf(f, "buNeu");
+			((System.Windows.Forms.TextBox)typeof(MaschinenFormular).GetField("tbBezeichnung", alle).GetValue(f)).Text = bezeichnung;
+			Knopf(f, "buSpeichern");
+			return (Maschine)typeof(MaschinenFormular).GetField("aktMaschine", alle).GetValue(f);
+		}
+
+		/// <summary>A click on the window's tool-bar button of the given name.</summary>
+		internal static void Knopf(FenvitoBaseForm f, string knopf)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			typeof(FenvitoBaseForm).GetMethod("OnToolbarButtonClick", alle).Invoke(f, new object[] {
+				new System.Windows.Forms.ToolBarButtonClickEventArgs((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField(knopf, alle).GetValue(f)) });
+		}
+
+		/// <summary>
+		/// The machine window: a machine made with Neu and saved with the Speichern button leaves
+		/// edit mode and its lock (the window's Speichern leaves that to the button), so Bearbeiten is
+		/// offered again.
+		/// </summary>
+		[Fact]
+		public void MaschineNachSpeichernknopfNichtMehrInBearbeitung()
+		{
+			using (MaschinenFormular f = MaschinenFenster())
+			{
+				f.Show();
+				Maschine m = MaschineMitKnöpfen(f, "Drehbank 11");
+				Assert.True(((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buBearbeiten", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Enabled);
+				Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='ressourcenheader' AND DatensatzID=@h", new Parameter("h", m.RessourcenHeaderID)));
+			}
+		}
+
+		/// <summary>
+		/// The machine window: Bearbeiten on one machine, then a new search and another machine picked
+		/// in the list (the refilled list reports only the new row): the window leaves edit mode with
+		/// the first machine, so the second is not changed by its fields and Bearbeiten is offered.
+		/// </summary>
+		[Fact]
+		public void MaschineNachNeuerSucheNichtInBearbeitung()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (MaschinenFormular f = MaschinenFenster())
+			{
+				f.Show();
+				Maschine a = MaschineMitKnöpfen(f, "Drehbank 12");
+				Maschine b = MaschineMitKnöpfen(f, "Drehbank 13");
+				MaschineLadenImFenster(f, a.ID);
+				Knopf(f, "buBearbeiten");
+				MaschineLadenImFenster(f, b.ID);
+				((System.Windows.Forms.TextBox)typeof(MaschinenFormular).GetField("tbBezeichnung", alle).GetValue(f)).Text = "Bohrwerk";
+				Assert.False(((Maschine)typeof(MaschinenFormular).GetField("aktMaschine", alle).GetValue(f)).Modified);
+				Assert.True(((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buBearbeiten", alle).GetValue(f)).Enabled);
+			}
+		}
+
 		/// <summary>
 		/// The machine window: a right click on a machine in its list (the list's menu opening) offers
 		/// the window's own entry Verwendung (OnContextMenuAnpassen), which opens the machine's usage.

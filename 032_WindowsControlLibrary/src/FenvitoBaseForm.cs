@@ -465,8 +465,8 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// Ends editing the current record (a lockable record leaves its lock, as when the window
-		/// closes); setprotected makes the mask read-only.
+		/// Ends editing the current record: the mask leaves edit mode and a lockable record its lock
+		/// (as when the window closes); setprotected also makes the mask read-only (Editiermodus).
 		/// </summary>
 		protected virtual void BearbeitenVerlassen(bool setprotected)
 		{
@@ -474,6 +474,8 @@ namespace WindowsControlLibrary
 				((ILockableDatensatz)Datensatz).LeaveEditmode();
 			if (setprotected)
 				Editiermodus(false);
+			else
+				editiermodus = false;
 		}
 
 		/// <summary>Called when the window leaves edit mode on its own (when it closes): a lockable record leaves its lock.</summary>
@@ -633,7 +635,12 @@ namespace WindowsControlLibrary
 		{
 			if (e.Button == buNeu) Neu();
 			else if (e.Button == buBearbeiten) Bearbeiten();
-			else if (e.Button == buSpeichern) Speichern();
+			else if (e.Button == buSpeichern)
+			{
+				// A saved record leaves edit mode and its lock (the masks' Speichern leave that to the button).
+				if (Speichern())
+					BearbeitenVerlassen(true);
+			}
 			else if (e.Button == buVerwerfen) Verwerfenabfrage();
 			else if (e.Button == buLöschen) Löschen();
 			else if (e.Button == buKopieren) Kopieren();

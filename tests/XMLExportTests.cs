@@ -123,6 +123,36 @@ namespace Fenvito.Tests
 			return feld;
 		}
 
+		/// <summary>
+		/// The XML import window (licensed) made as its constructor makes it: Neu empties its mask but
+		/// not its search panel, whose search (run again as Neu empties the search field) still lists
+		/// the import structures.
+		/// </summary>
+		[Fact]
+		public void ImportfensterNeuBehältDieSuche()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(XMLExport.Dialoge.XMLImportDialog);
+			using (XMLExport.Dialoge.XMLImportDialog f = PPSRessourcenTests.Fenster<XMLExport.Dialoge.XMLImportDialog>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				XMLExport.Dialoge.XMLSchemaSuchPanel panel = (XMLExport.Dialoge.XMLSchemaSuchPanel)feld("ucSuchPanel");
+				panel.IsExport = false;
+				typeof(WindowsControlLibrary.FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(WindowsControlLibrary.SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new object[] { panel, feld("tcXMLImport"), false });
+				ToolBarButton import = new ToolBarButton("Import");
+				import.Style = ToolBarButtonStyle.DropDownButton;
+				import.DropDownMenu = (ContextMenu)feld("cntmenu1");
+				t.GetField("buImport", alle).SetValue(f, import);
+				((ToolBar)feld("toolBar")).Buttons.Insert(3, import);
+				panel.SucheBeginnen();
+				f.Show();
+
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				Assert.Equal(Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM xmlschema WHERE bIsExport=0"), panel.MusterListView.Items.Count.ToString());
+			}
+		}
+
 		/// <summary>The data tree the import dialog shows for a loaded document (XMLImportDialog.DisplayTree).</summary>
 		private static ExportTreeNode Datenbaum(XmlNode node)
 		{

@@ -440,11 +440,13 @@ namespace WindowsControlLibrary
 				LostFocusHandlerInstallieren(c, handler);
 		}
 
-		/// <summary>Empties the mask's input fields in the control and all its children.</summary>
+		/// <summary>Empties the mask's input fields in the control and all its children; a search panel keeps its search.</summary>
 		protected void LeereMaskeLaden(Control control)
 		{
 			foreach (Control c in control.Controls)
 			{
+				if (c is SuchPanel)
+					continue;
 				if (c is TextBoxBase)
 					c.Text = "";
 				else if (c is ComboBox)

@@ -129,6 +129,9 @@ namespace WindowsControlLibrary
 			buRefresh = ToolbarButton("Aktualisieren");
 			buRefresh.Visible = false;
 			miDatensatzÄnderungen.Click += delegate { ÄnderungsHistorie(); };
+			miNeu.Click += delegate { OnToolbarButtonClick(new ToolBarButtonClickEventArgs(buNeu)); };
+			miBearbeiten.Click += delegate { OnToolbarButtonClick(new ToolBarButtonClickEventArgs(buBearbeiten)); };
+			miLöschen.Click += delegate { OnToolbarButtonClick(new ToolBarButtonClickEventArgs(buLöschen)); };
 			buTrenner = new ToolBarButton();
 			buTrenner.Style = ToolBarButtonStyle.Separator;
 			toolBar.Buttons.Add(buTrenner);
@@ -185,8 +188,12 @@ namespace WindowsControlLibrary
 			this.suchPanel = suchPanel;
 			this.tabControl = tabControl;
 			SuchDialogModus = suche;
+			// The settings the user kept, before the mask hands them to its search panel and controls.
+			if (!DesignMode && User.Current != null)
+				BenutzereinstellungenLaden();
 			if (suchPanel != null)
 			{
+				KontextmenüAnhängen(suchPanel);
 				suchPanel.User = user;
 				if (suche)
 					suchPanel.SucheBeginnen();
@@ -433,11 +440,13 @@ namespace WindowsControlLibrary
 				LostFocusHandlerInstallieren(c, handler);
 		}
 
-		/// <summary>Empties the mask's input fields in the control and all its children.</summary>
+		/// <summary>Empties the mask's input fields in the control and all its children; a search panel keeps its search.</summary>
 		protected void LeereMaskeLaden(Control control)
 		{
 			foreach (Control c in control.Controls)
 			{
+				if (c is SuchPanel)
+					continue;
 				if (c is TextBoxBase)
 					c.Text = "";
 				else if (c is ComboBox)
@@ -458,8 +467,8 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// Ends editing the current record (a lockable record leaves its lock, as when the window
-		/// closes); setprotected makes the mask read-only.
+		/// Ends editing the current record: the mask leaves edit mode and a lockable record its lock
+		/// (as when the window closes); setprotected also makes the mask read-only (Editiermodus).
 		/// </summary>
 		protected virtual void BearbeitenVerlassen(bool setprotected)
 		{
@@ -467,6 +476,8 @@ namespace WindowsControlLibrary
 				((ILockableDatensatz)Datensatz).LeaveEditmode();
 			if (setprotected)
 				Editiermodus(false);
+			else
+				editiermodus = false;
 		}
 
 		/// <summary>Called when the window leaves edit mode on its own (when it closes): a lockable record leaves its lock.</summary>
@@ -539,8 +550,48 @@ namespace WindowsControlLibrary
 			UpdateButtons();
 		}
 
-		/// <summary>Called before a list's context menu opens (right click), to set up its entries.</summary>
-		protected virtual void BeforeShowContextMenu(FenvitoListView listView) { OnContextMenuAnpassen(listView); }
+		/// <summary>
+		/// Called before a list's context menu opens (right click), to set up its entries: the mask's
+		/// New, Edit and Delete as its buttons allow, then the mask's own (OnContextMenuAnpassen).
+		/// </summary>
+		protected virtual void BeforeShowContextMenu(FenvitoListView listView)
+		{
+			itemMenu.MenuItems.Clear();
+			miNeu.Enabled = buNeu.Enabled && buNeu.Visible && toolBar.Buttons.Contains(buNeu);
+			miBearbeiten.Enabled = buBearbeiten.Enabled && buBearbeiten.Visible && toolBar.Buttons.Contains(buBearbeiten);
+			miLöschen.Enabled = buLöschen.Enabled && buLöschen.Visible && toolBar.Buttons.Contains(buLöschen);
+			itemMenu.MenuItems.AddRange(new MenuItem[] { miNeu, miBearbeiten, miLöschen });
+			OnContextMenuAnpassen(listView);
+		}
+
+		/// <summary>The entries of itemMenu put on the list menu opened last.</summary>
+		private readonly System.Collections.Generic.List<MenuItem> kontextEinträge = new System.Collections.Generic.List<MenuItem>();
+
+		/// <summary>
+		/// Every list inside the control shows the mask's context menu (itemMenu) after its own
+		/// entries: as its menu opens, the entries of the last one opened are taken off, the mask
+		/// sets itemMenu up (BeforeShowContextMenu) and its entries go onto the list's menu.
+		/// </summary>
+		private void KontextmenüAnhängen(Control control)
+		{
+			foreach (Control c in control.Controls)
+			{
+				FenvitoListView lv = c as FenvitoListView;
+				if (lv != null && lv.ContextMenu != null)
+					lv.ContextMenu.Popup += delegate
+					{
+						foreach (MenuItem mi in kontextEinträge)
+							if (mi.Parent != null)
+								mi.Parent.MenuItems.Remove(mi);
+						BeforeShowContextMenu(lv);
+						kontextEinträge.Clear();
+						foreach (MenuItem mi in itemMenu.MenuItems)
+							kontextEinträge.Add(mi);
+						lv.ContextMenu.MenuItems.AddRange(kontextEinträge.ToArray());
+					};
+				KontextmenüAnhängen(c);
+			}
+		}
 
 		/// <summary>The lists' context menu; a mask adds its own entries in OnContextMenuAnpassen.</summary>
 		protected ContextMenu itemMenu = new ContextMenu();
@@ -586,7 +637,12 @@ namespace WindowsControlLibrary
 		{
 			if (e.Button == buNeu) Neu();
 			else if (e.Button == buBearbeiten) Bearbeiten();
-			else if (e.Button == buSpeichern) Speichern();
+			else if (e.Button == buSpeichern)
+			{
+				// A saved record leaves edit mode and its lock (the masks' Speichern leave that to the button).
+				if (Speichern())
+					BearbeitenVerlassen(true);
+			}
 			else if (e.Button == buVerwerfen) Verwerfenabfrage();
 			else if (e.Button == buLöschen) Löschen();
 			else if (e.Button == buKopieren) Kopieren();

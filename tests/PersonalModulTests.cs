@@ -367,6 +367,28 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// The employee window's contacts tab (the window made without its constructors, with the
+		/// contact and appointment lists its constructor loads by name, the contacts of employees)
+		/// lists the employee's contacts, not those of a temporary worker of the same key.
+		/// </summary>
+		[Fact]
+		public void KontakteImPersonalfenster()
+		{
+			Personal p = Neu("Kontakt");
+			Db.nonquery("INSERT INTO kontakte (eTeilnehmerTyp,TeilnehmerID,dateDatum,dateUhrzeit,aKontaktart,aBetreff) VALUES (3,@id,'2024-06-03','2024-01-01 10:00','Besuch','Einarbeitung'),(4,@id,'2024-06-04','2024-01-01 11:00','Telefon','Fremd')",
+				new Parameter("id", p.ID));
+			using (PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>())
+			{
+				typeof(PersonalFormular).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+				((WindowsControlLibrary.Interface.IKontaktControl)ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy")).TeilnehmerTyp = TeilnehmerTyp.PersonalBewerber;
+				ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy");
+				typeof(PersonalFormular).GetField("mitarbeiter", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, p);
+				typeof(PersonalFormular).GetMethod("InitTabKontakte", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+				Assert.Equal(new[] { "03.06.2024|10:00|Besuch|Einarbeitung" }, ProjektModulTests.Zeilen(f, "kontakte"));
+			}
+		}
+
 		/// <summary>J9: the year can be closed only when all its months are.</summary>
 		[Fact]
 		public void JahresabschlussMoeglich()

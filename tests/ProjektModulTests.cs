@@ -1,11 +1,14 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Benutzerverwaltung;
 using ProjektModul;
 using ProjektModul.Aufgaben;
 using ProjektModul.ProjektPlan;
 using ProjektModul.ProjektTagebuch;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Interface;
 using Xunit;
 
 namespace Fenvito.Tests
@@ -238,6 +241,93 @@ namespace Fenvito.Tests
 			Assert.IsType<TypeInitializationException>(Record.Exception(() => einstellen().DruckVorschau()));
 			druck.ProjektKontakte = druck.ProjektBelege = false;
 			druck.Save();
+		}
+
+		/// <summary>
+		/// The project window (licensed: made without its constructors, on its designer's controls)
+		/// with the controls its constructor loads by name from other modules in their placeholders'
+		/// places, showing the project.
+		/// </summary>
+		private static ProjektFormular ProjektFenster(Projekt p)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ProjektFormular);
+			ProjektFormular f = PPSRessourcenTests.Fenster<ProjektFormular>();
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			Einsetzen(f, "ucEinkaufsRabatte", "ArtikelModul.Rabatte.EinkaufProjektArtikelpreiseControl", "laEinkaufsRabatteListView");
+			Einsetzen(f, "ucVerkaufsRabatte", "ArtikelModul.Rabatte.VerkaufProjektArtikelpreiseControl", "laVerkaufsRabatteListView");
+			Einsetzen(f, "belegInfoSuchPanel", "GeschäftspartnerModul.BelegInfoSuchPanel", "laBelege");
+			Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy");
+			Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy");
+			t.GetField("aktProjekt", alle).SetValue(f, p);
+			return f;
+		}
+
+		/// <summary>
+		/// A control of another module loaded by name, as a window's constructor loads it, in the
+		/// place of the window's placeholder and held in the window's field.
+		/// </summary>
+		internal static object Einsetzen(Form f, string feld, string klasse, string platzhalter)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			object control = ObjectSupport.ObjectLoader(Dlls.WaWi, klasse);
+			ObjectSupport.SwapControls((Control)f.GetType().GetField(platzhalter, alle).GetValue(f), (Control)control);
+			f.GetType().GetField(feld, alle).SetValue(f, control);
+			return control;
+		}
+
+		/// <summary>The rows of the list the control in the window's field shows, its cells joined by '|'.</summary>
+		internal static string[] Zeilen(Form f, string feld)
+		{
+			Control control = (Control)f.GetType().GetField(feld, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+			return control.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>()
+				.Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
+		}
+
+		/// <summary>The conditions tab lists the project's purchase and sales prices, each in its list.</summary>
+		[Fact]
+		public void ProjektfensterZeigtProjektpreise()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			Datenbank.Sql("INSERT INTO rabatte (VariantenID,ProjektID,eWaWiBereich,eRabattTyp,fpAbMenge,fpWert) VALUES (1," + p.ID + ",0,4,10,9.5),(1," + p.ID + ",1,0,5,3),(1,NULL,1,0,1,2)", Datenbank.Tenant);
+			using (ProjektFormular f = ProjektFenster(p))
+			{
+				typeof(ProjektFormular).GetMethod("TabKonditionenLaden", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+				Assert.Equal(new[] { "|Grundartikel|ab 10|9,50" }, Zeilen(f, "ucEinkaufsRabatte"));
+				Assert.Equal(new[] { "|Grundartikel|ab 5|3,00 %" }, Zeilen(f, "ucVerkaufsRabatte"));
+			}
+		}
+
+		/// <summary>The documents tab lists the project's documents: an invoice whose line comes from an order line booked on the project.</summary>
+		[Fact]
+		public void ProjektfensterZeigtBelege()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			BelegeModul.Beleg_aus_DB beleg = new BelegeModul.Beleg_aus_DB(u, BelegeModul.BelegTyp.Ausgangsrechnung);
+			Datenbank.Sql("UPDATE einkaufbeleg SET aLieferantenBez='Muster GmbH',fpGesamtwert=100,fpSteuerBetrag=19,eBruttoNetto=1,dateAusgang='2024-03-01',dateFaellig='2024-03-31' WHERE BelegID=" + beleg.ID + ";"
+				+ "INSERT INTO bestellungartikelpositionen (ProjektID) VALUES (" + p.ID + ");"
+				+ "INSERT INTO einkaufartikelpositionen (BelegID,BestellungArtikelPositionenID) VALUES (" + beleg.ID + ",LAST_INSERT_ID());", Datenbank.Tenant);
+			using (ProjektFormular f = ProjektFenster(p))
+			{
+				typeof(ProjektFormular).GetMethod("TabPageBelegeLaden", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+				Assert.Equal(new[] { "AR|" + beleg.BelegNummer + "|Muster GmbH|1|01.03.2024|31.03.2024|119,00" }, Zeilen(f, "belegInfoSuchPanel"));
+			}
+		}
+
+		/// <summary>The contacts tab lists the contacts kept for the project.</summary>
+		[Fact]
+		public void ProjektfensterZeigtKontakte()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			Datenbank.Sql("INSERT INTO kontakte (TeilnehmerID,ProjektID,dateDatum,dateUhrzeit,aKontaktart,aBetreff) VALUES (0," + p.ID + ",'2024-05-02','2024-01-01 09:15','Telefon','Angebot')", Datenbank.Tenant);
+			using (ProjektFormular f = ProjektFenster(p))
+			{
+				typeof(ProjektFormular).GetMethod("TabKontakteLaden", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+				Assert.Equal(new[] { "02.05.2024|09:15|Telefon|Angebot" }, Zeilen(f, "kontakte"));
+			}
 		}
 
 		[Fact]

@@ -36,18 +36,23 @@ namespace MarketingModul
 		/// </summary>
 		public static IKontakt[] ProjektKontakte(IProjekt projekt, FenvitoDate von, FenvitoDate bis)
 		{
-			string query = "SELECT * FROM kontakte WHERE ProjektID=@projekt";
+			string bedingung = "ProjektID=@projekt";
 			if (von != null)
-				query += " AND dateDatum>=@von";
+				bedingung += " AND dateDatum>=@von";
 			if (bis != null)
-				query += " AND dateDatum<=@bis";
-			query += " ORDER BY dateDatum, dateUhrzeit";
-
-			List<IKontakt> kontakte = new List<IKontakt>();
-			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(query,
+				bedingung += " AND dateDatum<=@bis";
+			return Laden(bedingung,
 				new Parameter("projekt", projekt.ID),
 				new Parameter("von", von == null ? (object)DBNull.Value : von.Date),
-				new Parameter("bis", bis == null ? (object)DBNull.Value : bis.Date)))
+				new Parameter("bis", bis == null ? (object)DBNull.Value : bis.Date));
+		}
+
+		/// <summary>The contacts the condition selects (kontakte's columns), by date and time.</summary>
+		internal static IKontakt[] Laden(string bedingung, params Parameter[] parameter)
+		{
+			List<IKontakt> kontakte = new List<IKontakt>();
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM kontakte WHERE " + bedingung + " ORDER BY dateDatum, dateUhrzeit", parameter))
 				while (rd.Read())
 					kontakte.Add(new Kontakt(rd));
 			return kontakte.ToArray();

@@ -80,6 +80,19 @@ namespace ArtikelModul.Rabatte
 			return c;
 		}
 
+		/// <summary>The prices and discounts agreed for a project (rabatte.ProjektID) in purchasing or sales, by article and quantity.</summary>
+		public static RabattCollection ProjektArtikelpreise(int projektID, WaWiBereich bereich)
+		{
+			RabattCollection c = new RabattCollection();
+			c.WaWiBereich = bereich;
+			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT * FROM rabatte WHERE ProjektID=@p AND eWaWiBereich=@b ORDER BY VariantenID, fpAbMenge",
+				new Parameter("p", projektID), new Parameter("b", bereich.ID)))
+				while (rd.Read())
+					new Rabatt(c, rd);
+			return c;
+		}
+
 		/// <summary>The purchase prices of the variant whose from-quantity is reached by menge, of every supplier.</summary>
 		public static RabattCollection EinkaufArtikelStaffelpreise(Artikel artikel, decimal menge, bool nurHauptlieferant)
 		{

@@ -389,6 +389,33 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// Kopieren in the employee window (made without its constructors, showing an employee): the
+		/// copy dialog's OK with a new name saves a new employee with a number of its own and the
+		/// copied one's wage and holidays (not the template's 30 days).
+		/// </summary>
+		[Fact]
+		public void MitarbeiterKopieren()
+		{
+			Personal q = Neu("Vorlage");
+			q.StundenLohn = 22;
+			q.AnzUtage = 28;
+			q.Save();
+			using (PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>())
+			{
+				typeof(PersonalFormular).GetField("mitarbeiter", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, new Personal(q.ID));
+				FenvitoTests.MitAntwort(d => d.GetType().Name == "KopierenDialog", d =>
+				{
+					d.Controls.OfType<FenvitoTextBox>().First().Text = "Kopie";
+					((Button)d.AcceptButton).PerformClick();
+				}, () => typeof(PersonalFormular).GetMethod("Kopieren", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null));
+			}
+			Personal k = new Personal(int.Parse(Db.gettext("SELECT PersID FROM personal WHERE aName='Kopie'")));
+			Assert.NotEqual(q.Nummer, k.Nummer);
+			Assert.Equal(22m, k.StundenLohn);
+			Assert.Equal(28m, k.AnzUtage);
+		}
+
 		/// <summary>J9: the year can be closed only when all its months are.</summary>
 		[Fact]
 		public void JahresabschlussMoeglich()

@@ -416,6 +416,39 @@ namespace Fenvito.Tests
 			Assert.Equal(28m, k.AnzUtage);
 		}
 
+		/// <summary>
+		/// A temporary worker with his supplier (the shipped supplier 2, number 0) picked in the
+		/// temp-worker window (made without its constructors, with the supplier picker its constructor
+		/// loads by name): the personal tab's picker shows that supplier; the number cleared and the
+		/// field left, the picker holds no supplier and the worker counts as changed.
+		/// </summary>
+		[Fact]
+		public void LieferantImLeiharbeiterfenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Vorlagen();
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Geliehen";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.LieferantID = 2;
+			l.Save();
+			using (LeiharbeiterFormular f = PPSRessourcenTests.Fenster<LeiharbeiterFormular>())
+			{
+				typeof(LeiharbeiterFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+				BasePicker picker = (BasePicker)ProjektModulTests.Einsetzen(f, "ucLieferantenPicker", "LieferantenModul.LieferantenPicker", "LieferantenPickerDummy");
+				Leiharbeiter geladen = new Leiharbeiter(l.ID);
+				typeof(LeiharbeiterFormular).GetField("leiharbeiter", alle).SetValue(f, geladen);
+				typeof(LeiharbeiterFormular).GetMethod("InitTabPersonal", alle).Invoke(f, null);
+				Assert.Equal("Standardlieferant", picker.Bezeichnung);
+
+				picker.Controls.OfType<IntegerTextBox>().Single().Text = "";
+				picker.GetType().GetMethod("PickerValidating", alle).Invoke(picker, null);
+				typeof(LeiharbeiterFormular).GetMethod("ucLieferantenPicker_Validated", alle).Invoke(f, new object[] { picker, EventArgs.Empty });
+				Assert.Equal("", picker.Bezeichnung);
+				Assert.True(geladen.Modified);
+			}
+		}
+
 		/// <summary>J9: the year can be closed only when all its months are.</summary>
 		[Fact]
 		public void JahresabschlussMoeglich()

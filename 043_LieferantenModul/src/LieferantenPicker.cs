@@ -7,7 +7,7 @@ namespace LieferantenModul
 	/// <summary>
 	/// Picks a supplier (table kunden, eTyp 2) by its number; LieferantID is -1 while none is picked.
 	/// </summary>
-	public class LieferantenPicker : BasePicker
+	public class LieferantenPicker : BasePicker, ILieferantenPicker
 	{
 		private int lieferantID = -1;
 
@@ -54,7 +54,7 @@ namespace LieferantenModul
 		protected override void PickerValidating()
 		{
 			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT KundenID, aFirm1 FROM kunden WHERE Nummer=@nr AND eTyp=2", new Parameter("nr", tbNummer.Text)))
+				"SELECT KundenID, aFirm1 FROM kunden WHERE Nummer=@nr AND eTyp=2", new Parameter("nr", tbNummer.Text == "" ? null : tbNummer.Text)))
 			{
 				if (rd.Read())
 				{

@@ -378,6 +378,88 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// The employee window's contacts tab (the window made without its constructors, with the
+		/// contact and appointment lists its constructor loads by name, the contacts of employees)
+		/// lists the employee's contacts, not those of a temporary worker of the same key.
+		/// </summary>
+		[Fact]
+		public void KontakteImPersonalfenster()
+		{
+			Personal p = Neu("Kontakt");
+			Db.nonquery("INSERT INTO kontakte (eTeilnehmerTyp,TeilnehmerID,dateDatum,dateUhrzeit,aKontaktart,aBetreff) VALUES (3,@id,'2024-06-03','2024-01-01 10:00','Besuch','Einarbeitung'),(4,@id,'2024-06-04','2024-01-01 11:00','Telefon','Fremd')",
+				new Parameter("id", p.ID));
+			using (PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>())
+			{
+				typeof(PersonalFormular).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+				((WindowsControlLibrary.Interface.IKontaktControl)ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy")).TeilnehmerTyp = TeilnehmerTyp.PersonalBewerber;
+				ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy");
+				typeof(PersonalFormular).GetField("mitarbeiter", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, p);
+				typeof(PersonalFormular).GetMethod("InitTabKontakte", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+				Assert.Equal(new[] { "03.06.2024|10:00|Besuch|Einarbeitung" }, ProjektModulTests.Zeilen(f, "kontakte"));
+			}
+		}
+
+		/// <summary>
+		/// Kopieren in the employee window (made without its constructors, showing an employee): the
+		/// copy dialog's OK with a new name saves a new employee with a number of its own and the
+		/// copied one's wage and holidays (not the template's 30 days).
+		/// </summary>
+		[Fact]
+		public void MitarbeiterKopieren()
+		{
+			Personal q = Neu("Vorlage");
+			q.StundenLohn = 22;
+			q.AnzUtage = 28;
+			q.Save();
+			using (PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>())
+			{
+				typeof(PersonalFormular).GetField("mitarbeiter", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, new Personal(q.ID));
+				FenvitoTests.MitAntwort(d => d.GetType().Name == "KopierenDialog", d =>
+				{
+					d.Controls.OfType<FenvitoTextBox>().First().Text = "Kopie";
+					((Button)d.AcceptButton).PerformClick();
+				}, () => typeof(PersonalFormular).GetMethod("Kopieren", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null));
+			}
+			Personal k = new Personal(int.Parse(Db.gettext("SELECT PersID FROM personal WHERE aName='Kopie'")));
+			Assert.NotEqual(q.Nummer, k.Nummer);
+			Assert.Equal(22m, k.StundenLohn);
+			Assert.Equal(28m, k.AnzUtage);
+		}
+
+		/// <summary>
+		/// A temporary worker with his supplier (the shipped supplier 2, number 0) picked in the
+		/// temp-worker window (made without its constructors, with the supplier picker its constructor
+		/// loads by name): the personal tab's picker shows that supplier; the number cleared and the
+		/// field left, the picker holds no supplier and the worker counts as changed.
+		/// </summary>
+		[Fact]
+		public void LieferantImLeiharbeiterfenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Vorlagen();
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Geliehen";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.LieferantID = 2;
+			l.Save();
+			using (LeiharbeiterFormular f = PPSRessourcenTests.Fenster<LeiharbeiterFormular>())
+			{
+				typeof(LeiharbeiterFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+				BasePicker picker = (BasePicker)ProjektModulTests.Einsetzen(f, "ucLieferantenPicker", "LieferantenModul.LieferantenPicker", "LieferantenPickerDummy");
+				Leiharbeiter geladen = new Leiharbeiter(l.ID);
+				typeof(LeiharbeiterFormular).GetField("leiharbeiter", alle).SetValue(f, geladen);
+				typeof(LeiharbeiterFormular).GetMethod("InitTabPersonal", alle).Invoke(f, null);
+				Assert.Equal("Standardlieferant", picker.Bezeichnung);
+
+				picker.Controls.OfType<IntegerTextBox>().Single().Text = "";
+				picker.GetType().GetMethod("PickerValidating", alle).Invoke(picker, null);
+				typeof(LeiharbeiterFormular).GetMethod("ucLieferantenPicker_Validated", alle).Invoke(f, new object[] { picker, EventArgs.Empty });
+				Assert.Equal("", picker.Bezeichnung);
+				Assert.True(geladen.Modified);
+			}
+		}
+
 		/// <summary>J9: the year can be closed only when all its months are.</summary>
 		[Fact]
 		public void JahresabschlussMoeglich()

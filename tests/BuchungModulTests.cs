@@ -837,5 +837,28 @@ namespace Fenvito.Tests
 			Assert.Equal(19m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
 			Assert.Equal("119.0000|1", Wert("SELECT CONCAT(fpUmsatzHaben,'|',b.UrBelegID) FROM offene_posten op JOIN buchung b ON b.BuchungID=op.BuchungID"));
 		}
+
+		/// <summary>
+		/// The customers' dunning window (licensed) as its constructor sets it up: its search panel,
+		/// handed the user, lists the currencies by their short name and holds the tenant's, the euro,
+		/// which the window then loads: "EUR".
+		/// </summary>
+		[Fact]
+		public void MahnwesenFensterHältMandantenwährung()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(MahnwesenModul.MahnwesenDialog);
+			using (MahnwesenModul.KundenMahnwesenFormular f = PPSRessourcenTests.Fenster<MahnwesenModul.KundenMahnwesenFormular>())
+			{
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				MahnwesenModul.MahnwesenSuchPanel panel = (MahnwesenModul.MahnwesenSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null)
+					.Invoke(f, new object[] { panel, t.GetField("tcFormular", alle).GetValue(f), false });
+				panel.User = Datenbank.User;
+				EditableComboBox währung = (EditableComboBox)typeof(MahnwesenModul.MahnwesenSuchPanel).GetField("cobWährung", alle).GetValue(panel);
+				Assert.Equal("EUR", währung.Text);
+				Assert.Equal("EUR", WährungsModul.Währung.GetByID(währung.GetSelectedValueDBKey()).Kurzbez);
+			}
+		}
 	}
 }

@@ -149,6 +149,26 @@ namespace Fenvito.Tests
 			Assert.Contains("Zeile 2: Artikel F9 nicht gefunden", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 		}
 	
+		// J10 (articles): an article row in the unit "Tage" becomes an article planned in days (unit 14),
+		// bought and sold in "Tage"; the unit "Tage" is entered among the units.
+		[Fact]
+		public void ArtikelInTagen()
+		{
+			Anmelden();
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.Artikel.NewArtikelRow();
+			r.Artikelnummer1 = "MIETE-1";
+			r.Artikelbezeichnung1 = "Gerüstmiete";
+			r.Einheit = "Tage";
+			ds.Artikel.AddArtikelRow(r);
+
+			WaWiImport.ImportArtikel(ds);
+
+			Assert.Equal("Tage|Tage|14", Datenbank.User.Datenbankverbindung.gettext(
+				"SELECT CONCAT_WS('|',b.aEKEinheit,b.aVKEinheit,b.PPSEinheitID) FROM basisartikel b JOIN varianten v ON v.BasisArtikelID=b.BasisArtikelID WHERE v.aArtikelNummer='MIETE-1'"));
+			Assert.Equal("1", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM einheit WHERE aBez='Tage'"));
+		}
+	
 		// J10 (PPS tools): a tool row becomes a PPS tool with its name, note and costs (the one cost
 		// for set-up and machine time); a row without number is logged; the DataSet is emptied.
 		[Fact]

@@ -126,6 +126,35 @@ namespace Fenvito.Tests
 			Assert.Equal("10|10|" + ag.MengeFF.AktEinheit.MatchCode + "|Testfirma", text("chWarenrest") + "|" + text("chRechRest") + "|" + text("chEinheit") + "|" + text("chLieferanschrift").Trim(), true);
 		}
 
+		/// <summary>
+		/// The outsourced operation's lead time as planning reads it (Einplaner): not calculated, its one
+		/// price tier, without lead time, names its supplier's catalogue article, which the catalogue import
+		/// made with a delivery time of 3 (days): 3 days, 4320 minutes.
+		/// </summary>
+		[Fact]
+		public void VorlaufzeitAusDemLieferantenkatalog()
+		{
+			int lieferant;
+			FertigungsauftragPosition ag = FremdArbeitsgang(9164, out lieferant);
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var zeile = ds.Katalogartikel.NewKatalogartikelRow();
+			zeile.LieferantenNr = "70164";
+			zeile.BestellNr = "VZ-164";
+			zeile.Lieferfrist = 3;
+			ds.Katalogartikel.AddKatalogartikelRow(zeile);
+			Import.ImportFactorys.WaWi.WaWiImport.ImportKatalogartikel(ds);
+			Rabatt staffel = new Rabatt(RabattCollection.TechnologiePositionStaffelpreise(ag.TechPosID));
+			staffel.LieferantID = lieferant;
+			staffel.lieferantenartikelID = System.Convert.ToInt32(Db.gettext("SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aBestellnummer='VZ-164'"));
+			staffel.Save();
+
+			decimal preis;
+			string name;
+			bool kalkuliert;
+			Assert.Equal(4320, PPS.Planung.Kapazitätsplanung.Einplanung.Einplaner.GetFLDauerInMinStatic(ag.TechPosition, ag.FEAuftrag, true,
+				new System.Collections.Hashtable(), new System.Collections.Hashtable(), new System.Collections.Hashtable(), out preis, out name, out kalkuliert));
+		}
+
 		private static List<int> Belege(string sql)
 		{
 			List<int> ids = new List<int>();

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using Benutzerverwaltung;
@@ -253,6 +254,38 @@ namespace Fenvito.Tests
 			Func<string, decimal> spalte = name => decimal.Parse(material.SubItems[((System.Windows.Forms.ColumnHeader)typeof(KalkulationsChoozer).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(auswahl)).Index].Text);
 			Assert.Equal(25m, spalte("chMengeLager"));
 			Assert.Equal(15m, spalte("chMengeKBS"));
+		}
+
+		/// <summary>
+		/// The costing-scheme window (licensed) as its constructor sets it up, shown: Neu, the name
+		/// "Drehteile", Speichern; a scheme window opened next lists it by its name.
+		/// </summary>
+		[Fact]
+		public void KalkulationsschemaImFensterAnlegen()
+		{
+			User u = Datenbank.User;
+			using (KalkSchemaForm f = SchemaFenster())
+			{
+				f.Show();
+				Assert.Null(FenvitoTests.Hinweis(() => typeof(KalkSchemaForm).GetMethod("Neu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null)));
+				((System.Windows.Forms.Control)typeof(KalkSchemaForm).GetField("tbBezeichnung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Drehteile";
+				PPSRessourcenTests.ImFensterSpeichern(f);
+			}
+			using (KalkSchemaForm f = SchemaFenster())
+				Assert.Contains(((KalkulationSuchPanel)typeof(KalkSchemaForm).GetField("kalkulationSuchPanel1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f))
+					.KalkulationListView.Items.Cast<System.Windows.Forms.ListViewItem>(), i => i.SubItems[1].Text == "Drehteile");
+		}
+
+		/// <summary>The costing-scheme window made without its constructors, then its constructor's own steps.</summary>
+		private static KalkSchemaForm SchemaFenster()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			KalkSchemaForm f = PPSRessourcenTests.Fenster<KalkSchemaForm>();
+			typeof(KalkSchemaForm).GetMethod("InitializeComponent", alle).Invoke(f, null);
+			typeof(WindowsControlLibrary.FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null)
+				.Invoke(f, new object[] { typeof(KalkSchemaForm).GetField("kalkulationSuchPanel1", alle).GetValue(f), typeof(KalkSchemaForm).GetField("tabControl1", alle).GetValue(f), false });
+			typeof(KalkSchemaForm).GetMethod("Init", alle).Invoke(f, new object[] { false, null });
+			return f;
 		}
 
 		/// <summary>

@@ -518,7 +518,7 @@ namespace Fenvito.Tests
 		/// A licensed window made without its constructors: the connection, tool bar (with the
 		/// base's buttons), dialog buttons and images its base's constructor gives it.
 		/// </summary>
-		private static T Fenster<T>() where T : FenvitoBaseForm
+		internal static T Fenster<T>() where T : FenvitoBaseForm
 		{
 			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 			Type b = typeof(FenvitoBaseForm);
@@ -535,7 +535,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>The window's Speichern, which saves without a message.</summary>
-		private static void ImFensterSpeichern(FenvitoBaseForm f)
+		internal static void ImFensterSpeichern(FenvitoBaseForm f)
 		{
 			bool gespeichert = false;
 			Assert.Null(FenvitoTests.Hinweis(() => gespeichert = (bool)f.GetType().GetMethod("Speichern", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null)));

@@ -358,5 +358,37 @@ namespace Fenvito.Tests
 			Assert.Throws<ArgumentException>(() => r.SollStunden = -1);
 			Assert.Throws<ArgumentException>(() => new ProjektModul.Ressourcen.Projektstunde(r).Stunden = 0);
 		}
+
+		/// <summary>
+		/// The project diary window (licensed) set up as its constructor does for project "Halle",
+		/// shown: Neu gives an entry of the first type offered, 'Standardeintrag'; its subject
+		/// "Abnahme" is saved with that type.
+		/// </summary>
+		[Fact]
+		public void TagebuchFensterNeuerEintragMitTyp()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			p.Bezeichnung = "Halle";
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(ProjektTagebuchFormular);
+			using (ProjektTagebuchFormular f = PPSRessourcenTests.Fenster<ProjektTagebuchFormular>())
+			{
+				t.GetField("isLoading", alle).SetValue(f, true);
+				t.GetField("projekt", alle).SetValue(f, p);
+				t.GetField("projektTagebuch", alle).SetValue(f, new ProjektTagebuch(p, u.Datenbankverbindung));
+				t.GetMethod("init", alle).Invoke(f, null);
+				t.GetMethod("ListViewAktualisieren", alle).Invoke(f, null);
+				t.GetField("isLoading", alle).SetValue(f, false);
+				f.Show();
+
+				Assert.Null(FenvitoTests.Hinweis(() => t.GetMethod("Neu", alle).Invoke(f, null)));
+				Assert.Equal("Standardeintrag", ((System.Windows.Forms.Control)t.GetField("cobEintragTyp", alle).GetValue(f)).Text);
+				((System.Windows.Forms.Control)t.GetField("tbName", alle).GetValue(f)).Text = "Abnahme";
+				PPSRessourcenTests.ImFensterSpeichern(f);
+			}
+			Assert.Equal("Abnahme|Standardeintrag", u.Datenbankverbindung.gettext("SELECT CONCAT(e.aName,'|',t.aTyp) FROM ProjektTagebuchEintrag e"
+				+ " JOIN ProjektTagebuchEintragTyp t ON t.ProjektTagebuchEintragTypID=e.ProjektTagebuchEintragTypID WHERE e.ProjektID=" + p.ID));
+		}
 	}
 }

@@ -94,7 +94,7 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			Datenbank.Sql("DELETE FROM offene_posten; DELETE FROM waehrung WHERE WaehrungID=2; DELETE FROM zahlverkehreinrichtung;"
-				+ "INSERT INTO waehrung (WaehrungID,aWKZ,aKurzbez,aBezeichnung,fpKurs) VALUES (2,'USD','USD','US-Dollar',1.2);"
+				+ "INSERT INTO waehrung (WaehrungID,aWKZ,aKuerzel,aBezeichnung,fpKurs) VALUES (2,'USD','USD','US-Dollar',1.2);"
 				+ "INSERT INTO zahlverkehreinrichtung (waehrungID) VALUES (2);"
 				+ "INSERT INTO offene_posten (OPID,WaehrungID,fpKurs,fpRestbetragHaben) VALUES (1,2,1.2,100);", Datenbank.Tenant);
 			try

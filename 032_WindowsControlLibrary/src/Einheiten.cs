@@ -30,7 +30,7 @@ namespace WindowsControlLibrary
 		/// <summary>The unit with this short sign or name (as an import names it), or null.</summary>
 		public static Einheit GetEinheitByMatchCode(string matchCode)
 		{
-			return Lade("SELECT * FROM einheit WHERE aKurzzeichen=@w OR aBezeichnung=@w ORDER BY aKurzzeichen<>@w LIMIT 1", matchCode);
+			return Lade("SELECT * FROM einheit WHERE aKurzzeichen=@w OR aBez=@w ORDER BY aKurzzeichen<>@w LIMIT 1", matchCode);
 		}
 
 		/// <summary>The standard unit of this kind (einheit.eKategorie, the one marked bStandard first), or null.</summary>
@@ -45,7 +45,7 @@ namespace WindowsControlLibrary
 			{
 				if (!rd.Read())
 					return null;
-				return new Einheit(rd.GetInt32("EinheitID"), rd.GetString("aKurzzeichen"), rd.GetString("aBezeichnung"),
+				return new Einheit(rd.GetInt32("EinheitID"), rd.GetString("aKurzzeichen"), rd.GetString("aBez"),
 					EinheitKategorie.GetByID(rd.GetNullsafeInt("eKategorie")), rd.GetDecimal("fpFaktor"));
 			}
 		}

@@ -14,6 +14,8 @@ namespace WindowsControlLibrary
 		public FenvitoDatePicker()
 		{
 			picker.Format = DateTimePickerFormat.Short;
+			// A date field starts at today's date, without the time it was made at.
+			picker.Value = DateTime.Today;
 			picker.Dock = DockStyle.Fill;
 			Controls.Add(picker);
 			picker.ValueChanged += delegate { if (ContentChanged != null) ContentChanged(this, EventArgs.Empty); };

@@ -210,7 +210,7 @@ namespace WindowsControlLibrary
 		/// </summary>
 		public WertEinheit ConvertTo(Einheit ziel, bool fehlerIgnorieren)
 		{
-			if (aktEinheit == null || ziel == null || aktEinheit == ziel
+			if (AktEinheit == null || ziel == null || aktEinheit == ziel
 				|| (fehlerIgnorieren && aktEinheit.Kategorie != ziel.Kategorie))
 				return new WertEinheit(this);
 			return GetConverted(ziel);

@@ -38,7 +38,7 @@ namespace WährungsModul
 				Währung w = new Währung();
 				w.id = rd.GetInt32("WaehrungID");
 				w.wkz = rd.GetString("aWKZ");
-				w.kurzbez = rd.GetString("aKurzbez");
+				w.kurzbez = rd.GetString("aKuerzel");
 				w.bezeichnung = rd.GetString("aBezeichnung");
 				w.kurs = rd.GetDecimal("fpKurs");
 				return w;
@@ -64,7 +64,7 @@ namespace WährungsModul
 		public void Save()
 		{
 			User.Current.Datenbankverbindung.UpdateValues("waehrung", "WaehrungID=" + id,
-				new Parameter("aWKZ", wkz), new Parameter("aKurzbez", kurzbez),
+				new Parameter("aWKZ", wkz), new Parameter("aKuerzel", kurzbez),
 				new Parameter("aBezeichnung", bezeichnung), new Parameter("fpKurs", kurs));
 			modified = false;
 		}

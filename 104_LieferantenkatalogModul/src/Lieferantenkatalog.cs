@@ -49,7 +49,7 @@ namespace LieferantenkatalogModul
 				MinBestellmenge = rd.GetDecimal("fpMinBestellmenge");
 				Bemerkungen = rd.GetString("aBemerkungen") ?? "";
 				EVP = rd.GetDecimal("fpEVP");
-				Lieferzeit = WertEinheit.GetWertEinheit(rd.GetDecimal("fpLieferzeit"), rd.GetNullsafeInt("LieferzeitEinheitID"));
+				Lieferzeit = WertEinheit.GetWertEinheit(rd.GetDecimal("fpLieferzeit"), rd.GetNullsafeInt("fpLieferzeitWE"));
 			}
 			locker = new DataRowLocker(User.Current, "lieferantenartikelstamm", "LieferantenArtikelstammID", id);
 		}
@@ -205,7 +205,7 @@ namespace LieferantenkatalogModul
 				new Parameter("fpPreisPro", PreisPro), new Parameter("aMatchcode", Matchcode), new Parameter("fpLohnminuten", Lohnminuten), new Parameter("aHerstellernummer", Herstellernummer),
 				new Parameter("WaehrungID", Währung == null ? null : (object)Währung.ID), new Parameter("fpRabattgruppe", Rabattgruppe),
 				new Parameter("fpMinBestellmenge", MinBestellmenge), new Parameter("aBemerkungen", Bemerkungen), new Parameter("fpEVP", EVP), new Parameter("fpLieferzeit", Lieferzeit == null ? 0 : Lieferzeit.Wert),
-				new Parameter("LieferzeitEinheitID", Lieferzeit == null ? null : DB_Connection.NullsafeInt(Lieferzeit.AktEinheit != null ? Lieferzeit.AktEinheit.ID : Lieferzeit.EinheitID)));
+				new Parameter("fpLieferzeitWE", Lieferzeit == null ? null : DB_Connection.NullsafeInt(Lieferzeit.AktEinheit != null ? Lieferzeit.AktEinheit.ID : Lieferzeit.EinheitID)));
 		}
 
 		public void Delete()

@@ -76,9 +76,9 @@ CREATE TABLE IF NOT EXISTS edifactgruppen (
 CREATE TABLE IF NOT EXISTS einheit (
   EinheitID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   aKurzzeichen VARCHAR(20) NOT NULL DEFAULT '',
-  aBezeichnung VARCHAR(255) NOT NULL DEFAULT ''
+  aBez VARCHAR(255) NOT NULL DEFAULT ''
 );
-INSERT IGNORE INTO einheit (EinheitID,aKurzzeichen,aBezeichnung) VALUES (32,'ST','Stück');
+INSERT IGNORE INTO einheit (EinheitID,aKurzzeichen,aBez) VALUES (32,'ST','Stück');
 
 CREATE TABLE IF NOT EXISTS VDA4905uenummer (
   kundeID INT NOT NULL DEFAULT 0,

@@ -23,8 +23,10 @@ CREATE TABLE IF NOT EXISTS projektPlanung (
 
 CREATE TABLE IF NOT EXISTS ProjektTagebuchEintragTyp (
   ProjektTagebuchEintragTypID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  aName VARCHAR(255) NOT NULL DEFAULT ''
+  aTyp VARCHAR(255) NOT NULL DEFAULT ''
 );
+-- The entry type the diary's Neu offers (no window makes types).
+INSERT IGNORE INTO ProjektTagebuchEintragTyp (ProjektTagebuchEintragTypID, aTyp) VALUES (1, 'Standardeintrag');
 
 CREATE TABLE IF NOT EXISTS ProjektTagebuchEintrag (
   ProjektTagebuchEintragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using Fenvito.Customizing;
@@ -80,6 +81,35 @@ namespace Fenvito.Tests
 			d.Save();
 			Assert.True(new DynSynapse(u, d.ID).bSynapseEnabled);
 		}
+		/// <summary>
+		/// A dynamic field of a window (customizing): a combo box added to it ("Hinzufügen › ComboBox")
+		/// is stored with the field; the entries "Rot" and "Blau" added to its own list (AddText) are
+		/// offered by the box when the window's field is loaded anew.
+		/// </summary>
+		[Fact]
+		public void DynamischeComboBoxBehältIhreEinträge()
+		{
+			User u = Datenbank.User;
+			using (Form f = new Form())
+			{
+				DynamischesFeld feld = new DynamischesFeld();
+				f.Controls.Add(feld);
+				feld.InitializeDynamicField();
+				Assert.Null(FenvitoTests.Hinweis(() => typeof(DynamischesFeld).GetMethod("newEditableComboBox_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(feld, new object[] { null, System.EventArgs.Empty })));
+				DynEditableComboBox box = Assert.Single(feld.Controls.OfType<DynEditableComboBox>());
+				box.AddText("Rot");
+				box.AddText("Blau");
+			}
+			using (Form f = new Form())
+			{
+				DynamischesFeld feld = new DynamischesFeld();
+				f.Controls.Add(feld);
+				feld.InitializeDynamicField();
+				Assert.Equal(new[] { "Rot", "Blau" }, Assert.Single(feld.Controls.OfType<DynEditableComboBox>()).Items.Cast<string>());
+			}
+		}
+
 			[Fact]
 		public void EigeneSpalteAnlegen()
 		{

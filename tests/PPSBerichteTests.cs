@@ -56,6 +56,57 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Operation report stored and loaded again (its page is missing; the report class as a page hands
+		/// it its two lists): the report on "AG-78" for March 2026 with one overview line (labour, 30,00
+		/// of 25,00 planned) and order FA 7 with its labour line at cost centre 4711 is saved; loaded by
+		/// its number into new lists, it gives back the period, the operation and both lines.
+		/// </summary>
+		[Fact]
+		public void ArbeitsgangBerichtSpeichernUndLaden()
+		{
+			User user = Datenbank.User;
+			Arbeitsgang ag = new Arbeitsgang();
+			ag.Nummer = "AG-78";
+			ag.Bezeichnung = "Entgraten";
+			ag.CanEigen = true;
+			ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(5, Einheiten.GetEinheitByID((int)EEinheitenID.Minuten));
+			ag.Eigenleistung.Modified = true;
+			ag.Save(true);
+			Type typ = typeof(Arbeitsgang).Assembly.GetType("PPS.Berichte.BerichtArbeitsgang");
+			object bericht = Activator.CreateInstance(typ, ag, null, null, new DateTime(2026, 3, 1), new DateTime(2026, 3, 31));
+			FenvitoListView übersicht = Liste<FenvitoListView>(4);
+			PPSComponentTreeView positionen = Liste<PPSComponentTreeView>(5);
+			typ.GetField("LvÜbersicht").SetValue(bericht, übersicht);
+			typ.GetField("TlvEinzelpositionen").SetValue(bericht, positionen);
+			übersicht.Items.Add(new ListViewItem(new[] { "Lohn", "AG-78", "30,00", "25,00" })).SubItems[2].Tag = 30m;
+			TreeListViewItem fa = new TreeListViewItem(new[] { "FA 7", "Entgraten", "", "30,00", "25,00" });
+			positionen.Items.Add(fa);
+			fa.Items.Add(new TreeListViewItem(new[] { "Lohn", "Entgraten", "4711", "30,00", "25,00" }));
+			((SpezialBericht)bericht).Save();
+
+			FenvitoListView übersicht2 = Liste<FenvitoListView>(4);
+			PPSComponentTreeView positionen2 = Liste<PPSComponentTreeView>(5);
+			object geladen = Activator.CreateInstance(typ, ((SpezialBericht)bericht).ID, übersicht2, positionen2, new Font("Arial", 9, FontStyle.Bold));
+
+			Assert.Equal(new DateTime(2026, 3, 1), typ.GetField("DtVon").GetValue(geladen));
+			Assert.Equal(ag.ID, ((Arbeitsgang)typ.GetField("Arbeitsgang").GetValue(geladen)).ID);
+			Assert.Equal(new[] { "Lohn", "AG-78", "30,00", "25,00" }, übersicht2.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text));
+			Assert.Equal(30m, übersicht2.Items[0].SubItems[2].Tag);
+			TreeListViewItem fa2 = Assert.Single(positionen2.Items.Cast<TreeListViewItem>());
+			Assert.Equal("FA 7", fa2.Text);
+			Assert.Equal("4711", Assert.Single(fa2.Items.Cast<TreeListViewItem>()).SubItems[2].Text);
+		}
+
+		/// <summary>A list of the operation report with this many columns (overview 4, positions 5).</summary>
+		private static T Liste<T>(int spalten) where T : ListView, new()
+		{
+			T liste = new T();
+			for (int i = 0; i < spalten; i++)
+				liste.Columns.Add("");
+			return liste;
+		}
+
+		/// <summary>
 		/// Special reports (window Spezialberichte, its zero-fixed-cost page as the window hosts it):
 		/// with the window's buttons handed to the page, the export starts disabled; the report lists
 		/// technology T-880's in-house operation AG-88 at position 10 (no fixed costs, a staff resource

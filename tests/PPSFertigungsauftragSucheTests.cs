@@ -71,5 +71,35 @@ namespace Fenvito.Tests
 				Assert.Equal(id, System.Convert.ToInt32(liste.Items[0].Tag));
 			}
 		}
+
+		/// <summary>
+		/// The order search's kept settings: the panel set up as the order window does without a preset
+		/// (no kept search yet: archived orders unchecked); the user checks "archiviert" and then
+		/// "Einstellungen speichern"; the panel of the next order window starts with archived orders
+		/// checked and the settings kept; unchecked there, they are dropped.
+		/// </summary>
+		[Fact]
+		public void SucheinstellungenBleibenErhalten()
+		{
+			DB_Connection db = Datenbank.User.Datenbankverbindung;
+			System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			System.Func<FertigungsauftragSuchPanel, string, CheckBox> feld = (p, name) => (CheckBox)typeof(FertigungsauftragSuchPanel).GetField(name, privat).GetValue(p);
+			using (FertigungsauftragSuchPanel panel = new FertigungsauftragSuchPanel())
+			{
+				panel.SuchStatiAuswählen(null);
+				Assert.False(feld(panel, "cbArchiviert").Checked);
+				feld(panel, "cbArchiviert").Checked = true;
+				feld(panel, "cbEinstellungenSpeichern").Checked = true;
+			}
+			using (FertigungsauftragSuchPanel panel = new FertigungsauftragSuchPanel())
+			{
+				panel.SuchStatiAuswählen(null);
+				Assert.True(feld(panel, "cbArchiviert").Checked);
+				Assert.True(feld(panel, "cbEinstellungenSpeichern").Checked);
+				// Unchecked again, nothing is kept for the next window.
+				feld(panel, "cbEinstellungenSpeichern").Checked = false;
+			}
+			Assert.Equal("0", db.gettext("SELECT COUNT(*) FROM fertigungsauftragsucheinstellungen"));
+		}
 	}
 }

@@ -1000,5 +1000,26 @@ namespace Fenvito.Tests
 			Deutsch(delegate { Zeitkonto.AktualisiereAbschlüsse(new DateTime(2031, 3, 4), new DateTime(2031, 3, 4), p); });
 			Assert.Equal("16,0000", Db.gettext("SELECT fpiststundenmonat FROM arbeitszeitkonto WHERE PersID=@id AND Jahr=2031 AND Monat=3", new Parameter("id", p.ID)));
 		}
+
+		/// <summary>
+		/// The temp-worker window (licensed) as its constructor fills its mask's lookup boxes (designer,
+		/// then each box from its table): its business and private pager prefix boxes offer the
+		/// tenant's pager prefixes, none on a new tenant.
+		/// </summary>
+		[Fact]
+		public void LeiharbeiterFensterBietetPagervorwahlen()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			using (LeiharbeiterFormular f = PPSRessourcenTests.Fenster<LeiharbeiterFormular>())
+			{
+				typeof(LeiharbeiterFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+				foreach (string name in new[] { "cobPagerVorw", "cobPrivPagerVorw" })
+				{
+					EditableComboBox box = (EditableComboBox)typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
+					box.SetContent("Pagervorwahlen", Db, "Pager", "PagerID", "aVorwahl");
+					Assert.Empty(box.Items);
+				}
+			}
+		}
 	}
 }

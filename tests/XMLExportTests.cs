@@ -40,6 +40,19 @@ namespace Fenvito.Tests
 			Assert.Null(new XSDNeu(u, s.ID, true).Name);
 		}
 
+		/// <summary>
+		/// The export's modules and their areas (Verarbeitung.Module; its export dialog is missing): a new
+		/// tenant offers no module, and module "Artikel" no area.
+		/// </summary>
+		[Fact]
+		public void ModuleUndBereicheDesExports()
+		{
+			Module module = new Module(Datenbank.User);
+			Assert.Empty(module.Modul);
+			module.SetBereiche("Artikel");
+			Assert.Empty(module.Bereiche);
+		}
+
 		/// <summary>A structure just saved knows its row, so deleting it removes that row.</summary>
 		[Fact]
 		public void NeueImportstrukturLöschen()

@@ -29,7 +29,23 @@ CREATE TABLE IF NOT EXISTS DynSynapse (
   aPfad VARCHAR(255) NOT NULL DEFAULT '',
   aKlasse VARCHAR(255) NOT NULL DEFAULT '',
   aBeschreibung VARCHAR(255) NOT NULL DEFAULT '',
-  aBeschriftung VARCHAR(255) NOT NULL DEFAULT ''
+  aBeschriftung VARCHAR(255) NOT NULL DEFAULT '',
+  -- Where a dynamic field keeps the control: its tab control, position, size, font and colours.
+  aTabControlGuid VARCHAR(64) NOT NULL DEFAULT '',
+  links INT NOT NULL DEFAULT 0,
+  oben INT NOT NULL DEFAULT 0,
+  horizontal INT NOT NULL DEFAULT 0,
+  vertikal INT NOT NULL DEFAULT 0,
+  aSchriftart VARCHAR(255) NOT NULL DEFAULT '',
+  aARGBSchrift VARCHAR(32) NOT NULL DEFAULT '',
+  aARGBHintergrund VARCHAR(32) NOT NULL DEFAULT ''
+);
+
+-- The entries of a dynamic control's own combo box list (ComboBoxID its DynSynapseID).
+CREATE TABLE IF NOT EXISTS DynSynapseComboBox (
+  ID INT NOT NULL PRIMARY KEY,
+  ComboBoxID INT NOT NULL,
+  aContent VARCHAR(255) NULL
 );
 
 CREATE TABLE IF NOT EXISTS DynMenu (

@@ -467,6 +467,9 @@ CREATE TABLE IF NOT EXISTS ressourcenbelegung (ressourcenBelegungsID INT NOT NUL
 CREATE TABLE IF NOT EXISTS ressourcenzuordnung (ressourcenzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ressourcenBelegungsID INT NULL, ressourcenHeaderID INT NULL);
 -- Heads of the stored special reports (WindowsControlLibrary.SpezialBericht).
 CREATE TABLE IF NOT EXISTS PPSBericht (PPSBerichtID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, eTyp INT NOT NULL DEFAULT 0, dateErstellt DATETIME NULL, aBezeichnung VARCHAR(255) NULL);
+-- The operation report's rows (BerichtArbeitsgang): its operations, cost centre and period, and its table lines.
+CREATE TABLE IF NOT EXISTS ArbeitsgangBericht (PPSBerichtID INT NOT NULL, ArbeitsgangID INT NOT NULL DEFAULT 0, KostenstelleID INT NOT NULL DEFAULT 0, dateVon DATETIME NULL, dateBis DATETIME NULL, eignorefix INT NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS ArbeitsgangBerichtTabelle (PPSBerichtID INT NOT NULL, LaufendeNummer INT NOT NULL DEFAULT 0, Formatierung INT NOT NULL DEFAULT 0, aSpalte1 TEXT NULL, aSpalte2 TEXT NULL, aSpalte3 TEXT NULL, aSpalte4 TEXT NULL, Wert DECIMAL(18,4) NOT NULL DEFAULT 0);
 -- Resource pools (machine or worker pools) and their members.
 CREATE TABLE IF NOT EXISTS PoolRessourcen (PoolID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RessourcenHeaderID INT NULL, eTyp INT NOT NULL DEFAULT 0, aBemerkung TEXT NULL, dateLetzteAenderung DATETIME NULL, eBerechnung INT NOT NULL DEFAULT 0, ePlanung INT NOT NULL DEFAULT 0, eResTyp INT NOT NULL DEFAULT 0, eResUnterTyp INT NULL);
 CREATE TABLE IF NOT EXISTS poolZuo (poolZuoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, poolID INT NULL, ressourcenHeaderID INT NULL);
@@ -492,6 +495,8 @@ ALTER TABLE RessourcenHeader ADD UNIQUE KEY IF NOT EXISTS uk_ressourcenheader_nu
 ALTER TABLE ressourcenbelegung ADD COLUMN IF NOT EXISTS color INT NOT NULL DEFAULT 0;
 ALTER TABLE ressourcenbelegung ADD COLUMN IF NOT EXISTS aBezeichnung VARCHAR(255) NULL;
 ALTER TABLE ressourcenbelegung ADD COLUMN IF NOT EXISTS aLabelBezeichnung VARCHAR(255) NULL;
+-- The order search kept per user (FertigungsauftragSuchPanel: status boxes, kind, completion range, dates).
+CREATE TABLE IF NOT EXISTS fertigungsauftragsucheinstellungen (UserID INT NOT NULL, erstellt INT NULL, terminiert INT NULL, disponiert INT NULL, eingesteuert INT NULL, ausgesteuert INT NULL, abgeschlossen INT NULL, archiviert INT NULL, art INT NULL, aMin VARCHAR(32) NULL, aMax VARCHAR(32) NULL, dateLiefernbis DATETIME NULL, dateEinsteuernbis DATETIME NULL, dateFertigbis DATETIME NULL);
 CREATE TABLE IF NOT EXISTS fertigungsauftrag (AuftragID INT NOT NULL AUTO_INCREMENT PRIMARY KEY);
 ALTER TABLE fertigungsauftrag ADD COLUMN IF NOT EXISTS bFertigungsauftragTyp INT NOT NULL DEFAULT 0;
 ALTER TABLE fertigungsauftrag ADD COLUMN IF NOT EXISTS eStatus INT NOT NULL DEFAULT 0;

@@ -276,6 +276,112 @@ namespace Fenvito.Tests
 					.KalkulationListView.Items.Cast<System.Windows.Forms.ListViewItem>(), i => i.SubItems[1].Text == "Drehteile");
 		}
 
+		/// <summary>
+		/// J12 with an operation outsourced ("Verzinken", 10 pieces) that two suppliers offer (tiers from
+		/// 1 piece at 5 and 6 €): the calculation asks which one (FremdleisterAuswahlDialog); the second
+		/// one picked, the next calculation of the technology offers it marked.
+		/// </summary>
+		[Fact]
+		public void FremdleisterWahlWirdVorgeschlagen()
+		{
+			User u = Datenbank.User;
+			Technologie t = TechnologieMitMaschine("T-761");
+			TechnologiePosition pos = t.Positioncollection[0];
+			FremdleistungTechPos fl = new FremdleistungTechPos(t);
+			fl.TechPosID = pos.PosID;
+			fl.ArtikelNummer = "FL-761";
+			fl.ArtikelBezeichnung = "Verzinken";
+			fl.Save();
+			pos.CanEigenleistung = false;
+			pos.CanFremdleistung = true;
+			t.Positioncollection.UpdateSinglePosition(pos, false);
+			int zweiter = 0;
+			foreach (decimal preis in new[] { 5m, 6m })
+			{
+				ArtikelModul.Rabatte.Rabatt staffel = new ArtikelModul.Rabatte.Rabatt(ArtikelModul.Rabatte.RabattCollection.TechnologiePositionStaffelpreise(pos.PosID));
+				staffel.LieferantID = zweiter = Db.InsertValues_ID("kunden", new Parameter("Nummer", 76100 + (int)preis), new Parameter("eTyp", 2), new Parameter("aFirm1", "Verzinkerei " + preis));
+				staffel.WaWiBereich = WaWiBereich.Einkauf;
+				staffel.RabattTyp = ArtikelModul.Rabatte.RabattTyp.FestpreisAbMenge;
+				staffel.Menge = 1;
+				staffel.Preisliste[0] = preis;
+				staffel.Save();
+			}
+
+			Assert.Equal(zweiter, ZweimalKalkulieren<FremdleisterAuswahlDialog>(t, zweiter));
+		}
+
+		/// <summary>
+		/// J12 under the PPS setting "fester Anbieter" with material M-762 that two suppliers' catalogues
+		/// offer (2 and 3 €): the calculation asks which supplier (LieferantenAuswahlDialog); the second
+		/// one picked, the next calculation of the technology offers it marked.
+		/// </summary>
+		[Fact]
+		public void MateriallieferantWahlWirdVorgeschlagen()
+		{
+			User u = Datenbank.User;
+			Technologie t = TechnologieMitMaschine("T-762");
+			ArtikelModul.BasisArtikel blech = new ArtikelModul.BasisArtikel(User.Current);
+			blech.Matchcode = "Blech";
+			blech.PPSEinheit = Einheiten.GetEinheitByID(32);
+			blech.DefaultVariante.Artikelnummer = "M-762";
+			blech.DefaultVariante.Bezeichnung = "Blech";
+			blech.Save();
+			TechnologiePosition pos = t.Positioncollection[0];
+			new MaterialPosition(pos, blech.DefaultVariante.ID).MengeVar = new WertEinheit(1, Einheiten.GetEinheitByID(32));
+			pos.MaterialCollection.Table.Update();
+			Import.DataSetKlassen.WaWi.WaWiDataSet katalog = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			int zweiter = 0;
+			foreach (decimal preis in new[] { 2m, 3m })
+			{
+				zweiter = Db.InsertValues_ID("kunden", new Parameter("Nummer", 76200 + (int)preis), new Parameter("eTyp", 2), new Parameter("aFirm1", "Blechhandel " + preis));
+				var zeile = katalog.Katalogartikel.NewKatalogartikelRow();
+				zeile.LieferantenNr = (76200 + (int)preis).ToString();
+				zeile.BestellNr = "B-" + preis;
+				zeile.ArtikelNr = "M-762";
+				zeile.PreisEK = preis;
+				zeile.PreisPro = 1;
+				katalog.Katalogartikel.AddKatalogartikelRow(zeile);
+			}
+			Import.ImportFactorys.WaWi.WaWiImport.ImportKatalogartikel(katalog);
+
+			PPS.PPSEinrichtung einrichtung = PPS.PPSEinrichtung.GetEinrichtung();
+			PPS.PPSEinrichtungKalkSchema schema = einrichtung.GetPPSKalkulationsSchema();
+			einrichtung.SetPPSKalkulationsSchema(PPS.PPSEinrichtungKalkSchema.FesterAnbieter);
+			try
+			{
+				Assert.Equal(zweiter, ZweimalKalkulieren<LieferantenAuswahlDialog>(new Technologie(t.ID), zweiter));
+			}
+			finally
+			{
+				einrichtung.SetPPSKalkulationsSchema(schema);
+			}
+		}
+
+		/// <summary>
+		/// Calculates the technology twice (10 pieces) as an order does, answering the supplier dialog D
+		/// with OK: the first time after picking the given supplier; the supplier it offers marked the
+		/// second time.
+		/// </summary>
+		private static int ZweimalKalkulieren<D>(Technologie t, int lieferant) where D : System.Windows.Forms.Form
+		{
+			int vorgeschlagen = 0;
+			foreach (bool erste in new[] { true, false })
+				FenvitoTests.MitAntwort(f => f is D, f =>
+				{
+					WindowsControlLibrary.BaseControls.FenvitoRadioListView liste = (WindowsControlLibrary.BaseControls.FenvitoRadioListView)typeof(D).GetField("rlvLieferanten", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+					if (erste)
+						liste.MarkItem(liste.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => ((GeschäftspartnerModul.Geschäftspartner)i.Tag).ID == lieferant));
+					else
+						vorgeschlagen = ((GeschäftspartnerModul.Geschäftspartner)liste.GetMarkedItem().Tag).ID;
+					f.DialogResult = System.Windows.Forms.DialogResult.OK;
+				}, () =>
+				{
+					StringBuilder fehler = new StringBuilder();
+					Assert.True(KalkulationForm.CreateKalkulation(new WertEinheit(10, Einheiten.GetEinheitByID(32)), new Technologie(t.ID), false, fehler, false) != null, fehler.ToString());
+				});
+			return vorgeschlagen;
+		}
+
 		/// <summary>The costing-scheme window made without its constructors, then its constructor's own steps.</summary>
 		private static KalkSchemaForm SchemaFenster()
 		{

@@ -14,10 +14,11 @@ namespace LieferantenkatalogModul
 		private DataRowLocker locker;
 		private Artikel neuerArtikel;
 
-		/// <summary>A new catalogue item; Save gives it its row.</summary>
+		/// <summary>A new catalogue item, bought in the article's purchase units (factor 1); Save gives it its row.</summary>
 		public Lieferantenkatalog()
 		{
 			Bestellnummer = Bezeichnung1 = Bezeichnung2 = Hersteller = Einheit = "";
+			FaktorEkZuVK = 1;
 		}
 
 		/// <summary>Loads the catalogue item with this key.</summary>

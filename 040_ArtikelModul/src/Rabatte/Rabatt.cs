@@ -69,7 +69,7 @@ namespace ArtikelModul.Rabatte
 		/// <summary>The supplier (purchasing) the discount is given by, or null.</summary>
 		public Geschäftspartner Lieferant
 		{
-			get { return DatensatzToolkit.IsValidID(LieferantID) ? Geschäftspartner.CreateGeschäftspartner(LieferantID) : null; }
+			get { return DatensatzToolkit.IsValidID(LieferantID) ? LieferantenModul.Lieferant.GetLieferant(LieferantID) : null; }
 			set { LieferantID = value == null ? 0 : value.ID; }
 		}
 

@@ -258,7 +258,8 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The costing-scheme window (licensed) as its constructor sets it up, shown: Neu, the name
-		/// "Drehteile", Speichern; a scheme window opened next lists it by its name.
+		/// "Drehteile", Speichern; a scheme window opened next lists it by its name and, picked there,
+		/// shows it in its mask.
 		/// </summary>
 		[Fact]
 		public void KalkulationsschemaImFensterAnlegen()
@@ -272,8 +273,12 @@ namespace Fenvito.Tests
 				PPSRessourcenTests.ImFensterSpeichern(f);
 			}
 			using (KalkSchemaForm f = SchemaFenster())
-				Assert.Contains(((KalkulationSuchPanel)typeof(KalkSchemaForm).GetField("kalkulationSuchPanel1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f))
-					.KalkulationListView.Items.Cast<System.Windows.Forms.ListViewItem>(), i => i.SubItems[1].Text == "Drehteile");
+			{
+				f.Show();
+				Assert.Null(FenvitoTests.Hinweis(() => ((KalkulationSuchPanel)typeof(KalkSchemaForm).GetField("kalkulationSuchPanel1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f))
+					.KalkulationListView.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.SubItems[1].Text == "Drehteile").Selected = true));
+				Assert.Equal("Drehteile", ((System.Windows.Forms.Control)typeof(KalkSchemaForm).GetField("tbBezeichnung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text);
+			}
 		}
 
 		/// <summary>

@@ -433,11 +433,13 @@ namespace WindowsControlLibrary
 				LostFocusHandlerInstallieren(c, handler);
 		}
 
-		/// <summary>Empties the mask's input fields in the control and all its children.</summary>
+		/// <summary>Empties the mask's input fields in the control and all its children; a search panel is no part of the mask and keeps its search.</summary>
 		protected void LeereMaskeLaden(Control control)
 		{
 			foreach (Control c in control.Controls)
 			{
+				if (c is SuchPanel)
+					continue;
 				if (c is TextBoxBase)
 					c.Text = "";
 				else if (c is ComboBox)

@@ -641,7 +641,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>The window's Speichern, which saves without a message.</summary>
-		private static void ImFensterSpeichern(FenvitoBaseForm f)
+		internal static void ImFensterSpeichern(FenvitoBaseForm f)
 		{
 			bool gespeichert = false;
 			Assert.Null(FenvitoTests.Hinweis(() => gespeichert = (bool)f.GetType().GetMethod("Speichern", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null)));

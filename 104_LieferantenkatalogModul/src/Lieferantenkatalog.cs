@@ -14,10 +14,11 @@ namespace LieferantenkatalogModul
 		private DataRowLocker locker;
 		private Artikel neuerArtikel;
 
-		/// <summary>A new catalogue item; Save gives it its row.</summary>
+		/// <summary>A new catalogue item, bought in the article's purchase units (factor 1); Save gives it its row.</summary>
 		public Lieferantenkatalog()
 		{
 			Bestellnummer = Bezeichnung1 = Bezeichnung2 = Hersteller = Einheit = "";
+			FaktorEkZuVK = 1;
 		}
 
 		/// <summary>Loads the catalogue item with this key.</summary>
@@ -49,7 +50,7 @@ namespace LieferantenkatalogModul
 				MinBestellmenge = rd.GetDecimal("fpMinBestellmenge");
 				Bemerkungen = rd.GetString("aBemerkungen") ?? "";
 				EVP = rd.GetDecimal("fpEVP");
-				Lieferzeit = WertEinheit.GetWertEinheit(rd.GetDecimal("fpLieferzeit"), rd.GetNullsafeInt("LieferzeitEinheitID"));
+				Lieferzeit = WertEinheit.GetWertEinheit(rd.GetDecimal("fpLieferzeit"), rd.GetNullsafeInt("fpLieferzeitWE"));
 			}
 			locker = new DataRowLocker(User.Current, "lieferantenartikelstamm", "LieferantenArtikelstammID", id);
 		}
@@ -205,7 +206,7 @@ namespace LieferantenkatalogModul
 				new Parameter("fpPreisPro", PreisPro), new Parameter("aMatchcode", Matchcode), new Parameter("fpLohnminuten", Lohnminuten), new Parameter("aHerstellernummer", Herstellernummer),
 				new Parameter("WaehrungID", Währung == null ? null : (object)Währung.ID), new Parameter("fpRabattgruppe", Rabattgruppe),
 				new Parameter("fpMinBestellmenge", MinBestellmenge), new Parameter("aBemerkungen", Bemerkungen), new Parameter("fpEVP", EVP), new Parameter("fpLieferzeit", Lieferzeit == null ? 0 : Lieferzeit.Wert),
-				new Parameter("LieferzeitEinheitID", Lieferzeit == null ? null : DB_Connection.NullsafeInt(Lieferzeit.AktEinheit != null ? Lieferzeit.AktEinheit.ID : Lieferzeit.EinheitID)));
+				new Parameter("fpLieferzeitWE", Lieferzeit == null ? null : DB_Connection.NullsafeInt(Lieferzeit.AktEinheit != null ? Lieferzeit.AktEinheit.ID : Lieferzeit.EinheitID)));
 		}
 
 		public void Delete()

@@ -290,12 +290,13 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			Projekt p = new Projekt();
-			Datenbank.Sql("INSERT INTO rabatte (VariantenID,ProjektID,eWaWiBereich,eRabattTyp,fpAbMenge,fpWert) VALUES (1," + p.ID + ",0,4,10,9.5),(1," + p.ID + ",1,0,5,3),(1,NULL,1,0,1,2)", Datenbank.Tenant);
+			Datenbank.Sql("INSERT INTO basisartikel (aMatchcode) VALUES ('Schraube'); INSERT INTO varianten (BasisArtikelID,aArtikelNummer,aBez) VALUES (LAST_INSERT_ID(),'PR-1','Schraube'); SET @v=LAST_INSERT_ID();"
+				+ "INSERT INTO rabatte (VariantenID,ProjektID,eWaWiBereich,eRabattTyp,fpAbMenge,fpWert) VALUES (@v," + p.ID + ",0,4,10,9.5),(@v," + p.ID + ",1,0,5,3),(@v,NULL,1,0,1,2)", Datenbank.Tenant);
 			using (ProjektFormular f = ProjektFenster(p))
 			{
 				typeof(ProjektFormular).GetMethod("TabKonditionenLaden", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
-				Assert.Equal(new[] { "|Grundartikel|ab 10|9,50" }, Zeilen(f, "ucEinkaufsRabatte"));
-				Assert.Equal(new[] { "|Grundartikel|ab 5|3,00 %" }, Zeilen(f, "ucVerkaufsRabatte"));
+				Assert.Equal(new[] { "PR-1|Schraube|ab 10|9,50" }, Zeilen(f, "ucEinkaufsRabatte"));
+				Assert.Equal(new[] { "PR-1|Schraube|ab 5|3,00 %" }, Zeilen(f, "ucVerkaufsRabatte"));
 			}
 		}
 

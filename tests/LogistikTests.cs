@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
 using Benutzerverwaltung;
 using LieferbedingungsModul;
 using Logistik;
@@ -522,6 +524,32 @@ namespace Fenvito.Tests
 			Assert.Equal("Ohne Packer kann die Einrichtung nicht gespeichert werden.", FenvitoTests.Hinweis(() => gespeichert = (bool)t.GetMethod("Speichern", alle).Invoke(f, null)));
 			Assert.False(gespeichert);
 			Assert.Equal("0", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM LogistikEinrichtung"));
+		}
+
+		/// <summary>
+		/// A trip made in the trip window (licensed; made as the tests make licensed windows, then its
+		/// constructor's steps) as its user makes it: Neu shows an empty trip without extra time, the
+		/// number and name entered, saved by Speichern.
+		/// </summary>
+		[Fact]
+		public void ReiseImFensterAnlegen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (ReiseFormular f = PPSRessourcenTests.Fenster<ReiseFormular>())
+			{
+				Func<string, object> feld = name => typeof(ReiseFormular).GetField(name, alle).GetValue(f);
+				typeof(ReiseFormular).GetField("reitab", alle).SetValue(f, Fenvito.Dal.Schema.Tables.Fahrtenbuchreise);
+				typeof(ReiseFormular).GetField("reizutab", alle).SetValue(f, Fenvito.Dal.Schema.Tables.Fahrtenbuchreisezuordnung);
+				typeof(ReiseFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucSuchPanel"), feld("TabControl"), false });
+				((WindowsControlLibrary.Base.TabLoader)typeof(WindowsControlLibrary.Base.FenvitoFormular).GetField("TabLoader", alle).GetValue(f))
+					.Add((TabPage)feld("tpReise"), (MethodInvoker)Delegate.CreateDelegate(typeof(MethodInvoker), f, typeof(ReiseFormular).GetMethod("tpReiseLaden", alle)));
+				typeof(ReiseFormular).GetMethod("Neu", alle).Invoke(f, null);
+				((TextBox)feld("tbNummer")).Text = "R-17";
+				((TextBox)feld("tbName")).Text = "Messe Hannover";
+				Assert.True((bool)typeof(ReiseFormular).GetMethod("Speichern", alle).Invoke(f, null));
+			}
+			Assert.Equal("Messe Hannover|00:00", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT(aReiseName,'|',TIME_FORMAT(DatetimeAufschlag,'%H:%i')) FROM Fahrtenbuchreise WHERE aNummer='R-17'"));
 		}
 	}
 }

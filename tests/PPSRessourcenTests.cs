@@ -516,9 +516,10 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// A licensed window made without its constructors: the connection, tool bar (with the
-		/// base's buttons), dialog buttons and images its base's constructor gives it.
+		/// base's buttons), dialog buttons and images its base's constructor gives it (and a record
+		/// mask's tab loader, as FenvitoFormular's gives it).
 		/// </summary>
-		private static T Fenster<T>() where T : FenvitoBaseForm
+		internal static T Fenster<T>() where T : FenvitoBaseForm
 		{
 			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 			Type b = typeof(FenvitoBaseForm);
@@ -531,6 +532,9 @@ namespace Fenvito.Tests
 				if (feld.GetValue(f) == null && feld.FieldType.Namespace == "System.Windows.Forms" && feld.FieldType.GetConstructor(Type.EmptyTypes) != null)
 					feld.SetValue(f, Activator.CreateInstance(feld.FieldType));
 			b.GetMethod("Aufbauen", alle).Invoke(f, null);
+			// A record mask's own base (FenvitoFormular) loads its tabs while it holds a record.
+			if (f is WindowsControlLibrary.Base.FenvitoFormular)
+				typeof(WindowsControlLibrary.Base.FenvitoFormular).GetField("TabLoader", alle).SetValue(f, new WindowsControlLibrary.Base.TabLoader(() => b.GetProperty("Datensatz", alle).GetValue(f) != null));
 			return f;
 		}
 

@@ -16,9 +16,11 @@ namespace Logistik.Reisen
 		private FenvitoDate aufschlag;
 		private readonly FahrtenbuchreiseTable table = Tables.Fahrtenbuchreise;
 
+		/// <summary>A new trip, without extra time (00:00).</summary>
 		public Reise(User user)
 			: base()
 		{
+			aufschlag = new FenvitoDate(System.DateTime.Today);
 		}
 
 		public Reise(User user, int id)

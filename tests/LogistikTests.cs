@@ -551,5 +551,28 @@ namespace Fenvito.Tests
 			}
 			Assert.Equal("Messe Hannover|00:00", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT(aReiseName,'|',TIME_FORMAT(DatetimeAufschlag,'%H:%i')) FROM Fahrtenbuchreise WHERE aNummer='R-17'"));
 		}
+
+		/// <summary>
+		/// A delivery term made in its window (licensed; made as the tests make licensed windows, then
+		/// its constructor's steps) as its user makes it: after Neu and the code and description
+		/// entered, Speichern is offered and stores the term.
+		/// </summary>
+		[Fact]
+		public void LieferbedingungImFensterAnlegen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (LieferbedingungsFormular f = PPSRessourcenTests.Fenster<LieferbedingungsFormular>())
+			{
+				Func<string, object> feld = name => typeof(LieferbedingungsFormular).GetField(name, alle).GetValue(f);
+				typeof(LieferbedingungsFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucSuchPanel"), feld("tcLieferbedingung"), false });
+				typeof(LieferbedingungsFormular).GetMethod("Neu", alle).Invoke(f, null);
+				((TextBox)feld("tbCode")).Text = "DAP";
+				((TextBox)feld("tbBeschreibung")).Text = "Geliefert benannter Ort";
+				Assert.True(((ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f)).Enabled);
+				Assert.True((bool)typeof(LieferbedingungsFormular).GetMethod("Speichern", alle).Invoke(f, null));
+			}
+			Assert.Equal("Geliefert benannter Ort", Datenbank.User.Datenbankverbindung.gettext("SELECT aBeschreibung FROM Lieferbedingung WHERE aCode='DAP'"));
+		}
 	}
 }

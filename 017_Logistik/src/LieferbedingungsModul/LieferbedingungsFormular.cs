@@ -58,6 +58,7 @@ namespace LieferbedingungsModul
 			if (!Speicherabfrage())
 				return;
 			lieferbedingung = new Lieferbedingung(user);
+			lieferbedingung.SetModified();
 			MaskenLaden();
 			Editiermodus(true);
 			tbCode.Focus();

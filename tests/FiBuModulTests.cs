@@ -295,6 +295,39 @@ namespace Fenvito.Tests
 			Assert.Equal(100m, Convert.ToDecimal(Wert("SELECT fpUmsatzSollAktPeriode FROM kstkontozuordnung WHERE SachkontoID=4 AND KostenstelleID=" + kst.ID)));
 		}
 
+		/// <summary>
+		/// The cost-centre window (licensed; made as the tests make licensed windows, then its
+		/// constructor's steps) opened on the number of the second of two cost centres: shown, it
+		/// lists both and loads the second.
+		/// </summary>
+		[Fact]
+		public void KostenstellenImFensterGelistet()
+		{
+			User u = Einrichten();
+			foreach (string name in new[] { "Vertrieb", "Fertigung" })
+			{
+				Kostenstelle kst = new Kostenstelle(u, KstKtrTyp.Kostenstelle);
+				kst.Bezeichnung = name;
+				kst.Save();
+			}
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (KostenstelleForm f = PPSRessourcenTests.Fenster<KostenstelleForm>())
+			{
+				Type t = typeof(KstKtrBaseForm);
+				f.typ = KstKtrTyp.Kostenstelle;
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				KostenstellenSuchPanel suche = (KostenstellenSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, t.GetField("tcFormular", alle).GetValue(f), false });
+				suche.User = u;
+				suche.Typ = KstKtrTyp.Kostenstelle;
+				suche.VorauswahlSetzen("2");
+				suche.KostenstelleListView.SelectedIndexChanged += f.KostenstelleListView_SelectedIndexChanged;
+				f.Show();
+				Assert.Equal("1 Vertrieb|2 Fertigung", string.Join("|", suche.KostenstelleListView.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text)));
+				Assert.Equal("Fertigung", f.GewählteKstKtr.Bezeichnung);
+			}
+		}
+
 		// The cost areas' window: a new area is stored with its overhead factor, changed and deleted.
 		[Fact]
 		public void KostenbereichAnlegenÄndernLöschen()

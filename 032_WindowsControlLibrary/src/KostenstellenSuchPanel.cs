@@ -5,7 +5,8 @@ namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// Lists the cost centres or cost units (table kostenstelle, by Typ) and, below, the accounts
-	/// booked on the chosen one (table kstkontozuordnung); the rows' Tags hold the record IDs.
+	/// booked on the chosen one (table kstkontozuordnung); the rows' Tags hold the record IDs. It has
+	/// no search field: it lists them when it is shown, with the pre-selected one selected.
 	/// </summary>
 	public class KostenstellenSuchPanel : SuchPanel
 	{
@@ -18,6 +19,7 @@ namespace WindowsControlLibrary
 
 		public KostenstellenSuchPanel()
 		{
+			sucheBeimStart = true;
 			foreach (FenvitoListView lv in new FenvitoListView[] { kostenstelleListView, kontenListView })
 			{
 				lv.View = View.Details;

@@ -356,6 +356,35 @@ namespace Fenvito.Tests
 			Assert.Equal("0.0000|100.0000", Wert("SELECT CONCAT(fpUmsatzSollFakt,'|',fpUmsatzHabenFakt) FROM jahresabschluss WHERE JahrID=1 AND SachKontoID=2"));
 		}
 
+		/// <summary>
+		/// J21, the year-end close window (licensed; made as the tests make licensed windows, then
+		/// its constructor's steps) in 12/2024, the year's last month: its mask shows the year 2024
+		/// without unposted vouchers and offers the provisional close.
+		/// </summary>
+		[Fact]
+		public void JahresabschlussFensterBietetVorläufigenAbschluss()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM buchungsperiode; INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus) VALUES"
+				+ " (11,1,11,2024,4,3),(12,1,12,2024,4,1),(13,1,1,2025,1,2);", Datenbank.Tenant);
+			BuchungModulTests.FiBuParameterNeuLaden();
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (JahresabschlussFormular f = PPSRessourcenTests.Fenster<JahresabschlussFormular>())
+			{
+				Type t = typeof(JahresabschlussFormular);
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { null, feld("tcFormular"), false });
+				foreach (string picker in new[] { "ucAktPeriode", "ucSaldenvortragKu", "ucSaldenvortragLi", "ucSaldenvortragSK" })
+					feld(picker).GetType().GetProperty("User").SetValue(feld(picker), u);
+				t.GetMethod("LoadDefaultButtons", alle).Invoke(f, null);
+				t.GetField("aktPeriode", alle).SetValue(f, new BuchungPeriode(u, BPStatus.Aktuell));
+				t.GetMethod("MaskenLaden", alle).Invoke(f, null);
+				Assert.Equal("2024|0", ((IntegerTextBox)feld("tbBuchJahrVon")).Value + "|" + ((IntegerTextBox)feld("tbBelegeAll")).Value);
+				Assert.True(((ToolBarButton)feld("buVorläufig")).Enabled);
+			}
+		}
+
 		// J23: the annual return of 2024 loads its form lines (no totals are computed for years
 		// after 2005); saving replaces the year's stored yearly return and its positions.
 		[Fact]

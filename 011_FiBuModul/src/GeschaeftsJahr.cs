@@ -151,8 +151,8 @@ namespace FiBuModul
                                         " or BelegTyp=" + (int)BelegArt.MahnlaufEingang +
                                         " or BelegTyp=" + (int)BelegArt.Quittung +
                                         " or BelegTyp=" + (int)BelegArt.SachBuchung +
-                                        ") and dateAusgang >=" + DB_Connection.DateTimeToDBString(this.DateBeginn) +
-                                        " and dateAusgang <= " + DB_Connection.DateTimeToDBString(this.DateEnde);
+                                        ") and dateAusgang >='" + DB_Connection.DateTimeToDBString(this.DateBeginn) +
+                                        "' and dateAusgang <= '" + DB_Connection.DateTimeToDBString(this.DateEnde) + "'";
                 // Unless NullBelegeVerbuchen is set, vouchers whose total plus tax comes to 0 are
                 // left out of the count.
                 if (!FiBuParameter.GetFibuParameter().NullBelegeVerbuchen)//Parameter umsetzen
@@ -182,8 +182,8 @@ namespace FiBuModul
                                         " or BelegTyp=" + (int)BelegArt.MahnlaufEingang +
                                         " or BelegTyp=" + (int)BelegArt.Quittung +
                                         " or BelegTyp=" + (int)BelegArt.SachBuchung +
-                                        ") and dateAusgang >=" + DB_Connection.DateTimeToDBString(this.DateBeginn) +
-                                        " and dateAusgang <= " + DB_Connection.DateTimeToDBString(this.DateEnde);
+                                        ") and dateAusgang >='" + DB_Connection.DateTimeToDBString(this.DateBeginn) +
+                                        "' and dateAusgang <= '" + DB_Connection.DateTimeToDBString(this.DateEnde) + "'";
 
                 if (!FiBuParameter.GetFibuParameter().NullBelegeVerbuchen)//Parameter umsetzen
                 {

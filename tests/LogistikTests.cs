@@ -572,7 +572,7 @@ namespace Fenvito.Tests
 				typeof(ReiseFormular).GetField("reizutab", alle).SetValue(f, Fenvito.Dal.Schema.Tables.Fahrtenbuchreisezuordnung);
 				typeof(ReiseFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
 				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucSuchPanel"), feld("TabControl"), false });
-				((WindowsControlLibrary.Base.TabLoader)typeof(WindowsControlLibrary.Base.FenvitoFormular).GetField("TabLoader", alle).GetValue(f))
+				((WindowsControlLibrary.Base.TabLoader)typeof(WindowsControlLibrary.Base.FenvitoFormular).GetProperty("TabLoader", alle).GetValue(f))
 					.Add((TabPage)feld("tpReise"), (MethodInvoker)Delegate.CreateDelegate(typeof(MethodInvoker), f, typeof(ReiseFormular).GetMethod("tpReiseLaden", alle)));
 				typeof(ReiseFormular).GetMethod("Neu", alle).Invoke(f, null);
 				((TextBox)feld("tbNummer")).Text = "R-17";

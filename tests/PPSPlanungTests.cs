@@ -562,6 +562,29 @@ namespace Fenvito.Tests
 			return new Kalkulation(kalk.ID);
 		}
 
+		/// <summary>
+		/// The technology edit window on a new technology, as the technology window's Neu opens it
+		/// (the licensed window made as the tests make it, then its set-up InitBase): it opens with
+		/// the technology's number in its title and its changes button as a push button without
+		/// menu entries.
+		/// </summary>
+		[Fact]
+		public void TechnologieEditFensterÖffnetNeueTechnologie()
+		{
+			User user = Datenbank.User;
+			Technologie t = new Technologie(true);
+			t.IsNew = true;
+			using (TechnologieEditForm f = PPSRessourcenTests.Fenster<TechnologieEditForm>())
+			{
+				typeof(TechnologieEditForm).GetMethod("InitBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { t });
+				f.Show();
+				ToolBarButton änderungen = (ToolBarButton)typeof(FenvitoBaseForm).GetField("buÄnderungen", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
+				Assert.Equal("Technologie " + t.Nummer, f.Text);
+				Assert.Equal(ToolBarButtonStyle.PushButton, änderungen.Style);
+				Assert.Empty(änderungen.DropDownMenu.MenuItems);
+			}
+		}
+
 		private static Einheit Minute()
 		{
 			return Einheiten.GetEinheitByID((int)EEinheitenID.Minuten);

@@ -518,7 +518,7 @@ namespace Fenvito.Tests
 		/// A licensed window made without its constructors: the connection, tool bar (with the
 		/// base's buttons), dialog buttons and images its base's constructor gives it.
 		/// </summary>
-		private static T Fenster<T>() where T : FenvitoBaseForm
+		internal static T Fenster<T>() where T : FenvitoBaseForm
 		{
 			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 			Type b = typeof(FenvitoBaseForm);

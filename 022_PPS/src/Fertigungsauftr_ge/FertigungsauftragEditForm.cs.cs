@@ -416,7 +416,7 @@ namespace PPS.Fertigungsaufträge
 			buÄnderungen.Visible = true;
 			// Removing the drop-down menu together with PushButton style makes Änderungen a plain
 			// button.
-			buÄnderungen.DropDownMenu = null;
+			buÄnderungen.DropDownMenu = new ContextMenu();
 			buÄnderungen.Style = System.Windows.Forms.ToolBarButtonStyle.PushButton;
 
 			// The current user and its database connection are kept for the rest of the form.

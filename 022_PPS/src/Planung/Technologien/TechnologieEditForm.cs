@@ -328,7 +328,7 @@ namespace PPS.Planung.Technologien {
 
             buÄnderungen.Enabled = true;
             buÄnderungen.Visible = true;
-            buÄnderungen.DropDownMenu = null;
+            buÄnderungen.DropDownMenu = new ContextMenu();
             buÄnderungen.Style = ToolBarButtonStyle.PushButton;
 
             // The base form must be initialized with the header tab control before

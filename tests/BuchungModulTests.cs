@@ -119,6 +119,34 @@ namespace Fenvito.Tests
 			Assert.Equal(19m, SachKonto.SachKontoLaden(u, 1776).SaldoAktuell);
 		}
 
+		// J1 in the posting dialog, as the main menu's posting opens it: Neu, the open session, 1200
+		// to 8400 with the 19 % key and 119.00 entered, booked (Buchen-F2) → the posting is stored
+		// with its tax.
+		[Fact]
+		public void BuchungImDialog()
+		{
+			User u = Einrichten();
+			Sitzung s = new Sitzung(u);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (StandardbuchungDialog1 f = PPSRessourcenTests.Fenster<StandardbuchungDialog1>())
+			{
+				Func<string, object> feld = name => typeof(StandardbuchungDialog1).GetField(name, alle).GetValue(f);
+				typeof(StandardbuchungDialog1).GetMethod("Einrichten", alle).Invoke(f, null);
+				f.Show();
+				Assert.Null(FenvitoTests.Hinweis(() => typeof(StandardbuchungDialog1).GetMethod("Neu", alle).Invoke(f, null)));
+				((SitzungPicker)feld("ucSitzung1")).Sitzung = s;
+				((KontoPicker)feld("ucKontoSoll")).Konto = Konto(u, 1200);
+				((KontoPicker)feld("ucKontoHaben")).Konto = Konto(u, 8400);
+				((SteuerschlüsselPicker)feld("ucStSchl1")).Steuerschlüssel = Steuerschlüssel.SteuerschlüsselLaden(u, 3);
+				((DecimalTextBox)feld("tbBetrag")).Value = 119m;
+				bool gebucht = false;
+				Assert.Null(FenvitoTests.Hinweis(() => gebucht = (bool)typeof(StandardbuchungDialog1).GetMethod("Speichern", alle).Invoke(f, null)));
+				Assert.True(gebucht);
+			}
+			Assert.Equal(19m, Betrag("SELECT fpSteuerBetrag1 FROM buchung"));
+			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
+		}
+
 		// J4: deleting booking no. 2 of 3 reverses its turnover; no. 3 becomes no. 2. Bookings of
 		// another fiscal year keep their numbers.
 		[Fact]

@@ -66,6 +66,12 @@ namespace BuchungModul
 		public StandardbuchungDialog1(Benutzerverwaltung.User user)
 			: base(user, CallaTia.LizenzTyp.RW)
 		{
+			Einrichten();
+		}
+
+		/// <summary>The dialog's set-up after the licence check: its controls, pickers, lists and tool bar, the empty mask.</summary>
+		private void Einrichten()
+		{
 			InitializeComponent();
 			foreach (BasePicker picker in new BasePicker[] { ucSitzung1, ucSitzung2, ucKontoSoll, ucKontoHaben, ucPersKonto, ucSachkonto, ucStSchl1, ucProforma })
 				picker.User = user;
@@ -104,20 +110,16 @@ namespace BuchungModul
 			get { return aktBuchung; }
 		}
 
-		/// <summary>Marks (true) the empty account fields in the control, or clears every mark in the control (false).</summary>
+		/// <summary>
+		/// Marks (true) the empty account fields in the control, or clears their marks (false); only
+		/// they are marked (Mono's error provider takes no mark on a tab page).
+		/// </summary>
 		private void FelderMarkieren(Control control, bool markieren)
 		{
-			foreach (Control c in control.Controls)
-			{
-				errorProvider1.SetError(c, "");
-				FelderMarkieren(c, markieren);
-			}
-			if (!markieren)
-				return;
 			string pflicht = Fenvito.Globalization.Sprachtools.Translate("Bitte geben Sie einen Wert ein.");
 			foreach (KontoPicker picker in new[] { ucKontoSoll, ucKontoHaben, ucPersKonto, ucSachkonto })
-				if (control.Contains(picker) && picker.Konto == null)
-					errorProvider1.SetError(picker, pflicht);
+				if (control.Contains(picker))
+					errorProvider1.SetError(picker, markieren && picker.Konto == null ? pflicht : "");
 		}
 
 		/// <summary>No open item is chosen: the item fields and amounts are emptied.</summary>

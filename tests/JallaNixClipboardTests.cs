@@ -14,6 +14,23 @@ namespace Fenvito.Tests
 			return Convert.ToInt32(Datenbank.User.Datenbankverbindung.gettext("SELECT UserID FROM User WHERE aUsername='anderer'"));
 		}
 
+		/// <summary>
+		/// The notebook window (licensed, made as the tests make licensed windows) builds its controls
+		/// (its designer, the first step of its constructor) and shows: its date field takes the
+		/// designer's latest date, 9999-01-01, which Mono's picker can't show.
+		/// </summary>
+		[Fact]
+		public void NotizbuchFensterÖffnet()
+		{
+			User u = Datenbank.User;
+			using (ClipboardFormular f = PPSRessourcenTests.Fenster<ClipboardFormular>())
+			{
+				typeof(ClipboardFormular).GetMethod("InitializeComponent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, null);
+				f.Show();
+				Assert.True(f.Visible);
+			}
+		}
+
 		[Fact]
 		public void NotizSpeichernFindenUndLöschen()
 		{

@@ -14,6 +14,13 @@ namespace Fenvito.Customizing.Controls
 			Format = DateTimePickerFormat.Short;
 		}
 
+		/// <summary>The latest date offered; a later one (the masks give 9999-01-01) means the latest the picker can show.</summary>
+		public new DateTime MaxDate
+		{
+			get { return base.MaxDate; }
+			set { base.MaxDate = value > MaximumDateTime ? MaximumDateTime : value; }
+		}
+
 		protected override void OnValueChanged(EventArgs e)
 		{
 			base.OnValueChanged(e);

@@ -150,6 +150,27 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The operation, stock-withdrawal correction and storage windows (licensed, made as the tests
+		/// make licensed windows) build their controls: the operation window with its own set-up
+		/// (Initialize, as its menu's constructor calls it) and shown, the other two their designers
+		/// (the first step of their constructors), whose image lists name 21, 25 and 21 pictures.
+		/// </summary>
+		[Fact]
+		public void FensterMitBildlistenÖffnen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (PPS.Planung.Arbeitsgänge.ArbeitsgangFormular f = PPSRessourcenTests.Fenster<PPS.Planung.Arbeitsgänge.ArbeitsgangFormular>())
+			{
+				typeof(PPS.Planung.Arbeitsgänge.ArbeitsgangFormular).GetMethod("Initialize", alle).Invoke(f, new object[] { false, null, null, false });
+				f.Show();
+			}
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeKorrekturFormular f = PPSRessourcenTests.Fenster<PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeKorrekturFormular>())
+				typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.EinlagerungsverwaltungFormular f = PPSRessourcenTests.Fenster<PPS.Fertigungsaufträge.Lagerverwaltung.EinlagerungsverwaltungFormular>())
+				typeof(PPS.Fertigungsaufträge.Lagerverwaltung.EinlagerungsverwaltungFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+		}
+
+		/// <summary>
 		/// Loading the edit window (its MaskenLaden, on its designer's controls; the licensed window is
 		/// made without its constructors): an order of 10 pieces, Eingesteuert, shows its number,
 		/// quantity and status in the fields.

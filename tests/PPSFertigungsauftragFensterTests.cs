@@ -181,12 +181,7 @@ namespace Fenvito.Tests
 			Fertigungsauftrag fa = new Fertigungsauftrag(PPSFertigungsauftragTests.AuftragMitArbeitsgang(9306, 10m, 0m).FEAuftrag.ID);
 			Type t = typeof(FertigungsauftragEditForm);
 			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-			FertigungsauftragEditForm f = (FertigungsauftragEditForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
-			GC.SuppressFinalize(f);
-			typeof(System.Windows.Forms.Form).GetConstructor(Type.EmptyTypes).Invoke(f, null);
-			typeof(FenvitoBaseForm).GetField("toolBar", alle).SetValue(f, new System.Windows.Forms.ToolBar());
-			foreach (string knopf in new[] { "buBearbeiten", "buSpeichern", "buVerwerfen", "buLöschen", "buDrucken" })
-				typeof(FenvitoBaseForm).GetField(knopf, alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
+			FertigungsauftragEditForm f = PPSRessourcenTests.Fenster<FertigungsauftragEditForm>();
 			typeof(FenvitoBaseForm).GetMethod("InitializeCustomizing", alle).Invoke(f, new object[] { Fenvito.Dal.Schema.Tables.Fertigungsauftrag });
 			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
 			t.GetField("aktAuftrag", alle).SetValue(f, fa);

@@ -15,6 +15,8 @@ namespace PPS.Fertigungsaufträge
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
+			// The base's image list gets its pictures, as the other windows' designers give them; the constructor takes one by number (Images).
+			this.imageList.ImageStream = (ImageListStreamer)new System.ComponentModel.ComponentResourceManager(typeof(FertigungsauftragEditForm)).GetObject("imageList.ImageStream");
 			this.miEinsteuern = new MenuItem();
 			this.miFertigstellen = new MenuItem();
 			this.miAussteuern = new MenuItem();

@@ -108,13 +108,13 @@ namespace WindowsControlLibrary
 			return null;
 		}
 
-		/// <summary>Selects the row at the index, alone if <paramref name="single"/>, and shows it.</summary>
+		/// <summary>Selects the row at the index, alone if <paramref name="single"/>, and shows it; it is focused first, so the selection's handlers find it as the focused row.</summary>
 		public void SelectItem(int index, bool single)
 		{
 			if (single)
 				SelectedItems.Clear();
-			Items[index].Selected = true;
 			Items[index].Focused = true;
+			Items[index].Selected = true;
 			EnsureVisible(index);
 		}
 

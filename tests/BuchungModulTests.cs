@@ -131,6 +131,9 @@ namespace Fenvito.Tests
 			using (StandardbuchungDialog1 f = PPSRessourcenTests.Fenster<StandardbuchungDialog1>())
 			{
 				Func<string, object> feld = name => typeof(StandardbuchungDialog1).GetField(name, alle).GetValue(f);
+				// the menu hands the dialog the current login, on whose connection the posting classes work
+				typeof(FenvitoBaseForm).GetField("user", alle).SetValue(f, u);
+				typeof(FenvitoBaseForm).GetField("dbConn", alle).SetValue(f, u.Datenbankverbindung);
 				typeof(StandardbuchungDialog1).GetMethod("Einrichten", alle).Invoke(f, null);
 				f.Show();
 				Assert.Null(FenvitoTests.Hinweis(() => typeof(StandardbuchungDialog1).GetMethod("Neu", alle).Invoke(f, null)));

@@ -244,6 +244,27 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The project window's search panel (its designer's von and bis date fields untouched) finds a
+		/// running project that neither starts nor ends today by its number.
+		/// </summary>
+		[Fact]
+		public void ProjektsucheOhneZeitraum()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			p.Nummer = "P-" + p.ID;
+			p.Start = new FenvitoDate(DateTime.Today.AddDays(-30));
+			p.Abschluss = new FenvitoDate(DateTime.Today.AddDays(30));
+			Assert.True(p.SaveFirst());
+			using (ProjektSuchPanel panel = new ProjektSuchPanel())
+			{
+				panel.User = u;
+				panel.AbfrageBeginnen(p.Nummer, ProjektSuche.Nummer);
+				Assert.Contains(panel.ProjektListView.Items.Cast<ListViewItem>(), i => (int)i.Tag == p.ID);
+			}
+		}
+
+		/// <summary>
 		/// The project window (licensed: made without its constructors, on its designer's controls)
 		/// with the controls its constructor loads by name from other modules in their placeholders'
 		/// places, showing the project.

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace WindowsControlLibrary
 {
-	/// <summary>A date field; with AllowEmpty it can be left empty (FenvitoValue null).</summary>
+	/// <summary>A date field; with AllowEmpty (on unless the designer turns it off) it can be left empty (FenvitoValue null).</summary>
 	public class FenvitoDatePicker : UserControl, IProtectableControl, IContentchangeableControl
 	{
 		/// <summary>The user picked another date.</summary>
@@ -19,6 +19,7 @@ namespace WindowsControlLibrary
 			picker.Dock = DockStyle.Fill;
 			Controls.Add(picker);
 			picker.ValueChanged += delegate { if (ContentChanged != null) ContentChanged(this, EventArgs.Empty); };
+			AllowEmpty = true;
 		}
 
 		/// <summary>An empty field is allowed: the picker shows a check box to leave it empty.</summary>
@@ -28,8 +29,7 @@ namespace WindowsControlLibrary
 			set
 			{
 				picker.ShowCheckBox = value;
-				if (value)
-					picker.Checked = false;
+				picker.Checked = !value;
 			}
 		}
 

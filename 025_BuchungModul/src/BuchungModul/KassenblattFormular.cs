@@ -439,7 +439,7 @@ namespace BuchungModul
 			tbAusgaben = new DecimalTextBox();
 			tbEndbestand = new DecimalTextBox();
 			tbBelegNummer = new IntegerTextBox();
-			dateBeleg = new FenvitoDatePicker();
+			dateBeleg = new FenvitoDatePicker { AllowEmpty = false };
 			tbBelegNr1 = new FenvitoTextBox();
 			tbBelegNr2 = new FenvitoTextBox();
 			cobEinnahmeAusgabe = new FenvitoComboBox();

@@ -186,8 +186,8 @@ namespace Logistik.Intrastat
 			tcMeldung = new FenvitoTabControl();
 			tabMeldung = new TabPage(Fenvito.Globalization.Sprachtools.Translate("Meldung"));
 			tbBemerkungen = new FenvitoTextBox();
-			pickVon = new FenvitoDatePicker();
-			pickBis = new FenvitoDatePicker();
+			pickVon = new FenvitoDatePicker { AllowEmpty = false };
+			pickBis = new FenvitoDatePicker { AllowEmpty = false };
 			chAbgeschlossen = new FenvitoCheckBox();
 			buAktualisieren = new FenvitoButton();
 			lvPositionen = new FenvitoListView();

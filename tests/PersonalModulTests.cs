@@ -428,6 +428,57 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The employee window (licensed; made as the tests make licensed windows, then its
+		/// constructor's steps), shown: an employee saved after Neu with only a name has no exit
+		/// date and no birthday (not today's, on which the birthday lay on the entry date and the save
+		/// was refused); one saved with an exit date picked in the list, then the first: its exit
+		/// date field is empty.
+		/// </summary>
+		[Fact]
+		public void AustrittsdatumImPersonalfenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Vorlagen();
+			// The rights codes of the employees and of their personal and confidential tabs, which the user's administrator gives him.
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'31',@z),(@u,'A2',@z),(@u,'A6',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
+			using (PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>())
+			{
+				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
+				typeof(PersonalFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucSuchPanel"), feld("tcFormular"), false });
+				typeof(FenvitoBaseForm).GetMethod("RolleBeimStartFestlegen", alle).Invoke(f, new object[] { new[] { "31" } });
+				PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
+				panel.User = Datenbank.User;
+				typeof(PersonalFormular).GetField("buVerschieben", alle).SetValue(f, new ToolBarButton());
+				typeof(PersonalFormular).GetField("miVerschieben", alle).SetValue(f, new MenuItem());
+				ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy");
+				ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy");
+				panel.PersonalListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(PersonalFormular).GetMethod("PersonalListView_SelectedIndexChanged", alle));
+				typeof(PersonalFormular).GetMethod("KeinMitarbeiterAusgewählt", alle).Invoke(f, null);
+				f.Show();
+				FenvitoDatePicker austritt = (FenvitoDatePicker)feld("dateAustritt");
+				foreach (string name in new[] { "Ohneaustritt", "Mitaustritt" })
+				{
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					((TextBox)feld("tbNachname")).Text = name;
+					if (name == "Mitaustritt")
+						austritt.Value = new DateTime(2035, 12, 31);
+					PPSRessourcenTests.ImFensterSpeichern(f);
+				}
+				Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM personal WHERE aName='Ohneaustritt' AND (dateAustritt IS NOT NULL OR dateGeburtstag IS NOT NULL)"));
+
+				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+				foreach (string name in new[] { "Mitaustritt", "Ohneaustritt" })
+				{
+					panel.PersonalListView.SelectedItems.Clear();
+					panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(s => s.Text == name)).Selected = true;
+				}
+				Assert.Equal("Ohneaustritt", ((Personal)feld("mitarbeiter")).Name);
+				Assert.Null(austritt.FenvitoValue);
+			}
+		}
+
+		/// <summary>
 		/// A temporary worker with his supplier (the shipped supplier 2, number 0) picked in the
 		/// temp-worker window (made without its constructors, with the supplier picker its constructor
 		/// loads by name): the personal tab's picker shows that supplier; the number cleared and the

@@ -453,6 +453,8 @@ namespace WindowsControlLibrary
 					((ComboBox)c).SelectedIndex = -1;
 				else if (c is TreeView)
 					((TreeView)c).Nodes.Clear();
+				else if (c is FenvitoDatePicker)
+					((FenvitoDatePicker)c).FenvitoValue = null;
 				LeereMaskeLaden(c);
 			}
 		}

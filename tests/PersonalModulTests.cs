@@ -479,6 +479,24 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The working-time window's search panel as the window's constructor starts it (its user
+		/// given, the search begun with the empty search text) lists an employee with a match code.
+		/// </summary>
+		[Fact]
+		public void ArbeitszeitfensterListetBeimÖffnen()
+		{
+			Personal p = Neu("Zeitkonto");
+			p.Matchcode = "ZK";
+			p.Save();
+			using (ArbeitszeitSuchPanel panel = new ArbeitszeitSuchPanel())
+			{
+				panel.User = Datenbank.User;
+				panel.SucheBeginnen();
+				Assert.Contains(panel.lvPrimary.Items.Cast<ListViewItem>(), i => (int)i.Tag == p.ID);
+			}
+		}
+
+		/// <summary>
 		/// A temporary worker with his supplier (the shipped supplier 2, number 0) picked in the
 		/// temp-worker window (made without its constructors, with the supplier picker its constructor
 		/// loads by name): the personal tab's picker shows that supplier; the number cleared and the

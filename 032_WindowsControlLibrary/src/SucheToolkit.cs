@@ -9,10 +9,13 @@ namespace WindowsControlLibrary
 	{
 		/// <summary>
 		/// A condition that is true when one of the columns matches the search term; '*' in the
-		/// term stands for any text, '?' for one character, a leading '+' marks the term as exact.
+		/// term stands for any text, '?' for one character, a leading '+' marks the term as exact;
+		/// an empty term stands for any text, as '*'.
 		/// </summary>
 		public static string GetSuchString(string[] columns, string begriff)
 		{
+			if (begriff == "")
+				begriff = "*";
 			if (begriff.StartsWith("+"))
 				begriff = begriff.Substring(1);
 			string muster = begriff.Replace("\\", "\\\\").Replace("'", "\\'").Replace("%", "\\%").Replace("_", "\\_")

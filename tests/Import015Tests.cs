@@ -201,7 +201,7 @@ namespace Fenvito.Tests
 
 			Assert.Null(fehler);
 			Assert.Equal("Schraube M8|A-4721|verzinkt", Datenbank.User.Datenbankverbindung.gettext(
-				"SELECT CONCAT_WS('|',aBez,aArtikelNummer2,aBeschreibung) FROM varianten WHERE aArtikelNummer='4721'"));
+				"SELECT CONCAT_WS('|',aBez,aArtikelNummer2,aBeschr) FROM varianten WHERE aArtikelNummer='4721'"));
 		}
 
 		// Personnel import: a row with a number is stored as an employee together with its PPS

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Benutzerverwaltung;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
@@ -565,6 +566,26 @@ namespace Fenvito.Tests
 		private static Einheit Minute()
 		{
 			return Einheiten.GetEinheitByID((int)EEinheitenID.Minuten);
+		}
+
+		/// <summary>
+		/// The technology window (licensed, made as its constructor makes it) searches at its start,
+		/// as the user's kept settings have it by default, over all fields and with its validity dates
+		/// empty: it lists the stored technology T-900, whose lot-size unit (pieces) the search joins
+		/// from the PPS units.
+		/// </summary>
+		[Fact]
+		public void TechnologiefensterListetTechnologien()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-900", 10);
+			using (TechnologieFormular f = PPSRessourcenTests.Fenster<TechnologieFormular>())
+			{
+				typeof(TechnologieFormular).GetMethod("Initialize", alle).Invoke(f, new object[] { false, null, false });
+				ListView liste = ((TechnologieSuchPanel)typeof(TechnologieFormular).GetField("technologieSuchPanel", alle).GetValue(f)).LvTechnologie;
+				Assert.Contains(liste.Items.Cast<ListViewItem>(), i => (int)i.Tag == t.ID && i.Text == "T-900");
+			}
 		}
 
 		/// <summary>A saved technology with this number, lot size (pieces) and positions with these numbers.</summary>

@@ -37,7 +37,7 @@ namespace ArtikelModul
 			artikelnummer = rd.GetString("aArtikelNummer");
 			bezeichnung = rd.GetString("aBez");
 			artikelnummer2 = rd.GetString("aArtikelNummer2");
-			beschreibung = rd.GetString("aBeschreibung");
+			beschreibung = rd.GetString("aBeschr") ?? "";
 			for (int i = 0; i < preisListe.Length; i++)
 				preisListe[i] = rd.GetDecimal("fpPreis" + (i + 1));
 			TechnologieID = rd.GetNullsafeInt("TechnologieID");
@@ -320,7 +320,7 @@ namespace ArtikelModul
 				new Parameter("aArtikelNummer", artikelnummer),
 				new Parameter("aBez", bezeichnung),
 				new Parameter("aArtikelNummer2", artikelnummer2),
-				new Parameter("aBeschreibung", beschreibung),
+				new Parameter("aBeschr", beschreibung),
 				new Parameter("fpPreis1", preisListe[0]), new Parameter("fpPreis2", preisListe[1]), new Parameter("fpPreis3", preisListe[2]),
 				new Parameter("fpPreis4", preisListe[3]), new Parameter("fpPreis5", preisListe[4]), new Parameter("fpPreis6", preisListe[5]),
 				new Parameter("TechnologieID", DB_Connection.NullsafeInt(TechnologieID)), new Parameter("aBarcode", Barcode),

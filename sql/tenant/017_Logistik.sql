@@ -240,9 +240,9 @@ CREATE TABLE IF NOT EXISTS LagerOrt (
   AnschriftID INT NULL
 );
 
-CREATE TABLE IF NOT EXISTS PPSEinheit (
-  EinheitID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
-);
+-- The PPS units are the units of table einheit (010), the match code the technology search reads
+-- being their short sign (Einheit.MatchCode).
+CREATE OR REPLACE VIEW PPSEinheit AS SELECT EinheitID, aKurzzeichen AS aMatchCode FROM einheit;
 
 CREATE TABLE IF NOT EXISTS InventurLagerBuchung (
   InventurLagerBuchungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

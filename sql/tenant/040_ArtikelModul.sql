@@ -37,15 +37,15 @@ CREATE TABLE IF NOT EXISTS lagerplatz (
   fpMenge DECIMAL(18,4) NOT NULL DEFAULT 0
 );
 
--- Maker, main supplier, matchcode and creation date of an article; second number, description
--- and six sales prices of a variant (the duplicate finder, 009, shows and merges them).
+-- Maker, main supplier, matchcode and creation date of an article; second number and six sales
+-- prices of a variant (the duplicate finder, 009, shows and merges them; the variant's description
+-- is its aBeschr, below).
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS HerstellerID INT NULL;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS LieferantID INT NULL;
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aMatchcode VARCHAR(255) NOT NULL DEFAULT '';
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS dateErstellt DATETIME NULL;
 
 ALTER TABLE varianten ADD COLUMN IF NOT EXISTS aArtikelNummer2 VARCHAR(255) NOT NULL DEFAULT '';
-ALTER TABLE varianten ADD COLUMN IF NOT EXISTS aBeschreibung VARCHAR(255) NOT NULL DEFAULT '';
 ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpPreis1 DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpPreis2 DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpPreis3 DECIMAL(18,4) NOT NULL DEFAULT 0;

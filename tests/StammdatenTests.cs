@@ -186,6 +186,37 @@ namespace Fenvito.Tests
 			Assert.Equal("Spiez", new Ort(orte[0].ID).Ortsname);
 		}
 
+		/// <summary>
+		/// The countries window (licensed, made as its constructor makes it): two countries made there
+		/// with Neu, a name, language and currency and the Speichern button; searched again, its list
+		/// shows them, and the first picked there is shown in the mask.
+		/// </summary>
+		[Fact]
+		public void LänderImFensterAnlegen()
+		{
+			User u = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(LänderFormular);
+			using (LänderFormular f = PPSRessourcenTests.Fenster<LänderFormular>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetMethod("MaskeAufbauen", alle).Invoke(f, null);
+				f.Show();
+				foreach (string name in new[] { "Belgien", "Dänemark" })
+				{
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					((TextBox)feld("tbName")).Text = name;
+					((EditableComboBox)feld("cbSprache")).SetSelectedValueDBKey(17);
+					((EditableComboBox)feld("cbWährung")).SetSelectedValueDBKey(1);
+					PPSRessourcenTests.Knopf(f, "buSpeichern");
+				}
+				LänderSuchPanel suche = (LänderSuchPanel)feld("ucSuchPanel");
+				suche.SucheBeginnen();
+				suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "Belgien").Selected = true;
+				Assert.Equal("Belgien", ((TextBox)feld("tbName")).Text);
+			}
+		}
+
 		[Fact]
 		public void OrtOhneLandWirdAbgelehnt()
 		{

@@ -26,8 +26,16 @@ namespace Stammdaten.Länder
 		public LänderFormular()
 			: base(CallaTia.LizenzTyp.WaWi, "00")
 		{
+			MaskeAufbauen();
+		}
+
+		/// <summary>The window after the licence check: its search panel, list handlers, drop-downs and tab.</summary>
+		private void MaskeAufbauen()
+		{
 			InitializeComponent();
 			InitFenvitoBaseClass(ucSuchPanel, tcLand, true);
+			// The countries' list is the window's list (ActiveListView); the states' only shows the picked country's.
+			ucSuchPanel.grbLänder.Activated = true;
 			ucSuchPanel.LänderListView.SelectedIndexChanged += new EventHandler(ActiveListView_SelectedIndexChanged);
 			ucSuchPanel.LänderListView.ItemActivate += delegate { Bearbeiten(); };
 			cbSprache.SetContent("Sprache", dbConn, "Sprache", "glSprachID", "aSprache");

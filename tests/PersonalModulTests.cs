@@ -401,6 +401,27 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The employee window's contacts tab entered (the window made as KontakteImPersonalfenster
+		/// makes it, the lists in the fields its constructor loads them into) by a user without the
+		/// right to change it (the test user holds no right A4): its appointment and contact lists are
+		/// protected.
+		/// </summary>
+		[Fact]
+		public void KontakteTabOhneÄnderungsrecht()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>())
+			{
+				typeof(PersonalFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+				ProjektModulTests.Einsetzen(f, "objKontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy");
+				ProjektModulTests.Einsetzen(f, "ucTermine", "PIMModul.TermineControl", "ucTermineDummy");
+				typeof(PersonalFormular).GetMethod("tabPageKontakte_Enter", alle).Invoke(f, new object[] { null, EventArgs.Empty });
+				foreach (string feld in new[] { "ucTermine", "objKontakte" })
+					Assert.True(((Control)typeof(PersonalFormular).GetField(feld, alle).GetValue(f)).Controls.OfType<FenvitoListView>().Single().Protected);
+			}
+		}
+
+		/// <summary>
 		/// Kopieren in the employee window (made without its constructors, showing an employee): the
 		/// copy dialog's OK with a new name saves a new employee with a number of its own and the
 		/// copied one's wage and holidays (not the template's 30 days).

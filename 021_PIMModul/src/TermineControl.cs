@@ -11,7 +11,7 @@ namespace PIMModul
 	/// The appointments of a participant (its kind and key) or of a project, as the person and
 	/// project masks show them on their appointment tab.
 	/// </summary>
-	public class TermineControl : FenvitoUserControl, ITermineControl
+	public class TermineControl : FenvitoUserControl, ITermineControl, IProtectableControl
 	{
 		private readonly FenvitoListView lvTermine = new FenvitoListView();
 		private TeilnehmerTyp teilnehmerTyp = TeilnehmerTyp.Kein;
@@ -45,6 +45,12 @@ namespace PIMModul
 		{
 			get { return projektID; }
 			set { projektID = value; Laden(); }
+		}
+
+		public bool Protected
+		{
+			get { return lvTermine.Protected; }
+			set { lvTermine.Protected = value; }
 		}
 
 		/// <summary>Lists the project's appointments, or else the participant's.</summary>

@@ -127,6 +127,28 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J1 (resources, issues 41/42): the drop-downs of resource kinds name each kind as its class
+		/// does (a machine Maschine, a team Ressource, a worker pool LohnPool), not by one of its
+		/// number's aliases: the operation's resource dialog, the work area's assignment dialog, the
+		/// resources' run-card dialog and the operation search's resource filter.
+		/// </summary>
+		[Fact]
+		public void RessourcenartenInDenAuswahllisten()
+		{
+			User user = Datenbank.User;
+			Arbeitsgang ag = NeuerArbeitsgang("AG-213", 2);
+			System.Func<Control, string, string> namen = (c, feld) => string.Join("|", Feld<ComboBox>(c, feld).Items.Cast<object>().Select(Feld<ComboBox>(c, feld).GetItemText));
+			using (AGRessourcenDialog dlg = new AGRessourcenDialog(new EigenleistungRessourcen(ag, ag.Eigenleistung.EigenleistungID), ag, true))
+				Assert.Equal("Maschine|Arbeitskraft|Werkzeug|Ressource|LohnPool|MaschinenPool", namen(dlg, "cobTyp"));
+			using (PPS.Organisationseinheiten.RessourcenZuordnungDialog dlg = new PPS.Organisationseinheiten.RessourcenZuordnungDialog(new PPS.Stammdaten.Werkbereich()))
+				Assert.Equal("Werkzeug|Arbeitskraft|Maschine", namen(dlg, "cobTyp"));
+			using (PPS.Ressourcen.RessLaufkarten.RessLaufkartenDialog dlg = new PPS.Ressourcen.RessLaufkarten.RessLaufkartenDialog())
+				Assert.Equal("Arbeitskraft|Maschine", namen(dlg, "cbRessArt"));
+			using (ArbeitsgangSuchPanel suche = new ArbeitsgangSuchPanel())
+				Assert.Equal("Maschine|Betriebsmittel|Arbeitsplatz|Arbeitskraft|Profil|Standort", namen(suche, "cobResTyp"));
+		}
+
+		/// <summary>
 		/// J1's hint: a machine without machine time saves with the hint "machines without processing time":
 		/// Flags = saved (1) | KEINETSMASCHINE; reloaded, the operation still has no machine time and saves with it again.
 		/// </summary>

@@ -51,8 +51,11 @@ namespace WindowsControlLibrary.SpecialControls
 		/// <summary>The machine of a team and a machine/plant.</summary>
 		RessTeamMasch,
 		Masch_Anlage,
-		/// <summary>A worker's profile and a site, as the operation search filters resources by them.</summary>
-		Profil,
+		/// <summary>
+		/// A worker's profile and a site, as the operation search filters resources by them (numbers of
+		/// their own: counted on from the aliases above they were Werkbereich's and Material's).
+		/// </summary>
+		Profil = 27,
 		Standort,
 		/// <summary>
 		/// The roles a resource of a calculated operation has, under the names the calculation uses:

@@ -15,7 +15,8 @@ namespace WindowsControlLibrary.SpecialControls
 
 		/// <summary>
 		/// The type's name: a resource's as its class returns it (a team's is Ressource), else the
-		/// enum's. ToString gives any of a number's aliases (Mono names a machine pool TerminalBuchung).
+		/// enum's. ToString gives any of a number's aliases (Mono names a machine pool TerminalBuchung, a
+		/// workplace TypWerkstaette).
 		/// </summary>
 		public static string GetStrukturTypName(StrukturTyp typ)
 		{
@@ -27,6 +28,7 @@ namespace WindowsControlLibrary.SpecialControls
 				case StrukturTyp.LohnPool: return "LohnPool";
 				case StrukturTyp.MaschinenPool: return "MaschinenPool";
 				case StrukturTyp.Ressource: return "Ressource";
+				case StrukturTyp.Arbeitsplatz: return "Arbeitsplatz";
 			}
 			return typ.ToString();
 		}

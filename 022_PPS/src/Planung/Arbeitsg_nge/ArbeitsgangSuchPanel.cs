@@ -128,6 +128,8 @@ namespace PPS.Planung.Arbeitsgänge
 														StrukturTyp.Arbeitskraft,
 														StrukturTyp.Profil,
 														StrukturTyp.Standort});
+				cobResTyp.FormattingEnabled = true;
+				cobResTyp.Format += (s, e) => e.Value = Strukturen.GetStrukturTypName((StrukturTyp)e.ListItem);
 				cobSuchArt.Text = METHOD_ALL;
 
 				FenvitoColumnTypes numbertype;

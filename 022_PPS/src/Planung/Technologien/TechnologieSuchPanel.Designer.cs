@@ -238,7 +238,6 @@ namespace PPS.Planung.Technologien {
             this.dateGültigBis.MaxDate = new System.DateTime(9999, 1, 1, 0, 0, 0, 0);
             this.dateGültigBis.MinDate = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
             this.dateGültigBis.Name = "dateGültigBis";
-            this.dateGültigBis.AllowEmpty = true;
             this.dateGültigBis.Size = new System.Drawing.Size(86, 21);
             this.dateGültigBis.TabIndex = 28;
             this.dateGültigBis.ContentChanged += new System.EventHandler(this.dateGültigAb_ContentChanged);
@@ -250,7 +249,6 @@ namespace PPS.Planung.Technologien {
             this.dateGültigAb.MaxDate = new System.DateTime(9999, 1, 1, 0, 0, 0, 0);
             this.dateGültigAb.MinDate = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
             this.dateGültigAb.Name = "dateGültigAb";
-            this.dateGültigAb.AllowEmpty = true;
             this.dateGültigAb.Size = new System.Drawing.Size(86, 21);
             this.dateGültigAb.TabIndex = 27;
             this.dateGültigAb.ContentChanged += new System.EventHandler(this.dateGültigAb_ContentChanged);

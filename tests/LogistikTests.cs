@@ -504,32 +504,69 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The vehicle window (licensed) made as its constructor makes it (its tables, designer, layout
-		/// fix, base set-up and Init): a vehicle picked in its list is loaded into the mask.
+		/// The vehicle window (licensed) made as its constructor makes it: its tables, designer, layout
+		/// fix, base set-up and Init.
 		/// </summary>
+		private static FuhrparkFormular FuhrparkFenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(FuhrparkFormular);
+			FuhrparkFormular f = PPSRessourcenTests.Fenster<FuhrparkFormular>();
+			foreach (FieldInfo tabelle in t.GetFields(alle).Where(x => x.FieldType.Namespace == "Fenvito.Dal.Schema"))
+				tabelle.SetValue(f, typeof(Fenvito.Dal.Schema.Tables).GetFields().Single(x => x.FieldType == tabelle.FieldType).GetValue(null));
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			t.GetMethod("MicrosoftDesignerBugFix", alle).Invoke(f, null);
+			t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { t.GetField("fahrzeugSuchPanel1", alle).GetValue(f), t.GetField("tcfuhrpark", alle).GetValue(f), false });
+			t.GetMethod("Init", alle).Invoke(f, null);
+			return f;
+		}
+
+		/// <summary>The vehicle window: a vehicle picked in its list is loaded into the mask.</summary>
 		[Fact]
 		public void FahrzeugImFensterWählen()
 		{
 			Fahrzeug("K-FP 1", 0);
 			Fahrzeug zweites = Fahrzeug("K-FP 2", 0);
-			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-			Type t = typeof(FuhrparkFormular);
-			using (FuhrparkFormular f = PPSRessourcenTests.Fenster<FuhrparkFormular>())
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (FuhrparkFormular f = FuhrparkFenster())
 			{
-				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
-				foreach (System.Reflection.FieldInfo tabelle in t.GetFields(alle).Where(x => x.FieldType.Namespace == "Fenvito.Dal.Schema"))
-					tabelle.SetValue(f, typeof(Fenvito.Dal.Schema.Tables).GetFields().Single(x => x.FieldType == tabelle.FieldType).GetValue(null));
-				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
-				t.GetMethod("MicrosoftDesignerBugFix", alle).Invoke(f, null);
-				SuchPanel suche = (SuchPanel)feld("fahrzeugSuchPanel1");
-				t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, feld("tcfuhrpark"), false });
-				t.GetMethod("Init", alle).Invoke(f, null);
+				Func<string, object> feld = name => typeof(FuhrparkFormular).GetField(name, alle).GetValue(f);
 				f.Show();
+				SuchPanel suche = (SuchPanel)feld("fahrzeugSuchPanel1");
 				suche.SucheBeginnen();
 				suche.ActiveListView.SelectedItems.Clear();
 				suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == zweites.ID).Selected = true;
 				Assert.Equal("K-FP 2", ((TextBox)feld("tbKennzeichen")).Text);
 			}
+		}
+
+		/// <summary>
+		/// The vehicle window as a new tenant's user makes the first vehicle, no vehicle picked in its
+		/// list: Neu, plate, make, type, holder and the holder's address typed, the data tab looked at,
+		/// Speichern stores the vehicle with that address.
+		/// </summary>
+		[Fact]
+		public void FahrzeugImFensterAnlegen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (FuhrparkFormular f = FuhrparkFenster())
+			{
+				Func<string, object> feld = name => typeof(FuhrparkFormular).GetField(name, alle).GetValue(f);
+				f.Show();
+				((SuchPanel)feld("fahrzeugSuchPanel1")).ActiveListView.SelectedItems.Clear();
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				((Control)feld("tbKennzeichen")).Text = "K-FP 9";
+				((Control)feld("tbMarke")).Text = "Opel";
+				((Control)feld("tbTyp")).Text = "Astra";
+				((Control)feld("tbHalter")).Text = "Muster GmbH";
+				AnschriftsFeld halter = (AnschriftsFeld)feld("ucHalterAnschrift");
+				halter.tbStraße.Text = "Hauptstr. 1";
+				halter.tbPLZ.Text = "10115";
+				halter.tbOrt.Text = "Berlin";
+				((TabControl)feld("tcfuhrpark")).SelectedTab = (TabPage)feld("tpdaten");
+				PPSRessourcenTests.Knopf(f, "buSpeichern");
+			}
+			Assert.Equal("Astra|Hauptstr. 1", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT(f.aTyp,'|',a.aStrasse) FROM fahrzeug f JOIN anschrift a ON a.AnschriftID=f.HalterAnschriftID WHERE f.aKennzeichen='K-FP 9'"));
 		}
 
 		/// <summary>

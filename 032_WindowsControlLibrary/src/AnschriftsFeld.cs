@@ -31,7 +31,7 @@ namespace WindowsControlLibrary
 			Controls.AddRange(new Control[] { tbStraße, tbPLZ, tbOrt, tbBundesland, popUp });
 			tbPLZ.Validated += delegate { OrtSuchen(); };
 			foreach (FenvitoTextBox tb in new FenvitoTextBox[] { tbStraße, tbPLZ, tbOrt, tbBundesland })
-				tb.TextChanged += delegate { Modified = true; };
+				tb.TextChanged += delegate { Modified = true; ValidateAndAcceptChanges(); };
 		}
 
 		/// <summary>The fields were changed since the address was shown (the mask resets it).</summary>
@@ -53,17 +53,18 @@ namespace WindowsControlLibrary
 			}
 		}
 
-		/// <summary>The address shown; the fields are written back by ValidateAndAcceptChanges.</summary>
+		/// <summary>The address shown; a field the user changes is written into it at once (ValidateAndAcceptChanges).</summary>
 		public Anschrift Anschrift
 		{
 			get { return anschrift; }
 			set
 			{
-				anschrift = value;
+				anschrift = null;
 				tbStraße.Text = value == null ? "" : value.Straße;
 				tbPLZ.Text = value == null ? "" : value.PLZ;
 				tbOrt.Text = value == null ? "" : value.Ort;
 				tbBundesland.Text = value == null ? "" : value.Bundesland;
+				anschrift = value;
 			}
 		}
 

@@ -1717,10 +1717,14 @@ namespace Logistik.Fuhrpark
 			// are in ID order.
 			cobKraftstoff.SelectedIndex = (int)Logistik.Tools.KraftstoffArt.Andere.ID;
 			// When a new vehicle is being created, the lists still show the previous selection's
-			// entries, or throw if nothing is selected. Protecting both lists right afterwards
-			// blocks adding events or reminders before the new vehicle has an ID.
-			this.ErinnerungenAuslesen();
-			this.EreignisseAuslesen();
+			// entries; they are read only while a row is selected, as in DatensatzErstellen.
+			// Protecting both lists right afterwards blocks adding events or reminders before the
+			// new vehicle has an ID.
+			if (fahrzeugSuchPanel1.ActiveListView.SelectedItems.Count > 0)
+			{
+				this.ErinnerungenAuslesen();
+				this.EreignisseAuslesen();
+			}
 			lvErinnerung.Protected = true;
 			lvEreigniss.Protected = true;
 			// An ID of 0 clears both driver pickers.

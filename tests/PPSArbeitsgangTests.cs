@@ -317,5 +317,28 @@ namespace Fenvito.Tests
 			Assert.Equal(1, elr.AnzahlRessourcen);
 			Assert.Throws<System.ApplicationException>(() => elr.AnzahlRessourcen = 2);
 		}
+
+		/// <summary>
+		/// J1 in the operation window (licensed, made as its constructor makes it): after an operation
+		/// made with Neu and saved, the next Neu empties the mask without a message (the window's unit
+		/// category handler takes the emptying for no change of the user's).
+		/// </summary>
+		[Fact]
+		public void ArbeitsgängeNacheinanderImFensterAnlegen()
+		{
+			User u = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (ArbeitsgangFormular f = PPSRessourcenTests.Fenster<ArbeitsgangFormular>())
+			{
+				FieldInfo laden = typeof(FenvitoBaseForm).GetField("isLoading", alle);
+				laden.SetValue(f, true);
+				typeof(ArbeitsgangFormular).GetMethod("Initialize", alle).Invoke(f, new object[] { false, null, null, false });
+				laden.SetValue(f, false);
+				f.Show();
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu")));
+			}
+		}
 	}
 }

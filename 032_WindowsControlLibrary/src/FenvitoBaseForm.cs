@@ -440,9 +440,14 @@ namespace WindowsControlLibrary
 				LostFocusHandlerInstallieren(c, handler);
 		}
 
-		/// <summary>Empties the mask's input fields in the control and all its children; a search panel keeps its search.</summary>
+		/// <summary>
+		/// Empties the mask's input fields in the control and all its children (while isLoading, so the
+		/// windows' handlers take it for no change of the user's); a search panel keeps its search.
+		/// </summary>
 		protected void LeereMaskeLaden(Control control)
 		{
+			bool laden = isLoading;
+			isLoading = true;
 			foreach (Control c in control.Controls)
 			{
 				if (c is SuchPanel)
@@ -457,6 +462,7 @@ namespace WindowsControlLibrary
 					((FenvitoDatePicker)c).FenvitoValue = null;
 				LeereMaskeLaden(c);
 			}
+			isLoading = laden;
 		}
 
 		/// <summary>Locks or unlocks the input fields of the control and all its children.</summary>

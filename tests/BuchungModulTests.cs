@@ -119,9 +119,10 @@ namespace Fenvito.Tests
 			Assert.Equal(19m, SachKonto.SachKontoLaden(u, 1776).SaldoAktuell);
 		}
 
-		// J1 in the posting dialog, as the main menu's posting opens it: Neu, the open session, 1200
-		// to 8400 with the 19 % key and 119.00 entered, booked (Buchen-F2) → the posting is stored
-		// with its tax.
+		// J1 in the posting dialog, as the main menu's posting opens it, as its user enters postings:
+		// Neu, the open session, the accounts typed as ledger accounts (1200 to 8400), the 19 % key (as
+		// its search picks it) and 119.00 entered, booked with Buchen-F2 → stored with its tax; Neu
+		// again, 4400 to 1200 and 50.00 without a key, booked → stored without tax.
 		[Fact]
 		public void BuchungImDialog()
 		{
@@ -136,17 +137,29 @@ namespace Fenvito.Tests
 				typeof(FenvitoBaseForm).GetField("dbConn", alle).SetValue(f, u.Datenbankverbindung);
 				typeof(StandardbuchungDialog1).GetMethod("Einrichten", alle).Invoke(f, null);
 				f.Show();
-				Assert.Null(FenvitoTests.Hinweis(() => typeof(StandardbuchungDialog1).GetMethod("Neu", alle).Invoke(f, null)));
-				((SitzungPicker)feld("ucSitzung1")).Sitzung = s;
-				((KontoPicker)feld("ucKontoSoll")).Konto = Konto(u, 1200);
-				((KontoPicker)feld("ucKontoHaben")).Konto = Konto(u, 8400);
-				((SteuerschlüsselPicker)feld("ucStSchl1")).Steuerschlüssel = Steuerschlüssel.SteuerschlüsselLaden(u, 3);
-				((DecimalTextBox)feld("tbBetrag")).Value = 119m;
-				bool gebucht = false;
-				Assert.Null(FenvitoTests.Hinweis(() => gebucht = (bool)typeof(StandardbuchungDialog1).GetMethod("Speichern", alle).Invoke(f, null)));
-				Assert.True(gebucht);
+				Action<int, int, Steuerschlüssel, decimal> buchen = (soll, haben, schlüssel, betrag) =>
+				{
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu")));
+					((SitzungPicker)feld("ucSitzung1")).Sitzung = s;
+					foreach (KontoPicker picker in new[] { (KontoPicker)feld("ucKontoSoll"), (KontoPicker)feld("ucKontoHaben") })
+					{
+						picker.cobKontoKennz.SelectedItem = KontoArt.Sachkonto;
+						picker.Nummer = (picker == feld("ucKontoSoll") ? soll : haben).ToString();
+						typeof(KontoPicker).GetMethod("PickerValidating", alle).Invoke(picker, null);
+					}
+					if (schlüssel != null)
+						((SteuerschlüsselPicker)feld("ucStSchl1")).Steuerschlüssel = schlüssel;
+					DecimalTextBox tbBetrag = (DecimalTextBox)feld("tbBetrag");
+					tbBetrag.Value = betrag;
+					typeof(System.Windows.Forms.Control).GetMethod("OnValidated", alle).Invoke(tbBetrag, new object[] { EventArgs.Empty });
+					Assert.True(((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f)).Enabled);
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				};
+				buchen(1200, 8400, Steuerschlüssel.SteuerschlüsselLaden(u, 3), 119m);
+				buchen(4400, 1200, null, 50m);
 			}
-			Assert.Equal(19m, Betrag("SELECT fpSteuerBetrag1 FROM buchung"));
+			Assert.Equal("2", Wert("SELECT COUNT(*) FROM buchung"));
+			Assert.Equal(19m, Betrag("SELECT SUM(fpSteuerBetrag1) FROM buchung"));
 			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
 		}
 

@@ -441,8 +441,9 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// Empties the mask's input fields in the control and all its children (while isLoading, so the
-		/// windows' handlers take it for no change of the user's); a search panel keeps its search.
+		/// Empties the mask's input fields in the control and all its children, a picker picks none
+		/// (while isLoading, so the windows' handlers take it for no change of the user's); a search
+		/// panel keeps its search.
 		/// </summary>
 		protected void LeereMaskeLaden(Control control)
 		{
@@ -460,6 +461,8 @@ namespace WindowsControlLibrary
 					((TreeView)c).Nodes.Clear();
 				else if (c is FenvitoDatePicker)
 					((FenvitoDatePicker)c).FenvitoValue = null;
+				else if (c is BasePicker)
+					((BasePicker)c).DatensatzID = 0;
 				LeereMaskeLaden(c);
 			}
 			isLoading = laden;

@@ -75,6 +75,9 @@ namespace BuchungModul
 			InitializeComponent();
 			foreach (BasePicker picker in new BasePicker[] { ucSitzung1, ucSitzung2, ucKontoSoll, ucKontoHaben, ucPersKonto, ucSachkonto, ucStSchl1, ucProforma })
 				picker.User = user;
+			// the account pickers offer the account kinds, which the number typed is read as
+			foreach (KontoPicker picker in new KontoPicker[] { ucKontoSoll, ucKontoHaben, ucPersKonto, ucSachkonto })
+				picker.SetKontoArt();
 			fibuParameter = FiBuParameter.GetFibuParameter(user);
 			cobWährung.SetContent("Währung", dbConn, "waehrung", "WaehrungID", "aWKZ");
 			cobWährungOP.SetContent("Währung", dbConn, "waehrung", "WaehrungID", "aWKZ");
@@ -192,6 +195,9 @@ namespace BuchungModul
 			aktBuchung.AktStSchl = ucStSchl1.Steuerschlüssel ?? new Steuerschlüssel(user, 0);
 			tbSteuer.Value = aktBuchung.SteuernErmitteln(tbBetrag.Value);
 			buStBuchen.Enabled = tbBetrag.Value != 0;
+			// a new entry is booked (Buchen-F2) once it has an amount, as UpdateButtons expects of this check
+			if (aktBuchung.IsNew)
+				buSpeichern.Enabled = buStBuchen.Enabled;
 			buAufteilen.Enabled = tbBetrag.Value != 0 && aktBuchung.IsNew;
 			buValuta.Enabled = tbBetrag.Value != 0 && aktBuchung.IsNew;
 		}
@@ -584,6 +590,8 @@ namespace BuchungModul
 			tbBetrag.Validated += tbBetrag_Validated;
 			Beschriftung(gbBuchung, "St.-Schl.", 520, 46);
 			ucStSchl1 = Feld<SteuerschlüsselPicker>(gbBuchung, 580, 46, 170);
+			// a posting without tax holds the null key (MaskenLaden shows it)
+			ucStSchl1.NullZulässig = true;
 			Beschriftung(gbBuchung, "Steuer", 520, 74);
 			tbSteuer = Feld<DecimalTextBox>(gbBuchung, 580, 74, 110);
 			tbSteuer.Protected = true;

@@ -440,9 +440,15 @@ namespace WindowsControlLibrary
 				LostFocusHandlerInstallieren(c, handler);
 		}
 
-		/// <summary>Empties the mask's input fields in the control and all its children; a search panel keeps its search.</summary>
+		/// <summary>
+		/// Empties the mask's input fields in the control and all its children, a picker picks none
+		/// (while isLoading, so the windows' handlers take it for no change of the user's); a search
+		/// panel keeps its search.
+		/// </summary>
 		protected void LeereMaskeLaden(Control control)
 		{
+			bool laden = isLoading;
+			isLoading = true;
 			foreach (Control c in control.Controls)
 			{
 				if (c is SuchPanel)
@@ -455,8 +461,11 @@ namespace WindowsControlLibrary
 					((TreeView)c).Nodes.Clear();
 				else if (c is FenvitoDatePicker)
 					((FenvitoDatePicker)c).FenvitoValue = null;
+				else if (c is BasePicker)
+					((BasePicker)c).DatensatzID = 0;
 				LeereMaskeLaden(c);
 			}
+			isLoading = laden;
 		}
 
 		/// <summary>Locks or unlocks the input fields of the control and all its children.</summary>

@@ -265,6 +265,31 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Neu in the project window (made as ProjektFenster makes it, with the parts of its
+		/// constructor Neu and the search use): the new project, written at once without dates, is
+		/// listed with empty date columns by a search the user starts before saving it.
+		/// </summary>
+		[Fact]
+		public void NeuesProjektOhneDatumInDerListe()
+		{
+			User u = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ProjektFormular);
+			using (ProjektFormular f = ProjektFenster(null))
+			{
+				ProjektSuchPanel panel = (ProjektSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f);
+				t.GetField("tabLoader", alle).SetValue(f, new TabPageLadeToolkit());
+				t.GetField("buTagebuch", alle).SetValue(f, new ToolBarButton());
+				t.GetField("buProjektPlan", alle).SetValue(f, new ToolBarButton());
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { panel, t.GetField("tcProjekt", alle).GetValue(f), false });
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				panel.SucheBeginnen();
+				ListViewItem zeile = panel.ProjektListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == f.AktProjekt.ID);
+				Assert.Equal(new[] { "", "" }, new[] { zeile.SubItems[3].Text, zeile.SubItems[4].Text });
+			}
+		}
+
+		/// <summary>
 		/// The project window (licensed: made without its constructors, on its designer's controls)
 		/// with the controls its constructor loads by name from other modules in their placeholders'
 		/// places, showing the project.

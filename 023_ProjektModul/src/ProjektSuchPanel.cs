@@ -511,8 +511,8 @@ namespace ProjektModul
 						lvitem.SubItems[chStatus.Index].Text = status.ToString();
 						lvitem.SubItems[chNummer.Index].Text = Reader.GetString("Nummer");
 						lvitem.SubItems[chBezeichnung.Index].Text = Reader.GetString("aBezeichnung");
-						lvitem.SubItems[chBeginn.Index].Text = dateStart.Date.ToShortDateString();
-						lvitem.SubItems[chAbschluss.Index].Text = dateAbschluss.Date.ToShortDateString();
+						lvitem.SubItems[chBeginn.Index].Text = dateStart == null ? "" : dateStart.Date.ToShortDateString();
+						lvitem.SubItems[chAbschluss.Index].Text = dateAbschluss == null ? "" : dateAbschluss.Date.ToShortDateString();
 						lvitem.SubItems[chBearbeiter.Index].Text = Sprachtools.Translate("{0} {1}", Reader.GetString("aVName"),Reader.GetString("aName"));
 						// Tag holds the project id, so users of ProjektListView can find the
 						// project for a selected row.

@@ -52,6 +52,26 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// Picking the next model in the shift-model window empties the mask first
+		/// (KeinSchichtModellAusgewaehlt, LeereMaskeLaden(this)): the standard model shown as the
+		/// list's handler shows it, its shift box filled, the emptying shows no notice.
+		/// </summary>
+		[Fact]
+		public void NächstesSchichtmodellOhneHinweis()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(SchichtModellFormular);
+			using (SchichtModellFormular f = PPSRessourcenTests.Fenster<SchichtModellFormular>())
+			{
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				t.GetField("aktSchichtmodell", alle).SetValue(f, new SchichtModell(1));
+				t.GetMethod("MaskenLaden", alle).Invoke(f, null);
+				t.GetMethod("cbSchichtAusfuellung", alle).Invoke(f, new object[] { false });
+				Assert.Null(FenvitoTests.Hinweis(() => t.GetMethod("KeinSchichtModellAusgewaehlt", alle).Invoke(f, null)));
+			}
+		}
+
 		/// <summary>J4: a new shift-model entry closes the open one the day before it starts.</summary>
 		[Fact]
 		public void SchichtmodellZuordnen()

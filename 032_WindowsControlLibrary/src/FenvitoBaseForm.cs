@@ -442,8 +442,8 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Empties the mask's input fields in the control and all its children, a picker picks none
-		/// (while isLoading, so the windows' handlers take it for no change of the user's); a search
-		/// panel keeps its search.
+		/// (while isLoading and without a combo box's ContentChanged, so the windows' handlers take
+		/// it for no change of the user's); a search panel keeps its search.
 		/// </summary>
 		protected void LeereMaskeLaden(Control control)
 		{
@@ -455,6 +455,12 @@ namespace WindowsControlLibrary
 					continue;
 				if (c is TextBoxBase)
 					c.Text = "";
+				else if (c is FenvitoComboBox && ((FenvitoComboBox)c).FireDirtyOn)
+				{
+					((FenvitoComboBox)c).FireDirtyOn = false;
+					((ComboBox)c).SelectedIndex = -1;
+					((FenvitoComboBox)c).FireDirtyOn = true;
+				}
 				else if (c is ComboBox)
 					((ComboBox)c).SelectedIndex = -1;
 				else if (c is TreeView)

@@ -270,13 +270,26 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// J3: the temporary-worker template (1) loads as the temp-worker window loads a worker picked
-		/// in its list (LeiharbeiterAusgewählt), with its address.
+		/// in its list (LeiharbeiterAusgewählt), with its address; shown on the window's personal tab
+		/// (made as LieferantImLeiharbeiterfenster makes it), it is not changed when the supplier
+		/// picker is left (so closing the window asks nothing).
 		/// </summary>
 		[Fact]
 		public void LeiharbeiterVorlageLaden()
 		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			User u = Datenbank.User;
-			Assert.Equal("Vorlage", new Leiharbeiter(1).Name);
+			Leiharbeiter geladen = new Leiharbeiter(1);
+			Assert.Equal("Vorlage", geladen.Name);
+			using (LeiharbeiterFormular f = PPSRessourcenTests.Fenster<LeiharbeiterFormular>())
+			{
+				typeof(LeiharbeiterFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+				object picker = ProjektModulTests.Einsetzen(f, "ucLieferantenPicker", "LieferantenModul.LieferantenPicker", "LieferantenPickerDummy");
+				typeof(LeiharbeiterFormular).GetField("leiharbeiter", alle).SetValue(f, geladen);
+				typeof(LeiharbeiterFormular).GetMethod("InitTabPersonal", alle).Invoke(f, null);
+				typeof(LeiharbeiterFormular).GetMethod("ucLieferantenPicker_Validated", alle).Invoke(f, new object[] { picker, EventArgs.Empty });
+				Assert.False(geladen.Modified);
+			}
 		}
 
 		/// <summary>J3: a new temporary worker gets the next number and the template's cost rate.</summary>

@@ -401,9 +401,10 @@ ALTER TABLE FenvitoEinrichtung ADD COLUMN IF NOT EXISTS WaehrungsangabenNKS INT 
 ALTER TABLE kontakte ADD COLUMN IF NOT EXISTS eTeilnehmerTyp INT NOT NULL DEFAULT 0;
 
 -- The templates Personal() and Leiharbeiter() copy (Leiharbeiter.Laden needs a salutation: 026's Herr;
--- Leiharbeiter.Load its address: an empty one, 032's anschrift 1, as Leiharbeiter() gives each worker).
+-- Leiharbeiter.Load its address: an empty one, 032's anschrift 1, as Leiharbeiter() gives each worker;
+-- no supplier as LeiharbeiterFormular stores none, -1, its picker's value for none).
 INSERT IGNORE INTO personal (PersID, aName, SchichtModellSetID) VALUES (1, 'Vorlage', 1);
-INSERT IGNORE INTO leiharbeiter (LeihArbID, aName, SchichtModellSetID, AnredeID, AnschriftID) VALUES (1, 'Vorlage', 1, 1, 1);
+INSERT IGNORE INTO leiharbeiter (LeihArbID, aName, SchichtModellSetID, AnredeID, AnschriftID, LieferantID) VALUES (1, 'Vorlage', 1, 1, 1, -1);
 -- The vacation type a new holiday starts with (Urlaub(Personal) loads Urlaubsart 0).
 INSERT IGNORE INTO urlaubsarten (UArtID, aArt, aBeschreibung) VALUES (0, 'Urlaub', '');
 -- The closing rows 0 of records not yet closed, 0 until a first closing is set (Personal.Laden parses the year).

@@ -885,7 +885,8 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The customers' dunning window (licensed) as its constructor sets it up: its search panel,
 		/// handed the user, lists the currencies by their short name and holds the tenant's, the euro,
-		/// which the window then loads: "EUR".
+		/// which the window then loads: "EUR"; a search on its printed dunning letters' tab shows no
+		/// message.
 		/// </summary>
 		[Fact]
 		public void MahnwesenFensterHältMandantenwährung()
@@ -902,6 +903,10 @@ namespace Fenvito.Tests
 				EditableComboBox währung = (EditableComboBox)typeof(MahnwesenModul.MahnwesenSuchPanel).GetField("cobWährung", alle).GetValue(panel);
 				Assert.Equal("EUR", währung.Text);
 				Assert.Equal("EUR", WährungsModul.Währung.GetByID(währung.GetSelectedValueDBKey()).Kurzbez);
+				panel.Typ = GeschäftspartnerTyp.Kunde;
+				System.Windows.Forms.TabControl reiter = (System.Windows.Forms.TabControl)typeof(MahnwesenModul.MahnwesenSuchPanel).GetField("tabControl1", alle).GetValue(panel);
+				reiter.SelectedTab = (System.Windows.Forms.TabPage)typeof(MahnwesenModul.MahnwesenSuchPanel).GetField("tabMahnung", alle).GetValue(panel);
+				Assert.Null(FenvitoTests.Hinweis(panel.SucheBeginnen));
 			}
 		}
 	}

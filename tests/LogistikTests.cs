@@ -542,8 +542,8 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The vehicle window as a new tenant's user makes the first vehicle, no vehicle picked in its
-		/// list: Neu, plate, make, type, holder and the holder's address typed, the data tab looked at,
-		/// Speichern stores the vehicle with that address.
+		/// list: Neu, plate, make, type, holder and the holder's address typed, Speichern (the data tab
+		/// not looked at) stores the vehicle with that address and the new vehicle's 72 months.
 		/// </summary>
 		[Fact]
 		public void FahrzeugImFensterAnlegen()
@@ -563,10 +563,9 @@ namespace Fenvito.Tests
 				halter.tbStraße.Text = "Hauptstr. 1";
 				halter.tbPLZ.Text = "10115";
 				halter.tbOrt.Text = "Berlin";
-				((TabControl)feld("tcfuhrpark")).SelectedTab = (TabPage)feld("tpdaten");
 				PPSRessourcenTests.Knopf(f, "buSpeichern");
 			}
-			Assert.Equal("Astra|Hauptstr. 1", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT(f.aTyp,'|',a.aStrasse) FROM fahrzeug f JOIN anschrift a ON a.AnschriftID=f.HalterAnschriftID WHERE f.aKennzeichen='K-FP 9'"));
+			Assert.Equal("Astra|Hauptstr. 1|72", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT(f.aTyp,'|',a.aStrasse,'|',f.DauerAfA) FROM fahrzeug f JOIN anschrift a ON a.AnschriftID=f.HalterAnschriftID WHERE f.aKennzeichen='K-FP 9'"));
 		}
 
 		/// <summary>

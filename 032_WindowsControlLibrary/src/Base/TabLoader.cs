@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary.Base
 {
 	/// <summary>
-	/// Fills the tabs of a mask when they are shown: each tab's loader runs once per record, when
-	/// its tab is selected (or is the selected one when the record is loaded).
+	/// Fills the tabs of a mask: each tab's loader runs once per record, when the record is shown
+	/// (or when its tab is selected, if it was not filled yet).
 	/// </summary>
 	public class TabLoader
 	{
@@ -32,12 +32,12 @@ namespace WindowsControlLibrary.Base
 			}
 		}
 
-		/// <summary>A new record: the shown tabs are filled again, the others when they are shown.</summary>
+		/// <summary>A new record: every tab is filled again (the mask copies all its tabs' fields into the record).</summary>
 		public void NeuLaden()
 		{
 			geladen.Clear();
-			foreach (TabControl tc in tabControls)
-				Laden(tc.SelectedTab);
+			foreach (TabPage tab in new List<TabPage>(loaders.Keys))
+				Laden(tab);
 		}
 
 		private void Laden(TabPage tab)

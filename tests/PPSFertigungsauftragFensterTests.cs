@@ -150,6 +150,59 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// A new order in the edit window, as the order window's Neu (NeuLagerauftrag) opens it: its
+		/// Bearbeiter picked, technology 4711 (certified, one operation made in house) typed and the field
+		/// left makes the order from it and copies the technology's documents, without a message.
+		/// </summary>
+		[Fact]
+		public void NeuerAuftragImEditFenster()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Benutzerverwaltung.User u = Datenbank.User;
+			PPS.Planung.Technologien.Technologie t = PPSPlanungTests.NeueTechnologie("4711", 1, 10);
+			t.QueryEditmode();
+			t.Positioncollection[0].CanEigenleistung = true;
+			t.Positioncollection.Update();
+			t.Save();
+			t.LeaveEditmode();
+			Db.nonquery("UPDATE technologie SET eStatus=@s WHERE TechnologieID=@t", new Parameter("s", PPS.Enumerations.TechnologieStatus.Zertifiziert.ID), new Parameter("t", t.ID));
+			Fertigungsauftrag fa = new Fertigungsauftrag();
+			fa.Art = FertigungsauftragArt.Lagerauftrag;
+			fa.Fertigungsauftragtyp = FertigungsauftragTyp.Lagerfertigung;
+			fa.Druckoptionen = PPS.PPSEinrichtung.GetEinrichtung().FAPrintOptions.ID;
+
+			using (FertigungsauftragEditForm f = EditFenster(fa))
+			{
+				f.Show();
+				Func<string, object> feld = name => typeof(FertigungsauftragEditForm).GetField(name, alle).GetValue(f);
+				((Benutzerverwaltung.UserPicker)feld("ucBearbeiter")).Nummer = Datenbank.Login;
+				PPS.Planung.Technologien.TechnologiePicker technologie = (PPS.Planung.Technologien.TechnologiePicker)feld("ucTechnologie");
+				technologie.Nummer = "4711";
+				Assert.Null(FenvitoTests.Hinweis(() => typeof(PPS.Planung.Technologien.TechnologiePicker).GetMethod("PickerValidating", alle).Invoke(technologie, null)));
+			}
+
+			Assert.Equal(t.ID.ToString(), Db.gettext("SELECT OriginalTechnologieID FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
+		}
+
+		/// <summary>The edit window on the order, made as its constructor makes it (the licensed window made as the tests make it, then its constructor's steps).</summary>
+		internal static FertigungsauftragEditForm EditFenster(Fertigungsauftrag fa)
+		{
+			Type t = typeof(FertigungsauftragEditForm);
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			FertigungsauftragEditForm f = PPSRessourcenTests.Fenster<FertigungsauftragEditForm>();
+			typeof(FenvitoBaseForm).GetMethod("InitializeCustomizing", alle).Invoke(f, new object[] { Fenvito.Dal.Schema.Tables.Fertigungsauftrag });
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			((PPS.Planung.Technologien.TechnologiePicker)t.GetField("ucTechnologie", alle).GetValue(f)).NurZertifizierteAnzeigen = true;
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null)
+				.Invoke(f, new object[] { null, t.GetField("tcFormular", alle).GetValue(f), false });
+			t.GetField("aktAuftrag", alle).SetValue(f, fa);
+			typeof(Fertigungsauftrag).GetProperty("InEditFormGeladen").SetValue(fa, true);
+			t.GetMethod("Initialisieren", alle).Invoke(f, null);
+			t.GetMethod("FertigungsauftragLaden", alle).Invoke(f, new object[] { false });
+			return f;
+		}
+
+		/// <summary>
 		/// The operation, stock-withdrawal correction and storage windows (licensed, made as the tests
 		/// make licensed windows) build their controls: the operation window with its own set-up
 		/// (Initialize, as its menu's constructor calls it) and shown, the other two their designers

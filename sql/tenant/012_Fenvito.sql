@@ -24,6 +24,15 @@ CREATE TABLE IF NOT EXISTS Dokumentenpfade (
   Planung VARCHAR(255), PPS_AG VARCHAR(255), PPS_Fertigung VARCHAR(255), PPS_Ressourcen VARCHAR(255),
   Anlagengut VARCHAR(255), Vertraege_Einkauf VARCHAR(255), Vertraege_Verkauf VARCHAR(255)
 );
+-- The tenant's document folders, as the main window's first start writes them (MainWindow_Init, the
+-- settings' Path C:\Temp); the program takes the first row.
+INSERT IGNORE INTO Dokumentenpfade VALUES (1, 'C:\\Temp\\FENVITO_GmbH_Dok\\', 'C:\\Temp\\FENVITO_GmbH_Dok\\Import\\',
+  'C:\\Temp\\FENVITO_GmbH_Dok\\Mandant\\', 'C:\\Temp\\FENVITO_GmbH_Dok\\WaWi\\Kunden\\', 'C:\\Temp\\FENVITO_GmbH_Dok\\WaWi\\Artikel\\',
+  'C:\\Temp\\FENVITO_GmbH_Dok\\WaWi\\Projekte\\', 'C:\\Temp\\FENVITO_GmbH_Dok\\WaWi\\Lieferanten\\', 'C:\\Temp\\FENVITO_GmbH_Dok\\Personal\\Personal\\',
+  'C:\\Temp\\FENVITO_GmbH_Dok\\Personal\\Leihpersonal\\', 'C:\\Temp\\FENVITO_GmbH_Dok\\Post\\Briefe\\', 'C:\\Temp\\FENVITO_GmbH_Dok\\Post\\Postbücher\\',
+  'C:\\Temp\\FENVITO_GmbH_Dok\\Marketing\\Aktionen\\', 'C:\\Temp\\FENVITO_GmbH_Dok\\PPS\\Planungen\\', 'C:\\Temp\\FENVITO_GmbH_Dok\\PPS\\Arbeitsgänge\\',
+  'C:\\Temp\\FENVITO_GmbH_Dok\\PPS\\Fertigung\\', 'C:\\Temp\\FENVITO_GmbH_Dok\\PPS\\Ressourcen\\', 'C:\\Temp\\FENVITO_GmbH_Dok\\Anlagenbuchhaltung\\Anlagengüter\\',
+  'C:\\Temp\\FENVITO_GmbH_Dok\\WaWi\\Verträge_Einkauf\\', 'C:\\Temp\\FENVITO_GmbH_Dok\\WaWi\\Verträge_Verkauf\\');
 
 -- Documents a user has checked out (aUser = his UserID); released when he quits.
 CREATE TABLE IF NOT EXISTS aktionsdokumente (DokumentID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, aUser VARCHAR(16) NOT NULL DEFAULT '0');

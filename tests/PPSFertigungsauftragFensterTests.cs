@@ -152,7 +152,8 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// A new order in the edit window, as the order window's Neu (NeuLagerauftrag) opens it: its
 		/// Bearbeiter picked, technology 4711 (certified, one operation made in house) typed and the field
-		/// left makes the order from it and copies the technology's documents, without a message.
+		/// left, which makes the order from it and copies the technology's documents; 25 typed as target
+		/// quantity and the field left; Speichern stores the order of 25 without a message.
 		/// </summary>
 		[Fact]
 		public void NeuerAuftragImEditFenster()
@@ -179,9 +180,13 @@ namespace Fenvito.Tests
 				PPS.Planung.Technologien.TechnologiePicker technologie = (PPS.Planung.Technologien.TechnologiePicker)feld("ucTechnologie");
 				technologie.Nummer = "4711";
 				Assert.Null(FenvitoTests.Hinweis(() => typeof(PPS.Planung.Technologien.TechnologiePicker).GetMethod("PickerValidating", alle).Invoke(technologie, null)));
+				((EinheitenControl)feld("ucSollmenge")).Wert = 25m;
+				typeof(FertigungsauftragEditForm).GetMethod("ucSollmenge_Validating", alle).Invoke(f, new object[] { feld("ucSollmenge"), new System.ComponentModel.CancelEventArgs() });
+				Assert.Null(FenvitoTests.Hinweis(() => typeof(FenvitoBaseForm).GetMethod("OnToolbarButtonClick", alle).Invoke(f, new object[] {
+					new System.Windows.Forms.ToolBarButtonClickEventArgs((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f)) })));
 			}
 
-			Assert.Equal(t.ID.ToString(), Db.gettext("SELECT OriginalTechnologieID FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
+			Assert.Equal("25.0000|" + t.ID, Db.gettext("SELECT CONCAT(fpSollmenge,'|',OriginalTechnologieID) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
 		}
 
 		/// <summary>The edit window on the order, made as its constructor makes it (the licensed window made as the tests make it, then its constructor's steps).</summary>

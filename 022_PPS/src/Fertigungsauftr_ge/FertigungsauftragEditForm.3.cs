@@ -257,6 +257,7 @@ namespace PPS.Fertigungsaufträge
             if (aktAuftrag.Sollmenge != ucSollmenge.WertEinheit)
             {
                 aktAuftrag.Sollmenge = ucSollmenge.WertEinheit;
+                aktAuftrag.SetModified();
                 // MengeGesamt is read right after Sollmenge is assigned, so it already reflects
                 // the new target quantity.
                 aktAuftrag.HauptPosition.SollMenge = aktAuftrag.MengeGesamt;

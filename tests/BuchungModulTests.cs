@@ -885,12 +885,21 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The customers' dunning window (licensed) as its constructor sets it up: its search panel,
 		/// handed the user, lists the currencies by their short name and holds the tenant's, the euro,
-		/// which the window then loads: "EUR"; a search on its printed dunning letters' tab shows no
-		/// message.
+		/// which the window then loads: "EUR". Customer 10001's invoice of 1190 (March 2024) is
+		/// proposed; the letter made from the proposal, as the window's print makes it first, is
+		/// found on the printed dunning letters' tab without a message, and picking it lists its item
+		/// as dunned.
 		/// </summary>
 		[Fact]
 		public void MahnwesenFensterHältMandantenwährung()
 		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM mahnstufe; DELETE FROM mahnvorschlag; DELETE FROM opmahnungzuordnung; DELETE FROM gedrucktemahn;", Datenbank.Tenant);
+			// level 1 with its letter text
+			new MahnStufe(u, 1);
+			Standardbuchung rechnung = Buchung(u, new Sitzung(u), 1200, 8400, 1190m, 3);
+			rechnung.KontoSoll = Kunde(u);
+			rechnung.StandardBuchungVerbuchen();
 			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 			Type t = typeof(MahnwesenModul.MahnwesenDialog);
 			using (MahnwesenModul.KundenMahnwesenFormular f = PPSRessourcenTests.Fenster<MahnwesenModul.KundenMahnwesenFormular>())
@@ -904,9 +913,16 @@ namespace Fenvito.Tests
 				Assert.Equal("EUR", währung.Text);
 				Assert.Equal("EUR", WährungsModul.Währung.GetByID(währung.GetSelectedValueDBKey()).Kurzbez);
 				panel.Typ = GeschäftspartnerTyp.Kunde;
+				MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
+				panel.GedruckteMahnListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("MahnungListView_SelectedIndexChanged", alle));
+				Assert.Null(FenvitoTests.Hinweis(panel.SucheBeginnen));
+				new MahnwesenModul.Mahnung(u, new MahnwesenModul.MahnVorschlag(u, GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(3)), panel.OPList(3, true));
 				System.Windows.Forms.TabControl reiter = (System.Windows.Forms.TabControl)typeof(MahnwesenModul.MahnwesenSuchPanel).GetField("tabControl1", alle).GetValue(panel);
 				reiter.SelectedTab = (System.Windows.Forms.TabPage)typeof(MahnwesenModul.MahnwesenSuchPanel).GetField("tabMahnung", alle).GetValue(panel);
 				Assert.Null(FenvitoTests.Hinweis(panel.SucheBeginnen));
+				f.Show();
+				panel.GedruckteMahnListView.Items[0].Selected = true;
+				Assert.Equal("1.190,00|ja", panel.GedruckteOPListView.Items[0].SubItems[3].Text + "|" + panel.GedruckteOPListView.Items[0].SubItems[9].Text);
 			}
 		}
 	}

@@ -346,6 +346,9 @@ ALTER TABLE opmahnungzuordnung ADD COLUMN IF NOT EXISTS eOPTyp INT NULL DEFAULT 
 ALTER TABLE opmahnungzuordnung ADD COLUMN IF NOT EXISTS eZahlungsart INT NULL DEFAULT 0;
 ALTER TABLE opmahnungzuordnung ADD COLUMN IF NOT EXISTS fpBetragOP DECIMAL(18,4) NULL DEFAULT 0;
 ALTER TABLE opmahnungzuordnung ADD COLUMN IF NOT EXISTS fpZinsenOP DECIMAL(18,4) NULL DEFAULT 0;
+-- shown as the item's dunning flag in a printed letter's item list (MahnwesenSuchPanel.FillListViewOP); a
+-- link row is made only for an item that is dunned (Mahnung)
+ALTER TABLE opmahnungzuordnung ADD COLUMN IF NOT EXISTS eStatus INT NOT NULL DEFAULT 1;
 
 CREATE TABLE IF NOT EXISTS opauslandszv (
   OPauslandsZVID INT NOT NULL AUTO_INCREMENT PRIMARY KEY

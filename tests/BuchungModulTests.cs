@@ -886,9 +886,11 @@ namespace Fenvito.Tests
 		/// The customers' dunning window (licensed) as its constructor sets it up: its search panel,
 		/// handed the user, lists the currencies by their short name and holds the tenant's, the euro,
 		/// which the window then loads: "EUR". Customer 10001's invoice of 1190 (March 2024) is
-		/// proposed; the letter made from the proposal, as the window's print makes it first, is
-		/// found on the printed dunning letters' tab without a message, and picking it lists its item
-		/// as dunned.
+		/// proposed; picked in the proposal list and edited (Bearbeiten), the fee 7,50 entered is saved
+		/// with his name. The letter made from
+		/// the proposal, as the window's print makes it first, is found on the printed dunning
+		/// letters' tab without a message, with his name and fee, and picking it lists its item as
+		/// dunned.
 		/// </summary>
 		[Fact]
 		public void MahnwesenFensterHältMandantenwährung()
@@ -914,13 +916,24 @@ namespace Fenvito.Tests
 				Assert.Equal("EUR", WährungsModul.Währung.GetByID(währung.GetSelectedValueDBKey()).Kurzbez);
 				panel.Typ = GeschäftspartnerTyp.Kunde;
 				MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
-				panel.GedruckteMahnListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("MahnungListView_SelectedIndexChanged", alle));
+				foreach (System.Windows.Forms.TabPage tp in ((System.Windows.Forms.TabControl)t.GetField("tcFormular", alle).GetValue(f)).TabPages)
+					f.ChangedHandlerInstallieren(tp);
+				Func<string, EventHandler> handler = name => (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod(name, alle));
+				panel.VorschlagKundenListView.SelectedIndexChanged += handler("VorschlagListView_SelectedIndexChanged");
+				panel.GedruckteMahnListView.SelectedIndexChanged += handler("MahnungListView_SelectedIndexChanged");
+				((AnsprechpartnerPicker)t.GetField("ucAnsprechpartner", alle).GetValue(f)).AuswahlGeändert += handler("ucAnsprechpartner_AuswahlGeändert");
 				Assert.Null(FenvitoTests.Hinweis(panel.SucheBeginnen));
+				t.GetMethod("LoadDefaultButtons", alle).Invoke(f, null);
+				f.Show();
+				panel.VorschlagKundenListView.Items[0].Selected = true;
+				FenvitoTests.Hinweis(() => t.GetMethod("Bearbeiten", alle).Invoke(f, null));
+				((DecimalTextBox)t.GetField("tbGebührM", alle).GetValue(f)).Value = 7.5m;
+				PPSRessourcenTests.ImFensterSpeichern(f);
 				new MahnwesenModul.Mahnung(u, new MahnwesenModul.MahnVorschlag(u, GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(3)), panel.OPList(3, true));
 				System.Windows.Forms.TabControl reiter = (System.Windows.Forms.TabControl)typeof(MahnwesenModul.MahnwesenSuchPanel).GetField("tabControl1", alle).GetValue(panel);
 				reiter.SelectedTab = (System.Windows.Forms.TabPage)typeof(MahnwesenModul.MahnwesenSuchPanel).GetField("tabMahnung", alle).GetValue(panel);
 				Assert.Null(FenvitoTests.Hinweis(panel.SucheBeginnen));
-				f.Show();
+				Assert.Equal("Muster GmbH|7,50", panel.GedruckteMahnListView.Items[0].SubItems[1].Text + "|" + panel.GedruckteMahnListView.Items[0].SubItems[6].Text);
 				panel.GedruckteMahnListView.Items[0].Selected = true;
 				Assert.Equal("1.190,00|ja", panel.GedruckteOPListView.Items[0].SubItems[3].Text + "|" + panel.GedruckteOPListView.Items[0].SubItems[9].Text);
 			}

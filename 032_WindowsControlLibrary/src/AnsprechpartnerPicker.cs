@@ -15,10 +15,15 @@ namespace WindowsControlLibrary
 			set { }
 		}
 
+		/// <summary>The picked contact person (null: none); setting it raises AuswahlGeändert.</summary>
 		public Ansprechpartner Ansprechpartner
 		{
 			get { return ansprechpartner; }
-			set { ansprechpartner = value; }
+			set
+			{
+				ansprechpartner = value;
+				OnAuswahlGeändert();
+			}
 		}
 
 		public GeschäftspartnerModul.BelegArt BelegArt { get; set; }

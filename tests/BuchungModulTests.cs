@@ -886,8 +886,8 @@ namespace Fenvito.Tests
 		/// The customers' dunning window (licensed) as its constructor sets it up: its search panel,
 		/// handed the user, lists the currencies by their short name and holds the tenant's, the euro,
 		/// which the window then loads: "EUR". Customer 10001's invoice of 1190 (March 2024) is
-		/// proposed; picked in the proposal list and edited (Bearbeiten), the fee 7,50 entered is saved
-		/// with his name. The letter made from
+		/// proposed; picked in the proposal list, Bearbeiten gives no note (his items are invoices,
+		/// no credit notes), and the fee 7,50 entered is saved with his name. The letter made from
 		/// the proposal, as the window's print makes it first, is found on the printed dunning
 		/// letters' tab without a message, with his name and fee, and picking it lists its item as
 		/// dunned.
@@ -926,7 +926,7 @@ namespace Fenvito.Tests
 				t.GetMethod("LoadDefaultButtons", alle).Invoke(f, null);
 				f.Show();
 				panel.VorschlagKundenListView.Items[0].Selected = true;
-				FenvitoTests.Hinweis(() => t.GetMethod("Bearbeiten", alle).Invoke(f, null));
+				Assert.Null(FenvitoTests.Hinweis(() => t.GetMethod("Bearbeiten", alle).Invoke(f, null)));
 				((DecimalTextBox)t.GetField("tbGebührM", alle).GetValue(f)).Value = 7.5m;
 				PPSRessourcenTests.ImFensterSpeichern(f);
 				new MahnwesenModul.Mahnung(u, new MahnwesenModul.MahnVorschlag(u, GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(3)), panel.OPList(3, true));

@@ -359,8 +359,8 @@ namespace Fenvito.Tests
 				string[] zeilen = File.ReadAllLines(Path.Combine(pfad, "Datev-OPOS-ST-KNE.txt"));
 				Assert.Equal(anzahl + 3, zeilen.Length);
 				Assert.Equal("Datev-Stammsatz-KNE;Kennziffer=103;Wert=Kunde Sieben", zeilen[4]);
-				// The customer's open items, 119.50, in cents.
-				Assert.Contains("Datev-Stammsatz-KNE;Kennziffer=117;Wert=11950", zeilen);
+				// The customer's open items, an invoice of 119.50 (a debit remainder, negative), in cents.
+				Assert.Contains("Datev-Stammsatz-KNE;Kennziffer=117;Wert=-11950", zeilen);
 				Assert.Equal(0, new Datev(DatevSchema.StammDebKred).GetCount(DatevSchema.StammDebKred, null, null));
 
 				Assert.Equal(13, DatevFormular.Übernehmen(DatevSchema.StammKonten, e));

@@ -232,13 +232,13 @@ namespace GeschäftspartnerModul
 				new Parameter("dateLtzMahn", mahnungDate == null ? null : (object)mahnungDate.Date));
 		}
 
-		/// <summary>The balance of the partner's open items (Soll minus Haben).</summary>
+		/// <summary>The balance of the partner's open items, signed as their remainders (Haben minus Soll: a customer's credit notes positive).</summary>
 		public decimal OffenePosten
 		{
 			get
 			{
 				string summe = User.Current.Datenbankverbindung.gettext(
-					"SELECT SUM(fpRestbetragSoll-fpRestbetragHaben) FROM offene_posten WHERE KundenID=@id", new Parameter("id", id));
+					"SELECT SUM(fpRestbetragHaben-fpRestbetragSoll) FROM offene_posten WHERE KundenID=@id", new Parameter("id", id));
 				return string.IsNullOrEmpty(summe) ? 0m : Convert.ToDecimal(summe);
 			}
 		}

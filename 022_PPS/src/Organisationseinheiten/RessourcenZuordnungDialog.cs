@@ -126,8 +126,7 @@ namespace PPS.Organisationseinheiten
 	  this.cobTyp.Protected = false;
 	  this.cobTyp.Size = new System.Drawing.Size(115, 23);
 	  this.cobTyp.TabIndex = 0;
-	  this.cobTyp.FormattingEnabled = true;
-	  this.cobTyp.Format += (s, e) => e.Value = Strukturen.GetStrukturTypName((StrukturTyp)e.ListItem);
+	  Strukturen.TypNamenAnzeigen(this.cobTyp);
 	  // 
 	  // label3
 	  // 

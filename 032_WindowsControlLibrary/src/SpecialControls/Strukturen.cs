@@ -32,5 +32,12 @@ namespace WindowsControlLibrary.SpecialControls
 			}
 			return typ.ToString();
 		}
+
+		/// <summary>A drop-down holding types shows each by its name (GetStrukturTypName).</summary>
+		public static void TypNamenAnzeigen(System.Windows.Forms.ComboBox box)
+		{
+			box.FormattingEnabled = true;
+			box.Format += (s, e) => e.Value = GetStrukturTypName((StrukturTyp)e.ListItem);
+		}
 	}
 }

@@ -36,8 +36,7 @@ namespace PPS.Planung.Arbeitsgänge
 			cobTyp.DropDownStyle = ComboBoxStyle.DropDownList;
 			cobTyp.Items.AddRange(new object[] { StrukturTyp.Maschine, StrukturTyp.Arbeitskraft, StrukturTyp.Werkzeug,
 				StrukturTyp.ArbeitskraftGruppe, StrukturTyp.PersonalPool, StrukturTyp.MaschinenPool });
-			cobTyp.FormattingEnabled = true;
-			cobTyp.Format += (s, e) => e.Value = Strukturen.GetStrukturTypName((StrukturTyp)e.ListItem);
+			Strukturen.TypNamenAnzeigen(cobTyp);
 			cobTyp.SetBounds(110, 12, 250, 21);
 			cobTyp.SelectedIndexChanged += delegate { ucRessource.Typ = (StrukturTyp)cobTyp.SelectedItem; };
 			ucRessource.SetBounds(110, 40, 250, 21);

@@ -128,8 +128,7 @@ namespace PPS.Planung.Arbeitsgänge
 														StrukturTyp.Arbeitskraft,
 														StrukturTyp.Profil,
 														StrukturTyp.Standort});
-				cobResTyp.FormattingEnabled = true;
-				cobResTyp.Format += (s, e) => e.Value = Strukturen.GetStrukturTypName((StrukturTyp)e.ListItem);
+				Strukturen.TypNamenAnzeigen(cobResTyp);
 				cobSuchArt.Text = METHOD_ALL;
 
 				FenvitoColumnTypes numbertype;

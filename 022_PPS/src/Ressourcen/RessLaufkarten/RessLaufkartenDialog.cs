@@ -53,8 +53,7 @@ namespace PPS.Ressourcen.RessLaufkarten
             //Ressourcenart einfügen
             this.cbRessArt.Items.Add(WindowsControlLibrary.SpecialControls.StrukturTyp.Arbeitskraft);            
             this.cbRessArt.Items.Add(WindowsControlLibrary.SpecialControls.StrukturTyp.Maschine);
-            this.cbRessArt.FormattingEnabled = true;
-            this.cbRessArt.Format += (s, e) => e.Value = WindowsControlLibrary.SpecialControls.Strukturen.GetStrukturTypName((WindowsControlLibrary.SpecialControls.StrukturTyp)e.ListItem);
+            WindowsControlLibrary.SpecialControls.Strukturen.TypNamenAnzeigen(this.cbRessArt);
             //Auswahl Ressource deakvtivieren
             this.ucRessBis.Enabled = false;
             this.ucRessVon.Enabled = false;

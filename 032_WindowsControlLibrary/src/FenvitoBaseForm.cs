@@ -574,9 +574,10 @@ namespace WindowsControlLibrary
 		protected virtual void BeforeShowContextMenu(FenvitoListView listView)
 		{
 			itemMenu.MenuItems.Clear();
-			miNeu.Enabled = buNeu.Enabled && buNeu.Visible && toolBar.Buttons.Contains(buNeu);
-			miBearbeiten.Enabled = buBearbeiten.Enabled && buBearbeiten.Visible && toolBar.Buttons.Contains(buBearbeiten);
-			miLöschen.Enabled = buLöschen.Enabled && buLöschen.Visible && toolBar.Buttons.Contains(buLöschen);
+			Func<ToolBarButton, bool> nutzbar = bu => bu.Enabled && bu.Visible && toolBar.Buttons.Contains(bu);
+			miNeu.Enabled = nutzbar(buNeu);
+			miBearbeiten.Enabled = nutzbar(buBearbeiten);
+			miLöschen.Enabled = nutzbar(buLöschen);
 			itemMenu.MenuItems.AddRange(new MenuItem[] { miNeu, miBearbeiten, miLöschen });
 			OnContextMenuAnpassen(listView);
 		}

@@ -239,6 +239,41 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J20 (placing an order on a machine): an order of 10 pieces whose operation runs 3 seconds
+		/// a piece on weekdays only (net machine time: weekday 1, Saturday, Sunday and holidays 0)
+		/// gives a run of 0 whole minutes; placed on the machine's row on Sunday 20:00 (as a drop
+		/// does: the row, then the start), it runs 1 net minute, to Monday 00:01.
+		/// </summary>
+		[Fact]
+		public void KurzerLaufAmSonntagPlatziert()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Maschine m = new Maschine();
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17010, m);
+			PPS.Planung.Arbeitsgänge.Arbeitsgang ag = fa.Technologie.Positioncollection[0].Arbeitsgang;
+			ag.QueryEditmode();
+			ag.Eigenleistung.Zeitobjekt.TSMasch = new WertEinheit(0.05m, Einheiten.GetEinheitByID(12));
+			ag.Eigenleistung.Zeitobjekt.TSMaschNettoEnabled = true;
+			ag.Eigenleistung.Zeitobjekt.TSmaschNettoRatioWerktag = 1;
+			ag.Eigenleistung.Modified = true;
+			ag.Save(true);
+			ag.LeaveEditmode();
+			LEFmaschineCollection.NeueMaschinenEintragen();
+			LEFmaschine lefMaschine = new LEFmaschine(int.Parse(Db.gettext("SELECT LEFmaschineID FROM lefmaschine WHERE MaschineID=" + m.ID)));
+
+			string meldungen;
+			PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung lauf = System.Linq.Enumerable.Single(
+				PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung.ErzeugeAusFA(new PPS.Fertigungsaufträge.Fertigungsauftrag(fa.ID), out meldungen, null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID)),
+				z => z.BearbTyp == Bearbeitungstyp.Durchlauf);
+			Assert.Equal(0, lauf.NettoMinuten);
+			lauf.SetZeichenObjekt(new MaschinenObjekt(lefMaschine));
+			lauf.SetStartZeitUTC(new DateTime(2027, 1, 3, 20, 0, 0, DateTimeKind.Local).ToUniversalTime(), LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+
+			Assert.Equal(1, lauf.NettoMinuten);
+			Assert.Equal(new DateTime(2027, 1, 4, 0, 1, 0), lauf.EndeZeitUTC.ToLocalTime());
+		}
+
+		/// <summary>
 		/// March 2027 of this machine with this target cost, computed. (Apart from the test method,
 		/// so the month class takes its minute unit only once the test has stored it.)
 		/// </summary>

@@ -404,6 +404,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                 this.endeZeitUTC = startZeitUTC.AddMinutes( nettoMinuten );
                 return;
             }
+            nettoMinuten = Math.Max( 1, Math.Min( ZweiJahreInMinuten, this.nettoMinuten ) );
             this.startZeitUTC = startZeitUTC;
             // If every ratio is below 0.01, weekdays are forced to 0.01 so that net time can
             // accumulate.

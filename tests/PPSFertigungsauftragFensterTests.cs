@@ -153,7 +153,8 @@ namespace Fenvito.Tests
 		/// A new order in the edit window, as the order window's Neu (NeuLagerauftrag) opens it: its
 		/// Bearbeiter picked, technology 4711 (certified, one operation made in house) typed and the field
 		/// left, which makes the order from it and copies the technology's documents; 25 typed as target
-		/// quantity and the field left; Speichern stores the order of 25 without a message.
+		/// quantity and the field left; Speichern stores the order of 25 without a message; leaving the date
+		/// fields then changes nothing, and closing the window asks nothing.
 		/// </summary>
 		[Fact]
 		public void NeuerAuftragImEditFenster()
@@ -182,8 +183,16 @@ namespace Fenvito.Tests
 				Assert.Null(FenvitoTests.Hinweis(() => typeof(PPS.Planung.Technologien.TechnologiePicker).GetMethod("PickerValidating", alle).Invoke(technologie, null)));
 				((EinheitenControl)feld("ucSollmenge")).Wert = 25m;
 				typeof(FertigungsauftragEditForm).GetMethod("ucSollmenge_Validating", alle).Invoke(f, new object[] { feld("ucSollmenge"), new System.ComponentModel.CancelEventArgs() });
-				Assert.Null(FenvitoTests.Hinweis(() => typeof(FenvitoBaseForm).GetMethod("OnToolbarButtonClick", alle).Invoke(f, new object[] {
-					new System.Windows.Forms.ToolBarButtonClickEventArgs((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f)) })));
+				System.Windows.Forms.ToolBarButton speichern = (System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f);
+				Func<string, Action> verlasse = name => () => typeof(FertigungsauftragEditForm).GetMethod(name + "_Validating", alle).Invoke(f, new object[] { feld(name), new System.ComponentModel.CancelEventArgs() });
+				string[] datumsfelder = { "dtWunschstart", "dtWunschFertig", "dtFrühester", "dtSpätester", "dtEinsteuernBis" };
+				Action speichernKlicken = () => Assert.Null(FenvitoTests.Hinweis(() => typeof(FenvitoBaseForm).GetMethod("OnToolbarButtonClick", alle).Invoke(f, new object[] {
+					new System.Windows.Forms.ToolBarButtonClickEventArgs(speichern) })));
+				speichernKlicken();
+				foreach (string datum in datumsfelder)
+					verlasse(datum)();
+				Assert.False(speichern.Enabled);
+				Assert.Null(FenvitoTests.Hinweis(f.Close));
 			}
 
 			Assert.Equal("25.0000|" + t.ID, Db.gettext("SELECT CONCAT(fpSollmenge,'|',OriginalTechnologieID) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));

@@ -103,6 +103,48 @@ namespace WindowsControlLibrary
 			return (object)a != null && a.date >= b;
 		}
 
+		/// <summary>The same date and time; an empty date (null) equals only an empty one.</summary>
+		public static bool operator ==(FenvitoDate a, FenvitoDate b)
+		{
+			return ReferenceEquals(a, b) || !ReferenceEquals(a, null) && !ReferenceEquals(b, null) && a.date == b.date;
+		}
+
+		public static bool operator !=(FenvitoDate a, FenvitoDate b)
+		{
+			return !(a == b);
+		}
+
+		/// <summary>Against a DateTime an empty date is DateTime.MinValue, as its conversion gives it.</summary>
+		public static bool operator ==(FenvitoDate a, DateTime b)
+		{
+			return (DateTime)a == b;
+		}
+
+		public static bool operator !=(FenvitoDate a, DateTime b)
+		{
+			return (DateTime)a != b;
+		}
+
+		public static bool operator ==(DateTime a, FenvitoDate b)
+		{
+			return a == (DateTime)b;
+		}
+
+		public static bool operator !=(DateTime a, FenvitoDate b)
+		{
+			return a != (DateTime)b;
+		}
+
+		public override bool Equals(object obj)
+		{
+			return this == obj as FenvitoDate;
+		}
+
+		public override int GetHashCode()
+		{
+			return date.GetHashCode();
+		}
+
 		public static implicit operator FenvitoDate(DateTime date)
 		{
 			return new FenvitoDate(date);

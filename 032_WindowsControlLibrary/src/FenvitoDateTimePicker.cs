@@ -45,9 +45,10 @@ namespace WindowsControlLibrary
 				ContentChanged(this, e);
 		}
 
+		/// <summary>The date to the second, as a record keeps it (the database holds no fractions of a second); null while unchecked.</summary>
 		public FenvitoDate FenvitoValue
 		{
-			get { return Checked ? new FenvitoDate(Value) : null; }
+			get { return Checked ? new FenvitoDate(Value.AddTicks(-(Value.Ticks % TimeSpan.TicksPerSecond))) : null; }
 			set
 			{
 				if (value == null)

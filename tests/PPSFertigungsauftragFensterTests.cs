@@ -153,8 +153,9 @@ namespace Fenvito.Tests
 		/// A new order in the edit window, as the order window's Neu (NeuLagerauftrag) opens it: its
 		/// Bearbeiter picked, technology 4711 (certified, one operation made in house) typed and the field
 		/// left, which makes the order from it and copies the technology's documents; 25 typed as target
-		/// quantity and the field left; Speichern stores the order of 25 without a message; leaving the date
-		/// fields then changes nothing, and closing the window asks nothing.
+		/// quantity and the field left; Speichern stores the order of 25 without a message, and leaving the
+		/// date fields then changes nothing. Then 5 typed as extra quantity and the field left enables
+		/// Speichern, which stores it; leaving the date fields then and closing the window asks nothing.
 		/// </summary>
 		[Fact]
 		public void NeuerAuftragImEditFenster()
@@ -192,10 +193,18 @@ namespace Fenvito.Tests
 				foreach (string datum in datumsfelder)
 					verlasse(datum)();
 				Assert.False(speichern.Enabled);
+
+				((EinheitenControl)feld("ucZusatzmenge")).Wert = 5m;
+				verlasse("ucZusatzmenge")();
+				Assert.True(speichern.Enabled);
+				speichernKlicken();
+
+				foreach (string datum in datumsfelder)
+					verlasse(datum)();
 				Assert.Null(FenvitoTests.Hinweis(f.Close));
 			}
 
-			Assert.Equal("25.0000|" + t.ID, Db.gettext("SELECT CONCAT(fpSollmenge,'|',OriginalTechnologieID) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
+			Assert.Equal("25.0000|5.0000|" + t.ID, Db.gettext("SELECT CONCAT(fpSollmenge,'|',fpZusatzmenge,'|',OriginalTechnologieID) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
 		}
 
 		/// <summary>The edit window on the order, made as its constructor makes it (the licensed window made as the tests make it, then its constructor's steps).</summary>

@@ -293,6 +293,7 @@ namespace PPS.Fertigungsaufträge
             if (aktAuftrag.Zusatzmenge != ucZusatzmenge.WertEinheit)
             {
                 aktAuftrag.Zusatzmenge = ucZusatzmenge.WertEinheit;
+                aktAuftrag.SetModified();
                 aktAuftrag.HauptPosition.SollMenge = aktAuftrag.MengeGesamt;
                 aktAuftrag.HauptPosition.MengeEF = aktAuftrag.MengeGesamt;
                 try

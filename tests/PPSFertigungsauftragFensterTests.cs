@@ -154,8 +154,9 @@ namespace Fenvito.Tests
 		/// Bearbeiter picked, technology 4711 (certified, one operation made in house) typed and the field
 		/// left, which makes the order from it and copies the technology's documents; 25 typed as target
 		/// quantity and the field left; Speichern stores the order of 25 without a message, and leaving the
-		/// date fields then changes nothing. Then 5 typed as extra quantity and the field left enables
-		/// Speichern, which stores it; leaving the date fields then and closing the window asks nothing.
+		/// date fields then changes nothing. Then 5 typed as extra quantity and the field left, and a
+		/// latest start entered and its field left: each enables Speichern, which stores it; leaving the
+		/// date fields then and closing the window asks nothing.
 		/// </summary>
 		[Fact]
 		public void NeuerAuftragImEditFenster()
@@ -173,6 +174,7 @@ namespace Fenvito.Tests
 			fa.Art = FertigungsauftragArt.Lagerauftrag;
 			fa.Fertigungsauftragtyp = FertigungsauftragTyp.Lagerfertigung;
 			fa.Druckoptionen = PPS.PPSEinrichtung.GetEinrichtung().FAPrintOptions.ID;
+			DateTime spätester = DateTime.Today.AddDays(14).AddHours(8);
 
 			using (FertigungsauftragEditForm f = EditFenster(fa))
 			{
@@ -198,13 +200,17 @@ namespace Fenvito.Tests
 				verlasse("ucZusatzmenge")();
 				Assert.True(speichern.Enabled);
 				speichernKlicken();
+				((FenvitoDateTimePicker)feld("dtSpätester")).FenvitoValue = new FenvitoDate(spätester);
+				verlasse("dtSpätester")();
+				Assert.True(speichern.Enabled);
+				speichernKlicken();
 
 				foreach (string datum in datumsfelder)
 					verlasse(datum)();
 				Assert.Null(FenvitoTests.Hinweis(f.Close));
 			}
 
-			Assert.Equal("25.0000|5.0000|" + t.ID, Db.gettext("SELECT CONCAT(fpSollmenge,'|',fpZusatzmenge,'|',OriginalTechnologieID) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
+			Assert.Equal("25.0000|5.0000|" + spätester.ToString("yyyy-MM-dd HH:mm:ss") + "|" + t.ID, Db.gettext("SELECT CONCAT(fpSollmenge,'|',fpZusatzmenge,'|',dateSpaetester,'|',OriginalTechnologieID) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
 		}
 
 		/// <summary>The edit window on the order, made as its constructor makes it (the licensed window made as the tests make it, then its constructor's steps).</summary>

@@ -730,10 +730,6 @@ namespace PPS.Fertigungsaufträge
                 UpdateButtons();
             }
         }
-        /// <summary>
-        /// This compares the earliest-finish field, not the latest-start field. The latest-start
-        /// date only reaches the order when earliest-finish also differs.
-        /// </summary>
         private void dtSpätester_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
             if ((dtSpätester.FenvitoValue != null) && (dtSpätester.FenvitoValue.Date < dbConn.GetDate()))
@@ -744,7 +740,7 @@ namespace PPS.Fertigungsaufträge
 
             if (aktAuftrag != null)
             {
-                if (aktAuftrag.FruehestensFertigAm != dtFrühester.FenvitoValue)
+                if (aktAuftrag.SpaetestensBeginnAm != dtSpätester.FenvitoValue)
                 {
                     DatenUebernehmen();
                     aktAuftrag.SetModified();

@@ -153,7 +153,10 @@ namespace Fenvito.Tests
 		/// A new order in the edit window, as the order window's Neu (NeuLagerauftrag) opens it: its
 		/// Bearbeiter picked, technology 4711 (certified, one operation made in house) typed and the field
 		/// left, which makes the order from it and copies the technology's documents; 25 typed as target
-		/// quantity and the field left; Speichern stores the order of 25 without a message.
+		/// quantity and the field left; Speichern stores the order of 25 without a message, and leaving the
+		/// date fields then changes nothing. Then 5 typed as extra quantity and the field left, and a
+		/// latest start entered and its field left: each enables Speichern, which stores it; leaving the
+		/// date fields then and closing the window asks nothing.
 		/// </summary>
 		[Fact]
 		public void NeuerAuftragImEditFenster()
@@ -171,6 +174,7 @@ namespace Fenvito.Tests
 			fa.Art = FertigungsauftragArt.Lagerauftrag;
 			fa.Fertigungsauftragtyp = FertigungsauftragTyp.Lagerfertigung;
 			fa.Druckoptionen = PPS.PPSEinrichtung.GetEinrichtung().FAPrintOptions.ID;
+			DateTime spätester = DateTime.Today.AddDays(14).AddHours(8);
 
 			using (FertigungsauftragEditForm f = EditFenster(fa))
 			{
@@ -182,11 +186,31 @@ namespace Fenvito.Tests
 				Assert.Null(FenvitoTests.Hinweis(() => typeof(PPS.Planung.Technologien.TechnologiePicker).GetMethod("PickerValidating", alle).Invoke(technologie, null)));
 				((EinheitenControl)feld("ucSollmenge")).Wert = 25m;
 				typeof(FertigungsauftragEditForm).GetMethod("ucSollmenge_Validating", alle).Invoke(f, new object[] { feld("ucSollmenge"), new System.ComponentModel.CancelEventArgs() });
-				Assert.Null(FenvitoTests.Hinweis(() => typeof(FenvitoBaseForm).GetMethod("OnToolbarButtonClick", alle).Invoke(f, new object[] {
-					new System.Windows.Forms.ToolBarButtonClickEventArgs((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f)) })));
+				System.Windows.Forms.ToolBarButton speichern = (System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f);
+				Func<string, Action> verlasse = name => () => typeof(FertigungsauftragEditForm).GetMethod(name + "_Validating", alle).Invoke(f, new object[] { feld(name), new System.ComponentModel.CancelEventArgs() });
+				string[] datumsfelder = { "dtWunschstart", "dtWunschFertig", "dtFrühester", "dtSpätester", "dtEinsteuernBis" };
+				Action speichernKlicken = () => Assert.Null(FenvitoTests.Hinweis(() => typeof(FenvitoBaseForm).GetMethod("OnToolbarButtonClick", alle).Invoke(f, new object[] {
+					new System.Windows.Forms.ToolBarButtonClickEventArgs(speichern) })));
+				speichernKlicken();
+				foreach (string datum in datumsfelder)
+					verlasse(datum)();
+				Assert.False(speichern.Enabled);
+
+				((EinheitenControl)feld("ucZusatzmenge")).Wert = 5m;
+				verlasse("ucZusatzmenge")();
+				Assert.True(speichern.Enabled);
+				speichernKlicken();
+				((FenvitoDateTimePicker)feld("dtSpätester")).FenvitoValue = new FenvitoDate(spätester);
+				verlasse("dtSpätester")();
+				Assert.True(speichern.Enabled);
+				speichernKlicken();
+
+				foreach (string datum in datumsfelder)
+					verlasse(datum)();
+				Assert.Null(FenvitoTests.Hinweis(f.Close));
 			}
 
-			Assert.Equal("25.0000|" + t.ID, Db.gettext("SELECT CONCAT(fpSollmenge,'|',OriginalTechnologieID) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
+			Assert.Equal("25.0000|5.0000|" + spätester.ToString("yyyy-MM-dd HH:mm:ss") + "|" + t.ID, Db.gettext("SELECT CONCAT(fpSollmenge,'|',fpZusatzmenge,'|',dateSpaetester,'|',OriginalTechnologieID) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
 		}
 
 		/// <summary>The edit window on the order, made as its constructor makes it (the licensed window made as the tests make it, then its constructor's steps).</summary>

@@ -672,6 +672,41 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT UStEID FROM sachkonto WHERE Nummer=8400"));
 		}
 
+		// The VAT return layout window (licensed; made as the tests make licensed windows, then its
+		// constructor's steps) as its user makes a line: after Neu and the line's fields entered,
+		// Speichern is offered and stores the line, which the list then shows.
+		[Fact]
+		public void UStAufbauNeueZeileImFensterSpeichern()
+		{
+			Einrichten();
+			Datenbank.Sql("DELETE FROM ustpositionen;", Datenbank.Tenant);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(UStAufbauFormular);
+			using (UStAufbauFormular f = PPSRessourcenTests.Fenster<UStAufbauFormular>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetField("typ", alle).SetValue(f, UStPosition.PositionsTyp.Voranmeldung);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				UStESuchPanel panel = (UStESuchPanel)feld("ucSuchPanel");
+				panel.Typ = UStVoranmeldungArt.Monatliche;
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { panel, feld("tcPosition"), true });
+				panel.ActiveListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("ListView_SelectedIndexChanged", alle));
+				panel.ActiveListView.ItemActivate += delegate { t.GetMethod("Bearbeiten", alle).Invoke(f, null); };
+				typeof(FenvitoBaseForm).GetMethod("SetEditable", alle).Invoke(f, new[] { feld("tcPosition"), false });
+				f.Show();
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				((Control)feld("tbPosition")).Text = "2";
+				((Control)feld("tbBezeichnung")).Text = "Umsatzsteuer";
+				((Control)feld("tbDetailliert")).Text = "Steuer 19 %";
+				((Control)feld("tbZeile")).Text = "27";
+				((Control)feld("tbSpalte")).Text = "2";
+				Assert.True(((ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f)).Enabled);
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				Assert.Equal(((UStPosition)feld("position")).ID, panel.ActiveListView.Items[1].Tag);
+			}
+			Assert.Equal("2|Umsatzsteuer|Steuer 19 %|27|2|0", Wert("SELECT CONCAT_WS('|',UStPosition,aBezeichnung,aDetailliert,UStZeile,UStSpalte,Options) FROM ustpositionen"));
+		}
+
 		// J17/J19, the set-up window: its settings, the dunning levels and the dunning settings are
 		// stored and read back (levels above 3 take the fee of level 3); a moved start of the fiscal
 		// year rebuilds the periods of a tenant without bookings.

@@ -75,6 +75,7 @@ namespace FiBuModul
 			if (!Speicherabfrage())
 				return;
 			position = new UStPosition(user, typ);
+			position.SetModified();
 			MaskenLaden();
 			Editiermodus(true);
 			tbPosition.Focus();

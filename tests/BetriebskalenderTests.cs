@@ -15,7 +15,10 @@ namespace Fenvito.Tests
 			get { return Datenbank.User.Datenbankverbindung; }
 		}
 
-		/// <summary>J17: a new shift model with one rota cell is saved with its ModellAufbau row.</summary>
+		/// <summary>
+		/// J17: a new shift model with one rota cell is saved with its ModellAufbau row; a second new
+		/// model given its number is refused with the model's message, and the number is stored once.
+		/// </summary>
 		[Fact]
 		public void SchichtmodellAnlegen()
 		{
@@ -30,6 +33,13 @@ namespace Fenvito.Tests
 				new Parameter("id", m.ID)));
 			Assert.Equal("F/S", db.gettext("SELECT aBezeichnung FROM SchichtModell WHERE SchichtModellID=@id", new Parameter("id", m.ID)));
 			Assert.Equal("F/S", new SchichtModell(m.ID).Bezeichnung);
+
+			SchichtModell zweites = new SchichtModell();
+			zweites.Nummer = m.Nummer;
+			zweites.Status = Status.Aktiv;
+			Assert.StartsWith("Das SchichtModell ist bereits vergeben!", Assert.Throws<ApplicationException>(() => zweites.Save()).Message);
+			zweites.Reject();
+			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM SchichtModell WHERE aModellNummer=@n", new Parameter("n", m.Nummer)));
 		}
 
 		/// <summary>
@@ -214,7 +224,7 @@ namespace Fenvito.Tests
 					new Parameter("SchichtID", 820));
 			db.InsertValues("SchichtModellHistorySet", new Parameter("SchichtModellHistorySetID", 820), new Parameter("SchichtModellSetID", 820),
 				new Parameter("SchichtModellID", 820), new Parameter("Eintrittsdatum", new DateTime(2024, 1, 1)), new Parameter("AnfangsschichtID", 820));
-			db.InsertValues("personal", new Parameter("PersID", 820), new Parameter("aName", "Einsatzplan"), new Parameter("aVName", "Eva"),
+			db.InsertValues("personal", new Parameter("PersID", 820), new Parameter("Nummer", 820), new Parameter("aName", "Einsatzplan"), new Parameter("aVName", "Eva"),
 				new Parameter("SchichtModellSetID", 820), new Parameter("bMitarbeiternochaktiv", 1));
 		}
 

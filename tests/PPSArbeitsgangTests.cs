@@ -321,7 +321,9 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// J1 in the operation window (licensed, made as its constructor makes it): after an operation
 		/// made with Neu and saved, the next Neu empties the mask without a message (the window's unit
-		/// category handler takes the emptying for no change of the user's).
+		/// category handler takes the emptying for no change of the user's); given the first one's
+		/// number, the new operation is refused on Speichern with the save's message (the number's
+		/// key), and the number is stored once.
 		/// </summary>
 		[Fact]
 		public void ArbeitsgängeNacheinanderImFensterAnlegen()
@@ -336,8 +338,15 @@ namespace Fenvito.Tests
 				laden.SetValue(f, false);
 				f.Show();
 				PPSRessourcenTests.Knopf(f, "buNeu");
+				TextBox nummer = Feld<TextBox>(f, "nummerBox");
+				string erste = nummer.Text;
 				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu")));
+				nummer.Text = erste;
+				typeof(ArbeitsgangFormular).GetMethod("nummerBox_Validating", alle).Invoke(f, new object[] { nummer, new System.ComponentModel.CancelEventArgs() });
+				Assert.Equal("Ein Datensatz mit der gleichen Nummer existiert bereits. Bitte prüfen Sie Ihre Eingabe",
+					FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Arbeitsgang WHERE aArbeitsgangnummer=@n", new Parameter("n", erste)));
 			}
 		}
 	}

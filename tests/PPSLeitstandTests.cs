@@ -112,8 +112,8 @@ namespace Fenvito.Tests
 			// Employees and workers with numbers of their own: other tests give them fixed numbers (607, 820 ...).
 			int p1 = 32001, p2 = 32002;
 			Db.nonquery("DELETE FROM personal WHERE PersID IN (32001, 32002)");
-			Db.InsertValues("personal", new Parameter("PersID", p1), new Parameter("aName", "Meier"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)));
-			Db.InsertValues("personal", new Parameter("PersID", p2), new Parameter("aName", "Huber"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)), new Parameter("dateAustritt", new DateTime(2021, 1, 1)));
+			Db.InsertValues("personal", new Parameter("PersID", p1), new Parameter("Nummer", p1), new Parameter("aName", "Meier"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)));
+			Db.InsertValues("personal", new Parameter("PersID", p2), new Parameter("Nummer", p2), new Parameter("aName", "Huber"), new Parameter("dateEintritt", new DateTime(2020, 1, 1)), new Parameter("dateAustritt", new DateTime(2021, 1, 1)));
 			int rh1 = Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-1"), new Parameter("aBezeichnung", "Meier"));
 			int rh2 = Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-2"), new Parameter("aBezeichnung", "Huber"));
 			int ak1 = 32001, ak2 = 32002;

@@ -654,7 +654,7 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			int persID = 7;
-			Db.nonquery("INSERT IGNORE INTO personal (PersID, aName, aVName) VALUES (7, 'Muster', 'Max')");
+			Db.nonquery("INSERT IGNORE INTO personal (PersID, Nummer, aName, aVName) VALUES (7, 7, 'Muster', 'Max')");
 			Maschine m = new Maschine();
 
 			Meldung.SaveNewMeldung(m.RessourcenHeaderID, persID, new DateTime(2024, 3, 1, 8, 0, 0), new DateTime(2024, 3, 1, 12, 0, 0), "Lager getauscht", MeldungsTyp.Reparatur);
@@ -888,7 +888,7 @@ namespace Fenvito.Tests
 		public void WartungNachWochenFaellig()
 		{
 			User u = Datenbank.User;
-			Db.nonquery("INSERT IGNORE INTO personal (PersID, aName, aVName) VALUES (7, 'Muster', 'Max')");
+			Db.nonquery("INSERT IGNORE INTO personal (PersID, Nummer, aName, aVName) VALUES (7, 7, 'Muster', 'Max')");
 			DateTime heute = Db.GetDateTime().Date;
 			Maschine alt = new Maschine();
 			Maschine neu = new Maschine();

@@ -632,6 +632,37 @@ namespace Fenvito.Tests
 			Assert.False(Convert.ToBoolean(Db.gettext("SELECT bBewerber FROM personal WHERE PersID=@id", new Parameter("id", p.ID))));
 		}
 
+		/// <summary>
+		/// J1 and J3: a second applicant given an applicant's number (the applicant window's check looks
+		/// among employees only) and a second temporary worker given a worker's number (his window checks
+		/// none) are refused with their saves' messages; each number is stored once.
+		/// </summary>
+		[Fact]
+		public void PersonalnummerVergeben()
+		{
+			Vorlagen();
+			Personal bewerber = new Personal();
+			bewerber.Name = "Erster";
+			bewerber.Bewerber = true;
+			bewerber.Save();
+			Personal zweiter = new Personal();
+			zweiter.Name = "Zweiter";
+			zweiter.Bewerber = true;
+			zweiter.Nummer = bewerber.Nummer;
+			Assert.Equal("Ein Mitarbeiter/Bewerber mit dieser Nummer existiert bereits.", Assert.Throws<ApplicationException>(() => zweiter.Save()).Message);
+			zweiter.Reject();
+			Leiharbeiter leih = new Leiharbeiter();
+			leih.Name = "Erster";
+			leih.Save();
+			Leiharbeiter leih2 = new Leiharbeiter();
+			leih2.Name = "Zweiter";
+			leih2.Nummer = leih.Nummer;
+			Assert.Equal("Fehler beim Speichern der Nummer aufgetreten", Assert.Throws<ApplicationException>(() => leih2.Save()).Message);
+			leih2.Reject();
+			Assert.Equal("1 1", Db.gettext("SELECT CONCAT_WS(' ', (SELECT COUNT(*) FROM personal WHERE Nummer=@p AND bBewerber=1), (SELECT COUNT(*) FROM leiharbeiter WHERE Nummer=@l))",
+				new Parameter("p", bewerber.Nummer), new Parameter("l", leih.Nummer)));
+		}
+
 		/// <summary>J1: deleting a dismissed employee for good removes his row and unlinks his contacts and appointments.</summary>
 		[Fact]
 		public void MitarbeiterEndgueltigLoeschen()

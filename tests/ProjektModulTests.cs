@@ -20,7 +20,7 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			Projekt p = new Projekt();
-			Datenbank.Sql("DELETE FROM personal WHERE PersID=9002; INSERT INTO personal (PersID,aName,Verrechnung) VALUES (9002,'Muster',50);"
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=9002; INSERT INTO personal (PersID,Nummer,aName,Verrechnung) VALUES (9002,9002,'Muster',50);"
 				+ "INSERT INTO projektressourcen (ProjektRessourcenID,ProjektID,PersID,fpSollstunden) VALUES (" + (9000 + p.ID) + "," + p.ID + ",9002,40);"
 				+ "INSERT INTO projektstunden (ProjektRessourcenID,dateDatum,fpStunden) VALUES (" + (9000 + p.ID) + ",'2024-03-01',10);", Datenbank.Tenant);
 
@@ -381,7 +381,7 @@ namespace Fenvito.Tests
 		public void AufgabensucheFindetAufgabeNachBezeichnung()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("INSERT IGNORE INTO personal (PersID,aName,aVName) VALUES (9001,'Bearbeiter','');", Datenbank.Tenant);
+			Datenbank.Sql("INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9001,9001,'Bearbeiter','');", Datenbank.Tenant);
 			// A top-level task as the task mask leaves it (its own main task), assigned to an employee.
 			Datenbank.Sql("DELETE FROM aufgaben WHERE AufgabenID=900; INSERT INTO aufgaben (AufgabenID,AufgabenNummer,HauptAufgabenID,aBezeichnung,BearbeiterID,eStatus,KategorienID) VALUES (900,900,900,'Dachrinne reinigen',9001,1,3);", Datenbank.Tenant);
 			Kategorie alle = new Kategorie(u, (int)KategorienTyp.AufgabenKategorien);

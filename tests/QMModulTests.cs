@@ -59,6 +59,30 @@ namespace Fenvito.Tests
 			Assert.Throws<FenvitoRecordNotFoundException>(() => Prüfmittel.Load("gibt-es-nicht"));
 		}
 
+		/// <summary>
+		/// A test equipment's and an inspection order's number is taken once: a second one given it is
+		/// refused with its save's message, and each number is stored once.
+		/// </summary>
+		[Fact]
+		public void PrüfnummernVergeben()
+		{
+			User u = Datenbank.User;
+			Prüfmittel pm = new Prüfmittel();
+			pm.Save();
+			pm.LeaveEditMode();
+			Prüfmittel zweites = new Prüfmittel();
+			zweites.Nummer = pm.Nummer;
+			Assert.Equal("Es existiert bereits ein Prüfmittel mit der Nummer '" + pm.Nummer + "'.", Assert.Throws<ApplicationException>(() => zweites.Save()).Message);
+			Prüfauftrag auftrag = new Prüfauftrag();
+			auftrag.Save();
+			auftrag.LeaveEditmode();
+			Prüfauftrag zweiter = new Prüfauftrag();
+			zweiter.Nummer = auftrag.Nummer;
+			Assert.Equal("Es existiert bereits ein Prüfauftrag mit der Nummer '" + auftrag.Nummer + "'.", Assert.Throws<ApplicationException>(() => zweiter.Save()).Message);
+			Assert.Equal("1 1", Db.gettext("SELECT CONCAT_WS(' ', (SELECT COUNT(*) FROM pruefmittel WHERE aNummer=@m), (SELECT COUNT(*) FROM pruefauftrag WHERE aPruefauftragNummer=@a))",
+				new Parameter("m", pm.Nummer), new Parameter("a", auftrag.Nummer)));
+		}
+
 		[Fact]
 		public void PrüfplanMitZweiAnweisungen()
 		{

@@ -114,6 +114,9 @@ INSERT IGNORE INTO SchichtModell (SchichtModellID, aModellNummer, aBezeichnung, 
   VALUES (1, '1', 'Standard', 'Standard', 1, NOW());
 ALTER TABLE SchichtModellHistorySet ADD CONSTRAINT fk_SchichtModellHistorySet_SchichtModell
   FOREIGN KEY IF NOT EXISTS (SchichtModellID) REFERENCES SchichtModell (SchichtModellID);
+-- A model's number is taken once (SchichtModell.Save reports a taken number by the duplicate key;
+-- a copy and a new version of a model get a number of their own).
+ALTER TABLE SchichtModell ADD UNIQUE KEY IF NOT EXISTS uk_schichtmodell_nummer (aModellNummer);
 
 -- The standard shift (ID 1), the start shift (AnfangsschichtID) of that first history row, worked
 -- Monday to Friday 07:00–15:30, and the standard model's rota of it: capacity planning reads a

@@ -405,6 +405,11 @@ ALTER TABLE kontakte ADD COLUMN IF NOT EXISTS eTeilnehmerTyp INT NOT NULL DEFAUL
 -- no supplier as LeiharbeiterFormular stores none, -1, its picker's value for none).
 INSERT IGNORE INTO personal (PersID, aName, SchichtModellSetID) VALUES (1, 'Vorlage', 1);
 INSERT IGNORE INTO leiharbeiter (LeihArbID, aName, SchichtModellSetID, AnredeID, AnschriftID, LieferantID) VALUES (1, 'Vorlage', 1, 1, 1, -1);
+-- A personnel number is taken once among employees and once among applicants (CheckPersonalNummer
+-- checks a number per group; Personal.Save reports a taken one by the duplicate key), a temporary
+-- worker's once (Leiharbeiter.Save); the templates hold 0, new records the next number.
+ALTER TABLE personal ADD UNIQUE KEY IF NOT EXISTS uk_personal_nummer (Nummer, bBewerber);
+ALTER TABLE leiharbeiter ADD UNIQUE KEY IF NOT EXISTS uk_leiharbeiter_nummer (Nummer);
 -- The vacation type a new holiday starts with (Urlaub(Personal) loads Urlaubsart 0).
 INSERT IGNORE INTO urlaubsarten (UArtID, aArt, aBeschreibung) VALUES (0, 'Urlaub', '');
 -- The closing rows 0 of records not yet closed, 0 until a first closing is set (Personal.Laden parses the year).

@@ -604,6 +604,10 @@ ALTER TABLE RessourcenHeader ADD CONSTRAINT fk_ressourcenheader_werkbereich FORE
 -- A technology's number is taken once per copy number (Technologie.Save reports a taken number by
 -- the duplicate key; a new technology holds a GUID until it gets its number).
 ALTER TABLE technologie ADD UNIQUE KEY IF NOT EXISTS uk_technologie_nummer (aTechnologieNummer, KopieNummer);
+-- An operation's number is taken once per copy number (Arbeitsgang.Save reports a taken number by
+-- the duplicate key; the copies a technology makes of its operations, CopyForAuftrag, keep the
+-- master's number under the next copy number).
+ALTER TABLE Arbeitsgang ADD UNIQUE KEY IF NOT EXISTS uk_arbeitsgang_nummer (aArbeitsgangnummer, KopieNummer);
 CREATE TABLE IF NOT EXISTS fremdleistungpreisanfrage (FremdleistungPreisanfrageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, bapid INT NULL, techposid INT NULL);
 
 -- Cost calculations of technologies: header, quantity breaks, the calculation bases per operation,

@@ -94,3 +94,8 @@ CREATE TABLE IF NOT EXISTS qmeinrichtung (
 );
 -- The settings row that QmEinrichtung loads and saves (the inspection store).
 INSERT IGNORE INTO qmeinrichtung (einrichtungID) VALUES (1);
+-- A test equipment's number and an inspection order's are taken once (Prüfmittel.Save and
+-- Prüfauftrag.Save report a taken number by the duplicate key). A plan's number has no key: every
+-- order keeps a plan of its own without number (Prüfplan(true): '' under copy number 1).
+ALTER TABLE pruefmittel ADD UNIQUE KEY IF NOT EXISTS uk_pruefmittel_nummer (aNummer);
+ALTER TABLE pruefauftrag ADD UNIQUE KEY IF NOT EXISTS uk_pruefauftrag_nummer (aPruefauftragNummer);

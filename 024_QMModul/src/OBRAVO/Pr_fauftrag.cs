@@ -175,7 +175,7 @@ namespace QMModul.OBRAVO {
 				}
 			} catch (FenvitoDuplicateEntryException) {
 				User.Current.Datenbankverbindung.Rollback();
-				throw new ApplicationException(Translate("Es existiert bereits ein Prüfplan mit der Nummer '{0}'.", Nummer));
+				throw new ApplicationException(Translate("Es existiert bereits ein Prüfauftrag mit der Nummer '{0}'.", Nummer));
 			} catch (Exception e) {
 				User.Current.Datenbankverbindung.Rollback();
 				throw new ApplicationException(Translate("Datensatz konnte nicht gespeichert werden ({0})", e.Message));

@@ -372,5 +372,30 @@ namespace Fenvito.Tests
 				BuchungModulTests.FiBuParameterNeuLaden();
 			}
 		}
+
+		/// <summary>
+		/// The DATEV window (licensed; made as the tests make licensed windows, then its constructor's
+		/// steps up to the settings shown and the mask read-only): the data kind of its transfer tab,
+		/// which is no part of the settings mask, can still be picked.
+		/// </summary>
+		[Fact]
+		public void DatenartImDatevfensterWählbar()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Leeren();
+			using (DatevFormular f = PPSRessourcenTests.Fenster<DatevFormular>())
+			{
+				Func<string, object> feld = name => typeof(DatevFormular).GetField(name, alle).GetValue(f);
+				typeof(DatevFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null).Invoke(f, new[] { null, feld("tcDatev"), false });
+				((FenvitoComboBox)feld("cobKontonummern")).Items.AddRange(EnumWrapper.GetValues(typeof(Kontonummern)));
+				FenvitoComboBox daten = (FenvitoComboBox)feld("cobDaten");
+				daten.Items.AddRange(DatevSchema.GetValues());
+				typeof(DatevFormular).GetField("einrichtung", alle).SetValue(f, new DatevEinrichtung());
+				typeof(DatevFormular).GetMethod("MaskenLaden", alle).Invoke(f, null);
+				typeof(DatevFormular).GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+				Assert.False(daten.Protected);
+			}
+		}
 	}
 }

@@ -456,5 +456,26 @@ namespace Fenvito.Tests
 			Assert.True(prüfen());
 			Assert.Equal("", ep.GetError(terminal));
 		}
+
+		/// <summary>
+		/// The licence window (made as its constructor makes it) has no edit mode: its counts checked
+		/// with the Speichern button stay open for the next entry.
+		/// </summary>
+		[Fact]
+		public void LizenzfensterBleibtNachSpeichernOffen()
+		{
+			using (KundenModul.Lizenzverwaltung lv = PPSRessourcenTests.Fenster<KundenModul.Lizenzverwaltung>())
+			{
+				Aufruf(lv, "InitializeComponent");
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null)
+					.Invoke(lv, new[] { Feld(lv, "ucLizenzSuchPanel"), Feld(lv, "tabControl1"), false });
+				Aufruf(lv, "UpdateButtons");
+				((ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lv)).Enabled = true;
+				lv.Show();
+				((IntegerTextBox)Feld(lv, "itbHP_WaWi")).Value = 5;
+				PPSRessourcenTests.Knopf(lv, "buSpeichern");
+				Assert.False(((IntegerTextBox)Feld(lv, "itbHP_WaWi")).ReadOnly);
+			}
+		}
 	}
 }

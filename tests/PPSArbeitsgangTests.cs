@@ -326,19 +326,54 @@ namespace Fenvito.Tests
 		[Fact]
 		public void ArbeitsgängeNacheinanderImFensterAnlegen()
 		{
-			User u = Datenbank.User;
-			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			using (ArbeitsgangFormular f = PPSRessourcenTests.Fenster<ArbeitsgangFormular>())
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
 			{
-				FieldInfo laden = typeof(FenvitoBaseForm).GetField("isLoading", alle);
-				laden.SetValue(f, true);
-				typeof(ArbeitsgangFormular).GetMethod("Initialize", alle).Invoke(f, new object[] { false, null, null, false });
-				laden.SetValue(f, false);
-				f.Show();
 				PPSRessourcenTests.Knopf(f, "buNeu");
 				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu")));
 			}
+		}
+
+		/// <summary>
+		/// J1 in the operation window: an operation made with Neu and saved, edited (Bearbeiten locks
+		/// its number), renamed and saved with the Speichern button; the next Neu opens the number
+		/// again, and the new operation is saved with the number typed there.
+		/// </summary>
+		[Fact]
+		public void NeuNachBearbeitenNimmtGetippteNummer()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+			{
+				System.Action<string, string> tippen = (feld, text) =>
+				{
+					Feld<TextBox>(f, feld).Text = text;
+					typeof(ArbeitsgangFormular).GetMethod(feld + "_Validating", alle).Invoke(f, new object[] { Feld<TextBox>(f, feld), new System.ComponentModel.CancelEventArgs() });
+				};
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				tippen("bezeichnungBox", "Entgraten");
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				tippen("nummerBox", "AG-N20");
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+			}
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Arbeitsgang WHERE aArbeitsgangnummer='AG-N20'"));
+		}
+
+		/// <summary>The operation window (licensed) made as its constructor makes it, shown.</summary>
+		private static ArbeitsgangFormular ArbeitsgangFenster()
+		{
+			User u = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			ArbeitsgangFormular f = PPSRessourcenTests.Fenster<ArbeitsgangFormular>();
+			FieldInfo laden = typeof(FenvitoBaseForm).GetField("isLoading", alle);
+			laden.SetValue(f, true);
+			typeof(ArbeitsgangFormular).GetMethod("Initialize", alle).Invoke(f, new object[] { false, null, null, false });
+			laden.SetValue(f, false);
+			f.Show();
+			return f;
 		}
 	}
 }

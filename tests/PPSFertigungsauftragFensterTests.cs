@@ -153,7 +153,8 @@ namespace Fenvito.Tests
 		/// A new order in the edit window, as the order window's Neu (NeuLagerauftrag) opens it: its
 		/// Bearbeiter picked, technology 4711 (certified, one operation made in house) typed and the field
 		/// left, which makes the order from it and copies the technology's documents; 25 typed as target
-		/// quantity and the field left; Speichern stores the order of 25 without a message.
+		/// quantity and the field left (the window, loaded again, keeps the field open); Speichern stores
+		/// the order of 25 without a message.
 		/// </summary>
 		[Fact]
 		public void NeuerAuftragImEditFenster()
@@ -182,6 +183,7 @@ namespace Fenvito.Tests
 				Assert.Null(FenvitoTests.Hinweis(() => typeof(PPS.Planung.Technologien.TechnologiePicker).GetMethod("PickerValidating", alle).Invoke(technologie, null)));
 				((EinheitenControl)feld("ucSollmenge")).Wert = 25m;
 				typeof(FertigungsauftragEditForm).GetMethod("ucSollmenge_Validating", alle).Invoke(f, new object[] { feld("ucSollmenge"), new System.ComponentModel.CancelEventArgs() });
+				Assert.False(((EinheitenControl)feld("ucSollmenge")).TextboxProtected);
 				Assert.Null(FenvitoTests.Hinweis(() => typeof(FenvitoBaseForm).GetMethod("OnToolbarButtonClick", alle).Invoke(f, new object[] {
 					new System.Windows.Forms.ToolBarButtonClickEventArgs((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f)) })));
 			}

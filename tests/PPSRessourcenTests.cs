@@ -380,7 +380,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The machine window: a machine made with Neu and saved with the Speichern button leaves
 		/// edit mode and its lock (the window's Speichern leaves that to the button), so Bearbeiten is
-		/// offered again.
+		/// offered again, and its mask is read-only.
 		/// </summary>
 		[Fact]
 		public void MaschineNachSpeichernknopfNichtMehrInBearbeitung()
@@ -390,6 +390,7 @@ namespace Fenvito.Tests
 				f.Show();
 				Maschine m = MaschineMitKnöpfen(f, "Drehbank 11");
 				Assert.True(((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buBearbeiten", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Enabled);
+				Assert.True(((System.Windows.Forms.TextBox)typeof(MaschinenFormular).GetField("tbBezeichnung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).ReadOnly);
 				Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='ressourcenheader' AND DatensatzID=@h", new Parameter("h", m.RessourcenHeaderID)));
 			}
 		}

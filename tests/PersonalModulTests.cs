@@ -472,24 +472,10 @@ namespace Fenvito.Tests
 		public void AustrittsdatumImPersonalfenster()
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			Vorlagen();
-			// The rights codes of the employees and of their personal and confidential tabs, which the user's administrator gives him.
-			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'31',@z),(@u,'A2',@z),(@u,'A6',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
-			using (PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>())
+			using (PersonalFormular f = PersonalFenster())
 			{
 				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
-				typeof(PersonalFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
-				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucSuchPanel"), feld("tcFormular"), false });
-				typeof(FenvitoBaseForm).GetMethod("RolleBeimStartFestlegen", alle).Invoke(f, new object[] { new[] { "31" } });
 				PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
-				panel.User = Datenbank.User;
-				typeof(PersonalFormular).GetField("buVerschieben", alle).SetValue(f, new ToolBarButton());
-				typeof(PersonalFormular).GetField("miVerschieben", alle).SetValue(f, new MenuItem());
-				ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy");
-				ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy");
-				panel.PersonalListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(PersonalFormular).GetMethod("PersonalListView_SelectedIndexChanged", alle));
-				typeof(PersonalFormular).GetMethod("KeinMitarbeiterAusgewählt", alle).Invoke(f, null);
-				f.Show();
 				FenvitoDatePicker austritt = (FenvitoDatePicker)feld("dateAustritt");
 				foreach (string name in new[] { "Ohneaustritt", "Mitaustritt" })
 				{
@@ -510,6 +496,52 @@ namespace Fenvito.Tests
 				Assert.Equal("Ohneaustritt", ((Personal)feld("mitarbeiter")).Name);
 				Assert.Null(austritt.FenvitoValue);
 			}
+		}
+
+		/// <summary>
+		/// The employee window, extended: Bearbeiten on the template (PersID 1) makes the window
+		/// read-only but for the template's fields it opens again; its search panel stays open, so
+		/// another employee can still be searched.
+		/// </summary>
+		[Fact]
+		public void VorlageBearbeitenLässtSucheOffen()
+		{
+			using (PersonalFormular f = PersonalFenster())
+			{
+				PersonalSuchPanel panel = (PersonalSuchPanel)typeof(PersonalFormular).GetField("ucSuchPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				panel.Erweitern();
+				panel.SucheBeginnen();
+				panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == 1).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				Assert.False(panel.tbSuchText.ReadOnly);
+			}
+		}
+
+		/// <summary>
+		/// The employee window (licensed; made as the tests make licensed windows, then its
+		/// constructor's steps), shown; its login holds the rights codes of the employees and of
+		/// their personal and confidential tabs, as the user's administrator gives them.
+		/// </summary>
+		private static PersonalFormular PersonalFenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Vorlagen();
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'31',@z),(@u,'A2',@z),(@u,'A6',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
+			PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>();
+			Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
+			typeof(PersonalFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucSuchPanel"), feld("tcFormular"), false });
+			typeof(FenvitoBaseForm).GetMethod("RolleBeimStartFestlegen", alle).Invoke(f, new object[] { new[] { "31" } });
+			PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
+			panel.User = Datenbank.User;
+			typeof(PersonalFormular).GetField("buVerschieben", alle).SetValue(f, new ToolBarButton());
+			typeof(PersonalFormular).GetField("miVerschieben", alle).SetValue(f, new MenuItem());
+			ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy");
+			ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy");
+			panel.PersonalListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(PersonalFormular).GetMethod("PersonalListView_SelectedIndexChanged", alle));
+			typeof(PersonalFormular).GetMethod("KeinMitarbeiterAusgewählt", alle).Invoke(f, null);
+			f.Show();
+			return f;
 		}
 
 		/// <summary>

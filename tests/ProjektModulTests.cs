@@ -267,7 +267,8 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// Neu in the project window (made as ProjektFenster makes it, with the parts of its
 		/// constructor Neu and the search use): the new project, written at once without dates, is
-		/// listed with empty date columns by a search the user starts before saving it.
+		/// listed with empty date columns by a search the user starts before saving it. Neu opens the
+		/// mask, but its sums (ProtectedSperre) stay locked.
 		/// </summary>
 		[Fact]
 		public void NeuesProjektOhneDatumInDerListe()
@@ -283,6 +284,7 @@ namespace Fenvito.Tests
 				t.GetField("buProjektPlan", alle).SetValue(f, new ToolBarButton());
 				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { panel, t.GetField("tcProjekt", alle).GetValue(f), false });
 				PPSRessourcenTests.Knopf(f, "buNeu");
+				Assert.True(((TextBox)t.GetField("tbVorMonat", alle).GetValue(f)).ReadOnly);
 				panel.SucheBeginnen();
 				ListViewItem zeile = panel.ProjektListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == f.AktProjekt.ID);
 				Assert.Equal(new[] { "", "" }, new[] { zeile.SubItems[3].Text, zeile.SubItems[4].Text });

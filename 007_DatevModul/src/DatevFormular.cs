@@ -373,6 +373,8 @@ namespace DatevModul
 		{
 			base.Editiermodus(an);
 			SetEditable(tabEinrichtung, an);
+			// the transfer tab is no part of the mask: its data kind is picked in either mode
+			cobDaten.Protected = false;
 			foreach (Button b in new Button[] { buÜbernehmen, buExportieren, buDatenLöschen, buZurücksetzen })
 				b.Enabled = !an;
 		}

@@ -474,9 +474,14 @@ namespace WindowsControlLibrary
 			isLoading = laden;
 		}
 
-		/// <summary>Locks or unlocks the input fields of the control and all its children.</summary>
+		/// <summary>
+		/// Locks or unlocks the input fields of the control and all its children; a search panel
+		/// and a field whose protection is fixed (ProtectedSperre) stay as they are.
+		/// </summary>
 		protected void SetEditable(Control control, bool editable)
 		{
+			if (control is SuchPanel || control is FenvitoTextBox && ((FenvitoTextBox)control).ProtectedSperre)
+				return;
 			if (control is IProtectableControl)
 				((IProtectableControl)control).Protected = !editable;
 			foreach (Control c in control.Controls)
@@ -504,10 +509,15 @@ namespace WindowsControlLibrary
 				((ILockableDatensatz)Datensatz).LeaveEditmode();
 		}
 
-		/// <summary>Switches the mask into or out of edit mode.</summary>
+		/// <summary>
+		/// Switches the mask into or out of edit mode: the fields of its tab control (given to
+		/// InitFenvitoBaseClass) are opened or locked; the window then locks what it keeps locked.
+		/// </summary>
 		protected virtual void Editiermodus(bool an)
 		{
 			editiermodus = an;
+			if (tabControl != null)
+				SetEditable(tabControl, an);
 			UpdateButtons();
 		}
 
@@ -657,9 +667,10 @@ namespace WindowsControlLibrary
 			else if (e.Button == buBearbeiten) Bearbeiten();
 			else if (e.Button == buSpeichern)
 			{
-				// A saved record leaves edit mode and its lock (the masks' Speichern leave that to the button).
+				// A saved record leaves edit mode and its lock (the masks' Speichern leave that to the button);
+				// a mask that was in edit mode becomes read-only.
 				if (Speichern())
-					BearbeitenVerlassen(true);
+					BearbeitenVerlassen(editiermodus);
 			}
 			else if (e.Button == buVerwerfen) Verwerfenabfrage();
 			else if (e.Button == buLöschen) Löschen();

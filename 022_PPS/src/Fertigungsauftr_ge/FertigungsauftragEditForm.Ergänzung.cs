@@ -175,7 +175,8 @@ namespace PPS.Fertigungsaufträge
 			isLoading = true;
 			try
 			{
-				Editiermodus(false);
+				// the buttons only: the order window's Editiermodus(false) would lock this window's fields
+				UpdateButtons();
 				UpdateFilter();
 				if (aktAuftrag == null)
 				{

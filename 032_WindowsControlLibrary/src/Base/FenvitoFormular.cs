@@ -43,13 +43,6 @@ namespace WindowsControlLibrary.Base
 				ChangedHandlerInstallieren(maske);
 		}
 
-		protected override void Editiermodus(bool an)
-		{
-			base.Editiermodus(an);
-			if (maske != null)
-				SetEditable(maske, an);
-		}
-
 		protected override IDatensatz Datensatz { get { return datensatz; } }
 
 		protected virtual void UpdateListViewItem(ListViewItem item) { }

@@ -153,8 +153,8 @@ namespace Fenvito.Tests
 		/// A new order in the edit window, as the order window's Neu (NeuLagerauftrag) opens it: its
 		/// Bearbeiter picked, technology 4711 (certified, one operation made in house) typed and the field
 		/// left, which makes the order from it and copies the technology's documents; 25 typed as target
-		/// quantity and the field left; Speichern stores the order of 25 without a message, and leaving the
-		/// date fields then changes nothing. Then 5 typed as extra quantity and the field left, and a
+		/// quantity and the field left (the window, loaded again, keeps the field open); Speichern stores
+		/// the order of 25 without a message, and leaving the date fields then changes nothing. Then 5 typed as extra quantity and the field left, and a
 		/// latest start entered and its field left: each enables Speichern, which stores it; leaving the
 		/// date fields then and closing the window asks nothing.
 		/// </summary>
@@ -186,6 +186,7 @@ namespace Fenvito.Tests
 				Assert.Null(FenvitoTests.Hinweis(() => typeof(PPS.Planung.Technologien.TechnologiePicker).GetMethod("PickerValidating", alle).Invoke(technologie, null)));
 				((EinheitenControl)feld("ucSollmenge")).Wert = 25m;
 				typeof(FertigungsauftragEditForm).GetMethod("ucSollmenge_Validating", alle).Invoke(f, new object[] { feld("ucSollmenge"), new System.ComponentModel.CancelEventArgs() });
+				Assert.False(((EinheitenControl)feld("ucSollmenge")).TextboxProtected);
 				System.Windows.Forms.ToolBarButton speichern = (System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f);
 				Func<string, Action> verlasse = name => () => typeof(FertigungsauftragEditForm).GetMethod(name + "_Validating", alle).Invoke(f, new object[] { feld(name), new System.ComponentModel.CancelEventArgs() });
 				string[] datumsfelder = { "dtWunschstart", "dtWunschFertig", "dtFrühester", "dtSpätester", "dtEinsteuernBis" };

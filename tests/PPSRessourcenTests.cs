@@ -547,6 +547,29 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The worker window as the menu opens it, no worker shown, closed at once: it closes, with no
+		/// message; so does it with the worker of employee 3105 picked in its list, not edited. Its wage
+		/// unit picker (Faktura tab, no empty unit allowed) is empty in both: the mask fills it only when
+		/// that tab is shown.
+		/// </summary>
+		[Fact]
+		public void ArbeitskraftFensterOhneBearbeitenSchließen()
+		{
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3105, 3105, 'Muster', 'Ida')");
+			Arbeitskraft.PPSArbeitskraftAnlegen(3105, 1);
+			int id = int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=3105"));
+			foreach (bool gewählt in new[] { false, true })
+				using (ArbeitskraftFormular f = ArbeitskraftFenster())
+				{
+					f.Show();
+					if (gewählt)
+						f.ActiveListView.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => (int)i.Tag == id).Selected = true;
+					Assert.Null(FenvitoTests.Hinweis(f.Close));
+					Assert.False(f.Visible);
+				}
+		}
+
+		/// <summary>
 		/// The machine pool window: a pool saved there without sub-type, loaded again as its list loads
 		/// it (KeinPoolAusgewaehlt, then PoolManager.CreatePool and MaskenLaden), whose sub-type
 		/// "Maschinenpool" is picked and discarded: edited and saved, it keeps none (0).

@@ -378,6 +378,20 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The shown window's tool bar clicked with the mouse where the button of the given name
+		/// shows, as its user clicks it: a button not shown is not hit.
+		/// </summary>
+		internal static void Klicken(FenvitoBaseForm f, string knopf)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			System.Windows.Forms.ToolBar leiste = (System.Windows.Forms.ToolBar)typeof(FenvitoBaseForm).GetField("toolBar", alle).GetValue(f);
+			System.Drawing.Rectangle r = ((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField(knopf, alle).GetValue(f)).Rectangle;
+			System.Windows.Forms.MouseEventArgs maus = new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+			typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", alle).Invoke(leiste, new object[] { maus });
+			typeof(System.Windows.Forms.Control).GetMethod("OnMouseUp", alle).Invoke(leiste, new object[] { maus });
+		}
+
+		/// <summary>
 		/// The machine window: a machine made with Neu and saved with the Speichern button leaves
 		/// edit mode and its lock (the window's Speichern leaves that to the button), so Bearbeiten is
 		/// offered again.

@@ -435,8 +435,9 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Kopieren in the employee window (made without its constructors, showing an employee): the
-		/// copy dialog's OK with a new name saves a new employee with a number of its own and the
+		/// Kopieren in the employee window (made as PersonalFenster makes it, shown), an employee
+		/// picked in its list: the Kopieren button, clicked where the tool bar shows it, opens the copy
+		/// dialog, whose OK with a new name saves a new employee with a number of its own and the
 		/// copied one's wage and holidays (not the template's 30 days).
 		/// </summary>
 		[Fact]
@@ -446,19 +447,47 @@ namespace Fenvito.Tests
 			q.StundenLohn = 22;
 			q.AnzUtage = 28;
 			q.Save();
-			using (PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>())
+			using (PersonalFormular f = PersonalFenster())
 			{
-				typeof(PersonalFormular).GetField("mitarbeiter", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, new Personal(q.ID));
+				f.Show();
+				PersonalSuchPanel panel = (PersonalSuchPanel)typeof(PersonalFormular).GetField("ucSuchPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				panel.SucheBeginnen();
+				panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == q.ID).Selected = true;
 				FenvitoTests.MitAntwort(d => d.GetType().Name == "KopierenDialog", d =>
 				{
 					d.Controls.OfType<FenvitoTextBox>().First().Text = "Kopie";
 					((Button)d.AcceptButton).PerformClick();
-				}, () => typeof(PersonalFormular).GetMethod("Kopieren", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null));
+				}, () => PPSRessourcenTests.Klicken(f, "buKopieren"));
 			}
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM personal WHERE aName='Kopie'"));
 			Personal k = new Personal(int.Parse(Db.gettext("SELECT PersID FROM personal WHERE aName='Kopie'")));
 			Assert.NotEqual(q.Nummer, k.Nummer);
 			Assert.Equal(22m, k.StundenLohn);
 			Assert.Equal(28m, k.AnzUtage);
+		}
+
+		/// <summary>
+		/// The employee window (licensed; made as the tests make licensed windows, then its
+		/// constructor's steps: its list and tabs, the contact and appointment lists it loads by name,
+		/// its list's handler), showing no employee.
+		/// </summary>
+		private static PersonalFormular PersonalFenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>();
+			Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
+			typeof(PersonalFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucSuchPanel"), feld("tcFormular"), false });
+			typeof(FenvitoBaseForm).GetMethod("RolleBeimStartFestlegen", alle).Invoke(f, new object[] { new[] { "31" } });
+			PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
+			panel.User = Datenbank.User;
+			typeof(PersonalFormular).GetField("buVerschieben", alle).SetValue(f, new ToolBarButton());
+			typeof(PersonalFormular).GetField("miVerschieben", alle).SetValue(f, new MenuItem());
+			ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy");
+			ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy");
+			panel.PersonalListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(PersonalFormular).GetMethod("PersonalListView_SelectedIndexChanged", alle));
+			typeof(PersonalFormular).GetMethod("KeinMitarbeiterAusgewählt", alle).Invoke(f, null);
+			return f;
 		}
 
 		/// <summary>
@@ -475,20 +504,10 @@ namespace Fenvito.Tests
 			Vorlagen();
 			// The rights codes of the employees and of their personal and confidential tabs, which the user's administrator gives him.
 			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'31',@z),(@u,'A2',@z),(@u,'A6',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
-			using (PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>())
+			using (PersonalFormular f = PersonalFenster())
 			{
 				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
-				typeof(PersonalFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
-				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucSuchPanel"), feld("tcFormular"), false });
-				typeof(FenvitoBaseForm).GetMethod("RolleBeimStartFestlegen", alle).Invoke(f, new object[] { new[] { "31" } });
 				PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
-				panel.User = Datenbank.User;
-				typeof(PersonalFormular).GetField("buVerschieben", alle).SetValue(f, new ToolBarButton());
-				typeof(PersonalFormular).GetField("miVerschieben", alle).SetValue(f, new MenuItem());
-				ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy");
-				ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy");
-				panel.PersonalListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(PersonalFormular).GetMethod("PersonalListView_SelectedIndexChanged", alle));
-				typeof(PersonalFormular).GetMethod("KeinMitarbeiterAusgewählt", alle).Invoke(f, null);
 				f.Show();
 				FenvitoDatePicker austritt = (FenvitoDatePicker)feld("dateAustritt");
 				foreach (string name in new[] { "Ohneaustritt", "Mitaustritt" })

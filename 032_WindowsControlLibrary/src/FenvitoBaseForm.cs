@@ -37,7 +37,7 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buSpeichern;
 		protected ToolBarButton buVerwerfen;
 		protected ToolBarButton buLöschen;
-		/// <summary>Copies the shown record; hidden unless the mask shows it.</summary>
+		/// <summary>Copies the shown record; a mask without a copy job hides or removes it.</summary>
 		protected ToolBarButton buKopieren;
 		protected ToolBarButton buRefresh;
 		/// <summary>The menu entry that shows the record's change history.</summary>
@@ -125,7 +125,6 @@ namespace WindowsControlLibrary
 			buVerwerfen = ToolbarButton("Verwerfen");
 			buLöschen = ToolbarButton("Löschen");
 			buKopieren = ToolbarButton("Kopieren");
-			buKopieren.Visible = false;
 			buRefresh = ToolbarButton("Aktualisieren");
 			buRefresh.Visible = false;
 			miDatensatzÄnderungen.Click += delegate { ÄnderungsHistorie(); };

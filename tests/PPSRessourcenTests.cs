@@ -895,6 +895,22 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J22 (copy): the machine window (made as MaschinenFenster makes it) puts its own Kopieren
+		/// button on its tool bar, whose click copies the machine: the tool bar holds that one, not
+		/// the base's beside it.
+		/// </summary>
+		[Fact]
+		public void MaschinenfensterHatEinenKopierenKnopf()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (MaschinenFormular f = MaschinenFenster())
+			{
+				System.Windows.Forms.ToolBar leiste = (System.Windows.Forms.ToolBar)typeof(FenvitoBaseForm).GetField("toolBar", alle).GetValue(f);
+				Assert.Same(typeof(FenvitoBaseForm).GetField("buKopieren", alle).GetValue(f), Assert.Single(leiste.Buttons.Cast<System.Windows.Forms.ToolBarButton>(), b => b.Text == "Kopieren"));
+			}
+		}
+
+		/// <summary>
 		/// J22 (maintenance): with maintenance every 4 weeks, a machine whose last maintenance
 		/// ended 5 weeks ago is due, one serviced a week ago is not.
 		/// </summary>

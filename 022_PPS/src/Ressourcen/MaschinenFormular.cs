@@ -230,6 +230,8 @@ namespace PPS.Ressourcen
             buMSSR = new ToolBarButton("MKSR");
             buMSSR.ImageIndex = AddImageToImageList(imageList1.Images[2]);
             buMSSR.ToolTipText = Sprachtools.Translate("öffnet die Maschinenkostensatzrechnung");
+            // The window's own Kopieren button takes the place of the base's.
+            toolBar.Buttons.Remove(buKopieren);
             buKopieren = new ToolBarButton("Kopieren");
             buKopieren.ToolTipText = Sprachtools.Translate("kopiert die Maschine");
             buKopieren.ImageIndex = AddImageToImageList(imageList1.Images[3]);

@@ -611,6 +611,42 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// J4 in the technology window (made as TechnologiefensterListetTechnologien makes it, shown):
+		/// T-920 picked in its list, the Kopieren button, its question answered Yes and the number
+		/// T-921 given in the number dialog: the copy is listed with its lot size, status and version
+		/// under their columns (the copy's edit window, which it then opens, is licensed and refused).
+		/// </summary>
+		[Fact]
+		public void TechnologieImFensterKopieren()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-920", 10, 10);
+			using (TechnologieFormular f = PPSRessourcenTests.Fenster<TechnologieFormular>())
+			{
+				typeof(TechnologieFormular).GetMethod("Initialize", alle).Invoke(f, new object[] { false, null, false });
+				f.Show();
+				ListView liste = ((TechnologieSuchPanel)typeof(TechnologieFormular).GetField("technologieSuchPanel", alle).GetValue(f)).LvTechnologie;
+				liste.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == t.ID).Selected = true;
+				FenvitoTests.MitAntwort(d => d.Modal, d =>
+				{
+					if (d is NummernVergabeDlg)
+					{
+						((TextBox)typeof(NummernVergabeDlg).GetField("tbNummer", alle).GetValue(d)).Text = "T-921";
+						d.DialogResult = DialogResult.OK;
+					}
+					else if ((string)d.GetType().GetField("msgbox_text", alle).GetValue(d) == "Diese Technologie kopieren?")
+						d.DialogResult = DialogResult.Yes;
+					else
+						d.Close();
+				}, () => PPSRessourcenTests.Knopf(f, "buKopieren"));
+				ListViewItem kopie = liste.Items.Cast<ListViewItem>().Single(i => i.Text == "T-921");
+				Func<string, string> spalte = name => kopie.SubItems[liste.Columns.Cast<ColumnHeader>().Single(c => c.Text == name).Index].Text;
+				Assert.Equal("10|In Entwicklung|1", spalte("Losgröße") + "|" + spalte("Status") + "|" + spalte("Version"));
+			}
+		}
+
 		/// <summary>A saved technology with this number, lot size (pieces) and positions with these numbers.</summary>
 		internal static Technologie NeueTechnologie(string nummer, decimal losgröße, params int[] positionen)
 		{

@@ -402,14 +402,14 @@ namespace PPS.Planung.Technologien
                             
                             item.SubItems[0].Text = technologie.TechnologieNummer;
                             item.SubItems[1].Text = technologie.Bezeichnung;
-                            item.SubItems[3].Text = Format.NKSMinAnzeige(technologie.Losgröße.Wert);
-                            item.SubItems[4].Text = technologie.Status.ToString();
+                            item.SubItems[4].Text = Format.NKSMinAnzeige(technologie.Losgröße.Wert);
+                            item.SubItems[5].Text = technologie.Status.ToString();
                             if (technologie.GültigAb != (FenvitoDate)null)
-                                item.SubItems[5].Text = technologie.GültigAb.Date.ToShortDateString();
+                                item.SubItems[6].Text = technologie.GültigAb.Date.ToShortDateString();
                             if (technologie.GültigBis != (FenvitoDate)null)
-                                item.SubItems[6].Text = technologie.GültigBis.Date.ToShortDateString();
+                                item.SubItems[7].Text = technologie.GültigBis.Date.ToShortDateString();
 
-                            item.SubItems[7].Text = technologie.Version.ToString();
+                            item.SubItems[8].Text = technologie.Version.ToString();
                             
                             inserting = false;
 

@@ -290,6 +290,39 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Kopieren in the project window (made as NeuesProjektOhneDatumInDerListe makes it) on a
+		/// project without dates, as Neu writes it, picked in its list: the Kopieren button, the copy
+		/// dialog's "Kopieren" with one year: the copy is saved without dates, the one new project,
+		/// and shown.
+		/// </summary>
+		[Fact]
+		public void ProjektOhneDatumKopieren()
+		{
+			User u = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ProjektFormular);
+			Projekt p = new Projekt();
+			using (ProjektFormular f = ProjektFenster(p))
+			{
+				ProjektSuchPanel panel = (ProjektSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f);
+				t.GetField("tabLoader", alle).SetValue(f, new TabPageLadeToolkit());
+				t.GetField("buTagebuch", alle).SetValue(f, new ToolBarButton());
+				t.GetField("buProjektPlan", alle).SetValue(f, new ToolBarButton());
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { panel, t.GetField("tcProjekt", alle).GetValue(f), false });
+				f.Show();
+				panel.SucheBeginnen();
+				panel.ProjektListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
+				FenvitoTests.MitAntwort(d => d.GetType().Name == "ProjektKopierenDlg", d =>
+				{
+					((Control)d.GetType().GetField("itbYear", alle).GetValue(d)).Text = "1";
+					d.DialogResult = DialogResult.Yes;
+				}, () => PPSRessourcenTests.Knopf(f, "buKopieren"));
+				Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Projekte WHERE ProjektID>@p", new Parameter("p", p.ID)));
+				Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Projekte WHERE ProjektID=@k AND dateStart IS NULL AND dateAbschluss IS NULL", new Parameter("k", f.AktProjekt.ID)));
+			}
+		}
+
+		/// <summary>
 		/// The project window (licensed: made without its constructors, on its designer's controls)
 		/// with the controls its constructor loads by name from other modules in their placeholders'
 		/// places, showing the project.

@@ -809,8 +809,11 @@ namespace ProjektModul
 					// oldID is read before this line, because the copy replaces aktProjekt and the
 					// plan steps must come from the original.
 					aktProjekt = new Projekt( aktProjekt );
-					aktProjekt.Start = (WindowsControlLibrary.FenvitoDate)aktProjekt.Start.Date.AddYears(years).AddDays(days);
-					aktProjekt.Abschluss = (WindowsControlLibrary.FenvitoDate)aktProjekt.Abschluss.Date.AddYears(years).AddDays(days);
+					// A project without dates (as Neu writes it) is copied without them.
+					if (aktProjekt.Start != null)
+						aktProjekt.Start = (WindowsControlLibrary.FenvitoDate)aktProjekt.Start.Date.AddYears(years).AddDays(days);
+					if (aktProjekt.Abschluss != null)
+						aktProjekt.Abschluss = (WindowsControlLibrary.FenvitoDate)aktProjekt.Abschluss.Date.AddYears(years).AddDays(days);
 					try
 					{
 						if( aktProjekt.SaveFirst() )

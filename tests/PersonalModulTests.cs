@@ -435,8 +435,9 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Kopieren in the employee window (made without its constructors, showing an employee): the
-		/// copy dialog's OK with a new name saves a new employee with a number of its own and the
+		/// Kopieren in the employee window (made as PersonalFenster makes it, shown), an employee
+		/// picked in its list: the Kopieren button, clicked where the tool bar shows it, opens the copy
+		/// dialog, whose OK with a new name saves a new employee with a number of its own and the
 		/// copied one's wage and holidays (not the template's 30 days).
 		/// </summary>
 		[Fact]
@@ -446,15 +447,18 @@ namespace Fenvito.Tests
 			q.StundenLohn = 22;
 			q.AnzUtage = 28;
 			q.Save();
-			using (PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>())
+			using (PersonalFormular f = PersonalFenster())
 			{
-				typeof(PersonalFormular).GetField("mitarbeiter", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, new Personal(q.ID));
+				PersonalSuchPanel panel = (PersonalSuchPanel)typeof(PersonalFormular).GetField("ucSuchPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				panel.SucheBeginnen();
+				panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == q.ID).Selected = true;
 				FenvitoTests.MitAntwort(d => d.GetType().Name == "KopierenDialog", d =>
 				{
 					d.Controls.OfType<FenvitoTextBox>().First().Text = "Kopie";
 					((Button)d.AcceptButton).PerformClick();
-				}, () => typeof(PersonalFormular).GetMethod("Kopieren", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null));
+				}, () => PPSRessourcenTests.Klicken(f, "buKopieren"));
 			}
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM personal WHERE aName='Kopie'"));
 			Personal k = new Personal(int.Parse(Db.gettext("SELECT PersID FROM personal WHERE aName='Kopie'")));
 			Assert.NotEqual(q.Nummer, k.Nummer);
 			Assert.Equal(22m, k.StundenLohn);

@@ -543,12 +543,15 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The vehicle window as a new tenant's user makes the first vehicle, no vehicle picked in its
 		/// list: Neu, plate, make, type, holder and the holder's address typed, Speichern (the data tab
-		/// not looked at) stores the vehicle with that address and the new vehicle's 72 months.
+		/// not looked at) stores the vehicle with that address and the new vehicle's 72 months; the
+		/// session's own tenant address, which Neu shows as the holder's, stays as it was.
 		/// </summary>
 		[Fact]
 		public void FahrzeugImFensterAnlegen()
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Func<Anschrift, string> text = a => a.Straße + "|" + a.PLZ + "|" + a.Ort;
+			string mandant = text(Datenbank.User.Mandant.Anschrift);
 			using (FuhrparkFormular f = FuhrparkFenster())
 			{
 				Func<string, object> feld = name => typeof(FuhrparkFormular).GetField(name, alle).GetValue(f);
@@ -566,6 +569,7 @@ namespace Fenvito.Tests
 				PPSRessourcenTests.Knopf(f, "buSpeichern");
 			}
 			Assert.Equal("Astra|Hauptstr. 1|72", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT(f.aTyp,'|',a.aStrasse,'|',f.DauerAfA) FROM fahrzeug f JOIN anschrift a ON a.AnschriftID=f.HalterAnschriftID WHERE f.aKennzeichen='K-FP 9'"));
+			Assert.Equal(mandant, text(Datenbank.User.Mandant.Anschrift));
 		}
 
 		/// <summary>

@@ -102,7 +102,8 @@ namespace Mandanten
 		/// <summary>The company name in one line.</summary>
 		public string Firma { get { return (firma1 + " " + firma2).Trim(); } }
 
-		public Anschrift Anschrift { get { return anschrift; } }
+		/// <summary>A copy of the tenant's address, for reading: a mask that shows it edits the copy (the fleet window's holder of a new vehicle).</summary>
+		public Anschrift Anschrift { get { Anschrift kopie = new Anschrift(); kopie.Übernehmen(anschrift); return kopie; } }
 
 		/// <summary>The federal state of the tenant's address, whose holidays apply.</summary>
 		public int DefaultBundID { get { return anschrift.BundID; } }

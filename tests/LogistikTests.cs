@@ -542,8 +542,9 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The vehicle window as a new tenant's user makes the first vehicle, no vehicle picked in its
-		/// list: Neu, plate, make, type, holder and the holder's address typed, Speichern (the data tab
-		/// not looked at) stores the vehicle with that address and the new vehicle's 72 months; the
+		/// list: Neu, plate, make, type, holder and the holder's address typed; Speichern before the
+		/// place is typed is refused with the vehicle's note, then Speichern (the data tab not looked
+		/// at) stores the vehicle with that address and the new vehicle's 72 months; the
 		/// session's own tenant address, which Neu shows as the holder's, stays as it was.
 		/// </summary>
 		[Fact]
@@ -565,8 +566,9 @@ namespace Fenvito.Tests
 				AnschriftsFeld halter = (AnschriftsFeld)feld("ucHalterAnschrift");
 				halter.tbStraße.Text = "Hauptstr. 1";
 				halter.tbPLZ.Text = "10115";
+				Assert.Equal("Die Anschrift des Halters ist unvollständig.\nStraße PLZ und Ort müssen gesetzt sein.", FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
 				halter.tbOrt.Text = "Berlin";
-				PPSRessourcenTests.Knopf(f, "buSpeichern");
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
 			}
 			Assert.Equal("Astra|Hauptstr. 1|72", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT(f.aTyp,'|',a.aStrasse,'|',f.DauerAfA) FROM fahrzeug f JOIN anschrift a ON a.AnschriftID=f.HalterAnschriftID WHERE f.aKennzeichen='K-FP 9'"));
 			Assert.Equal(mandant, text(Datenbank.User.Mandant.Anschrift));

@@ -112,7 +112,7 @@ namespace WindowsControlLibrary.Base
 			{
 				datensatz.Save();
 			}
-			catch (FenvitoIllegalOperationException ex)
+			catch (Exception ex) when (ex is FenvitoIllegalOperationException || ex is ArgumentException)
 			{
 				FenvitoEvents.Notification(ex);
 				return false;

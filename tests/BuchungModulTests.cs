@@ -887,10 +887,11 @@ namespace Fenvito.Tests
 		/// handed the user, lists the currencies by their short name and holds the tenant's, the euro,
 		/// which the window then loads: "EUR". Customer 10001's invoice of 1190 (March 2024) is
 		/// proposed; picked in the proposal list, Bearbeiten gives no note (his items are invoices,
-		/// no credit notes), and the fee 7,50 entered is saved with his name. The letter made from
-		/// the proposal, as the window's print makes it first, is found on the printed dunning
-		/// letters' tab without a message, with his name and fee, and picking it lists its item as
-		/// dunned.
+		/// no credit notes), and the fee 7,50 entered is saved with his name. Edited again, the fee
+		/// "abc" is refused: Speichern stores nothing (7,50 stays) and the field shows "Bitte geben
+		/// Sie eine gültige Zahl ein."; the edit is discarded. The letter made from the proposal, as
+		/// the window's print makes it first, is found on the printed dunning letters' tab without
+		/// a message, with his name and fee 7,50, and picking it lists its item as dunned.
 		/// </summary>
 		[Fact]
 		public void MahnwesenFensterHältMandantenwährung()
@@ -927,8 +928,17 @@ namespace Fenvito.Tests
 				f.Show();
 				panel.VorschlagKundenListView.Items[0].Selected = true;
 				Assert.Null(FenvitoTests.Hinweis(() => t.GetMethod("Bearbeiten", alle).Invoke(f, null)));
-				((DecimalTextBox)t.GetField("tbGebührM", alle).GetValue(f)).Value = 7.5m;
+				DecimalTextBox gebühr = (DecimalTextBox)t.GetField("tbGebührM", alle).GetValue(f);
+				gebühr.Value = 7.5m;
 				PPSRessourcenTests.ImFensterSpeichern(f);
+				Assert.Null(FenvitoTests.Hinweis(() => t.GetMethod("Bearbeiten", alle).Invoke(f, null)));
+				gebühr.Text = "abc";
+				bool gespeichert = true;
+				Assert.Null(FenvitoTests.Hinweis(() => gespeichert = (bool)t.GetMethod("Speichern", alle).Invoke(f, null)));
+				Assert.False(gespeichert);
+				Assert.Equal("Bitte geben Sie eine gültige Zahl ein.", ((System.Windows.Forms.ErrorProvider)typeof(FenvitoTextBox).GetField("error", alle).GetValue(gebühr)).GetError(gebühr));
+				Assert.Equal(7.5m, Betrag("SELECT fpGebuehr FROM mahnvorschlag WHERE KundenID=3"));
+				t.GetMethod("Verwerfen", alle).Invoke(f, null);
 				new MahnwesenModul.Mahnung(u, new MahnwesenModul.MahnVorschlag(u, GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(3)), panel.OPList(3, true));
 				System.Windows.Forms.TabControl reiter = (System.Windows.Forms.TabControl)typeof(MahnwesenModul.MahnwesenSuchPanel).GetField("tabControl1", alle).GetValue(panel);
 				reiter.SelectedTab = (System.Windows.Forms.TabPage)typeof(MahnwesenModul.MahnwesenSuchPanel).GetField("tabMahnung", alle).GetValue(panel);

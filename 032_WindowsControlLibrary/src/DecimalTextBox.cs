@@ -4,7 +4,7 @@ using System.Globalization;
 namespace WindowsControlLibrary
 {
 	/// <summary>A text field for a decimal number, shown in Format (e.g. "n2") when one is set.</summary>
-	public class DecimalTextBox : FenvitoTextBox
+	public class DecimalTextBox : FenvitoTextBox, IValidatableControl
 	{
 		/// <summary>A click selects the whole content, so typing replaces it.</summary>
 		public bool SelectContentOnClick { get; set; }
@@ -21,19 +21,19 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Checks the entry (a number, not empty or 0 unless allowed, within MinValue..MaxValue) and
-		/// shows it formatted; false when it is refused.
+		/// shows it formatted; false when it is refused, with its message beside the field.
 		/// </summary>
 		public bool ValidateAndAcceptChanges()
 		{
 			decimal d;
 			if (Text.Trim() == "")
-				return AllowEmpty;
+				return ZahlGeprüft(AllowEmpty, null);
 			if (!decimal.TryParse(Text, NumberStyles.Number, CultureInfo.CurrentCulture, out d))
-				return false;
+				return ZahlGeprüft(false, null);
 			if ((d == 0 && !AllowZero) || d < MinValue || d > MaxValue)
-				return false;
+				return ZahlGeprüft(false, null);
 			Value = d;
-			return true;
+			return ZahlGeprüft(true, null);
 		}
 
 		/// <summary>The number in the field; 0 when it is empty or not a number.</summary>

@@ -12,17 +12,19 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// Checks the number fields inside a control that is no container control (a group box);
-		/// an invalid one gets the focus and the result is false.
+		/// Checks the fields inside a control that is no container control (a group box): each
+		/// IValidatableControl checks and takes over its input; the first that refuses it gets the
+		/// focus and the result is false. It walks a copy of the list, as a field's error icon is
+		/// added to its parent's controls.
 		/// </summary>
 		public static bool ValidateAllControls(Control container)
 		{
-			foreach (Control c in container.Controls)
+			foreach (Control c in new System.Collections.ArrayList(container.Controls))
 			{
-				LongIntTextBox tb = c as LongIntTextBox;
-				if (tb != null && !tb.IsValid)
+				IValidatableControl v = c as IValidatableControl;
+				if (v != null && !v.ValidateAndAcceptChanges())
 				{
-					tb.Focus();
+					c.Focus();
 					return false;
 				}
 				if (!ValidateAllControls(c))

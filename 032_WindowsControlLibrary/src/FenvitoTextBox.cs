@@ -30,5 +30,20 @@ namespace WindowsControlLibrary
 
 		/// <summary>Enter moves the focus on to the next field.</summary>
 		public bool TabForwardHandling { get; set; }
+
+		private ErrorProvider error;
+
+		/// <summary>
+		/// Ends a number field's check: a refused entry gets its message beside the field (or beside
+		/// <paramref name="neben"/>), an accepted one clears it; returns whether it is accepted. A
+		/// protected field shows what the program put there and is not refused.
+		/// </summary>
+		protected bool ZahlGeprüft(bool gültig, Control neben)
+		{
+			gültig = gültig || Protected;
+			if (!gültig || error != null)
+				(error ?? (error = new ErrorProvider())).SetError(neben ?? this, gültig ? "" : Fenvito.Globalization.Sprachtools.Translate("Bitte geben Sie eine gültige Zahl ein."));
+			return gültig;
+		}
 	}
 }

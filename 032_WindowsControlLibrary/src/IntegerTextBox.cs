@@ -4,7 +4,7 @@ using System.Globalization;
 namespace WindowsControlLibrary
 {
 	/// <summary>A text field for a whole number between MinValue and MaxValue.</summary>
-	public class IntegerTextBox : FenvitoTextBox, IContentchangeableControl
+	public class IntegerTextBox : FenvitoTextBox, IContentchangeableControl, IValidatableControl
 	{
 		public event EventHandler ContentChanged;
 
@@ -29,16 +29,19 @@ namespace WindowsControlLibrary
 			set { Text = Format == null ? value.ToString(CultureInfo.CurrentCulture) : value.ToString(Format, CultureInfo.CurrentCulture); }
 		}
 
-		/// <summary>Checks the entry (empty, or a number within MinValue..MaxValue); false when it is refused.</summary>
+		/// <summary>
+		/// Checks the entry (empty, or a number within MinValue..MaxValue); false when it is refused,
+		/// with its message beside ErrorProviderHost or the field.
+		/// </summary>
 		public bool ValidateAndAcceptChanges()
 		{
 			int i;
 			if (Text.Trim() == "")
-				return true;
+				return ZahlGeprüft(true, ErrorProviderHost);
 			if (!int.TryParse(Text, NumberStyles.Number, CultureInfo.CurrentCulture, out i) || i < MinValue || i > MaxValue)
-				return false;
+				return ZahlGeprüft(false, ErrorProviderHost);
 			Value = i;
-			return true;
+			return ZahlGeprüft(true, ErrorProviderHost);
 		}
 
 		protected override void OnTextChanged(EventArgs e)

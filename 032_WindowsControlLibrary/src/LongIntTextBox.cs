@@ -3,7 +3,7 @@ using System.Globalization;
 namespace WindowsControlLibrary
 {
 	/// <summary>A text field for a whole number (long).</summary>
-	public class LongIntTextBox : FenvitoTextBox
+	public class LongIntTextBox : FenvitoTextBox, IValidatableControl
 	{
 		/// <summary>Display format of the number; null shows it plainly.</summary>
 		public string Format { get; set; }
@@ -31,6 +31,12 @@ namespace WindowsControlLibrary
 				long l;
 				return Text.Trim() == "" || (long.TryParse(Text, NumberStyles.Integer, CultureInfo.CurrentCulture, out l) && l >= MinValue);
 			}
+		}
+
+		/// <summary>IsValid; a refused entry gets its message beside the field.</summary>
+		public bool ValidateAndAcceptChanges()
+		{
+			return ZahlGeprüft(IsValid, null);
 		}
 	}
 }

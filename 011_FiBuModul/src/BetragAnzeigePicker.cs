@@ -14,6 +14,7 @@ namespace FiBuModul
 		{
 			tbBetrag.Dock = DockStyle.Fill;
 			tbBetrag.Protected = true;
+			tbBetrag.ProtectedSperre = true;
 			tbBetrag.TextAlign = HorizontalAlignment.Right;
 			Controls.Add(tbBetrag);
 		}

@@ -528,6 +528,13 @@ namespace BuchungModul
 			return gb;
 		}
 
+		/// <summary>A field that only shows what the program puts there: locked, and left so by the edit mode.</summary>
+		private static void Anzeige(FenvitoTextBox feld)
+		{
+			feld.Protected = true;
+			feld.ProtectedSperre = true;
+		}
+
 		/// <summary>The account group: picker, number, name, kind, and the year's and last year's figures.</summary>
 		private KontoPicker KontoGruppe(GroupBox gb, out FenvitoTextBox nummer, out FenvitoTextBox bezeichnung, out FenvitoTextBox art,
 			out DecimalTextBox sollVj, out DecimalTextBox habenVj, out BetragAnzeigePicker saldoVj, out BetragAnzeigePicker vortragVj,
@@ -548,8 +555,8 @@ namespace BuchungModul
 			haben = Feld<DecimalTextBox>(gb, 144, 100, 70);
 			saldo = Feld<BetragAnzeigePicker>(gb, 218, 100, 70);
 			vortrag = Feld<BetragAnzeigePicker>(gb, 292, 100, 70);
-			foreach (Control c in new Control[] { nummer, bezeichnung, art, sollVj, habenVj, soll, haben })
-				((IProtectableControl)c).Protected = true;
+			foreach (FenvitoTextBox c in new FenvitoTextBox[] { nummer, bezeichnung, art, sollVj, habenVj, soll, haben })
+				Anzeige(c);
 			return picker;
 		}
 
@@ -594,7 +601,7 @@ namespace BuchungModul
 			ucStSchl1.NullZulässig = true;
 			Beschriftung(gbBuchung, "Steuer", 520, 74);
 			tbSteuer = Feld<DecimalTextBox>(gbBuchung, 580, 74, 110);
-			tbSteuer.Protected = true;
+			Anzeige(tbSteuer);
 			Beschriftung(gbBuchung, "Text", 8, 74);
 			cobBuchText = Feld<FenvitoComboBox>(gbBuchung, 90, 74, 420);
 			Beschriftung(gbBuchung, "Datev", 8, 102);
@@ -608,7 +615,7 @@ namespace BuchungModul
 			tbKurs = Feld<DecimalTextBox>(gbBuchung, 506, 102, 70);
 			laWährungBez1 = Feld<FenvitoLabel>(gbBuchung, 580, 105, 40);
 			tbBearbeiter = Feld<FenvitoTextBox>(gbBuchung, 624, 102, 126);
-			tbBearbeiter.Protected = true;
+			Anzeige(tbBearbeiter);
 			gbKontoSoll = Gruppe(tabStandard, "Soll", 4, 148, 378, 130);
 			ucKontoSoll = KontoGruppe(gbKontoSoll, out tbAnzeigeKontoSoll, out tbKontoSollBezeichnung, out tbSoKontoArt,
 				out tbSoVorjSoll, out tbSoVorjHaben, out tbSoVorjSald, out tbSoVorjVortrag,
@@ -645,7 +652,7 @@ namespace BuchungModul
 			Beschriftung(gbEingabe, "Text", 8, 74);
 			cobBuText = Feld<FenvitoComboBox>(gbEingabe, 90, 74, 420);
 			tbBearbeiterOP = Feld<FenvitoTextBox>(gbEingabe, 520, 74, 230);
-			tbBearbeiterOP.Protected = true;
+			Anzeige(tbBearbeiterOP);
 			gbOPInfo = Gruppe(tabOP, "Offener Posten", 4, 120, 760, 50);
 			tbBeleg1 = Feld<FenvitoTextBox>(gbOPInfo, 8, 18, 100);
 			tbBeleg2 = Feld<FenvitoTextBox>(gbOPInfo, 112, 18, 100);

@@ -396,6 +396,32 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The machine window: a machine picked in its list, not edited; on its orders tab the order
+		/// tracking's archive filter can be ticked off (the tracking keeps its filters open outside edit
+		/// mode, its Protected switches its list only).
+		/// </summary>
+		[Fact]
+		public void AuftragsfilterDerMaschineOhneBearbeiten()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Maschine m = MaschineImFenster("Drehbank 15", null);
+			using (MaschinenFormular f = MaschinenFenster())
+			{
+				MaschineLadenImFenster(f, m.ID);
+				object verfolgung = typeof(MaschinenFormular).GetField("ucAuftragsverfolgung", alle).GetValue(f);
+				System.Windows.Forms.CheckBox archiv = (System.Windows.Forms.CheckBox)typeof(Auftragsverfolgung).GetField("cbArchiv", alle).GetValue(verfolgung);
+				Anklicken(archiv);
+				Assert.False(archiv.Checked);
+			}
+		}
+
+		/// <summary>A click of the user on the control (a check box ticks or unticks as it allows).</summary>
+		internal static void Anklicken(System.Windows.Forms.Control c)
+		{
+			typeof(System.Windows.Forms.Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+		}
+
+		/// <summary>
 		/// The machine window: Bearbeiten on one machine, then a new search and another machine picked
 		/// in the list (the refilled list reports only the new row): the window leaves edit mode with
 		/// the first machine, so the second is not changed by its fields and Bearbeiten is offered.

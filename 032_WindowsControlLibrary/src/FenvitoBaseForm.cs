@@ -476,7 +476,8 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Locks or unlocks the input fields of the control and all its children; a search panel
-		/// and a field whose protection is fixed (ProtectedSperre) stay as they are.
+		/// and a field whose protection is fixed (ProtectedSperre) stay as they are, and a field made
+		/// of fields (a picker, the order tracking) switches its own parts.
 		/// </summary>
 		protected void SetEditable(Control control, bool editable)
 		{
@@ -484,8 +485,9 @@ namespace WindowsControlLibrary
 				return;
 			if (control is IProtectableControl)
 				((IProtectableControl)control).Protected = !editable;
-			foreach (Control c in control.Controls)
-				SetEditable(c, editable);
+			else
+				foreach (Control c in control.Controls)
+					SetEditable(c, editable);
 		}
 
 		/// <summary>

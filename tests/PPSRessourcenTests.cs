@@ -380,7 +380,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The machine window: a machine made with Neu and saved with the Speichern button leaves
 		/// edit mode and its lock (the window's Speichern leaves that to the button), so Bearbeiten is
-		/// offered again, and its mask is read-only.
+		/// offered again, and its mask is read-only but for its time list's filters (ticked here).
 		/// </summary>
 		[Fact]
 		public void MaschineNachSpeichernknopfNichtMehrInBearbeitung()
@@ -391,6 +391,9 @@ namespace Fenvito.Tests
 				Maschine m = MaschineMitKnöpfen(f, "Drehbank 11");
 				Assert.True(((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buBearbeiten", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Enabled);
 				Assert.True(((System.Windows.Forms.TextBox)typeof(MaschinenFormular).GetField("tbBezeichnung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).ReadOnly);
+				System.Windows.Forms.CheckBox nurLaufende = (System.Windows.Forms.CheckBox)typeof(MaschinenFormular).GetField("cbZeitNurLaufend", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				Anklicken(nurLaufende);
+				Assert.True(nurLaufende.Checked);
 				Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='ressourcenheader' AND DatensatzID=@h", new Parameter("h", m.RessourcenHeaderID)));
 			}
 		}

@@ -670,9 +670,15 @@ namespace WindowsControlLibrary
 			else if (e.Button == buSpeichern)
 			{
 				// A saved record leaves edit mode and its lock (the masks' Speichern leave that to the button);
-				// a mask that was in edit mode becomes read-only.
+				// a mask that was in edit mode becomes read-only and is loaded again, as the masks' Verwerfen
+				// loads it, which opens again what they keep usable outside edit mode (the machine's time filters).
 				if (Speichern())
-					BearbeitenVerlassen(editiermodus);
+				{
+					bool geschützt = editiermodus;
+					BearbeitenVerlassen(geschützt);
+					if (geschützt)
+						MaskenLaden();
+				}
 			}
 			else if (e.Button == buVerwerfen) Verwerfenabfrage();
 			else if (e.Button == buLöschen) Löschen();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using Betriebskalender;
 using Betriebskalender.EinsatzPlanung;
 using Betriebskalender.SchichtModell;
@@ -79,6 +80,46 @@ namespace Fenvito.Tests
 				t.GetMethod("MaskenLaden", alle).Invoke(f, null);
 				t.GetMethod("cbSchichtAusfuellung", alle).Invoke(f, new object[] { false });
 				Assert.Null(FenvitoTests.Hinweis(() => t.GetMethod("KeinSchichtModellAusgewaehlt", alle).Invoke(f, null)));
+			}
+		}
+
+		/// <summary>
+		/// The shift-planning window (licensed; made as the tests make licensed windows, its
+		/// constructor's steps run, shown): a machine saved in the machine window (the standard model
+		/// from today on); "Maschinen" ticked, then its name searched: the day view lists the machine
+		/// with the standard shift ("0") on a weekday, none at the weekend.
+		/// </summary>
+		[Fact]
+		public void EinsatzplanungZeigtMaschine()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(EinsatzPlanungFormular);
+			PPSRessourcenTests.MaschineImFenster("Bohrwerk 7", null);
+			using (EinsatzPlanungFormular f = PPSRessourcenTests.Fenster<EinsatzPlanungFormular>())
+			{
+				Func<string, object> feld = name => (t.GetField(name, alle) ?? typeof(FenvitoBaseForm).GetField(name, alle)).GetValue(f);
+				Action<string, object[]> aufruf = (name, args) => (t.GetMethod(name, alle) ?? typeof(FenvitoBaseForm).GetMethod(name, alle)).Invoke(f, args);
+				aufruf("InitializeComponent", null);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null).Invoke(f, new[] { null, feld("tabControl1"), false });
+				WindowsControlLibrary.SpecialControls.StrukturenPicker typ = (WindowsControlLibrary.SpecialControls.StrukturenPicker)feld("ucTypVon");
+				typ.StrukturTyp = WindowsControlLibrary.SpecialControls.StrukturTyp.Betriebsmittel;
+				typ.User = Datenbank.User;
+				foreach (string knopf in new[] { "buAbbrechen", "buOK", "buErweitern" })
+					((System.Windows.Forms.Button)feld(knopf)).Visible = false;
+				TimeTableControl plan = (TimeTableControl)feld("ucEinsatzPlan");
+				plan.AktDate = Db.GetDateTime();
+				aufruf("LeereMaskeLaden", new[] { feld("tabControl1") });
+				aufruf("UpdateButtons", null);
+				aufruf("Editiermodus", new object[] { true });
+				f.ChangedHandlerInstallieren((System.Windows.Forms.Control)feld("tabControl1"));
+				aufruf("MaskenLaden", null);
+				plan.LVTag.ContextMenu.MenuItems.Add("Farbe auswählen", (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("miFarbe_Click", alle)));
+				f.Show();
+				PPSRessourcenTests.Anklicken((System.Windows.Forms.Control)feld("cbMaschine"));
+				f.tbSuche.Text = "Bohrwerk 7";
+				System.Windows.Forms.ListViewItem zeile = Assert.Single(plan.LVTag.Items.Cast<System.Windows.Forms.ListViewItem>());
+				bool wochenende = plan.AktDate.DayOfWeek == DayOfWeek.Saturday || plan.AktDate.DayOfWeek == DayOfWeek.Sunday;
+				Assert.Equal("Bohrwerk 7|" + (wochenende ? "" : "0"), zeile.Text + "|" + zeile.SubItems[1].Text);
 			}
 		}
 

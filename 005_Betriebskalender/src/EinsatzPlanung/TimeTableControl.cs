@@ -69,19 +69,53 @@ namespace Betriebskalender.EinsatzPlanung
 		{
 		}
 
-		/// <summary>Fills the day view with the resources and their shifts.</summary>
+		/// <summary>
+		/// Fills the day view with the resources and their shifts: einsatzObj holds for each resource
+		/// the rows of its shift models (EinsatzplanungObj, one a model week and weekday), and the row
+		/// of the shown day gives its line the shift (none on a day off).
+		/// </summary>
 		public void TagAusfuellung(ArrayList einsatzObj, ArrayList hilfsObj, DateTime datum)
 		{
 			AktDate = datum;
 			TagHeadAusfuellung(datum);
 			lvTag.Items.Clear();
-			foreach (EinsatzplanungObj obj in einsatzObj)
+			foreach (ArrayList zeilen in einsatzObj)
 			{
-				ListViewItem item = new ListViewItem(new string[] { obj.Bezeichnung, obj.SchichtBezeichnung });
+				if (zeilen.Count == 0)
+					continue;
+				EinsatzplanungObj schicht = Schicht(zeilen, datum.Date);
+				EinsatzplanungObj obj = schicht ?? (EinsatzplanungObj)zeilen[0];
+				ListViewItem item = new ListViewItem(new string[] { obj.Bezeichnung, schicht == null ? "" : schicht.SchichtBezeichnung });
 				item.BackColor = obj.Color;
 				item.Tag = obj;
 				lvTag.Items.Add(item);
 			}
+		}
+
+		/// <summary>
+		/// The row worked on the day: of the model assigned then, the row of the day's weekday (1 is
+		/// Monday) in the model week the day falls in, counted in weeks from the assignment's first
+		/// day, which lies in the model week of the first shift (as EinsatzplanungListe finds it).
+		/// </summary>
+		private static EinsatzplanungObj Schicht(ArrayList zeilen, DateTime tag)
+		{
+			Func<DateTime, DateTime> montag = d => d.Date.AddDays(-(((int)d.DayOfWeek + 6) % 7));
+			foreach (EinsatzplanungObj z in zeilen)
+			{
+				if (z.AbDatum.Date > tag || z.BisDatum != null && z.BisDatum.Date < tag)
+					continue;
+				int start = 1;
+				foreach (EinsatzplanungObj s in zeilen)
+					if (s.SchichtModellHistorySetID == z.SchichtModellHistorySetID && s.SchichtID == s.BeginWithSchichtID)
+					{
+						start = s.WoNummer;
+						break;
+					}
+				int wochen = (int)((montag(tag) - montag(z.AbDatum)).TotalDays / 7);
+				if (z.WoNummer == (start - 1 + wochen) % Math.Max(1, z.WoAnzahl) + 1 && z.WoTag == ((int)tag.DayOfWeek + 6) % 7 + 1)
+					return z;
+			}
+			return null;
 		}
 	}
 }

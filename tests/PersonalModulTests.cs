@@ -518,6 +518,32 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The employee window: Bearbeiten on the template (PersID 1), then the window closed. Closing
+		/// validates the template's fields (Mono validates them all), whose shift-model picker reports
+		/// its pick again: that changes nothing, so no save is asked and the window closes.
+		/// </summary>
+		[Fact]
+		public void VorlageBearbeitenUndSchließen()
+		{
+			System.Collections.Generic.List<string> meldungen = new System.Collections.Generic.List<string>();
+			using (PersonalFormular f = PersonalFenster())
+			{
+				PersonalSuchPanel panel = (PersonalSuchPanel)typeof(PersonalFormular).GetField("ucSuchPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				panel.Erweitern();
+				panel.SucheBeginnen();
+				panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == 1).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.Visible, d =>
+				{
+					meldungen.Add((string)d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d));
+					d.Close();
+				}, () => f.Close());
+				Assert.False(f.Visible);
+			}
+			Assert.DoesNotContain("Wollen Sie die vorgenommenen Änderungen speichern?", meldungen);
+		}
+
+		/// <summary>
 		/// The employee window (licensed; made as the tests make licensed windows, then its
 		/// constructor's steps), shown; its login holds the rights codes of the employees and of
 		/// their personal and confidential tabs, as the user's administrator gives them.
@@ -539,6 +565,9 @@ namespace Fenvito.Tests
 			ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy");
 			ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy");
 			panel.PersonalListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(PersonalFormular).GetMethod("PersonalListView_SelectedIndexChanged", alle));
+			f.ChangedHandlerInstallieren((TabControl)feld("tcFormular"));
+			f.ChangedHandlerDeinstallieren((Control)feld("termine"));
+			f.ChangedHandlerDeinstallieren((Control)feld("kontakte"));
 			typeof(PersonalFormular).GetMethod("KeinMitarbeiterAusgewählt", alle).Invoke(f, null);
 			f.Show();
 			return f;

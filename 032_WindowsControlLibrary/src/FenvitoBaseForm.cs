@@ -302,12 +302,12 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Marks the record shown as changed, in edit mode only (the masks fill their fields with it
-		/// switched off) and not while the mask is being loaded.
+		/// switched off) and not while the mask is being loaded or the window closes.
 		/// </summary>
 		public void DatensatzWurdeVerändert(object sender, EventArgs e)
 		{
 			IDatensatz ds = Datensatz;
-			if (isLoading || !editiermodus || ds == null) return;
+			if (isLoading || isClosing || !editiermodus || ds == null) return;
 			ds.SetModified();
 			UpdateButtons();
 		}
@@ -695,6 +695,19 @@ namespace WindowsControlLibrary
 			else if (e.Button == buHilfe) OnHilfe();
 			else if (e.Button == buBeenden) Close();
 			UpdateButtons();
+		}
+
+		/// <summary>
+		/// The window closes from its close message on (WM_CLOSE), on which Mono validates every field
+		/// before OnClosing; it stays open if the close was refused or cancelled.
+		/// </summary>
+		protected override void WndProc(ref Message m)
+		{
+			if (m.Msg == 0x0010)
+				isClosing = true;
+			base.WndProc(ref m);
+			if (m.Msg == 0x0010 && !IsDisposed && Visible)
+				isClosing = false;
 		}
 
 		/// <summary>Closing asks to save a changed record (Cancel keeps the window open), then leaves its edit mode.</summary>

@@ -394,7 +394,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The machine window: a machine made with Neu and saved with the Speichern button leaves
 		/// edit mode and its lock (the window's Speichern leaves that to the button), so Bearbeiten is
-		/// offered again, and its mask is read-only.
+		/// offered again, and its mask is read-only but for its time list's filters (ticked here).
 		/// </summary>
 		[Fact]
 		public void MaschineNachSpeichernknopfNichtMehrInBearbeitung()
@@ -405,8 +405,37 @@ namespace Fenvito.Tests
 				Maschine m = MaschineMitKnöpfen(f, "Drehbank 11");
 				Assert.True(((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buBearbeiten", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Enabled);
 				Assert.True(((System.Windows.Forms.TextBox)typeof(MaschinenFormular).GetField("tbBezeichnung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).ReadOnly);
+				System.Windows.Forms.CheckBox nurLaufende = (System.Windows.Forms.CheckBox)typeof(MaschinenFormular).GetField("cbZeitNurLaufend", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				Anklicken(nurLaufende);
+				Assert.True(nurLaufende.Checked);
 				Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='ressourcenheader' AND DatensatzID=@h", new Parameter("h", m.RessourcenHeaderID)));
 			}
+		}
+
+		/// <summary>
+		/// The machine window: a machine picked in its list, not edited; on its orders tab the order
+		/// tracking's archive filter can be ticked off (the tracking keeps its filters open outside edit
+		/// mode, its Protected switches its list only).
+		/// </summary>
+		[Fact]
+		public void AuftragsfilterDerMaschineOhneBearbeiten()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Maschine m = MaschineImFenster("Drehbank 15", null);
+			using (MaschinenFormular f = MaschinenFenster())
+			{
+				MaschineLadenImFenster(f, m.ID);
+				object verfolgung = typeof(MaschinenFormular).GetField("ucAuftragsverfolgung", alle).GetValue(f);
+				System.Windows.Forms.CheckBox archiv = (System.Windows.Forms.CheckBox)typeof(Auftragsverfolgung).GetField("cbArchiv", alle).GetValue(verfolgung);
+				Anklicken(archiv);
+				Assert.False(archiv.Checked);
+			}
+		}
+
+		/// <summary>A click of the user on the control (a check box ticks or unticks as it allows).</summary>
+		internal static void Anklicken(System.Windows.Forms.Control c)
+		{
+			typeof(System.Windows.Forms.Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
 		}
 
 		/// <summary>

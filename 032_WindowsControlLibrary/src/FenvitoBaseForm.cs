@@ -301,12 +301,12 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Marks the record shown as changed, in edit mode only (the masks fill their fields with it
-		/// switched off) and not while the mask is being loaded.
+		/// switched off) and not while the mask is being loaded or the window closes.
 		/// </summary>
 		public void DatensatzWurdeVerändert(object sender, EventArgs e)
 		{
 			IDatensatz ds = Datensatz;
-			if (isLoading || !editiermodus || ds == null) return;
+			if (isLoading || isClosing || !editiermodus || ds == null) return;
 			ds.SetModified();
 			UpdateButtons();
 		}
@@ -475,7 +475,8 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Locks or unlocks the input fields of the control and all its children; a search panel
-		/// and a field whose protection is fixed (ProtectedSperre) stay as they are.
+		/// and a field whose protection is fixed (ProtectedSperre) stay as they are, and a field made
+		/// of fields (a picker, the order tracking) switches its own parts.
 		/// </summary>
 		protected void SetEditable(Control control, bool editable)
 		{
@@ -483,8 +484,9 @@ namespace WindowsControlLibrary
 				return;
 			if (control is IProtectableControl)
 				((IProtectableControl)control).Protected = !editable;
-			foreach (Control c in control.Controls)
-				SetEditable(c, editable);
+			else
+				foreach (Control c in control.Controls)
+					SetEditable(c, editable);
 		}
 
 		/// <summary>
@@ -667,9 +669,15 @@ namespace WindowsControlLibrary
 			else if (e.Button == buSpeichern)
 			{
 				// A saved record leaves edit mode and its lock (the masks' Speichern leave that to the button);
-				// a mask that was in edit mode becomes read-only.
+				// a mask that was in edit mode becomes read-only and is loaded again, as the masks' Verwerfen
+				// loads it, which opens again what they keep usable outside edit mode (the machine's time filters).
 				if (Speichern())
-					BearbeitenVerlassen(editiermodus);
+				{
+					bool geschützt = editiermodus;
+					BearbeitenVerlassen(geschützt);
+					if (geschützt)
+						MaskenLaden();
+				}
 			}
 			else if (e.Button == buVerwerfen) Verwerfenabfrage();
 			else if (e.Button == buLöschen) Löschen();
@@ -686,6 +694,19 @@ namespace WindowsControlLibrary
 			else if (e.Button == buHilfe) OnHilfe();
 			else if (e.Button == buBeenden) Close();
 			UpdateButtons();
+		}
+
+		/// <summary>
+		/// The window closes from its close message on (WM_CLOSE), on which Mono validates every field
+		/// before OnClosing; it stays open if the close was refused or cancelled.
+		/// </summary>
+		protected override void WndProc(ref Message m)
+		{
+			if (m.Msg == 0x0010)
+				isClosing = true;
+			base.WndProc(ref m);
+			if (m.Msg == 0x0010 && !IsDisposed && Visible)
+				isClosing = false;
 		}
 
 		/// <summary>Closing asks to save a changed record (Cancel keeps the window open), then leaves its edit mode.</summary>

@@ -342,6 +342,33 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The material withdrawal window (licensed; made as the tests make licensed windows, then
+		/// as its constructor makes it: its field initialisers, Initialisieren), shown with its slips:
+		/// its search panel switched to the correction list (the radio button clicked) puts
+		/// Aktualisieren and Korrigieren on its tool bar; Korrigieren, clicked where the tool bar
+		/// shows it with no position checked, answers that none is chosen.
+		/// </summary>
+		[Fact]
+		public void KorrigierenNachUmschaltenImEntnahmefenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular);
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular f = PPSRessourcenTests.Fenster<PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular>())
+			{
+				t.GetField("LvMaterialkorrektur_SelectedIndexChanged_Active", alle).SetValue(f, true);
+				t.GetField("miSep", alle).SetValue(f, new System.Windows.Forms.MenuItem("-"));
+				t.GetField("miMaterialrückgabe", alle).SetValue(f, new System.Windows.Forms.MenuItem("Rückgabe"));
+				t.GetField("miMaterialentnahme", alle).SetValue(f, new System.Windows.Forms.MenuItem("Entnahme"));
+				t.GetField("buMaterialentnahme", alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
+				t.GetField("buMaterialrückgabe", alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
+				t.GetMethod("Initialisieren", alle).Invoke(f, new object[] { false, "", true });
+				f.Show();
+				((PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f)).RbMatkorrektur.PerformClick();
+				Assert.Equal("Es wurden keine Materialpositionen für die Korrektur ausgewählt.", FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buKorrigieren")));
+			}
+		}
+
+		/// <summary>
 		/// J18: a released order's material with target 20, 15 used and 10 still reserved: the
 		/// one-off clean-up cuts the reservation to the 5 still needed and notes its run; a second
 		/// call changes nothing.

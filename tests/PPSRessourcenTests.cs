@@ -385,7 +385,7 @@ namespace Fenvito.Tests
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			System.Windows.Forms.ToolBar leiste = (System.Windows.Forms.ToolBar)typeof(FenvitoBaseForm).GetField("toolBar", alle).GetValue(f);
-			System.Drawing.Rectangle r = ((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField(knopf, alle).GetValue(f)).Rectangle;
+			System.Drawing.Rectangle r = ((System.Windows.Forms.ToolBarButton)f.GetType().GetField(knopf, alle).GetValue(f)).Rectangle;
 			System.Windows.Forms.MouseEventArgs maus = new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
 			typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", alle).Invoke(leiste, new object[] { maus });
 			typeof(System.Windows.Forms.Control).GetMethod("OnMouseUp", alle).Invoke(leiste, new object[] { maus });
@@ -888,11 +888,12 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J22 (copy) in the machine window: a machine "Drehbank 2" with a picture, saved in the window,
-		/// is copied as the button Kopieren copies it once its question is answered Yes (the source
-		/// leaves edit mode, "Neu" makes the copy, Maschine.Copy fills it, the mask shows it). Saved by
-		/// the window's Speichern, the copy "Kopie von Drehbank 2" has the source's picture (stored and
-		/// read again), sub-type (3) and work area (the standard one, 1).
+		/// J22 (copy) in the machine window (made as MaschinenFenster makes it): a machine "Drehbank 2"
+		/// with a picture, saved in the window and picked in its list, is copied with the window's
+		/// Kopieren button, clicked where the tool bar shows it (the window inserts it there), its
+		/// question answered Yes. Saved by the window's Speichern, the copy "Kopie von Drehbank 2" has
+		/// the source's picture (stored and read again), sub-type (3) and work area (the standard one,
+		/// 1).
 		/// </summary>
 		[Fact]
 		public void MaschineKopieren()
@@ -904,12 +905,10 @@ namespace Fenvito.Tests
 			using (MaschinenFormular f = MaschinenFenster())
 			{
 				Maschine quelle = NeueMaschineImFenster(f, "Drehbank 2", feld => ((PictureHolder)feld("ucMaschinenbild")).ImageData = bild.ToArray());
-
-				quelle.LeaveEditmode();
-				t.GetMethod("Neu", alle).Invoke(f, null);
+				MaschineLadenImFenster(f, quelle.ID);
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == System.Windows.Forms.DialogResult.None,
+					m => m.DialogResult = System.Windows.Forms.DialogResult.Yes, () => Klicken(f, "buKopieren"));
 				Maschine kopie = (Maschine)t.GetField("aktMaschine", alle).GetValue(f);
-				quelle.Copy(kopie);
-				t.GetMethod("MaskenLaden", alle).Invoke(f, null);
 				ImFensterSpeichern(f);
 
 				Maschine neu = new Maschine(kopie.ID);
@@ -921,7 +920,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// J22 (copy): the machine window (made as MaschinenFenster makes it) puts its own Kopieren
 		/// button on its tool bar, whose click copies the machine: the tool bar holds that one, not
-		/// the base's beside it.
+		/// the base's beside it; shown, the window shows it right after Bearbeiten.
 		/// </summary>
 		[Fact]
 		public void MaschinenfensterHatEinenKopierenKnopf()
@@ -930,7 +929,10 @@ namespace Fenvito.Tests
 			using (MaschinenFormular f = MaschinenFenster())
 			{
 				System.Windows.Forms.ToolBar leiste = (System.Windows.Forms.ToolBar)typeof(FenvitoBaseForm).GetField("toolBar", alle).GetValue(f);
-				Assert.Same(typeof(FenvitoBaseForm).GetField("buKopieren", alle).GetValue(f), Assert.Single(leiste.Buttons.Cast<System.Windows.Forms.ToolBarButton>(), b => b.Text == "Kopieren"));
+				System.Windows.Forms.ToolBarButton kopieren = Assert.Single(leiste.Buttons.Cast<System.Windows.Forms.ToolBarButton>(), b => b.Text == "Kopieren");
+				Assert.Same(typeof(FenvitoBaseForm).GetField("buKopieren", alle).GetValue(f), kopieren);
+				f.Show();
+				Assert.Equal(((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buBearbeiten", alle).GetValue(f)).Rectangle.Right, kopieren.Rectangle.Left);
 			}
 		}
 

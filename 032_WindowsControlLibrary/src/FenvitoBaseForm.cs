@@ -119,6 +119,7 @@ namespace WindowsControlLibrary
 			toolBar.ImageList = imageList;
 			toolBar.Appearance = ToolBarAppearance.Flat;
 			toolBar.ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e) { OnToolbarButtonClick(e); };
+			toolBar.Invalidated += delegate { ToolBarAnordnen(); };
 			buNeu = ToolbarButton("Neu");
 			buBearbeiten = ToolbarButton("Bearbeiten");
 			buSpeichern = ToolbarButton("Speichern");
@@ -206,7 +207,22 @@ namespace WindowsControlLibrary
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
+			ToolBarAnordnen();
 			UpdateButtons();
+		}
+
+		/// <summary>
+		/// Mono's tool bar lays out, draws and hits only the buttons it is the parent of, and its
+		/// Buttons.Insert, unlike Add, makes it the parent of none: a button the window inserted is
+		/// set in its place again (the indexer makes the bar its parent and lays it out). Done once
+		/// the constructor has made its buttons (OnLoad) and as the bar redraws after a button is
+		/// inserted later (Invalidated).
+		/// </summary>
+		private void ToolBarAnordnen()
+		{
+			for (int i = 0; i < toolBar.Buttons.Count; i++)
+				if (toolBar.Buttons[i].Parent != toolBar)
+					toolBar.Buttons[i] = toolBar.Buttons[i];
 		}
 
 		/// <summary>As above; with <paramref name="erweitert"/> the search panel starts extended.</summary>

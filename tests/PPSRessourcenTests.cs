@@ -891,9 +891,9 @@ namespace Fenvito.Tests
 		/// J22 (copy) in the machine window (made as MaschinenFenster makes it): a machine "Drehbank 2"
 		/// with a picture, saved in the window and picked in its list, is copied with the window's
 		/// Kopieren button, clicked where the tool bar shows it (the window inserts it there), its
-		/// question answered Yes. Saved by the window's Speichern, the copy "Kopie von Drehbank 2" has
-		/// the source's picture (stored and read again), sub-type (3) and work area (the standard one,
-		/// 1).
+		/// question answered Yes: the list's row of the copy shows its name. Saved by the window's
+		/// Speichern, the copy "Kopie von Drehbank 2" has the source's picture (stored and read again),
+		/// sub-type (3) and work area (the standard one, 1).
 		/// </summary>
 		[Fact]
 		public void MaschineKopieren()
@@ -909,6 +909,7 @@ namespace Fenvito.Tests
 				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == System.Windows.Forms.DialogResult.None,
 					m => m.DialogResult = System.Windows.Forms.DialogResult.Yes, () => Klicken(f, "buKopieren"));
 				Maschine kopie = (Maschine)t.GetField("aktMaschine", alle).GetValue(f);
+				Assert.Equal("Kopie von Drehbank 2", ((SuchPanel)t.GetField("maschinenSuchPanel1", alle).GetValue(f)).ActiveListView.FindByTag(kopie.ID).SubItems[1].Text);
 				ImFensterSpeichern(f);
 
 				Maschine neu = new Maschine(kopie.ID);

@@ -75,9 +75,14 @@ namespace PPS.Ressourcen
 			DisplayResultStatus(lbStatus, lvErgebnis.Items.Count);
 		}
 
-		/// <summary>Shows the machine's current values in its row.</summary>
+		/// <summary>
+		/// Shows the machine's current values in its row; an item not in the list (the window's
+		/// Kopieren hands a new one for the copy) stands for the machine's row.
+		/// </summary>
 		public void UpdateListView(ListViewItem lvi, Maschine maschine)
 		{
+			if (lvi.ListView == null && lvErgebnis.FindByTag(maschine.ID) != null)
+				lvi = lvErgebnis.FindByTag(maschine.ID);
 			while (lvi.SubItems.Count < lvErgebnis.Columns.Count)
 				lvi.SubItems.Add("");
 			lvi.SubItems[0].Text = maschine.Nummer;

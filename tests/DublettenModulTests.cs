@@ -11,9 +11,10 @@ namespace Fenvito.Tests
 {
 	public class DublettenModulTests
 	{
+		/// <summary>The given customers in place of those tests made (the shipped addresses 1 and 2 of the personnel templates stay).</summary>
 		private static void KundenAnlegen(string werte)
 		{
-			Datenbank.Sql("DELETE FROM kunden WHERE KundenID>2; DELETE FROM anschrift;"
+			Datenbank.Sql("DELETE FROM kunden WHERE KundenID>2; DELETE FROM anschrift WHERE AnschriftID>2;"
 				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirm2,AnschriftID) VALUES " + werte + ";", Datenbank.Tenant);
 		}
 
@@ -21,9 +22,9 @@ namespace Fenvito.Tests
 		public void KundendublettenFinden()
 		{
 			User u = Datenbank.User;
-			KundenAnlegen("(3,10001,1,'Meier GmbH','',1),(4,10002,1,'Meier GmbH','',2),"
-				+ "(5,10003,1,'Schulze KG','',3),(6,70001,2,'Meier GmbH','',4)");
-			Datenbank.Sql("INSERT INTO anschrift (AnschriftID,aOrt) VALUES (1,'Köln'),(2,'Koeln'),(3,'Bonn'),(4,'Köln');", Datenbank.Tenant);
+			KundenAnlegen("(3,10001,1,'Meier GmbH','',3),(4,10002,1,'Meier GmbH','',4),"
+				+ "(5,10003,1,'Schulze KG','',5),(6,70001,2,'Meier GmbH','',6)");
+			Datenbank.Sql("INSERT INTO anschrift (AnschriftID,aOrt) VALUES (3,'Köln'),(4,'Koeln'),(5,'Bonn'),(6,'Köln');", Datenbank.Tenant);
 
 			DubletteKunden d = new DubletteKunden();
 			int beendet = 0;
@@ -48,8 +49,8 @@ namespace Fenvito.Tests
 		public void KundenMasterAuswahlZeigtAnschrift()
 		{
 			User u = Datenbank.User;
-			KundenAnlegen("(3,10001,1,'Meier GmbH','',NULL),(4,10002,1,'Meier GmbH','',1)");
-			Datenbank.Sql("INSERT INTO anschrift (AnschriftID,aStrasse,aOrt) VALUES (1,'Ringstr. 1','Köln');", Datenbank.Tenant);
+			KundenAnlegen("(3,10001,1,'Meier GmbH','',NULL),(4,10002,1,'Meier GmbH','',4)");
+			Datenbank.Sql("INSERT INTO anschrift (AnschriftID,aStrasse,aOrt) VALUES (4,'Ringstr. 1','Köln');", Datenbank.Tenant);
 
 			using (KundenMasterfestlegenDlg dlg = new KundenMasterfestlegenDlg(new ArrayList { 3, 4 }))
 			{
@@ -106,8 +107,8 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			// The address columns come from the left join: a customer without address has NULL there.
-			KundenAnlegen("(3,10001,1,'Meier GmbH','',NULL),(4,10002,1,'Meier GmbH','',1)");
-			Datenbank.Sql("INSERT INTO anschrift (AnschriftID,aBundesland) VALUES (1,'NRW');", Datenbank.Tenant);
+			KundenAnlegen("(3,10001,1,'Meier GmbH','',NULL),(4,10002,1,'Meier GmbH','',4)");
+			Datenbank.Sql("INSERT INTO anschrift (AnschriftID,aBundesland) VALUES (4,'NRW');", Datenbank.Tenant);
 			DubletteKunden d = new DubletteKunden();
 			d.fortgeschritten += delegate { };
 			d.thexit += delegate { };

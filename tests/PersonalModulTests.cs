@@ -548,15 +548,42 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The employee window: the template (PersID 1) picked in the list, Bearbeiten, its hourly
+		/// wage changed on the payroll tab, Speichern: stored with no message; an employee made with
+		/// Neu afterwards takes the template's new wage.
+		/// </summary>
+		[Fact]
+		public void VorlageImFensterSpeichern()
+		{
+			using (PersonalFormular f = PersonalFenster())
+			{
+				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
+				panel.Erweitern();
+				panel.SucheBeginnen();
+				panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == 1).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageFakturadaten");
+				((TextBox)feld("tbStundenlohn")).Text = "21,50";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				((TextBox)feld("tbNachname")).Text = "Nachvorlage";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+			}
+			Assert.Equal("21,5000", Db.gettext("SELECT Stundenlohn FROM personal WHERE PersID=1"));
+			Assert.Equal("21,5000", Db.gettext("SELECT Stundenlohn FROM personal WHERE aName='Nachvorlage'"));
+		}
+
+		/// <summary>
 		/// The employee window (licensed; made as the tests make licensed windows, then its
 		/// constructor's steps), shown; its login holds the rights codes of the employees and of
-		/// their personal and confidential tabs, as the user's administrator gives them.
+		/// their personal, payroll and confidential tabs, as the user's administrator gives them.
 		/// </summary>
 		private static PersonalFormular PersonalFenster()
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Vorlagen();
-			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'31',@z),(@u,'A2',@z),(@u,'A6',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'31',@z),(@u,'A2',@z),(@u,'A5',@z),(@u,'A6',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
 			PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>();
 			Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
 			typeof(PersonalFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
@@ -568,6 +595,8 @@ namespace Fenvito.Tests
 			typeof(PersonalFormular).GetField("miVerschieben", alle).SetValue(f, new MenuItem());
 			ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy");
 			ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy");
+			((ComboBox)feld("cobLohnGehalt")).Items.AddRange(new object[] { "Lohngruppe", "Gehaltsgruppe" });
+			((ComboBox)feld("cobLohnGehalt")).SelectedIndex = 0;
 			panel.PersonalListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(PersonalFormular).GetMethod("PersonalListView_SelectedIndexChanged", alle));
 			f.ChangedHandlerInstallieren((TabControl)feld("tcFormular"));
 			f.ChangedHandlerDeinstallieren((Control)feld("termine"));

@@ -400,10 +400,11 @@ CREATE TABLE IF NOT EXISTS Ausleihe (
 ALTER TABLE FenvitoEinrichtung ADD COLUMN IF NOT EXISTS WaehrungsangabenNKS INT NOT NULL DEFAULT 2;
 ALTER TABLE kontakte ADD COLUMN IF NOT EXISTS eTeilnehmerTyp INT NOT NULL DEFAULT 0;
 
--- The templates Personal() and Leiharbeiter() copy (Leiharbeiter.Laden needs a salutation: 026's Herr;
+-- The templates Personal() and Leiharbeiter() copy (Personal.Save writes its address: an empty one,
+-- 032's anschrift 2, as Personal() gives each employee; Leiharbeiter.Laden needs a salutation: 026's Herr;
 -- Leiharbeiter.Load its address: an empty one, 032's anschrift 1, as Leiharbeiter() gives each worker;
 -- no supplier as LeiharbeiterFormular stores none, -1, its picker's value for none).
-INSERT IGNORE INTO personal (PersID, aName, SchichtModellSetID) VALUES (1, 'Vorlage', 1);
+INSERT IGNORE INTO personal (PersID, aName, SchichtModellSetID, AnschriftID) VALUES (1, 'Vorlage', 1, 2);
 INSERT IGNORE INTO leiharbeiter (LeihArbID, aName, SchichtModellSetID, AnredeID, AnschriftID, LieferantID) VALUES (1, 'Vorlage', 1, 1, 1, -1);
 -- A personnel number is taken once among employees and once among applicants (CheckPersonalNummer
 -- checks a number per group; Personal.Save reports a taken one by the duplicate key), a temporary

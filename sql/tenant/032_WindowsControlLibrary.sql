@@ -27,8 +27,8 @@ CREATE TABLE IF NOT EXISTS anschrift (
 
 -- The federal state of an address (read by 017's Intrastat report).
 ALTER TABLE anschrift ADD COLUMN IF NOT EXISTS BundeslandID INT NULL;
--- The empty address of 020's temporary-worker template (leiharbeiter 1).
-INSERT IGNORE INTO anschrift (AnschriftID) VALUES (1);
+-- The empty addresses of 020's temporary-worker template (leiharbeiter 1) and employee template (personal 1).
+INSERT IGNORE INTO anschrift (AnschriftID) VALUES (1), (2);
 
 -- The root of the task categories (KategorienTyp.AufgabenKategorien), which 023's tasks load.
 INSERT IGNORE INTO kategorien (KategorienID, root, lft, rgt, aBezeichnung) VALUES (3, 3, 1, 2, 'Aufgaben');

@@ -549,8 +549,9 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The employee window: the template (PersID 1) picked in the list, Bearbeiten, its hourly
-		/// wage changed on the payroll tab, Speichern: stored with no message; an employee made with
-		/// Neu afterwards takes the template's new wage.
+		/// wage changed on the payroll tab and its overtime limit on the time-recording tab,
+		/// Speichern: stored with no message; an employee made with Neu and saved afterwards (his
+		/// tabs not shown) takes the template's new wage and overtime limit.
 		/// </summary>
 		[Fact]
 		public void VorlageImFensterSpeichern()
@@ -565,25 +566,28 @@ namespace Fenvito.Tests
 				PPSRessourcenTests.Knopf(f, "buBearbeiten");
 				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageFakturadaten");
 				((TextBox)feld("tbStundenlohn")).Text = "21,50";
+				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageZeiterfassung");
+				((TextBox)feld("tbÜberstunden")).Text = "12";
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
 				PPSRessourcenTests.Knopf(f, "buNeu");
 				((TextBox)feld("tbNachname")).Text = "Nachvorlage";
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
 			}
-			Assert.Equal("21,5000", Db.gettext("SELECT Stundenlohn FROM personal WHERE PersID=1"));
-			Assert.Equal("21,5000", Db.gettext("SELECT Stundenlohn FROM personal WHERE aName='Nachvorlage'"));
+			Assert.Equal("21.5000|12.0000", Db.gettext("SELECT CONCAT(Stundenlohn,'|',fpUeberstunden) FROM personal WHERE PersID=1"));
+			Assert.Equal("21.5000|12.0000", Db.gettext("SELECT CONCAT(Stundenlohn,'|',fpUeberstunden) FROM personal WHERE aName='Nachvorlage'"));
 		}
 
 		/// <summary>
 		/// The employee window (licensed; made as the tests make licensed windows, then its
 		/// constructor's steps), shown; its login holds the rights codes of the employees and of
-		/// their personal, payroll and confidential tabs, as the user's administrator gives them.
+		/// their personal, time-recording, payroll and confidential tabs, as the user's administrator
+		/// gives them.
 		/// </summary>
 		private static PersonalFormular PersonalFenster()
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Vorlagen();
-			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'31',@z),(@u,'A2',@z),(@u,'A5',@z),(@u,'A6',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'31',@z),(@u,'A2',@z),(@u,'A3',@z),(@u,'A5',@z),(@u,'A6',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
 			PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>();
 			Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
 			typeof(PersonalFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);

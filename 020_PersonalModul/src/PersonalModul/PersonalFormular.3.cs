@@ -115,7 +115,7 @@ namespace PersonalModul
 			}
 
 			// Controls initialisieren um all contents in db zu sichern
-			if( tabZeiterfassungLoaded && User.Current.RolePermission( "A3", CallaTia.RoleAccess.Edit ) ) {
+			if( !tabZeiterfassungLoaded && User.Current.RolePermission( "A3", CallaTia.RoleAccess.Edit ) ) {
 				InitTabZeiterfassung();
 			}
 			if( !tabFakturadatenLoaded && User.Current.RolePermission( "A5", CallaTia.RoleAccess.Edit ) ) {

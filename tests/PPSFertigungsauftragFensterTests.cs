@@ -151,7 +151,7 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// A new order in the edit window, as the order window's Neu (NeuLagerauftrag) opens it: its
-		/// Bearbeiter picked, technology 4711 (certified, one operation made in house) typed and the field
+		/// Bearbeiter picked, technology W-4711 (certified, one operation made in house) typed and the field
 		/// left, which makes the order from it and copies the technology's documents; 25 typed as target
 		/// quantity and the field left (the window, loaded again, keeps the field open); Speichern stores
 		/// the order of 25 without a message, and leaving the date fields then changes nothing. Then 5 typed as extra quantity and the field left, and a
@@ -163,7 +163,7 @@ namespace Fenvito.Tests
 		{
 			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 			Benutzerverwaltung.User u = Datenbank.User;
-			PPS.Planung.Technologien.Technologie t = PPSPlanungTests.NeueTechnologie("4711", 1, 10);
+			PPS.Planung.Technologien.Technologie t = PPSPlanungTests.NeueTechnologie("W-4711", 1, 10);
 			t.QueryEditmode();
 			t.Positioncollection[0].CanEigenleistung = true;
 			t.Positioncollection.Update();
@@ -182,7 +182,7 @@ namespace Fenvito.Tests
 				Func<string, object> feld = name => typeof(FertigungsauftragEditForm).GetField(name, alle).GetValue(f);
 				((Benutzerverwaltung.UserPicker)feld("ucBearbeiter")).Nummer = Datenbank.Login;
 				PPS.Planung.Technologien.TechnologiePicker technologie = (PPS.Planung.Technologien.TechnologiePicker)feld("ucTechnologie");
-				technologie.Nummer = "4711";
+				technologie.Nummer = "W-4711";
 				Assert.Null(FenvitoTests.Hinweis(() => typeof(PPS.Planung.Technologien.TechnologiePicker).GetMethod("PickerValidating", alle).Invoke(technologie, null)));
 				((EinheitenControl)feld("ucSollmenge")).Wert = 25m;
 				typeof(FertigungsauftragEditForm).GetMethod("ucSollmenge_Validating", alle).Invoke(f, new object[] { feld("ucSollmenge"), new System.ComponentModel.CancelEventArgs() });

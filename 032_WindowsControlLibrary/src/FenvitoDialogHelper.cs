@@ -15,7 +15,8 @@ namespace WindowsControlLibrary
 		/// Checks the fields inside a control that is no container control (a group box): each
 		/// IValidatableControl checks and takes over its input; the first that refuses it gets the
 		/// focus and the result is false. It walks a copy of the list, as a field's error icon is
-		/// added to its parent's controls.
+		/// added to its parent's controls. A picker's number field is no number field: the picker
+		/// refuses a number it can't load as it is left, and a number may be text (a technology's).
 		/// </summary>
 		public static bool ValidateAllControls(Control container)
 		{
@@ -27,7 +28,7 @@ namespace WindowsControlLibrary
 					c.Focus();
 					return false;
 				}
-				if (!ValidateAllControls(c))
+				if (!(c is BasePicker) && !ValidateAllControls(c))
 					return false;
 			}
 			return true;

@@ -674,7 +674,9 @@ namespace Fenvito.Tests
 
 		// The VAT return layout window (licensed; made as the tests make licensed windows, then its
 		// constructor's steps) as its user makes a line: after Neu and the line's fields entered,
-		// Speichern is offered and stores the line, which the list then shows.
+		// Speichern is offered and stores the line, which the list then shows. A second new line
+		// whose line number is typed as "6a" is refused: its field shows the note and the line is not
+		// saved.
 		[Fact]
 		public void UStAufbauNeueZeileImFensterSpeichern()
 		{
@@ -703,8 +705,13 @@ namespace Fenvito.Tests
 				Assert.True(((ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f)).Enabled);
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
 				Assert.Equal(((UStPosition)feld("position")).ID, panel.ActiveListView.Items[1].Tag);
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				((Control)feld("tbBezeichnung")).Text = "Vorsteuer";
+				((Control)feld("tbZeile")).Text = "6a";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				Assert.Equal("2|Umsatzsteuer|Steuer 19 %|27|2|0", Wert("SELECT GROUP_CONCAT(CONCAT_WS('|',UStPosition,aBezeichnung,aDetailliert,UStZeile,UStSpalte,Options)) FROM ustpositionen WHERE aBezeichnung<>''"));
+				Assert.Equal("Bitte geben Sie eine gültige Zahl ein.", ((ErrorProvider)typeof(FenvitoTextBox).GetField("error", alle).GetValue(feld("tbZeile"))).GetError((Control)feld("tbZeile")));
 			}
-			Assert.Equal("2|Umsatzsteuer|Steuer 19 %|27|2|0", Wert("SELECT CONCAT_WS('|',UStPosition,aBezeichnung,aDetailliert,UStZeile,UStSpalte,Options) FROM ustpositionen"));
 		}
 
 		// J17/J19, the set-up window: its settings, the dunning levels and the dunning settings are

@@ -103,6 +103,8 @@ namespace FiBuModul
 		{
 			if (position == null)
 				return true;
+			if (!ValidateAllControls(tcPosition))
+				return false;
 			position.UstPosition = tbPosition.Value;
 			position.Bezeichnung = tbBezeichnung.Text;
 			position.Detailliert = tbDetailliert.Text;

@@ -503,6 +503,28 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The employee window as the menu opens it (no selection dialog, its search panel's Erweitern
+		/// not clicked): an employee picked in its list, Bearbeiten opens his fields; his first name
+		/// changed and saved with the Speichern button is stored.
+		/// </summary>
+		[Fact]
+		public void MitarbeiterImFensterBearbeiten()
+		{
+			Personal p = Neu("Bearbeitet");
+			using (PersonalFormular f = PersonalFenster())
+			{
+				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
+				panel.SucheBeginnen();
+				panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TextBox)feld("tbVorname")).Text = "Moritz";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+			}
+			Assert.Equal("Moritz", Db.gettext("SELECT aVName FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
+		}
+
+		/// <summary>
 		/// The employee window, extended: Bearbeiten on the template (PersID 1) makes the window
 		/// read-only but for the template's fields it opens again; its search panel stays open, so
 		/// another employee can still be searched.

@@ -63,10 +63,13 @@ namespace WindowsControlLibrary
 		/// <summary>The chapter of the manual the window's help opens.</summary>
 		public HandBuchTyp HandBuchTyp { get; set; }
 
-		/// <summary>The search panel shows all its columns.</summary>
+		/// <summary>
+		/// The mask is shown beside the search panel: in every window but a selection dialog, which
+		/// starts with the search only and is extended by its ">>" button (its search panel's Erweitern).
+		/// </summary>
 		public bool Extended
 		{
-			get { return suchPanel != null && suchPanel.Extended; }
+			get { return !SuchDialogModus || suchPanel != null && suchPanel.Extended; }
 			set { if (suchPanel != null) suchPanel.Extended = value; }
 		}
 

@@ -525,6 +525,44 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The employee window: an employee made with Neu, named and saved with the Speichern button
+		/// (no shift model, so saved without shift), then Bearbeiten at once: his record is loaded for
+		/// editing; his first name changed and saved is stored.
+		/// </summary>
+		[Fact]
+		public void NeuerMitarbeiterGleichBearbeiten()
+		{
+			using (PersonalFormular f = PersonalFenster())
+			{
+				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				((TextBox)feld("tbNachname")).Text = "Schichtlos";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TextBox)feld("tbVorname")).Text = "Ida";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+			}
+			Assert.Equal("Ida", Db.gettext("SELECT aVName FROM personal WHERE aName='Schichtlos'"));
+		}
+
+		/// <summary>
+		/// J3: a temporary worker saved as the temp-worker window saves one without shift model (its
+		/// shift box picks none) is taken into edit mode, as Bearbeiten takes him, his record loaded.
+		/// </summary>
+		[Fact]
+		public void LeiharbeiterOhneSchichtBearbeiten()
+		{
+			Vorlagen();
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Schichtlos";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.Schicht = null;
+			l.Save();
+			Assert.True(l.QueryEditmode());
+			l.LeaveEditmode();
+		}
+
+		/// <summary>
 		/// The employee window, extended: Bearbeiten on the template (PersID 1) makes the window
 		/// read-only but for the template's fields it opens again; its search panel stays open, so
 		/// another employee can still be searched.

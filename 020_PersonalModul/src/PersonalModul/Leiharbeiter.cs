@@ -769,6 +769,8 @@ SELECT l.*,
                     EintrittsDatum = DB_Connection.DBStringToFenvitoDate(r["dateEintritt"]);
                     AustrittsDatum = DB_Connection.DBStringToFenvitoDate(r["dateAustritt"]);
                     schichtmodellID = r.GetNullsafeInt("SchichtModellID");
+                    if (schicht == null)
+                        schicht = new Betriebskalendar(true);
                     schicht.BetriebskalenderID = r.GetNullsafeInt("BetriebskalenderID");
                     schichtmodellsetID = r.GetNullsafeInt("SchichtModellSetID");
                     Nummer = (int)r["Nummer"];

@@ -778,6 +778,8 @@ namespace PersonalModul
                 schichtmodellID = r.GetNullsafeInt("SchichtModellID");
                 // This is the company-calendar shift. LoadSchichtBezeichnung needs it afterwards
                 // to fill in the name.
+                if (schicht == null)
+                    schicht = new Betriebskalendar(true);
                 schicht.BetriebskalenderID = r.GetNullsafeInt("BetriebskalenderID");
 
                 schichtmodellsetID = r.GetNullsafeInt("SchichtModellSetID");

@@ -563,28 +563,11 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The employee window, extended: Bearbeiten on the template (PersID 1) makes the window
-		/// read-only but for the template's fields it opens again; its search panel stays open, so
-		/// another employee can still be searched.
-		/// </summary>
-		[Fact]
-		public void VorlageBearbeitenLässtSucheOffen()
-		{
-			using (PersonalFormular f = PersonalFenster())
-			{
-				PersonalSuchPanel panel = (PersonalSuchPanel)typeof(PersonalFormular).GetField("ucSuchPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-				panel.Erweitern();
-				panel.SucheBeginnen();
-				panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == 1).Selected = true;
-				PPSRessourcenTests.Knopf(f, "buBearbeiten");
-				Assert.False(panel.tbSuchText.ReadOnly);
-			}
-		}
-
-		/// <summary>
-		/// The employee window: Bearbeiten on the template (PersID 1), then the window closed. Closing
-		/// validates the template's fields (Mono validates them all), whose shift-model picker reports
-		/// its pick again: that changes nothing, so no save is asked and the window closes.
+		/// The employee window: Bearbeiten on the template (PersID 1) makes the window read-only but for
+		/// the template's fields it opens again; its search panel stays open, so another employee can
+		/// still be searched. Then the window closed: closing validates the template's fields (Mono
+		/// validates them all), whose shift-model picker reports its pick again: that changes nothing,
+		/// so no save is asked and the window closes.
 		/// </summary>
 		[Fact]
 		public void VorlageBearbeitenUndSchließen()
@@ -597,6 +580,7 @@ namespace Fenvito.Tests
 				panel.SucheBeginnen();
 				panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == 1).Selected = true;
 				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				Assert.False(panel.tbSuchText.ReadOnly);
 				FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.Visible, d =>
 				{
 					meldungen.Add((string)d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d));

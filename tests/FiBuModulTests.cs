@@ -214,6 +214,42 @@ namespace Fenvito.Tests
 			Assert.Equal(7m, Steuerschlüssel.SteuerschlüsselLaden(u, 7).Steuersatz);
 		}
 
+		// J14, the tax-key window (licensed; made as the tests make licensed windows, then its
+		// constructor's steps) as its user makes a key: after Neu, a rate typed as "abc" is refused by
+		// the Speichern button, its field shows the note and nothing of the mask is stored; with the
+		// rate 19 the key is stored.
+		[Fact]
+		public void SteuerschlüsselImFensterSpeichern()
+		{
+			Einrichten();
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(SteuerschlüsselDialog);
+			using (SteuerschlüsselDialog f = PPSRessourcenTests.Fenster<SteuerschlüsselDialog>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				TabellenSuchPanel panel = (TabellenSuchPanel)feld("ucSuchPanel");
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { panel, feld("tcSteuerschlüssel"), false });
+				panel.ActiveListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("ListView_SelectedIndexChanged", alle));
+				panel.ActiveListView.ItemActivate += delegate { t.GetMethod("Bearbeiten", alle).Invoke(f, null); };
+				typeof(FenvitoBaseForm).GetMethod("PrepareButtons", alle).Invoke(f, new object[] { false });
+				f.UpdateButtonLocation();
+				t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+				panel.VorauswahlSetzen("");
+				panel.SucheBeginnen();
+				f.Show();
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				((Control)feld("tbBezeichnung")).Text = "Umsatzsteuer 19 %";
+				((Control)feld("tbSteuersatz")).Text = "abc";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				Assert.Equal("1|0.0000", Wert("SELECT CONCAT_WS('|',Nummer,aBezeichnung,fpSteuersatz) FROM steuerschluessel WHERE SteuerschluesselID<>0"));
+				Assert.Equal("Bitte geben Sie eine gültige Zahl ein.", ((ErrorProvider)typeof(FenvitoTextBox).GetField("error", alle).GetValue(feld("tbSteuersatz"))).GetError((Control)feld("tbSteuersatz")));
+				((Control)feld("tbSteuersatz")).Text = "19";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+			}
+			Assert.Equal("1|Umsatzsteuer 19 %|19.0000", Wert("SELECT CONCAT_WS('|',Nummer,aBezeichnung,fpSteuersatz) FROM steuerschluessel WHERE SteuerschluesselID<>0"));
+		}
+
 		// J15: payment terms get the next matchcode and keep their discount and net days.
 		[Fact]
 		public void ZahlungsbedingungSpeichernUndLaden()

@@ -199,6 +199,8 @@ namespace FiBuModul
 		{
 			if (parameter == null)
 				return true;
+			if (!ValidateAllControls(tcEinrichtung))
+				return false;
 			try
 			{
 				if (!nurMahnwesen)

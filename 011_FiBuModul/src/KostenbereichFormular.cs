@@ -70,6 +70,8 @@ namespace FiBuModul
 		{
 			if (kostenbereich == null)
 				return true;
+			if (!ValidateAllControls(tcKostenbereich))
+				return false;
 			kostenbereich.Nummer = tbNummer.Value;
 			kostenbereich.Bezeichnung = tbBezeichnung.Text;
 			kostenbereich.GKF = tbGKF.Value;

@@ -179,6 +179,8 @@ namespace FiBuModul
 		{
 			if (sachKonto == null)
 				return true;
+			if (!ValidateAllControls(tcKonto))
+				return false;
 			sachKonto.KontoNr = tbNummer.Value;
 			sachKonto.Bezeichnung = tbBezeichnung.Text;
 			sachKonto.Funktion = cobFunktion.SelectedItem as KontoFunktion;

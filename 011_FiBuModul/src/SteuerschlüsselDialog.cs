@@ -139,6 +139,8 @@ namespace FiBuModul
 		{
 			if (steuerschlüssel == null)
 				return true;
+			if (!ValidateAllControls(tcSteuerschlüssel))
+				return false;
 			steuerschlüssel.StSchlNr = tbNummer.Value;
 			steuerschlüssel.Schlüsselart = cobSchlüsselart.SelectedItem as SchlüsselArt;
 			steuerschlüssel.Bezeichnung = tbBezeichnung.Text;

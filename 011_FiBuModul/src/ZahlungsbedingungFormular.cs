@@ -115,6 +115,8 @@ namespace FiBuModul
 		{
 			if (zahlungsbedingung == null)
 				return true;
+			if (!ValidateAllControls(tcZahlungsbedingung))
+				return false;
 			zahlungsbedingung.Matchcode = tbMatchcode.Text;
 			zahlungsbedingung.Bezeichnung = tbBezeichnung.Text;
 			zahlungsbedingung.Beschreibung = tbBeschreibung.Text;

@@ -246,6 +246,8 @@ namespace PeriodenAbschluss
 		{
 			if (!neu || ustva == null)
 				return true;
+			if (!ValidateAllControls(tcUStVA))
+				return false;
 			try
 			{
 				Übernehmen();

@@ -458,6 +458,8 @@ namespace Benutzerimport.Dialoge
 		{
 			if (profil == null)
 				return true;
+			if (!ValidateAllControls(tcProfil))
+				return false;
 			SkriptÜbernehmen();
 			profil.Name = tbName.Text;
 			profil.Beschreibung = tbBeschreibung.Text;

@@ -208,6 +208,8 @@ namespace AusstattungsModul
 		{
 			if (ausstattung == null)
 				return true;
+			if (!ValidateAllControls(tcAusstattung))
+				return false;
 			MaskeÜbernehmen();
 			if (!ausstattung.CheckInventarnummer(ausstattung.Inventarnummer))
 			{

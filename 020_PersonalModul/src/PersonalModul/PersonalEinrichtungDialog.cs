@@ -83,7 +83,7 @@ namespace PersonalModul
 		/// <summary>Saves the settings and the first closing; a month outside 1..12 is refused.</summary>
 		protected override bool Speichern()
 		{
-			if (!tbErstMonat.ValidateAndAcceptChanges())
+			if (!ValidateAllControls(this))
 				return false;
 			einrichtung.Restansprüche = cbRest.Checked;
 			einrichtung.RestansprücheVerfallen = cbVerfallRest.Checked;

@@ -179,6 +179,8 @@ namespace Unternehmensstruktur
 			Arbeitsplatz a = gewaehlterArbeitsplatz;
 			if (a == null)
 				return true;
+			if (!ValidateAllControls(tcArbeitsplatz))
+				return false;
 			a.Nummer = tbNummer.Value;
 			a.Bezeichnung = tbBezeichnung.Text;
 			a.MatchCode = tbMatchCode.Text;

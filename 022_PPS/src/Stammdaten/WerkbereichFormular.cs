@@ -182,6 +182,8 @@ namespace PPS.Stammdaten
 		{
 			if (werkbereich == null)
 				return true;
+			if (!ValidateAllControls(tcWerkbereich))
+				return false;
 			try
 			{
 				werkbereich.Nummer = tbNummer.Text;

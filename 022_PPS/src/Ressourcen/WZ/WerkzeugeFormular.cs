@@ -127,6 +127,8 @@ namespace PPS.Ressourcen
 		{
 			if (werkzeug == null)
 				return true;
+			if (!ValidateAllControls(tcWerkzeug))
+				return false;
 			try
 			{
 				werkzeug.Nummer = tbNummer.Text;

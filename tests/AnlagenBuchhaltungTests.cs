@@ -147,6 +147,35 @@ namespace Fenvito.Tests
 			Assert.Equal(2021, p[p.Length - 1].Jahr);
 		}
 
+		/// <summary>
+		/// The asset window's write-down dialog (AbZuschreibungForm, as the window's write-down list
+		/// opens it for a new one): an amount typed as "abc" is refused by OK, its field shows the note
+		/// and nothing is stored; typed as 500, OK stores the write-down.
+		/// </summary>
+		[Fact]
+		public void AbschreibungImDialogEingeben()
+		{
+			Leer();
+			Anlagengut g = Gut("A-8", 12000m, 3, new DateTime(2020, 1, 1));
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (AnlagenBuchhaltung.AbZuschreibungForm dlg = new AnlagenBuchhaltung.AbZuschreibungForm(g, new AbZuschreibung(g)))
+			{
+				Func<string, System.Windows.Forms.Control> feld = name => (System.Windows.Forms.Control)dlg.GetType().GetField(name, alle).GetValue(dlg);
+				System.Windows.Forms.Button ok = (System.Windows.Forms.Button)typeof(AnlagenBuchhaltung.AnlagenEingabeDialog).GetField("buOK", alle).GetValue(dlg);
+				dlg.Show();
+				((FenvitoDatePicker)feld("dateDatum")).FenvitoValue = new FenvitoDate(new DateTime(2021, 6, 30));
+				feld("tbBetrag").Text = "abc";
+				ok.PerformClick();
+				Assert.Equal(System.Windows.Forms.DialogResult.None, dlg.DialogResult);
+				Assert.Equal("Bitte geben Sie eine gültige Zahl ein.", ((System.Windows.Forms.ErrorProvider)typeof(FenvitoTextBox).GetField("error", alle).GetValue(feld("tbBetrag"))).GetError(feld("tbBetrag")));
+				Assert.Equal("0", Wert("SELECT COUNT(*) FROM abzuschreibung"));
+				feld("tbBetrag").Text = "500";
+				ok.PerformClick();
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
+			}
+			Assert.Equal("500.0000", Wert("SELECT CONCAT(fpBetrag) FROM abzuschreibung WHERE AnlagegutID=" + g.ID));
+		}
+
 		[Fact]
 		public void KategorieUnterkategorieImNestedSet()
 		{

@@ -20,6 +20,8 @@ namespace AnlagenBuchhaltung
 
 		private void buOK_Click(object sender, EventArgs e)
 		{
+			if (!ValidateAllControls(this))
+				return;
 			try
 			{
 				Übernehmen();

@@ -63,6 +63,8 @@ namespace BelegeModul
 
 		private void buOK_Click(object sender, System.EventArgs e)
 		{
+			if (!ValidateAllControls(this))
+				return;
 			if (ucArtikel.Artikel == null)
 			{
 				MessageBox.Show(Sprachtools.Translate("Bitte wählen Sie einen Artikel."), Text);

@@ -123,6 +123,8 @@ namespace PPS.Planung.Arbeitsgänge
 
 		private void buOK_Click(object sender, EventArgs e)
 		{
+			if (!ValidateAllControls(this))
+				return;
 			MatBgBezug bezug = cbDurchführungen.Checked ? MatBgBezug.BezugAufDurchführungen : MatBgBezug.BezugAufAusbringgröße;
 			if (materialPosition != null)
 			{

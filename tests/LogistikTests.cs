@@ -575,6 +575,48 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The vehicle window: a vehicle picked in its list, Bearbeiten, a cost event added through the
+		/// event list's "Neu" (EreignissDlg): OK with the cost typed as "abc" is refused, the dialog stays
+		/// open and the field shows the note; with 119 OK closes it and the event is stored with it.
+		/// </summary>
+		[Fact]
+		public void EreignisImFensterErfassen()
+		{
+			Fahrzeug fz = Fahrzeug("K-FP 5", 0);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			int schritt = 0;
+			string hinweis = null;
+			using (FuhrparkFormular f = FuhrparkFenster())
+			{
+				Func<string, object> feld = name => typeof(FuhrparkFormular).GetField(name, alle).GetValue(f);
+				f.Show();
+				SuchPanel suche = (SuchPanel)feld("fahrzeugSuchPanel1");
+				suche.SucheBeginnen();
+				suche.ActiveListView.SelectedItems.Clear();
+				suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == fz.ID).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is EreignissDlg, d =>
+				{
+					Func<string, Control> dfeld = name => (Control)typeof(EreignissDlg).GetField(name, alle).GetValue(d);
+					Button ok = (Button)typeof(FenvitoDialog).GetField("buOK", alle).GetValue(d);
+					if (schritt++ == 0)
+					{
+						((FenvitoDatePicker)dfeld("pickDatum")).FenvitoValue = new FenvitoDate(new DateTime(2024, 3, 1));
+						dfeld("tbBezeichnung").Text = "Inspektion";
+						dfeld("tbKosten").Text = "abc";
+						ok.PerformClick();
+						return;
+					}
+					hinweis = ((ErrorProvider)typeof(FenvitoTextBox).GetField("error", alle).GetValue(dfeld("tbKosten")))?.GetError(dfeld("tbKosten"));
+					dfeld("tbKosten").Text = "119";
+					ok.PerformClick();
+				}, () => ((EditableListView)feld("lvEreigniss")).MiNeu.PerformClick())));
+			}
+			Assert.Equal("Inspektion|119.0000", Datenbank.User.Datenbankverbindung.gettext("SELECT GROUP_CONCAT(CONCAT(aBezeichnung,'|',fpKosten)) FROM Fahrzeugereignisse WHERE FahrzeugID=" + fz.ID));
+			Assert.Equal("Bitte geben Sie eine gültige Zahl ein.", hinweis);
+		}
+
+		/// <summary>
 		/// Saving the settings window without a packer (the licensed window made without its
 		/// constructors, on its fields; the edit mode taken): nothing is saved and it stays in edit mode.
 		/// </summary>

@@ -91,7 +91,9 @@ namespace Zahlungsverkehr
 		/// <summary>OK stores the record; a rejected value keeps the dialog open.</summary>
 		protected override void OnClosing(CancelEventArgs e)
 		{
-			if (DialogResult == DialogResult.OK)
+			if (DialogResult == DialogResult.OK && !ValidateAllControls(this))
+				e.Cancel = true;
+			else if (DialogResult == DialogResult.OK)
 			{
 				try
 				{

@@ -56,7 +56,9 @@ namespace Logistik.Fuhrpark
 		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
 		{
 			base.OnClosing(e);
-			if (DialogResult != DialogResult.OK)
+			if (DialogResult == DialogResult.OK && !ValidateAllControls(this))
+				e.Cancel = true;
+			if (DialogResult != DialogResult.OK || e.Cancel)
 				return;
 			ereigniss.Datum = pickDatum.FenvitoValue;
 			ereigniss.Bezeichnung = tbBezeichnung.Text;

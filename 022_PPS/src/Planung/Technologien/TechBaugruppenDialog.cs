@@ -112,6 +112,8 @@ namespace PPS.Planung.Technologien
 		/// </summary>
 		private bool Übernehmen()
 		{
+			if (!ValidateAllControls(this))
+				return false;
 			Technologie gewählt = ucTechnologie.Technologie;
 			if (gewählt == null)
 			{

@@ -14,14 +14,15 @@ export HOME
 # A copy of the runner of its own: the program writes its logs beside the running executable.
 cp -r "$packages/xunit.runner.console/2.9.3/tools/net48" "$HOME/runner"
 run() {
-  xvfb-run -a mono "$HOME/runner/xunit.console.exe" tests/bin/Release/net48/Fenvito.Tests.dll -noshadow "$@"
+  xvfb-run -a timeout 900 mono "$HOME/runner/xunit.console.exe" tests/bin/Release/net48/Fenvito.Tests.dll -noshadow "$@"
 }
 # Mono dies now and then of a segmentation fault in the middle of a run (about one run in ten here,
-# with no test failed and no stack written): a run killed by a signal is started once more.
+# with no test failed and no stack written), and once in some twenty runs it hung (a run takes one
+# to three minutes): a run killed by a signal, or stopped after 15 minutes, is started once more.
 rc=0
 run "$@" || rc=$?
-if [ "$rc" -gt 128 ]; then
-  echo "The test run died of signal $((rc - 128)); running it once more." >&2
+if [ "$rc" -gt 128 ] || [ "$rc" -eq 124 ]; then
+  echo "The test run died ($rc); running it once more." >&2
   rc=0
   run "$@" || rc=$?
 fi

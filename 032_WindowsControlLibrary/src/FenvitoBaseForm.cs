@@ -499,7 +499,8 @@ namespace WindowsControlLibrary
 		/// </summary>
 		protected void SetEditable(Control control, bool editable)
 		{
-			if (control is SuchPanel || control is FenvitoTextBox && ((FenvitoTextBox)control).ProtectedSperre)
+			if (control is SuchPanel || control is FenvitoTextBox { ProtectedSperre: true } || control is FenvitoRichTextBox { ProtectedSperre: true }
+				|| control is FenvitoDatePicker { ProtectedSperre: true } || control is FenvitoButton { ProtectedSperre: true })
 				return;
 			if (control is IProtectableControl)
 				((IProtectableControl)control).Protected = !editable;

@@ -477,6 +477,57 @@ namespace Fenvito.Tests
 			Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM termine WHERE AufgabenID=" + a.ID));
 		}
 
+		/// <summary>
+		/// The task window (licensed, made as its constructor makes it), shown: Neu, a name, an
+		/// assignee and as main task a sub-task (both typed into their pickers), the Speichern button: the
+		/// refusal is shown as a message, the task stays in the mask in edit mode and its name is not
+		/// stored.
+		/// </summary>
+		[Fact]
+		public void AufgabeImFensterMitUnteraufgabeAlsHauptaufgabe()
+		{
+			User u = Datenbank.User;
+			PersonalModul.Personal bea = new PersonalModul.Personal();
+			bea.Name = "Bearbeiter";
+			bea.Save();
+			Aufgabe haupt = new Aufgabe();
+			haupt.Save();
+			Aufgabe teil = new Aufgabe();
+			teil.HauptaufgabenID = haupt.ID;
+			teil.Save();
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(AufgabenFormular);
+			using (AufgabenFormular f = PPSRessourcenTests.Fenster<AufgabenFormular>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				Action<string, string> tippen = (picker, nummer) =>
+				{
+					((BasePicker)feld(picker)).Nummer = nummer;
+					feld(picker).GetType().GetMethod("PickerValidating", alle).Invoke(feld(picker), null);
+				};
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucAufgabenSuchPanel"), feld("tcAufgaben"), false });
+				((ComboBox)feld("cobPriorität")).Items.AddRange(AufgabenPriorität.GetValues());
+				((ComboBox)feld("cobStatus")).Items.AddRange(AufgabenStatus.GetValues());
+				WindowsControlLibrary.Base.TabLoader lader = (WindowsControlLibrary.Base.TabLoader)typeof(WindowsControlLibrary.Base.FenvitoFormular).GetProperty("TabLoader", alle).GetValue(f, null);
+				foreach (string[] tab in new[] { new[] { "tabPageAufgaben", "TabAllgemeinLaden" }, new[] { "tabPageRessourcen", "TabRessourcenLaden" }, new[] { "tabPageAnhänge", "TabAnhängeLaden" } })
+					lader.Add((TabPage)feld(tab[0]), (MethodInvoker)Delegate.CreateDelegate(typeof(MethodInvoker), f, t.GetMethod(tab[1], alle)));
+				ListView liste = ((AufgabenSuchPanel)feld("ucAufgabenSuchPanel")).ActiveListView;
+				liste.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(WindowsControlLibrary.Base.FenvitoFormular).GetMethod("ActiveListView_SelectedIndexChanged", alle));
+				liste.ItemActivate += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("ActiveListView_ItemActivate", alle));
+				f.Show();
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				TextBox name = (TextBox)feld("tbBezeichnung");
+				name.Text = "Zaun streichen";
+				tippen("ucBearbeiter", bea.Nummer.ToString());
+				tippen("ucHauptaufgabe", teil.Nummer.ToString());
+				Assert.Equal("Die zugewiesene Aufgabe darf selbst keine übergeordnete Aufgabe besitzen.", FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				Assert.Equal("Zaun streichen", name.Text);
+				Assert.False(name.ReadOnly);
+				Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM aufgaben WHERE aBezeichnung='Zaun streichen'"));
+			}
+		}
+
 		[Fact]
 		public void AufgabenanhangAusDemDialog()
 		{

@@ -102,14 +102,14 @@ namespace WindowsControlLibrary.Base
 			AktionenBeiBearbeiten();
 		}
 
-		/// <summary>Saves the record; a refused record is reported and stays in the mask.</summary>
+		/// <summary>Saves the record; a record refused as the fields are taken over or saved is reported and stays in the mask.</summary>
 		protected override bool Speichern()
 		{
 			if (datensatz == null)
 				return true;
-			DatenÜbernehmen();
 			try
 			{
+				DatenÜbernehmen();
 				datensatz.Save();
 			}
 			catch (Exception ex) when (ex is FenvitoIllegalOperationException || ex is ArgumentException)

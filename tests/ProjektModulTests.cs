@@ -481,7 +481,8 @@ namespace Fenvito.Tests
 		/// The task window (licensed, made as its constructor makes it), shown: Neu, a name, an
 		/// assignee and as main task a sub-task (both typed into their pickers), the Speichern button: the
 		/// refusal is shown as a message, the task stays in the mask in edit mode and its name is not
-		/// stored.
+		/// stored; the main task taken out again, the Speichern button stores it, with the category
+		/// the window shows for a new task ('Aufgaben', 3).
 		/// </summary>
 		[Fact]
 		public void AufgabeImFensterMitUnteraufgabeAlsHauptaufgabe()
@@ -509,6 +510,8 @@ namespace Fenvito.Tests
 				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucAufgabenSuchPanel"), feld("tcAufgaben"), false });
 				((ComboBox)feld("cobPriorität")).Items.AddRange(AufgabenPriorität.GetValues());
 				((ComboBox)feld("cobStatus")).Items.AddRange(AufgabenStatus.GetValues());
+				((KategorienPicker)feld("ucKategorie")).User = u;
+				((KategorienPicker)feld("ucKategorie")).KategorienTyp = KategorienTyp.AufgabenKategorien;
 				WindowsControlLibrary.Base.TabLoader lader = (WindowsControlLibrary.Base.TabLoader)typeof(WindowsControlLibrary.Base.FenvitoFormular).GetProperty("TabLoader", alle).GetValue(f, null);
 				foreach (string[] tab in new[] { new[] { "tabPageAufgaben", "TabAllgemeinLaden" }, new[] { "tabPageRessourcen", "TabRessourcenLaden" }, new[] { "tabPageAnhänge", "TabAnhängeLaden" } })
 					lader.Add((TabPage)feld(tab[0]), (MethodInvoker)Delegate.CreateDelegate(typeof(MethodInvoker), f, t.GetMethod(tab[1], alle)));
@@ -525,7 +528,12 @@ namespace Fenvito.Tests
 				Assert.Equal("Zaun streichen", name.Text);
 				Assert.False(name.ReadOnly);
 				Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM aufgaben WHERE aBezeichnung='Zaun streichen'"));
+
+				tippen("ucHauptaufgabe", "");
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				Assert.True(name.ReadOnly);
 			}
+			Assert.Equal("3", u.Datenbankverbindung.gettext("SELECT KategorienID FROM aufgaben WHERE aBezeichnung='Zaun streichen'"));
 		}
 
 		[Fact]

@@ -148,6 +148,9 @@ namespace ProjektModul.Aufgaben
             InitFenvitoBaseClass(ucAufgabenSuchPanel, tcAufgaben, suchen);
             cobPriorität.Items.AddRange(AufgabenPriorität.GetValues());
             cobStatus.Items.AddRange(AufgabenStatus.GetValues());
+            // The category box lists the task categories; a new task shows their root.
+            ucKategorie.User = user;
+            ucKategorie.KategorienTyp = KategorienTyp.AufgabenKategorien;
 
             // Each tab page gets its own loader, so a tab's fields are filled from the current
             // Aufgabe by that tab's method.

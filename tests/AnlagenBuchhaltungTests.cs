@@ -32,6 +32,16 @@ namespace Fenvito.Tests
 			return u;
 		}
 
+		/// <summary>
+		/// The module's first setup, as its settings window makes it on a tenant without settings (the
+		/// settings the class keeps for the process dropped first).
+		/// </summary>
+		private static AbuParameter ErsteEinrichtung()
+		{
+			typeof(AbuParameter).GetField("staticParameter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			return AbuParameter.GetAbuParameter(Datenbank.User, true);
+		}
+
 		private static Anlagengut Gut(string nr, decimal ek, int jahre, DateTime kauf)
 		{
 			return Gut(nr, ek, jahre, kauf, AbschreibungsMethode.linear, 0);
@@ -176,6 +186,53 @@ namespace Fenvito.Tests
 			Assert.Equal("500.0000", Wert("SELECT CONCAT(fpBetrag) FROM abzuschreibung WHERE AnlagegutID=" + g.ID));
 		}
 
+		/// <summary>
+		/// The asset window (licensed) made as its constructor makes it, shown, with the given asset
+		/// picked in its list (0: none).
+		/// </summary>
+		private static AnlagenBuchhaltung.AnlagenGutForm AnlagenFenster(int id)
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(AnlagenBuchhaltung.AnlagenGutForm);
+			AnlagenBuchhaltung.AnlagenGutForm f = PPSRessourcenTests.Fenster<AnlagenBuchhaltung.AnlagenGutForm>();
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			SuchPanel suche = (SuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f);
+			System.Windows.Forms.TabControl tc = (System.Windows.Forms.TabControl)t.GetField("tcFormular", alle).GetValue(f);
+			t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null).Invoke(f, new object[] { suche, tc, false });
+			foreach (string knopf in new[] { "buOK", "buAbbrechen" })
+				((System.Windows.Forms.Control)typeof(FenvitoBaseForm).GetField(knopf, alle).GetValue(f)).Visible = false;
+			foreach (System.Windows.Forms.TabPage tp in tc.TabPages)
+			{
+				f.ChangedHandlerInstallieren(tp);
+				typeof(FenvitoBaseForm).GetMethod("SetEditable", alle).Invoke(f, new object[] { tp, false });
+			}
+			suche.SucheBeginnen();
+			t.GetMethod("UpdateButtons", alle).Invoke(f, null);
+			f.Show();
+			foreach (System.Windows.Forms.ListViewItem i in suche.ActiveListView.Items)
+				i.Selected = (int)i.Tag == id;
+			return f;
+		}
+
+		/// <summary>
+		/// The asset window: a saved asset picked in its list, Bearbeiten, its name changed, Speichern:
+		/// the asset is stored with the new name.
+		/// </summary>
+		[Fact]
+		public void AnlagegutImFensterBearbeiten()
+		{
+			Leer();
+			Anlagengut g = Gut("A-9", 12000m, 3, new DateTime(2020, 1, 1));
+			ErsteEinrichtung();
+			using (AnlagenBuchhaltung.AnlagenGutForm f = AnlagenFenster(g.ID))
+			{
+				PPSRessourcenTests.Klicken(f, "buBearbeiten");
+				((System.Windows.Forms.Control)typeof(AnlagenBuchhaltung.AnlagenGutForm).GetField("tbBezeichnung", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f)).Text = "Drucker";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
+			}
+			Assert.Equal("Drucker", Wert("SELECT aBezeichnung FROM anlagegut WHERE AnlagegutID=" + g.ID));
+		}
+
 		[Fact]
 		public void KategorieUnterkategorieImNestedSet()
 		{
@@ -284,9 +341,8 @@ namespace Fenvito.Tests
 		[Fact]
 		public void AbuParameterErsteEinrichtungUndGwgGrenze()
 		{
-			User u = Datenbank.User;
 			Datenbank.Sql("DELETE FROM abuparameter;", Datenbank.Tenant);
-			AbuParameter p = AbuParameter.GetAbuParameter(u, true);
+			AbuParameter p = ErsteEinrichtung();
 			Assert.Equal("1", Wert("SELECT COUNT(*) FROM abuparameter"));
 
 			p.BetragGwG = 410m;

@@ -313,12 +313,17 @@ namespace AnlagenBuchhaltung
 			tbInventarNr.Focus();
 		}
 
+		/// <summary>
+		/// Edit mode for the current asset. QueryEditmode takes a record's lock where it keeps one (a
+		/// lock held by another user throws) and answers true when it read the record anew, which
+		/// reloads the mask, as in the first-commit windows; the asset keeps none and answers false.
+		/// </summary>
 		protected override void Bearbeiten()
 		{
 			if (aktAnlagengut == null || editiermodus)
 				return;
-			if (!aktAnlagengut.IsNew && !aktAnlagengut.QueryEditmode())
-				return;
+			if (!aktAnlagengut.IsNew && aktAnlagengut.QueryEditmode())
+				MaskenLaden();
 			base.Bearbeiten();
 			bearbeiten = true;
 		}

@@ -233,6 +233,37 @@ namespace Fenvito.Tests
 			Assert.Equal("Drucker", Wert("SELECT aBezeichnung FROM anlagegut WHERE AnlagegutID=" + g.ID));
 		}
 
+		/// <summary>
+		/// The asset window: Neu, the asset's user type, category, name and useful life entered, a
+		/// write-down entered in its list (date and 500, OK) before the first Speichern is not stored
+		/// yet; Speichern stores it with the asset's ID.
+		/// </summary>
+		[Fact]
+		public void AbschreibungEinesNeuenAnlageguts()
+		{
+			Leer();
+			ErsteEinrichtung();
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (AnlagenBuchhaltung.AnlagenGutForm f = AnlagenFenster(0))
+			{
+				Func<string, object> feld = name => typeof(AnlagenBuchhaltung.AnlagenGutForm).GetField(name, alle).GetValue(f);
+				PPSRessourcenTests.Klicken(f, "buNeu");
+				((System.Windows.Forms.ComboBox)feld("cobNutzer")).SelectedItem = NutzerTyp.Benutzer;
+				((EditableComboBox)feld("cobKategorie")).SetSelectedValueDBKey(1);
+				((System.Windows.Forms.Control)feld("tbBezeichnung")).Text = "Server";
+				((System.Windows.Forms.Control)feld("tbNutzungsd")).Text = "3";
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is AnlagenBuchhaltung.AbZuschreibungForm, d =>
+				{
+					((FenvitoDatePicker)typeof(AnlagenBuchhaltung.AbZuschreibungForm).GetField("dateDatum", alle).GetValue(d)).FenvitoValue = new FenvitoDate(new DateTime(2021, 6, 30));
+					((System.Windows.Forms.Control)typeof(AnlagenBuchhaltung.AbZuschreibungForm).GetField("tbBetrag", alle).GetValue(d)).Text = "500";
+					((System.Windows.Forms.Button)typeof(AnlagenBuchhaltung.AnlagenEingabeDialog).GetField("buOK", alle).GetValue(d)).PerformClick();
+				}, () => ((EditableListView)feld("lvAbZuschreibung")).MiNeu.PerformClick())));
+				Assert.Equal("0", Wert("SELECT COUNT(*) FROM abzuschreibung"));
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
+			}
+			Assert.Equal(Wert("SELECT CONCAT(AnlagegutID, '|500.0000') FROM anlagegut"), Wert("SELECT GROUP_CONCAT(IFNULL(AnlagegutID, 'NULL'), '|', fpBetrag) FROM abzuschreibung"));
+		}
+
 		[Fact]
 		public void KategorieUnterkategorieImNestedSet()
 		{

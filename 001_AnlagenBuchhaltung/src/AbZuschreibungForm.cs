@@ -9,7 +9,7 @@ namespace AnlagenBuchhaltung
 {
 	/// <summary>
 	/// Enters one write-down, write-up, sale or scrapping of an asset (kind, date, amount, rate,
-	/// reason). OK stores it.
+	/// reason). OK stores it; a new asset's write-down is stored when the asset is saved.
 	/// </summary>
 	public class AbZuschreibungForm : AnlagenEingabeDialog
 	{
@@ -41,7 +41,7 @@ namespace AnlagenBuchhaltung
 			tbGrund.Text = abZuschreibung.AbZuschrGrund;
 		}
 
-		/// <summary>Takes the entries over into the record and stores it.</summary>
+		/// <summary>Takes the entries over into the record and stores it (once the asset is stored).</summary>
 		public override void Übernehmen()
 		{
 			if (dateDatum.FenvitoValue == null)
@@ -51,7 +51,8 @@ namespace AnlagenBuchhaltung
 			abZuschreibung.AbZuschrBetrag = tbBetrag.Value;
 			abZuschreibung.AbZuschrSatz = tbSatz.Value;
 			abZuschreibung.AbZuschrGrund = tbGrund.Text;
-			abZuschreibung.Save();
+			if (!anlagengut.IsNew)
+				abZuschreibung.Save();
 		}
 
 		private void InitializeComponent()

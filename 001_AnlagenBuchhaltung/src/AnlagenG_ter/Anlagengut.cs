@@ -1312,6 +1312,10 @@ namespace AnlagenBuchhaltung.AnlagenGüter
                 if (IsNew)
                 {
                     anlagegutID = dbConn.InsertValues_ID("Anlagegut", param);
+                    // Write-downs entered before the first save are stored with the ID it now has.
+                    if (abZuschreibung != null)
+                        foreach (AbZuschreibungen.AbZuschreibung azs in abZuschreibung)
+                            azs.Save();
                 }
                 else
                 {

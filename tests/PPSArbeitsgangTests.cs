@@ -372,6 +372,37 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Arbeitsgang WHERE aArbeitsgangnummer='AG-N20'"));
 		}
 
+		/// <summary>
+		/// J1 in the operation window (issue 50): an operation made with Neu and saved, Bearbeiten,
+		/// "Neu" in its material list (AGMaterialDialog): a free-text material with the variable
+		/// quantity "abc" is refused by OK (the Enter key's button), the dialog stays open and the
+		/// field shows the note; with 3 OK adds the material and it is stored with the operation.
+		/// </summary>
+		[Fact]
+		public void MaterialImFensterHinzufügen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			int schritt = 0;
+			string hinweis = null;
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+			{
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is AGMaterialDialog, d =>
+				{
+					TextBox menge = Feld<TextBox>(Feld<EinheitenControl>(d, "ucMengeV"), "tbWert");
+					if (schritt++ == 1)
+						hinweis = ((ErrorProvider)typeof(FenvitoTextBox).GetField("error", alle).GetValue(menge))?.GetError(menge);
+					Feld<TextBox>(d, "tbBezeichnung").Text = "Dichtmasse";
+					menge.Text = schritt == 1 ? "abc" : "3";
+					((Button)d.AcceptButton).PerformClick();
+				}, () => Feld<EditableListView>(f, "lvMaterial").MiNeu.PerformClick())));
+			}
+			Assert.Equal("Bitte geben Sie eine gültige Zahl ein.", hinweis);
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM EigenLeistungBmZuO WHERE aArtikelBezeichnung='Dichtmasse'"));
+		}
+
 		/// <summary>The operation window (licensed) made as its constructor makes it, shown.</summary>
 		private static ArbeitsgangFormular ArbeitsgangFenster()
 		{

@@ -18,8 +18,6 @@ namespace BelegeModul
 		private readonly DecimalTextBox tbMenge = new DecimalTextBox();
 		private readonly DecimalTextBox tbZuschlag = new DecimalTextBox();
 		private readonly CheckBox cbProzent = new CheckBox();
-		private readonly Button buOK = new Button();
-		private readonly Button buAbbrechen = new Button();
 
 		/// <param name="neu">A new supplied article is added (the article can be chosen).</param>
 		public BeistellDialog(BeistellartikelObjekt beistellartikel, bool neu)
@@ -36,15 +34,10 @@ namespace BelegeModul
 			tbZuschlag.SetBounds(100, 90, 100, 20);
 			cbProzent.Text = "%";
 			cbProzent.SetBounds(210, 90, 60, 20);
-			buOK.Text = Sprachtools.Translate("OK");
-			buOK.SetBounds(144, 132, 75, 23);
+			buOK.DialogResult = DialogResult.None;
 			buOK.Click += buOK_Click;
-			buAbbrechen.Text = Sprachtools.Translate("Abbrechen");
-			buAbbrechen.DialogResult = DialogResult.Cancel;
-			buAbbrechen.SetBounds(225, 132, 75, 23);
-			CancelButton = buAbbrechen;
 			Controls.AddRange(new Control[] { Beschriftung("Artikel", 12), ucArtikel, Beschriftung("Bezeichnung", 38), tbBezeichnung,
-				Beschriftung("Menge", 64), tbMenge, Beschriftung("Zuschlag", 90), tbZuschlag, cbProzent, buOK, buAbbrechen });
+				Beschriftung("Menge", 64), tbMenge, Beschriftung("Zuschlag", 90), tbZuschlag, cbProzent });
 			if (beistellartikel.Artikel != null)
 				ucArtikel.Artikel = beistellartikel.Artikel;
 			tbBezeichnung.Text = beistellartikel.Bezeichnung;

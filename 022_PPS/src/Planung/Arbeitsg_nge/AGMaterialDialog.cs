@@ -29,8 +29,6 @@ namespace PPS.Planung.Arbeitsgänge
 		private readonly CheckBox cbDurchführungen = new CheckBox();
 		private readonly CheckBox cbOptional = new CheckBox();
 		private readonly FenvitoTextBox tbBemerkung = new FenvitoTextBox();
-		private readonly Button buOK = new Button();
-		private readonly Button buAbbrechen = new Button();
 		private readonly PPS.Planung.Technologien.MaterialPosition materialPosition;
 
 		/// <summary>A new material of the operation.</summary>
@@ -57,16 +55,11 @@ namespace PPS.Planung.Arbeitsgänge
 			cbOptional.Text = Sprachtools.Translate("Optional");
 			cbOptional.SetBounds(120, 140, 270, 20);
 			tbBemerkung.SetBounds(120, 166, 260, 20);
-			buOK.Text = Sprachtools.Translate("OK");
-			buOK.SetBounds(224, 212, 75, 23);
+			buOK.DialogResult = DialogResult.None;
 			buOK.Click += buOK_Click;
-			buAbbrechen.Text = Sprachtools.Translate("Abbrechen");
-			buAbbrechen.DialogResult = DialogResult.Cancel;
-			buAbbrechen.SetBounds(305, 212, 75, 23);
-			CancelButton = buAbbrechen;
 			Controls.AddRange(new Control[] { Beschriftung("Artikel", 12), ucArtikel, Beschriftung("Bezeichnung", 38), tbBezeichnung,
 				Beschriftung("Menge variabel", 64), ucMengeV, Beschriftung("Menge fix", 90), ucMengeF, cbDurchführungen, cbOptional,
-				Beschriftung("Bemerkung", 166), tbBemerkung, buOK, buAbbrechen });
+				Beschriftung("Bemerkung", 166), tbBemerkung });
 			ucMengeV.EinheitKategorie = EinheitKategorie.Menge;
 			ucMengeF.EinheitKategorie = EinheitKategorie.Menge;
 			if (material != null)

@@ -403,6 +403,38 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM EigenLeistungBmZuO WHERE aArtikelBezeichnung='Dichtmasse'"));
 		}
 
+		/// <summary>
+		/// J1 in the operation window (issue 50): a new operation done outside (Neu, Fremdleistung
+		/// ticked), "Neu" in its supplied-article list on the outsourcing tab (BeistellDialog): the
+		/// article BS-270 typed in the picker, 4 pieces, OK adds it to the list; Speichern stores it
+		/// with the operation, taken from the standard storage place.
+		/// </summary>
+		[Fact]
+		public void BeistellungImFensterHinzufügen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Artikel artikel = NeuerArtikel("BS-270", "Blech");
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+			{
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				CheckBox fremd = Feld<CheckBox>(f, "checkFremd");
+				fremd.Checked = true;
+				typeof(ArbeitsgangFormular).GetMethod("checkFremd_Validating", alle).Invoke(f, new object[] { fremd, new System.ComponentModel.CancelEventArgs() });
+				Feld<TabControl>(f, "tabControl").SelectedTab = Feld<TabPage>(f, "tabFremd");
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is BelegeModul.BeistellDialog, d =>
+				{
+					ArtikelPicker picker = Feld<ArtikelPicker>(d, "ucArtikel");
+					picker.Text = "BS-270";
+					typeof(ArtikelPicker).GetMethod("OnValidating", alle).Invoke(picker, new object[] { new System.ComponentModel.CancelEventArgs() });
+					Feld<TextBox>(d, "tbMenge").Text = "4";
+					((Button)d.AcceptButton).PerformClick();
+				}, () => Feld<EditableListView>(f, "lvBeistellungen").MiNeu.PerformClick())));
+				Assert.Equal(1, Feld<ListView>(f, "lvBeistellungen").Items.Count);
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+			}
+			Assert.Equal("4.0000|" + LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID, Db.gettext("SELECT CONCAT(fpMenge,'|',LagerplatzID) FROM beistellartikel WHERE VariantenID=" + artikel.ID));
+		}
+
 		/// <summary>The operation window (licensed) made as its constructor makes it, shown.</summary>
 		private static ArbeitsgangFormular ArbeitsgangFenster()
 		{

@@ -70,7 +70,7 @@ namespace ArtikelModul
 		/// <summary>The maker's number of the article.</summary>
 		public string Herstellernummer { get; set; } = "";
 
-		/// <summary>A variant read from its row (ArtikelPicker), without its article.</summary>
+		/// <summary>A variant with its key and number (Load reads the rest of its row).</summary>
 		internal Artikel(int id, string artikelnummer)
 		{
 			this.id = id;

@@ -77,7 +77,7 @@ namespace ArtikelModul
 					"SELECT VariantenID, aArtikelNummer FROM varianten WHERE aArtikelNummer = @nr", new Parameter("@nr", Text)))
 				{
 					if (rd.Read())
-						artikel = new Artikel(rd.GetInt32("VariantenID"), rd.GetString("aArtikelNummer"));
+						artikel = Artikel.Load(rd.GetInt32("VariantenID"));
 				}
 			if ((alt == null ? 0 : alt.ID) != (artikel == null ? 0 : artikel.ID) && AuswahlGeändert != null)
 				AuswahlGeändert(this, System.EventArgs.Empty);

@@ -5,9 +5,11 @@ using WindowsControlLibrary;
 namespace ArtikelModul
 {
 	/// <summary>An article supplied to an operation (table beistellartikel): quantity and surcharge (euro or percent).</summary>
+	[System.Serializable]
 	public class BeistellartikelObjekt
 	{
 		public int ID { get; set; }
+		[field: System.NonSerialized]
 		public Artikel Artikel { get; set; }
 		public decimal Menge { get; set; }
 		public decimal Zuschlag { get; set; }
@@ -23,8 +25,10 @@ namespace ArtikelModul
 		}
 		private string bezeichnung = "";
 		/// <summary>The storage place the article is taken from, or null.</summary>
+		[field: System.NonSerialized]
 		public LagerModul.LagerPlatz Ausgangslagerplatz { get; set; }
 		/// <summary>The storage place the article goes to, or null.</summary>
+		[field: System.NonSerialized]
 		public LagerModul.LagerPlatz Ziellagerplatz { get; set; }
 		/// <summary>The supplied article's second number.</summary>
 		public string Artikelnummer2 { get; set; } = "";

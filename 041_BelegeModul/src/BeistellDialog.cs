@@ -8,7 +8,8 @@ namespace BelegeModul
 {
 	/// <summary>
 	/// Edits a supplied article: the article, its text, quantity and surcharge (amount or percent).
-	/// OK writes the entries into the object.
+	/// OK writes the entries into the object; one without a storage place to take it from gets the
+	/// article's default place, else the standard one.
 	/// </summary>
 	public class BeistellDialog : FenvitoDialog
 	{
@@ -64,6 +65,8 @@ namespace BelegeModul
 				return;
 			}
 			beistellartikel.Artikel = ucArtikel.Artikel;
+			if (beistellartikel.Ausgangslagerplatz == null)
+				beistellartikel.Ausgangslagerplatz = ucArtikel.Artikel.DefaultLager ?? LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager;
 			beistellartikel.Bezeichnung = tbBezeichnung.Text;
 			beistellartikel.Menge = tbMenge.Value;
 			beistellartikel.Zuschlag = tbZuschlag.Value;

@@ -376,7 +376,8 @@ namespace Fenvito.Tests
 		/// J1 in the operation window (issue 50): an operation made with Neu and saved, Bearbeiten,
 		/// "Neu" in its material list (AGMaterialDialog): a free-text material with the variable
 		/// quantity "abc" is refused by OK (the Enter key's button), the dialog stays open and the
-		/// field shows the note; with 3 OK adds the material and it is stored with the operation.
+		/// field shows the note; with 3 OK adds the material and it is stored with the operation, in
+		/// the unit the dialog preselects (the standard quantity unit, Stück), none being picked.
 		/// </summary>
 		[Fact]
 		public void MaterialImFensterHinzufügen()
@@ -400,7 +401,7 @@ namespace Fenvito.Tests
 				}, () => Feld<EditableListView>(f, "lvMaterial").MiNeu.PerformClick())));
 			}
 			Assert.Equal("Bitte geben Sie eine gültige Zahl ein.", hinweis);
-			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM EigenLeistungBmZuO WHERE aArtikelBezeichnung='Dichtmasse'"));
+			Assert.Equal("3.0000|32", Db.gettext("SELECT CONCAT(fpMengeVar,'|',fpMengeVarWE) FROM EigenLeistungBmZuO WHERE aArtikelBezeichnung='Dichtmasse'"));
 		}
 
 		/// <summary>

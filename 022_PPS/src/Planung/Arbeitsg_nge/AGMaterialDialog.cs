@@ -62,6 +62,10 @@ namespace PPS.Planung.Arbeitsgänge
 				Beschriftung("Bemerkung", 166), tbBemerkung });
 			ucMengeV.EinheitKategorie = EinheitKategorie.Menge;
 			ucMengeF.EinheitKategorie = EinheitKategorie.Menge;
+			// The quantities are in the standard quantity unit, or in a picked article's production
+			// unit (as InitArtikel gives them), until another one is chosen.
+			ucMengeV.Einheit = ucMengeF.Einheit = Einheiten.GetStandardEinheit(EinheitKategorie.Menge);
+			ucArtikel.AuswahlGeändert += delegate { if (ucArtikel.Artikel != null && ucArtikel.Artikel.BasisArtikel.PPSEinheit != null) ucMengeV.Einheit = ucMengeF.Einheit = ucArtikel.Artikel.BasisArtikel.PPSEinheit; };
 			if (material != null)
 			{
 				if (!material.IsDirektArtikel && material.Artikel != null)

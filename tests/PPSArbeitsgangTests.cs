@@ -407,8 +407,9 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// J1 in the operation window (issue 50): a new operation done outside (Neu, Fremdleistung
 		/// ticked), "Neu" in its supplied-article list on the outsourcing tab (BeistellDialog): the
-		/// article BS-270 typed in the picker, 4 pieces, OK adds it to the list; Speichern stores it
-		/// with the operation, taken from the standard storage place.
+		/// article BS-270 typed in the picker, 4 pieces, OK adds it to the list, which shows the
+		/// standard storage place's area as its outgoing store; Speichern stores it with the
+		/// operation, taken from that place.
 		/// </summary>
 		[Fact]
 		public void BeistellungImFensterHinzufügen()
@@ -430,7 +431,9 @@ namespace Fenvito.Tests
 					Feld<TextBox>(d, "tbMenge").Text = "4";
 					((Button)d.AcceptButton).PerformClick();
 				}, () => Feld<EditableListView>(f, "lvBeistellungen").MiNeu.PerformClick())));
-				Assert.Equal(1, Feld<ListView>(f, "lvBeistellungen").Items.Count);
+				BeistellListView liste = Feld<BeistellListView>(f, "lvBeistellungen");
+				ListViewItem zeile = Assert.Single(liste.Items.Cast<ListViewItem>());
+				Assert.Equal(LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.LagerBereich.Bezeichnung, zeile.SubItems[Feld<ColumnHeader>(liste, "chLagerplatz").Index].Text);
 				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
 			}
 			Assert.Equal("4.0000|" + LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID, Db.gettext("SELECT CONCAT(fpMenge,'|',LagerplatzID) FROM beistellartikel WHERE VariantenID=" + artikel.ID));

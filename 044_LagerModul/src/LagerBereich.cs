@@ -31,6 +31,12 @@ namespace LagerModul
 
 		public string Bezeichnung { get { return bezeichnung; } }
 
+		/// <summary>The area's name, as a list shows the area (022's supplied articles).</summary>
+		public override string ToString()
+		{
+			return bezeichnung;
+		}
+
 		public LagerTyp LagerTyp { get { return lagerTyp; } }
 
 		/// <summary>Location and area, e.g. "Hauptlager / Halle 1".</summary>

@@ -372,6 +372,73 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Arbeitsgang WHERE aArbeitsgangnummer='AG-N20'"));
 		}
 
+		/// <summary>
+		/// J1 in the operation window (issue 50): an operation made with Neu and saved, Bearbeiten,
+		/// "Neu" in its material list (AGMaterialDialog): a free-text material with the variable
+		/// quantity "abc" is refused by OK (the Enter key's button), the dialog stays open and the
+		/// field shows the note; with 3 OK adds the material and it is stored with the operation, in
+		/// the unit the dialog preselects (the standard quantity unit, Stück), none being picked.
+		/// </summary>
+		[Fact]
+		public void MaterialImFensterHinzufügen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			int schritt = 0;
+			string hinweis = null;
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+			{
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is AGMaterialDialog, d =>
+				{
+					TextBox menge = Feld<TextBox>(Feld<EinheitenControl>(d, "ucMengeV"), "tbWert");
+					if (schritt++ == 1)
+						hinweis = ((ErrorProvider)typeof(FenvitoTextBox).GetField("error", alle).GetValue(menge))?.GetError(menge);
+					Feld<TextBox>(d, "tbBezeichnung").Text = "Dichtmasse";
+					menge.Text = schritt == 1 ? "abc" : "3";
+					((Button)d.AcceptButton).PerformClick();
+				}, () => Feld<EditableListView>(f, "lvMaterial").MiNeu.PerformClick())));
+			}
+			Assert.Equal("Bitte geben Sie eine gültige Zahl ein.", hinweis);
+			Assert.Equal("3.0000|32", Db.gettext("SELECT CONCAT(fpMengeVar,'|',fpMengeVarWE) FROM EigenLeistungBmZuO WHERE aArtikelBezeichnung='Dichtmasse'"));
+		}
+
+		/// <summary>
+		/// J1 in the operation window (issue 50): a new operation done outside (Neu, Fremdleistung
+		/// ticked), "Neu" in its supplied-article list on the outsourcing tab (BeistellDialog): the
+		/// article BS-270 typed in the picker, 4 pieces, OK adds it to the list, which shows the
+		/// standard storage place's area as its outgoing store; Speichern stores it with the
+		/// operation, taken from that place.
+		/// </summary>
+		[Fact]
+		public void BeistellungImFensterHinzufügen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Artikel artikel = NeuerArtikel("BS-270", "Blech");
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+			{
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				CheckBox fremd = Feld<CheckBox>(f, "checkFremd");
+				fremd.Checked = true;
+				typeof(ArbeitsgangFormular).GetMethod("checkFremd_Validating", alle).Invoke(f, new object[] { fremd, new System.ComponentModel.CancelEventArgs() });
+				Feld<TabControl>(f, "tabControl").SelectedTab = Feld<TabPage>(f, "tabFremd");
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is BelegeModul.BeistellDialog, d =>
+				{
+					ArtikelPicker picker = Feld<ArtikelPicker>(d, "ucArtikel");
+					picker.Text = "BS-270";
+					typeof(ArtikelPicker).GetMethod("OnValidating", alle).Invoke(picker, new object[] { new System.ComponentModel.CancelEventArgs() });
+					Feld<TextBox>(d, "tbMenge").Text = "4";
+					((Button)d.AcceptButton).PerformClick();
+				}, () => Feld<EditableListView>(f, "lvBeistellungen").MiNeu.PerformClick())));
+				BeistellListView liste = Feld<BeistellListView>(f, "lvBeistellungen");
+				ListViewItem zeile = Assert.Single(liste.Items.Cast<ListViewItem>());
+				Assert.Equal(LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.LagerBereich.Bezeichnung, zeile.SubItems[Feld<ColumnHeader>(liste, "chLagerplatz").Index].Text);
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+			}
+			Assert.Equal("4.0000|" + LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID, Db.gettext("SELECT CONCAT(fpMenge,'|',LagerplatzID) FROM beistellartikel WHERE VariantenID=" + artikel.ID));
+		}
+
 		/// <summary>The operation window (licensed) made as its constructor makes it, shown.</summary>
 		private static ArbeitsgangFormular ArbeitsgangFenster()
 		{

@@ -37,9 +37,10 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The hooks window (licensed) made as its constructor makes it: a hook picked in its list,
-		/// Bearbeiten and its description changed enable Speichern; picking another hook asks to save
-		/// the changed one, Yes stores the new description, and the other hook is shown unchanged.
+		/// The hooks window (licensed) made as its constructor makes it: a hook picked in its list
+		/// shows its fields locked, Bearbeiten opens them, and its description changed enables
+		/// Speichern; picking another hook asks to save the changed one, Yes stores the new
+		/// description, and the other hook is shown unchanged (locked). Neu shows a new hook open.
 		/// </summary>
 		[Fact]
 		public void SynapseImFensterÄndernUndVerlassen()
@@ -63,13 +64,19 @@ namespace Fenvito.Tests
 					suche.ActiveListView.SelectedItems.Clear();
 					suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == s.ID).Selected = true;
 				};
+				TextBoxBase feld = (TextBoxBase)((Dictionary<FieldInfo, Control>)typeof(CustomizingMaske).GetField("felder", alle).GetValue(f)).Single(x => x.Key.Name == "aBeschreibung").Value;
 				wählen(synapsen[0]);
+				Assert.True(feld.ReadOnly);
 				typeof(FenvitoBaseForm).GetMethod("Bearbeiten", alle).Invoke(f, null);
-				((Dictionary<FieldInfo, Control>)typeof(CustomizingMaske).GetField("felder", alle).GetValue(f)).Single(x => x.Key.Name == "aBeschreibung").Value.Text = "Neu";
+				Assert.False(feld.ReadOnly);
+				feld.Text = "Neu";
 				ToolBarButton speichern = (ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f);
 				Assert.True(speichern.Enabled);
 				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes, () => wählen(synapsen[1]));
 				Assert.False(speichern.Enabled);
+				Assert.True(feld.ReadOnly);
+				typeof(FenvitoBaseForm).GetMethod("Neu", alle).Invoke(f, null);
+				Assert.False(feld.ReadOnly);
 			}
 			Assert.Equal("Neu", new Synapse(u, synapsen[0].ID).aBeschreibung);
 		}

@@ -532,9 +532,10 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The project diary window (licensed) set up as its constructor does for project "Halle",
-		/// shown: Neu gives an entry of the first type offered, 'Standardeintrag'; its subject
-		/// "Abnahme" is saved with that type.
+		/// The project diary window (licensed) set up as its constructor does for project "Halle"
+		/// (its entry's fields locked), shown: Neu gives an entry of the first type offered,
+		/// 'Standardeintrag', its name and text open for typing; its subject "Abnahme" and text are
+		/// saved with that type.
 		/// </summary>
 		[Fact]
 		public void TagebuchFensterNeuerEintragMitTyp()
@@ -551,16 +552,21 @@ namespace Fenvito.Tests
 				t.GetField("projektTagebuch", alle).SetValue(f, new ProjektTagebuch(p, u.Datenbankverbindung));
 				t.GetMethod("init", alle).Invoke(f, null);
 				t.GetMethod("ListViewAktualisieren", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("SetEditable", alle).Invoke(f, new object[] { t.GetField("fgbFocusableGroupBoxDaten", alle).GetValue(f), false });
 				t.GetField("isLoading", alle).SetValue(f, false);
 				f.Show();
 
 				Assert.Null(FenvitoTests.Hinweis(() => t.GetMethod("Neu", alle).Invoke(f, null)));
 				Assert.Equal("Standardeintrag", ((System.Windows.Forms.Control)t.GetField("cobEintragTyp", alle).GetValue(f)).Text);
+				foreach (string feld in new[] { "tbName", "riBeschreibung" })
+					Assert.False(((TextBoxBase)t.GetField(feld, alle).GetValue(f)).ReadOnly);
 				((System.Windows.Forms.Control)t.GetField("tbName", alle).GetValue(f)).Text = "Abnahme";
+				((Control)t.GetField("riBeschreibung", alle).GetValue(f)).Text = "Halle abgenommen";
 				PPSRessourcenTests.ImFensterSpeichern(f);
 			}
 			Assert.Equal("Abnahme|Standardeintrag", u.Datenbankverbindung.gettext("SELECT CONCAT(e.aName,'|',t.aTyp) FROM ProjektTagebuchEintrag e"
 				+ " JOIN ProjektTagebuchEintragTyp t ON t.ProjektTagebuchEintragTypID=e.ProjektTagebuchEintragTypID WHERE e.ProjektID=" + p.ID));
+			Assert.Contains("Halle abgenommen", u.Datenbankverbindung.gettext("SELECT aBeschreibung FROM ProjektTagebuchEintrag WHERE ProjektID=" + p.ID));
 		}
 	}
 }

@@ -97,9 +97,11 @@ namespace Fenvito.Customizing
 			UpdateButtons();
 		}
 
+		/// <summary>The new record (its row inserted at once) is shown in edit mode, its fields open.</summary>
 		protected override void Neu()
 		{
 			Zeigen(Erstellen());
+			Editiermodus(true);
 		}
 
 		protected override bool Speichern()

@@ -55,6 +55,8 @@ namespace WindowsControlLibrary
 		protected MenuItem miDrucken = new MenuItem("Drucken");
 		private SuchPanel suchPanel;
 		private TabControl tabControl;
+		/// <summary>What edit mode opens and locks: the tab control, or the window where none is handed.</summary>
+		private Control maske;
 		protected bool editiermodus;
 		/// <summary>Set while the mask switches between its pages or loads a record (its change handlers then keep still).</summary>
 		protected bool pageflag;
@@ -190,6 +192,7 @@ namespace WindowsControlLibrary
 		{
 			this.suchPanel = suchPanel;
 			this.tabControl = tabControl;
+			maske = (Control)tabControl ?? this;
 			SuchDialogModus = suche;
 			// The settings the user kept, before the mask hands them to its search panel and controls.
 			if (!DesignMode && User.Current != null)
@@ -532,13 +535,14 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Switches the mask into or out of edit mode: the fields of its tab control (given to
-		/// InitFenvitoBaseClass) are opened or locked; the window then locks what it keeps locked.
+		/// InitFenvitoBaseClass), or of the window where it hands none, are opened or locked (its
+		/// search panel stays as it is); the window then locks what it keeps locked.
 		/// </summary>
 		protected virtual void Editiermodus(bool an)
 		{
 			editiermodus = an;
-			if (tabControl != null)
-				SetEditable(tabControl, an);
+			if (maske != null)
+				SetEditable(maske, an);
 			UpdateButtons();
 		}
 

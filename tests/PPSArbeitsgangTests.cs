@@ -310,7 +310,7 @@ namespace Fenvito.Tests
 				PPS.RessourcenPicker picker = Feld<PPS.RessourcenPicker>(dlg, "ucRessource");
 				picker.RessourcenNummer = pool.Nummer;
 				Assert.Equal(pool.RessourcenHeaderID, Assert.IsType<PPS.Ressourcen.Pool.Lohnpool>(picker.Ressource).RessourcenHeaderID);
-				Feld<Button>(dlg, "buOK").PerformClick();
+				((Button)dlg.AcceptButton).PerformClick();
 				Assert.Equal(DialogResult.OK, dlg.DialogResult);
 			}
 			Assert.Same(elr, Assert.Single(ag.Eigenleistung.Ressourcen));

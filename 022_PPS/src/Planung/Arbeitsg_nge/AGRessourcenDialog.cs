@@ -23,8 +23,6 @@ namespace PPS.Planung.Arbeitsgänge
 		private readonly CheckBox cbTerminieren = new CheckBox();
 		private readonly NumericUpDown nudAnzahl = new NumericUpDown();
 		private readonly FenvitoTextBox tbKurztext = new FenvitoTextBox();
-		private readonly Button buOK = new Button();
-		private readonly Button buAbbrechen = new Button();
 
 		public AGRessourcenDialog(EigenleistungRessourcen elr, Arbeitsgang arbeitsgang, bool neu)
 		{
@@ -50,15 +48,10 @@ namespace PPS.Planung.Arbeitsgänge
 			nudAnzahl.Maximum = 9999;
 			nudAnzahl.SetBounds(110, 118, 80, 21);
 			tbKurztext.SetBounds(110, 146, 250, 21);
-			buOK.Text = Sprachtools.Translate("OK");
-			buOK.SetBounds(204, 192, 75, 23);
+			buOK.DialogResult = DialogResult.None;
 			buOK.Click += buOK_Click;
-			buAbbrechen.Text = Sprachtools.Translate("Abbrechen");
-			buAbbrechen.DialogResult = DialogResult.Cancel;
-			buAbbrechen.SetBounds(285, 192, 75, 23);
-			CancelButton = buAbbrechen;
 			Controls.AddRange(new Control[] { Beschriftung("Typ", 12), cobTyp, Beschriftung("Ressource", 40), ucRessource,
-				cbEinrichter, cbBearbeiter, cbTerminieren, Beschriftung("Anzahl", 118), nudAnzahl, Beschriftung("Kurztext", 146), tbKurztext, buOK, buAbbrechen });
+				cbEinrichter, cbBearbeiter, cbTerminieren, Beschriftung("Anzahl", 118), nudAnzahl, Beschriftung("Kurztext", 146), tbKurztext });
 
 			if (elr.Ressource != null)
 			{

@@ -25,8 +25,6 @@ namespace PPS.Planung.Arbeitsgänge
 		private readonly CheckBox cbImmerAusStamm = new CheckBox();
 		private readonly CheckBox cbInaktiveLöschen = new CheckBox();
 		private readonly Label laAchtung = new Label();
-		private readonly Button buOK = new Button();
-		private readonly Button buAbbrechen = new Button();
 
 		/// <param name="achtungAnzeigen">Shows the warning that fixed values are overwritten.</param>
 		/// <param name="aktuellerArbeitsgang">There is a current operation to choose.</param>
@@ -49,15 +47,7 @@ namespace PPS.Planung.Arbeitsgänge
 			laAchtung.Text = Sprachtools.Translate("Achtung: feste Werte werden mit den Werten der Stammdaten überschrieben.");
 			laAchtung.SetBounds(12, 142, 350, 32);
 			laAchtung.Visible = achtungAnzeigen;
-			buOK.Text = Sprachtools.Translate("OK");
-			buOK.DialogResult = DialogResult.OK;
-			buOK.SetBounds(204, 184, 75, 23);
-			buAbbrechen.Text = Sprachtools.Translate("Abbrechen");
-			buAbbrechen.DialogResult = DialogResult.Cancel;
-			buAbbrechen.SetBounds(285, 184, 75, 23);
-			AcceptButton = buOK;
-			CancelButton = buAbbrechen;
-			Controls.AddRange(new Control[] { rbAktuell, rbSuche, rbAlle, cbImmerAusStamm, cbInaktiveLöschen, laAchtung, buOK, buAbbrechen });
+			Controls.AddRange(new Control[] { rbAktuell, rbSuche, rbAlle, cbImmerAusStamm, cbInaktiveLöschen, laAchtung });
 		}
 
 		/// <summary>The chosen AuswahlModus.</summary>

@@ -176,6 +176,26 @@ namespace Fenvito.Tests
 			Assert.Equal("500.0000", Wert("SELECT CONCAT(fpBetrag) FROM abzuschreibung WHERE AnlagegutID=" + g.ID));
 		}
 
+		/// <summary>The asset window (licensed) made as its constructor makes it for the menu, shown.</summary>
+		internal static AnlagenBuchhaltung.AnlagenGutForm AnlagenFenster()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			AnlagenBuchhaltung.AnlagenGutForm f = PPSRessourcenTests.Fenster<AnlagenBuchhaltung.AnlagenGutForm>();
+			Func<string, object> feld = name => typeof(AnlagenBuchhaltung.AnlagenGutForm).GetField(name, alle).GetValue(f);
+			typeof(AnlagenBuchhaltung.AnlagenGutForm).GetMethod("InitializeComponent", alle).Invoke(f, null);
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null)
+				.Invoke(f, new object[] { feld("ucSuchPanel"), feld("tcFormular"), false });
+			foreach (System.Windows.Forms.TabPage tp in ((System.Windows.Forms.TabControl)feld("tcFormular")).TabPages)
+			{
+				f.ChangedHandlerInstallieren(tp);
+				typeof(FenvitoBaseForm).GetMethod("SetEditable", alle).Invoke(f, new object[] { tp, false });
+			}
+			((SuchPanel)feld("ucSuchPanel")).SucheBeginnen();
+			typeof(FenvitoBaseForm).GetMethod("UpdateButtons", alle).Invoke(f, null);
+			f.Show();
+			return f;
+		}
+
 		[Fact]
 		public void KategorieUnterkategorieImNestedSet()
 		{

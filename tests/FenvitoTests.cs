@@ -66,6 +66,26 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Closes the window (its close message, as its close box sends it) with a thread-exception
+		/// handler hooked, as Main hooks the program's error dialog; the exceptions it was given.
+		/// </summary>
+		internal static List<Exception> Schließen(Form f)
+		{
+			List<Exception> fehler = new List<Exception>();
+			System.Threading.ThreadExceptionEventHandler h = (s, e) => fehler.Add(e.Exception);
+			Application.ThreadException += h;
+			try
+			{
+				f.Close();
+			}
+			finally
+			{
+				Application.ThreadException -= h;
+			}
+			return fehler;
+		}
+
+		/// <summary>
 		/// Closes a file dialog after it has shown for a second: Mono's dialog reads its folder on a
 		/// worker thread, which fails the whole run when the dialog is gone before it is done.
 		/// </summary>

@@ -372,6 +372,35 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Arbeitsgang WHERE aArbeitsgangnummer='AG-N20'"));
 		}
 
+		/// <summary>
+		/// The operation window, made as the menu makes it, closes (its close message) with no message
+		/// and no error with nothing picked and after a new operation was discarded (Neu, Verwerfen),
+		/// and so does the asset window with nothing shown: as on Windows only the focused field is
+		/// checked, not the quantity and purchase date, whose checks expect a record or a unit.
+		/// </summary>
+		[Fact]
+		public void FensterOhneDatensatzSchließen()
+		{
+			System.Action<FenvitoBaseForm> schließen = f =>
+			{
+				List<System.Exception> fehler = null;
+				Assert.Null(FenvitoTests.Hinweis(() => fehler = FenvitoTests.Schließen(f)));
+				Assert.Empty(fehler);
+				Assert.True(f.IsDisposed);
+			};
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+				schließen(f);
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+			{
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes,
+					() => PPSRessourcenTests.Knopf(f, "buVerwerfen"));
+				schließen(f);
+			}
+			using (AnlagenBuchhaltung.AnlagenGutForm f = AnlagenBuchhaltungTests.AnlagenFenster())
+				schließen(f);
+		}
+
 		/// <summary>The operation window (licensed) made as its constructor makes it, shown.</summary>
 		private static ArbeitsgangFormular ArbeitsgangFenster()
 		{

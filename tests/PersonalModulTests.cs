@@ -565,9 +565,9 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The employee window: Bearbeiten on the template (PersID 1) makes the window read-only but for
 		/// the template's fields it opens again; its search panel stays open, so another employee can
-		/// still be searched. Then the window closed: closing validates the template's fields (Mono
-		/// validates them all), whose shift-model picker reports its pick again: that changes nothing,
-		/// so no save is asked and the window closes.
+		/// still be searched. Then the window closed with the cursor in the template's shift-model
+		/// field: closing validates the focused field, whose picker reports its pick again: that
+		/// changes nothing, so no save is asked and the window closes.
 		/// </summary>
 		[Fact]
 		public void VorlageBearbeitenUndSchließen()
@@ -581,6 +581,9 @@ namespace Fenvito.Tests
 				panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == 1).Selected = true;
 				PPSRessourcenTests.Knopf(f, "buBearbeiten");
 				Assert.False(panel.tbSuchText.ReadOnly);
+				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageZeiterfassung");
+				((Betriebskalender.SchichtModellPicker)feld("ucSM")).setFocus();
 				FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.Visible, d =>
 				{
 					meldungen.Add((string)d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d));

@@ -717,22 +717,52 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// The window closes from its close message on (WM_CLOSE), on which Mono validates every field
-		/// before OnClosing; it stays open if the close was refused or cancelled.
+		/// The window closes from its close message on (WM_CLOSE), on which Mono validates the fields
+		/// (ValidateChildren) before OnClosing; it stays open if the close was refused or cancelled.
 		/// </summary>
 		protected override void WndProc(ref Message m)
 		{
 			if (m.Msg == 0x0010)
-				isClosing = true;
+				isClosing = schließenPrüfen = true;
 			base.WndProc(ref m);
+			schließenPrüfen = false;
 			if (m.Msg == 0x0010 && !IsDisposed && Visible)
 				isClosing = false;
+		}
+
+		/// <summary>Set from the close message until its closing events: Mono checks the fields in between.</summary>
+		private bool schließenPrüfen;
+
+		/// <summary>
+		/// Validates the window's fields. On the close message only the focused field and the controls
+		/// that hold it are validated, as Windows does when a window closes; Mono's Form would validate
+		/// every field there, whose handlers expect a record or refuse what the user never entered.
+		/// </summary>
+		public override bool ValidateChildren()
+		{
+			if (!schließenPrüfen)
+				return base.ValidateChildren();
+			Control c = ActiveControl;
+			while (c is ContainerControl && ((ContainerControl)c).ActiveControl != null)
+				c = ((ContainerControl)c).ActiveControl;
+			for (; c != null && c != this; c = c.Parent)
+			{
+				if (!c.CausesValidation)
+					continue;
+				System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+				((Action<System.ComponentModel.CancelEventArgs>)Delegate.CreateDelegate(typeof(Action<System.ComponentModel.CancelEventArgs>), c, "OnValidating"))(e);
+				if (e.Cancel)
+					return false;
+				((Action<EventArgs>)Delegate.CreateDelegate(typeof(Action<EventArgs>), c, "OnValidated"))(EventArgs.Empty);
+			}
+			return true;
 		}
 
 		/// <summary>Closing asks to save a changed record (Cancel keeps the window open), then leaves its edit mode.</summary>
 		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
 		{
 			isClosing = true;
+			schließenPrüfen = false;
 			base.OnClosing(e);
 			if (!e.Cancel && !Speicherabfrage())
 				e.Cancel = true;

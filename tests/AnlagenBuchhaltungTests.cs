@@ -36,7 +36,7 @@ namespace Fenvito.Tests
 		/// The module's first setup, as its settings window makes it on a tenant without settings (the
 		/// settings the class keeps for the process dropped first).
 		/// </summary>
-		private static AbuParameter ErsteEinrichtung()
+		internal static AbuParameter ErsteEinrichtung()
 		{
 			typeof(AbuParameter).GetField("staticParameter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			return AbuParameter.GetAbuParameter(Datenbank.User, true);
@@ -190,7 +190,7 @@ namespace Fenvito.Tests
 		/// The asset window (licensed) made as its constructor makes it, shown, with the given asset
 		/// picked in its list (0: none).
 		/// </summary>
-		private static AnlagenBuchhaltung.AnlagenGutForm AnlagenFenster(int id)
+		internal static AnlagenBuchhaltung.AnlagenGutForm AnlagenFenster(int id)
 		{
 			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
 			Type t = typeof(AnlagenBuchhaltung.AnlagenGutForm);

@@ -442,8 +442,10 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The operation window, made as the menu makes it, closes (its close message) with no message
 		/// and no error with nothing picked and after a new operation was discarded (Neu, Verwerfen),
-		/// and so does the asset window (also after Neu, Verwerfen): as on Windows only the focused field is
-		/// checked, not the quantity and purchase date, whose checks expect a record or a unit.
+		/// and so does the asset window (also after Neu, Verwerfen with the cursor in the purchase date,
+		/// which Verwerfen disables): as on Windows only the focused field is checked, and one that was
+		/// disabled holds the focus no more; not the quantity and purchase date, whose checks expect a
+		/// record or a unit.
 		/// </summary>
 		[Fact]
 		public void FensterOhneDatensatzSchließen()
@@ -457,20 +459,25 @@ namespace Fenvito.Tests
 			};
 			using (ArbeitsgangFormular f = ArbeitsgangFenster())
 				schließen(f);
-			System.Action<FenvitoBaseForm> verwerfen = f =>
+			System.Action<FenvitoBaseForm, string> verwerfen = (f, feld) =>
 			{
 				PPSRessourcenTests.Knopf(f, "buNeu");
+				for (Control c = feld == null ? null : Feld<Control>(f, feld); c != null; c = c.Parent)
+					if (c is TabPage)
+						((TabControl)c.Parent).SelectedTab = (TabPage)c;
+				if (feld != null)
+					Feld<Control>(f, feld).Select();
 				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes,
 					() => PPSRessourcenTests.Knopf(f, "buVerwerfen"));
 				schließen(f);
 			};
 			using (ArbeitsgangFormular f = ArbeitsgangFenster())
-				verwerfen(f);
+				verwerfen(f, null);
 			using (AnlagenBuchhaltung.AnlagenGutForm f = AnlagenBuchhaltungTests.AnlagenFenster(0))
 				schließen(f);
 			AnlagenBuchhaltungTests.ErsteEinrichtung();
 			using (AnlagenBuchhaltung.AnlagenGutForm f = AnlagenBuchhaltungTests.AnlagenFenster(0))
-				verwerfen(f);
+				verwerfen(f, "DateKaufdatum");
 		}
 
 		/// <summary>The operation window (licensed) made as its constructor makes it, shown.</summary>

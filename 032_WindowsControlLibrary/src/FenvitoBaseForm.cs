@@ -749,6 +749,9 @@ namespace WindowsControlLibrary
 			Control c = ActiveControl;
 			while (c is ContainerControl && ((ContainerControl)c).ActiveControl != null)
 				c = ((ContainerControl)c).ActiveControl;
+			// A field disabled while it had the focus (a mask locked) has lost it on Windows: none is checked.
+			if (c != null && !c.Enabled)
+				return true;
 			for (; c != null && c != this; c = c.Parent)
 			{
 				if (!c.CausesValidation)

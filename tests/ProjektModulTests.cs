@@ -482,7 +482,7 @@ namespace Fenvito.Tests
 		/// assignee and as main task a sub-task (both typed into their pickers), the Speichern button: the
 		/// refusal is shown as a message, the task stays in the mask in edit mode and its name is not
 		/// stored; the main task taken out again, the Speichern button stores it, with the category
-		/// the window shows for a new task ('Aufgaben', 3).
+		/// the window shows for a new task ('Aufgaben', 3), and the search lists it once.
 		/// </summary>
 		[Fact]
 		public void AufgabeImFensterMitUnteraufgabeAlsHauptaufgabe()
@@ -532,6 +532,8 @@ namespace Fenvito.Tests
 				tippen("ucHauptaufgabe", "");
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
 				Assert.True(name.ReadOnly);
+				((AufgabenSuchPanel)feld("ucAufgabenSuchPanel")).SucheBeginnen("Zaun streichen");
+				Assert.Single(liste.Items);
 			}
 			Assert.Equal("3", u.Datenbankverbindung.gettext("SELECT KategorienID FROM aufgaben WHERE aBezeichnung='Zaun streichen'"));
 		}

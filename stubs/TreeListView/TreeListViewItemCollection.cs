@@ -161,10 +161,13 @@ namespace System.Windows.Forms
 			Remove(list[index]);
 		}
 
+		/// <summary>Removes the rows; emptying the list's top rows empties the list (a row added to it as a plain row too).</summary>
 		public void Clear()
 		{
 			foreach (TreeListViewItem i in list.ToArray())
 				Remove(i);
+			if (owner != null)
+				((ListView)owner).Items.Clear();
 		}
 
 		public bool Contains(TreeListViewItem item)

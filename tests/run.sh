@@ -14,11 +14,12 @@ export HOME
 # A copy of the runner of its own: the program writes its logs beside the running executable.
 cp -r "$packages/xunit.runner.console/2.9.3/tools/net48" "$HOME/runner"
 run() {
-  xvfb-run -a timeout 900 mono "$HOME/runner/xunit.console.exe" tests/bin/Release/net48/Fenvito.Tests.dll -noshadow "$@"
+  xvfb-run -a timeout -k 30 900 mono "$HOME/runner/xunit.console.exe" tests/bin/Release/net48/Fenvito.Tests.dll -noshadow "$@"
 }
 # Mono dies now and then of a segmentation fault in the middle of a run (about one run in ten here,
 # with no test failed and no stack written), and once in some twenty runs it hung (a run takes one
-# to three minutes): a run killed by a signal, or stopped after 15 minutes, is started once more.
+# to three minutes): a run killed by a signal, or stopped after 15 minutes (killed 30 s later if it
+# hangs on), is started once more.
 rc=0
 run "$@" || rc=$?
 if [ "$rc" -gt 128 ] || [ "$rc" -eq 124 ]; then

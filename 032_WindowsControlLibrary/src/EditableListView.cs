@@ -54,7 +54,7 @@ namespace WindowsControlLibrary
 			return TopItem == null ? 0 : TopItem.Index;
 		}
 
-		/// <summary>What a double click on a row does: BearbeiteListViewItem edits it.</summary>
+		/// <summary>What a double click on a row does: the editing actions edit it, Neu adds a row.</summary>
 		public ItemActivateAktion ItemActivateAktion { get; set; } = ItemActivateAktion.BearbeiteListViewItem;
 
 		private ListViewItem neuItem;
@@ -94,8 +94,22 @@ namespace WindowsControlLibrary
 		protected override void OnDoubleClick(System.EventArgs e)
 		{
 			base.OnDoubleClick(e);
-			if (!Protected && ItemActivateAktion == ItemActivateAktion.BearbeiteListViewItem && SelectedItems.Count > 0 && ItemBearbeiten != null)
-				Melden(ItemBearbeiten, SelectedItems[0]);
+			if (Protected)
+				return;
+			switch (ItemActivateAktion)
+			{
+				case ItemActivateAktion.BearbeiteListViewItem:
+				case ItemActivateAktion.Bearbeiten:
+				case ItemActivateAktion.Bearbeitungsform:
+				case ItemActivateAktion.BearbeitenWennNichtGesperrt:
+					if (SelectedItems.Count > 0 && ItemBearbeiten != null)
+						Melden(ItemBearbeiten, SelectedItems[0]);
+					break;
+				case ItemActivateAktion.Neu:
+					if (AllowNew && ItemHinzufügen != null)
+						Melden(ItemHinzufügen, null);
+					break;
+			}
 		}
 
 		/// <summary>Raises the list's action for the row (null: a new row) and marks the list as changed by the user.</summary>

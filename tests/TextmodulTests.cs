@@ -1,7 +1,10 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using Textmodul;
+using WindowsControlLibrary;
 using Xunit;
 
 namespace Fenvito.Tests
@@ -32,6 +35,44 @@ namespace Fenvito.Tests
 				p.tbSuche.Text = "";
 				Assert.Equal(2, lv.Items.Count);
 			}
+		}
+
+		/// <summary>
+		/// The text-block window (licensed, made as its constructor makes it), shown: a block picked,
+		/// Bearbeiten, its name changed, another row picked and the save question answered Yes: the
+		/// change is stored and the picked block shown.
+		/// </summary>
+		[Fact]
+		public void TextbausteinÄndernUndAnderenWählen()
+		{
+			User u = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			TextBaustein[] bausteine = { new TextBaustein(u) { TextNr = "T7", Bezeichnung = "Gruß" }, new TextBaustein(u) { TextNr = "T8", Bezeichnung = "Dank" } };
+			foreach (TextBaustein b in bausteine)
+				b.Save();
+			Type t = typeof(TextModulFormular);
+			using (TextModulFormular f = PPSRessourcenTests.Fenster<TextModulFormular>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				TextModulSuchPanel suche = (TextModulSuchPanel)feld("suchPanel");
+				t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, feld("tcTextModul"), true });
+				suche.TextModuleListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("lvTextModule_SelectedIndexChanged", alle));
+				suche.TextModuleListView.ItemActivate += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("lvTextModule_ItemActivate", alle));
+				t.GetMethod("Schützen", alle).Invoke(f, new object[] { true });
+				f.Show();
+				Action<TextBaustein> wählen = b =>
+				{
+					suche.TextModuleListView.SelectedItems.Clear();
+					suche.TextModuleListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == b.ID).Selected = true;
+				};
+				wählen(bausteine[0]);
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TextBox)feld("tbBezeichnung")).Text = "Grußformel";
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes, () => wählen(bausteine[1]));
+				Assert.Equal("Dank", ((TextBox)feld("tbBezeichnung")).Text);
+			}
+			Assert.Equal("Grußformel", new TextBaustein(u, bausteine[0].ID).Bezeichnung);
 		}
 	}
 }

@@ -107,9 +107,13 @@ namespace Textmodul
 		private void lvTextModule_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ListView lv = suchPanel.TextModuleListView;
-			if (lv.SelectedItems.Count == 0 || !Speicherabfrage())
+			if (lv.SelectedItems.Count == 0)
 				return;
-			aktBaustein = new TextBaustein(user, (int)lv.SelectedItems[0].Tag);
+			// Saving searches again, which empties the list: the row picked is taken first.
+			int id = (int)lv.SelectedItems[0].Tag;
+			if (!Speicherabfrage())
+				return;
+			aktBaustein = new TextBaustein(user, id);
 			MaskenLaden();
 			Schützen(true);
 		}

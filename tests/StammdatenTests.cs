@@ -54,6 +54,45 @@ namespace Fenvito.Tests
 			Assert.True(a.Deleted);
 		}
 
+		/// <summary>
+		/// The salutations window (licensed, made as its constructor makes it), shown: a salutation
+		/// picked, Bearbeiten, its letter salutation changed, another row picked and the save
+		/// question answered Yes: the change is stored and the picked salutation shown.
+		/// </summary>
+		[Fact]
+		public void AnredeÄndernUndAndereWählen()
+		{
+			User u = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Anrede[] anreden = { new Anrede(u) { Bezeichnung = "Frau Dr." }, new Anrede(u) { Bezeichnung = "Herr Dr." } };
+			foreach (Anrede a in anreden)
+				a.Save();
+			Type t = typeof(AnredeFormular);
+			using (AnredeFormular f = PPSRessourcenTests.Fenster<AnredeFormular>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				((ComboBox)feld("cbGeschlecht")).Items.AddRange(Enum.GetNames(typeof(Anrede.Geschlechter)));
+				AnredeSuchPanel suche = (AnredeSuchPanel)feld("ucSuchPanel");
+				t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, feld("tcAnrede"), true });
+				suche.AnredeListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("AnredeListView_SelectedIndexChanged", alle));
+				suche.AnredeListView.ItemActivate += delegate { t.GetMethod("Bearbeiten", alle).Invoke(f, null); };
+				typeof(FenvitoBaseForm).GetMethod("SetEditable", alle).Invoke(f, new[] { feld("tcAnrede"), false });
+				f.Show();
+				Action<Anrede> wählen = a =>
+				{
+					suche.AnredeListView.SelectedItems.Clear();
+					suche.AnredeListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == a.ID).Selected = true;
+				};
+				wählen(anreden[0]);
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TextBox)feld("tbBriefanrede")).Text = "Sehr geehrte Frau Doktor";
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes, () => wählen(anreden[1]));
+				Assert.Equal("Herr Dr.", ((TextBox)feld("tbBezeichnung")).Text);
+			}
+			Assert.Equal("Sehr geehrte Frau Doktor", new Anrede(u, anreden[0].ID).Briefanrede);
+		}
+
 		[Fact]
 		public void KontaktadresseMitBildSpeichern()
 		{

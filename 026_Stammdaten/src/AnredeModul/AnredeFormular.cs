@@ -35,9 +35,13 @@ namespace AnredeModul
 
 		private void AnredeListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (ucSuchPanel.AnredeListView.SelectedItems.Count != 1 || !Speicherabfrage())
+			if (ucSuchPanel.AnredeListView.SelectedItems.Count != 1)
 				return;
-			anrede = new Anrede(user, (int)ucSuchPanel.AnredeListView.SelectedItems[0].Tag);
+			// Saving searches again, which empties the list: the row picked is taken first.
+			int id = (int)ucSuchPanel.AnredeListView.SelectedItems[0].Tag;
+			if (!Speicherabfrage())
+				return;
+			anrede = new Anrede(user, id);
 			Editiermodus(false);
 			MaskenLaden();
 		}

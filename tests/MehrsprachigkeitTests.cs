@@ -4,9 +4,11 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using Mehrsprachigkeit;
+using WindowsControlLibrary;
 using Xunit;
 
 namespace Fenvito.Tests
@@ -318,6 +320,45 @@ namespace Fenvito.Tests
 				}
 			}
 			Assert.NotEqual("Abort", Wert(u, "SELECT aText FROM SprachString WHERE MandantenspracheID=2 AND StringKeyID=1"));
+		}
+
+		/// <summary>
+		/// The language window (licensed, made as its constructor makes it), shown: a key picked,
+		/// Bearbeiten, its English text changed, another key picked and the save question answered
+		/// Yes: the text is stored, the picked key shown and each row of the list shows its own key.
+		/// </summary>
+		[Fact]
+		public void SchlüsselÄndernUndAnderenWählen()
+		{
+			User u = ZweiSprachen();
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(SprachModul);
+			using (SprachModul f = PPSRessourcenTests.Fenster<SprachModul>())
+			{
+				t.GetField("sprachIDs", alle).SetValue(f, new ArrayList());
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				SprachSuchPanel suche = (SprachSuchPanel)Privat(f, "ucSuchPanel");
+				t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, Privat(f, "tcSprache"), false });
+				suche.ActiveListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("ListView_SelectedIndexChanged", alle));
+				suche.ActiveListView.ItemActivate += delegate { Aufruf(f, "Bearbeiten"); };
+				((ToolBarButton)typeof(FenvitoBaseForm).GetField("buLöschen", alle).GetValue(f)).Visible = false;
+				typeof(FenvitoBaseForm).GetMethod("SetEditable", alle).Invoke(f, new[] { Privat(f, "tcSprache"), false });
+				t.GetMethod("SprachenLaden", alle).Invoke(f, new object[] { 0 });
+				f.Show();
+				ListView lv = suche.ActiveListView;
+				Action<int> wählen = id =>
+				{
+					lv.SelectedItems.Clear();
+					lv.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == id).Selected = true;
+				};
+				wählen(1);
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TextBox)Privat(f, "tbAusgeSprache")).Text = "Abort";
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes, () => wählen(2));
+				Assert.Equal("Speichern", ((TextBox)Privat(f, "tbSchlüssel")).Text);
+				Assert.Equal(new[] { "1|Abbrechen|Abort", "2|Speichern|Save" }, lv.Items.Cast<ListViewItem>().Select(i => i.Tag + "|" + i.SubItems[0].Text + "|" + i.SubItems[2].Text));
+			}
+			Assert.Equal("Abort", Wert(u, "SELECT aText FROM SprachString WHERE MandantenspracheID=2 AND StringKeyID=1"));
 		}
 
 		/// <summary>Choosing another language while a key is edited, and cancelling the question to save, keeps the language and the edit.</summary>

@@ -132,9 +132,10 @@ namespace Mehrsprachigkeit
 				return false;
 			}
 			sprache.LeaveEditmode();
-			ListView lv = ucSuchPanel.ActiveListView;
-			if (lv.SelectedItems.Count == 1)
-				ucSuchPanel.UpdateListView(lv.SelectedItems[0], sprache);
+			// The saved key's row: when another row is picked, the selection is already on that one.
+			ListViewItem item = ucSuchPanel.ActiveListView.FindByTag(sprache.ID);
+			if (item != null)
+				ucSuchPanel.UpdateListView(item, sprache);
 			Editiermodus(false);
 			return true;
 		}

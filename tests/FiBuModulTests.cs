@@ -250,6 +250,118 @@ namespace Fenvito.Tests
 			Assert.Equal("1|Umsatzsteuer 19 %|19.0000", Wert("SELECT CONCAT_WS('|',Nummer,aBezeichnung,fpSteuersatz) FROM steuerschluessel WHERE SteuerschluesselID<>0"));
 		}
 
+		// Issue 53, item 1: the ledger windows (licensed; made as the tests make licensed windows,
+		// then their constructors' steps), each with two records made with Neu and Speichern: the
+		// first picked, Bearbeiten, its name changed, the second picked and the save question
+		// answered Yes: the change is stored and the second record shown (Speichern searches anew,
+		// which empties the list). The account window so with a customer's account picked too.
+		[Fact]
+		public void FiBuFensterÄndernUndAndereZeileWählen()
+		{
+			Einrichten();
+			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM kostenbereich; DELETE FROM ustpositionen; DELETE FROM zahlungsbedingungen; DELETE FROM datensatzsperre;", Datenbank.Tenant);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			object Feld(object f, string name) => f.GetType().GetField(name, alle).GetValue(f);
+			object Auf(object f, string name, params object[] a) => f.GetType().GetMethods(alle).First(m => m.Name == name && m.GetParameters().Length == a.Length).Invoke(f, a);
+			EventHandler Handler(object f, string name) => (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, name);
+			// the row showing the name picked, the save question answered Yes
+			void Wählen(ListView lv, string name)
+			{
+				lv.SelectedItems.Clear();
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes,
+					() => lv.Items.Cast<ListViewItem>().First(i => i.Tag is int && i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(s => s.Text.Trim() == name)).Selected = true);
+			}
+			// Neu, the name and the fields given ({0} the record's number, {1} its name), Speichern; twice; then the change and the pick
+			void Prüfen(FenvitoBaseForm f, ListView lv, string tabelle, params string[] felder)
+			{
+				f.Show();
+				string[] namen = { "Eins", "Zwei" };
+				Control bezeichnung = (Control)Feld(f, "tbBezeichnung");
+				for (int k = 0; k < 2; k++)
+				{
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					bezeichnung.Text = namen[k];
+					for (int i = 0; i < felder.Length; i += 2)
+						((Control)Feld(f, felder[i])).Text = string.Format(felder[i + 1], k + 1, namen[k]);
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				}
+				Wählen(lv, "Eins");
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				bezeichnung.Text = "Geändert";
+				Wählen(lv, "Zwei");
+				Assert.Equal("Zwei", bezeichnung.Text);
+				Assert.Equal("1", Wert("SELECT COUNT(*) FROM " + tabelle + " WHERE aBezeichnung='Geändert'"));
+			}
+
+			using (KostenbereichFormular f = PPSRessourcenTests.Fenster<KostenbereichFormular>())
+			{
+				Auf(f, "InitializeComponent");
+				SuchPanel p = (SuchPanel)Feld(f, "ucSuchPanel");
+				Auf(f, "InitFenvitoBaseClass", p, Feld(f, "tcKostenbereich"), true);
+				p.ActiveListView.SelectedIndexChanged += Handler(f, "ListView_SelectedIndexChanged");
+				p.ActiveListView.ItemActivate += delegate { Auf(f, "Bearbeiten"); };
+				Auf(f, "Editiermodus", false);
+				Prüfen(f, p.ActiveListView, "kostenbereich", "tbNummer", "{0}");
+			}
+			using (UStAufbauFormular f = PPSRessourcenTests.Fenster<UStAufbauFormular>())
+			{
+				// as the menu opens it, for the annual return
+				typeof(UStAufbauFormular).GetField("typ", alle).SetValue(f, UStPosition.PositionsTyp.Erklärung);
+				Auf(f, "InitializeComponent");
+				UStESuchPanel p = (UStESuchPanel)Feld(f, "ucSuchPanel");
+				p.Typ = UStVoranmeldungArt.Jährliche;
+				Auf(f, "InitFenvitoBaseClass", p, Feld(f, "tcPosition"), true);
+				p.ActiveListView.SelectedIndexChanged += Handler(f, "ListView_SelectedIndexChanged");
+				p.ActiveListView.ItemActivate += delegate { Auf(f, "Bearbeiten"); };
+				Auf(f, "SetEditable", Feld(f, "tcPosition"), false);
+				Prüfen(f, p.ActiveListView, "ustpositionen", "tbPosition", "{0}", "tbDetailliert", "{1}", "tbZeile", "{0}", "tbSpalte", "1");
+			}
+			void Tabellenfenster<T>(string reiter, string tabelle) where T : FenvitoBaseForm
+			{
+				using (T f = PPSRessourcenTests.Fenster<T>())
+				{
+					Auf(f, "InitializeComponent");
+					TabellenSuchPanel p = (TabellenSuchPanel)Feld(f, "ucSuchPanel");
+					Auf(f, "InitFenvitoBaseClass", p, Feld(f, reiter), false);
+					p.ActiveListView.SelectedIndexChanged += Handler(f, "ListView_SelectedIndexChanged");
+					p.ActiveListView.ItemActivate += delegate { Auf(f, "Bearbeiten"); };
+					Auf(f, "PrepareButtons", false);
+					f.UpdateButtonLocation();
+					Auf(f, "Editiermodus", false);
+					p.VorauswahlSetzen("");
+					p.SucheBeginnen();
+					Prüfen(f, p.ActiveListView, tabelle);
+				}
+			}
+			Tabellenfenster<SteuerschlüsselDialog>("tcSteuerschlüssel", "steuerschluessel");
+			Tabellenfenster<ZahlungsbedingungFormular>("tcZahlungsbedingung", "zahlungsbedingungen");
+			using (SachKontoFormular f = PPSRessourcenTests.Fenster<SachKontoFormular>())
+			{
+				Auf(f, "InitializeComponent", false, "");
+				KontoSuchPanel p = (KontoSuchPanel)Feld(f, "ucSuchPanel");
+				Auf(f, "InitFenvitoBaseClass", p, Feld(f, "tcKonto"), false);
+				p.SachKontoListView.SelectedIndexChanged += Handler(f, "SachKontoListView_SelectedIndexChanged");
+				p.KundenKontoListView.SelectedIndexChanged += Handler(f, "PersonKontoListView_SelectedIndexChanged");
+				p.SachKontoListView.ItemActivate += delegate { Auf(f, "Bearbeiten"); };
+				ComboBox art = (ComboBox)Feld(f, "cobKontoArt");
+				art.SelectedItem = KontoArt.Sachkonto;
+				art.SelectedIndexChanged += delegate { Auf(f, "KontoArtWählen"); };
+				art.Visible = true;
+				Auf(f, "PrepareButtons", false);
+				f.UpdateButtonLocation();
+				Auf(f, "Editiermodus", false);
+				Auf(f, "KontoArtWählen");
+				Prüfen(f, p.SachKontoListView, "sachkonto", "tbNummer", "900{0}");
+				// the account shown changed, then the customers' accounts listed and the default customer's picked
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((Control)Feld(f, "tbBezeichnung")).Text = "Kunde gewählt";
+				art.SelectedItem = KontoArt.Kunde;
+				Wählen(p.KundenKontoListView, "Standardkunde");
+				Assert.Equal("0", ((Control)Feld(f, "tbNummer")).Text);
+				Assert.Equal("9002", Wert("SELECT Nummer FROM sachkonto WHERE aBezeichnung='Kunde gewählt'"));
+			}
+		}
+
 		// J15: payment terms get the next matchcode and keep their discount and net days.
 		[Fact]
 		public void ZahlungsbedingungSpeichernUndLaden()

@@ -95,9 +95,13 @@ namespace FiBuModul
 		private void SachKontoListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ListView lv = ucSuchPanel.SachKontoListView;
-			if (lv.SelectedItems.Count != 1 || !Speicherabfrage())
+			if (lv.SelectedItems.Count != 1)
 				return;
-			sachKonto = SachKonto.SachKontoLaden(user, (int)lv.SelectedItems[0].Tag);
+			// Saving searches again, which empties the list: the row picked is taken first.
+			int nummer = (int)lv.SelectedItems[0].Tag;
+			if (!Speicherabfrage())
+				return;
+			sachKonto = SachKonto.SachKontoLaden(user, nummer);
 			personKonto = null;
 			Editiermodus(false);
 			MaskenLaden();
@@ -106,9 +110,13 @@ namespace FiBuModul
 		private void PersonKontoListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ListView lv = ucSuchPanel.KundenKontoListView;
-			if (lv.SelectedItems.Count != 1 || !Speicherabfrage())
+			if (lv.SelectedItems.Count != 1)
 				return;
-			personKonto = PersonKonto.PersonKontoLaden(user, (int)lv.SelectedItems[0].Tag, ucSuchPanel.KontoArt);
+			// Saving searches again, which empties the list: the row picked is taken first.
+			int nummer = (int)lv.SelectedItems[0].Tag;
+			if (!Speicherabfrage())
+				return;
+			personKonto = PersonKonto.PersonKontoLaden(user, nummer, ucSuchPanel.KontoArt);
 			sachKonto = null;
 			Editiermodus(false);
 			MaskenLaden();

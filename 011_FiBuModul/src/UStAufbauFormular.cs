@@ -45,9 +45,13 @@ namespace FiBuModul
 		{
 			ListView lv = ucSuchPanel.ActiveListView;
 			// a position's header row carries no line
-			if (lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int) || !Speicherabfrage())
+			if (lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int))
 				return;
-			position = new UStPosition(user, (int)lv.SelectedItems[0].Tag);
+			// Saving searches again, which empties the list: the row picked is taken first.
+			int id = (int)lv.SelectedItems[0].Tag;
+			if (!Speicherabfrage())
+				return;
+			position = new UStPosition(user, id);
 			Editiermodus(false);
 			MaskenLaden();
 		}

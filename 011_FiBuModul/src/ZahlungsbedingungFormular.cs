@@ -62,9 +62,13 @@ namespace FiBuModul
 		private void ListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ListView lv = ucSuchPanel.ActiveListView;
-			if (lv.SelectedItems.Count != 1 || !Speicherabfrage())
+			if (lv.SelectedItems.Count != 1)
 				return;
-			zahlungsbedingung = new Zahlungsbedingung(user, (int)lv.SelectedItems[0].Tag);
+			// Saving searches again, which empties the list: the row picked is taken first.
+			int id = (int)lv.SelectedItems[0].Tag;
+			if (!Speicherabfrage())
+				return;
+			zahlungsbedingung = new Zahlungsbedingung(user, id);
 			Editiermodus(false);
 			MaskenLaden();
 		}

@@ -640,30 +640,93 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM LogistikEinrichtung"));
 		}
 
+		/// <summary>The trip window (licensed) made as the tests make licensed windows, then its constructor's steps.</summary>
+		private static ReiseFormular ReiseFenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ReiseFormular);
+			ReiseFormular f = PPSRessourcenTests.Fenster<ReiseFormular>();
+			Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+			t.GetField("reitab", alle).SetValue(f, Fenvito.Dal.Schema.Tables.Fahrtenbuchreise);
+			t.GetField("reizutab", alle).SetValue(f, Fenvito.Dal.Schema.Tables.Fahrtenbuchreisezuordnung);
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			foreach (string menü in new[] { "miHoch", "miRunter" })
+			{
+				((MenuItem)feld(menü)).Click += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod(menü + "_Click", alle));
+				((EditableListView)feld("lvFahrten")).ContextMenu.MenuItems.Add((MenuItem)feld(menü));
+			}
+			t.GetMethod("MicrosoftDesignerBugFix", alle).Invoke(f, null);
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucSuchPanel"), feld("TabControl"), false });
+			((WindowsControlLibrary.Base.TabLoader)typeof(WindowsControlLibrary.Base.FenvitoFormular).GetProperty("TabLoader", alle).GetValue(f))
+				.Add((TabPage)feld("tpReise"), (MethodInvoker)Delegate.CreateDelegate(typeof(MethodInvoker), f, t.GetMethod("tpReiseLaden", alle)));
+			ListView liste = ((ReiseSuchPanel)feld("ucSuchPanel")).ActiveListView;
+			liste.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(WindowsControlLibrary.Base.FenvitoFormular).GetMethod("ActiveListView_SelectedIndexChanged", alle));
+			liste.ItemActivate += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("ActiveListView_ItemActivate", alle));
+			return f;
+		}
+
 		/// <summary>
-		/// A trip made in the trip window (licensed; made as the tests make licensed windows, then its
-		/// constructor's steps) as its user makes it: Neu shows an empty trip without extra time, the
-		/// number and name entered, saved by Speichern.
+		/// A trip made in the trip window as its user makes it: Neu shows an empty trip without
+		/// extra time, the number and name entered, saved by Speichern.
 		/// </summary>
 		[Fact]
 		public void ReiseImFensterAnlegen()
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			using (ReiseFormular f = PPSRessourcenTests.Fenster<ReiseFormular>())
+			using (ReiseFormular f = ReiseFenster())
 			{
 				Func<string, object> feld = name => typeof(ReiseFormular).GetField(name, alle).GetValue(f);
-				typeof(ReiseFormular).GetField("reitab", alle).SetValue(f, Fenvito.Dal.Schema.Tables.Fahrtenbuchreise);
-				typeof(ReiseFormular).GetField("reizutab", alle).SetValue(f, Fenvito.Dal.Schema.Tables.Fahrtenbuchreisezuordnung);
-				typeof(ReiseFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
-				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucSuchPanel"), feld("TabControl"), false });
-				((WindowsControlLibrary.Base.TabLoader)typeof(WindowsControlLibrary.Base.FenvitoFormular).GetProperty("TabLoader", alle).GetValue(f))
-					.Add((TabPage)feld("tpReise"), (MethodInvoker)Delegate.CreateDelegate(typeof(MethodInvoker), f, typeof(ReiseFormular).GetMethod("tpReiseLaden", alle)));
 				typeof(ReiseFormular).GetMethod("Neu", alle).Invoke(f, null);
 				((TextBox)feld("tbNummer")).Text = "R-17";
 				((TextBox)feld("tbName")).Text = "Messe Hannover";
 				Assert.True((bool)typeof(ReiseFormular).GetMethod("Speichern", alle).Invoke(f, null));
 			}
 			Assert.Equal("Messe Hannover|00:00", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT(aReiseName,'|',TIME_FORMAT(DatetimeAufschlag,'%H:%i')) FROM Fahrtenbuchreise WHERE aNummer='R-17'"));
+		}
+
+		/// <summary>
+		/// Journeys added to a saved trip in edit mode in the trip window, shown: the Insert key in
+		/// its journey list adds one (a new journey in the dialogs, Hamburg to Bremen, 120 km), and
+		/// so does a double click on that journey's row (the list's action Neu); each is stored.
+		/// </summary>
+		[Fact]
+		public void FahrtenImReisefensterHinzufügen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (ReiseFormular f = ReiseFenster())
+			{
+				Func<object, string, object> feld = (o, name) => o.GetType().GetField(name, alle | BindingFlags.Public).GetValue(o);
+				EditableListView fahrten = (EditableListView)feld(f, "lvFahrten");
+				Action<Form> neueFahrt = d =>
+				{
+					if (d is AltOderNeuDlg)
+						((RadioButton)feld(d, "rbNeu")).Checked = true;
+					else
+					{
+						((DecimalTextBox)feld(d, "tbEntfernung")).Value = 120;
+						((ComboBox)feld(d, "cobNutzung")).SelectedIndex = 2;
+						foreach (string[] a in new[] { new[] { "ucAnschriftVon", "20095", "Hamburg" }, new[] { "ucAnschriftNach", "28195", "Bremen" } })
+						{
+							((AnschriftsFeld)feld(d, a[0])).tbPLZ.Text = a[1];
+							((AnschriftsFeld)feld(d, a[0])).tbOrt.Text = a[2];
+						}
+					}
+					d.DialogResult = DialogResult.OK;
+				};
+				f.Show();
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				((TextBox)feld(f, "tbNummer")).Text = "R-53";
+				((TextBox)feld(f, "tbName")).Text = "Hafenrunde";
+				PPSRessourcenTests.Knopf(f, "buSpeichern");
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				FenvitoTests.MitAntwort(d => d is AltOderNeuDlg || d is NeueFahrtBearbeitenDlg, neueFahrt,
+					() => typeof(Control).GetMethod("OnKeyDown", alle).Invoke(fahrten, new object[] { new KeyEventArgs(Keys.Insert) }));
+				fahrten.Items.Cast<ListViewItem>().Single(i => i.Tag != null).Selected = true;
+				FenvitoTests.MitAntwort(d => d is AltOderNeuDlg || d is NeueFahrtBearbeitenDlg, neueFahrt,
+					() => typeof(Control).GetMethod("OnDoubleClick", alle).Invoke(fahrten, new object[] { EventArgs.Empty }));
+				Assert.Equal(3, fahrten.Items.Count);
+			}
+			Assert.Equal("2", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Fahrtenbuchreisezuordnung z JOIN Fahrtenbuchreise r ON r.ReiseID=z.ReiseID WHERE r.aNummer='R-53' AND z.fpEntfernung=120"));
 		}
 
 		/// <summary>

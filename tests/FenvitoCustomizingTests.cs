@@ -180,5 +180,25 @@ namespace Fenvito.Tests
 			Assert.Equal("7|1|xbranche|branche", u.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',TabelleID,eTyp,aFeld,aBezeichnung) FROM Datenbankfelder"));
 			u.Datenbankverbindung.nonquery("ALTER TABLE kunden DROP COLUMN xbranche");
 		}
+
+		/// <summary>
+		/// The data-source dialog of a tenant's own field, as the dynamic field's menu opens it for a
+		/// field without a source: its first row, the field's own table, is preselected; a double
+		/// click on it (the list's action Bearbeiten) edits nothing and throws nothing.
+		/// </summary>
+		[Fact]
+		public void EigeneTabelleImQuellenDialogDoppelklicken()
+		{
+			User u = Datenbank.User;
+			TextBox feld = new TextBox();
+			feld.Tag = new DynControlTag(0, "", "");
+			using (DynControlContentSelectDialog dlg = new DynControlContentSelectDialog(true, null, null, feld, "kunden"))
+			{
+				dlg.Show();
+				EditableListView liste = (EditableListView)dlg.Controls.Find("fenvitoListView", true)[0];
+				Assert.Equal("*** Eigene Tabelle ***", Assert.Single(liste.SelectedItems.Cast<ListViewItem>()).Text);
+				Assert.Null(FenvitoTests.Hinweis(() => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste, new object[] { EventArgs.Empty })));
+			}
+		}
 	}
 }

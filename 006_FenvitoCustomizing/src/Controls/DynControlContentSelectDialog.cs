@@ -327,6 +327,9 @@ namespace Fenvito.Customizing.Controls
 
 		private void fenvitoListView_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
+			// The own-table row is no column of the table: it has no key to edit.
+			if(fenvitoListView.SelectedItems[0].SubItems[0].Text == comboboxTable[0])
+				return;
 			fenvitoButtonCancel.Text = Sprachtools.Translate("Schließen");
 			using(DynControlContentEditDialog dynCCEdit = new DynControlContentEditDialog(baseForm, dynamicField, tableName, 
 																						  fenvitoListView.SelectedItems[0].SubItems[0].Text, 

@@ -554,13 +554,15 @@ namespace Fenvito.Tests
 			using (AufgabenAnhangDialog d = new AufgabenAnhangDialog(anhang))
 			{
 				WindowsControlLibrary.Interface.IObjektPicker picker = (WindowsControlLibrary.Interface.IObjektPicker)typeof(AufgabenAnhangDialog).GetField("ucObjektPicker", privat).GetValue(d);
-				picker.ObjektTyp = Fenvito.Berichtsgenerator.FeldTyp.Integer;
+				// The type chosen from the picker's list, as the user chooses it.
+				System.Windows.Forms.ComboBox typ = ((System.Windows.Forms.Control)picker).Controls.OfType<System.Windows.Forms.ComboBox>().Single();
+				typ.SelectedIndex = typ.Items.IndexOf(Fenvito.Berichtsgenerator.FeldTyp.Integer);
 				picker.ObjektID = 42;
 				((System.Windows.Forms.TextBox)typeof(AufgabenAnhangDialog).GetField("tbBemerkungen", privat).GetValue(d)).Text = "Zeichnung prüfen";
 				((System.Windows.Forms.ComboBox)typeof(AufgabenAnhangDialog).GetField("cobStatus", privat).GetValue(d)).SelectedItem = AufgabenAnhangStatus.InBearbeitung;
 				d.DialogResult = System.Windows.Forms.DialogResult.OK;
 				System.ComponentModel.CancelEventArgs schließen = new System.ComponentModel.CancelEventArgs();
-				typeof(AufgabenAnhangDialog).GetMethod("OnClosing", privat).Invoke(d, new object[] { schließen });
+				Assert.Null(FenvitoTests.Hinweis(() => typeof(AufgabenAnhangDialog).GetMethod("OnClosing", privat).Invoke(d, new object[] { schließen })));
 				Assert.False(schließen.Cancel);
 			}
 			anhang.Save();

@@ -14,7 +14,7 @@ namespace Fenvito.Berichtsgenerator
 		public ObjektPicker()
 		{
 			cobTyp.DropDownStyle = ComboBoxStyle.DropDownList;
-			cobTyp.Items.Add(FeldTyp.Kein);
+			cobTyp.Items.AddRange(EnumWrapper.GetValues(typeof(FeldTyp)));
 			cobTyp.SelectedIndex = 0;
 			cobTyp.Dock = DockStyle.Left;
 			tbID.Dock = DockStyle.Fill;

@@ -1166,5 +1166,79 @@ namespace Fenvito.Tests
 			geladen.LeaveEditmode();
 			Assert.Equal(halle.ID.ToString(), Db.gettext("SELECT werkbereichID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", wz.RessourcenHeaderID)));
 		}
+
+		/// <summary>
+		/// Issue 53, item 1: the work areas', tools' and teams' windows (licensed; made as the tests
+		/// make licensed windows, then their constructors' steps), each with two records: the first
+		/// picked in the list, Bearbeiten, its name changed, the second picked and the save question
+		/// answered Yes: the change is stored and the second record is shown.
+		/// </summary>
+		[Fact]
+		public void AndereZeileNachÄnderungWählen()
+		{
+			User u = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Func<object, string, object[], object> aufruf = (f, name, args) => f.GetType().GetMethods(alle).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(f, args);
+			Func<object, string, object> feld = (f, name) => f.GetType().GetField(name, alle).GetValue(f);
+			Action<FenvitoBaseForm, System.Windows.Forms.ListView, string, object, object, Func<string>> wechseln = (f, lv, handler, erste, zweite, gespeichert) =>
+			{
+				Action<object> wählen = id =>
+				{
+					lv.SelectedItems.Clear();
+					lv.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Tag.Equals(id)).Selected = true;
+				};
+				lv.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, f.GetType().GetMethod(handler, alle));
+				aufruf(f, "MaskenLaden", new object[0]);
+				aufruf(f, "Editiermodus", new object[] { false });
+				f.Show();
+				wählen(erste);
+				Knopf(f, "buBearbeiten");
+				System.Windows.Forms.TextBox name = (System.Windows.Forms.TextBox)feld(f, "tbBezeichnung");
+				name.Text = "Geändert";
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == System.Windows.Forms.DialogResult.None, m => m.DialogResult = System.Windows.Forms.DialogResult.Yes, () => wählen(zweite));
+				Assert.Equal("Geändert|Zweiter", gespeichert() + "|" + name.Text);
+			};
+			Werkbereich[] bereiche = { new Werkbereich(), new Werkbereich() };
+			ArbeitskraftGruppe[] teams = { new ArbeitskraftGruppe(), new ArbeitskraftGruppe() };
+			Werkzeug[] werkzeuge = { new Werkzeug(), new Werkzeug() };
+			for (int i = 0; i < 2; i++)
+			{
+				bereiche[i].Bezeichnung = teams[i].Bezeichnung = werkzeuge[i].Bezeichnung = i == 0 ? "Erster" : "Zweiter";
+				werkzeuge[i].Nummer = "WZ-530" + i;
+				teams[i].SpStatus = SpezifikationStatus.Team;
+				teams[i].StatusRessource = RessourcenStatus.Frei;
+				foreach (ILockableDatensatz d in new ILockableDatensatz[] { bereiche[i], teams[i], werkzeuge[i] })
+				{
+					d.Save();
+					d.LeaveEditmode();
+				}
+			}
+			using (WerkbereichFormular f = Fenster<WerkbereichFormular>())
+			{
+				aufruf(f, "InitializeComponent", new object[0]);
+				aufruf(f, "InitFenvitoBaseClass", new[] { null, feld(f, "tcWerkbereich"), false });
+				aufruf(f, "ListeFüllen", new object[0]);
+				wechseln(f, (System.Windows.Forms.ListView)feld(f, "lvWerkbereiche"), "lvWerkbereiche_SelectedIndexChanged", bereiche[0].ID, bereiche[1].ID, () => new Werkbereich(bereiche[0].ID).Bezeichnung);
+			}
+			using (WerkzeugeFormular f = Fenster<WerkzeugeFormular>())
+			{
+				aufruf(f, "InitializeComponent", new object[0]);
+				((OrganisationseinheitPicker)feld(f, "ucWerkbereich")).StrukturTyp = WindowsControlLibrary.SpecialControls.StrukturTyp.Werkbereich;
+				WerkzeugSuchPanel panel = (WerkzeugSuchPanel)feld(f, "ucSuchPanel");
+				aufruf(f, "InitFenvitoBaseClass", new[] { panel, feld(f, "tcWerkzeug"), false });
+				panel.SucheBeginnen();
+				wechseln(f, panel.ActiveListView, "ListView_SelectedIndexChanged", werkzeuge[0].ID, werkzeuge[1].ID, () => new Werkzeug(werkzeuge[0].ID).Bezeichnung);
+			}
+			using (ArbeitskraftGruppeFormular f = Fenster<ArbeitskraftGruppeFormular>())
+			{
+				aufruf(f, "InitializeComponent", new object[0]);
+				TeamSuchPanel panel = (TeamSuchPanel)feld(f, "ucSuchPanel");
+				aufruf(f, "InitFenvitoBaseClass", new[] { panel, feld(f, "tcTeam"), false });
+				((System.Windows.Forms.ComboBox)feld(f, "cobSpezifikation")).Items.AddRange(SpezifikationStatus.GetValues());
+				((System.Windows.Forms.ComboBox)feld(f, "cobStatus")).Items.AddRange(RessourcenStatus.GetValues());
+				aufruf(f, "ListeFüllen", new object[0]);
+				wechseln(f, panel.ActiveListView, "ListView_SelectedIndexChanged", teams[0].ID, teams[1].ID, () => new ArbeitskraftGruppe(teams[0].ID).Bezeichnung);
+			}
+		}
 	}
 }

@@ -94,9 +94,13 @@ namespace PPS.Ressourcen
 		private void ListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ListView lv = ucSuchPanel.ActiveListView;
-			if (lv.SelectedItems.Count != 1 || (team != null && team.ID == (int)lv.SelectedItems[0].Tag) || !Speicherabfrage())
+			if (lv.SelectedItems.Count != 1 || (team != null && team.ID == (int)lv.SelectedItems[0].Tag))
 				return;
-			team = new ArbeitskraftGruppe((int)lv.SelectedItems[0].Tag);
+			// Saving searches again, which empties the list: the row picked is taken first.
+			int id = (int)lv.SelectedItems[0].Tag;
+			if (!Speicherabfrage())
+				return;
+			team = new ArbeitskraftGruppe(id);
 			Editiermodus(false);
 			MaskenLaden();
 		}

@@ -88,9 +88,13 @@ namespace PPS.Stammdaten
 
 		private void lvWerkbereiche_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (lvWerkbereiche.SelectedItems.Count != 1 || (werkbereich != null && werkbereich.ID == (int)lvWerkbereiche.SelectedItems[0].Tag) || !Speicherabfrage())
+			if (lvWerkbereiche.SelectedItems.Count != 1 || (werkbereich != null && werkbereich.ID == (int)lvWerkbereiche.SelectedItems[0].Tag))
 				return;
-			werkbereich = new Werkbereich((int)lvWerkbereiche.SelectedItems[0].Tag);
+			// Saving fills the list again, which loses its selection: the row picked is taken first.
+			int id = (int)lvWerkbereiche.SelectedItems[0].Tag;
+			if (!Speicherabfrage())
+				return;
+			werkbereich = new Werkbereich(id);
 			Editiermodus(false);
 			MaskenLaden();
 		}

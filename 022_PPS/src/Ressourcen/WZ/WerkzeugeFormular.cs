@@ -72,9 +72,13 @@ namespace PPS.Ressourcen
 		private void ListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ListView lv = ucSuchPanel.ActiveListView;
-			if (lv.SelectedItems.Count != 1 || (werkzeug != null && werkzeug.ID == (int)lv.SelectedItems[0].Tag) || !Speicherabfrage())
+			if (lv.SelectedItems.Count != 1 || (werkzeug != null && werkzeug.ID == (int)lv.SelectedItems[0].Tag))
 				return;
-			werkzeug = new Werkzeug((int)lv.SelectedItems[0].Tag);
+			// Saving searches again and selects the saved tool's row: the row picked is taken first.
+			int id = (int)lv.SelectedItems[0].Tag;
+			if (!Speicherabfrage())
+				return;
+			werkzeug = new Werkzeug(id);
 			Editiermodus(false);
 			MaskenLaden();
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using Benutzerverwaltung;
 using BuchungModul;
@@ -732,6 +733,125 @@ namespace Fenvito.Tests
 				Assert.Equal(1, panel.BuchungListView.Items.Count);
 				panel.BuchungsnachweisFüllen((int)panel.BuchungListView.Items[0].Tag);
 				Assert.True(panel.Buchungnachweis.Items.Count >= 2);
+			}
+		}
+
+		// Issue 53, item 1: the sessions' window (SitzungDialog), the cash sheets' window
+		// (KassenblattFormular) and the carry-forward window (VortragsbuchungFormular), licensed, made
+		// as the tests make licensed windows, then their constructors' steps, shown: the first of two
+		// sessions and of two sheets picked, Bearbeiten, its name changed, and a new carry-forward of
+		// 300 entered beside a stored one of 100; the other session, sheet or booking picked and the
+		// save question answered Yes: the change is stored and the record picked is shown.
+		[Fact]
+		public void AndereZeileNachÄnderungWählen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Func<object, string, object[], object> aufruf = (f, name, args) => f.GetType().GetMethods(alle).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(f, args);
+			Func<object, string, EventHandler> handler = (f, name) => (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, f.GetType().GetMethod(name, alle));
+			Action<System.Windows.Forms.ListView, object> wählen = (lv, id) =>
+			{
+				lv.SelectedItems.Clear();
+				lv.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Tag.Equals(id)).Selected = true;
+			};
+			Action<FenvitoBaseForm, Action, System.Windows.Forms.ListView, object> wechseln = (f, ändern, lv, id) =>
+			{
+				aufruf(f, "Editiermodus", new object[] { false });
+				f.Show();
+				ändern();
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == System.Windows.Forms.DialogResult.None, m => m.DialogResult = System.Windows.Forms.DialogResult.Yes, () => wählen(lv, id));
+			};
+			// the window as the menu opens it: it is handed the current login, on whose connection the posting classes work
+			T Fenster<T>() where T : FenvitoBaseForm
+			{
+				T f = PPSRessourcenTests.Fenster<T>();
+				typeof(FenvitoBaseForm).GetField("user", alle).SetValue(f, u);
+				typeof(FenvitoBaseForm).GetField("dbConn", alle).SetValue(f, u.Datenbankverbindung);
+				aufruf(f, "InitializeComponent", new object[0]);
+				return f;
+			}
+			Sitzung[] sitzungen = { new Sitzung(u), new Sitzung(u) };
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Sachkonto = Konto(u, 1200);
+			buch.Save();
+			// the second sheet, of the next period, with the note that the current one has its sheet
+			Kassenblatt[] blätter = { new Kassenblatt(u, buch), null };
+			FenvitoTests.Hinweis(() => blätter[1] = new Kassenblatt(u, buch));
+			for (int i = 0; i < 2; i++)
+			{
+				sitzungen[i].QueryEditmode();
+				blätter[i].QueryEditmode();
+				sitzungen[i].Bezeichnung = blätter[i].Bezeichnung = i == 0 ? "Erste" : "Zweite";
+				sitzungen[i].Save();
+				blätter[i].Save();
+				sitzungen[i].LeaveEditmode();
+				blätter[i].LeaveEditmode();
+			}
+			Standardbuchung vortrag = Buchung(u, sitzungen[0], 1200, 9000, 100m, 0);
+			vortrag.VortragBuchung = true;
+			vortrag.SaldenvortragsBuchung();
+
+			using (SitzungDialog f = Fenster<SitzungDialog>())
+			{
+				SitzungSuchPanel panel = (SitzungSuchPanel)Feld(f, "ucSuchPanel");
+				panel.tbSuchText.Text = "*";
+				panel.raOffenSitzungen.Checked = true;
+				aufruf(f, "InitFenvitoBaseClass", new[] { panel, Feld(f, "tcSitzung"), false });
+				((BuchungsnachweisPanel)Feld(f, "ucBuchungsnachweis")).DataBase = u.Datenbankverbindung;
+				panel.SitzungListView.SelectedIndexChanged += handler(f, "SitzungListView_SelectedIndexChanged");
+				f.ChangedHandlerInstallieren((System.Windows.Forms.Control)Feld(f, "tabSitzung"));
+				panel.SucheBeginnen();
+				System.Windows.Forms.Control name = (System.Windows.Forms.Control)Feld(f, "tbBezeichnung");
+				wechseln(f, () =>
+				{
+					wählen(panel.SitzungListView, sitzungen[0].ID);
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					name.Text = "Geändert";
+				}, panel.SitzungListView, sitzungen[1].ID);
+				Assert.Equal("Geändert|Zweite", new Sitzung(u, sitzungen[0].ID).Bezeichnung + "|" + name.Text);
+			}
+			using (KassenblattFormular f = Fenster<KassenblattFormular>())
+			{
+				KassenblattSuchPanel panel = (KassenblattSuchPanel)Feld(f, "ucSuchPanel");
+				KassenbuchPicker picker = (KassenbuchPicker)Feld(panel, "ucKassenbuch");
+				picker.User = u;
+				aufruf(f, "InitFenvitoBaseClass", new[] { panel, Feld(f, "tcFormular"), false });
+				picker.AuswahlGeändert += delegate { panel.SucheBeginnen(); };
+				panel.KassenblattListView.SelectedIndexChanged += handler(f, "KassenblattListView_SelectedIndexChanged");
+				f.ChangedHandlerInstallieren((System.Windows.Forms.Control)Feld(f, "tabKassenblatt"));
+				panel.tbSuchText.Text = "*";
+				panel.VorauswahlSetzen();
+				System.Windows.Forms.Control name = (System.Windows.Forms.Control)Feld(f, "tbKassenblattBez");
+				wechseln(f, () =>
+				{
+					wählen(panel.KassenblattListView, blätter[0].ID);
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					name.Text = "Geändert";
+				}, panel.KassenblattListView, blätter[1].ID);
+				Assert.Equal("Geändert|Zweite", new Kassenblatt(u, blätter[0].ID).Bezeichnung + "|" + name.Text);
+			}
+			using (VortragsbuchungFormular f = Fenster<VortragsbuchungFormular>())
+			{
+				SitzungPicker sitzung = (SitzungPicker)Feld(f, "ucSitzung");
+				sitzung.User = u;
+				KontoPicker konto = (KontoPicker)Feld(f, "ucKonto");
+				konto.user = u;
+				konto.SetKontoArt();
+				((System.Windows.Forms.ComboBox)Feld(f, "cobSeite")).Items.AddRange(new object[] { KontoSeite.Soll, KontoSeite.Haben });
+				BuchungSuchPanel1 panel = (BuchungSuchPanel1)Feld(f, "ucSuchPanel");
+				aufruf(f, "InitFenvitoBaseClass", new[] { panel, Feld(f, "tcFormular"), false });
+				sitzung.AuswahlGeändert += handler(f, "ucSitzung_AuswahlGeändert");
+				panel.BuchungListView.SelectedIndexChanged += handler(f, "BuchungListView_SelectedIndexChanged");
+				DecimalTextBox betrag = (DecimalTextBox)Feld(f, "tbBetrag");
+				wechseln(f, () =>
+				{
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					sitzung.Sitzung = sitzungen[0];
+					konto.Konto = Konto(u, 1200);
+					betrag.Value = 300m;
+				}, panel.BuchungListView, vortrag.ID);
+				Assert.Equal("100.0000,300.0000|100,00", Wert("SELECT GROUP_CONCAT(fpBetrag ORDER BY BuchungID) FROM buchung") + "|" + betrag.Text);
 			}
 		}
 

@@ -93,9 +93,13 @@ namespace BuchungModul
 		private void KassenblattListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ListView lv = ucSuchPanel.KassenblattListView;
-			if (lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int) || !Speicherabfrage())
+			if (lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int))
 				return;
-			aktKassenblatt = new Kassenblatt(user, (int)lv.SelectedItems[0].Tag);
+			// Saving searches again, which empties the list: the row picked is taken first.
+			int id = (int)lv.SelectedItems[0].Tag;
+			if (!Speicherabfrage())
+				return;
+			aktKassenblatt = new Kassenblatt(user, id);
 			aktKassenbeleg = null;
 			ucSuchPanel.EinträgeFüllen(aktKassenblatt);
 			tcFormular.SelectedTab = tabKassenblatt;

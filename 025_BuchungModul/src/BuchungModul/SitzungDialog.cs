@@ -70,9 +70,12 @@ namespace BuchungModul
 		private void SitzungListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ListView lv = ucSuchPanel.SitzungListView;
-			if (lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int) || !Speicherabfrage())
+			if (lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int))
 				return;
-			SitzungLaden((int)lv.SelectedItems[0].Tag);
+			// Saving searches again, which empties the list: the row picked is taken first.
+			int id = (int)lv.SelectedItems[0].Tag;
+			if (Speicherabfrage())
+				SitzungLaden(id);
 		}
 
 		private void BuchungListView_SelectedIndexChanged(object sender, EventArgs e)

@@ -73,9 +73,13 @@ namespace BuchungModul
 		private void BuchungListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ListView lv = ucSuchPanel.BuchungListView;
-			if (lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int) || !DatensatzToolkit.IsValidID((int)lv.SelectedItems[0].Tag) || !Speicherabfrage())
+			if (lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int) || !DatensatzToolkit.IsValidID((int)lv.SelectedItems[0].Tag))
 				return;
-			aktBuchung = new Standardbuchung(user, (int)lv.SelectedItems[0].Tag);
+			// Saving searches again, which empties the list: the row picked is taken first.
+			int id = (int)lv.SelectedItems[0].Tag;
+			if (!Speicherabfrage())
+				return;
+			aktBuchung = new Standardbuchung(user, id);
 			ucSuchPanel.BuchungsnachweisFüllen(aktBuchung.ID);
 			Editiermodus(false);
 			MaskenLaden();

@@ -405,6 +405,32 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J1 in the operation window (issue 53): a material added to a saved operation after
+		/// Bearbeiten, double-clicked in the material list (Bearbeitungsform), opens in its dialog
+		/// (AGMaterialDialog); its quantity changed to 5 and OK store it.
+		/// </summary>
+		[Fact]
+		public void MaterialImFensterDoppelklicken()
+		{
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+			{
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				EditableListView liste = Feld<EditableListView>(f, "lvMaterial");
+				System.Action<string, System.Action> material = (menge, aktion) => Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is AGMaterialDialog, d =>
+				{
+					Feld<TextBox>(d, "tbBezeichnung").Text = "Schmierfett";
+					Feld<TextBox>(Feld<EinheitenControl>(d, "ucMengeV"), "tbWert").Text = menge;
+					((Button)d.AcceptButton).PerformClick();
+				}, aktion)));
+				material("3", liste.MiNeu.PerformClick);
+				material("5", () => PPSRessourcenTests.Doppelklick(liste, 0));
+			}
+			Assert.Equal("5.0000", Db.gettext("SELECT CONCAT(fpMengeVar) FROM EigenLeistungBmZuO WHERE aArtikelBezeichnung='Schmierfett'"));
+		}
+
+		/// <summary>
 		/// J1 in the operation window (issue 50): a new operation done outside (Neu, Fremdleistung
 		/// ticked), "Neu" in its supplied-article list on the outsourcing tab (BeistellDialog): the
 		/// article BS-270 typed in the picker, 4 pieces, OK adds it to the list, which shows the

@@ -369,6 +369,17 @@ namespace Fenvito.Tests
 			return (Maschine)typeof(MaschinenFormular).GetField("aktMaschine", alle).GetValue(f);
 		}
 
+		/// <summary>A double click on the list's row: its tab pages shown, the row alone picked by the click.</summary>
+		internal static void Doppelklick(System.Windows.Forms.ListView liste, int zeile)
+		{
+			for (System.Windows.Forms.Control c = liste; c != null; c = c.Parent)
+				if (c is System.Windows.Forms.TabPage)
+					((System.Windows.Forms.TabControl)c.Parent).SelectedTab = (System.Windows.Forms.TabPage)c;
+			liste.SelectedItems.Clear();
+			liste.Items[zeile].Selected = true;
+			typeof(System.Windows.Forms.Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste, new object[] { EventArgs.Empty });
+		}
+
 		/// <summary>A click on the window's tool-bar button of the given name.</summary>
 		internal static void Knopf(FenvitoBaseForm f, string knopf)
 		{

@@ -323,6 +323,39 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The machine window (issue 53): a machine made there, picked again in its list and
+		/// Bearbeiten: in its shift-model list model 1 is added from Monday 3 Feb 2031 ("Neu",
+		/// SchichtModellZuordnungDialog); its row double-clicked opens in the dialog, and an end
+		/// date with OK stores it with its first shift kept, without a message.
+		/// </summary>
+		[Fact]
+		public void SchichtmodellDerMaschineDoppelklicken()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (MaschinenFormular f = MaschinenFenster())
+			{
+				Maschine m = MaschineLadenImFenster(f, NeueMaschineImFenster(f, "Drehbank 12", null).ID);
+				Knopf(f, "buBearbeiten");
+				EditableListView liste = f.lvSchichtModell;
+				Action<Action<Func<string, object>>, Action> dialog = (eingeben, aktion) => Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(
+					d => d is PPS.Ressourcen.Maschinen.SchichtModellZuordnungDialog, d =>
+					{
+						Func<string, object> feld = name => d.GetType().GetField(name, alle | BindingFlags.Public).GetValue(d);
+						eingeben(feld);
+						((System.Windows.Forms.Button)feld("buOK")).PerformClick();
+					}, aktion)));
+				dialog(feld =>
+				{
+					((Betriebskalender.SchichtModellPicker)feld("ucSM")).SchichtModell = new Betriebskalender.SchichtModell.SchichtModell(1);
+					((FenvitoDatePicker)feld("dataStartdatum")).FenvitoValue = new FenvitoDate(new DateTime(2031, 2, 3));
+				}, liste.MiNeu.PerformClick);
+				dialog(feld => ((FenvitoDatePicker)feld("dateEnddatum")).FenvitoValue = new FenvitoDate(new DateTime(2031, 6, 30)), () => Doppelklick(liste, 1));
+				Assert.Equal("2031-06-30|1", Db.gettext("SELECT CONCAT(DATE(Austrittsdatum),'|',AnfangsschichtID) FROM SchichtModellHistorySet WHERE SchichtModellSetID=@s AND DATE(Eintrittsdatum)='2031-02-03'",
+					new Parameter("s", m.SchichtModellSetID)));
+			}
+		}
+
+		/// <summary>
 		/// The record without sub-type the window shows: Bearbeiten, a sub-type picked in the mask's
 		/// list and discarded (Verwerfen), Bearbeiten again, the text field changed, Speichern.
 		/// </summary>

@@ -71,6 +71,7 @@ namespace PPS.Ressourcen.Maschinen
 			this.dateEnddatum.FenvitoValue = aktSchichtModellHistorySet.Austrittsdatum;
 
 			this.ucSM.SchichtModell = aktSchichtModellHistorySet.AktSchichtModell;
+			this.cobSchichtArtAusfuellung(this.ucSM.SchichtModell.ID, this.dataStartdatum.Value);
 			this.cobSchichtArt.Text = aktSchichtModellHistorySet.Anfangsschicht;
 			this.maschineID = id;
 

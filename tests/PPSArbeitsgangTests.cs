@@ -435,7 +435,8 @@ namespace Fenvito.Tests
 		/// ticked), "Neu" in its supplied-article list on the outsourcing tab (BeistellDialog): the
 		/// article BS-270 typed in the picker, 4 pieces, OK adds it to the list, which shows the
 		/// standard storage place's area as its outgoing store; Speichern stores it with the
-		/// operation, taken from that place.
+		/// operation, taken from that place. Issue 53: after Bearbeiten the list still shows it;
+		/// double-clicked, it opens in the dialog, and 5 pieces are stored by OK and Speichern.
 		/// </summary>
 		[Fact]
 		public void BeistellungImFensterHinzufügen()
@@ -461,8 +462,15 @@ namespace Fenvito.Tests
 				ListViewItem zeile = Assert.Single(liste.Items.Cast<ListViewItem>());
 				Assert.Equal(LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.LagerBereich.Bezeichnung, zeile.SubItems[Feld<ColumnHeader>(liste, "chLagerplatz").Index].Text);
 				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				FenvitoTests.MitAntwort(d => d is BelegeModul.BeistellDialog, d =>
+				{
+					Feld<TextBox>(d, "tbMenge").Text = "5";
+					((Button)d.AcceptButton).PerformClick();
+				}, () => PPSRessourcenTests.Doppelklick(liste, 0));
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
 			}
-			Assert.Equal("4.0000|" + LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID, Db.gettext("SELECT CONCAT(fpMenge,'|',LagerplatzID) FROM beistellartikel WHERE VariantenID=" + artikel.ID));
+			Assert.Equal("5.0000|" + LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID, Db.gettext("SELECT CONCAT(fpMenge,'|',LagerplatzID) FROM beistellartikel WHERE VariantenID=" + artikel.ID));
 		}
 
 		/// <summary>

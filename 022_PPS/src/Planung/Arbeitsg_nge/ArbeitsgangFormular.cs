@@ -131,6 +131,9 @@ namespace PPS.Planung.Arbeitsgänge
         {
             if (arbeitsgang == null) return;
 
+            // The list Speichern handed to the operation is read again from the database.
+            if (lvBeistellungen.Beistellungen == arbeitsgang.Beistellungen)
+                arbeitsgang.Beistellungen = null;
             if (lvBeistellungen.Beistellungen != null)
                 lvBeistellungen.Beistellungen.Clear();
 

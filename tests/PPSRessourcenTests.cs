@@ -326,7 +326,9 @@ namespace Fenvito.Tests
 		/// The machine window (issue 53): a machine made there, picked again in its list and
 		/// Bearbeiten: in its shift-model list model 1 is added from Monday 3 Feb 2031 ("Neu",
 		/// SchichtModellZuordnungDialog); its row double-clicked opens in the dialog, and an end
-		/// date with OK stores it with its first shift kept, without a message.
+		/// date with OK stores it with its first shift kept, without a message. Double-clicked
+		/// again, a start on Monday 6 Jan 2031 overlaps the standard model: asked whether to
+		/// delete it, No keeps the dialog open (then Abbrechen) and nothing is stored.
 		/// </summary>
 		[Fact]
 		public void SchichtmodellDerMaschineDoppelklicken()
@@ -337,19 +339,26 @@ namespace Fenvito.Tests
 				Maschine m = MaschineLadenImFenster(f, NeueMaschineImFenster(f, "Drehbank 12", null).ID);
 				Knopf(f, "buBearbeiten");
 				EditableListView liste = f.lvSchichtModell;
-				Action<Action<Func<string, object>>, Action> dialog = (eingeben, aktion) => Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(
-					d => d is PPS.Ressourcen.Maschinen.SchichtModellZuordnungDialog, d =>
+				// the dialog's entries and OK; still open on the next tick (refused), Abbrechen
+				Func<Action<Func<string, object>>, Action, string> dialog = (eingeben, aktion) =>
+				{
+					int klicks = 0;
+					return FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is PPS.Ressourcen.Maschinen.SchichtModellZuordnungDialog, d =>
 					{
 						Func<string, object> feld = name => d.GetType().GetField(name, alle | BindingFlags.Public).GetValue(d);
-						eingeben(feld);
-						((System.Windows.Forms.Button)feld("buOK")).PerformClick();
-					}, aktion)));
-				dialog(feld =>
+						if (klicks++ == 0)
+							eingeben(feld);
+						((System.Windows.Forms.Button)feld(klicks == 1 ? "buOK" : "buAbbrechen")).PerformClick();
+					}, aktion));
+				};
+				Assert.Null(dialog(feld =>
 				{
 					((Betriebskalender.SchichtModellPicker)feld("ucSM")).SchichtModell = new Betriebskalender.SchichtModell.SchichtModell(1);
 					((FenvitoDatePicker)feld("dataStartdatum")).FenvitoValue = new FenvitoDate(new DateTime(2031, 2, 3));
-				}, liste.MiNeu.PerformClick);
-				dialog(feld => ((FenvitoDatePicker)feld("dateEnddatum")).FenvitoValue = new FenvitoDate(new DateTime(2031, 6, 30)), () => Doppelklick(liste, 1));
+				}, liste.MiNeu.PerformClick));
+				Assert.Null(dialog(feld => ((FenvitoDatePicker)feld("dateEnddatum")).FenvitoValue = new FenvitoDate(new DateTime(2031, 6, 30)), () => Doppelklick(liste, 1)));
+				Assert.Equal("Für diesen Zeitraum ist schon ein Standardschichtmodell angelegt.\nMöchten Sie dieses löschen?",
+					dialog(feld => ((FenvitoDatePicker)feld("dataStartdatum")).FenvitoValue = new FenvitoDate(new DateTime(2031, 1, 6)), () => Doppelklick(liste, 1)));
 				Assert.Equal("2031-06-30|1", Db.gettext("SELECT CONCAT(DATE(Austrittsdatum),'|',AnfangsschichtID) FROM SchichtModellHistorySet WHERE SchichtModellSetID=@s AND DATE(Eintrittsdatum)='2031-02-03'",
 					new Parameter("s", m.SchichtModellSetID)));
 			}

@@ -614,6 +614,7 @@ namespace PPS.Ressourcen.Maschinen
 
 				try
 				{
+					e.Cancel = true;
 					//History Set löschen,falls später und früher angelegt.
 					int historySetIDDel = 0;
 					bool bStandardModellAngelegt = false;
@@ -659,6 +660,7 @@ namespace PPS.Ressourcen.Maschinen
 									// verwendet!" and shown by the catch below, leaving the dialog
 									// open.
 									this.StandardSchichtModellLoeschen(historySetIDDel);
+									e.Cancel = false;
 									this.DialogResult = DialogResult.OK;
 								}
 							}
@@ -672,6 +674,7 @@ namespace PPS.Ressourcen.Maschinen
 						}
 						else
 						{
+							e.Cancel = false;
 							this.DialogResult = DialogResult.OK;
 						}
 

@@ -323,6 +323,48 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The machine window (issue 53): a machine made there, picked again in its list and
+		/// Bearbeiten: in its shift-model list model 1 is added from Monday 3 Feb 2031 ("Neu",
+		/// SchichtModellZuordnungDialog); its row double-clicked opens in the dialog, and an end
+		/// date with OK stores it with its first shift kept, without a message. Double-clicked
+		/// again, a start on Monday 6 Jan 2031 overlaps the standard model: asked whether to
+		/// delete it, No keeps the dialog open (then Abbrechen) and nothing is stored.
+		/// </summary>
+		[Fact]
+		public void SchichtmodellDerMaschineDoppelklicken()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (MaschinenFormular f = MaschinenFenster())
+			{
+				Maschine m = MaschineLadenImFenster(f, NeueMaschineImFenster(f, "Drehbank 12", null).ID);
+				Knopf(f, "buBearbeiten");
+				EditableListView liste = f.lvSchichtModell;
+				// the dialog's entries and OK; still open on the next tick (refused), Abbrechen
+				Func<Action<Func<string, object>>, Action, string> dialog = (eingeben, aktion) =>
+				{
+					int klicks = 0;
+					return FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is PPS.Ressourcen.Maschinen.SchichtModellZuordnungDialog, d =>
+					{
+						Func<string, object> feld = name => d.GetType().GetField(name, alle | BindingFlags.Public).GetValue(d);
+						if (klicks++ == 0)
+							eingeben(feld);
+						((System.Windows.Forms.Button)feld(klicks == 1 ? "buOK" : "buAbbrechen")).PerformClick();
+					}, aktion));
+				};
+				Assert.Null(dialog(feld =>
+				{
+					((Betriebskalender.SchichtModellPicker)feld("ucSM")).SchichtModell = new Betriebskalender.SchichtModell.SchichtModell(1);
+					((FenvitoDatePicker)feld("dataStartdatum")).FenvitoValue = new FenvitoDate(new DateTime(2031, 2, 3));
+				}, liste.MiNeu.PerformClick));
+				Assert.Null(dialog(feld => ((FenvitoDatePicker)feld("dateEnddatum")).FenvitoValue = new FenvitoDate(new DateTime(2031, 6, 30)), () => Doppelklick(liste, 1)));
+				Assert.Equal("Für diesen Zeitraum ist schon ein Standardschichtmodell angelegt.\nMöchten Sie dieses löschen?",
+					dialog(feld => ((FenvitoDatePicker)feld("dataStartdatum")).FenvitoValue = new FenvitoDate(new DateTime(2031, 1, 6)), () => Doppelklick(liste, 1)));
+				Assert.Equal("2031-06-30|1", Db.gettext("SELECT CONCAT(DATE(Austrittsdatum),'|',AnfangsschichtID) FROM SchichtModellHistorySet WHERE SchichtModellSetID=@s AND DATE(Eintrittsdatum)='2031-02-03'",
+					new Parameter("s", m.SchichtModellSetID)));
+			}
+		}
+
+		/// <summary>
 		/// The record without sub-type the window shows: Bearbeiten, a sub-type picked in the mask's
 		/// list and discarded (Verwerfen), Bearbeiten again, the text field changed, Speichern.
 		/// </summary>
@@ -367,6 +409,17 @@ namespace Fenvito.Tests
 			((System.Windows.Forms.TextBox)typeof(MaschinenFormular).GetField("tbBezeichnung", alle).GetValue(f)).Text = bezeichnung;
 			Knopf(f, "buSpeichern");
 			return (Maschine)typeof(MaschinenFormular).GetField("aktMaschine", alle).GetValue(f);
+		}
+
+		/// <summary>A double click on the list's row: its tab pages shown, the row alone picked by the click.</summary>
+		internal static void Doppelklick(System.Windows.Forms.ListView liste, int zeile)
+		{
+			for (System.Windows.Forms.Control c = liste; c != null; c = c.Parent)
+				if (c is System.Windows.Forms.TabPage)
+					((System.Windows.Forms.TabControl)c.Parent).SelectedTab = (System.Windows.Forms.TabPage)c;
+			liste.SelectedItems.Clear();
+			liste.Items[zeile].Selected = true;
+			typeof(System.Windows.Forms.Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste, new object[] { EventArgs.Empty });
 		}
 
 		/// <summary>A click on the window's tool-bar button of the given name.</summary>

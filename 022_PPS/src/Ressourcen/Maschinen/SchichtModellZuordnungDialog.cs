@@ -71,6 +71,7 @@ namespace PPS.Ressourcen.Maschinen
 			this.dateEnddatum.FenvitoValue = aktSchichtModellHistorySet.Austrittsdatum;
 
 			this.ucSM.SchichtModell = aktSchichtModellHistorySet.AktSchichtModell;
+			this.cobSchichtArtAusfuellung(this.ucSM.SchichtModell.ID, this.dataStartdatum.Value);
 			this.cobSchichtArt.Text = aktSchichtModellHistorySet.Anfangsschicht;
 			this.maschineID = id;
 
@@ -613,6 +614,7 @@ namespace PPS.Ressourcen.Maschinen
 
 				try
 				{
+					e.Cancel = true;
 					//History Set löschen,falls später und früher angelegt.
 					int historySetIDDel = 0;
 					bool bStandardModellAngelegt = false;
@@ -658,6 +660,7 @@ namespace PPS.Ressourcen.Maschinen
 									// verwendet!" and shown by the catch below, leaving the dialog
 									// open.
 									this.StandardSchichtModellLoeschen(historySetIDDel);
+									e.Cancel = false;
 									this.DialogResult = DialogResult.OK;
 								}
 							}
@@ -671,6 +674,7 @@ namespace PPS.Ressourcen.Maschinen
 						}
 						else
 						{
+							e.Cancel = false;
 							this.DialogResult = DialogResult.OK;
 						}
 

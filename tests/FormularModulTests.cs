@@ -179,6 +179,57 @@ namespace Fenvito.Tests
 			Assert.Equal(Datenbank.Login, liste.fenvitoListView1.Items[0].SubItems[3].Text);
 		}
 
+		/// <summary>
+		/// The quick-print setup (SchnelldruckEinrichtung), made as the tests make licensed windows,
+		/// then its constructor's steps, shown: Neu, a form and the first installed printer (the
+		/// window fills in the user), Speichern: the saved entry is shown and Bearbeiten opens it
+		/// with no message. The window stores no entry without an installed printer, so on a machine
+		/// with none the test ends once the window is built.
+		/// </summary>
+		[Fact]
+		public void SchnelldruckImFensterEinrichten()
+		{
+			User u = Datenbank.User;
+			Formulare("(268502017,'Rechnung',0,NOW(),1),(268503041,'Lieferschein',0,NOW(),1)");
+			Datenbank.Sql("DELETE FROM DruckerParam;", Datenbank.Tenant);
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (SchnelldruckEinrichtung f = PPSRessourcenTests.Fenster<SchnelldruckEinrichtung>())
+			{
+				Func<string, object> feld = n => typeof(SchnelldruckEinrichtung).GetField(n, alle).GetValue(f);
+				Action<string, object> setze = (n, wert) => typeof(SchnelldruckEinrichtung).GetField(n, alle).SetValue(f, wert);
+				Func<string, object[], object> aufruf = (n, args) => typeof(SchnelldruckEinrichtung).GetMethod(n, alle | System.Reflection.BindingFlags.DeclaredOnly).Invoke(f, args);
+				aufruf("InitializeComponent", null);
+				typeof(WindowsControlLibrary.FenvitoBaseForm).GetProperty("SecurityLevel", alle).SetValue(f, 2);
+				SchnelldruckSuchPanel panel = (SchnelldruckSuchPanel)feld("ucSchnellDruck");
+				typeof(WindowsControlLibrary.FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(WindowsControlLibrary.SuchPanel) }, null).Invoke(f, new object[] { panel });
+				panel.Init(u);
+				setze("datensatz", new Datensatz());
+				panel.fenvitoListView1.ItemActivate += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, "ucSchnellDruck_ItemActivate");
+				panel.fenvitoListView1.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, "ucSchnellDruck_SelectedIndexChanged");
+				setze("currPS", new PrinterSettings());
+				ComboBox drucker = (ComboBox)feld("cbPrinters");
+				foreach (string d in PrinterSettings.InstalledPrinters)
+					drucker.Items.Add(d);
+				foreach (Duplex d in new[] { Duplex.Simplex, Duplex.Vertical, Duplex.Horizontal })
+					((ComboBox)feld("zcbDuplex")).Items.Add(d);
+				aufruf("LeereMaskeLaden", new object[] { true });
+				aufruf("SwitchButtons", new object[] { 0 });
+				f.ChangedHandlerInstallieren((Control)feld("gbMain"));
+				setze("bAdmin", u.IsInRole("45"));
+				setze("zdt", new WindowsControlLibrary.Data.FenvitoDataTable(u.Datenbankverbindung, "DruckerParam", "SELECT * FROM DruckerParam WHERE FALSE", null, false, "DruckerParamID"));
+				f.Show();
+				if (drucker.Items.Count == 0)
+					return;
+				FormularPicker formular = (FormularPicker)feld("formularPicker");
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				formular.FormularID = 268502017;
+				drucker.SelectedIndex = 0;
+				PPSRessourcenTests.Knopf(f, "buSpeichern");
+				Assert.Equal("Rechnung", formular.Bezeichnung);
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buBearbeiten")));
+			}
+		}
+
 		[Fact]
 		public void SteuercodesSpeichernUndLaden()
 		{

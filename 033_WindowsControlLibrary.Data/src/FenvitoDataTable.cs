@@ -71,8 +71,8 @@ namespace WindowsControlLibrary.Data
 		/// <summary>The table rows are written to.</summary>
 		public string TableName { get { return table; } }
 
-		/// <summary>A new row whose key is 0 gets its key from the database (taken back by Update), as one whose key is empty.</summary>
-		public bool AutoInc { get; set; }
+		/// <summary>A new row whose key is 0 gets its key from the database (taken back by Update), as one whose key is empty; on unless a table sets it off.</summary>
+		public bool AutoInc { get; set; } = true;
 
 		/// <summary>A read-only result of a query.</summary>
 		public FenvitoDataTable(DB_Connection dbc, string sql) : this(dbc, null, sql, null, (string[])null)

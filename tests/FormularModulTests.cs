@@ -181,17 +181,19 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The quick-print setup (SchnelldruckEinrichtung), made as the tests make licensed windows,
-		/// then its constructor's steps, shown: Neu, a form and the first installed printer (the
-		/// window fills in the user), Speichern: the saved entry is shown and Bearbeiten opens it
-		/// with no message. The window stores no entry without an installed printer, so on a machine
-		/// with none the test ends once the window is built.
+		/// then its constructor's steps, shown, for a user who holds the forms right (45), which sets
+		/// entries for any user or for all: Neu, a form, the login as user and the first installed
+		/// printer, Speichern: the saved entry is shown and Bearbeiten opens it with no message; Neu,
+		/// another form with no user, Speichern: stored for all users, listed with no user name. The
+		/// window stores no entry without an installed printer, so on a machine with none the test
+		/// ends once the window is built.
 		/// </summary>
 		[Fact]
 		public void SchnelldruckImFensterEinrichten()
 		{
 			User u = Datenbank.User;
 			Formulare("(268502017,'Rechnung',0,NOW(),1),(268503041,'Lieferschein',0,NOW(),1)");
-			Datenbank.Sql("DELETE FROM DruckerParam;", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM DruckerParam; REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (" + u.ID + ",'45'," + (int)CallaTia.RoleAccess.Full + ");", Datenbank.Tenant);
 			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
 			using (SchnelldruckEinrichtung f = PPSRessourcenTests.Fenster<SchnelldruckEinrichtung>())
 			{
@@ -223,10 +225,17 @@ namespace Fenvito.Tests
 				FormularPicker formular = (FormularPicker)feld("formularPicker");
 				PPSRessourcenTests.Knopf(f, "buNeu");
 				formular.FormularID = 268502017;
+				((UserPicker)feld("userPicker")).Nummer = Datenbank.Login;
 				drucker.SelectedIndex = 0;
 				PPSRessourcenTests.Knopf(f, "buSpeichern");
 				Assert.Equal("Rechnung", formular.Bezeichnung);
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buBearbeiten")));
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				formular.FormularID = 268503041;
+				drucker.SelectedIndex = 0;
+				PPSRessourcenTests.Knopf(f, "buSpeichern");
+				Assert.Equal("NULL", u.Datenbankverbindung.gettext("SELECT IFNULL(UserID,'NULL') FROM DruckerParam WHERE FormularID=268503041"));
+				Assert.Equal("Lieferschein|", panel.fenvitoListView1.SelectedItems[0].Text + "|" + panel.fenvitoListView1.SelectedItems[0].SubItems[3].Text);
 			}
 		}
 

@@ -57,10 +57,10 @@ namespace Benutzerverwaltung
 			public override string ToString() { return Name; }
 		}
 
-		/// <summary>The chosen user's ID, 0 for none; setting it shows that user.</summary>
+		/// <summary>The chosen user's ID, -1 for none; setting it shows that user.</summary>
 		public int UserID
 		{
-			get { return userID; }
+			get { return userID > 0 ? userID : -1; }
 			set { DatensatzID = value; }
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Linq;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using Benutzerverwaltung;
@@ -182,11 +183,10 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The quick-print setup (SchnelldruckEinrichtung), made as the tests make licensed windows,
 		/// then its constructor's steps, shown, for a user who holds the forms right (45), which sets
-		/// entries for any user or for all: Neu, a form, the login as user and the first installed
-		/// printer, Speichern: the saved entry is shown and Bearbeiten opens it with no message; Neu,
-		/// another form with no user, Speichern: stored for all users, listed with no user name. The
-		/// window stores no entry without an installed printer, so on a machine with none the test
-		/// ends once the window is built.
+		/// entries for any user or for all: Neu, a form picked in the form picker's list, the login as
+		/// user and the first installed printer (tests/run.sh installs one), Speichern: the saved
+		/// entry is shown and Bearbeiten opens it with no message; Neu, another form with no user,
+		/// Speichern: stored for all users, listed with no user name.
 		/// </summary>
 		[Fact]
 		public void SchnelldruckImFensterEinrichten()
@@ -220,18 +220,17 @@ namespace Fenvito.Tests
 				setze("bAdmin", u.IsInRole("45"));
 				setze("zdt", new WindowsControlLibrary.Data.FenvitoDataTable(u.Datenbankverbindung, "DruckerParam", "SELECT * FROM DruckerParam WHERE FALSE", null, false, "DruckerParamID"));
 				f.Show();
-				if (drucker.Items.Count == 0)
-					return;
 				FormularPicker formular = (FormularPicker)feld("formularPicker");
+				ComboBox formulare = formular.Controls.OfType<ComboBox>().Single();
 				PPSRessourcenTests.Knopf(f, "buNeu");
-				formular.FormularID = 268502017;
+				formulare.SelectedIndex = formulare.FindStringExact("Rechnung");
 				((UserPicker)feld("userPicker")).Nummer = Datenbank.Login;
 				drucker.SelectedIndex = 0;
 				PPSRessourcenTests.Knopf(f, "buSpeichern");
 				Assert.Equal("Rechnung", formular.Bezeichnung);
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buBearbeiten")));
 				PPSRessourcenTests.Knopf(f, "buNeu");
-				formular.FormularID = 268503041;
+				formulare.SelectedIndex = formulare.FindStringExact("Lieferschein");
 				drucker.SelectedIndex = 0;
 				PPSRessourcenTests.Knopf(f, "buSpeichern");
 				Assert.Equal("NULL", u.Datenbankverbindung.gettext("SELECT IFNULL(UserID,'NULL') FROM DruckerParam WHERE FormularID=268503041"));

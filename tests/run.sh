@@ -11,6 +11,18 @@ packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//
 # The tests keep the program's settings (HKCU, Mono's registry under $HOME) apart from the user's.
 HOME=$(mktemp -d)
 export HOME
+# The quick-print setup (014) stores an entry only for an installed printer: the tests have a CUPS of
+# their own (its socket under $HOME, CUPS_SERVER) with one queue, "Testdrucker", printing to /dev/null.
+mkdir -p "$HOME/cups/spool" "$HOME/cups/cache" "$HOME/cups/state" "$HOME/cups/log"
+printf 'Listen %s\n<Location />\n  Order allow,deny\n  Allow all\n</Location>\n' "$HOME/cups/sock" > "$HOME/cups/cupsd.conf"
+printf 'ServerRoot %s\nRequestRoot %s\nCacheDir %s\nStateDir %s\nErrorLog %s\nAccessLog %s\nPageLog %s\nFileDevice Yes\n' \
+  "$HOME/cups" "$HOME/cups/spool" "$HOME/cups/cache" "$HOME/cups/state" "$HOME/cups/log/error_log" "$HOME/cups/log/access_log" "$HOME/cups/log/page_log" > "$HOME/cups/cups-files.conf"
+cupsd -f -c "$HOME/cups/cupsd.conf" -s "$HOME/cups/cups-files.conf" &
+cups=$!
+trap 'kill $cups' EXIT
+export CUPS_SERVER=$HOME/cups/sock
+for i in $(seq 30); do [ -S "$CUPS_SERVER" ] && break; sleep 1; done
+lpadmin -p Testdrucker -E -v file:///dev/null -P tests/Testdrucker.ppd 2>/dev/null
 # A copy of the runner of its own: the program writes its logs beside the running executable.
 cp -r "$packages/xunit.runner.console/2.9.3/tools/net48" "$HOME/runner"
 run() {

@@ -197,7 +197,7 @@ namespace Fenvito.Tests
 				dlg.Show();
 				EditableListView liste = (EditableListView)dlg.Controls.Find("fenvitoListView", true)[0];
 				Assert.Equal("*** Eigene Tabelle ***", Assert.Single(liste.SelectedItems.Cast<ListViewItem>()).Text);
-				Assert.Null(FenvitoTests.Hinweis(() => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste, new object[] { EventArgs.Empty })));
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Doppelklick(liste, 0)));
 			}
 		}
 	}

@@ -721,9 +721,8 @@ namespace Fenvito.Tests
 				PPSRessourcenTests.Knopf(f, "buBearbeiten");
 				FenvitoTests.MitAntwort(d => d is AltOderNeuDlg || d is NeueFahrtBearbeitenDlg, neueFahrt,
 					() => typeof(Control).GetMethod("OnKeyDown", alle).Invoke(fahrten, new object[] { new KeyEventArgs(Keys.Insert) }));
-				fahrten.Items.Cast<ListViewItem>().Single(i => i.Tag != null).Selected = true;
 				FenvitoTests.MitAntwort(d => d is AltOderNeuDlg || d is NeueFahrtBearbeitenDlg, neueFahrt,
-					() => typeof(Control).GetMethod("OnDoubleClick", alle).Invoke(fahrten, new object[] { EventArgs.Empty }));
+					() => PPSRessourcenTests.Doppelklick(fahrten, fahrten.Items.Cast<ListViewItem>().Single(i => i.Tag != null).Index));
 				Assert.Equal(3, fahrten.Items.Count);
 			}
 			Assert.Equal("2", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Fahrtenbuchreisezuordnung z JOIN Fahrtenbuchreise r ON r.ReiseID=z.ReiseID WHERE r.aNummer='R-53' AND z.fpEntfernung=120"));

@@ -750,5 +750,54 @@ namespace Fenvito.Tests
 			}
 			Assert.Equal("Geliefert benannter Ort", Datenbank.User.Datenbankverbindung.gettext("SELECT aBeschreibung FROM Lieferbedingung WHERE aCode='DAP'"));
 		}
+
+		/// <summary>
+		/// Issue 57, item 1: the delivery terms', Intrastat reports' and Intrastat goods numbers'
+		/// windows (licensed; made as the tests make licensed windows, then their constructors'
+		/// steps), shown, each with two records made with Neu and Speichern: the first picked,
+		/// Bearbeiten, a field changed, the second picked and the save question answered Yes: the
+		/// change is stored and the second record shown (Speichern searches anew, which empties the list).
+		/// </summary>
+		[Fact]
+		public void HandelsfensterÄndernUndAndereZeileWählen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			object Feld(object f, string name) => f.GetType().GetField(name, alle).GetValue(f);
+			void Auf(object f, string name, params object[] a) => f.GetType().GetMethods(alle).First(m => m.Name == name && m.GetParameters().Length == a.Length).Invoke(f, a);
+			// the window's constructor steps, shown; Neu, the field typed, Speichern, twice; the first
+			// changed, the second picked with Yes: the change stored (in the table's column), the second shown
+			void Prüfen(FenvitoBaseForm f, string reiter, bool suche, string feld, string tabelle, string spalte)
+			{
+				Auf(f, "InitializeComponent");
+				SuchPanel p = (SuchPanel)Feld(f, "ucSuchPanel");
+				Auf(f, "InitFenvitoBaseClass", p, Feld(f, reiter), suche);
+				p.ActiveListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, f.GetType().GetMethod("ListView_SelectedIndexChanged", alle));
+				p.ActiveListView.ItemActivate += delegate { Auf(f, "Bearbeiten"); };
+				Auf(f, "SetEditable", Feld(f, reiter), false);
+				f.Show();
+				Control text = (Control)Feld(f, feld);
+				foreach (string name in new[] { "Z57-1", "Z57-2" })
+				{
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					text.Text = name;
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				}
+				Func<string, ListViewItem> zeile = name => p.ActiveListView.Items.Cast<ListViewItem>().Single(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(s => s.Text == name));
+				p.ActiveListView.SelectedItems.Clear();
+				zeile("Z57-1").Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				text.Text = "Z57-G";
+				p.ActiveListView.SelectedItems.Clear();
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes, () => zeile("Z57-2").Selected = true);
+				Assert.Equal("Z57-2", text.Text);
+				Assert.Equal("1", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM " + tabelle + " WHERE " + spalte + "='Z57-G'"));
+			}
+			using (LieferbedingungsFormular f = PPSRessourcenTests.Fenster<LieferbedingungsFormular>())
+				Prüfen(f, "tcLieferbedingung", false, "tbCode", "Lieferbedingung", "aCode");
+			using (IntrastatFormular f = PPSRessourcenTests.Fenster<IntrastatFormular>())
+				Prüfen(f, "tcMeldung", false, "tbBemerkungen", "IntrastatMeldungen", "aBemerkungen");
+			using (IntrastatWarenNrFormular f = PPSRessourcenTests.Fenster<IntrastatWarenNrFormular>())
+				Prüfen(f, "tcWarenNr", true, "tbWarenNummer", "IntrastatWarenNummern", "aWarenNummer");
+		}
 	}
 }

@@ -40,9 +40,13 @@ namespace LieferbedingungsModul
 		private void ListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ListView lv = ucSuchPanel.ActiveListView;
-			if (lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int) || !Speicherabfrage())
+			if (lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int))
 				return;
-			lieferbedingung = new Lieferbedingung(user, (int)lv.SelectedItems[0].Tag);
+			// Saving searches again, which empties the list: the row picked is taken first.
+			int id = (int)lv.SelectedItems[0].Tag;
+			if (!Speicherabfrage())
+				return;
+			lieferbedingung = new Lieferbedingung(user, id);
 			Editiermodus(false);
 			MaskenLaden();
 		}

@@ -35,9 +35,13 @@ namespace Logistik.Intrastat
 		private void ListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ListView lv = ucSuchPanel.ActiveListView;
-			if (lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int) || !Speicherabfrage())
+			if (lv.SelectedItems.Count != 1 || !(lv.SelectedItems[0].Tag is int))
 				return;
-			warenNr = new IntraWarenNr((int)lv.SelectedItems[0].Tag);
+			// Saving searches again, which empties the list: the row picked is taken first.
+			int id = (int)lv.SelectedItems[0].Tag;
+			if (!Speicherabfrage())
+				return;
+			warenNr = new IntraWarenNr(id);
 			Editiermodus(false);
 			MaskenLaden();
 		}

@@ -586,6 +586,79 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// Issue 57, item 4: the technology edit window (made as TechnologieEditFensterÖffnetNeueTechnologie
+		/// makes it, on T-570 loaded from the database, shown), its tree used as with the
+		/// mouse (a row picked in the list as a click picks it): position 10, whose operation takes the
+		/// sub-assembly T-571, clicked shows its note in the details and double-clicked opens its position
+		/// dialog; picked, the tree's menu "Ebene aufklappen" shows the sub-assembly's row beneath it (before
+		/// position 20), "Alle aufklappen" the sub-assembly's position beneath that, which clicked shows its
+		/// note and double-clicked opens its own position dialog.
+		/// </summary>
+		[Fact]
+		public void TechnologieEditFensterBaumMitDerMaus()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			User user = Datenbank.User;
+			Technologie baugruppe = NeueTechnologie("T-571", 1, 10);
+			baugruppe.Positioncollection[0].Bemerkung = "Zapfen drehen";
+			baugruppe.Positioncollection.Update();
+			Technologie t = NeueTechnologie("T-570", 10, 10, 20);
+			TechnologiePosition pos = t.Positioncollection[0];
+			pos.Bemerkung = "Welle drehen";
+			// Made in-house, as the position dialog ticks it for an in-house operation.
+			pos.CanEigenleistung = true;
+			Assert.True(BaugruppeÜbernehmen(pos, baugruppe));
+			t.Positioncollection.UpdateSinglePosition(pos, false);
+			Technologie geladen = new Technologie(t.ID);
+			geladen.IsNew = false;
+			try
+			{
+				using (TechnologieEditForm f = PPSRessourcenTests.Fenster<TechnologieEditForm>())
+				{
+					typeof(TechnologieEditForm).GetMethod("InitBase", alle).Invoke(f, new object[] { geladen });
+					f.Show();
+					TechnologieTreeView baum = (TechnologieTreeView)typeof(TechnologieEditForm).GetField("tlvArbeitsgänge", alle).GetValue(f);
+					ListView liste = baum;
+					object details = typeof(TechnologieEditForm).GetField("techPosDetailInfoPanel", alle).GetValue(f);
+					RichTextBox notiz = (RichTextBox)details.GetType().GetField("riBemerkung", alle).GetValue(details);
+					Action<int> klicken = i =>
+					{
+						liste.SelectedItems.Clear();
+						liste.Items[i].Selected = true;
+						liste.Items[i].Focused = true;
+					};
+					Func<int, TechnologiePosition> dialog = i =>
+					{
+						TechnologiePosition geöffnet = null;
+						Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is TechArbeitsgangAddDlg,
+							d => { geöffnet = ((TechArbeitsgangAddDlg)d).TechPos; d.DialogResult = DialogResult.Cancel; }, () => PPSRessourcenTests.Doppelklick(liste, i))));
+						return geöffnet;
+					};
+					Func<string> zeilen = () => string.Join("|", liste.Items.Cast<ListViewItem>().Select(i => i.SubItems[baum.chBezeichnung.Index].Text));
+
+					klicken(0);
+					Assert.Equal("Welle drehen", notiz.Text.Trim());
+					Assert.Equal(pos.ID, dialog(0).ID);
+					((MenuItem)typeof(TechnologieTreeView).GetField("menuAufklappen3", alle).GetValue(baum)).PerformClick();
+					Assert.Equal("Drehen|Welle|Fräsen", zeilen());
+					((MenuItem)typeof(TechnologieTreeView).GetField("menuAufklappen2", alle).GetValue(baum)).PerformClick();
+					Assert.Equal("Drehen|Welle|Drehen|Fräsen", zeilen());
+					klicken(2);
+					Assert.Equal("Zapfen drehen", notiz.Text.Trim());
+					Assert.Equal("Zapfen drehen", dialog(2).Bemerkung);
+				}
+			}
+			finally
+			{
+				Technologie.CacheDataFromDB_StammtechnologieID = false;
+				// The tenant holds at most 100 technologies (Technologie's constructor refuses more, the
+				// other tests make nearly as many): both are deleted again, T-570 with its copy of T-571.
+				new Technologie(t.ID).Delete();
+				new Technologie(baugruppe.ID).Delete();
+			}
+		}
+
 		private static Einheit Minute()
 		{
 			return Einheiten.GetEinheitByID((int)EEinheitenID.Minuten);

@@ -1,7 +1,8 @@
 // Stands in for the TreeListView control (a list whose rows form a tree), which can't be had
 // here: a plain list of the program's kind that keeps its rows as a tree of TreeListViewItems
-// (the members the program calls); it shows the top rows only. The focused row is the selected
-// one; moving through the rows walks the tree as it is expanded.
+// (the members the program calls); it shows the top rows and, beneath an expanded row, its rows
+// in tree order. The selection is the list's own: a row clicked is selected, a row the program
+// focuses or selects is selected alone; moving through the rows walks the tree as it is expanded.
 using System.Collections.Generic;
 
 namespace System.Windows.Forms
@@ -9,7 +10,6 @@ namespace System.Windows.Forms
 	public class TreeListView : WindowsControlLibrary.FenvitoListView
 	{
 		private readonly TreeListViewItemCollection items;
-		private TreeListViewItem focusedItem;
 
 		/// <summary>The sort settings of the rows (kept only).</summary>
 		public TreeListViewItemCollection.TreeListViewItemCollectionComparer Comparer { get; set; }
@@ -41,34 +41,80 @@ namespace System.Windows.Forms
 			get { return items; }
 		}
 
+		/// <summary>The list's focused row; focusing a row selects it alone (a row not shown: none).</summary>
 		public new TreeListViewItem FocusedItem
 		{
-			get { return focusedItem; }
-			set { focusedItem = value; }
+			get { return base.FocusedItem as TreeListViewItem; }
+			set
+			{
+				foreach (ListViewItem i in base.Items)
+					if (i != value)
+						i.Selected = false;
+				if (value != null && ((ListViewItem)value).ListView == this)
+				{
+					((ListViewItem)value).Selected = true;
+					((ListViewItem)value).Focused = true;
+				}
+			}
 		}
 
-		/// <summary>The selected rows: the focused one.</summary>
+		/// <summary>The rows selected in the list (read from the rows: Mono's list reports none before its handle exists).</summary>
 		public new List<TreeListViewItem> SelectedItems
 		{
 			get
 			{
 				List<TreeListViewItem> r = new List<TreeListViewItem>();
-				if (focusedItem != null)
-					r.Add(focusedItem);
+				foreach (ListViewItem i in base.Items)
+					if (i.Selected && i is TreeListViewItem)
+						r.Add((TreeListViewItem)i);
 				return r;
 			}
 		}
 
-		/// <summary>The place of the selected row among the rows shown (none if no row is focused).</summary>
+		/// <summary>The places of the selected rows among the rows shown.</summary>
 		public new List<int> SelectedIndices
 		{
 			get
 			{
 				List<int> r = new List<int>();
-				if (focusedItem != null && focusedItem.Index >= 0)
-					r.Add(focusedItem.Index);
+				foreach (ListViewItem i in SelectedItems)
+					r.Add(i.Index);
 				return r;
 			}
+		}
+
+		/// <summary>Takes the row and the rows below it off the list shown.</summary>
+		internal void Wegnehmen(TreeListViewItem item)
+		{
+			List<TreeListViewItem> r = new List<TreeListViewItem>();
+			item.Sammeln(r, false);
+			foreach (ListViewItem i in r)
+				if (i.ListView == this)
+					base.Items.Remove(i);
+		}
+
+		/// <summary>Shows the row where it stands in the tree, with its rows shown below it, if its parent is shown and expanded (a top row always).</summary>
+		internal void Zeigen(TreeListViewItem item)
+		{
+			Wegnehmen(item);
+			TreeListViewItem p = item.Parent;
+			if (p != null && (!p.IsExpanded || ((ListViewItem)p).ListView != this))
+				return;
+			TreeListViewItemCollection geschwister = p == null ? items : p.Items;
+			int n = geschwister.IndexOf(item);
+			ListViewItem vor = p;
+			if (n > 0)
+			{
+				TreeListViewItem letzte = geschwister[n - 1];
+				while (letzte.IsExpanded && letzte.Items.Count > 0)
+					letzte = letzte.Items[letzte.Items.Count - 1];
+				vor = letzte;
+			}
+			int stelle = vor == null ? 0 : vor.Index + 1;
+			List<TreeListViewItem> r = new List<TreeListViewItem>();
+			item.Sammeln(r, true);
+			foreach (TreeListViewItem i in r)
+				base.Items.Insert(stelle++, i);
 		}
 
 		/// <summary>Number of rows of the whole tree.</summary>
@@ -101,25 +147,25 @@ namespace System.Windows.Forms
 		/// <summary>Focuses the row shown after the focused one (the first if none); false if there is none.</summary>
 		public override bool SelectNextItem()
 		{
-			if (focusedItem == null)
+			if (FocusedItem == null)
 			{
-				focusedItem = items.Count > 0 ? items[0] : null;
-				return focusedItem != null;
+				FocusedItem = items.Count > 0 ? items[0] : null;
+				return FocusedItem != null;
 			}
-			TreeListViewItem n = focusedItem.NextVisibleItem;
+			TreeListViewItem n = FocusedItem.NextVisibleItem;
 			if (n == null)
 				return false;
-			focusedItem = n;
+			FocusedItem = n;
 			return true;
 		}
 
 		/// <summary>Focuses the row shown before the focused one; false if there is none.</summary>
 		public override bool SelectPrevItem()
 		{
-			TreeListViewItem p = focusedItem == null ? null : focusedItem.PrevVisibleItem;
+			TreeListViewItem p = FocusedItem == null ? null : FocusedItem.PrevVisibleItem;
 			if (p == null)
 				return false;
-			focusedItem = p;
+			FocusedItem = p;
 			return true;
 		}
 

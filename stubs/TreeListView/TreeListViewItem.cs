@@ -79,14 +79,16 @@ namespace System.Windows.Forms
 			get { return ListView == null ? -1 : ListView.Flach(true).IndexOf(this); }
 		}
 
-		/// <summary>Selecting a row focuses it in its tree list.</summary>
+		/// <summary>Selecting a row focuses it (selected alone) in its tree list; unselecting takes it out of the selection.</summary>
 		public new bool Selected
 		{
-			get { return ListView != null && ListView.FocusedItem == this; }
+			get { return base.Selected && base.ListView != null; }
 			set
 			{
 				if (ListView != null && value)
 					ListView.FocusedItem = this;
+				else if (!value)
+					base.Selected = false;
 			}
 		}
 
@@ -153,7 +155,11 @@ namespace System.Windows.Forms
 			bool war = expanded;
 			expanded = true;
 			if (!war && ListView != null)
+			{
+				foreach (TreeListViewItem i in items)
+					ListView.Zeigen(i);
 				ListView.OnAfterExpand(this, true);
+			}
 		}
 
 		public void Collapse()
@@ -163,12 +169,17 @@ namespace System.Windows.Forms
 			bool war = expanded;
 			expanded = false;
 			if (war && ListView != null)
+			{
+				foreach (TreeListViewItem i in items)
+					ListView.Wegnehmen(i);
 				ListView.OnAfterExpand(this, false);
+			}
 		}
 
+		/// <summary>Opens this row (BeforeExpand first, which may fill it) and the rows below it.</summary>
 		public void ExpandAll()
 		{
-			expanded = true;
+			Expand();
 			foreach (TreeListViewItem i in items)
 				i.ExpandAll();
 		}
@@ -177,7 +188,11 @@ namespace System.Windows.Forms
 		{
 			expanded = false;
 			foreach (TreeListViewItem i in items)
+			{
 				i.CollapseAll();
+				if (ListView != null)
+					ListView.Wegnehmen(i);
+			}
 		}
 
 		public new void Remove()

@@ -105,8 +105,8 @@ namespace System.Windows.Forms
 		{
 			Anhängen(item);
 			list.Add(item);
-			if (owner != null)
-				((ListView)owner).Items.Add(item);
+			if (item.ListView != null)
+				item.ListView.Zeigen(item);
 			return item;
 		}
 
@@ -141,18 +141,19 @@ namespace System.Windows.Forms
 		{
 			Anhängen(item);
 			list.Insert(index, item);
-			if (owner != null)
-				((ListView)owner).Items.Insert(Math.Min(index, ((ListView)owner).Items.Count), item);
+			if (item.ListView != null)
+				item.ListView.Zeigen(item);
 		}
 
 		public void Remove(TreeListViewItem item)
 		{
+			TreeListView lv = item.ListView;
 			if (list.Remove(item))
 			{
 				item.parent = null;
 				item.listView = null;
-				if (owner != null)
-					((ListView)owner).Items.Remove(item);
+				if (lv != null)
+					lv.Wegnehmen(item);
 			}
 		}
 

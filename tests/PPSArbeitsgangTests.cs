@@ -474,6 +474,98 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J1 in the operation window (issue 57, item 2): supplied articles stay in the list until
+		/// Speichern stores them, and each operation shows its own. An operation done outside (Neu,
+		/// Fremdleistung ticked) saved, Bearbeiten, BS-281 and BS-282 added on the outsourcing tab, the
+		/// main tab opened and the outsourcing tab again: both still listed, and Speichern stores both;
+		/// BS-283 added after Bearbeiten is dropped by Verwerfen (the main tab shown), and after
+		/// Bearbeiten the list shows the two stored.
+		/// A new operation done in-house and outside, BS-283 added, then "Neu" in the in-house tab's
+		/// material list: the window's question to save the operation first answered Yes, a material
+		/// added: BS-283 is stored with it. The first operation picked in the list shows its two, an
+		/// in-house-only operation picked next none.
+		/// </summary>
+		[Fact]
+		public void BeistellungenBleibenBisZumSpeichern()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			NeuerArtikel("BS-281", "Winkel");
+			NeuerArtikel("BS-282", "Lasche");
+			Artikel bolzen = NeuerArtikel("BS-283", "Bolzen");
+			Arbeitsgang eigen = NeuerArbeitsgang("AG-283", 0);
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+			{
+				TabControl reiter = Feld<TabControl>(f, "tabControl");
+				BeistellListView liste = Feld<BeistellListView>(f, "lvBeistellungen");
+				System.Action fremd = () =>
+				{
+					CheckBox feld = Feld<CheckBox>(f, "checkFremd");
+					feld.Checked = true;
+					typeof(ArbeitsgangFormular).GetMethod("checkFremd_Validating", alle).Invoke(f, new object[] { feld, new System.ComponentModel.CancelEventArgs() });
+				};
+				System.Action<string> beistellen = nummer => Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is BelegeModul.BeistellDialog, d =>
+				{
+					ArtikelPicker picker = Feld<ArtikelPicker>(d, "ucArtikel");
+					picker.Text = nummer;
+					typeof(ArtikelPicker).GetMethod("OnValidating", alle).Invoke(picker, new object[] { new System.ComponentModel.CancelEventArgs() });
+					Feld<TextBox>(d, "tbMenge").Text = "2";
+					((Button)d.AcceptButton).PerformClick();
+				}, liste.MiNeu.PerformClick)));
+				System.Action<int> wählen = id =>
+				{
+					ListView lv = Feld<ArbeitsgangSuchPanel>(f, "arbeitsgangSuchPanel1").ActiveListView;
+					lv.SelectedItems.Clear();
+					lv.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == id).Selected = true;
+				};
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				fremd();
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+				Arbeitsgang erster = f.AktArbeitsgang;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				reiter.SelectedTab = Feld<TabPage>(f, "tabFremd");
+				beistellen("BS-281");
+				beistellen("BS-282");
+				reiter.SelectedTab = Feld<TabPage>(f, "tabArbeitsgang");
+				reiter.SelectedTab = Feld<TabPage>(f, "tabFremd");
+				Assert.Equal(2, liste.Items.Count);
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+				Assert.Equal("2", Db.gettext("SELECT COUNT(*) FROM beistellartikel WHERE ArbeitsgangID=@a", new Parameter("a", erster.ID)));
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				beistellen("BS-283");
+				reiter.SelectedTab = Feld<TabPage>(f, "tabArbeitsgang");
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes,
+					() => PPSRessourcenTests.Knopf(f, "buVerwerfen"));
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				Assert.Equal(2, liste.Items.Count);
+
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu")));
+				fremd();
+				reiter.SelectedTab = Feld<TabPage>(f, "tabFremd");
+				beistellen("BS-283");
+				reiter.SelectedTab = Feld<TabPage>(f, "tabEigen");
+				FenvitoTests.MitAntwort(d => d is AGMaterialDialog || d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None, d =>
+				{
+					if (d is AGMaterialDialog)
+					{
+						Feld<TextBox>(d, "tbBezeichnung").Text = "Kleber";
+						Feld<TextBox>(Feld<EinheitenControl>(d, "ucMengeV"), "tbWert").Text = "1";
+						((Button)d.AcceptButton).PerformClick();
+					}
+					else d.DialogResult = DialogResult.Yes;
+				}, Feld<EditableListView>(f, "lvMaterial").MiNeu.PerformClick);
+				Assert.Equal(f.AktArbeitsgang.ID.ToString(), Db.gettext("SELECT ArbeitsgangID FROM beistellartikel WHERE VariantenID=@v", new Parameter("v", bolzen.ID)));
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+
+				reiter.SelectedTab = Feld<TabPage>(f, "tabFremd");
+				Feld<ArbeitsgangSuchPanel>(f, "arbeitsgangSuchPanel1").SucheBeginnen();
+				wählen(erster.ID);
+				Assert.Equal(2, liste.Items.Count);
+				wählen(eigen.ID);
+				Assert.Empty(liste.Items);
+			}
+		}
+
+		/// <summary>
 		/// The operation window, made as the menu makes it, closes (its close message) with no message
 		/// and no error with nothing picked and after a new operation was discarded (Neu, Verwerfen),
 		/// and so does the asset window (also after Neu, Verwerfen with the cursor in the purchase date,

@@ -131,11 +131,15 @@ namespace PPS.Planung.Arbeitsgänge
         {
             if (arbeitsgang == null) return;
 
+            // While the operation is edited, the supplied articles added to its own list stay.
+            if (editiermodus && lvBeistellungen.Beistellungen == arbeitsgang.Beistellungen) return;
             // The list Speichern handed to the operation is read again from the database.
             if (lvBeistellungen.Beistellungen == arbeitsgang.Beistellungen)
                 arbeitsgang.Beistellungen = null;
             if (lvBeistellungen.Beistellungen != null)
                 lvBeistellungen.Beistellungen.Clear();
+            // An operation not done outside shows no rows either.
+            lvBeistellungen.Empty();
 
             if (arbeitsgang.CanFremd)
             {
@@ -155,6 +159,8 @@ namespace PPS.Planung.Arbeitsgänge
         /// </summary>
         private void lvBeistellungen_ItemChanged(object sender, ListViewEditEventArgs e)
         {
+            // The list's list is the operation's own from now on, as Speichern hands it on.
+            arbeitsgang.Beistellungen = lvBeistellungen.Beistellungen;
             WertBeistellungenInitialize();
             laWert.Text = "Gesamtwert:  " + Decimal.Round(arbeitsgang.Beistellwert, 2) + " " + User.Current.Mandant.Währung.WKZ;
             arbeitsgang.SetModified();
@@ -996,6 +1002,8 @@ namespace PPS.Planung.Arbeitsgänge
                     {
                         string arbeitsgangNummer = arbeitsgang.ArbeitsgangNummer;
                         arbeitsgang.Reject();
+                        // Supplied articles added are dropped: the list reads the stored ones.
+                        arbeitsgang.Beistellungen = null;
 
                         string logInfo = Sprachtools.Translate("Der Arbeitsgang {0} wurde verworfen.", arbeitsgangNummer);
                         WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);

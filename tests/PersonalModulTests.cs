@@ -563,6 +563,64 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Issue 57, item 5: the employee window and the applicants' window (made as PersonalFenster
+		/// makes them, shown): a stored employee (applicant, entered 75 days ago) picked in the list,
+		/// Bearbeiten, on the confidential tab his exit date set 15 days ago, Speichern, every question
+		/// answered Yes ("Sind Sie sicher dass sie diesen Mitarbeiter entlassen wollen?" last): no
+		/// exception, he is dismissed as Löschen dismisses him (inactive) and left the window and its
+		/// list; the same for a new one (Neu, his name, both dates).
+		/// </summary>
+		[Fact]
+		public void VergangenesAustrittsdatumSpeichern()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			DateTime heute = Db.GetDate().Date;
+			foreach (bool bewerber in new[] { false, true })
+			{
+				Personal p = Neu(bewerber ? "Gewesenerbewerber" : "Gewesener");
+				p.Bewerber = bewerber;
+				p.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
+				p.Save();
+				p.LeaveEditmode();
+				string frage = "Sind Sie sicher dass sie diesen " + (bewerber ? "Bewerber" : "Mitarbeiter") + " entlassen wollen?";
+				using (PersonalFormular f = PersonalFenster(bewerber))
+				{
+					Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
+					PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
+					panel.SucheBeginnen();
+					foreach (bool neu in new[] { false, true })
+					{
+						if (neu)
+						{
+							PPSRessourcenTests.Knopf(f, "buNeu");
+							((TextBox)feld("tbNachname")).Text = "Neuergewesener";
+						}
+						else
+						{
+							panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
+							PPSRessourcenTests.Knopf(f, "buBearbeiten");
+						}
+						int id = ((Personal)feld("mitarbeiter")).ID;
+						((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+						if (neu)
+							((FenvitoDatePicker)feld("dateEintritt")).Value = heute.AddDays(-75);
+						((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-15);
+						System.Collections.Generic.List<string> fragen = new System.Collections.Generic.List<string>();
+						FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None, d =>
+						{
+							fragen.Add((string)d.GetType().GetField("msgbox_text", alle).GetValue(d));
+							d.DialogResult = DialogResult.Yes;
+						}, () => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+						Assert.Equal(frage, fragen.Last());
+						Assert.False(Convert.ToBoolean(Db.gettext("SELECT bMitarbeiternochaktiv FROM personal WHERE PersID=@id", new Parameter("id", id))));
+						Assert.Null(feld("mitarbeiter"));
+						Assert.DoesNotContain(panel.PersonalListView.Items.Cast<ListViewItem>(), i => (int)i.Tag == id);
+					}
+				}
+			}
+		}
+
+		/// <summary>
 		/// The employee window: Bearbeiten on the template (PersID 1) makes the window read-only but for
 		/// the template's fields it opens again; its search panel stays open, so another employee can
 		/// still be searched. Then the window closed with the cursor in the template's shift-model
@@ -628,15 +686,19 @@ namespace Fenvito.Tests
 		/// The employee window (licensed; made as the tests make licensed windows, then its
 		/// constructor's steps), shown; its login holds the rights codes of the employees and of
 		/// their personal, time-recording, payroll and confidential tabs, as the user's administrator
-		/// gives them.
+		/// gives them. With bewerber the applicants' window (BewerberFormular), its own steps after
+		/// the employee window's, its login also holding the applicants' codes (E0, E1 of their
+		/// confidential tab). Its text for the person ("Mitarbeiter") is set as its field's
+		/// initializer sets it.
 		/// </summary>
-		private static PersonalFormular PersonalFenster()
+		private static PersonalFormular PersonalFenster(bool bewerber = false)
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Vorlagen();
-			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'31',@z),(@u,'A2',@z),(@u,'A3',@z),(@u,'A5',@z),(@u,'A6',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
-			PersonalFormular f = PPSRessourcenTests.Fenster<PersonalFormular>();
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'31',@z),(@u,'A2',@z),(@u,'A3',@z),(@u,'A5',@z),(@u,'A6',@z),(@u,'E0',@z),(@u,'E1',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
+			PersonalFormular f = bewerber ? PPSRessourcenTests.Fenster<BewerberFormular>() : PPSRessourcenTests.Fenster<PersonalFormular>();
 			Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
+			typeof(PersonalFormular).GetField("MitarbeiterText", alle).SetValue(f, "Mitarbeiter");
 			typeof(PersonalFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
 			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucSuchPanel"), feld("tcFormular"), false });
 			typeof(FenvitoBaseForm).GetMethod("RolleBeimStartFestlegen", alle).Invoke(f, new object[] { new[] { "31" } });
@@ -644,8 +706,8 @@ namespace Fenvito.Tests
 			panel.User = Datenbank.User;
 			typeof(PersonalFormular).GetField("buVerschieben", alle).SetValue(f, new ToolBarButton());
 			typeof(PersonalFormular).GetField("miVerschieben", alle).SetValue(f, new MenuItem());
-			ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy");
-			ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy");
+			ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy", typeof(PersonalFormular));
+			ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy", typeof(PersonalFormular));
 			((ComboBox)feld("cobLohnGehalt")).Items.AddRange(new object[] { "Lohngruppe", "Gehaltsgruppe" });
 			((ComboBox)feld("cobLohnGehalt")).SelectedIndex = 0;
 			panel.PersonalListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(PersonalFormular).GetMethod("PersonalListView_SelectedIndexChanged", alle));
@@ -653,6 +715,12 @@ namespace Fenvito.Tests
 			f.ChangedHandlerDeinstallieren((Control)feld("termine"));
 			f.ChangedHandlerDeinstallieren((Control)feld("kontakte"));
 			typeof(PersonalFormular).GetMethod("KeinMitarbeiterAusgewählt", alle).Invoke(f, null);
+			if (bewerber)
+			{
+				typeof(BewerberFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(PersonalFormular).GetMethod("OnInitBewerber", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("RolleBeimStartFestlegen", alle).Invoke(f, new object[] { new[] { "E0", "A8", "E3", "E4", "E1", "E5", null } });
+			}
 			f.Show();
 			return f;
 		}

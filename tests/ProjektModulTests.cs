@@ -346,14 +346,16 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// A control of another module loaded by name, as a window's constructor loads it, in the
-		/// place of the window's placeholder and held in the window's field.
+		/// place of the window's placeholder and held in the window's field (the fields of the window's
+		/// class, or of the class given, which declares them).
 		/// </summary>
-		internal static object Einsetzen(Form f, string feld, string klasse, string platzhalter)
+		internal static object Einsetzen(Form f, string feld, string klasse, string platzhalter, Type typ = null)
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			object control = ObjectSupport.ObjectLoader(Dlls.WaWi, klasse);
-			ObjectSupport.SwapControls((Control)f.GetType().GetField(platzhalter, alle).GetValue(f), (Control)control);
-			f.GetType().GetField(feld, alle).SetValue(f, control);
+			typ = typ ?? f.GetType();
+			ObjectSupport.SwapControls((Control)typ.GetField(platzhalter, alle).GetValue(f), (Control)control);
+			typ.GetField(feld, alle).SetValue(f, control);
 			return control;
 		}
 

@@ -228,6 +228,9 @@ namespace PersonalModul
 				// as Löschen does for active staff.
 				if( mitarbeiter.NochAktiv == true && dateAustritt.FenvitoValue != null && dateAustritt.FenvitoValue.Date < dbConn.GetDate() ) {
 					MitarbeiterLöschen();
+					// Dismissed, the record is gone from the window: Speichern ends, as Löschen does.
+					if( mitarbeiter == null )
+						return true;
 				}
 
 				// Both date-order checks run after the fields are assigned. The exception aborts

@@ -568,10 +568,11 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The operation window, made as the menu makes it, closes (its close message) with no message
 		/// and no error with nothing picked and after a new operation was discarded (Neu, Verwerfen),
-		/// and so does the asset window (also after Neu, Verwerfen with the cursor in the purchase date,
-		/// which Verwerfen disables): as on Windows only the focused field is checked, and one that was
-		/// disabled holds the focus no more; not the quantity and purchase date, whose checks expect a
-		/// record or a unit.
+		/// both times with the cursor in the locked processing quantity, whose check passes over a
+		/// locked field and a missing operation as the name's check does; and so does the asset window
+		/// (also after Neu, Verwerfen with the cursor in the purchase date, which Verwerfen disables):
+		/// as on Windows only the focused field is checked, and one that was disabled holds the focus
+		/// no more.
 		/// </summary>
 		[Fact]
 		public void FensterOhneDatensatzSchließen()
@@ -583,22 +584,28 @@ namespace Fenvito.Tests
 				Assert.Empty(fehler);
 				Assert.True(f.IsDisposed);
 			};
+			System.Action<FenvitoBaseForm, string> wählen = (f, feld) =>
+			{
+				for (Control c = Feld<Control>(f, feld); c != null; c = c.Parent)
+					if (c is TabPage)
+						((TabControl)c.Parent).SelectedTab = (TabPage)c;
+				Feld<Control>(f, feld).Select();
+			};
 			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+			{
+				wählen(f, "ucBearbeitungsmenge");
 				schließen(f);
+			}
 			System.Action<FenvitoBaseForm, string> verwerfen = (f, feld) =>
 			{
 				PPSRessourcenTests.Knopf(f, "buNeu");
-				for (Control c = feld == null ? null : Feld<Control>(f, feld); c != null; c = c.Parent)
-					if (c is TabPage)
-						((TabControl)c.Parent).SelectedTab = (TabPage)c;
-				if (feld != null)
-					Feld<Control>(f, feld).Select();
+				wählen(f, feld);
 				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes,
 					() => PPSRessourcenTests.Knopf(f, "buVerwerfen"));
 				schließen(f);
 			};
 			using (ArbeitsgangFormular f = ArbeitsgangFenster())
-				verwerfen(f, null);
+				verwerfen(f, "ucBearbeitungsmenge");
 			using (AnlagenBuchhaltung.AnlagenGutForm f = AnlagenBuchhaltungTests.AnlagenFenster(0))
 				schließen(f);
 			AnlagenBuchhaltungTests.ErsteEinrichtung();

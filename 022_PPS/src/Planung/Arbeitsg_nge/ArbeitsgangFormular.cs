@@ -2260,6 +2260,7 @@ namespace PPS.Planung.Arbeitsgänge
 
         private void ucBearbeitungsmenge_Validating(object sender, CancelEventArgs e)
         {
+            if (ucBearbeitungsmenge.Protected || arbeitsgang == null) return;
             if (ucBearbeitungsmenge.Einheit != null)
             {
                 this.ucBearbeitungsmenge.SetErrorprovider(null);

@@ -434,7 +434,8 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// J3: the position dialog of T-230's position 10 shows the position's sub-assembly T-231 in its technology tree,
-		/// below the row for a new one.
+		/// below the row for a new one. Issue 57: a material without an article added with "Neu" in its material list
+		/// (its name typed in AGMaterialDialog, OK), then double-clicked, opens with its name in the dialog.
 		/// </summary>
 		[Fact]
 		public void PositionsdialogBaugruppe()
@@ -451,6 +452,14 @@ namespace Fenvito.Tests
 					TreeListView baum = (TreeListView)typeof(TechArbeitsgangAddDlg).GetField("lvTechnologieZuordnung", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog);
 					Assert.Equal(2, baum.Items.Count);
 					Assert.Equal("T-231", ((BaugruppenPosition)baum.Items[1].Tag).Technologie.TechnologieNummer);
+					dialog.Show();
+					EditableListView liste = (EditableListView)typeof(TechArbeitsgangAddDlg).GetField("lvMaterialZuordnung", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog);
+					System.Func<Form, TextBox> name = d => (TextBox)typeof(AGMaterialDialog).GetField("tbBezeichnung", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(d);
+					FenvitoTests.MitAntwort(d => d is AGMaterialDialog, d => { name(d).Text = "Schmierfett"; ((Button)d.AcceptButton).PerformClick(); }, liste.MiNeu.PerformClick);
+					string gezeigt = null;
+					FenvitoTests.MitAntwort(d => d is AGMaterialDialog, d => { gezeigt = name(d).Text; d.DialogResult = DialogResult.Cancel; },
+						() => PPSRessourcenTests.Doppelklick(liste, liste.Items.Cast<ListViewItem>().Single(i => i.Tag is MaterialPosition).Index));
+					Assert.Equal("Schmierfett", gezeigt);
 				}
 			}
 			finally

@@ -94,6 +94,7 @@ namespace PPS.Planung.Arbeitsgänge
 			Text = Sprachtools.Translate("Material bearbeiten");
 			if (!materialPosition.IsDirektArtikel && materialPosition.Artikel != null)
 				ucArtikel.Artikel = materialPosition.Artikel;
+			tbBezeichnung.Text = materialPosition.DirektArtikelBezeichnung;
 			ucMengeV.WertEinheit = materialPosition.MengeVar;
 			ucMengeF.WertEinheit = materialPosition.MengeFix;
 			cbDurchführungen.Checked = materialPosition.MaterialBaugruppenBezug == MatBgBezug.BezugAufDurchführungen;

@@ -599,8 +599,8 @@ namespace Fenvito.Tests
 		/// Issue 57, item 4: the technology edit window (made as TechnologieEditFensterÖffnetNeueTechnologie
 		/// makes it, on T-570 loaded from the database, shown), its tree used as with the
 		/// mouse (a row picked in the list as a click picks it): position 10, whose operation takes the
-		/// sub-assembly T-571, clicked shows its note in the details and double-clicked opens its position
-		/// dialog; picked, the tree's menu "Ebene aufklappen" shows the sub-assembly's row beneath it (before
+		/// sub-assembly T-571, clicked shows its note in the details and double-clicked with the mouse opens
+		/// its position dialog once; picked, the tree's menu "Ebene aufklappen" shows the sub-assembly's row beneath it (before
 		/// position 20), "Alle aufklappen" the sub-assembly's position beneath that, which clicked shows its
 		/// note and double-clicked opens its own position dialog.
 		/// </summary>
@@ -639,10 +639,10 @@ namespace Fenvito.Tests
 					};
 					Func<int, TechnologiePosition> dialog = i =>
 					{
-						TechnologiePosition geöffnet = null;
+						System.Collections.Generic.List<TechnologiePosition> geöffnet = new System.Collections.Generic.List<TechnologiePosition>();
 						Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is TechArbeitsgangAddDlg,
-							d => { geöffnet = ((TechArbeitsgangAddDlg)d).TechPos; d.DialogResult = DialogResult.Cancel; }, () => PPSRessourcenTests.Doppelklick(liste, i))));
-						return geöffnet;
+							d => { geöffnet.Add(((TechArbeitsgangAddDlg)d).TechPos); d.DialogResult = DialogResult.Cancel; }, () => PPSRessourcenTests.MausDoppelklick(liste, i))));
+						return Assert.Single(geöffnet);
 					};
 					Func<string> zeilen = () => string.Join("|", liste.Items.Cast<ListViewItem>().Select(i => i.SubItems[baum.chBezeichnung.Index].Text));
 

@@ -422,6 +422,24 @@ namespace Fenvito.Tests
 			typeof(System.Windows.Forms.Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste, new object[] { EventArgs.Empty });
 		}
 
+		/// <summary>
+		/// A double click with the mouse on the list's row where it is drawn (its tab pages shown): the list's rows get the
+		/// left button's messages (down, up, double click, up) as Mono's list gets them from the mouse.
+		/// </summary>
+		internal static void MausDoppelklick(System.Windows.Forms.ListView liste, int zeile)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			for (System.Windows.Forms.Control c = liste; c != null; c = c.Parent)
+				if (c is System.Windows.Forms.TabPage)
+					((System.Windows.Forms.TabControl)c.Parent).SelectedTab = (System.Windows.Forms.TabPage)c;
+			System.Windows.Forms.Control zeilen = (System.Windows.Forms.Control)typeof(System.Windows.Forms.ListView).GetField("item_control", alle).GetValue(liste);
+			System.Drawing.Rectangle r = liste.Items[zeile].Bounds;
+			System.Drawing.Point p = zeilen.PointToClient(liste.PointToScreen(new System.Drawing.Point(r.X + 20, r.Y + r.Height / 2)));
+			MethodInfo wndProc = typeof(System.Windows.Forms.Control).GetMethod("WndProc", alle);
+			foreach (int m in new[] { 0x201, 0x202, 0x203, 0x202 })
+				wndProc.Invoke(zeilen, new object[] { System.Windows.Forms.Message.Create(zeilen.Handle, m, (IntPtr)(m == 0x202 ? 0 : 1), (IntPtr)((p.Y << 16) | p.X)) });
+		}
+
 		/// <summary>A click on the window's tool-bar button of the given name.</summary>
 		internal static void Knopf(FenvitoBaseForm f, string knopf)
 		{

@@ -3,6 +3,7 @@
 // (the members the program calls); it shows the top rows and, beneath an expanded row, its rows
 // in tree order. The selection is the list's own: a row clicked is selected, a row the program
 // focuses or selects is selected alone; moving through the rows walks the tree as it is expanded.
+// A double click is answered by the list's OnDoubleClick alone.
 using System.Collections.Generic;
 
 namespace System.Windows.Forms
@@ -34,6 +35,11 @@ namespace System.Windows.Forms
 			items = new TreeListViewItemCollection(this, null);
 			// A tree list always shows its rows with their columns.
 			View = View.Details;
+			// Mono's list activates a row on a double click (before its DoubleClick); a tree list
+			// answers its double click itself (OnDoubleClick), so that activation is taken off.
+			Control zeilen = typeof(ListView).GetField("item_control", Reflection.BindingFlags.NonPublic | Reflection.BindingFlags.Instance)?.GetValue(this) as Control;
+			if (zeilen != null)
+				zeilen.DoubleClick -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), zeilen, "ItemsDoubleClick");
 		}
 
 		public new TreeListViewItemCollection Items

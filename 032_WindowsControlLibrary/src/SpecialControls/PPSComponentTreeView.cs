@@ -42,6 +42,14 @@ namespace WindowsControlLibrary.SpecialControls
 		/// <summary>Whether a double click or Enter on a group opens or closes it.</summary>
 		public bool ExpandAndCollapseOnDoubleClickAndEnter { get; set; } = true;
 
+		/// <summary>A double click activates the row (ItemActivate) where it opens or closes none.</summary>
+		protected override void OnDoubleClick(System.EventArgs e)
+		{
+			base.OnDoubleClick(e);
+			if (!ExpandAndCollapseOnDoubleClickAndEnter && SelectedItems.Count > 0)
+				OnItemActivate(e);
+		}
+
 		/// <summary>Clicking a column header sorts the list.</summary>
 		public bool IsSortable { get; set; }
 

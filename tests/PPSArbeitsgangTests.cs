@@ -586,9 +586,7 @@ namespace Fenvito.Tests
 			};
 			System.Action<FenvitoBaseForm, string> wählen = (f, feld) =>
 			{
-				for (Control c = Feld<Control>(f, feld); c != null; c = c.Parent)
-					if (c is TabPage)
-						((TabControl)c.Parent).SelectedTab = (TabPage)c;
+				PPSRessourcenTests.ReiterZeigen(Feld<Control>(f, feld));
 				Feld<Control>(f, feld).Select();
 			};
 			using (ArbeitsgangFormular f = ArbeitsgangFenster())

@@ -411,12 +411,18 @@ namespace Fenvito.Tests
 			return (Maschine)typeof(MaschinenFormular).GetField("aktMaschine", alle).GetValue(f);
 		}
 
+		/// <summary>The tab pages the control stands on shown.</summary>
+		internal static void ReiterZeigen(System.Windows.Forms.Control control)
+		{
+			for (System.Windows.Forms.Control c = control; c != null; c = c.Parent)
+				if (c is System.Windows.Forms.TabPage)
+					((System.Windows.Forms.TabControl)c.Parent).SelectedTab = (System.Windows.Forms.TabPage)c;
+		}
+
 		/// <summary>A double click on the list's row: its tab pages shown, the row alone picked by the click.</summary>
 		internal static void Doppelklick(System.Windows.Forms.ListView liste, int zeile)
 		{
-			for (System.Windows.Forms.Control c = liste; c != null; c = c.Parent)
-				if (c is System.Windows.Forms.TabPage)
-					((System.Windows.Forms.TabControl)c.Parent).SelectedTab = (System.Windows.Forms.TabPage)c;
+			ReiterZeigen(liste);
 			liste.SelectedItems.Clear();
 			liste.Items[zeile].Selected = true;
 			typeof(System.Windows.Forms.Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste, new object[] { EventArgs.Empty });
@@ -429,9 +435,7 @@ namespace Fenvito.Tests
 		internal static void MausDoppelklick(System.Windows.Forms.ListView liste, int zeile)
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			for (System.Windows.Forms.Control c = liste; c != null; c = c.Parent)
-				if (c is System.Windows.Forms.TabPage)
-					((System.Windows.Forms.TabControl)c.Parent).SelectedTab = (System.Windows.Forms.TabPage)c;
+			ReiterZeigen(liste);
 			System.Windows.Forms.Control zeilen = (System.Windows.Forms.Control)typeof(System.Windows.Forms.ListView).GetField("item_control", alle).GetValue(liste);
 			System.Drawing.Rectangle r = liste.Items[zeile].Bounds;
 			System.Drawing.Point p = zeilen.PointToClient(liste.PointToScreen(new System.Drawing.Point(r.X + 20, r.Y + r.Height / 2)));

@@ -566,6 +566,49 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J1 in the operation window (issue 61, item 5): a new operation, "Neu" in the in-house tab's
+		/// material list (a material added) and, for a second one, in its sub-assembly list (the
+		/// dialog cancelled), the question to save the operation first answered Yes: the window is
+		/// then as the Speichern button leaves it, out of edit mode with the operation's lock released,
+		/// Bearbeiten open, Speichern and Verwerfen greyed; Bearbeiten, a new name and Speichern store it.
+		/// </summary>
+		[Fact]
+		public void ErstSpeichernVorMaterialUndBaugruppe()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+			{
+				// "Neu" in the material list's and in the sub-assembly list's context menu.
+				MenuItem baugruppe = (MenuItem)typeof(TechnologieTreeView).GetField("menuNeu", alle).GetValue(Feld<EditableTechnologieTreeView>(f, "lvBaugruppen"));
+				foreach (System.Action hinzufügen in new System.Action[] { Feld<EditableListView>(f, "lvMaterial").MiNeu.PerformClick, baugruppe.PerformClick })
+				{
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					Feld<TabControl>(f, "tabControl").SelectedTab = Feld<TabPage>(f, "tabEigen");
+					FenvitoTests.MitAntwort(d => d is AGMaterialDialog || d is AGBaugruppenDialog || d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None, d =>
+					{
+						if (d is AGMaterialDialog)
+						{
+							Feld<TextBox>(d, "tbBezeichnung").Text = "Leim";
+							Feld<TextBox>(Feld<EinheitenControl>(d, "ucMengeV"), "tbWert").Text = "1";
+							((Button)d.AcceptButton).PerformClick();
+						}
+						else d.DialogResult = d is AGBaugruppenDialog ? DialogResult.Cancel : DialogResult.Yes;
+					}, hinzufügen);
+					Assert.False(Feld<bool>(f, "editiermodus"));
+					Assert.False(f.AktArbeitsgang.Editiermodus);
+					Assert.Equal(new[] { true, false, false }, new[] { "buBearbeiten", "buSpeichern", "buVerwerfen" }.Select(k => Feld<ToolBarButton>(f, k).Enabled));
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					TextBox name = Feld<TextBox>(f, "bezeichnungBox");
+					name.Text = "Kleben " + f.AktArbeitsgang.ID;
+					typeof(ArbeitsgangFormular).GetMethod("bezeichnungBox_Validating", alle).Invoke(f, new object[] { name, new System.ComponentModel.CancelEventArgs() });
+					FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+					Assert.Equal(name.Text, Db.gettext("SELECT aBezeichnung FROM Arbeitsgang WHERE ArbeitsgangID=@a", new Parameter("a", f.AktArbeitsgang.ID)));
+				}
+			}
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM EigenLeistungBmZuO WHERE aArtikelBezeichnung='Leim'"));
+		}
+
+		/// <summary>
 		/// The operation window, made as the menu makes it, closes (its close message) with no message
 		/// and no error with nothing picked and after a new operation was discarded (Neu, Verwerfen),
 		/// both times with the cursor in the locked processing quantity, whose check passes over a

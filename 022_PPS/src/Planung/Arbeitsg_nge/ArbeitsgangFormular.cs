@@ -1169,6 +1169,9 @@ namespace PPS.Planung.Arbeitsgänge
                     Sprachtools.Translate("Soll der Arbeitsgang jetzt gespeichert werden?"), Sprachtools.Translate("Material"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (result != DialogResult.Yes || !Speichern())
                     return;
+                // The saved operation leaves edit mode and its lock, as the Speichern button leaves it.
+                BearbeitenVerlassen(true);
+                MaskenLaden();
             }
             try
             {
@@ -1373,6 +1376,8 @@ namespace PPS.Planung.Arbeitsgänge
                     Sprachtools.Translate("Soll der Arbeitsgang jetzt gespeichert werden?"), Sprachtools.Translate("Baugruppe"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (result != DialogResult.Yes || !Speichern())
                     return;		
+                BearbeitenVerlassen(true);
+                MaskenLaden();
 			}
 
             AGBaugruppenDialog a = new AGBaugruppenDialog(AktArbeitsgang.Eigenleistung, AktArbeitsgang.Bearbeitungsmenge);

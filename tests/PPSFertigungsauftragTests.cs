@@ -3,6 +3,7 @@ using Benutzerverwaltung;
 using LagerModul;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
+using PPS.Planung.Technologien.Kalkulation2.Controls;
 using WindowsControlLibrary;
 using Xunit;
 
@@ -427,6 +428,31 @@ namespace Fenvito.Tests
 			Fertigungsauftrag fa = AuftragAusTechnologie(new PPS.Planung.Technologien.Technologie(t.ID));
 
 			Assert.Equal("10.0000 12 20.0000 12", Db.gettext("SELECT CONCAT_WS(' ', fpRuestzeitSoll, fpRuestzeitSollWE, fpSollZeit, fpSollzeitWE) FROM fertigungsauftragsposition WHERE PositionID=" + Position(fa, "10").ID));
+		}
+
+		/// <summary>
+		/// J1 from a technology whose position 20 is optional (T-9030): the costing chooser shows, a click with the
+		/// mouse on position 20's first box (its optional box, drawn as the row's icon) takes it in, OK: the order
+		/// holds operations 10 and 20.
+		/// </summary>
+		[Fact]
+		public void OptionalePositionImAuswahldialogGeklickt()
+		{
+			User u = Datenbank.User;
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			PPS.Planung.Technologien.Technologie t = EigenTechnologie("T-9030", 10, 20);
+			t.Positioncollection[1].IsOptional = true;
+			t.Positioncollection.UpdateSinglePosition(t.Positioncollection[1], false);
+			Fertigungsauftrag fa = null;
+			bool geklickt = false;
+			FenvitoTests.MitAntwort(d => d is TechnologieChoozerDialog && !geklickt, d =>
+			{
+				geklickt = true;
+				object auswahl = typeof(TechnologieChoozerDialog).GetField("ucKalkulationsChoozer", alle).GetValue(d);
+				PPSRessourcenTests.MausKlick((System.Windows.Forms.ListView)auswahl.GetType().GetField("tlvMaske", alle).GetValue(auswahl), 1, 8, false);
+				d.DialogResult = System.Windows.Forms.DialogResult.OK;
+			}, () => fa = AuftragAusTechnologie(new PPS.Planung.Technologien.Technologie(t.ID)));
+			Assert.Equal("10 Drehen 10 10; 20 Fräsen 10 10", Arbeitsgänge(fa));
 		}
 
 		/// <summary>

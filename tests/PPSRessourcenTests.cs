@@ -434,13 +434,21 @@ namespace Fenvito.Tests
 		/// </summary>
 		internal static void MausDoppelklick(System.Windows.Forms.ListView liste, int zeile)
 		{
+			MausKlick(liste, zeile, 20, true);
+		}
+
+		/// <summary>A click with the mouse on the list's row x pixels right of its left edge, as MausDoppelklick's (doppelt: its double click).</summary>
+		internal static void MausKlick(System.Windows.Forms.ListView liste, int zeile, int x, bool doppelt)
+		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			ReiterZeigen(liste);
 			System.Windows.Forms.Control zeilen = (System.Windows.Forms.Control)typeof(System.Windows.Forms.ListView).GetField("item_control", alle).GetValue(liste);
 			System.Drawing.Rectangle r = liste.Items[zeile].Bounds;
-			System.Drawing.Point p = zeilen.PointToClient(liste.PointToScreen(new System.Drawing.Point(r.X + 20, r.Y + r.Height / 2)));
+			System.Drawing.Point p = zeilen.PointToClient(liste.PointToScreen(new System.Drawing.Point(r.X + x, r.Y + r.Height / 2)));
+			// The pointer is there too: Mono's list hands its own mouse events the pointer's place.
+			System.Windows.Forms.Cursor.Position = zeilen.PointToScreen(p);
 			MethodInfo wndProc = typeof(System.Windows.Forms.Control).GetMethod("WndProc", alle);
-			foreach (int m in new[] { 0x201, 0x202, 0x203, 0x202 })
+			foreach (int m in doppelt ? new[] { 0x201, 0x202, 0x203, 0x202 } : new[] { 0x201, 0x202 })
 				wndProc.Invoke(zeilen, new object[] { System.Windows.Forms.Message.Create(zeilen.Handle, m, (IntPtr)(m == 0x202 ? 0 : 1), (IntPtr)((p.Y << 16) | p.X)) });
 		}
 

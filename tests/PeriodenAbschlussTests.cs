@@ -330,6 +330,81 @@ namespace Fenvito.Tests
 			File.Delete(datei);
 		}
 
+		/// <summary>
+		/// J24, the EC sales list's window (licensed; made as the tests make licensed windows, then its
+		/// constructor's steps), shown, for 2024: RE-301 (4000) and the triangular RE-304 (900) to the French
+		/// customer 10001, RE-302 and RE-303 (1500, 2200) to the Austrian 10002 give three groups. A click in
+		/// the Austrian group's empty first column picks it; its double click opens it (its postings beneath it),
+		/// another closes it; Enter on the first group opens it and closes it, "+" opens it; a click on the
+		/// header Betrag sorts the groups by their amount, RE-301 beneath its group, another the other way; Enter
+		/// then closes the first group, which kept the focus.
+		/// </summary>
+		[Fact]
+		public void ZusammenfassendeMeldungImFensterMitDerMaus()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM ustpositionen; INSERT INTO ustpositionen (UStID,aBezeichnung,UStZeile,UStSpalte,Kennzahl,eTyp,Jahr) VALUES"
+				+ " (1,'innergemeinschaftliche Lieferungen',21,1,41,0,2024),(2,'Dreiecksgeschäfte',42,1,42,0,2024);"
+				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,bUStVA,UStZeile,UStSpalte) VALUES (20,8125,3,'ig Lieferungen',1,21,1),(21,8126,3,'Dreiecksgeschäfte',1,42,1);"
+				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer,eHerkunft,dateBelegdatum,aBelegNr1) VALUES"
+				+ " (61,3,1,0,'2024-03-01','RE-301'),(62,3,2,0,'2024-03-02','RE-302'),(63,3,3,0,'2024-03-03','RE-303'),(64,3,4,0,'2024-03-04','RE-304');"
+				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,GegenKonto,eKontoArtKonto,eKontoArtGegenKonto,fpUmsatzSoll,fpUmsatzHaben) VALUES"
+				+ " (61,8125,10001,1," + KontoArt.Kunde.ID + ",0,4000),(62,8125,10002,1," + KontoArt.Kunde.ID + ",0,1500),"
+				+ " (63,8125,10002,1," + KontoArt.Kunde.ID + ",0,2200),(64,8126,10001,1," + KontoArt.Kunde.ID + ",0,900);", Datenbank.Tenant);
+			foreach (string[] k in new[] { new[] { "10001", "Client SARL", "FR12345678901" }, new[] { "10002", "Kunde GmbH", "ATU12345678" } })
+			{
+				KundenModul.Kunden kunde = new KundenModul.Kunden();
+				kunde.Nummer = int.Parse(k[0]);
+				kunde.FirmBez1 = k[1];
+				kunde.UST = k[2];
+				kunde.SpeichernOhneHistorie();
+			}
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (ZMeldungFormular f = PPSRessourcenTests.Fenster<ZMeldungFormular>())
+			{
+				Type t = typeof(ZMeldungFormular);
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetField("Zeitraum", alle).SetValue(f, new[] { "Kalenderjahr", "1. Quartal", "2. Quartal", "3. Quartal", "4. Quartal" });
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { null, feld("tcFormular"), false });
+				t.GetField("buAktualisieren", alle).SetValue(f, new ToolBarButton("Aktualisieren"));
+				t.GetField("buXML", alle).SetValue(f, new ToolBarButton("XML"));
+				FenvitoListView liste = (FenvitoListView)feld("tlvPositionen");
+				liste.SetColumnTypes(new FenvitoColumnTypes[] { FenvitoColumnTypes.Default, FenvitoColumnTypes.Int32, FenvitoColumnTypes.Default, FenvitoColumnTypes.Default, FenvitoColumnTypes.DateTime, FenvitoColumnTypes.Decimal, FenvitoColumnTypes.Default, FenvitoColumnTypes.Decimal, FenvitoColumnTypes.Default, FenvitoColumnTypes.Default });
+				foreach (string jahr in u.Datenbankverbindung.getSingleColumn("SELECT DISTINCT(Jahr) FROM buchungsperiode ORDER BY 1"))
+					((ComboBox)feld("cobJahr")).Items.Add(jahr);
+				((ComboBox)feld("cobZeitraum")).Items.AddRange((string[])feld("Zeitraum"));
+				foreach (string schritt in new[] { "MaskenLaden", "LoadDefaultButtons", "Neu" })
+					t.GetMethod(schritt, alle).Invoke(f, null);
+				f.Show();
+				int betrag = ((ColumnHeader)feld("chBetrag")).Index;
+				Func<string> zeilen = () => string.Join("|", liste.Items.Cast<ListViewItem>().Select(i => i.SubItems[betrag].Text));
+				Action<Keys> taste = k => typeof(Control).GetMethod("OnKeyDown", alle).Invoke(liste, new object[] { new KeyEventArgs(k) });
+				Assert.Equal("4.000|900|3.700", zeilen());
+
+				PPSRessourcenTests.MausKlick(liste, 2, 20, false);
+				Assert.Equal(new[] { 2 }, liste.SelectedIndices.Cast<int>());
+				PPSRessourcenTests.MausDoppelklick(liste, 2);
+				Assert.Equal("4.000|900|3.700|1.500,00|2.200,00", zeilen());
+				PPSRessourcenTests.MausDoppelklick(liste, 2);
+				Assert.Equal("4.000|900|3.700", zeilen());
+				PPSRessourcenTests.MausKlick(liste, 0, 20, false);
+				taste(Keys.Enter);
+				Assert.Equal("4.000|4.000,00|900|3.700", zeilen());
+				taste(Keys.Enter);
+				Assert.Equal("4.000|900|3.700", zeilen());
+				taste(Keys.Add);
+				Assert.Equal("4.000|4.000,00|900|3.700", zeilen());
+
+				typeof(ListView).GetMethod("OnColumnClick", alle).Invoke(liste, new object[] { new ColumnClickEventArgs(betrag) });
+				Assert.Equal("900|3.700|4.000|4.000,00", zeilen());
+				typeof(ListView).GetMethod("OnColumnClick", alle).Invoke(liste, new object[] { new ColumnClickEventArgs(betrag) });
+				Assert.Equal("4.000|4.000,00|3.700|900", zeilen());
+				taste(Keys.Enter);
+				Assert.Equal("4.000|3.700|900", zeilen());
+			}
+		}
+
 		// J21: the provisional year-end close in 12/2024 carries a customer's prior-year balance of
 		// -500 forward in a session "Vortragsbuchung" (S customer / H carry-forward account, 500,
 		// document "SV 10001"); the old year's periods are locked and provisionally closed, and the

@@ -194,6 +194,12 @@ namespace WindowsControlLibrary
 			ListViewItemSorter = new Vergleicher(e.Column, typ, absteigend);
 		}
 
+		/// <summary>Compares two rows by the column as its type sorts (SetColumnTypes).</summary>
+		protected IComparer SpaltenVergleicher(int spalte, bool absteigend)
+		{
+			return new Vergleicher(spalte, spalte < spaltenTypen.Length ? spaltenTypen[spalte] : FenvitoColumnTypes.String, absteigend);
+		}
+
 		private class Vergleicher : IComparer
 		{
 			private readonly int spalte;

@@ -1,8 +1,9 @@
 // Stands in for the TreeListView control (a list whose rows form a tree), which can't be had
 // here: a plain list of the program's kind that keeps its rows as a tree of TreeListViewItems
 // (the members the program calls); it shows the top rows and, beneath an expanded row, its rows
-// in tree order. The selection is the list's own: a row clicked is selected, a row the program
-// focuses or selects is selected alone; moving through the rows walks the tree as it is expanded.
+// in tree order. The selection is the list's own: a row clicked is selected (in its first column at
+// its icon too, as the list's click or double click), a row the program focuses or selects is
+// selected alone; moving through the rows walks the tree as it is expanded.
 // A double click is answered by the list's OnDoubleClick alone.
 using System.Collections.Generic;
 
@@ -14,7 +15,7 @@ namespace System.Windows.Forms
 
 		/// <summary>The sort settings of the rows (kept only).</summary>
 		public TreeListViewItemCollection.TreeListViewItemCollectionComparer Comparer { get; set; }
-		/// <summary>A double click on an expanded item collapses it.</summary>
+		/// <summary>A double click (or Enter) on an expanded row closes it, where the list opens rows so (PPSComponentTreeView).</summary>
 		public bool CollapseOnDblClick { get; set; }
 
 		/// <summary>Raised before a row opens; Cancel keeps it closed.</summary>
@@ -40,6 +41,24 @@ namespace System.Windows.Forms
 			Control zeilen = typeof(ListView).GetField("item_control", Reflection.BindingFlags.NonPublic | Reflection.BindingFlags.Instance)?.GetValue(this) as Control;
 			if (zeilen != null)
 				zeilen.DoubleClick -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), zeilen, "ItemsDoubleClick");
+		}
+
+		/// <summary>A click in a row's first column (its icon or empty text too) picks the row and is the list's click or double
+		/// click, as the Windows list does: Mono's list answers it only at the row's text, elsewhere it moves the focus alone,
+		/// raises no click, and its mouse-up clears the selection.</summary>
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			ListViewItem zeile = e.Button == MouseButtons.Left ? base.GetItemAt(e.X, e.Y) : null;
+			if (zeile != null && !zeile.Selected && zeile.SubItems[0].Bounds.Contains(e.Location))
+			{
+				zeile.Selected = true;
+				zeile.Focused = true;
+				if (e.Clicks > 1)
+					OnDoubleClick(EventArgs.Empty);
+				else
+					OnClick(EventArgs.Empty);
+			}
+			base.OnMouseUp(e);
 		}
 
 		public new TreeListViewItemCollection Items

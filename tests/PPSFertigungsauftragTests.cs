@@ -432,8 +432,8 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// J1 from a technology whose position 20 is optional (T-9030): the costing chooser shows, a click with the
-		/// mouse on position 20's first box (its optional box, drawn as the row's icon) takes it in, OK: the order
-		/// holds operations 10 and 20.
+		/// mouse on position 20's first box (its optional box, drawn as the row's icon) takes it in, OK clicked with the
+		/// mouse where it shows (no box lies over it): the order holds operations 10 and 20.
 		/// </summary>
 		[Fact]
 		public void OptionalePositionImAuswahldialogGeklickt()
@@ -445,13 +445,18 @@ namespace Fenvito.Tests
 			t.Positioncollection.UpdateSinglePosition(t.Positioncollection[1], false);
 			Fertigungsauftrag fa = null;
 			bool geklickt = false;
+			System.Windows.Forms.Control ok = null, getroffen = null;
 			FenvitoTests.MitAntwort(d => d is TechnologieChoozerDialog && !geklickt, d =>
 			{
 				geklickt = true;
 				object auswahl = typeof(TechnologieChoozerDialog).GetField("ucKalkulationsChoozer", alle).GetValue(d);
 				PPSRessourcenTests.MausKlick((System.Windows.Forms.ListView)auswahl.GetType().GetField("tlvMaske", alle).GetValue(auswahl), 1, 8, false);
-				d.DialogResult = System.Windows.Forms.DialogResult.OK;
+				ok = (System.Windows.Forms.Button)typeof(WindowsControlLibrary.FenvitoDialog).GetField("buOK", alle).GetValue(d);
+				getroffen = d.GetChildAtPoint(new System.Drawing.Point(ok.Left + ok.Width / 2, ok.Top + ok.Height / 2));
+				((System.Windows.Forms.Button)ok).PerformClick();
 			}, () => fa = AuftragAusTechnologie(new PPS.Planung.Technologien.Technologie(t.ID)));
+			// OK is clicked where it shows: the chooser's box, docked to fill, lies above the buttons' bar.
+			Assert.Same(ok, getroffen);
 			Assert.Equal("10 Drehen 10 10; 20 Fräsen 10 10", Arbeitsgänge(fa));
 		}
 

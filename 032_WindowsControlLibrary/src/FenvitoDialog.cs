@@ -28,6 +28,8 @@ namespace WindowsControlLibrary
 				b.Size = new System.Drawing.Size(84, 27);
 				Controls.Add(b);
 			}
+			// The buttons' bar at the bottom: docked controls fill the dialog above it.
+			Padding = new Padding(0, 0, 0, 40);
 			AcceptButton = buOK;
 			CancelButton = buAbbrechen;
 			FormBorderStyle = FormBorderStyle.FixedDialog;

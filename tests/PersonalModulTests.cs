@@ -568,13 +568,17 @@ namespace Fenvito.Tests
 		/// Bearbeiten, on the confidential tab his exit date set 15 days ago, Speichern, every question
 		/// answered Yes ("Sind Sie sicher dass sie diesen Mitarbeiter entlassen wollen?" last): no
 		/// exception, he is dismissed as Löschen dismisses him (inactive) and left the window and its
-		/// list; the same for a new one (Neu, his name, both dates).
+		/// list; the same for a new one (Neu, his name, both dates). Issue 61, item 2: each with his
+		/// first name, both dates and an exit reason typed is stored as typed (as an applicant where
+		/// he is one), then dismissed.
 		/// </summary>
 		[Fact]
 		public void VergangenesAustrittsdatumSpeichern()
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			DateTime heute = Db.GetDate().Date;
+			// An exit reason the tenant keeps (no window of this build adds one).
+			Db.InsertValues("austrittsgrund", new Parameter("aAustrittsgrund", "Befristung"));
 			foreach (bool bewerber in new[] { false, true })
 			{
 				Personal p = Neu(bewerber ? "Gewesenerbewerber" : "Gewesener");
@@ -601,10 +605,11 @@ namespace Fenvito.Tests
 							PPSRessourcenTests.Knopf(f, "buBearbeiten");
 						}
 						int id = ((Personal)feld("mitarbeiter")).ID;
+						((TextBox)feld("tbVorname")).Text = "Ida";
 						((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
-						if (neu)
-							((FenvitoDatePicker)feld("dateEintritt")).Value = heute.AddDays(-75);
+						((FenvitoDatePicker)feld("dateEintritt")).Value = heute.AddDays(-70);
 						((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-15);
+						((ComboBox)feld("cobAustrittsGrund")).Text = "Befristung";
 						System.Collections.Generic.List<string> fragen = new System.Collections.Generic.List<string>();
 						FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None, d =>
 						{
@@ -612,11 +617,88 @@ namespace Fenvito.Tests
 							d.DialogResult = DialogResult.Yes;
 						}, () => PPSRessourcenTests.Knopf(f, "buSpeichern"));
 						Assert.Equal(frage, fragen.Last());
-						Assert.False(Convert.ToBoolean(Db.gettext("SELECT bMitarbeiternochaktiv FROM personal WHERE PersID=@id", new Parameter("id", id))));
+						Assert.Equal(string.Join("|", neu ? "Neuergewesener" : p.Name, "Ida", heute.AddDays(-70).ToString("yyyy-MM-dd"), heute.AddDays(-15).ToString("yyyy-MM-dd"), "Befristung", bewerber ? 1 : 0, 0),
+							Db.gettext("SELECT CONCAT_WS('|', p.aName, p.aVName, DATE(p.dateEintritt), DATE(p.dateAustritt), a.aAustrittsgrund, p.bBewerber, p.bMitarbeiternochaktiv) FROM personal p"
+								+ " LEFT JOIN austrittsgrund a ON a.AusGrundID=p.AusGrundID WHERE PersID=@id", new Parameter("id", id)));
 						Assert.Null(feld("mitarbeiter"));
 						Assert.DoesNotContain(panel.PersonalListView.Items.Cast<ListViewItem>(), i => (int)i.Tag == id);
 					}
 				}
+			}
+		}
+
+		/// <summary>
+		/// Issue 61, item 2: the employee window (made as PersonalFenster makes it, shown): a stored
+		/// employee (entered 75 days ago) picked, Bearbeiten, his first name typed and on the
+		/// confidential tab an exit date 15 days ago, Speichern, the dismissal question answered No
+		/// (the others Yes): he is stored as typed, still active; Bearbeiten again, an exit date 10
+		/// days ago typed, Löschen, every question Yes: dismissed with that date. The temp workers'
+		/// window (LeiharbeiterFenster): the same Löschen for a stored worker; a new one (Neu, his
+		/// name, entry 75 and exit 15 days ago, an exit reason), Speichern, every question Yes: stored
+		/// as typed, then dismissed.
+		/// </summary>
+		[Fact]
+		public void AustrittWieEingegeben()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			DateTime heute = Db.GetDate().Date;
+			Func<int, string> tag = t => heute.AddDays(t).ToString("yyyy-MM-dd");
+			Action<Action, DialogResult> mitAntwort = (aktion, entlassen) => FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None,
+				d => d.DialogResult = ((string)d.GetType().GetField("msgbox_text", alle).GetValue(d)).EndsWith("entlassen wollen?") ? entlassen : DialogResult.Yes, aktion);
+			// A search panel searches on its own half a second after it is made (its search field picked).
+			Action warten = () => { for (DateTime bis = DateTime.Now.AddSeconds(1); DateTime.Now < bis; ) Application.DoEvents(); };
+			Personal p = Neu("Bleibender");
+			p.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
+			p.Save();
+			p.LeaveEditmode();
+			Func<string> gespeichert = () => Db.gettext("SELECT CONCAT_WS('|', aVName, DATE(dateAustritt), bMitarbeiternochaktiv) FROM personal WHERE PersID=@id", new Parameter("id", p.ID));
+			using (PersonalFormular f = PersonalFenster())
+			{
+				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
+				warten();
+				((PersonalSuchPanel)feld("ucSuchPanel")).PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TextBox)feld("tbVorname")).Text = "Ida";
+				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+				((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-15);
+				mitAntwort(() => PPSRessourcenTests.Knopf(f, "buSpeichern"), DialogResult.No);
+				Assert.Equal("Ida|" + tag(-15) + "|1", gespeichert());
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-10);
+				mitAntwort(() => PPSRessourcenTests.Knopf(f, "buLöschen"), DialogResult.Yes);
+				Assert.Equal("Ida|" + tag(-10) + "|0", gespeichert());
+			}
+			// An exit reason the tenant keeps (no window of this build adds one).
+			Db.InsertValues("austrittsgrund", new Parameter("aAustrittsgrund", "Vertragsende"));
+			Vorlagen();
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Gespeicherter";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
+			l.Save();
+			l.LeaveEditmode();
+			Func<int, string> leiharbeiter = id => Db.gettext("SELECT CONCAT_WS('|', l.aName, DATE(l.dateEintritt), DATE(l.dateAustritt), a.aAustrittsgrund, l.bNochaktiv)"
+				+ " FROM leiharbeiter l LEFT JOIN austrittsgrund a ON a.AusGrundID=l.AusGrundID WHERE LeihArbID=@id", new Parameter("id", id));
+			using (LeiharbeiterFormular f = LeiharbeiterFenster())
+			{
+				Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
+				warten();
+				((LeiharbeiterSuchPanel)feld("ucSuchPanel")).LeiharbeiterListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == l.ID).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+				((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-10);
+				mitAntwort(() => PPSRessourcenTests.Knopf(f, "buLöschen"), DialogResult.Yes);
+				Assert.Equal(string.Join("|", "Gespeicherter", tag(-75), tag(-10), 0), leiharbeiter(l.ID));
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				int id = ((Leiharbeiter)feld("leiharbeiter")).ID;
+				((TextBox)feld("tbNachname")).Text = "Geliehener";
+				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+				((FenvitoDatePicker)feld("dateEintritt")).Value = heute.AddDays(-75);
+				((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-15);
+				((ComboBox)feld("cobAustrittsGrund")).Text = "Vertragsende";
+				mitAntwort(() => PPSRessourcenTests.Knopf(f, "buSpeichern"), DialogResult.Yes);
+				Assert.Equal(string.Join("|", "Geliehener", tag(-75), tag(-15), "Vertragsende", 0), leiharbeiter(id));
+				Assert.Null(feld("leiharbeiter"));
 			}
 		}
 
@@ -721,6 +803,39 @@ namespace Fenvito.Tests
 				typeof(PersonalFormular).GetMethod("OnInitBewerber", alle).Invoke(f, null);
 				typeof(FenvitoBaseForm).GetMethod("RolleBeimStartFestlegen", alle).Invoke(f, new object[] { new[] { "E0", "A8", "E3", "E4", "E1", "E5", null } });
 			}
+			f.Show();
+			return f;
+		}
+
+		/// <summary>
+		/// The temp workers' window (licensed; made as the tests make licensed windows, then its
+		/// constructor's steps: the contact, appointment and supplier controls loaded by name, the
+		/// salutation and exit reason boxes filled from their tables, its cost units, its list's pick
+		/// handled, its search begun), shown; its login holds the rights codes of the temp workers and
+		/// of their tabs.
+		/// </summary>
+		private static LeiharbeiterFormular LeiharbeiterFenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Vorlagen();
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'32',@z),(@u,'A9',@z),(@u,'AA',@z),(@u,'AB',@z),(@u,'AC',@z),(@u,'AD',@z),(@u,'AF',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
+			LeiharbeiterFormular f = PPSRessourcenTests.Fenster<LeiharbeiterFormular>();
+			Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
+			typeof(LeiharbeiterFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+			typeof(FenvitoBaseForm).GetMethod("RolleBeimStartFestlegen", alle).Invoke(f, new object[] { new[] { "32" } });
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucSuchPanel"), feld("tcFormular"), false });
+			LeiharbeiterSuchPanel panel = (LeiharbeiterSuchPanel)feld("ucSuchPanel");
+			panel.User = Datenbank.User;
+			ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy");
+			ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy");
+			((EditableComboBox)feld("cobAnrede")).SetContent("Anrede", Db, "Anrede", "AnredeID", "aAnrede");
+			((EditableComboBox)feld("cobAustrittsGrund")).SetContent("Austrittsgrund", Db, "austrittsgrund", "AusGrundID", "aAustrittsGrund");
+			((ComboBox)feld("cobKostenPro")).Items.AddRange(Kostensatzeinheit.GetValues());
+			panel.LeiharbeiterListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(LeiharbeiterFormular).GetMethod("LeiharbeiterListView_SelectedIndexChanged", alle));
+			f.ChangedHandlerInstallieren((TabControl)feld("tcFormular"));
+			ProjektModulTests.Einsetzen(f, "ucLieferantenPicker", "LieferantenModul.LieferantenPicker", "LieferantenPickerDummy");
+			typeof(LeiharbeiterFormular).GetMethod("KeinLeiharbeiterAusgewählt", alle).Invoke(f, null);
+			panel.SucheBeginnen();
 			f.Show();
 			return f;
 		}

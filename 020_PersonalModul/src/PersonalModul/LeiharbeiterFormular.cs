@@ -412,9 +412,12 @@ namespace PersonalModul
 						Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question,
 						MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 				{
-					// Without an exit date in the mask, the database date becomes the exit date.
+					// Without an exit date in the mask, the database date becomes the exit date;
+					// else the mask's (as typed in edit mode), where its tab shows this worker.
 					if (dateAustritt.FenvitoValue == null)
 						leiharbeiter.AustrittsDatum = new FenvitoDate(dbConn.GetDate());
+					else if (tabVertraulichesLoaded)
+						leiharbeiter.AustrittsDatum = dateAustritt.FenvitoValue;
 
 					// The ID is kept because the record is set to null before the list entry is
 					// removed.
@@ -608,13 +611,6 @@ namespace PersonalModul
 					leiharbeiter.AustrittsDatum = dateAustritt.FenvitoValue;
 					leiharbeiter.AustrittsGrund = cobAustrittsGrund.Text;
 					leiharbeiter.Text = tbText.Text;
-					//Prüfung ob Ausscheidungsdatum aber NochAktiv Häkchen nicht rausgenommen wurde
-					if (leiharbeiter.NochAktiv &&
-						dateAustritt.FenvitoValue != null &&
-						dateAustritt.FenvitoValue.Date < dbConn.GetDate())
-					{
-						LeiharbeiterLöschen();
-					}
 					// Überprüfung der Plausibilität
 					if (dateEintritt.FenvitoValue != null &&
 						dateAustritt.FenvitoValue != null &&
@@ -691,6 +687,17 @@ namespace PersonalModul
 					else
 					{
 						return false;
+					}
+					//Prüfung ob Ausscheidungsdatum aber NochAktiv Häkchen nicht rausgenommen wurde
+					// (once the worker is stored as typed: its lock reloads him)
+					if (leiharbeiter.NochAktiv &&
+						dateAustritt.FenvitoValue != null &&
+						dateAustritt.FenvitoValue.Date < dbConn.GetDate())
+					{
+						LeiharbeiterLöschen();
+						// Dismissed, the worker is gone from the window: Speichern ends, as Löschen does.
+						if (leiharbeiter == null)
+							return true;
 					}
 				}
 				// The list entry is refreshed after saving; with a null record no field is written

@@ -642,11 +642,14 @@ namespace PersonalModul
 						// the user by the outer handler; other exception types leave this method.
 						Benutzerverwaltung.User.Current.Datenbankverbindung.BeginTransaction();
                         // With no exit date in the field, the database server's current date is
-                        // set as the exit date before Delete.
+                        // set as the exit date before Delete; else the field's (as typed in edit
+                        // mode), where its tab shows this record.
                         if (this.dateAustritt.FenvitoValue == null)
                         {
                             this.mitarbeiter.AustrittsDatum = new FenvitoDate(dbConn.GetDate());
                         }
+                        else if (this.tabVertraulichesLoaded)
+                            this.mitarbeiter.AustrittsDatum = this.dateAustritt.FenvitoValue;
 						// The ID is captured before the record is released, because after Delete
 						// the field is set to null and the list entry still has to be removed by
 						// this ID.

@@ -224,15 +224,6 @@ namespace PersonalModul
 				mitarbeiter.Geburtsort = tbGeburtsort.Text;
 				mitarbeiter.Text = tbText.Text;
 
-				// Setting an exit date in the past on an active record runs the same exit handling
-				// as Löschen does for active staff.
-				if( mitarbeiter.NochAktiv == true && dateAustritt.FenvitoValue != null && dateAustritt.FenvitoValue.Date < dbConn.GetDate() ) {
-					MitarbeiterLöschen();
-					// Dismissed, the record is gone from the window: Speichern ends, as Löschen does.
-					if( mitarbeiter == null )
-						return true;
-				}
-
 				// Both date-order checks run after the fields are assigned. The exception aborts
 				// before Save, so nothing reaches the database.
 				if ( dateEintritt.FenvitoValue != null && dateAustritt.FenvitoValue != null && dateEintritt.FenvitoValue.Date > dateAustritt.FenvitoValue.Date )
@@ -302,6 +293,15 @@ namespace PersonalModul
 				} else {
 					return false;
 				}				
+				// Setting an exit date in the past on an active record runs the same exit handling
+				// as Löschen does for active staff, once the record is stored as typed (its lock
+				// reloads the record).
+				if( mitarbeiter.NochAktiv == true && dateAustritt.FenvitoValue != null && dateAustritt.FenvitoValue.Date < dbConn.GetDate() ) {
+					MitarbeiterLöschen();
+					// Dismissed, the record is gone from the window: Speichern ends, as Löschen does.
+					if( mitarbeiter == null )
+						return true;
+				}
 				UpdateListViewItem();
 				UpdateButtons( );
 			} catch( ApplicationException e ) {

@@ -765,6 +765,24 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The employee window shown, whose designer docks its search panel and tab control: the tab
+		/// control's top (its tab headers) lies beneath the tool bar, not under it, and the exit
+		/// reason beneath the exit date is not covered by that date field (one line high).
+		/// </summary>
+		[Fact]
+		public void PersonalFensterTabsUndFelderFrei()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (PersonalFormular f = PersonalFenster())
+			{
+				Control tabs = (Control)typeof(PersonalFormular).GetField("tcFormular", alle).GetValue(f);
+				Assert.Same(tabs, f.GetChildAtPoint(new System.Drawing.Point(tabs.Left + 20, tabs.Top + 10)));
+				Control grund = (Control)typeof(PersonalFormular).GetField("cobAustrittsGrund", alle).GetValue(f);
+				Assert.Same(grund, grund.Parent.GetChildAtPoint(new System.Drawing.Point(grund.Left + 20, grund.Top + grund.Height / 2)));
+			}
+		}
+
+		/// <summary>
 		/// The employee window (licensed; made as the tests make licensed windows, then its
 		/// constructor's steps), shown; its login holds the rights codes of the employees and of
 		/// their personal, time-recording, payroll and confidential tabs, as the user's administrator

@@ -213,6 +213,9 @@ namespace WindowsControlLibrary
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
+			// The tool bar docked at the top takes its place first: the window's docked controls lie beneath it.
+			if (toolBar.Dock == DockStyle.Top)
+				toolBar.SendToBack();
 			ToolBarAnordnen();
 			UpdateButtons();
 		}

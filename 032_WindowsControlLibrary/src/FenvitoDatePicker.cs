@@ -18,6 +18,8 @@ namespace WindowsControlLibrary
 			picker.Value = DateTime.Today;
 			picker.Dock = DockStyle.Fill;
 			Controls.Add(picker);
+			// A date field is one line high where the designer sets no height.
+			Height = picker.PreferredHeight;
 			picker.ValueChanged += delegate { if (ContentChanged != null) ContentChanged(this, EventArgs.Empty); };
 			AllowEmpty = true;
 		}

@@ -455,9 +455,19 @@ namespace Fenvito.Tests
 				getroffen = d.GetChildAtPoint(new System.Drawing.Point(ok.Left + ok.Width / 2, ok.Top + ok.Height / 2));
 				((System.Windows.Forms.Button)ok).PerformClick();
 			}, () => fa = AuftragAusTechnologie(new PPS.Planung.Technologien.Technologie(t.ID)));
-			// OK is clicked where it shows: the chooser's box, docked to fill, lies above the buttons' bar.
-			Assert.Same(ok, getroffen);
-			Assert.Equal("10 Drehen 10 10; 20 Fräsen 10 10", Arbeitsgänge(fa));
+			try
+			{
+				// OK is clicked where it shows: the chooser's box, docked to fill, lies above the buttons' bar.
+				Assert.Same(ok, getroffen);
+				Assert.Equal("10 Drehen 10 10; 20 Fräsen 10 10", Arbeitsgänge(fa));
+			}
+			finally
+			{
+				// The tenant holds at most 100 technologies (Technologie's constructor refuses more, the
+				// other tests make nearly as many): the order, with its copy, and T-9030 are deleted again.
+				fa?.Delete();
+				new PPS.Planung.Technologien.Technologie(t.ID).Delete();
+			}
 		}
 
 		/// <summary>

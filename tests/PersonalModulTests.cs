@@ -783,6 +783,49 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Issue 61, item 3: the employee window and the applicants' window (made as PersonalFenster
+		/// makes them, shown), on the confidential tab: one searched by his name with a birthday and
+		/// an exit date, then another searched who has neither: the window shows him with both
+		/// fields empty; Bearbeiten, his birthplace typed and Speichern store neither for him.
+		/// </summary>
+		[Fact]
+		public void AndererMitarbeiterNachSuche()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			DateTime heute = Db.GetDate().Date;
+			foreach (bool bewerber in new[] { false, true })
+			{
+				Personal[] leute = new[] { Neu(bewerber ? "Ottobewerber" : "Otto"), Neu(bewerber ? "Pohlbewerber" : "Pohl") };
+				leute[0].Geburtstag = new FenvitoDate(new DateTime(1980, 5, 1));
+				leute[0].AustrittsDatum = new FenvitoDate(heute.AddDays(16));
+				foreach (Personal p in leute)
+				{
+					p.Bewerber = bewerber;
+					p.Save();
+					p.LeaveEditmode();
+				}
+				using (PersonalFormular f = PersonalFenster(bewerber))
+				{
+					Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
+					PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
+					((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+					foreach (Personal p in leute)
+					{
+						panel.tbSuchText.Text = p.Name;
+						panel.SucheBeginnen();
+					}
+					Assert.Equal(leute[1].ID, ((Personal)feld("mitarbeiter")).ID);
+					Assert.Null(((FenvitoDatePicker)feld("dateGeburtstag")).FenvitoValue);
+					Assert.Null(((FenvitoDatePicker)feld("dateAustritt")).FenvitoValue);
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					((TextBox)feld("tbGeburtsort")).Text = "Leipzig";
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				}
+				Assert.Equal("Leipzig|1|1", Db.gettext("SELECT CONCAT(aGeburtsort,'|',dateGeburtstag IS NULL,'|',dateAustritt IS NULL) FROM personal WHERE PersID=@id", new Parameter("id", leute[1].ID)));
+			}
+		}
+
+		/// <summary>
 		/// The employee window (licensed; made as the tests make licensed windows, then its
 		/// constructor's steps), shown; its login holds the rights codes of the employees and of
 		/// their personal, time-recording, payroll and confidential tabs, as the user's administrator

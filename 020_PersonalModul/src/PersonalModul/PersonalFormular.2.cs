@@ -499,14 +499,17 @@ namespace PersonalModul
 
 		#region Gui Events
 		/// <summary>
-		/// Editing is left before the record is replaced, then the tab flags are reset so the new
-		/// record's tabs load again. Edit mode is requested right away only when pageflag is set.
+		/// Editing is left and the mask emptied (as KeinMitarbeiterAusgewählt empties it; the tabs
+		/// set a date only where the record has one) before the record is replaced, then the tab
+		/// flags are reset so the new record's tabs load again. Edit mode is requested right away
+		/// only when pageflag is set.
 		/// </summary>
 		private void MitarbeiterAusgewählt(int PersID)
 		{
 			try
 			{
 				BearbeitenVerlassen(true);
+				if (!this.pageflag) LeereMaskeLaden(this);
 
 				this.mitarbeiter = new Personal(PersID);
 

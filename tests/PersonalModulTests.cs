@@ -786,7 +786,9 @@ namespace Fenvito.Tests
 		/// Issue 61, item 3: the employee window and the applicants' window (made as PersonalFenster
 		/// makes them, shown), on the confidential tab: one searched by his name with a birthday and
 		/// an exit date, then another searched who has neither: the window shows him with both
-		/// fields empty; Bearbeiten, his birthplace typed and Speichern store neither for him.
+		/// fields empty; Bearbeiten, his birthplace typed and Speichern store neither for him. The
+		/// same in the temp workers' window (LeiharbeiterFenster) with an exit date and the web
+		/// address typed.
 		/// </summary>
 		[Fact]
 		public void AndererMitarbeiterNachSuche()
@@ -823,6 +825,32 @@ namespace Fenvito.Tests
 				}
 				Assert.Equal("Leipzig|1|1", Db.gettext("SELECT CONCAT(aGeburtsort,'|',dateGeburtstag IS NULL,'|',dateAustritt IS NULL) FROM personal WHERE PersID=@id", new Parameter("id", leute[1].ID)));
 			}
+			Leiharbeiter[] leih = new[] { new Leiharbeiter(), new Leiharbeiter() };
+			leih[0].AustrittsDatum = new FenvitoDate(heute.AddDays(16));
+			for (int i = 0; i < 2; i++)
+			{
+				leih[i].Name = i == 0 ? "Kurzeinsatz" : "Dauereinsatz";
+				leih[i].Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+				leih[i].Save();
+				leih[i].LeaveEditmode();
+			}
+			using (LeiharbeiterFormular f = LeiharbeiterFenster())
+			{
+				Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
+				LeiharbeiterSuchPanel panel = (LeiharbeiterSuchPanel)feld("ucSuchPanel");
+				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+				foreach (Leiharbeiter l in leih)
+				{
+					panel.tbSuchText.Text = l.Name;
+					panel.SucheBeginnen();
+				}
+				Assert.Equal(leih[1].ID, f.Leiharbeiter.ID);
+				Assert.Null(((FenvitoDatePicker)feld("dateAustritt")).FenvitoValue);
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TextBox)feld("tbWeb")).Text = "www.dauereinsatz.de";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+			}
+			Assert.Equal("www.dauereinsatz.de|1", Db.gettext("SELECT CONCAT(aWeb,'|',dateAustritt IS NULL) FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", leih[1].ID)));
 		}
 
 		/// <summary>

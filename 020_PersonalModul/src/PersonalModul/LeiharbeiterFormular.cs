@@ -325,8 +325,11 @@ namespace PersonalModul
 		{
 			try
 			{
-				// Pending edits are left before the new record replaces the old one.
+				// Pending edits are left and the mask emptied (as KeinLeiharbeiterAusgewählt empties
+				// it; the tabs set a date only where the record has one) before the new record
+				// replaces the old one.
 				BearbeitenVerlassen(true);
+				if (!pageflag) LeereMaskeLaden(this);
 				leiharbeiter = new Leiharbeiter(LeihArbID);
 				// Tab flags are reset so MaskenLaden loads the selected page for the new record.
 				ResetTabPageFlags();

@@ -834,23 +834,33 @@ namespace Fenvito.Tests
 				leih[i].Save();
 				leih[i].LeaveEditmode();
 			}
-			using (LeiharbeiterFormular f = LeiharbeiterFenster())
+			try
 			{
-				Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
-				LeiharbeiterSuchPanel panel = (LeiharbeiterSuchPanel)feld("ucSuchPanel");
-				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
-				foreach (Leiharbeiter l in leih)
+				using (LeiharbeiterFormular f = LeiharbeiterFenster())
 				{
-					panel.tbSuchText.Text = l.Name;
-					panel.SucheBeginnen();
+					Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
+					LeiharbeiterSuchPanel panel = (LeiharbeiterSuchPanel)feld("ucSuchPanel");
+					((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+					foreach (Leiharbeiter l in leih)
+					{
+						panel.tbSuchText.Text = l.Name;
+						panel.SucheBeginnen();
+					}
+					Assert.Equal(leih[1].ID, f.Leiharbeiter.ID);
+					Assert.Null(((FenvitoDatePicker)feld("dateAustritt")).FenvitoValue);
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					((TextBox)feld("tbWeb")).Text = "www.dauereinsatz.de";
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
 				}
-				Assert.Equal(leih[1].ID, f.Leiharbeiter.ID);
-				Assert.Null(((FenvitoDatePicker)feld("dateAustritt")).FenvitoValue);
-				PPSRessourcenTests.Knopf(f, "buBearbeiten");
-				((TextBox)feld("tbWeb")).Text = "www.dauereinsatz.de";
-				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				Assert.Equal("www.dauereinsatz.de|1", Db.gettext("SELECT CONCAT(aWeb,'|',dateAustritt IS NULL) FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", leih[1].ID)));
 			}
-			Assert.Equal("www.dauereinsatz.de|1", Db.gettext("SELECT CONCAT(aWeb,'|',dateAustritt IS NULL) FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", leih[1].ID)));
+			finally
+			{
+				// The tenant holds at most 5 active temp workers (the window's Neu refuses more, the
+				// other tests make nearly as many): both are dismissed again.
+				foreach (Leiharbeiter l in leih)
+					new Leiharbeiter(l.ID).Delete();
+			}
 		}
 
 		/// <summary>

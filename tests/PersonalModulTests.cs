@@ -703,6 +703,75 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Issue 61, item 4: the employee window (PersonalFenster) and the temp workers' window
+		/// (LeiharbeiterFenster), a stored record picked, Bearbeiten, Speichern refused with its note
+		/// (the employee: another employee's personnel number typed; the temp worker, entered 60 days
+		/// ahead: on the confidential tab an exit date 30 days ahead), Verwerfen answered Yes: the
+		/// window leaves edit mode (Bearbeiten offered, the fields locked) and shows the stored record
+		/// (his own number; no exit date).
+		/// </summary>
+		[Fact]
+		public void VerwerfenNachAbgewiesenemSpeichern()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			DateTime heute = Db.GetDate().Date;
+			Personal p = Neu("Verworfener");
+			p.LeaveEditmode();
+			Personal q = Neu("Nummerngeber");
+			q.LeaveEditmode();
+			Action<FenvitoBaseForm, ListView, int, Action, string> verwerfen = (f, liste, id, eingeben, hinweis) =>
+			{
+				// A search panel searches on its own half a second after it is made.
+				for (DateTime bis = DateTime.Now.AddSeconds(1); DateTime.Now < bis; )
+					Application.DoEvents();
+				liste.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == id).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				eingeben();
+				Assert.Equal(hinweis, FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None, d => d.DialogResult = DialogResult.Yes,
+					() => PPSRessourcenTests.Knopf(f, "buVerwerfen"));
+				Assert.False((bool)typeof(FenvitoBaseForm).GetField("editiermodus", alle).GetValue(f));
+				Assert.True(((ToolBarButton)typeof(FenvitoBaseForm).GetField("buBearbeiten", alle).GetValue(f)).Enabled);
+			};
+			using (PersonalFormular f = PersonalFenster())
+			{
+				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
+				TextBox nummer = (TextBox)feld("tbPersonalNummer");
+				verwerfen(f, ((PersonalSuchPanel)feld("ucSuchPanel")).PersonalListView, p.ID, () => nummer.Text = q.Nummer.ToString(),
+					"Diese Personalnummer ist bereits vergeben.\nBitte wählen Sie eine andere.");
+				Assert.True(nummer.ReadOnly);
+				Assert.Equal(p.Nummer.ToString(), nummer.Text);
+				Assert.Equal(p.Nummer, ((Personal)feld("mitarbeiter")).Nummer);
+			}
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Verworfener";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.EintrittsDatum = new FenvitoDate(heute.AddDays(60));
+			l.Save();
+			l.LeaveEditmode();
+			// The tenant keeps at most 5 active temp workers (Neu refuses more): he is deleted again.
+			try
+			{
+				using (LeiharbeiterFormular f = LeiharbeiterFenster())
+				{
+					Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
+					FenvitoDatePicker austritt = (FenvitoDatePicker)feld("dateAustritt");
+					verwerfen(f, ((LeiharbeiterSuchPanel)feld("ucSuchPanel")).LeiharbeiterListView, l.ID, () =>
+					{
+						((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+						austritt.Value = heute.AddDays(30);
+					}, "Bitte korrigieren Sie Ihre Eingabe.\nDas Austrittsdatum liegt vor dem Eintrittsdatum.");
+					Assert.Null(austritt.FenvitoValue);
+					Assert.Null(((Leiharbeiter)feld("leiharbeiter")).AustrittsDatum);
+				}
+			}
+			finally
+			{
+				l.DeleteFromDB();
+			}
+		}
+
+		/// <summary>
 		/// The employee window: Bearbeiten on the template (PersID 1) makes the window read-only but for
 		/// the template's fields it opens again; its search panel stays open, so another employee can
 		/// still be searched. Then the window closed with the cursor in the template's shift-model

@@ -188,6 +188,12 @@ namespace PersonalModul
             {
                 ucSuchPanel.LeiharbeiterListView.DeleteItem(leiharbeiter.LeihArbID); 
             }
+            else
+            {
+                // A stored worker stays as the mask (or a refused Speichern) changed him: he leaves
+                // edit mode and his lock and is read again, as picking him in the list shows him.
+                LeiharbeiterAusgewählt(leiharbeiter.LeihArbID);
+            }
 
 
             UpdateButtons();

@@ -483,6 +483,10 @@ namespace PersonalModul
 			// After Reject, a record that is marked deleted is removed from the list as well.
 			if( mitarbeiter.Deleted ) {
 				ucSuchPanel.PersonalListView.DeleteItem( mitarbeiter.PersID );
+			} else {
+				// Reject leaves a stored record as the mask (or a refused Speichern) changed it: it
+				// leaves edit mode and its lock and is read again, as picking it in the list shows it.
+				MitarbeiterAusgewählt( mitarbeiter.PersID );
 			}
 			MaskenLaden();
 		}

@@ -609,6 +609,38 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The operation window: a stored operation, Bearbeiten, its name changed (the field's check
+		/// writes it into the operation), Verwerfen answered Yes: out of edit mode, the stored name
+		/// shown, and Speichern after Bearbeiten stores no discarded name.
+		/// </summary>
+		[Fact]
+		public void VerwerfenZeigtGespeichertenArbeitsgang()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+			{
+				TextBox name = Feld<TextBox>(f, "bezeichnungBox");
+				System.Action<string> benennen = text =>
+				{
+					name.Text = text;
+					typeof(ArbeitsgangFormular).GetMethod("bezeichnungBox_Validating", alle).Invoke(f, new object[] { name, new System.ComponentModel.CancelEventArgs() });
+				};
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				benennen("Entgraten");
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				benennen("Verworfen");
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes,
+					() => PPSRessourcenTests.Knopf(f, "buVerwerfen"));
+				Assert.False(Feld<bool>(f, "editiermodus"));
+				Assert.Equal("Entgraten", Feld<TextBox>(f, "bezeichnungBox").Text);
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+				Assert.Equal("Entgraten", Db.gettext("SELECT aBezeichnung FROM Arbeitsgang WHERE ArbeitsgangID=@a", new Parameter("a", f.AktArbeitsgang.ID)));
+			}
+		}
+
+		/// <summary>
 		/// The operation window, made as the menu makes it, closes (its close message) with no message
 		/// and no error with nothing picked and after a new operation was discarded (Neu, Verwerfen),
 		/// both times with the cursor in the locked processing quantity, whose check passes over a

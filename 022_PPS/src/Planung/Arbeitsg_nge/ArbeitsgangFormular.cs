@@ -1024,6 +1024,8 @@ namespace PPS.Planung.Arbeitsgänge
                             arbeitsgang = null;
                             isLoading = false;
                         }
+                        // A stored step keeps what the fields wrote into it: it is read again, as picking it shows it.
+                        else ArbeitsgangLaden(arbeitsgang.ID);
                         MakeChanged();
                     }
                 }

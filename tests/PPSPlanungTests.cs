@@ -593,6 +593,8 @@ namespace Fenvito.Tests
 				Assert.Equal(ToolBarButtonStyle.PushButton, änderungen.Style);
 				Assert.Empty(änderungen.DropDownMenu.MenuItems);
 			}
+			// The tenant holds at most 100 technologies, and the suite's other tests keep nearly as many.
+			t.Delete();
 		}
 
 		/// <summary>

@@ -68,6 +68,34 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// The demo tenant keeps at most 50 active employees and 5 active temporary workers (the
+		/// windows' Neu refuses more, with a message box), and the suite's tests leave more of them
+		/// active, before this one or after it as the build orders them: all but the templates are set
+		/// inactive for the run and back after it.
+		/// </summary>
+		private static void MitPlatz(Action lauf)
+		{
+			System.Collections.IList personal = Db.getSingleColumn("SELECT PersID FROM personal WHERE PersID>1 AND bMitarbeiterNochAktiv=1");
+			System.Collections.IList leih = Db.getSingleColumn("SELECT LeihArbID FROM leiharbeiter WHERE LeihArbID>1 AND bNochaktiv=1");
+			Action<bool> aktiv = ja =>
+			{
+				foreach (object id in personal)
+					Db.nonquery("UPDATE personal SET bMitarbeiterNochAktiv=@ja WHERE PersID=@id", new Parameter("ja", ja), new Parameter("id", id));
+				foreach (object id in leih)
+					Db.nonquery("UPDATE leiharbeiter SET bNochaktiv=@ja WHERE LeihArbID=@id", new Parameter("ja", ja), new Parameter("id", id));
+			};
+			aktiv(false);
+			try
+			{
+				lauf();
+			}
+			finally
+			{
+				aktiv(true);
+			}
+		}
+
 		/// <summary>Runs the check in de-DE: the time account splits hours,minutes on the culture's decimal comma.</summary>
 		private static void Deutsch(Action pruefung)
 		{
@@ -475,31 +503,34 @@ namespace Fenvito.Tests
 		[Fact]
 		public void AustrittsdatumImPersonalfenster()
 		{
-			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			using (PersonalFormular f = PersonalFenster())
+			MitPlatz(() =>
 			{
-				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
-				PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
-				FenvitoDatePicker austritt = (FenvitoDatePicker)feld("dateAustritt");
-				foreach (string name in new[] { "Ohneaustritt", "Mitaustritt" })
+				BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+				using (PersonalFormular f = PersonalFenster())
 				{
-					PPSRessourcenTests.Knopf(f, "buNeu");
-					((TextBox)feld("tbNachname")).Text = name;
-					if (name == "Mitaustritt")
-						austritt.Value = new DateTime(2035, 12, 31);
-					PPSRessourcenTests.ImFensterSpeichern(f);
-				}
-				Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM personal WHERE aName='Ohneaustritt' AND (dateAustritt IS NOT NULL OR dateGeburtstag IS NOT NULL)"));
+					Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
+					PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
+					FenvitoDatePicker austritt = (FenvitoDatePicker)feld("dateAustritt");
+					foreach (string name in new[] { "Ohneaustritt", "Mitaustritt" })
+					{
+						PPSRessourcenTests.Knopf(f, "buNeu");
+						((TextBox)feld("tbNachname")).Text = name;
+						if (name == "Mitaustritt")
+							austritt.Value = new DateTime(2035, 12, 31);
+						PPSRessourcenTests.ImFensterSpeichern(f);
+					}
+					Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM personal WHERE aName='Ohneaustritt' AND (dateAustritt IS NOT NULL OR dateGeburtstag IS NOT NULL)"));
 
-				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
-				foreach (string name in new[] { "Mitaustritt", "Ohneaustritt" })
-				{
-					panel.PersonalListView.SelectedItems.Clear();
-					panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(s => s.Text == name)).Selected = true;
+					((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+					foreach (string name in new[] { "Mitaustritt", "Ohneaustritt" })
+					{
+						panel.PersonalListView.SelectedItems.Clear();
+						panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(s => s.Text == name)).Selected = true;
+					}
+					Assert.Equal("Ohneaustritt", ((Personal)feld("mitarbeiter")).Name);
+					Assert.Null(austritt.FenvitoValue);
 				}
-				Assert.Equal("Ohneaustritt", ((Personal)feld("mitarbeiter")).Name);
-				Assert.Null(austritt.FenvitoValue);
-			}
+			});
 		}
 
 		/// <summary>
@@ -532,17 +563,20 @@ namespace Fenvito.Tests
 		[Fact]
 		public void NeuerMitarbeiterGleichBearbeiten()
 		{
-			using (PersonalFormular f = PersonalFenster())
+			MitPlatz(() =>
 			{
-				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-				PPSRessourcenTests.Knopf(f, "buNeu");
-				((TextBox)feld("tbNachname")).Text = "Schichtlos";
-				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
-				PPSRessourcenTests.Knopf(f, "buBearbeiten");
-				((TextBox)feld("tbVorname")).Text = "Ida";
-				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
-			}
-			Assert.Equal("Ida", Db.gettext("SELECT aVName FROM personal WHERE aName='Schichtlos'"));
+				using (PersonalFormular f = PersonalFenster())
+				{
+					Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					((TextBox)feld("tbNachname")).Text = "Schichtlos";
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					((TextBox)feld("tbVorname")).Text = "Ida";
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				}
+				Assert.Equal("Ida", Db.gettext("SELECT aVName FROM personal WHERE aName='Schichtlos'"));
+			});
 		}
 
 		/// <summary>
@@ -575,56 +609,59 @@ namespace Fenvito.Tests
 		[Fact]
 		public void VergangenesAustrittsdatumSpeichern()
 		{
-			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			DateTime heute = Db.GetDate().Date;
-			// An exit reason the tenant keeps (no window of this build adds one).
-			Db.InsertValues("austrittsgrund", new Parameter("aAustrittsgrund", "Befristung"));
-			foreach (bool bewerber in new[] { false, true })
+			MitPlatz(() =>
 			{
-				Personal p = Neu(bewerber ? "Gewesenerbewerber" : "Gewesener");
-				p.Bewerber = bewerber;
-				p.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
-				p.Save();
-				p.LeaveEditmode();
-				string frage = "Sind Sie sicher dass sie diesen " + (bewerber ? "Bewerber" : "Mitarbeiter") + " entlassen wollen?";
-				using (PersonalFormular f = PersonalFenster(bewerber))
+				BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+				DateTime heute = Db.GetDate().Date;
+				// An exit reason the tenant keeps (no window of this build adds one).
+				Db.InsertValues("austrittsgrund", new Parameter("aAustrittsgrund", "Befristung"));
+				foreach (bool bewerber in new[] { false, true })
 				{
-					Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
-					PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
-					panel.SucheBeginnen();
-					foreach (bool neu in new[] { false, true })
+					Personal p = Neu(bewerber ? "Gewesenerbewerber" : "Gewesener");
+					p.Bewerber = bewerber;
+					p.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
+					p.Save();
+					p.LeaveEditmode();
+					string frage = "Sind Sie sicher dass sie diesen " + (bewerber ? "Bewerber" : "Mitarbeiter") + " entlassen wollen?";
+					using (PersonalFormular f = PersonalFenster(bewerber))
 					{
-						if (neu)
+						Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
+						PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
+						panel.SucheBeginnen();
+						foreach (bool neu in new[] { false, true })
 						{
-							PPSRessourcenTests.Knopf(f, "buNeu");
-							((TextBox)feld("tbNachname")).Text = "Neuergewesener";
+							if (neu)
+							{
+								PPSRessourcenTests.Knopf(f, "buNeu");
+								((TextBox)feld("tbNachname")).Text = "Neuergewesener";
+							}
+							else
+							{
+								panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
+								PPSRessourcenTests.Knopf(f, "buBearbeiten");
+							}
+							int id = ((Personal)feld("mitarbeiter")).ID;
+							((TextBox)feld("tbVorname")).Text = "Ida";
+							((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+							((FenvitoDatePicker)feld("dateEintritt")).Value = heute.AddDays(-70);
+							((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-15);
+							((ComboBox)feld("cobAustrittsGrund")).Text = "Befristung";
+							System.Collections.Generic.List<string> fragen = new System.Collections.Generic.List<string>();
+							FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None, d =>
+							{
+								fragen.Add((string)d.GetType().GetField("msgbox_text", alle).GetValue(d));
+								d.DialogResult = DialogResult.Yes;
+							}, () => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+							Assert.Equal(frage, fragen.Last());
+							Assert.Equal(string.Join("|", neu ? "Neuergewesener" : p.Name, "Ida", heute.AddDays(-70).ToString("yyyy-MM-dd"), heute.AddDays(-15).ToString("yyyy-MM-dd"), "Befristung", bewerber ? 1 : 0, 0),
+								Db.gettext("SELECT CONCAT_WS('|', p.aName, p.aVName, DATE(p.dateEintritt), DATE(p.dateAustritt), a.aAustrittsgrund, p.bBewerber, p.bMitarbeiternochaktiv) FROM personal p"
+									+ " LEFT JOIN austrittsgrund a ON a.AusGrundID=p.AusGrundID WHERE PersID=@id", new Parameter("id", id)));
+							Assert.Null(feld("mitarbeiter"));
+							Assert.DoesNotContain(panel.PersonalListView.Items.Cast<ListViewItem>(), i => (int)i.Tag == id);
 						}
-						else
-						{
-							panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
-							PPSRessourcenTests.Knopf(f, "buBearbeiten");
-						}
-						int id = ((Personal)feld("mitarbeiter")).ID;
-						((TextBox)feld("tbVorname")).Text = "Ida";
-						((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
-						((FenvitoDatePicker)feld("dateEintritt")).Value = heute.AddDays(-70);
-						((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-15);
-						((ComboBox)feld("cobAustrittsGrund")).Text = "Befristung";
-						System.Collections.Generic.List<string> fragen = new System.Collections.Generic.List<string>();
-						FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None, d =>
-						{
-							fragen.Add((string)d.GetType().GetField("msgbox_text", alle).GetValue(d));
-							d.DialogResult = DialogResult.Yes;
-						}, () => PPSRessourcenTests.Knopf(f, "buSpeichern"));
-						Assert.Equal(frage, fragen.Last());
-						Assert.Equal(string.Join("|", neu ? "Neuergewesener" : p.Name, "Ida", heute.AddDays(-70).ToString("yyyy-MM-dd"), heute.AddDays(-15).ToString("yyyy-MM-dd"), "Befristung", bewerber ? 1 : 0, 0),
-							Db.gettext("SELECT CONCAT_WS('|', p.aName, p.aVName, DATE(p.dateEintritt), DATE(p.dateAustritt), a.aAustrittsgrund, p.bBewerber, p.bMitarbeiternochaktiv) FROM personal p"
-								+ " LEFT JOIN austrittsgrund a ON a.AusGrundID=p.AusGrundID WHERE PersID=@id", new Parameter("id", id)));
-						Assert.Null(feld("mitarbeiter"));
-						Assert.DoesNotContain(panel.PersonalListView.Items.Cast<ListViewItem>(), i => (int)i.Tag == id);
 					}
 				}
-			}
+			});
 		}
 
 		/// <summary>
@@ -640,66 +677,69 @@ namespace Fenvito.Tests
 		[Fact]
 		public void AustrittWieEingegeben()
 		{
-			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			DateTime heute = Db.GetDate().Date;
-			Func<int, string> tag = t => heute.AddDays(t).ToString("yyyy-MM-dd");
-			Action<Action, DialogResult> mitAntwort = (aktion, entlassen) => FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None,
-				d => d.DialogResult = ((string)d.GetType().GetField("msgbox_text", alle).GetValue(d)).EndsWith("entlassen wollen?") ? entlassen : DialogResult.Yes, aktion);
-			// A search panel searches on its own half a second after it is made (its search field picked).
-			Action warten = () => { for (DateTime bis = DateTime.Now.AddSeconds(1); DateTime.Now < bis; ) Application.DoEvents(); };
-			Personal p = Neu("Bleibender");
-			p.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
-			p.Save();
-			p.LeaveEditmode();
-			Func<string> gespeichert = () => Db.gettext("SELECT CONCAT_WS('|', aVName, DATE(dateAustritt), bMitarbeiternochaktiv) FROM personal WHERE PersID=@id", new Parameter("id", p.ID));
-			using (PersonalFormular f = PersonalFenster())
+			MitPlatz(() =>
 			{
-				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
-				warten();
-				((PersonalSuchPanel)feld("ucSuchPanel")).PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
-				PPSRessourcenTests.Knopf(f, "buBearbeiten");
-				((TextBox)feld("tbVorname")).Text = "Ida";
-				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
-				((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-15);
-				mitAntwort(() => PPSRessourcenTests.Knopf(f, "buSpeichern"), DialogResult.No);
-				Assert.Equal("Ida|" + tag(-15) + "|1", gespeichert());
-				PPSRessourcenTests.Knopf(f, "buBearbeiten");
-				((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-10);
-				mitAntwort(() => PPSRessourcenTests.Knopf(f, "buLöschen"), DialogResult.Yes);
-				Assert.Equal("Ida|" + tag(-10) + "|0", gespeichert());
-			}
-			// An exit reason the tenant keeps (no window of this build adds one).
-			Db.InsertValues("austrittsgrund", new Parameter("aAustrittsgrund", "Vertragsende"));
-			Vorlagen();
-			Leiharbeiter l = new Leiharbeiter();
-			l.Name = "Gespeicherter";
-			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
-			l.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
-			l.Save();
-			l.LeaveEditmode();
-			Func<int, string> leiharbeiter = id => Db.gettext("SELECT CONCAT_WS('|', l.aName, DATE(l.dateEintritt), DATE(l.dateAustritt), a.aAustrittsgrund, l.bNochaktiv)"
-				+ " FROM leiharbeiter l LEFT JOIN austrittsgrund a ON a.AusGrundID=l.AusGrundID WHERE LeihArbID=@id", new Parameter("id", id));
-			using (LeiharbeiterFormular f = LeiharbeiterFenster())
-			{
-				Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
-				warten();
-				((LeiharbeiterSuchPanel)feld("ucSuchPanel")).LeiharbeiterListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == l.ID).Selected = true;
-				PPSRessourcenTests.Knopf(f, "buBearbeiten");
-				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
-				((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-10);
-				mitAntwort(() => PPSRessourcenTests.Knopf(f, "buLöschen"), DialogResult.Yes);
-				Assert.Equal(string.Join("|", "Gespeicherter", tag(-75), tag(-10), 0), leiharbeiter(l.ID));
-				PPSRessourcenTests.Knopf(f, "buNeu");
-				int id = ((Leiharbeiter)feld("leiharbeiter")).ID;
-				((TextBox)feld("tbNachname")).Text = "Geliehener";
-				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
-				((FenvitoDatePicker)feld("dateEintritt")).Value = heute.AddDays(-75);
-				((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-15);
-				((ComboBox)feld("cobAustrittsGrund")).Text = "Vertragsende";
-				mitAntwort(() => PPSRessourcenTests.Knopf(f, "buSpeichern"), DialogResult.Yes);
-				Assert.Equal(string.Join("|", "Geliehener", tag(-75), tag(-15), "Vertragsende", 0), leiharbeiter(id));
-				Assert.Null(feld("leiharbeiter"));
-			}
+				BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+				DateTime heute = Db.GetDate().Date;
+				Func<int, string> tag = t => heute.AddDays(t).ToString("yyyy-MM-dd");
+				Action<Action, DialogResult> mitAntwort = (aktion, entlassen) => FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None,
+					d => d.DialogResult = ((string)d.GetType().GetField("msgbox_text", alle).GetValue(d)).EndsWith("entlassen wollen?") ? entlassen : DialogResult.Yes, aktion);
+				// A search panel searches on its own half a second after it is made (its search field picked).
+				Action warten = () => { for (DateTime bis = DateTime.Now.AddSeconds(1); DateTime.Now < bis; ) Application.DoEvents(); };
+				Personal p = Neu("Bleibender");
+				p.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
+				p.Save();
+				p.LeaveEditmode();
+				Func<string> gespeichert = () => Db.gettext("SELECT CONCAT_WS('|', aVName, DATE(dateAustritt), bMitarbeiternochaktiv) FROM personal WHERE PersID=@id", new Parameter("id", p.ID));
+				using (PersonalFormular f = PersonalFenster())
+				{
+					Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
+					warten();
+					((PersonalSuchPanel)feld("ucSuchPanel")).PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					((TextBox)feld("tbVorname")).Text = "Ida";
+					((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+					((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-15);
+					mitAntwort(() => PPSRessourcenTests.Knopf(f, "buSpeichern"), DialogResult.No);
+					Assert.Equal("Ida|" + tag(-15) + "|1", gespeichert());
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-10);
+					mitAntwort(() => PPSRessourcenTests.Knopf(f, "buLöschen"), DialogResult.Yes);
+					Assert.Equal("Ida|" + tag(-10) + "|0", gespeichert());
+				}
+				// An exit reason the tenant keeps (no window of this build adds one).
+				Db.InsertValues("austrittsgrund", new Parameter("aAustrittsgrund", "Vertragsende"));
+				Vorlagen();
+				Leiharbeiter l = new Leiharbeiter();
+				l.Name = "Gespeicherter";
+				l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+				l.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
+				l.Save();
+				l.LeaveEditmode();
+				Func<int, string> leiharbeiter = id => Db.gettext("SELECT CONCAT_WS('|', l.aName, DATE(l.dateEintritt), DATE(l.dateAustritt), a.aAustrittsgrund, l.bNochaktiv)"
+					+ " FROM leiharbeiter l LEFT JOIN austrittsgrund a ON a.AusGrundID=l.AusGrundID WHERE LeihArbID=@id", new Parameter("id", id));
+				using (LeiharbeiterFormular f = LeiharbeiterFenster())
+				{
+					Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
+					warten();
+					((LeiharbeiterSuchPanel)feld("ucSuchPanel")).LeiharbeiterListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == l.ID).Selected = true;
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+					((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-10);
+					mitAntwort(() => PPSRessourcenTests.Knopf(f, "buLöschen"), DialogResult.Yes);
+					Assert.Equal(string.Join("|", "Gespeicherter", tag(-75), tag(-10), 0), leiharbeiter(l.ID));
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					int id = ((Leiharbeiter)feld("leiharbeiter")).ID;
+					((TextBox)feld("tbNachname")).Text = "Geliehener";
+					((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+					((FenvitoDatePicker)feld("dateEintritt")).Value = heute.AddDays(-75);
+					((FenvitoDatePicker)feld("dateAustritt")).Value = heute.AddDays(-15);
+					((ComboBox)feld("cobAustrittsGrund")).Text = "Vertragsende";
+					mitAntwort(() => PPSRessourcenTests.Knopf(f, "buSpeichern"), DialogResult.Yes);
+					Assert.Equal(string.Join("|", "Geliehener", tag(-75), tag(-15), "Vertragsende", 0), leiharbeiter(id));
+					Assert.Null(feld("leiharbeiter"));
+				}
+			});
 		}
 
 		/// <summary>
@@ -812,25 +852,28 @@ namespace Fenvito.Tests
 		[Fact]
 		public void VorlageImFensterSpeichern()
 		{
-			using (PersonalFormular f = PersonalFenster())
+			MitPlatz(() =>
 			{
-				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-				PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
-				panel.Erweitern();
-				panel.SucheBeginnen();
-				panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == 1).Selected = true;
-				PPSRessourcenTests.Knopf(f, "buBearbeiten");
-				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageFakturadaten");
-				((TextBox)feld("tbStundenlohn")).Text = "21,50";
-				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageZeiterfassung");
-				((TextBox)feld("tbÜberstunden")).Text = "12";
-				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
-				PPSRessourcenTests.Knopf(f, "buNeu");
-				((TextBox)feld("tbNachname")).Text = "Nachvorlage";
-				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
-			}
-			Assert.Equal("21.5000|12.0000", Db.gettext("SELECT CONCAT(Stundenlohn,'|',fpUeberstunden) FROM personal WHERE PersID=1"));
-			Assert.Equal("21.5000|12.0000", Db.gettext("SELECT CONCAT(Stundenlohn,'|',fpUeberstunden) FROM personal WHERE aName='Nachvorlage'"));
+				using (PersonalFormular f = PersonalFenster())
+				{
+					Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+					PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
+					panel.Erweitern();
+					panel.SucheBeginnen();
+					panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == 1).Selected = true;
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageFakturadaten");
+					((TextBox)feld("tbStundenlohn")).Text = "21,50";
+					((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageZeiterfassung");
+					((TextBox)feld("tbÜberstunden")).Text = "12";
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					((TextBox)feld("tbNachname")).Text = "Nachvorlage";
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				}
+				Assert.Equal("21.5000|12.0000", Db.gettext("SELECT CONCAT(Stundenlohn,'|',fpUeberstunden) FROM personal WHERE PersID=1"));
+				Assert.Equal("21.5000|12.0000", Db.gettext("SELECT CONCAT(Stundenlohn,'|',fpUeberstunden) FROM personal WHERE aName='Nachvorlage'"));
+			});
 		}
 
 		/// <summary>

@@ -445,7 +445,8 @@ namespace Fenvito.Tests
 			t.Positioncollection.UpdateSinglePosition(t.Positioncollection[1], false);
 			Fertigungsauftrag fa = null;
 			bool geklickt = false;
-			System.Windows.Forms.Control ok = null, getroffen = null;
+			System.Windows.Forms.Button ok = null;
+			System.Windows.Forms.Control getroffen = null;
 			FenvitoTests.MitAntwort(d => d is TechnologieChoozerDialog && !geklickt, d =>
 			{
 				geklickt = true;
@@ -453,7 +454,7 @@ namespace Fenvito.Tests
 				PPSRessourcenTests.MausKlick((System.Windows.Forms.ListView)auswahl.GetType().GetField("tlvMaske", alle).GetValue(auswahl), 1, 8, false);
 				ok = (System.Windows.Forms.Button)typeof(WindowsControlLibrary.FenvitoDialog).GetField("buOK", alle).GetValue(d);
 				getroffen = d.GetChildAtPoint(new System.Drawing.Point(ok.Left + ok.Width / 2, ok.Top + ok.Height / 2));
-				((System.Windows.Forms.Button)ok).PerformClick();
+				ok.PerformClick();
 			}, () => fa = AuftragAusTechnologie(new PPS.Planung.Technologien.Technologie(t.ID)));
 			try
 			{

@@ -96,6 +96,13 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>A search panel searches on its own half a second after it is made: a row is picked after that search.</summary>
+		private static void SucheAbwarten()
+		{
+			for (DateTime bis = DateTime.Now.AddSeconds(1); DateTime.Now < bis; )
+				Application.DoEvents();
+		}
+
 		/// <summary>Runs the check in de-DE: the time account splits hours,minutes on the culture's decimal comma.</summary>
 		private static void Deutsch(Action pruefung)
 		{
@@ -684,8 +691,6 @@ namespace Fenvito.Tests
 				Func<int, string> tag = t => heute.AddDays(t).ToString("yyyy-MM-dd");
 				Action<Action, DialogResult> mitAntwort = (aktion, entlassen) => FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None,
 					d => d.DialogResult = ((string)d.GetType().GetField("msgbox_text", alle).GetValue(d)).EndsWith("entlassen wollen?") ? entlassen : DialogResult.Yes, aktion);
-				// A search panel searches on its own half a second after it is made (its search field picked).
-				Action warten = () => { for (DateTime bis = DateTime.Now.AddSeconds(1); DateTime.Now < bis; ) Application.DoEvents(); };
 				Personal p = Neu("Bleibender");
 				p.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
 				p.Save();
@@ -694,7 +699,7 @@ namespace Fenvito.Tests
 				using (PersonalFormular f = PersonalFenster())
 				{
 					Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
-					warten();
+					SucheAbwarten();
 					((PersonalSuchPanel)feld("ucSuchPanel")).PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
 					PPSRessourcenTests.Knopf(f, "buBearbeiten");
 					((TextBox)feld("tbVorname")).Text = "Ida";
@@ -721,7 +726,7 @@ namespace Fenvito.Tests
 				using (LeiharbeiterFormular f = LeiharbeiterFenster())
 				{
 					Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
-					warten();
+					SucheAbwarten();
 					((LeiharbeiterSuchPanel)feld("ucSuchPanel")).LeiharbeiterListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == l.ID).Selected = true;
 					PPSRessourcenTests.Knopf(f, "buBearbeiten");
 					((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
@@ -761,9 +766,7 @@ namespace Fenvito.Tests
 			q.LeaveEditmode();
 			Action<FenvitoBaseForm, ListView, int, Action, string> verwerfen = (f, liste, id, eingeben, hinweis) =>
 			{
-				// A search panel searches on its own half a second after it is made.
-				for (DateTime bis = DateTime.Now.AddSeconds(1); DateTime.Now < bis; )
-					Application.DoEvents();
+				SucheAbwarten();
 				liste.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == id).Selected = true;
 				PPSRessourcenTests.Knopf(f, "buBearbeiten");
 				eingeben();
@@ -789,25 +792,17 @@ namespace Fenvito.Tests
 			l.EintrittsDatum = new FenvitoDate(heute.AddDays(60));
 			l.Save();
 			l.LeaveEditmode();
-			// The tenant keeps at most 5 active temp workers (Neu refuses more): he is deleted again.
-			try
+			using (LeiharbeiterFormular f = LeiharbeiterFenster())
 			{
-				using (LeiharbeiterFormular f = LeiharbeiterFenster())
+				Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
+				FenvitoDatePicker austritt = (FenvitoDatePicker)feld("dateAustritt");
+				verwerfen(f, ((LeiharbeiterSuchPanel)feld("ucSuchPanel")).LeiharbeiterListView, l.ID, () =>
 				{
-					Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
-					FenvitoDatePicker austritt = (FenvitoDatePicker)feld("dateAustritt");
-					verwerfen(f, ((LeiharbeiterSuchPanel)feld("ucSuchPanel")).LeiharbeiterListView, l.ID, () =>
-					{
-						((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
-						austritt.Value = heute.AddDays(30);
-					}, "Bitte korrigieren Sie Ihre Eingabe.\nDas Austrittsdatum liegt vor dem Eintrittsdatum.");
-					Assert.Null(austritt.FenvitoValue);
-					Assert.Null(((Leiharbeiter)feld("leiharbeiter")).AustrittsDatum);
-				}
-			}
-			finally
-			{
-				l.DeleteFromDB();
+					((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
+					austritt.Value = heute.AddDays(30);
+				}, "Bitte korrigieren Sie Ihre Eingabe.\nDas Austrittsdatum liegt vor dem Eintrittsdatum.");
+				Assert.Null(austritt.FenvitoValue);
+				Assert.Null(((Leiharbeiter)feld("leiharbeiter")).AustrittsDatum);
 			}
 		}
 
@@ -946,33 +941,23 @@ namespace Fenvito.Tests
 				leih[i].Save();
 				leih[i].LeaveEditmode();
 			}
-			try
+			using (LeiharbeiterFormular f = LeiharbeiterFenster())
 			{
-				using (LeiharbeiterFormular f = LeiharbeiterFenster())
-				{
-					Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
-					LeiharbeiterSuchPanel panel = (LeiharbeiterSuchPanel)feld("ucSuchPanel");
-					((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
-					foreach (Leiharbeiter l in leih)
-					{
-						panel.tbSuchText.Text = l.Name;
-						panel.SucheBeginnen();
-					}
-					Assert.Equal(leih[1].ID, f.Leiharbeiter.ID);
-					Assert.Null(((FenvitoDatePicker)feld("dateAustritt")).FenvitoValue);
-					PPSRessourcenTests.Knopf(f, "buBearbeiten");
-					((TextBox)feld("tbWeb")).Text = "www.dauereinsatz.de";
-					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
-				}
-				Assert.Equal("www.dauereinsatz.de|1", Db.gettext("SELECT CONCAT(aWeb,'|',dateAustritt IS NULL) FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", leih[1].ID)));
-			}
-			finally
-			{
-				// The tenant holds at most 5 active temp workers (the window's Neu refuses more, the
-				// other tests make nearly as many): both are dismissed again.
+				Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
+				LeiharbeiterSuchPanel panel = (LeiharbeiterSuchPanel)feld("ucSuchPanel");
+				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageVertrauliches");
 				foreach (Leiharbeiter l in leih)
-					new Leiharbeiter(l.ID).Delete();
+				{
+					panel.tbSuchText.Text = l.Name;
+					panel.SucheBeginnen();
+				}
+				Assert.Equal(leih[1].ID, f.Leiharbeiter.ID);
+				Assert.Null(((FenvitoDatePicker)feld("dateAustritt")).FenvitoValue);
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TextBox)feld("tbWeb")).Text = "www.dauereinsatz.de";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
 			}
+			Assert.Equal("www.dauereinsatz.de|1", Db.gettext("SELECT CONCAT(aWeb,'|',dateAustritt IS NULL) FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", leih[1].ID)));
 		}
 
 		/// <summary>

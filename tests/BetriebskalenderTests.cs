@@ -84,6 +84,39 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Issue 64, item 5: the shift-model window made as its constructor makes it and shown: on its
+		/// page the structure box lies above the box with status and remark, both inside the page,
+		/// and the remark inside its box.
+		/// </summary>
+		[Fact]
+		public void SchichtmodellFensterZeigtStatusUndBemerkung()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(SchichtModellFormular);
+			using (SchichtModellFormular f = PPSRessourcenTests.Fenster<SchichtModellFormular>())
+			{
+				Func<string, object> feld = name => (t.GetField(name, alle) ?? typeof(FenvitoBaseForm).GetField(name, alle)).GetValue(f);
+				Action<string, object[]> aufruf = (name, args) => (t.GetMethod(name, alle) ?? typeof(FenvitoBaseForm).GetMethod(name, alle)).Invoke(f, args);
+				t.GetField("arrSchichtAufbauLoad", alle).SetValue(f, new ArrayList());
+				aufruf("InitializeComponent", null);
+				((SchichtListView)feld("lvSchichtAufbau")).SetEmbeddingForm(f);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("schichtModellSuchPanel1"), feld("tabControl1"), false });
+				((SchichtModellSuchPanel)feld("schichtModellSuchPanel1")).VorauswahlSetzen(null);
+				aufruf("CbStatusAusfuellen", null);
+				aufruf("LeereMaskeLaden", new[] { feld("tabControl1") });
+				aufruf("UpdateButtons", null);
+				aufruf("Editiermodus", new object[] { false });
+				f.ChangedHandlerInstallieren((System.Windows.Forms.Control)feld("tabControl1"));
+				f.Show();
+				System.Windows.Forms.Control seite = (System.Windows.Forms.Control)feld("tabPageSchichtModell"), aufbau = (System.Windows.Forms.Control)feld("groupBox2"),
+					historie = (System.Windows.Forms.Control)feld("groupBox1"), bemerkung = (System.Windows.Forms.Control)feld("rtbBemerkung");
+				Assert.True(seite.ClientRectangle.Contains(aufbau.Bounds) && seite.ClientRectangle.Contains(historie.Bounds) && aufbau.Bottom <= historie.Top,
+					aufbau.Bounds + " " + historie.Bounds + " in " + seite.ClientSize);
+				Assert.True(historie.ClientRectangle.Contains(bemerkung.Bounds), bemerkung.Bounds + " in " + historie.ClientSize);
+			}
+		}
+
+		/// <summary>
 		/// The shift-planning window (licensed; made as the tests make licensed windows, its
 		/// constructor's steps run, shown): a machine saved in the machine window (the standard model
 		/// from today on); "Maschinen" ticked, then its name searched: the day view lists the machine

@@ -51,16 +51,10 @@ namespace Fenvito.Tests
 			foreach (TextBaustein b in bausteine)
 				b.Save();
 			Type t = typeof(TextModulFormular);
-			using (TextModulFormular f = PPSRessourcenTests.Fenster<TextModulFormular>())
+			using (TextModulFormular f = TextModulFenster())
 			{
 				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
-				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
 				TextModulSuchPanel suche = (TextModulSuchPanel)feld("suchPanel");
-				t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, feld("tcTextModul"), true });
-				suche.TextModuleListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("lvTextModule_SelectedIndexChanged", alle));
-				suche.TextModuleListView.ItemActivate += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("lvTextModule_ItemActivate", alle));
-				t.GetMethod("Schützen", alle).Invoke(f, new object[] { true });
-				f.Show();
 				Action<TextBaustein> wählen = b =>
 				{
 					suche.TextModuleListView.SelectedItems.Clear();
@@ -73,6 +67,44 @@ namespace Fenvito.Tests
 				Assert.Equal("Dank", ((TextBox)feld("tbBezeichnung")).Text);
 			}
 			Assert.Equal("Grußformel", new TextBaustein(u, bausteine[0].ID).Bezeichnung);
+		}
+
+		/// <summary>
+		/// Issue 64, item 4: the text-block window made as its constructor makes it and shown: the text
+		/// field lies inside its page beneath the three fields, and keeps its margins in the page as
+		/// the window grows.
+		/// </summary>
+		[Fact]
+		public void TextfeldInSeinerSeite()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (TextModulFormular f = TextModulFenster())
+			{
+				Control text = (Control)typeof(TextModulFormular).GetField("riText", alle).GetValue(f);
+				Control bezeichnung = (Control)typeof(TextModulFormular).GetField("tbBezeichnung", alle).GetValue(f);
+				Func<System.Drawing.Size> rand = () => new System.Drawing.Size(text.Parent.ClientSize.Width - text.Right, text.Parent.ClientSize.Height - text.Bottom);
+				System.Drawing.Size vorher = rand();
+				Assert.True(text.Parent.ClientRectangle.Contains(text.Bounds) && text.Top >= bezeichnung.Bottom, text.Bounds + " in " + text.Parent.ClientSize);
+				f.ClientSize += new System.Drawing.Size(200, 100);
+				Assert.Equal(vorher, rand());
+			}
+		}
+
+		/// <summary>The text-block window (licensed), made as its constructor makes it, shown.</summary>
+		private static TextModulFormular TextModulFenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(TextModulFormular);
+			TextModulFormular f = PPSRessourcenTests.Fenster<TextModulFormular>();
+			Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			TextModulSuchPanel suche = (TextModulSuchPanel)feld("suchPanel");
+			t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, feld("tcTextModul"), true });
+			suche.TextModuleListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("lvTextModule_SelectedIndexChanged", alle));
+			suche.TextModuleListView.ItemActivate += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("lvTextModule_ItemActivate", alle));
+			t.GetMethod("Schützen", alle).Invoke(f, new object[] { true });
+			f.Show();
+			return f;
 		}
 	}
 }

@@ -71,8 +71,9 @@ namespace Textmodul
 				tp.Controls.AddRange(feld);
 				y += 28;
 			}
-			riText.Bounds = new Rectangle(8, y, 500, 300);
-			riText.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			// The text fills the page beneath the fields (anchors would be taken from the page's first size).
+			tp.Padding = new Padding(8, y, 8, 8);
+			riText.Dock = DockStyle.Fill;
 			riText.TextChanged += new EventHandler(Inhalt_Changed);
 			tp.Controls.Add(riText);
 			tcTextModul.TabPages.Add(tp);

@@ -149,6 +149,35 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The operation window (issue 64, item 2): a stored operation with a machine picked in the list,
+		/// Bearbeiten, the machine's row in the in-house tab's resource tree double-clicked with the mouse
+		/// where it is drawn, its dialog answered OK: the dialog opened once, for that machine.
+		/// </summary>
+		[Fact]
+		public void RessourceMitDerMausDoppelklickt()
+		{
+			User user = Datenbank.User;
+			Arbeitsgang ag = NeuerArbeitsgang("AG-214", 2);
+			RessourceZuordnen(ag, NeueMaschine("M-214"));
+			// The lock the new operation took is left, so that the window's Bearbeiten can take it.
+			ag.LeaveEditmode();
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+			{
+				ArbeitsgangSuchPanel suche = Feld<ArbeitsgangSuchPanel>(f, "arbeitsgangSuchPanel1");
+				suche.SucheBeginnen();
+				suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == ag.ID).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				List<string> geöffnet = new List<string>();
+				FenvitoTests.MitAntwort(d => d is AGRessourcenDialog && d.DialogResult == DialogResult.None, d =>
+				{
+					geöffnet.Add(Feld<EigenleistungRessourcen>(d, "elr").Ressource.Nummer);
+					Feld<Button>(d, "buOK").PerformClick();
+				}, () => PPSRessourcenTests.MausDoppelklick(Feld<TreeListView>(Feld<RessourcenControl>(f, "ucRessourcen"), "tlvRessourcen"), 1));
+				Assert.Equal(new[] { "M-214" }, geöffnet);
+			}
+		}
+
+		/// <summary>
 		/// J1's hint: a machine without machine time saves with the hint "machines without processing time":
 		/// Flags = saved (1) | KEINETSMASCHINE; reloaded, the operation still has no machine time and saves with it again.
 		/// </summary>

@@ -43,12 +43,36 @@ namespace System.Windows.Forms
 				zeilen.DoubleClick -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), zeilen, "ItemsDoubleClick");
 		}
 
+		/// <summary>Whether Mono's list answered the press of the button itself (at a row's text): it raises its click or double
+		/// click, then OnMouseClick or OnMouseDoubleClick (which no tree answers itself, as TechnologieTreeView does OnDoubleClick),
+		/// before OnMouseUp.</summary>
+		private bool beantwortet;
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			beantwortet = false;
+			base.OnMouseDown(e);
+		}
+
+		protected override void OnMouseClick(MouseEventArgs e)
+		{
+			beantwortet = true;
+			base.OnMouseClick(e);
+		}
+
+		protected override void OnMouseDoubleClick(MouseEventArgs e)
+		{
+			beantwortet = true;
+			base.OnMouseDoubleClick(e);
+		}
+
 		/// <summary>A click in a row's first column (its icon or empty text too) picks the row and is the list's click or double
 		/// click, as the Windows list does: Mono's list answers it only at the row's text, elsewhere it moves the focus alone,
-		/// raises no click, and its mouse-up clears the selection.</summary>
+		/// raises no click, and its mouse-up clears the selection. A press the list answered itself is not answered again (its
+		/// double click's dialog may have rebuilt the rows, leaving a row under the pointer unselected).</summary>
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
-			ListViewItem zeile = e.Button == MouseButtons.Left ? base.GetItemAt(e.X, e.Y) : null;
+			ListViewItem zeile = e.Button == MouseButtons.Left && !beantwortet ? base.GetItemAt(e.X, e.Y) : null;
 			if (zeile != null && !zeile.Selected && zeile.SubItems[0].Bounds.Contains(e.Location))
 			{
 				zeile.Selected = true;

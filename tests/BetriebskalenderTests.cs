@@ -92,28 +92,72 @@ namespace Fenvito.Tests
 		public void SchichtmodellFensterZeigtStatusUndBemerkung()
 		{
 			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-			Type t = typeof(SchichtModellFormular);
-			using (SchichtModellFormular f = PPSRessourcenTests.Fenster<SchichtModellFormular>())
+			using (SchichtModellFormular f = SchichtmodellFenster())
 			{
-				Func<string, object> feld = name => (t.GetField(name, alle) ?? typeof(FenvitoBaseForm).GetField(name, alle)).GetValue(f);
-				Action<string, object[]> aufruf = (name, args) => (t.GetMethod(name, alle) ?? typeof(FenvitoBaseForm).GetMethod(name, alle)).Invoke(f, args);
-				t.GetField("arrSchichtAufbauLoad", alle).SetValue(f, new ArrayList());
-				aufruf("InitializeComponent", null);
-				((SchichtListView)feld("lvSchichtAufbau")).SetEmbeddingForm(f);
-				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("schichtModellSuchPanel1"), feld("tabControl1"), false });
-				((SchichtModellSuchPanel)feld("schichtModellSuchPanel1")).VorauswahlSetzen(null);
-				aufruf("CbStatusAusfuellen", null);
-				aufruf("LeereMaskeLaden", new[] { feld("tabControl1") });
-				aufruf("UpdateButtons", null);
-				aufruf("Editiermodus", new object[] { false });
-				f.ChangedHandlerInstallieren((System.Windows.Forms.Control)feld("tabControl1"));
-				f.Show();
-				System.Windows.Forms.Control seite = (System.Windows.Forms.Control)feld("tabPageSchichtModell"), aufbau = (System.Windows.Forms.Control)feld("groupBox2"),
-					historie = (System.Windows.Forms.Control)feld("groupBox1"), bemerkung = (System.Windows.Forms.Control)feld("rtbBemerkung");
+				Func<string, System.Windows.Forms.Control> feld = name => (System.Windows.Forms.Control)typeof(SchichtModellFormular).GetField(name, alle).GetValue(f);
+				System.Windows.Forms.Control seite = feld("tabPageSchichtModell"), aufbau = feld("groupBox2"), historie = feld("groupBox1"), bemerkung = feld("rtbBemerkung");
 				Assert.True(seite.ClientRectangle.Contains(aufbau.Bounds) && seite.ClientRectangle.Contains(historie.Bounds) && aufbau.Bottom <= historie.Top,
 					aufbau.Bounds + " " + historie.Bounds + " in " + seite.ClientSize);
 				Assert.True(historie.ClientRectangle.Contains(bemerkung.Bounds), bemerkung.Bounds + " in " + historie.ClientSize);
 			}
+		}
+
+		/// <summary>
+		/// Issue 64, found by item 5's trial: in the shown shift-model window two models made one after
+		/// the other with Neu, each with its number, name, rota cells clicked with the mouse, status and
+		/// remark, and Speichern: the second Neu too shows one empty week (Umfang 1), not the first
+		/// model's, and each model is stored with its own rota.
+		/// </summary>
+		[Fact]
+		public void ZweiSchichtmodelleNacheinanderMitAufbau()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (SchichtModellFormular f = SchichtmodellFenster())
+			{
+				Func<string, object> feld = name => typeof(SchichtModellFormular).GetField(name, alle).GetValue(f);
+				SchichtListView aufbau = (SchichtListView)feld("lvSchichtAufbau");
+				foreach (int[] tage in new[] { new[] { 1, 2, 3, 4, 5 }, new[] { 1, 2, 3 } })
+				{
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu")));
+					Assert.Equal("1||||||| Umfang 1", string.Join(" ", aufbau.Items.Cast<System.Windows.Forms.ListViewItem>().Select(z => string.Join("|",
+						z.SubItems.Cast<System.Windows.Forms.ListViewItem.ListViewSubItem>().Select(s => s.Text)))) + " Umfang " + ((System.Windows.Forms.Control)feld("numUmfang")).Text);
+					string nummer = "I64-" + tage.Length;
+					((FenvitoTextBox)feld("tbSchichtModellnummer")).Text = nummer;
+					((FenvitoTextBox)feld("tbBezeichnung")).Text = "Schicht " + nummer;
+					foreach (int tag in tage)
+						PPSRessourcenTests.MausKlick(aufbau, 0, aufbau.Columns.Cast<System.Windows.Forms.ColumnHeader>().Take(tag).Sum(c => c.Width) + aufbau.Columns[tag].Width / 2, false);
+					((FenvitoComboBox)feld("cobStatus")).SelectedItem = Status.Planung;
+					((FenvitoRichTextBox)feld("rtbBemerkung")).Text = "Bemerkung " + nummer;
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+					Assert.Equal("1|" + string.Join(",", tage), Db.gettext("SELECT CONCAT(m.WoAnzahl,'|',GROUP_CONCAT(a.WochenTag ORDER BY a.WochenTag)) FROM SchichtModell m "
+						+ "JOIN ModellAufbau a ON a.SchichtModellID=m.SchichtModellID AND a.WochenNummer=1 AND a.SchichtID=1 WHERE m.aModellNummer=@n GROUP BY m.SchichtModellID", new Parameter("n", nummer)));
+				}
+			}
+		}
+
+		/// <summary>The shift-model window (licensed), made as its constructor makes it, shown.</summary>
+		private static SchichtModellFormular SchichtmodellFenster()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(SchichtModellFormular);
+			SchichtModellFormular f = PPSRessourcenTests.Fenster<SchichtModellFormular>();
+			Func<string, object> feld = name => (t.GetField(name, alle) ?? typeof(FenvitoBaseForm).GetField(name, alle)).GetValue(f);
+			Action<string, object[]> aufruf = (name, args) => (t.GetMethod(name, alle) ?? typeof(FenvitoBaseForm).GetMethod(name, alle)).Invoke(f, args);
+			t.GetField("arrSchichtAufbauLoad", alle).SetValue(f, new ArrayList());
+			aufruf("InitializeComponent", null);
+			((SchichtListView)feld("lvSchichtAufbau")).SetEmbeddingForm(f);
+			SchichtModellSuchPanel suche = (SchichtModellSuchPanel)feld("schichtModellSuchPanel1");
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, feld("tabControl1"), false });
+			suche.VorauswahlSetzen(null);
+			aufruf("CbStatusAusfuellen", null);
+			aufruf("LeereMaskeLaden", new[] { feld("tabControl1") });
+			aufruf("UpdateButtons", null);
+			aufruf("Editiermodus", new object[] { false });
+			f.ChangedHandlerInstallieren((System.Windows.Forms.Control)feld("tabControl1"));
+			suche.SchichtModellListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("SchichtModellListView_SelectedIndexChanged", alle));
+			suche.SchichtModellListView.ItemActivate += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("SchichtModellListView_ItemActivate", alle));
+			f.Show();
+			return f;
 		}
 
 		/// <summary>

@@ -437,6 +437,8 @@ namespace Betriebskalender.SchichtModell
                 lvSchichtAufbau.FullRowSelect = false;
 				//Colorierung der Aufbautabelle am anfang 
 				lvSchichtAufbau.BackColor = Color.LightYellow;
+				// Emptying the mask leaves the grid: the last model's weeks go, the new one starts with one empty week.
+				lvSchichtAufbau.Items.Clear();
 				
 
 				if (lvSchichtAufbau.Items.Count == 0)

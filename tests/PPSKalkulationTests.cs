@@ -387,6 +387,123 @@ namespace Fenvito.Tests
 			return vorgeschlagen;
 		}
 
+		/// <summary>
+		/// Issue 64, item 3: the costing window (licensed; as the technology edit window's costing
+		/// button opens it, made as the tests make licensed windows, then its constructor's steps) on
+		/// T-775 with two stored costings (10 and 20 pieces; the second's print options: the
+		/// technology's positions), shown. The costing of 20 picked with the mouse in the list shows
+		/// its print options and its break of 20, and that break clicked its result: the operation
+		/// Drehen with its fixed costs and its machine's setup and run beneath it; the operation's row
+		/// double-clicked with the mouse closes, again opens it. Neu, the quantity-break dialog
+		/// answered OK (and the current costing's, which a failed costing's deletion asks): the
+		/// costing is made on its worker while its progress window shows, the worker here ending
+		/// before the progress window is shown (held while the window's ShowDialog disables the
+		/// costing window, until the thread pool is idle again): no message, no progress window left,
+		/// the new costing stored as the technology's only current one and picked in the list.
+		/// </summary>
+		[Fact]
+		public void KalkulationsfensterMitDerMaus()
+		{
+			User u = Datenbank.User;
+			Technologie t = TechnologieMitMaschine("T-775");
+			try
+			{
+				KalkulationForm.CreateKalkulation(new WertEinheit(10, Einheiten.GetEinheitByID(32)), new Technologie(t.ID), false, new StringBuilder(), false);
+				Kalkulation zweite = KalkulationForm.CreateKalkulation(new WertEinheit(20, Einheiten.GetEinheitByID(32)), new Technologie(t.ID), false, new StringBuilder(), false);
+				Db.nonquery("UPDATE kalkulation SET xDruckoption=@d WHERE KalkulationsID=@k", new Parameter("d", (int)PPS.Planung.Technologien.Druckoptionen.KalkPrintOptions.TechnologiePosition), new Parameter("k", zweite.ID));
+				using (KalkulationForm f = KalkulationsFenster(new Technologie(t.ID)))
+				{
+					f.Show();
+					System.Windows.Forms.ListView liste = ((KalkulationSuchPanel)KFeld(f, "kalkulationSuchPanel1")).KalkulationListView;
+					PPSRessourcenTests.MausKlick(liste, liste.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => (int)i.Tag == zweite.ID).Index, 20, false);
+					Assert.Equal((int)PPS.Planung.Technologien.Druckoptionen.KalkPrintOptions.TechnologiePosition, (int)((PPS.Planung.Technologien.Druckoptionen.KalkPrintCheckBoxes)KFeld(f, "ucKalkPrintOptions")).Flags);
+					System.Windows.Forms.ListView staffeln = ((KalkulationStaffelErgebnisControl)KFeld(f, "ucKalkStaffelErgebnis")).ActiveListView;
+					Assert.Equal(new[] { 20m }, staffeln.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => ((KalkMengenStaffel)i.Tag).MengeAb.Wert));
+					PPSRessourcenTests.MausKlick(staffeln, 0, 20, false);
+					KalkulationErgebnisTreeView ergebnis = ((KalkulationErgebnisControl)KFeld(f, "ucKalkulationErgebnis")).TreeListView;
+					System.Windows.Forms.ListView zeilen = ergebnis;
+					Func<string> gruppe = () => ergebnis.Items[0].SubItems[2].Text + " " + ergebnis.Items[0].IsExpanded + " " + zeilen.Items.Count;
+					Assert.Equal("Drehen True 4", gruppe());
+					PPSRessourcenTests.MausDoppelklick(ergebnis, 0);
+					Assert.Equal("Drehen False 1", gruppe());
+					PPSRessourcenTests.MausDoppelklick(ergebnis, 0);
+					Assert.Equal("Drehen True 4", gruppe());
+
+					System.Threading.ThreadPool.GetAvailableThreads(out int ruhig, out int io);
+					f.EnabledChanged += delegate
+					{
+						System.Diagnostics.Stopwatch uhr = System.Diagnostics.Stopwatch.StartNew();
+						int frei;
+						do
+						{
+							System.Threading.Thread.Sleep(10);
+							System.Threading.ThreadPool.GetAvailableThreads(out frei, out io);
+						}
+						while (!f.Enabled && frei < ruhig && uhr.ElapsedMilliseconds < 30000);
+					};
+					string meldung = "";
+					FenvitoTests.MitAntwort(d => d is KalkulationStaffelDialog || d is SetAktuellDlg, d => d.DialogResult = System.Windows.Forms.DialogResult.OK,
+						() => meldung = FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu")));
+					Assert.Null(meldung);
+					Assert.DoesNotContain(System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>(), o => o is TimeProgressDialog);
+					int neu = ((Kalkulation)KFeld(f, "aktKalkulation")).ID;
+					Assert.Equal(neu.ToString(), Db.gettext("SELECT GROUP_CONCAT(KalkulationsID) FROM kalkulation WHERE TechnologieID=@t AND bAktuell=1", new Parameter("t", t.ID)));
+					Assert.Equal(new[] { neu }, liste.SelectedItems.Cast<System.Windows.Forms.ListViewItem>().Select(i => (int)i.Tag));
+				}
+			}
+			finally
+			{
+				// The tenant holds at most 100 technologies, and the suite's other tests keep nearly as many.
+				new Technologie(t.ID).Delete();
+			}
+		}
+
+		private static object KFeld(KalkulationForm f, string name)
+		{
+			return typeof(KalkulationForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+		}
+
+		/// <summary>
+		/// The costing window made as the tests make licensed windows, then its constructor's steps
+		/// as the technology edit window's costing button (its menu entry Benutzerdefiniert) makes it:
+		/// the technology's lot size, calculating and status change allowed, no costing started.
+		/// </summary>
+		private static KalkulationForm KalkulationsFenster(Technologie t)
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type k = typeof(KalkulationForm);
+			KalkulationForm f = PPSRessourcenTests.Fenster<KalkulationForm>();
+			// The logged-in user's connection, as the window's constructor takes it (FenvitoBaseForm(lzt, recht)) and the
+			// costing's classes use it: a test before may have logged in anew, and Neu's transaction would then lock the
+			// rows the classes update on the other connection.
+			typeof(FenvitoBaseForm).GetField("user", alle).SetValue(f, User.Current);
+			typeof(FenvitoBaseForm).GetField("dbConn", alle).SetValue(f, User.Current.Datenbankverbindung);
+			k.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null)
+				.Invoke(f, new object[] { KFeld(f, "kalkulationSuchPanel1"), KFeld(f, "tabControl1"), false });
+			PPS.Planung.Technologien.Kalkulation2.KalkulationLieferantenCache.ClearCache();
+			k.GetField("optionen", alle).SetValue(f, KalkFormModus.KalkulierenUndStatusänderungErlauben);
+			typeof(FenvitoBaseForm).GetField("isLoading", alle).SetValue(f, true);
+			k.GetField("zeigemenge", alle).SetValue(f, t.Losgröße);
+			k.GetField("aktTechnologie", alle).SetValue(f, t);
+			k.GetMethod("Init", alle).Invoke(f, null);
+			k.GetMethod("UpdateButtons", alle).Invoke(f, null);
+			typeof(FenvitoBaseForm).GetField("isLoading", alle).SetValue(f, false);
+			KalkulationSuchPanel panel = (KalkulationSuchPanel)KFeld(f, "kalkulationSuchPanel1");
+			if (panel.ActiveListView.Items.Count > 0)
+			{
+				panel.ActiveListView.Items[0].Selected = true;
+				KalkulationStaffelErgebnisControl staffeln = (KalkulationStaffelErgebnisControl)KFeld(f, "ucKalkStaffelErgebnis");
+				if (!(bool)k.GetMethod("SelectListViewItem", alle).Invoke(f, new object[] { t.Losgröße }) && staffeln.ActiveListView.Items.Count > 0)
+				{
+					staffeln.ActiveListView.Select();
+					staffeln.Focus();
+					staffeln.ActiveListView.Items[0].Selected = true;
+				}
+			}
+			return f;
+		}
+
 		/// <summary>The costing-scheme window made without its constructors, then its constructor's own steps.</summary>
 		private static KalkSchemaForm SchemaFenster()
 		{

@@ -467,7 +467,8 @@ namespace WindowsControlLibrary
 		/// <summary>
 		/// Empties the mask's input fields in the control and all its children, a picker picks none
 		/// (while isLoading and without a combo box's ContentChanged, so the windows' handlers take
-		/// it for no change of the user's); a search panel keeps its search.
+		/// it for no change of the user's); a search panel keeps its search, and a control that
+		/// empties itself (IEmptyableControl) is left to do so (the print options keep their tree).
 		/// </summary>
 		protected void LeereMaskeLaden(Control control)
 		{
@@ -477,6 +478,11 @@ namespace WindowsControlLibrary
 			{
 				if (c is SuchPanel)
 					continue;
+				if (c is IEmptyableControl)
+				{
+					((IEmptyableControl)c).Empty();
+					continue;
+				}
 				if (c is TextBoxBase)
 					c.Text = "";
 				else if (c is FenvitoComboBox && ((FenvitoComboBox)c).FireDirtyOn)

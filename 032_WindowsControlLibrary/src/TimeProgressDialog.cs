@@ -28,12 +28,42 @@ namespace WindowsControlLibrary
 			Controls.Add(progress);
 		}
 
+		/// <summary>
+		/// hatFenster: the window has its handle (from ShowDialog on until it ends), set on the
+		/// window's thread; schließen: the worker asked to close it. Both under sperre, so that a
+		/// close asked for before the window has its handle is done once it has it.
+		/// </summary>
+		private readonly object sperre = new object();
+		private bool hatFenster, schließen;
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			lock (sperre)
+			{
+				hatFenster = true;
+				if (schließen)
+					BeginInvoke(new Action(Schließen));
+			}
+		}
+
+		protected override void OnHandleDestroyed(EventArgs e)
+		{
+			lock (sperre)
+				hatFenster = false;
+			base.OnHandleDestroyed(e);
+		}
+
+		/// <summary>On the window's thread, in order, while the window has its handle; before (and after) at once.</summary>
 		private void Invoke(Action a)
 		{
-			if (IsHandleCreated && InvokeRequired)
-				base.Invoke(a);
-			else
-				a();
+			lock (sperre)
+			{
+				if (hatFenster)
+					BeginInvoke(a);
+				else
+					a();
+			}
 		}
 
 		/// <summary>The user closed the window before the worker finished, or the worker gave up (the work should stop).</summary>
@@ -74,10 +104,21 @@ namespace WindowsControlLibrary
 			Invoke(() => progress.Value = Math.Min(progress.Maximum, progress.Value + schritte));
 		}
 
-		/// <summary>Closes the window (from the worker's thread too).</summary>
+		/// <summary>Closes the window (from the worker's thread too): on the window's thread, once it is shown.</summary>
 		public void CloseProgressDialog()
 		{
-			Invoke(() => { schließtSelbst = true; Close(); });
+			lock (sperre)
+			{
+				schließen = true;
+				if (hatFenster)
+					BeginInvoke(new Action(Schließen));
+			}
+		}
+
+		private void Schließen()
+		{
+			schließtSelbst = true;
+			Close();
 		}
 	}
 }

@@ -497,5 +497,67 @@ namespace Fenvito.Tests
 				Assert.False(((IntegerTextBox)Feld(lv, "itbHP_WaWi")).ReadOnly);
 			}
 		}
+
+		/// <summary>
+		/// Issue 64, item 1: the windows whose tool bar buttons lay under their controls (the forms'
+		/// manager, whose designer sizes the buttons; the VAT layout and the asset settings, narrower
+		/// than the buttons; the posting of payments and the foreign payments, their fields at the
+		/// bar's height; the DATEV export and the VAT returns, their masks over its lower part; the
+		/// single-order control centre, its mask over the bar's lower edge since the bar went to the
+		/// back), made as the tests make licensed windows, their designer parts, shown: the control at
+		/// each shown button's middle and at its lower edge is the tool bar, and the control at the top
+		/// corner of the window's tab control and search panel is that control itself.
+		/// </summary>
+		[Fact]
+		public void WerkzeugleisteVorDenFeldern()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			List<string> verdeckt = new List<string>();
+			void Prüfen<T>(Action<T> schritte = null) where T : FenvitoBaseForm
+			{
+				using (T f = PPSRessourcenTests.Fenster<T>())
+				{
+					Aufruf(f, "InitializeComponent");
+					schritte?.Invoke(f);
+					f.Show();
+					ToolBar leiste = (ToolBar)typeof(FenvitoBaseForm).GetField("toolBar", alle).GetValue(f);
+					foreach (ToolBarButton b in leiste.Buttons)
+						foreach (int y in new[] { b.Rectangle.Y + b.Rectangle.Height / 2, b.Rectangle.Bottom - 1 })
+							if (b.Visible && f.GetChildAtPoint(new System.Drawing.Point(b.Rectangle.X + b.Rectangle.Width / 2, y), GetChildAtPointSkip.Invisible) != leiste)
+								verdeckt.Add(typeof(T).Name + ": " + b.Text + " " + y);
+					foreach (Control c in f.Controls)
+						if (c.Visible && (c is TabControl || c is SuchPanel) && f.GetChildAtPoint(new System.Drawing.Point(c.Left + 10, c.Top + 10), GetChildAtPointSkip.Invisible) != c)
+							verdeckt.Add(typeof(T).Name + ": " + c.GetType().Name);
+				}
+			}
+			Prüfen<FormularModul.FormularVerwaltung>();
+			Prüfen<FiBuModul.UStAufbauFormular>();
+			Prüfen<Zahlungsverkehr.ZahlungVerbuchenFormular>();
+			Prüfen<AnlagenBuchhaltung.AbuEinrichtung.AbuEinrichtungDialog>();
+			Prüfen<Zahlungsverkehr.ZahlungsverkehrFormular>();
+			Prüfen<DatevModul.DatevFormular>();
+			Prüfen<PeriodenAbschluss.UStVAFormular>();
+			Prüfen<PeriodenAbschluss.UStErklärungFormular>();
+			// Its constructor goes on after the licence check: it joins the drawing panel to the window and
+			// makes the fonts, which its mouse handlers and Dispose use, and its own buttons, which its
+			// UpdateButtons sets as it loads (missing here: a NullReferenceException after the bar's place).
+			System.Threading.ThreadExceptionEventHandler ohneKnöpfe = delegate { };
+			Application.ThreadException += ohneKnöpfe;
+			try
+			{
+				Prüfen<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.LeitstandEinzelfertigungFormular>(f =>
+				{
+					object panel = Feld(f, "panelZeichenbereich");
+					panel.GetType().GetField("ParentForm", alle).SetValue(panel, f);
+					Setze(f, "regularFont", new System.Drawing.Font(f.Font, System.Drawing.FontStyle.Regular));
+					Setze(f, "boldFont", new System.Drawing.Font(f.Font, System.Drawing.FontStyle.Bold));
+				});
+			}
+			finally
+			{
+				Application.ThreadException -= ohneKnöpfe;
+			}
+			Assert.Empty(verdeckt);
+		}
 	}
 }

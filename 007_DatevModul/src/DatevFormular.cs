@@ -403,7 +403,7 @@ namespace DatevModul
 			tbJahr = new IntegerTextBox();
 			tbDokumentenPfad = new FenvitoTextBox();
 			SuspendLayout();
-			tcDatev.SetBounds(0, 28, 760, 520);
+			tcDatev.SetBounds(0, 48, 760, 520);
 			tcDatev.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			tcDatev.Controls.Add(tabAuslagerung);
 			tcDatev.Controls.Add(tabEinrichtung);
@@ -446,7 +446,7 @@ namespace DatevModul
 				tabEinrichtung.Controls.Add(label);
 				tabEinrichtung.Controls.Add(felder[i]);
 			}
-			ClientSize = new System.Drawing.Size(760, 548);
+			ClientSize = new System.Drawing.Size(760, 568);
 			Controls.Add(tcDatev);
 			Name = "DatevFormular";
 			Text = Sprachtools.Translate("DATEV-Export");

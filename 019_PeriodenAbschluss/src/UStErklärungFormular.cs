@@ -164,9 +164,9 @@ namespace PeriodenAbschluss
 			cobJahr = new FenvitoComboBox();
 			lvZeilen = new FenvitoListView();
 			SuspendLayout();
-			ucSuchPanel.SetBounds(0, 28, 432, 544);
+			ucSuchPanel.SetBounds(0, 48, 432, 544);
 			ucSuchPanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
-			tcUStErklärung.SetBounds(432, 28, 500, 544);
+			tcUStErklärung.SetBounds(432, 48, 500, 544);
 			tcUStErklärung.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			tcUStErklärung.Controls.Add(tabUStErklärung);
 			FenvitoLabel laJahr = new FenvitoLabel();
@@ -185,7 +185,7 @@ namespace PeriodenAbschluss
 			tabUStErklärung.Controls.Add(laJahr);
 			tabUStErklärung.Controls.Add(cobJahr);
 			tabUStErklärung.Controls.Add(lvZeilen);
-			ClientSize = new System.Drawing.Size(932, 572);
+			ClientSize = new System.Drawing.Size(932, 592);
 			Controls.Add(tcUStErklärung);
 			Controls.Add(ucSuchPanel);
 			Name = "UStErklärungFormular";

@@ -333,9 +333,9 @@ namespace PeriodenAbschluss
 			tbZahllast = new DecimalTextBox();
 			lvWerte = new FenvitoListView();
 			SuspendLayout();
-			ucSuchPanel.SetBounds(0, 28, 432, 544);
+			ucSuchPanel.SetBounds(0, 48, 432, 544);
 			ucSuchPanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
-			tcUStVA.SetBounds(432, 28, 400, 544);
+			tcUStVA.SetBounds(432, 48, 400, 544);
 			tcUStVA.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			tcUStVA.Controls.Add(tabUStVA);
 			string[] beschriftungen = { "Zeitraum", "Datum", "Anrechnung (Kz. 39)", "Zahllast" };
@@ -365,7 +365,7 @@ namespace PeriodenAbschluss
 			lvWerte.SetBounds(8, 256, 376, 250);
 			lvWerte.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			tabUStVA.Controls.Add(lvWerte);
-			ClientSize = new System.Drawing.Size(832, 572);
+			ClientSize = new System.Drawing.Size(832, 592);
 			Controls.Add(tcUStVA);
 			Controls.Add(ucSuchPanel);
 			Name = "UStVAFormular";

@@ -48,7 +48,7 @@ namespace Zahlungsverkehr
 			Zeile("Belegnummer", tbBelegNr, 2);
 			Zeile("Buchungstext", tbBuchungstext, 3);
 			buVerbuchen.Text = Sprachtools.Translate("Verbuchen");
-			buVerbuchen.SetBounds(610, 130, 150, 25);
+			buVerbuchen.SetBounds(610, 170, 150, 25);
 			buVerbuchen.Click += new EventHandler(buVerbuchen_Click);
 			Controls.Add(buVerbuchen);
 			Controls.Add(ucSuchPanel);
@@ -62,8 +62,8 @@ namespace Zahlungsverkehr
 		{
 			Label la = new Label();
 			la.Text = Sprachtools.Translate(text);
-			la.SetBounds(460, 10 + 30 * zeile, 140, 21);
-			c.SetBounds(610, 10 + 30 * zeile, 150, 21);
+			la.SetBounds(460, 50 + 30 * zeile, 140, 21);
+			c.SetBounds(610, 50 + 30 * zeile, 150, 21);
 			Controls.Add(la);
 			Controls.Add(c);
 		}

@@ -158,15 +158,16 @@ namespace Zahlungsverkehr
 			saveFileDialog.DefaultExt = "txt";
 
 			Controls.Add(ucSuchPanel);
-			ClientSize = new System.Drawing.Size(980, 600);
+			ClientSize = new System.Drawing.Size(980, 640);
 			Name = "ZahlungsverkehrFormular";
 			Text = "Zahlungsverkehr";
 			ResumeLayout(false);
 		}
 
+		/// <summary>A field at its place beside the search panel, beneath the tool bar.</summary>
 		private void Feld(Control c, int x, int y, int breite, string text = null)
 		{
-			c.SetBounds(x, y, breite, 21);
+			c.SetBounds(x, 40 + y, breite, 21);
 			if (text != null)
 				c.Text = text;
 			Controls.Add(c);

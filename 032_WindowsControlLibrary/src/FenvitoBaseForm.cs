@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 using CallaTia;
@@ -213,11 +214,33 @@ namespace WindowsControlLibrary
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
-			// The tool bar docked at the top takes its place first: the window's docked controls lie beneath it.
-			if (toolBar.Dock == DockStyle.Top)
+			// The tool bar docked at the top takes its place first where the window docks controls of its
+			// own, which lie beneath it; elsewhere it stays in front, where the designers put it.
+			if (toolBar.Dock == DockStyle.Top && Controls.Cast<Control>().Any(c => c != toolBar && c.Dock != DockStyle.None))
 				toolBar.SendToBack();
 			ToolBarAnordnen();
 			UpdateButtons();
+			ToolBarEinzeilig();
+		}
+
+		/// <summary>
+		/// Mono lays a tool bar's buttons out as wide as their texts (a flat bar's all as wide as the
+		/// longest where the designer sizes them): in a window narrower than they are it wraps them
+		/// into further rows, which lie under or over the controls the designers place beneath its
+		/// one row. The buttons keep their own widths, and the window is made as wide as they are.
+		/// </summary>
+		private void ToolBarEinzeilig()
+		{
+			if (toolBar.Dock != DockStyle.Top || !toolBar.Visible)
+				return;
+			toolBar.ButtonSize = Size.Empty;
+			// Mono's bar keeps two pixels on either side of its buttons.
+			int breite = 4;
+			foreach (ToolBarButton b in toolBar.Buttons)
+				if (b.Visible)
+					breite += b.Rectangle.Width;
+			if (breite > ClientSize.Width)
+				Width += breite - ClientSize.Width;
 		}
 
 		/// <summary>

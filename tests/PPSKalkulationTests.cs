@@ -394,12 +394,15 @@ namespace Fenvito.Tests
 		/// technology's positions), shown. The costing of 20 picked with the mouse in the list shows
 		/// its print options and its break of 20, and that break clicked its result: the operation
 		/// Drehen with its fixed costs and its machine's setup and run beneath it; the operation's row
-		/// double-clicked with the mouse closes, again opens it. Neu, the quantity-break dialog
+		/// double-clicked with the mouse closes, again opens it. Neu, in the quantity-break dialog a
+		/// break added with its list's "Neu" (10 typed, Weiter, the next one's Abbrechen), the dialog
 		/// answered OK (and the current costing's, which a failed costing's deletion asks): the
 		/// costing is made on its worker while its progress window shows, the worker here ending
 		/// before the progress window is shown (held while the window's ShowDialog disables the
 		/// costing window, until the thread pool is idle again): no message, no progress window left,
-		/// the new costing stored as the technology's only current one and picked in the list.
+		/// the new costing stored as the technology's only current one and picked in the list, with
+		/// its break of 10 computed (30 €: 10 min setup and 10 x 2 min at 60 €/h), shown with its
+		/// result.
 		/// </summary>
 		[Fact]
 		public void KalkulationsfensterMitDerMaus()
@@ -442,13 +445,38 @@ namespace Fenvito.Tests
 						while (!f.Enabled && frei < ruhig && uhr.ElapsedMilliseconds < 30000);
 					};
 					string meldung = "";
-					FenvitoTests.MitAntwort(d => d is KalkulationStaffelDialog || d is SetAktuellDlg, d => d.DialogResult = System.Windows.Forms.DialogResult.OK,
-						() => meldung = FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu")));
+					System.Windows.Forms.Form erste = null;
+					bool hinzufügen = false;
+					FenvitoTests.MitAntwort(d => d is MengenStaffelZuoDlg, d =>
+					{
+						if (erste == null)
+						{
+							erste = d;
+							((System.Windows.Forms.TextBox)typeof(EinheitenControl).GetField("tbWert", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(typeof(MengenStaffelZuoDlg)
+								.GetField("ucMenge", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d))).Text = "10";
+							((System.Windows.Forms.Button)d.AcceptButton).PerformClick();
+						}
+						else if (d != erste)
+							((System.Windows.Forms.Button)d.CancelButton).PerformClick();
+					}, () => FenvitoTests.MitAntwort(d => (d is KalkulationStaffelDialog || d is SetAktuellDlg) && !hinzufügen, d =>
+					{
+						if (erste == null && d is KalkulationStaffelDialog)
+						{
+							hinzufügen = true;
+							d.Controls.OfType<System.Windows.Forms.ListView>().Single().ContextMenu.MenuItems.Cast<System.Windows.Forms.MenuItem>().FirstOrDefault(m => m.Text == "Neu")?.PerformClick();
+							hinzufügen = false;
+						}
+						d.DialogResult = System.Windows.Forms.DialogResult.OK;
+					}, () => meldung = FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu"))));
 					Assert.Null(meldung);
 					Assert.DoesNotContain(System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>(), o => o is TimeProgressDialog);
 					int neu = ((Kalkulation)KFeld(f, "aktKalkulation")).ID;
 					Assert.Equal(neu.ToString(), Db.gettext("SELECT GROUP_CONCAT(KalkulationsID) FROM kalkulation WHERE TechnologieID=@t AND bAktuell=1", new Parameter("t", t.ID)));
 					Assert.Equal(new[] { neu }, liste.SelectedItems.Cast<System.Windows.Forms.ListViewItem>().Select(i => (int)i.Tag));
+					Assert.Equal("10.0000|30.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(MengeAb,'|',fpSelbstkosten)) FROM kalkmengenstaffel WHERE KalkulationsID=@k", new Parameter("k", neu)));
+					Assert.Equal(new[] { 10m }, staffeln.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => ((KalkMengenStaffel)i.Tag).MengeAb.Wert));
+					Assert.Equal("Drehen True 4", gruppe());
+					Assert.Equal("30,00 €", ergebnis.Items[0].SubItems[5].Text);
 				}
 			}
 			finally

@@ -5,17 +5,22 @@ using WindowsControlLibrary;
 namespace PPS.Planung.Technologien.Kalkulation
 {
 	/// <summary>
-	/// Asked before a new calculation runs: shows the calculation's quantity breaks and lets the
-	/// user choose the purchase-price strategy (KalkulationsSchema) the run uses, preset with the
-	/// calculation's own.
+	/// Asked before a new calculation runs: shows the calculation's quantity breaks, which the user
+	/// adds (MengenStaffelZuoDlg) and deletes in the list as in the costing-scheme window, and lets
+	/// the user choose the purchase-price strategy (KalkulationsSchema) the run uses, preset with
+	/// the calculation's own.
 	/// </summary>
 	public class KalkulationStaffelDialog : FenvitoDialog
 	{
-		private readonly FenvitoListView lvStaffeln = new FenvitoListView();
+		private readonly EditableListView lvStaffeln = new EditableListView();
 		private readonly ComboBox cobSchema = new ComboBox();
+		private readonly Kalkulation kalkulation;
+		private readonly WertEinheit zeigemenge;
 
 		public KalkulationStaffelDialog(Kalkulation kalkulation, WertEinheit zeigemenge)
 		{
+			this.kalkulation = kalkulation;
+			this.zeigemenge = zeigemenge;
 			Text = Sprachtools.Translate("Kalkulation - Mengenstaffeln");
 			ClientSize = new System.Drawing.Size(380, 300);
 
@@ -35,6 +40,15 @@ namespace PPS.Planung.Technologien.Kalkulation
 			lvStaffeln.FullRowSelect = true;
 			lvStaffeln.SetBounds(8, 38, 362, 220);
 			lvStaffeln.Columns.Add(Sprachtools.Translate("Menge ab"), 200);
+			lvStaffeln.ItemHinzufügen += new ListViewEditEventHandler(lvStaffeln_ItemHinzufügen);
+			lvStaffeln.ItemLöschen += new ListViewEditEventHandler(lvStaffeln_ItemLöschen);
+			StaffelnLaden();
+			Controls.AddRange(new Control[] { laSchema, cobSchema, lvStaffeln });
+		}
+
+		private void StaffelnLaden()
+		{
+			lvStaffeln.Items.Clear();
 			foreach (KalkMengenStaffel kms in kalkulation.KalkulationCollection)
 			{
 				ListViewItem lvi = new ListViewItem(kms.MengeAb.ToString());
@@ -43,7 +57,23 @@ namespace PPS.Planung.Technologien.Kalkulation
 				if (zeigemenge != null && kms.MengeAb.Wert == zeigemenge.Wert)
 					lvi.Selected = true;
 			}
-			Controls.AddRange(new Control[] { laSchema, cobSchema, lvStaffeln });
+		}
+
+		private void lvStaffeln_ItemHinzufügen(object sender, ListViewEditEventArgs e)
+		{
+			// As in the costing-scheme window: the dialog again after each Weiter, until Abbrechen.
+			MengenStaffelZuoDlg s = new MengenStaffelZuoDlg(null, kalkulation);
+			while (s.ShowDialog(this) == DialogResult.OK)
+			{
+				StaffelnLaden();
+				s = new MengenStaffelZuoDlg(null, kalkulation);
+			}
+		}
+
+		private void lvStaffeln_ItemLöschen(object sender, ListViewEditEventArgs e)
+		{
+			kalkulation.RemoveStaffel((KalkMengenStaffel)e.Item.Tag);
+			StaffelnLaden();
 		}
 
 		/// <summary>The chosen purchase-price strategy.</summary>

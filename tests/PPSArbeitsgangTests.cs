@@ -609,6 +609,83 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J1 in the operation window (issue 64, item 6): a saved operation, Bearbeiten, "Neu" in the
+		/// in-house tab's sub-assembly list (AGBaugruppenDialog): technology 9641 typed, the quantity
+		/// field clicked and 2 typed, Weiter clicked with the mouse (its button down takes the focus,
+		/// its button up clicks): no note, and the dialog shows again for the next; the same
+		/// with 9642 and 3. Both are stored with their quantities. Then the unknown number 9649 typed
+		/// and Weiter clicked gets its note as the field is left, the dialog stays open, and nothing
+		/// more is stored.
+		/// </summary>
+		[Fact]
+		public void BaugruppenMitWeiterHinzufügen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			User user = Datenbank.User;
+			Technologie[] technologien = { PPSPlanungTests.NeueTechnologie("9641", 1), PPSPlanungTests.NeueTechnologie("9642", 1) };
+			Arbeitsgang ag = null;
+			List<string> hinweise = new List<string>();
+			bool offen = false;
+			try
+			{
+				using (ArbeitsgangFormular f = ArbeitsgangFenster())
+				{
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern"));
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					ag = f.AktArbeitsgang;
+					Feld<TabControl>(f, "tabControl").SelectedTab = Feld<TabPage>(f, "tabEigen");
+					// A click with the mouse in the control's middle: its button down, then up.
+					System.Action<Control> klicken = c =>
+					{
+						foreach (int m in new[] { 0x201, 0x202 })
+							typeof(Control).GetMethod("WndProc", alle).Invoke(c, new object[] { Message.Create(c.Handle, m, (System.IntPtr)(m == 0x201 ? 1 : 0), (System.IntPtr)((c.Height / 2 << 16) | c.Width / 2)) });
+					};
+					string[][] eingaben = { new[] { "9641", "2" }, new[] { "9642", "3" }, new[] { "9649" } };
+					bool läuft = false;
+					FenvitoTests.MitAntwort(d => d is AGBaugruppenDialog && !läuft && hinweise.Count < eingaben.Length, d =>
+					{
+						läuft = true;
+						string[] eingabe = eingaben[hinweise.Count];
+						hinweise.Add(FenvitoTests.Hinweis(() =>
+						{
+							TextBox nummer = Feld<TextBox>(Feld<TechnologiePicker>(d, "ucTechnologie"), "tbNummer");
+							klicken(nummer);
+							nummer.Text = eingabe[0];
+							if (eingabe.Length > 1)
+							{
+								TextBox menge = Feld<TextBox>(Feld<EinheitenControl>(d, "ucMengeV"), "tbWert");
+								klicken(menge);
+								menge.Text = eingabe[1];
+							}
+							klicken(Feld<Button>(d, "buNächster"));
+						}));
+						if (hinweise.Count == eingaben.Length)
+						{
+							offen = d.Visible;
+							d.DialogResult = DialogResult.Cancel;
+						}
+						läuft = false;
+					}, ((MenuItem)typeof(TechnologieTreeView).GetField("menuNeu", alle).GetValue(Feld<EditableTechnologieTreeView>(f, "lvBaugruppen"))).PerformClick);
+				}
+				Assert.Equal(new string[] { null, null, "Bitte geben sie eine korrekte Technologienummer ein!" }, hinweise);
+				Assert.True(offen);
+				Assert.Equal(technologien[0].ID + ":2.0000," + technologien[1].ID + ":3.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(technologieID,':',fpMengeVar) ORDER BY baugruppenZuOID) FROM EigenLeistungBgZuO WHERE EigenleistungID=@e",
+					new Parameter("e", ag.Eigenleistung.EigenleistungID)));
+			}
+			finally
+			{
+				// The tenant holds at most 100 technologies (the other tests make nearly as many): both are
+				// deleted again, after their assignments.
+				if (ag != null)
+					foreach (EigenleistungBaugruppe bg in ag.Eigenleistung.Baugruppen)
+						bg.Delete();
+				foreach (Technologie t in technologien)
+					new Technologie(t.ID).Delete();
+			}
+		}
+
+		/// <summary>
 		/// The operation window: a stored operation, Bearbeiten, its name changed (the field's check
 		/// writes it into the operation), Verwerfen answered Yes: out of edit mode, the stored name
 		/// shown, and Speichern after Bearbeiten stores no discarded name.

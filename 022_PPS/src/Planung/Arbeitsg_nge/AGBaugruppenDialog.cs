@@ -311,8 +311,10 @@ namespace PPS.Planung.Arbeitsgänge
 
 		private void buNächster_Click(object sender, System.EventArgs e)
 		{
+			// The DialogResult closes the modal dialog (OnClosing checks, stores or keeps it open);
+			// under Mono a Close() after it closed it once more, checking every field of the emptied
+			// dialog, or closing it where OnClosing had kept it open.
 			this.DialogResult = DialogResult.OK;
-			this.Close();
 			return;
 		}
 

@@ -167,6 +167,8 @@ namespace Fenvito.Tests
 		public void AuswertungJeAuftrag()
 		{
 			Benutzerverwaltung.User u = Datenbank.User;
+			// MaschinenzeitErfassen's run (position 56) is no position of this order's.
+			Db.nonquery("DELETE FROM LEFmaschZeiterfassung");
 			PPS.Ressourcen.Maschine m = new PPS.Ressourcen.Maschine();
 			int lefMaschine = Db.InsertValues_ID("lefmaschine", new Parameter("MaschineID", m.ID));
 			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchcode", "Welle"), new Parameter("fpFaktorVkZuPPS", 1m));

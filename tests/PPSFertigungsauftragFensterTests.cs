@@ -214,6 +214,54 @@ namespace Fenvito.Tests
 			Assert.Equal("25.0000|5.0000|" + spätester.ToString("yyyy-MM-dd HH:mm:ss") + "|" + t.ID, Db.gettext("SELECT CONCAT(fpSollmenge,'|',fpZusatzmenge,'|',dateSpaetester,'|',OriginalTechnologieID) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
 		}
 
+		/// <summary>
+		/// A new order in the edit window with technology W-4712 typed and its field left before a
+		/// Bearbeiter is picked: the note "Geben Sie bitte einen Bearbeiter ein." comes alone; the
+		/// Bearbeiter then picked and 10 typed as target quantity, Speichern stores the order of 10
+		/// made from W-4712 without a message.
+		/// </summary>
+		[Fact]
+		public void NeuerAuftragTechnologieVorDemBearbeiter()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Benutzerverwaltung.User u = Datenbank.User;
+			PPS.Planung.Technologien.Technologie t = PPSPlanungTests.NeueTechnologie("W-4712", 1, 10);
+			t.QueryEditmode();
+			t.Positioncollection[0].CanEigenleistung = true;
+			t.Positioncollection.Update();
+			t.Save();
+			t.LeaveEditmode();
+			Db.nonquery("UPDATE technologie SET eStatus=@s WHERE TechnologieID=@t", new Parameter("s", PPS.Enumerations.TechnologieStatus.Zertifiziert.ID), new Parameter("t", t.ID));
+			Fertigungsauftrag fa = new Fertigungsauftrag();
+			fa.Art = FertigungsauftragArt.Lagerauftrag;
+			fa.Fertigungsauftragtyp = FertigungsauftragTyp.Lagerfertigung;
+			fa.Druckoptionen = PPS.PPSEinrichtung.GetEinrichtung().FAPrintOptions.ID;
+			try
+			{
+				using (FertigungsauftragEditForm f = EditFenster(fa))
+				{
+					f.Show();
+					Func<string, object> feld = name => typeof(FertigungsauftragEditForm).GetField(name, alle).GetValue(f);
+					PPS.Planung.Technologien.TechnologiePicker technologie = (PPS.Planung.Technologien.TechnologiePicker)feld("ucTechnologie");
+					technologie.Nummer = "W-4712";
+					Assert.Equal("Geben Sie bitte einen Bearbeiter ein.", FenvitoTests.Hinweis(() => typeof(PPS.Planung.Technologien.TechnologiePicker).GetMethod("PickerValidating", alle).Invoke(technologie, null)));
+					((Benutzerverwaltung.UserPicker)feld("ucBearbeiter")).Nummer = Datenbank.Login;
+					((EinheitenControl)feld("ucSollmenge")).Wert = 10m;
+					System.Windows.Forms.ToolBarButton speichern = (System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f);
+					Assert.Null(FenvitoTests.Hinweis(() => typeof(FenvitoBaseForm).GetMethod("OnToolbarButtonClick", alle).Invoke(f, new object[] {
+						new System.Windows.Forms.ToolBarButtonClickEventArgs(speichern) })));
+				}
+				Assert.Equal("10.0000|" + t.ID, Db.gettext("SELECT CONCAT(fpSollmenge,'|',OriginalTechnologieID) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
+			}
+			finally
+			{
+				// The tenant holds at most 100 technologies: the order, with its copy, and W-4712 are deleted again.
+				if (fa.ID != 0)
+					new Fertigungsauftrag(fa.ID).Delete();
+				new PPS.Planung.Technologien.Technologie(t.ID).Delete();
+			}
+		}
+
 		/// <summary>The edit window on the order, made as its constructor makes it (the licensed window made as the tests make it, then its constructor's steps).</summary>
 		internal static FertigungsauftragEditForm EditFenster(Fertigungsauftrag fa)
 		{

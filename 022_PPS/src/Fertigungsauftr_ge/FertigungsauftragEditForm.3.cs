@@ -191,6 +191,10 @@ namespace PPS.Fertigungsaufträge
                 // aktAuftrag.Technologie, which is filled from the form at this point. The
                 // quantities are calculated but not saved.
                 DatenUebernehmen();
+                // Without a Bearbeiter DatenUebernehmen stops after its note and leaves the order
+                // unbuilt; the user picks one and goes on, and Speichern builds it.
+                if (aktAuftrag.Technologie == null)
+                    return;
                 aktAuftrag.MengenVerrechnen(Fertigungsauftrag.NICHT_SPEICHERN,
                 ucSollmenge.WertEinheit, ucZusatzmenge.WertEinheit, aktAuftrag.Technologie.AusschussNachProduktionsmenge);
                 UpdateUnteraufträgeListView();		// neu rechnen

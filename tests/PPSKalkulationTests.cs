@@ -390,19 +390,22 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// Issue 64, item 3: the costing window (licensed; as the technology edit window's costing
 		/// button opens it, made as the tests make licensed windows, then its constructor's steps) on
-		/// T-775 with two stored costings (10 and 20 pieces; the second's print options: the
-		/// technology's positions), shown. The costing of 20 picked with the mouse in the list shows
-		/// its print options and its break of 20, and that break clicked its result: the operation
-		/// Drehen with its fixed costs and its machine's setup and run beneath it; the operation's row
-		/// double-clicked with the mouse closes, again opens it. Neu, in the quantity-break dialog a
-		/// break added with its list's "Neu" (10 typed, Weiter, the next one's Abbrechen), the dialog
-		/// answered OK (and the current costing's, which a failed costing's deletion asks): the
-		/// costing is made on its worker while its progress window shows, the worker here ending
+		/// T-775 with two stored current costings (10 and 20 pieces; the second's print options: the
+		/// technology's positions) beside the one made with the technology (no breaks, no longer
+		/// current), shown: it shows its own pick, the first costing (10) with its break and its
+		/// result. The costing of 20 picked with the mouse in the list shows its print options and its
+		/// break of 20, and that break clicked its result: the operation Drehen with its fixed costs
+		/// and its machine's setup and run beneath it; the operation's row double-clicked with the
+		/// mouse closes, again opens it. "akt. Kalkulation anzeigen" unchecked, the costing without
+		/// breaks picked with the mouse shows no break and no result. Neu, in the quantity-break
+		/// dialog a break added with its list's "Neu" (10 typed, Weiter, the next one's Abbrechen),
+		/// the dialog answered OK (and the current costing's, which a failed costing's deletion asks):
+		/// the costing is made on its worker while its progress window shows, the worker here ending
 		/// before the progress window is shown (held while the window's ShowDialog disables the
 		/// costing window, until the thread pool is idle again): no message, no progress window left,
-		/// the new costing stored as the technology's only current one and picked in the list, with
-		/// its break of 10 computed (30 €: 10 min setup and 10 x 2 min at 60 €/h), shown with its
-		/// result.
+		/// the new costing stored as the technology's only current one, shown and picked in the list
+		/// of all its costings, with its break of 10 computed (30 €: 10 min setup and 10 x 2 min at
+		/// 60 €/h), shown with its result.
 		/// </summary>
 		[Fact]
 		public void KalkulationsfensterMitDerMaus()
@@ -411,26 +414,38 @@ namespace Fenvito.Tests
 			Technologie t = TechnologieMitMaschine("T-775");
 			try
 			{
-				KalkulationForm.CreateKalkulation(new WertEinheit(10, Einheiten.GetEinheitByID(32)), new Technologie(t.ID), false, new StringBuilder(), false);
+				Kalkulation.SetKalksNotActual(t);
+				Kalkulation zehn = KalkulationForm.CreateKalkulation(new WertEinheit(10, Einheiten.GetEinheitByID(32)), new Technologie(t.ID), false, new StringBuilder(), false);
 				Kalkulation zweite = KalkulationForm.CreateKalkulation(new WertEinheit(20, Einheiten.GetEinheitByID(32)), new Technologie(t.ID), false, new StringBuilder(), false);
 				Db.nonquery("UPDATE kalkulation SET xDruckoption=@d WHERE KalkulationsID=@k", new Parameter("d", (int)PPS.Planung.Technologien.Druckoptionen.KalkPrintOptions.TechnologiePosition), new Parameter("k", zweite.ID));
 				using (KalkulationForm f = KalkulationsFenster(new Technologie(t.ID)))
 				{
 					f.Show();
-					System.Windows.Forms.ListView liste = ((KalkulationSuchPanel)KFeld(f, "kalkulationSuchPanel1")).KalkulationListView;
-					PPSRessourcenTests.MausKlick(liste, liste.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => (int)i.Tag == zweite.ID).Index, 20, false);
-					Assert.Equal((int)PPS.Planung.Technologien.Druckoptionen.KalkPrintOptions.TechnologiePosition, (int)((PPS.Planung.Technologien.Druckoptionen.KalkPrintCheckBoxes)KFeld(f, "ucKalkPrintOptions")).Flags);
+					KalkulationSuchPanel panel = (KalkulationSuchPanel)KFeld(f, "kalkulationSuchPanel1");
+					System.Windows.Forms.ListView liste = panel.KalkulationListView;
 					System.Windows.Forms.ListView staffeln = ((KalkulationStaffelErgebnisControl)KFeld(f, "ucKalkStaffelErgebnis")).ActiveListView;
-					Assert.Equal(new[] { 20m }, staffeln.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => ((KalkMengenStaffel)i.Tag).MengeAb.Wert));
-					PPSRessourcenTests.MausKlick(staffeln, 0, 20, false);
 					KalkulationErgebnisTreeView ergebnis = ((KalkulationErgebnisControl)KFeld(f, "ucKalkulationErgebnis")).TreeListView;
 					System.Windows.Forms.ListView zeilen = ergebnis;
 					Func<string> gruppe = () => ergebnis.Items[0].SubItems[2].Text + " " + ergebnis.Items[0].IsExpanded + " " + zeilen.Items.Count;
+					Assert.Equal(new[] { zehn.ID }, liste.SelectedItems.Cast<System.Windows.Forms.ListViewItem>().Select(i => (int)i.Tag));
+					Assert.Equal(new[] { 10m }, staffeln.SelectedItems.Cast<System.Windows.Forms.ListViewItem>().Select(i => ((KalkMengenStaffel)i.Tag).MengeAb.Wert));
+					Assert.Equal("Drehen True 4", gruppe());
+					Assert.Equal("30,00 €", ergebnis.Items[0].SubItems[5].Text);
+
+					PPSRessourcenTests.MausKlick(liste, liste.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => (int)i.Tag == zweite.ID).Index, 20, false);
+					Assert.Equal((int)PPS.Planung.Technologien.Druckoptionen.KalkPrintOptions.TechnologiePosition, (int)((PPS.Planung.Technologien.Druckoptionen.KalkPrintCheckBoxes)KFeld(f, "ucKalkPrintOptions")).Flags);
+					Assert.Equal(new[] { 20m }, staffeln.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => ((KalkMengenStaffel)i.Tag).MengeAb.Wert));
+					PPSRessourcenTests.MausKlick(staffeln, 0, 20, false);
 					Assert.Equal("Drehen True 4", gruppe());
 					PPSRessourcenTests.MausDoppelklick(ergebnis, 0);
 					Assert.Equal("Drehen False 1", gruppe());
 					PPSRessourcenTests.MausDoppelklick(ergebnis, 0);
 					Assert.Equal("Drehen True 4", gruppe());
+
+					((System.Windows.Forms.CheckBox)typeof(KalkulationSuchPanel).GetField("cbAktKalk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel)).Checked = false;
+					PPSRessourcenTests.MausKlick(liste, liste.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => (int)i.Tag != zehn.ID && (int)i.Tag != zweite.ID).Index, 20, false);
+					Assert.Empty(staffeln.Items);
+					Assert.Empty(zeilen.Items);
 
 					System.Threading.ThreadPool.GetAvailableThreads(out int ruhig, out int io);
 					f.EnabledChanged += delegate

@@ -202,6 +202,12 @@ namespace WindowsControlLibrary
 			{
 				KontextmenüAnhängen(suchPanel);
 				suchPanel.User = user;
+				// Mono's list counts a selected row and raises its change only once it has its handle, where
+				// the windows pick a row of their search list as they are made and read at once what that
+				// loaded (the costing window: a costing's breaks, then the break at its quantity); the list
+				// makes its handle here.
+				if (suchPanel.ActiveListView != null)
+					_ = suchPanel.ActiveListView.Handle;
 				if (suche)
 					suchPanel.SucheBeginnen();
 			}

@@ -251,10 +251,16 @@ namespace WindowsControlLibrary
 			}
 		}
 
-		/// <summary>Removes all rows.</summary>
+		/// <summary>
+		/// Removes all rows; a list whose selected row goes reports it (SelectedIndexChanged), as Windows
+		/// does as it clears a list, and Mono does not.
+		/// </summary>
 		public void Empty()
 		{
+			bool gewählt = SelectedIndices.Count > 0;
 			Items.Clear();
+			if (gewählt)
+				OnSelectedIndexChanged(EventArgs.Empty);
 		}
 
 		/// <summary>Adds a row for the object, with an empty cell per column.</summary>
@@ -285,7 +291,13 @@ namespace WindowsControlLibrary
 				Items.Remove(item);
 		}
 
-		/// <summary>Adds an empty row for a new record with this key and selects it.</summary>
+		/// <summary>The key of the row InsertNewItem added last, which SelectNextItem selects next.</summary>
+		private object neuerEintrag;
+
+		/// <summary>
+		/// Adds an empty row for a new record with this key and selects it; it is the row SelectNextItem
+		/// selects next, also once the list is filled anew (the costing window's Neu).
+		/// </summary>
 		public ListViewItem InsertNewItem(object tag)
 		{
 			ListViewItem item = new ListViewItem(new string[Math.Max(1, Columns.Count)]);
@@ -293,6 +305,7 @@ namespace WindowsControlLibrary
 			Items.Add(item);
 			SelectedItems.Clear();
 			item.Selected = true;
+			neuerEintrag = tag;
 			return item;
 		}
 
@@ -339,9 +352,19 @@ namespace WindowsControlLibrary
 			}
 		}
 
-		/// <summary>Selects the row after the selected one (the first when none is selected).</summary>
+		/// <summary>
+		/// Selects the row of the new record InsertNewItem added, where the list holds it; otherwise the
+		/// row after the selected one (the first when none is selected).
+		/// </summary>
 		public virtual bool SelectNextItem()
 		{
+			ListViewItem neu = neuerEintrag == null ? null : FindByTag(neuerEintrag);
+			neuerEintrag = null;
+			if (neu != null)
+			{
+				SelectOnly(neu);
+				return true;
+			}
 			int index = SelectedIndices.Count == 0 ? 0 : SelectedIndices[0] + 1;
 			if (index >= Items.Count)
 				return false;

@@ -50,7 +50,7 @@ namespace WindowsControlLibrary
 			set { automatischeSuche = value; }
 		}
 
-		/// <summary>The panel searches once when it is shown.</summary>
+		/// <summary>The panel searches once when it is shown (where its list is still empty).</summary>
 		protected bool sucheBeimStart;
 
 		public virtual bool SucheBeimStart
@@ -80,7 +80,9 @@ namespace WindowsControlLibrary
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
-			if (SucheBeimStart && !DesignMode)
+			// A list the window filled as it was made (the costing window: as it sets the panel's
+			// technology) keeps its rows and the row the window picked.
+			if (SucheBeimStart && !DesignMode && (ActiveListView == null || ActiveListView.Items.Count == 0))
 				SucheBeginnen();
 		}
 

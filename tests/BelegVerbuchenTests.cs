@@ -71,12 +71,15 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Wert("SELECT bVerbucht+0 FROM einkaufbeleg WHERE BelegID=1"));
 		}
 
-		// J31: the offsetting dialog opens on the posted invoice as the posting screen opens it, and
-		// its check of the fields before booking comes to an end (it walked the live list of
-		// controls, to which the error provider adds an icon for each control it clears, and never
-		// ended); the invoice offset against its open item as the dialog hands it to the posting
-		// (DatenfürBuchung: bank S / customer H, the document as origin, settled in full) → the
-		// item is settled and the document is paid with 119.
+		// J31: the offsetting dialog opens on the posted invoice as the posting screen opens it;
+		// shown, it picks the invoice's item, and its remainder field shows the item's debit, -119,
+		// read-only (the dialog's Editiermodus made the field editable, and the check refused the
+		// negative amount: booking stopped). Its check of the fields before booking passes and
+		// comes to an end (it walked the live list of controls, to which the error provider adds an
+		// icon for each control it clears, and never ended); the invoice offset against its open
+		// item as the dialog hands it to the posting (DatenfürBuchung: bank S / customer H, the
+		// document as origin, settled in full) → the item is settled and the document is paid
+		// with 119.
 		[Fact]
 		public void BelegGegenOffenenPostenVerrechnen()
 		{
@@ -90,6 +93,11 @@ namespace Fenvito.Tests
 			buchung.VerbuchenEinzelbeleg(new Beleg_aus_DB(u, 1));
 			using (OPVerrechnungDialog dlg = new OPVerrechnungDialog(u, Belege.BelegLaden(u, 1), s))
 			{
+				dlg.Show();
+				Application.DoEvents();
+				Control rest = (Control)typeof(OPVerrechnungDialog).GetField("tbRestbetrag", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+				Assert.Equal(-119m, ((BetragAnzeigePicker)rest).Betrag);
+				Assert.True(((TextBox)rest.Controls[0]).ReadOnly);
 				object felder = typeof(OPVerrechnungDialog).GetField("gbEingabe", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
 				MethodInfo prüfen = typeof(OPVerrechnungDialog).GetMethod("ValidateAllControlsError", BindingFlags.NonPublic | BindingFlags.Instance);
 				bool gültig = false;

@@ -78,7 +78,10 @@ namespace WindowsControlLibrary
 			u.SetIntValue(GetType(), "Height", Height);
 		}
 
-		/// <summary>Switches the dialog's fields between editable and read-only.</summary>
+		/// <summary>
+		/// Switches the dialog's fields between editable and read-only; a field whose protection is
+		/// fixed (ProtectedSperre, e.g. an amount only shown) stays as it is.
+		/// </summary>
 		public void Editiermodus(bool ein)
 		{
 			foreach (Control c in Controls)
@@ -93,7 +96,7 @@ namespace WindowsControlLibrary
 
 		private static void SetEditierbar(Control c, bool ein)
 		{
-			if (c is TextBoxBase)
+			if (c is TextBoxBase && !(c is FenvitoTextBox { ProtectedSperre: true } || c is FenvitoRichTextBox { ProtectedSperre: true }))
 				((TextBoxBase)c).ReadOnly = !ein;
 			foreach (Control kind in c.Controls)
 				SetEditierbar(kind, ein);

@@ -665,11 +665,7 @@ namespace Fenvito.Tests
 					ag = f.AktArbeitsgang;
 					Feld<TabControl>(f, "tabControl").SelectedTab = Feld<TabPage>(f, "tabEigen");
 					// A click with the mouse in the control's middle: its button down, then up.
-					System.Action<Control> klicken = c =>
-					{
-						foreach (int m in new[] { 0x201, 0x202 })
-							typeof(Control).GetMethod("WndProc", alle).Invoke(c, new object[] { Message.Create(c.Handle, m, (System.IntPtr)(m == 0x201 ? 1 : 0), (System.IntPtr)((c.Height / 2 << 16) | c.Width / 2)) });
-					};
+					System.Action<Control> klicken = c => PPSRessourcenTests.MausNachrichten(c, new System.Drawing.Point(c.Width / 2, c.Height / 2), false);
 					string[][] eingaben = { new[] { "9641", "2" }, new[] { "9642", "3" }, new[] { "9649" } };
 					bool läuft = false;
 					FenvitoTests.MitAntwort(d => d is AGBaugruppenDialog && !läuft && hinweise.Count < eingaben.Length, d =>

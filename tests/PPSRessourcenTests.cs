@@ -447,9 +447,15 @@ namespace Fenvito.Tests
 			System.Drawing.Point p = zeilen.PointToClient(liste.PointToScreen(new System.Drawing.Point(r.X + x, r.Y + r.Height / 2)));
 			// The pointer is there too: Mono's list hands its own mouse events the pointer's place.
 			System.Windows.Forms.Cursor.Position = zeilen.PointToScreen(p);
-			MethodInfo wndProc = typeof(System.Windows.Forms.Control).GetMethod("WndProc", alle);
+			MausNachrichten(zeilen, p, doppelt);
+		}
+
+		/// <summary>The left button's messages of a click (doppelt: a double click) at the control's point, as its window gets them.</summary>
+		internal static void MausNachrichten(System.Windows.Forms.Control c, System.Drawing.Point p, bool doppelt)
+		{
+			MethodInfo wndProc = typeof(System.Windows.Forms.Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
 			foreach (int m in doppelt ? new[] { 0x201, 0x202, 0x203, 0x202 } : new[] { 0x201, 0x202 })
-				wndProc.Invoke(zeilen, new object[] { System.Windows.Forms.Message.Create(zeilen.Handle, m, (IntPtr)(m == 0x202 ? 0 : 1), (IntPtr)((p.Y << 16) | p.X)) });
+				wndProc.Invoke(c, new object[] { System.Windows.Forms.Message.Create(c.Handle, m, (IntPtr)(m == 0x202 ? 0 : 1), (IntPtr)((p.Y << 16) | p.X)) });
 		}
 
 		/// <summary>A click on the window's tool-bar button of the given name.</summary>

@@ -120,6 +120,81 @@ namespace Fenvito.Tests
 			Assert.Equal(119m, Betrag("SELECT fpBereitsBezahlt FROM einkaufbeleg WHERE BelegID=1"));
 		}
 
+		// J31 through the dialog's own Buchen, the remainder kept as an open item: an invoice of
+		// 238 and a credit note of 119 to customer 10001 (payment terms without discount), made
+		// through BelegeModul's classes and posted as the screen's Verbuchen posts them; the dialog
+		// opened on the invoice, both items picked (remainder -119), bank 1200, Buchen, both
+		// questions answered Yes → both items settled and the remainder one new item of 119 on the
+		// customer's debit side: the customer's balance stays 119 debit (-119 as the program counts
+		// it), as its open items, and the bank's stays 0 (the dialog's Yes went into the
+		// partial-payment branch: 119 booked from the bank to the customer, both items left open
+		// with 119 debit each, balance 238). Without a remainder (an invoice of 119 against the
+		// credit note, only "Buchung starten?" asked) both are settled, balance 0.
+		[Fact]
+		public void VerrechnenMitRestbetragAlsOffenerPosten()
+		{
+			foreach (var fall in new[] { Tuple.Create(200m, -119m, 1), Tuple.Create(100m, 0m, 0) })
+			{
+				User u = BuchungModulTests.Einrichten();
+				BuchungModulTests.Kunde(u);
+				Datenbank.Sql("DELETE FROM einkaufbeleg; DELETE FROM einkaufartikelpositionen; UPDATE zahlungsbedingungen SET fpSkonto=0;", Datenbank.Tenant);
+				Sitzung s = Sitzung.SitzungAktPeriode() ?? new Sitzung(u);
+				IBeleg rechnung = Beleg(u, BelegTyp.Ausgangsrechnung, 3, 3, fall.Item1);
+				IBeleg gutschrift = Beleg(u, BelegTyp.Gutschrift, 3, 3, 100m);
+				BelegBuchung buchung = new BelegBuchung(u);
+				buchung.aktSitzung = s;
+				Assert.Equal(2, buchung.VerbuchenBelegListe(new List<IBeleg> { Belege.BelegLaden(u, rechnung.ID), Belege.BelegLaden(u, gutschrift.ID) }).Count);
+				List<string> fragen = new List<string>();
+				using (OPVerrechnungDialog dlg = new OPVerrechnungDialog(u, Belege.BelegLaden(u, rechnung.ID), s))
+				{
+					dlg.Show();
+					Application.DoEvents();
+					Func<string, object> feld = name => typeof(OPVerrechnungDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+					foreach (ListViewItem op in ((OffenePostenSuchPanel)feld("opSuchPanel")).OPListView.Items)
+						op.Selected = true;
+					((SachKontoPicker)feld("ucSachkonto")).Konto = KontoFactory.CreateKonto(u, 1200, KontoArt.Sachkonto);
+					Assert.Equal(fall.Item2, ((BetragAnzeigePicker)feld("tbRestbetrag")).Betrag);
+					FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m =>
+					{
+						fragen.Add((string)m.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m));
+						m.DialogResult = DialogResult.Yes;
+					}, () => ((Button)feld("buOPBuchen")).PerformClick());
+					Assert.Equal(DialogResult.OK, dlg.DialogResult);
+				}
+				Assert.Equal(fall.Item3 + 1, fragen.Count);
+				Assert.Equal("Buchung starten?", fragen.Last());
+				Assert.Equal(fall.Item2, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
+				Assert.Equal(-fall.Item2, Betrag("SELECT SUM(fpRestbetragSoll-fpRestbetragHaben) FROM offene_posten WHERE eStatus<>0"));
+				Assert.Equal(fall.Item3.ToString(), Wert("SELECT COUNT(*) FROM offene_posten WHERE eStatus<>0"));
+				Assert.Equal(0m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
+			}
+		}
+
+		/// <summary>
+		/// A finished document of the partner with one line of the price net at the tax key, made
+		/// through BelegeModul's document classes, dated 15.03.2024.
+		/// </summary>
+		private static IBeleg Beleg(User u, BelegTyp typ, int partner, int stSchl, decimal preis)
+		{
+			IBeleg beleg = Belege.BelegErzeugen(u, typ);
+			beleg.QueryEditmode();
+			beleg.Geschäftspartner = GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(partner);
+			beleg.Zahlungsbedingung = new Zahlungsbedingung(u, 1);
+			beleg.BelegDatum = new FenvitoDate(new DateTime(2024, 3, 15));
+			beleg.FälligkeitsDatum = new FenvitoDate(new DateTime(2024, 4, 14));
+			BasisArtikelPosition zeile = new BasisArtikelPosition(beleg, PositionsTyp.Artikel);
+			zeile.Steuerschlüssel = new Steuerschlüssel(u, stSchl);
+			zeile.Menge = 1;
+			zeile.EinzelPreis = preis;
+			beleg.Positionen.Add(zeile);
+			beleg.Abgeschlossen = true;
+			beleg.Save();
+			beleg.LeaveEditmode();
+			// the currency, which the (absent) sales and purchase windows give a document
+			Datenbank.Sql("UPDATE einkaufbeleg SET WaehrungID=1;", Datenbank.Tenant);
+			return beleg;
+		}
+
 		// J30 as the posting screen runs it: the documents chosen in its list go through
 		// VerbuchenBelegListe in the user's open session of the period (a new one where there is
 		// none); the finished one is posted, the unfinished one is skipped and named in Fehler.
@@ -186,22 +261,7 @@ namespace Fenvito.Tests
 			foreach (var fall in new[] { Tuple.Create(BelegTyp.Ausgangsrechnung, 3, 3, WaWiBereich.Verkauf, "10001/8400"),
 				Tuple.Create(BelegTyp.Eingangsrechnung, 4, 9, WaWiBereich.Einkauf, "4400/70001") })
 			{
-				IBeleg beleg = Belege.BelegErzeugen(u, fall.Item1);
-				beleg.QueryEditmode();
-				beleg.Geschäftspartner = GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(fall.Item2);
-				beleg.Zahlungsbedingung = new Zahlungsbedingung(u, 1);
-				beleg.BelegDatum = new FenvitoDate(new DateTime(2024, 3, 15));
-				beleg.FälligkeitsDatum = new FenvitoDate(new DateTime(2024, 4, 14));
-				BasisArtikelPosition zeile = new BasisArtikelPosition(beleg, PositionsTyp.Artikel);
-				zeile.Steuerschlüssel = new Steuerschlüssel(u, fall.Item3);
-				zeile.Menge = 1;
-				zeile.EinzelPreis = 100;
-				beleg.Positionen.Add(zeile);
-				beleg.Abgeschlossen = true;
-				beleg.Save();
-				beleg.LeaveEditmode();
-				// the currency, which the (absent) sales and purchase windows give a document
-				Datenbank.Sql("UPDATE einkaufbeleg SET WaehrungID=1;", Datenbank.Tenant);
+				IBeleg beleg = Beleg(u, fall.Item1, fall.Item2, fall.Item3, 100);
 				int offen = new BuchungPeriode(u, BPStatus.Aktuell).BelegeAll;
 				using (BelegeSuchPanel p = new BelegeSuchPanel())
 				{

@@ -23,7 +23,8 @@ namespace WindowsControlLibrary
         Closed = OhneRestbetrag,
         /// <summary>Partial payment: the remainder stays open.</summary>
         UnbezahltNetto = MitRestbetrag,
-        Bezahlt = MitRestbetrag,
+        /// <summary>The chosen items settled, the remainder kept as one new open item (the offsetting dialog's Yes).</summary>
+        Bezahlt = ZusammengefasstMitRestbetrag,
         /// <summary>All chosen items settled together.</summary>
         OKAlle = ZusammengefasstMitRestbetrag,
         /// <summary>No choice made (yet) for a remaining amount.</summary>

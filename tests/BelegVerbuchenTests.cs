@@ -125,8 +125,8 @@ namespace Fenvito.Tests
 		// through BelegeModul's classes and posted as the screen's Verbuchen posts them; the dialog
 		// opened on the invoice, both items picked (remainder -119), bank 1200, Buchen, both
 		// questions answered Yes → both items settled and the remainder one new item of 119 on the
-		// customer's debit side: the customer's balance stays 119 debit (-119 as the program counts
-		// it), as its open items, and the bank's stays 0 (the dialog's Yes went into the
+		// customer's debit side, blocked for payment: the customer's balance stays 119 debit (-119
+		// as the program counts it), as its open items, and the bank's stays 0 (the dialog's Yes went into the
 		// partial-payment branch: 119 booked from the bank to the customer, both items left open
 		// with 119 debit each, balance 238). Without a remainder (an invoice of 119 against the
 		// credit note, only "Buchung starten?" asked) both are settled, balance 0.
@@ -166,6 +166,7 @@ namespace Fenvito.Tests
 				Assert.Equal(fall.Item2, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
 				Assert.Equal(-fall.Item2, Betrag("SELECT SUM(fpRestbetragSoll-fpRestbetragHaben) FROM offene_posten WHERE eStatus<>0"));
 				Assert.Equal(fall.Item3.ToString(), Wert("SELECT COUNT(*) FROM offene_posten WHERE eStatus<>0"));
+				Assert.Equal(fall.Item3.ToString(), Wert("SELECT COUNT(*) FROM offene_posten WHERE eStatus<>0 AND bZahlungGesperrt=1"));
 				Assert.Equal(0m, SachKonto.SachKontoLaden(u, 1200).SaldoAktuell);
 			}
 		}

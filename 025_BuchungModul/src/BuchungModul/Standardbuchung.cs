@@ -1403,10 +1403,8 @@ namespace BuchungModul
 						//OP-Buchungen werden bearbeitet
 						foreach(int OPID in OPs)
 						{
-							// Uses the class field aktOPBuchung. After the loop, OPVerbuchen's
-							// return value is discarded, so the code after the loop still works on
-							// the last item from OPs. With an empty OPs list that field is null
-							// there.
+							// Uses the class field aktOPBuchung, which after the loop holds the new
+							// open item that OPVerbuchen makes of the booking itself.
 							aktOPBuchung=new OffenePosten(user,OPID);
 							if (aktOPBuchung.ZVSammel)
 							{
@@ -1469,7 +1467,7 @@ namespace BuchungModul
 								}
 							}
 
-						}OPVerbuchen();
+						}aktOPBuchung=OPVerbuchen();
 						// Jetzt noch OP-Buchung selbst
 						aktOPBuchung.QueryEditmode();
 						BuchungsvorgängeBuchen();

@@ -46,6 +46,31 @@ namespace Fenvito.Tests
 			return 1;
 		}
 
+		/// <summary>
+		/// An invoice of 100 net on 2024-03-15 for the partner with one line at the tax key, made and
+		/// finished through BelegeModul's document classes.
+		/// </summary>
+		private static IBeleg GespeicherteRechnung(User u, BelegTyp typ, int partner, int schlüssel)
+		{
+			IBeleg beleg = Belege.BelegErzeugen(u, typ);
+			beleg.QueryEditmode();
+			beleg.Geschäftspartner = GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(partner);
+			beleg.Zahlungsbedingung = new Zahlungsbedingung(u, 1);
+			beleg.BelegDatum = new FenvitoDate(new DateTime(2024, 3, 15));
+			beleg.FälligkeitsDatum = new FenvitoDate(new DateTime(2024, 4, 14));
+			BasisArtikelPosition zeile = new BasisArtikelPosition(beleg, PositionsTyp.Artikel);
+			zeile.Steuerschlüssel = new Steuerschlüssel(u, schlüssel);
+			zeile.Menge = 1;
+			zeile.EinzelPreis = 100;
+			beleg.Positionen.Add(zeile);
+			beleg.Abgeschlossen = true;
+			beleg.Save();
+			beleg.LeaveEditmode();
+			// the currency, which the (absent) sales and purchase windows give a document
+			Datenbank.Sql("UPDATE einkaufbeleg SET WaehrungID=1;", Datenbank.Tenant);
+			return beleg;
+		}
+
 		// J30: a sales invoice of 100 net at 19 % for customer 10001 → header 10001 / 8400 with
 		// 119; lines 10001 S 119, 1400 S 119, 8400 H 100, 1776 H 19; an open item of 119 of type
 		// Rechnung; the document is marked posted.
@@ -166,6 +191,39 @@ namespace Fenvito.Tests
 			}
 		}
 
+		// Issue 67, item 3: the sales posting screen (its base is the purchase screen's too), made as
+		// the tests make licensed windows, then its constructor's steps up to its first search, with
+		// an invoice made through the document classes, shown at its opening size:
+		// the search panel's date fields lie within the window, and both lists (unposted and posted
+		// documents) hold ten rows of the listed invoice's row height (it opened 684 x 300: one row,
+		// the date fields past its right edge).
+		[Fact]
+		public void BuchungsfensterZeigtSuchfelderUndZeilen()
+		{
+			User u = BuchungModulTests.Einrichten();
+			BuchungModulTests.Kunde(u);
+			GespeicherteRechnung(u, BelegTyp.Ausgangsrechnung, 3, 3);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(BelegVerbuchenFormBase);
+			using (VerkaufbelegverbuchenForm f = PPSRessourcenTests.Fenster<VerkaufbelegverbuchenForm>())
+			{
+				t.GetField("bereich", alle).SetValue(f, WaWiBereich.Verkauf);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				BelegeSuchPanel p = (BelegeSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new object[] { p, null, true });
+				f.Show();
+				Application.DoEvents();
+				foreach (string datum in new[] { "tbdatumvon", "tbDatumBis" })
+				{
+					Control d = (Control)typeof(BelegeSuchPanel).GetField(datum, alle).GetValue(p);
+					Assert.True(f.ClientRectangle.Contains(f.RectangleToClient(d.RectangleToScreen(d.ClientRectangle))), datum);
+				}
+				System.Drawing.Rectangle zeile = p.BelegeListView.GetItemRect(0);
+				foreach (ListView lv in new ListView[] { p.BelegeListView, p.GebuchteBelegeListView })
+					Assert.True(lv.ClientSize.Height >= zeile.Top + 10 * zeile.Height, lv.ClientSize.Height + " / " + zeile);
+			}
+		}
+
 		// J30 as the program joins it, sales and purchase: an invoice of 100 net at 19 % made and
 		// finished through BelegeModul's document classes is stored under the kind number the
 		// posting screen's list filters by (536870917, 1610612741), with its totals and its creation
@@ -186,22 +244,7 @@ namespace Fenvito.Tests
 			foreach (var fall in new[] { Tuple.Create(BelegTyp.Ausgangsrechnung, 3, 3, WaWiBereich.Verkauf, "10001/8400"),
 				Tuple.Create(BelegTyp.Eingangsrechnung, 4, 9, WaWiBereich.Einkauf, "4400/70001") })
 			{
-				IBeleg beleg = Belege.BelegErzeugen(u, fall.Item1);
-				beleg.QueryEditmode();
-				beleg.Geschäftspartner = GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(fall.Item2);
-				beleg.Zahlungsbedingung = new Zahlungsbedingung(u, 1);
-				beleg.BelegDatum = new FenvitoDate(new DateTime(2024, 3, 15));
-				beleg.FälligkeitsDatum = new FenvitoDate(new DateTime(2024, 4, 14));
-				BasisArtikelPosition zeile = new BasisArtikelPosition(beleg, PositionsTyp.Artikel);
-				zeile.Steuerschlüssel = new Steuerschlüssel(u, fall.Item3);
-				zeile.Menge = 1;
-				zeile.EinzelPreis = 100;
-				beleg.Positionen.Add(zeile);
-				beleg.Abgeschlossen = true;
-				beleg.Save();
-				beleg.LeaveEditmode();
-				// the currency, which the (absent) sales and purchase windows give a document
-				Datenbank.Sql("UPDATE einkaufbeleg SET WaehrungID=1;", Datenbank.Tenant);
+				IBeleg beleg = GespeicherteRechnung(u, fall.Item1, fall.Item2, fall.Item3);
 				int offen = new BuchungPeriode(u, BPStatus.Aktuell).BelegeAll;
 				using (BelegeSuchPanel p = new BelegeSuchPanel())
 				{

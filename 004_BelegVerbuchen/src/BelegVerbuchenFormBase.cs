@@ -26,16 +26,27 @@ namespace BelegVerbuchen
 			: base(user, CallaTia.LizenzTyp.RW)
 		{
 			this.bereich = bereich;
+			InitializeComponent();
+			InitFenvitoBaseClass(ucSuchPanel, null, true);
+			ucSuchPanel.GebuchteBelegeListView.ItemActivate += delegate { Verrechnen(); };
+		}
+
+		/// <summary>
+		/// The document list above its buttons; the window as wide as the list's designer makes it
+		/// (its search fields, the date bounds among them, are seen) and high enough for rows of
+		/// both lists (it kept a form's default size, widened to the tool bar as it loads).
+		/// </summary>
+		private void InitializeComponent()
+		{
 			ucSuchPanel = new BelegeSuchPanel();
 			ucSuchPanel.Bereich = bereich;
 			ucSuchPanel.Dock = DockStyle.Fill;
-			InitFenvitoBaseClass(ucSuchPanel, null, true);
-			ucSuchPanel.GebuchteBelegeListView.ItemActivate += delegate { Verrechnen(); };
 			FlowLayoutPanel leiste = new FlowLayoutPanel();
 			leiste.Dock = DockStyle.Bottom;
 			leiste.Height = 32;
 			leiste.Controls.Add(Knopf("Verbuchen", Verbuchen));
 			leiste.Controls.Add(Knopf("Verrechnen", Verrechnen));
+			ClientSize = new System.Drawing.Size(1054, 648);
 			Controls.Add(ucSuchPanel);
 			Controls.Add(leiste);
 		}

@@ -242,6 +242,39 @@ namespace Fenvito.Tests
 			}
 		}
 
+		// Issue 67, item 3: the sales posting screen (its base is the purchase screen's too), made as
+		// the tests make licensed windows, then its constructor's steps up to its first search, with
+		// an invoice made through the document classes, shown at its opening size:
+		// the search panel's date fields lie within the window, and both lists (unposted and posted
+		// documents) hold ten rows of the listed invoice's row height (it opened 684 x 300: one row,
+		// the date fields past its right edge).
+		[Fact]
+		public void BuchungsfensterZeigtSuchfelderUndZeilen()
+		{
+			User u = BuchungModulTests.Einrichten();
+			BuchungModulTests.Kunde(u);
+			Beleg(u, BelegTyp.Ausgangsrechnung, 3, 3, 100);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(BelegVerbuchenFormBase);
+			using (VerkaufbelegverbuchenForm f = PPSRessourcenTests.Fenster<VerkaufbelegverbuchenForm>())
+			{
+				t.GetField("bereich", alle).SetValue(f, WaWiBereich.Verkauf);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				BelegeSuchPanel p = (BelegeSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new object[] { p, null, true });
+				f.Show();
+				Application.DoEvents();
+				foreach (string datum in new[] { "tbdatumvon", "tbDatumBis" })
+				{
+					Control d = (Control)typeof(BelegeSuchPanel).GetField(datum, alle).GetValue(p);
+					Assert.True(f.ClientRectangle.Contains(f.RectangleToClient(d.RectangleToScreen(d.ClientRectangle))), datum);
+				}
+				System.Drawing.Rectangle zeile = p.BelegeListView.GetItemRect(0);
+				foreach (ListView lv in new ListView[] { p.BelegeListView, p.GebuchteBelegeListView })
+					Assert.True(lv.ClientSize.Height >= zeile.Top + 10 * zeile.Height, lv.ClientSize.Height + " / " + zeile);
+			}
+		}
+
 		// J30 as the program joins it, sales and purchase: an invoice of 100 net at 19 % made and
 		// finished through BelegeModul's document classes is stored under the kind number the
 		// posting screen's list filters by (536870917, 1610612741), with its totals and its creation

@@ -74,12 +74,13 @@ namespace Fenvito.Tests
 		// J31: the offsetting dialog opens on the posted invoice as the posting screen opens it;
 		// shown, it picks the invoice's item, and its remainder field shows the item's debit, -119,
 		// read-only (the dialog's Editiermodus made the field editable, and the check refused the
-		// negative amount: booking stopped). Its check of the fields before booking passes and
-		// comes to an end (it walked the live list of controls, to which the error provider adds an
-		// icon for each control it clears, and never ended); the invoice offset against its open
-		// item as the dialog hands it to the posting (DatenfürBuchung: bank S / customer H, the
-		// document as origin, settled in full) → the item is settled and the document is paid
-		// with 119.
+		// negative amount: booking stopped); its customer field shows the account's kind and number,
+		// Kunde 10001 (its description box, shown, lay over them). Its check of the fields before
+		// booking passes and comes to an end (it walked the live list of controls, to which the error
+		// provider adds an icon for each control it clears, and never ended); the invoice offset
+		// against its open item as the dialog hands it to the posting (DatenfürBuchung: bank S /
+		// customer H, the document as origin, settled in full) → the item is settled and the
+		// document is paid with 119.
 		[Fact]
 		public void BelegGegenOffenenPostenVerrechnen()
 		{
@@ -98,6 +99,13 @@ namespace Fenvito.Tests
 				Control rest = (Control)typeof(OPVerrechnungDialog).GetField("tbRestbetrag", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
 				Assert.Equal(-119m, ((BetragAnzeigePicker)rest).Betrag);
 				Assert.True(((TextBox)rest.Controls[0]).ReadOnly);
+				// the customer field (KontoPicker, its description shown): its kind, number and search
+				// button are drawn where its designer places them, above the description
+				KontoPicker konto = (KontoPicker)typeof(OPVerrechnungDialog).GetField("ucPersKonto", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+				Control nummer = konto.Controls.OfType<IntegerTextBox>().Single();
+				Assert.Equal("Kunde 10001", konto.cobKontoKennz.Text + " " + nummer.Text);
+				foreach (Control feld in new[] { konto.cobKontoKennz, nummer, konto.Controls.OfType<FenvitoButton>().Single() })
+					Assert.Same(feld, konto.GetChildAtPoint(new System.Drawing.Point(feld.Left + feld.Width / 2, feld.Top + feld.Height / 2)));
 				object felder = typeof(OPVerrechnungDialog).GetField("gbEingabe", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
 				MethodInfo prüfen = typeof(OPVerrechnungDialog).GetMethod("ValidateAllControlsError", BindingFlags.NonPublic | BindingFlags.Instance);
 				bool gültig = false;

@@ -626,10 +626,12 @@ namespace Fenvito.Tests
 
 		// J10 into the ledger (KassenblattFormular's posting): a sheet on the cash account 1200
 		// (opened as the till opens it: it keeps its account through edit mode's reload) with an
-		// income of 119 from 8400 at 19 % and a spending of 50 to 4400, the session chosen in the
-		// posting dialog → a cash-book booking each (1200 S 119, 8400 H 100, 1776 H 19; 4400 S 50,
-		// 1200 H 50); the receipts keep their bookings, the sheet is closed and posted, and the
-		// month close no longer counts it. Deleting a booking reopens its receipt.
+		// income of 119 from 8400 at 19 % and a spending of 50 to 4400, the session "Kasse" chosen in
+		// the posting dialog (shown, its session picker shows the name beside the session's number,
+		// then its label "Periode" and its period: its description box lay over them) → a cash-book
+		// booking each (1200 S 119, 8400 H 100, 1776 H 19; 4400 S 50, 1200 H 50); the receipts keep
+		// their bookings, the sheet is closed and posted, and the month close no longer counts it.
+		// Deleting a booking reopens its receipt.
 		[Fact]
 		public void KassenblattVerbuchen()
 		{
@@ -654,10 +656,24 @@ namespace Fenvito.Tests
 			ausgabe.Konto = Konto(u, 4400);
 			ausgabe.Save();
 			Sitzung s = new Sitzung(u);
+			s.QueryEditmode();
+			s.Bezeichnung = "Kasse";
+			s.Save();
+			s.LeaveEditmode();
 
 			Sitzung gewählt;
 			using (KassenblattVerbuchenVerwaltung dlg = new KassenblattVerbuchenVerwaltung(u, s, new Kassenblatt(u, blatt.ID)))
 			{
+				// shown, the session picker's description shows the session's name beside its number,
+				// beneath the picker's own label "Periode" and period, the search button on top
+				dlg.Show();
+				System.Windows.Forms.Application.DoEvents();
+				SitzungPicker picker = (SitzungPicker)Feld(dlg, "ucSitzung1");
+				System.Windows.Forms.Control nummer = picker.Controls.OfType<IntegerTextBox>().Single();
+				Assert.Equal("Kasse", picker.GetChildAtPoint(new System.Drawing.Point(nummer.Right + 10, 10)).Text);
+				foreach (System.Windows.Forms.Control feld in new[] { (System.Windows.Forms.Control)Feld(picker, "label1"), (System.Windows.Forms.Control)Feld(picker, "ucBuchPeriode") })
+					Assert.Same(feld, picker.GetChildAtPoint(new System.Drawing.Point(feld.Left + 10, 10)));
+				Assert.IsType<FenvitoButton>(picker.GetChildAtPoint(new System.Drawing.Point(picker.Width - 10, 10)));
 				dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
 				System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
 				typeof(System.Windows.Forms.Form).GetMethod("OnClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { e });

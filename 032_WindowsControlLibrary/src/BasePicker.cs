@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 
@@ -88,7 +89,17 @@ namespace WindowsControlLibrary
 		public bool BezeichnungVisible
 		{
 			get { return tbBezeichnung.Visible; }
-			set { tbBezeichnung.Visible = value; }
+			set
+			{
+				tbBezeichnung.Visible = value;
+				// Docked to fill, it lies beneath the fields a subclass places itself (not docked:
+				// KontoPicker's kind and number, SitzungPicker's label and period), the button above them.
+				foreach (Control c in Controls.Cast<Control>().Where(c => c.Dock == DockStyle.None).Reverse().ToArray())
+				{
+					c.BringToFront();
+					buSuchen.BringToFront();
+				}
+			}
 		}
 
 		/// <summary>The picked record's description, as the field beside the number shows it.</summary>

@@ -1068,5 +1068,58 @@ namespace Fenvito.Tests
 				Assert.Equal("1.190,00|ja", panel.GedruckteOPListView.Items[0].SubItems[3].Text + "|" + panel.GedruckteOPListView.Items[0].SubItems[9].Text);
 			}
 		}
+
+		/// <summary>
+		/// Issue 67, item 1: the cash sheets' window (KassenblattFormular) with a sheet picked and the
+		/// suppliers' dunning window (LieferantenMahnwesenFormular), licensed, made as the tests make
+		/// licensed windows, then their constructors' steps, shown: Beenden clicked with the mouse
+		/// closes each with no exception (the tool bar's handler set the closed window's buttons,
+		/// whose tab controls had lost their pages: ArgumentOutOfRangeException).
+		/// </summary>
+		[Fact]
+		public void BeendenSchließtKassenblattUndMahnwesen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Sachkonto = Konto(u, 1200);
+			buch.Save();
+			new Kassenblatt(u, buch);
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Action<FenvitoBaseForm, string, object[]> aufruf = (f, name, args) => f.GetType().GetMethods(alle).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(f, args);
+			Action<FenvitoBaseForm> beenden = f =>
+			{
+				f.Show();
+				Assert.Null(Record.Exception(() => PPSRessourcenTests.Klicken(f, "buBeenden")));
+				Assert.True(f.IsDisposed);
+			};
+			KassenblattFormular kasse = PPSRessourcenTests.Fenster<KassenblattFormular>();
+			aufruf(kasse, "InitializeComponent", new object[0]);
+			KassenblattSuchPanel panel = (KassenblattSuchPanel)Feld(kasse, "ucSuchPanel");
+			System.Windows.Forms.ToolBar leiste = (System.Windows.Forms.ToolBar)typeof(FenvitoBaseForm).GetField("toolBar", alle).GetValue(kasse);
+			leiste.Buttons.Insert(leiste.Buttons.IndexOf((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buLöschen", alle).GetValue(kasse)) + 1, (System.Windows.Forms.ToolBarButton)Feld(kasse, "buVerbuchen"));
+			KassenbuchPicker picker = (KassenbuchPicker)Feld(panel, "ucKassenbuch");
+			picker.User = u;
+			aufruf(kasse, "InitFenvitoBaseClass", new[] { panel, Feld(kasse, "tcFormular"), false });
+			picker.AuswahlGeändert += delegate { panel.SucheBeginnen(); };
+			panel.KassenblattListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), kasse, typeof(KassenblattFormular).GetMethod("KassenblattListView_SelectedIndexChanged", alle));
+			panel.tbSuchText.Text = "*";
+			panel.VorauswahlSetzen();
+			aufruf(kasse, "Editiermodus", new object[] { false });
+			panel.KassenblattListView.Items[0].Selected = true;
+			beenden(kasse);
+			MahnwesenModul.LieferantenMahnwesenFormular mahn = PPSRessourcenTests.Fenster<MahnwesenModul.LieferantenMahnwesenFormular>();
+			Type t = typeof(MahnwesenModul.MahnwesenDialog);
+			t.GetMethod("InitializeComponent", alle).Invoke(mahn, null);
+			MahnwesenModul.MahnwesenSuchPanel suche = (MahnwesenModul.MahnwesenSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(mahn);
+			aufruf(mahn, "InitFenvitoBaseClass", new[] { suche, t.GetField("tcFormular", alle).GetValue(mahn), false });
+			t.GetField("typ", alle).SetValue(mahn, GeschäftspartnerTyp.Lieferant);
+			suche.User = u;
+			suche.Typ = GeschäftspartnerTyp.Lieferant;
+			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Lieferant);
+			suche.SucheBeginnen();
+			t.GetMethod("LoadDefaultButtons", alle).Invoke(mahn, null);
+			beenden(mahn);
+		}
 	}
 }

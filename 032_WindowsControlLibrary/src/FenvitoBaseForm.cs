@@ -755,7 +755,9 @@ namespace WindowsControlLibrary
 			else if (e.Button == buÄnderungen) ÄnderungsHistorie();
 			else if (e.Button == buHilfe) OnHilfe();
 			else if (e.Button == buBeenden) Close();
-			UpdateButtons();
+			// A window the close disposed is read no more; one the close left open (cancelled, or modal) keeps its buttons set.
+			if (!IsDisposed)
+				UpdateButtons();
 		}
 
 		/// <summary>

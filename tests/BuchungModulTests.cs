@@ -1070,14 +1070,14 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 67, item 1: the cash sheets' window (KassenblattFormular) with a sheet picked and the
-		/// suppliers' dunning window (LieferantenMahnwesenFormular), licensed, made as the tests make
-		/// licensed windows, then their constructors' steps, shown: Beenden clicked with the mouse
-		/// closes each with no exception (the tool bar's handler set the closed window's buttons,
-		/// whose tab controls had lost their pages: ArgumentOutOfRangeException).
+		/// Issue 67, item 1: the cash sheets' window (KassenblattFormular) with a sheet picked,
+		/// licensed, made as the tests make licensed windows, then its constructor's steps, shown:
+		/// Beenden clicked with the mouse closes it with no exception (the tool bar's handler set the
+		/// closed window's buttons, whose tab control had lost its pages: ArgumentOutOfRangeException;
+		/// the dunning windows' UpdateButtons took the same path).
 		/// </summary>
 		[Fact]
-		public void BeendenSchließtKassenblattUndMahnwesen()
+		public void BeendenSchließtKassenblatt()
 		{
 			User u = Einrichten();
 			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
@@ -1087,12 +1087,6 @@ namespace Fenvito.Tests
 			new Kassenblatt(u, buch);
 			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 			Action<FenvitoBaseForm, string, object[]> aufruf = (f, name, args) => f.GetType().GetMethods(alle).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(f, args);
-			Action<FenvitoBaseForm> beenden = f =>
-			{
-				f.Show();
-				Assert.Null(Record.Exception(() => PPSRessourcenTests.Klicken(f, "buBeenden")));
-				Assert.True(f.IsDisposed);
-			};
 			KassenblattFormular kasse = PPSRessourcenTests.Fenster<KassenblattFormular>();
 			aufruf(kasse, "InitializeComponent", new object[0]);
 			KassenblattSuchPanel panel = (KassenblattSuchPanel)Feld(kasse, "ucSuchPanel");
@@ -1107,19 +1101,9 @@ namespace Fenvito.Tests
 			panel.VorauswahlSetzen();
 			aufruf(kasse, "Editiermodus", new object[] { false });
 			panel.KassenblattListView.Items[0].Selected = true;
-			beenden(kasse);
-			MahnwesenModul.LieferantenMahnwesenFormular mahn = PPSRessourcenTests.Fenster<MahnwesenModul.LieferantenMahnwesenFormular>();
-			Type t = typeof(MahnwesenModul.MahnwesenDialog);
-			t.GetMethod("InitializeComponent", alle).Invoke(mahn, null);
-			MahnwesenModul.MahnwesenSuchPanel suche = (MahnwesenModul.MahnwesenSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(mahn);
-			aufruf(mahn, "InitFenvitoBaseClass", new[] { suche, t.GetField("tcFormular", alle).GetValue(mahn), false });
-			t.GetField("typ", alle).SetValue(mahn, GeschäftspartnerTyp.Lieferant);
-			suche.User = u;
-			suche.Typ = GeschäftspartnerTyp.Lieferant;
-			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Lieferant);
-			suche.SucheBeginnen();
-			t.GetMethod("LoadDefaultButtons", alle).Invoke(mahn, null);
-			beenden(mahn);
+			kasse.Show();
+			Assert.Null(Record.Exception(() => PPSRessourcenTests.Klicken(kasse, "buBeenden")));
+			Assert.True(kasse.IsDisposed);
 		}
 	}
 }

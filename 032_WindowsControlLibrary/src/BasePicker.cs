@@ -44,6 +44,11 @@ namespace WindowsControlLibrary
 			Controls.Add(tbBezeichnung);
 			Controls.Add(tbNummer);
 			Controls.Add(buSuchen);
+			// The button in front of the number, which can be wider than the room beside it, as the
+			// designers of KontoPicker, MaterialPicker and KassenbuchPicker order them; docked in reverse
+			// z-order, the number still takes the left, the button the right, the description the rest.
+			buSuchen.BringToFront();
+			tbBezeichnung.BringToFront();
 			buSuchen.Click += delegate
 			{
 				if (Suchen())

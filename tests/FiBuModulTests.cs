@@ -154,42 +154,6 @@ namespace Fenvito.Tests
 			Assert.Equal(1000m, new AuswertungModul.GuVRechnung(u, new BuchungPeriode(u, 3), null, 0, 0).Z1);
 		}
 
-		// The account window (licensed; made as the tests make licensed windows, then its
-		// constructor's steps) shown, 8400 picked in its list and Bearbeiten clicked: the BWA and
-		// balance-sheet pickers, 250 pixels wide with number fields of 250 and 432, show their search
-		// button at their right end above the number, and a click on it opens the search (its window
-		// refused by its licence).
-		[Fact]
-		public void SachKontoFensterSuchknöpfeDerAuswertungen()
-		{
-			Einrichten();
-			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			Type t = typeof(SachKontoFormular);
-			using (SachKontoFormular f = PPSRessourcenTests.Fenster<SachKontoFormular>())
-			{
-				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
-				t.GetMethod("InitializeComponent", alle).Invoke(f, new object[] { false, "" });
-				KontoSuchPanel p = (KontoSuchPanel)feld("ucSuchPanel");
-				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { p, feld("tcKonto"), false });
-				p.SachKontoListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("SachKontoListView_SelectedIndexChanged", alle));
-				((ComboBox)feld("cobKontoArt")).SelectedItem = KontoArt.Sachkonto;
-				typeof(FenvitoBaseForm).GetMethod("PrepareButtons", alle).Invoke(f, new object[] { false });
-				f.UpdateButtonLocation();
-				t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
-				t.GetMethod("KontoArtWählen", alle).Invoke(f, null);
-				f.Show();
-				p.SachKontoListView.Items.Cast<ListViewItem>().First(i => i.Tag is int && (int)i.Tag == 8400).Selected = true;
-				PPSRessourcenTests.Klicken(f, "buBearbeiten");
-				foreach (string name in new[] { "ucBWA", "ucAktiva", "ucPassiva" })
-				{
-					BasePicker picker = (BasePicker)feld(name);
-					Control knopf = picker.Controls.OfType<FenvitoButton>().Single();
-					Assert.Same(knopf, picker.GetChildAtPoint(new System.Drawing.Point(knopf.Left + knopf.Width / 2, knopf.Top + knopf.Height / 2)));
-					Assert.StartsWith("Sie haben keine Lizenz", FenvitoTests.Hinweis(() => Assert.Throws<CallaTia.LicenseException>(() => ((Button)knopf).PerformClick())));
-				}
-			}
-		}
-
 		// J14: a tax key gets the next free number, its rate and accounts, and is found again by
 		// its number; its number must match its kind (1-499 VAT, 500-999 input tax).
 		[Fact]
@@ -390,6 +354,14 @@ namespace Fenvito.Tests
 				Prüfen(f, p.SachKontoListView, "sachkonto", "tbNummer", "900{0}");
 				// the account shown changed, then the customers' accounts listed and the default customer's picked
 				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				// the BWA and balance-sheet pickers (number fields of 250 and 432 in 250 pixels) show their
+				// search button above the number, and a click opens the search (refused by its licence)
+				foreach (string name in new[] { "ucBWA", "ucAktiva", "ucPassiva" })
+				{
+					Control knopf = ((Control)Feld(f, name)).Controls.OfType<FenvitoButton>().Single();
+					Assert.Same(knopf, knopf.Parent.GetChildAtPoint(new System.Drawing.Point(knopf.Left + knopf.Width / 2, knopf.Top + knopf.Height / 2)));
+					Assert.StartsWith("Sie haben keine Lizenz", FenvitoTests.Hinweis(() => Assert.Throws<CallaTia.LicenseException>(() => ((Button)knopf).PerformClick())));
+				}
 				((Control)Feld(f, "tbBezeichnung")).Text = "Kunde gewählt";
 				art.SelectedItem = KontoArt.Kunde;
 				Wählen(p.KundenKontoListView, "Standardkunde");

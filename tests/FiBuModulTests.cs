@@ -354,6 +354,14 @@ namespace Fenvito.Tests
 				Prüfen(f, p.SachKontoListView, "sachkonto", "tbNummer", "900{0}");
 				// the account shown changed, then the customers' accounts listed and the default customer's picked
 				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				// the BWA and balance-sheet pickers (number fields of 250 and 432 in 250 pixels) show their
+				// search button above the number, and a click opens the search (refused by its licence)
+				foreach (string name in new[] { "ucBWA", "ucAktiva", "ucPassiva" })
+				{
+					Control knopf = ((Control)Feld(f, name)).Controls.OfType<FenvitoButton>().Single();
+					Assert.Same(knopf, knopf.Parent.GetChildAtPoint(new System.Drawing.Point(knopf.Left + knopf.Width / 2, knopf.Top + knopf.Height / 2)));
+					Assert.StartsWith("Sie haben keine Lizenz", FenvitoTests.Hinweis(() => Assert.Throws<CallaTia.LicenseException>(() => ((Button)knopf).PerformClick())));
+				}
 				((Control)Feld(f, "tbBezeichnung")).Text = "Kunde gewählt";
 				art.SelectedItem = KontoArt.Kunde;
 				Wählen(p.KundenKontoListView, "Standardkunde");

@@ -123,7 +123,9 @@ namespace Fenvito.Tests
 		// J1 in the posting dialog, as the main menu's posting opens it, as its user enters postings:
 		// Neu, the open session, the accounts typed as ledger accounts (1200 to 8400), the 19 % key (as
 		// its search picks it) and 119.00 entered, booked with Buchen-F2 → stored with its tax; Neu
-		// again, 4400 to 1200 and 50.00 without a key, booked → stored without tax.
+		// again, 4400 to 1200 and 50.00 without a key, booked → stored without tax. The dialog shown,
+		// its fields are the controls at their middles: no picker lies over them (a session, tax-key or
+		// amount picker kept a user control's height of 150).
 		[Fact]
 		public void BuchungImDialog()
 		{
@@ -138,6 +140,11 @@ namespace Fenvito.Tests
 				typeof(FenvitoBaseForm).GetField("dbConn", alle).SetValue(f, u.Datenbankverbindung);
 				typeof(StandardbuchungDialog1).GetMethod("Einrichten", alle).Invoke(f, null);
 				f.Show();
+				foreach (string name in new[] { "tbBelegNr1", "cbPeriodischbuchen", "tbBearbeiter", "tbSoAktJSaldo", "tbZahlungsbetrag" })
+				{
+					System.Windows.Forms.Control c = (System.Windows.Forms.Control)feld(name);
+					Assert.Same(c, c.Parent.GetChildAtPoint(new System.Drawing.Point(c.Left + c.Width / 2, c.Top + c.Height / 2)));
+				}
 				Action<int, int, Steuerschlüssel, decimal> buchen = (soll, haben, schlüssel, betrag) =>
 				{
 					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu")));

@@ -511,7 +511,8 @@ namespace BuchungModul
 		{
 			T c = new T();
 			c.Location = new Point(x, y);
-			c.Width = breite;
+			// one line high: a picker (a user control) would keep its default height of 150, over the fields below
+			c.Size = new Size(breite, 23);
 			parent.Controls.Add(c);
 			return c;
 		}

@@ -125,12 +125,18 @@ namespace Fenvito.Tests
 		// its search picks it) and 119.00 entered, booked with Buchen-F2 → stored with its tax; Neu
 		// again, 4400 to 1200 and 50.00 without a key, booked → stored without tax. The dialog shown,
 		// its fields are the controls at their middles: no picker lies over them (a session, tax-key or
-		// amount picker kept a user control's height of 150).
+		// amount picker kept a user control's height of 150). On the OP tab after Neu, a customer's
+		// open item (an invoice without tax) is listed inside the page, its row the control at its
+		// place, with the list collapsed and expanded (the list lay below the page's edge), the expand
+		// button over the expanded list, and a click on the row picks the item.
 		[Fact]
 		public void BuchungImDialog()
 		{
 			User u = Einrichten();
 			Sitzung s = new Sitzung(u);
+			Standardbuchung rechnung = Buchung(u, s, 1200, 8400, 119m, 0);
+			rechnung.KontoSoll = Kunde(u);
+			rechnung.StandardBuchungVerbuchen();
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			using (StandardbuchungDialog1 f = PPSRessourcenTests.Fenster<StandardbuchungDialog1>())
 			{
@@ -140,7 +146,7 @@ namespace Fenvito.Tests
 				typeof(FenvitoBaseForm).GetField("dbConn", alle).SetValue(f, u.Datenbankverbindung);
 				typeof(StandardbuchungDialog1).GetMethod("Einrichten", alle).Invoke(f, null);
 				f.Show();
-				foreach (string name in new[] { "tbBelegNr1", "cbPeriodischbuchen", "tbBearbeiter", "tbSoAktJSaldo", "tbZahlungsbetrag" })
+				foreach (string name in new[] { "tbBelegNr1", "cbPeriodischbuchen", "tbBearbeiter", "tbSoAktJSaldo", "tbZahlungsbetrag", "buErweiternOP" })
 				{
 					System.Windows.Forms.Control c = (System.Windows.Forms.Control)feld(name);
 					Assert.Same(c, c.Parent.GetChildAtPoint(new System.Drawing.Point(c.Left + c.Width / 2, c.Top + c.Height / 2)));
@@ -165,8 +171,25 @@ namespace Fenvito.Tests
 				};
 				buchen(1200, 8400, Steuerschlüssel.SteuerschlüsselLaden(u, 3), 119m);
 				buchen(4400, 1200, null, 50m);
+				System.Windows.Forms.TabPage tabOP = (System.Windows.Forms.TabPage)feld("tabOP");
+				((System.Windows.Forms.TabControl)feld("tcFormular")).SelectedTab = tabOP;
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu")));
+				((KontoPicker)feld("ucPersKonto")).Konto = rechnung.KontoSoll;
+				System.Windows.Forms.ListView liste = ((OffenePostenSuchPanel)feld("opSuchPanel")).OPListView;
+				foreach (bool erweitert in new[] { false, true })
+				{
+					if (erweitert)
+						((System.Windows.Forms.Button)feld("buErweiternOP")).PerformClick();
+					System.Drawing.Rectangle r = liste.Items[0].Bounds;
+					System.Drawing.Point p = tabOP.PointToClient(liste.PointToScreen(new System.Drawing.Point(r.X + 20, r.Y + r.Height / 2)));
+					Assert.True(tabOP.ClientRectangle.Contains(p));
+					Assert.Same(feld("opSuchPanel"), tabOP.GetChildAtPoint(p));
+				}
+				PPSRessourcenTests.MausKlick(liste, 0, 20, false);
+				Assert.Equal(119m, ((BetragAnzeigePicker)feld("tbRestbetrag")).Betrag);
 			}
-			Assert.Equal("2", Wert("SELECT COUNT(*) FROM buchung"));
+			// the invoice and the two postings
+			Assert.Equal("3", Wert("SELECT COUNT(*) FROM buchung"));
 			Assert.Equal(19m, Betrag("SELECT SUM(fpSteuerBetrag1) FROM buchung"));
 			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
 		}

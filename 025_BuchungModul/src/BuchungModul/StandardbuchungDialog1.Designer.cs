@@ -677,9 +677,14 @@ namespace BuchungModul
 			buErweiternOP.ImageList.Images.AddRange(new Image[] { new Bitmap(1, 1), new Bitmap(1, 1) });
 			buErweiternOP.ImageIndex = 0;
 			buErweiternOP.Click += buErweiternOP_Click;
-			opSuchPanel = new OffenePostenSuchPanel { Location = new Point(4, 334), Size = new Size(760, 220), Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom };
+			// The list lies at the page's bottom (anchors would be taken from the page's first size),
+			// expanded over the fields above it, beneath the expand button.
+			opSuchPanel = new OffenePostenSuchPanel { Height = 220, Dock = DockStyle.Bottom };
 			opSuchPanel.OPListView.SelectedIndexChanged += OPListView_SelectedIndexChanged;
+			tabOP.Padding = new Padding(4);
 			tabOP.Controls.Add(opSuchPanel);
+			opSuchPanel.BringToFront();
+			buErweiternOP.BringToFront();
 
 			ClientSize = new Size(1160, 620);
 			Controls.Add(tcFormular);

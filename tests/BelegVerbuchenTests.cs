@@ -134,9 +134,9 @@ namespace Fenvito.Tests
 		// opened on the invoice, both items picked (remainder -119), bank 1200, Buchen, both
 		// questions answered Yes → both items settled and the remainder one new item of 119 on the
 		// customer's debit side, blocked for payment: the customer's balance stays 119 debit (-119
-		// as the program counts it), as its open items, and the bank's stays 0 (the dialog's Yes went into the
-		// partial-payment branch: 119 booked from the bank to the customer, both items left open
-		// with 119 debit each, balance 238). Without a remainder (an invoice of 119 against the
+		// as the program counts it), as its open items, and the bank's stays 0 (the dialog's Yes
+		// went into the partial-payment branch: 119 booked from the bank to the customer, both items
+		// left open with 119 debit each, balance 238). Without a remainder (an invoice of 119 against the
 		// credit note, only "Buchung starten?" asked) both are settled, balance 0.
 		[Fact]
 		public void VerrechnenMitRestbetragAlsOffenerPosten()

@@ -787,7 +787,8 @@ namespace Fenvito.Tests
 		// as the tests make licensed windows, then their constructors' steps, shown: the first of two
 		// sessions and of two sheets picked, Bearbeiten, its name changed, and a new carry-forward of
 		// 300 entered beside a stored one of 100; the other session, sheet or booking picked and the
-		// save question answered Yes: the change is stored and the record picked is shown.
+		// save question answered Yes: the change is stored and the record picked is shown; the cash
+		// sheets' window then closed with Beenden.
 		[Fact]
 		public void AndereZeileNachÄnderungWählen()
 		{
@@ -876,6 +877,10 @@ namespace Fenvito.Tests
 					name.Text = "Geändert";
 				}, panel.KassenblattListView, blätter[1].ID);
 				Assert.Equal("Geändert|Zweite", new Kassenblatt(u, blätter[0].ID).Bezeichnung + "|" + name.Text);
+				// issue 67, item 1: Beenden clicked closes it with no exception (the tool bar's handler set the
+				// closed window's buttons, whose tab control had lost its pages: ArgumentOutOfRangeException)
+				Assert.Null(Record.Exception(() => PPSRessourcenTests.Klicken(f, "buBeenden")));
+				Assert.True(f.IsDisposed);
 			}
 			using (VortragsbuchungFormular f = Fenster<VortragsbuchungFormular>())
 			{
@@ -1113,43 +1118,6 @@ namespace Fenvito.Tests
 				panel.GedruckteMahnListView.Items[0].Selected = true;
 				Assert.Equal("1.190,00|ja", panel.GedruckteOPListView.Items[0].SubItems[3].Text + "|" + panel.GedruckteOPListView.Items[0].SubItems[9].Text);
 			}
-		}
-
-		/// <summary>
-		/// Issue 67, item 1: the cash sheets' window (KassenblattFormular) with a sheet picked,
-		/// licensed, made as the tests make licensed windows, then its constructor's steps, shown:
-		/// Beenden clicked with the mouse closes it with no exception (the tool bar's handler set the
-		/// closed window's buttons, whose tab control had lost its pages: ArgumentOutOfRangeException;
-		/// the dunning windows' UpdateButtons took the same path).
-		/// </summary>
-		[Fact]
-		public void BeendenSchließtKassenblatt()
-		{
-			User u = Einrichten();
-			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
-			Kassenbuch buch = new Kassenbuch(u);
-			buch.Sachkonto = Konto(u, 1200);
-			buch.Save();
-			new Kassenblatt(u, buch);
-			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-			Action<FenvitoBaseForm, string, object[]> aufruf = (f, name, args) => f.GetType().GetMethods(alle).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(f, args);
-			KassenblattFormular kasse = PPSRessourcenTests.Fenster<KassenblattFormular>();
-			aufruf(kasse, "InitializeComponent", new object[0]);
-			KassenblattSuchPanel panel = (KassenblattSuchPanel)Feld(kasse, "ucSuchPanel");
-			System.Windows.Forms.ToolBar leiste = (System.Windows.Forms.ToolBar)typeof(FenvitoBaseForm).GetField("toolBar", alle).GetValue(kasse);
-			leiste.Buttons.Insert(leiste.Buttons.IndexOf((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buLöschen", alle).GetValue(kasse)) + 1, (System.Windows.Forms.ToolBarButton)Feld(kasse, "buVerbuchen"));
-			KassenbuchPicker picker = (KassenbuchPicker)Feld(panel, "ucKassenbuch");
-			picker.User = u;
-			aufruf(kasse, "InitFenvitoBaseClass", new[] { panel, Feld(kasse, "tcFormular"), false });
-			picker.AuswahlGeändert += delegate { panel.SucheBeginnen(); };
-			panel.KassenblattListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), kasse, typeof(KassenblattFormular).GetMethod("KassenblattListView_SelectedIndexChanged", alle));
-			panel.tbSuchText.Text = "*";
-			panel.VorauswahlSetzen();
-			aufruf(kasse, "Editiermodus", new object[] { false });
-			panel.KassenblattListView.Items[0].Selected = true;
-			kasse.Show();
-			Assert.Null(Record.Exception(() => PPSRessourcenTests.Klicken(kasse, "buBeenden")));
-			Assert.True(kasse.IsDisposed);
 		}
 	}
 }

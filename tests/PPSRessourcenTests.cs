@@ -835,12 +835,17 @@ namespace Fenvito.Tests
 			Assert.Equal(long.Parse(w.Nummer) + 1, long.Parse(zweiter.Nummer));
 		}
 
-		/// <summary>A stored machine "Fräse" (standard work area) and a new work area of the given name.</summary>
+		/// <summary>
+		/// A machine "Fräse" saved in the shown machine window with its buttons, no sub-type picked
+		/// (standard work area), and a new work area of the given name.
+		/// </summary>
 		private static Werkbereich MaschineUndWerkbereich(string name, out Maschine maschine)
 		{
-			Maschine neu = MaschineImFenster("Fräse", null);
-			neu.LeaveEditmode();
-			maschine = new Maschine(neu.ID);
+			using (MaschinenFormular f = MaschinenFenster())
+			{
+				f.Show();
+				maschine = new Maschine(MaschineMitKnöpfen(f, "Fräse").ID);
+			}
 			Werkbereich w = new Werkbereich();
 			w.Bezeichnung = name;
 			w.Save();
@@ -849,9 +854,10 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J28 (work areas window, "Zuordnen"): a stored machine picked in the assignment dialog is
-		/// put into the work area; its header names the area and the dialog ends with OK. Loaded and
-		/// saved again, the machine stays in the area.
+		/// J28 (work areas window, "Zuordnen"): a machine saved without sub-type, picked in the
+		/// assignment dialog, is put into the work area and the dialog ends with OK: its header names
+		/// the area, it keeps no sub-type (0) and no edit lock. Loaded and saved again, the machine
+		/// stays in the area.
 		/// </summary>
 		[Fact]
 		public void RessourceDemWerkbereichZuordnen()
@@ -865,7 +871,8 @@ namespace Fenvito.Tests
 				MitMeldung(() => dlg.GetType().GetMethod("buOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty }));
 				Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
 			}
-			Assert.Equal(montage.ID.ToString(), Db.gettext("SELECT werkbereichID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+			Assert.Equal(montage.ID + "|0|0", Db.gettext("SELECT CONCAT(h.werkbereichID,'|',m.UnterTypID,'|',(SELECT COUNT(*) FROM datensatzsperre s WHERE s.aTabelle='ressourcenheader' AND s.DatensatzID=h.RessourcenHeaderID))"
+				+ " FROM RessourcenHeader h JOIN Maschine m ON m.RessourcenHeaderID=h.RessourcenHeaderID WHERE h.RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
 
 			// Saved again after loading, the machine stays in the area.
 			Maschine geladen = new Maschine(m.ID);

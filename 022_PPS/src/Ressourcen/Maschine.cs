@@ -1101,7 +1101,7 @@ namespace PPS.Ressourcen {
 				}
 				ArrayList paramlist=new ArrayList();
 				paramlist.Add(new Parameter("aSerienNummer", this.serienNummer));
-				paramlist.Add(new Parameter("UnterTypID", this.UnterTyp.StrukturID));
+				paramlist.Add(new Parameter("UnterTypID", this.UnterTyp != null ? this.UnterTyp.StrukturID : 0));
 				paramlist.Add(new Parameter("KostenstelleID", this.kst));
 				paramlist.Add(new Parameter("aBemerkungHistory", this.BemerkungHistory));
 				paramlist.Add(new Parameter("aBemerkung", this.Bemerkung));

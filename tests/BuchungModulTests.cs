@@ -977,17 +977,35 @@ namespace Fenvito.Tests
 		}
 
 		// J6 with its dialog (PeriodischVBDialog, asked when a periodic entry is posted): a
-		// customer booking proposes the customer's terms; 12 instalments end 12 months from today;
-		// the recurring booking keeps the terms, the end and the count.
+		// customer booking proposes the customer's terms, those the WaWi import saved with him through
+		// his class (terms 1 by their match code; his person account made when the ledger first takes
+		// him); 12 instalments end 12 months from today; the recurring booking keeps the terms, the
+		// end and the count. A cost booking to a supplier the import gave new terms (14 days net)
+		// proposes those.
 		[Fact]
 		public void WiederkehrendeBuchungMitDialog()
 		{
 			User u = Einrichten();
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			Import.DataSetKlassen.WaWi.WaWiDataSet.KundenRow kunde = ds.Kunden.NewKundenRow();
+			kunde.Kundennummer = "10002";
+			kunde.Firmenbezeichnung1 = "Import KG";
+			kunde.Zahlungsbedingung = "1";
+			ds.Kunden.AddKundenRow(kunde);
+			Import.DataSetKlassen.WaWi.WaWiDataSet.LieferantenRow lieferant = ds.Lieferanten.NewLieferantenRow();
+			lieferant.Lieferantennummer = "70002";
+			lieferant.Firmenbezeichnung1 = "Holz AG";
+			lieferant.Zahlungsbedingung = "14 Tage netto";
+			lieferant.ZBedNetto = "14";
+			ds.Lieferanten.AddLieferantenRow(lieferant);
+			Import.ImportFactorys.WaWi.WaWiImport.ImportKunden(ds);
+			Import.ImportFactorys.WaWi.WaWiImport.ImportLieferanten(ds);
 			Standardbuchung b = Buchung(u, new Sitzung(u), 1200, 8400, 119m, 3);
-			b.KontoSoll = Kunde(u);
+			b.KontoSoll = PersonKonto.PersonKontoLaden(u, 10002, KontoArt.Kunde);
 			b.PeriodischVerbuchen = true;
 			using (PeriodischVBDialog dlg = new PeriodischVBDialog(u, b))
 			{
+				Assert.NotNull(dlg.Zahlungsbedingung);
 				Assert.Equal(1, dlg.Zahlungsbedingung.ID);
 				((IntegerTextBox)Feld(dlg, "tbAnzRaten")).Text = "12";
 				Assert.Equal(DateTime.Today.AddMonths(12), dlg.DatumEnde.Date);
@@ -1000,6 +1018,13 @@ namespace Fenvito.Tests
 
 			Assert.Equal("1|12|0|" + DateTime.Today.AddMonths(12).ToString("yyyy-MM-dd"),
 				Wert("SELECT CONCAT(zahlungsbedingungID,'|',AnzahlWiederholung,'|',bOhneEnde+0,'|',DATE_FORMAT(dateEnde,'%Y-%m-%d')) FROM wiederkehrendebuchung"));
+			Standardbuchung kosten = Buchung(u, new Sitzung(u), 4400, 1200, 50m, 0);
+			kosten.KontoHaben = PersonKonto.PersonKontoLaden(u, 70002, KontoArt.Lieferant);
+			using (PeriodischVBDialog dlg = new PeriodischVBDialog(u, kosten))
+			{
+				Assert.NotNull(dlg.Zahlungsbedingung);
+				Assert.Equal("14 Tage netto|14", dlg.Zahlungsbedingung.Bezeichnung + "|" + dlg.Zahlungsbedingung.NettoTage);
+			}
 		}
 
 		// J9 (ProformaAnzahlungDialog, then the posting dialog's down payment): a pro-forma invoice

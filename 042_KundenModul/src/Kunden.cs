@@ -79,7 +79,7 @@ namespace KundenModul
 				Preisliste = rd.GetInt32("PreislisteID");
 				KostenStelleID = rd.GetInt32("KostenstelleID");
 				bankverbindungenID = rd.GetInt32("BankVerbindungenID");
-				int zbedID = rd.GetInt32("ZahlungsbedingungenID");
+				int zbedID = rd.GetInt32("ZBedID");
 				if (DatensatzToolkit.IsValidID(zbedID))
 					Zahlungsbedingung = new FiBuModul.Zahlungsbedingung(User.Current, zbedID);
 				int liefID = rd.GetInt32("LieferbedingungID");
@@ -198,7 +198,7 @@ namespace KundenModul
 				new Parameter("PreislisteID", DB_Connection.NullsafeInt(Preisliste)),
 				new Parameter("KostenstelleID", DB_Connection.NullsafeInt(KostenStelleID)),
 				new Parameter("BankVerbindungenID", DB_Connection.NullsafeInt(bankverbindungenID)),
-				new Parameter("ZahlungsbedingungenID", DB_Connection.NullsafeInt(Zahlungsbedingung == null ? 0 : Zahlungsbedingung.ID)),
+				new Parameter("ZBedID", DB_Connection.NullsafeInt(Zahlungsbedingung == null ? 0 : Zahlungsbedingung.ID)),
 				new Parameter("LieferbedingungID", DB_Connection.NullsafeInt(Lieferbedingung == null ? 0 : Lieferbedingung.ID)));
 			if (bankverbindungen != null)
 				bankverbindungen.Save();

@@ -79,7 +79,7 @@ namespace GeschäftspartnerModul
 				gp.firmBez1 = rd.GetString("aFirmBez1");
 				gp.firmBez2 = rd.GetString("aFirmBez2");
 				anschriftID = rd.GetNullsafeInt("AnschriftID");
-				gp.zahlungsbedingungID = rd.GetInt32("ZahlungsbedingungenID");
+				gp.zahlungsbedingungID = rd.GetInt32("ZBedID");
 				gp.bonitaetID = rd.GetInt32("BonitaetID");
 				gp.zahlungsArt = ZahlungsArt.GetByID(rd.GetInt32("eZahlungsart"));
 				gp.mahnStufe = rd.GetInt32("MahnStufe");
@@ -268,7 +268,7 @@ namespace GeschäftspartnerModul
 				new Parameter("UST", ust), new Parameter("aEmail", email), new Parameter("aMobil", mobil), new Parameter("aMobilVorw", mobilVorw),
 				new Parameter("aFax", fax), new Parameter("aFaxVorw", faxVorw), new Parameter("aTelefon", telefon), new Parameter("aTelefonVorw", telefonVorw),
 				new Parameter("aWeb", web), new Parameter("aNotizen", notizen),
-				new Parameter("ZahlungsbedingungenID", DB_Connection.NullsafeInt(zahlungsbedingungID)),
+				new Parameter("ZBedID", DB_Connection.NullsafeInt(zahlungsbedingungID)),
 				new Parameter("BankVerbindungenID", DB_Connection.NullsafeInt(bankverbindungenID)));
 		}
 

@@ -442,4 +442,3 @@ ALTER TABLE sachkonto ADD CONSTRAINT fk_sachkonto_steuerschluessel FOREIGN KEY I
 ALTER TABLE fibuparameter ADD CONSTRAINT fk_fibuparameter_stschleinkauf FOREIGN KEY IF NOT EXISTS (StSchlEinkaufID) REFERENCES steuerschluessel (SteuerschluesselID);
 ALTER TABLE fibuparameter ADD CONSTRAINT fk_fibuparameter_stschlverkauf FOREIGN KEY IF NOT EXISTS (StSchlVerkaufID) REFERENCES steuerschluessel (SteuerschluesselID);
 ALTER TABLE kunden ADD CONSTRAINT fk_kunden_zbed FOREIGN KEY IF NOT EXISTS (ZBedID) REFERENCES zahlungsbedingungen (ZBedID);
-ALTER TABLE kunden ADD CONSTRAINT fk_kunden_zahlungsbedingungen FOREIGN KEY IF NOT EXISTS (ZahlungsbedingungenID) REFERENCES zahlungsbedingungen (ZBedID);

@@ -304,25 +304,103 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// Loading the edit window (its MaskenLaden, on its designer's controls; the licensed window is
 		/// made without its constructors): an order of 10 pieces, Eingesteuert, shows its number,
-		/// quantity and status in the fields.
+		/// quantity and status in the fields. Its operation reported by two workers (employees saved
+		/// with their PPS worker) on two machines (made in the machine window), Anna 4 on the first,
+		/// Bernd 3 and Anna 2 on the second: on the BDE history tab Anna's number typed in the worker
+		/// filter (without its "P") leaves her two entries, the second machine's number in the machine
+		/// filter the two made on it; an unknown worker's number gets the picker's note, an unknown
+		/// machine's its error, and the history stays whole; "..." of either filter opens its search
+		/// window (refused here by its licence).
 		/// </summary>
 		[Fact]
 		public void EditFensterZeigtAuftrag()
 		{
-			Fertigungsauftrag fa = new Fertigungsauftrag(PPSFertigungsauftragTests.AuftragMitArbeitsgang(9306, 10m, 0m).FEAuftrag.ID);
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9306, 10m, 0m);
+			PPS.PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE = false;
+			PersonalModul.Personal anna = new PersonalModul.Personal { Name = "Muster", Vorname = "Anna", PPSArbeitskraftAnlegen = true };
+			PersonalModul.Personal bernd = new PersonalModul.Personal { Name = "Beispiel", Vorname = "Bernd", PPSArbeitskraftAnlegen = true };
+			anna.Save();
+			bernd.Save();
+			PPS.Ressourcen.Arbeitskraft akAnna = new PPS.Ressourcen.Arbeitskraft("P" + anna.Nummer), akBernd = new PPS.Ressourcen.Arbeitskraft("P" + bernd.Nummer);
+			PPS.Ressourcen.Maschine fräse = PPSRessourcenTests.MaschineImFenster("Fräse 9306", null), drehbank = PPSRessourcenTests.MaschineImFenster("Drehbank 9306", null);
+			WertEinheit null0 = new WertEinheit(0m, ag.SollMenge.AktEinheit);
+			ag.MengenMelden(new WertEinheit(4m, ag.SollMenge.AktEinheit), null0, null0, null0, akAnna, fräse, false);
+			ag.MengenMelden(new WertEinheit(3m, ag.SollMenge.AktEinheit), null0, null0, null0, akBernd, drehbank, false);
+			ag.MengenMelden(new WertEinheit(2m, ag.SollMenge.AktEinheit), null0, null0, null0, akAnna, drehbank, false);
+			ag.SaveMengen();
+			Fertigungsauftrag fa = new Fertigungsauftrag(ag.FEAuftrag.ID);
 			Type t = typeof(FertigungsauftragEditForm);
 			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-			FertigungsauftragEditForm f = PPSRessourcenTests.Fenster<FertigungsauftragEditForm>();
-			typeof(FenvitoBaseForm).GetMethod("InitializeCustomizing", alle).Invoke(f, new object[] { Fenvito.Dal.Schema.Tables.Fertigungsauftrag });
-			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
-			t.GetField("aktAuftrag", alle).SetValue(f, fa);
+			using (FertigungsauftragEditForm f = PPSRessourcenTests.Fenster<FertigungsauftragEditForm>())
+			{
+				typeof(FenvitoBaseForm).GetMethod("InitializeCustomizing", alle).Invoke(f, new object[] { Fenvito.Dal.Schema.Tables.Fertigungsauftrag });
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				t.GetField("aktAuftrag", alle).SetValue(f, fa);
 
-			t.GetMethod("MaskenLaden", alle, null, Type.EmptyTypes, null).Invoke(f, null);
+				t.GetMethod("MaskenLaden", alle, null, Type.EmptyTypes, null).Invoke(f, null);
 
-			Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
-			Assert.Equal(fa.VolleNummer, ((System.Windows.Forms.Control)feld("tbAuftragsnummer")).Text);
-			Assert.Equal(10m, ((EinheitenControl)feld("ucSollmenge")).WertEinheit.Wert);
-			Assert.Equal(FertigungsauftragStatus.Eingesteuert.Bezeichnung, ((System.Windows.Forms.Control)feld("tbStatus")).Text);
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				Assert.Equal(fa.VolleNummer, ((System.Windows.Forms.Control)feld("tbAuftragsnummer")).Text);
+				Assert.Equal(10m, ((EinheitenControl)feld("ucSollmenge")).WertEinheit.Wert);
+				Assert.Equal(FertigungsauftragStatus.Eingesteuert.Bezeichnung, ((System.Windows.Forms.Control)feld("tbStatus")).Text);
+
+				f.Show();
+				System.Windows.Forms.TabControl tc = (System.Windows.Forms.TabControl)feld("tcFormular");
+				tc.SelectedTab = (System.Windows.Forms.TabPage)feld("tabHistory");
+				PPS.RessourcenPicker personal = (PPS.RessourcenPicker)feld("ucFilterPersonal"), maschine = (PPS.RessourcenPicker)feld("ucHistoryMaschine");
+				// the entries under the history's rows shown, as "worker/machine amount"
+				Func<string> gezeigt = () =>
+				{
+					System.Collections.Generic.List<string> einträge = new System.Collections.Generic.List<string>();
+					Action<System.Collections.IEnumerable> sammeln = null;
+					sammeln = items =>
+					{
+						foreach (System.Windows.Forms.TreeListViewItem i in items)
+						{
+							if (i.Tag is FertigungsauftragHistory h)
+								einträge.Add((h.ArbeitskraftID == akAnna.ID ? "Anna" : h.ArbeitskraftID == akBernd.ID ? "Bernd" : "?") + "/"
+									+ (h.MaschinenID == fräse.ID ? "Fräse" : h.MaschinenID == drehbank.ID ? "Drehbank" : "?") + " " + h.Wert.Wert.ToString("0"));
+							sammeln(i.Items);
+						}
+					};
+					sammeln(((System.Windows.Forms.ListView)feld("lvHistory")).Items.OfType<System.Windows.Forms.TreeListViewItem>().Where(i => i.Parent == null).ToList());
+					einträge.Sort(StringComparer.Ordinal);
+					return string.Join(", ", einträge);
+				};
+				// a number typed into a filter and the field left (its Validating); whether it was refused
+				Func<PPS.RessourcenPicker, string, bool> tippen = (picker, nummer) =>
+				{
+					System.Windows.Forms.Control box = (System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(picker);
+					box.Text = nummer;
+					System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+					typeof(System.Windows.Forms.Control).GetMethod("OnValidating", alle).Invoke(box, new object[] { e });
+					return e.Cancel;
+				};
+				string alles = "Anna/Drehbank 2, Anna/Fräse 4, Bernd/Drehbank 3";
+				Assert.Equal(alles, gezeigt());
+
+				Assert.Null(FenvitoTests.Hinweis(() => Assert.False(tippen(personal, anna.Nummer.ToString()))));
+				Assert.Equal("P" + anna.Nummer, personal.RessourcenNummer);
+				Assert.Equal("Anna/Drehbank 2, Anna/Fräse 4", gezeigt());
+				Assert.False(tippen(personal, ""));
+				Assert.Equal(alles, gezeigt());
+				Assert.False(tippen(maschine, drehbank.Nummer));
+				Assert.Equal("Anna/Drehbank 2, Bernd/Drehbank 3", gezeigt());
+				Assert.False(tippen(maschine, ""));
+				Assert.Equal(alles, gezeigt());
+
+				Assert.Equal("Bitte geben Sie eine gültige Nummer ein!", FenvitoTests.Hinweis(() => Assert.False(tippen(personal, "99306"))));
+				Assert.Equal(alles, gezeigt());
+				Assert.True(tippen(maschine, "99306"));
+				Assert.Equal("Die Maschine wurde nicht gefunden!", ((System.Windows.Forms.ErrorProvider)typeof(BasePicker).GetField("error", alle).GetValue(maschine)).GetError(maschine));
+				Assert.Equal(alles, gezeigt());
+
+				foreach (PPS.RessourcenPicker picker in new[] { personal, maschine })
+				{
+					System.Windows.Forms.Button knopf = (System.Windows.Forms.Button)typeof(BasePicker).GetField("buSuchen", alle).GetValue(picker);
+					Assert.StartsWith("Sie haben keine Lizenz", FenvitoTests.Hinweis(() => Assert.Throws<CallaTia.LicenseException>(() => knopf.PerformClick())));
+				}
+			}
 		}
 	}
 }

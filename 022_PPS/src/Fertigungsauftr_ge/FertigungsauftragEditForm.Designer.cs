@@ -349,6 +349,8 @@ namespace PPS.Fertigungsaufträge
 			Felder(gbHistoryFilter, "Filter", laFilterArbeitsgang, "Arbeitsgang", cobFilterArbeitsgang, laFilterPersonal, "Arbeitskraft", ucFilterPersonal,
 				null, null, buBDEKorrektur, laHistoryMaschine, "Maschine", ucHistoryMaschine);
 			buBDEKorrektur.Text = "BDE-Korrektur";
+			ucFilterPersonal.Typ = StrukturTyp.Personal;
+			ucHistoryMaschine.Typ = StrukturTyp.Maschine;
 			gbHistoryFilter.Dock = DockStyle.Top;
 			groupBox5.Controls.AddRange(new Control[] { gbHistory, gbHistoryFilter });
 

@@ -43,9 +43,9 @@ namespace WindowsControlLibrary.SpecialControls
 		/// <summary>The work areas under the name the machine window's work-area picker uses.</summary>
 		PlanungWerkbereich = Werkbereich,
 		Bereich = 23,
-		/// <summary>The staff (the order list's filter of workers).</summary>
-		Personal,
-		A_Plan,
+		/// <summary>The staff: the worker under the name the order windows give their history's worker filter.</summary>
+		Personal = Arbeitskraft,
+		A_Plan = 25,
 		A_Traeger,
 		Maschinenpool = MaschinenPool,
 		/// <summary>The machine of a team and a machine/plant.</summary>

@@ -872,21 +872,49 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The employee window shown, whose designer docks its search panel and tab control: the tab
-		/// control's top (its tab headers) lies beneath the tool bar, not under it, and the exit
-		/// reason beneath the exit date is not covered by that date field (one line high).
+		/// The employee window and the applicants' window (made as PersonalFenster makes them, the
+		/// applicants' at its first-commit size of 1000 x 688, shown), whose designer docks its search
+		/// panel and tab control: the tab control's top (its tab headers) lies beneath the tool bar, not
+		/// under it. Issue 70, item 4: after Neu, each field of their boxes (function, group, department
+		/// and photo; entry, exit and exit reason; the employee's cost centre and cost unit) lies inside
+		/// its box and is the control at its middle; a picker's "..." lies inside the box, is the control
+		/// at its middle, and a click there opens its search (refused here by its licence).
 		/// </summary>
 		[Fact]
 		public void PersonalFensterTabsUndFelderFrei()
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			using (PersonalFormular f = PersonalFenster())
+			MitPlatz(() =>
 			{
-				Control tabs = (Control)typeof(PersonalFormular).GetField("tcFormular", alle).GetValue(f);
-				Assert.Same(tabs, f.GetChildAtPoint(new System.Drawing.Point(tabs.Left + 20, tabs.Top + 10)));
-				Control grund = (Control)typeof(PersonalFormular).GetField("cobAustrittsGrund", alle).GetValue(f);
-				Assert.Same(grund, grund.Parent.GetChildAtPoint(new System.Drawing.Point(grund.Left + 20, grund.Top + grund.Height / 2)));
-			}
+				foreach (bool bewerber in new[] { false, true })
+				{
+					using (PersonalFormular f = PersonalFenster(bewerber))
+					{
+						Func<string, Control> feld = name => (Control)typeof(PersonalFormular).GetField(name, alle).GetValue(f);
+						TabControl tabs = (TabControl)feld("tcFormular");
+						Assert.Same(tabs, f.GetChildAtPoint(new System.Drawing.Point(tabs.Left + 20, tabs.Top + 10)));
+						PPSRessourcenTests.Knopf(f, "buNeu");
+						foreach (string name in new[] { "cobFunktion", "cobPersonenGruppe", "ucBereich", "passbild", "dateEintritt", "dateAustritt", "cobAustrittsGrund", "ucKstPicker", "ucKtrPicker" })
+						{
+							Control c = feld(name), box = c.Parent;
+							// the applicants' window has no billing tab
+							if (!tabs.TabPages.Contains((TabPage)box.Parent))
+								continue;
+							PPSRessourcenTests.ReiterZeigen(c);
+							Assert.True(c.Right <= box.ClientSize.Width && c.Bottom <= box.ClientSize.Height, name + " " + c.Bounds + " in " + box.ClientSize);
+							Assert.Same(c, box.GetChildAtPoint(new System.Drawing.Point(c.Left + c.Width / 2, c.Top + c.Height / 2)));
+							foreach (FenvitoButton knopf in c.Controls.OfType<FenvitoButton>())
+							{
+								System.Drawing.Point mitte = new System.Drawing.Point(c.Left + knopf.Left + knopf.Width / 2, c.Top + knopf.Top + knopf.Height / 2);
+								Assert.True(box.ClientRectangle.Contains(mitte), name + " ... " + mitte);
+								Assert.Same(c, box.GetChildAtPoint(mitte));
+								Assert.Same(knopf, c.GetChildAtPoint(new System.Drawing.Point(mitte.X - c.Left, mitte.Y - c.Top)));
+								Assert.Contains("Lizenz", FenvitoTests.Hinweis(() => Assert.Throws<CallaTia.LicenseException>(() => knopf.PerformClick())));
+							}
+						}
+					}
+				}
+			});
 		}
 
 		/// <summary>
@@ -982,6 +1010,8 @@ namespace Fenvito.Tests
 			typeof(FenvitoBaseForm).GetMethod("RolleBeimStartFestlegen", alle).Invoke(f, new object[] { new[] { "31" } });
 			PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
 			panel.User = Datenbank.User;
+			((FiBuModul.KostenstellePicker)feld("ucKstPicker")).Typ = FiBuModul.KstKtrTyp.Kostenstelle;
+			((FiBuModul.KostenstellePicker)feld("ucKtrPicker")).Typ = FiBuModul.KstKtrTyp.Kostenträger;
 			typeof(PersonalFormular).GetField("buVerschieben", alle).SetValue(f, new ToolBarButton());
 			typeof(PersonalFormular).GetField("miVerschieben", alle).SetValue(f, new MenuItem());
 			ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy", typeof(PersonalFormular));

@@ -51,7 +51,8 @@ namespace PersonalModul
 		private static void Feld(Control parent, Control feld, int spalte, int zeile, int nr)
 		{
 			feld.Location = new Point(130 + spalte * 320 + nr * 190, 18 + zeile * Zeilenhöhe);
-			feld.Width = nr == 0 ? 180 : 110;
+			// one line high: a picker (a user control) would keep its default height of 150, over the fields below
+			feld.Size = new Size(nr == 0 ? 180 : 110, 23);
 			parent.Controls.Add(feld);
 		}
 
@@ -283,19 +284,20 @@ namespace PersonalModul
 			Feld(this.GroupBox, this.tbVorname, 0, 4, 0);
 			Beschriftung(this.GroupBox, this.label34, "Matchcode", 0, 5);
 			Feld(this.GroupBox, this.tbMatchcode, 0, 5, 0);
-			Beschriftung(this.GroupBox, this.label4, "Funktion", 1, 0);
-			Feld(this.GroupBox, this.cobFunktion, 1, 0, 0);
-			Beschriftung(this.GroupBox, this.label18, "Gruppe", 1, 1);
-			Feld(this.GroupBox, this.cobPersonenGruppe, 1, 1, 0);
-			Beschriftung(this.GroupBox, this.laBereich, "Bereich", 1, 2);
-			Feld(this.GroupBox, this.ucBereich, 1, 2, 0);
-			Feld(this.GroupBox, this.cbPPS, 1, 3, 0);
+			// one column, the photo beside it: the applicants' window (1000 x 688 in the first commit) leaves the box some 610 pixels
+			Beschriftung(this.GroupBox, this.label4, "Funktion", 0, 6);
+			Feld(this.GroupBox, this.cobFunktion, 0, 6, 0);
+			Beschriftung(this.GroupBox, this.label18, "Gruppe", 0, 7);
+			Feld(this.GroupBox, this.cobPersonenGruppe, 0, 7, 0);
+			Beschriftung(this.GroupBox, this.laBereich, "Bereich", 0, 8);
+			Feld(this.GroupBox, this.ucBereich, 0, 8, 0);
+			Feld(this.GroupBox, this.cbPPS, 0, 9, 0);
 			this.cbPPS.Text = "PPS-Ressource";
 			this.cbPPS.CheckedChanged += new System.EventHandler(this.cbPPS_CheckedChanged);
-			this.passbild.Location = new Point(620, 16);
+			this.passbild.Location = new Point(328, 16);
 			this.passbild.Size = new Size(110, 140);
 			this.GroupBox.Controls.Add(this.passbild);
-			this.GroupBox.Height = 20 + 6 * Zeilenhöhe;
+			this.GroupBox.Height = 20 + 10 * Zeilenhöhe;
 			Beschriftung(this.groupBox8, this.label53, "Telefon", 0, 0);
 			Feld(this.groupBox8, this.cobVorw, 0, 0, 0);
 			Feld(this.groupBox8, this.tbTel, 0, 0, 1);
@@ -491,13 +493,14 @@ namespace PersonalModul
 			Feld(this.PersönlichesGroupBox, this.tbGeburtsort, 0, 1, 0);
 			Beschriftung(this.PersönlichesGroupBox, this.label16, "Familienstand", 0, 2);
 			Feld(this.PersönlichesGroupBox, this.cobFamilienstand, 0, 2, 0);
-			Beschriftung(this.PersönlichesGroupBox, this.label14, "Eintritt", 1, 0);
-			Feld(this.PersönlichesGroupBox, this.dateEintritt, 1, 0, 0);
-			Beschriftung(this.PersönlichesGroupBox, this.label15, "Austritt", 1, 1);
-			Feld(this.PersönlichesGroupBox, this.dateAustritt, 1, 1, 0);
-			Beschriftung(this.PersönlichesGroupBox, this.label59, "Austrittsgrund", 1, 2);
-			Feld(this.PersönlichesGroupBox, this.cobAustrittsGrund, 1, 2, 0);
-			this.PersönlichesGroupBox.Height = 20 + 3 * Zeilenhöhe;
+			// one column, as the box Allgemein
+			Beschriftung(this.PersönlichesGroupBox, this.label14, "Eintritt", 0, 3);
+			Feld(this.PersönlichesGroupBox, this.dateEintritt, 0, 3, 0);
+			Beschriftung(this.PersönlichesGroupBox, this.label15, "Austritt", 0, 4);
+			Feld(this.PersönlichesGroupBox, this.dateAustritt, 0, 4, 0);
+			Beschriftung(this.PersönlichesGroupBox, this.label59, "Austrittsgrund", 0, 5);
+			Feld(this.PersönlichesGroupBox, this.cobAustrittsGrund, 0, 5, 0);
+			this.PersönlichesGroupBox.Height = 20 + 6 * Zeilenhöhe;
 			this.dateGeburtstag.Validated += new System.EventHandler(this.dateGeburtstag_Validated);
 			this.dateEintritt.Validated += new System.EventHandler(this.dateEintritt_Validated);
 			this.dateEintritt.ContentChanged += new System.EventHandler(this.dateEintritt_ContentChanged);

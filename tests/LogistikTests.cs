@@ -542,10 +542,13 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The vehicle window as a new tenant's user makes the first vehicle, no vehicle picked in its
-		/// list: Neu, plate, make, type, holder and the holder's address typed; Speichern before the
-		/// place is typed is refused with the vehicle's note, then Speichern (the data tab not looked
-		/// at) stores the vehicle with that address and the new vehicle's 72 months; the
-		/// session's own tenant address, which Neu shows as the holder's, stays as it was.
+		/// list: Neu, plate, make, type, holder and the holder's address typed, "Fahrer ist
+		/// Fremdpersonal" ticked and a number no temporary worker has typed as the driver: leaving the
+		/// field is refused with the worker's note, the number kept; the second of two temporary
+		/// workers typed is taken. Speichern before the place is typed is refused with the vehicle's
+		/// note, then Speichern (the data tab not looked at) stores the vehicle with that address, the
+		/// new vehicle's 72 months and that driver, who shows again when the vehicle is picked in the
+		/// list; the session's own tenant address, which Neu shows as the holder's, stays as it was.
 		/// </summary>
 		[Fact]
 		public void FahrzeugImFensterAnlegen()
@@ -553,11 +556,29 @@ namespace Fenvito.Tests
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Func<Anschrift, string> text = a => a.Straße + "|" + a.PLZ + "|" + a.Ort;
 			string mandant = text(Datenbank.User.Mandant.Anschrift);
+			PersonalModul.Leiharbeiter[] leih = { new PersonalModul.Leiharbeiter(), new PersonalModul.Leiharbeiter() };
+			leih[0].Vorname = "Lea";
+			leih[1].Vorname = "Leo";
+			foreach (PersonalModul.Leiharbeiter l in leih)
+			{
+				l.Name = "Leih";
+				l.Save();
+			}
 			using (FuhrparkFormular f = FuhrparkFenster())
 			{
 				Func<string, object> feld = name => typeof(FuhrparkFormular).GetField(name, alle).GetValue(f);
+				PersonalModul.LeiharbeiterPicker fahrer = (PersonalModul.LeiharbeiterPicker)feld("pickerFremd");
+				TextBox nummer = (TextBox)typeof(BasePicker).GetField("tbNummer", alle).GetValue(fahrer);
+				Func<string, bool> verlassen = eingabe =>
+				{
+					nummer.Text = eingabe;
+					System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+					typeof(Control).GetMethod("OnValidating", alle).Invoke(nummer, new object[] { e });
+					return e.Cancel;
+				};
 				f.Show();
-				((SuchPanel)feld("fahrzeugSuchPanel1")).ActiveListView.SelectedItems.Clear();
+				SuchPanel suche = (SuchPanel)feld("fahrzeugSuchPanel1");
+				suche.ActiveListView.SelectedItems.Clear();
 				PPSRessourcenTests.Knopf(f, "buNeu");
 				((Control)feld("tbKennzeichen")).Text = "K-FP 9";
 				((Control)feld("tbMarke")).Text = "Opel";
@@ -566,11 +587,21 @@ namespace Fenvito.Tests
 				AnschriftsFeld halter = (AnschriftsFeld)feld("ucHalterAnschrift");
 				halter.tbStraße.Text = "Hauptstr. 1";
 				halter.tbPLZ.Text = "10115";
+				((RadioButton)feld("rbLeiharbeiter")).Checked = true;
+				Assert.True(verlassen((leih[1].Nummer + 1000).ToString()));
+				Assert.Equal((leih[1].Nummer + 1000) + "|Die Leiharbeiter ID war ungültig.", fahrer.Nummer + "|" + ((ErrorProvider)typeof(BasePicker).GetField("error", alle).GetValue(fahrer)).GetError(fahrer));
+				Assert.False(verlassen(leih[1].Nummer.ToString()));
+				Assert.Equal("Leo Leih", fahrer.Bezeichnung);
 				Assert.Equal("Die Anschrift des Halters ist unvollständig.\nStraße PLZ und Ort müssen gesetzt sein.", FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
 				halter.tbOrt.Text = "Berlin";
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				suche.SucheBeginnen();
+				suche.ActiveListView.SelectedItems.Clear();
+				int fz = int.Parse(Datenbank.User.Datenbankverbindung.gettext("SELECT FahrzeugID FROM fahrzeug WHERE aKennzeichen='K-FP 9'"));
+				suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == fz).Selected = true;
+				Assert.Equal(leih[1].Nummer + "|Leo Leih", fahrer.Nummer + "|" + fahrer.Leiharbeiter.VollName);
 			}
-			Assert.Equal("Astra|Hauptstr. 1|72", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT(f.aTyp,'|',a.aStrasse,'|',f.DauerAfA) FROM fahrzeug f JOIN anschrift a ON a.AnschriftID=f.HalterAnschriftID WHERE f.aKennzeichen='K-FP 9'"));
+			Assert.Equal("Astra|Hauptstr. 1|72|" + leih[1].ID, Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT(f.aTyp,'|',a.aStrasse,'|',f.DauerAfA,'|',f.LeihArbID) FROM fahrzeug f JOIN anschrift a ON a.AnschriftID=f.HalterAnschriftID WHERE f.aKennzeichen='K-FP 9'"));
 			Assert.Equal(mandant, text(Datenbank.User.Mandant.Anschrift));
 		}
 

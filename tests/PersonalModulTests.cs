@@ -48,13 +48,14 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The closing runs load every active temporary worker; one without a salutation (as other
-		/// tests leave them) cannot be loaded, so those are set inactive for the run and back after it.
+		/// The closing runs load every active temporary worker; one without a salutation or without his
+		/// address (as other tests leave them) cannot be loaded, so those are set inactive for the run
+		/// and back after it.
 		/// </summary>
 		private static void OhneUnladbareLeiharbeiter(Action lauf)
 		{
 			System.Collections.IList ohneAnrede = Db.getSingleColumn("SELECT LeihArbID FROM leiharbeiter l WHERE LeihArbID>1 AND bNochaktiv=1"
-				+ " AND NOT EXISTS (SELECT 1 FROM anrede an WHERE an.AnredeID=l.AnredeID)");
+				+ " AND (NOT EXISTS (SELECT 1 FROM anrede an WHERE an.AnredeID=l.AnredeID) OR NOT EXISTS (SELECT 1 FROM anschrift a WHERE a.AnschriftID=l.AnschriftID))");
 			foreach (object id in ohneAnrede)
 				Db.nonquery("UPDATE leiharbeiter SET bNochaktiv=0 WHERE LeihArbID=@id", new Parameter("id", id));
 			try

@@ -115,6 +115,31 @@ namespace Fenvito.Tests
 			Assert.Contains(schritte, s => s.Bezeichnung == "Bau" && s.Nummer == "2");
 		}
 
+		/// <summary>
+		/// The dialog asking who of a step's Bearbeiter and Zuarbeiter worked on it (AuswahlDLG), for a
+		/// step of two temporary workers: it names each, read from its temp-worker picker right after
+		/// the picker's LeihArbID is set.
+		/// </summary>
+		[Fact]
+		public void AuswahlDialogNenntLeiharbeiter()
+		{
+			User u = Datenbank.User;
+			PersonalModul.Leiharbeiter[] leih = { new PersonalModul.Leiharbeiter(), new PersonalModul.Leiharbeiter() };
+			leih[0].Vorname = "Lea";
+			leih[1].Vorname = "Leo";
+			foreach (PersonalModul.Leiharbeiter l in leih)
+			{
+				l.Name = "Leih";
+				l.Save();
+			}
+			int typ = (int)ProjektSchritt.AusführendPersonTyp.LEIHARBEITER;
+			using (AuswahlDLG d = new AuswahlDLG(new ProjektSchritt { BearbeiterTyp = typ, BearbeiterID = leih[0].ID, ZuarbeiterTyp = typ, ZuarbeiterID = leih[1].ID }))
+			{
+				Func<string, string> text = name => ((CheckBox)typeof(AuswahlDLG).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d)).Text;
+				Assert.Equal("Lea Leih|Leo Leih", text("cbBearbeiter") + "|" + text("cbZuarbeiter"));
+			}
+		}
+
 		[Fact]
 		public void ProjektSucheFindetNachNummer()
 		{

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Windows.Forms;
 using WindowsControlLibrary;
 
 namespace PersonalModul
@@ -23,6 +24,7 @@ namespace PersonalModul
 			set
 			{
 				leihArbID = 0;
+				leiharbeiter = null;
 				tbNummer.Text = "";
 				tbBezeichnung.Text = "";
 				if (DatensatzToolkit.IsValidID(value))
@@ -32,6 +34,7 @@ namespace PersonalModul
 					if (row != null)
 					{
 						leihArbID = value;
+						leiharbeiter = new Leiharbeiter(value);
 						tbNummer.Text = Convert.ToString(row[0]);
 						tbBezeichnung.Text = Convert.ToString(row[1]).Trim();
 					}
@@ -46,12 +49,39 @@ namespace PersonalModul
 		public Leiharbeiter Leiharbeiter
 		{
 			get { return leiharbeiter; }
-			set
+			set { LeihArbID = value == null ? 0 : value.LeihArbID; }
+		}
+
+		/// <summary>
+		/// The typed number picks its worker, an empty one clears the choice; an unknown one clears it
+		/// too, stays in the field (as RessourcenPicker keeps it) and throws ("Die Leiharbeiter ID war
+		/// ungültig."), which the base shows beside the field, keeping the field refused.
+		/// </summary>
+		protected override void PickerValidating()
+		{
+			try
 			{
-				leiharbeiter = value;
-				if (value == null)
-					LeihArbID = 0;
+				Leiharbeiter = tbNummer.Text == "" ? null : Leiharbeiter.LeiharbeiterLaden(int.Parse(tbNummer.Text));
 			}
+			catch (Exception)
+			{
+				string nummer = tbNummer.Text;
+				Leiharbeiter = null;
+				tbNummer.Text = nummer;
+				throw;
+			}
+		}
+
+		/// <summary>The temporary workers' window in its search mode, opened with the typed number.</summary>
+		protected override bool Suchen()
+		{
+			LeiharbeiterFormular formular = new LeiharbeiterFormular(User, true, tbNummer.Text);
+			if (formular.ShowDialog() == DialogResult.OK)
+			{
+				Leiharbeiter = formular.Leiharbeiter;
+				return true;
+			}
+			return false;
 		}
 
 		private string Spalte(string spalte)

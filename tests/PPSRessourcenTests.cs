@@ -854,25 +854,82 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J28 (work areas window, "Zuordnen"): a machine saved without sub-type, picked in the
-		/// assignment dialog, is put into the work area and the dialog ends with OK: its header names
-		/// the area, it keeps no sub-type (0) and no edit lock. Loaded and saved again, the machine
-		/// stays in the area.
+		/// J28 (work areas window, "Zuordnen"): the window made as its constructor makes it, the new
+		/// area picked, shown on its Ressourcen tab: the list and the Zuordnen and Verschieben buttons
+		/// lie inside the page and the buttons are the controls at their middles, also with the window
+		/// grown by 200 x 100. Zuordnen clicked with the mouse opens the assignment dialog, where a
+		/// machine saved without sub-type and then a worker saved in the worker window without
+		/// sub-type are picked by type and number and OK: no message, the area's list shows both,
+		/// their headers name the area, they keep no sub-type (0) and no edit lock. Loaded and saved
+		/// again, the machine stays in the area.
 		/// </summary>
 		[Fact]
 		public void RessourceDemWerkbereichZuordnen()
 		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Maschine m;
 			Werkbereich montage = MaschineUndWerkbereich("Montage", out m);
-			using (PPS.Organisationseinheiten.RessourcenZuordnungDialog dlg = new PPS.Organisationseinheiten.RessourcenZuordnungDialog(montage))
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3106, 3106, 'Muster', 'Olaf')");
+			Arbeitskraft a;
+			using (ArbeitskraftFormular f = ArbeitskraftFenster())
 			{
-				Func<string, object> feld = name => dlg.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
-				((RessourcenPicker)feld("ucRessPicker")).Ressource = m;
-				MitMeldung(() => dlg.GetType().GetMethod("buOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty }));
-				Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
+				typeof(ArbeitskraftFormular).GetMethod("Neu", alle).Invoke(f, null);
+				((PersonalModul.PersonalPicker)typeof(ArbeitskraftFormular).GetField("ucPersonal", alle).GetValue(f)).Mitarbeiter = PersonalModul.Personal.PersonalLaden(3106);
+				ImFensterSpeichern(f);
+				a = (Arbeitskraft)typeof(ArbeitskraftFormular).GetField("aktArbeitskraft", alle).GetValue(f);
 			}
-			Assert.Equal(montage.ID + "|0|0", Db.gettext("SELECT CONCAT(h.werkbereichID,'|',m.UnterTypID,'|',(SELECT COUNT(*) FROM datensatzsperre s WHERE s.aTabelle='ressourcenheader' AND s.DatensatzID=h.RessourcenHeaderID))"
-				+ " FROM RessourcenHeader h JOIN Maschine m ON m.RessourcenHeaderID=h.RessourcenHeaderID WHERE h.RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+			using (WerkbereichFormular f = Fenster<WerkbereichFormular>())
+			{
+				Type t = typeof(WerkbereichFormular);
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				Action<string, object[]> aufruf = (name, args) => t.GetMethods(alle).Single(x => x.Name == name && x.GetParameters().Length == args.Length).Invoke(f, args);
+				aufruf("InitializeComponent", new object[0]);
+				aufruf("InitFenvitoBaseClass", new[] { null, feld("tcWerkbereich"), false });
+				aufruf("PrepareButtons", new object[] { false });
+				f.UpdateButtonLocation();
+				foreach (string knopf in new[] { "buZuordnen", "buVerschieben" })
+					((System.Windows.Forms.Button)feld(knopf)).Click += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod(knopf + "_Click", alle));
+				aufruf("ListeFüllen", new object[0]);
+				t.GetField("werkbereich", alle).SetValue(f, new Werkbereich(montage.ID));
+				((System.Windows.Forms.ListView)feld("lvWerkbereiche")).Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => (int)i.Tag == montage.ID).Selected = true;
+				aufruf("MaskenLaden", new object[0]);
+				aufruf("Editiermodus", new object[] { false });
+				f.Show();
+				System.Windows.Forms.Control seite = (System.Windows.Forms.Control)feld("tabRessourcen"), zuordnen = (System.Windows.Forms.Control)feld("buZuordnen");
+				ReiterZeigen(zuordnen);
+				foreach (System.Drawing.Size größe in new[] { f.Size, f.Size + new System.Drawing.Size(200, 100) })
+				{
+					f.Size = größe;
+					foreach (string name in new[] { "lvRessourcen", "buZuordnen", "buVerschieben" })
+					{
+						System.Windows.Forms.Control c = (System.Windows.Forms.Control)feld(name);
+						Assert.True(seite.ClientRectangle.Contains(c.Bounds), name + " " + c.Bounds + " in " + seite.ClientSize);
+						if (c is System.Windows.Forms.Button)
+							Assert.Same(c, seite.GetChildAtPoint(new System.Drawing.Point(c.Left + c.Width / 2, c.Top + c.Height / 2)));
+					}
+				}
+				// the dialog's type and number picked and OK; still open on the next tick (refused), Abbrechen
+				Func<WindowsControlLibrary.SpecialControls.StrukturTyp, string, string> zuordnung = (typ, nummer) =>
+				{
+					int klicks = 0;
+					return FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is PPS.Organisationseinheiten.RessourcenZuordnungDialog, d =>
+					{
+						Func<string, object> dialogfeld = name => d.GetType().GetField(name, alle).GetValue(d);
+						if (klicks++ == 0)
+						{
+							((System.Windows.Forms.ComboBox)dialogfeld("cobTyp")).SelectedItem = typ;
+							((RessourcenPicker)dialogfeld("ucRessPicker")).Text = nummer;
+						}
+						((System.Windows.Forms.Button)dialogfeld(klicks == 1 ? "buOK" : "buAbbrechen")).PerformClick();
+					}, () => MausNachrichten(zuordnen, new System.Drawing.Point(zuordnen.Width / 2, zuordnen.Height / 2), false)));
+				};
+				Assert.Null(zuordnung(WindowsControlLibrary.SpecialControls.StrukturTyp.Maschine, m.Nummer));
+				Assert.Null(zuordnung(WindowsControlLibrary.SpecialControls.StrukturTyp.Arbeitskraft, "3106"));
+				Assert.Equal(new[] { m.Nummer, a.Nummer }.OrderBy(n => n), ((System.Windows.Forms.ListView)feld("lvRessourcen")).Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.Text).OrderBy(n => n));
+			}
+			foreach (Tuple<string, int> r in new[] { Tuple.Create("Maschine", m.RessourcenHeaderID), Tuple.Create("Arbeitskraft", a.RessourcenHeaderID) })
+				Assert.Equal(montage.ID + "|0|0", Db.gettext("SELECT CONCAT(h.werkbereichID,'|',x.UnterTypID,'|',(SELECT COUNT(*) FROM datensatzsperre s WHERE s.aTabelle='ressourcenheader' AND s.DatensatzID=h.RessourcenHeaderID))"
+					+ " FROM RessourcenHeader h JOIN " + r.Item1 + " x ON x.RessourcenHeaderID=h.RessourcenHeaderID WHERE h.RessourcenHeaderID=@h", new Parameter("h", r.Item2)));
 
 			// Saved again after loading, the machine stays in the area.
 			Maschine geladen = new Maschine(m.ID);

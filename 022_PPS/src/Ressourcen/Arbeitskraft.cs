@@ -901,7 +901,7 @@ namespace PPS.Ressourcen
                 }
                 dbConn.UpdateValues("Arbeitskraft",
                 "ArbeitskraftID = " + arbeitsKraftID,
-                new Parameter("UntertypID", UnterTyp.StrukturID),
+                new Parameter("UntertypID", UnterTyp != null ? UnterTyp.StrukturID : 0),
                 new Parameter("aBemerkungHistory", BemerkungHistory),
                 new Parameter("aBemerkung", Bemerkung),
                 new Parameter("PersID", Personal),

@@ -293,6 +293,8 @@ namespace PPS.Stammdaten
 			buVerschieben.SetBounds(136, 286, 120, 25);
 			foreach (Button b in new Button[] { buZuordnen, buVerschieben })
 				b.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			// The page's size in the tab control, from which the anchors take their distances (not its first 200 x 100).
+			tabRessourcen.Size = new System.Drawing.Size(421, 335);
 			tabRessourcen.Controls.Add(lvRessourcen);
 			tabRessourcen.Controls.Add(buZuordnen);
 			tabRessourcen.Controls.Add(buVerschieben);

@@ -981,7 +981,7 @@ namespace Fenvito.Tests
 		// his class (terms 1 by their match code; his person account made when the ledger first takes
 		// him); 12 instalments end 12 months from today; the recurring booking keeps the terms, the
 		// end and the count. A cost booking to a supplier the import gave new terms (14 days net)
-		// proposes those.
+		// proposes those; his credit limit (2500) is stored with him.
 		[Fact]
 		public void WiederkehrendeBuchungMitDialog()
 		{
@@ -997,9 +997,11 @@ namespace Fenvito.Tests
 			lieferant.Firmenbezeichnung1 = "Holz AG";
 			lieferant.Zahlungsbedingung = "14 Tage netto";
 			lieferant.ZBedNetto = "14";
+			lieferant.Kreditlimit = 2500m;
 			ds.Lieferanten.AddLieferantenRow(lieferant);
 			Import.ImportFactorys.WaWi.WaWiImport.ImportKunden(ds);
 			Import.ImportFactorys.WaWi.WaWiImport.ImportLieferanten(ds);
+			Assert.Equal(2500m, LieferantenModul.Lieferant.LieferantLaden(70002).Bonitaet.Kreditlimit);
 			Standardbuchung b = Buchung(u, new Sitzung(u), 1200, 8400, 119m, 3);
 			b.KontoSoll = PersonKonto.PersonKontoLaden(u, 10002, KontoArt.Kunde);
 			b.PeriodischVerbuchen = true;

@@ -31,9 +31,10 @@ namespace LieferantenModul
 			}
 		}
 
-		/// <summary>A new supplier, not stored yet.</summary>
+		/// <summary>A new supplier, not stored yet; its credit rating is a new one with the limit of new suppliers (Bonitaet of the supplier type).</summary>
 		public Lieferant()
 		{
+			Bonitaet = new FiBuModul.Bonitaet(WindowsControlLibrary.GeschäftspartnerTyp.Lieferant);
 		}
 
 		private Fenvito.Änderungsverfolgung.History history;

@@ -20,6 +20,7 @@ namespace GeschäftspartnerModul
 		private Anschrift anschrift = new Anschrift();
 		private int zahlungsbedingungID;
 		private int bonitaetID;
+		private FiBuModul.Bonitaet bonitaet;
 		private ZahlungsArt zahlungsArt;
 		private int mahnStufe;
 		private int bankverbindungenID;
@@ -80,7 +81,8 @@ namespace GeschäftspartnerModul
 				gp.firmBez2 = rd.GetString("aFirmBez2");
 				anschriftID = rd.GetNullsafeInt("AnschriftID");
 				gp.zahlungsbedingungID = rd.GetInt32("ZBedID");
-				gp.bonitaetID = rd.GetInt32("BonitaetID");
+				gp.bonitaetID = rd.GetInt32("BoniID");
+				gp.bonitaet = null;
 				gp.zahlungsArt = ZahlungsArt.GetByID(rd.GetInt32("eZahlungsart"));
 				gp.mahnStufe = rd.GetInt32("MahnStufe");
 				gp.bankverbindungenID = rd.GetInt32("BankVerbindungenID");
@@ -165,10 +167,11 @@ namespace GeschäftspartnerModul
 			set { zahlungsbedingungID = value == null ? 0 : value.ID; }
 		}
 
-		/// <summary>The partner's credit rating, or null.</summary>
+		/// <summary>The partner's credit rating (kunden.BoniID), or null; loaded once and kept, so that what is set on it is written when the partner's fields are.</summary>
 		public FiBuModul.Bonitaet Bonitaet
 		{
-			get { return DatensatzToolkit.IsValidID(bonitaetID) ? new FiBuModul.Bonitaet(bonitaetID) : null; }
+			get { return bonitaet ?? (bonitaet = DatensatzToolkit.IsValidID(bonitaetID) ? new FiBuModul.Bonitaet(bonitaetID) : null); }
+			protected set { bonitaet = value; }
 		}
 
 		/// <summary>The partner's person account (customer or supplier account of its number).</summary>
@@ -259,16 +262,19 @@ namespace GeschäftspartnerModul
 			id = User.Current.Datenbankverbindung.InsertValues_ID("kunden", new Parameter("Nummer", nummer), new Parameter("eTyp", typ.ID));
 		}
 
-		/// <summary>Writes the partner's own fields (numbers, names, communication, notes, payment terms, bank accounts, status) and its address.</summary>
+		/// <summary>Writes the partner's own fields (numbers, names, communication, notes, payment terms, credit rating, bank accounts, status) and its address.</summary>
 		protected void FelderSpeichern()
 		{
 			Save();
+			if (bonitaet != null)
+				bonitaet.Save();
 			User.Current.Datenbankverbindung.UpdateValues("kunden", "KundenID=" + id,
 				new Parameter("Nummer", nummer), new Parameter("aEigeneNummer", eigeneNummer), new Parameter("eStatus", (int)status),
 				new Parameter("UST", ust), new Parameter("aEmail", email), new Parameter("aMobil", mobil), new Parameter("aMobilVorw", mobilVorw),
 				new Parameter("aFax", fax), new Parameter("aFaxVorw", faxVorw), new Parameter("aTelefon", telefon), new Parameter("aTelefonVorw", telefonVorw),
 				new Parameter("aWeb", web), new Parameter("aNotizen", notizen),
 				new Parameter("ZBedID", DB_Connection.NullsafeInt(zahlungsbedingungID)),
+				new Parameter("BoniID", DB_Connection.NullsafeInt(bonitaet == null ? bonitaetID : bonitaet.BonitaetID)),
 				new Parameter("BankVerbindungenID", DB_Connection.NullsafeInt(bankverbindungenID)));
 		}
 

@@ -63,7 +63,6 @@ CREATE TABLE IF NOT EXISTS kunden (
   AnschriftID INT NULL,
   LandID INT NULL,
   BankVerbindungenID INT NULL,
-  BonitaetID INT NULL,
   eZahlungsart INT NOT NULL DEFAULT 0,
   MahnStufe INT NOT NULL DEFAULT 0,
   UST VARCHAR(20) NOT NULL DEFAULT '',

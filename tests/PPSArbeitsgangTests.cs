@@ -644,7 +644,9 @@ namespace Fenvito.Tests
 		/// its button up clicks): no note, and the dialog shows again for the next; the same
 		/// with 9642 and 3. Both are stored with their quantities. Then the unknown number 9649 typed
 		/// and Weiter clicked gets its note as the field is left, the dialog stays open, and nothing
-		/// more is stored.
+		/// more is stored. Then (issue 70, item 8) the number emptied and the quantity field clicked:
+		/// the note shows as its button goes down, and the button goes up while the box is open;
+		/// Abbrechen clicked with the mouse then closes the dialog.
 		/// </summary>
 		[Fact]
 		public void BaugruppenMitWeiterHinzufügen()
@@ -655,6 +657,8 @@ namespace Fenvito.Tests
 			Arbeitsgang ag = null;
 			List<string> hinweise = new List<string>();
 			bool offen = false;
+			string leer = null;
+			bool abgebrochen = false;
 			try
 			{
 				using (ArbeitsgangFormular f = ArbeitsgangFenster())
@@ -666,6 +670,9 @@ namespace Fenvito.Tests
 					Feld<TabControl>(f, "tabControl").SelectedTab = Feld<TabPage>(f, "tabEigen");
 					// A click with the mouse in the control's middle: its button down, then up.
 					System.Action<Control> klicken = c => PPSRessourcenTests.MausNachrichten(c, new System.Drawing.Point(c.Width / 2, c.Height / 2), false);
+					// The control that holds the mouse, if one does: Mono gives it the mouse's messages wherever the pointer is.
+					System.Func<Control, Control> fänger = null;
+					fänger = c => c.Capture ? c : c.Controls.Cast<Control>().Select(fänger).FirstOrDefault(k => k != null);
 					string[][] eingaben = { new[] { "9641", "2" }, new[] { "9642", "3" }, new[] { "9649" } };
 					bool läuft = false;
 					FenvitoTests.MitAntwort(d => d is AGBaugruppenDialog && !läuft && hinweise.Count < eingaben.Length, d =>
@@ -688,6 +695,20 @@ namespace Fenvito.Tests
 						if (hinweise.Count == eingaben.Length)
 						{
 							offen = d.Visible;
+							TextBox nummer = Feld<TextBox>(Feld<TechnologiePicker>(d, "ucTechnologie"), "tbNummer");
+							TextBox menge = Feld<TextBox>(Feld<EinheitenControl>(d, "ucMengeV"), "tbWert");
+							klicken(nummer);
+							nummer.Text = "";
+							// The quantity field's button down alone: the note's box opens in it, and the button goes up
+							// while the box is open, before the field takes the mouse.
+							leer = FenvitoTests.Hinweis(() => typeof(Control).GetMethod("WndProc", alle).Invoke(menge, new object[] {
+								Message.Create(menge.Handle, 0x201, (System.IntPtr)1, (System.IntPtr)((menge.Height / 2 << 16) | menge.Width / 2)) }));
+							// The dialog runs what waits in its queue before the next click, which goes to Abbrechen's middle.
+							Application.DoEvents();
+							Button abbrechen = Feld<Button>(d, "buAbbrechen");
+							Control maus = fänger(d) ?? abbrechen;
+							PPSRessourcenTests.MausNachrichten(maus, maus.PointToClient(abbrechen.PointToScreen(new System.Drawing.Point(abbrechen.Width / 2, abbrechen.Height / 2))), false);
+							abgebrochen = d.DialogResult == DialogResult.Cancel;
 							d.DialogResult = DialogResult.Cancel;
 						}
 						läuft = false;
@@ -695,6 +716,8 @@ namespace Fenvito.Tests
 				}
 				Assert.Equal(new string[] { null, null, "Bitte geben sie eine korrekte Technologienummer ein!" }, hinweise);
 				Assert.True(offen);
+				Assert.Equal("Bitte geben sie eine korrekte Technologienummer ein!", leer);
+				Assert.True(abgebrochen);
 				Assert.Equal(technologien[0].ID + ":2.0000," + technologien[1].ID + ":3.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(technologieID,':',fpMengeVar) ORDER BY baugruppenZuOID) FROM EigenLeistungBgZuO WHERE EigenleistungID=@e",
 					new Parameter("e", ag.Eigenleistung.EigenleistungID)));
 			}

@@ -14,13 +14,13 @@ namespace WindowsControlLibrary
 		/// <summary>Shows an error that was caught instead of thrown.</summary>
 		public static void Notification(Exception ex)
 		{
-			MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			Zeigen(ex.Message, Application.ProductName, MessageBoxIcon.Error);
 		}
 
 		/// <summary>Shows an error that was caught instead of thrown, under a title.</summary>
 		public static void Notification(Exception ex, string titel)
 		{
-			MessageBox.Show(ex.Message, titel, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			Zeigen(ex.Message, titel, MessageBoxIcon.Error);
 		}
 
 		/// <summary>Shows a short note for the user (held back while events are cached).</summary>
@@ -37,7 +37,7 @@ namespace WindowsControlLibrary
 		{
 			Trace.WriteLine(text, "Notification");
 			if (!EventsCached)
-				MessageBox.Show(text, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				Zeigen(text, Application.ProductName, MessageBoxIcon.Information);
 			else if (allowDoubles || !gesammelt.Contains(text))
 				gesammelt.Add(text);
 		}
@@ -45,7 +45,29 @@ namespace WindowsControlLibrary
 		/// <summary>Shows a note for the user under the title.</summary>
 		public static void Notification(string text, string titel)
 		{
-			MessageBox.Show(text, titel, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			Zeigen(text, titel, MessageBoxIcon.Information);
+		}
+
+		/// <summary>
+		/// Shows the box and, once the step that gave it is done, lets go of the mouse a control of an open window
+		/// holds. A field's check that gives a note as a click moves the focus opens the box in the middle of that
+		/// click: Windows' box ends the click, but Mono's control clicked takes the mouse after the check, its button
+		/// already up, and would get the next click wherever it is made.
+		/// </summary>
+		private static void Zeigen(string text, string titel, MessageBoxIcon symbol)
+		{
+			MessageBox.Show(text, titel, MessageBoxButtons.OK, symbol);
+			foreach (Form fenster in Application.OpenForms)
+				if (fenster.IsHandleCreated)
+					fenster.BeginInvoke(new MethodInvoker(delegate { Loslassen(fenster); }));
+		}
+
+		/// <summary>Lets go of the mouse the control or one of its children holds.</summary>
+		private static void Loslassen(Control c)
+		{
+			c.Capture = false;
+			foreach (Control kind in c.Controls)
+				Loslassen(kind);
 		}
 	
 		private static int cacheTiefe;
@@ -67,7 +89,7 @@ namespace WindowsControlLibrary
 			string text = string.Join(Environment.NewLine, gesammelt);
 			gesammelt.Clear();
 			if (showMessages)
-				MessageBox.Show(text, titel ?? Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				Zeigen(text, titel ?? Application.ProductName, MessageBoxIcon.Information);
 		}
 
 		/// <summary>Ends a BeginCacheEvents; the outermost end shows the held-back notes in one box.</summary>

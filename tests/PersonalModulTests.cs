@@ -38,7 +38,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>A new employee saved by the program (he takes the next free ID).</summary>
-		private static Personal Neu(string name)
+		internal static Personal Neu(string name)
 		{
 			Vorlagen();
 			Personal p = new Personal();

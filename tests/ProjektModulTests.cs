@@ -265,10 +265,9 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Neu in the project window (made as ProjektFenster makes it, with the parts of its
-		/// constructor Neu and the search use): the new project, written at once without dates, is
-		/// listed with empty date columns by a search the user starts before saving it. Neu opens the
-		/// mask, but its sums (ProtectedSperre) stay locked.
+		/// Neu in the project window (made as ProjektFensterMitSuche makes it): the new project, written
+		/// at once without dates, is listed with empty date columns by a search the user starts before
+		/// saving it. Neu opens the mask, but its sums (ProtectedSperre) stay locked.
 		/// </summary>
 		[Fact]
 		public void NeuesProjektOhneDatumInDerListe()
@@ -276,13 +275,9 @@ namespace Fenvito.Tests
 			User u = Datenbank.User;
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Type t = typeof(ProjektFormular);
-			using (ProjektFormular f = ProjektFenster(null))
+			using (ProjektFormular f = ProjektFensterMitSuche(null))
 			{
 				ProjektSuchPanel panel = (ProjektSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f);
-				t.GetField("tabLoader", alle).SetValue(f, new TabPageLadeToolkit());
-				t.GetField("buTagebuch", alle).SetValue(f, new ToolBarButton());
-				t.GetField("buProjektPlan", alle).SetValue(f, new ToolBarButton());
-				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { panel, t.GetField("tcProjekt", alle).GetValue(f), false });
 				PPSRessourcenTests.Knopf(f, "buNeu");
 				Assert.True(((TextBox)t.GetField("tbVorMonat", alle).GetValue(f)).ReadOnly);
 				panel.SucheBeginnen();
@@ -292,7 +287,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Kopieren in the project window (made as NeuesProjektOhneDatumInDerListe makes it) on a
+		/// Kopieren in the project window (made as ProjektFensterMitSuche makes it) on a
 		/// project without dates, as Neu writes it, picked in its list: the Kopieren button, the copy
 		/// dialog's "Kopieren" with one year: the copy is saved without dates, the one new project,
 		/// and shown.
@@ -304,13 +299,9 @@ namespace Fenvito.Tests
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Type t = typeof(ProjektFormular);
 			Projekt p = new Projekt();
-			using (ProjektFormular f = ProjektFenster(p))
+			using (ProjektFormular f = ProjektFensterMitSuche(p))
 			{
 				ProjektSuchPanel panel = (ProjektSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f);
-				t.GetField("tabLoader", alle).SetValue(f, new TabPageLadeToolkit());
-				t.GetField("buTagebuch", alle).SetValue(f, new ToolBarButton());
-				t.GetField("buProjektPlan", alle).SetValue(f, new ToolBarButton());
-				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { panel, t.GetField("tcProjekt", alle).GetValue(f), false });
 				f.Show();
 				panel.SucheBeginnen();
 				panel.ProjektListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
@@ -322,6 +313,86 @@ namespace Fenvito.Tests
 				Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Projekte WHERE ProjektID>@p", new Parameter("p", p.ID)));
 				Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Projekte WHERE ProjektID=@k AND dateStart IS NULL AND dateAbschluss IS NULL", new Parameter("k", f.AktProjekt.ID)));
 			}
+		}
+
+		/// <summary>
+		/// The project window (made as ProjektFensterMitSuche makes it) shown, two projects of two
+		/// employees (made through Personal and Projekt): its search panel's Erweitern clicked with the
+		/// mouse: the panel reaches the window's right edge and the mask is hidden (the window's
+		/// Bearbeiten reduces the panel where it finds the mask hidden); the Bearbeiter picker and the
+		/// date bounds are the controls at their middles; the second employee's number typed in the
+		/// picker, a search lists his project only. Reduzieren: the panel at its width again, the mask
+		/// shown.
+		/// </summary>
+		[Fact]
+		public void ProjektsucheErweitertNachBearbeiter()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Projekt[] projekte = new Projekt[2];
+			PersonalModul.Personal[] bearbeiter = new PersonalModul.Personal[2];
+			for (int i = 0; i < 2; i++)
+			{
+				bearbeiter[i] = PersonalModulTests.Neu("Projektleiter" + i);
+				projekte[i] = new Projekt();
+				projekte[i].Nummer = "B-" + projekte[i].ID;
+				projekte[i].Bearbeiter = bearbeiter[i];
+				Assert.True(projekte[i].SaveFirst());
+			}
+			using (ProjektFormular f = ProjektFensterMitSuche(null))
+			{
+				ProjektSuchPanel panel = (ProjektSuchPanel)typeof(ProjektFormular).GetField("ucSuchPanel", alle).GetValue(f);
+				Control maske = (Control)typeof(ProjektFormular).GetField("tcProjekt", alle).GetValue(f);
+				Func<string, Control> feld = name => (Control)typeof(ProjektSuchPanel).GetField(name, alle).GetValue(panel);
+				f.Show();
+				// The control drawn at the middle of the given one, which a click there reaches.
+				Func<Control, Control> getroffen = c =>
+				{
+					System.Drawing.Point p = c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2));
+					Control oben = f;
+					for (Control k; (k = oben.GetChildAtPoint(oben.PointToClient(p), GetChildAtPointSkip.Invisible)) != null; )
+						oben = k;
+					return oben;
+				};
+				Action<Control> klicken = c =>
+				{
+					Control oben = getroffen(c);
+					PPSRessourcenTests.MausNachrichten(oben, new System.Drawing.Point(oben.Width / 2, oben.Height / 2), false);
+				};
+				Control knopf = feld("buErweitert");
+				klicken(knopf);
+				Assert.Equal("Reduzieren", knopf.Text);
+				Assert.Equal(f.ClientSize.Width, panel.Right);
+				Assert.False(maske.Visible);
+				foreach (string name in new[] { "ucBearbeiter", "datevon", "datebis" })
+					Assert.True(feld(name).Contains(getroffen(feld(name))) || getroffen(feld(name)) == feld(name), name);
+				Control nummer = (Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(feld("ucBearbeiter"));
+				klicken(nummer);
+				nummer.Text = bearbeiter[1].Nummer.ToString();
+				typeof(PersonalModul.PersonalPicker).GetMethod("PickerValidating", alle).Invoke(feld("ucBearbeiter"), null);
+				panel.SucheBeginnen();
+				Assert.Equal(new[] { projekte[1].ID }, panel.ProjektListView.Items.Cast<ListViewItem>().Select(i => (int)i.Tag));
+				klicken(knopf);
+				Assert.Equal("Erweitern", knopf.Text);
+				Assert.Equal(384, panel.Width);
+				Assert.True(maske.Contains(getroffen(maske)));
+			}
+		}
+
+		/// <summary>
+		/// The project window (made as ProjektFenster makes it) with the parts of its constructor Neu
+		/// and the search use: its tab loader and own tool bar buttons, and the base joined to its
+		/// search panel and tab control.
+		/// </summary>
+		private static ProjektFormular ProjektFensterMitSuche(Projekt p)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ProjektFormular);
+			ProjektFormular f = ProjektFenster(p);
+			t.GetField("tabLoader", alle).SetValue(f, new TabPageLadeToolkit());
+			t.GetField("buTagebuch", alle).SetValue(f, new ToolBarButton());
+			t.GetField("buProjektPlan", alle).SetValue(f, new ToolBarButton());
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { t.GetField("ucSuchPanel", alle).GetValue(f), t.GetField("tcProjekt", alle).GetValue(f), false });
+			return f;
 		}
 
 		/// <summary>

@@ -66,10 +66,38 @@ namespace WindowsControlLibrary
 		{
 		}
 
-		/// <summary>Switches between the narrow and the extended panel; the button shows the way back.</summary>
+		/// <summary>The width the panel had before Erweitern widened it (0 while it is not widened).</summary>
+		private int reduziertBreite;
+		/// <summary>The controls beside the panel that the widened panel covers (the mask), hidden until it is reduced.</summary>
+		private readonly System.Collections.Generic.List<Control> verdeckt = new System.Collections.Generic.List<Control>();
+
+		/// <summary>
+		/// Switches between the narrow and the extended panel; the button shows the way back. Extended,
+		/// the panel reaches to its parent's right edge, so its fields beyond its narrow width show, and
+		/// the controls it then covers are hidden; reduced, it goes back to the width it had and shows them.
+		/// </summary>
 		protected void OnErweitern(Button button)
 		{
-			extended = !extended;
+			extended = reduziertBreite == 0;
+			if (extended && Parent != null)
+			{
+				System.Drawing.Rectangle streifen = new System.Drawing.Rectangle(Right, Top, Parent.ClientSize.Width - Right, Height);
+				foreach (Control c in Parent.Controls)
+					if (c != this && c.Visible && c.Bounds.IntersectsWith(streifen))
+						verdeckt.Add(c);
+				foreach (Control c in verdeckt)
+					c.Visible = false;
+				reduziertBreite = Width;
+				Width = Parent.ClientSize.Width - Left;
+			}
+			else if (!extended)
+			{
+				Width = reduziertBreite;
+				reduziertBreite = 0;
+				foreach (Control c in verdeckt)
+					c.Visible = true;
+				verdeckt.Clear();
+			}
 			if (button != null)
 				button.Text = Sprachtools.Translate(extended ? "Reduzieren" : "Erweitern");
 		}

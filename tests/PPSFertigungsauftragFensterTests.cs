@@ -304,18 +304,19 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// Loading the edit window (its MaskenLaden, on its designer's controls; the licensed window is
 		/// made without its constructors): an order of 10 pieces, Eingesteuert, shows its number,
-		/// quantity and status in the fields. Its operation reported by two workers (employees saved
+		/// quantity and status in the fields. Its operation 2 reported by two workers (employees saved
 		/// with their PPS worker) on two machines (made in the machine window), Anna 4 on the first,
-		/// Bernd 3 and Anna 2 on the second: on the BDE history tab Anna's number typed in the worker
-		/// filter (without its "P") leaves her two entries, the second machine's number in the machine
-		/// filter the two made on it; an unknown worker's number gets the picker's note, an unknown
-		/// machine's its error, and the history stays whole; "..." of either filter opens its search
-		/// window (refused here by its licence).
+		/// Bernd 3 and Anna 2 on the second, its operation 3 by Anna 1 on the first: on the BDE history
+		/// tab Anna's number typed in the worker filter (without its "P") leaves her three entries, the
+		/// operations still shown in their order (2, 3), as again once the filter is emptied; the second
+		/// machine's number in the machine filter the two made on it; an unknown worker's number gets
+		/// the picker's note, an unknown machine's its error, and the history stays whole; "..." of
+		/// either filter opens its search window (refused here by its licence).
 		/// </summary>
 		[Fact]
 		public void EditFensterZeigtAuftrag()
 		{
-			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9306, 10m, 0m);
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9306, 10m, 0m, "3");
 			PPS.PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE = false;
 			PersonalModul.Personal anna = new PersonalModul.Personal { Name = "Muster", Vorname = "Anna", PPSArbeitskraftAnlegen = true };
 			PersonalModul.Personal bernd = new PersonalModul.Personal { Name = "Beispiel", Vorname = "Bernd", PPSArbeitskraftAnlegen = true };
@@ -328,6 +329,10 @@ namespace Fenvito.Tests
 			ag.MengenMelden(new WertEinheit(3m, ag.SollMenge.AktEinheit), null0, null0, null0, akBernd, drehbank, false);
 			ag.MengenMelden(new WertEinheit(2m, ag.SollMenge.AktEinheit), null0, null0, null0, akAnna, drehbank, false);
 			ag.SaveMengen();
+			// the order's second operation (3): Anna 1 on the milling machine
+			FertigungsauftragPosition ag3 = new Fertigungsauftrag(ag.FEAuftrag.ID).GetAllePositionen().Cast<FertigungsauftragPosition>().Single(p => p.PositionsNummer == "3");
+			ag3.MengenMelden(new WertEinheit(1m, ag3.SollMenge.AktEinheit), null0, null0, null0, akAnna, fräse, false);
+			ag3.SaveMengen();
 			Fertigungsauftrag fa = new Fertigungsauftrag(ag.FEAuftrag.ID);
 			Type t = typeof(FertigungsauftragEditForm);
 			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
@@ -376,14 +381,20 @@ namespace Fenvito.Tests
 					typeof(System.Windows.Forms.Control).GetMethod("OnValidating", alle).Invoke(box, new object[] { e });
 					return e.Cancel;
 				};
-				string alles = "Anna/Drehbank 2, Anna/Fräse 4, Bernd/Drehbank 3";
+				// the operations' rows shown, by their position numbers
+				Func<string> positionen = () => string.Join(" ", ((System.Windows.Forms.ListView)feld("lvHistory")).Items.OfType<System.Windows.Forms.TreeListViewItem>()
+					.Where(i => i.Parent == null).Select(i => i.SubItems[((System.Windows.Forms.ColumnHeader)feld("chPositionenHistory")).Index].Text));
+				string alles = "Anna/Drehbank 2, Anna/Fräse 1, Anna/Fräse 4, Bernd/Drehbank 3";
 				Assert.Equal(alles, gezeigt());
+				Assert.Equal("2 3", positionen());
 
 				Assert.Null(FenvitoTests.Hinweis(() => Assert.False(tippen(personal, anna.Nummer.ToString()))));
 				Assert.Equal("P" + anna.Nummer, personal.RessourcenNummer);
-				Assert.Equal("Anna/Drehbank 2, Anna/Fräse 4", gezeigt());
+				Assert.Equal("Anna/Drehbank 2, Anna/Fräse 1, Anna/Fräse 4", gezeigt());
+				Assert.Equal("2 3", positionen());
 				Assert.False(tippen(personal, ""));
 				Assert.Equal(alles, gezeigt());
+				Assert.Equal("2 3", positionen());
 				Assert.False(tippen(maschine, drehbank.Nummer));
 				Assert.Equal("Anna/Drehbank 2, Bernd/Drehbank 3", gezeigt());
 				Assert.False(tippen(maschine, ""));

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Benutzerverwaltung;
 using LagerModul;
 using PPS.Fertigungsaufträge;
@@ -233,20 +234,27 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// An order working the copy of a technology with one operation (T-nummer): the main
-		/// position names the copy, the operation position its technology position.
+		/// position names the copy, the operation position (2) its technology position; with weitere,
+		/// the technology's further operations as the order's positions of those numbers.
 		/// </summary>
-		internal static FertigungsauftragPosition AuftragMitArbeitsgang(int nummer, decimal soll, decimal ist)
+		internal static FertigungsauftragPosition AuftragMitArbeitsgang(int nummer, decimal soll, decimal ist, params string[] weitere)
 		{
 			User u = Datenbank.User;
-			PPS.Planung.Technologien.Technologie kopie = PPSPlanungTests.NeueTechnologie("T-" + nummer, 1, 10).CopyForAuftrag();
+			string[] nummern = new[] { "2" }.Concat(weitere).ToArray();
+			PPS.Planung.Technologien.Technologie kopie = PPSPlanungTests.NeueTechnologie("T-" + nummer, 1, nummern.Select((n, i) => 10 * (i + 1)).ToArray()).CopyForAuftrag();
 			int id = NeuerAuftrag(nummer, FertigungsauftragStatus.Eingesteuert.ID);
 			Db.nonquery("UPDATE Fertigungsauftrag SET TechnologieID=@t WHERE AuftragID=@a", new Parameter("t", kopie.ID), new Parameter("a", id));
 			Db.nonquery("UPDATE Fertigungsauftragsposition SET KomponentenID=@t WHERE AuftragID=@a AND OberPositionID IS NULL", new Parameter("t", kopie.ID), new Parameter("a", id));
-			PPS.Planung.Technologien.TechnologiePosition tp = kopie.Positioncollection[0];
 			int haupt = int.Parse(Db.gettext("SELECT PositionID FROM Fertigungsauftragsposition WHERE AuftragID=@a AND OberPositionID IS NULL", new Parameter("a", id)));
-			int ag = Position(id, haupt, PPS.Planung.Technologien.PositionsTyp.Arbeitsgang.ID, "2", tp.KomponentID, soll);
-			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosID=@p, fpIstMenge=@i, fpIstMengeWE=@we, fpMehrarbeit=0, fpMehrarbeitWE=@we WHERE PositionID=@f",
-				new Parameter("p", tp.PosID), new Parameter("i", ist), new Parameter("we", (int)EEinheitenID.Stück), new Parameter("f", ag));
+			int ag = 0;
+			for (int n = 0; n < nummern.Length; n++)
+			{
+				PPS.Planung.Technologien.TechnologiePosition tp = kopie.Positioncollection[n];
+				int f = Position(id, haupt, PPS.Planung.Technologien.PositionsTyp.Arbeitsgang.ID, nummern[n], tp.KomponentID, soll);
+				Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosID=@p, fpIstMenge=@i, fpIstMengeWE=@we, fpMehrarbeit=0, fpMehrarbeitWE=@we WHERE PositionID=@f",
+					new Parameter("p", tp.PosID), new Parameter("i", ist), new Parameter("we", (int)EEinheitenID.Stück), new Parameter("f", f));
+				ag = n == 0 ? f : ag;
+			}
 			foreach (FertigungsauftragPosition fap in new Fertigungsauftrag(id).GetAllePositionen())
 			{
 				if (fap.ID == ag)

@@ -90,6 +90,13 @@ namespace System.Windows.Forms
 			get { return items; }
 		}
 
+		/// <summary>Removes every row, the tree's too (the list's own Empty takes only the rows shown).</summary>
+		public new void Empty()
+		{
+			base.Empty();
+			items.Clear();
+		}
+
 		/// <summary>The list's focused row; focusing a row selects it alone (a row not shown: none).</summary>
 		public new TreeListViewItem FocusedItem
 		{

@@ -606,6 +606,146 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The trip log (licensed) made as the tests make licensed windows, then its constructor's
+		/// steps in their order.
+		/// </summary>
+		private static FahrtenbuchFormular FahrtenbuchFenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(FahrtenbuchFormular);
+			FahrtenbuchFormular f = PPSRessourcenTests.Fenster<FahrtenbuchFormular>();
+			Func<string, object> feld = name => (t.GetField(name, alle) ?? typeof(FenvitoBaseForm).GetField(name, alle)).GetValue(f);
+			Func<Type, string, Delegate> methode = (typ, name) => Delegate.CreateDelegate(typ, f, t.GetMethod(name, alle) ?? typeof(WindowsControlLibrary.Base.FenvitoFormular).GetMethod(name, alle));
+			typeof(WindowsControlLibrary.Base.FenvitoFormular).GetField("itemMenu", alle).SetValue(f, new ContextMenu());
+			foreach (FieldInfo tabelle in t.GetFields(alle).Where(x => x.FieldType.Namespace == "Fenvito.Dal.Schema"))
+				tabelle.SetValue(f, typeof(Fenvito.Dal.Schema.Tables).GetFields().Single(x => x.FieldType == tabelle.FieldType).GetValue(null));
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			t.GetMethod("MicrosoftDesignerBugFix", alle).Invoke(f, null);
+			FahrtenbuchSuchPanel suche = (FahrtenbuchSuchPanel)feld("ucsuchPanel");
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, feld("tabControlFahrtenbuch"), false });
+			foreach (string name in new[] { "ActiveListView_SelectedIndexChanged", "fahrtenbuchsuchpanel_ListView_SelectedIndexChanged" })
+				suche.ActiveListView.SelectedIndexChanged += (EventHandler)methode(typeof(EventHandler), name);
+			suche.ActiveListView.ItemActivate += (EventHandler)methode(typeof(EventHandler), "ActiveListView_ItemActivate");
+			((WindowsControlLibrary.Base.TabLoader)typeof(WindowsControlLibrary.Base.FenvitoFormular).GetProperty("TabLoader", alle).GetValue(f))
+				.Add((TabPage)feld("tpFahrt"), (MethodInvoker)methode(typeof(MethodInvoker), "TabFahrtLaden"));
+			((ToolBarButton)feld("buNeu")).Enabled = ((ToolBarButton)feld("buBuchen")).Enabled = false;
+			ToolBar leiste = (ToolBar)feld("toolBar");
+			foreach (Tuple<string, int> knopf in new[] { Tuple.Create("buBuchen", 6), Tuple.Create("buErinnerung", 8), Tuple.Create("buEreignis", 9), Tuple.Create("buPrint", 10) })
+			{
+				leiste.Buttons.Remove((ToolBarButton)feld(knopf.Item1));
+				leiste.Buttons.Insert(knopf.Item2, (ToolBarButton)feld(knopf.Item1));
+			}
+			((ToolBarButton)feld("buPrint")).Enabled = false;
+			leiste.ButtonClick += (ToolBarButtonClickEventHandler)methode(typeof(ToolBarButtonClickEventHandler), "toolBar_ButtonClick");
+			suche.fzGewählt += (FahrtenbuchSuchPanel.ehFzgewählt)methode(typeof(FahrtenbuchSuchPanel.ehFzgewählt), "ucsuchPanel_fzgewählt");
+			AnschriftsFeld[] anschriften = { (AnschriftsFeld)feld("ucAnschVon"), (AnschriftsFeld)feld("ucAnschNach") };
+			foreach (TextBox feldText in anschriften.Select(a => (TextBox)a.tbOrt).Concat(anschriften.Select(a => (TextBox)a.tbPLZ)))
+				feldText.TextChanged += (EventHandler)methode(typeof(EventHandler), "tbOrt_TextChanged");
+			((ComboBox)feld("cobNutzung")).Items.AddRange(NutzungsArt.GetValues());
+			WindowsControlLibrary.SpecialControls.StrukturenPicker kategorie = (WindowsControlLibrary.SpecialControls.StrukturenPicker)feld("pickKategorie");
+			kategorie.StrukturTyp = WindowsControlLibrary.SpecialControls.StrukturTyp.FuhrparkKategorie;
+			kategorie.User = Datenbank.User;
+			((NumericUpDown)feld("numDauerMin")).Value = ((NumericUpDown)feld("numDauerStd")).Value = 0;
+			foreach (AnschriftsFeld anschrift in anschriften)
+				anschrift.User = Datenbank.User;
+			((Control)feld("gbRoute")).ContextMenu = new ContextMenu(new[] { new MenuItem("Routenliste Bearbeiten", (EventHandler)methode(typeof(EventHandler), "RoutenBearbeiten")) });
+			((ToolBarButton)feld("buNeu")).DropDownMenu = new ContextMenu(new[] { new MenuItem("Reise eintragen", (EventHandler)methode(typeof(EventHandler), "ReiseEintragen")) });
+			return f;
+		}
+
+		/// <summary>
+		/// The trip log opened (its Load) for a vehicle whose driver is a temporary worker, two trips
+		/// made with Neu, which presets that worker with "Fremdpersonal" ticked: the first with the box
+		/// unticked and an employee typed as the driver, the second with the other of two temporary
+		/// workers typed; places, times and distance entered, Speichern stores each with its driver.
+		/// The window closed and opened again shows the vehicle it was closed with; the employee's trip
+		/// picked in its list, then the temporary worker's trip shows him with "Fremdpersonal" ticked,
+		/// and Bearbeiten and Speichern keep him as its driver.
+		/// </summary>
+		[Fact]
+		public void FahrtenMitLeiharbeiterImFahrtenbuch()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Fahrzeug fz = Fahrzeug("K-FB 1", 1000);
+			PersonalModul.Personal angestellt = new PersonalModul.Personal();
+			angestellt.Vorname = "Ida";
+			angestellt.Name = "Fahr";
+			angestellt.Save();
+			PersonalModul.Leiharbeiter[] leih = { new PersonalModul.Leiharbeiter(), new PersonalModul.Leiharbeiter() };
+			leih[0].Vorname = "Lea";
+			leih[1].Vorname = "Leo";
+			foreach (PersonalModul.Leiharbeiter l in leih)
+			{
+				l.Name = "Fahr";
+				l.Save();
+			}
+			fz.Fremdid = leih[0].ID;
+			fz.Save();
+			string fahrer = "SELECT GROUP_CONCAT(CONCAT(IFNULL(PersID,''),'|',IFNULL(LeihArbID,''),'|',aFahrerVorname,' ',aFahrerName) ORDER BY DatetimeAbfahrt) FROM fahrtenbuch WHERE FahrzeugID=" + fz.ID;
+			System.Collections.Generic.List<Exception> fehler = new System.Collections.Generic.List<Exception>();
+			System.Threading.ThreadExceptionEventHandler melden = (s, e) => fehler.Add(e.Exception);
+			Application.ThreadException += melden;
+			try
+			{
+				for (int fenster = 0; fenster < 2; fenster++)
+					using (FahrtenbuchFormular f = FahrtenbuchFenster())
+					{
+						Func<string, object> feld = name => typeof(FahrtenbuchFormular).GetField(name, alle).GetValue(f);
+						CheckBox fremdpersonal = (CheckBox)feld("chFremdpersonal");
+						BasePicker fremd = (BasePicker)feld("pickerFremd");
+						Func<string> gezeigt = () => fremdpersonal.Checked + "|" + fremd.Visible + "|" + fremd.Bezeichnung;
+						FahrtenbuchSuchPanel suche = (FahrtenbuchSuchPanel)feld("ucsuchPanel");
+						f.Show();
+						if (fenster == 1)
+						{
+							Assert.Equal(fz.ID, suche.GewähltesFahrzeug?.ID);
+							foreach (string spalte in new[] { "PersID", "LeihArbID" })
+							{
+								int fahrt = int.Parse(Datenbank.User.Datenbankverbindung.gettext("SELECT FahrtenbuchID FROM fahrtenbuch WHERE " + spalte + " IS NOT NULL AND FahrzeugID=" + fz.ID));
+								suche.ActiveListView.SelectedItems.Clear();
+								suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == fahrt).Selected = true;
+							}
+							Assert.Equal("True|True|Leo Fahr", gezeigt());
+							PPSRessourcenTests.Knopf(f, "buBearbeiten");
+							((TextBox)feld("tbBemerkungen")).Text = "Messe";
+							PPSRessourcenTests.ImFensterSpeichern(f);
+							continue;
+						}
+						suche.picker.Fahrzeug = fz;
+						foreach (int tag in new[] { 2, 3 })
+						{
+							PPSRessourcenTests.Knopf(f, "buNeu");
+							Assert.Equal("True|True|Lea Fahr", gezeigt());
+							if (tag == 2)
+								fremdpersonal.Checked = false;
+							BasePicker picker = tag == 2 ? (BasePicker)feld("pickerPersonal") : fremd;
+							TextBox nummer = (TextBox)typeof(BasePicker).GetField("tbNummer", alle).GetValue(picker);
+							nummer.Text = (tag == 2 ? angestellt.Nummer : leih[1].Nummer).ToString();
+							typeof(Control).GetMethod("OnValidating", alle).Invoke(nummer, new object[] { new System.ComponentModel.CancelEventArgs() });
+							foreach (Tuple<string, string, string> a in new[] { Tuple.Create("ucAnschVon", "50667", "Köln"), Tuple.Create("ucAnschNach", "53111", "Bonn") })
+							{
+								((AnschriftsFeld)feld(a.Item1)).tbPLZ.Text = a.Item2;
+								((AnschriftsFeld)feld(a.Item1)).tbOrt.Text = a.Item3;
+							}
+							((FenvitoDatePicker)feld("pickDateAbfahrt")).Value = ((FenvitoDatePicker)feld("pickDateAnkunft")).Value = new DateTime(2024, 9, tag);
+							((FenvitoTimePicker)feld("pickZeitAbfahrt")).TimeSpan = new TimeSpan(8, 0, 0);
+							((FenvitoTimePicker)feld("pickZeitAnkunft")).TimeSpan = new TimeSpan(9, 0, 0);
+							((DecimalTextBox)feld("tbEntfernung")).Value = 30;
+							((DecimalTextBox)feld("tbKmStand")).Value = 970 + 30 * tag;
+							PPSRessourcenTests.ImFensterSpeichern(f);
+						}
+						f.Close();
+					}
+			}
+			finally
+			{
+				Application.ThreadException -= melden;
+			}
+			Assert.Empty(fehler);
+			Assert.Equal(angestellt.ID + "||Ida Fahr,|" + leih[1].ID + "|Leo Fahr", Datenbank.User.Datenbankverbindung.gettext(fahrer));
+		}
+
+		/// <summary>
 		/// The vehicle window: a vehicle picked in its list, Bearbeiten, a cost event added through the
 		/// event list's "Neu" (EreignissDlg): OK with the cost typed as "abc" is refused, the dialog stays
 		/// open and the field shows the note; with 119 OK closes it and the event is stored with it.

@@ -56,12 +56,17 @@ namespace WindowsControlLibrary
 			set { picker.Enabled = !value; }
 		}
 
+		/// <summary>
+		/// The date; one the picker can't show (before 1753, as an empty record's DateTime.MinValue)
+		/// stands at the nearest it can: the first commit's date field takes any date (its copy, 005
+		/// _FenvitoTimePicker, checks MinDate and MaxDate only as the user leaves it).
+		/// </summary>
 		public DateTime Value
 		{
 			get { return picker.Value; }
 			set
 			{
-				picker.Value = value;
+				picker.Value = value < picker.MinDate ? picker.MinDate : value > picker.MaxDate ? picker.MaxDate : value;
 				picker.Checked = true;
 			}
 		}

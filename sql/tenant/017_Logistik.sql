@@ -92,6 +92,13 @@ CREATE TABLE IF NOT EXISTS Fahrtenbuch (
   aBemerkungen TEXT NULL
 );
 
+-- The log book's vehicle last picked, one row a user (FahrtenbuchFormular: read as it opens,
+-- written as it closes).
+CREATE TABLE IF NOT EXISTS UserKonfig (
+  UserID INT NOT NULL PRIMARY KEY,
+  LetztesFbFahrzeug INT NOT NULL DEFAULT -1
+);
+
 CREATE TABLE IF NOT EXISTS Fahrzeugroute (
   FahrzeugRouteID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   fpEntfernung DECIMAL(18,4) NOT NULL DEFAULT 0,

@@ -1025,6 +1025,7 @@ namespace Logistik.Fahrtenbücher
 			cobNutzung.SelectedIndex = fb.Nutzungsid;
 			cobNutzung.Text = cobNutzung.SelectedItem.ToString();
 			cobRoute.Text = fb.Route;
+			chFremdpersonal.Checked = fb.Fremdid > 0;
 			if (fb.Fremdid != -1)
 				pickerFremd.LeihArbID = fb.Fremdid;
 			if (fb.Personalid != -1)
@@ -1249,6 +1250,7 @@ namespace Logistik.Fahrtenbücher
 
 			if (ucsuchPanel.GewähltesFahrzeug.Personalid != -1)
 				this.pickerPersonal.PersID = ucsuchPanel.GewähltesFahrzeug.Personalid;
+			chFremdpersonal.Checked = ucsuchPanel.GewähltesFahrzeug.Fremdid != -1;
 			if (ucsuchPanel.GewähltesFahrzeug.Fremdid != -1)
 				this.pickerFremd.LeihArbID = ucsuchPanel.GewähltesFahrzeug.Fremdid;
 		}
@@ -1817,6 +1819,7 @@ void chFremdpersonal_CheckedChanged(object sender, EventArgs e)
         pickerPersonal.Visible = false;
         pickerFremd.Visible = true;
         pickerFremd.DatensatzID=0;
+        pickerPersonal.DatensatzID = 0;
         pickerFremd.Location = pickerPersonal.Location;
     }
     else if (pickerFremd.Visible)

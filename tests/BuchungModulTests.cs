@@ -138,13 +138,9 @@ namespace Fenvito.Tests
 			rechnung.KontoSoll = Kunde(u);
 			rechnung.StandardBuchungVerbuchen();
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			using (StandardbuchungDialog1 f = PPSRessourcenTests.Fenster<StandardbuchungDialog1>())
+			using (StandardbuchungDialog1 f = Buchungsdialog(u))
 			{
 				Func<string, object> feld = name => typeof(StandardbuchungDialog1).GetField(name, alle).GetValue(f);
-				// the menu hands the dialog the current login, on whose connection the posting classes work
-				typeof(FenvitoBaseForm).GetField("user", alle).SetValue(f, u);
-				typeof(FenvitoBaseForm).GetField("dbConn", alle).SetValue(f, u.Datenbankverbindung);
-				typeof(StandardbuchungDialog1).GetMethod("Einrichten", alle).Invoke(f, null);
 				f.Show();
 				foreach (string name in new[] { "tbBelegNr1", "cbPeriodischbuchen", "tbBearbeiter", "tbSoAktJSaldo", "tbZahlungsbetrag", "buErweiternOP" })
 				{
@@ -192,6 +188,69 @@ namespace Fenvito.Tests
 			Assert.Equal("3", Wert("SELECT COUNT(*) FROM buchung"));
 			Assert.Equal(19m, Betrag("SELECT SUM(fpSteuerBetrag1) FROM buchung"));
 			Assert.Equal(119m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
+		}
+
+		/// <summary>The posting dialog as the main menu opens it, made as the tests make licensed windows, then its constructor's step.</summary>
+		private static StandardbuchungDialog1 Buchungsdialog(User u)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			StandardbuchungDialog1 f = PPSRessourcenTests.Fenster<StandardbuchungDialog1>();
+			// the menu hands the dialog the current login, on whose connection the posting classes work
+			typeof(FenvitoBaseForm).GetField("user", alle).SetValue(f, u);
+			typeof(FenvitoBaseForm).GetField("dbConn", alle).SetValue(f, u.Datenbankverbindung);
+			typeof(StandardbuchungDialog1).GetMethod("Einrichten", alle).Invoke(f, null);
+			return f;
+		}
+
+		// Issue 73, item 2: two bookings stored in a session, the dialog shown, the session picked: the
+		// first clicked in the list, Bearbeiten, a new Beleg-Nr. typed marks it changed and Speichern
+		// stores it; the second clicked, Bearbeiten, its amount changed: Verwerfen (Yes) shows the stored
+		// amount; a new Beleg-Nr. typed and the first clicked, the save question answered No: nothing
+		// stored, the first shown; its Beleg-Nr. changed and the dialog closed, answered Yes: stored.
+		[Fact]
+		public void GespeicherteBuchungImDialogÄndern()
+		{
+			User u = Einrichten();
+			Sitzung s = new Sitzung(u);
+			Standardbuchung[] b = { Buchung(u, s, 1200, 8400, 119m, 3), Buchung(u, s, 4400, 1200, 50m, 0) };
+			foreach (Standardbuchung x in b)
+				x.StandardBuchungVerbuchen();
+			Func<int, string> beleg = i => Wert("SELECT CONCAT(aBelegnr1,'|',fpBetrag) FROM buchung WHERE BuchungID=" + b[i].ID);
+			using (StandardbuchungDialog1 f = Buchungsdialog(u))
+			{
+				f.Show();
+				((SitzungPicker)Feld(f, "ucSitzung1")).Sitzung = s;
+				System.Windows.Forms.ListView liste = ((BuchungSuchPanel1)Feld(f, "ucSuchPanel")).BuchungListView;
+				System.Windows.Forms.Control belegNr = (System.Windows.Forms.Control)Feld(f, "tbBelegNr1");
+				DecimalTextBox betrag = (DecimalTextBox)Feld(f, "tbBetrag");
+				int fragen = 0;
+				Action<System.Windows.Forms.DialogResult, Action> antwort = (a, aktion) => FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm"
+					&& m.DialogResult == System.Windows.Forms.DialogResult.None, m => { fragen++; m.DialogResult = a; }, aktion);
+				Action<int> bearbeiten = zeile =>
+				{
+					PPSRessourcenTests.MausKlick(liste, zeile, 20, false);
+					PPSRessourcenTests.Klicken(f, "buBearbeiten");
+				};
+				bearbeiten(0);
+				belegNr.Text = "R-100X";
+				PPSRessourcenTests.Klicken(f, "buSpeichern");
+				Assert.Equal("R-100X|119.0000", beleg(0));
+				bearbeiten(1);
+				betrag.Value = 70m;
+				typeof(System.Windows.Forms.Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(betrag, new object[] { EventArgs.Empty });
+				antwort(System.Windows.Forms.DialogResult.Yes, () => PPSRessourcenTests.Klicken(f, "buVerwerfen"));
+				Assert.Equal(50m, betrag.Value);
+				bearbeiten(1);
+				belegNr.Text = "R-101X";
+				antwort(System.Windows.Forms.DialogResult.No, () => PPSRessourcenTests.MausKlick(liste, 0, 20, false));
+				Assert.Equal("2|R-100X", fragen + "|" + belegNr.Text);
+				bearbeiten(0);
+				belegNr.Text = "R-100Y";
+				antwort(System.Windows.Forms.DialogResult.Yes, f.Close);
+				Assert.Equal(3, fragen);
+			}
+			Assert.Equal("R-100Y|119.0000", beleg(0));
+			Assert.Equal("|50.0000", beleg(1));
 		}
 
 		// J4: deleting booking no. 2 of 3 reverses its turnover; no. 3 becomes no. 2. Bookings of

@@ -85,6 +85,7 @@ namespace BuchungModul
 			cobZahlungsart.Items.AddRange(new object[] { "Zahlung", "Gutschrift" });
 			opSuchPanel.DataBase = dbConn;
 			InitFenvitoBaseClass(ucSuchPanel, tcFormular, false);
+			ChangedHandlerInstallieren(tcFormular);
 			LoadDefaultButtons();
 			toolBar.Buttons.Insert(toolBar.Buttons.IndexOf(buValuta) + 1, buAnzahlung);
 			toolBar.ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e) { if (e.Button == buAnzahlung) AnzahlungBuchen(); };
@@ -369,6 +370,8 @@ namespace BuchungModul
 				aktBuchung = null;
 				statBuchung = null;
 			}
+			else
+				aktBuchung = statBuchung = new Standardbuchung(user, aktBuchung.ID);
 			opBuchungDialogResult = RestbetragDialogResult.Keine;
 			Editiermodus(false);
 			MaskenLaden();

@@ -66,6 +66,19 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The text typed into the field, then the field left (its Validating) or the given action
+		/// done, the question asked meanwhile answered so; the question's text, or null.
+		/// </summary>
+		internal static string Eintippen(Control feld, string text, DialogResult antwort, Action danach = null)
+		{
+			string frage = null;
+			feld.Text = text;
+			MitAntwort(f => f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None, f => { frage = (string)Feld(f, "msgbox_text"); f.DialogResult = antwort; },
+				danach ?? (() => typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(feld, new object[] { new CancelEventArgs() })));
+			return frage;
+		}
+
+		/// <summary>
 		/// Closes the window (its close message, as its close box sends it) with a thread-exception
 		/// handler hooked, as Main hooks the program's error dialog; the exceptions it was given.
 		/// </summary>

@@ -225,6 +225,32 @@ namespace Fenvito.Tests
 			Assert.Equal("Dialog Sohn", Db.gettext("SELECT CONCAT_WS(' ', aNachname, aStatus) FROM angehoerige WHERE PersID=723"));
 		}
 
+		/// <summary>
+		/// Issue 73, item 1, the qualification dialog: a kind picked, a new type typed and its
+		/// question answered Yes: the dialog's own handler adds it under that kind and it is selected;
+		/// a new rating typed and answered No: nothing added, the box emptied; OK stores the type and
+		/// no rating.
+		/// </summary>
+		[Fact]
+		public void NeuerQualifikationstypUndAbgelehnteBewertung()
+		{
+			Personal p = Mitarbeiter(773, "Neuer Typ");
+			Db.InsertValues("Qualifikationsart", new Parameter("QualiArtID", 773), new Parameter("aArt", "Elektro"));
+			bool abgebrochen;
+			using (QualifikationDialog d = new QualifikationDialog(new Qualifikation(p)))
+			{
+				d.cobQualiart.SelectedIndex = d.cobQualiart.FindStringExact("Elektro");
+				Assert.NotNull(FenvitoTests.Eintippen(d.cobQualityp, "Elektroniker", DialogResult.Yes));
+				Assert.Equal("Elektroniker", d.cobQualityp.SelectedItem.ToString());
+				Assert.NotNull(FenvitoTests.Eintippen(d.cobBewertung, "mäßig", DialogResult.No));
+				Assert.Equal("", d.cobBewertung.Text);
+				Assert.Null(MitOK(d, out abgebrochen));
+			}
+			Assert.Equal("773", Db.gettext("SELECT QualiArtID FROM Qualifikationstyp WHERE aTyp='Elektroniker'"));
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM Qualifikationsbewertung WHERE aBewertung='mäßig'"));
+			Assert.Equal("Elektro Elektroniker|", Db.gettext("SELECT CONCAT(aQualifikationsart,' ',aQualifikationstyp,'|',aBewertung) FROM qualifikation WHERE PersID=773"));
+		}
+
 		/// <summary>J2: an alternative wage rate is added to the employee's table and saved.</summary>
 		[Fact]
 		public void AlternativeLohnkostenSpeichern()
@@ -621,7 +647,7 @@ namespace Fenvito.Tests
 			{
 				BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 				DateTime heute = Db.GetDate().Date;
-				// An exit reason the tenant keeps (no window of this build adds one).
+				// An exit reason the tenant keeps.
 				Db.InsertValues("austrittsgrund", new Parameter("aAustrittsgrund", "Befristung"));
 				foreach (bool bewerber in new[] { false, true })
 				{
@@ -713,7 +739,7 @@ namespace Fenvito.Tests
 					mitAntwort(() => PPSRessourcenTests.Knopf(f, "buLöschen"), DialogResult.Yes);
 					Assert.Equal("Ida|" + tag(-10) + "|0", gespeichert());
 				}
-				// An exit reason the tenant keeps (no window of this build adds one).
+				// An exit reason the tenant keeps.
 				Db.InsertValues("austrittsgrund", new Parameter("aAustrittsgrund", "Vertragsende"));
 				Vorlagen();
 				Leiharbeiter l = new Leiharbeiter();
@@ -919,6 +945,72 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Issue 73, item 1: the employee window (made as PersonalFenster makes it, shown): Neu, a
+		/// name, "Monteur" typed as Funktion, the box left and its question answered Yes; "Technik"
+		/// typed as Gruppe and Speichern at once, the question the save's check of the fields asks
+		/// answered Yes: both are new rows of their tables, stored as his FunkID and PersGrupID, and
+		/// shown when he is picked again after another.
+		/// </summary>
+		[Fact]
+		public void NeueFunktionUndGruppeImPersonalfenster()
+		{
+			MitPlatz(() =>
+			{
+				Personal anderer = Neu("Untypisch");
+				using (PersonalFormular f = PersonalFenster())
+				{
+					Func<string, Control> feld = name => (Control)typeof(PersonalFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					feld("tbNachname").Text = "Typisch";
+					Assert.Contains("\"Monteur\"", FenvitoTests.Eintippen(feld("cobFunktion"), "Monteur", DialogResult.Yes));
+					Assert.Contains("\"Technik\"", FenvitoTests.Eintippen(feld("cobPersonenGruppe"), "Technik", DialogResult.Yes, () => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+					int id = ((Personal)typeof(PersonalFormular).GetField("mitarbeiter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).ID;
+					PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
+					panel.SucheBeginnen();
+					foreach (int wahl in new[] { anderer.ID, id })
+					{
+						panel.PersonalListView.SelectedItems.Clear();
+						panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == wahl).Selected = true;
+					}
+					Assert.Equal("Monteur Technik", feld("cobFunktion").Text + " " + feld("cobPersonenGruppe").Text);
+					Assert.Equal("Monteur Technik", Db.gettext("SELECT CONCAT(f.aFunktion,' ',g.aPersGrup) FROM personal p JOIN Funktion f ON f.FunkID=p.FunkID JOIN Personengruppe g ON g.PersGrupID=p.PersGrupID WHERE p.PersID=@id", new Parameter("id", id)));
+				}
+			});
+		}
+
+		/// <summary>
+		/// Issue 73, item 1: the temp workers' window (made as LeiharbeiterFenster makes it, shown):
+		/// Neu, a name, "Schlosser" typed as Funktion and "Montage" as Gruppe, each box left and its
+		/// question answered Yes, Speichern: stored as his FunkID and PersGrupID, and shown when he is
+		/// picked again after the template.
+		/// </summary>
+		[Fact]
+		public void NeueFunktionUndGruppeImLeiharbeiterfenster()
+		{
+			MitPlatz(() =>
+			{
+				using (LeiharbeiterFormular f = LeiharbeiterFenster())
+				{
+					Func<string, Control> feld = name => (Control)typeof(LeiharbeiterFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					feld("tbNachname").Text = "Geliehen";
+					Assert.NotNull(FenvitoTests.Eintippen(feld("cobFunktion"), "Schlosser", DialogResult.Yes));
+					Assert.NotNull(FenvitoTests.Eintippen(feld("cobPersonenGruppe"), "Montage", DialogResult.Yes));
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+					int id = f.Leiharbeiter.ID;
+					ListView liste = ((LeiharbeiterSuchPanel)feld("ucSuchPanel")).LeiharbeiterListView;
+					foreach (int wahl in new[] { 1, id })
+					{
+						liste.SelectedItems.Clear();
+						liste.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == wahl).Selected = true;
+					}
+					Assert.Equal("Schlosser Montage", feld("cobFunktion").Text + " " + feld("cobPersonenGruppe").Text);
+					Assert.Equal("Schlosser Montage", Db.gettext("SELECT CONCAT(f.aFunktion,' ',g.aPersGrup) FROM leiharbeiter l JOIN Funktion f ON f.FunkID=l.FunkID JOIN Personengruppe g ON g.PersGrupID=l.PersGrupID WHERE l.LeihArbID=@id", new Parameter("id", id)));
+				}
+			});
+		}
+
+		/// <summary>
 		/// Issue 61, item 3: the employee window and the applicants' window (made as PersonalFenster
 		/// makes them, shown), on the confidential tab: one searched by his name with a birthday and
 		/// an exit date, then another searched who has neither: the window shows him with both
@@ -1017,6 +1109,9 @@ namespace Fenvito.Tests
 			typeof(PersonalFormular).GetField("miVerschieben", alle).SetValue(f, new MenuItem());
 			ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy", typeof(PersonalFormular));
 			ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy", typeof(PersonalFormular));
+			((EditableComboBox)feld("cobAustrittsGrund")).SetContent("Austrittsgrund", Db, "austrittsgrund", "AusGrundID", "aAustrittsGrund");
+			((EditableComboBox)feld("cobFunktion")).SetContent("Funktionen", Db, "Funktion", "FunkID", "aFunktion");
+			((EditableComboBox)feld("cobPersonenGruppe")).SetContent("Personengruppen", Db, "Personengruppe", "PersGrupID", "aPersGrup");
 			((ComboBox)feld("cobLohnGehalt")).Items.AddRange(new object[] { "Lohngruppe", "Gehaltsgruppe" });
 			((ComboBox)feld("cobLohnGehalt")).SelectedIndex = 0;
 			panel.PersonalListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(PersonalFormular).GetMethod("PersonalListView_SelectedIndexChanged", alle));
@@ -1057,6 +1152,8 @@ namespace Fenvito.Tests
 			ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy");
 			((EditableComboBox)feld("cobAnrede")).SetContent("Anrede", Db, "Anrede", "AnredeID", "aAnrede");
 			((EditableComboBox)feld("cobAustrittsGrund")).SetContent("Austrittsgrund", Db, "austrittsgrund", "AusGrundID", "aAustrittsGrund");
+			((EditableComboBox)feld("cobFunktion")).SetContent("Funktionen", Db, "Funktion", "FunkID", "aFunktion");
+			((EditableComboBox)feld("cobPersonenGruppe")).SetContent("Personengruppen", Db, "Personengruppe", "PersGrupID", "aPersGrup");
 			((ComboBox)feld("cobKostenPro")).Items.AddRange(Kostensatzeinheit.GetValues());
 			panel.LeiharbeiterListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(LeiharbeiterFormular).GetMethod("LeiharbeiterListView_SelectedIndexChanged", alle));
 			f.ChangedHandlerInstallieren((TabControl)feld("tcFormular"));

@@ -226,6 +226,34 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Issue 73, item 1: the contacts window (licensed, made as its constructor makes it), shown:
+		/// Neu, a name, "Divers" typed as salutation (a table whose key the database doesn't make),
+		/// the box left and its question answered Yes, Speichern: the salutation is a new row with
+		/// the next key, stored as the contact's AnredeID.
+		/// </summary>
+		[Fact]
+		public void NeueAnredeImKontaktfenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(KontaktadressenFormular);
+			int frei = Db.NextAvailableID("Anrede", "AnredeID");
+			using (KontaktadressenFormular f = PPSRessourcenTests.Fenster<KontaktadressenFormular>())
+			{
+				Func<string, Control> feld = name => (Control)t.GetField(name, alle).GetValue(f);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new object[] { feld("kontaktadressenSuchPanel1"), feld("tcKontakt"), false });
+				((EditableComboBox)feld("cobAnrede")).SetContent("Anrede", Db, "Anrede", "AnredeID", "aAnrede");
+				((AnschriftsFeld)feld("ucKontaktadressenAnschrift")).User = Datenbank.User;
+				f.Show();
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				feld("tbName").Text = "Anders";
+				Assert.NotNull(FenvitoTests.Eintippen(feld("cobAnrede"), "Divers", DialogResult.Yes));
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+			}
+			Assert.Equal(frei + " Divers", Db.gettext("SELECT CONCAT(a.AnredeID,' ',a.aAnrede) FROM kontaktadressen k JOIN Anrede a ON a.AnredeID=k.AnredeID WHERE k.aName='Anders'"));
+		}
+
+		/// <summary>
 		/// The countries window (licensed, made as its constructor makes it): two countries made there
 		/// with Neu, a name, language and currency and the Speichern button; searched again, its list
 		/// shows them, and the first picked there is shown in the mask.

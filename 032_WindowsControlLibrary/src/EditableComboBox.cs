@@ -1,4 +1,6 @@
 using System;
+using System.Windows.Forms;
+using Fenvito.Globalization;
 
 namespace WindowsControlLibrary
 {
@@ -6,7 +8,7 @@ namespace WindowsControlLibrary
 	/// A combo box whose entries are the rows of a table (key and text); the selection is set and
 	/// read by the row's key.
 	/// </summary>
-	public class EditableComboBox : FenvitoComboBox
+	public class EditableComboBox : FenvitoComboBox, IValidatableControl
 	{
 		/// <summary>The user typed a text that is no entry yet (see FragenObHinzufügen).</summary>
 		public event NeuerEintragEventHandler NeuerEintrag;
@@ -14,8 +16,38 @@ namespace WindowsControlLibrary
 		protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
 		{
 			base.OnValidating(e);
-			if (SelectedIndex < 0 && Text != "" && NeuerEintrag != null && (HinzufügenOhneFrage || FragenObHinzufügen))
-				NeuerEintrag(this, new NeuerEintragEventArgs(Text));
+			ValidateAndAcceptChanges();
+		}
+
+		/// <summary>
+		/// As the box is left and as a mask checks its fields: a typed text is selected as the entry
+		/// of that text (Mono's box doesn't select it itself); one that is no entry yet is added
+		/// (asked first with FragenObHinzufügen; No leaves the box empty) through NeuerEintrag where
+		/// it is handled, else AddText, and then selected.
+		/// </summary>
+		public bool ValidateAndAcceptChanges()
+		{
+			string text = Text;
+			if (SelectedIndex >= 0 || text == "" || !(HinzufügenOhneFrage || FragenObHinzufügen))
+				return true;
+			if (FindStringExact(text) < 0)
+			{
+				if (!HinzufügenOhneFrage && MessageBox.Show(Sprachtools.Translate("\"{0}\" ist noch nicht in der Liste.\nMöchten Sie den Eintrag hinzufügen?", text),
+					description, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+				{
+					Text = "";
+					return true;
+				}
+				if (NeuerEintrag != null)
+				{
+					NeuerEintrag(this, new NeuerEintragEventArgs(text));
+					FillComboBox();
+				}
+				else
+					AddText(text);
+			}
+			SelectedIndex = FindStringExact(text);
+			return true;
 		}
 
 		/// <summary>No entry may be selected.</summary>
@@ -92,10 +124,10 @@ namespace WindowsControlLibrary
 					Items.Add(new Eintrag(Convert.ToInt32(rd.GetValue(0)), Convert.ToString(rd.GetValue(1))));
 		}
 
-		/// <summary>Adds a text as a new row of the table; true when it was added.</summary>
+		/// <summary>Adds a text as a new row of the table (with the next key, as not every table generates it); true when it was added.</summary>
 		public virtual bool AddText(string newText)
 		{
-			dbConn.InsertValues(table, new Parameter(textCol, newText));
+			dbConn.InsertValues(table, new Parameter(idCol, dbConn.NextAvailableID(table, idCol)), new Parameter(textCol, newText));
 			FillComboBox();
 			return true;
 		}

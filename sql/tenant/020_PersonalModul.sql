@@ -156,11 +156,9 @@ ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS dateAustritt DATETIME;
 ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS dateAenderung DATETIME;
 ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS sozialvers_nr VARCHAR(50);
 ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS aLieferantNummer VARCHAR(50);
-ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS aAustrittsgrund VARCHAR(100);
-ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS aPersGrup VARCHAR(100);
+-- No aFunktion, aPersGrup, aAustrittsgrund here: Leiharbeiter.Laden reads those names joined from their tables beside l.*.
 ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS aTitel VARCHAR(100);
 ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS aAbtname VARCHAR(100);
-ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS aFunktion VARCHAR(100);
 ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS aAnrede VARCHAR(100);
 ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS aVorw VARCHAR(20);
 ALTER TABLE leiharbeiter ADD COLUMN IF NOT EXISTS aTel VARCHAR(50);

@@ -583,6 +583,9 @@ namespace PersonalModul
 			this.lvAngehörige.ItemHinzufügen += new ListViewEditEventHandler(this.lvAngehörige_ItemHinzufügen);
 			this.lvAngehörige.ItemBearbeiten += new ListViewEditEventHandler(this.lvAngehörige_ItemBearbeiten);
 			this.lvAngehörige.ItemLöschen += new ListViewEditEventHandler(this.lvAngehörige_ItemLöschen);
+			// a typed text that is no entry yet is added after asking, on the boxes the temp-worker window's designer asks on
+			foreach (EditableComboBox box in new[] { this.cobAnrede, this.cobTitel, this.cobFunktion, this.cobPersonenGruppe, this.cobHandyVorw, this.cobPagerVorw, this.cobPrivHandyVorw, this.cobPrivPagerVorw, this.cobAustrittsGrund })
+				box.FragenObHinzufügen = true;
 			//
 			// imageList1: the form's own button images (index 2: the hire button); the images are
 			// not in the checkout, so they stay blank.

@@ -882,18 +882,11 @@ namespace Fenvito.Tests
 				Assert.Null(Record.Exception(() => PPSRessourcenTests.Klicken(f, "buBeenden")));
 				Assert.True(f.IsDisposed);
 			}
-			using (VortragsbuchungFormular f = Fenster<VortragsbuchungFormular>())
+			using (VortragsbuchungFormular f = Vortragsfenster(u))
 			{
 				SitzungPicker sitzung = (SitzungPicker)Feld(f, "ucSitzung");
-				sitzung.User = u;
 				KontoPicker konto = (KontoPicker)Feld(f, "ucKonto");
-				konto.user = u;
-				konto.SetKontoArt();
-				((System.Windows.Forms.ComboBox)Feld(f, "cobSeite")).Items.AddRange(new object[] { KontoSeite.Soll, KontoSeite.Haben });
 				BuchungSuchPanel1 panel = (BuchungSuchPanel1)Feld(f, "ucSuchPanel");
-				aufruf(f, "InitFenvitoBaseClass", new[] { panel, Feld(f, "tcFormular"), false });
-				sitzung.AuswahlGeändert += handler(f, "ucSitzung_AuswahlGeändert");
-				panel.BuchungListView.SelectedIndexChanged += handler(f, "BuchungListView_SelectedIndexChanged");
 				DecimalTextBox betrag = (DecimalTextBox)Feld(f, "tbBetrag");
 				wechseln(f, () =>
 				{
@@ -903,6 +896,69 @@ namespace Fenvito.Tests
 					betrag.Value = 300m;
 				}, panel.BuchungListView, vortrag.ID);
 				Assert.Equal("100.0000,300.0000|100,00", Wert("SELECT GROUP_CONCAT(fpBetrag ORDER BY BuchungID) FROM buchung") + "|" + betrag.Text);
+			}
+		}
+
+		/// <summary>
+		/// The carry-forward window (VortragsbuchungFormular, licensed) as the menu opens it, made as
+		/// the tests make licensed windows, handed the current login (on whose connection the posting
+		/// classes work), then its constructor's steps in their order.
+		/// </summary>
+		private static VortragsbuchungFormular Vortragsfenster(User u)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			VortragsbuchungFormular f = PPSRessourcenTests.Fenster<VortragsbuchungFormular>();
+			Func<string, object[], object> aufruf = (name, args) => f.GetType().GetMethods(alle).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(f, args);
+			Func<Func<MethodInfo, bool>, EventHandler> handler = welche => (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(VortragsbuchungFormular).GetMethods(alle).Single(welche));
+			typeof(FenvitoBaseForm).GetField("user", alle).SetValue(f, u);
+			typeof(FenvitoBaseForm).GetField("dbConn", alle).SetValue(f, u.Datenbankverbindung);
+			aufruf("InitializeComponent", new object[0]);
+			SitzungPicker sitzung = (SitzungPicker)Feld(f, "ucSitzung");
+			sitzung.User = u;
+			KontoPicker konto = (KontoPicker)Feld(f, "ucKonto");
+			konto.user = u;
+			konto.SetKontoArt();
+			((System.Windows.Forms.ComboBox)Feld(f, "cobSeite")).Items.AddRange(new object[] { KontoSeite.Soll, KontoSeite.Haben });
+			BuchungSuchPanel1 panel = (BuchungSuchPanel1)Feld(f, "ucSuchPanel");
+			aufruf("InitFenvitoBaseClass", new[] { panel, Feld(f, "tcFormular"), false });
+			sitzung.AuswahlGeändert += handler(m => m.Name == "ucSitzung_AuswahlGeändert");
+			konto.AuswahlGeändert += handler(m => m.Name.StartsWith("<.ctor>"));
+			panel.BuchungListView.SelectedIndexChanged += handler(m => m.Name == "BuchungListView_SelectedIndexChanged");
+			aufruf("Editiermodus", new object[] { false });
+			return f;
+		}
+
+		// Issue 73, item 3: the carry-forward window shown, Neu and the number of an ended session
+		// typed in the session field and left: refused, as before; a carry-forward of that session
+		// picked in the list (the new one not saved: the mask protected), the focus in its session
+		// number and Beenden clicked: the window closes (the session picker keeps its protection in
+		// a flag of its own, which the picker base did not read, so the number was checked, the
+		// ended session refused and the window stayed open).
+		[Fact]
+		public void GeschützteSitzungBeimBeendenNichtGeprüft()
+		{
+			User u = Einrichten();
+			Sitzung s = new Sitzung(u);
+			Standardbuchung vortrag = Buchung(u, s, 1200, 9000, 100m, 0);
+			vortrag.VortragBuchung = true;
+			vortrag.SaldenvortragsBuchung();
+			Sitzung.SitzungBeenden(u, s);
+			using (VortragsbuchungFormular f = Vortragsfenster(u))
+			{
+				BuchungSuchPanel1 panel = (BuchungSuchPanel1)Feld(f, "ucSuchPanel");
+				System.Windows.Forms.Control nummer = ((SitzungPicker)Feld(f, "ucSitzung")).Controls.OfType<IntegerTextBox>().Single();
+				System.ComponentModel.CancelEventArgs verlassen = new System.ComponentModel.CancelEventArgs();
+				f.Show();
+				PPSRessourcenTests.Klicken(f, "buNeu");
+				nummer.Text = s.Nummer.Nummer;
+				typeof(System.Windows.Forms.Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(nummer, new object[] { verlassen });
+				Assert.True(verlassen.Cancel);
+				panel.SucheBeginnen();
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == System.Windows.Forms.DialogResult.None, m => m.DialogResult = System.Windows.Forms.DialogResult.No,
+					() => panel.BuchungListView.Items[0].Selected = true);
+				nummer.Focus();
+				PPSRessourcenTests.Klicken(f, "buBeenden");
+				Assert.True(f.IsDisposed);
 			}
 		}
 

@@ -58,7 +58,7 @@ namespace WindowsControlLibrary
 			tbNummer.Validating += new CancelEventHandler(tbNummer_Validating);
 			tbNummer.KeyDown += delegate(object sender, KeyEventArgs e)
 			{
-				if (e.KeyCode == Keys.F3 && !geschützt && Suchen())
+				if (e.KeyCode == Keys.F3 && !Protected && Suchen())
 					error.SetError(this, "");
 			};
 		}
@@ -168,7 +168,7 @@ namespace WindowsControlLibrary
 		/// <summary>A number the picker can't load is refused, with its message beside the field.</summary>
 		private void tbNummer_Validating(object sender, CancelEventArgs e)
 		{
-			if (geschützt || (AllowEmpty && tbNummer.Text.Trim() == ""))
+			if (Protected || (AllowEmpty && tbNummer.Text.Trim() == ""))
 				return;
 			try
 			{

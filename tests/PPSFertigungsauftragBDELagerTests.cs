@@ -500,15 +500,18 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// A BDE report as the BDE dialog's OK button books it (buCommit_Click) in one transaction:
-		/// worker P-nummer's report of the quantities and time given on operation ag, its quantities
-		/// and time booked on the position (no automatic withdrawal of material), the report saved,
-		/// then the position's quantities. Returns the saved report.
+		/// the report of worker nummer (his PersID; his personnel number the next free one) of the
+		/// quantities and time given on operation ag, its quantities and time booked on the position
+		/// (no automatic withdrawal of material), the report saved, then the position's quantities.
+		/// Returns the saved report.
 		/// </summary>
 		private static BDE_Meldung BDEMelden(FertigungsauftragPosition ag, int nummer, WertEinheit zurück, WertEinheit ausschuss, WertEinheit zeit)
 		{
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (@n, @n, 'Muster', 'Moritz')", new Parameter("n", nummer));
+			// the next free personnel number: employees the program numbers (MAX + 1) may hold any fixed one
+			string frei = Db.gettext("SELECT MAX(Nummer)+1 FROM personal");
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (@n, @f, 'Muster', 'Moritz')", new Parameter("n", nummer), new Parameter("f", frei));
 			PPS.Ressourcen.Arbeitskraft.PPSArbeitskraftAnlegen(nummer, 1);
-			PPS.Ressourcen.Arbeitskraft ak = new PPS.Ressourcen.Arbeitskraft("P" + nummer);
+			PPS.Ressourcen.Arbeitskraft ak = new PPS.Ressourcen.Arbeitskraft("P" + frei);
 			PPS.PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE = false;
 			WertEinheit null0 = new WertEinheit(0m, ag.SollMenge.AktEinheit);
 			Db.BeginTransaction();
@@ -552,7 +555,7 @@ namespace Fenvito.Tests
 
 			BDE_Meldung gelesen = new BDE_Meldung(ag, meldung.ID);
 			Assert.Equal(ag.ID, gelesen.FAPID);
-			Assert.Equal(new PPS.Ressourcen.Arbeitskraft("P4716").RessourcenHeaderID, gelesen.RessourcenHeaderID);
+			Assert.Equal(new PPS.Ressourcen.Arbeitskraft("P" + Db.gettext("SELECT Nummer FROM personal WHERE PersID=4716")).RessourcenHeaderID, gelesen.RessourcenHeaderID);
 			Assert.Equal("10 2 30", gelesen.Menge.Wert.ToString("0") + " " + gelesen.Ausschuss.Wert.ToString("0") + " " + gelesen.IstZeit.Wert.ToString("0"));
 			Assert.Equal(stück.ID, gelesen.Menge.AktEinheit.ID);
 			Assert.Null(gelesen.IstZeitMaschine);

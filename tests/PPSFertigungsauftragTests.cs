@@ -294,9 +294,11 @@ namespace Fenvito.Tests
 		public void ZeitErfassenMitArbeitskraft()
 		{
 			AuftragMitArbeitsgang(9013, 10m, 0m);
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (22, 4712, 'Muster', 'Max')");
+			// the next free personnel number: employees the program numbers (MAX + 1) may hold any fixed one
+			string nummer = Db.gettext("SELECT MAX(Nummer)+1 FROM personal");
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (22, @n, 'Muster', 'Max')", new Parameter("n", nummer));
 			PPS.Ressourcen.Arbeitskraft.PPSArbeitskraftAnlegen(22, 1);
-			PPS.Ressourcen.Arbeitskraft ak = new PPS.Ressourcen.Arbeitskraft("P4712");
+			PPS.Ressourcen.Arbeitskraft ak = new PPS.Ressourcen.Arbeitskraft("P" + nummer);
 			FertigungsauftragPosition ag = null;
 			foreach (FertigungsauftragPosition fap in new Fertigungsauftrag(9013, false).GetAllePositionen())
 			{

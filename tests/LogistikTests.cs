@@ -556,14 +556,7 @@ namespace Fenvito.Tests
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Func<Anschrift, string> text = a => a.Straße + "|" + a.PLZ + "|" + a.Ort;
 			string mandant = text(Datenbank.User.Mandant.Anschrift);
-			PersonalModul.Leiharbeiter[] leih = { new PersonalModul.Leiharbeiter(), new PersonalModul.Leiharbeiter() };
-			leih[0].Vorname = "Lea";
-			leih[1].Vorname = "Leo";
-			foreach (PersonalModul.Leiharbeiter l in leih)
-			{
-				l.Name = "Leih";
-				l.Save();
-			}
+			PersonalModul.Leiharbeiter[] leih = PersonalModulTests.ZweiLeiharbeiter("Leih");
 			using (FuhrparkFormular f = FuhrparkFenster())
 			{
 				Func<string, object> feld = name => typeof(FuhrparkFormular).GetField(name, alle).GetValue(f);
@@ -671,14 +664,7 @@ namespace Fenvito.Tests
 			angestellt.Vorname = "Ida";
 			angestellt.Name = "Fahr";
 			angestellt.Save();
-			PersonalModul.Leiharbeiter[] leih = { new PersonalModul.Leiharbeiter(), new PersonalModul.Leiharbeiter() };
-			leih[0].Vorname = "Lea";
-			leih[1].Vorname = "Leo";
-			foreach (PersonalModul.Leiharbeiter l in leih)
-			{
-				l.Name = "Fahr";
-				l.Save();
-			}
+			PersonalModul.Leiharbeiter[] leih = PersonalModulTests.ZweiLeiharbeiter("Fahr");
 			fz.Fremdid = leih[0].ID;
 			fz.Save();
 			string fahrer = "SELECT GROUP_CONCAT(CONCAT(IFNULL(PersID,''),'|',IFNULL(LeihArbID,''),'|',aFahrerVorname,' ',aFahrerName) ORDER BY DatetimeAbfahrt) FROM fahrtenbuch WHERE FahrzeugID=" + fz.ID;

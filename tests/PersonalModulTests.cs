@@ -47,6 +47,20 @@ namespace Fenvito.Tests
 			return p;
 		}
 
+		/// <summary>Two temporary workers, Lea and Leo of the given name, saved through their class.</summary>
+		internal static PersonalModul.Leiharbeiter[] ZweiLeiharbeiter(string name)
+		{
+			PersonalModul.Leiharbeiter[] leih = { new PersonalModul.Leiharbeiter(), new PersonalModul.Leiharbeiter() };
+			leih[0].Vorname = "Lea";
+			leih[1].Vorname = "Leo";
+			foreach (PersonalModul.Leiharbeiter l in leih)
+			{
+				l.Name = name;
+				l.Save();
+			}
+			return leih;
+		}
+
 		/// <summary>
 		/// The closing runs load every active temporary worker; one without a salutation or without his
 		/// address (as other tests leave them) cannot be loaded, so those are set inactive for the run

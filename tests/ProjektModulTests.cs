@@ -124,14 +124,7 @@ namespace Fenvito.Tests
 		public void AuswahlDialogNenntLeiharbeiter()
 		{
 			User u = Datenbank.User;
-			PersonalModul.Leiharbeiter[] leih = { new PersonalModul.Leiharbeiter(), new PersonalModul.Leiharbeiter() };
-			leih[0].Vorname = "Lea";
-			leih[1].Vorname = "Leo";
-			foreach (PersonalModul.Leiharbeiter l in leih)
-			{
-				l.Name = "Leih";
-				l.Save();
-			}
+			PersonalModul.Leiharbeiter[] leih = PersonalModulTests.ZweiLeiharbeiter("Leih");
 			int typ = (int)ProjektSchritt.AusführendPersonTyp.LEIHARBEITER;
 			using (AuswahlDLG d = new AuswahlDLG(new ProjektSchritt { BearbeiterTyp = typ, BearbeiterID = leih[0].ID, ZuarbeiterTyp = typ, ZuarbeiterID = leih[1].ID }))
 			{

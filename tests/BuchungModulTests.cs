@@ -204,8 +204,8 @@ namespace Fenvito.Tests
 
 		// Issue 73, item 2: two bookings stored in a session, the dialog shown, the session picked: the
 		// first clicked in the list, Bearbeiten, a new Beleg-Nr. typed marks it changed and Speichern
-		// stores it; the second clicked, Bearbeiten, its amount changed: Verwerfen (Yes) shows the stored
-		// amount; a new Beleg-Nr. typed and the first clicked, the save question answered No: nothing
+		// stores it; the second clicked, Bearbeiten: its amount stays locked, a new Beleg-Nr. typed and
+		// Verwerfen (Yes) shows the stored one; a new Beleg-Nr. typed and the first clicked, answered No: nothing
 		// stored, the first shown; its Beleg-Nr. changed and the dialog closed, answered Yes: stored.
 		[Fact]
 		public void GespeicherteBuchungImDialogÄndern()
@@ -236,10 +236,11 @@ namespace Fenvito.Tests
 				PPSRessourcenTests.Klicken(f, "buSpeichern");
 				Assert.Equal("R-100X|119.0000", beleg(0));
 				bearbeiten(1);
-				betrag.Value = 70m;
-				typeof(System.Windows.Forms.Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(betrag, new object[] { EventArgs.Empty });
+				// the posted amount is not opened, as a stored entry keeps its posting
+				Assert.Equal("True|False", betrag.Protected + "|" + ((FenvitoTextBox)belegNr).Protected);
+				belegNr.Text = "R-101V";
 				antwort(System.Windows.Forms.DialogResult.Yes, () => PPSRessourcenTests.Klicken(f, "buVerwerfen"));
-				Assert.Equal(50m, betrag.Value);
+				Assert.Equal("", belegNr.Text);
 				bearbeiten(1);
 				belegNr.Text = "R-101X";
 				antwort(System.Windows.Forms.DialogResult.No, () => PPSRessourcenTests.MausKlick(liste, 0, 20, false));

@@ -382,6 +382,10 @@ namespace BuchungModul
 			if (!buBearbeiten.Enabled || aktBuchung == null || !aktBuchung.QueryEditmode())
 				return;
 			Editiermodus(true);
+			// a posted entry keeps its posting: only the fields that Speichern stores of it are opened
+			SetEditable(tcFormular, false);
+			foreach (Control feld in new Control[] { tbBelegdatum, tbBelegNr1, tbBelegNr2, cobBuchText })
+				SetEditable(feld, true);
 		}
 
 		protected override void Löschen()

@@ -204,9 +204,10 @@ namespace Fenvito.Tests
 
 		// Issue 73, item 2: two bookings stored in a session, the dialog shown, the session picked: the
 		// first clicked in the list, Bearbeiten, a new Beleg-Nr. typed marks it changed and Speichern
-		// stores it; the second clicked, Bearbeiten: its amount stays locked, a new Beleg-Nr. typed and
-		// Verwerfen (Yes) shows the stored one; a new Beleg-Nr. typed and the first clicked, answered No: nothing
-		// stored, the first shown; its Beleg-Nr. changed and the dialog closed, answered Yes: stored.
+		// stores it; the second clicked, Bearbeiten: its amount stays locked and leaving it marks nothing;
+		// a new Beleg-Nr. typed and Verwerfen (Yes) shows the stored one; a new Beleg-Nr. typed and the
+		// first clicked, answered No: nothing stored, the first shown, no edit lock left; its Beleg-Nr.
+		// changed and the dialog closed, answered Yes: stored.
 		[Fact]
 		public void GespeicherteBuchungImDialogÄndern()
 		{
@@ -236,15 +237,17 @@ namespace Fenvito.Tests
 				PPSRessourcenTests.Klicken(f, "buSpeichern");
 				Assert.Equal("R-100X|119.0000", beleg(0));
 				bearbeiten(1);
-				// the posted amount is not opened, as a stored entry keeps its posting
-				Assert.Equal("True|False", betrag.Protected + "|" + ((FenvitoTextBox)belegNr).Protected);
+				// the posted amount is not opened, and leaving it marks nothing, as a stored entry keeps its posting
+				typeof(System.Windows.Forms.Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(betrag, new object[] { EventArgs.Empty });
+				Assert.Equal("True|False|False", betrag.Protected + "|" + ((FenvitoTextBox)belegNr).Protected + "|" + ((System.Windows.Forms.ToolBarButton)Feld(f, "buSpeichern")).Enabled);
 				belegNr.Text = "R-101V";
 				antwort(System.Windows.Forms.DialogResult.Yes, () => PPSRessourcenTests.Klicken(f, "buVerwerfen"));
 				Assert.Equal("", belegNr.Text);
 				bearbeiten(1);
 				belegNr.Text = "R-101X";
 				antwort(System.Windows.Forms.DialogResult.No, () => PPSRessourcenTests.MausKlick(liste, 0, 20, false));
-				Assert.Equal("2|R-100X", fragen + "|" + belegNr.Text);
+				// each booking left (picked over, Verwerfen, No) left its edit lock
+				Assert.Equal("2|R-100X|0", fragen + "|" + belegNr.Text + "|" + Wert("SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='buchung'"));
 				bearbeiten(0);
 				belegNr.Text = "R-100Y";
 				antwort(System.Windows.Forms.DialogResult.Yes, f.Close);

@@ -181,6 +181,9 @@ namespace BuchungModul
 			int id = Convert.ToInt32(ucSuchPanel.BuchungListView.SelectedItems[0].Tag);
 			if (!DatensatzToolkit.IsValidID(id) || !Speicherabfrage())
 				return;
+			// as NeuBuchung: the entry shown leaves its edit lock before it is replaced
+			if (aktBuchung != null)
+				aktBuchung.LeaveEditmode();
 			aktBuchung = new Standardbuchung(user, id);
 			statBuchung = aktBuchung;
 			ucSuchPanel.BuchungsnachweisFüllen(id);
@@ -191,21 +194,21 @@ namespace BuchungModul
 
 		private void tbBetrag_Validated(object sender, EventArgs e)
 		{
-			if (aktBuchung == null || isLoading)
+			// as dateBeleg_Validated: a stored entry keeps its posting, so the locked field left changes nothing
+			if (aktBuchung == null || !aktBuchung.IsNew || isLoading)
 				return;
 			aktBuchung.AktStSchl = ucStSchl1.Steuerschlüssel ?? new Steuerschlüssel(user, 0);
 			tbSteuer.Value = aktBuchung.SteuernErmitteln(tbBetrag.Value);
 			buStBuchen.Enabled = tbBetrag.Value != 0;
 			// a new entry is booked (Buchen-F2) once it has an amount, as UpdateButtons expects of this check
-			if (aktBuchung.IsNew)
-				buSpeichern.Enabled = buStBuchen.Enabled;
-			buAufteilen.Enabled = tbBetrag.Value != 0 && aktBuchung.IsNew;
-			buValuta.Enabled = tbBetrag.Value != 0 && aktBuchung.IsNew;
+			buSpeichern.Enabled = buStBuchen.Enabled;
+			buAufteilen.Enabled = tbBetrag.Value != 0;
+			buValuta.Enabled = tbBetrag.Value != 0;
 		}
 
 		private void tbZahlungsbetrag_Validated(object sender, EventArgs e)
 		{
-			if (aktBuchung == null || isLoading)
+			if (aktBuchung == null || !aktBuchung.IsNew || isLoading)
 				return;
 			if (aktOP != null)
 				MaskenLaden(aktOP);
@@ -345,7 +348,7 @@ namespace BuchungModul
 					UpdateListView();
 				}
 				opBuchungDialogResult = RestbetragDialogResult.Keine;
-				Editiermodus(false);
+				BearbeitenVerlassen(true);
 				MaskenLaden();
 				return true;
 			}
@@ -362,6 +365,7 @@ namespace BuchungModul
 				return;
 			bool neu = aktBuchung.IsNew;
 			aktBuchung.Reject();
+			aktBuchung.LeaveEditmode();
 			if (neu)
 			{
 				ListViewItem item = ucSuchPanel.BuchungListView.FindByTag(0);
@@ -648,7 +652,7 @@ namespace BuchungModul
 			tbZahlungsbetrag.Validated += tbZahlungsbetrag_Validated;
 			Beschriftung(gbEingabe, "Skonto", 210, 46);
 			tbSkonto = Feld<DecimalTextBox>(gbEingabe, 260, 46, 90);
-			tbSkonto.Validated += (s, e) => RestbetragAusrechnen();
+			tbSkonto.Validated += (s, e) => { if (aktBuchung != null && aktBuchung.IsNew) RestbetragAusrechnen(); };
 			Beschriftung(gbEingabe, "Rest", 360, 46);
 			tbRestbetrag = Feld<BetragAnzeigePicker>(gbEingabe, 400, 46, 110);
 			laWährungOP = Feld<FenvitoLabel>(gbEingabe, 520, 49, 50);

@@ -123,7 +123,8 @@ namespace Fenvito.Tests
 		// J1 in the posting dialog, as the main menu's posting opens it, as its user enters postings:
 		// Neu, the open session, the accounts typed as ledger accounts (1200 to 8400), the 19 % key (as
 		// its search picks it) and 119.00 entered, booked with Buchen-F2 → stored with its tax; Neu
-		// again, 4400 to 1200 and 50.00 without a key, booked → stored without tax. The dialog shown,
+		// again, 4400 to 1200 and 50.00 without a key, booked → stored without tax; one of 70.00 booked
+		// and deleted at once (Löschen: gone, its lines no longer shown). The dialog shown,
 		// its fields are the controls at their middles: no picker lies over them (a session, tax-key or
 		// amount picker kept a user control's height of 150). On the OP tab after Neu, a customer's
 		// open item (an invoice without tax) is listed inside the page, its row the control at its
@@ -167,6 +168,10 @@ namespace Fenvito.Tests
 				};
 				buchen(1200, 8400, Steuerschlüssel.SteuerschlüsselLaden(u, 3), 119m);
 				buchen(4400, 1200, null, 50m);
+				buchen(4400, 1200, null, 70m);
+				// the entry just booked is deleted at once, its lines no longer shown
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buLöschen")));
+				Assert.Empty(((BuchungSuchPanel1)feld("ucSuchPanel")).Buchungnachweis.Items);
 				System.Windows.Forms.TabPage tabOP = (System.Windows.Forms.TabPage)feld("tabOP");
 				((System.Windows.Forms.TabControl)feld("tcFormular")).SelectedTab = tabOP;
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu")));
@@ -203,7 +208,7 @@ namespace Fenvito.Tests
 		}
 
 		// Issue 73, item 2: two bookings stored in a session, the dialog shown, the session picked: the
-		// first clicked in the list, Bearbeiten, a new Beleg-Nr. typed marks it changed and Speichern
+		// first clicked in the list (its three lines shown), Bearbeiten, a new Beleg-Nr. typed marks it changed and Speichern
 		// stores it; the second clicked, Bearbeiten: its amount stays locked and leaving it marks nothing;
 		// a new Beleg-Nr. typed and Verwerfen (Yes) shows the stored one; a new Beleg-Nr. typed and the
 		// first clicked, answered No: nothing stored, the first shown, no edit lock left; its Beleg-Nr.
@@ -233,6 +238,8 @@ namespace Fenvito.Tests
 					PPSRessourcenTests.Klicken(f, "buBearbeiten");
 				};
 				bearbeiten(0);
+				// the picked booking's lines are shown: the revenue, the tax and the bank account
+				Assert.Equal(3, ((BuchungSuchPanel1)Feld(f, "ucSuchPanel")).Buchungnachweis.Items.Count);
 				belegNr.Text = "R-100X";
 				PPSRessourcenTests.Klicken(f, "buSpeichern");
 				Assert.Equal("R-100X|119.0000", beleg(0));
@@ -958,7 +965,10 @@ namespace Fenvito.Tests
 					konto.Konto = Konto(u, 1200);
 					betrag.Value = 300m;
 				}, panel.BuchungListView, vortrag.ID);
-				Assert.Equal("100.0000,300.0000|100,00", Wert("SELECT GROUP_CONCAT(fpBetrag ORDER BY BuchungID) FROM buchung") + "|" + betrag.Text);
+				Assert.Equal("100.0000,300.0000|100,00|2", Wert("SELECT GROUP_CONCAT(fpBetrag ORDER BY BuchungID) FROM buchung") + "|" + betrag.Text + "|" + panel.Buchungnachweis.Items.Count);
+				// Neu shows no lines of the booking left
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				Assert.Empty(panel.Buchungnachweis.Items);
 			}
 		}
 
@@ -993,7 +1003,7 @@ namespace Fenvito.Tests
 
 		// Issue 73, item 3: the carry-forward window shown, Neu and the number of an ended session
 		// typed in the session field and left: refused, as before; a carry-forward of that session
-		// picked in the list (the new one not saved: the mask protected), the focus in its session
+		// picked in the list (the new one not saved: the mask protected) and its two lines shown, the focus in its session
 		// number and Beenden clicked: the window closes (the session picker keeps its protection in
 		// a flag of its own, which the picker base did not read, so the number was checked, the
 		// ended session refused and the window stayed open).
@@ -1019,6 +1029,8 @@ namespace Fenvito.Tests
 				panel.SucheBeginnen();
 				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == System.Windows.Forms.DialogResult.None, m => m.DialogResult = System.Windows.Forms.DialogResult.No,
 					() => panel.BuchungListView.Items[0].Selected = true);
+				// the picked booking's lines are shown
+				Assert.Equal(2, panel.Buchungnachweis.Items.Count);
 				nummer.Focus();
 				PPSRessourcenTests.Klicken(f, "buBeenden");
 				Assert.True(f.IsDisposed);

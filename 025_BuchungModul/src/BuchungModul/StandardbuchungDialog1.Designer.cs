@@ -156,6 +156,9 @@ namespace BuchungModul
 				aktBuchung.SitzungID = aktSitzung.ID;
 			ucSuchPanel.SitzungID = aktSitzung.ID;
 			ucSuchPanel.SucheBeginnen();
+			// the search empties the lines: those of the stored entry shown are read again
+			if (aktBuchung != null && !aktBuchung.IsNew)
+				ucSuchPanel.BuchungsnachweisFüllen(aktBuchung.ID);
 		}
 
 		/// <summary>The choice in the open-item list changed: the single item (or the several items) fill the payment fields.</summary>
@@ -336,6 +339,8 @@ namespace BuchungModul
 				{
 					if (!ValidateAllControls(tcFormular.SelectedTab) || !Verbuchen())
 						return false;
+					// the posted entry read again, as AnzahlungBuchen does: only a loaded one can be edited or deleted
+					aktBuchung = statBuchung = new Standardbuchung(user, aktBuchung.ID);
 					UpdateListViewNeu();
 				}
 				else
@@ -402,6 +407,7 @@ namespace BuchungModul
 				ListViewItem item = ucSuchPanel.BuchungListView.FindByTag(aktBuchung.ID);
 				if (item != null)
 					item.Remove();
+				ucSuchPanel.Buchungnachweis.Items.Clear();
 				aktBuchung = null;
 				statBuchung = null;
 				MaskenLaden();
@@ -431,6 +437,7 @@ namespace BuchungModul
 				if (dlg.ShowDialog(this) != DialogResult.OK)
 					return;
 			}
+			aktBuchung = statBuchung = new Standardbuchung(user, aktBuchung.ID);
 			UpdateListViewNeu();
 			Editiermodus(false);
 			MaskenLaden();

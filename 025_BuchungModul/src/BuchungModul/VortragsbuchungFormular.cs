@@ -68,6 +68,9 @@ namespace BuchungModul
 		{
 			ucSuchPanel.SitzungID = ucSitzung.SitzungID;
 			ucSuchPanel.SucheBeginnen();
+			// the search empties the lines: those of the stored booking shown are read again
+			if (aktBuchung != null && !aktBuchung.IsNew)
+				ucSuchPanel.BuchungsnachweisFüllen(aktBuchung.ID);
 		}
 
 		private void BuchungListView_SelectedIndexChanged(object sender, EventArgs e)
@@ -132,6 +135,7 @@ namespace BuchungModul
 			if (!Speicherabfrage())
 				return;
 			aktBuchung = new Standardbuchung(user);
+			ucSuchPanel.Buchungnachweis.Items.Clear();
 			MaskenLaden();
 			Editiermodus(true);
 			ucSitzung.setFocus();

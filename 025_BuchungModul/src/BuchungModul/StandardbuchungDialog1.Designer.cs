@@ -189,7 +189,6 @@ namespace BuchungModul
 				aktBuchung.LeaveEditmode();
 			aktBuchung = new Standardbuchung(user, id);
 			statBuchung = aktBuchung;
-			ucSuchPanel.BuchungsnachweisFüllen(id);
 			tcFormular.SelectedTab = tabStandard;
 			MaskenLaden();
 			Editiermodus(false);

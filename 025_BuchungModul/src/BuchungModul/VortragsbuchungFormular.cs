@@ -83,7 +83,6 @@ namespace BuchungModul
 			if (!Speicherabfrage())
 				return;
 			aktBuchung = new Standardbuchung(user, id);
-			ucSuchPanel.BuchungsnachweisFüllen(aktBuchung.ID);
 			Editiermodus(false);
 			MaskenLaden();
 		}
@@ -176,7 +175,6 @@ namespace BuchungModul
 				return false;
 			}
 			ucSuchPanel.SucheBeginnen();
-			ucSuchPanel.BuchungsnachweisFüllen(aktBuchung.ID);
 			Editiermodus(false);
 			MaskenLaden();
 			return true;

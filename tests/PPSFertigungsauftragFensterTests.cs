@@ -262,6 +262,38 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// A stored order of 10 in the edit window, as the order window's Bearbeiten opens it: Z-1501 typed
+		/// as drawing number lights Speichern; 2 typed as extra quantity and the field left keeps Z-1501
+		/// shown; 0 as target and extra quantity and Speichern give the save's note; 5 as target quantity
+		/// and the window closed, its question answered Yes, store Z-1501 with 5 and 0.
+		/// </summary>
+		[Fact]
+		public void GetippteFelderImEditFenster()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Fertigungsauftrag fa = new Fertigungsauftrag(PPSFertigungsauftragTests.AuftragMitArbeitsgang(9308, 10m, 0m).FEAuftrag.ID);
+			fa.QueryEditmode();
+			using (FertigungsauftragEditForm f = EditFenster(fa))
+			{
+				f.Show();
+				Func<string, System.Windows.Forms.Control> feld = name => (System.Windows.Forms.Control)typeof(FertigungsauftragEditForm).GetField(name, alle).GetValue(f);
+				Func<string, System.Windows.Forms.Control> wert = name => (System.Windows.Forms.Control)typeof(EinheitenControl).GetField("tbWert", alle).GetValue(feld(name));
+				System.Windows.Forms.ToolBarButton speichern = (System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f);
+				feld("tbZeichnungsNummer").Text = "Z-1501";
+				Assert.True(speichern.Enabled);
+				Assert.Null(FenvitoTests.Eintippen(wert("ucZusatzmenge"), "2", System.Windows.Forms.DialogResult.OK,
+					() => typeof(FertigungsauftragEditForm).GetMethod("ucZusatzmenge_Validating", alle).Invoke(f, new object[] { feld("ucZusatzmenge"), new System.ComponentModel.CancelEventArgs() })));
+				Assert.Equal("Z-1501", feld("tbZeichnungsNummer").Text);
+				wert("ucSollmenge").Text = "0";
+				wert("ucZusatzmenge").Text = "0";
+				Assert.Equal("Bitte geben Sie eine Sollmenge für den Auftrag an.", FenvitoTests.Hinweis(() => typeof(FenvitoBaseForm).GetMethod("OnToolbarButtonClick", alle).Invoke(f, new object[] {
+					new System.Windows.Forms.ToolBarButtonClickEventArgs(speichern) })));
+				Assert.Equal("Wollen Sie die vorgenommenen Änderungen speichern?", FenvitoTests.Eintippen(wert("ucSollmenge"), "5", System.Windows.Forms.DialogResult.Yes, f.Close));
+			}
+			Assert.Equal("Z-1501|5.0000|0.0000", Db.gettext("SELECT CONCAT(aZeichnungsNummer,'|',fpSollmenge,'|',fpZusatzmenge) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
+		}
+
 		/// <summary>The edit window on the order, made as its constructor makes it (the licensed window made as the tests make it, then its constructor's steps).</summary>
 		internal static FertigungsauftragEditForm EditFenster(Fertigungsauftrag fa)
 		{

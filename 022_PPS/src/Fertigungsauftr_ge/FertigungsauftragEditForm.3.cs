@@ -262,6 +262,9 @@ namespace PPS.Fertigungsaufträge
             {
                 aktAuftrag.Sollmenge = ucSollmenge.WertEinheit;
                 aktAuftrag.SetModified();
+                // What was typed in the other fields is taken first, as the date fields' handlers
+                // take it: MaskenLaden below fills every field from the order.
+                DatenUebernehmen();
                 // MengeGesamt is read right after Sollmenge is assigned, so it already reflects
                 // the new target quantity.
                 aktAuftrag.HauptPosition.SollMenge = aktAuftrag.MengeGesamt;
@@ -298,6 +301,9 @@ namespace PPS.Fertigungsaufträge
             {
                 aktAuftrag.Zusatzmenge = ucZusatzmenge.WertEinheit;
                 aktAuftrag.SetModified();
+                // What was typed in the other fields is taken first, as the date fields' handlers
+                // take it: MaskenLaden below fills every field from the order.
+                DatenUebernehmen();
                 aktAuftrag.HauptPosition.SollMenge = aktAuftrag.MengeGesamt;
                 aktAuftrag.HauptPosition.MengeEF = aktAuftrag.MengeGesamt;
                 try

@@ -442,6 +442,14 @@ namespace PPS.Fertigungsaufträge
 			this.dtSpätester.Validating += new System.ComponentModel.CancelEventHandler(this.dtSpätester_Validating);
 			this.dtEinsteuernBis.Validating += new System.ComponentModel.CancelEventHandler(this.dtEinsteuernBis_Validating);
 			this.cbArchiviert.CheckedChanged += new System.EventHandler(this.cbArchiviert_CheckedChanged);
+			// The fields that Speichern takes into the order mark it changed as they are typed.
+			this.ucBearbeiter.ContentChanged += new System.EventHandler(this.FeldGeändert);
+			this.tbZeichnungsNummer.ContentChanged += new System.EventHandler(this.FeldGeändert);
+			this.tbVersion.ContentChanged += new System.EventHandler(this.FeldGeändert);
+			this.ucSollmenge.ContentChanged += new System.EventHandler(this.FeldGeändert);
+			this.ucZusatzmenge.ContentChanged += new System.EventHandler(this.FeldGeändert);
+			foreach (FenvitoDateTimePicker datum in new[] { zdtVersionVon, dtAngelegt, dtEingesteuert, dtFrühester, dtSpätester, dtFertiggestellt, dtWunschstart, dtWunschFertig, dtEinsteuernBis })
+				datum.ContentChanged += new System.EventHandler(this.FeldGeändert);
 			this.tbKurztext.DoubleClick += new System.EventHandler(this.tbKurztext_DoubleClick);
 			this.rbAusBezProdmenge.CheckedChanged += new System.EventHandler(this.OnBezugAusschussChanged);
 			this.rbAusBezGutmenge.CheckedChanged += new System.EventHandler(this.OnBezugAusschussChanged);

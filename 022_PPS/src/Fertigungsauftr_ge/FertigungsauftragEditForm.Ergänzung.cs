@@ -242,6 +242,17 @@ namespace PPS.Fertigungsaufträge
 			}
 		}
 
+		/// <summary>A field that Speichern takes into the order (DatenUebernehmen), typed, marks the order
+		/// changed: Speichern is lit and closing asks. Not while the mask is filled, nor while the order
+		/// has no technology yet (Speichern refuses it; the quantity handlers wait for it too).</summary>
+		private void FeldGeändert(object sender, EventArgs e)
+		{
+			if (isLoading || aktAuftrag == null || aktAuftrag.Technologie == null)
+				return;
+			aktAuftrag.SetModified();
+			UpdateButtons();
+		}
+
 		/// <summary>Fills the controls from the order again; with neuLaden the order is read anew.</summary>
 		protected void MaskenLaden(bool neuLaden)
 		{

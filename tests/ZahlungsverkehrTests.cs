@@ -120,6 +120,81 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// Issue 77, item 5: two invoices of 714 to a supplier with 2 % discount posted through
+		/// Standardbuchung; the payment window, made as the tests make licensed windows, then as its
+		/// constructor makes it (its field initialisers first), shown, "Überweisung" chosen. The
+		/// first item picked, Bearbeiten, "Skonto 1" ticked: picking the second asks to save, Yes
+		/// stores the discount 14,28 and the payment 699,72 and leaves no lock; the second,
+		/// Bearbeiten, ticked, "Zahlungsvorschlag": asked, No drops the tick, closing asks no more.
+		/// </summary>
+		[Fact]
+		public void SkontoÄnderungWirdGefragtUndGespeichert()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ZahlungsverkehrFormular);
+			User u = BuchungModulTests.Einrichten();
+			try
+			{
+				FiBuModul.PersonKonto konto = new FiBuModul.PersonKonto(u, KontoArt.Lieferant);
+				Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; DELETE FROM zahlverkehreinrichtung;"
+					+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (4,70001,2,'Lieferant AG','Lieferant AG'," + konto.ID + ",1);", Datenbank.Tenant);
+				BuchungModul.Sitzung s = new BuchungModul.Sitzung(u);
+				foreach (string beleg in new[] { "ER-1", "ER-2" })
+				{
+					BuchungModul.Standardbuchung rechnung = BuchungModulTests.Buchung(u, s, 4400, 1200, 714m, 9);
+					rechnung.KontoHaben = FiBuModul.PersonKonto.PersonKontoLaden(u, 70001, KontoArt.Lieferant);
+					rechnung.Belegnummer1 = beleg;
+					rechnung.ZahlungsArt = ZahlungsArt.Überweisung;
+					rechnung.StandardBuchungVerbuchen();
+				}
+				using (ZahlungsverkehrFormular f = PPSRessourcenTests.Fenster<ZahlungsverkehrFormular>())
+				{
+					Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+					t.GetField("OPs", alle).SetValue(f, new System.Collections.Generic.List<BuchungModul.OffenePosten>());
+					t.GetField("währungsNKS", alle).SetValue(f, 2);
+					t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+					ZahlParameter zp = ZahlParameter.GetZahlungsParameter(u);
+					t.GetField("aktZahlParameter", alle).SetValue(f, zp);
+					zp.QueryEditmode();
+					foreach (BuchungModul.Weisungsschlüssel ws in BuchungModul.Weisungsschlüssel.GetValues())
+						((CheckedListBox)feld("clbWeisungsschlüssel")).Items.Add(ws);
+					ZahlungsverkehrSuchPanel panel = (ZahlungsverkehrSuchPanel)feld("ucSuchPanel");
+					panel.Init(u, zp.Währung);
+					t.GetMethod("KeinOPAusgewählt", alle).Invoke(f, null);
+					t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+					f.Show();
+					((ComboBox)typeof(ZahlungsverkehrSuchPanel).GetField("cobZahlungsArt", alle).GetValue(panel)).SelectedItem = ZahlungsArt.Überweisung;
+					Assert.Equal(2, panel.OPListView.Items.Count);
+
+					// the question asked meanwhile, answered so
+					Func<Action, DialogResult, string> gefragt = (aktion, antwort) =>
+					{
+						string frage = null;
+						FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None,
+							m => { frage = (string)m.GetType().GetField("msgbox_text", alle).GetValue(m); m.DialogResult = antwort; }, aktion);
+						return frage;
+					};
+					PPSRessourcenTests.MausKlick(panel.OPListView, 0, 20, false);
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					PPSRessourcenTests.Anklicken((Control)feld("cbSkontoEinAus1"));
+					Assert.Equal("Wollen Sie die vorgenommenen Änderungen speichern?", gefragt(() => PPSRessourcenTests.MausKlick(panel.OPListView, 1, 20, false), DialogResult.Yes));
+					Assert.Equal("14.2800|699.7200", Wert("SELECT CONCAT(fpSkontoAbzug,'|',fpZahlungsBetrag) FROM offene_posten WHERE aBelegNr1='ER-1'"));
+					Assert.Equal("0", Wert("SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='offene_posten'"));
+
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					PPSRessourcenTests.Anklicken((Control)feld("cbSkontoEinAus1"));
+					Assert.Equal("Wollen Sie die vorgenommenen Änderungen speichern?", gefragt(() => ((Button)feld("buZahlvorschlag")).PerformClick(), DialogResult.No));
+					Assert.False(((CheckBox)feld("cbSkontoEinAus1")).Checked);
+					Assert.Null(FenvitoTests.Hinweis(() => f.Close()));
+				}
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
+
 		[Fact]
 		public void DatensatzHelperFelder()
 		{

@@ -150,6 +150,9 @@ namespace Zahlungsverkehr
 			Feld(lvSonstiges, 460, 450, 500);
 			lvSonstiges.Height = 100;
 
+			// A change in the fields above marks the item shown changed (in edit mode); the total, the
+			// buttons and the search panel below are no part of it.
+			ChangedHandlerInstallieren(this);
 			Feld(ucZahlungsbetragGesamt, 460, 560, 150);
 			Feld(buDTAUS, 620, 560, 140, "DTAZV-Datei");
 			buDTAUS.Click += new EventHandler(buDTAUS_Click);
@@ -313,6 +316,9 @@ namespace Zahlungsverkehr
 				if (aktOP.ZahlungsArt == ZahlungsArt.Auslandsüberweisung)
 					SpeichernAuslandszahlung(aktOP);
 				aktOP.Save();
+				// The save takes the item's lock (the window takes none to edit it): it is left at once,
+				// as DTAZV leaves its items', else it stays after another item is picked.
+				aktOP.LeaveEditmode();
 				return true;
 			}
 			catch (ApplicationException ex)
@@ -320,6 +326,14 @@ namespace Zahlungsverkehr
 				FenvitoEvents.Notification(ex);
 				return false;
 			}
+		}
+
+		/// <summary>Drops the changes: the item shown is loaded again, out of edit mode.</summary>
+		protected override void Verwerfen()
+		{
+			BearbeitenVerlassen(true);
+			if (aktOP != null)
+				OPAusgewählt(aktOP.ID);
 		}
 
 		protected override void UpdateButtons()

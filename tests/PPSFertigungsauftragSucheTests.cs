@@ -73,6 +73,41 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The search by material (issue 77, item 3): an order whose technology takes M-9311 as a
+		/// position's material and an order without it; M-9311 typed in the panel's article field (no
+		/// user set on it, as its designer leaves it) and left: the search finds the first order only.
+		/// </summary>
+		[Fact]
+		public void AuftragNachMaterialFinden()
+		{
+			DB_Connection db = Datenbank.User.Datenbankverbindung;
+			int mit = PPSFertigungsauftragTests.NeuerAuftrag(9311, FertigungsauftragStatus.Erstellt.ID);
+			int ohne = PPSFertigungsauftragTests.NeuerAuftrag(9312, FertigungsauftragStatus.Erstellt.ID);
+			int variante = db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "M-9311"), new Parameter("aBez", "Rundstahl"));
+			foreach (int id in new int[] { mit, ohne })
+			{
+				int technologie = db.InsertValues_ID("Technologie", new Parameter("aTechnologieNummer", "T-" + id), new Parameter("aBezeichnung", "Welle"), new Parameter("KopieNummer", 1));
+				int pos = db.InsertValues_ID("TechPosition", new Parameter("TechnologieID", technologie), new Parameter("PosNummer", 10));
+				if (id == mit)
+					db.InsertValues_ID("TechPosMatZuordnung", new Parameter("TechPosID", pos), new Parameter("VariantenID", variante), new Parameter("ObertechnologieID", technologie));
+				db.nonquery("UPDATE fertigungsauftrag SET TechnologieID = @t, bFertigungsauftragTyp = @typ WHERE AuftragID = @id", new Parameter("t", technologie), new Parameter("typ", (int)FertigungsauftragTyp.Auftrag), new Parameter("id", id));
+			}
+
+			using (FertigungsauftragSuchPanel panel = new FertigungsauftragSuchPanel())
+			{
+				System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+				ListView liste = (ListView)typeof(FertigungsauftragSuchPanel).GetField("vlvSearchResults", privat).GetValue(panel);
+				ArtikelModul.ArtikelPicker material = (ArtikelModul.ArtikelPicker)typeof(FertigungsauftragSuchPanel).GetField("ucMaterial", privat).GetValue(panel);
+				material.Text = "M-9311";
+				typeof(ArtikelModul.ArtikelPicker).GetMethod("OnValidating", privat).Invoke(material, new object[] { new System.ComponentModel.CancelEventArgs() });
+				panel.SuchStatiAuswählen(new int[] { FertigungsauftragStatus.Erstellt.ID });
+				panel.SucheBeginnen();
+				Assert.Single(liste.Items);
+				Assert.Equal(mit, System.Convert.ToInt32(liste.Items[0].Tag));
+			}
+		}
+
+		/// <summary>
 		/// The order search's kept settings: the panel set up as the order window does without a preset
 		/// (no kept search yet: archived orders unchecked); the user checks "archiviert" and then
 		/// "Einstellungen speichern"; the panel of the next order window starts with archived orders

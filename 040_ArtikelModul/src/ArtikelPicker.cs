@@ -11,8 +11,14 @@ namespace ArtikelModul
 	public class ArtikelPicker : FenvitoTextBox
 	{
 		private Artikel artikel;
+		private User user;
 
-		public User User { get; set; }
+		/// <summary>The user whose connection the picker looks up with (the logged-in user if none is set).</summary>
+		public User User
+		{
+			get { return user ?? User.Current; }
+			set { user = value; }
+		}
 		public bool AllowEmpty { get; set; }
 		public bool ArtikelValidieren { get; set; }
 		public bool BezeichnungVisible { get; set; }

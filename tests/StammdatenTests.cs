@@ -226,6 +226,25 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The contacts window (licensed, made as its constructor makes it: its designer part, its list
+		/// and mask, the salutations and the address field's user), shown, Neu clicked.
+		/// </summary>
+		private static KontaktadressenFormular Kontaktfenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(KontaktadressenFormular);
+			KontaktadressenFormular f = PPSRessourcenTests.Fenster<KontaktadressenFormular>();
+			Func<string, Control> feld = name => (Control)t.GetField(name, alle).GetValue(f);
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new object[] { feld("kontaktadressenSuchPanel1"), feld("tcKontakt"), false });
+			((EditableComboBox)feld("cobAnrede")).SetContent("Anrede", Db, "Anrede", "AnredeID", "aAnrede");
+			((AnschriftsFeld)feld("ucKontaktadressenAnschrift")).User = Datenbank.User;
+			f.Show();
+			PPSRessourcenTests.Knopf(f, "buNeu");
+			return f;
+		}
+
+		/// <summary>
 		/// Issue 73, item 1: the contacts window (licensed, made as its constructor makes it), shown:
 		/// Neu, a name, "Divers" typed as salutation (a table whose key the database doesn't make),
 		/// the box left and its question answered Yes, Speichern: the salutation is a new row with
@@ -234,23 +253,41 @@ namespace Fenvito.Tests
 		[Fact]
 		public void NeueAnredeImKontaktfenster()
 		{
-			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			Type t = typeof(KontaktadressenFormular);
 			int frei = Db.NextAvailableID("Anrede", "AnredeID");
-			using (KontaktadressenFormular f = PPSRessourcenTests.Fenster<KontaktadressenFormular>())
+			using (KontaktadressenFormular f = Kontaktfenster())
 			{
-				Func<string, Control> feld = name => (Control)t.GetField(name, alle).GetValue(f);
-				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
-				t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new object[] { feld("kontaktadressenSuchPanel1"), feld("tcKontakt"), false });
-				((EditableComboBox)feld("cobAnrede")).SetContent("Anrede", Db, "Anrede", "AnredeID", "aAnrede");
-				((AnschriftsFeld)feld("ucKontaktadressenAnschrift")).User = Datenbank.User;
-				f.Show();
-				PPSRessourcenTests.Knopf(f, "buNeu");
+				Func<string, Control> feld = name => (Control)typeof(KontaktadressenFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
 				feld("tbName").Text = "Anders";
 				Assert.NotNull(FenvitoTests.Eintippen(feld("cobAnrede"), "Divers", DialogResult.Yes));
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
 			}
 			Assert.Equal(frei + " Divers", Db.gettext("SELECT CONCAT(a.AnredeID,' ',a.aAnrede) FROM kontaktadressen k JOIN Anrede a ON a.AnredeID=k.AnredeID WHERE k.aName='Anders'"));
+		}
+
+		/// <summary>
+		/// Issue 77, item 7: the contacts window, shown: Neu, "Familie" typed as salutation and the name
+		/// field's button down alone: the question shows as the box is left, Yes, and the button goes
+		/// up while it is open; the window's queue run, the next click, into the first name, lands
+		/// there (its messages given to the control holding the mouse if one does, as Mono's driver gives them).
+		/// </summary>
+		[Fact]
+		public void KlickNachFrageDerAnrede()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (KontaktadressenFormular f = Kontaktfenster())
+			{
+				Func<string, Control> feld = name => (Control)typeof(KontaktadressenFormular).GetField(name, alle).GetValue(f);
+				Control name = feld("tbName"), vorname = feld("tbVorname");
+				feld("cobAnrede").Focus();
+				Assert.NotNull(FenvitoTests.Eintippen(feld("cobAnrede"), "Familie", DialogResult.Yes, () => typeof(Control).GetMethod("WndProc", alle).Invoke(name, new object[] {
+					Message.Create(name.Handle, 0x201, (IntPtr)1, (IntPtr)((name.Height / 2 << 16) | name.Width / 2)) })));
+				Application.DoEvents();
+				Func<Control, Control> fänger = null;
+				fänger = c => c.Capture ? c : c.Controls.Cast<Control>().Select(fänger).FirstOrDefault(k => k != null);
+				Control maus = fänger(f) ?? vorname;
+				PPSRessourcenTests.MausNachrichten(maus, maus.PointToClient(vorname.PointToScreen(new System.Drawing.Point(vorname.Width / 2, vorname.Height / 2))), false);
+				Assert.True(vorname.Focused);
+			}
 		}
 
 		/// <summary>

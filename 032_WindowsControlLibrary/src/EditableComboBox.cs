@@ -32,8 +32,8 @@ namespace WindowsControlLibrary
 				return true;
 			if (FindStringExact(text) < 0)
 			{
-				if (!HinzufügenOhneFrage && MessageBox.Show(Sprachtools.Translate("\"{0}\" ist noch nicht in der Liste.\nMöchten Sie den Eintrag hinzufügen?", text),
-					description, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+				if (!HinzufügenOhneFrage && FenvitoEvents.Zeigen(Sprachtools.Translate("\"{0}\" ist noch nicht in der Liste.\nMöchten Sie den Eintrag hinzufügen?", text),
+					description, MessageBoxIcon.Question, MessageBoxButtons.YesNo) == DialogResult.No)
 				{
 					Text = "";
 					return true;

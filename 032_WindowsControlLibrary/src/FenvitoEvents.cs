@@ -52,14 +52,16 @@ namespace WindowsControlLibrary
 		/// Shows the box and, once the step that gave it is done, lets go of the mouse a control of an open window
 		/// holds. A field's check that gives a note as a click moves the focus opens the box in the middle of that
 		/// click: Windows' box ends the click, but Mono's control clicked takes the mouse after the check, its button
-		/// already up, and would get the next click wherever it is made.
+		/// already up, and would get the next click wherever it is made. With other buttons (an editable combo
+		/// box's question as it is left) the answer is returned.
 		/// </summary>
-		private static void Zeigen(string text, string titel, MessageBoxIcon symbol)
+		internal static DialogResult Zeigen(string text, string titel, MessageBoxIcon symbol, MessageBoxButtons knöpfe = MessageBoxButtons.OK)
 		{
-			MessageBox.Show(text, titel, MessageBoxButtons.OK, symbol);
+			DialogResult antwort = MessageBox.Show(text, titel, knöpfe, symbol);
 			foreach (Form fenster in Application.OpenForms)
 				if (fenster.IsHandleCreated)
 					fenster.BeginInvoke(new MethodInvoker(delegate { Loslassen(fenster); }));
+			return antwort;
 		}
 
 		/// <summary>Lets go of the mouse the control or one of its children holds.</summary>

@@ -51,7 +51,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>The resource as the operation's setting-up and processing resource, stored.</summary>
-		private static void RessourceZuordnen(Arbeitsgang ag, PPS.IRessourcenInterface m)
+		internal static void RessourceZuordnen(Arbeitsgang ag, PPS.IRessourcenInterface m)
 		{
 			EigenleistungRessourcen elr = new EigenleistungRessourcen(ag, ag.Eigenleistung.EigenleistungID);
 			elr.Ressource = m;

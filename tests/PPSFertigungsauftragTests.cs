@@ -674,5 +674,28 @@ namespace Fenvito.Tests
 			Assert.Equal("12.0000; 10 12.0000 24.0000; 10-10 26.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT_WS(' ', NULLIF(aPositionsNummer, ''), fpSollMenge, IF(eTyp=@ag, fpSollZeit, NULL)) ORDER BY aPositionsNummer SEPARATOR '; ') FROM fertigungsauftragsposition WHERE AuftragID=" + fa.ID,
 				new Parameter("ag", PPS.Planung.Technologien.PositionsTyp.Arbeitsgang.ID)));
 		}
+
+		/// <summary>
+		/// J2, an order holding a worker (issue 77, item 2): an order from a technology whose operation has a
+		/// machine (made in the machine window) and the worker of employee Kraft, Karl (saved with his PPS
+		/// worker) as its resources loads, its positions 10-10 and 10-20 named by the machine's
+		/// number and name and by Karl's personnel number and "Kraft, Karl".
+		/// </summary>
+		[Fact]
+		public void AuftragMitArbeitskraftGeladen()
+		{
+			User u = Datenbank.User;
+			PersonalModul.Personal karl = new PersonalModul.Personal { Name = "Kraft", Vorname = "Karl", PPSArbeitskraftAnlegen = true };
+			karl.Save();
+			PPS.Ressourcen.Maschine m = PPSRessourcenTests.MaschineImFenster("Drehbank 9032", null);
+			PPS.Planung.Technologien.Technologie t = EigenTechnologie("T-9032", 10);
+			PPSArbeitsgangTests.RessourceZuordnen(t.Positioncollection[0].Arbeitsgang, m);
+			PPSArbeitsgangTests.RessourceZuordnen(t.Positioncollection[0].Arbeitsgang, new PPS.Ressourcen.Arbeitskraft("P" + karl.Nummer));
+
+			Fertigungsauftrag fa = AuftragAusTechnologie(new PPS.Planung.Technologien.Technologie(t.ID));
+
+			Assert.Equal(m.Nummer + " Drehbank 9032", Position(fa, "10-10").KomponentenNummer + " " + Position(fa, "10-10").Bezeichnung);
+			Assert.Equal(karl.Nummer + " Kraft, Karl", Position(fa, "10-20").KomponentenNummer + " " + Position(fa, "10-20").Bezeichnung);
+		}
 	}
 }

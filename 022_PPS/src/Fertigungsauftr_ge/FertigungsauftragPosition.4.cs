@@ -576,8 +576,8 @@ namespace PPS.Fertigungsaufträge
 
 				if( singleRow != null )
 				{
-					this.KomponentenNummer = (string) singleRow[0];
-					this.Bezeichnung = (string) singleRow[1];
+					this.KomponentenNummer = singleRow[0].ToString();
+					this.Bezeichnung = singleRow[1].ToString();
 				}
 			}
 		}
@@ -653,11 +653,11 @@ namespace PPS.Fertigungsaufträge
 
 			if( singleRow != null )
 			{
-				this.KomponentenNummer = (string) singleRow[0];
+				this.KomponentenNummer = singleRow[0].ToString();
 				if( this.Typ != PPS.Planung.Technologien.PositionsTyp.Mitarbeiter )
-					this.Bezeichnung = (string) singleRow[1];
+					this.Bezeichnung = singleRow[1].ToString();
 				else
-					this.Bezeichnung = (string) singleRow[1] + ", " + (string) singleRow[2];
+					this.Bezeichnung = singleRow[1].ToString() + ", " + singleRow[2].ToString();
 			}
 			else if( this.IsHidden )
 			{

@@ -679,6 +679,35 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The worker window (issue 77): the worker of employee 3107, loaded as its list loads it and
+		/// edited, gets the team "Team W15b" by its number typed in the team picker (ucTeam): the
+		/// picker names the team, and Speichern stores it (Arbeitskraft.TeamID).
+		/// </summary>
+		[Fact]
+		public void TeamDerArbeitskraftImFensterSetzen()
+		{
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3107, 3107, 'Muster', 'Tom')");
+			Arbeitskraft.PPSArbeitskraftAnlegen(3107, 1);
+			ArbeitskraftGruppe team = new ArbeitskraftGruppe();
+			team.Bezeichnung = "Team W15b";
+			team.Save();
+			team.LeaveEditmode();
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ArbeitskraftFormular);
+			using (ArbeitskraftFormular f = ArbeitskraftFenster())
+			{
+				t.GetField("aktArbeitskraft", alle).SetValue(f, new Arbeitskraft(int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=3107"))));
+				t.GetMethod("MaskenLaden", alle).Invoke(f, null);
+				t.GetMethod("Bearbeiten", alle).Invoke(f, null);
+				RessourcenPicker picker = (RessourcenPicker)t.GetField("ucTeam", alle).GetValue(f);
+				picker.Text = team.Nummer;
+				Assert.Equal("Team W15b", ((System.Windows.Forms.TextBox)typeof(BasePicker).GetField("tbBezeichnung", alle).GetValue(picker)).Text);
+				ImFensterSpeichern(f);
+			}
+			Assert.Equal(team.ID.ToString(), Db.gettext("SELECT TeamID FROM Arbeitskraft WHERE PersID=3107"));
+		}
+
+		/// <summary>
 		/// The worker window as the menu opens it, no worker shown, closed at once: it closes, with no
 		/// message; so does it with the worker of employee 3105 picked in its list, not edited. Its wage
 		/// unit picker (Faktura tab, no empty unit allowed) is empty in both: the mask fills it only when

@@ -37,9 +37,9 @@ namespace WindowsControlLibrary.SpecialControls
 		Arbeitsplatz,
 		/// <summary>A work centre, planned like a machine (capacity planning).</summary>
 		Arbeitszentrum,
-		/// <summary>The trees of the resource masks' type pickers: teams of workers, machine kinds, work areas, pool areas and plans.</summary>
-		Gruppe,
-		PlanungMaschinen,
+		/// <summary>A team of workers under the name the worker window's team picker and the BDE's time capture use.</summary>
+		Gruppe = ArbeitskraftGruppe,
+		PlanungMaschinen = 21,
 		/// <summary>The work areas under the name the machine window's work-area picker uses.</summary>
 		PlanungWerkbereich = Werkbereich,
 		Bereich = 23,

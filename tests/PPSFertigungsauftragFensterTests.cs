@@ -292,6 +292,9 @@ namespace Fenvito.Tests
 				Assert.Equal("Wollen Sie die vorgenommenen Änderungen speichern?", FenvitoTests.Eintippen(wert("ucSollmenge"), "5", System.Windows.Forms.DialogResult.Yes, f.Close));
 			}
 			Assert.Equal("Z-1501|5.0000|0.0000", Db.gettext("SELECT CONCAT(aZeichnungsNummer,'|',fpSollmenge,'|',fpZusatzmenge) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
+			// The tenant holds at most 100 technologies (the demo limit), and the suite's other tests keep nearly as many.
+			new Fertigungsauftrag(fa.ID).Delete();
+			new PPS.Planung.Technologien.Technologie(int.Parse(Db.gettext("SELECT TechnologieID FROM Technologie WHERE aTechnologieNummer=@n AND Kopienummer=0", new Parameter("n", "T-9308")))).Delete();
 		}
 
 		/// <summary>The edit window on the order, made as its constructor makes it (the licensed window made as the tests make it, then its constructor's steps).</summary>

@@ -696,6 +696,9 @@ namespace Fenvito.Tests
 
 			Assert.Equal(m.Nummer + " Drehbank 9032", Position(fa, "10-10").KomponentenNummer + " " + Position(fa, "10-10").Bezeichnung);
 			Assert.Equal(karl.Nummer + " Kraft, Karl", Position(fa, "10-20").KomponentenNummer + " " + Position(fa, "10-20").Bezeichnung);
+			// The tenant holds at most 100 technologies (the demo limit), and the suite's other tests keep nearly as many.
+			fa.Delete();
+			t.Delete();
 		}
 	}
 }

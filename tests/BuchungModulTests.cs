@@ -1037,6 +1037,33 @@ namespace Fenvito.Tests
 			}
 		}
 
+		// Issue 77, item 6: the carry-forward window shown, Neu and the number of an ended session
+		// typed in the session field, which keeps the focus; Verwerfen pressed with the mouse as
+		// Mono hands the tool bar the press (its messages): asked, Yes discards and protects the
+		// mask; Beenden pressed so: the window closes (Mono's tool bar took the focus, so the field
+		// was checked first, refused, and the press never reached the button).
+		[Fact]
+		public void VerwerfenBeiAbgelehnterSitzung()
+		{
+			User u = Einrichten();
+			Sitzung s = new Sitzung(u);
+			Sitzung.SitzungBeenden(u, s);
+			using (VortragsbuchungFormular f = Vortragsfenster(u))
+			{
+				System.Windows.Forms.ToolBar leiste = (System.Windows.Forms.ToolBar)Feld(f, "toolBar");
+				Action<string> drücken = knopf => PPSRessourcenTests.MausNachrichten(leiste, System.Drawing.Point.Add(((System.Windows.Forms.ToolBarButton)Feld(f, knopf)).Rectangle.Location, new System.Drawing.Size(5, 5)), false);
+				SitzungPicker sitzung = (SitzungPicker)Feld(f, "ucSitzung");
+				System.Windows.Forms.Control nummer = sitzung.Controls.OfType<IntegerTextBox>().Single();
+				f.Show();
+				PPSRessourcenTests.Klicken(f, "buNeu");
+				nummer.Focus();
+				Assert.Equal("Wollen Sie Ihre Änderungen wirklich verwerfen?", FenvitoTests.Eintippen(nummer, s.Nummer.Nummer, System.Windows.Forms.DialogResult.Yes, () => drücken("buVerwerfen")));
+				Assert.True(sitzung.Protected);
+				drücken("buBeenden");
+				Assert.True(f.IsDisposed);
+			}
+		}
+
 		// J2 through the split window (AufteilenDialog; its account picker takes ledger accounts,
 		// which are no default partner): 226 entered as Soll 1200 226 gross, Haben
 		// 8400 100 net at 19 % and 8300 107 gross at 7 %; a line 4400 at the input-tax key added

@@ -26,7 +26,7 @@ namespace WindowsControlLibrary
 		protected DatensatzPermSet dsPermSet;
 		protected string aktRolle;
 		/// <summary>The window's tool bar and its dialog buttons, which the windows lay out themselves.</summary>
-		protected ToolBar toolBar = new ToolBar();
+		protected ToolBar toolBar;
 		protected Button buOK = new Button();
 		protected Button buAbbrechen = new Button();
 		protected Button buErweitern = new Button();
@@ -121,10 +121,12 @@ namespace WindowsControlLibrary
 		/// <summary>The licensed window's tool bar with the base's buttons, and its dialog buttons.</summary>
 		private void Aufbauen()
 		{
+			toolBar = new Werkzeugleiste();
 			imageList = new ImageList();
 			toolBar.ImageList = imageList;
 			toolBar.Appearance = ToolBarAppearance.Flat;
-			toolBar.ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e) { OnToolbarButtonClick(e); };
+			// A press checks the focused field first, as Mono's bar did by taking the focus; Verwerfen discards it unchecked.
+			toolBar.ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e) { if (e.Button == buVerwerfen || FokusPrüfen()) OnToolbarButtonClick(e); };
 			toolBar.Invalidated += delegate { ToolBarAnordnen(); };
 			buNeu = ToolbarButton("Neu");
 			buBearbeiten = ToolbarButton("Bearbeiten");
@@ -155,6 +157,19 @@ namespace WindowsControlLibrary
 			DialogButton(buErweitern, ">>", DialogResult.None);
 			buErweitern.Click += delegate { if (suchPanel != null) suchPanel.Erweitern(); };
 			Controls.Add(toolBar);
+		}
+
+		/// <summary>
+		/// The tool bar takes no focus when pressed, as Windows' takes none: Mono's took it and checked
+		/// the focused field before the press, so a refusal kept the press from every button (Verwerfen
+		/// too) and a question or progress window shown by the check took it.
+		/// </summary>
+		private class Werkzeugleiste : ToolBar
+		{
+			public Werkzeugleiste()
+			{
+				SetStyle(ControlStyles.Selectable, false);
+			}
 		}
 
 		/// <summary>The window's role (its rights code) and licence.</summary>
@@ -784,8 +799,12 @@ namespace WindowsControlLibrary
 		/// </summary>
 		public override bool ValidateChildren()
 		{
-			if (!schließenPrüfen)
-				return base.ValidateChildren();
+			return schließenPrüfen ? FokusPrüfen() : base.ValidateChildren();
+		}
+
+		/// <summary>Validates the focused field and the controls that hold it; false if one refuses its input.</summary>
+		private bool FokusPrüfen()
+		{
 			Control c = ActiveControl;
 			while (c is ContainerControl && ((ContainerControl)c).ActiveControl != null)
 				c = ((ContainerControl)c).ActiveControl;

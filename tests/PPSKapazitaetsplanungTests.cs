@@ -395,9 +395,9 @@ namespace Fenvito.Tests
 	
 		/// <summary>
 		/// An order (status Erstellt, 10 pieces) working a copy of a technology with one operation
-		/// of 48 min machine time per piece (480 min, no setup) on that machine with shift 1.
+		/// of 48 min machine time per piece (480 min, no setup unless given) on that machine with shift 1.
 		/// </summary>
-		private static PPS.Fertigungsaufträge.Fertigungsauftrag AuftragAufMaschine(int nummer, Maschine m)
+		private static PPS.Fertigungsaufträge.Fertigungsauftrag AuftragAufMaschine(int nummer, Maschine m, int rüsten = 0)
 		{
 			Benutzerverwaltung.User u = Datenbank.User;
 			PPS.Planung.Technologien.Technologie kopie = PPSPlanungTests.NeueTechnologie("T-" + nummer, 1, 10).CopyForAuftrag();
@@ -405,7 +405,7 @@ namespace Fenvito.Tests
 			PPS.Planung.Arbeitsgänge.Arbeitsgang ag = tp.Arbeitsgang;
 			Einheit minute = ag.Eigenleistung.Zeitobjekt.TA.AktEinheit;
 			ag.QueryEditmode();
-			ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(0, minute);
+			ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(rüsten, minute);
 			ag.Eigenleistung.Zeitobjekt.TSMasch = new WertEinheit(48, minute);
 			ag.Eigenleistung.Modified = true;
 			ag.Save(true);
@@ -603,6 +603,27 @@ namespace Fenvito.Tests
 			PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen.UndoRedoLog.Redo(fa);
 			Assert.Equal("2027-01-05 07:00:00|2027-01-05 15:30:00", Db.gettext(sql, new Parameter("id", fa.ID)));
 			fa.LeaveEditmode();
+		}
+
+		/// <summary>
+		/// J18 (a bar dropped on the board): the order with 60 min setup scheduled from Monday 07:00
+		/// has its setup 07:00–08:00 and its run from 08:00; the setup moved to 08:00 (the board's
+		/// CollisionDetector) pushes the run, which started before the setup's new end, to 09:00.
+		/// </summary>
+		[Fact]
+		public void RüstenVerschiebenSchiebtDurchlauf()
+		{
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17011, MaschineMitSchicht(), 60);
+			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
+			Assert.True(new Einplaner(ref fa, PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts, PPS.Planung.Kapazitätsplanung.Materialplanungstyp.aus, montag, false, false, false, true).EinplanungStarten());
+			string sql = "SELECT GROUP_CONCAT(CONCAT(eBearbeitungstyp,'|',dateVon,'|',dateBis) ORDER BY dateVon) FROM ressourcenbelegung WHERE FeAuID=@id";
+			Assert.Equal("0|2027-01-04 07:00:00|2027-01-04 08:00:00,1|2027-01-04 08:00:00|2027-01-05 08:00:00", Db.gettext(sql, new Parameter("id", fa.ID)));
+			int rüst = int.Parse(Db.gettext("SELECT RessourcenBelegungsID FROM ressourcenbelegung WHERE FeAuID=@id AND eBearbeitungstyp=0", new Parameter("id", fa.ID)));
+
+			bool verschoben = false;
+			Assert.Null(FenvitoTests.Hinweis(() => verschoben = new CollisionDetector(new Ressourcenbelegung(rüst), montag.AddHours(1), null, null).StartCollisionDetection(null, true)));
+			Assert.True(verschoben);
+			Assert.Equal("0|2027-01-04 08:00:00|2027-01-04 09:00:00,1|2027-01-04 09:00:00|2027-01-05 09:00:00", Db.gettext(sql, new Parameter("id", fa.ID)));
 		}
 
 		/// <summary>

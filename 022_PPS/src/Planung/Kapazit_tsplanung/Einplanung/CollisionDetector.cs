@@ -271,7 +271,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 						Ressourcenbelegung rbTemp;
 						CollisionDetector cdTemp;
 
-						rbTemp = new Ressourcenbelegung(Int32.Parse((string)rd1[2]));
+						rbTemp = new Ressourcenbelegung(Int32.Parse(rd1[2].ToString()));
 						cdTemp = new CollisionDetector(rbTemp, ende, this.plantafel, null);
 						cdTemp.aktAuftrag = this.aktAuftrag;
 						try
@@ -310,7 +310,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 							CollisionDetector cdTemp;
 
 							
-							rbTemp = new Ressourcenbelegung(Int32.Parse((string)rd1[2]));
+							rbTemp = new Ressourcenbelegung(Int32.Parse(rd1[2].ToString()));
 							cdTemp = new CollisionDetector(rbTemp, globalStart, this.plantafel, null);
 							cdTemp.aktAuftrag = this.aktAuftrag;
 							try

@@ -469,6 +469,33 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J3 (issue 77, item 3): the position dialog of T-240's position 10, whose material is article M-240, opens
+		/// and lists the material; the position takes over the article's lead time as the list is filled.
+		/// </summary>
+		[Fact]
+		public void PositionsdialogMitArtikelmaterial()
+		{
+			DB_Connection db = Datenbank.User.Datenbankverbindung;
+			Technologie t = NeueTechnologie("T-240", 10, 10);
+			TechnologiePosition pos = t.Positioncollection[0];
+			int material = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("PPSEinheitID", 32))), new Parameter("aArtikelNummer", "M-240"), new Parameter("aBez", "Blech"));
+			new MaterialPosition(pos, material).MengeVar = new WertEinheit(1, Einheiten.GetEinheitByID(32));
+			pos.MaterialCollection.Table.Update();
+			try
+			{
+				using (TechArbeitsgangAddDlg dialog = new TechArbeitsgangAddDlg(t, pos))
+				{
+					EditableListView liste = (EditableListView)typeof(TechArbeitsgangAddDlg).GetField("lvMaterialZuordnung", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog);
+					Assert.Equal("M-240", ((MaterialPosition)Assert.Single(liste.Items.Cast<ListViewItem>(), i => i.Tag is MaterialPosition).Tag).PrintNummer);
+				}
+			}
+			finally
+			{
+				Technologie.CacheDataFromDB_StammtechnologieID = false;
+			}
+		}
+
+		/// <summary>
 		/// J10: an order's share of the stock is taken first come, first served: with 10 in stock and two earlier orders
 		/// reserving 3 each, the order reserving 8 gets 4 (what the stock views show as available to it).
 		/// </summary>

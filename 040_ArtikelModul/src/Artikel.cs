@@ -221,8 +221,8 @@ namespace ArtikelModul
 		public decimal EKP { get; set; }
 		public FenvitoDate DateLetzterEKP { get; set; }
 
-		/// <summary>The time the article must be ordered ahead.</summary>
-		public WertEinheit VorlaufBestellung { get; set; } = new WertEinheit(0, null);
+		/// <summary>The time the article must be ordered ahead (table varianten keeps none: 0 days, the unit of the article's price-break lead times).</summary>
+		public WertEinheit VorlaufBestellung { get; set; } = WertEinheit.GetWertEinheit(0, (int)EEinheitenID.Tage);
 
 		/// <summary>The period the variant is valid in (null: open).</summary>
 		public FenvitoDate GültigAb { get; set; }

@@ -5,7 +5,7 @@ using WindowsControlLibrary.Misc;
 namespace ArtikelModul
 {
 	/// <summary>A variant of an article (table varianten).</summary>
-	public class Artikel : IPrüfling, WindowsControlLibrary.IDatabaseRow
+	public class Artikel : IPrüfling, WindowsControlLibrary.IDatensatz
 	{
 		private BasisArtikel basisArtikel;
 		private int basisArtikelID;
@@ -252,6 +252,10 @@ namespace ArtikelModul
 		{
 			get { return modified; }
 		}
+
+		/// <summary>A variant without a row yet; SetModified marks it changed (the test order window marks its inspected article so).</summary>
+		public bool IsNew { get { return id == 0; } }
+		public void SetModified() { modified = true; }
 
 		public int ID
 		{

@@ -75,7 +75,6 @@ namespace ArtikelModul
 
 		protected override void OnValidating(CancelEventArgs e)
 		{
-			base.OnValidating(e);
 			Artikel alt = artikel;
 			artikel = null;
 			if (ArtikelValidieren && User != null && Text != "")
@@ -87,6 +86,8 @@ namespace ArtikelModul
 				}
 			if ((alt == null ? 0 : alt.ID) != (artikel == null ? 0 : artikel.ID) && AuswahlGeändert != null)
 				AuswahlGeändert(this, System.EventArgs.Empty);
+			// The window's Validating handlers read the article just looked up (as BasePicker's do).
+			base.OnValidating(e);
 		}
 	}
 }

@@ -5,7 +5,7 @@ using WindowsControlLibrary.Misc;
 namespace ArtikelModul
 {
 	/// <summary>A variant of an article (table varianten).</summary>
-	public class Artikel : IPrüfling, WindowsControlLibrary.IDatabaseRow
+	public class Artikel : IPrüfling, WindowsControlLibrary.IDatensatz
 	{
 		private BasisArtikel basisArtikel;
 		private int basisArtikelID;
@@ -221,8 +221,8 @@ namespace ArtikelModul
 		public decimal EKP { get; set; }
 		public FenvitoDate DateLetzterEKP { get; set; }
 
-		/// <summary>The time the article must be ordered ahead.</summary>
-		public WertEinheit VorlaufBestellung { get; set; } = new WertEinheit(0, null);
+		/// <summary>The time the article must be ordered ahead (table varianten keeps none: 0 days, the unit of the article's price-break lead times).</summary>
+		public WertEinheit VorlaufBestellung { get; set; } = WertEinheit.GetWertEinheit(0, (int)EEinheitenID.Tage);
 
 		/// <summary>The period the variant is valid in (null: open).</summary>
 		public FenvitoDate GültigAb { get; set; }
@@ -252,6 +252,10 @@ namespace ArtikelModul
 		{
 			get { return modified; }
 		}
+
+		/// <summary>A variant without a row yet; SetModified marks it changed (the test order window marks its inspected article so).</summary>
+		public bool IsNew { get { return id == 0; } }
+		public void SetModified() { modified = true; }
 
 		public int ID
 		{

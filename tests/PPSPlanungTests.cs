@@ -492,6 +492,8 @@ namespace Fenvito.Tests
 			finally
 			{
 				Technologie.CacheDataFromDB_StammtechnologieID = false;
+				// The tenant holds at most 100 technologies (the demo limit), and the suite's other tests keep nearly as many.
+				t.Delete();
 			}
 		}
 

@@ -1418,8 +1418,110 @@ namespace Fenvito.Tests
 				aufruf(f, "InitFenvitoBaseClass", new[] { panel, feld(f, "tcTeam"), false });
 				((System.Windows.Forms.ComboBox)feld(f, "cobSpezifikation")).Items.AddRange(SpezifikationStatus.GetValues());
 				((System.Windows.Forms.ComboBox)feld(f, "cobStatus")).Items.AddRange(RessourcenStatus.GetValues());
+				f.ChangedHandlerInstallieren((System.Windows.Forms.Control)feld(f, "tabTeam"));
 				aufruf(f, "ListeFüllen", new object[0]);
 				wechseln(f, panel.ActiveListView, "ListView_SelectedIndexChanged", teams[0].ID, teams[1].ID, () => new ArbeitskraftGruppe(teams[0].ID).Bezeichnung);
+			}
+		}
+
+		/// <summary>
+		/// The teams' window (licensed) made as the tests make licensed windows, then its constructor's
+		/// steps in their order, shown, with the team picked in its list as the user picks it.
+		/// </summary>
+		private static ArbeitskraftGruppeFormular TeamFenster(ArbeitskraftGruppe team)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			ArbeitskraftGruppeFormular f = Fenster<ArbeitskraftGruppeFormular>();
+			Type t = typeof(ArbeitskraftGruppeFormular);
+			Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+			Action<string, object[]> aufruf = (name, args) => t.GetMethods(alle).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(f, args);
+			aufruf("InitializeComponent", new object[0]);
+			TeamSuchPanel panel = (TeamSuchPanel)feld("ucSuchPanel");
+			aufruf("InitFenvitoBaseClass", new[] { panel, feld("tcTeam"), false });
+			aufruf("PrepareButtons", new object[] { false });
+			f.UpdateButtonLocation();
+			((System.Windows.Forms.ComboBox)feld("cobSpezifikation")).Items.AddRange(SpezifikationStatus.GetValues());
+			((System.Windows.Forms.ComboBox)feld("cobStatus")).Items.AddRange(RessourcenStatus.GetValues());
+			RessourcenPicker picker = (RessourcenPicker)feld("ucArbeitskraft");
+			picker.User = Datenbank.User;
+			picker.Typ = WindowsControlLibrary.SpecialControls.StrukturTyp.Arbeitskraft;
+			f.ChangedHandlerInstallieren((System.Windows.Forms.Control)feld("tabTeam"));
+			panel.ActiveListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("ListView_SelectedIndexChanged", alle));
+			foreach (string knopf in new[] { "buZuordnen", "buEntfernen" })
+				((System.Windows.Forms.Button)feld(knopf)).Click += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod(knopf + "_Click", alle));
+			aufruf("ListeFüllen", new object[0]);
+			aufruf("MaskenLaden", new object[0]);
+			aufruf("Editiermodus", new object[] { false });
+			f.Show();
+			panel.ActiveListView.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => (int)i.Tag == team.ID).Selected = true;
+			return f;
+		}
+
+		/// <summary>A team saved with the given name, as the teams' window saves a new one.</summary>
+		private static ArbeitskraftGruppe TeamAnlegen(string bezeichnung)
+		{
+			ArbeitskraftGruppe team = new ArbeitskraftGruppe();
+			team.Bezeichnung = bezeichnung;
+			team.Save();
+			team.LeaveEditmode();
+			return team;
+		}
+
+		/// <summary>
+		/// The teams' window, its team picked and Bearbeiten clicked, on its Arbeitskräfte tab: the list,
+		/// the worker picker and the Zuordnen and Entfernen buttons lie inside the page and each is the
+		/// control at its middle, also with the window grown by 200 x 100. Worker P3108 typed in the
+		/// picker and Zuordnen clicked puts him into the team (Arbeitskraft.TeamID); his row picked and
+		/// Entfernen clicked takes him out again.
+		/// </summary>
+		[Fact]
+		public void TeamMitgliedImReiterZuordnenUndEntfernen()
+		{
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3108, 3108, 'Muster', 'Rolf')");
+			Arbeitskraft.PPSArbeitskraftAnlegen(3108, 1);
+			ArbeitskraftGruppe team = TeamAnlegen("Team W15d");
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (ArbeitskraftGruppeFormular f = TeamFenster(team))
+			{
+				Func<string, System.Windows.Forms.Control> feld = name => (System.Windows.Forms.Control)typeof(ArbeitskraftGruppeFormular).GetField(name, alle).GetValue(f);
+				System.Windows.Forms.Control seite = feld("tabArbeitskräfte");
+				Klicken(f, "buBearbeiten");
+				ReiterZeigen(seite);
+				foreach (System.Drawing.Size größe in new[] { f.Size, f.Size + new System.Drawing.Size(200, 100) })
+				{
+					f.Size = größe;
+					foreach (string name in new[] { "lvArbeitskräfte", "ucArbeitskraft", "buZuordnen", "buEntfernen" })
+					{
+						System.Windows.Forms.Control c = feld(name);
+						Assert.True(seite.ClientRectangle.Contains(c.Bounds), name + " " + c.Bounds + " in " + seite.ClientSize);
+						Assert.Same(c, seite.GetChildAtPoint(new System.Drawing.Point(c.Left + c.Width / 2, c.Top + c.Height / 2)));
+					}
+				}
+				Func<string, string> klick = knopf => FenvitoTests.Hinweis(() => MausNachrichten(feld(knopf), new System.Drawing.Point(feld(knopf).Width / 2, feld(knopf).Height / 2), false));
+				((RessourcenPicker)feld("ucArbeitskraft")).Text = "P3108";
+				Assert.Null(klick("buZuordnen"));
+				Assert.Equal(team.ID.ToString(), Db.gettext("SELECT TeamID FROM Arbeitskraft WHERE PersID=3108"));
+				((System.Windows.Forms.ListView)feld("lvArbeitskräfte")).Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "P3108").Selected = true;
+				Assert.Null(klick("buEntfernen"));
+			}
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Arbeitskraft WHERE PersID=3108 AND TeamID IS NULL"));
+		}
+
+		/// <summary>
+		/// The teams' window, its team picked and Bearbeiten clicked (it goes off), nothing typed: the
+		/// team is not marked changed (Speichern and Verwerfen stay off) and the window closes without
+		/// a question.
+		/// </summary>
+		[Fact]
+		public void TeamNachBearbeitenUnverändert()
+		{
+			ArbeitskraftGruppe team = TeamAnlegen("Team W15e");
+			using (ArbeitskraftGruppeFormular f = TeamFenster(team))
+			{
+				Klicken(f, "buBearbeiten");
+				foreach (string knopf in new[] { "buBearbeiten", "buSpeichern", "buVerwerfen" })
+					Assert.False(((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField(knopf, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Enabled, knopf);
+				Assert.Null(FenvitoTests.Hinweis(f.Close));
 			}
 		}
 	}

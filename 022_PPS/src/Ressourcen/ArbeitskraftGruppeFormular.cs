@@ -55,6 +55,8 @@ namespace PPS.Ressourcen
 			cobStatus.Items.Remove(RessourcenStatus.Wartung);
 			ucArbeitskraft.User = user;
 			ucArbeitskraft.Typ = StrukturTyp.Arbeitskraft;
+			// The team's fields mark it changed in edit mode (its workers are stored at once).
+			ChangedHandlerInstallieren(tabTeam);
 			buOK.Click += delegate { GewaehlteArbeitskraftGruppe = team; };
 			ucSuchPanel.ActiveListView.SelectedIndexChanged += new EventHandler(ListView_SelectedIndexChanged);
 			ucSuchPanel.ActiveListView.ItemActivate += delegate
@@ -100,6 +102,7 @@ namespace PPS.Ressourcen
 			int id = (int)lv.SelectedItems[0].Tag;
 			if (!Speicherabfrage())
 				return;
+			BearbeitenVerlassen(false);
 			team = new ArbeitskraftGruppe(id);
 			Editiermodus(false);
 			MaskenLaden();
@@ -168,6 +171,7 @@ namespace PPS.Ressourcen
 		{
 			if (!Speicherabfrage())
 				return;
+			BearbeitenVerlassen(true);
 			try
 			{
 				team = new ArbeitskraftGruppe();
@@ -196,7 +200,6 @@ namespace PPS.Ressourcen
 				FenvitoEvents.Notification(ex);
 				return;
 			}
-			team.SetModified();
 			MaskenLaden();
 			Editiermodus(true);
 		}
@@ -234,8 +237,8 @@ namespace PPS.Ressourcen
 				team.Reject();
 				team = neu ? null : new ArbeitskraftGruppe(team.ID);
 			}
-			MaskenLaden();
 			Editiermodus(false);
+			MaskenLaden();
 		}
 
 		protected override void Löschen()
@@ -318,6 +321,8 @@ namespace PPS.Ressourcen
 			buEntfernen.SetBounds(136, 288, 120, 25);
 			foreach (Button b in new Button[] { buZuordnen, buEntfernen })
 				b.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			// The page's size in the tab control, from which the anchors take their distances (not its first 200 x 100).
+			tabArbeitskräfte.Size = new System.Drawing.Size(421, 335);
 			tabArbeitskräfte.Controls.Add(lvArbeitskräfte);
 			tabArbeitskräfte.Controls.Add(ucArbeitskraft);
 			tabArbeitskräfte.Controls.Add(buZuordnen);

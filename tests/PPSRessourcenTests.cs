@@ -916,6 +916,7 @@ namespace Fenvito.Tests
 				aufruf("InitFenvitoBaseClass", new[] { null, feld("tcWerkbereich"), false });
 				aufruf("PrepareButtons", new object[] { false });
 				f.UpdateButtonLocation();
+				f.ChangedHandlerInstallieren((System.Windows.Forms.Control)feld("tabWerkbereich"));
 				foreach (string knopf in new[] { "buZuordnen", "buVerschieben" })
 					((System.Windows.Forms.Button)feld(knopf)).Click += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod(knopf + "_Click", alle));
 				aufruf("ListeFüllen", new object[0]);
@@ -1399,6 +1400,7 @@ namespace Fenvito.Tests
 			{
 				aufruf(f, "InitializeComponent", new object[0]);
 				aufruf(f, "InitFenvitoBaseClass", new[] { null, feld(f, "tcWerkbereich"), false });
+				f.ChangedHandlerInstallieren((System.Windows.Forms.Control)feld(f, "tabWerkbereich"));
 				aufruf(f, "ListeFüllen", new object[0]);
 				wechseln(f, (System.Windows.Forms.ListView)feld(f, "lvWerkbereiche"), "lvWerkbereiche_SelectedIndexChanged", bereiche[0].ID, bereiche[1].ID, () => new Werkbereich(bereiche[0].ID).Bezeichnung);
 			}
@@ -1406,6 +1408,7 @@ namespace Fenvito.Tests
 			{
 				aufruf(f, "InitializeComponent", new object[0]);
 				((OrganisationseinheitPicker)feld(f, "ucWerkbereich")).StrukturTyp = WindowsControlLibrary.SpecialControls.StrukturTyp.Werkbereich;
+				f.ChangedHandlerInstallieren((System.Windows.Forms.Control)feld(f, "tabWerkzeug"));
 				WerkzeugSuchPanel panel = (WerkzeugSuchPanel)feld(f, "ucSuchPanel");
 				aufruf(f, "InitFenvitoBaseClass", new[] { panel, feld(f, "tcWerkzeug"), false });
 				panel.SucheBeginnen();
@@ -1523,6 +1526,96 @@ namespace Fenvito.Tests
 					Assert.False(((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField(knopf, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Enabled, knopf);
 				Assert.Null(FenvitoTests.Hinweis(f.Close));
 			}
+		}
+
+		/// <summary>
+		/// The shown window's record picked and Bearbeiten clicked (it goes off), nothing typed: the
+		/// record is not marked changed (Speichern and Verwerfen stay off). Its name then typed marks it
+		/// (both light), Speichern clicked stores it, and the window closes without a question.
+		/// </summary>
+		private static void NachBearbeitenUnverändertDannGetippt(FenvitoBaseForm f, string name)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Func<string> knöpfe = () => string.Join("|", new[] { "buBearbeiten", "buSpeichern", "buVerwerfen" }.Select(k => ((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField(k, alle).GetValue(f)).Enabled));
+			Klicken(f, "buBearbeiten");
+			Assert.Equal("False|False|False", knöpfe());
+			((System.Windows.Forms.TextBox)f.GetType().GetField("tbBezeichnung", alle).GetValue(f)).Text = name;
+			Assert.Equal("False|True|True", knöpfe());
+			Assert.Null(FenvitoTests.Hinweis(() => Klicken(f, "buSpeichern")));
+			Assert.Null(FenvitoTests.Hinweis(f.Close));
+		}
+
+		/// <summary>
+		/// The work areas' window, made as the tests make licensed windows, then its constructor's
+		/// steps in their order, shown, its area picked in its list: Bearbeiten alone marks nothing,
+		/// a typed name marks it and is stored, and the area keeps no lock.
+		/// </summary>
+		[Fact]
+		public void WerkbereichNachBearbeitenUnverändert()
+		{
+			User u = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Werkbereich w = new Werkbereich();
+			w.Bezeichnung = "Halle W14";
+			w.Save();
+			w.LeaveEditmode();
+			using (WerkbereichFormular f = Fenster<WerkbereichFormular>())
+			{
+				Type t = typeof(WerkbereichFormular);
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				Action<string, object[]> aufruf = (name, args) => t.GetMethods(alle).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(f, args);
+				aufruf("InitializeComponent", new object[0]);
+				aufruf("InitFenvitoBaseClass", new[] { null, feld("tcWerkbereich"), false });
+				aufruf("PrepareButtons", new object[] { false });
+				f.UpdateButtonLocation();
+				f.ChangedHandlerInstallieren((System.Windows.Forms.Control)feld("tabWerkbereich"));
+				System.Windows.Forms.ListView liste = (System.Windows.Forms.ListView)feld("lvWerkbereiche");
+				liste.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("lvWerkbereiche_SelectedIndexChanged", alle));
+				aufruf("ListeFüllen", new object[0]);
+				aufruf("MaskenLaden", new object[0]);
+				aufruf("Editiermodus", new object[] { false });
+				f.Show();
+				liste.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => (int)i.Tag == w.ID).Selected = true;
+				NachBearbeitenUnverändertDannGetippt(f, "Halle W14 B");
+			}
+			Assert.Equal("Halle W14 B|0", Db.gettext("SELECT CONCAT(aBezeichnung,'|',(SELECT COUNT(*) FROM datensatzsperre s WHERE s.aTabelle='werkbereich' AND s.DatensatzID=WerkbereichID)) FROM Werkbereich WHERE WerkbereichID=@w", new Parameter("w", w.ID)));
+		}
+
+		/// <summary>
+		/// The tools' window, made as the tests make licensed windows, then its constructor's steps in
+		/// their order, shown, its tool picked in its list: Bearbeiten alone marks nothing, a typed name
+		/// marks it and is stored, and the tool keeps no lock.
+		/// </summary>
+		[Fact]
+		public void WerkzeugNachBearbeitenUnverändert()
+		{
+			User u = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Werkzeug wz = new Werkzeug();
+			wz.Bezeichnung = "Bohrer W14";
+			wz.Save();
+			using (WerkzeugeFormular f = Fenster<WerkzeugeFormular>())
+			{
+				Type t = typeof(WerkzeugeFormular);
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				Action<string, object[]> aufruf = (name, args) => t.GetMethods(alle).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(f, args);
+				aufruf("InitializeComponent", new object[0]);
+				((OrganisationseinheitPicker)feld("ucWerkbereich")).StrukturTyp = WindowsControlLibrary.SpecialControls.StrukturTyp.Werkbereich;
+				f.ChangedHandlerInstallieren((System.Windows.Forms.Control)feld("tabWerkzeug"));
+				WerkzeugSuchPanel panel = (WerkzeugSuchPanel)feld("ucSuchPanel");
+				panel.VorauswahlSetzen("");
+				panel.ActiveListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("ListView_SelectedIndexChanged", alle));
+				aufruf("InitFenvitoBaseClass", new[] { panel, feld("tcWerkzeug"), false });
+				panel.SucheBeginnen();
+				aufruf("PrepareButtons", new object[] { false });
+				f.UpdateButtonLocation();
+				aufruf("MaskenLaden", new object[0]);
+				aufruf("Editiermodus", new object[] { false });
+				f.Show();
+				panel.ActiveListView.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => (int)i.Tag == wz.ID).Selected = true;
+				NachBearbeitenUnverändertDannGetippt(f, "Bohrer W14 B");
+			}
+			Assert.Equal("Bohrer W14 B|0", Db.gettext("SELECT CONCAT(aBezeichnung,'|',(SELECT COUNT(*) FROM datensatzsperre s WHERE s.aTabelle='ressourcenheader' AND s.DatensatzID=RessourcenHeaderID)) FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", wz.RessourcenHeaderID)));
 		}
 	}
 }

@@ -47,6 +47,8 @@ namespace PPS.Stammdaten
 			InitFenvitoBaseClass(null, tcWerkbereich, auswahl);
 			PrepareButtons(auswahl);
 			UpdateButtonLocation();
+			// The work area's fields mark it changed in edit mode.
+			ChangedHandlerInstallieren(tabWerkbereich);
 			buOK.Click += delegate { GewaehlterWerkbereich = werkbereich; };
 			lvWerkbereiche.SelectedIndexChanged += new EventHandler(lvWerkbereiche_SelectedIndexChanged);
 			lvWerkbereiche.ItemActivate += delegate
@@ -94,6 +96,7 @@ namespace PPS.Stammdaten
 			int id = (int)lvWerkbereiche.SelectedItems[0].Tag;
 			if (!Speicherabfrage())
 				return;
+			BearbeitenVerlassen(false);
 			werkbereich = new Werkbereich(id);
 			Editiermodus(false);
 			MaskenLaden();
@@ -151,6 +154,7 @@ namespace PPS.Stammdaten
 		{
 			if (!Speicherabfrage())
 				return;
+			BearbeitenVerlassen(true);
 			try
 			{
 				werkbereich = new Werkbereich();
@@ -178,7 +182,6 @@ namespace PPS.Stammdaten
 				FenvitoEvents.Notification(ex);
 				return;
 			}
-			werkbereich.SetModified();
 			Editiermodus(true);
 		}
 
@@ -216,8 +219,8 @@ namespace PPS.Stammdaten
 				werkbereich.Reject();
 				werkbereich = neu ? null : new Werkbereich(werkbereich.ID);
 			}
-			MaskenLaden();
 			Editiermodus(false);
+			MaskenLaden();
 		}
 
 		protected override void Löschen()

@@ -42,6 +42,8 @@ namespace PPS.Ressourcen
 			this.startNummer = startNummer;
 			InitializeComponent();
 			ucWerkbereich.StrukturTyp = StrukturTyp.Werkbereich;
+			// The tool's fields mark it changed in edit mode.
+			ChangedHandlerInstallieren(tabWerkzeug);
 			ucSuchPanel.VorauswahlSetzen(startNummer);
 			ucSuchPanel.ActiveListView.SelectedIndexChanged += new EventHandler(ListView_SelectedIndexChanged);
 			ucSuchPanel.ActiveListView.ItemActivate += delegate
@@ -78,6 +80,7 @@ namespace PPS.Ressourcen
 			int id = (int)lv.SelectedItems[0].Tag;
 			if (!Speicherabfrage())
 				return;
+			BearbeitenVerlassen(false);
 			werkzeug = new Werkzeug(id);
 			Editiermodus(false);
 			MaskenLaden();
@@ -100,6 +103,7 @@ namespace PPS.Ressourcen
 		{
 			if (!Speicherabfrage())
 				return;
+			BearbeitenVerlassen(true);
 			werkzeug = new Werkzeug();
 			werkzeug.SetModified();
 			MaskenLaden();
@@ -122,7 +126,6 @@ namespace PPS.Ressourcen
 			}
 			// Read again under the lock: another user may have saved it meanwhile.
 			werkzeug = new Werkzeug(werkzeug.ID);
-			werkzeug.SetModified();
 			MaskenLaden();
 			Editiermodus(true);
 		}
@@ -162,8 +165,8 @@ namespace PPS.Ressourcen
 				werkzeug.LeaveEditmode();
 				werkzeug = werkzeug.IsNew ? null : new Werkzeug(werkzeug.ID);
 			}
-			MaskenLaden();
 			Editiermodus(false);
+			MaskenLaden();
 		}
 
 		protected override void Löschen()

@@ -529,15 +529,23 @@ namespace Fenvito.Tests
 		public void PlantafelÖffnetMitZeitstrahlDesBenutzers()
 		{
 			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-			using (Plantafel f = PPSRessourcenTests.Fenster<Plantafel>())
+			using (Plantafel f = Plantafelfenster())
 			{
-				typeof(Plantafel).GetField("ressourcenFilter", alle).SetValue(f, new ArrayList());
-				typeof(Plantafel).GetField("init", alle).SetValue(f, true);
-				typeof(Plantafel).GetMethod("InitializeComponent", alle).Invoke(f, null);
-				typeof(Plantafel).GetMethod("Init", alle).Invoke(f, null);
-				f.Show();
 				Assert.Equal(Db.GetDate().Date.AddYears(-1), ((FenvitoDatePicker)typeof(Plantafel).GetField("dtZeitAb", alle).GetValue(f)).Value.Date);
 			}
+		}
+
+		/// <summary>The planning board made as its constructor makes it (its field initialisers, InitializeComponent, Init), shown.</summary>
+		private static Plantafel Plantafelfenster()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Plantafel f = PPSRessourcenTests.Fenster<Plantafel>();
+			typeof(Plantafel).GetField("ressourcenFilter", alle).SetValue(f, new ArrayList());
+			typeof(Plantafel).GetField("init", alle).SetValue(f, true);
+			typeof(Plantafel).GetMethod("InitializeComponent", alle).Invoke(f, null);
+			typeof(Plantafel).GetMethod("Init", alle).Invoke(f, null);
+			f.Show();
+			return f;
 		}
 
 		/// <summary>
@@ -624,6 +632,42 @@ namespace Fenvito.Tests
 			Assert.Null(FenvitoTests.Hinweis(() => verschoben = new CollisionDetector(new Ressourcenbelegung(rüst), montag.AddHours(1), null, null).StartCollisionDetection(null, true)));
 			Assert.True(verschoben);
 			Assert.Equal("0|2027-01-04 08:00:00|2027-01-04 09:00:00,1|2027-01-04 09:00:00|2027-01-05 09:00:00", Db.gettext(sql, new Parameter("id", fa.ID)));
+		}
+
+		/// <summary>
+		/// J18 (the board's context menu): the order's bar on the shown planning board right-clicked
+		/// with no left click before it, "Arbeitsgang verschieben" chosen while the menu shows (Mono
+		/// runs the chosen item inside the menu's Show: MenuTracker closes the menu, then clicks the
+		/// item) and Tuesday picked in its dialog: the run moves from Monday to Tuesday 07:00–15:30.
+		/// </summary>
+		[Fact]
+		public void RechtsklickArbeitsgangVerschieben()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17012, MaschineMitSchicht());
+			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
+			Assert.True(new Einplaner(ref fa, PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts, PPS.Planung.Kapazitätsplanung.Materialplanungstyp.aus, montag, false, false, false, true).EinplanungStarten());
+			using (Plantafel f = Plantafelfenster())
+			{
+				PPS.Planung.Kapazitätsplanung.Einplanung.Controls.PlanGround pg = (PPS.Planung.Kapazitätsplanung.Einplanung.Controls.PlanGround)typeof(Plantafel).GetField("planGround", alle).GetValue(f);
+				pg.LoadPlanGround(PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen.Anzeigemodus.Art.Tag, new ArrayList { WindowsControlLibrary.SpecialControls.StrukturTyp.Maschine }, false, montag.Date, 0);
+				System.Drawing.Rectangle balken = pg.BalkenObjekte.Cast<PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte.BalkenObjekt>().Single(b => b.AuftragID == fa.ID).BoundingRectangle;
+				System.Windows.Forms.ContextMenu menü = (System.Windows.Forms.ContextMenu)typeof(PPS.Planung.Kapazitätsplanung.Einplanung.Controls.PlanGround).GetField("cmRightClick", alle).GetValue(pg);
+				System.Windows.Forms.MenuItem verschieben = (System.Windows.Forms.MenuItem)typeof(PPS.Planung.Kapazitätsplanung.Einplanung.Controls.PlanGround).GetField("miArbeitsgangVerschieben", alle).GetValue(pg);
+				menü.Popup += delegate { pg.BeginInvoke((Action)(() => { typeof(System.Windows.Forms.ContextMenu).GetMethod("Hide", alle).Invoke(menü, null); verschieben.PerformClick(); })); };
+				System.Windows.Forms.Control fläche = (System.Windows.Forms.Control)typeof(PPS.Planung.Kapazitätsplanung.Einplanung.Controls.BaseDrawGround).GetField("panelDraw", alle).GetValue(pg);
+
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is PPS.Planung.Kapazitätsplanung.Einplanung.Controls.ZeitverschiebungDialog && d.DialogResult == System.Windows.Forms.DialogResult.None, d =>
+				{
+					((FenvitoDateTimePicker)d.Controls.Find("dtVerschiebung", true)[0]).FenvitoValue = new FenvitoDate(montag.AddDays(1));
+					((System.Windows.Forms.Button)d.Controls.Find("buOK", true)[0]).PerformClick();
+				}, () => typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", alle).Invoke(fläche, new object[] {
+					new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Right, 1, balken.X + 5, balken.Y + balken.Height / 2, 0) }))));
+			}
+			Assert.Equal("2027-01-05 07:00:00|2027-01-05 15:30:00", Db.gettext("SELECT GROUP_CONCAT(CONCAT(dateVon,'|',dateBis)) FROM ressourcenbelegung WHERE FeAuID=@id", new Parameter("id", fa.ID)));
+			// The tenant holds at most 100 technologies (the demo limit), and the suite's other tests keep nearly as many.
+			fa.Delete();
+			new PPS.Planung.Technologien.Technologie("T-17012").Delete();
 		}
 
 		/// <summary>

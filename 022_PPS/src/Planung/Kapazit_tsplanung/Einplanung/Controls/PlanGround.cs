@@ -710,8 +710,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 						// The tooltip is cleared so it does not cover the context menu.
 						this.toolTip.SetToolTip(this.panelDraw, "");
 						this.toolTip.Hide(this);
-						this.cmRightClick.Show(this.panelDraw, new Point(e.X, e.Y));
 						this.balkenObjekt = balkenObjekt;
+						this.cmRightClick.Show(this.panelDraw, new Point(e.X, e.Y));
 						resBelID = balkenObjekt.RessourcenBelegungsID;
 						auftragID = balkenObjekt.AuftragID;
 					}

@@ -355,6 +355,43 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The test order's edit window, made as the tests make licensed windows, then its constructor's
+		/// steps in their order, shown.
+		/// </summary>
+		private static PrüfauftragEditForm AuftragsFenster(Prüfauftrag auftrag)
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(PrüfauftragEditForm);
+			PrüfauftragEditForm f = PPSRessourcenTests.Fenster<PrüfauftragEditForm>();
+			Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+			Action<string, object> setzen = (name, wert) => t.GetField(name, alle).SetValue(f, wert);
+			setzen("isLoading", true);
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { null, feld("tcPrüfauftragEdit"), false });
+			((ToolBarButton)feld("buDrucken")).Visible = true;
+			setzen("cmBuNeu", new ContextMenu());
+			setzen("miPrüfanweisung", new MenuItem("Prüfanweisung"));
+			((ContextMenu)feld("cmBuNeu")).MenuItems.Add((MenuItem)feld("miPrüfanweisung"));
+			setzen("buPrüfen", new ToolBarButton("Prüfen"));
+			((ToolBar)feld("toolBar")).Buttons.Insert(1, (ToolBarButton)feld("buPrüfen"));
+			setzen("buÜbernehmen", new ToolBarButton("Übernehmen"));
+			((ToolBar)feld("toolBar")).Buttons.Insert(2, (ToolBarButton)feld("buÜbernehmen"));
+			((ToolBarButton)feld("buVerwerfen")).Visible = false;
+			((ComboBox)feld("cobStatus")).Items.AddRange(Enum.GetNames(typeof(PrüfauftragStatus)));
+			setzen("aktPrüfauftrag", auftrag);
+			((ComboBox)feld("cobTyp")).Items.AddRange(Enum.GetNames(typeof(PrüfauftragTyp)));
+			((ComboBox)feld("cobTyp")).SelectedItem = PrüfauftragTyp.Wareneingang.ToString();
+			((TextBox)feld("tbPpmRate")).Text = "0";
+			((PrüfanweisungListView)feld("lvPrüfanweisungen")).FillListView(auftrag.Prüfplan);
+			t.GetMethod("MaskenLaden", alle).Invoke(f, null);
+			t.GetMethod("RegisterModifiedHandler", alle).Invoke(f, null);
+			t.GetMethod("UpdateButtons", alle).Invoke(f, null);
+			setzen("isLoading", false);
+			f.Show();
+			return f;
+		}
+
+		/// <summary>
 		/// Issue 77, item 3: a new incoming-goods test order in its edit window, made as a licensed window is
 		/// made, then its constructor's steps, shown; article QM-77 (released inspection plan "Welle" with "Rauheit")
 		/// typed in the article field and left once: the plan picker shows its plan and the order lists its
@@ -372,39 +409,36 @@ namespace Fenvito.Tests
 			plan.LeaveEditmode();
 			Db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "QM-77"), new Parameter("aBez", "Welle"), new Parameter("pruefplanID", plan.ID));
 			Prüfauftrag auftrag = new Prüfauftrag();
-			using (PrüfauftragEditForm f = PPSRessourcenTests.Fenster<PrüfauftragEditForm>())
+			using (PrüfauftragEditForm f = AuftragsFenster(auftrag))
 			{
 				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
-				Action<string, object> setzen = (name, wert) => t.GetField(name, alle).SetValue(f, wert);
-				setzen("isLoading", true);
-				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
-				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { null, feld("tcPrüfauftragEdit"), false });
-				((ToolBarButton)feld("buDrucken")).Visible = true;
-				setzen("cmBuNeu", new ContextMenu());
-				setzen("miPrüfanweisung", new MenuItem("Prüfanweisung"));
-				((ContextMenu)feld("cmBuNeu")).MenuItems.Add((MenuItem)feld("miPrüfanweisung"));
-				setzen("buPrüfen", new ToolBarButton("Prüfen"));
-				((ToolBar)feld("toolBar")).Buttons.Insert(1, (ToolBarButton)feld("buPrüfen"));
-				setzen("buÜbernehmen", new ToolBarButton("Übernehmen"));
-				((ToolBar)feld("toolBar")).Buttons.Insert(2, (ToolBarButton)feld("buÜbernehmen"));
-				((ToolBarButton)feld("buVerwerfen")).Visible = false;
-				((ComboBox)feld("cobStatus")).Items.AddRange(Enum.GetNames(typeof(PrüfauftragStatus)));
-				setzen("aktPrüfauftrag", auftrag);
-				((ComboBox)feld("cobTyp")).Items.AddRange(Enum.GetNames(typeof(PrüfauftragTyp)));
-				((ComboBox)feld("cobTyp")).SelectedItem = PrüfauftragTyp.Wareneingang.ToString();
-				((TextBox)feld("tbPpmRate")).Text = "0";
 				PrüfanweisungListView liste = (PrüfanweisungListView)feld("lvPrüfanweisungen");
-				liste.FillListView(auftrag.Prüfplan);
-				t.GetMethod("MaskenLaden", alle).Invoke(f, null);
-				t.GetMethod("RegisterModifiedHandler", alle).Invoke(f, null);
-				t.GetMethod("UpdateButtons", alle).Invoke(f, null);
-				setzen("isLoading", false);
-				f.Show();
 
 				FenvitoTests.Eintippen((Control)feld("ucArtikel"), "QM-77", DialogResult.OK);
 				Assert.Equal(plan.ID, ((PrüfplanPicker)feld("ucPrüfplan")).Prüfplan?.ID);
 				Assert.Equal("Rauheit", Assert.Single(auftrag.Prüfplan.Anweisungen).Merkmal);
 				Assert.Single(liste.Items);
+			}
+		}
+
+		/// <summary>
+		/// Issue 77, item 12: a new test order in its edit window, article QM-78 typed, Speichern: the order
+		/// is stored, and reloading its mask marks nothing changed again (Speichern greyed), so Beenden asks
+		/// nothing.
+		/// </summary>
+		[Fact]
+		public void NachDemSpeichernFragtBeendenNichts()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			int art = Db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "QM-78"), new Parameter("aBez", "Flansch"));
+			Prüfauftrag auftrag = new Prüfauftrag();
+			using (PrüfauftragEditForm f = AuftragsFenster(auftrag))
+			{
+				FenvitoTests.Eintippen((Control)typeof(PrüfauftragEditForm).GetField("ucArtikel", alle).GetValue(f), "QM-78", DialogResult.OK);
+				PPSRessourcenTests.Klicken(f, "buSpeichern");
+				Assert.Equal(art.ToString(), Db.gettext("SELECT prueflingID FROM pruefauftrag WHERE pruefauftragID=@a", new Parameter("a", auftrag.ID)));
+				Assert.False(((ToolBarButton)typeof(FenvitoBaseForm).GetField("buSpeichern", alle).GetValue(f)).Enabled);
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buBeenden")));
 			}
 		}
 

@@ -483,8 +483,11 @@ namespace QMModul.OBRAVO
                         }
                         this.aktPrüfauftrag.Save();
                         // Reloading the mask after Save shows the values as stored, such as
-                        // version and change date.
+                        // version and change date. isLoading keeps the change handlers still, as
+                        // in the constructor, so the saved order is not marked changed again.
+                        this.isLoading = true;
                         this.MaskenLaden();
+                        this.isLoading = false;
                         this.UpdateButtons();
                         this.speichert = false;
                         return true;

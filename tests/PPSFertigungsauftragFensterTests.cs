@@ -448,5 +448,35 @@ namespace Fenvito.Tests
 				}
 			}
 		}
+
+		/// <summary>
+		/// The order window (made as the tests make licensed windows, then its constructor's steps, shown): an order
+		/// picked in the Aufträge list with the mouse is loaded beside a progress window; once that closes the window
+		/// holds the focus again, so a click on an operation row gives it to the position list, where "+" opens the row.
+		/// </summary>
+		[Fact]
+		public void PositionslisteNachAuftragswahlImFokus()
+		{
+			int id = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9314, 10m, 0m, "3").FEAuftrag.ID;
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			using (FertigungsauftragFormular f = PPSRessourcenTests.Fenster<FertigungsauftragFormular>())
+			{
+				typeof(FertigungsauftragFormular).GetMethod("Initialisieren", alle, null, new[] { typeof(bool), typeof(string) }, null).Invoke(f, new object[] { false, null });
+				f.Show();
+				System.Windows.Forms.ListView aufträge = (System.Windows.Forms.ListView)typeof(FertigungsauftragSuchPanel).GetProperty("AufträgeListView", alle).GetValue(typeof(FertigungsauftragFormular).GetField("ucSuchPanel", alle).GetValue(f));
+				int zeile = Enumerable.Range(0, aufträge.Items.Count).Single(i => (int)aufträge.Items[i].Tag == id);
+				aufträge.EnsureVisible(zeile);
+				PPSRessourcenTests.MausKlick(aufträge, zeile, 8, false);
+				System.Windows.Forms.Application.DoEvents();
+				FertigungsauftragListView positionen = (FertigungsauftragListView)typeof(FertigungsauftragFormular).GetField("lvPositionen", alle).GetValue(f);
+				System.Windows.Forms.TreeListViewItem ag3 = positionen.Items[0].Items.Cast<System.Windows.Forms.TreeListViewItem>().Single(i => ((FertigungsauftragPosition)i.Tag).PositionsNummer == "3");
+
+				PPSRessourcenTests.MausKlick(positionen, ag3.Index, 8, false);
+				Assert.True(positionen.Focused);
+				Assert.Same(ag3, positionen.FocusedItem);
+				typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", alle).Invoke(positionen, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Add) });
+				Assert.True(ag3.IsExpanded);
+			}
+		}
 	}
 }

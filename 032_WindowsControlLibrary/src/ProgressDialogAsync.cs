@@ -77,8 +77,14 @@ namespace WindowsControlLibrary
 		{
 			if (fenster != null)
 			{
+				Control fokus = fenster.Owner;
 				fenster.Dispose();
 				fenster = null;
+				// The window it was shown for gets the focus back, in the control it was in (as Windows does when an owned window closes).
+				while (fokus is ContainerControl && ((ContainerControl)fokus).ActiveControl != null)
+					fokus = ((ContainerControl)fokus).ActiveControl;
+				if (fokus != null)
+					fokus.Focus();
 			}
 		}
 	}

@@ -477,6 +477,9 @@ namespace Fenvito.Tests
 				typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", alle).Invoke(positionen, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Add) });
 				Assert.True(ag3.IsExpanded);
 			}
+			// The tenant holds at most 100 technologies (the demo limit), and the suite's other tests keep nearly as many.
+			new Fertigungsauftrag(id).Delete();
+			new PPS.Planung.Technologien.Technologie(int.Parse(Db.gettext("SELECT TechnologieID FROM Technologie WHERE aTechnologieNummer=@n AND Kopienummer=0", new Parameter("n", "T-9314")))).Delete();
 		}
 	}
 }

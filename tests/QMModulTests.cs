@@ -442,6 +442,29 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// Issue 77, item 15: a new test order in its edit window, its name typed, Speichern, more typed,
+		/// Speichern again: both saves are stored (the first no longer leaves the order's lock), and the
+		/// window leaves the lock as it closes.
+		/// </summary>
+		[Fact]
+		public void ZweimalSpeichernImSelbenFenster()
+		{
+			User u = Datenbank.User;
+			Prüfauftrag auftrag = new Prüfauftrag();
+			using (PrüfauftragEditForm f = AuftragsFenster(auftrag))
+			{
+				TextBox bezeichnung = (TextBox)typeof(PrüfauftragEditForm).GetField("tbBezeichnung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				bezeichnung.Text = "Wareneingang";
+				PPSRessourcenTests.Klicken(f, "buSpeichern");
+				bezeichnung.Text += " Flansche";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
+				Assert.Equal("Wareneingang Flansche 2", Db.gettext("SELECT CONCAT_WS(' ', aBezeichnung, vers) FROM pruefauftrag WHERE pruefauftragID=@a", new Parameter("a", auftrag.ID)));
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buBeenden")));
+				Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='Pruefauftrag' AND DatensatzID=@a", new Parameter("a", auftrag.ID)));
+			}
+		}
+
 		[Fact]
 		public void PlanSucheZeigtDenPlanOhneSeineKopien()
 		{

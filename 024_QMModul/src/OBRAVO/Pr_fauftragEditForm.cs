@@ -374,6 +374,12 @@ namespace QMModul.OBRAVO
             }
         }
 
+        protected override void BearbeitenVerlassen(bool setprotected)
+        {
+            // The order stays in edit mode after Speichern (its Save takes the lock again); the
+            // window leaves the lock as it closes.
+        }
+
         public void Stichproben_FormClosed(object sender, EventArgs e)
         {
             this.UpdateButtons();

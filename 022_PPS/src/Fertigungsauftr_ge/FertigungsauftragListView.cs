@@ -76,12 +76,6 @@ namespace PPS.Fertigungsaufträge
 		private System.Windows.Forms.ColumnHeader chZeichnNr;
 
 		protected Fertigungsauftrag fa;
-		/// <summary>
-		/// Placeholder child that gives a row its expand arrow before its children are loaded.
-		/// OnExpand swaps it for the real children, and refresh and numbering code skip it by
-		/// reference.
-		/// </summary>
-		TreeListViewItem leer = new TreeListViewItem("");
 
 		private FertigungsauftragEditForm	FAEditForm;
 		private PPSEinrichtung				aktPPSEinrichtung;
@@ -192,10 +186,12 @@ namespace PPS.Fertigungsaufträge
 
 			PositionsDatenLaden( tlvi, fap );
 
-			// Only a top-level assembly and an operation get the placeholder. Deeper assemblies
-			// and materials are leaves here, so they never get children loaded.
+			// Only a top-level assembly and an operation get a placeholder child (a row of its own,
+			// without a position in Tag), which gives the row its expand arrow before its children
+			// are loaded. OnExpand swaps it for the real children, and refresh code skips it.
+			// Deeper assemblies and materials are leaves here, so they never get children loaded.
 			if( ( fap.Typ == PositionsTyp.Technologie && parent == null ) || fap.Typ == PositionsTyp.Arbeitsgang )
-				tlvi.Items.Add( this.leer );
+				tlvi.Items.Add( new TreeListViewItem( "" ) );
 
 			if( parent == null )
 			{
@@ -627,7 +623,7 @@ namespace PPS.Fertigungsaufträge
 		public void PositionAktualisieren( TreeListViewItem tlvi, bool recurse )
 		{
 			// The placeholder has no position in Tag, so it is never refreshed.
-			if (tlvi == this.leer)
+			if (tlvi != null && tlvi.Tag == null)
 				return;
 
 			// The edit form recomputes the stored quantity and the completion figure before any
@@ -657,7 +653,7 @@ namespace PPS.Fertigungsaufträge
 
 			if( recurse )
 				foreach( TreeListViewItem tlvi2 in tlvi.Items )
-					if( tlvi2 != leer )
+					if( tlvi2.Tag != null )
 						KnotenAktualisieren( tlvi2, true );
 		}
 
@@ -1264,7 +1260,7 @@ namespace PPS.Fertigungsaufträge
 			TreeListViewItem tlvi = e.Item;
 			// Children load only once, the first time the row is opened. Later expands just
 			// re-sort and resize the columns.
-			if( tlvi.Items[0] == this.leer )
+			if( tlvi.Items[0].Tag == null )
 			{
 				tlvi.Items.Clear();
 

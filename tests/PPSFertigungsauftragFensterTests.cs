@@ -507,5 +507,34 @@ namespace Fenvito.Tests
 			new Fertigungsauftrag(id).Delete();
 			new PPS.Planung.Technologien.Technologie(int.Parse(Db.gettext("SELECT TechnologieID FROM Technologie WHERE aTechnologieNummer=@n AND Kopienummer=0", new Parameter("n", "T-9315")))).Delete();
 		}
+
+		/// <summary>
+		/// The order window (made as the tests make licensed windows, then its constructor's steps, shown; its position
+		/// list shows no context menu, so its OnMouseUp skips its base): a click in an operation row's first column (blank
+		/// text) with the mouse picks the row.
+		/// </summary>
+		[Fact]
+		public void KlickInErsteSpaltePicktArbeitsgang()
+		{
+			int id = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9316, 10m, 0m, "3").FEAuftrag.ID;
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			using (FertigungsauftragFormular f = PPSRessourcenTests.Fenster<FertigungsauftragFormular>())
+			{
+				typeof(FertigungsauftragFormular).GetMethod("Initialisieren", alle, null, new[] { typeof(bool), typeof(string) }, null).Invoke(f, new object[] { false, null });
+				f.Show();
+				System.Windows.Forms.ListView aufträge = (System.Windows.Forms.ListView)typeof(FertigungsauftragSuchPanel).GetProperty("AufträgeListView", alle).GetValue(typeof(FertigungsauftragFormular).GetField("ucSuchPanel", alle).GetValue(f));
+				int zeile = Enumerable.Range(0, aufträge.Items.Count).Single(i => (int)aufträge.Items[i].Tag == id);
+				aufträge.EnsureVisible(zeile);
+				PPSRessourcenTests.MausKlick(aufträge, zeile, 8, false);
+				System.Windows.Forms.Application.DoEvents();
+				FertigungsauftragListView positionen = (FertigungsauftragListView)typeof(FertigungsauftragFormular).GetField("lvPositionen", alle).GetValue(f);
+				System.Windows.Forms.TreeListViewItem ag2 = positionen.Items[0].Items.Cast<System.Windows.Forms.TreeListViewItem>().Single(i => ((FertigungsauftragPosition)i.Tag).PositionsNummer == "2");
+
+				PPSRessourcenTests.MausKlick(positionen, ag2.Index, 8, false);
+				Assert.Equal(new[] { ag2 }, positionen.SelectedItems);
+			}
+			new Fertigungsauftrag(id).Delete();
+			new PPS.Planung.Technologien.Technologie(int.Parse(Db.gettext("SELECT TechnologieID FROM Technologie WHERE aTechnologieNummer=@n AND Kopienummer=0", new Parameter("n", "T-9316")))).Delete();
+		}
 	}
 }

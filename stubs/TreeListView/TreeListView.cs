@@ -41,6 +41,9 @@ namespace System.Windows.Forms
 			Control zeilen = typeof(ListView).GetField("item_control", Reflection.BindingFlags.NonPublic | Reflection.BindingFlags.Instance)?.GetValue(this) as Control;
 			if (zeilen != null)
 				zeilen.DoubleClick -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), zeilen, "ItemsDoubleClick");
+			// The first-column pick (Picken) comes after Mono's mouse-up as well, where a list's own OnMouseUp skips its base.
+			if (zeilen != null)
+				zeilen.MouseUp += (s, e) => Picken(new MouseEventArgs(e.Button, e.Clicks, PointToClient(zeilen.PointToScreen(e.Location)).X, PointToClient(zeilen.PointToScreen(e.Location)).Y, e.Delta));
 		}
 
 		/// <summary>Whether Mono's list answered the press of the button itself (at a row's text): it raises its click or double
@@ -72,7 +75,14 @@ namespace System.Windows.Forms
 		/// double click's dialog may have rebuilt the rows, leaving a row under the pointer unselected).</summary>
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
+			Picken(e);
+			base.OnMouseUp(e);
+		}
+
+		private void Picken(MouseEventArgs e)
+		{
 			ListViewItem zeile = e.Button == MouseButtons.Left && !beantwortet ? base.GetItemAt(e.X, e.Y) : null;
+			beantwortet = true;
 			if (zeile != null && !zeile.Selected && zeile.SubItems[0].Bounds.Contains(e.Location))
 			{
 				zeile.Selected = true;
@@ -82,7 +92,6 @@ namespace System.Windows.Forms
 				else
 					OnClick(EventArgs.Empty);
 			}
-			base.OnMouseUp(e);
 		}
 
 		public new TreeListViewItemCollection Items

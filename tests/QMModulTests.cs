@@ -465,6 +465,59 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// The test plan's edit window, made as the tests make licensed windows, then its constructor's
+		/// steps in their order, shown.
+		/// </summary>
+		private static PrüfplanEditFormular PlanFenster(Prüfplan plan)
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(PrüfplanEditFormular);
+			PrüfplanEditFormular f = PPSRessourcenTests.Fenster<PrüfplanEditFormular>();
+			Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+			Action<string, object> setzen = (name, wert) => t.GetField(name, alle).SetValue(f, wert);
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { null, feld("tcPrüfplanEdit"), false });
+			setzen("cmBuNeu", new ContextMenu());
+			setzen("miPrüfanweisung", new MenuItem("Prüfanweisung"));
+			((ContextMenu)feld("cmBuNeu")).MenuItems.Add((MenuItem)feld("miPrüfanweisung"));
+			setzen("buÜbernehmen", new ToolBarButton("Übernehmen"));
+			((ToolBar)feld("toolBar")).Buttons.Insert(2, (ToolBarButton)feld("buÜbernehmen"));
+			setzen("aktPrüfplan", plan);
+			f.Text = "Prüfplan " + plan.Nummer;
+			((ComboBox)feld("cobStatus")).Items.AddRange(Enum.GetNames(typeof(PrüfplanStatus)));
+			((TextBox)feld("tbPpmRate")).Text = "0";
+			((ToolBarButton)feld("buVerwerfen")).Visible = false;
+			t.GetMethod("MaskenLaden", alle).Invoke(f, null);
+			t.GetMethod("RegisterModifiedHandler", alle).Invoke(f, null);
+			t.GetMethod("UpdateButtons", alle).Invoke(f, null);
+			f.Show();
+			return f;
+		}
+
+		/// <summary>
+		/// Issue 77: a new test plan in its edit window, its name typed, Speichern, more typed, Speichern
+		/// again: both saves are stored (the first no longer leaves the plan's lock), and the window leaves
+		/// the lock as it closes.
+		/// </summary>
+		[Fact]
+		public void PlanZweimalSpeichernImSelbenFenster()
+		{
+			User u = Datenbank.User;
+			Prüfplan plan = new Prüfplan(false);
+			using (PrüfplanEditFormular f = PlanFenster(plan))
+			{
+				TextBox bezeichnung = (TextBox)typeof(PrüfplanEditFormular).GetField("tbBezeichnung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				bezeichnung.Text = "Nabe";
+				PPSRessourcenTests.Klicken(f, "buSpeichern");
+				bezeichnung.Text += " 40H7";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
+				Assert.Equal("Nabe 40H7 2", Db.gettext("SELECT CONCAT_WS(' ', aBezeichnung, vers) FROM pruefplan WHERE pruefplanID=@a", new Parameter("a", plan.ID)));
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buBeenden")));
+				Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='Pruefplan' AND DatensatzID=@a", new Parameter("a", plan.ID)));
+			}
+		}
+
 		[Fact]
 		public void PlanSucheZeigtDenPlanOhneSeineKopien()
 		{

@@ -198,6 +198,11 @@ namespace QMModul.OBRAVO {
     protected override void Verwerfen() {
     }
 
+    protected override void BearbeitenVerlassen(bool setprotected) {
+      // The plan stays in edit mode after Speichern (its Save takes the lock again); the window
+      // leaves the lock as it closes.
+    }
+
     /// <summary>
     /// Ends edit mode on the plan however the form is closed. This assumes a plan was passed in,
     /// since aktPrüfplan is used here without a null check.

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -187,6 +188,50 @@ namespace Fenvito.Tests
 					Assert.Equal("Wollen Sie die vorgenommenen Änderungen speichern?", gefragt(() => ((Button)feld("buZahlvorschlag")).PerformClick(), DialogResult.No));
 					Assert.False(((CheckBox)feld("cbSkontoEinAus1")).Checked);
 					Assert.Null(FenvitoTests.Hinweis(() => f.Close()));
+				}
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
+
+		[Fact]
+		public void BankverbindungenDesLieferantenImPicker()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ZahlungsverkehrFormular);
+			User u = BuchungModulTests.Einrichten();
+			try
+			{
+				FiBuModul.PersonKonto konto = new FiBuModul.PersonKonto(u, KontoArt.Lieferant);
+				BankenModul.Bankverbindungen bvs = new BankenModul.Bankverbindungen(u, 0);
+				new BankenModul.Bankverbindung(bvs) { Kontonummer = "4711" };
+				bvs.Save();
+				Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; DELETE FROM zahlverkehreinrichtung;"
+					+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID,BankVerbindungenID) VALUES (5,70002,2,'Bank AG','Bank AG'," + konto.ID + ",1," + bvs.ID + ");", Datenbank.Tenant);
+				BuchungModul.Standardbuchung rechnung = BuchungModulTests.Buchung(u, new BuchungModul.Sitzung(u), 4400, 1200, 714m, 9);
+				rechnung.KontoHaben = FiBuModul.PersonKonto.PersonKontoLaden(u, 70002, KontoArt.Lieferant);
+				rechnung.ZahlungsArt = ZahlungsArt.Überweisung;
+				rechnung.StandardBuchungVerbuchen();
+				using (ZahlungsverkehrFormular f = PPSRessourcenTests.Fenster<ZahlungsverkehrFormular>())
+				{
+					Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+					t.GetField("OPs", alle).SetValue(f, new System.Collections.Generic.List<BuchungModul.OffenePosten>());
+					t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+					ZahlParameter zp = ZahlParameter.GetZahlungsParameter(u);
+					t.GetField("aktZahlParameter", alle).SetValue(f, zp);
+					zp.QueryEditmode();
+					ZahlungsverkehrSuchPanel panel = (ZahlungsverkehrSuchPanel)feld("ucSuchPanel");
+					panel.Init(u, zp.Währung);
+					t.GetMethod("KeinOPAusgewählt", alle).Invoke(f, null);
+					t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+					f.Show();
+					((ComboBox)typeof(ZahlungsverkehrSuchPanel).GetField("cobZahlungsArt", alle).GetValue(panel)).SelectedItem = ZahlungsArt.Überweisung;
+					PPSRessourcenTests.MausKlick(panel.OPListView, 0, 20, false);
+					ComboBox konten = (ComboBox)((Control)feld("ucBankverbindung")).Controls[0];
+					Assert.Equal("4711", Assert.Single(konten.Items.Cast<BankenModul.Bankverbindung>()).Kontonummer);
+					f.Close();
 				}
 			}
 			finally

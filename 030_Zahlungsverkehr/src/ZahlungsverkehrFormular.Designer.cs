@@ -68,6 +68,7 @@ namespace Zahlungsverkehr
 		public ZahlungsverkehrFormular(User user) : base(user, LizenzTyp.RW)
 		{
 			InitializeComponent();
+			ucBankverbindung.user = user;
 			aktZahlParameter = ZahlParameter.GetZahlungsParameter(user);
 			aktZahlParameter.QueryEditmode();
 			foreach (BuchungModul.Weisungsschlüssel ws in BuchungModul.Weisungsschlüssel.GetValues())
@@ -250,6 +251,7 @@ namespace Zahlungsverkehr
 		{
 			aktOP = new OffenePosten(user, opID);
 			OPs.Add(aktOP);
+			ucBankverbindung.Bankverbindungen = aktOP.Geschäftspartner != null ? aktOP.Geschäftspartner.Bankverbindungen : null;
 			cbSkontoEinAus1.Checked = aktOP.SkontoBetrag1 > 0 && aktOP.SkontoAbzug == aktOP.SkontoBetrag1;
 			cbSkontoEinAus2.Checked = !cbSkontoEinAus1.Checked && aktOP.SkontoBetrag2 > 0 && aktOP.SkontoAbzug == aktOP.SkontoBetrag2;
 			if (aktOP.ZahlungsArt == ZahlungsArt.Auslandsüberweisung)
@@ -260,6 +262,7 @@ namespace Zahlungsverkehr
 		private void KeinOPAusgewählt()
 		{
 			aktOP = null;
+			ucBankverbindung.Bankverbindungen = null;
 			cbSkontoEinAus1.Checked = false;
 			cbSkontoEinAus2.Checked = false;
 			lvTransithandel.Empty();

@@ -241,6 +241,48 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void ZahlungsvorschlagLeertDieMaske()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ZahlungsverkehrFormular);
+			User u = BuchungModulTests.Einrichten();
+			try
+			{
+				FiBuModul.PersonKonto konto = new FiBuModul.PersonKonto(u, KontoArt.Lieferant);
+				Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; DELETE FROM zahlverkehreinrichtung;"
+					+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (6,70003,2,'Vorschlag AG','Vorschlag AG'," + konto.ID + ",1);", Datenbank.Tenant);
+				BuchungModul.Standardbuchung rechnung = BuchungModulTests.Buchung(u, new BuchungModul.Sitzung(u), 4400, 1200, 714m, 9);
+				rechnung.KontoHaben = FiBuModul.PersonKonto.PersonKontoLaden(u, 70003, KontoArt.Lieferant);
+				rechnung.ZahlungsArt = ZahlungsArt.Überweisung;
+				rechnung.StandardBuchungVerbuchen();
+				using (ZahlungsverkehrFormular f = PPSRessourcenTests.Fenster<ZahlungsverkehrFormular>())
+				{
+					Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+					t.GetField("OPs", alle).SetValue(f, new System.Collections.Generic.List<BuchungModul.OffenePosten>());
+					t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+					ZahlParameter zp = ZahlParameter.GetZahlungsParameter(u);
+					t.GetField("aktZahlParameter", alle).SetValue(f, zp);
+					zp.QueryEditmode();
+					ZahlungsverkehrSuchPanel panel = (ZahlungsverkehrSuchPanel)feld("ucSuchPanel");
+					panel.Init(u, zp.Währung);
+					t.GetMethod("KeinOPAusgewählt", alle).Invoke(f, null);
+					t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+					f.Show();
+					((ComboBox)typeof(ZahlungsverkehrSuchPanel).GetField("cobZahlungsArt", alle).GetValue(panel)).SelectedItem = ZahlungsArt.Überweisung;
+					PPSRessourcenTests.MausKlick(panel.OPListView, 0, 20, false);
+					((Button)feld("buZahlvorschlag")).PerformClick();
+					Assert.Empty(panel.OPListView.SelectedItems);
+					Assert.Null(feld("aktOP"));
+					f.Close();
+				}
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
+
+		[Fact]
 		public void DatensatzHelperFelder()
 		{
 			StringBuilder sb = new StringBuilder();

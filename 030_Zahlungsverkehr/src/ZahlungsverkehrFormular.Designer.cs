@@ -193,7 +193,7 @@ namespace Zahlungsverkehr
 		/// The payment proposal: for an order in a foreign currency the bank's rate is asked first
 		/// (KursDialog, starting from the currency's rate) and taken as the payment rate; saving the
 		/// payment parameters then works out every open item's discount, payment amount, rate and
-		/// purpose lines anew, and the list shows them.
+		/// purpose lines anew, and the list shows them, none picked (the mask emptied).
 		/// </summary>
 		private void buZahlvorschlag_Click(object sender, EventArgs e)
 		{
@@ -218,6 +218,7 @@ namespace Zahlungsverkehr
 				FenvitoEvents.Notification(ex);
 			}
 			ucSuchPanel.SucheBeginnen();
+			KeinOPAusgewählt();
 			GesamtsummeAktualisieren();
 			UpdateButtons();
 		}

@@ -182,6 +182,7 @@ namespace Fenvito.Tests
 					Assert.Equal("Wollen Sie die vorgenommenen Änderungen speichern?", gefragt(() => PPSRessourcenTests.MausKlick(panel.OPListView, 1, 20, false), DialogResult.Yes));
 					Assert.Equal("14.2800|699.7200", Wert("SELECT CONCAT(fpSkontoAbzug,'|',fpZahlungsBetrag) FROM offene_posten WHERE aBelegNr1='ER-1'"));
 					Assert.Equal("0", Wert("SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='offene_posten'"));
+					Assert.Equal("699,72", panel.OPListView.Items[0].SubItems[3].Text);
 
 					PPSRessourcenTests.Knopf(f, "buBearbeiten");
 					PPSRessourcenTests.Anklicken((Control)feld("cbSkontoEinAus1"));

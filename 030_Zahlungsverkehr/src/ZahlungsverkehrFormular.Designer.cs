@@ -309,7 +309,7 @@ namespace Zahlungsverkehr
 			get { return aktOP; }
 		}
 
-		/// <summary>Saves the item shown: its discount and payment amount and its AWV data.</summary>
+		/// <summary>Saves the item shown: its discount and payment amount (shown in its row) and its AWV data.</summary>
 		protected override bool Speichern()
 		{
 			if (aktOP == null)
@@ -323,6 +323,9 @@ namespace Zahlungsverkehr
 				// The save takes the item's lock (the window takes none to edit it): it is left at once,
 				// as DTAZV leaves its items', else it stays after another item is picked.
 				aktOP.LeaveEditmode();
+				foreach (ListViewItem item in ucSuchPanel.OPListView.Items)
+					if ((int)item.Tag == aktOP.ID)
+						item.SubItems[3].Text = aktOP.ZahlungsBetrag.ToString("n2");
 				return true;
 			}
 			catch (ApplicationException ex)

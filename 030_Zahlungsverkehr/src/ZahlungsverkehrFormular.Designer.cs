@@ -68,6 +68,7 @@ namespace Zahlungsverkehr
 		public ZahlungsverkehrFormular(User user) : base(user, LizenzTyp.RW)
 		{
 			InitializeComponent();
+			ucBankverbindung.user = user;
 			aktZahlParameter = ZahlParameter.GetZahlungsParameter(user);
 			aktZahlParameter.QueryEditmode();
 			foreach (BuchungModul.Weisungsschlüssel ws in BuchungModul.Weisungsschlüssel.GetValues())
@@ -192,7 +193,7 @@ namespace Zahlungsverkehr
 		/// The payment proposal: for an order in a foreign currency the bank's rate is asked first
 		/// (KursDialog, starting from the currency's rate) and taken as the payment rate; saving the
 		/// payment parameters then works out every open item's discount, payment amount, rate and
-		/// purpose lines anew, and the list shows them.
+		/// purpose lines anew, and the list shows them, none picked (the mask emptied).
 		/// </summary>
 		private void buZahlvorschlag_Click(object sender, EventArgs e)
 		{
@@ -217,6 +218,7 @@ namespace Zahlungsverkehr
 				FenvitoEvents.Notification(ex);
 			}
 			ucSuchPanel.SucheBeginnen();
+			KeinOPAusgewählt();
 			GesamtsummeAktualisieren();
 			UpdateButtons();
 		}
@@ -250,6 +252,7 @@ namespace Zahlungsverkehr
 		{
 			aktOP = new OffenePosten(user, opID);
 			OPs.Add(aktOP);
+			ucBankverbindung.Bankverbindungen = aktOP.Geschäftspartner != null ? aktOP.Geschäftspartner.Bankverbindungen : null;
 			cbSkontoEinAus1.Checked = aktOP.SkontoBetrag1 > 0 && aktOP.SkontoAbzug == aktOP.SkontoBetrag1;
 			cbSkontoEinAus2.Checked = !cbSkontoEinAus1.Checked && aktOP.SkontoBetrag2 > 0 && aktOP.SkontoAbzug == aktOP.SkontoBetrag2;
 			if (aktOP.ZahlungsArt == ZahlungsArt.Auslandsüberweisung)
@@ -260,6 +263,7 @@ namespace Zahlungsverkehr
 		private void KeinOPAusgewählt()
 		{
 			aktOP = null;
+			ucBankverbindung.Bankverbindungen = null;
 			cbSkontoEinAus1.Checked = false;
 			cbSkontoEinAus2.Checked = false;
 			lvTransithandel.Empty();
@@ -305,7 +309,7 @@ namespace Zahlungsverkehr
 			get { return aktOP; }
 		}
 
-		/// <summary>Saves the item shown: its discount and payment amount and its AWV data.</summary>
+		/// <summary>Saves the item shown: its discount and payment amount (shown in its row) and its AWV data.</summary>
 		protected override bool Speichern()
 		{
 			if (aktOP == null)
@@ -319,6 +323,9 @@ namespace Zahlungsverkehr
 				// The save takes the item's lock (the window takes none to edit it): it is left at once,
 				// as DTAZV leaves its items', else it stays after another item is picked.
 				aktOP.LeaveEditmode();
+				foreach (ListViewItem item in ucSuchPanel.OPListView.Items)
+					if ((int)item.Tag == aktOP.ID)
+						item.SubItems[3].Text = aktOP.ZahlungsBetrag.ToString("n2");
 				return true;
 			}
 			catch (ApplicationException ex)

@@ -323,9 +323,9 @@ namespace Zahlungsverkehr
 				// The save takes the item's lock (the window takes none to edit it): it is left at once,
 				// as DTAZV leaves its items', else it stays after another item is picked.
 				aktOP.LeaveEditmode();
-				foreach (ListViewItem item in ucSuchPanel.OPListView.Items)
-					if ((int)item.Tag == aktOP.ID)
-						item.SubItems[3].Text = aktOP.ZahlungsBetrag.ToString("n2");
+				ListViewItem zeile = ucSuchPanel.OPListView.FindByTag(aktOP.ID);
+				if (zeile != null)
+					zeile.SubItems[3].Text = aktOP.ZahlungsBetrag.ToString("n2");
 				return true;
 			}
 			catch (ApplicationException ex)

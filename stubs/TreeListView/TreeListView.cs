@@ -40,10 +40,15 @@ namespace System.Windows.Forms
 			// answers its double click itself (OnDoubleClick), so that activation is taken off.
 			Control zeilen = typeof(ListView).GetField("item_control", Reflection.BindingFlags.NonPublic | Reflection.BindingFlags.Instance)?.GetValue(this) as Control;
 			if (zeilen != null)
+			{
 				zeilen.DoubleClick -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), zeilen, "ItemsDoubleClick");
-			// The first-column pick (Picken) comes after Mono's mouse-up as well, where a list's own OnMouseUp skips its base.
-			if (zeilen != null)
-				zeilen.MouseUp += (s, e) => Picken(new MouseEventArgs(e.Button, e.Clicks, PointToClient(zeilen.PointToScreen(e.Location)).X, PointToClient(zeilen.PointToScreen(e.Location)).Y, e.Delta));
+				// The first-column pick (Picken) comes after Mono's mouse-up as well, where a list's own OnMouseUp skips its base.
+				zeilen.MouseUp += (s, e) =>
+				{
+					Drawing.Point p = PointToClient(zeilen.PointToScreen(e.Location));
+					Picken(new MouseEventArgs(e.Button, e.Clicks, p.X, p.Y, e.Delta));
+				};
+			}
 		}
 
 		/// <summary>Whether Mono's list answered the press of the button itself (at a row's text): it raises its click or double

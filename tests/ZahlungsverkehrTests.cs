@@ -197,6 +197,10 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// The payment window, an open item of a supplier with a bank account picked: its picker offers
+		/// the supplier's account, drawn by its number and bank in the list and once picked.
+		/// </summary>
 		[Fact]
 		public void BankverbindungenDesLieferantenImPicker()
 		{
@@ -207,7 +211,7 @@ namespace Fenvito.Tests
 			{
 				FiBuModul.PersonKonto konto = new FiBuModul.PersonKonto(u, KontoArt.Lieferant);
 				BankenModul.Bankverbindungen bvs = new BankenModul.Bankverbindungen(u, 0);
-				new BankenModul.Bankverbindung(bvs) { Kontonummer = "4711" };
+				new BankenModul.Bankverbindung(bvs) { Kontonummer = "4711", Bank = new BankenModul.Bank("50010517", "Testbank 16") };
 				bvs.Save();
 				Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; DELETE FROM zahlverkehreinrichtung;"
 					+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID,BankVerbindungenID) VALUES (5,70002,2,'Bank AG','Bank AG'," + konto.ID + ",1," + bvs.ID + ");", Datenbank.Tenant);
@@ -232,6 +236,9 @@ namespace Fenvito.Tests
 					PPSRessourcenTests.MausKlick(panel.OPListView, 0, 20, false);
 					ComboBox konten = (ComboBox)((Control)feld("ucBankverbindung")).Controls[0];
 					Assert.Equal("4711", Assert.Single(konten.Items.Cast<BankenModul.Bankverbindung>()).Kontonummer);
+					Assert.Equal("4711 (Testbank 16)", konten.GetItemText(konten.Items[0]));
+					konten.SelectedIndex = 0;
+					Assert.Equal("4711 (Testbank 16)", konten.Text);
 					f.Close();
 				}
 			}

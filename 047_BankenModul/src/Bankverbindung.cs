@@ -92,6 +92,12 @@ namespace BankenModul
 
 		public string IBAN { get { return iban; } set { iban = value; } }
 
+		/// <summary>The account number, with its bank's name where one is set, as a list shows the account.</summary>
+		public override string ToString()
+		{
+			return bank == null || string.IsNullOrEmpty(bank.Name) ? kontonummer : kontonummer + " (" + bank.Name + ")";
+		}
+
 		/// <summary>The partner's default account among its accounts.</summary>
 		public bool Standard { get { return standard; } }
 

@@ -802,12 +802,18 @@ namespace WindowsControlLibrary
 			return schließenPrüfen ? FokusPrüfen() : base.ValidateChildren();
 		}
 
+		/// <summary>The field that has the focus within the control: down through the containers' active controls.</summary>
+		internal static Control FokussiertesFeld(Control c)
+		{
+			while (c is ContainerControl && ((ContainerControl)c).ActiveControl != null)
+				c = ((ContainerControl)c).ActiveControl;
+			return c;
+		}
+
 		/// <summary>Validates the focused field and the controls that hold it; false if one refuses its input.</summary>
 		private bool FokusPrüfen()
 		{
-			Control c = ActiveControl;
-			while (c is ContainerControl && ((ContainerControl)c).ActiveControl != null)
-				c = ((ContainerControl)c).ActiveControl;
+			Control c = FokussiertesFeld(ActiveControl);
 			// A field disabled while it had the focus (a mask locked) has lost it on Windows: none is checked.
 			if (c != null && !c.Enabled)
 				return true;

@@ -81,8 +81,7 @@ namespace WindowsControlLibrary
 				fenster.Dispose();
 				fenster = null;
 				// The window it was shown for gets the focus back, in the control it was in (as Windows does when an owned window closes).
-				while (fokus is ContainerControl && ((ContainerControl)fokus).ActiveControl != null)
-					fokus = ((ContainerControl)fokus).ActiveControl;
+				fokus = FenvitoBaseForm.FokussiertesFeld(fokus);
 				if (fokus != null)
 					fokus.Focus();
 			}

@@ -292,9 +292,17 @@ namespace Fenvito.Tests
 				Assert.Equal("Wollen Sie die vorgenommenen Änderungen speichern?", FenvitoTests.Eintippen(wert("ucSollmenge"), "5", System.Windows.Forms.DialogResult.Yes, f.Close));
 			}
 			Assert.Equal("Z-1501|5.0000|0.0000", Db.gettext("SELECT CONCAT(aZeichnungsNummer,'|',fpSollmenge,'|',fpZusatzmenge) FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", fa.ID)));
-			// The tenant holds at most 100 technologies (the demo limit), and the suite's other tests keep nearly as many.
-			new Fertigungsauftrag(fa.ID).Delete();
-			new PPS.Planung.Technologien.Technologie(int.Parse(Db.gettext("SELECT TechnologieID FROM Technologie WHERE aTechnologieNummer=@n AND Kopienummer=0", new Parameter("n", "T-9308")))).Delete();
+			AuftragUndTechnologieLöschen(fa.ID, "T-9308");
+		}
+
+		/// <summary>
+		/// Deletes the order, then its master technology (found by its number): the tenant holds at
+		/// most 100 technologies (the demo limit), and the suite's other tests keep nearly as many.
+		/// </summary>
+		internal static void AuftragUndTechnologieLöschen(int auftragID, string technologieNummer)
+		{
+			new Fertigungsauftrag(auftragID).Delete();
+			new PPS.Planung.Technologien.Technologie(int.Parse(Db.gettext("SELECT TechnologieID FROM Technologie WHERE aTechnologieNummer=@n AND Kopienummer=0", new Parameter("n", technologieNummer)))).Delete();
 		}
 
 		/// <summary>The edit window on the order, made as its constructor makes it (the licensed window made as the tests make it, then its constructor's steps).</summary>
@@ -477,9 +485,7 @@ namespace Fenvito.Tests
 				typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", alle).Invoke(positionen, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Add) });
 				Assert.True(ag3.IsExpanded);
 			}
-			// The tenant holds at most 100 technologies (the demo limit), and the suite's other tests keep nearly as many.
-			new Fertigungsauftrag(id).Delete();
-			new PPS.Planung.Technologien.Technologie(int.Parse(Db.gettext("SELECT TechnologieID FROM Technologie WHERE aTechnologieNummer=@n AND Kopienummer=0", new Parameter("n", "T-9314")))).Delete();
+			AuftragUndTechnologieLöschen(id, "T-9314");
 		}
 
 		/// <summary>
@@ -507,8 +513,7 @@ namespace Fenvito.Tests
 				typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", alle).Invoke(positionen, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Add) });
 				Assert.True(ag2.IsExpanded);
 			}
-			new Fertigungsauftrag(id).Delete();
-			new PPS.Planung.Technologien.Technologie(int.Parse(Db.gettext("SELECT TechnologieID FROM Technologie WHERE aTechnologieNummer=@n AND Kopienummer=0", new Parameter("n", "T-9315")))).Delete();
+			AuftragUndTechnologieLöschen(id, "T-9315");
 		}
 
 		/// <summary>
@@ -536,8 +541,7 @@ namespace Fenvito.Tests
 				PPSRessourcenTests.MausKlick(positionen, ag2.Index, 8, false);
 				Assert.Equal(new[] { ag2 }, positionen.SelectedItems);
 			}
-			new Fertigungsauftrag(id).Delete();
-			new PPS.Planung.Technologien.Technologie(int.Parse(Db.gettext("SELECT TechnologieID FROM Technologie WHERE aTechnologieNummer=@n AND Kopienummer=0", new Parameter("n", "T-9316")))).Delete();
+			AuftragUndTechnologieLöschen(id, "T-9316");
 		}
 	}
 }

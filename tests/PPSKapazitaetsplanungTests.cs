@@ -632,9 +632,7 @@ namespace Fenvito.Tests
 			Assert.Null(FenvitoTests.Hinweis(() => verschoben = new CollisionDetector(new Ressourcenbelegung(rüst), montag.AddHours(1), null, null).StartCollisionDetection(null, true)));
 			Assert.True(verschoben);
 			Assert.Equal("0|2027-01-04 08:00:00|2027-01-04 09:00:00,1|2027-01-04 09:00:00|2027-01-05 09:00:00", Db.gettext(sql, new Parameter("id", fa.ID)));
-			// The tenant holds at most 100 technologies (the demo limit), and the suite's other tests keep nearly as many.
-			new PPS.Fertigungsaufträge.Fertigungsauftrag(fa.ID).Delete();
-			new PPS.Planung.Technologien.Technologie(int.Parse(Db.gettext("SELECT TechnologieID FROM Technologie WHERE aTechnologieNummer=@n AND Kopienummer=0", new Parameter("n", "T-17011")))).Delete();
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(fa.ID, "T-17011");
 		}
 
 		/// <summary>

@@ -732,6 +732,28 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The trip log, a vehicle picked, Drucken clicked: the report kind Fahrtenbuch taken with OK,
+		/// its settings left with Abbrechen: no report window is shown and nothing is thrown.
+		/// </summary>
+		[Fact]
+		public void FahrtenbuchberichtAbbrechen()
+		{
+			Fahrzeug fz = Fahrzeug("K-FB 5", 1000);
+			System.Collections.Generic.List<string> gezeigt = new System.Collections.Generic.List<string>();
+			using (FahrtenbuchFormular f = FahrtenbuchFenster())
+			{
+				f.Show();
+				((FahrtenbuchSuchPanel)typeof(FahrtenbuchFormular).GetField("ucsuchPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).picker.Fahrzeug = fz;
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is FenvitoDialog && d.DialogResult == DialogResult.None, d =>
+				{
+					gezeigt.Add(d.GetType().Name);
+					((Button)typeof(FenvitoDialog).GetField(d is AuswertungDlg ? "buOK" : "buAbbrechen", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d)).PerformClick();
+				}, () => PPSRessourcenTests.Klicken(f, "buPrint"))));
+			}
+			Assert.Equal(new[] { "AuswertungDlg", "AuswertungsConfigDlg" }, gezeigt);
+		}
+
+		/// <summary>
 		/// The vehicle window: a vehicle picked in its list, Bearbeiten, a cost event added through the
 		/// event list's "Neu" (EreignissDlg): OK with the cost typed as "abc" is refused, the dialog stays
 		/// open and the field shows the note; with 119 OK closes it and the event is stored with it.

@@ -125,6 +125,7 @@ namespace Logistik.Fahrtenbücher
 					else
 					{
 						// Cancelling the configuration closes the print dialog without a report.
+						flag = true;
 						this.Close();
 					}
 				}

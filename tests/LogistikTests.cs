@@ -505,9 +505,10 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The vehicle window (licensed) made as its constructor makes it: its tables, designer, layout
-		/// fix, base set-up and Init.
+		/// fix, base set-up and Init; with a vehicle's ID, then the steps of the constructor the log
+		/// book calls (FuhrparkFormular(int)).
 		/// </summary>
-		private static FuhrparkFormular FuhrparkFenster()
+		private static FuhrparkFormular FuhrparkFenster(int fahrzeugID = 0)
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Type t = typeof(FuhrparkFormular);
@@ -518,6 +519,17 @@ namespace Fenvito.Tests
 			t.GetMethod("MicrosoftDesignerBugFix", alle).Invoke(f, null);
 			t.GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { t.GetField("fahrzeugSuchPanel1", alle).GetValue(f), t.GetField("tcfuhrpark", alle).GetValue(f), false });
 			t.GetMethod("Init", alle).Invoke(f, null);
+			if (fahrzeugID == 0)
+				return f;
+			SuchPanel suche = (SuchPanel)t.GetField("fahrzeugSuchPanel1", alle).GetValue(f);
+			suche.SucheBeginnen();
+			foreach (ListViewItem item in suche.ActiveListView.Items)
+				if ((int)item.Tag == fahrzeugID)
+					item.Selected = true;
+			f.GewähltesFahrzeug.QueryEditmode();
+			typeof(FenvitoBaseForm).GetMethod("Editiermodus", alle, null, new[] { typeof(bool) }, null).Invoke(f, new object[] { true });
+			((TabControl)t.GetField("tcfuhrpark", alle).GetValue(f)).SelectedTab = (TabPage)t.GetField("tpereignisse", alle).GetValue(f);
+			((Control)t.GetField("lvErinnerung", alle).GetValue(f)).Focus();
 			return f;
 		}
 
@@ -751,6 +763,38 @@ namespace Fenvito.Tests
 				}, () => PPSRessourcenTests.Klicken(f, "buPrint"))));
 			}
 			Assert.Equal(new[] { "AuswertungDlg", "AuswertungsConfigDlg" }, gezeigt);
+		}
+
+		/// <summary>
+		/// The log book's Erinnerung and Ereignis open the vehicle window on the log book's vehicle
+		/// (FuhrparkFormular(int), made as the tests make licensed windows, then its constructor's
+		/// steps), shown: that vehicle in the mask and in edit mode, its events tab open with its
+		/// event and reminder listed.
+		/// </summary>
+		[Fact]
+		public void FuhrparkAufFahrzeugDesFahrtenbuchs()
+		{
+			Fahrzeug("K-FP 6", 0);
+			Fahrzeug fz = Fahrzeug("HRO-W 17", 0);
+			Ereigniss e = new Ereigniss(fz);
+			e.Fahrzeugid = fz.ID;
+			e.Datum = new FenvitoDate(new DateTime(2024, 3, 1));
+			e.Bezeichnung = "Ölwechsel";
+			e.Save();
+			Erinnerung er = new Erinnerung(fz);
+			er.fahrzeugID = fz.ID;
+			er.erinnerung = "HU";
+			er.datum = new FenvitoDate(new DateTime(2030, 1, 1));
+			er.Save();
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (FuhrparkFormular f = FuhrparkFenster(fz.ID))
+			{
+				Func<string, object> feld = name => typeof(FuhrparkFormular).GetField(name, alle).GetValue(f);
+				f.Show();
+				Func<string, string> liste = name => string.Join(",", ((ListView)feld(name)).Items.Cast<ListViewItem>().Select(i => i.Text));
+				Assert.Equal("HRO-W 17|True|tpereignisse|Ölwechsel|HU", ((TextBox)feld("tbKennzeichen")).Text + "|" + typeof(FenvitoBaseForm).GetField("editiermodus", alle).GetValue(f)
+					+ "|" + ((TabControl)feld("tcfuhrpark")).SelectedTab.Name + "|" + liste("lvEreigniss") + "|" + liste("lvErinnerung"));
+			}
 		}
 
 		/// <summary>

@@ -180,7 +180,7 @@ namespace Logistik.Fuhrpark
 
 			if (FahrzeugID != 0)
 			{
-				this.DatensatzLaden(FahrzeugID);
+				fahrzeugSuchPanel1.SucheBeginnen();
 
 				for (int i = 0; i < fahrzeugSuchPanel1.ActiveListView.Items.Count; i++)
 				{

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Benutzerimport.Base;
@@ -324,6 +325,37 @@ namespace Fenvito.Tests
 				Assert.Contains("| KUNDE | " + Path.Combine(Dir, "kunden.txt") + " | 1 | 0", Anzeige(d));
 			using (Benutzerimport.Dialoge.Protokolldialog d = new Benutzerimport.Dialoge.Protokolldialog("x", Path.Combine(Dir, "fehlt.log")))
 				Assert.Equal("Kein Eintrag", Anzeige(d));
+		}
+
+		// J2/J3 from the import window (ImportDialog, made as the tests make licensed windows, then its
+		// constructor's steps): a supplier profile whose two lines the import refuses (numbers out of
+		// the supplier range) picked, Importieren, then Protokoll: the run's entry counts 0 lines
+		// stored and 2 refused.
+		[Fact]
+		public void ProtokollZähltAbgelehnteZeilen()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer IN (12,13);", Datenbank.Tenant);
+			Profil p = Profil(ImportTyp.LIEFERANT, new WaWiDataSet().Lieferanten, Datei("12;Zu klein", "13;Auch zu klein"), "Lieferantennummer", "Firmenbezeichnung1");
+			p.Name = "Lieferanten R17";
+			p.Speichern();
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Lieferanten R17.log"));
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			string anzeige = null;
+			using (Benutzerimport.Dialoge.ImportDialog f = PPSRessourcenTests.Fenster<Benutzerimport.Dialoge.ImportDialog>())
+			{
+				System.Func<string, object> feld = name => typeof(Benutzerimport.Dialoge.ImportDialog).GetField(name, alle).GetValue(f);
+				typeof(Benutzerimport.Dialoge.ImportDialog).GetField("importModus", alle).SetValue(f, ImportModus.Optional);
+				typeof(Benutzerimport.Dialoge.ImportDialog).GetMethod("Init", alle).Invoke(f, null);
+				f.Show();
+				WindowsControlLibrary.SuchPanel suche = (WindowsControlLibrary.SuchPanel)feld("ucSuchPanel");
+				suche.ActiveListView.SelectedItems.Clear();
+				suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
+				Assert.Equal("Der Import ist beendet." + System.Environment.NewLine + "Lieferanten.log", FenvitoTests.Hinweis(() => ((Button)feld("buImportieren")).PerformClick()));
+				FenvitoTests.MitAntwort(d => d is Benutzerimport.Dialoge.Protokolldialog, d => { anzeige = Anzeige(d); d.Close(); }, () => ((Button)feld("buProtokoll")).PerformClick());
+			}
+			Assert.EndsWith("| LIEFERANT | " + Path.Combine(Dir, "kunden.txt") + " | 0 | 2", anzeige.Trim());
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM kunden WHERE Nummer IN (12,13)"));
 		}
 
 		private static string Anzeige(Form f)

@@ -60,8 +60,8 @@ namespace Benutzerimport.Base
 
 		/// <summary>
 		/// Imports the transfer file of the profile's current script: every line from the start
-		/// line on is one record; a record that can't be taken counts as an error. Returns the
-		/// name of the import's error log.
+		/// line on is one record; a record that can't be taken or that the import refuses counts as
+		/// an error, the others as stored. Returns the name of the import's error log.
 		/// </summary>
 		public string Importieren()
 		{
@@ -92,7 +92,12 @@ namespace Benutzerimport.Base
 				}
 			}
 
+			int abgelehnt = Import.ImportFactorys.Fehlerdatei.Zeilen;
 			string log = Save();
+			// Each line the import writes to its error log is a record it refused, so not stored.
+			abgelehnt = Import.ImportFactorys.Fehlerdatei.Zeilen - abgelehnt;
+			profil.AnzahlFehler += abgelehnt;
+			profil.AnzahlErfolgreich -= abgelehnt;
 			Delete();
 			if (protokollieren)
 			{

@@ -34,9 +34,13 @@ namespace Import.ImportFactorys
             writer.Close();
         }
 
+        /// <summary>Lines written to the logs so far; the ASCII import counts its refused records by it.</summary>
+        public static int Zeilen;
+
         public void Hinzufügen(string fehler)
         {
             this.writer.WriteLine(fehler);
+            Zeilen++;
         }
 
         /// <summary>

@@ -1939,5 +1939,61 @@ namespace Fenvito.Tests
 				}
 			}
 		}
+
+		/// <summary>
+		/// Issue 83, item 1: each new group of bank accounts takes a key of its own, a new row of
+		/// bankverbindungen as the bank-details import makes one: employee Albers saved in the employee
+		/// window without accounts (Neu, his name, Speichern), supplier 70180 brought in by the WaWi
+		/// import with account 9999 and supplier 70181 given account 777 by the bank-details import
+		/// hold three groups, and Albers has no accounts.
+		/// </summary>
+		[Fact]
+		public void NeueKontengruppeMitEigenemSchlüssel()
+		{
+			BuchungModulTests.Einrichten();
+			try
+			{
+				Db.nonquery("DELETE FROM bankverbindung");
+				MitPlatz(() =>
+				{
+					using (PersonalFormular f = PersonalFenster())
+					{
+						PPSRessourcenTests.Knopf(f, "buNeu");
+						((TextBox)typeof(PersonalFormular).GetField("tbNachname", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Albers";
+						Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+					}
+				});
+				Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+				foreach (string nummer in new[] { "70180", "70181" })
+				{
+					Import.DataSetKlassen.WaWi.WaWiDataSet.LieferantenRow l = ds.Lieferanten.NewLieferantenRow();
+					l.Lieferantennummer = nummer;
+					l.Firmenbezeichnung1 = "Lieferant " + nummer;
+					if (nummer == "70180")
+					{
+						l.BLZ = "50010517";
+						l.Kontonummer = "9999";
+						l.Bankname = "Testbank 17";
+					}
+					ds.Lieferanten.AddLieferantenRow(l);
+				}
+				Import.ImportFactorys.WaWi.WaWiImport.ImportLieferanten(ds);
+				Import.DataSetKlassen.WaWi.WaWiDataSet.BankverbindungenGPRow r = ds.BankverbindungenGP.NewBankverbindungenGPRow();
+				r.GeschäftspartnerNr = 70181;
+				r.Kontonummer = "777";
+				r.BLZ = "10070848";
+				ds.BankverbindungenGP.Rows.Add(r);
+				Import.ImportFactorys.WaWi.WaWiImport.ImportBankverbindungenGP(ds);
+
+				string albers = Db.gettext("SELECT MAX(PersID) FROM personal WHERE aName='Albers'");
+				Assert.Equal("3", Db.gettext("SELECT COUNT(DISTINCT g) FROM (SELECT BankVerbindungenID g FROM personal WHERE PersID=@p"
+					+ " UNION ALL SELECT BankVerbindungenID FROM kunden WHERE Nummer IN (70180,70181)) x", new Parameter("p", albers)));
+				Assert.Empty(new Personal(int.Parse(albers)).Bankverbindungen);
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
 	}
 }

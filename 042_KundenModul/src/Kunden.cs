@@ -138,11 +138,7 @@ namespace KundenModul
 			get
 			{
 				if (bankverbindungen == null)
-				{
-					if (!DatensatzToolkit.IsValidID(bankverbindungenID))
-						bankverbindungenID = Convert.ToInt32(User.Current.Datenbankverbindung.gettext("SELECT IFNULL(MAX(BankVerbindungenID),0)+1 FROM kunden"));
-					bankverbindungen = BankenModul.Bankverbindungen.Laden(bankverbindungenID);
-				}
+					bankverbindungen = new BankenModul.Bankverbindungen(User.Current, bankverbindungenID);
 				return bankverbindungen;
 			}
 		}
@@ -188,6 +184,12 @@ namespace KundenModul
 				locker = new DataRowLocker(User.Current, "kunden", "KundenID", id);
 			}
 			Save();
+			// a new group of accounts takes its key as it is saved, before the customer's row names it
+			if (bankverbindungen != null)
+			{
+				bankverbindungen.Save();
+				bankverbindungenID = bankverbindungen.ID;
+			}
 			db.UpdateValues("kunden", "KundenID=" + id,
 				new Parameter("Nummer", nummer), new Parameter("eStatus", (int)Status),
 				new Parameter("aEigeneNummer", EigeneNummer), new Parameter("aMatchcode", MatchCode),
@@ -200,8 +202,6 @@ namespace KundenModul
 				new Parameter("BankVerbindungenID", DB_Connection.NullsafeInt(bankverbindungenID)),
 				new Parameter("ZBedID", DB_Connection.NullsafeInt(Zahlungsbedingung == null ? 0 : Zahlungsbedingung.ID)),
 				new Parameter("LieferbedingungID", DB_Connection.NullsafeInt(Lieferbedingung == null ? 0 : Lieferbedingung.ID)));
-			if (bankverbindungen != null)
-				bankverbindungen.Save();
 		}
 
 		/// <summary>Deletes the customer with its category links and contact persons.</summary>

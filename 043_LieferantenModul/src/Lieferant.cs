@@ -68,11 +68,7 @@ namespace LieferantenModul
 			get
 			{
 				if (bankverbindungen == null)
-				{
-					if (!WindowsControlLibrary.DatensatzToolkit.IsValidID(BankverbindungenID))
-						BankverbindungenID = System.Convert.ToInt32(Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT IFNULL(MAX(BankVerbindungenID),0)+1 FROM kunden"));
-					bankverbindungen = BankenModul.Bankverbindungen.Laden(BankverbindungenID);
-				}
+					bankverbindungen = new BankenModul.Bankverbindungen(Benutzerverwaltung.User.Current, BankverbindungenID);
 				return bankverbindungen;
 			}
 		}
@@ -101,6 +97,12 @@ namespace LieferantenModul
 						System.Convert.ToInt32(db.gettext("SELECT IFNULL(MAX(Nummer),0)+1 FROM kunden WHERE eTyp=2")));
 				Anlegen(WindowsControlLibrary.GeschäftspartnerTyp.Lieferant);
 			}
+			// a new group of accounts takes its key as it is saved, before the supplier's row names it
+			if (bankverbindungen != null)
+			{
+				bankverbindungen.Save();
+				BankverbindungenID = bankverbindungen.ID;
+			}
 			FelderSpeichern();
 			db.UpdateValues("kunden", "KundenID=" + ID,
 				new WindowsControlLibrary.Parameter("aMatchcode", MatchCode), new WindowsControlLibrary.Parameter("BetreuerID", WindowsControlLibrary.DB_Connection.NullsafeInt(BetreuerID)),
@@ -111,8 +113,6 @@ namespace LieferantenModul
 				new WindowsControlLibrary.Parameter("WaehrungID", WindowsControlLibrary.DB_Connection.NullsafeInt(WaehrungID)),
 				new WindowsControlLibrary.Parameter("aSteuernummer", Steuernummer),
 				new WindowsControlLibrary.Parameter("KostenstelleID", WindowsControlLibrary.DB_Connection.NullsafeInt(KostenStelleID)));
-			if (bankverbindungen != null)
-				bankverbindungen.Save();
 		}
 
 		private static readonly System.Collections.Generic.Dictionary<int, Lieferant> cache = new System.Collections.Generic.Dictionary<int, Lieferant>();

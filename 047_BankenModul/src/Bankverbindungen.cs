@@ -53,12 +53,11 @@ namespace BankenModul
 			liste.Add(bv);
 		}
 
-		/// <summary>Writes every connection of the list under the list's ID; a new group first takes the next free key.</summary>
+		/// <summary>Writes every connection of the list under the list's ID; a new group first takes its key, a new row of bankverbindungen (as the bank-details import makes one).</summary>
 		public void Save()
 		{
 			if (!DatensatzToolkit.IsValidID(id))
-				id = DB_Connection.DBToInt(User.Current.Datenbankverbindung.gettext(
-					"SELECT IFNULL(MAX(BankverbindungenID),0)+1 FROM bankverbindung"));
+				id = User.Current.Datenbankverbindung.InsertValues_ID("bankverbindungen");
 			foreach (Bankverbindung bv in liste)
 				bv.Save(id);
 		}

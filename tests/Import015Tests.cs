@@ -345,6 +345,33 @@ namespace Fenvito.Tests
 				+ " JOIN bankverbindung bv ON bv.BankverbindungenID=k.BankVerbindungenID JOIN bank b ON b.BankID=bv.BankID WHERE k.Nummer=10078"));
 		}
 
+		// Issue 83, item 2: the accounts the bank-details import writes name their bank by BankID; loaded
+		// (as DATEV and the payment window load a partner's accounts) they hold its code and name,
+		// drawn "123456 (Berliner Bank …)"; a bank the import makes for an unknown code is named
+		// "IMPORT" and its key.
+		[Fact]
+		public void ImportierteBankverbindungMitIhrerBank()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=10079; INSERT INTO kunden (Nummer,aFirm1) VALUES (10079,'Bank Test 2');", Datenbank.Tenant);
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			foreach (string[] konto in new[] { new[] { "12 345-6", "10070848" }, new[] { "777", "12312399" } })
+			{
+				var r = ds.BankverbindungenGP.NewBankverbindungenGPRow();
+				r.GeschäftspartnerNr = 10079;
+				r.Kontonummer = konto[0];
+				r.BLZ = konto[1];
+				ds.BankverbindungenGP.Rows.Add(r);
+			}
+
+			WaWiImport.ImportBankverbindungenGP(ds);
+
+			BankenModul.Bankverbindung[] konten = BankenModul.Bankverbindungen.Laden(int.Parse(Wert("SELECT BankVerbindungenID FROM kunden WHERE Nummer=10079")))
+				.Cast<BankenModul.Bankverbindung>().ToArray();
+			Assert.Equal("123456 (Berliner Bank Niederlassung der Deutsche Bank PGK (Berlin))|10070848", konten[0] + "|" + konten[0].Bank.BLZ);
+			Assert.Equal("IMPORT" + Wert("SELECT BankID FROM bank WHERE aBLZ='12312399'") + "|12312399", konten[1].Bank.Name + "|" + konten[1].Bank.BLZ);
+		}
+
 		// J10 (article texts): short text lines "Schraube" and "verzinkt" and long text "Edelstahl" in
 		// German for article AT-1 are stored as its base article's short and long description.
 		[Fact]

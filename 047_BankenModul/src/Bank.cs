@@ -10,17 +10,19 @@ namespace BankenModul
 		public string Swift = "";
 		private int id;
 
-		/// <summary>The bank's row ID in table bank (0 until saved).</summary>
+		/// <summary>The bank's row ID in table bank (0 for a bank not made as a new one).</summary>
 		public int ID { get { return id; } }
 
+		/// <summary>A new bank: its row is made at once, so its key is known before it is saved (the bank-details import names a new bank by it).</summary>
 		public Bank()
 		{
+			id = Benutzerverwaltung.User.Current.Datenbankverbindung.InsertValues_ID("bank");
 		}
 
-		/// <summary>Stores a new bank (table bank: code, name, swift).</summary>
+		/// <summary>Stores the new bank (table bank: code, name, swift).</summary>
 		public void Save()
 		{
-			id = Benutzerverwaltung.User.Current.Datenbankverbindung.InsertValues_ID("bank", new WindowsControlLibrary.Parameter("aBLZ", BLZ), new WindowsControlLibrary.Parameter("aName", Name), new WindowsControlLibrary.Parameter("aSwift", Swift));
+			Benutzerverwaltung.User.Current.Datenbankverbindung.UpdateValues("bank", "BankID=" + id, new WindowsControlLibrary.Parameter("aBLZ", BLZ), new WindowsControlLibrary.Parameter("aName", Name), new WindowsControlLibrary.Parameter("aSwift", Swift));
 		}
 
 		/// <summary>The bank's address, or null when not known.</summary>

@@ -59,13 +59,18 @@ namespace BankenModul
 		public static Bankverbindung GetByID(int id)
 		{
 			using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT * FROM bankverbindung WHERE BankverbindungID=@id", new Parameter("id", id)))
+				"SELECT bv.*, b.aBLZ AS BankBLZ, b.aName AS BankName, b.aSwift AS BankSwift FROM bankverbindung bv"
+				+ " LEFT JOIN bank b ON b.BankID=bv.BankID WHERE BankverbindungID=@id", new Parameter("id", id)))
 			{
 				if (!rd.Read())
 					return null;
 				Bankverbindung bv = new Bankverbindung();
 				bv.id = id;
-				bv.bank = new Bank(rd.GetString("aBLZ"), rd.GetString("aBankname"));
+				// an account the bank-details import writes names its bank by BankID (a row of bank)
+				if (DatensatzToolkit.IsValidID(rd.GetNullsafeInt("BankID")))
+					bv.bank = new Bank(rd.GetString("BankBLZ"), rd.GetString("BankName")) { Swift = rd.GetString("BankSwift") };
+				else
+					bv.bank = new Bank(rd.GetString("aBLZ"), rd.GetString("aBankname"));
 				bv.kontonummer = rd.GetString("aKontonummer");
 				bv.swift = rd.GetString("aSWIFT");
 				bv.iban = rd.GetString("aIBAN");

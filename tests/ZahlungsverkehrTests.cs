@@ -290,6 +290,88 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// The payment window, made as the tests make licensed windows, then as its constructor makes
+		/// it (its field initialisers first), shown: the foreign transfers' open items listed.
+		/// </summary>
+		private static ZahlungsverkehrFormular Zahlungsfenster(User u)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ZahlungsverkehrFormular);
+			ZahlungsverkehrFormular f = PPSRessourcenTests.Fenster<ZahlungsverkehrFormular>();
+			Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+			t.GetField("OPs", alle).SetValue(f, new System.Collections.Generic.List<BuchungModul.OffenePosten>());
+			t.GetField("währungsNKS", alle).SetValue(f, 2);
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			((BankenModul.BankverbindungPicker)feld("ucBankverbindung")).user = u;
+			ZahlParameter zp = ZahlParameter.GetZahlungsParameter(u);
+			t.GetField("aktZahlParameter", alle).SetValue(f, zp);
+			zp.QueryEditmode();
+			foreach (BuchungModul.Weisungsschlüssel ws in BuchungModul.Weisungsschlüssel.GetValues())
+				((CheckedListBox)feld("clbWeisungsschlüssel")).Items.Add(ws);
+			((ZahlungsverkehrSuchPanel)feld("ucSuchPanel")).Init(u, zp.Währung);
+			t.GetMethod("KeinOPAusgewählt", alle).Invoke(f, null);
+			t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+			f.Show();
+			return f;
+		}
+
+		/// <summary>An invoice of 714 to the supplier, posted as a foreign transfer (Auslandsüberweisung).</summary>
+		private static void Auslandsrechnung(User u, int lieferant)
+		{
+			BuchungModul.Standardbuchung rechnung = BuchungModulTests.Buchung(u, new BuchungModul.Sitzung(u), 4400, 1200, 714m, 9);
+			rechnung.KontoHaben = FiBuModul.PersonKonto.PersonKontoLaden(u, lieferant, KontoArt.Lieferant);
+			rechnung.ZahlungsArt = ZahlungsArt.Auslandsüberweisung;
+			rechnung.StandardBuchungVerbuchen();
+		}
+
+		/// <summary>
+		/// Issue 83, item 3: supplier 70004 brought in by the WaWi import with account 4711 (not yet his
+		/// default), an invoice to him as a foreign transfer. The payment window: Zahlungsvorschlag
+		/// gives his item no account; the item picked, its account picker locked until Bearbeiten, the
+		/// account picked, Speichern: it is his default account, and the next Zahlungsvorschlag puts it
+		/// on his item (which the DTAZV file pays).
+		/// </summary>
+		[Fact]
+		public void GewählteBankverbindungKommtInDenZahlungsvorschlag()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			User u = BuchungModulTests.Einrichten();
+			try
+			{
+				Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; DELETE FROM zahlverkehreinrichtung;", Datenbank.Tenant);
+				Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+				Import.DataSetKlassen.WaWi.WaWiDataSet.LieferantenRow l = ds.Lieferanten.NewLieferantenRow();
+				l.Lieferantennummer = "70004";
+				l.Firmenbezeichnung1 = "Ausland AG";
+				l.BLZ = "50010517";
+				l.Kontonummer = "4711";
+				l.Bankname = "Testbank 16";
+				ds.Lieferanten.AddLieferantenRow(l);
+				Import.ImportFactorys.WaWi.WaWiImport.ImportLieferanten(ds);
+				Auslandsrechnung(u, 70004);
+				using (ZahlungsverkehrFormular f = Zahlungsfenster(u))
+				{
+					Func<string, object> feld = name => typeof(ZahlungsverkehrFormular).GetField(name, alle).GetValue(f);
+					((Button)feld("buZahlvorschlag")).PerformClick();
+					Assert.Equal("", Wert("SELECT IFNULL(BankverbindungID,'') FROM offene_posten"));
+					PPSRessourcenTests.MausKlick(((ZahlungsverkehrSuchPanel)feld("ucSuchPanel")).OPListView, 0, 20, false);
+					ComboBox konten = (ComboBox)((Control)feld("ucBankverbindung")).Controls[0];
+					Assert.False(konten.Enabled);
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					konten.SelectedIndex = 0;
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+					((Button)feld("buZahlvorschlag")).PerformClick();
+					Assert.Equal("4711|1", Wert("SELECT CONCAT(bv.aKontonummer,'|',bv.bStandard) FROM offene_posten op JOIN bankverbindung bv ON bv.BankverbindungID=op.BankverbindungID"));
+					f.Close();
+				}
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
+
 		[Fact]
 		public void DatensatzHelperFelder()
 		{

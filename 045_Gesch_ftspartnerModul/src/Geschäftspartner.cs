@@ -24,6 +24,7 @@ namespace GeschäftspartnerModul
 		private ZahlungsArt zahlungsArt;
 		private int mahnStufe;
 		private int bankverbindungenID;
+		private Bankverbindungen bankverbindungen;
 		private string ust = "";
 		private string email = "";
 		private string mobil = "";
@@ -86,6 +87,7 @@ namespace GeschäftspartnerModul
 				gp.zahlungsArt = ZahlungsArt.GetByID(rd.GetInt32("eZahlungsart"));
 				gp.mahnStufe = rd.GetInt32("MahnStufe");
 				gp.bankverbindungenID = rd.GetInt32("BankVerbindungenID");
+				gp.bankverbindungen = null;
 				gp.ust = rd.GetString("UST");
 				gp.email = rd.GetString("aEmail");
 				gp.mobil = rd.GetString("aMobil");
@@ -131,10 +133,12 @@ namespace GeschäftspartnerModul
 
 		public Anschrift Anschrift { get { return anschrift; } }
 
-		/// <summary>Writes name and address back (the address to its anschrift row, made when there is none).</summary>
+		/// <summary>Writes name, address and the bank accounts loaded back (the address to its anschrift row, made when there is none).</summary>
 		public void Save()
 		{
 			anschrift.Save();
+			if (bankverbindungen != null)
+				bankverbindungen.Save();
 			User.Current.Datenbankverbindung.UpdateValues("kunden", "KundenID=" + id,
 				new Parameter("aFirmBez1", firmBez1), new Parameter("aFirmBez2", firmBez2),
 				new Parameter("aFirm1", firmBez1),
@@ -246,10 +250,10 @@ namespace GeschäftspartnerModul
 			}
 		}
 
-		/// <summary>The partner's bank accounts, or null when it has none.</summary>
+		/// <summary>The partner's bank accounts, or null when it has none; loaded once and kept, so that a default account picked among them is written when the partner is saved.</summary>
 		public Bankverbindungen Bankverbindungen
 		{
-			get { return DatensatzToolkit.IsValidID(bankverbindungenID) ? Bankverbindungen.Laden(bankverbindungenID) : null; }
+			get { return bankverbindungen ?? (bankverbindungen = DatensatzToolkit.IsValidID(bankverbindungenID) ? Bankverbindungen.Laden(bankverbindungenID) : null); }
 		}
 
 		/// <summary>The key of the partner's bank accounts (kunden.BankVerbindungenID, 0: none).</summary>

@@ -104,7 +104,7 @@ namespace BankenModul
 		}
 
 		/// <summary>The partner's default account among its accounts.</summary>
-		public bool Standard { get { return standard; } }
+		public bool Standard { get { return standard; } set { standard = value; } }
 
 		private bool modified;
 

@@ -6,9 +6,9 @@ namespace BankenModul
 {
 	/// <summary>
 	/// Picks one of a partner's bank accounts (the rows of bankverbindung with his
-	/// BankverbindungenID); AuswahlGeändert tells the window the choice changed.
+	/// BankverbindungenID), the one picked its default; AuswahlGeändert tells the window the choice changed.
 	/// </summary>
-	public class BankverbindungPicker : UserControl
+	public class BankverbindungPicker : UserControl, IProtectableControl
 	{
 		private readonly ComboBox cobKonten = new ComboBox();
 
@@ -47,8 +47,12 @@ namespace BankenModul
 			set { cobKonten.Enabled = !value; }
 		}
 
+		/// <summary>The account picked becomes its partner's default account (stored when the partner's accounts are saved).</summary>
 		private void cobKonten_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			if (cobKonten.SelectedItem != null)
+				foreach (Bankverbindung bv in bankverbindungen)
+					bv.Standard = bv == cobKonten.SelectedItem;
 			if (AuswahlGeändert != null)
 				AuswahlGeändert(this, e);
 		}

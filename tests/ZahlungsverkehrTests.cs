@@ -372,6 +372,47 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// Issue 83, item 4: the payment window, a foreign transfer's item picked (its payment-type key
+		/// shown "00"), Bearbeiten and Speichern without touching the key, twice: stored as "00"; after
+		/// Bearbeiten, "5" typed, Speichern: "05".
+		/// </summary>
+		[Fact]
+		public void ZahlungsartschlüsselZweistellig()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			User u = BuchungModulTests.Einrichten();
+			try
+			{
+				FiBuModul.PersonKonto konto = new FiBuModul.PersonKonto(u, KontoArt.Lieferant);
+				Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; DELETE FROM zahlverkehreinrichtung;"
+					+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (7,70005,2,'Schlüssel AG','Schlüssel AG'," + konto.ID + ",1);", Datenbank.Tenant);
+				Auslandsrechnung(u, 70005);
+				using (ZahlungsverkehrFormular f = Zahlungsfenster(u))
+				{
+					TextBox schlüssel = (TextBox)typeof(ZahlungsverkehrFormular).GetField("tbZahlungsart", alle).GetValue(f);
+					PPSRessourcenTests.MausKlick(((ZahlungsverkehrSuchPanel)typeof(ZahlungsverkehrFormular).GetField("ucSuchPanel", alle).GetValue(f)).OPListView, 0, 20, false);
+					Assert.Equal("00", schlüssel.Text);
+					Func<string, string> speichern = eingabe =>
+					{
+						PPSRessourcenTests.Knopf(f, "buBearbeiten");
+						if (eingabe != null)
+							schlüssel.Text = eingabe;
+						Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+						return Wert("SELECT z.aZahlungsartschluessel FROM opauslandszv z JOIN offene_posten op ON op.OPID=z.OPID");
+					};
+					Assert.Equal("00", speichern(null));
+					Assert.Equal("00", speichern(null));
+					Assert.Equal("05", speichern("5"));
+					f.Close();
+				}
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
+
 		[Fact]
 		public void DatensatzHelperFelder()
 		{

@@ -314,6 +314,10 @@ namespace Zahlungsverkehr
 		{
 			if (aktOP == null)
 				return true;
+			// the mask's number fields take over their input in their format (the payment-type key
+			// "00" as 0, which SpeichernAuslandszahlung stores with its leading zero)
+			if (!ValidateAllControls(this))
+				return false;
 			try
 			{
 				MaskeAnpassen();

@@ -413,6 +413,32 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>Issue 83, item 5: the payment window's buttons "DTAZV-Datei" and "Zahlungsvorschlag" show their text under Mono.</summary>
+		[Fact]
+		public void KnöpfeZeigenIhrenText()
+		{
+			using (ZahlungsverkehrFormular f = Zahlungsfenster(Datenbank.User))
+			{
+				foreach (string name in new[] { "buDTAUS", "buZahlvorschlag" })
+				{
+					Control knopf = (Control)typeof(ZahlungsverkehrFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+					using (System.Drawing.Bitmap bild = new System.Drawing.Bitmap(knopf.Width, knopf.Height))
+					{
+						knopf.DrawToBitmap(bild, new System.Drawing.Rectangle(0, 0, knopf.Width, knopf.Height));
+						// inside the border, the text's pixels differ from the button's face
+						System.Drawing.Color fläche = bild.GetPixel(3, 3);
+						int schrift = 0;
+						for (int x = 3; x < knopf.Width - 3; x++)
+							for (int y = 3; y < knopf.Height - 3; y++)
+								if (bild.GetPixel(x, y) != fläche)
+									schrift++;
+						Assert.True(schrift > 0, name);
+					}
+				}
+				f.Close();
+			}
+		}
+
 		[Fact]
 		public void DatensatzHelperFelder()
 		{

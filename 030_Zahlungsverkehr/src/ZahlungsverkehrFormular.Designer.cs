@@ -159,6 +159,8 @@ namespace Zahlungsverkehr
 			buDTAUS.Click += new EventHandler(buDTAUS_Click);
 			Feld(buZahlvorschlag, 770, 560, 140, "Zahlungsvorschlag");
 			buZahlvorschlag.Click += new EventHandler(buZahlvorschlag_Click);
+			// a button's usual height: Mono draws no text in one of 21 pixels
+			buDTAUS.Height = buZahlvorschlag.Height = 23;
 			saveFileDialog.DefaultExt = "txt";
 
 			Controls.Add(ucSuchPanel);

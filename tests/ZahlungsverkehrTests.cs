@@ -290,6 +290,155 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// The payment window, made as the tests make licensed windows, then as its constructor makes
+		/// it (its field initialisers first), shown: the foreign transfers' open items listed.
+		/// </summary>
+		private static ZahlungsverkehrFormular Zahlungsfenster(User u)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(ZahlungsverkehrFormular);
+			ZahlungsverkehrFormular f = PPSRessourcenTests.Fenster<ZahlungsverkehrFormular>();
+			Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+			t.GetField("OPs", alle).SetValue(f, new System.Collections.Generic.List<BuchungModul.OffenePosten>());
+			t.GetField("währungsNKS", alle).SetValue(f, 2);
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			((BankenModul.BankverbindungPicker)feld("ucBankverbindung")).user = u;
+			ZahlParameter zp = ZahlParameter.GetZahlungsParameter(u);
+			t.GetField("aktZahlParameter", alle).SetValue(f, zp);
+			zp.QueryEditmode();
+			foreach (BuchungModul.Weisungsschlüssel ws in BuchungModul.Weisungsschlüssel.GetValues())
+				((CheckedListBox)feld("clbWeisungsschlüssel")).Items.Add(ws);
+			((ZahlungsverkehrSuchPanel)feld("ucSuchPanel")).Init(u, zp.Währung);
+			t.GetMethod("KeinOPAusgewählt", alle).Invoke(f, null);
+			t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+			f.Show();
+			return f;
+		}
+
+		/// <summary>An invoice of 714 to the supplier, posted as a foreign transfer (Auslandsüberweisung).</summary>
+		private static void Auslandsrechnung(User u, int lieferant)
+		{
+			BuchungModul.Standardbuchung rechnung = BuchungModulTests.Buchung(u, new BuchungModul.Sitzung(u), 4400, 1200, 714m, 9);
+			rechnung.KontoHaben = FiBuModul.PersonKonto.PersonKontoLaden(u, lieferant, KontoArt.Lieferant);
+			rechnung.ZahlungsArt = ZahlungsArt.Auslandsüberweisung;
+			rechnung.StandardBuchungVerbuchen();
+		}
+
+		/// <summary>
+		/// Issue 83, item 3: supplier 70004 brought in by the WaWi import with account 4711 (not yet his
+		/// default), an invoice to him as a foreign transfer. The payment window: Zahlungsvorschlag
+		/// gives his item no account; the item picked, its account picker locked until Bearbeiten, the
+		/// account picked, Speichern: it is his default account, and the next Zahlungsvorschlag puts it
+		/// on his item (which the DTAZV file pays).
+		/// </summary>
+		[Fact]
+		public void GewählteBankverbindungKommtInDenZahlungsvorschlag()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			User u = BuchungModulTests.Einrichten();
+			try
+			{
+				Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; DELETE FROM zahlverkehreinrichtung;", Datenbank.Tenant);
+				Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+				Import.DataSetKlassen.WaWi.WaWiDataSet.LieferantenRow l = ds.Lieferanten.NewLieferantenRow();
+				l.Lieferantennummer = "70004";
+				l.Firmenbezeichnung1 = "Ausland AG";
+				l.BLZ = "50010517";
+				l.Kontonummer = "4711";
+				l.Bankname = "Testbank 16";
+				ds.Lieferanten.AddLieferantenRow(l);
+				Import.ImportFactorys.WaWi.WaWiImport.ImportLieferanten(ds);
+				Auslandsrechnung(u, 70004);
+				using (ZahlungsverkehrFormular f = Zahlungsfenster(u))
+				{
+					Func<string, object> feld = name => typeof(ZahlungsverkehrFormular).GetField(name, alle).GetValue(f);
+					((Button)feld("buZahlvorschlag")).PerformClick();
+					Assert.Equal("", Wert("SELECT IFNULL(BankverbindungID,'') FROM offene_posten"));
+					PPSRessourcenTests.MausKlick(((ZahlungsverkehrSuchPanel)feld("ucSuchPanel")).OPListView, 0, 20, false);
+					ComboBox konten = (ComboBox)((Control)feld("ucBankverbindung")).Controls[0];
+					Assert.False(konten.Enabled);
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					konten.SelectedIndex = 0;
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+					((Button)feld("buZahlvorschlag")).PerformClick();
+					Assert.Equal("4711|1", Wert("SELECT CONCAT(bv.aKontonummer,'|',bv.bStandard) FROM offene_posten op JOIN bankverbindung bv ON bv.BankverbindungID=op.BankverbindungID"));
+					f.Close();
+				}
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
+
+		/// <summary>
+		/// Issue 83, item 4: the payment window, a foreign transfer's item picked (its payment-type key
+		/// shown "00"), Bearbeiten and Speichern without touching the key, twice: stored as "00"; after
+		/// Bearbeiten, "5" typed, Speichern: "05".
+		/// </summary>
+		[Fact]
+		public void ZahlungsartschlüsselZweistellig()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			User u = BuchungModulTests.Einrichten();
+			try
+			{
+				FiBuModul.PersonKonto konto = new FiBuModul.PersonKonto(u, KontoArt.Lieferant);
+				Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; DELETE FROM zahlverkehreinrichtung;"
+					+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1,KontoID,ZBedID) VALUES (7,70005,2,'Schlüssel AG','Schlüssel AG'," + konto.ID + ",1);", Datenbank.Tenant);
+				Auslandsrechnung(u, 70005);
+				using (ZahlungsverkehrFormular f = Zahlungsfenster(u))
+				{
+					TextBox schlüssel = (TextBox)typeof(ZahlungsverkehrFormular).GetField("tbZahlungsart", alle).GetValue(f);
+					PPSRessourcenTests.MausKlick(((ZahlungsverkehrSuchPanel)typeof(ZahlungsverkehrFormular).GetField("ucSuchPanel", alle).GetValue(f)).OPListView, 0, 20, false);
+					Assert.Equal("00", schlüssel.Text);
+					Func<string, string> speichern = eingabe =>
+					{
+						PPSRessourcenTests.Knopf(f, "buBearbeiten");
+						if (eingabe != null)
+							schlüssel.Text = eingabe;
+						Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+						return Wert("SELECT z.aZahlungsartschluessel FROM opauslandszv z JOIN offene_posten op ON op.OPID=z.OPID");
+					};
+					Assert.Equal("00", speichern(null));
+					Assert.Equal("00", speichern(null));
+					Assert.Equal("05", speichern("5"));
+					f.Close();
+				}
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
+
+		/// <summary>Issue 83, item 5: the payment window's buttons "DTAZV-Datei" and "Zahlungsvorschlag" show their text under Mono.</summary>
+		[Fact]
+		public void KnöpfeZeigenIhrenText()
+		{
+			using (ZahlungsverkehrFormular f = Zahlungsfenster(Datenbank.User))
+			{
+				foreach (string name in new[] { "buDTAUS", "buZahlvorschlag" })
+				{
+					Control knopf = (Control)typeof(ZahlungsverkehrFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+					using (System.Drawing.Bitmap bild = new System.Drawing.Bitmap(knopf.Width, knopf.Height))
+					{
+						knopf.DrawToBitmap(bild, new System.Drawing.Rectangle(0, 0, knopf.Width, knopf.Height));
+						// inside the border, the text's pixels differ from the button's face
+						System.Drawing.Color fläche = bild.GetPixel(3, 3);
+						int schrift = 0;
+						for (int x = 3; x < knopf.Width - 3; x++)
+							for (int y = 3; y < knopf.Height - 3; y++)
+								if (bild.GetPixel(x, y) != fläche)
+									schrift++;
+						Assert.True(schrift > 0, name);
+					}
+				}
+				f.Close();
+			}
+		}
+
 		[Fact]
 		public void DatensatzHelperFelder()
 		{

@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Text;
 using System.Xml;
 using System.Windows.Forms;
@@ -180,6 +181,62 @@ namespace Fenvito.Tests
 
 			Assert.Equal("5 ORDERS D96A", u.Datenbankverbindung.gettext(
 				"SELECT CONCAT(SchnittstellenID,' ',aNachrichtentyp,' ',aNachrichtenversion) FROM edifactschnittstelle"));
+		}
+
+		private const BindingFlags Privat = BindingFlags.NonPublic | BindingFlags.Instance;
+
+		private static object Feld(object o, string name)
+		{
+			for (System.Type t = o.GetType(); ; t = t.BaseType)
+				if (t.GetField(name, Privat | BindingFlags.DeclaredOnly) != null)
+					return t.GetField(name, Privat | BindingFlags.DeclaredOnly).GetValue(o);
+		}
+
+		private static void Aufruf(object o, string methode, params object[] args)
+		{
+			o.GetType().GetMethod(methode, Privat).Invoke(o, args);
+		}
+
+		/// <summary>The D96A directory's INVOIC message (one BGM segment) and its BGM segment, as the directory files hold them.</summary>
+		private const string Invoic = "<?xml version=\"1.0\" encoding=\"ISO-8859-15\"?><message><name>INVOIC</name><version>D96A</version><description>Invoice message</description><text/>"
+			+ "<structure><segment tag=\"BGM\"><description>BEGINNING OF MESSAGE</description><condition>M</condition><repeatition>1</repeatition></segment></structure></message>";
+		private const string Bgm = "<segment><tag>BGM</tag><name>BEGINNING OF MESSAGE</name><description/><text/><structure><field id=\"1004\"><description>Document/message number</description>"
+			+ "<condition>C</condition><repeatition>1</repeatition><type>an</type><minlength>0</minlength><maxlength>35</maxlength></field></structure></segment>";
+
+		/// <summary>
+		/// J17: the mapping editor opened for a new INVOIC D96A message, to which the interface paths
+		/// Rechnungsnummer and Rechnungsdatum are linked, shows the message's structure and, beside
+		/// it, the linked paths under their document.
+		/// </summary>
+		[Fact]
+		public void MappingEditorZeigtVerknüpfteSchnittstelle()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM schnittstellendefinition; DELETE FROM edifactschnittstelle; DELETE FROM edifactmessage; DELETE FROM edifactsegment;"
+				+ "INSERT INTO schnittstellendefinition (SchnittstellendefinitionID,aBezeichner,aInternebezeichnung,aBeschreibung) VALUES"
+				+ " (1,'Rechnungsnummer','VerkaufsBeleg\\\\BelegNummer',''),(2,'Rechnungsdatum','VerkaufsBeleg\\\\BelegDatum','');"
+				+ "INSERT INTO edifactschnittstelle (SchnittstellenID,aNachrichtentyp,aNachrichtenversion) VALUES (1,'INVOIC','D96A'),(2,'INVOIC','D96A');",
+				Datenbank.Tenant);
+			u.Datenbankverbindung.InsertValues("edifactmessage", new Parameter("aTyp", "INVOIC"), new Parameter("aVersion", "D96A"), new Parameter("bLobmessage", (object)Encoding.UTF8.GetBytes(Invoic)));
+			u.Datenbankverbindung.InsertValues("edifactsegment", new Parameter("aTag", "BGM"), new Parameter("aVersion", "D96A"), new Parameter("bLobsegment", (object)Encoding.UTF8.GetBytes(Bgm)));
+			using (EdifactMappingEditor f = PPSRessourcenTests.Fenster<EdifactMappingEditor>())
+			{
+				// its constructor for a new message, INVOIC and D96A taken from its message type dialog
+				Aufruf(f, "InitializeComponent");
+				typeof(EdifactMappingEditor).GetField("bearbeitungsTyp", Privat).SetValue(f, EdifactEnums.Bearbeitungstyp.nachricht);
+				foreach (string[] wert in new[] { new[] { "profilTyp", "message" }, new[] { "profilName", "Neue_Nachricht" }, new[] { "profilID", "0" },
+					new[] { "msgTyp", "INVOIC" }, new[] { "msgVersion", "D" }, new[] { "msgRelease", "96A" }, new[] { "msgContrAgency", "UN" } })
+					typeof(EdifactMappingEditor).GetField(wert[0], Privat).SetValue(f, wert[1]);
+				Assert.Null(FenvitoTests.Hinweis(() => { Aufruf(f, "InitTVEdifactstruktur"); Aufruf(f, "InitTVDatenstruktur"); }));
+
+				TreeListViewItem nachricht = ((TreeListView)Feld(f, "tlvEdifactStruktur")).Items[0];
+				Assert.Equal("1004", nachricht.Items[0].Items[0].Text);
+				TreeListView schnittstelle = (TreeListView)Feld(f, "tvDatenstruktur");
+				Assert.Equal(1, schnittstelle.Items.Count);
+				Assert.Equal("VerkaufsBeleg", schnittstelle.Items[0].Text);
+				Assert.Equal("Rechnungsnummer", schnittstelle.Items[0].Items[0].Text);
+				Assert.Equal("Rechnungsdatum", schnittstelle.Items[0].Items[1].Text);
+			}
 		}
 
 		/// <summary>A VDA 4905 record: its fields one after the other, padded with blanks to 128 characters.</summary>

@@ -187,9 +187,10 @@ namespace System.Windows.Forms
 			return IndexOf(item);
 		}
 
+		/// <summary>The rows as they stand when the walk begins: a row the walk adds to another list or row (the mapping editor's DatenstrukturEintragen) leaves these rows and the walk goes on.</summary>
 		public IEnumerator GetEnumerator()
 		{
-			return list.GetEnumerator();
+			return list.ToArray().GetEnumerator();
 		}
 
 		private void Anhängen(TreeListViewItem item)

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Xml;
@@ -202,6 +203,42 @@ namespace Fenvito.Tests
 			+ "<structure><segment tag=\"BGM\"><description>BEGINNING OF MESSAGE</description><condition>M</condition><repeatition>1</repeatition></segment></structure></message>";
 		private const string Bgm = "<segment><tag>BGM</tag><name>BEGINNING OF MESSAGE</name><description/><text/><structure><field id=\"1004\"><description>Document/message number</description>"
 			+ "<condition>C</condition><repeatition>1</repeatition><type>an</type><minlength>0</minlength><maxlength>35</maxlength></field></structure></segment>";
+
+		/// <summary>
+		/// J16: the directory import (Verzeichnisse eintragen) on a folder with version D96A: the
+		/// version picked in its list and OK clicked where the dialog shows it store the version's
+		/// message, segment and qualifier.
+		/// </summary>
+		[Fact]
+		public void VerzeichnisMitOkEintragen()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM edifactmessage; DELETE FROM edifactsegment; DELETE FROM edifactqualifier;", Datenbank.Tenant);
+			string wurzel = Path.Combine(Path.GetTempPath(), "edifact-" + System.Guid.NewGuid().ToString("N"));
+			foreach (string ordner in new[] { "messages", "segments", "qualifier" })
+				Directory.CreateDirectory(Path.Combine(wurzel, "D96A", ordner));
+			File.WriteAllText(Path.Combine(wurzel, "D96A", "messages", "INVOIC.xml"), Invoic);
+			File.WriteAllText(Path.Combine(wurzel, "D96A", "segments", "BGM.xml"), Bgm);
+			File.WriteAllText(Path.Combine(wurzel, "D96A", "qualifier", "1001.xml"), "<qualifier><values><value id=\"380\">Commercial invoice</value></values></qualifier>");
+			using (EDIFACT.Tools.VerzeichnisseEintragenDialog f = PPSRessourcenTests.Fenster<EDIFACT.Tools.VerzeichnisseEintragenDialog>())
+			{
+				// its constructor for a folder: the designer's controls, then the folder's versions listed
+				Aufruf(f, "InitializeComponent");
+				f.HandBuchTyp = HandBuchTyp.EDIFACTWerkzeugkasten;
+				typeof(EDIFACT.Tools.VerzeichnisseEintragenDialog).GetField("pathVerzeichnisse", Privat).SetValue(f, wurzel);
+				Aufruf(f, "InitVerzeichnis");
+				f.Show();
+				PPSRessourcenTests.MausKlick((ListView)Feld(f, "lvNachrichtenVersionen"), 0, 20, false);
+				Button ok = (Button)Feld(f, "buOK");
+				// the button the mouse meets where OK shows
+				Control getroffen = f.GetChildAtPoint(new System.Drawing.Point(ok.Left + ok.Width / 2, ok.Top + ok.Height / 2), GetChildAtPointSkip.Invisible);
+				Assert.Same(ok, getroffen);
+				PPSRessourcenTests.MausNachrichten(getroffen, new System.Drawing.Point(ok.Width / 2, ok.Height / 2), false);
+			}
+			Assert.Equal("INVOIC D96A", u.Datenbankverbindung.gettext("SELECT CONCAT(aTyp,' ',aVersion) FROM edifactmessage"));
+			Assert.Equal("BGM D96A", u.Datenbankverbindung.gettext("SELECT CONCAT(aTag,' ',aVersion) FROM edifactsegment"));
+			Assert.Equal("1001 D96A", u.Datenbankverbindung.gettext("SELECT CONCAT(aCode,' ',aVersion) FROM edifactqualifier"));
+		}
 
 		/// <summary>
 		/// J17: the mapping editor opened for a new INVOIC D96A message, to which the interface paths

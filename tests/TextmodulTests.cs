@@ -103,6 +103,7 @@ namespace Fenvito.Tests
 			suche.TextModuleListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("lvTextModule_SelectedIndexChanged", alle));
 			suche.TextModuleListView.ItemActivate += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("lvTextModule_ItemActivate", alle));
 			t.GetMethod("Schützen", alle).Invoke(f, new object[] { true });
+			typeof(FenvitoBaseForm).GetMethod("PrepareButtons", alle).Invoke(f, new object[] { false });
 			f.Show();
 			return f;
 		}

@@ -38,10 +38,9 @@ namespace Textmodul
 			suchPanel.TextModuleListView.SelectedIndexChanged += new EventHandler(lvTextModule_SelectedIndexChanged);
 			suchPanel.TextModuleListView.ItemActivate += new EventHandler(lvTextModule_ItemActivate);
 			Schützen(true);
+			PrepareButtons(auswahl);
 			if (auswahl)
 			{
-				buOK.Visible = true;
-				buAbbrechen.Visible = true;
 				AcceptButton = buOK;
 				CancelButton = buAbbrechen;
 				toolBar.Visible = false;

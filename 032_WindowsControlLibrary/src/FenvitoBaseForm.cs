@@ -184,13 +184,25 @@ namespace WindowsControlLibrary
 			return b;
 		}
 
-		/// <summary>The dialog buttons are hidden unless the mask is opened as a selection dialog.</summary>
+		/// <summary>
+		/// The dialog buttons are hidden unless the mask is opened as a selection dialog (PrepareButtons);
+		/// OK and Abbrechen are shown where the window places them (its designer sets their Location),
+		/// unless it hides them or joins the base as a mask not opened to pick a record (InitFenvitoBaseClass).
+		/// </summary>
 		private void DialogButton(Button b, string text, DialogResult result)
 		{
 			b.Text = Fenvito.Globalization.Sprachtools.Translate(text);
 			b.DialogResult = result;
 			b.Visible = false;
+			if (b != buErweitern)
+				b.LocationChanged += DialogButtonPlatziert;
 			Controls.Add(b);
+		}
+
+		private void DialogButtonPlatziert(object sender, EventArgs e)
+		{
+			((Button)sender).LocationChanged -= DialogButtonPlatziert;
+			((Button)sender).Visible = true;
 		}
 
 		/// <summary>Adds an image for a toolbar button and returns its index.</summary>
@@ -210,6 +222,9 @@ namespace WindowsControlLibrary
 			this.tabControl = tabControl;
 			maske = (Control)tabControl ?? this;
 			SuchDialogModus = suche;
+			// A mask not opened to pick a record hides the OK and Abbrechen its designer placed.
+			if (!suche)
+				PrepareButtons(false);
 			// The settings the user kept, before the mask hands them to its search panel and controls.
 			if (!DesignMode && User.Current != null)
 				BenutzereinstellungenLaden();
@@ -337,6 +352,8 @@ namespace WindowsControlLibrary
 		/// <summary>Shows the OK and Cancel buttons when the mask is opened to pick a record (suche).</summary>
 		protected void PrepareButtons(bool suche)
 		{
+			buOK.LocationChanged -= DialogButtonPlatziert;
+			buAbbrechen.LocationChanged -= DialogButtonPlatziert;
 			buOK.Visible = suche;
 			buAbbrechen.Visible = suche;
 		}

@@ -276,6 +276,86 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>A segment, composite and element of a profile as the mapping editor saves them (EdifactParser.SaveNodes); a frame's message segment is an INVOIC D96A.</summary>
+		private static string Segment(string tag, string zuordnung, params string[] inhalt)
+		{
+			return "<segment tag=\"" + tag + "\"><description>" + (tag == "Nachricht" ? "INVOIC:D96A" : "") + "</description><condition>M</condition><repeatition/><mapping>"
+				+ zuordnung + "</mapping><occurrence>0</occurrence>" + string.Concat(inhalt) + "</segment>";
+		}
+
+		private static string Gruppe(string id, params string[] elemente)
+		{
+			return "<composite id=\"" + id + "\"><description/><condition>M</condition><repeatition/><occurrence>0</occurrence>" + string.Concat(elemente) + "</composite>";
+		}
+
+		private static string Element(string id, string zuordnung)
+		{
+			return "<field id=\"" + id + "\"><description/><condition>M</condition><repeatition/><type>an</type><minlength>0</minlength><maxlength>35</maxlength><mapping>"
+				+ zuordnung + "</mapping><occurrence>0</occurrence></field>";
+		}
+
+		/// <summary>An INVOIC D96A message profile for invoices (Ausgangsrechnung) whose BGM carries the invoice number (interface path 1).</summary>
+		private static int Nachrichtenprofil(string name)
+		{
+			return ProfilSpeichern(name, "message", Encoding.UTF8.GetBytes("<message><name>INVOIC</name><version>D96A</version><description/><text/><structure>"
+				+ Segment("UNH", "Ausgangsrechnung", Element("0062", "1"), Gruppe("S009", Element("0065", "INVOIC"), Element("0052", "D"), Element("0054", "96A"), Element("0051", "UN")))
+				+ Segment("BGM", "", Gruppe("C002", Element("1001", "380")), Element("1004", "#PS#1#PE#"))
+				+ Segment("UNT", "", Element("0074", "3"), Element("0062", "1")) + "</structure></message>"));
+		}
+
+		/// <summary>
+		/// J17: the profile dialog for message profiles (the mapping editor's "Nachricht einfügen")
+		/// opens with them listed and the first picked and shown; a profile picked with the mouse
+		/// and OK give it to the caller.
+		/// </summary>
+		[Fact]
+		public void ProfildialogNimmtGewähltesProfil()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM edifactprofil;", Datenbank.Tenant);
+			int erstes = Nachrichtenprofil("R17 Rechnung");
+			int zweites = Nachrichtenprofil("R17b Rechnung D96A");
+			using (EDIFACT.Dialoge.EdifactProfilDialog f = PPSRessourcenTests.Fenster<EDIFACT.Dialoge.EdifactProfilDialog>())
+			{
+				// its constructor for one kind of profile
+				Aufruf(f, "InitializeComponent");
+				EdifactProfilSuchPanel panel = (EdifactProfilSuchPanel)Feld(f, "edifactProfilSuchPanel1");
+				panel.ProfilTyp = EdifactEnums.ProfilTypen.message;
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", Privat, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null)
+					.Invoke(f, new object[] { panel, Feld(f, "tabControl2"), true });
+				panel.ActiveListView.DoubleClick += (System.EventHandler)System.Delegate.CreateDelegate(typeof(System.EventHandler), f, "lvProfil_DoubleClick");
+				panel.ActiveListView.SelectedIndexChanged += (System.EventHandler)System.Delegate.CreateDelegate(typeof(System.EventHandler), f, "LvProfil_SelectedIndexChanged");
+				Aufruf(f, "ProfilBezeichnungenSetzen", EdifactEnums.ProfilTypen.message);
+				if (panel.ActiveListView.Items.Count > 0)
+					Aufruf(f, "DatenEintragen");
+
+				Assert.Equal(2, panel.ActiveListView.Items.Count);
+				Assert.Equal(erstes, f.ProfilID);
+				Assert.Equal("R17 Rechnung", ((TextBox)Feld(f, "tbProfilName")).Text);
+				Assert.Equal("INVOIC", ((TextBox)Feld(f, "tbNachrichtenTyp")).Text);
+				// shown as the editor shows it; the second profile clicked, then OK where it shows (else the window is closed)
+				bool geklickt = false;
+				DialogResult antwort = DialogResult.None;
+				FenvitoTests.MitAntwort(d => d == f, d =>
+				{
+					Button ok = (Button)Feld(f, "buOK");
+					Control getroffen = f.GetChildAtPoint(new System.Drawing.Point(ok.Left + ok.Width / 2, ok.Top + ok.Height / 2), GetChildAtPointSkip.Invisible);
+					if (geklickt || getroffen != ok)
+					{
+						f.Close();
+						return;
+					}
+					geklickt = true;
+					PPSRessourcenTests.MausKlick(panel.ActiveListView, 1, 20, false);
+					PPSRessourcenTests.MausNachrichten(ok, new System.Drawing.Point(ok.Width / 2, ok.Height / 2), false);
+				}, () => antwort = f.ShowDialog());
+				Assert.Equal(DialogResult.OK, antwort);
+				Assert.Equal(zweites, f.ProfilID);
+				Assert.Equal("R17b Rechnung D96A", f.ProfilName);
+				Assert.Equal(EdifactEnums.ProfilTypen.message, f.ProfilTyp);
+			}
+		}
+
 		/// <summary>A VDA 4905 record: its fields one after the other, padded with blanks to 128 characters.</summary>
 		private static string VdaSatz(params string[] felder)
 		{

@@ -382,7 +382,6 @@ namespace WindowsControlLibrary
 			return true;
 		}
 
-		/// <summary>Selects the row (alone when single) and shows it.</summary>
 		/// <summary>Moves the row at index von to index nach (nothing when either is out of range); the row stays selected.</summary>
 		public void MoveFromTo(int von, int nach)
 		{
@@ -397,12 +396,13 @@ namespace WindowsControlLibrary
 			EndUpdate();
 		}
 
+		/// <summary>Selects the row (alone when single), focused first so the selection's handlers find it as the focused row, and shows it.</summary>
 		public void SetSelection(ListViewItem item, bool single)
 		{
 			if (single)
 				SelectedItems.Clear();
-			item.Selected = true;
 			item.Focused = true;
+			item.Selected = true;
 			item.EnsureVisible();
 		}
 

@@ -48,7 +48,7 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Runs the query and lists its rows; an item's Name and Tag are the row's key column.
-		/// Without a QueryItem handler the item shows the other columns in the query's order. All
+		/// Without a QueryItem handler the item shows the query's columns in their order. All
 		/// rows are read at once (pageSize is the number a page would hold).
 		/// </summary>
 		public void Init(DB_Connection dbc, string sql, string keyColumn, int pageSize)
@@ -70,7 +70,7 @@ namespace WindowsControlLibrary
 						if (QueryItem != null)
 							QueryItem(lvi, rd);
 						else
-							Spalten(lvi, rd, keyColumn);
+							Spalten(lvi, rd);
 						Items.Add(lvi);
 					}
 			}
@@ -82,13 +82,11 @@ namespace WindowsControlLibrary
 
 		public int ItemCount { get { return Items.Count; } }
 
-		private static void Spalten(ListViewItem lvi, DataReaderEx rd, string keyColumn)
+		private static void Spalten(ListViewItem lvi, DataReaderEx rd)
 		{
 			int c = 0;
 			for (int i = 0; i < rd.FieldCount; i++)
 			{
-				if (String.Equals(rd.GetName(i), keyColumn, StringComparison.OrdinalIgnoreCase))
-					continue;
 				object v = rd.GetValue(i);
 				string text = v is DBNull ? "" : v is DateTime ? ((DateTime)v).ToString("d") : Convert.ToString(v);
 				if (c < lvi.SubItems.Count)

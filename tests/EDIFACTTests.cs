@@ -356,6 +356,120 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>The transactions window as its constructor makes it.</summary>
+		private static EdifactExportDialog Exportfenster()
+		{
+			EdifactExportDialog f = PPSRessourcenTests.Fenster<EdifactExportDialog>();
+			typeof(EdifactExportDialog).GetField("tlvColInd", Privat).SetValue(f, new TreeListViewColumnIndex(0, 3, 4, 5, 6, 7, 8, 2, 1));
+			typeof(EdifactExportDialog).GetField("FehlerZeichen", Privat).SetValue(f, "");
+			Aufruf(f, "InitializeComponent");
+			f.HandBuchTyp = HandBuchTyp.EdifactImport;
+			Aufruf(f, "ButtonHinzufügen");
+			((ProfilPicker)Feld(f, "profilPicker1")).ProfilTyp = "rahmen";
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", Privat, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool), typeof(bool) }, null)
+				.Invoke(f, new object[] { Feld(f, "transaktionenSuchPanel1"), Feld(f, "tabControl1"), false, true });
+			((EDIFACT.Controls.TransaktionenSuchPanel)Feld(f, "transaktionenSuchPanel1")).LvTransaktion.SelectedIndexChanged += (System.EventHandler)System.Delegate.CreateDelegate(
+				typeof(System.EventHandler), f, typeof(WindowsControlLibrary.Base.FenvitoFormular).GetMethod("ActiveListView_SelectedIndexChanged", Privat));
+			WindowsControlLibrary.Base.TabLoader tabLoader = (WindowsControlLibrary.Base.TabLoader)typeof(WindowsControlLibrary.Base.FenvitoFormular).GetProperty("TabLoader", Privat).GetValue(f);
+			foreach (string[] tab in new[] { new[] { "tabTransaktion", "TabAllgemeinLaden" }, new[] { "tabEdifact", "TabEdifactLaden" }, new[] { "tabFehler", "TabProtokollLaden" } })
+				tabLoader.Add((TabPage)Feld(f, tab[0]), (MethodInvoker)System.Delegate.CreateDelegate(typeof(MethodInvoker), f, tab[1]));
+			return f;
+		}
+
+		/// <summary>The tab of the transactions window shown as its user clicks it; its preview's text.</summary>
+		private static string Reiter(EdifactExportDialog f, string tab)
+		{
+			Assert.Null(FenvitoTests.Hinweis(() => ((TabControl)Feld(f, "tabControl1")).SelectedTab = (TabPage)Feld(f, tab)));
+			return ((Control)Feld(f, "tbEdifactNachricht")).Text;
+		}
+
+		/// <summary>
+		/// J19: the transactions window (EDIFACT › Transaktionen). Neu gives a new transaction in
+		/// draft, its preview empty; the frame typed into its picker lists the frame's INVOIC message,
+		/// the document dialog assigns invoice R17B-0815 to it (message, invoice and Übertragen clicked,
+		/// then OK); after Speichern the preview is still empty; Bearbeiten, the preview builds the
+		/// interchange, and Export writes it to the file and marks the transaction exported.
+		/// </summary>
+		[Fact]
+		public void TransaktionMitRechnungExportieren()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM edifactprofil; DELETE FROM edifacttransaktionen; DELETE FROM edifactnachrichten; DELETE FROM schnittstellendefinition;"
+				+ "INSERT INTO schnittstellendefinition (SchnittstellendefinitionID,aBezeichner,aInternebezeichnung,aBeschreibung) VALUES (1,'Rechnungsnummer','VerkaufsBeleg\\\\BelegNummer','');",
+				Datenbank.Tenant);
+			int nachricht = Nachrichtenprofil("R17b Rechnung D96A");
+			int rahmen = ProfilSpeichern("R17 Rahmen", "rahmen", Encoding.UTF8.GetBytes("<rahmen><name/><version/><description/><text/><structure>"
+				+ Segment("UNB", "", Gruppe("S001", Element("0001", "UNOC"), Element("0002", "3")), Element("0020", "1")) + Segment("Nachricht", nachricht.ToString())
+				+ Segment("UNZ", "", Element("0036", "1"), Element("0020", "1")) + "</structure></rahmen>"));
+			BelegeModul.IBeleg rechnung = BelegeModul.Belege.BelegErzeugen(u, BelegeModul.BelegTyp.Ausgangsrechnung);
+			rechnung.BelegNummer = "R17B-0815";
+			rechnung.Save();
+			string datei = Path.Combine(Path.GetTempPath(), "r17b-" + System.Guid.NewGuid().ToString("N") + ".edi");
+			using (EdifactExportDialog f = Exportfenster())
+			{
+				f.Show();
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buNeu")));
+				Assert.Equal("Entwurf", ((Control)Feld(f, "tbTaStatus")).Text);
+				Assert.Equal("Transaktion" + ((Control)Feld(f, "tbTaID")).Text, ((Control)Feld(f, "tbTaBezeichnung")).Text);
+				Assert.Equal("Es existiert noch keine Zuordnung.", Reiter(f, "tabEdifact"));
+				Reiter(f, "tabTransaktion");
+				((ProfilPicker)Feld(f, "profilPicker1")).TbNummer.Text = rahmen.ToString();
+				ListView profildaten = (ListView)Feld(f, "lvProfildaten");
+				Assert.Equal("R17b Rechnung D96A", profildaten.Items[0].SubItems[4].Text);
+
+				// Neu in the message list opens the document dialog with its constructor's steps, on copies of the rows
+				using (EDIFACT.Dialoge.BelegZuordnungDialog d = PPSRessourcenTests.Fenster<EDIFACT.Dialoge.BelegZuordnungDialog>())
+				{
+					typeof(EDIFACT.Dialoge.BelegZuordnungDialog).GetField("lvTemp", Privat).SetValue(d, new FenvitoListView());
+					Aufruf(d, "InitializeComponent");
+					EDIFACT.Controls.BelegeSuchPanel belege = (EDIFACT.Controls.BelegeSuchPanel)Feld(d, "belegeSuchPanel1");
+					typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", Privat, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null)
+						.Invoke(d, new object[] { belege, Feld(d, "tabControlNachrichten"), true });
+					belege.ActiveListView.MultiSelect = true;
+					belege.User = u;
+					ListView nachrichten = (ListView)Feld(d, "lvNachrichten");
+					foreach (ListViewItem zeile in profildaten.Items)
+						nachrichten.Items.Add((ListViewItem)zeile.Clone());
+					((Control)Feld(d, "tbProfilName")).Text = ((ProfilPicker)Feld(f, "profilPicker1")).Bezeichnung;
+					((Control)Feld(d, "tbProfilNr")).Text = rahmen.ToString();
+					((Control)Feld(d, "tbNachrichtenZahl")).Text = profildaten.Items.Count.ToString();
+					belege.SucheBeginnen();
+					Aufruf(d, "TemporäresLvFüllen");
+					Aufruf(d, "UpdateButtons");
+					DialogResult antwort = DialogResult.None;
+					FenvitoTests.MitAntwort(x => x == d, x =>
+					{
+						Button ok = (Button)Feld(d, "buOK");
+						Control getroffen = d.GetChildAtPoint(new System.Drawing.Point(ok.Left + ok.Width / 2, ok.Top + ok.Height / 2), GetChildAtPointSkip.Invisible);
+						if (nachrichten.Items[0].SubItems[5].Text != "" || getroffen != ok)
+						{
+							d.Close();
+							return;
+						}
+						PPSRessourcenTests.MausKlick(nachrichten, 0, 20, false);
+						PPSRessourcenTests.MausKlick(belege.ActiveListView, 0, 60, false);
+						PPSRessourcenTests.Anklicken((Control)Feld(d, "buÜbertragen"));
+						PPSRessourcenTests.MausNachrichten(ok, new System.Drawing.Point(ok.Width / 2, ok.Height / 2), false);
+					}, () => antwort = d.ShowDialog());
+					Assert.Equal(DialogResult.OK, antwort);
+					profildaten.Items.Clear();
+					profildaten.Items.AddRange(d.LvNachrichten);
+				}
+				Assert.Equal("belegAR" + rechnung.ID, profildaten.Items[0].SubItems[5].Text);
+
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
+				Assert.Equal("Es existiert noch keine Zuordnung.", Reiter(f, "tabEdifact"));
+				Reiter(f, "tabTransaktion");
+				PPSRessourcenTests.Klicken(f, "buBearbeiten");
+				Assert.Contains("BGM+380+R17B-0815'", Reiter(f, "tabEdifact"));
+				// the file chosen with the file button
+				((Control)Feld(f, "tbTaDateiname")).Text = datei;
+				Assert.Equal("Der Exportvorgang war erfolgreich.", FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buExport")));
+			}
+			Assert.Equal("UNB+UNOC:3+1'UNH+1+INVOIC:D:96A:UN'BGM+380+R17B-0815'UNT+3+1'UNZ+1+1'", File.ReadAllText(datei));
+			Assert.Equal("E", u.Datenbankverbindung.gettext("SELECT aStatus FROM edifacttransaktionen"));
+		}
+
 		/// <summary>A VDA 4905 record: its fields one after the other, padded with blanks to 128 characters.</summary>
 		private static string VdaSatz(params string[] felder)
 		{

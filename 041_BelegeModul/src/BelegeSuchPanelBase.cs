@@ -16,7 +16,7 @@ namespace BelegeModul
 		protected GeschäftspartnerModul.GeschäftspartnerPicker ucGeschäftspartner = new GeschäftspartnerModul.GeschäftspartnerPicker();
 		protected Label lbFirma = new Label();
 		protected Label lbSearchresult = new Label();
-		protected FenvitoListView lvBelege = new FenvitoListView();
+		protected FenvitoListView lvBelege = new FenvitoVirtualListView();
 		protected FenvitoListView lvBestellungen = new FenvitoListView();
 		protected FenvitoListView lvPreisanfragen = new FenvitoListView();
 		protected FenvitoListView lvFolgeBelege = new FenvitoListView();
@@ -26,6 +26,8 @@ namespace BelegeModul
 		public BelegeSuchPanelBase()
 		{
 			lvBelege.View = View.Details;
+			lvBelege.FullRowSelect = true;
+			lvBelege.Columns.Add("Typ", 40);
 			lvBelege.Columns.Add("Nummer", 100);
 			lvBelege.Dock = DockStyle.Fill;
 			tabPageBelege.Controls.Add(lvBelege);
@@ -59,18 +61,18 @@ namespace BelegeModul
 			get { return lvBelege; }
 		}
 
-		/// <summary>Lists the documents of the chosen type (their key in the Tag).</summary>
+		/// <summary>Lists the documents of the chosen type: its short code (as the EDIFACT assignment codes a document) and their numbers, their key in the Tag.</summary>
 		public override void SucheBeginnen()
 		{
 			lvBelege.Items.Clear();
 			if (dbConn == null)
 				return;
-			using (IDataReaderEx rd = dbConn.getResultReaderEx("SELECT BelegID FROM einkaufbeleg WHERE BelegTyp=@t ORDER BY BelegID",
+			using (IDataReaderEx rd = dbConn.getResultReaderEx("SELECT BelegID, aBelegNummer FROM einkaufbeleg WHERE BelegTyp=@t ORDER BY BelegID",
 				new Parameter("t", (int)belegTyp)))
 			{
 				while (rd.Read())
 				{
-					ListViewItem item = new ListViewItem(rd.GetInt32("BelegID").ToString());
+					ListViewItem item = new ListViewItem(new[] { BelegeToolkit.BelegTypKurzzeichen(belegTyp), rd.GetString("aBelegNummer") });
 					item.Tag = rd.GetInt32("BelegID");
 					lvBelege.Items.Add(item);
 				}

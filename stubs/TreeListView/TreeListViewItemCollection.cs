@@ -121,8 +121,14 @@ namespace System.Windows.Forms
 				Add(i);
 		}
 
+		/// <summary>Adds the rows; a list's top rows added to a row in no list stay in the list too (the export window reads them there after gathering them: NachrichtErzeugen).</summary>
 		public void AddRange(TreeListViewItemCollection items)
 		{
+			if (items.owner != null && owner == null && (parent == null || parent.ListView == null))
+			{
+				list.AddRange(items.list);
+				return;
+			}
 			foreach (TreeListViewItem i in new List<TreeListViewItem>(items.list))
 				Add(i);
 		}

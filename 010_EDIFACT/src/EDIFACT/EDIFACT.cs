@@ -391,6 +391,9 @@ namespace EDIFACT
 				{
 					interchange = new byte[reader.BaseStream.Length];
 					reader.BaseStream.Read(interchange, 0, (int)reader.BaseStream.Length);
+					// The blank a transaction is saved with before its interchange is built (EdifactExportDialog.DatenÜbernehmen) is none.
+					if (interchange.Length == 1 && interchange[0] == (byte)' ')
+						interchange = new byte[0];
 				}
 			}
 		}

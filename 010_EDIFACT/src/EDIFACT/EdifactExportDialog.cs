@@ -1758,6 +1758,10 @@ namespace EDIFACT
 		private void TabEdifactLaden()
 		{
 			tbEdifactNachricht.Text = Sprachtools.Translate("Es existiert noch keine Zuordnung.");
+			// The interchange is built from the saved transaction's messages (Speichern makes them): its tab
+			// is loaded as it is shown (tabControl1_SelectedIndexChanged), a new transaction's once it is saved.
+			if (tabControl1.SelectedTab != tabEdifact || TA.IsNew)
+				return;
 			// This shortcut applies only when the stored interchange exists but is empty and no
 			// message has an assignment. Otherwise the code below runs and may build or load the
 			// structure.

@@ -121,12 +121,14 @@ namespace WindowsControlLibrary.Base
 			if (lv != null)
 			{
 				ListViewItem item = lv.FindByTag(datensatz.ID);
-				if (item == null)
-				{
+				bool neu = item == null;
+				if (neu)
 					item = lv.CreateNewItem(datensatz.ID);
-					item.Selected = true;
-				}
 				UpdateListViewItem(item);
+				// A new record's row is picked once it is filled, as the list holds it then (a window's update may search anew).
+				item = lv.FindByTag(datensatz.ID);
+				if (neu && item != null)
+					lv.SetSelection(item, true);
 			}
 			Editiermodus(false);
 			return true;

@@ -1,3 +1,5 @@
+using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Xml;
 using System.Windows.Forms;
@@ -180,6 +182,292 @@ namespace Fenvito.Tests
 
 			Assert.Equal("5 ORDERS D96A", u.Datenbankverbindung.gettext(
 				"SELECT CONCAT(SchnittstellenID,' ',aNachrichtentyp,' ',aNachrichtenversion) FROM edifactschnittstelle"));
+		}
+
+		private const BindingFlags Privat = BindingFlags.NonPublic | BindingFlags.Instance;
+
+		private static object Feld(object o, string name)
+		{
+			for (System.Type t = o.GetType(); ; t = t.BaseType)
+				if (t.GetField(name, Privat | BindingFlags.DeclaredOnly) != null)
+					return t.GetField(name, Privat | BindingFlags.DeclaredOnly).GetValue(o);
+		}
+
+		private static void Aufruf(object o, string methode, params object[] args)
+		{
+			o.GetType().GetMethod(methode, Privat).Invoke(o, args);
+		}
+
+		/// <summary>The D96A directory's INVOIC message (one BGM segment) and its BGM segment, as the directory files hold them.</summary>
+		private const string Invoic = "<?xml version=\"1.0\" encoding=\"ISO-8859-15\"?><message><name>INVOIC</name><version>D96A</version><description>Invoice message</description><text/>"
+			+ "<structure><segment tag=\"BGM\"><description>BEGINNING OF MESSAGE</description><condition>M</condition><repeatition>1</repeatition></segment></structure></message>";
+		private const string Bgm = "<segment><tag>BGM</tag><name>BEGINNING OF MESSAGE</name><description/><text/><structure><field id=\"1004\"><description>Document/message number</description>"
+			+ "<condition>C</condition><repeatition>1</repeatition><type>an</type><minlength>0</minlength><maxlength>35</maxlength></field></structure></segment>";
+
+		/// <summary>
+		/// J16: the directory import (Verzeichnisse eintragen) on a folder with version D96A: the
+		/// version picked in its list and OK clicked where the dialog shows it store the version's
+		/// message, segment and qualifier.
+		/// </summary>
+		[Fact]
+		public void VerzeichnisMitOkEintragen()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM edifactmessage; DELETE FROM edifactsegment; DELETE FROM edifactqualifier;", Datenbank.Tenant);
+			string wurzel = Path.Combine(Path.GetTempPath(), "edifact-" + System.Guid.NewGuid().ToString("N"));
+			foreach (string ordner in new[] { "messages", "segments", "qualifier" })
+				Directory.CreateDirectory(Path.Combine(wurzel, "D96A", ordner));
+			File.WriteAllText(Path.Combine(wurzel, "D96A", "messages", "INVOIC.xml"), Invoic);
+			File.WriteAllText(Path.Combine(wurzel, "D96A", "segments", "BGM.xml"), Bgm);
+			File.WriteAllText(Path.Combine(wurzel, "D96A", "qualifier", "1001.xml"), "<qualifier><values><value id=\"380\">Commercial invoice</value></values></qualifier>");
+			using (EDIFACT.Tools.VerzeichnisseEintragenDialog f = PPSRessourcenTests.Fenster<EDIFACT.Tools.VerzeichnisseEintragenDialog>())
+			{
+				// its constructor for a folder: the designer's controls, then the folder's versions listed
+				Aufruf(f, "InitializeComponent");
+				f.HandBuchTyp = HandBuchTyp.EDIFACTWerkzeugkasten;
+				typeof(EDIFACT.Tools.VerzeichnisseEintragenDialog).GetField("pathVerzeichnisse", Privat).SetValue(f, wurzel);
+				Aufruf(f, "InitVerzeichnis");
+				f.Show();
+				PPSRessourcenTests.MausKlick((ListView)Feld(f, "lvNachrichtenVersionen"), 0, 20, false);
+				Button ok = (Button)Feld(f, "buOK");
+				// the button the mouse meets where OK shows
+				Control getroffen = f.GetChildAtPoint(new System.Drawing.Point(ok.Left + ok.Width / 2, ok.Top + ok.Height / 2), GetChildAtPointSkip.Invisible);
+				Assert.Same(ok, getroffen);
+				PPSRessourcenTests.MausNachrichten(getroffen, new System.Drawing.Point(ok.Width / 2, ok.Height / 2), false);
+			}
+			Assert.Equal("INVOIC D96A", u.Datenbankverbindung.gettext("SELECT CONCAT(aTyp,' ',aVersion) FROM edifactmessage"));
+			Assert.Equal("BGM D96A", u.Datenbankverbindung.gettext("SELECT CONCAT(aTag,' ',aVersion) FROM edifactsegment"));
+			Assert.Equal("1001 D96A", u.Datenbankverbindung.gettext("SELECT CONCAT(aCode,' ',aVersion) FROM edifactqualifier"));
+		}
+
+		/// <summary>
+		/// J17: the mapping editor opened for a new INVOIC D96A message, to which the interface paths
+		/// Rechnungsnummer and Rechnungsdatum are linked, shows the message's structure and, beside
+		/// it, the linked paths under their document.
+		/// </summary>
+		[Fact]
+		public void MappingEditorZeigtVerknüpfteSchnittstelle()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM schnittstellendefinition; DELETE FROM edifactschnittstelle; DELETE FROM edifactmessage; DELETE FROM edifactsegment;"
+				+ "INSERT INTO schnittstellendefinition (SchnittstellendefinitionID,aBezeichner,aInternebezeichnung,aBeschreibung) VALUES"
+				+ " (1,'Rechnungsnummer','VerkaufsBeleg\\\\BelegNummer',''),(2,'Rechnungsdatum','VerkaufsBeleg\\\\BelegDatum','');"
+				+ "INSERT INTO edifactschnittstelle (SchnittstellenID,aNachrichtentyp,aNachrichtenversion) VALUES (1,'INVOIC','D96A'),(2,'INVOIC','D96A');",
+				Datenbank.Tenant);
+			u.Datenbankverbindung.InsertValues("edifactmessage", new Parameter("aTyp", "INVOIC"), new Parameter("aVersion", "D96A"), new Parameter("bLobmessage", (object)Encoding.UTF8.GetBytes(Invoic)));
+			u.Datenbankverbindung.InsertValues("edifactsegment", new Parameter("aTag", "BGM"), new Parameter("aVersion", "D96A"), new Parameter("bLobsegment", (object)Encoding.UTF8.GetBytes(Bgm)));
+			using (EdifactMappingEditor f = PPSRessourcenTests.Fenster<EdifactMappingEditor>())
+			{
+				// its constructor for a new message, INVOIC and D96A taken from its message type dialog
+				Aufruf(f, "InitializeComponent");
+				typeof(EdifactMappingEditor).GetField("bearbeitungsTyp", Privat).SetValue(f, EdifactEnums.Bearbeitungstyp.nachricht);
+				foreach (string[] wert in new[] { new[] { "profilTyp", "message" }, new[] { "profilName", "Neue_Nachricht" }, new[] { "profilID", "0" },
+					new[] { "msgTyp", "INVOIC" }, new[] { "msgVersion", "D" }, new[] { "msgRelease", "96A" }, new[] { "msgContrAgency", "UN" } })
+					typeof(EdifactMappingEditor).GetField(wert[0], Privat).SetValue(f, wert[1]);
+				Assert.Null(FenvitoTests.Hinweis(() => { Aufruf(f, "InitTVEdifactstruktur"); Aufruf(f, "InitTVDatenstruktur"); }));
+
+				TreeListViewItem nachricht = ((TreeListView)Feld(f, "tlvEdifactStruktur")).Items[0];
+				Assert.Equal("1004", nachricht.Items[0].Items[0].Text);
+				TreeListView schnittstelle = (TreeListView)Feld(f, "tvDatenstruktur");
+				Assert.Equal(1, schnittstelle.Items.Count);
+				Assert.Equal("VerkaufsBeleg", schnittstelle.Items[0].Text);
+				Assert.Equal("Rechnungsnummer", schnittstelle.Items[0].Items[0].Text);
+				Assert.Equal("Rechnungsdatum", schnittstelle.Items[0].Items[1].Text);
+			}
+		}
+
+		/// <summary>A segment, composite and element of a profile as the mapping editor saves them (EdifactParser.SaveNodes); a frame's message segment is an INVOIC D96A.</summary>
+		private static string Segment(string tag, string zuordnung, params string[] inhalt)
+		{
+			return "<segment tag=\"" + tag + "\"><description>" + (tag == "Nachricht" ? "INVOIC:D96A" : "") + "</description><condition>M</condition><repeatition/><mapping>"
+				+ zuordnung + "</mapping><occurrence>0</occurrence>" + string.Concat(inhalt) + "</segment>";
+		}
+
+		private static string Gruppe(string id, params string[] elemente)
+		{
+			return "<composite id=\"" + id + "\"><description/><condition>M</condition><repeatition/><occurrence>0</occurrence>" + string.Concat(elemente) + "</composite>";
+		}
+
+		private static string Element(string id, string zuordnung)
+		{
+			return "<field id=\"" + id + "\"><description/><condition>M</condition><repeatition/><type>an</type><minlength>0</minlength><maxlength>35</maxlength><mapping>"
+				+ zuordnung + "</mapping><occurrence>0</occurrence></field>";
+		}
+
+		/// <summary>An INVOIC D96A message profile for invoices (Ausgangsrechnung) whose BGM carries the invoice number (interface path 1).</summary>
+		private static int Nachrichtenprofil(string name)
+		{
+			return ProfilSpeichern(name, "message", Encoding.UTF8.GetBytes("<message><name>INVOIC</name><version>D96A</version><description/><text/><structure>"
+				+ Segment("UNH", "Ausgangsrechnung", Element("0062", "1"), Gruppe("S009", Element("0065", "INVOIC"), Element("0052", "D"), Element("0054", "96A"), Element("0051", "UN")))
+				+ Segment("BGM", "", Gruppe("C002", Element("1001", "380")), Element("1004", "#PS#1#PE#"))
+				+ Segment("UNT", "", Element("0074", "3"), Element("0062", "1")) + "</structure></message>"));
+		}
+
+		/// <summary>
+		/// J17: the profile dialog for message profiles (the mapping editor's "Nachricht einfügen")
+		/// opens with them listed and the first picked and shown; a profile picked with the mouse
+		/// and OK give it to the caller.
+		/// </summary>
+		[Fact]
+		public void ProfildialogNimmtGewähltesProfil()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM edifactprofil;", Datenbank.Tenant);
+			int erstes = Nachrichtenprofil("R17 Rechnung");
+			int zweites = Nachrichtenprofil("R17b Rechnung D96A");
+			using (EDIFACT.Dialoge.EdifactProfilDialog f = PPSRessourcenTests.Fenster<EDIFACT.Dialoge.EdifactProfilDialog>())
+			{
+				// its constructor for one kind of profile
+				Aufruf(f, "InitializeComponent");
+				EdifactProfilSuchPanel panel = (EdifactProfilSuchPanel)Feld(f, "edifactProfilSuchPanel1");
+				panel.ProfilTyp = EdifactEnums.ProfilTypen.message;
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", Privat, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null)
+					.Invoke(f, new object[] { panel, Feld(f, "tabControl2"), true });
+				panel.ActiveListView.DoubleClick += (System.EventHandler)System.Delegate.CreateDelegate(typeof(System.EventHandler), f, "lvProfil_DoubleClick");
+				panel.ActiveListView.SelectedIndexChanged += (System.EventHandler)System.Delegate.CreateDelegate(typeof(System.EventHandler), f, "LvProfil_SelectedIndexChanged");
+				Aufruf(f, "ProfilBezeichnungenSetzen", EdifactEnums.ProfilTypen.message);
+				if (panel.ActiveListView.Items.Count > 0)
+					Aufruf(f, "DatenEintragen");
+
+				Assert.Equal(2, panel.ActiveListView.Items.Count);
+				Assert.Equal(erstes, f.ProfilID);
+				Assert.Equal("R17 Rechnung", ((TextBox)Feld(f, "tbProfilName")).Text);
+				Assert.Equal("INVOIC", ((TextBox)Feld(f, "tbNachrichtenTyp")).Text);
+				// shown as the editor shows it; the second profile clicked, then OK where it shows (else the window is closed)
+				bool geklickt = false;
+				DialogResult antwort = DialogResult.None;
+				FenvitoTests.MitAntwort(d => d == f, d =>
+				{
+					Button ok = (Button)Feld(f, "buOK");
+					Control getroffen = f.GetChildAtPoint(new System.Drawing.Point(ok.Left + ok.Width / 2, ok.Top + ok.Height / 2), GetChildAtPointSkip.Invisible);
+					if (geklickt || getroffen != ok)
+					{
+						f.Close();
+						return;
+					}
+					geklickt = true;
+					PPSRessourcenTests.MausKlick(panel.ActiveListView, 1, 20, false);
+					PPSRessourcenTests.MausNachrichten(ok, new System.Drawing.Point(ok.Width / 2, ok.Height / 2), false);
+				}, () => antwort = f.ShowDialog());
+				Assert.Equal(DialogResult.OK, antwort);
+				Assert.Equal(zweites, f.ProfilID);
+				Assert.Equal("R17b Rechnung D96A", f.ProfilName);
+				Assert.Equal(EdifactEnums.ProfilTypen.message, f.ProfilTyp);
+			}
+		}
+
+		/// <summary>The transactions window as its constructor makes it.</summary>
+		private static EdifactExportDialog Exportfenster()
+		{
+			EdifactExportDialog f = PPSRessourcenTests.Fenster<EdifactExportDialog>();
+			typeof(EdifactExportDialog).GetField("tlvColInd", Privat).SetValue(f, new TreeListViewColumnIndex(0, 3, 4, 5, 6, 7, 8, 2, 1));
+			typeof(EdifactExportDialog).GetField("FehlerZeichen", Privat).SetValue(f, "");
+			Aufruf(f, "InitializeComponent");
+			f.HandBuchTyp = HandBuchTyp.EdifactImport;
+			Aufruf(f, "ButtonHinzufügen");
+			((ProfilPicker)Feld(f, "profilPicker1")).ProfilTyp = "rahmen";
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", Privat, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool), typeof(bool) }, null)
+				.Invoke(f, new object[] { Feld(f, "transaktionenSuchPanel1"), Feld(f, "tabControl1"), false, true });
+			((EDIFACT.Controls.TransaktionenSuchPanel)Feld(f, "transaktionenSuchPanel1")).LvTransaktion.SelectedIndexChanged += (System.EventHandler)System.Delegate.CreateDelegate(
+				typeof(System.EventHandler), f, typeof(WindowsControlLibrary.Base.FenvitoFormular).GetMethod("ActiveListView_SelectedIndexChanged", Privat));
+			WindowsControlLibrary.Base.TabLoader tabLoader = (WindowsControlLibrary.Base.TabLoader)typeof(WindowsControlLibrary.Base.FenvitoFormular).GetProperty("TabLoader", Privat).GetValue(f);
+			foreach (string[] tab in new[] { new[] { "tabTransaktion", "TabAllgemeinLaden" }, new[] { "tabEdifact", "TabEdifactLaden" }, new[] { "tabFehler", "TabProtokollLaden" } })
+				tabLoader.Add((TabPage)Feld(f, tab[0]), (MethodInvoker)System.Delegate.CreateDelegate(typeof(MethodInvoker), f, tab[1]));
+			return f;
+		}
+
+		/// <summary>The tab of the transactions window shown as its user clicks it; its preview's text.</summary>
+		private static string Reiter(EdifactExportDialog f, string tab)
+		{
+			Assert.Null(FenvitoTests.Hinweis(() => ((TabControl)Feld(f, "tabControl1")).SelectedTab = (TabPage)Feld(f, tab)));
+			return ((Control)Feld(f, "tbEdifactNachricht")).Text;
+		}
+
+		/// <summary>
+		/// J19: the transactions window (EDIFACT › Transaktionen). Neu gives a new transaction in
+		/// draft, its preview empty; the frame typed into its picker lists the frame's INVOIC message,
+		/// the document dialog assigns invoice R17B-0815 to it (message, invoice and Übertragen clicked,
+		/// then OK); after Speichern the preview is still empty; Bearbeiten, the preview builds the
+		/// interchange, and Export writes it to the file and marks the transaction exported.
+		/// </summary>
+		[Fact]
+		public void TransaktionMitRechnungExportieren()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM edifactprofil; DELETE FROM edifacttransaktionen; DELETE FROM edifactnachrichten; DELETE FROM schnittstellendefinition;"
+				+ "INSERT INTO schnittstellendefinition (SchnittstellendefinitionID,aBezeichner,aInternebezeichnung,aBeschreibung) VALUES (1,'Rechnungsnummer','VerkaufsBeleg\\\\BelegNummer','');",
+				Datenbank.Tenant);
+			int nachricht = Nachrichtenprofil("R17b Rechnung D96A");
+			int rahmen = ProfilSpeichern("R17 Rahmen", "rahmen", Encoding.UTF8.GetBytes("<rahmen><name/><version/><description/><text/><structure>"
+				+ Segment("UNB", "", Gruppe("S001", Element("0001", "UNOC"), Element("0002", "3")), Element("0020", "1")) + Segment("Nachricht", nachricht.ToString())
+				+ Segment("UNZ", "", Element("0036", "1"), Element("0020", "1")) + "</structure></rahmen>"));
+			BelegeModul.IBeleg rechnung = BelegeModul.Belege.BelegErzeugen(u, BelegeModul.BelegTyp.Ausgangsrechnung);
+			rechnung.BelegNummer = "R17B-0815";
+			rechnung.Save();
+			string datei = Path.Combine(Path.GetTempPath(), "r17b-" + System.Guid.NewGuid().ToString("N") + ".edi");
+			using (EdifactExportDialog f = Exportfenster())
+			{
+				f.Show();
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buNeu")));
+				Assert.Equal("Entwurf", ((Control)Feld(f, "tbTaStatus")).Text);
+				Assert.Equal("Transaktion" + ((Control)Feld(f, "tbTaID")).Text, ((Control)Feld(f, "tbTaBezeichnung")).Text);
+				Assert.Equal("Es existiert noch keine Zuordnung.", Reiter(f, "tabEdifact"));
+				Reiter(f, "tabTransaktion");
+				((ProfilPicker)Feld(f, "profilPicker1")).TbNummer.Text = rahmen.ToString();
+				ListView profildaten = (ListView)Feld(f, "lvProfildaten");
+				Assert.Equal("R17b Rechnung D96A", profildaten.Items[0].SubItems[4].Text);
+
+				// Neu in the message list opens the document dialog with its constructor's steps, on copies of the rows
+				using (EDIFACT.Dialoge.BelegZuordnungDialog d = PPSRessourcenTests.Fenster<EDIFACT.Dialoge.BelegZuordnungDialog>())
+				{
+					typeof(EDIFACT.Dialoge.BelegZuordnungDialog).GetField("lvTemp", Privat).SetValue(d, new FenvitoListView());
+					Aufruf(d, "InitializeComponent");
+					EDIFACT.Controls.BelegeSuchPanel belege = (EDIFACT.Controls.BelegeSuchPanel)Feld(d, "belegeSuchPanel1");
+					typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", Privat, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null)
+						.Invoke(d, new object[] { belege, Feld(d, "tabControlNachrichten"), true });
+					belege.ActiveListView.MultiSelect = true;
+					belege.User = u;
+					ListView nachrichten = (ListView)Feld(d, "lvNachrichten");
+					foreach (ListViewItem zeile in profildaten.Items)
+						nachrichten.Items.Add((ListViewItem)zeile.Clone());
+					((Control)Feld(d, "tbProfilName")).Text = ((ProfilPicker)Feld(f, "profilPicker1")).Bezeichnung;
+					((Control)Feld(d, "tbProfilNr")).Text = rahmen.ToString();
+					((Control)Feld(d, "tbNachrichtenZahl")).Text = profildaten.Items.Count.ToString();
+					belege.SucheBeginnen();
+					Aufruf(d, "TemporäresLvFüllen");
+					Aufruf(d, "UpdateButtons");
+					DialogResult antwort = DialogResult.None;
+					FenvitoTests.MitAntwort(x => x == d, x =>
+					{
+						Button ok = (Button)Feld(d, "buOK");
+						Control getroffen = d.GetChildAtPoint(new System.Drawing.Point(ok.Left + ok.Width / 2, ok.Top + ok.Height / 2), GetChildAtPointSkip.Invisible);
+						if (nachrichten.Items[0].SubItems[5].Text != "" || getroffen != ok)
+						{
+							d.Close();
+							return;
+						}
+						PPSRessourcenTests.MausKlick(nachrichten, 0, 20, false);
+						PPSRessourcenTests.MausKlick(belege.ActiveListView, 0, 60, false);
+						PPSRessourcenTests.Anklicken((Control)Feld(d, "buÜbertragen"));
+						PPSRessourcenTests.MausNachrichten(ok, new System.Drawing.Point(ok.Width / 2, ok.Height / 2), false);
+					}, () => antwort = d.ShowDialog());
+					Assert.Equal(DialogResult.OK, antwort);
+					profildaten.Items.Clear();
+					profildaten.Items.AddRange(d.LvNachrichten);
+				}
+				Assert.Equal("belegAR" + rechnung.ID, profildaten.Items[0].SubItems[5].Text);
+
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
+				Assert.Equal("Es existiert noch keine Zuordnung.", Reiter(f, "tabEdifact"));
+				Reiter(f, "tabTransaktion");
+				PPSRessourcenTests.Klicken(f, "buBearbeiten");
+				Assert.Contains("BGM+380+R17B-0815'", Reiter(f, "tabEdifact"));
+				// the file chosen with the file button
+				((Control)Feld(f, "tbTaDateiname")).Text = datei;
+				Assert.Equal("Der Exportvorgang war erfolgreich.", FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buExport")));
+			}
+			Assert.Equal("UNB+UNOC:3+1'UNH+1+INVOIC:D:96A:UN'BGM+380+R17B-0815'UNT+3+1'UNZ+1+1'", File.ReadAllText(datei));
+			Assert.Equal("E", u.Datenbankverbindung.gettext("SELECT aStatus FROM edifacttransaktionen"));
 		}
 
 		/// <summary>A VDA 4905 record: its fields one after the other, padded with blanks to 128 characters.</summary>

@@ -121,8 +121,14 @@ namespace System.Windows.Forms
 				Add(i);
 		}
 
+		/// <summary>Adds the rows; a list's top rows added to a row in no list stay in the list too (the export window reads them there after gathering them: NachrichtErzeugen).</summary>
 		public void AddRange(TreeListViewItemCollection items)
 		{
+			if (items.owner != null && owner == null && (parent == null || parent.ListView == null))
+			{
+				list.AddRange(items.list);
+				return;
+			}
 			foreach (TreeListViewItem i in new List<TreeListViewItem>(items.list))
 				Add(i);
 		}
@@ -187,9 +193,10 @@ namespace System.Windows.Forms
 			return IndexOf(item);
 		}
 
+		/// <summary>The rows as they stand when the walk begins: a row the walk adds to another list or row (the mapping editor's DatenstrukturEintragen) leaves these rows and the walk goes on.</summary>
 		public IEnumerator GetEnumerator()
 		{
-			return list.GetEnumerator();
+			return list.ToArray().GetEnumerator();
 		}
 
 		private void Anhängen(TreeListViewItem item)

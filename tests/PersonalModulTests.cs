@@ -1812,6 +1812,85 @@ namespace Fenvito.Tests
 			Deutsch(delegate { Assert.Equal(8f, Zeitkonto.Iststunden(p, new DateTime(2024, 2, 1), new DateTime(2024, 2, 29), false)); });
 		}
 
+		/// <summary>
+		/// The working-time window (licensed, made as its constructor makes it), shown, an employee
+		/// picked whose time account starts after the closings (2023, January 2024): Insert in the
+		/// holidays gives a holiday from 4 to 15 March 2024 of the offered type 'Urlaub' (a second one
+		/// cancelled is not kept), Insert in the sick notes one from 6 to 7 March, which splits the
+		/// holiday (8 days taken, 22 left), Insert in the absences a day of 'Stundenabbau', whose row
+		/// is opened again by a double click and given a remark; Bearbeiten, 28, 2 and 5 typed into
+		/// the entitlement and the Speichern button store them on the employee (his notes kept) and
+		/// the totals show 35 days.
+		/// </summary>
+		[Fact]
+		public void UrlaubKrankmeldungFehlzeitImArbeitszeitfenster()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Personal p = Neu("Arbeitszeit");
+			Db.nonquery("INSERT IGNORE INTO UJahresabschluss (UJahresabschlussID, Jahr) VALUES (2301, 2023)");
+			Db.nonquery("INSERT IGNORE INTO PMonatsabschluss (PMonatsabschlussID, Jahr, Monat) VALUES (2401, 2024, 1)");
+			Db.nonquery("UPDATE personal SET aText='Notiz', dateEintritt='2024-01-01', UJahresabschlussID=2301, PMonatsabschlussID=2401 WHERE PersID=@id", new Parameter("id", p.ID));
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'33',@z),(@u,'B4',@z),(@u,'B5',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
+			Type t = typeof(ArbeitszeitFormular);
+			using (ArbeitszeitFormular f = PPSRessourcenTests.Fenster<ArbeitszeitFormular>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetField("monatsNamen", alle).SetValue(f, new[] { "Januar", "Februar", "März", "April", "Mai", "Juni", "Juli", "August", "September", "Oktober", "November", "Dezember" });
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { feld("ucSuchPanel"), feld("tcFormular"), false });
+				ArbeitszeitSuchPanel suche = (ArbeitszeitSuchPanel)feld("ucSuchPanel");
+				suche.User = Datenbank.User;
+				suche.lvPrimary.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("lvPrimary_SelectedIndexChanged", alle));
+				suche.SucheBeginnen();
+				f.Show();
+				suche.lvPrimary.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
+				// Insert in a list, its dialog filled and closed with the given button.
+				Action<string, Action<AbwesenheitsDialog>, string> eintragen = (liste, eingeben, knopf) => FenvitoTests.MitAntwort(d => d is AbwesenheitsDialog, d =>
+				{
+					eingeben((AbwesenheitsDialog)d);
+					Feld<Button>(d, knopf).PerformClick();
+				}, () => Assert.Null(FenvitoTests.Hinweis(() => typeof(EditableListView).GetMethod("OnKeyDown", alle).Invoke(feld(liste), new object[] { new KeyEventArgs(Keys.Insert) }))));
+				Action<AbwesenheitsDialog, int, int, int, int> tage = (d, vonMonat, vonTag, bisMonat, bisTag) =>
+				{
+					Feld<FenvitoDatePicker>(d, "ucVon").FenvitoValue = new FenvitoDate(new DateTime(2024, vonMonat, vonTag));
+					Feld<FenvitoDatePicker>(d, "ucBis").FenvitoValue = new FenvitoDate(new DateTime(2024, bisMonat, bisTag));
+				};
+				Func<string, string[]> zeilen = liste => ((ListView)feld(liste)).Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + "-" + i.SubItems[1].Text + " " + i.SubItems[2].Text).ToArray();
+				TabControl tabs = (TabControl)feld("tcFormular");
+				tabs.SelectedTab = (TabPage)feld("tpUrlaub");
+				eintragen("lvUrlaub", d => tage(d, 3, 4, 3, 15), "buOK");
+				eintragen("lvUrlaub", d => tage(d, 5, 2, 5, 3), "buAbbrechen");
+				tabs.SelectedTab = (TabPage)feld("tpFehlzeiten");
+				eintragen("lvKrankmeldung", d => tage(d, 3, 6, 3, 7), "buOK");
+				eintragen("lvFehlzeiten", d =>
+				{
+					tage(d, 4, 2, 4, 2);
+					ComboBox art = Feld<ComboBox>(d, "cobArt");
+					art.SelectedIndex = art.FindStringExact("Stundenabbau");
+				}, "buOK");
+				Assert.Equal(new[] { "08.03.2024-15.03.2024 Urlaub", "04.03.2024-05.03.2024 Urlaub" }, zeilen("lvUrlaub"));
+				Assert.Equal(new[] { "06.03.2024-07.03.2024 " }, zeilen("lvKrankmeldung"));
+				Assert.Equal("22,0000", ((TextBox)feld("tbResttage")).Text);
+				EditableListView fehlzeiten = (EditableListView)feld("lvFehlzeiten");
+				fehlzeiten.Items[0].Selected = true;
+				FenvitoTests.MitAntwort(d => d is AbwesenheitsDialog, d =>
+				{
+					Feld<TextBox>(d, "tbBemerkungen").Text = "Arzt";
+					Feld<Button>(d, "buOK").PerformClick();
+				}, () => typeof(EditableListView).GetMethod("OnDoubleClick", alle).Invoke(fehlzeiten, new object[] { EventArgs.Empty }));
+				Assert.Equal("2024-04-02 Stundenabbau Arzt", Db.gettext("SELECT CONCAT_WS(' ', DATE(f.dateVon), a.aName, f.aBemerkungen) FROM fehlzeit f JOIN fehlzeitarten a ON a.FArtID=f.FArtID WHERE f.PersID=@id", new Parameter("id", p.ID)));
+
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TextBox)feld("tbUrlaubstage")).Text = "28";
+				((TextBox)feld("tbZusatzurlaub")).Text = "2";
+				((TextBox)feld("tbRestVJ")).Text = "5";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				Assert.Equal("35,0000", ((TextBox)feld("tbGesamt")).Text);
+			}
+			Assert.Equal("28.0000 2.0000 5.0000 Notiz", Db.gettext("SELECT CONCAT_WS(' ', fpAnzUtage, fpZusatzurl, fpRestVJ, aText) FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
+			Assert.Equal("2", Db.gettext("SELECT COUNT(*) FROM urlaub WHERE PersID=@id", new Parameter("id", p.ID)));
+		}
+
 		/// <summary>J6: a holiday type is kept through its dialog; a second type of the same name is refused and not saved.</summary>
 		[Fact]
 		public void UrlaubsartImDialog()

@@ -51,9 +51,9 @@ namespace PersonalModul
 		private EditableListView lvAnwesenheiten;
 		private EditableListView lvUrlaub;
 		private EditableListView lvUrlaubsarten;
-		private FenvitoTextBox tbUrlaubstage;
-		private FenvitoTextBox tbZusatzurlaub;
-		private FenvitoTextBox tbRestVJ;
+		private DecimalTextBox tbUrlaubstage;
+		private DecimalTextBox tbZusatzurlaub;
+		private DecimalTextBox tbRestVJ;
 		private FenvitoTextBox tbVerfallen;
 		private FenvitoTextBox tbGesamt;
 		private FenvitoTextBox tbGenommen;
@@ -115,15 +115,17 @@ namespace PersonalModul
 
 		/// <summary>
 		/// Loads the chosen person: the list's Tag holds a PersID for own staff ("P") and a LeihArbID
-		/// for temporary staff ("FP"), told apart by the kind column.
+		/// for temporary staff ("FP"), told apart by the kind column. The person shown before is left
+		/// (his changed entitlement saved or discarded as the user answers, his edit lock left).
 		/// </summary>
 		private void lvPrimary_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			if (ucSuchPanel.lvPrimary.SelectedItems.Count == 0 || !Speicherabfrage())
+				return;
+			BearbeitenVerlassen(true);
 			personal = null;
 			leiharbeiter = null;
 			zeitkontogeladen = false;
-			if (ucSuchPanel.lvPrimary.SelectedItems.Count == 0)
-				return;
 			ListViewItem item = ucSuchPanel.lvPrimary.SelectedItems[0];
 			bool fremd = false;
 			foreach (ListViewItem.ListViewSubItem spalte in item.SubItems)
@@ -134,6 +136,7 @@ namespace PersonalModul
 			else
 				personal = new Personal((int)item.Tag);
 			MaskenLaden();
+			UpdateButtons();
 		}
 
 		protected override void MaskenLaden()
@@ -141,6 +144,78 @@ namespace PersonalModul
 			if (personal != null || leiharbeiter != null)
 				ZeitkontoLaden();
 			ListenLaden();
+		}
+
+		/// <summary>
+		/// Edit mode takes the employee's edit lock (loading him anew) and opens his holiday
+		/// entitlement; a temporary worker has none.
+		/// </summary>
+		protected override void Bearbeiten()
+		{
+			if (personal == null)
+				return;
+			try
+			{
+				personal.QueryEditmode();
+			}
+			catch (ApplicationException ex)
+			{
+				FenvitoEvents.Notification(ex, Sprachtools.Translate("Bearbeiten"));
+				return;
+			}
+			personal.SetModified();
+			MaskenLaden();
+			Editiermodus(true);
+		}
+
+		/// <summary>
+		/// Edit mode opens the holiday entitlement alone: the lists take their entries through their
+		/// dialogs at any time, and the other fields show what the program computes.
+		/// </summary>
+		protected override void Editiermodus(bool an)
+		{
+			editiermodus = an;
+			foreach (DecimalTextBox feld in new DecimalTextBox[] { tbUrlaubstage, tbZusatzurlaub, tbRestVJ })
+				feld.Protected = !an;
+			UpdateButtons();
+		}
+
+		/// <summary>
+		/// Stores the entitlement typed in edit mode on the employee (a field that holds no number is
+		/// refused beside it). Save writes the employee's notes and cost centres too, which only the
+		/// employee window loads: they are taken from his stored row.
+		/// </summary>
+		protected override bool Speichern()
+		{
+			if (personal == null)
+				return true;
+			if (!ValidateAllControls(tpUrlaub))
+				return false;
+			personal.AnzUtage = tbUrlaubstage.Value;
+			personal.Zusatzurlaub = tbZusatzurlaub.Value;
+			personal.RestVJ = tbRestVJ.Value;
+			personal.Text = personal.Text;
+			personal.AktKostenstelle = personal.AktKostenstelle;
+			personal.AktKostenträger = personal.AktKostenträger;
+			try
+			{
+				personal.Save();
+			}
+			catch (Exception ex)
+			{
+				FenvitoEvents.Notification(ex, Sprachtools.Translate("Fehler beim Speichern"));
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>Discards the typed entitlement: edit mode and the edit lock are left, the stored values shown again.</summary>
+		protected override void Verwerfen()
+		{
+			if (personal != null)
+				personal.Reject();
+			BearbeitenVerlassen(true);
+			MaskenLaden();
 		}
 
 		protected override void Drucken()
@@ -185,6 +260,9 @@ namespace PersonalModul
 		{
 			feld.Location = new Point(120 + spalte * 240, 18 + zeile * Zeilenhöhe);
 			feld.Width = 110;
+			// A text field shows what the program puts there (edit mode opens the entitlement fields).
+			if (feld is FenvitoTextBox)
+				(feld as FenvitoTextBox).Protected = true;
 			parent.Controls.Add(feld);
 			return feld;
 		}
@@ -254,7 +332,7 @@ namespace PersonalModul
 			foreach (Krankmeldung k in new KrankListe(personal, cbGebuchtKrank.Checked).KListe)
 				Zeile(lvKrankmeldung, k, Datum(k.KrankVon), Datum(k.KrankBis), k.Krankmeldungsart, k.KrankenTage(k.KrankVon.Date, k.KrankBis.Date).ToString(), k.Bemerkungen);
 			foreach (Fehlzeit fz in new Fehlzeiten(personal, cbGebuchtFehlzeit.Checked).Fehlzeitenliste)
-				Zeile(lvFehlzeiten, fz, Datum(fz.DateVon), Datum(fz.DateBis), fz.Fehlzeitart, fz.FehlzeitDauerStunden.ToString(@"hh\:mm"), fz.Bemerkungen);
+				Zeile(lvFehlzeiten, fz, Datum(fz.DateVon), Datum(fz.DateBis), fz.Fehlzeitart, fz.UhrzeitVon == null || fz.UhrzeitBis == null ? "" : fz.FehlzeitDauerStunden.ToString(@"hh\:mm"), fz.Bemerkungen);
 		}
 
 		/// <summary>
@@ -342,6 +420,48 @@ namespace PersonalModul
 				ListenLaden();
 			else if (neu)
 				art.Delete();
+		}
+
+		/// <summary>
+		/// Holidays, sick notes and absences of own staff, as attendance: a new entry is made before
+		/// its dialog (its class inserts it at once) and deleted again when the dialog is cancelled;
+		/// after OK the lists and totals are reloaded.
+		/// </summary>
+		private void AbwesenheitÖffnen(object eintrag, Action löschen)
+		{
+			if (new AbwesenheitsDialog(eintrag, personal).ShowDialog() == DialogResult.OK)
+				MaskenLaden();
+			else if (löschen != null)
+				löschen();
+		}
+
+		private void lvUrlaub_ItemHinzufügen(object sender, ListViewEditEventArgs e)
+		{
+			if (personal == null)
+				return;
+			Urlaub urlaub = new Urlaub(personal);
+			AbwesenheitÖffnen(urlaub, urlaub.Delete);
+		}
+
+		private void lvKrankmeldung_ItemHinzufügen(object sender, ListViewEditEventArgs e)
+		{
+			if (personal == null)
+				return;
+			Krankmeldung krank = new Krankmeldung(personal);
+			AbwesenheitÖffnen(krank, krank.Delete);
+		}
+
+		private void lvFehlzeiten_ItemHinzufügen(object sender, ListViewEditEventArgs e)
+		{
+			if (personal == null)
+				return;
+			Fehlzeit fehlzeit = new Fehlzeit(personal);
+			AbwesenheitÖffnen(fehlzeit, fehlzeit.Delete);
+		}
+
+		private void Abwesenheit_ItemBearbeiten(object sender, ListViewEditEventArgs e)
+		{
+			AbwesenheitÖffnen(e.Item.Tag, null);
 		}
 
 		private void lvAnwesenheiten_ItemHinzufügen(object sender, ListViewEditEventArgs e)
@@ -437,11 +557,11 @@ namespace PersonalModul
 			this.lvAnwesenheiten.ItemBearbeiten += new ListViewEditEventHandler(this.lvAnwesenheiten_ItemBearbeiten);
 			GroupBox gruppe2 = Gruppe(this.tpUrlaub, "Urlaubsanspruch", DockStyle.Top, 190);
 			Beschriftung(gruppe2, "Urlaubstage", 0, 0);
-			this.tbUrlaubstage = Feld(gruppe2, new FenvitoTextBox(), 0, 0);
+			this.tbUrlaubstage = Feld(gruppe2, new DecimalTextBox(), 0, 0);
 			Beschriftung(gruppe2, "Zusatzurlaub", 0, 1);
-			this.tbZusatzurlaub = Feld(gruppe2, new FenvitoTextBox(), 0, 1);
+			this.tbZusatzurlaub = Feld(gruppe2, new DecimalTextBox(), 0, 1);
 			Beschriftung(gruppe2, "Rest Vorjahr", 0, 2);
-			this.tbRestVJ = Feld(gruppe2, new FenvitoTextBox(), 0, 2);
+			this.tbRestVJ = Feld(gruppe2, new DecimalTextBox(), 0, 2);
 			Beschriftung(gruppe2, "Verfallen", 0, 3);
 			this.tbVerfallen = Feld(gruppe2, new FenvitoTextBox(), 0, 3);
 			Beschriftung(gruppe2, "Gesamt", 0, 4);
@@ -464,6 +584,7 @@ namespace PersonalModul
 			this.lvUrlaubsarten.ItemHinzufügen += new ListViewEditEventHandler(this.lvUrlaubsarten_ItemHinzufügen);
 			this.lvUrlaubsarten.ItemBearbeiten += new ListViewEditEventHandler(this.lvUrlaubsarten_ItemBearbeiten);
 			this.lvUrlaub = Liste(this.tpUrlaub, "Von", "Bis", "Art", "Tage", "Bemerkung");
+			this.lvUrlaub.ItemHinzufügen += new ListViewEditEventHandler(this.lvUrlaub_ItemHinzufügen);
 			GroupBox gruppe3 = Gruppe(this.tpFehlzeiten, "Krankentage", DockStyle.Top, 120);
 			Beschriftung(gruppe3, "Aktuelles Jahr", 0, 0);
 			this.tbKrankAkt = Feld(gruppe3, new FenvitoTextBox(), 0, 0);
@@ -476,12 +597,16 @@ namespace PersonalModul
 			this.cbGebuchtKrank = Feld(gruppe3, new FenvitoCheckBox(), 0, 2);
 			this.cbGebuchtKrank.Text = Sprachtools.Translate("Gebucht");
 			this.lvKrankmeldung = Liste(Gruppe(this.tpFehlzeiten, "Krankmeldungen", DockStyle.Top, 200), "Von", "Bis", "Art", "Tage", "Bemerkung");
+			this.lvKrankmeldung.ItemHinzufügen += new ListViewEditEventHandler(this.lvKrankmeldung_ItemHinzufügen);
 			GroupBox gruppe4 = Gruppe(this.tpFehlzeiten, "Fehlzeiten", DockStyle.Fill);
 			this.cbGebuchtFehlzeit = Feld(gruppe4, new FenvitoCheckBox(), 0, 0);
 			this.cbGebuchtFehlzeit.Dock = DockStyle.Top;
 			this.cbGebuchtFehlzeit.Text = Sprachtools.Translate("Gebucht");
 			this.lvFehlzeiten = Liste(gruppe4, "Von", "Bis", "Art", "Stunden", "Bemerkung");
 			this.lvFehlzeiten.BringToFront();
+			this.lvFehlzeiten.ItemHinzufügen += new ListViewEditEventHandler(this.lvFehlzeiten_ItemHinzufügen);
+			foreach (EditableListView liste in new EditableListView[] { lvUrlaub, lvKrankmeldung, lvFehlzeiten })
+				liste.ItemBearbeiten += new ListViewEditEventHandler(this.Abwesenheit_ItemBearbeiten);
 			GroupBox gruppe5 = Gruppe(this.tpZeitkonto, "Stunden", DockStyle.Top, 150);
 			Beschriftung(gruppe5, "Monat", 1, 0);
 			Beschriftung(gruppe5, "Folgemonat", 2, 0);

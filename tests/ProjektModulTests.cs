@@ -665,6 +665,56 @@ namespace Fenvito.Tests
 			Assert.Equal(AufgabenAnhangStatus.InBearbeitung.ID, geladen.Status.ID);
 		}
 
+		/// <summary>
+		/// A task's resources list (RessourcenListView, loaded as the task window's resources tab
+		/// loads it): Insert, the resource dialog cancelled, adds nothing; Insert again, employee
+		/// Albers typed into its picker with 5 hours and OK: he is stored and listed. Picked, Insert
+		/// in his hours, that dialog cancelled, then 8 hours added: those alone are listed.
+		/// </summary>
+		[Fact]
+		public void AufgabenressourceNachAbgebrochenemDialog()
+		{
+			User u = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			PersonalModul.Personal albers = new PersonalModul.Personal();
+			albers.Name = "Albers";
+			albers.Save();
+			Aufgabe a = new Aufgabe();
+			a.Bezeichnung = "Hallenwartung R17";
+			a.Save();
+			using (Form fenster = new Form())
+			using (ProjektModul.Ressourcen.RessourcenListView liste = new ProjektModul.Ressourcen.RessourcenListView())
+			{
+				fenster.Controls.Add(liste);
+				fenster.Show();
+				liste.Laden(0, a.ID, a.Ressourcen, a.Stunden);
+				EditableListView lv = (EditableListView)liste.GetType().GetField("lvRessourcen", alle).GetValue(liste);
+				Action<EditableListView, Action<Form>> einfügen = (l, antwort) => FenvitoTests.MitAntwort(d => d is FenvitoDialog, antwort,
+					() => typeof(EditableListView).GetMethod("OnKeyDown", alle).Invoke(l, new object[] { new KeyEventArgs(Keys.Insert) }));
+				Action<Form> abbrechen = d => ((Button)typeof(FenvitoDialog).GetField("buAbbrechen", alle).GetValue(d)).PerformClick();
+				einfügen(lv, abbrechen);
+				einfügen(lv, d =>
+				{
+					BasePicker picker = (BasePicker)d.GetType().GetField("ucPersonal", alle).GetValue(d);
+					picker.Nummer = albers.Nummer.ToString();
+					picker.GetType().GetMethod("PickerValidating", alle).Invoke(picker, null);
+					((DecimalTextBox)d.GetType().GetField("tbSollstunden", alle).GetValue(d)).Value = 5;
+					((Button)typeof(FenvitoDialog).GetField("buOK", alle).GetValue(d)).PerformClick();
+				});
+				Assert.Equal(new[] { "Albers 5,00" }, lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + " " + i.SubItems[2].Text).ToArray());
+				lv.Items[0].Selected = true;
+				EditableListView stunden = (EditableListView)liste.GetType().GetField("lvProjektstunden", alle).GetValue(liste);
+				einfügen(stunden, abbrechen);
+				einfügen(stunden, d =>
+				{
+					((DecimalTextBox)d.GetType().GetField("tbStunden", alle).GetValue(d)).Value = 8;
+					((Button)typeof(FenvitoDialog).GetField("buOK", alle).GetValue(d)).PerformClick();
+				});
+				Assert.Equal(new[] { "8" }, stunden.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text).ToArray());
+			}
+			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM projektressourcen WHERE AufgabenID=@a", new Parameter("a", a.ID)));
+		}
+
 		[Fact]
 		public void RessourceMitGebuchtenStunden()
 		{

@@ -420,13 +420,12 @@ namespace ProjektModul.Ressourcen
 
         private void RessourcenHinzufügen()
         {
-            // The new resource is added to the collection before the dialog opens, and it stays
-            // there even when the dialog is cancelled.
+            // The new resource joins the collection only once its dialog has saved it (OK).
             Ressource ressource = new Ressource(projektID, aufgabenID);
-            ressourcen.Add(ressource);
             RessourcenDialog ressourcenDialog = new RessourcenDialog(ressource);         
             if (ressourcenDialog.ShowDialog() == DialogResult.OK)
             {
+                ressourcen.Add(ressource);
                 // A full reload is used here rather than a single-row update, because the new
                 // resource has no list item yet.
                 Neuladen();
@@ -581,13 +580,12 @@ namespace ProjektModul.Ressourcen
 
         private void lvProjektstunden_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
-            // The new entry is added to the collection before the dialog opens and remains there
-            // even if the dialog is cancelled.
+            // The new entry joins the collection only once its dialog has saved it (OK).
             Projektstunde lz = new Projektstunde(GewählteRessource);
-            stunden.Add(lz);
             StundenHinzufügenDialog StundenHinzufügenDialog = new StundenHinzufügenDialog(lz);         
             if (StundenHinzufügenDialog.ShowDialog() == DialogResult.OK)
             {
+                stunden.Add(lz);
                 ProjektstundenLaden();
                 // Hours feed IstStunden, so the resource rows are refreshed after every change to
                 // hours.

@@ -1698,6 +1698,57 @@ namespace Fenvito.Tests
 			andere.Reject();
 		}
 
+		/// <summary>
+		/// J15 in the equipment window (licensed, made as its constructor makes it), shown: Neu, item
+		/// "Bohrhammer R17" of 2 pieces saved; in the loan list Neu twice, lent to employee Albers
+		/// and to temporary worker Brandt (their numbers typed into the pickers), each saved: both
+		/// loan rows show the number at once, and so does each loan the slip prints.
+		/// </summary>
+		[Fact]
+		public void AusleiheMitPersonalnummerImFenster()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Personal albers = Neu("Albers");
+			Leiharbeiter brandt = new Leiharbeiter();
+			brandt.Name = "Brandt";
+			brandt.Save();
+			Type t = typeof(AusstattungsFormular);
+			using (AusstattungsFormular f = PPSRessourcenTests.Fenster<AusstattungsFormular>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				AusstattungsSuchPanel suche = (AusstattungsSuchPanel)feld("ucSuchPanel");
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, feld("tcAusstattung"), false });
+				((BasePicker)feld("ucPersonal")).User = Datenbank.User;
+				((BasePicker)feld("ucLeiharbeiter")).User = Datenbank.User;
+				suche.AusstattungListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("lvAusstattung_SelectedIndexChanged", alle));
+				suche.AusleiheListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("lvAusleihe_SelectedIndexChanged", alle));
+				suche.SucheBeginnen();
+				t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+				f.Show();
+				PPSRessourcenTests.Knopf(f, "buNeu");
+				((TextBox)feld("tbInventarnummer")).Text = "INV-R17";
+				((TextBox)feld("tbBezeichnung")).Text = "Bohrhammer R17";
+				((DecimalTextBox)feld("tbGesamtmenge")).Value = 2;
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				suche.AusleiheGroupBox.Activated = true;
+				foreach (string[] leiher in new[] { new[] { "ucPersonal", albers.Nummer.ToString() }, new[] { "ucLeiharbeiter", brandt.Nummer.ToString() } })
+				{
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					BasePicker picker = (BasePicker)feld(leiher[0]);
+					picker.Nummer = leiher[1];
+					picker.GetType().GetMethod("PickerValidating", alle).Invoke(picker, null);
+					((DecimalTextBox)feld("tbMenge")).Value = 1;
+					((DecimalTextBox)feld("tbRestmenge")).Value = 1;
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				}
+				ListViewItem[] zeilen = suche.AusleiheListView.Items.Cast<ListViewItem>().ToArray();
+				Func<string, int> spalte = name => ((ColumnHeader)typeof(AusstattungsSuchPanel).GetField(name, alle).GetValue(suche)).Index;
+				Assert.Equal(new[] { "P " + albers.Nummer, "FP " + brandt.Nummer }, zeilen.Select(i => i.SubItems[spalte("chArt")].Text + " " + i.SubItems[spalte("chPNr")].Text).ToArray());
+				Assert.Equal(new[] { albers.Nummer, brandt.Nummer }, zeilen.Select(i => ((Ausleihe)i.Tag).PersID != 0 ? ((Ausleihe)i.Tag).PersNummer : ((Ausleihe)i.Tag).LeiharbNummer).ToArray());
+			}
+		}
+
 		/// <summary>J15: an open loan counts for the employee; its loan slip is built and ends at the report kernel's host check.</summary>
 		[Fact]
 		public void AusleiheZaehlt()

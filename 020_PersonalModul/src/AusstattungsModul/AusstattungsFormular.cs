@@ -159,6 +159,9 @@ namespace AusstattungsModul
 				return;
 			ausleihe.PersID = ucPersonal.PersID;
 			ausleihe.LeiharbID = ucLeiharbeiter.LeihArbID;
+			// The numbers the loan list shows and its slip prints, as loading a loan reads them.
+			ausleihe.PersNummer = ucPersonal.Mitarbeiter == null ? 0 : ucPersonal.Mitarbeiter.Nummer;
+			ausleihe.LeiharbNummer = ucLeiharbeiter.Leiharbeiter == null ? 0 : ucLeiharbeiter.Leiharbeiter.Nummer;
 			ausleihe.Nachname = tbNachname.Text;
 			ausleihe.Vorname = tbVorname.Text;
 			ausleihe.Gesamtmenge = tbMenge.Value;

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Benutzerverwaltung;
 using BelegeModul;
 using Disposition.Verbrauchsgesteuert;
@@ -106,6 +109,52 @@ namespace Fenvito.Tests
 			ev.Save();
 			Assert.Equal("20.0000|Schraube D2-1|2030-01-15", u.Datenbankverbindung.gettext(
 				"SELECT CONCAT(fpMenge,'|',aBez1,'|',DATE(dateLieferfrist)) FROM Einkaufsvorschlag WHERE ArtikelID=@a", new Parameter("a", art)));
+		}
+
+		/// <summary>
+		/// The consumption-driven planning window (licensed, made as its constructor makes it),
+		/// shown: 4 periods of article VD-100 shown (40, 40, 0, 60), its row picked, Berechnen, the
+		/// wizard answered with a moving average over 3 periods (its result window's licence is
+		/// refused here, as every licence is): the list still shows the article's 4 periods.
+		/// </summary>
+		[Fact]
+		public void VerbrauchslisteNachPrognose()
+		{
+			DateTime start;
+			int art = Artikel("VD-100", 4, out start);
+			Eingang(art, 40, start.AddDays(5));
+			Eingang(art, 40, start.AddDays(40));
+			Eingang(art, 60, start.AddDays(100));
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(VerbrauchDispoFormular);
+			using (VerbrauchDispoFormular f = PPSRessourcenTests.Fenster<VerbrauchDispoFormular>())
+			{
+				Func<object, string, object> feld = (o, name) => o.GetType().GetField(name, alle).GetValue(o);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new object[] { null, null, false });
+				VerbrauchDispoGround grund = (VerbrauchDispoGround)feld(f, "verbrauchDispoGround1");
+				grund.Init();
+				f.buAnzeigen = new ToolBarButton("Anzeigen");
+				f.buBerechnen = new ToolBarButton("Berechnen");
+				t.GetField("verbrdispo", alle).SetValue(f, new VerbrauchDispo());
+				f.Show();
+				((IntegerTextBox)feld(grund, "tbAnzPeriode")).Value = 4;
+				((TextBox)feld(grund, "ucArtikelvon")).Text = "VD-100";
+				((TextBox)feld(grund, "ucArtikelbis")).Text = "VD-100";
+				MethodInfo knopf = typeof(FenvitoBaseForm).GetMethod("OnToolbarButtonClick", alle);
+				knopf.Invoke(f, new object[] { new ToolBarButtonClickEventArgs(f.buAnzeigen) });
+				ListView liste = (ListView)feld(grund, "lvAnzeigeBedarf");
+				liste.Items[0].Selected = true;
+				FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is VerbrauchDispoWizardForm, d =>
+				{
+					Button w = (Button)typeof(WizardFormular).GetField("buWeiter", alle).GetValue(d);
+					w.PerformClick();
+					((IntegerTextBox)feld(d, "tbAnzPeriode1")).Value = 3;
+					w.PerformClick();
+				}, () => Assert.IsType<CallaTia.LicenseException>(Record.Exception(() => knopf.Invoke(f, new object[] { new ToolBarButtonClickEventArgs(f.buBerechnen) })).InnerException)));
+				ListViewItem zeile = liste.Items[0];
+				Assert.Equal(new[] { "40", "40", "0", "60" }, zeile.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(4).Select(z => z.Text).ToArray());
+			}
 		}
 
 		private static decimal Prognose(PrognoseVerfahrenAuswahl verfahren, decimal[] mengen, decimal[] gewichte, decimal faktor)

@@ -194,12 +194,14 @@ namespace Disposition.Verbrauchsgesteuert
                         verbrdispo = new VerbrauchDispo(verbrdispowizard.ProgVerfAuswahl, verbrdispowizard.AnzPerGleit,
                             verbrdispowizard.AnzPerGewog, verbrdispowizard.AnzPerExp);
 
-                        // The constructor resizes the selected article's period array, so the data
-                        // shown for that article is replaced by the calculation window.
-                        berechGrund = new Berechnungsgrundlage(verbrauchDispoGround1.SelekArtObj, verbrdispowizard.ProgVerfAuswahl,
+                        // The constructor gives its article an array of the forecast's periods: it works
+                        // on a copy of the picked one, whose periods the list goes on showing.
+                        ArtikelObjekte gewählt = verbrauchDispoGround1.SelekArtObj;
+                        ArtikelObjekte artikel = new ArtikelObjekte { ArtID = gewählt.ArtID, NummerObjekt = gewählt.NummerObjekt, BezObjekt = gewählt.BezObjekt, EinheitObjekt = gewählt.EinheitObjekt };
+                        berechGrund = new Berechnungsgrundlage(artikel, verbrdispowizard.ProgVerfAuswahl,
                             verbrdispowizard.AnzPerGleit, verbrdispowizard.AnzPerGewog, verbrdispowizard.AnzPerExp, verbrdispowizard.FaktorList, verbrdispowizard.FaktorExp, verbrdispo);
                         berechGrund.Berechnung();
-                        ergebForm = new BedarfErgebnisFormular(berechGrund, verbrauchDispoGround1.SelekArtObj);
+                        ergebForm = new BedarfErgebnisFormular(berechGrund, artikel);
                         ergebForm.ShowDialog();
                     }
                 }

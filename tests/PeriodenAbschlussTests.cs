@@ -274,6 +274,62 @@ namespace Fenvito.Tests
 			Assert.Equal("1|" + id, Wert("SELECT CONCAT(COUNT(*),'|',MAX(UStVAID)) FROM ustvapositionen"));
 		}
 
+		/// <summary>
+		/// J22 in the VAT return window (licensed; made as the tests make licensed windows, then its
+		/// constructor's steps), shown, monthly returns: on opening the list of stored returns is shown;
+		/// after Neu the open months 3 and 4/2024 are shown, and a click on March works its return out
+		/// (1000 on 8400, Kz 81, and 190 on 1776: payable 190); Speichern stores it, and the list of
+		/// stored returns is shown again with it.
+		/// </summary>
+		[Fact]
+		public void UStVoranmeldungImFenster()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM ustpositionen; DELETE FROM ustvakontozuordnung; DELETE FROM ustva; DELETE FROM ustvapositionen;"
+				+ "INSERT INTO ustpositionen (UStID,aBezeichnung,UStZeile,UStSpalte,Kennzahl,eTyp,Jahr,Options) VALUES"
+				+ " (1,'Umsätze 19 %',26,1,81,0,2024,0),(2,'Steuer 19 %',27,2,0,0,2024,0),(3,'Vorauszahlung',65,2,83,0,2024,-2);"
+				+ "INSERT INTO ustvakontozuordnung (UStID,SkID) VALUES (1,2),(2,3);"
+				+ "UPDATE sachkonto SET bUStVA=1 WHERE Nummer IN (8400,1776);"
+				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,GegenKonto,eKontoArtKonto,eKontoArtGegenKonto,fpUmsatzSoll,fpUmsatzHaben) VALUES (60,1776,10001,1,2,0,190);", Datenbank.Tenant);
+			Erlös(8400);
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (UStVAFormular f = PPSRessourcenTests.Fenster<UStVAFormular>())
+			{
+				Type t = typeof(UStVAFormular);
+				Func<string, object> feld = name => (t.GetField(name, alle) ?? typeof(FenvitoBaseForm).GetField(name, alle)).GetValue(f);
+				Func<string, EventHandler> handler = name => (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod(name, alle));
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				t.GetField("art", alle).SetValue(f, FiBuParameter.GetFibuParameter(u).UStVoranmeldung);
+				UStVASuchPanel panel = (UStVASuchPanel)feld("ucSuchPanel");
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { panel, feld("tcUStVA"), false });
+				ToolBar leiste = (ToolBar)feld("toolBar");
+				leiste.Buttons.Clear();
+				leiste.Buttons.AddRange(new[] { "buNeu", "buSpeichern", "buVerwerfen", "buLöschen", "buTrenner", "buDrucken", "buHilfe", "buBeenden" }.Select(n => (ToolBarButton)feld(n)).ToArray());
+				panel.UStVoranmeldung = (UStVoranmeldungArt)feld("art");
+				panel.UStVAListView.SelectedIndexChanged += handler("UStVAListView_SelectedIndexChanged");
+				panel.PeriodeListView.SelectedIndexChanged += handler("Zeitraum_SelectedIndexChanged");
+				panel.QuartalListView.SelectedIndexChanged += handler("Zeitraum_SelectedIndexChanged");
+				((Control)feld("tbAnrechnung")).Validated += delegate { t.GetMethod("Übernehmen", alle).Invoke(f, null); };
+				panel.tbSuchText.Text = "*";
+				t.GetMethod("Liste", alle).Invoke(f, new object[] { false });
+				t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+				f.Show();
+				Assert.True(panel.UStVAListView.Visible);
+
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buNeu")));
+				ListView monate = panel.PeriodeListView;
+				Assert.True(monate.Visible);
+				Assert.Equal(new[] { "3", "4" }, monate.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text).OrderBy(m => m));
+				PPSRessourcenTests.MausKlick(monate, monate.Items.Cast<ListViewItem>().ToList().FindIndex(i => i.SubItems[2].Text == "3"), 20, false);
+				Assert.Equal(190m, ((DecimalTextBox)feld("tbZahllast")).Value);
+
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
+				Assert.Equal("190.0000|3|2024", Wert("SELECT CONCAT(fpUStZahllast,'|',Periode,'|',Jahr) FROM ustva"));
+				Assert.True(panel.UStVAListView.Visible);
+				Assert.Equal(Wert("SELECT UStVAID FROM ustva"), Assert.Single(panel.UStVAListView.Items.Cast<ListViewItem>()).Tag.ToString());
+			}
+		}
+
 		// J23 for 2005, a year the class computes: 1000 Haben on 8400 (its annual-return line
 		// 33/2) in 05/2005 gives that line 1000; the tax total 3006001 adds it up and line
 		// 3009201 takes it over (1000 each); saving stores the year's return.

@@ -117,7 +117,8 @@ namespace PeriodenAbschluss
 
 		/// <summary>
 		/// The panel lists the stored returns, or (new) the open months or quarters: it shows only
-		/// the tab of its list, so the others are put back first.
+		/// the tab of its list, so the others are put back first. Mono's tab control hides a page put
+		/// back, and shows none of them as the pages before it are removed: they are shown.
 		/// </summary>
 		private void Liste(bool neu)
 		{
@@ -126,7 +127,10 @@ namespace PeriodenAbschluss
 			foreach (TabPage seite in new TabPage[] { ucSuchPanel.tabUStVa, ucSuchPanel.tabQuartal, ucSuchPanel.tabPeriode })
 			{
 				if (!ucSuchPanel.tabControl1.TabPages.Contains(seite))
+				{
 					ucSuchPanel.tabControl1.TabPages.Add(seite);
+					seite.Show();
+				}
 			}
 			ucSuchPanel.SucheBeginnen();
 		}

@@ -397,5 +397,62 @@ namespace Fenvito.Tests
 				Assert.False(daten.Protected);
 			}
 		}
+
+		/// <summary>
+		/// The DATEV window (licensed; made as the tests make licensed windows, then its constructor's
+		/// steps), shown, on settings saved for March 2024 with one booking in March: its four buttons
+		/// lie inside the transfer page, each the control at its middle, and a mouse click on "Daten
+		/// übernehmen" takes the booking over and lists its movement.
+		/// </summary>
+		[Fact]
+		public void DatevKnöpfeImFenster()
+		{
+			Leeren();
+			Benutzerverwaltung.User u = BuchungModulTests.Einrichten();
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			try
+			{
+				BuchungModulTests.Buchung(u, new BuchungModul.Sitzung(u), 1200, 8400, 119m, 3).StandardBuchungVerbuchen();
+				Einrichtung(Ordner()).Save();
+				using (DatevFormular f = PPSRessourcenTests.Fenster<DatevFormular>())
+				{
+					Type t = typeof(DatevFormular);
+					Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+					t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+					typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null).Invoke(f, new[] { null, feld("tcDatev"), false });
+					System.Windows.Forms.ToolBar leiste = (System.Windows.Forms.ToolBar)typeof(FenvitoBaseForm).GetField("toolBar", alle).GetValue(f);
+					leiste.Buttons.Clear();
+					foreach (string knopf in new[] { "buBearbeiten", "buSpeichern", "buVerwerfen", "buTrenner", "buHilfe", "buBeenden" })
+						leiste.Buttons.Add((System.Windows.Forms.ToolBarButton)typeof(FenvitoBaseForm).GetField(knopf, alle).GetValue(f));
+					((FenvitoComboBox)feld("cobKontonummern")).Items.AddRange(EnumWrapper.GetValues(typeof(Kontonummern)));
+					FenvitoComboBox daten = (FenvitoComboBox)feld("cobDaten");
+					daten.Items.AddRange(DatevSchema.GetValues());
+					daten.SelectedIndexChanged += delegate { t.GetMethod("DatenLaden", alle).Invoke(f, null); };
+					System.Windows.Forms.Button übernehmen = (System.Windows.Forms.Button)feld("buÜbernehmen");
+					übernehmen.Click += delegate { t.GetMethod("Ausführen", alle).Invoke(f, new object[] { (System.Windows.Forms.MethodInvoker)delegate {
+						DatevFormular.Übernehmen((DatevSchema)daten.SelectedItem, (DatevEinrichtung)feld("einrichtung")); } }); };
+					t.GetField("einrichtung", alle).SetValue(f, new DatevEinrichtung(DatevEinrichtung.GetEinrichtung().ID));
+					t.GetMethod("MaskenLaden", alle).Invoke(f, null);
+					t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+					daten.SelectedItem = DatevSchema.Bewegungsdaten;
+					f.Show();
+
+					System.Windows.Forms.TabPage seite = (System.Windows.Forms.TabPage)feld("tabAuslagerung");
+					foreach (string knopf in new[] { "buÜbernehmen", "buExportieren", "buDatenLöschen", "buZurücksetzen" })
+					{
+						System.Windows.Forms.Control b = (System.Windows.Forms.Control)feld(knopf);
+						Assert.True(seite.ClientRectangle.Contains(b.Bounds), knopf + " " + b.Bounds + " in " + seite.ClientRectangle);
+						Assert.Same(b, seite.GetChildAtPoint(new System.Drawing.Point(b.Left + b.Width / 2, b.Top + b.Height / 2)));
+					}
+					PPSRessourcenTests.MausNachrichten(übernehmen, new System.Drawing.Point(übernehmen.Width / 2, übernehmen.Height / 2), false);
+					Assert.Single(((System.Windows.Forms.ListView)feld("lvDaten")).Items);
+					Assert.Equal("1", Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT COUNT(*) FROM datevbewegungsdaten"));
+				}
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
 	}
 }

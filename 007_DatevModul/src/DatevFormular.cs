@@ -418,6 +418,8 @@ namespace DatevModul
 			lvDaten.FullRowSelect = true;
 			lvDaten.SetBounds(8, 48, 736, 390);
 			lvDaten.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			// The page's size in the tab control, from which the anchors take their distances (not its first 200 x 100).
+			tabAuslagerung.Size = new System.Drawing.Size(753, 495);
 			string[] knöpfe = { "Daten übernehmen", "DATEV-Datei erstellen", "Daten löschen", "Zurücksetzen" };
 			Button[] buttons = { buÜbernehmen, buExportieren, buDatenLöschen, buZurücksetzen };
 			for (int i = 0; i < buttons.Length; i++)

@@ -1239,6 +1239,63 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J9 from the posting dialog as its user runs it: the OP tab, Neu, the session picked, customer
+		/// 10001 and the bank 1200, the Anzahlung button: in the down payment dialog the invoice number
+		/// "99", which no invoice has, is refused; "1" (customer 10001's invoice of 1000 net at 19 %,
+		/// pro-forma amount 238) fills the mask, and OK books the down payment: 1200 S 238, customer H
+		/// 238 with its open item, 1593 S 238 against 1717 H 200 and 1776 H 38.
+		/// </summary>
+		[Fact]
+		public void AnzahlungImBuchungsdialog()
+		{
+			User u = Einrichten();
+			IKontoInterface kunde = Kunde(u);
+			Datenbank.Sql("DELETE FROM einkaufbeleg; DELETE FROM einkaufartikelpositionen;"
+				+ "INSERT INTO einkaufbeleg (BelegID,BelegTyp,aBelegNummer,dateAusgang,GeschaeftspartnerID,ZahlungsbedingungID,fpProformaBetrag) VALUES"
+				+ " (1," + (int)BelegeModul.BelegTyp.Ausgangsrechnung + ",'1','2024-03-15',3,1,238);"
+				+ "INSERT INTO einkaufartikelpositionen (BelegID,SachkontoID,SteuerschluesselID,fpMenge,fpEinzelPreis) VALUES (1,2,3,1,1000);"
+				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES (15,1593,3,'Anzahlungen',0,1),(16,1717,3,'Erhaltene Anzahlungen',0,1);",
+				Datenbank.Tenant);
+			Sitzung s = new Sitzung(u);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			bool abgelehnt = false;
+			decimal netto = 0;
+			using (StandardbuchungDialog1 f = Buchungsdialog(u))
+			{
+				f.Show();
+				((System.Windows.Forms.TabControl)Feld(f, "tcFormular")).SelectedTab = (System.Windows.Forms.TabPage)Feld(f, "tabOP");
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu")));
+				((SitzungPicker)Feld(f, "ucSitzung2")).Sitzung = s;
+				((KontoPicker)Feld(f, "ucPersKonto")).Konto = kunde;
+				((KontoPicker)Feld(f, "ucSachkonto")).Konto = Konto(u, 1200);
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is ProformaAnzahlungDialog && d.DialogResult == System.Windows.Forms.DialogResult.None, d =>
+				{
+					BelegeModul.BelegPicker picker = (BelegeModul.BelegPicker)Feld(d, "ucProforma");
+					System.Windows.Forms.Control nummer = (System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(picker);
+					Func<string, bool> eintippen = text =>
+					{
+						nummer.Text = text;
+						System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+						typeof(System.Windows.Forms.Control).GetMethod("OnValidating", alle).Invoke(nummer, new object[] { e });
+						return e.Cancel;
+					};
+					abgelehnt = eintippen("99") && picker.Beleg == null;
+					eintippen("1");
+					netto = ((DecimalTextBox)Feld(d, "tbNetto")).Value;
+					((System.Windows.Forms.Button)Feld(d, "buBuchen")).PerformClick();
+				}, () => PPSRessourcenTests.Klicken(f, "buAnzahlung"))));
+			}
+			Assert.True(abgelehnt);
+			Assert.Equal(1000m, netto);
+			Assert.Equal(238m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
+			Assert.Equal(238m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=10001"));
+			Assert.Equal(238m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1593"));
+			Assert.Equal(200m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1717"));
+			Assert.Equal(38m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
+			Assert.Equal("238.0000|1", Wert("SELECT CONCAT(fpUmsatzHaben,'|',b.UrBelegID) FROM offene_posten op JOIN buchung b ON b.BuchungID=op.BuchungID"));
+		}
+
+		/// <summary>
 		/// The customers' dunning window (licensed) as its constructor sets it up: its search panel,
 		/// handed the user, lists the currencies by their short name and holds the tenant's, the euro,
 		/// which the window then loads: "EUR". Customer 10001's invoice of 1190 (March 2024) is

@@ -650,6 +650,41 @@ namespace Fenvito.Tests
 			Assert.Equal("1|1000.0000", Wert("SELECT CONCAT(MAHNSTUFE,'|',FPBETRAGM) FROM gedrucktemahn"));
 		}
 
+		// J11, opening the till as the main menu's Kasse does: the dialog shown, cash book 1 typed in
+		// its picker and OK → a new sheet of that book stored with its name "Kassensitzung <cashier>,
+		// <start>". The book's template receipt names the default customer 1, as the sales document
+		// window (bare) would enter it.
+		[Fact]
+		public void KassensitzungEröffnen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Save();
+			Datenbank.Sql("UPDATE einkaufbeleg SET GeschaeftspartnerID=1 WHERE BelegID=" + buch.VorlageBeleg.ID, Datenbank.Tenant);
+			buch.Save();
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			string name = null;
+			using (BelegeModul.Kasse.KassensitzungEröffnenDlg dlg = new BelegeModul.Kasse.KassensitzungEröffnenDlg())
+			{
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d == dlg, d =>
+				{
+					// a second time only where OK left it open: Abbrechen
+					if (name != null)
+					{
+						((System.Windows.Forms.Button)typeof(FenvitoDialog).GetField("buAbbrechen", alle).GetValue(dlg)).PerformClick();
+						return;
+					}
+					name = "Kassensitzung " + ((System.Windows.Forms.Control)Feld(dlg, "tbKassierer")).Text + ", " + ((System.Windows.Forms.Control)Feld(dlg, "tbStart")).Text;
+					FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(Feld(dlg, "ucKassenbuch")),
+						buch.Nummer.ToString(), System.Windows.Forms.DialogResult.None);
+					((System.Windows.Forms.Button)typeof(FenvitoDialog).GetField("buOK", alle).GetValue(dlg)).PerformClick();
+				}, () => dlg.ShowDialog())));
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
+			}
+			Assert.Equal("1|" + name, Wert("SELECT CONCAT(COUNT(*),'|',MAX(aBezeichnung)) FROM kassenblatt WHERE KassenbuchID=" + buch.ID));
+		}
+
 		// J11, closing the till: 523.80 in the till, 100 kept → an expense receipt of 423.80 to the
 		// chosen account; the sheet is closed and posted.
 		[Fact]

@@ -73,7 +73,6 @@ namespace BelegeModul.Kasse {
                 if (ucKassenbuch.Kassenbuch.GetAktuelleSitzung() == null) { 
                     // Neue Kassensitzung erstellen und speichern
                     this.sitzung = new Kassenblatt(User.Current, ucKassenbuch.Kassenbuch);
-                    this.sitzung.Bezeichnung = "Kassensitzung " + tbKassierer.Text + ", " + tbStart.Text;
                 }
                 else {
                     // Sitzung ist vorhanden
@@ -85,6 +84,9 @@ namespace BelegeModul.Kasse {
                     // order after saving.
                     sitzung.Kassenbuch.QueryEditmode();
                     this.sitzung.QueryEditmode();
+                    // a new sheet's name, once QueryEditmode has read its row (inserted without one) again
+                    if (this.sitzung.IsNew)
+                        this.sitzung.Bezeichnung = "Kassensitzung " + tbKassierer.Text + ", " + tbStart.Text;
                     this.sitzung.Anfangsbestand = tbAnfangsbestand.Value;
                     // The session is saved before stock and totals are recalculated, then the cash
                     // book is saved last.

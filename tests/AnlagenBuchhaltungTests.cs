@@ -264,6 +264,57 @@ namespace Fenvito.Tests
 			Assert.Equal(Wert("SELECT CONCAT(AnlagegutID, '|500.0000') FROM anlagegut"), Wert("SELECT GROUP_CONCAT(IFNULL(AnlagegutID, 'NULL'), '|', fpBetrag) FROM abzuschreibung"));
 		}
 
+		/// <summary>
+		/// The asset categories window (licensed; made as the tests make licensed windows, then its
+		/// constructor's steps), shown: the category Maschinen (below the root, as its Neu adds one)
+		/// picked in its tree, Bearbeiten, the accounts 440 and 4830 typed into its account pickers,
+		/// Speichern: the category stores both accounts. The asset window, Neu and the category picked,
+		/// shows them.
+		/// </summary>
+		[Fact]
+		public void KategorieKontenImFenster()
+		{
+			Leer();
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES"
+				+ " (20,440,3,'Maschinen',0,0),(21,4830,3,'Abschreibungen auf Sachanlagen',0,4);", Datenbank.Tenant);
+			Kategorie maschinen = new Kategorie(u, 1).AddChild("Maschinen");
+			ErsteEinrichtung();
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(KategorienForm);
+			using (KategorienForm f = PPSRessourcenTests.Fenster<KategorienForm>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				KategorieSuchPanel panel = (KategorieSuchPanel)feld("kategorieSuchPanel1");
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null).Invoke(f, new[] { panel, feld("tcKategorien"), false });
+				t.GetMethod("Init", alle).Invoke(f, new object[] { false });
+				((EditableListView)feld("lvAnlagegut")).Empty();
+				panel.User = u;
+				panel.Init();
+				panel.SucheBeginnen();
+				System.Windows.Forms.TreeView baum = panel.treeKategorien;
+				baum.AfterSelect += (System.Windows.Forms.TreeViewEventHandler)Delegate.CreateDelegate(typeof(System.Windows.Forms.TreeViewEventHandler), f, t.GetMethod("treeKategorien_AfterSelect", alle));
+				baum.BeforeSelect += (System.Windows.Forms.TreeViewCancelEventHandler)Delegate.CreateDelegate(typeof(System.Windows.Forms.TreeViewCancelEventHandler), f, t.GetMethod("treeKategorien_BeforeSelect", alle));
+				t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+				f.Show();
+				baum.SelectedNode = baum.Nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => (int)n.Tag == maschinen.ID);
+				PPSRessourcenTests.Klicken(f, "buBearbeiten");
+				foreach (string[] konto in new[] { new[] { "ucAnlagekonto", "440" }, new[] { "ucAbschreibungskonto", "4830" } })
+					FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(feld(konto[0])), konto[1], System.Windows.Forms.DialogResult.None);
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
+			}
+			Assert.Equal("20|21", Wert("SELECT CONCAT(IFNULL(AnlageKontoID,'NULL'),'|',IFNULL(AbschrKontoID,'NULL')) FROM anlagenkategorien WHERE KategorieID=" + maschinen.ID));
+			using (AnlagenBuchhaltung.AnlagenGutForm f = AnlagenFenster(0))
+			{
+				Func<string, object> feld = name => typeof(AnlagenBuchhaltung.AnlagenGutForm).GetField(name, alle).GetValue(f);
+				PPSRessourcenTests.Klicken(f, "buNeu");
+				((EditableComboBox)feld("cobKategorie")).SetSelectedValueDBKey(maschinen.ID);
+				BasePicker anlagekonto = (BasePicker)feld("ucAnlagenkonto");
+				Assert.Equal("440|Maschinen|4830", anlagekonto.Nummer + "|" + anlagekonto.Bezeichnung + "|" + ((BasePicker)feld("ucAbschreibungskonto")).Nummer);
+			}
+		}
+
 		[Fact]
 		public void KategorieUnterkategorieImNestedSet()
 		{

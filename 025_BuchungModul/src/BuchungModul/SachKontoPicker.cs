@@ -78,6 +78,13 @@ namespace BuchungModul
 			} 
 		}
 
+		/// <summary>The account's ID as the windows read and set it (KontoID; 0 or less sets no account).</summary>
+		public override int DatensatzID
+		{
+			get { return KontoID; }
+			set { KontoID = DatensatzToolkit.IsValidID(value) ? value : -1; }
+		}
+
 		public KontoFunktion Funktion
 		{
 			get { return kontoFunktion; }

@@ -650,6 +650,41 @@ namespace Fenvito.Tests
 			Assert.Equal("1|1000.0000", Wert("SELECT CONCAT(MAHNSTUFE,'|',FPBETRAGM) FROM gedrucktemahn"));
 		}
 
+		// J11, opening the till as the main menu's Kasse does: the dialog shown, cash book 1 typed in
+		// its picker and OK → a new sheet of that book stored with its name "Kassensitzung <cashier>,
+		// <start>". The book's template receipt names the default customer 1, as the sales document
+		// window (bare) would enter it.
+		[Fact]
+		public void KassensitzungEröffnen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Save();
+			Datenbank.Sql("UPDATE einkaufbeleg SET GeschaeftspartnerID=1 WHERE BelegID=" + buch.VorlageBeleg.ID, Datenbank.Tenant);
+			buch.Save();
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			string name = null;
+			using (BelegeModul.Kasse.KassensitzungEröffnenDlg dlg = new BelegeModul.Kasse.KassensitzungEröffnenDlg())
+			{
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d == dlg, d =>
+				{
+					// a second time only where OK left it open: Abbrechen
+					if (name != null)
+					{
+						((System.Windows.Forms.Button)typeof(FenvitoDialog).GetField("buAbbrechen", alle).GetValue(dlg)).PerformClick();
+						return;
+					}
+					name = "Kassensitzung " + ((System.Windows.Forms.Control)Feld(dlg, "tbKassierer")).Text + ", " + ((System.Windows.Forms.Control)Feld(dlg, "tbStart")).Text;
+					FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(Feld(dlg, "ucKassenbuch")),
+						buch.Nummer.ToString(), System.Windows.Forms.DialogResult.None);
+					((System.Windows.Forms.Button)typeof(FenvitoDialog).GetField("buOK", alle).GetValue(dlg)).PerformClick();
+				}, () => dlg.ShowDialog())));
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
+			}
+			Assert.Equal("1|" + name, Wert("SELECT CONCAT(COUNT(*),'|',MAX(aBezeichnung)) FROM kassenblatt WHERE KassenbuchID=" + buch.ID));
+		}
+
 		// J11, closing the till: 523.80 in the till, 100 kept → an expense receipt of 423.80 to the
 		// chosen account; the sheet is closed and posted.
 		[Fact]
@@ -1236,6 +1271,63 @@ namespace Fenvito.Tests
 			Assert.Equal(100m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1717"));
 			Assert.Equal(19m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
 			Assert.Equal("119.0000|1", Wert("SELECT CONCAT(fpUmsatzHaben,'|',b.UrBelegID) FROM offene_posten op JOIN buchung b ON b.BuchungID=op.BuchungID"));
+		}
+
+		/// <summary>
+		/// J9 from the posting dialog as its user runs it: the OP tab, Neu, the session picked, customer
+		/// 10001 and the bank 1200, the Anzahlung button: in the down payment dialog the invoice number
+		/// "99", which no invoice has, is refused; "1" (customer 10001's invoice of 1000 net at 19 %,
+		/// pro-forma amount 238) fills the mask, and OK books the down payment: 1200 S 238, customer H
+		/// 238 with its open item, 1593 S 238 against 1717 H 200 and 1776 H 38.
+		/// </summary>
+		[Fact]
+		public void AnzahlungImBuchungsdialog()
+		{
+			User u = Einrichten();
+			IKontoInterface kunde = Kunde(u);
+			Datenbank.Sql("DELETE FROM einkaufbeleg; DELETE FROM einkaufartikelpositionen;"
+				+ "INSERT INTO einkaufbeleg (BelegID,BelegTyp,aBelegNummer,dateAusgang,GeschaeftspartnerID,ZahlungsbedingungID,fpProformaBetrag) VALUES"
+				+ " (1," + (int)BelegeModul.BelegTyp.Ausgangsrechnung + ",'1','2024-03-15',3,1,238);"
+				+ "INSERT INTO einkaufartikelpositionen (BelegID,SachkontoID,SteuerschluesselID,fpMenge,fpEinzelPreis) VALUES (1,2,3,1,1000);"
+				+ "INSERT INTO sachkonto (SachKontoID,Nummer,SKRNummer,aBezeichnung,eFunktion,KontoKlasse) VALUES (15,1593,3,'Anzahlungen',0,1),(16,1717,3,'Erhaltene Anzahlungen',0,1);",
+				Datenbank.Tenant);
+			Sitzung s = new Sitzung(u);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			bool abgelehnt = false;
+			decimal netto = 0;
+			using (StandardbuchungDialog1 f = Buchungsdialog(u))
+			{
+				f.Show();
+				((System.Windows.Forms.TabControl)Feld(f, "tcFormular")).SelectedTab = (System.Windows.Forms.TabPage)Feld(f, "tabOP");
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buNeu")));
+				((SitzungPicker)Feld(f, "ucSitzung2")).Sitzung = s;
+				((KontoPicker)Feld(f, "ucPersKonto")).Konto = kunde;
+				((KontoPicker)Feld(f, "ucSachkonto")).Konto = Konto(u, 1200);
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is ProformaAnzahlungDialog && d.DialogResult == System.Windows.Forms.DialogResult.None, d =>
+				{
+					BelegeModul.BelegPicker picker = (BelegeModul.BelegPicker)Feld(d, "ucProforma");
+					System.Windows.Forms.Control nummer = (System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(picker);
+					Func<string, bool> eintippen = text =>
+					{
+						nummer.Text = text;
+						System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+						typeof(System.Windows.Forms.Control).GetMethod("OnValidating", alle).Invoke(nummer, new object[] { e });
+						return e.Cancel;
+					};
+					abgelehnt = eintippen("99") && picker.Beleg == null;
+					eintippen("1");
+					netto = ((DecimalTextBox)Feld(d, "tbNetto")).Value;
+					((System.Windows.Forms.Button)Feld(d, "buBuchen")).PerformClick();
+				}, () => PPSRessourcenTests.Klicken(f, "buAnzahlung"))));
+			}
+			Assert.True(abgelehnt);
+			Assert.Equal(1000m, netto);
+			Assert.Equal(238m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200"));
+			Assert.Equal(238m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=10001"));
+			Assert.Equal(238m, Betrag("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1593"));
+			Assert.Equal(200m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1717"));
+			Assert.Equal(38m, Betrag("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1776"));
+			Assert.Equal("238.0000|1", Wert("SELECT CONCAT(fpUmsatzHaben,'|',b.UrBelegID) FROM offene_posten op JOIN buchung b ON b.BuchungID=op.BuchungID"));
 		}
 
 		/// <summary>

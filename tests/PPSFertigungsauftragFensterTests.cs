@@ -296,6 +296,54 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The edit window on a released order (as the order window's Bearbeiten opens it) whose operation 2 has its
+		/// setup clock running: Bearbeiten with no position picked does nothing; its Faktura tab lists operation 2's
+		/// time recording, running, and the total; its position list shows the order's operations 2 and 3 under the
+		/// order's row; operation 2 picked and right-clicked, the list's menu offers "Betriebsdatenerfassung", which
+		/// opens the BDE dialog.
+		/// </summary>
+		[Fact]
+		public void EditFensterPositionslisteUndZeiterfassung()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9317, 10m, 0m, "3");
+			new PPS.Fertigungsaufträge.BDE.Zeiterfassung(ag, 0, 0).StarteTA();
+			// the clock runs a second (the database's time counts whole seconds)
+			System.Threading.Thread.Sleep(1100);
+			Fertigungsauftrag fa = new Fertigungsauftrag(ag.FEAuftrag.ID);
+			using (FertigungsauftragEditForm f = EditFenster(fa))
+			{
+				f.Show();
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buBearbeiten")));
+				Func<string, object> feld = name => typeof(FertigungsauftragEditForm).GetField(name, alle).GetValue(f);
+				((System.Windows.Forms.TabControl)feld("tcFormular")).SelectedTab = (System.Windows.Forms.TabPage)feld("tabFaktura");
+				object panel = feld("ucZeiterfassung");
+				System.Windows.Forms.ListView zeiten = (System.Windows.Forms.ListView)panel.GetType().GetField("lvZeiterfassung", alle).GetValue(panel);
+				Assert.Equal(new[] { "2 Drehen seit", "Summe  " }, zeiten.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.SubItems[0].Text + " " + i.SubItems[2].Text + " "
+					+ i.SubItems[i.SubItems.Count - 1].Text.Split(' ')[0]));
+
+				FertigungsauftragListView positionen = (FertigungsauftragListView)feld("lvPositionen");
+				System.Windows.Forms.TreeListViewItem[] unter = positionen.Items[0].Items.Cast<System.Windows.Forms.TreeListViewItem>().ToArray();
+				Assert.Equal(new[] { "2", "3" }, unter.Select(i => (FertigungsauftragPosition)i.Tag).Where(p => p.Typ == PPS.Planung.Technologien.PositionsTyp.Arbeitsgang).Select(p => p.PositionsNummer));
+				System.Windows.Forms.TreeListViewItem ag2 = unter.Single(i => ((FertigungsauftragPosition)i.Tag).ID == ag.ID);
+				PPSRessourcenTests.MausKlick(positionen, ag2.Index, 8, false);
+				System.Windows.Forms.ContextMenu menü = (System.Windows.Forms.ContextMenu)typeof(FertigungsauftragListView).GetField("contextMenu", alle).GetValue(positionen);
+				System.Windows.Forms.MenuItem bde = (System.Windows.Forms.MenuItem)typeof(FertigungsauftragListView).GetField("miBde", alle).GetValue(positionen);
+				bool angeboten = false;
+				menü.Popup += delegate { angeboten = bde.Enabled; positionen.BeginInvoke((Action)(() => typeof(System.Windows.Forms.ContextMenu).GetMethod("Hide", alle).Invoke(menü, null))); };
+				System.Drawing.Rectangle r = ag2.Bounds;
+				typeof(System.Windows.Forms.Control).GetMethod("OnMouseUp", alle).Invoke(positionen, new object[] {
+					new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Right, 1, r.X + 8, r.Y + r.Height / 2, 0) });
+				Assert.True(angeboten);
+				PPS.Fertigungsaufträge.BDE.BDEDialog dialog = null;
+				FenvitoTests.MitAntwort(d => d is PPS.Fertigungsaufträge.BDE.BDEDialog && d.DialogResult == System.Windows.Forms.DialogResult.None,
+					d => { dialog = (PPS.Fertigungsaufträge.BDE.BDEDialog)d; d.DialogResult = System.Windows.Forms.DialogResult.Cancel; }, bde.PerformClick);
+				Assert.Equal("Betriebsdatenerfassung für Drehen", dialog.Text);
+			}
+			AuftragUndTechnologieLöschen(fa.ID, "T-9317");
+		}
+
+		/// <summary>
 		/// Deletes the order, then its master technology (found by its number): the tenant holds at
 		/// most 100 technologies (the demo limit), and the suite's other tests keep nearly as many.
 		/// </summary>

@@ -227,10 +227,9 @@ namespace PPS.Fertigungsaufträge
 			if (this.aktAuftrag.IsNew)
 				return;
 
-			if (this.lvPositionen.Items.Count == 0)
+			if (this.lvPositionen.SelectedItems.Count == 0)
 				return;
 
-			// Uses the first selected item; the check above only makes sure the list has items.
 			System.Windows.Forms.TreeListViewItem EditItem = this.lvPositionen.SelectedItems[0];
 			FertigungsauftragPosition SelectedPosition = ((FertigungsauftragPosition)((System.Windows.Forms.ListViewItem)(EditItem)).Tag);
 			this.aktAuftrag.PositionBearbeiten(SelectedPosition);

@@ -98,7 +98,7 @@ namespace PPS.Fertigungsaufträge
 			this.chStatusMenge = new ColumnHeader();
 			this.chIstMenge = new ColumnHeader();
 			this.chSollMenge = new ColumnHeader();
-			this.lvPositionen = new FertigungsauftragListView();
+			this.lvPositionen = new FertigungsauftragListView(this.components);
 			this.chMehrarbeitMenge = new ColumnHeader();
 			this.chNacharbeitMenge = new ColumnHeader();
 			this.chAusschussMenge = new ColumnHeader();

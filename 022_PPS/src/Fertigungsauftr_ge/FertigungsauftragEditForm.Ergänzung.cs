@@ -227,6 +227,7 @@ namespace PPS.Fertigungsaufträge
 				ucHistoryMaschine.Protected = false;
 				buBDEKorrektur.Protected = false;
 				ucBelegzuordnung.Init(aktAuftrag, aktAuftrag.BelegZuordnungCollection);
+				ucZeiterfassung.Init(this, aktAuftrag);
 				if (!aktAuftrag.IsLoading)
 					tcGanzUnten_SelectedIndexChanged(null, null);
 				// The lazy tabs are stale for the order as now shown; the open one reloads at once.

@@ -569,6 +569,41 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J17 in its window (made as the tests make licensed windows, then its constructor's steps for one order, as the
+		/// order window opens it; shown): from Monday 07:00 Vorwärts twice, Speichern, Rückwärts, the saved plan picked in the
+		/// list (the backward one leaves it), Vorwärts again and the window closed: the order keeps the one saved plan,
+		/// 07:00–15:30.
+		/// </summary>
+		[Fact]
+		public void GrobplanungImFensterNurGespeicherte()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17013, MaschineMitSchicht());
+			PPS.Planung.Kapazitätsplanung.GrobplanungFormular f = PPSRessourcenTests.Fenster<PPS.Planung.Kapazitätsplanung.GrobplanungFormular>();
+			typeof(PPS.Planung.Kapazitätsplanung.GrobplanungFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
+			Func<string, object> feld = name => typeof(PPS.Planung.Kapazitätsplanung.GrobplanungFormular).GetField(name, alle).GetValue(f);
+			PPS.Planung.Kapazitätsplanung.GrobplanungSuchPanel panel = (PPS.Planung.Kapazitätsplanung.GrobplanungSuchPanel)feld("suchPanel");
+			panel.ucAufträge.Fertigungsauftrag = fa;
+			f.Show();
+			((FenvitoDateTimePicker)feld("dtDatum")).Value = new DateTime(2027, 1, 4, 7, 0, 0);
+			Action<string> klick = knopf => ((System.Windows.Forms.Button)feld(knopf)).PerformClick();
+
+			klick("buVorwärts");
+			klick("buVorwärts");
+			klick("buSpeichern");
+			int gespeichert = ((PPS.Planung.Kapazitätsplanung.Grobplanung)feld("planung")).ID;
+			klick("buRückwärts");
+			Assert.Equal(2, panel.GrobplanungListView.Items.Count);
+			panel.GrobplanungListView.FindByTag(gespeichert).Selected = true;
+			Assert.Equal(gespeichert, (int)Assert.Single(panel.GrobplanungListView.Items.Cast<System.Windows.Forms.ListViewItem>()).Tag);
+			klick("buVorwärts");
+			f.Close();
+
+			Assert.Equal(gespeichert + "|2027-01-04 07:00:00|2027-01-04 15:30:00", Db.gettext("SELECT GROUP_CONCAT(CONCAT(GrPlID,'|',dateVon,'|',dateBis)) FROM grobplanung WHERE AuftragID=@a", new Parameter("a", fa.ID)));
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(fa.ID, "T-17013");
+		}
+
+		/// <summary>
 		/// J18: an order whose material is disposed can't be unscheduled (its disposition goes first);
 		/// its status stays.
 		/// </summary>

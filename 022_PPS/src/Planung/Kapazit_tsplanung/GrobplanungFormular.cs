@@ -48,17 +48,40 @@ namespace PPS.Planung.Kapazitätsplanung
 				FenvitoEvents.Notification(Sprachtools.Translate("Bitte wählen Sie einen Fertigungsauftrag aus."));
 				return;
 			}
-			Grobplanung gp = new Grobplanung(fa.ID, vorwärts ? Planungstyp.vorwärts : Planungstyp.rückwärts);
-			this.planung = this.chart.Visualisieren(fa, vorwärts, this.dtDatum.Value, gp);
+			PlanungVerwerfen();
+			this.planung = new Grobplanung(fa.ID, vorwärts ? Planungstyp.vorwärts : Planungstyp.rückwärts);
+			this.planung = this.chart.Visualisieren(fa, vorwärts, this.dtDatum.Value, this.planung);
 			this.suchPanel.SucheBeginnen();
+		}
+
+		/// <summary>The plan shown is let go: one not saved is rejected (Grobplanung stores its row when it is made), and its row leaves the list.</summary>
+		private void PlanungVerwerfen()
+		{
+			Grobplanung alt = this.planung;
+			this.planung = null;
+			if (alt != null && alt.IsNew)
+			{
+				alt.Reject();
+				this.suchPanel.GrobplanungListView.DeleteItem(alt.ID);
+			}
 		}
 
 		private void suchPanel_Auswahl(object sender, EventArgs e)
 		{
 			if (this.suchPanel.GrobplanungListView.SelectedItems.Count != 1)
 				return;
-			this.planung = new Grobplanung((int)this.suchPanel.GrobplanungListView.SelectedItems[0].Tag);
+			int id = (int)this.suchPanel.GrobplanungListView.SelectedItems[0].Tag;
+			if (this.planung != null && this.planung.ID == id)
+				return;
+			PlanungVerwerfen();
+			this.planung = new Grobplanung(id);
 			this.chart.GeplantenAuftragAnzeigen(this.planung);
+		}
+
+		protected override void OnClosed(EventArgs e)
+		{
+			PlanungVerwerfen();
+			base.OnClosed(e);
 		}
 
 		private void buSpeichern_Click(object sender, EventArgs e)

@@ -60,6 +60,57 @@ namespace Fenvito.Tests
 				Assert.Equal(1.25m, ((DecimalTextBox)typeof(MaschinenstundensatzrechnungFormular).GetField("tbEnergiekostenBearbeitungszeitVariableKosten", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg)).Value);
 		}
 
+		/// <summary>
+		/// J23 from the machine window: "Drehbank 14" made there (Neu, Speichern) with 220 days a year of 1,5 h setup and 6 h
+		/// processing, upkeep of 3300 € a year and other costs of 3 € an hour of setup; Bearbeiten, MKSR: the dialog names its
+		/// two rate kinds, "Kalkulatorisch" picked; OK as it opens hands the imputed minute rates it shows (setup 5 €/h,
+		/// processing 2 €/h) to the machine, which Speichern stores (as the window shows them, with the tenant's decimals of
+		/// unit prices).
+		/// </summary>
+		[Fact]
+		public void MaschinenstundensatzImFensterÜbernehmen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			string arten = null;
+			decimal rüsten = 0, bearbeiten = 0;
+			Maschine m;
+			using (MaschinenFormular f = MaschinenFenster())
+			{
+				Func<string, object> feld = name => typeof(MaschinenFormular).GetField(name, alle).GetValue(f);
+				typeof(MaschinenFormular).GetMethod("Neu", alle).Invoke(f, null);
+				((System.Windows.Forms.TextBox)feld("tbBezeichnung")).Text = "Drehbank 14";
+				UntertypWählen(feld("ucUnterTyp"), "Maschine");
+				((EinheitenControl)feld("ucBenutzungZeitJahr")).Wert = 220m;
+				((EinheitenControl)feld("ucRüstzeitProTag")).Wert = 1.5m;
+				((EinheitenControl)feld("ucBearbeitungszeitProTag")).Wert = 6m;
+				((DecimalTextBox)feld("dtbInstandKostenProJahr")).Value = 3300m;
+				((DecimalTextBox)feld("dtbSonstkostenProStundeRüsten")).Value = 3m;
+				Knopf(f, "buSpeichern");
+				m = (Maschine)feld("aktMaschine");
+				Knopf(f, "buBearbeiten");
+				FenvitoTests.MitAntwort(d => d is MaschinenstundensatzrechnungFormular && d.DialogResult == System.Windows.Forms.DialogResult.None, d =>
+				{
+					Func<string, object> dfeld = name => typeof(MaschinenstundensatzrechnungFormular).GetField(name, alle).GetValue(d);
+					System.Windows.Forms.RadioButton k = (System.Windows.Forms.RadioButton)dfeld("raKalkulatorisch"), b = (System.Windows.Forms.RadioButton)dfeld("raBilanziell");
+					arten = k.Text + "=" + k.Checked + "|" + b.Text + "=" + b.Checked;
+					rüsten = ((DecimalTextBox)dfeld("tbMaschinenminutensatzRüstenKalkulatorischMaschinenstundensatz")).Value;
+					bearbeiten = ((DecimalTextBox)dfeld("tbMaschinenminutensatzBearbeitenKalkulatorischMaschinenstundensatz")).Value;
+					((System.Windows.Forms.Button)typeof(FenvitoDialog).GetProperty("OkButton", alle).GetValue(d)).PerformClick();
+				}, () => typeof(MaschinenFormular).GetMethod("OnToolbarButtonClick", alle).Invoke(f, new object[] {
+					new System.Windows.Forms.ToolBarButtonClickEventArgs((System.Windows.Forms.ToolBarButton)feld("buMSSR")) }));
+				Knopf(f, "buSpeichern");
+			}
+
+			Assert.Equal("Kalkulatorisch=True|Bilanziell=False", arten);
+			Assert.Equal(5m / 60, rüsten, 4);
+			Assert.Equal(2m / 60, bearbeiten, 4);
+			// the machine window shows (and so keeps) the rates with the tenant's decimals of unit prices
+			int nks = FenvitoEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS;
+			Maschine gespeichert = new Maschine(m.ID);
+			Assert.Equal(Math.Round(rüsten, nks), gespeichert.Kostenobjekt.KostenTA);
+			Assert.Equal(Math.Round(bearbeiten, nks), gespeichert.Kostenobjekt.KostenTSMasch);
+		}
+
 		[Fact]
 		public void MaschinenstundensatzSchrottwertÜberWiederbeschaffungWirdAbgewiesen()
 		{

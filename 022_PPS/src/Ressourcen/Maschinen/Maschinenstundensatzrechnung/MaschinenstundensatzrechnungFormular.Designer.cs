@@ -209,6 +209,9 @@ namespace PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung
 			this.raKalkulatorisch = new RadioButton();
 			this.raBilanziell = new RadioButton();
 			this.cbAnlagengutÜbernehmen = new CheckBox();
+			this.raKalkulatorisch.Text = "Kalkulatorisch";
+			this.raKalkulatorisch.Checked = true;
+			this.raBilanziell.Text = "Bilanziell";
 			this.tabMaschinenkostensatz = new TabPage();
 			this.label2 = new FenvitoLabel();
 			this.tbLaufzeitBearbeitenTageProJahr = new DecimalTextBox();

@@ -884,6 +884,51 @@ namespace Fenvito.Tests
 			Assert.True(gespeichert);
 		}
 
+		/// <summary>
+		/// J24 from the machine window: a user whose record names his staff record (Max Melder, saved as the employee window
+		/// saves him; the bare user management would name him) makes "Drehbank 15" there (Neu, Speichern) and clicks "Meldung";
+		/// a repair today 08:00–12:00 entered and OK: it is stored with his staff record and listed with him as its reporter.
+		/// </summary>
+		[Fact]
+		public void MeldungNenntPersonalDesBenutzers()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			User u = Datenbank.User;
+			PersonalModul.Personal max = new PersonalModul.Personal { Name = "Melder", Vorname = "Max" };
+			max.Save();
+			Db.nonquery("UPDATE User SET PersID=@p WHERE UserID=@u", new Parameter("p", max.ID), new Parameter("u", u.UserID));
+			try
+			{
+				using (MaschinenFormular f = MaschinenFenster())
+				{
+					Func<string, object> feld = name => typeof(MaschinenFormular).GetField(name, alle).GetValue(f);
+					typeof(MaschinenFormular).GetMethod("Neu", alle).Invoke(f, null);
+					((System.Windows.Forms.TextBox)feld("tbBezeichnung")).Text = "Drehbank 15";
+					UntertypWählen(feld("ucUnterTyp"), "Maschine");
+					Knopf(f, "buSpeichern");
+					Maschine m = (Maschine)feld("aktMaschine");
+					FenvitoTests.MitAntwort(d => d is MeldeDialog && d.DialogResult == System.Windows.Forms.DialogResult.None, d =>
+					{
+						Func<string, object> dfeld = name => typeof(MeldeDialog).GetField(name, alle).GetValue(d);
+						((System.Windows.Forms.ComboBox)dfeld("cbTyp")).SelectedItem = PPS.Enumerations.MeldungsTyp.Reparatur;
+						((System.Windows.Forms.DateTimePicker)dfeld("dtVon")).Value = DateTime.Today.AddHours(8);
+						((System.Windows.Forms.DateTimePicker)dfeld("dtBis")).Value = DateTime.Today.AddHours(12);
+						((System.Windows.Forms.Button)dfeld("buOK")).PerformClick();
+					}, () => typeof(MaschinenFormular).GetMethod("OnToolbarButtonClick", alle).Invoke(f, new object[] {
+						new System.Windows.Forms.ToolBarButtonClickEventArgs((System.Windows.Forms.ToolBarButton)feld("buMaschMeldung")) }));
+
+					Assert.Equal(max.ID.ToString(), Db.gettext("SELECT PersID FROM MaschinenMeldung WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+					System.Windows.Forms.ListView liste = (System.Windows.Forms.ListView)typeof(MeldungControl).GetField("lvMeldungen", alle).GetValue(feld("ucMeldungen"));
+					System.Windows.Forms.ListViewItem zeile = Assert.Single(liste.Items.Cast<System.Windows.Forms.ListViewItem>());
+					Assert.Equal("Reparatur|Max Melder", zeile.SubItems[0].Text + "|" + zeile.SubItems[3].Text);
+				}
+			}
+			finally
+			{
+				Db.nonquery("UPDATE User SET PersID=NULL WHERE UserID=@u", new Parameter("u", u.UserID));
+			}
+		}
+
 		/// <summary>J24: a repair is stored; a maintenance overlapping it on the same machine is refused.</summary>
 		[Fact]
 		public void MeldungUeberschneidungWirdAbgewiesen()

@@ -64,7 +64,7 @@ namespace PPS.Ressourcen
 			try
 			{
 				if (meldung == null)
-					Meldung.SaveNewMeldung(ressource.RessourcenHeaderID, Benutzerverwaltung.User.Current.UserID,
+					Meldung.SaveNewMeldung(ressource.RessourcenHeaderID, Benutzerverwaltung.User.Current.PersID,
 						new FenvitoDate(dtVon.Value), bis, tbText.Text, (MeldungsTyp)cbTyp.SelectedItem);
 				else
 					meldung.UpdateMeldung(meldung, meldung.BearbeiterID, bis, new FenvitoDate(dtVon.Value), tbText.Text, (MeldungsTyp)cbTyp.SelectedItem);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Reflection;
 using Benutzerverwaltung;
 using PPS.Fertigungsaufträge;
@@ -134,8 +135,8 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20: 30 minutes of setup on a machine the operation doesn't list, without asking: the
-		/// machine's own setup rate of 72 per hour gives 36.00.
+		/// J20: 30 seconds of setup on a machine the operation doesn't list, without asking: the
+		/// machine's own setup rate of 72 a minute gives 36.00.
 		/// </summary>
 		[Fact]
 		public void NachkalkulationRüstkosten()
@@ -148,6 +149,37 @@ namespace Fenvito.Tests
 				new WertEinheit(30m, Einheiten.GetEinheitByID(11)), tp, m, true);
 
 			Assert.Equal(36m, kosten);
+		}
+
+		/// <summary>
+		/// J20, the question for a resource the operation doesn't list, as the post-calculation dialog has NachKalkulation
+		/// price each booking: for 30 minutes of processing by Karl Kalk on operation 10 "Drehen" the question names him and
+		/// the operation and gives the rates per minute; 0,50 typed as processing rate and OK: 15,00 (30 minutes at 0,50 a
+		/// minute).
+		/// </summary>
+		[Fact]
+		public void NachkalkulationFragtNachRessourceUndMinutensatz()
+		{
+			User u = Datenbank.User;
+			PPS.Planung.Technologien.Technologie t = PPSPlanungTests.NeueTechnologie("T-9106", 1, 10);
+			PersonalModul.Personal karl = new PersonalModul.Personal { Name = "Kalk", Vorname = "Karl", PPSArbeitskraftAnlegen = true };
+			karl.Save();
+			PPS.Ressourcen.Arbeitskraft ak = new PPS.Ressourcen.Arbeitskraft("P" + karl.Nummer);
+			string frage = null;
+			decimal kosten = 0;
+
+			FenvitoTests.MitAntwort(f => f is PPS.Fertigungsaufträge.Kalkulation.Kostenquellenwahl && f.DialogResult == System.Windows.Forms.DialogResult.None, f =>
+			{
+				System.Windows.Forms.Control.ControlCollection felder = f.Controls[0].Controls;
+				frage = string.Join("|", felder.OfType<System.Windows.Forms.Label>().Select(l => l.Text));
+				felder.OfType<System.Windows.Forms.NumericUpDown>().ElementAt(1).Value = 0.5m;
+				felder.OfType<System.Windows.Forms.Button>().Single().PerformClick();
+			}, () => kosten = PPS.Fertigungsaufträge.Kalkulation.NachKalkulation.GetBearbeitungsKostenForRessource(
+				new WertEinheit(30m, Einheiten.GetEinheitByID((int)EEinheitenID.Minuten)), t.Positioncollection[0], ak, false));
+
+			Assert.Equal("Ressource|P" + karl.Nummer + " Kalk, Karl|Arbeitsgang|T-9106/10 Drehen|Rüstkosten (pro Minute)|Bearbeitungskosten (pro Minute)|Fixkosten", frage);
+			Assert.Equal(15m, kosten, 4);
+			new PPS.Planung.Technologien.Technologie(t.ID).Delete();
 		}
 
 		/// <summary>Post-calculation is for single resources: a team is refused.</summary>

@@ -5,9 +5,9 @@ using Fenvito.Globalization;
 namespace PPS.Fertigungsaufträge.Kalkulation
 {
 	/// <summary>
-	/// Asks for the cost rates of a resource the operation doesn't list: setup rate (per hour),
-	/// processing rate (per hour, wage rate for a worker, machine rate otherwise) and fixed cost,
-	/// preset from the resource's master data.
+	/// Asks for the cost rates of a resource the operation doesn't list, naming the resource and the
+	/// operation: setup rate (per minute, as NachKalkulation applies it), processing rate (per minute,
+	/// wage rate for a worker, machine rate otherwise) and fixed cost, preset from the resource's master data.
 	/// </summary>
 	public class Kostenquellenwahl : Form
 	{
@@ -23,8 +23,10 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			TableLayoutPanel tlp = new TableLayoutPanel();
 			tlp.Dock = DockStyle.Fill;
 			tlp.ColumnCount = 2;
-			Zeile(tlp, "Rüstkosten (pro Stunde)", nudTA);
-			Zeile(tlp, "Bearbeitungskosten (pro Stunde)", nudTS);
+			Zeile(tlp, "Ressource", Wert(iri.Nummer + " " + iri.Bezeichnung));
+			Zeile(tlp, "Arbeitsgang", Wert(techPos.Arbeitsgang.Nummer + " " + techPos.Arbeitsgang.Bezeichnung));
+			Zeile(tlp, "Rüstkosten (pro Minute)", nudTA);
+			Zeile(tlp, "Bearbeitungskosten (pro Minute)", nudTS);
 			Zeile(tlp, "Fixkosten", nudFix);
 			Button ok = new Button();
 			ok.Text = Sprachtools.Translate("OK");
@@ -40,10 +42,10 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			}
 		}
 
-		/// <summary>Setup rate per hour.</summary>
+		/// <summary>Setup rate per minute.</summary>
 		public decimal KostenTA { get { return nudTA.Value; } }
 
-		/// <summary>Processing rate per hour.</summary>
+		/// <summary>Processing rate per minute.</summary>
 		public decimal KostenTS { get { return nudTS.Value; } }
 
 		/// <summary>Fixed cost.</summary>
@@ -55,6 +57,14 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			nud.DecimalPlaces = 2;
 			nud.Maximum = decimal.MaxValue;
 			return nud;
+		}
+
+		private static Label Wert(string text)
+		{
+			Label lb = new Label();
+			lb.Text = text;
+			lb.AutoSize = true;
+			return lb;
 		}
 
 		private static void Zeile(TableLayoutPanel tlp, string text, Control feld)

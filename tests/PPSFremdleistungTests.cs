@@ -25,12 +25,13 @@ namespace Fenvito.Tests
 			get { return Datenbank.User.Datenbankverbindung; }
 		}
 
-		/// <summary>An operation of a released order that may be outsourced, with its outsourcing data, and a supplier.</summary>
+		/// <summary>An operation of a released order that may be outsourced, 10 pieces of it, with its outsourcing data, and a supplier.</summary>
 		private static FertigungsauftragPosition FremdArbeitsgang(int nummer, out int lieferantID)
 		{
 			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(nummer, 10m, 0m);
 			Db.nonquery("UPDATE techposition SET bCanFremd=1 WHERE PositionID=@p", new Parameter("p", ag.TechPosID));
-			Db.nonquery("UPDATE Fertigungsauftragsposition SET fpMengeFFWE=@we WHERE PositionID=@f", new Parameter("we", (int)EEinheitenID.Stück), new Parameter("f", ag.ID));
+			Db.nonquery("UPDATE Arbeitsgang SET bFremd=1 WHERE ArbeitsgangID=@g", new Parameter("g", ag.KomponentenID));
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET fpMengeFF=10, fpMengeFFWE=@we WHERE PositionID=@f", new Parameter("we", (int)EEinheitenID.Stück), new Parameter("f", ag.ID));
 			Db.InsertValues("fremdleistungtechposzuo", new Parameter("techPosID", ag.TechPosID), new Parameter("aArtikelBezeichnung", "Verzinken"));
 			Db.nonquery("DELETE FROM kunden WHERE Nummer=@n", new Parameter("n", 70000 + nummer % 1000));
 			lieferantID = Db.InsertValues_ID("kunden", new Parameter("Nummer", 70000 + nummer % 1000), new Parameter("eTyp", 2), new Parameter("aFirm1", "Verzinkerei"));
@@ -69,6 +70,15 @@ namespace Fenvito.Tests
 		/// </summary>
 		private static FertigungsauftragPosition Bestellen(int nummer, DateTime termin)
 		{
+			FertigungsauftragPosition ag;
+			Rabatt staffel = FestpreisStaffel(nummer, out ag);
+			FremdleistungController.BestellungAuslösen(staffel, new FenvitoDate(termin), ag, null, "", "", "", 10m, -1, true);
+			return ag;
+		}
+
+		/// <summary>The outsourced operation of order nummer with a "Festpreis ab" tier of its supplier, 10 × 5 €, and the tenant's purchase tax key.</summary>
+		private static Rabatt FestpreisStaffel(int nummer, out FertigungsauftragPosition ag)
+		{
 			User u = Datenbank.User;
 			Datenbank.Sql("SET FOREIGN_KEY_CHECKS=0; DELETE FROM fibuparameter; DELETE FROM steuerschluessel WHERE Nummer=9;"
 				+ "INSERT INTO steuerschluessel (SteuerschluesselID,Nummer,aBezeichnung,fpSteuersatz) VALUES (9,9,'Vorsteuer 19 %',19);"
@@ -76,16 +86,47 @@ namespace Fenvito.Tests
 				+ "INSERT IGNORE INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);", Datenbank.Tenant);
 			BuchungModulTests.FiBuParameterNeuLaden();
 			int lieferant;
-			FertigungsauftragPosition ag = FremdArbeitsgang(nummer, out lieferant);
+			ag = FremdArbeitsgang(nummer, out lieferant);
 			Rabatt staffel = new Rabatt(RabattCollection.TechnologiePositionStaffelpreise(ag.TechPosID));
 			staffel.LieferantID = lieferant;
 			staffel.RabattTyp = RabattTyp.FestpreisAbMenge;
+			// a purchase price, as the technology's position dialog enters its outsourcing tiers
+			staffel.WaWiBereich = WaWiBereich.Einkauf;
 			staffel.Menge = 10m;
 			staffel.Wert = 5m;
 			staffel.Save();
+			return staffel;
+		}
 
-			FremdleistungController.BestellungAuslösen(staffel, new FenvitoDate(termin), ag, null, "", "", "", 10m, -1, true);
-			return ag;
+		/// <summary>
+		/// J19 in the outsourcing dialog (as the order's position list opens it for the operation): its supplier and
+		/// tier "ab 10" marked, delivery in 7 days, "Neuer Beleg": the purchase order is made in the tenant's currency,
+		/// and the dialog shows it as made: the button opens it ("BE n öffnen"), its price is shown in the currency
+		/// (50,00 EUR), the delivery date can't be changed.
+		/// </summary>
+		[Fact]
+		public void BestellenImDialog()
+		{
+			FertigungsauftragPosition ag;
+			FestpreisStaffel(9165, out ag);
+			using (FremdfertigungsDialog dlg = new FremdfertigungsDialog(ag))
+			{
+				dlg.Show();
+				Func<string, object> feld = name => typeof(FremdfertigungsDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+				FenvitoDatePicker termin = (FenvitoDatePicker)feld("ucLiefertermin");
+				termin.FenvitoValue = new FenvitoDate(DateTime.Today.AddDays(7));
+				Button bestellen = (Button)feld("buBestellen");
+				Assert.Equal("Neuer Beleg", bestellen.Text);
+
+				Assert.Null(FenvitoTests.Hinweis(bestellen.PerformClick));
+
+				string beleg = Db.gettext("SELECT b.BelegNummer FROM Fremdleistung f JOIN bestellungartikelpositionen p ON p.BestellungArtikelPositionenID=f.BAPID JOIN EinkaufBeleg b ON b.BelegID=p.BestellungID WHERE f.FAPID=@f", new Parameter("f", ag.ID));
+				Assert.Equal("BE " + beleg + " öffnen", bestellen.Text);
+				ListView staffeln = (ListView)feld("lvStaffeln");
+				Assert.Equal("50,00 EUR", staffeln.Items[0].SubItems[((ColumnHeader)feld("chPreis")).Index].Text);
+				Assert.True(termin.Protected);
+				Assert.Equal(Datenbank.User.Mandant.WährungID.ToString(), Db.gettext("SELECT WaehrungID FROM EinkaufBeleg WHERE BelegNummer=@b", new Parameter("b", beleg)));
+			}
 		}
 
 		/// <summary>

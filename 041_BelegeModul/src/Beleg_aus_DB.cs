@@ -68,7 +68,7 @@ namespace BelegeModul
 			Laden(belegID);
 		}
 
-		/// <summary>A new document of this kind, stored at once (number = its key).</summary>
+		/// <summary>A new document of this kind in the tenant's currency, stored at once (number = its key).</summary>
 		public Beleg_aus_DB(User user, BelegTyp typ)
 		{
 			this.user = user;
@@ -78,7 +78,8 @@ namespace BelegeModul
 				new Parameter("BelegTyp", (int)typ),
 				new Parameter("dateAusgang", jetzt.Date),
 				new Parameter("dateErstellung", jetzt),
-				new Parameter("BearbeiterID", user.ID));
+				new Parameter("BearbeiterID", user.ID),
+				new Parameter("WaehrungID", user.Mandant.WährungID));
 			db.UpdateValues("einkaufbeleg", "BelegID=" + neu, new Parameter("aBelegNummer", neu.ToString()), new Parameter("BelegNummer", neu));
 			Laden(neu);
 			this.neu = true;

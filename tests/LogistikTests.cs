@@ -840,6 +840,44 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The vehicle window: a vehicle picked in its list, Bearbeiten, Insert in the reminders list:
+		/// the reminder dialog (ErinnerungsDlg), a reminder at 15000 km entered, OK stores it; Speichern,
+		/// and the vehicle picked again lists it (its reminders read again, a mileage reminder has no date).
+		/// </summary>
+		[Fact]
+		public void ErinnerungImFensterErfassen()
+		{
+			Fahrzeug fz = Fahrzeug("K-FP 7", 0);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (FuhrparkFormular f = FuhrparkFenster())
+			{
+				Func<string, object> feld = name => typeof(FuhrparkFormular).GetField(name, alle).GetValue(f);
+				f.Show();
+				SuchPanel suche = (SuchPanel)feld("fahrzeugSuchPanel1");
+				suche.SucheBeginnen();
+				Action wählen = () =>
+				{
+					suche.ActiveListView.SelectedItems.Clear();
+					suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == fz.ID).Selected = true;
+				};
+				wählen();
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				EditableListView liste = (EditableListView)feld("lvErinnerung");
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is ErinnerungsDlg, d =>
+				{
+					Func<string, Control> dfeld = name => (Control)typeof(ErinnerungsDlg).GetField(name, alle).GetValue(d);
+					dfeld("tbKmStand").Text = "15000";
+					dfeld("tbErinnerung").Text = "Inspektion";
+					((Button)typeof(FenvitoDialog).GetField("buOK", alle).GetValue(d)).PerformClick();
+				}, () => typeof(Control).GetMethod("OnKeyDown", alle).Invoke(liste, new object[] { new KeyEventArgs(Keys.Insert) }))));
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				wählen();
+				Assert.Equal("Inspektion", Assert.Single(liste.Items.Cast<ListViewItem>()).Text);
+			}
+			Assert.Equal("Inspektion|-|15000.0000|1", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',aErinnerung,IFNULL(dateErinnerungsdatum,'-'),fpKmStand,eArt) FROM Fahrzeugerinnerung WHERE FahrzeugID=" + fz.ID));
+		}
+
+		/// <summary>
 		/// Saving the settings window without a packer (the licensed window made without its
 		/// constructors, on its fields; the edit mode taken): nothing is saved and it stays in edit mode.
 		/// </summary>

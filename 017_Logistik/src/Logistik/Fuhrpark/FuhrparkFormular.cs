@@ -1910,10 +1910,10 @@ namespace Logistik.Fuhrpark
                 {
                     ListViewItem Erinnerungen = new ListViewItem(new string[this.lvErinnerung.Columns.Count]);
                     Erinnerungen.SubItems[this.cheribez.Index].Text = dr.GetString(eritab.aErinnerung.ColumnName);
-                    // A minimum DateTime means no date is set and is shown as blank. A reminder
+                    // A null date (a reminder by mileage) is shown as blank. A reminder
                     // mileage of "0" is blanked as well.
-                    DateTime datum = Convert.ToDateTime(dr.GetString(eritab.dateErinnerungsdatum.ColumnName));
-                    if (datum == DateTime.MinValue)
+                    FenvitoDate datum = dr.GetFenvitoDate(eritab.dateErinnerungsdatum.ColumnName);
+                    if (datum == null)
                     {
                         Erinnerungen.SubItems[this.cheriDatum.Index].Text = Sprachtools.Translate("");
                     }

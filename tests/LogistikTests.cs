@@ -640,6 +640,7 @@ namespace Fenvito.Tests
 				leiste.Buttons.Remove((ToolBarButton)feld(knopf.Item1));
 				leiste.Buttons.Insert(knopf.Item2, (ToolBarButton)feld(knopf.Item1));
 			}
+			leiste.Buttons.Remove((ToolBarButton)feld("buDrucken"));
 			((ToolBarButton)feld("buPrint")).Enabled = false;
 			leiste.ButtonClick += (ToolBarButtonClickEventHandler)methode(typeof(ToolBarButtonClickEventHandler), "toolBar_ButtonClick");
 			suche.fzGewählt += (FahrtenbuchSuchPanel.ehFzgewählt)methode(typeof(FahrtenbuchSuchPanel.ehFzgewählt), "ucsuchPanel_fzgewählt");
@@ -763,6 +764,21 @@ namespace Fenvito.Tests
 				}, () => PPSRessourcenTests.Klicken(f, "buPrint"))));
 			}
 			Assert.Equal(new[] { "AuswertungDlg", "AuswertungsConfigDlg" }, gezeigt);
+		}
+
+		/// <summary>
+		/// The trip log's tool bar holds one Drucken, the window's own (its reports, buPrint), not the
+		/// base's beside it, which prints nothing in this window.
+		/// </summary>
+		[Fact]
+		public void FahrtenbuchHatEinenDruckenKnopf()
+		{
+			using (FahrtenbuchFormular f = FahrtenbuchFenster())
+			{
+				ToolBar leiste = (ToolBar)typeof(FenvitoBaseForm).GetField("toolBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				Assert.Same(typeof(FahrtenbuchFormular).GetField("buPrint", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f),
+					Assert.Single(leiste.Buttons.Cast<ToolBarButton>(), b => b.Text == "Drucken"));
+			}
 		}
 
 		/// <summary>

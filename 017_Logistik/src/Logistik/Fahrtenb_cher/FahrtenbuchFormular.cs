@@ -842,6 +842,8 @@ namespace Logistik.Fahrtenbücher
 
 			toolBar.Buttons.Remove(buPrint);
 			toolBar.Buttons.Insert(10, buPrint);
+			// The window's own Drucken (its reports) takes the place of the base's.
+			toolBar.Buttons.Remove(buDrucken);
 
 			buPrint.Enabled = false;
 

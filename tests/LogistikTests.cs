@@ -640,6 +640,7 @@ namespace Fenvito.Tests
 				leiste.Buttons.Remove((ToolBarButton)feld(knopf.Item1));
 				leiste.Buttons.Insert(knopf.Item2, (ToolBarButton)feld(knopf.Item1));
 			}
+			leiste.Buttons.Remove((ToolBarButton)feld("buDrucken"));
 			((ToolBarButton)feld("buPrint")).Enabled = false;
 			leiste.ButtonClick += (ToolBarButtonClickEventHandler)methode(typeof(ToolBarButtonClickEventHandler), "toolBar_ButtonClick");
 			suche.fzGewählt += (FahrtenbuchSuchPanel.ehFzgewählt)methode(typeof(FahrtenbuchSuchPanel.ehFzgewählt), "ucsuchPanel_fzgewählt");
@@ -766,6 +767,21 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The trip log's tool bar holds one Drucken, the window's own (its reports, buPrint), not the
+		/// base's beside it, which prints nothing in this window.
+		/// </summary>
+		[Fact]
+		public void FahrtenbuchHatEinenDruckenKnopf()
+		{
+			using (FahrtenbuchFormular f = FahrtenbuchFenster())
+			{
+				ToolBar leiste = (ToolBar)typeof(FenvitoBaseForm).GetField("toolBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				Assert.Same(typeof(FahrtenbuchFormular).GetField("buPrint", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f),
+					Assert.Single(leiste.Buttons.Cast<ToolBarButton>(), b => b.Text == "Drucken"));
+			}
+		}
+
+		/// <summary>
 		/// The log book's Erinnerung and Ereignis open the vehicle window on the log book's vehicle
 		/// (FuhrparkFormular(int), made as the tests make licensed windows, then its constructor's
 		/// steps), shown: that vehicle in the mask and in edit mode, its events tab open with its
@@ -837,6 +853,44 @@ namespace Fenvito.Tests
 			}
 			Assert.Equal("Inspektion|119.0000", Datenbank.User.Datenbankverbindung.gettext("SELECT GROUP_CONCAT(CONCAT(aBezeichnung,'|',fpKosten)) FROM Fahrzeugereignisse WHERE FahrzeugID=" + fz.ID));
 			Assert.Equal("Bitte geben Sie eine gültige Zahl ein.", hinweis);
+		}
+
+		/// <summary>
+		/// The vehicle window: a vehicle picked in its list, Bearbeiten, Insert in the reminders list:
+		/// the reminder dialog (ErinnerungsDlg), a reminder at 15000 km entered, OK stores it; Speichern,
+		/// and the vehicle picked again lists it (its reminders read again, a mileage reminder has no date).
+		/// </summary>
+		[Fact]
+		public void ErinnerungImFensterErfassen()
+		{
+			Fahrzeug fz = Fahrzeug("K-FP 7", 0);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (FuhrparkFormular f = FuhrparkFenster())
+			{
+				Func<string, object> feld = name => typeof(FuhrparkFormular).GetField(name, alle).GetValue(f);
+				f.Show();
+				SuchPanel suche = (SuchPanel)feld("fahrzeugSuchPanel1");
+				suche.SucheBeginnen();
+				Action wählen = () =>
+				{
+					suche.ActiveListView.SelectedItems.Clear();
+					suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == fz.ID).Selected = true;
+				};
+				wählen();
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				EditableListView liste = (EditableListView)feld("lvErinnerung");
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is ErinnerungsDlg, d =>
+				{
+					Func<string, Control> dfeld = name => (Control)typeof(ErinnerungsDlg).GetField(name, alle).GetValue(d);
+					dfeld("tbKmStand").Text = "15000";
+					dfeld("tbErinnerung").Text = "Inspektion";
+					((Button)typeof(FenvitoDialog).GetField("buOK", alle).GetValue(d)).PerformClick();
+				}, () => typeof(Control).GetMethod("OnKeyDown", alle).Invoke(liste, new object[] { new KeyEventArgs(Keys.Insert) }))));
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				wählen();
+				Assert.Equal("Inspektion", Assert.Single(liste.Items.Cast<ListViewItem>()).Text);
+			}
+			Assert.Equal("Inspektion|-|15000.0000|1", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',aErinnerung,IFNULL(dateErinnerungsdatum,'-'),fpKmStand,eArt) FROM Fahrzeugerinnerung WHERE FahrzeugID=" + fz.ID));
 		}
 
 		/// <summary>

@@ -275,14 +275,10 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J22 in the VAT return window (licensed; made as the tests make licensed windows, then its
-		/// constructor's steps), shown, monthly returns: on opening the list of stored returns is shown;
-		/// after Neu the open months 3 and 4/2024 are shown, and a click on March works its return out
-		/// (1000 on 8400, Kz 81, and 190 on 1776: payable 190); Speichern stores it, and the list of
-		/// stored returns is shown again with it.
+		/// The VAT return window (licensed; made as the tests make licensed windows, then its
+		/// constructor's steps), monthly returns, on 1000 on 8400 (Kz 81) and 190 on 1776 in 03/2024.
 		/// </summary>
-		[Fact]
-		public void UStVoranmeldungImFenster()
+		private static UStVAFormular UStVAFenster()
 		{
 			User u = BuchungModulTests.Einrichten();
 			Datenbank.Sql("DELETE FROM ustpositionen; DELETE FROM ustvakontozuordnung; DELETE FROM ustva; DELETE FROM ustvapositionen;"
@@ -293,26 +289,46 @@ namespace Fenvito.Tests
 				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,GegenKonto,eKontoArtKonto,eKontoArtGegenKonto,fpUmsatzSoll,fpUmsatzHaben) VALUES (60,1776,10001,1,2,0,190);", Datenbank.Tenant);
 			Erlös(8400);
 			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-			using (UStVAFormular f = PPSRessourcenTests.Fenster<UStVAFormular>())
+			UStVAFormular f = PPSRessourcenTests.Fenster<UStVAFormular>();
+			Type t = typeof(UStVAFormular);
+			Func<string, object> feld = name => (t.GetField(name, alle) ?? typeof(FenvitoBaseForm).GetField(name, alle)).GetValue(f);
+			Func<string, EventHandler> handler = name => (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod(name, alle));
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			t.GetField("art", alle).SetValue(f, FiBuParameter.GetFibuParameter(u).UStVoranmeldung);
+			UStVASuchPanel panel = (UStVASuchPanel)feld("ucSuchPanel");
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { panel, feld("tcUStVA"), false });
+			ToolBar leiste = (ToolBar)feld("toolBar");
+			leiste.Buttons.Clear();
+			leiste.Buttons.AddRange(new[] { "buNeu", "buSpeichern", "buVerwerfen", "buLöschen", "buTrenner", "buDrucken", "buHilfe", "buBeenden" }.Select(n => (ToolBarButton)feld(n)).ToArray());
+			panel.UStVoranmeldung = (UStVoranmeldungArt)feld("art");
+			panel.UStVAListView.SelectedIndexChanged += handler("UStVAListView_SelectedIndexChanged");
+			panel.PeriodeListView.SelectedIndexChanged += handler("Zeitraum_SelectedIndexChanged");
+			panel.QuartalListView.SelectedIndexChanged += handler("Zeitraum_SelectedIndexChanged");
+			((Control)feld("tbAnrechnung")).Validated += delegate { t.GetMethod("Übernehmen", alle).Invoke(f, null); };
+			panel.tbSuchText.Text = "*";
+			t.GetMethod("Liste", alle).Invoke(f, new object[] { false });
+			t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+			return f;
+		}
+
+		private static object Feld(Form f, string name)
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			return (f.GetType().GetField(name, alle) ?? typeof(FenvitoBaseForm).GetField(name, alle)).GetValue(f);
+		}
+
+		/// <summary>
+		/// J22 in the VAT return window (UStVAFenster), shown: on opening the list of stored returns
+		/// is shown; after Neu the open months 3 and 4/2024 are shown, and a click on March works its
+		/// return out (payable 190); Speichern stores it, and the list of stored returns is shown
+		/// again with it.
+		/// </summary>
+		[Fact]
+		public void UStVoranmeldungImFenster()
+		{
+			using (UStVAFormular f = UStVAFenster())
 			{
-				Type t = typeof(UStVAFormular);
-				Func<string, object> feld = name => (t.GetField(name, alle) ?? typeof(FenvitoBaseForm).GetField(name, alle)).GetValue(f);
-				Func<string, EventHandler> handler = name => (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod(name, alle));
-				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
-				t.GetField("art", alle).SetValue(f, FiBuParameter.GetFibuParameter(u).UStVoranmeldung);
-				UStVASuchPanel panel = (UStVASuchPanel)feld("ucSuchPanel");
-				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { panel, feld("tcUStVA"), false });
-				ToolBar leiste = (ToolBar)feld("toolBar");
-				leiste.Buttons.Clear();
-				leiste.Buttons.AddRange(new[] { "buNeu", "buSpeichern", "buVerwerfen", "buLöschen", "buTrenner", "buDrucken", "buHilfe", "buBeenden" }.Select(n => (ToolBarButton)feld(n)).ToArray());
-				panel.UStVoranmeldung = (UStVoranmeldungArt)feld("art");
-				panel.UStVAListView.SelectedIndexChanged += handler("UStVAListView_SelectedIndexChanged");
-				panel.PeriodeListView.SelectedIndexChanged += handler("Zeitraum_SelectedIndexChanged");
-				panel.QuartalListView.SelectedIndexChanged += handler("Zeitraum_SelectedIndexChanged");
-				((Control)feld("tbAnrechnung")).Validated += delegate { t.GetMethod("Übernehmen", alle).Invoke(f, null); };
-				panel.tbSuchText.Text = "*";
-				t.GetMethod("Liste", alle).Invoke(f, new object[] { false });
-				t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+				UStVASuchPanel panel = (UStVASuchPanel)Feld(f, "ucSuchPanel");
 				f.Show();
 				Assert.True(panel.UStVAListView.Visible);
 
@@ -321,12 +337,38 @@ namespace Fenvito.Tests
 				Assert.True(monate.Visible);
 				Assert.Equal(new[] { "3", "4" }, monate.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text).OrderBy(m => m));
 				PPSRessourcenTests.MausKlick(monate, monate.Items.Cast<ListViewItem>().ToList().FindIndex(i => i.SubItems[2].Text == "3"), 20, false);
-				Assert.Equal(190m, ((DecimalTextBox)feld("tbZahllast")).Value);
+				Assert.Equal(190m, ((DecimalTextBox)Feld(f, "tbZahllast")).Value);
 
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
 				Assert.Equal("190.0000|3|2024", Wert("SELECT CONCAT(fpUStZahllast,'|',Periode,'|',Jahr) FROM ustva"));
 				Assert.True(panel.UStVAListView.Visible);
 				Assert.Equal(Wert("SELECT UStVAID FROM ustva"), Assert.Single(panel.UStVAListView.Items.Cast<ListViewItem>()).Tag.ToString());
+			}
+		}
+
+		/// <summary>
+		/// The VAT return window (UStVAFenster), shown: after Neu and a click on March the list of
+		/// the return's form fields (Feld/Wert) lies inside the Voranmeldung page and is the control
+		/// at its middle, and a mouse click on its last row picks that row.
+		/// </summary>
+		[Fact]
+		public void UStVoranmeldungWerteImFenster()
+		{
+			using (UStVAFormular f = UStVAFenster())
+			{
+				UStVASuchPanel panel = (UStVASuchPanel)Feld(f, "ucSuchPanel");
+				f.Show();
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buNeu")));
+				ListView monate = panel.PeriodeListView;
+				PPSRessourcenTests.MausKlick(monate, monate.Items.Cast<ListViewItem>().ToList().FindIndex(i => i.SubItems[2].Text == "3"), 20, false);
+
+				Control seite = (Control)Feld(f, "tabUStVA");
+				ListView werte = (ListView)Feld(f, "lvWerte");
+				Assert.True(seite.ClientRectangle.Contains(werte.Bounds), werte.Bounds + " in " + seite.ClientRectangle);
+				Assert.Same(werte, seite.GetChildAtPoint(new System.Drawing.Point(werte.Left + werte.Width / 2, werte.Top + werte.Height / 2)));
+				int letzte = werte.Items.Count - 1;
+				PPSRessourcenTests.MausKlick(werte, letzte, 20, false);
+				Assert.Equal(new[] { letzte }, werte.SelectedIndices.Cast<int>());
 			}
 		}
 

@@ -368,6 +368,8 @@ namespace PeriodenAbschluss
 			lvWerte.Columns.Add(Fenvito.Globalization.Sprachtools.Translate("Wert"), 120, HorizontalAlignment.Right);
 			lvWerte.SetBounds(8, 256, 376, 250);
 			lvWerte.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			// The page's size in the tab control, from which the anchors take their distances (not its first 200 x 100).
+			tabUStVA.Size = new System.Drawing.Size(393, 519);
 			tabUStVA.Controls.Add(lvWerte);
 			ClientSize = new System.Drawing.Size(832, 592);
 			Controls.Add(tcUStVA);

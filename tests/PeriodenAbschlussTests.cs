@@ -576,5 +576,51 @@ namespace Fenvito.Tests
 			Assert.Equal("1|0", Wert("SELECT CONCAT(COUNT(*),'|',SUM(UStVAID=5)) FROM ustva WHERE Jahr=2024"));
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM ustvapositionen"));
 		}
+
+		/// <summary>
+		/// J23 in the annual VAT return window (licensed; made as the tests make licensed windows,
+		/// then its constructor's steps), shown: after Neu and the year 2024 picked, the list of the
+		/// return's form lines lies inside its page and is the control at its middle, and a mouse
+		/// click on its row picks it.
+		/// </summary>
+		[Fact]
+		public void UStErklärungImFenster()
+		{
+			User u = BuchungModulTests.Einrichten();
+			Datenbank.Sql("DELETE FROM elsternummern; DELETE FROM ustva;"
+				+ "INSERT INTO elsternummern (Zuordnungsnummer,Jahr,Zeile,Feld,Vordruck,Format) VALUES (3006001,2024,1,1,'USt2A','U');", Datenbank.Tenant);
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (UStErklärungFormular f = PPSRessourcenTests.Fenster<UStErklärungFormular>())
+			{
+				Type t = typeof(UStErklärungFormular);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				UStVASuchPanel panel = (UStVASuchPanel)Feld(f, "ucSuchPanel");
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { panel, Feld(f, "tcUStErklärung"), false });
+				ToolBar leiste = (ToolBar)Feld(f, "toolBar");
+				leiste.Buttons.Clear();
+				leiste.Buttons.AddRange(new[] { "buNeu", "buSpeichern", "buVerwerfen", "buLöschen", "buTrenner", "buHilfe", "buBeenden" }.Select(n => (ToolBarButton)Feld(f, n)).ToArray());
+				ComboBox jahr = (ComboBox)Feld(f, "cobJahr");
+				foreach (string j in u.Datenbankverbindung.getSingleColumn("SELECT DISTINCT(Jahr) FROM buchungsperiode ORDER BY 1"))
+					jahr.Items.Add(j);
+				jahr.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("cobJahr_SelectedIndexChanged", alle));
+				panel.UStVoranmeldung = UStVoranmeldungArt.Jährliche;
+				panel.IsNew = false;
+				panel.UStVAListView.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("UStVAListView_SelectedIndexChanged", alle));
+				panel.tbSuchText.Text = "*";
+				panel.SucheBeginnen();
+				t.GetMethod("Editiermodus", alle).Invoke(f, new object[] { false });
+				f.Show();
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buNeu")));
+				jahr.SelectedItem = "2024";
+
+				Control seite = (Control)Feld(f, "tabUStErklärung");
+				ListView zeilen = (ListView)Feld(f, "lvZeilen");
+				Assert.Single(zeilen.Items);
+				Assert.True(seite.ClientRectangle.Contains(zeilen.Bounds), zeilen.Bounds + " in " + seite.ClientRectangle);
+				Assert.Same(zeilen, seite.GetChildAtPoint(new System.Drawing.Point(zeilen.Left + zeilen.Width / 2, zeilen.Top + zeilen.Height / 2)));
+				PPSRessourcenTests.MausKlick(zeilen, 0, 20, false);
+				Assert.Equal(new[] { 0 }, zeilen.SelectedIndices.Cast<int>());
+			}
+		}
 	}
 }

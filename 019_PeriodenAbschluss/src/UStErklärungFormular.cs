@@ -182,6 +182,8 @@ namespace PeriodenAbschluss
 				lvZeilen.Columns.Add(Fenvito.Globalization.Sprachtools.Translate(spalten[i]), breiten[i], i == 4 ? HorizontalAlignment.Right : HorizontalAlignment.Left);
 			lvZeilen.SetBounds(8, 48, 476, 460);
 			lvZeilen.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			// The page's size in the tab control, from which the anchors take their distances (not its first 200 x 100).
+			tabUStErklärung.Size = new System.Drawing.Size(493, 519);
 			tabUStErklärung.Controls.Add(laJahr);
 			tabUStErklärung.Controls.Add(cobJahr);
 			tabUStErklärung.Controls.Add(lvZeilen);

@@ -373,6 +373,50 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Issue 83: supplier 70006 brought in by the WaWi import with account 4711, then by the
+		/// bank-details import with account 123456, his default; an invoice to him as a foreign
+		/// transfer. The payment window, his item picked: its picker shows his default account.
+		/// </summary>
+		[Fact]
+		public void BankverbindungPickerZeigtDasStandardkonto()
+		{
+			User u = BuchungModulTests.Einrichten();
+			try
+			{
+				Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; DELETE FROM zahlverkehreinrichtung;", Datenbank.Tenant);
+				Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+				Import.DataSetKlassen.WaWi.WaWiDataSet.LieferantenRow l = ds.Lieferanten.NewLieferantenRow();
+				l.Lieferantennummer = "70006";
+				l.Firmenbezeichnung1 = "Standard AG";
+				l.BLZ = "50010517";
+				l.Kontonummer = "4711";
+				l.Bankname = "Testbank 16";
+				ds.Lieferanten.AddLieferantenRow(l);
+				Import.ImportFactorys.WaWi.WaWiImport.ImportLieferanten(ds);
+				Import.DataSetKlassen.WaWi.WaWiDataSet.BankverbindungenGPRow r = ds.BankverbindungenGP.NewBankverbindungenGPRow();
+				r.GeschäftspartnerNr = 70006;
+				r.Kontonummer = "123456";
+				r.BLZ = "10070848";
+				ds.BankverbindungenGP.Rows.Add(r);
+				Import.ImportFactorys.WaWi.WaWiImport.ImportBankverbindungenGP(ds);
+				Auslandsrechnung(u, 70006);
+				using (ZahlungsverkehrFormular f = Zahlungsfenster(u))
+				{
+					Func<string, object> feld = name => typeof(ZahlungsverkehrFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+					PPSRessourcenTests.MausKlick(((ZahlungsverkehrSuchPanel)feld("ucSuchPanel")).OPListView, 0, 20, false);
+					ComboBox konten = (ComboBox)((Control)feld("ucBankverbindung")).Controls[0];
+					Assert.Equal(2, konten.Items.Count);
+					Assert.Equal("123456 (Berliner Bank Niederlassung der Deutsche Bank PGK (Berlin))", konten.Text);
+					f.Close();
+				}
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
+
+		/// <summary>
 		/// Issue 83, item 4: the payment window, a foreign transfer's item picked (its payment-type key
 		/// shown "00"), Bearbeiten and Speichern without touching the key, twice: stored as "00"; after
 		/// Bearbeiten, "5" typed, Speichern: "05".

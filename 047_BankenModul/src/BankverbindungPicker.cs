@@ -27,7 +27,7 @@ namespace BankenModul
 
 		private Bankverbindungen bankverbindungen;
 
-		/// <summary>The partner's accounts offered for choice.</summary>
+		/// <summary>The partner's accounts offered for choice, his default account shown picked.</summary>
 		public Bankverbindungen Bankverbindungen
 		{
 			get { return bankverbindungen; }
@@ -38,6 +38,7 @@ namespace BankenModul
 				if (value != null)
 					foreach (object bv in value)
 						cobKonten.Items.Add(bv);
+				cobKonten.SelectedItem = value != null ? value.DefaultKonto : null;
 			}
 		}
 

@@ -274,7 +274,7 @@ namespace Import
 			label.SetBounds(8, 16, 110, 21);
 			tbDatei.SetBounds(120, 16, 500, 21);
 			buDatei.Text = "...";
-			buDatei.SetBounds(624, 16, 28, 21);
+			buDatei.SetBounds(624, 16, 28, 23);
 			buDatei.Click += delegate { DateiWählen(tbDatei); };
 			buDatenImportieren.Text = Sprachtools.Translate("Importieren");
 			buDatenImportieren.SetBounds(120, 48, 124, 24);
@@ -307,7 +307,7 @@ namespace Import
 					box.SetBounds(200 + k * 250, 60 + i * 28, 212, 21);
 					Button wählen = new Button();
 					wählen.Text = "...";
-					wählen.SetBounds(box.Right + 4, box.Top, 28, 21);
+					wählen.SetBounds(box.Right + 4, box.Top, 28, 23);
 					wählen.Click += delegate { DateiWählen(box); };
 					tabTransfer.Controls.AddRange(new Control[] { box, wählen });
 				}

@@ -597,7 +597,7 @@ namespace Benutzerimport.Dialoge
 				new Control[] { cobArt, tbTransferdatei, cobDateityp, cobCodierung, cobTrennzeichen, cobZusatztrennzeichen, tbStartindex, cbTrimmen, cbImportieren, tbKommentar });
 			tbTransferdatei.Width -= 32;
 			buTransferdatei.Text = "...";
-			buTransferdatei.SetBounds(tbTransferdatei.Right + 4, tbTransferdatei.Top, 28, 21);
+			buTransferdatei.SetBounds(tbTransferdatei.Right + 4, tbTransferdatei.Top, 28, 23);
 			tabSkript.Controls.Add(buTransferdatei);
 			Liste(lvZuordnung, tabSkript, 328, 72, "Quellfeldindex", "Quellfeld", "Zielfeld");
 			tbQuellfeldindex.SetBounds(8, 404, 60, 21);

@@ -5,8 +5,8 @@ namespace PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung
 {
 	/// <summary>
 	/// The designer part the first commit lacks: it creates the controls the dialog's code uses,
-	/// lays them out plainly (the tabs, each input and result box in reading order) and wires the
-	/// recalculation handlers of the other pieces.
+	/// lays them out plainly (on their tabs, each input and result box in a row with its name and
+	/// unit) and wires the recalculation handlers of the other pieces.
 	/// </summary>
 	public partial class MaschinenstundensatzrechnungFormular
 	{
@@ -229,213 +229,120 @@ namespace PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung
 			this.tcMaschinenstundensatzrechnung.TabPages.Add(this.tabVariableKosten);
 			this.tcMaschinenstundensatzrechnung.TabPages.Add(this.tabFixeKosten);
 			this.tcMaschinenstundensatzrechnung.TabPages.Add(this.tabMaschinenkostensatz);
-			FlowLayoutPanel inhalt = new FlowLayoutPanel();
-			inhalt.Dock = DockStyle.Fill;
-			inhalt.AutoScroll = true;
-			this.tabMaschinennutzungszeit.Controls.Add(inhalt);
-			inhalt.Controls.Add(this.BearbeitszeitGroupBox);
-			inhalt.Controls.Add(this.BearbeitungszeitGroupBox);
-			inhalt.Controls.Add(this.RüstzeitGroupBox);
-			inhalt.Controls.Add(this.EnergiekostenRüstzeit);
-			inhalt.Controls.Add(this.groupBox1);
-			inhalt.Controls.Add(this.EnergiekostenBearbeitungszeit);
-			inhalt.Controls.Add(this.groupBox2);
-			inhalt.Controls.Add(this.groupBox3);
-			inhalt.Controls.Add(this.groupBox4);
-			inhalt.Controls.Add(this.LaBearbeitungstageProJahrZeiteinheit);
-			inhalt.Controls.Add(this.LaRüsttageProJahrZeiteinheit);
-			inhalt.Controls.Add(this.groupBox14);
-			inhalt.Controls.Add(this.groupBox15);
-			inhalt.Controls.Add(this.groupBox16);
-			inhalt.Controls.Add(this.LaSonstigeKostenProStundeRüstzeitVariableKostenMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSonstigeKostenProStundeRüstzeitVariableKosten);
-			inhalt.Controls.Add(this.SonstigeKostenProStundeRüstzeitVariableKosten);
-			inhalt.Controls.Add(this.SonstigeKostenRüstzeitVariableKosten);
-			inhalt.Controls.Add(this.LaStromkostenRüstzeitVariableKostenMandantenwährung);
-			inhalt.Controls.Add(this.LaStromverbrauchRüstzeitVariableKostenEinheit);
-			inhalt.Controls.Add(this.tbStromkostenRüstzeitVariableKosten);
-			inhalt.Controls.Add(this.tbStromverbrauchRüstzeitVariableKosten);
-			inhalt.Controls.Add(this.StromkostenRüstzeitVariableKosten);
-			inhalt.Controls.Add(this.StromverbrauchRüstzeitVariableKosten);
-			inhalt.Controls.Add(this.LaStromkostenBearbeitungszeitVariableKostenMandantenwährung);
-			inhalt.Controls.Add(this.LaStromverbrauchBearbeitungszeitVariableKostenEinheit);
-			inhalt.Controls.Add(this.tbStromkostenBearbeitungszeitVariableKosten);
-			inhalt.Controls.Add(this.tbStromverbrauchBearbeitungszeitVariableKosten);
-			inhalt.Controls.Add(this.StromkostenBearbeitungszeitVariableKosten);
-			inhalt.Controls.Add(this.StromverbrauchBearbeitungszeitVariableKosten);
-			inhalt.Controls.Add(this.SonstigeKostenBearbeitungszeitVariableKosten);
-			inhalt.Controls.Add(this.LaSonstigeKostenProStundeBearbeitungszeitVariableKostenMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSonstigeKostenProStundeBearbeitungszeitVariableKosten);
-			inhalt.Controls.Add(this.SonstigeKostenProStundeBearbeitungszeitVariableKosten);
-			inhalt.Controls.Add(this.groupBox17);
-			inhalt.Controls.Add(this.groupBox18);
-			inhalt.Controls.Add(this.groupBox6);
-			inhalt.Controls.Add(this.groupBox5);
-			inhalt.Controls.Add(this.groupBox12);
-			inhalt.Controls.Add(this.groupBox11);
-			inhalt.Controls.Add(this.LaSonstigeKostenBilanziellGesamtMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSonstigeKostenBilanziellGesamt);
-			inhalt.Controls.Add(this.LaSonstigeKostenKalkulatorischGesamtMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSonstigeKostenKalkulatorischGesamt);
-			inhalt.Controls.Add(this.LaSonstigeKostenProJahrMandantenwährung);
-			inhalt.Controls.Add(this.tbSonstigeKostenProJahr);
-			inhalt.Controls.Add(this.SonstigeKostenProJahr);
-			inhalt.Controls.Add(this.label1);
-			inhalt.Controls.Add(this.groupBox9);
-			inhalt.Controls.Add(this.LaRaumkostenBilanziellGesamtMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbRaumkostenBilanziellGesamt);
-			inhalt.Controls.Add(this.LaRaumkostenKalkulatorischGesamtMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbRaumkostenKalkulatorischGesamt);
-			inhalt.Controls.Add(this.LaFlächenbedarfFlächeneinheit);
-			inhalt.Controls.Add(this.tbFlächenbedarf);
-			inhalt.Controls.Add(this.Flächenbedarf);
-			inhalt.Controls.Add(this.Raumkosten);
-			inhalt.Controls.Add(this.groupBox8);
-			inhalt.Controls.Add(this.LaInstandhaltungskostenBilanziellGesamtMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbInstandhaltungskostenBilanziellGesamt);
-			inhalt.Controls.Add(this.LaInstandhaltungskostenKalkulatorischGesamtMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbInstandhaltungskostenKalkulatorischGesamt);
-			inhalt.Controls.Add(this.LaInstandhaltungskostenProJahrMandantenwährung);
-			inhalt.Controls.Add(this.InstandhaltungskostenProJahr);
-			inhalt.Controls.Add(this.tbInstandhaltungskostenProJahr);
-			inhalt.Controls.Add(this.Instandhaltungskosten);
-			inhalt.Controls.Add(this.groupBox7);
-			inhalt.Controls.Add(this.LaZinskostenBilanziellGesamtMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbZinskostenBilanziellGesamt);
-			inhalt.Controls.Add(this.LaZinskostenKalkulatorischGesamtMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbZinskostenKalkulatorischGesamt);
-			inhalt.Controls.Add(this.Zinssatz);
-			inhalt.Controls.Add(this.LaZinssatzProzent);
-			inhalt.Controls.Add(this.tbZinssatz);
-			inhalt.Controls.Add(this.Zinskosten);
-			inhalt.Controls.Add(this.LaAbschreibungBilanziellGesamtMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbAbschreibungBilanziellGesamt);
-			inhalt.Controls.Add(this.LaAbschreibungKalkulatorischGesamtMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbAbschreibungKalkulatorischGesamt);
-			inhalt.Controls.Add(this.LaSchrottwertMandantenwährung);
-			inhalt.Controls.Add(this.tbSchrottwert);
-			inhalt.Controls.Add(this.Schrottwert);
-			inhalt.Controls.Add(this.RestabschreibungsdauerBilanziell);
-			inhalt.Controls.Add(this.LaRestabschreibungsdauerBilanziellJahre);
-			inhalt.Controls.Add(this.LaAnschaffungskostenMandantenwährung);
-			inhalt.Controls.Add(this.Wiederbeschaffungskosten);
-			inhalt.Controls.Add(this.tbWiederbeschaffungskosten);
-			inhalt.Controls.Add(this.LaWiederbeschaffungskostenMandantenwährung);
-			inhalt.Controls.Add(this.Anschaffungsjahr);
-			inhalt.Controls.Add(this.tbAnschaffungskosten);
-			inhalt.Controls.Add(this.tbAnschaffungsjahr);
-			inhalt.Controls.Add(this.Anschaffungskosten);
-			inhalt.Controls.Add(this.Abschreibung);
-			inhalt.Controls.Add(this.Nutzungsdauer);
-			inhalt.Controls.Add(this.LaAbschreibungsdauerKalkulatorischJahre);
-			inhalt.Controls.Add(this.Kalkulatorisch);
-			inhalt.Controls.Add(this.Bilanziell);
-			inhalt.Controls.Add(this.LaAbschreibungsdauerBilanziellJahre);
-			inhalt.Controls.Add(this.groupBox10);
-			inhalt.Controls.Add(this.LaSummeFixeKostenBilanziellGesamtMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSummeFixeKostenBilanziellGesamt);
-			inhalt.Controls.Add(this.LaSummeFixeKostenKalkulatorischGesamtMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSummeFixeKostenKalkulatorischGesamt);
-			inhalt.Controls.Add(this.SummeFixeKosten);
-			inhalt.Controls.Add(this.groupBox19);
-			inhalt.Controls.Add(this.groupBox20);
-			inhalt.Controls.Add(this.LaufzeitProJahrBearbeitungszeit);
-			inhalt.Controls.Add(this.LaufzeitProJahrRüstzeit);
-			inhalt.Controls.Add(this.groupBox21);
-			inhalt.Controls.Add(this.groupBox22);
-			inhalt.Controls.Add(this.LaMietpreisMandantenwährungProFlächeneinheit);
-			inhalt.Controls.Add(this.LaEnergiekostenBearbeitungszeitVariableKostenMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbEnergiekostenBearbeitungszeitVariableKosten);
-			inhalt.Controls.Add(this.EnergiekostenBearbeitungszeitVariableKosten);
-			inhalt.Controls.Add(this.LaEnergiekostenRüstzeitVariableKostenMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbEnergiekostenRüstzeitVariableKosten);
-			inhalt.Controls.Add(this.EnergiekostenRüstzeitVariableKosten);
-			inhalt.Controls.Add(this.Bearbeiten);
-			inhalt.Controls.Add(this.tbBearbeiten);
-			inhalt.Controls.Add(this.BearbeitungszeitProSchicht);
-			inhalt.Controls.Add(this.LaBearbeitenZeiteinheit);
-			inhalt.Controls.Add(this.LaBearbeitungszeitProTag);
-			inhalt.Controls.Add(this.LaRüstenZeiteinheit);
-			inhalt.Controls.Add(this.tbRüsten);
-			inhalt.Controls.Add(this.Rüsten);
-			inhalt.Controls.Add(this.LaRüstzeitProTag);
-			inhalt.Controls.Add(this.RüstzeitProTag);
-			inhalt.Controls.Add(this.GroupBoxBearbeitenVariableKosten);
-			inhalt.Controls.Add(this.LaSummeVariableKostenBearbeitenMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSummeVariableKostenBearbeiten);
-			inhalt.Controls.Add(this.SummeVariableKostenBearbeiten);
-			inhalt.Controls.Add(this.GroupBoxRüstenVariableKosten);
-			inhalt.Controls.Add(this.LaSummeVariableKostenRüstenMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSummeVariableKostenRüsten);
-			inhalt.Controls.Add(this.SummeVariableKostenRüsten);
-			inhalt.Controls.Add(this.GroupBoxBearbeitenMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaMaschinenminutensatzBearbeitenBilanziellMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbMaschinenminutensatzBearbeitenBilanziellMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaMaschinenminutensatzBearbeitenKalkulatorischMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbMaschinenminutensatzBearbeitenKalkulatorischMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaMaschinenstundensatzBearbeitenBilanziellMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbMaschinenstundensatzBearbeitenBilanziellMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaMaschinenstundensatzBearbeitenKalkulatorischMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbMaschinenstundensatzBearbeitenKalkulatorischMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaSummeVariableKostenBearbeitenBilanziellMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSummeVariableKostenBearbeitenBilanziellMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaSummeVariableKostenBearbeitenKalkulatorischMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSummeVariableKostenBearbeitenKalkulatorischMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaSummeFixeKostenBearbeitenBilanziellMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSummeFixeKostenBearbeitenBilanziellMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaSummeFixeKostenBearbeitenKalkulatorischMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSummeFixeKostenBearbeitenKalkulatorischMaschinenstundensatz);
-			inhalt.Controls.Add(this.MaschinenminutensatzBearbeitenMaschinenstundensatz);
-			inhalt.Controls.Add(this.MaschinenstundensatzBearbeitenMaschinenstundensatz);
-			inhalt.Controls.Add(this.SummeVariableKostenBearbeitenMaschinenstundensatz);
-			inhalt.Controls.Add(this.SummeFixeKostenBearbeitenMaschinenstundensatz);
-			inhalt.Controls.Add(this.KalkulatorischBearbeitenMaschinenstundensatz);
-			inhalt.Controls.Add(this.BilanziellBearbeitenMaschinenstundensatz);
-			inhalt.Controls.Add(this.GroupBoxRüstenMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaMaschinenminutensatzRüstenBilanziellMaschinenstundensatzlMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbMaschinenminutensatzRüstenBilanziellMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaMaschinenminutensatzRüstenKalkulatorischMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbMaschinenminutensatzRüstenKalkulatorischMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaMaschinenstundensatzRüstenBilanziellMaschinenstundensatzlMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbMaschinenstundensatzRüstenBilanziellMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaMaschinenstundensatzRüstenKalkulatorischMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbMaschinenstundensatzRüstenKalkulatorischMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaSummeVariableKostenRüstenBilanziellMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSummeVariableKostenRüstenBilanziellMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaSummeVariableKostenRüstenKalkulatorischMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSummeVariableKostenRüstenKalkulatorischMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaSummeFixeKostenRüstenBilanziellMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSummeFixeKostenRüstenBilanziellMaschinenstundensatz);
-			inhalt.Controls.Add(this.LaSummeFixeKostenRüstenKalkulatorischMaschinenstundensatzMandantenwährungProZeit);
-			inhalt.Controls.Add(this.tbSummeFixeKostenRüstenKalkulatorischMaschinenstundensatz);
-			inhalt.Controls.Add(this.MaschinenminutensatzRüstenMaschinenstundensatz);
-			inhalt.Controls.Add(this.MaschinenstundensatzRüstenMaschinenstundensatz);
-			inhalt.Controls.Add(this.SummeVariableKostenRüstenMaschinenstundensatz);
-			inhalt.Controls.Add(this.SummeFixeKostenRüstenMaschinenstundensatz);
-			inhalt.Controls.Add(this.KalkulatorischRüstenMaschinenstundensatz);
-			inhalt.Controls.Add(this.BilanziellRüstenMaschinenstundensatz);
-			inhalt.Controls.Add(this.tbMaschinennutzungszeit);
-			inhalt.Controls.Add(this.Maschinennutzungszeit);
-			inhalt.Controls.Add(this.LaMaschinennutzungszeitZeiteinheit);
-			inhalt.Controls.Add(this.groupBox13);
-			inhalt.Controls.Add(this.groupBox25);
-			inhalt.Controls.Add(this.label3);
-			inhalt.Controls.Add(this.groupBox23);
-			inhalt.Controls.Add(this.groupBox24);
-			inhalt.Controls.Add(this.raKalkulatorisch);
-			inhalt.Controls.Add(this.raBilanziell);
-			inhalt.Controls.Add(this.cbAnlagengutÜbernehmen);
-			inhalt.Controls.Add(this.label2);
-			inhalt.Controls.Add(this.tbLaufzeitBearbeitenTageProJahr);
-			inhalt.Controls.Add(this.tbBearbeitungszeitStundenProTag);
-			inhalt.Controls.Add(this.tbRüstzeitStundenProTag);
-			inhalt.Controls.Add(this.tbLaufzeitRüstenTageProJahr);
-			inhalt.Controls.Add(this.tbRaumkostensatzProMonat);
-			inhalt.Controls.Add(this.Raumkostensatz);
-			inhalt.Controls.Add(this.tbNutzungsdauerBilanziell);
-			inhalt.Controls.Add(this.tbNutzungsdauerKalkulatorisch);
-			inhalt.Controls.Add(this.tbRestnutzungsdauerBilanziell);
-			inhalt.Controls.Add(this.label4);
+			this.tabMaschinennutzungszeit.Text = "Maschinennutzungszeit";
+			this.tabVariableKosten.Text = "Variable Kosten";
+			this.tabFixeKosten.Text = "Fixe Kosten";
+			this.tabMaschinenkostensatz.Text = "Maschinenkostensatz";
+			// Each page holds its boxes in rows (Zeile): the value's name, its box and unit, on the fixed costs and the
+			// rates pages the imputed ("Kalkulatorisch") and the balance-sheet ("Bilanziell") column side by side.
+			foreach (FenvitoLabel einheit in new FenvitoLabel[] { this.LaRüstzeitProTag, this.LaBearbeitungszeitProTag })
+				einheit.Text = "Stunden pro Tag";
+			foreach (FenvitoLabel einheit in new FenvitoLabel[] { this.LaRüsttageProJahrZeiteinheit, this.LaBearbeitungstageProJahrZeiteinheit })
+				einheit.Text = "Tage pro Jahr";
+			foreach (FenvitoLabel einheit in new FenvitoLabel[] { this.LaRüstenZeiteinheit, this.LaBearbeitenZeiteinheit, this.LaMaschinennutzungszeitZeiteinheit })
+				einheit.Text = "Stunden pro Jahr";
+			foreach (FenvitoLabel einheit in new FenvitoLabel[] { this.LaStromverbrauchRüstzeitVariableKostenEinheit, this.LaStromverbrauchBearbeitungszeitVariableKostenEinheit })
+				einheit.Text = "kW";
+			foreach (FenvitoLabel einheit in new FenvitoLabel[] { this.LaStromkostenRüstzeitVariableKostenMandantenwährung, this.LaStromkostenBearbeitungszeitVariableKostenMandantenwährung })
+				einheit.Text = "€ pro kWh";
+			foreach (FenvitoLabel einheit in new FenvitoLabel[] { this.LaAnschaffungskostenMandantenwährung, this.LaWiederbeschaffungskostenMandantenwährung,
+				this.LaSchrottwertMandantenwährung, this.LaInstandhaltungskostenProJahrMandantenwährung, this.LaSonstigeKostenProJahrMandantenwährung })
+				einheit.Text = "€";
+			foreach (FenvitoLabel einheit in new FenvitoLabel[] { this.LaAbschreibungsdauerKalkulatorischJahre, this.LaAbschreibungsdauerBilanziellJahre, this.LaRestabschreibungsdauerBilanziellJahre })
+				einheit.Text = "Jahre";
+			this.LaZinssatzProzent.Text = "%";
+			this.LaFlächenbedarfFlächeneinheit.Text = "m²";
+			this.LaMietpreisMandantenwährungProFlächeneinheit.Text = "€ pro m² und Monat";
+			foreach (FenvitoLabel einheit in new FenvitoLabel[] { this.LaEnergiekostenRüstzeitVariableKostenMandantenwährungProZeit, this.LaSonstigeKostenProStundeRüstzeitVariableKostenMandantenwährungProZeit,
+				this.LaSummeVariableKostenRüstenMandantenwährungProZeit, this.LaEnergiekostenBearbeitungszeitVariableKostenMandantenwährungProZeit,
+				this.LaSonstigeKostenProStundeBearbeitungszeitVariableKostenMandantenwährungProZeit, this.LaSummeVariableKostenBearbeitenMandantenwährungProZeit,
+				this.LaAbschreibungKalkulatorischGesamtMandantenwährungProZeit, this.LaAbschreibungBilanziellGesamtMandantenwährungProZeit,
+				this.LaZinskostenKalkulatorischGesamtMandantenwährungProZeit, this.LaZinskostenBilanziellGesamtMandantenwährungProZeit,
+				this.LaInstandhaltungskostenKalkulatorischGesamtMandantenwährungProZeit, this.LaInstandhaltungskostenBilanziellGesamtMandantenwährungProZeit,
+				this.LaRaumkostenKalkulatorischGesamtMandantenwährungProZeit, this.LaRaumkostenBilanziellGesamtMandantenwährungProZeit,
+				this.LaSonstigeKostenKalkulatorischGesamtMandantenwährungProZeit, this.LaSonstigeKostenBilanziellGesamtMandantenwährungProZeit,
+				this.LaSummeFixeKostenKalkulatorischGesamtMandantenwährungProZeit, this.LaSummeFixeKostenBilanziellGesamtMandantenwährungProZeit,
+				this.LaSummeFixeKostenRüstenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.LaSummeFixeKostenRüstenBilanziellMaschinenstundensatzMandantenwährungProZeit,
+				this.LaSummeVariableKostenRüstenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.LaSummeVariableKostenRüstenBilanziellMaschinenstundensatzMandantenwährungProZeit,
+				this.LaMaschinenstundensatzRüstenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.LaMaschinenstundensatzRüstenBilanziellMaschinenstundensatzlMandantenwährungProZeit,
+				this.LaSummeFixeKostenBearbeitenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.LaSummeFixeKostenBearbeitenBilanziellMaschinenstundensatzMandantenwährungProZeit,
+				this.LaSummeVariableKostenBearbeitenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.LaSummeVariableKostenBearbeitenBilanziellMaschinenstundensatzMandantenwährungProZeit,
+				this.LaMaschinenstundensatzBearbeitenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.LaMaschinenstundensatzBearbeitenBilanziellMaschinenstundensatzMandantenwährungProZeit })
+				einheit.Text = "€ pro Stunde";
+			foreach (FenvitoLabel einheit in new FenvitoLabel[] { this.LaMaschinenminutensatzRüstenKalkulatorischMaschinenstundensatzMandantenwährungProZeit,
+				this.LaMaschinenminutensatzRüstenBilanziellMaschinenstundensatzlMandantenwährungProZeit, this.LaMaschinenminutensatzBearbeitenKalkulatorischMaschinenstundensatzMandantenwährungProZeit,
+				this.LaMaschinenminutensatzBearbeitenBilanziellMaschinenstundensatzMandantenwährungProZeit })
+				einheit.Text = "€ pro Minute";
+			foreach (FenvitoLabel spalte in new FenvitoLabel[] { this.Kalkulatorisch, this.KalkulatorischRüstenMaschinenstundensatz, this.KalkulatorischBearbeitenMaschinenstundensatz })
+				spalte.Text = "Kalkulatorisch";
+			foreach (FenvitoLabel spalte in new FenvitoLabel[] { this.Bilanziell, this.BilanziellRüstenMaschinenstundensatz, this.BilanziellBearbeitenMaschinenstundensatz })
+				spalte.Text = "Bilanziell";
+
+			int y = Gruppe(this.tabMaschinennutzungszeit, this.RüstzeitGroupBox, "Rüstzeit", 8, 3);
+			Zeile(this.RüstzeitGroupBox, 0, this.RüstzeitProTag, "Ø Rüstzeit", this.tbRüstzeitStundenProTag, this.LaRüstzeitProTag);
+			Zeile(this.RüstzeitGroupBox, 1, this.LaufzeitProJahrRüstzeit, "Ø Laufzeit", this.tbLaufzeitRüstenTageProJahr, this.LaRüsttageProJahrZeiteinheit);
+			Zeile(this.RüstzeitGroupBox, 2, this.Rüsten, "Rüstzeit", this.tbRüsten, this.LaRüstenZeiteinheit);
+			y = Gruppe(this.tabMaschinennutzungszeit, this.BearbeitungszeitGroupBox, "Bearbeitungszeit", y, 3);
+			Zeile(this.BearbeitungszeitGroupBox, 0, this.BearbeitungszeitProSchicht, "Ø Bearbeitungszeit", this.tbBearbeitungszeitStundenProTag, this.LaBearbeitungszeitProTag);
+			Zeile(this.BearbeitungszeitGroupBox, 1, this.LaufzeitProJahrBearbeitungszeit, "Ø Laufzeit", this.tbLaufzeitBearbeitenTageProJahr, this.LaBearbeitungstageProJahrZeiteinheit);
+			Zeile(this.BearbeitungszeitGroupBox, 2, this.Bearbeiten, "Bearbeitungszeit", this.tbBearbeiten, this.LaBearbeitenZeiteinheit);
+			Gruppe(this.tabMaschinennutzungszeit, this.BearbeitszeitGroupBox, "Maschinennutzungszeit", y, 1);
+			Zeile(this.BearbeitszeitGroupBox, 0, this.Maschinennutzungszeit, "Maschinennutzungszeit", this.tbMaschinennutzungszeit, this.LaMaschinennutzungszeitZeiteinheit);
+
+			y = Gruppe(this.tabVariableKosten, this.GroupBoxRüstenVariableKosten, "Variable Kosten beim Rüsten", 8, 5);
+			Zeile(this.GroupBoxRüstenVariableKosten, 0, this.StromverbrauchRüstzeitVariableKosten, "Ø Stromverbrauch", this.tbStromverbrauchRüstzeitVariableKosten, this.LaStromverbrauchRüstzeitVariableKostenEinheit);
+			Zeile(this.GroupBoxRüstenVariableKosten, 1, this.StromkostenRüstzeitVariableKosten, "Stromkosten", this.tbStromkostenRüstzeitVariableKosten, this.LaStromkostenRüstzeitVariableKostenMandantenwährung);
+			Zeile(this.GroupBoxRüstenVariableKosten, 2, this.EnergiekostenRüstzeitVariableKosten, "Energiekosten", this.tbEnergiekostenRüstzeitVariableKosten, this.LaEnergiekostenRüstzeitVariableKostenMandantenwährungProZeit);
+			Zeile(this.GroupBoxRüstenVariableKosten, 3, this.SonstigeKostenProStundeRüstzeitVariableKosten, "Sonstige Kosten", this.tbSonstigeKostenProStundeRüstzeitVariableKosten, this.LaSonstigeKostenProStundeRüstzeitVariableKostenMandantenwährungProZeit);
+			Zeile(this.GroupBoxRüstenVariableKosten, 4, this.SummeVariableKostenRüsten, "Summe variable Kosten", this.tbSummeVariableKostenRüsten, this.LaSummeVariableKostenRüstenMandantenwährungProZeit);
+			Gruppe(this.tabVariableKosten, this.GroupBoxBearbeitenVariableKosten, "Variable Kosten beim Bearbeiten", y, 5);
+			Zeile(this.GroupBoxBearbeitenVariableKosten, 0, this.StromverbrauchBearbeitungszeitVariableKosten, "Ø Stromverbrauch", this.tbStromverbrauchBearbeitungszeitVariableKosten, this.LaStromverbrauchBearbeitungszeitVariableKostenEinheit);
+			Zeile(this.GroupBoxBearbeitenVariableKosten, 1, this.StromkostenBearbeitungszeitVariableKosten, "Stromkosten", this.tbStromkostenBearbeitungszeitVariableKosten, this.LaStromkostenBearbeitungszeitVariableKostenMandantenwährung);
+			Zeile(this.GroupBoxBearbeitenVariableKosten, 2, this.EnergiekostenBearbeitungszeitVariableKosten, "Energiekosten", this.tbEnergiekostenBearbeitungszeitVariableKosten, this.LaEnergiekostenBearbeitungszeitVariableKostenMandantenwährungProZeit);
+			Zeile(this.GroupBoxBearbeitenVariableKosten, 3, this.SonstigeKostenProStundeBearbeitungszeitVariableKosten, "Sonstige Kosten", this.tbSonstigeKostenProStundeBearbeitungszeitVariableKosten, this.LaSonstigeKostenProStundeBearbeitungszeitVariableKostenMandantenwährungProZeit);
+			Zeile(this.GroupBoxBearbeitenVariableKosten, 4, this.SummeVariableKostenBearbeiten, "Summe variable Kosten", this.tbSummeVariableKostenBearbeiten, this.LaSummeVariableKostenBearbeitenMandantenwährungProZeit);
+
+			// Bought and residual figures feed the balance-sheet column, replacement cost and scrap value the imputed one.
+			Zeile(this.tabFixeKosten, 0, null, null, this.Kalkulatorisch, null, this.Bilanziell);
+			Zeile(this.tabFixeKosten, 1, this.Anschaffungskosten, "Anschaffungskosten", null, null, this.tbAnschaffungskosten, this.LaAnschaffungskostenMandantenwährung);
+			Zeile(this.tabFixeKosten, 2, this.Anschaffungsjahr, "Anschaffungsjahr", null, null, this.tbAnschaffungsjahr);
+			Zeile(this.tabFixeKosten, 3, this.Wiederbeschaffungskosten, "Wiederbeschaffungskosten", this.tbWiederbeschaffungskosten, this.LaWiederbeschaffungskostenMandantenwährung);
+			Zeile(this.tabFixeKosten, 4, this.Schrottwert, "Schrottwert", this.tbSchrottwert, this.LaSchrottwertMandantenwährung);
+			Zeile(this.tabFixeKosten, 5, this.Nutzungsdauer, "Nutzungsdauer", this.tbNutzungsdauerKalkulatorisch, this.LaAbschreibungsdauerKalkulatorischJahre, this.tbNutzungsdauerBilanziell, this.LaAbschreibungsdauerBilanziellJahre);
+			Zeile(this.tabFixeKosten, 6, this.RestabschreibungsdauerBilanziell, "Restnutzungsdauer", null, null, this.tbRestnutzungsdauerBilanziell, this.LaRestabschreibungsdauerBilanziellJahre);
+			Zeile(this.tabFixeKosten, 7, this.Abschreibung, "Abschreibung", this.tbAbschreibungKalkulatorischGesamt, this.LaAbschreibungKalkulatorischGesamtMandantenwährungProZeit, this.tbAbschreibungBilanziellGesamt, this.LaAbschreibungBilanziellGesamtMandantenwährungProZeit);
+			Zeile(this.tabFixeKosten, 8, this.Zinssatz, "Zinssatz", this.tbZinssatz, this.LaZinssatzProzent);
+			Zeile(this.tabFixeKosten, 9, this.Zinskosten, "Zinskosten", this.tbZinskostenKalkulatorischGesamt, this.LaZinskostenKalkulatorischGesamtMandantenwährungProZeit, this.tbZinskostenBilanziellGesamt, this.LaZinskostenBilanziellGesamtMandantenwährungProZeit);
+			Zeile(this.tabFixeKosten, 10, this.InstandhaltungskostenProJahr, "Instandhaltungskosten pro Jahr", this.tbInstandhaltungskostenProJahr, this.LaInstandhaltungskostenProJahrMandantenwährung);
+			Zeile(this.tabFixeKosten, 11, this.Instandhaltungskosten, "Instandhaltungskosten", this.tbInstandhaltungskostenKalkulatorischGesamt, this.LaInstandhaltungskostenKalkulatorischGesamtMandantenwährungProZeit, this.tbInstandhaltungskostenBilanziellGesamt, this.LaInstandhaltungskostenBilanziellGesamtMandantenwährungProZeit);
+			Zeile(this.tabFixeKosten, 12, this.Flächenbedarf, "Flächenbedarf", this.tbFlächenbedarf, this.LaFlächenbedarfFlächeneinheit);
+			Zeile(this.tabFixeKosten, 13, this.Raumkostensatz, "Raumkostensatz", this.tbRaumkostensatzProMonat, this.LaMietpreisMandantenwährungProFlächeneinheit);
+			Zeile(this.tabFixeKosten, 14, this.Raumkosten, "Raumkosten", this.tbRaumkostenKalkulatorischGesamt, this.LaRaumkostenKalkulatorischGesamtMandantenwährungProZeit, this.tbRaumkostenBilanziellGesamt, this.LaRaumkostenBilanziellGesamtMandantenwährungProZeit);
+			Zeile(this.tabFixeKosten, 15, this.SonstigeKostenProJahr, "Sonstige Kosten pro Jahr", this.tbSonstigeKostenProJahr, this.LaSonstigeKostenProJahrMandantenwährung);
+			Zeile(this.tabFixeKosten, 16, this.label1, "Sonstige Kosten", this.tbSonstigeKostenKalkulatorischGesamt, this.LaSonstigeKostenKalkulatorischGesamtMandantenwährungProZeit, this.tbSonstigeKostenBilanziellGesamt, this.LaSonstigeKostenBilanziellGesamtMandantenwährungProZeit);
+			Zeile(this.tabFixeKosten, 17, this.SummeFixeKosten, "Summe fixe Kosten", this.tbSummeFixeKostenKalkulatorischGesamt, this.LaSummeFixeKostenKalkulatorischGesamtMandantenwährungProZeit, this.tbSummeFixeKostenBilanziellGesamt, this.LaSummeFixeKostenBilanziellGesamtMandantenwährungProZeit);
+			this.cbAnlagengutÜbernehmen.Text = "Werte aus dem Anlagengut übernehmen";
+			this.cbAnlagengutÜbernehmen.SetBounds(8, 8 + 18 * 25, 400, 21);
+			this.tabFixeKosten.Controls.Add(this.cbAnlagengutÜbernehmen);
+
+			y = Gruppe(this.tabMaschinenkostensatz, this.GroupBoxRüstenMaschinenstundensatz, "Rüsten", 8, 5);
+			Zeile(this.GroupBoxRüstenMaschinenstundensatz, 0, null, null, this.KalkulatorischRüstenMaschinenstundensatz, null, this.BilanziellRüstenMaschinenstundensatz);
+			Zeile(this.GroupBoxRüstenMaschinenstundensatz, 1, this.SummeFixeKostenRüstenMaschinenstundensatz, "Summe fixe Kosten", this.tbSummeFixeKostenRüstenKalkulatorischMaschinenstundensatz, this.LaSummeFixeKostenRüstenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.tbSummeFixeKostenRüstenBilanziellMaschinenstundensatz, this.LaSummeFixeKostenRüstenBilanziellMaschinenstundensatzMandantenwährungProZeit);
+			Zeile(this.GroupBoxRüstenMaschinenstundensatz, 2, this.SummeVariableKostenRüstenMaschinenstundensatz, "Summe variable Kosten", this.tbSummeVariableKostenRüstenKalkulatorischMaschinenstundensatz, this.LaSummeVariableKostenRüstenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.tbSummeVariableKostenRüstenBilanziellMaschinenstundensatz, this.LaSummeVariableKostenRüstenBilanziellMaschinenstundensatzMandantenwährungProZeit);
+			Zeile(this.GroupBoxRüstenMaschinenstundensatz, 3, this.MaschinenstundensatzRüstenMaschinenstundensatz, "Maschinenstundensatz", this.tbMaschinenstundensatzRüstenKalkulatorischMaschinenstundensatz, this.LaMaschinenstundensatzRüstenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.tbMaschinenstundensatzRüstenBilanziellMaschinenstundensatz, this.LaMaschinenstundensatzRüstenBilanziellMaschinenstundensatzlMandantenwährungProZeit);
+			Zeile(this.GroupBoxRüstenMaschinenstundensatz, 4, this.MaschinenminutensatzRüstenMaschinenstundensatz, "Maschinenminutensatz", this.tbMaschinenminutensatzRüstenKalkulatorischMaschinenstundensatz, this.LaMaschinenminutensatzRüstenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.tbMaschinenminutensatzRüstenBilanziellMaschinenstundensatz, this.LaMaschinenminutensatzRüstenBilanziellMaschinenstundensatzlMandantenwährungProZeit);
+			y = Gruppe(this.tabMaschinenkostensatz, this.GroupBoxBearbeitenMaschinenstundensatz, "Bearbeiten", y, 5);
+			Zeile(this.GroupBoxBearbeitenMaschinenstundensatz, 0, null, null, this.KalkulatorischBearbeitenMaschinenstundensatz, null, this.BilanziellBearbeitenMaschinenstundensatz);
+			Zeile(this.GroupBoxBearbeitenMaschinenstundensatz, 1, this.SummeFixeKostenBearbeitenMaschinenstundensatz, "Summe fixe Kosten", this.tbSummeFixeKostenBearbeitenKalkulatorischMaschinenstundensatz, this.LaSummeFixeKostenBearbeitenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.tbSummeFixeKostenBearbeitenBilanziellMaschinenstundensatz, this.LaSummeFixeKostenBearbeitenBilanziellMaschinenstundensatzMandantenwährungProZeit);
+			Zeile(this.GroupBoxBearbeitenMaschinenstundensatz, 2, this.SummeVariableKostenBearbeitenMaschinenstundensatz, "Summe variable Kosten", this.tbSummeVariableKostenBearbeitenKalkulatorischMaschinenstundensatz, this.LaSummeVariableKostenBearbeitenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.tbSummeVariableKostenBearbeitenBilanziellMaschinenstundensatz, this.LaSummeVariableKostenBearbeitenBilanziellMaschinenstundensatzMandantenwährungProZeit);
+			Zeile(this.GroupBoxBearbeitenMaschinenstundensatz, 3, this.MaschinenstundensatzBearbeitenMaschinenstundensatz, "Maschinenstundensatz", this.tbMaschinenstundensatzBearbeitenKalkulatorischMaschinenstundensatz, this.LaMaschinenstundensatzBearbeitenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.tbMaschinenstundensatzBearbeitenBilanziellMaschinenstundensatz, this.LaMaschinenstundensatzBearbeitenBilanziellMaschinenstundensatzMandantenwährungProZeit);
+			Zeile(this.GroupBoxBearbeitenMaschinenstundensatz, 4, this.MaschinenminutensatzBearbeitenMaschinenstundensatz, "Maschinenminutensatz", this.tbMaschinenminutensatzBearbeitenKalkulatorischMaschinenstundensatz, this.LaMaschinenminutensatzBearbeitenKalkulatorischMaschinenstundensatzMandantenwährungProZeit, this.tbMaschinenminutensatzBearbeitenBilanziellMaschinenstundensatz, this.LaMaschinenminutensatzBearbeitenBilanziellMaschinenstundensatzMandantenwährungProZeit);
+			// The kind of minute rates OK hands to the machine.
+			Gruppe(this.tabMaschinenkostensatz, this.groupBox13, "Als Maschinenkostensätze übernehmen", y, 1);
+			this.raKalkulatorisch.SetBounds(200, 20, 110, 21);
+			this.raBilanziell.SetBounds(420, 20, 110, 21);
+			this.groupBox13.Controls.Add(this.raKalkulatorisch);
+			this.groupBox13.Controls.Add(this.raBilanziell);
 			this.tbSonstigeKostenProStundeRüstzeitVariableKosten.Validating += new System.ComponentModel.CancelEventHandler(this.tbGesamt_TextboxÄndern);
 			this.tbStromkostenRüstzeitVariableKosten.Validating += new System.ComponentModel.CancelEventHandler(this.tbStromkostenRüstzeitVariableKosten_TextChanged);
 			this.tbStromverbrauchRüstzeitVariableKosten.Validating += new System.ComponentModel.CancelEventHandler(this.tbGesamt_TextboxÄndern);
@@ -495,9 +402,40 @@ namespace PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung
 			this.tbRestnutzungsdauerBilanziell.Validating += new System.ComponentModel.CancelEventHandler(this.tbGesamt_TextboxÄndern);
 			this.tcMaschinenstundensatzrechnung.SelectedIndexChanged += new System.EventHandler(this.tcMaschinenstundensatzrechnung_SelectedIndexChanged);
 			this.cbAnlagengutÜbernehmen.CheckedChanged += new System.EventHandler(this.cbAnlagengutÜbernehmen_CheckedChanged);
-			this.ClientSize = new System.Drawing.Size(760, 560);
+			this.ClientSize = new System.Drawing.Size(760, 600);
 			this.Controls.Add(this.tcMaschinenstundensatzrechnung);
 			this.Text = "Maschinenstundensatzrechnung";
+		}
+
+		/// <summary>The group box on the page at y, tall enough for the given rows (Zeile); the y below it.</summary>
+		private static int Gruppe(Control seite, GroupBox box, string text, int y, int zeilen)
+		{
+			box.Text = text;
+			box.SetBounds(8, y, 720, 28 + zeilen * 25);
+			seite.Controls.Add(box);
+			return box.Bottom + 8;
+		}
+
+		/// <summary>
+		/// Row zeile of a page or group box: the name given its text, then the boxes and units in the columns from x 200
+		/// (a box, its unit, the second column's box, its unit); null leaves a column empty.
+		/// </summary>
+		private static void Zeile(Control ziel, int zeile, FenvitoLabel name, string text, params Control[] spalten)
+		{
+			int y = (ziel is GroupBox ? 20 : 8) + zeile * 25;
+			int[] x = { 200, 304, 420, 524 };
+			if (name != null)
+			{
+				name.Text = text;
+				name.SetBounds(8, y + 3, 190, 18);
+				ziel.Controls.Add(name);
+			}
+			for (int i = 0; i < spalten.Length; i++)
+				if (spalten[i] != null)
+				{
+					spalten[i].SetBounds(x[i], spalten[i] is Label ? y + 3 : y, spalten[i] is Label ? 110 : 100, spalten[i] is Label ? 18 : 21);
+					ziel.Controls.Add(spalten[i]);
+				}
 		}
 	}
 }

@@ -182,6 +182,32 @@ namespace Fenvito.Tests
 			new PPS.Planung.Technologien.Technologie(t.ID).Delete();
 		}
 
+		/// <summary>
+		/// J20, the question takes a rate per minute as the machine hour rate gives it: 0,2175 typed as a machine's processing
+		/// rate is shown as typed (the question showed two decimals, "0,22"), and OK prices 30 minutes at it: 6,525.
+		/// </summary>
+		[Fact]
+		public void NachkalkulationNimmtMinutensatzMitVierStellen()
+		{
+			User u = Datenbank.User;
+			PPS.Planung.Technologien.Technologie t = PPSPlanungTests.NeueTechnologie("T-9107", 1, 10);
+			string gezeigt = null;
+			decimal kosten = 0;
+
+			FenvitoTests.MitAntwort(f => f is PPS.Fertigungsaufträge.Kalkulation.Kostenquellenwahl && f.DialogResult == System.Windows.Forms.DialogResult.None, f =>
+			{
+				System.Windows.Forms.NumericUpDown satz = f.Controls[0].Controls.OfType<System.Windows.Forms.NumericUpDown>().ElementAt(1);
+				satz.Text = "0,2175";
+				gezeigt = satz.Text;
+				f.Controls[0].Controls.OfType<System.Windows.Forms.Button>().Single().PerformClick();
+			}, () => kosten = PPS.Fertigungsaufträge.Kalkulation.NachKalkulation.GetBearbeitungsKostenForRessource(
+				new WertEinheit(30m, Einheiten.GetEinheitByID((int)EEinheitenID.Minuten)), t.Positioncollection[0], new PPS.Ressourcen.Maschine(), false));
+
+			Assert.Equal("0,2175", gezeigt);
+			Assert.Equal(6.525m, kosten, 4);
+			new PPS.Planung.Technologien.Technologie(t.ID).Delete();
+		}
+
 		/// <summary>Post-calculation is for single resources: a team is refused.</summary>
 		[Fact]
 		public void NachkalkulationNurAtomareRessourcen()

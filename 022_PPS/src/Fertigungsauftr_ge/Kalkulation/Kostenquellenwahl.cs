@@ -21,7 +21,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			StartPosition = FormStartPosition.CenterParent;
 			TableLayoutPanel tlp = new TableLayoutPanel();
-			tlp.Dock = DockStyle.Fill;
+			tlp.AutoSize = true;
 			tlp.ColumnCount = 2;
 			Zeile(tlp, "Ressource", Wert(iri.Nummer + " " + iri.Bezeichnung));
 			Zeile(tlp, "Arbeitsgang", Wert(techPos.Arbeitsgang.Nummer + " " + techPos.Arbeitsgang.Bezeichnung));
@@ -34,6 +34,9 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			tlp.Controls.Add(ok);
 			AcceptButton = ok;
 			Controls.Add(tlp);
+			// The window as large as its rows, so no field lies beyond its edge.
+			AutoSize = true;
+			AutoSizeMode = AutoSizeMode.GrowAndShrink;
 			if (iri.Kostenobjekt != null)
 			{
 				nudTA.Value = iri.Kostenobjekt.KostenTA;
@@ -54,7 +57,8 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 		private static NumericUpDown Feld()
 		{
 			NumericUpDown nud = new NumericUpDown();
-			nud.DecimalPlaces = 2;
+			// Rates per minute are kept with four decimals (0,2175 € a minute is 13,05 € an hour).
+			nud.DecimalPlaces = 4;
 			nud.Maximum = decimal.MaxValue;
 			return nud;
 		}

@@ -685,6 +685,25 @@ namespace Fenvito.Tests
 			Assert.Equal("1|" + name, Wert("SELECT CONCAT(COUNT(*),'|',MAX(aBezeichnung)) FROM kassenblatt WHERE KassenbuchID=" + buch.ID));
 		}
 
+		// Issue 83, item 5: the till-closing dialog (first commit) shown: the "..." of its account
+		// picker, 20 pixels high as the dialog's designer makes the picker, is drawn with its text
+		// (Mono draws none in a button under 22 pixels).
+		[Fact]
+		public void KassensitzungAbschlussZeigtSuchknopf()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Save();
+			using (BelegeModul.Kasse.KassensitzungAbschlußDlg dlg = new BelegeModul.Kasse.KassensitzungAbschlußDlg(new Kassenblatt(u, buch)))
+			{
+				dlg.Show();
+				System.Windows.Forms.Control knopf = (System.Windows.Forms.Control)typeof(BasePicker).GetField("buSuchen", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Feld(dlg, "ucSachKonto"));
+				Assert.Equal(20, knopf.Height);
+				Assert.True(ZahlungsverkehrTests.Schriftpunkte(knopf) > 0);
+			}
+		}
+
 		// J11, closing the till: 523.80 in the till, 100 kept → an expense receipt of 423.80 to the
 		// chosen account; the sheet is closed and posted.
 		[Fact]

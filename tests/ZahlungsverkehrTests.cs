@@ -466,20 +466,25 @@ namespace Fenvito.Tests
 				foreach (string name in new[] { "buDTAUS", "buZahlvorschlag" })
 				{
 					Control knopf = (Control)typeof(ZahlungsverkehrFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-					using (System.Drawing.Bitmap bild = new System.Drawing.Bitmap(knopf.Width, knopf.Height))
-					{
-						knopf.DrawToBitmap(bild, new System.Drawing.Rectangle(0, 0, knopf.Width, knopf.Height));
-						// inside the border, the text's pixels differ from the button's face
-						System.Drawing.Color fläche = bild.GetPixel(3, 3);
-						int schrift = 0;
-						for (int x = 3; x < knopf.Width - 3; x++)
-							for (int y = 3; y < knopf.Height - 3; y++)
-								if (bild.GetPixel(x, y) != fläche)
-									schrift++;
-						Assert.True(schrift > 0, name);
-					}
+					Assert.True(Schriftpunkte(knopf) > 0, name);
 				}
 				f.Close();
+			}
+		}
+
+		/// <summary>The pixels of the button's text as it is drawn: inside its border, those that differ from its face.</summary>
+		internal static int Schriftpunkte(Control knopf)
+		{
+			using (System.Drawing.Bitmap bild = new System.Drawing.Bitmap(knopf.Width, knopf.Height))
+			{
+				knopf.DrawToBitmap(bild, new System.Drawing.Rectangle(0, 0, knopf.Width, knopf.Height));
+				System.Drawing.Color fläche = bild.GetPixel(3, 3);
+				int schrift = 0;
+				for (int x = 3; x < knopf.Width - 3; x++)
+					for (int y = 3; y < knopf.Height - 3; y++)
+						if (bild.GetPixel(x, y) != fläche)
+							schrift++;
+				return schrift;
 			}
 		}
 

@@ -35,6 +35,8 @@ namespace WindowsControlLibrary
 			buSuchen.Text = "...";
 			buSuchen.Width = 24;
 			buSuchen.Dock = DockStyle.Right;
+			// Mono draws no text in a button under 22 pixels, as first-commit designers make pickers (20, 21): the text gets the border's room.
+			buSuchen.Padding = new Padding(0, -2, 0, -2);
 			tbNummer.Width = 80;
 			tbNummer.Dock = DockStyle.Left;
 			tbBezeichnung.ReadOnly = true;

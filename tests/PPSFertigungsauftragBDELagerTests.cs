@@ -111,6 +111,74 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J17 in the storing window (EinlagerungsverwaltungFormular, licensed: made as the tests
+		/// make licensed windows, then as its constructor makes it): a released order of 10 pieces
+		/// of a batch-tracked article, its number typed in the order field, the standard area
+		/// "Normal" picked, 3 typed, Einlagern clicked, the question answered Yes, batch "CH-1973"
+		/// typed in the number dialog, OK: the place holds 3 more, a batch item CH-1973 of 3 is tied
+		/// to the main position, the storing entry names the user, the order keeps 3 stored;
+		/// Einlagern of 8 more is refused, only 7 are left.
+		/// </summary>
+		[Fact]
+		public void EinlagernImFenster()
+		{
+			int id = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9851, 5m, 5m).FEAuftrag.ID;
+			// the technology's article kept in batches (the article window is bare)
+			Db.nonquery("UPDATE basisartikel b JOIN varianten v ON v.BasisArtikelID=b.BasisArtikelID JOIN technologie t ON t.TechnologieID=v.TechnologieID "
+				+ "SET b.eChargenNrVerw=@c, b.bBestandfuehrung=1 WHERE t.aTechnologienummer='T-9851' AND t.kopienummer=0", new Parameter("c", (int)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf));
+			int platz = LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID;
+			decimal bestand = decimal.Parse(Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(PPS.Fertigungsaufträge.Lagerverwaltung.EinlagerungsverwaltungFormular);
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.EinlagerungsverwaltungFormular f = PPSRessourcenTests.Fenster<PPS.Fertigungsaufträge.Lagerverwaltung.EinlagerungsverwaltungFormular>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null)
+					.Invoke(f, new[] { null, feld("tcFormular"), false });
+				System.Windows.Forms.ToolBarButton einlagern = new System.Windows.Forms.ToolBarButton("Einlagern");
+				((System.Windows.Forms.ToolBar)typeof(FenvitoBaseForm).GetField("toolBar", alle).GetValue(f)).Buttons.Insert(2, einlagern);
+				t.GetField("einlagern", alle).SetValue(f, einlagern);
+				((EinheitenControl)feld("ucEinlagerungsmenge")).MinValue = 0;
+				f.Show();
+				FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(feld("ucAuftrag")), "9851", System.Windows.Forms.DialogResult.OK);
+				System.Windows.Forms.ComboBox bereich = (System.Windows.Forms.ComboBox)typeof(LagerModul.LagerPicker).GetField("cobBereich", alle).GetValue(feld("ucLager"));
+				foreach (object eintrag in bereich.Items)
+					if (eintrag.ToString() == "Normal")
+						bereich.SelectedItem = eintrag;
+				Func<decimal, string> einlagernMit = menge =>
+				{
+					((EinheitenControl)feld("ucEinlagerungsmenge")).Wert = menge;
+					string hinweis = null;
+					FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" || d is PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog, d =>
+					{
+						if (d is PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog)
+						{
+							System.Windows.Forms.Control charge = (System.Windows.Forms.Control)typeof(PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog).GetField("tbChargennr", alle).GetValue(d);
+							charge.Text = "CH-1973";
+							typeof(System.Windows.Forms.Control).GetMethod("OnValidated", alle).Invoke(charge, new object[] { EventArgs.Empty });
+							((System.Windows.Forms.Button)typeof(FenvitoDialog).GetProperty("OkButton", alle).GetValue(d)).PerformClick();
+						}
+						else
+						{
+							hinweis = (string)d.GetType().GetField("msgbox_text", alle).GetValue(d);
+							d.DialogResult = hinweis.StartsWith("Möchten") ? System.Windows.Forms.DialogResult.Yes : System.Windows.Forms.DialogResult.OK;
+						}
+					}, () => PPSRessourcenTests.Klicken(f, "einlagern"));
+					return hinweis;
+				};
+
+				einlagernMit(3m);
+				Assert.StartsWith("Es können maximal nur noch 7", einlagernMit(8m));
+			}
+			Assert.Equal(bestand + 3m, decimal.Parse(Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz))));
+			FertigungsauftragPosition haupt = new Fertigungsauftrag(id).HauptPosition;
+			Assert.Equal(3m, haupt.Eingelagert.Wert);
+			Assert.Equal("CH-1973|3.0000", Db.gettext("SELECT CONCAT(aCharge,'|',fpMenge) FROM lagereinzelobjekte WHERE FapID=@f", new Parameter("f", haupt.ID)));
+			Assert.Equal("Test Benutzer", Db.gettext("SELECT aBearbeiter FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", haupt.ID)));
+		}
+
+		/// <summary>
 		/// J14: a worker's processing clock on an operation is started and, 60 seconds later,
 		/// stopped: 60 seconds are added up, the clock is stopped, and the record is stored once.
 		/// </summary>

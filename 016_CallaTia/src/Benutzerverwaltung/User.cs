@@ -198,6 +198,9 @@ namespace Benutzerverwaltung
 		/// <summary>First and last name.</summary>
 		public string VollName { get { return (vorname + " " + nachname).Trim(); } }
 
+		/// <summary>The user's full name, as the stock entries name their editor.</summary>
+		public override string ToString() { return VollName; }
+
 		public int VerbindungsID { get { return verbindungsID; } }
 
 		public DateTime LoginTime { get { return loginTime; } }

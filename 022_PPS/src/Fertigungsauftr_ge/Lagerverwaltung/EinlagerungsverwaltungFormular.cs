@@ -236,12 +236,19 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                     if (position.IstSeriennummerpflichtig && position.SeriennrMenge != null && position.SeriennrMenge.Wert>0 || position.IstChargennummerpflichtig)
                     {
                         NummernvergabeDialog n = new NummernvergabeDialog(position);
-                        n.ShowDialog();
+                        if (n.ShowDialog() == DialogResult.OK)
+                        {
+                            foreach (NummernvergabeMenge nm in n.Nummernliste)
+                            {
+                                position.ProduktEinlagern(nm.Menge, nm.SerienNr, nm.ChargenNr);
+                            }
+                        }
                     }
                     else
                     {
                         position.Einlagern(position.EinlagerVorschlag);
                     }
+                    this.ucAuftrag.Fertigungsauftrag.Save();
                 }
                 this.MaskenLaden();
 

@@ -410,6 +410,75 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J16 in the material withdrawal window (licensed; made as the tests make licensed windows,
+		/// then as its constructor makes it): an order's operation needs 10 screws, 25 lie on the
+		/// standard place, the disposition reserves them there and the order is released. Neu, the
+		/// order's number typed, Speichern: the tree lists the screws under the operation, 10 still to
+		/// take. Bearbeiten, the screws' row picked, Entnahme, OK (10): the place holds 15; the row
+		/// picked again, Rückgabe, 3 typed, OK: the place holds 18 and the return is written.
+		/// </summary>
+		[Fact]
+		public void MaterialentnahmeImFenster()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9861, 10m, 0m);
+			int variante, platz, matPos;
+			int mat = Schraube(ag, 9861, null, ", fpIstMengeWE=@we, fpMehrarbeitWE=@we", out variante, out platz, out matPos);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
+			int standard = LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID;
+			Db.nonquery("UPDATE lagerplatz SET ArtikelID=@v, fpMenge=25 WHERE LagerplatzID=@p", new Parameter("v", variante), new Parameter("p", standard));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Erstellt.ID), new Parameter("a", ag.FEAuftrag.ID));
+			FenvitoTests.MitAntwort(f => f.GetType().FullName.Contains("MessageBox"), f => f.Close(),
+				() => Assert.True(PPS.Fertigungsaufträge.Disposition.Programmgesteuert.AutoDispo.Disponieren(new Fertigungsauftrag(ag.FEAuftrag.ID))));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Eingesteuert.ID), new Parameter("a", ag.FEAuftrag.ID));
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular);
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular f = PPSRessourcenTests.Fenster<PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular>())
+			{
+				t.GetField("LvMaterialkorrektur_SelectedIndexChanged_Active", alle).SetValue(f, true);
+				t.GetField("miSep", alle).SetValue(f, new System.Windows.Forms.MenuItem("-"));
+				t.GetField("miMaterialrückgabe", alle).SetValue(f, new System.Windows.Forms.MenuItem("Rückgabe"));
+				t.GetField("miMaterialentnahme", alle).SetValue(f, new System.Windows.Forms.MenuItem("Entnahme"));
+				t.GetField("buMaterialentnahme", alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
+				t.GetField("buMaterialrückgabe", alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
+				t.GetMethod("Initialisieren", alle).Invoke(f, new object[] { false, "", true });
+				f.Show();
+				PPSRessourcenTests.Klicken(f, "buNeu");
+				FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(t.GetField("ucAuftrag", alle).GetValue(f)), "9861", System.Windows.Forms.DialogResult.OK);
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
+				PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeTreeListView baum = (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeTreeListView)t.GetField("tlvLagerplanung", alle).GetValue(f);
+				Func<System.Windows.Forms.TreeListViewItem> schrauben = () =>
+				{
+					foreach (System.Windows.Forms.TreeListViewItem ag2 in baum.Items[0].Items)
+						foreach (System.Windows.Forms.TreeListViewItem m in ag2.Items)
+							if (m.SubItems[2].Text == "2.1")
+								return m;
+					return null;
+				};
+				Assert.Equal("Material|S-9861|10", schrauben().Text + "|" + schrauben().SubItems[3].Text + "|" + schrauben().SubItems[5].Text);
+				PPSRessourcenTests.Klicken(f, "buBearbeiten");
+				// the screws' row picked, the tool bar button clicked, the dialog answered (a return of 3)
+				Action<string, decimal> buchen = (knopf, menge) =>
+				{
+					baum.SelectedItems.Clear();
+					schrauben().Selected = true;
+					FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog, d =>
+					{
+						EinheitenControl eingabe = (EinheitenControl)typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog).GetField("ecEntnahmeMenge", alle).GetValue(d);
+						// a dialog still open after its OK (the return refused) is left with 0
+						eingabe.Wert = d.Tag == null ? menge : 0m;
+						d.DialogResult = d.Tag == null ? System.Windows.Forms.DialogResult.OK : System.Windows.Forms.DialogResult.Cancel;
+						d.Tag = knopf;
+					}, () => PPSRessourcenTests.Klicken(f, knopf)));
+				};
+				buchen("buMaterialentnahme", 10m);
+				Assert.Equal("15,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", standard)));
+				buchen("buMaterialrückgabe", 3m);
+			}
+			Assert.Equal("18,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", standard)));
+			Assert.Equal("1|1|10.0000;0|1|3.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(bEntnahme,'|',bDurchgefuehrt,'|',fpMenge) ORDER BY ZuoID SEPARATOR ';') FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", mat)));
+		}
+
+		/// <summary>
 		/// The material withdrawal window (licensed; made as the tests make licensed windows, then
 		/// as its constructor makes it: its field initialisers, Initialisieren), shown with its slips:
 		/// its search panel switched to the correction list (the radio button clicked) puts

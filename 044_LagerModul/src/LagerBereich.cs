@@ -73,7 +73,7 @@ namespace LagerModul
 			}
 		}
 
-		/// <summary>The area of this kind (the standard one for Normal); it is created if there is none.</summary>
+		/// <summary>The area of this kind (the standard one for Normal); it is created if there is none, in a location of its name.</summary>
 		internal static LagerBereich GetOderAnlegen(LagerTyp typ, bool standard)
 		{
 			DB_Connection db = User.Current.Datenbankverbindung;
@@ -81,7 +81,7 @@ namespace LagerModul
 				new Parameter("t", typ.ID), new Parameter("s", standard));
 			int bereichID;
 			if (!int.TryParse(bereich, out bereichID) || bereichID == 0)
-				bereichID = db.InsertValues_ID("lagerbereich", new Parameter("eTyp", typ.ID), new Parameter("bStandard", standard), new Parameter("aBez", typ.Bezeichnung));
+				bereichID = db.InsertValues_ID("lagerbereich", new Parameter("LagerOrtID", db.InsertValues_ID("LagerOrt", new Parameter("aBez", typ.Bezeichnung))), new Parameter("eTyp", typ.ID), new Parameter("bStandard", standard), new Parameter("aBez", typ.Bezeichnung));
 			return new LagerBereich(User.Current, bereichID);
 		}
 }

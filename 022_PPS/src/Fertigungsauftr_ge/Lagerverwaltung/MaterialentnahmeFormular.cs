@@ -749,6 +749,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		protected override void Bearbeiten()
 		{
 			if (aktSchein == null || (!aktSchein.IsNew && !DatensatzSperren())) return;
+			if (!aktSchein.IsNew) MaskenLaden();
 			Editiermodus(true);
 			ucBearbeiter.Mitarbeiter = Benutzerverwaltung.User.Current;
 			ucErstelltAm.Protected = true;

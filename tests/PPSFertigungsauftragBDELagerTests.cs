@@ -720,6 +720,40 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J15 in the BDE correction dialog (as the main window's menu opens it): the order of an
+		/// operation reported with 10, its number typed in the order field: the operation filter
+		/// offers the operation as "2 Drehen"; the report picked, 7 typed and the field left, OK:
+		/// the order's log names "Arbeitsgang 2 Drehen".
+		/// </summary>
+		[Fact]
+		public void BDEKorrekturZeigtArbeitsgang()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9152, 100m, 0m);
+			PPS.PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE = false;
+			WertEinheit null0 = new WertEinheit(0m, ag.SollMenge.AktEinheit);
+			ag.MengenMelden(new WertEinheit(10m, ag.SollMenge.AktEinheit), null0, null0, null0, null, null, false);
+			ag.SaveMengen();
+			// the right to correct BDE (56), which the menu item asks for
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'56',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(BDEKorrekturDialog);
+			using (BDEKorrekturDialog dialog = new BDEKorrekturDialog())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(dialog);
+				dialog.Show();
+				FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(feld("ucAuftrag")), "9152", System.Windows.Forms.DialogResult.OK);
+				System.Windows.Forms.ComboBox arbeitsgang = (System.Windows.Forms.ComboBox)feld("cobArbeitsgang");
+				Assert.Equal("Alle|2 Drehen", arbeitsgang.GetItemText(arbeitsgang.Items[0]) + "|" + arbeitsgang.GetItemText(arbeitsgang.Items[1]));
+				((System.Windows.Forms.ListView)feld("lvMeldungen")).Items[0].Selected = true;
+				EinheitenControl ausbringung = (EinheitenControl)feld("ucAktAusbring");
+				ausbringung.Wert = 7m;
+				typeof(System.Windows.Forms.Control).GetMethod("OnLeave", alle).Invoke(ausbringung, new object[] { EventArgs.Empty });
+				Assert.Null(FenvitoTests.Hinweis(((System.Windows.Forms.Button)typeof(FenvitoDialog).GetProperty("OkButton", alle).GetValue(dialog)).PerformClick));
+			}
+			Assert.EndsWith("BDE-Korrektur, Arbeitsgang 2 Drehen", Db.gettext("SELECT aBemerkung FROM LoggingTabelle WHERE DatensatzID=@a AND aBemerkung LIKE '%BDE-Korrektur%'", new Parameter("a", ag.FEAuftrag.ID)));
+		}
+
+		/// <summary>
 		/// J15, as the BDE correction dialog does it: of an operation (target 100) with one report of
 		/// 10 the report is corrected to 7 in the order's history copy and saved → one history row
 		/// of 7 and the operation's actual quantity 7.

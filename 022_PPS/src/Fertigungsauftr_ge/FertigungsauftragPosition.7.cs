@@ -118,6 +118,12 @@ namespace PPS.Fertigungsaufträge
 			Einbuchen(menge, "", "", reststücknummer);
 		}
 
+		/// <summary>The position's number and name, as the lists show an operation.</summary>
+		public override string ToString()
+		{
+			return PositionsNummerText + " " + Bezeichnung;
+		}
+
 		/// <summary>Whether material has been withdrawn for this position.</summary>
 		public bool MaterialEntnommen()
 		{

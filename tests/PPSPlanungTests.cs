@@ -245,6 +245,49 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J8 on the technology's responsibility tab (its panel TechVerantwortungBereich on the
+		/// technology's areas): Neu, in the dialog the Bearbeiter list offers the tenant's users from
+		/// the start, the logged-in user picked, "Zeichnung pruefen" typed, OK; saved with the
+		/// technology: the area names the user as Bearbeiter and the user's overview lists it.
+		/// </summary>
+		[Fact]
+		public void VerantwortungsbereichImFenster()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-131", 10, 10);
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			string[] angeboten = null;
+			using (Form f = new Form())
+			{
+				TechVerantwortungBereich reiter = new TechVerantwortungBereich();
+				f.Controls.Add(reiter);
+				f.Show();
+				reiter.InitTechnologie(t.VerantwortBereiche);
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is TechVerantwortungsBereichAddDialog, d =>
+				{
+					Func<string, object> feld = name => typeof(TechVerantwortungsBereichAddDialog).GetField(name, alle).GetValue(d);
+					// a dialog still open after its OK (refused) is cancelled
+					if (angeboten != null)
+					{
+						((Button)typeof(FenvitoDialog).GetField("buAbbrechen", alle).GetValue(d)).PerformClick();
+						return;
+					}
+					ComboBox bearbeiter = (ComboBox)typeof(UserPicker).GetField("cob", alle).GetValue(feld("ucUser"));
+					angeboten = bearbeiter.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+					bearbeiter.SelectedIndex = Array.IndexOf(angeboten, user.Username);
+					((Control)feld("tbTätigkeit")).Text = "Zeichnung pruefen";
+					((Button)typeof(FenvitoDialog).GetField("buOK", alle).GetValue(d)).PerformClick();
+				}, ((EditableListView)typeof(TechVerantwortungBereich).GetField("lvBereichszuweisung", alle).GetValue(reiter)).MiNeu.PerformClick)));
+			}
+			t.VerantwortBereiche.UpdateDB(t.ID);
+
+			Assert.Contains(user.Username, angeboten);
+			Assert.Equal(user.ID.ToString(), user.Datenbankverbindung.gettext("SELECT BearbeiterID FROM verantwortungsbereich WHERE TechnologieID=" + t.ID));
+			Assert.Contains(VerantwortBereicheÜbersicht.getVerantwortungsbereichÜbersicht(user).ToArray(),
+				z => ((VerantwortBereicheÜbersicht)z).TechnologieNummer == "T-131");
+		}
+
+		/// <summary>
 		/// J9: a price request of purchase order line 5 for technology position 77 is listed for the position once, with
 		/// the supplier and price of the line; asking again adds none.
 		/// </summary>

@@ -48,6 +48,8 @@ namespace Benutzerverwaltung
 					ContentChanged(this, EventArgs.Empty);
 			};
 			Controls.Add(cob);
+			// The users are offered from the start, also where no user is set (a new record).
+			DatensatzID = 0;
 		}
 
 		private class Eintrag

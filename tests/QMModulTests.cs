@@ -220,6 +220,40 @@ namespace Fenvito.Tests
 			Assert.Equal(2, new Stichprobe(null, geladen).Nummer);
 		}
 
+		/// <summary>
+		/// The samples window of a test order's instruction (licensed; made as the tests make licensed
+		/// windows, then as its constructor makes it, for the order's article and inspector), shown:
+		/// Neu makes sample 1 with the order's inspector in its picker, stored with it; Drucken prints
+		/// it at once, up to the report kernel, which refuses this host.
+		/// </summary>
+		[Fact]
+		public void NeueStichprobeDrucken()
+		{
+			Prüfplan plan = Plan("Bolzen", "Länge");
+			plan.LeaveEditmode();
+			int art = Db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "QM-85"), new Parameter("aBez", "Bolzen"));
+			PersonalModul.Personal prüfer = new PersonalModul.Personal { Name = "Prüfer", Vorname = "Max" };
+			prüfer.Save();
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(StichprobenFormular);
+			using (StichprobenFormular f = PPSRessourcenTests.Fenster<StichprobenFormular>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				t.GetField("prüfling", alle).SetValue(f, ArtikelModul.Artikel.Load(art));
+				t.GetField("anweisung", alle).SetValue(f, plan.Anweisungen[0]);
+				t.GetField("stdPrüfer", alle).SetValue(f, prüfer);
+				t.GetMethod("Init", alle).Invoke(f, null);
+				f.Show();
+
+				PPSRessourcenTests.Klicken(f, "buNeu");
+				Stichprobe sp = (Stichprobe)feld("aktStichprobe");
+				Assert.Equal(prüfer.ID, ((PersonalModul.PersonalPicker)feld("ucPrüfer")).Mitarbeiter?.ID);
+				Assert.Equal(prüfer.ID, sp.Prüfer?.ID);
+				Assert.StartsWith("The type initializer for 'FormularModul.", FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buDrucken")));
+			}
+		}
+
 		[Fact]
 		public void PrüfmengeAusDemBestandImPrüflager()
 		{

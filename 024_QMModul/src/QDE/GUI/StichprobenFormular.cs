@@ -113,12 +113,12 @@ namespace QMModul.QDE.GUI
             aktStichprobe = new Stichprobe(prüfling, anweisung);
             aktStichprobe.Prüfer = stdPrüfer;
             // The new sample is added to the instruction's list and saved straight away, so the
-            // search panel refresh in Speichern already shows it.
+            // search panel refresh in Speichern already shows it; its mask is loaded first, as
+            // Speichern takes the inspector from the mask.
             anweisung.Stichproben.Add(aktStichprobe);
             anweisung.SetModified();
-            Speichern();
-
             MaskenLaden();
+            Speichern();
 
             // Editing is unlocked only after MaskenLaden, because the mask is loaded while still
             // read-only.

@@ -742,6 +742,46 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// The technology edit window (made as TechnologieEditFensterÖffnetNeueTechnologie makes it, on
+		/// T-133 loaded from the database, shown): the keys its synchronisation menu names open their
+		/// dialogs, Ctrl+S the complete synchronisation, Ctrl+Shift+S the resource cost synchronisation
+		/// (each cancelled).
+		/// </summary>
+		[Fact]
+		public void TechnologieEditFensterSynchronisiertPerTaste()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-133", 10, 10);
+			Technologie geladen = new Technologie(t.ID);
+			geladen.IsNew = false;
+			try
+			{
+				using (TechnologieEditForm f = PPSRessourcenTests.Fenster<TechnologieEditForm>())
+				{
+					typeof(TechnologieEditForm).GetMethod("InitBase", alle).Invoke(f, new object[] { geladen });
+					f.Show();
+					// the key pressed in the window (its ProcessCmdKey, which gets the keys with their modifiers)
+					Func<Keys, string> taste = k =>
+					{
+						string dialog = null;
+						Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is KomplettSynchronisationDialog || d is KostenSynchronisationDialog,
+							d => { dialog = d.GetType().Name; d.DialogResult = DialogResult.Cancel; },
+							() => typeof(TechnologieEditForm).GetMethod("ProcessCmdKey", alle).Invoke(f, new object[] { Message.Create(f.Handle, 0x100, (IntPtr)(int)(k & Keys.KeyCode), IntPtr.Zero), k }))));
+						return dialog;
+					};
+					Assert.Equal("KomplettSynchronisationDialog", taste(Keys.Control | Keys.S));
+					Assert.Equal("KostenSynchronisationDialog", taste(Keys.Control | Keys.Shift | Keys.S));
+				}
+			}
+			finally
+			{
+				// The tenant holds at most 100 technologies.
+				new Technologie(t.ID).Delete();
+			}
+		}
+
 		private static Einheit Minute()
 		{
 			return Einheiten.GetEinheitByID((int)EEinheitenID.Minuten);

@@ -95,7 +95,7 @@ namespace WindowsControlLibrary
 		DeleteRecord = AppDelete,
 		NewRecord = AppNew,
 		NewRecordControlOnly = Insert,
-		/// <summary>Actions of the technology windows (no key bound by default).</summary>
+		/// <summary>Actions of the technology windows (a key bound where the window names one).</summary>
 		Umschalten = PageDown + 1,
 		Wechsel,
 		NeuEingeben,
@@ -128,7 +128,7 @@ namespace WindowsControlLibrary
 		F6 = 200,
 		F8,
 		F12,
-		/// <summary>Actions of the calculation window and its dialogs (no key bound by default).</summary>
+		/// <summary>Actions of the calculation window and its dialogs (a key bound where the window names one).</summary>
 		ÜbertragWaWi,
 		SchnellKalkulieren,
 		Grafik,

@@ -7,7 +7,10 @@ namespace WindowsControlLibrary
 	{
 		/// <summary>
 		/// The key bound to an action: F4 opens the picker beside a field, F3 a search, F9 applies a dialog's data,
-		/// F12 (Ctrl+F12) follows a link (mail link); Enter/Down and Shift+Enter/Up move between fields.
+		/// F12 (Ctrl+F12) follows a link (mail link); Enter/Down and Shift+Enter/Up move between fields. The
+		/// windows' own actions have the keys their menu items and tool tips name (F7 new, F12 refresh; the
+		/// technology's F10, F12 and Ctrl(+Shift/Alt)+S, the calculation's F6, F11 and F12, the order list's F12,
+		/// the trip list's Ctrl+Plus and Ctrl+Minus).
 		/// </summary>
 		public static Keys GetKey(FenvitoKeyActions action)
 		{
@@ -52,6 +55,33 @@ namespace WindowsControlLibrary
 					return Keys.F8;
 				case FenvitoKeyActions.F12:
 					return Keys.F12;
+				case FenvitoKeyActions.AppNew:
+					return Keys.F7;
+				case FenvitoKeyActions.AppRefresh:
+					return Keys.F12;
+				case FenvitoKeyActions.Kalkulieren:
+					return Keys.F10;
+				case FenvitoKeyActions.Transferieren:
+					return Keys.F12;
+				case FenvitoKeyActions.KomplettSynchronisation:
+					return Keys.Control | Keys.S;
+				case FenvitoKeyActions.KostenSynchronisation:
+					return Keys.Control | Keys.Shift | Keys.S;
+				case FenvitoKeyActions.BaugruppenSynchronisation:
+					return Keys.Control | Keys.Alt | Keys.S;
+				case FenvitoKeyActions.ÜbertragWaWi:
+					return Keys.F12;
+				case FenvitoKeyActions.Grafik:
+					return Keys.F6;
+				case FenvitoKeyActions.Archivieren:
+					return Keys.F11;
+				case FenvitoKeyActions.AufträgeArchivieren:
+					return Keys.F12;
+				// The trip list's "Hoch" (Ctrl+Plus) runs on its RunterSetzen key, "Runter" (Ctrl+Minus) on its Hochsetzen key.
+				case FenvitoKeyActions.SequenceListBoxRunterSetzen2:
+					return Keys.Control | Keys.Oemplus;
+				case FenvitoKeyActions.SequenceListBoxHochsetzen2:
+					return Keys.Control | Keys.OemMinus;
 			}
 			return Keys.None;
 		}

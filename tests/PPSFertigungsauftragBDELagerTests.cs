@@ -176,6 +176,7 @@ namespace Fenvito.Tests
 			Assert.Equal(3m, haupt.Eingelagert.Wert);
 			Assert.Equal("CH-1973|3.0000", Db.gettext("SELECT CONCAT(aCharge,'|',fpMenge) FROM lagereinzelobjekte WHERE FapID=@f", new Parameter("f", haupt.ID)));
 			Assert.Equal("Test Benutzer", Db.gettext("SELECT aBearbeiter FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", haupt.ID)));
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(id, "T-9851");
 		}
 
 		/// <summary>
@@ -476,6 +477,7 @@ namespace Fenvito.Tests
 			}
 			Assert.Equal("18,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", standard)));
 			Assert.Equal("1|1|10.0000;0|1|3.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(bEntnahme,'|',bDurchgefuehrt,'|',fpMenge) ORDER BY ZuoID SEPARATOR ';') FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", mat)));
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9861");
 		}
 
 		/// <summary>
@@ -751,6 +753,7 @@ namespace Fenvito.Tests
 				Assert.Null(FenvitoTests.Hinweis(((System.Windows.Forms.Button)typeof(FenvitoDialog).GetProperty("OkButton", alle).GetValue(dialog)).PerformClick));
 			}
 			Assert.EndsWith("BDE-Korrektur, Arbeitsgang 2 Drehen", Db.gettext("SELECT aBemerkung FROM LoggingTabelle WHERE DatensatzID=@a AND aBemerkung LIKE '%BDE-Korrektur%'", new Parameter("a", ag.FEAuftrag.ID)));
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9152");
 		}
 
 		/// <summary>

@@ -285,6 +285,8 @@ namespace Fenvito.Tests
 			Assert.Equal(user.ID.ToString(), user.Datenbankverbindung.gettext("SELECT BearbeiterID FROM verantwortungsbereich WHERE TechnologieID=" + t.ID));
 			Assert.Contains(VerantwortBereicheÜbersicht.getVerantwortungsbereichÜbersicht(user).ToArray(),
 				z => ((VerantwortBereicheÜbersicht)z).TechnologieNummer == "T-131");
+			// The tenant holds at most 100 technologies.
+			new Technologie(t.ID).Delete();
 		}
 
 		/// <summary>

@@ -112,6 +112,75 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J17 in the storing window (EinlagerungsverwaltungFormular, licensed: made as the tests
+		/// make licensed windows, then as its constructor makes it): a released order of 10 pieces
+		/// of a batch-tracked article, its number typed in the order field, the standard area
+		/// "Normal" picked, 3 typed, Einlagern clicked, the question answered Yes, batch "CH-1973"
+		/// typed in the number dialog, OK: the place holds 3 more, a batch item CH-1973 of 3 is tied
+		/// to the main position, the storing entry names the user, the order keeps 3 stored;
+		/// Einlagern of 8 more is refused, only 7 are left.
+		/// </summary>
+		[Fact]
+		public void EinlagernImFenster()
+		{
+			int id = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9851, 5m, 5m).FEAuftrag.ID;
+			// the technology's article kept in batches (the article window is bare)
+			Db.nonquery("UPDATE basisartikel b JOIN varianten v ON v.BasisArtikelID=b.BasisArtikelID JOIN technologie t ON t.TechnologieID=v.TechnologieID "
+				+ "SET b.eChargenNrVerw=@c, b.bBestandfuehrung=1 WHERE t.aTechnologienummer='T-9851' AND t.kopienummer=0", new Parameter("c", (int)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf));
+			int platz = LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID;
+			decimal bestand = decimal.Parse(Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz)));
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(PPS.Fertigungsaufträge.Lagerverwaltung.EinlagerungsverwaltungFormular);
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.EinlagerungsverwaltungFormular f = PPSRessourcenTests.Fenster<PPS.Fertigungsaufträge.Lagerverwaltung.EinlagerungsverwaltungFormular>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null)
+					.Invoke(f, new[] { null, feld("tcFormular"), false });
+				System.Windows.Forms.ToolBarButton einlagern = new System.Windows.Forms.ToolBarButton("Einlagern");
+				((System.Windows.Forms.ToolBar)typeof(FenvitoBaseForm).GetField("toolBar", alle).GetValue(f)).Buttons.Insert(2, einlagern);
+				t.GetField("einlagern", alle).SetValue(f, einlagern);
+				((EinheitenControl)feld("ucEinlagerungsmenge")).MinValue = 0;
+				f.Show();
+				FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(feld("ucAuftrag")), "9851", System.Windows.Forms.DialogResult.OK);
+				System.Windows.Forms.ComboBox bereich = (System.Windows.Forms.ComboBox)typeof(LagerModul.LagerPicker).GetField("cobBereich", alle).GetValue(feld("ucLager"));
+				foreach (object eintrag in bereich.Items)
+					if (eintrag.ToString() == "Normal")
+						bereich.SelectedItem = eintrag;
+				Func<decimal, string> einlagernMit = menge =>
+				{
+					((EinheitenControl)feld("ucEinlagerungsmenge")).Wert = menge;
+					string hinweis = null;
+					FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" || d is PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog, d =>
+					{
+						if (d is PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog)
+						{
+							System.Windows.Forms.Control charge = (System.Windows.Forms.Control)typeof(PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog).GetField("tbChargennr", alle).GetValue(d);
+							charge.Text = "CH-1973";
+							typeof(System.Windows.Forms.Control).GetMethod("OnValidated", alle).Invoke(charge, new object[] { EventArgs.Empty });
+							((System.Windows.Forms.Button)typeof(FenvitoDialog).GetProperty("OkButton", alle).GetValue(d)).PerformClick();
+						}
+						else
+						{
+							hinweis = (string)d.GetType().GetField("msgbox_text", alle).GetValue(d);
+							d.DialogResult = hinweis.StartsWith("Möchten") ? System.Windows.Forms.DialogResult.Yes : System.Windows.Forms.DialogResult.OK;
+						}
+					}, () => PPSRessourcenTests.Klicken(f, "einlagern"));
+					return hinweis;
+				};
+
+				einlagernMit(3m);
+				Assert.StartsWith("Es können maximal nur noch 7", einlagernMit(8m));
+			}
+			Assert.Equal(bestand + 3m, decimal.Parse(Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", platz))));
+			FertigungsauftragPosition haupt = new Fertigungsauftrag(id).HauptPosition;
+			Assert.Equal(3m, haupt.Eingelagert.Wert);
+			Assert.Equal("CH-1973|3.0000", Db.gettext("SELECT CONCAT(aCharge,'|',fpMenge) FROM lagereinzelobjekte WHERE FapID=@f", new Parameter("f", haupt.ID)));
+			Assert.Equal("Test Benutzer", Db.gettext("SELECT aBearbeiter FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", haupt.ID)));
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(id, "T-9851");
+		}
+
+		/// <summary>
 		/// J14: a worker's processing clock on an operation is started and, 60 seconds later,
 		/// stopped: 60 seconds are added up, the clock is stopped, and the record is stored once.
 		/// </summary>
@@ -400,6 +469,76 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J16 in the material withdrawal window (licensed; made as the tests make licensed windows,
+		/// then as its constructor makes it): an order's operation needs 10 screws, 25 lie on the
+		/// standard place, the disposition reserves them there and the order is released. Neu, the
+		/// order's number typed, Speichern: the tree lists the screws under the operation, 10 still to
+		/// take. Bearbeiten, the screws' row picked, Entnahme, OK (10): the place holds 15; the row
+		/// picked again, Rückgabe, 3 typed, OK: the place holds 18 and the return is written.
+		/// </summary>
+		[Fact]
+		public void MaterialentnahmeImFenster()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9861, 10m, 0m);
+			int variante, platz, matPos;
+			int mat = Schraube(ag, 9861, null, ", fpIstMengeWE=@we, fpMehrarbeitWE=@we", out variante, out platz, out matPos);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
+			int standard = LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID;
+			Db.nonquery("UPDATE lagerplatz SET ArtikelID=@v, fpMenge=25 WHERE LagerplatzID=@p", new Parameter("v", variante), new Parameter("p", standard));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Erstellt.ID), new Parameter("a", ag.FEAuftrag.ID));
+			FenvitoTests.MitAntwort(f => f.GetType().FullName.Contains("MessageBox"), f => f.Close(),
+				() => Assert.True(PPS.Fertigungsaufträge.Disposition.Programmgesteuert.AutoDispo.Disponieren(new Fertigungsauftrag(ag.FEAuftrag.ID))));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Eingesteuert.ID), new Parameter("a", ag.FEAuftrag.ID));
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular);
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular f = PPSRessourcenTests.Fenster<PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular>())
+			{
+				t.GetField("LvMaterialkorrektur_SelectedIndexChanged_Active", alle).SetValue(f, true);
+				t.GetField("miSep", alle).SetValue(f, new System.Windows.Forms.MenuItem("-"));
+				t.GetField("miMaterialrückgabe", alle).SetValue(f, new System.Windows.Forms.MenuItem("Rückgabe"));
+				t.GetField("miMaterialentnahme", alle).SetValue(f, new System.Windows.Forms.MenuItem("Entnahme"));
+				t.GetField("buMaterialentnahme", alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
+				t.GetField("buMaterialrückgabe", alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
+				t.GetMethod("Initialisieren", alle).Invoke(f, new object[] { false, "", true });
+				f.Show();
+				PPSRessourcenTests.Klicken(f, "buNeu");
+				FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(t.GetField("ucAuftrag", alle).GetValue(f)), "9861", System.Windows.Forms.DialogResult.OK);
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
+				PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeTreeListView baum = (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeTreeListView)t.GetField("tlvLagerplanung", alle).GetValue(f);
+				Func<System.Windows.Forms.TreeListViewItem> schrauben = () =>
+				{
+					foreach (System.Windows.Forms.TreeListViewItem ag2 in baum.Items[0].Items)
+						foreach (System.Windows.Forms.TreeListViewItem m in ag2.Items)
+							if (m.SubItems[2].Text == "2.1")
+								return m;
+					return null;
+				};
+				Assert.Equal("Material|S-9861|10", schrauben().Text + "|" + schrauben().SubItems[3].Text + "|" + schrauben().SubItems[5].Text);
+				PPSRessourcenTests.Klicken(f, "buBearbeiten");
+				// the screws' row picked, the tool bar button clicked, the dialog answered (a return of 3)
+				Action<string, decimal> buchen = (knopf, menge) =>
+				{
+					baum.SelectedItems.Clear();
+					schrauben().Selected = true;
+					FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog, d =>
+					{
+						EinheitenControl eingabe = (EinheitenControl)typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog).GetField("ecEntnahmeMenge", alle).GetValue(d);
+						// a dialog still open after its OK (the return refused) is left with 0
+						eingabe.Wert = d.Tag == null ? menge : 0m;
+						d.DialogResult = d.Tag == null ? System.Windows.Forms.DialogResult.OK : System.Windows.Forms.DialogResult.Cancel;
+						d.Tag = knopf;
+					}, () => PPSRessourcenTests.Klicken(f, knopf)));
+				};
+				buchen("buMaterialentnahme", 10m);
+				Assert.Equal("15,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", standard)));
+				buchen("buMaterialrückgabe", 3m);
+			}
+			Assert.Equal("18,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", standard)));
+			Assert.Equal("1|1|10.0000;0|1|3.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(bEntnahme,'|',bDurchgefuehrt,'|',fpMenge) ORDER BY ZuoID SEPARATOR ';') FROM EntnahmeEinlagerungZuo WHERE PositionID=@f", new Parameter("f", mat)));
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9861");
+		}
+
+		/// <summary>
 		/// The material withdrawal window (licensed; made as the tests make licensed windows, then
 		/// as its constructor makes it: its field initialisers, Initialisieren), shown with its slips:
 		/// its search panel switched to the correction list (the radio button clicked) puts
@@ -638,6 +777,41 @@ namespace Fenvito.Tests
 
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM fertigungsauftragspositionsrueckmeldung WHERE PositionID=@f", new Parameter("f", ag.ID)));
 			Assert.Equal("1:100.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(eStatus,':',Positionen) ORDER BY ArbeitsgangStatusID SEPARATOR ';') FROM ArbeitsgangStatus WHERE PositionID=@f", new Parameter("f", ag.ID)));
+		}
+
+		/// <summary>
+		/// J15 in the BDE correction dialog (as the main window's menu opens it): the order of an
+		/// operation reported with 10, its number typed in the order field: the operation filter
+		/// offers the operation as "2 Drehen"; the report picked, 7 typed and the field left, OK:
+		/// the order's log names "Arbeitsgang 2 Drehen".
+		/// </summary>
+		[Fact]
+		public void BDEKorrekturZeigtArbeitsgang()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9152, 100m, 0m);
+			PPS.PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE = false;
+			WertEinheit null0 = new WertEinheit(0m, ag.SollMenge.AktEinheit);
+			ag.MengenMelden(new WertEinheit(10m, ag.SollMenge.AktEinheit), null0, null0, null0, null, null, false);
+			ag.SaveMengen();
+			// the right to correct BDE (56), which the menu item asks for
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'56',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(BDEKorrekturDialog);
+			using (BDEKorrekturDialog dialog = new BDEKorrekturDialog())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(dialog);
+				dialog.Show();
+				FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(feld("ucAuftrag")), "9152", System.Windows.Forms.DialogResult.OK);
+				System.Windows.Forms.ComboBox arbeitsgang = (System.Windows.Forms.ComboBox)feld("cobArbeitsgang");
+				Assert.Equal("Alle|2 Drehen", arbeitsgang.GetItemText(arbeitsgang.Items[0]) + "|" + arbeitsgang.GetItemText(arbeitsgang.Items[1]));
+				((System.Windows.Forms.ListView)feld("lvMeldungen")).Items[0].Selected = true;
+				EinheitenControl ausbringung = (EinheitenControl)feld("ucAktAusbring");
+				ausbringung.Wert = 7m;
+				typeof(System.Windows.Forms.Control).GetMethod("OnLeave", alle).Invoke(ausbringung, new object[] { EventArgs.Empty });
+				Assert.Null(FenvitoTests.Hinweis(((System.Windows.Forms.Button)typeof(FenvitoDialog).GetProperty("OkButton", alle).GetValue(dialog)).PerformClick));
+			}
+			Assert.EndsWith("BDE-Korrektur, Arbeitsgang 2 Drehen", Db.gettext("SELECT aBemerkung FROM LoggingTabelle WHERE DatensatzID=@a AND aBemerkung LIKE '%BDE-Korrektur%'", new Parameter("a", ag.FEAuftrag.ID)));
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9152");
 		}
 
 		/// <summary>

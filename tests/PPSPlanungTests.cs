@@ -245,6 +245,51 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J8 on the technology's responsibility tab (its panel TechVerantwortungBereich on the
+		/// technology's areas): Neu, in the dialog the Bearbeiter list offers the tenant's users from
+		/// the start, the logged-in user picked, "Zeichnung pruefen" typed, OK; saved with the
+		/// technology: the area names the user as Bearbeiter and the user's overview lists it.
+		/// </summary>
+		[Fact]
+		public void VerantwortungsbereichImFenster()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-131", 10, 10);
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			string[] angeboten = null;
+			using (Form f = new Form())
+			{
+				TechVerantwortungBereich reiter = new TechVerantwortungBereich();
+				f.Controls.Add(reiter);
+				f.Show();
+				reiter.InitTechnologie(t.VerantwortBereiche);
+				Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is TechVerantwortungsBereichAddDialog, d =>
+				{
+					Func<string, object> feld = name => typeof(TechVerantwortungsBereichAddDialog).GetField(name, alle).GetValue(d);
+					// a dialog still open after its OK (refused) is cancelled
+					if (angeboten != null)
+					{
+						((Button)typeof(FenvitoDialog).GetField("buAbbrechen", alle).GetValue(d)).PerformClick();
+						return;
+					}
+					ComboBox bearbeiter = (ComboBox)typeof(UserPicker).GetField("cob", alle).GetValue(feld("ucUser"));
+					angeboten = bearbeiter.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+					bearbeiter.SelectedIndex = Array.IndexOf(angeboten, user.Username);
+					((Control)feld("tbTätigkeit")).Text = "Zeichnung pruefen";
+					((Button)typeof(FenvitoDialog).GetField("buOK", alle).GetValue(d)).PerformClick();
+				}, ((EditableListView)typeof(TechVerantwortungBereich).GetField("lvBereichszuweisung", alle).GetValue(reiter)).MiNeu.PerformClick)));
+			}
+			t.VerantwortBereiche.UpdateDB(t.ID);
+
+			Assert.Contains(user.Username, angeboten);
+			Assert.Equal(user.ID.ToString(), user.Datenbankverbindung.gettext("SELECT BearbeiterID FROM verantwortungsbereich WHERE TechnologieID=" + t.ID));
+			Assert.Contains(VerantwortBereicheÜbersicht.getVerantwortungsbereichÜbersicht(user).ToArray(),
+				z => ((VerantwortBereicheÜbersicht)z).TechnologieNummer == "T-131");
+			// The tenant holds at most 100 technologies.
+			new Technologie(t.ID).Delete();
+		}
+
+		/// <summary>
 		/// J9: a price request of purchase order line 5 for technology position 77 is listed for the position once, with
 		/// the supplier and price of the line; asking again adds none.
 		/// </summary>
@@ -696,6 +741,46 @@ namespace Fenvito.Tests
 				// other tests make nearly as many): both are deleted again, T-570 with its copy of T-571.
 				new Technologie(t.ID).Delete();
 				new Technologie(baugruppe.ID).Delete();
+			}
+		}
+
+		/// <summary>
+		/// The technology edit window (made as TechnologieEditFensterÖffnetNeueTechnologie makes it, on
+		/// T-133 loaded from the database, shown): the keys its synchronisation menu names open their
+		/// dialogs, Ctrl+S the complete synchronisation, Ctrl+Shift+S the resource cost synchronisation
+		/// (each cancelled).
+		/// </summary>
+		[Fact]
+		public void TechnologieEditFensterSynchronisiertPerTaste()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-133", 10, 10);
+			Technologie geladen = new Technologie(t.ID);
+			geladen.IsNew = false;
+			try
+			{
+				using (TechnologieEditForm f = PPSRessourcenTests.Fenster<TechnologieEditForm>())
+				{
+					typeof(TechnologieEditForm).GetMethod("InitBase", alle).Invoke(f, new object[] { geladen });
+					f.Show();
+					// the key pressed in the window (its ProcessCmdKey, which gets the keys with their modifiers)
+					Func<Keys, string> taste = k =>
+					{
+						string dialog = null;
+						Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is KomplettSynchronisationDialog || d is KostenSynchronisationDialog,
+							d => { dialog = d.GetType().Name; d.DialogResult = DialogResult.Cancel; },
+							() => typeof(TechnologieEditForm).GetMethod("ProcessCmdKey", alle).Invoke(f, new object[] { Message.Create(f.Handle, 0x100, (IntPtr)(int)(k & Keys.KeyCode), IntPtr.Zero), k }))));
+						return dialog;
+					};
+					Assert.Equal("KomplettSynchronisationDialog", taste(Keys.Control | Keys.S));
+					Assert.Equal("KostenSynchronisationDialog", taste(Keys.Control | Keys.Shift | Keys.S));
+				}
+			}
+			finally
+			{
+				// The tenant holds at most 100 technologies.
+				new Technologie(t.ID).Delete();
 			}
 		}
 

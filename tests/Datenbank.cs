@@ -98,7 +98,9 @@ namespace Fenvito.Tests
 						+ "INSERT INTO Lizenzen (LizenzCode,Programm,Lizenzen,aBezeichnung) VALUES (0,0,10,'Mandant');"
 						+ "REPLACE INTO mandant (aName,aDbName,aHostname_IP,Port,eInterface) VALUES ('" + Tenant + "','" + Tenant + "','" + Server + "'," + Port + ",'MySQL_Direct');"
 						+ "DROP DATABASE IF EXISTS " + Tenant + "; CREATE DATABASE " + Tenant + ";");
-					Sql(TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Testfirma');"
+					// Staff the program adds gets keys above those the tests give their own staff (below 100000),
+					// so that neither takes the other's key whatever order the tests run in.
+					Sql(TenantSchema() + "INSERT INTO mandant (aFirma) VALUES ('Testfirma'); ALTER TABLE personal AUTO_INCREMENT=100000;"
 						+ "INSERT INTO User (aUsername,aVName,aName) VALUES ('" + Login + "','Test','Benutzer');"
 						+ "CREATE USER IF NOT EXISTS '" + Login + "'@'%' IDENTIFIED BY '" + Password + "';"
 						+ "GRANT ALL ON " + Tenant + ".* TO '" + Login + "'@'%'; GRANT ALL ON mandanten.* TO '" + Login + "'@'%';"

@@ -114,8 +114,8 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// J17 in the storing window (EinlagerungsverwaltungFormular, licensed: made as the tests
 		/// make licensed windows, then as its constructor makes it): a released order of 10 pieces
-		/// of a batch-tracked article, its number typed in the order field, the standard area
-		/// "Normal" picked, 3 typed, Einlagern clicked, the question answered Yes, batch "CH-1973"
+		/// of a batch-tracked article, its number typed in the order field, the standard
+		/// place's area picked, 3 typed, Einlagern clicked, the question answered Yes, batch "CH-1973"
 		/// typed in the number dialog, OK: the place holds 3 more, a batch item CH-1973 of 3 is tied
 		/// to the main position, the storing entry names the user, the order keeps 3 stored;
 		/// Einlagern of 8 more is refused, only 7 are left.
@@ -144,8 +144,9 @@ namespace Fenvito.Tests
 				f.Show();
 				FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(feld("ucAuftrag")), "9851", System.Windows.Forms.DialogResult.OK);
 				System.Windows.Forms.ComboBox bereich = (System.Windows.Forms.ComboBox)typeof(LagerModul.LagerPicker).GetField("cobBereich", alle).GetValue(feld("ucLager"));
+				// the standard place's area picked (the first location's, if another test made one before)
 				foreach (object eintrag in bereich.Items)
-					if (eintrag.ToString() == "Normal")
+					if (((LagerModul.LagerBereich)eintrag.GetType().GetField("Bereich").GetValue(eintrag)).ID == LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.LagerBereich.ID)
 						bereich.SelectedItem = eintrag;
 				Func<decimal, string> einlagernMit = menge =>
 				{

@@ -46,7 +46,7 @@ namespace AnlagenBuchhaltung
 		protected T Feld<T>(T c, int zeile) where T : Control
 		{
 			c.Location = new Point(144, 10 + zeile * 28);
-			c.Size = new Size(260, c is BasePicker ? 23 : 20);
+			c.Size = new Size(260, 20);
 			Controls.Add(c);
 			return c;
 		}

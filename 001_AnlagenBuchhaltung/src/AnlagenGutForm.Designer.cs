@@ -410,7 +410,7 @@ namespace AnlagenBuchhaltung
 		private static T Feld<T>(Control parent, T c, int spalte, int zeile) where T : Control
 		{
 			c.Location = new Point(140 + spalte * 300, 10 + zeile * 28);
-			c.Size = new Size(150, c is BasePicker ? 23 : 20);
+			c.Size = new Size(150, 20);
 			parent.Controls.Add(c);
 			return c;
 		}

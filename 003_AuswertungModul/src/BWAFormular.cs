@@ -73,7 +73,7 @@ namespace AuswertungModul
 				FenvitoLabel label = new FenvitoLabel();
 				label.Text = Fenvito.Globalization.Sprachtools.Translate(beschriftungen[i]);
 				label.SetBounds(8, 16 + i * 32, 110, 21);
-				felder[i].SetBounds(120, 16 + i * 32, i < 2 ? 200 : 330, felder[i] is BasePicker ? 23 : 21);
+				felder[i].SetBounds(120, 16 + i * 32, i < 2 ? 200 : 330, 21);
 				tabBWA.Controls.Add(label);
 				tabBWA.Controls.Add(felder[i]);
 			}

@@ -332,7 +332,7 @@ namespace FiBuModul
 				FenvitoLabel label = new FenvitoLabel();
 				label.Text = Sprachtools.Translate(beschriftungen[i]);
 				label.SetBounds(8, 12 + i * 28, 200, 21);
-				felder[i].SetBounds(210, 12 + i * 28, felder[i] is FenvitoCheckBox ? 21 : felder[i] is BasePicker ? 320 : 150, felder[i] is BasePicker ? 23 : 21);
+				felder[i].SetBounds(210, 12 + i * 28, felder[i] is FenvitoCheckBox ? 21 : felder[i] is BasePicker ? 320 : 150, 21);
 				tab.Controls.Add(label);
 				tab.Controls.Add(felder[i]);
 			}

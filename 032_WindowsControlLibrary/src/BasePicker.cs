@@ -35,7 +35,7 @@ namespace WindowsControlLibrary
 			buSuchen.Text = "...";
 			buSuchen.Width = 24;
 			buSuchen.Dock = DockStyle.Right;
-			// Mono draws no text in a button under 22 pixels, as first-commit designers make pickers (20, 21): the text gets the border's room.
+			// Mono draws no text in a button under 22 pixels, as the designers make pickers (20, 21): the text gets the border's room.
 			buSuchen.Padding = new Padding(0, -2, 0, -2);
 			tbNummer.Width = 80;
 			tbNummer.Dock = DockStyle.Left;

@@ -144,7 +144,7 @@ namespace Logistik
 				FenvitoLabel label = new FenvitoLabel();
 				label.Text = Fenvito.Globalization.Sprachtools.Translate(beschriftungen[i]);
 				label.SetBounds(8, 16 + i * 32, 120, 21);
-				felder[i].SetBounds(130, 16 + i * 32, 340, felder[i] is BasePicker ? 23 : 21);
+				felder[i].SetBounds(130, 16 + i * 32, 340, 21);
 				tabEinrichtung.Controls.Add(label);
 				tabEinrichtung.Controls.Add(felder[i]);
 			}

@@ -367,7 +367,7 @@ namespace AusstattungsModul
 				FenvitoLabel label = new FenvitoLabel();
 				label.Text = Sprachtools.Translate(beschriftungen[i]);
 				label.SetBounds(8, 12 + i * 30, 110, 21);
-				felder[i].SetBounds(120, 12 + i * 30, 280, i == felder.Length - 1 ? 60 : felder[i] is BasePicker ? 23 : 21);
+				felder[i].SetBounds(120, 12 + i * 30, 280, i == felder.Length - 1 ? 60 : 21);
 				seite.Controls.Add(label);
 				seite.Controls.Add(felder[i]);
 			}

@@ -282,7 +282,7 @@ namespace Unternehmensstruktur
 				FenvitoLabel label = new FenvitoLabel();
 				label.Text = Sprachtools.Translate(beschriftungen[i]);
 				label.SetBounds(8, 16 + i * 32, 100, 21);
-				felder[i].SetBounds(110, 16 + i * 32, 300, i == felder.Length - 1 ? 60 : felder[i] is BasePicker ? 23 : 21);
+				felder[i].SetBounds(110, 16 + i * 32, 300, i == felder.Length - 1 ? 60 : 21);
 				tabArbeitsplatz.Controls.Add(label);
 				tabArbeitsplatz.Controls.Add(felder[i]);
 			}

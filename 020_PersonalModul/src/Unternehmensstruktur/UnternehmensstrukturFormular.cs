@@ -192,7 +192,7 @@ namespace Unternehmensstruktur
 				FenvitoLabel label = new FenvitoLabel();
 				label.Text = Sprachtools.Translate(beschriftungen[i]);
 				label.SetBounds(8, 16 + i * 32, 110, 21);
-				felder[i].SetBounds(120, 16 + i * 32, 340, i == felder.Length - 1 ? 120 : felder[i] is BasePicker ? 23 : 21);
+				felder[i].SetBounds(120, 16 + i * 32, 340, i == felder.Length - 1 ? 120 : 21);
 				tabBereich.Controls.Add(label);
 				tabBereich.Controls.Add(felder[i]);
 			}

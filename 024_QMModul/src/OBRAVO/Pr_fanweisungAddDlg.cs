@@ -185,7 +185,7 @@ namespace QMModul.OBRAVO
 			ucPrüfmittel = new PrüfmittelPicker();
 			ucPrüfmittel.Name = "ucPrüfmittel";
 			ucPrüfmittel.Location = new Point(110, 12 + 7 * 28);
-			ucPrüfmittel.Size = new Size(400, 23);
+			ucPrüfmittel.Size = new Size(400, 21);
 			Label lDoku = new Label();
 			lDoku.Text = Sprachtools.Translate("Dokumentation");
 			lDoku.Location = new Point(12, 15 + 6 * 28);

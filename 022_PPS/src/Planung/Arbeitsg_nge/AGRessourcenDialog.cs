@@ -37,7 +37,7 @@ namespace PPS.Planung.Arbeitsgänge
 			Strukturen.TypNamenAnzeigen(cobTyp);
 			cobTyp.SetBounds(110, 12, 250, 21);
 			cobTyp.SelectedIndexChanged += delegate { ucRessource.Typ = (StrukturTyp)cobTyp.SelectedItem; };
-			ucRessource.SetBounds(110, 40, 250, 23);
+			ucRessource.SetBounds(110, 40, 250, 21);
 			cbEinrichter.Text = Sprachtools.Translate("Einrichter");
 			cbEinrichter.SetBounds(110, 68, 120, 20);
 			cbBearbeiter.Text = Sprachtools.Translate("Bearbeiter");

@@ -95,7 +95,7 @@ namespace PPS.Planung.Technologien
 			Label label = new Label();
 			label.Text = Sprachtools.Translate(text);
 			label.SetBounds(12, y + 3, 104, 18);
-			control.SetBounds(120, y, breite, control is BasePicker ? 23 : 21);
+			control.SetBounds(120, y, breite, 21);
 			Controls.Add(label);
 			Controls.Add(control);
 		}

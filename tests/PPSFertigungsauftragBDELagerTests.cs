@@ -705,9 +705,7 @@ namespace Fenvito.Tests
 		/// </summary>
 		private static BDE_Meldung BDEMelden(FertigungsauftragPosition ag, int nummer, WertEinheit zurück, WertEinheit ausschuss, WertEinheit zeit)
 		{
-			// the next free personnel number: employees the program numbers (MAX + 1) may hold any fixed one
-			string frei = Db.gettext("SELECT MAX(Nummer)+1 FROM personal");
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (@n, @f, 'Muster', 'Moritz')", new Parameter("n", nummer), new Parameter("f", frei));
+			string frei = PPSRessourcenTests.Mitarbeiter(nummer, "Moritz");
 			PPS.Ressourcen.Arbeitskraft.PPSArbeitskraftAnlegen(nummer, 1);
 			PPS.Ressourcen.Arbeitskraft ak = new PPS.Ressourcen.Arbeitskraft("P" + frei);
 			PPS.PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE = false;

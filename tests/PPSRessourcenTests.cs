@@ -252,6 +252,18 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Employee persID ("Muster", first name vorname) with the next free personnel number, which it
+		/// returns: employees the program numbers (MAX + 1) may hold any fixed one.
+		/// </summary>
+		internal static string Mitarbeiter(int persID, string vorname)
+		{
+			string nummer = Db.gettext("SELECT MAX(Nummer)+1 FROM personal");
+			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (@p, @n, 'Muster', @v)",
+				new Parameter("p", persID), new Parameter("n", nummer), new Parameter("v", vorname));
+			return nummer;
+		}
+
+		/// <summary>
 		/// J22 in the machine window: a new machine ("Neu") gets its header (TypID Maschine, the next
 		/// number), its detail and maintenance rows and its shift history (model 1 from today).
 		/// Named, its sub-type picked in the mask's list and the work area "Dreherei" entered by its
@@ -666,13 +678,13 @@ namespace Fenvito.Tests
 		[Fact]
 		public void ArbeitskraftImFensterAnlegen()
 		{
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3101, 3101, 'Muster', 'Erik')");
+			string nummer = Mitarbeiter(3101, "Erik");
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Type t = typeof(ArbeitskraftFormular);
 			using (ArbeitskraftFormular f = ArbeitskraftFenster())
 			{
 				t.GetMethod("Neu", alle).Invoke(f, null);
-				((PersonalModul.PersonalPicker)t.GetField("ucPersonal", alle).GetValue(f)).Mitarbeiter = PersonalModul.Personal.PersonalLaden(3101);
+				((PersonalModul.PersonalPicker)t.GetField("ucPersonal", alle).GetValue(f)).Mitarbeiter = PersonalModul.Personal.PersonalLaden(int.Parse(nummer));
 				UntertypWählen(t.GetField("ucUntertyp", alle).GetValue(f), "Mitarbeiter");
 				ImFensterSpeichern(f);
 				((System.Windows.Forms.TextBox)t.GetField("tbMatchCode", alle).GetValue(f)).Text = "Erik";
@@ -689,7 +701,7 @@ namespace Fenvito.Tests
 		[Fact]
 		public void ArbeitskraftImFensterBehältIhrenTyp()
 		{
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3102, 3102, 'Muster', 'Eva')");
+			Mitarbeiter(3102, "Eva");
 			Arbeitskraft.PPSArbeitskraftAnlegen(3102, 1);
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Type t = typeof(ArbeitskraftFormular);
@@ -712,13 +724,13 @@ namespace Fenvito.Tests
 		[Fact]
 		public void ArbeitskraftBehältVerworfenenUntertypNicht()
 		{
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3103, 3103, 'Muster', 'Ute')");
+			string nummer = Mitarbeiter(3103, "Ute");
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Type t = typeof(ArbeitskraftFormular);
 			using (ArbeitskraftFormular f = ArbeitskraftFenster())
 			{
 				t.GetMethod("Neu", alle).Invoke(f, null);
-				((PersonalModul.PersonalPicker)t.GetField("ucPersonal", alle).GetValue(f)).Mitarbeiter = PersonalModul.Personal.PersonalLaden(3103);
+				((PersonalModul.PersonalPicker)t.GetField("ucPersonal", alle).GetValue(f)).Mitarbeiter = PersonalModul.Personal.PersonalLaden(int.Parse(nummer));
 				ImFensterSpeichern(f);
 				Arbeitskraft a = (Arbeitskraft)t.GetField("aktArbeitskraft", alle).GetValue(f);
 				t.GetMethod("KeinDatensatzAusgewählt", alle).Invoke(f, null);
@@ -737,7 +749,7 @@ namespace Fenvito.Tests
 		[Fact]
 		public void TeamDerArbeitskraftImFensterSetzen()
 		{
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3107, 3107, 'Muster', 'Tom')");
+			Mitarbeiter(3107, "Tom");
 			Arbeitskraft.PPSArbeitskraftAnlegen(3107, 1);
 			ArbeitskraftGruppe team = new ArbeitskraftGruppe();
 			team.Bezeichnung = "Team W15b";
@@ -767,7 +779,7 @@ namespace Fenvito.Tests
 		[Fact]
 		public void ArbeitskraftFensterOhneBearbeitenSchließen()
 		{
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3105, 3105, 'Muster', 'Ida')");
+			Mitarbeiter(3105, "Ida");
 			Arbeitskraft.PPSArbeitskraftAnlegen(3105, 1);
 			int id = int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=3105"));
 			foreach (bool gewählt in new[] { false, true })
@@ -814,7 +826,7 @@ namespace Fenvito.Tests
 		[Fact]
 		public void LohnpoolMitgliedImFensterHinzufügen()
 		{
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3104, 3104, 'Muster', 'Jan')");
+			string nummer = Mitarbeiter(3104, "Jan");
 			Arbeitskraft.PPSArbeitskraftAnlegen(3104, 1);
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Type t = typeof(ResPoolFormular);
@@ -826,10 +838,10 @@ namespace Fenvito.Tests
 				EditableListView liste = (EditableListView)t.GetField("lvResPoolMember", alle).GetValue(f);
 				FenvitoTests.MitAntwort(d => d is PoolRessAddDlg, d =>
 				{
-					((RessourcenPicker)d.GetType().GetField("ucRessource", alle).GetValue(d)).Text = "3104";
+					((RessourcenPicker)d.GetType().GetField("ucRessource", alle).GetValue(d)).Text = nummer;
 					((System.Windows.Forms.Button)typeof(FenvitoDialog).GetField("buOK", alle).GetValue(d)).PerformClick();
 				}, () => liste.MiNeu.PerformClick());
-				Assert.Equal("P3104", Assert.Single(liste.Items.Cast<System.Windows.Forms.ListViewItem>()).Text);
+				Assert.Equal("P" + nummer, Assert.Single(liste.Items.Cast<System.Windows.Forms.ListViewItem>()).Text);
 				Assert.Equal(1, ((PoolBase)t.GetField("baseDatensatz", alle).GetValue(f)).AnzahlMember);
 			}
 		}
@@ -994,12 +1006,12 @@ namespace Fenvito.Tests
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Maschine m;
 			Werkbereich montage = MaschineUndWerkbereich("Montage", out m);
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3106, 3106, 'Muster', 'Olaf')");
+			string personalnummer = Mitarbeiter(3106, "Olaf");
 			Arbeitskraft a;
 			using (ArbeitskraftFormular f = ArbeitskraftFenster())
 			{
 				typeof(ArbeitskraftFormular).GetMethod("Neu", alle).Invoke(f, null);
-				((PersonalModul.PersonalPicker)typeof(ArbeitskraftFormular).GetField("ucPersonal", alle).GetValue(f)).Mitarbeiter = PersonalModul.Personal.PersonalLaden(3106);
+				((PersonalModul.PersonalPicker)typeof(ArbeitskraftFormular).GetField("ucPersonal", alle).GetValue(f)).Mitarbeiter = PersonalModul.Personal.PersonalLaden(int.Parse(personalnummer));
 				ImFensterSpeichern(f);
 				a = (Arbeitskraft)typeof(ArbeitskraftFormular).GetField("aktArbeitskraft", alle).GetValue(f);
 			}
@@ -1050,7 +1062,7 @@ namespace Fenvito.Tests
 					}, () => MausNachrichten(zuordnen, new System.Drawing.Point(zuordnen.Width / 2, zuordnen.Height / 2), false)));
 				};
 				Assert.Null(zuordnung(WindowsControlLibrary.SpecialControls.StrukturTyp.Maschine, m.Nummer));
-				Assert.Null(zuordnung(WindowsControlLibrary.SpecialControls.StrukturTyp.Arbeitskraft, "3106"));
+				Assert.Null(zuordnung(WindowsControlLibrary.SpecialControls.StrukturTyp.Arbeitskraft, personalnummer));
 				Assert.Equal(new[] { m.Nummer, a.Nummer }.OrderBy(n => n), ((System.Windows.Forms.ListView)feld("lvRessourcen")).Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.Text).OrderBy(n => n));
 			}
 			foreach (Tuple<string, int> r in new[] { Tuple.Create("Maschine", m.RessourcenHeaderID), Tuple.Create("Arbeitskraft", a.RessourcenHeaderID) })
@@ -1569,14 +1581,14 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The teams' window, its team picked and Bearbeiten clicked, on its Arbeitskräfte tab: the list,
 		/// the worker picker and the Zuordnen and Entfernen buttons lie inside the page and each is the
-		/// control at its middle, also with the window grown by 200 x 100. Worker P3108 typed in the
+		/// control at its middle, also with the window grown by 200 x 100. The worker's number typed in the
 		/// picker and Zuordnen clicked puts him into the team (Arbeitskraft.TeamID); his row picked and
 		/// Entfernen clicked takes him out again.
 		/// </summary>
 		[Fact]
 		public void TeamMitgliedImReiterZuordnenUndEntfernen()
 		{
-			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (3108, 3108, 'Muster', 'Rolf')");
+			string nummer = Mitarbeiter(3108, "Rolf");
 			Arbeitskraft.PPSArbeitskraftAnlegen(3108, 1);
 			ArbeitskraftGruppe team = TeamAnlegen("Team W15d");
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
@@ -1597,10 +1609,10 @@ namespace Fenvito.Tests
 					}
 				}
 				Func<string, string> klick = knopf => FenvitoTests.Hinweis(() => MausNachrichten(feld(knopf), new System.Drawing.Point(feld(knopf).Width / 2, feld(knopf).Height / 2), false));
-				((RessourcenPicker)feld("ucArbeitskraft")).Text = "P3108";
+				((RessourcenPicker)feld("ucArbeitskraft")).Text = "P" + nummer;
 				Assert.Null(klick("buZuordnen"));
 				Assert.Equal(team.ID.ToString(), Db.gettext("SELECT TeamID FROM Arbeitskraft WHERE PersID=3108"));
-				((System.Windows.Forms.ListView)feld("lvArbeitskräfte")).Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "P3108").Selected = true;
+				((System.Windows.Forms.ListView)feld("lvArbeitskräfte")).Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "P" + nummer).Selected = true;
 				Assert.Null(klick("buEntfernen"));
 			}
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Arbeitskraft WHERE PersID=3108 AND TeamID IS NULL"));

@@ -329,7 +329,7 @@ namespace Fenvito.Tests
 		public void MailempfängerAusKontaktenWählen()
 		{
 			User u = Datenbank.User;
-			Datenbank.Sql("DELETE FROM ansprechpartner; DELETE FROM kunden WHERE KundenID>2; DELETE FROM personal WHERE PersID>1; DELETE FROM leiharbeiter WHERE LeihArbID>1;"
+			Datenbank.Sql("DELETE FROM ansprechpartner; DELETE FROM kunden WHERE KundenID>2; DELETE FROM personal WHERE aEmail<>'' OR Nummer IN (9011,9012); DELETE FROM leiharbeiter WHERE LeihArbID>1;"
 				+ "INSERT INTO ansprechpartner (KundenID,aVName,aName,aFirmBez1,aEMail) VALUES (3,'Hans','Meier','Meier GmbH','hans@meier.de');"
 				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aEmail) VALUES (3,10001,1,'Meier GmbH','info@meier.de'),(4,10002,1,'Ohne Mail','');"
 				+ "INSERT INTO personal (Nummer,aVName,aName,aEmail,bMitarbeiternochaktiv) VALUES (9011,'Eva','Aktiv','eva@firma.de',1),(9012,'Ex','Weg','ex@firma.de',0);"

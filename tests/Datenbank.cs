@@ -21,6 +21,13 @@ namespace Fenvito.Tests
 		public static readonly string Server = Environment.GetEnvironmentVariable("FENVITO_DB_HOST") ?? "localhost";
 		public static readonly uint Port = 3306;
 
+		/// <summary>
+		/// SQL for the personnel number of an employee a test adds (SELECT … FROM personal): the next
+		/// free one from 50000 on, above every fixed number the tests give, so the program numbers on
+		/// from there (MAX + 1) and meets none of them whatever order the tests run in.
+		/// </summary>
+		public const string FreiePersonalnummer = "GREATEST(COALESCE(MAX(Nummer),0)+1,50000)";
+
 		private static User user;
 
 		/// <summary>Runs SQL as the database's administrator (the mysql client, as root).</summary>

@@ -174,7 +174,7 @@ namespace Fenvito.Tests
 		[Fact]
 		public void Fahrtenbuch_FahrerAusDemPersonalPicker()
 		{
-			Datenbank.Sql("DELETE FROM personal WHERE PersID=801; INSERT INTO personal (PersID,Nummer,aName,aVName) SELECT 801,GREATEST(COALESCE(MAX(Nummer),0)+1,50000),'Fahrer','Fritz' FROM personal;", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=801; INSERT INTO personal (PersID,Nummer,aName,aVName) SELECT 801," + Datenbank.FreiePersonalnummer + ",'Fahrer','Fritz' FROM personal;", Datenbank.Tenant);
 			Fahrzeug fz = Fahrzeug("B-L 8", 0);
 			// the fleet form stores the vehicle's standard driver from its staff picker
 			using (PersonalModul.PersonalPicker p = new PersonalModul.PersonalPicker())
@@ -476,7 +476,7 @@ namespace Fenvito.Tests
 		[Fact]
 		public void LogistikEinrichtung_MitPackerSpeichern()
 		{
-			Datenbank.Sql("DELETE FROM personal WHERE PersID=802; INSERT INTO personal (PersID,Nummer,aName,aVName) SELECT 802,GREATEST(COALESCE(MAX(Nummer),0)+1,50000),'Packer','Paul' FROM personal;", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=802; INSERT INTO personal (PersID,Nummer,aName,aVName) SELECT 802," + Datenbank.FreiePersonalnummer + ",'Packer','Paul' FROM personal;", Datenbank.Tenant);
 			Transportdienst td = new Transportdienst();
 			td.MatchCode = "GLS";
 			td.Bezeichnung = "Paket";

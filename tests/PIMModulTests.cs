@@ -190,7 +190,7 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			u.SetIntValue(typeof(TermineSuchDialog), "GeburtstageCobErinnern", 0);
-			Datenbank.Sql("DELETE FROM personal WHERE PersID=9003; INSERT INTO personal (PersID,Nummer,aName,dateGeburtstag) SELECT 9003,GREATEST(COALESCE(MAX(Nummer),0)+1,50000),'Jubilar',DATE_SUB(CURDATE(), INTERVAL 40 YEAR) FROM personal;", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=9003; INSERT INTO personal (PersID,Nummer,aName,dateGeburtstag) SELECT 9003," + Datenbank.FreiePersonalnummer + ",'Jubilar',DATE_SUB(CURDATE(), INTERVAL 40 YEAR) FROM personal;", Datenbank.Tenant);
 
 			int anzahl = new PIMModul.Erinnerung.Erinnerung(u).GeburtstagslisteLaden();
 			Assert.True(anzahl >= 1);

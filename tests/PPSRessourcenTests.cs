@@ -252,13 +252,12 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Employee persID ("Muster", first name vorname) with the next free personnel number from 50000
-		/// on, which it returns: employees the program numbers (MAX + 1) may hold any fixed one, and from
-		/// then on the program numbers above the fixed ones the tests give (all below 50000).
+		/// Employee persID ("Muster", first name vorname) with a free personnel number
+		/// (Datenbank.FreiePersonalnummer), which it returns.
 		/// </summary>
 		internal static string Mitarbeiter(int persID, string vorname)
 		{
-			string nummer = Db.gettext("SELECT GREATEST(COALESCE(MAX(Nummer), 0) + 1, 50000) FROM personal");
+			string nummer = Db.gettext("SELECT " + Datenbank.FreiePersonalnummer + " FROM personal");
 			Db.nonquery("INSERT INTO personal (PersID, Nummer, aName, aVName) VALUES (@p, @n, 'Muster', @v)",
 				new Parameter("p", persID), new Parameter("n", nummer), new Parameter("v", vorname));
 			return nummer;

@@ -20,7 +20,7 @@ namespace Fenvito.Tests
 		{
 			User u = Datenbank.User;
 			Projekt p = new Projekt();
-			Datenbank.Sql("DELETE FROM personal WHERE PersID=9002; INSERT INTO personal (PersID,Nummer,aName,Verrechnung) SELECT 9002,GREATEST(COALESCE(MAX(Nummer),0)+1,50000),'Muster',50 FROM personal;"
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=9002; INSERT INTO personal (PersID,Nummer,aName,Verrechnung) SELECT 9002," + Datenbank.FreiePersonalnummer + ",'Muster',50 FROM personal;"
 				+ "INSERT INTO projektressourcen (ProjektRessourcenID,ProjektID,PersID,fpSollstunden) VALUES (" + (9000 + p.ID) + "," + p.ID + ",9002,40);"
 				+ "INSERT INTO projektstunden (ProjektRessourcenID,dateDatum,fpStunden) VALUES (" + (9000 + p.ID) + ",'2024-03-01',10);", Datenbank.Tenant);
 

@@ -183,7 +183,7 @@ namespace Fenvito.Tests
 			Prüfanweisung anw = plan.Anweisungen[0];
 			Stichprobe sp = new Stichprobe(null, anw);
 			Assert.Equal(1, sp.Nummer);
-			Datenbank.Sql("DELETE FROM personal WHERE PersID=803; INSERT INTO personal (PersID,Nummer,aName,aVName) SELECT 803,GREATEST(COALESCE(MAX(Nummer),0)+1,50000),'Prüfer','Max' FROM personal;", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM personal WHERE PersID=803; INSERT INTO personal (PersID,Nummer,aName,aVName) SELECT 803," + Datenbank.FreiePersonalnummer + ",'Prüfer','Max' FROM personal;", Datenbank.Tenant);
 			sp.Prüfer = new PersonalModul.Personal(803);
 			sp.AddMesswert(new Messwert(1, 10m));
 			sp.AddMesswert(new Messwert(2, 12m));

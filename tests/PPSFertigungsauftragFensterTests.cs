@@ -344,6 +344,41 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The edit window's position list: a right click on operation 2's row (at its first column, the press and release
+		/// as the list's rows get them) picks the row alone, as the Windows list does before its menu opens, and the menu's
+		/// "Betriebsdatenerfassung" opens the BDE dialog for it (issue 90, item 3).
+		/// </summary>
+		[Fact]
+		public void RechtsklickWähltDieZeileFürDasMenü()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9318, 10m, 0m);
+			Fertigungsauftrag fa = new Fertigungsauftrag(ag.FEAuftrag.ID);
+			using (FertigungsauftragEditForm f = EditFenster(fa))
+			{
+				f.Show();
+				FertigungsauftragListView positionen = (FertigungsauftragListView)typeof(FertigungsauftragEditForm).GetField("lvPositionen", alle).GetValue(f);
+				System.Windows.Forms.TreeListViewItem zeile = positionen.Items[0].Items.Cast<System.Windows.Forms.TreeListViewItem>().Single(i => ((FertigungsauftragPosition)i.Tag).ID == ag.ID);
+				System.Windows.Forms.ContextMenu menü = (System.Windows.Forms.ContextMenu)typeof(FertigungsauftragListView).GetField("contextMenu", alle).GetValue(positionen);
+				menü.Popup += delegate { positionen.BeginInvoke((Action)(() => typeof(System.Windows.Forms.ContextMenu).GetMethod("Hide", alle).Invoke(menü, null))); };
+				System.Windows.Forms.Control zeilen = (System.Windows.Forms.Control)typeof(System.Windows.Forms.ListView).GetField("item_control", alle).GetValue(positionen);
+				System.Drawing.Point p = zeilen.PointToClient(positionen.PointToScreen(new System.Drawing.Point(zeile.Bounds.X + 8, zeile.Bounds.Y + zeile.Bounds.Height / 2)));
+				// The pointer is there too: Mono's list hands its own mouse events the pointer's place.
+				System.Windows.Forms.Cursor.Position = zeilen.PointToScreen(p);
+				foreach (string m in new[] { "OnMouseDown", "OnMouseUp" })
+					typeof(System.Windows.Forms.Control).GetMethod(m, alle).Invoke(zeilen, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Right, 1, p.X, p.Y, 0) });
+				Assert.Equal(new[] { zeile }, positionen.SelectedItems);
+				Assert.Same(zeile, positionen.FocusedItem);
+				PPS.Fertigungsaufträge.BDE.BDEDialog dialog = null;
+				FenvitoTests.MitAntwort(d => d is PPS.Fertigungsaufträge.BDE.BDEDialog && d.DialogResult == System.Windows.Forms.DialogResult.None,
+					d => { dialog = (PPS.Fertigungsaufträge.BDE.BDEDialog)d; d.DialogResult = System.Windows.Forms.DialogResult.Cancel; },
+					((System.Windows.Forms.MenuItem)typeof(FertigungsauftragListView).GetField("miBde", alle).GetValue(positionen)).PerformClick);
+				Assert.Equal("Betriebsdatenerfassung für Drehen", dialog.Text);
+			}
+			AuftragUndTechnologieLöschen(fa.ID, "T-9318");
+		}
+
+		/// <summary>
 		/// Deletes the order, then its master technology (found by its number): the tenant holds at
 		/// most 100 technologies (the demo limit), and the suite's other tests keep nearly as many.
 		/// </summary>

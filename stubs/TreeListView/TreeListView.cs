@@ -12,6 +12,8 @@ namespace System.Windows.Forms
 	public class TreeListView : WindowsControlLibrary.FenvitoListView
 	{
 		private readonly TreeListViewItemCollection items;
+		/// <summary>Mono's rows (the list's item control), which take the mouse's presses.</summary>
+		private readonly Control zeilen;
 
 		/// <summary>The sort settings of the rows (kept only).</summary>
 		public TreeListViewItemCollection.TreeListViewItemCollectionComparer Comparer { get; set; }
@@ -38,7 +40,7 @@ namespace System.Windows.Forms
 			View = View.Details;
 			// Mono's list activates a row on a double click (before its DoubleClick); a tree list
 			// answers its double click itself (OnDoubleClick), so that activation is taken off.
-			Control zeilen = typeof(ListView).GetField("item_control", Reflection.BindingFlags.NonPublic | Reflection.BindingFlags.Instance)?.GetValue(this) as Control;
+			zeilen = typeof(ListView).GetField("item_control", Reflection.BindingFlags.NonPublic | Reflection.BindingFlags.Instance)?.GetValue(this) as Control;
 			if (zeilen != null)
 			{
 				zeilen.DoubleClick -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), zeilen, "ItemsDoubleClick");
@@ -56,9 +58,15 @@ namespace System.Windows.Forms
 		/// before OnMouseUp.</summary>
 		private bool beantwortet;
 
+		/// <summary>A right press in a row's first column is taken by Mono's list as one at the row's text (off it, it clears the
+		/// selection): it selects the row, alone and focused, unless it is selected, and raises its click, as the Windows list
+		/// selects the row under a right click before its menu opens.</summary>
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			beantwortet = false;
+			ListViewItem zeile = e.Button == MouseButtons.Right && zeilen != null ? base.GetItemAt(e.X, e.Y) : null;
+			if (zeile != null && zeile.SubItems[0].Bounds.Contains(e.Location))
+				zeilen.GetType().GetField("clicked_item", Reflection.BindingFlags.NonPublic | Reflection.BindingFlags.Instance).SetValue(zeilen, zeile);
 			base.OnMouseDown(e);
 		}
 

@@ -417,6 +417,57 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Issue 90, item 1: supplier 70007 brought in by the WaWi import with account 4711, then by
+		/// the bank-details import with account 123456, his default; an invoice to him as a foreign
+		/// transfer. The payment window: Zahlungsvorschlag gives his item 123456; the item picked,
+		/// Bearbeiten, 4711 picked, Speichern: the item holds 4711, which the DTAZV file pays, with
+		/// no new proposal.
+		/// </summary>
+		[Fact]
+		public void GewählteBankverbindungKommtAufDenPosten()
+		{
+			User u = BuchungModulTests.Einrichten();
+			try
+			{
+				Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; DELETE FROM zahlverkehreinrichtung;", Datenbank.Tenant);
+				Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+				Import.DataSetKlassen.WaWi.WaWiDataSet.LieferantenRow l = ds.Lieferanten.NewLieferantenRow();
+				l.Lieferantennummer = "70007";
+				l.Firmenbezeichnung1 = "Posten AG";
+				l.BLZ = "50010517";
+				l.Kontonummer = "4711";
+				l.Bankname = "Testbank 16";
+				ds.Lieferanten.AddLieferantenRow(l);
+				Import.ImportFactorys.WaWi.WaWiImport.ImportLieferanten(ds);
+				Import.DataSetKlassen.WaWi.WaWiDataSet.BankverbindungenGPRow r = ds.BankverbindungenGP.NewBankverbindungenGPRow();
+				r.GeschäftspartnerNr = 70007;
+				r.Kontonummer = "123456";
+				r.BLZ = "10070848";
+				ds.BankverbindungenGP.Rows.Add(r);
+				Import.ImportFactorys.WaWi.WaWiImport.ImportBankverbindungenGP(ds);
+				Auslandsrechnung(u, 70007);
+				using (ZahlungsverkehrFormular f = Zahlungsfenster(u))
+				{
+					Func<string, object> feld = name => typeof(ZahlungsverkehrFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+					Func<string> postenkonto = () => Wert("SELECT bv.aKontonummer FROM offene_posten op JOIN bankverbindung bv ON bv.BankverbindungID=op.BankverbindungID");
+					((Button)feld("buZahlvorschlag")).PerformClick();
+					Assert.Equal("123456", postenkonto());
+					PPSRessourcenTests.MausKlick(((ZahlungsverkehrSuchPanel)feld("ucSuchPanel")).OPListView, 0, 20, false);
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					ComboBox konten = (ComboBox)((Control)feld("ucBankverbindung")).Controls[0];
+					konten.SelectedItem = konten.Items.Cast<BankenModul.Bankverbindung>().Single(bv => bv.Kontonummer == "4711");
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+					Assert.Equal("4711", postenkonto());
+					f.Close();
+				}
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
+
+		/// <summary>
 		/// Issue 83, item 4: the payment window, a foreign transfer's item picked (its payment-type key
 		/// shown "00"), Bearbeiten and Speichern without touching the key, twice: stored as "00"; after
 		/// Bearbeiten, "5" typed, Speichern: "05".

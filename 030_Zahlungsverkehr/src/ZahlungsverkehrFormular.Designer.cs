@@ -311,7 +311,7 @@ namespace Zahlungsverkehr
 			get { return aktOP; }
 		}
 
-		/// <summary>Saves the item shown: its discount and payment amount (shown in its row) and its AWV data.</summary>
+		/// <summary>Saves the item shown: its discount and payment amount (shown in its row), the account its picker shows and its AWV data.</summary>
 		protected override bool Speichern()
 		{
 			if (aktOP == null)
@@ -323,6 +323,7 @@ namespace Zahlungsverkehr
 			try
 			{
 				MaskeAnpassen();
+				aktOP.Bankverbindung = ucBankverbindung.Bankverbindungen != null ? ucBankverbindung.Bankverbindungen.DefaultKonto : null;
 				if (aktOP.ZahlungsArt == ZahlungsArt.Auslandsüberweisung)
 					SpeichernAuslandszahlung(aktOP);
 				aktOP.Save();

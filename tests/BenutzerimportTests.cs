@@ -339,7 +339,34 @@ namespace Fenvito.Tests
 			Profil p = Profil(ImportTyp.LIEFERANT, new WaWiDataSet().Lieferanten, Datei("12;Zu klein", "13;Auch zu klein"), "Lieferantennummer", "Firmenbezeichnung1");
 			p.Name = "Lieferanten R17";
 			p.Speichern();
-			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", "Lieferanten R17.log"));
+			Assert.EndsWith("| LIEFERANT | " + Path.Combine(Dir, "kunden.txt") + " | 0 | 2", Protokoll(p));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM kunden WHERE Nummer IN (12,13)"));
+		}
+
+		// As above, the supplier 70311 with a 40-digit postcode refused with two lines in
+		// Lieferanten.log (its address, then the supplier), 70312 stored: the entry counts the
+		// records, 1 stored and 1 refused.
+		[Fact]
+		public void ProtokollZähltDatensätzeNichtLogzeilen()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer IN (70311,70312);", Datenbank.Tenant);
+			Profil p = Profil(ImportTyp.LIEFERANT, new WaWiDataSet().Lieferanten, Datei("70311;Lang GmbH;" + new string('1', 40), "70312;Kurz GmbH;14467"),
+				"Lieferantennummer", "Firmenbezeichnung1", "Postleitzahl");
+			p.Name = "Lieferanten R18";
+			p.Speichern();
+			Assert.EndsWith("| LIEFERANT | " + Path.Combine(Dir, "kunden.txt") + " | 1 | 1", Protokoll(p));
+			Assert.Equal("70312", Wert("SELECT GROUP_CONCAT(Nummer) FROM kunden WHERE Nummer IN (70311,70312)"));
+		}
+
+		/// <summary>
+		/// The import window (ImportDialog, made as the tests make licensed windows, then its
+		/// constructor's steps) shown, the profile picked in its list, Importieren ("Der Import ist
+		/// beendet." with Lieferanten.log), then Protokoll: returns the log the dialog shows, trimmed.
+		/// </summary>
+		private static string Protokoll(Profil p)
+		{
+			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", p.Name + ".log"));
 			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
 			string anzeige = null;
 			using (Benutzerimport.Dialoge.ImportDialog f = PPSRessourcenTests.Fenster<Benutzerimport.Dialoge.ImportDialog>())
@@ -354,8 +381,7 @@ namespace Fenvito.Tests
 				Assert.Equal("Der Import ist beendet." + System.Environment.NewLine + "Lieferanten.log", FenvitoTests.Hinweis(() => ((Button)feld("buImportieren")).PerformClick()));
 				FenvitoTests.MitAntwort(d => d is Benutzerimport.Dialoge.Protokolldialog, d => { anzeige = Anzeige(d); d.Close(); }, () => ((Button)feld("buProtokoll")).PerformClick());
 			}
-			Assert.EndsWith("| LIEFERANT | " + Path.Combine(Dir, "kunden.txt") + " | 0 | 2", anzeige.Trim());
-			Assert.Equal("0", Wert("SELECT COUNT(*) FROM kunden WHERE Nummer IN (12,13)"));
+			return anzeige.Trim();
 		}
 
 		private static string Anzeige(Form f)

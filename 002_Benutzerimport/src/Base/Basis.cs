@@ -18,6 +18,8 @@ namespace Benutzerimport.Base
 	{
 		protected Profil profil;
 		private bool protokollieren;
+		/// <summary>The table the overload below fills (null where a subclass fills its own).</summary>
+		private DataTable tabelle;
 
 		protected Basis(Profil profil, bool protokollieren)
 		{
@@ -43,6 +45,7 @@ namespace Benutzerimport.Base
 		/// </summary>
 		public void DatensatzAnDataTableÜbergeben(ArrayList datensatz, DataRow row, DataTable table)
 		{
+			tabelle = table;
 			foreach (FeldinhaltUndIndex feld in datensatz)
 			{
 				if (feld.ZielIndex < 0 || feld.ZielIndex >= table.Columns.Count || feld.FeldInhalt == null || feld.FeldInhalt.Trim() == "")
@@ -92,10 +95,18 @@ namespace Benutzerimport.Base
 				}
 			}
 
-			int abgelehnt = Import.ImportFactorys.Fehlerdatei.Zeilen;
+			// The imports remove a record's row once they have stored or refused it: a record that
+			// wrote to the error log was refused, however many lines it wrote. Lines written outside
+			// a removal seen here (imports that keep their rows or fill a table of their own) are one
+			// refused record each.
+			int geschrieben = Import.ImportFactorys.Fehlerdatei.Zeilen, abgelehnt = 0;
+			DataRowChangeEventHandler erledigt = delegate { if (Import.ImportFactorys.Fehlerdatei.Zeilen > geschrieben) abgelehnt++; geschrieben = Import.ImportFactorys.Fehlerdatei.Zeilen; };
+			if (tabelle != null)
+				tabelle.RowDeleted += erledigt;
 			string log = Save();
-			// Each line the import writes to its error log is a record it refused, so not stored.
-			abgelehnt = Import.ImportFactorys.Fehlerdatei.Zeilen - abgelehnt;
+			if (tabelle != null)
+				tabelle.RowDeleted -= erledigt;
+			abgelehnt += Import.ImportFactorys.Fehlerdatei.Zeilen - geschrieben;
 			profil.AnzahlFehler += abgelehnt;
 			profil.AnzahlErfolgreich -= abgelehnt;
 			Delete();

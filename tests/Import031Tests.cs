@@ -98,6 +98,46 @@ namespace Fenvito.Tests
 			Assert.Throws<ApplicationException>(() => ImportFormular.DatenImportieren(Dir + "kunden.xml"));
 		}
 
+		// Issue 90, item 4, from the import window (made as the tests make licensed windows, then its
+		// constructor's steps): a file with an account of unknown partner 79998 imported, then a clean
+		// one (an account of partner 79997): the first box names the error under its log, the
+		// second shows none of it.
+		[Fact]
+		public void ImportfensterZeigtNurDieFehlerDesImports()
+		{
+			Anmelden();
+			Datenbank.Sql("INSERT IGNORE INTO fibuparameter (FiBuParameterID,eSKR,eKontonummern,GeschaeftsJahrID,bEingerichtet) VALUES (1,3,4,1,1);"
+				+ "INSERT IGNORE INTO geschaeftsjahr (JahrID,dateBeginn,dateEnde,eJahrTyp) VALUES (1,'2024-01-01','2024-12-31',1);"
+				+ "DELETE FROM kunden WHERE Nummer IN (79997,79998); INSERT INTO kunden (Nummer,aFirm1) VALUES (79997,'Bank Test 3');", Datenbank.Tenant);
+			foreach (int nr in new[] { 79998, 79997 })
+			{
+				Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+				var r = ds.BankverbindungenGP.NewBankverbindungenGPRow();
+				r.GeschäftspartnerNr = nr;
+				r.Kontonummer = "4711";
+				r.BLZ = "10070848";
+				ds.BankverbindungenGP.Rows.Add(r);
+				ds.WriteXml(Dir + nr + ".xml");
+			}
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			string[] boxen = new string[2];
+			using (ImportFormular f = PPSRessourcenTests.Fenster<ImportFormular>())
+			{
+				Func<string, object> feld = name => typeof(ImportFormular).GetField(name, alle).GetValue(f);
+				typeof(ImportFormular).GetMethod("Init", alle).Invoke(f, null);
+				f.Show();
+				for (int i = 0; i < 2; i++)
+				{
+					((System.Windows.Forms.TextBox)feld("tbDatei")).Text = Dir + (79998 - i) + ".xml";
+					((System.Windows.Forms.Button)feld("buDatenImportieren")).PerformClick();
+					boxen[i] = ((System.Windows.Forms.TextBox)feld("tbErgebnis")).Text;
+				}
+			}
+			Assert.Contains("BankverbindungenGP.log: " + Environment.NewLine, boxen[0]);
+			Assert.Contains("Geschäftspartner 79998 nicht gefunden", boxen[0]);
+			Assert.Equal("BankverbindungenGP.log: keine Fehler" + Environment.NewLine + "Der Import ist beendet." + Environment.NewLine, boxen[1]);
+		}
+
 		[Fact]
 		public void KostenstellenimportOrdnetVorhandeneZu()
 		{

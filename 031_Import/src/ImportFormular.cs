@@ -146,7 +146,7 @@ namespace Import
 				logs.Add(log);
 		}
 
-		/// <summary>Imports the chosen export file and shows each error log with what it holds.</summary>
+		/// <summary>Imports the chosen export file and shows each error log with what it holds, read (so deleted) by Fehlerdatei.</summary>
 		private void buDatenImportieren_Click(object sender, EventArgs e)
 		{
 			if (tbDatei.Text == "")
@@ -158,7 +158,7 @@ namespace Import
 				foreach (string log in DatenImportieren(tbDatei.Text))
 				{
 					string pfad = Path.Combine(Path.Combine(Application.StartupPath, "Import_Log"), log);
-					string inhalt = File.Exists(pfad) ? File.ReadAllText(pfad).Trim() : "";
+					string inhalt = File.Exists(pfad) ? String.Join(Environment.NewLine, (string[])ImportFactorys.Fehlerdatei.FehlerdateiAuslesen(log).ToArray(typeof(string))).Trim() : "";
 					bericht.AppendLine(log + ": " + (inhalt == "" ? Sprachtools.Translate("keine Fehler") : Environment.NewLine + inhalt));
 				}
 				bericht.AppendLine(Sprachtools.Translate("Der Import ist beendet."));

@@ -470,6 +470,57 @@ namespace Fenvito.Tests
 			Assert.Equal("E", u.Datenbankverbindung.gettext("SELECT aStatus FROM edifacttransaktionen"));
 		}
 
+		/// <summary>
+		/// J19: the transactions window, Neu, then its Verwerfen (as the Yes to its question or the No
+		/// to the save question on closing runs it): the new transaction is dropped without an error,
+		/// none is stored, and the mask shows no transaction.
+		/// </summary>
+		[Fact]
+		public void NeueTransaktionVerwerfen()
+		{
+			User u = Datenbank.User;
+			using (EdifactExportDialog f = Exportfenster())
+			{
+				f.Show();
+				PPSRessourcenTests.Klicken(f, "buNeu");
+				string nummer = ((Control)Feld(f, "tbTaID")).Text;
+				Assert.Equal("Transaktion" + nummer, ((Control)Feld(f, "tbTaBezeichnung")).Text);
+				Aufruf(f, "Verwerfen");
+				Assert.Null(f.TA);
+				Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM edifacttransaktionen WHERE aNummer=@n", new Parameter("n", nummer)));
+			}
+		}
+
+		/// <summary>
+		/// J19: the transactions window, a stored transaction (Neu, a frame, Speichern) edited, its
+		/// name changed, then its Verwerfen: the stored name is shown and kept, its lock is left and
+		/// Bearbeiten opens it again.
+		/// </summary>
+		[Fact]
+		public void GespeicherteTransaktionVerwerfen()
+		{
+			User u = Datenbank.User;
+			int rahmen = ProfilSpeichern("R19 Rahmen", "rahmen", Encoding.UTF8.GetBytes("<rahmen><name/><version/><description/><text/><structure>"
+				+ Segment("UNB", "", Element("0020", "1")) + "</structure></rahmen>"));
+			using (EdifactExportDialog f = Exportfenster())
+			{
+				f.Show();
+				PPSRessourcenTests.Klicken(f, "buNeu");
+				((ProfilPicker)Feld(f, "profilPicker1")).TbNummer.Text = rahmen.ToString();
+				Control name = (Control)Feld(f, "tbTaBezeichnung");
+				string gespeichert = name.Text;
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
+				PPSRessourcenTests.Klicken(f, "buBearbeiten");
+				name.Text = "R19 geändert";
+				Aufruf(f, "Verwerfen");
+				Assert.Equal(gespeichert, name.Text);
+				Assert.Equal(gespeichert, u.Datenbankverbindung.gettext("SELECT aBezeichnung FROM edifacttransaktionen WHERE EdifacttransaktionenID=@id", new Parameter("id", f.TA.ID)));
+				Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='edifacttransaktionen' AND DatensatzID=@id", new Parameter("id", f.TA.ID)));
+				PPSRessourcenTests.Klicken(f, "buBearbeiten");
+				Assert.False(((TextBox)name).ReadOnly);
+			}
+		}
+
 		/// <summary>A VDA 4905 record: its fields one after the other, padded with blanks to 128 characters.</summary>
 		private static string VdaSatz(params string[] felder)
 		{

@@ -1230,8 +1230,9 @@ namespace EDIFACT
 
 		protected override void Verwerfen()
 		{
-			base.Verwerfen();
+			// The lock is left before the base drops a new transaction (the mask then shows none).
 			TA.LeaveEditmode();
+			base.Verwerfen();
 		}
 		#endregion
 		#region Datenanzeige-Funktionen

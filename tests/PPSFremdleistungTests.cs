@@ -130,6 +130,38 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// A second operation outsourced to a supplier whose first outsourced order is still open: the
+		/// outsourcing dialog opens with that purchase order picked, shown by its number, and
+		/// "Hinzufügen" adds the operation to it (issue 90, item 2).
+		/// </summary>
+		[Fact]
+		public void ZweiteFremdleistungZurOffenenBestellung()
+		{
+			FertigungsauftragPosition erster, zweiter;
+			Rabatt staffel = FestpreisStaffel(9166, out erster);
+			FremdleistungController.BestellungAuslösen(staffel, new FenvitoDate(DateTime.Today.AddDays(7)), erster, null, "", "", "", 10m, -1, true);
+			Rabatt zweite = FestpreisStaffel(9167, out zweiter);
+			zweite.LieferantID = staffel.LieferantID;
+			zweite.Save();
+			string bestellung = "SELECT p.BestellungID FROM Fremdleistung f JOIN bestellungartikelpositionen p ON p.BestellungArtikelPositionenID=f.BAPID WHERE f.FAPID=@f";
+			using (FremdfertigungsDialog dlg = new FremdfertigungsDialog(zweiter))
+			{
+				dlg.Show();
+				Func<string, object> feld = name => typeof(FremdfertigungsDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+				ListView offene = (ListView)feld("lvOffeneBelege");
+				Assert.Equal("Belegnr.", offene.Columns[0].Text);
+				Assert.Equal(Db.gettext("SELECT aBelegNummer FROM EinkaufBeleg WHERE BelegID=(" + bestellung + ")", new Parameter("f", erster.ID)), offene.SelectedItems[0].Text);
+				((FenvitoDatePicker)feld("ucLiefertermin")).FenvitoValue = new FenvitoDate(DateTime.Today.AddDays(7));
+
+				Assert.Null(FenvitoTests.Hinweis(((Button)feld("buHinzufügen")).PerformClick));
+			}
+
+			Assert.Equal(Db.gettext(bestellung, new Parameter("f", erster.ID)), Db.gettext(bestellung, new Parameter("f", zweiter.ID)));
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(erster.FEAuftrag.ID, "T-9166");
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(zweiter.FEAuftrag.ID, "T-9167");
+		}
+
+		/// <summary>
 		/// J19 (purchase order): a "Festpreis ab" tier of 10 × 5 € for delivery in 7 days, new
 		/// document → one order with one position of 10 × 5 €, and one outsourcing row for the
 		/// operation.

@@ -373,6 +373,31 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Supplier nummer brought in by the WaWi import with account 4711, then by the bank-details
+		/// import with account 123456, his default; an invoice to him as a foreign transfer.
+		/// </summary>
+		private static void ZweiKontenUndAuslandsrechnung(User u, int nummer, string name)
+		{
+			Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; DELETE FROM zahlverkehreinrichtung;", Datenbank.Tenant);
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			Import.DataSetKlassen.WaWi.WaWiDataSet.LieferantenRow l = ds.Lieferanten.NewLieferantenRow();
+			l.Lieferantennummer = nummer.ToString();
+			l.Firmenbezeichnung1 = name;
+			l.BLZ = "50010517";
+			l.Kontonummer = "4711";
+			l.Bankname = "Testbank 16";
+			ds.Lieferanten.AddLieferantenRow(l);
+			Import.ImportFactorys.WaWi.WaWiImport.ImportLieferanten(ds);
+			Import.DataSetKlassen.WaWi.WaWiDataSet.BankverbindungenGPRow r = ds.BankverbindungenGP.NewBankverbindungenGPRow();
+			r.GeschäftspartnerNr = nummer;
+			r.Kontonummer = "123456";
+			r.BLZ = "10070848";
+			ds.BankverbindungenGP.Rows.Add(r);
+			Import.ImportFactorys.WaWi.WaWiImport.ImportBankverbindungenGP(ds);
+			Auslandsrechnung(u, nummer);
+		}
+
+		/// <summary>
 		/// Issue 83: supplier 70006 brought in by the WaWi import with account 4711, then by the
 		/// bank-details import with account 123456, his default; an invoice to him as a foreign
 		/// transfer. The payment window, his item picked: its picker shows his default account.
@@ -383,23 +408,7 @@ namespace Fenvito.Tests
 			User u = BuchungModulTests.Einrichten();
 			try
 			{
-				Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; DELETE FROM zahlverkehreinrichtung;", Datenbank.Tenant);
-				Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
-				Import.DataSetKlassen.WaWi.WaWiDataSet.LieferantenRow l = ds.Lieferanten.NewLieferantenRow();
-				l.Lieferantennummer = "70006";
-				l.Firmenbezeichnung1 = "Standard AG";
-				l.BLZ = "50010517";
-				l.Kontonummer = "4711";
-				l.Bankname = "Testbank 16";
-				ds.Lieferanten.AddLieferantenRow(l);
-				Import.ImportFactorys.WaWi.WaWiImport.ImportLieferanten(ds);
-				Import.DataSetKlassen.WaWi.WaWiDataSet.BankverbindungenGPRow r = ds.BankverbindungenGP.NewBankverbindungenGPRow();
-				r.GeschäftspartnerNr = 70006;
-				r.Kontonummer = "123456";
-				r.BLZ = "10070848";
-				ds.BankverbindungenGP.Rows.Add(r);
-				Import.ImportFactorys.WaWi.WaWiImport.ImportBankverbindungenGP(ds);
-				Auslandsrechnung(u, 70006);
+				ZweiKontenUndAuslandsrechnung(u, 70006, "Standard AG");
 				using (ZahlungsverkehrFormular f = Zahlungsfenster(u))
 				{
 					Func<string, object> feld = name => typeof(ZahlungsverkehrFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
@@ -429,23 +438,7 @@ namespace Fenvito.Tests
 			User u = BuchungModulTests.Einrichten();
 			try
 			{
-				Datenbank.Sql("UPDATE sachkonto SET eFunktion=2 WHERE Nummer=4400; DELETE FROM zahlverkehreinrichtung;", Datenbank.Tenant);
-				Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
-				Import.DataSetKlassen.WaWi.WaWiDataSet.LieferantenRow l = ds.Lieferanten.NewLieferantenRow();
-				l.Lieferantennummer = "70007";
-				l.Firmenbezeichnung1 = "Posten AG";
-				l.BLZ = "50010517";
-				l.Kontonummer = "4711";
-				l.Bankname = "Testbank 16";
-				ds.Lieferanten.AddLieferantenRow(l);
-				Import.ImportFactorys.WaWi.WaWiImport.ImportLieferanten(ds);
-				Import.DataSetKlassen.WaWi.WaWiDataSet.BankverbindungenGPRow r = ds.BankverbindungenGP.NewBankverbindungenGPRow();
-				r.GeschäftspartnerNr = 70007;
-				r.Kontonummer = "123456";
-				r.BLZ = "10070848";
-				ds.BankverbindungenGP.Rows.Add(r);
-				Import.ImportFactorys.WaWi.WaWiImport.ImportBankverbindungenGP(ds);
-				Auslandsrechnung(u, 70007);
+				ZweiKontenUndAuslandsrechnung(u, 70007, "Posten AG");
 				using (ZahlungsverkehrFormular f = Zahlungsfenster(u))
 				{
 					Func<string, object> feld = name => typeof(ZahlungsverkehrFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);

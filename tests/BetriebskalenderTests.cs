@@ -161,43 +161,94 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The shift-planning window (licensed; made as the tests make licensed windows, its
-		/// constructor's steps run, shown): a machine saved in the machine window (the standard model
-		/// from today on); "Maschinen" ticked, then its name searched: the day view lists the machine
-		/// with the standard shift ("0") on a weekday, none at the weekend.
+		/// The shift-planning window (made as below): a machine saved in the machine window (the
+		/// standard model from today on); "Maschinen" ticked, then its name searched: the day view
+		/// lists the machine with the standard shift ("0") on a weekday, none at the weekend.
 		/// </summary>
 		[Fact]
 		public void EinsatzplanungZeigtMaschine()
 		{
-			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-			Type t = typeof(EinsatzPlanungFormular);
 			PPSRessourcenTests.MaschineImFenster("Bohrwerk 7", null);
-			using (EinsatzPlanungFormular f = PPSRessourcenTests.Fenster<EinsatzPlanungFormular>())
+			using (EinsatzPlanungFormular f = EinsatzplanungFenster())
 			{
-				Func<string, object> feld = name => (t.GetField(name, alle) ?? typeof(FenvitoBaseForm).GetField(name, alle)).GetValue(f);
-				Action<string, object[]> aufruf = (name, args) => (t.GetMethod(name, alle) ?? typeof(FenvitoBaseForm).GetMethod(name, alle)).Invoke(f, args);
-				aufruf("InitializeComponent", null);
-				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null).Invoke(f, new[] { null, feld("tabControl1"), false });
-				WindowsControlLibrary.SpecialControls.StrukturenPicker typ = (WindowsControlLibrary.SpecialControls.StrukturenPicker)feld("ucTypVon");
-				typ.StrukturTyp = WindowsControlLibrary.SpecialControls.StrukturTyp.Betriebsmittel;
-				typ.User = Datenbank.User;
-				foreach (string knopf in new[] { "buAbbrechen", "buOK", "buErweitern" })
-					((System.Windows.Forms.Button)feld(knopf)).Visible = false;
-				TimeTableControl plan = (TimeTableControl)feld("ucEinsatzPlan");
-				plan.AktDate = Db.GetDateTime();
-				aufruf("LeereMaskeLaden", new[] { feld("tabControl1") });
-				aufruf("UpdateButtons", null);
-				aufruf("Editiermodus", new object[] { true });
-				f.ChangedHandlerInstallieren((System.Windows.Forms.Control)feld("tabControl1"));
-				aufruf("MaskenLaden", null);
-				plan.LVTag.ContextMenu.MenuItems.Add("Farbe auswählen", (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("miFarbe_Click", alle)));
-				f.Show();
-				PPSRessourcenTests.Anklicken((System.Windows.Forms.Control)feld("cbMaschine"));
+				TimeTableControl plan = (TimeTableControl)Feld(f, "ucEinsatzPlan");
+				PPSRessourcenTests.Anklicken((System.Windows.Forms.Control)Feld(f, "cbMaschine"));
 				f.tbSuche.Text = "Bohrwerk 7";
 				System.Windows.Forms.ListViewItem zeile = Assert.Single(plan.LVTag.Items.Cast<System.Windows.Forms.ListViewItem>());
 				bool wochenende = plan.AktDate.DayOfWeek == DayOfWeek.Saturday || plan.AktDate.DayOfWeek == DayOfWeek.Sunday;
 				Assert.Equal("Bohrwerk 7|" + (wochenende ? "" : "0"), zeile.Text + "|" + zeile.SubItems[1].Text);
 			}
+		}
+
+		/// <summary>
+		/// Issue 94, item 3: an employee saved by the program (entry and standard model from today on)
+		/// with a holiday next week; in the shift-planning window "Mitarbeiter" ticked and his name
+		/// searched, the plan moved in its day field to next Tuesday shows that day, its calendar week
+		/// and month, the standard shift ("0") and "Urlaub"; moved to yesterday, no shift and "nicht
+		/// beschäftigt".
+		/// </summary>
+		[Fact]
+		public void EinsatzplanungAndererTag()
+		{
+			PersonalModul.Personal p = PersonalModulTests.Neu("Planbar94");
+			DateTime heute = Db.GetDateTime().Date, dienstag = heute.AddDays(8 - ((int)heute.DayOfWeek + 6) % 7);
+			PersonalModul.Urlaub urlaub = new PersonalModul.Urlaub(p);
+			urlaub.DateVon = new FenvitoDate(dienstag.AddDays(-1));
+			urlaub.DateBis = new FenvitoDate(dienstag.AddDays(3));
+			urlaub.urlaubsart = "Urlaub";
+			urlaub.Save();
+			using (EinsatzPlanungFormular f = EinsatzplanungFenster())
+			{
+				TimeTableControl plan = (TimeTableControl)Feld(f, "ucEinsatzPlan");
+				Func<string, object> kopf = name => typeof(TimeTableControl).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(plan);
+				PPSRessourcenTests.Anklicken((System.Windows.Forms.Control)Feld(f, "cbMitarbeiter"));
+				f.tbSuche.Text = "Planbar94";
+				foreach (DateTime tag in new[] { dienstag, heute.AddDays(-1) })
+				{
+					((System.Windows.Forms.DateTimePicker)kopf("dtpTag")).Value = tag;
+					System.Windows.Forms.ListViewItem zeile = Assert.Single(plan.LVTag.Items.Cast<System.Windows.Forms.ListViewItem>());
+					Assert.Equal(tag.ToString("D") + "|KW " + System.Globalization.CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(tag, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday)
+						+ "|" + tag.ToString("MMMM yyyy") + "|" + (tag == dienstag ? "0|Urlaub" : "|nicht beschäftigt"),
+						((System.Windows.Forms.Control)kopf("dtpTag")).Text + "|" + ((System.Windows.Forms.Control)kopf("lbKW")).Text + "|" + ((System.Windows.Forms.Control)kopf("lbMonat")).Text
+						+ "|" + zeile.SubItems[1].Text + "|" + zeile.SubItems[2].Text);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The shift-planning window (licensed), made as the tests make licensed windows, its
+		/// constructor's steps run, shown.
+		/// </summary>
+		private static EinsatzPlanungFormular EinsatzplanungFenster()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(EinsatzPlanungFormular);
+			EinsatzPlanungFormular f = PPSRessourcenTests.Fenster<EinsatzPlanungFormular>();
+			Action<string, object[]> aufruf = (name, args) => (t.GetMethod(name, alle) ?? typeof(FenvitoBaseForm).GetMethod(name, alle)).Invoke(f, args);
+			aufruf("InitializeComponent", null);
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null).Invoke(f, new[] { null, Feld(f, "tabControl1"), false });
+			WindowsControlLibrary.SpecialControls.StrukturenPicker typ = (WindowsControlLibrary.SpecialControls.StrukturenPicker)Feld(f, "ucTypVon");
+			typ.StrukturTyp = WindowsControlLibrary.SpecialControls.StrukturTyp.Betriebsmittel;
+			typ.User = Datenbank.User;
+			foreach (string knopf in new[] { "buAbbrechen", "buOK", "buErweitern" })
+				((System.Windows.Forms.Button)Feld(f, knopf)).Visible = false;
+			TimeTableControl plan = (TimeTableControl)Feld(f, "ucEinsatzPlan");
+			plan.AktDate = Db.GetDateTime();
+			aufruf("LeereMaskeLaden", new[] { Feld(f, "tabControl1") });
+			aufruf("UpdateButtons", null);
+			aufruf("Editiermodus", new object[] { true });
+			f.ChangedHandlerInstallieren((System.Windows.Forms.Control)Feld(f, "tabControl1"));
+			aufruf("MaskenLaden", null);
+			plan.LVTag.ContextMenu.MenuItems.Add("Farbe auswählen", (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod("miFarbe_Click", alle)));
+			f.Show();
+			return f;
+		}
+
+		/// <summary>A field of the shift-planning window or its base form.</summary>
+		private static object Feld(EinsatzPlanungFormular f, string name)
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			return (typeof(EinsatzPlanungFormular).GetField(name, alle) ?? typeof(FenvitoBaseForm).GetField(name, alle)).GetValue(f);
 		}
 
 		/// <summary>J4: a new shift-model entry closes the open one the day before it starts.</summary>

@@ -289,6 +289,26 @@ namespace Fenvito.Tests
 				Wert("SELECT CONCAT_WS('|',BelegTyp,GeschaeftspartnerID,DATE(dateAusgang)) FROM einkaufbeleg WHERE aBelegNummer='7701'"));
 		}
 
+		// J2 (customers, WaWiImport.4): customer 10382 names price list 987, which does not exist: the
+		// list is logged and the customer stored without it.
+		[Fact]
+		public void KundeMitUnbekannterPreisliste()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=10382;", Datenbank.Tenant);
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.Kunden.NewKundenRow();
+			r.Kundennummer = "10382";
+			r.Firmenbezeichnung1 = "Preis KG";
+			r.Preisliste = 987;
+			ds.Kunden.AddKundenRow(r);
+
+			string log = WaWiImport.ImportKunden(ds);
+
+			Assert.Contains("Kundennummer: 10382|Preisliste existiert nicht", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
+			Assert.Equal("Preis KG|0", Wert("SELECT CONCAT_WS('|',aFirm1,IFNULL(PreislisteID,0)) FROM kunden WHERE Nummer=10382"));
+		}
+
 		// J10 (document lines): an article line (no. 1, 2 × 5.00 "Montage") and a text line (no. 2
 		// "Hinweis") for order 7702 are added to it: loaded again, the order holds both.
 		[Fact]

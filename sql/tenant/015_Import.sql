@@ -37,6 +37,11 @@ ALTER TABLE ansprechpartner
   ADD COLUMN IF NOT EXISTS bMahnung TINYINT(1) NOT NULL DEFAULT 0,
   ADD COLUMN IF NOT EXISTS bPost TINYINT(1) NOT NULL DEFAULT 0;
 
+-- The price lists a customer may name: the customer import takes a list over only if it stands here.
+CREATE TABLE IF NOT EXISTS Preisliste (
+  PreisListeID INT NOT NULL PRIMARY KEY
+);
+
 -- The categories of a contact person (the mailing list), and the lookup tables of the contact import.
 CREATE TABLE IF NOT EXISTS ansprechpartnerkategorienzuordnung (
   AnsprechpartnerID INT NOT NULL,

@@ -453,7 +453,36 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The cost-centre window (licensed; made as the tests make licensed windows, then its
-		/// constructor's steps) opened on the number of the second of two cost centres: shown, it
+		/// constructor's steps with its list and check-box handlers) opened on the number given, shown.
+		/// </summary>
+		private static KostenstelleForm KostenstellenFenster(User u, string nummer)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			KostenstelleForm f = PPSRessourcenTests.Fenster<KostenstelleForm>();
+			Type t = typeof(KstKtrBaseForm);
+			f.typ = KstKtrTyp.Kostenstelle;
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			KostenstellenSuchPanel suche = Suche(f);
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, t.GetField("tcFormular", alle).GetValue(f), false });
+			suche.User = u;
+			suche.Typ = KstKtrTyp.Kostenstelle;
+			suche.VorauswahlSetzen(nummer);
+			foreach (TabPage tp in ((TabControl)t.GetField("tcFormular", alle).GetValue(f)).TabPages)
+				f.ChangedHandlerInstallieren(tp);
+			suche.KostenstelleListView.SelectedIndexChanged += f.KostenstelleListView_SelectedIndexChanged;
+			suche.KontenListView.SelectedIndexChanged += f.KontenListView_SelectedIndexChanged;
+			suche.AlleKonten.CheckedChanged += f.AlleKonten_CheckedChanged;
+			f.Show();
+			return f;
+		}
+
+		private static KostenstellenSuchPanel Suche(KstKtrBaseForm f)
+		{
+			return (KostenstellenSuchPanel)typeof(KstKtrBaseForm).GetField("ucSuchPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+		}
+
+		/// <summary>
+		/// The cost-centre window opened on the number of the second of two cost centres: shown, it
 		/// lists both and loads the second.
 		/// </summary>
 		[Fact]
@@ -466,21 +495,63 @@ namespace Fenvito.Tests
 				kst.Bezeichnung = name;
 				kst.Save();
 			}
-			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			using (KostenstelleForm f = PPSRessourcenTests.Fenster<KostenstelleForm>())
+			using (KostenstelleForm f = KostenstellenFenster(u, "2"))
 			{
-				Type t = typeof(KstKtrBaseForm);
-				f.typ = KstKtrTyp.Kostenstelle;
-				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
-				KostenstellenSuchPanel suche = (KostenstellenSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f);
-				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new[] { suche, t.GetField("tcFormular", alle).GetValue(f), false });
-				suche.User = u;
-				suche.Typ = KstKtrTyp.Kostenstelle;
-				suche.VorauswahlSetzen("2");
-				suche.KostenstelleListView.SelectedIndexChanged += f.KostenstelleListView_SelectedIndexChanged;
-				f.Show();
-				Assert.Equal("1 Vertrieb|2 Fertigung", string.Join("|", suche.KostenstelleListView.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text)));
+				Assert.Equal("1 Vertrieb|2 Fertigung", string.Join("|", Suche(f).KostenstelleListView.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text)));
 				Assert.Equal("Fertigung", f.GewählteKstKtr.Bezeichnung);
+			}
+		}
+
+		/// <summary>
+		/// The cost-centre window on a cost centre with 4400 assigned: "Alle Konten" (Ctrl+A) lists
+		/// every account of the chart, again only 4400; with it on, a plan value entered for the new
+		/// account 4500 (picked, Bearbeiten, Speichern) is stored with its assignment.
+		/// </summary>
+		[Fact]
+		public void KostenstelleAlleKonten()
+		{
+			User u = Einrichten();
+			new SachKonto(u) { KontoNr = 4500, Bezeichnung = "Werbung" }.Save();
+			Kostenstelle kst = new Kostenstelle(u, KstKtrTyp.Kostenstelle);
+			kst.Save();
+			new KstKontoZuordnung(u, kst, SachKonto.SachKontoLaden(u, 4400));
+			using (KostenstelleForm f = KostenstellenFenster(u, "1"))
+			{
+				FenvitoListView konten = Suche(f).KontenListView;
+				Func<string> liste = () => string.Join("|", konten.Items.Cast<ListViewItem>().Select(i => i.Text));
+				f.ControlA();
+				Assert.Equal("0|1200|1776|4400|4500|8400", liste());
+				f.ControlA();
+				Assert.Equal("4400", liste());
+
+				f.ControlA();
+				PPSRessourcenTests.MausKlick(konten, 4, 20, false);
+				konten.Focus();
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((DecimalTextBox)typeof(KstKtrBaseForm).GetField("tbPlanAktJahrKonto", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "500";
+				PPSRessourcenTests.ImFensterSpeichern(f);
+			}
+			Assert.Equal(500m, Convert.ToDecimal(Wert("SELECT z.fpPlanAktJahr FROM kstkontozuordnung z JOIN sachkonto s ON s.SachkontoID=z.SachkontoID WHERE s.Nummer=4500")));
+		}
+
+		/// <summary>
+		/// With "Alle Konten" on, the cost centre picked next, which has no accounts, lists none and is
+		/// offered for deletion, not refused as booked.
+		/// </summary>
+		[Fact]
+		public void KostenstelleOhneKontenNachAlleKontenLöschbar()
+		{
+			User u = Einrichten();
+			Kostenstelle kst = new Kostenstelle(u, KstKtrTyp.Kostenstelle);
+			kst.Save();
+			new KstKontoZuordnung(u, kst, SachKonto.SachKontoLaden(u, 4400));
+			new Kostenstelle(u, KstKtrTyp.Kostenstelle).Save();
+			using (KostenstelleForm f = KostenstellenFenster(u, "1"))
+			{
+				f.ControlA();
+				PPSRessourcenTests.MausKlick(Suche(f).KostenstelleListView, 1, 20, false);
+				Assert.Empty(Suche(f).KontenListView.Items);
+				Assert.Contains("wirklich löschen?", FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buLöschen")));
 			}
 		}
 

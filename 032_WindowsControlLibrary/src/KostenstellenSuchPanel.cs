@@ -5,8 +5,9 @@ namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// Lists the cost centres or cost units (table kostenstelle, by Typ) and, below, the accounts
-	/// booked on the chosen one (table kstkontozuordnung); the rows' Tags hold the record IDs. It has
-	/// no search field: it lists them when it is shown, with the pre-selected one selected.
+	/// booked on the chosen one (table kstkontozuordnung) or all accounts; the rows' Tags hold the
+	/// record IDs. It has no search field: it lists them when it is shown, with the pre-selected one
+	/// selected.
 	/// </summary>
 	public class KostenstellenSuchPanel : SuchPanel
 	{
@@ -35,6 +36,11 @@ namespace WindowsControlLibrary
 			kontenListView.Columns.Add("Bezeichnung", 200);
 			alleKonten.Text = "Alle Konten";
 			alleKonten.Dock = DockStyle.Bottom;
+			alleKonten.CheckedChanged += delegate
+			{
+				if (kostenstelleListView.SelectedItems.Count > 0)
+					KontenListeLaden((int)kostenstelleListView.SelectedItems[0].Tag);
+			};
 			kostenstelleGroupBox.Dock = DockStyle.Fill;
 			kontoGroupBox.Dock = DockStyle.Bottom;
 			kostenstelleGroupBox.Controls.Add(kostenstelleListView);
@@ -90,11 +96,17 @@ namespace WindowsControlLibrary
 				}
 		}
 
-		/// <summary>Lists the accounts booked on the cost centre or unit; the Tags hold the account IDs.</summary>
+		/// <summary>
+		/// Lists the accounts booked on the cost centre or unit, with "Alle Konten" checked every ledger
+		/// account of the chart in use (refilled when the box changes); the Tags hold the account IDs.
+		/// </summary>
 		public void KontenListeLaden(int kostenstelleID)
 		{
 			kontenListView.Items.Clear();
-			using (IDataReaderEx rd = dbConn.getResultReaderEx("SELECT s.SachkontoID, s.Nummer, s.aBezeichnung FROM kstkontozuordnung z "
+			using (IDataReaderEx rd = alleKonten.Checked
+				? dbConn.getResultReaderEx("SELECT SachkontoID, Nummer, aBezeichnung FROM sachkonto WHERE SKRNummer=@skr ORDER BY Nummer",
+					new Parameter("skr", FiBuParameter.GetFibuParameter().SKR.ID))
+				: dbConn.getResultReaderEx("SELECT s.SachkontoID, s.Nummer, s.aBezeichnung FROM kstkontozuordnung z "
 				+ "JOIN sachkonto s ON s.SachkontoID=z.SachkontoID WHERE z.KostenstelleID=@id ORDER BY s.Nummer", new Parameter("id", kostenstelleID)))
 				while (rd.Read())
 				{

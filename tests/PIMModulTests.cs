@@ -53,6 +53,51 @@ namespace Fenvito.Tests
 			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM termine WHERE aBetreff='Jour fixe' AND dateUhrzeit='2031-03-10 09:30:00'"));
 		}
 
+		/// <summary>
+		/// Issue 94, item 1: in the appointment dialog the user picks the participant's kind, types a
+		/// customer's number and picks its contact person; saved, the dialog opened again shows them.
+		/// </summary>
+		[Fact]
+		public void TeilnehmerMitAnsprechpartnerImTerminDialog()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=10094;", Datenbank.Tenant);
+			KundenModul.Kunden kunde = new KundenModul.Kunden();
+			kunde.Nummer = 10094;
+			kunde.FirmBez1 = "Besuch GmbH";
+			kunde.SpeichernOhneHistorie();
+			GeschäftspartnerModul.Ansprechpartner ap = new GeschäftspartnerModul.Ansprechpartner(kunde.ID);
+			ap.Vorname = "Erika";
+			ap.Nachname = "Muster";
+			ap.Save();
+			Termin t = new Termin(u);
+			t.Betreff = "Kundenbesuch";
+			t.Save();
+
+			System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			System.Windows.Forms.Control Feld(System.Windows.Forms.Control c, string name) => (System.Windows.Forms.Control)c.GetType().GetField(name, privat).GetValue(c);
+			using (TerminDialog d = new TerminDialog(new Termin(u, t.ID)))
+			{
+				d.Show();
+				System.Windows.Forms.Control picker = Feld(d, "ucTeilnehmer");
+				((System.Windows.Forms.ComboBox)Feld(picker, "cobTyp")).SelectedItem = WindowsControlLibrary.TeilnehmerTyp.KundeInteressent;
+				FenvitoTests.Eintippen(Feld(picker, "tbNummer"), "10094", System.Windows.Forms.DialogResult.None);
+				((System.Windows.Forms.ComboBox)Feld(picker, "cobAnsprechpartner")).SelectedIndex = 1;
+				Assert.Equal("Erika Muster", Feld(d, "tbAnsprechpartner").Text);
+				d.DialogResult = System.Windows.Forms.DialogResult.OK;
+				System.ComponentModel.CancelEventArgs schließen = new System.ComponentModel.CancelEventArgs();
+				typeof(TerminDialog).GetMethod("OnClosing", privat).Invoke(d, new object[] { schließen });
+				Assert.False(schließen.Cancel);
+			}
+
+			using (TerminDialog d = new TerminDialog(new Termin(u, t.ID)))
+			{
+				System.Windows.Forms.Control picker = Feld(d, "ucTeilnehmer");
+				Assert.Equal(new[] { "Kunde/Interessent", "10094", "Erika Muster", "Erika Muster" },
+					new[] { Feld(picker, "cobTyp").Text, Feld(picker, "tbNummer").Text, Feld(picker, "cobAnsprechpartner").Text, Feld(d, "tbAnsprechpartner").Text });
+			}
+		}
+
 		[Fact]
 		public void ZugesandterTerminErscheintBeimEmpfänger()
 		{

@@ -449,6 +449,23 @@ namespace Fenvito.Tests
 		[Fact]
 		public void Stamm2KatalogNurFürDenGewähltenLieferanten()
 		{
+			Assert.Equal("A-1|2.5000,B-1|9.9900", Stamm2KatalogAuswahl(s2k => ((LieferantenModul.LieferantenPicker)Feld(s2k, "ucLieferant")).LieferantID = 5));
+		}
+
+		/// <summary>Issue 94, item 2: "Auswahl" with a catalogue item's order number typed: only that item takes the price.</summary>
+		[Fact]
+		public void Stamm2KatalogNurFürDenGetipptenKatalogartikel()
+		{
+			Assert.Equal("A-1|9.9900,B-1|2.5000", Stamm2KatalogAuswahl(s2k =>
+				Eintippen((Control)typeof(BasePicker).GetField("tbNummer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Feld(s2k, "ucArtikel")), "B-1", DialogResult.None)));
+		}
+
+		/// <summary>
+		/// Two suppliers' catalogue items A-1 and B-1 (9.99, the article's purchase price 2.50); the
+		/// transfer run on "Auswahl" with the filter set; the items' order numbers and prices after it.
+		/// </summary>
+		private static string Stamm2KatalogAuswahl(Action<Stamm2Katalog> filter)
+		{
 			User u = Datenbank.User;
 			Datenbank.Sql("DELETE FROM lieferantenartikelstamm; DELETE FROM varianten; DELETE FROM basisartikel; DELETE FROM einkauffaktor; DELETE FROM kunden WHERE KundenID>2;"
 				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1) VALUES (5,70005,2,'Lieferant A'),(6,70006,2,'Lieferant B');"
@@ -459,11 +476,11 @@ namespace Fenvito.Tests
 			using (Stamm2Katalog s2k = new Stamm2Katalog())
 			{
 				((RadioButton)Feld(s2k, "rbAuswahl")).Checked = true;
-				((LieferantenModul.LieferantenPicker)Feld(s2k, "ucLieferant")).LieferantID = 5;
+				filter(s2k);
 				MitAntwort(f => f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"), DateidialogSchließen(),
 					() => Aufruf(s2k, "PreiseÜbernehmen"));
 			}
-			Assert.Equal("A-1|2.5000,B-1|9.9900", u.Datenbankverbindung.gettext("SELECT GROUP_CONCAT(aBestellnummer,'|',fpPreis ORDER BY aBestellnummer) FROM lieferantenartikelstamm"));
+			return u.Datenbankverbindung.gettext("SELECT GROUP_CONCAT(aBestellnummer,'|',fpPreis ORDER BY aBestellnummer) FROM lieferantenartikelstamm");
 		}
 
 		[Fact]

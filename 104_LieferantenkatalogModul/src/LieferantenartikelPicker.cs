@@ -1,16 +1,42 @@
 using System;
-using System.Windows.Forms;
+using System.ComponentModel;
 using WindowsControlLibrary;
 
 namespace LieferantenkatalogModul
 {
-	/// <summary>Picks an item of a supplier's catalogue.</summary>
-	public class LieferantenartikelPicker : FenvitoUserControl
+	/// <summary>Picks an item of a supplier's catalogue by its order number; the description shows its name.</summary>
+	public class LieferantenartikelPicker : BasePicker
 	{
-		/// <summary>The supplier whose catalogue is offered.</summary>
-		public string Lieferant { get; set; }
+		/// <summary>The number is typed; there is no search to open.</summary>
+		public LieferantenartikelPicker() : base(true)
+		{
+			buSuchen.Visible = false;
+		}
+
+		/// <summary>The supplier whose catalogue is offered (null: every supplier's).</summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public LieferantenModul.Lieferant Lieferant { get; set; }
 
 		/// <summary>The chosen item, null when none is chosen.</summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public Lieferantenartikel Lieferantenartikel { get; set; }
+
+		/// <summary>The catalogue item with the order number typed; none when the number is empty or no item has it.</summary>
+		protected override void PickerValidating()
+		{
+			Lieferantenartikel = null;
+			tbBezeichnung.Text = "";
+			using (DataReaderEx rd = User.Datenbankverbindung.getResultReaderEx(
+				"SELECT LieferantenArtikelstammID, aBezeichnung1 FROM lieferantenartikelstamm WHERE aBestellnummer=@nr AND aBestellnummer<>'' AND (@lief IS NULL OR LieferantID=@lief)",
+				new Parameter("nr", tbNummer.Text.Trim()), new Parameter("lief", Lieferant == null ? null : (object)Lieferant.ID)))
+			{
+				if (rd.Read())
+				{
+					Lieferantenartikel = new Lieferantenartikel(rd.GetInt32("LieferantenArtikelstammID"));
+					tbBezeichnung.Text = rd.GetString("aBezeichnung1");
+				}
+			}
+			OnAuswahlGeändert();
+		}
 	}
 }

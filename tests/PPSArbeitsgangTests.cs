@@ -811,6 +811,54 @@ namespace Fenvito.Tests
 				verwerfen(f, "DateKaufdatum");
 		}
 
+		/// <summary>
+		/// Issue 93, item 4: a technology's documents. Its edit window (made as the tests make it, on
+		/// T-930 loaded, shown), the Dokumente tab, a file added (as the Hinzufügen button's dialog hands
+		/// it over): it is copied into the tenant's folder of article documents (C:\Temp\… as the main
+		/// window's first start writes it, here /Temp/…) under TechnologieDokumente and the key, and
+		/// listed. The technology window's Dokumente tab lists it, and deleting the technology there
+		/// (answered Yes) deletes the folder.
+		/// </summary>
+		[Fact]
+		public void TechnologieDokumente()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			User user = Datenbank.User;
+			Technologie t = PPSPlanungTests.NeueTechnologie("T-930", 10);
+			string datei = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Zeichnung-" + Datenbank.Tenant + ".txt");
+			System.IO.File.WriteAllText(datei, "T-930");
+			string ordner = "/Temp/FENVITO_GmbH_Dok/WaWi/Artikel/TechnologieDokumente/" + t.ID;
+			System.Func<FenvitoBaseForm, string[]> gezeigt = f =>
+			{
+				PPSRessourcenTests.ReiterZeigen(Feld<Control>(f, "docControl1"));
+				return Feld<ListView>(Feld<Control>(f, "docControl1"), "lvDokumente").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+			};
+			Technologie geladen = new Technologie(t.ID);
+			geladen.IsNew = false;
+			using (TechnologieEditForm f = PPSRessourcenTests.Fenster<TechnologieEditForm>())
+			{
+				typeof(TechnologieEditForm).GetMethod("InitBase", alle).Invoke(f, new object[] { geladen });
+				f.Show();
+				gezeigt(f);
+				Control dokumente = Feld<Control>(f, "docControl1");
+				dokumente.GetType().GetMethod("Hinzufügen", alle).Invoke(dokumente, new object[] { datei });
+				Assert.Contains(System.IO.Path.GetFileName(datei), gezeigt(f));
+				Assert.Equal("T-930", System.IO.File.ReadAllText(ordner + "/" + System.IO.Path.GetFileName(datei)));
+				Assert.Empty(FenvitoTests.Schließen(f));
+			}
+			using (TechnologieFormular f = PPSRessourcenTests.Fenster<TechnologieFormular>())
+			{
+				typeof(TechnologieFormular).GetMethod("Initialize", alle).Invoke(f, new object[] { false, null, false });
+				f.Show();
+				Feld<TechnologieSuchPanel>(f, "technologieSuchPanel").LvTechnologie.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == t.ID).Selected = true;
+				Assert.Contains(System.IO.Path.GetFileName(datei), gezeigt(f));
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes,
+					() => PPSRessourcenTests.Knopf(f, "buLöschen"));
+				Assert.False(System.IO.Directory.Exists(ordner));
+				Assert.Empty(gezeigt(f));
+			}
+		}
+
 		/// <summary>The operation window (licensed) made as its constructor makes it, shown.</summary>
 		private static ArbeitsgangFormular ArbeitsgangFenster()
 		{

@@ -1,18 +1,63 @@
+using System;
 using System.Data;
+using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary.SpecialControls
 {
-	/// <summary>The list of documents attached to a record.</summary>
+	/// <summary>
+	/// The list of documents attached to a record: the files in the record's folder, with the buttons
+	/// Hinzufügen (a file copied in), Öffnen (with the system's opener) and Löschen.
+	/// </summary>
 	public class DocControl : UserControl, IProtectableControl
 	{
+		private readonly ListView lvDokumente = new ListView();
+		private readonly FlowLayoutPanel pnlKnöpfe = new FlowLayoutPanel();
+		private readonly Button buHinzufügen = new Button();
+		private readonly Button buÖffnen = new Button();
+		private readonly Button buLöschen = new Button();
+		private bool geschützt;
+		private bool halbGeschützt;
+
+		public DocControl()
+		{
+			lvDokumente.Dock = DockStyle.Fill;
+			lvDokumente.View = View.List;
+			lvDokumente.MultiSelect = false;
+			pnlKnöpfe.Dock = DockStyle.Top;
+			pnlKnöpfe.Height = 31;
+			buHinzufügen.Text = Fenvito.Globalization.Sprachtools.Translate("Hinzufügen");
+			buÖffnen.Text = Fenvito.Globalization.Sprachtools.Translate("Öffnen");
+			buLöschen.Text = Fenvito.Globalization.Sprachtools.Translate("Löschen");
+			foreach (Button b in new Button[] { buHinzufügen, buÖffnen, buLöschen })
+			{
+				b.Size = new System.Drawing.Size(84, 25);
+				pnlKnöpfe.Controls.Add(b);
+			}
+			buHinzufügen.Click += new EventHandler(buHinzufügen_Click);
+			buÖffnen.Click += new EventHandler(buÖffnen_Click);
+			buLöschen.Click += new EventHandler(buLöschen_Click);
+			Controls.Add(lvDokumente);
+			Controls.Add(pnlKnöpfe);
+		}
+
 		/// <summary>The records of the attached documents (null: none).</summary>
 		public DataTable DocDataTable { get; set; }
 
-		/// <summary>Documents can be opened but not added or removed.</summary>
-		public bool HalfProtected { get; set; }
+		/// <summary>Documents can be opened (also while protected) but not added or removed.</summary>
+		public bool HalfProtected
+		{
+			get { return halbGeschützt; }
+			set { halbGeschützt = value; KnöpfeSetzen(); }
+		}
 
-		public bool Protected { get; set; }
+		/// <summary>Documents are only listed.</summary>
+		public bool Protected
+		{
+			get { return geschützt; }
+			set { geschützt = value; KnöpfeSetzen(); }
+		}
 
 		private string tabelle;
 		private int art;
@@ -52,12 +97,17 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
-		/// The folder of a record's documents: the temp folder's "Fenvito\Dokumente\", the
-		/// control's name and the record's key.
+		/// The folder of a record's documents: in the folder given (none: the temp folder's
+		/// "Fenvito\Dokumente\") the table's folder (none: the control's name), in it the record's key.
+		/// Where the system separates folders with "/", a Windows folder as the tenant's document
+		/// folders hold it is taken from the root: C:\Temp\Dok\ is /Temp/Dok/.
 		/// </summary>
 		private string Ordner(int id)
 		{
-			return System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Fenvito"), "Dokumente"), System.IO.Path.Combine(Name, id.ToString()));
+			string wurzel = pfad ?? Path.Combine(Path.Combine(Path.GetTempPath(), "Fenvito"), "Dokumente");
+			if (Path.DirectorySeparatorChar == '/')
+				wurzel = Regex.Replace(wurzel, "^[A-Za-z]:", "").Replace('\\', '/');
+			return Path.Combine(Path.Combine(wurzel, tabelle ?? Name), id.ToString());
 		}
 
 		/// <summary>Shows the documents of the record with this key (the text is the record's caption).</summary>
@@ -65,6 +115,7 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 			datensatzID = id;
 			Text = text;
+			Anzeigen();
 		}
 
 		/// <summary>Deletes every document of the record with this key.</summary>
@@ -72,6 +123,51 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 			if (System.IO.Directory.Exists(Ordner(id)))
 				System.IO.Directory.Delete(Ordner(id), true);
+			Anzeigen();
+		}
+
+		/// <summary>Lists the files in the shown record's folder.</summary>
+		private void Anzeigen()
+		{
+			lvDokumente.Items.Clear();
+			if (Directory.Exists(Ordner(datensatzID)))
+				foreach (string datei in Directory.GetFiles(Ordner(datensatzID)))
+					lvDokumente.Items.Add(new ListViewItem(Path.GetFileName(datei)) { Tag = datei });
+		}
+
+		/// <summary>Adding and deleting only while neither protected nor half protected; opening while not protected, or half protected.</summary>
+		private void KnöpfeSetzen()
+		{
+			buHinzufügen.Enabled = buLöschen.Enabled = !geschützt && !halbGeschützt;
+			buÖffnen.Enabled = !geschützt || halbGeschützt;
+		}
+
+		private void buHinzufügen_Click(object sender, EventArgs e)
+		{
+			using (OpenFileDialog ofd = new OpenFileDialog())
+				if (ofd.ShowDialog(this) == DialogResult.OK)
+					Hinzufügen(ofd.FileName);
+		}
+
+		/// <summary>Copies the chosen file into the shown record's folder (a file of its name there is replaced) and lists it.</summary>
+		private void Hinzufügen(string datei)
+		{
+			Directory.CreateDirectory(Ordner(datensatzID));
+			File.Copy(datei, Path.Combine(Ordner(datensatzID), Path.GetFileName(datei)), true);
+			Anzeigen();
+		}
+
+		private void buÖffnen_Click(object sender, EventArgs e)
+		{
+			if (lvDokumente.SelectedItems.Count > 0)
+				Toolkit.ExecuteLink((string)lvDokumente.SelectedItems[0].Tag);
+		}
+
+		private void buLöschen_Click(object sender, EventArgs e)
+		{
+			if (lvDokumente.SelectedItems.Count == 0) return;
+			File.Delete((string)lvDokumente.SelectedItems[0].Tag);
+			Anzeigen();
 		}
 	}
 }

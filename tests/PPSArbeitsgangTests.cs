@@ -815,7 +815,7 @@ namespace Fenvito.Tests
 		/// Issue 93, item 4: a technology's documents. Its edit window (made as the tests make it, on
 		/// T-930 loaded, shown), the Dokumente tab, a file added (as the Hinzufügen button's dialog hands
 		/// it over): it is copied into the tenant's folder of article documents (C:\Temp\… as the main
-		/// window's first start writes it, here /Temp/…) under TechnologieDokumente and the key, and
+		/// window's first start writes it, here /Temp/…) under the key, and
 		/// listed. The technology window's Dokumente tab lists it, and deleting the technology there
 		/// (answered Yes) deletes the folder.
 		/// </summary>
@@ -827,7 +827,7 @@ namespace Fenvito.Tests
 			Technologie t = PPSPlanungTests.NeueTechnologie("T-930", 10);
 			string datei = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Zeichnung-" + Datenbank.Tenant + ".txt");
 			System.IO.File.WriteAllText(datei, "T-930");
-			string ordner = "/Temp/FENVITO_GmbH_Dok/WaWi/Artikel/TechnologieDokumente/" + t.ID;
+			string ordner = "/Temp/FENVITO_GmbH_Dok/WaWi/Artikel/" + t.ID;
 			System.Func<FenvitoBaseForm, string[]> gezeigt = f =>
 			{
 				PPSRessourcenTests.ReiterZeigen(Feld<Control>(f, "docControl1"));

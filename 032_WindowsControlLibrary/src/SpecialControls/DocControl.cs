@@ -97,17 +97,17 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
-		/// The folder of a record's documents: in the folder given (none: the temp folder's
-		/// "Fenvito\Dokumente\") the table's folder (none: the control's name), in it the record's key.
-		/// Where the system separates folders with "/", a Windows folder as the tenant's document
-		/// folders hold it is taken from the root: C:\Temp\Dok\ is /Temp/Dok/.
+		/// The folder of a record's documents: in the folder given the record's key, as the duplicate
+		/// merges and the costing file them (none given: the temp folder's "Fenvito\Dokumente\", the
+		/// control's name and the key). Where the system separates folders with "/", a Windows folder
+		/// as the tenant's document folders hold it is taken from the root: C:\Temp\Dok\ is /Temp/Dok/.
 		/// </summary>
 		private string Ordner(int id)
 		{
-			string wurzel = pfad ?? Path.Combine(Path.Combine(Path.GetTempPath(), "Fenvito"), "Dokumente");
+			string wurzel = pfad ?? Path.Combine(Path.Combine(Path.Combine(Path.GetTempPath(), "Fenvito"), "Dokumente"), Name);
 			if (Path.DirectorySeparatorChar == '/')
 				wurzel = Regex.Replace(wurzel, "^[A-Za-z]:", "").Replace('\\', '/');
-			return Path.Combine(Path.Combine(wurzel, tabelle ?? Name), id.ToString());
+			return Path.Combine(wurzel, id.ToString());
 		}
 
 		/// <summary>Shows the documents of the record with this key (the text is the record's caption).</summary>

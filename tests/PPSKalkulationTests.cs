@@ -290,16 +290,8 @@ namespace Fenvito.Tests
 		public void FremdleisterWahlWirdVorgeschlagen()
 		{
 			User u = Datenbank.User;
-			Technologie t = TechnologieMitMaschine("T-761");
+			Technologie t = FremdTechnologie("T-761");
 			TechnologiePosition pos = t.Positioncollection[0];
-			FremdleistungTechPos fl = new FremdleistungTechPos(t);
-			fl.TechPosID = pos.PosID;
-			fl.ArtikelNummer = "FL-761";
-			fl.ArtikelBezeichnung = "Verzinken";
-			fl.Save();
-			pos.CanEigenleistung = false;
-			pos.CanFremdleistung = true;
-			t.Positioncollection.UpdateSinglePosition(pos, false);
 			int zweiter = 0;
 			foreach (decimal preis in new[] { 5m, 6m })
 			{
@@ -313,6 +305,82 @@ namespace Fenvito.Tests
 			}
 
 			Assert.Equal(zweiter, ZweimalKalkulieren<FremdleisterAuswahlDialog>(t, zweiter));
+		}
+
+		/// <summary>A technology as TechnologieMitMaschine makes it whose operation is outsourced only ("Verzinken", FL-…).</summary>
+		private static Technologie FremdTechnologie(string nummer)
+		{
+			Technologie t = TechnologieMitMaschine(nummer);
+			TechnologiePosition pos = t.Positioncollection[0];
+			FremdleistungTechPos fl = new FremdleistungTechPos(t);
+			fl.TechPosID = pos.PosID;
+			fl.ArtikelNummer = "FL-" + nummer.Substring(2);
+			fl.ArtikelBezeichnung = "Verzinken";
+			fl.Save();
+			pos.CanEigenleistung = false;
+			pos.CanFremdleistung = true;
+			t.Positioncollection.UpdateSinglePosition(pos, false);
+			return t;
+		}
+
+		/// <summary>
+		/// Issue 94, item 4: the position dialog of an outsourced operation without supplier breaks
+		/// (as the technology edit window opens it on its outsourcing tab), shown: on "Anbieterliste"
+		/// Neu, the shipped supplier's number 0 typed, from 1 at 12.50, Übernehmen; OK saves the
+		/// position without a message, the position's break stored (supplier 2, fixed price from 1,
+		/// purchasing). The break picked with the mouse, its price 11 stored on the same row with
+		/// Übernehmen; Löschen deletes it.
+		/// </summary>
+		[Fact]
+		public void AnbieterstaffelImPositionsdialog()
+		{
+			User u = Datenbank.User;
+			Technologie t = FremdTechnologie("T-763");
+			TechnologiePosition pos = t.Positioncollection[0];
+			Func<string> staffeln = () => Db.gettext("SELECT GROUP_CONCAT(CONCAT_WS(' ', RabatteID, LieferantID, eRabattTyp, eWaWiBereich, ROUND(fpAbMenge), ROUND(fpWert, 2))) FROM rabatte WHERE techPosID=@p", new Parameter("p", pos.PosID));
+			try
+			{
+				using (TechArbeitsgangAddDlg d = new TechArbeitsgangAddDlg(t, pos))
+				{
+					Func<string, System.Windows.Forms.Control> feld = Anbieterliste(d);
+					PPSRessourcenTests.Anklicken(feld("buNeu"));
+					FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(feld("ucLieferant")), "0", System.Windows.Forms.DialogResult.OK);
+					feld("tbMenge").Text = "1";
+					feld("tbPreis").Text = "12,50";
+					PPSRessourcenTests.Anklicken(feld("buÜbernehmen"));
+					d.DialogResult = System.Windows.Forms.DialogResult.OK;
+					Assert.Null(FenvitoTests.Hinweis(d.Close));
+					Assert.False(d.Visible);
+				}
+				string id = Db.gettext("SELECT MAX(RabatteID) FROM rabatte WHERE techPosID=@p", new Parameter("p", pos.PosID));
+				Assert.Equal(id + " 2 4 0 1 12.50", staffeln());
+				using (TechArbeitsgangAddDlg d = new TechArbeitsgangAddDlg(t, pos))
+				{
+					Func<string, System.Windows.Forms.Control> feld = Anbieterliste(d);
+					PPSRessourcenTests.MausKlick((System.Windows.Forms.ListView)feld("lvPreise"), 0, 20, false);
+					feld("tbPreis").Text = "11";
+					PPSRessourcenTests.Anklicken(feld("buÜbernehmen"));
+					Assert.Equal(id + " 2 4 0 1 11.00", staffeln());
+					PPSRessourcenTests.Anklicken(feld("buLöschen"));
+					Assert.Null(staffeln());
+				}
+			}
+			finally
+			{
+				Technologie.CacheDataFromDB_StammtechnologieID = false;
+				// The tenant holds at most 100 technologies, and the suite's other tests keep nearly as many.
+				new Technologie(t.ID).Delete();
+			}
+		}
+
+		/// <summary>The position dialog shown on its outsourcing tab, as the technology edit window opens it there: the fields of its supplier list by name.</summary>
+		private static Func<string, System.Windows.Forms.Control> Anbieterliste(TechArbeitsgangAddDlg d)
+		{
+			d.SelectedMainTab = 2;
+			d.Show();
+			object anbieter = typeof(TechArbeitsgangAddDlg).GetField("ucFremdleistungArtikelAnbieterliste", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
+			PPSRessourcenTests.ReiterZeigen((System.Windows.Forms.Control)anbieter);
+			return name => (System.Windows.Forms.Control)anbieter.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(anbieter);
 		}
 
 		/// <summary>
@@ -561,7 +629,7 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// A saved technology with in-house positions 10, 20 … (one unless given; optional as given) whose
-		/// operations take 10 min setup and 2 min a piece (labour, waiting and transport time left empty) on a machine whose setup and run cost 60 €/h (a resource keeps its rates per minute).
+		/// operations take 10 min setup and 2 min a piece (labour, waiting and transport time left empty) on a machine whose setup and run cost 60 €/h (a resource keeps its rates per minute); the operations approved ("freigeschaltet"), as the position dialog keeps only such a position on closing.
 		/// </summary>
 		private static Technologie TechnologieMitMaschine(string nummer, params bool[] optional)
 		{
@@ -581,6 +649,7 @@ namespace Fenvito.Tests
 				ag.Nummer = nummer + "/" + (i + 1) * 10;
 				ag.Bezeichnung = "Drehen";
 				ag.CanEigen = true;
+				ag.Status = true;
 				ag.Eigenleistung.Zeitobjekt.TA = new WertEinheit(10, minute);
 				ag.Eigenleistung.Zeitobjekt.TSMasch = new WertEinheit(2, minute);
 				ag.Eigenleistung.Modified = true;

@@ -1025,6 +1025,48 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Issue 93, item 2: personnel categories (under their tree's root, which no window of a new
+		/// tenant makes, added as the import adds categories); an employee in "Ersthelfer", the
+		/// template in "Schweißer" and "Staplerschein". The employee window (made as PersonalFenster
+		/// makes it, shown): Neu, a name, Speichern (he takes the template's categories); the first
+		/// employee picked, then the new one: the "Kategorien" group lists each one's categories.
+		/// </summary>
+		[Fact]
+		public void KategorienImPersonalfenster()
+		{
+			MitPlatz(() =>
+			{
+				Db.nonquery("DELETE FROM kategorien WHERE root=2; INSERT INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (2,2,1,2,'Personal')");
+				Kategorie wurzel = new Kategorie(Datenbank.User, (int)KategorienTyp.PersonalKategorien);
+				Personal erster = Neu("Helfer"), vorlage = new Personal(1);
+				erster.KategorienListe.Add(wurzel.AddChild("Ersthelfer", -1), "Ersthelfer");
+				erster.KategorienListe.Speichern(erster.PersID);
+				foreach (string name in new[] { "Schweißer", "Staplerschein" })
+					vorlage.KategorienListe.Add(wurzel.AddChild(name, -1), name);
+				vorlage.KategorienListe.Speichern(1);
+				using (PersonalFormular f = PersonalFenster())
+				{
+					Func<string, Control> feld = name => (Control)typeof(PersonalFormular).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+					PPSRessourcenTests.Knopf(f, "buNeu");
+					feld("tbNachname").Text = "Staplerfahrer";
+					Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+					int id = ((Personal)typeof(PersonalFormular).GetField("mitarbeiter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).ID;
+					PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
+					panel.SucheBeginnen();
+					ListBox liste = feld("ucKategorienListe").Controls.OfType<ListBox>().Single();
+					Func<int, string> wählen = wahl =>
+					{
+						panel.PersonalListView.SelectedItems.Clear();
+						panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == wahl).Selected = true;
+						return string.Join("|", liste.Items.Cast<object>());
+					};
+					Assert.Equal("Ersthelfer", wählen(erster.ID));
+					Assert.Equal("Schweißer|Staplerschein", wählen(id));
+				}
+			});
+		}
+
+		/// <summary>
 		/// Issue 61, item 3: the employee window and the applicants' window (made as PersonalFenster
 		/// makes them, shown), on the confidential tab: one searched by his name with a birthday and
 		/// an exit date, then another searched who has neither: the window shows him with both

@@ -1363,36 +1363,15 @@ namespace Fenvito.Tests
 		[Fact]
 		public void MahnwesenFensterHältMandantenwährung()
 		{
-			User u = Einrichten();
-			Datenbank.Sql("DELETE FROM mahnstufe; DELETE FROM mahnvorschlag; DELETE FROM opmahnungzuordnung; DELETE FROM gedrucktemahn;", Datenbank.Tenant);
-			// level 1 with its letter text
-			new MahnStufe(u, 1);
-			Standardbuchung rechnung = Buchung(u, new Sitzung(u), 1200, 8400, 1190m, 3);
-			rechnung.KontoSoll = Kunde(u);
-			rechnung.StandardBuchungVerbuchen();
+			User u = Mahnkunde();
 			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 			Type t = typeof(MahnwesenModul.MahnwesenDialog);
-			using (MahnwesenModul.KundenMahnwesenFormular f = PPSRessourcenTests.Fenster<MahnwesenModul.KundenMahnwesenFormular>())
+			using (MahnwesenModul.KundenMahnwesenFormular f = MahnFenster(u))
 			{
-				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
 				MahnwesenModul.MahnwesenSuchPanel panel = (MahnwesenModul.MahnwesenSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f);
-				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null)
-					.Invoke(f, new object[] { panel, t.GetField("tcFormular", alle).GetValue(f), false });
-				panel.User = Datenbank.User;
 				EditableComboBox währung = (EditableComboBox)typeof(MahnwesenModul.MahnwesenSuchPanel).GetField("cobWährung", alle).GetValue(panel);
 				Assert.Equal("EUR", währung.Text);
 				Assert.Equal("EUR", WährungsModul.Währung.GetByID(währung.GetSelectedValueDBKey()).Kurzbez);
-				panel.Typ = GeschäftspartnerTyp.Kunde;
-				MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
-				foreach (System.Windows.Forms.TabPage tp in ((System.Windows.Forms.TabControl)t.GetField("tcFormular", alle).GetValue(f)).TabPages)
-					f.ChangedHandlerInstallieren(tp);
-				Func<string, EventHandler> handler = name => (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod(name, alle));
-				panel.VorschlagKundenListView.SelectedIndexChanged += handler("VorschlagListView_SelectedIndexChanged");
-				panel.GedruckteMahnListView.SelectedIndexChanged += handler("MahnungListView_SelectedIndexChanged");
-				((AnsprechpartnerPicker)t.GetField("ucAnsprechpartner", alle).GetValue(f)).AuswahlGeändert += handler("ucAnsprechpartner_AuswahlGeändert");
-				Assert.Null(FenvitoTests.Hinweis(panel.SucheBeginnen));
-				t.GetMethod("LoadDefaultButtons", alle).Invoke(f, null);
-				f.Show();
 				panel.VorschlagKundenListView.Items[0].Selected = true;
 				Assert.Null(FenvitoTests.Hinweis(() => t.GetMethod("Bearbeiten", alle).Invoke(f, null)));
 				DecimalTextBox gebühr = (DecimalTextBox)t.GetField("tbGebührM", alle).GetValue(f);
@@ -1414,6 +1393,89 @@ namespace Fenvito.Tests
 				panel.GedruckteMahnListView.Items[0].Selected = true;
 				Assert.Equal("1.190,00|ja", panel.GedruckteOPListView.Items[0].SubItems[3].Text + "|" + panel.GedruckteOPListView.Items[0].SubItems[9].Text);
 			}
+		}
+
+		/// <summary>
+		/// Customer 10001 (no contact persons) with his invoice of 1190 (March 2024) posted, dunning
+		/// level 1 with its letter text, no proposals or letters yet.
+		/// </summary>
+		private static User Mahnkunde()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM mahnstufe; DELETE FROM mahnvorschlag; DELETE FROM opmahnungzuordnung; DELETE FROM gedrucktemahn; DELETE FROM ansprechpartner WHERE KundenID=3;", Datenbank.Tenant);
+			new MahnStufe(u, 1);
+			Standardbuchung rechnung = Buchung(u, new Sitzung(u), 1200, 8400, 1190m, 3);
+			rechnung.KontoSoll = Kunde(u);
+			rechnung.StandardBuchungVerbuchen();
+			return u;
+		}
+
+		/// <summary>
+		/// The customers' dunning window (licensed; made as the tests make licensed windows, then its
+		/// constructor's steps): its search panel handed the user, the customers' items refreshed for
+		/// dunning, its change handlers, the proposal list's, printed list's and contact picker's
+		/// handlers, the proposals searched, its buttons; shown.
+		/// </summary>
+		private static MahnwesenModul.KundenMahnwesenFormular MahnFenster(User u)
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(MahnwesenModul.MahnwesenDialog);
+			MahnwesenModul.KundenMahnwesenFormular f = PPSRessourcenTests.Fenster<MahnwesenModul.KundenMahnwesenFormular>();
+			t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+			MahnwesenModul.MahnwesenSuchPanel panel = (MahnwesenModul.MahnwesenSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f);
+			typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(System.Windows.Forms.TabControl), typeof(bool) }, null)
+				.Invoke(f, new object[] { panel, t.GetField("tcFormular", alle).GetValue(f), false });
+			panel.User = Datenbank.User;
+			panel.Typ = GeschäftspartnerTyp.Kunde;
+			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
+			foreach (System.Windows.Forms.TabPage tp in ((System.Windows.Forms.TabControl)t.GetField("tcFormular", alle).GetValue(f)).TabPages)
+				f.ChangedHandlerInstallieren(tp);
+			Func<string, EventHandler> handler = name => (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, t.GetMethod(name, alle));
+			panel.VorschlagKundenListView.SelectedIndexChanged += handler("VorschlagListView_SelectedIndexChanged");
+			panel.GedruckteMahnListView.SelectedIndexChanged += handler("MahnungListView_SelectedIndexChanged");
+			((AnsprechpartnerPicker)t.GetField("ucAnsprechpartner", alle).GetValue(f)).AuswahlGeändert += handler("ucAnsprechpartner_AuswahlGeändert");
+			Assert.Null(FenvitoTests.Hinweis(panel.SucheBeginnen));
+			t.GetMethod("LoadDefaultButtons", alle).Invoke(f, null);
+			f.Show();
+			return f;
+		}
+
+		/// <summary>
+		/// Issue 93, item 3: customer 10001 with an overdue invoice and two contact persons, made as
+		/// the contact import makes them: Erika Muster, who takes the dunning letters, and Otto
+		/// Zweiter. The customers' dunning window (MahnFenster): his proposal picked, the contact
+		/// picker shows Erika (the proposal's contact) and the e-mail field her address. Bearbeiten,
+		/// Otto picked in the picker's list: the window shows his address; Speichern stores him as
+		/// the proposal's contact.
+		/// </summary>
+		[Fact]
+		public void AnsprechpartnerImMahnfenster()
+		{
+			User u = Mahnkunde();
+			GeschäftspartnerModul.Ansprechpartner[] leute = { new GeschäftspartnerModul.Ansprechpartner(3), new GeschäftspartnerModul.Ansprechpartner(3) };
+			leute[0].Vorname = "Erika";
+			leute[0].Nachname = "Muster";
+			leute[0].EMail = "erika@muster.de";
+			leute[0].Mahnung = true;
+			leute[1].Vorname = "Otto";
+			leute[1].Nachname = "Zweiter";
+			leute[1].EMail = "otto@muster.de";
+			foreach (GeschäftspartnerModul.Ansprechpartner a in leute)
+				a.Save();
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(MahnwesenModul.MahnwesenDialog);
+			using (MahnwesenModul.KundenMahnwesenFormular f = MahnFenster(u))
+			{
+				((MahnwesenModul.MahnwesenSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f)).VorschlagKundenListView.Items[0].Selected = true;
+				System.Windows.Forms.ComboBox liste = ((AnsprechpartnerPicker)t.GetField("ucAnsprechpartner", alle).GetValue(f)).Controls.OfType<System.Windows.Forms.ComboBox>().Single();
+				System.Windows.Forms.TextBox email = (System.Windows.Forms.TextBox)t.GetField("tbEmail", alle).GetValue(f);
+				Assert.Equal("Erika Muster|erika@muster.de", liste.Text + "|" + email.Text);
+				Assert.Null(FenvitoTests.Hinweis(() => t.GetMethod("Bearbeiten", alle).Invoke(f, null)));
+				liste.SelectedItem = liste.Items.Cast<object>().Single(a => a.ToString() == "Otto Zweiter");
+				Assert.Equal("otto@muster.de", email.Text);
+				PPSRessourcenTests.ImFensterSpeichern(f);
+			}
+			Assert.Equal(leute[1].ID.ToString(), Wert("SELECT AnspID FROM mahnvorschlag WHERE KundenID=3"));
 		}
 	}
 }

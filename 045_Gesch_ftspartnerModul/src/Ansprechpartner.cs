@@ -7,7 +7,7 @@ namespace GeschäftspartnerModul
 	/// <summary>
 	/// A contact person of a customer or supplier (table ansprechpartner).
 	/// </summary>
-	public class Ansprechpartner
+	public class Ansprechpartner : IDatabaseRow
 	{
 		private int id;
 		private string anrede = "";

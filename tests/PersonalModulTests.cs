@@ -1025,8 +1025,8 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 93, item 2: personnel categories (under their tree's root, which no window of a new
-		/// tenant makes, added as the import adds categories); an employee in "Ersthelfer", the
+		/// Issue 93, item 2: personnel categories (under their tree's root, which the schema ships,
+		/// added as the import adds categories); an employee in "Ersthelfer", the
 		/// template in "Schweißer" and "Staplerschein". The employee window (made as PersonalFenster
 		/// makes it, shown): Neu, a name, Speichern (he takes the template's categories); the first
 		/// employee picked, then the new one: the "Kategorien" group lists each one's categories.
@@ -1036,7 +1036,6 @@ namespace Fenvito.Tests
 		{
 			MitPlatz(() =>
 			{
-				Db.nonquery("DELETE FROM kategorien WHERE root=2; INSERT INTO kategorien (KategorienID,root,lft,rgt,aBezeichnung) VALUES (2,2,1,2,'Personal')");
 				Kategorie wurzel = new Kategorie(Datenbank.User, (int)KategorienTyp.PersonalKategorien);
 				Personal erster = Neu("Helfer"), vorlage = new Personal(1);
 				erster.KategorienListe.Add(wurzel.AddChild("Ersthelfer", -1), "Ersthelfer");

@@ -30,6 +30,8 @@ ALTER TABLE anschrift ADD COLUMN IF NOT EXISTS BundeslandID INT NULL;
 -- The empty addresses of 020's temporary-worker template (leiharbeiter 1) and employee template (personal 1).
 INSERT IGNORE INTO anschrift (AnschriftID) VALUES (1), (2);
 
+-- The root of the personnel categories (KategorienTyp.PersonalKategorien), under which 020's employees and temp workers are filed.
+INSERT IGNORE INTO kategorien (KategorienID, root, lft, rgt, aBezeichnung) VALUES (2, 2, 1, 2, 'Personal');
 -- The root of the task categories (KategorienTyp.AufgabenKategorien), which 023's tasks load.
 INSERT IGNORE INTO kategorien (KategorienID, root, lft, rgt, aBezeichnung) VALUES (3, 3, 1, 2, 'Aufgaben');
 -- The roots of the goods, customer, supplier and prospect categories (KategorienTyp 1, 4, 5, 6), under which 015's WaWi import files the categories of imported articles and the mailing list of imported contact persons.

@@ -470,50 +470,21 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J16 in the material withdrawal window (licensed; made as the tests make licensed windows,
-		/// then as its constructor makes it): an order's operation needs 10 screws, 25 lie on the
-		/// standard place, the disposition reserves them there and the order is released. Neu, the
-		/// order's number typed, Speichern: the tree lists the screws under the operation, 10 still to
-		/// take. Bearbeiten, the screws' row picked, Entnahme, OK (10): the place holds 15; the row
-		/// picked again, Rückgabe, 3 typed, OK: the place holds 18 and the return is written.
+		/// J16 in the material withdrawal window (EntnahmescheinImFenster): the tree lists the screws under the operation,
+		/// 10 still to take. Bearbeiten, the screws' row picked, Entnahme, OK (10): the place holds 15; the row picked again,
+		/// Rückgabe, 3 typed, OK: the place holds 18 and the return is written.
 		/// </summary>
 		[Fact]
 		public void MaterialentnahmeImFenster()
 		{
-			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9861, 10m, 0m);
-			int variante, platz, matPos;
-			int mat = Schraube(ag, 9861, null, ", fpIstMengeWE=@we, fpMehrarbeitWE=@we", out variante, out platz, out matPos);
-			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
-			int standard = LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID;
-			Db.nonquery("UPDATE lagerplatz SET ArtikelID=@v, fpMenge=25 WHERE LagerplatzID=@p", new Parameter("v", variante), new Parameter("p", standard));
-			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Erstellt.ID), new Parameter("a", ag.FEAuftrag.ID));
-			FenvitoTests.MitAntwort(f => f.GetType().FullName.Contains("MessageBox"), f => f.Close(),
-				() => Assert.True(PPS.Fertigungsaufträge.Disposition.Programmgesteuert.AutoDispo.Disponieren(new Fertigungsauftrag(ag.FEAuftrag.ID))));
-			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Eingesteuert.ID), new Parameter("a", ag.FEAuftrag.ID));
+			FertigungsauftragPosition ag;
+			int mat;
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			Type t = typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular);
-			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular f = PPSRessourcenTests.Fenster<PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular>())
+			int standard = LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID;
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular f = EntnahmescheinImFenster(9861, out ag, out mat))
 			{
-				t.GetField("LvMaterialkorrektur_SelectedIndexChanged_Active", alle).SetValue(f, true);
-				t.GetField("miSep", alle).SetValue(f, new System.Windows.Forms.MenuItem("-"));
-				t.GetField("miMaterialrückgabe", alle).SetValue(f, new System.Windows.Forms.MenuItem("Rückgabe"));
-				t.GetField("miMaterialentnahme", alle).SetValue(f, new System.Windows.Forms.MenuItem("Entnahme"));
-				t.GetField("buMaterialentnahme", alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
-				t.GetField("buMaterialrückgabe", alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
-				t.GetMethod("Initialisieren", alle).Invoke(f, new object[] { false, "", true });
-				f.Show();
-				PPSRessourcenTests.Klicken(f, "buNeu");
-				FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(t.GetField("ucAuftrag", alle).GetValue(f)), "9861", System.Windows.Forms.DialogResult.OK);
-				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
-				PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeTreeListView baum = (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeTreeListView)t.GetField("tlvLagerplanung", alle).GetValue(f);
-				Func<System.Windows.Forms.TreeListViewItem> schrauben = () =>
-				{
-					foreach (System.Windows.Forms.TreeListViewItem ag2 in baum.Items[0].Items)
-						foreach (System.Windows.Forms.TreeListViewItem m in ag2.Items)
-							if (m.SubItems[2].Text == "2.1")
-								return m;
-					return null;
-				};
+				PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeTreeListView baum = Baum(f);
+				Func<System.Windows.Forms.TreeListViewItem> schrauben = () => Schrauben(baum);
 				Assert.Equal("Material|S-9861|10", schrauben().Text + "|" + schrauben().SubItems[3].Text + "|" + schrauben().SubItems[5].Text);
 				PPSRessourcenTests.Klicken(f, "buBearbeiten");
 				// the screws' row picked, the tool bar button clicked, the dialog answered (a return of 3)
@@ -540,8 +511,127 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The material withdrawal window (licensed; made as the tests make licensed windows, then
-		/// as its constructor makes it: its field initialisers, Initialisieren), shown with its slips:
+		/// The withdrawal window's tree in edit mode, the operation's row picked: a right click on the screws' row at its
+		/// "Bezeichnung 1" (off its first column) picks that row, as the Windows list does before its menu opens, and the
+		/// menu's Entnahme opens the dialog for the screws; a right click below the rows leaves no row picked and the menu
+		/// offers no Entnahme (issue 95, item 1).
+		/// </summary>
+		[Fact]
+		public void RechtsklickWähltDieZeileFürDasEntnahmemenü()
+		{
+			FertigungsauftragPosition ag;
+			int mat;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular f = EntnahmescheinImFenster(9862, out ag, out mat))
+			{
+				PPSRessourcenTests.Klicken(f, "buBearbeiten");
+				PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeTreeListView baum = Baum(f);
+				System.Windows.Forms.TreeListViewItem schrauben = Schrauben(baum), arbeitsgang = schrauben.Parent;
+				System.Windows.Forms.MenuItem entnahme = (System.Windows.Forms.MenuItem)f.GetType().GetField("miMaterialentnahme", alle).GetValue(f);
+				bool angeboten = false;
+				// the menu, once open, answered with its Entnahme where it is offered
+				baum.ContextMenu.Popup += delegate
+				{
+					angeboten = entnahme.Enabled;
+					baum.BeginInvoke((Action)(() =>
+					{
+						typeof(System.Windows.Forms.ContextMenu).GetMethod("Hide", alle).Invoke(baum.ContextMenu, null);
+						if (entnahme.Enabled)
+							entnahme.PerformClick();
+					}));
+				};
+				baum.FocusedItem = arbeitsgang;
+				System.Windows.Forms.Form dialog = null;
+				FenvitoTests.MitAntwort(d => d is PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog && d.DialogResult == System.Windows.Forms.DialogResult.None,
+					d => { dialog = d; d.DialogResult = System.Windows.Forms.DialogResult.Cancel; },
+					() => Rechtsklick(baum, schrauben.SubItems[baum.Columns.Cast<System.Windows.Forms.ColumnHeader>().Single(c => c.Text == "Bezeichnung 1").Index].Bounds.Location));
+				Assert.Equal(new[] { schrauben }, baum.SelectedItems);
+				Assert.Equal("S-9862", ((System.Windows.Forms.Control)dialog.GetType().GetField("tbArtikelnummer", alle).GetValue(dialog)).Text);
+				Rechtsklick(baum, new System.Drawing.Point(40, schrauben.Bounds.Bottom + 3 * schrauben.Bounds.Height));
+				Assert.Empty(baum.SelectedItems);
+				Assert.False(angeboten);
+			}
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9862");
+		}
+
+		/// <summary>A right click with the mouse 5 pixels right and below the list's point: its rows get the right button's
+		/// messages (down, up) as from the mouse, the pointer there too.</summary>
+		private static void Rechtsklick(System.Windows.Forms.ListView liste, System.Drawing.Point p)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			System.Windows.Forms.Control zeilen = (System.Windows.Forms.Control)typeof(System.Windows.Forms.ListView).GetField("item_control", alle).GetValue(liste);
+			p = zeilen.PointToClient(liste.PointToScreen(new System.Drawing.Point(p.X + 5, p.Y + 5)));
+			System.Windows.Forms.Cursor.Position = zeilen.PointToScreen(p);
+			foreach (int m in new[] { 0x204, 0x205 })
+				typeof(System.Windows.Forms.Control).GetMethod("WndProc", alle).Invoke(zeilen, new object[] {
+					System.Windows.Forms.Message.Create(zeilen.Handle, m, (IntPtr)(m == 0x204 ? 2 : 0), (IntPtr)((p.Y << 16) | p.X)) });
+		}
+
+		/// <summary>The screws' row (position 2.1) under their operation in the withdrawal window's tree.</summary>
+		private static System.Windows.Forms.TreeListViewItem Schrauben(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeTreeListView baum)
+		{
+			foreach (System.Windows.Forms.TreeListViewItem ag in baum.Items[0].Items)
+				foreach (System.Windows.Forms.TreeListViewItem m in ag.Items)
+					if (m.SubItems[2].Text == "2.1")
+						return m;
+			return null;
+		}
+
+		/// <summary>The withdrawal window's material tree.</summary>
+		private static PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeTreeListView Baum(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular f)
+		{
+			return (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeTreeListView)f.GetType().GetField("tlvLagerplanung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+		}
+
+		/// <summary>
+		/// The material withdrawal window (licensed; made as the tests make licensed windows, then as its constructor makes
+		/// it: its field initialisers, Initialisieren).
+		/// </summary>
+		private static PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular Entnahmefenster()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular);
+			PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular f = PPSRessourcenTests.Fenster<PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular>();
+			t.GetField("LvMaterialkorrektur_SelectedIndexChanged_Active", alle).SetValue(f, true);
+			t.GetField("miSep", alle).SetValue(f, new System.Windows.Forms.MenuItem("-"));
+			t.GetField("miMaterialrückgabe", alle).SetValue(f, new System.Windows.Forms.MenuItem("Rückgabe"));
+			t.GetField("miMaterialentnahme", alle).SetValue(f, new System.Windows.Forms.MenuItem("Entnahme"));
+			t.GetField("buMaterialentnahme", alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
+			t.GetField("buMaterialrückgabe", alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
+			t.GetMethod("Initialisieren", alle).Invoke(f, new object[] { false, "", true });
+			return f;
+		}
+
+		/// <summary>
+		/// Order nummer's operation ag needs 10 screws (S-nummer, position mat), 25 lie on the standard place, the
+		/// disposition reserves them there and the order is released; the withdrawal window shown, Neu, the order's number
+		/// typed, Speichern: the window with the order's slip.
+		/// </summary>
+		private static PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular EntnahmescheinImFenster(int nummer, out FertigungsauftragPosition ag, out int mat)
+		{
+			ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(nummer, 10m, 0m);
+			int variante, platz, matPos;
+			mat = Schraube(ag, nummer, null, ", fpIstMengeWE=@we, fpMehrarbeitWE=@we", out variante, out platz, out matPos);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
+			int standard = LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID;
+			Db.nonquery("UPDATE lagerplatz SET ArtikelID=@v, fpMenge=25 WHERE LagerplatzID=@p", new Parameter("v", variante), new Parameter("p", standard));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Erstellt.ID), new Parameter("a", ag.FEAuftrag.ID));
+			int auftrag = ag.FEAuftrag.ID;
+			FenvitoTests.MitAntwort(f => f.GetType().FullName.Contains("MessageBox"), f => f.Close(),
+				() => Assert.True(PPS.Fertigungsaufträge.Disposition.Programmgesteuert.AutoDispo.Disponieren(new Fertigungsauftrag(auftrag))));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Eingesteuert.ID), new Parameter("a", auftrag));
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular fenster = Entnahmefenster();
+			fenster.Show();
+			PPSRessourcenTests.Klicken(fenster, "buNeu");
+			FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(fenster.GetType().GetField("ucAuftrag", alle).GetValue(fenster)),
+				nummer.ToString(), System.Windows.Forms.DialogResult.OK);
+			Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(fenster, "buSpeichern")));
+			return fenster;
+		}
+
+		/// <summary>
+		/// The material withdrawal window (Entnahmefenster), shown with its slips:
 		/// its search panel switched to the correction list (the radio button clicked) puts
 		/// Aktualisieren and Korrigieren on its tool bar; Korrigieren, clicked where the tool bar
 		/// shows it with no position checked, answers that none is chosen.
@@ -549,19 +639,10 @@ namespace Fenvito.Tests
 		[Fact]
 		public void KorrigierenNachUmschaltenImEntnahmefenster()
 		{
-			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
-			Type t = typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular);
-			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular f = PPSRessourcenTests.Fenster<PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular>())
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular f = Entnahmefenster())
 			{
-				t.GetField("LvMaterialkorrektur_SelectedIndexChanged_Active", alle).SetValue(f, true);
-				t.GetField("miSep", alle).SetValue(f, new System.Windows.Forms.MenuItem("-"));
-				t.GetField("miMaterialrückgabe", alle).SetValue(f, new System.Windows.Forms.MenuItem("Rückgabe"));
-				t.GetField("miMaterialentnahme", alle).SetValue(f, new System.Windows.Forms.MenuItem("Entnahme"));
-				t.GetField("buMaterialentnahme", alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
-				t.GetField("buMaterialrückgabe", alle).SetValue(f, new System.Windows.Forms.ToolBarButton());
-				t.GetMethod("Initialisieren", alle).Invoke(f, new object[] { false, "", true });
 				f.Show();
-				((PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeSuchPanel)t.GetField("ucSuchPanel", alle).GetValue(f)).RbMatkorrektur.PerformClick();
+				((PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeSuchPanel)f.GetType().GetField("ucSuchPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).RbMatkorrektur.PerformClick();
 				Assert.Equal("Es wurden keine Materialpositionen für die Korrektur ausgewählt.", FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buKorrigieren")));
 			}
 		}

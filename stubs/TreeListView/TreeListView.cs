@@ -58,15 +58,18 @@ namespace System.Windows.Forms
 		/// before OnMouseUp.</summary>
 		private bool beantwortet;
 
-		/// <summary>A right press in a row's first column is taken by Mono's list as one at the row's text (off it, it clears the
-		/// selection): it selects the row, alone and focused, unless it is selected, and raises its click, as the Windows list
-		/// selects the row under a right click before its menu opens.</summary>
+		/// <summary>A right press anywhere in a row is taken by Mono's list as one at the row's text (off it, it keeps the selection
+		/// until the release, after the menu): it selects the row, alone and focused, unless it is selected, and raises its click;
+		/// a right press on no row clears the selection, as the Windows list selects the row under a right click (or none) before
+		/// its menu opens.</summary>
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			beantwortet = false;
 			ListViewItem zeile = e.Button == MouseButtons.Right && zeilen != null ? base.GetItemAt(e.X, e.Y) : null;
-			if (zeile != null && zeile.SubItems[0].Bounds.Contains(e.Location))
+			if (zeile != null)
 				zeilen.GetType().GetField("clicked_item", Reflection.BindingFlags.NonPublic | Reflection.BindingFlags.Instance).SetValue(zeilen, zeile);
+			else if (e.Button == MouseButtons.Right)
+				base.SelectedItems.Clear();
 			base.OnMouseDown(e);
 		}
 

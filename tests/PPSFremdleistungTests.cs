@@ -130,6 +130,31 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The outsourcing dialog, the tier of supplier 2 "Standardlieferant" marked, "Neuer Beleg": the dialog shows the
+		/// ordered operation's supplier by its name, which the purchase order stores (issue 95, item 2).
+		/// </summary>
+		[Fact]
+		public void BestellungMitLieferantenname()
+		{
+			FertigungsauftragPosition ag;
+			Rabatt staffel = FestpreisStaffel(9168, out ag);
+			staffel.LieferantID = 2;
+			staffel.Save();
+			using (FremdfertigungsDialog dlg = new FremdfertigungsDialog(ag))
+			{
+				dlg.Show();
+				Func<string, object> feld = name => typeof(FremdfertigungsDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+				((FenvitoDatePicker)feld("ucLiefertermin")).FenvitoValue = new FenvitoDate(DateTime.Today.AddDays(7));
+
+				Assert.Null(FenvitoTests.Hinweis(((Button)feld("buBestellen")).PerformClick));
+
+				Assert.Equal("Standardlieferant", ((ListView)feld("rlvLieferanten")).Items[0].SubItems[((ColumnHeader)feld("chLieferant")).Index].Text);
+			}
+			Assert.Equal("Standardlieferant", Db.gettext("SELECT b.aLieferantenBez FROM Fremdleistung f JOIN bestellungartikelpositionen p ON p.BestellungArtikelPositionenID=f.BAPID JOIN EinkaufBeleg b ON b.BelegID=p.BestellungID WHERE f.FAPID=@f", new Parameter("f", ag.ID)));
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9168");
+		}
+
+		/// <summary>
 		/// A second operation outsourced to a supplier whose first outsourced order is still open: the
 		/// outsourcing dialog opens with that purchase order picked, shown by its number, and
 		/// "Hinzufügen" adds the operation to it (issue 90, item 2).

@@ -401,12 +401,14 @@ namespace BelegeModul
 			locker = null;
 		}
 
-		/// <summary>Writes numbers, dates, partner, terms, payment kind, gross/net, price list, net total and tax, the status flags and what was paid, and the lines.</summary>
+		/// <summary>Writes numbers, dates, partner and its name, terms, payment kind, gross/net, price list, net total and tax, the status flags and what was paid, and the lines.</summary>
 		public void Save()
 		{
 			long nummer;
 			if (geschäftspartner != null)
 				geschäftspartnerID = geschäftspartner.ID;
+			if (DatensatzToolkit.IsValidID(geschäftspartnerID))
+				lieferantenBez = Geschäftspartner.FirmBez1;
 			user.Datenbankverbindung.UpdateValues("einkaufbeleg", "BelegID=" + id,
 				new Parameter("aBelegNummer", belegNummer), new Parameter("BelegNummer", long.TryParse(belegNummer, out nummer) ? nummer : 0),
 				new Parameter("aBelegNummer2", belegNummer2),
@@ -417,6 +419,7 @@ namespace BelegeModul
 				new Parameter("eZahlungsart", zahlungsart == null ? 0 : zahlungsart.ID),
 				new Parameter("eBruttoNetto", bruttoNetto == null ? 0 : bruttoNetto.ID),
 				new Parameter("GeschaeftspartnerID", DB_Connection.NullsafeInt(geschäftspartnerID)),
+				new Parameter("aLieferantenBez", lieferantenBez),
 				new Parameter("ePreisliste", preisListe),
 				new Parameter("fpGesamtwert", Gesamtwert), new Parameter("fpSteuerBetrag", SteuerBetrag),
 				new Parameter("bBarzahlung", barzahlung), new Parameter("bGebucht", abgeschlossen),

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Xml;
@@ -500,16 +501,10 @@ namespace Fenvito.Tests
 		public void GespeicherteTransaktionVerwerfen()
 		{
 			User u = Datenbank.User;
-			int rahmen = ProfilSpeichern("R19 Rahmen", "rahmen", Encoding.UTF8.GetBytes("<rahmen><name/><version/><description/><text/><structure>"
-				+ Segment("UNB", "", Element("0020", "1")) + "</structure></rahmen>"));
-			using (EdifactExportDialog f = Exportfenster())
+			using (EdifactExportDialog f = GespeicherteTransaktion())
 			{
-				f.Show();
-				PPSRessourcenTests.Klicken(f, "buNeu");
-				((ProfilPicker)Feld(f, "profilPicker1")).TbNummer.Text = rahmen.ToString();
 				Control name = (Control)Feld(f, "tbTaBezeichnung");
 				string gespeichert = name.Text;
-				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
 				PPSRessourcenTests.Klicken(f, "buBearbeiten");
 				name.Text = "R19 geändert";
 				Aufruf(f, "Verwerfen");
@@ -518,6 +513,36 @@ namespace Fenvito.Tests
 				Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM datensatzsperre WHERE aTabelle='edifacttransaktionen' AND DatensatzID=@id", new Parameter("id", f.TA.ID)));
 				PPSRessourcenTests.Klicken(f, "buBearbeiten");
 				Assert.False(((TextBox)name).ReadOnly);
+			}
+		}
+
+		/// <summary>The transactions window shown, Neu, the frame "R19 Rahmen" typed into its picker, Speichern: the window with the stored transaction.</summary>
+		private static EdifactExportDialog GespeicherteTransaktion()
+		{
+			int rahmen = ProfilSpeichern("R19 Rahmen", "rahmen", Encoding.UTF8.GetBytes("<rahmen><name/><version/><description/><text/><structure>"
+				+ Segment("UNB", "", Element("0020", "1")) + "</structure></rahmen>"));
+			EdifactExportDialog f = Exportfenster();
+			f.Show();
+			PPSRessourcenTests.Klicken(f, "buNeu");
+			((ProfilPicker)Feld(f, "profilPicker1")).TbNummer.Text = rahmen.ToString();
+			Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buSpeichern")));
+			return f;
+		}
+
+		/// <summary>
+		/// J19: a transaction stored in the transactions window (GespeicherteTransaktion): the window, opened again, lists it
+		/// as it opens, to be picked again (issue 95, item 3).
+		/// </summary>
+		[Fact]
+		public void FensterListetGespeicherteTransaktionen()
+		{
+			string nummer;
+			using (EdifactExportDialog f = GespeicherteTransaktion())
+				nummer = ((Control)Feld(f, "tbTaID")).Text;
+			using (EdifactExportDialog f = Exportfenster())
+			{
+				f.Show();
+				Assert.Contains(nummer, ((EDIFACT.Controls.TransaktionenSuchPanel)Feld(f, "transaktionenSuchPanel1")).LvTransaktion.Items.Cast<ListViewItem>().Select(i => i.Text));
 			}
 		}
 

@@ -293,11 +293,11 @@ namespace WindowsControlLibrary
 					toolBar.Buttons[i] = toolBar.Buttons[i];
 		}
 
-		/// <summary>As above; with <paramref name="erweitert"/> the search panel starts extended.</summary>
-		protected void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche, bool erweitert)
+		/// <summary>As above; with <paramref name="sucheBeimStart"/> the search panel searches when it is shown (the window lists its records).</summary>
+		protected void InitFenvitoBaseClass(SuchPanel suchPanel, TabControl tabControl, bool suche, bool sucheBeimStart)
 		{
-			if (erweitert && suchPanel != null)
-				suchPanel.Extended = true;
+			if (sucheBeimStart && suchPanel != null)
+				suchPanel.SucheBeimStart = true;
 			InitFenvitoBaseClass(suchPanel, tabControl, suche);
 		}
 

@@ -626,5 +626,48 @@ namespace Fenvito.Tests
 			}
 			AuftragUndTechnologieLöschen(id, "T-9316");
 		}
+
+		/// <summary>
+		/// A stored order's edit window, its row menu "Bemerkungen" on the order's row: the remarks dialog shows a page of the
+		/// tenant's language (Deutsch) with its text box, empty; "Erst entgraten" typed and OK stores it, and the dialog opened
+		/// again from a new edit window on the order shows it (issue 93, item 1).
+		/// </summary>
+		[Fact]
+		public void BemerkungenEintippenUndWiederSehen()
+		{
+			Fertigungsauftrag fa = new Fertigungsauftrag(PPSFertigungsauftragTests.AuftragMitArbeitsgang(9319, 10m, 0m).FEAuftrag.ID);
+			// stored as the window's Speichern stores it, which gives the order its text
+			fa.QueryEditmode();
+			fa.Save();
+			fa.LeaveEditmode();
+			Assert.Equal("Deutsch:", Bemerkungen(fa.ID, "Erst entgraten"));
+			Assert.Equal("Deutsch:Erst entgraten", Bemerkungen(fa.ID, null));
+			AuftragUndTechnologieLöschen(fa.ID, "T-9319");
+		}
+
+		/// <summary>
+		/// The remarks dialog opened from the row menu of the order's row in its edit window: its pages' names with their
+		/// texts; with a text given it is typed into the first page and OK clicked, else the dialog is cancelled.
+		/// </summary>
+		private static string Bemerkungen(int auftragID, string eintippen)
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			string gesehen = null;
+			using (FertigungsauftragEditForm f = EditFenster(new Fertigungsauftrag(auftragID)))
+			{
+				f.Show();
+				FertigungsauftragListView positionen = (FertigungsauftragListView)typeof(FertigungsauftragEditForm).GetField("lvPositionen", alle).GetValue(f);
+				PPSRessourcenTests.MausKlick(positionen, 0, 8, false);
+				FenvitoTests.MitAntwort(d => d is PPS.FertigungsauftragsLangtextDlg && d.DialogResult == System.Windows.Forms.DialogResult.None, d =>
+				{
+					MehrsprachenTextTab tab = d.Controls.OfType<MehrsprachenTextTab>().Single();
+					gesehen = string.Join("|", tab.TabPages.Cast<System.Windows.Forms.TabPage>().Select(p => p.Text + ":" + p.Controls.OfType<System.Windows.Forms.TextBox>().Single().Text));
+					if (eintippen != null && tab.TabCount > 0)
+						tab.TabPages[0].Controls[0].Text = eintippen;
+					((System.Windows.Forms.Button)typeof(FenvitoDialog).GetField(eintippen != null ? "buOK" : "buAbbrechen", alle).GetValue(d)).PerformClick();
+				}, ((System.Windows.Forms.MenuItem)typeof(FertigungsauftragListView).GetField("miBemerkungen", alle).GetValue(positionen)).PerformClick);
+			}
+			return gesehen;
+		}
 	}
 }

@@ -1,22 +1,58 @@
 using System;
+using System.Collections;
 using System.Windows.Forms;
 using Benutzerverwaltung;
 
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// Tabs of a text in each of the tenant's languages, one page a language.
+	/// Tabs of a text in several languages: one page for the tenant's language and each further
+	/// language of the text, each with a text box of that language's text.
 	/// </summary>
 	public class MehrsprachenTextTab : TabControl, IProtectableControl
 	{
+		private MehrsprachenText mehrsprachenText;
+		private bool geschützt;
+
 		/// <summary>The control takes the focus when its text is updated.</summary>
 		public bool StealFocusOnUpdate { get; set; }
 
 		/// <summary>Identifies the control's text among the program's multilingual texts.</summary>
 		public Guid ControlGuid { get; set; }
 
-		/// <summary>The multilingual text shown (null: none).</summary>
-		public MehrsprachenText MehrsprachenText { get; set; }
+		/// <summary>The multilingual text shown (null: none, no page); typing changes its language's text.</summary>
+		public MehrsprachenText MehrsprachenText
+		{
+			get { return mehrsprachenText; }
+			set
+			{
+				mehrsprachenText = value;
+				while (TabPages.Count > 0)
+					TabPages[0].Dispose();
+				if (value == null)
+					return;
+				User user = User ?? value.User;
+				ArrayList sprachen = new ArrayList { user.Mandant.SprachID };
+				foreach (SprachText t in value.Texte)
+					if (!sprachen.Contains(t.SprachID))
+						sprachen.Add(t.SprachID);
+				foreach (int sprachID in sprachen)
+				{
+					TextBox tb = new TextBox { Multiline = true, AcceptsReturn = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, ReadOnly = geschützt, Text = value[sprachID] };
+					tb.TextChanged += delegate
+					{
+						value[sprachID] = tb.Text;
+						if (ContentChanged != null)
+							ContentChanged(this, EventArgs.Empty);
+					};
+					TabPage seite = new TabPage(user.Datenbankverbindung.gettext("SELECT aSprache FROM Sprache WHERE glSprachID=@id", new Parameter("id", sprachID)));
+					seite.Controls.Add(tb);
+					TabPages.Add(seite);
+				}
+				if (StealFocusOnUpdate)
+					TabPages[0].Controls[0].Focus();
+			}
+		}
 
 		/// <summary>Stores the shown text in every language.</summary>
 		public void Speichern()
@@ -30,6 +66,16 @@ namespace WindowsControlLibrary
 
 		public User User { get; set; }
 
-		public bool Protected { get; set; }
+		/// <summary>A protected control's text boxes can't be edited.</summary>
+		public bool Protected
+		{
+			get { return geschützt; }
+			set
+			{
+				geschützt = value;
+				foreach (TabPage seite in TabPages)
+					((TextBox)seite.Controls[0]).ReadOnly = value;
+			}
+		}
 	}
 }

@@ -7,7 +7,8 @@ namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// Tabs of a text in several languages: one page for the tenant's language and each further
-	/// language of the text, each with a text box of that language's text.
+	/// language of the text, each with a rich-text box of that language's text (kept as RTF, as the
+	/// text's readers take it).
 	/// </summary>
 	public class MehrsprachenTextTab : TabControl, IProtectableControl
 	{
@@ -38,10 +39,10 @@ namespace WindowsControlLibrary
 						sprachen.Add(t.SprachID);
 				foreach (int sprachID in sprachen)
 				{
-					TextBox tb = new TextBox { Multiline = true, AcceptsReturn = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, ReadOnly = geschützt, Text = value[sprachID] };
+					RichTextBox tb = new RichTextBox { Dock = DockStyle.Fill, ReadOnly = geschützt, Rtf = Converter.ConvertToRtfIfNot(value[sprachID]) };
 					tb.TextChanged += delegate
 					{
-						value[sprachID] = tb.Text;
+						value[sprachID] = tb.Rtf;
 						if (ContentChanged != null)
 							ContentChanged(this, EventArgs.Empty);
 					};
@@ -74,7 +75,7 @@ namespace WindowsControlLibrary
 			{
 				geschützt = value;
 				foreach (TabPage seite in TabPages)
-					((TextBox)seite.Controls[0]).ReadOnly = value;
+					((RichTextBox)seite.Controls[0]).ReadOnly = value;
 			}
 		}
 	}

@@ -505,7 +505,8 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The cost-centre window on a cost centre with 4400 assigned: "Alle Konten" (Ctrl+A) lists
 		/// every account of the chart, again only 4400; with it on, a plan value entered for the new
-		/// account 4500 (picked, Bearbeiten, Speichern) is stored with its assignment.
+		/// account 4500 (clicked in the account list, which keeps the focus, Bearbeiten opens its plan
+		/// fields, Speichern) is stored with its assignment.
 		/// </summary>
 		[Fact]
 		public void KostenstelleAlleKonten()
@@ -525,10 +526,12 @@ namespace Fenvito.Tests
 				Assert.Equal("4400", liste());
 
 				f.ControlA();
-				PPSRessourcenTests.MausKlick(konten, 4, 20, false);
 				konten.Focus();
+				PPSRessourcenTests.MausKlick(konten, 4, 20, false);
 				PPSRessourcenTests.Knopf(f, "buBearbeiten");
-				((DecimalTextBox)typeof(KstKtrBaseForm).GetField("tbPlanAktJahrKonto", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "500";
+				DecimalTextBox plan = (DecimalTextBox)typeof(KstKtrBaseForm).GetField("tbPlanAktJahrKonto", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				Assert.False(plan.ReadOnly);
+				plan.Text = "500";
 				PPSRessourcenTests.ImFensterSpeichern(f);
 			}
 			Assert.Equal(500m, Convert.ToDecimal(Wert("SELECT z.fpPlanAktJahr FROM kstkontozuordnung z JOIN sachkonto s ON s.SachkontoID=z.SachkontoID WHERE s.Nummer=4500")));

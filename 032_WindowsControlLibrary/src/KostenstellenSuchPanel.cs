@@ -66,7 +66,8 @@ namespace WindowsControlLibrary
 
 		public FocusableGroupBox KontoGroupBox { get { return kontoGroupBox; } }
 
-		public override FenvitoListView ActiveListView { get { return kostenstelleListView; } }
+		/// <summary>The list the user works in: the accounts while they have the focus, else the cost centres.</summary>
+		public override FenvitoListView ActiveListView { get { return kontenListView.Focused ? kontenListView : kostenstelleListView; } }
 
 		/// <summary>The number the list starts at (selected once the search has run).</summary>
 		public void VorauswahlSetzen(string nummer)

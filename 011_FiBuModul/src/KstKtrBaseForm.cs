@@ -1464,9 +1464,6 @@ namespace FiBuModul {
 			try {
 				aktKostenstelle = new Kostenstelle(user, kostenstelleID);
 
-				// Cleared before the list loads, so the list (and kstBebucht) holds only the
-				// assigned accounts, not all of them.
-				ucSuchPanel.AlleKonten.Checked = false;
 				ucSuchPanel.KontenListeLaden(kostenstelleID);
 				// kstBebucht means the cost centre has at least one assigned account; Löschen
 				// refuses to delete such entries.
@@ -1476,6 +1473,7 @@ namespace FiBuModul {
 					kstBebucht = true;
 				}
 
+				ucSuchPanel.AlleKonten.Checked = false;
 				ucSuchPanel.AlleKonten.Visible = true;
 
 				// Any previously selected account belongs to the old cost centre and is dropped

@@ -39,7 +39,7 @@ namespace WindowsControlLibrary
 			alleKonten.CheckedChanged += delegate
 			{
 				if (kostenstelleListView.SelectedItems.Count > 0)
-					KontenListeLaden((int)kostenstelleListView.SelectedItems[0].Tag);
+					KontenLaden((int)kostenstelleListView.SelectedItems[0].Tag, alleKonten.Checked);
 			};
 			kostenstelleGroupBox.Dock = DockStyle.Fill;
 			kontoGroupBox.Dock = DockStyle.Bottom;
@@ -97,14 +97,20 @@ namespace WindowsControlLibrary
 				}
 		}
 
-		/// <summary>
-		/// Lists the accounts booked on the cost centre or unit, with "Alle Konten" checked every ledger
-		/// account of the chart in use (refilled when the box changes); the Tags hold the account IDs.
-		/// </summary>
+		/// <summary>Lists the accounts booked on the cost centre or unit; the Tags hold the account IDs.</summary>
 		public void KontenListeLaden(int kostenstelleID)
 		{
+			KontenLaden(kostenstelleID, false);
+		}
+
+		/// <summary>
+		/// Lists the accounts booked on the cost centre or unit, or (alle: "Alle Konten" checked, the list
+		/// refilled when the box changes) every ledger account of the chart in use.
+		/// </summary>
+		private void KontenLaden(int kostenstelleID, bool alle)
+		{
 			kontenListView.Items.Clear();
-			using (IDataReaderEx rd = alleKonten.Checked
+			using (IDataReaderEx rd = alle
 				? dbConn.getResultReaderEx("SELECT SachkontoID, Nummer, aBezeichnung FROM sachkonto WHERE SKRNummer=@skr ORDER BY Nummer",
 					new Parameter("skr", FiBuParameter.GetFibuParameter().SKR.ID))
 				: dbConn.getResultReaderEx("SELECT s.SachkontoID, s.Nummer, s.aBezeichnung FROM kstkontozuordnung z "

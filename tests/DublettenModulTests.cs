@@ -11,10 +11,10 @@ namespace Fenvito.Tests
 {
 	public class DublettenModulTests
 	{
-		/// <summary>The given customers in place of those tests made (the shipped addresses 1 and 2 of the personnel templates stay).</summary>
+		/// <summary>The given customers in place of those tests made, with their contact persons (the shipped addresses 1 and 2 of the personnel templates stay).</summary>
 		private static void KundenAnlegen(string werte)
 		{
-			Datenbank.Sql("DELETE FROM kunden WHERE KundenID>2; DELETE FROM anschrift WHERE AnschriftID>2;"
+			Datenbank.Sql("DELETE FROM kunden WHERE KundenID>2; DELETE FROM ansprechpartner WHERE KundenID>2; DELETE FROM anschrift WHERE AnschriftID>2;"
 				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirm2,AnschriftID) VALUES " + werte + ";", Datenbank.Tenant);
 		}
 

@@ -461,8 +461,25 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Issue 94, item 2: both suppliers' catalogues hold an item B-1; B-1 typed, then supplier B
+		/// (70006) typed: the number is looked up in B's catalogue, and only B's item takes the price.
+		/// </summary>
+		[Fact]
+		public void Stamm2KatalogArtikelDesGewähltenLieferanten()
+		{
+			Func<object, Control> nummer = picker => (Control)typeof(BasePicker).GetField("tbNummer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(picker);
+			Assert.Equal("B-1|9.9900,B-1|2.5000", Stamm2KatalogAuswahl(s2k =>
+			{
+				Datenbank.Sql("UPDATE lieferantenartikelstamm SET aBestellnummer='B-1'", Datenbank.Tenant);
+				Eintippen(nummer(Feld(s2k, "ucArtikel")), "B-1", DialogResult.None);
+				Eintippen(nummer(Feld(s2k, "ucLieferant")), "70006", DialogResult.None);
+			}));
+		}
+
+		/// <summary>
 		/// Two suppliers' catalogue items A-1 and B-1 (9.99, the article's purchase price 2.50); the
-		/// transfer run on "Auswahl" with the filter set; the items' order numbers and prices after it.
+		/// transfer run on "Auswahl" with the filter set; the items' order numbers and prices after it
+		/// (by number and supplier).
 		/// </summary>
 		private static string Stamm2KatalogAuswahl(Action<Stamm2Katalog> filter)
 		{
@@ -480,7 +497,7 @@ namespace Fenvito.Tests
 				MitAntwort(f => f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"), DateidialogSchließen(),
 					() => Aufruf(s2k, "PreiseÜbernehmen"));
 			}
-			return u.Datenbankverbindung.gettext("SELECT GROUP_CONCAT(aBestellnummer,'|',fpPreis ORDER BY aBestellnummer) FROM lieferantenartikelstamm");
+			return u.Datenbankverbindung.gettext("SELECT GROUP_CONCAT(aBestellnummer,'|',fpPreis ORDER BY aBestellnummer, LieferantID) FROM lieferantenartikelstamm");
 		}
 
 		[Fact]

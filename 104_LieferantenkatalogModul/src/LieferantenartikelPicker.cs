@@ -13,9 +13,20 @@ namespace LieferantenkatalogModul
 			buSuchen.Visible = false;
 		}
 
-		/// <summary>The supplier whose catalogue is offered (null: every supplier's).</summary>
+		/// <summary>The supplier whose catalogue is offered (null: every supplier's); a number typed is looked up in it anew.</summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public LieferantenModul.Lieferant Lieferant { get; set; }
+		public LieferantenModul.Lieferant Lieferant
+		{
+			get { return lieferant; }
+			set
+			{
+				lieferant = value;
+				if (tbNummer.Text.Trim() != "")
+					PickerValidating();
+			}
+		}
+
+		private LieferantenModul.Lieferant lieferant;
 
 		/// <summary>The chosen item, null when none is chosen.</summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -270,6 +270,8 @@ namespace Fenvito
 
 			this.ucKategorie.KategorienTyp = WindowsControlLibrary.KategorienTyp.WarenKategorien;
 			this.rbAlle.Checked = true;
+			// the article is one of the chosen supplier's catalogue
+			this.ucLieferant.AuswahlGeändert += delegate { this.ucArtikel.Lieferant = this.ucLieferant.Lieferant; };
 		}
 
 		private string ArtikelQuery()

@@ -43,6 +43,8 @@ namespace WindowsControlLibrary
 			};
 			kostenstelleGroupBox.Dock = DockStyle.Fill;
 			kontoGroupBox.Dock = DockStyle.Bottom;
+			// room for the accounts (all of them with "Alle Konten") below the cost centres
+			kontoGroupBox.Height = 250;
 			kostenstelleGroupBox.Controls.Add(kostenstelleListView);
 			kontoGroupBox.Controls.Add(kontenListView);
 			kontoGroupBox.Controls.Add(alleKonten);

@@ -647,8 +647,7 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The remarks dialog opened from the row menu of the order's row in its edit window: its pages' names with their
-		/// texts (without the line break Mono's rich-text box ends a text with); with a text given it is typed into the
-		/// first page and OK clicked, else the dialog is cancelled.
+		/// texts; with a text given it is typed into the first page and OK clicked, else the dialog is cancelled.
 		/// </summary>
 		private static string Bemerkungen(int auftragID, string eintippen)
 		{
@@ -662,7 +661,7 @@ namespace Fenvito.Tests
 				FenvitoTests.MitAntwort(d => d is PPS.FertigungsauftragsLangtextDlg && d.DialogResult == System.Windows.Forms.DialogResult.None, d =>
 				{
 					MehrsprachenTextTab tab = d.Controls.OfType<MehrsprachenTextTab>().Single();
-					gesehen = string.Join("|", tab.TabPages.Cast<System.Windows.Forms.TabPage>().Select(p => p.Text + ":" + p.Controls.OfType<System.Windows.Forms.TextBoxBase>().Single().Text.TrimEnd('\n')));
+					gesehen = string.Join("|", tab.TabPages.Cast<System.Windows.Forms.TabPage>().Select(p => p.Text + ":" + p.Controls.OfType<System.Windows.Forms.TextBoxBase>().Single().Text));
 					if (eintippen != null && tab.TabCount > 0)
 						tab.TabPages[0].Controls[0].Text = eintippen;
 					((System.Windows.Forms.Button)typeof(FenvitoDialog).GetField(eintippen != null ? "buOK" : "buAbbrechen", alle).GetValue(d)).PerformClick();

@@ -40,6 +40,12 @@ namespace WindowsControlLibrary
 				foreach (int sprachID in sprachen)
 				{
 					RichTextBox tb = new RichTextBox { Dock = DockStyle.Fill, ReadOnly = geschützt, Rtf = Converter.ConvertToRtfIfNot(value[sprachID]) };
+					// Mono's box reads the closing \par of the text's RTF as one more line break (a text would grow by one a save)
+					if (tb.Text.EndsWith("\n"))
+					{
+						tb.Select(tb.TextLength - 1, 1);
+						tb.SelectedText = "";
+					}
 					tb.TextChanged += delegate
 					{
 						value[sprachID] = tb.Rtf;

@@ -815,9 +815,9 @@ namespace Fenvito.Tests
 		/// Issue 93, item 4: a technology's documents. Its edit window (made as the tests make it, on
 		/// T-930 loaded, shown), the Dokumente tab, a file added (as the Hinzufügen button's dialog hands
 		/// it over): it is copied into the tenant's folder of article documents (C:\Temp\… as the main
-		/// window's first start writes it, here /Temp/…) under the key, and
-		/// listed. The technology window's Dokumente tab lists it, and deleting the technology there
-		/// (answered Yes) deletes the folder.
+		/// window's first start writes it, here /Temp/…) under the key, and listed; Öffnen on it says that
+		/// no program opens it (this machine has none). The technology window's Dokumente tab lists it,
+		/// and deleting the technology there (answered Yes) deletes the folder.
 		/// </summary>
 		[Fact]
 		public void TechnologieDokumente()
@@ -844,6 +844,8 @@ namespace Fenvito.Tests
 				dokumente.GetType().GetMethod("Hinzufügen", alle).Invoke(dokumente, new object[] { datei });
 				Assert.Contains(System.IO.Path.GetFileName(datei), gezeigt(f));
 				Assert.Equal("T-930", System.IO.File.ReadAllText(ordner + "/" + System.IO.Path.GetFileName(datei)));
+				Feld<ListView>(dokumente, "lvDokumente").Items[0].Selected = true;
+				Assert.Equal("Access denied", FenvitoTests.Hinweis(Feld<Button>(dokumente, "buÖffnen").PerformClick));
 				Assert.Empty(FenvitoTests.Schließen(f));
 			}
 			using (TechnologieFormular f = PPSRessourcenTests.Fenster<TechnologieFormular>())

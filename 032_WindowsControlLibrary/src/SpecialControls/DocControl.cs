@@ -160,7 +160,15 @@ namespace WindowsControlLibrary.SpecialControls
 		private void buÖffnen_Click(object sender, EventArgs e)
 		{
 			if (lvDokumente.SelectedItems.Count > 0)
-				Toolkit.ExecuteLink((string)lvDokumente.SelectedItems[0].Tag);
+				try
+				{
+					Toolkit.ExecuteLink((string)lvDokumente.SelectedItems[0].Tag);
+				}
+				catch (System.ComponentModel.Win32Exception ex)
+				{
+					// no program opens the file (Mono finds no opener for it): the user is told so
+					FenvitoEvents.Notification(ex);
+				}
 		}
 
 		private void buLöschen_Click(object sender, EventArgs e)

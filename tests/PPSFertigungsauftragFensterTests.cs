@@ -162,18 +162,8 @@ namespace Fenvito.Tests
 		public void NeuerAuftragImEditFenster()
 		{
 			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-			Benutzerverwaltung.User u = Datenbank.User;
-			PPS.Planung.Technologien.Technologie t = PPSPlanungTests.NeueTechnologie("W-4711", 1, 10);
-			t.QueryEditmode();
-			t.Positioncollection[0].CanEigenleistung = true;
-			t.Positioncollection.Update();
-			t.Save();
-			t.LeaveEditmode();
-			Db.nonquery("UPDATE technologie SET eStatus=@s WHERE TechnologieID=@t", new Parameter("s", PPS.Enumerations.TechnologieStatus.Zertifiziert.ID), new Parameter("t", t.ID));
-			Fertigungsauftrag fa = new Fertigungsauftrag();
-			fa.Art = FertigungsauftragArt.Lagerauftrag;
-			fa.Fertigungsauftragtyp = FertigungsauftragTyp.Lagerfertigung;
-			fa.Druckoptionen = PPS.PPSEinrichtung.GetEinrichtung().FAPrintOptions.ID;
+			PPS.Planung.Technologien.Technologie t;
+			Fertigungsauftrag fa = NeuerLagerauftrag("W-4711", out t);
 			DateTime spätester = DateTime.Today.AddDays(14).AddHours(8);
 
 			using (FertigungsauftragEditForm f = EditFenster(fa))
@@ -224,18 +214,8 @@ namespace Fenvito.Tests
 		public void NeuerAuftragTechnologieVorDemBearbeiter()
 		{
 			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-			Benutzerverwaltung.User u = Datenbank.User;
-			PPS.Planung.Technologien.Technologie t = PPSPlanungTests.NeueTechnologie("W-4712", 1, 10);
-			t.QueryEditmode();
-			t.Positioncollection[0].CanEigenleistung = true;
-			t.Positioncollection.Update();
-			t.Save();
-			t.LeaveEditmode();
-			Db.nonquery("UPDATE technologie SET eStatus=@s WHERE TechnologieID=@t", new Parameter("s", PPS.Enumerations.TechnologieStatus.Zertifiziert.ID), new Parameter("t", t.ID));
-			Fertigungsauftrag fa = new Fertigungsauftrag();
-			fa.Art = FertigungsauftragArt.Lagerauftrag;
-			fa.Fertigungsauftragtyp = FertigungsauftragTyp.Lagerfertigung;
-			fa.Druckoptionen = PPS.PPSEinrichtung.GetEinrichtung().FAPrintOptions.ID;
+			PPS.Planung.Technologien.Technologie t;
+			Fertigungsauftrag fa = NeuerLagerauftrag("W-4712", out t);
 			try
 			{
 				using (FertigungsauftragEditForm f = EditFenster(fa))
@@ -668,6 +648,76 @@ namespace Fenvito.Tests
 				}, ((System.Windows.Forms.MenuItem)typeof(FertigungsauftragListView).GetField("miBemerkungen", alle).GetValue(positionen)).PerformClick);
 			}
 			return gesehen;
+		}
+
+		/// <summary>
+		/// Issue 93, item 4: a new order in the edit window made from the certified technology W-4793 (Bearbeiter and
+		/// technology typed): its Dokumente tab offers Hinzufügen, and a file added (as the button's file dialog hands it
+		/// over) lies in the tenant's folder of production documents (here /Temp/…) under the order's key. The order
+		/// window, the order picked, lists it on its Dokumente tab beside its article's documents. The stored order's
+		/// edit window hands its tab no record: it lists nothing and offers no Hinzufügen.
+		/// </summary>
+		[Fact]
+		public void AuftragsDokumente()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			PPS.Planung.Technologien.Technologie t;
+			Fertigungsauftrag fa = NeuerLagerauftrag("W-4793", out t);
+			string datei = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Auftrag-" + Datenbank.Tenant + ".txt");
+			System.IO.File.WriteAllText(datei, "W-4793");
+			Func<FenvitoBaseForm, System.Windows.Forms.Control> dokumente = f => (System.Windows.Forms.Control)f.GetType().GetField("docControl", alle).GetValue(f);
+			Func<FenvitoBaseForm, string> gezeigt = f => string.Join("|", ((System.Windows.Forms.ListView)dokumente(f).GetType().GetField("lvDokumente", alle).GetValue(dokumente(f))).Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.Text));
+			Func<FenvitoBaseForm, bool> hinzufügen = f => dokumente(f).Enabled && ((System.Windows.Forms.Button)dokumente(f).GetType().GetField("buHinzufügen", alle).GetValue(dokumente(f))).Enabled;
+			using (FertigungsauftragEditForm f = EditFenster(fa))
+			{
+				f.Show();
+				Func<string, object> feld = name => typeof(FertigungsauftragEditForm).GetField(name, alle).GetValue(f);
+				((Benutzerverwaltung.UserPicker)feld("ucBearbeiter")).Nummer = Datenbank.Login;
+				PPS.Planung.Technologien.TechnologiePicker technologie = (PPS.Planung.Technologien.TechnologiePicker)feld("ucTechnologie");
+				technologie.Nummer = "W-4793";
+				Assert.Null(FenvitoTests.Hinweis(() => typeof(PPS.Planung.Technologien.TechnologiePicker).GetMethod("PickerValidating", alle).Invoke(technologie, null)));
+				Assert.True(hinzufügen(f));
+				dokumente(f).GetType().GetMethod("Hinzufügen", alle).Invoke(dokumente(f), new object[] { datei });
+				Assert.Equal("W-4793", System.IO.File.ReadAllText("/Temp/FENVITO_GmbH_Dok/PPS/Fertigung/" + fa.ID + "/" + System.IO.Path.GetFileName(datei)));
+			}
+			using (FertigungsauftragFormular f = PPSRessourcenTests.Fenster<FertigungsauftragFormular>())
+			{
+				typeof(FertigungsauftragFormular).GetMethod("Initialisieren", alle, null, new[] { typeof(bool), typeof(string) }, null).Invoke(f, new object[] { false, null });
+				f.Show();
+				System.Windows.Forms.ListView aufträge = (System.Windows.Forms.ListView)typeof(FertigungsauftragSuchPanel).GetProperty("AufträgeListView", alle).GetValue(typeof(FertigungsauftragFormular).GetField("ucSuchPanel", alle).GetValue(f));
+				PPSRessourcenTests.MausKlick(aufträge, Enumerable.Range(0, aufträge.Items.Count).Single(i => (int)aufträge.Items[i].Tag == fa.ID), 8, false);
+				PPSRessourcenTests.ReiterZeigen(dokumente(f));
+				Assert.Equal(System.IO.Path.GetFileName(datei), gezeigt(f));
+			}
+			using (FertigungsauftragEditForm f = EditFenster(new Fertigungsauftrag(fa.ID)))
+			{
+				f.Show();
+				Assert.Equal("", gezeigt(f));
+				Assert.False(hinzufügen(f));
+			}
+			System.IO.Directory.Delete("/Temp/FENVITO_GmbH_Dok/PPS/Fertigung/" + fa.ID, true);
+			AuftragUndTechnologieLöschen(fa.ID, "W-4793");
+		}
+
+		/// <summary>
+		/// The technology of the number, certified, its one operation made in house, and a new stock order to be made
+		/// from it in the edit window, as the order window's Neu (NeuLagerauftrag) hands it over.
+		/// </summary>
+		private static Fertigungsauftrag NeuerLagerauftrag(string technologieNummer, out PPS.Planung.Technologien.Technologie t)
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			t = PPSPlanungTests.NeueTechnologie(technologieNummer, 1, 10);
+			t.QueryEditmode();
+			t.Positioncollection[0].CanEigenleistung = true;
+			t.Positioncollection.Update();
+			t.Save();
+			t.LeaveEditmode();
+			Db.nonquery("UPDATE technologie SET eStatus=@s WHERE TechnologieID=@t", new Parameter("s", PPS.Enumerations.TechnologieStatus.Zertifiziert.ID), new Parameter("t", t.ID));
+			Fertigungsauftrag fa = new Fertigungsauftrag();
+			fa.Art = FertigungsauftragArt.Lagerauftrag;
+			fa.Fertigungsauftragtyp = FertigungsauftragTyp.Lagerfertigung;
+			fa.Druckoptionen = PPS.PPSEinrichtung.GetEinrichtung().FAPrintOptions.ID;
+			return fa;
 		}
 	}
 }

@@ -40,6 +40,7 @@ namespace WindowsControlLibrary.SpecialControls
 			buLöschen.Click += new EventHandler(buLöschen_Click);
 			Controls.Add(lvDokumente);
 			Controls.Add(pnlKnöpfe);
+			KnöpfeSetzen();
 		}
 
 		/// <summary>The records of the attached documents (null: none).</summary>
@@ -63,6 +64,7 @@ namespace WindowsControlLibrary.SpecialControls
 		private int art;
 		private string pfad;
 		private int datensatzID;
+		private string nurÖffnenOrdner;
 
 		/// <summary>The documents' tree of folders is shown beside the list.</summary>
 		public bool TreeViewVisible { get; set; }
@@ -81,11 +83,17 @@ namespace WindowsControlLibrary.SpecialControls
 			Activate(id, text);
 		}
 
-		/// <summary>As Activate(id, text, pfad, art); with schreibgeschützt the documents are only shown.</summary>
+		/// <summary>
+		/// As Activate(id, text, pfad, art); with schreibgeschützt the documents of this further record
+		/// (an order's main article) are listed beside the shown record's, to be opened only.
+		/// </summary>
 		public void Activate(int id, string text, string pfad, int art, bool schreibgeschützt)
 		{
-			Activate(id, text, pfad, art);
-			Enabled = !schreibgeschützt;
+			nurÖffnenOrdner = schreibgeschützt ? Ordner(id, pfad) : null;
+			if (schreibgeschützt)
+				Anzeigen();
+			else
+				Activate(id, text, pfad, art);
 		}
 
 		/// <summary>The table that files the documents of the records, their kind and their folder.</summary>
@@ -104,6 +112,12 @@ namespace WindowsControlLibrary.SpecialControls
 		/// </summary>
 		private string Ordner(int id)
 		{
+			return Ordner(id, pfad);
+		}
+
+		/// <summary>The folder of a record's documents under the folder given (as Ordner(id)).</summary>
+		private string Ordner(int id, string pfad)
+		{
 			string wurzel = pfad ?? Path.Combine(Path.Combine(Path.Combine(Path.GetTempPath(), "Fenvito"), "Dokumente"), Name);
 			if (Path.DirectorySeparatorChar == '/')
 				wurzel = Regex.Replace(wurzel, "^[A-Za-z]:", "").Replace('\\', '/');
@@ -116,6 +130,7 @@ namespace WindowsControlLibrary.SpecialControls
 			datensatzID = id;
 			Text = text;
 			Anzeigen();
+			KnöpfeSetzen();
 		}
 
 		/// <summary>Deletes every document of the record with this key.</summary>
@@ -126,19 +141,23 @@ namespace WindowsControlLibrary.SpecialControls
 			Anzeigen();
 		}
 
-		/// <summary>Lists the files in the shown record's folder.</summary>
+		/// <summary>Lists the files in the shown record's folder (none while no record with a key is shown) and in the further record's.</summary>
 		private void Anzeigen()
 		{
 			lvDokumente.Items.Clear();
-			if (Directory.Exists(Ordner(datensatzID)))
-				foreach (string datei in Directory.GetFiles(Ordner(datensatzID)))
-					lvDokumente.Items.Add(new ListViewItem(Path.GetFileName(datei)) { Tag = datei });
+			foreach (string ordner in new string[] { datensatzID == 0 ? null : Ordner(datensatzID), nurÖffnenOrdner })
+				if (ordner != null && Directory.Exists(ordner))
+					foreach (string datei in Directory.GetFiles(ordner))
+						lvDokumente.Items.Add(new ListViewItem(Path.GetFileName(datei)) { Tag = datei });
 		}
 
-		/// <summary>Adding and deleting only while neither protected nor half protected; opening while not protected, or half protected.</summary>
+		/// <summary>
+		/// Adding and deleting only for a shown record with a key, while neither protected nor half
+		/// protected; opening while not protected, or half protected.
+		/// </summary>
 		private void KnöpfeSetzen()
 		{
-			buHinzufügen.Enabled = buLöschen.Enabled = !geschützt && !halbGeschützt;
+			buHinzufügen.Enabled = buLöschen.Enabled = datensatzID != 0 && !geschützt && !halbGeschützt;
 			buÖffnen.Enabled = !geschützt || halbGeschützt;
 		}
 
@@ -173,7 +192,8 @@ namespace WindowsControlLibrary.SpecialControls
 
 		private void buLöschen_Click(object sender, EventArgs e)
 		{
-			if (lvDokumente.SelectedItems.Count == 0) return;
+			// the further record's documents are opened only
+			if (lvDokumente.SelectedItems.Count == 0 || nurÖffnenOrdner != null && ((string)lvDokumente.SelectedItems[0].Tag).StartsWith(nurÖffnenOrdner + Path.DirectorySeparatorChar)) return;
 			File.Delete((string)lvDokumente.SelectedItems[0].Tag);
 			Anzeigen();
 		}

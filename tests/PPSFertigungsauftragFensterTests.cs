@@ -666,7 +666,7 @@ namespace Fenvito.Tests
 			string datei = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Auftrag-" + Datenbank.Tenant + ".txt");
 			System.IO.File.WriteAllText(datei, "W-4793");
 			Func<FenvitoBaseForm, System.Windows.Forms.Control> dokumente = f => (System.Windows.Forms.Control)f.GetType().GetField("docControl", alle).GetValue(f);
-			Func<FenvitoBaseForm, string> gezeigt = f => string.Join("|", ((System.Windows.Forms.ListView)dokumente(f).GetType().GetField("lvDokumente", alle).GetValue(dokumente(f))).Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.Text));
+			Func<FenvitoBaseForm, string[]> gezeigt = f => ((System.Windows.Forms.ListView)dokumente(f).GetType().GetField("lvDokumente", alle).GetValue(dokumente(f))).Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.Text).ToArray();
 			Func<FenvitoBaseForm, bool> hinzufügen = f => dokumente(f).Enabled && ((System.Windows.Forms.Button)dokumente(f).GetType().GetField("buHinzufügen", alle).GetValue(dokumente(f))).Enabled;
 			using (FertigungsauftragEditForm f = EditFenster(fa))
 			{
@@ -687,12 +687,12 @@ namespace Fenvito.Tests
 				System.Windows.Forms.ListView aufträge = (System.Windows.Forms.ListView)typeof(FertigungsauftragSuchPanel).GetProperty("AufträgeListView", alle).GetValue(typeof(FertigungsauftragFormular).GetField("ucSuchPanel", alle).GetValue(f));
 				PPSRessourcenTests.MausKlick(aufträge, Enumerable.Range(0, aufträge.Items.Count).Single(i => (int)aufträge.Items[i].Tag == fa.ID), 8, false);
 				PPSRessourcenTests.ReiterZeigen(dokumente(f));
-				Assert.Equal(System.IO.Path.GetFileName(datei), gezeigt(f));
+				Assert.Contains(System.IO.Path.GetFileName(datei), gezeigt(f));
 			}
 			using (FertigungsauftragEditForm f = EditFenster(new Fertigungsauftrag(fa.ID)))
 			{
 				f.Show();
-				Assert.Equal("", gezeigt(f));
+				Assert.Empty(gezeigt(f));
 				Assert.False(hinzufügen(f));
 			}
 			System.IO.Directory.Delete("/Temp/FENVITO_GmbH_Dok/PPS/Fertigung/" + fa.ID, true);

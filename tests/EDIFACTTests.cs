@@ -616,7 +616,7 @@ namespace Fenvito.Tests
 		{
 			// the standard sales tax key the orders take comes from the ledger set-up
 			User u = BuchungModulTests.Einrichten();
-			Datenbank.Sql("DELETE FROM kunden WHERE KundenID=5; DELETE FROM ansprechpartner WHERE KundenID=5; DELETE FROM einkaufbeleg;"
+			Datenbank.Sql("DELETE FROM kunden WHERE KundenID=5; DELETE FROM ansprechpartner WHERE KundenID=5 OR AnsprechpartnerID=7; DELETE FROM einkaufbeleg;"
 				+ "DELETE FROM einkaufartikelpositionen; DELETE FROM bestellunglieferanschriften; DELETE FROM VDA4905artikelzuordnung; DELETE FROM VDA4905uenummer; DELETE FROM VDA4905gpzuordnung;"
 				+ "DELETE FROM varianten WHERE VariantenID=3; DELETE FROM basisartikel WHERE BasisArtikelID=3;"
 				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aFirm1,aFirmBez1) VALUES (5,10005,1,'Abrufer AG','Abrufer AG');"

@@ -560,6 +560,7 @@ namespace Fenvito.Tests
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			System.Windows.Forms.Control zeilen = (System.Windows.Forms.Control)typeof(System.Windows.Forms.ListView).GetField("item_control", alle).GetValue(liste);
+			PPSRessourcenTests.AufDenBildschirm(liste);
 			p = zeilen.PointToClient(liste.PointToScreen(new System.Drawing.Point(p.X + 5, p.Y + 5)));
 			System.Windows.Forms.Cursor.Position = zeilen.PointToScreen(p);
 			foreach (int m in new[] { 0x204, 0x205 })

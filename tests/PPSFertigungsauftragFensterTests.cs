@@ -342,6 +342,7 @@ namespace Fenvito.Tests
 				System.Windows.Forms.ContextMenu menü = (System.Windows.Forms.ContextMenu)typeof(FertigungsauftragListView).GetField("contextMenu", alle).GetValue(positionen);
 				menü.Popup += delegate { positionen.BeginInvoke((Action)(() => typeof(System.Windows.Forms.ContextMenu).GetMethod("Hide", alle).Invoke(menü, null))); };
 				System.Windows.Forms.Control zeilen = (System.Windows.Forms.Control)typeof(System.Windows.Forms.ListView).GetField("item_control", alle).GetValue(positionen);
+				PPSRessourcenTests.AufDenBildschirm(f);
 				System.Drawing.Point p = zeilen.PointToClient(positionen.PointToScreen(new System.Drawing.Point(zeile.Bounds.X + 8, zeile.Bounds.Y + zeile.Bounds.Height / 2)));
 				// The pointer is there too: Mono's list hands its own mouse events the pointer's place.
 				System.Windows.Forms.Cursor.Position = zeilen.PointToScreen(p);

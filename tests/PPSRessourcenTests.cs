@@ -505,12 +505,22 @@ namespace Fenvito.Tests
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			ReiterZeigen(liste);
+			AufDenBildschirm(liste);
 			System.Windows.Forms.Control zeilen = (System.Windows.Forms.Control)typeof(System.Windows.Forms.ListView).GetField("item_control", alle).GetValue(liste);
 			System.Drawing.Rectangle r = liste.Items[zeile].Bounds;
 			System.Drawing.Point p = zeilen.PointToClient(liste.PointToScreen(new System.Drawing.Point(r.X + x, r.Y + r.Height / 2)));
 			// The pointer is there too: Mono's list hands its own mouse events the pointer's place.
 			System.Windows.Forms.Cursor.Position = zeilen.PointToScreen(p);
 			MausNachrichten(zeilen, p, doppelt);
+		}
+
+		/// <summary>
+		/// The control's window at the screen's top left corner: the windows a run shows one after another stand lower
+		/// and lower (Mono's default places), and the pointer, which Mono's list reads, can't go below the screen.
+		/// </summary>
+		internal static void AufDenBildschirm(System.Windows.Forms.Control c)
+		{
+			c.FindForm().Location = System.Drawing.Point.Empty;
 		}
 
 		/// <summary>The left button's messages of a click (doppelt: a double click) at the control's point, as its window gets them.</summary>

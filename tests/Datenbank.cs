@@ -1,11 +1,14 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using Benutzerverwaltung;
 using Microsoft.Win32;
 using Xunit;
+using Xunit.Sdk;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Fenvito.Tests.Datenbank.TechnologienFreihalten]
 
 namespace Fenvito.Tests
 {
@@ -92,6 +95,30 @@ namespace Fenvito.Tests
 		public static void ImportFenvitoReg()
 		{
 			Assert.True(global::Fenvito.Startseite.RegUtils.ImportFile(Path.Combine(Path.GetDirectoryName(SqlDir()), "fenvito.reg")));
+		}
+
+		/// <summary>
+		/// Before each test: where the tests before it left 90 technologies (the demo version keeps 100 and answers the
+		/// next with a message box, which no test clicks), those that no order or other technology uses are deleted
+		/// through the program's Technologie.Delete; no test uses another's.
+		/// </summary>
+		[AttributeUsage(AttributeTargets.Assembly)]
+		public class TechnologienFreihalten : BeforeAfterTestAttribute
+		{
+			public override void Before(MethodInfo methodUnderTest)
+			{
+				if (user == null || int.Parse(user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM Technologie WHERE Kopienummer=0")) < 90)
+					return;
+				foreach (object id in user.Datenbankverbindung.getSingleColumn("SELECT TechnologieID FROM Technologie WHERE Kopienummer=0"))
+					try
+					{
+						new PPS.Planung.Technologien.Technologie(Convert.ToInt32(id)).Delete();
+					}
+					catch (Exception)
+					{
+						// used by an order or another technology: it stays
+					}
+			}
 		}
 
 		/// <summary>The logged-in user of the fresh tenant, created once per test run.</summary>

@@ -253,7 +253,7 @@ namespace Fenvito.Tests
 		public void KategorienNeuNummerieren()
 		{
 			Anmelden();
-			Datenbank.Sql("DELETE FROM kategorien WHERE root=1 OR KategorienID=13; INSERT INTO kategorien (KategorienID,root) VALUES (1,1),(12,1),(13,7);", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM kategorien WHERE root=1 OR KategorienID IN (12,13); INSERT INTO kategorien (KategorienID,root) VALUES (1,1),(12,1),(13,7);", Datenbank.Tenant);
 			int anzahl = int.Parse(Id("SELECT COUNT(*) FROM kategorien"));
 
 			ImportNachbearbeitung.KategorienUpdate(KategorienTyp.WarenKategorien);

@@ -765,7 +765,8 @@ namespace Fenvito.Tests
 			// the invoice in the shipped euro (currency 1)
 			int rechnung = Db.InsertValues_ID("EinkaufBeleg", new Parameter("BelegTyp", (int)BelegeModul.BelegTyp.Eingangsrechnung),
 				new Parameter("aBelegNummer", "9116"), new Parameter("WaehrungID", 1));
-			int zeile = 91160; // a number no other test's order line takes
+			// an order line of its own, which no other test's line takes
+			int zeile = Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("fpMenge", 3m));
 			Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", rechnung), new Parameter("BestellungArtikelPositionenID", zeile),
 				new Parameter("fpMenge", 3m), new Parameter("fpEinzelPreis", 12.345m));
 

@@ -170,10 +170,7 @@ namespace Fenvito.Tests
 			{
 				f.Show();
 				Func<string, object> feld = name => typeof(FertigungsauftragEditForm).GetField(name, alle).GetValue(f);
-				((Benutzerverwaltung.UserPicker)feld("ucBearbeiter")).Nummer = Datenbank.Login;
-				PPS.Planung.Technologien.TechnologiePicker technologie = (PPS.Planung.Technologien.TechnologiePicker)feld("ucTechnologie");
-				technologie.Nummer = "W-4711";
-				Assert.Null(FenvitoTests.Hinweis(() => typeof(PPS.Planung.Technologien.TechnologiePicker).GetMethod("PickerValidating", alle).Invoke(technologie, null)));
+				TechnologieWählen(f, "W-4711");
 				((EinheitenControl)feld("ucSollmenge")).Wert = 25m;
 				typeof(FertigungsauftragEditForm).GetMethod("ucSollmenge_Validating", alle).Invoke(f, new object[] { feld("ucSollmenge"), new System.ComponentModel.CancelEventArgs() });
 				Assert.False(((EinheitenControl)feld("ucSollmenge")).TextboxProtected);
@@ -672,11 +669,7 @@ namespace Fenvito.Tests
 			using (FertigungsauftragEditForm f = EditFenster(fa))
 			{
 				f.Show();
-				Func<string, object> feld = name => typeof(FertigungsauftragEditForm).GetField(name, alle).GetValue(f);
-				((Benutzerverwaltung.UserPicker)feld("ucBearbeiter")).Nummer = Datenbank.Login;
-				PPS.Planung.Technologien.TechnologiePicker technologie = (PPS.Planung.Technologien.TechnologiePicker)feld("ucTechnologie");
-				technologie.Nummer = "W-4793";
-				Assert.Null(FenvitoTests.Hinweis(() => typeof(PPS.Planung.Technologien.TechnologiePicker).GetMethod("PickerValidating", alle).Invoke(technologie, null)));
+				TechnologieWählen(f, "W-4793");
 				Assert.True(hinzufügen(f));
 				dokumente(f).GetType().GetMethod("Hinzufügen", alle).Invoke(dokumente(f), new object[] { datei });
 				Assert.Equal("W-4793", System.IO.File.ReadAllText("/Temp/FENVITO_GmbH_Dok/PPS/Fertigung/" + fa.ID + "/" + System.IO.Path.GetFileName(datei)));
@@ -698,6 +691,19 @@ namespace Fenvito.Tests
 			}
 			System.IO.Directory.Delete("/Temp/FENVITO_GmbH_Dok/PPS/Fertigung/" + fa.ID, true);
 			AuftragUndTechnologieLöschen(fa.ID, "W-4793");
+		}
+
+		/// <summary>
+		/// In the shown edit window of a new order: the login as its user, the technology of the number typed and taken
+		/// by the picker's check, with no note.
+		/// </summary>
+		private static void TechnologieWählen(FertigungsauftragEditForm f, string nummer)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			((Benutzerverwaltung.UserPicker)typeof(FertigungsauftragEditForm).GetField("ucBearbeiter", alle).GetValue(f)).Nummer = Datenbank.Login;
+			PPS.Planung.Technologien.TechnologiePicker technologie = (PPS.Planung.Technologien.TechnologiePicker)typeof(FertigungsauftragEditForm).GetField("ucTechnologie", alle).GetValue(f);
+			technologie.Nummer = nummer;
+			Assert.Null(FenvitoTests.Hinweis(() => typeof(PPS.Planung.Technologien.TechnologiePicker).GetMethod("PickerValidating", alle).Invoke(technologie, null)));
 		}
 
 		/// <summary>

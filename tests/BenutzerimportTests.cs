@@ -406,8 +406,8 @@ namespace Fenvito.Tests
 
 			string log = new AnsprechpartnerImport(p).Importieren();
 
-			Assert.Equal("Muster|Erika|030|1234567", Wert("SELECT CONCAT_WS('|',aNachname,aVorname,aVorw,aTelefon) FROM ansprechpartner WHERE KundenID=" + kundenID));
-			Assert.Equal("0", Wert("SELECT COUNT(*) FROM ansprechpartner WHERE aNachname='Niemand'"));
+			Assert.Equal("Muster|Erika|030|1234567", Wert("SELECT CONCAT_WS('|',aName,aVName,aVorw,aTelefon) FROM ansprechpartner WHERE KundenID=" + kundenID));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM ansprechpartner WHERE aName='Niemand'"));
 			Assert.Contains("Geschäftspartner nicht gefunden, AP: Otto Niemand", Log(log));
 		}
 	
@@ -478,7 +478,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1|Befestigung", Wert("SELECT CONCAT_WS('|',k.root,k.aBezeichnung) FROM artikelkategorienzuordnung z JOIN kategorien k ON k.KategorienID=z.KategorienID"
 				+ " JOIN varianten v ON v.BasisArtikelID=z.BasisArtikelID WHERE v.aArtikelNummer='4730'"));
 			Assert.Equal("4|Mailingliste", Wert("SELECT CONCAT_WS('|',k.root,k.aBezeichnung) FROM ansprechpartnerkategorienzuordnung z JOIN kategorien k ON k.KategorienID=z.KategorienID"
-				+ " JOIN ansprechpartner a ON a.AnsprechpartnerID=z.AnsprechpartnerID WHERE a.aNachname='Verteiler'"));
+				+ " JOIN ansprechpartner a ON a.AnsprechpartnerID=z.AnsprechpartnerID WHERE a.aName='Verteiler'"));
 		}
 
 		// J2 (article prices): a customer price line ("K") becomes a fixed price of the article for

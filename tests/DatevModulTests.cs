@@ -134,7 +134,7 @@ namespace Fenvito.Tests
 			Datenbank.Sql("DELETE FROM anschrift WHERE AnschriftID=5; INSERT INTO anschrift (AnschriftID,aStrasse,aPLZ,aOrt) VALUES (5,'Hauptstr. 1','10115','Berlin');"
 				+ "INSERT INTO kunden (KundenID,Nummer,eTyp,aEigeneNummer,aFirmBez1,AnschriftID,eZahlungsart,aTelefonVorw,aTelefon)"
 				+ " VALUES (5,70001,2,'K-4711','Muster GmbH',5,1,'030','123456');"
-				+ "INSERT INTO ansprechpartner (KundenID,aAnrede,aVorname,aNachname,aSprache) VALUES (5,'Herr','Max','Mustermann','Deutsch');",
+				+ "INSERT INTO ansprechpartner (KundenID,aAnrede,aVName,aName,aSprache) VALUES (5,'Herr','Max','Mustermann','Deutsch');",
 				Datenbank.Tenant);
 			Geschäftspartner gp = Geschäftspartner.CreateGeschäftspartner(5);
 

@@ -352,5 +352,30 @@ namespace Fenvito.Tests
 				Assert.Equal("Meier GmbH <info@meier.de>", dlg.EMail);
 			}
 		}
+
+		// Issue 98, item 1: a contact person imported (the import the import windows run) is listed
+		// in the address list with his name and found by it.
+		[Fact]
+		public void ImportierterAnsprechpartnerMitNamenInDerAdressliste()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM ansprechpartner WHERE aEMail='hauke@fisch.de'; DELETE FROM kunden WHERE Nummer=10401;"
+				+ "INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (10401,1,'Fischhandel Nord');", Datenbank.Tenant);
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.Ansprechpartner.NewAnsprechpartnerRow();
+			r.Firmenbezeichnung1 = "Fischhandel Nord";
+			r.Vorname = "Hauke";
+			r.Name = "Petersen";
+			r.EMail = "hauke@fisch.de";
+			ds.Ansprechpartner.Rows.Add(r);
+			Import.ImportFactorys.WaWi.WaWiImport.ImportAnsprechpartner(ds);
+
+			using (Adressliste dlg = new Adressliste())
+			{
+				dlg.tbSuche.Text = "Petersen";
+				ListViewItem zeile = ((ListView)dlg.Controls.Find("lvEmail", true)[0]).Items.Cast<ListViewItem>().Single();
+				Assert.Equal(new[] { "Hauke Petersen", "hauke@fisch.de" }, new[] { zeile.SubItems[0].Text, zeile.SubItems[2].Text });
+			}
+		}
 	}
 }

@@ -32,8 +32,8 @@ namespace GeschäftspartnerModul
 					Ansprechpartner a = new Ansprechpartner();
 					a.id = rd.GetInt32("AnsprechpartnerID");
 					a.anrede = rd.GetString("aAnrede");
-					a.vorname = rd.GetString("aVorname");
-					a.nachname = rd.GetString("aNachname");
+					a.vorname = rd.GetString("aVName");
+					a.nachname = rd.GetString("aName");
 					a.sprache = rd.GetString("aSprache");
 					a.standard = rd.GetBoolean("bStandard");
 					a.Lesen(rd);
@@ -53,8 +53,8 @@ namespace GeschäftspartnerModul
 					throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Ansprechpartner {0} nicht gefunden", id));
 				this.id = rd.GetInt32("AnsprechpartnerID");
 				anrede = rd.GetString("aAnrede");
-				vorname = rd.GetString("aVorname");
-				nachname = rd.GetString("aNachname");
+				vorname = rd.GetString("aVName");
+				nachname = rd.GetString("aName");
 				sprache = rd.GetString("aSprache");
 				standard = rd.GetBoolean("bStandard");
 				Lesen(rd);
@@ -70,8 +70,8 @@ namespace GeschäftspartnerModul
 				if (!rd.Read())
 					return;
 				anrede = rd.GetString("aAnrede");
-				vorname = rd.GetString("aVorname");
-				nachname = rd.GetString("aNachname");
+				vorname = rd.GetString("aVName");
+				nachname = rd.GetString("aName");
 				sprache = rd.GetString("aSprache");
 				standard = rd.GetBoolean("bStandard");
 				Lesen(rd);
@@ -203,8 +203,8 @@ namespace GeschäftspartnerModul
 			anschrift.Save();
 			Parameter[] p = new Parameter[]
 			{
-				new Parameter("KundenID", kundenID), new Parameter("aAnrede", anrede), new Parameter("aVorname", vorname),
-				new Parameter("aNachname", nachname), new Parameter("aSprache", sprache), new Parameter("bStandard", standard),
+				new Parameter("KundenID", kundenID), new Parameter("aAnrede", anrede), new Parameter("aVName", vorname),
+				new Parameter("aName", nachname), new Parameter("aSprache", sprache), new Parameter("bStandard", standard),
 				new Parameter("aFirmBez1", FirmBez1), new Parameter("aFirmBez2", FirmBez2), new Parameter("aFirmBez3", FirmBez3),
 				new Parameter("aFunktion", Funktion), new Parameter("aTelefon", Telefon), new Parameter("aEmail", EMail),
 				new Parameter("AnschriftID", anschrift.ID),

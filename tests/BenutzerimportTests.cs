@@ -359,12 +359,26 @@ namespace Fenvito.Tests
 			Assert.Equal("70312", Wert("SELECT GROUP_CONCAT(Nummer) FROM kunden WHERE Nummer IN (70311,70312)"));
 		}
 
+		// As above, customer 10491 naming the unknown price list 987 stored without it, with a line
+		// in Kunden.log, and a second 10491 refused as taken: the entry counts 1 stored, 1 refused.
+		[Fact]
+		public void ProtokollZähltGespeichertenDatensatzMitHinweis()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=10491;", Datenbank.Tenant);
+			Profil p = KundenProfil(Datei("10491;Preis KG;987", "10491;Doppelt KG;"), "Kundennummer", "Firmenbezeichnung1", "Preisliste");
+			p.Name = "Kunden R20";
+			p.Speichern();
+			Assert.EndsWith("| KUNDE | " + Path.Combine(Dir, "kunden.txt") + " | 1 | 1", Protokoll(p, "Kunden.log"));
+			Assert.Equal("Preis KG|0", Wert("SELECT CONCAT_WS('|',aFirm1,IFNULL(PreislisteID,0)) FROM kunden WHERE Nummer=10491"));
+		}
+
 		/// <summary>
 		/// The import window (ImportDialog, made as the tests make licensed windows, then its
 		/// constructor's steps) shown, the profile picked in its list, Importieren ("Der Import ist
-		/// beendet." with Lieferanten.log), then Protokoll: returns the log the dialog shows, trimmed.
+		/// beendet." with the import's error log), then Protokoll: returns the log the dialog shows, trimmed.
 		/// </summary>
-		private static string Protokoll(Profil p)
+		private static string Protokoll(Profil p, string fehlerlog = "Lieferanten.log")
 		{
 			File.Delete(Path.Combine(Application.StartupPath, "Import_Log", p.Name + ".log"));
 			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
@@ -378,7 +392,7 @@ namespace Fenvito.Tests
 				WindowsControlLibrary.SuchPanel suche = (WindowsControlLibrary.SuchPanel)feld("ucSuchPanel");
 				suche.ActiveListView.SelectedItems.Clear();
 				suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
-				Assert.Equal("Der Import ist beendet." + System.Environment.NewLine + "Lieferanten.log", FenvitoTests.Hinweis(() => ((Button)feld("buImportieren")).PerformClick()));
+				Assert.Equal("Der Import ist beendet." + System.Environment.NewLine + fehlerlog, FenvitoTests.Hinweis(() => ((Button)feld("buImportieren")).PerformClick()));
 				FenvitoTests.MitAntwort(d => d is Benutzerimport.Dialoge.Protokolldialog, d => { anzeige = Anzeige(d); d.Close(); }, () => ((Button)feld("buProtokoll")).PerformClick());
 			}
 			return anzeige.Trim();

@@ -522,6 +522,9 @@ namespace WindowsControlLibrary
 			get { return transTiefe; }
 		}
 
+		/// <summary>How often Rollback was called (the ASCII import counts its refused records by it).</summary>
+		public int Rollbacks;
+
 		/// <summary>
 		/// Starts a transaction; inside one already open it only nests (a saving method called
 		/// while its caller posts keeps the caller's transaction), and the outermost Commit commits.
@@ -548,6 +551,7 @@ namespace WindowsControlLibrary
 				trans.Rollback();
 			trans = null;
 			transTiefe = 0;
+			Rollbacks++;
 		}
 	}
 

@@ -95,12 +95,14 @@ namespace Benutzerimport.Base
 				}
 			}
 
-			// The imports remove a record's row once they have stored or refused it: a record that
-			// wrote to the error log was refused, however many lines it wrote. Lines written outside
-			// a removal seen here (imports that keep their rows or fill a table of their own) are one
+			// The imports remove a record's row once they have stored or refused it, and roll its
+			// transaction back when they refuse it: a removed row whose turn rolled back was refused,
+			// however many lines it wrote; lines about a stored one are notes. Lines written outside a
+			// removal seen here (imports that keep their rows or fill a table of their own) are one
 			// refused record each.
-			int geschrieben = Import.ImportFactorys.Fehlerdatei.Zeilen, abgelehnt = 0;
-			DataRowChangeEventHandler erledigt = delegate { if (Import.ImportFactorys.Fehlerdatei.Zeilen > geschrieben) abgelehnt++; geschrieben = Import.ImportFactorys.Fehlerdatei.Zeilen; };
+			WindowsControlLibrary.DB_Connection db = Benutzerverwaltung.User.Current.Datenbankverbindung;
+			int geschrieben = Import.ImportFactorys.Fehlerdatei.Zeilen, zurück = db.Rollbacks, abgelehnt = 0;
+			DataRowChangeEventHandler erledigt = delegate { if (db.Rollbacks > zurück) abgelehnt++; geschrieben = Import.ImportFactorys.Fehlerdatei.Zeilen; zurück = db.Rollbacks; };
 			if (tabelle != null)
 				tabelle.RowDeleted += erledigt;
 			string log = Save();

@@ -816,8 +816,9 @@ namespace Fenvito.Tests
 		/// T-930 loaded, shown), the Dokumente tab, a file added (as the Hinzufügen button's dialog hands
 		/// it over): it is copied into the tenant's folder of article documents (C:\Temp\… as the main
 		/// window's first start writes it, here /Temp/…) under the key, and listed; Öffnen on it says that
-		/// no program opens it (this machine has none). The technology window's Dokumente tab lists it,
-		/// and deleting the technology there (answered Yes) deletes the folder.
+		/// no program opens it (this machine has none). The technology window's Dokumente tab, the technology
+		/// only shown (write-protected), lists it and opens it but offers neither Hinzufügen nor Löschen
+		/// (issue 98, item 4), and deleting the technology there (answered Yes) deletes the folder.
 		/// </summary>
 		[Fact]
 		public void TechnologieDokumente()
@@ -854,6 +855,10 @@ namespace Fenvito.Tests
 				f.Show();
 				Feld<TechnologieSuchPanel>(f, "technologieSuchPanel").LvTechnologie.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == t.ID).Selected = true;
 				Assert.Contains(System.IO.Path.GetFileName(datei), gezeigt(f));
+				Control dokumente = Feld<Control>(f, "docControl1");
+				Assert.False(Feld<Button>(dokumente, "buHinzufügen").Enabled || Feld<Button>(dokumente, "buLöschen").Enabled);
+				Feld<ListView>(dokumente, "lvDokumente").Items[0].Selected = true;
+				Assert.Equal("Access denied", FenvitoTests.Hinweis(Feld<Button>(dokumente, "buÖffnen").PerformClick));
 				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == DialogResult.None, m => m.DialogResult = DialogResult.Yes,
 					() => PPSRessourcenTests.Knopf(f, "buLöschen"));
 				Assert.False(System.IO.Directory.Exists(ordner));

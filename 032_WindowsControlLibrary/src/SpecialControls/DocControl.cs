@@ -46,14 +46,14 @@ namespace WindowsControlLibrary.SpecialControls
 		/// <summary>The records of the attached documents (null: none).</summary>
 		public DataTable DocDataTable { get; set; }
 
-		/// <summary>Documents can be opened (also while protected) but not added or removed.</summary>
+		/// <summary>Documents can be opened but not added or removed.</summary>
 		public bool HalfProtected
 		{
 			get { return halbGeschützt; }
 			set { halbGeschützt = value; KnöpfeSetzen(); }
 		}
 
-		/// <summary>Documents are only listed.</summary>
+		/// <summary>Write-protected: documents can be opened but not added or removed.</summary>
 		public bool Protected
 		{
 			get { return geschützt; }
@@ -153,12 +153,11 @@ namespace WindowsControlLibrary.SpecialControls
 
 		/// <summary>
 		/// Adding and deleting only for a shown record with a key, while neither protected nor half
-		/// protected; opening while not protected, or half protected.
+		/// protected; opening always.
 		/// </summary>
 		private void KnöpfeSetzen()
 		{
 			buHinzufügen.Enabled = buLöschen.Enabled = datensatzID != 0 && !geschützt && !halbGeschützt;
-			buÖffnen.Enabled = !geschützt || halbGeschützt;
 		}
 
 		private void buHinzufügen_Click(object sender, EventArgs e)

@@ -17,7 +17,7 @@ namespace Fenvito.Tests
 		private static readonly string Dir = Path.Combine(Path.GetTempPath(), "fenvito_benutzerimport_" + Datenbank.Tenant);
 
 		/// <summary>Logs in with the FiBu parameters set (5-digit personal accounts: customers 10000-69999) and an empty import log folder.</summary>
-		private static User Anmelden()
+		internal static User Anmelden()
 		{
 			User u = Datenbank.User;
 			Datenbank.Sql("DELETE FROM kunden WHERE Nummer IN (10001,10002,12015); INSERT IGNORE INTO fibuparameter (FiBuParameterID,eSKR,eKontonummern,GeschaeftsJahrID,bEingerichtet) VALUES (1,3,4,1,1);"
@@ -35,7 +35,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>A profile with one saved script of this type reading this file, ';'-separated, columns mapped in order onto the given columns of the target table.</summary>
-		private static Profil Profil(ImportTyp typ, System.Data.DataTable t, string datei, params string[] zielspalten)
+		internal static Profil Profil(ImportTyp typ, System.Data.DataTable t, string datei, params string[] zielspalten)
 		{
 			Profil p = new Profil();
 			p.Name = "Kundenprofil";
@@ -60,7 +60,7 @@ namespace Fenvito.Tests
 			return s;
 		}
 
-		private static string Datei(params string[] zeilen)
+		internal static string Datei(params string[] zeilen)
 		{
 			string pfad = Path.Combine(Dir, "kunden.txt");
 			File.WriteAllLines(pfad, zeilen, Encoding.UTF8);

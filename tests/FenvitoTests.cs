@@ -477,11 +477,34 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Two suppliers' catalogue items A-1 and B-1 (9.99, the article's purchase price 2.50); the
-		/// transfer run on "Auswahl" with the filter set; the items' order numbers and prices after it
-		/// (by number and supplier).
+		/// Issue 98, item 3: the article K20 in both suppliers' catalogues, imported as the import
+		/// window runs its profile (K20-100 and K20-200 from 70005, K20-100 from 70006); then supplier
+		/// 70005 and K20-200 typed: the imported item is found and takes the price.
 		/// </summary>
-		private static string Stamm2KatalogAuswahl(Action<Stamm2Katalog> filter)
+		[Fact]
+		public void Stamm2KatalogFindetImportierteKatalogartikel()
+		{
+			Func<object, Control> nummer = picker => (Control)typeof(BasePicker).GetField("tbNummer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(picker);
+			Assert.Equal("A-1|9.9900,B-1|9.9900,K20-100|9.9900,K20-100|9.9900,K20-200|2.5000", Stamm2KatalogAuswahl(s2k =>
+			{
+				Eintippen(nummer(Feld(s2k, "ucLieferant")), "70005", DialogResult.None);
+				Eintippen(nummer(Feld(s2k, "ucArtikel")), "K20-200", DialogResult.None);
+			}, () =>
+			{
+				BenutzerimportTests.Anmelden();
+				Datenbank.Sql("UPDATE varianten SET aArtikelNummer='K20' WHERE VariantenID=10;", Datenbank.Tenant);
+				Benutzerimport.Base.Profil p = BenutzerimportTests.Profil(Benutzerimport.Base.ImportTyp.KATALOGARTIKEL, new Import.DataSetKlassen.WaWi.WaWiDataSet().Katalogartikel,
+					BenutzerimportTests.Datei("K20;70005;K20-100;9,99", "K20;70005;K20-200;9,99", "K20;70006;K20-100;9,99"), "ArtikelNr", "LieferantenNr", "BestellNr", "PreisEK");
+				Benutzerimport.Dialoge.ImportDialog.Importieren(new Benutzerimport.Base.Profil(p.ID, Benutzerimport.Base.ImportModus.Optional));
+			}));
+		}
+
+		/// <summary>
+		/// Two suppliers' catalogue items A-1 and B-1 (9.99, the article's purchase price 2.50), and
+		/// those the katalog step adds; the transfer run on "Auswahl" with the filter set; the items'
+		/// order numbers and prices after it (by number and supplier).
+		/// </summary>
+		private static string Stamm2KatalogAuswahl(Action<Stamm2Katalog> filter, Action katalog = null)
 		{
 			User u = Datenbank.User;
 			Datenbank.Sql("DELETE FROM lieferantenartikelstamm; DELETE FROM varianten; DELETE FROM basisartikel; DELETE FROM einkauffaktor; DELETE FROM kunden WHERE KundenID>2;"
@@ -490,6 +513,7 @@ namespace Fenvito.Tests
 				+ "INSERT INTO varianten (VariantenID,BasisArtikelID,fpEKP) VALUES (10,1,2.5);"
 				+ "INSERT INTO einkauffaktor (EKFaktorID,fpEKMenge,aEKEinheit,fpFaktorEKzuVK) VALUES (3,1,'St',1);"
 				+ "INSERT INTO lieferantenartikelstamm (VariantenID,LieferantID,aBestellnummer,fpPreis,EKFaktorID) VALUES (10,5,'A-1',9.99,3),(10,6,'B-1',9.99,3);", Datenbank.Tenant);
+			katalog?.Invoke();
 			using (Stamm2Katalog s2k = new Stamm2Katalog())
 			{
 				((RadioButton)Feld(s2k, "rbAuswahl")).Checked = true;

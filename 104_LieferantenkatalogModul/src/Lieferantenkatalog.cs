@@ -197,12 +197,16 @@ namespace LieferantenkatalogModul
 				id = User.Current.Datenbankverbindung.InsertValues_ID("lieferantenartikelstamm", new Parameter("LieferantID", lieferantID));
 				locker = new DataRowLocker(User.Current, "lieferantenartikelstamm", "LieferantenArtikelstammID", id);
 			}
+			// The purchase factor of the item's price quantity, unit and factor, made where there is none like it.
+			int faktor = EinkaufFaktor.GetEinkaufFaktorID(PreisPro, FaktorEkZuVK, Einheit);
+			if (faktor == 0)
+				faktor = User.Current.Datenbankverbindung.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", PreisPro), new Parameter("aEKEinheit", Einheit), new Parameter("fpFaktorEKzuVK", FaktorEkZuVK));
 			User.Current.Datenbankverbindung.UpdateValues("lieferantenartikelstamm", "LieferantenArtikelstammID=" + id,
 				new Parameter("aBestellnummer", Bestellnummer), new Parameter("aBezeichnung1", Bezeichnung1),
 				new Parameter("aBezeichnung2", Bezeichnung2), new Parameter("aHersteller", Hersteller),
 				new Parameter("fpPreis", Preis), new Parameter("LieferantID", lieferantID),
 				new Parameter("VariantenID", variantenID), new Parameter("aEinheit", Einheit),
-				new Parameter("fpFaktorEkZuVK", FaktorEkZuVK), new Parameter("bPreisvorschlagen", Preisvorschlagen),
+				new Parameter("fpFaktorEkZuVK", FaktorEkZuVK), new Parameter("EKFaktorID", faktor), new Parameter("bPreisvorschlagen", Preisvorschlagen),
 				new Parameter("fpPreisPro", PreisPro), new Parameter("aMatchcode", Matchcode), new Parameter("fpLohnminuten", Lohnminuten), new Parameter("aHerstellernummer", Herstellernummer),
 				new Parameter("WaehrungID", Währung == null ? null : (object)Währung.ID), new Parameter("fpRabattgruppe", Rabattgruppe),
 				new Parameter("fpMinBestellmenge", MinBestellmenge), new Parameter("aBemerkungen", Bemerkungen), new Parameter("fpEVP", EVP), new Parameter("fpLieferzeit", Lieferzeit == null ? 0 : Lieferzeit.Wert),

@@ -373,6 +373,58 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// Issue 98, item 5: the position dialog of an outsourced operation without supplier breaks
+		/// shown modally, as the technology edit window shows it: OK is refused with one message and
+		/// the dialog stays open; a break entered on "Anbieterliste", OK closes it with OK.
+		/// </summary>
+		[Fact]
+		public void AbgelehntesOKLässtPositionsdialogOffen()
+		{
+			User u = Datenbank.User;
+			Technologie t = FremdTechnologie("T-764");
+			var meldungen = new System.Collections.Generic.List<string>();
+			bool begonnen = false, fertig = false, offen = false;
+			System.Windows.Forms.DialogResult antwort = System.Windows.Forms.DialogResult.None;
+			try
+			{
+				using (TechArbeitsgangAddDlg d = new TechArbeitsgangAddDlg(t, t.Positioncollection[0]))
+				{
+					System.Windows.Forms.Button ok = (System.Windows.Forms.Button)typeof(TechArbeitsgangAddDlg).GetField("buOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
+					FenvitoTests.MitAntwort(f => f == d, f =>
+					{
+						// a dialog still open when the steps are done is put away
+						if (fertig)
+							f.Hide();
+						if (begonnen)
+							return;
+						begonnen = true;
+						FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm", m => { meldungen.Add((string)m.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m)); m.Close(); }, ok.PerformClick);
+						offen = d.Visible;
+						if (offen)
+						{
+							Func<string, System.Windows.Forms.Control> feld = Anbieterliste(d);
+							PPSRessourcenTests.Anklicken(feld("buNeu"));
+							FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(feld("ucLieferant")), "0", System.Windows.Forms.DialogResult.OK);
+							feld("tbMenge").Text = "1";
+							feld("tbPreis").Text = "12,50";
+							PPSRessourcenTests.Anklicken(feld("buÜbernehmen"));
+							ok.PerformClick();
+						}
+						fertig = true;
+					}, () => antwort = d.ShowDialog());
+				}
+				Assert.StartsWith("Bitte hinterlegen Sie eine (gültige) Anbieterstaffel", Assert.Single(meldungen));
+				Assert.True(offen);
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, antwort);
+			}
+			finally
+			{
+				Technologie.CacheDataFromDB_StammtechnologieID = false;
+				new Technologie(t.ID).Delete();
+			}
+		}
+
 		/// <summary>The position dialog shown on its outsourcing tab, as the technology edit window opens it there: the fields of its supplier list by name.</summary>
 		private static Func<string, System.Windows.Forms.Control> Anbieterliste(TechArbeitsgangAddDlg d)
 		{

@@ -50,6 +50,43 @@ namespace WindowsControlLibrary
 			return FenvitoDialogHelper.ValidateAllControls(container);
 		}
 
+		/// <summary>
+		/// Set from a closing the modal dialog refused until the message that asked for it is handled.
+		/// Mono closes a modal dialog at once where its result is set: the OK button's result, then its
+		/// handler's DialogResult = OK and Close() (this with no result, which the dialogs' checks let
+		/// pass); Windows closes it once, after the handler. So the closings that follow a refused one
+		/// in the same click are dropped: the dialog stays open with no result and its note shown once.
+		/// </summary>
+		private bool schließenAbgelehnt;
+
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			base.OnFormClosing(e);
+			if (e.Cancel && Modal && Visible && !schließenAbgelehnt)
+			{
+				schließenAbgelehnt = true;
+				BeginInvoke((MethodInvoker)delegate { schließenAbgelehnt = false; });
+			}
+		}
+
+		/// <summary>The dialog's result; one set in the click whose closing the dialog refused is dropped.</summary>
+		public new DialogResult DialogResult
+		{
+			get { return base.DialogResult; }
+			set
+			{
+				if (!schließenAbgelehnt)
+					base.DialogResult = value;
+			}
+		}
+
+		protected override void WndProc(ref Message m)
+		{
+			// The close message (WM_CLOSE) of a Close() in the click whose closing the dialog refused.
+			if (m.Msg != 0x0010 || !schließenAbgelehnt)
+				base.WndProc(ref m);
+		}
+
 		/// <summary>A protected dialog only shows its data: OK is off.</summary>
 		public virtual bool Geschützt
 		{

@@ -155,6 +155,48 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The operation's article FL-9169 with the supplier's catalogue item K-9169 (imported as the import window imports it),
+		/// picked in the outsourcing dialog, "Neuer Beleg": the purchase line keeps the catalogue item (the planning board
+		/// joins it for its purchase factor), and the dialog opened again shows the ordered catalogue item (issue 98, item 3).
+		/// </summary>
+		[Fact]
+		public void BestellungMitKatalogartikel()
+		{
+			FertigungsauftragPosition ag;
+			Rabatt staffel = FestpreisStaffel(9169, out ag);
+			ArtikelModul.BasisArtikel artikel = new ArtikelModul.BasisArtikel(User.Current);
+			artikel.Matchcode = "Verzinken";
+			artikel.DefaultVariante.Artikelnummer = "FL-9169";
+			artikel.Save();
+			Db.nonquery("UPDATE fremdleistungtechposzuo SET aArtikelNummer='FL-9169' WHERE techPosID=@p", new Parameter("p", ag.TechPosID));
+			Import.DataSetKlassen.WaWi.WaWiDataSet katalog = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var zeile = katalog.Katalogartikel.NewKatalogartikelRow();
+			zeile.LieferantenNr = "70169";
+			zeile.BestellNr = "K-9169";
+			zeile.ArtikelNr = "FL-9169";
+			zeile.Einheit = "Karton";
+			katalog.Katalogartikel.AddKatalogartikelRow(zeile);
+			Import.ImportFactorys.WaWi.WaWiImport.ImportKatalogartikel(katalog);
+			Func<FremdfertigungsDialog, string, object> feld = (d, name) => typeof(FremdfertigungsDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
+			using (FremdfertigungsDialog dlg = new FremdfertigungsDialog(ag))
+			{
+				dlg.Show();
+				((FenvitoDatePicker)feld(dlg, "ucLiefertermin")).FenvitoValue = new FenvitoDate(DateTime.Today.AddDays(7));
+				ComboBox artikelwahl = (ComboBox)feld(dlg, "cobArtikel");
+				artikelwahl.SelectedItem = artikelwahl.Items.Cast<string>().Single(a => a.StartsWith("K-9169"));
+				Assert.Null(FenvitoTests.Hinweis(((Button)feld(dlg, "buBestellen")).PerformClick));
+			}
+			Assert.Equal(Db.gettext("SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aBestellnummer='K-9169'"),
+				Db.gettext("SELECT p.LieferantenArtikelstammID FROM Fremdleistung f JOIN bestellungartikelpositionen p ON p.BestellungArtikelPositionenID=f.BAPID WHERE f.FAPID=@f", new Parameter("f", ag.ID)));
+			using (FremdfertigungsDialog dlg = new FremdfertigungsDialog(new Fertigungsauftrag(ag.FEAuftrag.ID).GetAllePositionen().Cast<FertigungsauftragPosition>().Single(p => p.ID == ag.ID)))
+			{
+				dlg.Show();
+				Assert.Equal("K-9169 (Katalogartikel)", ((ComboBox)feld(dlg, "cobArtikel")).SelectedItem);
+			}
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9169");
+		}
+
+		/// <summary>
 		/// A second operation outsourced to a supplier whose first outsourced order is still open: the
 		/// outsourcing dialog opens with that purchase order picked, shown by its number, and
 		/// "Hinzufügen" adds the operation to it (issue 90, item 2).

@@ -64,6 +64,7 @@ namespace BelegeModul
 			this.user = user;
 			this.beleg = beleg;
 			this.id = id;
+			int katalogID;
 			using (IDataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
 				"SELECT * FROM " + Tabelle(beleg.BelegTyp) + " WHERE " + Schlüssel(beleg.BelegTyp) + "=@id", new Parameter("id", id)))
 			{
@@ -102,7 +103,10 @@ namespace BelegeModul
 				LagerKunde = rd.GetString("aLagerKunde");
 				VDAverwSchl = (VDA.VDAverwendungsschlüssel)rd.GetInt32("eVDAverwSchl");
 				Notizen = rd.GetString("aNotizen");
+				katalogID = InBestellungTabelle(beleg.BelegTyp) ? rd.GetNullsafeInt("LieferantenArtikelstammID") : 0;
 			}
+			if (katalogID != 0)
+				Lieferantenartikel = new LieferantenkatalogModul.Lieferantenkatalog(katalogID);
 		}
 
 		/// <summary>A copy of another line (stored at once), in the document given.</summary>
@@ -366,6 +370,9 @@ namespace BelegeModul
 					faktor = db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", PreisProMenge), new Parameter("aEKEinheit", Einheit), new Parameter("fpFaktorEKzuVK", EinheitUmrechnungsFaktor));
 				db.UpdateValues(Tabelle(typ), Schlüssel(typ) + "=" + id, new Parameter("EKFaktorID", faktor));
 			}
+			// The supplier's catalogue article of a catalogue line (the planning board and the outsourcing evaluation join it for its factor).
+			if (Lieferantenartikel != null)
+				db.UpdateValues(Tabelle(typ), Schlüssel(typ) + "=" + id, new Parameter("LieferantenArtikelstammID", Lieferantenartikel.ID));
 			db.UpdateValues(Tabelle(typ), Schlüssel(typ) + "=" + id,
 				new Parameter("ePositionsTyp", (int)positionsTyp),
 				new Parameter("SachkontoID", DB_Connection.NullsafeInt(sachkontoID)),

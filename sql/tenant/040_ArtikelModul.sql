@@ -6,7 +6,7 @@ CREATE TABLE IF NOT EXISTS basisartikel (
   kurzbeschrid INT NULL,
   langbeschrid INT NULL,
   fpEKMenge DECIMAL(18,4) NOT NULL DEFAULT 1,
-  aEKEinheit VARCHAR(255) NOT NULL DEFAULT '',
+  aEKEinheit VARCHAR(16) NOT NULL DEFAULT '',
   fpFaktorEKzuVK DECIMAL(18,4) NOT NULL DEFAULT 1
 );
 

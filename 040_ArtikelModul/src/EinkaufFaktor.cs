@@ -15,5 +15,13 @@ namespace ArtikelModul
 				new Parameter("m", ekMenge), new Parameter("f", faktorEkZuVK), new Parameter("e", ekEinheit));
 			return id == null ? 0 : Convert.ToInt32(id);
 		}
+
+		/// <summary>The ID of the factor with these values, made where there is none like it.</summary>
+		public static int EinkaufFaktorIDAnlegen(decimal ekMenge, decimal faktorEkZuVK, string ekEinheit)
+		{
+			int id = GetEinkaufFaktorID(ekMenge, faktorEkZuVK, ekEinheit);
+			return id != 0 ? id : User.Current.Datenbankverbindung.InsertValues_ID("einkauffaktor",
+				new Parameter("fpEKMenge", ekMenge), new Parameter("aEKEinheit", ekEinheit), new Parameter("fpFaktorEKzuVK", faktorEkZuVK));
+		}
 	}
 }

@@ -364,12 +364,8 @@ namespace BelegeModul
 				lieferanschriftID = lieferanschrift.ID;
 			// The purchase factor of the line's unit (price quantity, unit, conversion factor), made where there is none like it.
 			if (einkauf && !string.IsNullOrEmpty(Einheit))
-			{
-				int faktor = ArtikelModul.EinkaufFaktor.GetEinkaufFaktorID(PreisProMenge, EinheitUmrechnungsFaktor, Einheit);
-				if (faktor == 0)
-					faktor = db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", PreisProMenge), new Parameter("aEKEinheit", Einheit), new Parameter("fpFaktorEKzuVK", EinheitUmrechnungsFaktor));
-				db.UpdateValues(Tabelle(typ), Schlüssel(typ) + "=" + id, new Parameter("EKFaktorID", faktor));
-			}
+				db.UpdateValues(Tabelle(typ), Schlüssel(typ) + "=" + id,
+					new Parameter("EKFaktorID", ArtikelModul.EinkaufFaktor.EinkaufFaktorIDAnlegen(PreisProMenge, EinheitUmrechnungsFaktor, Einheit)));
 			// The supplier's catalogue article of a catalogue line (the planning board and the outsourcing evaluation join it for its factor).
 			if (Lieferantenartikel != null)
 				db.UpdateValues(Tabelle(typ), Schlüssel(typ) + "=" + id, new Parameter("LieferantenArtikelstammID", Lieferantenartikel.ID));

@@ -477,26 +477,32 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 98, item 3: the article K20 in both suppliers' catalogues, imported as the import
-		/// window runs its profile (K20-100 and K20-200 from 70005, K20-100 from 70006); then supplier
-		/// 70005 and K20-200 typed: the imported item is found and takes the price.
+		/// Issue 98, item 3: the article K20 and it in both suppliers' catalogues (priced per 10),
+		/// imported as the import window runs its profiles (K20-100 and K20-200 from 70005, K20-100 from
+		/// 70006); then supplier 70005 and K20-200 typed: the imported item is found and takes the
+		/// article's purchase price (none yet). Issue 101, item 2: it takes the article's purchase factor
+		/// too (per 1), which no row held yet, so the same transfer again finds it.
 		/// </summary>
 		[Fact]
 		public void Stamm2KatalogFindetImportierteKatalogartikel()
 		{
 			Func<object, Control> nummer = picker => (Control)typeof(BasePicker).GetField("tbNummer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(picker);
-			Assert.Equal("A-1|9.9900,B-1|9.9900,K20-100|9.9900,K20-100|9.9900,K20-200|2.5000", Stamm2KatalogAuswahl(s2k =>
+			Action<Stamm2Katalog> filter = s2k =>
 			{
 				Eintippen(nummer(Feld(s2k, "ucLieferant")), "70005", DialogResult.None);
 				Eintippen(nummer(Feld(s2k, "ucArtikel")), "K20-200", DialogResult.None);
-			}, () =>
+			};
+			Assert.Equal("A-1|9.9900,B-1|9.9900,K20-100|9.9900,K20-100|9.9900,K20-200|0.0000", Stamm2KatalogAuswahl(filter, () =>
 			{
 				BenutzerimportTests.Anmelden();
-				Datenbank.Sql("UPDATE varianten SET aArtikelNummer='K20' WHERE VariantenID=10;", Datenbank.Tenant);
+				Benutzerimport.Base.Profil a = BenutzerimportTests.Profil(Benutzerimport.Base.ImportTyp.ARTIKEL, new Import.DataSetKlassen.WaWi.WaWiDataSet().Artikel,
+					BenutzerimportTests.Datei("K20;Kappe"), "Artikelnummer1", "Artikelbezeichnung1");
+				Benutzerimport.Dialoge.ImportDialog.Importieren(new Benutzerimport.Base.Profil(a.ID, Benutzerimport.Base.ImportModus.Optional));
 				Benutzerimport.Base.Profil p = BenutzerimportTests.Profil(Benutzerimport.Base.ImportTyp.KATALOGARTIKEL, new Import.DataSetKlassen.WaWi.WaWiDataSet().Katalogartikel,
-					BenutzerimportTests.Datei("K20;70005;K20-100;9,99", "K20;70005;K20-200;9,99", "K20;70006;K20-100;9,99"), "ArtikelNr", "LieferantenNr", "BestellNr", "PreisEK");
+					BenutzerimportTests.Datei("K20;70005;K20-100;9,99;10", "K20;70005;K20-200;9,99;10", "K20;70006;K20-100;9,99;10"), "ArtikelNr", "LieferantenNr", "BestellNr", "PreisEK", "PreisPro");
 				Benutzerimport.Dialoge.ImportDialog.Importieren(new Benutzerimport.Base.Profil(p.ID, Benutzerimport.Base.ImportModus.Optional));
 			}));
+			Assert.StartsWith("1 Katalogartikel gefunden", Stamm2KatalogÜbernehmen(filter));
 		}
 
 		/// <summary>
@@ -514,14 +520,21 @@ namespace Fenvito.Tests
 				+ "INSERT INTO einkauffaktor (EKFaktorID,fpEKMenge,aEKEinheit,fpFaktorEKzuVK) VALUES (3,1,'St',1);"
 				+ "INSERT INTO lieferantenartikelstamm (VariantenID,LieferantID,aBestellnummer,fpPreis,EKFaktorID) VALUES (10,5,'A-1',9.99,3),(10,6,'B-1',9.99,3);", Datenbank.Tenant);
 			katalog?.Invoke();
+			Stamm2KatalogÜbernehmen(filter);
+			return u.Datenbankverbindung.gettext("SELECT GROUP_CONCAT(aBestellnummer,'|',fpPreis ORDER BY aBestellnummer, LieferantID) FROM lieferantenartikelstamm");
+		}
+
+		/// <summary>The transfer run on "Auswahl" with the filter set; its log.</summary>
+		private static string Stamm2KatalogÜbernehmen(Action<Stamm2Katalog> filter)
+		{
 			using (Stamm2Katalog s2k = new Stamm2Katalog())
 			{
 				((RadioButton)Feld(s2k, "rbAuswahl")).Checked = true;
 				filter(s2k);
 				MitAntwort(f => f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"), DateidialogSchließen(),
 					() => Aufruf(s2k, "PreiseÜbernehmen"));
+				return ((TextBox)Feld(s2k, "tbLog")).Text;
 			}
-			return u.Datenbankverbindung.gettext("SELECT GROUP_CONCAT(aBestellnummer,'|',fpPreis ORDER BY aBestellnummer, LieferantID) FROM lieferantenartikelstamm");
 		}
 
 		[Fact]

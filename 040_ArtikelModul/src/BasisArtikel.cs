@@ -254,7 +254,7 @@ namespace ArtikelModul
 		private int defaultLagerplatzID;
 
 		/// <summary>The storage place the article is kept on by default (null: none).</summary>
-		/// <summary>The ID of the purchase factor matching the article's purchase quantity, unit and factor (0 if none).</summary>
+		/// <summary>The ID of the purchase factor matching the article's purchase quantity, unit and factor, made where there is none.</summary>
 		public int EKFaktorID
 		{
 			get { return EinkaufFaktor.GetEinkaufFaktorID(ekMenge, faktorEkZuVK, ekEinheit); }

@@ -365,7 +365,7 @@ namespace BelegeModul
 			// The purchase factor of the line's unit (price quantity, unit, conversion factor), made where there is none like it.
 			if (einkauf && !string.IsNullOrEmpty(Einheit))
 				db.UpdateValues(Tabelle(typ), Schlüssel(typ) + "=" + id,
-					new Parameter("EKFaktorID", ArtikelModul.EinkaufFaktor.EinkaufFaktorIDAnlegen(PreisProMenge, EinheitUmrechnungsFaktor, Einheit)));
+					new Parameter("EKFaktorID", ArtikelModul.EinkaufFaktor.GetEinkaufFaktorID(PreisProMenge, EinheitUmrechnungsFaktor, Einheit)));
 			// The supplier's catalogue article of a catalogue line (the planning board and the outsourcing evaluation join it for its factor).
 			if (Lieferantenartikel != null)
 				db.UpdateValues(Tabelle(typ), Schlüssel(typ) + "=" + id, new Parameter("LieferantenArtikelstammID", Lieferantenartikel.ID));

@@ -198,7 +198,7 @@ namespace LieferantenkatalogModul
 				locker = new DataRowLocker(User.Current, "lieferantenartikelstamm", "LieferantenArtikelstammID", id);
 			}
 			// The purchase factor of the item's price quantity, unit and factor, made where there is none like it.
-			int faktor = EinkaufFaktor.EinkaufFaktorIDAnlegen(PreisPro, FaktorEkZuVK, Einheit);
+			int faktor = EinkaufFaktor.GetEinkaufFaktorID(PreisPro, FaktorEkZuVK, Einheit);
 			User.Current.Datenbankverbindung.UpdateValues("lieferantenartikelstamm", "LieferantenArtikelstammID=" + id,
 				new Parameter("aBestellnummer", Bestellnummer), new Parameter("aBezeichnung1", Bezeichnung1),
 				new Parameter("aBezeichnung2", Bezeichnung2), new Parameter("aHersteller", Hersteller),

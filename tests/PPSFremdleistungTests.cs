@@ -34,7 +34,7 @@ namespace Fenvito.Tests
 			Db.nonquery("UPDATE Fertigungsauftragsposition SET fpMengeFF=10, fpMengeFFWE=@we WHERE PositionID=@f", new Parameter("we", (int)EEinheitenID.Stück), new Parameter("f", ag.ID));
 			Db.InsertValues("fremdleistungtechposzuo", new Parameter("techPosID", ag.TechPosID), new Parameter("aArtikelBezeichnung", "Verzinken"));
 			Db.nonquery("DELETE FROM kunden WHERE Nummer=@n", new Parameter("n", 70000 + nummer % 1000));
-			lieferantID = Db.InsertValues_ID("kunden", new Parameter("Nummer", 70000 + nummer % 1000), new Parameter("eTyp", 2), new Parameter("aFirm1", "Verzinkerei"));
+			lieferantID = Db.InsertValues_ID("kunden", new Parameter("Nummer", 70000 + nummer % 1000), new Parameter("eTyp", 2), new Parameter("aFirm1", "Verzinkerei"), new Parameter("aFirmBez1", "Verzinkerei"));
 			foreach (FertigungsauftragPosition fap in new Fertigungsauftrag(ag.FEAuftrag.ID).GetAllePositionen())
 				if (fap.ID == ag.ID)
 					return fap;
@@ -154,29 +154,36 @@ namespace Fenvito.Tests
 			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9168");
 		}
 
+		/// <summary>The outsourced operation of order nummer with its supplier's tier, its article FL-nummer with the supplier's catalogue item K-nummer (imported as the import window imports it).</summary>
+		private static FertigungsauftragPosition MitKatalogartikel(int nummer)
+		{
+			FertigungsauftragPosition ag;
+			FestpreisStaffel(nummer, out ag);
+			ArtikelModul.BasisArtikel artikel = new ArtikelModul.BasisArtikel(User.Current);
+			artikel.Matchcode = "Verzinken";
+			artikel.DefaultVariante.Artikelnummer = "FL-" + nummer;
+			artikel.Save();
+			Db.nonquery("UPDATE fremdleistungtechposzuo SET aArtikelNummer=@a WHERE techPosID=@p", new Parameter("a", "FL-" + nummer), new Parameter("p", ag.TechPosID));
+			Import.DataSetKlassen.WaWi.WaWiDataSet katalog = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var zeile = katalog.Katalogartikel.NewKatalogartikelRow();
+			zeile.LieferantenNr = (70000 + nummer % 1000).ToString();
+			zeile.BestellNr = "K-" + nummer;
+			zeile.ArtikelNr = "FL-" + nummer;
+			zeile.Einheit = "Karton";
+			katalog.Katalogartikel.AddKatalogartikelRow(zeile);
+			Import.ImportFactorys.WaWi.WaWiImport.ImportKatalogartikel(katalog);
+			return ag;
+		}
+
 		/// <summary>
-		/// The operation's article FL-9169 with the supplier's catalogue item K-9169 (imported as the import window imports it),
+		/// The operation's article FL-9169 with the supplier's catalogue item K-9169,
 		/// picked in the outsourcing dialog, "Neuer Beleg": the purchase line keeps the catalogue item (the planning board
 		/// joins it for its purchase factor), and the dialog opened again shows the ordered catalogue item (issue 98, item 3).
 		/// </summary>
 		[Fact]
 		public void BestellungMitKatalogartikel()
 		{
-			FertigungsauftragPosition ag;
-			Rabatt staffel = FestpreisStaffel(9169, out ag);
-			ArtikelModul.BasisArtikel artikel = new ArtikelModul.BasisArtikel(User.Current);
-			artikel.Matchcode = "Verzinken";
-			artikel.DefaultVariante.Artikelnummer = "FL-9169";
-			artikel.Save();
-			Db.nonquery("UPDATE fremdleistungtechposzuo SET aArtikelNummer='FL-9169' WHERE techPosID=@p", new Parameter("p", ag.TechPosID));
-			Import.DataSetKlassen.WaWi.WaWiDataSet katalog = new Import.DataSetKlassen.WaWi.WaWiDataSet();
-			var zeile = katalog.Katalogartikel.NewKatalogartikelRow();
-			zeile.LieferantenNr = "70169";
-			zeile.BestellNr = "K-9169";
-			zeile.ArtikelNr = "FL-9169";
-			zeile.Einheit = "Karton";
-			katalog.Katalogartikel.AddKatalogartikelRow(zeile);
-			Import.ImportFactorys.WaWi.WaWiImport.ImportKatalogartikel(katalog);
+			FertigungsauftragPosition ag = MitKatalogartikel(9169);
 			Func<FremdfertigungsDialog, string, object> feld = (d, name) => typeof(FremdfertigungsDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
 			using (FremdfertigungsDialog dlg = new FremdfertigungsDialog(ag))
 			{
@@ -194,6 +201,23 @@ namespace Fenvito.Tests
 				Assert.Equal("K-9169 (Katalogartikel)", ((ComboBox)feld(dlg, "cobArtikel")).SelectedItem);
 			}
 			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9169");
+		}
+
+		/// <summary>
+		/// The outsourcing dialog of an operation whose article has a catalogue item of the supplier "Verzinkerei": its article box
+		/// lists the item by its order number and its supplier's name (issue 101, item 3).
+		/// </summary>
+		[Fact]
+		public void KatalogartikelMitLieferantenname()
+		{
+			FertigungsauftragPosition ag = MitKatalogartikel(9170);
+			using (FremdfertigungsDialog dlg = new FremdfertigungsDialog(ag))
+			{
+				dlg.Show();
+				ComboBox artikelwahl = (ComboBox)typeof(FremdfertigungsDialog).GetField("cobArtikel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+				Assert.Contains("K-9170 - Verzinkerei  (Katalogartikel)", artikelwahl.Items.Cast<string>());
+			}
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9170");
 		}
 
 		/// <summary>

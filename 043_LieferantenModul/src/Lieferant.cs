@@ -149,5 +149,11 @@ namespace LieferantenModul
 
 		/// <summary>The cost unit the supplier's work is booked to (0: none).</summary>
 		public int KostenTraegerID { get; set; }
+
+		/// <summary>The supplier's name (its first company line), as a list shows it (the outsourcing dialog's catalogue items).</summary>
+		public override string ToString()
+		{
+			return FirmBez1;
+		}
 	}
 }

@@ -843,6 +843,56 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Issue 101, item 5: the BDE dialog of an operation (target 10) shown modally, as the order edit
+		/// window's "Betriebsdatenerfassung" shows it: a machine picked but no worker, 2 pieces, OK: the
+		/// message once, and the dialog is still shown with the 2 pieces; the worker picked and 12 minutes,
+		/// OK: the report is stored and the dialog closes with OK.
+		/// </summary>
+		[Fact]
+		public void AbgelehnteBDEMeldungLässtDialogOffen()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9157, 10m, 0m);
+			PPS.Ressourcen.Maschine m = PPSRessourcenTests.MaschineImFenster("Drehbank 9157", null);
+			string frei = PPSRessourcenTests.Mitarbeiter(4718, "Rita");
+			PPS.Ressourcen.Arbeitskraft.PPSArbeitskraftAnlegen(4718, 1);
+			PPS.PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE = false;
+			var meldungen = new System.Collections.Generic.List<string>();
+			int schritt = 0;
+			decimal? offen = null;
+			System.Windows.Forms.DialogResult antwort = System.Windows.Forms.DialogResult.None;
+			using (BDEDialog d = new BDEDialog(ag))
+			{
+				Func<string, object> feld = name => typeof(BDEDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
+				System.Windows.Forms.Button ok = (System.Windows.Forms.Button)typeof(FenvitoDialog).GetField("buOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
+				Action okKlicken = () => FenvitoTests.MitAntwort(f => f.GetType().Name == "MessageBoxForm",
+					f => { meldungen.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)); f.Close(); }, ok.PerformClick);
+				// one step a tick of the shown dialog: the second comes only while it is still shown
+				FenvitoTests.MitAntwort(f => f == d, f =>
+				{
+					if (++schritt == 1)
+					{
+						((PPS.RessourcenPicker)feld("ucMaschine")).Ressource = m;
+						((EinheitenControl)feld("ucZurückgemeldet")).Wert = 2m;
+						okKlicken();
+					}
+					else if (schritt == 2)
+					{
+						offen = ((EinheitenControl)feld("ucZurückgemeldet")).Wert;
+						((PPS.RessourcenPicker)feld("ucMitarbeiter")).Ressource = new PPS.Ressourcen.Arbeitskraft("P" + frei);
+						((EinheitenControl)feld("ucZeit")).Wert = 12m;
+						okKlicken();
+					}
+					else
+						f.Hide();
+				}, () => antwort = d.ShowDialog());
+			}
+			Assert.Equal("Bitte einen Mitarbeiter für die BDE - Meldung auswählen!", Assert.Single(meldungen));
+			Assert.Equal(2m, offen);
+			Assert.Equal(System.Windows.Forms.DialogResult.OK, antwort);
+			Assert.Equal("2.0000|12.0000", Db.gettext("SELECT CONCAT(fpIstMenge,'|',fpIstZeit) FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
+		}
+
+		/// <summary>
 		/// J8, an operation completed overwriting its BDE (BDEIstSollAbgleich(true), as the
 		/// completion dialog's "overwrite" and the list's "complete operation" call it): the
 		/// operation's BDE report of 10 pieces is deleted with its history, which then holds the

@@ -16,10 +16,10 @@ namespace WindowsControlLibrary
 
 		public FenvitoDialog()
 		{
-			buOK = new Button();
+			buOK = new DialogButton();
 			buOK.Text = "OK";
 			buOK.DialogResult = DialogResult.OK;
-			buAbbrechen = new Button();
+			buAbbrechen = new DialogButton();
 			buAbbrechen.Text = Fenvito.Globalization.Sprachtools.Translate("Abbrechen");
 			buAbbrechen.DialogResult = DialogResult.Cancel;
 			foreach (Button b in new Button[] { buAbbrechen, buOK })
@@ -52,16 +52,19 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Set from a closing the modal dialog refused until the message that asked for it is handled.
-		/// Mono closes a modal dialog at once where its result is set: the OK button's result, then its
-		/// handler's DialogResult = OK and Close() (this with no result, which the dialogs' checks let
-		/// pass); Windows closes it once, after the handler. So the closings that follow a refused one
-		/// in the same click are dropped: the dialog stays open with no result and its note shown once.
+		/// Mono closes a modal dialog at once where its result is set: a key of the dialog that sets
+		/// DialogResult = OK and calls Close() (Return in the number dialogs) had its check refuse OK,
+		/// then pass the closing of Close() with no result; Windows closes it once. So the close message
+		/// that follows a refused closing in the same message is dropped: the dialog stays open.
 		/// </summary>
 		private bool schließenAbgelehnt;
 
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
 			base.OnFormClosing(e);
+			// refused in a click of OK or Abbrechen (its handler's Close()): the click leaves no result
+			if (e.Cancel && klickErgebnis.HasValue)
+				klickErgebnis = DialogResult.None;
 			if (e.Cancel && Modal && Visible && !schließenAbgelehnt)
 			{
 				schließenAbgelehnt = true;
@@ -69,20 +72,59 @@ namespace WindowsControlLibrary
 			}
 		}
 
-		/// <summary>The dialog's result; one set in the click whose closing the dialog refused is dropped.</summary>
+		/// <summary>The dialog's result; while a click of OK or Abbrechen is handled, the one the click leaves so far.</summary>
 		public new DialogResult DialogResult
 		{
-			get { return base.DialogResult; }
+			get { return klickErgebnis ?? base.DialogResult; }
 			set
 			{
-				if (!schließenAbgelehnt)
+				if (klickErgebnis.HasValue)
+					klickErgebnis = value;
+				else
 					base.DialogResult = value;
+			}
+		}
+
+		/// <summary>The result of the click of OK or Abbrechen being handled; null outside one.</summary>
+		private DialogResult? klickErgebnis;
+
+		/// <summary>
+		/// OK and Abbrechen: as on Windows, the button's result is the dialog's while its Click
+		/// handlers run, and the dialog closes after them with the result they leave, so a handler
+		/// that refuses the entry (Abort, or None after a question answered Nein) keeps it open.
+		/// Mono's Button.OnClick sets the form's result before the handlers, which closes a modal
+		/// dialog at once; this button keeps its result to itself, so Mono's sets none.
+		/// </summary>
+		private class DialogButton : Button
+		{
+			private DialogResult ergebnis;
+
+			public override DialogResult DialogResult
+			{
+				get { return ergebnis; }
+				set { ergebnis = value; }
+			}
+
+			protected override void OnClick(System.EventArgs e)
+			{
+				FenvitoDialog dialog = (FenvitoDialog)FindForm();
+				dialog.klickErgebnis = ergebnis;
+				try
+				{
+					base.OnClick(e);
+				}
+				finally
+				{
+					DialogResult r = dialog.DialogResult;
+					dialog.klickErgebnis = null;
+					((Form)dialog).DialogResult = r;
+				}
 			}
 		}
 
 		protected override void WndProc(ref Message m)
 		{
-			// The close message (WM_CLOSE) of a Close() in the click whose closing the dialog refused.
+			// The close message (WM_CLOSE) of a Close() in the message whose closing the dialog refused.
 			if (m.Msg != 0x0010 || !schließenAbgelehnt)
 				base.WndProc(ref m);
 		}

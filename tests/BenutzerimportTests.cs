@@ -373,6 +373,25 @@ namespace Fenvito.Tests
 			Assert.Equal("Preis KG|0", Wert("SELECT CONCAT_WS('|',aFirm1,IFNULL(PreislisteID,0)) FROM kunden WHERE Nummer=10491"));
 		}
 
+		// As above, stock: R21-ART-1 with serial SN-4711 (an imported article, without serial numbers:
+		// booked, with a note), the unknown R21-NIX-9, R21-ART-2 and R21-ART-3: the entry counts 3
+		// stored, 1 refused, and another connection reads the three lines' stock.
+		[Fact]
+		public void LagerimportBuchtZeilenNachUnbekanntemArtikel()
+		{
+			Anmelden();
+			new ArtikelImport(Profil(ImportTyp.ARTIKEL, new WaWiDataSet().Artikel, Datei("R21-ART-1;Welle", "R21-ART-2;Nabe", "R21-ART-3;Ring"), "Artikelnummer1", "Artikelbezeichnung1")).Importieren();
+			Profil p = Profil(ImportTyp.LAGER, new WaWiDataSet().Lager, Datei("R21-ART-1;Hauptlager R21;10;SN-4711", "R21-NIX-9;Hauptlager R21;5;", "R21-ART-2;Hauptlager R21;7;", "R21-ART-3;Hauptlager R21;3;"),
+				"Artikelnummer1", "Lager", "Bestand", "SerieCharge");
+			p.Name = "Lager R21";
+			p.Speichern();
+			Assert.EndsWith("| LAGER | " + Path.Combine(Dir, "kunden.txt") + " | 3 | 1", Protokoll(p, "Lager.log"));
+			WindowsControlLibrary.DB_Connection fremd = new WindowsControlLibrary.DB_Connection("MySQL_Direct", Datenbank.Tenant, Datenbank.Server, Datenbank.Port, Datenbank.Login, Datenbank.Password);
+			Assert.Equal("R21-ART-1 10.0000,R21-ART-2 7.0000,R21-ART-3 3.0000", fremd.gettext("SELECT GROUP_CONCAT(v.aArtikelNummer,' ',lv.fpBestand ORDER BY v.aArtikelNummer)"
+				+ " FROM lagervariante lv JOIN varianten v ON v.VariantenID=lv.VariantenID WHERE v.aArtikelNummer LIKE 'R21-%'"));
+			fremd.Close();
+		}
+
 		/// <summary>
 		/// The import window (ImportDialog, made as the tests make licensed windows, then its
 		/// constructor's steps) shown, the profile picked in its list, Importieren ("Der Import ist

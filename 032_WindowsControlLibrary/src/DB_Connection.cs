@@ -526,13 +526,23 @@ namespace WindowsControlLibrary
 		public int Rollbacks;
 
 		/// <summary>
+		/// Raised when the outermost transaction has begun and when it has committed (the ASCII import
+		/// takes the lines logged within a committed transaction as notes).
+		/// </summary>
+		public event EventHandler Transaktionsgrenze;
+
+		/// <summary>
 		/// Starts a transaction; inside one already open it only nests (a saving method called
 		/// while its caller posts keeps the caller's transaction), and the outermost Commit commits.
 		/// </summary>
 		public void BeginTransaction()
 		{
 			if (transTiefe++ == 0)
+			{
 				trans = conn.BeginTransaction();
+				if (Transaktionsgrenze != null)
+					Transaktionsgrenze(this, EventArgs.Empty);
+			}
 		}
 
 		public void Commit()
@@ -541,6 +551,8 @@ namespace WindowsControlLibrary
 			{
 				trans.Commit();
 				trans = null;
+				if (Transaktionsgrenze != null)
+					Transaktionsgrenze(this, EventArgs.Empty);
 			}
 		}
 

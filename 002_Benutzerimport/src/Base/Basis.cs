@@ -99,16 +99,19 @@ namespace Benutzerimport.Base
 			// transaction back when they refuse it: a removed row whose turn rolled back was refused,
 			// however many lines it wrote; lines about a stored one are notes. Lines written outside a
 			// removal seen here (imports that keep their rows or fill a table of their own) are one
-			// refused record each.
+			// refused record each, except those written in a transaction that then committed: notes.
 			WindowsControlLibrary.DB_Connection db = Benutzerverwaltung.User.Current.Datenbankverbindung;
-			int geschrieben = Import.ImportFactorys.Fehlerdatei.Zeilen, zurück = db.Rollbacks, abgelehnt = 0;
-			DataRowChangeEventHandler erledigt = delegate { if (db.Rollbacks > zurück) abgelehnt++; geschrieben = Import.ImportFactorys.Fehlerdatei.Zeilen; zurück = db.Rollbacks; };
+			int geschrieben = Import.ImportFactorys.Fehlerdatei.Zeilen, begonnen = geschrieben, hinweise = 0, zurück = db.Rollbacks, abgelehnt = 0;
+			DataRowChangeEventHandler erledigt = delegate { if (db.Rollbacks > zurück) abgelehnt++; begonnen = geschrieben = Import.ImportFactorys.Fehlerdatei.Zeilen; hinweise = 0; zurück = db.Rollbacks; };
+			EventHandler grenze = delegate { if (db.InTransaction) begonnen = Import.ImportFactorys.Fehlerdatei.Zeilen; else hinweise += Import.ImportFactorys.Fehlerdatei.Zeilen - begonnen; };
 			if (tabelle != null)
 				tabelle.RowDeleted += erledigt;
+			db.Transaktionsgrenze += grenze;
 			string log = Save();
+			db.Transaktionsgrenze -= grenze;
 			if (tabelle != null)
 				tabelle.RowDeleted -= erledigt;
-			abgelehnt += Import.ImportFactorys.Fehlerdatei.Zeilen - geschrieben;
+			abgelehnt += Import.ImportFactorys.Fehlerdatei.Zeilen - geschrieben - hinweise;
 			profil.AnzahlFehler += abgelehnt;
 			profil.AnzahlErfolgreich -= abgelehnt;
 			Delete();

@@ -443,6 +443,7 @@ namespace Import.ImportFactorys.WaWi
                                             catch
                                             {
                                                 fehlerdatei.Hinzufügen(Sprachtools.Translate("Artikel nicht gefunden: Artikel {0}", lagerRow.Artikelnummer1) + "\r\n");
+                                                User.Current.Datenbankverbindung.Rollback();
                                                 continue;
                                             }
                                             LagerModul.LagerPlatz lagerPlatz = LagerModul.LagerManager.GetLagerPlatz(User.Current, plid);
@@ -495,6 +496,7 @@ namespace Import.ImportFactorys.WaWi
                                 else
                                 {
                                     fehlerdatei.Hinzufügen(Sprachtools.Translate("Artikel nicht gefunden: Artikel {0}", lagerRow.Artikelnummer1) + "\r\n");
+                                    User.Current.Datenbankverbindung.Rollback();
                                     continue;
                                 }
                             }

@@ -504,6 +504,8 @@ namespace Fenvito.Tests
 				typeof(PersonalFormular).GetMethod("InitializeComponent", alle).Invoke(f, null);
 				ProjektModulTests.Einsetzen(f, "objKontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy");
 				ProjektModulTests.Einsetzen(f, "ucTermine", "PIMModul.TermineControl", "ucTermineDummy");
+				typeof(PersonalFormular).GetField("buVerschieben", alle).SetValue(f, new ToolBarButton());
+				typeof(PersonalFormular).GetField("miVerschieben", alle).SetValue(f, new MenuItem());
 				typeof(PersonalFormular).GetMethod("tabPageKontakte_Enter", alle).Invoke(f, new object[] { null, EventArgs.Empty });
 				foreach (string feld in new[] { "ucTermine", "objKontakte" })
 					Assert.True(((Control)typeof(PersonalFormular).GetField(feld, alle).GetValue(f)).Controls.OfType<FenvitoListView>().Single().Protected);
@@ -601,6 +603,39 @@ namespace Fenvito.Tests
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
 			}
 			Assert.Equal("Moritz", Db.gettext("SELECT aVName FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
+		}
+
+		/// <summary>
+		/// The employee window (made as PersonalFenster makes it, shown), its login's Dokumente tab
+		/// (A7) view only: an employee picked, Bearbeiten and Löschen greyed on Dokumente are offered
+		/// again back on Personal and on Zeiterfassung, where Bearbeiten clicked opens him; while he is
+		/// edited, Bearbeiten stays greyed on another tab.
+		/// </summary>
+		[Fact]
+		public void BearbeitenNachSchreibgeschütztemTab()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Personal p = Neu("Tabwechsel");
+			p.LeaveEditmode();
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'A7',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.View));
+			using (PersonalFormular f = PersonalFenster())
+			{
+				Func<string, object> feld = name => typeof(PersonalFormular).GetField(name, alle).GetValue(f);
+				Func<string, string> knöpfe = seite =>
+				{
+					((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPage" + seite);
+					return ((ToolBarButton)feld("buBearbeiten")).Enabled + "|" + ((ToolBarButton)feld("buLöschen")).Enabled;
+				};
+				PersonalSuchPanel panel = (PersonalSuchPanel)feld("ucSuchPanel");
+				panel.SucheBeginnen();
+				panel.PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
+				Assert.Equal("False|False", knöpfe("Dokumente"));
+				Assert.Equal("True|True", knöpfe("Personal"));
+				Assert.Equal("True|True", knöpfe("Zeiterfassung"));
+				PPSRessourcenTests.Klicken(f, "buBearbeiten");
+				Assert.True((bool)feld("editiermodus"));
+				Assert.StartsWith("False|", knöpfe("Personal"));
+			}
 		}
 
 		/// <summary>
@@ -1138,12 +1173,12 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The employee window (licensed; made as the tests make licensed windows, then its
-		/// constructor's steps), shown; its login holds the rights codes of the employees and of
-		/// their personal, time-recording, payroll and confidential tabs, as the user's administrator
-		/// gives them. With bewerber the applicants' window (BewerberFormular), its own steps after
-		/// the employee window's, its login also holding the applicants' codes (E0, E1 of their
-		/// confidential tab). Its text for the person ("Mitarbeiter") is set as its field's
-		/// initializer sets it.
+		/// constructor's steps, its tabs' handlers that set their role as they are entered among them),
+		/// shown; its login holds the rights codes of the employees and of their personal,
+		/// time-recording, payroll and confidential tabs, as the user's administrator gives them.
+		/// With bewerber the applicants' window (BewerberFormular), its own steps after the employee
+		/// window's, its login also holding the applicants' codes (E0, E1 of their confidential tab).
+		/// Its text for the person ("Mitarbeiter") is set as its field's initializer sets it.
 		/// </summary>
 		private static PersonalFormular PersonalFenster(bool bewerber = false)
 		{
@@ -1162,8 +1197,8 @@ namespace Fenvito.Tests
 			((FiBuModul.KostenstellePicker)feld("ucKtrPicker")).Typ = FiBuModul.KstKtrTyp.Kostenträger;
 			typeof(PersonalFormular).GetField("buVerschieben", alle).SetValue(f, new ToolBarButton());
 			typeof(PersonalFormular).GetField("miVerschieben", alle).SetValue(f, new MenuItem());
-			ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy", typeof(PersonalFormular));
-			ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy", typeof(PersonalFormular));
+			typeof(PersonalFormular).GetField("objKontakte", alle).SetValue(f, ProjektModulTests.Einsetzen(f, "kontakte", "MarketingModul.ucKontaktControl", "ucKontakteDummy", typeof(PersonalFormular)));
+			typeof(PersonalFormular).GetField("ucTermine", alle).SetValue(f, ProjektModulTests.Einsetzen(f, "termine", "PIMModul.TermineControl", "ucTermineDummy", typeof(PersonalFormular)));
 			((EditableComboBox)feld("cobAustrittsGrund")).SetContent("Austrittsgrund", Db, "austrittsgrund", "AusGrundID", "aAustrittsGrund");
 			((EditableComboBox)feld("cobFunktion")).SetContent("Funktionen", Db, "Funktion", "FunkID", "aFunktion");
 			((EditableComboBox)feld("cobPersonenGruppe")).SetContent("Personengruppen", Db, "Personengruppe", "PersGrupID", "aPersGrup");
@@ -1173,6 +1208,8 @@ namespace Fenvito.Tests
 			f.ChangedHandlerInstallieren((TabControl)feld("tcFormular"));
 			f.ChangedHandlerDeinstallieren((Control)feld("termine"));
 			f.ChangedHandlerDeinstallieren((Control)feld("kontakte"));
+			foreach (string seite in new[] { "Personal", "Zeiterfassung", "Kontakte", "Fakturadaten", "Vertrauliches", "Dokumente" })
+				((TabPage)feld("tabPage" + seite)).Enter += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, typeof(PersonalFormular).GetMethod("tabPage" + seite + "_Enter", alle));
 			typeof(PersonalFormular).GetMethod("KeinMitarbeiterAusgewählt", alle).Invoke(f, null);
 			if (bewerber)
 			{

@@ -497,12 +497,21 @@ namespace WindowsControlLibrary
 					tabControl.TabPages.Remove(seiten[i]);
 		}
 
+		private bool buttonsAnpassen;
+
 		/// <summary>
 		/// Sets New, Edit and Delete to what the current role (aktRolle) allows; Edit and Delete
-		/// also need a selected row in the list.
+		/// also need a selected row in the list and start from what the record and the edit mode allow
+		/// (UpdateButtons, whose overrides end here), not from what the last tab's role left them.
 		/// </summary>
 		protected void ButtonsAnpassen(ListView listView, ToolBarButton bearbeiten)
 		{
+			if (!buttonsAnpassen)
+			{
+				buttonsAnpassen = true;
+				try { UpdateButtons(); }
+				finally { buttonsAnpassen = false; }
+			}
 			bool markiert = listView != null && listView.SelectedItems.Count > 0;
 			buNeu.Enabled = user.RolePermission(aktRolle, RoleAccess.New);
 			bearbeiten.Enabled = bearbeiten.Enabled && markiert && user.RolePermission(aktRolle, RoleAccess.Edit);

@@ -70,7 +70,7 @@ namespace Fenvito.Tests
 				((RadioButton)panel.GetType().GetField("raSachkonten", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel)).Checked = true;
 				panel.PeriodeVon.BuchPeriode = new BuchungPeriode(u, 3);
 				panel.PeriodeBis.BuchPeriode = new BuchungPeriode(u, 3);
-				panel.SucheBeginnen();
+				SucheNachEingabe(panel);
 
 				DataTable t = panel.DataSet.Tables["SummenSaldenlistenSK"];
 				Func<int, DataRow> zeile = konto => t.Select("Konto=" + konto)[0];
@@ -104,7 +104,7 @@ namespace Fenvito.Tests
 				Feld<RadioButton>(panel, "raKunden").Checked = true;
 				panel.PeriodeVon.BuchPeriode = new BuchungPeriode(u, 3);
 				panel.PeriodeBis.BuchPeriode = new BuchungPeriode(u, 3);
-				panel.SucheBeginnen();
+				SucheNachEingabe(panel);
 
 				DataRow zeile = Assert.Single(panel.DataSet.Tables["SummenSaldenlistenSK"].Rows.Cast<DataRow>());
 				Assert.Equal(new object[] { 10001, 119m, 119m }, new[] { zeile["Konto"], zeile["Soll"], zeile["SaldoSoll"] });
@@ -152,6 +152,15 @@ namespace Fenvito.Tests
 		private static decimal Zahl(string sql)
 		{
 			return Convert.ToDecimal(Datenbank.User.Datenbankverbindung.getScalar(sql));
+		}
+
+		/// <summary>
+		/// The search the panel starts itself once the user pauses after an input (its input timer's tick),
+		/// run now: a search started beside it would meet the timer's in its own DoEvents on a slow machine.
+		/// </summary>
+		private static void SucheNachEingabe(WindowsControlLibrary.SuchPanel panel)
+		{
+			typeof(WindowsControlLibrary.SuchPanel).GetMethod("eingabeTimer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { null, EventArgs.Empty });
 		}
 
 		private static T Feld<T>(object ziel, string name)

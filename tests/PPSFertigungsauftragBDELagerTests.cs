@@ -893,6 +893,23 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The BDE dialog shown modally with nothing picked (OK greyed), closed by its close box: it closes with
+		/// Cancel, as on Windows, instead of taking the close for an OK its check refuses.
+		/// </summary>
+		[Fact]
+		public void BDEDialogSchließfeldSchließt()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9158, 10m, 0m);
+			int ticks = 0;
+			System.Windows.Forms.DialogResult antwort = System.Windows.Forms.DialogResult.None;
+			using (BDEDialog d = new BDEDialog(ag))
+				// the close box's message at the first tick of the shown dialog; a second tick finds it still open
+				FenvitoTests.MitAntwort(f => f == d, f => { if (++ticks == 1) f.Close(); else f.Hide(); }, () => antwort = d.ShowDialog());
+			Assert.Equal(1, ticks);
+			Assert.Equal(System.Windows.Forms.DialogResult.Cancel, antwort);
+		}
+
+		/// <summary>
 		/// J8, an operation completed overwriting its BDE (BDEIstSollAbgleich(true), as the
 		/// completion dialog's "overwrite" and the list's "complete operation" call it): the
 		/// operation's BDE report of 10 pieces is deleted with its history, which then holds the

@@ -125,7 +125,13 @@ namespace WindowsControlLibrary
 		protected override void WndProc(ref Message m)
 		{
 			// The close message (WM_CLOSE) of a Close() in the message whose closing the dialog refused.
-			if (m.Msg != 0x0010 || !schließenAbgelehnt)
+			if (m.Msg == 0x0010 && schließenAbgelehnt)
+				return;
+			// A modal dialog closed with no result yet (its close box) closes with Cancel, as on Windows:
+			// Mono's keeps None, which the dialogs' checks take for an OK still to be checked.
+			if (m.Msg == 0x0010 && Modal && DialogResult == DialogResult.None)
+				base.DialogResult = DialogResult.Cancel;
+			else
 				base.WndProc(ref m);
 		}
 

@@ -894,6 +894,73 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Issue 104, item 2: the vehicle window, a vehicle picked, Bearbeiten, Insert in the reminders list:
+		/// the reminder dialog (ErinnerungsDlg) shown, "HU" with no km, OK: its check throws; the program's
+		/// error handler, hooked as Main hooks it, shows "Sie müssen einen Km Stand eingeben." once and the
+		/// dialog is still shown with "HU"; 50000 km, OK: it closes and the reminder is stored.
+		/// </summary>
+		[Fact]
+		public void AbgelehnteErinnerungLässtDialogOffen()
+		{
+			Fahrzeug fz = Fahrzeug("K-FP 8", 0);
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			var meldungen = new System.Collections.Generic.List<string>();
+			string offen = null;
+			int schritt = 0;
+			Form dialog = null;
+			System.Threading.ThreadExceptionEventHandler programm = (System.Threading.ThreadExceptionEventHandler)Delegate.CreateDelegate(
+				typeof(System.Threading.ThreadExceptionEventHandler), typeof(MainWindow).GetMethod("Application_ThreadException", BindingFlags.NonPublic | BindingFlags.Static));
+			Application.ThreadException += programm;
+			try
+			{
+				using (FuhrparkFormular f = FuhrparkFenster())
+				{
+					Func<string, object> feld = name => typeof(FuhrparkFormular).GetField(name, alle).GetValue(f);
+					f.Show();
+					SuchPanel suche = (SuchPanel)feld("fahrzeugSuchPanel1");
+					suche.SucheBeginnen();
+					suche.ActiveListView.SelectedItems.Clear();
+					suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == fz.ID).Selected = true;
+					PPSRessourcenTests.Knopf(f, "buBearbeiten");
+					EditableListView liste = (EditableListView)feld("lvErinnerung");
+					// one step a tick of the shown dialog: the second comes only while it is still shown
+					FenvitoTests.MitAntwort(d => d is ErinnerungsDlg, d =>
+					{
+						Func<string, Control> dfeld = name => (Control)typeof(ErinnerungsDlg).GetField(name, alle).GetValue(d);
+						Button ok = (Button)typeof(FenvitoDialog).GetField("buOK", alle).GetValue(d);
+						dialog = d;
+						Action okKlicken = () => FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm",
+							m => { meldungen.Add((string)m.GetType().GetField("msgbox_text", alle).GetValue(m)); m.Close(); }, ok.PerformClick);
+						if (++schritt == 1)
+						{
+							dfeld("tbErinnerung").Text = "HU";
+							okKlicken();
+						}
+						else if (schritt == 2)
+						{
+							offen = dfeld("tbErinnerung").Text;
+							dfeld("tbKmStand").Text = "50000";
+							okKlicken();
+						}
+						else
+							d.Hide();
+					}, () => typeof(Control).GetMethod("OnKeyDown", alle).Invoke(liste, new object[] { new KeyEventArgs(Keys.Insert) }));
+				}
+			}
+			finally
+			{
+				Application.ThreadException -= programm;
+				// the window leaves the dialog to the collector: Mono's finalizer would lay it out again, its
+				// fonts gone, for the message box it owns, and fail the run's end
+				dialog?.Dispose();
+			}
+			Assert.Equal("Sie müssen einen Km Stand eingeben.", Assert.Single(meldungen));
+			Assert.Equal("HU", offen);
+			Assert.Equal(2, schritt);
+			Assert.Equal("HU|-|50000.0000|1", Datenbank.User.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',aErinnerung,IFNULL(dateErinnerungsdatum,'-'),fpKmStand,eArt) FROM Fahrzeugerinnerung WHERE FahrzeugID=" + fz.ID));
+		}
+
+		/// <summary>
 		/// Saving the settings window without a packer (the licensed window made without its
 		/// constructors, on its fields; the edit mode taken): nothing is saved and it stays in edit mode.
 		/// </summary>

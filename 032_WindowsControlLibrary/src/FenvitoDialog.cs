@@ -117,7 +117,19 @@ namespace WindowsControlLibrary
 				{
 					DialogResult r = dialog.DialogResult;
 					dialog.klickErgebnis = null;
-					((Form)dialog).DialogResult = r;
+					try
+					{
+						((Form)dialog).DialogResult = r;
+					}
+					catch (System.Exception fehler)
+					{
+						// A closing check that throws refuses the closing, as Windows' modal loop does: no result,
+						// the error to the program's handler. Mono's close (which the result raises here, Windows'
+						// does not) keeps its mark that a close runs, which stops every later one; showing clears it.
+						((Form)dialog).DialogResult = DialogResult.None;
+						dialog.SetVisibleCore(true);
+						Application.OnThreadException(fehler);
+					}
 				}
 			}
 		}

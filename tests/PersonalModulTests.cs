@@ -345,6 +345,61 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Issue 104, item 1: the temp workers' window (LeiharbeiterFenster), a stored worker picked,
+		/// Bearbeiten, tab Planung, Insert on the shift-model list opens the shift-model dialog; its
+		/// close box (its close message) with nothing picked, then with model 1 from 04.01.2027 to
+		/// 29.01.2027 filled in: each time it closes at once with no message, and the window stores
+		/// nothing (his shift-model rows stay as they were).
+		/// </summary>
+		[Fact]
+		public void SchichtmodellDialogSchließfeldSchließt()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Vorlagen();
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Schließfeld";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.Save();
+			l.LeaveEditmode();
+			Func<string> zeilen = () => Db.gettext("SELECT GROUP_CONCAT(CONCAT(DATE(Eintrittsdatum), '..', IFNULL(DATE(Austrittsdatum), 'offen')) ORDER BY Eintrittsdatum) FROM SchichtModellHistorySet WHERE SchichtModellSetID=@set",
+				new Parameter("set", new Leiharbeiter(l.ID).SchichtmodellsetID));
+			string vorher = zeilen();
+			using (LeiharbeiterFormular f = LeiharbeiterFenster())
+			{
+				Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
+				SucheAbwarten();
+				((LeiharbeiterSuchPanel)feld("ucSuchPanel")).LeiharbeiterListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == l.ID).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tabPageZeiterfassung");
+				foreach (bool ausgefüllt in new[] { false, true })
+				{
+					bool geschlossen = false, offen = false;
+					Assert.Null(FenvitoTests.Hinweis(() => FenvitoTests.MitAntwort(d => d is SchichtModellZuordnungDialog, d =>
+					{
+						// a tick after its close box finds it still open
+						if (geschlossen)
+						{
+							offen = true;
+							d.Hide();
+							return;
+						}
+						if (ausgefüllt)
+						{
+							((SchichtModellZuordnungDialog)d).dataStartdatum.FenvitoValue = new FenvitoDate(new DateTime(2027, 1, 4));
+							((SchichtModellZuordnungDialog)d).dateEnddatum.FenvitoValue = new FenvitoDate(new DateTime(2027, 1, 29));
+							Feld<Betriebskalender.SchichtModellPicker>(d, "ucSM").SchichtModell = new Betriebskalender.SchichtModell.SchichtModell(1);
+						}
+						// the close box's message
+						geschlossen = true;
+						d.Close();
+					}, () => typeof(EditableListView).GetMethod("OnKeyDown", alle).Invoke(feld("lvSchichtModell"), new object[] { new KeyEventArgs(Keys.Insert) }))));
+					Assert.False(offen);
+					Assert.Equal(vorher, zeilen());
+				}
+			}
+		}
+
+		/// <summary>
 		/// J3: the temporary-worker template (1) loads as the temp-worker window loads a worker picked
 		/// in its list (LeiharbeiterAusgewählt), with its address; shown on the window's personal tab
 		/// (made as LieferantImLeiharbeiterfenster makes it), it is not changed when the supplier

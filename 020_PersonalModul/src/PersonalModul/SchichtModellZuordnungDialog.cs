@@ -330,9 +330,9 @@ namespace PersonalModul
 
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
-            // Only an explicit cancel skips validation. The OK button carries DialogResult.OK, so
-            // every other close runs all checks below, and any failure keeps the dialog open
-            // through e.Cancel.
+            // Only a cancel (Abbrechen, Escape, the close box) skips validation. The OK button carries
+            // DialogResult.OK, so every other close runs all checks below, and any failure keeps the
+            // dialog open through e.Cancel.
             if (DialogResult == DialogResult.Cancel)
             {
                 base.OnClosing(e);

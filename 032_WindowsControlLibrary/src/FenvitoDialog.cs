@@ -139,9 +139,10 @@ namespace WindowsControlLibrary
 			// The close message (WM_CLOSE) of a Close() in the message whose closing the dialog refused.
 			if (m.Msg == 0x0010 && schließenAbgelehnt)
 				return;
-			// A modal dialog closed with no result yet (its close box) closes with Cancel, as on Windows:
-			// Mono's keeps None, which the dialogs' checks take for an OK still to be checked.
-			if (m.Msg == 0x0010 && Modal && DialogResult == DialogResult.None)
+			// A modal dialog closed with no result yet (its close box; not while a dialog it opened is shown
+			// over it) closes with Cancel, as on Windows: Mono's keeps None, which the dialogs' checks take
+			// for an OK still to be checked.
+			if (m.Msg == 0x0010 && Modal && Enabled && DialogResult == DialogResult.None)
 				base.DialogResult = DialogResult.Cancel;
 			else
 				base.WndProc(ref m);

@@ -964,6 +964,32 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The BDE correction opened for a released order, as the order window's button opens it, and shown:
+		/// its buttons, which it widens and moves left for "Änderungen übernehmen" and "Änderungen verwerfen",
+		/// stand side by side at the bottom right inside the dialog, apart.
+		/// </summary>
+		[Fact]
+		public void BDEKorrekturKnöpfeNebeneinander()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9159, 100m, 0m);
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'56',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
+			// a button's place in the dialog's client area
+			Func<System.Windows.Forms.Form, string, System.Drawing.Rectangle> knopf = (f, name) =>
+			{
+				System.Windows.Forms.Button b = (System.Windows.Forms.Button)typeof(FenvitoDialog).GetProperty(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+				return f.RectangleToClient(b.RectangleToScreen(b.ClientRectangle));
+			};
+			System.Drawing.Rectangle ok = default, abbrechen = default, innen = default;
+			using (BDEKorrekturDialog d = new BDEKorrekturDialog(ag.FEAuftrag, true))
+				FenvitoTests.MitAntwort(f => f == d, f => { ok = knopf(f, "OkButton"); abbrechen = knopf(f, "AbbrechenButton"); innen = f.ClientRectangle; f.Close(); }, () => d.ShowDialog());
+			Assert.True(innen.Contains(ok) && innen.Contains(abbrechen), ok + " " + abbrechen + " in " + innen);
+			Assert.True(ok.Right <= abbrechen.Left && ok.Top == abbrechen.Top, ok + " " + abbrechen);
+			Assert.InRange(innen.Right - abbrechen.Right, 0, 20);
+			Assert.InRange(innen.Bottom - abbrechen.Bottom, 0, 20);
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9159");
+		}
+
+		/// <summary>
 		/// J15, as the BDE correction dialog does it: of an operation (target 100) with one report of
 		/// 10 the report is corrected to 7 in the order's history copy and saved → one history row
 		/// of 7 and the operation's actual quantity 7.

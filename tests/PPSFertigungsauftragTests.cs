@@ -463,7 +463,10 @@ namespace Fenvito.Tests
 				object auswahl = typeof(TechnologieChoozerDialog).GetField("ucKalkulationsChoozer", alle).GetValue(d);
 				PPSRessourcenTests.MausKlick((System.Windows.Forms.ListView)auswahl.GetType().GetField("tlvMaske", alle).GetValue(auswahl), 1, 8, false);
 				ok = (System.Windows.Forms.Button)typeof(WindowsControlLibrary.FenvitoDialog).GetField("buOK", alle).GetValue(d);
-				getroffen = d.GetChildAtPoint(new System.Drawing.Point(ok.Left + ok.Width / 2, ok.Top + ok.Height / 2));
+				// the control at OK's middle, and in OK's bar the one there
+				System.Drawing.Point mitte = ok.PointToScreen(new System.Drawing.Point(ok.Width / 2, ok.Height / 2));
+				getroffen = d.GetChildAtPoint(d.PointToClient(mitte));
+				getroffen = getroffen?.GetChildAtPoint(getroffen.PointToClient(mitte)) ?? getroffen;
 				ok.PerformClick();
 			}, () => fa = AuftragAusTechnologie(new PPS.Planung.Technologien.Technologie(t.ID)));
 			try

@@ -10,6 +10,8 @@ namespace WindowsControlLibrary
 
 		protected Button buOK;
 		protected Button buAbbrechen;
+		/// <summary>The bar of OK and Abbrechen at the dialog's bottom right.</summary>
+		private Panel knopfLeiste = new Panel();
 		/// <summary>The tool tips of the dialog's controls.</summary>
 		protected ToolTip toolTip = new ToolTip();
 		private bool geschützt;
@@ -22,12 +24,17 @@ namespace WindowsControlLibrary
 			buAbbrechen = new DialogButton();
 			buAbbrechen.Text = Fenvito.Globalization.Sprachtools.Translate("Abbrechen");
 			buAbbrechen.DialogResult = DialogResult.Cancel;
+			// OK and Abbrechen stand in a bar of their own, which OnLayout keeps at the bottom right: OK left of
+			// Abbrechen, Abbrechen at (280, 8), and where the dialog's own code widens or moves them, in the bar.
+			knopfLeiste.Size = new System.Drawing.Size(370, 40);
+			buOK.Location = new System.Drawing.Point(190, 8);
+			buAbbrechen.Location = new System.Drawing.Point(280, 8);
 			foreach (Button b in new Button[] { buAbbrechen, buOK })
 			{
-				b.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 				b.Size = new System.Drawing.Size(84, 27);
-				Controls.Add(b);
+				knopfLeiste.Controls.Add(b);
 			}
+			Controls.Add(knopfLeiste);
 			// The buttons' bar at the bottom: docked controls fill the dialog above it.
 			Padding = new Padding(0, 0, 0, 40);
 			AcceptButton = buOK;
@@ -39,8 +46,7 @@ namespace WindowsControlLibrary
 
 		protected override void OnLayout(LayoutEventArgs e)
 		{
-			buAbbrechen.Location = new System.Drawing.Point(ClientSize.Width - 90, ClientSize.Height - 33);
-			buOK.Location = new System.Drawing.Point(ClientSize.Width - 180, ClientSize.Height - 33);
+			knopfLeiste.Location = new System.Drawing.Point(ClientSize.Width - knopfLeiste.Width, ClientSize.Height - knopfLeiste.Height);
 			base.OnLayout(e);
 		}
 

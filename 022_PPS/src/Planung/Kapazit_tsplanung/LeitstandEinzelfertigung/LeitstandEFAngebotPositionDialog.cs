@@ -22,7 +22,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			if (lbPositionen.Items.Count > 0)
 				lbPositionen.SelectedIndex = 0;
 			Controls.Add(lbPositionen);
-			LeitstandEFDialogHilfe.Abschließen(this, buOK, buAbbrechen, 180);
+			LeitstandEFDialogHilfe.Abschließen(this, 180);
 		}
 
 		/// <summary>The chosen line (null: none).</summary>

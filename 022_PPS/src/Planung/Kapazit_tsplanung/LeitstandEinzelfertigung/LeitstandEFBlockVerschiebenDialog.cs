@@ -32,7 +32,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			cbAlle = LeitstandEFDialogHilfe.Zeile(this, ref y, "alle Zeilen", new CheckBox());
 			cbTrennen = LeitstandEFDialogHilfe.Zeile(this, ref y, "Zuordnungen trennen", new CheckBox());
 			cbKeineAngebote = LeitstandEFDialogHilfe.Zeile(this, ref y, "ohne Angebote", new CheckBox());
-			LeitstandEFDialogHilfe.Abschließen(this, buOK, buAbbrechen, y);
+			LeitstandEFDialogHilfe.Abschließen(this, y);
 		}
 
 		/// <summary>The shifted assignments (after OK).</summary>

@@ -24,12 +24,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			return new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "dd.MM.yyyy HH:mm", Value = wert < DateTimePicker.MinimumDateTime ? DateTime.Now : wert };
 		}
 
-		/// <summary>Sizes the dialog to its rows and puts OK and Cancel below them.</summary>
-		internal static void Abschließen(WindowsControlLibrary.FenvitoDialog dlg, Button ok, Button abbrechen, int y)
+		/// <summary>Sizes the dialog to its rows, with the base's bar of OK and Abbrechen below them.</summary>
+		internal static void Abschließen(WindowsControlLibrary.FenvitoDialog dlg, int y)
 		{
 			dlg.ClientSize = new Size(330, y + 45);
-			ok.Location = new Point(140, y + 8);
-			abbrechen.Location = new Point(234, y + 8);
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			Text = Sprachtools.Translate("Finden");
 			int y = 12;
 			dtZeit = LeitstandEFDialogHilfe.Zeile(this, ref y, "ab", LeitstandEFDialogHilfe.Zeitfeld(DateTime.Now));
-			LeitstandEFDialogHilfe.Abschließen(this, buOK, buAbbrechen, y);
+			LeitstandEFDialogHilfe.Abschließen(this, y);
 		}
 
 		/// <summary>The time searched from (local).</summary>

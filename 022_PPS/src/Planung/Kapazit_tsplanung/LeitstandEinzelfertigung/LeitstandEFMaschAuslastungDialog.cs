@@ -21,7 +21,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			Zeile(ref y, "Sollstunden", Monat.SollZeit, Monat.SollKostenProStunde);
 			Zeile(ref y, "Planstunden netto", Monat.PlanZeitNetto, Monat.PlanKostenNettoProStunde);
 			Zeile(ref y, "Iststunden netto", Monat.IstZeitNetto, Monat.IstKostenNettoProStunde);
-			LeitstandEFDialogHilfe.Abschließen(this, buOK, buAbbrechen, y);
+			LeitstandEFDialogHilfe.Abschließen(this, y);
 		}
 
 		/// <summary>The month shown.</summary>

@@ -24,8 +24,6 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			Controls.Add(new Label { Text = Sprachtools.Translate("Monat"), Location = new Point(12, 18), AutoSize = true });
 			Controls.Add(dtMonat);
 			Controls.Add(cbAlle);
-			buOK.Location = new Point(110, 82);
-			buAbbrechen.Location = new Point(204, 82);
 		}
 
 		/// <summary>The month (its first day).</summary>

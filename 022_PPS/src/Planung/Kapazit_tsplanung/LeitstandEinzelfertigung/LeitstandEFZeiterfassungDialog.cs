@@ -36,7 +36,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			Button buBeenden = new Button { Text = Sprachtools.Translate("Beenden"), Location = new System.Drawing.Point(12, 188), Size = new System.Drawing.Size(84, 27) };
 			buBeenden.Click += delegate { LEFmaschZeiterfassung.Beenden(this.agFapID); DialogResult = DialogResult.OK; };
 			Controls.Add(buBeenden);
-			LeitstandEFDialogHilfe.Abschließen(this, buOK, buAbbrechen, 180);
+			LeitstandEFDialogHilfe.Abschließen(this, 180);
 		}
 	}
 }

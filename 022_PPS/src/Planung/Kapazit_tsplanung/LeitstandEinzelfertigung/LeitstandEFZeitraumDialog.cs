@@ -27,8 +27,6 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			Controls.Add(new Label { Text = Sprachtools.Translate("von"), Location = new Point(12, 18), AutoSize = true });
 			Controls.Add(new Label { Text = Sprachtools.Translate("bis"), Location = new Point(12, 48), AutoSize = true });
 			Controls.Add(new Label { Text = Sprachtools.Translate("Anzahl"), Location = new Point(12, 78), AutoSize = true });
-			buOK.Location = new Point(110, 112);
-			buAbbrechen.Location = new Point(204, 112);
 		}
 
 		private DateTimePicker NeuerZeitPicker(int y)

@@ -28,7 +28,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			nudNetto = LeitstandEFDialogHilfe.Zeile(this, ref y, "Nettominuten", new NumericUpDown { Minimum = 1, Maximum = int.MaxValue, Value = Math.Max(1, lefz.NettoMinuten) });
 			nudMitarbeiter = LeitstandEFDialogHilfe.Zeile(this, ref y, "Mitarbeiter", new NumericUpDown { Minimum = 0, Maximum = 1000, Value = Math.Max(0, lefz.AnzahlMitarbeiter) });
 			tbKommentar = LeitstandEFDialogHilfe.Zeile(this, ref y, "Kommentar", new TextBox { Text = lefz.Kommentar ?? "" });
-			LeitstandEFDialogHilfe.Abschließen(this, buOK, buAbbrechen, y);
+			LeitstandEFDialogHilfe.Abschließen(this, y);
 		}
 
 		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)

@@ -19,7 +19,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			dtStart = LeitstandEFDialogHilfe.Zeile(this, ref y, "Beginn", LeitstandEFDialogHilfe.Zeitfeld(start));
 			dtTeilen = LeitstandEFDialogHilfe.Zeile(this, ref y, "Teilen bei", LeitstandEFDialogHilfe.Zeitfeld(start.AddTicks((ende - start).Ticks / 2)));
 			dtEnde = LeitstandEFDialogHilfe.Zeile(this, ref y, "Ende", LeitstandEFDialogHilfe.Zeitfeld(ende));
-			LeitstandEFDialogHilfe.Abschließen(this, buOK, buAbbrechen, y);
+			LeitstandEFDialogHilfe.Abschließen(this, y);
 		}
 
 		public DateTime Start { get { return dtStart.Value; } set { dtStart.Value = value; } }

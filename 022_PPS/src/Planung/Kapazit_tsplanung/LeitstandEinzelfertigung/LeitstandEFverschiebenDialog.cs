@@ -26,7 +26,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			Text = Sprachtools.Translate("Verschieben");
 			int y = 12;
 			dtStart = LeitstandEFDialogHilfe.Zeile(this, ref y, "neuer Beginn", LeitstandEFDialogHilfe.Zeitfeld(ersterStartUTC.ToLocalTime()));
-			LeitstandEFDialogHilfe.Abschließen(this, buOK, buAbbrechen, y);
+			LeitstandEFDialogHilfe.Abschließen(this, y);
 		}
 
 		/// <summary>The new start of the earliest assignment (local).</summary>

@@ -845,6 +845,31 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// The number dialog of a technology's copy (NummernVergabeDlg), made and shown as the technology window's
+		/// Kopieren makes it: it opens with its number field focused, where the new number is typed, and Tab goes on
+		/// to OK and Abbrechen, which it gives the tab indexes after the field.
+		/// </summary>
+		[Fact]
+		public void NummernVergabeFokusImNummernfeld()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-923", 10);
+			System.Collections.Generic.List<string> folge = new System.Collections.Generic.List<string>();
+			using (NummernVergabeDlg d = new NummernVergabeDlg(t))
+				FenvitoTests.MitAntwort(f => f == d && folge.Count == 0, f =>
+				{
+					object nummer = typeof(NummernVergabeDlg).GetField("tbNummer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(d);
+					for (int i = 0; i < 3; i++)
+					{
+						folge.Add(d.ActiveControl == nummer ? "Nummer" : d.ActiveControl?.Text);
+						d.SelectNextControl(d.ActiveControl, true, true, true, true);
+					}
+					d.DialogResult = DialogResult.Cancel;
+				}, () => d.ShowDialog());
+			Assert.Equal("Nummer|OK|Abbrechen", string.Join("|", folge));
+		}
+
 		/// <summary>A saved technology with this number, lot size (pieces) and positions with these numbers.</summary>
 		internal static Technologie NeueTechnologie(string nummer, decimal losgröße, params int[] positionen)
 		{

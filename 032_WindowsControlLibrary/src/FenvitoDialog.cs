@@ -32,6 +32,8 @@ namespace WindowsControlLibrary
 			foreach (Button b in new Button[] { buAbbrechen, buOK })
 			{
 				b.Size = new System.Drawing.Size(84, 27);
+				// A tab index the dialog gives OK or Abbrechen places the bar in its tab order (NummernVergabeDlg: after its field).
+				b.TabIndexChanged += delegate { knopfLeiste.TabIndex = System.Math.Min(buOK.TabIndex, buAbbrechen.TabIndex); };
 				knopfLeiste.Controls.Add(b);
 			}
 			Controls.Add(knopfLeiste);

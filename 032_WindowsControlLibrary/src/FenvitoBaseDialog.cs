@@ -126,13 +126,15 @@ namespace WindowsControlLibrary
 
 		protected override void WndProc(ref Message m)
 		{
-			// The close message (WM_CLOSE) of a Close() in the click whose closing the dialog refused is dropped.
-			// One that finds a modal dialog with no result yet (its close box; not while a dialog it opened
-			// is shown over it) closes it with Cancel, as on Windows: Mono's keeps None, which the dialogs'
-			// checks take for an OK still to be checked.
-			if (m.Msg == 0x0010 && !schließenAbgelehnt && Modal && Enabled && DialogResult == DialogResult.None)
+			// The close message (WM_CLOSE) of a Close() in the click whose closing the dialog refused.
+			if (m.Msg == 0x0010 && schließenAbgelehnt)
+				return;
+			// A modal dialog closed with no result yet (its close box; not while a dialog it opened is shown
+			// over it) closes with Cancel, as on Windows: Mono's keeps None, which the dialogs' checks take
+			// for an OK still to be checked.
+			if (m.Msg == 0x0010 && Modal && Enabled && DialogResult == DialogResult.None)
 				base.DialogResult = DialogResult.Cancel;
-			else if (m.Msg != 0x0010 || !schließenAbgelehnt)
+			else
 				base.WndProc(ref m);
 		}
 

@@ -381,11 +381,12 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
 							{
 								// For a range across years, e.g. 03/2020 to 05/2022, the sum
 								// covers March to December 2020, all of 2021 and January to May
-								// 2022. If von and bis are in the same year, only the months up to
-								// bis.Month are taken.
+								// 2022. If von and bis are in the same year, only the months from
+								// von.Month to bis.Month are taken.
 								if (periode.Jahr == bis.Year)
 								{
-									if (periode.Monat <= bis.Month)
+									if (periode.Monat <= bis.Month
+										&& (periode.Jahr != von.Year || periode.Monat >= von.Month))
 										afa += periode.Abschreibungsbetrag + periode.AußerplanmäßgigeAbschreibungen + periode.Sonderabschreibungen;
 								}
 								else

@@ -85,6 +85,10 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 		#region Methoden
 		public void Save()
 		{
+			if(abuParameterID == 0)
+			{
+				abuParameterID = dbConn.InsertValues_ID("AbuParameter") ; 
+			}
 			dbConn.UpdateValues("AbuParameter","AbuParameterID = " + abuParameterID,
 				new Parameter[]{
 								   new Parameter("fpAfaDegressiv", afaDegressiv),

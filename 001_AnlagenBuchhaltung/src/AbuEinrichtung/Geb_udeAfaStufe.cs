@@ -320,7 +320,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 		/// </summary>
 		public bool Editiermodus
 		{
-			get {return rowVersionInfo.Editiermodus;}
+			get {return rowVersionInfo != null && rowVersionInfo.Editiermodus;}
 		}
 
 		/// <summary>
@@ -346,7 +346,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 			// own locker. No matching rows gives an empty list.
 			IList	list	= new ArrayList();
 			string	s		=   @"SELECT GebaeudeAfaStufeID FROM GebaeudeAfaStufe 
-							where SonderGebaeudeAfaID = "+ gebäudeAfaID;
+							where SonderGebaeudeAfaID = "+ gebäudeAfaID + " ORDER BY GebaeudeAfaStufeNr";
 			if(list.Count >= 0)
 			{
 				using (IDataReaderEx dataReader =  user.Datenbankverbindung.getResultReaderEx(s))

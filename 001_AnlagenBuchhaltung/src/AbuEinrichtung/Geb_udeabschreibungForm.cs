@@ -61,7 +61,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
         public void MaskenLaden()
         {             
             // A null scheme leaves every field empty. Bearbeiten, which the constructor calls
-            // next, does not check for null.
+            // next, then skips the edit-mode query.
             if (aktSonderGebäudeAfa != null)
             {            
             this.tbAfaArt.Text = aktSonderGebäudeAfa.AfaArt;
@@ -105,7 +105,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
             // The fields are loaded a second time only when QueryEditmode returns true. That
             // reload picks up the scheme's state at the moment the lock was taken. The constructor
             // has already filled them once.
-            if (aktSonderGebäudeAfa.QueryEditmode())
+            if (aktSonderGebäudeAfa != null && aktSonderGebäudeAfa.QueryEditmode())
                 MaskenLaden();                        
         }
         
@@ -403,6 +403,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
             {
                 this.lvStufenGebaeudeAfa.DeleteItem(aktGebäudeAfaStufe.ID);                
             }
+            frmGebäudeAfaStufe.Dispose();
         }
 
         /// <summary>
@@ -427,11 +428,10 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
                 try
                 {
                        
-                    // The row is removed from the list before the stage is deleted in the
-                    // database. If Delete throws, the row stays hidden until the list is reloaded,
-                    // even though the stage still exists.
+                    // The stage is deleted in the database first. The row is removed from the
+                    // list only when that succeeds, so a failed delete leaves the row visible.
+                    gS.Delete();
                     lvStufenGebaeudeAfa.DeleteItem(gS.ID);
-                    gS.Delete();                 
                 } 
                                
                 catch (ApplicationException ex)

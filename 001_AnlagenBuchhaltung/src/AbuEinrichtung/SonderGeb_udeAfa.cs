@@ -309,7 +309,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 
 		public DataRowLocker CreateRowVersionInfo()
 		  {	
-			  if(User.Current != null  || sonderGebäudeAfaID != 0) 
+			  if(User.Current != null  && sonderGebäudeAfaID != 0) 
 			  {
 				  return  new DataRowLocker(User.Current, "SonderGebaeudeAfa", "SonderGebaeudeAfaID", sonderGebäudeAfaID );				 				 
 			  } 
@@ -319,7 +319,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 
 		public DataRowLocker CreateDataRowLocker()
 		  {
-			  if(User.Current != null || sonderGebäudeAfaID != 0) 
+			  if(User.Current != null && sonderGebäudeAfaID != 0) 
 			  {
 				  return  new DataRowLocker(User.Current, "SonderGebaeudeAfa", "SonderGebaeudeAfaID", sonderGebäudeAfaID );
 			  } else return null;

@@ -370,9 +370,9 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 
         private string getDate(FenvitoDate value)
         {
-            // A null date prints as empty. Otherwise the short date string is cut to its first 10
-            // characters.
-            return (value == null) ? "" : value.Date.ToShortDateString().Substring(0, 10);
+            // A null date prints as empty. Otherwise the short date string is cut to at most its
+            // first 10 characters.
+            return (value == null) ? "" : value.Date.ToShortDateString().Substring(0, Math.Min(10, value.Date.ToShortDateString().Length));
         }
         #region Code, der vom Windows Form-Designer generiert wird
         /// <summary> 

@@ -163,13 +163,15 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 		{
 			// The search form opens prefilled with the typed number. The selection changes only
 			// when the form returns OK.
-			AnlagenGutForm ag = new AnlagenGutForm(User, true, tbNummer.Text);
+			using (AnlagenGutForm ag = new AnlagenGutForm(User, true, tbNummer.Text))
+			{
 			if(ag.ShowDialog(this)	== DialogResult.OK)
 			{
 				Anlagengut = ag.AktAnlagengut;
 				return true;
 			}
 			return false;
+			}
 		}
 
 		/// <summary>

@@ -205,14 +205,14 @@ namespace AnlagenBuchhaltung
 				MessageBoxDefaultButton.Button2);
 			if(res == DialogResult.Yes)
 			{
-				// The record's document column is removed before the record itself is deleted.
-				docControl1.Activate(aktAnlagengut.ID,"");
-				docControl1.KillColumn(aktAnlagengut.ID);
 				aktAnlagengut.Delete();
 				// Delete can refuse the record, so the Deleted flag decides whether the list entry
 				// goes or a message is shown.
 				if(aktAnlagengut.Deleted)
 					{
+					// The record's document column is removed once the record itself is deleted.
+					docControl1.Activate(aktAnlagengut.ID,"");
+					docControl1.KillColumn(aktAnlagengut.ID);
 					ucSuchPanel.AnlageGutListView.DeleteItem(aktAnlagengut.ID);
 					// Once no list entry stays selected, the form is reset to an empty mask.
 					if(ucSuchPanel.AnlageGutListView.SelectedIndices.Count == 0)
@@ -280,8 +280,10 @@ namespace AnlagenBuchhaltung
                 {
                     // The fixed-asset schedule is built from the current search panel query. Any
                     // error it raises is shown in a message box instead of closing the form.
-                    AnlagespiegeldruckDialog rd = new AnlagespiegeldruckDialog(this.ucSuchPanel.Query);
-                    rd.ShowDialog(this);
+                    using (AnlagespiegeldruckDialog rd = new AnlagespiegeldruckDialog(this.ucSuchPanel.Query))
+                    {
+                        rd.ShowDialog(this);
+                    }
                 }
                 catch (Exception ex)
                 {

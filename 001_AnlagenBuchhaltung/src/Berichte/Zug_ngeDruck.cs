@@ -104,7 +104,7 @@ namespace AnlagenBuchhaltung.Berichte
 							if(per.Jahr == bis.Year)
 							{
 								// nur bis Periodenmonat, nicht addieren bei höheren Monateen.
-								if(per.Monat <= bis.Month)
+								if(per.Monat <= bis.Month && (per.Jahr != von.Year || per.Monat >= von.Month))
 								{
 									abschrpeperiode += per.Abschreibungsbetrag + per.AußerplanmäßgigeAbschreibungen + per.Sonderabschreibungen;
 								}
@@ -233,7 +233,7 @@ namespace AnlagenBuchhaltung.Berichte
 
 					// Wenn in der Periode das AnlGut gekauft wurde, zählen die Anschaffungskosten zu den Zugängen
 					if(bis.Year == m_anlagegut.BeginnAbschreibung.Year) {
-						if (bis.Month>=m_anlagegut.DateKaufdatum.Date.Month) {
+						if (bis.Month>=m_anlagegut.DateKaufdatum.Date.Month && m_anlagegut.DateKaufdatum >= von) {
 							zugänge = zugänge + m_anlagegut.Anschaffungskosten;
 						}
 					}

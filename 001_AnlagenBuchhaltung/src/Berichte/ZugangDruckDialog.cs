@@ -58,6 +58,8 @@ namespace AnlagenBuchhaltung.Berichte
                 else
                     this.dateVon.Value = DateTime.Now.Date;
 
+                this.Von = this.dateVon.Value.Date;
+
                 // The end date always defaults to today, whatever the query returns.
                 this.dateBis.Value = DateTime.Now.Date;
             }

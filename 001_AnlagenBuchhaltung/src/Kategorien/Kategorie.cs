@@ -43,6 +43,7 @@ namespace AnlagenBuchhaltung.Kategorien
 		{
 			dbConn = User.Current.Datenbankverbindung;
 			kategorieID = 0;
+			rowVersionInfo = CreateDataRowLocker();
 			lfdid = new LaufnummerAlpha("KategorieNr", "AnlagenKategorien", "KategorieNr");
 			KategorieNr = Convert.ToInt32(lfdid.Nummer);
 			isnew = true;
@@ -66,7 +67,10 @@ namespace AnlagenBuchhaltung.Kategorien
 		// Costum constructor
 		public Kategorie(int id, string bezeichnung)
 		{
+			this.user = User.Current;
+			dbConn = User.Current.Datenbankverbindung;
 			kategorieID = id;
+			rowVersionInfo = CreateDataRowLocker();
 			lfdid = new LaufnummerAlpha("KategorieNr", "AnlagenKategorien", "KategorieNr");
 			KategorieNr = Convert.ToInt32(lfdid.Nummer);
 			aKategorieName = bezeichnung;
@@ -152,6 +156,7 @@ namespace AnlagenBuchhaltung.Kategorien
 					kategorieNr = l_DataReader.GetInt32("kategorienr");
 					aKategorieName = l_DataReader.GetString("aKategorieName");
 					bDefault = l_DataReader.GetBoolean("bDefault");
+					root = (int)l_DataReader.GetNullsafeInt("root");
 					AnlagenkontoID = (int)l_DataReader.GetNullsafeInt("AnlageKontoID");
 					AbschreibKontoID = (int)l_DataReader.GetNullsafeInt("AbschrKontoID");
 					lfdid = new LaufnummerAlpha(kategorieNr.ToString());
@@ -253,7 +258,7 @@ namespace AnlagenBuchhaltung.Kategorien
 				// it shift by 2. Example: parent 1..4 gets a child at 4..5 and becomes 1..6.
 				dbConn.nonquery("UPDATE AnlagenKategorien set lft = lft + 2 where lft >?",new Parameter("rgt",right));
 				// Using >= also moves this node's own rgt, so it keeps enclosing the new child.
-				// This instance's right field is not refreshed.
+				// This instance's right field is refreshed after the commit.
 				dbConn.nonquery("UPDATE AnlagenKategorien set rgt = rgt + 2 where rgt >=?",new Parameter("rgt",right));
 
 				int id = dbConn.NextAvailableID("AnlagenKategorien","KategorieID");
@@ -269,10 +274,9 @@ namespace AnlagenBuchhaltung.Kategorien
 				rowVersionInfo=CreateDataRowLocker();
 
 				dbConn.Commit();
+				right += 2;
 
 				modified = true;
-				// The guard only sets isnew, so after this call isnew is always true.
-				if(!isnew) {isnew =  true;}
 
 				return new Kategorie(user,id);
 			}

@@ -98,7 +98,7 @@ namespace AnlagenBuchhaltung.Kategorien
       NodeListeErstellen(treeKategorien.Nodes);
 
       // Suchen
-      suchText = tbSuchbegriff.Text;
+      suchText = tbSuchbegriff.Text.Trim().ToLower();
     }
 
     private void InitializeComponent()

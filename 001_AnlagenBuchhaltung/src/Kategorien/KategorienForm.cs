@@ -162,6 +162,8 @@ namespace AnlagenBuchhaltung.Kategorien {
 					AnlagegüterFüllen();
 					isLoading						= false;
 				} catch (System.ApplicationException ex) {
+					isLoading						= false;
+					inserting						= false;
 					FenvitoEvents.Notification(ex);
 				}
 			}
@@ -213,6 +215,7 @@ namespace AnlagenBuchhaltung.Kategorien {
 					return true;
 				// Clearing the selection makes Neu add a top-level category.
 				kategorieSuchPanel1.treeKategorien.SelectedNode = null;
+				selectedNode = null;
 				Neu();
 				return true;
 			}
@@ -778,6 +781,8 @@ namespace AnlagenBuchhaltung.Kategorien {
 			// In search mode a double click chooses the category and closes the dialog through OK;
 			// otherwise it starts editing.
 			if (suche == true && !Extended) {
+				if (kategorieSuchPanel1.treeKategorien.SelectedNode == null)
+					return;
 				aktKategorie = new Kategorie(user, (int)kategorieSuchPanel1.treeKategorien.SelectedNode.Tag);
 				this.buOK.PerformClick();
 			}

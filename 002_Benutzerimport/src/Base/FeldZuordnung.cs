@@ -124,6 +124,8 @@ namespace Benutzerimport.Base
 		{
 			// Transaktion starten.
 			User.Current.Datenbankverbindung.BeginTransaction();
+			try
+			{
 			// Datensatz in der Datenbank anlegen, der Datensatz ist dann leer
 			// er enthaelt jedoch den Primaeschluessel
 			feldzuordnungsid = User.Current.Datenbankverbindung.InsertValues_ID(
@@ -134,6 +136,12 @@ namespace Benutzerimport.Base
 				new Parameter(Fenvito.Dal.Schema.Tables.Feldzuordnung.aZielfeldname.ColumnName, zielfeldnamen));
 			// Transaktion beenden.
 			User.Current.Datenbankverbindung.Commit();
+			}
+			catch
+			{
+				User.Current.Datenbankverbindung.Rollback();
+				throw;
+			}
 
 			isnew = true;
 		}
@@ -148,7 +156,11 @@ namespace Benutzerimport.Base
             skriptid = skript_id;
 
 			quellfeldindex = copy.quellfeldindex;
+			quellfeldnamen = copy.quellfeldnamen;
+			zielfeldindex = copy.zielfeldindex;
 			zielfeldnamen = copy.zielfeldnamen;
+			try
+			{
 
 
 			feldzuordnungsid = User.Current.Datenbankverbindung.InsertValues_ID(
@@ -159,6 +171,12 @@ namespace Benutzerimport.Base
 				new Parameter(Fenvito.Dal.Schema.Tables.Feldzuordnung.aZielfeldname.ColumnName, copy.zielfeldnamen),
                 new Parameter(Fenvito.Dal.Schema.Tables.Feldzuordnung.SkriptID.ColumnName, skript_id));
 			User.Current.Datenbankverbindung.Commit();
+			}
+			catch
+			{
+				User.Current.Datenbankverbindung.Rollback();
+				throw;
+			}
 
 		}
 
@@ -242,8 +260,8 @@ namespace Benutzerimport.Base
 			{
 				User.Current.Datenbankverbindung.BeginTransaction();
 
-				// The row is removed permanently. Only a constraint error is rolled back and
-				// reported, and deleted stays false in that case.
+				// The row is removed permanently. Any error is rolled back; only a constraint
+				// error is reported as such, and deleted stays false in that case.
 				User.Current.Datenbankverbindung.nonquery("Delete from Feldzuordnung where FeldzuordnungsID=" + feldzuordnungsid);
 
 				deleted = true;
@@ -255,6 +273,11 @@ namespace Benutzerimport.Base
 			{
 				User.Current.Datenbankverbindung.Rollback();
 				throw new ApplicationException(Sprachtools.Translate("Die Feldzuordnung konnte nicht gelöscht werden"));
+			}
+			catch
+			{
+				User.Current.Datenbankverbindung.Rollback();
+				throw;
 			}
 		}
 

@@ -293,6 +293,7 @@ namespace Benutzerimport.Base
 			funktionenAktiviert = rd.GetBoolean(Schema.Tables.Skripte.bFunktionAktiviert.ColumnName);
 			importieren = rd.GetBoolean(Schema.Tables.Skripte.bSkriptImportieren.ColumnName);
 			trimmen = rd.GetBoolean(Schema.Tables.Skripte.bTrimmen.ColumnName);
+			profilID = rd.GetInt32(Schema.Tables.Skripte.ProfilID.ColumnName);
 		}
 		
 		//Methode checkt Pflichtfelder
@@ -338,8 +339,7 @@ namespace Benutzerimport.Base
 				pflichtfelder[3] = "OK";
 			}
 			
-			// Slot 4 reflects only the last mapping in the list; for example, [kept, marked] gives
-			// the message, while [marked, kept] gives "OK".
+			// Slot 4 is "OK" as soon as one mapping in the list is not marked for deletion.
 			if (feldzuordnung.Count != 0)
 			{
 				foreach (FeldZuordnung tmpFeldZ in feldzuordnung)
@@ -347,6 +347,7 @@ namespace Benutzerimport.Base
 					if (!tmpFeldZ.ZumLöschenMarkiert)
 					{
 						pflichtfelder[4] = "OK";
+						break;
 					}
 					else
 					{

@@ -198,6 +198,16 @@ namespace Benutzerimport.Dialoge
 			// height with the page's Graphics.
 			printFont = new Font("Arial", 8);
 		}
+
+		protected override void OnEndPrint(System.Drawing.Printing.PrintEventArgs ev)
+		{
+			base.OnEndPrint (ev);
+			if (printFont != null)
+			{
+				printFont.Dispose();
+				printFont = null;
+			}
+		}
 		
 		protected override void OnPrintPage(System.Drawing.Printing.PrintPageEventArgs ev)
 		{

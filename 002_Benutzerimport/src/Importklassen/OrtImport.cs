@@ -42,9 +42,10 @@ namespace Benutzerimport.Importklassen
                         {
                             // The leading "0" turns an empty field into "0". The dot becomes a
                             // comma so the culture-dependent parse reads it as the decimal
-                            // separator. Example: " 12.5" becomes "012,5". Text that does not
-                            // parse is stored as "0".
-                            feldwert = "0"+feldinhaltUndIndex.FeldInhalt.Trim().Replace('.',',');
+                            // separator. Example: " 12.5" becomes "012,5". A minus sign stays in
+                            // front of the "0". Text that does not parse is stored as "0".
+                            string feldtext = feldinhaltUndIndex.FeldInhalt.Trim().Replace('.',',');
+                            feldwert = (feldtext.Length > 0 && feldtext[0] == '-') ? "-0" + feldtext.Substring(1) : "0" + feldtext;
                             
                             try
                             {
@@ -57,7 +58,8 @@ namespace Benutzerimport.Importklassen
                         }
                         else if (stammDS.Ort.Columns[feldinhaltUndIndex.ZielIndex].DataType.Name == "Int32")
                         {
-                            feldwert = "0" + feldinhaltUndIndex.FeldInhalt.Trim();
+                            string feldtext = feldinhaltUndIndex.FeldInhalt.Trim();
+                            feldwert = (feldtext.Length > 0 && feldtext[0] == '-') ? "-0" + feldtext.Substring(1) : "0" + feldtext;
                             try
                             {
                                 Int32.Parse(feldwert);

@@ -84,8 +84,8 @@ namespace AuswertungModul
 		private DataRowLocker CreateRowVersionInfo()
 		{
 			return new DataRowLocker(user,
-				"WaWiEinrichtung",
-				"WaWiEinrichtungID",
+				"AuswertungEinrichtung",
+				"AuswertungEinrichtungID",
 				ID);
 		}
 		#endregion
@@ -142,7 +142,7 @@ namespace AuswertungModul
 				else
 				{
 					// Save only updates an existing row, so a row has to be inserted before it.
-					id = dbConn.InsertValues_ID("WaWiEinrichtung");
+					id = dbConn.InsertValues_ID("AuswertungEinrichtung");
 					this.AuswertungsArt = AuswertungsArt.GetByID(
 						0
 						);

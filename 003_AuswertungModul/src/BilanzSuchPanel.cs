@@ -70,11 +70,11 @@ namespace AuswertungModul
 			lvPeriodeListView.SetColumnTypes(new [] {
 			    FenvitoColumnTypes.String,
 			    FenvitoColumnTypes.String,
-			    FenvitoColumnTypes.Integer,
-			    FenvitoColumnTypes.Integer,
+			    FenvitoColumnTypes.String,
+			    FenvitoColumnTypes.String,
 			    FenvitoColumnTypes.Date,
 			    FenvitoColumnTypes.Integer,
-			    FenvitoColumnTypes.Integer
+			    FenvitoColumnTypes.String
 			                                 });
 			
 		}
@@ -120,7 +120,7 @@ namespace AuswertungModul
 		{
 			get 
 			{
-				if(gbBWA.Focused)
+				if(gbBWA.ContainsFocus)
 				{
 					return lvPeriodeListView;
 				}

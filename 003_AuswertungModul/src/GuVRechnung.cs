@@ -138,8 +138,8 @@ namespace AuswertungModul
 						" left join sachkonto s on s.Nummer = bv.Konto " +
 						" where s.SKRNummer = " + FiBuModul.FiBuParameter.GetFibuParameter().SKR.ID +
 						" and b.eHerkunft <>" + 4 + // keine EBK-Buchungen
-						" and (bp.Jahr=" + jahr.DateBeginn.Year + " and bp.Monat>=" + jahr.DateBeginn.Month +
-						" or bp.Jahr=" + jahr.DateEnde.Year + " and bp.Monat<=" + jahr.DateEnde.Month + ") and s.guv = ";
+						" and (bp.Jahr>" + jahr.DateBeginn.Year + " or bp.Jahr=" + jahr.DateBeginn.Year + " and bp.Monat>=" + jahr.DateBeginn.Month + ")" +
+						" and (bp.Jahr<" + jahr.DateEnde.Year + " or bp.Jahr=" + jahr.DateEnde.Year + " and bp.Monat<=" + jahr.DateEnde.Month + ") and s.guv = ";
 
 					Query = "select s.nummer, s.abezeichnung, sum(bv.fpUmsatzHaben - bv.fpUmsatzSoll),s.guv " +
 						" from Buchungsvorgang bv " +
@@ -148,8 +148,8 @@ namespace AuswertungModul
 						" left join sachkonto s on s.Nummer = bv.Konto " +
 						" where s.SKRNummer = " + FiBuModul.FiBuParameter.GetFibuParameter().SKR.ID +
 						" and b.eHerkunft <>" + 4 + // keine EBK-Buchungen
-						" and (bp.Jahr=" + jahr.DateBeginn.Year + " and bp.Monat>=" + jahr.DateBeginn.Month +
-						" or bp.Jahr=" + jahr.DateEnde.Year + " and bp.Monat<=" + jahr.DateEnde.Month + ")" +
+						" and (bp.Jahr>" + jahr.DateBeginn.Year + " or bp.Jahr=" + jahr.DateBeginn.Year + " and bp.Monat>=" + jahr.DateBeginn.Month + ")" +
+						" and (bp.Jahr<" + jahr.DateEnde.Year + " or bp.Jahr=" + jahr.DateEnde.Year + " and bp.Monat<=" + jahr.DateEnde.Month + ")" +
 						" group by s.nummer";
 				}
 				// nach Perioden:
@@ -235,10 +235,11 @@ namespace AuswertungModul
 			// Example: Z14 = 1000, Z15 = -50, Z16 = 20, Z18 = -300, Z19 = 0 gives Z17 = -30 and
 			// Z20 = 670. Values are Haben minus Soll, so income is positive and expenses negative.
 			Z20 	 = Z14 + Z17 + Z18 + Z19;
-			// This replaces the period query built in the constructor, so calling
-			// GuVVariablenZuweisen a second time reads prior-year balances into the Z fields too.
+			// This temporarily replaces the period query built in the constructor; it is restored
+			// at the end, so calling GuVVariablenZuweisen again reads the chosen period.
 			// The J fields ignore the selected period and year and use the account's own Vortrag
 			// and yearly turnover.
+			string periodQuery = query;
 			query =  "select sum(s.fpVortrag + s.fpUmsatzHabenJahr - s.fpUmsatzSollJahr) from Sachkonto s" + // Gesamtsaldo im Vorjahr
 					" where s.SKRNummer = " + FiBuParameter.GetFibuParameter().SKR.ID + " and s.guv = ";
 			J1 	 = dbConn.gettext( query + 1 + " group by s.guv" ) != null ? Decimal.Parse( dbConn.gettext ( query + 1 + " group by s.guv" ) ) : 0;
@@ -277,6 +278,7 @@ namespace AuswertungModul
 			J18  = dbConn.gettext( query + 26 + " group by s.guv" ) != null ? Decimal.Parse( dbConn.gettext ( query + 26 + " group by s.guv" ) ) : 0;
 			J19  = dbConn.gettext( query + 27 + " group by s.guv" ) != null ? Decimal.Parse( dbConn.gettext ( query + 27 + " group by s.guv" ) ) : 0;
 			J20  = J14 + J17 + J18 + J19;
+			query = periodQuery;
 		}
 		
 		/// <summary>

@@ -151,9 +151,13 @@ namespace AuswertungModul
 		{
 			get
 			{
-				if (this.gbBWA.Focused)
+				if (this.lvPeriodeListView.Focused)
 				{
 					return this.lvPeriodeListView;
+				}
+				if (this.lvGeschäftsjahrListView.Focused)
+				{
+					return this.lvGeschäftsjahrListView;
 				}
 				return null;
 			}
@@ -612,6 +616,9 @@ namespace AuswertungModul
                     query += WindowsControlLibrary.SucheToolkit.GetSuchString(
                         new string[] { "YEAR(gj.dateBeginn)", "YEAR(gj.dateEnde)", "YEAR(gj.dateAbschluss)" },
                         search);
+                    break;
+                default:
+                    query += "1 = 1";
                     break;
             }
             ArrayList items = new ArrayList(100);

@@ -380,7 +380,8 @@ namespace AuswertungModul
 			try
 			{
 				if(ucSuchPanel.PeriodeVon.BuchPeriode == null ||
-					ucSuchPanel.PeriodeBis.BuchPeriode == null)
+					ucSuchPanel.PeriodeBis.BuchPeriode == null ||
+					ucSuchPanel.PeriodeVon.BuchPeriode.JahrID != ucSuchPanel.PeriodeBis.BuchPeriode.JahrID)
 				{
 					throw new ApplicationException(
 						Fenvito.Globalization.Sprachtools.Translate(

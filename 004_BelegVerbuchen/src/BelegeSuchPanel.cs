@@ -898,7 +898,7 @@ namespace BelegVerbuchen
 				return;
 
 			string query = GetAlleBelegeQueryString(false);
-			lvgebuchteBelege.SetSortingColumn("BelegNummer asc,BelegID",true);
+			lvBelege.SetSortingColumn("BelegNummer asc,BelegID",true);
 			lvBelege.Init(dbConn, query, "belegID", 500);
 			this.tbSearchResult.Text = Sprachtools.Translate("Datensätze: {0}", this.lvBelege.ItemCount.ToString());
 

@@ -1062,10 +1062,10 @@ namespace BelegVerbuchen
 		private bool BuchenPrüfen()
 		{
 			// With the Buchen button disabled, because the accounting parameters could not be
-			// loaded, the checks are skipped and true is returned.
+			// loaded, nothing is booked and false is returned.
 			if(!this.buOPBuchen.Enabled)
 			{
-				return true;
+				return false;
 			}
 			#region prüfen ob alle nötigen Felder ausgefüllt sind
 			
@@ -1127,12 +1127,12 @@ namespace BelegVerbuchen
 					{
 						if(aktOP !=null)
 						{
-							// A ZVSammel item only triggers a notice here; the method still
-							// returns true.
+							// A ZVSammel item triggers a notice here and the method returns
+							// false.
 							if(this.aktOP.ZVSammel)
 							{
 								FenvitoEvents.Notification(Sprachtools.Translate("Der Offene Posten kann nicht mehr manuell ausgebucht werden. Es ist die Funktion 'Zahlungen buchen' zu verwenden."));
-								return true;
+								return false;
 							}
 							else
 							{

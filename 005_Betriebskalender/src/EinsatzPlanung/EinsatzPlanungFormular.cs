@@ -235,7 +235,7 @@ namespace Betriebskalender.EinsatzPlanung
 				if (this.ucEinsatzPlan.PointColor == Color.Empty)
 					return;
 
-				ColorDialog colDiag = new ColorDialog();
+				using (ColorDialog colDiag = new ColorDialog())
 
 				if (colDiag.ShowDialog() == DialogResult.OK)
 				{

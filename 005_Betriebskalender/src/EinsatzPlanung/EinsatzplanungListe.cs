@@ -324,7 +324,7 @@ namespace Betriebskalender.EinsatzPlanung
                         }
                         if (dr.GetString("lVName") !=null && dr.GetString("lVName").Length > 0)
                         {
-                            eObj.SchichtVollBezeichnung += dr.GetString("lVName");
+                            eObj.SchichtVollBezeichnung += (eObj.SchichtVollBezeichnung != null && eObj.SchichtVollBezeichnung.Length > 0 ? " " : "") + dr.GetString("lVName");
                             tmp += dr.GetString("lVName").Substring(0, 1).ToUpper();
                         }
                         if (dr.GetString("lName") !=null && dr.GetString("lName").Length > 0)
@@ -413,10 +413,14 @@ namespace Betriebskalender.EinsatzPlanung
                 for (int i = 0; i < al.Count; i++)
                 {
                     EinsatzplanungObj eObj = (EinsatzplanungObj)al[i];
-                    // The week number of the first row whose shift equals the starting shift
-                    // becomes the start week for every history entry of this resource. Rows before
-                    // that match still use the value left over from the previous resource, and the
-                    // value carries over across resources because it is never reset here.
+                    // The week number of the first row of each history set whose shift equals the
+                    // starting shift becomes the start week of that set's entry, which is added on
+                    // the set's last row. The search starts again with each new set.
+                    if (i == 0 || ((EinsatzplanungObj)al[i - 1]).SchichtModellHistorySetID != eObj.SchichtModellHistorySetID)
+                    {
+                        searchstartID = false;
+                        einsatzNummer = 0;
+                    }
                     if (eObj.BeginWithSchichtID == eObj.SchichtID && !searchstartID)
                     {
                         einsatzNummer = eObj.WoNummer;
@@ -452,8 +456,8 @@ namespace Betriebskalender.EinsatzPlanung
                     {
                         sModelHis.FirstRecordsNr = startwertEinzel;
                         // Absences are attached only once per resource, when its last row is
-                        // reached, and are matched by ID. For machines that ID is the machine ID,
-                        // while the absences are keyed by RessourcenHeaderID.
+                        // reached, and are matched by ID. For machines both sides hold the machine
+                        // ID.
                         foreach (AbwesenheitObj abObj1 in abObj)
                         {
                             if (eObj.ID == abObj1.ID)
@@ -537,14 +541,14 @@ namespace Betriebskalender.EinsatzPlanung
                 }
             case RessourcenTyp.Maschine:
                 {
-                    string strSQL = "SELECT RessourcenHeaderID, datetimeVon, datetimeBis, eTyp FROM maschinenmeldung ORDER BY RessourcenHeaderID, datetimeVon";
+                    string strSQL = "SELECT Maschine.maschinenID AS maschinenID, maschinenmeldung.datetimeVon, maschinenmeldung.datetimeBis, maschinenmeldung.eTyp FROM maschinenmeldung INNER JOIN Maschine ON Maschine.Ressourcenheaderid = maschinenmeldung.RessourcenHeaderID ORDER BY Maschine.maschinenID, maschinenmeldung.datetimeVon";
                     IDataReaderEx dr = this.dbConn.getResultReaderEx(strSQL);
                     try
                     {
                         while (dr.Read())
                         {
                             AbwesenheitObj hObj = new AbwesenheitObj();
-                            hObj.ID = dr.GetInt32("RessourcenHeaderID");
+                            hObj.ID = dr.GetInt32("maschinenID");
                             hObj.AbwesenheitVon = dr.GetFenvitoDate("datetimeVon");
                             hObj.AbwesenheitBis = dr.GetFenvitoDate("datetimeBis");
                             hObj.AbwesenheitArt = AbwesenheitsTyp.GetByID(dr.GetInt32("eTyp"));

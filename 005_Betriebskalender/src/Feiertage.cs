@@ -92,6 +92,8 @@ namespace Betriebskalender
 				BenutzerdefinierterFeiertag tag = (BenutzerdefinierterFeiertag)cache[ID];
 				Bezeichnung = tag.Bezeichnung;
 				Datum = tag.Datum;
+				if (Datum.Year != year)
+					Datum = new DateTime(year, Datum.Month, Datum.Day);
 				Tage = tag.Tage;
 				BLandID = tag.BLandID;
 				Benutzerdef = tag.Benutzerdef;
@@ -103,6 +105,7 @@ namespace Betriebskalender
 	
 			if (Basiertauf)
 			{
+				bool ringverweis = false;
 				// Where the offset reaches back into the previous year, Tage is recomputed from
 				// the same month and day in the current year and written back. For example, Datum
 				// 10 Jan with Tage 20 gives 21 Dec, so Tage becomes -344.
@@ -126,6 +129,7 @@ namespace Betriebskalender
 					}
 					else if (BasiertFeiertagID > 0)
 					{
+						ringverweis = htRingverweisErkennung.ContainsKey(BasiertFeiertagID);
 						BenutzerdefinierterFeiertag tag = new BenutzerdefinierterFeiertag(user, BasiertFeiertagID, year, cache, htRingverweisErkennung);
 						this.Datum = tag.Datum.AddDays(Tage);
 					}
@@ -134,11 +138,15 @@ namespace Betriebskalender
 				}
 				catch (ApplicationException) // Es wurde eine Abhängigkeit gefunden
 				{
+					// Only a loop or a base holiday that was deleted cuts the reference; other errors are passed on.
+					if (!ringverweis && (BasiertFeiertagID == 0 || dbConn.gettext("SELECT COUNT(*) FROM feiertage WHERE FeiertagID=@id",
+						new WindowsControlLibrary.Parameter("id", BasiertFeiertagID)) != "0"))
+						throw;
 					BasiertFeiertagID = 0;
 					dbConn.nonquery("UPDATE feiertage SET basiertFeiertagID=0, basiertBeweglFeiertagID=0, bbasiertauf=0 WHERE FeiertagID=" + FeiertagID);
 				}
 			}
-			isnew = true;
+			isnew = false;
 			modified = true;
 			}
             catch (Exception)

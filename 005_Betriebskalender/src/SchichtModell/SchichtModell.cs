@@ -235,7 +235,7 @@ namespace Betriebskalender.SchichtModell
 		
 			string sqlQuery = "SELECT * FROM SchichtModellHistorySet JOIN Schichtmodell " +
 				"ON SchichtmodellhistorySet.SchichtmodellID = Schichtmodell.SchichtmodellID " +
-				"ORDER BY SchichtModellHistorySet.SchichtModellSetID, SchichtModellHistorySet.SchichtmodellID, " +
+				"ORDER BY SchichtModellHistorySet.SchichtModellSetID, " +
 				"SchichtModellHistorySet.Eintrittsdatum";
 
 			using (IDataReaderEx resultReaderEx = dbConn.getResultReaderEx(sqlQuery)) 
@@ -324,6 +324,8 @@ namespace Betriebskalender.SchichtModell
 		{
 			DateTime aktDate = dbConn.GetDate();
 			dbConn.BeginTransaction();
+			try
+			{
 			int i = 0;
 			
 			
@@ -379,6 +381,12 @@ namespace Betriebskalender.SchichtModell
 			}
 
 			dbConn.Commit();
+			}
+			catch
+			{
+				dbConn.Rollback();
+				throw;
+			}
 		}
 
 		/// <summary>
@@ -387,9 +395,17 @@ namespace Betriebskalender.SchichtModell
 		public void SetNichtActiv()
 		{
 			dbConn.BeginTransaction();
-			dbConn.UpdateValues("SchichtModell", "SchichtModellID = " + schichtmodellID,
-				new Parameter("Aktiv", 0));
-			dbConn.Commit();
+			try
+			{
+				dbConn.UpdateValues("SchichtModell", "SchichtModellID = " + schichtmodellID,
+					new Parameter("Aktiv", 0));
+				dbConn.Commit();
+			}
+			catch
+			{
+				dbConn.Rollback();
+				throw;
+			}
 		}
 
 		/// <summary>
@@ -423,20 +439,21 @@ namespace Betriebskalender.SchichtModell
 				#endregion
 
 				#region Insert
+				bool platzhalterFrei = isnew;
 				if(this.ArrInsert != null)
 				{
 					foreach(SchichtWoche aktItem in this.ArrInsert)
 					{
 						// The first inserted cell fills the placeholder row from the constructor;
 						// all further cells get new rows.
-						if(isnew == true)
+						if(platzhalterFrei == true)
 						{
 							dbConn.UpdateValues("ModellAufbau","ModellAufBauID = " + modellaufbauID
 								, new Parameter("SchichtModellID",schichtmodellID)
 								, new Parameter("WochenNummer",aktItem.woNummer)
 								, new Parameter("WochenTag",aktItem.woTag)
 								, new Parameter("SchichtID",aktItem.schichtID));
-							isnew = false;
+							platzhalterFrei = false;
 						}
 						else
 						{
@@ -474,7 +491,7 @@ namespace Betriebskalender.SchichtModell
 				#endregion
 				
                 // es werden through das copy flag ja 2 neue schichtmodelle erzeugt. genau dann darf das doch nicht gelöscht werden
-				if(this.isnew == true && this.copyFlag == false)
+				if(platzhalterFrei == true && this.copyFlag == false)
 				{
 					dbConn.DeleteRow("ModellAufbau", "ModellAufbauID = " + this.modellaufbauID);
 				}

@@ -22,10 +22,10 @@ namespace Betriebskalender.SchichtModell
             x = pt.X;
             pt = this.PointToClient(Cursor.Position);
             y = pt.Y;
-            // The result is discarded; only the coordinate message box follows.
+            // The result is discarded; only the coordinate debug output follows.
             this.GetItemAt(6, y);
 
-            MessageBox.Show(Sprachtools.Translate("{0} {1}", x.ToString(), y.ToString()));
+            System.Diagnostics.Debug.WriteLine(Sprachtools.Translate("{0} {1}", x.ToString(), y.ToString()));
 
 
             base.OnMouseDown(e);

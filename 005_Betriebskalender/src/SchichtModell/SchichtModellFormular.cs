@@ -293,7 +293,7 @@ namespace Betriebskalender.SchichtModell
                             item.SubItems[header.Index].BackColor = Color.PeachPuff;
                             // Only the first character of the shift name is shown, matching the
                             // single letter the grid writes on a click.
-                            item.SubItems[header.Index].Text = sw.Bezeichnung[0].ToString();
+                            item.SubItems[header.Index].Text = (sw.Bezeichnung != null && sw.Bezeichnung.Length > 0) ? sw.Bezeichnung[0].ToString() : "-";
                         }
                         else if (bearbeiten && header.Index != 0 && item.SubItems[header.Index].Text == "")
                         {

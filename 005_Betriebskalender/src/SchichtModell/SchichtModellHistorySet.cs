@@ -112,7 +112,11 @@ namespace Betriebskalender.SchichtModell
 					);
 				dbConn.Commit();
 			}
-			catch(Exception e) { throw new ApplicationException(e.Message); }
+			catch(Exception e)
+			{
+				try { dbConn.Rollback(); } catch { }
+				throw new ApplicationException(e.Message);
+			}
 		}
 		/// <summary>
 		/// Stored through DB_Connection.NullsafeInt on save and update, so the int value passes

@@ -69,6 +69,7 @@ namespace Betriebskalender
 					// The field is set before loading, so it holds the new number even when
 					// loading throws.
 					schichtmodellnummer = value;
+					tbNummer.Text = value;
 					// Null or empty clears the description and the model rather than looking one
 					// up.
 					if (value != null && value != "")

@@ -119,11 +119,26 @@ namespace WindowsControlLibrary
 			get { return customFormat; }
 			set
 			{
-				// MaxLength follows the format string length, so "dd.MM.yyyy" allows ten
-				// characters and a short format like "d.M.yy" also limits typed input to six.
-				textBox.MaxLength = value.Length;
+				// MaxLength follows the longest text the format can produce, so "dd.MM.yyyy" allows ten
+				// characters and a short format like "d.M.yy" still accepts a two-digit day and month.
+				textBox.MaxLength = LongestDateText(value);
 				customFormat = value;
 			}
+		}
+
+		private static int LongestDateText(string pattern)
+		{
+			int longest = pattern.Length;
+			try
+			{
+				for (int month = 1; month <= 12; month++)
+					for (int day = 22; day <= 28; day++)
+						longest = Math.Max(longest, new DateTime(2000, month, day).ToString(pattern,
+							DateTimeFormatInfo.CurrentInfo).Length);
+			}
+			catch (FormatException)
+			{}
+			return longest;
 		}
 
 		private DateTimePickerFormat format = DateTimePickerFormat.Short;

@@ -139,7 +139,7 @@ namespace Fenvito.Customizing.Controls
 			else if (Regex.IsMatch(columnType, @"^decimal"))
 			{
 				// For "decimal(10,2)" the match is "(10,2)". Dec1 gets "10", the text between "("
-				// and the first comma. Dec2 gets the single character after the last comma, "2".
+				// and the first comma. Dec2 gets the text between the last comma and ")", "2".
 				Match res = Regex.Match(columnType, @"\(.+,.+\)$");
 				if (res.Success && res.Value.Length > 3/*(#,#)*/)
 				{
@@ -147,7 +147,7 @@ namespace Fenvito.Customizing.Controls
 					{
 						this.fenvitoComboBoxType.SelectedIndex = 2;
 						this.fenvitoTextBoxDec1.Text = res.Value.Substring(1, res.Value.IndexOf(",") - 1);
-						this.fenvitoTextBoxDec2.Text = res.Value.Substring(res.Value.LastIndexOf(",") + 1, 1);
+						this.fenvitoTextBoxDec2.Text = res.Value.Substring(res.Value.LastIndexOf(",") + 1, res.Value.Length - res.Value.LastIndexOf(",") - 2);
 					}
 					catch (Exception Exc)
 					{
@@ -683,9 +683,7 @@ namespace Fenvito.Customizing.Controls
 					sqlAlter = "ALTER TABLE " + this.tableName + " ADD COLUMN " + Base.CustomColumnPrefix + this.fenvitoTextBoxName.Text +
 						" " + type +
 						" " + ((this.fenvitoCheckBoxAllowNull.Checked) ? "DEFAULT NULL" : "DEFAULT '' NOT NULL");
-					// The registry is written before the ALTER runs. If the ALTER then fails, the
-					// registry already holds the new entry.
-					dbCon.InsertValues_ID("Datenbankfelder", paramzxy);
+					// The registry entry is written only after the ALTER has run.
 				}
 					// Modify an existing column of the given table
 				else
@@ -694,14 +692,18 @@ namespace Fenvito.Customizing.Controls
 						" " + Base.CustomColumnPrefix + this.fenvitoTextBoxName.Text +
 						" " + type +
 						" " + ((this.fenvitoCheckBoxAllowNull.Checked) ? "DEFAULT NULL" : "DEFAULT '' NOT NULL");
-					// The registry row is found by its old prefixed field name, because the rename
-					// has not happened yet.
-					string clause = "aFeld = '" + (Base.CustomColumnPrefix + this.columnName).Replace("\\", "\\\\").Replace("'", "''") + "'";
-					dbCon.UpdateValues("Datenbankfelder", clause, paramzxy);
 				}
 				
 				User.Current.Datenbankverbindung.EnableExceptions();
 				User.Current.Datenbankverbindung.nonquery(sqlAlter, new Parameter[]{});
+				if (this.insertNew)
+					dbCon.InsertValues_ID("Datenbankfelder", paramzxy);
+				else
+				{
+					// The registry row is found by its old prefixed field name.
+					string clause = "aFeld = '" + (Base.CustomColumnPrefix + this.columnName).Replace("\\", "\\\\").Replace("'", "''") + "'";
+					dbCon.UpdateValues("Datenbankfelder", clause, paramzxy);
+				}
 				// sqlAlter2 is only ever set to "". This block, including the tab-page rename,
 				// runs only if sqlAlter2 is given content.
 				if (sqlAlter2.Length > 0)
@@ -741,7 +743,7 @@ namespace Fenvito.Customizing.Controls
 				else if (this.uniqueKey && !this.fenvitoCheckBoxUnique.Checked)
 				{
 					string delUnique = "ALTER TABLE " + this.tableName +
-						" DROP INDEX " + Base.CustomColumnPrefix + this.fenvitoTextBoxName.Text;
+						" DROP INDEX " + Base.CustomColumnPrefix + this.columnName;
 					User.Current.Datenbankverbindung.EnableExceptions();
 					User.Current.Datenbankverbindung.nonquery(delUnique, new Parameter[]{});
 				}

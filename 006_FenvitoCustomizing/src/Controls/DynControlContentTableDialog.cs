@@ -83,6 +83,7 @@ namespace Fenvito.Customizing.Controls
 			this.fenvitoButtonOK.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.fenvitoButtonOK.Location = new System.Drawing.Point(80, 200);
 			this.fenvitoButtonOK.Name = "fenvitoButtonOK";
+			this.fenvitoButtonOK.Protected = true;
 			this.fenvitoButtonOK.Size = new System.Drawing.Size(72, 23);
 			this.fenvitoButtonOK.TabIndex = 1;
 			this.fenvitoButtonOK.Text = "Weiter";

@@ -34,15 +34,15 @@ namespace Fenvito.Customizing.Controls
             IList rd;
             InitializeComponent();
 
-            // Without a second id column the lookup ids come from IdCol; otherwise a column
-            // literally named ID is read, so such tables must have one.
+            // Without a second id column the lookup ids come from IdCol; otherwise they come
+            // from the second id column.
             if (this.decob.secondIdCol == null)
             {
                 rd = User.Current.Datenbankverbindung.getmore("select "+this.decob.TextCol+", "+this.decob.IdCol+" from "+this.decob.Table+" "+this.decob.Appendix);
             }
             else
             {
-                rd = User.Current.Datenbankverbindung.getmore("select " + this.decob.TextCol + ", ID"+" from " + this.decob.Table + " "+this.decob.Appendix);
+                rd = User.Current.Datenbankverbindung.getmore("select " + this.decob.TextCol + ", " + this.decob.secondIdCol + " from " + this.decob.Table + " "+this.decob.Appendix);
             }
             
             this.listView.Items.Clear();

@@ -1190,6 +1190,7 @@ namespace Fenvito.Customizing.Controls
         Graphics gx = CreateGraphics();
         StringFormat textformat = StringFormat.GenericDefault;
         SizeF strsize = gx.MeasureString(t.Text,t.Font,-1,textformat);
+        gx.Dispose();
         if (t is Label)
         {
           // The size follows the measured text, with 2 extra pixels of width for labels and 20 for
@@ -1367,7 +1368,7 @@ namespace Fenvito.Customizing.Controls
             temp.Top = 20;
           updateDynSyn(temp);
         }
-        else if(!(temp is UserControl))
+        else if(resize && !(temp is UserControl))
         {
           //Für den Vergrößern/Verkleinern Modus
           if(temp is ComboBox && temp.Width<30)
@@ -1434,6 +1435,7 @@ namespace Fenvito.Customizing.Controls
         Graphics gx = CreateGraphics();
         StringFormat textformat = StringFormat.GenericDefault;
         SizeF strsize = gx.MeasureString(sourceControl.Text, sourceControl.Font, -1, textformat);
+        gx.Dispose();
         if(sourceControl.GetType() == typeof(FenvitoLabel))
           sourceControl.Width = (int)strsize.Width+2;
         else
@@ -1648,7 +1650,7 @@ namespace Fenvito.Customizing.Controls
       string font = b.Font.Name + separator + b.Font.Size + separator + b.Font.Bold + separator +
         b.Font.Italic + separator + b.Font.Underline + separator + b.Font.Strikeout;
       dbConn.UpdateValues("DynSynapse", "DynSynapseID = " + ((DynControlTag)b.Tag).DynSynapseID,
-        new Parameter("aBeschriftung", (b.GetType() == typeof(System.Windows.Forms.Button) || b.GetType() == typeof(FenvitoLabel) || b.GetType() == typeof(FenvitoCheckBox)) ? b.Text : ""),
+        new Parameter("aBeschriftung", (b is System.Windows.Forms.Button || b.GetType() == typeof(FenvitoLabel) || b.GetType() == typeof(FenvitoCheckBox)) ? b.Text : ""),
         new Parameter("links", b.Left),
         new Parameter("oben", b.Top),
         new Parameter("aName", b.Name),

@@ -214,9 +214,6 @@ namespace Fenvito.Customizing
 				// The flags are cleared only after the commit has succeeded.
 				isnew = false;	
 				modified = false;
-				// Doubled backslashes in the in-memory DLL path are collapsed after saving. For
-				// example, C:\\x.dll becomes C:\x.dll. The stored value is unchanged.
-				aDll = aDll.Replace(@"\\", @"\");
 			}
 			catch(System.Exception e)
 			{

@@ -339,7 +339,7 @@ namespace Fenvito.Customizing
 
 			using (IDataReaderEx reader = dbConn.getResultReaderEx(fieldString + whereCommand + " ORDER BY DynMenuID"))
 			{
-				while (reader.Read())
+				while (itemList.Count < DisplayMax && reader.Read())
 				{
 					ListViewItem item = new ListViewItem(new string[SynapseListView.Columns.Count]);
 

@@ -551,7 +551,7 @@ namespace Fenvito.Customizing
 			ArrayList arl = new ArrayList(100);
 			using (IDataReaderEx reader = dbConn.getResultReaderEx(query + where + " order by dynSynapseID"))
 			{
-				while (reader.Read())
+				while (arl.Count < DisplayMax && reader.Read())
 				{
 					// The item starts with one empty string per column, so every
 					// SubItems[header.Index] below exists regardless of column order.

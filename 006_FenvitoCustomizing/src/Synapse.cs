@@ -155,9 +155,6 @@ namespace Fenvito.Customizing
 				dbConn.Commit();
 				isnew = false;
 				modified = false;
-				// Backslash pairs are collapsed only in memory after the write, so the stored path
-				// is not changed here.
-				aPfad = aPfad.Replace("\\\\", "\\");
 			}
 			catch(Exception)
 			{

@@ -376,7 +376,8 @@ namespace DatevModul
 			{
 				// This takes the edit lock and reloads the row first. Any failure, including a
 				// lock held by another user, is reported with the "still in use" message.
-				this.QueryEditmode();
+				if (!this.QueryEditmode())
+					throw new ApplicationException(Sprachtools.Translate("Diese Datevbewegungsdaten können nicht gelöscht werden da sie noch verwendet werden."));
 
 				dbConn.DeleteRow("DatevBewegungsdaten","DatevBewegungsdatenID="+this.ID);
 				isDeleted=true;

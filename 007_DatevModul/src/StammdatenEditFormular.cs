@@ -87,6 +87,10 @@ namespace DatevModul
 			// the dialog.
 			if(this.stamm==null) return true;
 
+			var altKennzeichen=this.stamm.Kennzeichen;
+			var altBezeichnung=this.stamm.KennzeichenBezeichnung;
+			var altWert=this.stamm.Wert;
+
 			try
 			{
 				// Control validation runs before any value is copied, so invalid input never
@@ -98,7 +102,7 @@ namespace DatevModul
 				}
 
 				// The values are written into the caller's record before the checks. If a check
-				// fails or the user declines, the record still holds them.
+				// fails or the user declines, the previous values are put back.
 				this.stamm.Kennzeichen=this.tbKennzeichen.Value;
 				this.stamm.KennzeichenBezeichnung=this.tbBezeichnung.Text;
 				this.stamm.Wert=this.tbWert.Text;
@@ -109,6 +113,7 @@ namespace DatevModul
 				{
 					FenvitoEvents.Notification(Sprachtools.Translate("Es sind nicht alle benötigten Felder richtig ausgefüllt!"));
 					this.tbKennzeichen.Focus();
+					this.stamm.Kennzeichen=altKennzeichen; this.stamm.KennzeichenBezeichnung=altBezeichnung; this.stamm.Wert=altWert;
 					return false;
 				}
 
@@ -121,6 +126,7 @@ namespace DatevModul
 					stamm.Save();
 					return true;
 				}
+				this.stamm.Kennzeichen=altKennzeichen; this.stamm.KennzeichenBezeichnung=altBezeichnung; this.stamm.Wert=altWert;
 				return false;
 
 			}
@@ -130,6 +136,7 @@ namespace DatevModul
 				// correct the input and retry.
 				MessageBox.Show(ex.Message,Sprachtools.Translate("Achtung!"), 
 					MessageBoxButtons.OK,MessageBoxIcon.Warning);
+				this.stamm.Kennzeichen=altKennzeichen; this.stamm.KennzeichenBezeichnung=altBezeichnung; this.stamm.Wert=altWert;
 				return false;
 			}
 

@@ -129,8 +129,8 @@ namespace DatevModul
 			user = Benutzerverwaltung.User.Current;
 			dbConn = user.Datenbankverbindung;
 			this.id = id;
-			// The locker is created only for records that already exist. New records have none
-			// until they are reloaded by ID, which is why LeaveEditmode checks for null.
+			// The locker is created here for records that already exist. New records have none
+			// until their first Save, which is why LeaveEditmode checks for null.
 			rowVersionInfo = CreateDataRowLocker();
 
 			// Load throws an ApplicationException when no row has this ID, so this constructor
@@ -156,6 +156,7 @@ namespace DatevModul
 				if (isNew)
 				{
 					id = dbConn.InsertValues_ID("DatevStammdaten", para);
+					rowVersionInfo = CreateDataRowLocker();
 				}
 				else
 				{
@@ -212,6 +213,7 @@ namespace DatevModul
 				// use" message.
 				QueryEditmode();
 				dbConn.DeleteRow("DatevStammdaten", "DatevStammdatenID=" + id);
+				LeaveEditmode();
 				isDeleted = true;
 				isModified = false;
 			}

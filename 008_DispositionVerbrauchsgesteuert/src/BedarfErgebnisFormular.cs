@@ -64,7 +64,10 @@ namespace Disposition.Verbrauchsgesteuert
             this.buLöschen.Visible = false;
             #endregion
 			
-            MaskenLaden();
+            if (this.bg != null)
+            {
+                MaskenLaden();
+            }
 		}
 
         public BedarfErgebnisFormular(Berechnungsgrundlage bg, ArtikelObjekte selekArtikelObj) : base(CallaTia.LizenzTyp.Gold, "06")
@@ -448,15 +451,6 @@ namespace Disposition.Verbrauchsgesteuert
 			if (e.Button == this.buUebernehmen)
 			{
 				Uebernehmen();
-			}
-			else
-			{
-				base.OnToolbarButtonClick (e);
-			}
-
-			if (e.Button == this.buBeenden)
-			{
-				Close();
 			}
 			else
 			{

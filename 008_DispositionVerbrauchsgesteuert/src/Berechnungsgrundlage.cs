@@ -158,6 +158,7 @@ namespace Disposition.Verbrauchsgesteuert
 			if (this.prog ==PrognoseVerfahrenAuswahl.GleitMittelwert)
 			{	
 				// Example with p = 3 and quantities 30, 60, 90: 10 + 20 + 30 = 60.
+				bedarfGleitMittelwert = 0.0m;
 				foreach (decimal perioden_menge in selektArtObj.PeriodenMengenObjekt)
 				{
 					//GleitMittelwert: (Xn + Xn-1 + ... Xn-p + 1)/p

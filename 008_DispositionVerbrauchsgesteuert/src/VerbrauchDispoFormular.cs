@@ -188,7 +188,10 @@ namespace Disposition.Verbrauchsgesteuert
                     // Cancelling the wizard leaves earlier results and the selected article
                     // untouched.
                     if (verbrdispowizard.ShowDialog() != DialogResult.OK)
+                    {
+                        verbrdispowizard.Dispose();
                         return;
+                    }
                     else
                     {
                         verbrdispo = new VerbrauchDispo(verbrdispowizard.ProgVerfAuswahl, verbrdispowizard.AnzPerGleit,
@@ -203,6 +206,8 @@ namespace Disposition.Verbrauchsgesteuert
                         berechGrund.Berechnung();
                         ergebForm = new BedarfErgebnisFormular(berechGrund, artikel);
                         ergebForm.ShowDialog();
+                        ergebForm.Dispose();
+                        verbrdispowizard.Dispose();
                     }
                 }
             }

@@ -396,6 +396,7 @@ namespace DublettenModul.ArtikelDubl {
 			// Nothing is assigned unless exactly one row is selected.
 			if ( lvFeldinhalt.SelectedItems.Count != 1)
 				return;
+			try {
 			if ( cobFeldname.SelectedIndex > props.Count - 1 ) {
 				if ( cobFeldname.SelectedIndex < ( props.Count + sekprops.Count ) ) {
 					Type propType = ((PropertyInfo)sekprops[cobFeldname.SelectedIndex - props.Count]).PropertyType;
@@ -439,6 +440,10 @@ namespace DublettenModul.ArtikelDubl {
 				else if (propType == typeof(DateTime) ) {
 					propInfo.SetValue(masterartikel, Convert.ToDateTime( tbManuell.Text ), null);
 				}
+			}
+			} catch (FormatException) {
+				FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Die Eingabe passt nicht zum Feldtyp."));
+				return;
 			}
 			Fillergebnis();
 		}

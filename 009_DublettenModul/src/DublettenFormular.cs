@@ -176,9 +176,9 @@ namespace DublettenModul
             ListViewItem ite;
             if (this.lvVerfügbareFelder.SelectedItems.Count > 0)
             {
-                // Remove shrinks SelectedItems while i grows, so each pass moves the next
-                // remaining selected item.
-                for (i = 0; i < this.lvVerfügbareFelder.SelectedItems.Count; i++)
+                // Remove shrinks SelectedItems, so the loop runs from the last selected item
+                // down to the first.
+                for (i = this.lvVerfügbareFelder.SelectedItems.Count - 1; i >= 0; i--)
                 {
                     ite = new ListViewItem(new string[this.lvGewählteFelder.Columns.Count]);
                     ite = (ListViewItem)this.lvVerfügbareFelder.SelectedItems[i].Clone();
@@ -191,7 +191,7 @@ namespace DublettenModul
             }
             else if (this.lvGewählteFelder.SelectedItems.Count > 0)
             {
-                for (i = 0; i < this.lvGewählteFelder.SelectedItems.Count; i++)
+                for (i = this.lvGewählteFelder.SelectedItems.Count - 1; i >= 0; i--)
                 {
                     ite = new ListViewItem(new string[this.lvVerfügbareFelder.Columns.Count]);
                     ite = (ListViewItem)this.lvGewählteFelder.SelectedItems[i].Clone();
@@ -541,6 +541,7 @@ namespace DublettenModul
                 }
                 catch (Exception ex)
                 {
+                    this.running = false;
                     FenvitoEvents.Notification(ex);
                 }
             }

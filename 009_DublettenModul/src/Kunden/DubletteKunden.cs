@@ -155,7 +155,9 @@ namespace DublettenModul.Kunden
 
 		private void DublettenTestExit ()
 		{
-			thexitHandler();
+			thexeh handler = thexitHandler;
+			if (handler != null)
+				handler();
 			// Reset after the exit event, so the next Testen starts without being cancelled.
 			isexit = false;
 		}

@@ -158,7 +158,9 @@ namespace DublettenModul.LieferantenDubl
 
 		private void DublettenTestExit ()
 		{
-			thexitHandler();
+			thexeh handler = thexitHandler;
+			if (handler != null)
+				handler();
 			// Reset after the exit event, so the next Testen starts without being cancelled.
 			isexit = false;
 		}

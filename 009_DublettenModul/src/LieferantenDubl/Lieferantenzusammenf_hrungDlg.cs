@@ -463,6 +463,8 @@ namespace DublettenModul.LieferantenDubl
 
 			// The text must parse as the property's type, for example "12" for Int32 or "3,5" as a
 			// decimal under a German culture.
+			try
+			{
 			if (propType == typeof(String))
 			{
 				prop.SetValue(masterkunde, this.tbManuell.Text, null);
@@ -482,6 +484,12 @@ namespace DublettenModul.LieferantenDubl
 			else if (propType == typeof(DateTime))
 			{
 				prop.SetValue(masterkunde, Convert.ToDateTime(this.tbManuell.Text), null);
+			}
+			}
+			catch (FormatException)
+			{
+				FenvitoEvents.Notification(Sprachtools.Translate("Die Eingabe passt nicht zum Feldtyp."));
+				return;
 			}
 			this.FillErgebnis();
 		}

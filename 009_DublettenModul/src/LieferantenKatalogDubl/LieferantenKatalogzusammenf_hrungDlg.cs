@@ -342,11 +342,19 @@ namespace DublettenModul.LieferantenKatalogDubl
 			if (pt == typeof(bool))
 				pi.SetValue(this.masterkatalog, Convert.ToBoolean(tbManuell.Text), null);
 
-			if (pt == typeof(decimal))
-				pi.SetValue(this.masterkatalog, Convert.ToDecimal(tbManuell.Text), null);
+			try
+			{
+				if (pt == typeof(decimal))
+					pi.SetValue(this.masterkatalog, Convert.ToDecimal(tbManuell.Text), null);
 
-			if (pt == typeof(DateTime))
-				pi.SetValue(this.masterkatalog, Convert.ToDateTime(tbManuell.Text), null);
+				if (pt == typeof(DateTime))
+					pi.SetValue(this.masterkatalog, Convert.ToDateTime(tbManuell.Text), null);
+			}
+			catch (FormatException)
+			{
+				WindowsControlLibrary.FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Die Eingabe passt nicht zum Feldtyp."));
+				return;
+			}
 
 			Fillergebnis();
 
@@ -367,7 +375,8 @@ namespace DublettenModul.LieferantenKatalogDubl
 		{
 			// Drops the master copy appended in the constructor, so that after closing
 			// KatalogDubletten holds only the duplicates, in the order of ids.
-			kataloge.RemoveAt(kataloge.Count - 1);
+			if (kataloge.Count > 0)
+				kataloge.RemoveAt(kataloge.Count - 1);
 		}
 		#endregion
 

@@ -154,7 +154,8 @@ namespace EDIFACT.Controls
 		{
 			// FocusedItem may be null when the selection is cleared, and the Tag must hold an int
 			// document number.
-			CurrentBeleg = BelegeModul.Belege.BelegLaden(user, (int) this.lvBelege.FocusedItem.Tag);
+			if (this.lvBelege.FocusedItem != null)
+				CurrentBeleg = BelegeModul.Belege.BelegLaden(user, (int) this.lvBelege.FocusedItem.Tag);
 		}
 
 		#endregion

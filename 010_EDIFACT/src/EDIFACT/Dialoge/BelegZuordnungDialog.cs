@@ -561,7 +561,7 @@ namespace EDIFACT.Dialoge
         {
             // SelectedItems[0] throws when nothing is selected rather than yielding null, so the
             // focused message must also be selected.
-            if (this.belegeSuchPanel1.BelegeListView.FocusedItem != null && lvNachrichten.SelectedItems[0] != null)
+            if (this.belegeSuchPanel1.BelegeListView.FocusedItem != null && lvNachrichten.SelectedItems.Count > 0)
             {
                 Übertragen();
                 UpdateNachrichtenAnzahl();
@@ -639,9 +639,9 @@ namespace EDIFACT.Dialoge
                     lvNachrichten.Items[index3].Selected = true;
                     if (!lvNachrichten.Items[index3].SubItems[colProfil.Index].Text.Equals(profilID))
                     {
-                        ListViewItem lvi = (ListViewItem)lvNachrichten.Items[i - 1].Clone();
+                        ListViewItem lvi = (ListViewItem)lvNachrichten.Items[index].Clone();
                         lvi.SubItems[colZuordnung.Index].Text = "beleg" + lviBeleg.SubItems[0].Text + lviBeleg.Tag.ToString();
-                        lvNachrichten.InsertNewItem(lvi.Tag);
+                        lvNachrichten.Items.Insert(index3, lvi);
                     }
                     else
                     {

@@ -65,9 +65,16 @@ namespace EDIFACT.Dialoge
 			// Lists only versions stored for the selected type. If none exist, the list stays
 			// empty and the close check keeps asking for a version.
 			DataReaderEx drVersionen = this.user.Datenbankverbindung.getResultReaderEx(sqlStr, null);
-			while(drVersionen.Read())
+			try
 			{
-				cbNachrichtenVersion.Items.Add(drVersionen.GetString(0));	
+				while(drVersionen.Read())
+				{
+					cbNachrichtenVersion.Items.Add(drVersionen.GetString(0));	
+				}
+			}
+			finally
+			{
+				drVersionen.Close();
 			}
 		}
 

@@ -1320,10 +1320,14 @@ namespace EDIFACT
 				tbTaErstelldatum.Text = d.Date.ToShortDateString();
 				tbTaStatus.Text = EdifactEnums.TransaktionsStatus.Entwurf.ToString();
 				//Eintrag Referenz-Nummer
-				LaufendeNummer next = new LaufendeNummer(dbConn, true, Tables.Edifacttransaktionen.TableName, Tables.Edifacttransaktionen.TableName + "." + Tables.Edifacttransaktionen.aNummer.ColumnName,"1");
-				next.Save();
-				tbTaID.Text = next.Nummer;
-				tbTaBezeichnung.Text = Sprachtools.Translate("Transaktion{0}", next.Nummer);
+				if (String.IsNullOrEmpty(TA.Nummer))
+				{
+					LaufendeNummer next = new LaufendeNummer(dbConn, true, Tables.Edifacttransaktionen.TableName, Tables.Edifacttransaktionen.TableName + "." + Tables.Edifacttransaktionen.aNummer.ColumnName,"1");
+					next.Save();
+					TA.Nummer = next.Nummer;
+				}
+				tbTaID.Text = TA.Nummer;
+				tbTaBezeichnung.Text = Sprachtools.Translate("Transaktion{0}", TA.Nummer);
 				return;
 			}
 			else
@@ -1374,11 +1378,10 @@ namespace EDIFACT
 					{
 						ListViewItem item = new ListViewItem(new string[lvProfildaten.Columns.Count]);
 						item.SubItems[colPDNachrichtenPos.Index].Text = i.ToString();
-						// With loaded messages, row i takes the number of Nachricht[i], where i
-						// counts only within the current profile message. Fewer messages than i+1
-						// throw here.
-						if (Nachricht != null)
-							item.SubItems[colPDNachrichtenNr.Index].Text = Nachricht[i].Nummer;
+						// With loaded messages, each row takes the number of the message at its
+						// position in the whole list. Rows beyond the loaded messages show "0".
+						if (Nachricht != null && lvProfildaten.Items.Count < Nachricht.Length)
+							item.SubItems[colPDNachrichtenNr.Index].Text = Nachricht[lvProfildaten.Items.Count].Nummer;
 						else
 							item.SubItems[colPDNachrichtenNr.Index].Text = Sprachtools.Translate("0");
 						item.SubItems[colPDNachrichtenTyp.Index].Text = temp.SubItems[2].Text;
@@ -1553,10 +1556,11 @@ namespace EDIFACT
 						string index = tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Nummer].Text;
 						// The Nummer column of an UNH item holds the message's row position. That
 						// position picks both the assignment row in lvProfildaten and the matching
-						// entry in the nachricht array. The array must therefore hold at least as
-						// many entries as that index, or this line throws.
+						// entry in the nachricht array. Rows without a loaded message use the
+						// number shown in their "Nr" column.
 						objekt = EdifactParser.GetObjektFromCode(user, lvProfildaten.Items[int.Parse(index)].SubItems[colNachrichtenZuordnung.Index].Text);
-						EdifactFunktionen.nachrichtenReferenceNumber = Nachricht[int.Parse(index)].Nummer;
+						int nr = int.Parse(index);
+						EdifactFunktionen.nachrichtenReferenceNumber = (Nachricht != null && nr < Nachricht.Length && Nachricht[nr] != null) ? Nachricht[nr].Nummer : lvProfildaten.Items[nr].SubItems[colPDNachrichtenNr.Index].Text;
 					}
 					if (tlvEdifactStruktur.FocusedItem.Tag.Equals("segment"))
 					{
@@ -1720,12 +1724,11 @@ namespace EDIFACT
 					int temp = tbFehler.TextLength;
 					tbFehler.Text = tbFehler.Text + NeuerProtokollAbschnitt();
 					tbFehler.Text = tbFehler.Text + "Fehler: Es konnten nicht alle illegalen Zeichen ersetzt werden!\n";
-					// Colors the closing error block red. The following Text assignment replaces
-					// the whole content, so this coloring does not carry over to the final text.
-					tbFehler.Select(temp, tbFehler.TextLength - 1);
+					// Colors the closing error block red after the final text has been set.
+					tbFehler.Text = Sprachtools.Translate("{0}   Zeichen: {1}", new object[2]{tbFehler.Text, FehlerZeichen});
+					tbFehler.Select(temp, tbFehler.TextLength - temp);
 					tbFehler.SelectionColor = Color.Red;
 					tbFehler.Select(0, 0);
-					tbFehler.Text = Sprachtools.Translate("{0}   Zeichen: {1}", new object[2]{tbFehler.Text, FehlerZeichen});
 				}
 			}
 		}
@@ -1745,9 +1748,8 @@ namespace EDIFACT
 			progressValue = 1;
 			progressBar.Minimum = 0;
 			progressBar.Maximum = tlvEdifactStruktur.ItemsCount;			
-			// Starts at 20 within the range 0..ItemsCount. A tree with fewer than 20 items makes
-			// this assignment throw.
-			progressBar.Value = 20;
+			// Starts at 20 within the range 0..ItemsCount, or at the maximum for smaller trees.
+			progressBar.Value = Math.Min(20, progressBar.Maximum);
 		}
 
 		private void IncrementProgressBar()
@@ -1818,7 +1820,7 @@ namespace EDIFACT
 					}
 					else
 					{
-						if (TA.Interchange.Length > 0)
+						if (TA.Interchange != null && TA.Interchange.Length > 0)
 						{
 							MemoryStream strm = new MemoryStream(TA.Interchange);
 							strm.Position = 0;
@@ -1892,9 +1894,9 @@ namespace EDIFACT
 
 			for (int i = 0; i <= pos; i++)
 			{
-				// Every pass searches from the start, so this always finds the first occurrence
-				// whatever pos is.
-				start = tbEdifactNachricht.Text.IndexOf(searchElement);
+				// Each pass searches on from the previous match, so this finds the pos-th
+				// occurrence.
+				start = tbEdifactNachricht.Text.IndexOf(searchElement, i == 0 ? 0 : start + 1);
 			}
 
 			if (length == -1)
@@ -1928,10 +1930,12 @@ namespace EDIFACT
 			{
 				// Lines are written without line breaks between them, so the file holds the
 				// interchange as one continuous text.
-				StreamWriter wr = File.CreateText(tbTaDateiname.Text);
-				foreach (string line in tbEdifactNachricht.Lines)
-					wr.Write(line);
-				wr.Close();				
+				using (StreamWriter wr = File.CreateText(tbTaDateiname.Text))
+				{
+					foreach (string line in tbEdifactNachricht.Lines)
+						wr.Write(line);
+					wr.Close();
+				}
 				StatusÄndern(EdifactEnums.TransaktionsStatus.exportiert);
 				FenvitoEvents.Notification(Sprachtools.Translate("Der Exportvorgang war erfolgreich."), Sprachtools.Translate("Exportvorgang"));
 			}

@@ -108,11 +108,13 @@ namespace EDIFACT
                // add both values to the list
                qualifierListe.Add(code,cValue);
             }
+            sR.Close();
          }
          else
          {
             qualifierListe = null;
          }
+         reader.Close();
       }
 
       public string AktuellesDatum(string code,string qualifier,string msgVersion)
@@ -174,8 +176,6 @@ namespace EDIFACT
          if(formatSS.Length == 1)
             formatSS = "0" + formatSS;
    
-         datum = datum.Replace("CC",formatCY);
-         datum = datum.Replace("YY",formatCC);
          // MM can mean month or minute. It is treated as month only when it stands next to D or Y;
          // any other MM is filled with minutes at the end. So MMDDHHMM gives month, day, hour,
          // minute.
@@ -187,6 +187,8 @@ namespace EDIFACT
             datum = datum.Replace("YMM","Y" + formatMM);
          }
 
+         datum = datum.Replace("CC",formatCY);
+         datum = datum.Replace("YY",formatCC);
          datum = datum.Replace("DD",formatDD);
          datum = datum.Replace("HH",formatHH);
          datum = datum.Replace("MM",formatMI);
@@ -300,9 +302,11 @@ namespace EDIFACT
             // Only the first document found is used, even if the positions point to several
             // predecessors.
             returnValue = reader.GetInt32(0);   
+            reader.Close();
          }
          else
          {  // wenn der Einkaufsbeleg nicht von einer Bestellung kommt (es könnte auch vorher de Abnahme gewesen sein)
+             reader.Close();
              sql = @"SELECT DISTINCT bap."+Schema.Tables.Bestellungartikelpositionen.BestellungID.ColumnName+@" FROM "+Schema.Tables.Einkaufartikelpositionen.TableName+@" eap, "
                  + Schema.Tables.Bestellungartikelpositionen +@" bap WHERE eap." + Schema.Tables.Einkaufartikelpositionen.BelegID.ColumnName +@" = "+aktBelegID.ToString()
                  +@" AND eap."+Schema.Tables.Einkaufartikelpositionen.BestellungArtikelPositionenID.ColumnName+
@@ -311,9 +315,13 @@ namespace EDIFACT
             if(reader.Read())
             {
                returnValue = reader.GetInt32(0);   
+               reader.Close();
             }
             else
+            {
+               reader.Close();
                return -1;
+            }
          }
 
          IBeleg wBeleg = Belege.BelegLaden(user,returnValue);

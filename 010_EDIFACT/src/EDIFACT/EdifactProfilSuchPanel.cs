@@ -30,6 +30,7 @@ namespace EDIFACT
     private FenvitoVirtualListView lvProfil;
     private IContainer components;
     private string profilTyp = null;
+    private string filterTyp = null;
     private string profilName = null;
     private int profilID = 0;
     #endregion
@@ -44,7 +45,7 @@ namespace EDIFACT
     public string ProfilTyp
     {
       get { return profilTyp; }
-      set { this.profilTyp = value; }
+      set { this.profilTyp = value; this.filterTyp = value; }
     }
     
     public int ProfilID
@@ -66,6 +67,7 @@ namespace EDIFACT
     public EdifactProfilSuchPanel(string profilTyp)
     {
       this.profilTyp = profilTyp;
+      this.filterTyp = profilTyp;
       InitializeComponent();
     }
 
@@ -86,10 +88,10 @@ namespace EDIFACT
     {
       dbConn = User.Datenbankverbindung;
       string sql = "SELECT " + Edifactprofil.EdifactprofilID.ColumnName + ", " + Edifactprofil.aName.ColumnName + ", " + Edifactprofil.aTyp.ColumnName + " FROM " + Edifactprofil.TableName;
-      if (profilTyp != null)
+      if (filterTyp != null)
       {
         // Doubling single quotes keeps the value inside the SQL literal, so O'X becomes 'O''X'.
-        sql += " WHERE " + Edifactprofil.aTyp + " = '" + profilTyp.Replace("'", "''") + "'";
+        sql += " WHERE " + Edifactprofil.aTyp + " = '" + filterTyp.Replace("'", "''") + "'";
       }
       string sortFeld = Edifactprofil.EdifactprofilID.ColumnName;
       this.lvProfil.Init(dbConn, sql, sortFeld, 100);
@@ -100,8 +102,7 @@ namespace EDIFACT
         // int.Parse throws if the number column does not hold an integer.
         profilID = int.Parse(this.lvProfil.FocusedItem.SubItems[lviNummer.Index].Text);
         profilName = this.lvProfil.FocusedItem.SubItems[lviName.Index].Text;
-        // This overwrites the filter type, so later searches are limited to the type of the first
-        // row found.
+        // The filter type is kept separately, so later searches are not limited to this row's type.
         profilTyp = this.lvProfil.FocusedItem.SubItems[lviNachrichtenTyp.Index].Text;
       }
       // The count is taken after Init so it reflects the rows just loaded.
@@ -244,7 +245,8 @@ namespace EDIFACT
       EventArgs e
       )
     {
-      lblInfo.Text = Sprachtools.Translate("Profil {0} gewählt.", lvProfil.SelectedItems[0].SubItems[1].Text);
+      if (lvProfil.SelectedItems.Count > 0)
+        lblInfo.Text = Sprachtools.Translate("Profil {0} gewählt.", lvProfil.SelectedItems[0].SubItems[1].Text);
     }
 
     private void cobFilter_SelectedIndexChanged(

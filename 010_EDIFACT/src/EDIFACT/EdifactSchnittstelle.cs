@@ -81,11 +81,9 @@ namespace EDIFACT
 			this.rd = this.dbConn.getResultReaderEx(sql);
 
 			this.elemente = new TreeListViewItem("root");
-			string vorhBereich = ""; 
 			int vorhIndex = -1;
-			// Grouping only compares each row with the one before it. Since the query has no ORDER
-			// BY, rows with the same prefix that do not come next to each other create duplicate
-			// group nodes.
+			try
+			{
 			while(this.rd.Read())
 			{
 				string aInternebezeichnung = this.rd.GetString(Schema.Tables.Schnittstellendefinition.aInternebezeichnung.ColumnName);
@@ -96,14 +94,18 @@ namespace EDIFACT
 				{
 					position = aInternebezeichnung.Length;
 				}
-				// An empty prefix never matches vorhBereich, so each row with an empty prefix gets
-				// a group node of its own.
-				if(vorhBereich.Equals("") || !vorhBereich.Equals(aInternebezeichnung.Substring(0, position))) 
+				// A row joins the group node of its prefix wherever it stands in the result (the
+				// query has no order); an empty prefix gets a group node of its own.
+				vorhIndex = -1;
+				for (int i = 0; i < this.elemente.Items.Count; i++)
+					if (position > 0 && this.elemente.Items[i].SubItems[0].Text.Equals(aInternebezeichnung.Substring(0, position)))
+						vorhIndex = i;
+				if(vorhIndex == -1) 
 				{
 					TreeListViewItem   elementBereich = new TreeListViewItem(new String[]{"",""});
 					elementBereich.SubItems[0].Text = aInternebezeichnung.Substring( 0, position);
 					this.elemente.Items.Add(elementBereich);
-					vorhIndex++;
+					vorhIndex = this.elemente.Items.Count - 1;
 
 					TreeListViewItem elementDokument = new TreeListViewItem(new String[]{"", ""});
 
@@ -122,7 +124,11 @@ namespace EDIFACT
 					elementDokument.Tag = this.rd.GetString(Schema.Tables.Schnittstellendefinition.aBeschreibung.ColumnName);
 					this.elemente.Items[vorhIndex].Items.Add(elementDokument);
 				}
-                vorhBereich = this.rd.GetString(Schema.Tables.Schnittstellendefinition.aInternebezeichnung.ColumnName).Substring(0, position);
+			}
+			}
+			finally
+			{
+				this.rd.Close();
 			}
 		}
 	}

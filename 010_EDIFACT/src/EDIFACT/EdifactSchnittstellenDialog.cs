@@ -204,6 +204,7 @@ namespace EDIFACT
                 lvi.SubItems[(int) colID.Index].Text = reader.GetString(Schema.Tables.Schnittstellendefinition.SchnittstellendefinitionID.ColumnName);
                 this.lvSchnittstelle.Items.Add(lvi);
             }
+            reader.Close();
         }
         private void initNachrichtenTypen()
         {
@@ -220,6 +221,7 @@ namespace EDIFACT
                 lvi.SubItems[(int) colNachrichtenVersion.Index].Text = reader.GetString(Schema.Tables.Edifactmessage.aVersion.ColumnName);
                 this.lvNachrichtenTypen.Items.Add(lvi);
             }
+            reader.Close();
         }
 
         /// <summary>

@@ -171,7 +171,7 @@ namespace EDIFACT
         // The ID follows whatever text the number box holds at validation.
         this.profilID = int.Parse(tbNummer.Text);
       }
-      catch (ApplicationException)
+      catch (Exception)
       {
         this.profilID = -1;
         throw;

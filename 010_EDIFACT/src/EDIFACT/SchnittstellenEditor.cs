@@ -228,7 +228,7 @@ namespace EDIFACT {
 					}
           else if (field.Name.Equals("ArtikelPositionen"))
           {
-            infos = new Metadaten(typeof(BelegeModul.ArtikelPositionsCollection), baseTypen);
+            infos = new Metadaten(typeof(BelegeModul.IArtikelPosition), baseTypen);
           }
           else
           {
@@ -549,6 +549,7 @@ namespace EDIFACT {
 							// on the path are still skipped further down.
 							Metadaten refInfos = new Metadaten(arrayType, infos.felder);
 							ReadFieldInfos(refInfos, childNode, id);
+							refInfos.felder.RemoveAt(refInfos.felder.Count-1);
 						}
 					}
 					else
@@ -632,6 +633,7 @@ namespace EDIFACT {
 							node.Nodes.Add(childNode);
 							Metadaten refInfos = new Metadaten(arrayType, infos.felder);
 							ReadFieldInfos(refInfos, childNode, id);
+							refInfos.felder.RemoveAt(refInfos.felder.Count-1);
 						}
 					}
 					else

@@ -250,6 +250,7 @@ namespace EDIFACT.Tools
 		private void InitVerzeichnis()
 		{
 			this.tbVerzeichnis.Text = this.pathVerzeichnisse;
+			lvNachrichtenVersionen.Items.Clear();
 
 			// pathVerzeichnisse must name an existing folder, or GetDirectories throws.
 			DirectoryInfo di = new  DirectoryInfo(pathVerzeichnisse);
@@ -277,6 +278,8 @@ namespace EDIFACT.Tools
 		/// </summary>
 		private void MessageInsert()
 		{
+			if (pathVerzeichnisse.Length == 0)
+				return;
 			DirectoryInfo di = new  DirectoryInfo(pathVerzeichnisse);
 
 			DirectoryInfo[] dix = di.GetDirectories();
@@ -284,9 +287,8 @@ namespace EDIFACT.Tools
 			{
 				// The ISO9735 folder is always imported, whatever is selected; other folders only
 				// when their list item is selected. Item tags hold only the first four characters
-				// of a folder name, so this lookup by full name expects four-character folder
-				// names.
-				if (d.Name.Equals("ISO9735") || this.lvNachrichtenVersionen.FindByTag(d.Name).Selected)
+				// of a folder name, so this lookup uses those first four characters.
+				if (d.Name.Equals("ISO9735") || (!d.Name.StartsWith("ISO") && this.lvNachrichtenVersionen.FindByTag(d.Name.Substring(0,4)).Selected))
 				{
 					string version = "";
 					// ISO9735 is stored under version "RAHM" and has no messages step, only
@@ -307,6 +309,7 @@ namespace EDIFACT.Tools
 								StreamReader dr = File.OpenText(fid.FullName);
 								string inhalt = dr.ReadToEnd();
 								dr.Close();
+								bout.Close();
 								// Rewrites the declared encoding name in the text; the bytes are
 								// then taken with the system default code page.
 								inhalt = inhalt.Replace("ISO-8859-15", "UTF-8");
@@ -329,6 +332,7 @@ namespace EDIFACT.Tools
 							// without the text rewrite used for messages.
 							byte[] datei = new byte[rein.BaseStream.Length];
 							rein.BaseStream.Read(datei, 0, Convert.ToInt32(rein.BaseStream.Length));
+							rein.Close();
 							WindowsControlLibrary.Parameter[]  sqlParam = { new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactsegment.aTag.ColumnName, fid.Name.Substring(0, 3)),
 																		new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactsegment.aVersion.ColumnName, version),
 																		new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactsegment.bLobsegment.ColumnName, (object)datei) };
@@ -343,6 +347,7 @@ namespace EDIFACT.Tools
 						StreamReader rein = new StreamReader(fid.FullName);
 						byte[] datei = new byte[rein.BaseStream.Length];
 						rein.BaseStream.Read(datei, 0, Convert.ToInt32(rein.BaseStream.Length));
+						rein.Close();
 						// The qualifier code is the first four characters of the file name.
 						WindowsControlLibrary.Parameter[] sqlParam = { new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactqualifier.aCode.ColumnName, fid.Name.Substring(0, 4)),
 																	 new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactqualifier.aVersion.ColumnName, version),

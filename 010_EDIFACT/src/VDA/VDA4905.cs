@@ -676,7 +676,15 @@ namespace VDA
 			if(File.Exists(filename))
 			{
 				this.filename=filename;
-				return this.LoadFromReader(new StreamReader(filename));
+				StreamReader sr=new StreamReader(filename,System.Text.Encoding.GetEncoding("iso-8859-1"));
+				try
+				{
+					return this.LoadFromReader(sr);
+				}
+				finally
+				{
+					sr.Close();
+				}
 			}
 			else
 				return Sprachtools.Translate("Datei {0} konnte nicht zum Lesen geöffnet werden.",filename);
@@ -693,10 +701,10 @@ namespace VDA
 
 		private string LoadFromReader(StreamReader sr)
 		{
-			// Resets state so an object can load several files in turn. aufträge is not reset
-			// here, so order lists keep records from earlier loads.
+			// Resets state so an object can load several files in turn.
 			this.vorsatz=null;
 			this.ordnungssätze=new SortedList<string,List<IVDA4905Ordnungssatz>>();
+			this.aufträge=new SortedList<UInt64,List<IVDA4905Ordnungssatz>>();
 			this.nachsatz=null;
 			this.ok=false;
 			string meldungen="";
@@ -1420,8 +1428,7 @@ namespace VDA
 		/// <summary>
 		/// Returns the Monday of ISO week kw. January 4th always lies in week 1; i is the offset
 		/// from January 4th's weekday to Thursday, with Sunday mapped to -3. Example: 2021, Jan 4
-		/// is Monday, i=3, week 1 gives Jan 1 + 7-1+3 = Jan 10, so the result is the Monday one
-		/// week later than expected only if i is read this way; callers add 6 days for the week's
+		/// is Monday, i=3, week 1 gives Jan 1 + 7-7+3 = Jan 4; callers add 6 days for the week's
 		/// end.
 		/// </summary>
 		private static DateTime ErsterTagDerWoche(int jahr,int kw)
@@ -1429,7 +1436,7 @@ namespace VDA
 			int i=4-(int) new DateTime(jahr,1,4).DayOfWeek;
 			if(i==4)
 				i=-3;
-			return (new DateTime(jahr,1,1)).AddDays(7*kw-1+i);
+			return (new DateTime(jahr,1,1)).AddDays(7*kw-7+i);
 		}
 	}
 }

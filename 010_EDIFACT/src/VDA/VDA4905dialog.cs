@@ -93,7 +93,13 @@ namespace VDA
                     kundenID = 0;
                     ucKunde.Kunde = new KundenModul.Kunden(gpID);                    
                 }
-                catch { }
+                catch
+                {
+                    kundenID = 0;
+                    ucKunde.Kunde = null;
+                    base.OkButton.Enabled = false;
+                    tbMeldungen.Text = KundeAuswählenText;
+                }
             }
             // No customer was found or it could not be loaded, so the dialog starts without a
             // customer and the OK button stays off.

@@ -136,9 +136,9 @@ namespace VDA {
 									meldung = Sprachtools.Translate("Lieferadresse nicht gefunden (Code Werk: {0}, Abladestelle {1})",satz.WerkKunde,satz.Abladestelle);
 									meldungGesamt += meldung + "\r\n";
 									satz.Meldung = meldung;
-									// Stops processing the remaining records of this order; the
-									// obsolete-line cleanup below still runs.
-									break;
+									// Skips only this record; the remaining records of this order
+									// are still processed and the obsolete-line cleanup below runs.
+									continue;
 								}
 							}
 
@@ -331,7 +331,7 @@ namespace VDA {
 					neueAp.Zeichnungsnummer = artikel.BasisArtikel.Zeichnungsnummer;
 				}
 				// Prices are only looked up for article IDs above 1.
-				if (neueAp.ArtikelID > 1) {
+				if (neueAp.ArtikelID > 1 && neueAp.Artikel.BasisArtikel != null) {
 					ArtikelModul.Rabatte.RabattCollection rabatte = ArtikelModul.Rabatte.RabattCollection.BelegPositionsrabatte(
 						neueAp,
 						((neueAp.Artikel.BasisArtikel.FaktorEkZuVK > 0)? 1 / neueAp.Artikel.BasisArtikel.FaktorEkZuVK : 0)*(decimal)ad.Menge,

@@ -140,7 +140,8 @@ namespace FiBuModul
 
 		protected override bool Suchen()
 		{
-			BWAaufbauFormular suchform = new BWAaufbauFormular(this.User, true);
+			using (BWAaufbauFormular suchform = new BWAaufbauFormular(this.User, true))
+			{
 
 			if (suchform.ShowDialog() == DialogResult.OK)
 			{
@@ -159,6 +160,7 @@ namespace FiBuModul
 			}
 
 			return false;
+			}
 		}
 		#endregion
 	}

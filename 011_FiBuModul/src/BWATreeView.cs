@@ -200,9 +200,8 @@ namespace FiBuModul
             catch (Exception ex)
                 {
                 FenvitoEvents.Notification(ex);
-                // The exception is shown here and rethrown, so DeleteSelected catches it and shows
-                // it a second time.
-                throw ex;
+                // The exception is shown here once, and the node stays in the tree.
+                return false;
                 }
             }
 
@@ -258,6 +257,7 @@ namespace FiBuModul
             catch (ApplicationException ex)
                 {
                 FenvitoEvents.Notification(ex);
+                e.CancelEdit = true;
                 // After a failed rename the label opens for editing again so the user can correct
                 // the name.
                 e.Node.BeginEdit();

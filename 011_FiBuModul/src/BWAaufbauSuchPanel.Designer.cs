@@ -137,11 +137,14 @@ namespace FiBuModul
                 Suchen();
 
                 treeView.ExpandAll();
-                treeView.EndUpdate();
             }
             catch (Exception ex)
             {
                 WindowsControlLibrary.FenvitoEvents.Notification(ex);
+            }
+            finally
+            {
+                treeView.EndUpdate();
             }
         }
 

@@ -57,7 +57,8 @@ namespace FiBuModul
 		
 		/// <summary>
 		/// A top-level name is returned as it is; otherwise it is prefixed with the name of the
-		/// level-two row that has the same gruppeID1 and gruppeID2. Example: "Personal" under
+		/// level-two row that has the same gruppeID1 and gruppeID2 (a level-two name with the name of
+		/// its top-level row). Example: "Personal" under
 		/// "Kosten" gives "Kosten \ Personal".
 		/// </summary>
 		public string VollBezeichnung
@@ -67,7 +68,7 @@ namespace FiBuModul
 				string VollBez = bezeichnung;
 				if (GruppeID2 == 0 && GruppeID3 ==0 && GruppeID4 == 0 && GruppeID5 == 0)
 					  return VollBez;
-				string Group1 = dbConn.gettext("select aBezeichnung from BWAaufbau where gruppeID1 ="+GruppeID1+" and gruppeID2 = "+GruppeID2+" and GruppeID3 =0 and GruppeID4 =0 and GruppeID5 =0");
+				string Group1 = dbConn.gettext("select aBezeichnung from BWAaufbau where gruppeID1 ="+GruppeID1+" and gruppeID2 = "+(GruppeID3 == 0 ? 0 : GruppeID2)+" and GruppeID3 =0 and GruppeID4 =0 and GruppeID5 =0");
 				VollBez = Group1 +" "+ Separators[0] + " " +VollBez;
 				// Trim removes separator characters only at the very ends of the string.
 				VollBez = VollBez.Trim(Separators);
@@ -318,6 +319,7 @@ namespace FiBuModul
 				// IsNew and Modified are set only after the commit succeeds; on failure the insert
 				// is rolled back and the exception passes on.
 				dbConn.Commit();
+				bezeichnung = bez;
 				isnew = true;
 				modified = true;
 			}
@@ -364,6 +366,7 @@ namespace FiBuModul
 			}
 			catch (FenvitoDuplicateEntryException)
 			{
+				dbConn.Rollback();
 				// A duplicate key is reported as an already used position number.
 				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("BWA-Positionsnummer schon vergeben!"));
 			}
@@ -612,6 +615,12 @@ namespace FiBuModul
 			return new DataRowLocker(Benutzerverwaltung.User.Current, "BWAaufbau", "BWApositionID", this.ID);
 		}
 		
+		private decimal SummeLaden(string sql)
+		{
+			string summe = dbConn.gettext(sql);
+			return summe == null ? 0 : decimal.Parse(summe);
+		}
+		
 		/// <summary>
 		/// Revenue is credit minus debit (Haben − Soll), summed over the period ids vonID to bisID
 		/// inclusive, for accounts linked to this position in the current chart of accounts. No
@@ -727,20 +736,20 @@ namespace FiBuModul
 		{
 			if (GruppeID2 == 0)
 			{
-				return decimal.Parse(dbConn.gettext("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + this.GruppeID1));
+				return SummeLaden("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + this.GruppeID1);
 			}
 			else if (GruppeID3 == 0)
 			{
-				return decimal.Parse(dbConn.gettext("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + this.GruppeID1 + " and  GruppeID2 =" +this.GruppeID2));
+				return SummeLaden("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + this.GruppeID1 + " and  GruppeID2 =" +this.GruppeID2);
 			}
 			else if (GruppeID4 == 0)
 			{
-				return decimal.Parse(dbConn.gettext("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + this.GruppeID1 + " and  GruppeID2 =" +this.GruppeID2 +" and  GruppeID3 =" +this.GruppeID3));
+				return SummeLaden("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + this.GruppeID1 + " and  GruppeID2 =" +this.GruppeID2 +" and  GruppeID3 =" +this.GruppeID3);
 			}
 			else if (GruppeID5 == 0)
 			{
-				return decimal.Parse(dbConn.gettext("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + this.GruppeID1 + " and  GruppeID2 =" +this.GruppeID2 +" and  GruppeID3 =" +this.GruppeID3 +
-				                                    " and  GruppeID4 =" +this.GruppeID4));
+				return SummeLaden("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + this.GruppeID1 + " and  GruppeID2 =" +this.GruppeID2 +" and  GruppeID3 =" +this.GruppeID3 +
+				                                    " and  GruppeID4 =" +this.GruppeID4);
 			}
 			else 
 				return wert1;

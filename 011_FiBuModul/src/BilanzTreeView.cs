@@ -79,6 +79,7 @@ namespace FiBuModul
 		#region neuer Bereich
 		private void TreeItemContext_NewRoot(object sender, EventArgs e)
 		{
+			this.SelectedNode = null;
 			InsertNode("Neuer Stamm", 0);
 		}
 		#endregion
@@ -181,10 +182,10 @@ namespace FiBuModul
 			{
 				try
 				{
-					 // The database row is deleted first; if that throws, the node stays in the
-					 // tree.
-					 this.DeleteNode(this.SelectedNode);
-					 this.SelectedNode.Remove();
+					 // The node leaves the tree only when the database row was deleted; a position
+					 // still in use stays visible.
+					 if (this.DeleteNode(this.SelectedNode))
+						 this.SelectedNode.Remove();
 				}
 				catch (Exception exc)
 				{
@@ -254,20 +255,20 @@ namespace FiBuModul
 
 		#region Einzelnen Knoten löschen
 		/// <summary>
-		/// Reports the error and rethrows it, so DeleteSelected does not remove the node from the
-		/// tree.
+		/// Reports an error once and returns false, so DeleteSelected does not remove the node from
+		/// the tree.
 		/// </summary>
-		private void DeleteNode(TreeNode node)
+		private bool DeleteNode(TreeNode node)
 		{
 			try
 			{
 				 // Löschen des Knotens in der DB
-				Löschen((int) node.Tag);
+				return Löschen((int) node.Tag);
 			}
 			catch (Exception  exc)
 			{
 				FenvitoEvents.Notification(exc);
-				throw exc;
+				return false;
 			}
 		}
 		#endregion

@@ -126,6 +126,7 @@ namespace FiBuModul {
 						gruppe1Node = new TreeNode(this.zdtBilanz.GetString("aBezeichnung"));
 						gruppe1Node.Tag = this.zdtBilanz.GetInt32("BilanzpositionID");
 						treeView.Nodes.Add(gruppe1Node);
+						gruppe2Node = gruppe1Node;
 					}
 					else if (gruppeID2 != this.zdtBilanz.GetInt32("GruppeID2")) {
 						gruppe2Node = new TreeNode(this.zdtBilanz.GetString("aBezeichnung"));

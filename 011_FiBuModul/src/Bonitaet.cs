@@ -202,7 +202,7 @@ namespace FiBuModul
               new Parameter("fpKreditLimit", this.Kreditlimit),
               new Parameter("fpKreditAuskunft", this.KreditAuskunft),
               new Parameter("aUmsatzJahr", this.UmsatzJahr),
-              new Parameter("MitarbID", iMitaMenge),
+              new Parameter("MitarbID", DB_Connection.NullsafeInt(iMitaMenge)),
               new Parameter("aHandelsRegNr", this.HandelsRegNr),
               new Parameter("aBoniInfo", this.BoniInfo));
         return;
@@ -217,7 +217,7 @@ namespace FiBuModul
         new Parameter("fpKreditLimit", this.Kreditlimit),
         new Parameter("fpKreditAuskunft", this.KreditAuskunft),
         new Parameter("aUmsatzJahr", this.UmsatzJahr),
-        new Parameter("MitarbID", iMitaMenge),
+        new Parameter("MitarbID", DB_Connection.NullsafeInt(iMitaMenge)),
         new Parameter("aHandelsRegNr", this.HandelsRegNr),
         new Parameter("aBoniInfo", this.BoniInfo)
       );

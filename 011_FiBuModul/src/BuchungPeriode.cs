@@ -221,10 +221,9 @@ namespace FiBuModul
                 if(dbConn!=null)
                 {
                     // Counts cash sheets in this period that are still open or have unposted cash
-                    // receipts. Because of the GROUP BY, the first group's count is read, and no
-                    // row at all leaves the result at 0.
+                    // receipts. One count covers all such sheets, and no match gives 0.
                     blaetter=dbConn.gettext(
-                        "select count(distinct(kb.KassenblattID)) from kassenblatt kb join kassenbeleg e  on kb.KassenblattID = e.KassenblattID  where (e.bVerbucht = 0 or kb.bAbgeschlossen = 0) and periodeID="+periodeID+" group by e.KassenblattID");
+                        "select count(distinct(kb.KassenblattID)) from kassenblatt kb join kassenbeleg e  on kb.KassenblattID = e.KassenblattID  where (e.bVerbucht = 0 or kb.bAbgeschlossen = 0) and periodeID="+periodeID);
                 }
                 if(blaetter!=null)
                 {
@@ -634,6 +633,8 @@ namespace FiBuModul
 						new Parameter("eStatus", BPStatus.Kein.ID), 
 						new Parameter("bGesperrt", true),
 						new Parameter("eJahresabschluss", Jahresabschluss.Vorläufig));
+					// Writes the closed month's status again after the bulk update.
+					act.Save();
 				// Moves the fiscal year parameters to start the day after the old year end. The
 				// follow-up period then takes the new year's JahrID before it creates its own
 				// follow-up period.

@@ -1204,6 +1204,7 @@ namespace FiBuModul
             
 				modified = false ;
 				isNew = false ;
+				dateBeginnGeändert = false ;
 
 
 				staticParameter = this ;
@@ -1723,6 +1724,7 @@ namespace FiBuModul
 			}
 			catch (FenvitoDuplicateEntryException)
 			{
+				dbConn.Rollback() ;
 				throw new ApplicationException (Sprachtools.Translate ("Fehler beim Speichern der Nummer aufgetreten!")) ;
 			}
 			catch (Exception ex)

@@ -363,6 +363,12 @@ namespace FiBuModul
                 throw new FenvitoIllegalOperationException(Sprachtools.Translate("Sie haben noch keinen vorläufigen Jahreswechsel durchgeführt!"));
             }
 
+            JahrTyp altJahrTyp = this.JahrTyp;
+            Jahresabschluss altJahresabschluss = this.Jahresabschluss;
+            FenvitoDate altDateAbschluss = this.DateAbschluss;
+            int altAbschlussBearbeiterID = this.AbschlussBearbeiterID;
+            int altLtzBuchungID = this.LtzBuchungID;
+
             this.JahrTyp = JahrTyp.Vorjahr;
             this.Jahresabschluss = Jahresabschluss.Endgültig;
             // The closing date comes from the database server via GetDate, not from the local
@@ -391,9 +397,14 @@ namespace FiBuModul
             }
             catch (Exception e)
             {
-                // The fields set above are not reset, so after a rollback this object holds
-                // final-close values that are not in the database.
+                // The fields set above are reset, so after a rollback this object again holds
+                // the values that are in the database.
                 this.dbConn.Rollback();
+                this.JahrTyp = altJahrTyp;
+                this.Jahresabschluss = altJahresabschluss;
+                this.DateAbschluss = altDateAbschluss;
+                this.AbschlussBearbeiterID = altAbschlussBearbeiterID;
+                this.LtzBuchungID = altLtzBuchungID;
                 throw (e);
             }
         }

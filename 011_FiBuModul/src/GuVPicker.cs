@@ -88,21 +88,22 @@ namespace FiBuModul {
 		}
 
 		protected override bool Suchen() {
-			FiBuModul.GuVSuchDialog dlg = new GuVSuchDialog(this.User);
+			using (FiBuModul.GuVSuchDialog dlg = new GuVSuchDialog(this.User)) {
 
-			if (dlg.ShowDialog() == DialogResult.OK) {
-				try {
-					this.GuVPosition = dlg.AusgewähltePosition;
+				if (dlg.ShowDialog() == DialogResult.OK) {
+					try {
+						this.GuVPosition = dlg.AusgewähltePosition;
+					}
+					catch (InvalidOperationException ex) {
+						FenvitoEvents.Notification(ex);
+					}
+					// Returns true once the dialog is confirmed, even if taking over the selection
+					// threw.
+					return true;
 				}
-				catch (InvalidOperationException ex) {
-					FenvitoEvents.Notification(ex);
+				else {
+					return false;
 				}
-				// Returns true once the dialog is confirmed, even if taking over the selection
-				// threw.
-				return true;
-			}
-			else {
-				return false;
 			}
 		}
 	}

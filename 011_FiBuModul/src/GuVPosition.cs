@@ -94,10 +94,6 @@ namespace FiBuModul
 			dbConn = user.Datenbankverbindung;
 			isNew=true;
 			modified=true;
-			// Creating the object already writes a guv row with the still unset Betrag and
-			// Bezeichnung.
-			dbConn.InsertValues("guv",new Parameter("fpBetrag",Betrag),
-								new Parameter("aBezeichnung",Bezeichnung));
 		}
 
 		///<summary> Datensatz laden ueber entsprechende ID
@@ -108,10 +104,9 @@ namespace FiBuModul
 		{
 			this.user=user;
 			dbConn = user.Datenbankverbindung;
-			// A record loaded from the database is still flagged as new and modified, so Reject on
-			// it calls Delete.
-			isNew=true;
-			modified=true;
+			// A record loaded from the database is neither new nor modified.
+			isNew=false;
+			modified=false;
 			GuVPositionID=id;
 			// The ID is concatenated into the SQL text; it is an int, so only a number can end up
 			// in the query.
@@ -145,7 +140,7 @@ namespace FiBuModul
 			{
 				//Datensatz aus der DB löschen
 				dbConn.nonquery("Delete " +
-					" from guv "+
+					" from guvpositionen "+
 					" where GuVPositionID="+ID);
 				deleted=true;
 			}

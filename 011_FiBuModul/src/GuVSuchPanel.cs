@@ -24,6 +24,7 @@ namespace FiBuModul
         private System.Windows.Forms.ColumnHeader chGuVPos;
 
         private int displayMax = 5000;
+        private readonly Font fettSchrift = new Font("Arial", 12F, FontStyle.Bold, GraphicsUnit.Pixel, ((byte)(0)));
         public GuVSuchPanel()
         {
             InitializeComponent();
@@ -88,6 +89,7 @@ namespace FiBuModul
                 {
                     components.Dispose();
                 }
+                fettSchrift.Dispose();
 
             }
             base.Dispose(disposing);
@@ -234,7 +236,7 @@ namespace FiBuModul
                 if (results2.Count > 1)
                 {
                     lvGuVListView.Items.Add(item);
-                    item.Font = new Font("Arial", 12F, FontStyle.Bold, GraphicsUnit.Pixel, ((byte)(0)));
+                    item.Font = fettSchrift;
                     foreach (System.Collections.IList l2 in results2)
                     {
                         ListViewItem item2 = new ListViewItem();
@@ -249,7 +251,7 @@ namespace FiBuModul
                     item.SubItems.Add(l[3].ToString());
                     item.Tag = l[0].ToString(); ;
                     lvGuVListView.Items.Add(item);
-                    item.Font = new Font("Arial", 12F, FontStyle.Bold, GraphicsUnit.Pixel, ((byte)(0)));
+                    item.Font = fettSchrift;
                 }
 
             }

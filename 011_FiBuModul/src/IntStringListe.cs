@@ -105,7 +105,10 @@ namespace FiBuModul
           {
             int2string.Add(rd.GetInt32(idrow), rd.GetString(bezeichnungrow));          
           }
-          string2int.Add(rd.GetString(bezeichnungrow), rd.GetInt32(idrow));
+          if (!string2int.ContainsKey(rd.GetString(bezeichnungrow)))
+          {
+            string2int.Add(rd.GetString(bezeichnungrow), rd.GetInt32(idrow));
+          }
 
           return rd.GetInt32(idrow);
         }

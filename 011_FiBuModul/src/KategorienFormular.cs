@@ -236,8 +236,9 @@ namespace FiBuModul
 			try
 			{
 				// Formular zur Selektion eines Sachkontos
-				SachKontoFormular frmKonten = new SachKontoFormular
-					(User.Current, true, "");
+				using (SachKontoFormular frmKonten = new SachKontoFormular
+					(User.Current, true, ""))
+				{
 				// Sachkonto vergeben
 				if(frmKonten.ShowDialog() == DialogResult.OK)
 				{
@@ -262,6 +263,7 @@ namespace FiBuModul
 						tmpKto.KategorieID = aktPosition.ID;
 						tmpKto.Save();
 					}
+				}
 				}
 
 				// The list is reloaded even when the selection dialog was cancelled.

@@ -145,7 +145,8 @@ namespace FiBuModul
 
 		protected override bool Suchen()
 		{
-			KategorienFormular dlg = new KategorienFormular(User, true);
+			using (KategorienFormular dlg = new KategorienFormular(User, true))
+			{
 
 			if (dlg.ShowDialog() == DialogResult.OK)
 			{
@@ -163,6 +164,7 @@ namespace FiBuModul
 			}
 
 			return false;
+			}
 		}
 	}
 }

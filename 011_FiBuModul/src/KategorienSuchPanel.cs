@@ -120,11 +120,14 @@ namespace FiBuModul
 				// keeps that selection.
 				Suchen();
 				treeView.CollapseAll();
-				treeView.EndUpdate();
 			}
 			catch(Exception ex)
 			{
 				FenvitoEvents.Notification(ex);
+			}
+			finally
+			{
+				treeView.EndUpdate();
 			}
 		}
 

@@ -78,8 +78,8 @@ namespace FiBuModul
             }
 
 
-            // The difference for fpSaldo2Vorjahr is written here, but it is not folded into its
-            // base value in PostSave nor cleared in ResetDiff.
+            // The difference for fpSaldo2Vorjahr is written here, folded into its base value in
+            // PostSave and cleared in ResetDiff.
             if (saldo2VorJahrDiff!= 0)
             {
                 sb.AppendFormat(f, "fpSaldo2Vorjahr", saldo2VorJahrDiff.ValueToDBValue());
@@ -112,6 +112,7 @@ namespace FiBuModul
             planGesamtBase += planGesamtDiff;
             planVorjahrBase += planVorjahrDiff;
             planAktJahrBase += planAktJahrDiff;
+            saldo2VorJahrBase += saldo2VorJahrDiff;
 
             eröffnungswertBase += eröffnungswertDiff;
             umsatzSollGesamtBase += umsatzSollGesamtDiff;
@@ -130,6 +131,7 @@ namespace FiBuModul
 
               planAktJahrDiff = 0;
             
+            saldo2VorJahrDiff = 0;
             eröffnungswertDiff = 0;
             umsatzSollGesamtDiff = 0;
             umsatzHabenGesamtDiff = 0;

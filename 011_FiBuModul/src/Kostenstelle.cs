@@ -186,6 +186,7 @@ namespace FiBuModul
         /// </summary>
         public Kostenstelle(Kostenstelle aktKostenstelle)
         {
+            user = aktKostenstelle.user;
             dbConn = aktKostenstelle.dbConn;
             Bezeichnung = aktKostenstelle.Bezeichnung;
             Beschreibung = aktKostenstelle.Beschreibung;
@@ -325,7 +326,7 @@ namespace FiBuModul
                 }
                 // Must be the last fragment, so there is always a trailing comma to strip, even
                 // when no difference was appended.
-                sb.AppendFormat(f, "VersionHash", 1);
+                sb.AppendFormat(f, "VersionHash", "VersionHash+1");
                 sb.Length -= 1; //letztes Komma entfernen
 
                 dbConn.nonquery(sb.Append("\r\n WHERE KostenstelleID=" + kostenstelleID).ToString());

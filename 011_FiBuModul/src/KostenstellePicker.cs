@@ -64,17 +64,16 @@ namespace FiBuModul
 			}
 			set 
 			{ 
-				// Assigned and announced before the active check, so an inactive entry stays
-				// selected even though an exception is thrown.
+				// The active check runs before the entry is assigned and announced.
+				if (value != null && !value.Aktiv && this.kstValidieren)
+				{
+					throw new System.InvalidOperationException(Sprachtools.Translate("{0} darf nicht verwendet werden.", this.typ.Bezeichnung));
+				}
 				this.kst = value;
 				this.OnAuswahlGeändert(); 
 
 				if (value != null)
 				{
-					if (!this.kst.Aktiv && this.kstValidieren)
-					{
-						throw new System.InvalidOperationException(Sprachtools.Translate("{0} darf nicht verwendet werden.", this.typ.Bezeichnung));
-					}
 					this.tbNummer.Text = value.Nummer.ToString();
 					this.tbBezeichnung.Text = value.Bezeichnung;
 				}
@@ -177,10 +176,13 @@ namespace FiBuModul
 			else
 				throw new InvalidOperationException("Unbekannter Pickertyp [FiBuModul.KstKtrTyp]");
 
-			if (suchform.ShowDialog() == DialogResult.OK)
+			using (suchform)
 			{
-				this.Kostenstelle = suchform.GewählteKstKtr;
-				return true;
+				if (suchform.ShowDialog() == DialogResult.OK)
+				{
+					this.Kostenstelle = suchform.GewählteKstKtr;
+					return true;
+				}
 			}
 
 			return false;
@@ -203,9 +205,10 @@ namespace FiBuModul
 			} 
 			catch (ApplicationException)
 			{
-				// Clears the field directly without an event and rethrows only when validation is
+				// Clears the field, raises the change event and rethrows only when validation is
 				// on; otherwise an unknown number is silently dropped.
 				this.kst	= null;
+				this.OnAuswahlGeändert();
 				if( this.kstValidieren )
 				{
 					throw;

@@ -1379,10 +1379,13 @@ namespace FiBuModul {
 				this.ucBetragFolge.Betrag = ((aktKostenstelleKonto.UmsatzHabenFolgePeriode) - (aktKostenstelleKonto.UmsatzSollFolgePeriode));
 				this.ucBetragLtzMon.Betrag    = ((aktKostenstelleKonto.UmsatzHabenLMVorJahr)  - (aktKostenstelleKonto.UmsatzSollLMVorJahr));
 				this.ucBetragVJahr.Betrag    = ((aktKostenstelleKonto.UmsatzHabenVorJahr)     - (aktKostenstelleKonto.UmsatzSollVorJahr));
-				// Any exception here is swallowed, including a null assignment, so the account
-				// balance fields keep whatever they showed before.
+				// Any exception here, including a null assignment, clears the account balance
+				// fields and is reported.
 				this.ucBetragVVJahr.Betrag   = ((aktKostenstelleKonto.Saldo2VorJahr));
-			} catch {}
+			} catch(Exception ex) {
+				LeereMaskeLaden(this.gbSaldoKonto);
+				FenvitoEvents.Notification(ex.Message);
+			}
 		}
 
 		protected override void Editiermodus(bool editable) {
@@ -1530,6 +1533,8 @@ namespace FiBuModul {
 				this.inserting = true;
 				this.ucSuchPanel.KostenstelleListView.InsertNewItem(aktKostenstelle.ID);
 				this.ucSuchPanel.KontenListView.Items.Clear();
+				aktKostenstelleKonto = null;
+				aktSachKonto         = null;
 				this.inserting = false;
 
 				Editiermodus(true);
@@ -1575,6 +1580,8 @@ namespace FiBuModul {
 				this.tbPlanAktJahrKst.Protected = true;
 				this.tbPlanGesamtKst.Protected = true;
 				this.tbEröffnungKst.Protected = true;
+				this.tbLohnkostenZuschlagsSatz.Protected = true;
+				this.ucKostenbereich.Protected = true;
 
 				tbEröffnung.Focus();
 

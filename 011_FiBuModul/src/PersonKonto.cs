@@ -292,8 +292,6 @@ namespace FiBuModul
                 throw new ApplicationException(Sprachtools.Translate("Die Buchungsperiode ist bereits abgeschlossen"));
             }
 
-            this.QueryEditmode();
-
             // In the last month of the previous year, or during a provisional year-end closing, a
             // turnover reversal also changes the carry-forward through SaldenvortragLöschen. That
             // call locks, saves and releases the record on its own before the turnover buckets
@@ -302,6 +300,8 @@ namespace FiBuModul
             {
                 this.SaldenvortragLöschen(betrag, kontoSeite, buchPeriode);
             }
+
+            this.QueryEditmode();
 
             // This mirrors the branch structure of UmsatzBuchen with subtraction, so a reversal
             // with the same amount, side and period undoes a posting. Both methods must be changed
@@ -973,9 +973,11 @@ namespace FiBuModul
         /// </summary>
         public void Delete()
         {
-            // The record is locked before the usage check. The lock is not released here, either
-            // on success or when the exception is thrown.
+            // The record is locked before the usage check. The lock is released afterwards, both
+            // on success and when the exception is thrown.
             this.QueryEditmode();
+            try
+            {
             // Zuerst prüfen, ob das Konto bereits verwendet wird, und nur im Notfall löschen
             if (this.KontoBebucht == false)
             {
@@ -984,6 +986,11 @@ namespace FiBuModul
             else
             {
                 throw new ApplicationException(Sprachtools.Translate("Das Konto darf nicht gelöscht werden."));
+            }
+            }
+            finally
+            {
+                LeaveEditmode();
             }
         }
 

@@ -178,9 +178,11 @@ namespace FiBuModul
 				throw new ApplicationException(Sprachtools.Translate("Fehler beim Speichern der Nummer aufgetreten!"));
 			}
 			rowVersionInfo = CreateRowVersionInfo();
-			// Clears the pending differences. PlanMonat and PlanJahr set just above are cleared
-			// here as well.
+			// Clears the pending differences. PlanMonat and PlanJahr are then set again, so the
+			// next Save writes them.
 			ResetDiff();
+			PlanMonat			= aktSachKonto.PlanMonat;
+			PlanJahr			= aktSachKonto.PlanJahr;
 		}
 
 		/// <summary>
@@ -1013,6 +1015,11 @@ namespace FiBuModul
 				// PostSave runs only after the commit. isnew and modified are reset only once
 				// everything has succeeded.
 				dbConn.Commit();
+				vortragBase += vortragDiff;
+				vortragVorJahrBase += vortragVorJahrDiff;
+				planMonatBase += planMonatDiff;
+				planJahrBase += planJahrDiff;
+				ResetDiff();
 				PostSave();
 				this.isnew = false;
 				modified = false;
@@ -1050,6 +1057,7 @@ namespace FiBuModul
 			{
 				dbConn.Rollback();			
 				deleted = false;
+				LeaveEditmode();
 			}
 		}
 		#region Editiermodus
@@ -1187,10 +1195,8 @@ namespace FiBuModul
 						" WHERE sk.SKRNummer=" + FiBuParameter.GetFibuParameter().SKR.ID +
 						" AND sk.SachkontoID=" + sachKonto.ID +
 						" AND bu.eHerkunft<>4"+//Eröffnung
-						" AND bp.Monat BETWEEN " + fibuParam.DateBeginnJahr.Month +
-						" AND " + fibuParam.DateEndeJahr.Month +
-						" AND bp.Jahr BETWEEN " + fibuParam.DateBeginnJahr.Year +
-						" AND " + fibuParam.DateEndeJahr.Year +
+						" AND bp.Jahr*100+bp.Monat BETWEEN " + (fibuParam.DateBeginnJahr.Year*100 + fibuParam.DateBeginnJahr.Month) +
+						" AND " + (fibuParam.DateEndeJahr.Year*100 + fibuParam.DateEndeJahr.Month) +
 						" GROUP BY bv.Konto"
 						))
 					{
@@ -1253,6 +1259,11 @@ namespace FiBuModul
 			{
 				dbConn.Rollback();
 				throw e; 
+			}
+			catch
+			{
+				dbConn.Rollback();
+				throw;
 			}
         }
 
@@ -1405,9 +1416,12 @@ namespace FiBuModul
 			DB_Connection dbConn = Benutzerverwaltung.User.Current.Datenbankverbindung;
 			FiBuParameter fibuParam = FiBuParameter.GetFibuParameter();
 			int skrid = fibuParam.SKR.ID;
-			// Rebuilds the monthly totals from scratch. TRUNCATE removes the rows of all years and
-			// charts, but only the current year and chart are refilled.
-			dbConn.nonquery("TRUNCATE monatsabschluss");
+			// Rebuilds the monthly totals from scratch. Only the rows of the current year and
+			// chart are removed and refilled.
+			string scope = " WHERE PeriodeID IN (SELECT PeriodeID FROM buchungsperiode WHERE JahrID=@scopeJahrID)" +
+				" AND SachKontoID IN (SELECT SachKontoID FROM sachkonto WHERE SKRNummer=@scopeSKR)";
+			Parameter[] scopeParameter = { new Parameter("scopeJahrID", fibuParam.JahrID), new Parameter("scopeSKR", skrid) };
+			dbConn.nonquery("DELETE FROM monatsabschluss" + scope, scopeParameter);
 			// Creates one row for each account and each period of the current year, for accounts
 			// that have at least one booking in any period.
 			dbConn.nonquery("INSERT INTO monatsabschluss (SachKontoID, PeriodeID)"+
@@ -1416,43 +1430,43 @@ namespace FiBuModul
 				" AND s.SKRNummer=" + skrid +
 				" AND bv.Konto=s.Nummer"+
 				" GROUP BY bv.Konto, bp.PeriodeID");
-			// Opening entries are left out. Periods without bookings get NULL from SUM, not 0.
+			// Opening entries are left out. Periods without bookings get 0.
 			dbConn.nonquery(
-				@"UPDATE monatsabschluss ma SET fpUmsatzSollFakt = (Select sum(fpUmsatzSoll) from Buchungsvorgang  bv
+				@"UPDATE monatsabschluss ma SET fpUmsatzSollFakt = (Select COALESCE(sum(fpUmsatzSoll),0) from Buchungsvorgang  bv
 				left join buchung b on b.buchungID = bv.buchungID
 				left join buchungsperiode bp on b.PeriodeID = bp.PeriodeID 
 				left join Sachkonto s on bv.Konto = s.Nummer 
-				where s.SKRNummer = " + skrid + @" and b.eHerkunft <>" + (int)BuchungEHerkunft.Jahreseroeffnung + @" and bp.PeriodeID= ma.periodeID and s.SachKontoID=ma.SachKontoID)");
+				where s.SKRNummer = " + skrid + @" and b.eHerkunft <>" + (int)BuchungEHerkunft.Jahreseroeffnung + @" and bp.PeriodeID= ma.periodeID and s.SachKontoID=ma.SachKontoID)" + scope, scopeParameter);
 
 			dbConn.nonquery(
-				@"UPDATE monatsabschluss ma SET fpUmsatzHabenFakt = (Select sum(fpUmsatzHaben) from Buchungsvorgang  bv
+				@"UPDATE monatsabschluss ma SET fpUmsatzHabenFakt = (Select COALESCE(sum(fpUmsatzHaben),0) from Buchungsvorgang  bv
 				left join buchung b on b.buchungID = bv.buchungID
 				left join buchungsperiode bp on b.PeriodeID = bp.PeriodeID 
 				left join Sachkonto s on bv.Konto = s.Nummer 
-				where s.SKRNummer = " + skrid + @" and b.eHerkunft <>" + (int)BuchungEHerkunft.Jahreseroeffnung + @" and bp.PeriodeID= ma.periodeID and s.SachKontoID=ma.SachKontoID )");
+				where s.SKRNummer = " + skrid + @" and b.eHerkunft <>" + (int)BuchungEHerkunft.Jahreseroeffnung + @" and bp.PeriodeID= ma.periodeID and s.SachKontoID=ma.SachKontoID )" + scope, scopeParameter);
 
 			dbConn.nonquery(
 				@"UPDATE monatsabschluss ma SET dateLtzBuchung = (Select max(dateBelegdatum) from Buchungsvorgang  bv
 				left join buchung b on b.buchungID = bv.buchungID
 				left join buchungsperiode bp on b.PeriodeID = bp.PeriodeID 
 				left join Sachkonto s on bv.Konto = s.Nummer 
-				where s.SKRNummer = " + skrid + @" and b.eHerkunft <>" + (int)BuchungEHerkunft.Jahreseroeffnung + @" and bp.PeriodeID= ma.periodeID and s.SachKontoID=ma.SachKontoID)");
+				where s.SKRNummer = " + skrid + @" and b.eHerkunft <>" + (int)BuchungEHerkunft.Jahreseroeffnung + @" and bp.PeriodeID= ma.periodeID and s.SachKontoID=ma.SachKontoID)" + scope, scopeParameter);
 
 			// The running year total adds up the bookings of all periods up to and including this
 			// one within the same JahrID, which fits the increments done in UmsatzBuchen.
 			dbConn.nonquery(
-				@"UPDATE monatsabschluss ma SET fpUmsatzSollJahr = (Select sum(fpUmsatzSoll) from Buchungsvorgang  bv
+				@"UPDATE monatsabschluss ma SET fpUmsatzSollJahr = (Select COALESCE(sum(fpUmsatzSoll),0) from Buchungsvorgang  bv
 				left join buchung b on b.buchungID = bv.buchungID
 				left join buchungsperiode bp on b.PeriodeID = bp.PeriodeID 
 				left join Sachkonto s on bv.Konto = s.Nummer 
-				where s.SKRNummer = " + skrid + @" and b.eHerkunft <>" + (int)BuchungEHerkunft.Jahreseroeffnung + @" and bp.PeriodeID<= ma.periodeID and s.SachKontoID=ma.SachKontoID and bp.jahrID = (select jahrid from buchungsperiode bp1 where bp1.periodeID = ma.periodeID))");
+				where s.SKRNummer = " + skrid + @" and b.eHerkunft <>" + (int)BuchungEHerkunft.Jahreseroeffnung + @" and bp.PeriodeID<= ma.periodeID and s.SachKontoID=ma.SachKontoID and bp.jahrID = (select jahrid from buchungsperiode bp1 where bp1.periodeID = ma.periodeID))" + scope, scopeParameter);
 
 			dbConn.nonquery(
-				@"UPDATE monatsabschluss ma SET fpUmsatzHabenJahr = (Select sum(fpUmsatzHaben) from Buchungsvorgang  bv
+				@"UPDATE monatsabschluss ma SET fpUmsatzHabenJahr = (Select COALESCE(sum(fpUmsatzHaben),0) from Buchungsvorgang  bv
 				left join buchung b on b.buchungID = bv.buchungID
 				left join buchungsperiode bp on b.PeriodeID = bp.PeriodeID 
 				left join Sachkonto s on bv.Konto = s.Nummer 
-				where s.SKRNummer = " + skrid + @" and b.eHerkunft <>" + (int)BuchungEHerkunft.Jahreseroeffnung + @" and bp.PeriodeID<= ma.periodeID and s.SachKontoID=ma.SachKontoID and bp.jahrID = (select jahrid from buchungsperiode bp1 where bp1.periodeID = ma.periodeID))");
+				where s.SKRNummer = " + skrid + @" and b.eHerkunft <>" + (int)BuchungEHerkunft.Jahreseroeffnung + @" and bp.PeriodeID<= ma.periodeID and s.SachKontoID=ma.SachKontoID and bp.jahrID = (select jahrid from buchungsperiode bp1 where bp1.periodeID = ma.periodeID))" + scope, scopeParameter);
 		}
 	}
 }

@@ -33,7 +33,7 @@ namespace FiBuModul
 
 		/// <summary>
 		/// When non-null, caches loaded keys by database ID; the cached instance is never handed
-		/// out directly after the first load, only clones of it.
+		/// out directly, only clones of it.
 		/// </summary>
 		private static Hashtable ht_cacheStSchl;
 
@@ -347,8 +347,7 @@ namespace FiBuModul
 		}
 
 		/// <summary>
-		/// The first load of an ID stores and returns the same instance; later loads return a
-		/// clone, so changes to that first instance show up in every later clone.
+		/// The first load of an ID stores the loaded instance; every load returns a clone of it.
 		/// </summary>
 		public static Steuerschlüssel LoadSpeicherobjekt(int id)
 		{
@@ -365,7 +364,7 @@ namespace FiBuModul
 				{
 					ht_cacheStSchl.Add( id, ret_val );
 				}
-				return ret_val;
+				return Clone( ret_val );
 			}
 			else
 			{
@@ -695,14 +694,14 @@ namespace FiBuModul
 
 
 		/// <summary>
-		/// Compares references, so two separately loaded objects for the same account count as
-		/// different.
+		/// Compares the account IDs, so two separately loaded objects for the same account count
+		/// as the same.
 		/// </summary>
 		public bool KontoNummerCheck()
 		{
 			if (Schlüsselart == SchlüsselArt.Mehrwertsteuer)
 			{
-				if (MwStKonto == Erlöskonto)
+				if (mwStKontoID == erlöskontoID)
 				{
 					return true;
 				}
@@ -713,7 +712,7 @@ namespace FiBuModul
 			}
 			else if (Schlüsselart == SchlüsselArt.Vorsteuer)
 			{
-				if (Kostenkonto == VstKonto)
+				if (kostenkontoID == vstKontoID)
 				{
 					return true;
 				}
@@ -780,7 +779,7 @@ namespace FiBuModul
 
 			// einige müssen noch hinterher geholt werden:
 			
-			for ( ; i < ende; i++)
+			for ( ; i <= ende; i++)
 			{
 				freieNrn.Add(i);
 			}			
@@ -962,8 +961,9 @@ namespace FiBuModul
 
 
 		/// <summary>
-		/// Finds the highest number of the given type whose predecessor is unused and returns that
-		/// predecessor, e.g. used 490..499 gives 489; throws when no row matches.
+		/// Finds the highest number of the given type above the range start whose predecessor is
+		/// unused and returns that predecessor, e.g. used 490..499 gives 489; falls back to the
+		/// lowest free number of this key's range when no row matches.
 		/// </summary>
 		public int GetFreiNummerBackwards(int typ)
 		{
@@ -980,24 +980,32 @@ namespace FiBuModul
 			}
 	
 			string sSQL = "select t1.Nummer from Steuerschluessel as t1 " +
-				" left join Steuerschluessel t2 on t2.Nummer=t1.Nummer-1 where t1.Nummer>=" + startwert + 
+				" left join Steuerschluessel t2 on t2.Nummer=t1.Nummer-1 where t1.Nummer>" + startwert + 
 				"  and  t1.eSchluesselart = " + typ +
 				"  and t2.Nummer is null order by t1.nummer desc limit 1";
-			int dasFehlende = int.Parse( dbConn.gettext( sSQL ) );
+			string sFehlende = dbConn.gettext( sSQL );
+			if ( sFehlende == null )
+			{
+				IList freieNummern = FreieNummernSuchen();
+				return Int32.Parse(freieNummern[0].ToString());
+			}
+			int dasFehlende = int.Parse( sFehlende );
 			return dasFehlende - 1;
 		}
 
 
 		/// <summary>
 		/// Copies the key under a new number below the source's block, keeps the source number as
-		/// original and sets the given rate; any ApplicationException is replaced by a generic one.
+		/// original and sets the given rate; any ApplicationException removes the new row and is
+		/// wrapped in a generic one.
 		/// </summary>
 		public static Steuerschlüssel CreateImportSchlüssel( int schlüsselID, decimal stSatz )
 		{
+			Steuerschlüssel newsts = null;
 			try
 			{
 				Steuerschlüssel orgsts = new Steuerschlüssel(User.Current, schlüsselID);
-				Steuerschlüssel newsts = new Steuerschlüssel(orgsts);
+				newsts = new Steuerschlüssel(orgsts);
 
 				newsts.Bezeichnung = "Importschlüssel " + orgsts.Steuersatz + "% aus Originalschlüssel " + orgsts.StSchlNr;
 				
@@ -1007,9 +1015,13 @@ namespace FiBuModul
 				newsts.Save();
 				return	newsts;
 			}
-			catch ( ApplicationException )
-			{				
-				throw new ApplicationException(Sprachtools.Translate("Importschlüssel konnte nicht erzeugt werden!"));
+			catch ( ApplicationException e )
+			{
+				if ( newsts != null )
+				{
+					newsts.Delete();
+				}
+				throw new ApplicationException(Sprachtools.Translate("Importschlüssel konnte nicht erzeugt werden!"), e);
 			}
 		}
 

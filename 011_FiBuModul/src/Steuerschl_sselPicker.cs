@@ -29,10 +29,6 @@ namespace FiBuModul
 				// The event fires only when the selection actually changes: null to null, or the
 				// same ID, stays silent.
 				bool fireEvent = !( ( ( this.aktSteuerschlüssel == null ) && ( value == null ) ) || ( ( this.aktSteuerschlüssel != null ) && ( value != null ) && ( this.aktSteuerschlüssel.ID == value.ID ) ) );
-				// Stored before validation, so a rejected null key remains the current key after
-				// the exception.
-				this.aktSteuerschlüssel = value;
-
 				if (value != null)
 				{
 					if (! this.NullZulässig && (value.ID == 0))
@@ -40,11 +36,15 @@ namespace FiBuModul
 						throw new ArgumentException(Sprachtools.Translate("Der Nullschlüssel ist nicht zulässig."));
 					}
 
+					// Stored after validation, so a rejected null key never becomes the current key.
+					this.aktSteuerschlüssel = value;
+
 					this.tbCode.Value = value.StSchlNr;
 					this.tbBezeichnung.Text = value.Bezeichnung;
 				}
 				else
 				{
+					this.aktSteuerschlüssel = value;
 					this.tbCode.Text = "";
 					this.tbBezeichnung.Text = "";
 				}
@@ -119,16 +119,18 @@ namespace FiBuModul
 		#region Überschriebene Methoden
 		protected override bool Suchen()
 		{
-			SteuerschlüsselDialog suchform = new SteuerschlüsselDialog(this.User, true, this.tbCode.Text);
-			suchform.Schlüsselart = this.Schlüsselart;
-
-			if (suchform.ShowDialog() == DialogResult.OK)
+			using (SteuerschlüsselDialog suchform = new SteuerschlüsselDialog(this.User, true, this.tbCode.Text))
 			{
-				this.Steuerschlüssel = suchform.Steuerschlüssel;
-				return true;
-			}
+				suchform.Schlüsselart = this.Schlüsselart;
 
-			return false;
+				if (suchform.ShowDialog() == DialogResult.OK)
+				{
+					this.Steuerschlüssel = suchform.Steuerschlüssel;
+					return true;
+				}
+
+				return false;
+			}
 		}
 
 		protected override void PickerValidating()
@@ -141,13 +143,15 @@ namespace FiBuModul
 					// Nichts zu ändern
 					return;
 
-				this.Steuerschlüssel = FiBuModul.Steuerschlüssel.SteuerschlüsselLaden(this.User, this.tbCode.Value);
+				FiBuModul.Steuerschlüssel geladen = FiBuModul.Steuerschlüssel.SteuerschlüsselLaden(this.User, this.tbCode.Value);
 
 				// Null keys are accepted whatever the required type; any other key must match
-				// Schlüsselart. The key is assigned before this check, so a wrong type stays
-				// selected.
-				if (this.Steuerschlüssel.Schlüsselart != this.Schlüsselart && this.Steuerschlüssel.Schlüsselart != SchlüsselArt.NullSchlüssel)
+				// Schlüsselart. The key is assigned only after this check, so a wrong type is
+				// never selected.
+				if (geladen.Schlüsselart != this.Schlüsselart && geladen.Schlüsselart != SchlüsselArt.NullSchlüssel)
 					throw new System.ApplicationException(Sprachtools.Translate("Ungültige Schlüsselart! Prüfen Sie Mehrwertsteuer- oder Vorsteuer-Zugehörigkeit!"));
+
+				this.Steuerschlüssel = geladen;
 			}
 			else
 			{

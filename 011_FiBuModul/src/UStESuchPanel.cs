@@ -36,6 +36,7 @@ namespace FiBuModul
 		private System.Windows.Forms.ColumnHeader chUSTSpalte;
 		private System.Windows.Forms.ColumnHeader chKZ;
 		private System.Windows.Forms.Timer suchVerzögerungsTimer;
+		private System.Drawing.Font detailFont;
 
 		WindowsControlLibrary.UStVoranmeldungArt typ;
 
@@ -111,6 +112,11 @@ namespace FiBuModul
 				if (components != null) 
 				{
 					components.Dispose();
+				}
+				if (this.detailFont != null)
+				{
+					this.detailFont.Dispose();
+					this.detailFont = null;
 				}
 			}
 			base.Dispose( disposing );
@@ -273,7 +279,9 @@ namespace FiBuModul
 			this.lvUSTDetailliertListView.Items.Clear();
 
 			IList drs = null;
-			System.Drawing.Font fontdetailliert = new Font("Arial", 12, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel);
+			if (this.detailFont == null)
+				this.detailFont = new Font("Arial", 12, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel);
+			System.Drawing.Font fontdetailliert = this.detailFont;
 			// Annual returns match eTyp>0, all other kinds eTyp=0. Index 0 is "Alle" and adds no
 			// year filter; any other entry is parsed as the year, e.g. "2019" gives " AND
 			// Jahr=2019".

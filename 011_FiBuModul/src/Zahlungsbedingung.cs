@@ -341,7 +341,6 @@ namespace FiBuModul
           new Parameter ("fpskonto2", SkontoSatz2),
           new Parameter ("TextID", DB_Connection.NullsafeInt (mehrsprachenText.ID)),
           new Parameter ("aBeschreibung", Beschreibung),
-          new Parameter("TextID", mehrsprachenText),
           new Parameter ("bHidden", hidden)
         );
         if (IsNew)
@@ -399,6 +398,12 @@ namespace FiBuModul
         dbConn.Rollback();
         Hide();
         LeaveEditmode();
+      }
+      catch (Exception)
+      {
+        dbConn.Rollback();
+        LeaveEditmode();
+        throw;
       }
     }
 

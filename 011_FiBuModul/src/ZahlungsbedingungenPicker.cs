@@ -107,12 +107,13 @@ namespace FiBuModul
 		protected override bool Suchen()
 		{
 			// The typed text is passed to the dialog as its starting search.
-			ZahlungsbedingungFormular dlg = new ZahlungsbedingungFormular(User, true, tbNummer.Text);
-
-			if (dlg.ShowDialog() == DialogResult.OK)
+			using (ZahlungsbedingungFormular dlg = new ZahlungsbedingungFormular(User, true, tbNummer.Text))
 			{
-				this.Zahlungsbedingung = dlg.Zahlungsbedingung;
-				return true;
+				if (dlg.ShowDialog() == DialogResult.OK)
+				{
+					this.Zahlungsbedingung = dlg.Zahlungsbedingung;
+					return true;
+				}
 			}
 
 			return false;

@@ -35,9 +35,9 @@ namespace Fenvito
 
         private void miAlteFAlöschen_Click(object sender, EventArgs e)
         {
-            // The check compares VollName, lowercased and trimmed, against "boss", so only a user
-            // whose full name is "boss" passes; the services below compare Username instead.
-            if (User.Current.VollName.ToLower().Trim() != "boss")
+            // The check compares Username, lowercased and trimmed, against "boss", so only the
+            // user logged in as "boss" passes, as in the services below.
+            if (User.Current.Username.ToLower().Trim() != "boss")
             {
                 MessageBox.Show(Sprachtools.Translate("Nur der Benutzer \"boss\" darf diese Funktion ausführen!"), Sprachtools.Translate("Fehlendes Benutzerecht"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -185,11 +185,12 @@ namespace Fenvito
         /// </summary>
         internal void DatensätzeAuslagern()
         {
+            StreamWriter sw = null;
             try
             {
                 // Encoding.Default is the system ANSI code page, so the script's characters depend
                 // on the machine that runs it.
-                StreamWriter sw = new StreamWriter(@"z:\bank.sql", false, Encoding.Default);
+                sw = new StreamWriter(@"z:\bank.sql", false, Encoding.Default);
                 StringBuilder sb = new StringBuilder();
 
                 FenvitoDataTable list = new FenvitoDataTable(User.Current.Datenbankverbindung, "SELECT BankID,aSwift,aBankname,aBLZ,aWeb FROM bank ORDER BY BankID");
@@ -245,6 +246,11 @@ namespace Fenvito
             catch (Exception ex)
             {
                 Trace.WriteLine(ex.Message, "AUSLAGERUNG");
+            }
+            finally
+            {
+                if (sw != null)
+                    sw.Close();
             }
         }
 

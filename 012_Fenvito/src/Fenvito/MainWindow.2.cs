@@ -63,8 +63,8 @@ namespace Fenvito
                 }
                 else if (!IsVerwerflicheDotNetNullreferenceException(e.Exception))
                 {
-                    var dlg = new InternalErrorDialog(e.Exception, handleInfo);
-                    dlg.ShowDialog();
+                    using (var dlg = new InternalErrorDialog(e.Exception, handleInfo))
+                        dlg.ShowDialog();
                 }
             }
             catch (Exception ex)
@@ -75,7 +75,7 @@ namespace Fenvito
                 {
                     // Colons from the time are removed because Windows file names cannot contain
                     // them.
-                    string filename = "Fenvito Error " + DateTime.Now.ToString().Replace(":", "") + ".log";
+                    string filename = "Fenvito Error " + DateTime.Now.ToString().Replace(":", "").Replace("/", "-").Replace("\\", "-") + ".log";
                     using (var file = File.CreateText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), filename)))
                         file.WriteLine("Es wurde folgende Ausnahme ausgelöst:\r\n\r\n" + BugReporter.GetExceptionInfo(ex) + "\r\n\r\nBeim Verarbeiten folgender Ausnahme:\r\n\r\n" + BugReporter.GetExceptionInfo(e.Exception) + "\r\n\r\n" + (handleInfo ?? ""));
                     FenvitoEvents.Notification(Sprachtools.Translate("Beim Behandeln einer Ausnahme ist eine weitere Ausnahme aufgetreten.\r\n\r\nAuf Ihrem Desktop wurde eine Fehlerdatei mit dem Namen '{0}' angelegt, bitte senden Sie diese an Ihren FENVITO Avenue Händler.", filename));
@@ -104,7 +104,7 @@ namespace Fenvito
             //    bei System.Windows.Forms.Control.ControlNativeWindow.WndProc(Message& m)
             //    bei System.Windows.Forms.NativeWindow.Callback(IntPtr hWnd, Int32 msg, IntPtr wparam, IntPtr lparam)
 
-            if (e.TargetSite.DeclaringType.Assembly.FullName.IndexOf("System.Windows.Forms") == -1)
+            if (e.TargetSite == null || e.TargetSite.DeclaringType == null || e.TargetSite.DeclaringType.Assembly.FullName.IndexOf("System.Windows.Forms") == -1)
                 return false;
             // True only when both conditions hold: the throwing method's assembly name contains
             // "System.Windows.Forms" and the exception is a NullReferenceException.

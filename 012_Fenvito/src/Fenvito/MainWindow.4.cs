@@ -127,9 +127,17 @@ namespace Fenvito
 									// record that cannot be put into edit mode throws before any
 									// copy is made and is counted as not repaired.
 									record.QueryEditmode();
+									try
+									{
 									System.Diagnostics.Trace.WriteLine( "$$ BA_KT " + id + ' ' + actual_id );
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "BasisArtikel", "BasisArtikelID=" + id, new Parameter( "KurzBeschrid", neu_id ) );
+									}
+									catch
+									{
+										record.LeaveEditmode();
+										throw;
+									}
 									
 									record.LeaveEditmode();
 								}
@@ -150,9 +158,17 @@ namespace Fenvito
 									ArtikelModul.BasisArtikel record = new ArtikelModul.BasisArtikel( this.user, id );
 #pragma warning restore 0618
 									record.QueryEditmode();
+									try
+									{
 									System.Diagnostics.Trace.WriteLine( "$$ BA_LT " + id + ' ' + actual_id );
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "BasisArtikel", "BasisArtikelID=" + id, new Parameter( "LangBeschrid", neu_id ) );
+									}
+									catch
+									{
+										record.LeaveEditmode();
+										throw;
+									}
 									record.LeaveEditmode();
 								}
 								catch( Exception ex )
@@ -168,9 +184,17 @@ namespace Fenvito
 								{
 									StücklistenModul.Stückliste record = new StücklistenModul.Stückliste( db, id );
 									record.QueryEditmode();
+									try
+									{
 									System.Diagnostics.Trace.WriteLine( "$$ STULI " + id + ' ' + actual_id );
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "stuecklisten", "stuecklistenid=" + id, new Parameter( "texteid", neu_id ) );
+									}
+									catch
+									{
+										record.LeaveEditmode();
+										throw;
+									}
 									record.LeaveEditmode();
 								}
 								catch( Exception ex )
@@ -186,9 +210,17 @@ namespace Fenvito
 								{
 									DataRowLocker record = new WindowsControlLibrary.DataRowLocker( this.user, "Technologie", "TechnologieID", id );
 									record.QueryEditmode();
+									try
+									{
 									System.Diagnostics.Trace.WriteLine( "$$ TECHN " + id + ' ' + actual_id );
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "Technologie", "TechnologieID=" + id, new Parameter( "LangtextID", neu_id) );
+									}
+									catch
+									{
+										record.LeaveEditmode();
+										throw;
+									}
 									record.LeaveEditmode();
 								}
 								catch( Exception ex )
@@ -223,9 +255,17 @@ namespace Fenvito
 								{
 									FiBuModul.Zahlungsbedingung record = new FiBuModul.Zahlungsbedingung( this.user, id );
 									record.QueryEditmode();
+									try
+									{
 									System.Diagnostics.Trace.WriteLine( "$$ ZLBED " + id + ' ' + actual_id );
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "Zahlungsbedingungen", "ZbedID=" + id, new Parameter( "TextID", neu_id) );
+									}
+									catch
+									{
+										record.LeaveEditmode();
+										throw;
+									}
 									record.LeaveEditmode();
 								}
 								catch( Exception ex )
@@ -257,9 +297,17 @@ namespace Fenvito
 								{
 									PPS.Planung.Arbeitsgänge.Arbeitsgang record = new PPS.Planung.Arbeitsgänge.Arbeitsgang( id );
 									record.QueryEditmode();
+									try
+									{
 									System.Diagnostics.Trace.WriteLine( "$$ ARBGN " + id + ' ' + actual_id );
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "Arbeitsgang", "ArbeitsgangID=" + id, new Parameter( "LangtextID", neu_id) );
+									}
+									catch
+									{
+										record.LeaveEditmode();
+										throw;
+									}
 									record.LeaveEditmode();
 								}
 								catch( Exception ex )
@@ -275,9 +323,17 @@ namespace Fenvito
 								{
 									PPS.Ressourcen.Maschine record = new PPS.Ressourcen.Maschine( id );
 									record.QueryEditmode();
+									try
+									{
 									System.Diagnostics.Trace.WriteLine( "$$ MASCH " + id + ' ' + actual_id );
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "Maschine", "MaschinenID=" + id, new Parameter( "LangtextID", neu_id) );
+									}
+									catch
+									{
+										record.LeaveEditmode();
+										throw;
+									}
 									record.LeaveEditmode();
 								}
 								catch( Exception ex )

@@ -295,8 +295,8 @@ namespace Fenvito
 
 			// LizenzNr is read outside those guards, so an exception from it propagates out of the
 			// handler and no dialog is shown.
-			AboutDialog dialog = new AboutDialog(kunde, Lizenzen.LizenzNr, keyServerAdresse);
-			dialog.ShowDialog();
+			using (AboutDialog dialog = new AboutDialog(kunde, Lizenzen.LizenzNr, keyServerAdresse))
+				dialog.ShowDialog();
 		}
 
 		private void miPersonalEinrichtung_Click(object sender, System.EventArgs e)
@@ -674,7 +674,11 @@ namespace Fenvito
 							MdiHelper.EndAddChild(dgRecht);
 							dgRecht.WindowState = FormWindowState.Normal;
 						}
+						else
+							dgRecht.Dispose();
 					}
+					else
+						dgRecht.Dispose();
 				}
 				catch (System.Security.SecurityException secEx)
 				{

@@ -225,11 +225,13 @@ namespace Fenvito
 
         private void miInfoBenutzer_Click(object sender, System.EventArgs e)
         {
-            UserDialog ud = new UserDialog(User.Current);
-            // Aktualisieren must run before ShowDialog, because the modal call does not return
-            // until the user closes the dialog.
-            ud.Aktualisieren();
-            ud.ShowDialog();
+            using (UserDialog ud = new UserDialog(User.Current))
+            {
+                // Aktualisieren must run before ShowDialog, because the modal call does not return
+                // until the user closes the dialog.
+                ud.Aktualisieren();
+                ud.ShowDialog();
+            }
         }
        
         private void miAuswertungEinrichtung_Click(object sender, System.EventArgs e)
@@ -303,9 +305,11 @@ namespace Fenvito
             this.Cursor = Cursors.WaitCursor;
             // The check dialog receives the main window, which also implements the serial-search,
             // inventory and stock-consistency interfaces.
-            BelegeModul.Belegkonsistenzprüfung frm = new BelegeModul.Belegkonsistenzprüfung(this);
-            this.Cursor = Cursors.Default;
-            frm.ShowDialog();
+            using (BelegeModul.Belegkonsistenzprüfung frm = new BelegeModul.Belegkonsistenzprüfung(this))
+            {
+                this.Cursor = Cursors.Default;
+                frm.ShowDialog();
+            }
         }
 
         private void miSLHistory_Click(object sender, EventArgs e)

@@ -356,8 +356,8 @@ namespace Fenvito
             {
                 try
                 {
-                    VerzeichnisseEintragenDialog d = new VerzeichnisseEintragenDialog(user);
-				    d.ShowDialog();
+                    using (VerzeichnisseEintragenDialog d = new VerzeichnisseEintragenDialog(user))
+				        d.ShowDialog();
 			    }
                 catch (System.Exception ex)
                 {
@@ -385,13 +385,13 @@ namespace Fenvito
 					    // The dialog is built only after the user has answered the prompt, so the
 					    // time spent on the prompt does not fall inside the dialog's lifetime. The
 					    // inline remark ties this to a transaction conflict.
-					    EdifactSchnittstellenDialog d = new EdifactSchnittstellenDialog(); //muss hier liegen, der User muss ewig lang gucken: transaction conflict!
-					    d.ShowDialog();
+					    using (EdifactSchnittstellenDialog d = new EdifactSchnittstellenDialog()) //muss hier liegen, der User muss ewig lang gucken: transaction conflict!
+					        d.ShowDialog();
 				    }
 				    else
 				    {
-					    EDIFACT.SchnittstellenEditor d = new SchnittstellenEditor(user);
-					    d.ShowDialog();
+					    using (EDIFACT.SchnittstellenEditor d = new SchnittstellenEditor(user))
+					        d.ShowDialog();
 				    }
                 }
                 catch (System.Exception ex)
@@ -545,8 +545,8 @@ namespace Fenvito
             // and is not rethrown.
             try
             {
-                KreditlimitDlg dlg = new KreditlimitDlg();
-                dlg.ShowDialog();
+                using (KreditlimitDlg dlg = new KreditlimitDlg())
+                    dlg.ShowDialog();
             }
             catch (System.Exception ex)
             {
@@ -643,11 +643,15 @@ namespace Fenvito
 			    if (!MdiHelper.BeginAddChild(typeof(PaketeFormular)))
 				    return;
 			    PaketeFormular fPakete = new PaketeFormular();
-			    // The form can close itself inside its constructor. In that case EndAddChild is
-			    // never called, so no closed form is registered as a child.
+			    // The form can close itself inside its constructor. In that case EndAddChild(null)
+			    // only closes the pending add, so no closed form is registered as a child.
 			    if (!fPakete.isClosed) 
 			    {
 				    MdiHelper.EndAddChild(fPakete);
+			    }
+			    else
+			    {
+				    MdiHelper.EndAddChild(null);
 			    }
             }
             catch (System.Exception ex)
@@ -720,9 +724,17 @@ namespace Fenvito
             // The wait cursor covers only the constructor, which does the slow loading. It is
             // reset before the modal dialog so the dialog runs with the normal cursor.
             Cursor = Cursors.WaitCursor;
-            PPS.PPSKorrektur formular = new PPSKorrektur();
-            Cursor = Cursors.Default;
-            formular.ShowDialog();
+            PPS.PPSKorrektur formular;
+            try
+            {
+                formular = new PPSKorrektur();
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
+            using (formular)
+                formular.ShowDialog();
         }
 
 		private void miMehrfachkalk_Click(object sender, System.EventArgs e)

@@ -141,6 +141,7 @@ namespace Fenvito
 
         public void Reject()
         {
+            laufendeNummern = Laufnummer.GetAll();
             modified = false;
         }
 

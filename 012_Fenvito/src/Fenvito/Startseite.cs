@@ -239,7 +239,7 @@ namespace Fenvito
             }
             else
             {
-                buOK.Enabled = false;
+                if (bStdLogin) buOK.Enabled = false;
             }
 
             if (bStdLogin)
@@ -967,7 +967,8 @@ namespace Fenvito
                                 }
 
                                 hostServer = cod.Server;
-                                hostPort = uint.Parse(cod.Port);
+                                uint parsedPort;
+                                if (uint.TryParse(cod.Port, out parsedPort)) hostPort = parsedPort;
                                 login = cod.Login;
                                 password = cod.Password;
                                 hostDatabase = cod.Database;
@@ -1169,6 +1170,7 @@ namespace Fenvito
                 if (subKey != null)
                 {
                     result = subKey.GetValue(valueName);
+                    subKey.Close();
                 }
                 return result;
             }

@@ -168,7 +168,10 @@ namespace JallaNix.Clipboard
                 base.buLöschen.Enabled = false;
             }
             this.UpdateButtons();
-            this.SelectedLvItem = this.clipboardSuchPanel1.lvNotizen.FocusedItem.Index;
+            if (this.clipboardSuchPanel1.lvNotizen.FocusedItem != null)
+            {
+                this.SelectedLvItem = this.clipboardSuchPanel1.lvNotizen.FocusedItem.Index;
+            }
         }
 
         private void riNotePanel_Enter(object sender, EventArgs e)

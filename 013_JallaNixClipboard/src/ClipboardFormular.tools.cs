@@ -141,11 +141,15 @@ namespace JallaNix.Clipboard
                     else
                     {
                         this.riNotePanel.Focus();
+                        SetEventHandler();
+                        return;
                     }
                 }
                 else
                 {
                     MessageBox.Show("Sie sind nicht berechtigt fremde Notizen zu löschen!");
+                    SetEventHandler();
+                    return;
                 }
             }
             else
@@ -259,6 +263,7 @@ namespace JallaNix.Clipboard
 
             this.aktClipboard.Set_New(false);            
             this.Set_Protect_Mode(this.tabPage1, false);
+            this.editiermodus = true;
             this.riNotePanel.Select(this.riNotePanel.TextLength, this.riNotePanel.TextLength);
             this.tbBetreff.Focus();
             this.riNotePanel.Focus();
@@ -496,6 +501,7 @@ namespace JallaNix.Clipboard
                 this.riNotePanel.ScrollToCaret();
 
             }
+            ((Form)baustein).Dispose();
         }
 
         private void Load_Data()

@@ -107,7 +107,7 @@ namespace JallaNix.Clipboard
         private void DisplayResultStatus(int count)
         {
             if (count == 0)
-                laSuchergebnisse.Text = Sprachtools.Translate("Notizen gefunden");
+                laSuchergebnisse.Text = Sprachtools.Translate("keine Notizen gefunden");
 
             else if (count == 1)
                 laSuchergebnisse.Text = Sprachtools.Translate("eine Notiz gefunden");
@@ -198,7 +198,7 @@ namespace JallaNix.Clipboard
         public void lvNotizen_SelectedIndexChanged(object sender, EventArgs e)
         {
             ListViewItem[] aktItem = new ListViewItem[] { new ListViewItem() };
-            lvNotizen.SelectedItems.CopyTo(aktItem, 0);  // Es wird immer nur aus einem Element gelesen. Deshalb genuegt ein Array mit der Groesse 1.
+            if (lvNotizen.SelectedItems.Count > 0) aktItem[0] = lvNotizen.SelectedItems[0];  // Es wird immer nur aus einem Element gelesen. Deshalb genuegt ein Array mit der Groesse 1.
 
             if (aktItem[0].Text != "")
             {

@@ -114,7 +114,7 @@ namespace JallaNix.Clipboard
 			ArrayList cList = new ArrayList();
             if( bprivat )
             {
-    			using (DataReaderEx dre = dbConn.getResultReaderEx("Select ClipboardID, Nummer, dateDatum, BearbeiterID, aBetreff, aNotiz, bPrivat from clipboard where bPrivat=" + 1))
+    			using (DataReaderEx dre = dbConn.getResultReaderEx("Select ClipboardID, Nummer, dateDatum, BearbeiterID, aBetreff, aNotiz, bPrivat from clipboard where bPrivat=" + 1 + " and BearbeiterID=" + user.ID))
                 {
                     while (dre.Read())
                     {
@@ -277,7 +277,7 @@ namespace JallaNix.Clipboard
 			{
 				da += Datum.Day.ToString();
 			}
-			using (DataReaderEx dre = dbConn.getResultReaderEx("Select ClipboardID, Nummer, dateDatum, BearbeiterID, aBetreff, aNotiz, bPrivat from clipboard where dateDatum='" + da + "'"))
+			using (DataReaderEx dre = dbConn.getResultReaderEx("Select ClipboardID, Nummer, dateDatum, BearbeiterID, aBetreff, aNotiz, bPrivat from clipboard where dateDatum='" + da + "' and (bPrivat=0 or BearbeiterID=" + user.ID + ")"))
 			{
 				while (dre.Read())
 				{
@@ -409,7 +409,7 @@ namespace JallaNix.Clipboard
                                                                           "',aBetreff='" + DbTools.EscapeFullText(Betreff) +
                                                                           "',aNotiz='" + DbTools.EscapeFullText(Notiz) +
                                                                           "',bPrivat='" + Convert.ToInt16(Private) +
-                                                                          "' Where ClipboardID = '" + newid + "'");
+                                                                          "' Where ClipboardID = '" + (newid != 0 ? newid : id) + "'");
                 }
 			
 				dbConn.Commit();

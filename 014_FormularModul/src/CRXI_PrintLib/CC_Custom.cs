@@ -43,7 +43,7 @@ namespace CRXI_PrintLib
 				// With a signed-in user the base name comes from column aBaseCC, and any text
 				// after ';' is not used for it.
 				if (Benutzerverwaltung.User.Current != null) {
-					zdt = new FenvitoDataTable(Benutzerverwaltung.User.Current.Datenbankverbindung, "Steuerbefehle", "SELECT * FROM Steuerbefehle WHERE aName='" + Name.Replace("'", "''") + "'", null, "CCID");
+					zdt = new FenvitoDataTable(Benutzerverwaltung.User.Current.Datenbankverbindung, "Steuerbefehle", "SELECT * FROM Steuerbefehle WHERE aName='" + asCC[0].Replace("'", "''") + "'", null, "CCID");
 					if (zdt.RowCount == 0)
 						throw new Exception("ZFormatEngine: Es wurde kein gültiger DruckerCode gefunden #1 (" + Name + ")");
 					Comment = zdt.GetString("tBeschreibung");
@@ -174,7 +174,7 @@ namespace CRXI_PrintLib
 		public void LoadConfig(string Name)
 		{
 			MemoryStream ms = zdt.GetStream("tCodes");
-			StreamReader sr = new StreamReader(ms, Encoding.Default);
+			StreamReader sr = new StreamReader(ms, Encoding.UTF8);
 			
 			for (;;) {
 				string a = sr.ReadLine();

@@ -102,7 +102,7 @@ namespace FormularModul
             // 
             // btOK
             // 
-            this.btOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btOK.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btOK.Location = new System.Drawing.Point(17, 70);
             this.btOK.Name = "btOK";
             this.btOK.Size = new System.Drawing.Size(76, 24);
@@ -172,7 +172,7 @@ namespace FormularModul
 				Fenvito.Globalization.Sprachtools.Translate(" Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
-			// btOK also has DialogResult OK in the designer; setting it here after validation is
+			// btOK has no DialogResult in the designer; setting it here after validation is
 			// what closes the dialog, because the early return leaves it open.
 			this.DialogResult = DialogResult.OK;
 			this.Close();

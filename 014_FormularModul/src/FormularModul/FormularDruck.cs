@@ -69,11 +69,11 @@ namespace FormularModul
 				lastPageSel = Pages;
 			dtbLastPage.Value = lastPageSel;
 
-			// Kept within 1..lastPageSel, and the radio label shows the clamped value.
+			// Kept within 1..Pages, and the radio label shows the clamped value.
 			if (currPage < 1)
 				currPage = 1;
-			else if (currPage > lastPageSel)
-				currPage = lastPageSel;
+			else if (currPage > Pages)
+				currPage = Pages;
 
 			rbCurrPage.Text = Sprachtools.Translate("Aktuelle Seite ({0})", currPage);
 			// With one page there is no range to choose, so only "all pages" stays usable.

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Drawing.Printing;
+using System.Runtime.InteropServices;
 
 using Benutzerverwaltung;
 using WindowsControlLibrary;
@@ -827,13 +828,16 @@ namespace FormularModul
 			if(ApplyData())
 			{
 				// The settings are handed to the caller and stored per printer name only if
-				// ApplyData succeeded. On failure the dialog closes with Cancel.
+				// ApplyData succeeded. On failure a message is shown and the dialog stays open.
 				ps_public = currPS;
 				Printers.SetPrinterSettings(currPS.PrinterName, currPS);
 				pp_public = pp;
 			}
-			else 
-				DialogResult= DialogResult.Cancel;
+			else
+			{
+				MessageBox.Show(Sprachtools.Translate("Die Einstellungen konnten nicht übernommen werden."), Sprachtools.Translate(" Formulareinrichtung"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				DialogResult= DialogResult.None;
+			}
 		}
 
 		/// <summary>
@@ -861,8 +865,8 @@ namespace FormularModul
 				pp.RandLinks = Convert.ToInt32(dtbLinks.Value * 10);
 				pp.RandRechts = Convert.ToInt32(dtbRechts.Value * 10);
 
-				// DefaultPageSettings is the live object of currPS, so these assignments change
-				// currPS directly.
+				// DefaultPageSettings returns a copy on .NET, so there the page settings are
+				// written back to currPS through a DEVMODE below (Mono hands out its own object).
 				PageSettings pgSt = currPS.DefaultPageSettings;
 				pgSt.PaperSize = Printers.GetPaperSize(currPS, (string)comboPaperSize.SelectedItem);
 				pgSt.PaperSource = Printers.GetPaperSource(currPS, (string)comboPaperSource.SelectedItem);
@@ -880,6 +884,12 @@ namespace FormularModul
 					pgSt.Margins.Right = pp.RandRechts;
 					pgSt.Margins.Bottom = pp.RandUnten;
 				}				
+				if (!ReferenceEquals(pgSt, currPS.DefaultPageSettings))
+				{
+					IntPtr hDevMode = currPS.GetHdevmode(pgSt);
+					currPS.SetHdevmode(hDevMode);
+					Marshal.FreeHGlobal(hDevMode);
+				}
 				return true;
 			}
 			catch { return false; }
@@ -911,8 +921,9 @@ namespace FormularModul
 
 		private void btEinstellungen_Click(object sender, EventArgs e)
 		{			
-			printDialog1.PrinterSettings = currPS;
+			printDocument1.PrinterSettings = currPS;
 			printDocument1.DefaultPageSettings = currPS.DefaultPageSettings;
+			printDialog1.Document = printDocument1;
 			DialogResult result = printDialog1.ShowDialog();
 			// The printer chosen in the print dialog is taken over only when it matches the
 			// selection in the combo box. Other changes to the printer are discarded.
@@ -1077,8 +1088,9 @@ namespace FormularModul
 			}
 			catch (Exception ex)
 			{
-				// Save errors are only traced. Save stays enabled so the user can try again.
+				// Save errors are traced and reported. Save stays enabled so the user can try again.
 				Trace.WriteLine(ex.Message, "FormEinrichtung");
+				MessageBox.Show(Sprachtools.Translate("Die Druckparameter konnten nicht gespeichert werden."), Sprachtools.Translate(" Speichern"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 

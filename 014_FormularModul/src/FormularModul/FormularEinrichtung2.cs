@@ -855,7 +855,8 @@ namespace FormularModul {
 				rdh.PP = this.pp_public;
 			}
 			else {
-				this.DialogResult = DialogResult.Cancel;
+				MessageBox.Show(Sprachtools.Translate("Die Einstellungen konnten nicht übernommen werden."), Sprachtools.Translate(" Formulareinrichtung"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				this.DialogResult = DialogResult.None;
 			}
 		}
 
@@ -891,10 +892,10 @@ namespace FormularModul {
 				// records the entered values.
 				if (pp_curr.Benutzerdef) {
 					pS.Landscape = pp_curr.Querformat;
-					pS.Margins.Top = pp_curr.RandOben;
-					pS.Margins.Left = pp_curr.RandLinks;
-					pS.Margins.Right = pp_curr.RandRechts;
-					pS.Margins.Bottom = pp_curr.RandUnten;
+					pS.Margins.Top = PrinterUnitConvert.Convert(pp_curr.RandOben, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
+					pS.Margins.Left = PrinterUnitConvert.Convert(pp_curr.RandLinks, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
+					pS.Margins.Right = PrinterUnitConvert.Convert(pp_curr.RandRechts, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
+					pS.Margins.Bottom = PrinterUnitConvert.Convert(pp_curr.RandUnten, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
 				}
 				pp_curr.PrtSet.PrinterName = pp_curr.Druckername;
 				return true;

@@ -681,6 +681,8 @@ namespace FormularModul
 
 			DataReaderEx r = dbConn.getResultReaderEx(sql);
 			int nCount = 0;
+			try
+			{
 			while (r.Read())
 			{
 				int id = r.GetInt32(0);
@@ -703,6 +705,11 @@ namespace FormularModul
 					lvItem.Selected = true;
 				}
 				nCount++;
+			}
+			}
+			finally
+			{
+				r.Close();
 			}
 			if (nCount >= displayMax)
 			{

@@ -1266,12 +1266,12 @@ namespace FormularModul
 		/// </summary>
 		protected override bool Speichern()
 		{
-			// _ro is cleared before UpdateRO_ZDT, so neither that call nor UpdateControls below
-			// writes any data.
-			this._ro = null;
+			// Pending edits are written back first; then _ro is cleared, because the report is
+			// reopened below.
 			this.zoom = crToolbar.Zoom;
 			UpdateRO_ZDT();
 			UpdateControls();
+			this._ro = null;
 
 			if( zdt_sr != null )
 			{
@@ -1347,6 +1347,8 @@ namespace FormularModul
 					string s = e.Message;
 					WindowsControlLibrary.FenvitoEvents.Notification(e,Fenvito.Globalization.Sprachtools.Translate("Nix Save"));
 					Trace.WriteLine( "Nix Save" );
+					try { File.Delete( string_path_to_tmp_file ); }catch{};
+					return false;
 				}
 
 				// A failed delete is ignored so that the save still returns true.
@@ -1420,8 +1422,12 @@ namespace FormularModul
 										MessageBoxDefaultButton.Button2 ) == DialogResult.No)
 									return;
 
+								this.zdt_obj = new FenvitoDataTable(dbConn, "formulartor_obj",
+									"SELECT * FROM formulartor_obj WHERE SubRptID=" + zdtTemp.GetInt32("SubRptID"), null, "ObjectID");
+								this.zdt_obj.AutoInc = true;
 								if( zdt_obj.RowCount > 0 )
 								{
+									subrptid = zdtTemp.GetInt32("SubRptID");
 									zdt_obj.DeleteAllRows();
 									zdtTemp[ "aFilename" ] = zdt_sr[ "aFilename" ];
 									zdtTemp[ "blobDaten" ] = zdt_sr[ "blobDaten" ];
@@ -1835,6 +1841,7 @@ namespace FormularModul
 						this.textBox1.Text = txt;
 
 						Font f = fro.Font;
+						this.fontStyle = (byte)f.Style;
 						this.tbbBold.Pushed = f.Bold;
 						this.tbbItalic.Pushed = f.Italic;
 						this.tbbUnderline.Pushed = f.Underline;
@@ -1849,6 +1856,7 @@ namespace FormularModul
 
 					TextObject tro = this._ro as TextObject;
 					Font f1 = tro.Font;
+					this.fontStyle = (byte)f1.Style;
 					this.tbbBold.Pushed = f1.Bold;
 					this.tbbItalic.Pushed = f1.Italic;
 					this.tbbUnderline.Pushed = f1.Underline;
@@ -2194,7 +2202,7 @@ namespace FormularModul
 
 			if( e.Button.Pushed )
 			{
-				Color c = Color.FromArgb( Convert.ToInt32(e.Button.Tag) );
+				Color c = Color.FromArgb( 255, Color.FromArgb( Convert.ToInt32(e.Button.Tag) ) );
 				this.ColorButton_SetColor(c);
 			}
 			SetHook(false);

@@ -1006,6 +1006,7 @@ namespace FormularModul
         }
         if (error != "")
         { // Fehler
+          if (reportdoc != null) reportdoc.Close();
           // The wait window is closed before the message box so it does not stay on top of it;
           // setting it to null keeps the finally block from closing it twice.
           if (WaWin != null)
@@ -1028,6 +1029,7 @@ namespace FormularModul
         pp.SeiteAnfang = 0;
         pp.SeiteEnde = 0;
         bool bRes = PrintIt(reportdoc, pp, false, ref WaWin);
+        reportdoc.Close();
         return bRes;
       }
       catch (Exception exc)
@@ -1538,9 +1540,8 @@ namespace FormularModul
         pp.Papiername = printerset.DefaultPageSettings.PaperSize.PaperName;
       try
       {
-        // Report paper sources are numbered one higher than the raw kind of the printer's sources,
-        // hence the -1.
-        nKind = (int)po.PaperSource - 1;
+        // Report paper sources share their numbers with the raw kind of the printer's sources.
+        nKind = (int)po.PaperSource;
         pp.Papierquelle = "";
         foreach(PaperSource ps in printerset.PaperSources)
         {
@@ -1611,7 +1612,7 @@ namespace FormularModul
       }
       try
       {
-        nKind = (int)po.PaperSource - 1;
+        nKind = (int)po.PaperSource;
         foreach(PaperSource ps in printerset.PaperSources)
         {
           if (Convert.ToInt32( fiPSrcKind.GetValue(ps)) == nKind )
@@ -2106,7 +2107,7 @@ namespace FormularModul
               to.Color = Color.FromArgb(ms.ReadInt32());
               to.Text = Encoding.UTF8.GetString(zdt.GetArray("blobDaten"));
               to.ApplyFont(new Font(Encoding.Default.GetString(ms.ReadBytes(ms.ReadByte())),
-                (float)(ms.ReadInt32() / 1000), (FontStyle)ms.ReadByte()));
+                (float)(ms.ReadInt32() / 1000f), (FontStyle)ms.ReadByte()));
               break;
 
             case ReportObjectKind.FieldObject:
@@ -2115,7 +2116,7 @@ namespace FormularModul
               FormulaFieldDefinition ffd = fo.DataSource as FormulaFieldDefinition;
               if (ffd != null) ffd.Text = Encoding.UTF8.GetString(zdt.GetArray("blobDaten"));
               fo.ApplyFont(new Font(Encoding.Default.GetString(ms.ReadBytes(ms.ReadByte())),
-                (float)(ms.ReadInt32() / 1000), (FontStyle)ms.ReadByte()));
+                (float)(ms.ReadInt32() / 1000f), (FontStyle)ms.ReadByte()));
               break;
           }
           ms.Close();
@@ -2193,7 +2194,7 @@ namespace FormularModul
               if (de.Value == null) // Hauptreport? (enthält FormularCode)
               {
                 ext = de.Key.ToString();
-                formcodes += "{" + ext + "}|";
+                formcodes += ext + '|';
                 continue;
               }
 
@@ -2229,8 +2230,10 @@ namespace FormularModul
               {
                 doc.SaveAs(filename);
                 doc.Close();
-                this.LoadFormularFromFile(ref this.zdt_form, false, 
+                ReportDocumentHolder rdhNew = this.LoadFormularFromFile(ref this.zdt_form, false, 
                   filename, drx.GetInt32(0));
+                if (rdhNew != null && rdhNew.ReportDoc != null)
+                  (rdhNew.ReportDoc as ReportDocument).Close();
               }
               catch(Exception exc)
               {

@@ -643,8 +643,8 @@ namespace FormularModul
 
     /// <summary>
     /// Returns the user's DSN if one is already set. Otherwise it creates a per-user ODBC DSN in
-    /// HKCU and stores it on the user. On any error it returns "" and nothing is cached, so the
-    /// next call tries again.
+    /// HKCU and stores it on the user. On any error the name built so far, or "", is returned and
+    /// nothing is cached, so the next call tries again.
     /// </summary>
     public string BuildDSN()
     {
@@ -850,7 +850,7 @@ namespace FormularModul
         // Prüfung...
         if (!CheckBuffer(ref buffer_out, err)) buffer_out = null;
       }
-      catch (Exception ex) { FenvitoEvents.Notification(ex, Fenvito.Globalization.Sprachtools.Translate("Fehler beim Laden des Formulars")); }
+      catch (Exception ex) { buffer_out = null; FenvitoEvents.Notification(ex, Fenvito.Globalization.Sprachtools.Translate("Fehler beim Laden des Formulars")); }
       return buffer_out;
     }
 

@@ -71,6 +71,7 @@ namespace FormularModul
                     {
                         Printers.sl_printers[Name] = ps;
                         Trace.WriteLine(Name, "Prt NEW");
+                        ps = ps.Clone() as PrinterSettings;
                     }
                 }
                 else

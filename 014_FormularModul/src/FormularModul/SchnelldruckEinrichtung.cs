@@ -1064,7 +1064,7 @@ namespace FormularModul
 			zdt["aPapierQuelle"] = comboPaperSource.Text;
 			zdt["bCustomFormat"] = cbCustomFormat.Checked;
 			zdt["bQuerformat"] = rbQuerfmt.Checked;
-			zdt["eDuplex"] = (int)currPS.Duplex;
+			zdt["eDuplex"] = zcbDuplex.SelectedItem != null ? (int)(Duplex)zcbDuplex.SelectedItem : (int)currPS.Duplex;
 			// Guarantees that at least one copy is stored, even when the box is empty.
 			if (itbKopien.Value < 1 || itbKopien.Text=="")
 				itbKopien.Value = 1;
@@ -1449,16 +1449,18 @@ namespace FormularModul
                             }
                         }
 
-                        // Margins are passed as stored, in tenths of a millimetre, while
-                        // System.Drawing.Printing.Margins expects hundredths of an inch, so a
-                        // stored 100 (10 mm) becomes 1 inch. Convert here before changing the
-                        // storage unit.
-                        prtset.DefaultPageSettings.Margins = new Margins(reader.GetInt32("RandLinks"), reader.GetInt32("RandRechts"), reader.GetInt32("RandOben"), reader.GetInt32("RandUnten"));
+                        // Margins are stored in tenths of a millimetre, while
+                        // System.Drawing.Printing.Margins expects hundredths of an inch, so they
+                        // are converted here.
+                        prtset.DefaultPageSettings.Margins = new Margins(
+                            PrinterUnitConvert.Convert(reader.GetInt32("RandLinks"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display),
+                            PrinterUnitConvert.Convert(reader.GetInt32("RandRechts"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display),
+                            PrinterUnitConvert.Convert(reader.GetInt32("RandOben"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display),
+                            PrinterUnitConvert.Convert(reader.GetInt32("RandUnten"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display));
 
                         prtset.DefaultPageSettings.Landscape = reader.GetBoolean("bQuerformat");
-                        // Kopien is read as a byte, so the column must stay within 0..255. The
-                        // input box itself allows up to 999.
-                        prtset.Copies = (short)reader.GetByte("Kopien");
+                        // Kopien is read as an integer. The input box allows up to 999.
+                        prtset.Copies = (short)reader.GetInt32("Kopien");
                         prtset.Collate = reader.GetBoolean("bSortierung");
 
                         prtset.PrintToFile = false;

@@ -543,9 +543,9 @@ namespace Import.DataSetKlassen.WaWi {
                 }
             }
             
-            public BelegeRow this[int index] {
+            public BankverbindungenGPRow this[int index] {
                 get {
-                    return ((BelegeRow)(this.Rows[index]));
+                    return ((BankverbindungenGPRow)(this.Rows[index]));
                 }
             }
             
@@ -557,7 +557,7 @@ namespace Import.DataSetKlassen.WaWi {
             
             public event BankverbindungenGPRowChangeEventHandler BankverbindungenGPRowDeleted;
 
-            public void AddBankverbindungenGPRow(BelegeRow row) {
+            public void AddBankverbindungenGPRow(BankverbindungenGPRow row) {
                 this.Rows.Add(row);
             }
             

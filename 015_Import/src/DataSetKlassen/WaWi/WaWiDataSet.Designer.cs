@@ -317,10 +317,11 @@ namespace Import.DataSetKlassen.WaWi {
 			public KundenRow AddKundenRow(string Kundennummer, string Matchcode, string Straße, string Postleitzahl, string Hausnummer, string Ort, string Bundesland, string Land, string Email, string Web, string Firmenname, string Firmenbezeichnung1, string Firmenbezeichnung2, string Ansprechpartner, string Faxvorwahl, string Fax, string Telefonvorwahl, string Telefon, string EigeneNummer, string Fakturahinweis, string Kostenstelle, string UST, string Kontonummer, string BLZ, string Bankname, string BankSwift, string IBAN, string LieferAnsprechpartner, string LieferZusatz, string LieferStraße, string LieferHausnummer, string LieferPLZ, string LieferOrt, string LieferLand, string LieferTelefon, string LieferEmail, string Lieferzeit, string Lieferbedingung, string Zahlungsbedingung, string ZBedNetto, string ZBedSSatz1, string ZBedSSatz2, string ZBedSTage1, string ZBedSTage2, string Notizen, string BetreuerVollname, string BetreuerVorname, string BetreuerNachname, int BetreuerPersonalnummer, string Steuernummer, string TelefonMobilVorwahl, string TelefonMobil, int Preisliste, string Rabattgruppe, string Gruppe, int AnsprechpartnerID) {
 				KundenRow rowKundenRow = ((KundenRow)(this.NewRow()));
 				rowKundenRow.ItemArray = new object[] {
+						Kundennummer,
 						Matchcode,
 						Straße,
-						Postleitzahl,
 						Hausnummer,
+						Postleitzahl,
 						Ort,
 						Bundesland,
 						Land,
@@ -352,8 +353,8 @@ namespace Import.DataSetKlassen.WaWi {
 						LieferLand,
 						LieferTelefon,
 						LieferEmail,
-						Lieferzeit,
 						Lieferbedingung,
+						Zahlungsbedingung,
 						ZBedNetto,
 						ZBedSSatz1,
 						ZBedSSatz2,
@@ -419,37 +420,37 @@ namespace Import.DataSetKlassen.WaWi {
 				this.columnUST = base.Columns["UST"];
 				this.columnKontonummer = base.Columns["Kontonummer"];
 				this.columnBLZ = base.Columns["BLZ"];
-				this.columnBankname = base.Columns["Bankname"];
-				this.columnBankSwift = base.Columns["BankSwift"];
+				this.columnBankname = base.Columns["Bankbezeichnung"];
+				this.columnBankSwift = base.Columns["BIC/Swift"];
 				this.columnIBAN = base.Columns["IBAN"];
-				this.columnLieferAnsprechpartner = base.Columns["LieferAnsprechpartner"];
-				this.columnLieferZusatz = base.Columns["LieferZusatz"];
-				this.columnLieferStraße = base.Columns["LieferStraße"];
-				this.columnLieferHausnummer = base.Columns["LieferHausnummer"];
-				this.columnLieferPLZ = base.Columns["LieferPLZ"];
-				this.columnLieferOrt = base.Columns["LieferOrt"];
-				this.columnLieferLand = base.Columns["LieferLand"];
-				this.columnLieferTelefon = base.Columns["LieferTelefon"];
-				this.columnLieferEmail = base.Columns["LieferEmail"];
+				this.columnLieferAnsprechpartner = base.Columns["Liefer-Ansprechpartner"];
+				this.columnLieferZusatz = base.Columns["Lieferzusatz"];
+				this.columnLieferStraße = base.Columns["Liefer-Straße"];
+				this.columnLieferHausnummer = base.Columns["Liefer-Hausnummer"];
+				this.columnLieferPLZ = base.Columns["Liefer-PLZ"];
+				this.columnLieferOrt = base.Columns["Lieferort"];
+				this.columnLieferLand = base.Columns["Lieferland"];
+				this.columnLieferTelefon = base.Columns["Lieferung Telefon"];
+				this.columnLieferEmail = base.Columns["Liefer E-Mail"];
 				this.columnLieferbedingung = base.Columns["Lieferbedingung"];
-				this.columnZahlungsbedingung = base.Columns["Zahlungsbedingung"];
-				this.columnZBedNetto = base.Columns["ZBedNetto"];
-				this.columnZBedSSatz1 = base.Columns["ZBedSSatz1"];
-				this.columnZBedSSatz2 = base.Columns["ZBedSSatz2"];
-				this.columnZBedSTage1 = base.Columns["ZBedSTage1"];
-				this.columnZBedSTage2 = base.Columns["ZBedSTage2"];
+				this.columnZahlungsbedingung = base.Columns["Zahlungsbedingung-ID"];
+				this.columnZBedNetto = base.Columns["Netto Tage"];
+				this.columnZBedSSatz1 = base.Columns["Skontosatz 1"];
+				this.columnZBedSSatz2 = base.Columns["Skontosatz 2"];
+				this.columnZBedSTage1 = base.Columns["Skonto Tage 1"];
+				this.columnZBedSTage2 = base.Columns["Skonto Tage 2"];
 				this.columnNotizen = base.Columns["Notizen"];
 				this.columnBetreuerVollname = base.Columns["BetreuerVollname"];
 				this.columnBetreuerVorname = base.Columns["BetreuerVorname"];
 				this.columnBetreuerNachname = base.Columns["BetreuerNachname"];
 				this.columnBetreuerPersonalnummer = base.Columns["BetreuerPersonalnummer"];
 				this.columnSteuernummer = base.Columns["Steuernummer"];
-				this.columnTelefonMobilVorwahl = base.Columns["TelefonMobilVorwahl"];
-				this.columnTelefonMobil = base.Columns["TelefonMobil"];
+				this.columnTelefonMobilVorwahl = base.Columns["Tel. mobil Vorwahl"];
+				this.columnTelefonMobil = base.Columns["Tel. mobil "];
 				this.columnPreisliste = base.Columns["Preisliste"];
 				this.columnRabattgruppe = base.Columns["Rabattgruppe"];
 				this.columnGruppe = base.Columns["Gruppe"];
-				this.columnAnsprechpartnerID = base.Columns["AnsprechpartnerID"];
+				this.columnAnsprechpartnerID = base.Columns["Standard-Anspr.-ID"];
 			}
 			
 			private void InitClass() {

@@ -53,9 +53,12 @@ namespace Import.DataSetKlassen.WaWi {
                 // A throwaway data set is built only to obtain the full data set schema. Each call
                 // therefore constructs every table of WaWiDataSet.
                 WaWiDataSet ds = new WaWiDataSet();
-                // The whole data set schema is added to the caller's schema set, so the table type
-                // can refer to the element definitions it contains.
-                xs.Add(ds.GetSchemaSerializable());
+                // The whole data set schema is added once to the caller's schema set, so the table
+                // type can refer to the element definitions it contains.
+                global::System.Xml.Schema.XmlSchema dsSchema = ds.GetSchemaSerializable();
+                if (!xs.Contains(dsSchema.TargetNamespace)) {
+                    xs.Add(dsSchema);
+                }
                 global::System.Xml.Schema.XmlSchemaAny any1 = new global::System.Xml.Schema.XmlSchemaAny();
                 // The first wildcard admits any number of elements from the XML Schema namespace,
                 // zero included. An inline schema may thus be present or absent in the serialized
@@ -698,6 +701,7 @@ namespace Import.DataSetKlassen.WaWi {
                         Frach_Straße,
                         Lieferzeit,
                         Lieferbedingung,
+                        Zahlungsbedingung,
                         ZBedNetto,
                         ZBedSSatz1,
                         ZBedSSatz2,
@@ -772,59 +776,59 @@ namespace Import.DataSetKlassen.WaWi {
                 this.columnFirmenbezeichnung1 = base.Columns["Firmenbezeichnung1"];
                 this.columnFirmenbezeichnung2 = base.Columns["Firmenbezeichnung2"];
                 this.columnStraße = base.Columns["Straße"];
-                this.columnHausnummer = base.Columns["MatchHausnummer"];
+                this.columnHausnummer = base.Columns["Hausnummer"];
                 this.columnPostleitzahl = base.Columns["Postleitzahl"];
                 this.columnOrt = base.Columns["Ort"];
                 this.columnBundesland = base.Columns["Bundesland"];
                 this.columnLand = base.Columns["Land"];
                 this.columnPostfach = base.Columns["Postfach"];
                 this.columnAnsprechpartner = base.Columns["Ansprechpartner"];
-                this.columnLieferAnsprechpartner = base.Columns["LieferAnsprechpartner"];
-                this.columnLieferStraße = base.Columns["LieferStraße"];
-                this.columnLieferHausnummer = base.Columns["LieferHausnummer"];
-                this.columnLieferPLZ = base.Columns["LieferPLZ"];
+                this.columnLieferAnsprechpartner = base.Columns["Liefer-Ansprechpartner"];
+                this.columnLieferStraße = base.Columns["Liefer-Straße"];
+                this.columnLieferHausnummer = base.Columns["Liefer-Hausnummer"];
+                this.columnLieferPLZ = base.Columns["Liefer-PLZ"];
                 this.columnLieferOrt = base.Columns["LieferOrt"];
                 this.columnLieferLand = base.Columns["LieferLand"];
-                this.columnLieferEmail = base.Columns["LieferEmail"];
+                this.columnLieferEmail = base.Columns["Liefer E-Mail"];
                 this.columnTelefonvorwahl = base.Columns["Telefonvorwahl"];
                 this.columnTelefon = base.Columns["Telefon"];
                 this.columnFaxvorwahl = base.Columns["Faxvorwahl"];
                 this.columnFax = base.Columns["Fax"];
                 this.columnKontonummer = base.Columns["Kontonummer"];
                 this.columnBLZ = base.Columns["BLZ"];
-                this.columnBankname = base.Columns["Bankname"];
-                this.columnBankSwift = base.Columns["BankSwift"];
+                this.columnBankname = base.Columns["Bankbezeichnung"];
+                this.columnBankSwift = base.Columns["BIC/Swift"];
                 this.columnIBAN = base.Columns["IBAN"];
                 this.columnNotizen = base.Columns["Notizen"];
                 this.columnEmail = base.Columns["Email"];
                 this.columnWeb = base.Columns["Web"];
-                this.columnEigeneNummer = base.Columns["EigeneNummer"];
-                this.columnUST = base.Columns["UST"];
+                this.columnEigeneNummer = base.Columns["Eigene Nummer"];
+                this.columnUST = base.Columns["UST-ID"];
                 this.columnSteuernummer = base.Columns["Steuernummer"];
                 // These names contain spaces. The lookup strings must keep them exactly, even
                 // though the field and property names use underscores.
                 this.columnFracht_Hausnummer = base.Columns["Fracht Hausnummer"];
                 this.columnFracht_Postleitzahl = base.Columns["Fracht Postleitzahl"];
-                this.columnFrach_Straße = base.Columns["Frach Straße"];
+                this.columnFrach_Straße = base.Columns["Fracht Straße"];
                 this.columnLieferzeit = base.Columns["Lieferzeit"];
                 this.columnLieferbedingung = base.Columns["Lieferbedingung"];
-                this.columnZahlungsbedingung = base.Columns["Zahlungsbedingung"];
-                this.columnZBedNetto = base.Columns["ZBedNetto"];
-                this.columnZBedSSatz1 = base.Columns["ZBedSSatz1"];
-                this.columnZBedSSatz2 = base.Columns["ZBedSSatz2"];
-                this.columnZBedSTage1 = base.Columns["ZBedSTage1"];
-                this.columnZBedSTage2 = base.Columns["ZBedSTage2"];
+                this.columnZahlungsbedingung = base.Columns["Zahlungsbedingung-ID"];
+                this.columnZBedNetto = base.Columns["Netto Tage"];
+                this.columnZBedSSatz1 = base.Columns["Skontosatz 1"];
+                this.columnZBedSSatz2 = base.Columns["Skontosatz 2"];
+                this.columnZBedSTage1 = base.Columns["Skonto Tage 1"];
+                this.columnZBedSTage2 = base.Columns["Skonto Tage 2"];
                 this.columnKostenstelle = base.Columns["Kostenstelle"];
                 this.columnBetreuerVollname = base.Columns["BetreuerVollname"];
                 this.columnBetreuerVorname = base.Columns["BetreuerVorname"];
                 this.columnBetreuerNachname = base.Columns["BetreuerNachname"];
                 this.columnBetreuerPersonalnummer = base.Columns["BetreuerPersonalnummer"];
-                this.columnTelefonMobilVorwahl = base.Columns["TelefonMobilVorwahl"];
-                this.columnTelefonMobil = base.Columns["TelefonMobil"];
+                this.columnTelefonMobilVorwahl = base.Columns["Handy-Vorwahl"];
+                this.columnTelefonMobil = base.Columns["Handy-Nummer"];
                 this.columnGruppe = base.Columns["Gruppe"];
                 this.columnKreditlimit = base.Columns["Kreditlimit"];
                 this.columnMindestbestellwert = base.Columns["Mindestbestellwert"];
-                this.columnAnsprechpartnerID = base.Columns["AnsprechpartnerID"];
+                this.columnAnsprechpartnerID = base.Columns["Standard-Anspr.-ID"];
                 this.columnWährung = base.Columns["Währung"];
             }
         }

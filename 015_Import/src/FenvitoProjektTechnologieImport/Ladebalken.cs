@@ -56,6 +56,9 @@ namespace Import.FenvitoProjektTechnologieImport{
 				if (components != null){
 					components.Dispose();
 				}
+				if (timer != null){
+					timer.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}

@@ -31,14 +31,14 @@ namespace Import.FenvitoProjektTechnologieImport{
 		}
 		public ArrayList Daten{
 			get{return daten;}
-			// The old list is cleared before it is replaced. A caller that handed in that list
+			// The old list is cleared before it is replaced by a different list. A caller that handed in that list
 			// before sees it emptied.
-			set{daten.Clear(); daten = value;}
+			set{if(daten != value) daten.Clear(); daten = value;}
 		}
 		
 		public ArrayList Mandanten{
 			get{return mandanten;}
-			set{mandanten.Clear(); mandanten = value;}
+			set{if(mandanten != value) mandanten.Clear(); mandanten = value;}
 		}
 		public bool MandantenIgnorieren{
 			get{return mandantenignorieren;}

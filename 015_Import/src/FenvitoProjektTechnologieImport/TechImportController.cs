@@ -38,6 +38,7 @@ namespace Import.FenvitoProjektTechnologieImport
         /// </summary>
         public static void TechnologienImportieren(TechnologieDataSet techDS, TechnologieReader reader, Ladebalken ladebalken, MandantenDatenBereich mDBereich)
         {
+            StreamReader sr = null;
             // Any error while reading the files ends the reading, but the second try block still
             // imports the rows that had already been read.
             try
@@ -78,7 +79,7 @@ namespace Import.FenvitoProjektTechnologieImport
                 reader.AlleLangtexteInsDataSetSchreiben(techDS, ladebalken);
 
                 //2. Technologiepositionen erstellen
-                StreamReader sr = null;
+                sr = null;
                 // Init returns the line count and opens a reader, so the positions are read one
                 // line at a time with ReadLine instead of through DateiZeilen.
                 int lanz = reader.Init(TechnologiePositionsDatei, ref sr);
@@ -108,9 +109,9 @@ namespace Import.FenvitoProjektTechnologieImport
                             continue;
                         TechnologieDataSet.TechnologiePositionRow PosRow = techDS.TechnologiePosition.NewTechnologiePositionRow();
                         PosRow.TechnologieNummer = (string)ZeileGetrennt[1];
-                        // Unlike the other amounts, Menge is converted without changing "." to
-                        // ",", so the result depends on the current culture.
-                        PosRow.Menge = Convert.ToDecimal(ZeileGetrennt[4]);
+                        // Like the other amounts, Menge is converted after changing "." to
+                        // ",".
+                        PosRow.Menge = Convert.ToDecimal(((string)ZeileGetrennt[4]).Replace(".", ","));
                         PosRow.Nummer = (string)ZeileGetrennt[5];
                         PosRow.Bezeichnung = (string)ZeileGetrennt[6];
                         PosRow.Einheit = (string)ZeileGetrennt[24];
@@ -139,6 +140,11 @@ namespace Import.FenvitoProjektTechnologieImport
             catch (Exception e)
             {
                 MessageBox.Show(Sprachtools.Translate("Fehler!!!!!!!!!! {0}", e.Message));
+            }
+            finally
+            {
+                if (sr != null)
+                    sr.Close();
             }
             try
             {

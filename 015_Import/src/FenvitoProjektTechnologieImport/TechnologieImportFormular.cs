@@ -507,11 +507,11 @@ namespace Import.FenvitoProjektTechnologieImport
         /// <param name="e"></param>
         private void buPfad_Click(object sender, System.EventArgs e)
         {
-            // The result of ShowDialog is not read, so cancelling writes the dialog's
-            // SelectedPath, which is empty for a new dialog, into the field.
+            // The field is only written when the user confirms the dialog, so cancelling keeps
+            // the current path.
             System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog();
-            dialog.ShowDialog();
-            this.tbPfad.Text = dialog.SelectedPath;           
+            if (dialog.ShowDialog() == DialogResult.OK)
+                this.tbPfad.Text = dialog.SelectedPath;           
         }
 
         /// <summary>
@@ -523,8 +523,8 @@ namespace Import.FenvitoProjektTechnologieImport
         private void buAuslagerungsPfad_Click(object sender, System.EventArgs e)
         {
             System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog();
-            dialog.ShowDialog();
-            this.tbAuslagerungsPfad.Text = dialog.SelectedPath;
+            if (dialog.ShowDialog() == DialogResult.OK)
+                this.tbAuslagerungsPfad.Text = dialog.SelectedPath;
         }
 
         /// <summary>

@@ -439,10 +439,10 @@ namespace Import.ImportFactorys.FiBu
         private static int SteuerschlüsselIDFinden(string steuerSchlüsselNummer)
         {
             System.Collections.IList ergebnis = null;
-            // Double quotes inside the number are doubled so the value cannot end the quoted
+            // Backslashes and double quotes inside the number are doubled so the value cannot end the quoted
             // literal; for example a"b is sent as "a""b".
             ergebnis = Benutzerverwaltung.User.Current.Datenbankverbindung.getSingleColumn_Raw(
-                "Select SteuerschluesselID from steuerschluessel where Nummer=\"" + (steuerSchlüsselNummer ?? string.Empty).Replace("\"", "\"\"") + "\"");
+                "Select SteuerschluesselID from steuerschluessel where Nummer=\"" + (steuerSchlüsselNummer ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\"\"") + "\"");
             if (ergebnis.Count > 0)
             {
                 // The single column comes back untyped, so it is converted to text and parsed; a

@@ -104,14 +104,18 @@ namespace Import.ImportFactorys.PPS
                     #region MASCHINE
 
                     Maschine m=null;
-                    // A machine that cannot be loaded is swallowed and the row goes on without
-                    // one.
+                    // A machine that cannot be loaded is reported and the row goes on without
+                    // one; an empty number names none.
                     try
                     {
                         if (!row.IsMaschinenNummerNull())
                             m=new Maschine(row.MaschinenNummer);
                     }
-                    catch{}
+                    catch(Exception merr)
+                    {
+                        if (row.MaschinenNummer!="")
+                            FenvitoEvents.Notification(merr);
+                    }
 
                     if (m!=null)
                     {
@@ -145,7 +149,11 @@ namespace Import.ImportFactorys.PPS
                         if (!row.IsPersonalNummerNull())
                             a=new Arbeitskraft("p"+row.PersonalNummer);
                     }
-                    catch{}
+                    catch(Exception aerr)
+                    {
+                        if (row.PersonalNummer!="")
+                            FenvitoEvents.Notification(aerr);
+                    }
 
                     if (a!=null)
                     {

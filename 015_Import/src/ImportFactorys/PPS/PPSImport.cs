@@ -247,7 +247,7 @@ namespace Import.ImportFactorys.PPS
 			{
 
 				//Anzeigen
-				pd.Text = Sprachtools.Translate("Werkzeug erstellen: {0} von {1}", i,erc);
+				pd.Text = Sprachtools.Translate("Werkzeug erstellen: {0} von {1}", ercc,erc);
 				pd.Increment(1);
 				ercc++;
 
@@ -384,7 +384,14 @@ namespace Import.ImportFactorys.PPS
 				}
 				catch(Exception ex)
 				{
-					msg+="Technologienummer: "+techr.Technologienummer+"|"+ex.Message+"\n";
+					try
+					{
+						msg+="Technologienummer: "+techr.Technologienummer+"|"+ex.Message+"\n";
+					}
+					catch (Exception)
+					{
+						msg+="Technologienummer nicht bekannt|"+ex.Message+"\n";
+					}
 					try
 					{
 						// A delete is attempted before the rollback. If it fails, only a

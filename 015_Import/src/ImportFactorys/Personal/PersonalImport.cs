@@ -138,15 +138,24 @@ namespace Import.ImportFactorys.Personal {
                     if (!row.IsTitelNull()) {
                         string sql = "SELECT TitelID, aTitel FROM Titel WHERE UPPER(aTitel)='" + DbTools.EscapeFullText(row.Titel).ToUpper() + "'";
                         IDataReader reader = User.Current.Datenbankverbindung.getResultReader(sql, (Parameter[])null);
-                        if (reader != null && reader.Read()) {
-                            pers.TitelID = reader.GetInt32(0);
-                            pers.Titel = reader.GetString(1);
+                        bool titelGefunden = false;
+                        try {
+                            if (reader != null && reader.Read()) {
+                                pers.TitelID = reader.GetInt32(0);
+                                pers.Titel = reader.GetString(1);
+                                titelGefunden = true;
+                            }
                         }
-                        else {
+                        finally {
+                            if (reader != null) {
+                                reader.Dispose();
+                            }
+                        }
+                        if (!titelGefunden) {
                             IDataReader reader0 = User.Current.Datenbankverbindung.getResultReader("SELECT MAX(TitelID) FROM Titel", (Parameter[])null);
                             try {
                                 if (reader0 != null && reader0.Read()) {
-                                    int temp = reader0.GetInt32(0) + 1;
+                                    int temp = (reader0.IsDBNull(0) ? 0 : reader0.GetInt32(0)) + 1;
                                     User.Current.Datenbankverbindung.nonquery("INSERT INTO Titel(TitelID,aTitel) VALUES (" + temp + ", '" + DbTools.EscapeFullText(row.Titel) + "')", new Parameter[0]);
                                     pers.TitelID = temp;
                                     pers.Titel = row.Titel;

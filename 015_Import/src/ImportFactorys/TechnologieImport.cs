@@ -17,7 +17,8 @@ namespace Import.ImportFactorys
         public static void ImportTech(TechnologieDataSet techDS)
         {
             ProgressDialog3 pd = new ProgressDialog3();
-            pd.SetMaximum(techDS.Technologie.Rows.Count);
+            int gesamt = techDS.Technologie.Rows.Count;
+            pd.SetMaximum(gesamt);
             pd.Show();
             // Events are held back during the bulk import and released once at the end.
             FenvitoEvents.BeginCacheEvents();
@@ -25,7 +26,7 @@ namespace Import.ImportFactorys
             {
                 TechnologieDataSet.TechnologieRow row = (TechnologieDataSet.TechnologieRow)techDS.Technologie.Rows[i];
 
-                pd.Text = Sprachtools.Translate("Technologien erstellen: {0} von {1}", i, techDS.Technologie.Rows.Count);
+                pd.Text = Sprachtools.Translate("Technologien erstellen: {0} von {1}", gesamt - techDS.Technologie.Rows.Count, gesamt);
                 pd.Increment(1);
 
                 Technologie t = null;

@@ -115,8 +115,8 @@ namespace Import.ImportFactorys.WaWi
                     pos.Einzelpreis = stückPosRow.Gesamtpreis / (!stückPosRow.IsMengeNull() && stückPosRow.Menge > 0 ? stückPosRow.Menge : 1);
                 }
 
-                // A non-null row unit price is finally applied even when it is zero.
-                if (!stückPosRow.IsEinzelpreisNull())
+                // A non-zero row unit price is finally applied.
+                if (!stückPosRow.IsEinzelpreisNull() && stückPosRow.Einzelpreis != 0)
                 {
                     pos.Einzelpreis = stückPosRow.Einzelpreis;
 
@@ -226,15 +226,19 @@ namespace Import.ImportFactorys.WaWi
 
             SortedList<int, Lieferantenkatalog> katalogArtikelDaten = new SortedList<int, Lieferantenkatalog>();
             SortedList<int, int> katalogArtikelImportiert = new SortedList<int, int>();
+            Fehlerdatei ErrorFile = null;
+            ProgressDialog3 progressDialog = null;
+            bool cacheEventsBegonnen = false;
 
             try
             {
 
-                Fehlerdatei ErrorFile = new Fehlerdatei("Katalogartikelpreiselog");
+                ErrorFile = new Fehlerdatei("Katalogartikelpreiselog");
 
                 WindowsControlLibrary.FenvitoEvents.BeginCacheEvents();
+                cacheEventsBegonnen = true;
 
-                ProgressDialog3 progressDialog = new ProgressDialog3();
+                progressDialog = new ProgressDialog3();
 
                 progressDialog.SetMaximum(wawiDS.Katalogartikelpreise.Rows.Count);
                 progressDialog.Show();
@@ -359,12 +363,14 @@ namespace Import.ImportFactorys.WaWi
                             try
                             {
                                 // kundenid 1 and 2 are excluded from the supplier lookup; if no
-                                // row matches, lf keeps the supplier of an earlier row.
+                                // row matches, lf becomes null.
                                 using (IDataReaderEx rf = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(
                                     "SELECT kundenid FROM kunden WHERE kundenid > 2 AND nummer = " + lieferantenNummer))
                                 {
                                     if (rf.Read())
                                         lf = new Lieferant(rf.GetInt32("kundenid"));
+                                    else
+                                        lf = null;
                                 }
                             }
                             catch
@@ -716,16 +722,14 @@ namespace Import.ImportFactorys.WaWi
                     }
                 }
 
-                if (progressDialog != null) progressDialog.CloseDialog(false);
-
-
-                WindowsControlLibrary.FenvitoEvents.EndCacheEvents(null);
-                ErrorFile.DateiAbschließen();
                 // The returned name is the one given to the log file.
                 return "Katalogartikelpreiselog";
             }
             finally
             {
+                if (progressDialog != null) progressDialog.CloseDialog(false);
+                if (cacheEventsBegonnen) WindowsControlLibrary.FenvitoEvents.EndCacheEvents(null);
+                if (ErrorFile != null) ErrorFile.DateiAbschließen();
                 ArtikelModul.Artikel.CacheDataFromDB = false;
             }
         }

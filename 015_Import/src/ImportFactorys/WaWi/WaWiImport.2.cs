@@ -180,7 +180,7 @@ namespace Import.ImportFactorys.WaWi
 						}
 
 
-						if (!Artikel.IsStSchlEKNull())
+						if (!Artikel.IsStSchlEKNull() && !Artikel.IsErfolgskontengruppeNull())
 						{
 							// The tax key is chosen from Erfolgskontengruppe. The StSchlEK column
 							// only decides whether a key is set at all.
@@ -208,7 +208,7 @@ namespace Import.ImportFactorys.WaWi
 								}
 							}
 						}
-						if (!Artikel.IsStSchlVKNull())
+						if (!Artikel.IsStSchlVKNull() && !Artikel.IsErfolgskontengruppeNull())
 						{
 							// The same mapping as for purchasing. StSchlVK only acts as a switch.
 							string strArtsteur = "select steuerschluesselid from steuerschluessel where steuerschluesselid=";
@@ -613,7 +613,8 @@ namespace Import.ImportFactorys.WaWi
 
 							for (int ip = 0; ip < 6; ip++)
 								rabatt.Preisliste[ip] = Artikel.VKP_Staffel_1;
-							rabatt.Menge = Artikel.VK_Staffelmenge_1;
+							if (!Artikel.IsVK_Staffelmenge_1Null())
+								rabatt.Menge = Artikel.VK_Staffelmenge_1;
 							if (!Artikel.IsVK_Staffelmenge_1Null() && Artikel.VK_Staffelmenge_1 > 1)
 								rabatt.Menge = Artikel.VK_Staffelmenge_1;
 
@@ -639,7 +640,8 @@ namespace Import.ImportFactorys.WaWi
 
 							for (int ip = 0; ip < 6; ip++)
 								rabatt.Preisliste[ip] = Artikel.VKP_Staffel_2;
-							rabatt.Menge = Artikel.VK_Staffelmenge_2;
+							if (!Artikel.IsVK_Staffelmenge_2Null())
+								rabatt.Menge = Artikel.VK_Staffelmenge_2;
 							if (!Artikel.IsVK_Staffelmenge_2Null() && Artikel.VK_Staffelmenge_2 > 1)
 								rabatt.Menge = Artikel.VK_Staffelmenge_2;
 
@@ -663,7 +665,8 @@ namespace Import.ImportFactorys.WaWi
 
 							for (int ip = 0; ip < 6; ip++)
 								rabatt.Preisliste[ip] = Artikel.VKP_Staffel_3;
-							rabatt.Menge = Artikel.VK_Staffelmenge_3;
+							if (!Artikel.IsVK_Staffelmenge_3Null())
+								rabatt.Menge = Artikel.VK_Staffelmenge_3;
 							if (!Artikel.IsVK_Staffelmenge_3Null() && Artikel.VK_Staffelmenge_3 > 1)
 								rabatt.Menge = Artikel.VK_Staffelmenge_3;
 

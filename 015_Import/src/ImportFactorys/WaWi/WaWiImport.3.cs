@@ -220,7 +220,7 @@ namespace Import.ImportFactorys.WaWi
 								{
 									if(reader2 != null && reader2.Read())
 									{
-										int id = reader2.GetInt32(0)+1;
+										int id = (reader2.IsDBNull(0) ? 0 : reader2.GetInt32(0))+1;
 										Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery("INSERT INTO Titel(TitelID,aTitel) VALUES ("+id+", '"+DbTools.EscapeFullText(row.Titel)+"')");
 										titel = id;
 									}
@@ -296,7 +296,7 @@ namespace Import.ImportFactorys.WaWi
 								{
 									if(reader2 != null && reader2.Read())
 									{
-										int id = reader2.GetInt32(0)+1;
+										int id = (reader2.IsDBNull(0) ? 0 : reader2.GetInt32(0))+1;
 										Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery("INSERT INTO handy(handyid,avorwahl) VALUES ("+id+", '"+DbTools.EscapeFullText(row.Handyvorwahl)+"')");
 									}
 								}
@@ -349,7 +349,7 @@ namespace Import.ImportFactorys.WaWi
 								{
 									if(reader2 != null && reader2.Read())
 									{
-										int id = reader2.GetInt32(0)+1;
+										int id = (reader2.IsDBNull(0) ? 0 : reader2.GetInt32(0))+1;
 										Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery("INSERT INTO Sprache(glSprachID,aSprache) VALUES ("+id+", '"+DbTools.EscapeFullText(row.Sprache)+"')");
 										ansp.SprachID = id;
 									}
@@ -391,7 +391,8 @@ namespace Import.ImportFactorys.WaWi
 				{
 					fd.Hinzufügen("Ansprechpartner Fehler: "+ex.Message);
 					Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
-					continue;
+					if(!tp.IsAborting)
+						continue;
 				}
 
 				if(tp.IsAborting)

@@ -151,7 +151,7 @@ namespace Import.ImportFactorys.WaWi
                     }
                     catch (Exception ex)
                     {
-                        logdatei.Hinzufügen("Lieferantennummer: " + Kunde.Kundennummer.ToString() + "|" + ex.Message + " Adresse nicht gespeichert.");
+                        logdatei.Hinzufügen("Lieferantennummer: " + (Kunde.IsKundennummerNull() ? "" : Kunde.Kundennummer.ToString()) + "|" + ex.Message + " Adresse nicht gespeichert.");
                         adr.Land = "";
                     }
                     kunde.Anschrift.Übernehmen(adr);
@@ -256,7 +256,7 @@ namespace Import.ImportFactorys.WaWi
                         }
                         else
                         {
-                            logdatei.Hinzufügen("Kundennummer: " + Kunde.Kundennummer.ToString() + "|Preisliste existiert nicht");
+                            logdatei.Hinzufügen("Kundennummer: " + (Kunde.IsKundennummerNull() ? "" : Kunde.Kundennummer.ToString()) + "|Preisliste existiert nicht");
                         }
                     }
                     if (!Kunde.IsFaxvorwahlNull())
@@ -444,7 +444,7 @@ namespace Import.ImportFactorys.WaWi
                         {
                             a.EMail = Kunde.LieferEmail;
                         }
-                        if (kunde.Email != null && kunde.Email != "")
+                        if ((kunde.Email == null || kunde.Email == "") && !Kunde.IsLieferEmailNull())
                         {
                             kunde.Email = Kunde.LieferEmail;
                         }
@@ -456,7 +456,7 @@ namespace Import.ImportFactorys.WaWi
                         }
                         catch (Exception ex)
                         {
-                            logdatei.Hinzufügen("Lieferantennummer: " + Kunde.Kundennummer.ToString() + "|" + ex.Message + " Adresse nicht gespeichert.");
+                            logdatei.Hinzufügen("Lieferantennummer: " + (Kunde.IsKundennummerNull() ? "" : Kunde.Kundennummer.ToString()) + "|" + ex.Message + " Adresse nicht gespeichert.");
                             a.Anschrift.Land = "";
                         }
                         a.Save();
@@ -468,7 +468,7 @@ namespace Import.ImportFactorys.WaWi
                 }
                 catch (Exception ex)
                 {
-                    logdatei.Hinzufügen("Kundennummer: " + Kunde.Kundennummer.ToString() + "|" + ex.Message);
+                    logdatei.Hinzufügen("Kundennummer: " + (Kunde.IsKundennummerNull() ? "" : Kunde.Kundennummer.ToString()) + "|" + ex.Message);
                     // Rollback discards everything written for this record, including the address,
                     // contact persons and any conditions created on the fly. The error goes to the
                     // log with the source customer number.

@@ -581,7 +581,7 @@ namespace Import.ImportFactorys.WaWi
 
                             rabattsql = "INSERT INTO rabatte(techPosID,variantenID,ArtikelKategorieID,KundenID,KundenKategorieID,LieferantID,LieferantenartikelID,HerstellerID,ProjektID,fpAbMenge,dateVon,dateBis,BelegNr,BelegTyp,eWaWiBereich,eRabattTyp,aKundenArtikelnummer,kalkulationsschemaID,WaehrungID,aBemerkung,fpPL1,fpPL2,fpPL3,fpPL4,fpPL5,fpPL6,lieferzeit,lieferzeitWE) VALUES(NULL,"+
                                          artid + ",NULL,NULL,NULL," + lieferant + "," + kat +
-                                        ",NULL,NULL,'" + menge.ToString(CultureInfo.InvariantCulture) + "'," + von + "," + bis + ",-1," + währung + ",1,4,'',0," + waehrung + ",''";
+                                        ",NULL,NULL,'" + menge.ToString(CultureInfo.InvariantCulture) + "'," + von + "," + bis + ",-1,0,1,4,'',0," + währung + ",''";
                             for (int preisstaffel = 0; preisstaffel < 6; preisstaffel++)
                             {
                                 rabattsql += "," + einzelpreis.ToString(CultureInfo.InvariantCulture);

@@ -271,7 +271,7 @@ namespace Import.ImportFactorys.WaWi
                     }
                     catch (Exception e)
                     {
-                        f.Hinzufügen("Lieferantennummer: " + row.Lieferantennummer.ToString() + "|" + e.Message + " Adresse nicht gespeichert.");
+                        f.Hinzufügen("Lieferantennummer: " + (row.IsLieferantennummerNull() ? "" : row.Lieferantennummer.ToString()) + "|" + e.Message + " Adresse nicht gespeichert.");
                         a.Land = "";
                     }
                     // The supervisor is searched in order: personnel number, then first plus last
@@ -504,9 +504,8 @@ namespace Import.ImportFactorys.WaWi
                             ap.EMail = row.LieferEmail;
                         }
                        
-                        // The supplier email is overwritten with the delivery email whenever the
-                        // supplier already has one, and this may set it to null or empty.
-                        if (l.Email != null && l.Email != "")
+                        // A supplier without an email takes the delivery email.
+                        if ((l.Email == null || l.Email == "") && !row.IsLieferEmailNull())
                         {
                             l.Email = row.LieferEmail;
                         }
@@ -518,7 +517,7 @@ namespace Import.ImportFactorys.WaWi
                         }
                         catch (Exception e)
                         {
-                            f.Hinzufügen("Lieferantennummer: " + row.Lieferantennummer.ToString() + "|" + e.Message + " Adresse nicht gespeichert.");
+                            f.Hinzufügen("Lieferantennummer: " + (row.IsLieferantennummerNull() ? "" : row.Lieferantennummer.ToString()) + "|" + e.Message + " Adresse nicht gespeichert.");
                             ap.Anschrift.Land = "";
                         }
                         
@@ -533,9 +532,8 @@ namespace Import.ImportFactorys.WaWi
                 }
                 catch (Exception e)
                 {
-                    // row.Lieferantennummer is read without a null check here, unlike the project
-                    // import.
-                    f.Hinzufügen("Lieferantennummer: " + row.Lieferantennummer.ToString() + "|" + e.Message);
+                    // A missing row.Lieferantennummer is written as an empty number.
+                    f.Hinzufügen("Lieferantennummer: " + (row.IsLieferantennummerNull() ? "" : row.Lieferantennummer.ToString()) + "|" + e.Message);
                     Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
                     // The continue still runs the finally block below, so the row is removed and
                     // edit mode left, but the cancel check after the try is skipped; a cancel

@@ -154,6 +154,7 @@ namespace LieferbedingungsModul
 
 			foreach (IList element in liste)
 			{
+				if (LieferbedingungListView.Items.Count >= this.DisplayMax) break;
 				ListViewItem ListItem = new ListViewItem(element[1].ToString());
 				ListItem.SubItems.Add(element[2].ToString());
 				ListItem.Tag = int.Parse(element[0].ToString());
@@ -174,7 +175,7 @@ namespace LieferbedingungsModul
 		{
 			if(count > this.DisplayMax)
 			{
-                this.tbSearchResult.Text = L.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.",this.DisplayMax);
+                this.tbSearchResult.Text = L.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, this.DisplayMax);
 			}
 			else if(count==0)
 			{
@@ -188,7 +189,7 @@ namespace LieferbedingungsModul
 
 		private void cobSuchFelder_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			this.SucheBeginnen(this.tbSuchText.Text, AlleFelder);
+			this.SucheBeginnen(this.tbSuchText.Text, this.cobSuchFelder.Text);
 		}
 
 
@@ -275,6 +276,7 @@ namespace LieferbedingungsModul
             this.cobSuchFelder.Name = "cobSuchFelder";
             this.cobSuchFelder.Size = new System.Drawing.Size(104, 23);
             this.cobSuchFelder.TabIndex = 2;
+            this.cobSuchFelder.SelectedIndexChanged += new System.EventHandler(this.cobSuchFelder_SelectedIndexChanged);
             // 
             // tbSuchText
             // 

@@ -140,10 +140,14 @@ namespace Logistik.Fahrtenbücher
 						return;
 					}
 				}
+				finally
+				{
+					dlg.Dispose();
+				}
 			}
 			else if (typ==Auswertungstyp.Kosten)
 			{
-				AuswertungsConfigDlg dlg = new AuswertungsConfigDlg(fahrzeugID,Auswertungstyp.Kosten);
+				using (AuswertungsConfigDlg dlg = new AuswertungsConfigDlg(fahrzeugID,Auswertungstyp.Kosten))
 				if (dlg.ShowDialog()==DialogResult.OK)
 				{
 					DateTime formdate;
@@ -161,7 +165,7 @@ namespace Logistik.Fahrtenbücher
 			}
 			else if (typ == Auswertungstyp.Steuerbetrachtung)
 			{
-				AuswertungSteuerDlg dlg = new AuswertungSteuerDlg();
+				using (AuswertungSteuerDlg dlg = new AuswertungSteuerDlg())
 				if (dlg.ShowDialog()==DialogResult.OK)
 				{
 					DateTime formdate;
@@ -187,8 +191,8 @@ namespace Logistik.Fahrtenbücher
 
 		private void cR_Toolbar1_CR_TB_Click(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
 		{
-			// Nothing is loaded when the user cancelled or loading failed, so buttons are ignored.
-			if (ds==null) return;
+			// Nothing is loaded when the user cancelled or loading failed, so buttons but Exit are ignored.
+			if (ds==null && e.Button.Tag.ToString()!="tbExit") return;
 			string tag = e.Button.Tag.ToString();
 			switch (tag)
 			{

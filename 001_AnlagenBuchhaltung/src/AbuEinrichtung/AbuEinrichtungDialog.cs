@@ -897,10 +897,9 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
         SonderGebäudeAfa sAfa = new SonderGebäudeAfa((int)lvSonderAfA.SelectedItems[0].Tag);
         try
         {
-          // The row is removed before the record is deleted, so if Delete throws, the row stays
-          // gone until the list is reloaded.
-          lvSonderAfA.DeleteItem(sAfa.ID);
+          // The record is deleted first; the row goes only when that succeeds.
           sAfa.Delete();
+          lvSonderAfA.DeleteItem(sAfa.ID);
         }
         catch (ApplicationException ex)
         {
@@ -954,8 +953,8 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
         SonderGebäudeAfa sAfa = new SonderGebäudeAfa((int)lvGebaeudeAfA.SelectedItems[0].Tag);
         try
         {
-          lvGebaeudeAfA.DeleteItem(sAfa.ID);
           sAfa.Delete();
+          lvGebaeudeAfA.DeleteItem(sAfa.ID);
         }
         catch (ApplicationException ex)
         {

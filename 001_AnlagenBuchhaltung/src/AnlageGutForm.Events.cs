@@ -643,10 +643,10 @@ namespace AnlagenBuchhaltung
 
 				try 
 				{
-					// The list item is removed before the record is deleted, so a failed delete
-					// leaves the item gone from the list while the entry remains on the asset.
-					this.lvAbZuschreibung.DeleteItem(abz);
+					// The record is deleted before the list item, so a failed delete leaves the
+					// list unchanged.
 					abz.Delete();
+					this.lvAbZuschreibung.DeleteItem(abz);
 					this.aktAnlagengut.AbZuschreibung.Remove(abz);
 					// Reloads the depreciation plan after removing the entry, since the write-down
 					// changes it.

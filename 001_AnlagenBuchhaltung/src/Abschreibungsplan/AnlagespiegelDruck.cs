@@ -533,9 +533,9 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
 					}
 
 					// The acquisition cost counts as an addition only if depreciation begins in
-					// the year of bis and in a month no later than bis.Month.
+					// the year of bis, in a month no later than bis.Month and not before von.
 					if (bis.Year == anlagengut.BeginnAbschreibung.Year)
-						if (bis.Month >= anlagengut.BeginnAbschreibung.Date.Month)
+						if (bis.Month >= anlagengut.BeginnAbschreibung.Date.Month && NormMonat(anlagengut.BeginnAbschreibung) >= vonNorm)
 							zugänge += anlagengut.Anschaffungskosten;
 
 					afa = Math.Round(afa, 0, MidpointRounding.AwayFromZero);

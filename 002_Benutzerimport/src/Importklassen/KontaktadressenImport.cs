@@ -44,7 +44,8 @@ namespace Benutzerimport.Importklassen
                             // Prefixing "0" keeps an empty field parsable. Dots are turned into
                             // commas for the culture-dependent parse, so "7.25" becomes "07,25".
                             // Anything unparsable falls back to "0".
-                            feldwert = "0"+feldinhaltUndIndex.FeldInhalt.Trim().Replace('.',',');
+                            string feldtext = feldinhaltUndIndex.FeldInhalt.Trim().Replace('.',',');
+                            feldwert = (feldtext.Length > 0 && feldtext[0] == '-') ? "-0" + feldtext.Substring(1) : "0" + feldtext;
                             
                             try
                             {
@@ -57,7 +58,8 @@ namespace Benutzerimport.Importklassen
                         }
                         else if (stammDS.Kontaktadressen.Columns[feldinhaltUndIndex.ZielIndex].DataType.Name == "Int32")
                         {
-                            feldwert = "0" + feldinhaltUndIndex.FeldInhalt.Trim();
+                            string feldtext = feldinhaltUndIndex.FeldInhalt.Trim();
+                            feldwert = (feldtext.Length > 0 && feldtext[0] == '-') ? "-0" + feldtext.Substring(1) : "0" + feldtext;
                             try
                             {
                                 Int32.Parse(feldwert);

@@ -43,7 +43,8 @@ namespace Benutzerimport.Importklassen
                                // "0" in front turns an empty field into a valid number. The dot
                                // becomes a comma for the culture-dependent parse, for example "
                                // 0.75" becomes "00,75". Failing text is replaced by "0".
-                               feldwert = "0" + feldinhaltUndIndex.FeldInhalt.Trim().Replace('.', ',');
+                               string feldtext = feldinhaltUndIndex.FeldInhalt.Trim().Replace('.', ',');
+                               feldwert = (feldtext.Length > 0 && feldtext[0] == '-') ? "-0" + feldtext.Substring(1) : "0" + feldtext;
 
                                try
                                {
@@ -56,7 +57,8 @@ namespace Benutzerimport.Importklassen
                            }
                            else if (stammDS.Termine.Columns[feldinhaltUndIndex.ZielIndex].DataType.Name == "Int32")
                            {
-                               feldwert = "0" + feldinhaltUndIndex.FeldInhalt.Trim();
+                               string feldtext = feldinhaltUndIndex.FeldInhalt.Trim();
+                               feldwert = (feldtext.Length > 0 && feldtext[0] == '-') ? "-0" + feldtext.Substring(1) : "0" + feldtext;
                                try
                                {
                                    Int32.Parse(feldwert);

@@ -43,7 +43,8 @@ namespace Benutzerimport.Importklassen
                             // The "0" prefix maps an empty price to 0. Commas replace dots for the
                             // culture-dependent parse, so "1.99" becomes "01,99". Unparsable text
                             // is stored as "0".
-                            feldwert = "0" + feldinhaltUndIndex.FeldInhalt.Trim().Replace('.', ',');
+                            string feldtext = feldinhaltUndIndex.FeldInhalt.Trim().Replace('.', ',');
+                            feldwert = (feldtext.Length > 0 && feldtext[0] == '-') ? "-0" + feldtext.Substring(1) : "0" + feldtext;
 
                             try
                             {
@@ -56,7 +57,8 @@ namespace Benutzerimport.Importklassen
                         }
                         else if (stammDS.Rohstoffpreis.Columns[feldinhaltUndIndex.ZielIndex].DataType.Name == "Int32")
                         {
-                            feldwert = "0" + feldinhaltUndIndex.FeldInhalt.Trim();
+                            string feldtext = feldinhaltUndIndex.FeldInhalt.Trim();
+                            feldwert = (feldtext.Length > 0 && feldtext[0] == '-') ? "-0" + feldtext.Substring(1) : "0" + feldtext;
                             try
                             {
                                 Int32.Parse(feldwert);

@@ -205,7 +205,7 @@ namespace PeriodenAbschluss
 		{
 			get
 			{
-				if (gbPeriode.Focused)
+				if (gbPeriode.ContainsFocus)
 				{
 					return lvUStVAListView;
 				}

@@ -464,9 +464,9 @@ namespace PersonalModul
 					mitarbeiter.QueryEditmode();
 					BearbeitenVerlassen( true );
 					int persID = mitarbeiter.ID;
+					mitarbeiter.DeleteFromDB();
 					docControl1.Activate( persID, "" );
 					docControl1.KillColumn( persID );
-					mitarbeiter.DeleteFromDB();
 					mitarbeiter = null;
 					ucSuchPanel.PersonalListView.DeleteItem( persID );
 

@@ -617,12 +617,13 @@ namespace PPS.Planung.Technologien
                             docControl1.Activate(technologie.ID, technologie.Nummer.ToString(),
                                 dp.Artikel,
                                 1); //Artikel Immer Knoten 1
-                            // Order matters here. The document column is removed while the
-                            // document control is still bound to this technologie. Edit mode is
-                            // taken before Delete. The long text is deleted after the technologie.
-                            docControl1.KillColumn(technologie.ID);
+                            // Order matters here. Edit mode is taken before Delete. The document
+                            // column is removed only once Delete has not refused the technologie,
+                            // while the document control is still bound to it. The long text is
+                            // deleted after the technologie.
                             technologie.QueryEditmode();
                             technologie.Delete();
+                            docControl1.KillColumn(technologie.ID);
                             tapSprachenLangText.MehrsprachenText.Delete();
                             technologieSuchPanel.LvTechnologie.DeleteItem(technologieSuchPanel.LvTechnologie.SelectedItems[0].Tag);
                         }

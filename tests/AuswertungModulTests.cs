@@ -276,6 +276,8 @@ namespace Fenvito.Tests
 
 		// The P&L of a whole fiscal year leaves out the opening bookings (origin 4), as the
 		// single-period and period-range P&L do: 1000 Haben booked, 300 carried forward → Z1 = 1000.
+		// A short fiscal year (01–03/2024) leaves out the 500 booked in 04/2024 (issue 108: the
+		// year's months were or-ed, so they covered the whole calendar year: 1500).
 		[Fact]
 		public void GuVRechnungJahrOhneEröffnungsbuchungen()
 		{
@@ -288,6 +290,12 @@ namespace Fenvito.Tests
 			GuVRechnung guv = new GuVRechnung(u, null, new GeschaeftsJahr(u, 1), 0, 0);
 
 			Assert.Equal(1000m, guv.Z1);
+
+			Datenbank.Sql("UPDATE geschaeftsjahr SET dateEnde='2024-03-31' WHERE JahrID=1;"
+				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer,eHerkunft) VALUES (52,4,3,0);"
+				+ "INSERT INTO buchungsvorgang (BuchungID,Konto,fpUmsatzSoll,fpUmsatzHaben) VALUES (52,8400,0,500);",
+				Datenbank.Tenant);
+			Assert.Equal(1000m, new GuVRechnung(u, null, new GeschaeftsJahr(u, 1), 0, 0).Z1);
 		}
 			// J18/J27: a BWA position for 8400 with 1000 Haben in the range holds fpwert1 = 1000, and
 		// the account's row in kontenauswertung the same.

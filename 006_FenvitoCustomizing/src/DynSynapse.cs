@@ -333,9 +333,6 @@ namespace Fenvito.Customizing
 				// The flags are cleared only after the commit has succeeded.
 				isnew = false;	
 				modified = false;
-				// Doubled backslashes in the in-memory path are collapsed after saving. For
-				// example, C:\\a\\b becomes C:\a\b. The database keeps what was written.
-				aPfad = aPfad.Replace(@"\\", @"\");
 			}
 			catch(System.Exception e)
 			{

@@ -218,7 +218,7 @@ namespace Fenvito.Customizing
 
             ArrayList items = new ArrayList(100);
             using (IDataReaderEx reader = dbConn.getResultReaderEx(selectClause + whereClause + " order by SynapseID"))
-                while (reader.Read())
+                while (items.Count < this.DisplayMax && reader.Read())
                 {
                     // Each item gets one empty sub-item per column so the SubItems indexes below
                     // exist whatever the column order.

@@ -1425,10 +1425,12 @@ namespace Fenvito.Customizing.Controls
       MenuItem mi = (MenuItem)sender;
       ContextMenu mymenu = mi.GetContextMenu();
       Control sourceControl = mymenu.SourceControl;
-      FontDialog fd = new FontDialog();
-      fd.Font = sourceControl.Font;
-      fd.ShowDialog();
-      sourceControl.Font = fd.Font;
+      using (FontDialog fd = new FontDialog())
+      {
+        fd.Font = sourceControl.Font;
+        fd.ShowDialog();
+        sourceControl.Font = fd.Font;
+      }
       // Only buttons and labels are resized to fit the new font, with a height of at least 23.
       if(sourceControl is FenvitoButton || sourceControl is FenvitoLabel)
       {
@@ -1473,9 +1475,8 @@ namespace Fenvito.Customizing.Controls
       MenuItem mi = (MenuItem)sender;
       ContextMenu mymenu = mi.GetContextMenu();
       Control sourceControl = mymenu.SourceControl;
-      ColorDialog cd = new ColorDialog();
-
       // Only the font colour item opens the dialog. The tag is saved in every case.
+      using (ColorDialog cd = new ColorDialog())
       if(mi == ControlMi3)
       {
         cd.Color = sourceControl.ForeColor;

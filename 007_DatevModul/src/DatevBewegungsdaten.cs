@@ -8,8 +8,8 @@ using System.Data;
 namespace DatevModul
 {
 	/// <summary>
-	/// Posting entry for the accountancy export. Only the id constructor creates the row locker, so
-	/// a new record has none until it is reloaded by id.
+	/// Posting entry for the accountancy export. The id constructor creates the row locker; a new
+	/// record gets it with its first Save.
 	/// </summary>
 	public class DatevBewegungsdaten: ILockableDatensatz
 	{
@@ -281,7 +281,10 @@ namespace DatevModul
 				// The insert returns the new ID, which later updates, deletes and loads use as
 				// their key.
 				if (isNew)
+				{
 					this.id=dbConn.InsertValues_ID("DatevBewegungsdaten",parameters); 
+					rowVersionInfo=CreateDataRowLocker();
+				}
 				else
 					dbConn.UpdateValues("DatevBewegungsdaten","DatevBewegungsdatenID="+this.ID,parameters); 
 
@@ -382,6 +385,7 @@ namespace DatevModul
 				dbConn.DeleteRow("DatevBewegungsdaten","DatevBewegungsdatenID="+this.ID);
 				isDeleted=true;
 				isModified=false;
+				LeaveEditmode();
 			}
 			catch(Exception)
 			{

@@ -347,6 +347,8 @@ namespace Betriebskalender
 		public void InsertNew()
 		{
 			dbConn.BeginTransaction();
+			try
+			{
 			this.FeiertagID = dbConn.NextAvailableID("Feiertage", "FeiertagID");
 			dbConn.InsertValues("Feiertage",
 				new WindowsControlLibrary.Parameter("FeiertagID", FeiertagID),
@@ -363,6 +365,12 @@ namespace Betriebskalender
 			modified = true;
 			isnew = true;
 			dbConn.Commit();
+			}
+			catch
+			{
+				dbConn.Rollback();
+				throw;
+			}
 		}
 		public override string ToString()
 		{

@@ -162,13 +162,18 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The shift-planning window (made as below): a machine saved in the machine window (the
-		/// standard model from today on); "Maschinen" ticked, then its name searched: the day view
-		/// lists the machine with the standard shift ("0") on a weekday, none at the weekend.
+		/// standard model from today on) after a tool (so its resource header has another number than
+		/// the machine), with a maintenance reported for today; "Maschinen" ticked, then its name
+		/// searched: the day view lists the machine with the standard shift ("0") on a weekday, none
+		/// at the weekend, and the maintenance.
 		/// </summary>
 		[Fact]
 		public void EinsatzplanungZeigtMaschine()
 		{
-			PPSRessourcenTests.MaschineImFenster("Bohrwerk 7", null);
+			DateTime heute = Db.GetDateTime().Date;
+			new PPS.Ressourcen.Werkzeug().Save();
+			PPS.Ressourcen.Maschine m = PPSRessourcenTests.MaschineImFenster("Bohrwerk 7", null);
+			PPS.Ressourcen.Meldung.SaveNewMeldung(m.RessourcenHeaderID, Datenbank.User.ID, heute.AddHours(6), heute.AddHours(18), "Spindel", PPS.Enumerations.MeldungsTyp.Wartung);
 			using (EinsatzPlanungFormular f = EinsatzplanungFenster())
 			{
 				TimeTableControl plan = (TimeTableControl)Feld(f, "ucEinsatzPlan");
@@ -177,6 +182,7 @@ namespace Fenvito.Tests
 				System.Windows.Forms.ListViewItem zeile = Assert.Single(plan.LVTag.Items.Cast<System.Windows.Forms.ListViewItem>());
 				bool wochenende = plan.AktDate.DayOfWeek == DayOfWeek.Saturday || plan.AktDate.DayOfWeek == DayOfWeek.Sunday;
 				Assert.Equal("Bohrwerk 7|" + (wochenende ? "" : "0"), zeile.Text + "|" + zeile.SubItems[1].Text);
+				Assert.Equal("Wartung", zeile.SubItems[2].Text);
 			}
 		}
 
@@ -285,6 +291,10 @@ namespace Fenvito.Tests
 				daten.Add(t.GetDatum(2024));
 			Assert.Contains(new DateTime(2024, 5, 1), daten);
 			Assert.Contains(new DateTime(2024, 5, 4), daten);
+			// Its base deleted (as the company calendar window deletes it), the other holiday is
+			// still listed, on its own date.
+			BenutzerdefinierterFeiertag.GetBenutzerdefinierterFeiertag(501, 2024).Delete();
+			Assert.Equal(new DateTime(2024, 5, 4), Assert.IsType<BenutzerdefinierterFeiertag>(Assert.Single(BenutzerdefinierterFeiertag.GetBenutzerdefinierterFeiertage(2024, 51))).GetDatum(2024));
 		}
 
 		/// <summary>A holiday based on a movable one follows Easter of the year asked.</summary>

@@ -28,6 +28,11 @@ namespace Fenvito.Tests
 			Synapse geladen = new Synapse(u, s.ID);
 			Assert.Equal(new[] { "Kunden", "X.Y", "C:\\p" }, new[] { geladen.aModul, geladen.aKlasse, geladen.aPfad });
 			Assert.True(geladen.bEnabled);
+			// A network path keeps its doubled backslashes when the hook is saved again.
+			geladen.aPfad = "\\\\srv\\p";
+			geladen.Save();
+			geladen.Save();
+			Assert.Equal("\\\\srv\\p", new Synapse(u, s.ID).aPfad);
 
 			// A new hook that is dropped takes its placeholder row with it.
 			Synapse neu = new Synapse(u);
@@ -112,6 +117,11 @@ namespace Fenvito.Tests
 			Assert.Equal("Test.Formular", mi.Klasse);
 			// An entry whose menu item is not there is left out.
 			Assert.Equal(1, menü.MenuItems.Count);
+			// A DLL on a network path keeps its doubled backslashes when the entry is saved again.
+			über.aDll = "\\\\srv\\Test.dll";
+			über.Save();
+			über.Save();
+			Assert.Equal("\\\\srv\\Test.dll", new DynMenu(u, über.ID).aDll);
 		}
 
 		[Fact]
@@ -129,11 +139,17 @@ namespace Fenvito.Tests
 			d.aKlasse = "Feld.Steuerelement";
 			d.Save();
 			Assert.True(new DynSynapse(u, d.ID).bSynapseEnabled);
+			// A network path keeps its doubled backslashes when the hook is saved again.
+			d.aPfad = "\\\\srv\\Feld.dll";
+			d.Save();
+			d.Save();
+			Assert.Equal("\\\\srv\\Feld.dll", new DynSynapse(u, d.ID).aPfad);
 		}
 		/// <summary>
 		/// A dynamic field of a window (customizing): a combo box added to it ("Hinzufügen › ComboBox")
 		/// is stored with the field; the entries "Rot" and "Blau" added to its own list (AddText) are
-		/// offered by the box when the window's field is loaded anew.
+		/// offered by the box when the window's field is loaded anew; a button added ("Hinzufügen ›
+		/// Button") and named "Start" in its caption dialog shows "Start" there too.
 		/// </summary>
 		[Fact]
 		public void DynamischeComboBoxBehältIhreEinträge()
@@ -149,6 +165,11 @@ namespace Fenvito.Tests
 				DynEditableComboBox box = Assert.Single(feld.Controls.OfType<DynEditableComboBox>());
 				box.AddText("Rot");
 				box.AddText("Blau");
+				FenvitoTests.MitAntwort(d => d is ControlDialog, d =>
+				{
+					d.Controls.OfType<FenvitoTextBox>().Single().Text = "Start";
+					((Button)typeof(FenvitoDialog).GetField("buOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d)).PerformClick();
+				}, () => typeof(DynamischesFeld).GetMethod("newButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(feld, new object[] { null, System.EventArgs.Empty }));
 			}
 			using (Form f = new Form())
 			{
@@ -156,6 +177,7 @@ namespace Fenvito.Tests
 				f.Controls.Add(feld);
 				feld.InitializeDynamicField();
 				Assert.Equal(new[] { "Rot", "Blau" }, Assert.Single(feld.Controls.OfType<DynEditableComboBox>()).Items.Cast<string>());
+				Assert.Equal("Start", Assert.Single(feld.Controls.OfType<FenvitoButton>()).Text);
 			}
 		}
 
@@ -179,6 +201,27 @@ namespace Fenvito.Tests
 			Assert.Equal("varchar(50)", u.Datenbankverbindung.gettext("SELECT COLUMN_TYPE FROM information_schema.COLUMNS WHERE TABLE_SCHEMA=DATABASE() AND TABLE_NAME='kunden' AND COLUMN_NAME='xbranche'"));
 			Assert.Equal("7|1|xbranche|branche", u.Datenbankverbindung.gettext("SELECT CONCAT_WS('|',TabelleID,eTyp,aFeld,aBezeichnung) FROM Datenbankfelder"));
 			u.Datenbankverbindung.nonquery("ALTER TABLE kunden DROP COLUMN xbranche");
+
+			// A decimal column with ten decimal places, opened again from the column list and
+			// confirmed, keeps them.
+			using (DynControlContentEditDialog dlg = new DynControlContentEditDialog(null, null, "kunden"))
+			{
+				dlg.Show();
+				((Control)dlg.Controls.Find("fenvitoTextBoxName", true)[0]).Text = "Rabatt";
+				((ComboBox)dlg.Controls.Find("fenvitoComboBoxType", true)[0]).SelectedIndex = 2;
+				((Control)dlg.Controls.Find("fenvitoTextBoxDec1", true)[0]).Text = "15";
+				((Control)dlg.Controls.Find("fenvitoTextBoxDec2", true)[0]).Text = "10";
+				((Button)dlg.Controls.Find("fenvitoButtonOK", true)[0]).PerformClick();
+			}
+			string spalte = "SELECT COLUMN_TYPE FROM information_schema.COLUMNS WHERE TABLE_SCHEMA=DATABASE() AND TABLE_NAME='kunden' AND COLUMN_NAME='xrabatt'";
+			using (DynControlContentEditDialog dlg = new DynControlContentEditDialog(null, null, "kunden", "rabatt", u.Datenbankverbindung.gettext(spalte), "YES", ""))
+			{
+				dlg.Show();
+				((Button)dlg.Controls.Find("fenvitoButtonOK", true)[0]).PerformClick();
+				Assert.Equal(DialogResult.OK, dlg.DialogResult);
+			}
+			Assert.Equal("decimal(15,10)", u.Datenbankverbindung.gettext(spalte));
+			u.Datenbankverbindung.nonquery("ALTER TABLE kunden DROP COLUMN xrabatt");
 		}
 
 		/// <summary>

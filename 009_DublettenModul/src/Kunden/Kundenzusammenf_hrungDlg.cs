@@ -474,6 +474,8 @@ namespace DublettenModul.Kunden
 			System.Type t= ((System.Reflection.PropertyInfo)props[cobFeldname.SelectedIndex]).PropertyType;
 			PropertyInfo pi=(PropertyInfo)props[cobFeldname.SelectedIndex];
 
+			try
+			{
 			if(t == typeof(string))
 			{
 				pi.SetValue(masterkunde,this.tbManuell.Text,null);
@@ -481,7 +483,7 @@ namespace DublettenModul.Kunden
 			else if(t == typeof(int))
 			{
 				// Text that does not match the type makes these Convert calls throw, for example
-				// "abc" for an int field.
+				// "abc" for an int field; the master keeps its value.
 				pi.SetValue(masterkunde,Convert.ToInt32(this.tbManuell.Text),null);
 			}
 			else if(t == typeof(bool))
@@ -495,6 +497,12 @@ namespace DublettenModul.Kunden
 			else if(t == typeof(System.DateTime))
 			{
 				pi.SetValue(masterkunde,Convert.ToDateTime(this.tbManuell.Text),null);
+			}
+			}
+			catch(FormatException)
+			{
+				WindowsControlLibrary.FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Die Eingabe passt nicht zum Feldtyp."));
+				return;
 			}
 			// Refresh so the result row shows the master's new value.
 			FillErgebnis();

@@ -84,7 +84,9 @@ namespace DublettenModul.ArtikelDubl
 
 		private void DublettenTestExit()
 		{
-			thexitHandler();
+			thexeh handler = thexitHandler;
+			if (handler != null)
+				handler();
 			isexit = false;
 		}
 	}

@@ -98,7 +98,9 @@ namespace DublettenModul.LieferantenKatalogDubl
 
 		private void DublettenTestExit()
 		{
-			thexitHandler();
+			thexeh handler = thexitHandler;
+			if (handler != null)
+				handler();
 			isexit = false;
 		}
 	}

@@ -619,10 +619,13 @@ namespace EDIFACT.Dialoge
             string profilID = lvNachrichten.FocusedItem.SubItems[colProfil.Index].Text;
 
             int index = this.lvNachrichten.SelectedIndices[0];
+            // The documents selected now: a message row selected below searches the documents anew.
+            int[] belegIndizes = new int[belegeSuchPanel1.BelegeListView.SelectedIndices.Count];
+            belegeSuchPanel1.BelegeListView.SelectedIndices.CopyTo(belegIndizes, 0);
             lvNachrichten.Focus();
-            for (int i = 0; i < belegeSuchPanel1.BelegeListView.FocusedItem.ListView.SelectedIndices.Count; i++)
+            for (int i = 0; i < belegIndizes.Length; i++)
             {
-                int index2 = belegeSuchPanel1.BelegeListView.FocusedItem.ListView.SelectedIndices[i];
+                int index2 = belegIndizes[i];
                 lvNachrichten.Items[index].Selected = true;
                 // The selected indices refer to the virtual list, so the row is read through
                 // Items2 rather than Items.

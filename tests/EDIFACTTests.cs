@@ -62,6 +62,14 @@ namespace Fenvito.Tests
 			Assert.Equal("Nummer", gruppe.Items[0].SubItems[0].Text);
 			Assert.Equal("1", gruppe.Items[0].SubItems[1].Text);
 			Assert.Equal("Belegdatum", gruppe.Items[1].Tag);
+
+			// A path of the same first part after one of another part joins its group.
+			Datenbank.Sql("INSERT INTO schnittstellendefinition (SchnittstellendefinitionID,aBezeichner,aInternebezeichnung,aBeschreibung) VALUES (4,'Lieferdatum','EinkaufsBeleg\\\\Lieferdatum','');"
+				+ "INSERT INTO edifactschnittstelle (SchnittstellenID,aNachrichtentyp,aNachrichtenversion) VALUES (3,'ORDERS','D96A'),(4,'ORDERS','D96A');", Datenbank.Tenant);
+			root = new EdifactSchnittstelle("ORDERS", "D96A").Elemente;
+			Assert.Equal(2, root.Items.Count);
+			Assert.Equal(3, root.Items[0].Items.Count);
+			Assert.Equal("Kunde", root.Items[1].SubItems[0].Text);
 		}
 
 		/// <summary>J19: a date element is written in the format its qualifier code names.</summary>
@@ -71,11 +79,13 @@ namespace Fenvito.Tests
 			User u = Datenbank.User;
 			Datenbank.Sql("DELETE FROM edifactqualifier;"
 				+ "INSERT INTO edifactqualifier (aCode,aVersion,bLobqualifier) VALUES ('2379','D96A',"
-				+ "'<qualifier><values><value id=\"102\">CCYYMMDD</value><value id=\"203\">CCYYMMDDHHMM</value></values></qualifier>');",
+				+ "'<qualifier><values><value id=\"102\">CCYYMMDD</value><value id=\"203\">CCYYMMDDHHMM</value><value id=\"610\">CCYYMM</value></values></qualifier>');",
 				Datenbank.Tenant);
 			EdifactFunktionen f = new EdifactFunktionen();
 
 			Assert.Equal("202403051407", f.DatumFormatieren("2024-03-05 14:07:09", "203", "2379", "D96A"));
+			// MM after the year is the month, also with no day after it.
+			Assert.Equal("202403", f.DatumFormatieren("2024-03-05 14:07:09", "610", "2379", "D96A"));
 			// A code the qualifier does not list falls back to CCYYMMDD.
 			Assert.Equal("20240305", f.DatumFormatieren("2024-03-05 14:07:09", "999", "2379", "D96A"));
 			// The mapping editor writes the date function without a field as DatumFormatieren(code, qualifier, version).
@@ -316,6 +326,13 @@ namespace Fenvito.Tests
 			Datenbank.Sql("DELETE FROM edifactprofil;", Datenbank.Tenant);
 			int erstes = Nachrichtenprofil("R17 Rechnung");
 			int zweites = Nachrichtenprofil("R17b Rechnung D96A");
+			ProfilSpeichern("R17 Rahmen", "rahmen", Encoding.UTF8.GetBytes("<rahmen><name/><version/><structure/></rahmen>"));
+			// Searched without a kind, every profile is listed, also the second time.
+			EdifactProfilSuchPanel alle = new EdifactProfilSuchPanel();
+			alle.User = u;
+			alle.SucheBeginnen();
+			alle.SucheBeginnen();
+			Assert.Equal(3, alle.ActiveListView.Items.Count);
 			using (EDIFACT.Dialoge.EdifactProfilDialog f = PPSRessourcenTests.Fenster<EDIFACT.Dialoge.EdifactProfilDialog>())
 			{
 				// its constructor for one kind of profile
@@ -472,6 +489,51 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J19: the document dialog, two invoices transferred from a message whose next row is of
+		/// another profile: the second invoice gets a new row of the message's profile before it,
+		/// and the other profile's row stays as it was.
+		/// </summary>
+		[Fact]
+		public void ZweiterBelegBekommtEigeneNachricht()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("DELETE FROM edifactprofil;", Datenbank.Tenant);
+			int a = Nachrichtenprofil("R19 Rechnung A");
+			int b = Nachrichtenprofil("R19 Rechnung B");
+			System.Collections.Generic.List<int> rechnungen = new System.Collections.Generic.List<int>();
+			foreach (string nummer in new[] { "R19-1", "R19-2" })
+			{
+				BelegeModul.IBeleg rechnung = BelegeModul.Belege.BelegErzeugen(u, BelegeModul.BelegTyp.Ausgangsrechnung);
+				rechnung.BelegNummer = nummer;
+				rechnung.Save();
+				rechnungen.Add(rechnung.ID);
+			}
+			using (EDIFACT.Dialoge.BelegZuordnungDialog d = PPSRessourcenTests.Fenster<EDIFACT.Dialoge.BelegZuordnungDialog>())
+			{
+				typeof(EDIFACT.Dialoge.BelegZuordnungDialog).GetField("lvTemp", Privat).SetValue(d, new FenvitoListView());
+				Aufruf(d, "InitializeComponent");
+				EDIFACT.Controls.BelegeSuchPanel belege = (EDIFACT.Controls.BelegeSuchPanel)Feld(d, "belegeSuchPanel1");
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", Privat, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null)
+					.Invoke(d, new object[] { belege, Feld(d, "tabControlNachrichten"), true });
+				belege.ActiveListView.MultiSelect = true;
+				belege.User = u;
+				ListView nachrichten = (ListView)Feld(d, "lvNachrichten");
+				nachrichten.Items.Add(new ListViewItem(new[] { "0", "0", "INVOIC", "D96A", "R19 Rechnung A", "" }) { Tag = a.ToString() });
+				nachrichten.Items.Add(new ListViewItem(new[] { "0", "0", "INVOIC", "D96A", "R19 Rechnung B", "" }) { Tag = b.ToString() });
+				d.Show();
+				PPSRessourcenTests.MausKlick(nachrichten, 0, 20, false);
+				ListViewItem[] gewählt = belege.ActiveListView.Items.Cast<ListViewItem>().Where(i => rechnungen.Contains(System.Convert.ToInt32(i.Tag))).ToArray();
+				foreach (ListViewItem beleg in gewählt)
+					beleg.Selected = true;
+				gewählt[0].Focused = true;
+				PPSRessourcenTests.Anklicken((Control)Feld(d, "buÜbertragen"));
+
+				Assert.Equal(gewählt.Select(i => "beleg" + i.SubItems[0].Text + i.Tag).Concat(new[] { "" }), nachrichten.Items.Cast<ListViewItem>().Select(i => i.SubItems[5].Text));
+				Assert.Equal(new[] { "R19 Rechnung A", "R19 Rechnung A", "R19 Rechnung B" }, nachrichten.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text));
+			}
+		}
+
+		/// <summary>
 		/// J19: the transactions window, Neu, then its Verwerfen (as the Yes to its question or the No
 		/// to the save question on closing runs it): the new transaction is dropped without an error,
 		/// none is stored, and the mask shows no transaction.
@@ -576,6 +638,23 @@ namespace Fenvito.Tests
 			Assert.Single(abrufe);
 			Assert.Equal(100, abrufe[0].Menge);
 			Assert.Equal(new System.DateTime(2024, 3, 20), abrufe[0].LieferVon);
+
+			// A period of one week (after the key 555555) runs from its Monday to its Sunday: week 11 of 2024.
+			VDA.VDA4905 woche = new VDA.VDA4905();
+			woche.LoadString(VdaDatei(VdaSatz("513", "01", "000000", "00000000", "000000", "".PadLeft(12, '0'), "".PadLeft(10, '0'),
+				"555555", "000000000", "240011", "000000050", "000000")));
+			VDA.IVDAabrufdatum zeitraum = Assert.Single(woche.DatenSortiertNachAuftrag[4711UL][0].Liefertermine);
+			Assert.Equal(new System.DateTime(2024, 3, 11), zeitraum.LieferVon);
+			Assert.Equal(new System.DateTime(2024, 3, 17), zeitraum.LieferBis);
+
+			// A file in the DOS code page: the part number's umlaut is read as such.
+			string datei = Path.GetTempFileName();
+			File.WriteAllBytes(datei, Encoding.GetEncoding("iso-8859-1").GetBytes(VdaDatei(VdaSatz("513", "01", "000000", "00000000", "000000", "".PadLeft(12, '0'), "".PadLeft(10, '0'),
+				"240320", "000000100", "000000")).Replace("P-1  ", "B\u0081gel")));
+			VDA.VDA4905 dos = new VDA.VDA4905();
+			Assert.Equal("", dos.LoadFile(datei));
+			Assert.Equal("Bügel", dos.DatenSortiertNachAuftrag[4711UL][0].MatNr);
+			File.Delete(datei);
 		}
 
 		/// <summary>A trailer counting two 513 records where the file holds one: the mismatch is reported and the file is not OK to import.</summary>

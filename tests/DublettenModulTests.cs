@@ -1,6 +1,8 @@
 using System.Collections;
+using System.Linq;
 using System.Windows.Forms;
 using Benutzerverwaltung;
+using DublettenModul;
 using DublettenModul.ArtikelDubl;
 using DublettenModul.Base;
 using DublettenModul.Kunden;
@@ -32,6 +34,30 @@ namespace Fenvito.Tests
 			d.thexit += delegate { beendet++; };
 			// The chooser offers the customers' text columns by their names without prefix.
 			Assert.Equal("Firm1", d.textColumns[1][d.textColumns[0].IndexOf("aFirm1")]);
+			// In the search window, three of them selected and moved at once all go to the chosen fields.
+			using (DublettenFormular f = PPSRessourcenTests.Fenster<DublettenFormular>())
+			{
+				System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+				System.Func<string, object> feld = name => typeof(DublettenFormular).GetField(name, privat).GetValue(f);
+				typeof(DublettenFormular).GetMethod("InitializeComponent", privat).Invoke(f, null);
+				typeof(DublettenFormular).GetField("ktab", privat).SetValue(f, Fenvito.Dal.Schema.Tables.Kunden);
+				ComboBox tabelle = (ComboBox)feld("cobTabelle");
+				tabelle.Items.Add("Kunden");
+				tabelle.SelectedIndex = 0;
+				ListView verfügbar = (ListView)feld("lvVerfügbareFelder");
+				System.IntPtr handle = verfügbar.Handle;
+				foreach (ListViewItem i in verfügbar.Items)
+					i.Selected = new[] { "aFirm1", "aFirm2", "aOrt" }.Contains((string)i.Tag);
+				PPSRessourcenTests.Anklicken((Control)feld("btneinzeln"));
+				ListView gewählt = (ListView)feld("lvGewählteFelder");
+				Assert.Equal(new[] { "aFirm1", "aFirm2", "aOrt" }, gewählt.Items.Cast<ListViewItem>().Select(i => (string)i.Tag).OrderBy(t => t));
+				// and back
+				handle = gewählt.Handle;
+				foreach (ListViewItem i in gewählt.Items)
+					i.Selected = true;
+				PPSRessourcenTests.Anklicken((Control)feld("btneinzeln"));
+				Assert.Empty(gewählt.Items);
+			}
 
 			// "MeierGmbHKöln" and "MeierGmbHKoeln" agree in 10 of 14 places: 71 %. The supplier
 			// (eTyp 2) is not searched.
@@ -175,6 +201,11 @@ namespace Fenvito.Tests
 				ComboBox feld = (ComboBox)dlg.Controls.Find("cobFeldname", true)[0];
 				ListView inhalt = (ListView)dlg.Controls.Find("lvFeldinhalt", true)[0];
 				feld.SelectedIndex = feld.Items.IndexOf("Preisliste 1");
+				// A text that is no number is refused with a note.
+				inhalt.Items[1].Selected = true;
+				dlg.Controls.Find("tbManuell", true)[0].Text = "viel";
+				Assert.Equal("Die Eingabe passt nicht zum Feldtyp.", FenvitoTests.Hinweis(((Button)dlg.Controls.Find("btnZuweisen", true)[0]).PerformClick));
+				inhalt.Items[1].Selected = false;
 				inhalt.Items[0].Selected = true;
 				((Button)dlg.Controls.Find("btnZuweisen", true)[0]).PerformClick();
 				dlg.MasterArtikel.Save();

@@ -341,8 +341,10 @@ namespace FiBuModul
 			}
 			catch (ApplicationException appExc)
 			{
-				// On a rejected name the edit is reopened so the user can correct it in place.
+				// On a rejected name the label is kept as stored and the edit is reopened so the
+				// user can correct it in place.
 				FenvitoEvents.Notification(appExc);
+				e.CancelEdit = true;
 				e.Node.BeginEdit();
 			}
 			finally

@@ -152,10 +152,12 @@ namespace FiBuModul {
 				this.Suchen();
 
 				treeView.ExpandAll();
-				treeView.EndUpdate();
 			}
 			catch (Exception ex) {
 				FenvitoEvents.Notification(ex);
+			}
+			finally {
+				treeView.EndUpdate();
 			}
 		}
 

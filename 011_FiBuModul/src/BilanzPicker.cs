@@ -146,8 +146,7 @@ namespace FiBuModul {
 		}
 
 		protected override bool Suchen() {
-			FiBuModul.BilanzaufbauFormular dlg = new BilanzaufbauFormular(this.User,true,this.seite);
-
+			using (FiBuModul.BilanzaufbauFormular dlg = new BilanzaufbauFormular(this.User,true,this.seite))
 			if (dlg.ShowDialog() == DialogResult.OK) {
 				try {
 					this.BilanzPosition = dlg.AusgewähltePosition;

@@ -351,7 +351,7 @@ namespace FiBuModul
 		{
 			if(Protected)
 				return false;
-			BuchPeriodeSuchDialog dlg = new BuchPeriodeSuchDialog();
+			using (BuchPeriodeSuchDialog dlg = new BuchPeriodeSuchDialog())
 			if(dlg.ShowDialog()==System.Windows.Forms.DialogResult.OK)
 			{	
 				// Only OK replaces the selection. Cancelling keeps the current period.

@@ -37,11 +37,13 @@ namespace FiBuModul
 
 		protected override bool Suchen()
 		{
-			USTESuchDialog dlg = new USTESuchDialog(User, typ == UStPosition.PositionsTyp.Voranmeldung ? UStVoranmeldungArt.Monatliche : UStVoranmeldungArt.Jährliche);
-			if (dlg.ShowDialog() != DialogResult.OK)
-				return false;
-			Position = new UStPosition(User, dlg.UStID);
-			return true;
+			using (USTESuchDialog dlg = new USTESuchDialog(User, typ == UStPosition.PositionsTyp.Voranmeldung ? UStVoranmeldungArt.Monatliche : UStVoranmeldungArt.Jährliche))
+			{
+				if (dlg.ShowDialog() != DialogResult.OK)
+					return false;
+				Position = new UStPosition(User, dlg.UStID);
+				return true;
+			}
 		}
 	}
 }

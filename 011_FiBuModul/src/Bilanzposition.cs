@@ -120,6 +120,7 @@ namespace FiBuModul
 				this.seite = seite;
 				this.rowLocker = CreateDataRowLocker();
 				dbConn.Commit();
+				bezeichnung = bez;
 				isnew = true;
 				modified = true;
 			}
@@ -190,6 +191,7 @@ namespace FiBuModul
 			}
 			catch (FenvitoDuplicateEntryException)
 			{
+				dbConn.Rollback();
 				// The numbering columns must be unique, so a clash is reported as an already used
 				// position number.
 				throw new ApplicationException(Sprachtools.Translate("Bilanzpositionnummer schon vergeben!"));
@@ -441,11 +443,11 @@ namespace FiBuModul
 			// returns its own loaded value.
 			if (this.GruppeID2 == 0)
 			{
-				return decimal.Parse(dbConn.gettext("select sum(fpWert1) from bilanzaufbau where GruppeID1 =" + this.GruppeID1));
+				return decimal.Parse(dbConn.gettext("select sum(fpWert1) from bilanzaufbau where GruppeID1 =" + this.GruppeID1) ?? "0");
 			}
 			else if (this.GruppeID3 == 0)
 			{
-				return decimal.Parse(dbConn.gettext("select sum(fpWert1) from bilanzaufbau where GruppeID1 =" + this.GruppeID1 +" and  GruppeID2 =" + this.GruppeID2));
+				return decimal.Parse(dbConn.gettext("select sum(fpWert1) from bilanzaufbau where GruppeID1 =" + this.GruppeID1 +" and  GruppeID2 =" + this.GruppeID2) ?? "0");
 			}
 			else
 			{

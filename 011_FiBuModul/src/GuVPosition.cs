@@ -192,16 +192,16 @@ namespace FiBuModul
 			// row with GruppeID1=3 and GruppeID2=7. Only when all five are nonzero is the own
 			// wert1 returned.
 			if (GruppeID2==0)
-				return decimal.Parse(dbConn.gettext( "select sum(fpWert1) from GuVPositionen where GruppeID1 ="+GruppeID1));
+				return decimal.Parse(dbConn.gettext( "select sum(fpWert1) from GuVPositionen where GruppeID1 ="+GruppeID1) ?? "0");
 			else if (GruppeID3==0)
 				return decimal.Parse(dbConn.gettext( "select sum(fpWert1) from GuVPositionen where GruppeID1 ="+GruppeID1
-							+" and  GruppeID2 ="+GruppeID2));
+							+" and  GruppeID2 ="+GruppeID2) ?? "0");
 			else if (GruppeID4==0)
 				return decimal.Parse(dbConn.gettext( "select sum(fpWert1) from GuVPositionen where GruppeID1 ="+GruppeID1
-							+" and  GruppeID2 ="+GruppeID2+" and  GruppeID3 ="+GruppeID3));
+							+" and  GruppeID2 ="+GruppeID2+" and  GruppeID3 ="+GruppeID3) ?? "0");
 			else if (GruppeID5==0)
 				return decimal.Parse(dbConn.gettext("select sum(fpWert1) from GuVPositionen where GruppeID1 ="+GruppeID1
-							+" and  GruppeID2 ="+GruppeID2+" and  GruppeID3 ="+GruppeID3+" and  GruppeID4 ="+GruppeID4));
+							+" and  GruppeID2 ="+GruppeID2+" and  GruppeID3 ="+GruppeID3+" and  GruppeID4 ="+GruppeID4) ?? "0");
 			else     return wert1;
 		}
 

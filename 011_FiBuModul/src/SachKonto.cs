@@ -451,16 +451,17 @@ namespace FiBuModul
 		{
 			if (buchPeriode.Gesperrt)
 				throw new ApplicationException(Sprachtools.Translate("Die Buchungsperiode ist bereits abgeschlossen"));
-			QueryEditmode();
 			// For accounts with balance transfer, or collective accounts, a booking into the prior
 			// year's last month or into a provisionally closed year also carried the balance
 			// forward, so that carry-forward is taken back here as well. The nested call takes the
-			// edit lock and saves on its own before the turnover is reduced.
+			// edit lock, saves and releases it on its own before the turnover is reduced under the
+			// lock taken after it.
 			if (Saldoübernahme || Funktion == KontoFunktion.Sammelkonto)
 			{
 				if (buchPeriode.PeriodeStatus == BPStatus.LtzMonVorjahr || buchPeriode.Jahresabschluss == Jahresabschluss.Vorläufig)
 					SaldenvortragLöschen(betrag, kontoSeite, buchPeriode);
 			}
+			QueryEditmode();
 			if (kontoSeite==KontoSeite.Soll)
 			{
 				if (buchPeriode.PeriodeStatus == BPStatus.Aktuell)

@@ -624,12 +624,10 @@ namespace FiBuModul
 					fol.gesperrt = false;
 					fol.periodeStatus = BPStatus.Aktuell;
 					fol.Save();
-					// Locks the whole fiscal year and marks it provisionally closed. The filter
-					// tests year and month ranges separately, so it matches the intended months
-					// only when the begin month is not later than the end month, for example
-					// January to December.
-					dbConn.UpdateValues("Buchungsperiode"," Jahr BETWEEN " + fibuParameter.DateBeginnJahr.Year + " AND " + fibuParameter.DateEndeJahr.Year + 
-						" AND Monat BETWEEN " + fibuParameter.DateBeginnJahr.Month + " AND " + fibuParameter.DateEndeJahr.Month, 
+					// Locks the whole fiscal year and marks it provisionally closed: every month
+					// from its first to its last, also for a year that does not start in January.
+					dbConn.UpdateValues("Buchungsperiode"," Jahr*100+Monat BETWEEN " + (fibuParameter.DateBeginnJahr.Year*100 + fibuParameter.DateBeginnJahr.Month) +
+						" AND " + (fibuParameter.DateEndeJahr.Year*100 + fibuParameter.DateEndeJahr.Month), 
 						new Parameter("eStatus", BPStatus.Kein.ID), 
 						new Parameter("bGesperrt", true),
 						new Parameter("eJahresabschluss", Jahresabschluss.Vorläufig));
@@ -653,10 +651,10 @@ namespace FiBuModul
 
         public static void JahresAbschluss(WindowsControlLibrary.DB_Connection dbConn, GeschaeftsJahr jahr)
         {
-            // Marks the business year's periods as finally closed and locked, using the same
-            // separate year and month ranges as the provisional closing.
-            dbConn.UpdateValues("buchungsperiode"," Jahr BETWEEN " + jahr.DateBeginn.Year + " AND " + jahr.DateEnde.Year + 
-                " AND Monat BETWEEN " + jahr.DateBeginn.Month + " AND " + jahr.DateEnde.Month, 
+            // Marks the business year's periods as finally closed and locked, the same months as
+            // the provisional closing.
+            dbConn.UpdateValues("buchungsperiode"," Jahr*100+Monat BETWEEN " + (jahr.DateBeginn.Year*100 + jahr.DateBeginn.Month) +
+                " AND " + (jahr.DateEnde.Year*100 + jahr.DateEnde.Month), 
                 new Parameter("eJahresabschluss", Jahresabschluss.Endgültig),
                 new Parameter("bGesperrt", true));
         }

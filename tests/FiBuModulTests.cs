@@ -43,8 +43,8 @@ namespace Fenvito.Tests
 			return u;
 		}
 
-		// J13: a new general-ledger account is stored; turnover booked on accounts moves their
-		// balances (Haben counts as +).
+		// J13: a new general-ledger account is stored, a copy of one with its plan values; turnover
+		// booked on accounts moves their balances (Haben counts as +).
 		[Fact]
 		public void SachKontoAnlegenUndSaldoNachUmsatz()
 		{
@@ -54,6 +54,14 @@ namespace Fenvito.Tests
 			neu.Bezeichnung = "Erlöse 7 %";
 			neu.Save();
 			Assert.Equal("Erlöse 7 %", SachKonto.SachKontoLaden(u, 8300).Bezeichnung);
+			// a copy takes the account's plan values, stored once however often it is saved
+			SachKonto kosten = SachKonto.SachKontoLaden(u, 4400);
+			kosten.PlanJahr = 1200m;
+			kosten.Save();
+			SachKonto kopie = new SachKonto(kosten);
+			kopie.Save();
+			kopie.Save();
+			Assert.Equal(1200m, Convert.ToDecimal(Wert("SELECT fpPlanJahr FROM sachkonto WHERE SachKontoID=" + kopie.ID)));
 
 			// amounts go into SQL text: under a German culture too
 			CultureInfo kultur = Thread.CurrentThread.CurrentCulture;
@@ -618,6 +626,7 @@ namespace Fenvito.Tests
 			Assert.Equal(5000m, geladen.Kreditlimit);
 			Assert.Equal("220", geladen.BoniIndex);
 			Assert.Equal("keine Angaben", geladen.Zahlungserf);
+			Assert.Equal("keine Angaben", geladen.Mitarbeiterzahl);
 		}
 
 		// J17: switching the chart of accounts stores the chart, takes the default accounts of the
@@ -651,7 +660,7 @@ namespace Fenvito.Tests
 		}
 
 		// J18: a BWA position under another one is numbered below it in the structure: the first
-		// level keeps its group, the next level counts on.
+		// level keeps its group, the next level counts on; its full name leads with its parent's.
 		[Fact]
 		public void BWAStrukturAnlegen()
 		{
@@ -667,6 +676,10 @@ namespace Fenvito.Tests
 			Assert.Equal("1,2", Wert("SELECT CONCAT(GruppeID1,',',GruppeID2) FROM bwaaufbau WHERE BWApositionID=" + ausland.ID));
 			Assert.Equal("2,0", Wert("SELECT CONCAT(GruppeID1,',',GruppeID2) FROM bwaaufbau WHERE BWApositionID=" + kosten.ID));
 			Assert.Equal("Ausland", new BWAposition(Datenbank.User, ausland.ID).Bezeichnung);
+			// saved as made, a position keeps its name; a level-two one is shown under its top position
+			kosten.Save();
+			Assert.Equal("Kosten", new BWAposition(Datenbank.User, kosten.ID).Bezeichnung);
+			Assert.Equal("Umsatzerlöse \\ Inland", new BWAposition(Datenbank.User, inland.ID).VollBezeichnung);
 		}
 
 		// J13: a customer's personal account is found by the customer's number; turnover booked on
@@ -946,7 +959,7 @@ namespace Fenvito.Tests
 
 		// J17/J19, the set-up window: its settings, the dunning levels and the dunning settings are
 		// stored and read back (levels above 3 take the fee of level 3); a moved start of the fiscal
-		// year rebuilds the periods of a tenant without bookings.
+		// year rebuilds the periods of a tenant without bookings, once: a save a month later keeps them.
 		[Fact]
 		public void FiBuEinrichtungSpeichernUndGeschäftsjahrVerschieben()
 		{
@@ -985,12 +998,34 @@ namespace Fenvito.Tests
 				Assert.Equal("04/2024", new BuchungPeriode(u, BPStatus.Aktuell).Bezeichnung);
 				Assert.Equal("5|2024", Wert("SELECT CONCAT(Monat,'|',Jahr) FROM buchungsperiode WHERE eStatus=" + BPStatus.Folgeperiode.ID));
 				Assert.Equal("2025-03-31", Wert("SELECT DATE_FORMAT(dateEnde,'%Y-%m-%d') FROM geschaeftsjahr"));
+
+				// a month on, a later save of the set-up leaves the periods as they are
+				new BuchungPeriode(u, BPStatus.Aktuell).PeriodeAbschliessen();
+				geladen.Save();
+				PeriodenAbschlussTests.PeriodenNeuLaden();
+				Assert.Equal("05/2024", new BuchungPeriode(u, BPStatus.Aktuell).Bezeichnung);
 			}
 			finally
 			{
 				BuchungModulTests.FiBuParameterNeuLaden();
 				PeriodenAbschlussTests.PeriodenNeuLaden();
 			}
+		}
+
+		// J14, the import's key for another rate (CreateImportSchlüssel, 031): it takes a free
+		// number of its source's kind, for input tax keys 500 and 501 one of 500-999 (not 499), and
+		// for output tax keys 1 and 2, numbered on from the null key 0, a free one too.
+		[Fact]
+		public void ImportSchlüsselBleibtVonSeinerArt()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("INSERT INTO steuerschluessel (Nummer,eSchluesselart,aBezeichnung,fpSteuersatz) VALUES (500,2,'VSt 19 %',19),(501,2,'VSt 7 %',7),(1,1,'USt 19 %',19),(2,1,'USt 7 %',7);",
+				Datenbank.Tenant);
+			Steuerschlüssel vorsteuer = Steuerschlüssel.CreateImportSchlüssel(Steuerschlüssel.SteuerschlüsselLaden(u, 500).ID, 16m);
+			Assert.Equal("2|16.0000", Wert("SELECT CONCAT_WS('|',eSchluesselart,fpSteuersatz) FROM steuerschluessel WHERE SteuerschluesselID=" + vorsteuer.ID));
+			Assert.InRange(int.Parse(Wert("SELECT Nummer FROM steuerschluessel WHERE SteuerschluesselID=" + vorsteuer.ID)), 502, 999);
+			Steuerschlüssel umsatzsteuer = Steuerschlüssel.CreateImportSchlüssel(Steuerschlüssel.SteuerschlüsselLaden(u, 1).ID, 16m);
+			Assert.Equal(SchlüsselArt.Mehrwertsteuer, new Steuerschlüssel(u, umsatzsteuer.ID).Schlüsselart);
 		}
 
 		// J19, the set-up window: the credit limit of the default customer's rating is what a new

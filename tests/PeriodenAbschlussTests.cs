@@ -82,12 +82,16 @@ namespace Fenvito.Tests
 		}
 
 		// J20 with bookings: closing May (119 at 19 % from 1200 to 8400) while June has none
-		// rebuilds the monthly totals; June's empty sums count as 0, and a June booking adds to them.
+		// rebuilds the monthly totals of the year; June's empty sums count as 0, and a June booking
+		// adds to them; the year before's totals stay.
 		[Fact]
 		public void MonatMitBuchungenAbschliessenFolgemonatLeer()
 		{
 			User u = BuchungModulTests.Einrichten();
-			Datenbank.Sql("UPDATE buchungsperiode SET Monat=Monat+2, Quartal=2;", Datenbank.Tenant);
+			// with the monthly totals of the year before's December
+			Datenbank.Sql("UPDATE buchungsperiode SET Monat=Monat+2, Quartal=2;"
+				+ "INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus,bGesperrt) VALUES (1,0,12,2023,4,0,1);"
+				+ "INSERT INTO monatsabschluss (SachKontoID,PeriodeID,fpUmsatzHabenFakt,fpUmsatzHabenJahr) VALUES (2,1,500,6000);", Datenbank.Tenant);
 			PeriodenNeuLaden();
 			BuchungModulTests.Buchung(u, new BuchungModul.Sitzung(u), 1200, 8400, 119m, 3).StandardBuchungVerbuchen();
 
@@ -97,13 +101,15 @@ namespace Fenvito.Tests
 			string summen = "SELECT CONCAT(fpUmsatzHabenFakt,'|',fpUmsatzHabenJahr) FROM monatsabschluss WHERE SachKontoID=2 AND PeriodeID=";
 			Assert.Equal("100.0000|100.0000", Wert(summen + 3));
 			Assert.Equal("0.0000|100.0000", Wert(summen + 4));
+			Assert.Equal("500.0000|6000.0000", Wert(summen + 1));
 
 			BuchungModulTests.Buchung(u, new BuchungModul.Sitzung(u), 1200, 8400, 238m, 3).StandardBuchungVerbuchen();
 			Assert.Equal("200.0000|300.0000", Wert(summen + 4));
 		}
 
 		// J21, final close: after the provisional close the year becomes the previous year, finally
-		// closed, and its periods are locked as finally closed; without it the close is refused.
+		// closed, and its periods are locked as finally closed (also of a year from April to March);
+		// without it the close is refused.
 		[Fact]
 		public void EndgültigerJahresabschluss()
 		{
@@ -115,6 +121,12 @@ namespace Fenvito.Tests
 
 			Assert.Equal(JahrTyp.Vorjahr.ID + "|" + Jahresabschluss.Endgültig.ID, Wert("SELECT CONCAT(eJahrTyp,'|',eJahresabschluss) FROM geschaeftsjahr WHERE JahrID=1"));
 			Assert.Equal("2", Wert("SELECT COUNT(*) FROM buchungsperiode WHERE bGesperrt=1 AND eJahresabschluss=" + Jahresabschluss.Endgültig.ID));
+
+			// a year from April to March closes its months of both calendar years, not March before it
+			Datenbank.Sql("UPDATE geschaeftsjahr SET dateBeginn='2024-04-01', dateEnde='2025-03-31', eJahresabschluss=" + Jahresabschluss.Vorläufig.ID + ";"
+				+ "UPDATE buchungsperiode SET bGesperrt=0, eJahresabschluss=0; INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus) VALUES (5,1,1,2025,1,0);", Datenbank.Tenant);
+			Assert.True(new GeschaeftsJahr(u, 1).JahresAbschluss());
+			Assert.Equal("4,5", Wert("SELECT GROUP_CONCAT(PeriodeID ORDER BY PeriodeID) FROM buchungsperiode WHERE bGesperrt=1 AND eJahresabschluss=" + Jahresabschluss.Endgültig.ID));
 		}
 
 		// J22: 8400 (in the return) mapped to Kz 81 in column 1 with 1000 Haben in the period gives
@@ -505,8 +517,9 @@ namespace Fenvito.Tests
 
 		// J21: the provisional year-end close in 12/2024 carries a customer's prior-year balance of
 		// -500 forward in a session "Vortragsbuchung" (S customer / H carry-forward account, 500,
-		// document "SV 10001"); the old year's periods are locked and provisionally closed, and the
-		// year's turnover of 8400 (a posting of 119 at 19 %) is kept: H 100.
+		// document "SV 10001"); the old year's periods are locked and provisionally closed, 12/2024
+		// marked as the previous year's last month, and the year's turnover of 8400 (a posting of
+		// 119 at 19 %) is kept: H 100.
 		[Fact]
 		public void VorläufigerJahresabschluss()
 		{
@@ -526,6 +539,7 @@ namespace Fenvito.Tests
 			Assert.Equal("10001|9008|500.0000", Wert("SELECT CONCAT(b.KontoSoll,'|',b.KontoHaben,'|',b.fpBetrag) FROM buchung b JOIN sitzung s ON s.SitzungID=b.SitzungID"
 				+ " WHERE s.aBezeichnung='Vortragsbuchung' AND b.aBelegNr1='SV 10001'"));
 			Assert.Equal("1|" + Jahresabschluss.Vorläufig.ID, Wert("SELECT CONCAT(bGesperrt,'|',eJahresabschluss) FROM buchungsperiode WHERE PeriodeID=11"));
+			Assert.Equal(BPStatus.LtzMonVorjahr.ID + "|1", Wert("SELECT CONCAT(eStatus,'|',bGesperrt) FROM buchungsperiode WHERE PeriodeID=12"));
 			Assert.Equal("0.0000|100.0000", Wert("SELECT CONCAT(fpUmsatzSollFakt,'|',fpUmsatzHabenFakt) FROM jahresabschluss WHERE JahrID=1 AND SachKontoID=2"));
 		}
 

@@ -113,7 +113,7 @@ namespace JallaNix.Clipboard
                 laSuchergebnisse.Text = Sprachtools.Translate("eine Notiz gefunden");
 
             else if (count > 1)
-                laSuchergebnisse.Text = Sprachtools.Translate(count.ToString() + " Notizen gefunden");
+                laSuchergebnisse.Text = Sprachtools.Translate("{0} Notizen gefunden", count);
         }
 
 

@@ -257,6 +257,11 @@ namespace Fenvito.Tests
 			se.Save();
 			se.LeaveEditmode();
 			Assert.Equal("250", u.Datenbankverbindung.gettext("SELECT aWert FROM laufendenummern WHERE eKategorie=9"));
+			// A change discarded (Reject) is not stored by a later save.
+			Array.Find(se.LaufendeNummern, n => n.Bezeichnung == "Prüfnummer").Wert = "300";
+			se.Reject();
+			se.Save();
+			Assert.Equal("250", u.Datenbankverbindung.gettext("SELECT aWert FROM laufendenummern WHERE eKategorie=9"));
 
 			Datenbank.Sql("INSERT INTO datensatzsperre VALUES ('lagereinrichtung',1,999);", Datenbank.Tenant);
 			Assert.Throws<ApplicationException>(() => StammEinrichtung.GetAktuelleEinrichtung(u).QueryEditmode());

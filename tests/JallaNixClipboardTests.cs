@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Windows.Forms;
 using Benutzerverwaltung;
 using JallaNix.Clipboard;
 using Xunit;
@@ -61,6 +62,8 @@ namespace Fenvito.Tests
 			Assert.Equal(9, mine.Nummer);
 			Assert.True(mine.Private);
 			Assert.Contains("Hallo", mine.Notiz);
+			// Private ones: mine alone.
+			Assert.Equal(9, ((MyClipboard)Assert.Single(c.Load(u, true))).Nummer);
 
 			c.delid = c.newid;
 			c.Delete();
@@ -82,6 +85,10 @@ namespace Fenvito.Tests
 				Assert.Equal(2, p.lvNotizen.Items.Count);
 				Assert.NotNull(p.lvNotizen.FindByTag(Convert.ToInt32(u.Datenbankverbindung.gettext("SELECT ClipboardID FROM clipboard WHERE Nummer=3"))));
 				Assert.Null(p.lvNotizen.FindByTag(Convert.ToInt32(u.Datenbankverbindung.gettext("SELECT ClipboardID FROM clipboard WHERE Nummer=1"))));
+				// Both rows picked: the first one's note is read.
+				foreach (ListViewItem i in p.lvNotizen.Items)
+					i.Selected = true;
+				Assert.Equal(Convert.ToInt32(p.lvNotizen.SelectedItems[0].Tag), p.newid);
 			}
 		}
 	
@@ -104,6 +111,13 @@ namespace Fenvito.Tests
 			Assert.False(Convert.ToBoolean(row[1]));
 			Assert.Equal(new DateTime(2026, 3, 1), Convert.ToDateTime(row[2]));
 			Assert.Contains(@"C:\\Ablage", row[3].ToString());
+
+			// Loaded by its date (another user's private note of that day is not among them) and changed again.
+			Datenbank.Sql("INSERT INTO clipboard (Nummer,dateDatum,BearbeiterID,aBetreff,aNotiz,bPrivat) VALUES (5,'2026-03-01'," + AndererBenutzer() + ",'fremd','y',1);", Datenbank.Tenant);
+			MyClipboard amTag = (MyClipboard)Assert.Single(c.Load(u, new DateTime(2026, 3, 1)));
+			amTag.Betreff = "neu";
+			amTag.Save();
+			Assert.Equal("neu", u.Datenbankverbindung.gettext("SELECT aBetreff FROM clipboard WHERE Nummer=4"));
 		}
 	}
 }

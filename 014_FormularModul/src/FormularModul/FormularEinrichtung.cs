@@ -879,10 +879,10 @@ namespace FormularModul
 				if(pp.Benutzerdef)
 				{	// Das sind Porpertys und somit keine daueranpassung
 					pgSt.Landscape = pp.Querformat;
-					pgSt.Margins.Top = pp.RandOben;
-					pgSt.Margins.Left = pp.RandLinks;
-					pgSt.Margins.Right = pp.RandRechts;
-					pgSt.Margins.Bottom = pp.RandUnten;
+					pgSt.Margins.Top = PrinterUnitConvert.Convert(pp.RandOben, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
+					pgSt.Margins.Left = PrinterUnitConvert.Convert(pp.RandLinks, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
+					pgSt.Margins.Right = PrinterUnitConvert.Convert(pp.RandRechts, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
+					pgSt.Margins.Bottom = PrinterUnitConvert.Convert(pp.RandUnten, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
 				}				
 				if (!ReferenceEquals(pgSt, currPS.DefaultPageSettings))
 				{

@@ -897,6 +897,13 @@ namespace FormularModul {
 					pS.Margins.Right = PrinterUnitConvert.Convert(pp_curr.RandRechts, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
 					pS.Margins.Bottom = PrinterUnitConvert.Convert(pp_curr.RandUnten, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
 				}
+				// DefaultPageSettings returns a copy on .NET, so there the page settings are
+				// written back to ps_curr through a DEVMODE (Mono hands out its own object).
+				if (!ReferenceEquals(pS, ps_curr.DefaultPageSettings)) {
+					IntPtr hDevMode = ps_curr.GetHdevmode(pS);
+					ps_curr.SetHdevmode(hDevMode);
+					System.Runtime.InteropServices.Marshal.FreeHGlobal(hDevMode);
+				}
 				pp_curr.PrtSet.PrinterName = pp_curr.Druckername;
 				return true;
 			}
@@ -939,8 +946,9 @@ namespace FormularModul {
 
 		private void btEinstellungen_Click(object sender, System.EventArgs e) {
 			//Default-Einstellungen von Papier & Papierquelle setzen
-			printDialog1.PrinterSettings = ps_curr;
+			printDocument1.PrinterSettings = ps_curr;
 			printDocument1.DefaultPageSettings = ps_curr.DefaultPageSettings;
+			printDialog1.Document = printDocument1;
 			// Results are taken over only if the printer picked in the system dialog is still the
 			// one in the combo box, so settings for another printer are not mixed in.
 			if ((this.printDialog1.ShowDialog() == DialogResult.OK)
@@ -1063,8 +1071,9 @@ namespace FormularModul {
 				this.btSave.Enabled = false;
 			}
 			catch (Exception ex) {
-				// Database errors are only traced. Save stays enabled, so the user can try again.
+				// Database errors are traced and reported. Save stays enabled, so the user can try again.
 				Trace.WriteLine(ex.Message, "FormEinrichtung");
+				MessageBox.Show(Sprachtools.Translate("Die Druckparameter konnten nicht gespeichert werden."), Sprachtools.Translate(" Speichern"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 

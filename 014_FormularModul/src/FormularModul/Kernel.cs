@@ -562,6 +562,7 @@ namespace FormularModul
       }
       catch (Exception exc)
       {
+        buffer_out = null;
         FenvitoEvents.Notification(exc, Sprachtools.Translate("Fehler beim Laden des Formulars"));
       }
 

@@ -137,18 +137,23 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The per-form printer settings are read for the form's own rows only. (Rows that name a
-		/// printer need an installed printer to be turned into settings; this machine has none.)
+		/// The per-form printer settings are read for the form's own rows only, and a row naming the
+		/// installed printer (tests/run.sh installs one) gives its copies and its margins, stored in
+		/// tenths of a millimetre, in hundredths of an inch.
 		/// </summary>
 		[Fact]
 		public void DruckereinstellungEinesFormulars()
 		{
 			User u = Datenbank.User;
 			Datenbank.Sql("DELETE FROM DruckerParam;"
-				+ "INSERT INTO DruckerParam (FormularID,UserID,aDruckerName,aPapierName,Kopien) VALUES (268502017," + u.ID + ",'Meiner','A4',2),(268502018,NULL,'Alle','A4',1);", Datenbank.Tenant);
+				+ "INSERT INTO DruckerParam (FormularID,UserID,aDruckerName,aPapierName,Kopien) VALUES (268502017," + u.ID + ",'Meiner','A4',2),(268502018,NULL,'Alle','A4',1);"
+				+ "INSERT INTO DruckerParam (FormularID,UserID,aDruckerName,aPapierName,Kopien,RandLinks) VALUES (268502020," + u.ID + ",'Testdrucker','A4',300,254);", Datenbank.Tenant);
 #pragma warning disable 612, 618
 			Assert.Null(SchnelldruckEinrichtung.InitPrinter(268502019, null));
+			PrinterSettings ps = SchnelldruckEinrichtung.InitPrinter(268502020, null);
 #pragma warning restore 612, 618
+			Assert.Equal(300, ps.Copies);
+			Assert.Equal(100, ps.DefaultPageSettings.Margins.Left);
 		}
 
 		/// <summary>

@@ -186,6 +186,29 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// OK in the form's printer settings takes them over (ApplyData): a custom format's margins,
+		/// kept in tenths of a millimetre, reach the printer's page settings in hundredths of an inch.
+		/// </summary>
+		[Fact]
+		public void DruckereinstellungÜbernehmen()
+		{
+			User u = Datenbank.User;
+			PRINTER_PARAMS2 pp = new PRINTER_PARAMS2();
+			pp.Druckername = "Testdrucker";
+			pp.Papiername = "A4";
+			pp.Papierquelle = "Tray 1";
+			pp.Benutzerdef = true;
+			pp.RandLinks = 254;
+			System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (FormularEinrichtung fe = new FormularEinrichtung(pp, 268502020, null, ""))
+			{
+				Assert.True((bool)typeof(FormularEinrichtung).GetMethod("ApplyData", privat).Invoke(fe, null));
+				PrinterSettings ps = (PrinterSettings)typeof(FormularEinrichtung).GetField("currPS", privat).GetValue(fe);
+				Assert.Equal(100, ps.DefaultPageSettings.Margins.Left);
+			}
+		}
+
+		/// <summary>
 		/// The quick-print setup (SchnelldruckEinrichtung), made as the tests make licensed windows,
 		/// then its constructor's steps, shown, for a user who holds the forms right (45), which sets
 		/// entries for any user or for all: Neu, a form picked in the form picker's list, the login as

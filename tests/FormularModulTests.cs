@@ -254,8 +254,10 @@ namespace Fenvito.Tests
 				formulare.SelectedIndex = formulare.FindStringExact("Rechnung");
 				((UserPicker)feld("userPicker")).Nummer = Datenbank.Login;
 				drucker.SelectedIndex = 0;
+				((ComboBox)feld("zcbDuplex")).SelectedItem = Duplex.Vertical;
 				PPSRessourcenTests.Knopf(f, "buSpeichern");
 				Assert.Equal("Rechnung", formular.Bezeichnung);
+				Assert.Equal("2", u.Datenbankverbindung.gettext("SELECT eDuplex FROM DruckerParam WHERE FormularID=268502017"));
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buBearbeiten")));
 				PPSRessourcenTests.Knopf(f, "buNeu");
 				formulare.SelectedIndex = formulare.FindStringExact("Lieferschein");

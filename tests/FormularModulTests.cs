@@ -287,6 +287,8 @@ namespace Fenvito.Tests
 
 			CC_Custom cc = new CC_Custom("Etiketten", true);
 			Assert.Equal("Etiketten", cc.Name);
+			// Named as "entry;base", as a report's DruckerCode may name it, the entry is found too.
+			Assert.Equal("Etikettendrucker", new CC_Custom("Etiketten;ESC/P2", true).Comment);
 			Assert.Equal("ESC/P2", cc.BaseCC.Name);
 			Assert.Equal("27 69 1", cc.Bold_On);
 			Assert.Equal(1.5f, cc.Font1_Scale);

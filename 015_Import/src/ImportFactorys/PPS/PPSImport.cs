@@ -85,12 +85,13 @@ namespace Import.ImportFactorys.PPS
 					global::PPS.Ressourcen.Maschine ma = null;
 					try
 					{
-						// If the machine cannot be loaded, the exception is swallowed and the work
-						// step is saved without a machine resource.
+						// If the machine cannot be loaded, this is logged and the work step is
+						// saved without a machine resource.
 						if(!agr.IsMaschinennummerNull()) ma=new global::PPS.Ressourcen.Maschine(agr.Maschinennummer);
 					}
-					catch(Exception)
+					catch(Exception ex)
 					{
+						if(agr.Maschinennummer!="") log.Hinzufügen("Arbeitsgangnummer: "+agr.Nummer+"|"+ex.Message);
 					}
 					if(ma!=null)
 					{
@@ -109,11 +110,12 @@ namespace Import.ImportFactorys.PPS
 					try
 					{
 						// Workers are looked up by the personnel number with a "p" prefix. A
-						// failed lookup leaves the work step without a labour resource.
+						// failed lookup is logged and leaves the work step without a labour resource.
 						if(!agr.IsPersonalnummerNull()) ak=new global::PPS.Ressourcen.Arbeitskraft("p"+agr.Personalnummer);
 					}
-					catch(Exception)
+					catch(Exception ex)
 					{
+						if(agr.Personalnummer!="") log.Hinzufügen("Arbeitsgangnummer: "+agr.Nummer+"|"+ex.Message);
 					}
 					if(ak!=null)
 					{

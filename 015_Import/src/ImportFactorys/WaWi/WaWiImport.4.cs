@@ -473,7 +473,8 @@ namespace Import.ImportFactorys.WaWi
                     // contact persons and any conditions created on the fly. The error goes to the
                     // log with the source customer number.
                     User.Current.Datenbankverbindung.Rollback();
-                    continue;
+                    if (!progressBar.IsAborting)
+                        continue;
                 }
                 finally
                 {

@@ -536,9 +536,9 @@ namespace Import.ImportFactorys.WaWi
                     f.Hinzufügen("Lieferantennummer: " + (row.IsLieferantennummerNull() ? "" : row.Lieferantennummer.ToString()) + "|" + e.Message);
                     Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
                     // The continue still runs the finally block below, so the row is removed and
-                    // edit mode left, but the cancel check after the try is skipped; a cancel
-                    // request is only noticed after a record that succeeded.
-                    continue;
+                    // edit mode left; after a cancel request the cancel check after the try runs.
+                    if (!timeProgress.IsAborting)
+                        continue;
                 }
                 finally
                 {

@@ -46,6 +46,13 @@ namespace Import.ImportFactorys.WaWi
                 // Progress errors are ignored, so the display cannot stop the import.
                 try { pb.Increment(1); }
                 catch { }
+                // Cancellation is checked before each row, also after one that failed or was skipped.
+                if (pb.IsAborting)
+                {
+                    pb.Close();
+                    liste.Hinzufügen("Import durch Nutzer abgebrochen");
+                    break;
+                }
 
                 if (elem.IsBestellNrNull())
                 {
@@ -269,14 +276,6 @@ namespace Import.ImportFactorys.WaWi
                         // leaves edit mode, whether the row was committed or rolled back.
                         if (neu != null && neu.Editiermodus) neu.LeaveEditmode();
                     }
-                    // Cancellation is checked after a row is committed. The loop then ends, and
-                    // the log records the abort.
-                    if (pb.IsAborting)
-                    {
-                        pb.Close();
-                        liste.Hinzufügen("Import durch Nutzer abgebrochen");
-                        break;
-                    }
                 }
 
                 
@@ -325,6 +324,13 @@ namespace Import.ImportFactorys.WaWi
                 pb.SetDetailDescription(Fenvito.Globalization.Sprachtools.Translate("Folgeartikel erstellen: {0} von {1}", i + 1, imax));
                 try { pb.Increment(1); }
                 catch { }
+                // Cancellation is checked before each row, also after one that failed or was skipped.
+                if (pb.IsAborting)
+                {
+                    pb.Close();
+                    liste.Hinzufügen("Import durch Nutzer abgebrochen");
+                    break;
+                }
 
                 if (elem.IsArtikelnummerNull() || elem.IsFolgeartikelnummerNull())
                 {
@@ -393,12 +399,6 @@ namespace Import.ImportFactorys.WaWi
                     liste.Hinzufügen("Zeile " + (i + 1) + ex.Message);
                     continue;
                 }
-                if (pb.IsAborting)
-                {
-                    pb.Close();
-                    liste.Hinzufügen("Import durch Nutzer abgebrochen");
-                    break;
-                }
 
             }
 
@@ -451,6 +451,13 @@ namespace Import.ImportFactorys.WaWi
                 pb.SetDetailDescription(Fenvito.Globalization.Sprachtools.Translate("Artikelpreise erstellen: {0} von {1}", i + 1, imax));
                 try { pb.Increment(1); }
                 catch { }
+                // Cancellation is checked before each row, also after one that failed or was skipped.
+                if (pb.IsAborting)
+                {
+                    pb.Close();
+                    liste.Hinzufügen("Import durch Nutzer abgebrochen");
+                    break;
+                }
 
                 if (elem.IsArtikelnummerNull())
                 {
@@ -615,12 +622,6 @@ namespace Import.ImportFactorys.WaWi
                 {
                     liste.Hinzufügen("Zeile " + (i + 1) + ex.Message);
                     continue;
-                }
-                if (pb.IsAborting)
-                {
-                    pb.Close();
-                    liste.Hinzufügen("Import durch Nutzer abgebrochen");
-                    break;
                 }
 
             }

@@ -344,6 +344,14 @@ namespace Import.ImportFactorys.WaWi
             for (int i = 0; i < wawiDS.Lager.Rows.Count; i++)
             {
                 Bin.LagerRow lagerRow = (Bin.LagerRow)wawiDS.Lager.Rows[i];
+                // Cancelling is checked before each row, so the row before is committed or rolled
+                // back, also one that failed or was skipped, before the loop stops.
+                if (timeProgress.IsAborting)
+                {
+                    timeProgress.Close();
+                    fehlerdatei.Hinzufügen("Import durch Nutzer abgebrochen");
+                    break;
+                }
                 // A row needs a non-empty article number and a non-empty warehouse name.
                 if (!lagerRow.IsArtikelnummer1Null() && !lagerRow.IsLagerNull() && !(lagerRow.Artikelnummer1 == "") && !(lagerRow.Lager == ""))
                 {
@@ -523,15 +531,6 @@ namespace Import.ImportFactorys.WaWi
                     finally
                     {
                         LagerModul.Lagerverwaltung.LagersperreAktiv = true;
-                    }
-
-                    // Cancelling is checked after each finished row, so the current row is
-                    // committed or rolled back before the loop stops.
-                    if (timeProgress.IsAborting)
-                    {
-                        timeProgress.Close();
-                        fehlerdatei.Hinzufügen("Import durch Nutzer abgebrochen");
-                        break;
                     }
                 }
             }

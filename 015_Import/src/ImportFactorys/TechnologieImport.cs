@@ -153,9 +153,9 @@ namespace Import.ImportFactorys
             string sql = "";
             sql += "SELECT arbeitsGangID ";
             sql += "FROM arbeitsgang ";
-            // Single quotes are doubled so that the number stays a valid SQL literal. kopieNummer
+            // Backslashes and single quotes are doubled so that the number stays a valid SQL literal. kopieNummer
             // 0 selects the master operation and not its copies.
-            sql += "WHERE aArbeitsGangNummer = '" + (nummer ?? "").Replace("'", "''") + "' ";
+            sql += "WHERE aArbeitsGangNummer = '" + (nummer ?? "").Replace("\\", "\\\\").Replace("'", "''") + "' ";
             sql += "AND kopieNummer = 0";
             string result = Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(sql);
             if (result == null)

@@ -99,9 +99,9 @@ namespace Import
 		/// </summary>
 		private static string SqlText(string wert)
 		{
-			// Doubling quotes keeps the value inside the SQL string literal, for example O'Neil
+			// Doubling backslashes and quotes keeps the value inside the SQL string literal, for example O'Neil
 			// becomes O''Neil.
-			return wert == null ? null : wert.Replace("'", "''");
+			return wert == null ? null : wert.Replace("\\", "\\\\").Replace("'", "''");
 		}
 
 		/// <summary>

@@ -42,7 +42,7 @@ namespace Import
 		/// </summary>
 		private static string SqlText(string wert)
 		{
-			return wert == null ? null : wert.Replace("'", "''");
+			return wert == null ? null : wert.Replace("\\", "\\\\").Replace("'", "''");
 		}
 
 		/// <summary>

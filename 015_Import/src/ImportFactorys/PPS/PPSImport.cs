@@ -476,9 +476,9 @@ namespace Import.ImportFactorys.PPS
 			string sql="";
 			sql+="SELECT arbeitsGangID ";
 			sql+="FROM arbeitsgang ";
-			// Single quotes are doubled so the number stays inside the SQL literal, and a null
+			// Backslashes and single quotes are doubled so the number stays inside the SQL literal, and a null
 			// number becomes an empty string.
-			sql+="WHERE aArbeitsGangNummer = '"+(nummer ?? "").Replace("'", "''")+"' ";
+			sql+="WHERE aArbeitsGangNummer = '"+(nummer ?? "").Replace("\\", "\\\\").Replace("'", "''")+"' ";
 			// Only rows with kopieNummer 0 are matched, which excludes copies like the ones made
 			// by CopyForAuftrag.
 			sql+="AND kopieNummer = 0";

@@ -336,7 +336,7 @@ namespace Import.DataSetKlassen.PPS {
             PPSDataSet ds = new PPSDataSet();
             global::System.Xml.Schema.XmlSchemaComplexType type = new global::System.Xml.Schema.XmlSchemaComplexType();
             global::System.Xml.Schema.XmlSchemaSequence sequence = new global::System.Xml.Schema.XmlSchemaSequence();
-            xs.Add(ds.GetSchemaSerializable());
+            if (!xs.Contains(ds.Namespace)) xs.Add(ds.GetSchemaSerializable());
             global::System.Xml.Schema.XmlSchemaAny any = new global::System.Xml.Schema.XmlSchemaAny();
             any.Namespace = ds.Namespace;
             sequence.Items.Add(any);
@@ -708,7 +708,7 @@ namespace Import.DataSetKlassen.PPS {
                 global::System.Xml.Schema.XmlSchemaComplexType type = new global::System.Xml.Schema.XmlSchemaComplexType();
                 global::System.Xml.Schema.XmlSchemaSequence sequence = new global::System.Xml.Schema.XmlSchemaSequence();
                 PPSDataSet ds = new PPSDataSet();
-                xs.Add(ds.GetSchemaSerializable());
+                if (!xs.Contains(ds.Namespace)) xs.Add(ds.GetSchemaSerializable());
                 global::System.Xml.Schema.XmlSchemaAny any1 = new global::System.Xml.Schema.XmlSchemaAny();
                 any1.Namespace = "http://www.w3.org/2001/XMLSchema";
                 any1.MinOccurs = new decimal(0);
@@ -971,7 +971,7 @@ namespace Import.DataSetKlassen.PPS {
                 global::System.Xml.Schema.XmlSchemaComplexType type = new global::System.Xml.Schema.XmlSchemaComplexType();
                 global::System.Xml.Schema.XmlSchemaSequence sequence = new global::System.Xml.Schema.XmlSchemaSequence();
                 PPSDataSet ds = new PPSDataSet();
-                xs.Add(ds.GetSchemaSerializable());
+                if (!xs.Contains(ds.Namespace)) xs.Add(ds.GetSchemaSerializable());
                 global::System.Xml.Schema.XmlSchemaAny any1 = new global::System.Xml.Schema.XmlSchemaAny();
                 any1.Namespace = "http://www.w3.org/2001/XMLSchema";
                 any1.MinOccurs = new decimal(0);
@@ -1208,7 +1208,7 @@ namespace Import.DataSetKlassen.PPS {
                 global::System.Xml.Schema.XmlSchemaComplexType type = new global::System.Xml.Schema.XmlSchemaComplexType();
                 global::System.Xml.Schema.XmlSchemaSequence sequence = new global::System.Xml.Schema.XmlSchemaSequence();
                 PPSDataSet ds = new PPSDataSet();
-                xs.Add(ds.GetSchemaSerializable());
+                if (!xs.Contains(ds.Namespace)) xs.Add(ds.GetSchemaSerializable());
                 global::System.Xml.Schema.XmlSchemaAny any1 = new global::System.Xml.Schema.XmlSchemaAny();
                 any1.Namespace = "http://www.w3.org/2001/XMLSchema";
                 any1.MinOccurs = new decimal(0);
@@ -1523,7 +1523,7 @@ namespace Import.DataSetKlassen.PPS {
                 global::System.Xml.Schema.XmlSchemaComplexType type = new global::System.Xml.Schema.XmlSchemaComplexType();
                 global::System.Xml.Schema.XmlSchemaSequence sequence = new global::System.Xml.Schema.XmlSchemaSequence();
                 PPSDataSet ds = new PPSDataSet();
-                xs.Add(ds.GetSchemaSerializable());
+                if (!xs.Contains(ds.Namespace)) xs.Add(ds.GetSchemaSerializable());
                 global::System.Xml.Schema.XmlSchemaAny any1 = new global::System.Xml.Schema.XmlSchemaAny();
                 any1.Namespace = "http://www.w3.org/2001/XMLSchema";
                 any1.MinOccurs = new decimal(0);
@@ -1802,7 +1802,7 @@ namespace Import.DataSetKlassen.PPS {
                 global::System.Xml.Schema.XmlSchemaComplexType type = new global::System.Xml.Schema.XmlSchemaComplexType();
                 global::System.Xml.Schema.XmlSchemaSequence sequence = new global::System.Xml.Schema.XmlSchemaSequence();
                 PPSDataSet ds = new PPSDataSet();
-                xs.Add(ds.GetSchemaSerializable());
+                if (!xs.Contains(ds.Namespace)) xs.Add(ds.GetSchemaSerializable());
                 global::System.Xml.Schema.XmlSchemaAny any1 = new global::System.Xml.Schema.XmlSchemaAny();
                 any1.Namespace = "http://www.w3.org/2001/XMLSchema";
                 any1.MinOccurs = new decimal(0);

@@ -183,7 +183,7 @@ namespace Import.DataSetKlassen.WaWi {
                 global::System.Xml.Schema.XmlSchemaComplexType type = new global::System.Xml.Schema.XmlSchemaComplexType();
                 global::System.Xml.Schema.XmlSchemaSequence sequence = new global::System.Xml.Schema.XmlSchemaSequence();
                 WaWiDataSet ds = new WaWiDataSet();
-                xs.Add(ds.GetSchemaSerializable());
+                if (!xs.Contains(ds.Namespace)) xs.Add(ds.GetSchemaSerializable());
                 global::System.Xml.Schema.XmlSchemaAny any1 = new global::System.Xml.Schema.XmlSchemaAny();
                 any1.Namespace = "http://www.w3.org/2001/XMLSchema";
                 any1.MinOccurs = new decimal(0);

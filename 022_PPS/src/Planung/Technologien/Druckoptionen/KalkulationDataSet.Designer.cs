@@ -275,7 +275,7 @@ namespace PPS.Planung.Technologien.Druckoptionen {
             KalkulationDataSet ds = new KalkulationDataSet();
             global::System.Xml.Schema.XmlSchemaComplexType type = new global::System.Xml.Schema.XmlSchemaComplexType();
             global::System.Xml.Schema.XmlSchemaSequence sequence = new global::System.Xml.Schema.XmlSchemaSequence();
-            xs.Add(ds.GetSchemaSerializable());
+            if (!xs.Contains(ds.Namespace)) xs.Add(ds.GetSchemaSerializable());
             global::System.Xml.Schema.XmlSchemaAny any = new global::System.Xml.Schema.XmlSchemaAny();
             any.Namespace = ds.Namespace;
             sequence.Items.Add(any);
@@ -901,7 +901,7 @@ namespace PPS.Planung.Technologien.Druckoptionen {
                 global::System.Xml.Schema.XmlSchemaComplexType type = new global::System.Xml.Schema.XmlSchemaComplexType();
                 global::System.Xml.Schema.XmlSchemaSequence sequence = new global::System.Xml.Schema.XmlSchemaSequence();
                 KalkulationDataSet ds = new KalkulationDataSet();
-                xs.Add(ds.GetSchemaSerializable());
+                if (!xs.Contains(ds.Namespace)) xs.Add(ds.GetSchemaSerializable());
                 global::System.Xml.Schema.XmlSchemaAny any1 = new global::System.Xml.Schema.XmlSchemaAny();
                 any1.Namespace = "http://www.w3.org/2001/XMLSchema";
                 any1.MinOccurs = new decimal(0);
@@ -1246,7 +1246,7 @@ namespace PPS.Planung.Technologien.Druckoptionen {
                 global::System.Xml.Schema.XmlSchemaComplexType type = new global::System.Xml.Schema.XmlSchemaComplexType();
                 global::System.Xml.Schema.XmlSchemaSequence sequence = new global::System.Xml.Schema.XmlSchemaSequence();
                 KalkulationDataSet ds = new KalkulationDataSet();
-                xs.Add(ds.GetSchemaSerializable());
+                if (!xs.Contains(ds.Namespace)) xs.Add(ds.GetSchemaSerializable());
                 global::System.Xml.Schema.XmlSchemaAny any1 = new global::System.Xml.Schema.XmlSchemaAny();
                 any1.Namespace = "http://www.w3.org/2001/XMLSchema";
                 any1.MinOccurs = new decimal(0);
@@ -1455,7 +1455,7 @@ namespace PPS.Planung.Technologien.Druckoptionen {
                 global::System.Xml.Schema.XmlSchemaComplexType type = new global::System.Xml.Schema.XmlSchemaComplexType();
                 global::System.Xml.Schema.XmlSchemaSequence sequence = new global::System.Xml.Schema.XmlSchemaSequence();
                 KalkulationDataSet ds = new KalkulationDataSet();
-                xs.Add(ds.GetSchemaSerializable());
+                if (!xs.Contains(ds.Namespace)) xs.Add(ds.GetSchemaSerializable());
                 global::System.Xml.Schema.XmlSchemaAny any1 = new global::System.Xml.Schema.XmlSchemaAny();
                 any1.Namespace = "http://www.w3.org/2001/XMLSchema";
                 any1.MinOccurs = new decimal(0);

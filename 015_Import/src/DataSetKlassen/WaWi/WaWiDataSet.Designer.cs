@@ -728,9 +728,9 @@ namespace Import.DataSetKlassen.WaWi {
                 }
             }
             
-            public ArtikelRow this[int index] {
+            public ArtikeltextRow this[int index] {
                 get {
-                    return ((ArtikelRow)(this.Rows[index]));
+                    return ((ArtikeltextRow)(this.Rows[index]));
                 }
             }
         }

@@ -150,16 +150,25 @@ namespace Fenvito.Tests
 		}
 	
 		// J10 (articles): an article row in the unit "Tage" becomes an article planned in days (unit 14),
-		// bought and sold in "Tage"; the unit "Tage" is entered among the units.
+		// bought and sold in "Tage"; the unit "Tage" is entered among the units. An article with a
+		// purchase tax key but no revenue account group and a price for break 1 without its quantity
+		// is stored too.
 		[Fact]
 		public void ArtikelInTagen()
 		{
 			Anmelden();
+			Datenbank.Sql("DELETE FROM varianten WHERE aArtikelNummer='STAFFEL-1';", Datenbank.Tenant);
 			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
 			var r = ds.Artikel.NewArtikelRow();
 			r.Artikelnummer1 = "MIETE-1";
 			r.Artikelbezeichnung1 = "Gerüstmiete";
 			r.Einheit = "Tage";
+			ds.Artikel.AddArtikelRow(r);
+			r = ds.Artikel.NewArtikelRow();
+			r.Artikelnummer1 = "STAFFEL-1";
+			r.Einheit = "Tage";
+			r.StSchlEK = "1";
+			r.VKP_Staffel_1 = 9.5m;
 			ds.Artikel.AddArtikelRow(r);
 
 			WaWiImport.ImportArtikel(ds);
@@ -167,6 +176,7 @@ namespace Fenvito.Tests
 			Assert.Equal("Tage|Tage|14", Datenbank.User.Datenbankverbindung.gettext(
 				"SELECT CONCAT_WS('|',b.aEKEinheit,b.aVKEinheit,b.PPSEinheitID) FROM basisartikel b JOIN varianten v ON v.BasisArtikelID=b.BasisArtikelID WHERE v.aArtikelNummer='MIETE-1'"));
 			Assert.Equal("1", Datenbank.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM einheit WHERE aBez='Tage'"));
+			Assert.Equal("1", Wert("SELECT COUNT(*) FROM varianten WHERE aArtikelNummer='STAFFEL-1'"));
 		}
 	
 		// J10 (PPS tools): a tool row becomes a PPS tool with its name, note and costs (the one cost
@@ -290,23 +300,51 @@ namespace Fenvito.Tests
 		}
 
 		// J2 (customers, WaWiImport.4): customer 10382 names price list 987, which does not exist: the
-		// list is logged and the customer stored without it.
+		// list is logged and the customer stored without it. Customer 10383 with an email and a
+		// delivery postcode but no delivery email is stored with his email.
 		[Fact]
 		public void KundeMitUnbekannterPreisliste()
 		{
 			Anmelden();
-			Datenbank.Sql("DELETE FROM kunden WHERE Nummer=10382;", Datenbank.Tenant);
+			Datenbank.Sql("DELETE FROM kunden WHERE Nummer IN (10382,10383);", Datenbank.Tenant);
 			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
 			var r = ds.Kunden.NewKundenRow();
 			r.Kundennummer = "10382";
 			r.Firmenbezeichnung1 = "Preis KG";
 			r.Preisliste = 987;
 			ds.Kunden.AddKundenRow(r);
+			r = ds.Kunden.NewKundenRow();
+			r.Kundennummer = "10383";
+			r.Firmenbezeichnung1 = "Liefer KG";
+			r.Email = "info@liefer.de";
+			r.LieferPLZ = "12345";
+			ds.Kunden.AddKundenRow(r);
 
 			string log = WaWiImport.ImportKunden(ds);
 
 			Assert.Contains("Kundennummer: 10382|Preisliste existiert nicht", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 			Assert.Equal("Preis KG|0", Wert("SELECT CONCAT_WS('|',aFirm1,IFNULL(PreislisteID,0)) FROM kunden WHERE Nummer=10382"));
+			Assert.Equal("info@liefer.de", Wert("SELECT aEmail FROM kunden WHERE Nummer=10383"));
+		}
+
+		// J2 (contact persons, WaWiImport.3): on a new tenant, whose list of mobile prefixes is empty,
+		// contact Berg of customer 10403 with mobile 0171 1234567 is stored with his mobile number.
+		[Fact]
+		public void AnsprechpartnerMitHandyvorwahl()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM handy; DELETE FROM kunden WHERE Nummer=10403; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (10403,1,'Handy GmbH');", Datenbank.Tenant);
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.Ansprechpartner.NewAnsprechpartnerRow();
+			r.Geschäftspartnernummer = "10403";
+			r.Name = "Berg";
+			r.Handyvorwahl = "0171";
+			r.Handy = "1234567";
+			ds.Ansprechpartner.Rows.Add(r);
+
+			WaWiImport.ImportAnsprechpartner(ds);
+
+			Assert.Equal("0171|1234567", Wert("SELECT CONCAT_WS('|',a.aHandyVorw,a.aHandy) FROM ansprechpartner a JOIN kunden k ON k.KundenID=a.KundenID WHERE k.Nummer=10403 AND a.aName='Berg'"));
 		}
 
 		// J10 (document lines): an article line (no. 1, 2 × 5.00 "Montage") and a text line (no. 2
@@ -516,8 +554,9 @@ namespace Fenvito.Tests
 		// The technology import window's check and start (TechnologieImportFormular.Prüfen and
 		// ImportStarten): the folder's listing holds the eight file names the check compares (not
 		// their paths), and the start's imports in its order (personnel, machines, tools,
-		// operations, technologies) give tool WZ-027 and technology T-027 whose position copies
-		// operation AG-027 with machine M-027 and worker P8271 (employee 8271) of the same run.
+		// operations, technologies) give tool WZ-027 and technology T-027 whose position (quantity
+		// 2.5, written with a point) copies operation AG-027 with machine M-027 and worker P8271
+		// (employee 8271) of the same run.
 		[Fact]
 		public void TechnologieimportPrüfenUndStarten()
 		{
@@ -530,7 +569,7 @@ namespace Fenvito.Tests
 				{ "D621.ASC", Exportzeile(7, 1, "WZ-027", 2, "Senker", 5, "2.5") },
 				{ "D610.ASC", Exportzeile(17, 1, "AG-027", 2, "Fräsen", 3, "10", 4, "2", 5, "8271", 7, "0.4", 9, "M-027", 10, "0.2", 11, "0.3", 13, "ST", 14, "1.5", 15, "0") },
 				{ "D600.ASC", Exportzeile(92, 1, "T-027", 2, "WELLE", 3, "Welle", 5, "ST", 6, "0") },
-				{ "D601.ASC", Exportzeile(61, 1, "T-027", 3, "5", 4, "3", 5, "AG-027", 6, "Fräsen", 24, "ST", 33, "0") },
+				{ "D601.ASC", Exportzeile(61, 1, "T-027", 3, "5", 4, "2.5", 5, "AG-027", 6, "Fräsen", 24, "ST", 33, "0") },
 				{ "D605.ASC", "" }, { "D997.ASC", "" } };
 			foreach (var datei in dateien)
 				File.WriteAllText(Path.Combine(dir, datei.Key), datei.Value, System.Text.Encoding.GetEncoding(850));
@@ -560,6 +599,7 @@ namespace Fenvito.Tests
 			PPS.Planung.Technologien.TechnologiepositionCollection positionen = new PPS.Planung.Technologien.Technologie("T-027").Positioncollection;
 			Assert.Equal(1, positionen.Count);
 			PPS.Planung.Technologien.TechnologiePosition pos = positionen[0];
+			Assert.Equal(2.5m, pos.MengeVar);
 			PPS.Planung.Arbeitsgänge.Arbeitsgang ag = new PPS.Planung.Arbeitsgänge.Arbeitsgang(pos.KomponentID);
 			Assert.Equal("AG-027", ag.Nummer);
 			Assert.Equal(new[] { new PPS.Ressourcen.Maschine("M-027").RessourcenHeaderID, new PPS.Ressourcen.Arbeitskraft("P8271").RessourcenHeaderID },

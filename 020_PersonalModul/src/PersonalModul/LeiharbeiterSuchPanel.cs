@@ -556,7 +556,7 @@ namespace PersonalModul
 			rd = dbConn.getResultReaderEx(sqlSelect + sqlBase + " order by nummer");
 			try
 			{
-				while (rd.Read())
+				while (lvElements.Count < DisplayMax && rd.Read())
 				{
 					// One empty string is created per column so that every SubItems index below
 					// exists before it is assigned.

@@ -492,7 +492,7 @@ namespace PersonalModul
             // afterwards.
             using(IDataReaderEx dr = dbConn.getResultReaderEx(SelectString + FromWhere + " order by nummer"))
             {
-                while (dr.Read())
+                while (itemlist.Count < this.DisplayMax && dr.Read())
                 {
                     // Presence status is fetched per person. It drives both the Status column and
                     // the row highlight.

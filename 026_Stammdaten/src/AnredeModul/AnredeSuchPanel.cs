@@ -289,6 +289,7 @@ namespace AnredeModul
 							query+" group by AnredeID");
 			foreach(IList item in tmp)
 			{
+				if (AnredeListView.Items.Count >= DisplayMax) break;
 				ListViewItem ch = new ListViewItem();
 				ch.Tag = int.Parse(item[0].ToString());
 				ch.Text = item[1].ToString();

@@ -309,7 +309,7 @@ namespace Stammdaten.Kontaktadressen
 					lvi.SubItems[chMobil.Index].Text = Fenvito.Format.Telefonnummer(rd.GetString("aMobilVorw"), rd.GetString("aMobil"));
 
 					lvi.Tag = rd.GetInt32("KontakteID");
-					lvBenutzer.Items.Add( lvi );
+					if (count < DisplayMax) lvBenutzer.Items.Add( lvi );
 					count++;
 				}
 			}

@@ -436,12 +436,11 @@ namespace Fenvito.Customizing
 		/// <param name="count"></param>
 		private void DisplayResultStatus(int count)
 		{
-			// The found count is built into the text before translation, and DisplayMax is passed
-			// as the {0} argument. For example, 7200 hits with DisplayMax 5000 report 7200 found
-			// and say only the first 5000 are shown.
+			// The found count is passed as the {0} argument and DisplayMax as {1}. For example,
+			// 7200 hits with DisplayMax 5000 report 7200 found and say only the first 5000 are shown.
 			if (count > DisplayMax)
 			{
-				tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.",DisplayMax);
+				tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax);
 			}
 			else
 			{

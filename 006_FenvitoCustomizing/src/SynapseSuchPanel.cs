@@ -143,10 +143,9 @@ namespace Fenvito.Customizing
         private void DisplayResultStatus(Int32 count)
         {
             // Example with the default maximum: 6200 hits give "Zu viele Datensätze
-            // gefunden(6200)..." with 5000 shown in the text. The count is concatenated before
-            // translation, so the lookup key differs for every count.
+            // gefunden(6200)..." with 5000 shown in the text.
             if (count > this.DisplayMax)
-                this.tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", this.DisplayMax);
+                this.tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, this.DisplayMax);
             else if (count == 0)
                 this.tbSearchResult.Text = Sprachtools.Translate("Keine Datensätze gefunden.");
             else this.tbSearchResult.Text = Sprachtools.Translate("Datensätze: {0}", count);

@@ -427,7 +427,7 @@ namespace PersonalModul
 			// messages.
 			if (count > DisplayMax)
 			{
-				tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden("+count+"). Es werden nur die ersten {0} angezeigt.", DisplayMax);
+				tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax);
 			}
 			else
 			{

@@ -377,7 +377,7 @@ namespace PersonalModul
         {
             if (count > this.DisplayMax) 
             {
-                this.tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax); 
+                this.tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax); 
             }
             else
             {

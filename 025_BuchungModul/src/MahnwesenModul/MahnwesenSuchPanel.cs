@@ -1106,7 +1106,7 @@ namespace MahnwesenModul
         private void DisplayResultStatus(int count)
         {
             if (count > DisplayMax)
-                tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax);
+                tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax);
             else if (count == -1)
                 tbSearchResult.Text = Sprachtools.Translate("Keine Datensätze gefunden.");
             else

@@ -324,7 +324,7 @@ namespace Stammdaten.Kontaktadressen
 		{
 
 			if (count > DisplayMax)
-				tbSearchResult.Text = Sprachtools.Translate("Zu viele Adressen gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax);
+				tbSearchResult.Text = Sprachtools.Translate("Zu viele Adressen gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax);
 			else
 			{
 				if (count == 0)

@@ -471,7 +471,7 @@ namespace Stammdaten.Länder
         private void DisplayResultStatus(int count)
         {
             if (count > DisplayMax)
-                this.tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax);
+                this.tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax);
             else if (count == 0)
                 this.tbSearchResult.Text = Sprachtools.Translate("Keine Datensätze gefunden.");
             else

@@ -272,9 +272,7 @@ namespace QMModul.OBRAVO
 					item.Tag = result.GetInt32("pruefauftragID");
 					lvPrüfaufträge.Items.Add(item);
 				}
-                // The count is concatenated before translation, so the translated key changes with
-                // the number.
-                lblDatensätze.Text = Sprachtools.Translate("Datensätze: " + lvPrüfaufträge.Items.Count);
+                lblDatensätze.Text = Sprachtools.Translate("Datensätze: {0}", lvPrüfaufträge.Items.Count);
 			}
 			finally
 			{

@@ -127,8 +127,7 @@ public class PrüfmittelSuchPanel : SuchPanel
             }
         }
 
-        // The count is joined before translation, so the translated key changes with every count.
-        lblDatensätze.Text = Sprachtools.Translate("Datensätze: " + lvPrüfmittel.Items.Count);
+        lblDatensätze.Text = Sprachtools.Translate("Datensätze: {0}", lvPrüfmittel.Items.Count);
     }
 
     public override void SuchfeldFokussieren()

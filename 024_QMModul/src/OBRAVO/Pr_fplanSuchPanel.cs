@@ -124,7 +124,7 @@ namespace QMModul.OBRAVO
 					item.Tag = reader.GetInt32( "pruefplanID" );
 					lvPrüfpläne.Items.Add( item );
 				}
-			lblDatensätze.Text = ("Datensätze: " + lvPrüfpläne.Items.Count).Translate();
+			lblDatensätze.Text = "Datensätze: {0}".Translate(lvPrüfpläne.Items.Count);
 		}
 
 		public override void SuchfeldFokussieren()

@@ -239,9 +239,7 @@ namespace QMModul.QDE.GUI
                 item.Tag = stichprobe;
                 lvStichproben.Items.Add(item);
             }
-            // The count is appended before translation, so the whole text including the number is
-            // what gets looked up.
-            lblDatensätze.Text = Sprachtools.Translate("Datensätze: " + lvStichproben.Items.Count);
+            lblDatensätze.Text = Sprachtools.Translate("Datensätze: {0}", lvStichproben.Items.Count);
         }
 
         /// <summary>

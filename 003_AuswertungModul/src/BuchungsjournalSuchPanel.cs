@@ -709,7 +709,7 @@ namespace AuswertungModul
 			string query2 = " select count(*) from buchung where eStapelKennzeichen = " + 0;
 			int stapelanzahl = int.Parse(dbConn.gettext(query2));
 			if (stapelanzahl > 0)
-				laStapel.Text = Sprachtools.Translate("Achtung! Es existieren noch Buchungen im Stapel ( " + stapelanzahl + " )");
+				laStapel.Text = Sprachtools.Translate("Achtung! Es existieren noch Buchungen im Stapel ( {0} )", stapelanzahl);
 			else
 				laStapel.Text = Sprachtools.Translate("Es existieren keine Buchungen im Stapel");
 

@@ -767,6 +767,7 @@ namespace XMLExport.Dialoge
 								item.Nodes.Add(element);
 								Metadaten objInfo = new Metadaten(elementType, infos.felder);
 								ReadFieldInfos(objInfo, element,id);
+								objInfo.felder.RemoveAt(objInfo.felder.Count -1);
 							}
 
 						}else
@@ -853,6 +854,7 @@ namespace XMLExport.Dialoge
 								element.type				= Datentypart.Complex;
 								Metadaten objInfo = new Metadaten(elementType, infos.felder);
 								ReadFieldInfos(objInfo, element, id);
+								objInfo.felder.RemoveAt(objInfo.felder.Count -1);
 							}
 						}else
 						{

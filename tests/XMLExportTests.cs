@@ -166,6 +166,27 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// The structure tree of the import window for orders (XMLImportDialog.FindStrukture): the
+		/// order's array Steuerschlüssel, read before its customer, leaves the customer's account its
+		/// tax key (Mend XMLImportDialog, issue 108; without it the element type stayed on the cycle
+		/// list and Geschäftspartner > PersonKonto lost its Steuerschlüssel).
+		/// </summary>
+		[Fact]
+		public void ImportstrukturAuftragBehältSteuerschlüsselDesKontos()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(XMLExport.Dialoge.XMLImportDialog);
+			using (XMLExport.Dialoge.XMLImportDialog f = PPSRessourcenTests.Fenster<XMLExport.Dialoge.XMLImportDialog>())
+			{
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				t.GetMethod("FindStrukture", alle).Invoke(f, new object[] { "Auftrag" });
+				Func<TreeNodeCollection, string, TreeNode> knoten = (nodes, text) => System.Linq.Enumerable.Single(System.Linq.Enumerable.Cast<TreeNode>(nodes), n => n.Text == text);
+				TreeNode konto = knoten(knoten(((TreeView)t.GetField("trvModul", alle).GetValue(f)).Nodes, "Geschäftspartner").Nodes, "PersonKonto");
+				Assert.Contains(System.Linq.Enumerable.Cast<TreeNode>(konto.Nodes), n => n.Text == "Steuerschlüssel");
+			}
+		}
+
 		/// <summary>The data tree the import dialog shows for a loaded document (XMLImportDialog.DisplayTree).</summary>
 		private static ExportTreeNode Datenbaum(XmlNode node)
 		{

@@ -137,18 +137,23 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The per-form printer settings are read for the form's own rows only. (Rows that name a
-		/// printer need an installed printer to be turned into settings; this machine has none.)
+		/// The per-form printer settings are read for the form's own rows only, and a row naming the
+		/// installed printer (tests/run.sh installs one) gives its copies and its margins, stored in
+		/// tenths of a millimetre, in hundredths of an inch.
 		/// </summary>
 		[Fact]
 		public void DruckereinstellungEinesFormulars()
 		{
 			User u = Datenbank.User;
 			Datenbank.Sql("DELETE FROM DruckerParam;"
-				+ "INSERT INTO DruckerParam (FormularID,UserID,aDruckerName,aPapierName,Kopien) VALUES (268502017," + u.ID + ",'Meiner','A4',2),(268502018,NULL,'Alle','A4',1);", Datenbank.Tenant);
+				+ "INSERT INTO DruckerParam (FormularID,UserID,aDruckerName,aPapierName,Kopien) VALUES (268502017," + u.ID + ",'Meiner','A4',2),(268502018,NULL,'Alle','A4',1);"
+				+ "INSERT INTO DruckerParam (FormularID,UserID,aDruckerName,aPapierName,Kopien,RandLinks) VALUES (268502020," + u.ID + ",'Testdrucker','A4',300,254);", Datenbank.Tenant);
 #pragma warning disable 612, 618
 			Assert.Null(SchnelldruckEinrichtung.InitPrinter(268502019, null));
+			PrinterSettings ps = SchnelldruckEinrichtung.InitPrinter(268502020, null);
 #pragma warning restore 612, 618
+			Assert.Equal(300, ps.Copies);
+			Assert.Equal(100, ps.DefaultPageSettings.Margins.Left);
 		}
 
 		/// <summary>
@@ -178,6 +183,29 @@ namespace Fenvito.Tests
 			liste.Init(u);
 			Assert.Single(liste.fenvitoListView1.Items);
 			Assert.Equal(Datenbank.Login, liste.fenvitoListView1.Items[0].SubItems[3].Text);
+		}
+
+		/// <summary>
+		/// OK in the form's printer settings takes them over (ApplyData): a custom format's margins,
+		/// kept in tenths of a millimetre, reach the printer's page settings in hundredths of an inch.
+		/// </summary>
+		[Fact]
+		public void DruckereinstellungÜbernehmen()
+		{
+			User u = Datenbank.User;
+			PRINTER_PARAMS2 pp = new PRINTER_PARAMS2();
+			pp.Druckername = "Testdrucker";
+			pp.Papiername = "A4";
+			pp.Papierquelle = "Tray 1";
+			pp.Benutzerdef = true;
+			pp.RandLinks = 254;
+			System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (FormularEinrichtung fe = new FormularEinrichtung(pp, 268502020, null, ""))
+			{
+				Assert.True((bool)typeof(FormularEinrichtung).GetMethod("ApplyData", privat).Invoke(fe, null));
+				PrinterSettings ps = (PrinterSettings)typeof(FormularEinrichtung).GetField("currPS", privat).GetValue(fe);
+				Assert.Equal(100, ps.DefaultPageSettings.Margins.Left);
+			}
 		}
 
 		/// <summary>
@@ -226,8 +254,10 @@ namespace Fenvito.Tests
 				formulare.SelectedIndex = formulare.FindStringExact("Rechnung");
 				((UserPicker)feld("userPicker")).Nummer = Datenbank.Login;
 				drucker.SelectedIndex = 0;
+				((ComboBox)feld("zcbDuplex")).SelectedItem = Duplex.Vertical;
 				PPSRessourcenTests.Knopf(f, "buSpeichern");
 				Assert.Equal("Rechnung", formular.Bezeichnung);
+				Assert.Equal("2", u.Datenbankverbindung.gettext("SELECT eDuplex FROM DruckerParam WHERE FormularID=268502017"));
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buBearbeiten")));
 				PPSRessourcenTests.Knopf(f, "buNeu");
 				formulare.SelectedIndex = formulare.FindStringExact("Lieferschein");
@@ -257,6 +287,8 @@ namespace Fenvito.Tests
 
 			CC_Custom cc = new CC_Custom("Etiketten", true);
 			Assert.Equal("Etiketten", cc.Name);
+			// Named as "entry;base", as a report's DruckerCode may name it, the entry is found too.
+			Assert.Equal("Etikettendrucker", new CC_Custom("Etiketten;ESC/P2", true).Comment);
 			Assert.Equal("ESC/P2", cc.BaseCC.Name);
 			Assert.Equal("27 69 1", cc.Bold_On);
 			Assert.Equal(1.5f, cc.Font1_Scale);

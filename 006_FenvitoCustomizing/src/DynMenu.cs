@@ -276,7 +276,7 @@ namespace Fenvito.Customizing
         private void DisplayResultStatus(int count)
         {
             if (count > DisplayMax)
-                tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax);
+                tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax);
             else if (count == 0)
                 tbSearchResult.Text = Sprachtools.Translate("Keine Datensätze gefunden.");
             else
@@ -339,7 +339,7 @@ namespace Fenvito.Customizing
 
 			using (IDataReaderEx reader = dbConn.getResultReaderEx(fieldString + whereCommand + " ORDER BY DynMenuID"))
 			{
-				while (reader.Read())
+				while (itemList.Count < DisplayMax && reader.Read())
 				{
 					ListViewItem item = new ListViewItem(new string[SynapseListView.Columns.Count]);
 

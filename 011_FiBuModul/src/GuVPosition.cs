@@ -94,10 +94,6 @@ namespace FiBuModul
 			dbConn = user.Datenbankverbindung;
 			isNew=true;
 			modified=true;
-			// Creating the object already writes a guv row with the still unset Betrag and
-			// Bezeichnung.
-			dbConn.InsertValues("guv",new Parameter("fpBetrag",Betrag),
-								new Parameter("aBezeichnung",Bezeichnung));
 		}
 
 		///<summary> Datensatz laden ueber entsprechende ID
@@ -108,10 +104,9 @@ namespace FiBuModul
 		{
 			this.user=user;
 			dbConn = user.Datenbankverbindung;
-			// A record loaded from the database is still flagged as new and modified, so Reject on
-			// it calls Delete.
-			isNew=true;
-			modified=true;
+			// A record loaded from the database is neither new nor modified.
+			isNew=false;
+			modified=false;
 			GuVPositionID=id;
 			// The ID is concatenated into the SQL text; it is an int, so only a number can end up
 			// in the query.
@@ -145,7 +140,7 @@ namespace FiBuModul
 			{
 				//Datensatz aus der DB löschen
 				dbConn.nonquery("Delete " +
-					" from guv "+
+					" from guvpositionen "+
 					" where GuVPositionID="+ID);
 				deleted=true;
 			}
@@ -197,16 +192,16 @@ namespace FiBuModul
 			// row with GruppeID1=3 and GruppeID2=7. Only when all five are nonzero is the own
 			// wert1 returned.
 			if (GruppeID2==0)
-				return decimal.Parse(dbConn.gettext( "select sum(fpWert1) from GuVPositionen where GruppeID1 ="+GruppeID1));
+				return decimal.Parse(dbConn.gettext( "select sum(fpWert1) from GuVPositionen where GruppeID1 ="+GruppeID1) ?? "0");
 			else if (GruppeID3==0)
 				return decimal.Parse(dbConn.gettext( "select sum(fpWert1) from GuVPositionen where GruppeID1 ="+GruppeID1
-							+" and  GruppeID2 ="+GruppeID2));
+							+" and  GruppeID2 ="+GruppeID2) ?? "0");
 			else if (GruppeID4==0)
 				return decimal.Parse(dbConn.gettext( "select sum(fpWert1) from GuVPositionen where GruppeID1 ="+GruppeID1
-							+" and  GruppeID2 ="+GruppeID2+" and  GruppeID3 ="+GruppeID3));
+							+" and  GruppeID2 ="+GruppeID2+" and  GruppeID3 ="+GruppeID3) ?? "0");
 			else if (GruppeID5==0)
 				return decimal.Parse(dbConn.gettext("select sum(fpWert1) from GuVPositionen where GruppeID1 ="+GruppeID1
-							+" and  GruppeID2 ="+GruppeID2+" and  GruppeID3 ="+GruppeID3+" and  GruppeID4 ="+GruppeID4));
+							+" and  GruppeID2 ="+GruppeID2+" and  GruppeID3 ="+GruppeID3+" and  GruppeID4 ="+GruppeID4) ?? "0");
 			else     return wert1;
 		}
 

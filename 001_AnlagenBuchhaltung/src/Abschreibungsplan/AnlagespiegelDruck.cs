@@ -381,11 +381,12 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
 							{
 								// For a range across years, e.g. 03/2020 to 05/2022, the sum
 								// covers March to December 2020, all of 2021 and January to May
-								// 2022. If von and bis are in the same year, only the months up to
-								// bis.Month are taken.
+								// 2022. If von and bis are in the same year, only the months from
+								// von.Month to bis.Month are taken.
 								if (periode.Jahr == bis.Year)
 								{
-									if (periode.Monat <= bis.Month)
+									if (periode.Monat <= bis.Month
+										&& (periode.Jahr != von.Year || periode.Monat >= von.Month))
 										afa += periode.Abschreibungsbetrag + periode.AußerplanmäßgigeAbschreibungen + periode.Sonderabschreibungen;
 								}
 								else
@@ -532,9 +533,9 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
 					}
 
 					// The acquisition cost counts as an addition only if depreciation begins in
-					// the year of bis and in a month no later than bis.Month.
+					// the year of bis, in a month no later than bis.Month and not before von.
 					if (bis.Year == anlagengut.BeginnAbschreibung.Year)
-						if (bis.Month >= anlagengut.BeginnAbschreibung.Date.Month)
+						if (bis.Month >= anlagengut.BeginnAbschreibung.Date.Month && NormMonat(anlagengut.BeginnAbschreibung) >= vonNorm)
 							zugänge += anlagengut.Anschaffungskosten;
 
 					afa = Math.Round(afa, 0, MidpointRounding.AwayFromZero);

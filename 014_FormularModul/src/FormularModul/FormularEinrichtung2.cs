@@ -855,7 +855,8 @@ namespace FormularModul {
 				rdh.PP = this.pp_public;
 			}
 			else {
-				this.DialogResult = DialogResult.Cancel;
+				MessageBox.Show(Sprachtools.Translate("Die Einstellungen konnten nicht übernommen werden."), Sprachtools.Translate(" Formulareinrichtung"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				this.DialogResult = DialogResult.None;
 			}
 		}
 
@@ -891,10 +892,17 @@ namespace FormularModul {
 				// records the entered values.
 				if (pp_curr.Benutzerdef) {
 					pS.Landscape = pp_curr.Querformat;
-					pS.Margins.Top = pp_curr.RandOben;
-					pS.Margins.Left = pp_curr.RandLinks;
-					pS.Margins.Right = pp_curr.RandRechts;
-					pS.Margins.Bottom = pp_curr.RandUnten;
+					pS.Margins.Top = PrinterUnitConvert.Convert(pp_curr.RandOben, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
+					pS.Margins.Left = PrinterUnitConvert.Convert(pp_curr.RandLinks, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
+					pS.Margins.Right = PrinterUnitConvert.Convert(pp_curr.RandRechts, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
+					pS.Margins.Bottom = PrinterUnitConvert.Convert(pp_curr.RandUnten, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
+				}
+				// DefaultPageSettings returns a copy on .NET, so there the page settings are
+				// written back to ps_curr through a DEVMODE (Mono hands out its own object).
+				if (!ReferenceEquals(pS, ps_curr.DefaultPageSettings)) {
+					IntPtr hDevMode = ps_curr.GetHdevmode(pS);
+					ps_curr.SetHdevmode(hDevMode);
+					System.Runtime.InteropServices.Marshal.FreeHGlobal(hDevMode);
 				}
 				pp_curr.PrtSet.PrinterName = pp_curr.Druckername;
 				return true;
@@ -938,8 +946,9 @@ namespace FormularModul {
 
 		private void btEinstellungen_Click(object sender, System.EventArgs e) {
 			//Default-Einstellungen von Papier & Papierquelle setzen
-			printDialog1.PrinterSettings = ps_curr;
+			printDocument1.PrinterSettings = ps_curr;
 			printDocument1.DefaultPageSettings = ps_curr.DefaultPageSettings;
+			printDialog1.Document = printDocument1;
 			// Results are taken over only if the printer picked in the system dialog is still the
 			// one in the combo box, so settings for another printer are not mixed in.
 			if ((this.printDialog1.ShowDialog() == DialogResult.OK)
@@ -1062,8 +1071,9 @@ namespace FormularModul {
 				this.btSave.Enabled = false;
 			}
 			catch (Exception ex) {
-				// Database errors are only traced. Save stays enabled, so the user can try again.
+				// Database errors are traced and reported. Save stays enabled, so the user can try again.
 				Trace.WriteLine(ex.Message, "FormEinrichtung");
+				MessageBox.Show(Sprachtools.Translate("Die Druckparameter konnten nicht gespeichert werden."), Sprachtools.Translate(" Speichern"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 

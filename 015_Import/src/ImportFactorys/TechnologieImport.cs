@@ -17,7 +17,8 @@ namespace Import.ImportFactorys
         public static void ImportTech(TechnologieDataSet techDS)
         {
             ProgressDialog3 pd = new ProgressDialog3();
-            pd.SetMaximum(techDS.Technologie.Rows.Count);
+            int gesamt = techDS.Technologie.Rows.Count;
+            pd.SetMaximum(gesamt);
             pd.Show();
             // Events are held back during the bulk import and released once at the end.
             FenvitoEvents.BeginCacheEvents();
@@ -25,7 +26,7 @@ namespace Import.ImportFactorys
             {
                 TechnologieDataSet.TechnologieRow row = (TechnologieDataSet.TechnologieRow)techDS.Technologie.Rows[i];
 
-                pd.Text = Sprachtools.Translate("Technologien erstellen: {0} von {1}", i, techDS.Technologie.Rows.Count);
+                pd.Text = Sprachtools.Translate("Technologien erstellen: {0} von {1}", gesamt - techDS.Technologie.Rows.Count, gesamt);
                 pd.Increment(1);
 
                 Technologie t = null;
@@ -152,9 +153,9 @@ namespace Import.ImportFactorys
             string sql = "";
             sql += "SELECT arbeitsGangID ";
             sql += "FROM arbeitsgang ";
-            // Single quotes are doubled so that the number stays a valid SQL literal. kopieNummer
+            // Backslashes and single quotes are doubled so that the number stays a valid SQL literal. kopieNummer
             // 0 selects the master operation and not its copies.
-            sql += "WHERE aArbeitsGangNummer = '" + (nummer ?? "").Replace("'", "''") + "' ";
+            sql += "WHERE aArbeitsGangNummer = '" + (nummer ?? "").Replace("\\", "\\\\").Replace("'", "''") + "' ";
             sql += "AND kopieNummer = 0";
             string result = Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(sql);
             if (result == null)

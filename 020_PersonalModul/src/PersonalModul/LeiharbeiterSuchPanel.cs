@@ -427,7 +427,7 @@ namespace PersonalModul
 			// messages.
 			if (count > DisplayMax)
 			{
-				tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden("+count+"). Es werden nur die ersten {0} angezeigt.", DisplayMax);
+				tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax);
 			}
 			else
 			{
@@ -556,7 +556,7 @@ namespace PersonalModul
 			rd = dbConn.getResultReaderEx(sqlSelect + sqlBase + " order by nummer");
 			try
 			{
-				while (rd.Read())
+				while (lvElements.Count < DisplayMax && rd.Read())
 				{
 					// One empty string is created per column so that every SubItems index below
 					// exists before it is assigned.

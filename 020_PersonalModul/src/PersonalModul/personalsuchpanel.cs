@@ -377,7 +377,7 @@ namespace PersonalModul
         {
             if (count > this.DisplayMax) 
             {
-                this.tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax); 
+                this.tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax); 
             }
             else
             {
@@ -492,7 +492,7 @@ namespace PersonalModul
             // afterwards.
             using(IDataReaderEx dr = dbConn.getResultReaderEx(SelectString + FromWhere + " order by nummer"))
             {
-                while (dr.Read())
+                while (itemlist.Count < this.DisplayMax && dr.Read())
                 {
                     // Presence status is fetched per person. It drives both the Status column and
                     // the row highlight.

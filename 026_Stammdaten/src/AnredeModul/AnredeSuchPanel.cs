@@ -235,7 +235,7 @@ namespace AnredeModul
 		{
 			if(count>DisplayMax)
 			{
-				this.tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden ("+count+"). Es werden nur die ersten {0} angezeigt.", DisplayMax);
+				this.tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden ({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax);
 			}
 			else
 			{
@@ -289,6 +289,7 @@ namespace AnredeModul
 							query+" group by AnredeID");
 			foreach(IList item in tmp)
 			{
+				if (AnredeListView.Items.Count >= DisplayMax) break;
 				ListViewItem ch = new ListViewItem();
 				ch.Tag = int.Parse(item[0].ToString());
 				ch.Text = item[1].ToString();

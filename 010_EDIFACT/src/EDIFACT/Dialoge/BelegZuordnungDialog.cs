@@ -561,7 +561,7 @@ namespace EDIFACT.Dialoge
         {
             // SelectedItems[0] throws when nothing is selected rather than yielding null, so the
             // focused message must also be selected.
-            if (this.belegeSuchPanel1.BelegeListView.FocusedItem != null && lvNachrichten.SelectedItems[0] != null)
+            if (this.belegeSuchPanel1.BelegeListView.FocusedItem != null && lvNachrichten.SelectedItems.Count > 0)
             {
                 Übertragen();
                 UpdateNachrichtenAnzahl();
@@ -619,10 +619,13 @@ namespace EDIFACT.Dialoge
             string profilID = lvNachrichten.FocusedItem.SubItems[colProfil.Index].Text;
 
             int index = this.lvNachrichten.SelectedIndices[0];
+            // The documents selected now: a message row selected below searches the documents anew.
+            int[] belegIndizes = new int[belegeSuchPanel1.BelegeListView.SelectedIndices.Count];
+            belegeSuchPanel1.BelegeListView.SelectedIndices.CopyTo(belegIndizes, 0);
             lvNachrichten.Focus();
-            for (int i = 0; i < belegeSuchPanel1.BelegeListView.FocusedItem.ListView.SelectedIndices.Count; i++)
+            for (int i = 0; i < belegIndizes.Length; i++)
             {
-                int index2 = belegeSuchPanel1.BelegeListView.FocusedItem.ListView.SelectedIndices[i];
+                int index2 = belegIndizes[i];
                 lvNachrichten.Items[index].Selected = true;
                 // The selected indices refer to the virtual list, so the row is read through
                 // Items2 rather than Items.
@@ -639,9 +642,9 @@ namespace EDIFACT.Dialoge
                     lvNachrichten.Items[index3].Selected = true;
                     if (!lvNachrichten.Items[index3].SubItems[colProfil.Index].Text.Equals(profilID))
                     {
-                        ListViewItem lvi = (ListViewItem)lvNachrichten.Items[i - 1].Clone();
+                        ListViewItem lvi = (ListViewItem)lvNachrichten.Items[index].Clone();
                         lvi.SubItems[colZuordnung.Index].Text = "beleg" + lviBeleg.SubItems[0].Text + lviBeleg.Tag.ToString();
-                        lvNachrichten.InsertNewItem(lvi.Tag);
+                        lvNachrichten.Items.Insert(index3, lvi);
                     }
                     else
                     {

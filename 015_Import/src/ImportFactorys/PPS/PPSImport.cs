@@ -85,12 +85,13 @@ namespace Import.ImportFactorys.PPS
 					global::PPS.Ressourcen.Maschine ma = null;
 					try
 					{
-						// If the machine cannot be loaded, the exception is swallowed and the work
-						// step is saved without a machine resource.
+						// If the machine cannot be loaded, this is logged and the work step is
+						// saved without a machine resource.
 						if(!agr.IsMaschinennummerNull()) ma=new global::PPS.Ressourcen.Maschine(agr.Maschinennummer);
 					}
-					catch(Exception)
+					catch(Exception ex)
 					{
+						if(agr.Maschinennummer!="") log.Hinzufügen("Arbeitsgangnummer: "+agr.Nummer+"|"+ex.Message);
 					}
 					if(ma!=null)
 					{
@@ -109,11 +110,12 @@ namespace Import.ImportFactorys.PPS
 					try
 					{
 						// Workers are looked up by the personnel number with a "p" prefix. A
-						// failed lookup leaves the work step without a labour resource.
+						// failed lookup is logged and leaves the work step without a labour resource.
 						if(!agr.IsPersonalnummerNull()) ak=new global::PPS.Ressourcen.Arbeitskraft("p"+agr.Personalnummer);
 					}
-					catch(Exception)
+					catch(Exception ex)
 					{
+						if(agr.Personalnummer!="") log.Hinzufügen("Arbeitsgangnummer: "+agr.Nummer+"|"+ex.Message);
 					}
 					if(ak!=null)
 					{
@@ -247,7 +249,7 @@ namespace Import.ImportFactorys.PPS
 			{
 
 				//Anzeigen
-				pd.Text = Sprachtools.Translate("Werkzeug erstellen: {0} von {1}", i,erc);
+				pd.Text = Sprachtools.Translate("Werkzeug erstellen: {0} von {1}", ercc,erc);
 				pd.Increment(1);
 				ercc++;
 
@@ -384,7 +386,14 @@ namespace Import.ImportFactorys.PPS
 				}
 				catch(Exception ex)
 				{
-					msg+="Technologienummer: "+techr.Technologienummer+"|"+ex.Message+"\n";
+					try
+					{
+						msg+="Technologienummer: "+techr.Technologienummer+"|"+ex.Message+"\n";
+					}
+					catch (Exception)
+					{
+						msg+="Technologienummer nicht bekannt|"+ex.Message+"\n";
+					}
 					try
 					{
 						// A delete is attempted before the rollback. If it fails, only a
@@ -467,9 +476,9 @@ namespace Import.ImportFactorys.PPS
 			string sql="";
 			sql+="SELECT arbeitsGangID ";
 			sql+="FROM arbeitsgang ";
-			// Single quotes are doubled so the number stays inside the SQL literal, and a null
+			// Backslashes and single quotes are doubled so the number stays inside the SQL literal, and a null
 			// number becomes an empty string.
-			sql+="WHERE aArbeitsGangNummer = '"+(nummer ?? "").Replace("'", "''")+"' ";
+			sql+="WHERE aArbeitsGangNummer = '"+(nummer ?? "").Replace("\\", "\\\\").Replace("'", "''")+"' ";
 			// Only rows with kopieNummer 0 are matched, which excludes copies like the ones made
 			// by CopyForAuftrag.
 			sql+="AND kopieNummer = 0";

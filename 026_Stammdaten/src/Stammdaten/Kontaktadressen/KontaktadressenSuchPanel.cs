@@ -309,7 +309,7 @@ namespace Stammdaten.Kontaktadressen
 					lvi.SubItems[chMobil.Index].Text = Fenvito.Format.Telefonnummer(rd.GetString("aMobilVorw"), rd.GetString("aMobil"));
 
 					lvi.Tag = rd.GetInt32("KontakteID");
-					lvBenutzer.Items.Add( lvi );
+					if (count < DisplayMax) lvBenutzer.Items.Add( lvi );
 					count++;
 				}
 			}
@@ -324,7 +324,7 @@ namespace Stammdaten.Kontaktadressen
 		{
 
 			if (count > DisplayMax)
-				tbSearchResult.Text = Sprachtools.Translate("Zu viele Adressen gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax);
+				tbSearchResult.Text = Sprachtools.Translate("Zu viele Adressen gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax);
 			else
 			{
 				if (count == 0)

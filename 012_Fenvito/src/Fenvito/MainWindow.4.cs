@@ -133,13 +133,10 @@ namespace Fenvito
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "BasisArtikel", "BasisArtikelID=" + id, new Parameter( "KurzBeschrid", neu_id ) );
 									}
-									catch
+									finally
 									{
 										record.LeaveEditmode();
-										throw;
 									}
-									
-									record.LeaveEditmode();
 								}
 								catch( Exception ex )
 								{
@@ -164,12 +161,10 @@ namespace Fenvito
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "BasisArtikel", "BasisArtikelID=" + id, new Parameter( "LangBeschrid", neu_id ) );
 									}
-									catch
+									finally
 									{
 										record.LeaveEditmode();
-										throw;
 									}
-									record.LeaveEditmode();
 								}
 								catch( Exception ex )
 								{
@@ -190,12 +185,10 @@ namespace Fenvito
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "stuecklisten", "stuecklistenid=" + id, new Parameter( "texteid", neu_id ) );
 									}
-									catch
+									finally
 									{
 										record.LeaveEditmode();
-										throw;
 									}
-									record.LeaveEditmode();
 								}
 								catch( Exception ex )
 								{
@@ -216,12 +209,10 @@ namespace Fenvito
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "Technologie", "TechnologieID=" + id, new Parameter( "LangtextID", neu_id) );
 									}
-									catch
+									finally
 									{
 										record.LeaveEditmode();
-										throw;
 									}
-									record.LeaveEditmode();
 								}
 								catch( Exception ex )
 								{
@@ -261,12 +252,10 @@ namespace Fenvito
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "Zahlungsbedingungen", "ZbedID=" + id, new Parameter( "TextID", neu_id) );
 									}
-									catch
+									finally
 									{
 										record.LeaveEditmode();
-										throw;
 									}
-									record.LeaveEditmode();
 								}
 								catch( Exception ex )
 								{
@@ -303,12 +292,10 @@ namespace Fenvito
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "Arbeitsgang", "ArbeitsgangID=" + id, new Parameter( "LangtextID", neu_id) );
 									}
-									catch
+									finally
 									{
 										record.LeaveEditmode();
-										throw;
 									}
-									record.LeaveEditmode();
 								}
 								catch( Exception ex )
 								{
@@ -329,12 +316,10 @@ namespace Fenvito
 									int neu_id = MehrsprachenText.Duplicate( db, actual_id );
 									db.UpdateValues( "Maschine", "MaschinenID=" + id, new Parameter( "LangtextID", neu_id) );
 									}
-									catch
+									finally
 									{
 										record.LeaveEditmode();
-										throw;
 									}
-									record.LeaveEditmode();
 								}
 								catch( Exception ex )
 								{

@@ -1232,10 +1232,10 @@ namespace Logistik.Fahrtenbücher
 
 			//2 Strukturen ID aus Fahrzeug holen
 			pickKategorie.StrukturenID = ucsuchPanel.GewähltesFahrzeug.KategorieID;
-			// This always sets the vehicle's default usage to index 2 before it is used, so any
-			// stored default is ignored here.
-			ucsuchPanel.GewähltesFahrzeug.StdNutzung = 2;
-			cobNutzung.SelectedIndex = ucsuchPanel.GewähltesFahrzeug.StdNutzung;
+			// The vehicle's stored default usage preselects the usage list; a vehicle without one
+			// ("Keine Vorgabe") preselects business use.
+			cobNutzung.SelectedIndex = ucsuchPanel.GewähltesFahrzeug.StdNutzung != Logistik.Tools.NutzungsArt.Keiner.ID
+				? ucsuchPanel.GewähltesFahrzeug.StdNutzung : Logistik.Tools.NutzungsArt.Geschäftlich.ID;
 			cobNutzung.Text = cobNutzung.SelectedItem.ToString();
 
 			cbRückfahrt.Checked = false;
@@ -1424,6 +1424,15 @@ namespace Logistik.Fahrtenbücher
 						Logistik.Tools.FBToolkit.UpdateAllEntries(ucsuchPanel.GewähltesFahrzeug.ID);
 						form.Close();
 						lvreise = null;
+						isReise = false;
+						gbAbfahrt.Visible = true;
+						gbRoute.Visible = true;
+						gbAnkunft.Visible = true;
+						cbRückfahrt.Visible = true;
+						tbBemerkungen.Visible = true;
+						cobNutzung.Visible = true;
+						laNutzung.Visible = true;
+						laInfo.Visible = true;
 						ucsuchPanel.SucheBeginnen();
 						return true;
 					}
@@ -1431,6 +1440,7 @@ namespace Logistik.Fahrtenbücher
 					{
 						// On an error the message is shown and false is returned. Trips saved
 						// before the error stay saved.
+						form.Close();
 						System.Windows.Forms.MessageBox.Show(ex.Message, "Fehler", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
 					}
 				}
@@ -1523,10 +1533,10 @@ namespace Logistik.Fahrtenbücher
 				// dialog is reopened from the start.
 				if (Logistik.Tools.FahrtenbuchEvents.EndCacheEvents(this))
 				{
-					this.ReiseEintragen(this, new EventArgs());
 					lvreise = null;
 					rei = null;
 					this.isReise = false;
+					this.ReiseEintragen(this, new EventArgs());
 				}
 				else
 				{

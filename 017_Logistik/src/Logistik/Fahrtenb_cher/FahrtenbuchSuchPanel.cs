@@ -72,6 +72,7 @@ namespace Logistik.Fahrtenbücher
 		private System.ComponentModel.IContainer components;
 		
 		private System.Drawing.Font durchgestrichen;
+		private System.Drawing.Font normal;
 
 		protected override void Dispose( bool disposing )
 		{
@@ -502,6 +503,7 @@ namespace Logistik.Fahrtenbücher
 			
 			cobSuchfilter.Text=cobSuchfilter.Items[0].ToString();
 			durchgestrichen=new Font(this.Font,FontStyle.Strikeout);
+			normal=new Font(this.Font,FontStyle.Regular);
 			lvErgebniss.SetColumnTypes(
 			FenvitoColumnTypes.Decimal, 
 			FenvitoColumnTypes.String,
@@ -583,7 +585,7 @@ namespace Logistik.Fahrtenbücher
 			if(fb.Storniert)
 				lvi.Font=durchgestrichen;
 			else
-				lvi.Font=new Font(this.Font,FontStyle.Regular);
+				lvi.Font=normal;
 			lvi.SubItems[chNutzung.Index].Text=NutzungsArt.GetByID(fb.Nutzungsid).Bezeichnung;
 			lvi.SubItems[chAbfahrt.Index].Text=fb.Abfahrt.ToString();
 			lvi.SubItems[chAnkunft.Index].Text=fb.Ankunft.ToString();
@@ -826,7 +828,8 @@ namespace Logistik.Fahrtenbücher
 				cobFahrer.Items.Clear();
 				laAnzahl.Text=Sprachtools.Translate("Keine Fahrtenbucheinträge gefunden.");
 			}
-			fzGewählt();
+			if(fzGewählt!=null)
+				fzGewählt();
 		}
 
 		private void cbStorniert_CheckedChanged(object sender, System.EventArgs e)

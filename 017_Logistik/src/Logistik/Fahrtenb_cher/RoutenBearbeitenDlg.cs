@@ -151,10 +151,11 @@ namespace Logistik.Fahrtenbücher {
 				dbConn.nonquery("update " + rtab.TableName 
 					+ " set "
                     + rtab.aRoute.ColumnName + " = '" + DbTools.Escape(dlg.Route) + "', "
-					+ rtab.fpEntfernung.ColumnName + " = '" + dlg.Entfernung.ToString() + "'"
+					+ rtab.fpEntfernung.ColumnName + " = '" + dlg.Entfernung.ToString(System.Globalization.CultureInfo.InvariantCulture) + "'"
 					+ " where " + rtab.FahrzeugRouteID.ColumnName + " = " + lvRoute.SelectedItems[0].Tag);
 				dbConn.Commit();
 			}
+			dlg.Dispose();
 
 			// Reloads the routes for the current pair so the edited row shows its new values; this
 			// also runs after a cancelled edit.
@@ -170,8 +171,10 @@ namespace Logistik.Fahrtenbücher {
 			string nachplz = lvNach.SelectedItems.Count == 1 ? lvNach.SelectedItems[0].SubItems[chNachPLZ.Index].Text : "";
 
 			EingabeDlg dlg = new EingabeDlg(vonort,vonplz,nachort,nachplz);
-			if (dlg.ShowDialog() != DialogResult.OK)
+			if (dlg.ShowDialog() != DialogResult.OK) {
+				dlg.Dispose();
 				return;
+			}
 
 			dbConn.BeginTransaction();
 			
@@ -191,6 +194,7 @@ namespace Logistik.Fahrtenbücher {
 				
 			}
 			dbConn.Commit();
+			dlg.Dispose();
 			// The route list is refreshed before the place lists are rebuilt, while the old
 			// selection still holds; refilling the place lists then fires the selection handler
 			// again.

@@ -502,9 +502,9 @@ namespace Logistik.Fuhrpark
 
                #region Sonderregeln fuer Satzbuildung
 
-               // Only -1 and values above 0 are handled. With 0 or any other negative value
-               // parFirma stays null, and the array then holds a null entry for the supplier.
-               if (lieferantenid == -1)
+               // 0 and -1 both mean "no supplier" and are written as NULL. With any other negative
+               // value parFirma stays null, and the array then holds a null entry for the supplier.
+               if (lieferantenid == -1 || lieferantenid == 0)
                     parFirma = new Parameter(table.KundenID, null);
                else if (lieferantenid > 0)
                     parFirma = new Parameter(table.KundenID, lieferantenid);
@@ -658,10 +658,10 @@ namespace Logistik.Fuhrpark
 				// Standardkategorie anheften
 				kategorieid = 12;
 
-               // Values above the number of usage types fall back to 0. Equal to the count still
-               // passes, and negative values are not caught. Example: with 3 types, 4 becomes 0
-               // but 3 stays.
-               if (StdNutzung > NutzungsArt.GetValues().Length)
+               // Values equal to or above the number of usage types fall back to 0. Negative
+               // values are not caught. Example: with the 4 types (IDs 0 to 3), 3 stays and 4
+               // becomes 0.
+               if (StdNutzung >= NutzungsArt.GetValues().Length)
                     // Wenn nutzungsart ungueltig ist, alte Nutzungsart zuweisen
                     StdNutzung = 0;
 

@@ -181,7 +181,8 @@ namespace Logistik.Intrastat
 
 				// Called for both insert and update inside the transaction, so the lock marks the
 				// change before commit.
-				this.rowLocker.Modify();
+				if (this.rowLocker != null)
+					this.rowLocker.Modify();
 				this.dbConn.Commit();
 				this.isnew = false;
 				this.modified = false;
@@ -209,6 +210,11 @@ namespace Logistik.Intrastat
 			{
 				this.dbConn.Rollback();
 				throw new ApplicationException(ex.Message);
+			}
+			catch (Exception)
+			{
+				this.dbConn.Rollback();
+				throw;
 			}
 		}
 

@@ -58,7 +58,8 @@ namespace Logistik.Intrastat
             get
             {
                 this.user = User.Current;
-                this.dbConn = User.Current.Datenbankverbindung;
+                if (this.user != null)
+                    this.dbConn = this.user.Datenbankverbindung;
                 return User.Current;
             }
             set

@@ -498,9 +498,11 @@ namespace Logistik.Intrastat
 
         private void buOK_Click(object sender, EventArgs e)
         {
-            // The update runs inside a transaction. If UpdateValues throws, Commit is never
-            // reached and the dialog stays open.
+            // The update runs inside a transaction. If UpdateValues throws, the transaction is
+            // rolled back and the dialog stays open.
             Benutzerverwaltung.User.Current.Datenbankverbindung.BeginTransaction();
+            try
+            {
             // The origin country column is written only when an origin is selected. With none
             // selected, as after a dispatch where the box is hidden, the stored UrsprungsLandID is
             // left as it was rather than cleared.
@@ -508,7 +510,7 @@ namespace Logistik.Intrastat
             {
                 Benutzerverwaltung.User.Current.Datenbankverbindung.UpdateValues("IntrastatMeldungsPositionen",
                     "MeldungsPositionenID= " + intraMeldPosID,
-                    new Parameter("aWarenBezeichnung", tbIntraWarenBez.Text.Replace("\r\n", "")),
+                    new Parameter("aWarenBezeichnung", tbIntraWarenBez.Text.Replace("\r\n", "").Replace("\n", "")),
                     new Parameter("VersendungsBestimmungsLandID",
                         DB_Connection.NullsafeInt(cobIntraBestVersLand.GetSelectedValueDBKey())),
                     new Parameter("BestimmungsUrsprungsRegionID",
@@ -528,7 +530,7 @@ namespace Logistik.Intrastat
             {
                 Benutzerverwaltung.User.Current.Datenbankverbindung.UpdateValues("IntrastatMeldungsPositionen",
                     "MeldungsPositionenID= " + intraMeldPosID,
-                    new Parameter("aWarenBezeichnung", tbIntraWarenBez.Text.Replace("\r\n", "")),
+                    new Parameter("aWarenBezeichnung", tbIntraWarenBez.Text.Replace("\r\n", "").Replace("\n", "")),
                     new Parameter("VersendungsBestimmungsLandID",
                         DB_Connection.NullsafeInt(cobIntraBestVersLand.GetSelectedValueDBKey())),
                     new Parameter("BestimmungsUrsprungsRegionID",
@@ -543,6 +545,12 @@ namespace Logistik.Intrastat
                 );
             }
             User.Current.Datenbankverbindung.Commit();
+            }
+            catch
+            {
+                User.Current.Datenbankverbindung.Rollback();
+                throw;
+            }
             this.DialogResult = DialogResult.OK;
             Close();
         }

@@ -403,6 +403,8 @@ namespace Logistik.Intrastat
 
          query += "FROM IntrastatMeldungen m ";
          query += "WHERE ";
+         query += "m.Datum >= '" + dateVon.Value.Date.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
+         query += "AND m.Datum < '" + dateBis.Value.Date.AddDays(1).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) + "' AND (";
       
          switch(IntraSuchFelder)
          {
@@ -430,6 +432,7 @@ namespace Logistik.Intrastat
                
          }
          
+         query += ")";
          dbConn = Benutzerverwaltung.User.Current.Datenbankverbindung;
          lvMeldungen.Init(dbConn, this.query, 
             "IntraMeldungsID", 100);

@@ -69,8 +69,8 @@ namespace Logistik
         }
 
         /// <summary>
-        /// The setup counts as configured only once Load has found a row, because id stays 0
-        /// otherwise.
+        /// The setup counts as configured only once a row has been loaded or saved, because id
+        /// stays 0 otherwise.
         /// </summary>
         public bool Eingerichtet
         {
@@ -162,6 +162,20 @@ namespace Logistik
                     new Parameter("Direktversand", direktversand == true ? 1: 0),
                     new Parameter("WrTransportArtID", DB_Connection.NullsafeInt(ruecktransportartID)));
                 modified = false;
+                if (id != transportdienst.ID)
+                {
+                    bool imEditmodus = Editiermodus;
+                    if (imEditmodus)
+                    {
+                        rowVersionInfo.LeaveEditmode();
+                    }
+                    id = transportdienst.ID;
+                    rowVersionInfo = ErzeugeDataRowLocker();
+                    if (imEditmodus)
+                    {
+                        rowVersionInfo.QueryEditmode();
+                    }
+                }
             }
             catch (FenvitoIllegalOperationException ex)
             {
@@ -299,7 +313,7 @@ namespace Logistik
         }
 
         /// <summary>
-        /// This reads WrTransportArtID directly. A stored null is not turned into "no return
+        /// This reads WrTransportArtID directly. A stored null or 0 is turned into "no return
         /// method" here as it is in Load.
         /// </summary>
         public static Transportdienste.Transportart StandardRückgabeArt()
@@ -311,7 +325,12 @@ namespace Logistik
                 return null;
             }
 
-            return new Transportdienste.Transportart(StandardTransportDienst(), tabelle.GetInt32("WrTransportArtID"));
+            int rückgabeartID = tabelle.GetNullsafeInt("WrTransportArtID");
+            if (rückgabeartID == 0)
+            {
+                return null;
+            }
+            return new Transportdienste.Transportart(StandardTransportDienst(), rückgabeartID);
         }
 
         public static PersonalModul.Personal StandardPacker()

@@ -753,9 +753,9 @@ namespace Logistik.Reisen
 			{
 				if (MessageBox.Show("Die Reise wurde noch nicht gespeichert. Bevor Sie eine Fahrt hinzufügen können, müssen Sie die Reise speichern.\nMöchten Sie die Reise jetzt speichern?","Speichern",MessageBoxButtons.YesNo,MessageBoxIcon.Question)==DialogResult.Yes)
 				{
-					// The return value of Speichern is ignored, so if saving fails the flow goes
-					// on with the ID still 0.
-					this.Speichern();
+					// If saving fails the trip keeps ID 0, so no journey is added.
+					if (!this.Speichern())
+						return;
                     AltOderNeuDlg AudAlt = new AltOderNeuDlg();
 					if (AudAlt.ShowDialog() == DialogResult.OK)
 					{
@@ -885,9 +885,8 @@ namespace Logistik.Reisen
 			// not the whole trip.
 			if (lvFahrten.Focused && editiermodus)
 			{
-				// SelectedItems[0] throws when nothing is selected, and the null check does not
-				// stop that.
-				if (lvFahrten.SelectedItems[0] != null)
+				// Only a selected row can be deleted.
+				if (lvFahrten.SelectedItems.Count > 0)
 					lvFahrtenItemLöschen(lvFahrten.SelectedItems[0]);
 				return;
 			}

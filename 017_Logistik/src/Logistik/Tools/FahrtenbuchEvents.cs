@@ -69,17 +69,19 @@ namespace Logistik.Tools
             // wenn Meldungen vorhanden sind und Anzeige gewünscht ist, dann Meldung anzeigen
             if (show & (_buffer.Length > 0))
             {
-                // Only Yes returns true; No and Cancel both return false. On this path the buffer
-                // is not reset, so collecting continues until a later call ends it.
-                if (MessageBox.Show(Sprachtools.Translate("{0}\n\nWollen Sie zur Reiseeingabe zurückkehren?", _buffer.ToString()), Sprachtools.Translate("Fahrtzeitkonflikt"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Hand) == DialogResult.Yes)
+                // Only Yes returns true; No and Cancel both return false. Collecting ends on this
+                // path as well, before the messages are shown.
+                string text = _buffer.ToString();
+                _buffer = null;
+                if (MessageBox.Show(Sprachtools.Translate("{0}\n\nWollen Sie zur Reiseeingabe zurückkehren?", text), Sprachtools.Translate("Fahrtzeitkonflikt"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Hand) == DialogResult.Yes)
                     return true;
                 else
                     return false;
             }
             else
             {
-                // Collecting ends only when there is nothing to show or show is false, which also
-                // discards the messages.
+                // When there is nothing to show or show is false, collecting ends and the
+                // messages are discarded.
                 _buffer = null;
                 return false;
             }

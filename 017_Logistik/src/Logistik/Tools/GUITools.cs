@@ -121,11 +121,17 @@ namespace Logistik.Tools {
 				else lv.Items[i].ImageIndex = 1;
 
 				// Likewise, anything other than "0" is shown struck through as cancelled. A new
-				// Font is created for every item on each call.
+				// Font is created only when an item becomes struck through.
 				if (dbConn.gettext("select " +  ftab.bStorniert.ColumnName + " from " + ftab.TableName + " where " + ftab.FahrtenbuchID.ColumnName + " = " +
-                	 			(int)lv.Items[i].Tag) == "0") lv.Items[i].Font = new Font(lv.Font, FontStyle.Regular);
-				else lv.Items[i].Font = new Font(lv.Font, FontStyle.Strikeout);
+                	 			(int)lv.Items[i].Tag) == "0") SetItemFontStyle(lv, lv.Items[i], FontStyle.Regular);
+				else SetItemFontStyle(lv, lv.Items[i], FontStyle.Strikeout);
 			}
+		}
+
+		// Fonts set elsewhere (the search panel's shared ones) are kept and never disposed here.
+		private static void SetItemFontStyle(ListView lv, ListViewItem lvi, FontStyle style) {
+			if (lvi.Font.Style == style) return;
+			lvi.Font = style == FontStyle.Regular ? lv.Font : new Font(lv.Font, style);
 		}
 
 		/// <summary>

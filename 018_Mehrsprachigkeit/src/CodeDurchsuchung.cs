@@ -577,6 +577,10 @@ namespace Mehrsprachigkeit
 										// wenn in die Textbox z.B. ein kurzer Text reinefügt wird, dann wird nicht live die Breite geändert
 										// daher braucht man die Prüfung und liefert auch sogar die beste
 										int wert = Convert.ToInt32(TextBreite);
+										if (wert <= 0)
+										{
+											TextBreite = (width2 + 1).ToString();
+										}
 
 										// Achtung kommt sonst zu einer Endlosschleife
 										while (width2 >= Convert.ToInt32(TextBreite))
@@ -776,7 +780,7 @@ namespace Mehrsprachigkeit
 								Controls.Add("Button");
 								Controls.Add("Label");
 								Controls.Add("Textbox");
-								Controls.Add("Tappage");
+								Controls.Add("TabPage");
 								Controls.Add("Panel");
 								Controls.Add("MenuItem");
 								Controls.Add("DataGridTextBoxColumn");
@@ -795,7 +799,7 @@ namespace Mehrsprachigkeit
 											case "Button" : breite = "75"; continue;
 											case "Label" : breite = "100"; continue;
 											case "Textbox" : breite = "100"; continue;
-											case "Tappage" : breite = "200"; continue;
+											case "TabPage" : breite = "200"; continue;
 											case "Panel" : breite = "200"; continue;
 											case "MenuItem" : breite = "200"; continue;
 											case "DataGridTextBoxColumn" : breite = "250"; continue;
@@ -1070,7 +1074,7 @@ namespace Mehrsprachigkeit
 			}
 
 
-			adai = "http.";
+			adai = "http:";
 			if (streext.Length > adai.Length && streext.Substring(0,adai.Length) == adai)
 			{
 				fehler = true;
@@ -1124,7 +1128,7 @@ namespace Mehrsprachigkeit
 
 				for (int i = 0; i < buchstab.Length; i++)
 				{
-					if (Regex.IsMatch(buchstab[i].ToString(), "[a-zA-zÜÖÄöäüâÂûÛôÔß]"))
+					if (Regex.IsMatch(buchstab[i].ToString(), "[a-zA-ZÜÖÄöäüâÂûÛôÔß]"))
 					{
 						a++;
 					}
@@ -1631,6 +1635,7 @@ namespace Mehrsprachigkeit
 					// A key with no letter from alph is not inserted.
 					NewKey.RemoveAt(i);
 					NewSize.RemoveAt(i);
+					i--;
 				}
 				else if (NewKey.Count > 0 && NewSize.Count > 0)
 				{

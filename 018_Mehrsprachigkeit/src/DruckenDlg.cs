@@ -133,6 +133,7 @@ namespace Mehrsprachigkeit
 			
 			// Modal, so this call returns only after the preview window is closed.
 			vorschau.ShowDialog();
+			vorschau.Dispose();
 		}
 
 		#endregion

@@ -210,6 +210,20 @@ namespace Mehrsprachigkeit
 						}
 					}
 				}else	if (dbid == 0) {
+							if (intMandId == 0 && CounterAlleSprachen == 0) {					// neuen Mandanten in die Mandantensprache hineinschreiben
+								Parameter sprachID = new Parameter("SprachID", intSprachID);
+								Parameter aBezeich = new Parameter("aBezeichnung", dateiname);
+								Benutzerverwaltung.User.Current.Datenbankverbindung.InsertValues("MandantenSprache", sprachID, aBezeich);
+
+								DataReaderEx NewMandantID = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("Select * from Mandantensprache");
+								while(NewMandantID.Read() == true)
+								{
+									if (NewMandantID.GetString("aBezeichnung") == dateiname)
+									{
+										CounterAlleSprachen = NewMandantID.GetInt32("MandantenspracheID");
+									}
+								}
+							}
 							Parameter Key = new Parameter("aKey", StringKey);				// den Key aus der Datei in die DB schreiben
 							Parameter Version = new Parameter("Version", 1);
 							Parameter Pixel = new Parameter("MaxPixelBreite", Convert.ToInt32(Hdehnung));

@@ -32,6 +32,7 @@ namespace Mehrsprachigkeit
 					cbNeueSprache.Items.Add(sprache);
 				}
 			}
+			sprachlistenReader.Close();
 		}
 
 		/// <summary>
@@ -192,6 +193,7 @@ namespace Mehrsprachigkeit
 					istSprache=true;
 				}
 			}
+			sprachnamenReader.Close();
 			if(istSprache==true)
 			{
 				System.Windows.Forms.MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Der eingebene Name existiert bereits.\nBitte Eingabe ändern"),Fenvito.Globalization.Sprachtools.Translate(""),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Error);

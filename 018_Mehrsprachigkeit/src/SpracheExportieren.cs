@@ -31,7 +31,9 @@ namespace Mehrsprachigkeit
 				cbSprache.Items.Add (Sprache[i].ToString());		// Comboboxeinträge anlegen
 				i++;
 			}
-			cbSprache.SelectedIndex = 0;							// Front-/Defaulteintrag beim Formöffnen
+			data.Close();
+			if (cbSprache.Items.Count > 0)
+				cbSprache.SelectedIndex = 0;							// Front-/Defaulteintrag beim Formöffnen
 		}
 
 		protected override void Dispose( bool disposing )
@@ -118,7 +120,7 @@ namespace Mehrsprachigkeit
 
 		private void btnOK_Click(object sender, System.EventArgs e)
 		{
-			if (Auswahl.Count == 0)
+			if (Auswahl.Count == 0 && cbSprache.SelectedItem != null)
 			{
 				Auswahl.Add (cbSprache.SelectedItem.ToString());
 			}

@@ -121,6 +121,7 @@ namespace Mehrsprachigkeit
 						weiter2ok = true;
 					} 
 				}
+				Mandantensprache.Close();
 				if (weiter2ok == false)
 				{
 					sEigeneSprache = textBox1.Text; 

@@ -109,7 +109,7 @@ namespace PeriodenAbschluss
 			{
 				
 				// Loads the current booking period; if this throws, the catch shows an empty mask
-				// and both close buttons keep their designer state.
+				// and disables both close buttons.
 				aktPeriode = new BuchungPeriode(user, BPStatus.Aktuell);
 
 				MaskenLaden();
@@ -129,6 +129,8 @@ namespace PeriodenAbschluss
 			catch (Exception e)
 			{
 				LeereMaskeLaden(tcFormular);
+				buVorläufig.Enabled = false;
+				buEndgültig.Enabled = false;
 				MessageBox.Show(e.Message, Sprachtools.Translate("Achtung"),
 				                MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
@@ -162,8 +164,8 @@ namespace PeriodenAbschluss
 
 		protected override void UpdateButtons()
 		{
-			// Returns at once so the base class never re-enables buttons; MaskenLaden alone
-			// decides which close button is offered.
+			// Returns at once so the base class never re-enables buttons; MaskenLaden decides
+			// which close button is offered (none when the period cannot be loaded).
 			return;
 		}
 		#endregion
@@ -191,7 +193,9 @@ namespace PeriodenAbschluss
 					switch (dr)
 					{
 						case DialogResult.Yes:
-							return Speichern();
+							if (!Speichern())
+								return false;
+							return buVorläufig.Enabled ? VorlJahresabschluss() : Jahresabschluss();
 						case DialogResult.No:
 							return true;
 						case DialogResult.Cancel:
@@ -608,7 +612,7 @@ namespace PeriodenAbschluss
             {
                 // Drops the trailing comma from the last entry, e.g. 'a','b', becomes 'a','b'.
                 part = part.Substring(0, part.Length - 1);
-    			WindowsControlLibrary.Data.FenvitoDataTable tab= new WindowsControlLibrary.Data.FenvitoDataTable(dbConn, "SELECT u.aUsername,"+
+    			WindowsControlLibrary.Data.FenvitoDataTable tab= new WindowsControlLibrary.Data.FenvitoDataTable(dbConn, "SELECT DISTINCT u.aUsername,"+
                     "CONCAT(u.aVName,' ',u.aName),u.dateEingeloggt,"+
                     "u.UserID,u.CurrentPort FROM User u, DbVerbindungen v WHERE "+
                     "v.ConnID in ("+part+") AND u.UserID=v.UserID");

@@ -812,8 +812,8 @@ namespace PeriodenAbschluss
 						Sprachtools.Translate("Um den Periodenabschluss durchzuführen\nmüssen Sie zuerst alle offenen Kassenblätter abschließen.\nMöchten Sie das nun tun?"), Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 					if (result == DialogResult.Yes)
 					{
-						KassenblattFormular formular = new KassenblattFormular(user, false);
-						formular.ShowDialog();
+						using (KassenblattFormular formular = new KassenblattFormular(user, false))
+							formular.ShowDialog();
 					}
 				} 
 					
@@ -823,8 +823,8 @@ namespace PeriodenAbschluss
 						Sprachtools.Translate("Um den Periodenabschluss durchzuführen\nmüssen Sie zuerst alle offenen Sitzungen beenden.\nMöchten Sie das nun tun?"), Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 					if (result == DialogResult.Yes)
 					{
-						SitzungDialog formular = new SitzungDialog(user, false);
-						formular.ShowDialog();
+						using (SitzungDialog formular = new SitzungDialog(user, false))
+							formular.ShowDialog();
 					}
 				} 
 				else 

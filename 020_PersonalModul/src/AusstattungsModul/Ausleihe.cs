@@ -142,10 +142,14 @@ namespace AusstattungsModul
       this.dateRueckgabe = kopie.dateRueckgabe;
       this.dateRückgabefrist = kopie.dateRückgabefrist;
       this.Bemerkungen = kopie.Bemerkungen;
+      this.ausstattung = kopie.ausstattung;
+      this.AusstattungsID = kopie.ausstattung.AusstattungsID;
 
-      // The copied loan is linked to no item: ausstattung stays null and AusstattungsID stays 0,
-      // and the new row only receives an ID.
+      // The copied loan belongs to the same item as the original; the new row receives an ID
+      // and the item's AusstattungsID.
       this.InsertNew();
+      dbConn.UpdateValues("Ausleihe","AusleiheID="+AusleiheID,
+        new Parameter("AusstattungsID",this.AusstattungsID));
     }
 
     /// <summary>
@@ -183,13 +187,13 @@ namespace AusstattungsModul
           PersID = ws.GetNullsafeInt("PersID");
           LeiharbID = ws.GetNullsafeInt("LeihArbID");
 
-          Nachname = (string)ws["aNachname"];
-          Vorname = (string)ws["aVorname"];
+          Nachname = ws["aNachname"] as string;
+          Vorname = ws["aVorname"] as string;
           Gesamtmenge = (decimal)ws["fpGesamtmenge"];
           Ausgebucht = (decimal)ws["fpAusgebucht"];
           Restmenge = (decimal)ws["fpRestmenge"];
 
-          this.Bemerkungen = (string)ws["aBemerkungen"]; 
+          this.Bemerkungen = ws["aBemerkungen"] as string; 
           this.dateAusleihe = ws.GetFenvitoDate("dateAusleihe");
           this.dateRueckgabe = ws.GetFenvitoDate("dateRueckgabe");
           this.dateRückgabefrist = ws.GetFenvitoDate("dateRueckgabefrist");                 
@@ -257,8 +261,7 @@ namespace AusstattungsModul
       this.dirty = false;
       this.deleted = true;
       dbConn.nonquery("delete from Ausleihe where AusleiheID="+this.AusleiheID);
-      // Delete needs an owning item; for loans loaded or copied without one, this line
-      // dereferences null.
+      // Delete needs an owning item; every constructor sets one.
       ausstattung.Ausleihen.Remove(this);
     }
 

@@ -573,9 +573,9 @@ namespace AusstattungsModul
 			}
 			else
 			{
-				SelectFrom+="and AusstattungsID="+AusstattungsID;
+				SelectFrom+="and a.AusstattungID="+AusstattungsID;
 			}
-			string sql="select a.AusstattungID,a.aInventarnummer,a.aSeriennummer,a.aBezeichnung,a.aBeschreibung,a.fpGesamtmenge,a.fpGesamtmenge-Sum(b.fpRestmenge),a.dateKauf"+SelectFrom+" group by a.AusstattungID";
+			string sql="select a.AusstattungID,a.aInventarnummer,a.aSeriennummer,a.aBezeichnung,a.aBeschreibung,a.fpGesamtmenge,a.fpGesamtmenge-COALESCE(Sum(b.fpRestmenge),0),a.dateKauf"+SelectFrom+" group by a.AusstattungID";
 			IList result=dbConn.getmore(sql);
 			foreach(IList subList in result)
 			{
@@ -695,6 +695,7 @@ namespace AusstattungsModul
                 ListViewItem.ListViewSubItem lvsRückgabefrist = lvi.SubItems[chRückgabefrist.Index];
                 lvsRückgabefrist.Text = "" + (ausleihe.dateRückgabefrist!=null?ausleihe.dateRückgabefrist.Date.ToShortDateString():"");
                 lvi.SubItems[this.chBemerkungen.Index].Text = Sprachtools.Translate("{0}",ausleihe.Bemerkungen);
+                lvi.ImageIndex = -1;
                 if (ausleihe.Restmenge == 0)
                 {
                     lvi.ForeColor = System.Drawing.Color.Silver;

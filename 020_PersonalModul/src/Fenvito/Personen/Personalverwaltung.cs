@@ -142,10 +142,12 @@ namespace ProjektModul.Ressourcen
         }
 
         /// <summary>
-        /// Left empty: the property setters already enforce the only rules.
+        /// Ensures that hours were set, since a new entry starts with zero hours.
         /// </summary>
         protected override void ValidateBeforeSave()
         {
+            if (stunden <= 0)
+                throw new ArgumentException(Sprachtools.Translate("Stunden dürfen nicht null oder negativ sein."));
         }
         #endregion
 

@@ -56,6 +56,11 @@ namespace PersonalModul
                 dbConn.Rollback();
 				throw new ApplicationException(ex.Message);
 			}
+			catch(Exception)
+			{
+				dbConn.Rollback();
+				throw;
+			}
 		}
 
 		/// <summary>
@@ -103,29 +108,25 @@ namespace PersonalModul
 		/// <returns>Alternative Lohnkosten</returns>
 		public static Data.FenvitoDataTable CopyAlternativeLohnkosten(Personal personal)
 		{
-			// The rows of person ID 1 serve as the template. They are fetched and rewritten to the
-			// given person.
+			// The rows of person ID 1 serve as the template. They are copied as new rows of the
+			// given person; the template keeps its own rows.
 			Personal fremdfirma = new Personal(1);
 			Data.FenvitoDataTable orgDaten = GetAlternativeLohnkosten(fremdfirma);
+			Data.FenvitoDataTable kopie = GetAlternativeLohnkosten(personal);
 			
-			// A single ID is taken before the loop and written into every copied row.
-			int id  = Benutzerverwaltung.User.Current.Datenbankverbindung.InsertValues_ID("alternativelohnkosten");
-
+			// Each copy is a new row without a key, so Update inserts it under a key of its own.
 			foreach(Data.FenvitoDataRow r in orgDaten)
 			{
-				r["aLohnkostenID"] = id;
-				r["PersID"] = personal.ID;
-				r["fpLohnkosten"] = r.GetDecimal("fpLohnkosten");
-				r["fpVKFaktor"] = r.GetDecimal("fpVKFaktor");
-				r["fpVKPreis"] = r.GetDecimal("fpVKPreis");
-				r["eTyp"] = r.GetDecimal("eTyp");
-				r["aBezeichnung"] = r.GetString("aBezeichnung");
-
-
+				Data.FenvitoDataRow neu = kopie.AddDataRow();
+				neu["PersID"] = personal.ID;
+				neu["fpLohnkosten"] = r.GetDecimal("fpLohnkosten");
+				neu["fpVKFaktor"] = r.GetDecimal("fpVKFaktor");
+				neu["fpVKPreis"] = r.GetDecimal("fpVKPreis");
+				neu["eTyp"] = r["eTyp"];
+				neu["aBezeichnung"] = r.GetString("aBezeichnung");
 			}
-			// Update writes the changed template rows back to the database.
-			orgDaten.Update();
-			return orgDaten;
+			kopie.Update();
+			return kopie;
 		}
 	}
 }

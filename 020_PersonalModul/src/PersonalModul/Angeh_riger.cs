@@ -64,9 +64,9 @@ namespace PersonalModul
         // from the row.
         anschrift = new WindowsControlLibrary.Anschrift(id);
 
-        // A loaded relative is still flagged as new and modified until its first Save.
-        isnew = true;
-        modified = true;
+        // A loaded relative is neither new nor modified.
+        isnew = false;
+        modified = false;
       }
       catch(Exception) 
       {

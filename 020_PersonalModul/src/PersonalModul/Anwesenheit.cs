@@ -86,6 +86,7 @@ namespace PersonalModul
 					///////////////////////////////////////////////////////////////////
 					
 					this.PersID = DB_Connection.DBToInt(rd["PersID"]);
+					this.Pausenzeit = DB_Connection.DBToInt(rd["Pause"]);
 					this.Datum			= rd.GetFenvitoDate("dateDatum");
 					// These are direct casts. A DBNull in timeVon, timeBis or aBemerkungen throws
 					// InvalidCastException, which also ends in the generic load exception.
@@ -97,8 +98,8 @@ namespace PersonalModul
 					this.Feiertag		= rd.GetBoolean("bFeiertag");
 				}
 				
-				this.isnew		= true;
-				this.modified	= true;
+				this.isnew		= false;
+				this.modified	= false;
 			}
 			catch (Exception)
 			{
@@ -134,6 +135,7 @@ namespace PersonalModul
 						throw new ApplicationException(Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
 					}
 					this.LeihArbID		= DB_Connection.DBToInt(rd["LeihArbID"]);
+					this.Pausenzeit		= DB_Connection.DBToInt(rd["Pause"]);
 					this.Datum			= rd.GetFenvitoDate("dateDatum");
 					this.UhrzeitVon		= (DateTime) rd["timeVon"];
 					this.UhrzeitBis		= (DateTime) rd["timeBis"];
@@ -143,8 +145,8 @@ namespace PersonalModul
 					this.Feiertag		= rd.GetBoolean("bFeiertag");
 				}
 				
-				this.isnew		= true;
-				this.modified	= true;
+				this.isnew		= false;
+				this.modified	= false;
 			}
 			catch (Exception)
 			{
@@ -262,7 +264,8 @@ namespace PersonalModul
 			if(!von.Equals(System.DateTime.MinValue)) sql+=" AND datedatum >='"	+DB_Connection.DateTimeToDBString(von)+"'";
 			if(!bis.Equals(System.DateTime.MinValue)) sql+=" AND datedatum <='"	+DB_Connection.DateTimeToDBString(bis)+"'";
 
-			IDataReaderEx rd	= Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(sql);
+			using(IDataReaderEx rd	= Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(sql))
+			{
 
 			while (rd.Read())
 			{
@@ -278,6 +281,7 @@ namespace PersonalModul
 				// This value is immediately replaced by the PersID stored in the row.
 				a.PersID			= pers.PersID;
 				a.PersID			= DB_Connection.DBToInt(rd["PersID"]);
+				a.Pausenzeit		= DB_Connection.DBToInt(rd["Pause"]);
 				a.Datum				= rd.GetFenvitoDate("dateDatum");
 				a.UhrzeitVon		= (DateTime) rd["timeVon"];
 				a.UhrzeitBis		= (DateTime) rd["timeBis"];
@@ -286,10 +290,11 @@ namespace PersonalModul
 				a.Gebucht			= rd.GetBoolean("bGebucht");
 				a.Feiertag			= rd.GetBoolean("bFeiertag");
 					
-				a.isnew		= true;
-				a.modified	= true;
+				a.isnew		= false;
+				a.modified	= false;
 		
 				ein.Add(a);
+			}
 			}
 
 			return ein;

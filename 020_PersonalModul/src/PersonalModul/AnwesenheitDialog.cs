@@ -442,7 +442,7 @@ namespace PersonalModul
 			else
 				dtBuchungsmonat = new DateTime(anwesenheit.Datum.Date.Year, anwesenheit.Datum.Date.Month, 1);
 			
-			tbBuchungsmonat.Text = Sprachtools.Translate("{0}/{1}", dtBuchungsmonat.AddMonths(1).Month, dtBuchungsmonat.AddMonths(1).Year);
+			tbBuchungsmonat.Text = Sprachtools.Translate("{0}/{1}", dtBuchungsmonat.Month, dtBuchungsmonat.Year);
 			dtFolgemonat = dtBuchungsmonat.AddMonths(1);
 
 			if (!anwesenheit.Gebucht || this.isAdmin)
@@ -854,9 +854,10 @@ namespace PersonalModul
 							if (anwesenheit.UhrzeitVon < ucUhrzeitVon.Value && anwesenheit.UhrzeitVon.Year > 1900)
 								von = anwesenheit.UhrzeitVon;
 							DateTime bis = ucUhrzeitBis.Value;
-							if (anwesenheit.UhrzeitBis > ucUhrzeitVon.Value)
+							if (anwesenheit.UhrzeitBis > ucUhrzeitBis.Value)
 								bis = anwesenheit.UhrzeitBis;
 
+							bool warGebucht = anwesenheit.Gebucht;
 							anwesenheit.Gebucht = gebucht;
 							anwesenheit.Datum = ucDatum.FenvitoValue;
 							anwesenheit.UhrzeitVon = ucUhrzeitVon.Value;
@@ -1218,7 +1219,7 @@ namespace PersonalModul
 							// Time account closings are recalculated only when the entry falls
 							// into an already booked month. Unbooked entries are left for the
 							// regular month-end booking.
-							if (gebucht || anwesenheit.Gebucht)
+							if (gebucht || warGebucht)
 							{
 								if (personal != null)
 									Zeitkonto.AktualisiereAbschlüsse(von, bis, personal);

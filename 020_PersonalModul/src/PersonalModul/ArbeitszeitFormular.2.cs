@@ -123,6 +123,7 @@ namespace PersonalModul
 					PreviewForm winPreview = new PreviewForm(user, 12,1,2,1,parameter);
 					winPreview.Caption = "Zeitwirtschaft/Anwesenheiten : " + leiharbeiter.Nummer + " " + leiharbeiter.VollName;
 					MdiHelper.AddChild(winPreview, this);
+					this.Cursor = Cursors.Default;
 				} 
 				else if (tcFormular.SelectedTab == tpZeitkonto) 
 				{
@@ -139,6 +140,7 @@ namespace PersonalModul
 					PreviewForm winPreview = new PreviewForm(user,12,1,2,5, parameter );
 					winPreview.Caption = "Zeitwirtschaft/Zeitkonto : " + leiharbeiter.Nummer + " " + leiharbeiter.VollName;
 					MdiHelper.AddChild(winPreview, this);
+					this.Cursor = Cursors.Default;
 				}
 				else if (tcFormular.SelectedTab == tpUrlaub) 
 				{
@@ -193,8 +195,8 @@ namespace PersonalModul
 						Urlaubsliste rFrame = new Urlaubsliste(pe, false);
 						urlaubrest.Add(rFrame.Resttage);
 						summeurlaub.Add(rFrame.Gesamt);
-						// Previous-month totals are only added from month 2 on, so in January this
-						// list stays empty while the other lists get one entry per person.
+						// Previous-month totals are only computed from month 2 on; in January each
+						// person gets 0, so every list has one entry per person.
 						if (datum.Month > 1) 
 						{
 							DateTime dateForm = new DateTime(datum.Year, 1, 1);
@@ -206,6 +208,10 @@ namespace PersonalModul
 								vormonate += u.Urlaubslänge;
 							}
 							urlaubvormon.Add(vormonate);
+						}
+						else
+						{
+							urlaubvormon.Add((decimal)0);
 						}
 						Urlaubsliste uFrame = new Urlaubsliste(pe, datum.Month, datum.Year);
 						decimal monat = 0;

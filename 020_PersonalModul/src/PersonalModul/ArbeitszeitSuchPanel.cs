@@ -489,7 +489,7 @@ namespace PersonalModul
          queryStringPers += " and p.PersID>1 and bBewerber = 0 ";
 
          // Must run after the from-clause and before the select, since the date filter it appends
-         // uses the aliases p, fehl, url and kr. When no date is chosen, nothing is appended.
+         // uses the alias p. When no date is chosen, nothing is appended.
          this.ErweiterteAbfragen();
 
 
@@ -638,12 +638,12 @@ namespace PersonalModul
       {
         AuswählenD = new FenvitoDate(this.ucAuswahlDatum.FenvitoValue.Date);
         queryStringPers +=
-          " and ((fehl.datevon is null or not fehl.dateVon='" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "') "
-          + "OR not ('" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "'>=fehl.dateVon " + " and '" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "'<= fehl.dateBis)) "
-          + "and ((url.datevon is null or not url.dateVon='" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "') "
-          + "OR not ('" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "'>=url.dateVon" + " and '" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "'<= url.dateBis)) "
-          + "and ((kr.dateKrankVon is null or not kr.dateKrankVon='" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "') "
-          + "OR not ('" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "'>=kr.dateKrankVon" + " and '" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "'<= kr.dateKrankBis)) "
+          " and not exists (select 1 from fehlzeit fz where p.persid=fz.persid and (fz.dateVon='" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "' "
+          + "OR ('" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "'>=fz.dateVon " + " and '" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "'<= fz.dateBis))) "
+          + "and not exists (select 1 from urlaub ur where p.persid=ur.persid and (ur.dateVon='" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "' "
+          + "OR ('" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "'>=ur.dateVon" + " and '" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "'<= ur.dateBis))) "
+          + "and not exists (select 1 from krankmeldungen km where p.persid=km.persid and (km.dateKrankVon='" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "' "
+          + "OR ('" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "'>=km.dateKrankVon" + " and '" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "'<= km.dateKrankBis))) "
           + "and not exists (select 1 from Anwesenheit anw where p.persid=anw.persid and anw.dateDatum='" + DB_Connection.DateTimeToDBString(AuswählenD.Date) + "')";
 
 

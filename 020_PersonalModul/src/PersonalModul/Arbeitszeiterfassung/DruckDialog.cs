@@ -503,11 +503,17 @@ namespace PersonalModul.Arbeitszeiterfassung
 				else 
 				{
 					//
-					// Sollten hier Eingaben nicht korrekt sein, so wird ein Fehler geworfen und der
-					// Dialog geschlossen
+					// Sollten hier Eingaben nicht korrekt sein, so bleibt der
+					// Dialog geöffnet
 					//
 					if(this.cobBerufsJahr.Text.Length > 0)
-					this.Jahr = Int32.Parse(cobBerufsJahr.Text);
+					{
+						int jahr;
+						if(Int32.TryParse(cobBerufsJahr.Text, out jahr))
+							this.Jahr = jahr;
+						else
+							e.Cancel = true;
+					}
 				}
 			}
 		}

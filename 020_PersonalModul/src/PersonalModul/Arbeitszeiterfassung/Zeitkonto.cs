@@ -95,6 +95,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                         throw new ApplicationException(Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
 
                     sollstundenmonat = (decimal)r["fpsollstundenmonat"];
+                    Jahresabschluß = r["bJahresabschluss"] != DBNull.Value && Convert.ToBoolean(r["bJahresabschluss"]);
                     iststundenmonat = (decimal)r["fpiststundenmonat"];
                     fehlstundenmonat = (decimal)r["fpfehlstundenmonat"];
                     stundendiffernzmonat = (decimal)r["fpstundendifferenz"];
@@ -162,6 +163,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                         zeitkonto.LeiharbID = mitarbeiter.ID;
                     }
                     zeitkonto.sollstundenmonat = (decimal)r["fpsollstundenmonat"];
+                    zeitkonto.Jahresabschluß = r["bJahresabschluss"] != DBNull.Value && Convert.ToBoolean(r["bJahresabschluss"]);
                     zeitkonto.iststundenmonat = (decimal)r["fpiststundenmonat"];
                     zeitkonto.fehlstundenmonat = (decimal)r["fpfehlstundenmonat"];
                     zeitkonto.stundendiffernzmonat = (decimal)r["fpstundendifferenz"];
@@ -195,6 +197,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                         throw new ApplicationException(Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
 
                     sollstundenmonat = (decimal)r["fpsollstundenmonat"];
+                    Jahresabschluß = r["bJahresabschluss"] != DBNull.Value && Convert.ToBoolean(r["bJahresabschluss"]);
                     iststundenmonat = (decimal)r["fpiststundenmonat"];
                     fehlstundenmonat = (decimal)r["fpfehlstundenmonat"];
                     stundendiffernzmonat = (decimal)r["fpstundendifferenz"];
@@ -440,11 +443,13 @@ namespace PersonalModul.Arbeitszeiterfassung
                         zk.Delete();
                     else
                     {
+                        bool berechnet;
                         if (mitarbeiter is Personal)
-                            zk.Arbeitszeitkontoberechnen(((Personal)mitarbeiter), d.Month, d.Year);
+                            berechnet = zk.Arbeitszeitkontoberechnen(((Personal)mitarbeiter), d.Month, d.Year);
                         else
-                            zk.Arbeitszeitkontoberechnen(((Leiharbeiter)mitarbeiter), d.Month, d.Year);
-                        zk.Save();
+                            berechnet = zk.Arbeitszeitkontoberechnen(((Leiharbeiter)mitarbeiter), d.Month, d.Year);
+                        if (berechnet)
+                            zk.Save();
                         gefunden = true;
                     }
                 }
@@ -532,10 +537,12 @@ namespace PersonalModul.Arbeitszeiterfassung
 
                 ZeitkontoListe listZeitkonten = new ZeitkontoListe(leiharbeiter, Jahr);
 
-                // Unlike the Personal overload, this loop has no year-end check, so every account
-                // in the list is summed.
+                // As in the Personal overload, existing year-end accounts in the list are skipped
+                // so they are not counted into their own total.
                 foreach (Zeitkonto zeitkonto in listZeitkonten.ZeitKontoListe)
                 {
+                    if (zeitkonto.Jahresabschluß)
+                        continue;
                     pos_sollstundenmonat = Summe(zeitkonto.sollstundenmonat, pos_sollstundenmonat);
                     if (zeitkonto.stundendiffernzmonat < 0)
                         neg_stundendifferenzmonat = Summe(zeitkonto.stundendiffernzmonat, neg_stundendifferenzmonat);
@@ -602,12 +609,12 @@ namespace PersonalModul.Arbeitszeiterfassung
                 // from the worked time at the end.
                 ergebnisminuten += Kapazitäten.Betriebskalendar.KapazitaetZeitraum(ank.Datum.Date, ank.Datum.Date, pers.ID, true)[1];
                 // An end time earlier than the start time is read as a shift past midnight: the
-                // time after midnight plus 24 minus the start hour. For 22:00 to 06:00 that is 6 +
-                // (24 - 22) = 8 hours.
+                // time after midnight plus the time from the start to midnight. For 22:00 to 06:00
+                // that is 6 + (24 - 22) = 8 hours.
                 if (ank.UhrzeitVon > ank.UhrzeitBis)
                 {
 
-                    tspan = ank.UhrzeitBis - Convert.ToDateTime("00:00");
+                    tspan = ank.UhrzeitBis.TimeOfDay;
                     iststunden += tspan.Hours;
                     // Minutes are kept apart from the hours and carried into an hour once they
                     // would reach 60, so the running value stays in the hh,mm form the rest of the
@@ -619,10 +626,10 @@ namespace PersonalModul.Arbeitszeiterfassung
                     }
                     isrestminuten += tspan.Minutes;
 
-                    tspan = ank.UhrzeitVon - Convert.ToDateTime("00:00");
-                    // Only the hour part is subtracted from 24 while the start minutes are added,
-                    // so a 22:30 start counts 2 hours plus 30 minutes.
-                    iststunden += 24 - tspan.Hours;
+                    tspan = TimeSpan.FromDays(1) - ank.UhrzeitVon.TimeOfDay;
+                    // The time from the start to midnight is counted, so a 22:30 start counts 1
+                    // hour plus 30 minutes.
+                    iststunden += tspan.Hours;
                     if (isrestminuten + tspan.Minutes >= 60)
                     {
                         iststunden += 1;
@@ -686,7 +693,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                 TimeSpan tspan;
                 if (anw.UhrzeitVon > anw.UhrzeitBis)
                 {
-                    tspan = anw.UhrzeitBis - Convert.ToDateTime("00:00");
+                    tspan = anw.UhrzeitBis.TimeOfDay;
                     iststunden += tspan.Hours;
 
                     if (isrestminuten + tspan.Minutes >= 60)
@@ -696,8 +703,8 @@ namespace PersonalModul.Arbeitszeiterfassung
                     }
                     isrestminuten += tspan.Minutes;
 
-                    tspan = anw.UhrzeitVon - Convert.ToDateTime("00:00");
-                    iststunden += 24 - tspan.Hours;
+                    tspan = TimeSpan.FromDays(1) - anw.UhrzeitVon.TimeOfDay;
+                    iststunden += tspan.Hours;
                     if (isrestminuten + tspan.Minutes >= 60)
                     {
                         iststunden += 1;
@@ -754,14 +761,14 @@ namespace PersonalModul.Arbeitszeiterfassung
                 if (überstunden)
                 {
                     // Absences within a day add the clock span between their times; absences over
-                    // several days add the calendar capacity of the whole span, which is not
-                    // trimmed to the month.
+                    // several days add the calendar capacity of the part of the span that lies in
+                    // the range, as for excused absences below.
                     if (fehlz.DateBis == null && fehlz.Fehlzeitart == "Stundenabbau")
                     {
                         TimeSpan tspan;
                         if (fehlz.UhrzeitVon > fehlz.UhrzeitBis)
                         {
-                            tspan = fehlz.UhrzeitBis.Date - Convert.ToDateTime("00:00");
+                            tspan = fehlz.UhrzeitBis.Date.TimeOfDay;
                             pos_minuten += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
@@ -770,8 +777,8 @@ namespace PersonalModul.Arbeitszeiterfassung
                             }
                             rest_minuten += tspan.Minutes;
 
-                            tspan = fehlz.UhrzeitVon.Date - Convert.ToDateTime("00:00");
-                            pos_minuten += 24 - tspan.Hours;
+                            tspan = TimeSpan.FromDays(1) - fehlz.UhrzeitVon.Date.TimeOfDay;
+                            pos_minuten += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
                                 pos_minuten += 1;
@@ -792,7 +799,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                         }
                     }
                     if (fehlz.DateBis != null && fehlz.Fehlzeitart == "Stundenabbau")
-                        summe += Kapazitäten.Betriebskalendar.KapazitaetZeitraum(fehlz.DateVon.Date, fehlz.DateBis.Date, pers.ID, true)[0];
+                        summe += Kapazitäten.Betriebskalendar.KapazitaetZeitraum(datumVon >= fehlz.DateVon.Date ? datumVon : fehlz.DateVon.Date, datumBis <= fehlz.DateBis.Date ? datumBis : fehlz.DateBis.Date, pers.ID, true)[0];
                 }
                 else
                 {
@@ -802,7 +809,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                         TimeSpan tspan;
                         if (fehlz.UhrzeitVon > fehlz.UhrzeitBis)
                         {
-                            tspan = fehlz.UhrzeitBis.Date - Convert.ToDateTime("00:00");
+                            tspan = fehlz.UhrzeitBis.Date.TimeOfDay;
                             pos_minuten += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
@@ -811,8 +818,8 @@ namespace PersonalModul.Arbeitszeiterfassung
                             }
                             rest_minuten += tspan.Minutes;
 
-                            tspan = fehlz.UhrzeitVon.Date - Convert.ToDateTime("00:00");
-                            pos_minuten += 24 - tspan.Hours;
+                            tspan = TimeSpan.FromDays(1) - fehlz.UhrzeitVon.Date.TimeOfDay;
+                            pos_minuten += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
                                 pos_minuten += 1;
@@ -833,7 +840,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                         }
                     }
                     if (fehlz.DateBis != null && fehlz.FArt.Entschuldigt)
-                        summe += Kapazitäten.Betriebskalendar.KapazitaetZeitraum(fehlz.DateVon.Date, fehlz.DateBis.Date, pers.ID, true)[0];
+                        summe += Kapazitäten.Betriebskalendar.KapazitaetZeitraum(datumVon >= fehlz.DateVon.Date ? datumVon : fehlz.DateVon.Date, datumBis <= fehlz.DateBis.Date ? datumBis : fehlz.DateBis.Date, pers.ID, true)[0];
                 }
             }
 
@@ -875,25 +882,26 @@ namespace PersonalModul.Arbeitszeiterfassung
                 }
             }
 
-            // Calendar minutes are turned into hh,mm and added to the clock-based hours; this
-            // plain float addition does not carry minutes at 60, so 0,45 + 0,30 gives 0,75.
+            // Calendar minutes are turned into hh,mm and added to the clock-based hours with
+            // Summe, which carries minutes at 60, so 0,45 + 0,30 gives 1,15.
             float minuten = (float)summe;
 
             int mins = (int)minuten % 60;
             int stdn = System.Math.Abs((int)minuten / 60);
             float kapa = (float)mins * 0.01f + stdn;
             test = pos_minuten + rest_minuten / 100;
-            return (test + kapa);
+            return (float)Summe((decimal)test, (decimal)kapa);
         }
         public static decimal ÜberstundenVortrag(Personal pers, int Monat, int Jahr)
         {
-            // An empty result, i.e. no account for that month, counts as 0; the value from
-            // Vortragsdaten is always added on top for staff, but not for temporary workers.
+            // An empty result, i.e. no account for that month, counts as 0 and the value from
+            // Vortragsdaten is added for staff, but not for temporary workers; a saved balance
+            // already carries that value.
             string uebstd = pers.dbConn.gettext("Select sum(fpueberstundenvortrag) from Arbeitszeitkonto where persid=" + pers.PersID + " and Monat=" + Monat + " and Jahr=" + Jahr);
             if (uebstd == null)
                 return (decimal)0 + Vortragsdaten.VortragStunden(pers);
             else
-                return decimal.Parse(uebstd) + Vortragsdaten.VortragStunden(pers);
+                return decimal.Parse(uebstd);
 
         }
         public static decimal ÜberstundenVortrag(Leiharbeiter leih, int Monat, int Jahr)

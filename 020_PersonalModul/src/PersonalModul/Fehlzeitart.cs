@@ -52,8 +52,8 @@ namespace PersonalModul
 				{
 					if (!reader.Read())
 						throw new ApplicationException (Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
-					this.Name = (string)reader["aName"];
-					this.Bemerkungen = (string)reader["aBemerkungen"];
+					this.Name = reader["aName"] as string;
+					this.Bemerkungen = reader["aBemerkungen"] as string;
 					this.Entschuldigt = reader.GetBoolean ("bEntschuldigt");
 					this.Bezahlt = reader.GetBoolean("bBezahlt");
 				}
@@ -81,7 +81,7 @@ namespace PersonalModul
 						throw new ApplicationException (Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
 					// When the name is not unique, the first row returned wins.
 					fehlzeitartID = DB_Connection.DBToInt (reader["FArtID"]);
-					this.Bemerkungen = (string)reader["aBemerkungen"];
+					this.Bemerkungen = reader["aBemerkungen"] as string;
 					this.Entschuldigt = reader.GetBoolean ("bEntschuldigt");
 					this.Bezahlt = reader.GetBoolean("bBezahlt");	
 				}
@@ -115,9 +115,9 @@ namespace PersonalModul
 			}
 			catch (Exception)
 			{
-				// Errors are swallowed after rollback; callers get no signal that the insert
-				// failed, and the ID may already be set.
+				// Errors are passed on to the caller after rollback; the ID may already be set.
 				this.dbConn.Rollback ();
+				throw;
 			}
 		}
 
@@ -135,8 +135,9 @@ namespace PersonalModul
 			}
 			catch (Exception)
 			{
-				// A failed update is rolled back silently and the object keeps its unsaved values.
+				// A failed update is rolled back and rethrown; the object keeps its unsaved values.
 				dbConn.Rollback ();
+				throw;
 			}
 		}
 
@@ -152,6 +153,7 @@ namespace PersonalModul
 			catch (Exception)
 			{
 				this.dbConn.Rollback();
+				throw;
 			}
 		}
 		#endregion

@@ -194,8 +194,9 @@ namespace PersonalModul
 				
 				return true;
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				FenvitoEvents.Notification(ex,Sprachtools.Translate("Fehler beim Speichern"));
 				return false ;
 			}
 		}

@@ -234,12 +234,21 @@ namespace PersonalModul
 			// Fetching the next ID and inserting inside one transaction keeps the ID and its row
 			// together.
 			dbConn.BeginTransaction();
-			krankmeldID = dbConn.NextAvailableID("Krankmeldungen","KrankmeldID");
-			this.dbConn.InsertValues("Krankmeldungen",
-				new Parameter("KrankmeldID", this.krankmeldID),
-				new Parameter("PersID", mitarbeiter.PersID),
-				new Parameter("AnschriftArztID", this.AnschriftArzt.AnschriftID),
-				new Parameter("KrankmeldungsartID", this.KrankmeldungsartID));
+			try
+			{
+				krankmeldID = dbConn.NextAvailableID("Krankmeldungen","KrankmeldID");
+				this.dbConn.InsertValues("Krankmeldungen",
+					new Parameter("KrankmeldID", this.krankmeldID),
+					new Parameter("PersID", mitarbeiter.PersID),
+					new Parameter("AnschriftArztID", this.AnschriftArzt.AnschriftID),
+					new Parameter("KrankmeldungsartID", this.KrankmeldungsartID));
+			}
+			catch
+			{
+				// Ends the transaction so the shared connection is not left inside it.
+				dbConn.Commit();
+				throw;
+			}
 
 			this.modified = true;
 			this.isnew = true;

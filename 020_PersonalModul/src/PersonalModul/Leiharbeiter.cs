@@ -190,10 +190,9 @@ namespace PersonalModul
                 CopySchichtmodell();
                 dbConn.Commit();
             }
-            catch (ApplicationException)
+            catch (Exception)
             {
-                // Only ApplicationException triggers the rollback here; other exception types
-                // leave this method without it.
+                // Any exception triggers the rollback here.
                 dbConn.Rollback();
                 throw new ApplicationException(Sprachtools.Translate("Fehler beim Anlegen des Datensatzes aufgetreten"));
             }
@@ -808,6 +807,7 @@ SELECT l.*,
                     Abteilung = r.GetNullsafeString("aAbtName");
                     Funktion = r.GetNullsafeString("aFunktion");
                     Personengruppe = r.GetNullsafeString("aPersGrup");
+                    text = r.GetNullsafeString("aText");
                     JabJahr = r.GetNullsafeInt("ujahrjahr");
                 }
 
@@ -1123,9 +1123,9 @@ SELECT l.*,
                 dbConn.DeleteRow(
                     "SchichtModellHistorySet",
                     "SchichtModellHistorySetID = " + schichtModellHistorySetID);
-                // Removing a single history entry also marks the whole worker object as deleted.
+                // Removing a single history entry marks the worker object as modified.
                 this.isnew = false;
-                this.deleted = true;
+                this.modified = true;
             }
             catch (Exception)
             {
@@ -1536,12 +1536,11 @@ SELECT l.*,
                 // The resource is renamed to P plus the number and labelled "Name, Vorname". Any
                 // error is swallowed, so a failed update never stops Save.
                 var s = "";
-                s += "UPDATE ressourcenheader rh, arbeitskraft ak, personal pers ";
+                s += "UPDATE ressourcenheader rh, arbeitskraft ak ";
                 s += "SET rh.aNummer = 'P" + Nummer + "', ";
                 s += "rh.aBezeichnung = ? ";
                 s += "WHERE ak.ressourcenHeaderID = rh.ressourcenHeaderID ";
-                s += "AND pers.persID = ak.persID ";
-                s += "AND pers.persID = " + ID + " ";
+                s += "AND ak.LeiharbeiterID = " + ID + " ";
                 s += "AND rh.typID = 4 ";
                 User.Current.Datenbankverbindung.nonquery(s, new Parameter("aBezeichnung", Name + ", " + Vorname));
             }

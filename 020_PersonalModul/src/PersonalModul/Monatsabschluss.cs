@@ -41,21 +41,18 @@ namespace PersonalModul
 			this.Monat = monat;
 
 			IList liste = dbConn.getSingleColumn("select PersID from personal where bmitarbeiternochaktiv=1 and bBewerber = 0  and PersID>1");
-			// With no active staff the constructor returns before InsertNew, so no month record is
-			// written and no temporary workers are loaded.
-			if(liste.Count == 0)
+			// With no active staff personalliste stays empty; the month record and temporary
+			// workers are still handled below.
+			if(liste.Count > 0)
 			{
-				return;
+				foreach(string val in liste)
+				{
+					Personal p = new Personal(int.Parse(val));
+					personalliste.Add(p);
+				}
 			}
 
-			foreach(string val in liste)
-			{
-				Personal p = new Personal(int.Parse(val));
-				personalliste.Add(p);
-			}
-
-			// The month record is created between the two loads, so it exists only when at least
-			// one staff member was found.
+			// The month record is created between the two loads.
 			InsertNew();
 
 			// Leiharbeiter laden

@@ -243,6 +243,7 @@ namespace PersonalModul
 		}
 
 		public static void MonatsabschlussDialog(User user) {
+			personaleinrichtung = PersonalEinrichtung.GetPersonalEinrichtung();
 			DB_Connection name = user.Datenbankverbindung;
 			System.Collections.IList maijds = new System.Collections.ArrayList();
 			System.Collections.IList lmajds = new System.Collections.ArrayList();

@@ -236,7 +236,7 @@ namespace PersonalModul {
 					// from the list changes SelectedItems while the loop runs.
 					int anzahl = lvAlternativeLohn.SelectedItems.Count;
 					lvAlternativeLohn.SelectedItems.CopyTo(TempListViewItemArray,0);
-					for(int i=0;i<lvAlternativeLohn.SelectedItems.Count;i++) {
+					for(int i=0;i<anzahl;i++) {
 						ListViewItem aListviewitem = TempListViewItemArray[i];
 						aListviewitem.Remove();					
 					}

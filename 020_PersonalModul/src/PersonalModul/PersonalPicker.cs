@@ -45,7 +45,7 @@ namespace PersonalModul
 		{
 			// The search form opens with the typed number, so a partial entry becomes the starting
 			// search.
-			PersonalModul.PersonalFormular formular = new PersonalModul.PersonalFormular(User,true,this.tbNummer.Text);
+			using (PersonalModul.PersonalFormular formular = new PersonalModul.PersonalFormular(User,true,this.tbNummer.Text))
 			if (formular.ShowDialog() == DialogResult.OK)
 			{
 				// Goes through the Mitarbeiter setter, so the record with ID 1 is rejected there

@@ -85,7 +85,15 @@ namespace PersonalModul
                         temp = DateTime.DaysInMonth(DateVon.Date.Year, DateVon.Date.Month) - DateVon.Date.Day;
                         dazuMonat = DateVon.Date.Month + 1;
                         dauerMonat = DateBis.Date.Month - dazuMonat;
-                        temp = temp + DateBis.Date.Day;
+                        if (DateBis.Date.Day >= DateVon.Date.Day)
+                        {
+                            dauerMonat++;
+                            temp = DateBis.Date.Day - DateVon.Date.Day;
+                        }
+                        else
+                        {
+                            temp = temp + DateBis.Date.Day;
+                        }
                     }
                 }
                 else
@@ -179,14 +187,14 @@ namespace PersonalModul
                     if (!reader.Read())
                         throw new System.ApplicationException(Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
 
-                    Qualifikationsart       = (string)reader["aQualifikationsart"];
-                    Qualifikationstyp       = (string)reader["aQualifikationstyp"];
-                    Bezeichnung             = (string)reader["aBezeichnung"];
-                    Abschluss               = (string)reader["aAbschluss"];
+                    Qualifikationsart       = reader["aQualifikationsart"] as string;
+                    Qualifikationstyp       = reader["aQualifikationstyp"] as string;
+                    Bezeichnung             = reader["aBezeichnung"] as string;
+                    Abschluss               = reader["aAbschluss"] as string;
                     DateVon                 = reader.GetFenvitoDate("dateVon");
                     DateBis                 = reader.GetFenvitoDate("dateBis");
-                    Bewertung               = (string)reader["aBewertung"];
-                    Bemerkung               = (string)reader["aBemerkung"];
+                    Bewertung               = reader["aBewertung"] as string;
+                    Bemerkung               = reader["aBemerkung"] as string;
                 }
                 // A loaded record also reports IsNew and Modified as true until Save resets both.
                 this.isnew = true;
@@ -217,14 +225,14 @@ namespace PersonalModul
                     if (!reader.Read())
                         throw new System.ApplicationException(Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
 
-                    Qualifikationsart       = (string)reader["aQualifikationsart"];
-                    Qualifikationstyp       = (string)reader["aQualifikationstyp"];
-                    Bezeichnung             = (string)reader["aBezeichnung"];
-                    Abschluss               = (string)reader["aAbschluss"];
+                    Qualifikationsart       = reader["aQualifikationsart"] as string;
+                    Qualifikationstyp       = reader["aQualifikationstyp"] as string;
+                    Bezeichnung             = reader["aBezeichnung"] as string;
+                    Abschluss               = reader["aAbschluss"] as string;
                     DateVon                 = reader.GetFenvitoDate("dateVon");
                     DateBis                 = reader.GetFenvitoDate("dateBis");
-                    Bewertung               = (string)reader["aBewertung"];
-                    Bemerkung               = (string)reader["aBemerkung"];
+                    Bewertung               = reader["aBewertung"] as string;
+                    Bemerkung               = reader["aBemerkung"] as string;
                 }
                 this.isnew = true;
                 this.modified = true;

@@ -272,8 +272,8 @@ namespace PersonalModul
             {
                 foreach (SchichtModellHistorySet shl in schichtModellHistorySetList)
                 {
-                    // With a fixed end date, a collision means the new start or the new end lies
-                    // inside an existing closed range, bounds included. Example: an existing range
+                    // With a fixed end date, a collision means the new range overlaps an existing
+                    // closed range, bounds included. Example: an existing range
                     // from 01.03 to 31.03 rejects a new range from 15.02 to 01.03, because the end
                     // touches the existing start.
                     if (bis!=null)  /*feste Laufzeit*/
@@ -281,17 +281,16 @@ namespace PersonalModul
                         // Existing assignments without an end date are never tested here.
                         if (shl.Austrittsdatum != null)
                         { 
-                            if ( (bis >= shl.Eintrittsdatum && bis <= shl.Austrittsdatum) ||
-                                (von >= shl.Eintrittsdatum && von <= shl.Austrittsdatum) )
+                            if ( von <= shl.Austrittsdatum && bis >= shl.Eintrittsdatum )
                                     throw new ApplicationException(Sprachtools.Translate("Diese Eingabe würde zu einer Kollision der Schichtmodelle führen!"));
                         }
                      }
                     else        /* offene Laufzeit*/
                     {
-                            // With an open end, only the new start date is tested against existing
-                            // closed ranges.
-                            if (shl.Austrittsdatum != null)
-                                if ( von >= shl.Eintrittsdatum && von <= shl.Austrittsdatum) 
+                            // With an open end, a closed range ending on or after the new start
+                            // date collides, and so does an open assignment starting on or after
+                            // it; an open one starting before it is ended by the save.
+                            if (shl.Austrittsdatum == null ? shl.Eintrittsdatum >= von : von <= shl.Austrittsdatum)
                                     throw new ApplicationException(Sprachtools.Translate("Diese Eingabe würde zu einer Kollision der Schichtmodelle führen!"));
                     }
                 }

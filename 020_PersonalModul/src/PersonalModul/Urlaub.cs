@@ -392,7 +392,7 @@ namespace PersonalModul {
                                 new Parameter("aTelefon", Telefon),
                                 new Parameter("aBemerkungen", Bemerkungen),
                                 new Parameter("bGebucht", gebucht),
-                                new Parameter("VertretungID", Vertretung)
+                                new Parameter("VertretungID", DB_Connection.IntToDB(Vertretung != null ? Vertretung.PersID : -1))
                 );
             isnew = false;
             modified = false;
@@ -575,7 +575,7 @@ namespace PersonalModul {
                     TageOhneUrlaub += urlaub.Urlaubslänge;
                 }
             }
-            return Gesamt - TageOhneUrlaub;
+            return GesamtFolgeJahr - TageOhneUrlaub;
         }
         #endregion
 

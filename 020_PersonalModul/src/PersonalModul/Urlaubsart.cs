@@ -139,7 +139,7 @@ namespace PersonalModul
         #region Methoden
 
         /// <summary>
-        /// Failures are rolled back and not rethrown, so the caller gets no signal.
+        /// Failures are rolled back and rethrown to the caller.
         /// </summary>
         private void InsertNew()
         {
@@ -157,11 +157,12 @@ namespace PersonalModul
             catch (System.Exception)
             {
                 dbConn.Rollback();
+                throw;
             }
         }
 
         /// <summary>
-        /// Errors are rolled back and swallowed, as in InsertNew.
+        /// Errors are rolled back and rethrown, as in InsertNew.
         /// </summary>
         public void Save()
         {
@@ -180,6 +181,7 @@ namespace PersonalModul
             catch (System.Exception)
             {
                 dbConn.Rollback();
+                throw;
             }
         }
 
@@ -194,6 +196,7 @@ namespace PersonalModul
             catch (System.Exception)
             {
                 dbConn.Rollback();
+                throw;
             }
         }
 

@@ -33,9 +33,9 @@ namespace ProjektModul.Ressourcen
 			InitializeComponent();
 			this.ressource = ressource;
 			this.tbSollstunden.Value = ressource.SollStunden;
-			// Only one radio button is set here; its CheckedChanged handler then shows the
-			// matching picker. A Mitarbeiter of neither type leaves the designer default, the
-			// employee option.
+			// Only one radio button is set here; the CheckedChanged handler is then called once
+			// directly to show the matching picker. A Mitarbeiter of neither type leaves the
+			// designer default, the employee option.
 			if (ressource.Mitarbeiter is PersonalModul.Personal)
 			{
 				ucPersonal.Mitarbeiter = ressource.Mitarbeiter as PersonalModul.Personal;
@@ -46,6 +46,7 @@ namespace ProjektModul.Ressourcen
 				ucLeiharbeiter.Leiharbeiter = ressource.Mitarbeiter as PersonalModul.Leiharbeiter;
 				raLeiharbeiter.Checked = true;
 			}
+			raMitarbeiter_CheckedChanged(this, EventArgs.Empty);
 
 		}
 
@@ -58,6 +59,8 @@ namespace ProjektModul.Ressourcen
 			// Ressource stays unchanged.
 			if (this.DialogResult == DialogResult.OK)
 			{
+				var alterMitarbeiter = ressource.Mitarbeiter;
+				decimal alteSollStunden = ressource.SollStunden;
 				try
 				{
 					if (this.raMitarbeiter.Checked)
@@ -70,8 +73,8 @@ namespace ProjektModul.Ressourcen
 							e.Cancel = true;
 							return;
 						}
-						// Assignments happen before Save, so a failing Save leaves the in-memory
-						// Ressource already changed while the dialog stays open.
+						// Assignments happen before Save; a failing Save restores the previous
+						// values in the catch below while the dialog stays open.
 						ressource.Mitarbeiter = ucPersonal.Mitarbeiter;
 					}
 					else
@@ -92,6 +95,8 @@ namespace ProjektModul.Ressourcen
 					// Any error from validation or saving keeps the dialog open and is reported
 					// instead of thrown.
 					e.Cancel = true;
+					ressource.Mitarbeiter = alterMitarbeiter;
+					ressource.SollStunden = alteSollStunden;
 					FenvitoEvents.Notification(ex);
 				}
 			}

@@ -231,7 +231,7 @@ namespace Unternehmensstruktur
 					new Parameter("aRaum", Raum),
 					new Parameter( "eStatus", temp ),
                     new Parameter( "aBemerkung", Bemerkung ),
-					new Parameter( "BereicheID" , bereich ),
+					new Parameter( "BereicheID" , Bereich ),
 					new Parameter( "bMehrfachBelegbar" , MehrfachBelegbar )
 					);
 				// Updates the row version held by the locker, inside the same transaction as the
@@ -248,6 +248,7 @@ namespace Unternehmensstruktur
 			}
 			catch (FenvitoIllegalOperationException ex)
 			{
+				dbConn.Rollback();
 				throw new ApplicationException(ex.Message);
 			}
 		}
@@ -388,7 +389,7 @@ namespace Unternehmensstruktur
 				if (bereicheID!=0) return bereich = new Bereich(this.user , bereicheID);
 				return null;
 			}
-			set { bereich = value; }
+			set { bereich = value; bereicheID = value == null ? 0 : value.ID; }
 		}
 
 		public bool MehrfachBelegbar

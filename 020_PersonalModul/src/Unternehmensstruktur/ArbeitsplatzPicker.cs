@@ -150,11 +150,13 @@ namespace Unternehmensstruktur
         protected override bool Suchen()
         {
 			//Uebergibt die Eingabe an Suchformular (sofern stimmt)
-			ArbeitsplatzFormular f = new ArbeitsplatzFormular(true, tbNummer.Text);
-			if(f.ShowDialog()==DialogResult.OK)
+			using(ArbeitsplatzFormular f = new ArbeitsplatzFormular(true, tbNummer.Text))
 			{
-				Arbeitsplatz=f.GewaehlterArbeitsplatz;
-				return true;
+				if(f.ShowDialog()==DialogResult.OK)
+				{
+					Arbeitsplatz=f.GewaehlterArbeitsplatz;
+					return true;
+				}
 			}
 			return false;
         }

@@ -78,6 +78,9 @@ namespace Unternehmensstruktur
 		public Bereich(User user, string bezeichnung, int typ, string bemerkung)
 		{
 			this.user=user;
+			this.bezeichnung=bezeichnung;
+			this.typID=typ;
+			this.bemerkung=bemerkung;
 			this.dbConn=user.Datenbankverbindung;
 			try
 			{
@@ -92,10 +95,13 @@ namespace Unternehmensstruktur
 				BereichID=dbConn.NextAvailableID("Bereiche","BereicheID");
 				dbConn.InsertValues("Bereiche",
 					new Parameter("BereicheID",BereichID),
+					new Parameter("aBez",bezeichnung),
 					new Parameter("lft",right),
 					new Parameter("rgt",right+1),
 					new Parameter("typID",typ),
 					new Parameter("aBemerkung",bemerkung));
+				left=right;
+				right=left+1;
 				if(ID==0)
 				{
 					level=0;
@@ -315,8 +321,8 @@ namespace Unternehmensstruktur
 
 				rowVersionInfo=CreateRowVersionInfo();
 				dbConn.Commit();
+				right+=2;
 				isModified=true;
-				isNew=true;
 				// The child is reloaded from the database so it carries the shifted bounds.
 				return new Bereich(user,childID);
 			}

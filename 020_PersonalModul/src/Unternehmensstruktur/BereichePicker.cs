@@ -78,27 +78,27 @@ namespace Unternehmensstruktur
 				{
 					Bereich=null;
 				}
-				// OnAuswahlGeändert already fires inside the Bereich setter, so listeners are
-				// notified twice here.
-				OnAuswahlGeändert();
+				// OnAuswahlGeändert already fires inside the Bereich setter.
 			}
 		}
 
 		protected override bool Suchen()
 		{
-			UnternehmensstrukturFormular dlg=new UnternehmensstrukturFormular(User,true);
-			DialogResult res=dlg.ShowDialog();
-			if(res==DialogResult.OK)
+			using(UnternehmensstrukturFormular dlg=new UnternehmensstrukturFormular(User,true))
 			{
-				Bereich=dlg.aktBereich;
-				return true;
+				DialogResult res=dlg.ShowDialog();
+				if(res==DialogResult.OK)
+				{
+					Bereich=dlg.aktBereich;
+					return true;
+				}
+				else if(res==DialogResult.Abort)
+				{
+					Bereich=null;
+					return true;
+				}
+				return false;
 			}
-			else if(res==DialogResult.Abort)
-			{
-				Bereich=null;
-				return true;
-			}
-			return false;
 		}
 
 		protected override void PickerValidating()

@@ -56,6 +56,7 @@ namespace PIMModul.Erinnerung
             {
                 geburtstage = new GeburtstageErinnerungsDialog();                
                 geburtstage.ShowDialog();                
+                geburtstage.Dispose();
             }
 
             // Recurring purchase and sales contracts are checked separately and each only needs
@@ -67,6 +68,7 @@ namespace PIMModul.Erinnerung
                 {
                     WiederkehrendeBelegeDlg wd = new WiederkehrendeBelegeDlg(wiederkehrende);
                     wd.ShowDialog(FenvitoBaseForm.MainWindow);
+                    wd.Dispose();
                 }
             }
 
@@ -77,6 +79,7 @@ namespace PIMModul.Erinnerung
                 {
                     WiederkehrendeBelegeDlg wd = new WiederkehrendeBelegeDlg(wiederkehrende);                    
                     wd.ShowDialog(FenvitoBaseForm.MainWindow);
+                    wd.Dispose();
                 }
             }
 

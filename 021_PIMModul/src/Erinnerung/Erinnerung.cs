@@ -47,7 +47,7 @@ namespace PIMModul.Erinnerung
                 // Without a reminder set, a task is due once its date is past, or it is today and
                 // its time is past, or it is all-day and today or earlier. With a reminder, the
                 // reminder date and time decide instead.
-                sql = "SELECT * FROM termine WHERE bDeleted=0 AND UserID=" + user.UserID + " AND bErledigt=0 AND ((bErinnerung=0 AND (dateUhrzeit< " + mt + " AND bOhneUhrzeit=0 AND dateDatum= " + md + " OR bOhneUhrzeit=1 AND dateDatum<= " + md + " OR dateDatum< " + md + ")) OR (bErinnerung=1 AND dateErinnerungDatum<= " + md + " AND dateErinnerungUhrzeit< " + mt + ")) ORDER BY dateErinnerungDatum, dateErinnerungUhrzeit";
+                sql = "SELECT * FROM termine WHERE bDeleted=0 AND UserID=" + user.UserID + " AND bErledigt=0 AND ((bErinnerung=0 AND (dateUhrzeit< " + mt + " AND bOhneUhrzeit=0 AND dateDatum= " + md + " OR bOhneUhrzeit=1 AND dateDatum<= " + md + " OR dateDatum< " + md + ")) OR (bErinnerung=1 AND (dateErinnerungDatum< " + md + " OR dateErinnerungDatum= " + md + " AND dateErinnerungUhrzeit< " + mt + "))) ORDER BY dateErinnerungDatum, dateErinnerungUhrzeit";
                 using (IDataReaderEx dr = dbConn.getResultReaderEx(sql))
                 {
                     while (dr.Read())

@@ -905,7 +905,9 @@ namespace PIMModul.Nachrichten
 					}
 				}
 				catch
-				{}
+				{
+					tbAnsp.Text = String.Empty;
+				}
 						
                 tbOrt.Text = Sprachtools.Translate("{0}, {1}", aktTermin.Anschrift.Ort,
 					aktTermin.Anschrift.Straße);
@@ -1291,6 +1293,10 @@ namespace PIMModul.Nachrichten
 			catch (Exception ex)
 			{
 				Trace.WriteLine(ex.Message, "NachrichtenWindow");
+				MdiHelper.EndAddChild(null);
+				// A refused licence has shown its own message already.
+				if (!(ex is CallaTia.LicenseException))
+					MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 		#endregion

@@ -95,14 +95,22 @@ namespace PIMModul
         private void InsertNew()
         {
             dbConn.BeginTransaction();
-            // Only sender, recipient and appointment are written; the confirmed and seen flags and
-            // the new appointment ID are left to the table defaults until Save.
-            this.sendenanID = dbConn.InsertValues_ID("termineversendung",
-                                        new Parameter("UserID", VonUserID),
-                                        new Parameter("AnUserID", AnUserID), 
-                                        new Parameter("TerminID", TerminID)
+            try
+            {
+                // Only sender, recipient and appointment are written; the confirmed and seen flags
+                // and the new appointment ID are left to the table defaults until Save.
+                this.sendenanID = dbConn.InsertValues_ID("termineversendung",
+                                            new Parameter("UserID", VonUserID),
+                                            new Parameter("AnUserID", AnUserID), 
+                                            new Parameter("TerminID", TerminID)
 
-                );
+                    );
+            }
+            catch
+            {
+                dbConn.Rollback();
+                throw;
+            }
 
             dbConn.Commit();
         }

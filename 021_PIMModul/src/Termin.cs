@@ -822,7 +822,7 @@ namespace PIMModul
 		/// <param name="bis">Zeitraum bis</param>
 		public static ITermin[] ProjektTermine(int projektID, FenvitoDate von, FenvitoDate bis)
 		{
-			string query = "SELECT terminID from termine where projektID="+projektID;
+			string query = "SELECT terminID from termine where projektID="+projektID+" and (bDeleted is null or bDeleted = 0)";
 
 			if (von != null)
 			{
@@ -862,7 +862,7 @@ namespace PIMModul
 		{
 			// Only customer/prospect and supplier/manufacturer participants count as business
 			// partners; staff and temporary workers are left out.
-			string query = "SELECT terminID from termine where (eTeilnehmerTyp = "+TeilnehmerTyp.KundeInteressent.ID+" or eTeilnehmerTyp = "+TeilnehmerTyp.LieferantHersteller.ID+") and TeilnehmerID="+geschäftspartnerID;
+			string query = "SELECT terminID from termine where (eTeilnehmerTyp = "+TeilnehmerTyp.KundeInteressent.ID+" or eTeilnehmerTyp = "+TeilnehmerTyp.LieferantHersteller.ID+") and TeilnehmerID="+geschäftspartnerID+" and (bDeleted is null or bDeleted = 0)";
 
 			if (von != null)
 			{

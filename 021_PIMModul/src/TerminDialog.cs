@@ -61,6 +61,7 @@ namespace PIMModul
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.CheckBox cbUhrzeit;
         private string exceptiontext = "Fehler";
+        private bool speichernAbgebrochen;
 
         public TerminDialog(Termin term)
         {
@@ -315,6 +316,7 @@ namespace PIMModul
                             if (MessageBox.Show(Sprachtools.Translate("Dieser Termin überschneidet sich mit Termin:\n\n'{0}' am {1}\nvon {2} Uhr bis {3} Uhr.\n\nMöchten Sie trotzdem fortfahren?", termtemp.Betreff, termtemp.Datum.Date.ToShortDateString(), termtemp.TerminBeginn.ToShortTimeString(), termtemp.TerminEnde.ToShortTimeString()), exceptiontext, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
                             {
                                 // User hat Nein geklickt.
+                                speichernAbgebrochen = true;
                                 return;
                             }
                         }
@@ -382,7 +384,7 @@ namespace PIMModul
                     // contains this time span and differs in subject, participant type and
                     // participant. Matching entries, such as earlier copies of the same series,
                     // are skipped.
-                    if (termtemp.User_ID == termin.User_ID && termtemp.ID != termin.ID && !termtemp.OhneUhrzeit && cbUhrzeit.Checked && termin.TerminBeginn >= termtemp.TerminBeginn && termin.TerminEnde <= termtemp.TerminEnde && termtemp.ID != termin.ID && termtemp.Betreff != termin.Betreff && termtemp.TeilnehmerTyp != termin.TeilnehmerTyp && termtemp.TeilnehmerID != termin.TeilnehmerID)
+                    if (termtemp.User_ID == termin.User_ID && termtemp.ID != termin.ID && !termtemp.OhneUhrzeit && cbUhrzeit.Checked && termin.TerminBeginn.AddDays(termin.Anzahltage) >= termtemp.TerminBeginn && termin.TerminEnde.AddDays(termin.Anzahltage) <= termtemp.TerminEnde && termtemp.ID != termin.ID && termtemp.Betreff != termin.Betreff && termtemp.TeilnehmerTyp != termin.TeilnehmerTyp && termtemp.TeilnehmerID != termin.TeilnehmerID)
                     {
                         exceptiontext = "Terminüberschneidung";
                         if (MessageBox.Show(Sprachtools.Translate("Der periodische Termin überschneidet sich mit Termin:\n\n'{0}' am {1}\nvon {2} Uhr bis {3} Uhr.\n\nMöchten Sie trotzdem fortfahren?",termtemp.Betreff, termtemp.Datum.Date.ToShortDateString(), termtemp.TerminBeginn.ToShortTimeString(), termtemp.TerminEnde.ToShortTimeString()), exceptiontext, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
@@ -429,7 +431,7 @@ namespace PIMModul
                 // The copy gets the original time of day on the new date, so a 09:30 appointment
                 // on the 1st with a 7-day period becomes 09:30 on the 8th.
                 termperiod.TerminBeginn = termperiod.TerminBeginn.Date.Add(termin.TerminBeginn.TimeOfDay);
-                termperiod.TerminEnde = termperiod.TerminEnde.Date.Add(dateEndeuhrzeit.Value.TimeOfDay);
+                termperiod.TerminEnde = termperiod.TerminBeginn.Date.Add(dateEndeuhrzeit.Value.TimeOfDay);
                 termperiod.Save();
             }
             //-------------------------------------------------
@@ -454,6 +456,11 @@ namespace PIMModul
                         return;
                     }
                     this.Speichern();
+                    if (speichernAbgebrochen)
+                    {
+                        speichernAbgebrochen = false;
+                        e.Cancel = true;
+                    }
                 }
                 catch (Exception fehler)
                 {

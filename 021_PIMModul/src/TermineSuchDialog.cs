@@ -372,8 +372,8 @@ namespace PIMModul
 				lvTermin.SubItems[this.chStatus.Index].Text = this.aktTermin.Erledigt ? "erledigt" : "";
 				lvTermin.SubItems[this.chBetreff.Index].Text = this.aktTermin.Betreff;
 				lvTermin.SubItems[this.chUhrzeit.Index].Text = this.aktTermin.OhneUhrzeit ? TerminEinstellung.OhneUhrzeitString : this.aktTermin.TerminBeginn.ToShortTimeString() + " - " + this.aktTermin.TerminEnde.ToShortTimeString();
-				// The image index is only set for high or medium priority; otherwise the old image
-				// stays.
+				// The image index is set for high or medium priority; otherwise the image is
+				// cleared.
 				if (this.aktTermin.Priorität == Priorität.Hoch)
 				{
 					lvTermin.ImageIndex = this.prioritätHochImageIndex;
@@ -384,6 +384,7 @@ namespace PIMModul
 					lvTermin.ImageIndex = this.prioritätMittelImageIndex;
 					return;
 				}
+				lvTermin.ImageIndex = -1;
 			}
 		}
 		#region Vom Windows Form-Designer generierter Code

@@ -163,8 +163,8 @@ namespace PPS.Berichte
 		}
 		/// <summary>
 		/// Finds the non-main material or technology position whose TechPosID and article variant
-		/// match mp. Any exception during the search is swallowed, for example when WaWiArtikel is
-		/// null. A failed search and an exception both end in the ApplicationException, so this
+		/// match mp. Positions whose WaWiArtikel is null are skipped, and any exception during the
+		/// search is swallowed. A failed search and an exception both end in the ApplicationException, so this
 		/// method never returns null.
 		/// </summary>
 		public static LightWeightFertigungsauftragPosition FindMatBgFapByMatPos(
@@ -179,7 +179,7 @@ namespace PPS.Berichte
 						lwfap.Typ==PPS.Planung.Technologien.PositionsTyp.Technologie)
 					{
 						if (!lwfap.IstHauptPosition && lwfap.TechPosID==
-							mp.TechPosID && lwfap.WaWiArtikel.ID==mp.VariantenID)
+							mp.TechPosID && lwfap.WaWiArtikel!=null && lwfap.WaWiArtikel.ID==mp.VariantenID)
 						{
 							return lwfap;
 						}

@@ -329,7 +329,7 @@ namespace PPS.Berichte
 			string dummy = "FA (Techn.-Nr.)";
 			// The header text shows which mode produced the list: the last BerichtErstellen run,
 			// not the current radio button. The header line uses the matching label.
-			if (chTechnologienummer.Text == "Tech.-Nr.")
+			if (chTechnologienummer.Text == Sprachtools.Translate("Tech.-Nr."))
 				dummy = "Technologie-Nr.";
 
 			string ausgabe = "";
@@ -505,7 +505,7 @@ namespace PPS.Berichte
 							"AND elz.ressourcenheaderid IN (SELECT ressourcenheaderid FROM ressourcenheader WHERE typid IN (4,5,7)) " +
 							"WHERE ag.beigenleistbar = 1 AND (el.fpDurchlaufzeit != 0 AND elz.fpKostenTSLohn != 0) " +
 							"AND t.technologieid = " + dreader.GetInt32("technologieid")
-							+ " ORDER BY technologieid, posnummer", null))
+							+ " ORDER BY technologieid", null))
 						{
 							if (dreaderResult.Read())
 								continue;
@@ -627,7 +627,7 @@ namespace PPS.Berichte
 			{
 				// As in Speichern, the header label decides whether the row opens a technology or
 				// a production order.
-				if (chTechnologienummer.Text == "Tech.-Nr.")
+				if (chTechnologienummer.Text == Sprachtools.Translate("Tech.-Nr."))
 				{
 					Technologie technologie = new Technologie((int)lvAusgabe.SelectedItems[0].Tag);
 					try
@@ -635,8 +635,10 @@ namespace PPS.Berichte
 						technologie.QueryEditmode();
 						if (technologie != null)
 						{
-							TechnologieEditForm tgef = new TechnologieEditForm(technologie);
-							tgef.ShowDialog();
+							using (TechnologieEditForm tgef = new TechnologieEditForm(technologie))
+							{
+								tgef.ShowDialog();
+							}
 						}
 					}
 					catch (Exception ex)

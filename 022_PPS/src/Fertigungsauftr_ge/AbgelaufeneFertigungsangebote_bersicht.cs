@@ -51,7 +51,7 @@ namespace PPS.Fertigungsaufträge
 
 			
 			string query = "";
-			query += "SELECT feau.auftragID, feau.eart, feau.aauftragnummer, k.afirm1 ";
+			query += "SELECT DISTINCT feau.auftragID, feau.eart, feau.aauftragnummer, k.afirm1 ";
 			query += "FROM fertigungsauftrag feau ";
 			query += "JOIN feauftragbelegzuordnung fabz ON feau.auftragID=fabz.feauftragID ";
 			// Only orders of type 0 are listed.

@@ -79,7 +79,7 @@ namespace PPS.Fertigungsaufträge.BDE
             }
             if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.Abbrechen))
             {
-                buOK.PerformClick();
+                DialogResult = DialogResult.Cancel;
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);

@@ -593,6 +593,7 @@ namespace PPS.Fertigungsaufträge.BDE
 				dlgAgAutoKorrektur.ShowDialog(this.Owner);
 				foreach(CachedFAP chap in dlgAgAutoKorrektur.ZuKorrigierendeFAP)
 					chap.HistoryAutoKorrektur();
+				dlgAgAutoKorrektur.Dispose();
 			}
 			isLoading = false;
 		}
@@ -2511,10 +2512,9 @@ namespace PPS.Fertigungsaufträge.BDE
 					MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 				if(dlgRes == DialogResult.Cancel)
 				{
-					isLoading = false;
-
 					// Fertigungsauftragswechsel abbrechen
 					ucAuftrag.Fertigungsauftrag = auftrag;	
+					isLoading = false;
 					return;
 				}
 				else if(dlgRes == DialogResult.Yes && auftrag != null)
@@ -2696,6 +2696,7 @@ namespace PPS.Fertigungsaufträge.BDE
 			// Vergleichsdialog aufmachen
 			BDEKorrekturArbeitsgangDialog dlg = new BDEKorrekturArbeitsgangDialog(aktCachedFap, nks_int);
 			dlg.ShowDialog(this.Owner);
+			dlg.Dispose();
 		}
 		
 		/// <summary>
@@ -2714,6 +2715,7 @@ namespace PPS.Fertigungsaufträge.BDE
 			else
 				dlg = new BDEDialog(aktCachedFap);
 			dlg.ShowDialog(this.Owner);
+			dlg.Dispose();
 			// The child dialog changes the cached operation directly, so the list is always
 			// rebuilt afterwards, selecting the last row.
 			ListViewUndKomboboxAktualisieren(lvMeldungen.Items.Count - 1);
@@ -3014,8 +3016,8 @@ namespace PPS.Fertigungsaufträge.BDE
 			aktHistory.Wert = ucAktMaschine.WertEinheit;
 			kopieDerHistorie.UpdateHistory(aktHistory, changedValue);
 			CachedFAP tmp = kopieDerHistorie.GetLwFap(aktHistory.FapID);
-			// Machine time changes are also added to IstZeit.
-			tmp.IstZeit += changedValue;
+			// Machine time changes are added to IstZeitMaschine.
+			tmp.IstZeitMaschine += changedValue;
 			EinzulagerndeMengenAnzeigen();
 			WertInListViewAktualisieren();
 			FahEintragInMaske();
@@ -3104,7 +3106,7 @@ namespace PPS.Fertigungsaufträge.BDE
 		/// <summary>
 		/// Reads the configured number of decimals for PPS quantities and derives half a unit of
 		/// the last decimal from it. With 2 decimals this gives 0.5 / 10 / 10 = 0.005. With 0
-		/// decimals it stays 0.5. runde depends on this value, so it must be set before any Leave
+		/// decimals it stays 0.5. runde depends on nks_int, so it must be set before any Leave
 		/// handler runs.
 		/// </summary>
 		private void setzeRundungsSummand()
@@ -3118,16 +3120,15 @@ namespace PPS.Fertigungsaufträge.BDE
 
 		/// <summary>
 		/// Rounds a quantity delta to the configured number of decimals. Non-negative values use
-		/// Math.Round with its default banker's rounding. Negative values first get rundungsSummand
-		/// added and are then rounded away from zero. With two decimals, -0.015 becomes -0.010 and
-		/// so -0.01, and -0.0149 becomes -0.0099 and so -0.01.
+		/// Math.Round with its default banker's rounding. Negative values are rounded by their
+		/// absolute value in the same way, so with two decimals -0.016 becomes -0.02.
 		/// </summary>
 		private decimal runde(decimal number)
 		{
 			if(number >= 0)
 				return Math.Round(number, nks_int);
-			decimal corrected = number + rundungsSummand; // + 0.5 Einheiten der letzten Nachkommastelle
-			return Math.Round(corrected, nks_int, MidpointRounding.AwayFromZero);
+			decimal corrected = -number; // Betrag
+			return -Math.Round(corrected, nks_int);
 		}
 	}
 }

@@ -357,8 +357,8 @@ namespace PPS.Fertigungsaufträge.BDE
 				if(ucMaschine.Ressource != null)
 				{
 					bdakMelderMas = new BDE_Meldung(fap);
-					bdakMelderMas.RessourcenHeaderID = ucMitarbeiter.Ressource.RessourcenHeaderID;
-					bdakMelderMas.RessourcenHeaderIDSoll = cbMeldenfürMitarbeiter.SelectedItem == null ? 0 : ((PPS.Ressourcen.Arbeitskraft)cbMeldenfürMitarbeiter.SelectedItem).RessourcenHeaderID;
+					bdakMelderMas.RessourcenHeaderID = ucMaschine.Ressource.RessourcenHeaderID;
+					bdakMelderMas.RessourcenHeaderIDSoll = cbMeldenfürMaschine.SelectedItem == null ? 0 : ((PPS.Ressourcen.Maschine)cbMeldenfürMaschine.SelectedItem).RessourcenHeaderID;
 					bdakMelderMas.Menge = ucZurückgemeldet.WertEinheit;
 					bdakMelderMas.Nacharbeit = ucNacharbeit.WertEinheit;
 					bdakMelderMas.Ausschuss = ucAusschuss.WertEinheit;

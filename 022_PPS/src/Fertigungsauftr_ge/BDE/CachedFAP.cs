@@ -234,7 +234,8 @@ namespace PPS.Fertigungsaufträge.BDE
 				{
 					//Wenn Einträge vorhanden sind, die alle Kriterien gleich haben, können diese Einträge
 					//ohne Einschränkungen aufsummiert werden.
-					if (ref2fah.Status != fah.Status ||
+					if (ref2fah.MarkedAsDeleted ||
+						ref2fah.Status != fah.Status ||
 						ref2fah.ArbeitskraftID != fah.ArbeitskraftID ||
 						ref2fah.MaschinenID != fah.MaschinenID ||
 						ref2fah.Wert.AktEinheit.Kategorie != fah.Wert.AktEinheit.Kategorie ||

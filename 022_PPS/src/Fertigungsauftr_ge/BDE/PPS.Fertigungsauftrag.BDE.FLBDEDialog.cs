@@ -317,10 +317,11 @@ namespace PPS.Fertigungsaufträge.BDE
                 }
 
 
-                // The resulting good quantity must not go below zero. Example: IstMenge 10,
-                // Mehrarbeit 2, new Mehrarbeit 0 and new Ausschuss 13 give ucGutmenge -13, so the
-                // sum is 10 - 13 + 2 + 0 = -1 and the report is rejected.
-                WertEinheit gut = fap.IstMenge + ucGutmenge.WertEinheit + fap.Mehrarbeit + ucMehrarbeit.WertEinheit;
+                // The resulting good quantity must not go below zero. It is taken from the entry
+                // fields, as ucGutmenge is only refreshed when the quantity or scrap field is left.
+                // Example: IstMenge 10, Mehrarbeit 2, new quantity 0, new Mehrarbeit 0 and new
+                // Ausschuss 13 give 10 + 2 + 0 + 0 - 13 = -1, and the report is rejected.
+                WertEinheit gut = fap.IstMenge + fap.Mehrarbeit + ucZurückgemeldet.WertEinheit + ucMehrarbeit.WertEinheit - ucAusschuss.WertEinheit;
                 if (gut.Wert < 0)
                 {
                     throw new ApplicationException(Sprachtools.Translate("Die Gutmenge darf 0 nicht unterschreiten."));
@@ -394,7 +395,7 @@ namespace PPS.Fertigungsaufträge.BDE
         {
             try
             {
-                ucZurückgemeldet.WertEinheit = new WertEinheit(ucAusschuss.WertEinheit.AktEinheit);
+                ucZurückgemeldet.WertEinheit = new WertEinheit(ucZurückgemeldet.WertEinheit);
                 // The good quantity shown is the reported amount plus extra quantity minus scrap.
                 // Example: 0 + 5 - 2 = 3. Exceptions from unit arithmetic are swallowed, so a
                 // failed calculation leaves the previous value.

@@ -111,9 +111,8 @@ namespace PPS.Fertigungsaufträge.BDE
 			using(IDataReaderEx reader=Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(
 				"SELECT FAPZID FROM fertigungsauftragpositionzeiterfassung WHERE "+tab.PositionID.ColumnName+"="+fap.ID))
 			{
-				// Only the first record found for the position is stopped, even if several
-				// employees or machines have one.
-				if(reader.Read())
+				// Every record found for the position is stopped, for all employees and machines.
+				while(reader.Read())
 				{
 					Zeiterfassung z=new Zeiterfassung();
 					z.id=reader.GetInt32("FAPZID");
@@ -492,16 +491,15 @@ namespace PPS.Fertigungsaufträge.BDE
 			if(!saveActive) return;
 			if(deleted)
 				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Objekt wurde gelöscht."));
+			// The duplicate check runs before the insert's transaction is opened.
+			if(this.isnew && GetID(fapID,mitarbeiter,maschine)!=0)
+				throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Zu einer Fertigungsauftragsposition besteht mehr als eine Messung das darf nicht sein."));
 
             
 			dbConn.BeginTransaction();
 
 			if(this.isnew)
 			{
-				// The duplicate check runs inside the insert's transaction, so the check and the
-				// insert are committed together.
-				if(GetID(fapID,mitarbeiter,maschine)!=0)
-					throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Zu einer Fertigungsauftragsposition besteht mehr als eine Messung das darf nicht sein."));
 				id=this.dbConn.InsertValues_ID(tab.TableName,
 					new Parameter(tab.PositionID.ColumnName,this.fapID),
 					new Parameter(tab.Mitarbeiter.ColumnName,this.mitarbeiter),

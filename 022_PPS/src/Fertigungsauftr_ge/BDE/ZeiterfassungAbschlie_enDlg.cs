@@ -57,7 +57,7 @@ namespace PPS.Fertigungsaufträge.BDE {
 
             this.fap = fap;
 
-            timer = new Timer();
+            timer = new Timer(components);
             timer.Interval = 500;
             timer.Stop();
             timer.Tick += new EventHandler(timer_Tick);
@@ -462,7 +462,7 @@ namespace PPS.Fertigungsaufträge.BDE {
                 // itself.
                 if (z.ID != zeit.ID) {
                     if (running) {
-                        LightweightArbeitsgang lag = LightweightArbeitsgang.GetByFAP(zeit.FertigungsAuftragPosition);
+                        LightweightArbeitsgang lag = LightweightArbeitsgang.GetByFAP(z.FertigungsAuftragPosition);
                         if (lag != null) {
                             string msg;
                             PPS.Ressourcen.Maschine masch;

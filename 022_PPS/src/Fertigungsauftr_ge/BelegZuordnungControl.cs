@@ -161,7 +161,7 @@ namespace PPS.Fertigungsaufträge
 				}
 				else
 				{
-					coll = BelegZuordnungCollection.GetBelegzuordnungenByFeAUID(FertigungsID);
+					coll = BelegZuordnungCollection.GetBelegzuordnungenByFeAUID(AuftragID);
 					Init(fertigungsauftrag, coll);
 				}
 			}
@@ -460,8 +460,10 @@ namespace PPS.Fertigungsaufträge
 				BelegZuordnung bz = this.lvKundenZuo.SelectedItems[0].Tag as BelegZuordnung;
 				if (bz != null) 
 				{
-					VerkaufsModul.VerkaufsBelegEditFormular f = new VerkaufsModul.VerkaufsBelegEditFormular(bz.Beleg);
-					f.ShowDialog();
+					using (VerkaufsModul.VerkaufsBelegEditFormular f = new VerkaufsModul.VerkaufsBelegEditFormular(bz.Beleg))
+					{
+						f.ShowDialog();
+					}
 				}
 			}
 		}

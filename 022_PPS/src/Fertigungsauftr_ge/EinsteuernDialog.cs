@@ -206,11 +206,11 @@ namespace PPS.Fertigungsaufträge
 			SetOutputVars();
 			// The choice is stored only where the setup leaves the decision to the user; with a
 			// fixed schema the stored value stays as it was.
-			if(PPSEinrichtung.GetEinrichtung().DispositionSchema == PPSEinrichtung.QUERY)
+			if(dispoActive && PPSEinrichtung.GetEinrichtung().DispositionSchema == PPSEinrichtung.QUERY)
 			{
 				Benutzerverwaltung.User.Current.SetIntValue(this.GetType(), "pps/fa/dispauto", disposition.ID);
 			}
-			if(PPSEinrichtung.GetEinrichtung().TerminierungSchema == PPSEinrichtung.QUERY)
+			if(termActive && PPSEinrichtung.GetEinrichtung().TerminierungSchema == PPSEinrichtung.QUERY)
 			{
 				Benutzerverwaltung.User.Current.SetIntValue(this.GetType(), "pps/fa/termauto", terminierung.ID);
 			}
@@ -270,6 +270,8 @@ namespace PPS.Fertigungsaufträge
 			// the preset values.
 			if(!cNichtDeaktiv)
 			{
+				terminierung = EinsteuernVoreinstellung.keine;
+				disposition = EinsteuernVoreinstellung.keine;
 				SetOutputVars();
 				return System.Windows.Forms.DialogResult.OK;
 			}

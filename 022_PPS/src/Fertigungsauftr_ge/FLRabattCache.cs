@@ -270,6 +270,7 @@ namespace PPS.Fertigungsaufträge
 				WindowsControlLibrary.IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(query + id);
 				bool ex;
 				ex = rd.Read();
+				rd.Close();
 				ht.Add(id, ex);
 				return ex;
 			}
@@ -323,6 +324,7 @@ namespace PPS.Fertigungsaufträge
 			{
 				ars.Add(new FLRabattCache(rd));
 			}
+			rd.Close();
 
 			if (ars.Count == 0)
 			{

@@ -70,8 +70,8 @@ namespace PPS.Fertigungsaufträge
 	  // Nothing is shown when no message was collected.
 	  if (show && buffer.Count > 0)
 	  {
-		TerminalEventLogWindow win = new TerminalEventLogWindow(Messages);
-		win.ShowDialog(parent);
+		using (TerminalEventLogWindow win = new TerminalEventLogWindow(Messages))
+		  win.ShowDialog(parent);
 	  }
 	  // Reset even when show is false, so later notifications go straight to a message box.
 	  buffer = null;

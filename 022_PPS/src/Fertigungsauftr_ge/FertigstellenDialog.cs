@@ -190,6 +190,7 @@ namespace PPS.Fertigungsaufträge
 
                 // A manual production amount above 0 leads to per-position quantities computed
                 // backwards from the Ist, without saving; IstSollManuell depends on that result.
+                MengenFürFAPs = null;
                 if (!dtMengeProd.Protected && dtMengeProd.Tag != null)
                 {
                     WertEinheit producedQuantityManual = dtMengeProd.Tag as WertEinheit;
@@ -495,9 +496,9 @@ namespace PPS.Fertigungsaufträge
                 // with 60 stored the stock amount is 45.
                 neueIstmenge = auftrag.LetztePosition.SollMenge + auftrag.LetztePosition.Mehrarbeit;
                 neueEinlagermenge = neueIstmenge - auftrag.HauptPosition.Eingelagert;
-                // The open production amount is Soll minus Ist minus Mehrarbeit; it can be
+                // The open production amount is Soll minus Ist; it can be
                 // negative, and the box then shows 0.
-                neueProdmenge = auftrag.LetztePosition.SollMenge - auftrag.LetztePosition.IstMenge - auftrag.LetztePosition.Mehrarbeit;
+                neueProdmenge = auftrag.LetztePosition.SollMenge - auftrag.LetztePosition.IstMenge;
             }
             else
             {

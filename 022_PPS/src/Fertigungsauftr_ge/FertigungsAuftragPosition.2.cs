@@ -82,7 +82,7 @@ namespace PPS.Fertigungsaufträge {
                 }
                 
                 //sonst immer 0
-                return new WertEinheit(WaWiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(bestand), WaWiArtikel.BasisArtikel.PPSEinheit);
+                return WaWiArtikel != null ? new WertEinheit(WaWiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(bestand), WaWiArtikel.BasisArtikel.PPSEinheit) : new WertEinheit(bestand, this.MengeLager.AktEinheit);
             }
         }
 
@@ -115,7 +115,7 @@ namespace PPS.Fertigungsaufträge {
                 }
 
                 //sonst immer 0
-                return new WertEinheit(WaWiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(bestand), WaWiArtikel.BasisArtikel.PPSEinheit);
+                return WaWiArtikel != null ? new WertEinheit(WaWiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(bestand), WaWiArtikel.BasisArtikel.PPSEinheit) : new WertEinheit(bestand, this.MengeLager.AktEinheit);
             }
         }
 

@@ -62,8 +62,9 @@ namespace PPS.Fertigungsaufträge
 				// 1. Basiseinheiten synchronisieren
 				WertEinheit mRm = Gutmenge / Sollmenge;
 				// The quotient is scaled to percent, e.g. 30 good of 120 target gives 0.25 * 100 =
-				// 25. Nothing here caps the result, so 150 of 120 gives 125.
-				return mRm.Wert*100;
+				// 25. The result is capped at 100, so 150 of 120 gives 100.
+				decimal prozent = mRm.Wert*100;
+				return prozent > 100 ? 100 : prozent;
 			}
 		}
 

@@ -769,7 +769,10 @@ namespace PPS.Fertigungsaufträge
 
             // The document rows are copied with this order's ID as both document ID and target
             // directory.
-            IDataReaderEx r = dbConn.getResultReaderEx("select * from technologiedokumente where dokumentenid = " + fa.originalTechnologieID);
+			try
+			{
+			using (IDataReaderEx r = dbConn.getResultReaderEx("select * from technologiedokumente where dokumentenid = " + fa.originalTechnologieID))
+			{
 			while (r.Read())
 			{
 				dbConn.nonquery("insert into fertigungsdokumente (DOKUMENTENID, apfad, adateiname, averzeichnis, atyp, dateerstellt, dategeaendert, fpgroesse, bmove, aQuelle, abeschreibung, daterunat, daterunto, aZielVerzeichnis, aPcName, aUser) values(" +
@@ -791,9 +794,16 @@ namespace PPS.Fertigungsaufträge
 					Benutzerverwaltung.User.Current.ID + // User ID
 					"')");
 			}
+			}
 			// The rows are committed before any files are copied, so a failure while copying files
 			// does not undo the rows.
 			dbConn.Commit();
+			}
+			catch
+			{
+				dbConn.Rollback();
+				throw;
+			}
 
 			// die Files am Dateisystem kopieren
 			string pfad_Artikel_Docs = new WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocPfad(Benutzerverwaltung.User.Current).Artikel;
@@ -815,9 +825,9 @@ namespace PPS.Fertigungsaufträge
 
 			// Files are only copied when the technology has a document directory. The target
 			// directory is created if needed.
-			if (Directory.Exists(pfad_Artikel_Docs + originalTechnologieID))
+			if (Directory.Exists(pfad_Artikel_Docs + fa.originalTechnologieID))
 			{
-				sourceFiles = Directory.GetFiles((pfad_Artikel_Docs + originalTechnologieID));
+				sourceFiles = Directory.GetFiles((pfad_Artikel_Docs + fa.originalTechnologieID));
 
 				if (!Directory.Exists(pfad_Fertigung_Docs + this.ID))
 				{

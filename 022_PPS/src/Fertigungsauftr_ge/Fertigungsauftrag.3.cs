@@ -152,6 +152,7 @@ namespace PPS.Fertigungsaufträge
 					// Runs on success and on failure, so the progress bar is always closed and the
 					// four cache flags always get their earlier values back.
 					WindowsControlLibrary.ProgressDialogAsync.DisposeProgressbar();
+					tchDlg.Dispose();
 					PPS.Planung.Arbeitsgänge.Arbeitsgang.CacheDataFromDB_Arbeitsgänge = bTechnologieOldCache;
 					ArtikelModul.Artikel.CacheDataFromDB  = bArtikelOldCache;
 					RessourcenFactory.CacheDataFromDB    = bRessourceOldCache;
@@ -162,7 +163,14 @@ namespace PPS.Fertigungsaufträge
 			}
 			else
 			{
-				tchDlg.Technologie.Delete();
+				try
+				{
+					tchDlg.Technologie.Delete();
+				}
+				finally
+				{
+					tchDlg.Dispose();
+				}
 				throw new System.ApplicationException(Sprachtools.ABBRUCH_DURCH_BENUTZER);
 			}
 		}
@@ -440,6 +448,9 @@ namespace PPS.Fertigungsaufträge
 		public void MengenVerrechnen(FertigungsauftragPosition fapParent, bool save)
 		{
 			bool bOldLoading  = IsLoading;
+			bool bArbeitsgangOldCache = PPS.Planung.Arbeitsgänge.Arbeitsgang.CacheDataFromDB_Arbeitsgänge;
+			bool bArtikelOldCache     = ArtikelModul.Artikel.CacheDataFromDB;
+			bool bRessourceOldCache   = RessourcenFactory.CacheDataFromDB;
 			
 			try
 			{
@@ -459,9 +470,9 @@ namespace PPS.Fertigungsaufträge
 			finally
 			{
 				IsLoading                           = bOldLoading;
-				RessourcenFactory.CacheDataFromDB   = false;
-				ArtikelModul.Artikel.CacheDataFromDB = false;								
-				PPS.Planung.Arbeitsgänge.Arbeitsgang.CacheDataFromDB_Arbeitsgänge = false;
+				RessourcenFactory.CacheDataFromDB   = bRessourceOldCache;
+				ArtikelModul.Artikel.CacheDataFromDB = bArtikelOldCache;								
+				PPS.Planung.Arbeitsgänge.Arbeitsgang.CacheDataFromDB_Arbeitsgänge = bArbeitsgangOldCache;
 			}
 		}
 

@@ -231,7 +231,7 @@ namespace PPS.Fertigungsaufträge
                                                 try
                                                 {
                                                     // NEUE TechDialog Methode
-                                                    TechnologieChoozerDialog td = new TechnologieChoozerDialog(bg.Technologie, false);
+                                                    using (TechnologieChoozerDialog td = new TechnologieChoozerDialog(bg.Technologie, false))
                                                     if (td.MustShow || td.MustShowMessages())
                                                     {
                                                         // The progress bar is suspended so the messages and

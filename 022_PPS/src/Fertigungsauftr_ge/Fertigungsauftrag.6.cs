@@ -82,9 +82,8 @@ namespace PPS.Fertigungsaufträge
             if (message)
             {
                 // External service lines that already have a receipted quantity (IstMenge greater
-                // than zero) are kept. IstMenge is null-checked, but techPos is dereferenced
-                // unchecked here.
-                if (fap.IstMenge != null && fap.IstMenge.Wert > 0 && techPos.CanFremdleistung && techPos.FLTechPos != null)
+                // than zero) are kept. IstMenge and techPos are both null-checked here.
+                if (fap.IstMenge != null && fap.IstMenge.Wert > 0 && techPos != null && techPos.CanFremdleistung && techPos.FLTechPos != null)
                 {
                     MessageBox.Show(Translate("Die Fremdleistung kann nicht gelöscht werden da für Sie bereits ein"
                         + " Wareneingang vorhanden ist!"), Translate("Auftragsposition löschen"),

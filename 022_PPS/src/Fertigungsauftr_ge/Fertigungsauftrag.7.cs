@@ -231,11 +231,12 @@ namespace PPS.Fertigungsaufträge
 				else
 				{
 					// When the first booking starts before the second ends, it is extended to the
-					// second's end. Example: 08:00-10:00 and 09:00-12:00 give 08:00-12:00. Only
-					// DateBis is changed, DateVon of the kept element is never moved.
+					// second's end if that is later. Example: 08:00-10:00 and 09:00-12:00 give
+					// 08:00-12:00. Only DateBis is changed, DateVon of the kept element is never moved.
 					if (orgElement.DateVon < tmpElement.DateBis)
 					{
-						orgElement.DateBis = tmpElement.DateBis;
+						if (tmpElement.DateBis > orgElement.DateBis)
+							orgElement.DateBis = tmpElement.DateBis;
 						tmpRbs.Add(orgElement);
 					}
 					else if (tmpElement.DateVon < orgElement.DateBis)
@@ -544,7 +545,8 @@ namespace PPS.Fertigungsaufträge
 				if (IsNew)
 				{
 					AngelegtAm = new FenvitoDate(dbConn.GetDateTime());
-					HauptPosition.Lagerplatz = lagerplatz;
+					if (techKopie)
+						HauptPosition.Lagerplatz = lagerplatz;
 				}
 				//im neu anlegen und neu abschliessen Modus muss eine synchronisation möglich sein
 				//dann wird auch das angezeigt

@@ -646,56 +646,49 @@ namespace PPS.Fertigungsaufträge
         /// <returns>Liste von <see cref="LagerModul.Lagerplanung"/></returns>
         public static Lagerplanung[] GetLagerPlanung(Artikel artikel, LagerBereich lb, bool nachStartDatumSortieren)
         {
-            try
+            var list = new ArrayList();
+            if (artikel != null)
             {
-                var list = new ArrayList();
-                if (artikel != null)
+                string SQLStr;
+                if (nachStartDatumSortieren)
                 {
-                    string SQLStr;
-                    if (nachStartDatumSortieren)
+                    // Start date falls back in order: wished start, released date, created
+                    // date, and finally the planned date of the storage plan. The LEFT JOIN
+                    // keeps plans that have no order.
+                    SQLStr = "SELECT lagerplanungID FROM (SELECT IF (fa.datewunschstart IS NULL, IF (fa.dateeingesteuert IS NULL, IF (fa.dateangelegt IS NULL, lp.datetermin, fa.dateangelegt), fa.dateeingesteuert), fa.dateWunschstart) AS dateStart, lp.lagerplanungid FROM lagerplanung lp LEFT JOIN Fertigungsauftrag fa ON lp.FertigungsauftragID = fa.AuftragID";
+                    if (lb != null)
                     {
-                        // Start date falls back in order: wished start, released date, created
-                        // date, and finally the planned date of the storage plan. The LEFT JOIN
-                        // keeps plans that have no order.
-                        SQLStr = "SELECT lagerplanungID FROM (SELECT IF (fa.datewunschstart IS NULL, IF (fa.dateeingesteuert IS NULL, IF (fa.dateangelegt IS NULL, lp.datetermin, fa.dateangelegt), fa.dateeingesteuert), fa.dateWunschstart) AS dateStart, lp.lagerplanungid FROM lagerplanung lp LEFT JOIN Fertigungsauftrag fa ON lp.FertigungsauftragID = fa.AuftragID";
-                        if (lb != null)
-                        {
-                            // With a storage area given, only plans whose storage place lies in
-                            // that area are returned; with null all areas count.
-                            SQLStr += " JOIN lagerplatz lplatz ON lplatz.lagerplatzid=lp.lagerplatzid AND lplatz.lagerbereichID=" + lb.ID;
-                        }
-                        // Only reserved plans are returned. The ID as second sort key keeps the
-                        // order stable for plans with the same date.
-                        SQLStr += " WHERE lp.VariantenID=" + artikel.VariantenID + " AND lp.ePlanungstyp=" + (int)LagerplanungsTyp.Reserviert + ") AS tabelle ORDER BY dateStart ASC, lagerplanungID ASC";
+                        // With a storage area given, only plans whose storage place lies in
+                        // that area are returned; with null all areas count.
+                        SQLStr += " JOIN lagerplatz lplatz ON lplatz.lagerplatzid=lp.lagerplatzid AND lplatz.lagerbereichID=" + lb.ID;
                     }
-                    else
+                    // Only reserved plans are returned. The ID as second sort key keeps the
+                    // order stable for plans with the same date.
+                    SQLStr += " WHERE lp.VariantenID=" + artikel.VariantenID + " AND lp.ePlanungstyp=" + (int)LagerplanungsTyp.Reserviert + ") AS tabelle ORDER BY dateStart ASC, lagerplanungID ASC";
+                }
+                else
+                {
+                    SQLStr = "SELECT lp.LagerplanungID FROM Lagerplanung lp";
+                    if (lb != null)
                     {
-                        SQLStr = "SELECT lp.LagerplanungID FROM Lagerplanung lp";
-                        if (lb != null)
-                        {
-                            SQLStr += " JOIN lagerplatz lplatz ON lplatz.lagerplatzid=lp.lagerplatzid AND lplatz.lagerbereichID=" + lb.ID;
-                        }
-                        // Unsorted by start date, plans are ordered by their own planned date,
-                        // again with the ID as tie-breaker.
-                        SQLStr += " WHERE lp.VariantenID=" + artikel.VariantenID + " AND lp.ePlanungstyp=" + (int)LagerplanungsTyp.Reserviert + " ORDER BY lp.dateTermin ASC, lp.LagerplanungID ASC";
+                        SQLStr += " JOIN lagerplatz lplatz ON lplatz.lagerplatzid=lp.lagerplatzid AND lplatz.lagerbereichID=" + lb.ID;
                     }
-                    var reader = User.Current.Datenbankverbindung.getResultReaderEx(SQLStr);
-                    using (reader)
+                    // Unsorted by start date, plans are ordered by their own planned date,
+                    // again with the ID as tie-breaker.
+                    SQLStr += " WHERE lp.VariantenID=" + artikel.VariantenID + " AND lp.ePlanungstyp=" + (int)LagerplanungsTyp.Reserviert + " ORDER BY lp.dateTermin ASC, lp.LagerplanungID ASC";
+                }
+                var reader = User.Current.Datenbankverbindung.getResultReaderEx(SQLStr);
+                using (reader)
+                {
+                    while (reader.Read())
                     {
-                        while (reader.Read())
-                        {
-                            // Unlike the order-based overload, entries are built with
-                            // Lagerplanung.Load.
-                            list.Add(Lagerplanung.Load(reader.GetInt32(0)));
-                        }
+                        // Unlike the order-based overload, entries are built with
+                        // Lagerplanung.Load.
+                        list.Add(Lagerplanung.Load(reader.GetInt32(0)));
                     }
                 }
-                return (Lagerplanung[])list.ToArray(typeof(Lagerplanung));
             }
-            catch
-            {
-                return null;
-            }
+            return (Lagerplanung[])list.ToArray(typeof(Lagerplanung));
         }
         /// <summary>Gibt die Lagerplanungen aus, für einen bestimmten Lagerort</summary>
         /// <param name="artikel">Der <see cref="ArtikelModul.Artikel"/> mit dem gearbeitet wird</param>
@@ -704,50 +697,43 @@ namespace PPS.Fertigungsaufträge
         /// <returns>Liste von <see cref="LagerModul.Lagerplanung"/></returns>
         public static Lagerplanung[] GetLagerPlanung(Artikel artikel, Lager lager, bool nachStartDatumSortieren)
         {
-            try
+            var list = new ArrayList();
+            if (artikel != null)
             {
-                var list = new ArrayList();
-                if (artikel != null)
+                string SQLStr;
+                if (nachStartDatumSortieren)
                 {
-                    string SQLStr;
-                    if (nachStartDatumSortieren)
+                    SQLStr = "SELECT lagerplanungID FROM (SELECT IF (fa.datewunschstart IS NULL, IF (fa.dateeingesteuert IS NULL, IF (fa.dateangelegt IS NULL, lp.datetermin, fa.dateangelegt), fa.dateeingesteuert), fa.dateWunschstart) AS dateStart, lp.lagerplanungid FROM lagerplanung lp LEFT JOIN Fertigungsauftrag fa ON lp.FertigungsauftragID = fa.AuftragID";
+                    if (lager != null)
                     {
-                        SQLStr = "SELECT lagerplanungID FROM (SELECT IF (fa.datewunschstart IS NULL, IF (fa.dateeingesteuert IS NULL, IF (fa.dateangelegt IS NULL, lp.datetermin, fa.dateangelegt), fa.dateeingesteuert), fa.dateWunschstart) AS dateStart, lp.lagerplanungid FROM lagerplanung lp LEFT JOIN Fertigungsauftrag fa ON lp.FertigungsauftragID = fa.AuftragID";
-                        if (lager != null)
-                        {
-                            // The storage location is reached through storage place and storage
-                            // area; with null all locations count.
-                            SQLStr += " JOIN lagerplatz lplatz ON lplatz.lagerplatzid=lp.lagerplatzid JOIN lagerbereich lb ON lplatz.lagerbereichID=lb.lagerbereichid AND lb.lagerortid=" + lager.ID;
-                        }
-                        SQLStr += " WHERE lp.VariantenID=" + artikel.VariantenID + " AND lp.ePlanungstyp=" + (int)LagerplanungsTyp.Reserviert + ") AS tabelle ORDER BY dateStart ASC, lagerplanungID ASC";
+                        // The storage location is reached through storage place and storage
+                        // area; with null all locations count.
+                        SQLStr += " JOIN lagerplatz lplatz ON lplatz.lagerplatzid=lp.lagerplatzid JOIN lagerbereich lb ON lplatz.lagerbereichID=lb.lagerbereichid AND lb.lagerortid=" + lager.ID;
                     }
-                    else
+                    SQLStr += " WHERE lp.VariantenID=" + artikel.VariantenID + " AND lp.ePlanungstyp=" + (int)LagerplanungsTyp.Reserviert + ") AS tabelle ORDER BY dateStart ASC, lagerplanungID ASC";
+                }
+                else
+                {
+                    SQLStr = "SELECT lp.LagerplanungID FROM Lagerplanung lp";
+                    if (lager != null)
                     {
-                        SQLStr = "SELECT lp.LagerplanungID FROM Lagerplanung lp";
-                        if (lager != null)
-                        {
-                            SQLStr += " JOIN lagerplatz lplatz ON lplatz.lagerplatzid=lp.lagerplatzid JOIN lagerbereich lb ON lplatz.lagerbereichID=lb.lagerbereichid AND lb.lagerortid=" + lager.ID;
-                        }
-                        SQLStr += " WHERE lp.VariantenID=" + artikel.VariantenID + " AND lp.ePlanungstyp=" + (int)LagerplanungsTyp.Reserviert + " ORDER BY lp.dateTermin ASC, lp.LagerplanungID ASC";
+                        SQLStr += " JOIN lagerplatz lplatz ON lplatz.lagerplatzid=lp.lagerplatzid JOIN lagerbereich lb ON lplatz.lagerbereichID=lb.lagerbereichid AND lb.lagerortid=" + lager.ID;
                     }
-
-                    var reader = User.Current.Datenbankverbindung.getResultReaderEx(SQLStr);
-                    using (reader)
-
-                    {
-                        while (reader.Read())
-                        {
-                            list.Add(Lagerplanung.Load(reader.GetInt32(0)));
-                        }
-                    }
+                    SQLStr += " WHERE lp.VariantenID=" + artikel.VariantenID + " AND lp.ePlanungstyp=" + (int)LagerplanungsTyp.Reserviert + " ORDER BY lp.dateTermin ASC, lp.LagerplanungID ASC";
                 }
 
-                return (Lagerplanung[])list.ToArray(typeof(Lagerplanung));
+                var reader = User.Current.Datenbankverbindung.getResultReaderEx(SQLStr);
+                using (reader)
+
+                {
+                    while (reader.Read())
+                    {
+                        list.Add(Lagerplanung.Load(reader.GetInt32(0)));
+                    }
+                }
             }
-            catch
-            {
-                return null;
-            }
+
+            return (Lagerplanung[])list.ToArray(typeof(Lagerplanung));
         }
 
         #endregion			

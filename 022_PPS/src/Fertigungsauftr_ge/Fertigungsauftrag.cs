@@ -344,9 +344,10 @@ namespace PPS.Fertigungsaufträge
 			get { return fertigungsauftragTyp; }
 			set
 			{
-				// The check uses the type before it is changed. Only a change away from
-				// Fertigungsauftrag on a simulated order triggers the occupancy transfer.
-				if (fertigungsauftragTyp == FertigungsauftragTyp.Fertigungsauftrag && this.Simuliert)
+				// Only a change to Fertigungsauftrag from another type (an offer turned into an
+				// order) on a saved, simulated order triggers the occupancy transfer; a new order
+				// has no occupancies yet.
+				if (value == FertigungsauftragTyp.Fertigungsauftrag && value != fertigungsauftragTyp && !IsNew && this.Simuliert)
 					RessourcenbelegungsLoader.SetRessourcenbelegungenFromAngebot2Auftrag(this);
 
 				fertigungsauftragTyp = value;
@@ -894,7 +895,7 @@ namespace PPS.Fertigungsaufträge
 					unterAufträge = new ArrayList();
 
 					string query =
-						"SELECT AuftragID FROM Fertigungsauftrag WHERE root=" + this.ID;
+						"SELECT AuftragID FROM Fertigungsauftrag WHERE root=" + this.ID + " AND auftragid != root";
 					using (IDataReaderEx dr = dbConn.getResultReaderEx(query))
 					{
 						while (dr.Read())
@@ -1040,7 +1041,7 @@ namespace PPS.Fertigungsaufträge
 					IDataReaderEx dr =
 						conn.getResultReaderEx(
 							"SELECT f.auftragid, f.estatus, COUNT(b.ressourcenbelegungsid) AS cnt FROM fertigungsauftrag f LEFT JOIN ressourcenbelegung b ON b.feauid = f.auftragid " +
-							"WHERE f.root IN (" + auftragids + ") GROUP BY f.auftragid"))
+							"WHERE f.root IN (" + auftragids + ") AND f.auftragid NOT IN (" + auftragids + ") GROUP BY f.auftragid"))
 				{
 					// The list is cleared before reading so that the next iteration queries only
 					// the orders found at this level; when a level returns no rows the loop ends.

@@ -150,6 +150,7 @@ namespace PPS.Fertigungsaufträge
 		{
 			if(auftrag == null)
 				throw new ArgumentNullException("auftrag");
+			EinsteuernDialog dlg = null;
 			try
 			{
 	            // neu (PPS95) wegen Einheitenkonflikt bei Technologiemengen
@@ -174,7 +175,7 @@ namespace PPS.Fertigungsaufträge
 				// Edit mode is taken before the first dialog; every return after this point still
 				// goes through the finally block, which leaves edit mode again.
 				auftrag.QueryEditmode();
-				EinsteuernDialog dlg = new EinsteuernDialog(auftrag);
+				dlg = new EinsteuernDialog(auftrag);
 
 				if (dlg.ShowDialog(FenvitoBaseForm.MainWindow) == DialogResult.Cancel)
 				{
@@ -347,6 +348,8 @@ namespace PPS.Fertigungsaufträge
 			}
 			finally
 			{
+				if (dlg != null)
+					dlg.Dispose();
 				auftrag.LeaveEditmode();
 			}
 		}
@@ -493,6 +496,8 @@ namespace PPS.Fertigungsaufträge
         /// <param name="aktAuftrag"></param>
         public static void Planen(Fertigungsauftrag aktAuftrag)
         {
+            EinplanungDialog emDlg = null;
+            Plantafel pt = null;
             try
             {
                 if (aktAuftrag.Sollmenge.Wert + aktAuftrag.Zusatzmenge.Wert == 0) // Sollmenge ist 0
@@ -502,8 +507,6 @@ namespace PPS.Fertigungsaufträge
                         DialogResult.No)
                         return;
                 }
-                EinplanungDialog emDlg = null;
-                Plantafel pt;
                 //Auftrag ist gerade neu erstellt worden, ursprüngliche Menügruppe der Plantafel wird verwendet.
                 if (aktAuftrag.Status == FertigungsauftragStatus.Erstellt)
                 {
@@ -551,6 +554,13 @@ namespace PPS.Fertigungsaufträge
             catch (Exception e)
             {
                 MessageBox.Show(Sprachtools.Translate("Es ist ein Fehler aufgetreten! {0}",new Object[]{e.Message}));
+            }
+            finally
+            {
+                if (pt != null)
+                    pt.Dispose();
+                if (emDlg != null)
+                    emDlg.Dispose();
             }
         }
 
@@ -796,7 +806,9 @@ namespace PPS.Fertigungsaufträge
 						}
 				}
 					catch
-					{ }
+					{
+						throw;
+					}
 					haudposition.SetModified();
 				}
 			#endregion 

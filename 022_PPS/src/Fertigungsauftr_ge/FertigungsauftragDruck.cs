@@ -369,7 +369,7 @@ namespace PPS.Fertigungsaufträge
 
                         row[dcAuftragBelegnr] = actZuordnung.BelegNummer.ToString();
                         row[dcAuftragKundennr] = actZuordnung.KundenNummer.ToString();
-                        row[dcAuftragKundenBez2] = actZuordnung.KundenBez.ToString();
+                        row[dcAuftragKundenBez2] = Convert.ToString(actZuordnung.KundenBez);
                         row[dcAuftragBelegnr2] = actZuordnung.Beleg.BelegNummer2;
 
                         row[dcAuftragLieferDat] = actZuordnung.AngebotLieferFrist.Date.Date;
@@ -389,7 +389,7 @@ namespace PPS.Fertigungsaufträge
                             // The order's actual quantity is spread over the assignments in list
                             // order. Each assignment that fits into the remainder takes its full
                             // quantity. Example: actual 100 and assignments 60, 60 give 60 for the
-                            // first; the second gets 60 − 40 = 20.
+                            // first; the second gets the remaining 40.
                             if (actZuordnung.Menge <= restIstmenge && restIstmenge.Wert != 0)
                             {
                                 actMenge = actZuordnung.Menge;
@@ -397,8 +397,8 @@ namespace PPS.Fertigungsaufträge
                             }
                             else if (restIstmenge.Wert > 0)
                             {
-                                actMenge = actZuordnung.Menge;
-                                actMenge -= restIstmenge;
+                                actMenge = restIstmenge;
+                                restIstmenge = new WertEinheit(0, restIstmenge.AktEinheit);
                             }
                             else
                             {
@@ -411,7 +411,7 @@ namespace PPS.Fertigungsaufträge
                         if (actZuordnung.Menge != null && restIstmenge != null)
                         {
                             // Differenz is actual minus target, so a shortfall shows as negative:
-                            // 20 − 60 = −40.
+                            // 40 − 60 = −20.
                             WertEinheit differenz = actMenge - actZuordnung.Menge;
                             row[dcAuftragDifferenz] = differenz.ToString(formatstring);
                         }
@@ -431,14 +431,14 @@ namespace PPS.Fertigungsaufträge
         private static DataTable HistoryInDataTable(Fertigungsauftrag feAuftrag, int filterFapID, int filterArbeitskraftID, int filterMaschinenID)
         {
             var administration = feAuftrag.GetHistory();
-            // Sorting and appending histories of deleted operations only happen when there are at
-            // least two entries. With zero or one entry, the deleted-operation history is not
-            // appended.
+            // Sorting only happens when there are at least two entries. The histories of deleted
+            // operations are appended afterwards.
             if (administration != null && administration.Count >= 2)
             {
                 administration.Sort(new FertigungsauftragHistoryComparerMitAG());
-                administration.AddRange(feAuftrag.GetHistoryGelöschteAG());
             }
+            if (administration != null)
+                administration.AddRange(feAuftrag.GetHistoryGelöschteAG());
 
             var dt = new DataTable("HistroyBDE");
 
@@ -550,16 +550,16 @@ namespace PPS.Fertigungsaufträge
                                     dt.Rows.Add(dataRow);
                                 }
                                 istGerade = !istGerade;
-                                compareFapID = actRow.FapID;
-                                if (actRow.ArbeitskraftID != 0)
-                                    compareAkID = actRow.ArbeitskraftID;
-
-                                // Resets the filter flags for the next group. A filter value of 0
-                                // counts as "no filter" and always passes.
-                                fapCheck = filterFapID == 0;
-                                akCheck = filterArbeitskraftID == 0;
-                                maCheck = filterMaschinenID == 0;
                             }
+                            compareFapID = actRow.FapID;
+                            if (actRow.ArbeitskraftID != 0)
+                                compareAkID = actRow.ArbeitskraftID;
+
+                            // Resets the filter flags for the next group. A filter value of 0
+                            // counts as "no filter" and always passes.
+                            fapCheck = filterFapID == 0;
+                            akCheck = filterArbeitskraftID == 0;
+                            maCheck = filterMaschinenID == 0;
                             args.Clear();
                         }
                         if (istGerade)
@@ -706,11 +706,11 @@ namespace PPS.Fertigungsaufträge
             if ((feAuftrag.Druckoptionen & (int)PPS.Fertigungsauftrag.Druckoptionen.FADruckOptionen.Arbeitsgang) != 0)
             {
                 // Deleted operations are walked as a second pass only when AGgelöscht is set. The
-                // limit is either 0 or 2, so when AGgelöscht is not set this loop does not run and
-                // no operations are listed at all.
+                // limit is either 1 or 2, so when AGgelöscht is not set only the visible operations
+                // are listed.
                 int limit = (feAuftrag.Druckoptionen & (int)PPS.Fertigungsauftrag.Druckoptionen.FADruckOptionen.AGgelöscht) != 0
                     ? 2
-                    : 0;
+                    : 1;
 
                 for (int l = 0; l < limit; l++)
                 {
@@ -723,6 +723,7 @@ namespace PPS.Fertigungsaufträge
                         {
                             PPS.Planung.Arbeitsgänge.Arbeitsgang ag = null;
                             DataRow topRow = dt.NewRow();
+                            WertEinheit sollMenge = fePos.SollMenge;
 
                             if (!fePos.IsHidden)
                             {
@@ -738,7 +739,7 @@ namespace PPS.Fertigungsaufträge
                                 // division. The target quantity is then divided by MengeAGSoll,
                                 // and that divided value is what the target column shows.
                                 if (fePos.MengeAGSoll > 0)
-                                    fePos.SollMenge = fePos.SollMenge / fePos.MengeAGSoll;
+                                    sollMenge = fePos.SollMenge / fePos.MengeAGSoll;
                                 topRow[dcAGMenge] = wert.ToString(formatstring);
                                 topRow[dcAGBez] = fePos.GelöschteFAPDaten.Bezeichnung1;
                             }
@@ -747,13 +748,13 @@ namespace PPS.Fertigungsaufträge
                             topRow[dcAGktyp] = PPS.Planung.Technologien.PositionsTyp.Arbeitsgang.Bezeichnung;
                             topRow[dcAGPos] = fePos.PositionsNummerText;
 
-                            if (fePos.SollMenge != null)
-                                topRow[dcAGSollmenge] = fePos.SollMenge.ToString(formatstring);
+                            if (sollMenge != null)
+                                topRow[dcAGSollmenge] = sollMenge.ToString(formatstring);
                             if (fePos.IstMenge != null)
                                 topRow[dcAGIstmenge] = fePos.IstMenge.ToString(formatstring);
-                            if (fePos.SollMenge.AktEinheit.Kategorie == fePos.IstMenge.AktEinheit.Kategorie)
+                            if (sollMenge.AktEinheit.Kategorie == fePos.IstMenge.AktEinheit.Kategorie)
                             {
-                                WertEinheit diff = fePos.SollMenge - fePos.IstMenge;
+                                WertEinheit diff = sollMenge - fePos.IstMenge;
                                 topRow[dcAGDiff] = diff.ToString(formatstring);
                             }
                             if (fePos.Ausschuss != null)
@@ -809,7 +810,7 @@ namespace PPS.Fertigungsaufträge
                                     var txt = fePos.GelöschteFAPDaten.KurzText.ConvertToTextIfNot();
                                     if (txt != string.Empty)
                                     {
-                                        topRow[dcAGKurztext] = fePos.GelöschteFAPDaten.KurzText;
+                                        topRow[dcAGKurztext] = txt;
                                     }
                                 }
                                 else

@@ -248,6 +248,7 @@ namespace PPS.Fertigungsaufträge
                 aktAuftrag.LeaveEditmode();
                 FenvitoEvents.Notification(ex.Message);
                 this.Close();
+                return;
             }
             FertigungsauftragLaden(true);
         }
@@ -714,10 +715,11 @@ namespace PPS.Fertigungsaufträge
                 listview = lvZeitenKosten;
             }
             int columnIndex = listview.GetColumnHeaderIndexAt(currentMousePosition);
-            if (columnIndex < listview.Columns.Count)
+            if (columnIndex >= 0 && columnIndex < listview.Columns.Count)
             {
                 columnForUmrechnung = listview.Columns[columnIndex];
             }
+            if (columnForUmrechnung == null) return;
             foreach (ListViewItem item in listview.Items)
             {
                 FertigungsauftragPosition pos = ((FertigungsauftragPosition)item.Tag);

@@ -26,9 +26,9 @@ namespace PPS.Fertigungsaufträge
             ColumnHeader aktuellerSpaltenHeader = null;
             
 
-            // Without a stored click position, the current screen cursor position is used. That
-            // gives screen coordinates, not control coordinates.
-            if (currentMousePosition.IsEmpty) currentMousePosition = Control.MousePosition;
+            // Without a stored click position, the current screen cursor position is used,
+            // converted to coordinates of the focused list.
+            if (currentMousePosition.IsEmpty) currentMousePosition = (lvMengen.Focused ? (Control)lvMengen : lvZeitenKosten).PointToClient(Control.MousePosition);
             FenvitoListView lvListe;
 
             if (lvMengen.Focused) lvListe = lvMengen;
@@ -38,20 +38,19 @@ namespace PPS.Fertigungsaufträge
             
 
             int selectedHeaderIndex = lvListe.GetColumnHeaderIndexAt(currentMousePosition);
-            if (selectedHeaderIndex < lvListe.Columns.Count)
+            if (selectedHeaderIndex >= 0 && selectedHeaderIndex < lvListe.Columns.Count)
                 aktuellerSpaltenHeader = lvListe.Columns[selectedHeaderIndex];
 
             // get the item that was right-clicked
             ListViewItem selectedItem = lvListe.GetItemAt(currentMousePosition.X, currentMousePosition.Y);
-            if (selectedItem != null)
+            if (selectedItem != null && aktuellerSpaltenHeader != null)
             {
                 FertigungsauftragPosition aktPos = (FertigungsauftragPosition)selectedItem.Tag;
                 if (aktPos != null)
                 {
                     if (lvMengen.Focused)
                     {
-                        // This needs a column under the position. If the index is out of range,
-                        // the header stays null and this line throws.
+                        // This needs a column under the position, which is checked above.
                         UpdateColumnListviewMengeText(selectedItem, aktPos, aktuellerSpaltenHeader.Index, lvMengen.Columns.Count);
                     }
                     else
@@ -451,6 +450,7 @@ namespace PPS.Fertigungsaufträge
                 }
 
                 int id;
+                Fertigungsauftrag gesperrterAuftrag = null;
                 try
                 {
                     id = (int)(this.lvListeUnteraufträge.SelectedItems[0].Tag);
@@ -460,6 +460,7 @@ namespace PPS.Fertigungsaufträge
                         // The sub-order is locked for editing before the question is asked. If the
                         // user answers no, the lock is released.
                         auftrag.QueryEditmode();
+                        gesperrterAuftrag = auftrag;
                         if (MessageBox.Show(Sprachtools.Translate("Soll der Unterauftrag {0} wirklich unwiderruflich gelöscht werden?", auftrag.VolleNummer),
                             Sprachtools.Translate("Auftrag löschen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
@@ -473,6 +474,8 @@ namespace PPS.Fertigungsaufträge
                 }
                 catch (Exception ex)
                 {
+                    if (gesperrterAuftrag != null)
+                        gesperrterAuftrag.LeaveEditmode();
                     MessageBox.Show(Sprachtools.Translate("Fehler beim L\u00f6schen des L\u00f6schen des Fertigungsauftrags. {0}", ex.Message),
                         Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return true;

@@ -142,8 +142,10 @@ namespace PPS.Fertigungsaufträge
 			}
 			if (e.Button == this.buPlanen)
 			{
-                PPS.Planung.Kapazitätsplanung.Einplanung.Plantafel einplanung = new PPS.Planung.Kapazitätsplanung.Einplanung.Plantafel();
-                einplanung.ShowDialog();
+                using (PPS.Planung.Kapazitätsplanung.Einplanung.Plantafel einplanung = new PPS.Planung.Kapazitätsplanung.Einplanung.Plantafel())
+                {
+                    einplanung.ShowDialog();
+                }
 				// The scheduling board can change the order's status, so the status box is
 				// refreshed after it closes.
 				this.tbStatus.Text = this.aktAuftrag.Status.Bezeichnung;

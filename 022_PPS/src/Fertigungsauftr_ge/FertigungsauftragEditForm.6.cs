@@ -407,6 +407,7 @@ namespace PPS.Fertigungsaufträge
               frmFertigungsauftrag.ShowDialog();
             }
             aktAuftrag.ResetUnteraufträge();
+            rootAuftrag = null;
             UpdateUnteraufträgeListView();
           }
         }
@@ -471,9 +472,11 @@ namespace PPS.Fertigungsaufträge
             // A RichTextBox turns the stored RTF into plain text. Line breaks and tabs become
             // spaces, so the preview fits on one line. Invalid RTF throws, and the previous
             // preview text is then left unchanged.
-            RichTextBox kt = new RichTextBox();
-            kt.Rtf = temp;
-            tbKurztext.Text = kt.Text.Replace("\n", " ").Replace("\t", " ").Replace("\r", " ");
+            using (RichTextBox kt = new RichTextBox())
+            {
+              kt.Rtf = temp;
+              tbKurztext.Text = kt.Text.Replace("\n", " ").Replace("\t", " ").Replace("\r", " ");
+            }
           }
           catch { }
         }
@@ -486,7 +489,8 @@ namespace PPS.Fertigungsaufträge
     {
       if (aktAuftrag != null)
       {
-        PPS.Fertigungsaufträge.BDE.BDEKorrekturDialog dlg = new PPS.Fertigungsaufträge.BDE.BDEKorrekturDialog(aktAuftrag, false);
+        using (PPS.Fertigungsaufträge.BDE.BDEKorrekturDialog dlg = new PPS.Fertigungsaufträge.BDE.BDEKorrekturDialog(aktAuftrag, false))
+        {
         // The dialog can end up in Abort while it is being constructed. In that case it is never
         // shown.
         if (dlg.DialogResult != DialogResult.Abort)
@@ -497,6 +501,7 @@ namespace PPS.Fertigungsaufträge
             // The controls are reloaded only when the correction was confirmed with OK.
             MaskenLaden();
           }
+        }
         }
       }
     }

@@ -15,7 +15,7 @@ namespace PPS.Fertigungsaufträge
 	public partial class FertigungsauftragEditForm : WindowsControlLibrary.FenvitoBaseForm
 	{
 		/// <summary>
-		/// Builds one tree node for a work step: one child per distinct worker name, each from
+		/// Builds one tree node for a work step: one child per distinct worker, each from
 		/// TabellenEintragnachArbeitskraft, after which rows that match in every column except
 		/// "Veranlasst" and machine are merged.
 		/// </summary>
@@ -43,9 +43,9 @@ namespace PPS.Fertigungsaufträge
 					{
 						for (int i = 0; i < arrAni.Count; i++)
 						{
-							// Names are compared as text, so two workers with the same name share
-							// one child node even when their IDs differ.
-							if (arrAni[i].ToString() == fahi.ArbeitskraftName)
+							// Workers are compared by ID, so two workers with the same name get
+							// separate child nodes.
+							if (object.Equals(arrAni[i], fahi.ArbeitskraftID))
 							{
 								blnHinzugefuegt = true;
 								break;
@@ -62,12 +62,21 @@ namespace PPS.Fertigungsaufträge
 								{
 									if (ucHistoryMaschine.Ressource == null || fahi.MaschinenID == ucHistoryMaschine.Ressource.ID)
 									{
-										// The whole filtered list is passed in, not just fahi, and
-										// the worker's rows are grouped by name there.
-										Eintrag.Items.Add(TabellenEintragnachArbeitskraft(ani, fahi.ArbeitskraftName));
+										// This worker's rows and the rows without a worker (joined
+										// there by machine) are passed in, not just fahi, and they
+										// are grouped by name there.
+										ArrayList aniArbeitskraft = new ArrayList();
+										foreach (FertigungsauftragHistory fahiArbeitskraft in ani)
+										{
+											if (fahiArbeitskraft.ArbeitskraftName == null || fahiArbeitskraft.ArbeitskraftID == fahi.ArbeitskraftID)
+											{
+												aniArbeitskraft.Add(fahiArbeitskraft);
+											}
+										}
+										Eintrag.Items.Add(TabellenEintragnachArbeitskraft(aniArbeitskraft, fahi.ArbeitskraftName));
 										if (!(fahi.ArbeitskraftName == null))
 										{
-											arrAni.Add(fahi.ArbeitskraftName);
+											arrAni.Add(fahi.ArbeitskraftID);
 										}
 									}
 								}

@@ -504,7 +504,7 @@ namespace PPS.Fertigungsaufträge
                             lviGroup.Items.Add(TabelleneintragnachDatum(GesternPflegen, Arbeitskraftname));
                             // Remember the time of this slot so later entries near it are
                             // recognised at the check above.
-                            lviGroupChildIDs.Add(Addieren.Date);
+                            lviGroupChildIDs.Add(fapHistory.EingetragenAm.Date);
                             // Restart the scan from the first entry, because removals have shifted
                             // the indexes. When nothing is left, the group is complete.
                             if (GetHistoryList != null && GetHistoryList.Count > 0)

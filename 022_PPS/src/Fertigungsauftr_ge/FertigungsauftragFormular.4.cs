@@ -78,7 +78,6 @@ namespace PPS.Fertigungsaufträge
 						ucSuchPanel.ActiveListView.EnsureVisible(ucSuchPanel.ActiveListView.SelectedItems[0].Index);
 					}
 					catch { }
-					this.ResumeLayout();
 				}
 				catch (Exception ex)
 				{
@@ -90,6 +89,7 @@ namespace PPS.Fertigungsaufträge
 					tabmsBemerkungen.StealFocusOnUpdate = true;
 
 					ProgressDialogAsync.DisposeProgressbar();
+					this.ResumeLayout();
 				}
 			}
 		}
@@ -475,7 +475,7 @@ namespace PPS.Fertigungsaufträge
 				// aborts the completion before the date or status is changed.
 				if (PPS.PPSEinrichtung.GetEinrichtung().AutomatischEinlagern)
 				{
-					if (PPS.Fertigungsaufträge.Lagerverwaltung.AutoEinlagern.EinlagerungNotwendig(aktAuftrag))
+					if (PPS.Fertigungsaufträge.Lagerverwaltung.AutoEinlagern.EinlagerungNotwendig(ftA))
 					{
 						MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Die noch nicht eingelagerten Mengen werden nun automatisch eingelagert!"), Fenvito.Globalization.Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 						PPS.Fertigungsaufträge.Lagerverwaltung.AutoEinlagern.Einlagern(ftA);
@@ -569,6 +569,7 @@ namespace PPS.Fertigungsaufträge
 						if (Datum == null)
 						{
 							FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Bitte geben Sie ein Datum für die Terminierung an!"));
+							return;
 						}
 
 						typ = einplanungDialog.Typ;

@@ -145,13 +145,14 @@ namespace PPS.Fertigungsaufträge
         }
 
         /// <summary>
-        /// Only the visible text tab is filled. With no current order, its text is cleared.
+        /// Only the visible text tab is filled. With no current order, or no technology for the
+        /// short and long text, its text is cleared.
         /// </summary>
         private void tcMehrsprachentexte_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (this.tcMehrsprachentexte.SelectedTab == this.tabKurztext)
             {
-                if (this.aktAuftrag != null)
+                if ((this.aktAuftrag != null) && (this.aktAuftrag.Technologie != null))
                 {
                     this.tabmsKurztext.MehrsprachenText = this.aktAuftrag.Technologie.KurzBeschreibung;
                 }
@@ -162,7 +163,7 @@ namespace PPS.Fertigungsaufträge
             }
             if (this.tcMehrsprachentexte.SelectedTab == this.tabLangtext)
             {
-                if (this.aktAuftrag != null)
+                if ((this.aktAuftrag != null) && (this.aktAuftrag.Technologie != null))
                 {
                     this.tabmsLangtext.MehrsprachenText = this.aktAuftrag.Technologie.LangBeschreibung;
                 }

@@ -94,7 +94,7 @@ namespace PPS.Fertigungsaufträge
 			ucVerfuegbar.WertEinheit = new WertEinheit(eins, ppsEinheit);
 			ucVerfuegt.WertEinheit = new WertEinheit(drei, ppsEinheit);
 			ucAngefordert.WertEinheit = fap.SollMenge;
-			ucProduzieren.WertEinheit = new WertEinheit(Math.Max(0.0M, zwei), ppsEinheit);
+			ucProduzieren.WertEinheit = new WertEinheit(Math.Max(0.0M, zwei), fap.SollMenge.AktEinheit);
 			// Available stock expressed in the unit of the required quantity, capped at the
 			// required amount. Example: 30 available of factor 1, required 2 of factor 12: 30 / 12
 			// = 2.5, capped to 2.

@@ -447,7 +447,7 @@ namespace PPS.Fertigungsaufträge
 				tlvi.SubItems[chStatus.Index].BackColor = Color.Yellow;
 
 				// Wenn Folge Artikel vorhanden, dann Grün
-				if ( fap.Fremdleistung.FolgeArtikelPositionen.Capacity > 0 )
+				if ( fap.Fremdleistung.FolgeArtikelPositionen.Count > 0 )
 				{
 					tlvi.SubItems[chStatus.Index].BackColor = Color.LightGreen;
 				}
@@ -807,6 +807,11 @@ namespace PPS.Fertigungsaufträge
 				miFremdleistung.Enabled		= false;
 				miLagerentnahme.Enabled		= false;
                 miEinlagerung.Enabled		= false;
+				miBearbeiten.Enabled		= false;
+				miHinzufügen.Enabled		= false;
+				miLöschen.Enabled			= false;
+				miLöschenRückgängig.Enabled	= false;
+				miMaterialrückgabe.Enabled	= false;
 
 				if(tlvi != null)
 				{
@@ -819,9 +824,9 @@ namespace PPS.Fertigungsaufträge
 				else
 				{
 					// Clicking empty space offers only adding an operation and restoring deleted
-					// ones. Both require the order to be created or released for planning, and
-					// restoring also needs hidden sub-positions.
-					miHinzufügen.Enabled		= (fa.Status == FertigungsauftragStatus.Erstellt || fa.Status == FertigungsauftragStatus.Ausgesteuert);
+					// ones. Both require an editable list and the order to be created or released
+					// for planning, and restoring also needs hidden sub-positions.
+					miHinzufügen.Enabled		= !Protected && (fa.Status == FertigungsauftragStatus.Erstellt || fa.Status == FertigungsauftragStatus.Ausgesteuert);
 					miLöschenRückgängig.Enabled	= miHinzufügen.Enabled && fa.HauptPosition.VerdeckteUnterPositionen.Count > 0;
 					miBearbeiten.Enabled		= false;
 					miLöschen.Enabled			= false;
@@ -1052,7 +1057,8 @@ namespace PPS.Fertigungsaufträge
 
 				using (MaterialEntnahmeDialog dlg = new MaterialEntnahmeDialog(fa, fap, zuordnung, (Entnahmevorschlag)null))
 				{
-					if (dlg.ShowDialog() == DialogResult.OK)
+					// A dialog that refused the position (customer supply) has closed itself already.
+					if (!dlg.IsDisposed && dlg.ShowDialog() == DialogResult.OK)
 					{
 						EntnahmeEinlagerungZuo entnahme = dlg.EntnahmeZuordnung;
 						if (entnahme != null)
@@ -1063,7 +1069,16 @@ namespace PPS.Fertigungsaufträge
 							fap.Nummern.Add(entnahme);
 							Materialentnahmeschein schein = dlg.MaterialEntnahmeSchein;
 							schein.Positionen.Add(entnahme);
-							schein.Entnahme(false);
+							try
+							{
+								schein.Entnahme(false);
+							}
+							catch
+							{
+								// A withdrawal that was not booked does not stay on the position.
+								fap.Nummern.Remove(entnahme);
+								throw;
+							}
 							PositionAktualisierenProgress(lvi, false, true);
 						}
 					}
@@ -1074,9 +1089,10 @@ namespace PPS.Fertigungsaufträge
 			}
 			catch (Exception ex)
 			{
-				// Errors here, including "no material found", go only to trace output. No message
-				// is shown.
+				// Errors here, including "no material found", go to trace output and are shown
+				// to the user.
 				System.Diagnostics.Trace.WriteLine(ex);
+				FenvitoEvents.Notification(ex.Message);
 			}
 		}
 
@@ -1099,12 +1115,22 @@ namespace PPS.Fertigungsaufträge
 
 				using (MaterialEntnahmeDialog dlg = new MaterialEntnahmeDialog(fap, (Entnahmevorschlag)null))
 				{
-					if (dlg.ShowDialog() == DialogResult.OK)
+					// A dialog that refused the position (customer supply) has closed itself already.
+					if (!dlg.IsDisposed && dlg.ShowDialog() == DialogResult.OK)
 					{
 						// The return is added to the position and then booked through the order's
 						// withdrawal slip.
 						fap.Nummern.Add(dlg.EntnahmeZuordnung);
-						fa.MaterialEntnahmeSchein.Rückgabe(dlg.EntnahmeZuordnung);
+						try
+						{
+							fa.MaterialEntnahmeSchein.Rückgabe(dlg.EntnahmeZuordnung);
+						}
+						catch
+						{
+							// A return that was not booked does not stay on the position.
+							fap.Nummern.Remove(dlg.EntnahmeZuordnung);
+							throw;
+						}
 						PositionAktualisierenProgress(lvi, false, true);
 					}
 
@@ -1115,6 +1141,7 @@ namespace PPS.Fertigungsaufträge
 			catch (Exception ex)
 			{
 				System.Diagnostics.Trace.WriteLine(ex);
+				FenvitoEvents.Notification(ex.Message);
 			}
 		}
 

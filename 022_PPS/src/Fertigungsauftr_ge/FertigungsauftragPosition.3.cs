@@ -386,6 +386,7 @@ namespace PPS.Fertigungsaufträge
 					}
 					this.kurzTextCache = r.GetNullsafeString("aBemerkung");
 				}
+				r.Close();
 
 				if (this.typ == PPS.Planung.Technologien.PositionsTyp.Technologie)
 				{
@@ -459,7 +460,7 @@ namespace PPS.Fertigungsaufträge
 
 
         /// <summary>
-        /// Only technology positions are deleted here; every other type is left unchanged.
+        /// The row is deleted for every type; technology positions also remove their technology.
         /// </summary>
         private void DeletePositionFromDB()
         {
@@ -479,8 +480,8 @@ namespace PPS.Fertigungsaufträge
                     Planung.Technologien.Technologie tech = new PPS.Planung.Technologien.Technologie(KomponentenID);
                     tech.DeleteFromFertigungsauftrag();
                 }
-                dbConn.DeleteRow("Fertigungsauftragsposition", "PositionID="+this.ID);
             }
+            dbConn.DeleteRow("Fertigungsauftragsposition", "PositionID="+this.ID);
         }
 
         public void SetModified()

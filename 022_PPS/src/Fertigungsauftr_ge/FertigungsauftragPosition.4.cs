@@ -50,7 +50,7 @@ namespace PPS.Fertigungsaufträge
 						// booking or with an actual quantity of zero, the user has to adjust
 						// manually. The ApplicationException is caught below and ends up in
 						// meldungen instead of stopping the run.
-						if( History.Capacity == 0 || IstMenge.Wert == 0 )
+						if( History.Count == 0 || IstMenge.Wert == 0 )
 							throw new ApplicationException( Fenvito.Globalization.Sprachtools.Translate( "Für die Position '{0}' (Fremdleistung) wurde keine BDE durchgeführt bzw. die Ist-Menge hat den Wert \"0\". Dadurch kann kein automatischer Mengenabgleich durchgeführt werden! Sie müssen einen manuellen Abgleich durchführen.", this.Bezeichnung ) );						
 					}
 					else if( this.Typ == Planung.Technologien.PositionsTyp.Material ||

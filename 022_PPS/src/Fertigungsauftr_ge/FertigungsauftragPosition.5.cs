@@ -202,7 +202,8 @@ namespace PPS.Fertigungsaufträge
                         if (hauptpos.IstSeriennummerpflichtig && hauptpos.SeriennrMenge != null && hauptpos.SeriennrMenge.Wert > 0
                             || hauptpos.IstChargennummerpflichtig)
                         {
-                            Lagerverwaltung.NummernvergabeDialog dialog = new Lagerverwaltung.NummernvergabeDialog(hauptpos);
+                            using (Lagerverwaltung.NummernvergabeDialog dialog = new Lagerverwaltung.NummernvergabeDialog(hauptpos))
+                            {
                             // The progress bar is suspended so the modal dialog can take input.
                             ProgressDialogAsync.SuspendProgressbar();
                             // If the dialog is cancelled, nothing is stored and the quantities
@@ -218,6 +219,7 @@ namespace PPS.Fertigungsaufträge
                                 hauptpos.SetModified();
                                 FEAuftrag.SetModified();
                                 FEAuftrag.Save();
+                            }
                             }
                         }
                         else
@@ -447,9 +449,10 @@ namespace PPS.Fertigungsaufträge
                     if (es == null)
                     {
                         // When no proposal has the exact remaining quantity, the first one for
-                        // that position is used. If none exists at all, null is added.
+                        // that position is used. If none exists at all, nothing is added.
                         Disposition.Programmgesteuert.Entnahmevorschlag es2 = GetFirstArtikelAtMatPos(ent, (int)MatPos[i]);
-                        SonderEnt.Add(es2);
+                        if (es2 != null)
+                            SonderEnt.Add(es2);
                     }
                     else
                     {
@@ -486,6 +489,7 @@ namespace PPS.Fertigungsaufträge
 
                 string info;
                 bool artikelWurdeBewegt = false;
+                bool eventsGecached = false;
 
                 try
                 {
@@ -504,6 +508,7 @@ namespace PPS.Fertigungsaufträge
                     }
 
                     FenvitoEvents.BeginCacheEvents();
+                    eventsGecached = true;
 
                     FenvitoEvents.Notification(Sprachtools.Translate("Es wird versucht folgende Materialien bzw. Baugruppen automatisch aus dem Lager zu entnehmen: "));
                     FenvitoEvents.Notification(Sprachtools.Translate(""));
@@ -632,6 +637,7 @@ namespace PPS.Fertigungsaufträge
                     }
                     else
                         FenvitoEvents.EndCacheEvents();
+                    eventsGecached = false;
                     escheinEntnahme.Entnahme(true);
                     escheinEntnahme.SetModified();
                     escheinEntnahme.Save();
@@ -651,6 +657,8 @@ namespace PPS.Fertigungsaufträge
                 catch (Exception ex)
                 {
                     Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
+                    if (eventsGecached)
+                        FenvitoEvents.EndCacheEvents();
                     // Lagerstandswerte müssen im SpeicherObjekt aktualisiert werden
                     // sonst ist das Ergebnis des letzten Aufrufs in der 'Lagerbestandswarnung' mit der
                     // Statusanzeige nicht identisch

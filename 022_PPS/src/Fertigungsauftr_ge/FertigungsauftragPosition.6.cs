@@ -81,6 +81,7 @@ namespace PPS.Fertigungsaufträge
 				{
 					evCol = this.GetRightEntnahmevorschlagCollection(evCol);
 				}
+				if (evCol != null)
 				foreach (Entnahmevorschlag evorschlag in evCol)
 				{
 					MatZuordnungBase nextMatBgPos = this.EntnahmeMengeBerechnen(evorschlag, ref mes, mengeBDE, false, null, 0, 0, null, true, null, null);
@@ -673,9 +674,9 @@ namespace PPS.Fertigungsaufträge
 					}
 					catch
 					{
+                        Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
 						if (MessageBox.Show(Sprachtools.Translate("Soll der Arbeitsgang \"{0}\" ohne Materialentnahme abgeschlossen werden?", bezeichnung), Sprachtools.Translate("Materialbestand zu niedrig"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 						{
-                            Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
 							return;
 						}
 					}

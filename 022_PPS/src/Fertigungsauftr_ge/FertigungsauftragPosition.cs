@@ -472,9 +472,16 @@ namespace PPS.Fertigungsaufträge
 				// offcut ID.
 				WindowsControlLibrary.IDataReaderEx dreResttück = dbConn.getResultReaderEx("SELECT ReststueckID FROM reststuecke WHERE FapID = " + ID + " ORDER BY ReststueckID ASC");
 
-				while(dreResttück.Read())
+				try
 				{
-					al.Add(ArtikelModul.Reststückverwaltung.Reststück.Load(dreResttück.GetInt32("ReststueckID")));
+					while(dreResttück.Read())
+					{
+						al.Add(ArtikelModul.Reststückverwaltung.Reststück.Load(dreResttück.GetInt32("ReststueckID")));
+					}
+				}
+				finally
+				{
+					dreResttück.Close();
 				}
 
 				return ArrayList.ReadOnly(al);
@@ -654,7 +661,7 @@ namespace PPS.Fertigungsaufträge
 			{
 				// While the order is loading, the cached value avoids the recalculation and save
 				// below on every read.
-				if (feAuftrag.IsLoading && IstMengeCached != null)
+				if (FEAuftrag.IsLoading && IstMengeCached != null)
 					return IstMengeCached;
 				
 				// For subcontracted positions of an order that is not closed, the actual quantity

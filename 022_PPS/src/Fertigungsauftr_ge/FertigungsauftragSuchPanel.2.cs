@@ -130,7 +130,7 @@ namespace PPS.Fertigungsaufträge
                 // "Not complete" requires a position with etyp 1 whose lefz may be missing; the
                 // other two choices test lefz on the order itself, and "all" adds no join.
                 if(rbLEFnichtVollständig.Checked)
-                    suchstring += "JOIN fertigungsauftragsposition lefFap ON" + ((cbArchiviert.Checked)? "":" leffap.barchiv=0 AND") + " f.AuftragID=leffap.AuftragID AND leffap.fapgeloeschtid IS NULL AND lefFap.etyp=1 LEFT JOIN lefzuordnung lefz ON leffap.positionid=lefz.fapagid ";
+                    suchstring += "JOIN fertigungsauftragsposition lefFap ON" + ((cbArchiviert.Checked)? "":" lefFap.barchiv=0 AND") + " f.AuftragID=lefFap.AuftragID AND lefFap.fapgeloeschtid IS NULL AND lefFap.etyp=1 LEFT JOIN lefzuordnung lefz ON lefFap.positionid=lefz.fapagid ";
                 else if(rbLEFnochNicht.Checked || rbLEFschon.Checked)
                     suchstring += "LEFT JOIN lefzuordnung lefz ON lefz.faid=f.auftragid ";
 
@@ -281,9 +281,9 @@ namespace PPS.Fertigungsaufträge
                 // Same percentage formula as FertigProzent in the select; orders with Sollmenge 0
                 // count as 0 %, so a maximum bound also matches them.
                 if(tbFertiggestelltZuMin.Text != "")
-                    suchstring += " AND (IF(fapHauptpos.fpSollmenge!=0,COALESCE(((fapHauptpos.fpIstmenge+fapHauptpos.fpMehrarbeit)/fapHauptpos.fpSollmenge)*100),0) >=" + tbFertiggestelltZuMin.Text + ")";
+                    suchstring += " AND (IF(fapHauptpos.fpSollmenge!=0,COALESCE(((fapHauptpos.fpIstmenge+fapHauptpos.fpMehrarbeit)/fapHauptpos.fpSollmenge)*100,0),0) >=" + tbFertiggestelltZuMin.Text + ")";
                 if(tbFertiggestelltZuMax.Text != "")
-                    suchstring += " AND (IF(fapHauptpos.fpSollmenge!=0,COALESCE(((fapHauptpos.fpIstmenge+fapHauptpos.fpMehrarbeit)/fapHauptpos.fpSollmenge)*100),0) <=" + tbFertiggestelltZuMax.Text + ")"; // <= beinhaltet FAs ohne SOLL-Menge mit in die Prozent-rechnung - die Menschen wollen das so. :)
+                    suchstring += " AND (IF(fapHauptpos.fpSollmenge!=0,COALESCE(((fapHauptpos.fpIstmenge+fapHauptpos.fpMehrarbeit)/fapHauptpos.fpSollmenge)*100,0),0) <=" + tbFertiggestelltZuMax.Text + ")"; // <= beinhaltet FAs ohne SOLL-Menge mit in die Prozent-rechnung - die Menschen wollen das so. :)
                 if(!rbLEFalle.Checked)
                 {
                     if(rbLEFschon.Checked)
@@ -310,8 +310,10 @@ namespace PPS.Fertigungsaufträge
 
 		internal void AllesAnzeigen()
 		{
-			// The built SQL is thrown away here.
-			SucheNach("", "", -1, false);
+			// The built SQL initialises the list view; an empty result means validation failed.
+			string sql = SucheNach("", "", -1, false);
+			if(sql != "")
+				InitAlleAufträge(sql);
 		}
 
 		internal void SucheNachID(int id)

@@ -24,9 +24,11 @@ namespace PPS.Fertigungsaufträge
             strsql += "JOIN kunden kd ON eb.geschaeftspartnerID = kd.kundenID ";
             strsql += "WHERE fabz.FEAUftragID = " + dr.GetInt32("AuftragID");
             strsql += " ORDER BY kd.aFirm1";
-            // The customer column is cleared before appending because the loop below adds with +=,
-            // and a reused item would otherwise collect the names a second time.
+            // The customer and order number columns are cleared before appending because the loop
+            // below adds with +=, and a reused item would otherwise collect the values a second time.
             lvi.SubItems[this.chKunde.Index].Text = "";
+            lvi.SubItems[this.chAuftrag.Index].Text = "";
+            lvi.SubItems[this.chKundenauftragsnummer.Index].Text = "";
             using (IDataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx(strsql))
             {
                 // count is decremented before each row is appended, so the separator "; " is added

@@ -248,10 +248,10 @@ namespace PPS.Fertigungsaufträge
 							while(dreaderKunden.Read())
 							{
 								if(!dreaderKunden.IsDBNull("aFirm1"))
-									dr[dcKunde] = dr[dcKunde] + dreaderKunden.GetString("aFirm1") + (iZeilen>0 ? "\r\n":"");
+									dr[dcKunde] = dr[dcKunde] + dreaderKunden.GetString("aFirm1") + (iZeilen>1 ? "\r\n":"");
 
 								if(!dreaderKunden.IsDBNull("Nummer"))
-									dr[dcKunden] = dr[dcKunden] + dreaderKunden.GetString("Nummer") + (iZeilen>0 ? "\r\n":"");
+									dr[dcKunden] = dr[dcKunden] + dreaderKunden.GetString("Nummer") + (iZeilen>1 ? "\r\n":"");
 								iZeilen--;
 							}
 						}
@@ -327,7 +327,7 @@ namespace PPS.Fertigungsaufträge
 			// Opening only works when exactly one sub-order is selected. It also reads the first
 			// selected main order from vlvSearchResults, so that list must have a selection as
 			// well.
-			if(this.lvUnterauftraege.SelectedIndices.Count == 1)
+			if(this.lvUnterauftraege.SelectedIndices.Count == 1 && this.vlvSearchResults.SelectedItems.Count > 0)
 			{
 				// selektierten hauptauftrag
 				int auftrag = (int)this.vlvSearchResults.SelectedItems[0].Tag;

@@ -289,6 +289,7 @@ namespace PPS.Fertigungsaufträge
 
             BDE.ZeiterfassungAbschließenDlg f = new BDE.ZeiterfassungAbschließenDlg(this.aktAuftrag.GetPosition((int)lvi.SubItems[chFAP.Index].Tag), null, null, this.aktAuftrag.VolleNummer, aktAuftrag.Editiermodus);
             f.ShowDialog(this);
+            f.Dispose();
             // The list is rebuilt after the dialog because the dialog can close running bookings.
             this.ZeiterfassungBerechnen();
 
@@ -575,10 +576,10 @@ namespace PPS.Fertigungsaufträge
             // falls der Bereich relevant ist, soll die Standardzeit aus dem Bereich hinzugefügt werden, die durchzuspielen ist.
             if (this.dtZeitBis != default(DateTime) && this.dtZeitBis.AddDays(1) < laufendeZeitErm)
             {
-                TimeSpan difTAbfrage = laufendeZeitErm.Subtract(this.dtZeitBis);
+                TimeSpan difTAbfrage = laufendeZeitErm.Subtract(this.dtZeitBis.AddDays(1));
                 // Ticks are 100-nanosecond units, so dividing by 10000000 gives whole seconds. The
                 // result is negative: it is the span from the end of the 'bis' day to now, e.g.
-                // bis = day 10, now = day 12 12:00 gives -(2.5 days) = -216000 seconds, and that
+                // bis = day 10, now = day 12 12:00 gives -(1.5 days) = -129600 seconds, and that
                 // is subtracted from every running time below.
                 defaultHinzufügen = (int)(-difTAbfrage.Ticks / 10000000);
             }
@@ -589,11 +590,11 @@ namespace PPS.Fertigungsaufträge
 
             using (IDataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx(SelectText))
             {
-                // Each counter starts at the negative offset once per position, not once per
-                // booking, so with several running bookings the offset is subtracted only once.
-                int lZeit = defaultHinzufügen;
-                int lZeitTslohn = defaultHinzufügen;
-                int lZeitTsmaschine = defaultHinzufügen;
+                // Each counter starts at zero; the offset is applied to every running booking
+                // separately and not to the stored seconds.
+                int lZeit = 0;
+                int lZeitTslohn = 0;
+                int lZeitTsmaschine = 0;
                 while (reader.Read())
                 {
                     // The Rüst and Bearb checkboxes are exclusive (see their handlers), so at most
@@ -609,9 +610,9 @@ namespace PPS.Fertigungsaufträge
                             {
                                 TimeSpan difTStart = laufendeZeitErm.Subtract(datezeitstartta);
                                 // Seconds from the start of the running booking up to the database
-                                // time read above; a start time in the future or unset adds
-                                // nothing.
-                                lZeit += (int)(difTStart.Ticks / 10000000);
+                                // time read above, or up to the end of the 'bis' day if that is
+                                // earlier; a start time in the future or unset adds nothing.
+                                lZeit += Math.Max(0, (int)(difTStart.Ticks / 10000000) + defaultHinzufügen);
                                 // laufendeZeit keeps the earliest start among all running times of
                                 // this position; DateTime.MaxValue means nothing is running, which
                                 // decides the 'läuft' column.
@@ -637,7 +638,7 @@ namespace PPS.Fertigungsaufträge
                             if (datezeitstarttsl != default(DateTime) && datezeitstarttsl < laufendeZeitErm)
                             {
                                 TimeSpan difTsloStart = laufendeZeitErm.Subtract(datezeitstarttsl);
-                                lZeitTslohn += (int)(difTsloStart.Ticks / 10000000);
+                                lZeitTslohn += Math.Max(0, (int)(difTsloStart.Ticks / 10000000) + defaultHinzufügen);
                                 if (datezeitstarttsl < laufendeZeit)
                                     laufendeZeit = datezeitstarttsl;
                             }
@@ -652,7 +653,7 @@ namespace PPS.Fertigungsaufträge
                             if (datezeitstarttsm != default(DateTime) && datezeitstarttsm < laufendeZeitErm)
                             {
                                 TimeSpan difTsmStart = laufendeZeitErm.Subtract(datezeitstarttsm);
-                                lZeitTsmaschine += (int)(difTsmStart.Ticks / 10000000);
+                                lZeitTsmaschine += Math.Max(0, (int)(difTsmStart.Ticks / 10000000) + defaultHinzufügen);
                                 if (datezeitstarttsm < laufendeZeit)
                                     laufendeZeit = datezeitstarttsm;
                             }
@@ -661,9 +662,9 @@ namespace PPS.Fertigungsaufträge
                     }
                 }
 
-                // A counter is only taken over if it is positive, so an offset larger than the
-                // running time yields zero instead of a negative time in the (uint) conversions
-                // below.
+                // A counter is only taken over if it is positive; the offset is already limited
+                // to each running time above, so no counter goes below zero for the (uint)
+                // conversions below.
                 if (lZeit > 0)
                     laufendZeit += lZeit;
                 if (lZeitTslohn > 0)

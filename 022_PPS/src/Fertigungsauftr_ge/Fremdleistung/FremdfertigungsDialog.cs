@@ -252,8 +252,8 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 			ucZurückMenge.TextboxProtected = false;
 
 			FenvitoColumnTypes[] ct = new FenvitoColumnTypes[lvStaffeln.Columns.Count];
-			ct[chMenge.Index] = FenvitoColumnTypes.Currency;
-			ct[chPreis.Index] = FenvitoColumnTypes.Number;
+			ct[chMenge.Index] = FenvitoColumnTypes.Number;
+			ct[chPreis.Index] = FenvitoColumnTypes.Currency;
 			ct[chTermin.Index] = FenvitoColumnTypes.Number;
 			ct[chDateVon.Index] = FenvitoColumnTypes.Date;
 			ct[chDateBis.Index] = FenvitoColumnTypes.Date;
@@ -430,13 +430,12 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 			dbConn.nonquery("INSERT fremdleistercache (UserID, LieferantID, aFremdleistungID) VALUES ('" + User.Current.UserID + "', '" + r.Lieferant.ID + "', '" + SqlText(artNr) + "')");
 			dbConn.Commit();
 
-			rtbNotiz.Text += "\r\n\r\n";
-			rtbNotiz.Text += rtbKurzText.Text;
+			string notizRtf = Converter.ConcatRtf(Converter.ConcatRtf(rtbNotiz.Rtf, Converter.ConvertTextToRtf("\r\n\r\n")), rtbKurzText.Rtf);
 			try {
 				if (neu) {
-					FremdleistungController.BestellungAuslösen(r, (FenvitoDate)ucLiefertermin.FenvitoValue.Date, fap, local, rtbNotiz.Rtf, rtbKurzText.Rtf, fap.TechPosition.FLTechPos.ArtikelBezeichnung2, ucMenge.Wert, -1, cbBezeichnung.Checked);
+					FremdleistungController.BestellungAuslösen(r, (FenvitoDate)ucLiefertermin.FenvitoValue.Date, fap, local, notizRtf, rtbKurzText.Rtf, fap.TechPosition.FLTechPos.ArtikelBezeichnung2, ucMenge.Wert, -1, cbBezeichnung.Checked);
 				} else {
-					FremdleistungController.BestellungAuslösen(r, (FenvitoDate)ucLiefertermin.FenvitoValue.Date, fap, local, rtbNotiz.Rtf, rtbKurzText.Rtf, fap.TechPosition.FLTechPos.ArtikelBezeichnung2, ucMenge.Wert, ((int)lvOffeneBelege.SelectedItems[0].Tag), cbBezeichnung.Checked);
+					FremdleistungController.BestellungAuslösen(r, (FenvitoDate)ucLiefertermin.FenvitoValue.Date, fap, local, notizRtf, rtbKurzText.Rtf, fap.TechPosition.FLTechPos.ArtikelBezeichnung2, ucMenge.Wert, ((int)lvOffeneBelege.SelectedItems[0].Tag), cbBezeichnung.Checked);
 				}
 			} catch (System.ApplicationException ex) {
 				FenvitoEvents.Notification(ex, Sprachtools.Translate("Fehler!"));
@@ -794,11 +793,12 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 			int selIndex = rlvLieferanten.GetMarkedItem().Index;
 			string selLieferantBezeichnung = rlvLieferanten.Items[selIndex].SubItems[chLieferant.Index].Text;
 			bool aufSperrliste = false;
-			WindowsControlLibrary.DataReaderEx breader = dbConn.getResultReaderEx("Select aFirm1 from Kunden where bAuftragssperre = 1");
-			while (breader.Read()) {
-				string temp = breader.GetString("aFirm1");
-				if (selLieferantBezeichnung == temp) {
-					aufSperrliste = true;
+			using (WindowsControlLibrary.DataReaderEx breader = dbConn.getResultReaderEx("Select aFirm1 from Kunden where bAuftragssperre = 1")) {
+				while (breader.Read()) {
+					string temp = breader.GetString("aFirm1");
+					if (selLieferantBezeichnung == temp) {
+						aufSperrliste = true;
+					}
 				}
 			}
 			if (aufSperrliste == false) {
@@ -861,8 +861,9 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 		private void lvWareneingang_DoubleClick(object sender, System.EventArgs e) {
 			if (lvWareneingang.SelectedItems.Count == 0) return;
 			FolgeArtikelPosition farPos = (FolgeArtikelPosition)lvWareneingang.SelectedItems[0].Tag;
-			EinkaufsBelegEditFormular dlg = new EinkaufsBelegEditFormular(farPos.Beleg);
-			dlg.ShowDialog();
+			using (EinkaufsBelegEditFormular dlg = new EinkaufsBelegEditFormular(farPos.Beleg)) {
+				dlg.ShowDialog();
+			}
 		}
 
 		private void rlvLieferanten_Click(object sender, System.EventArgs e) {

@@ -49,9 +49,10 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 		public bool ExistiertInDatenbank()
 		{
 			DataReaderEx rd;
-			// Only checks whether a row with this ID exists; the reader is not closed here.
+			// Only checks whether a row with this ID exists; the reader is closed afterwards.
 			rd = (DataReaderEx) User.Current.Datenbankverbindung.getResultReaderEx("SELECT flid FROM fremdleistung WHERE flid = " + ID);
-			return rd.Read();
+			try { return rd.Read(); }
+			finally { rd.Close(); }
 		}
 
 		public int FapID { get { return fapID; } }
@@ -137,8 +138,9 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 			{
 				// Deleting the order is optional and needs the user's consent. Each BestellBeleg
 				// access loads the document anew.
-				BestellBeleg.QueryEditmode(false);
-				BestellBeleg.Delete(true);
+				IBeleg beleg = BestellBeleg;
+				beleg.QueryEditmode(false);
+				beleg.Delete(true);
 			}
 		}
 

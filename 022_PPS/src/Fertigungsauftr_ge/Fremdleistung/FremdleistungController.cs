@@ -351,9 +351,9 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 						apos.KurzText = BelegeModul.Belege.SprachTextHolen("Artikelkurztext", 
 							apos.Lieferantenartikel.Artikel.BasisArtikel.KurzBeschreibung, apos.Beleg.Geschäftspartner, 
 							apos.Beleg.Ansprechpartner);
-						// Both texts are fetched with the key "Artikelkurztext", including the
-						// long text.
-						apos.LangText = BelegeModul.Belege.SprachTextHolen("Artikelkurztext", 
+						// The short text is fetched with the key "Artikelkurztext", the long
+						// text with the key "Artikellangtext".
+						apos.LangText = BelegeModul.Belege.SprachTextHolen("Artikellangtext", 
 							apos.Lieferantenartikel.Artikel.BasisArtikel.LangBeschreibung, apos.Beleg.Geschäftspartner, 
 							apos.Beleg.Ansprechpartner);
 					}//if(apos.Lieferantenartikel.Artikel != null)
@@ -379,7 +379,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 							apos.Artikel.BasisArtikel.KurzBeschreibung, apos.Beleg.Geschäftspartner, 
 							apos.Beleg.Ansprechpartner);
 					}//if(Converter.ConvertRtfToText(apos.KurzText) == "")
-					apos.LangText = BelegeModul.Belege.SprachTextHolen("Artikelkurztext", 
+					apos.LangText = BelegeModul.Belege.SprachTextHolen("Artikellangtext", 
 						apos.Artikel.BasisArtikel.LangBeschreibung, apos.Beleg.Geschäftspartner, 
 						apos.Beleg.Ansprechpartner);
 					//kann auch Null sein, da es hier keine Auswahlmöglichkeit zwischen
@@ -466,7 +466,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 				}
 				User.Current.Datenbankverbindung.Commit();
 			}//try
-			catch(ApplicationException ex)
+			catch(Exception ex)
 			{
 				User.Current.Datenbankverbindung.Rollback();
 				throw ex;
@@ -545,7 +545,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
                 User.Current.Datenbankverbindung.Commit();
 				return true;
 			}//try
-			catch(ApplicationException ex)
+			catch(Exception ex)
 			{
 				User.Current.Datenbankverbindung.Rollback();
 				throw ex;

@@ -308,7 +308,12 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 					// outright. An article mismatch and a quantity above the target quantity only
 					// ask the user, and answering No keeps the dialog open. A quantity equal to
 					// the target passes.
-					if(!IstNochKeineFremdleistung(pos.ID))
+					if(apos == null)
+					{
+						MessageBox.Show(Sprachtools.Translate("Bitte wählen sie eine Artikelposition aus!"),Sprachtools.Translate("Hinweis"),MessageBoxButtons.OK,MessageBoxIcon.Information);
+						e.Cancel = true;
+					}
+					else if(!IstNochKeineFremdleistung(pos.ID))
 					{
 						MessageBox.Show(Sprachtools.Translate("Position wurde schon überführt bzw. einer Fremdleistung zugeordnet!"),Sprachtools.Translate("Hinweis"),MessageBoxButtons.OK,MessageBoxIcon.Information);
 						e.Cancel = true;

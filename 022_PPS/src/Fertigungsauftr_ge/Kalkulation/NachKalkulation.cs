@@ -59,11 +59,13 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			
 			// Hier ist der eigentliche Abschnitt erreicht, bei dem der Benutzer ein Dialogfeld ausfüllen muss!
 			// Wertvorgabe durch Default aus den Stammdaten..
-			Kostenquellenwahl kw=new Kostenquellenwahl(techPos,iri);
+			using(Kostenquellenwahl kw=new Kostenquellenwahl(techPos,iri))
+			{
 			// The dialog result is not checked, so the rate is always read from kw after the
 			// dialog closes.
 			kw.ShowDialog();
 			return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*((decimal)kw.KostenTA/60.0m);
+			}
 
 
 		}
@@ -126,10 +128,12 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 				throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Nur atomare Ressourcen (Maschinen, Arbeitskräfte und Werkzeuge) können nachkalkuliert werden!"));
 			// Hier ist der eigentliche Abschnitt erreicht, bei dem der Benutzer ein Dialogfeld ausfüllen muss!
 			// Wertvorgabe durch Default aus den Stammdaten..
-			Kostenquellenwahl kw=new Kostenquellenwahl(techPos,iri);
+			using(Kostenquellenwahl kw=new Kostenquellenwahl(techPos,iri))
+			{
 			// As with setup cost, the closing result is ignored and kw.KostenTS is always used.
 			kw.ShowDialog();
 			return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*((decimal)kw.KostenTS/60.0m);
+			}
 
 
 		}
@@ -178,9 +182,11 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 				throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Nur atomare Ressourcen (Maschinen, Arbeitskräfte und Werkzeuge) können nachkalkuliert werden!"));
 			// Hier ist der eigentliche Abschnitt erreicht, bei dem der Benutzer ein Dialogfeld ausfüllen muss!
 			// Wertvorgabe durch Default aus den Stammdaten..
-			Kostenquellenwahl kw=new Kostenquellenwahl(techPos,iri);
+			using(Kostenquellenwahl kw=new Kostenquellenwahl(techPos,iri))
+			{
 			kw.ShowDialog();
 			return kw.KostenFix;
+			}
 
 
 		}

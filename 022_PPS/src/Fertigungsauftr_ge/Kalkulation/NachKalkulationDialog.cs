@@ -185,6 +185,9 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 				lohnFaktor = ( this.auftrag.Vorkalkulation.FaktorPersonal + 100.0M ) / 100.0M;
 				fremdleistungFaktor = ( this.auftrag.Vorkalkulation.FaktorFremdleistung + 100.0M ) / 100.0M;
 
+				tlvNachKalkulation.Items.Clear();
+				kostenGesamtAuftragSoll = 0.0M;
+				kostenGesamtAuftragIst = 0.0M;
 				errorText = InitTreeView( this.auftrag.GetAllePositionen(),
 					this.auftrag.Technologie.Positioncollection,
 					tlvNachKalkulation.Items, kalkMengenStaffel );
@@ -802,10 +805,10 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			tbSollMenge.Text = Aufrunden( auftrag.LetztePosition.SollMenge ).ToString( mnf );
 			tbIstMenge.Text = Aufrunden( auftrag.LetztePosition.IstMengeKorrigiert ).ToString( mnf );
 			tbDifferenz.Text = new WertEinheit( auftrag.LetztePosition.SollMenge.Wert - auftrag.LetztePosition.IstMengeKorrigiert.Wert, auftrag.LetztePosition.SollMenge.AktEinheit ).ToString( mnf );
-			if ( auftrag.MengeGesamt.Wert != 0 )
+			if ( sollMengeAusVorkalkulation != 0 )
 			{
 				// Per-piece costs divide by the quantity of the chosen costing tier. The guard
-				// checks only the order's total quantity.
+				// checks that quantity.
 				dtbStückSoll.Value = kostenGesamtAuftragSoll / sollMengeAusVorkalkulation;
 				dtbStückIst.Value = kostenGesamtAuftragIst / sollMengeAusVorkalkulation;
 			}

@@ -107,8 +107,8 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			WertEinheit einlagerungsMenge = ucGesamtMenge.WertEinheit - ucAuftrag.Fertigungsauftrag.HauptPosition.Eingelagert;
 
 			// When the total is already fully stored, or over-stored, the proposal is raised to
-			// 0.1. This keeps the field above its minimum of 0 and acts as the marker checked in
-			// Einlagern. Example: total 115, stored 115 gives 0, which is shown as 0.1.
+			// 0.1. This keeps the field above its minimum of 0.
+			// Example: total 115, stored 115 gives 0, which is shown as 0.1.
 			if (einlagerungsMenge.Wert < (decimal)0.1)
 			{
 				einlagerungsMenge.Wert = (decimal)0.1;
@@ -152,10 +152,9 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                 position.EinlagerVorschlag = ucEinlagerungsmenge.WertEinheit;
                 position.Lagerplatz = ucLager.Lagerplatz;
 
-                // A proposal of exactly 0.1 is the marker MaskenLaden sets when nothing is left to
-                // store. In that case no question is asked, nothing is booked and the order is not
-                // saved; only the mask is reloaded.
-                if (position.EinlagerVorschlag.Wert != (decimal)0.1)
+                // When nothing is left to store, no question is asked, nothing is booked and the
+                // order is not saved; only the mask is reloaded.
+                if (verbleibendeEinlagerungsmenge.Wert > 0)
                 {
                     if (System.Windows.Forms.DialogResult.Yes != System.Windows.Forms.MessageBox.Show(Sprachtools.Translate("Möchten Sie dass die Menge '{0}' in das Lager '{1}' eingelagert werden soll?", position.EinlagerVorschlag.ToString("n" + this.AktEinrichtung.MengenAngabenNKS_PPS), position.Lagerplatz.FullName), Sprachtools.Translate("Einlagerung"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question))
                     {
@@ -221,7 +220,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
         /// </summary>
         private void OnClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
-            if (base.DialogResult == System.Windows.Forms.DialogResult.OK)
+            if (base.DialogResult == System.Windows.Forms.DialogResult.OK && ucAuftrag.Fertigungsauftrag != null)
             {
                 // Storing happens while the dialog closes with OK. Messages raised there appear
                 // before the window is gone.

@@ -378,9 +378,9 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             }
 			neu = true;
 			this.auftragID = auftragID;
-			// Uses the setter so positionID is taken from the order position. It needs a non-null
-			// fap.
-			this.Auftragsposition = fap;
+			// Uses the setter so positionID is taken from the order position when one is given.
+			if(fap != null)
+				this.Auftragsposition = fap;
 			this.lagerPlatzID = lagerPlatzID;
 			this.Menge = menge;
 			this.materialentnahmescheinID = 0;
@@ -702,6 +702,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			Artikel artikel = Artikel.Load(leo.VariantenID);
 			EntnahmeEinlagerungZuo zuo = new EntnahmeEinlagerungZuo(this.fap, this.auftragID, this.lagerPlatzID, new WertEinheit(artikel.BasisArtikel.VkEinheitZuPpsEinheit(menge), artikel.BasisArtikel.PPSEinheit));
 			zuo.LagerEinzelobjektID = leoID;
+			zuo.positionID = this.positionID;
 			zuo.Bearbeiter = this.Bearbeiter;
 			// Bemerkungen, Lieferant, EinkaufsDatum, VerfallsDatum and VKP are ignored by their
 			// setters, so copying them has no effect. Bezeichnung is stored, but its getter always

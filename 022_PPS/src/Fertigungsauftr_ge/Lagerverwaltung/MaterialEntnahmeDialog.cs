@@ -136,8 +136,9 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 				MessageBox.Show(Sprachtools.Translate(
 					"Kundenbeistellungen können nur innerhalb von Kundenaufträgen verwendet werden."),
 					Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				// In the return constructor, loading continues after Close.
+				// Return stops the constructor after Close.
 				this.Close();
+				return;
 			}
 			#endregion
 			#region Vorschlag ermitteln
@@ -666,7 +667,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 					User.Current, this.aktVorschlag.LagerPlatzID);
 				// If the proposal's location disagrees with whether the position is a customer
 				// supply, the assignment's verified location is used instead.
-				if ((lp.LagerBereich.LagerTyp ==
+				if (lp != null && lp.LagerBereich != null && (lp.LagerBereich.LagerTyp ==
 					LagerTyp.Kundenbeistelllager) != this.FertigungsauftragPosition.IsKundenbeistellung)
 				{
                     MatZuordnungBase mzb = FertigungsauftragUtils.GetMatZuordnungsBase(this.FertigungsauftragPosition);
@@ -862,7 +863,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 					// For a return, the typed quantity plus the selected remnants, both in the
 					// entry unit, must not exceed the amount already taken. For example, 3 plus 2
 					// against 4 taken is refused and the dialog stays open.
-					if ((this.ecEntnahmeMenge.Wert +
+					if (this.DialogResult == DialogResult.OK && (this.ecEntnahmeMenge.Wert +
 						this.entnahmeRs.GetConverted(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert) > 
 						this.ecEntnommenMenge.WertEinheit.
 						GetConverted(this.ecEntnahmeMenge.WertEinheit.AktEinheit).Wert)
@@ -1223,9 +1224,9 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 										else
 										{
 											if (this.buExpand.Text == Sprachtools.Translate("verringern"))
-												this.expandModeBefore_Maximizing = false;
-											else
 												this.expandModeBefore_Maximizing = true;
+											else
+												this.expandModeBefore_Maximizing = false;
 
 											//bereite den ersten Stand im Maximizingstatus vor, der da ist:
 											//skaliere in das Dock-Panel rein, wenn nicht schon abhängig Anchor-selektiert.

@@ -609,6 +609,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 				lvMaterialkorrektur.Empty();
 				faNums.Clear();
+				ArrayList tempchecks = new ArrayList();
 
 				try
 				{
@@ -629,7 +630,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 							}
 							catch { }
 
-							ArrayList tempchecks = new ArrayList();
 							// A row that fails to load is skipped and its message collected, so
 							// one bad position does not end the whole search.
 							try
@@ -731,7 +731,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 								lvMaterialkorrektur.Items.Add(item);
 								// Positions of closed orders with a remaining quantity start
 								// checked.
-								if (FertigungsauftragStatus.GetByID(dr.GetInt32("eStatus")) == FertigungsauftragStatus.Abgeschlossen && ((WertEinheit)item.SubItems[ChRestIndex].Tag).Wert != 0)
+								if (FertigungsauftragStatus.GetByID(dr.GetInt32("eStatus")) == FertigungsauftragStatus.Abgeschlossen && ((WertEinheit)item.SubItems[ChRestIndex].Tag).Wert != 0 && item.SubItems[chKorrigieren.Index].Text == "")
 								{
 									item.Checked = true;
 								}
@@ -762,6 +762,8 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 					throw new ApplicationException(Sprachtools.Translate("Fehler beim Starten der Suche:\n{0}", exc.Message));
 				}
 				tp.Close();
+				if (tempchecks.Count > 0)
+					MessageBox.Show(String.Join("\n", (string[])tempchecks.ToArray(typeof(string))));
 				// The context menu is rebuilt after each search so its entries stay the three
 				// selection commands.
 				MaterialkorrekturListViewContextMenu();
@@ -783,17 +785,17 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 				ret += "," + FertigungsauftragStatus.Eingesteuert.ID;
 				// A date in year 1900 (the pickers' MinDate) counts as no bound.
 				if (ucEinVon.Value.Year > 1900)
-					ret = "AND f.dateeingesteuert>='" + DB_Connection.DateTimeToDBString(ucEinVon.Value) + "' " + ret;
+					ret = "AND (f.estatus<>" + FertigungsauftragStatus.Eingesteuert.ID + " OR f.dateeingesteuert>='" + DB_Connection.DateTimeToDBString(ucEinVon.Value) + "') " + ret;
 				if (ucEinBis.Value.Year > 1900)
-					ret = "AND f.dateeingesteuert<='" + DB_Connection.DateTimeToDBString(ucEinBis.Value.AddDays(1)) + "' " + ret;
+					ret = "AND (f.estatus<>" + FertigungsauftragStatus.Eingesteuert.ID + " OR f.dateeingesteuert<='" + DB_Connection.DateTimeToDBString(ucEinBis.Value.AddDays(1)) + "') " + ret;
 			}
 			if (cbAbgeschlossen.Checked)
 			{
 				ret += "," + FertigungsauftragStatus.Abgeschlossen.ID;
 				if (ucAbVon.Value.Year > 1900)
-					ret = "AND f.datefertiggestellt>='" + DB_Connection.DateTimeToDBString(ucAbVon.Value) + "' " + ret;
+					ret = "AND (f.estatus<>" + FertigungsauftragStatus.Abgeschlossen.ID + " OR f.datefertiggestellt>='" + DB_Connection.DateTimeToDBString(ucAbVon.Value) + "') " + ret;
 				if (ucAbBis.Value.Year > 1900)
-					ret = "AND f.datefertiggestellt<='" + DB_Connection.DateTimeToDBString(ucAbBis.Value.AddDays(1)) + "' " + ret;
+					ret = "AND (f.estatus<>" + FertigungsauftragStatus.Abgeschlossen.ID + " OR f.datefertiggestellt<='" + DB_Connection.DateTimeToDBString(ucAbBis.Value.AddDays(1)) + "') " + ret;
 			}
 			ret = ret + ") ";
 			return ret;

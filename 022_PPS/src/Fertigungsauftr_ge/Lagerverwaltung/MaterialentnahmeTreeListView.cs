@@ -296,10 +296,10 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 				MaterialPosition mp = matPos as MaterialPosition;
 
 				WertEinheit soll = fap.SollMenge;
-				WertEinheit rest = new WertEinheit(0.0M, soll.AktEinheit);
+				WertEinheit rest = new WertEinheit(soll.Wert, soll.AktEinheit);
 
-				// Without a proposal the remaining column shows the full target quantity. However
-				// rest stays 0, so the colour below still marks the row as withdrawn.
+				// Without a proposal the remaining column shows the full target quantity, and
+				// rest keeps that quantity for the colour below.
 				tlvi.SubItems[this.chRest.Index].Text = Format.NKSMinAnzeige(soll);
 
 				if (ev != null)
@@ -371,7 +371,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 					BaugruppenPosition bp = matPos as BaugruppenPosition;
 
 					WertEinheit soll = fap.SollMenge;
-					WertEinheit rest = new WertEinheit(0.0M, soll.AktEinheit);
+					WertEinheit rest = new WertEinheit(soll.Wert, soll.AktEinheit);
 
 					tlvi.SubItems[this.chRest.Index].Text = Format.NKSMinAnzeige(soll);
 

@@ -439,11 +439,13 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                                     }
                                     else if (dlgres == System.Windows.Forms.DialogResult.Cancel)
                                     {
+                                        ProgressDialogAsync.ResumeProgressbar(dlg);
                                         throw new ApplicationException(Sprachtools.Translate("Abbruch durch Benutzer"));
                                     }
                                     else
                                     {
                                         zuo.Menge = wevkVerfuegbar;
+                                        ProgressDialogAsync.ResumeProgressbar(dlg);
                                     }
                                 }
                             }
@@ -465,8 +467,10 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                                     }
                                     else if (dlgres == System.Windows.Forms.DialogResult.Cancel)
                                     {
+                                        ProgressDialogAsync.ResumeProgressbar(dlg);
                                         throw new ApplicationException(Sprachtools.Translate("Abbruch durch Benutzer"));
                                     }
+                                    ProgressDialogAsync.ResumeProgressbar(dlg);
                                 }
                             }
                         }
@@ -647,22 +651,23 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                     foreach (LagerModul.Lagerplanung l in loeschmenge)
                     {
                         if (tempMaterialV <= 0)
-                            break;
+                        {
+                            l.Delete();
+                            continue;
+                        }
 
                         // Reservations are used up in list order: each one that fits completely is
-                        // deleted, the first that does not fit is cut down to the rest. Example:
-                        // need 5, reservations 3 and 4 give delete 3, then set 4 to 2.
+                        // kept, the first that does not fit is cut down to the rest, later ones are
+                        // deleted. Example: need 5, reservations 3 and 4 give keep 3, then set 4 to 2.
                         if (l.Menge <= tempMaterialV)
                         {
                             tempMaterialV -= l.Menge;
-                            l.Delete();
                         }
                         else
                         {
                             l.Menge = tempMaterialV;
                             l.Save();
                             tempMaterialV = 0;
-                            break;
                         }
                     }
                 }
@@ -832,19 +837,20 @@ ORDER BY lagerplanungid DESC";
                             foreach (LagerModul.Lagerplanung l in loeschmenge)
                             {
                                 if (tempMaterialV <= 0)
-                                    break;
+                                {
+                                    l.Delete();
+                                    continue;
+                                }
 
                                 if (l.Menge <= tempMaterialV)
                                 {
                                     tempMaterialV = tempMaterialV - l.Menge;
-                                    l.Delete();
                                 }
                                 else
                                 {
                                     l.Menge = tempMaterialV;
                                     l.Save();
                                     tempMaterialV = 0;
-                                    break;
                                 }
                             }
                         }
@@ -1068,7 +1074,7 @@ ORDER BY lagerplanungid DESC";
 			try
 			{
 				// Returns one entry in a transaction; a missing position or material position
-				// leaves early without a commit.
+				// leaves early after a rollback.
 				Benutzerverwaltung.User.Current.Datenbankverbindung.BeginTransaction();
 				var evorschlag = new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.Entnahmevorschlag(zuo.EntnahmeVorschlagID);
 
@@ -1076,11 +1082,18 @@ ORDER BY lagerplanungid DESC";
 				{
 					FertigungsauftragPosition fap = FindFap(Fertigungsauftrag.HauptPosition.UnterPositionen, zuo.PositionID);
 					if (fap == null)
+					{
+						Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
 						return;
+					}
 					zuo.Auftragsposition = fap;
 				}
                 MatZuordnungBase bg = evorschlag.GetMatBgPos(zuo.Auftragsposition.TechPosition);
-                if (bg == null) return;
+                if (bg == null)
+                {
+                    Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
+                    return;
+                }
 
                 if (bg.VariantenID > 1 && zuo.Auftragsposition.WaWiArtikel.BasisArtikel.Bestandführung)
                 {

@@ -259,8 +259,8 @@ namespace PPS.Fertigungsaufträge
 		}
 
 		/// <summary>
-		/// Removes the disposition and clears WunschStart. Exceptions are swallowed, so a failed
-		/// reset shows no message.
+		/// Removes the disposition and clears WunschStart. Exceptions are caught, and a failed
+		/// reset is reported in a message box.
 		/// </summary>
 		private void Zurücksetzen(Fertigungsauftrag fa)
 		{
@@ -270,8 +270,10 @@ namespace PPS.Fertigungsaufträge
 				fa.WunschStart = null;
 				fa.Save();
 			}
-			catch
-			{ }
+			catch (Exception ex)
+			{
+				MessageBox.Show("Der Fertigungsauftrag konnte nicht zurückgesetzt werden:\n\n" + ex.Message, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 		}
 
 		protected override void Dispose(bool disposing)

@@ -469,9 +469,6 @@ namespace PPS.Fertigungsaufträge
 				if(isnew)
 				{
 					Insert();
-					// Reset only after insert succeeded; on rollback the flag is left reset even
-					// though the row was undone.
-					isnew=false;
 				}
 				dbConn.UpdateValues("BedarfsListe","BedarfsListeID="+ID,
 					new Parameter("VariantenID", Artikel),
@@ -482,12 +479,15 @@ namespace PPS.Fertigungsaufträge
 					new Parameter("fpRabatt", Rabatt),
 					new Parameter("LieferantID", Lieferant),
 					new Parameter("dateLieferfrist", Lieferfrist),
-					new Parameter("LagerbereichID", Lager),
+					new Parameter("LagerplatzID", Lager),
+					new Parameter("KundenID", Kunde != null ? (object)Kunde.ID : null),
 					new Parameter("bPreisanfrageErstellt", PreisanfrageErstellt),
 					new Parameter("aBez1", Bez1),
 					new Parameter("aBez2", Bez2)
 					);
 				User.Datenbankverbindung.Commit();
+				// Reset only after commit; on rollback the flag stays set, so the insert is repeated.
+				isnew=false;
 				inDbAngelegt=true;
 			}
 			catch(Exception)

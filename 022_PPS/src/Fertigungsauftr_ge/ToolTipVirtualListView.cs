@@ -42,12 +42,17 @@ namespace PPS.Fertigungsaufträge
 			{
 				components.Dispose();
 			}
+			if (disposing && (tooltip != null))
+			{
+				tooltip.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 	
 
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
+			base.OnMouseMove(e);
 			OnNeedTooltipText();
 		}
 

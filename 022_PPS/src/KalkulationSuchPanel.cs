@@ -94,8 +94,12 @@ namespace PPS
 					if (value != null)
 					{
 						cbAktKalk.Visible=true;
-						// Setting Checked raises CheckedChanged, which runs the search again.
-						cbAktKalk.Checked=true;
+						// Setting Checked raises CheckedChanged, which runs the search again;
+						// if it is already checked, the search is started directly.
+						if (cbAktKalk.Checked)
+							SucheBeginnen();
+						else
+							cbAktKalk.Checked=true;
 						chAktuell.Width=-1;
 						chFaktorMat.Width=-1;
 						chRessFaktor.Width=-1;

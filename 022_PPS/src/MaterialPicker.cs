@@ -198,9 +198,11 @@ namespace PPS
 						this.Klick=true;
 						this.PickerValidating();
 					}
-					catch
+					catch (Exception ex)
 					{
+						aktMaterial = null;
 						SetNummerAndBezeichnung("", "");												
+						MessageBox.Show(this, ex.Message);
 						this.setFocus();
 					}
 				}

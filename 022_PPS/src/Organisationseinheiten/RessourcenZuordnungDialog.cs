@@ -233,23 +233,41 @@ namespace PPS.Organisationseinheiten
 		  if (ucRessPicker.Ressource.StrukturTyp == StrukturTyp.Arbeitskraft)
 		  {
 			((Arbeitskraft)ucRessPicker.Ressource).QueryEditmode();
-			((Arbeitskraft)ucRessPicker.Ressource).Werkbereich = werkbereich;
-			((Arbeitskraft)ucRessPicker.Ressource).Save();
-			((Arbeitskraft)ucRessPicker.Ressource).LeaveEditmode();
+			try
+			{
+			  ((Arbeitskraft)ucRessPicker.Ressource).Werkbereich = werkbereich;
+			  ((Arbeitskraft)ucRessPicker.Ressource).Save();
+			}
+			finally
+			{
+			  ((Arbeitskraft)ucRessPicker.Ressource).LeaveEditmode();
+			}
 		  }
 		  else if (ucRessPicker.Ressource.StrukturTyp == StrukturTyp.Maschine)
 		  {
 			((PPS.Ressourcen.Maschine)ucRessPicker.Ressource).QueryEditmode();
-			((PPS.Ressourcen.Maschine)ucRessPicker.Ressource).Werkbereich = werkbereich;
-			((PPS.Ressourcen.Maschine)ucRessPicker.Ressource).Save();
-			((PPS.Ressourcen.Maschine)ucRessPicker.Ressource).LeaveEditmode();
+			try
+			{
+			  ((PPS.Ressourcen.Maschine)ucRessPicker.Ressource).Werkbereich = werkbereich;
+			  ((PPS.Ressourcen.Maschine)ucRessPicker.Ressource).Save();
+			}
+			finally
+			{
+			  ((PPS.Ressourcen.Maschine)ucRessPicker.Ressource).LeaveEditmode();
+			}
 		  }
 		  else if (ucRessPicker.Ressource.StrukturTyp == StrukturTyp.Werkzeug)
 		  {
 			((PPS.Ressourcen.Werkzeug)ucRessPicker.Ressource).QueryEditmode();
-			((PPS.Ressourcen.Werkzeug)ucRessPicker.Ressource).Werkbereich = werkbereich;
-			((PPS.Ressourcen.Werkzeug)ucRessPicker.Ressource).Save();
-			((PPS.Ressourcen.Werkzeug)ucRessPicker.Ressource).LeaveEditmode();
+			try
+			{
+			  ((PPS.Ressourcen.Werkzeug)ucRessPicker.Ressource).Werkbereich = werkbereich;
+			  ((PPS.Ressourcen.Werkzeug)ucRessPicker.Ressource).Save();
+			}
+			finally
+			{
+			  ((PPS.Ressourcen.Werkzeug)ucRessPicker.Ressource).LeaveEditmode();
+			}
 		  }
 		  // Only reached if nothing above threw. On an error the message is shown and the dialog
 		  // stays open.
@@ -257,7 +275,7 @@ namespace PPS.Organisationseinheiten
 		}
 		catch (Exception ex)
 		{
-		  System.Windows.Forms.MessageBox.Show(Sprachtools.Translate("Fehler!"), ex.Message);
+		  System.Windows.Forms.MessageBox.Show(ex.Message, Sprachtools.Translate("Fehler!"));
 		}
 	  }
 	  else

@@ -424,13 +424,12 @@ namespace PPS
         }
 
         /// <summary>
-        /// The getter reads the bit directly, but the setter writes it inverted (false sets the
-        /// bit). A value written and then read back comes out negated.
+        /// Bit 11 set means true; the stored default (clear) keeps the master article selected.
         /// </summary>
         public bool FLArtikelTyp
         {
             get { return (optionen & ARTIKELTYP) == ARTIKELTYP; }
-            set { if (!value) optionen |= ARTIKELTYP; else optionen &= ~ARTIKELTYP; }
+            set { if (value) optionen |= ARTIKELTYP; else optionen &= ~ARTIKELTYP; }
         }
         public KalkPrintOptions KalkDruckOptionen
         {

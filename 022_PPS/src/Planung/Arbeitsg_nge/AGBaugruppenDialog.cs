@@ -164,7 +164,7 @@ namespace PPS.Planung.Arbeitsgänge
 			if(isNew)
 			{
 				this.ucMengeV.WertEinheit = new WertEinheit(0.1M, this.ucTechnologie.Technologie.Losgröße.AktEinheit);
-                if (ausbringmengeAG == null || this.ucMengeVproAG.WertEinheit == null)
+                if (ausbringmengeAG == null || this.ucMengeV.WertEinheit == null)
                 {
                     this.ucMengeVproAG.WertEinheit = this.ucMengeV.WertEinheit;
                 }
@@ -491,9 +491,9 @@ namespace PPS.Planung.Arbeitsgänge
 				this.ucTechnologie.Focus();
 				return true;
 			}	
-			// If there is a lot size but its unit has no category, the input is rejected. The
-			// Losgröße.AktEinheit reference is assumed to be non-null here.
-			if(ucTechnologie.Technologie.Losgröße != null && ucTechnologie.Technologie.Losgröße.AktEinheit.Kategorie == null)
+			// If there is a lot size but its unit is missing or has no category, the input is
+			// rejected.
+			if(ucTechnologie.Technologie.Losgröße != null && (ucTechnologie.Technologie.Losgröße.AktEinheit == null || ucTechnologie.Technologie.Losgröße.AktEinheit.Kategorie == null))
 			{
 				FenvitoEvents.Notification(Sprachtools.Translate("Die Losgröße der Technologie ist nicht konsistent! (Einheit, Wert...)"));
 				return true;

@@ -60,9 +60,9 @@ namespace PPS.Planung.Arbeitsgänge
             isLoading = true;
             Initialize(false, null, null, false);
             arbeitsgang = aktArbeitsgang;
-            // Opening with a given step loads nothing into the form before Bearbeiten. Bearbeiten
-            // stops at once here because UpdateButtons ran without a step and disabled the edit
-            // button.
+            // The buttons are updated for the given step first, so the edit button is enabled
+            // and Bearbeiten loads the step into the form.
+            UpdateButtons();
             Bearbeiten();
             isLoading = false;
         }
@@ -846,9 +846,9 @@ namespace PPS.Planung.Arbeitsgänge
             {
                 FenvitoEvents.Notification(error);
             }
-            // This runs even when there is no step or the edit button is disabled, so the
-            // execution combo box is unlocked on every call.
-            cobDurchführungen.Protected = false;
+            // The execution combo box is unlocked only while the form is in edit mode.
+            if (editiermodus)
+                cobDurchführungen.Protected = false;
         }
 
         public void cobDurchführungenSetzen(DurchführungenArt art)
@@ -1641,7 +1641,8 @@ namespace PPS.Planung.Arbeitsgänge
             {
                  try
                  {
-                    this.Speichern();
+                    if (buSpeichern.Enabled && !this.Speichern())
+                        throw new ApplicationException(Sprachtools.Translate("Der Arbeitsgang konnte nicht gespeichert werden."));
                     this.arbeitsgang.LeaveEditmode();
                  }
                  catch (ApplicationException error)
@@ -1824,7 +1825,8 @@ namespace PPS.Planung.Arbeitsgänge
             DialogResult result;
             do
             {
-                AGStücklistenDialog dlg = new AGStücklistenDialog(arbeitsgang);
+                using (AGStücklistenDialog dlg = new AGStücklistenDialog(arbeitsgang))
+                {
                 result = dlg.ShowDialog(this);
 
                 // Dialog mit OK oder JA Wiederholen (für Stückliste in Stückliste importieren)
@@ -1928,9 +1930,6 @@ namespace PPS.Planung.Arbeitsgänge
                                     // Wenn addieren gut ging EigenleistungMaterial ändern
                                     if (ok)
                                     {
-                                        if (arbeitsgang.Eigenleistung.EigenleistungID > 0)
-                                            em.Save();
-
                                         // Remarks from repeated imports are appended on new lines.
                                         // An empty existing remark is replaced rather than
                                         // prefixed.
@@ -1938,6 +1937,9 @@ namespace PPS.Planung.Arbeitsgänge
                                             em.Bemerkung = artikelMenge.Bemerkung;
                                         else if (artikelMenge.Bemerkung != "")
                                             em.Bemerkung = em.Bemerkung + "\r\n" + artikelMenge.Bemerkung;
+
+                                        if (arbeitsgang.Eigenleistung.EigenleistungID > 0)
+                                            em.Save();
 
                                         anzahlV++;
                                         // Meldung
@@ -1975,6 +1977,7 @@ namespace PPS.Planung.Arbeitsgänge
                         MessageBox.Show(Sprachtools.Translate(error.Message), Sprachtools.Translate("Fehler beim Import von Stückliste {0}", dlg.Stückliste.SL_Nummer),
                             MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
+                }
                 }
             } while (result == DialogResult.Yes);
         }
@@ -2252,9 +2255,9 @@ namespace PPS.Planung.Arbeitsgänge
                 }
 
                 ucBearbeitungsmenge.EinheitKategorie = (EinheitKategorie)cobEinheitkategorie.SelectedItem;
-                // This is called with a null event argument. If the quantity has no unit, the
-                // handler dereferences that argument.
-                this.ucBearbeitungsmenge_Validating(sender, null);
+                // The handler gets its own event argument, so a missing unit only marks the
+                // quantity field.
+                this.ucBearbeitungsmenge_Validating(sender, new CancelEventArgs());
 
                 arbeitsgang.EinheitKategorie = ((EinheitKategorie)cobEinheitkategorie.SelectedItem).ID;
                 arbeitsgang.Bearbeitungsmenge = ucBearbeitungsmenge.WertEinheit;

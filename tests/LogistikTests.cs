@@ -99,6 +99,18 @@ namespace Fenvito.Tests
 			Assert.StartsWith("Die Felder : Marke Typ", ex.Message);
 		}
 
+		/// <summary>A vehicle saved with supplier 2, then with its supplier set to 0 (no supplier), is saved without one.</summary>
+		[Fact]
+		public void Fuhrpark_LieferantNullIstKeiner()
+		{
+			Fahrzeug fz = Fahrzeug("B-L 3", 0);
+			fz.Lieferantenid = 2;
+			fz.Save();
+			fz.Lieferantenid = 0;
+			fz.Save();
+			Assert.Equal(-1, new Fahrzeug(Datenbank.User, fz.ID).Lieferantenid);
+		}
+
 		[Fact]
 		public void Fahrtenbuch_KmKetteUndMonatsbuchung()
 		{
@@ -413,6 +425,23 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>The Intrastat window's list limited by its "bis" date to yesterday leaves out a report made today.</summary>
+		[Fact]
+		public void Intrastat_SucheNachZeitraum()
+		{
+			Intrastat meldung = new Intrastat("August", new FenvitoDate(new DateTime(2023, 8, 1)), new FenvitoDate(new DateTime(2023, 8, 31)));
+			meldung.Save();
+			meldung.LeaveEditmode();
+
+			using (IntrastatMeldungenSuchPanel panel = new IntrastatMeldungenSuchPanel())
+			{
+				panel.User = Datenbank.User;
+				((DateTimePicker)panel.Controls.Find("dateBis", true)[0]).Value = DateTime.Today.AddDays(-1);
+				panel.SucheBeginnen();
+				Assert.Null(panel.IntrastatListView.FindByTag(meldung.ID));
+			}
+		}
+
 		[Fact]
 		public void IntrastatWarennummer_SpeichernUndLaden()
 		{
@@ -495,12 +524,14 @@ namespace Fenvito.Tests
 				le.Packer = p.Mitarbeiter;
 			}
 			le.Save();
+			Assert.True(le.Eingerichtet);
 
 			LogistikEinrichtung geladen = new LogistikEinrichtung();
 			Assert.True(geladen.Eingerichtet);
 			Assert.Equal(802, geladen.Packer.ID);
 			Assert.Equal("Packer", LogistikEinrichtung.StandardPacker().Name);
 			Assert.Null(geladen.RückgabeArt);
+			Assert.Null(LogistikEinrichtung.StandardRückgabeArt());
 		}
 
 		/// <summary>

@@ -317,8 +317,8 @@ namespace PeriodenAbschluss
                                     MessageBoxDefaultButton.Button2);
 					if (dr == DialogResult.Yes)
 					{
-						PeriodenabschlussFormular p = new PeriodenabschlussFormular(user, false);
-						p.ShowDialog();
+						using (PeriodenabschlussFormular p = new PeriodenabschlussFormular(user, false))
+							p.ShowDialog();
 						return false;
 					}
 					return false;
@@ -349,8 +349,8 @@ namespace PeriodenAbschluss
                     MessageBoxDefaultButton.Button2);
 				if (dr == DialogResult.Yes)
 				{
-					BuchungModul.SitzungDialog sd = new BuchungModul.SitzungDialog(user, false);
-					sd.ShowDialog();
+					using (BuchungModul.SitzungDialog sd = new BuchungModul.SitzungDialog(user, false))
+						sd.ShowDialog();
 					return false;
 				}
 				return false;
@@ -366,8 +366,8 @@ namespace PeriodenAbschluss
                                                       MessageBoxDefaultButton.Button2);
 					if (dr == DialogResult.Yes)
 					{
-						BuchungModul.KassenblattFormular sd = new BuchungModul.KassenblattFormular(user, false);
-						sd.ShowDialog();
+						using (BuchungModul.KassenblattFormular sd = new BuchungModul.KassenblattFormular(user, false))
+							sd.ShowDialog();
 						return false;
 					}
 					return false;

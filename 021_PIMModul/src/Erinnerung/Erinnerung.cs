@@ -72,9 +72,10 @@ namespace PIMModul.Erinnerung
             // Builds a birthday window from now+von to now+bis by day of year. If the start day is
             // not before the end day (the window wraps past year end), a birthday matches when it
             // is on or after the start or on or before the end; otherwise it must lie between
-            // both. Example: start day 360, end day 4 matches days 360 to 366 and 1 to 4.
+            // both. Example: start day 360, end day 4 matches days 360 to 366 and 1 to 4. The
+            // birthday's day is taken in now's year, so a leap year of birth does not shift it.
             return " AND dateGeburtstag > " + WindowsControlLibrary.DbTools.DateToDBValue(new DateTime(1, 1, 1))
-                + @" AND ((DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND (DAYOFYEAR(dateGeburtstag) <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) OR DAYOFYEAR(dateGeburtstag) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")))) OR (DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")) < DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND DAYOFYEAR(dateGeburtstag) <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND DAYOFYEAR(dateGeburtstag) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @"))))";
+                + @" AND ((DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND (DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + now + @")-YEAR(dateGeburtstag) YEAR)) <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) OR DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + now + @")-YEAR(dateGeburtstag) YEAR)) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")))) OR (DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")) < DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + now + @")-YEAR(dateGeburtstag) YEAR)) <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + now + @")-YEAR(dateGeburtstag) YEAR)) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @"))))";
         }
 
         /// <summary>
@@ -101,7 +102,7 @@ namespace PIMModul.Erinnerung
             switch (iBisAuswahl)
             {
                 case 0: // Heute
-                    zeitBedingung = " AND DAYOFYEAR(dateGeburtstag) = DAYOFYEAR(" + mdt + ")";
+                    zeitBedingung = " AND DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + mdt + ")-YEAR(dateGeburtstag) YEAR)) = DAYOFYEAR(" + mdt + ")";
                     break;
                 case 1: // Morgen
                     zeitBedingung = this.zeitBedingung(vor, "1 DAY", mdt);

@@ -61,6 +61,21 @@ namespace Fenvito.Tests
 			Assert.Equal("EN-Test", imp.eigenesprache);
 		}
 
+		/// <summary>A new language whose keys are all new too: the language is made and its texts stored.</summary>
+		[Fact]
+		public void ImportNeuerSpracheMitNurNeuenSchlüsseln()
+		{
+			User u = Leeren("INSERT INTO MandantenSprache (MandantenspracheID,SprachID,aBezeichnung) VALUES (1,17,'Deutsch - Standard');");
+			Importieren imp = new Importieren();
+
+			imp.Import(XmlDatei("EN-Neu", "Drucken", "90", "Print"));
+
+			string id = Wert(u, "SELECT MandantenspracheID FROM MandantenSprache WHERE aBezeichnung='EN-Neu' AND SprachID=20");
+			Assert.NotNull(id);
+			Assert.Equal("Print", Wert(u, "SELECT s.aText FROM SprachString s JOIN StringKey k ON k.StringKeyID=s.StringKeyID WHERE k.aKey='Drucken' AND s.MandantenspracheID=" + id));
+			Assert.Equal(Convert.ToInt32(id), imp.mandid);
+		}
+
 		[Fact]
 		public void ImportLässtVomBenutzerGeänderteTexteStehenUndLöschtFehlendeSchlüssel()
 		{

@@ -464,8 +464,7 @@ namespace PersonalModul
                     HK_LohnGruppe_id = DB_Connection.DBToInt(r["LohnGruppeID"]).ToString();
 
                     // Direct decimal casts: a NULL in any of these template columns raises
-                    // InvalidCastException, which the ApplicationException handler below does not
-                    // catch.
+                    // InvalidCastException, which the handler below rolls back like any other error.
                     AnzUtage = (decimal)r["fpAnzUtage"];
 
 
@@ -540,7 +539,7 @@ namespace PersonalModul
                 isnew = true;
                 modified = true;
             }
-            catch (ApplicationException)
+            catch (Exception)
             {
                 dbConn.Rollback();
                 throw new ApplicationException(Sprachtools.Translate("Fehler beim Anlegen des Datensatzes aufgetreten"));
@@ -810,6 +809,7 @@ namespace PersonalModul
                 PrivPager = r.GetString("aPrivPager");
                 PrivEmail = r.GetString("aPrivEmail");
                 Web = r.GetString("aWeb");
+                text = r.GetNullsafeString("aText");
                 bereichID = r.GetNullsafeInt("BereichID");
 
                 // Assigned through the properties, so titel and anrede must already exist.
@@ -1263,8 +1263,8 @@ namespace PersonalModul
                 dbConn.DeleteRow("SchichtModellHistorySet", "SchichtModellHistorySetID = " + schichtModellHistorySetID);
 
                 isnew = false;
-                // Marks the whole record as deleted, although only one history row was removed.
-                deleted = true;
+                // Removing a single history entry marks the record as modified.
+                modified = true;
             }
             catch (Exception)
             {

@@ -453,6 +453,27 @@ namespace Fenvito.Tests
 			Assert.Equal(4711, geladen.lieferantPersNr);
 		}
 
+		/// <summary>
+		/// J3 and J9: the notes of an employee and of a temporary worker stay when he is loaded and
+		/// saved without them being set (as the month-end run saves him).
+		/// </summary>
+		[Fact]
+		public void NotizBleibtBeimSpeichern()
+		{
+			Personal p = Neu("Notiz");
+			p.Text = "Schlüssel 12";
+			p.Save();
+			new Personal(p.ID).Save();
+			Assert.Equal("Schlüssel 12", Db.gettext("SELECT aText FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Notiz";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.Text = "Schlüssel 13";
+			l.Save();
+			new Leiharbeiter(l.ID).Save();
+			Assert.Equal("Schlüssel 13", Db.gettext("SELECT aText FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
+		}
+
 		/// <summary>J5: an attendance entry is saved and found in its month.</summary>
 		[Fact]
 		public void AnwesenheitErfassen()
@@ -1533,6 +1554,26 @@ namespace Fenvito.Tests
 				Assert.Equal(8f, Zeitkonto.Iststunden(p, new DateTime(2031, 3, 1), new DateTime(2031, 3, 31), false));
 				Assert.Equal(168m, Zeitkonto.Sollstunden(p, new DateTime(2031, 3, 1), new DateTime(2031, 3, 31)));
 			});
+		}
+
+		/// <summary>
+		/// J5/J8: a night shift from 22:30 to 06:00 on a past day is 7:30 long, less the shift's
+		/// half-hour break: 7:00.
+		/// </summary>
+		[Fact]
+		public void NachtschichtIststunden()
+		{
+			Personal p = SchichtMitarbeiter();
+			Db.nonquery("UPDATE SchichtModellHistorySet SET Eintrittsdatum='2025-01-01' WHERE SchichtModellSetID=@set", new Parameter("set", p.SchichtmodellsetID));
+			Db.nonquery("UPDATE personal SET dateEintritt='2025-01-01' WHERE PersID=@id", new Parameter("id", p.ID));
+			p = new Personal(p.ID);
+			Anwesenheit a = new Anwesenheit(p);
+			a.Datum = new FenvitoDate(new DateTime(2025, 3, 3));
+			a.UhrzeitVon = new DateTime(2025, 3, 3, 22, 30, 0);
+			a.UhrzeitBis = new DateTime(2025, 3, 3, 6, 0, 0);
+			a.Bemerkungen = "";
+			a.Save();
+			Deutsch(delegate { Assert.Equal(7f, Zeitkonto.Iststunden(p, new DateTime(2025, 3, 1), new DateTime(2025, 3, 31), false)); });
 		}
 
 		/// <summary>

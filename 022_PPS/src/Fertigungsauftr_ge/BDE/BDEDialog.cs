@@ -620,7 +620,7 @@ namespace PPS.Fertigungsaufträge.BDE
                     {
                         bdeMeldung2 = new BDE_Meldung((FertigungsauftragPosition)fap);
                         bdeMeldung2.RessourcenHeaderID = ucMaschine.Ressource.RessourcenHeaderID;
-                        bdeMeldung2.RessourcenHeaderIDSoll = (cbMeldenfürMitarbeiter.SelectedItem != null) ? ((PPS.Ressourcen.Arbeitskraft)cbMeldenfürMitarbeiter.SelectedItem).RessourcenHeaderID : 0;
+                        bdeMeldung2.RessourcenHeaderIDSoll = (cbMeldenfürMaschine.SelectedItem != null) ? ((PPS.Ressourcen.Maschine)cbMeldenfürMaschine.SelectedItem).RessourcenHeaderID : 0;
                         bdeMeldung2.Menge = ucZurückgemeldet.WertEinheit;
                         bdeMeldung2.Nacharbeit = ucNacharbeit.WertEinheit;
                         bdeMeldung2.Ausschuss = ucAusschuss.WertEinheit;

@@ -205,6 +205,25 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J14, as completing an operation ends its clocks: two workers' processing clocks run on
+		/// one operation; ending the operation's time records stops both.
+		/// </summary>
+		[Fact]
+		public void ZeiterfassungenBeendenStopptAlleUhren()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9507, 10m, 0m);
+			Zeiterfassung erste = new Zeiterfassung(ag, 7, 0);
+			erste.StarteTSLohn();
+			Zeiterfassung zweite = new Zeiterfassung(ag, 8, 0);
+			zweite.StarteTSLohn();
+
+			Zeiterfassung.ZeiterfassungenBeenden(ag);
+
+			Assert.False(new Zeiterfassung(erste.ID).TSLohnRunning);
+			Assert.False(new Zeiterfassung(zweite.ID).TSLohnRunning);
+		}
+
+		/// <summary>
 		/// J20: 30 seconds of setup on a machine the operation doesn't list, without asking: the
 		/// machine's own setup rate of 72 a minute gives 36.00.
 		/// </summary>

@@ -983,6 +983,36 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J15 in the BDE correction dialog: an operation's machine time of 30 is corrected to 20 in
+		/// its report row and the field left, OK → the operation stores machine time 20 and its
+		/// worker time stays 0.
+		/// </summary>
+		[Fact]
+		public void BDEKorrekturMaschinenzeit()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9508, 100m, 0m);
+			PPS.Ressourcen.Maschine m = new PPS.Ressourcen.Maschine();
+			ag.ZeitErfassen(new WertEinheit(30m, Einheiten.GetEinheitByID((int)EEinheitenID.Minuten)), null, m, false);
+			ag.SaveMengen();
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'56',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(BDEKorrekturDialog);
+			using (BDEKorrekturDialog dialog = new BDEKorrekturDialog())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(dialog);
+				dialog.Show();
+				FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(feld("ucAuftrag")), "9508", System.Windows.Forms.DialogResult.OK);
+				((System.Windows.Forms.ListView)feld("lvMeldungen")).Items[0].Selected = true;
+				EinheitenControl maschine = (EinheitenControl)feld("ucAktMaschine");
+				maschine.Wert = 20m;
+				typeof(System.Windows.Forms.Control).GetMethod("OnLeave", alle).Invoke(maschine, new object[] { EventArgs.Empty });
+				Assert.Null(FenvitoTests.Hinweis(((System.Windows.Forms.Button)typeof(FenvitoDialog).GetProperty("OkButton", alle).GetValue(dialog)).PerformClick));
+			}
+			Assert.Equal("20.0000|0.0000", Db.gettext("SELECT CONCAT(fpIstzeitMaschine,'|',fpIstZeit) FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9508");
+		}
+
+		/// <summary>
 		/// The BDE correction opened for a released order, as the order window's button opens it, and shown:
 		/// its buttons, which it widens and moves left for "Änderungen übernehmen" and "Änderungen verwerfen",
 		/// stand side by side at the bottom right inside the dialog, apart.

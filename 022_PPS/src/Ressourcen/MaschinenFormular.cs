@@ -1456,6 +1456,7 @@ namespace PPS.Ressourcen
             {
                 ZeiterfassungAbschließenDlg dlg = new ZeiterfassungAbschließenDlg(fa.GetPosition((int)lvi.SubItems[chFAP.Index].Tag), null, aktMaschine, lvi.SubItems[chFA.Index].Text, asyncProgressbar);
                 dlg.ShowDialog(this);
+                dlg.Dispose();
                 // The list is recomputed after the dialog so that closed time records disappear or
                 // change.
                 this.ZeiterfassungBerechnen();

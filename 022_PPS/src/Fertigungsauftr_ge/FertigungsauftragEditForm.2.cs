@@ -701,8 +701,8 @@ namespace PPS.Fertigungsaufträge
         {
             ColumnHeader columnForUmrechnung = null;
             // When the menu was opened by keyboard, no mouse position is stored, so the current
-            // cursor position is used.
-            if (currentMousePosition.IsEmpty) currentMousePosition = Control.MousePosition;
+            // cursor position is used, converted to coordinates of the focused list.
+            if (currentMousePosition.IsEmpty) currentMousePosition = (lvMengen.Focused ? (Control)lvMengen : lvZeitenKosten).PointToClient(Control.MousePosition);
             FenvitoListView listview = null;
             // The quantities list is used only when it has focus; any other case converts the
             // times and costs list.

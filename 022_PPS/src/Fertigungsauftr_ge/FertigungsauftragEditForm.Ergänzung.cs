@@ -82,7 +82,6 @@ namespace PPS.Fertigungsaufträge
 					lviGroup.SubItems[chBezeichnungHistory.Index].Text = Arbeitskraftname;
 					lviGroup.Tag = new ArrayList(new string[] { "Rückmeldung", Arbeitskraftname });
 				}
-				// As there: the last slot time looked at (not this entry's) is the one remembered.
 				DateTime Addieren = fapHistory.EingetragenAm.Date;
 				bool wert = false;
 				for (int i1 = 0; i1 < lviGroupChildIDs.Count && !wert; i1++)
@@ -102,7 +101,7 @@ namespace PPS.Fertigungsaufträge
 				foreach (object Blub in GesternPflegen)
 					GetHistoryList.Remove(Blub);
 				lviGroup.Items.Add(TabelleneintragnachDatum(GesternPflegen, Arbeitskraftname));
-				lviGroupChildIDs.Add(Addieren.Date);
+				lviGroupChildIDs.Add(fapHistory.EingetragenAm.Date);
 				if (GetHistoryList.Count == 0)
 					break;
 				i = -1;

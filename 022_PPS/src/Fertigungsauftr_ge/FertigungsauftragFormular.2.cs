@@ -519,8 +519,8 @@ namespace PPS.Fertigungsaufträge
         }
 
         /// <summary>
-        /// Builds the history group for one position FapID. It adds one child per distinct worker
-        /// name, and each child is split into time slots.
+        /// Builds the history group for one position FapID. It adds one child per distinct worker,
+        /// and each child is split into time slots.
         /// </summary>
         private TreeListViewItem Tabelleneintrag(int FapID, ArrayList arrFertigungHistory)
         {
@@ -548,9 +548,9 @@ namespace PPS.Fertigungsaufträge
                 {
                     for (int o = 0; o < lviGroupChildIDs.Count; o++)
                     {
-                        // Worker names already grouped are skipped, so each name produces exactly
-                        // one child.
-                        if (lviGroupChildIDs[o].ToString() == fapHistory.ArbeitskraftName)
+                        // Workers already grouped are skipped, so each worker produces exactly one
+                        // child; they are told apart by ID, as names can repeat.
+                        if (object.Equals(lviGroupChildIDs[o], fapHistory.ArbeitskraftID))
                         {
                             ID = true;
                             break;
@@ -564,10 +564,18 @@ namespace PPS.Fertigungsaufträge
                             {
                                 if (this.ucHistoryMaschine.Ressource == null || fapHistory.MaschinenID == ((IDatabaseRow)this.ucHistoryMaschine.Ressource).ID)
                                 {
-                                    lviGroup.Items.Add(TabellenEintragnachArbeitskraft(GetHistoryList, fapHistory.ArbeitskraftName));
+                                    // Only this worker's entries and those without a worker go
+                                    // in, so a namesake's entries are not joined to this child.
+                                    ArrayList arbeitskraftHistory = new ArrayList();
+                                    foreach (PPS.Fertigungsaufträge.FertigungsauftragHistory h in GetHistoryList)
+                                    {
+                                        if (h.ArbeitskraftName == null || h.ArbeitskraftID == fapHistory.ArbeitskraftID)
+                                            arbeitskraftHistory.Add(h);
+                                    }
+                                    lviGroup.Items.Add(TabellenEintragnachArbeitskraft(arbeitskraftHistory, fapHistory.ArbeitskraftName));
                                     if (fapHistory.ArbeitskraftName != null)
                                     {
-                                        lviGroupChildIDs.Add(fapHistory.ArbeitskraftName);
+                                        lviGroupChildIDs.Add(fapHistory.ArbeitskraftID);
                                     }
                                 }
                             }

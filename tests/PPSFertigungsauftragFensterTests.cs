@@ -129,6 +129,29 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J11: the order printed with its operations but without the deleted ones (print option
+		/// Arbeitsgang alone): the operations table lists the operation "Drehen" (target 10).
+		/// </summary>
+		[Fact]
+		public void ArbeitsgängeImDruckOhneGelöschte()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9320, 10m, 0m);
+			Db.nonquery("DELETE FROM Fertigungsauftragsposition WHERE AuftragID=@a AND aPositionsNummer='1.1'", new Parameter("a", ag.FEAuftrag.ID));
+			Db.nonquery("UPDATE Eigenleistung SET fpdurchlaufzeit=0, fpdurchlaufzeitWE=12, fpDurchlaufzeitMasch=0, fpDurchlaufzeitMaschWE=12, fpLiegezeit=0, fpLiegezeitWE=12, fptransportzeit=0, fptransportzeitWE=12 WHERE ArbeitsgangID=@g",
+				new Parameter("g", ag.KomponentenID));
+			Fertigungsauftrag fa = new Fertigungsauftrag(ag.FEAuftrag.ID);
+			fa.Druckoptionen = (int)PPS.Fertigungsauftrag.Druckoptionen.FADruckOptionen.Arbeitsgang;
+			DataSet ds = new DataSet("Fertigungsauftrag");
+
+			typeof(FertigungsauftragDruck).GetMethod("AlleTablesDrucken", BindingFlags.NonPublic | BindingFlags.Static)
+				.Invoke(null, new object[] { ds, fa, 0, 0, 0, false });
+
+			DataRow op = Assert.Single(ds.Tables["Arbeitsgang"].Rows.Cast<DataRow>());
+			Assert.Equal("Drehen", op["Bezeichung"]);
+			Assert.StartsWith("10", op["Sollmenge"].ToString());
+		}
+
+		/// <summary>
 		/// J6 (release, after the release dialog): a disposed order of 10 is released: status
 		/// Eingesteuert is stored and the receipt of its product is planned (lagerplanung
 		/// "Produziert", 10 pieces, for the order).

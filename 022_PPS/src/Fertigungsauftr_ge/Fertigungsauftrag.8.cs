@@ -612,32 +612,23 @@ namespace PPS.Fertigungsaufträge
         /// <returns>Liste von <see cref="LagerModul.Lagerplanung"/></returns>
         public static Lagerplanung[] GetLagerPlanung(Fertigungsauftrag auftrag, Artikel artikel)
         {
-            try
+            var list = new ArrayList();
+            // With a null order or article the result is an empty array, not null.
+            if (auftrag != null && artikel != null)
             {
-                var list = new ArrayList();
-                // With a null order or article the result is an empty array, not null.
-                if (auftrag != null && artikel != null)
+                string SQLStr = "SELECT LagerplanungID FROM Lagerplanung WHERE FertigungsAuftragID=" + auftrag.ID + " AND VariantenID=" + artikel.VariantenID;
+                var reader = User.Current.Datenbankverbindung.getResultReaderEx(SQLStr);
+                using (reader)
                 {
-                    string SQLStr = "SELECT LagerplanungID FROM Lagerplanung WHERE FertigungsAuftragID=" + auftrag.ID + " AND VariantenID=" + artikel.VariantenID;
-                    var reader = User.Current.Datenbankverbindung.getResultReaderEx(SQLStr);
-                    using (reader)
+                    while (reader.Read())
                     {
-                        while (reader.Read())
-                        {
-                            var id = reader.GetInt32(0);
-                            list.Add(new Lagerplanung(id));
-                        }
+                        var id = reader.GetInt32(0);
+                        list.Add(new Lagerplanung(id));
                     }
                 }
+            }
 
-                // Any failure, including a database error, yields null instead of an exception, so
-                // callers must handle both null and empty.
-                return (Lagerplanung[])list.ToArray(typeof(Lagerplanung));
-            }
-            catch
-            {
-                return null;
-            }
+            return (Lagerplanung[])list.ToArray(typeof(Lagerplanung));
         }
         /// <summary>Gibt die Lagerplanungen aus, für einen bestimmten Lagerbereich, die noch nicht vom Auftrag entnommen sind.</summary>
         /// <param name="artikel">Der <see cref="ArtikelModul.Artikel"/> mit dem gearbeitet wird</param>

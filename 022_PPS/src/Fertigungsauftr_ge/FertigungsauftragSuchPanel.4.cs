@@ -140,7 +140,7 @@ namespace PPS.Fertigungsaufträge {
                               FROM fertigungsauftrag fa
                               INNER JOIN Technologie t ON fa.TechnologieID = t.TechnologieID
                               INNER JOIN FertigungsauftragsPosition fap ON fap.AuftragID = fa.AuftragID AND fap.OberPositionID is Null
-                              WHERE fa.root = "+dr.GetInt32("AuftragID");
+                              WHERE fa.root = "+dr.GetInt32("AuftragID") + " AND fa.AuftragID <> fa.root";
                         // *** ENDE hier Subselect ***
                         AppendUnterAufträge(sql, lvi);
                     }

@@ -46,6 +46,7 @@ namespace PPS.Fertigungsaufträge
 				return;
 			}
 			Materialentnahmeschein mes = null;
+			bool eventsGecached = false;
 			try
 			{
                 // The slip creation, the withdrawals and the final save run in one transaction.
@@ -69,6 +70,7 @@ namespace PPS.Fertigungsaufträge
 				// Terminal notifications are collected between Begin and End. EndCacheEvents is
 				// told whether any material line was actually reported.
 				FenvitoTerminalEvents.BeginCacheEvents();
+				eventsGecached = true;
 				FenvitoTerminalEvents.Notification("Es wird versucht folgende Materialien bzw. Baugruppen automatisch aus dem Lager zu entnehmen: ");
 				FenvitoTerminalEvents.Notification("");
 				this.DispositionSicherstellen();
@@ -94,6 +96,7 @@ namespace PPS.Fertigungsaufträge
 					}
 				}
 				FenvitoTerminalEvents.EndCacheEvents(null, hasMsg);
+				eventsGecached = false;
 				mes.Entnahme(true);
 				mes.SetModified();
 				mes.Save();
@@ -102,6 +105,9 @@ namespace PPS.Fertigungsaufträge
 			catch(Exception ex)
 			{
                 Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
+				// The collection is ended unshown: its withdrawals were rolled back.
+				if (eventsGecached)
+					FenvitoTerminalEvents.EndCacheEvents(null, false);
 				throw new Exception(Sprachtools.Translate("Fehler bei der automatischen Materialauslagerung: {0}", ex.Message));
 			}
 			finally

@@ -344,6 +344,30 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The edit window's time recording with a 'bis' date three days back: operation 2 holds 600 closed setup
+		/// seconds and no clock runs, so its row and the total show 600 seconds of setup time.
+		/// </summary>
+		[Fact]
+		public void ZeiterfassungMitBisDatumZeigtAbgeschlosseneZeit()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9321, 10m, 0m);
+			Db.InsertValues_ID("fertigungsauftragpositionzeiterfassung", new Parameter("PositionID", ag.ID), new Parameter("TASec", 600));
+			Fertigungsauftrag fa = new Fertigungsauftrag(ag.FEAuftrag.ID);
+			using (FertigungsauftragZeiterfassungPanel panel = new FertigungsauftragZeiterfassungPanel())
+			{
+				panel.Init(null, fa);
+				typeof(FertigungsauftragZeiterfassungPanel).GetField("dtZeitBis", alle).SetValue(panel, DateTime.Today.AddDays(-3));
+				panel.ZeiterfassungBerechnen();
+				System.Windows.Forms.ListView zeiten = (System.Windows.Forms.ListView)typeof(FertigungsauftragZeiterfassungPanel).GetField("lvZeiterfassung", alle).GetValue(panel);
+				int spalte = ((System.Windows.Forms.ColumnHeader)typeof(FertigungsauftragZeiterfassungPanel).GetField("chTAZE", alle).GetValue(panel)).Index;
+				Assert.Equal(new[] { WertEinheit.Time2String(600u), WertEinheit.Time2String(600u) },
+					zeiten.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.SubItems[spalte].Text));
+			}
+			AuftragUndTechnologieLöschen(fa.ID, "T-9321");
+		}
+
+		/// <summary>
 		/// The edit window's position list: a right click on operation 2's row (at its first column, the press and release
 		/// as the list's rows get them) picks the row alone, as the Windows list does before its menu opens, and the menu's
 		/// "Betriebsdatenerfassung" opens the BDE dialog for it (issue 90, item 3).

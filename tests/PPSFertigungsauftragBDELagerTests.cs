@@ -696,6 +696,35 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J18: the same clean-up with two reservations, 3 and then 4, for the 5 still needed: the
+		/// newer 4 is kept and the older 3 cut to the 1 left, so 5 stay reserved.
+		/// </summary>
+		[Fact]
+		public void ReservierungenKorrigierenBehältBenötigte()
+		{
+			int id = PPSFertigungsauftragTests.NeuerAuftrag(9113, FertigungsauftragStatus.Eingesteuert.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			FertigungsauftragPosition mat = (FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0];
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET fpIstMenge=15, fpIstMengeWE=@we WHERE PositionID=@p", new Parameter("we", (int)EEinheitenID.Stück), new Parameter("p", mat.ID));
+			Db.nonquery("UPDATE basisartikel b JOIN varianten v ON v.BasisArtikelID=b.BasisArtikelID SET b.PPSEinheitID=@we, b.fpFaktorVkZuPPS=1 WHERE v.VariantenID=@v",
+				new Parameter("we", (int)EEinheitenID.Stück), new Parameter("v", mat.KomponentenID));
+			int[] reserv = new int[2];
+			decimal[] mengen = { 3m, 4m };
+			for (int i = 0; i < 2; i++)
+			{
+				reserv[i] = Db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", mat.KomponentenID), new Parameter("fpMenge", mengen[i]),
+					new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", id));
+				Db.InsertValues("EntnahmeVorschlag", new Parameter("VARID", mat.KomponentenID), new Parameter("FAPID", mat.ID), new Parameter("reservID", reserv[i]), new Parameter("fpMenge", mengen[i]));
+			}
+			Db.nonquery("DELETE FROM dbwartung WHERE aVersion='2.1.02'");
+
+			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein.KorrigiereReservierungen();
+
+			Assert.Equal("4,0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv[1])));
+			Assert.Equal("1,0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv[0])));
+		}
+
+		/// <summary>
 		/// J21: a production article with minimum stock 20 and 5 in stock (no open order): the
 		/// finder proposes it once, with its stock figures, under the minimum-stock rule.
 		/// </summary>

@@ -147,7 +147,7 @@ namespace PPS.Fertigungsaufträge
 						// is then picked by TechPosID and variant alone.
 						if (fap.TechPosMatZuordnungID == mp.MatZuOrdnungID || fap.TechPosMatZuordnungID == 0)
 						{
-							if (fap.TechPosID == mp.TechPosID && fap.WaWiArtikel.ID == mp.VariantenID)
+							if (fap.TechPosID == mp.TechPosID && fap.WaWiArtikel != null && fap.WaWiArtikel.ID == mp.VariantenID)
 							{
 								return fap;
 							}

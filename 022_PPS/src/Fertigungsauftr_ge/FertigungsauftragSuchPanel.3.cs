@@ -526,9 +526,9 @@ namespace PPS.Fertigungsaufträge
                     sql += "FROM fertigungsauftrag fa ";
                     sql += "INNER JOIN Technologie t ON fa.TechnologieID = t.TechnologieID ";
                     sql += "INNER JOIN FertigungsauftragsPosition fap ON fap.AuftragID = fa.AuftragID AND fap.OberPositionID is Null ";
-                    // Sub-orders are matched by root equal to this order's ID, using the same
-                    // columns as the root query above.
-                    sql += "WHERE fa.root = " + Sr2.GetInt32("AuftragID");
+                    // Sub-orders are matched by root equal to this order's ID, leaving out an order
+                    // that is its own root, using the same columns as the root query above.
+                    sql += "WHERE fa.root = " + Sr2.GetInt32("AuftragID") + " AND fa.AuftragID <> fa.root";
 
                     if (oberauftragID == auftragID)
                         AppendUnterAufträge(sql, this.lvUnterauftraege);

@@ -158,13 +158,21 @@ namespace AusstattungsModul
     public void InsertNew()
     {
       dbConn.BeginTransaction();
-      ausleiheID = dbConn.NextAvailableID("Ausleihe","AusleiheID");
-      dirty = true;
+      try
+      {
+        ausleiheID = dbConn.NextAvailableID("Ausleihe","AusleiheID");
+        dirty = true;
 
-      string cmd = "insert into Ausleihe(AusleiheID) values("+AusleiheID+")";
+        string cmd = "insert into Ausleihe(AusleiheID) values("+AusleiheID+")";
 
-      dbConn.nonquery(cmd);
-      isnew = true;
+        dbConn.nonquery(cmd);
+        isnew = true;
+      }
+      catch
+      {
+        dbConn.Rollback();
+        throw;
+      }
 
       dbConn.Commit();
     }

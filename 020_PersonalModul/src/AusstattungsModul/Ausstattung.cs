@@ -159,13 +159,21 @@ namespace AusstattungsModul
       // The ID is reserved and the empty row is inserted inside one transaction, so the ID cannot
       // be handed out twice between the two steps.
       dbConn.BeginTransaction();
-      this.ausstattungsID = dbConn.NextAvailableID("Ausstattung","AusstattungID");
-      this.modified = true;
+      try
+      {
+        this.ausstattungsID = dbConn.NextAvailableID("Ausstattung","AusstattungID");
+        this.modified = true;
 
-      string cmd = "insert into Ausstattung(AusstattungID) values("+AusstattungsID+")";
+        string cmd = "insert into Ausstattung(AusstattungID) values("+AusstattungsID+")";
 
-      dbConn.nonquery(cmd);
-      this.isnew = true;
+        dbConn.nonquery(cmd);
+        this.isnew = true;
+      }
+      catch
+      {
+        dbConn.Rollback();
+        throw;
+      }
 
       dbConn.Commit();
     }

@@ -153,16 +153,24 @@ namespace PersonalModul
     public void InsertNew()
     {
       dbConn.BeginTransaction();
-      this.angehörigeID = dbConn.NextAvailableID("Angehoerige","AngehoerID");
-      this.modified = true;
+      try
+      {
+        this.angehörigeID = dbConn.NextAvailableID("Angehoerige","AngehoerID");
+        this.modified = true;
 
-      // The row is tied to the owning employee's PersID and to this address when the ID is
-      // reserved.
-      string cmd = "insert into Angehoerige(AngehoerID,PersID,AnschriftID) values("+
-        angehörigeID+","+personal.PersID+","+anschrift.AnschriftID+")";
+        // The row is tied to the owning employee's PersID and to this address when the ID is
+        // reserved.
+        string cmd = "insert into Angehoerige(AngehoerID,PersID,AnschriftID) values("+
+          angehörigeID+","+personal.PersID+","+anschrift.AnschriftID+")";
 
-      dbConn.nonquery(cmd);
-      this.isnew = true;
+        dbConn.nonquery(cmd);
+        this.isnew = true;
+      }
+      catch
+      {
+        dbConn.Rollback();
+        throw;
+      }
 
       dbConn.Commit();
     }

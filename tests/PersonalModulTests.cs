@@ -283,6 +283,25 @@ namespace Fenvito.Tests
 			Assert.Equal(1, AlternativeLohnkosten.GetAlternativeLohnkosten(p).RowCount);
 		}
 
+		/// <summary>J1/J2: a new employee takes a copy of each of the template's two alternative wage rates; the template keeps its own.</summary>
+		[Fact]
+		public void NeuerMitarbeiterKopiertLohnkostenVorlage()
+		{
+			Vorlagen();
+			Db.InsertValues("alternativeLohnkosten", new Parameter("PersID", 1), new Parameter("fpLohnkosten", 20m), new Parameter("eTyp", 0), new Parameter("aBezeichnung", "Vorlage A"));
+			Db.InsertValues("alternativeLohnkosten", new Parameter("PersID", 1), new Parameter("fpLohnkosten", 25m), new Parameter("eTyp", 1), new Parameter("aBezeichnung", "Vorlage B"));
+			try
+			{
+				Personal p = new Personal();
+				Assert.Equal("Vorlage A 0|Vorlage B 1", Db.gettext("SELECT GROUP_CONCAT(CONCAT(aBezeichnung,' ',eTyp) ORDER BY aBezeichnung SEPARATOR '|') FROM alternativeLohnkosten WHERE PersID=@id", new Parameter("id", p.ID)));
+				Assert.Equal("2", Db.gettext("SELECT COUNT(*) FROM alternativeLohnkosten WHERE PersID=1"));
+			}
+			finally
+			{
+				Db.nonquery("DELETE FROM alternativeLohnkosten WHERE PersID=1");
+			}
+		}
+
 		/// <summary>J4: a workplace taken by an employee in March is not free for a period overlapping it, but free in April.</summary>
 		[Fact]
 		public void ArbeitsplatzVerfuegbar()

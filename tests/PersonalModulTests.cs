@@ -507,6 +507,24 @@ namespace Fenvito.Tests
 			Assert.Single(Anwesenheit.GetAnwesenheiten(p, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)));
 		}
 
+		/// <summary>J5/J9: booking the month's attendance (loaded and saved again) keeps its stored half-hour break.</summary>
+		[Fact]
+		public void AnwesenheitBuchenBehältPause()
+		{
+			Personal p = Mitarbeiter(709, "Pause");
+			Anwesenheit a = new Anwesenheit(p);
+			a.Datum = new FenvitoDate(new DateTime(2024, 3, 4));
+			a.UhrzeitVon = new DateTime(2024, 3, 4, 8, 0, 0);
+			a.UhrzeitBis = new DateTime(2024, 3, 4, 16, 30, 0);
+			a.Bemerkungen = "";
+			a.Pausenzeit = 30;
+			a.Save();
+			AnwesenheitListe liste = new AnwesenheitListe(p, 3, 2024);
+			liste.AnwesenheitenBuchen(3, 2024);
+			liste.Save();
+			Assert.Equal("30 1", Db.gettext("SELECT CONCAT_WS(' ', Pause, bGebucht) FROM anwesenheit WHERE AnwesenheitID=@id", new Parameter("id", a.AnwesenheitsID)));
+		}
+
 		/// <summary>J6: a sick note inside a holiday splits it into the days before and after.</summary>
 		[Fact]
 		public void UrlaubTeilen()

@@ -273,24 +273,32 @@ namespace PersonalModul
         public void InsertNew()
         {
             dbConn.BeginTransaction();
-            qualiID = dbConn.NextAvailableID("Qualifikation", "QualifikationID");
-            modified = true;
+            try
+            {
+                qualiID = dbConn.NextAvailableID("Qualifikation", "QualifikationID");
+                modified = true;
 
-            // Requires personal or leiharbeiter to be set. If personal is null, leiharbeiter is
-            // dereferenced.
-            if (personal != null)
-            {
-                dbConn.InsertValues("Qualifikation",
-                                    new Parameter("QualifikationID", qualiID),
-                                    new Parameter("PersID", personal.PersID));
+                // Requires personal or leiharbeiter to be set. If personal is null, leiharbeiter is
+                // dereferenced.
+                if (personal != null)
+                {
+                    dbConn.InsertValues("Qualifikation",
+                                        new Parameter("QualifikationID", qualiID),
+                                        new Parameter("PersID", personal.PersID));
+                }
+                else
+                {
+                    dbConn.InsertValues("Qualifikation",
+                                        new Parameter("QualifikationID", qualiID),
+                                        new Parameter("LeihArbID", leiharbeiter.LeihArbID));
+                }
+                this.isnew = true;
             }
-            else
+            catch
             {
-                dbConn.InsertValues("Qualifikation",
-                                    new Parameter("QualifikationID", qualiID),
-                                    new Parameter("LeihArbID", leiharbeiter.LeihArbID));
+                dbConn.Rollback();
+                throw;
             }
-            this.isnew = true;
             dbConn.Commit();
         }
 

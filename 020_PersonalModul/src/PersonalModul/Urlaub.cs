@@ -349,10 +349,16 @@ namespace PersonalModul {
         public void InsertNew() {
             DB_Connection c = dbConn;
             c.BeginTransaction();
-            urlaubID = c.NextAvailableID("Urlaub", "UrlaubID");
+            try {
+                urlaubID = c.NextAvailableID("Urlaub", "UrlaubID");
 
-            c.InsertValues("Urlaub", new Parameter("UrlaubID", urlaubID), new Parameter("PersID", personal.PersID),
-                           new Parameter("AnschriftID", Anschrift.AnschriftID));
+                c.InsertValues("Urlaub", new Parameter("UrlaubID", urlaubID), new Parameter("PersID", personal.PersID),
+                               new Parameter("AnschriftID", Anschrift.AnschriftID));
+            }
+            catch {
+                c.Rollback();
+                throw;
+            }
 
             modified = true;
             isnew = true;

@@ -205,6 +205,25 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J14, as completing an operation ends its clocks: two workers' processing clocks run on
+		/// one operation; ending the operation's time records stops both.
+		/// </summary>
+		[Fact]
+		public void ZeiterfassungenBeendenStopptAlleUhren()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9507, 10m, 0m);
+			Zeiterfassung erste = new Zeiterfassung(ag, 7, 0);
+			erste.StarteTSLohn();
+			Zeiterfassung zweite = new Zeiterfassung(ag, 8, 0);
+			zweite.StarteTSLohn();
+
+			Zeiterfassung.ZeiterfassungenBeenden(ag);
+
+			Assert.False(new Zeiterfassung(erste.ID).TSLohnRunning);
+			Assert.False(new Zeiterfassung(zweite.ID).TSLohnRunning);
+		}
+
+		/// <summary>
 		/// J20: 30 seconds of setup on a machine the operation doesn't list, without asking: the
 		/// machine's own setup rate of 72 a minute gives 36.00.
 		/// </summary>
@@ -677,6 +696,35 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J18: the same clean-up with two reservations, 3 and then 4, for the 5 still needed: the
+		/// newer 4 is kept and the older 3 cut to the 1 left, so 5 stay reserved.
+		/// </summary>
+		[Fact]
+		public void ReservierungenKorrigierenBehältBenötigte()
+		{
+			int id = PPSFertigungsauftragTests.NeuerAuftrag(9113, FertigungsauftragStatus.Eingesteuert.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			FertigungsauftragPosition mat = (FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0];
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET fpIstMenge=15, fpIstMengeWE=@we WHERE PositionID=@p", new Parameter("we", (int)EEinheitenID.Stück), new Parameter("p", mat.ID));
+			Db.nonquery("UPDATE basisartikel b JOIN varianten v ON v.BasisArtikelID=b.BasisArtikelID SET b.PPSEinheitID=@we, b.fpFaktorVkZuPPS=1 WHERE v.VariantenID=@v",
+				new Parameter("we", (int)EEinheitenID.Stück), new Parameter("v", mat.KomponentenID));
+			int[] reserv = new int[2];
+			decimal[] mengen = { 3m, 4m };
+			for (int i = 0; i < 2; i++)
+			{
+				reserv[i] = Db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", mat.KomponentenID), new Parameter("fpMenge", mengen[i]),
+					new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", id));
+				Db.InsertValues("EntnahmeVorschlag", new Parameter("VARID", mat.KomponentenID), new Parameter("FAPID", mat.ID), new Parameter("reservID", reserv[i]), new Parameter("fpMenge", mengen[i]));
+			}
+			Db.nonquery("DELETE FROM dbwartung WHERE aVersion='2.1.02'");
+
+			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein.KorrigiereReservierungen();
+
+			Assert.Equal("4,0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv[1])));
+			Assert.Equal("1,0000", Db.gettext("SELECT fpMenge FROM lagerplanung WHERE LagerplanungID=@r", new Parameter("r", reserv[0])));
+		}
+
+		/// <summary>
 		/// J21: a production article with minimum stock 20 and 5 in stock (no open order): the
 		/// finder proposes it once, with its stock figures, under the minimum-stock rule.
 		/// </summary>
@@ -961,6 +1009,36 @@ namespace Fenvito.Tests
 			}
 			Assert.EndsWith("BDE-Korrektur, Arbeitsgang 2 Drehen", Db.gettext("SELECT aBemerkung FROM LoggingTabelle WHERE DatensatzID=@a AND aBemerkung LIKE '%BDE-Korrektur%'", new Parameter("a", ag.FEAuftrag.ID)));
 			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9152");
+		}
+
+		/// <summary>
+		/// J15 in the BDE correction dialog: an operation's machine time of 30 is corrected to 20 in
+		/// its report row and the field left, OK → the operation stores machine time 20 and its
+		/// worker time stays 0.
+		/// </summary>
+		[Fact]
+		public void BDEKorrekturMaschinenzeit()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9508, 100m, 0m);
+			PPS.Ressourcen.Maschine m = new PPS.Ressourcen.Maschine();
+			ag.ZeitErfassen(new WertEinheit(30m, Einheiten.GetEinheitByID((int)EEinheitenID.Minuten)), null, m, false);
+			ag.SaveMengen();
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'56',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(BDEKorrekturDialog);
+			using (BDEKorrekturDialog dialog = new BDEKorrekturDialog())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(dialog);
+				dialog.Show();
+				FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(feld("ucAuftrag")), "9508", System.Windows.Forms.DialogResult.OK);
+				((System.Windows.Forms.ListView)feld("lvMeldungen")).Items[0].Selected = true;
+				EinheitenControl maschine = (EinheitenControl)feld("ucAktMaschine");
+				maschine.Wert = 20m;
+				typeof(System.Windows.Forms.Control).GetMethod("OnLeave", alle).Invoke(maschine, new object[] { EventArgs.Empty });
+				Assert.Null(FenvitoTests.Hinweis(((System.Windows.Forms.Button)typeof(FenvitoDialog).GetProperty("OkButton", alle).GetValue(dialog)).PerformClick));
+			}
+			Assert.Equal("20.0000|0.0000", Db.gettext("SELECT CONCAT(fpIstzeitMaschine,'|',fpIstZeit) FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9508");
 		}
 
 		/// <summary>

@@ -129,6 +129,29 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J11: the order printed with its operations but without the deleted ones (print option
+		/// Arbeitsgang alone): the operations table lists the operation "Drehen" (target 10).
+		/// </summary>
+		[Fact]
+		public void ArbeitsgängeImDruckOhneGelöschte()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9320, 10m, 0m);
+			Db.nonquery("DELETE FROM Fertigungsauftragsposition WHERE AuftragID=@a AND aPositionsNummer='1.1'", new Parameter("a", ag.FEAuftrag.ID));
+			Db.nonquery("UPDATE Eigenleistung SET fpdurchlaufzeit=0, fpdurchlaufzeitWE=12, fpDurchlaufzeitMasch=0, fpDurchlaufzeitMaschWE=12, fpLiegezeit=0, fpLiegezeitWE=12, fptransportzeit=0, fptransportzeitWE=12 WHERE ArbeitsgangID=@g",
+				new Parameter("g", ag.KomponentenID));
+			Fertigungsauftrag fa = new Fertigungsauftrag(ag.FEAuftrag.ID);
+			fa.Druckoptionen = (int)PPS.Fertigungsauftrag.Druckoptionen.FADruckOptionen.Arbeitsgang;
+			DataSet ds = new DataSet("Fertigungsauftrag");
+
+			typeof(FertigungsauftragDruck).GetMethod("AlleTablesDrucken", BindingFlags.NonPublic | BindingFlags.Static)
+				.Invoke(null, new object[] { ds, fa, 0, 0, 0, false });
+
+			DataRow op = Assert.Single(ds.Tables["Arbeitsgang"].Rows.Cast<DataRow>());
+			Assert.Equal("Drehen", op["Bezeichung"]);
+			Assert.StartsWith("10", op["Sollmenge"].ToString());
+		}
+
+		/// <summary>
 		/// J6 (release, after the release dialog): a disposed order of 10 is released: status
 		/// Eingesteuert is stored and the receipt of its product is planned (lagerplanung
 		/// "Produziert", 10 pieces, for the order).
@@ -318,6 +341,30 @@ namespace Fenvito.Tests
 				Assert.Equal("Betriebsdatenerfassung für Drehen", dialog.Text);
 			}
 			AuftragUndTechnologieLöschen(fa.ID, "T-9317");
+		}
+
+		/// <summary>
+		/// The edit window's time recording with a 'bis' date three days back: operation 2 holds 600 closed setup
+		/// seconds and no clock runs, so its row and the total show 600 seconds of setup time.
+		/// </summary>
+		[Fact]
+		public void ZeiterfassungMitBisDatumZeigtAbgeschlosseneZeit()
+		{
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9321, 10m, 0m);
+			Db.InsertValues_ID("fertigungsauftragpositionzeiterfassung", new Parameter("PositionID", ag.ID), new Parameter("TASec", 600));
+			Fertigungsauftrag fa = new Fertigungsauftrag(ag.FEAuftrag.ID);
+			using (FertigungsauftragZeiterfassungPanel panel = new FertigungsauftragZeiterfassungPanel())
+			{
+				panel.Init(null, fa);
+				typeof(FertigungsauftragZeiterfassungPanel).GetField("dtZeitBis", alle).SetValue(panel, DateTime.Today.AddDays(-3));
+				panel.ZeiterfassungBerechnen();
+				System.Windows.Forms.ListView zeiten = (System.Windows.Forms.ListView)typeof(FertigungsauftragZeiterfassungPanel).GetField("lvZeiterfassung", alle).GetValue(panel);
+				int spalte = ((System.Windows.Forms.ColumnHeader)typeof(FertigungsauftragZeiterfassungPanel).GetField("chTAZE", alle).GetValue(panel)).Index;
+				Assert.Equal(new[] { WertEinheit.Time2String(600u), WertEinheit.Time2String(600u) },
+					zeiten.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.SubItems[spalte].Text));
+			}
+			AuftragUndTechnologieLöschen(fa.ID, "T-9321");
 		}
 
 		/// <summary>

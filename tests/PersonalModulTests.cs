@@ -283,6 +283,25 @@ namespace Fenvito.Tests
 			Assert.Equal(1, AlternativeLohnkosten.GetAlternativeLohnkosten(p).RowCount);
 		}
 
+		/// <summary>J1/J2: a new employee takes a copy of each of the template's two alternative wage rates; the template keeps its own.</summary>
+		[Fact]
+		public void NeuerMitarbeiterKopiertLohnkostenVorlage()
+		{
+			Vorlagen();
+			Db.InsertValues("alternativeLohnkosten", new Parameter("PersID", 1), new Parameter("fpLohnkosten", 20m), new Parameter("eTyp", 0), new Parameter("aBezeichnung", "Vorlage A"));
+			Db.InsertValues("alternativeLohnkosten", new Parameter("PersID", 1), new Parameter("fpLohnkosten", 25m), new Parameter("eTyp", 1), new Parameter("aBezeichnung", "Vorlage B"));
+			try
+			{
+				Personal p = new Personal();
+				Assert.Equal("Vorlage A 0|Vorlage B 1", Db.gettext("SELECT GROUP_CONCAT(CONCAT(aBezeichnung,' ',eTyp) ORDER BY aBezeichnung SEPARATOR '|') FROM alternativeLohnkosten WHERE PersID=@id", new Parameter("id", p.ID)));
+				Assert.Equal("2", Db.gettext("SELECT COUNT(*) FROM alternativeLohnkosten WHERE PersID=1"));
+			}
+			finally
+			{
+				Db.nonquery("DELETE FROM alternativeLohnkosten WHERE PersID=1");
+			}
+		}
+
 		/// <summary>J4: a workplace taken by an employee in March is not free for a period overlapping it, but free in April.</summary>
 		[Fact]
 		public void ArbeitsplatzVerfuegbar()
@@ -453,6 +472,27 @@ namespace Fenvito.Tests
 			Assert.Equal(4711, geladen.lieferantPersNr);
 		}
 
+		/// <summary>
+		/// J3 and J9: the notes of an employee and of a temporary worker stay when he is loaded and
+		/// saved without them being set (as the month-end run saves him).
+		/// </summary>
+		[Fact]
+		public void NotizBleibtBeimSpeichern()
+		{
+			Personal p = Neu("Notiz");
+			p.Text = "Schlüssel 12";
+			p.Save();
+			new Personal(p.ID).Save();
+			Assert.Equal("Schlüssel 12", Db.gettext("SELECT aText FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Notiz";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.Text = "Schlüssel 13";
+			l.Save();
+			new Leiharbeiter(l.ID).Save();
+			Assert.Equal("Schlüssel 13", Db.gettext("SELECT aText FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
+		}
+
 		/// <summary>J5: an attendance entry is saved and found in its month.</summary>
 		[Fact]
 		public void AnwesenheitErfassen()
@@ -465,6 +505,24 @@ namespace Fenvito.Tests
 			a.Bemerkungen = "";
 			a.Save();
 			Assert.Single(Anwesenheit.GetAnwesenheiten(p, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)));
+		}
+
+		/// <summary>J5/J9: booking the month's attendance (loaded and saved again) keeps its stored half-hour break.</summary>
+		[Fact]
+		public void AnwesenheitBuchenBehältPause()
+		{
+			Personal p = Mitarbeiter(709, "Pause");
+			Anwesenheit a = new Anwesenheit(p);
+			a.Datum = new FenvitoDate(new DateTime(2024, 3, 4));
+			a.UhrzeitVon = new DateTime(2024, 3, 4, 8, 0, 0);
+			a.UhrzeitBis = new DateTime(2024, 3, 4, 16, 30, 0);
+			a.Bemerkungen = "";
+			a.Pausenzeit = 30;
+			a.Save();
+			AnwesenheitListe liste = new AnwesenheitListe(p, 3, 2024);
+			liste.AnwesenheitenBuchen(3, 2024);
+			liste.Save();
+			Assert.Equal("30 1", Db.gettext("SELECT CONCAT_WS(' ', Pause, bGebucht) FROM anwesenheit WHERE AnwesenheitID=@id", new Parameter("id", a.AnwesenheitsID)));
 		}
 
 		/// <summary>J6: a sick note inside a holiday splits it into the days before and after.</summary>
@@ -1533,6 +1591,26 @@ namespace Fenvito.Tests
 				Assert.Equal(8f, Zeitkonto.Iststunden(p, new DateTime(2031, 3, 1), new DateTime(2031, 3, 31), false));
 				Assert.Equal(168m, Zeitkonto.Sollstunden(p, new DateTime(2031, 3, 1), new DateTime(2031, 3, 31)));
 			});
+		}
+
+		/// <summary>
+		/// J5/J8: a night shift from 22:30 to 06:00 on a past day is 7:30 long, less the shift's
+		/// half-hour break: 7:00.
+		/// </summary>
+		[Fact]
+		public void NachtschichtIststunden()
+		{
+			Personal p = SchichtMitarbeiter();
+			Db.nonquery("UPDATE SchichtModellHistorySet SET Eintrittsdatum='2025-01-01' WHERE SchichtModellSetID=@set", new Parameter("set", p.SchichtmodellsetID));
+			Db.nonquery("UPDATE personal SET dateEintritt='2025-01-01' WHERE PersID=@id", new Parameter("id", p.ID));
+			p = new Personal(p.ID);
+			Anwesenheit a = new Anwesenheit(p);
+			a.Datum = new FenvitoDate(new DateTime(2025, 3, 3));
+			a.UhrzeitVon = new DateTime(2025, 3, 3, 22, 30, 0);
+			a.UhrzeitBis = new DateTime(2025, 3, 3, 6, 0, 0);
+			a.Bemerkungen = "";
+			a.Save();
+			Deutsch(delegate { Assert.Equal(7f, Zeitkonto.Iststunden(p, new DateTime(2025, 3, 1), new DateTime(2025, 3, 31), false)); });
 		}
 
 		/// <summary>

@@ -85,7 +85,15 @@ namespace PersonalModul
                         temp = DateTime.DaysInMonth(DateVon.Date.Year, DateVon.Date.Month) - DateVon.Date.Day;
                         dazuMonat = DateVon.Date.Month + 1;
                         dauerMonat = DateBis.Date.Month - dazuMonat;
-                        temp = temp + DateBis.Date.Day;
+                        if (DateBis.Date.Day >= DateVon.Date.Day)
+                        {
+                            dauerMonat++;
+                            temp = DateBis.Date.Day - DateVon.Date.Day;
+                        }
+                        else
+                        {
+                            temp = temp + DateBis.Date.Day;
+                        }
                     }
                 }
                 else
@@ -179,14 +187,14 @@ namespace PersonalModul
                     if (!reader.Read())
                         throw new System.ApplicationException(Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
 
-                    Qualifikationsart       = (string)reader["aQualifikationsart"];
-                    Qualifikationstyp       = (string)reader["aQualifikationstyp"];
-                    Bezeichnung             = (string)reader["aBezeichnung"];
-                    Abschluss               = (string)reader["aAbschluss"];
+                    Qualifikationsart       = reader["aQualifikationsart"] as string;
+                    Qualifikationstyp       = reader["aQualifikationstyp"] as string;
+                    Bezeichnung             = reader["aBezeichnung"] as string;
+                    Abschluss               = reader["aAbschluss"] as string;
                     DateVon                 = reader.GetFenvitoDate("dateVon");
                     DateBis                 = reader.GetFenvitoDate("dateBis");
-                    Bewertung               = (string)reader["aBewertung"];
-                    Bemerkung               = (string)reader["aBemerkung"];
+                    Bewertung               = reader["aBewertung"] as string;
+                    Bemerkung               = reader["aBemerkung"] as string;
                 }
                 // A loaded record also reports IsNew and Modified as true until Save resets both.
                 this.isnew = true;
@@ -217,14 +225,14 @@ namespace PersonalModul
                     if (!reader.Read())
                         throw new System.ApplicationException(Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
 
-                    Qualifikationsart       = (string)reader["aQualifikationsart"];
-                    Qualifikationstyp       = (string)reader["aQualifikationstyp"];
-                    Bezeichnung             = (string)reader["aBezeichnung"];
-                    Abschluss               = (string)reader["aAbschluss"];
+                    Qualifikationsart       = reader["aQualifikationsart"] as string;
+                    Qualifikationstyp       = reader["aQualifikationstyp"] as string;
+                    Bezeichnung             = reader["aBezeichnung"] as string;
+                    Abschluss               = reader["aAbschluss"] as string;
                     DateVon                 = reader.GetFenvitoDate("dateVon");
                     DateBis                 = reader.GetFenvitoDate("dateBis");
-                    Bewertung               = (string)reader["aBewertung"];
-                    Bemerkung               = (string)reader["aBemerkung"];
+                    Bewertung               = reader["aBewertung"] as string;
+                    Bemerkung               = reader["aBemerkung"] as string;
                 }
                 this.isnew = true;
                 this.modified = true;
@@ -265,24 +273,32 @@ namespace PersonalModul
         public void InsertNew()
         {
             dbConn.BeginTransaction();
-            qualiID = dbConn.NextAvailableID("Qualifikation", "QualifikationID");
-            modified = true;
+            try
+            {
+                qualiID = dbConn.NextAvailableID("Qualifikation", "QualifikationID");
+                modified = true;
 
-            // Requires personal or leiharbeiter to be set. If personal is null, leiharbeiter is
-            // dereferenced.
-            if (personal != null)
-            {
-                dbConn.InsertValues("Qualifikation",
-                                    new Parameter("QualifikationID", qualiID),
-                                    new Parameter("PersID", personal.PersID));
+                // Requires personal or leiharbeiter to be set. If personal is null, leiharbeiter is
+                // dereferenced.
+                if (personal != null)
+                {
+                    dbConn.InsertValues("Qualifikation",
+                                        new Parameter("QualifikationID", qualiID),
+                                        new Parameter("PersID", personal.PersID));
+                }
+                else
+                {
+                    dbConn.InsertValues("Qualifikation",
+                                        new Parameter("QualifikationID", qualiID),
+                                        new Parameter("LeihArbID", leiharbeiter.LeihArbID));
+                }
+                this.isnew = true;
             }
-            else
+            catch
             {
-                dbConn.InsertValues("Qualifikation",
-                                    new Parameter("QualifikationID", qualiID),
-                                    new Parameter("LeihArbID", leiharbeiter.LeihArbID));
+                dbConn.Rollback();
+                throw;
             }
-            this.isnew = true;
             dbConn.Commit();
         }
 

@@ -349,10 +349,16 @@ namespace PersonalModul {
         public void InsertNew() {
             DB_Connection c = dbConn;
             c.BeginTransaction();
-            urlaubID = c.NextAvailableID("Urlaub", "UrlaubID");
+            try {
+                urlaubID = c.NextAvailableID("Urlaub", "UrlaubID");
 
-            c.InsertValues("Urlaub", new Parameter("UrlaubID", urlaubID), new Parameter("PersID", personal.PersID),
-                           new Parameter("AnschriftID", Anschrift.AnschriftID));
+                c.InsertValues("Urlaub", new Parameter("UrlaubID", urlaubID), new Parameter("PersID", personal.PersID),
+                               new Parameter("AnschriftID", Anschrift.AnschriftID));
+            }
+            catch {
+                c.Rollback();
+                throw;
+            }
 
             modified = true;
             isnew = true;
@@ -392,7 +398,7 @@ namespace PersonalModul {
                                 new Parameter("aTelefon", Telefon),
                                 new Parameter("aBemerkungen", Bemerkungen),
                                 new Parameter("bGebucht", gebucht),
-                                new Parameter("VertretungID", Vertretung)
+                                new Parameter("VertretungID", DB_Connection.IntToDB(Vertretung != null ? Vertretung.PersID : -1))
                 );
             isnew = false;
             modified = false;
@@ -575,7 +581,7 @@ namespace PersonalModul {
                     TageOhneUrlaub += urlaub.Urlaubslänge;
                 }
             }
-            return Gesamt - TageOhneUrlaub;
+            return GesamtFolgeJahr - TageOhneUrlaub;
         }
         #endregion
 

@@ -248,6 +248,7 @@ namespace PPS.Fertigungsaufträge
                 aktAuftrag.LeaveEditmode();
                 FenvitoEvents.Notification(ex.Message);
                 this.Close();
+                return;
             }
             FertigungsauftragLaden(true);
         }
@@ -700,8 +701,8 @@ namespace PPS.Fertigungsaufträge
         {
             ColumnHeader columnForUmrechnung = null;
             // When the menu was opened by keyboard, no mouse position is stored, so the current
-            // cursor position is used.
-            if (currentMousePosition.IsEmpty) currentMousePosition = Control.MousePosition;
+            // cursor position is used, converted to coordinates of the focused list.
+            if (currentMousePosition.IsEmpty) currentMousePosition = (lvMengen.Focused ? (Control)lvMengen : lvZeitenKosten).PointToClient(Control.MousePosition);
             FenvitoListView listview = null;
             // The quantities list is used only when it has focus; any other case converts the
             // times and costs list.
@@ -714,10 +715,11 @@ namespace PPS.Fertigungsaufträge
                 listview = lvZeitenKosten;
             }
             int columnIndex = listview.GetColumnHeaderIndexAt(currentMousePosition);
-            if (columnIndex < listview.Columns.Count)
+            if (columnIndex >= 0 && columnIndex < listview.Columns.Count)
             {
                 columnForUmrechnung = listview.Columns[columnIndex];
             }
+            if (columnForUmrechnung == null) return;
             foreach (ListViewItem item in listview.Items)
             {
                 FertigungsauftragPosition pos = ((FertigungsauftragPosition)item.Tag);

@@ -1425,14 +1425,7 @@ namespace Logistik.Fahrtenbücher
 						form.Close();
 						lvreise = null;
 						isReise = false;
-						gbAbfahrt.Visible = true;
-						gbRoute.Visible = true;
-						gbAnkunft.Visible = true;
-						cbRückfahrt.Visible = true;
-						tbBemerkungen.Visible = true;
-						cobNutzung.Visible = true;
-						laNutzung.Visible = true;
-						laInfo.Visible = true;
+						EinzelfahrtFelderZeigen(true);
 						ucsuchPanel.SucheBeginnen();
 						return true;
 					}
@@ -1446,6 +1439,19 @@ namespace Logistik.Fahrtenbücher
 				}
 			}
 			return false;
+		}
+
+		/// <summary>Shows or hides the single-trip fields, which journey mode hides.</summary>
+		private void EinzelfahrtFelderZeigen(bool sichtbar)
+		{
+			gbAbfahrt.Visible = sichtbar;
+			gbRoute.Visible = sichtbar;
+			gbAnkunft.Visible = sichtbar;
+			cbRückfahrt.Visible = sichtbar;
+			tbBemerkungen.Visible = sichtbar;
+			cobNutzung.Visible = sichtbar;
+			laNutzung.Visible = sichtbar;
+			laInfo.Visible = sichtbar;
 		}
 
 		/// <summary>
@@ -1471,14 +1477,7 @@ namespace Logistik.Fahrtenbücher
 				// list.
 				base.Verwerfen();
 				isReise = false;
-				gbAbfahrt.Visible = true;
-				gbRoute.Visible = true;
-				gbAnkunft.Visible = true;
-				cbRückfahrt.Visible = true;
-				tbBemerkungen.Visible = true;
-				cobNutzung.Visible = true;
-				laNutzung.Visible = true;
-				laInfo.Visible = true;
+				EinzelfahrtFelderZeigen(true);
 				lvreise = null;
 				rei = null;
 			}
@@ -1545,14 +1544,7 @@ namespace Logistik.Fahrtenbücher
 					this.isReise = true;
 
 					//Deaktiviere Fahrt eintragen
-					gbAbfahrt.Visible = false;
-					gbAnkunft.Visible = false;
-					gbRoute.Visible = false;
-					cbRückfahrt.Visible = false;
-					tbBemerkungen.Visible = false;
-					cobNutzung.Visible = false;
-					laNutzung.Visible = false;
-					laInfo.Visible = false;
+					EinzelfahrtFelderZeigen(false);
 				}
 			}
 			catch (ArgumentException aex)

@@ -115,11 +115,12 @@ namespace PPS.Planung.Arbeitsgänge
 						catch(Exception e)
 						{
 							// On an invalid number the previous step is shown again; bak may be
-							// null, so the list can end up holding one null entry before the
+							// null, in which case the list is left empty before the
 							// exception is rethrown.
 							arbeitsgang       = bak; //tatsächlichen anzeigen
 							arbeitsgänge.Clear();
-							arbeitsgänge.Add(bak);
+							if(bak != null)
+								arbeitsgänge.Add(bak);
 							Changed();
 							throw new FenvitoConstraintException(Sprachtools.Translate("Die übergebene Arbeitsgangnummer ist ungültig."), e);
 						}
@@ -182,10 +183,13 @@ namespace PPS.Planung.Arbeitsgänge
         af.ShowOnlyActivated(true);
 				if(af.ShowDialog() == DialogResult.OK)
 				{
+					noChange        = true;
 					Arbeitsgang = af.GewaehlterArbeitsgang();
-					// The list is replaced by the dialog's list, not copied; the Arbeitsgang
-					// setter above has already called Changed() with only one entry.
+					noChange        = false;
+					// The list is replaced by the dialog's list, not copied; Changed() is
+					// called once the full list is stored.
 					arbeitsgänge = af.GewaehlteArbeitsgänge;
+					Changed();
 					if(arbeitsgänge.Count > 1) 
 					{
 						// noChange suppresses Changed() while the combined text is built, so

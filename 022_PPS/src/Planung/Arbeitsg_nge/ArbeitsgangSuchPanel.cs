@@ -152,10 +152,13 @@ namespace PPS.Planung.Arbeitsgänge
 		#endregion
 
 		/// <summary>
-		/// Passing true protects all three status radio buttons; passing false releases them.
+		/// Passing true checks "nur freigeschaltete" and protects all three status radio buttons;
+		/// passing false releases them.
 		/// </summary>
 		public void ShowOnlyActivated(bool yes)
 		{
+			if (yes)
+				rbFreigeschaltet.Checked = true;
 			rbAlle.Protected = yes;
 			rbFreigeschaltet.Protected = yes;
 			rbGesperrt.Protected = yes;

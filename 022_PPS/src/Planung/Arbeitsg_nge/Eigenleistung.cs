@@ -533,6 +533,7 @@ namespace PPS.Planung.Arbeitsgänge
 				{
 					// The comparison runs against the list already held in the field. It does not
 					// go through the property, so nothing is reloaded here.
+					if (ressourcen != null)
 					foreach(EigenleistungRessourcen  el_r in ressourcen)
 					{
 						// Two entries count as the same resource when their RessourcenHeaderID
@@ -821,6 +822,10 @@ namespace PPS.Planung.Arbeitsgänge
 		/// </summary>
 		public bool ExistBaugruppenZuordnug(int technologieID)
 		{
+			if (baugruppen == null)
+			{
+				return false;
+			}
 			foreach(EigenleistungBaugruppe ebg in baugruppen) 
 			{
 				if(ebg.Baugruppe.Technologie.ID == technologieID)

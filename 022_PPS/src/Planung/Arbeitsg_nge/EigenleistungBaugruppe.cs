@@ -209,6 +209,7 @@ namespace PPS.Planung.Arbeitsgänge
                 Benutzerverwaltung.User.Current.Datenbankverbindung
                     .UpdateValues(tableName, "baugruppenZuOID = " + zuordnungID,
                     new Parameter("technologieID", baugruppe.Technologie.ID),
+                    new Parameter("eigenleistungID", eigenleistungID),
                     new WertParameter("fpMengeVar", mengeVar),
                     new EinheitParameter("fpMengeVarWE", mengeVar),
                     new WertParameter("fpMengeFix", mengeFix),

@@ -41,7 +41,7 @@ namespace PPS.Planung.Arbeitsgänge
 		/// Stored as a fraction 0..1, not percent. Workday starts at 1 (100 %); the other day types
 		/// start at 0, which means no gross time and a locked gross field.
 		/// </summary>
-		private decimal ratioWerktag= 100;
+		private decimal ratioWerktag= 1;
 
 		private decimal ratioSamstag;
 
@@ -256,7 +256,7 @@ namespace PPS.Planung.Arbeitsgänge
 			{
 				// If the unit is missing, the value is kept and the last known reference unit is
 				// used.
-				this.ucTSMasch.WertEinheit = new WertEinheit(this.ucWerktag.WertEinheit.Wert, this.einheit);
+				this.ucTSMasch.WertEinheit = new WertEinheit(this.ucTSMasch.WertEinheit.Wert, this.einheit);
 			}
 			if (this.cbTSMaschBruttoNetto.Checked)
 			{
@@ -268,6 +268,7 @@ namespace PPS.Planung.Arbeitsgänge
 				// are recomputed, so they are converted along with the rest.
 				if (this.einheit.ID != this.ucTSMasch.WertEinheit.AktEinheit.ID)
 				{
+					this.einheit = this.ucTSMasch.WertEinheit.AktEinheit;
 					ChangeUnit();
 					return;
 				}

@@ -516,9 +516,8 @@ namespace PPS.Planung.Arbeitsgänge
 						myValidating.Invoke(this, null);
 
                     // A changed machine time also shifts the labour time, so the labour value is
-                    // written back as well. e is null here, so the catch in ucTSLohn_Validating
-                    // would throw on e.Cancel if an error occurred.
-                    this.ucTSLohn_Validating(this, null);
+                    // written back as well. e is passed on, so an error there cancels this validation.
+                    this.ucTSLohn_Validating(this, e);
 				}
 			}
 			catch(Exception ex) 
@@ -728,7 +727,7 @@ namespace PPS.Planung.Arbeitsgänge
 
 		private void tbFaktorLohn_TextChanged(object sender, System.EventArgs e)
 		{
-			if(this.zeitObjekt == null || !editMode)
+			if(this.zeitObjekt == null || !editMode || loading)
 				return;
 
 			if(ucTSMasch.WertEinheit == null)
@@ -797,6 +796,7 @@ namespace PPS.Planung.Arbeitsgänge
                 this.zeitObjekt.TSmaschNettoRatioSamstag = tsDlg.RatioSamstag;
                 this.zeitObjekt.TSmaschNettoRatioWerktag = tsDlg.RatioWerktag;
             }
+            tsDlg.Dispose();
         }
 
         private void cbTSMaschNetto_CheckedChanged(object sender, EventArgs e)

@@ -109,7 +109,7 @@ namespace PPS.Planung.Arbeitsgänge
 			{
 				// Vorher Wert war nicht da, neuer Wert ist neu
 				this.newvalue=newvalue;
-				changed	 = true;
+				changed	 = (newvalue!=null);
 			}
 		}
 

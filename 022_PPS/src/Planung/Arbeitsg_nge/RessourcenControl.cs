@@ -133,11 +133,12 @@ namespace PPS.Planung.Arbeitsgänge
             // Keeps the programmatic selection from marking the control dirty.
             this.cobKostenHerkunft.FireDirtyOn = false;
             this.cobKostenHerkunft.SelectedItem = this.arbeitsgang.WerteAusStamm ? AgWerteAus.AusStamm : AgWerteAus.Fix;
+            this.cobKostenHerkunft.FireDirtyOn = true;
             
 
-            // Afterwards editMode is true regardless of any earlier EditMode setting. Protection
-            // of the tree and combo is left as it was.
-            editMode = true;
+            // Afterwards editMode follows the tree's protection, so an earlier EditMode setting is
+            // kept. Protection of the tree and combo is left as it was.
+            editMode = !tlvRessourcen.Protected;
             FillRessourcenView();
 
             // The short text is display-only in this control.
@@ -305,6 +306,7 @@ namespace PPS.Planung.Arbeitsgänge
                 EigenleistungRessourcen elr = new EigenleistungRessourcen(this.arbeitsgang, arbeitsgang.Eigenleistung.EigenleistungID);
                 AGRessourcenDialog dlg = new AGRessourcenDialog(elr, arbeitsgang, true);
                 res = dlg.ShowDialog();
+                dlg.Dispose();
                 FillRessourcenView();
             }
         }
@@ -327,6 +329,7 @@ namespace PPS.Planung.Arbeitsgänge
                 tlvRessourcen.CollapseAll();
                 AGRessourcenDialog dlg = new AGRessourcenDialog(elr, arbeitsgang, false);
                 DialogResult res = dlg.ShowDialog();
+                dlg.Dispose();
                 if (res == DialogResult.OK)
                 {
                     isModified = true;

@@ -152,13 +152,16 @@ namespace PPS.Planung.Kapazitätsplanung
 		/// </summary>
 		public void Draw(Graphics g)
 		{
-			g.DrawLine(new Pen(Color.Green,2),pfeilSource.Punkt1,pfeilSource.Punkt2);
-			g.DrawLine(new Pen(Color.Green,2),pfeilDown1.Punkt1,pfeilDown1.Punkt2);
-			g.DrawLine(new Pen(Color.Green,2),pfeilHorizontal.Punkt1,pfeilHorizontal.Punkt2);
-			g.DrawLine(new Pen(Color.Green,2),pfeilDown2.Punkt1,pfeilDown2.Punkt2);
-			g.DrawLine(new Pen(Color.Green,2),pfeilDestination.Punkt1,pfeilDestination.Punkt2);
-			g.DrawLine(new Pen(Color.Green,2),pfeilKopfOben.Punkt1,pfeilKopfOben.Punkt2);
-			g.DrawLine(new Pen(Color.Green,2),pfeilKopfUnten.Punkt1,pfeilKopfUnten.Punkt2);
+			using (Pen pen = new Pen(Color.Green,2))
+			{
+				g.DrawLine(pen,pfeilSource.Punkt1,pfeilSource.Punkt2);
+				g.DrawLine(pen,pfeilDown1.Punkt1,pfeilDown1.Punkt2);
+				g.DrawLine(pen,pfeilHorizontal.Punkt1,pfeilHorizontal.Punkt2);
+				g.DrawLine(pen,pfeilDown2.Punkt1,pfeilDown2.Punkt2);
+				g.DrawLine(pen,pfeilDestination.Punkt1,pfeilDestination.Punkt2);
+				g.DrawLine(pen,pfeilKopfOben.Punkt1,pfeilKopfOben.Punkt2);
+				g.DrawLine(pen,pfeilKopfUnten.Punkt1,pfeilKopfUnten.Punkt2);
+			}
 		}
 	}
 }

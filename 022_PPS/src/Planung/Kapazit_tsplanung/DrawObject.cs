@@ -91,10 +91,10 @@ namespace PPS.Planung.Kapazitätsplanung
 		/// </summary>
 		public void Draw(Graphics g, int x, int y)
 		{
-			g.FillRectangle(new SolidBrush(Color.Red),RZRect);
-			g.FillRectangle(new SolidBrush(Color.Blue),DZRect);
+			g.FillRectangle(Brushes.Red,RZRect);
+			g.FillRectangle(Brushes.Blue,DZRect);
 		    //draw boundingbox
-			g.DrawRectangle(new Pen(SystemColors.Highlight), this.boundingRect);
+			g.DrawRectangle(SystemPens.Highlight, this.boundingRect);
 		}
 
 		/// <summary>

@@ -346,7 +346,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				}
 			}
 
-			dauer = (int)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.ConvertTo(Einheiten.GetEinheitByID(12), true).Wert;
+			if(tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TA != null)
+				dauer = (int)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.ConvertTo(Einheiten.GetEinheitByID(12), true).Wert;
 
 			return ende;
 		}

@@ -61,7 +61,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 
             PPSEinrichtung einr = PPSEinrichtung.GetEinrichtung();
 
-            this.cbUA.Checked = einr.UnteraufträgeTerminieren;
+            this.cbUA.Checked = enableUAterm && einr.UnteraufträgeTerminieren;
             this.rbMatTermAus.Checked = einr.Materialplanungstyp == Materialplanungstyp.aus;
             this.rbMatTermVLZ.Checked = einr.Materialplanungstyp == Materialplanungstyp.vorlauf;
             this.rbMatTermBestellungen.Checked = einr.Materialplanungstyp == Materialplanungstyp.bestellungen;

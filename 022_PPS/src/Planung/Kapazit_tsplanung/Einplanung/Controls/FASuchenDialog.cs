@@ -222,6 +222,14 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
         // The order ID in the tag is what the selection handlers read back into SelectedID.
         item.Tag = dt.GetInt32("auftragID");
 
+        // The offers list shows the customer as its last column, the other columns in the same order.
+        if (lv == this.lvPlanung)
+        {
+          ListViewItem.ListViewSubItem kunde = item.SubItems[this.chKunden.Index];
+          item.SubItems.RemoveAt(this.chKunden.Index);
+          item.SubItems.Add(kunde);
+        }
+
         lv.Items.Add(item);
         dt.Next();
       }

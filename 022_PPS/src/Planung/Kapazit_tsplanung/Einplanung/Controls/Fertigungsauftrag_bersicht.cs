@@ -49,12 +49,11 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 			get{return this.auftrag;}
 			set
 			{
-				this.auftrag = value;
-				
-				// The field is assigned before the check, so an order that was not simulated is
-				// still stored even though the setter throws.
-				if (this.auftrag != null && !this.auftrag.Simuliert)
+				// The check runs before the field is assigned, so an order that was not simulated
+				// is not stored.
+				if (value != null && !value.Simuliert)
 					throw new ApplicationException(Sprachtools.Translate("Der Auftrag wurde nicht terminiert oder den Arbeitsgängen wurden keine Zeiten zugeordnet."));
+				this.auftrag = value;
 			}
 
 		}
@@ -78,6 +77,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 			win.Invalidate();
 			win.Refresh();
 
+			try
+			{
 			this.anzeigeModus = anzeigeModus;
 			// Setting SelectedItem raises SelectedIndexChanged. The flag is toggled around it so
 			// that handler returns early instead of calling ÜbersichtLaden recursively.
@@ -89,17 +90,21 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 			this.LoadGraphics();
 			this.RessourcenSpalteFüllen();
 			this.BalkenFeldFüllen();
-
-			// The wait window only closes once bDenyClosing is cleared. An exception in the
-			// loading steps skips this and leaves the window open.
+			}
+			finally
+			{
+			// The wait window only closes once bDenyClosing is cleared. This runs in a finally
+			// block, so the window also closes when a loading step throws.
 			win.bDenyClosing = false;
 			win.Close();
+			}
 		}
 		private void ClearData()
 		{
 			this.ressourcenObjekte.Clear();
 			this.zeitObjekte.Clear();
 			this.balkenObjekte.Clear();
+			this.unterbrechungObjekte.Clear();
 		}
 		/// <summary>
 		/// befüllt den ressourcenSpaltePanel

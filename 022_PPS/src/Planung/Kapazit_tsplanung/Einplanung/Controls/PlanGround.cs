@@ -683,6 +683,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 						this.isDragMode = true;
 						break;
 					}
+					balkenObjekt = null;
 				}
 
 				if(this.isDragMode)
@@ -700,8 +701,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 			}
 			else if(e.Button == MouseButtons.Right)
 			{
-				// The loop is not left on a hit, so the bar kept as the menu target is the lowest
-				// hit bar in the list.
+				// The loop is left on the first hit, so the menu target is the topmost hit bar in
+				// the list.
 				for(int i = this.balkenObjekte.Count - 1; i >= 0; i--)
 				{
 					balkenObjekt = (PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte.BalkenObjekt)this.balkenObjekte[i];
@@ -714,7 +715,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 						this.cmRightClick.Show(this.panelDraw, new Point(e.X, e.Y));
 						resBelID = balkenObjekt.RessourcenBelegungsID;
 						auftragID = balkenObjekt.AuftragID;
+						break;
 					}
+					balkenObjekt = null;
 				}
 			}
 
@@ -744,6 +747,10 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 					this.balkenObjekt = null;
 					Benutzerverwaltung.User.Current.Datenbankverbindung.Commit();
 					this.LadenStarten();
+				}
+				else
+				{
+					Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
 				}
 			}
 			catch(Exception ex)
@@ -1022,13 +1029,14 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 			{
 				string msg;
 				// A start in the past either throws or shows a notification. After the
-				// notification, processing goes on.
+				// notification, processing stops.
 				if(start < Benutzerverwaltung.User.Current.Datenbankverbindung.GetDateTime())
 				{
 					msg = Fenvito.Globalization.Sprachtools.Translate("Man kann Arbeitsgänge nicht in die Vergangenheit verschieben!");
 					if(throwException)
 						throw new ApplicationException (msg);
 					FenvitoEvents.Notification(msg);
+					return false;
 				}
 
 				CollisionDetector cd = new CollisionDetector(rb, start, this.plantafel, zuordnung);
@@ -1187,8 +1195,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 				// exceeding the scrollbar maximum is swallowed.
 				try
 				{
+					this.hScrollBar.Value = offsetX + 30;
 					this.offsetX += 30;
-					this.hScrollBar.Value = offsetX;
 				}
 				catch{}
 			}
@@ -1216,7 +1224,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 			int pos = -1;
 			BalkenObjekt bObjekt = null;
 			ArrayList pushBack = new ArrayList();
-			Point myPoint = new Point(p.X + this.offsetX, p.Y);
+			Point myPoint = new Point(p.X + this.offsetX, p.Y + this.offsetY);
 			for(int i = this.balkenObjekte.Count - 1; i >= 0; i--)
 			{
 				BalkenObjekt b = (BalkenObjekt)this.balkenObjekte[i];

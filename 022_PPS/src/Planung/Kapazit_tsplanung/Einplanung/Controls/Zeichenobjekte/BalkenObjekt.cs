@@ -108,12 +108,12 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte
 
       if (rahmen == System.Drawing.Color.Black)
       {
-        blackPen =  new Pen(new SolidBrush(System.Drawing.Color.Black), 1f);
+        blackPen =  new Pen(System.Drawing.Color.Black, 1f);
         this.draggable = true;
       }
       else
       {
-        blackPen =  new Pen(new SolidBrush(rahmen), 1f);
+        blackPen =  new Pen(rahmen, 1f);
         this.draggable = false;
       }
 
@@ -147,7 +147,10 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte
 
       Rectangle drawRect = new Rectangle(rect.X - offsetX, rect.Y - offsetY, rect.Width, rect.Height);
 
-      g.FillRectangle(new SolidBrush(color), drawRect);
+      using (SolidBrush fill = new SolidBrush(color))
+      {
+        g.FillRectangle(fill, drawRect);
+      }
 
       g.DrawString(bezeichnung, font, sb, drawRect, sf);
 
@@ -157,15 +160,18 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte
       {
         g.DrawRectangle(redPen, drawRect);
 
-        g.FillRectangle(
-          new SolidBrush(redPen.Color), 
-          new Rectangle(drawRect.Location, new Size(drawRect.Width, 2))
-          );
+        using (SolidBrush redFill = new SolidBrush(redPen.Color))
+        {
+          g.FillRectangle(
+            redFill, 
+            new Rectangle(drawRect.Location, new Size(drawRect.Width, 2))
+            );
 
-        g.FillRectangle(
-          new SolidBrush(redPen.Color), 
-          new Rectangle(drawRect.Location.X, drawRect.Bottom - 1, drawRect.Width, 2)
-          );
+          g.FillRectangle(
+            redFill, 
+            new Rectangle(drawRect.Location.X, drawRect.Bottom - 1, drawRect.Width, 2)
+            );
+        }
       }
       else
       {

@@ -77,9 +77,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte {
 
 		public string Bezeichnung {
 			get {
-				// Taken from the resource on first read and cached, so Ressource must be set by
-				// then.
-				if (bezeichnung == null)
+				// Taken from the resource on first read and cached; stays null while no resource is
+				// set.
+				if (bezeichnung == null && iri != null)
 					bezeichnung = iri.Bezeichnung;
 
 				return bezeichnung;

@@ -59,11 +59,15 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte
 			// With a tooltip the box shows two lines in a smaller font so that both fit.
 			if(toolTip=="")
 			{
-				g.DrawString(bezeichnung, new Font("Arial",10), new SolidBrush(color), draw2, sf);
+				using(Font font = new Font("Arial",10))
+				using(SolidBrush brush = new SolidBrush(color))
+					g.DrawString(bezeichnung, font, brush, draw2, sf);
 			}
 			else
 			{
-				g.DrawString(bezeichnung + "\n" + toolTip, new Font("Arial",9), new SolidBrush(color), draw2, sf);
+				using(Font font = new Font("Arial",9))
+				using(SolidBrush brush = new SolidBrush(color))
+					g.DrawString(bezeichnung + "\n" + toolTip, font, brush, draw2, sf);
 			}
 		}
 	}

@@ -535,9 +535,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
             {
                 if (tausendColenSparChen > 0)
                 {
-                    // Days already contain all years because TimeSpan has no year part. Adding
-                    // them again counts each year twice.
-                    tage += tausendColenSparChen * 365;
+                    // Days already contain all years because TimeSpan has no year part, so the
+                    // full day count is kept.
+                    tage = span.Days;
                 }
             }
             else if (Einheiten.GetEinheitByID(PPSEinrichtung.GetEinrichtung().MaxZeitEinheit).ID == 13)
@@ -777,11 +777,11 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                 return false;
             }
             // Wochentag wurde nicht gefunden, also Ressource außer Arbeit
+            bool einModellAktuell = false;
             for(int i=0; i<skb.RessSchichtmodellZuordnung[0].sez.Length; i++)
             {
-                // Set only when the time model at index i applies to the given time. If any model
-                // does not apply, the method returns false right away instead of looking at the
-                // later models.
+                // Set only when the time model at index i applies to the given time. If a model
+                // does not apply, the later models are looked at.
                 bool railRoad = false;
                     
                 PPS.Planung.Technologien.Zeitplanung.Zeitmodell zm = skb.RessSchichtmodellZuordnung[0].sez[i].zm;
@@ -847,8 +847,16 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                 }
                 if(!railRoad)
                 {
-                    return false;
+                    continue;
                 }
+                einModellAktuell = true;
+            }
+
+            // No time model applies at that time, so the resource is off shift; the day before is
+            // not looked at.
+            if(!einModellAktuell)
+            {
+                return false;
             }
 
             // The recursive call only checks the previous day once, which stops an endless walk

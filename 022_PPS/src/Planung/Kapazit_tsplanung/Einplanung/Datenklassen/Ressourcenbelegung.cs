@@ -447,13 +447,14 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 
         public static ArrayList LoadRessourcenBelegungFürZeitraumVWT(ArrayList involvedRessourcen, DateTime von)
         {
+            if (involvedRessourcen.Count == 0)
+                return new ArrayList();
             string ressourcen = "";
             for (int i = 0; i < involvedRessourcen.Count; i++)
             {
                 int id = (int)involvedRessourcen[i];
                 ressourcen += id;
-                // A comma goes after every ID except the last, e.g. 5,7,9. An empty list gives "IN
-                // ()".
+                // A comma goes after every ID except the last, e.g. 5,7,9.
                 if ((involvedRessourcen.Count - i) != 1)
                 {
                     ressourcen += ",";
@@ -461,6 +462,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
             }
 
             User.Current.Datenbankverbindung.BeginTransaction();
+            try
+            {
             // The first query loads full bookings; the second only gives the order by dateBis
             // ascending. Both use the same filter, so every ID read back should be in the
             // hashtable, and the null check drops any that are not.
@@ -489,10 +492,18 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
             }
             User.Current.Datenbankverbindung.Commit();
             return returnList;
+            }
+            catch
+            {
+                User.Current.Datenbankverbindung.Rollback();
+                throw;
+            }
         }
 
         public static ArrayList LoadRessourcenBelegungFürZeitraumRWT(ArrayList involvedRessourcen, DateTime bis, bool auchVergangenheit)
         {
+            if (involvedRessourcen.Count == 0)
+                return new ArrayList();
             // Unless auchVergangenheit is set, bookings that started before the database server's
             // current time are left out.
             string abVon = auchVergangenheit ? "" : "AND rb.dateVon >=" + DbTools.DateTimeToDBValueApostr(User.Current.Datenbankverbindung.GetDateTime()) + " ";
@@ -508,7 +519,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
             }
 
             User.Current.Datenbankverbindung.BeginTransaction();
-
+            try
+            {
             ArrayList list = Ressourcenbelegung.LoadRessourcenbelegung("WHERE rb.dateVon <=" + DbTools.DateTimeToDBValueApostr(bis) + " " + abVon + "AND rb.ressourcenbelegungsid = rz.ressourcenbelegungsid ", "AND rz.RessourcenHeaderID IN (" + ressourcen + ")");
             ArrayList returnList = new ArrayList();
 
@@ -532,6 +544,12 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
             }
             User.Current.Datenbankverbindung.Commit();
             return returnList;
+            }
+            catch
+            {
+                User.Current.Datenbankverbindung.Rollback();
+                throw;
+            }
         }
         #endregion
 
@@ -737,8 +755,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
                 }
             }
             sql = "SELECT ressourcenheaderID FROM ressourcenzuordnung WHERE ressourcenbelegungsID = " + this.ressourcenbelegungID;
-            // The resource IDs are added to the existing list, so calling Load twice, as Reject
-            // does, can list IDs twice.
+            // The list is cleared first, so calling Load again, as Reject does, does not list IDs
+            // twice.
+            this.involvedRessourcen.Clear();
             FenvitoDataTable table = new FenvitoDataTable(this.dbConn, sql);
             while (table.EOF == false)
             {

@@ -405,7 +405,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 			// A start of MinValue stands for an entry that was not scheduled, so it is deleted
 			// instead of saved.
 			if (this.start == DateTime.MinValue)
-				this.Delete();
+				DeleteTerminierteAGbyFAP(this.fapID);
 			else
 				this.Save();
 			// oldTag ist nun neuer Stand, der alte Stand wurde in DB gespeichert

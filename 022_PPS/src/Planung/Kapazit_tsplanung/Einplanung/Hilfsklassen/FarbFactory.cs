@@ -8,15 +8,17 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
 {
     public class FarbFactory
     {
+        private static readonly Random farbZufall = new Random();
+
         public static Color CreateFarbe()
         {
-            Random zufall = new Random();
+            Random zufall = farbZufall;
             return Color.FromArgb(zufall.Next(0,255),zufall.Next(0,255),zufall.Next(0,255));
         }
 
         public static Color CreateHelleFarbe()
         {
-            Random zufall = new Random();
+            Random zufall = farbZufall;
             // Random.Next has an exclusive upper bound, so each channel falls in 96 to 254; the
             // floor of 96 keeps every channel away from dark values.
             return Color.FromArgb(zufall.Next(96, 255), zufall.Next(96, 255), zufall.Next(96, 255));

@@ -1470,7 +1470,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 						item.SubItems[chBis.Index].Text = fapos.Bis.ToString();
 						item.SubItems[chBis.Index].Tag = fapos.Bis;
 					}
-					else if (fapos.VonTermAG != new DateTime(0))
+					else if (fapos.BisTermAG != new DateTime(0))
 					{
 						item.SubItems[chBis.Index].Text = fapos.BisTermAG.ToString();
 						item.SubItems[chBis.Index].Tag = fapos.BisTermAG;
@@ -1520,12 +1520,18 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				else
 				{
 					ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("Lade Materialübersicht..."));
-					if (einplanAuftrag != null && aktAuftragID == einplanAuftrag.ID)
-						aktAuftrag = einplanAuftrag;
-					else
-						aktAuftrag = new Fertigungsauftrag(aktAuftragID);
-					MengenÜbersichtAnzeigen(false);
-					ProgressDialogAsync.DisposeProgressbar();
+					try
+					{
+						if (einplanAuftrag != null && aktAuftragID == einplanAuftrag.ID)
+							aktAuftrag = einplanAuftrag;
+						else
+							aktAuftrag = new Fertigungsauftrag(aktAuftragID);
+						MengenÜbersichtAnzeigen(false);
+					}
+					finally
+					{
+						ProgressDialogAsync.DisposeProgressbar();
+					}
 				}
 			}
 
@@ -1542,15 +1548,21 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				&& aktAuftrag != null)
 			{
 				if (progressbar) ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("Lade Materialübersicht..."));
-				if (rbStrukturstückliste.Checked)
-					ucMengen.FertigungsauftragAnzeigen(aktAuftrag, PPS.Enumerations.MengenAuswertArt.StrukturStückliste);
-				else if (rbMengenstückliste.Checked)
-					ucMengen.FertigungsauftragAnzeigen(aktAuftrag, PPS.Enumerations.MengenAuswertArt.MengenStückliste);
-				else if (rbLagerübersicht.Checked)
-					ucMengen.FertigungsauftragAnzeigen(aktAuftrag, PPS.Enumerations.MengenAuswertArt.LagerÜbersicht);
-				else if (rbLagerstrukturübersicht.Checked)
-					ucMengen.FertigungsauftragAnzeigen(aktAuftrag, PPS.Enumerations.MengenAuswertArt.LagerStrukturÜbersicht);
-				if (progressbar) ProgressDialogAsync.DisposeProgressbar();
+				try
+				{
+					if (rbStrukturstückliste.Checked)
+						ucMengen.FertigungsauftragAnzeigen(aktAuftrag, PPS.Enumerations.MengenAuswertArt.StrukturStückliste);
+					else if (rbMengenstückliste.Checked)
+						ucMengen.FertigungsauftragAnzeigen(aktAuftrag, PPS.Enumerations.MengenAuswertArt.MengenStückliste);
+					else if (rbLagerübersicht.Checked)
+						ucMengen.FertigungsauftragAnzeigen(aktAuftrag, PPS.Enumerations.MengenAuswertArt.LagerÜbersicht);
+					else if (rbLagerstrukturübersicht.Checked)
+						ucMengen.FertigungsauftragAnzeigen(aktAuftrag, PPS.Enumerations.MengenAuswertArt.LagerStrukturÜbersicht);
+				}
+				finally
+				{
+					if (progressbar) ProgressDialogAsync.DisposeProgressbar();
+				}
 			}
 
 			buGroßansicht.Enabled = !ucMengen.IsCleared;

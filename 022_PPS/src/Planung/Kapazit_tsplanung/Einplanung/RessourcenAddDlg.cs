@@ -72,10 +72,12 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				}
 				else if (res is Maschine)
 				{
+					this.ucRessource.Typ = StrukturTyp.Maschine;
 					cobTyp.SelectedIndex = 1;
 				}
 				else if (res is Werkzeug)
 				{
+					this.ucRessource.Typ = StrukturTyp.Werkzeug;
 					cobTyp.SelectedIndex = 2;
 				}
 				else

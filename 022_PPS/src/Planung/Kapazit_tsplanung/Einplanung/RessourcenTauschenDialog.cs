@@ -371,7 +371,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 
 			// IDs already in the list are passed to the picker; the last argument tells it whether
 			// the processing list or the setup list is being edited.
-			RessourcenAddDlg dlg = new RessourcenAddDlg( null, arbeitsgang, alIDs, lv == lvBearbeiten );
+			using( RessourcenAddDlg dlg = new RessourcenAddDlg( null, arbeitsgang, alIDs, lv == lvBearbeiten ) )
             if (dlg.ShowDialog() == DialogResult.OK)
                 if (dlg.Ressource != null)
 				    CreateNewListViewItem( lv, dlg );
@@ -388,7 +388,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				if( lvi.Tag != null ) alIDs.Add( (int)lvi.Tag );
 			}
 
-			RessourcenAddDlg dlg = new RessourcenAddDlg( null, arbeitsgang, alIDs, lv == lvBearbeiten );
+			using( RessourcenAddDlg dlg = new RessourcenAddDlg( null, arbeitsgang, alIDs, lv == lvBearbeiten ) )
 			if( dlg.ShowDialog() == DialogResult.OK && dlg.Ressource != null )
 			{
 				// The old row is removed only after the picker was confirmed, so cancelling leaves

@@ -134,7 +134,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
 
             // Only machine-pool picks are recorded for reuse; members picked from worker pools are
             // chosen again on every call.
-            if( elr.Ressource.StrukturTyp == StrukturTyp.MaschinenPool ) {
+            if( elr.Ressource.StrukturTyp == StrukturTyp.MaschinenPool && gefundenes_mitglied != null ) {
                 maschinen_aus_pools.Add( gefundenes_mitglied );
             }
             

@@ -357,15 +357,24 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
                     if (p.Typ == PositionsTyp.Arbeitsgang && p.KomponentenID == arbeitsgangID)
                     {
                         Arbeitsgänge.Eigenleistung el = p.TechPosition.Arbeitsgang.Eigenleistung;
+                        Zeitobjekt alt = el.Zeitobjekt;
                         el.Zeitobjekt = undo;
-                        el.Save();
+                        try
+                        {
+                            el.Save();
+                        }
+                        catch
+                        {
+                            el.Zeitobjekt = alt;
+                            throw;
+                        }
 
                         undoRedo = REDO;
                         return true;
                     }
                 }
             }
-            catch { }
+            catch { throw; }
             return false;
         }
 
@@ -383,15 +392,24 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
                     if (p.Typ == PositionsTyp.Arbeitsgang && p.KomponentenID == arbeitsgangID)
                     {
                         Arbeitsgänge.Eigenleistung el = p.TechPosition.Arbeitsgang.Eigenleistung;
+                        Zeitobjekt alt = el.Zeitobjekt;
                         el.Zeitobjekt = redo;
-                        el.Save();
+                        try
+                        {
+                            el.Save();
+                        }
+                        catch
+                        {
+                            el.Zeitobjekt = alt;
+                            throw;
+                        }
 
                         undoRedo = UNDO;
                         return true;
                     }
                 }
             }
-            catch { }
+            catch { throw; }
             return false;
         }
 

@@ -61,6 +61,7 @@ namespace PPS.Planung.Kapazitätsplanung
 			// The column width and view mode must be set first, because the axis labels and
 			// Convert both scale by them.
 			SpaltenbreiteBerechnen();
+			zeitobjekte.Clear();
 			ZeitobjekteErzeugen();
 			if(!reload)SpaltenobjekteErzeugen();
 			// Convert must run before PfeileErzeugen, since the arrows link the DrawObject that
@@ -144,9 +145,9 @@ namespace PPS.Planung.Kapazitätsplanung
 					zeitobjekte.Add(new Zeitobjekt(new Rectangle(new Point(i, 15), new Size(spaltenbreite, 19)), tempo.ToShortTimeString()));
 					if(i+spaltenbreite >= imageDrawSize.Width)
 					{
-						// Adds the date bar over the hours on the last column. By then tempo has
-						// moved on one day, so it steps back one day.
-						zeitobjekte.Add(new Zeitobjekt(new Rectangle(new Point(0, 0), new Size(imageDrawSize.Width, 15)), tempo.AddDays(-1).ToShortDateString()));
+						// Adds the date bar over the hours on the last column, dated by the
+						// single day the view starts on.
+						zeitobjekte.Add(new Zeitobjekt(new Rectangle(new Point(0, 0), new Size(imageDrawSize.Width, 15)), anzeigestart.ToShortDateString()));
 					}
 					tempo = tempo.AddHours(1); 
 				}
@@ -171,9 +172,12 @@ namespace PPS.Planung.Kapazitätsplanung
 					// i. Weeks follow the FirstFourDayWeek rule with Monday as the first day.
 					if(tempoWoche != cal.GetWeekOfYear(tempo, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday).ToString())
 					{	
-						if(tempoWoche != "") kwRect.Size = new Size(i-kwRect.X,15);
-						zeitRect = new Zeitobjekt(kwRect, "KW "+ tempoWoche, WochenEckdaten(tempo));
-						zeitobjekte.Add(zeitRect);
+						if(tempoWoche != "")
+						{
+							kwRect.Size = new Size(i-kwRect.X,15);
+							zeitRect = new Zeitobjekt(kwRect, "KW "+ tempoWoche, WochenEckdaten(tempo.AddDays(-1)));
+							zeitobjekte.Add(zeitRect);
+						}
 						tempoWoche = cal.GetWeekOfYear(tempo, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday).ToString();
 						kwRect.Location = new Point(i,0);
 					}

@@ -260,8 +260,9 @@ namespace PPS.Planung.Kapazitätsplanung
 
             sql = "SELECT TechPosID FROM GrobplanungAbhaengigePositionen WHERE PosID = " + posID;
             FenvitoDataTable dtBedingung = new FenvitoDataTable(dbConn, sql);
-            // Dependencies are appended, not replaced. A second Load on the same object, for
-            // example through Reject, adds the entries again.
+            // Dependencies are replaced, not appended. A second Load on the same object, for
+            // example through Reject, clears the list before reading the entries again.
+            bedingungspositionen.Clear();
             while (!dtBedingung.EOF)
             {
                 bedingungspositionen.Add(dtBedingung.GetInt32("TechPosID"));

@@ -434,7 +434,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 }
                 // In this case posVon is 0, or -1 after the step above. The loop removes the
                 // leading intervals that bereich covers.
-                var zuLösch = posBis - (posVon + 1);
+                var zuLösch = posBis;
                 for (var i = 0; i < zuLösch; ++i)
                 {
                     this.RemoveAt(0);
@@ -697,12 +697,13 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         }
                     }
 
-                    if (!amTagVorhanden)
-                    {
-                        // No time model applies on this day, so the whole day counts as
-                        // unavailable.
-                        zrc.Add(tagDesZeitraums, tagDesZeitraums.AddDays(1));
-                    }
+                }
+
+                if (!amTagVorhanden)
+                {
+                    // No time model applies on this day, so the whole day counts as
+                    // unavailable.
+                    zrc.Add(tagDesZeitraums, tagDesZeitraums.AddDays(1));
                 }
             }
 
@@ -787,6 +788,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                             gStart = sortiertN[ne].StartZeitUTC;
 
                         }
+                        else if (gStart == sortiertN[ne].StartZeitUTC)
+                        {
+                            gAnzArbeiter = anzArbeiter;
+                        }
 
                         ne++;
                         continue;
@@ -809,6 +814,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         gAnzArbeiter = anzArbeiter;
                         gStart = sortiertE[ns].EndeZeitUTC;
                     }
+                    else if (gStart == sortiertE[ns].EndeZeitUTC)
+                    {
+                        gAnzArbeiter = anzArbeiter;
+                    }
                     ns++;
                     continue;
                 }
@@ -827,6 +836,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
                     gAnzArbeiter = anzArbeiter;
                     gStart = sortiertE[ns].EndeZeitUTC;
+                }
+                else if (gStart == sortiertE[ns].EndeZeitUTC)
+                {
+                    gAnzArbeiter = anzArbeiter;
                 }
                 ne++;
                 ns++;
@@ -896,7 +909,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
                 if (zmposAlt == zeitmodell.Count)
                 {
-                    bis = plan[planPosAlt].von;
+                    bis = plan[planPosAlt].bis;
                 }
                 else if (planPosAlt == plan.Count)
                 {

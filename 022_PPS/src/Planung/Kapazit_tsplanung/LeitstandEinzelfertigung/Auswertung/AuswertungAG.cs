@@ -72,8 +72,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
 		public void AddLefZuordnung(Datenklassen.LefZuordnung.LEFzuordnung lefz)
 		{
 			lefzList.Add(lefz);
-			// The flag reflects the most recently added assignment only.
-			Abgeschlossen = lefz.ZeiterfassungAbgeschlossen;
+			// The flag stays set only while every added assignment is closed.
+			Abgeschlossen &= lefz.ZeiterfassungAbgeschlossen;
 			// Start and end are reduced to the first day of their local month, e.g. 17 March
 			// becomes 1 March.
 			DateTime dateTime = lefz.StartZeitUTC.ToLocalTime().Date;

@@ -78,6 +78,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			}
 
 			fullDraw = true;
+			if (graphicsÜbersicht != null) graphicsÜbersicht.Dispose();
+			if (graphicsZeiten != null) graphicsZeiten.Dispose();
+			if (graphicsDraw != null) graphicsDraw.Dispose();
+			if (imageÜbersicht != null) imageÜbersicht.Dispose();
+			if (imageZeiten != null) imageZeiten.Dispose();
+			if (imageDraw != null) imageDraw.Dispose();
 			imageÜbersicht = new Bitmap(panelRessourcen.Width, panelRessourcen.Height);
 			imageZeiten = new Bitmap(panelZeit.Width, panelZeit.Height);
 			imageDraw = new Bitmap(panelDraw.Width, panelDraw.Height);
@@ -98,7 +104,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			}
 			if (parentWindowFocused && graphicsZeiten != null)
 			{
-				graphicsZeiten.FillRectangle(new SolidBrush(Color.White), 0, 0, imageZeiten.Width, imageZeiten.Height);
+				graphicsZeiten.FillRectangle(Brushes.White, 0, 0, imageZeiten.Width, imageZeiten.Height);
 			}
 		}
 
@@ -110,7 +116,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			}
 			if (parentWindowFocused && graphicsDraw != null)
 			{
-				graphicsDraw.FillRectangle(new SolidBrush(Color.White), 0, 0, imageDraw.Width, imageDraw.Height);
+				graphicsDraw.FillRectangle(Brushes.White, 0, 0, imageDraw.Width, imageDraw.Height);
 			}
 		}
 
@@ -122,7 +128,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			}
 			if (parentWindowFocused && graphicsÜbersicht != null)
 			{
-				graphicsÜbersicht.FillRectangle(new SolidBrush(Color.White), 0, 0, imageÜbersicht.Width, imageÜbersicht.Height);
+				graphicsÜbersicht.FillRectangle(Brushes.White, 0, 0, imageÜbersicht.Width, imageÜbersicht.Height);
 			}
 		}
 

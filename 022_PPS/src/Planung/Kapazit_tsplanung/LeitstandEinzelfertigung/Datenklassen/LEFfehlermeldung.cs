@@ -51,6 +51,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 				catch
 				{
 					User.Current.Datenbankverbindung.Rollback();
+					throw;
 				}
 			}
 		}
@@ -207,20 +208,25 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 			// Without any key there is no row to write, so nothing is saved.
 			if (belegPosID == 0 && agFapID == 0) return;
 
-			// Rows are removed by each nonzero key separately. A row matching either ID goes, even
-			// if it belonged to another pairing.
-			if (agFapID != 0) User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFfehler WHERE FAPagID=" + agFapID);
-			if (belegPosID != 0) User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFfehler WHERE BestellungArtikelPositionID=" + belegPosID);
-
+			User.Current.Datenbankverbindung.BeginTransaction();
 			try
 			{
+				// Rows are removed by each nonzero key separately. A row matching either ID goes, even
+				// if it belonged to another pairing.
+				if (agFapID != 0) User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFfehler WHERE FAPagID=" + agFapID);
+				if (belegPosID != 0) User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFfehler WHERE BestellungArtikelPositionID=" + belegPosID);
 				// When no bit is set, no row is written. The absence of a row means everything is
 				// shown.
 				if (optionen != 0)
 					User.Current.Datenbankverbindung.nonquery("INSERT INTO LEFfehler (FAPagID,BestellungArtikelPositionID,optionen) VALUES ("
 						+ (agFapID == 0 ? "NULL" : agFapID.ToString()) + "," + (belegPosID == 0 ? "NULL" : belegPosID.ToString()) + "," + optionen + ")");
+				User.Current.Datenbankverbindung.Commit();
 			}
-			catch { }
+			catch
+			{
+				User.Current.Datenbankverbindung.Rollback();
+				throw;
+			}
 		}
 	}
 }

@@ -400,7 +400,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
       }
       else
       {
-        gDraw.FillRectangle(drawPen.Brush, left, top, right - left, bottom - top);
+        using (Brush brush = drawPen.Brush)
+          gDraw.FillRectangle(brush, left, top, right - left, bottom - top);
       }
     }
 

@@ -25,7 +25,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     try {
                         new LEFmaschine(reader.GetInt32("maschinenid"), reader.GetInt32("ressourcenheaderid"),
                             reader.GetString("abezeichnung"), reader.GetString("anummer"), reader.GetInt16("barchiv") == 1);
-                    } catch { }
+                    } catch { throw; }
                 }
             }
         }

@@ -240,7 +240,6 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
             if (summierterEintrag)
                 return;
 
-            isNew = false;
             // Normalise to the first of the month, the key used by the delete and insert
             // statements.
             monat = new DateTime(monat.Year, monat.Month, 1);
@@ -250,17 +249,19 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
             {
                 // Delete and insert run in one transaction, so there is at most one row per
                 // machine and month. On failure the transaction is rolled back, and the exception
-                // is not passed on.
+                // is passed on.
                 User.Current.Datenbankverbindung.nonquery("DELETE FROM lefmaschinenmonat WHERE lefmaschineid=" + lefMaschineID + " AND dateMonat=" + DbTools.DateToDBValue(monat));
                 User.Current.Datenbankverbindung.nonquery("INSERT INTO lefmaschinenmonat (lefmaschineid,dateMonat,fpSollkosten,fpSollzeit,fpSollzeitWE) VALUES ("
                     + lefMaschineID + "," + DbTools.DateToDBValue(monat) + ",'"
                     + SollKostenGesamt.ToString(System.Globalization.CultureInfo.InvariantCulture) + "','" + SollZeit.Wert.ToString(System.Globalization.CultureInfo.InvariantCulture) + "',"
                     + SollZeit.AktEinheit.ID + ")");
                 User.Current.Datenbankverbindung.Commit();
+                isNew = false;
             }
             catch
             {
                 User.Current.Datenbankverbindung.Rollback();
+                throw;
             }
 
         }

@@ -141,7 +141,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
         public static List<LEFnettoIstZeit> LadeEinträgeSortiert(int agFapID, int lefMaschID)
         {
             return Load("SELECT z.*, m.lefmaschineid FROM lefistnettozeiten z "
-                + " JOIN lefmaschine m ON m.maschineid = z.maschineid AND z.maschineid=" + lefMaschID
+                + " JOIN lefmaschine m ON m.maschineid = z.maschineid AND m.lefmaschineid=" + lefMaschID
                 + " WHERE z.fapAgID=" + agFapID
                 + " ORDER BY z.dateMonat");
         }
@@ -153,7 +153,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
         public static List<LEFnettoIstZeit> LadeEinträgeSortiertNachFapID(DateTime monat, int lefMaschID)
         {
             return Load("SELECT z.*, m.lefmaschineid FROM lefistnettozeiten z "
-                + " JOIN lefmaschine m ON m.maschineid = z.maschineid AND z.maschineid=" + lefMaschID
+                + " JOIN lefmaschine m ON m.maschineid = z.maschineid AND m.lefmaschineid=" + lefMaschID
                 + " AND dateMonat= " + DbTools.DateToDBValue(monat.Date.AddDays(1 - monat.Date.Day)) 
                 + " ORDER BY z.fapAgID");
         }

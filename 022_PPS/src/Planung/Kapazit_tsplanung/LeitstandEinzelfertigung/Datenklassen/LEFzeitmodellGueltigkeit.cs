@@ -197,6 +197,11 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 					return false;
 				}
 			}
+			// A range enclosing the new one on both sides is split into a part before and a part after it.
+			User.Current.Datenbankverbindung.nonquery("INSERT INTO LEFzeitmodellGueltigkeit (aLEFzeitmodellBezeichnung, dateVon, dateBis) SELECT aLEFzeitmodellBezeichnung, @nachBis, dateBis FROM LEFzeitmodellGueltigkeit WHERE dateVon< @von AND dateBis> @bis",
+				new Parameter("nachBis", bis.AddDays(1).Date), new Parameter("von", von.Date), new Parameter("bis", bis.Date));
+			User.Current.Datenbankverbindung.nonquery("UPDATE LEFzeitmodellGueltigkeit SET dateBis = @vorVon WHERE dateVon< @von AND dateBis> @bis",
+				new Parameter("vorVon", von.AddDays(-1).Date), new Parameter("von", von.Date), new Parameter("bis", bis.Date));
 			// Alles im Zeitraum löschen
 			User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFzeitmodellGueltigkeit WHERE dateVon>= " + DbTools.DateToDBValue(von) + " AND dateBis<= " + DbTools.DateToDBValue(bis));
 			// Falls vorhanden: Wenn nur Schnittfehler, dann ändern
@@ -242,13 +247,14 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 			using (DataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx(sql))
 			{
 				LEFZeitmodellID = id;
-				Add(ArbeitskraftVerfügbarkeit.Create(Datum, Datum.AddDays(1), 0, Typ));
 				Typ = LEFzeitmodellTyp.EINZELTAG;
 				bool found = false;
 				while (reader.Read())
 				{
-					found = true;
 					Datum = reader.GetDateTime("dateTag");
+					if (!found)
+						Add(ArbeitskraftVerfügbarkeit.Create(Datum, Datum.AddDays(1), 0, Typ));
+					found = true;
 					Add(reader.GetInt32("anfangMinute"), reader.GetInt32("endeMinute"), reader.GetInt32("anzahl"));
 				}
 				// A missing single-date record is reported by an exception rather than an empty

@@ -968,7 +968,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
         /// <summary>
         /// Gives the minutes of this local day that overlap both the block and [vonUTC, bisUTC), or
         /// 0 if there is no overlap. The start is the latest of day start, block start and vonUTC;
-        /// the end is the earlier of the next local midnight and bisUTC.
+        /// the end is the earliest of the next local midnight, block end and bisUTC.
         /// </summary>
         public double BruttoÜberschneidung(DateTime vonUTC, DateTime bisUTC)
         {
@@ -992,6 +992,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
             }
 
             DateTime ende = this.DatumLokal.AddDays(1).ToUniversalTime();
+            if (ende > this.LefZuordnung.EndeZeitUTC)
+            {
+                ende = this.LefZuordnung.EndeZeitUTC;
+            }
             if (ende > bisUTC)
             {
                 ende = bisUTC;

@@ -281,6 +281,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 									}
 									catch
 									{
+										zählen = true;
 									}
 								}
 								else
@@ -388,7 +389,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 									// Messages are keyed by the positive work-step ID, or by the
 									// negated document position ID, so the two ID ranges cannot
 									// collide.
-									if (meldungsListe != null && tmpzu.fapAgID != 0 && !lr.IsDBNull("optionen"))
+									if (meldungsListe != null && (tmpzu.fapAgID != 0 || tmpzu.belegPosID > 0) && !lr.IsDBNull("optionen"))
 									{
 										if (tmpzu.fapAgID > 0)
 										{
@@ -579,7 +580,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 			}
 			if (myor == true)
 			{
-				using (var lr = User.Current.Datenbankverbindung.getResultReaderEx(s1 + ")"))
+				using (var lr = User.Current.Datenbankverbindung.getResultReaderEx(s1 + @") ORDER BY dateDatum"))
 					while (lr.Read())
 					{
 						pLEF = tmp[lr.GetInt32("LEFzuordnungID")];

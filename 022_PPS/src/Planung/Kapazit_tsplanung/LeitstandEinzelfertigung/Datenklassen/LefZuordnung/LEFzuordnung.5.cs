@@ -68,7 +68,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                 for (int i = bodenliste.Count - 1; i >= 0; i--)
                 {
                     // abgeschnittene Version außerhalb anlegen
-                    if (trennen && bodenliste[i].startZeitUTC < vonUTC)
+                    if (trennen && bodenliste[i].startZeitUTC < vonUTC && !(keineAngebote && bodenliste[i].faID == 0))
                     {
                         // With trennen, an entry that starts before the window is split at the
                         // window start; the added part is also shifted below, so the piece before
@@ -133,11 +133,15 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                             passendesIndexInButtom++;
                         }
                     }
-                    // Successors that start after every queued entry are appended; these are not
-                    // checked against schonEingereiht.
+                    // Successors that start after every queued entry are appended unless already
+                    // queued.
                     for (int k = passendesIndexInButtom; k < bodenliste.Count; k++)
                     {
-                        verarbeiten.Add(bodenliste[k]);
+                        if (!schonEingereiht.ContainsKey(bodenliste[k].id))
+                        {
+                            verarbeiten.Add(bodenliste[k]);
+                            schonEingereiht.Add(bodenliste[k].id, bodenliste[k].id);
+                        }
                     }
                     bodenliste.Clear();
                 }
@@ -169,7 +173,11 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                     }
                     for (int k = passendesIndexInButtom; k < bodenliste.Count; k++)
                     {
-                        verarbeiten.Add(bodenliste[k]);
+                        if (!schonEingereiht.ContainsKey(bodenliste[k].id))
+                        {
+                            verarbeiten.Add(bodenliste[k]);
+                            schonEingereiht.Add(bodenliste[k].id, bodenliste[k].id);
+                        }
                     }
                 }
 

@@ -401,7 +401,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                 {
                     this.startZeitUTC = LeitstandEF.MINDATE;
                 }
-                this.endeZeitUTC = startZeitUTC.AddMinutes( nettoMinuten );
+                this.endeZeitUTC = this.startZeitUTC.AddMinutes( nettoMinuten );
                 return;
             }
             nettoMinuten = Math.Max( 1, Math.Min( ZweiJahreInMinuten, this.nettoMinuten ) );
@@ -546,7 +546,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                 {
                     this.endeZeitUTC = LeitstandEF.MINDATE.AddMinutes(nettoMinuten);
                 }
-                this.startZeitUTC = endeZeitUTC.AddMinutes( -nettoMinuten );
+                this.startZeitUTC = this.endeZeitUTC.AddMinutes( -nettoMinuten );
                 return;
             }
             this.endeZeitUTC = endeZeitUTC;

@@ -652,6 +652,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 					nutzerEinstellungen.Feiertage = Betriebskalender.Betriebskalender.Betriebskalendar.FeiertageList(fVon, fBis, Benutzerverwaltung.User.Current.Mandant.DefaultBundID);
 					nutzerEinstellungen.FeiertageVonLokal = fVon;
 					nutzerEinstellungen.FeiertageBisLokal = fBis;
+					feiertage = nutzerEinstellungen.Feiertage;
 				}
 				nutzerEinstellungen.Feiertage.Sort(new DateTimeComparer(false));
 			}

@@ -486,11 +486,11 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 try
                 {
                     // ArbeitsgangID 0 means none has been chosen. The constructor call is in a try
-                    // block so a step that can no longer be loaded leaves the picker as it was
+                    // block so a step that can no longer be loaded clears the picker
                     // instead of aborting the load.
                     ucArbeitsgang.Arbeitsgang = (anzu.ArbeitsgangID == 0) ? null : new PPS.Planung.Arbeitsgänge.Arbeitsgang(anzu.ArbeitsgangID);
                 }
-                catch { }
+                catch { ucArbeitsgang.Arbeitsgang = null; }
                 if (anzu.Eigenleistung)
                     rbEigenleistung.Checked = true;
                 else

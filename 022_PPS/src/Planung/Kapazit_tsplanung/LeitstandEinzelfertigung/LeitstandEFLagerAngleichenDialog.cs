@@ -247,12 +247,13 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                                     löschListe.Add((LEFzuordnung)insertList[i].Tag);
                                 
                                 // After RemoveAt(i) every later index shifts down by one.
-                                // Decrementing i re-examines the row that moved into slot i, and j
-                                // is corrected so the inner loop does not skip a row.
+                                // Decrementing i re-examines the row that moved into slot i, and
+                                // the inner loop ends because row i no longer exists.
                                 insertList.RemoveAt(i);
                                 i--;
                                 if (j >= i)
                                     j--;
+                                break;
                             }
                         }
                         else if ((DateTime)insertList[i].SubItems[chZeitraumVon.Index].Tag >= (DateTime)insertList[j].SubItems[chZeitraumVon.Index].Tag && (DateTime)insertList[i].SubItems[chZeitraumBis.Index].Tag <= (DateTime)insertList[j].SubItems[chZeitraumBis.Index].Tag)
@@ -264,6 +265,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                             i--;
                             if (j >= i)
                                 j--;
+                            break;
                         }
                         else if ((DateTime)insertList[i].SubItems[chZeitraumVon.Index].Tag <= (DateTime)insertList[j].SubItems[chZeitraumVon.Index].Tag && (DateTime)insertList[i].SubItems[chZeitraumBis.Index].Tag >= (DateTime)insertList[j].SubItems[chZeitraumBis.Index].Tag)
                         {
@@ -496,7 +498,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             if (this.DialogResult == DialogResult.OK)
             {
                 // Deletes and saves share one transaction. Any exception rolls everything back,
-                // and the exception is swallowed while the dialog still closes.
+                // the error is shown and the dialog stays open.
                 User.Current.Datenbankverbindung.BeginTransaction();
 
                 try
@@ -546,9 +548,11 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     }
                     User.Current.Datenbankverbindung.Commit();
                 }
-                catch
+                catch (Exception ex)
                 {
                     User.Current.Datenbankverbindung.Rollback();
+                    MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    e.Cancel = true;
                 }
             }
             else

@@ -234,11 +234,15 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
             lvi.SubItems[chSichtbarkeit.Index].Text = sichtbarkeit;
             lvi.SubItems[chBeschreibung.Index].Text = lefm.Beschreibung;
-            // The colour is only ever set to gray here and never reset, so a list item reused for
-            // a machine that has become active again keeps its gray text.
+            // Archived machines are shown in gray. Otherwise the colour is reset to the default, so
+            // a list item reused for a machine that has become active again loses its gray text.
             if (lefm.Archiv)
             {
                 lvi.ForeColor = System.Drawing.Color.Gray;
+            }
+            else
+            {
+                lvi.ForeColor = System.Drawing.Color.Empty;
             }
             
         }
@@ -274,6 +278,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             if (lefa.Archiv)
             {
                 lvi.ForeColor = System.Drawing.Color.Gray;
+            }
+            else
+            {
+                lvi.ForeColor = System.Drawing.Color.Empty;
             }
         }
 

@@ -35,8 +35,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         LEFmaschine m = (LEFmaschine)item.Tag;
                         m.Save();
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message, Fenvito.Globalization.Sprachtools.Translate("Maschinen verarbeiten"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
                 #endregion
@@ -51,8 +52,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         LEFarbeitskraft a = (LEFarbeitskraft)item.Tag;
                         a.Save();
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message, Fenvito.Globalization.Sprachtools.Translate("Mitarbeiter verarbeiten"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
                 #endregion

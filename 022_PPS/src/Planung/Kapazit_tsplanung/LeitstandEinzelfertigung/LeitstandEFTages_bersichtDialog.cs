@@ -473,12 +473,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             // 
             // chZRvon
             // 
-            this.chZRvon.Text = "Arbeitsgang-Nr.";
+            this.chZRvon.Text = "von";
             this.chZRvon.Width = 113;
             // 
             // chZRbis
             // 
-            this.chZRbis.Text = "Hinweis";
+            this.chZRbis.Text = "bis";
             this.chZRbis.Width = 200;
             // 
             // chZRDauerBrutto

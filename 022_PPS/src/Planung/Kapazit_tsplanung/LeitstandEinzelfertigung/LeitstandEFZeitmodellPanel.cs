@@ -75,7 +75,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         {
             get
             {
-                return (lvEinzeltag.SelectedItems.Count > 0 && lvEinzeltag.SelectedItems[0].Tag != null && !lvEinzeltag.NeuItem.Selected);
+                return (!Protected && lvEinzeltag.SelectedItems.Count > 0 && lvEinzeltag.SelectedItems[0].Tag != null && !lvEinzeltag.NeuItem.Selected);
             }
         }
 
@@ -286,7 +286,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         #region Methoden
         public void Löschen()
         {
-            lvEinzeltag_ItemLöschen(null, null);
+            if (!Protected)
+                lvEinzeltag_ItemLöschen(null, null);
         }
 
         public void Neu()

@@ -898,11 +898,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 tbFaText = aktAuftrag.VolleNummer;
                 FillLvLefZuordnungen(LefZuordnung.LEFfertigungsauftragInfo.GetInfo(aktAuftrag.ID, this, true, userSettings));
             }
-            catch
+            catch (Exception ex)
             {
                 aktAuftrag = null;
                 tbFaEingabe.Text = "";
                 tbFaText = "";
+                MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion tbFaEingabe_Leave

@@ -328,7 +328,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 // Splits the space left over after the fixed 160-pixel part of gbStatus: two
                 // fifths go to gbMaschinen and the rest to gbFA, which is placed just below it.
                 // For example, a height of 410 gives anteil 50, machines 100, gbFA 152 at Y 254.
-                if (gbStatus.ClientSize.Height > 103)
+                if (gbStatus.ClientSize.Height > 159)
                 {
                     int anteil = (gbStatus.ClientSize.Height - 160) / 5;
                     gbMaschinen.Height = anteil * 2;

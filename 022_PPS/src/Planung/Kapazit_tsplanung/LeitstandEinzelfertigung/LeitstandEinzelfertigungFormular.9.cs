@@ -83,9 +83,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 }
                 // The start and end cells are overwritten only for a set time; otherwise the
                 // previous cell text stays.
-                if (lefz.StartZeitUTC.ToLocalTime() > DateTime.MinValue)
+                if (lefz.StartZeitUTC > DateTime.MinValue)
                     lvi.SubItems[chLEFstart.Index].Text = lefz.StartZeitUTC.ToLocalTime().ToString();
-                if (lefz.EndeZeitUTC.ToLocalTime() > DateTime.MinValue)
+                if (lefz.EndeZeitUTC > DateTime.MinValue)
                     lvi.SubItems[chLEFende.Index].Text = lefz.EndeZeitUTC.ToLocalTime().ToString();
                 if (lefz.BruttoMinutenBestimmbar && lefz.BruttoMinuten >= 0)
                 {
@@ -220,6 +220,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                             {
                                 EventLogWindow throwError = new EventLogWindow(error, Sprachtools.Translate("{0} einplanen", BelegeModul.BelegeToolkit.BelegTypKurzzeichen(beleg.BelegTyp) + beleg.BelegNummer));
                                 throwError.ShowDialog(this);
+                                throwError.Dispose();
                             }
                             list.Sort(new LEFzuordnungComparer());
                             List<ListViewItem> liv = new List<ListViewItem>();
@@ -242,7 +243,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                                     if (lvZuordnungen.Items.Count > 0)
                                         nLvi.Font = boldFont;
                                 }                                
-                                catch { }
+                                catch (Exception ex)
+                                {
+                                    MessageBox.Show(ex.Message, Sprachtools.Translate("Angebot einplanen"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                }
                             }
                                 lvZuordnungen.Items.AddRange(liv.ToArray());
                                 tabControl.SelectedTab = tabZuordnungen;
@@ -391,6 +395,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                             throwError.ShowDialog(this);
                             throwError.Move -= RefreshPanel;
                             throwError.Resize -= RefreshPanel;
+                            throwError.Dispose();
                         }
                         list.Sort(new LEFzuordnungComparer());
                         List<ListViewItem> liv = new List<ListViewItem>();
@@ -412,7 +417,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                                 if (lvZuordnungen.Items.Count > 0)
                                     nLvi.Font = boldFont;
                             }                                
-                            catch { }
+                            catch (Exception ex)
+                            {
+                                MessageBox.Show(ex.Message, Sprachtools.Translate("{0} einplanen", itemForm.GewählterAuftrag.VolleNummer), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            }
                         }
                             lvZuordnungen.Items.AddRange(liv.ToArray());
                             tabControl.SelectedTab = tabZuordnungen;

@@ -1700,8 +1700,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     {
                         aktuellerDatensatz.LefZuordnung.TeilenUndSpeichern(dlg.Start.ToUniversalTime(), dlg.TeilenBei.ToUniversalTime(), dlg.Ende.ToUniversalTime());
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message, Sprachtools.Translate("Aufteilen"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     this.AllesNeuLadenUndZeichnen(false);
                     ParentForm.AktuelleZuordnung = aktuellerDatensatz.LefZuordnung;
@@ -1752,8 +1753,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 false, LEFdragMode.NORESIZE, 0, 0), null);
                 aktuellerDatensatz.ZeichenObjekt.AktualisiereLefZuordnung(aktuellerDatensatz.LefZuordnung);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Sprachtools.Translate("Zuordnungen verbinden"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             this.AllesNeuLadenUndZeichnen(false);
@@ -1798,8 +1800,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 false, LEFdragMode.NORESIZE, 0, 0), null);
                 aktuellerDatensatz.ZeichenObjekt.AktualisiereLefZuordnung(aktuellerDatensatz.LefZuordnung);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Sprachtools.Translate("Zuordnungen verbinden"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             this.AllesNeuLadenUndZeichnen(false);
@@ -1826,12 +1829,19 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             {
                 dlg = new LeitstandEFMaschAuslastungDialog(monat, null, listeZeichenobjekte.GetLefMaschinenIDs());
             }
-            dlg.Move += new EventHandler(RefreshPanel);
-            if ((dlg != null) && (dlg.ShowDialog(ParentForm) == DialogResult.OK))
+            try
             {
-                this.AllesNeuLadenUndZeichnen(false);
+                dlg.Move += new EventHandler(RefreshPanel);
+                if ((dlg != null) && (dlg.ShowDialog(ParentForm) == DialogResult.OK))
+                {
+                    this.AllesNeuLadenUndZeichnen(false);
+                }
+                dlg.Move -= new EventHandler(RefreshPanel);
             }
-            dlg.Move -= new EventHandler(RefreshPanel);
+            finally
+            {
+                dlg.Dispose();
+            }
         }
 
         private void miZeiterfassung_Click(object sender, EventArgs e)
@@ -2083,8 +2093,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     ZeitleisteZeichnen(this.AnzeigeModus);
                     this.Refresh();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message, Sprachtools.Translate("Ausblenden"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             ClearPfeile();
@@ -2181,7 +2192,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 return false;
             }
 
-            DateTime gotozeit = AnzeigeVonUTC.ToLocalTime();
+            DateTime gotozeit = lefz.StartZeitUTC.ToLocalTime();
             if (gotozeit < anzeigeVonLokal)
             {
                 gotozeit = anzeigeVonLokal;

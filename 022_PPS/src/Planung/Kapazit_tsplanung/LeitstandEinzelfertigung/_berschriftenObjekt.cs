@@ -134,8 +134,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             int y = locationY - offsetY;
 
             // The heading is drawn only if part of it lies vertically inside the pane. A hidden
-            // heading has height 0 and is skipped once it is above the top edge.
-            if (y > heightDrawPane || y + height < 0)
+            // heading is always skipped.
+            if (!visible || y > heightDrawPane || y + height < 0)
                 return;
             
             Rectangle rectUeberschrift = new Rectangle(x, y, widthDrawPane, height);

@@ -262,7 +262,7 @@ namespace PPS.Planung.Kapazitätsplanung
 							);
 
 						ArrayList aufgelösteBEZBedienerRessourcen = RessourcenAuflöser.RessourcenAuflösen(alleBEZBedienerRessourcen,
-							gpp.Start, minutenBedienerZeit, Planungstyp.rückwärts, false);
+							gpp.Start, minutenBedienerZeit, Planungstyp.vorwärts, false);
 						if (aufgelösteBEZBedienerRessourcen.Count == 0)
 						{
 							throw new ApplicationException("Dem Arbeitsgang {0} wurden keine Ressourcen zum Durchlaufen zugewiesen! Die Planung wird abgebrochen!".Translate(ag.Nummer));

@@ -311,7 +311,7 @@ namespace PPS.Planung.Kapazitätsplanung
 			{
 				z.Draw( graphicZeit , 0 , 0 );
 				//grau
-				graphicDraw.DrawLine( new Pen(new SolidBrush(Color.LightGray)),
+				graphicDraw.DrawLine( Pens.LightGray,
                     new Point( z.Rect.X , 0 ) , new Point( z.Rect.X ,  ((Spaltenobjekt)spaltenobjekte[spaltenobjekte.Count-1]).Rect.Bottom ) );
 			}
 
@@ -319,7 +319,7 @@ namespace PPS.Planung.Kapazitätsplanung
 			{
 				s.Draw( graphicSpalte , 0 , 0 );
 				//grau
-				graphicDraw.DrawLine( new Pen(new SolidBrush(Color.LightGray)),
+				graphicDraw.DrawLine( Pens.LightGray,
                     new Point( 0 , s.Rect.Bottom ) , new Point( this.ImageDraw.Width, s.Rect.Bottom ) );
 			}
 
@@ -369,6 +369,13 @@ namespace PPS.Planung.Kapazitätsplanung
 		/// </summary>
 		private void LoadGraphics()
 		{
+			if ( graphicSpalte != null ) graphicSpalte.Dispose();
+			if ( graphicDraw != null ) graphicDraw.Dispose();
+			if ( graphicZeit != null ) graphicZeit.Dispose();
+			if ( ImageRessourcen != null ) ImageRessourcen.Dispose();
+			if ( ImageDraw != null ) ImageDraw.Dispose();
+			if ( ImageZeit != null ) ImageZeit.Dispose();
+
 			if ( spaltenobjekte.Count > 0 )
 			{
 				// The height follows the rows plus 100 pixels of margin. If rows end at 300, the
@@ -438,10 +445,11 @@ namespace PPS.Planung.Kapazitätsplanung
 
 			if ( ImageDraw != null ) 
 			{
-				// The scroll range is the part of the bitmap outside the panel, plus the bar's own
-				// thickness. For a 992 bitmap, a 14 bar and a 248 panel, Maximum is 758.
+				// The scroll range is the part of the bitmap outside the panel; the bar only reaches
+				// Maximum - LargeChange + 1, so LargeChange - 1 is added. For a 992 bitmap, a 248
+				// panel and LargeChange 100, Maximum is 843.
 				hScrollBar1.Maximum = 
-					ImageDraw.Width + vScrollBar1.Width - panelDraw.Width;
+					ImageDraw.Width - panelDraw.Width + hScrollBar1.LargeChange - 1;
 				vScrollBar1.Maximum = 
 					ImageDraw.Height + hScrollBar1.Height - panelDraw.Height;	
 			}
@@ -575,6 +583,13 @@ namespace PPS.Planung.Kapazitätsplanung
             this.zeichenobjekte = gConverter.Planung.Positionen;
             this.zeitobjekte = gConverter.Zeitobjekte;
             this.unterbrechungsobjekte = gConverter.Unterbrechungsobjekte;
+
+            int maxOffsetX = Math.Max(0, this.ImageDraw.Width - this.panelDraw.Width);
+            if (this.OffsetX > maxOffsetX)
+            {
+                this.OffsetX = maxOffsetX;
+                hScrollBar1.Value = maxOffsetX;
+            }
 
             this.ReorganizeObjects();
             this.LoadGraphics();

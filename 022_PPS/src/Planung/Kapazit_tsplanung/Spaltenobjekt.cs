@@ -77,14 +77,14 @@ namespace PPS.Planung.Kapazitätsplanung
 
         public void Draw(Graphics g, int x1, int y1)
         {
-            // Pens, brushes and fonts created here are never disposed.
-            Pen myPen = new Pen(new SolidBrush(Color.Black), 1);
+            // Pens and fonts created here are disposed once drawing is done.
+            Pen myPen = new Pen(Color.Black, 1);
             g.DrawRectangle(myPen,this.rect);
             g.DrawRectangle(myPen,this.kreuz);
             int x;
             x =this.kreuz.X +15;
             Font drawFont = new System.Drawing.Font("Arial", 10, FontStyle.Bold);
-            g.DrawString(this.arbeitsgangbezeichnung, drawFont, new SolidBrush(Color.Black), (float)x, (float)kreuz.Location.Y - 3);
+            g.DrawString(this.arbeitsgangbezeichnung, drawFont, Brushes.Black, (float)x, (float)kreuz.Location.Y - 3);
             //zeichne die waagerechte von " - "
             g.DrawLine(myPen, new Point(this.kreuz.Left, this.kreuz.Top + 5), new Point(this.kreuz.Right, this.kreuz.Top + 5));
             if(!this.aufgeklappt)
@@ -106,10 +106,13 @@ namespace PPS.Planung.Kapazitätsplanung
                     g.DrawLine(myPen, new Point(this.kreuz.Left + 5, waagerecht), new Point(this.kreuz.Left + 15, waagerecht));
                     // Each entry in ressourcen is cast to string, so only strings may be put
                     // there.
-                    g.DrawString((string)ressourcen[i], drawFont1, new SolidBrush(Color.Black), new Point(this.kreuz.Left + 18, waagerecht - 6));
+                    g.DrawString((string)ressourcen[i], drawFont1, Brushes.Black, new Point(this.kreuz.Left + 18, waagerecht - 6));
                     waagerecht=waagerecht+25;
                 }
+                drawFont1.Dispose();
             }
+            drawFont.Dispose();
+            myPen.Dispose();
         }
         public void Aufklappen()
         {

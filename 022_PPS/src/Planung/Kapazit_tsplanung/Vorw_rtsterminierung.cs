@@ -263,6 +263,12 @@ namespace PPS.Planung.Kapazitätsplanung
 							}
 							else if(bedPos.BedTyp == BedingungsTyp.ProzentFertig) // Falls Prozentual Fertigzeitpunkt gewählt
 							{
+								// Without run time the predecessor's run phase has zero length and ends at its run start.
+								if(gpp.SKB_Bearbeiten == null || gpp.TechPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch == null)
+								{
+									alleZeiten2.Add(gpp.DZStart);
+									break;
+								}
 								decimal vorgaengerMenge = new decimal(0);
 								decimal prozentsatz= bedPos.BedWertProzent; // Prozentsatz steht im BedWert
 								

@@ -10,15 +10,15 @@ namespace PPS.Planung.Kapazitätsplanung
     {
         private Rectangle rect;
         private string beschriftung;
-        private Font font = new Font("Arial", 7);
-        private SolidBrush sb = new SolidBrush(Color.Black);
-        private Pen blackPen;
-        private StringFormat sf = new StringFormat();
+        private static Font font = new Font("Arial", 7);
+        private static SolidBrush sb = new SolidBrush(Color.Black);
+        private static Pen blackPen;
+        private static StringFormat sf = new StringFormat();
         private string toolTip = "";
         
         public Zeitobjekt(Rectangle rect, string beschriftung)
         {
-            blackPen = new Pen(sb, 1);
+            if (blackPen == null) blackPen = new Pen(sb, 1);
             this.rect = rect;
             this.beschriftung = beschriftung;
             sf.Alignment = StringAlignment.Center;
@@ -31,7 +31,7 @@ namespace PPS.Planung.Kapazitätsplanung
         /// </summary>
         public Zeitobjekt(Rectangle rect, string beschriftung, string toolTip)
         {
-            blackPen = new Pen(sb, 1);
+            if (blackPen == null) blackPen = new Pen(sb, 1);
             this.rect = rect;
             this.beschriftung = beschriftung;
             sf.Alignment = StringAlignment.Center;

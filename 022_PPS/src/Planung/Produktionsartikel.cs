@@ -130,7 +130,12 @@ namespace PPS.Planung
 
             #region Kalkulation vorbereiten
             // The quantity is expressed in the lot size's unit, so a routing without a lot size
-            // fails here, before the try block.
+            // is reported to the user and the costing ends here.
+            if (tech.Losgröße == null)
+            {
+                FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Technologie hat keine Losgröße."), Fenvito.Globalization.Sprachtools.Translate("Fehler beim Kalkulieren aufgetreten!"));
+                return fertigkosten;
+            }
             WertEinheit kalkMenge = new WertEinheit(menge, tech.Losgröße.AktEinheit);
 
             Technologien.Kalkulation.Kalkulation kalk = null;

@@ -653,9 +653,9 @@ namespace PPS.Planung.Technologien
                 light.CanEigen = CanEigenleistung;
                 light.CanLager = CanEinkauf;
                 light.MaterialFaktor = zdr.IsDBNull("fpMaterialFaktor") ? 0 : (decimal)zdr["fpMaterialFaktor"];
-                // A selected optional position comes back as not optional, and the setter turns it
+                // A selected optional position comes back as optional, and the setter turns it
                 // into optional and not selected.
-                light.IsOptional = OptionalSelected == OptionalSelected.OptionalAndNonSelected;
+                light.IsOptional = OptionalSelected == OptionalSelected.OptionalAndNonSelected || OptionalSelected == OptionalSelected.OptionalAndSelected;
                 light.MaterialBaugruppenBezug = MaterialBaugruppenBezug;
                 light.Bemerkung = Bemerkung;
                 return light;

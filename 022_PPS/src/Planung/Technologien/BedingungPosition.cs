@@ -74,7 +74,7 @@ namespace PPS.Planung.Technologien {
 				zdr = bdColl.Table.AddDataRow();
 				zdr[zdr.ObjektIndex] = this;
 
-				PositionID = techPosID;
+				PositionID = bedPos.PositionID;
 
 				BedTyp = bedPos.BedTyp;
 				PosNummer = bedPos.PosNummer;

@@ -540,8 +540,8 @@ namespace PPS.Planung.Technologien.Druckoptionen
 
         /// <summary>
         /// Writes the selected routing data into the base article's long description for the
-        /// current client's language. The text is always rebuilt from scratch and replaces the
-        /// stored text. The append option is not read here. Runs only after the user answers Yes to
+        /// current client's language. The text is rebuilt from scratch and replaces the stored
+        /// text, or is appended to it when the append option is set. Runs only after the user answers Yes to
         /// the warning.
         /// </summary>
         private void fenvitoButton1_Click(object sender, System.EventArgs e)
@@ -573,7 +573,7 @@ namespace PPS.Planung.Technologien.Druckoptionen
                     rtf.Rtf = WindowsControlLibrary.Converter.ConcatRtf(rtf.Rtf, WindowsControlLibrary.Converter.ConvertTextToRtf("Positionen:\n"));
                     foreach (TechnologiePosition pos in this.AktTechnologie.Positioncollection)
                     {
-                        if ((pos.Überführungsflag & (int)TechPosÜberführungsOptionen.TechPosBez) != 0)
+                        if ((pos.Überführungsflag & (int)TechPosÜberführungsOptionen.TechPosBez) != 0 && pos.Arbeitsgang != null)
                         {
                             rtf.Rtf = WindowsControlLibrary.Converter.ConcatRtf(rtf.Rtf, WindowsControlLibrary.Converter.ConvertTextToRtf(pos.Arbeitsgang.Bezeichnung));
                             rtf.Rtf = WindowsControlLibrary.Converter.ConcatRtf(rtf.Rtf, WindowsControlLibrary.Converter.ConvertTextToRtf("\n"));
@@ -625,15 +625,19 @@ namespace PPS.Planung.Technologien.Druckoptionen
                 {
                     foreach (TechnologiePosition pos in AktTechnologie.Positioncollection)
                     {
-                        rtf.Rtf = WindowsControlLibrary.Converter.ConcatRtf(rtf.Rtf, WindowsControlLibrary.Converter.ConvertTextToRtf(pos.Arbeitsgang.Bezeichnung));
+                        if (pos.Arbeitsgang != null)
+                            rtf.Rtf = WindowsControlLibrary.Converter.ConcatRtf(rtf.Rtf, WindowsControlLibrary.Converter.ConvertTextToRtf(pos.Arbeitsgang.Bezeichnung));
 
                     }
                 }
                 rtf.Rtf = WindowsControlLibrary.Converter.ConcatRtf(rtf.Rtf, WindowsControlLibrary.Converter.ConvertTextToRtf("\n"));
                 // The long description is keyed by the current client's language ID, so other
                 // languages are left unchanged.
+                if ((aktTechnologie.ÜberführungsFlag & (int)TechÜberführungsOptionen.Append) != 0)
+                    rtf.Rtf = WindowsControlLibrary.Converter.ConcatRtf(aktTechnologie.BasisArtikel.LangBeschreibung[Benutzerverwaltung.User.Current.Mandant.SprachID], rtf.Rtf);
                 aktTechnologie.BasisArtikel.LangBeschreibung[Benutzerverwaltung.User.Current.Mandant.SprachID] = rtf.Rtf;
                 aktTechnologie.BasisArtikel.LangBeschreibung.Save();
+                rtf.Dispose();
             }
         }
 

@@ -106,17 +106,19 @@ namespace PPS.Planung.Technologien
 
 		/// <summary>
 		/// Does nothing when the pair of order position and routing step is already linked. Any
-		/// failure of the insert is swallowed, so the caller never learns whether a row was
-		/// written.
+		/// failure of the insert is passed on to the caller.
 		/// </summary>
 		public static void CreateFremdleistungPreisanfrage(int belegPositionID, int techPosID)
 		{
             //Versuche: gibt es schon? 
-            ArrayList arr = FremdleistungPreisanfrage.Load("WHERE f.techposid = " + techPosID + " AND f.bapid = " + belegPositionID);
-			if (arr.Count > 0)
-			{
-				return;
-			}
+            using (IDataReaderEx rdrExists = User.Current.Datenbankverbindung.getResultReaderEx("SELECT fremdleistungpreisanfrageid FROM fremdleistungpreisanfrage WHERE techposid = @techpos AND bapid = @bap",
+                new Parameter("techpos", techPosID), new Parameter("bap", belegPositionID)))
+            {
+			    if (rdrExists.Read())
+			    {
+				    return;
+			    }
+            }
 
 			//falls nicht: gute nacht - wir haben hier keine SPs zur Verfügung...
 		    try
@@ -125,6 +127,7 @@ namespace PPS.Planung.Technologien
 		    }
 		    catch
 		    {
+		        throw;
 		    }
 
 		}

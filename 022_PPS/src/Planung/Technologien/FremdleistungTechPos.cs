@@ -233,9 +233,9 @@ namespace PPS.Planung.Technologien
             // query is not repeated.
             if (this.variantenID == -1)
             {
-                // Grouping by VariantenID gives one row per variant, and only the first row read
-                // is used.
-                using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT MIN(VariantenID) AS VarID, fpOffsetBestell, fpOffsetBestellWE FROM varianten WHERE aArtikelNummer = '" + DbTools.Escape(artikelNummer) + "' GROUP BY VariantenID"))
+                // Ordering by VariantenID gives one row per variant, lowest first, and only the
+                // first row read is used.
+                using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT VariantenID AS VarID, fpOffsetBestell, fpOffsetBestellWE FROM varianten WHERE aArtikelNummer = '" + DbTools.Escape(artikelNummer) + "' ORDER BY VariantenID"))
                 {
                     if (!rd.Read())
                     {

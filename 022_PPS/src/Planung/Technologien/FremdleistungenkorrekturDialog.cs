@@ -382,10 +382,12 @@ namespace PPS.Planung.Technologien
 
                         if (technologie != null)
                         {
-                            TechnologieEditForm dialog = new TechnologieEditForm(technologie);
-                            ProgressDialogAsync.DisposeProgressbar();
+                            using (TechnologieEditForm dialog = new TechnologieEditForm(technologie))
+                            {
+                                ProgressDialogAsync.DisposeProgressbar();
 
-                            dialog.ShowDialog();
+                                dialog.ShowDialog();
+                            }
                         }
                     }
                     catch (Exception ex)
@@ -533,8 +535,9 @@ namespace PPS.Planung.Technologien
 
                         // After the loop, only an equal id means a match. A row with a smaller id
                         // has no queued entry and is skipped without advancing j.
-                        if (technologieId >= bgte.LetzteEinbettendeTechnologie)
+                        while (j < baugruppenQueue.Count && technologieId == ((BaugruppenTechnologieEntry)baugruppenQueue[j]).LetzteEinbettendeTechnologie)
                         {
+                            bgte = (BaugruppenTechnologieEntry)baugruppenQueue[j];
                             // Prepends one level, so the path reads from the top routing down.
                             // Example: "Tech. A, Pos. 10 / Tech. B, Pos. 20".
                             string komma = "Tech. " + reader.GetString("aTechnologienummer") + ", Pos. " + reader.GetString("posnummer");

@@ -260,7 +260,7 @@ namespace PPS.Planung.Technologien
 
 		
 		/// <summary>
-		/// Both the new-entry key and the exit key click OK, which removes the selected employees.
+		/// The new-entry key clicks OK, which removes the selected employees; the exit key clicks Cancel.
 		/// </summary>
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
@@ -273,7 +273,7 @@ namespace PPS.Planung.Technologien
 			{
 				if (keyData == WindowsControlLibrary.FenvitoTastenBelegung.GetKey(WindowsControlLibrary.FenvitoKeyActions.Beenden))
 				{
-					buOK.PerformClick();
+					button1.PerformClick();
 					return true;
 				}
 			}

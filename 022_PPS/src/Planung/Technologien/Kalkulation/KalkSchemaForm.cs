@@ -258,6 +258,7 @@ namespace PPS.Planung.Technologien.Kalkulation
                 // refreshed whatever the dialog result is.
                 Kalkulation2.Controls.KalkStaffelGenerator kG = new PPS.Planung.Technologien.Kalkulation2.Controls.KalkStaffelGenerator(this.aktKalkulation);
                 kG.ShowDialog();
+                kG.Dispose();
                 this.SchemaLaden();
                 this.UpdateButtons();
             }
@@ -436,8 +437,10 @@ namespace PPS.Planung.Technologien.Kalkulation
             while (s.ShowDialog() == DialogResult.OK)
             {
                 SchemaLaden();
+                s.Dispose();
                 s = new MengenStaffelZuoDlg(null, aktKalkulation);
             }
+            s.Dispose();
         }
 
         private void lvMengenstaffel_ItemLöschen(object sender, ListViewEditEventArgs e)
@@ -468,7 +471,9 @@ namespace PPS.Planung.Technologien.Kalkulation
             if (this.lvMengenstaffel.SelectedItems.Count > 0)
             {
                 MengenStaffelZuoDlg s = new MengenStaffelZuoDlg((KalkMengenStaffel)this.lvMengenstaffel.SelectedItems[0].Tag, this.aktKalkulation);
-                if (s.ShowDialog() != DialogResult.OK)
+                DialogResult dr = s.ShowDialog();
+                s.Dispose();
+                if (dr != DialogResult.OK)
                     return;
                 SchemaLaden();
             }

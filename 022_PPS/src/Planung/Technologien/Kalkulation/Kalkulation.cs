@@ -734,8 +734,11 @@ namespace PPS.Planung.Technologien.Kalkulation
 			{
 				AusschussNachProduktionsmenge = Einrichtung.AusschussNachProduktionsmenge;
 			}
-			bezeichnung = tech.BasisArtikel.Zeichnungsnummer;
-			losgröße = tech.Losgröße;
+			if(tech != null)
+			{
+				bezeichnung = tech.BasisArtikel.Zeichnungsnummer;
+				losgröße = tech.Losgröße;
+			}
 			kc = new KalkulationCollection(this);
 			this.isnew = false;
 			SetPPSKalkulationsSchema(PPSEinrichtung.GetEinrichtung().GetPPSKalkulationsSchema());
@@ -879,7 +882,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			{
 				AusschussNachProduktionsmenge = Einrichtung.AusschussNachProduktionsmenge;
 			}
-			if(tech.Losgröße != null)
+			if(tech != null && tech.Losgröße != null)
 			{
 				losgröße = tech.Losgröße;
 			}
@@ -1255,7 +1258,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 
 		/// <summary>
 		/// A calculation without a technology is never written. Header and all tiers are saved in
-		/// one transaction, and isnew decides between insert and update. Any failure rolls
+		/// one transaction; only a new calculation without a row yet is inserted. Any failure rolls
 		/// everything back and is rethrown as an ApplicationException with the original message.
 		/// </summary>
 		public void Save()
@@ -1309,7 +1312,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 				parameterList.CopyTo(parray);
 
 				#region Werte eintragen
-				if(isnew)
+				if(isnew && !WindowsControlLibrary.DatensatzToolkit.IsValidID(this.kalkID))
 				{
 					this.kalkID = (Int32) Benutzerverwaltung.User.Current.Datenbankverbindung.InsertValues_ID(
 						"Kalkulation",
@@ -1509,6 +1512,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			kalk.faktorRess = aktKalkulation.faktorRess;
 			kalk.kostenoptionen = aktKalkulation.kostenoptionen;
 			kalk.Staffelnummer = aktKalkulation.Staffelnummer;
+			kalk.losgröße = tech != null && tech.Losgröße != null ? tech.Losgröße : aktKalkulation.losgröße;
 			if(aktKalkulation.LangText!=null)
 			{
 				kalk.LangText=new WindowsControlLibrary.MehrsprachenText(aktKalkulation.LangText);
@@ -1516,7 +1520,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			}
 			kalk.KalkulationCollection =new KalkulationCollection(kalk);
 			kalk.aktTech =tech;
-			kalk.KalCollCopy(aktKalkulation);
+			aktKalkulation.KalCollCopy(kalk);
 			kalk.Save();
 			kalk.SetModified();
 			kalk.isnew = true;
@@ -1559,6 +1563,11 @@ namespace PPS.Planung.Technologien.Kalkulation
 		private Kalkulation toKalkulationTemp;
 
 		/// <summary>
+		/// Error raised by the worker thread, reported on the calling thread.
+		/// </summary>
+		private volatile Exception kopierFehler;
+
+		/// <summary>
 		/// The copy runs on a thread-pool thread while the progress dialog shows on this thread.
 		/// Afterwards the target's collection is reloaded so that it contains the tiers just saved.
 		/// </summary>
@@ -1568,6 +1577,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 				return;
 
 			toKalkulationTemp = toKalkulation;
+			kopierFehler = null;
 
 			using(TimeProgressDialog tpd = new TimeProgressDialog(false, true, true))
 			{
@@ -1576,6 +1586,10 @@ namespace PPS.Planung.Technologien.Kalkulation
 					tpd);
 				tpd.ShowProgressDialog();
 				toKalkulation.KalkulationCollection = new KalkulationCollection(toKalkulation);
+			}
+			if(kopierFehler != null)
+			{
+				throw new ApplicationException(kopierFehler.Message);
 			}
 		}
 
@@ -1622,7 +1636,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			}
 			catch(Exception ex)
 			{
-				throw ex;
+				kopierFehler = ex;
 			}
 			finally
 			{

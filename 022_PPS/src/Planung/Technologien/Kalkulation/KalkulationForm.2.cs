@@ -90,10 +90,12 @@ namespace PPS.Planung.Technologien.Kalkulation
 				//Export der übergebenen Datei als PDF nach Pfad
 				kernel.ExportToDisk(rdh, ExportFormatType2.PortableDocFormat, pathName);
 				//Ersatz für InsertFileToDocuments aus WaWi
-				InsertFileToDocumentTable(TableName, ID, pathName);
+				if (!InsertFileToDocumentTable(TableName, ID, pathName))
+				{
+					throw new IOException(Sprachtools.Translate("Das Dokument konnte nicht in die Dokumententabelle eingetragen werden."));
+				}
 				// True only after both the PDF export and the document table insert ran; a failed
-				// insert is not reported here because InsertFileToDocumentTable returns false
-				// instead of throwing.
+				// insert is shown by the catch below and reported as false.
 				return true;
 			}
 			catch(Exception e)
@@ -398,12 +400,17 @@ namespace PPS.Planung.Technologien.Kalkulation
 			if(aktKalkulation == null) // versuchen aus der Datenbank zu laden
 			{
 				DB_Connection dbConn = User.Current.Datenbankverbindung;
-				IDataReaderEx reader = dbConn.getResultReaderEx(@"SELECT KalkulationsID FROM Kalkulation WHERE TechnologieID=" + aktTechnologie.ID + " AND bAktuell=1");
+				using (IDataReaderEx reader = dbConn.getResultReaderEx(@"SELECT KalkulationsID FROM Kalkulation WHERE TechnologieID=" + aktTechnologie.ID + " AND bAktuell=1"))
 				// Only one current calculation per technology is expected; if several were marked,
 				// the last one read wins.
 				while(reader.Read())
 				{   // es kann nur eine aktuelle Kalkulation geben
 					aktKalkulation = new Kalkulation(aktTechnologie, reader.GetInt32("KalkulationsID"));
+				}
+				if(aktKalkulation == null)
+				{
+					Neu(); // keine aktuelle Kalkulation vorhanden, auf Neu() upgraden.
+					return;
 				}
 			}
 			else if(aktKalkulation.Nummer == 0 || aktKalkulation.KalkulationCollection.Count == 0)
@@ -536,11 +543,10 @@ namespace PPS.Planung.Technologien.Kalkulation
 				{
 					dbConn.Rollback();
 				}
-				// On failure older calculations are still marked not current, and the new record
-				// is deleted.
+				// On failure the new record is marked not current and deleted.
 				if (newKalk != null && newKalk.AktuelleTechnologie != null)
 				{
-					Kalkulation.SetKalksNotActual(newKalk.AktuelleTechnologie);
+					newKalk.Status = false;
 					newKalk.Save();
 					newKalk.LeaveEditmode();
 					newKalk.Delete();
@@ -792,7 +798,7 @@ namespace PPS.Planung.Technologien.Kalkulation
                 }
                 if (newKalk != null && newKalk.AktuelleTechnologie != null)
                 {
-                    Kalkulation.SetKalksNotActual(newKalk.AktuelleTechnologie);
+                    newKalk.Status = false;
                     newKalk.Save();
                     newKalk.LeaveEditmode();
                     newKalk.Delete();

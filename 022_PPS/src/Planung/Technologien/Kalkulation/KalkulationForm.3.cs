@@ -178,6 +178,7 @@ namespace PPS.Planung.Technologien.Kalkulation
                 {
                     lieferantenID = rr.GetInt32("LieferantID");
                 }
+                rr.Close();
 
                 string fremdleistung = kalkAGGrundl.KalkFremdleistung.ArtikelBezeichnung;
                 if (kalkAGGrundl.KalkFremdleistung.ArtikelNummer.Trim() != "*" && kalkAGGrundl.KalkFremdleistung.ArtikelNummer.Trim() != "")
@@ -289,6 +290,7 @@ namespace PPS.Planung.Technologien.Kalkulation
                 {
                     lieferantenID = rr.GetInt32("LieferantID");
                 }
+                rr.Close();
 
                 using (LieferantenAuswahlDialog dlgLA = new LieferantenAuswahlDialog(ka, va, fix, lieferantenID, baugruppe, Menge))
                 {
@@ -494,9 +496,12 @@ namespace PPS.Planung.Technologien.Kalkulation
             var einrichtung = PPSEinrichtung.GetEinrichtung();
 
             // A null technology returns before any transaction starts. A progress bar that was
-            // already started is left open at this point.
+            // already started is closed at this point.
             if (technologie == null)
+            {
+                ProgressDialogAsync.DisposeProgressbar();
                 return null;
+            }
 
             // A null message buffer is replaced, so the catch block can always append the error
             // text.

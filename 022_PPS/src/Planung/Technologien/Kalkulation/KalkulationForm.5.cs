@@ -131,7 +131,7 @@ namespace PPS.Planung.Technologien.Kalkulation
         {
             if (lvZuschlagssätze.SelectedItems.Count > 0)
             {
-                ZuschlagssätzeEinfachForm zef = new ZuschlagssätzeEinfachForm(lvZuschlagssätze.SelectedItems[0]);
+                using (ZuschlagssätzeEinfachForm zef = new ZuschlagssätzeEinfachForm(lvZuschlagssätze.SelectedItems[0]))
 
                 if (zef.ShowDialog() == DialogResult.OK)
                 {
@@ -226,7 +226,7 @@ namespace PPS.Planung.Technologien.Kalkulation
             if (e.Button == System.Windows.Forms.MouseButtons.Right &&
                 lvKalkulation.SelectedItems.Count > 0 && lvKalkulation.SelectedItems[0].Tag != null)
             {
-                DetailAnzeigeFormular daf = new PPS.Planung.Technologien.Kalkulation2.DetailAnzeigeFormular(lvKalkulation.SelectedItems[0]);
+                using (DetailAnzeigeFormular daf = new PPS.Planung.Technologien.Kalkulation2.DetailAnzeigeFormular(lvKalkulation.SelectedItems[0]))
 
                 daf.ShowDialog();
             }

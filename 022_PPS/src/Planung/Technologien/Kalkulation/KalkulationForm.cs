@@ -332,7 +332,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 
       buWaWiÜberführen = new ToolBarButton("Überführen");
       buWaWiÜberführen.ToolTipText = "Überführen der Herstellkosten in den Produktionsartikel: '"
-        + aktTechnologie.BasisArtikel.DefaultVariante.Bezeichnung + "' - F12";
+        + (aktTechnologie != null ? aktTechnologie.BasisArtikel.DefaultVariante.Bezeichnung : "") + "' - F12";
       buWaWiÜberführen.ImageIndex = AddImageToImageList(imageList1.Images[0]);
 
       buGrafik = new ToolBarButton("Grafik");

@@ -111,10 +111,11 @@ namespace PPS.Planung.Technologien.Kalkulation
                             kalkulation.KalkulationCollection = new KalkulationCollection(kalkulation);
                         foreach (KalkMengenStaffel aktStaffel in kalkulation.KalkulationCollection)
                         {
-                            // Any tier with the same quantity blocks saving, including the tier
-                            // being edited, so an unchanged quantity is rejected too. Example:
-                            // tiers at 100 and 500, entering 500 is refused.
-                            if (aktStaffel.MengeAb == this.ucMenge.WertEinheit)
+                            // Any other tier with the same quantity blocks saving; the tier
+                            // being edited is skipped by its ID, since the list gives a new
+                            // object for each row. Example:
+                            // tiers at 100 and 500, entering 500 for a new tier is refused.
+                            if ((this.staffel == null || aktStaffel.ID != this.staffel.ID) && aktStaffel.MengeAb == this.ucMenge.WertEinheit)
                             {
                                 e.Cancel = true;
                                 MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Es existiert bereits eine Staffel der größe {0}.", this.ucMenge.WertEinheit.ToString()), Fenvito.Globalization.Sprachtools.Translate("Neue Staffel hinzufügen"), MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -42,8 +42,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
             Technologiegrößen technologiegrößenSEK = new Technologiegrößen();
 
             #region  Grundlagen SEK berechnen
-            // These four values are declared outside the position loop, so a position that is not
-            // purely in-house keeps the quantities of the last in-house position before it.
+            // These four values are declared outside the position loop and are set again for
+            // every position.
             Decimal devBearbeitungLosgr = new Decimal(0);
             Decimal devMengeDurchLosgr = new Decimal(0);
             Decimal devBenötigteMengeProStk = new Decimal(0);
@@ -90,6 +90,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
                     devBearbeitungLosgr = MengenVerrechner.ArbeitsgangSollMengeBerechnen(technolgie.Losgröße, kalkulation.MengeAb, tp.BearbeitungsMenge, tp.BenötigteMenge, tp.MengeFix, ausschussFix, ausschussQuote, true);
                     eigengefertigt = false;
                     fremgefertigt = false;
+                    devMengeDurchLosgr = WertEinheit.Dividieren(kalkulation.MengeAb, technolgie.Losgröße, false, false);
+                    devBenötigteMengeProStk = tp.MengeVar;
+                    devBenötigterFa = tp.MengeFix;
                     // Materials and labour are only collected when the step can be done in-house
                     // and cannot be subcontracted. A step that allows both gets only the
                     // subcontract price.
@@ -202,6 +205,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
                         // row. Resources of any other structure type are ignored.
                         foreach (EigenleistungRessourcen er in ag.Eigenleistung.Ressourcen)
                         {
+                            wertEinheit4 = null;
+                            wertEinh1 = null;
                             if (er.Ressource.StrukturTyp == StrukturTyp.Arbeitskraft)
                             {
                                 int mitarbeiterID = ((Arbeitskraft)er.Ressource).Personal.ID;
@@ -212,9 +217,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
                                 // number of runs.
                                 decAnzahlArbeitsgänge = devBearbeitungLosgr;
 
-                                // In a branch not taken, wertEinheit4 and wertEinh1 keep the
-                                // values of the previous resource, because they are declared
-                                // outside this loop.
+                                // In a branch not taken, wertEinheit4 and wertEinh1 stay null,
+                                // because they are reset for every resource.
                                 decimal9 = er.KostenTSminLohn;
 
                                 WertEinheit wertEinh = null;

@@ -68,7 +68,10 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 
 			this.cbPreiseEinzeln.Checked=PreiseEinzelnChecked;
 			if(this.cbPreiseEinzeln.Checked)
+			{
 				this.rlvLieferanten.Visible=false;
+				this.cbFesterLieferant.Text = Fenvito.Globalization.Sprachtools.Translate("Diesen Preis für den selben FL-Artikel in allen Staffeln verwenden");
+			}
 			else
 				this.rlvRabatte.Visible=false;
 
@@ -335,8 +338,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 					foreach(ListViewItem lvi in this.rlvLieferanten.Items)
 						lvi.ImageIndex=0;
 
-					// This relies on a row being selected after the move.
-					this.rlvLieferanten.SelectedItems[0].ImageIndex=1;               
+					// The selected row, if any, is marked after the move.
+					if(this.rlvLieferanten.SelectedItems.Count > 0)
+						this.rlvLieferanten.SelectedItems[0].ImageIndex=1;               
 					return true;
 				}
 			}
@@ -348,7 +352,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 				foreach(ListViewItem lvi in this.rlvLieferanten.Items)
 					lvi.ImageIndex=0;
 
-				this.rlvLieferanten.SelectedItems[0].ImageIndex=1;
+				if(this.rlvLieferanten.SelectedItems.Count > 0)
+					this.rlvLieferanten.SelectedItems[0].ImageIndex=1;
 				return true;
 			}
 			return base.ProcessCmdKey (ref msg, keyData);

@@ -97,9 +97,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		{
 			try
 			{
-				// Example: from 1 to 10 with step 2 gives (10-1)/2 = 4.5, which rounds to a
-				// maximum of 4 while five tiers are created (1, 3, 5, 7, 9).
-				pd.SetMaximum(Convert.ToInt32((dtbBis.Value - dtbVon.Value) / dtbSW.Value));
+				// Example: from 1 to 10 with step 2 gives (10-1)/2 = 4.5, which is cut to 4 whole
+				// steps plus the start tier, a maximum of five tiers (1, 3, 5, 7, 9).
+				pd.SetMaximum(Convert.ToInt32(Math.Floor((dtbBis.Value - dtbVon.Value) / dtbSW.Value)) + 1);
 
 				// The end value is included only if the start plus whole steps hits it exactly;
 				// each tier is saved straight away, so an exception leaves the tiers saved before
@@ -107,7 +107,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 				for (decimal i = dtbVon.Value; i <= dtbBis.Value; i += dtbSW.Value)
 				{
 					//Menge von 0 zählt nicht! Menge bis zählt mit!
-					if( i > 0.1M )
+					if( i > 0M )
 					{
 						PPS.Planung.Technologien.Kalkulation.KalkMengenStaffel ms = new PPS.Planung.Technologien.Kalkulation.KalkMengenStaffel(this.kalkulation.KalkulationCollection, this.kalkulation);
 						// Each tier gets the quantity i in the unit with ID 32.

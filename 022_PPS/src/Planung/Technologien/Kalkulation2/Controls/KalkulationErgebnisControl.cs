@@ -249,7 +249,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                                                                                                                                             kalkAGGrundl.FixeKosten.ToString("n" + WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS));
             // Example: 3 runs at 2.50 € each give 7.50 €.
             decimal komplKosten = (kalkAGGrundl.FixeKosten * kalkAGGrundl.MengeAGSoll);
-            tlviFixeKosten.SubItems[this.chKostenGesamt.Index].Text = Sprachtools.Translate("{0} €", komplKosten.ToString("n" + WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS));
+            tlviFixeKosten.SubItems[this.chKostenGesamt.Index].Text = Sprachtools.Translate("{0} €", komplKosten.ToString("n" + WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS));
 
             tlviParent.Items.Add(tlviFixeKosten);
         }

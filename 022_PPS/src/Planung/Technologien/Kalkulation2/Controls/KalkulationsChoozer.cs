@@ -493,6 +493,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 				OrganizeMaskSubItems(ktlvi);
 			}
 			
+			if(tlvKalkulation.Items.Count == 0) return;
 			//Maske:vertikale Scrollposition der Maske anpassen
 			tlvMaske.Scroll(0,scrollY*tlvKalkulation.Items[0].Bounds.Height);
 			// Called directly so the calculation list follows the restored mask position. No event

@@ -169,7 +169,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                         ListViewItem lvi = new ListViewItem(new string[rlvRabatte.Columns.Count]);
                         lvi.SubItems[chrLieferant.Index].Text = LK.Lieferant.FirmBez1;
                         lvi.SubItems[chrPreis.Index].Text = Sprachtools.Translate("{0} €", lRabatt.Preisliste[0].ToString(curnks));
-                        lvi.SubItems[chrPreisProPPS.Index].Text = Sprachtools.Translate("{0} €", (lRabatt.Preisliste[0] / (lFaktorEkZuPPS * lPreisPro <= 0 ? 1 : lFaktorEkZuPPS * lPreisPro)).ToString(curnks));
+                        lvi.SubItems[chrPreisProPPS.Index].Text = Sprachtools.Translate("{0} €", (lRabatt.Preisliste[0] / (lFaktorEkZuPPS * lRabatt.PreisPro <= 0 ? 1 : lFaktorEkZuPPS * lRabatt.PreisPro)).ToString(curnks));
                         lvi.SubItems[chrPro.Index].Text = lRabatt.PreisPro.ToString(nks);
                         lvi.SubItems[chrMengeEK.Index].Text = Rabatt.MengeFormat(lRabatt.Menge, lRabatt.RabattTyp) + " " + lRabatt.Einheit;
                         lvi.SubItems[chrBemerkungen.Index].Text = lRabatt.Bemerkung;

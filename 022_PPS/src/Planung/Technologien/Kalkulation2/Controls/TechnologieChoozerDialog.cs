@@ -156,6 +156,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 			// On a declined dialog the tables were never created, so both out values are null.
 			techPositionen = tcd.ht_techPositionen;
 			materialZuordnung = tcd.ht_materialZuordnungen;
+			tcd.Dispose();
 
 			return result;
 		}
@@ -664,11 +665,11 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 						}
 						return true;
 					}
+				}
 
-					foreach (PPS.Planung.Technologien.BaugruppenPosition bg in pos.BaugruppenCollection)
-					{
-						if(DeleteMatPos(matPosID, bg.Technologie)) return true;
-					}
+				foreach (PPS.Planung.Technologien.BaugruppenPosition bg in pos.BaugruppenCollection)
+				{
+					if(DeleteMatPos(matPosID, bg.Technologie)) return true;
 				}
 			}
 			return false;
@@ -792,6 +793,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 				}
 				if(this.tech != null)
 				{
+					if(lastTech == this.tech) lastTech = null;
 					this.tech.Delete();
 				}
 				return;

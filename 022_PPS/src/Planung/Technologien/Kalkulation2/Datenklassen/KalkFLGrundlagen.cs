@@ -177,8 +177,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 				{
 					if( !rd.Read() )
 						return null;
-					// The column is read as a 16-bit value, so the ID must fit in Int16.
-					arbeitsgangID = rd.GetInt16("arbeitsgangid");
+					// The column is read as a 32-bit value.
+					arbeitsgangID = rd.GetInt32("arbeitsgangid");
 				}
 
 				//kein Arbeitsgang, keine Beistellungen

@@ -196,9 +196,16 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 					decimal division = this.materialfaktor / this.mengeVar.Wert;
 					int ttrennung = (int)division;
 
-					// Unlike the run-based branch, a divisor of 0 is not caught here and throws a
-					// division-by-zero error.
-					giveBack.Wert = mengeAGSoll / (ttrennung);
+					// As in the run-based branch, a divisor of 0 uses the value 0.1, which the
+					// rounding below turns into 1.
+					if (ttrennung != 0)
+					{
+						giveBack.Wert = mengeAGSoll / (ttrennung);
+					}
+					else
+					{
+						giveBack.Wert = 0.1M;
+					}
 					decimal tesstOriginal = giveBack.Wert;
 					giveBack.Wert = Convert.ToDecimal(Math.Floor(Convert.ToDouble(giveBack.Wert)));
 

@@ -86,6 +86,10 @@ namespace PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung
 					// noerster is 0 only on the first pass, so the start value itself becomes the
 					// first step.
 					minMenge = minMenge + (schrittweite*noerster);
+					if (minMenge > maxMenge)
+					{
+						break;
+					}
 					noerster = 1;
 
 					laufindex++;

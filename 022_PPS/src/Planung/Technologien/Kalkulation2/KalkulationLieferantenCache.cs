@@ -17,6 +17,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 	
 		internal ArrayList LieferantenkatalogArray;
 		internal ArrayList NichtexistendeKatalogartikelArray;
+		private ArrayList LieferantenIDArray;
 		internal Lieferantenkatalog[] AlleKatalogArtikel;
 		internal int ArtikelID;
 
@@ -26,6 +27,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 		{
 			ArtikelID = artikelID;
 			LieferantenkatalogArray         = new ArrayList();
+			LieferantenIDArray              = new ArrayList();
 			NichtexistendeKatalogartikelArray= new ArrayList();
 
 			AlleKatalogArtikel				= null;
@@ -73,11 +75,11 @@ namespace PPS.Planung.Technologien.Kalkulation2
 				if (id == lieferantID) return new Lieferantenkatalog[0];
 			}
 
-			foreach (Lieferantenkatalog[] katalogartikels in lkc.LieferantenkatalogArray)
+			for (int i = 0; i < lkc.LieferantenkatalogArray.Count; i++)
 			{
-				// The supplier match is made on the ID of the first element of each cached array,
-				// not a supplier field; arrays are only cached when non-empty, so index 0 exists.
-				if (katalogartikels[0].ID == lieferantID) return katalogartikels;
+				// The supplier match is made on the supplier ID stored alongside each cached array;
+				// arrays are only cached when non-empty.
+				if ((int)lkc.LieferantenIDArray[i] == lieferantID) return (Lieferantenkatalog[])lkc.LieferantenkatalogArray[i];
 			}
 
 			Lieferantenkatalog[] retVal = Lieferantenkatalog.KatalogartikelFürArtikelLaden(artikelID, lieferantID);
@@ -89,6 +91,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 				return new Lieferantenkatalog[0];
 			}
 
+			lkc.LieferantenIDArray.Add(lieferantID);
 			lkc.LieferantenkatalogArray.Add(retVal);
 			return retVal;
 		}

@@ -503,8 +503,8 @@ namespace PPS.Planung.Technologien.Kalkulation2
                     // factor.
                     decimal zwpreis = (rt.lieferantenartikelID > 0) ? rt.PreisPro : 1;
                     zwpreis = zwpreis * rt.KatalogartikelFaktorEkZuVK;
-					// A negative divisor is replaced by 1, so only the sign is guarded.
-					decimal verh = rt.Wert / (zwpreis >= 0 ? zwpreis : 1);
+					// A divisor of zero or below is replaced by 1.
+					decimal verh = rt.Wert / (zwpreis > 0 ? zwpreis : 1);
 
                     //es wird der niedrigste Preis gesucht; bei gleichem Preis wird ein Eintrag aus dem Lieferantenkatalog bevorzugt
                     if (minpreis_kat == 0 || (verh < minpreis_kat) ||

@@ -109,7 +109,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 			if (duration <= prev_duration_in_seconds)
 			{
 				Zeitobjekt zo = node.techPos.Arbeitsgang.Eigenleistung.Zeitobjekt;
-				duration = prev_duration_in_seconds + CalcDuration(1, null, zo.TSMasch, zo.TSLohn, zo.Wartezeit, zo.Transportzeit);
+				duration = prev_duration_in_seconds + (zo != null ? CalcDuration(1, null, zo.TSMasch, zo.TSLohn, zo.Wartezeit, zo.Transportzeit) : 0);
 			}
 
 			node.Start = start_in_seconds;
@@ -127,6 +127,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 					if (BedMenge > 0)
 					{
 						bedduration = CalcDuration((uint)BedMenge, node.techPos.Arbeitsgang.Eigenleistung.Zeitobjekt);
+						if (bedduration > duration) bedduration = duration;
 					}
 					else
 					{

@@ -197,7 +197,7 @@ namespace PPS.Planung.Technologien.Logging
 			this.str2 = Format.NKSMinAnzeige(d2);
 			// The shorter decimal text is padded so both values show the same number of places.
 			// For example, "1,5" and "1,25" become "1,50" and "1,25".
-			if(this.str1.Length < this.str2.Length)
+			if(this.nachkommastellen(this.str1) < this.nachkommastellen(this.str2))
 			{
 				this.str1 = this.machLaengeGleich(this.str1, this.str2);
 			}
@@ -224,12 +224,25 @@ namespace PPS.Planung.Technologien.Logging
 		private string machLaengeGleich(string kurz, string lang)
 		{
 			//diff = Anzahl der Nullen
-			int diff = lang.Length - kurz.Length;
+			int diff = this.nachkommastellen(lang) - this.nachkommastellen(kurz);
+			string komma = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+			if(diff > 0 && kurz.IndexOf(komma) < 0)
+			{
+				kurz += komma;
+			}
 			for(int i = 0; i <diff; i++)
 			{
 				kurz += "0";
 			}
 			return kurz;
+		}
+
+		private int nachkommastellen(string s)
+		{
+			// NKSMinAnzeige writes the decimal separator of the current culture.
+			string komma = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+			int pos = s.IndexOf(komma);
+			return (pos < 0) ? 0 : s.Length - pos - komma.Length;
 		}
 	}
 }

@@ -316,15 +316,18 @@ namespace PPS.Planung.Technologien
         {
             get
             {
-                try
-                {
-                    // Any exception, for example a null thisArtikel, counts as no stock keeping.
-                    return thisArtikel.BasisArtikel.Bestandführung;
-                }
-                catch
+                // A missing article or base article counts as no stock keeping.
+                Artikel artikel = thisArtikel;
+                if (artikel == null)
                 {
                     return false;
                 }
+                var basisArtikel = artikel.BasisArtikel;
+                if (basisArtikel == null)
+                {
+                    return false;
+                }
+                return basisArtikel.Bestandführung;
             }
         }
 

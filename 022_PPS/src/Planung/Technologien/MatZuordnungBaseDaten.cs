@@ -36,6 +36,8 @@ namespace PPS.Planung.Technologien
 		{
 			// Returns null when no row has this ID; callers must check before use.
 			IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM techposmatzuordnung WHERE techposmatzuordnungid = " + id);
+			try
+			{
 			
 			if (!dr.Read())
 				return null;
@@ -64,6 +66,11 @@ namespace PPS.Planung.Technologien
 			zddr.LagerplatzID = dr.GetNullsafeInt("LagerPlatzID");
 
 			return zddr;
+			}
+			finally
+			{
+				dr.Close();
+			}
 		}
 	}
 }

@@ -126,11 +126,12 @@ namespace PPS.Planung.Technologien
 
         protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, System.Windows.Forms.Keys keyData)
         {
-            // Enter always confirms and closes; the checks in Closing can still cancel the close.
-            if (keyData == System.Windows.Forms.Keys.Enter)
+            // Enter confirms and closes unless the cancel button has focus; the checks in Closing can still cancel the close.
+            if (keyData == System.Windows.Forms.Keys.Enter && !this.AbbrechenButton.Focused)
             {
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
                 this.Close();
+                return true;
             }
 
             return base.ProcessCmdKey (ref msg, keyData);

@@ -749,6 +749,10 @@ namespace PPS.Planung.Technologien
                 {
                     LöschVorbereitung(mp);
 
+                    if (mp.Artikel == null)
+                    {
+                        continue;
+                    }
                     artikelID = mp.Artikel.ID;
 
                     // Only the first in-house material with the same article ID is removed, and it

@@ -99,6 +99,7 @@ namespace PPS.Planung.Technologien
 					catch {}
 					this.rtbArtikelBemerkung.Rtf		= Converter.ConvertToRtfIfNot(flTechPos.ArtikelBemerkung);
 					this.ucFremdleistungArtikelAnbieterliste.TechnologiePositionsID = flTechPos.TechPosID;
+					this.ucFremdleistungArtikelAnbieterliste.SetChangedByUser(false);
 				}
 			}
 			if (pos.IsOptional)
@@ -408,11 +409,11 @@ namespace PPS.Planung.Technologien
 					techPos.IsModBearbeitungsmenge = true;
 				}
 				// With no time object stored, the control's object is taken over. The flag is set
-				// only when that object is null too.
+				// only when the control holds an object.
 				if (arbeitsgangKopie.Eigenleistung.Zeitobjekt == null) // wenn arbeitsgangKopie kein Zeitobjekt hat
 				{
 					arbeitsgangKopie.Eigenleistung.Zeitobjekt = ucDurchlaufZyklus.ZeitObjekt; // dann bekommt dieser eins zugewiesen
-					techPos.IsModZeitobjekt = (ucDurchlaufZyklus.ZeitObjekt == null);
+					techPos.IsModZeitobjekt = (ucDurchlaufZyklus.ZeitObjekt != null);
 				}
 				else if (!arbeitsgangKopie.Eigenleistung.Zeitobjekt.IsIdentical(zeitObjektKopie)) // wenn das Zeitobjekt irgendwie verändert wurde
 				{
@@ -422,7 +423,7 @@ namespace PPS.Planung.Technologien
 				if (arbeitsgangKopie.Eigenleistung.AusschussObjekt == null)
 				{
 					arbeitsgangKopie.Eigenleistung.AusschussObjekt = ucAusschuss.AusschussObjekt;
-					techPos.IsModAusschuss = (ucAusschuss.AusschussObjekt == null);
+					techPos.IsModAusschuss = (ucAusschuss.AusschussObjekt != null);
 				}
 				else if (!arbeitsgangKopie.Eigenleistung.AusschussObjekt.IsIdentical(ausschussObjektKopie))
 				{

@@ -135,7 +135,6 @@ namespace PPS.Planung.Technologien
                             }
                             else if (mp.AddiereArtikelMenge(matZ, frm.Bezug, frm.AusbringmengeAG, frm.IstOptional, out errMsg))
                             {
-                                mp.Update();
                                 // An empty remark takes the list remark. Otherwise a non-empty
                                 // list remark is appended on a new line, so remarks from repeated
                                 // imports build up.
@@ -143,6 +142,7 @@ namespace PPS.Planung.Technologien
                                     mp.Bemerkung = matZ.Bemerkung;
                                 else if (matZ.Bemerkung != "")
                                     mp.Bemerkung = mp.Bemerkung + "\r\n" + matZ.Bemerkung;
+                                mp.Update();
 
                                 if (isNew)
                                 {
@@ -187,10 +187,13 @@ namespace PPS.Planung.Technologien
                         EventLogWindow word =
                             new EventLogWindow(vMsg,
                                                Sprachtools.Translate("Import von Stückliste {0}", frm.Stückliste.SL_Nummer));
+                        using (word)
+                        {
                         // The progress bar is closed before the modal report opens so it does not
                         // sit over it. The finally block closes it again on every path.
                         ProgressDialogAsync.DisposeProgressbar();
                         word.ShowDialog(this);
+                        }
                     }
                     catch (Exception exc)
                     {
@@ -206,6 +209,7 @@ namespace PPS.Planung.Technologien
                         ProgressDialogAsync.DisposeProgressbar();
                     }
                 }
+                frm.Dispose();
             } while (what == DialogResult.Yes);
         }
 
@@ -286,8 +290,8 @@ namespace PPS.Planung.Technologien
             IBeleg beleg = Belege.BelegLaden(User.Current, pAnfrage.BelegID);
             if (BelegTypen.IsEinkaufbeleg(beleg.BelegTyp))
             {
-                EinkaufsBelegEditFormular frm = new EinkaufsBelegEditFormular(beleg);
-                frm.ShowDialog();
+                using (EinkaufsBelegEditFormular frm = new EinkaufsBelegEditFormular(beleg))
+                    frm.ShowDialog();
             }
 
         }
@@ -467,7 +471,7 @@ namespace PPS.Planung.Technologien
                     if (ucTechnologiePosition.TechnologiePosition.Nummer == letzterArbeitsgang.Nummer)
                         return;
 
-                    if (MessageBox.Show(Sprachtools.Translate("Möchten Sie den Arbeitsgang \"{0} - {1}\"\"n" +
+                    if (MessageBox.Show(Sprachtools.Translate("Möchten Sie den Arbeitsgang \"{0} - {1}\"\n" +
                             "durch den Arbeitsgang \"{2} - {3}\" ersetzen?",
                             letzterArbeitsgang.Nummer, letzterArbeitsgang.Bezeichnung,
                             ucTechnologiePosition.TechnologiePosition.Nummer,
@@ -518,9 +522,12 @@ namespace PPS.Planung.Technologien
                         ActivateMainControls(true);
                         ShowTabPages(true);
 
-                        ucDurchlaufZyklus.Init(ag.Eigenleistung.Zeitobjekt);
-                        ag.UpdateKostenEigenleistungRessourcen();
-                        ucAusschuss.Init(ag.Eigenleistung.AusschussObjekt);
+                        if (ag.Eigenleistung != null)
+                        {
+                            ucDurchlaufZyklus.Init(ag.Eigenleistung.Zeitobjekt);
+                            ag.UpdateKostenEigenleistungRessourcen();
+                            ucAusschuss.Init(ag.Eigenleistung.AusschussObjekt);
+                        }
                         ucRessourcen.Init(ag);
 
                         ucBearbeitungsmenge.WertEinheit = ag.Bearbeitungsmenge;

@@ -207,8 +207,8 @@ namespace PPS.Planung.Technologien
                         }
                     }
                     if (text.Trim() != "") {
-						EventLogWindow elWin = new EventLogWindow(text);
-						elWin.ShowDialog(this);
+						using (EventLogWindow elWin = new EventLogWindow(text))
+							elWin.ShowDialog(this);
 					}
                 }
             }

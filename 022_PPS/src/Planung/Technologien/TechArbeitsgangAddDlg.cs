@@ -617,20 +617,19 @@ namespace PPS.Planung.Technologien
 				return;
 			if (dureinrichtung == PPS.Planung.Arbeitsgänge.DurchführungenArt.Fix)
 				{
-				// Restores the fixed quantity saved when the user last switched to Variabel,
-				// capped at 1. A saved 3 comes back as 1 and a saved 0.5 as 0.5. A saved 0 stays
-				// 0. This only happens when the field is currently 0.
+				// Restores the fixed quantity saved when the user last switched to Variabel.
+				// A saved 0 comes back as 1. This only happens when the field is currently 0.
 				if (tbMengeFix.Value == 0)
-					tbMengeFix.Value = Math.Min(1, tbMengeFixValue);
+					tbMengeFix.Value = tbMengeFixValue > 0 ? tbMengeFixValue : 1;
 				// Saves the variable quantity before it is zeroed, so switching back to Variabel
-				// can restore it (still capped at 1).
+				// can restore it.
 				tbMengeVarValue = tbMengeVar.Value;
 				tbMengeVar.Value = 0; 
 				}
 			else if (dureinrichtung == PPS.Planung.Arbeitsgänge.DurchführungenArt.Variabel)
 				{
 				if (tbMengeVar.Value == 0)
-					tbMengeVar.Value = Math.Min(1, tbMengeVarValue);
+					tbMengeVar.Value = tbMengeVarValue > 0 ? tbMengeVarValue : 1;
 				// Same as for Fix: keep the fixed quantity so a later switch to Fix can bring it
 				// back.
 				tbMengeFixValue = tbMengeFix.Value;

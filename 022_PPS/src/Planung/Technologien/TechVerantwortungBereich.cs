@@ -177,6 +177,7 @@ namespace PPS.Planung.Technologien
 				if(VerantwortungsBereicheGeändert != null) this.VerantwortungsBereicheGeändert(this, null);
 				this.InsertListViewItem(vb);
 			}
+			ad.Dispose();
 		}
 
 		private void lvBereichszuweisung_ItemBearbeiten(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
@@ -196,6 +197,7 @@ namespace PPS.Planung.Technologien
 
 					this.UpdateListViewItem(lvi);
 				}
+				ad.Dispose();
 			}
 
 		}

@@ -483,6 +483,10 @@ namespace PPS.Planung.Technologien
 							FenvitoEvents.Notification(Sprachtools.Translate("Das Datum liegt vor dem Anfangsdatum bitte prüfen Sie Ihre Eingabe!"));
 						}
 					}
+					else
+					{
+						gültigBis = value;
+					}
 				}
 				else
 				{
@@ -544,8 +548,8 @@ namespace PPS.Planung.Technologien
 		public void UpdateKostenEigenleistungRessourcen()
 		{
 			// The resource caches are switched on so that many positions looking up the same
-			// resources hit the database once. The finally block switches them off again even when
-			// an update throws.
+			// resources hit the database once. The finally block restores their earlier settings even
+			// when an update throws.
 			bool bakRessCache = PPS.Ressourcen.RessourcenFactory.CacheDataFromDB;
 			bool bakPersCache = PPS.Ressourcen.Arbeitskraft.CacheDataFromDB;
 			bool bakMaschinenCache = PPS.Ressourcen.Maschine.CacheDataFromDB;
@@ -566,9 +570,9 @@ namespace PPS.Planung.Technologien
 			finally
 			{
 				PPS.Ressourcen.RessourcenFactory.CacheDataFromDB = bakRessCache;
-				PPS.Ressourcen.Arbeitskraft.CacheDataFromDB = false;
-				PPS.Ressourcen.Maschine.CacheDataFromDB = false;
-				PPS.Stammdaten.Werkbereich.CacheDataFromDB = false;
+				PPS.Ressourcen.Arbeitskraft.CacheDataFromDB = bakPersCache;
+				PPS.Ressourcen.Maschine.CacheDataFromDB = bakMaschinenCache;
+				PPS.Stammdaten.Werkbereich.CacheDataFromDB = bakPoolCache;
 				LieferantenModul.Lieferant.CacheDataFromDB_Lieferanten = bakCacheInDBCachedLieferanten;
 			}
 		}
@@ -1308,12 +1312,13 @@ namespace PPS.Planung.Technologien
 
 		public static void UpdateTechnologieFromBasisArtikel(int technologieID, ArtikelModul.BasisArtikel ba)
 		{
+			Technologie tech = null;
 			try
 			{
 				// ID 0 means the article has no technology, so there is nothing to update.
 				if (technologieID == 0)
 					return;
-				Technologie tech = new Technologie(technologieID);
+				tech = new Technologie(technologieID);
 				tech.RowLocker.QueryEditmode();
 				string techNr = tech.technologienummer;
 				// When the article number changed, every copy of the routing (all copy numbers) is
@@ -1343,6 +1348,8 @@ namespace PPS.Planung.Technologien
 			}
 			catch (Exception ex)
 			{
+				if (tech != null)
+					tech.RowLocker.LeaveEditmode();
 				MessageBox.Show(Sprachtools.Translate("Fehler beim Aktualisieren der zum Basisartikel gehörigen Technologie! {0}", new object[] {ex.Message}));
 				throw ex;
 			}
@@ -1372,6 +1379,7 @@ namespace PPS.Planung.Technologien
 			                              + " t.xDruckOption, "
 			                              + " t.xUeberfuehrungsFlag, "
 			                              + " t.Version, "
+			                              + " t.bArchiv, "
 			                              + " t.kurztextID, "
 			                              + " t.Bearbeiter,"
 			                              + " t.dateGueltigAb,"
@@ -1385,6 +1393,7 @@ namespace PPS.Planung.Technologien
 				if (dr.Read())
 				{
 					this.technologieid=id;
+					this.bArchiv = dr.GetInt16("bArchiv") == 1 ? true : false;
 					this.technologienummer = dr.GetString("ATECHNOLOGIENUMMER");
 					this.suchbegriff = dr.GetString("ASUCHBEGRIFF");
 					this.losgröße = WindowsControlLibrary.WE.GetWertEinheit(dr, "FPLOSGROESSE");
@@ -1495,7 +1504,7 @@ namespace PPS.Planung.Technologien
 					this.Druckoptionen = dr.GetInt32("xDruckOption");
 					this.überführungsFlag = dr.GetInt32("xUeberfuehrungsFlag");
 					this.ausschuss_strategie = AusschussStrategie.GetByID(dr.GetInt32("eAusschussStrategie"));
-					// Only this load reads the archive flag; loading by ID leaves it false.
+					// The archive flag is read here as in the load by ID.
 					this.bArchiv = dr.GetInt16("bArchiv") == 1 ? true : false;
 				}
 				else

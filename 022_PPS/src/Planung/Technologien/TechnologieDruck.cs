@@ -24,13 +24,14 @@ namespace PPS.Planung.Technologien
 		{
 			TechnologieDataSet data = new TechnologieDataSet();
 			TechnologieDataSet.TechnologieRow tr = data.Technologie.NewTechnologieRow();
-			// Only the article date is guarded; the lines below still dereference tech and
-			// BasisArtikel.
+			// Only the article date and drawing number are guarded for a missing base article;
+			// the lines below still dereference tech.
 			if(tech != null && tech.BasisArtikel != null && tech.BasisArtikel.VersionVon != null)
 				tr.DatumVon = tech.BasisArtikel.VersionVon.Date;
 			tr.Nummer = tech.Nummer;
 			tr.Bezeichnung = tech.Bezeichnung;
-			tr.ZeichNummer = tech.BasisArtikel.Zeichnungsnummer;
+			if(tech.BasisArtikel != null)
+				tr.ZeichNummer = tech.BasisArtikel.Zeichnungsnummer;
 			if(tech.GültigAb != null)
 				tr.GültigVon = tech.GültigAb.Date;
 			if(tech.GültigBis != null)
@@ -396,6 +397,7 @@ namespace PPS.Planung.Technologien
 				// CreateDataSet.
 				if (!kag.Kalkulationssperre)
 				{
+					resZähler = 0;
 					#region Arbeitsgang
 					if (kag.KalkFremdleistung == null)
 					{
@@ -445,10 +447,8 @@ namespace PPS.Planung.Technologien
 					#endregion
 					if ((kalk.DruckFlags & (int)KalkPrintOptions.UnterPositionen) != 0)
 					{
-						// Sub-position numbering restarts for each operation. The fixed-cost row
-						// above already used the counter, so its "-10" can be issued again by the
-						// first sub-row.
-						resZähler = 0;
+						// Sub-position numbering restarts for each operation and continues after
+						// the fixed-cost row above.
 						#region Fremdleistung unter AG
 						// Outside-work operations are written only here. Without the sub-position
 						// print flag, or with outside-work costs switched off, they do not appear
@@ -499,7 +499,7 @@ namespace PPS.Planung.Technologien
 							kalkDS.KalkPositionen.AddKalkPositionenRow(fkpr2);
 						}
 						#endregion
-						else
+						else if (kag.KalkFremdleistung == null)
 						{
 							#region Ressourcen unter AG
 						// Ressourcen Kosten

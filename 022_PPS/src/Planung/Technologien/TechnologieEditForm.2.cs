@@ -554,8 +554,9 @@ namespace PPS.Planung.Technologien {
                         // reloads them from the database.
                         tech.VerantwortBereiche = null;
                         tech.Positioncollection = null;
-                        TechnologieEditForm frm = new TechnologieEditForm(tech);
-                        frm.ShowDialog(this);
+                        using (TechnologieEditForm frm = new TechnologieEditForm(tech)) {
+                            frm.ShowDialog(this);
+                        }
                     }
                 } catch (Exception ex) {
                     // LeaveEditmode runs here and again in finally, so after an error it is called
@@ -577,7 +578,7 @@ namespace PPS.Planung.Technologien {
                 }
                 // Reloads the parent position so the tree shows the sub-assembly as changed in the
                 // nested form.
-                tech.Positioncollection.UpdateSinglePosition(lastpos, true);
+                ((Technologie)lastpos.Technologie).Positioncollection.UpdateSinglePosition(lastpos, true);
                 this.tlvArbeitsgänge.Empty();
                 this.TreeViewLoad();
                 for (int i = 0; i < merker.Length && i < this.tlvArbeitsgänge.Items.Count; i++) {

@@ -28,6 +28,10 @@ namespace PPS.Planung.Technologien
 				TechnologiePosition pos = ((ListViewItem)getTechPosItem(tlvi)).Tag as TechnologiePosition;
 				Technologie tech = tlvi.Tag as Technologie;
 				Technologie stammTech = tech.GetStammtechnologie();
+				if (stammTech == null)
+				{
+					return;
+				}
 
 				if(!nurSynchronisieren)
 				{
@@ -108,9 +112,10 @@ namespace PPS.Planung.Technologien
 				
 						dbConn.Commit();
 					}
-					catch
+					catch (Exception ex)
 					{
 						dbConn.Rollback();
+						FenvitoEvents.Notification(ex);
 						return false;
 					}
 
@@ -382,7 +387,13 @@ namespace PPS.Planung.Technologien
 				{
 					foreach (BaugruppenPosition pos2 in pos.BaugruppenCollection)
 					{
-						return FindTechnologieForTechPos(techPos,pos2.Technologie);
+						try
+						{
+							return FindTechnologieForTechPos(techPos,pos2.Technologie);
+						}
+						catch (ApplicationException)
+						{
+						}
 					}
 				}
 			}
@@ -550,9 +561,10 @@ namespace PPS.Planung.Technologien
 					{
 						speichernErzwingen = false;
 
+						string statusLog = null;
 						if (cobStatus.SelectedItem != aktTechnologie.Status)
 						{
-							History.SaveLogInfo("Technologiestatus von \"" + aktTechnologie.Status.Bezeichnung + "\" in \""+cobStatus.SelectedItem.ToString()+"\" geändert",aktTechnologie,HistoryTables.Technologie);
+							statusLog = "Technologiestatus von \"" + aktTechnologie.Status.Bezeichnung + "\" in \""+cobStatus.SelectedItem.ToString()+"\" geändert";
 						}
 
 						this.speichert = true;
@@ -613,6 +625,10 @@ namespace PPS.Planung.Technologien
 							}
 						}
 						aktTechnologie.Save();
+						if (statusLog != null)
+						{
+							History.SaveLogInfo(statusLog,aktTechnologie,HistoryTables.Technologie);
+						}
 						this.tbNummer.Protected = true;
                         this.isSaved = true;
 						UpdateButtons();

@@ -45,15 +45,20 @@ namespace PPS.Planung.Technologien
             if(aktTechnologie.BasisArtikel.DefaultVariante.LaufendeNummer != null)
             {
                 string newNr = tbNummer.Text;
+                string oldTechNr = this.aktTechnologie.TechnologieNummer;
+                string oldArtikelNr = this.aktTechnologie.BasisArtikel.DefaultVariante.Artikelnummer;
                 this.aktTechnologie.TechnologieNummer = newNr;
                 this.aktTechnologie.BasisArtikel.DefaultVariante.Artikelnummer = newNr;
                 try
                 {
                     this.aktTechnologie.BasisArtikel.DefaultVariante.LaufendeNummer.Save(newNr);
                 }
-                catch
+                catch (Exception ex)
                 {
-                   
+                    this.aktTechnologie.TechnologieNummer = oldTechNr;
+                    this.aktTechnologie.BasisArtikel.DefaultVariante.Artikelnummer = oldArtikelNr;
+                    MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    tbNummer.Text = oldTechNr;
                 }
                 this.UpdateButtons();
             }

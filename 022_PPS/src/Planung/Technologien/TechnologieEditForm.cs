@@ -173,7 +173,7 @@ namespace PPS.Planung.Technologien {
             ppsEinheitKategorie = (WindowsControlLibrary.EinheitKategorie)cobEinheitKat.SelectedItem;
 
             // CheckÄnderungssperre runs after the UBG setup so the second description stays locked
-            // for sub-assembly copies; it also overrides the Protected flag set on cobEinheitKat
+            // for sub-assembly copies; it also keeps the Protected flag set on cobEinheitKat
             // just above.
             if (CheckÄnderungssperre()) {
                 WindowsControlLibrary.FenvitoEvents.Notification(Sprachtools.Translate("Die Technologie kann nicht bearbeitet werden da die Änderungssperre für den Stammartikel gesetzt ist.\r\n"), 
@@ -220,7 +220,7 @@ namespace PPS.Planung.Technologien {
             // The second description is also locked for sub-assembly copies, even when the base
             // article is not frozen.
             tbBezeichnung2.Protected = ändern | isUBG;
-            cobEinheitKat.Protected = ändern;
+            cobEinheitKat.Protected = ändern || PPSEinheitenkategorieÄnderbar == false;
             ucLosgröße.Protected = ändern;
             dateGültigAB.Protected = ändern;
             dateGültigBis.Protected = ändern;

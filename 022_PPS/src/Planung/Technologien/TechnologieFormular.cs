@@ -379,7 +379,7 @@ namespace PPS.Planung.Technologien
 					if(MessageBox.Show(this, Sprachtools.Translate("Diese Technologie kopieren?"), Sprachtools.Translate("Achtung"), 
 						MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes )
 					{
-                        NummernVergabeDlg dlg = new NummernVergabeDlg(technologie);
+                        using (NummernVergabeDlg dlg = new NummernVergabeDlg(technologie))
                         if (dlg.ShowDialog() == DialogResult.OK)
                         {
                             technologie = dlg.ZielTechnologie;
@@ -415,9 +415,10 @@ namespace PPS.Planung.Technologien
 
                             UpdateButtons();
 
-                            // If the edit form for the copy cannot be opened, the copy is deleted
-                            // and its list row removed. The exception is then rethrown so the
-                            // outer handler shows the copy error.
+                            // If the edit form for the copy cannot be opened, ShowTechEditForm
+                            // reports it and returns null; the saved copy and its list row stay.
+                            // Only an exception thrown past it deletes the copy and removes its
+                            // row, and is then rethrown so the outer handler shows the copy error.
                             try
                             {
                                 ShowTechEditForm(technologie);
@@ -768,8 +769,11 @@ namespace PPS.Planung.Technologien
 
                 ucTeilbar.Checked = technologie.MengeTeilbar;
 				//Zeichnung wird aus Artikel geholt
+                if (technologie.BasisArtikel != null)
+                {
 				tbZeichnungsNummer.Text = technologie.BasisArtikel.Zeichnungsnummer;
                 tbZeichnNrVersion.Text = technologie.BasisArtikel.Version;
+                }
 
                 // The tree view fill reads resources, suppliers, machines, workers and plant areas
                 // for every position. The five global cache flags are saved, forced on for the
@@ -928,8 +932,8 @@ namespace PPS.Planung.Technologien
 			{
 				if(this.GewaehlteTechnologie != null)
 				{
-					ArtikelModul.ArtikelFormular af = new ArtikelModul.ArtikelFormular(ArtikelModul.Suche.SuchePPSinWaWi.SearchAll, true, this.GewaehlteTechnologie.Nummer);
-					af.ShowDialog();
+					using (ArtikelModul.ArtikelFormular af = new ArtikelModul.ArtikelFormular(ArtikelModul.Suche.SuchePPSinWaWi.SearchAll, true, this.GewaehlteTechnologie.Nummer))
+						af.ShowDialog();
 				}
 			}
 			base.OnToolbarButtonClick (e);
@@ -940,8 +944,8 @@ namespace PPS.Planung.Technologien
 		{
             if (technologie != null)
             {
-                HistoryAnzeigeDialog dlg = new HistoryAnzeigeDialog(technologie.BasisArtikel.History);
-                dlg.ShowDialog(this);
+                using (HistoryAnzeigeDialog dlg = new HistoryAnzeigeDialog(technologie.BasisArtikel.History))
+                    dlg.ShowDialog(this);
             }
 		}
 

@@ -235,8 +235,8 @@ namespace PPS.Planung.Technologien
 		{
 			get
 			{
-				// Any load failure is swallowed and reported as null, so callers that dereference
-				// Arbeitsgang (BearbeitungsMenge, ToString) then throw instead.
+				// Any load failure is swallowed and reported as null; BearbeitungsMenge and ToString
+				// then leave the work step's values out.
 				try
 				{
 					if (aktArbeitsgang != null)
@@ -350,7 +350,7 @@ namespace PPS.Planung.Technologien
 		{
 			get
 			{
-				return this.Arbeitsgang.Bearbeitungsmenge;
+				return this.Arbeitsgang != null ? this.Arbeitsgang.Bearbeitungsmenge : null;
 			}
 		}
 
@@ -882,14 +882,14 @@ namespace PPS.Planung.Technologien
 			string str = "";
 			if (this.IsOptional) str += "OPTIONAL, ";
 			// The formatting uses the configured number of decimal places for quantities.
-			// BenötigteMenge and Arbeitsgang must be non-null here.
+			// Without a work step the quantities that need it stay empty.
 			str += "variable Menge: " + this.MengeVar.ToString("n" + FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + "; " +
 				"fixe Menge: " + this.MengeFix.ToString("n" + FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + "; " +
-				"ben. Menge: " + this.BenötigteMenge.ToString("n" + FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + "; " +
-				"Ausbr.Menge: " + this.Arbeitsgang.Bearbeitungsmenge.ToString("n" + FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
+				"ben. Menge: " + this.BenötigteMenge?.ToString("n" + FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + "; " +
+				"Ausbr.Menge: " + this.BearbeitungsMenge?.ToString("n" + FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
 
 
-			if (this.CanEigenleistung)
+			if (this.CanEigenleistung && this.Arbeitsgang != null)
 			{
 				str += "\nEIGENLEISTUNG:\n";
 				if (this.Arbeitsgang.Eigenleistung.Zeitobjekt.TA != null)

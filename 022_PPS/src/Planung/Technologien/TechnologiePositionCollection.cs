@@ -183,13 +183,15 @@ namespace PPS.Planung.Technologien
 		{
             try
             {
-                // The transaction begins before the null check, so a position with no row returns
-                // while the transaction is still open; neither Commit nor Rollback runs on that
-                // path.
+                // The transaction begins before the null check, so a position with no row closes
+                // the still empty transaction before it returns.
                 Benutzerverwaltung.User.Current.Datenbankverbindung.BeginTransaction();
 
                 if (techPos.Row == null)
+                {
+                    Benutzerverwaltung.User.Current.Datenbankverbindung.Commit();
                     return;
+                }
 
                 // nicht temporäre Daten sind zu löschen
                 int i;

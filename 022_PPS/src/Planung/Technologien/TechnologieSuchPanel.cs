@@ -63,13 +63,18 @@ namespace PPS.Planung.Technologien
         /// </summary>
         public Technologie AktuelleTechnologie
         {
-            // The returned Technologie is always newly built from the integer id in the first
-            // selected item's Tag. With nothing selected the result is null.
+            // The returned Technologie is newly built from the integer id in the first selected
+            // item's Tag, or taken directly when that Tag already holds a Technologie. With
+            // nothing selected the result is null.
             get
             {
                 if (lvTechnologie.SelectedItems.Count < 1) return null;
                 if (lvTechnologie.SelectedItems.Count > 0)
+                {
+                    if (lvTechnologie.SelectedItems[0].Tag is Technologie)
+                        return (Technologie)lvTechnologie.SelectedItems[0].Tag;
                     return new Technologie((int)lvTechnologie.SelectedItems[0].Tag);
+                }
                 return null;
             }
             set { aktTechnologie = value; }
@@ -152,7 +157,7 @@ namespace PPS.Planung.Technologien
                 lvTechnologie.BeginUpdate();
                 if (lvi == null)
                 {
-                    lvi = new ListViewItem();
+                    lvi = new ListViewItem(new string[lvTechnologie.Columns.Count]);
                     lvTechnologie.Items.Add(lvi);
                     lvi.Tag = aktTechnologie;
                 }
@@ -214,7 +219,7 @@ namespace PPS.Planung.Technologien
             // The material join is added only when a material is chosen and "Mat." is checked,
             // because the WHERE part refers to tmz only in that case.
             if (mat != null && cbMaterial.Checked)
-                suchquery += "JOIN TechposMatZuordnung tmz on tech.TechnologieID=tmz.ObertechnologieID ";
+                suchquery += "LEFT JOIN TechposMatZuordnung tmz on tech.TechnologieID=tmz.ObertechnologieID ";
             // techposition is needed both for the work-step join and for the outsourced-service
             // subquery on tp.positionid. It is joined once if either needs it.
             if (ucAG.Arbeitsgang != null || (mat != null && cbFremdleistungen.Checked))
@@ -331,10 +336,12 @@ namespace PPS.Planung.Technologien
                 }
 
                 // The material and position joins can return one row per matching position.
-                // Grouping reduces this to one row per technology, but only when a material is
-                // chosen.
+                // Grouping reduces this to one row per technology, but only when a material or a
+                // work step is chosen.
                 suchquery += ") group by tech.TechnologieID";
             }
+            else if (ucAG.Arbeitsgang != null)
+                suchquery += " group by tech.TechnologieID";
             // The virtual list loads the result keyed by TechnologieID, with 100 as the page
             // argument. Rows are then filled on demand through lvTechnologie_QueryItem.
             lvTechnologie.Init(User.Current.Datenbankverbindung, suchquery, "TechnologieID", 100);

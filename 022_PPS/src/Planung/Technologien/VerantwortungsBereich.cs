@@ -310,11 +310,12 @@ namespace PPS.Planung.Technologien
 		/// </exception>
 		public void Save()
 		{
-			// A marked area is deleted here. isDeleted is then true, so the check below throws and
-			// the row is neither inserted nor updated.
+			// A marked area is deleted here and Save returns, so the row is neither inserted nor
+			// updated.
 			if(this.notedDelete == true)
 			{
 				Delete();
+				return;
 			}
 
 			if(this.isDeleted == true)
@@ -344,7 +345,7 @@ namespace PPS.Planung.Technologien
 				this.dbConn.BeginTransaction();
 				if(this.isNew == true)
 				{
-					// A new row gets its database ID from the insert. After that, isNew is false,
+					// A new row gets its database ID from the insert. Once committed, isNew is false,
 					// so a second Save updates the same row instead of inserting again.
 					id = dbConn.InsertValues_ID(dbtable,
 						new WindowsControlLibrary.Parameter("BearbeiterID", bearbeiter),
@@ -354,8 +355,6 @@ namespace PPS.Planung.Technologien
 						new WindowsControlLibrary.Parameter("aTaetigkeit", tätigkeit),
 						new WindowsControlLibrary.Parameter("eStatus", this.status.ID)
 						);
-
-					this.isNew = false;
 				}
 				else
 				{
@@ -374,6 +373,7 @@ namespace PPS.Planung.Technologien
 				// rethrows, while modified has already been cleared.
 				this.modified = false;
 				this.dbConn.Commit();
+				this.isNew = false;
 
 			}
 			catch(Exception ex)
@@ -416,10 +416,10 @@ namespace PPS.Planung.Technologien
 
 				this.dbConn.nonquery("delete from "+dbtable+" where verantwortBereichId ="+id);
 				
-				// isDeleted is set before Commit. From then on Save and a second Delete throw for
+				// isDeleted is set after Commit. From then on Save and a second Delete throw for
 				// this instance.
-				this.isDeleted = true;
 				this.dbConn.Commit();
+				this.isDeleted = true;
 			}
 			catch(ApplicationException exe)
 			{

@@ -222,7 +222,8 @@ namespace PPS.Planung.Technologien.Zeitplanung
 					{
 						// TagKapazitaet gets the raw DayOfWeek (Sunday = 0), not the remapped
 						// wochenTag.
-						anzMin = epo.AktSchicht.TagKapazitaet((int)aktDatum.DayOfWeek, aktDatum);
+						if(epo.AktSchicht != null)
+							anzMin = epo.AktSchicht.TagKapazitaet((int)aktDatum.DayOfWeek, aktDatum);
 						break;
 					}
 				}

@@ -55,14 +55,14 @@ namespace PPS.Planung.Technologien.Zeitplanung {
                 if (a.AbwZeitVon <= a.AbwZeitBis) {
                     // Seconds are cut off so every period starts on a whole minute; for example
                     // 08:15:42 becomes 08:15:00.
-                    if (a.AbwZeitVon.Second > 0 || a.AbwZeitBis.Second > 0) {
+                    if (a.AbwZeitVon.Ticks % System.TimeSpan.TicksPerMinute != 0 || a.AbwZeitBis.Ticks % System.TimeSpan.TicksPerMinute != 0) {
                         // A copy is normalised so the caller's object is left unchanged; entries
                         // without seconds are kept as they are.
                         Betriebskalender.EinsatzPlanung.AbwesenheitObj b = new Betriebskalender.EinsatzPlanung.AbwesenheitObj();
                         b.ID = a.ID;
                         b.AbwesenheitArt = a.AbwesenheitArt;
-                        b.AbwZeitVon = a.AbwZeitVon.AddSeconds(- a.AbwZeitVon.Second);
-                        b.AbwZeitBis = a.AbwZeitBis.AddSeconds(- a.AbwZeitBis.Second);
+                        b.AbwZeitVon = a.AbwZeitVon.AddTicks(- (a.AbwZeitVon.Ticks % System.TimeSpan.TicksPerMinute));
+                        b.AbwZeitBis = a.AbwZeitBis.AddTicks(- (a.AbwZeitBis.Ticks % System.TimeSpan.TicksPerMinute));
                         // The date fields are rebuilt from the trimmed times so both stay
                         // consistent.
                         b.AbwesenheitVon = new WindowsControlLibrary.FenvitoDate(b.AbwZeitVon);

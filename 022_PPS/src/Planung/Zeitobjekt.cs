@@ -140,8 +140,7 @@ namespace PPS.Planung
     public Zeitobjekt(Zeitobjekt zo)
     {
       // Every time value is copied into a new WertEinheit, so later changes to the copy's values
-      // do not reach the source object. The day-type shares are not copied and keep their field
-      // defaults.
+      // do not reach the source object. The day-type shares are copied as well.
       if (zo.rüstzeit != null)
         this.rüstzeit = new WertEinheit(zo.rüstzeit);
       //kalkZeitLohn
@@ -160,9 +159,12 @@ namespace PPS.Planung
       if (zo.transportzeit != null)
         this.transportzeit = new WertEinheit(zo.transportzeit);
 
-      // The flag is copied as well, so the copy yields the same GetTSmaschNettoRating result as
-      // long as the default shares are used.
+      // The flag is copied as well, so the copy yields the same GetTSmaschNettoRating result.
       this.tsMaschNettoEnabled = zo.tsMaschNettoEnabled;
+      this.tsMaschNettoRatioWerktag = zo.tsMaschNettoRatioWerktag;
+      this.tsMaschNettoRatioSamstag = zo.tsMaschNettoRatioSamstag;
+      this.tsMaschNettoRatioSonntag = zo.tsMaschNettoRatioSonntag;
+      this.tsMaschNettoRatioFeiertag = zo.tsMaschNettoRatioFeiertag;
     }
     #endregion
 

@@ -64,7 +64,7 @@ namespace PPS.Produktionsartikel
             // collapsed.
             extended = true;
             // The picker gets the status filter before the saved settings are loaded. After
-            // loading, it is refreshed only if a checkbox handler runs.
+            // loading, it is refreshed again.
             ucFAuftrag.SuchStatus = this.SuchStatus;
             buErweit_Click(null, null);
 
@@ -106,12 +106,16 @@ namespace PPS.Produktionsartikel
             // The defaults used when nothing is stored match the designer states: eingesteuert,
             // ausgesteuert, andere and nur offene checked; abgeschlossen and Technologien
             // unchecked.
+            bool warSuspendiert = suspendSearch;
+            suspendSearch = true;
             this.cbEingesteuert.Checked = User.Current.GetBoolValue(this.GetType(), "cbEingesteuert", true);
             this.cbAusgesteuert.Checked = User.Current.GetBoolValue(this.GetType(), "cbAusgesteuert", true);
             this.cbAbgeschlossen.Checked = User.Current.GetBoolValue(this.GetType(), "cbAbgeschlossen", false);
             this.cbAndere.Checked = User.Current.GetBoolValue(this.GetType(), "cbAndere", true);
             this.cbTechnologien.Checked = User.Current.GetBoolValue(this.GetType(), "cbTechnologien", false);
             this.cbOffeneBelege.Checked = User.Current.GetBoolValue(this.GetType(), "cbNurOffene", true);
+            suspendSearch = warSuspendiert;
+            ucFAuftrag.SuchStatus = this.SuchStatus;
         }
         #endregion
 

@@ -410,7 +410,7 @@ namespace PPS.Ressourcen
 		protected override void MaskenLaden()
 		{
 			// Editiermodus is turned off while the controls are filled so change handlers don't
-			// take the loaded values for user edits. It is only restored when no exception occurs.
+			// take the loaded values for user edits. It is restored afterwards, also when an exception occurs.
 			bool save = editiermodus;
 			editiermodus = false;
 			try
@@ -511,6 +511,7 @@ namespace PPS.Ressourcen
 			}
 			catch (Exception e)
 			{
+				editiermodus = save;
 				FenvitoEvents.Notification(e);
 			}
 		}
@@ -920,9 +921,10 @@ namespace PPS.Ressourcen
 		protected void LadenSchichtModell()
 		{
 			// Shift models belong to the linked employee. When there is no employee, the list
-			// keeps its previous contents and is not emptied.
+			// is emptied and stays empty.
 			if (aktArbeitskraft.Personal == null)
 			{
+				lvSchichtModell.Empty();
 				return;
 			}
 			lvSchichtModell.Empty();
@@ -1931,8 +1933,10 @@ namespace PPS.Ressourcen
 
        private void miVerwendung_Click(object sender, EventArgs e)
         {
-            RessourcenVerwendungsDlg dlg = new RessourcenVerwendungsDlg(aktArbeitskraft.RessourcenHeaderID);
-            dlg.ShowDialog();
+            using (RessourcenVerwendungsDlg dlg = new RessourcenVerwendungsDlg(aktArbeitskraft.RessourcenHeaderID))
+            {
+                dlg.ShowDialog();
+            }
         }
 	}
 }

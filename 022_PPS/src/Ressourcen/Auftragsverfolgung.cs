@@ -546,10 +546,17 @@ namespace PPS.Ressourcen {
 		private void miAuftragEdit_Click(object sender, System.EventArgs e) {
 			// The row tag holds the order number and is passed to the dialog as a string. The row
 			// is refreshed only when the dialog returns a chosen order.
+			if(LvAuftrag.SelectedItems.Count == 0)
+				return;
 			Fertigungsaufträge.FertigungsauftragFormular frm = new FertigungsauftragFormular(false, LvAuftrag.SelectedItems[0].Tag.ToString(), null);
-			frm.ShowDialog();
-			if(frm.GewählterAuftrag != null) {
-				this.AuftragUpdate(frm.GewählterAuftrag);
+			try {
+				frm.ShowDialog();
+				if(frm.GewählterAuftrag != null) {
+					this.AuftragUpdate(frm.GewählterAuftrag);
+				}
+			}
+			finally {
+				frm.Dispose();
 			}
 		}
 		

@@ -21,7 +21,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 			rect = rechteck;
 			color = farbe;
 			fabezeichung = bezeichnung;
-			blackPen = new Pen(Color.Black, 1);
+			blackPen = Pens.Black;
 			teilKapa = tKapa;
 			abezeichnung = abezeich;
 			aktdate = tmpaktDate;
@@ -30,7 +30,8 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		public void Draw(Graphics graphics)
 		{
 			// Farbe ausgeben
-			graphics.FillRectangle(new SolidBrush(color), rect);
+			using (SolidBrush fillBrush = new SolidBrush(color))
+				graphics.FillRectangle(fillBrush, rect);
 			// horizontalen Rand ausgeben wenn nicht eine freie Kapazitätszeile ist.
 			if (fabezeichung != "Frei")
 			{
@@ -38,16 +39,21 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 			}
 			else
 			{
-				graphics.DrawRectangle(new Pen(Color.Red), rect);
+				using (Pen redPen = new Pen(Color.Red))
+					graphics.DrawRectangle(redPen, rect);
 			}
 			
 			// Text zentriert ausgeben
-			StringFormat sf = new StringFormat();
-			sf.Alignment = StringAlignment.Center;
-			sf.LineAlignment = StringAlignment.Center;
-			// The label is centred in the box both ways and is clipped to the rectangle.
-			graphics.DrawString(fabezeichung, new Font("arial", 8), 
-				new SolidBrush(Color.Black), rect, sf);
+			using (StringFormat sf = new StringFormat())
+			using (Font textFont = new Font("arial", 8))
+			using (SolidBrush textBrush = new SolidBrush(Color.Black))
+			{
+				sf.Alignment = StringAlignment.Center;
+				sf.LineAlignment = StringAlignment.Center;
+				// The label is centred in the box both ways and is clipped to the rectangle.
+				graphics.DrawString(fabezeichung, textFont, 
+					textBrush, rect, sf);
+			}
 		}
 
 		/// <summary>

@@ -15,6 +15,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		private System.DateTime tmpWochenbeginn;
 		private int höchsteWochenkapa;
 		private IRessourcenInterface tmpIressource;
+		private System.Drawing.Font schrift = new System.Drawing.Font("arial",8);
 
 
 		public KapaitätsDiagramm()
@@ -25,12 +26,8 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 
 		public void InitKapaitätsDiagramm(System.Collections.ArrayList tmparray, System.DateTime tmpDate, int MaxWoKapa, IRessourcenInterface ressourcenInterface)
 		{
-			// Cached bars are dropped only when the interface object or week start changes; new
-			// data for the same week and interface keeps the old bars.
-			if ((object)ressourcenInterface != (object)tmpIressource || tmpWochenbeginn != tmpDate)
-			{
-				grafikobjekte.Clear();
-			}
+			// Cached bars are dropped on every reinitialisation, so new data is always drawn.
+			grafikobjekte.Clear();
 			tmpIressource = ressourcenInterface;
 			höchsteWochenkapa = MaxWoKapa;
 			tmparraylist = tmparray;
@@ -43,15 +40,15 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 			System.Drawing.StringFormat showformat = new System.Drawing.StringFormat();
 			showformat.Alignment = StringAlignment.Center;
 
-			graphics.DrawLine(new System.Drawing.Pen(Color.Black),15,this.Height-20,15,this.Height-300-21);
-			graphics.DrawLine(new System.Drawing.Pen(Color.Black),15,this.Height-20,470,this.Height-20);
-			graphics.DrawString("min",new System.Drawing.Font("arial",8),new System.Drawing.SolidBrush(Color.Black),new PointF(15,this.Height-300-35),showformat);
+			e.Graphics.DrawLine(System.Drawing.Pens.Black,15,this.Height-20,15,this.Height-300-21);
+			e.Graphics.DrawLine(System.Drawing.Pens.Black,15,this.Height-20,470,this.Height-20);
+			e.Graphics.DrawString("min",schrift,System.Drawing.Brushes.Black,new PointF(15,this.Height-300-35),showformat);
 			
 			string[] tage = {"Montag", "Dienstag", "Mittwoch", "Donnerstag", "Freitag", "Samstag", "Sonntag"};
 			int tstx = 25;
 			for (int j = 0; j < 7; j++)
 			{
-				graphics.DrawString(tage[j],new System.Drawing.Font("arial",8),new System.Drawing.SolidBrush(Color.Black),new PointF(tstx+30,this.Height-15),showformat);
+				e.Graphics.DrawString(tage[j],schrift,System.Drawing.Brushes.Black,new PointF(tstx+30,this.Height-15),showformat);
 				tstx = tstx+60;
 			}
 
@@ -64,12 +61,12 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 			
 				if (höchsteWochenkapa != 0)
 				{
-					graphics.DrawLine(new System.Drawing.Pen(Color.LightSlateGray),15,this.Height-20-300,470,this.Height-20-300);
-					graphics.DrawString(höchsteWochenkapa.ToString(),new System.Drawing.Font("arial",8),new System.Drawing.SolidBrush(Color.Black),new PointF(460,this.Height-32-300),showformat);
+					e.Graphics.DrawLine(System.Drawing.Pens.LightSlateGray,15,this.Height-20-300,470,this.Height-20-300);
+					e.Graphics.DrawString(höchsteWochenkapa.ToString(),schrift,System.Drawing.Brushes.Black,new PointF(460,this.Height-32-300),showformat);
 					for (int f = 100; f < höchsteWochenkapa; f = f+100)
 					{
-						e.Graphics.DrawLine(new System.Drawing.Pen(Color.LightSlateGray),15,this.Height-20-Balkenhöhe(höchsteWochenkapa,f),470,this.Height-20-Balkenhöhe(höchsteWochenkapa,f));
-						e.Graphics.DrawString(f.ToString(),new System.Drawing.Font("arial",8),new System.Drawing.SolidBrush(Color.Black),new PointF(460,this.Height-32-Balkenhöhe(höchsteWochenkapa,f)),showformat);
+						e.Graphics.DrawLine(System.Drawing.Pens.LightSlateGray,15,this.Height-20-Balkenhöhe(höchsteWochenkapa,f),470,this.Height-20-Balkenhöhe(höchsteWochenkapa,f));
+						e.Graphics.DrawString(f.ToString(),schrift,System.Drawing.Brushes.Black,new PointF(460,this.Height-32-Balkenhöhe(höchsteWochenkapa,f)),showformat);
 						
 					}
 				}
@@ -78,6 +75,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 					item.Draw(e.Graphics);
 				}
 			}
+			showformat.Dispose();
 		}
 
 		/// <summary>
@@ -110,6 +108,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 				// Bar tops are negative offsets from the control's bottom edge; -20 leaves room
 				// for the day labels.
 				int tmpbalkenpositiony = -20;
+				tmpFreiwoche = 0;
 				for (int j = 0; j < tmparraylist.Count; j++)
 				{
 					if (((Kapazitätswerte)tmparraylist[j]).Schichtbeginn.Date == aktDatum)
@@ -146,8 +145,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 						}
 					}
 				}
-				// tmpFreiwoche is not reset per day, so a day with no entries reuses the previous
-				// day's free value.
+				// tmpFreiwoche is reset per day, so a day with no entries draws no free bar.
 				if (tmpFreiwoche != 0)
 				{
 					int korrekturFreieKapa = 0;
@@ -239,6 +237,11 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 				{
 					components.Dispose();
 				}
+				if (graphics != null)
+				{
+					graphics.Dispose();
+				}
+				schrift.Dispose();
 			}
 			base.Dispose( disposing );
 		}

@@ -197,10 +197,10 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		private void WochenAuslastungsAufbau(IRessourcenInterface ressourcenInterface)
 		{
 			tmpdate=ucDatePicker.Value;
-			// This goes back by DayOfWeek and then forward one day to reach Monday. For Wednesday
-			// (3) that gives Monday. For Sunday (0) it gives the following Monday, so a Sunday
-			// date shows the next week.
-			tmpdate=tmpdate.AddDays(-((double)tmpdate.DayOfWeek));
+			// This goes back by the weekday number, with Sunday counted as 7, and then forward one
+			// day to reach Monday. For Wednesday (3) that gives Monday. For Sunday it gives the
+			// Monday of the same week, so a Sunday date shows the week it ends.
+			tmpdate=tmpdate.AddDays(-((double)(((int)tmpdate.DayOfWeek+6)%7+1)));
 			tmpdate=tmpdate.AddDays((double)1.0);
 			tmpWochenbeginn=tmpdate;
 			for(int i = 0; i < 7; i++ )
@@ -309,7 +309,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		public DateTime Wochenbeginn(FenvitoDatePicker tmpDatepicker)
 		{
 			DateTime aktdate=tmpDatepicker.Value;
-			aktdate=aktdate.AddDays(-((double)aktdate.DayOfWeek));
+			aktdate=aktdate.AddDays(-((double)(((int)aktdate.DayOfWeek+6)%7+1)));
 			aktdate=aktdate.AddDays((double)1.0);
 			return aktdate;
 		}
@@ -475,11 +475,6 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
                     kapazitätswerte.ExtraKapaAbweichung = extraTagesKapAbweichung;
 					kapazitätswerte.GesamtKapa=tagesKap+tagesKapAbweichung+extraTagesKap+extraTagesKapAbweichung;
 
-					// TeilTagesAuslastungsMinuten is still 0 here, because it is assigned just
-					// below. So this subtraction has no effect, and rows from this query never
-					// change lefttime.
-					lefttime=lefttime-kapazitätswerte.TeilTagesAuslastungsMinuten;
-
 					if(kapazitätswerte.TagesKapa!=0)
 					{
 						TimeSpan tiSpan= kapazitätswerte.Schichtbeginn- kapazitätswerte.DateBis;
@@ -489,6 +484,9 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 					{
 						kapazitätswerte.TeilTagesAuslastungsMinuten=0;
 					}
+
+					// lefttime is reduced once the minutes of this row are set.
+					lefttime=lefttime-kapazitätswerte.TeilTagesAuslastungsMinuten;
 				if(tagesKap!=0)
 				{
 					kapazitätswerte.Prozentanteil=kapazitätswerte.TeilTagesAuslastungsMinuten*100/tagesKap;
@@ -538,9 +536,6 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 					
 				
 
-						// The same ordering applies here: the minutes are set only after lefttime
-						// is reduced, so these rows do not reduce lefttime.
-						lefttime=lefttime-kapazitätswerte.TeilTagesAuslastungsMinuten;
 						if(kapazitätswerte.TagesKapa!=0)
 						{
 							TimeSpan tiSpan= kapazitätswerte.DateVon- kapazitätswerte.Schichtende;
@@ -550,6 +545,9 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 						{
 							kapazitätswerte.TeilTagesAuslastungsMinuten=0;
 						}
+						// The same ordering applies here: lefttime is reduced after the minutes
+						// are set.
+						lefttime=lefttime-kapazitätswerte.TeilTagesAuslastungsMinuten;
                         if (tagesKap != 0)
                         {
                             kapazitätswerte.Prozentanteil = kapazitätswerte.TeilTagesAuslastungsMinuten * 100 / tagesKap;
@@ -569,7 +567,9 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 				query = "SELECT rb.datevon, rb.datebis,feau.aAuftragnummer, rb.Color, rb.aBezeichnung, arbg.aBezeichnung as KomponentenName " +
 					"FROM (ressourcenbelegung rb, ressourcenzuordnung rz) JOIN Fertigungsauftrag feau on feau.AuftragID = rb.FEAUID join techPosition tpos on rb.posid = tpos.PositionID join Arbeitsgang arbg on arbg.ArbeitsgangID = tpos.KomponentID WHERE " +
 					"rb.datevon >= '" + DB_Connection.DateTimeToDBString(schichtbeginn) + 
-					"' AND rb.datebis <= '" + DB_Connection.DateTimeToDBString(schichtende) +
+					"' AND NOT (rb.datevon = '" + DB_Connection.DateTimeToDBString(schichtbeginn) +
+					"' AND rb.datebis = '" + DB_Connection.DateTimeToDBString(schichtende) +
+					"') AND rb.datebis <= '" + DB_Connection.DateTimeToDBString(schichtende) +
 					"' AND rb.ressourcenbelegungsid = rz.ressourcenbelegungsid" +
 					" AND rz.ressourcenheaderid = " + ressourcenHeaderID;
 
@@ -598,10 +598,6 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 								kapazitätswerte.GesamtKapa=tagesKap+tagesKapAbweichung+extraTagesKap+extraTagesKapAbweichung;
 						
 
-								// The same ordering applies here: the minutes are set only after
-								// lefttime is reduced, so these rows do not reduce lefttime.
-								lefttime=lefttime-kapazitätswerte.TeilTagesAuslastungsMinuten;
-
 								if(kapazitätswerte.TagesKapa!=0)
 								{
 									TimeSpan tiSpan= kapazitätswerte.DateVon- kapazitätswerte.DateBis;
@@ -611,6 +607,10 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 								{
 									kapazitätswerte.TeilTagesAuslastungsMinuten=0;
 								}
+
+								// The same ordering applies here: lefttime is reduced after the
+								// minutes are set.
+								lefttime=lefttime-kapazitätswerte.TeilTagesAuslastungsMinuten;
 
 								if(tagesKap!=0)
 								{
@@ -626,8 +626,8 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 
 							}
 					}
-				// With the ordering above, only rows from the first query can change lefttime. A
-				// day whose only bookings come from the other queries also gets this empty row.
+				// Rows from every query reduce lefttime, so this empty row is only added when no
+				// minutes were booked.
 				if(lefttime == tagesKap) 
 				{
 

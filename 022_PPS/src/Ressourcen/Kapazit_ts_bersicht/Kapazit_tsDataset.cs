@@ -81,7 +81,8 @@ namespace PPS.Ressourcen.Kapazitätsübersicht {
 
                 // Each day scans the whole list, so the cost is the days in the month times the
                 // number of entries.
-                for (int tage = 0; tage < cal.GetDaysInMonth(tmpDatetag.Year, tmpDatetag.Month); tage++, tmpDatetag = tmpDatetag.AddDays(1)) {
+                int tageImMonat = cal.GetDaysInMonth(tmpDatetag.Year, tmpDatetag.Month);
+                for (int tage = 0; tage < tageImMonat; tage++, tmpDatetag = tmpDatetag.AddDays(1)) {
 
                     for (int i = 0; i < tmpWochenWerte.Count; i++) {
 

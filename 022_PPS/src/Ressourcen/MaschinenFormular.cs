@@ -39,6 +39,7 @@ namespace PPS.Ressourcen
         private bool inserting = false;
         private bool bearbeiten = false;
         private bool suche = false;
+        private bool stilllegungBestätigt = false;
 
         /// <summary>
         /// Orders and time records are loaded once per selected machine. The flag is reset when a
@@ -392,13 +393,14 @@ namespace PPS.Ressourcen
                 // flag.
                 aktMaschine.DatumStillegung = dateStillgelegtDatum.FenvitoValue;
                 // A decommission date before today on an active machine runs Löschen, which asks
-                // whether to decommission, and then sets the flag.
+                // whether to decommission, and sets the flag when this is confirmed.
                 if (!aktMaschine.MaschineStillgelegt && dateStillgelegtDatum.FenvitoValue != null)
                 {
                     if (dateStillgelegtDatum.FenvitoValue.Date < dbConn.GetDate().Date)
                     {
+                        stilllegungBestätigt = false;
                         Löschen();
-                        aktMaschine.MaschineStillgelegt = true;
+                        if (stilllegungBestätigt) aktMaschine.MaschineStillgelegt = true;
                     }
                 }
                 if (aktMaschine.MaschineStillgelegt)
@@ -658,6 +660,7 @@ namespace PPS.Ressourcen
                     }
 
                     aktMaschine.MaschineStillegen();
+                    stilllegungBestätigt = true;
                 }
             }
 
@@ -845,8 +848,8 @@ namespace PPS.Ressourcen
                         tbNummer.Focus();
                         // Suppresses change events while the list row for the copy is filled.
                         isLoading = true;
-                        ListViewItem lvi = new ListViewItem(new string[maschinenSuchPanel1.ActiveListView.Columns.Count]);
-                        maschinenSuchPanel1.UpdateListView(lvi, aktMaschine);
+                        ListViewItem lvi = maschinenSuchPanel1.ActiveListView.FindByTag(aktMaschine.ID);
+                        if (lvi != null) maschinenSuchPanel1.UpdateListView(lvi, aktMaschine);
                         isLoading = false;
                     }
                     catch (Exception ex)
@@ -901,7 +904,7 @@ namespace PPS.Ressourcen
             PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung.MaschinenstundensatzrechnungDaten mssrDaten = new PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung.MaschinenstundensatzrechnungDaten(this.aktMaschine);
             if (!mssrDaten.Prüfen(this)) return;
             PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung.MaschinenstundensatzrechnungFormular mssrDlg = new PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung.MaschinenstundensatzrechnungFormular(mssrDaten);
-            if (mssrDlg.ShowDialog() != DialogResult.OK) return;
+            if (mssrDlg.ShowDialog() != DialogResult.OK) { mssrDlg.Dispose(); return; }
 
             //KalkSätze kommen immer mit
             this.tbKostenMinTA.Value = mssrDlg.Werte.Ta;
@@ -928,6 +931,7 @@ namespace PPS.Ressourcen
                 this.dtbSonstkostenProStundeRüsten.Value = mssrDlg.Werte.SonstigeKostenProStundeRüsten;
                 this.dtbSonstkostenProStundeBearbeiten.Value = mssrDlg.Werte.SonstigeKostenProStundeBearbeiten;
             }
+            mssrDlg.Dispose();
 
             // Marks the record as changed, so these values are saved with the next Speichern.
             this.DatensatzWurdeVerändert();
@@ -1418,8 +1422,10 @@ namespace PPS.Ressourcen
         //Maschinen Verwendung anzeigen mit Anzahl
         private void miVerwendung_Click(object sender, System.EventArgs e)
         {
-            RessourcenVerwendungsDlg dlg = new RessourcenVerwendungsDlg(aktMaschine.RessourcenHeaderID);
-            dlg.ShowDialog();
+            using (RessourcenVerwendungsDlg dlg = new RessourcenVerwendungsDlg(aktMaschine.RessourcenHeaderID))
+            {
+                dlg.ShowDialog();
+            }
         }
 
 

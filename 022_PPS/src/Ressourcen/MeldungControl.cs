@@ -207,6 +207,7 @@ namespace PPS.Ressourcen
 					this.tbWartungWoche.Value = this.datensatz.Wartungsdaten.WartungNachWochen;
 					this.tbPrüfNachMenge.Value = this.datensatz.Wartungsdaten.PrüflaufNachMenge;
 					this.tbPrüfNachWochen.Value = this.datensatz.Wartungsdaten.PrüflaufNachWochen;
+					this.datePrüflaufBis.FenvitoValue = this.datensatz.Wartungsdaten.LetzterPrüflauf;
 				}
 			}
 
@@ -365,6 +366,7 @@ namespace PPS.Ressourcen
 			// from the "bis" picker.
 			this.dateNächsteInspekt_Update(this, new EventArgs());
 			this.dateNächsteWartung_Update(this, new EventArgs());
+			this.dateNächsterPrüflauf_Update(this, new EventArgs());
 		}
 
 		public void MeldungEingeben()

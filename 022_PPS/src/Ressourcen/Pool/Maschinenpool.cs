@@ -206,12 +206,11 @@ namespace PPS.Ressourcen.Pool
             return sm;
         }
         /// <summary>
-        /// Removing shifts later entries down, so the one right after a removed machine is skipped;
-        /// e.g. two decommissioned machines at 0 and 1 leave the one at 1 in place.
+        /// Walks backwards, so removing an entry shifts none that is still to be checked.
         /// </summary>
         public void StllglLöschen()
         {
-            for (int i = 0; i < MemberList.Count; i++)
+            for (int i = MemberList.Count - 1; i >= 0; i--)
             {
                 if (((Maschine)MemberList[i]).MaschineStillgelegt)
                     this.PoolMemberEntfernen((Maschine)MemberList[i]);

@@ -553,11 +553,12 @@ namespace PPS.Ressourcen.Pool
 				foreach (BestFitMember bfm_ in bestFitMemberList)
 				{
 
-					// The first sorted entry only sets the reference date. Later entries with the
+					// The first sorted entry sets the reference date. It and later entries with the
 					// same or an earlier start are collected for the cost decision.
 					if (first == true)
 					{
 						frühestAnfangsDatumMember = bfm_.frühestAnfangsdatum;
+						bestFitMember.Add(bfm_);
 					}
 					if (first == false)
 					{
@@ -574,7 +575,7 @@ namespace PPS.Ressourcen.Pool
 				}
 // Prüfen, ob mehrere Ressourcen in der BestFitMemberList enthalten sind.
 // Wenn ja, müssen sie nach Kosten sortiert werden
-				if(bestFitMember != null && bestFitMember.Count > 0)
+				if(bestFitMember != null && bestFitMember.Count > 1)
 				{
 					// If ties were collected, the cost method chooses among them. Otherwise the
 					// earliest entry of the sorted list wins.
@@ -757,11 +758,12 @@ namespace PPS.Ressourcen.Pool
 
 
 		/// <summary>
-		/// kiRess and güRess are only filled when null or beaten by a member. They are never
-		/// cleared here.
+		/// kiRess and güRess are cleared first and then filled from the current members.
 		/// </summary>
 		private void SetRessourcen()
 		{
+			kiRess = null;
+			güRess = null;
 			foreach(IRessourcenInterface iri in this.MemberList)
 			{
 				if(kiRess == null)

@@ -34,10 +34,10 @@ namespace PPS.Ressourcen.Pool
 
 			Kostenobjekt xk = xFeld.Ressource.Kostenobjekt;
 			Kostenobjekt yk = yFeld.Ressource.Kostenobjekt;
-			// A member without a cost object counts as equal to every other member, so the order
-			// is not a consistent total order once any cost object is null.
+			// A member without a cost object sorts after every member that has one; such members
+			// count as equal to each other.
 			if (xk == null ||	yk == null)
-				return 0;
+				return (xk == null && yk == null) ? 0 : (xk == null ? 1 : -1);
 
 			// Relies on the comparison operators defined on Kostenobjekt; lower cost sorts first.
 			if (xk < yk)

@@ -43,6 +43,7 @@ namespace PPS.Ressourcen.Pool {
             set{
                 try {
                     poolnummer=(string) value;
+                    tbNummer.Text = value;
 
                     // Null or empty clears the selection instead of looking up a pool.
                     if(value != null && value != "") {

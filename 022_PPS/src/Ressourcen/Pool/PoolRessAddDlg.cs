@@ -118,14 +118,14 @@ namespace PPS.Ressourcen.Pool
 		}
 
         /// <summary>
-        /// Returns what the picker currently shows, which is not necessarily the resource accepted
-        /// in Validating.
+        /// For worker groups returns the resource accepted in Validating, otherwise what the picker
+        /// currently shows.
         /// </summary>
         public IRessourcenInterface GewählteRessource
 		{
 			get
 			{
-                return this.ucRessource.Ressource;
+                return arbeitskraftgruppe ? this.ress : this.ucRessource.Ressource;
 			}
 		}
 

@@ -1708,13 +1708,15 @@ namespace PPS.Ressourcen.Pool
             {
                 try
                 {
-                    PoolRessAddDlg dlg = new PoolRessAddDlg(pt);
-                    dlg.ShowDialog();
-                    // A member is added only on OK with a chosen resource; the lists are refreshed
-                    // in every case, including after an error.
-                    if (dlg.DialogResult == DialogResult.OK && dlg.GewählteRessource != null)
+                    using (PoolRessAddDlg dlg = new PoolRessAddDlg(pt))
                     {
-                        baseDatensatz.PoolMemberHinzufügen(dlg.GewählteRessource);
+                        dlg.ShowDialog();
+                        // A member is added only on OK with a chosen resource; the lists are refreshed
+                        // in every case, including after an error.
+                        if (dlg.DialogResult == DialogResult.OK && dlg.GewählteRessource != null)
+                        {
+                            baseDatensatz.PoolMemberHinzufügen(dlg.GewählteRessource);
+                        }
                     }
 
                 }
@@ -1886,7 +1888,14 @@ namespace PPS.Ressourcen.Pool
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                 if (result == DialogResult.Yes)
                 {
-                    this.baseDatensatz.Save();
+                    try
+                    {
+                        this.baseDatensatz.Save();
+                    }
+                    catch (System.ApplicationException exc)
+                    {
+                        FenvitoEvents.Notification(exc);
+                    }
                     this.UpdateButtons();
                 }
             }
@@ -1955,8 +1964,10 @@ namespace PPS.Ressourcen.Pool
         private void miVerwendung_Click(object sender, System.EventArgs e)
         {
             // Called from the context menu, which offers this entry only when a pool is selected.
-            RessourcenVerwendungsDlg dlg = new RessourcenVerwendungsDlg(GewaehlterPool.RessourcenHeaderID);
-            dlg.ShowDialog();
+            using (RessourcenVerwendungsDlg dlg = new RessourcenVerwendungsDlg(GewaehlterPool.RessourcenHeaderID))
+            {
+                dlg.ShowDialog();
+            }
         }
 
         private void lvResPoolMember_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -1969,16 +1980,14 @@ namespace PPS.Ressourcen.Pool
             // toward zero, so a Y inside the header (below 21) still yields row 0 rather than a
             // negative index.
             index = offsetY + (e.Y - HEADERHEIGHT) / ITEMHEIGHT;
-            // Row 0 is skipped while the record is in edit mode. This reads baseDatensatz without
-            // a null check, so it relies on a pool being loaded whenever the member list receives
-            // mouse moves.
-            if (index == 0 && baseDatensatz.Editiermodus == true)
+            // Row 0 is skipped while a loaded record is in edit mode.
+            if (index == 0 && baseDatensatz != null && baseDatensatz.Editiermodus == true)
             {
                 return;
             }
             // Guards against pointing below the last item; the computed index can exceed the item
             // count when the list is short or the mouse is over empty space.
-            if (index < this.lvResPoolMember.Items.Count)
+            if (index >= 0 && index < this.lvResPoolMember.Items.Count)
             {
                 ListViewItem item = this.lvResPoolMember.Items[index] as ListViewItem;
                 if (item.Tag != null)

@@ -104,14 +104,15 @@ namespace PPS.Ressourcen.WZ
 
         protected override bool Suchen()
         {
-            WerkzeugeFormular wz = new WerkzeugeFormular(true, tbNummer.Text);
-
-            if (wz.ShowDialog() == DialogResult.OK)
+            using (WerkzeugeFormular wz = new WerkzeugeFormular(true, tbNummer.Text))
             {
-                // Goes through the property so the text boxes update and the change event fires.
-                Werkzeug = wz.GewaehltesWerkzeug;
+                if (wz.ShowDialog() == DialogResult.OK)
+                {
+                    // Goes through the property so the text boxes update and the change event fires.
+                    Werkzeug = wz.GewaehltesWerkzeug;
 
-                return true;
+                    return true;
+                }
             }
 
             return false;
@@ -157,13 +158,15 @@ namespace PPS.Ressourcen.WZ
             {
                 tbNummer.Text = Sprachtools.Translate("");
                 tbBezeichnung.Text = Sprachtools.Translate("");
+
+                base.OnAuswahlGeändert();
             }
             else
             {
                 tbNummer.Text = WerkzeugNummer;
                 tbBezeichnung.Text = werkzeug.Bezeichnung;
 
-                // Selection-changed is raised only when a Werkzeug is set, never when it becomes
+                // Selection-changed is raised both when a Werkzeug is set and when it becomes
                 // null.
                 base.OnAuswahlGeändert();
             }

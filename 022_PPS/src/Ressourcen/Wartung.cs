@@ -114,6 +114,7 @@ namespace PPS.Ressourcen
             }
             catch (Exception exp)
             {
+                dbConn.Rollback();
                 throw new ApplicationException(exp.Message);
             }
 		}

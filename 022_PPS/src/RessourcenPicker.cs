@@ -105,6 +105,8 @@ namespace PPS
                                             // All three attempts failed, so the text box must not
                                             // be overwritten with a prefixed number.
                                             hatlbuchstaben = false;
+                                            aktArbeitskraft = null;
+                                            tbBezeichnung.Text = Sprachtools.Translate("");
                                             // This is false while the Validating handler runs,
                                             // where the error provider shows the error in place of
                                             // this message.
@@ -112,6 +114,7 @@ namespace PPS
                                             {
                                                 FenvitoEvents.Notification(Sprachtools.Translate("Bitte geben Sie eine gültige Nummer ein!"));
                                             }            
+                                            throw;
                                         }
                                     }
                                 }
@@ -346,11 +349,18 @@ namespace PPS
         /// </summary>
         protected override void PickerValidating()
         {
-            // The lookup runs on whatever is typed. Its exceptions reach
-            // RessourcenPicker_Validating.
-            RessourcenNummer = tbNummer.Text;
-            // Reached only if the lookup did not throw.
-            this.RessourcenNumme_EnableNotification = true;
+            // The note is off while the number is validated: a refused number is shown by the
+            // error beside the picker instead. The lookup runs on whatever is typed; its
+            // exceptions reach the Validating handler.
+            this.RessourcenNumme_EnableNotification = false;
+            try
+            {
+                RessourcenNummer = tbNummer.Text;
+            }
+            finally
+            {
+                this.RessourcenNumme_EnableNotification = true;
+            }
         }
         #endregion Mausevents
 
@@ -367,7 +377,7 @@ namespace PPS
             switch (Typ)
             {
                 case StrukturTyp.Arbeitskraft:
-                    ArbeitskraftFormular frmArbeitskraft = new ArbeitskraftFormular(true, tbNummer.Text);
+                    using (ArbeitskraftFormular frmArbeitskraft = new ArbeitskraftFormular(true, tbNummer.Text))
                     if (frmArbeitskraft.ShowDialog() == DialogResult.OK)
                     {
                         Ressource = frmArbeitskraft.GewählteArbeitskraft;
@@ -375,7 +385,7 @@ namespace PPS
                     };
                     break;
                 case StrukturTyp.ArbeitskraftGruppe:
-                    ArbeitskraftGruppeFormular frmArbeitskraftgruppe = new ArbeitskraftGruppeFormular(true, tbNummer.Text);
+                    using (ArbeitskraftGruppeFormular frmArbeitskraftgruppe = new ArbeitskraftGruppeFormular(true, tbNummer.Text))
                     if (frmArbeitskraftgruppe.ShowDialog() == DialogResult.OK)
                     {
                         Ressource = frmArbeitskraftgruppe.GewaehlteArbeitskraftGruppe;
@@ -383,7 +393,7 @@ namespace PPS
                     };
                     break;
                 case StrukturTyp.Werkzeug:
-                    WerkzeugeFormular frmWerkzeuge = new WerkzeugeFormular(true, tbNummer.Text);
+                    using (WerkzeugeFormular frmWerkzeuge = new WerkzeugeFormular(true, tbNummer.Text))
                     if (frmWerkzeuge.ShowDialog() == DialogResult.OK)
                     {
                         Ressource = frmWerkzeuge.GewaehltesWerkzeug;
@@ -391,7 +401,7 @@ namespace PPS
                     };
                     break;
                 case StrukturTyp.Maschine:
-                    MaschinenFormular frmMaschinen = new MaschinenFormular(true, false, tbNummer.Text);
+                    using (MaschinenFormular frmMaschinen = new MaschinenFormular(true, false, tbNummer.Text))
                     if (frmMaschinen.ShowDialog() == DialogResult.OK)
                     {
                         Ressource = frmMaschinen.GewaehlteMaschine;
@@ -399,7 +409,7 @@ namespace PPS
                     }
                     break;
                 case StrukturTyp.LohnPool:
-                    ResPoolFormular frmRPM = new ResPoolFormular(true, tbNummer.Text, PoolTyp.LohnPool);
+                    using (ResPoolFormular frmRPM = new ResPoolFormular(true, tbNummer.Text, PoolTyp.LohnPool))
                     if (frmRPM.ShowDialog() == DialogResult.OK)
                     {
                         Ressource = frmRPM.GewaehlterPool;
@@ -407,7 +417,7 @@ namespace PPS
                     }
                     break;
                 case StrukturTyp.MaschinenPool:
-                    ResPoolFormular frmRAK = new ResPoolFormular(true, tbNummer.Text, PoolTyp.MaschinenPool);
+                    using (ResPoolFormular frmRAK = new ResPoolFormular(true, tbNummer.Text, PoolTyp.MaschinenPool))
                     if (frmRAK.ShowDialog() == DialogResult.OK)
                     {
                         Ressource = frmRAK.GewaehlterPool;

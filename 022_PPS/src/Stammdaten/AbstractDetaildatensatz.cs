@@ -112,9 +112,9 @@ namespace PPS.Stammdaten
                     // untouched.
                     if (wawiArtikel.BasisArtikel.PPSEinheit != null)
                     {
-                        // EinheitPPS is read before it is reassigned further down, so a unit
-                        // cached on an earlier call labels these values, not the base article's
-                        // current unit.
+                        // The PPS unit is taken from the base article first, so these values are
+                        // labelled with the unit they are converted into.
+                        this.einheitPPS = wawiArtikel.BasisArtikel.PPSEinheit;
                         this.aktuellerBestand = new WindowsControlLibrary.WertEinheit(wawiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(bestand), EinheitPPS);
                         this.meldeBestand     = new WindowsControlLibrary.WertEinheit(wawiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(norm), EinheitPPS);
                         this.mindestBestand   = new WindowsControlLibrary.WertEinheit(wawiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(min), EinheitPPS);
@@ -129,8 +129,8 @@ namespace PPS.Stammdaten
                     if (this.kostenobjekt != null)
                         this.kostenobjekt.EKP = WaWiArtikel.EKP;
                     
-                    // Assigned last, after the stock values have already been built with the unit
-                    // held at that point.
+                    // Assigned again last, so a base article without a PPS unit also clears the
+                    // cached unit.
                     this.EinheitPPS = WaWiArtikel.BasisArtikel.PPSEinheit;
                 }
 			}
@@ -285,9 +285,9 @@ namespace PPS.Stammdaten
                 // only when no article is set either.
                 if (this.variantenID == 0)
                 {
-                    if (this.WaWiArtikel != null)
+                    if (this.wawiArtikel != null)
                     {
-                        return this.variantenID = this.WaWiArtikel.ID;
+                        return this.variantenID = this.wawiArtikel.ID;
                     }
                     return 0;
                 }
@@ -489,8 +489,8 @@ namespace PPS.Stammdaten
 					return this.einheitPPS;
 
 				// Falls back to the article's PPS unit and caches it, even when that unit is null.
-				// This also assumes the article has a base article.
-				if (this.WaWiArtikel != null)
+				// Without a base article no unit is returned.
+				if (this.WaWiArtikel != null && this.WaWiArtikel.BasisArtikel != null)
 					return this.einheitPPS = this.WaWiArtikel.BasisArtikel.PPSEinheit;
 
 			    return null;

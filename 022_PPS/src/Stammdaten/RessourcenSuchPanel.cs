@@ -559,6 +559,7 @@ namespace PPS.Stammdaten
 			}
 			else 
 			{
+				this.gbSuche.Height = this.labelTyp.Top;
 				buErweitern.Text = Fenvito.Globalization.Sprachtools.Translate("Erweitern");
 				this.buErweitern.ImageIndex = 0;
 			}

@@ -296,6 +296,11 @@ namespace PPS.Stammdaten
 				// back before the message is raised.
 				throw new ApplicationException(Sprachtools.Translate("Der Werkbereich ist bereits vergeben!\nBitte wählen Sie eine andere Nummer aus!"));	// Exception weiterreichen
 			}
+			catch(Exception)
+			{
+				dbConn.Rollback() ;
+				throw;
+			}
 		}
 		
 		/// <summary>

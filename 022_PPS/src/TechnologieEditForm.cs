@@ -348,7 +348,8 @@ namespace PPS
 				}
 				else if( keyData == FenvitoTastenBelegung.GetKey( FenvitoKeyActions.KalkulierenBenutzerdefiniert ) )
 				{
-					this.Kalkulieren( true );
+					this.Kalkulieren( false );
+					return true;
 				}
 				else if( keyData == FenvitoTastenBelegung.GetKey( FenvitoKeyActions.KostenSynchronisation ) )
 				{
@@ -418,6 +419,7 @@ namespace PPS
 				if( aktTechnologie != null && aktTechnologie.Positioncollection.Count == 0 )
 				{
 					MessageBox.Show( Sprachtools.Translate( "Die aktuelle Technologie enthält keine Positionen, die mit Stammarbeitsgängen abgeglichen werden können."), Sprachtools.Translate( "Synchronisation der Arbeitsgänge"), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					return;
 				}
 
 				KomplettSynchronisationDialog kdlg = new KomplettSynchronisationDialog( this.aktTechnologie );
@@ -445,7 +447,15 @@ namespace PPS
 				}
 
 				ProgressDialogAsync.StartProgressbar( this, Sprachtools.Translate( "Arbeitsgänge werden synchronisiert..." ) );
-				this.aktTechnologie.KomplettSynchronisation( kdlg.TechPosIDs );
+				try
+				{
+					this.aktTechnologie.KomplettSynchronisation( kdlg.TechPosIDs );
+				}
+				catch
+				{
+					ProgressDialogAsync.DisposeProgressbar();
+					throw;
+				}
 
 				// Eigenleistungsressourcen in Stammtechnologien und nicht mehr benötigte löschen
 				ArrayList gelöschteRessourcenListe = new ArrayList();
@@ -493,6 +503,11 @@ namespace PPS
 								}
 							}
 						}
+					}
+					catch
+					{
+						ProgressDialogAsync.DisposeProgressbar();
+						throw;
 					}
 					finally
 					{
@@ -558,7 +573,14 @@ namespace PPS
 
 					this.TreeViewLoad();
 				}
-				catch { dbConn.Rollback(); }
+				catch( Exception ex )
+				{
+					dbConn.Rollback();
+					// Positioncollection erneut aus der DB laden
+					this.aktTechnologie.Positioncollection = null;
+					this.TreeViewLoad();
+					MessageBox.Show( Sprachtools.Translate( "Baugruppe konnte nicht mit der Stammtechnologie synchronisiert werden.\r\n{0}", ex.Message ), Sprachtools.Translate( "Synchronisation" ), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+				}
 
 				// alle Variablen rücksetzen
 				this.stammloaded = false;

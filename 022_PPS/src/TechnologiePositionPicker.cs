@@ -83,6 +83,7 @@ namespace PPS
 								// as not found, fills the box with the typed value and rethrows
 								// for the Validating handler.
 								this.TechnologiePosition = new Arbeitsgang(technologiepositionnummer);
+								this.techPosNichtGefunden = false;
 							}
 							else
 							{
@@ -91,7 +92,10 @@ namespace PPS
 						}
 						// The change event fires for every new number, even when the position type
 						// is not Arbeitsgang and nothing was loaded.
-						base.OnAuswahlGeändert();
+						if (this.PositionsTyp != PositionsTyp.Arbeitsgang || value == null || value == "")
+						{
+							base.OnAuswahlGeändert();
+						}
 					}
 				}
 				catch (Exception ex)
@@ -354,7 +358,15 @@ namespace PPS
 				if (tbNummer.Text.Length > 0 )
 				{		
 					//setzt neuen Arbeitsgang mit neuer Nummer, prüft auf Richtigkeit
-					this.PickerValidating();
+					try
+					{
+						this.PickerValidating();
+					}
+					catch (Exception)
+					{
+						this.errorProvider.SetError(this, Sprachtools.Translate("Geben Sie eine gültige Technologiepositionnummer ein."));
+						e.Cancel = true;
+					}
 				}
 				else
 				{

@@ -32,6 +32,7 @@ namespace ProjektModul.Aufgaben
         /// </summary>
         private FenvitoDate angelegtAm = (FenvitoDate)Benutzerverwaltung.User.Current.Datenbankverbindung.GetDateTime();
         private int aufgabennummer;
+        private bool nummerReserviert = false;
 
         /// <summary>
         /// Only set from outside; nothing in this class reads it.
@@ -542,6 +543,7 @@ namespace ProjektModul.Aufgaben
             // Reserves the next running number; SaveAdditionalData advances the stored counter
             // past it, and DeleteImpl releases it again.
             aufgabennummer = int.Parse(Laufnummer.GetLaufendeNummer("Aufgabennummer", Tables.Aufgaben, Tables.Aufgaben.AufgabenNummer));
+            nummerReserviert = true;
             // The category is built with User.Current and the AufgabenKategorien type; LoadFields
             // replaces it with the stored category.
             this.kategorie = new Kategorie(Benutzerverwaltung.User.Current, (int)KategorienTyp.AufgabenKategorien);
@@ -566,9 +568,9 @@ namespace ProjektModul.Aufgaben
         protected override Parameter[] GetSaveFields()
         {
             Parameter bearbeiterID;
-            // A new task is saved with BearbeiterID 1 whatever Bearbeiter holds;
+            // A new task without an assignee is saved with BearbeiterID 1;
             // ValidateBeforeSave only requires an assignee once the task already exists.
-            if (IsNew)
+            if (IsNew && Bearbeiter == null)
                 bearbeiterID = new Parameter(table.BearbeiterID, 1);
             else
                 bearbeiterID = new Parameter(table.BearbeiterID, Bearbeiter);
@@ -689,9 +691,13 @@ namespace ProjektModul.Aufgaben
 		    // The base save comes first, so ID is assigned before it is used below.
 		    base.SaveAdditionalData();
 
-            // Stores the counter as this task's number plus one. Saving an older task therefore
-            // moves the counter back: saving task 5 while the counter is at 9 sets it to 6.
-            Laufnummer.SetNummer((this.aufgabennummer + 1).ToString(), "Aufgabennummer");
+            // Stores the counter as this task's number plus one, only on the first save of a
+            // task whose number was reserved by the constructor.
+            if (nummerReserviert)
+            {
+                Laufnummer.SetNummer((this.aufgabennummer + 1).ToString(), "Aufgabennummer");
+                nummerReserviert = false;
+            }
 
 		    // For a new top-level task, the parent is set to the task's own ID in memory, matching
 		    // what LoadFields produces.

@@ -194,6 +194,7 @@ namespace ProjektModul.Aufgaben
 					FenvitoEvents.Notification(Sprachtools.Translate("Bitte wählen Sie ein Objekt aus."));
 					// Cancelling keeps the dialog open so the user can pick an object.
 					e.Cancel = true;
+					return;
 				}
 				anhang.ObjektID = ucObjektPicker.ObjektID;
 				anhang.ObjektTyp = ucObjektPicker.ObjektTyp;

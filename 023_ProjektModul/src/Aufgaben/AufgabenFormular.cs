@@ -187,6 +187,12 @@ namespace ProjektModul.Aufgaben
             tbBeschreibung.Text = Aufgabe.Beschreibung;
             dateStart.FenvitoValue = Aufgabe.Start;
             dateAbschluss.FenvitoValue = Aufgabe.Abschluss;
+            dateStartGewünschter.FenvitoValue = Aufgabe.StartGewünscht;
+            dateAbschlussGewünschter.FenvitoValue = Aufgabe.AbschlussGewünscht;
+            dateStartFrühester.FenvitoValue = Aufgabe.StartFrühester;
+            dateAbschlussFrühester.FenvitoValue = Aufgabe.AbschlussFrühester;
+            dateStartSpätester.FenvitoValue = Aufgabe.StartSpätester;
+            dateAbschlussSpätester.FenvitoValue = Aufgabe.AbschlussSpätester;
             ucKategorie.KategorienID = Aufgabe.Kategorie.ID;
             dateBestätigt.FenvitoValue = Aufgabe.Bestätigt;
         }

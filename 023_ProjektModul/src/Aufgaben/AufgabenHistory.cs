@@ -14,13 +14,12 @@ namespace ProjektModul.Aufgaben
         /// AufgabenID with HistoryID.
         /// </summary>
         public AufgabenHistory(Aufgabe aufgabe)
-            : base(aufgabe, aufgabe.EntityParameter, Tables.Aufgabenhistoryzuordnung.AufgabenID, Tables.Aufgabenhistoryzuordnung.HistoryID)
+            : base(aufgabe, aufgabe?.EntityParameter, Tables.Aufgabenhistoryzuordnung.AufgabenID, Tables.Aufgabenhistoryzuordnung.HistoryID)
         {
         }
 
         /// <summary>
-        /// Passes null on, so the base receives no task; aufgabe.EntityParameter in the other
-        /// constructor would then be read on a null reference.
+        /// Passes null on, so the base receives no task and no entity parameter.
         /// </summary>
         public AufgabenHistory()
             : this(null)

@@ -640,8 +640,8 @@ namespace ProjektModul
 					// A project without an editor shows an empty name.
 					row[bea] = p.Bearbeiter==null ? "" : p.Bearbeiter.VollName;
 					row[bez] = p.Bezeichnung;
-					row[von] = p.Start==null ? (object)null : (object)p.Start.Date;
-					row[bis] = p.Abschluss==null ? (object)null : (object)p.Abschluss.Date;
+					row[von] = NullConvert(p.Start);
+					row[bis] = NullConvert(p.Abschluss);
 				}
 				
 				dt.Rows.Add(row);

@@ -798,7 +798,8 @@ namespace ProjektModul
 				if( result == DialogResult.Yes )
 				{
 					// The day and year offsets from the copy dialog shift the copy's dates and
-					// every plan step's dates by the same amount. Years are added before days, so
+					// every plan step's dates by the same amount, except that an open end date
+					// (stored as year 9999) stays open. Years are added before days, so
 					// with 1 year and 10 days a start on the 5th of a month moves to the 15th of
 					// that month one year later.
 					int days = diag.itbDay.Value,
@@ -812,7 +813,7 @@ namespace ProjektModul
 					// A project without dates (as Neu writes it) is copied without them.
 					if (aktProjekt.Start != null)
 						aktProjekt.Start = (WindowsControlLibrary.FenvitoDate)aktProjekt.Start.Date.AddYears(years).AddDays(days);
-					if (aktProjekt.Abschluss != null)
+					if (aktProjekt.Abschluss != null && aktProjekt.Abschluss.Date.Year < 9999)
 						aktProjekt.Abschluss = (WindowsControlLibrary.FenvitoDate)aktProjekt.Abschluss.Date.AddYears(years).AddDays(days);
 					try
 					{
@@ -860,6 +861,7 @@ namespace ProjektModul
 						WindowsControlLibrary.FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate( ex.Message ));
 					}
 				}
+				diag.Dispose();
 			}
 		}
 

@@ -32,8 +32,8 @@ namespace ProjektModul.ProjektPlan
         }
 
         /// <summary>
-        /// Returns the Schrittnummer of the last row the reader gives back, plus one. A plan with
-        /// no steps gets 1. If the last row holds 3, the result is 4.
+        /// Returns the highest Schrittnummer of the plan, plus one. A plan with
+        /// no steps gets 1. If the highest number is 3, the result is 4.
         /// </summary>
         private static int LaufendeNummer(int ppID)
         {
@@ -43,9 +43,9 @@ namespace ProjektModul.ProjektPlan
             {
                 while (dr.Read())
                 {
-                    // Each row overwrites the previous value, so the result depends on the order
+                    // Keeps the largest value, so the result does not depend on the order
                     // the rows come back in.
-                    laufendeNummer = dr.GetInt32(0);
+                    laufendeNummer = Math.Max(laufendeNummer, dr.GetInt32(0));
                 }
             }
 

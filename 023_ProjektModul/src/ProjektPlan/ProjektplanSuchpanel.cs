@@ -748,6 +748,9 @@ namespace ProjektModul.ProjektPlan
                     FenvitoEvents.Notification(Sprachtools.Translate("Fehler beim Hinzufügen!"));
                 }
             }
+            rtb.Dispose();
+            ppicker.Dispose();
+            lpicker.Dispose();
             
         }
 
@@ -794,10 +797,10 @@ namespace ProjektModul.ProjektPlan
                     lpicker.LeihArbID = schritt.ZuarbeiterID;
                     lvi.SubItems[chzuarbeiter.Index].Text = lpicker.Leiharbeiter.VollName;                          
                 }
-                string lvis = schritt.Start.Date.ToShortTimeString(); 
-                string lvie= schritt.Ende.Date.ToShortTimeString();                
                 if (schritt.Start != null && schritt.Ende != null)
                 {
+                    string lvis = schritt.Start.Date.ToShortTimeString(); 
+                    string lvie= schritt.Ende.Date.ToShortTimeString();
                     if (lvis != "00:00")
                     {
                         lvi.SubItems[chstart.Index].Text = schritt.Start != null ? schritt.Start.Date.ToShortDateString() + " " + lvis : "-";       
@@ -847,6 +850,9 @@ namespace ProjektModul.ProjektPlan
             {
                 lvi.SubItems[chbemerkung.Index].Text = t;
             }
+            rtb.Dispose();
+            ppicker.Dispose();
+            lpicker.Dispose();
         }
         /// <summary>
         /// Returns the SQL text for printing the plan with the current filters. The extended mode

@@ -148,6 +148,7 @@ namespace ProjektModul
 
 				dbConn.InsertValues("projektPlanung",
 					new Parameter("projektID", planung.projekt.ID),
+					new Parameter("jahr", planung.jahr),
 					new Parameter("projektPlanungID", planungsID));
 					  
 				projekt = planung.projekt;
@@ -196,8 +197,8 @@ namespace ProjektModul
 		/// </summary>
 		public void Delete()
 		{
-			// Only constraint errors are caught and rethrown as ApplicationException; other
-			// exceptions pass on unchanged.
+			// Constraint errors are rethrown as ApplicationException; other exceptions pass on
+			// unchanged. Either way the transaction is rolled back first.
 			try
 			{
 				dbConn.BeginTransaction();
@@ -208,6 +209,11 @@ namespace ProjektModul
 			{
 				dbConn.Rollback();
 				throw new ApplicationException(e.Message);
+			}
+			catch(Exception)
+			{
+				dbConn.Rollback();
+				throw;
 			}
 		}	
 	}

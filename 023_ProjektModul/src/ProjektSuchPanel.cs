@@ -129,7 +129,7 @@ namespace ProjektModul
 			// set.
 			this.cobSuchArt.SelectedIndex=0;
 
-			FenvitoColumnTypes[] datumsTypen = new FenvitoColumnTypes[this.lvProjekt.Columns.Count];
+			FenvitoColumnTypes[] datumsTypen = spaltenTypen;
 			datumsTypen[chBeginn.Index] = FenvitoColumnTypes.Date;
 			datumsTypen[chAbschluss.Index] = FenvitoColumnTypes.Date;
 			this.lvProjekt.SetColumnTypes(datumsTypen);

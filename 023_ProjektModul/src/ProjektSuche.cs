@@ -83,6 +83,14 @@ namespace ProjektModul
                 case Volltext:
                     stringSQL += SucheToolkit.GetSuchString(new[] { "pr.aBeschreibung" }, search);
                     break;
+
+                case Bearbeiter:
+                    stringSQL += SucheToolkit.GetSuchString(new[] { "p.aVName", "p.aName" }, search);
+                    break;
+
+                case Status:
+                    stringSQL += " 0=0 ";
+                    break;
             }
             // Filters on p.PersID, so projects without an employee drop out once an employee is
             // given.

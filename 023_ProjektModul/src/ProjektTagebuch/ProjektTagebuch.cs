@@ -291,8 +291,8 @@ namespace ProjektModul.ProjektTagebuch
 					throw new Exception(Fenvito.Globalization.Sprachtools.Translate("Der zu löschende Datensatz wurde nicht gefunden."));
 				}
 
-				// Only a FenvitoConstraintException is rolled back and rewrapped. Exceptions from
-				// the checks above are thrown before any transaction exists.
+				// A FenvitoConstraintException is rolled back and rewrapped, any other failure
+				// rolled back and passed on. The checks above throw before any transaction exists.
 				this.dbConn.BeginTransaction();
 				this.projektTagebuchInhalt.Remove(ptbeEintrag);
 
@@ -305,6 +305,11 @@ namespace ProjektModul.ProjektTagebuch
 			{
 				this.dbConn.Rollback();
 				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Beim Löschen des Datensatzes ist ein Fehler aufgetreten"));
+			}
+			catch(Exception)
+			{
+				this.dbConn.Rollback();
+				throw;
 			}
 		}
 		

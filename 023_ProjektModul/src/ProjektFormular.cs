@@ -828,8 +828,11 @@ namespace ProjektModul
 							{
 								    ProjektModul.ProjektPlan.ProjektSchritt schritt = new ProjektModul.ProjektPlan.ProjektSchritt( schritte[i], true );
 									schritt.ProjektPlanID = aktProjekt.ID;
-									schritt.Start = (WindowsControlLibrary.FenvitoDate)schritt.Start.Date.AddYears(years).AddDays(days);
-									schritt.Ende = (WindowsControlLibrary.FenvitoDate)schritt.Ende.Date.AddYears(years).AddDays(days);
+									// A step without dates is copied without them.
+									if (schritt.Start != null)
+										schritt.Start = (WindowsControlLibrary.FenvitoDate)schritt.Start.Date.AddYears(years).AddDays(days);
+									if (schritt.Ende != null)
+										schritt.Ende = (WindowsControlLibrary.FenvitoDate)schritt.Ende.Date.AddYears(years).AddDays(days);
 									schritt.StatusInt = 0;
 									schritt.Status = "0%";
 									schritt.Save();

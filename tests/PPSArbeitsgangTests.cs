@@ -307,6 +307,28 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J2 as the operation picker searches (issue 112): AG-290 released, AG-291 blocked as a new operation
+		/// starts; the search restricted as the picker restricts it (ShowOnlyActivated) finds only AG-290.
+		/// </summary>
+		[Fact]
+		public void PickerSuchtNurFreigeschaltete()
+		{
+			User user = Datenbank.User;
+			Arbeitsgang frei = NeuerArbeitsgang("AG-290", 2);
+			frei.Status = true;
+			frei.Save(true);
+			NeuerArbeitsgang("AG-291", 2);
+
+			using (ArbeitsgangSuchPanel panel = new ArbeitsgangSuchPanel())
+			{
+				panel.ShowOnlyActivated(true);
+				panel.VorauswahlSetzen("AG-29*");
+				panel.SucheBeginnen();
+				Assert.Equal("AG-290", ((Arbeitsgang)Assert.Single(panel.LetzteSuchauswahl)).Nummer);
+			}
+		}
+
+		/// <summary>
 		/// J1 (resources, issue 37): a worker pool with one worker, saved as the pool window saves it, is
 		/// picked in the operation's resource dialog under the type it offers for worker pools by the
 		/// pool's number; OK adds it with count 1, and the pool-size rule refuses 2 of it.

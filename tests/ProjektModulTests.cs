@@ -543,6 +543,20 @@ namespace Fenvito.Tests
 			Assert.Throws<WindowsControlLibrary.FenvitoIllegalOperationException>(() => c.HauptaufgabenID = b.ID);
 		}
 	
+		/// <summary>A new task given its assignee before the first save is stored with that assignee (issue 112).</summary>
+		[Fact]
+		public void NeueAufgabeMitBearbeiter()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');", Datenbank.Tenant);
+			Aufgabe a = new Aufgabe();
+			a.Bezeichnung = "Rasen mähen";
+			a.Bearbeiter = new PersonalModul.Personal(9005);
+			a.Save();
+
+			Assert.Equal("9005", u.Datenbankverbindung.gettext("SELECT BearbeiterID FROM aufgaben WHERE AufgabenID=" + a.ID));
+		}
+	
 		[Fact]
 		public void AufgabeWirdAlsTerminGespiegelt()
 		{

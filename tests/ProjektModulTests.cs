@@ -200,6 +200,29 @@ namespace Fenvito.Tests
 			Assert.StartsWith("Projektakte\r\nAlle aktiven Projekte", druck.BerichtsInformationen);
 		}
 	
+		/// <summary>
+		/// The project file of a project as Neu writes it, without start and completion date (issue 112):
+		/// its project row holds the number and no dates.
+		/// </summary>
+		[Fact]
+		public void ProjektakteOhneDaten()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			p.Nummer = "AKTE-OD-" + p.ID;
+			p.SaveFirst();
+
+			ProjektDruck druck = new ProjektDruck();
+			druck.SetSuchParams("AKTE-OD-" + p.ID, ProjektSuche.Nummer, false, true, false, null, null, null);
+			druck.AktProjekt = p;
+			druck.NurAusgewähltesProjektAnzeigen = true;
+			druck.ProjektInfo = true;
+			System.Data.DataRow zeile = druck.DataSetErzeugen().Tables["Projekt"].Rows[0];
+
+			Assert.Equal("AKTE-OD-" + p.ID, zeile["nummer"]);
+			Assert.True(zeile.IsNull("DateStart") && zeile.IsNull("DateEnde"));
+		}
+	
 		[Fact]
 		public void ProjektakteMitKontaktenUndBelegenEndetAmKernel()
 		{

@@ -460,8 +460,8 @@ namespace Fenvito.Tests
 		/// Bernd 3 and Anna 2 on the second, its operation 3 by Anna 1 on the first: on the BDE history
 		/// tab Anna's number typed in the worker filter (without its "P") leaves her three entries, the
 		/// operations still shown in their order (2, 3), as again once the filter is emptied; the second
-		/// machine's number in the machine filter the two made on it; an unknown worker's number gets
-		/// the picker's note, an unknown machine's its error, and the history stays whole; "..." of
+		/// machine's number in the machine filter the two made on it; an unknown worker's number and an
+		/// unknown machine's are refused with their error, and the history stays whole; "..." of
 		/// either filter opens its search window (refused here by its licence).
 		/// </summary>
 		[Fact]
@@ -551,7 +551,8 @@ namespace Fenvito.Tests
 				Assert.False(tippen(maschine, ""));
 				Assert.Equal(alles, gezeigt());
 
-				Assert.Equal("Bitte geben Sie eine gültige Nummer ein!", FenvitoTests.Hinweis(() => Assert.False(tippen(personal, "99306"))));
+				Assert.Null(FenvitoTests.Hinweis(() => Assert.True(tippen(personal, "99306"))));
+				Assert.Equal("Die Arbeitskraft wurde nicht gefunden!", ((System.Windows.Forms.ErrorProvider)typeof(BasePicker).GetField("error", alle).GetValue(personal)).GetError(personal));
 				Assert.Equal(alles, gezeigt());
 				Assert.True(tippen(maschine, "99306"));
 				Assert.Equal("Die Maschine wurde nicht gefunden!", ((System.Windows.Forms.ErrorProvider)typeof(BasePicker).GetField("error", alle).GetValue(maschine)).GetError(maschine));

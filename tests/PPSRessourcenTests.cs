@@ -229,6 +229,25 @@ namespace Fenvito.Tests
 				.Where(k => k.TeilTagesAuslastungsMinuten != 0).Select(k => k.TeilTagesAuslastungsMinuten + "|" + k.Prozentanteil));
 		}
 
+		/// <summary>
+		/// J26 (capacity load): the picker on Sunday 2027-01-10 shows the week it ends (Monday 2027-01-04 on), and a
+		/// booking exactly Monday's shift (07:00–15:30) counts once: 510 minutes (100 %).
+		/// </summary>
+		[Fact]
+		public void KapazitätsauslastungAmSonntagMitSchichtgenauerBelegung()
+		{
+			User u = Datenbank.User;
+			Maschine m = PPSKapazitaetsplanungTests.MaschineMitSchicht();
+			Belegen(m, new DateTime(2027, 1, 4, 7, 0, 0), new DateTime(2027, 1, 4, 15, 30, 0));
+			FenvitoDatePicker picker = new FenvitoDatePicker();
+			picker.Value = new DateTime(2027, 1, 10);
+
+			System.Collections.ArrayList woche = new PPS.Ressourcen.Kapazitätsübersicht.Kapazitätressourcenauslastung().InitKapazitätressourcenauslastung(m, picker);
+
+			Assert.Equal(new[] { "510|100" }, woche.Cast<PPS.Ressourcen.Kapazitätsübersicht.Kapazitätswerte>()
+				.Where(k => k.Schichtbeginn.Date == new DateTime(2027, 1, 4)).Select(k => k.TeilTagesAuslastungsMinuten + "|" + k.Prozentanteil));
+		}
+
 		/// <summary>A booking of the machine by position 10 ("Drehen") of order 4711.</summary>
 		private static void Belegen(Maschine m, DateTime von, DateTime bis)
 		{

@@ -13,6 +13,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 	public class LeitstandEFfarben
 	{
 		private static bool geladen = false;
+		private static readonly Random zufall = new Random();
 		public static SortedList<int, Color> fertigungsaufträge = new SortedList<int, Color>();
 		public static SortedList<int, Color> arbeitsgänge = new SortedList<int, Color>();
 		
@@ -95,9 +96,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		{
 			get
 			{
-				// A new Random per call is seeded from the clock, so calls that follow quickly can
-				// return the same colour.
-				System.Random r = new Random();
+				// One generator for all calls, so calls that follow quickly get different colours.
+				System.Random r = zufall;
 				// Six patterns put some channels in 0..127 and the others in 128..255; for
 				// example, b=1 gives R low, G high, B low, which is a clear hue and not grey.
 				int b = r.Next(6);

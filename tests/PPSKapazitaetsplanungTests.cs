@@ -53,6 +53,24 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J19: the machine with a first time model that ended 2025-12-31 before the current one is
+		/// in its shift on Monday 10:00 until 15:30, and off shift on a Friday before either model.
+		/// </summary>
+		[Fact]
+		public void SchichtNachAbgelaufenemZeitmodell()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Maschine m = MaschineMitSchicht();
+			Db.nonquery("INSERT INTO SchichtModellHistorySet (SchichtModellSetID, SchichtModellID, Eintrittsdatum, Austrittsdatum, AnfangsschichtID) SELECT SchichtModellSetID, SchichtModellID, '2025-01-06', '2025-12-31', AnfangsschichtID FROM SchichtModellHistorySet WHERE SchichtModellSetID=" + m.SchichtModellSetID);
+			SchichtKapazitätBuilder skb = new SchichtKapazitätBuilder(new ArrayList { m });
+			DateTime ende = new DateTime();
+
+			Assert.True(PPS.Planung.Kapazitätsplanung.Einplanung.Converter.InSchicht(skb, new DateTime(2027, 1, 4, 10, 0, 0), ref ende, false, false));
+			Assert.Equal(new DateTime(2027, 1, 4, 15, 30, 0), ende);
+			Assert.False(PPS.Planung.Kapazitätsplanung.Einplanung.Converter.InSchicht(skb, new DateTime(2025, 1, 3, 10, 0, 0), ref ende, false, false));
+		}
+
+		/// <summary>
 		/// J18 (what the scheduler stores): the run of an order's position 10 booked on the machine
 		/// Monday 07:00–15:30 is read back with its times and machine; another booking of the
 		/// machine from 10:00 to 11:00 collides with it, one on Tuesday does not; unscheduling the

@@ -725,6 +725,30 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J18: moving that run on the shown board to a start a week ago, as the menu's dialog asks
+		/// it (no exception, a note), is refused with the note and the run stays Monday 07:00–15:30.
+		/// </summary>
+		[Fact]
+		public void ArbeitsgangNichtInVergangenheitVerschieben()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17014, MaschineMitSchicht());
+			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
+			Assert.True(new Einplaner(ref fa, PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts, PPS.Planung.Kapazitätsplanung.Materialplanungstyp.aus, montag, false, false, false, true).EinplanungStarten());
+			Ressourcenbelegung rb = new Ressourcenbelegung(Convert.ToInt32(Db.gettext("SELECT ressourcenbelegungsid FROM ressourcenbelegung WHERE FeAuID=@id", new Parameter("id", fa.ID))));
+			using (Plantafel f = Plantafelfenster())
+			{
+				object pg = typeof(Plantafel).GetField("planGround", alle).GetValue(f);
+				object verschoben = null;
+				Assert.Equal("Man kann Arbeitsgänge nicht in die Vergangenheit verschieben!", FenvitoTests.Hinweis(() => verschoben = pg.GetType().GetMethod("RessourcenBelegungVerschieben", alle).Invoke(pg, new object[] { rb, Db.GetDate().AddDays(-7), null, false, false })));
+				Assert.Equal(false, verschoben);
+			}
+			Assert.Equal("2027-01-04 07:00:00|2027-01-04 15:30:00", Db.gettext("SELECT GROUP_CONCAT(CONCAT(dateVon,'|',dateBis)) FROM ressourcenbelegung WHERE FeAuID=@id", new Parameter("id", fa.ID)));
+			fa.Delete();
+			new PPS.Planung.Technologien.Technologie("T-17014").Delete();
+		}
+
+		/// <summary>
 		/// J17: rough-cut planning of that order forward from Monday 07:00 ends its operation
 		/// Monday 15:30; backward from Monday 15:30 it starts Monday 07:00.
 		/// </summary>

@@ -229,6 +229,32 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J20 (days with too few workers): two assignments on machine 1 of one worker each, both
+		/// from Monday 2027-01-04 08:00 to Wednesday 12:00, need two workers over that span; with
+		/// one worker all week in the time model, Monday, Tuesday and Wednesday lack workers.
+		/// </summary>
+		[Fact]
+		public void ZuWenigArbeitskräfteÜberMehrereTage()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			DateTime montag = new DateTime(2027, 1, 4);
+			System.Collections.Generic.List<LEFzuordnung> zuordnungen = new System.Collections.Generic.List<LEFzuordnung>();
+			for (int i = 0; i < 2; i++)
+			{
+				LEFzuordnung lefz = new LEFzuordnung(null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID));
+				lefz.LefMaschineID = 1;
+				lefz.AnzahlMitarbeiter = 1;
+				lefz.SetStartZeitUTC(montag.AddHours(8).ToUniversalTime(), LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+				lefz.SetRaten(1m, 1m, 1m, 1m, 3120, LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+				zuordnungen.Add(lefz);
+			}
+			ArbeitskraftVerfügbarkeitHelper plan = ArbeitskraftVerfügbarkeitHelper.GetIstWerte(zuordnungen, montag, montag.AddDays(4));
+			ArbeitskraftVerfügbarkeitHelper zeitmodell = new ArbeitskraftVerfügbarkeitHelper { ArbeitskraftVerfügbarkeit.Create(montag, montag.AddDays(4), 1, LEFzeitmodellTyp.KEIN) };
+
+			Assert.Equal(new[] { montag, montag.AddDays(1), montag.AddDays(2) }, ArbeitskraftVerfügbarkeitHelper.ÜberschreitungenTage(zeitmodell, plan, montag, montag.AddDays(4)));
+		}
+
+		/// <summary>
 		/// J20 (block shift): on machine 1 Monday 08:00–10:00 and 11:00–13:00; clearing 09:00–12:00
 		/// moves the first to 12:00–14:00 and the second, which follows it, to 14:00–16:00.
 		/// </summary>

@@ -332,6 +332,37 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J21 (time model ranges): with "Früh" valid all of March 2027, "Spät" saved for the
+		/// 10th to the 20th leaves "Früh" for the 1st to the 9th and the 21st to the 31st.
+		/// </summary>
+		[Fact]
+		public void ZeitmodellInnerhalbEinesLängerenGültig()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM LEFzeitmodell");
+			Db.nonquery("DELETE FROM LEFzeitmodellGueltigkeit");
+			Db.InsertValues("LEFzeitmodell", new Parameter("aBezeichnung", "Früh"), new Parameter("eTyp", (int)LEFzeitmodellTyp.WOCHENTAG));
+			Db.InsertValues("LEFzeitmodell", new Parameter("aBezeichnung", "Spät"), new Parameter("eTyp", (int)LEFzeitmodellTyp.WOCHENTAG));
+			System.Collections.Generic.IList<LEFzeitmodell> modelle = LEFzeitmodell.LadeModellNamen();
+			// The range class is internal to the program (the options dialog saves it).
+			Type gültigkeit = typeof(LEFzeitmodell).Assembly.GetType("PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzeitmodellGueltigkeit");
+			Func<string, DateTime, DateTime, bool> speichern = (name, von, bis) =>
+			{
+				object g = Activator.CreateInstance(gültigkeit);
+				gültigkeit.GetProperty("Von").SetValue(g, von);
+				gültigkeit.GetProperty("Bis").SetValue(g, bis);
+				gültigkeit.GetProperty("LEFzeitmodell").SetValue(g, System.Linq.Enumerable.Single(modelle, m => m.Bezeichnung == name));
+				return (bool)gültigkeit.GetMethod("Save").Invoke(g, null);
+			};
+
+			Assert.True(speichern("Früh", new DateTime(2027, 3, 1), new DateTime(2027, 3, 31)));
+			Assert.True(speichern("Spät", new DateTime(2027, 3, 10), new DateTime(2027, 3, 20)));
+
+			Assert.Equal("Früh 2027-03-01 2027-03-09|Spät 2027-03-10 2027-03-20|Früh 2027-03-21 2027-03-31",
+				Db.gettext("SELECT GROUP_CONCAT(CONCAT(aLEFzeitmodellBezeichnung,' ',DATE(dateVon),' ',DATE(dateBis)) ORDER BY dateVon SEPARATOR '|') FROM LEFzeitmodellGueltigkeit"));
+		}
+
+		/// <summary>
 		/// An offer (through BelegeModul) with one line of 4 pieces at 25.00 whose article's technology
 		/// holds one operation of 30 min setup and 120 min machine time on a machine, in-house or
 		/// (with an outsourcing article number) outsourced; taken into the offer dialog and placed

@@ -153,6 +153,24 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J22 (actual net times): 3600 seconds of operation 57 stored on a machine are read back
+		/// by that machine's control-centre entry, whose ID is not the machine's.
+		/// </summary>
+		[Fact]
+		public void NettoIstZeitenDerLeitstandMaschine()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Maschine m = new Maschine();
+			int lefMaschine = Db.InsertValues_ID("lefmaschine", new Parameter("LEFmaschineID", m.ID + 1000), new Parameter("MaschineID", m.ID));
+			Db.InsertValues("lefistnettozeiten", new Parameter("FAPagID", 57), new Parameter("MaschineID", m.ID), new Parameter("bBearbTyp", (int)Bearbeitungstyp.Durchlauf),
+				new Parameter("dateMonat", new DateTime(2027, 3, 1)), new Parameter("istzeitSekunden", 3600));
+
+			LEFnettoIstZeit ist = Assert.Single(LEFnettoIstZeit.LadeEinträgeSortiert(57, lefMaschine));
+			Assert.Equal(3600u, ist.IstNettoZeitSekunden);
+			Assert.Equal(3600u, Assert.Single(LEFnettoIstZeit.LadeEinträgeSortiertNachFapID(new DateTime(2027, 3, 15), lefMaschine)).IstNettoZeitSekunden);
+		}
+
+		/// <summary>
 		/// J23: machine 3's month March 2027 with a target of 9600 minutes (160 h) and a target
 		/// cost of 8000 costs 50 an hour; stored, it is read back with the same rate.
 		/// </summary>

@@ -74,6 +74,33 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J20 (stock adjustment): a store row 08:00–09:00 lying inside the order's first operation
+		/// (machine, 08:00–10:00, followed by one 10:00–11:00) is dropped from the list; the
+		/// dialog shows the two operations.
+		/// </summary>
+		[Fact]
+		public void LagerAngleichenLagerImArbeitsgang()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM lefzuordnung");
+			Db.nonquery("DELETE FROM LEFablage");
+			LEFablage lager = new LEFablage(LEFablageTyp.LAGER, "Lager 1", "");
+			LEFzuordnung drehen = ZuordnungMontag(u, 8, 120);
+			LEFzuordnung fräsen = ZuordnungMontag(u, 10, 60);
+			LEFzuordnung imLager = drehen.KopieFürLagerErzeugen(lager.ID);
+			imLager.SetStartUndEndeUTC(drehen.StartZeitUTC, drehen.StartZeitUTC.AddHours(1));
+			imLager.Save();
+
+			using (LeitstandEFLagerAngleichenDialog dlg = new LeitstandEFLagerAngleichenDialog(new System.Collections.Generic.List<LEFzuordnung> { imLager, drehen, fräsen }))
+			{
+				System.Windows.Forms.ListView lv = (System.Windows.Forms.ListView)Feld(dlg, "lv");
+				Assert.Equal(2, lv.Items.Count);
+				Assert.Same(drehen, lv.Items[0].Tag);
+				Assert.Same(fräsen, lv.Items[1].Tag);
+			}
+		}
+
+		/// <summary>
 		/// J20 (split and join): an assignment Monday 08:00–16:00 (480 net minutes) split at 12:00
 		/// gives two stored parts of 240 minutes each, the second from 12:00; joined again, one row
 		/// of 480 minutes 08:00–16:00 stays.

@@ -127,6 +127,27 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J20 (holidays): the board has loaded the holidays of 1–20 March 2027; an assignment on
+		/// machine 1 from Good Friday, 26 March, 08:00 for 60 net minutes at holiday rate 0 (other
+		/// days 1) reaches past them, so they are reloaded: it ends Saturday 01:00.
+		/// </summary>
+		[Fact]
+		public void ZuordnungÜberFeiertagNachDemGeladenenBereich()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			LeitstandEFNutzereinstellungen einstellungen = LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID);
+			// As ZeichenPanel leaves them when it shows 1–20 March.
+			einstellungen.Feiertage = Betriebskalender.Betriebskalender.Betriebskalendar.FeiertageList(new DateTime(2027, 3, 1), new DateTime(2027, 3, 20), u.Mandant.DefaultBundID);
+			einstellungen.FeiertageVonLokal = new DateTime(2027, 3, 1);
+			einstellungen.FeiertageBisLokal = new DateTime(2027, 3, 20);
+			LEFzuordnung lefz = new LEFzuordnung(null, einstellungen);
+			lefz.SetRaten(1m, 1m, 1m, 0m, 60, LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+			lefz.LefMaschineID = 1;
+			lefz.SetStartZeitUTC(new DateTime(2027, 3, 26, 8, 0, 0, DateTimeKind.Local).ToUniversalTime(), LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+			Assert.Equal(new DateTime(2027, 3, 27, 1, 0, 0, DateTimeKind.Local).ToUniversalTime(), lefz.EndeZeitUTC);
+		}
+
+		/// <summary>
 		/// J21 (workers): every worker gets an entry; a worker who has left is archived and, on
 		/// automatic visibility, not counted; one set to "never" is not counted either; the settings
 		/// list holds them all.

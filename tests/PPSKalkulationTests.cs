@@ -50,6 +50,28 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM kalkmengenstaffel WHERE KalkulationsID=" + vorlage.ID));
 		}
 
+		/// <summary>
+		/// J11: a calculation made from the template with the breaks 10, 30, 50 for T-776 (NewKalkNachVorgabe) has these
+		/// breaks itself, and saving it again (as the form does) keeps it one row: the technology has one calculation more.
+		/// </summary>
+		[Fact]
+		public void KalkulationNachVorlage()
+		{
+			User u = Datenbank.User;
+			Kalkulation vorlage = new Kalkulation();
+			using (KalkStaffelGenerator dlg = new KalkStaffelGenerator(vorlage))
+			{
+				Generieren(dlg, 10, 50, 20);
+			}
+			Technologie t = PPSPlanungTests.NeueTechnologie("T-776", 10, 10);
+			Kalkulation alt = new Kalkulation(t, true);
+			int vorher = Convert.ToInt32(Db.gettext("SELECT COUNT(*) FROM kalkulation WHERE TechnologieID=" + t.ID));
+			Kalkulation kopie = alt.NewKalkNachVorgabe(vorlage, alt);
+			kopie.Save();
+			Assert.Equal("10,30,50", Db.gettext("SELECT GROUP_CONCAT(ROUND(MengeAb) ORDER BY MengeAb) FROM kalkmengenstaffel WHERE KalkulationsID=" + kopie.ID));
+			Assert.Equal((vorher + 1).ToString(), Db.gettext("SELECT COUNT(*) FROM kalkulation WHERE TechnologieID=" + t.ID));
+		}
+
 		/// <summary>Confirms the generator with these values (as its OK button closes it); true when it refused to close.</summary>
 		private static bool Generieren(KalkStaffelGenerator dlg, decimal von, decimal bis, decimal schritt)
 		{

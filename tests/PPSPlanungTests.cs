@@ -317,6 +317,23 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J9: a price request of an order line without a purchase unit (not listed, as Load joins it) for technology
+		/// position 78 is stored once; asking again adds none.
+		/// </summary>
+		[Fact]
+		public void FremdleistungPreisanfrageOhneEinkaufsfaktor()
+		{
+			DB_Connection db = Datenbank.User.Datenbankverbindung;
+			int bestellung = db.InsertValues_ID("einkaufbeleg", new Parameter("GeschaeftspartnerID", db.InsertValues_ID("kunden", new Parameter("aFirm1", "Beizerei Süd"))), new Parameter("BelegNummer", 4712));
+			int zeile = db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", bestellung), new Parameter("fpMenge", 5), new Parameter("aBez1", "Beizen"));
+
+			PPS.Planung.Technologien.FremdleistungPreisanfrage.CreateFremdleistungPreisanfrage(zeile, 78);
+			PPS.Planung.Technologien.FremdleistungPreisanfrage.CreateFremdleistungPreisanfrage(zeile, 78);
+
+			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM fremdleistungpreisanfrage WHERE techposid = 78"));
+		}
+
+		/// <summary>
 		/// J9: the correction list (a licensed form; its query driven as the form's list does) names the position of T-190
 		/// whose outsourcing carries the technology's own number: "Fräsen (Position 20)"; position 10, outsourced as X-190, is not listed.
 		/// </summary>

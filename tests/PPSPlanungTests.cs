@@ -103,7 +103,7 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// J11: quantity breaks from 10 in steps of 10 up to 50 are 10, 20, 30, 40, 50 (steps 1..5); in steps of 15
-		/// the last break passes the maximum: 10, 25, 40, 55.
+		/// they stop below the maximum, as the template's break generator does: 10, 25, 40.
 		/// </summary>
 		[Fact]
 		public void MengenstaffelnErzeugen()
@@ -113,7 +113,7 @@ namespace Fenvito.Tests
 			Assert.Equal(new[] { 10M, 20M, 30M, 40M, 50M }, Mengen(staffeln));
 			Assert.Equal(5M, staffeln[4].Schritt);
 			staffeln.CollectionFüllen(10, 15, 50);
-			Assert.Equal(new[] { 10M, 25M, 40M, 55M }, Mengen(staffeln));
+			Assert.Equal(new[] { 10M, 25M, 40M }, Mengen(staffeln));
 		}
 
 		private static decimal[] Mengen(Schrittweitencollection staffeln)

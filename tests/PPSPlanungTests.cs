@@ -887,6 +887,41 @@ namespace Fenvito.Tests
 			Assert.Equal("Nummer|OK|Abbrechen", string.Join("|", folge));
 		}
 
+		/// <summary>
+		/// The number dialog of a technology's copy with the number T-925 typed, Tab gone on to Abbrechen and Return
+		/// pressed there: it closes cancelled and no copy T-925 is made.
+		/// </summary>
+		[Fact]
+		public void NummernVergabeReturnAufAbbrechen()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-924", 10);
+			DialogResult ergebnis = DialogResult.None;
+			int schritt = 0;
+			using (NummernVergabeDlg d = new NummernVergabeDlg(t))
+				FenvitoTests.MitAntwort(f => f == d, f =>
+				{
+					Button abbrechen = (Button)typeof(FenvitoDialog).GetProperty("AbbrechenButton", alle).GetValue(d);
+					schritt++;
+					if (schritt == 1)
+					{
+						((TextBox)typeof(NummernVergabeDlg).GetField("tbNummer", alle).GetValue(d)).Text = "T-925";
+						abbrechen.Focus();
+					}
+					else if (schritt == 2)
+					{
+						// Return as the program's message loop hands it to the focused button
+						Message m = Message.Create(abbrechen.Handle, 0x100, (IntPtr)(int)Keys.Enter, IntPtr.Zero);
+						abbrechen.PreProcessMessage(ref m);
+					}
+					else if (schritt == 20)
+						d.DialogResult = DialogResult.Abort;
+				}, () => ergebnis = d.ShowDialog());
+			Assert.Equal(DialogResult.Cancel, ergebnis);
+			Assert.False(Technologie.ExistsTechNummer("T-925"));
+		}
+
 		/// <summary>A saved technology with this number, lot size (pieces) and positions with these numbers.</summary>
 		internal static Technologie NeueTechnologie(string nummer, decimal losgröße, params int[] positionen)
 		{

@@ -279,6 +279,21 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The calculation's chooser for a technology without positions yet: it starts with nothing
+		/// listed and nothing to choose.
+		/// </summary>
+		[Fact]
+		public void AuswahlOhnePositionen()
+		{
+			User u = Datenbank.User;
+			Technologie t = PPSPlanungTests.NeueTechnologie("T-744", 10);
+
+			KalkulationsChoozer auswahl = new KalkulationsChoozer();
+			Assert.False(auswahl.Initialize(new Technologie(t.ID)));
+			Assert.Equal(0, auswahl.KalkulationTreeView.Items.Count);
+		}
+
+		/// <summary>
 		/// The costing-scheme window (licensed) as its constructor sets it up, shown: Neu, the name
 		/// "Drehteile", Speichern; a scheme window opened next lists it by its name and, picked there,
 		/// shows it in its mask.

@@ -96,11 +96,13 @@ namespace ProjektModul
 			switch(keyData)
 			{
 				// Return confirms the dialog, which runs the Closing handler that stores the
-				// number.
+				// number, unless the cancel button has focus.
 				case Keys.Return:
+					if (this.AbbrechenButton.Focused)
+						break;
 					this.DialogResult = DialogResult.OK;
 					this.Close();
-					break;
+					return true;
 
 			}
 			return base.ProcessCmdKey(ref msg, keyData);

@@ -725,8 +725,8 @@ namespace PPS.Planung.Technologien.Kalkulation2
 
                             ld.Menge = rt.Menge;
                             // Only the first price of the tier's price list is used, converted to
-                            // the catalogue unit and divided by the catalogue price unit.
-                            ld.EKP = rt.Preisliste[0] * artikel.BasisArtikel.FaktorEkZuVK / katalogartikel.FaktorEkZuVK / katalogartikel.PreisPro;
+                            // the catalogue unit and divided by the tier's price unit.
+                            ld.EKP = rt.Preisliste[0] * artikel.BasisArtikel.FaktorEkZuVK / katalogartikel.FaktorEkZuVK / rt.PreisPro;
 
                             result.Add(ld);
 

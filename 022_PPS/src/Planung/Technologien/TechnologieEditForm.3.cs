@@ -47,7 +47,7 @@ namespace PPS.Planung.Technologien
 					BaugruppeMitStammSynchronisieren(tech,pos);
 				}
 
-				stammTech.Positioncollection.UpdateSinglePosition(pos, true);
+				pos.Technologie.Positioncollection.UpdateSinglePosition(pos, true);
 				this.tlvArbeitsgänge.Empty();
 				TreeViewLoad();
 				Speicherabfrage();

@@ -169,6 +169,23 @@ namespace Fenvito.Tests
 			Assert.Equal(2, new Technologie("T-100").Positioncollection.Count);
 		}
 
+		/// <summary>J3: an archived technology loaded by its ID and saved again stays archived.</summary>
+		[Fact]
+		public void ArchivierteTechnologieSpeichern()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-103", 10, 10);
+			t.QueryEditmode();
+			t.IstArchiviert = true;
+			t.Save();
+
+			Technologie geladen = new Technologie(t.ID);
+			geladen.QueryEditmode();
+			geladen.Save();
+
+			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM technologie WHERE bArchiv=1 AND TechnologieID=" + t.ID));
+		}
+
 		/// <summary>J3's rule: a second master technology under a number already taken (T-102) is refused with the message naming it, and is not stored.</summary>
 		[Fact]
 		public void TechnologieNummerVergeben()

@@ -186,6 +186,19 @@ namespace Fenvito.Tests
 			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM technologie WHERE bArchiv=1 AND TechnologieID=" + t.ID));
 		}
 
+		/// <summary>J3: a valid-until date set on a technology without a valid-from date is stored with it.</summary>
+		[Fact]
+		public void TechnologieGültigBisOhneGültigAb()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-104", 10, 10);
+			t.QueryEditmode();
+			t.GültigBis = new FenvitoDate(new DateTime(2027, 6, 30));
+			t.Save();
+
+			Assert.Equal("2027-06-30", user.Datenbankverbindung.gettext("SELECT DATE_FORMAT(dateGueltigBis, '%Y-%m-%d') FROM technologie WHERE TechnologieID=" + t.ID));
+		}
+
 		/// <summary>J3's rule: a second master technology under a number already taken (T-102) is refused with the message naming it, and is not stored.</summary>
 		[Fact]
 		public void TechnologieNummerVergeben()

@@ -426,8 +426,8 @@ namespace PPS.Planung.Technologien
 								message = message + laufText + "\r\n";
 						}
 
-						EventLogWindow form = new EventLogWindow(message);
-						form.ShowDialog(this);
+						using (EventLogWindow form = new EventLogWindow(message))
+							form.ShowDialog(this);
 
 						return;
 					}

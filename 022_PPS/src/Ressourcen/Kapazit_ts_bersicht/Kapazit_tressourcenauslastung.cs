@@ -100,16 +100,19 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 					tmpbool=true;
 					foreach(EinsatzplanungObjekt eplObj in aktZm.EinsatzplanungCollection)
 					{
-						// This call comes before reading the day capacity; its effect on
-						// AktSchicht is not visible here, so keep this order when refactoring.
-						eplObj.AktSchicht.Abweichung(eplObj.AktSchicht.KnotenID.ToString(),false,eplObj.WoTag.ToString(),false,eplObj.WoNr);
+						if(eplObj.AktSchicht != null)
+						{
+							// This call comes before reading the day capacity; its effect on
+							// AktSchicht is not visible here, so keep this order when refactoring.
+							eplObj.AktSchicht.Abweichung(eplObj.AktSchicht.KnotenID.ToString(),false,eplObj.WoTag.ToString(),false,eplObj.WoNr);
 			
-						// Only the first planning entry of the current time model gives the
-						// capacity, because the loop breaks after one pass. extraTagesKap is never
-						// assigned and stays 0.
-						tagesKap= eplObj.AktSchicht.TagKapazitaet((int)tmpdate.DayOfWeek, tmpdate);
-                        tagesKapAbweichung = eplObj.AktSchicht.TagSchichtenAbweichung(tmpdate);
-                        extraTagesKapAbweichung = eplObj.AktSchicht.Extra_TagSchichtenAbweichung(tmpdate);
+							// Only the first planning entry of the current time model gives the
+							// capacity, because the loop breaks after one pass. extraTagesKap is never
+							// assigned and stays 0.
+							tagesKap= eplObj.AktSchicht.TagKapazitaet((int)tmpdate.DayOfWeek, tmpdate);
+                            tagesKapAbweichung = eplObj.AktSchicht.TagSchichtenAbweichung(tmpdate);
+                            extraTagesKapAbweichung = eplObj.AktSchicht.Extra_TagSchichtenAbweichung(tmpdate);
+						}
 						// count is the day index set by the week or month loop. It must stay below
 						// the array length: 7 for a week, the number of days in the month for a
 						// month.
@@ -131,7 +134,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 
 						WeekNumber=aktZm.AktWoNummer(aktZm.AbstandWochen(tmpdate,aktZm.Beginn));
 				
-						if(eplObj.WoTag==dayOfWeek)
+						if(eplObj.WoTag==dayOfWeek && eplObj.AktSchicht != null)
 						{
 							Betriebskalendar aktbk = eplObj.AktSchicht;
 							schicht= new Schichttag(tmpdate,aktbk.Von_k[
@@ -147,8 +150,9 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 
 					}
 					
-					// When no planning entry matches this weekday, one zero-capacity row is added
-					// and the method returns, so no bookings are queried for that day.
+					// When no planning entry with a shift calendar matches this weekday, one
+					// zero-capacity row is added and the method returns, so no bookings are queried
+					// for that day.
 					if(schicht == null)
 					{
 						// kapazitätswerte erzeugen
@@ -335,7 +339,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 					foreach(EinsatzplanungObjekt eplObj in aktZm.EinsatzplanungCollection)
 					{
 
-						if(eplObj.WoTag== tmpweektag)
+						if(eplObj.WoTag== tmpweektag && eplObj.AktSchicht != null)
 						{
                             Betriebskalendar bk = eplObj.AktSchicht;
 

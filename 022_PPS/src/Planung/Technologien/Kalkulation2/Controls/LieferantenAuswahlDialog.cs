@@ -288,7 +288,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                             this.rlvLieferanten.SelectPrevItem();
                     foreach (ListViewItem lvi in this.rlvLieferanten.Items)
                         lvi.ImageIndex = 0;
-                    this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
+                    if (this.rlvLieferanten.SelectedItems.Count > 0)
+                        this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
                     return true;
                 }
             }
@@ -299,7 +300,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                     this.rlvLieferanten.SelectPrevItem();
                     foreach (ListViewItem lvi in this.rlvLieferanten.Items)
                         lvi.ImageIndex = 0;
-                    this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
+                    if (this.rlvLieferanten.SelectedItems.Count > 0)
+                        this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
                     return true;
                 }
             }

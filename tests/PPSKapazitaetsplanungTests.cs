@@ -53,6 +53,24 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J19: the machine with a first time model that ended 2025-12-31 before the current one is
+		/// in its shift on Monday 10:00 until 15:30, and off shift on a Friday before either model.
+		/// </summary>
+		[Fact]
+		public void SchichtNachAbgelaufenemZeitmodell()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Maschine m = MaschineMitSchicht();
+			Db.nonquery("INSERT INTO SchichtModellHistorySet (SchichtModellSetID, SchichtModellID, Eintrittsdatum, Austrittsdatum, AnfangsschichtID) SELECT SchichtModellSetID, SchichtModellID, '2025-01-06', '2025-12-31', AnfangsschichtID FROM SchichtModellHistorySet WHERE SchichtModellSetID=" + m.SchichtModellSetID);
+			SchichtKapazitätBuilder skb = new SchichtKapazitätBuilder(new ArrayList { m });
+			DateTime ende = new DateTime();
+
+			Assert.True(PPS.Planung.Kapazitätsplanung.Einplanung.Converter.InSchicht(skb, new DateTime(2027, 1, 4, 10, 0, 0), ref ende, false, false));
+			Assert.Equal(new DateTime(2027, 1, 4, 15, 30, 0), ende);
+			Assert.False(PPS.Planung.Kapazitätsplanung.Einplanung.Converter.InSchicht(skb, new DateTime(2025, 1, 3, 10, 0, 0), ref ende, false, false));
+		}
+
+		/// <summary>
 		/// J18 (what the scheduler stores): the run of an order's position 10 booked on the machine
 		/// Monday 07:00–15:30 is read back with its times and machine; another booking of the
 		/// machine from 10:00 to 11:00 collides with it, one on Tuesday does not; unscheduling the
@@ -132,6 +150,24 @@ namespace Fenvito.Tests
 				new Parameter("bBearbTyp", 1), new Parameter("dateStartUTC", new DateTime(2027, 1, 4, 8, 0, 0)), new Parameter("dateEndeUTC", new DateTime(2027, 1, 4, 10, 0, 0)));
 			LEFmaschZeiterfassung lauf = Assert.Single(LEFmaschZeiterfassung.LadeEinträgeSortiert(56, lefMaschine));
 			Assert.Equal(3600u, lauf.SekundenVonBis(new DateTime(2027, 1, 4, 9, 0, 0), new DateTime(2027, 1, 4, 12, 0, 0), false));
+		}
+
+		/// <summary>
+		/// J22 (actual net times): 3600 seconds of operation 57 stored on a machine are read back
+		/// by that machine's control-centre entry, whose ID is not the machine's.
+		/// </summary>
+		[Fact]
+		public void NettoIstZeitenDerLeitstandMaschine()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Maschine m = new Maschine();
+			int lefMaschine = Db.InsertValues_ID("lefmaschine", new Parameter("LEFmaschineID", m.ID + 1000), new Parameter("MaschineID", m.ID));
+			Db.InsertValues("lefistnettozeiten", new Parameter("FAPagID", 57), new Parameter("MaschineID", m.ID), new Parameter("bBearbTyp", (int)Bearbeitungstyp.Durchlauf),
+				new Parameter("dateMonat", new DateTime(2027, 3, 1)), new Parameter("istzeitSekunden", 3600));
+
+			LEFnettoIstZeit ist = Assert.Single(LEFnettoIstZeit.LadeEinträgeSortiert(57, lefMaschine));
+			Assert.Equal(3600u, ist.IstNettoZeitSekunden);
+			Assert.Equal(3600u, Assert.Single(LEFnettoIstZeit.LadeEinträgeSortiertNachFapID(new DateTime(2027, 3, 15), lefMaschine)).IstNettoZeitSekunden);
 		}
 
 		/// <summary>
@@ -704,6 +740,30 @@ namespace Fenvito.Tests
 			// The tenant holds at most 100 technologies (the demo limit), and the suite's other tests keep nearly as many.
 			fa.Delete();
 			new PPS.Planung.Technologien.Technologie("T-17012").Delete();
+		}
+
+		/// <summary>
+		/// J18: moving that run on the shown board to a start a week ago, as the menu's dialog asks
+		/// it (no exception, a note), is refused with the note and the run stays Monday 07:00–15:30.
+		/// </summary>
+		[Fact]
+		public void ArbeitsgangNichtInVergangenheitVerschieben()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			PPS.Fertigungsaufträge.Fertigungsauftrag fa = AuftragAufMaschine(17014, MaschineMitSchicht());
+			DateTime montag = new DateTime(2027, 1, 4, 7, 0, 0);
+			Assert.True(new Einplaner(ref fa, PPS.Planung.Kapazitätsplanung.Planungstyp.vorwärts, PPS.Planung.Kapazitätsplanung.Materialplanungstyp.aus, montag, false, false, false, true).EinplanungStarten());
+			Ressourcenbelegung rb = new Ressourcenbelegung(Convert.ToInt32(Db.gettext("SELECT ressourcenbelegungsid FROM ressourcenbelegung WHERE FeAuID=@id", new Parameter("id", fa.ID))));
+			using (Plantafel f = Plantafelfenster())
+			{
+				object pg = typeof(Plantafel).GetField("planGround", alle).GetValue(f);
+				object verschoben = null;
+				Assert.Equal("Man kann Arbeitsgänge nicht in die Vergangenheit verschieben!", FenvitoTests.Hinweis(() => verschoben = pg.GetType().GetMethod("RessourcenBelegungVerschieben", alle).Invoke(pg, new object[] { rb, Db.GetDate().AddDays(-7), null, false, false })));
+				Assert.Equal(false, verschoben);
+			}
+			Assert.Equal("2027-01-04 07:00:00|2027-01-04 15:30:00", Db.gettext("SELECT GROUP_CONCAT(CONCAT(dateVon,'|',dateBis)) FROM ressourcenbelegung WHERE FeAuID=@id", new Parameter("id", fa.ID)));
+			fa.Delete();
+			new PPS.Planung.Technologien.Technologie("T-17014").Delete();
 		}
 
 		/// <summary>

@@ -74,6 +74,33 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J20 (stock adjustment): a store row 08:00–09:00 lying inside the order's first operation
+		/// (machine, 08:00–10:00, followed by one 10:00–11:00) is dropped from the list; the
+		/// dialog shows the two operations.
+		/// </summary>
+		[Fact]
+		public void LagerAngleichenLagerImArbeitsgang()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM lefzuordnung");
+			Db.nonquery("DELETE FROM LEFablage");
+			LEFablage lager = new LEFablage(LEFablageTyp.LAGER, "Lager 1", "");
+			LEFzuordnung drehen = ZuordnungMontag(u, 8, 120);
+			LEFzuordnung fräsen = ZuordnungMontag(u, 10, 60);
+			LEFzuordnung imLager = drehen.KopieFürLagerErzeugen(lager.ID);
+			imLager.SetStartUndEndeUTC(drehen.StartZeitUTC, drehen.StartZeitUTC.AddHours(1));
+			imLager.Save();
+
+			using (LeitstandEFLagerAngleichenDialog dlg = new LeitstandEFLagerAngleichenDialog(new System.Collections.Generic.List<LEFzuordnung> { imLager, drehen, fräsen }))
+			{
+				System.Windows.Forms.ListView lv = (System.Windows.Forms.ListView)Feld(dlg, "lv");
+				Assert.Equal(2, lv.Items.Count);
+				Assert.Same(drehen, lv.Items[0].Tag);
+				Assert.Same(fräsen, lv.Items[1].Tag);
+			}
+		}
+
+		/// <summary>
 		/// J20 (split and join): an assignment Monday 08:00–16:00 (480 net minutes) split at 12:00
 		/// gives two stored parts of 240 minutes each, the second from 12:00; joined again, one row
 		/// of 480 minutes 08:00–16:00 stays.
@@ -97,6 +124,27 @@ namespace Fenvito.Tests
 			Assert.Equal(480, lefz.NettoMinuten);
 			Assert.Equal(start.AddHours(8), lefz.EndeZeitUTC);
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM lefzuordnung"));
+		}
+
+		/// <summary>
+		/// J20 (holidays): the board has loaded the holidays of 1–20 March 2027; an assignment on
+		/// machine 1 from Good Friday, 26 March, 08:00 for 60 net minutes at holiday rate 0 (other
+		/// days 1) reaches past them, so they are reloaded: it ends Saturday 01:00.
+		/// </summary>
+		[Fact]
+		public void ZuordnungÜberFeiertagNachDemGeladenenBereich()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			LeitstandEFNutzereinstellungen einstellungen = LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID);
+			// As ZeichenPanel leaves them when it shows 1–20 March.
+			einstellungen.Feiertage = Betriebskalender.Betriebskalender.Betriebskalendar.FeiertageList(new DateTime(2027, 3, 1), new DateTime(2027, 3, 20), u.Mandant.DefaultBundID);
+			einstellungen.FeiertageVonLokal = new DateTime(2027, 3, 1);
+			einstellungen.FeiertageBisLokal = new DateTime(2027, 3, 20);
+			LEFzuordnung lefz = new LEFzuordnung(null, einstellungen);
+			lefz.SetRaten(1m, 1m, 1m, 0m, 60, LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+			lefz.LefMaschineID = 1;
+			lefz.SetStartZeitUTC(new DateTime(2027, 3, 26, 8, 0, 0, DateTimeKind.Local).ToUniversalTime(), LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+			Assert.Equal(new DateTime(2027, 3, 27, 1, 0, 0, DateTimeKind.Local).ToUniversalTime(), lefz.EndeZeitUTC);
 		}
 
 		/// <summary>
@@ -229,6 +277,32 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// J20 (days with too few workers): two assignments on machine 1 of one worker each, both
+		/// from Monday 2027-01-04 08:00 to Wednesday 12:00, need two workers over that span; with
+		/// one worker all week in the time model, Monday, Tuesday and Wednesday lack workers.
+		/// </summary>
+		[Fact]
+		public void ZuWenigArbeitskräfteÜberMehrereTage()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			DateTime montag = new DateTime(2027, 1, 4);
+			System.Collections.Generic.List<LEFzuordnung> zuordnungen = new System.Collections.Generic.List<LEFzuordnung>();
+			for (int i = 0; i < 2; i++)
+			{
+				LEFzuordnung lefz = new LEFzuordnung(null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID));
+				lefz.LefMaschineID = 1;
+				lefz.AnzahlMitarbeiter = 1;
+				lefz.SetStartZeitUTC(montag.AddHours(8).ToUniversalTime(), LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+				lefz.SetRaten(1m, 1m, 1m, 1m, 3120, LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+				zuordnungen.Add(lefz);
+			}
+			ArbeitskraftVerfügbarkeitHelper plan = ArbeitskraftVerfügbarkeitHelper.GetIstWerte(zuordnungen, montag, montag.AddDays(4));
+			ArbeitskraftVerfügbarkeitHelper zeitmodell = new ArbeitskraftVerfügbarkeitHelper { ArbeitskraftVerfügbarkeit.Create(montag, montag.AddDays(4), 1, LEFzeitmodellTyp.KEIN) };
+
+			Assert.Equal(new[] { montag, montag.AddDays(1), montag.AddDays(2) }, ArbeitskraftVerfügbarkeitHelper.ÜberschreitungenTage(zeitmodell, plan, montag, montag.AddDays(4)));
+		}
+
+		/// <summary>
 		/// J20 (block shift): on machine 1 Monday 08:00–10:00 and 11:00–13:00; clearing 09:00–12:00
 		/// moves the first to 12:00–14:00 and the second, which follows it, to 14:00–16:00.
 		/// </summary>
@@ -303,6 +377,37 @@ namespace Fenvito.Tests
 			Assert.Equal(LEFzeitmodellErrorLevel.DATENSATZ_IM_WEG, zweiter.Save(false));
 			Assert.Equal(LEFzeitmodellErrorLevel.OK, zweiter.Save(true));
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM LEFzeitmodell"));
+		}
+
+		/// <summary>
+		/// J21 (time model ranges): with "Früh" valid all of March 2027, "Spät" saved for the
+		/// 10th to the 20th leaves "Früh" for the 1st to the 9th and the 21st to the 31st.
+		/// </summary>
+		[Fact]
+		public void ZeitmodellInnerhalbEinesLängerenGültig()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			Db.nonquery("DELETE FROM LEFzeitmodell");
+			Db.nonquery("DELETE FROM LEFzeitmodellGueltigkeit");
+			Db.InsertValues("LEFzeitmodell", new Parameter("aBezeichnung", "Früh"), new Parameter("eTyp", (int)LEFzeitmodellTyp.WOCHENTAG));
+			Db.InsertValues("LEFzeitmodell", new Parameter("aBezeichnung", "Spät"), new Parameter("eTyp", (int)LEFzeitmodellTyp.WOCHENTAG));
+			System.Collections.Generic.IList<LEFzeitmodell> modelle = LEFzeitmodell.LadeModellNamen();
+			// The range class is internal to the program (the options dialog saves it).
+			Type gültigkeit = typeof(LEFzeitmodell).Assembly.GetType("PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzeitmodellGueltigkeit");
+			Func<string, DateTime, DateTime, bool> speichern = (name, von, bis) =>
+			{
+				object g = Activator.CreateInstance(gültigkeit);
+				gültigkeit.GetProperty("Von").SetValue(g, von);
+				gültigkeit.GetProperty("Bis").SetValue(g, bis);
+				gültigkeit.GetProperty("LEFzeitmodell").SetValue(g, System.Linq.Enumerable.Single(modelle, m => m.Bezeichnung == name));
+				return (bool)gültigkeit.GetMethod("Save").Invoke(g, null);
+			};
+
+			Assert.True(speichern("Früh", new DateTime(2027, 3, 1), new DateTime(2027, 3, 31)));
+			Assert.True(speichern("Spät", new DateTime(2027, 3, 10), new DateTime(2027, 3, 20)));
+
+			Assert.Equal("Früh 2027-03-01 2027-03-09|Spät 2027-03-10 2027-03-20|Früh 2027-03-21 2027-03-31",
+				Db.gettext("SELECT GROUP_CONCAT(CONCAT(aLEFzeitmodellBezeichnung,' ',DATE(dateVon),' ',DATE(dateBis)) ORDER BY dateVon SEPARATOR '|') FROM LEFzeitmodellGueltigkeit"));
 		}
 
 		/// <summary>

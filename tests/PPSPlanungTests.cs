@@ -103,7 +103,7 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// J11: quantity breaks from 10 in steps of 10 up to 50 are 10, 20, 30, 40, 50 (steps 1..5); in steps of 15
-		/// the last break passes the maximum: 10, 25, 40, 55.
+		/// they stop below the maximum, as the template's break generator does: 10, 25, 40.
 		/// </summary>
 		[Fact]
 		public void MengenstaffelnErzeugen()
@@ -113,7 +113,7 @@ namespace Fenvito.Tests
 			Assert.Equal(new[] { 10M, 20M, 30M, 40M, 50M }, Mengen(staffeln));
 			Assert.Equal(5M, staffeln[4].Schritt);
 			staffeln.CollectionFüllen(10, 15, 50);
-			Assert.Equal(new[] { 10M, 25M, 40M, 55M }, Mengen(staffeln));
+			Assert.Equal(new[] { 10M, 25M, 40M }, Mengen(staffeln));
 		}
 
 		private static decimal[] Mengen(Schrittweitencollection staffeln)
@@ -167,6 +167,36 @@ namespace Fenvito.Tests
 			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT Version FROM technologie WHERE aTechnologienummer='T-100'"));
 			Assert.Equal("2", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM techposition WHERE TechnologieID=" + t.ID));
 			Assert.Equal(2, new Technologie("T-100").Positioncollection.Count);
+		}
+
+		/// <summary>J3: an archived technology loaded by its ID and saved again stays archived.</summary>
+		[Fact]
+		public void ArchivierteTechnologieSpeichern()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-103", 10, 10);
+			t.QueryEditmode();
+			t.IstArchiviert = true;
+			t.Save();
+
+			Technologie geladen = new Technologie(t.ID);
+			geladen.QueryEditmode();
+			geladen.Save();
+
+			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM technologie WHERE bArchiv=1 AND TechnologieID=" + t.ID));
+		}
+
+		/// <summary>J3: a valid-until date set on a technology without a valid-from date is stored with it.</summary>
+		[Fact]
+		public void TechnologieGültigBisOhneGültigAb()
+		{
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-104", 10, 10);
+			t.QueryEditmode();
+			t.GültigBis = new FenvitoDate(new DateTime(2027, 6, 30));
+			t.Save();
+
+			Assert.Equal("2027-06-30", user.Datenbankverbindung.gettext("SELECT DATE_FORMAT(dateGueltigBis, '%Y-%m-%d') FROM technologie WHERE TechnologieID=" + t.ID));
 		}
 
 		/// <summary>J3's rule: a second master technology under a number already taken (T-102) is refused with the message naming it, and is not stored.</summary>
@@ -314,6 +344,23 @@ namespace Fenvito.Tests
 			Assert.Equal("Härterei Nord", anfrage.LieferantBezeichnung);
 			Assert.Equal(2.5M, anfrage.Einzelpreis);
 			Assert.Equal(4711, anfrage.BelegNummer);
+		}
+
+		/// <summary>
+		/// J9: a price request of an order line without a purchase unit (not listed, as Load joins it) for technology
+		/// position 78 is stored once; asking again adds none.
+		/// </summary>
+		[Fact]
+		public void FremdleistungPreisanfrageOhneEinkaufsfaktor()
+		{
+			DB_Connection db = Datenbank.User.Datenbankverbindung;
+			int bestellung = db.InsertValues_ID("einkaufbeleg", new Parameter("GeschaeftspartnerID", db.InsertValues_ID("kunden", new Parameter("aFirm1", "Beizerei Süd"))), new Parameter("BelegNummer", 4712));
+			int zeile = db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", bestellung), new Parameter("fpMenge", 5), new Parameter("aBez1", "Beizen"));
+
+			PPS.Planung.Technologien.FremdleistungPreisanfrage.CreateFremdleistungPreisanfrage(zeile, 78);
+			PPS.Planung.Technologien.FremdleistungPreisanfrage.CreateFremdleistungPreisanfrage(zeile, 78);
+
+			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM fremdleistungpreisanfrage WHERE techposid = 78"));
 		}
 
 		/// <summary>
@@ -868,6 +915,41 @@ namespace Fenvito.Tests
 					d.DialogResult = DialogResult.Cancel;
 				}, () => d.ShowDialog());
 			Assert.Equal("Nummer|OK|Abbrechen", string.Join("|", folge));
+		}
+
+		/// <summary>
+		/// The number dialog of a technology's copy with the number T-925 typed, Tab gone on to Abbrechen and Return
+		/// pressed there: it closes cancelled and no copy T-925 is made.
+		/// </summary>
+		[Fact]
+		public void NummernVergabeReturnAufAbbrechen()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-924", 10);
+			DialogResult ergebnis = DialogResult.None;
+			int schritt = 0;
+			using (NummernVergabeDlg d = new NummernVergabeDlg(t))
+				FenvitoTests.MitAntwort(f => f == d, f =>
+				{
+					Button abbrechen = (Button)typeof(FenvitoDialog).GetProperty("AbbrechenButton", alle).GetValue(d);
+					schritt++;
+					if (schritt == 1)
+					{
+						((TextBox)typeof(NummernVergabeDlg).GetField("tbNummer", alle).GetValue(d)).Text = "T-925";
+						abbrechen.Focus();
+					}
+					else if (schritt == 2)
+					{
+						// Return as the program's message loop hands it to the focused button
+						Message m = Message.Create(abbrechen.Handle, 0x100, (IntPtr)(int)Keys.Enter, IntPtr.Zero);
+						abbrechen.PreProcessMessage(ref m);
+					}
+					else if (schritt == 20)
+						d.DialogResult = DialogResult.Abort;
+				}, () => ergebnis = d.ShowDialog());
+			Assert.Equal(DialogResult.Cancel, ergebnis);
+			Assert.False(Technologie.ExistsTechNummer("T-925"));
 		}
 
 		/// <summary>A saved technology with this number, lot size (pieces) and positions with these numbers.</summary>

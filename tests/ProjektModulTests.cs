@@ -200,6 +200,29 @@ namespace Fenvito.Tests
 			Assert.StartsWith("Projektakte\r\nAlle aktiven Projekte", druck.BerichtsInformationen);
 		}
 	
+		/// <summary>
+		/// The project file of a project as Neu writes it, without start and completion date (issue 112):
+		/// its project row holds the number and no dates.
+		/// </summary>
+		[Fact]
+		public void ProjektakteOhneDaten()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			p.Nummer = "AKTE-OD-" + p.ID;
+			p.SaveFirst();
+
+			ProjektDruck druck = new ProjektDruck();
+			druck.SetSuchParams("AKTE-OD-" + p.ID, ProjektSuche.Nummer, false, true, false, null, null, null);
+			druck.AktProjekt = p;
+			druck.NurAusgewähltesProjektAnzeigen = true;
+			druck.ProjektInfo = true;
+			System.Data.DataRow zeile = druck.DataSetErzeugen().Tables["Projekt"].Rows[0];
+
+			Assert.Equal("AKTE-OD-" + p.ID, zeile["nummer"]);
+			Assert.True(zeile.IsNull("DateStart") && zeile.IsNull("DateEnde"));
+		}
+	
 		[Fact]
 		public void ProjektakteMitKontaktenUndBelegenEndetAmKernel()
 		{
@@ -541,6 +564,20 @@ namespace Fenvito.Tests
 			// A sub-task can't be the main task of another one.
 			Aufgabe c = new Aufgabe();
 			Assert.Throws<WindowsControlLibrary.FenvitoIllegalOperationException>(() => c.HauptaufgabenID = b.ID);
+		}
+	
+		/// <summary>A new task given its assignee before the first save is stored with that assignee (issue 112).</summary>
+		[Fact]
+		public void NeueAufgabeMitBearbeiter()
+		{
+			User u = Datenbank.User;
+			Datenbank.Sql("INSERT IGNORE INTO personal (PersID,Nummer,aName,aVName) VALUES (9005,9005,'Bearbeiter','Bea');", Datenbank.Tenant);
+			Aufgabe a = new Aufgabe();
+			a.Bezeichnung = "Rasen mähen";
+			a.Bearbeiter = new PersonalModul.Personal(9005);
+			a.Save();
+
+			Assert.Equal("9005", u.Datenbankverbindung.gettext("SELECT BearbeiterID FROM aufgaben WHERE AufgabenID=" + a.ID));
 		}
 	
 		[Fact]

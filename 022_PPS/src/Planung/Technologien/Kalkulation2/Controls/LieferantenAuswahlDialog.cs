@@ -169,7 +169,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                         ListViewItem lvi = new ListViewItem(new string[rlvRabatte.Columns.Count]);
                         lvi.SubItems[chrLieferant.Index].Text = LK.Lieferant.FirmBez1;
                         lvi.SubItems[chrPreis.Index].Text = Sprachtools.Translate("{0} €", lRabatt.Preisliste[0].ToString(curnks));
-                        lvi.SubItems[chrPreisProPPS.Index].Text = Sprachtools.Translate("{0} €", (lRabatt.Preisliste[0] / (lFaktorEkZuPPS * lPreisPro <= 0 ? 1 : lFaktorEkZuPPS * lPreisPro)).ToString(curnks));
+                        lvi.SubItems[chrPreisProPPS.Index].Text = Sprachtools.Translate("{0} €", (lRabatt.Preisliste[0] / (lFaktorEkZuPPS * lRabatt.PreisPro <= 0 ? 1 : lFaktorEkZuPPS * lRabatt.PreisPro)).ToString(curnks));
                         lvi.SubItems[chrPro.Index].Text = lRabatt.PreisPro.ToString(nks);
                         lvi.SubItems[chrMengeEK.Index].Text = Rabatt.MengeFormat(lRabatt.Menge, lRabatt.RabattTyp) + " " + lRabatt.Einheit;
                         lvi.SubItems[chrBemerkungen.Index].Text = lRabatt.Bemerkung;
@@ -288,7 +288,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                             this.rlvLieferanten.SelectPrevItem();
                     foreach (ListViewItem lvi in this.rlvLieferanten.Items)
                         lvi.ImageIndex = 0;
-                    this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
+                    if (this.rlvLieferanten.SelectedItems.Count > 0)
+                        this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
                     return true;
                 }
             }
@@ -299,7 +300,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                     this.rlvLieferanten.SelectPrevItem();
                     foreach (ListViewItem lvi in this.rlvLieferanten.Items)
                         lvi.ImageIndex = 0;
-                    this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
+                    if (this.rlvLieferanten.SelectedItems.Count > 0)
+                        this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
                     return true;
                 }
             }

@@ -170,24 +170,26 @@ namespace Mehrsprachigkeit
 					}
 				}
 				
+				// The main language's row is created at the file's first key, whether that key is
+				// already in the database or new.
+				if (intMandId == 0 && CounterAlleSprachen == 0) {						// neuen Mandanten in die Mandantensprache hineinschreiben
+					Parameter sprachID = new Parameter("SprachID", intSprachID);	// Tabellenwerte aus der Datei
+					Parameter aBezeich = new Parameter("aBezeichnung", dateiname);
+					Benutzerverwaltung.User.Current.Datenbankverbindung.InsertValues("MandantenSprache", sprachID, aBezeich);
+					
+					DataReaderEx NewMandantID = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("Select * from Mandantensprache")	; // Übergeben werden soll die MandantenspracheID 
+					while(NewMandantID.Read() == true)
+					{
+						if (NewMandantID.GetString("aBezeichnung") == dateiname)
+						{
+							CounterAlleSprachen = NewMandantID.GetInt32("MandantenspracheID");	 
+						}
+					}
+				}
+
 				if (dbid > 0) 																// wenn der Key bereits in der DB existiert dann von der Hauptsprache (Deutsch) weiter kopieren		
 				{	
 					if (intMandId ==0){														// Bedingung für die Hauptsprache--> Masterbeziehungen schreiben muss 						
-						if (CounterAlleSprachen == 0) {										// neuen Mandanten in die Mandantensprache hineinschreiben
-							Parameter sprachID = new Parameter("SprachID", intSprachID);	// Tabellenwerte aus der Datei
-							Parameter aBezeich = new Parameter("aBezeichnung", dateiname);
-							Benutzerverwaltung.User.Current.Datenbankverbindung.InsertValues("MandantenSprache", sprachID, aBezeich);
-							
-							DataReaderEx NewMandantID = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("Select * from Mandantensprache")	; // Übergeben werden soll die MandantenspracheID 
-							while(NewMandantID.Read() == true)
-							{
-								if (NewMandantID.GetString("aBezeichnung") == dateiname)
-								{
-									CounterAlleSprachen = NewMandantID.GetInt32("MandantenspracheID");	 
-								}
-							}
-						}
-						
 						Parameter Daten1 = new Parameter("MandantenspracheID", CounterAlleSprachen);		// Tabellenwerte aus der Datei
 						Parameter Daten2 = new Parameter("StringKeyID", dbid);
 						Parameter Daten3 = new Parameter("aText", Text_1);
@@ -210,20 +212,6 @@ namespace Mehrsprachigkeit
 						}
 					}
 				}else	if (dbid == 0) {
-							if (intMandId == 0 && CounterAlleSprachen == 0) {					// neuen Mandanten in die Mandantensprache hineinschreiben
-								Parameter sprachID = new Parameter("SprachID", intSprachID);
-								Parameter aBezeich = new Parameter("aBezeichnung", dateiname);
-								Benutzerverwaltung.User.Current.Datenbankverbindung.InsertValues("MandantenSprache", sprachID, aBezeich);
-
-								DataReaderEx NewMandantID = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("Select * from Mandantensprache");
-								while(NewMandantID.Read() == true)
-								{
-									if (NewMandantID.GetString("aBezeichnung") == dateiname)
-									{
-										CounterAlleSprachen = NewMandantID.GetInt32("MandantenspracheID");
-									}
-								}
-							}
 							Parameter Key = new Parameter("aKey", StringKey);				// den Key aus der Datei in die DB schreiben
 							Parameter Version = new Parameter("Version", 1);
 							Parameter Pixel = new Parameter("MaxPixelBreite", Convert.ToInt32(Hdehnung));

@@ -61,7 +61,6 @@ namespace PIMModul
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.CheckBox cbUhrzeit;
         private string exceptiontext = "Fehler";
-        private bool speichernAbgebrochen;
 
         public TerminDialog(Termin term)
         {
@@ -227,7 +226,9 @@ namespace PIMModul
 
         #region Speichern + überschreiben
         
-        private void Speichern()
+        // Returns false when the user declines to save over an overlapping appointment; the
+        // appointment is then not saved.
+        private bool Speichern()
         {
             //------------------------------------------------- 
             //Prüfung ob ein Datum eingegeben wurde---
@@ -316,8 +317,7 @@ namespace PIMModul
                             if (MessageBox.Show(Sprachtools.Translate("Dieser Termin überschneidet sich mit Termin:\n\n'{0}' am {1}\nvon {2} Uhr bis {3} Uhr.\n\nMöchten Sie trotzdem fortfahren?", termtemp.Betreff, termtemp.Datum.Date.ToShortDateString(), termtemp.TerminBeginn.ToShortTimeString(), termtemp.TerminEnde.ToShortTimeString()), exceptiontext, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
                             {
                                 // User hat Nein geklickt.
-                                speichernAbgebrochen = true;
-                                return;
+                                return false;
                             }
                         }
                     }
@@ -369,7 +369,7 @@ namespace PIMModul
 
             // Once the appointment is saved as done, no follow-up appointment is created.
             if(termin.Erledigt)
-                return;
+                return true;
 
             //-------------------------------------------------
             //periodischeTermine----
@@ -390,7 +390,7 @@ namespace PIMModul
                         if (MessageBox.Show(Sprachtools.Translate("Der periodische Termin überschneidet sich mit Termin:\n\n'{0}' am {1}\nvon {2} Uhr bis {3} Uhr.\n\nMöchten Sie trotzdem fortfahren?",termtemp.Betreff, termtemp.Datum.Date.ToShortDateString(), termtemp.TerminBeginn.ToShortTimeString(), termtemp.TerminEnde.ToShortTimeString()), exceptiontext, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
                         {
                             // User hat Nein geklickt.
-                            return;
+                            return true;
                         }
                     }
                 }
@@ -437,6 +437,7 @@ namespace PIMModul
             //-------------------------------------------------
             //Ende perodische Termine-----
             //-------------------------------------------------
+            return true;
         }
 
         // Speichert und schließt das Fenster.
@@ -455,10 +456,8 @@ namespace PIMModul
                         e.Cancel = true;
                         return;
                     }
-                    this.Speichern();
-                    if (speichernAbgebrochen)
+                    if (!this.Speichern())
                     {
-                        speichernAbgebrochen = false;
                         e.Cancel = true;
                     }
                 }

@@ -308,10 +308,19 @@ namespace PIMModul
 			// crosses New Year and matches either side. Example: now = Dec 28, von "0 DAY", bis "7
 			// DAY" gives start 362 and end 4, so both day 363 and day 2 match.
 			return " AND dateGeburtstag > " + DbTools.DateToDBValue(new DateTime(1,1,1)) +
-				" AND ((DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + ")) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + ")) AND (DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + now + ")-YEAR(dateGeburtstag) YEAR)) <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + "))" +
-				" OR DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + now + ")-YEAR(dateGeburtstag) YEAR)) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + ")))) OR (DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + ")) < DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + "))" +
-				" AND DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + now + ")-YEAR(dateGeburtstag) YEAR)) <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + "))" +
-				" AND DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + now + ")-YEAR(dateGeburtstag) YEAR)) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + "))))";
+				" AND ((DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + ")) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + ")) AND (" + GeburtstagImJahr(now) + " <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + "))" +
+				" OR " + GeburtstagImJahr(now) + " >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + ")))) OR (DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + ")) < DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + "))" +
+				" AND " + GeburtstagImJahr(now) + " <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + "))" +
+				" AND " + GeburtstagImJahr(now) + " >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + "))))";
+		}
+
+		/// <summary>
+		/// A birthday's day of the year taken in now's year, so a leap year of birth does not shift it.
+		/// Erinnerung's start-up count uses it as well.
+		/// </summary>
+		internal static string GeburtstagImJahr(string now)
+		{
+			return "DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + now + ")-YEAR(dateGeburtstag) YEAR))";
 		}
 
 		private void GeburtstageSuchen()
@@ -345,7 +354,7 @@ namespace PIMModul
 				case 0:
 					// Exact day-of-year match ignores von, so the look-back option has no effect
 					// for "am Tag".
-					bedingung = " AND DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + datum + ")-YEAR(dateGeburtstag) YEAR)) = DAYOFYEAR(" + datum + ")";
+					bedingung = " AND " + GeburtstagImJahr(datum) + " = DAYOFYEAR(" + datum + ")";
 					break;
 				case 1:
 					bedingung = zeitBedingung(von, "1 DAY", datum);

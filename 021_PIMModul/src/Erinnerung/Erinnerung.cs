@@ -75,7 +75,7 @@ namespace PIMModul.Erinnerung
             // both. Example: start day 360, end day 4 matches days 360 to 366 and 1 to 4. The
             // birthday's day is taken in now's year, so a leap year of birth does not shift it.
             return " AND dateGeburtstag > " + WindowsControlLibrary.DbTools.DateToDBValue(new DateTime(1, 1, 1))
-                + @" AND ((DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND (DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + now + @")-YEAR(dateGeburtstag) YEAR)) <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) OR DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + now + @")-YEAR(dateGeburtstag) YEAR)) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")))) OR (DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")) < DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + now + @")-YEAR(dateGeburtstag) YEAR)) <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + now + @")-YEAR(dateGeburtstag) YEAR)) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @"))))";
+                + @" AND ((DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")) >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND (" + GeburtstageSuchPanel.GeburtstagImJahr(now) + @" <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) OR " + GeburtstageSuchPanel.GeburtstagImJahr(now) + @" >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")))) OR (DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @")) < DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND " + GeburtstageSuchPanel.GeburtstagImJahr(now) + @" <= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + bis + @")) AND " + GeburtstageSuchPanel.GeburtstagImJahr(now) + @" >= DAYOFYEAR(DATE_ADD(" + now + ",INTERVAL " + von + @"))))";
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace PIMModul.Erinnerung
             switch (iBisAuswahl)
             {
                 case 0: // Heute
-                    zeitBedingung = " AND DAYOFYEAR(DATE_ADD(dateGeburtstag,INTERVAL YEAR(" + mdt + ")-YEAR(dateGeburtstag) YEAR)) = DAYOFYEAR(" + mdt + ")";
+                    zeitBedingung = " AND " + GeburtstageSuchPanel.GeburtstagImJahr(mdt) + " = DAYOFYEAR(" + mdt + ")";
                     break;
                 case 1: // Morgen
                     zeitBedingung = this.zeitBedingung(vor, "1 DAY", mdt);

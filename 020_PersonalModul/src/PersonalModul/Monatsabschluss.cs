@@ -43,13 +43,10 @@ namespace PersonalModul
 			IList liste = dbConn.getSingleColumn("select PersID from personal where bmitarbeiternochaktiv=1 and bBewerber = 0  and PersID>1");
 			// With no active staff personalliste stays empty; the month record and temporary
 			// workers are still handled below.
-			if(liste.Count > 0)
+			foreach(string val in liste)
 			{
-				foreach(string val in liste)
-				{
-					Personal p = new Personal(int.Parse(val));
-					personalliste.Add(p);
-				}
+				Personal p = new Personal(int.Parse(val));
+				personalliste.Add(p);
 			}
 
 			// The month record is created between the two loads.

@@ -95,7 +95,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                         throw new ApplicationException(Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
 
                     sollstundenmonat = (decimal)r["fpsollstundenmonat"];
-                    Jahresabschluß = r["bJahresabschluss"] != DBNull.Value && Convert.ToBoolean(r["bJahresabschluss"]);
+                    Jahresabschluß = r.GetBoolean("bJahresabschluss");
                     iststundenmonat = (decimal)r["fpiststundenmonat"];
                     fehlstundenmonat = (decimal)r["fpfehlstundenmonat"];
                     stundendiffernzmonat = (decimal)r["fpstundendifferenz"];
@@ -163,7 +163,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                         zeitkonto.LeiharbID = mitarbeiter.ID;
                     }
                     zeitkonto.sollstundenmonat = (decimal)r["fpsollstundenmonat"];
-                    zeitkonto.Jahresabschluß = r["bJahresabschluss"] != DBNull.Value && Convert.ToBoolean(r["bJahresabschluss"]);
+                    zeitkonto.Jahresabschluß = r.GetBoolean("bJahresabschluss");
                     zeitkonto.iststundenmonat = (decimal)r["fpiststundenmonat"];
                     zeitkonto.fehlstundenmonat = (decimal)r["fpfehlstundenmonat"];
                     zeitkonto.stundendiffernzmonat = (decimal)r["fpstundendifferenz"];
@@ -197,7 +197,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                         throw new ApplicationException(Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
 
                     sollstundenmonat = (decimal)r["fpsollstundenmonat"];
-                    Jahresabschluß = r["bJahresabschluss"] != DBNull.Value && Convert.ToBoolean(r["bJahresabschluss"]);
+                    Jahresabschluß = r.GetBoolean("bJahresabschluss");
                     iststundenmonat = (decimal)r["fpiststundenmonat"];
                     fehlstundenmonat = (decimal)r["fpfehlstundenmonat"];
                     stundendiffernzmonat = (decimal)r["fpstundendifferenz"];

@@ -350,31 +350,27 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
                 return false;
             }
 
-            try
+            foreach (FertigungsauftragPosition p in auftrag.HauptPosition.UnterPositionen)
             {
-                foreach (FertigungsauftragPosition p in auftrag.HauptPosition.UnterPositionen)
+                if (p.Typ == PositionsTyp.Arbeitsgang && p.KomponentenID == arbeitsgangID)
                 {
-                    if (p.Typ == PositionsTyp.Arbeitsgang && p.KomponentenID == arbeitsgangID)
+                    Arbeitsgänge.Eigenleistung el = p.TechPosition.Arbeitsgang.Eigenleistung;
+                    Zeitobjekt alt = el.Zeitobjekt;
+                    el.Zeitobjekt = undo;
+                    try
                     {
-                        Arbeitsgänge.Eigenleistung el = p.TechPosition.Arbeitsgang.Eigenleistung;
-                        Zeitobjekt alt = el.Zeitobjekt;
-                        el.Zeitobjekt = undo;
-                        try
-                        {
-                            el.Save();
-                        }
-                        catch
-                        {
-                            el.Zeitobjekt = alt;
-                            throw;
-                        }
-
-                        undoRedo = REDO;
-                        return true;
+                        el.Save();
                     }
+                    catch
+                    {
+                        el.Zeitobjekt = alt;
+                        throw;
+                    }
+
+                    undoRedo = REDO;
+                    return true;
                 }
             }
-            catch { throw; }
             return false;
         }
 
@@ -385,31 +381,27 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
                 return false;
             }
 
-            try
+            foreach (FertigungsauftragPosition p in auftrag.HauptPosition.UnterPositionen)
             {
-                foreach (FertigungsauftragPosition p in auftrag.HauptPosition.UnterPositionen)
+                if (p.Typ == PositionsTyp.Arbeitsgang && p.KomponentenID == arbeitsgangID)
                 {
-                    if (p.Typ == PositionsTyp.Arbeitsgang && p.KomponentenID == arbeitsgangID)
+                    Arbeitsgänge.Eigenleistung el = p.TechPosition.Arbeitsgang.Eigenleistung;
+                    Zeitobjekt alt = el.Zeitobjekt;
+                    el.Zeitobjekt = redo;
+                    try
                     {
-                        Arbeitsgänge.Eigenleistung el = p.TechPosition.Arbeitsgang.Eigenleistung;
-                        Zeitobjekt alt = el.Zeitobjekt;
-                        el.Zeitobjekt = redo;
-                        try
-                        {
-                            el.Save();
-                        }
-                        catch
-                        {
-                            el.Zeitobjekt = alt;
-                            throw;
-                        }
-
-                        undoRedo = UNDO;
-                        return true;
+                        el.Save();
                     }
+                    catch
+                    {
+                        el.Zeitobjekt = alt;
+                        throw;
+                    }
+
+                    undoRedo = UNDO;
+                    return true;
                 }
             }
-            catch { throw; }
             return false;
         }
 

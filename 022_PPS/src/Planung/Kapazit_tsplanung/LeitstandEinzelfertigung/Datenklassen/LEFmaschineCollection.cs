@@ -22,10 +22,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
             {
                 while (reader.Read())
                 {
-                    try {
-                        new LEFmaschine(reader.GetInt32("maschinenid"), reader.GetInt32("ressourcenheaderid"),
-                            reader.GetString("abezeichnung"), reader.GetString("anummer"), reader.GetInt16("barchiv") == 1);
-                    } catch { throw; }
+                    new LEFmaschine(reader.GetInt32("maschinenid"), reader.GetInt32("ressourcenheaderid"),
+                        reader.GetString("abezeichnung"), reader.GetString("anummer"), reader.GetInt16("barchiv") == 1);
                 }
             }
         }

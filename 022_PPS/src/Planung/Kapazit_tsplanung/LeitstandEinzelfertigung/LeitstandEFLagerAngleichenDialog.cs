@@ -251,8 +251,6 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                                 // the inner loop ends because row i no longer exists.
                                 insertList.RemoveAt(i);
                                 i--;
-                                if (j >= i)
-                                    j--;
                                 break;
                             }
                         }
@@ -263,8 +261,6 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
                             insertList.RemoveAt(i);
                             i--;
-                            if (j >= i)
-                                j--;
                             break;
                         }
                         else if ((DateTime)insertList[i].SubItems[chZeitraumVon.Index].Tag <= (DateTime)insertList[j].SubItems[chZeitraumVon.Index].Tag && (DateTime)insertList[i].SubItems[chZeitraumBis.Index].Tag >= (DateTime)insertList[j].SubItems[chZeitraumBis.Index].Tag)

@@ -12,13 +12,12 @@ namespace PPS.Planung.Kapazitätsplanung
         private string beschriftung;
         private static Font font = new Font("Arial", 7);
         private static SolidBrush sb = new SolidBrush(Color.Black);
-        private static Pen blackPen;
+        private static Pen blackPen = new Pen(sb, 1);
         private static StringFormat sf = new StringFormat();
         private string toolTip = "";
         
         public Zeitobjekt(Rectangle rect, string beschriftung)
         {
-            if (blackPen == null) blackPen = new Pen(sb, 1);
             this.rect = rect;
             this.beschriftung = beschriftung;
             sf.Alignment = StringAlignment.Center;
@@ -31,7 +30,6 @@ namespace PPS.Planung.Kapazitätsplanung
         /// </summary>
         public Zeitobjekt(Rectangle rect, string beschriftung, string toolTip)
         {
-            if (blackPen == null) blackPen = new Pen(sb, 1);
             this.rect = rect;
             this.beschriftung = beschriftung;
             sf.Alignment = StringAlignment.Center;

@@ -533,12 +533,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
             }
             else if (Einheiten.GetEinheitByID(PPSEinrichtung.GetEinrichtung().MaxZeitEinheit).ID == 14)
             {
-                if (tausendColenSparChen > 0)
-                {
-                    // Days already contain all years because TimeSpan has no year part, so the
-                    // full day count is kept.
-                    tage = span.Days;
-                }
+                // Days already contain all years because TimeSpan has no year part, so the full
+                // day count is kept.
             }
             else if (Einheiten.GetEinheitByID(PPSEinrichtung.GetEinrichtung().MaxZeitEinheit).ID == 13)
             {

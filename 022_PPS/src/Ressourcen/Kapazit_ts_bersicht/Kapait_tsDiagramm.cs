@@ -14,7 +14,6 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		private System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip();
 		private System.DateTime tmpWochenbeginn;
 		private int höchsteWochenkapa;
-		private IRessourcenInterface tmpIressource;
 		private System.Drawing.Font schrift = new System.Drawing.Font("arial",8);
 
 
@@ -28,7 +27,6 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		{
 			// Cached bars are dropped on every reinitialisation, so new data is always drawn.
 			grafikobjekte.Clear();
-			tmpIressource = ressourcenInterface;
 			höchsteWochenkapa = MaxWoKapa;
 			tmparraylist = tmparray;
 			tmpWochenbeginn = tmpDate;

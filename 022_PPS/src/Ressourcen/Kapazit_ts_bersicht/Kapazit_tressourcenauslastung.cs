@@ -200,12 +200,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
         /// </summary>
 		private void WochenAuslastungsAufbau(IRessourcenInterface ressourcenInterface)
 		{
-			tmpdate=ucDatePicker.Value;
-			// This goes back by the weekday number, with Sunday counted as 7, and then forward one
-			// day to reach Monday. For Wednesday (3) that gives Monday. For Sunday it gives the
-			// Monday of the same week, so a Sunday date shows the week it ends.
-			tmpdate=tmpdate.AddDays(-((double)(((int)tmpdate.DayOfWeek+6)%7+1)));
-			tmpdate=tmpdate.AddDays((double)1.0);
+			tmpdate=Wochenbeginn(ucDatePicker);
 			tmpWochenbeginn=tmpdate;
 			for(int i = 0; i < 7; i++ )
 			{
@@ -313,6 +308,9 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		public DateTime Wochenbeginn(FenvitoDatePicker tmpDatepicker)
 		{
 			DateTime aktdate=tmpDatepicker.Value;
+			// This goes back by the weekday number, with Sunday counted as 7, and then forward one
+			// day to reach Monday. For Wednesday (3) that gives Monday. For Sunday it gives the
+			// Monday of the same week, so a Sunday date shows the week it ends.
 			aktdate=aktdate.AddDays(-((double)(((int)aktdate.DayOfWeek+6)%7+1)));
 			aktdate=aktdate.AddDays((double)1.0);
 			return aktdate;

@@ -158,18 +158,15 @@ namespace PPS.Ressourcen.WZ
             {
                 tbNummer.Text = Sprachtools.Translate("");
                 tbBezeichnung.Text = Sprachtools.Translate("");
-
-                base.OnAuswahlGeändert();
             }
             else
             {
                 tbNummer.Text = WerkzeugNummer;
                 tbBezeichnung.Text = werkzeug.Bezeichnung;
-
-                // Selection-changed is raised both when a Werkzeug is set and when it becomes
-                // null.
-                base.OnAuswahlGeändert();
             }
+
+            // Selection-changed is raised both when a Werkzeug is set and when it becomes null.
+            base.OnAuswahlGeändert();
         }
 
         public bool getFocus

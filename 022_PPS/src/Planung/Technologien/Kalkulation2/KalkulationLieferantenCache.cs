@@ -17,7 +17,6 @@ namespace PPS.Planung.Technologien.Kalkulation2
 	
 		internal ArrayList LieferantenkatalogArray;
 		internal ArrayList NichtexistendeKatalogartikelArray;
-		private ArrayList LieferantenIDArray;
 		internal Lieferantenkatalog[] AlleKatalogArtikel;
 		internal int ArtikelID;
 
@@ -27,7 +26,6 @@ namespace PPS.Planung.Technologien.Kalkulation2
 		{
 			ArtikelID = artikelID;
 			LieferantenkatalogArray         = new ArrayList();
-			LieferantenIDArray              = new ArrayList();
 			NichtexistendeKatalogartikelArray= new ArrayList();
 
 			AlleKatalogArtikel				= null;
@@ -75,11 +73,12 @@ namespace PPS.Planung.Technologien.Kalkulation2
 				if (id == lieferantID) return new Lieferantenkatalog[0];
 			}
 
-			for (int i = 0; i < lkc.LieferantenkatalogArray.Count; i++)
+			foreach (Lieferantenkatalog[] katalogartikels in lkc.LieferantenkatalogArray)
 			{
-				// The supplier match is made on the supplier ID stored alongside each cached array;
-				// arrays are only cached when non-empty.
-				if ((int)lkc.LieferantenIDArray[i] == lieferantID) return (Lieferantenkatalog[])lkc.LieferantenkatalogArray[i];
+				// The supplier match is made on the supplier of the first element of each cached
+				// array, which holds only that supplier's items; arrays are only cached when
+				// non-empty, so index 0 exists.
+				if (katalogartikels[0].LieferantenID == lieferantID) return katalogartikels;
 			}
 
 			Lieferantenkatalog[] retVal = Lieferantenkatalog.KatalogartikelFürArtikelLaden(artikelID, lieferantID);
@@ -91,7 +90,6 @@ namespace PPS.Planung.Technologien.Kalkulation2
 				return new Lieferantenkatalog[0];
 			}
 
-			lkc.LieferantenIDArray.Add(lieferantID);
 			lkc.LieferantenkatalogArray.Add(retVal);
 			return retVal;
 		}

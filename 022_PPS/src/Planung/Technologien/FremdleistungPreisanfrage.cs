@@ -121,14 +121,7 @@ namespace PPS.Planung.Technologien
             }
 
 			//falls nicht: gute nacht - wir haben hier keine SPs zur Verfügung...
-		    try
-		    {
-		        User.Current.Datenbankverbindung.nonquery("INSERT INTO fremdleistungpreisanfrage (bapid, techposid) VALUES (" + belegPositionID + "," + techPosID + ")");
-		    }
-		    catch
-		    {
-		        throw;
-		    }
+		    User.Current.Datenbankverbindung.nonquery("INSERT INTO fremdleistungpreisanfrage (bapid, techposid) VALUES (" + belegPositionID + "," + techPosID + ")");
 
 		}
 

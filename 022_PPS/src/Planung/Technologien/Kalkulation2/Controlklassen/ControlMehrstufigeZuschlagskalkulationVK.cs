@@ -99,9 +99,6 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
                     if (tp.CanEigenleistung == true && tp.CanFremdleistung == false)
                     {
                         eigengefertigt = true;
-                        devMengeDurchLosgr = WertEinheit.Dividieren(kalkulation.MengeAb, technolgie.Losgröße, false, false);
-                        devBenötigteMengeProStk = tp.MengeVar;
-                        devBenötigterFa = tp.MengeFix;
                         decAnzahlArbeitsgänge = new Decimal(0);
                         benötigteMengeProAG = null;
                         vonAusMenge = null;

@@ -194,16 +194,14 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
                         }
 
                         #region  Bearbeiter rein mit Zuschlagssatz EPE
-                        WertEinheit wertEinheit4 = null;
-                        WertEinheit wertEinh1 = null;
                         Decimal decimal9 = new Decimal(0);
                         Decimal decimal10 = new Decimal(0);
                         // Each resource of the in-house step becomes either a worker row or a pool
                         // row. Resources of any other structure type are ignored.
                         foreach (EigenleistungRessourcen er in ag.Eigenleistung.Ressourcen)
                         {
-                            wertEinheit4 = null;
-                            wertEinh1 = null;
+                            WertEinheit wertEinheit4 = null;
+                            WertEinheit wertEinh1 = null;
                             if (er.Ressource.StrukturTyp == StrukturTyp.Arbeitskraft)
                             {
                                 int mitarbeiterID = ((Arbeitskraft)er.Ressource).Personal.ID;
@@ -215,7 +213,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
                                 decAnzahlArbeitsgänge = devBearbeitungLosgr;
 
                                 // In a branch not taken, wertEinheit4 and wertEinh1 stay null,
-                                // because they are reset for every resource.
+                                // because they are declared for every resource.
                                 decimal9 = er.KostenTSminLohn;
 
                                 WertEinheit wertEinh = null;

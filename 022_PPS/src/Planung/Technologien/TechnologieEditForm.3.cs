@@ -35,7 +35,7 @@ namespace PPS.Planung.Technologien
 
 				if(!nurSynchronisieren)
 				{
-					if (stammTech == null || stammTech.Editiermodus)
+					if (stammTech.Editiermodus)
 					{
 						return;
 					}

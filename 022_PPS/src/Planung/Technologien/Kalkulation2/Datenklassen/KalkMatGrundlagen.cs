@@ -153,34 +153,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 
 				if (this.MaterialFaktor != 0.0M)
 				{
-					WertEinheit giveBack = new WertEinheit(mengeVar.AktEinheit);
-
-					// Only the integer part of factor/quantity is used as the divisor; e.g. factor
-					// 10 with quantity 3 gives 3.
-					decimal division = this.materialfaktor / this.mengeVar.Wert;
-					int ttrennung = (int)division;
-
-					if (ttrennung != 0)
-					{
-						giveBack.Wert = menge / (ttrennung);
-					}
-					else
-					{
-						// Below a divisor of 1 the value 0.1 is used, which the rounding below
-						// turns into 1.
-						giveBack.Wert = 0.1M;
-					}
-
-					decimal tesstOriginal = giveBack.Wert;
-					giveBack.Wert = Convert.ToDecimal(Math.Floor(Convert.ToDouble(giveBack.Wert)));
-
-					// Rounds up to whole units: 7.2 becomes 8, while 7.0000005 stays 7.
-					if(  tesstOriginal - (int)tesstOriginal > 0.000001M)
-					{
-						giveBack.Wert = giveBack.Wert + 1;
-					}
-
-					return (giveBack);
+					return MengeMitMaterialfaktor(menge);
 				}
 				else
 				{
@@ -191,30 +164,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 			{
 				if (this.MaterialFaktor != 0.0M)
 				{
-					WertEinheit giveBack = new WertEinheit(mengeVar.AktEinheit);
-
-					decimal division = this.materialfaktor / this.mengeVar.Wert;
-					int ttrennung = (int)division;
-
-					// As in the run-based branch, a divisor of 0 uses the value 0.1, which the
-					// rounding below turns into 1.
-					if (ttrennung != 0)
-					{
-						giveBack.Wert = mengeAGSoll / (ttrennung);
-					}
-					else
-					{
-						giveBack.Wert = 0.1M;
-					}
-					decimal tesstOriginal = giveBack.Wert;
-					giveBack.Wert = Convert.ToDecimal(Math.Floor(Convert.ToDouble(giveBack.Wert)));
-
-					if(  tesstOriginal - (int)tesstOriginal >0.000001M)
-					{
-						giveBack.Wert = giveBack.Wert + 1;
-					}
-
-					return (giveBack);
+					return MengeMitMaterialfaktor(mengeAGSoll);
 				}
 				else
 				{
@@ -225,6 +175,42 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 			{
 				throw (new ApplicationException(Sprachtools.Translate("Unbekannter Material- bzw. Baugruppenbezug")));
 			}
+		}
+
+		/// <summary>
+		/// The whole number of units for a quantity when a material factor is set: the quantity
+		/// divided by the integer part of factor/variable quantity, rounded up.
+		/// </summary>
+		private WertEinheit MengeMitMaterialfaktor(decimal menge)
+		{
+			WertEinheit giveBack = new WertEinheit(mengeVar.AktEinheit);
+
+			// Only the integer part of factor/quantity is used as the divisor; e.g. factor
+			// 10 with quantity 3 gives 3.
+			decimal division = this.materialfaktor / this.mengeVar.Wert;
+			int ttrennung = (int)division;
+
+			if (ttrennung != 0)
+			{
+				giveBack.Wert = menge / (ttrennung);
+			}
+			else
+			{
+				// Below a divisor of 1 the value 0.1 is used, which the rounding below
+				// turns into 1.
+				giveBack.Wert = 0.1M;
+			}
+
+			decimal tesstOriginal = giveBack.Wert;
+			giveBack.Wert = Convert.ToDecimal(Math.Floor(Convert.ToDouble(giveBack.Wert)));
+
+			// Rounds up to whole units: 7.2 becomes 8, while 7.0000005 stays 7.
+			if(  tesstOriginal - (int)tesstOriginal > 0.000001M)
+			{
+				giveBack.Wert = giveBack.Wert + 1;
+			}
+
+			return (giveBack);
 		}
 
 		public WertEinheit MengeVar

@@ -111,7 +111,6 @@ namespace PPS.Fertigungsaufträge.BDE
 		private bool checkEditMode = true;
 		private System.ComponentModel.IContainer components = null;
 		private int nks_int = -1;
-		private decimal rundungsSummand;
 
 		#region Konstruktoren
 
@@ -3104,31 +3103,22 @@ namespace PPS.Fertigungsaufträge.BDE
 		string nks { get { return @"n"+nks_int; } }
 		
 		/// <summary>
-		/// Reads the configured number of decimals for PPS quantities and derives half a unit of
-		/// the last decimal from it. With 2 decimals this gives 0.5 / 10 / 10 = 0.005. With 0
-		/// decimals it stays 0.5. runde depends on nks_int, so it must be set before any Leave
-		/// handler runs.
+		/// Reads the configured number of decimals for PPS quantities. runde depends on nks_int,
+		/// so it must be set before any Leave handler runs.
 		/// </summary>
 		private void setzeRundungsSummand()
 		{
 			nks_int = FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS;
-			decimal sum = new decimal(5,0,0,false,1); // 0.5
-			for(int i=0; i<nks_int; i++)
-				sum /= 10;
-			rundungsSummand = sum;
 		}
 
 		/// <summary>
-		/// Rounds a quantity delta to the configured number of decimals. Non-negative values use
-		/// Math.Round with its default banker's rounding. Negative values are rounded by their
-		/// absolute value in the same way, so with two decimals -0.016 becomes -0.02.
+		/// Rounds a quantity delta to the configured number of decimals with Math.Round's default
+		/// banker's rounding. It rounds a negative value by its absolute value in the same way,
+		/// so with two decimals -0.016 becomes -0.02.
 		/// </summary>
 		private decimal runde(decimal number)
 		{
-			if(number >= 0)
-				return Math.Round(number, nks_int);
-			decimal corrected = -number; // Betrag
-			return -Math.Round(corrected, nks_int);
+			return Math.Round(number, nks_int);
 		}
 	}
 }

@@ -700,9 +700,6 @@ namespace PPS.Fertigungsaufträge
         private void miUmrechnen_Click(object sender, EventArgs e)
         {
             ColumnHeader columnForUmrechnung = null;
-            // When the menu was opened by keyboard, no mouse position is stored, so the current
-            // cursor position is used, converted to coordinates of the focused list.
-            if (currentMousePosition.IsEmpty) currentMousePosition = (lvMengen.Focused ? (Control)lvMengen : lvZeitenKosten).PointToClient(Control.MousePosition);
             FenvitoListView listview = null;
             // The quantities list is used only when it has focus; any other case converts the
             // times and costs list.
@@ -714,6 +711,9 @@ namespace PPS.Fertigungsaufträge
             {
                 listview = lvZeitenKosten;
             }
+            // When the menu was opened by keyboard, no mouse position is stored, so the current
+            // cursor position is used, converted to coordinates of that list.
+            if (currentMousePosition.IsEmpty) currentMousePosition = listview.PointToClient(Control.MousePosition);
             int columnIndex = listview.GetColumnHeaderIndexAt(currentMousePosition);
             if (columnIndex >= 0 && columnIndex < listview.Columns.Count)
             {

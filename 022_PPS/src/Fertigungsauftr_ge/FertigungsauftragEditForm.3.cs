@@ -26,13 +26,13 @@ namespace PPS.Fertigungsaufträge
             ColumnHeader aktuellerSpaltenHeader = null;
             
 
-            // Without a stored click position, the current screen cursor position is used,
-            // converted to coordinates of the focused list.
-            if (currentMousePosition.IsEmpty) currentMousePosition = (lvMengen.Focused ? (Control)lvMengen : lvZeitenKosten).PointToClient(Control.MousePosition);
             FenvitoListView lvListe;
 
             if (lvMengen.Focused) lvListe = lvMengen;
             else lvListe = lvZeitenKosten;
+            // Without a stored click position, the current screen cursor position is used,
+            // converted to coordinates of that list.
+            if (currentMousePosition.IsEmpty) currentMousePosition = lvListe.PointToClient(Control.MousePosition);
             
 
             

@@ -129,11 +129,6 @@ namespace ProjektModul
 			// set.
 			this.cobSuchArt.SelectedIndex=0;
 
-			FenvitoColumnTypes[] datumsTypen = spaltenTypen;
-			datumsTypen[chBeginn.Index] = FenvitoColumnTypes.Date;
-			datumsTypen[chAbschluss.Index] = FenvitoColumnTypes.Date;
-			this.lvProjekt.SetColumnTypes(datumsTypen);
-
 		}
 
 		/// <summary> 

@@ -63,11 +63,9 @@ namespace PPS.Produktionsartikel
             // extended is set to true first because buErweit_Click toggles it, so the mask opens
             // collapsed.
             extended = true;
-            // The picker gets the status filter before the saved settings are loaded. After
-            // loading, it is refreshed again.
-            ucFAuftrag.SuchStatus = this.SuchStatus;
             buErweit_Click(null, null);
 
+            // The picker gets the status filter once the saved settings are loaded.
             BenutzerEinstellungenLaden();
         }
         #endregion

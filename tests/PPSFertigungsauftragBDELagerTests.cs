@@ -668,6 +668,30 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The material of a released order with this number (target 20, in pieces) with 15 used, reserved for the
+		/// order once for each quantity given, in turn, each with its withdrawal proposal; the clean-up's note of its
+		/// run removed. The reservations' IDs, in that order.
+		/// </summary>
+		private static int[] MaterialReservieren(int nummer, params decimal[] mengen)
+		{
+			int id = PPSFertigungsauftragTests.NeuerAuftrag(nummer, FertigungsauftragStatus.Eingesteuert.ID);
+			Fertigungsauftrag fa = new Fertigungsauftrag(id);
+			FertigungsauftragPosition mat = (FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0];
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET fpIstMenge=15, fpIstMengeWE=@we WHERE PositionID=@p", new Parameter("we", (int)EEinheitenID.Stück), new Parameter("p", mat.ID));
+			Db.nonquery("UPDATE basisartikel b JOIN varianten v ON v.BasisArtikelID=b.BasisArtikelID SET b.PPSEinheitID=@we, b.fpFaktorVkZuPPS=1 WHERE v.VariantenID=@v",
+				new Parameter("we", (int)EEinheitenID.Stück), new Parameter("v", mat.KomponentenID));
+			int[] reserv = new int[mengen.Length];
+			for (int i = 0; i < mengen.Length; i++)
+			{
+				reserv[i] = Db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", mat.KomponentenID), new Parameter("fpMenge", mengen[i]),
+					new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", id));
+				Db.InsertValues("EntnahmeVorschlag", new Parameter("VARID", mat.KomponentenID), new Parameter("FAPID", mat.ID), new Parameter("reservID", reserv[i]), new Parameter("fpMenge", mengen[i]));
+			}
+			Db.nonquery("DELETE FROM dbwartung WHERE aVersion='2.1.02'");
+			return reserv;
+		}
+
+		/// <summary>
 		/// J18: a released order's material with target 20, 15 used and 10 still reserved: the
 		/// one-off clean-up cuts the reservation to the 5 still needed and notes its run; a second
 		/// call changes nothing.
@@ -675,16 +699,7 @@ namespace Fenvito.Tests
 		[Fact]
 		public void ReservierungenEinmaligKorrigieren()
 		{
-			int id = PPSFertigungsauftragTests.NeuerAuftrag(9112, FertigungsauftragStatus.Eingesteuert.ID);
-			Fertigungsauftrag fa = new Fertigungsauftrag(id);
-			FertigungsauftragPosition mat = (FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0];
-			Db.nonquery("UPDATE Fertigungsauftragsposition SET fpIstMenge=15, fpIstMengeWE=@we WHERE PositionID=@p", new Parameter("we", (int)EEinheitenID.Stück), new Parameter("p", mat.ID));
-			Db.nonquery("UPDATE basisartikel b JOIN varianten v ON v.BasisArtikelID=b.BasisArtikelID SET b.PPSEinheitID=@we, b.fpFaktorVkZuPPS=1 WHERE v.VariantenID=@v",
-				new Parameter("we", (int)EEinheitenID.Stück), new Parameter("v", mat.KomponentenID));
-			int reserv = Db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", mat.KomponentenID), new Parameter("fpMenge", 10m),
-				new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", id));
-			Db.InsertValues("EntnahmeVorschlag", new Parameter("VARID", mat.KomponentenID), new Parameter("FAPID", mat.ID), new Parameter("reservID", reserv), new Parameter("fpMenge", 10m));
-			Db.nonquery("DELETE FROM dbwartung WHERE aVersion='2.1.02'");
+			int reserv = MaterialReservieren(9112, 10m)[0];
 
 			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein.KorrigiereReservierungen();
 
@@ -702,21 +717,7 @@ namespace Fenvito.Tests
 		[Fact]
 		public void ReservierungenKorrigierenBehältBenötigte()
 		{
-			int id = PPSFertigungsauftragTests.NeuerAuftrag(9113, FertigungsauftragStatus.Eingesteuert.ID);
-			Fertigungsauftrag fa = new Fertigungsauftrag(id);
-			FertigungsauftragPosition mat = (FertigungsauftragPosition)fa.HauptPosition.UnterPositionen[0];
-			Db.nonquery("UPDATE Fertigungsauftragsposition SET fpIstMenge=15, fpIstMengeWE=@we WHERE PositionID=@p", new Parameter("we", (int)EEinheitenID.Stück), new Parameter("p", mat.ID));
-			Db.nonquery("UPDATE basisartikel b JOIN varianten v ON v.BasisArtikelID=b.BasisArtikelID SET b.PPSEinheitID=@we, b.fpFaktorVkZuPPS=1 WHERE v.VariantenID=@v",
-				new Parameter("we", (int)EEinheitenID.Stück), new Parameter("v", mat.KomponentenID));
-			int[] reserv = new int[2];
-			decimal[] mengen = { 3m, 4m };
-			for (int i = 0; i < 2; i++)
-			{
-				reserv[i] = Db.InsertValues_ID("lagerplanung", new Parameter("VariantenID", mat.KomponentenID), new Parameter("fpMenge", mengen[i]),
-					new Parameter("ePlanungstyp", (int)LagerModul.LagerplanungsTyp.Reserviert), new Parameter("FertigungsauftragID", id));
-				Db.InsertValues("EntnahmeVorschlag", new Parameter("VARID", mat.KomponentenID), new Parameter("FAPID", mat.ID), new Parameter("reservID", reserv[i]), new Parameter("fpMenge", mengen[i]));
-			}
-			Db.nonquery("DELETE FROM dbwartung WHERE aVersion='2.1.02'");
+			int[] reserv = MaterialReservieren(9113, 3m, 4m);
 
 			PPS.Fertigungsaufträge.Lagerverwaltung.Materialentnahmeschein.KorrigiereReservierungen();
 

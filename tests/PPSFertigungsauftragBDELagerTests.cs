@@ -978,6 +978,31 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The BDE correction dialog as the main window's menu opens it, shown: the order's number typed in its
+		/// order field (then nachAuftrag given the dialog's fields by name), its first report picked, the
+		/// correction field named set to wert and left, and OK clicked without a message.
+		/// </summary>
+		private static void BDEKorrigieren(int nummer, string korrektur, decimal wert, Action<Func<string, object>> nachAuftrag = null)
+		{
+			// the right to correct BDE (56), which the menu item asks for
+			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'56',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(BDEKorrekturDialog);
+			using (BDEKorrekturDialog dialog = new BDEKorrekturDialog())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(dialog);
+				dialog.Show();
+				FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(feld("ucAuftrag")), nummer.ToString(), System.Windows.Forms.DialogResult.OK);
+				nachAuftrag?.Invoke(feld);
+				((System.Windows.Forms.ListView)feld("lvMeldungen")).Items[0].Selected = true;
+				EinheitenControl korrigiert = (EinheitenControl)feld(korrektur);
+				korrigiert.Wert = wert;
+				typeof(System.Windows.Forms.Control).GetMethod("OnLeave", alle).Invoke(korrigiert, new object[] { EventArgs.Empty });
+				Assert.Null(FenvitoTests.Hinweis(((System.Windows.Forms.Button)typeof(FenvitoDialog).GetProperty("OkButton", alle).GetValue(dialog)).PerformClick));
+			}
+		}
+
+		/// <summary>
 		/// J15 in the BDE correction dialog (as the main window's menu opens it): the order of an
 		/// operation reported with 10, its number typed in the order field: the operation filter
 		/// offers the operation as "2 Drehen"; the report picked, 7 typed and the field left, OK:
@@ -991,23 +1016,11 @@ namespace Fenvito.Tests
 			WertEinheit null0 = new WertEinheit(0m, ag.SollMenge.AktEinheit);
 			ag.MengenMelden(new WertEinheit(10m, ag.SollMenge.AktEinheit), null0, null0, null0, null, null, false);
 			ag.SaveMengen();
-			// the right to correct BDE (56), which the menu item asks for
-			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'56',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
-			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-			Type t = typeof(BDEKorrekturDialog);
-			using (BDEKorrekturDialog dialog = new BDEKorrekturDialog())
+			BDEKorrigieren(9152, "ucAktAusbring", 7m, feld =>
 			{
-				Func<string, object> feld = name => t.GetField(name, alle).GetValue(dialog);
-				dialog.Show();
-				FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(feld("ucAuftrag")), "9152", System.Windows.Forms.DialogResult.OK);
 				System.Windows.Forms.ComboBox arbeitsgang = (System.Windows.Forms.ComboBox)feld("cobArbeitsgang");
 				Assert.Equal("Alle|2 Drehen", arbeitsgang.GetItemText(arbeitsgang.Items[0]) + "|" + arbeitsgang.GetItemText(arbeitsgang.Items[1]));
-				((System.Windows.Forms.ListView)feld("lvMeldungen")).Items[0].Selected = true;
-				EinheitenControl ausbringung = (EinheitenControl)feld("ucAktAusbring");
-				ausbringung.Wert = 7m;
-				typeof(System.Windows.Forms.Control).GetMethod("OnLeave", alle).Invoke(ausbringung, new object[] { EventArgs.Empty });
-				Assert.Null(FenvitoTests.Hinweis(((System.Windows.Forms.Button)typeof(FenvitoDialog).GetProperty("OkButton", alle).GetValue(dialog)).PerformClick));
-			}
+			});
 			Assert.EndsWith("BDE-Korrektur, Arbeitsgang 2 Drehen", Db.gettext("SELECT aBemerkung FROM LoggingTabelle WHERE DatensatzID=@a AND aBemerkung LIKE '%BDE-Korrektur%'", new Parameter("a", ag.FEAuftrag.ID)));
 			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9152");
 		}
@@ -1024,20 +1037,7 @@ namespace Fenvito.Tests
 			PPS.Ressourcen.Maschine m = new PPS.Ressourcen.Maschine();
 			ag.ZeitErfassen(new WertEinheit(30m, Einheiten.GetEinheitByID((int)EEinheitenID.Minuten)), null, m, false);
 			ag.SaveMengen();
-			Db.nonquery("REPLACE INTO UserRecht (UserID,aRecht,eZugriff) VALUES (@u,'56',@z)", new Parameter("u", Datenbank.User.ID), new Parameter("z", (int)CallaTia.RoleAccess.Full));
-			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-			Type t = typeof(BDEKorrekturDialog);
-			using (BDEKorrekturDialog dialog = new BDEKorrekturDialog())
-			{
-				Func<string, object> feld = name => t.GetField(name, alle).GetValue(dialog);
-				dialog.Show();
-				FenvitoTests.Eintippen((System.Windows.Forms.Control)typeof(BasePicker).GetField("tbNummer", alle).GetValue(feld("ucAuftrag")), "9508", System.Windows.Forms.DialogResult.OK);
-				((System.Windows.Forms.ListView)feld("lvMeldungen")).Items[0].Selected = true;
-				EinheitenControl maschine = (EinheitenControl)feld("ucAktMaschine");
-				maschine.Wert = 20m;
-				typeof(System.Windows.Forms.Control).GetMethod("OnLeave", alle).Invoke(maschine, new object[] { EventArgs.Empty });
-				Assert.Null(FenvitoTests.Hinweis(((System.Windows.Forms.Button)typeof(FenvitoDialog).GetProperty("OkButton", alle).GetValue(dialog)).PerformClick));
-			}
+			BDEKorrigieren(9508, "ucAktMaschine", 20m);
 			Assert.Equal("20.0000|0.0000", Db.gettext("SELECT CONCAT(fpIstzeitMaschine,'|',fpIstZeit) FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
 			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9508");
 		}

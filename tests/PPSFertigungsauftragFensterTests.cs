@@ -100,6 +100,25 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The data the print of the order of operation ag (made by AuftragMitArbeitsgang) hands the report, in a data
+		/// set of this name: its material 1.1 deleted, the operation's times all with a unit (as the operation form
+		/// stores them), the order loaded and, when given, these print options set on it.
+		/// </summary>
+		private static DataSet Druckdaten(FertigungsauftragPosition ag, string name, int? druckoptionen = null)
+		{
+			Db.nonquery("DELETE FROM Fertigungsauftragsposition WHERE AuftragID=@a AND aPositionsNummer='1.1'", new Parameter("a", ag.FEAuftrag.ID));
+			Db.nonquery("UPDATE Eigenleistung SET fpdurchlaufzeit=0, fpdurchlaufzeitWE=12, fpDurchlaufzeitMasch=0, fpDurchlaufzeitMaschWE=12, fpLiegezeit=0, fpLiegezeitWE=12, fptransportzeit=0, fptransportzeitWE=12 WHERE ArbeitsgangID=@g",
+				new Parameter("g", ag.KomponentenID));
+			Fertigungsauftrag fa = new Fertigungsauftrag(ag.FEAuftrag.ID);
+			if (druckoptionen.HasValue)
+				fa.Druckoptionen = druckoptionen.Value;
+			DataSet ds = new DataSet(name);
+			typeof(FertigungsauftragDruck).GetMethod("AlleTablesDrucken", BindingFlags.NonPublic | BindingFlags.Static)
+				.Invoke(null, new object[] { ds, fa, 0, 0, 0, false });
+			return ds;
+		}
+
+		/// <summary>
 		/// J11: the material list's data handed to the report (13/2/5): the order's row with the
 		/// order's barcode, and below it its operation "Drehen" (target 10) with the operation's
 		/// barcode.
@@ -109,15 +128,8 @@ namespace Fenvito.Tests
 		{
 			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9304, 10m, 0m);
 			int id = ag.FEAuftrag.ID;
-			Db.nonquery("DELETE FROM Fertigungsauftragsposition WHERE AuftragID=@a AND aPositionsNummer='1.1'", new Parameter("a", id));
-			// the operation's times all with a unit, as the operation form stores them
-			Db.nonquery("UPDATE Eigenleistung SET fpdurchlaufzeit=0, fpdurchlaufzeitWE=12, fpDurchlaufzeitMasch=0, fpDurchlaufzeitMaschWE=12, fpLiegezeit=0, fpLiegezeitWE=12, fptransportzeit=0, fptransportzeitWE=12 WHERE ArbeitsgangID=@g",
-				new Parameter("g", ag.KomponentenID));
-			Fertigungsauftrag fa = new Fertigungsauftrag(id);
-			DataSet ds = new DataSet("Materialliste");
 
-			typeof(FertigungsauftragDruck).GetMethod("AlleTablesDrucken", BindingFlags.NonPublic | BindingFlags.Static)
-				.Invoke(null, new object[] { ds, fa, 0, 0, 0, false });
+			DataSet ds = Druckdaten(ag, "Materialliste");
 
 			DataRow auftrag = Assert.Single(ds.Tables["Fertigungsauftrag"].Rows.Cast<DataRow>());
 			Assert.Equal(id, auftrag["FEA_ID"]);
@@ -136,15 +148,8 @@ namespace Fenvito.Tests
 		public void ArbeitsgängeImDruckOhneGelöschte()
 		{
 			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9320, 10m, 0m);
-			Db.nonquery("DELETE FROM Fertigungsauftragsposition WHERE AuftragID=@a AND aPositionsNummer='1.1'", new Parameter("a", ag.FEAuftrag.ID));
-			Db.nonquery("UPDATE Eigenleistung SET fpdurchlaufzeit=0, fpdurchlaufzeitWE=12, fpDurchlaufzeitMasch=0, fpDurchlaufzeitMaschWE=12, fpLiegezeit=0, fpLiegezeitWE=12, fptransportzeit=0, fptransportzeitWE=12 WHERE ArbeitsgangID=@g",
-				new Parameter("g", ag.KomponentenID));
-			Fertigungsauftrag fa = new Fertigungsauftrag(ag.FEAuftrag.ID);
-			fa.Druckoptionen = (int)PPS.Fertigungsauftrag.Druckoptionen.FADruckOptionen.Arbeitsgang;
-			DataSet ds = new DataSet("Fertigungsauftrag");
 
-			typeof(FertigungsauftragDruck).GetMethod("AlleTablesDrucken", BindingFlags.NonPublic | BindingFlags.Static)
-				.Invoke(null, new object[] { ds, fa, 0, 0, 0, false });
+			DataSet ds = Druckdaten(ag, "Fertigungsauftrag", (int)PPS.Fertigungsauftrag.Druckoptionen.FADruckOptionen.Arbeitsgang);
 
 			DataRow op = Assert.Single(ds.Tables["Arbeitsgang"].Rows.Cast<DataRow>());
 			Assert.Equal("Drehen", op["Bezeichung"]);

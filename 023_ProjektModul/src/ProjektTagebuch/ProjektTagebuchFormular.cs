@@ -80,10 +80,9 @@ namespace ProjektModul.ProjektTagebuch
                 // instead of treating the fill as a user action.
                 this.isLoading = true;
 
-                // Close() does not leave the constructor, so projekt is still assigned and the
-                // next lines run with a null aktProjekt; the title line reads
-                // aktProjekt.Bezeichnung and would throw.
-                if (aktProjekt == null) Close();
+                // Close() does not leave the constructor, so the constructor returns right after
+                // it and the lines below never run with a null aktProjekt.
+                if (aktProjekt == null) { Close(); return; }
                 projekt = aktProjekt;
                 
                 // The journal object is created with the base form's connection, so every later
@@ -169,6 +168,7 @@ namespace ProjektModul.ProjektTagebuch
 
             // Edit mode is cleared before Speicherabfrage, so the override defers to the base
             // query and the ContentChanged handlers stay registered for the next edit.
+            bool warEditiermodus = editiermodus;
             editiermodus = false;
             if (Speicherabfrage())
             {
@@ -184,6 +184,8 @@ namespace ProjektModul.ProjektTagebuch
 
                 this.SetEditable(fgbFocusableGroupBoxDaten, false);
             }
+            else
+                editiermodus = warEditiermodus;
 
             ucProjektTagebuchSuchPanel.ActiveListView.Focus();
             UpdateButtons();
@@ -672,9 +674,9 @@ namespace ProjektModul.ProjektTagebuch
                 else
                 {
                     // With no types in the database, a default type is inserted with ID 1. The
-                    // combo is not reloaded here, so selecting index 0 depends on the combo
-                    // already holding an item.
+                    // combo is then reloaded so that index 0 holds the new type.
                     this.dbConn.InsertValues("projekttagebucheintragtyp", new Parameter("ProjektTagebuchEintragTypID", 1), new Parameter("aTyp", "Standardeintrag"));
+                    InitCombo();
                     cobEintragTyp.SelectedIndex = 0;
                 }
 
@@ -844,12 +846,6 @@ namespace ProjektModul.ProjektTagebuch
                     MessageBox.Show(ex.Message);
                     return false;
                 }
-                finally
-                {
-                    // Modified is cleared even when saving throws, so a failed save is not asked
-                    // about again, and the changes are lost on the next switch.
-                    projektTagebuch.Modified = false;
-                }
             }
             UpdateButtons();
             return false;
@@ -920,8 +916,8 @@ namespace ProjektModul.ProjektTagebuch
                 DataSet ds = createDataSet(true);
                 if (ds == null) return;
 
-                PreviewForm frmPreview = new PreviewForm(User.Current, 14, 2, 1, 0, true, ds);
-                frmPreview.ShowDialog(this);
+                using (PreviewForm frmPreview = new PreviewForm(User.Current, 14, 2, 1, 0, true, ds))
+                    frmPreview.ShowDialog(this);
             }
             finally
             {
@@ -940,8 +936,8 @@ namespace ProjektModul.ProjektTagebuch
                 DataSet ds = createDataSet(false);
                 if (ds == null) return;
 
-                PreviewForm frmPreview = new PreviewForm(User.Current, 14, 2, 1, 0, true, ds);
-                frmPreview.ShowDialog(this);
+                using (PreviewForm frmPreview = new PreviewForm(User.Current, 14, 2, 1, 0, true, ds))
+                    frmPreview.ShowDialog(this);
             }
             finally
             {

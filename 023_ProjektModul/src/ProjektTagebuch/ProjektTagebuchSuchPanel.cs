@@ -86,7 +86,7 @@ namespace ProjektModul.ProjektTagebuch
 					// A null FenvitoValue means no bound is set. Only the date part of the entry is
 					// compared.
 					if (!(zdtpVon.FenvitoValue == null))
-					{	if(eintrag.DateEintrag.Date.Date < zdtpVon.Value) continue;}
+					{	if(eintrag.DateEintrag.Date.Date < zdtpVon.Value.Date) continue;}
 
 					if (!(zdtpBis.FenvitoValue == null))
 					{ if(eintrag.DateEintrag.Date.Date > zdtpBis.Value) continue; }

@@ -95,17 +95,19 @@ namespace ProjektModul
 		protected override bool Suchen()
 		{
 
-			ProjektFormular suchFormular = new ProjektFormular(true);
+			using(ProjektFormular suchFormular = new ProjektFormular(true))
+			{
 			
-			// On cancel the current selection stays as it is and false is returned.
-			if(suchFormular.ShowDialog(this.ParentForm) == System.Windows.Forms.DialogResult.OK)
-			{
-				this.Projekt = suchFormular.AktProjekt;
-				return true;
-			}
-			else
-			{
-				return false;
+				// On cancel the current selection stays as it is and false is returned.
+				if(suchFormular.ShowDialog(this.ParentForm) == System.Windows.Forms.DialogResult.OK)
+				{
+					this.Projekt = suchFormular.AktProjekt;
+					return true;
+				}
+				else
+				{
+					return false;
+				}
 			}
 		}
 		protected override void PickerValidating()

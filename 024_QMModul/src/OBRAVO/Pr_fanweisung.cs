@@ -39,8 +39,8 @@ namespace QMModul.OBRAVO
         private string frequenz;                // Frequenz der Prüfung (Taktung)
         private byte[] bild;                    // Bild zur genauen Beschreibung des Prüfpunktes (z.B.: Position am Blech)
         /// <summary>
-        /// Holds the same array reference as bild after LoadBild, so SaveBild can detect a replaced
-        /// or cleared picture by reference comparison.
+        /// Holds the same array reference as bild after LoadBild and SaveBild, so SaveBild can detect
+        /// a replaced or cleared picture by reference comparison.
         /// </summary>
         private byte[] oldBild;                 // Backup des alten Bildes
         private decimal prüfmenge;              // gesamte Prüfmenge ... Anzahl der zugehörigen Stichproben
@@ -323,6 +323,7 @@ namespace QMModul.OBRAVO
             if (bild == null && oldBild != null) // altes Bild gelöscht
             {
                 dbConn.DeleteRow("pruefanw_bild", "pruefanwid=" + id);
+                oldBild = null;
                 return;
             }
 
@@ -336,6 +337,7 @@ namespace QMModul.OBRAVO
                 {
                     dbConn.InsertValues("pruefanw_bild", new Parameter("blobBild", bild), new Parameter("pruefAnwID", id));
                 }
+                oldBild = bild;
             }
         }
 

@@ -258,10 +258,11 @@ namespace QMModul.OBRAVO
             lvi.SubItems[chEinheit.Index].Text = anw.Einheit;
             lvi.SubItems[chFrequenz.Index].Text = anw.Frequenz;
             // Without a test equipment the cell is cleared, so reusing an item never shows a stale
-            // name; the test location cell has no such else branch and keeps its old text.
+            // name; the test location cell is cleared the same way.
             if (anw.Prüfmittel != null) lvi.SubItems[chPrüfmittel.Index].Text = anw.Prüfmittel.Bezeichnung;
             else lvi.SubItems[chPrüfmittel.Index].Text = "";
             if (anw.Prüfort != null) lvi.SubItems[chPrüfort.Index].Text = anw.Prüfort.Bezeichnung;
+            else lvi.SubItems[chPrüfort.Index].Text = "";
         }
 
 	    protected override void OnItemDrag(ItemDragEventArgs e)

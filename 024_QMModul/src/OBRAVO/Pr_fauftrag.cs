@@ -103,8 +103,11 @@ namespace QMModul.OBRAVO {
 					if (prüfling.Modified) {
 						if (prüfling is ILockablePrüfling) {
 							((ILockablePrüfling) prüfling).QueryEditmode();
-							prüfling.Save();
-							((ILockablePrüfling) prüfling).LeaveEditMode();
+							try {
+								prüfling.Save();
+							} finally {
+								((ILockablePrüfling) prüfling).LeaveEditMode();
+							}
 						} else {
 							prüfling.Save(); //Achtung!!!!! Bei Artikeln wird die ID in den DataRow geschrieben. Diese DataRow ist je nach Artikeltyp der selbe Pointer oder eine Kopie. Bei Kopien wird die Kopie gespeichert und die ID Rückgeschrieben, aber nicht in die Prüfauftrags-DataRow
 						}
@@ -218,7 +221,7 @@ namespace QMModul.OBRAVO {
 				//Überfällig?
 				if (gültigBis != null)
 					if (dbConn.GetDateTime().Date > gültigBis)
-						Status = PrüfauftragStatus.Überfällig;
+						status = PrüfauftragStatus.Überfällig;
 					else
 						status = (PrüfauftragStatus) reader.GetInt32("eStatus");
 				else
@@ -244,7 +247,8 @@ namespace QMModul.OBRAVO {
 				version = reader.GetInt32("vers");
 				// After loading, the order and plan versions are aligned so the next save raises
 				// both from the same base.
-				GleicheVersionMitPlanAb();
+				if (prüfplan != null)
+					GleicheVersionMitPlanAb();
 			}
 		}
 		#endregion
@@ -271,12 +275,12 @@ namespace QMModul.OBRAVO {
 		#region Properties
 		public Prüfplan Prüfplan {
 			get { return prüfplan; }
-			set { prüfplan = value; }
+			set { prüfplan = value; modified = true; }
 		}
 		
 		public PrüfauftragTyp Typ {
 			get { return typ; }
-			set { typ = value; }
+			set { typ = value; modified = true; }
 		}
 		
 		public IPrüfling Prüfling {
@@ -286,12 +290,12 @@ namespace QMModul.OBRAVO {
 		
 		public PrüfauftragStatus Status {
 			get { return status; }
-			set { status = value; }
+			set { status = value; modified = true; }
 		}
 		
 		public Personal Prüfer {
 			get { return prüfer; }
-			set { prüfer = value; }
+			set { prüfer = value; modified = true; }
 		}
 		#endregion
 	}

@@ -195,6 +195,7 @@ namespace QMModul.OBRAVO
                     this.UpdateButtons();
                 }
             }
+            dlg.Dispose();
         }
 
         protected override void Löschen()
@@ -1220,6 +1221,7 @@ namespace QMModul.OBRAVO
                     // time.
                     if (this.ucPrüfplan.Prüfplan.ID != this.oldPrüfplanID)
                     {
+                        this.DatenAusDialog();
                         if (this.aktPrüfauftrag.Prüfling != null)
                         {
                             this.aktPrüfauftrag.Prüfling.PrüfplanID = this.ucPrüfplan.Prüfplan.ID;

@@ -289,6 +289,7 @@ namespace QMModul.OBRAVO
             tbPpmRate.Text = aktPrüfauftrag.Prüfplan != null ? aktPrüfauftrag.Prüfplan.PpmRate.ToString() : "";
             
             ucPrüfer.Mitarbeiter = aktPrüfauftrag.Prüfer;
+            ucPrüfplan.Prüfplan = null;
 
             if (aktPrüfauftrag.Prüfling != null)
             {
@@ -327,18 +328,22 @@ namespace QMModul.OBRAVO
             {
                 // The list item's Tag holds the order's integer ID, and the full order is loaded
                 // from it.
-                this.aktPrüfauftrag = new Prüfauftrag((int)ucPrüfaufträge.ActiveListView.SelectedItems[0].Tag);
-                // In selection mode only released orders may be used. Others get a notice, and the
-                // mask and instruction list are not refreshed.
+                Prüfauftrag auftrag = new Prüfauftrag((int)ucPrüfaufträge.ActiveListView.SelectedItems[0].Tag);
+                // In selection mode only released orders may be used. Others get a notice, no
+                // current order and disabled buttons; the mask and instruction list are not
+                // refreshed.
                 if (modus == PlanFensterModus.DialogÜberführung &&
-                    this.aktPrüfauftrag.Status != PrüfauftragStatus.Freigegeben)
+                    auftrag.Status != PrüfauftragStatus.Freigegeben)
                 {
                     DialogResult diaRes = MessageBox.Show(Sprachtools.Translate("Der ausgewählte Prüfauftrag ist nicht zur Verwendung freigegeben!"),
                         Sprachtools.Translate("Achtung!"),
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Asterisk);
+                    this.aktPrüfauftrag = null;
+                    UpdateButtons();
                     return;
                 }
+                this.aktPrüfauftrag = auftrag;
                 // The first entry of the changes menu is enabled only while an order is selected.
                 buÄnderungen.DropDownMenu.MenuItems[0].Enabled = true;
                 this.MaskenLaden();
@@ -1018,7 +1023,11 @@ namespace QMModul.OBRAVO
             else if (lvPrüfanweisungen.SelectedItems.Count > 1)
             {
                 buÜberführen.Text = Sprachtools.Translate("Positionen überführen");
-                this.aktAnweisungen.Add((Prüfanweisung)lvPrüfanweisungen.SelectedItems[lvPrüfanweisungen.SelectedItems.Count - 1].Tag);
+                this.aktAnweisungen.Clear();
+                foreach (ListViewItem item in lvPrüfanweisungen.SelectedItems)
+                {
+                    this.aktAnweisungen.Add((Prüfanweisung)item.Tag);
+                }
                 komplettÜberführen = false;
             }
             else

@@ -39,12 +39,13 @@ namespace QMModul.OBRAVO {
 		/// Cancelling the dialog leaves the current selection and text boxes unchanged.
 		/// </summary>
 		protected override bool Suchen() {
-			PrüfmittelFormular prüfmittelF = new PrüfmittelFormular(true);
-			if(prüfmittelF.ShowDialog() == DialogResult.OK){
-				prüfmittel = prüfmittelF.AktPrüfmittel;
-				tbNummer.Text = prüfmittel.Nummer;
-				tbBezeichnung.Text = prüfmittel.Bezeichnung;
-				return true;
+			using(PrüfmittelFormular prüfmittelF = new PrüfmittelFormular(true)){
+				if(prüfmittelF.ShowDialog() == DialogResult.OK){
+					prüfmittel = prüfmittelF.AktPrüfmittel;
+					tbNummer.Text = prüfmittel.Nummer;
+					tbBezeichnung.Text = prüfmittel.Bezeichnung;
+					return true;
+				}
 			}
 			return false;
 		}

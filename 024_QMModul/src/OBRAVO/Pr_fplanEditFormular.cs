@@ -154,11 +154,11 @@ namespace QMModul.OBRAVO {
     #region Input Control Event-Handling
 
     /// <summary>
-    /// Delete is handled here as well as through the menu. The key is still passed to the base
-    /// class afterwards, so controls can also handle it.
+    /// Delete is handled here as well as through the menu, while the instruction list has the
+    /// focus. The key is still passed to the base class afterwards, so controls can also handle it.
     /// </summary>
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData) {
-      if (keyData == Keys.Delete) {
+      if (keyData == Keys.Delete && lvPrüfanweisungen.Focused) {
         Löschen();
       }
       return base.ProcessCmdKey(ref msg, keyData);
@@ -243,6 +243,7 @@ namespace QMModul.OBRAVO {
           ModifiedHandler(null, null);
         }
       }
+      dlgArt.Dispose();
     }
     protected override void Löschen() {
       string fragetext;
@@ -414,6 +415,7 @@ namespace QMModul.OBRAVO {
         aktPrüfplan.SetModified();
         UpdateButtons();
       }
+      planFrm.Dispose();
     }
     public void miAusAuftragÜbernehmen_Click(object sender, System.EventArgs args) {
       PrüfauftragFormular aufFrm = new PrüfauftragFormular(PlanFensterModus.DialogÜberführung);
@@ -423,6 +425,7 @@ namespace QMModul.OBRAVO {
         aktPrüfplan.SetModified();
         UpdateButtons();
       }
+      aufFrm.Dispose();
     }
 
     /// <summary>

@@ -619,14 +619,16 @@ namespace QMModul.OBRAVO
                 // other Tag.
                 aktPrüfplan = new Prüfplan((int)ucPrüfpläne.ActiveListView.SelectedItems[0].Tag);
                 // In transfer mode a plan that is not released is reported and the handler returns
-                // early: aktPrüfplan already points to that plan, but the masks, the menu entry
-                // and the buttons keep their previous state.
+                // early: aktPrüfplan is dropped and the buttons are updated, while the masks and
+                // the menu entry keep their previous state.
                 if (this.modus == PlanFensterModus.DialogÜberführung && this.aktPrüfplan.Status != PrüfplanStatus.Freigegeben)
                 {
                     MessageBox.Show(Sprachtools.Translate("Der ausgwewählte Prüfplan ist nicht zur Verwendung freigegeben!"),
                                         Sprachtools.Translate("Achtung!"),
                                         MessageBoxButtons.OK,
                                         MessageBoxIcon.Asterisk);
+                    aktPrüfplan = null;
+                    UpdateButtons();
                     return;
                 }
                 buÄnderungen.DropDownMenu.MenuItems[0].Enabled = true;
@@ -947,10 +949,12 @@ namespace QMModul.OBRAVO
             else if (lvPrüfanweisungen.SelectedItems.Count > 1)
             {
                 buÜberführen.Text = Sprachtools.Translate("Positionen überführen");
-                // Adds only the last selected item and does not clear first, so the list grows by
-                // one entry per selection change while more than one item is selected; the final
-                // contents depend on the order in which items were selected.
-                aktAnweisungen.Add((Prüfanweisung)lvPrüfanweisungen.SelectedItems[lvPrüfanweisungen.SelectedItems.Count - 1].Tag);
+                // Rebuilds the list from all currently selected items.
+                aktAnweisungen.Clear();
+                foreach (ListViewItem _item in lvPrüfanweisungen.SelectedItems)
+                {
+                    aktAnweisungen.Add((Prüfanweisung)_item.Tag);
+                }
                 komplettÜberführen = false;
             }
             else

@@ -212,9 +212,17 @@ namespace QMModul.OBRAVO
         {
             string planNr;
             string planBez;
-            // Only the displayed number and description are set here; the held plan is not
-            // changed, so PrüflingPlanZuordnen still uses whatever plan was held before.
+            // The held plan is loaded together with the displayed number and description, so
+            // PrüflingPlanZuordnen uses the plan that is shown.
             Prüfplan.GetNrUndBezAusDB(planID, out planNr, out planBez);
+            try
+            {
+                prüfplan = new Prüfplan(planID);
+            }
+            catch (FenvitoRecordNotFoundException)
+            {
+                prüfplan = null;
+            }
             tbNummer.Text = planNr;
             tbBezeichnung.Text = planBez;
         }

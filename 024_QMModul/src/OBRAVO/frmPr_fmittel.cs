@@ -190,6 +190,10 @@ namespace QMModul.OBRAVO
 			// during closing does not flag the record as modified.
 			ResetModifiedHandler();
 			base.OnClosing(e);
+			if (e.Cancel)
+			{
+				SetModifiedHandler();
+			}
 		}
 
 		/// <summary>
@@ -201,6 +205,7 @@ namespace QMModul.OBRAVO
 		{
 			if (cobTyp.SelectedItem != null)
 			{
+				ucRessource.Protected = tbBezeichnung.Protected;
 				if (cobTyp.SelectedItem.ToString() == PrüfmittelTyp.Maschine.ToString())
 				{
 					ucRessource.Typ = StrukturTyp.Maschinengruppe;
@@ -364,6 +369,10 @@ namespace QMModul.OBRAVO
 					aktPrüfmittel.RessourcenID = 0;
 				}
 			}
+			else if (aktPrüfmittel.Typ == PrüfmittelTyp.Manuell)
+			{
+				aktPrüfmittel.RessourcenID = 0;
+			}
 			// A cleared plan picker leaves the old PrüfplanID unchanged here;
 			// ucPrüfplan_Validating is what sets it to 0.
 			if (ucPrüfplan.Prüfplan != null)
@@ -454,8 +463,9 @@ namespace QMModul.OBRAVO
 				SetEditable(tcPrüfmittel, false);
 				UpdateButtons();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				FenvitoEvents.Notification(ex);
 			}
 		}
 
@@ -469,7 +479,7 @@ namespace QMModul.OBRAVO
 
 		private void ucPrüfplan_Validating(object sender, CancelEventArgs e)
 		{
-			if (!isLoading && !isClosing)
+			if (!isLoading && !isClosing && aktPrüfmittel != null)
 			{
 				if (ucPrüfplan.Prüfplan != null)
 				{

@@ -90,6 +90,7 @@ namespace BelegeModul.Kasse
 				this.neuenBonErstellen = true;
                 this.Close();
 			}
+			dlg.Dispose();
 		}
 		
 		protected override void OnToolbarButtonClick(ToolBarButtonClickEventArgs e)
@@ -114,6 +115,7 @@ namespace BelegeModul.Kasse
 					this.beleg.Delete();
 					this.Close();
 				}
+				dlg.Dispose();
 			}
 
 		}
@@ -129,9 +131,9 @@ namespace BelegeModul.Kasse
 					e.Cancel = true;
 			}
 			base.OnClosing (e);
-			// Runs even when the close was cancelled, so edit mode is left while the form stays
-			// open.
-			sitzung.LeaveEditmode();
+			// Edit mode is left only when the form actually closes.
+			if (!e.Cancel)
+				sitzung.LeaveEditmode();
 		}
 		#endregion
     }

@@ -18,6 +18,7 @@ namespace BelegeModul.Kasse
 	public class KassensitzungAbschlußDlg : FenvitoDialog
 	{
         private Kassenblatt sitzung;
+        private bool verbucht;
 
         #region Designercode
         private FenvitoLabel label1;
@@ -449,6 +450,7 @@ namespace BelegeModul.Kasse
             this.sitzung.Save();
             this.sitzung.Ausrechnen_Kassenblatt();
             this.sitzung.Kassenbuch.Ausrechnen_Kassenbuch();
+            this.tbKasseninhalt.Value = this.sitzung.Endbestand;
         }
         
         /// <summary>
@@ -458,7 +460,7 @@ namespace BelegeModul.Kasse
         protected override void OnClosing(CancelEventArgs e)
 		{
  			base.OnClosing (e);
-			if(this.DialogResult == DialogResult.OK)
+			if(this.DialogResult == DialogResult.OK && !verbucht)
 			{
                 try
                 {
@@ -474,8 +476,7 @@ namespace BelegeModul.Kasse
                 }
                 sitzung.QueryEditmode();
                 sitzung.Kommentar = this.tbKommentar.Text;
-                // Takes the balance shown when the dialog opened, not the balance left after
-                // Ausbuchen.
+                // Takes the balance shown in the dialog, which Ausbuchen updates after booking.
                 sitzung.Endbestand = this.tbKasseninhalt.Value;
                 sitzung.Abschließen();
                 sitzung.Save();
@@ -485,6 +486,7 @@ namespace BelegeModul.Kasse
                 sitzung.Ausrechnen_Kassenblatt();
                 sitzung.Kassenbuch.Ausrechnen_Kassenbuch();
                 sitzung.Verbuchen();
+                verbucht = true;
                 if (!sitzung.BeständePrüfen())
                 {
                     FenvitoEvents.Notification(

@@ -39,8 +39,9 @@ namespace BelegeModul.Kasse {
             }
 
             try {
-                var dlg = new VerkaufsBelegEditFormular(ucKassenbuch.Kassenbuch.VorlageBeleg);
-                dlg.ShowDialog();
+                using (var dlg = new VerkaufsBelegEditFormular(ucKassenbuch.Kassenbuch.VorlageBeleg)) {
+                    dlg.ShowDialog();
+                }
             } catch (ApplicationException ex) {
                 FenvitoEvents.Notification(ex);
             }

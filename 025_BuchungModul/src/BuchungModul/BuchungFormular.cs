@@ -781,9 +781,9 @@ namespace BuchungModul
                                 }
                                 else
                                 {
-                                    // Declining the question also returns true on this tab, while
-                                    // the standard tab returns false and keeps the form open.
-                                    return true;
+                                    // Declining the question returns false, as on the standard
+                                    // tab, and keeps the form open.
+                                    return false;
                                 }
                             }
                             return false;

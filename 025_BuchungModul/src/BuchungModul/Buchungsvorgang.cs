@@ -98,6 +98,16 @@ namespace BuchungModul
 				user = User.Current;
 				dbConn = User.Current.Datenbankverbindung;
 				// Eigenschaften zuweisen
+				kontoID = konto.KontoNr;
+				kontoArtKonto = konto.KontoArt;
+				gegenKontoID = gegenKonto.KontoNr;
+				kontoArtGKonto = gegenKonto.KontoArt;
+				if (kontoSeite == KontoSeite.Soll)
+					umsatzSoll = betrag;
+				else
+					umsatzHaben = betrag;
+				kstID = DatensatzToolkit.GetNullSafeID(KST);
+				ktrID = DatensatzToolkit.GetNullSafeID(KTR);
 				Steuerschlüssel = stSchl;
 				// Without a tax key the stored tax rate is 0.
 				steuersatz = Steuerschlüssel != null?Steuerschlüssel.Steuersatz : (decimal)0.0;
@@ -254,10 +264,12 @@ namespace BuchungModul
 		{
 			DB_Connection dbCon = Benutzerverwaltung.User.Current.Datenbankverbindung;
 			// Finds the highest BuchungvorgangID among lines of later postings (higher BuchungID)
-			// in the same fiscal year; null when there are none, in which case the update below is
-			// not capped.
+			// in the same fiscal year; null when there are none, in which case no number is
+			// changed.
 			string max = dbCon.gettext("select max(buchungvorgangID) from buchungsvorgang bv left join buchung b on b.buchungiD=bv.BuchungID "+
 				"left join buchungsperiode bp on bp.periodeID=b.periodeID where bv.BuchungID >" + aktBuchung.ID+ " and jahrID="+ aktBuchung.AktPeriode.JahrID +" group by jahrID");
+			if (max == null)
+				return;
 			
 			// Shifts every later line number down by the number of deleted lines, e.g. deleting 3
 			// lines turns number 10 into 7, so numbering stays gapless. The range starts above

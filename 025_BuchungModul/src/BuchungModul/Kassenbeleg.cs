@@ -650,8 +650,6 @@ namespace BuchungModul
 					new Parameter("bDatevAusgelagert",datevAusgelagert),
 					new Parameter("DatevSteuerschluessel",datev),
 
-					new Parameter("KostentraegerID", DB_Connection.NullsafeInt(ktr)),
-
 					  new Parameter("BearbeiterID",user.UserID),
 					  new Parameter("fpBestand",bestand),
 					  new Parameter("bVerbucht",Verbucht),
@@ -811,29 +809,36 @@ namespace BuchungModul
 			}else if((this.Nummer > 1) && (anzahlBelege>1))
 			{
 				// Recomputes and writes the balance of this receipt and every following one, each
-				// from the freshly stored balance of its predecessor; this overwrites
-				// betragEinnahme and betragAusgabe with the values of the last receipt processed.
+				// from the freshly stored balance of its predecessor; this receipt keeps its own
+				// amounts and balance.
+				decimal einnahme;
+				decimal ausgabe;
+				decimal laufenderBestand;
 				for(int i = this.Nummer; i <= anzahlBelege; i++)
 				{
 					// decimal.Parse uses the current culture, so the text returned for fpBestand
 					// must match its decimal separator.
-					bestand = decimal.Parse(dbConn.gettext("select fpBestand from Kassenbeleg where KassenblattID = " + kassenblattID + " and Nummer = " + (i-1)));
+					laufenderBestand = decimal.Parse(dbConn.gettext("select fpBestand from Kassenbeleg where KassenblattID = " + kassenblattID + " and Nummer = " + (i-1)));
 		
           using(IDataReaderEx dr = dbConn.getResultReaderEx("SELECT fpEinnahmen, fpAusgaben from Kassenbeleg  where KassenblattID = "  + kassenblattID + " and Nummer = " + i))
 					{
             if(!dr.Read()){
 					    throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Keine Kassenblatt gefunden!"));
             }
-							betragEinnahme = dr.GetDecimal("fpEinnahmen");
-							betragAusgabe = dr.GetDecimal("fpAusgaben");
+							einnahme = dr.GetDecimal("fpEinnahmen");
+							ausgabe = dr.GetDecimal("fpAusgaben");
 							dr.Close();
 					}
 
 
-					bestand += betragEinnahme - betragAusgabe ;
+					laufenderBestand += einnahme - ausgabe ;
+					if(i == this.Nummer)
+					{
+						bestand = laufenderBestand;
+					}
 					dbConn.UpdateValues("Kassenbeleg","KassenblattID = " + kassenblattID + " and Nummer = " + i, new Parameter[] 
  					{
-						new Parameter("fpBestand",bestand),
+						new Parameter("fpBestand",laufenderBestand),
 				
  					});
 				}

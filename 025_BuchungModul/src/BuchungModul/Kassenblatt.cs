@@ -113,7 +113,8 @@ namespace BuchungModul
 				new Parameter("KassenbuchID", kassenbuch),
 				new Parameter("PeriodeID", BuchPeriode),
 				new Parameter("Nummer", nummer),
-				new Parameter("KontoID", DB_Connection.NullsafeInt(kontoID))
+				new Parameter("KontoID", DB_Connection.NullsafeInt(kontoID)),
+				new Parameter("aKontoNr", kontoNr)
 				);
 
 			this.rowVersionInfo = CreateDataRowLocker();
@@ -414,6 +415,7 @@ namespace BuchungModul
 				dateVerbucht = r.GetFenvitoDate("dateVerbucht");
 
 				this.kontoID = r.GetNullsafeInt("kontoID");
+				this.kontoNr = r.GetString("aKontoNr");
 				this.periodeID = r.GetNullsafeInt("periodeID");
 
 			}
@@ -471,7 +473,7 @@ namespace BuchungModul
 				string qry = "SELECT fpAnfangsbestand, "
 					+ " sum(fpEinnahmen) Einnahmen, sum(fpAusgaben) Ausgaben from Kassenblatt k "
 					+ " left join Kassenbeleg e on k.KassenblattID = e.KassenblattID "
-					+ " where e.KassenblattID = " + this.ID + " group by fpEinnahmen and fpAusgaben";
+					+ " where e.KassenblattID = " + this.ID + " group by k.KassenblattID, fpAnfangsbestand";
 
 				using (IDataReaderEx  r = dbConn.getResultReaderEx(qry))
 				{	
@@ -723,8 +725,8 @@ namespace BuchungModul
 
 		public static IList AlleOffenenKassenblattenIDs(User user)
 		{
-			// Returns the IDs of sheets with bVerbucht = 1 that were opened by the given user.
-			IList ids = user.Datenbankverbindung.getSingleColumn("select KassenblattID from Kassenblatt where bVerbucht = 1 and GeoeffnetBearbeiterID = " + user.UserID);
+			// Returns the IDs of sheets with bVerbucht = 0 that were opened by the given user.
+			IList ids = user.Datenbankverbindung.getSingleColumn("select KassenblattID from Kassenblatt where bVerbucht = 0 and GeoeffnetBearbeiterID = " + user.UserID);
 			return ids;
 		}
 

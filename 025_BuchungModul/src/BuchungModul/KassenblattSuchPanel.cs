@@ -649,8 +649,8 @@ namespace BuchungModul
 				// remembered selection both cast it back to int.
 				item.Tag = aktKassenbeleg.ID;
                 this.lvEintragListView.Items.Add(item);
-				// In this full rebuild a negative balance colours the whole row red, while
-				// UpdateEintragListView colours only the balance cell.
+				// In this full rebuild a negative balance colours the whole row red, as
+				// UpdateEintragListView does too.
 				if (aktKassenbeleg.Bestand < 0)
 				{
 					item.ForeColor = System.Drawing.Color.Red;
@@ -714,11 +714,11 @@ namespace BuchungModul
 					item.SubItems[chBestand.Index].Text = aktKassenbeleg.Bestand.ToString("n2");
 					if (aktKassenbeleg.Bestand < 0)
 					{
-						item.SubItems[chBestand.Index].ForeColor = System.Drawing.Color.Red;
+						item.ForeColor = System.Drawing.Color.Red;
 					}
 					else
 					{
-						item.SubItems[chBestand.Index].ForeColor = System.Drawing.Color.Black;
+						item.ForeColor = System.Drawing.Color.Black;
 					}
 					if (aktKassenbeleg.Verbucht)
 					{

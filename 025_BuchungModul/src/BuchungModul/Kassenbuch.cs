@@ -623,7 +623,10 @@ namespace BuchungModul
  
                 // The edit lock is taken before any rows are removed; QueryEditmode also reloads
                 // the record, so Nummer below reflects the stored value.
-                this.QueryEditmode();
+                if (!this.QueryEditmode())
+                {
+                    throw (new System.ApplicationException(Translate("Das Kassenbuch kann nicht bearbeitet werden.")));
+                }
 
                 // Access entries are removed before the book itself, since they refer to it by
                 // KassenbuchID.
@@ -707,8 +710,8 @@ namespace BuchungModul
         /// <returns>IlistData</returns>
         public static IList AlleOffenenKassenbuchenIDs(User user)
 		{
-			// Selects books with babgeschlossen = 1 that were opened by this user.
-			IList liste = user.Datenbankverbindung.getSingleColumn("select KassenbuchID from Kassenbuch where babgeschlossen = 1 and GeoeffnetUserID = "+user.UserID);
+			// Selects books with babgeschlossen = 0 that were opened by this user.
+			IList liste = user.Datenbankverbindung.getSingleColumn("select KassenbuchID from Kassenbuch where babgeschlossen = 0 and GeoeffnetUserID = "+user.UserID);
 	
 			return liste;
         }

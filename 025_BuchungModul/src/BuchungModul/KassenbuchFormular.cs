@@ -1747,7 +1747,7 @@ namespace BuchungModul
                     return;
             }
 
-            Benutzerverwaltung.BenutzerverwaltungsFormular buv = new Benutzerverwaltung.BenutzerverwaltungsFormular(user, true);
+            using (Benutzerverwaltung.BenutzerverwaltungsFormular buv = new Benutzerverwaltung.BenutzerverwaltungsFormular(user, true))
 
             if (buv.ShowDialog() == DialogResult.OK)
             {

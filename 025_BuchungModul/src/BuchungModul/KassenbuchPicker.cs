@@ -263,7 +263,8 @@ namespace BuchungModul
 
 		protected override bool Suchen()
 		{
-			KassenbuchFormular	kbFormular = new KassenbuchFormular(User, true);
+			using (KassenbuchFormular	kbFormular = new KassenbuchFormular(User, true))
+			{
 
 			if (kbFormular.ShowDialog() 	== DialogResult.OK)
 			{
@@ -280,6 +281,7 @@ namespace BuchungModul
 				return true;
 			}
 			return false;
+			}
 		}
 
 		public void KassenbuchSuchen()

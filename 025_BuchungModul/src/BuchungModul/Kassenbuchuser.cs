@@ -141,11 +141,12 @@ namespace BuchungModul
 
 		private bool UserExists()
 		{
-			// Counts rows with the same user and cash book pair. Any count above zero is treated
+			// Counts other rows with the same user and cash book pair. Any count above zero is treated
 			// as already existing.
 			int			existing	= int.Parse(dbConn.gettext("SELECT COUNT(DISTINCT UserID) FROM Kassenbuchuser "
 				 						+ " WHERE userID = " +  kbUser.ID
-										+ " AND KassenbuchID = " + kassenbuch.ID));
+										+ " AND KassenbuchID = " + kassenbuch.ID
+										+ (isNew ? "" : " AND KassenbuchuserID <> @id"), new Parameter("id", id)));
 
 			if(existing != 0)	
 				return true;

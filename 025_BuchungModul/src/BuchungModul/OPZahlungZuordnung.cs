@@ -33,6 +33,7 @@ namespace BuchungModul
 			this.dbConn = user.Datenbankverbindung;
 			this.ZahlungsBetrag = op.ZahlungsBetrag;
 			this.SkontoAbzug = op.SkontoAbzug;
+			this.opID = op.ID;
 			this.opZahlungID = this.dbConn.InsertValues_ID("OPZahlungZuordnung",
 				new Parameter("ZahlungspositionID", aktZahlungsposition.ID),
 				new Parameter("OPID", op.ID),

@@ -841,15 +841,16 @@ namespace BuchungModul
 		{
 			// The discount dates are counted back from a changed net due date by the gap between
 			// net days and discount days. Example: net 30, discount 10, due on the 31st gives the
-			// 11th. Note that the condition and the values come from the property
-			// Zahlungsbedingung, not from the aktZahlungsbedingung parameter.
-			if(Zahlungsbedingung.SkontoTage > 0)
-				DatumMitSkonto1 = new FenvitoDate(FälligDatum.AddDays(-Zahlungsbedingung.NettoTage+Zahlungsbedingung.SkontoTage));
+			// 11th. The condition and the values come from the aktZahlungsbedingung parameter;
+			// without one (a document without payment terms) from the property Zahlungsbedingung.
+			Zahlungsbedingung zb = aktZahlungsbedingung != null ? aktZahlungsbedingung : Zahlungsbedingung;
+			if(zb.SkontoTage > 0)
+				DatumMitSkonto1 = new FenvitoDate(FälligDatum.AddDays(-zb.NettoTage+zb.SkontoTage));
 			else
 				DatumMitSkonto1 = new FenvitoDate(FälligDatum);
 
-			if(Zahlungsbedingung.SkontoTage2 > 0)
-				DatumMitSkonto2 = new FenvitoDate(FälligDatum.AddDays(-Zahlungsbedingung.NettoTage+Zahlungsbedingung.SkontoTage2));
+			if(zb.SkontoTage2 > 0)
+				DatumMitSkonto2 = new FenvitoDate(FälligDatum.AddDays(-zb.NettoTage+zb.SkontoTage2));
 			else
 				DatumMitSkonto2 = new FenvitoDate(FälligDatum);
 						   
@@ -911,10 +912,10 @@ namespace BuchungModul
 
 		public void OPLöschen(Standardbuchung AktBuchung)
 		{
-			dbConn.nonquery("DELETE FROM opmeldedatensatz WHERE OPID="+ID);
-			dbConn.nonquery("DELETE FROM opauslandszv WHERE OPID="+ID);
-			// Deletes every item of the posting, but the linked report and foreign payment rows
-			// are removed only for this item's ID.
+			dbConn.nonquery("DELETE FROM opmeldedatensatz WHERE OPID IN (SELECT OPID FROM offene_posten WHERE BuchungID=@id)", new Parameter("id", AktBuchung.ID));
+			dbConn.nonquery("DELETE FROM opauslandszv WHERE OPID IN (SELECT OPID FROM offene_posten WHERE BuchungID=@id)", new Parameter("id", AktBuchung.ID));
+			// Deletes every item of the posting, together with the linked report and foreign
+			// payment rows of all those items.
 			dbConn.nonquery("DELETE FROM offene_posten WHERE BuchungID="+AktBuchung.ID);
 		}
 

@@ -468,7 +468,7 @@ namespace BuchungModul
 			// 
 			// buBuchen
 			// 
-			this.buBuchen.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.buBuchen.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.buBuchen.Location = new System.Drawing.Point(376, 216);
 			this.buBuchen.Name = "buBuchen";
 			this.buBuchen.Size = new System.Drawing.Size(77, 24);

@@ -336,7 +336,7 @@ namespace BuchungModul
 			ArrayList opData = new ArrayList(100);
 			using (IDataReaderEx reader = dbConn.getResultReaderEx(sQuery))
 			{
-				while(reader.Read())
+				while(opData.Count < displayMax && reader.Read())
 				{
 					// Each row starts with one empty text per column, so every column's Index is a
 					// valid SubItems position. Index is the position in Columns, so user column

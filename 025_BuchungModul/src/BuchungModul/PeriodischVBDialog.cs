@@ -341,7 +341,8 @@ namespace BuchungModul
                 this.ucDatumEnde.Value = user.Datenbankverbindung.GetDate();
                 this.ucDatumEnde.Value = this.ucDatumEnde.FenvitoValue.Date.AddMonths(tbAnzRaten.Value);
             }
-            this.cbWiederholung.Checked = false;
+            if (tbAnzRaten.Text != "")
+                this.cbWiederholung.Checked = false;
         }
 
         /// <summary>
@@ -369,7 +370,7 @@ namespace BuchungModul
         #region EventHandler
         /// <summary>
         /// A count or endless repetition is required before OK is accepted. Otherwise the user is
-        /// notified, focus returns to the count field, and the result is set to Cancel.
+        /// notified, focus returns to the count field, and the dialog stays open.
         /// </summary>
         private void buOK_Click(object sender, System.EventArgs e)
         {
@@ -378,7 +379,7 @@ namespace BuchungModul
             {
                 WindowsControlLibrary.FenvitoEvents.Notification(Sprachtools.Translate("Bitte wählen Sie die Anzahl der Raten aus\noder wählen Sie das Kontrollkästchen für Wiederholen ohne festgelegtes Ende!"));
                 tbAnzRaten.Focus();
-                this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                this.DialogResult = System.Windows.Forms.DialogResult.None;
             }
             else
             {

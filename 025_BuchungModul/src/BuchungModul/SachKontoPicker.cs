@@ -26,8 +26,8 @@ namespace BuchungModul
 		
 
 		/// <summary>
-		/// The change notification is raised before validation, so listeners are informed even when
-		/// the setter then throws for a collective account.
+		/// A collective account is refused before it is stored or reported as a change, so the
+		/// picker keeps its previous account.
 		/// </summary>
 		public new IKontoInterface Konto
 		{
@@ -37,15 +37,14 @@ namespace BuchungModul
 			}
 			set
 			{
+				// Collective accounts may only be assigned when this picker's own function is
+				// also Sammelkonto.
+				if (value != null && Funktion != KontoFunktion.Sammelkonto && value.Funktion == KontoFunktion.Sammelkonto)
+					throw new WindowsControlLibrary.FenvitoIllegalOperationException(Fenvito.Globalization.Sprachtools.Translate("Sammelkonten dürfen nicht direkt bebucht werden!"));
 				konto = value;
 				this.OnAuswahlGeändert();
 				if (value != null)
 				{
-					// Collective accounts may only be assigned when this picker's own function is
-					// also Sammelkonto.
-					if (Funktion != KontoFunktion.Sammelkonto && value.Funktion == KontoFunktion.Sammelkonto)
-						throw new WindowsControlLibrary.FenvitoIllegalOperationException(Fenvito.Globalization.Sprachtools.Translate("Sammelkonten dürfen nicht direkt bebucht werden!"));
-
 					tbNummer.Text = value.KontoNr.ToString();
 					tbBezeichnung.Text = value.Bezeichnung; 
 				}
@@ -120,18 +119,20 @@ namespace BuchungModul
 
 		protected override bool Suchen()
 		{
-			SachKontoFormular ucFrm = new SachKontoFormular(User, true, tbNummer.Text);
-			if (ucFrm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+			using (SachKontoFormular ucFrm = new SachKontoFormular(User, true, tbNummer.Text))
 			{
-				if (ucFrm.AusgewähltesSachKonto != null)
-					Konto = FiBuModul.KontoFactory.CreateKonto(User, ucFrm.AusgewähltesSachKonto.KontoNr, WindowsControlLibrary.KontoArt.Sachkonto);
-				else
-					Konto = null;
+				if (ucFrm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+				{
+					if (ucFrm.AusgewähltesSachKonto != null)
+						Konto = FiBuModul.KontoFactory.CreateKonto(User, ucFrm.AusgewähltesSachKonto.KontoNr, WindowsControlLibrary.KontoArt.Sachkonto);
+					else
+						Konto = null;
 
-				return true;
+					return true;
+				}
+				else
+					return false;
 			}
-			else
-				return false;
 		}
 
 		private void tbCode_GotFocus(object sender, System.EventArgs e)
@@ -187,8 +188,10 @@ namespace BuchungModul
 
 		private void KontenblattAnzeigen()
 		{
-			FiBuModul.KontenBuchungenDialog dialog = new FiBuModul.KontenBuchungenDialog(User, this.tbNummer.Text);
-			dialog.ShowDialog();
+			using (FiBuModul.KontenBuchungenDialog dialog = new FiBuModul.KontenBuchungenDialog(User, this.tbNummer.Text))
+			{
+				dialog.ShowDialog();
+			}
 		}
 	}
 }

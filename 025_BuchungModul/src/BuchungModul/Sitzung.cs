@@ -198,8 +198,8 @@ namespace BuchungModul
                 if (!reader.Read())
                     throw new FenvitoRecordNotFoundException(Sprachtools.Translate("Keine Sitzung gefunden!"));
                 nummer = new LaufendeNummer(reader["Nummer"].ToString());
-                // A direct cast, so a database null in aBezeichnung throws here.
-                Bezeichnung = (string)reader["aBezeichnung"];
+                // A database null in aBezeichnung, as on a session never saved, loads as null.
+                Bezeichnung = reader["aBezeichnung"] as string;
                 AnfangBearbeiterID = int.Parse(reader["AnfangBearbeiterID"].ToString());
                 // Goes through DBToInt, unlike AnfangBearbeiterID, because the end employee is
                 // empty while the session is open.

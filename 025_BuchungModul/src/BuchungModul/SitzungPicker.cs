@@ -162,11 +162,13 @@ namespace BuchungModul
 		{
 			if (Protected)
 				return false;
-			SitzungDialog dlg = new SitzungDialog(user, true);
-			if (dlg.ShowDialog() == DialogResult.OK)
+			using (SitzungDialog dlg = new SitzungDialog(user, true))
 			{
-				Sitzung = dlg.GewählteSitzung;
-				return true;
+				if (dlg.ShowDialog() == DialogResult.OK)
+				{
+					Sitzung = dlg.GewählteSitzung;
+					return true;
+				}
 			}
 			return false;
 		}

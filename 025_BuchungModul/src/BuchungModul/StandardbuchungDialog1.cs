@@ -519,9 +519,8 @@ namespace BuchungModul
 				NeuBuchung();
 				
 				buSpeichern.Text = Fenvito.Globalization.Sprachtools.Translate("Buchen-F2");
-				// The error provider is disposed and then used again to clear the tab's error
-				// text.
-				errorProvider1.Dispose();
+				// The error provider's markings are cleared, including the tab's error text.
+				errorProvider1.Clear();
 				errorProvider1.SetError(tcFormular, "");
 				InitWährung(false, user.Mandant.WährungID);
 
@@ -631,8 +630,8 @@ namespace BuchungModul
 					}
 				}
 
-				// fibuParameter is dereferenced here without the null check used above.
-				if(fibuParameter.Maske == FiBuModul.Maske.Blue_Control && editiermodus)
+				// fibuParameter is checked for null here as above.
+				if(fibuParameter != null && fibuParameter.Maske == FiBuModul.Maske.Blue_Control && editiermodus)
 				{
 					cobBuchText.Text = "";
 					if (aktSitzung != null)
@@ -672,7 +671,7 @@ namespace BuchungModul
 				if (dateBeleg.FenvitoValue == null)
 					dateBeleg.Value = dbConn.GetDateTime();
 
-				if(fibuParameter.Maske == FiBuModul.Maske.XPertisMaske || !editiermodus)
+				if((fibuParameter != null && fibuParameter.Maske == FiBuModul.Maske.XPertisMaske) || !editiermodus)
 				{
 					LeereMaskeLaden(gbEingabe);
 					LeereMaskeLaden(gbOPInfo);
@@ -706,7 +705,7 @@ namespace BuchungModul
 
 				}
 
-				if(fibuParameter.Maske == FiBuModul.Maske.Blue_Control && editiermodus)
+				if(fibuParameter != null && fibuParameter.Maske == FiBuModul.Maske.Blue_Control && editiermodus)
 				{
 					cobBuText.Text = "";
 

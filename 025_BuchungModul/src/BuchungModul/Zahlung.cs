@@ -123,6 +123,7 @@ namespace BuchungModul {
                 KontoNr = r.GetInt64("Kontonummer");
                 BLZ = r.GetInt64("BLZ");
                 this.sachkontoID = r.GetNullsafeInt("SachKontoID");
+                this.sachKonto = this.sachkontoID != 0 ? new SachKonto(user, this.sachkontoID) : null;
                 this.bearbeiterID = r.GetNullsafeInt("BearbeiterID");
                 DatumErstellt = r.GetFenvitoDate("dateErstellt");
                 DatumFällig = r.GetFenvitoDate("dateFaellig");
@@ -473,8 +474,8 @@ namespace BuchungModul {
                     kundenNummer = zktmp.KundenNummer;
                     // Die DatevKundenummern beginnen mit einem K, LF oder einer irrsinnigen Zahl!!!
                     if (kundenNummer != null && kundenNummer.Length > 0) {
-                        kundenNummer = kundenNummer.Substring(1).Trim();                        
                         kontoArt = (kundenNummer.ToUpper()[0].CompareTo('K') == 0 ? KontoArt.Kunde : KontoArt.Lieferant);
+                        kundenNummer = kundenNummer.Substring(1).Trim();                        
                     }
 
                     if (ZahlungsArt == ZahlungsArt.Lastschrift) {
@@ -591,17 +592,17 @@ namespace BuchungModul {
                         op.LeaveEditmode();
                     }
                     
-                    // These closing lines are per position, using the position amount. The amount
-                    // plus the absolute discount goes to the collective account side. The discount
-                    // total accumulates on this position's entry only, because each position gets
-                    // a new entry.
+                    // These closing lines are per position, using the entry's amount (the position
+                    // amount in client currency). The amount plus the absolute discount goes to the
+                    // collective account side. The discount total accumulates on this position's
+                    // entry only, because each position gets a new entry.
                     if (ZahlungsArt == ZahlungsArt.Lastschrift) { //Buchungszeile Gesamtbetrag
-                        aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, aktBuchung.KontoSoll, fparams.Forderungenkonto, zktmp.Betrag, KontoSeite.Soll, null, null, aktBuchung.AktStSchl, aktBuchung.BuchungText);
-                        aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, fparams.Forderungenkonto, aktBuchung.KontoSoll, zktmp.Betrag + Math.Abs(aktBuchung.SkontoBetrag), KontoSeite.Haben, null, null, aktBuchung.AktStSchl, aktBuchung.BuchungText);
+                        aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, aktBuchung.KontoSoll, fparams.Forderungenkonto, aktBuchung.Betrag, KontoSeite.Soll, null, null, aktBuchung.AktStSchl, aktBuchung.BuchungText);
+                        aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, fparams.Forderungenkonto, aktBuchung.KontoSoll, aktBuchung.Betrag + Math.Abs(aktBuchung.SkontoBetrag), KontoSeite.Haben, null, null, aktBuchung.AktStSchl, aktBuchung.BuchungText);
                     }
                     else if (ZahlungsArt == ZahlungsArt.Überweisung || ZahlungsArt == ZahlungsArt.Scheck || ZahlungsArt == ZahlungsArt.Auslandsüberweisung) {
-                        aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, fparams.Verbindlichkeitenkonto, aktBuchung.KontoHaben, zktmp.Betrag + Math.Abs(aktBuchung.SkontoBetrag), KontoSeite.Soll, null, null, aktBuchung.AktStSchl, aktBuchung.BuchungText);
-                        aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, aktBuchung.KontoHaben, fparams.Verbindlichkeitenkonto, zktmp.Betrag, KontoSeite.Haben, null, null, aktBuchung.AktStSchl, aktBuchung.BuchungText);
+                        aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, fparams.Verbindlichkeitenkonto, aktBuchung.KontoHaben, aktBuchung.Betrag + Math.Abs(aktBuchung.SkontoBetrag), KontoSeite.Soll, null, null, aktBuchung.AktStSchl, aktBuchung.BuchungText);
+                        aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, aktBuchung.KontoHaben, fparams.Verbindlichkeitenkonto, aktBuchung.Betrag, KontoSeite.Haben, null, null, aktBuchung.AktStSchl, aktBuchung.BuchungText);
                     }
                 }
                 this.sachKonto = (SachKonto) konto;

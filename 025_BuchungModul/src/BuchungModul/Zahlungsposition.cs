@@ -75,14 +75,13 @@ namespace BuchungModul
 				this.Betrag = dr.GetDecimal("fpBetrag");
 				this.OPBetrag = dr.GetDecimal("fpOPBetrag");
 				this.SkontoBetrag = dr.GetDecimal("fpSkonto");
-				// Direct casts throw on DBNull, so these columns must be non-null in every loaded
-				// row.
-				this.KundenNummer = (string)dr["aKundenNummer"];
-				this.KundenOrt = (string)dr["aOrt"];
-				this.VZweck1 = (string)dr["aVerwZweck1"];
-				this.VZweck2 = (string)dr["aVerwZweck2"];
-				this.VZweck3 = (string)dr["aVerwZweck3"];
-				this.VZweck4 = (string)dr["aVerwZweck4"];
+				// NULL values in these columns are read as null strings.
+				this.KundenNummer = dr["aKundenNummer"] as string;
+				this.KundenOrt = dr["aOrt"] as string;
+				this.VZweck1 = dr["aVerwZweck1"] as string;
+				this.VZweck2 = dr["aVerwZweck2"] as string;
+				this.VZweck3 = dr["aVerwZweck3"] as string;
+				this.VZweck4 = dr["aVerwZweck4"] as string;
 				dr.Close();
 			}
 		}

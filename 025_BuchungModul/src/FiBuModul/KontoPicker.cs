@@ -125,17 +125,14 @@ namespace FiBuModul
 
 			set
 			{
+				// Rejects general-ledger account number 0 and accounts that belong to the
+				// default business partner before the account is stored or reported as a change.
+				if (value != null && ((value.KontoArt == KontoArt.Sachkonto && value.KontoNr == 0) || GeschäftspartnerModul.Geschäftspartner.IsDefaultGeschäftspartner(value.KundenID)))
+					throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Das Null-Konto darf nicht verwendet werden"));
 				konto = value;
-				// The notification fires before the checks, so a rejected account is still stored
-				// and reported as a change before the exception.
 				this.OnAuswahlGeändert();
 				if (konto != null)
 				{
-					// Rejects general-ledger account number 0 and accounts that belong to the
-					// default business partner.
-					if ((konto.KontoArt == KontoArt.Sachkonto && konto.KontoNr == 0) || GeschäftspartnerModul.Geschäftspartner.IsDefaultGeschäftspartner(konto.KundenID))
-						throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Das Null-Konto darf nicht verwendet werden"));
-
 					tbNummer.Text = konto.KontoNr.ToString();
 					// Selecting the item by account type keeps the combo box in step with the
 					// assigned account.
@@ -359,8 +356,10 @@ namespace FiBuModul
 
 		private void KontenblattAnzeigen()
 		{
-			FiBuModul.KontenBuchungenDialog dialog = new FiBuModul.KontenBuchungenDialog(User, this.tbNummer.Text);
-			dialog.ShowDialog();
+			using (FiBuModul.KontenBuchungenDialog dialog = new FiBuModul.KontenBuchungenDialog(User, this.tbNummer.Text))
+			{
+				dialog.ShowDialog();
+			}
 		}
 	}
 }

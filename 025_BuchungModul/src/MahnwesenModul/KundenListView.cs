@@ -178,7 +178,7 @@ namespace MahnwesenModul
 
       ArrayList listItems = new ArrayList(1000);
       using (IDataReaderEx dr = user.Datenbankverbindung.getResultReaderEx(
-        "select op.KundenID , ku.Nummer" + query + " group by op.KundenID  order by ku.Nummer "))
+        "select op.KundenID , ku.Nummer " + query + " group by op.KundenID  order by ku.Nummer "))
       {
         while (dr.Read())
         {
@@ -309,8 +309,9 @@ namespace MahnwesenModul
         item.SubItems[this.chBetrag.Index].Text = Sprachtools.Translate("{0}", mvorschlag.BetragOPs.ToString("n2"));
         item.SubItems[this.chZinsenM.Index].Text = mvorschlag.ZinsenOPs.ToString("n2");
         item.SubItems[this.chGebührM.Index].Text = Sprachtools.Translate("{0}", mvorschlag.Gebühr);
-        item.SubItems[this.chLM.Index].Text = aktFirma.MahnungDate != null ?
-          aktFirma.MahnungDate.Date.ToShortDateString() : "";
+        item.SubItems[this.chLM.Index].Text = aktFirma.MahnungDate == null ||
+          aktFirma.MahnungDate.Date == new DateTime(1,1,1) ?
+          "" : aktFirma.MahnungDate.Date.ToShortDateString();
 
         if (mvorschlag.MahnStufe > maxMahnStufe)
           item.ImageIndex = ImageIndexR;

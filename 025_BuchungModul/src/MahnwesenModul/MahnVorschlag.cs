@@ -128,7 +128,9 @@ namespace MahnwesenModul
       }
       set
       {
+        // The key follows the pick, so that a cleared contact person is not loaded again on Save.
         this.ansp = value;
+        this.AnspID = value == null ? 0 : value.ID;
       }
     }
 
@@ -230,7 +232,7 @@ namespace MahnwesenModul
         "MVorschlagId = " + this.mahnVorschlagID,
         new Parameter("dateAktMahn"     , this.DatumAktMahn),
         new Parameter("dateZahlungsziel", this.DatumZahlungsziel),
-        new Parameter("AnspID"          , this.ansp),
+        new Parameter("AnspID"          , this.Ansprechpartner),
         new Parameter("AnschriftID"     , this.AnschriftID),
         new Parameter("aFirma"          , this.Firmenname),
         new Parameter("dateLtzBuch"     , this.DatumLtzBuch),
@@ -484,6 +486,7 @@ namespace MahnwesenModul
           if (table.GetFenvitoDate("dateNeuFaellig") != null && table.GetFenvitoDate("dateNeuFaellig") >= current && table.GetBoolean("bStunden"))
           {
             mahnstatus = false;
+            stunden = true;
           }
           else
           {

@@ -71,7 +71,15 @@ namespace MahnwesenModul
 
 				// The items are refreshed for this partner type before the first search, so that
 				// the lists show current dunning flags.
-				MahnVorschlag.UpdateOP(user, typ);
+				try
+				{
+					MahnVorschlag.UpdateOP(user, typ);
+				}
+				catch
+				{
+					aktEinrichtung.LeaveEditmode();
+					throw;
+				}
 			}
 			catch(ApplicationException exp)
 			{
@@ -244,8 +252,8 @@ namespace MahnwesenModul
 				aktVorschlag.BetragOPs			= tbBetragM.Value;
 
 				// A captured fee of zero cannot be told apart from "nothing captured", so in that
-				// case the current box value is used. The field is never reset to 0 after saving,
-				// so a later save on this form may reuse a fee captured earlier.
+				// case the current box value is used. The field is reset to 0 once the proposal
+				// has been saved.
 				if (geänderterGebührenWert != 0)
 				{
 					aktVorschlag.Gebühr = geänderterGebührenWert;
@@ -261,6 +269,7 @@ namespace MahnwesenModul
 				aktVorschlag.MahnText			= riMahntext.Rtf;
 
 				aktVorschlag.Save();
+				geänderterGebührenWert = 0;
 
 				// The form is reloaded from the saved proposal so that it shows values normalised
 				// by Save, such as Math.Abs on the amount.
@@ -569,6 +578,7 @@ namespace MahnwesenModul
 					KeinMahnVorschlagAusgewählt();
 				}
 
+				aktMahnung = null;
 				aktFirma = Geschäftspartner.CreateGeschäftspartner(kontoID);
 				ucAnsprechpartner.Firma = aktFirma;
 
@@ -1004,6 +1014,7 @@ namespace MahnwesenModul
 		{
 			FiBuEinrichtungDialog parameterDlg = new FiBuEinrichtungDialog(user, true);
 			parameterDlg.ShowDialog();
+			parameterDlg.Dispose();
 			ucSuchPanel.SucheBeginnen();
 		}
 		#endregion
@@ -1153,7 +1164,8 @@ namespace MahnwesenModul
 			if (ucSuchPanel.TabControl.SelectedIndex < 2)
 			{
 				// The loop goes by index over Items while Yes answers remove rows through
-				// DeleteItem, so the row after a deleted one moves into the current index.
+				// DeleteItem, so the row after a deleted one moves into the current index; the
+				// index is then stepped back so that row is printed too.
 				for (int index=0;index<ucSuchPanel.ActiveListView.Items.Count;index ++)
 				{
 					try
@@ -1195,6 +1207,7 @@ namespace MahnwesenModul
 									aktFirma.SaveLtzMahnung();
 									aktVorschlag.Delete();
 									ucSuchPanel.ActiveListView.DeleteItem(aktVorschlag.ID);
+									index--;
 									break;
 								default:
 									aktMahnung.Delete();

@@ -1107,7 +1107,7 @@ namespace MahnwesenModul
         {
             if (count > DisplayMax)
                 tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax);
-            else if (count == -1)
+            else if (count <= 0)
                 tbSearchResult.Text = Sprachtools.Translate("Keine Datensätze gefunden.");
             else
                 tbSearchResult.Text = Sprachtools.Translate("Datensätze: {0}", count);

@@ -66,6 +66,9 @@ namespace MahnwesenModul
 			this.dbConn = user.Datenbankverbindung;
 
 			this.opMahnungID = dbConn.NextAvailableID("OPMahnungZuordnung", "OPMahnungID");
+			this.opID = op.ID;
+			this.MahnstufeOP = op.MahnStufe;
+			this.MahnungID = mahnung.MahnungID;
 
 			dbConn.InsertValues("OPMahnungZuordnung", new Parameter("OPMahnungID", this.opMahnungID), 
 													  new Parameter("MahnungID", mahnung.MahnungID), 

@@ -113,9 +113,9 @@ namespace WindowsControlLibrary
 
             Buchungnachweis.SetColumnTypes(new FenvitoColumnTypes[7] {
                 FenvitoColumnTypes.String,
-                FenvitoColumnTypes.Decimal,
-                FenvitoColumnTypes.Decimal,
                 FenvitoColumnTypes.String,
+                FenvitoColumnTypes.Decimal,
+                FenvitoColumnTypes.Decimal,
                 FenvitoColumnTypes.String,
                 FenvitoColumnTypes.String,
                 FenvitoColumnTypes.String });
@@ -192,7 +192,7 @@ namespace WindowsControlLibrary
                 this.EnsureListViewSelected(this.lvBuchungListView);
             }
 
-            else if (tabBuchung.ContainsFocus)
+            else if (tabBuchung.ContainsFocus && !gbBuchung.ContainsFocus && !gbBuchungsnachweis.ContainsFocus)
             {
                 this.EnsureListViewSelected(lvVorgangListView);
                 return;

@@ -594,7 +594,7 @@ namespace WindowsControlLibrary
 			// number.
 			using(IDataReaderEx reader = dbConn.getResultReaderEx(query + countQuery + " order by kb.Nummer"))
 			{
-				while (reader.Read()) 
+				while (results.Count < 100 && reader.Read()) 
 				{
 					// Neuen Eintrag für die Suchergebnistabelle erstellen
 					ListViewItem line = new ListViewItem(new string[lvKassenbuchListView.Columns.Count]);
@@ -745,7 +745,7 @@ namespace WindowsControlLibrary
 		{
 			// The focus toggles: from outside the book list it moves into the list and selects the
 			// first row, if there is one. Otherwise it returns to the search field.
-			if(gbKassenbuch.Focused == false)
+			if(lvKassenbuchListView.Focused == false)
 			{
 				this.lvKassenbuchListView.Focus();
 				this.lvKassenbuchListView.Select();

@@ -286,7 +286,7 @@ namespace AnredeModul
 
 			tmp = dbConn.getmore(" select AnredeID, aAnrede, eGeschlecht, aBriefAnrede, aTextAnrede " + 
 										CustomColumns + 
-							query+" group by AnredeID");
+							query+" group by AnredeID limit " + DisplayMax);
 			foreach(IList item in tmp)
 			{
 				if (AnredeListView.Items.Count >= DisplayMax) break;

@@ -65,7 +65,7 @@ namespace Fenvito.Base
 		{
 		}
 
-		public int ID { get { return id; } }
+		public int ID { get { return id; } protected set { id = value; } }
 
 		public FenvitoDatenklasse Parent { get { return parent; } }
 

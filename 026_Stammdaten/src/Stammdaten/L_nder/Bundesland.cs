@@ -72,6 +72,7 @@ namespace Stammdaten.Länder
 
             // Die neue Liste in eine neue Zeile einfuegen
             Db.InsertValues(t.TableName, par2);
+            ID = id;
         }
 
         protected override void CreateEntityParameter(EntityParams parms)

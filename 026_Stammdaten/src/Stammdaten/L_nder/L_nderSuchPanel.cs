@@ -448,7 +448,7 @@ namespace Stammdaten.Länder
             DisplayResultStatus(rowcount);
 
             tmpSet = dbConn.getmore("SELECT LandID,aLandname,aKrzZeichen,l.LandArtId,l.LandRegionID,aVorwahl " +
-                query + " GROUP BY LandID");
+                query + " GROUP BY LandID LIMIT " + DisplayMax);
             foreach (System.Collections.IList row in tmpSet)
             {
                 if (LänderListView.Items.Count >= DisplayMax) break;

@@ -20,7 +20,7 @@ namespace Terminal.Steuerelemente
 	{
 		/// <summary>
 		/// Static list shared by every instance, used to find the currently active field. Instances
-		/// are added but never removed.
+		/// are added on construction and removed when disposed.
 		/// </summary>
 		public static ArrayList TextBoxElemente;
 
@@ -34,7 +34,7 @@ namespace Terminal.Steuerelemente
         /// </summary>
         public ErfassenEinheitenControl()
 		{
-			// Every new control registers itself, so each one stays reachable through this list.
+			// Every new control registers itself, so each one stays reachable through this list until disposed.
 			if (TextBoxElemente == null)
 				TextBoxElemente = new ArrayList();
 			TextBoxElemente.Add(this);
@@ -48,6 +48,7 @@ namespace Terminal.Steuerelemente
 			tbWert.Font = new Font("Arial", 16);
 			cobEinheit.Location = new Point(tbWert.Width + 1, cobEinheit.Location.Y);
 			cobEinheit.Font = new Font("Arial", 16);
+			cobEinheit.SelectedIndexChanged += cobEinheit_SelectedIndexChanged;
 
             ShowBerechnenButton = false;
 		}
@@ -100,7 +101,7 @@ namespace Terminal.Steuerelemente
 			// itself.
 			foreach (ErfassenEinheitenControl AnzeigenElement in TextBoxElemente)
 			{
-				if (AnzeigenElement.IsAktiv && AnzeigenElement.Name != Name)
+				if (AnzeigenElement.IsAktiv && AnzeigenElement != this)
 				{
 					AnzeigenElement.WertEinheit = AnzeigenElement.WertEinheit;
 					AnzeigenElement.IsAktiv = false;
@@ -116,6 +117,8 @@ namespace Terminal.Steuerelemente
 			// Selecting all lets typed input replace the value, unless the field is protected.
 			if (!tbWert.Protected && tbWert.Text != null)
 				tbWert.SelectAll();
+
+			base.OnEnter(e);
 		}
 
 		protected override void OnClick(EventArgs e)
@@ -185,6 +188,8 @@ namespace Terminal.Steuerelemente
         /// </summary>
         protected override void Dispose(bool disposing)
 		{
+			if (disposing && TextBoxElemente != null)
+				TextBoxElemente.Remove(this);
 			base.Dispose(disposing);
 		}
 

@@ -73,6 +73,7 @@ namespace Terminal.Steuerelemente
             set
             {
                 textBox = value;
+                ersterZugriffAufTB = true;
                 if (textBox != null)
                 {
                     // The whole text is selected on handover, but the first key press goes through
@@ -86,8 +87,8 @@ namespace Terminal.Steuerelemente
 
         /// <summary>
         /// Starts true and is cleared by Pos1 or Ende. While it is true, the first letter, Links or
-        /// Rechts key first jumps to the end of the text. Assigning a new TextBox does not set it
-        /// back to true.
+        /// Rechts key first jumps to the end of the text. Assigning a new TextBox sets it back to
+        /// true.
         /// </summary>
         private bool ersterZugriffAufTB = true;
 
@@ -826,7 +827,7 @@ namespace Terminal.Steuerelemente
             // wertButton6
             // 
             this.wertButton6.Font = new System.Drawing.Font("Arial", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.wertButton6.Location = new System.Drawing.Point(392, 0);
+            this.wertButton6.Location = new System.Drawing.Point(328, 0);
             this.wertButton6.Name = "wertButton6";
             this.wertButton6.Size = new System.Drawing.Size(60, 60);
             this.wertButton6.TabIndex = 10;
@@ -836,7 +837,7 @@ namespace Terminal.Steuerelemente
             // wertButton7
             // 
             this.wertButton7.Font = new System.Drawing.Font("Arial", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.wertButton7.Location = new System.Drawing.Point(328, 0);
+            this.wertButton7.Location = new System.Drawing.Point(392, 0);
             this.wertButton7.Name = "wertButton7";
             this.wertButton7.Size = new System.Drawing.Size(60, 60);
             this.wertButton7.TabIndex = 9;

@@ -104,6 +104,7 @@ namespace Terminal.Steuerelemente
 					cobBezeichnung.Text = Sprachtools.Translate("");
 					cobNummer.Items.Clear();
 					cobBezeichnung.Items.Clear();
+					faOld = null;
 					}
 				fap = value;
 				}
@@ -198,6 +199,8 @@ namespace Terminal.Steuerelemente
 					positions = fa.GetAllePositionen(typen);
 
 					cobNummer.Tag = new ArrayList();
+					cobNummer.Items.Clear();
+					cobBezeichnung.Items.Clear();
 					string neuerString;
 
 					foreach(FertigungsauftragPosition f in positions)
@@ -296,7 +299,8 @@ namespace Terminal.Steuerelemente
 			catch (Exception ex)
 				{
 				fap = null;
-				AGFehler(ex.Message);
+				if (AGFehler != null)
+					AGFehler(ex.Message);
 				}
 			}
 
@@ -310,7 +314,8 @@ namespace Terminal.Steuerelemente
 			// Setting the index here raises the other box's handler, which writes back the same
 			// value, so the loop ends after one round.
 			cobBezeichnung.SelectedIndex = cobNummer.SelectedIndex;
-			AuswahlGeändert(sender, e);
+			if (AuswahlGeändert != null)
+				AuswahlGeändert(sender, e);
 			}
 
 		private void cobBezeichnung_SelectedIndexChanged(object sender, System.EventArgs e)

@@ -200,10 +200,12 @@ namespace Terminal
             catch (System.Exception ex)
             {
                 // Ends the add started above even on failure; a missing role is reported, other
-                // exceptions are dropped silently.
+                // exceptions are shown with their message (a refused licence has shown its own).
                 WindowsControlLibrary.MdiHelper.EndAddChild(null);
                 if (ex is System.Security.SecurityException)
                     MessageBox.Show(ex.Message, "Fehlende Rolle", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                else if (!(ex is CallaTia.LicenseException))
+                    MessageBox.Show(ex.Message, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }
@@ -223,10 +225,12 @@ namespace Terminal
             }
             catch (System.Exception ex)
             {
-                // Ends the pending add on failure; only a SecurityException produces a message.
+                // Ends the pending add on failure; a SecurityException is reported as a missing role, others (but a refused licence, which has shown its own) with their message.
                 WindowsControlLibrary.MdiHelper.EndAddChild(null);
                 if (ex is System.Security.SecurityException)
                     MessageBox.Show(ex.Message, "Fehlende Rolle", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                else if (!(ex is CallaTia.LicenseException))
+                    MessageBox.Show(ex.Message, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }
@@ -247,10 +251,12 @@ namespace Terminal
             }
             catch (System.Exception ex)
             {
-                // Ends the pending add on failure; only a SecurityException produces a message.
+                // Ends the pending add on failure; a SecurityException is reported as a missing role, others (but a refused licence, which has shown its own) with their message.
                 WindowsControlLibrary.MdiHelper.EndAddChild(null);
                 if (ex is System.Security.SecurityException)
                     MessageBox.Show(ex.Message, "Fehlende Rolle", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                else if (!(ex is CallaTia.LicenseException))
+                    MessageBox.Show(ex.Message, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }

@@ -266,7 +266,7 @@ namespace XMLExport.Dialoge
 				+ "WHERE ";
 			switch(felder)
 			{
-				case Alle: sql += SucheToolkit.GetSuchString(new string[]{"s.aSchemaName", "s.aArt",}, filter); break;
+				case Alle: default: sql += SucheToolkit.GetSuchString(new string[]{"s.aSchemaName", "s.aArt",}, filter); break;
 				case SchemaName: sql += SucheToolkit.GetSuchString(new string[] {"s.aSchemaName"}, filter); break;
 				case Art: sql +=SucheToolkit.GetSuchString(new string[]{"s.aArt"}, filter); break;
 			}

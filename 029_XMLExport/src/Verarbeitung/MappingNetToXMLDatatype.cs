@@ -26,7 +26,7 @@ namespace XMLExport.Verarbeitung
             else if (XmlType.Equals("boolean"))
                 return typeof(Boolean);
 
-            else if (XmlType.Equals("dateTime") || XmlType.Equals("Date"))
+            else if (XmlType.Equals("dateTime") || XmlType.Equals("Date") || XmlType.Equals("date"))
                 return typeof(DateTime);//datetime, _Wert nicht möglich
 
             else if (XmlType.Equals("decimal"))
@@ -35,7 +35,7 @@ namespace XMLExport.Verarbeitung
             else if (XmlType.Equals("double"))
                 return typeof(Double);
 
-            else if (XmlType.Equals("Byte"))
+            else if (XmlType.Equals("Byte") || XmlType.Equals("byte"))
                 return typeof(SByte);
 
             else if (XmlType.Equals("duration"))
@@ -192,6 +192,12 @@ namespace XMLExport.Verarbeitung
             }
             if (t == typeof(DateTime))
                 return XmlConvert.ToString((DateTime)o, XmlDateTimeSerializationMode.Unspecified);
+
+            if (t == typeof(double))
+                return XmlConvert.ToString((double)o);
+
+            if (t == typeof(float))
+                return XmlConvert.ToString((float)o);
 
             return o.ToString();
         }

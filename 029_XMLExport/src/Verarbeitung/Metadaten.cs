@@ -135,6 +135,10 @@ namespace XMLExport.Verarbeitung
 			catch(Exception ee)
 			{
 				// Invoke wraps errors from Save; the message of the inner exception is passed on.
+				if(ee.InnerException == null)
+				{
+					throw;
+				}
 				throw new Exception(ee.InnerException.Message);
 			}
 		}

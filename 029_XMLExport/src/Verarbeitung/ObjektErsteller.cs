@@ -60,15 +60,21 @@ namespace XMLExport.Verarbeitung
 				}
 			}
 
-			if (_objekt != null)
+			try
 			{
-				SetData(trvStruktur, ndDaten, _objekt, user);
+				if (_objekt != null)
+				{
+					SetData(trvStruktur, ndDaten, _objekt, user);
 
+				}
 			}
-			// Edit mode is left only after SetData has saved the object.
-			if(_objekt is ILockableDatensatz)
+			finally
 			{
-				((WindowsControlLibrary.ILockableDatensatz)_objekt).LeaveEditmode();
+				// Edit mode is left after SetData, also when SetData fails.
+				if(_objekt is ILockableDatensatz)
+				{
+					((WindowsControlLibrary.ILockableDatensatz)_objekt).LeaveEditmode();
+				}
 			}
 		}
 
@@ -96,7 +102,8 @@ namespace XMLExport.Verarbeitung
 				else if (nd.type == Datentypart.Complex)
 				{
 					MemberInfo member = ojektType.SearchForProperty(nd.Text);
-					object getter = ((PropertyInfo)member).GetValue(o, null);
+					object getter = member is PropertyInfo ? ((PropertyInfo)member).GetValue(o, null) : null;
+					bool neuGefuellt = false;
 					if (getter == null && member is PropertyInfo)
 					{
 						// A null array property is created with one slot per child of the matching
@@ -104,7 +111,7 @@ namespace XMLExport.Verarbeitung
 						if (((PropertyInfo)member).PropertyType.IsArray)
 						{
 							ExportTreeNode trvNode = SearchArrayInData((string)nd.Nodes[0].Nodes[0].Tag, (ExportTreeNode)ndDaten);
-							int sizef = trvNode.Nodes.Count;
+							int sizef = trvNode != null ? trvNode.Nodes.Count : 0;
 							Type type = ((PropertyInfo)member).PropertyType;
 							object[] ar = new object[] { sizef };
 							ConstructorInfo[] ctor = type.GetConstructors();
@@ -131,6 +138,7 @@ namespace XMLExport.Verarbeitung
 							}
 							getter = ikon.Objekt;
 							SetData(nd.Nodes, ndDaten, getter, user);
+							neuGefuellt = true;
 							((PropertyInfo)member).SetValue(o, getter, null);
 						}
 					}
@@ -147,7 +155,7 @@ namespace XMLExport.Verarbeitung
 							Metadaten newign= new Metadaten(sub.properties[0].PropertyType,null);
 							SetCollectionObject(nd.Nodes, ndDaten, o, newign, user);
 						}
-						else
+						else if (!neuGefuellt)
 							SetData(nd.Nodes, ndDaten, getter, user);
 					}
 					

@@ -190,9 +190,15 @@ namespace XMLExport.Verarbeitung
         /// </summary>
         private void CloseDocument()
         {
-            WriteEndElement();
-            _xmlWriter.Flush();
-            _xmlWriter.Close();
+            try
+            {
+                WriteEndElement();
+                _xmlWriter.Flush();
+            }
+            finally
+            {
+                _xmlWriter.Close();
+            }
         }
 
 
@@ -202,8 +208,14 @@ namespace XMLExport.Verarbeitung
         /// </summary>
         public void BeendeDokumentWithException(string ziel)
         {
-            BeendeDokument();
-            DeleteFile(ziel);
+            try
+            {
+                BeendeDokument();
+            }
+            finally
+            {
+                DeleteFile(ziel);
+            }
         }
 
         /// <summary>

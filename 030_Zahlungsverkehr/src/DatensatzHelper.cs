@@ -117,6 +117,12 @@ namespace Zahlungsverkehr
           string bString = betrag.ToString("n2");
           bString = bString.Replace(",","");
           bString = bString.Replace(".","");
+          if (bString.StartsWith("-") && bString.Length < anzahlZeichen)
+            {
+            zielString.Append('-');
+            NummernFormatieren ( zielString, bString.Substring(1), anzahlZeichen - 1, linksbündig);
+            return;
+            }
           NummernFormatieren ( zielString, bString, anzahlZeichen, linksbündig);
           }
     }

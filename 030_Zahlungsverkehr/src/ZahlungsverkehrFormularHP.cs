@@ -475,9 +475,8 @@ namespace Zahlungsverkehr {
 							}
 							// Z Datensatz
 							aktZahlung.Herkunft = Herkunft.DTAZahlung;
-							// The stored file name is the chosen path with the dialog's default
-							// extension appended once more.
-							aktZahlung.Dateiname = this.saveFileDialog.FileName + this.saveFileDialog.DefaultExt;
+							// The stored file name is the chosen path of the written file.
+							aktZahlung.Dateiname = this.saveFileDialog.FileName;
 							this.Z_Datensatz = new DatensatzZ(aktZahlung);
 							swriter.Write(this.Z_Datensatz.Satz);
 						}
@@ -524,7 +523,8 @@ namespace Zahlungsverkehr {
 				}
 			}
 			catch (OverflowException) {
-				throw new Exception("Prüfen Sie bitte die Bankverbindungen.".Translate());
+				user.Datenbankverbindung.Rollback();
+				MessageBox.Show(this, "Prüfen Sie bitte die Bankverbindungen.".Translate(), "Achtung".Translate(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 			}
 			catch (Exception error) {
 				user.Datenbankverbindung.Rollback();

@@ -113,7 +113,8 @@ namespace Import
 		/// </summary>
 		public void LesenSchließen()
 		{
-			lesen.Close();
+			if (lesen != null)
+				lesen.Close();
 		}
 
         /// <summary>
@@ -155,11 +156,16 @@ namespace Import
 		public void Lesen_()
 		{
 			string path = pfad.ToString();
-			// The path always starts with C:\, so the "User_" check is always true; a missing file
-			// shows a message, and the StreamReader below then throws.
-			if (path.IndexOf("User_") != 0 && File.Exists(path) == false)
+			// A missing file shows a message unless the name starts with "User_"; either way
+			// reading stops with an empty list.
+			if (Name.IndexOf("User_") != 0 && File.Exists(path) == false)
 			{
                 MessageBox.Show("Die Datei '" + path + "' konnte nicht gefunden werden. Ohne diese Datei können keine Beleg importiert werden!", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+			if (File.Exists(path) == false)
+			{
+				id = new SortedList();
+				return;
 			}
 
             lesen = new StreamReader(path, Encoding.GetEncoding(1252));

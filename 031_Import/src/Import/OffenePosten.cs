@@ -18,7 +18,7 @@ namespace Import
         {
             this.OfPosid = this.GetMaxID("offene_posten", "OPID"); // Max ID in Tabelle Offene_Posten bestimmen
             this.Datenbankquery = new StringBuilder(1000);
-            this.Datenbankquery.Append("insert into offene_posten (opid,kundenid,sachkontoid,buchungid,eZahlungsart,fpUmsatzSoll,fpUmsatzHaben,fpRestbetragHaben,fpRestbetragSoll,Kontoart");
+            this.Datenbankquery.Append("insert into offene_posten (opid,kundenid,sachkontoid,buchungid,eZahlungsart,fpUmsatzSoll,fpUmsatzHaben,fpRestbetragHaben,fpRestbetragSoll,Kontoart) values (");
             this.lquery = this.Datenbankquery.Length;
         }
 
@@ -72,6 +72,7 @@ namespace Import
 				this.stat.Schritt(anzdatensaetze, 0); // aktualisieren der Fortschrittsanzeige
 			} catch {
 				dbConn.Rollback();
+				throw;
 			}
         }
     }

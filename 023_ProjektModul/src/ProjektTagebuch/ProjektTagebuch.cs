@@ -47,9 +47,13 @@ namespace ProjektModul.ProjektTagebuch
 
 				if (original.projektTagebuchInhalt != null)
 				{
-					// Only the list reference is assigned, so this diary and the template share
-					// one list. The flag changes below are therefore seen through both.
-					projektTagebuchInhalt = original.projektTagebuchInhalt;
+					// The entries are copied into a list of its own, so the changes below do not
+					// touch the template.
+					projektTagebuchInhalt = new List<ProjektTagebuchEintrag>();
+					foreach (ProjektTagebuchEintrag ptbeOriginal in original.projektTagebuchInhalt)
+					{
+						projektTagebuchInhalt.Add(new ProjektTagebuchEintrag(ptbeOriginal.Name, ptbeOriginal.Beschreibung, ptbeOriginal.DateEintrag, ptbeOriginal.TagebuchEintragTypID, ptbeOriginal.UserID));
+					}
 					
 					foreach (ProjektTagebuchEintrag ptbeTeil in projektTagebuchInhalt)
 					{
@@ -122,18 +126,20 @@ namespace ProjektModul.ProjektTagebuch
 							                         new Parameter("ProjektTagebuchEintragTypID", ptbeTeil.TagebuchEintragTypID),
 							                         new Parameter("UserID", ptbeTeil.UserID));
 						}
-						
-						// Resetting the flags per entry stops a second Save from inserting the
-						// same entry again.
-						ptbeTeil.IsNew = false;
-						ptbeTeil.IsModified = false;
 					}
 				}
 
+				dbConn.Commit();
+				// The flags are cleared only after the commit, so a failed save leaves every entry
+				// pending and a second Save writes them again; resetting them per entry stops a
+				// second Save from inserting the same entry again.
+				foreach (ProjektTagebuchEintrag ptbeTeil in projektTagebuchInhalt)
+				{
+					ptbeTeil.IsNew = false;
+					ptbeTeil.IsModified = false;
+				}
 				this.isNew = false;
 				this.isModified = false;
-				// The diary flags are cleared only once every entry has been written.
-				dbConn.Commit();
 			}
 			catch
 			{
@@ -293,12 +299,13 @@ namespace ProjektModul.ProjektTagebuch
 
 				// A FenvitoConstraintException is rolled back and rewrapped, any other failure
 				// rolled back and passed on. The checks above throw before any transaction exists.
+				// The entry leaves the list only once the row delete is committed.
 				this.dbConn.BeginTransaction();
-				this.projektTagebuchInhalt.Remove(ptbeEintrag);
 
 				this.dbConn.DeleteRow("ProjektTagebuchEintrag", "ProjektTagebuchEintragID=" + EintragID);
 
 				this.dbConn.Commit();
+				this.projektTagebuchInhalt.Remove(ptbeEintrag);
 				return true;
 			}
 			catch(FenvitoConstraintException)
@@ -345,17 +352,19 @@ namespace ProjektModul.ProjektTagebuch
 			{
 				this.dbConn.BeginTransaction();
 
+				// Removes every row of the project, whether or not the entries were loaded.
+				this.dbConn.DeleteMultipleRows("ProjektTagebuchEintrag", "ProjektID = " + this.zugehörigesProjekt.ID);
+
+				this.dbConn.Commit();
+
+				// The in-memory state is discarded only once the rows are deleted.
+				this.isModified = false;
+				this.isNew = false;
 				if (this.projektTagebuchInhalt != null)
 				{
 					this.projektTagebuchInhalt.Clear();
 					this.projektTagebuchInhalt = null;
 				}
-				// Removes every row of the project, whether or not the entries were loaded.
-				this.dbConn.DeleteMultipleRows("ProjektTagebuchEintrag", "ProjektID = " + this.zugehörigesProjekt.ID);
-
-				this.isModified = false;
-				this.isNew = false;
-				this.dbConn.Commit();
 
 			}
 			catch

@@ -291,9 +291,8 @@ namespace Terminal.Steuerelemente
 							}
 						}
 						
-					// Throws when no handler is attached; the catch then reports this through
-					// AGFehler.
-					AuswahlGeändert(this,null);
+					if (AuswahlGeändert != null)
+						AuswahlGeändert(this,null);
 					}
 				}
 			catch (Exception ex)

@@ -92,6 +92,53 @@ namespace Fenvito.Tests
 		}
 
 		[Fact]
+		public void TastaturSchreibtImNeuenFeldAmEnde()
+		{
+			using (TastaturPanel panel = new TastaturPanel())
+			using (TextBox erstes = new TextBox())
+			using (TextBox zweites = new TextBox())
+			{
+				panel.TextBox = erstes;
+				Drücke(panel, "wertButton1");
+				// The next field handed over gets its first key at the end too.
+				zweites.Text = "AB";
+				panel.TextBox = zweites;
+				Drücke(panel, "wertButton40");
+				Assert.Equal("ABX", zweites.Text);
+			}
+		}
+
+		/// <summary>
+		/// The picker without any handler attached: an order with one operation (chosen by
+		/// itself), then one with two lists only these two; emptied and given the same order
+		/// again it lists them again; the operation chosen stays after validating.
+		/// </summary>
+		[Fact]
+		public void ArbeitsgangpickerNachAuftragswechselOhneBehandler()
+		{
+			PPS.Fertigungsaufträge.FertigungsauftragPosition eins = PPSFertigungsauftragTests.AuftragMitArbeitsgang(6272, 10m, 0m);
+			PPS.Fertigungsaufträge.FertigungsauftragPosition zwei = PPSFertigungsauftragTests.AuftragMitArbeitsgang(6273, 10m, 0m, "3");
+			Datenbank.User.Datenbankverbindung.nonquery("UPDATE Fertigungsauftragsposition SET fpMengeEF=10, fpMengeEFWE=fpSollMengeWE WHERE AuftragID IN (@a, @b) AND OberPositionID IS NOT NULL",
+				new Parameter("a", eins.FEAuftrag.ID), new Parameter("b", zwei.FEAuftrag.ID));
+			PPS.Fertigungsaufträge.Fertigungsauftrag zweiter = new PPS.Fertigungsaufträge.Fertigungsauftrag(6273, false);
+			using (TerminalArbeitsgangPicker picker = new TerminalArbeitsgangPicker())
+			{
+				ComboBox nummern = (ComboBox)Feld(picker, "cobNummer");
+				picker.FertAuftr = new PPS.Fertigungsaufträge.Fertigungsauftrag(6272, false);
+				Assert.Equal("2", picker.Nummer);
+				picker.FertAuftr = zweiter;
+				Assert.Equal(new object[] { "2", "3" }, new System.Collections.ArrayList(nummern.Items).ToArray());
+				picker.FertAuftrPos = null;
+				picker.FertAuftr = zweiter;
+				Assert.Equal(new object[] { "2", "3" }, new System.Collections.ArrayList(nummern.Items).ToArray());
+
+				picker.SelectPosition("3");
+				Rufe(typeof(TerminalArbeitsgangPicker), picker, "TerminalArbeitsgangPicker_Validating", picker, new System.ComponentModel.CancelEventArgs());
+				Assert.Equal("3", picker.FertAuftrPos.PositionsNummer);
+			}
+		}
+
+		[Fact]
 		public void ArbeitsgängeNachFührenderNummerSortiert()
 		{
 			using (TerminalArbeitsgangPicker picker = new TerminalArbeitsgangPicker())
@@ -181,6 +228,32 @@ namespace Fenvito.Tests
 				Assert.Equal(System.Drawing.Color.White, a.BackColor);
 				Assert.Equal(System.Drawing.Color.LightYellow, b.BackColor);
 			}
+		}
+
+		/// <summary>
+		/// Two fields without a name: entering the second leaves the first, and closed they leave
+		/// the list of fields. A unit chosen converts the limit and keeps the value within it:
+		/// at most 120 min, 150 typed, hours chosen gives 2.
+		/// </summary>
+		[Fact]
+		public void EinheitenfelderOhneNamenUndEinheitenwechsel()
+		{
+			ErfassenEinheitenControl a = new ErfassenEinheitenControl();
+			using (a)
+			using (ErfassenEinheitenControl b = new ErfassenEinheitenControl())
+			{
+				Rufe(typeof(ErfassenEinheitenControl), a, "OnEnter", EventArgs.Empty);
+				Rufe(typeof(ErfassenEinheitenControl), b, "OnEnter", EventArgs.Empty);
+				Assert.False(a.IsAktiv);
+				Assert.True(b.IsAktiv);
+
+				Einheit minuten = Einheiten.GetEinheitByID((int)EEinheitenID.Minuten);
+				b.MaxWertEinheit = new WertEinheit(120m, minuten);
+				b.WertEinheit = new WertEinheit(150m, minuten);
+				b.Einheit = Einheiten.GetEinheitByID((int)EEinheitenID.Stunden);
+				Assert.Equal(2m, b.Wert);
+			}
+			Assert.False(ErfassenEinheitenControl.TextBoxElemente.Contains(a));
 		}
 
 		private class Satz : IDatensatz

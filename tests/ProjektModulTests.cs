@@ -99,6 +99,27 @@ namespace Fenvito.Tests
 			Assert.Throws<Exception>(() => tb.AddEintragToTagebuch("Später", "", new FenvitoDate(new DateTime(2024, 3, 2)), 1));
 		}
 
+		/// <summary>
+		/// A loaded diary copied to another project: the original saved first keeps its one
+		/// entry, and the copy saved then has its own.
+		/// </summary>
+		[Fact]
+		public void TagebuchKopieLässtDasOriginalUnverändert()
+		{
+			User u = Datenbank.User;
+			Projekt p = new Projekt();
+			ProjektTagebuch tb = new ProjektTagebuch(p, u.Datenbankverbindung);
+			tb.AddEintragToTagebuch("Kickoff", "Auftakt", new FenvitoDate(new DateTime(2024, 3, 1)), 1);
+			tb.Save();
+			tb.Load();
+			Projekt ziel = new Projekt();
+			ProjektTagebuch kopie = new ProjektTagebuch(ziel, u.Datenbankverbindung, tb);
+			tb.Save();
+			kopie.Save();
+			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM ProjektTagebuchEintrag WHERE ProjektID=@p", new Parameter("p", p.ID)));
+			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM ProjektTagebuchEintrag WHERE ProjektID=@p AND aName='Kickoff'", new Parameter("p", ziel.ID)));
+		}
+
 		[Fact]
 		public void ProjektplanSchritteWerdenFortlaufendNummeriert()
 		{

@@ -512,9 +512,10 @@ namespace ProjektModul.ProjektTagebuch
                     Typ = "";
                     
                     // The date bounds compare only the day of the entry, so an entry on the "to"
-                    // day is kept whatever its time of day.
+                    // day is kept whatever its time of day; the "from" bound is compared by its
+                    // day as well, as in the search panel's list.
                     if (ucProjektTagebuchSuchPanel.zdtpVon.FenvitoValue != null)
-                        if (Eintrag.DateEintrag.Date.Date < ucProjektTagebuchSuchPanel.zdtpVon.Value) continue;
+                        if (Eintrag.DateEintrag.Date.Date < ucProjektTagebuchSuchPanel.zdtpVon.Value.Date) continue;
                         
                     if (ucProjektTagebuchSuchPanel.zdtpBis.FenvitoValue != null)
                         if (Eintrag.DateEintrag.Date.Date > ucProjektTagebuchSuchPanel.zdtpBis.Value) continue;

@@ -517,9 +517,10 @@ namespace QMModul.OBRAVO
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // Both keys run their actions whatever the button state is. The key is still passed on
-            // to the base class afterwards.
-            if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.Löschen))
+            // Both keys run their actions whatever the button state is, the delete key only while
+            // the instruction list has the focus. The key is still passed on to the base class
+            // afterwards.
+            if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.Löschen) && this.lvPrüfanweisungen.Focused)
             {
                 this.Löschen();
             }

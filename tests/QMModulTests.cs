@@ -128,6 +128,26 @@ namespace Fenvito.Tests
 			Assert.Equal("Höhe", geladen.Anweisungen[0].Merkmal);
 		}
 
+		/// <summary>
+		/// Issue 114: an instruction's picture given and saved, then cleared and saved again: the picture
+		/// row is deleted.
+		/// </summary>
+		[Fact]
+		public void GelöschtesBildEinerAnweisungWirdEntfernt()
+		{
+			Prüfplan plan = Plan("Blech 2mm", "Lochbild");
+			Prüfanweisung anw = plan.Anweisungen[0];
+			anw.Bild = new byte[] { 1, 2, 3 };
+			plan.SetModified();
+			plan.Save();
+			anw.Bild = null;
+			plan.SetModified();
+			plan.Save();
+			plan.LeaveEditmode();
+
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM pruefanw_bild WHERE pruefAnwID=@a", new Parameter("a", anw.ID)));
+		}
+
 		[Fact]
 		public void PrüfauftragMitAbgelaufenerGültigkeitIstÜberfällig()
 		{

@@ -148,6 +148,25 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM pruefanw_bild WHERE pruefAnwID=@a", new Parameter("a", anw.ID)));
 		}
 
+		/// <summary>
+		/// Issue 114: a stored test order loaded, its status changed and saved: the new status is stored.
+		/// </summary>
+		[Fact]
+		public void GeladenerPrüfauftragSpeichertSeinenNeuenStatus()
+		{
+			User u = Datenbank.User;
+			Prüfauftrag auftrag = new Prüfauftrag();
+			auftrag.Save();
+			auftrag.LeaveEditmode();
+
+			Prüfauftrag geladen = new Prüfauftrag(auftrag.ID);
+			geladen.QueryEditmode();
+			geladen.Status = PrüfauftragStatus.Freigegeben;
+			geladen.Save();
+			geladen.LeaveEditmode();
+			Assert.Equal(PrüfauftragStatus.Freigegeben, new Prüfauftrag(auftrag.ID).Status);
+		}
+
 		[Fact]
 		public void PrüfauftragMitAbgelaufenerGültigkeitIstÜberfällig()
 		{

@@ -167,6 +167,24 @@ namespace Fenvito.Tests
 			Assert.Equal(PrüfauftragStatus.Freigegeben, new Prüfauftrag(auftrag.ID).Status);
 		}
 
+		/// <summary>
+		/// Issue 114: a plan loaded into the plan picker by its ID is the plan the picker gives a test
+		/// equipment.
+		/// </summary>
+		[Fact]
+		public void PlanPickerOrdnetDenGeladenenPlanZu()
+		{
+			Prüfplan plan = Plan("Gehäuse", "Wandstärke");
+			plan.LeaveEditmode();
+			Prüfmittel pm = new Prüfmittel();
+			using (PrüfplanPicker picker = new PrüfplanPicker())
+			{
+				picker.LoadPlanIntoPicker(plan.ID);
+				picker.PrüflingPlanZuordnen(pm);
+			}
+			Assert.Equal(plan.ID, pm.PrüfplanID);
+		}
+
 		[Fact]
 		public void PrüfauftragMitAbgelaufenerGültigkeitIstÜberfällig()
 		{

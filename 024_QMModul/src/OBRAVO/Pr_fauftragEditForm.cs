@@ -404,6 +404,7 @@ namespace QMModul.OBRAVO
                 this.lvPrüfanweisungen.FillListView(this.aktPrüfauftrag.Prüfplan);
                 this.SetModified(this.aktPrüfauftrag.Prüfplan);
             }
+            formular.Dispose();
         }
 
         public void miAusAuftragÜbernehmen_Click(object sender, EventArgs args)
@@ -415,6 +416,7 @@ namespace QMModul.OBRAVO
                 this.lvPrüfanweisungen.FillListView(this.aktPrüfauftrag.Prüfplan);
                 this.SetModified(this.aktPrüfauftrag.Prüfplan);
             }
+            formular.Dispose();
         }
 
         protected override void Bearbeiten()

@@ -67,17 +67,19 @@ namespace QMModul.OBRAVO
         /// <returns>gibt true zurück wenn das Suchergebnis erfolgreich war</returns>
         protected override bool Suchen()
         {
-            PrüfplanFormular pfel = new PrüfplanFormular(PlanFensterModus.Dialog);
-            if (pfel.ShowDialog() == DialogResult.OK)
+            using (PrüfplanFormular pfel = new PrüfplanFormular(PlanFensterModus.Dialog))
             {
-                // The setter may have replaced a non-released plan with null after warning, so the
-                // field is checked again before reporting success.
-                Prüfplan = pfel.AktPrüfplan;
-                if (prüfplan != null)
+                if (pfel.ShowDialog() == DialogResult.OK)
                 {
-                    tbNummer.Text = prüfplan.Nummer;
-                    tbBezeichnung.Text = prüfplan.Bezeichnung;
-                    return true;
+                    // The setter may have replaced a non-released plan with null after warning, so
+                    // the field is checked again before reporting success.
+                    Prüfplan = pfel.AktPrüfplan;
+                    if (prüfplan != null)
+                    {
+                        tbNummer.Text = prüfplan.Nummer;
+                        tbBezeichnung.Text = prüfplan.Bezeichnung;
+                        return true;
+                    }
                 }
             }
 

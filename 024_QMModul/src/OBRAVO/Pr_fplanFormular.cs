@@ -870,6 +870,7 @@ namespace QMModul.OBRAVO
                     EventLogWindow _elw=new EventLogWindow(Sprachtools.Translate("Der Prüfplan kann nicht gelöscht werden, da er noch verwendet wird!\r\n\r\n" + inUse),
                                                            Sprachtools.Translate("Löschen"));
                     _elw.ShowDialog();
+                    _elw.Dispose();
                 }
             }
         }

@@ -295,6 +295,7 @@ namespace QMModul.OBRAVO
 					}
 					EventLogWindow eventLogWindow = new EventLogWindow(Sprachtools.Translate("Das Prüfmittel kann nicht gelöscht werden, da es noch verwendet wird!\r\n\r\n") + text, Sprachtools.Translate("Löschen"));
 					eventLogWindow.ShowDialog();
+					eventLogWindow.Dispose();
 				}
 				// The mask is cleared after either outcome; when deletion is refused aktPrüfmittel
 				// is kept, so the buttons still refer to it.

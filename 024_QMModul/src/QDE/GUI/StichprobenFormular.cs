@@ -387,6 +387,7 @@ namespace QMModul.QDE.GUI
                     AddLviNeu();
                 }
             }
+            messwertErfassungDlg.Dispose();
         }
 
         private void MesswertBearbeiten()
@@ -402,6 +403,7 @@ namespace QMModul.QDE.GUI
                 FillMesswerteInListView();
                 AddLviNeu();
             }
+            messwertErfassungDlg.Dispose();
         }
 
         private void dtbErwartungswert_Validating(object sender, System.EventArgs e)

@@ -394,6 +394,50 @@ namespace Fenvito.Tests
 			Assert.Equal(19m, einnahme.SteuerBerechnen(119m, Steuerschlüssel.SteuerschlüsselLaden(u, 3)));
 		}
 
+		// J10 worked on later: a sheet on 1200 taken up again as the till resumes its session (loaded,
+		// edit mode, saved) keeps its account number "S 1200"; opened with 100, receipts +50, -30,
+		// +20 each stored as KassenblattFormular stores them (saved, balance worked out, saved), then
+		// the second changed to -40 → it keeps its own amounts and balance 110, the third gets 130.
+		[Fact]
+		public void KassenblattNachträglichBearbeiten()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Sachkonto = Konto(u, 1200);
+			Kassenblatt blatt = new Kassenblatt(u, buch);
+			blatt.QueryEditmode();
+			blatt.Anfangsbestand = 100m;
+			blatt.Save();
+			blatt.LeaveEditmode();
+			Kassenblatt wieder = new Kassenblatt(u, blatt.ID);
+			wieder.QueryEditmode();
+			wieder.Save();
+			wieder.LeaveEditmode();
+			Assert.Equal("S 1200", Wert("SELECT aKontoNr FROM kassenblatt WHERE KassenblattID=" + blatt.ID));
+
+			Kassenbeleg[] belege = { new Kassenbeleg(u, wieder), new Kassenbeleg(u, wieder), new Kassenbeleg(u, wieder) };
+			belege[0].BetragEinnahme = 50m;
+			belege[1].BetragAusgabe = 30m;
+			belege[2].BetragEinnahme = 20m;
+			foreach (Kassenbeleg b in belege)
+			{
+				b.Save();
+				b.Bestandausrechnen();
+				b.Save();
+			}
+			Kassenbeleg zweiter = new Kassenbeleg(u, belege[1].ID);
+			zweiter.BetragAusgabe = 40m;
+			zweiter.Save();
+			zweiter.Bestandausrechnen();
+			zweiter.Save();
+
+			Assert.Equal(40m, Betrag("SELECT fpAusgaben FROM kassenbeleg WHERE KassenbelegID=" + zweiter.ID));
+			Assert.Equal(0m, Betrag("SELECT fpEinnahmen FROM kassenbeleg WHERE KassenbelegID=" + zweiter.ID));
+			Assert.Equal(110m, Betrag("SELECT fpBestand FROM kassenbeleg WHERE KassenbelegID=" + zweiter.ID));
+			Assert.Equal(130m, Betrag("SELECT fpBestand FROM kassenbeleg WHERE KassenbelegID=" + belege[2].ID));
+		}
+
 		// J3: a customer's open item of 119 paid in full from the bank → the item is settled
 		// (eStatus 0, nothing left), a payment of 119 is recorded, the customer's balance is 0.
 		[Fact]

@@ -955,9 +955,9 @@ namespace BuchungModul
 //---------------------------------------------------
 		public static IList AlleOffenenKassenblätterIDs(User user)
 		{
-			// Returns the IDs of sheets whose bVerbucht flag is set and which are opened by this
+			// Returns the IDs of sheets not yet booked (bVerbucht = 0) that were opened by this
 			// user.
-			IList l = user.Datenbankverbindung.getSingleColumn("select KassenblattID from Kassenblatt where bVerbucht = 1 and GeoeffnetBearbeiterID = " + user.UserID);
+			IList l = user.Datenbankverbindung.getSingleColumn("select KassenblattID from Kassenblatt where bVerbucht = 0 and GeoeffnetBearbeiterID = " + user.UserID);
 			return l; 
 		}
 

@@ -540,14 +540,12 @@ namespace BuchungModul
             " ua.aVname as AVname, ua.aName as AName, " +
             " ue.aVname as EVname, ue.aName EName ";
             var items = new ArrayList(100);
-            // The text reports a cap of 100, and ArrayList(100) only sets initial capacity: the
-            // reader loop below adds every matching row, and displayMax is not read here.
             if (foundItems > 100) { this.tbSearchResult.Text = "Zu viele Datensätze gefunden(" + foundItems + "). Es werden nur 100 angezeigt."; }
             else { DisplayResultStatus(tbSearchResult, foundItems); }
 
             using (var dr = dbConn.getResultReaderEx(qrySearch + qryFrom + " order by kbl.Nummer"))
             {
-                while (dr.Read())
+                while (items.Count < 100 && dr.Read())
                 {
                     // Each row is pre-sized to one empty text per column, so the SubItems[...]
                     // writes below can index by each header's Index in any order; without this

@@ -265,7 +265,7 @@ namespace Fenvito.Tests
 		}
 
 		// J4: deleting booking no. 2 of 3 reverses its turnover; no. 3 becomes no. 2. Bookings of
-		// another fiscal year keep their numbers.
+		// another fiscal year keep their numbers, and so do their lines.
 		[Fact]
 		public void BuchungLöschenNummernAufrücken()
 		{
@@ -278,7 +278,8 @@ namespace Fenvito.Tests
 			dritte.StandardBuchungVerbuchen();
 			// a later booking of another fiscal year
 			Datenbank.Sql("INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus) VALUES (99,2,1,2025,1,0);"
-				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer) VALUES (1000,99,7);", Datenbank.Tenant);
+				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer) VALUES (1000,99,7);"
+				+ "INSERT INTO buchungsvorgang (BuchungvorgangID,BuchungID,Nummer) VALUES (1000,1000,7);", Datenbank.Tenant);
 
 			new Standardbuchung(u, zweite.ID).Delete();
 
@@ -288,7 +289,7 @@ namespace Fenvito.Tests
 
 			// the last booking of the year: no later one to renumber in it
 			new Standardbuchung(u, dritte.ID).Delete();
-			Assert.Equal("7", Wert("SELECT Nummer FROM buchung WHERE BuchungID=1000"));
+			Assert.Equal("7|7", Wert("SELECT CONCAT(b.Nummer,'|',bv.Nummer) FROM buchung b JOIN buchungsvorgang bv ON bv.BuchungID=b.BuchungID WHERE b.BuchungID=1000"));
 		}
 
 		// J4 on a set-up whose carry-forward accounts are left empty (a new chart without them):

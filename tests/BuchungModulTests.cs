@@ -1229,6 +1229,8 @@ namespace Fenvito.Tests
 					Assert.Equal(10010, picker.Konto.KontoNr);
 					// The default supplier's account is the null account, as the default customer's.
 					Assert.Throws<InvalidOperationException>(() => picker.Konto = PersonKonto.PersonKontoLaden(u, 0, KontoArt.Lieferant));
+					// the refused account is not taken: the picker keeps the customer's
+					Assert.Equal(10010, picker.Konto.KontoNr);
 				}
 			});
 		}

@@ -1240,7 +1240,8 @@ namespace Fenvito.Tests
 		// his class (terms 1 by their match code; his person account made when the ledger first takes
 		// him); 12 instalments end 12 months from today; the recurring booking keeps the terms, the
 		// end and the count. A cost booking to a supplier the import gave new terms (14 days net)
-		// proposes those; his credit limit (2500) is stored with him.
+		// proposes those; his credit limit (2500) is stored with him. A count typed, then endless
+		// repetition checked: the box stays checked and the count is cleared.
 		[Fact]
 		public void WiederkehrendeBuchungMitDialog()
 		{
@@ -1285,6 +1286,9 @@ namespace Fenvito.Tests
 			{
 				Assert.NotNull(dlg.Zahlungsbedingung);
 				Assert.Equal("14 Tage netto|14", dlg.Zahlungsbedingung.Bezeichnung + "|" + dlg.Zahlungsbedingung.NettoTage);
+				((IntegerTextBox)Feld(dlg, "tbAnzRaten")).Text = "12";
+				((System.Windows.Forms.CheckBox)Feld(dlg, "cbWiederholung")).Checked = true;
+				Assert.Equal("True|0", dlg.Wiederholung + "|" + dlg.AnzRaten);
 			}
 		}
 

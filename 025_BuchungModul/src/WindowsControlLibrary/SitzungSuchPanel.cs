@@ -590,7 +590,7 @@ namespace WindowsControlLibrary
 
 			using(IDataReaderEx temp = dbConn.getResultReaderEx(select + fromsql +" order by si.Nummer"))
 			{
-				while( temp.Read() ) 
+				while( all_rows.Count < 100 && temp.Read() ) 
 				{
 					// Each item starts with one empty subitem per column, so subitems can be
 					// addressed by the header's Index in any order.

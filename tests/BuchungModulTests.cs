@@ -568,6 +568,19 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
 		}
 
+		// J8, then the posted payment loaded and saved again (its file name set) → it keeps its
+		// bank account 1200.
+		[Fact]
+		public void GebuchteZahlungErneutSpeichern()
+		{
+			ZahlungslaufVerbuchen();
+			Zahlung zahlung = new Zahlung(User.Current, int.Parse(Wert("SELECT ZahlungID FROM zahlung")));
+			zahlung.Dateiname = "DTAUS0.TXT";
+			zahlung.Save();
+
+			Assert.Equal("1", Wert("SELECT SachKontoID FROM zahlung"));
+		}
+
 		// J4: deleting an open session deletes its bookings (turnover reversed) and the session.
 		[Fact]
 		public void SitzungLöschen()

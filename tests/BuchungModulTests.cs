@@ -581,6 +581,17 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Wert("SELECT SachKontoID FROM zahlung"));
 		}
 
+		// J3, then the payment it records loaded again → its line (saved without purpose lines)
+		// loads with the 119 paid.
+		[Fact]
+		public void ZahlungMitPositionLaden()
+		{
+			OffenenPostenBezahlen();
+			Zahlung zahlung = new Zahlung(User.Current, int.Parse(Wert("SELECT ZahlungID FROM zahlung")));
+
+			Assert.Equal(119m, Assert.Single(zahlung.Zahlungsposition).Betrag);
+		}
+
 		// J4: deleting an open session deletes its bookings (turnover reversed) and the session.
 		[Fact]
 		public void SitzungLöschen()

@@ -90,6 +90,7 @@ namespace Stammdaten.Kontaktadressen
 			cobAuswahl.Items.Add( mobil );
 
 			cobAuswahl.Text = alle;
+			cobAuswahl.SelectedIndexChanged += new System.EventHandler(this.cbAuswahl_SelectedIndexChanged);
 
 			lvBenutzer.SetColumnTypes(new FenvitoColumnTypes[] 
 				{ 

@@ -644,7 +644,8 @@ namespace MahnwesenModul
 			tbMahn3.Value = aktFirma.MTag3;
 			tbMahn4.Value = aktFirma.MahnRhyt;
 
-            tbLtzMahn.Text = aktFirma.MahnungDate != null ? aktFirma.MahnungDate.Date.ToShortDateString() : "";
+            tbLtzMahn.Text = aktFirma.MahnungDate != null && aktFirma.MahnungDate.Date != new DateTime(1, 1, 1) ?
+                aktFirma.MahnungDate.Date.ToShortDateString() : "";
 
 			dateBuchung.Value		= aktMahnung.DatumLtzBuch;
 			dateMahnDatum.Value		= aktMahnung.DatumMahnung;

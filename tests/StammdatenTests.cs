@@ -141,6 +141,20 @@ namespace Fenvito.Tests
 			}
 		}
 
+		// Another search field picked in the panel's combo box searches again in that field.
+		[Fact]
+		public void KontaktlisteSuchtImGewähltenFeld()
+		{
+			new Kontaktadressen(Datenbank.User) { Name = "Feldwahl", Vorname = "Lena" }.Save();
+			using (KontaktadressenSuchPanel panel = new KontaktadressenSuchPanel())
+			{
+				panel.tbSuchbegriff.Text = "Feldwahl";
+				Assert.Single(panel.lvBenutzer.Items);
+				((ComboBox)panel.Controls.Find("cobAuswahl", true)[0]).SelectedItem = "Vorname";
+				Assert.Empty(panel.lvBenutzer.Items);
+			}
+		}
+
 		[Fact]
 		public void LandMitBundesländern()
 		{
@@ -151,6 +165,20 @@ namespace Fenvito.Tests
 			Land geladen = new Land(land.ID);
 			Assert.Equal("Deutschland", geladen.Ländername);
 			Assert.Equal(new[] { "Bayern", "Sachsen" }, geladen.Bundesländer.Select(b => b.Name).OrderBy(n => n).ToArray());
+		}
+
+		// A new state, saved, renamed and saved again, then deleted: the one row is updated and removed.
+		[Fact]
+		public void BundeslandUmbenennenUndLöschen()
+		{
+			Land land = NeuesLand("Österreich");
+			Bundesland b = new Bundesland(land) { Name = "Tirol" };
+			b.Save();
+			b.Name = "Salzburg";
+			b.Save();
+			Assert.Equal(new[] { "Salzburg" }, new Land(land.ID).Bundesländer.Select(x => x.Name).ToArray());
+			b.Delete();
+			Assert.Empty(new Land(land.ID).Bundesländer);
 		}
 
 		[Fact]

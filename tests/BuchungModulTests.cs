@@ -719,6 +719,34 @@ namespace Fenvito.Tests
 			Assert.Equal("1|1000.0000", Wert("SELECT CONCAT(MAHNSTUFE,'|',FPBETRAGM) FROM gedrucktemahn"));
 		}
 
+		// J12: an item deferred to a date still ahead (bStunden) stays held back on every run; the
+		// proposal for customer 10001, loaded again and saved, keeps its contact person for letters.
+		[Fact]
+		public void MahnvorschlagBehältStundungUndAnsprechpartner()
+		{
+			User u = Einrichten();
+			Kunde(u);
+			Datenbank.Sql("DELETE FROM mahnstufe; DELETE FROM mahnvorschlag; DELETE FROM ansprechpartner WHERE KundenID=3;"
+				+ "INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateFaelligOhneSK,MahnStufe,WaehrungID,fpKurs,bStunden,dateNeuFaellig)"
+				+ " VALUES (1,3,1,1000,1000,CURDATE() - INTERVAL 40 DAY,0,1,1,0,NULL),(2,3,1,500,500,CURDATE() - INTERVAL 40 DAY,0,1,1,1,CURDATE() + INTERVAL 10 DAY);", Datenbank.Tenant);
+			new MahnStufe(u, 1);
+			GeschäftspartnerModul.Ansprechpartner erika = new GeschäftspartnerModul.Ansprechpartner(3) { Vorname = "Erika", Nachname = "Muster", Mahnung = true };
+			erika.Save();
+			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
+			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
+			Assert.Equal("0,1", Wert("SELECT CONCAT(bMahnstatus+0,',',bStunden+0) FROM offene_posten WHERE OPID=2"));
+
+			new MahnwesenModul.MahnVorschlag(u, GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(3),
+				"select max(op.MahnStufe) as Stufe, sum(ROUND(fpZinsen*op.fpKurs,2)) as Zinsen, sum(ROUND((fpRestbetragSoll - fpRestbetragHaben)*op.fpKurs,2)) as Restbetrag,"
+				+ " count(*) as anzahl, op.WaehrungID as WaehrungID from offene_posten op left join kunden ku on ku.KundenID = op.KundenID"
+				+ " where op.KundenID = 3 and bMahnstatus=1 group by op.KundenID", 14);
+			new MahnwesenModul.MahnVorschlag(u, GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(3)).Save();
+			Assert.Equal(erika.ID.ToString(), Wert("SELECT AnspID FROM mahnvorschlag WHERE KundenID=3"));
+			// the picker's empty entry, as the dialog's Speichern hands it on: no contact person
+			new MahnwesenModul.MahnVorschlag(u, GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(3)) { Ansprechpartner = null }.Save();
+			Assert.Equal("", Wert("SELECT IFNULL(AnspID,'') FROM mahnvorschlag WHERE KundenID=3"));
+		}
+
 		// J11, opening the till as the main menu's Kasse does: the dialog shown, cash book 1 typed in
 		// its picker and OK → a new sheet of that book stored with its name "Kassensitzung <cashier>,
 		// <start>". The book's template receipt names the default customer 1, as the sales document

@@ -205,10 +205,48 @@ namespace XMLExport.Dialoge
 
 		protected override void Bearbeiten()
 		{
+			// The stored mapping is carried onto the reflected structure, so each node stands
+			// once in the tree and the stored assignments stay.
+			ExportTreeNode[] gespeichert = new ExportTreeNode[trvModul.Nodes.Count];
+			trvModul.Nodes.CopyTo(gespeichert, 0);
+			trvModul.Nodes.Clear();
 			FindStrukture((string)cobArt.SelectedItem);
+			foreach(ExportTreeNode alt in gespeichert)
+			{
+				ZuordnungÜbernehmen(alt, trvModul.Nodes);
+			}
 			UpdateButtons();
 			SetEditable(cobArt, false);
 			SetEditable(trvModul, true);
+		}
+		
+		/// <summary>
+		/// Carries a stored node onto the structure node of the same tag, child by child; a stored
+		/// node the structure does not hold, such as an assigned external element, is moved there.
+		/// </summary>
+		private void ZuordnungÜbernehmen(ExportTreeNode alt, TreeNodeCollection ziel)
+		{
+			ExportTreeNode neu = null;
+			foreach(ExportTreeNode n in ziel)
+			{
+				if(n.Tag != null && n.Tag.Equals(alt.Tag))
+				{
+					neu = n;
+					break;
+				}
+			}
+			if(neu == null)
+			{
+				alt.Remove();
+				ziel.Add(alt);
+				return;
+			}
+			ExportTreeNode[] kinder = new ExportTreeNode[alt.Nodes.Count];
+			alt.Nodes.CopyTo(kinder, 0);
+			foreach(ExportTreeNode kind in kinder)
+			{
+				ZuordnungÜbernehmen(kind, neu.Nodes);
+			}
 		}
 		
 		/// <summary>
@@ -540,9 +578,9 @@ namespace XMLExport.Dialoge
 		}
 		
 
-		private void SetSchema(bool intern)
+		private bool SetSchema(bool intern)
 		{
-			if ( schema == null ) return;
+			if ( schema == null ) return false;
 			// The schema is cleared and rebuilt from the tree on every save, so nodes that were
 			// removed disappear from the stored schema.
 			schema.ClearSchema();
@@ -586,7 +624,10 @@ namespace XMLExport.Dialoge
 			catch(Exception ex)
 			{
 				FenvitoEvents.Notification(ex,Sprachtools.Translate("Warnung"));
+				// A schema that could not be rebuilt in full is not saved.
+				return false;
 			}
+			return true;
 		}
 		
 		private void SetDataTable(ExportTreeNode  node, XmlSchemaSequence seq,bool intern)
@@ -630,7 +671,8 @@ namespace XMLExport.Dialoge
 					return;
 				}
 				SetSchemaInfos();
-				SetSchema(false);
+				if(!SetSchema(false))
+					return;
 				schema.Save();
 				ucSuchPanel.MusterListView.Items.Clear();
 				ucSuchPanel.SucheBeginnen();
@@ -654,8 +696,10 @@ namespace XMLExport.Dialoge
 			// Warnungsfenster anzeigen!
 			ImportWarnungsDialog wd = new ImportWarnungsDialog();
 			wd.ShowDialog();
+			DialogResult ergebnis = wd.DialogResult;
+			wd.Dispose();
 			
-			if(wd.DialogResult != DialogResult.OK)
+			if(ergebnis != DialogResult.OK)
 				return;
 			// Unmapped nodes are pruned from the mapping tree before records are created, so the
 			// object builder sees only mapped paths.
@@ -837,6 +881,7 @@ namespace XMLExport.Dialoge
 
 						}else if(o.FieldType.IsArray)
 						{
+							item.Text		= o.Name;
 							item.BackColor = Color.LemonChiffon;
 							myType		  = Datentypart.Complex;
 							Type elementType		= o.FieldType.GetElementType();
@@ -852,6 +897,8 @@ namespace XMLExport.Dialoge
 							}else
 							{
 								element.type				= Datentypart.Complex;
+								element.BackColor			= Color.LemonChiffon;
+								item.Nodes.Add(element);
 								Metadaten objInfo = new Metadaten(elementType, infos.felder);
 								ReadFieldInfos(objInfo, element, id);
 								objInfo.felder.RemoveAt(objInfo.felder.Count -1);

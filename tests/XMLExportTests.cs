@@ -187,6 +187,47 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// A stored article import structure (DefaultVariante > Artikelnummer &lt;- Nr) picked in the
+		/// import window and edited (Bearbeiten): the article structure stands once in the tree and
+		/// keeps the stored assignment.
+		/// </summary>
+		[Fact]
+		public void ImportstrukturBearbeitenBehältZuordnung()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(XMLExport.Dialoge.XMLImportDialog);
+			Datenbank.Sql("DELETE FROM xmlschema;", Datenbank.Tenant);
+			using (XMLExport.Dialoge.XMLImportDialog f = PPSRessourcenTests.Fenster<XMLExport.Dialoge.XMLImportDialog>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				Func<string, object[], object> rufe = (name, args) => t.GetMethod(name, alle).Invoke(f, args);
+				Func<TreeNodeCollection, string, TreeNode[]> knoten = (nodes, tag) => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(System.Linq.Enumerable.Cast<TreeNode>(nodes), n => tag.Equals(n.Tag)));
+				rufe("InitializeComponent", null);
+				t.GetField("buImport", alle).SetValue(f, new ToolBarButton("Import"));
+				((XMLExport.Dialoge.XMLSchemaSuchPanel)feld("ucSuchPanel")).IsExport = false;
+				typeof(WindowsControlLibrary.FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(WindowsControlLibrary.SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new object[] { feld("ucSuchPanel"), feld("tcXMLImport"), false });
+				rufe("Neu", null);
+				((ComboBox)feld("cobArt")).SelectedItem = "Artikel";
+				rufe("FindStrukture", new object[] { "Artikel" });
+				TreeView modul = (TreeView)feld("trvModul");
+				// Nr dropped from the external structure onto Artikelnummer, then saved as structure.
+				ExportTreeNode nr = new ExportTreeNode("Nr", typeof(string), Datentypart.Extern, false);
+				nr.Tag = "Nr";
+				knoten(knoten(modul.Nodes, "DefaultVariante")[0].Nodes, "Artikelnummer")[0].Nodes.Add(nr);
+				((TextBox)feld("tbName")).Text = "ArtImp";
+				Assert.Null(FenvitoTests.Hinweis(() => rufe("buSaveSchema_Click", new object[] { null, EventArgs.Empty })));
+
+				rufe("LoadSchema", new object[] { ((XSDNeu)feld("schema")).ID });
+				rufe("ReadSchema", new object[] { ((XSDNeu)feld("schema")).exportschema, modul, true });
+				rufe("Bearbeiten", null);
+				TreeNode[] variante = knoten(modul.Nodes, "DefaultVariante");
+				Assert.Single(variante);
+				Assert.Equal("Nr", knoten(variante[0].Nodes, "Artikelnummer")[0].Nodes[0].Tag);
+				Assert.True(knoten(variante[0].Nodes, "Bezeichnung").Length == 1);
+			}
+		}
+
 		/// <summary>The data tree the import dialog shows for a loaded document (XMLImportDialog.DisplayTree).</summary>
 		private static ExportTreeNode Datenbaum(XmlNode node)
 		{

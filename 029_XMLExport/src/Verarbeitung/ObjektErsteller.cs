@@ -238,6 +238,8 @@ namespace XMLExport.Verarbeitung
 		private object SetArrayElements(object instanz, string arrayName, ExportTreeNode trvDaten)
 		{
 			ExportTreeNode trvData = SearchArrayInData(arrayName, trvDaten);
+			if (trvData == null)
+				return instanz;
 			for (int i = 0; i < ((Array)instanz).Length; i++)
 			{
 				Type ArrayType = ((Array)instanz).GetType();

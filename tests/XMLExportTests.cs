@@ -126,6 +126,19 @@ namespace Fenvito.Tests
 			Assert.Equal("true", doc.SelectSingleNode("/Artikelliste/Artikel/Bezeichnung/@xsi:nil", ns).Value);
 		}
 
+		/// <summary>
+		/// The value and type mapping of export and import (MappingNetToXMLDatatype): a double
+		/// written in the German culture reads back, and the schema types date and byte (as the
+		/// structure writes sbyte) are known.
+		/// </summary>
+		[Fact]
+		public void XmlDatentypenHinUndZurück()
+		{
+			Assert.Equal(1.5, MappingNetToXMLDatatype.NetWerttypBestimmung(MappingNetToXMLDatatype.XMLTypBestimmung(1.5), typeof(double)));
+			Assert.Equal(typeof(DateTime), MappingNetToXMLDatatype.getNetTypefromXML("date"));
+			Assert.Equal(typeof(sbyte), MappingNetToXMLDatatype.getNetTypefromXML(MappingNetToXMLDatatype.getXMLTypefromNET(typeof(sbyte))));
+		}
+
 		private static ExportTreeNode Zuordnung(string eigenschaft, string element)
 		{
 			ExportTreeNode feld = new ExportTreeNode(eigenschaft, typeof(string), Datentypart.Simple, false);

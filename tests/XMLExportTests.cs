@@ -180,6 +180,33 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The search panel of the import structures: a search text with a filter field typed freely
+		/// (none of the list picked) searches all fields.
+		/// </summary>
+		[Fact]
+		public void SchemaSucheMitFreiemFilter()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Datenbank.Sql("DELETE FROM xmlschema;", Datenbank.Tenant);
+			XSDNeu s = new XSDNeu(Datenbank.User, false);
+			s.Name = "ArtImp";
+			s.Art = "Artikel";
+			s.InsertRootNode("ArtImp");
+			s.Save();
+			using (XMLExport.Dialoge.XMLSchemaSuchPanel panel = new XMLExport.Dialoge.XMLSchemaSuchPanel())
+			{
+				Func<string, Control> feld = name => (Control)typeof(XMLExport.Dialoge.XMLSchemaSuchPanel).GetField(name, alle).GetValue(panel);
+				panel.IsExport = false;
+				panel.User = Datenbank.User;
+				panel.SucheBeginnen();
+				((ComboBox)feld("cobFilter")).SelectedIndex = -1;
+				feld("cobFilter").Text = "Bezeichnung";
+				feld("tbSearch").Text = "Art*";
+				Assert.Single(panel.MusterListView.Items);
+			}
+		}
+
+		/// <summary>
 		/// The structure tree of the import window for orders (XMLImportDialog.FindStrukture): the
 		/// order's array Steuerschlüssel, read before its customer, leaves the customer's account its
 		/// tax key (Mend XMLImportDialog, issue 108; without it the element type stayed on the cycle

@@ -130,9 +130,8 @@ namespace ProjektModul.ProjektTagebuch
 				}
 
 				dbConn.Commit();
-				// The flags are cleared only after the commit, so a failed save leaves every entry
-				// pending and a second Save writes them again; resetting them per entry stops a
-				// second Save from inserting the same entry again.
+				// The flags are cleared only after the commit: a failed save leaves every entry
+				// pending for the next Save, and a saved entry is not inserted a second time.
 				foreach (ProjektTagebuchEintrag ptbeTeil in projektTagebuchInhalt)
 				{
 					ptbeTeil.IsNew = false;

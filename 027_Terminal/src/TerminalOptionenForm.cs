@@ -225,7 +225,8 @@ namespace Terminal
             }
             catch (System.Exception ex)
             {
-                // Ends the pending add on failure; a SecurityException is reported as a missing role, others (but a refused licence, which has shown its own) with their message.
+                // Ends the pending add on failure; a missing role is reported, other exceptions are
+                // shown with their message (a refused licence has shown its own).
                 WindowsControlLibrary.MdiHelper.EndAddChild(null);
                 if (ex is System.Security.SecurityException)
                     MessageBox.Show(ex.Message, "Fehlende Rolle", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -251,7 +252,8 @@ namespace Terminal
             }
             catch (System.Exception ex)
             {
-                // Ends the pending add on failure; a SecurityException is reported as a missing role, others (but a refused licence, which has shown its own) with their message.
+                // Ends the pending add on failure; a missing role is reported, other exceptions are
+                // shown with their message (a refused licence has shown its own).
                 WindowsControlLibrary.MdiHelper.EndAddChild(null);
                 if (ex is System.Security.SecurityException)
                     MessageBox.Show(ex.Message, "Fehlende Rolle", MessageBoxButtons.OK, MessageBoxIcon.Hand);

@@ -198,8 +198,8 @@ namespace QMModul.OBRAVO
 
 		/// <summary>
 		/// Chooses which picker is shown for the selected type. Artikel shows ucArtikel; every
-		/// other type shows ucRessource. Manuell only protects the resource picker and leaves its
-		/// Typ unchanged.
+		/// other type shows ucRessource. The resource picker first takes the other fields'
+		/// protection; Manuell then protects it and leaves its Typ unchanged.
 		/// </summary>
 		private void UpdateRessPicker()
 		{

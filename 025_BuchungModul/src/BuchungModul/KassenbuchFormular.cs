@@ -1748,7 +1748,6 @@ namespace BuchungModul
             }
 
             using (Benutzerverwaltung.BenutzerverwaltungsFormular buv = new Benutzerverwaltung.BenutzerverwaltungsFormular(user, true))
-
             if (buv.ShowDialog() == DialogResult.OK)
             {
                 try

@@ -630,7 +630,6 @@ namespace BuchungModul
 					}
 				}
 
-				// fibuParameter is checked for null here as above.
 				if(fibuParameter != null && fibuParameter.Maske == FiBuModul.Maske.Blue_Control && editiermodus)
 				{
 					cobBuchText.Text = "";

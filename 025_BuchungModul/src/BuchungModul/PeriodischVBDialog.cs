@@ -327,7 +327,8 @@ namespace BuchungModul
         /// <summary>
         /// The end date is recalculated from the database's current date plus the number of
         /// instalments in months, whatever date was shown before. Example: 12 instalments from 15
-        /// March gives 15 March of the next year. Typing a count always clears endless repetition.
+        /// March gives 15 March of the next year. Typing a count clears endless repetition; emptying
+        /// the field, as checking endless repetition does, leaves the box as it is.
         /// </summary>
         private void tbAnzRaten_TextChanged(object sender, System.EventArgs e)
         {

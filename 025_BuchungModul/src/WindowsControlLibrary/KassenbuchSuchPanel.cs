@@ -579,8 +579,8 @@ namespace WindowsControlLibrary
 
 			// Liste der .Net-Suchergebnisse
 			ArrayList results = new ArrayList(100);
-			// 100 is the threshold for the "too many" message. The ArrayList capacity of 100 is
-			// only an initial size.
+			// 100 is the threshold for the "too many" message and the most rows listed. The
+			// ArrayList capacity of 100 is only an initial size.
 			if (count>100) 
 			{
 				tbSearchResult.Text = "Zu viele Datensätze gefunden(" + count + "). Es werden nur 100 angezeigt.";

@@ -289,7 +289,6 @@ namespace AnredeModul
 							query+" group by AnredeID limit " + DisplayMax);
 			foreach(IList item in tmp)
 			{
-				if (AnredeListView.Items.Count >= DisplayMax) break;
 				ListViewItem ch = new ListViewItem();
 				ch.Tag = int.Parse(item[0].ToString());
 				ch.Text = item[1].ToString();

@@ -451,7 +451,6 @@ namespace Stammdaten.Länder
                 query + " GROUP BY LandID LIMIT " + DisplayMax);
             foreach (System.Collections.IList row in tmpSet)
             {
-                if (LänderListView.Items.Count >= DisplayMax) break;
                 System.Windows.Forms.ListViewItem lvi = new System.Windows.Forms.ListViewItem(row[0].ToString());
                 lvi.SubItems.Add(row[1].ToString());
                 lvi.SubItems.Add(row[2].ToString());

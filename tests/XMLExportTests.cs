@@ -264,7 +264,7 @@ namespace Fenvito.Tests
 				TreeNode[] variante = knoten(modul.Nodes, "DefaultVariante");
 				Assert.Single(variante);
 				Assert.Equal("Nr", knoten(variante[0].Nodes, "Artikelnummer")[0].Nodes[0].Tag);
-				Assert.True(knoten(variante[0].Nodes, "Bezeichnung").Length == 1);
+				Assert.Single(knoten(variante[0].Nodes, "Bezeichnung"));
 			}
 		}
 

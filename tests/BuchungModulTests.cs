@@ -265,7 +265,7 @@ namespace Fenvito.Tests
 		}
 
 		// J4: deleting booking no. 2 of 3 reverses its turnover; no. 3 becomes no. 2. Bookings of
-		// another fiscal year keep their numbers.
+		// another fiscal year keep their numbers, and so do their lines.
 		[Fact]
 		public void BuchungLöschenNummernAufrücken()
 		{
@@ -278,7 +278,8 @@ namespace Fenvito.Tests
 			dritte.StandardBuchungVerbuchen();
 			// a later booking of another fiscal year
 			Datenbank.Sql("INSERT INTO buchungsperiode (PeriodeID,JahrID,Monat,Jahr,Quartal,eStatus) VALUES (99,2,1,2025,1,0);"
-				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer) VALUES (1000,99,7);", Datenbank.Tenant);
+				+ "INSERT INTO buchung (BuchungID,PeriodeID,Nummer) VALUES (1000,99,7);"
+				+ "INSERT INTO buchungsvorgang (BuchungvorgangID,BuchungID,Nummer) VALUES (1000,1000,7);", Datenbank.Tenant);
 
 			new Standardbuchung(u, zweite.ID).Delete();
 
@@ -288,7 +289,7 @@ namespace Fenvito.Tests
 
 			// the last booking of the year: no later one to renumber in it
 			new Standardbuchung(u, dritte.ID).Delete();
-			Assert.Equal("7", Wert("SELECT Nummer FROM buchung WHERE BuchungID=1000"));
+			Assert.Equal("7|7", Wert("SELECT CONCAT(b.Nummer,'|',bv.Nummer) FROM buchung b JOIN buchungsvorgang bv ON bv.BuchungID=b.BuchungID WHERE b.BuchungID=1000"));
 		}
 
 		// J4 on a set-up whose carry-forward accounts are left empty (a new chart without them):
@@ -392,6 +393,50 @@ namespace Fenvito.Tests
 			Assert.False(blatt.BeständePrüfen());
 
 			Assert.Equal(19m, einnahme.SteuerBerechnen(119m, Steuerschlüssel.SteuerschlüsselLaden(u, 3)));
+		}
+
+		// J10 worked on later: a sheet on 1200 taken up again as the till resumes its session (loaded,
+		// edit mode, saved) keeps its account number "S 1200"; opened with 100, receipts +50, -30,
+		// +20 each stored as KassenblattFormular stores them (saved, balance worked out, saved), then
+		// the second changed to -40 → it keeps its own amounts and balance 110, the third gets 130.
+		[Fact]
+		public void KassenblattNachträglichBearbeiten()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Sachkonto = Konto(u, 1200);
+			Kassenblatt blatt = new Kassenblatt(u, buch);
+			blatt.QueryEditmode();
+			blatt.Anfangsbestand = 100m;
+			blatt.Save();
+			blatt.LeaveEditmode();
+			Kassenblatt wieder = new Kassenblatt(u, blatt.ID);
+			wieder.QueryEditmode();
+			wieder.Save();
+			wieder.LeaveEditmode();
+			Assert.Equal("S 1200", Wert("SELECT aKontoNr FROM kassenblatt WHERE KassenblattID=" + blatt.ID));
+
+			Kassenbeleg[] belege = { new Kassenbeleg(u, wieder), new Kassenbeleg(u, wieder), new Kassenbeleg(u, wieder) };
+			belege[0].BetragEinnahme = 50m;
+			belege[1].BetragAusgabe = 30m;
+			belege[2].BetragEinnahme = 20m;
+			foreach (Kassenbeleg b in belege)
+			{
+				b.Save();
+				b.Bestandausrechnen();
+				b.Save();
+			}
+			Kassenbeleg zweiter = new Kassenbeleg(u, belege[1].ID);
+			zweiter.BetragAusgabe = 40m;
+			zweiter.Save();
+			zweiter.Bestandausrechnen();
+			zweiter.Save();
+
+			Assert.Equal(40m, Betrag("SELECT fpAusgaben FROM kassenbeleg WHERE KassenbelegID=" + zweiter.ID));
+			Assert.Equal(0m, Betrag("SELECT fpEinnahmen FROM kassenbeleg WHERE KassenbelegID=" + zweiter.ID));
+			Assert.Equal(110m, Betrag("SELECT fpBestand FROM kassenbeleg WHERE KassenbelegID=" + zweiter.ID));
+			Assert.Equal(130m, Betrag("SELECT fpBestand FROM kassenbeleg WHERE KassenbelegID=" + belege[2].ID));
 		}
 
 		// J3: a customer's open item of 119 paid in full from the bank → the item is settled
@@ -523,6 +568,30 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
 		}
 
+		// J8, then the posted payment loaded and saved again (its file name set) → it keeps its
+		// bank account 1200.
+		[Fact]
+		public void GebuchteZahlungErneutSpeichern()
+		{
+			ZahlungslaufVerbuchen();
+			Zahlung zahlung = new Zahlung(User.Current, int.Parse(Wert("SELECT ZahlungID FROM zahlung")));
+			zahlung.Dateiname = "DTAUS0.TXT";
+			zahlung.Save();
+
+			Assert.Equal("1", Wert("SELECT SachKontoID FROM zahlung"));
+		}
+
+		// J3, then the payment it records loaded again → its line (saved without purpose lines)
+		// loads with the 119 paid.
+		[Fact]
+		public void ZahlungMitPositionLaden()
+		{
+			OffenenPostenBezahlen();
+			Zahlung zahlung = new Zahlung(User.Current, int.Parse(Wert("SELECT ZahlungID FROM zahlung")));
+
+			Assert.Equal(119m, Assert.Single(zahlung.Zahlungsposition).Betrag);
+		}
+
 		// J4: deleting an open session deletes its bookings (turnover reversed) and the session.
 		[Fact]
 		public void SitzungLöschen()
@@ -648,6 +717,34 @@ namespace Fenvito.Tests
 
 			Assert.Equal("1", Wert("SELECT MahnStufe FROM offene_posten WHERE OPID=1"));
 			Assert.Equal("1|1000.0000", Wert("SELECT CONCAT(MAHNSTUFE,'|',FPBETRAGM) FROM gedrucktemahn"));
+		}
+
+		// J12: an item deferred to a date still ahead (bStunden) stays held back on every run; the
+		// proposal for customer 10001, loaded again and saved, keeps its contact person for letters.
+		[Fact]
+		public void MahnvorschlagBehältStundungUndAnsprechpartner()
+		{
+			User u = Einrichten();
+			Kunde(u);
+			Datenbank.Sql("DELETE FROM mahnstufe; DELETE FROM mahnvorschlag; DELETE FROM ansprechpartner WHERE KundenID=3;"
+				+ "INSERT INTO offene_posten (OPID,KundenID,eStatus,fpUmsatzSoll,fpRestbetragSoll,dateFaelligOhneSK,MahnStufe,WaehrungID,fpKurs,bStunden,dateNeuFaellig)"
+				+ " VALUES (1,3,1,1000,1000,CURDATE() - INTERVAL 40 DAY,0,1,1,0,NULL),(2,3,1,500,500,CURDATE() - INTERVAL 40 DAY,0,1,1,1,CURDATE() + INTERVAL 10 DAY);", Datenbank.Tenant);
+			new MahnStufe(u, 1);
+			GeschäftspartnerModul.Ansprechpartner erika = new GeschäftspartnerModul.Ansprechpartner(3) { Vorname = "Erika", Nachname = "Muster", Mahnung = true };
+			erika.Save();
+			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
+			MahnwesenModul.MahnVorschlag.UpdateOP(u, GeschäftspartnerTyp.Kunde);
+			Assert.Equal("0,1", Wert("SELECT CONCAT(bMahnstatus+0,',',bStunden+0) FROM offene_posten WHERE OPID=2"));
+
+			new MahnwesenModul.MahnVorschlag(u, GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(3),
+				"select max(op.MahnStufe) as Stufe, sum(ROUND(fpZinsen*op.fpKurs,2)) as Zinsen, sum(ROUND((fpRestbetragSoll - fpRestbetragHaben)*op.fpKurs,2)) as Restbetrag,"
+				+ " count(*) as anzahl, op.WaehrungID as WaehrungID from offene_posten op left join kunden ku on ku.KundenID = op.KundenID"
+				+ " where op.KundenID = 3 and bMahnstatus=1 group by op.KundenID", 14);
+			new MahnwesenModul.MahnVorschlag(u, GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(3)).Save();
+			Assert.Equal(erika.ID.ToString(), Wert("SELECT AnspID FROM mahnvorschlag WHERE KundenID=3"));
+			// the picker's empty entry, as the dialog's Speichern hands it on: no contact person
+			new MahnwesenModul.MahnVorschlag(u, GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(3)) { Ansprechpartner = null }.Save();
+			Assert.Equal("", Wert("SELECT IFNULL(AnspID,'') FROM mahnvorschlag WHERE KundenID=3"));
 		}
 
 		// J11, opening the till as the main menu's Kasse does: the dialog shown, cash book 1 typed in
@@ -1184,6 +1281,8 @@ namespace Fenvito.Tests
 					Assert.Equal(10010, picker.Konto.KontoNr);
 					// The default supplier's account is the null account, as the default customer's.
 					Assert.Throws<InvalidOperationException>(() => picker.Konto = PersonKonto.PersonKontoLaden(u, 0, KontoArt.Lieferant));
+					// the refused account is not taken: the picker keeps the customer's
+					Assert.Equal(10010, picker.Konto.KontoNr);
 				}
 			});
 		}
@@ -1193,7 +1292,8 @@ namespace Fenvito.Tests
 		// his class (terms 1 by their match code; his person account made when the ledger first takes
 		// him); 12 instalments end 12 months from today; the recurring booking keeps the terms, the
 		// end and the count. A cost booking to a supplier the import gave new terms (14 days net)
-		// proposes those; his credit limit (2500) is stored with him.
+		// proposes those; his credit limit (2500) is stored with him. A count typed, then endless
+		// repetition checked: the box stays checked and the count is cleared.
 		[Fact]
 		public void WiederkehrendeBuchungMitDialog()
 		{
@@ -1238,6 +1338,9 @@ namespace Fenvito.Tests
 			{
 				Assert.NotNull(dlg.Zahlungsbedingung);
 				Assert.Equal("14 Tage netto|14", dlg.Zahlungsbedingung.Bezeichnung + "|" + dlg.Zahlungsbedingung.NettoTage);
+				((IntegerTextBox)Feld(dlg, "tbAnzRaten")).Text = "12";
+				((System.Windows.Forms.CheckBox)Feld(dlg, "cbWiederholung")).Checked = true;
+				Assert.Equal("True|0", dlg.Wiederholung + "|" + dlg.AnzRaten);
 			}
 		}
 

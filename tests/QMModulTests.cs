@@ -128,6 +128,63 @@ namespace Fenvito.Tests
 			Assert.Equal("Höhe", geladen.Anweisungen[0].Merkmal);
 		}
 
+		/// <summary>
+		/// Issue 114: an instruction's picture given and saved, then cleared and saved again: the picture
+		/// row is deleted.
+		/// </summary>
+		[Fact]
+		public void GelöschtesBildEinerAnweisungWirdEntfernt()
+		{
+			Prüfplan plan = Plan("Blech 2mm", "Lochbild");
+			Prüfanweisung anw = plan.Anweisungen[0];
+			anw.Bild = new byte[] { 1, 2, 3 };
+			plan.SetModified();
+			plan.Save();
+			anw.Bild = null;
+			plan.SetModified();
+			plan.Save();
+			plan.LeaveEditmode();
+
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM pruefanw_bild WHERE pruefAnwID=@a", new Parameter("a", anw.ID)));
+		}
+
+		/// <summary>
+		/// Issue 114: a stored test order loaded, its status changed and saved: the new status is stored.
+		/// </summary>
+		[Fact]
+		public void GeladenerPrüfauftragSpeichertSeinenNeuenStatus()
+		{
+			User u = Datenbank.User;
+			Prüfauftrag auftrag = new Prüfauftrag();
+			auftrag.Save();
+			auftrag.LeaveEditmode();
+
+			Prüfauftrag geladen = new Prüfauftrag(auftrag.ID);
+			geladen.QueryEditmode();
+			geladen.Status = PrüfauftragStatus.Freigegeben;
+			geladen.Save();
+			geladen.LeaveEditmode();
+			Assert.Equal(PrüfauftragStatus.Freigegeben, new Prüfauftrag(auftrag.ID).Status);
+		}
+
+		/// <summary>
+		/// Issue 114: a plan loaded into the plan picker by its ID is the plan the picker gives a test
+		/// equipment.
+		/// </summary>
+		[Fact]
+		public void PlanPickerOrdnetDenGeladenenPlanZu()
+		{
+			Prüfplan plan = Plan("Gehäuse", "Wandstärke");
+			plan.LeaveEditmode();
+			Prüfmittel pm = new Prüfmittel();
+			using (PrüfplanPicker picker = new PrüfplanPicker())
+			{
+				picker.LoadPlanIntoPicker(plan.ID);
+				picker.PrüflingPlanZuordnen(pm);
+			}
+			Assert.Equal(plan.ID, pm.PrüfplanID);
+		}
+
 		[Fact]
 		public void PrüfauftragMitAbgelaufenerGültigkeitIstÜberfällig()
 		{

@@ -126,6 +126,19 @@ namespace Fenvito.Tests
 			Assert.Equal("true", doc.SelectSingleNode("/Artikelliste/Artikel/Bezeichnung/@xsi:nil", ns).Value);
 		}
 
+		/// <summary>
+		/// The value and type mapping of export and import (MappingNetToXMLDatatype): a double
+		/// written in the German culture reads back, and the schema types date and byte (as the
+		/// structure writes sbyte) are known.
+		/// </summary>
+		[Fact]
+		public void XmlDatentypenHinUndZurück()
+		{
+			Assert.Equal(1.5, MappingNetToXMLDatatype.NetWerttypBestimmung(MappingNetToXMLDatatype.XMLTypBestimmung(1.5), typeof(double)));
+			Assert.Equal(typeof(DateTime), MappingNetToXMLDatatype.getNetTypefromXML("date"));
+			Assert.Equal(typeof(sbyte), MappingNetToXMLDatatype.getNetTypefromXML(MappingNetToXMLDatatype.getXMLTypefromNET(typeof(sbyte))));
+		}
+
 		private static ExportTreeNode Zuordnung(string eigenschaft, string element)
 		{
 			ExportTreeNode feld = new ExportTreeNode(eigenschaft, typeof(string), Datentypart.Simple, false);
@@ -167,6 +180,33 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The search panel of the import structures: a search text with a filter field typed freely
+		/// (none of the list picked) searches all fields.
+		/// </summary>
+		[Fact]
+		public void SchemaSucheMitFreiemFilter()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Datenbank.Sql("DELETE FROM xmlschema;", Datenbank.Tenant);
+			XSDNeu s = new XSDNeu(Datenbank.User, false);
+			s.Name = "ArtImp";
+			s.Art = "Artikel";
+			s.InsertRootNode("ArtImp");
+			s.Save();
+			using (XMLExport.Dialoge.XMLSchemaSuchPanel panel = new XMLExport.Dialoge.XMLSchemaSuchPanel())
+			{
+				Func<string, Control> feld = name => (Control)typeof(XMLExport.Dialoge.XMLSchemaSuchPanel).GetField(name, alle).GetValue(panel);
+				panel.IsExport = false;
+				panel.User = Datenbank.User;
+				panel.SucheBeginnen();
+				((ComboBox)feld("cobFilter")).SelectedIndex = -1;
+				feld("cobFilter").Text = "Bezeichnung";
+				feld("tbSearch").Text = "Art*";
+				Assert.Single(panel.MusterListView.Items);
+			}
+		}
+
+		/// <summary>
 		/// The structure tree of the import window for orders (XMLImportDialog.FindStrukture): the
 		/// order's array Steuerschlüssel, read before its customer, leaves the customer's account its
 		/// tax key (Mend XMLImportDialog, issue 108; without it the element type stayed on the cycle
@@ -184,6 +224,47 @@ namespace Fenvito.Tests
 				Func<TreeNodeCollection, string, TreeNode> knoten = (nodes, text) => System.Linq.Enumerable.Single(System.Linq.Enumerable.Cast<TreeNode>(nodes), n => n.Text == text);
 				TreeNode konto = knoten(knoten(((TreeView)t.GetField("trvModul", alle).GetValue(f)).Nodes, "Geschäftspartner").Nodes, "PersonKonto");
 				Assert.Contains(System.Linq.Enumerable.Cast<TreeNode>(konto.Nodes), n => n.Text == "Steuerschlüssel");
+			}
+		}
+
+		/// <summary>
+		/// A stored article import structure (DefaultVariante > Artikelnummer &lt;- Nr) picked in the
+		/// import window and edited (Bearbeiten): the article structure stands once in the tree and
+		/// keeps the stored assignment.
+		/// </summary>
+		[Fact]
+		public void ImportstrukturBearbeitenBehältZuordnung()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type t = typeof(XMLExport.Dialoge.XMLImportDialog);
+			Datenbank.Sql("DELETE FROM xmlschema;", Datenbank.Tenant);
+			using (XMLExport.Dialoge.XMLImportDialog f = PPSRessourcenTests.Fenster<XMLExport.Dialoge.XMLImportDialog>())
+			{
+				Func<string, object> feld = name => t.GetField(name, alle).GetValue(f);
+				Func<string, object[], object> rufe = (name, args) => t.GetMethod(name, alle).Invoke(f, args);
+				Func<TreeNodeCollection, string, TreeNode[]> knoten = (nodes, tag) => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(System.Linq.Enumerable.Cast<TreeNode>(nodes), n => tag.Equals(n.Tag)));
+				rufe("InitializeComponent", null);
+				t.GetField("buImport", alle).SetValue(f, new ToolBarButton("Import"));
+				((XMLExport.Dialoge.XMLSchemaSuchPanel)feld("ucSuchPanel")).IsExport = false;
+				typeof(WindowsControlLibrary.FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(WindowsControlLibrary.SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new object[] { feld("ucSuchPanel"), feld("tcXMLImport"), false });
+				rufe("Neu", null);
+				((ComboBox)feld("cobArt")).SelectedItem = "Artikel";
+				rufe("FindStrukture", new object[] { "Artikel" });
+				TreeView modul = (TreeView)feld("trvModul");
+				// Nr dropped from the external structure onto Artikelnummer, then saved as structure.
+				ExportTreeNode nr = new ExportTreeNode("Nr", typeof(string), Datentypart.Extern, false);
+				nr.Tag = "Nr";
+				knoten(knoten(modul.Nodes, "DefaultVariante")[0].Nodes, "Artikelnummer")[0].Nodes.Add(nr);
+				((TextBox)feld("tbName")).Text = "ArtImp";
+				Assert.Null(FenvitoTests.Hinweis(() => rufe("buSaveSchema_Click", new object[] { null, EventArgs.Empty })));
+
+				rufe("LoadSchema", new object[] { ((XSDNeu)feld("schema")).ID });
+				rufe("ReadSchema", new object[] { ((XSDNeu)feld("schema")).exportschema, modul, true });
+				rufe("Bearbeiten", null);
+				TreeNode[] variante = knoten(modul.Nodes, "DefaultVariante");
+				Assert.Single(variante);
+				Assert.Equal("Nr", knoten(variante[0].Nodes, "Artikelnummer")[0].Nodes[0].Tag);
+				Assert.Single(knoten(variante[0].Nodes, "Bezeichnung"));
 			}
 		}
 

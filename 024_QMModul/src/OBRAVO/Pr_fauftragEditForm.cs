@@ -195,6 +195,7 @@ namespace QMModul.OBRAVO
                     this.UpdateButtons();
                 }
             }
+            dlg.Dispose();
         }
 
         protected override void Löschen()
@@ -403,6 +404,7 @@ namespace QMModul.OBRAVO
                 this.lvPrüfanweisungen.FillListView(this.aktPrüfauftrag.Prüfplan);
                 this.SetModified(this.aktPrüfauftrag.Prüfplan);
             }
+            formular.Dispose();
         }
 
         public void miAusAuftragÜbernehmen_Click(object sender, EventArgs args)
@@ -414,6 +416,7 @@ namespace QMModul.OBRAVO
                 this.lvPrüfanweisungen.FillListView(this.aktPrüfauftrag.Prüfplan);
                 this.SetModified(this.aktPrüfauftrag.Prüfplan);
             }
+            formular.Dispose();
         }
 
         protected override void Bearbeiten()
@@ -516,9 +519,10 @@ namespace QMModul.OBRAVO
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // Both keys run their actions whatever the button state is. The key is still passed on
-            // to the base class afterwards.
-            if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.Löschen))
+            // Both keys run their actions whatever the button state is, the delete key only while
+            // the instruction list has the focus. The key is still passed on to the base class
+            // afterwards.
+            if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.Löschen) && this.lvPrüfanweisungen.Focused)
             {
                 this.Löschen();
             }
@@ -1220,6 +1224,7 @@ namespace QMModul.OBRAVO
                     // time.
                     if (this.ucPrüfplan.Prüfplan.ID != this.oldPrüfplanID)
                     {
+                        this.DatenAusDialog();
                         if (this.aktPrüfauftrag.Prüfling != null)
                         {
                             this.aktPrüfauftrag.Prüfling.PrüfplanID = this.ucPrüfplan.Prüfplan.ID;

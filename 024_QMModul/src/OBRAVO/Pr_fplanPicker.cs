@@ -67,17 +67,19 @@ namespace QMModul.OBRAVO
         /// <returns>gibt true zurück wenn das Suchergebnis erfolgreich war</returns>
         protected override bool Suchen()
         {
-            PrüfplanFormular pfel = new PrüfplanFormular(PlanFensterModus.Dialog);
-            if (pfel.ShowDialog() == DialogResult.OK)
+            using (PrüfplanFormular pfel = new PrüfplanFormular(PlanFensterModus.Dialog))
             {
-                // The setter may have replaced a non-released plan with null after warning, so the
-                // field is checked again before reporting success.
-                Prüfplan = pfel.AktPrüfplan;
-                if (prüfplan != null)
+                if (pfel.ShowDialog() == DialogResult.OK)
                 {
-                    tbNummer.Text = prüfplan.Nummer;
-                    tbBezeichnung.Text = prüfplan.Bezeichnung;
-                    return true;
+                    // The setter may have replaced a non-released plan with null after warning, so
+                    // the field is checked again before reporting success.
+                    Prüfplan = pfel.AktPrüfplan;
+                    if (prüfplan != null)
+                    {
+                        tbNummer.Text = prüfplan.Nummer;
+                        tbBezeichnung.Text = prüfplan.Bezeichnung;
+                        return true;
+                    }
                 }
             }
 
@@ -212,9 +214,17 @@ namespace QMModul.OBRAVO
         {
             string planNr;
             string planBez;
-            // Only the displayed number and description are set here; the held plan is not
-            // changed, so PrüflingPlanZuordnen still uses whatever plan was held before.
+            // The held plan is loaded together with the displayed number and description, so
+            // PrüflingPlanZuordnen uses the plan that is shown.
             Prüfplan.GetNrUndBezAusDB(planID, out planNr, out planBez);
+            try
+            {
+                prüfplan = new Prüfplan(planID);
+            }
+            catch (FenvitoRecordNotFoundException)
+            {
+                prüfplan = null;
+            }
             tbNummer.Text = planNr;
             tbBezeichnung.Text = planBez;
         }

@@ -190,17 +190,22 @@ namespace QMModul.OBRAVO
 			// during closing does not flag the record as modified.
 			ResetModifiedHandler();
 			base.OnClosing(e);
+			if (e.Cancel)
+			{
+				SetModifiedHandler();
+			}
 		}
 
 		/// <summary>
 		/// Chooses which picker is shown for the selected type. Artikel shows ucArtikel; every
-		/// other type shows ucRessource. Manuell only protects the resource picker and leaves its
-		/// Typ unchanged.
+		/// other type shows ucRessource. The resource picker first takes the other fields'
+		/// protection; Manuell then protects it and leaves its Typ unchanged.
 		/// </summary>
 		private void UpdateRessPicker()
 		{
 			if (cobTyp.SelectedItem != null)
 			{
+				ucRessource.Protected = tbBezeichnung.Protected;
 				if (cobTyp.SelectedItem.ToString() == PrüfmittelTyp.Maschine.ToString())
 				{
 					ucRessource.Typ = StrukturTyp.Maschinengruppe;
@@ -290,6 +295,7 @@ namespace QMModul.OBRAVO
 					}
 					EventLogWindow eventLogWindow = new EventLogWindow(Sprachtools.Translate("Das Prüfmittel kann nicht gelöscht werden, da es noch verwendet wird!\r\n\r\n") + text, Sprachtools.Translate("Löschen"));
 					eventLogWindow.ShowDialog();
+					eventLogWindow.Dispose();
 				}
 				// The mask is cleared after either outcome; when deletion is refused aktPrüfmittel
 				// is kept, so the buttons still refer to it.
@@ -363,6 +369,10 @@ namespace QMModul.OBRAVO
 				{
 					aktPrüfmittel.RessourcenID = 0;
 				}
+			}
+			else if (aktPrüfmittel.Typ == PrüfmittelTyp.Manuell)
+			{
+				aktPrüfmittel.RessourcenID = 0;
 			}
 			// A cleared plan picker leaves the old PrüfplanID unchanged here;
 			// ucPrüfplan_Validating is what sets it to 0.
@@ -454,8 +464,9 @@ namespace QMModul.OBRAVO
 				SetEditable(tcPrüfmittel, false);
 				UpdateButtons();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				FenvitoEvents.Notification(ex);
 			}
 		}
 
@@ -469,7 +480,7 @@ namespace QMModul.OBRAVO
 
 		private void ucPrüfplan_Validating(object sender, CancelEventArgs e)
 		{
-			if (!isLoading && !isClosing)
+			if (!isLoading && !isClosing && aktPrüfmittel != null)
 			{
 				if (ucPrüfplan.Prüfplan != null)
 				{

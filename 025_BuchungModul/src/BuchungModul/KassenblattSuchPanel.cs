@@ -540,14 +540,12 @@ namespace BuchungModul
             " ua.aVname as AVname, ua.aName as AName, " +
             " ue.aVname as EVname, ue.aName EName ";
             var items = new ArrayList(100);
-            // The text reports a cap of 100, and ArrayList(100) only sets initial capacity: the
-            // reader loop below adds every matching row, and displayMax is not read here.
             if (foundItems > 100) { this.tbSearchResult.Text = "Zu viele Datensätze gefunden(" + foundItems + "). Es werden nur 100 angezeigt."; }
             else { DisplayResultStatus(tbSearchResult, foundItems); }
 
             using (var dr = dbConn.getResultReaderEx(qrySearch + qryFrom + " order by kbl.Nummer"))
             {
-                while (dr.Read())
+                while (items.Count < 100 && dr.Read())
                 {
                     // Each row is pre-sized to one empty text per column, so the SubItems[...]
                     // writes below can index by each header's Index in any order; without this
@@ -649,8 +647,8 @@ namespace BuchungModul
 				// remembered selection both cast it back to int.
 				item.Tag = aktKassenbeleg.ID;
                 this.lvEintragListView.Items.Add(item);
-				// In this full rebuild a negative balance colours the whole row red, while
-				// UpdateEintragListView colours only the balance cell.
+				// In this full rebuild a negative balance colours the whole row red, as
+				// UpdateEintragListView does too.
 				if (aktKassenbeleg.Bestand < 0)
 				{
 					item.ForeColor = System.Drawing.Color.Red;
@@ -714,11 +712,11 @@ namespace BuchungModul
 					item.SubItems[chBestand.Index].Text = aktKassenbeleg.Bestand.ToString("n2");
 					if (aktKassenbeleg.Bestand < 0)
 					{
-						item.SubItems[chBestand.Index].ForeColor = System.Drawing.Color.Red;
+						item.ForeColor = System.Drawing.Color.Red;
 					}
 					else
 					{
-						item.SubItems[chBestand.Index].ForeColor = System.Drawing.Color.Black;
+						item.ForeColor = System.Drawing.Color.Black;
 					}
 					if (aktKassenbeleg.Verbucht)
 					{

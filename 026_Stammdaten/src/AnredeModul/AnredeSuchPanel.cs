@@ -286,10 +286,9 @@ namespace AnredeModul
 
 			tmp = dbConn.getmore(" select AnredeID, aAnrede, eGeschlecht, aBriefAnrede, aTextAnrede " + 
 										CustomColumns + 
-							query+" group by AnredeID");
+							query+" group by AnredeID limit " + DisplayMax);
 			foreach(IList item in tmp)
 			{
-				if (AnredeListView.Items.Count >= DisplayMax) break;
 				ListViewItem ch = new ListViewItem();
 				ch.Tag = int.Parse(item[0].ToString());
 				ch.Text = item[1].ToString();

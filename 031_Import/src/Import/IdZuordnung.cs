@@ -158,12 +158,10 @@ namespace Import
 			string path = pfad.ToString();
 			// A missing file shows a message unless the name starts with "User_"; either way
 			// reading stops with an empty list.
-			if (Name.IndexOf("User_") != 0 && File.Exists(path) == false)
-			{
-                MessageBox.Show("Die Datei '" + path + "' konnte nicht gefunden werden. Ohne diese Datei können keine Beleg importiert werden!", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
-			}
 			if (File.Exists(path) == false)
 			{
+				if (Name.IndexOf("User_") != 0)
+					MessageBox.Show("Die Datei '" + path + "' konnte nicht gefunden werden. Ohne diese Datei können keine Beleg importiert werden!", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				id = new SortedList();
 				return;
 			}

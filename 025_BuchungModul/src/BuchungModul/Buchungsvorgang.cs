@@ -275,8 +275,7 @@ namespace BuchungModul
 			// lines turns number 10 into 7, so numbering stays gapless. The range starts above
 			// this line's own ID, so it relies on IDs rising in posting order.
 			string sqlCount = "update buchungsvorgang set Nummer = nummer -" + count + " where buchungvorgangID >" + this.ID;
-			if (max != null)
-				sqlCount = sqlCount + " and buchungvorgangID <=" + max;
+			sqlCount = sqlCount + " and buchungvorgangID <=" + max;
 
 			User.Current.Datenbankverbindung.nonquery(sqlCount);
 		}

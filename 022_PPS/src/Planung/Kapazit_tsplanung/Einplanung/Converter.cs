@@ -776,16 +776,14 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
             bool einModellAktuell = false;
             for(int i=0; i<skb.RessSchichtmodellZuordnung[0].sez.Length; i++)
             {
-                // Set only when the time model at index i applies to the given time. If a model
-                // does not apply, the later models are looked at.
-                bool railRoad = false;
-                    
                 PPS.Planung.Technologien.Zeitplanung.Zeitmodell zm = skb.RessSchichtmodellZuordnung[0].sez[i].zm;
 
+                // A model that does not apply at that time is passed over and the later models
+                // are looked at.
                 // Gibt es ein Zeitmodell?
                 if(zm.IsAktuell(time))
                 {
-                    railRoad = true;
+                    einModellAktuell = true;
 
                     // Ermitteln: Wochentag, Kalenderwoche
                     int wochentag = (int)time.DayOfWeek;
@@ -841,11 +839,6 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                         }
                     }
                 }
-                if(!railRoad)
-                {
-                    continue;
-                }
-                einModellAktuell = true;
             }
 
             // No time model applies at that time, so the resource is off shift; the day before is

@@ -13,15 +13,13 @@ namespace PPS.Planung.Kapazitätsplanung
         private static Font font = new Font("Arial", 7);
         private static SolidBrush sb = new SolidBrush(Color.Black);
         private static Pen blackPen = new Pen(sb, 1);
-        private static StringFormat sf = new StringFormat();
+        private static StringFormat sf = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
         private string toolTip = "";
         
         public Zeitobjekt(Rectangle rect, string beschriftung)
         {
             this.rect = rect;
             this.beschriftung = beschriftung;
-            sf.Alignment = StringAlignment.Center;
-            sf.LineAlignment = StringAlignment.Center;
             this.toolTip = "";
         }
 
@@ -32,8 +30,6 @@ namespace PPS.Planung.Kapazitätsplanung
         {
             this.rect = rect;
             this.beschriftung = beschriftung;
-            sf.Alignment = StringAlignment.Center;
-            sf.LineAlignment = StringAlignment.Center;
             this.toolTip = toolTip;
         }
 

@@ -578,7 +578,7 @@ namespace PPS.Planung.Technologien {
                 }
                 // Reloads the parent position so the tree shows the sub-assembly as changed in the
                 // nested form.
-                ((Technologie)lastpos.Technologie).Positioncollection.UpdateSinglePosition(lastpos, true);
+                lastpos.Technologie.Positioncollection.UpdateSinglePosition(lastpos, true);
                 this.tlvArbeitsgänge.Empty();
                 this.TreeViewLoad();
                 for (int i = 0; i < merker.Length && i < this.tlvArbeitsgänge.Items.Count; i++) {

@@ -922,12 +922,11 @@ namespace PPS.Ressourcen
 		{
 			// Shift models belong to the linked employee. When there is no employee, the list
 			// is emptied and stays empty.
+			lvSchichtModell.Empty();
 			if (aktArbeitskraft.Personal == null)
 			{
-				lvSchichtModell.Empty();
 				return;
 			}
-			lvSchichtModell.Empty();
 			FenvitoDataTable tbl = aktArbeitskraft.Personal.DataTableLvSchichtModell();
 			// Positions are numbered from 1 in the order the table returns its rows.
 			int i = 1;

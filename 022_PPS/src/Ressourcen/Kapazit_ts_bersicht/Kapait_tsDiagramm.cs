@@ -10,7 +10,6 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		private System.ComponentModel.Container components;
 		private System.Collections.ArrayList grafikobjekte = new System.Collections.ArrayList();
 		private System.Collections.ArrayList tmparraylist;
-		private System.Drawing.Graphics graphics; 
 		private System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip();
 		private System.DateTime tmpWochenbeginn;
 		private int höchsteWochenkapa;
@@ -20,7 +19,6 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		public KapaitätsDiagramm()
 		{
 			InitializeComponent();
-			graphics = this.CreateGraphics();
 		}
 
 		public void InitKapaitätsDiagramm(System.Collections.ArrayList tmparray, System.DateTime tmpDate, int MaxWoKapa, IRessourcenInterface ressourcenInterface)
@@ -234,10 +232,6 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 				if (components != null)
 				{
 					components.Dispose();
-				}
-				if (graphics != null)
-				{
-					graphics.Dispose();
 				}
 				schrift.Dispose();
 			}

@@ -82,11 +82,10 @@ namespace PPS.Fertigungsaufträge
 					lviGroup.SubItems[chBezeichnungHistory.Index].Text = Arbeitskraftname;
 					lviGroup.Tag = new ArrayList(new string[] { "Rückmeldung", Arbeitskraftname });
 				}
-				DateTime Addieren = fapHistory.EingetragenAm.Date;
 				bool wert = false;
 				for (int i1 = 0; i1 < lviGroupChildIDs.Count && !wert; i1++)
 				{
-					Addieren = (DateTime)lviGroupChildIDs[i1];
+					DateTime Addieren = (DateTime)lviGroupChildIDs[i1];
 					wert = Addieren < fapHistory.EingetragenAm.Date.AddMinutes(4) && Addieren > fapHistory.EingetragenAm.Date.AddMinutes(-4);
 				}
 				if (wert)

@@ -433,12 +433,12 @@ namespace PPS.Fertigungsaufträge
             var administration = feAuftrag.GetHistory();
             // Sorting only happens when there are at least two entries. The histories of deleted
             // operations are appended afterwards.
-            if (administration != null && administration.Count >= 2)
-            {
-                administration.Sort(new FertigungsauftragHistoryComparerMitAG());
-            }
             if (administration != null)
+            {
+                if (administration.Count >= 2)
+                    administration.Sort(new FertigungsauftragHistoryComparerMitAG());
                 administration.AddRange(feAuftrag.GetHistoryGelöschteAG());
+            }
 
             var dt = new DataTable("HistroyBDE");
 

@@ -548,15 +548,11 @@ namespace PPS.Ressourcen {
 			// is refreshed only when the dialog returns a chosen order.
 			if(LvAuftrag.SelectedItems.Count == 0)
 				return;
-			Fertigungsaufträge.FertigungsauftragFormular frm = new FertigungsauftragFormular(false, LvAuftrag.SelectedItems[0].Tag.ToString(), null);
-			try {
+			using(Fertigungsaufträge.FertigungsauftragFormular frm = new FertigungsauftragFormular(false, LvAuftrag.SelectedItems[0].Tag.ToString(), null)) {
 				frm.ShowDialog();
 				if(frm.GewählterAuftrag != null) {
 					this.AuftragUpdate(frm.GewählterAuftrag);
 				}
-			}
-			finally {
-				frm.Dispose();
 			}
 		}
 		

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Fenvito.Tests
 {
-	/// <summary>002_Benutzerimport: ASCII import profiles, scripts and field mappings; importing a delimited text file.</summary>
+	/// <summary>Benutzerimport: ASCII import profiles, scripts and field mappings; importing a delimited text file.</summary>
 	public class BenutzerimportTests
 	{
 		private static readonly string Dir = Path.Combine(Path.GetTempPath(), "fenvito_benutzerimport_" + Datenbank.Tenant);

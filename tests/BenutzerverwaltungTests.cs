@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Fenvito.Tests
 {
-	/// <summary>The user's rights from the tenant's table UserRecht (016_CallaTia, Benutzerverwaltung.User).</summary>
+	/// <summary>The user's rights from the tenant's table UserRecht (CallaTia, Benutzerverwaltung.User).</summary>
 	public class BenutzerverwaltungTests
 	{
 		[Fact]

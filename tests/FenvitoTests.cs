@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Fenvito.Tests
 {
-	/// <summary>The shell (012_Fenvito): login, settings file, start repair, quitting, user list, price copy.</summary>
+	/// <summary>The shell (Fenvito): login, settings file, start repair, quitting, user list, price copy.</summary>
 	public class FenvitoTests
 	{
 		private const string Key = @"Software\Valnefen\FENVITO DEMO\";

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Fenvito.Tests
 {
-	/// <summary>015_Import: the DataSet-based imports.</summary>
+	/// <summary>Import: the DataSet-based imports.</summary>
 	public class Import015Tests
 	{
 		private static User Anmelden()

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Fenvito.Tests
 {
-	/// <summary>031_Import: the legacy FiBu transfer import with its ID mapping files, and the schema-update scripts.</summary>
+	/// <summary>Import: the legacy FiBu transfer import with its ID mapping files, and the schema-update scripts.</summary>
 	public class Import031Tests
 	{
 		private static readonly string Dir = Path.Combine(Path.GetTempPath(), "fenvito_import_" + Datenbank.Tenant) + Path.DirectorySeparatorChar;

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Fenvito.Tests
 {
-	/// <summary>The calculation windows' jobs of 022_PPS Planung (issue 16): templates, calculating a technology.</summary>
+	/// <summary>The calculation windows' jobs of PPS Planung (issue 16): templates, calculating a technology.</summary>
 	public class PPSKalkulationTests
 	{
 		private static DB_Connection Db { get { return User.Current.Datenbankverbindung; } }

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Fenvito.Tests
 {
-	/// <summary>Capacity planning (022_PPS/src/Planung/Kapazit_tsplanung), survey pps-planung.md J17–J23.</summary>
+	/// <summary>Capacity planning (src/PPS/Planung/Kapazitätsplanung).</summary>
 	public class PPSKapazitaetsplanungTests
 	{
 		private static DB_Connection Db

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Fenvito.Tests
 {
-	/// <summary>The manual control centre (022_PPS/src/Planung/Kapazit_tsplanung/LeitstandEinzelfertigung), survey pps-planung.md J20–J23.</summary>
+	/// <summary>The manual control centre (src/PPS/Planung/Kapazitätsplanung/LeitstandEinzelfertigung).</summary>
 	public class PPSLeitstandTests
 	{
 		private static DB_Connection Db

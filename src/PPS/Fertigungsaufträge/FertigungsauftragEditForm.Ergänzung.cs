@@ -15,7 +15,7 @@ namespace PPS.Fertigungsaufträge
 	public partial class FertigungsauftragEditForm
 	{
 		// UpdateFilter, UpdatePositionen, TabellenEintragnachArbeitskraft and TabelleneintragnachDatum
-		// do what the same (private, field-bound) members of FertigungsauftragFormular.2.cs do, on
+		// do what the same (private, field-bound) members of FertigungsauftragFormular.MaskenLaden.cs do, on
 		// this window's controls; that window can't lend them (it is licensed and can't be made here).
 
 		protected void UpdateFilter()

@@ -5,7 +5,7 @@ using Fenvito.Globalization;
 namespace PPS
 {
 	/// <summary>
-	/// A maintenance window opened by the menu entry Baugruppenreferenzkorrektur (MainWindow.9.cs)
+	/// A maintenance window opened by the menu entry Baugruppenreferenzkorrektur (MainWindow.DiensteUndBerichte.cs)
 	/// as an MDI child. No part of the first commit holds it and nothing in the code says what it
 	/// does beyond being opened: a plain window with its title. (The repair its name points to, a
 	/// sub-assembly link still pointing at its template routing, is made by

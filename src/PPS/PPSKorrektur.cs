@@ -5,7 +5,7 @@ using Fenvito.Globalization;
 namespace PPS
 {
 	/// <summary>
-	/// A maintenance window opened by the hidden menu entry PPS-Korrektur (MainWindow.9.cs, users
+	/// A maintenance window opened by the hidden menu entry PPS-Korrektur (MainWindow.DiensteUndBerichte.cs, users
 	/// boss/admin only) as a dialog. No part of the first commit holds it and nothing in the code
 	/// says what it does beyond being opened: a plain window with its title.
 	/// </summary>

@@ -9,7 +9,7 @@ using Fenvito.Globalization;
 namespace PPS.Fertigungsaufträge
 {
 	/// <summary>
-	/// The production list (menu "Produktionslisten", MainWindow.7.cs; as a dialog, the order
+	/// The production list (menu "Produktionslisten", MainWindow.HilfeUndPost.cs; as a dialog, the order
 	/// window's "Übernehmen"). No part of the first commit holds it: it lists the production
 	/// proposals VerfügtArtikelFinder finds from open orders and stock levels, for the chosen demand
 	/// rule, and in dialog mode hands the chosen one back as a Produktionsvorschlag (its

@@ -8,7 +8,7 @@ using Fenvito.Globalization;
 namespace PPS.Fertigungsaufträge.BDE
 {
 	/// <summary>
-	/// The quick entry of operating data (menu "Betriebsdatenerfassung", MainWindow.5.cs). No part
+	/// The quick entry of operating data (menu "Betriebsdatenerfassung", MainWindow.Produktion.cs). No part
 	/// of the first commit holds it: the order is found by its number, an operation of it chosen,
 	/// and the reported quantities and the worker's or machine's time are booked on the operation
 	/// through the position's own BDE methods (MengenMelden, ZeitErfassen, SaveMengen), in one

@@ -278,7 +278,7 @@ namespace Fenvito.Tests
 			return Datenbank.User.Datenbankverbindung.gettext(sql);
 		}
 
-		// J10 (documents, WaWiImport.8): a row of type 2 (order) numbered 7701, dated 02.05.2024, for
+		// J10 (documents, WaWiImport.BelegeUndStücklisten): a row of type 2 (order) numbered 7701, dated 02.05.2024, for
 		// customer 10077 becomes that order of that customer.
 		[Fact]
 		public void BelegeAusDataSet()
@@ -299,7 +299,7 @@ namespace Fenvito.Tests
 				Wert("SELECT CONCAT_WS('|',BelegTyp,GeschaeftspartnerID,DATE(dateAusgang)) FROM einkaufbeleg WHERE aBelegNummer='7701'"));
 		}
 
-		// J2 (customers, WaWiImport.4): customer 10382 names price list 987, which does not exist: the
+		// J2 (customers, WaWiImport.Kunden): customer 10382 names price list 987, which does not exist: the
 		// list is logged and the customer stored without it. Customer 10383 with an email and a
 		// delivery postcode but no delivery email is stored with his email.
 		[Fact]
@@ -327,7 +327,7 @@ namespace Fenvito.Tests
 			Assert.Equal("info@liefer.de", Wert("SELECT aEmail FROM kunden WHERE Nummer=10383"));
 		}
 
-		// J2 (contact persons, WaWiImport.3): on a new tenant, whose list of mobile prefixes is empty,
+		// J2 (contact persons, WaWiImport.Ansprechpartner): on a new tenant, whose list of mobile prefixes is empty,
 		// contact Berg of customer 10403 with mobile 0171 1234567 is stored with his mobile number.
 		[Fact]
 		public void AnsprechpartnerMitHandyvorwahl()
@@ -383,7 +383,7 @@ namespace Fenvito.Tests
 			Assert.Equal("2|Hinweis", t.BelegPosition + "|" + t.Bezeichnung);
 		}
 
-		// J10 (bank details, WaWiImport.7): account "12 345-6" at bank code 10070848 for partner 10078
+		// J10 (bank details, WaWiImport.BankverbindungenArtikeltextLager): account "12 345-6" at bank code 10070848 for partner 10078
 		// creates that bank and the partner's standard bank connection with account 123456.
 		[Fact]
 		public void BankverbindungenAusDataSet()
@@ -512,7 +512,7 @@ namespace Fenvito.Tests
 			Assert.NotEqual(ag.ID, pos.KomponentID);
 		}
 
-		// BOM heads (WaWiImport.8): the row's creation date 03.04.2023 becomes the new list's date
+		// BOM heads (WaWiImport.BelegeUndStücklisten): the row's creation date 03.04.2023 becomes the new list's date
 		// (a new list is made today, so the import's date check lets it through).
 		[Fact]
 		public void StücklisteMitAnlagedatum()

@@ -72,7 +72,7 @@ CREATE TABLE IF NOT EXISTS edifactgruppen (
   EdifactgruppenreferenznummernID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
 );
 
--- VDA 4905 call-off import (job J20)
+-- VDA 4905 call-off import
 CREATE TABLE IF NOT EXISTS einheit (
   EinheitID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   aKurzzeichen VARCHAR(20) NOT NULL DEFAULT '',

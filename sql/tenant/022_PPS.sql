@@ -292,7 +292,7 @@ ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS bLagerentnahme TINYINT(1
 ALTER TABLE EigenLeistungBgZuO ADD COLUMN IF NOT EXISTS lagerplatzID INT NULL;
 ALTER TABLE Arbeitsgang ADD COLUMN IF NOT EXISTS VersionHash BIGINT UNSIGNED NOT NULL DEFAULT 0;
 
--- Production orders (issue 15): the order, its positions (operations, materials, resources,
+-- Production orders: the order, its positions (operations, materials, resources,
 -- sub-assemblies), the BDE history, deleted positions' data, withdrawal proposals, outsourced
 -- operations and the links to customer-order positions.
 CREATE TABLE IF NOT EXISTS Fertigungsauftrag (
@@ -490,8 +490,8 @@ CREATE TRIGGER IF NOT EXISTS ressourcenheader_arbeitskraftgruppe AFTER UPDATE ON
 -- the duplicate key ('Die Teamnummer ist bereits vergeben!', 'Die Werkzeugnummer ist bereits vergeben!', ...).
 ALTER TABLE RessourcenHeader ADD UNIQUE KEY IF NOT EXISTS uk_ressourcenheader_nummer (TypID, aNummer);
 
--- Capacity planning (issue 17): a booking's bar text and colour; the order columns the bookings'
--- loader reads (the order itself joins with issue 15) and the sales documents linked to it.
+-- Capacity planning: a booking's bar text and colour; the order columns the bookings'
+-- loader reads (the order itself joins with the production orders above) and the sales documents linked to it.
 ALTER TABLE ressourcenbelegung ADD COLUMN IF NOT EXISTS color INT NOT NULL DEFAULT 0;
 ALTER TABLE ressourcenbelegung ADD COLUMN IF NOT EXISTS aBezeichnung VARCHAR(255) NULL;
 ALTER TABLE ressourcenbelegung ADD COLUMN IF NOT EXISTS aLabelBezeichnung VARCHAR(255) NULL;
@@ -505,7 +505,7 @@ CREATE TABLE IF NOT EXISTS FeAuftragBelegzuordnung (FeAuftragBelegzuordnungID IN
 CREATE TABLE IF NOT EXISTS grobplanung (GrPlID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, AuftragID INT NULL, eTyp INT NOT NULL DEFAULT 0, dateVon DATETIME NULL, dateBis DATETIME NULL, dateErstelltAn DATETIME NULL, dateGeandertAn DATETIME NULL);
 CREATE TABLE IF NOT EXISTS GrobplanungPositionen (PosID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PosNr INT NOT NULL DEFAULT 0, GrPlID INT NULL, techPosID INT NULL, dateStart DATETIME NULL, dateEnde DATETIME NULL, dateRZEnde DATETIME NULL, dateDZStart DATETIME NULL, techPosKomponentenID INT NULL);
 CREATE TABLE IF NOT EXISTS GrobplanungAbhaengigePositionen (GrobplanungAbhaengigePositionenID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PosID INT NULL, TechPosID INT NULL);
--- Manual control centre (issue 17): user and global settings, machine time recording.
+-- Manual control centre: user and global settings, machine time recording.
 CREATE TABLE IF NOT EXISTS lefnutzereinstellungen (UserID INT NOT NULL PRIMARY KEY, warnmeldungen INT NOT NULL DEFAULT 0, anzeigeoptionen INT NOT NULL DEFAULT 0, scroll INT NOT NULL DEFAULT 2);
 CREATE TABLE IF NOT EXISTS lefglobaleeinstellungen (optionen INT NOT NULL DEFAULT 0, timer INT NOT NULL DEFAULT 10);
 CREATE TABLE IF NOT EXISTS LEFmaschZeiterfassung (LEFmaschZeiterfassungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FAPagID INT NULL, MaschineID INT NULL, ArbeitskraftID INT NULL, bBearbTyp TINYINT(1) NOT NULL DEFAULT 0, dateStartUTC DATETIME NULL, dateEndeUTC DATETIME NULL);
@@ -523,7 +523,7 @@ CREATE TABLE IF NOT EXISTS LEFfehlerZuWenigAK (dateValue DATETIME NULL);
 -- The control centre's placement areas (store, outsourcer, shipper) and their order and visibility.
 CREATE TABLE IF NOT EXISTS LEFablage (LEFablageID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, eTyp INT NOT NULL DEFAULT 0, aBezeichnung VARCHAR(255) NOT NULL DEFAULT '', aKommentar TEXT NULL, position INT NOT NULL DEFAULT 0, eSichtbarAdmin INT NOT NULL DEFAULT 0, eSichtbarReadonly INT NOT NULL DEFAULT 0);
 
--- Technologies (routings, issue 16): header, positions with their texts, materials and
+-- Technologies (routings): header, positions with their texts, materials and
 -- sub-assemblies, precedence conditions and outsourcing data.
 ALTER TABLE technologie ADD COLUMN IF NOT EXISTS aTechnologienummer VARCHAR(64) NOT NULL;
 ALTER TABLE technologie ADD COLUMN IF NOT EXISTS KopieNummer INT NOT NULL DEFAULT 0;
@@ -651,7 +651,7 @@ ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS ZahlungsbedID INT NULL;
 ALTER TABLE einkaufbeleg ADD CONSTRAINT fk_einkaufbeleg_zahlungsbed FOREIGN KEY IF NOT EXISTS (ZahlungsbedID) REFERENCES zahlungsbedingungen (ZBedID);
 
 -- The manual control centre's assignments (an operation of an order or offer placed on a machine
--- or in an area) and their per-day net minutes (issue 17).
+-- or in an area) and their per-day net minutes.
 CREATE TABLE IF NOT EXISTS lefzuordnung (LEFzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, VariantenID INT NULL, FAPagID INT NULL, FAID INT NULL, BestellungArtikelPositionID INT NULL, LEFmaschineID INT NULL, LEFablageID INT NULL, ArbeitsgangID INT NULL, aBezeichnung VARCHAR(255) NOT NULL DEFAULT '', akommentar TEXT NULL, bBearbTyp TINYINT(1) NOT NULL DEFAULT 0, bEigenleistung TINYINT(1) NOT NULL DEFAULT 0, eTyp INT NOT NULL DEFAULT 0, anzahlMitarbeiter INT NOT NULL DEFAULT 0, apositionAGinFA VARCHAR(64) NOT NULL DEFAULT '', dateStartUTC DATETIME NULL, dateEndeUTC DATETIME NULL, dauerNettoVorab INT NOT NULL DEFAULT 0, dauerNettoAGorig INT NOT NULL DEFAULT 0, tsMaschNettoRatioWerktag INT NOT NULL DEFAULT 1000000, tsMaschNettoRatioSamstag INT NOT NULL DEFAULT 1000000, tsMaschNettoRatioSonntag INT NOT NULL DEFAULT 1000000, tsMaschNettoRatioFeiertag INT NOT NULL DEFAULT 1000000, eZeiterfassungAbgesschossen INT NOT NULL DEFAULT 0, fpPreis DECIMAL(18,4) NOT NULL DEFAULT 0);
 CREATE TABLE IF NOT EXISTS lefzuordnungtag (LEFzuordnungTagID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LEFzuordnungID INT NULL, nettoMinutenProTag INT NOT NULL DEFAULT 0, dateDatum DATETIME NULL, bWarnungAnzeigen TINYINT(1) NOT NULL DEFAULT 0);
 -- What the assignments' loader reads of the document tables.
@@ -671,14 +671,14 @@ CREATE TABLE IF NOT EXISTS terminierterag (
   auftragID INT NULL, fapID INT NULL, dateStart DATETIME NULL, dateEnde DATETIME NULL
 );
 
--- The tenant's short name, printed on the order papers (issue 15).
+-- The tenant's short name, printed on the order papers.
 ALTER TABLE mandant ADD COLUMN IF NOT EXISTS aFirmenkurzbez VARCHAR(255) NOT NULL DEFAULT '';
 -- the outsourced-orders report (BerichtFLBestellungenPanel): order lines of outsourced work with their delivery address (041: bestellunglieferanschriften)
 ALTER TABLE Fremdleistung ADD COLUMN IF NOT EXISTS BAPID INT NULL;
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS dateBestFaellig DATETIME NULL;
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aArtikelNummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aArtikelNummer2 VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aBez2 VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aZeichnungsnummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS aLieferantennummer VARCHAR(255) NULL, ADD COLUMN IF NOT EXISTS fpAbgerufeneMenge DECIMAL(18,4) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS fpInRechnung DECIMAL(18,4) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS LieferanschriftID INT NULL, ADD COLUMN IF NOT EXISTS KostenstelleID INT NULL;
 
--- Withdrawal slips of production orders (issue 15): number, order, date and who made it; its
+-- Withdrawal slips of production orders: number, order, date and who made it; its
 -- entries are EntnahmeEinlagerungZuo rows (MaterialentnahmescheinID).
 CREATE TABLE IF NOT EXISTS Materialentnahmeschein (
   MaterialentnahmescheinID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -688,7 +688,7 @@ CREATE TABLE IF NOT EXISTS Materialentnahmeschein (
   Bearbeiter INT NULL
 );
 
--- Production proposals (issue 15, VerfügtArtikelFinder): the open order positions and the stock
+-- Production proposals (VerfügtArtikelFinder): the open order positions and the stock
 -- figures it reads, and whether a production article is listed in the production list.
 CREATE TABLE IF NOT EXISTS produktionsartikelzuordnung (ProduktionsartikelzuordnungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, variantenID INT NULL, bPPSArtikelInProduktionsliste TINYINT(1) NOT NULL DEFAULT 0);
 ALTER TABLE einkaufbeleg ADD COLUMN IF NOT EXISTS chance INT NULL;
@@ -699,7 +699,7 @@ ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aZeichnungsNumm
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS aBez2 VARCHAR(255) NOT NULL DEFAULT '';
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS fpAbgerufeneMenge DECIMAL(18,4) NOT NULL DEFAULT 0;
 ALTER TABLE bestellungartikelpositionen ADD COLUMN IF NOT EXISTS ePositionsTyp INT NOT NULL DEFAULT 0;
--- An outsourced operation's purchase order: the document and its text line (issue 15, Fremdleistung).
+-- An outsourced operation's purchase order: the document and its text line (Fremdleistung).
 ALTER TABLE Fremdleistung ADD COLUMN IF NOT EXISTS BestellBelegID INT NULL;
 ALTER TABLE Fremdleistung ADD COLUMN IF NOT EXISTS BTPID INT NULL;
 -- A technology's documents, which a new production order copies to its own (Fertigungsauftrag.CopyDoks;

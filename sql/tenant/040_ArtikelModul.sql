@@ -260,7 +260,7 @@ ALTER TABLE reststuecke ADD COLUMN IF NOT EXISTS LagerplatzID INT NULL;
 ALTER TABLE reststuecke ADD COLUMN IF NOT EXISTS fpMengePPSWE INT NULL;
 -- The purchase factor of an article (production proposals read it).
 ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS ekfaktorid INT NULL;
--- An outsourced article's order lead time, which the control centre's offer planning reads (022_PPS, issue 17 J20).
+-- An outsourced article's order lead time, which the control centre's offer planning reads (022_PPS).
 ALTER TABLE varianten ADD COLUMN IF NOT EXISTS fpOffsetBestell DECIMAL(18,4) NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS fpOffsetBestellWE INT NULL;
 -- Article 1, the placeholder of free-text (direct) material and the base article: 022's materials read it
 -- (EigenleistungMaterial.Artikel, Artikel.Load(1)) and take only variants above 1 as real articles; 029 leaves it out.

@@ -8,7 +8,7 @@ using WindowsControlLibrary;
 namespace PPS.Fertigungsaufträge
 {
 	/// <summary>
-	/// The position's members no piece of the first commit holds (survey G2): locking and the plain
+	/// The position's members no piece of the first commit holds: locking and the plain
 	/// save of IDatensatz, written as the order itself does them.
 	/// </summary>
 	public partial class FertigungsauftragPosition

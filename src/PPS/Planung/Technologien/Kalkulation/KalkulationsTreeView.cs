@@ -8,7 +8,7 @@ using PPS.Planung.Technologien.Kalkulation2.Collections;
 namespace PPS.Planung.Technologien.Kalkulation
 {
 	/// <summary>
-	/// Result tree of the surcharge calculation (J16) for one quantity break: the cost scheme
+	/// Result tree of the surcharge calculation for one quantity break: the cost scheme
 	/// (SetKalkulierteDaten), the operations (SetKalkulierteDatenArbeitsgänge) and the materials
 	/// and labour per operation (SetKalkulierteDatenMatRess). Every row carries the break's
 	/// KalkulationK in its Tag.

@@ -56,7 +56,7 @@ namespace Fenvito.Tests
 			ziel.GetType().GetField(feld, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ziel, wert);
 		}
 
-		// J26: after one posting of 119 on 1200/8400 at 19 %, the trial balance of the ledger
+		// After one posting of 119 on 1200/8400 at 19 %, the trial balance of the ledger
 		// accounts holds 1200 S 119, 8400 H 100, 1776 H 19 with equal totals; the window hands the
 		// report these totals per account class (class 1: S 119, H 19; class 8: H 100) and over all.
 		[Fact]
@@ -87,7 +87,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J26, customer accounts: 119 from customer 10001 to 8400 at 19 % lists the customer with
+		// Customer accounts: 119 from customer 10001 to 8400 at 19 % lists the customer with
 		// S 119 and a debit balance of 119; the customers' totals handed on are S 119, saldo -119.
 		[Fact]
 		public void SummenSaldenlisteKunden()
@@ -114,7 +114,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J27: an account on P&L line 1 with 1000 Haben in the period gives Z1 = Z14 = Z20 = 1000.
+		// An account on P&L line 1 with 1000 Haben in the period gives Z1 = Z14 = Z20 = 1000.
 		[Fact]
 		public void GuVRechnungEinePeriode()
 		{
@@ -131,7 +131,7 @@ namespace Fenvito.Tests
 			Assert.Equal(1000m, guv.Z20);
 		}
 
-		// J29: the report settings are stored in their row and read back by a new load.
+		// The report settings are stored in their row and read back by a new load.
 		[Fact]
 		public void AuswertungEinrichtungSpeichern()
 		{
@@ -168,7 +168,7 @@ namespace Fenvito.Tests
 			return (T)ziel.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ziel);
 		}
 
-		// J25: after the posting of 119 on 1200/8400 (session closed), the simple journal lists it
+		// After the posting of 119 on 1200/8400 (session closed), the simple journal lists it
 		// once: Soll 1200, Haben 8400, amount 119, tax 19; the detailed journal its three lines.
 		[Fact]
 		public void BuchungsjournalEinfach()
@@ -201,7 +201,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J29: one open customer item of 119 gives one row of the open-item list, its rest the
+		// One open customer item of 119 gives one row of the open-item list, its rest the
 		// difference Haben - Soll; the list window hands that row to the report.
 		[Fact]
 		public void OffenePostenListe()
@@ -226,7 +226,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J29 up to the key date: of two customer postings of 119, dated 15.03. and 10.04.2024, the
+		// Up to the key date: of two customer postings of 119, dated 15.03. and 10.04.2024, the
 		// list at key date 31.03.2024 shows only the first.
 		[Fact]
 		public void OffenePostenListeBisStichtag()
@@ -253,7 +253,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J28: a key figure whose account 4400 has 50 Soll in 03/2024 is worth 50 in that period
+		// A key figure whose account 4400 has 50 Soll in 03/2024 is worth 50 in that period
 		// and 0 in 04/2024; the chart's data set holds both.
 		[Fact]
 		public void KennzahlWerteJePeriode()
@@ -276,7 +276,7 @@ namespace Fenvito.Tests
 
 		// The P&L of a whole fiscal year leaves out the opening bookings (origin 4), as the
 		// single-period and period-range P&L do: 1000 Haben booked, 300 carried forward → Z1 = 1000.
-		// A short fiscal year (01–03/2024) leaves out the 500 booked in 04/2024 (issue 108: the
+		// A short fiscal year (01–03/2024) leaves out the 500 booked in 04/2024 (the
 		// year's months were or-ed, so they covered the whole calendar year: 1500).
 		[Fact]
 		public void GuVRechnungJahrOhneEröffnungsbuchungen()
@@ -297,7 +297,7 @@ namespace Fenvito.Tests
 				Datenbank.Tenant);
 			Assert.Equal(1000m, new GuVRechnung(u, null, new GeschaeftsJahr(u, 1), 0, 0).Z1);
 		}
-			// J18/J27: a BWA position for 8400 with 1000 Haben in the range holds fpwert1 = 1000, and
+			// A BWA position for 8400 with 1000 Haben in the range holds fpwert1 = 1000, and
 		// the account's row in kontenauswertung the same.
 		[Fact]
 		public void BWAPositionWert()
@@ -315,7 +315,7 @@ namespace Fenvito.Tests
 			Assert.Equal(1000m, Zahl("SELECT fpWert1 FROM kontenauswertung WHERE PositionID=1 AND Nummer=8400"));
 		}
 
-		// J27: the balance sheet of the posting of 119 (1200 S 119 / 8400 H 100 / 1776 H 19): bank
+		// The balance sheet of the posting of 119 (1200 S 119 / 8400 H 100 / 1776 H 19): bank
 		// on an Aktiva position gives 119 there, the VAT on a Passiva position 19.
 		[Fact]
 		public void BilanzPositionenWerte()
@@ -332,7 +332,7 @@ namespace Fenvito.Tests
 			Assert.Equal(19m, Bilanzposition.Bilanzsumme);
 		}
 
-		// J27, the P&L window's print over the periods 03–04/2024 (GuVRechnung's range): 1000 and 500
+		// The P&L window's print over the periods 03–04/2024 (GuVRechnung's range): 1000 and 500
 		// Haben on P&L line 1 give the report's lines Z1 = Z14 = Z20 = 1500 in the table guv.
 		[Fact]
 		public void GuVDruckdatenZeitraum()
@@ -350,7 +350,7 @@ namespace Fenvito.Tests
 			Assert.Equal(1500m, Zahl("SELECT fpBetrag FROM guv WHERE aBezeichnung='Z20'"));
 		}
 
-		// J27: the P&L refuses while a booked account has neither a P&L nor a balance-sheet
+		// The P&L refuses while a booked account has neither a P&L nor a balance-sheet
 		// position, naming them (1200, 1776, 8400 after the posting of 119); assigned, it computes.
 		[Fact]
 		public void GuVVerweigertNichtZugeordneteKonten()

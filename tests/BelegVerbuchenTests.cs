@@ -46,7 +46,7 @@ namespace Fenvito.Tests
 			return 1;
 		}
 
-		// J30: a sales invoice of 100 net at 19 % for customer 10001 → header 10001 / 8400 with
+		// A sales invoice of 100 net at 19 % for customer 10001 → header 10001 / 8400 with
 		// 119; lines 10001 S 119, 1400 S 119, 8400 H 100, 1776 H 19; an open item of 119 of type
 		// Rechnung; the document is marked posted.
 		[Fact]
@@ -71,7 +71,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Wert("SELECT bVerbucht+0 FROM einkaufbeleg WHERE BelegID=1"));
 		}
 
-		// J31: the offsetting dialog opens on the posted invoice as the posting screen opens it;
+		// The offsetting dialog opens on the posted invoice as the posting screen opens it;
 		// shown, it picks the invoice's item, and its remainder field shows the item's debit, -119,
 		// read-only (the dialog's Editiermodus made the field editable, and the check refused the
 		// negative amount: booking stopped); its customer field shows the account's kind and number,
@@ -128,7 +128,7 @@ namespace Fenvito.Tests
 			Assert.Equal(119m, Betrag("SELECT fpBereitsBezahlt FROM einkaufbeleg WHERE BelegID=1"));
 		}
 
-		// J31 through the dialog's own Buchen, the remainder kept as an open item: an invoice of
+		// Through the dialog's own Buchen, the remainder kept as an open item: an invoice of
 		// 238 and a credit note of 119 to customer 10001 (payment terms without discount), made
 		// through BelegeModul's classes and posted as the screen's Verbuchen posts them; the dialog
 		// opened on the invoice, both items picked (remainder -119), bank 1200, Buchen, both
@@ -204,7 +204,7 @@ namespace Fenvito.Tests
 			return beleg;
 		}
 
-		// J30 as the posting screen runs it: the documents chosen in its list go through
+		// As the posting screen runs it: the documents chosen in its list go through
 		// VerbuchenBelegListe in the user's open session of the period (a new one where there is
 		// none); the finished one is posted, the unfinished one is skipped and named in Fehler.
 		[Fact]
@@ -250,7 +250,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// Issue 67, item 3: the sales posting screen (its base is the purchase screen's too), made as
+		// The sales posting screen (its base is the purchase screen's too), made as
 		// the tests make licensed windows, then its constructor's steps up to its first search, with
 		// an invoice made through the document classes, shown at its opening size:
 		// the search panel's date fields lie within the window, and both lists (unposted and posted
@@ -283,7 +283,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J30 as the program joins it, sales and purchase: an invoice of 100 net at 19 % made and
+		// As the program joins it, sales and purchase: an invoice of 100 net at 19 % made and
 		// finished through BelegeModul's document classes is stored under the kind number the
 		// posting screen's list filters by (536870917, 1610612741), with its totals and its creation
 		// date (the ledger's start date bounds the list), so the list of unposted documents shows it;
@@ -319,7 +319,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J30: an unfinished document and one already posted are refused.
+		// An unfinished document and one already posted are refused.
 		[Fact]
 		public void NurAbgeschlosseneUngebuchteBelege()
 		{
@@ -335,7 +335,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM buchung"));
 		}
 
-		// J11: a receipt of 20 net (23.80 gross) put into the till: a closed copy of type KassenBon
+		// A receipt of 20 net (23.80 gross) put into the till: a closed copy of type KassenBon
 		// is made, the cash sheet gets an income receipt of 23.80 and its balance grows by it.
 		[Fact]
 		public void KassenbonInKasseBuchen()
@@ -357,7 +357,7 @@ namespace Fenvito.Tests
 			Assert.Equal(523.80m, Betrag("SELECT fpEndbestand FROM kassenblatt WHERE KassenblattID=" + blatt.ID));
 		}
 
-		// J4 for a posted document: deleting its booking removes its open item and reopens the
+		// For a posted document: deleting its booking removes its open item and reopens the
 		// document (Verbucht false), so it can be posted again.
 		[Fact]
 		public void BelegbuchungLöschenÖffnetBeleg()
@@ -376,7 +376,7 @@ namespace Fenvito.Tests
 			Assert.Equal(0m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
 		}
 
-		// J30 under Ist-Versteuerung: the invoice's VAT goes to the key's account for tax not yet
+		// Under Ist-Versteuerung: the invoice's VAT goes to the key's account for tax not yet
 		// due (1766), as the journal entry does, not to 1776.
 		[Fact]
 		public void AusgangsrechnungIstVersteuerung()

@@ -67,7 +67,7 @@ namespace Fenvito.Tests
 			return pfad;
 		}
 
-		// J1: a script with type, file, delimiter, encoding and one mapping passes the check; without
+		// A script with type, file, delimiter, encoding and one mapping passes the check; without
 		// a delimiter slot 2 names it. The mapping is stored with the script.
 		[Fact]
 		public void SkriptPflichtfelderUndFeldzuordnung()
@@ -89,7 +89,7 @@ namespace Fenvito.Tests
 			Assert.Equal("Kundennummer", z.Zielfeldnamen);
 		}
 
-		// J2 (a profile's import, as the import window starts it): the scripts run in their order; one
+		// A profile's import, as the import window starts it: the scripts run in their order; one
 		// not marked for import is left out, one missing its delimiter is named by its check; the
 		// profile's log holds one entry, for the customers.
 		[Fact]
@@ -115,7 +115,7 @@ namespace Fenvito.Tests
 			Assert.EndsWith("| KUNDE | " + Path.Combine(Dir, "kunden.txt") + " | 1 | 0", Assert.Single(log));
 		}
 
-		// J1 (the scripts' order): swapping two scripts takes their mappings and trimming along, so
+		// The scripts' order: swapping two scripts takes their mappings and trimming along, so
 		// each kind keeps its mapping once both are saved.
 		[Fact]
 		public void SkripteTauschenMitIhrenFeldzuordnungen()
@@ -142,7 +142,7 @@ namespace Fenvito.Tests
 			Assert.Equal("Kundennummer", Assert.IsType<FeldZuordnung>(Assert.Single(zweites.Feldzuordnung)).Zielfeldnamen);
 		}
 
-		// J1 (editing the mappings): a mapping removed and mapped again onto the same column is kept
+		// Editing the mappings: a mapping removed and mapped again onto the same column is kept
 		// with its new source field; a mapping added and then discarded leaves no row.
 		[Fact]
 		public void FeldzuordnungEntfernenWiederZuordnenVerwerfen()
@@ -160,7 +160,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM feldzuordnung WHERE aZielfeldname='Kundennummer2'"));
 		}
 
-		// J1 (copy and delete a profile): the copy has the scripts with all their settings (one left
+		// Copy and delete a profile: the copy has the scripts with all their settings (one left
 		// out of the import stays left out) and their mappings; deleting the original takes its
 		// scripts and mappings and leaves the copy.
 		[Fact]
@@ -188,7 +188,7 @@ namespace Fenvito.Tests
 			Assert.Single(new Profil(kopie.ID, ImportModus.Optional).Skripte);
 		}
 
-		// J2 (customers): one line of the text file becomes customer 10001 "Muster GmbH" in Berlin;
+		// Customers: one line of the text file becomes customer 10001 "Muster GmbH" in Berlin;
 		// the import's log stays empty.
 		[Fact]
 		public void KundeAusTextdatei()
@@ -231,7 +231,7 @@ namespace Fenvito.Tests
 			return Datenbank.User.Datenbankverbindung.gettext(sql);
 		}
 
-		// J2 (places): a place line with a known country becomes a row of ort; an unknown country is
+		// Places: a place line with a known country becomes a row of ort; an unknown country is
 		// logged and the place not stored.
 		[Fact]
 		public void OrteAusTextdatei()
@@ -250,7 +250,7 @@ namespace Fenvito.Tests
 			Assert.Contains("Ortsname: Nirgendwo|Das angegebene Land konnte nicht gefunden werden", Log(log));
 		}
 
-		// J2 (contact addresses): "Name, Vorname" in the name column is split; the address is stored with the contact.
+		// Contact addresses: "Name, Vorname" in the name column is split; the address is stored with the contact.
 		[Fact]
 		public void KontaktadresseAusTextdatei()
 		{
@@ -266,7 +266,7 @@ namespace Fenvito.Tests
 				Wert("SELECT CONCAT_WS('|',k.aName,k.aVorname,k.aEmail,a.aStrasse,a.aOrt) FROM kontaktadressen k JOIN anschrift a ON a.AnschriftID=k.AnschriftID WHERE k.aName='Muster'"));
 		}
 
-		// J2 (appointments): a line with subject, remark, date and times becomes an appointment
+		// Appointments: a line with subject, remark, date and times becomes an appointment
 		// with that subject.
 		[Fact]
 		public void TerminAusTextdatei()
@@ -282,7 +282,7 @@ namespace Fenvito.Tests
 			Assert.Equal("Inventur|2024-12-30 08:00", Wert("SELECT CONCAT_WS('|',aBetreff,DATE_FORMAT(dateUhrzeit,'%Y-%m-%d %H:%i')) FROM termine WHERE aBemerkungen='Jahresinventur'"));
 		}
 
-		// J2 (raw-material prices): name, price and price per kilogram, decimals with a comma.
+		// Raw-material prices: name, price and price per kilogram, decimals with a comma.
 		[Fact]
 		public void RohstoffpreisAusTextdatei()
 		{
@@ -296,7 +296,7 @@ namespace Fenvito.Tests
 			Assert.Equal("8.2500|1.5000", Wert("SELECT CONCAT_WS('|',fpWert,fpProKilogramm) FROM rohstoffpreise WHERE aBezeichnung='Zinn'"));
 		}
 	
-		// J2 (BOM heads): number, name, remark and net price become a row of stuecklisten.
+		// BOM heads: number, name, remark and net price become a row of stuecklisten.
 		[Fact]
 		public void StücklisteAusTextdatei()
 		{
@@ -310,7 +310,7 @@ namespace Fenvito.Tests
 			Assert.Equal("Rahmen|geschweißt|100.5000", Wert("SELECT CONCAT_WS('|',aBezeichnung,aBemerkung,fpNetto) FROM stuecklisten WHERE aNummer='SL-900'"));
 		}
 	
-		// J3: the protocol dialog shows the log file it is given (the profile's run entry); a missing
+		// The protocol dialog shows the log file it is given (the profile's run entry); a missing
 		// file shows "Kein Eintrag".
 		[Fact]
 		public void ProtokollAnzeigen()
@@ -327,7 +327,7 @@ namespace Fenvito.Tests
 				Assert.Equal("Kein Eintrag", Anzeige(d));
 		}
 
-		// J2/J3 from the import window (ImportDialog, made as the tests make licensed windows, then its
+		// From the import window (ImportDialog, made as the tests make licensed windows, then its
 		// constructor's steps): a supplier profile whose two lines the import refuses (numbers out of
 		// the supplier range) picked, Importieren, then Protokoll: the run's entry counts 0 lines
 		// stored and 2 refused.
@@ -425,7 +425,7 @@ namespace Fenvito.Tests
 			return null;
 		}
 	
-		// J2 (contact persons): a contact line finds its customer by number and becomes his
+		// Contact persons: a contact line finds its customer by number and becomes his
 		// contact person; an unknown customer number is logged.
 		[Fact]
 		public void AnsprechpartnerAusTextdatei()
@@ -444,7 +444,7 @@ namespace Fenvito.Tests
 			Assert.Contains("Geschäftspartner nicht gefunden, AP: Otto Niemand", Log(log));
 		}
 	
-		// J2 (articles): an article line becomes a locked article with its six prices and units; its
+		// Articles: an article line becomes a locked article with its six prices and units; its
 		// supplier 1 with price data gets a catalogue article and a purchase price break (quantity
 		// counted in price units); a line without article number is logged and not stored.
 		[Fact]
@@ -470,7 +470,7 @@ namespace Fenvito.Tests
 			Assert.Contains("Artikelnummer: |Sie müssen eine Artikelnummer1 angeben!", Log(log));
 		}
 	
-		// J2 (catalogue articles): a line names article, supplier and order number and becomes the
+		// Catalogue articles: a line names article, supplier and order number and becomes the
 		// supplier's catalogue article with its price and a promotional purchase price; a second
 		// import of the line updates it; an unknown supplier is logged.
 		[Fact]
@@ -496,7 +496,7 @@ namespace Fenvito.Tests
 			Assert.Contains("Bestell-Nr.: B-9, Lieferant 79999 nicht gefunden", Log(log));
 		}
 
-		// J2 (articles and contact persons on the tenant's shipped category roots): an article's
+		// Articles and contact persons on the tenant's shipped category roots: an article's
 		// categories are made below the goods root, a customer contact's mailing list below the
 		// customer root.
 		[Fact]
@@ -514,7 +514,7 @@ namespace Fenvito.Tests
 				+ " JOIN ansprechpartner a ON a.AnsprechpartnerID=z.AnsprechpartnerID WHERE a.aName='Verteiler'"));
 		}
 
-		// J2 (article prices): a customer price line ("K") becomes a fixed price of the article for
+		// Article prices: a customer price line ("K") becomes a fixed price of the article for
 		// that customer in all six price lists, in euros.
 		[Fact]
 		public void ArtikelpreiseAusTextdatei()
@@ -534,7 +534,7 @@ namespace Fenvito.Tests
 				Wert("SELECT CONCAT_WS('|',KundenID,fpPL1,fpPL6,fpAbMenge,eRabattTyp,BelegNr,WaehrungID) FROM rabatte WHERE VariantenID=" + variantenID));
 		}
 	
-		// J2 (suppliers): a supplier line in the supplier number range becomes supplier 70010 with
+		// Suppliers: a supplier line in the supplier number range becomes supplier 70010 with
 		// its address; a number outside the range is logged and not stored.
 		[Fact]
 		public void LieferantAusTextdatei()
@@ -553,7 +553,7 @@ namespace Fenvito.Tests
 			Assert.Contains("Lieferantennummer: 12|Lieferantennummer 12 außerhalb des gültigen Bereichs.", Log(log));
 		}
 
-		// J2 (projects): a project line becomes a project with its name and status; a line without
+		// Projects: a project line becomes a project with its name and status; a line without
 		// project number is logged and its project rolled back.
 		[Fact]
 		public void ProjektAusTextdatei()
@@ -570,7 +570,7 @@ namespace Fenvito.Tests
 			Assert.Contains("Projektnummer nicht bekannt|Sie müssen eine Projektnummer und eine Projektbezeichnung angeben", Log(log));
 		}
 	
-		// J2 (catalogue prices): a price-list line for a thickness and a purchase category gives the
+		// Catalogue prices: a price-list line for a thickness and a purchase category gives the
 		// supplier's catalogue articles of that category whose name has the thickness ("18mm") a
 		// fixed unit price from today in all six price lists.
 		[Fact]
@@ -592,7 +592,7 @@ namespace Fenvito.Tests
 				Wert("SELECT CONCAT_WS('|',fpPL1,fpPL6,fpAbMenge,eRabattTyp,DATE(dateVon)) FROM rabatte WHERE LieferantenartikelID=" + katalogID));
 		}
 	
-		// J2 (BOM positions): position lines of an unknown BOM number create the BOM and its
+		// BOM positions: position lines of an unknown BOM number create the BOM and its
 		// positions with the article they name; the BOM's net value sums quantity times price less
 		// the discount; a line without position number is logged.
 		[Fact]
@@ -614,7 +614,7 @@ namespace Fenvito.Tests
 			Assert.Contains("Sie müssen eine Positionsnummer angeben", Log(log));
 		}
 	
-		// J2 (catalogue BOM positions): a line naming a supplier (by name) and a catalogue order
+		// Catalogue BOM positions: a line naming a supplier (by name) and a catalogue order
 		// number without a maker creates the catalogue article and a free-text position of the
 		// BOM with its quantity; a second line of the same article adds to that position.
 		[Fact]
@@ -635,7 +635,7 @@ namespace Fenvito.Tests
 				Wert("SELECT CONCAT_WS('|',COUNT(*),MAX(p.ArtikelID),MAX(p.aBezeichnung),MAX(p.fpMenge)) FROM Stklst_Positionen p JOIN stuecklisten s ON s.StuecklistenID=p.StuecklistenID WHERE s.aNummer='SL-2' AND p.ePositionsTyp=1"));
 		}
 
-		// J2 (partners imported one after the other): a supplier imported from the file is found by
+		// Partners imported one after the other: a supplier imported from the file is found by
 		// its name by a catalogue BOM position line; a customer keeps its name when a document is
 		// imported for it (the document import saves its partner).
 		[Fact]

@@ -17,7 +17,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J17: a new shift model with one rota cell is saved with its ModellAufbau row; a second new
+		/// A new shift model with one rota cell is saved with its ModellAufbau row; a second new
 		/// model given its number is refused with the model's message, and the number is stored once.
 		/// </summary>
 		[Fact]
@@ -44,7 +44,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J17 in the shift-model window: the standard model (1), loaded as picking it in the list loads
+		/// In the shift-model window: the standard model (1), loaded as picking it in the list loads
 		/// it (SchichtModellListView_SelectedIndexChanged: the model, then MaskenLaden), shows its number
 		/// and creation date.
 		/// </summary>
@@ -84,7 +84,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 64, item 5: the shift-model window made as its constructor makes it and shown: on its
+		/// The shift-model window made as its constructor makes it and shown: on its
 		/// page the structure box lies above the box with status and remark, both inside the page,
 		/// and the remark inside its box.
 		/// </summary>
@@ -103,7 +103,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 64, found by item 5's trial: in the shown shift-model window two models made one after
+		/// In the shown shift-model window two models made one after
 		/// the other with Neu, each with its number, name, rota cells clicked with the mouse, status and
 		/// remark, and Speichern: the second Neu too shows one empty week (Umfang 1), not the first
 		/// model's, and each model is stored with its own rota.
@@ -187,7 +187,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 94, item 3: an employee saved by the program (entry and standard model from today on)
+		/// An employee saved by the program (entry and standard model from today on)
 		/// with a holiday next week; in the shift-planning window "Mitarbeiter" ticked and his name
 		/// searched, the plan moved in its day field to next Tuesday shows that day, its calendar week
 		/// and month, the standard shift ("0") and "Urlaub"; moved to yesterday, no shift and "nicht
@@ -257,7 +257,7 @@ namespace Fenvito.Tests
 			return (typeof(EinsatzPlanungFormular).GetField(name, alle) ?? typeof(FenvitoBaseForm).GetField(name, alle)).GetValue(f);
 		}
 
-		/// <summary>J4: a new shift-model entry closes the open one the day before it starts.</summary>
+		/// <summary>A new shift-model entry closes the open one the day before it starts.</summary>
 		[Fact]
 		public void SchichtmodellZuordnen()
 		{
@@ -274,7 +274,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1", db.gettext("SELECT COUNT(*) FROM SchichtModellHistorySet WHERE SchichtModellSetID=410 AND Eintrittsdatum='2024-03-01' AND Austrittsdatum IS NULL"));
 		}
 
-		/// <summary>J19: a yearly holiday and one based on it three days later, in another year.</summary>
+		/// <summary>A yearly holiday and one based on it three days later, in another year.</summary>
 		[Fact]
 		public void BenutzerdefinierteFeiertage()
 		{
@@ -369,7 +369,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1 504", db.gettext("SELECT CONCAT_WS(' ', bbasiertauf, basiertFeiertagID) FROM feiertage WHERE FeiertagID=505"));
 		}
 
-		/// <summary>J20: a holiday of the employee is handed to PPS under his resource header, to the end of its last day.</summary>
+		/// <summary>A holiday of the employee is handed to PPS under his resource header, to the end of its last day.</summary>
 		[Fact]
 		public void AbwesenheitenFuerPPS()
 		{
@@ -407,7 +407,7 @@ namespace Fenvito.Tests
 				new Parameter("SchichtModellSetID", 820), new Parameter("bMitarbeiternochaktiv", 1));
 		}
 
-		/// <summary>J8 through the company calendar: a week's target time and working days, breaks taken off.</summary>
+		/// <summary>Through the company calendar: a week's target time and working days, breaks taken off.</summary>
 		[Fact]
 		public void SollzeitAusSchichtmodell()
 		{
@@ -418,7 +418,7 @@ namespace Fenvito.Tests
 			Assert.Equal(5, Betriebskalender.Betriebskalender.Betriebskalendar.AnzahlArbeitstageImZeitraum(new DateTime(2024, 3, 4), new DateTime(2024, 3, 10), 820));
 		}
 
-		/// <summary>J18: the deployment plan shows the employee's rota (five days of shift "F") and colours his history row.</summary>
+		/// <summary>The deployment plan shows the employee's rota (five days of shift "F") and colours his history row.</summary>
 		[Fact]
 		public void Einsatzplan()
 		{
@@ -432,7 +432,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J17: a shift model an employee's history row uses is refused deleting ("in use") and kept
+		/// A shift model an employee's history row uses is refused deleting ("in use") and kept
 		/// with its rota; a model no one uses is deleted with its rota.
 		/// </summary>
 		[Fact]

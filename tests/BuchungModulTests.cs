@@ -101,7 +101,7 @@ namespace Fenvito.Tests
 			return b;
 		}
 
-		// J1: 119.00 from 1200 to 8400 with the 19 % key → 1200 S 119, 8400 H 100, 1776 H 19, and
+		// 119.00 from 1200 to 8400 with the 19 % key → 1200 S 119, 8400 H 100, 1776 H 19, and
 		// the account balances follow.
 		[Fact]
 		public void StandardbuchungMitSteuer()
@@ -120,7 +120,7 @@ namespace Fenvito.Tests
 			Assert.Equal(19m, SachKonto.SachKontoLaden(u, 1776).SaldoAktuell);
 		}
 
-		// J1 in the posting dialog, as the main menu's posting opens it, as its user enters postings:
+		// In the posting dialog, as the main menu's posting opens it, as its user enters postings:
 		// Neu, the open session, the accounts typed as ledger accounts (1200 to 8400), the 19 % key (as
 		// its search picks it) and 119.00 entered, booked with Buchen-F2 → stored with its tax; Neu
 		// again, 4400 to 1200 and 50.00 without a key, booked → stored without tax; one of 70.00 booked
@@ -207,7 +207,7 @@ namespace Fenvito.Tests
 			return f;
 		}
 
-		// Issue 73, item 2: two bookings stored in a session, the dialog shown, the session picked: the
+		// Two bookings stored in a session, the dialog shown, the session picked: the
 		// first clicked in the list (its three lines shown), Bearbeiten, a new Beleg-Nr. typed marks it changed and Speichern
 		// stores it; the second clicked, Bearbeiten: its amount stays locked and leaving it marks nothing;
 		// a new Beleg-Nr. typed and Verwerfen (Yes) shows the stored one; a new Beleg-Nr. typed and the
@@ -264,7 +264,7 @@ namespace Fenvito.Tests
 			Assert.Equal("|50.0000", beleg(1));
 		}
 
-		// J4: deleting booking no. 2 of 3 reverses its turnover; no. 3 becomes no. 2. Bookings of
+		// Deleting booking no. 2 of 3 reverses its turnover; no. 3 becomes no. 2. Bookings of
 		// another fiscal year keep their numbers, and so do their lines.
 		[Fact]
 		public void BuchungLöschenNummernAufrücken()
@@ -292,7 +292,7 @@ namespace Fenvito.Tests
 			Assert.Equal("7|7", Wert("SELECT CONCAT(b.Nummer,'|',bv.Nummer) FROM buchung b JOIN buchungsvorgang bv ON bv.BuchungID=b.BuchungID WHERE b.BuchungID=1000"));
 		}
 
-		// J4 on a set-up whose carry-forward accounts are left empty (a new chart without them):
+		// On a set-up whose carry-forward accounts are left empty (a new chart without them):
 		// deleting a booking reverses its turnover.
 		[Fact]
 		public void BuchungLöschenOhneVortragskonten()
@@ -309,7 +309,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM buchung"));
 		}
 
-		// J5: closing a session marks its bookings posted (eStapelKennzeichen 1) and the session
+		// Closing a session marks its bookings posted (eStapelKennzeichen 1) and the session
 		// inactive; a posted booking can no longer be deleted.
 		[Fact]
 		public void SitzungBeenden()
@@ -327,7 +327,7 @@ namespace Fenvito.Tests
 			Assert.Throws<ApplicationException>(() => new Standardbuchung(u, b.ID).Delete());
 		}
 
-		// J6: a booking posted periodically stores its recurring booking with the number of
+		// A booking posted periodically stores its recurring booking with the number of
 		// repetitions.
 		[Fact]
 		public void WiederkehrendeBuchungSpeichern()
@@ -343,7 +343,7 @@ namespace Fenvito.Tests
 			Assert.Equal("4400", Wert("SELECT KontoSoll FROM wiederkehrendebuchung"));
 		}
 
-		// J7: a customer booking creates its open item with the due dates and discount of the
+		// A customer booking creates its open item with the due dates and discount of the
 		// customer's terms: 2 %/10 days, 30 net, document date 01.03.2024, 1000 → discount date
 		// 11.03., due 31.03., discount 20.
 		[Fact]
@@ -364,7 +364,7 @@ namespace Fenvito.Tests
 			Assert.Equal(1000m, Betrag("SELECT fpUmsatzSoll FROM buchungsvorgang WHERE Konto=1400"));
 		}
 
-		// J10: a cash sheet opened with 500 takes +120 and -80 → closing balance 540; a receipt
+		// A cash sheet opened with 500 takes +120 and -80 → closing balance 540; a receipt
 		// that would take the till below zero fails the balance check; the tax in 119 at 19 % is 19.
 		[Fact]
 		public void KassenbuchBestand()
@@ -395,7 +395,7 @@ namespace Fenvito.Tests
 			Assert.Equal(19m, einnahme.SteuerBerechnen(119m, Steuerschlüssel.SteuerschlüsselLaden(u, 3)));
 		}
 
-		// J10 worked on later: a sheet on 1200 taken up again as the till resumes its session (loaded,
+		// Worked on later: a sheet on 1200 taken up again as the till resumes its session (loaded,
 		// edit mode, saved) keeps its account number "S 1200"; opened with 100, receipts +50, -30,
 		// +20 each stored as KassenblattFormular stores them (saved, balance worked out, saved), then
 		// the second changed to -40 → it keeps its own amounts and balance 110, the third gets 130.
@@ -439,7 +439,7 @@ namespace Fenvito.Tests
 			Assert.Equal(130m, Betrag("SELECT fpBestand FROM kassenbeleg WHERE KassenbelegID=" + belege[2].ID));
 		}
 
-		// J3: a customer's open item of 119 paid in full from the bank → the item is settled
+		// A customer's open item of 119 paid in full from the bank → the item is settled
 		// (eStatus 0, nothing left), a payment of 119 is recorded, the customer's balance is 0.
 		[Fact]
 		public void OffenenPostenBezahlen()
@@ -463,7 +463,7 @@ namespace Fenvito.Tests
 			Assert.Equal(0m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
 		}
 
-		// J12: a customer's open item of 1000, due 40 days ago, level-1 rate 9 % → interest
+		// A customer's open item of 1000, due 40 days ago, level-1 rate 9 % → interest
 		// 1000 × 9 / 100 / 360 × 40 = 10.00, and it is proposed for dunning; a blocked customer's
 		// item is not.
 		[Fact]
@@ -497,7 +497,7 @@ namespace Fenvito.Tests
 			return h;
 		}
 
-		// J2: 226 split: Soll 1200 226 / Haben 8400 119 at 19 % and 8300 107 at 7 % → 8400 H 100
+		// 226 split: Soll 1200 226 / Haben 8400 119 at 19 % and 8300 107 at 7 % → 8400 H 100
 		// with 19 VAT, 8300 H 100 with 7 VAT, the header's tax slots 19 and 7; the 8400 part's cost
 		// centre gets Haben turnover. A Haben side of 225 is refused as not balanced.
 		[Fact]
@@ -532,7 +532,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0.0000|119.0000", Wert("SELECT CONCAT(fpUmsatzSollAktPeriode,'|',fpUmsatzHabenAktPeriode) FROM kostenstelle WHERE KostenstelleID=1"));
 		}
 
-		// J8: a transfer paying a supplier's item of 119 with 116.62 and 2.38 discount (19 % key)
+		// A transfer paying a supplier's item of 119 with 116.62 and 2.38 discount (19 % key)
 		// → supplier S 119, discount account H 2.00, input tax H 0.38, bank H 116.62; the item is
 		// settled.
 		[Fact]
@@ -568,7 +568,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT eStatus FROM offene_posten WHERE OPID=" + opID));
 		}
 
-		// J8, then the posted payment loaded and saved again (its file name set) → it keeps its
+		// Then the posted payment loaded and saved again (its file name set) → it keeps its
 		// bank account 1200.
 		[Fact]
 		public void GebuchteZahlungErneutSpeichern()
@@ -581,7 +581,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Wert("SELECT SachKontoID FROM zahlung"));
 		}
 
-		// J3, then the payment it records loaded again → its line (saved without purpose lines)
+		// Then the payment it records loaded again → its line (saved without purpose lines)
 		// loads with the 119 paid.
 		[Fact]
 		public void ZahlungMitPositionLaden()
@@ -592,7 +592,7 @@ namespace Fenvito.Tests
 			Assert.Equal(119m, Assert.Single(zahlung.Zahlungsposition).Betrag);
 		}
 
-		// J4: deleting an open session deletes its bookings (turnover reversed) and the session.
+		// Deleting an open session deletes its bookings (turnover reversed) and the session.
 		[Fact]
 		public void SitzungLöschen()
 		{
@@ -628,7 +628,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM zahlung"));
 		}
 
-		// J3, part payment: 100 of the customer's 119 → the item stays open with 19 left, the
+		// Part payment: 100 of the customer's 119 → the item stays open with 19 left, the
 		// customer's balance is -19.
 		[Fact]
 		public void OffenenPostenTeilweiseBezahlen()
@@ -651,7 +651,7 @@ namespace Fenvito.Tests
 			Assert.Equal(-19m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
 		}
 
-		// J3 with cash discount: the customer's item of 119 paid with 116.62 and 2.38 discount
+		// With cash discount: the customer's item of 119 paid with 116.62 and 2.38 discount
 		// (19 % key) → discount account S 2.00, VAT account S 0.38, the item is settled.
 		[Fact]
 		public void OffenenPostenMitSkontoBezahlen()
@@ -676,7 +676,7 @@ namespace Fenvito.Tests
 			Assert.Equal(0m, PersonKonto.PersonKontoLaden(u, 10001, KontoArt.Kunde).SaldoAktuell);
 		}
 
-		// J16 through J1: 119 at 19 % from 4400 (cost centre 100) to 1200 → the cost centre's
+		// Cost centres through a posting: 119 at 19 % from 4400 (cost centre 100) to 1200 → the cost centre's
 		// Soll turnover of the period rises by the net 100.
 		[Fact]
 		public void BuchungMitKostenstelle()
@@ -691,7 +691,7 @@ namespace Fenvito.Tests
 			Assert.Equal(100m, new Kostenstelle(u, 1).UmsatzSollAktPeriode);
 		}
 
-		// J12, the letter: the proposal for customer 10001 (one overdue item of 1000) is level 1
+		// The letter: the proposal for customer 10001 (one overdue item of 1000) is level 1
 		// with 1000; the reminder made from it raises the item's dunning level to 1.
 		[Fact]
 		public void MahnungErhöhtMahnstufe()
@@ -719,7 +719,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1|1000.0000", Wert("SELECT CONCAT(MAHNSTUFE,'|',FPBETRAGM) FROM gedrucktemahn"));
 		}
 
-		// J12: an item deferred to a date still ahead (bStunden) stays held back on every run; the
+		// An item deferred to a date still ahead (bStunden) stays held back on every run; the
 		// proposal for customer 10001, loaded again and saved, keeps its contact person for letters.
 		[Fact]
 		public void MahnvorschlagBehältStundungUndAnsprechpartner()
@@ -747,7 +747,7 @@ namespace Fenvito.Tests
 			Assert.Equal("", Wert("SELECT IFNULL(AnspID,'') FROM mahnvorschlag WHERE KundenID=3"));
 		}
 
-		// J11, opening the till as the main menu's Kasse does: the dialog shown, cash book 1 typed in
+		// Opening the till as the main menu's Kasse does: the dialog shown, cash book 1 typed in
 		// its picker and OK → a new sheet of that book stored with its name "Kassensitzung <cashier>,
 		// <start>". The book's template receipt names the default customer 1, as the sales document
 		// window (bare) would enter it.
@@ -782,7 +782,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1|" + name, Wert("SELECT CONCAT(COUNT(*),'|',MAX(aBezeichnung)) FROM kassenblatt WHERE KassenbuchID=" + buch.ID));
 		}
 
-		// Issue 83, item 5: the till-closing dialog (first commit) shown: the "..." of its account
+		// The till-closing dialog (first commit) shown: the "..." of its account
 		// picker, 20 pixels high as the dialog's designer makes the picker, is drawn with its text
 		// (Mono draws none in a button under 22 pixels).
 		[Fact]
@@ -801,7 +801,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J11, closing the till: 523.80 in the till, 100 kept → an expense receipt of 423.80 to the
+		// Closing the till: 523.80 in the till, 100 kept → an expense receipt of 423.80 to the
 		// chosen account; the sheet is closed and posted.
 		[Fact]
 		public void KassensitzungAbschliessen()
@@ -838,7 +838,7 @@ namespace Fenvito.Tests
 			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
-		// J5 in its window (SitzungDialog): a new session named "März" as the window makes and
+		// The sessions' window (SitzungDialog): a new session named "März" as the window makes and
 		// saves it, with two bookings → the panel lists it among the open sessions, its two
 		// bookings, and the three lines of the taxed one (BuchungsnachweisPanel); closed, it leaves
 		// the open sessions.
@@ -875,7 +875,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J10 into the ledger (KassenblattFormular's posting): a sheet on the cash account 1200
+		// Into the ledger (KassenblattFormular's posting): a sheet on the cash account 1200
 		// (opened as the till opens it: it keeps its account through edit mode's reload) with an
 		// income of 119 from 8400 at 19 % and a spending of 50 to 4400, the session "Kasse" chosen in
 		// the posting dialog (shown, its session picker shows the name beside the session's number,
@@ -947,7 +947,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT bVerbucht+0 FROM kassenbeleg WHERE KassenbelegID=" + einnahme.ID));
 		}
 
-		// J10's posting dialog: picking a closed session (as the picker's search hands it over) is
+		// The cash sheet's posting dialog: picking a closed session (as the picker's search hands it over) is
 		// refused with its note and leaves no session chosen.
 		[Fact]
 		public void KassenblattAbgeschlosseneSitzungAbgewiesen()
@@ -968,7 +968,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J21 by hand (VortragsbuchungFormular): customer 10001's opening balance of 500 on the
+		// By hand (VortragsbuchungFormular): customer 10001's opening balance of 500 on the
 		// Soll side against the customers' carry-forward account 9008 → a carry-forward booking
 		// (eHerkunft SV) that goes to the accounts' carry-forward, not to this year's turnover, with
 		// the customer's open item of 500; the session's list (BuchungSuchPanel1) shows it and its
@@ -1003,7 +1003,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// Issue 53, item 1: the sessions' window (SitzungDialog), the cash sheets' window
+		// The sessions' window (SitzungDialog), the cash sheets' window
 		// (KassenblattFormular) and the carry-forward window (VortragsbuchungFormular), licensed, made
 		// as the tests make licensed windows, then their constructors' steps, shown: the first of two
 		// sessions and of two sheets picked, Bearbeiten, its name changed, and a new carry-forward of
@@ -1098,7 +1098,7 @@ namespace Fenvito.Tests
 					name.Text = "Geändert";
 				}, panel.KassenblattListView, blätter[1].ID);
 				Assert.Equal("Geändert|Zweite", new Kassenblatt(u, blätter[0].ID).Bezeichnung + "|" + name.Text);
-				// issue 67, item 1: Beenden clicked closes it with no exception (the tool bar's handler set the
+				// Beenden clicked closes it with no exception (the tool bar's handler set the
 				// closed window's buttons, whose tab control had lost its pages: ArgumentOutOfRangeException)
 				Assert.Null(Record.Exception(() => PPSRessourcenTests.Klicken(f, "buBeenden")));
 				Assert.True(f.IsDisposed);
@@ -1152,7 +1152,7 @@ namespace Fenvito.Tests
 			return f;
 		}
 
-		// Issue 73, item 3: the carry-forward window shown, Neu and the number of an ended session
+		// The carry-forward window shown, Neu and the number of an ended session
 		// typed in the session field and left: refused, as before; a carry-forward of that session
 		// picked in the list (the new one not saved: the mask protected) and its two lines shown, the focus in its session
 		// number and Beenden clicked: the window closes (the session picker keeps its protection in
@@ -1188,7 +1188,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// Issue 77, item 6: the carry-forward window shown, Neu and the number of an ended session
+		// The carry-forward window shown, Neu and the number of an ended session
 		// typed in the session field, which keeps the focus; Verwerfen pressed with the mouse as
 		// Mono hands the tool bar the press (its messages): asked, Yes discards and protects the
 		// mask; Beenden pressed so: the window closes (Mono's tool bar took the focus, so the field
@@ -1215,7 +1215,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J2 through the split window (AufteilenDialog; its account picker takes ledger accounts,
+		// Through the split window (AufteilenDialog; its account picker takes ledger accounts,
 		// which are no default partner): 226 entered as Soll 1200 226 gross, Haben
 		// 8400 100 net at 19 % and 8300 107 gross at 7 %; a line 4400 at the input-tax key added
 		// and taken off again frees its key's slot; OK posts: 8400 H 100 + 19 VAT, 8300 H 100 + 7
@@ -1287,7 +1287,7 @@ namespace Fenvito.Tests
 			});
 		}
 
-		// J6 with its dialog (PeriodischVBDialog, asked when a periodic entry is posted): a
+		// A periodic booking with its dialog (PeriodischVBDialog, asked when a periodic entry is posted): a
 		// customer booking proposes the customer's terms, those the WaWi import saved with him through
 		// his class (terms 1 by their match code; his person account made when the ledger first takes
 		// him); 12 instalments end 12 months from today; the recurring booking keeps the terms, the
@@ -1344,7 +1344,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J9 (ProformaAnzahlungDialog, then the posting dialog's down payment): a pro-forma invoice
+		// ProformaAnzahlungDialog, then the posting dialog's down payment: a pro-forma invoice
 		// of customer 10001 (100 net on 8400 at 19 %, down payment 119) picked in the dialog gives
 		// its 19 % key; the down payment from the bank, posted as the header, the customer's open
 		// item and VerstAnzahlungBuchen's lines → 1200 S 119, customer H 119 with 1400 H 119,
@@ -1396,7 +1396,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J9 from the posting dialog as its user runs it: the OP tab, Neu, the session picked, customer
+		/// From the posting dialog as its user runs it: the OP tab, Neu, the session picked, customer
 		/// 10001 and the bank 1200, the Anzahlung button: in the down payment dialog the invoice number
 		/// "99", which no invoice has, is refused; "1" (customer 10001's invoice of 1000 net at 19 %,
 		/// pro-forma amount 238) fills the mask, and OK books the down payment: 1200 S 238, customer H
@@ -1544,7 +1544,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 93, item 3: customer 10001 with an overdue invoice and two contact persons, made as
+		/// Customer 10001 with an overdue invoice and two contact persons, made as
 		/// the contact import makes them: Erika Muster, who takes the dunning letters, and Otto
 		/// Zweiter. The customers' dunning window (MahnFenster): his proposal picked, the contact
 		/// picker shows Erika (the proposal's contact) and the e-mail field her address. Bearbeiten,

@@ -269,7 +269,7 @@ namespace Fenvito.Tests
 			Assert.Equal("Sparkasse", new DatevStammdaten(stamm.ID).Wert);
 		}
 
-		// J34: a journal entry (025's Standardbuchung) becomes a DATEV movement row: 1200 against
+		// A journal entry (025's Standardbuchung) becomes a DATEV movement row: 1200 against
 		// 8400, 119 "+", posting key 3, document field RE1, EUR; the booking is marked exported.
 		[Fact]
 		public void BuchungWirdAlsBewegungssatzAusgelagert()
@@ -294,7 +294,7 @@ namespace Fenvito.Tests
 				BuchungModulTests.FiBuParameterNeuLaden();
 			}
 		}
-		// J34 as the window runs it: of two bookings (15.03. and 10.04.2024) the one within the
+		// As the window runs it: of two bookings (15.03. and 10.04.2024) the one within the
 		// settings' range (March) is taken over once; the file holds its movement and the total
 		// +11900, and the record is then exported. Resetting the movements frees the booking again.
 		[Fact]
@@ -335,7 +335,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J35 as the window runs it: a customer is taken over once (then flagged; the default
+		// As the window runs it: a customer is taken over once (then flagged; the default
 		// customer and supplier 1 and 2 are not) and its records, its open items among them,
 		// written to the OPOS file and marked exported; the account labels are taken over from the
 		// chart's 13 ledger accounts, and taking them over again replaces those still waiting.

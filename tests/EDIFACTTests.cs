@@ -13,7 +13,7 @@ namespace Fenvito.Tests
 {
 	public class EDIFACTTests
 	{
-		/// <summary>J19: a transaction is stored with its interchange and read back whole.</summary>
+		/// <summary>A transaction is stored with its interchange and read back whole.</summary>
 		[Fact]
 		public void TransaktionSpeichernUndLaden()
 		{
@@ -41,7 +41,7 @@ namespace Fenvito.Tests
 			Assert.Equal(interchange, geladen.Interchange);
 		}
 
-		/// <summary>J18: the interface paths linked to a message type, grouped by their first path part.</summary>
+		/// <summary>The interface paths linked to a message type, grouped by their first path part.</summary>
 		[Fact]
 		public void SchnittstellenEinesNachrichtentyps()
 		{
@@ -72,7 +72,7 @@ namespace Fenvito.Tests
 			Assert.Equal("Kunde", root.Items[1].SubItems[0].Text);
 		}
 
-		/// <summary>J19: a date element is written in the format its qualifier code names.</summary>
+		/// <summary>A date element is written in the format its qualifier code names.</summary>
 		[Fact]
 		public void DatumNachQualifierFormatieren()
 		{
@@ -110,7 +110,7 @@ namespace Fenvito.Tests
 			return u.Datenbankverbindung.InsertValues_ID("edifactprofil", new Parameter("aName", name), new Parameter("aTyp", typ), new Parameter("bLobprofil", xml));
 		}
 
-		/// <summary>J17: a profile built in the structure tree is stored as XML and read back into the tree.</summary>
+		/// <summary>A profile built in the structure tree is stored as XML and read back into the tree.</summary>
 		[Fact]
 		public void ProfilAusStrukturUndZurück()
 		{
@@ -139,7 +139,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J19: a frame whose "Nachricht" segment names a message profile gives the interchange text:
+		/// A frame whose "Nachricht" segment names a message profile gives the interchange text:
 		/// the message's segments spliced in, fields after '+', further composite parts after ':'.
 		/// </summary>
 		[Fact]
@@ -169,7 +169,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1", struktur.Items[1].SubItems[Spalten.Nummer].Text);
 		}
 
-		/// <summary>J18: the chosen interface path is linked to the chosen message type when the dialog closes with OK.</summary>
+		/// <summary>The chosen interface path is linked to the chosen message type when the dialog closes with OK.</summary>
 		[Fact]
 		public void SchnittstelleMitNachrichtentypVerknüpfen()
 		{
@@ -216,7 +216,7 @@ namespace Fenvito.Tests
 			+ "<condition>C</condition><repeatition>1</repeatition><type>an</type><minlength>0</minlength><maxlength>35</maxlength></field></structure></segment>";
 
 		/// <summary>
-		/// J16: the directory import (Verzeichnisse eintragen) on a folder with version D96A: the
+		/// The directory import (Verzeichnisse eintragen) on a folder with version D96A: the
 		/// version picked in its list and OK clicked where the dialog shows it store the version's
 		/// message, segment and qualifier.
 		/// </summary>
@@ -252,7 +252,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J17: the mapping editor opened for a new INVOIC D96A message, to which the interface paths
+		/// The mapping editor opened for a new INVOIC D96A message, to which the interface paths
 		/// Rechnungsnummer and Rechnungsdatum are linked, shows the message's structure and, beside
 		/// it, the linked paths under their document.
 		/// </summary>
@@ -315,7 +315,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J17: the profile dialog for message profiles (the mapping editor's "Nachricht einfügen")
+		/// The profile dialog for message profiles (the mapping editor's "Nachricht einfügen")
 		/// opens with them listed and the first picked and shown; a profile picked with the mouse
 		/// and OK give it to the caller.
 		/// </summary>
@@ -402,7 +402,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J19: the transactions window (EDIFACT › Transaktionen). Neu gives a new transaction in
+		/// The transactions window (EDIFACT › Transaktionen). Neu gives a new transaction in
 		/// draft, its preview empty; the frame typed into its picker lists the frame's INVOIC message,
 		/// the document dialog assigns invoice R17B-0815 to it (message, invoice and Übertragen clicked,
 		/// then OK); after Speichern the preview is still empty; Bearbeiten, the preview builds the
@@ -489,7 +489,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J19: the document dialog, two invoices transferred from a message whose next row is of
+		/// The document dialog, two invoices transferred from a message whose next row is of
 		/// another profile: the second invoice gets a new row of the message's profile before it,
 		/// and the other profile's row stays as it was.
 		/// </summary>
@@ -534,7 +534,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J19: the transactions window, Neu, then its Verwerfen (as the Yes to its question or the No
+		/// The transactions window, Neu, then its Verwerfen (as the Yes to its question or the No
 		/// to the save question on closing runs it): the new transaction is dropped without an error,
 		/// none is stored, and the mask shows no transaction.
 		/// </summary>
@@ -555,7 +555,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J19: the transactions window, a stored transaction (Neu, a frame, Speichern) edited, its
+		/// The transactions window, a stored transaction (Neu, a frame, Speichern) edited, its
 		/// name changed, then its Verwerfen: the stored name is shown and kept, its lock is left and
 		/// Bearbeiten opens it again.
 		/// </summary>
@@ -592,8 +592,8 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J19: a transaction stored in the transactions window (GespeicherteTransaktion): the window, opened again, lists it
-		/// as it opens, to be picked again (issue 95, item 3).
+		/// A transaction stored in the transactions window (GespeicherteTransaktion): the window, opened again, lists it
+		/// as it opens, to be picked again.
 		/// </summary>
 		[Fact]
 		public void FensterListetGespeicherteTransaktionen()
@@ -623,7 +623,7 @@ namespace Fenvito.Tests
 				+ "519" + "01" + "0000001" + "0000001" + anzahl513 + "0000000" + "0000000" + "0000000" + "0000001" + "0000000";
 		}
 
-		/// <summary>J20: a VDA 4905 call-off is read into one call-off per date under its order number.</summary>
+		/// <summary>A VDA 4905 call-off is read into one call-off per date under its order number.</summary>
 		[Fact]
 		public void VdaLieferabrufLesen()
 		{
@@ -716,7 +716,7 @@ namespace Fenvito.Tests
 			return r.CreateImport().LieferabrufImport(null);
 		}
 
-		/// <summary>J20: a VDA 4905 call-off becomes customer order 4711 with one delivery line of 100 for 2024-03-20.</summary>
+		/// <summary>A VDA 4905 call-off becomes customer order 4711 with one delivery line of 100 for 2024-03-20.</summary>
 		[Fact]
 		public void VdaLieferabrufWirdAuftrag()
 		{

@@ -457,7 +457,7 @@ namespace Fenvito.Tests
 			Assert.Equal("A-1|2.5000,B-1|9.9900", Stamm2KatalogAuswahl(s2k => ((LieferantenModul.LieferantenPicker)Feld(s2k, "ucLieferant")).LieferantID = 5));
 		}
 
-		/// <summary>Issue 94, item 2: "Auswahl" with a catalogue item's order number typed: only that item takes the price.</summary>
+		/// <summary>"Auswahl" with a catalogue item's order number typed: only that item takes the price.</summary>
 		[Fact]
 		public void Stamm2KatalogNurFürDenGetipptenKatalogartikel()
 		{
@@ -466,7 +466,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 94, item 2: both suppliers' catalogues hold an item B-1; B-1 typed, then supplier B
+		/// Both suppliers' catalogues hold an item B-1; B-1 typed, then supplier B
 		/// (70006) typed: the number is looked up in B's catalogue, and only B's item takes the price.
 		/// </summary>
 		[Fact]
@@ -482,10 +482,10 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 98, item 3: the article K20 and it in both suppliers' catalogues (priced per 10),
+		/// The article K20 and it in both suppliers' catalogues (priced per 10),
 		/// imported as the import window runs its profiles (K20-100 and K20-200 from 70005, K20-100 from
 		/// 70006); then supplier 70005 and K20-200 typed: the imported item is found and takes the
-		/// article's purchase price (none yet). Issue 101, item 2: it takes the article's purchase factor
+		/// article's purchase price (none yet). It takes the article's purchase factor
 		/// too (per 1), which no row held yet, so the same transfer again finds it.
 		/// </summary>
 		[Fact]
@@ -588,7 +588,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 64, item 1: the windows whose tool bar buttons lay under their controls (the forms'
+		/// The windows whose tool bar buttons lay under their controls (the forms'
 		/// manager, whose designer sizes the buttons; the VAT layout and the asset settings, narrower
 		/// than the buttons; the posting of payments and the foreign payments, their fields at the
 		/// bar's height; the DATEV export and the VAT returns, their masks over its lower part; the

@@ -43,7 +43,7 @@ namespace Fenvito.Tests
 			return u;
 		}
 
-		// J13: a new general-ledger account is stored, a copy of one with its plan values; turnover
+		// A new general-ledger account is stored, a copy of one with its plan values; turnover
 		// booked on accounts moves their balances (Haben counts as +).
 		[Fact]
 		public void SachKontoAnlegenUndSaldoNachUmsatz()
@@ -84,7 +84,7 @@ namespace Fenvito.Tests
 			Assert.Equal(100.5m, Convert.ToDecimal(Wert("SELECT fpUmsatzHabenFakt FROM monatsabschluss WHERE PeriodeID=3 AND SachKontoID=2")));
 		}
 
-		// J13, editing and deleting in the account window: a change is saved under the account's
+		// Editing and deleting in the account window: a change is saved under the account's
 		// lock, which saving releases; an account without bookings is deleted, a booked one stays.
 		[Fact]
 		public void SachKontoÄndernUndLöschen()
@@ -137,7 +137,7 @@ namespace Fenvito.Tests
 			Assert.True((bool)t.GetMethod("Speichern", alle).Invoke(f, null));
 		}
 
-		// J13/J27, the account window: 8400 given the P&L line 1 (shipped), a BWA position, an
+		// The account window: 8400 given the P&L line 1 (shipped), a BWA position, an
 		// Aktiva position and the carry-forward flag in its mask is saved with them; the P&L then
 		// takes its 1000 Haben of 03/2024 as Z1.
 		[Fact]
@@ -162,7 +162,7 @@ namespace Fenvito.Tests
 			Assert.Equal(1000m, new AuswertungModul.GuVRechnung(u, new BuchungPeriode(u, 3), null, 0, 0).Z1);
 		}
 
-		// J14: a tax key gets the next free number, its rate and accounts, and is found again by
+		// A tax key gets the next free number, its rate and accounts, and is found again by
 		// its number; its number must match its kind (1-499 VAT, 500-999 input tax).
 		[Fact]
 		public void SteuerschlüsselAnlegenUndLaden()
@@ -187,7 +187,7 @@ namespace Fenvito.Tests
 			Assert.Throws<FenvitoIllegalOperationException>(() => geladen.Save());
 		}
 
-		// J14, the tax-key window on a stored key: its changed rate is kept; deleting removes it.
+		// The tax-key window on a stored key: its changed rate is kept; deleting removes it.
 		[Fact]
 		public void SteuerschlüsselÄndernUndLöschen()
 		{
@@ -204,7 +204,7 @@ namespace Fenvito.Tests
 			Assert.Throws<ApplicationException>(() => Steuerschlüssel.SteuerschlüsselLaden(u, 7));
 		}
 
-		// J14: a key an account uses can't be deleted; the refused delete is reported as in use.
+		// A key an account uses can't be deleted; the refused delete is reported as in use.
 		[Fact]
 		public void SteuerschlüsselInVerwendungWirdNichtGelöscht()
 		{
@@ -222,7 +222,7 @@ namespace Fenvito.Tests
 			Assert.Equal(7m, Steuerschlüssel.SteuerschlüsselLaden(u, 7).Steuersatz);
 		}
 
-		// J14, the tax-key window (licensed; made as the tests make licensed windows, then its
+		// The tax-key window (licensed; made as the tests make licensed windows, then its
 		// constructor's steps) as its user makes a key: after Neu, a rate typed as "abc" is refused by
 		// the Speichern button, its field shows the note and nothing of the mask is stored; with the
 		// rate 19 the key is stored.
@@ -258,7 +258,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1|Umsatzsteuer 19 %|19.0000", Wert("SELECT CONCAT_WS('|',Nummer,aBezeichnung,fpSteuersatz) FROM steuerschluessel WHERE SteuerschluesselID<>0"));
 		}
 
-		// Issue 53, item 1: the ledger windows (licensed; made as the tests make licensed windows,
+		// The ledger windows (licensed; made as the tests make licensed windows,
 		// then their constructors' steps), each with two records made with Neu and Speichern: the
 		// first picked, Bearbeiten, its name changed, the second picked and the save question
 		// answered Yes: the change is stored and the second record shown (Speichern searches anew,
@@ -378,7 +378,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J15: payment terms get the next matchcode and keep their discount and net days.
+		// Payment terms get the next matchcode and keep their discount and net days.
 		[Fact]
 		public void ZahlungsbedingungSpeichernUndLaden()
 		{
@@ -399,7 +399,7 @@ namespace Fenvito.Tests
 			Assert.Equal("2", new Zahlungsbedingung(u).Matchcode);
 		}
 
-		// J15, deleting and discarding in the payment-terms window: the standard terms (1) are
+		// Deleting and discarding in the payment-terms window: the standard terms (1) are
 		// refused, a new term that is discarded loses its row, another term is deleted.
 		[Fact]
 		public void ZahlungsbedingungLöschenUndVerwerfen()
@@ -414,7 +414,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Wert("SELECT GROUP_CONCAT(ZBedID) FROM zahlungsbedingungen"));
 		}
 
-		// J15: terms a customer uses are hidden instead of deleted, and their lock is released.
+		// Terms a customer uses are hidden instead of deleted, and their lock is released.
 		[Fact]
 		public void ZahlungsbedingungInVerwendungWirdVersteckt()
 		{
@@ -436,7 +436,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J16: a new cost centre gets the next number of its kind; turnover booked on it in the
+		// A new cost centre gets the next number of its kind; turnover booked on it in the
 		// current period counts for the period and the year.
 		[Fact]
 		public void KostenstelleAnlegenUndUmsatzBuchen()
@@ -586,7 +586,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM kostenbereich"));
 		}
 
-		// J19: a dunning level returns its stored rate, fee and days of grace; the dunning settings.
+		// A dunning level returns its stored rate, fee and days of grace; the dunning settings.
 		[Fact]
 		public void MahnStufeLaden()
 		{
@@ -612,7 +612,7 @@ namespace Fenvito.Tests
 			Assert.Equal("30", Wert("SELECT ArchivierenAb FROM mahnweseneinrichtung"));
 		}
 
-		// J19: a credit rating is stored with its limit and read back.
+		// A credit rating is stored with its limit and read back.
 		[Fact]
 		public void BonitaetSpeichernUndLaden()
 		{
@@ -629,7 +629,7 @@ namespace Fenvito.Tests
 			Assert.Equal("keine Angaben", geladen.Mitarbeiterzahl);
 		}
 
-		// J17: switching the chart of accounts stores the chart, takes the default accounts of the
+		// Switching the chart of accounts stores the chart, takes the default accounts of the
 		// new chart and gives the tax keys its accounts; a new fiscal year runs a full year.
 		[Fact]
 		public void KontenrahmenUmstellenUndGeschäftsjahr()
@@ -659,7 +659,7 @@ namespace Fenvito.Tests
 			Assert.Equal(JahrTyp.Aktuell, geladen.JahrTyp);
 		}
 
-		// J18: a BWA position under another one is numbered below it in the structure: the first
+		// A BWA position under another one is numbered below it in the structure: the first
 		// level keeps its group, the next level counts on; its full name leads with its parent's.
 		[Fact]
 		public void BWAStrukturAnlegen()
@@ -682,7 +682,7 @@ namespace Fenvito.Tests
 			Assert.Equal("Umsatzerlöse \\ Inland", new BWAposition(Datenbank.User, inland.ID).VollBezeichnung);
 		}
 
-		// J13: a customer's personal account is found by the customer's number; turnover booked on
+		// A customer's personal account is found by the customer's number; turnover booked on
 		// it counts in its balance.
 		[Fact]
 		public void PersonKontoUmsatzBuchen()
@@ -749,7 +749,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Wert("SELECT COUNT(*) FROM sachkonto WHERE Nummer=8400 AND SKRNummer=3"));
 		}
 
-		// J18: a VAT return line keeps its line, column and code; a balance-sheet position keeps
+		// A VAT return line keeps its line, column and code; a balance-sheet position keeps
 		// its side.
 		[Fact]
 		public void UStUndBilanzpositionSpeichernUndLaden()
@@ -771,7 +771,7 @@ namespace Fenvito.Tests
 			Assert.Equal("Eigenkapital", new Bilanzposition(u, passiva.ID).Bezeichnung);
 		}
 
-		// J17: resetting the ledger leaves one parameter row with SKR03, a fiscal year from 1 January
+		// Resetting the ledger leaves one parameter row with SKR03, a fiscal year from 1 January
 		// of this year with January as its current period, and the default keys 519 (purchase) and 19 (sales).
 		[Fact]
 		public void FiBuRücksetzen()
@@ -833,7 +833,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J18, the BWA structure window: its tree shows the positions under their parents, tagged
+		// The BWA structure window: its tree shows the positions under their parents, tagged
 		// with their IDs; deleting a top position deletes its sub-positions and frees their accounts.
 		[Fact]
 		public void BWAaufbauBaumUndLöschen()
@@ -859,7 +859,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT BWA FROM sachkonto WHERE Nummer=8400"));
 		}
 
-		// J18, the balance-sheet structure window: the tree of the side it is opened on lists only
+		// The balance-sheet structure window: the tree of the side it is opened on lists only
 		// that side's positions.
 		[Fact]
 		public void BilanzaufbauBaumEinerSeite()
@@ -957,7 +957,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J17/J19, the set-up window: its settings, the dunning levels and the dunning settings are
+		// The set-up window: its settings, the dunning levels and the dunning settings are
 		// stored and read back (levels above 3 take the fee of level 3); a moved start of the fiscal
 		// year rebuilds the periods of a tenant without bookings, once: a save a month later keeps them.
 		[Fact]
@@ -1012,7 +1012,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J14, the import's key for another rate (CreateImportSchlüssel, 031): it takes a free
+		// The import's key for another rate (CreateImportSchlüssel, 031): it takes a free
 		// number of its source's kind, for input tax keys 500 and 501 one of 500-999 (not 499), and
 		// for output tax keys 1 and 2, numbered on from the null key 0, a free one too.
 		[Fact]
@@ -1028,7 +1028,7 @@ namespace Fenvito.Tests
 			Assert.Equal(SchlüsselArt.Mehrwertsteuer, new Steuerschlüssel(u, umsatzsteuer.ID).Schlüsselart);
 		}
 
-		// J19, the set-up window: the credit limit of the default customer's rating is what a new
+		// The set-up window: the credit limit of the default customer's rating is what a new
 		// customer's rating starts with (the default supplier's for a supplier). The window (made
 		// without its constructor, on its connection) finds both ratings on the shipped default
 		// partners and saves the limits entered on them.

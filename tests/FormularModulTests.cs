@@ -385,7 +385,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// Issue 98, item 1: a contact person imported (the import the import windows run) is listed
+		// A contact person imported (the import the import windows run) is listed
 		// in the address list with his name and found by it.
 		[Fact]
 		public void ImportierterAnsprechpartnerMitNamenInDerAdressliste()

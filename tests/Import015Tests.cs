@@ -55,7 +55,7 @@ namespace Fenvito.Tests
 				File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 		}
 	
-		// J4 (reading the FENVITO-Projekt export): a D002.ASC line splits at commas, a field wrapped
+		// Reading the FENVITO-Projekt export: a D002.ASC line splits at commas, a field wrapped
 		// in 0x7F keeps its commas; counting the lines of a file counts every line.
 		[Fact]
 		public void TechnologieDateiLesen()
@@ -122,7 +122,7 @@ namespace Fenvito.Tests
 			Assert.Contains("Personalnummer nicht bekannt", File.ReadAllText(Path.Combine(ordner, log)));
 		}
 
-		// J10 (follow-up articles): a row naming two known articles links them with its quantity and
+		// Follow-up articles: a row naming two known articles links them with its quantity and
 		// insert mode; an unknown follow-up article is logged.
 		[Fact]
 		public void FolgeartikelAusDataSet()
@@ -149,7 +149,7 @@ namespace Fenvito.Tests
 			Assert.Contains("Zeile 2: Artikel F9 nicht gefunden", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 		}
 	
-		// J10 (articles): an article row in the unit "Tage" becomes an article planned in days (unit 14),
+		// Articles: an article row in the unit "Tage" becomes an article planned in days (unit 14),
 		// bought and sold in "Tage"; the unit "Tage" is entered among the units. An article with a
 		// purchase tax key but no revenue account group and a price for break 1 without its quantity
 		// is stored too.
@@ -179,7 +179,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Wert("SELECT COUNT(*) FROM varianten WHERE aArtikelNummer='STAFFEL-1'"));
 		}
 	
-		// J10 (PPS tools): a tool row becomes a PPS tool with its name, note and costs (the one cost
+		// PPS tools: a tool row becomes a PPS tool with its name, note and costs (the one cost
 		// for set-up and machine time); a row without number is logged; the DataSet is emptied.
 		[Fact]
 		public void WerkzeugeAusDataSet()
@@ -207,7 +207,7 @@ namespace Fenvito.Tests
 			Assert.Contains("Werkzeugnummer nicht bekannt|Sie müssen eine Werkzeugnummer angeben!", File.ReadAllText(Path.Combine(Application.StartupPath, "Import_Log", log)));
 		}
 	
-		// J4 (articles from the FENVITO-Projekt export): a D002.ASC line (fields 0, 1, 93, 185)
+		// Articles from the FENVITO-Projekt export: a D002.ASC line (fields 0, 1, 93, 185)
 		// becomes an article with both numbers, its name and description; no error text.
 		[Fact]
 		public void ArtikelAusFenvitoProjektExport()
@@ -253,7 +253,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM arbeitskraft a JOIN personal p ON p.PersID=a.PersID WHERE p.Nummer=815"));
 		}
 	
-		// J10 (PPS machines): a machine row becomes PPS machine M1 "Drehbank"; the DataSet is emptied.
+		// PPS machines: a machine row becomes PPS machine M1 "Drehbank"; the DataSet is emptied.
 		[Fact]
 		public void MaschinenAusDataSet()
 		{
@@ -278,7 +278,7 @@ namespace Fenvito.Tests
 			return Datenbank.User.Datenbankverbindung.gettext(sql);
 		}
 
-		// J10 (documents, WaWiImport.BelegeUndStücklisten): a row of type 2 (order) numbered 7701, dated 02.05.2024, for
+		// Documents (WaWiImport.BelegeUndStücklisten): a row of type 2 (order) numbered 7701, dated 02.05.2024, for
 		// customer 10077 becomes that order of that customer.
 		[Fact]
 		public void BelegeAusDataSet()
@@ -299,7 +299,7 @@ namespace Fenvito.Tests
 				Wert("SELECT CONCAT_WS('|',BelegTyp,GeschaeftspartnerID,DATE(dateAusgang)) FROM einkaufbeleg WHERE aBelegNummer='7701'"));
 		}
 
-		// J2 (customers, WaWiImport.Kunden): customer 10382 names price list 987, which does not exist: the
+		// Customers (WaWiImport.Kunden): customer 10382 names price list 987, which does not exist: the
 		// list is logged and the customer stored without it. Customer 10383 with an email and a
 		// delivery postcode but no delivery email is stored with his email.
 		[Fact]
@@ -327,7 +327,7 @@ namespace Fenvito.Tests
 			Assert.Equal("info@liefer.de", Wert("SELECT aEmail FROM kunden WHERE Nummer=10383"));
 		}
 
-		// J2 (contact persons, WaWiImport.Ansprechpartner): on a new tenant, whose list of mobile prefixes is empty,
+		// Contact persons (WaWiImport.Ansprechpartner): on a new tenant, whose list of mobile prefixes is empty,
 		// contact Berg of customer 10403 with mobile 0171 1234567 is stored with his mobile number.
 		[Fact]
 		public void AnsprechpartnerMitHandyvorwahl()
@@ -347,7 +347,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0171|1234567", Wert("SELECT CONCAT_WS('|',a.aHandyVorw,a.aHandy) FROM ansprechpartner a JOIN kunden k ON k.KundenID=a.KundenID WHERE k.Nummer=10403 AND a.aName='Berg'"));
 		}
 
-		// J10 (document lines): an article line (no. 1, 2 × 5.00 "Montage") and a text line (no. 2
+		// Document lines: an article line (no. 1, 2 × 5.00 "Montage") and a text line (no. 2
 		// "Hinweis") for order 7702 are added to it: loaded again, the order holds both.
 		[Fact]
 		public void BelegpositionenAusDataSet()
@@ -383,7 +383,7 @@ namespace Fenvito.Tests
 			Assert.Equal("2|Hinweis", t.BelegPosition + "|" + t.Bezeichnung);
 		}
 
-		// J10 (bank details, WaWiImport.BankverbindungenArtikeltextLager): account "12 345-6" at bank code 10070848 for partner 10078
+		// Bank details (WaWiImport.BankverbindungenArtikeltextLager): account "12 345-6" at bank code 10070848 for partner 10078
 		// creates that bank and the partner's standard bank connection with account 123456.
 		[Fact]
 		public void BankverbindungenAusDataSet()
@@ -403,7 +403,7 @@ namespace Fenvito.Tests
 				+ " JOIN bankverbindung bv ON bv.BankverbindungenID=k.BankVerbindungenID JOIN bank b ON b.BankID=bv.BankID WHERE k.Nummer=10078"));
 		}
 
-		// Issue 83, item 2: the accounts the bank-details import writes name their bank by BankID; loaded
+		// The accounts the bank-details import writes name their bank by BankID; loaded
 		// (as DATEV and the payment window load a partner's accounts) they hold its code and name,
 		// drawn "123456 (Berliner Bank …)"; a bank the import makes for an unknown code is named
 		// "IMPORT" and its key.
@@ -430,7 +430,7 @@ namespace Fenvito.Tests
 			Assert.Equal("IMPORT" + Wert("SELECT BankID FROM bank WHERE aBLZ='12312399'") + "|12312399", konten[1].Bank.Name + "|" + konten[1].Bank.BLZ);
 		}
 
-		// J10 (article texts): short text lines "Schraube" and "verzinkt" and long text "Edelstahl" in
+		// Article texts: short text lines "Schraube" and "verzinkt" and long text "Edelstahl" in
 		// German for article AT-1 are stored as its base article's short and long description.
 		[Fact]
 		public void ArtikeltexteAusDataSet()
@@ -476,7 +476,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1,0000", Wert("SELECT SUM(fpBestand) FROM lagervariante WHERE VariantenID=" + variantenID));
 		}
 
-		// J10 (PPS technologies): technology T-IMP "Welle" with lot unit "PAAR" and a position naming
+		// PPS technologies: technology T-IMP "Welle" with lot unit "PAAR" and a position naming
 		// operation AG-IMP 3 times becomes that technology with lot size 2 and one position using a
 		// copy of the operation.
 		[Fact]
@@ -530,7 +530,7 @@ namespace Fenvito.Tests
 			Assert.Equal("2023-04-03", Wert("SELECT DATE_FORMAT(dateDatum,'%Y-%m-%d') FROM stuecklisten WHERE aNummer='SL-DAT'"));
 		}
 
-		// J5–J9 (the FENVITO-Projekt export files): one line of the named file, its fields at the
+		// The FENVITO-Projekt export files: one line of the named file, its fields at the
 		// given indexes (field 0, the client, is always "1"), the line ended as the export ends it.
 		private static TechnologieReader Exportdatei(string datei, int anzahl, params object[] indexUndWert)
 		{
@@ -606,7 +606,7 @@ namespace Fenvito.Tests
 				ag.Eigenleistung.Ressourcen.Cast<PPS.Planung.Arbeitsgänge.EigenleistungRessourcen>().Select(r => r.Ressource.RessourcenHeaderID));
 		}
 
-		// J5 (technologies, D600 + D601): head T-600 "Welle" and one type-5 position naming operation
+		// Technologies (D600 + D601): head T-600 "Welle" and one type-5 position naming operation
 		// AG-600 three times become technology T-600 with one position using a copy of AG-600.
 		[Fact]
 		public void TechnologienAusD600()
@@ -645,7 +645,7 @@ namespace Fenvito.Tests
 			Assert.Equal("AG-600", new PPS.Planung.Arbeitsgänge.Arbeitsgang(pos.KomponentID).Nummer);
 		}
 
-		// J6 (operations, D610): a line with number, name, 10 min setup and 2 min per piece (labour 1.5)
+		// Operations (D610): a line with number, name, 10 min setup and 2 min per piece (labour 1.5)
 		// in pieces becomes operation AG610 with those times and its hash.
 		[Fact]
 		public void ArbeitsgängeAusD610()
@@ -673,7 +673,7 @@ namespace Fenvito.Tests
 			Assert.False(string.IsNullOrEmpty(ag.AGHash));
 		}
 
-		// J7 (machines, D620): a line with number, name and the TA and TS costs per minute becomes
+		// Machines (D620): a line with number, name and the TA and TS costs per minute becomes
 		// PPS machine M620 with those costs.
 		[Fact]
 		public void MaschinenAusD620()
@@ -699,7 +699,7 @@ namespace Fenvito.Tests
 			Assert.Equal(0.5m, m.Kostenobjekt.KostenTSMasch);
 		}
 
-		// J8 (tools, D621): a line with number, name, cost 2.5 and note becomes PPS tool WZ-621 whose
+		// Tools (D621): a line with number, name, cost 2.5 and note becomes PPS tool WZ-621 whose
 		// one cost is both its TA and its machine TS cost.
 		[Fact]
 		public void WerkzeugeAusD621()
@@ -725,7 +725,7 @@ namespace Fenvito.Tests
 			Assert.Equal(2.5m, w.Kostenobjekt.KostenTSMasch);
 		}
 
-		// J9 (personnel, D016): "Muster, Hans" in field 2 becomes surname and first name of employee
+		// Personnel (D016): "Muster, Hans" in field 2 becomes surname and first name of employee
 		// 816, who is stored with his PPS worker.
 		[Fact]
 		public void PersonalAusD016()

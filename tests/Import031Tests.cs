@@ -67,7 +67,7 @@ namespace Fenvito.Tests
 			Assert.Equal(17, r.id["K100"]);
 		}
 
-		// J10 (the export files of FENVITO Projekt, as the import window reads them): a FiBu file's
+		// The export files of FENVITO Projekt, as the import window reads them: a FiBu file's
 		// cost centre and a PPS file's machine (its schema written along) go through their
 		// DataSets' imports; a file of no import DataSet is refused.
 		[Fact]
@@ -98,7 +98,7 @@ namespace Fenvito.Tests
 			Assert.Throws<ApplicationException>(() => ImportFormular.DatenImportieren(Dir + "kunden.xml"));
 		}
 
-		// Issue 90, item 4, from the import window (made as the tests make licensed windows, then its
+		// From the import window (made as the tests make licensed windows, then its
 		// constructor's steps): a file with an account of unknown partner 79998 imported, then a clean
 		// one (an account of partner 79997): the first box names the error under its log, the
 		// second shows none of it.

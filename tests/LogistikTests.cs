@@ -925,7 +925,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 104, item 2: the vehicle window, a vehicle picked, Bearbeiten, Insert in the reminders list:
+		/// The vehicle window, a vehicle picked, Bearbeiten, Insert in the reminders list:
 		/// the reminder dialog (ErinnerungsDlg) shown, "HU" with no km, OK: its check throws; the program's
 		/// error handler, hooked as Main hooks it, shows "Sie müssen einen Km Stand eingeben." once and the
 		/// dialog is still shown with "HU"; 50000 km, OK: it closes and the reminder is stored.
@@ -1127,7 +1127,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 57, item 1: the delivery terms', Intrastat reports' and Intrastat goods numbers'
+		/// The delivery terms', Intrastat reports' and Intrastat goods numbers'
 		/// windows (licensed; made as the tests make licensed windows, then their constructors'
 		/// steps), shown, each with two records made with Neu and Speichern: the first picked,
 		/// Bearbeiten, a field changed, the second picked and the save question answered Yes: the

@@ -54,7 +54,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 94, item 1: in the appointment dialog the user picks the participant's kind, types a
+		/// In the appointment dialog the user picks the participant's kind, types a
 		/// customer's number and picks its contact person; saved, the dialog opened again shows them.
 		/// </summary>
 		[Fact]

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Fenvito.Tests
 {
-	/// <summary>The operations of 022's Planung (J1 maintain an operation, J2 find operations).</summary>
+	/// <summary>The operations of 022's Planung (maintain an operation, find operations).</summary>
 	public class PPSArbeitsgangTests
 	{
 		private static DB_Connection Db { get { return Datenbank.User.Datenbankverbindung; } }
@@ -75,7 +75,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 (times and resources): AG-210 with 10 min setup, 2 min machine time and a machine that sets up and
+		/// Times and resources: AG-210 with 10 min setup, 2 min machine time and a machine that sets up and
 		/// processes saves without a hint; reloaded by its number it has the machine time and the machine, and
 		/// the operation's resource list shows the machine's number.
 		/// </summary>
@@ -104,7 +104,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 (resources, issue 42): the operation's resource list names each resource's kind as its
+		/// Resources: the operation's resource list names each resource's kind as its
 		/// class does, a machine Maschine, a team Ressource, a machine pool MaschinenPool (not one of
 		/// their numbers' aliases, which the costing uses).
 		/// </summary>
@@ -127,7 +127,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 (resources, issues 41/42): the drop-downs of resource kinds name each kind as its class
+		/// Resources: the drop-downs of resource kinds name each kind as its class
 		/// does (a machine Maschine, a team Ressource, a worker pool LohnPool), not by one of its
 		/// number's aliases: the operation's resource dialog, the work area's assignment dialog, the
 		/// resources' run-card dialog and the operation search's resource filter.
@@ -149,7 +149,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The operation window (issue 64, item 2): a stored operation with a machine picked in the list,
+		/// The operation window: a stored operation with a machine picked in the list,
 		/// Bearbeiten, the machine's row in the in-house tab's resource tree double-clicked with the mouse
 		/// where it is drawn, its dialog answered OK: the dialog opened once, for that machine.
 		/// </summary>
@@ -178,7 +178,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1's hint: a machine without machine time saves with the hint "machines without processing time":
+		/// The hint: a machine without machine time saves with the hint "machines without processing time":
 		/// Flags = saved (1) | KEINETSMASCHINE; reloaded, the operation still has no machine time and saves with it again.
 		/// </summary>
 		[Fact]
@@ -197,7 +197,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 (materials from a bill of materials): a list holding 2 × article MAT-220 taken for 3 variable and 1
+		/// Materials from a bill of materials: a list holding 2 × article MAT-220 taken for 3 variable and 1
 		/// fixed unit of the operation gives a material of 6 variable and 2 fixed pieces; stored, the reloaded
 		/// operation has it.
 		/// </summary>
@@ -226,7 +226,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 (sub-assemblies): technology T-235 as a sub-assembly of AG-230, 2 pieces per unit; the in-house part
+		/// Sub-assemblies: technology T-235 as a sub-assembly of AG-230, 2 pieces per unit; the in-house part
 		/// then knows the assignment (a second one is refused by the dialog) and the reloaded operation has it.
 		/// </summary>
 		[Fact]
@@ -251,7 +251,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 (outsourcing): AG-240 done outside as article FL-240 with 3 pieces of BS-240 supplied from a storage
+		/// Outsourcing: AG-240 done outside as article FL-240 with 3 pieces of BS-240 supplied from a storage
 		/// place; reloaded, it has the outsourcing article and the supplied article with its quantity and place.
 		/// </summary>
 		[Fact]
@@ -283,7 +283,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J2 (find operations): AG-250 uses machine M-250, AG-251 none; searching "AG-25*" finds both, and
+		/// Find operations: AG-250 uses machine M-250, AG-251 none; searching "AG-25*" finds both, and
 		/// filtered by the machine only AG-250 (the resource filter joins its resource rows).
 		/// </summary>
 		[Fact]
@@ -307,7 +307,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J2 as the operation picker searches (issue 112): AG-290 released, AG-291 blocked as a new operation
+		/// As the operation picker searches: AG-290 released, AG-291 blocked as a new operation
 		/// starts; the search restricted as the picker restricts it (ShowOnlyActivated) finds only AG-290.
 		/// </summary>
 		[Fact]
@@ -329,7 +329,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 (resources, issue 37): a worker pool with one worker, saved as the pool window saves it, is
+		/// Resources: a worker pool with one worker, saved as the pool window saves it, is
 		/// picked in the operation's resource dialog under the type it offers for worker pools by the
 		/// pool's number; OK adds it with count 1, and the pool-size rule refuses 2 of it.
 		/// </summary>
@@ -370,7 +370,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 in the operation window (licensed, made as its constructor makes it): after an operation
+		/// In the operation window (licensed, made as its constructor makes it): after an operation
 		/// made with Neu and saved, the next Neu empties the mask without a message (the window's unit
 		/// category handler takes the emptying for no change of the user's); given the first one's
 		/// number, the new operation is refused on Speichern with the save's message (the number's
@@ -396,7 +396,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 in the operation window: an operation made with Neu and saved, edited (Bearbeiten locks
+		/// In the operation window: an operation made with Neu and saved, edited (Bearbeiten locks
 		/// its number), renamed and saved with the Speichern button; the next Neu opens the number
 		/// again, and the new operation is saved with the number typed there.
 		/// </summary>
@@ -424,7 +424,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 in the operation window (issue 50): an operation made with Neu and saved, Bearbeiten,
+		/// In the operation window: an operation made with Neu and saved, Bearbeiten,
 		/// "Neu" in its material list (AGMaterialDialog): a free-text material with the variable
 		/// quantity "abc" is refused by OK (the Enter key's button), the dialog stays open and the
 		/// field shows the note; with 3 OK adds the material and it is stored with the operation, in
@@ -456,7 +456,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 in the operation window (issue 53): a material added to a saved operation after
+		/// In the operation window: a material added to a saved operation after
 		/// Bearbeiten, double-clicked in the material list (Bearbeitungsform), opens in its dialog
 		/// (AGMaterialDialog); its quantity changed to 5 and OK store it.
 		/// </summary>
@@ -482,11 +482,11 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 in the operation window (issue 50): a new operation done outside (Neu, Fremdleistung
+		/// In the operation window: a new operation done outside (Neu, Fremdleistung
 		/// ticked), "Neu" in its supplied-article list on the outsourcing tab (BeistellDialog): the
 		/// article BS-270 typed in the picker, 4 pieces, OK adds it to the list, which shows the
 		/// standard storage place's area as its outgoing store; Speichern stores it with the
-		/// operation, taken from that place. Issue 53: after Bearbeiten the list still shows it;
+		/// operation, taken from that place. After Bearbeiten the list still shows it;
 		/// double-clicked, it opens in the dialog, and 5 pieces are stored by OK and Speichern.
 		/// </summary>
 		[Fact]
@@ -525,7 +525,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 in the operation window (issue 57, item 2): supplied articles stay in the list until
+		/// In the operation window: supplied articles stay in the list until
 		/// Speichern stores them, and each operation shows its own. An operation done outside (Neu,
 		/// Fremdleistung ticked) saved, Bearbeiten, BS-281 and BS-282 added on the outsourcing tab, the
 		/// main tab opened and the outsourcing tab again: both still listed, and Speichern stores both;
@@ -617,7 +617,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 in the operation window (issue 61, item 5): a new operation, "Neu" in the in-house tab's
+		/// In the operation window: a new operation, "Neu" in the in-house tab's
 		/// material list (a material added) and, for a second one, in its sub-assembly list (the
 		/// dialog cancelled), the question to save the operation first answered Yes: the window is
 		/// then as the Speichern button leaves it, out of edit mode with the operation's lock released,
@@ -660,13 +660,13 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 in the operation window (issue 64, item 6): a saved operation, Bearbeiten, "Neu" in the
+		/// In the operation window: a saved operation, Bearbeiten, "Neu" in the
 		/// in-house tab's sub-assembly list (AGBaugruppenDialog): technology 9641 typed, the quantity
 		/// field clicked and 2 typed, Weiter clicked with the mouse (its button down takes the focus,
 		/// its button up clicks): no note, and the dialog shows again for the next; the same
 		/// with 9642 and 3. Both are stored with their quantities. Then the unknown number 9649 typed
 		/// and Weiter clicked gets its note as the field is left, the dialog stays open, and nothing
-		/// more is stored. Then (issue 70, item 8) the number emptied and the quantity field clicked:
+		/// more is stored. Then the number emptied and the quantity field clicked:
 		/// the note shows as its button goes down, and the button goes up while the box is open;
 		/// Abbrechen clicked with the mouse then closes the dialog.
 		/// </summary>
@@ -834,13 +834,13 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 93, item 4: a technology's documents. Its edit window (made as the tests make it, on
+		/// A technology's documents. Its edit window (made as the tests make it, on
 		/// T-930 loaded, shown), the Dokumente tab, a file added (as the Hinzufügen button's dialog hands
 		/// it over): it is copied into the tenant's folder of article documents (C:\Temp\… as the main
 		/// window's first start writes it, here /Temp/…) under the key, and listed; Öffnen on it says that
 		/// no program opens it (this machine has none). The technology window's Dokumente tab, the technology
-		/// only shown (write-protected), lists it and opens it but offers neither Hinzufügen nor Löschen
-		/// (issue 98, item 4), and deleting the technology there (answered Yes) deletes the folder.
+		/// only shown (write-protected), lists it and opens it but offers neither Hinzufügen nor Löschen,
+		/// and deleting the technology there (answered Yes) deletes the folder.
 		/// </summary>
 		[Fact]
 		public void TechnologieDokumente()

@@ -13,7 +13,7 @@ namespace Fenvito.Tests
 {
 	/// <summary>
 	/// Production orders' operating data, stock movements and post-calculation (022
-	/// Fertigungsauftr_ge: BDE, Lagerverwaltung, Kalkulation; issue 15), driven through the data
+	/// Fertigungsauftr_ge: BDE, Lagerverwaltung, Kalkulation), driven through the data
 	/// classes the dialogs use.
 	/// </summary>
 	public class PPSFertigungsauftragBDELagerTests
@@ -55,7 +55,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J17 (automatic): a released order of 10 pieces whose product goes to place A-02:
+		/// Automatic: a released order of 10 pieces whose product goes to place A-02:
 		/// AutoEinlagern stores the 10 pieces there; once the order is saved the main position counts
 		/// 10 stored and no further storing is needed.
 		/// </summary>
@@ -79,7 +79,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J17 (with batch numbers): 5 finished pieces of a batch-tracked article go to place A-03:
+		/// With batch numbers: 5 finished pieces of a batch-tracked article go to place A-03:
 		/// the number dialog's batch "CH-7" reaches every row, and storing its list puts 5 pieces on
 		/// the place and one stock item of batch CH-7 tied to the main position.
 		/// </summary>
@@ -112,7 +112,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J17 in the storing window (EinlagerungsverwaltungFormular, licensed: made as the tests
+		/// In the storing window (EinlagerungsverwaltungFormular, licensed: made as the tests
 		/// make licensed windows, then as its constructor makes it): a released order of 10 pieces
 		/// of a batch-tracked article, its number typed in the order field, the standard
 		/// place's area picked, 3 typed, Einlagern clicked, the question answered Yes, batch "CH-1973"
@@ -182,7 +182,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J14: a worker's processing clock on an operation is started and, 60 seconds later,
+		/// A worker's processing clock on an operation is started and, 60 seconds later,
 		/// stopped: 60 seconds are added up, the clock is stopped, and the record is stored once.
 		/// </summary>
 		[Fact]
@@ -205,7 +205,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J14, as completing an operation ends its clocks: two workers' processing clocks run on
+		/// As completing an operation ends its clocks: two workers' processing clocks run on
 		/// one operation; ending the operation's time records stops both.
 		/// </summary>
 		[Fact]
@@ -224,7 +224,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20: 30 seconds of setup on a machine the operation doesn't list, without asking: the
+		/// 30 seconds of setup on a machine the operation doesn't list, without asking: the
 		/// machine's own setup rate of 72 a minute gives 36.00.
 		/// </summary>
 		[Fact]
@@ -241,7 +241,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20, the question for a resource the operation doesn't list, as the post-calculation dialog has NachKalkulation
+		/// The question for a resource the operation doesn't list, as the post-calculation dialog has NachKalkulation
 		/// price each booking: for 30 minutes of processing by Karl Kalk on operation 10 "Drehen" the question names him and
 		/// the operation and gives the rates per minute; 0,50 typed as processing rate and OK: 15,00 (30 minutes at 0,50 a
 		/// minute).
@@ -272,7 +272,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20, the question takes a rate per minute as the machine hour rate gives it: 0,2175 typed as a machine's processing
+		/// The question takes a rate per minute as the machine hour rate gives it: 0,2175 typed as a machine's processing
 		/// rate is shown as typed (the question showed two decimals, "0,22"), and OK prices 30 minutes at it: 6,525.
 		/// </summary>
 		[Fact]
@@ -309,7 +309,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J16: of an operation's material (stock 25 on B-03, 10 reserved for the order) 4 pieces
+		/// Of an operation's material (stock 25 on B-03, 10 reserved for the order) 4 pieces
 		/// are withdrawn on a slip: the place keeps 21, the entry is done and the reservation
 		/// drops to 6.
 		/// </summary>
@@ -341,7 +341,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J16 on a tenant made from sql/tenant alone: the first article made (as the import makes
+		/// On a tenant made from sql/tenant alone: the first article made (as the import makes
 		/// articles) is real material, not article 1, the placeholder of free-text material whose
 		/// stock the withdrawal slip never books: taken as an operation's material (as the material
 		/// dialog takes a picked article) it is no direct article, and a free-text material reads
@@ -367,7 +367,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J16: 4 pieces are to be withdrawn from B-03, which holds 4 of which 1.5 are reserved for
+		/// 4 pieces are to be withdrawn from B-03, which holds 4 of which 1.5 are reserved for
 		/// another order, of an article whose stock may not go negative: the slip offers the 2.5
 		/// available, and with Yes takes them.
 		/// </summary>
@@ -400,7 +400,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J16 (return): 3 pieces of an operation's material go back to place B-03 (stock 25) on a
+		/// Return: 3 pieces of an operation's material go back to place B-03 (stock 25) on a
 		/// slip: the place holds 28 and a carried-out storing entry (no withdrawal) is written.
 		/// </summary>
 		[Fact]
@@ -429,7 +429,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J5 (automatic): an entered order's material on place B-03, which lies in no storage area
+		/// Automatic: an entered order's material on place B-03, which lies in no storage area
 		/// of a kind, of an article without a default place: AutoDispo reserves its 10 pieces on the
 		/// standard place (none set: the standard area's default place) and the order is disposed.
 		/// </summary>
@@ -489,7 +489,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J16 in the material withdrawal window (EntnahmescheinImFenster): the tree lists the screws under the operation,
+		/// In the material withdrawal window (EntnahmescheinImFenster): the tree lists the screws under the operation,
 		/// 10 still to take. Bearbeiten, the screws' row picked, Entnahme, OK (10): the place holds 15; the row picked again,
 		/// Rückgabe, 3 typed, OK: the place holds 18 and the return is written.
 		/// </summary>
@@ -533,7 +533,7 @@ namespace Fenvito.Tests
 		/// The withdrawal window's tree in edit mode, the operation's row picked: a right click on the screws' row at its
 		/// "Bezeichnung 1" (off its first column) picks that row, as the Windows list does before its menu opens, and the
 		/// menu's Entnahme opens the dialog for the screws; a right click below the rows leaves no row picked and the menu
-		/// offers no Entnahme (issue 95, item 1).
+		/// offers no Entnahme.
 		/// </summary>
 		[Fact]
 		public void RechtsklickWähltDieZeileFürDasEntnahmemenü()
@@ -692,7 +692,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J18: a released order's material with target 20, 15 used and 10 still reserved: the
+		/// A released order's material with target 20, 15 used and 10 still reserved: the
 		/// one-off clean-up cuts the reservation to the 5 still needed and notes its run; a second
 		/// call changes nothing.
 		/// </summary>
@@ -711,7 +711,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J18: the same clean-up with two reservations, 3 and then 4, for the 5 still needed: the
+		/// The same clean-up with two reservations, 3 and then 4, for the 5 still needed: the
 		/// newer 4 is kept and the older 3 cut to the 1 left, so 5 stay reserved.
 		/// </summary>
 		[Fact]
@@ -726,7 +726,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J21: a production article with minimum stock 20 and 5 in stock (no open order): the
+		/// A production article with minimum stock 20 and 5 in stock (no open order): the
 		/// finder proposes it once, with its stock figures, under the minimum-stock rule.
 		/// </summary>
 		[Fact]
@@ -751,7 +751,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J21: the same kind of production article (minimum stock 20, 5 in stock) with one open
+		/// The same kind of production article (minimum stock 20, 5 in stock) with one open
 		/// customer order line of 10, which commits 10: the finder proposes it once, 10 committed +
 		/// 20 minimum - 5 in stock = 25, with the order's 10 behind it and the other 15 from stock.
 		/// </summary>
@@ -783,7 +783,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J19 (goods receipt): an outsourced operation ordered on a purchase order line, of which
+		/// Goods receipt: an outsourced operation ordered on a purchase order line, of which
 		/// two receipts of 3 and 4 pieces came in: the operation counts 7 pieces delivered.
 		/// </summary>
 		[Fact]
@@ -868,7 +868,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J13 through the BDE dialog's save: a worker reports 10 pieces, 2 of them scrap, and a time
+		/// Through the BDE dialog's save: a worker reports 10 pieces, 2 of them scrap, and a time
 		/// of 30 on an operation (target 100) → the report read back names the worker and the
 		/// position and holds 10 and 2 pieces and the time 30, no machine or setup time; the
 		/// position stores the time.
@@ -892,7 +892,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 101, item 5: the BDE dialog of an operation (target 10) shown modally, as the order edit
+		/// The BDE dialog of an operation (target 10) shown modally, as the order edit
 		/// window's "Betriebsdatenerfassung" shows it: a machine picked but no worker, 2 pieces, OK: the
 		/// message once, and the dialog is still shown with the 2 pieces; the worker picked and 12 minutes,
 		/// OK: the report is stored and the dialog closes with OK.
@@ -959,7 +959,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J8, an operation completed overwriting its BDE (BDEIstSollAbgleich(true), as the
+		/// An operation completed overwriting its BDE (BDEIstSollAbgleich(true), as the
 		/// completion dialog's "overwrite" and the list's "complete operation" call it): the
 		/// operation's BDE report of 10 pieces is deleted with its history, which then holds the
 		/// target of 100 as reported.
@@ -1003,7 +1003,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J15 in the BDE correction dialog (as the main window's menu opens it): the order of an
+		/// In the BDE correction dialog (as the main window's menu opens it): the order of an
 		/// operation reported with 10, its number typed in the order field: the operation filter
 		/// offers the operation as "2 Drehen"; the report picked, 7 typed and the field left, OK:
 		/// the order's log names "Arbeitsgang 2 Drehen".
@@ -1026,7 +1026,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J15 in the BDE correction dialog: an operation's machine time of 30 is corrected to 20 in
+		/// In the BDE correction dialog: an operation's machine time of 30 is corrected to 20 in
 		/// its report row and the field left, OK → the operation stores machine time 20 and its
 		/// worker time stays 0.
 		/// </summary>
@@ -1069,7 +1069,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J15, as the BDE correction dialog does it: of an operation (target 100) with one report of
+		/// As the BDE correction dialog does it: of an operation (target 100) with one report of
 		/// 10 the report is corrected to 7 in the order's history copy and saved → one history row
 		/// of 7 and the operation's actual quantity 7.
 		/// </summary>

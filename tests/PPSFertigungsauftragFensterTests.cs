@@ -11,7 +11,7 @@ using Xunit;
 namespace Fenvito.Tests
 {
 	/// <summary>
-	/// The jobs of the order windows and dialogs (022 Fertigungsauftr_ge, issue 15): completing,
+	/// The jobs of the order windows and dialogs (022 Fertigungsauftr_ge): completing,
 	/// deleting old orders in bulk, the print data, releasing. The windows themselves are licensed; the
 	/// jobs run through the classes and unlicensed dialogs they use.
 	/// </summary>
@@ -23,7 +23,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J8: an order of 10 whose operation reported 6 is completed with 8 pieces produced
+		/// An order of 10 whose operation reported 6 is completed with 8 pieces produced
 		/// (the completion dialog's manual matching): the operation's target becomes 8, matching
 		/// sets its actual quantity to 8, and the order is stored as Abgeschlossen.
 		/// </summary>
@@ -48,7 +48,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J8 without a pre-calculation: completing asks whether one of the order's quantity is to be
+		/// Without a pre-calculation: completing asks whether one of the order's quantity is to be
 		/// made, naming it ("10,0000 Stück"); answered No, the order is not completed.
 		/// </summary>
 		[Fact]
@@ -70,7 +70,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J9 (bulk): the delete dialog with "created up to" (31.12.2007) finds the stock order
+		/// Bulk: the delete dialog with "created up to" (31.12.2007) finds the stock order
 		/// created in 2007 as "LA9302", not the one created today; deleting the found orders as its
 		/// OK button does removes it.
 		/// </summary>
@@ -119,7 +119,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J11: the material list's data handed to the report (13/2/5): the order's row with the
+		/// The material list's data handed to the report (13/2/5): the order's row with the
 		/// order's barcode, and below it its operation "Drehen" (target 10) with the operation's
 		/// barcode.
 		/// </summary>
@@ -141,7 +141,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J11: the order printed with its operations but without the deleted ones (print option
+		/// The order printed with its operations but without the deleted ones (print option
 		/// Arbeitsgang alone): the operations table lists the operation "Drehen" (target 10).
 		/// </summary>
 		[Fact]
@@ -157,7 +157,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J6 (release, after the release dialog): a disposed order of 10 is released: status
+		/// Release, after the release dialog: a disposed order of 10 is released: status
 		/// Eingesteuert is stored and the receipt of its product is planned (lagerplanung
 		/// "Produziert", 10 pieces, for the order).
 		/// </summary>
@@ -375,7 +375,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The edit window's position list: a right click on operation 2's row (at its first column, the press and release
 		/// as the list's rows get them) picks the row alone, as the Windows list does before its menu opens, and the menu's
-		/// "Betriebsdatenerfassung" opens the BDE dialog for it (issue 90, item 3).
+		/// "Betriebsdatenerfassung" opens the BDE dialog for it.
 		/// </summary>
 		[Fact]
 		public void RechtsklickWähltDieZeileFürDasMenü()
@@ -661,7 +661,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// A stored order's edit window, its row menu "Bemerkungen" on the order's row: the remarks dialog shows a page of the
 		/// tenant's language (Deutsch) with its text box, empty; "Erst entgraten" typed and OK stores it, and the dialog opened
-		/// again from a new edit window on the order shows it (issue 93, item 1).
+		/// again from a new edit window on the order shows it.
 		/// </summary>
 		[Fact]
 		public void BemerkungenEintippenUndWiederSehen()
@@ -702,7 +702,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 93, item 4: a new order in the edit window made from the certified technology W-4793 (Bearbeiter and
+		/// A new order in the edit window made from the certified technology W-4793 (Bearbeiter and
 		/// technology typed): its Dokumente tab offers Hinzufügen, and a file added (as the button's file dialog hands it
 		/// over) lies in the tenant's folder of production documents (here /Temp/…) under the order's key. The order
 		/// window, the order picked, lists it on its Dokumente tab beside its article's documents. The stored order's

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Fenvito.Tests
 {
-	/// <summary>The order search (022 Fertigungsauftr_ge, issue 15): the panel the order list window shows, unlicensed.</summary>
+	/// <summary>The order search (022 Fertigungsauftr_ge): the panel the order list window shows, unlicensed.</summary>
 	public class PPSFertigungsauftragSucheTests
 	{
 		/// <summary>An order of a technology copy, searched by its number: found under its status Erstellt, not under Eingesteuert.</summary>
@@ -73,7 +73,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The search by material (issue 77, item 3): an order whose technology takes M-9311 as a
+		/// The search by material: an order whose technology takes M-9311 as a
 		/// position's material and an order without it; M-9311 typed in the panel's article field (no
 		/// user set on it, as its designer leaves it) and left: the search finds the first order only.
 		/// </summary>

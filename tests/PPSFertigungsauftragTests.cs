@@ -11,7 +11,7 @@ using Xunit;
 namespace Fenvito.Tests
 {
 	/// <summary>
-	/// Production orders (022 Fertigungsauftr_ge, issue 15), driven through the order's data classes.
+	/// Production orders (022 Fertigungsauftr_ge), driven through the order's data classes.
 	/// The orders are stored rows; those with operations work the copy of a technology (Planung).
 	/// </summary>
 	public class PPSFertigungsauftragTests
@@ -24,7 +24,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// A stored stock order for 10 pieces: its main position and one material (20 pieces of
 		/// article "B-nummer") below it. (Operation positions read their operation through the
-		/// technology, which joins with issue 16.)
+		/// technology.)
 		/// </summary>
 		internal static int NeuerAuftrag(int nummer, int status)
 		{
@@ -49,7 +49,7 @@ namespace Fenvito.Tests
 				new Parameter("fpSollMenge", soll), new Parameter("fpSollMengeWE", (int)EEinheitenID.Stück));
 		}
 
-		/// <summary>J2: load an order by its ID, set the target quantity to 12, save and reload → 12 in fpSollmenge.</summary>
+		/// <summary>Load an order by its ID, set the target quantity to 12, save and reload → 12 in fpSollmenge.</summary>
 		[Fact]
 		public void AuftragLadenÄndernSpeichern()
 		{
@@ -64,7 +64,7 @@ namespace Fenvito.Tests
 			Assert.Equal(12m, new Fertigungsauftrag(id).Sollmenge.Wert);
 		}
 
-		/// <summary>J2: the loaded order holds its main position with the material below it, named after its article.</summary>
+		/// <summary>The loaded order holds its main position with the material below it, named after its article.</summary>
 		[Fact]
 		public void AuftragPositionenGeladen()
 		{
@@ -77,7 +77,7 @@ namespace Fenvito.Tests
 			Assert.Equal(20m, mat.SollMenge.Wert);
 		}
 
-		/// <summary>J4/J6: Erstellt → Terminiert is stored; releasing an order that is not disposed is refused.</summary>
+		/// <summary>Erstellt → Terminiert is stored; releasing an order that is not disposed is refused.</summary>
 		[Fact]
 		public void StatuswechselUndFalscherStatus()
 		{
@@ -91,7 +91,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J5 (stock side): two reservations of the order's material are found by the order and
+		/// Stock side: two reservations of the order's material are found by the order and
 		/// sum into the variant's committed stock; deleting one lowers it.
 		/// </summary>
 		[Fact]
@@ -121,7 +121,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J17: 5 finished pieces with serial number "SN-5" put into stock from the main position:
+		/// 5 finished pieces with serial number "SN-5" put into stock from the main position:
 		/// the place's stock rises by 5, a storing entry (no withdrawal) and a stock item with the
 		/// serial number tied to the position are written, and the position counts 5 stored.
 		/// </summary>
@@ -146,7 +146,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J9 (archive): a completed order is archived with its stock items of the positions
+		/// Archive: a completed order is archived with its stock items of the positions
 		/// removed; an order not completed is left as it is.
 		/// </summary>
 		[Fact]
@@ -163,7 +163,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J10: 5 pieces of a customer order's position linked to the order → one stored link,
+		/// 5 pieces of a customer order's position linked to the order → one stored link,
 		/// read back with the order's number and customer; the order names that customer.
 		/// </summary>
 		[Fact]
@@ -187,7 +187,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J5: a withdrawal proposal of 10 pieces of the order's material becomes one reservation
+		/// A withdrawal proposal of 10 pieces of the order's material becomes one reservation
 		/// (Reserviert, 10, document number "LA" + order number) and the proposal keeps its key;
 		/// a second run with noDuplicates reserves nothing more.
 		/// </summary>
@@ -211,7 +211,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J6 (withdraw): a released order is withdrawn from production: status Ausgesteuert is
+		/// Withdraw: a released order is withdrawn from production: status Ausgesteuert is
 		/// stored and the planned receipt of its product (lagerplanung "Produziert") is deleted.
 		/// </summary>
 		[Fact]
@@ -266,7 +266,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J13: 15 good pieces reported on an operation with target 100 and 90 reported → actual
+		/// 15 good pieces reported on an operation with target 100 and 90 reported → actual
 		/// 100, extra work 5, and two history rows (10 reported, 5 extra work).
 		/// </summary>
 		[Fact]
@@ -287,7 +287,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J13 (time), as the BDE quick entry books it: the order found by its number, 30 minutes
+		/// Time, as the BDE quick entry books it: the order found by its number, 30 minutes
 		/// of a worker on its operation → IstZeit 30, stored, and one history row of status 7.
 		/// </summary>
 		[Fact]
@@ -317,7 +317,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 (from a production proposal), as the production list takes a stock demand over: 10
+		/// From a production proposal, as the production list takes a stock demand over: 10
 		/// pieces of an article with a technology → a proposal producing 10 with that technology,
 		/// and one assignment of the 10 without a document.
 		/// </summary>
@@ -344,7 +344,7 @@ namespace Fenvito.Tests
 			Assert.Equal(10m, bz.Menge.Wert);
 		}
 
-		/// <summary>J9: deleting an order deletes its row, its positions (main, operation, material) and the copy of the technology it worked.</summary>
+		/// <summary>Deleting an order deletes its row, its positions (main, operation, material) and the copy of the technology it worked.</summary>
 		[Fact]
 		public void AuftragLöschenMitTechnologiekopie()
 		{
@@ -359,7 +359,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM technologie WHERE TechnologieID=@t", new Parameter("t", kopie)));
 		}
 
-		/// <summary>J2: an operation position reads its operation through the order's technology copy: its name and technology position.</summary>
+		/// <summary>An operation position reads its operation through the order's technology copy: its name and technology position.</summary>
 		[Fact]
 		public void ArbeitsgangPositionGeladen()
 		{
@@ -425,7 +425,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1: an order of 10 made from a technology whose operation takes 10 min setup and 2 min
+		/// An order of 10 made from a technology whose operation takes 10 min setup and 2 min
 		/// per piece stores the operation's planned times: setup 10 min, processing 20 min (in minutes).
 		/// </summary>
 		[Fact]
@@ -441,7 +441,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 from a technology whose position 20 is optional (T-9030): the costing chooser shows, a click with the
+		/// From a technology whose position 20 is optional (T-9030): the costing chooser shows, a click with the
 		/// mouse on position 20's first box (its optional box, drawn as the row's icon) takes it in, OK clicked with the
 		/// mouse where it shows (no box lies over it): the order holds operations 10 and 20.
 		/// </summary>
@@ -485,7 +485,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J3: an order of 10 made from a technology with operation 10 (setup 10 min); in the
+		/// An order of 10 made from a technology with operation 10 (setup 10 min); in the
 		/// technology operation 10 gets 25 min setup (and a new name) and operation 20 is added;
 		/// synchronising the order (the dialog's own matching confirmed) keeps operation 10's
 		/// position, now stored with 25 min planned setup, and adds operation 20, each for 10 pieces.
@@ -517,7 +517,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J3, sub-order: T-9026's operation 10 takes sub-assembly T-9025 (1 per piece, made in-house
+		/// Sub-order: T-9026's operation 10 takes sub-assembly T-9025 (1 per piece, made in-house
 		/// only, certified), so the order of 10 made from T-9026 gets a sub-order of 11 (10 plus the
 		/// operation's 10 % planned scrap) working T-9025's operation 10. Operation 20 is added to the
 		/// sub-assembly in T-9026; synchronising the order with its sub-orders (each matching dialog
@@ -548,7 +548,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J3, cancelled: the matching dialog cancelled ends the synchronisation with the user's
+		/// Cancelled: the matching dialog cancelled ends the synchronisation with the user's
 		/// abort; the working copy of the technology made for it is deleted again and the order
 		/// keeps its technology and position.
 		/// </summary>
@@ -570,7 +570,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J12: operation 20 of an order (technology with operations 10 and 20) is deleted: it is
+		/// Operation 20 of an order (technology with operations 10 and 20) is deleted: it is
 		/// kept hidden; chosen in the restore dialog and restored as the order's list does it, the
 		/// same position is back, visible, with its name, setup time and quantity, under the next
 		/// free number (20).
@@ -605,7 +605,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J12 with material: operation 10 of an order of 10, whose operation takes 2 pieces of
+		/// With material: operation 10 of an order of 10, whose operation takes 2 pieces of
 		/// material M-9031 a run, is deleted and restored as the restore dialog chooses it: saved,
 		/// the order loads with operation 10 and its material 10-10 of 22 pieces again.
 		/// </summary>
@@ -631,7 +631,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J2, an operation edited in the order's list: operation 10 of an order of 10 (setup
+		/// An operation edited in the order's list: operation 10 of an order of 10 (setup
 		/// 10 min, 2 min per piece) has 25 min setup in the order's technology and is confirmed in
 		/// the operation dialog; the order recalculates (NUR_POSITIONEN_SPEICHERN, no later save)
 		/// and stores its planned setup 25 min, processing 20 min and target 10.
@@ -655,7 +655,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J2, the order's quantity changed: an order of 8 from a technology whose operation takes 2 min per piece
+		/// The order's quantity changed: an order of 8 from a technology whose operation takes 2 min per piece
 		/// and 2 pieces of material a run, recalculated for 12 and stored (POSITIONEN_UND_UA_SPEICHERN), stores the
 		/// main position's target 12, the operation's 12 with 24 min processing and the material's 26 (2 × 12 + 2
 		/// for the position's fixed run), as an order made for 12 has them.
@@ -679,7 +679,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J2, an order holding a worker (issue 77, item 2): an order from a technology whose operation has a
+		/// An order holding a worker: an order from a technology whose operation has a
 		/// machine (made in the machine window) and the worker of employee Kraft, Karl (saved with his PPS
 		/// worker) as its resources loads, its positions 10-10 and 10-20 named by the machine's
 		/// number and name and by Karl's personnel number and "Kraft, Karl".

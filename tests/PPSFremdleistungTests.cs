@@ -14,7 +14,7 @@ using Xunit;
 namespace Fenvito.Tests
 {
 	/// <summary>
-	/// J19, the outsourced operation's price request and purchase order, through
+	/// The outsourced operation's price request and purchase order, through
 	/// FremdleistungController as the dialogs call it, and the documents outsourcing's dialog lists
 	/// for the chosen supplier.
 	/// </summary>
@@ -42,7 +42,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J19 (price request): a price request is made only for "Festpreis ab" tiers. A tier "Rabatt
+		/// Price request: a price request is made only for "Festpreis ab" tiers. A tier "Rabatt
 		/// ab" → ApplicationException before any window opens, and the request document already
 		/// begun is rolled back.
 		/// </summary>
@@ -99,7 +99,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J19 in the outsourcing dialog (as the order's position list opens it for the operation): its supplier and
+		/// In the outsourcing dialog (as the order's position list opens it for the operation): its supplier and
 		/// tier "ab 10" marked, delivery in 7 days, "Neuer Beleg": the purchase order is made in the tenant's currency,
 		/// and the dialog shows it as made: the button opens it ("BE n öffnen"), its price is shown in the currency
 		/// (50,00 EUR), the delivery date can't be changed.
@@ -131,7 +131,7 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The outsourcing dialog, the tier of supplier 2 "Standardlieferant" marked, "Neuer Beleg": the dialog shows the
-		/// ordered operation's supplier by its name, which the purchase order stores (issue 95, item 2).
+		/// ordered operation's supplier by its name, which the purchase order stores.
 		/// </summary>
 		[Fact]
 		public void BestellungMitLieferantenname()
@@ -178,7 +178,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The operation's article FL-9169 with the supplier's catalogue item K-9169,
 		/// picked in the outsourcing dialog, "Neuer Beleg": the purchase line keeps the catalogue item (the planning board
-		/// joins it for its purchase factor), and the dialog opened again shows the ordered catalogue item (issue 98, item 3).
+		/// joins it for its purchase factor), and the dialog opened again shows the ordered catalogue item.
 		/// </summary>
 		[Fact]
 		public void BestellungMitKatalogartikel()
@@ -205,7 +205,7 @@ namespace Fenvito.Tests
 
 		/// <summary>
 		/// The outsourcing dialog of an operation whose article has a catalogue item of the supplier "Verzinkerei": its article box
-		/// lists the item by its order number and its supplier's name (issue 101, item 3).
+		/// lists the item by its order number and its supplier's name.
 		/// </summary>
 		[Fact]
 		public void KatalogartikelMitLieferantenname()
@@ -223,7 +223,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// A second operation outsourced to a supplier whose first outsourced order is still open: the
 		/// outsourcing dialog opens with that purchase order picked, shown by its number, and
-		/// "Hinzufügen" adds the operation to it (issue 90, item 2).
+		/// "Hinzufügen" adds the operation to it.
 		/// </summary>
 		[Fact]
 		public void ZweiteFremdleistungZurOffenenBestellung()
@@ -253,7 +253,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J19 (purchase order): a "Festpreis ab" tier of 10 × 5 € for delivery in 7 days, new
+		/// Purchase order: a "Festpreis ab" tier of 10 × 5 € for delivery in 7 days, new
 		/// document → one order with one position of 10 × 5 €, and one outsourcing row for the
 		/// operation.
 		/// </summary>

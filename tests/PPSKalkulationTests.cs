@@ -14,13 +14,13 @@ using Xunit;
 
 namespace Fenvito.Tests
 {
-	/// <summary>The calculation windows' jobs of PPS Planung (issue 16): templates, calculating a technology.</summary>
+	/// <summary>The calculation windows' jobs of PPS Planung: templates, calculating a technology.</summary>
 	public class PPSKalkulationTests
 	{
 		private static DB_Connection Db { get { return User.Current.Datenbankverbindung; } }
 
 		/// <summary>
-		/// J11: the break generator of a calculation template, from 10 to 50 in steps of 20, saves the breaks
+		/// The break generator of a calculation template, from 10 to 50 in steps of 20, saves the breaks
 		/// 10, 30 and 50 of the template.
 		/// </summary>
 		[Fact]
@@ -35,7 +35,7 @@ namespace Fenvito.Tests
 			Assert.Equal("10,30,50", Db.gettext("SELECT GROUP_CONCAT(ROUND(MengeAb) ORDER BY MengeAb) FROM kalkmengenstaffel WHERE KalkulationsID=" + vorlage.ID));
 		}
 
-		/// <summary>J11: a 'from' value not below the 'to' value is refused: the dialog stays open and no break is saved.</summary>
+		/// <summary>A 'from' value not below the 'to' value is refused: the dialog stays open and no break is saved.</summary>
 		[Fact]
 		public void VorlageMengenstaffelnVonNichtUnterBis()
 		{
@@ -51,7 +51,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J11: a calculation made from the template with the breaks 10, 30, 50 for T-776 (NewKalkNachVorgabe) has these
+		/// A calculation made from the template with the breaks 10, 30, 50 for T-776 (NewKalkNachVorgabe) has these
 		/// breaks itself, and saving it again (as the form does) keeps it one row: the technology has one calculation more.
 		/// </summary>
 		[Fact]
@@ -90,7 +90,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J12 as an order calculates its technology: one in-house operation with 10 min setup and 2 min per piece
+		/// As an order calculates its technology: one in-house operation with 10 min setup and 2 min per piece
 		/// on a machine at 60 €/h (no labour, waiting or transport time: they count 0), 10 pieces: the chooser takes the operation and its machine into the
 		/// calculation bases, and the one break (from 10) costs 30 (10 setup + 20 run).
 		/// </summary>
@@ -111,7 +111,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J12 with a tool beside the machine (setup and run 0.2 €/min): 20 pieces cost the machine's 10 + 40 and the
+		/// With a tool beside the machine (setup and run 0.2 €/min): 20 pieces cost the machine's 10 + 40 and the
 		/// tool's 2 + 8, charged as machine time; no message box (the tool was an unknown resource kind and cost 0).
 		/// </summary>
 		[Fact]
@@ -131,7 +131,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J14 up to the data handed to the report: printing that calculation (with its positions) hands on one
+		/// Up to the data handed to the report: printing that calculation (with its positions) hands on one
 		/// break row (from 10, 30 without and with surcharges, the technology's number) and the operation's row
 		/// with its cost 30.
 		/// </summary>
@@ -159,7 +159,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J12, the chooser's rule: an optional position the user has not chosen stays out of the calculation bases
+		/// The chooser's rule: an optional position the user has not chosen stays out of the calculation bases
 		/// (position 10 in, optional position 20 out); the chooser must then be shown.
 		/// </summary>
 		[Fact]
@@ -179,7 +179,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J12: a position whose operation may be made neither in-house nor bought in can't be calculated: no
+		/// A position whose operation may be made neither in-house nor bought in can't be calculated: no
 		/// calculation, the reason in the messages, and nothing of it stays stored.
 		/// </summary>
 		[Fact]
@@ -198,7 +198,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J12 with a sub-assembly: T-741's operation takes T-740 (the same operation plus 1 piece of material M-740
+		/// With a sub-assembly: T-741's operation takes T-740 (the same operation plus 1 piece of material M-740
 		/// without PPS unit, stock average 2 €, 1 per piece, made in-house); calculated for 10 pieces the cost is the own
 		/// operation's 30 plus 10 × the sub-assembly's 5 (3 operation + 2 material).
 		/// </summary>
@@ -226,7 +226,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J12 with a material made through the article classes (as the production article and the WaWi import make
+		/// With a material made through the article classes (as the production article and the WaWi import make
 		/// theirs; the article window is bare): priced at its stock average (none yet: 0), the 10 pieces cost the
 		/// operation's 30. A new article is bought in quantities of 1, as its table's default (it was 0: the stock
 		/// average per purchase quantity divided by zero and no calculation was made).
@@ -319,7 +319,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J12 with an operation outsourced ("Verzinken", 10 pieces) that two suppliers offer (tiers from
+		/// With an operation outsourced ("Verzinken", 10 pieces) that two suppliers offer (tiers from
 		/// 1 piece at 5 and 6 €): the calculation asks which one (FremdleisterAuswahlDialog); the second
 		/// one picked, the next calculation of the technology offers it marked.
 		/// </summary>
@@ -361,7 +361,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 94, item 4: the position dialog of an outsourced operation without supplier breaks
+		/// The position dialog of an outsourced operation without supplier breaks
 		/// (as the technology edit window opens it on its outsourcing tab), shown: on "Anbieterliste"
 		/// Neu, the shipped supplier's number 0 typed, from 1 at 12.50, Übernehmen; OK saves the
 		/// position without a message, the position's break stored (supplier 2, fixed price from 1,
@@ -411,7 +411,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 98, item 5: the position dialog of an outsourced operation without supplier breaks
+		/// The position dialog of an outsourced operation without supplier breaks
 		/// shown modally, as the technology edit window shows it: OK is refused with one message and
 		/// the dialog stays open; a break entered on "Anbieterliste", OK closes it with OK.
 		/// </summary>
@@ -473,7 +473,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J12 under the PPS setting "fester Anbieter" with material M-762 that two suppliers' catalogues
+		/// Under the PPS setting "fester Anbieter" with material M-762 that two suppliers' catalogues
 		/// offer (2 and 3 €): the calculation asks which supplier (LieferantenAuswahlDialog); the second
 		/// one picked, the next calculation of the technology offers it marked.
 		/// </summary>
@@ -545,7 +545,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 64, item 3: the costing window (licensed; as the technology edit window's costing
+		/// The costing window (licensed; as the technology edit window's costing
 		/// button opens it, made as the tests make licensed windows, then its constructor's steps) on
 		/// T-775 with two stored current costings (10 and 20 pieces; the second's print options: the
 		/// technology's positions) beside the one made with the technology (no breaks, no longer

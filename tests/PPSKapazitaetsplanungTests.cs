@@ -36,7 +36,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J19: shift arithmetic on that machine: 480 minutes from Monday 07:00 end Monday 15:30
+		/// Shift arithmetic on that machine: 480 minutes from Monday 07:00 end Monday 15:30
 		/// (the break does not count), 600 minutes run into Tuesday 09:00, and 480 minutes back from
 		/// Monday 15:30 start at 07:00.
 		/// </summary>
@@ -53,7 +53,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J19: the machine with a first time model that ended 2025-12-31 before the current one is
+		/// The machine with a first time model that ended 2025-12-31 before the current one is
 		/// in its shift on Monday 10:00 until 15:30, and off shift on a Friday before either model.
 		/// </summary>
 		[Fact]
@@ -71,7 +71,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J18 (what the scheduler stores): the run of an order's position 10 booked on the machine
+		/// What the scheduler stores: the run of an order's position 10 booked on the machine
 		/// Monday 07:00–15:30 is read back with its times and machine; another booking of the
 		/// machine from 10:00 to 11:00 collides with it, one on Tuesday does not; unscheduling the
 		/// order (DeleteTerminierung) removes its bookings.
@@ -102,7 +102,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J21: the control centre's settings of user 5 start from the defaults (their row is
+		/// The control centre's settings of user 5 start from the defaults (their row is
 		/// written at once); with the colour by order switched off and costs from the resources
 		/// switched on they are stored as display options 257, warnings 8 (MeldungPlanungAK starts
 		/// off) and scroll speed 2. A global timer of 500 minutes is stored as 120.
@@ -125,7 +125,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J22: machine time recording: starting the run of operation 55 on machine 1 by worker 7
+		/// Machine time recording: starting the run of operation 55 on machine 1 by worker 7
 		/// opens one entry, starting it again opens none, and without a worker nothing is started;
 		/// ending it gives the entry its end. A recorded entry is counted within a time window.
 		/// </summary>
@@ -153,7 +153,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J22 (actual net times): 3600 seconds of operation 57 stored on a machine are read back
+		/// Actual net times: 3600 seconds of operation 57 stored on a machine are read back
 		/// by that machine's control-centre entry, whose ID is not the machine's.
 		/// </summary>
 		[Fact]
@@ -171,7 +171,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J23: machine 3's month March 2027 with a target of 9600 minutes (160 h) and a target
+		/// Machine 3's month March 2027 with a target of 9600 minutes (160 h) and a target
 		/// cost of 8000 costs 50 an hour; stored, it is read back with the same rate.
 		/// </summary>
 		[Fact]
@@ -191,7 +191,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J23 with the control centre's assignments: a machine's month March 2027 (target 8000)
+		/// With the control centre's assignments: a machine's month March 2027 (target 8000)
 		/// holds one in-house run of an order with 7680 net minutes (128 h) → plan 128 h net at
 		/// 62.50 an hour; 120 minutes recorded on the machine for that operation are its actual
 		/// time (net = gross, as planned) → 4000 an hour.
@@ -221,7 +221,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (placing an order): an order of 5 pieces whose one operation (setup 10 min, 3 min a
+		/// Placing an order: an order of 5 pieces whose one operation (setup 10 min, 3 min a
 		/// piece of labour, no machine) is planned gives a setup assignment of 10 minutes and a run
 		/// of 15 minutes, without a message; stored, the order's assignments load back.
 		/// </summary>
@@ -275,7 +275,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (placing an order on a machine): an order of 10 pieces whose operation runs 3 seconds
+		/// Placing an order on a machine: an order of 10 pieces whose operation runs 3 seconds
 		/// a piece on weekdays only (net machine time: weekday 1, Saturday, Sunday and holidays 0)
 		/// gives a run of 0 whole minutes; placed on the machine's row on Sunday 20:00 (as a drop
 		/// does: the row, then the start), it runs 1 net minute, to Monday 00:01.
@@ -323,7 +323,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J17 (what rough-cut planning stores): a backward plan of order 5 from Monday 07:00 to
+		/// What rough-cut planning stores: a backward plan of order 5 from Monday 07:00 to
 		/// 15:30 is read back with its times and direction; deleting it removes its row.
 		/// </summary>
 		[Fact]
@@ -345,7 +345,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (an operation's warnings): hiding the late-start warning of operation 55 keeps a row
+		/// An operation's warnings: hiding the late-start warning of operation 55 keeps a row
 		/// with its bit; the outsourcer and machine warnings share one bit; showing it again
 		/// removes the row.
 		/// </summary>
@@ -369,7 +369,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (days with too few workers): hiding the 10th keeps it in the hidden days of the 9th to
+		/// Days with too few workers: hiding the 10th keeps it in the hidden days of the 9th to
 		/// 11th, and of the days 9th–11th only the 9th and 11th are shown.
 		/// </summary>
 		[Fact]
@@ -388,7 +388,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J21 (placement areas): a new outsourcer area goes after the last position; the outsourcer
+		/// Placement areas: a new outsourcer area goes after the last position; the outsourcer
 		/// list holds only it; after deleting the first area the positions are renumbered 1..n.
 		/// </summary>
 		[Fact]
@@ -412,7 +412,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (placing an operation on a machine): weekday/Saturday/Sunday rates 1.0/0.5/0, 3000 net
+		/// Placing an operation on a machine: weekday/Saturday/Sunday rates 1.0/0.5/0, 3000 net
 		/// minutes from Friday 00:00 local, no holidays → the earliest end is Monday 14:00 local
 		/// (1440 + 720 + 0 + 840).
 		/// </summary>
@@ -469,7 +469,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J18: the order scheduled forward from Monday 07:00 onto its machine is Terminiert with
+		/// The order scheduled forward from Monday 07:00 onto its machine is Terminiert with
 		/// one booking Monday 07:00–15:30 (480 min, the break not counted); unscheduling it
 		/// deletes the booking and sets it back to Erstellt.
 		/// </summary>
@@ -492,7 +492,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J18 backward: the order scheduled to end Monday 15:30 gets its booking Monday
+		/// Backward: the order scheduled to end Monday 15:30 gets its booking Monday
 		/// 07:00–15:30 and must start by Monday 07:00.
 		/// </summary>
 		[Fact]
@@ -508,7 +508,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J18 finite capacity: a second order of a full shift scheduled on the same machine from
+		/// Finite capacity: a second order of a full shift scheduled on the same machine from
 		/// Monday 07:00 is placed after the first: its booking begins where the first ends (Monday
 		/// 15:30, the shift's end; the scheduler moves a start only to the end of the booking it
 		/// collides with) and its 480 minutes end Tuesday 15:30.
@@ -528,7 +528,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J18 (the board): the control centre's drawing ground loaded by day from Monday with the
+		/// The board: the control centre's drawing ground loaded by day from Monday with the
 		/// machines shows the scheduled order's booking as a bar in its machine's row, from
 		/// Monday 07:00 to 15:30 on the time axis (80 pixels a day).
 		/// </summary>
@@ -585,7 +585,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J17 (the rough plans of an order): choosing the order in the rough-cut search panel lists
+		/// The rough plans of an order: choosing the order in the rough-cut search panel lists
 		/// its one plan, a backward one, with the plan's ID in the row.
 		/// </summary>
 		[Fact]
@@ -605,7 +605,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J17 in its window (made as the tests make licensed windows, then its constructor's steps for one order, as the
+		/// Rough-cut planning in its window (made as the tests make licensed windows, then its constructor's steps for one order, as the
 		/// order window opens it; shown): from Monday 07:00 Vorwärts twice, Speichern, Rückwärts, the saved plan picked in the
 		/// list (the backward one leaves it), Vorwärts again and the window closed: the order keeps the one saved plan,
 		/// 07:00–15:30.
@@ -640,7 +640,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J18: an order whose material is disposed can't be unscheduled (its disposition goes first);
+		/// An order whose material is disposed can't be unscheduled (its disposition goes first);
 		/// its status stays.
 		/// </summary>
 		[Fact]
@@ -655,7 +655,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J18: the scheduled order moved to Tuesday 07:00 (Umplaner, as the board does when its
+		/// The scheduled order moved to Tuesday 07:00 (Umplaner, as the board does when its
 		/// bar is dragged) has its booking Tuesday 07:00–15:30; undo puts it back on Monday,
 		/// redo on Tuesday again.
 		/// </summary>
@@ -685,7 +685,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J18 (a bar dropped on the board): the order with 60 min setup scheduled from Monday 07:00
+		/// A bar dropped on the board: the order with 60 min setup scheduled from Monday 07:00
 		/// has its setup 07:00–08:00 and its run from 08:00; the setup moved to 08:00 (the board's
 		/// CollisionDetector) pushes the run, which started before the setup's new end, to 09:00.
 		/// </summary>
@@ -707,7 +707,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J18 (the board's context menu): the order's bar on the shown planning board right-clicked
+		/// The board's context menu: the order's bar on the shown planning board right-clicked
 		/// with no left click before it, "Arbeitsgang verschieben" chosen while the menu shows (Mono
 		/// runs the chosen item inside the menu's Show: MenuTracker closes the menu, then clicks the
 		/// item) and Tuesday picked in its dialog: the run moves from Monday to Tuesday 07:00–15:30.
@@ -743,7 +743,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J18: moving that run on the shown board to a start a week ago, as the menu's dialog asks
+		/// Moving that run on the shown board to a start a week ago, as the menu's dialog asks
 		/// it (no exception, a note), is refused with the note and the run stays Monday 07:00–15:30.
 		/// </summary>
 		[Fact]
@@ -767,7 +767,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J17: rough-cut planning of that order forward from Monday 07:00 ends its operation
+		/// Rough-cut planning of that order forward from Monday 07:00 ends its operation
 		/// Monday 15:30; backward from Monday 15:30 it starts Monday 07:00.
 		/// </summary>
 		[Fact]

@@ -40,7 +40,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (stock adjustment): an order's operations on a machine Monday 08:00–10:00 and
+		/// Stock adjustment: an order's operations on a machine Monday 08:00–10:00 and
 		/// 12:00–14:00 show a store row for the gap 10:00–12:00 between them; given the store
 		/// "Lager 1" and confirmed, it is stored as a store assignment over the gap.
 		/// </summary>
@@ -74,7 +74,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (stock adjustment): a store row 08:00–09:00 lying inside the order's first operation
+		/// Stock adjustment: a store row 08:00–09:00 lying inside the order's first operation
 		/// (machine, 08:00–10:00, followed by one 10:00–11:00) is dropped from the list; the
 		/// dialog shows the two operations.
 		/// </summary>
@@ -101,7 +101,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (split and join): an assignment Monday 08:00–16:00 (480 net minutes) split at 12:00
+		/// Split and join: an assignment Monday 08:00–16:00 (480 net minutes) split at 12:00
 		/// gives two stored parts of 240 minutes each, the second from 12:00; joined again, one row
 		/// of 480 minutes 08:00–16:00 stays.
 		/// </summary>
@@ -127,7 +127,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (holidays): the board has loaded the holidays of 1–20 March 2027; an assignment on
+		/// Holidays: the board has loaded the holidays of 1–20 March 2027; an assignment on
 		/// machine 1 from Good Friday, 26 March, 08:00 for 60 net minutes at holiday rate 0 (other
 		/// days 1) reaches past them, so they are reloaded: it ends Saturday 01:00.
 		/// </summary>
@@ -148,7 +148,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J21 (workers): every worker gets an entry; a worker who has left is archived and, on
+		/// Workers: every worker gets an entry; a worker who has left is archived and, on
 		/// automatic visibility, not counted; one set to "never" is not counted either; the settings
 		/// list holds them all.
 		/// </summary>
@@ -206,7 +206,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J23 (per order): an order of 5 pieces (no document lines: its value is stock at the
+		/// Per order: an order of 5 pieces (no document lines: its value is stock at the
 		/// purchase price 100) whose in-house run on a machine is planned with 7680 net minutes in
 		/// March 2027 and recorded for 120 minutes; the machine's month costs 8000 → the order's
 		/// plan 128 h cost 8000 (62.50 an hour), actual 2 h at 4000 an hour = 8000, value 500.
@@ -248,7 +248,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (day overview): Monday 2027-01-04 with two workers 07:00–15:30 in the time model,
+		/// Day overview: Monday 2027-01-04 with two workers 07:00–15:30 in the time model,
 		/// one planned 08:00–12:00, and an assignment from Sunday 20:00 to Monday 10:00 → one row
 		/// in each list; the assignment is shown from 00:00 to 10:00 of the day.
 		/// </summary>
@@ -277,7 +277,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (days with too few workers): two assignments on machine 1 of one worker each, both
+		/// Days with too few workers: two assignments on machine 1 of one worker each, both
 		/// from Monday 2027-01-04 08:00 to Wednesday 12:00, need two workers over that span; with
 		/// one worker all week in the time model, Monday, Tuesday and Wednesday lack workers.
 		/// </summary>
@@ -303,7 +303,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (block shift): on machine 1 Monday 08:00–10:00 and 11:00–13:00; clearing 09:00–12:00
+		/// Block shift: on machine 1 Monday 08:00–10:00 and 11:00–13:00; clearing 09:00–12:00
 		/// moves the first to 12:00–14:00 and the second, which follows it, to 14:00–16:00.
 		/// </summary>
 		[Fact]
@@ -328,7 +328,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J21 (machines): every machine gets a control-centre entry once, placed after the last;
+		/// Machines: every machine gets a control-centre entry once, placed after the last;
 		/// on automatic visibility an archived machine is not shown, the others are.
 		/// </summary>
 		[Fact]
@@ -352,7 +352,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J21 (a day's time model): Monday 2027-01-04 with two workers 07:00–15:30 is stored and
+		/// A day's time model: Monday 2027-01-04 with two workers 07:00–15:30 is stored and
 		/// read back as that slot between two empty ones; a second model for the same day is
 		/// refused unless it overwrites.
 		/// </summary>
@@ -380,7 +380,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J21 (time model ranges): with "Früh" valid all of March 2027, "Spät" saved for the
+		/// Time model ranges: with "Früh" valid all of March 2027, "Spät" saved for the
 		/// 10th to the 20th leaves "Früh" for the 1st to the 9th and the 21st to the 31st.
 		/// </summary>
 		[Fact]
@@ -483,7 +483,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (offer): the offer line's in-house operation (30 min setup, 120 min machine time)
+		/// Offer: the offer line's in-house operation (30 min setup, 120 min machine time)
 		/// placed from the offer → two saved entries of that line, not yet scheduled: setup 30 min
 		/// and run 120 min (all day rates 1), each with the line's quantity 4 at 25.00 a piece, which
 		/// the control centre's loader finds again by the offer line.
@@ -519,7 +519,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J20 (offer, outsourced): the same operation outsourced to article FL-V ("Verzinken")
+		/// Offer, outsourced: the same operation outsourced to article FL-V ("Verzinken")
 		/// whose order lead time is 2880 min → one saved run entry of 2880 min, not in-house; the
 		/// in-house times are not used.
 		/// </summary>

@@ -19,7 +19,7 @@ namespace Fenvito.Tests
 	public class PPSPlanungTests
 	{
 		/// <summary>
-		/// J1: a new operation with 10 min setup and no resource saves with the hint
+		/// A new operation with 10 min setup and no resource saves with the hint
 		/// "times but no resources": Flags = saved (1) | KEINERESSOURCEN (64); reloaded by its number it has the same setup time.
 		/// </summary>
 		[Fact]
@@ -42,7 +42,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J2: the master operation of T-150's position 10 is used in T-150 at position 10 only; the technology's copy for
+		/// The master operation of T-150's position 10 is used in T-150 at position 10 only; the technology's copy for
 		/// a production order is filtered out.
 		/// </summary>
 		[Fact]
@@ -63,7 +63,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J6: the master operation of T-160's position 10 gets 15 min setup instead of 10 (and a new name); synchronising the position
+		/// The master operation of T-160's position 10 gets 15 min setup instead of 10 (and a new name); synchronising the position
 		/// gives it a fresh copy with 15 min and deletes the old copy.
 		/// </summary>
 		[Fact]
@@ -87,7 +87,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J10: scrap added (10 + 2, +5 % → 12.6, up to 13) and taken off ((10 - 2) × 0.95 = 7.6, down to 7; never
+		/// Scrap added (10 + 2, +5 % → 12.6, up to 13) and taken off ((10 - 2) × 0.95 = 7.6, down to 7; never
 		/// below 0); an operation's target for lot 100, quantity 200, 3 needed per 2 processed plus 1 fixed: 2 × 1.5 + 1 = 4.
 		/// </summary>
 		[Fact]
@@ -102,7 +102,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J11: quantity breaks from 10 in steps of 10 up to 50 are 10, 20, 30, 40, 50 (steps 1..5); in steps of 15
+		/// Quantity breaks from 10 in steps of 10 up to 50 are 10, 20, 30, 40, 50 (steps 1..5); in steps of 15
 		/// they stop below the maximum, as the template's break generator does: 10, 25, 40.
 		/// </summary>
 		[Fact]
@@ -125,7 +125,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J16: multi-stage full-cost surcharge calculation: material 200 at 15 %, labour 100 at 50 %, administration
+		/// Multi-stage full-cost surcharge calculation: material 200 at 15 %, labour 100 at 50 %, administration
 		/// 10 %, sales 5 % → material 230, production 150, manufacturing cost 380, + 38 + 19 → cost price 437.
 		/// </summary>
 		[Fact]
@@ -155,7 +155,7 @@ namespace Fenvito.Tests
 	
 
 		/// <summary>
-		/// J3: a new technology "T-100" with lot size 10 pieces and two positions (10, 20) gives one technologie row in
+		/// A new technology "T-100" with lot size 10 pieces and two positions (10, 20) gives one technologie row in
 		/// version 1 and two techposition rows; loaded by its number it has both positions.
 		/// </summary>
 		[Fact]
@@ -169,7 +169,7 @@ namespace Fenvito.Tests
 			Assert.Equal(2, new Technologie("T-100").Positioncollection.Count);
 		}
 
-		/// <summary>J3: an archived technology loaded by its ID and saved again stays archived.</summary>
+		/// <summary>An archived technology loaded by its ID and saved again stays archived.</summary>
 		[Fact]
 		public void ArchivierteTechnologieSpeichern()
 		{
@@ -186,7 +186,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1", user.Datenbankverbindung.gettext("SELECT COUNT(*) FROM technologie WHERE bArchiv=1 AND TechnologieID=" + t.ID));
 		}
 
-		/// <summary>J3: a valid-until date set on a technology without a valid-from date is stored with it.</summary>
+		/// <summary>A valid-until date set on a technology without a valid-from date is stored with it.</summary>
 		[Fact]
 		public void TechnologieGültigBisOhneGültigAb()
 		{
@@ -199,7 +199,7 @@ namespace Fenvito.Tests
 			Assert.Equal("2027-06-30", user.Datenbankverbindung.gettext("SELECT DATE_FORMAT(dateGueltigBis, '%Y-%m-%d') FROM technologie WHERE TechnologieID=" + t.ID));
 		}
 
-		/// <summary>J3's rule: a second master technology under a number already taken (T-102) is refused with the message naming it, and is not stored.</summary>
+		/// <summary>The rule: a second master technology under a number already taken (T-102) is refused with the message naming it, and is not stored.</summary>
 		[Fact]
 		public void TechnologieNummerVergeben()
 		{
@@ -217,7 +217,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J4: T-100 copied as T-101 gives a new master technology with both positions; its number now exists.
+		/// T-100 copied as T-101 gives a new master technology with both positions; its number now exists.
 		/// </summary>
 		[Fact]
 		public void TechnologieKopieren()
@@ -233,7 +233,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J5: an unused technology is deleted with its position and the position's material; a master that still
+		/// An unused technology is deleted with its position and the position's material; a master that still
 		/// has a copy (for an order) is refused.
 		/// </summary>
 		[Fact]
@@ -257,7 +257,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J8: the area "Prüfen" of the logged-in user on a technology is stored with it (one row), and the user's
+		/// The area "Prüfen" of the logged-in user on a technology is stored with it (one row), and the user's
 		/// overview of unfinished areas lists the technology.
 		/// </summary>
 		[Fact]
@@ -275,7 +275,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J8 on the technology's responsibility tab (its panel TechVerantwortungBereich on the
+		/// On the technology's responsibility tab (its panel TechVerantwortungBereich on the
 		/// technology's areas): Neu, in the dialog the Bearbeiter list offers the tenant's users from
 		/// the start, the logged-in user picked, "Zeichnung pruefen" typed, OK; saved with the
 		/// technology: the area names the user as Bearbeiter and the user's overview lists it.
@@ -320,7 +320,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J9: a price request of purchase order line 5 for technology position 77 is listed for the position once, with
+		/// A price request of purchase order line 5 for technology position 77 is listed for the position once, with
 		/// the supplier and price of the line; asking again adds none.
 		/// </summary>
 		[Fact]
@@ -347,7 +347,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J9: a price request of an order line without a purchase unit (not listed, as Load joins it) for technology
+		/// A price request of an order line without a purchase unit (not listed, as Load joins it) for technology
 		/// position 78 is stored once; asking again adds none.
 		/// </summary>
 		[Fact]
@@ -364,7 +364,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J9: the correction list (a licensed form; its query driven as the form's list does) names the position of T-190
+		/// The correction list (a licensed form; its query driven as the form's list does) names the position of T-190
 		/// whose outsourcing carries the technology's own number: "Fräsen (Position 20)"; position 10, outsourced as X-190, is not listed.
 		/// </summary>
 		[Fact]
@@ -387,7 +387,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J15: T-310 calculated for 10, 50 and 100 pieces (30, 110, 210): the graph's cost curve runs through 3, 2.2 and 2.1 a
+		/// T-310 calculated for 10, 50 and 100 pieces (30, 110, 210): the graph's cost curve runs through 3, 2.2 and 2.1 a
 		/// piece; the large view lists the three breaks with these piece costs and shows the first break's one operation at 3 a piece.
 		/// </summary>
 		[Fact]
@@ -431,7 +431,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J7: without the extended feature (no licence here) a technology's transfer text is the names of its positions'
+		/// Without the extended feature (no licence here) a technology's transfer text is the names of its positions'
 		/// operations, one a line.
 		/// </summary>
 		[Fact]
@@ -444,7 +444,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J7: printing a technology with the position option hands the report one line a position, numbered 10, 20 under
+		/// Printing a technology with the position option hands the report one line a position, numbered 10, 20 under
 		/// no prefix, with its operation's name (the print itself ends at the report kernel's host check, after the data).
 		/// </summary>
 		[Fact]
@@ -466,7 +466,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J10: the quantity list of a technology for 10 pieces, whose two positions each take 2 pieces of the same
+		/// The quantity list of a technology for 10 pieces, whose two positions each take 2 pieces of the same
 		/// article per piece, shows that article once below the technology, with the summed quantity 40 (20 + 20).
 		/// </summary>
 		[Fact]
@@ -494,7 +494,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J3: a sub-assembly is added to a technology position through the position's sub-assembly dialog (T-221 into
+		/// A sub-assembly is added to a technology position through the position's sub-assembly dialog (T-221 into
 		/// T-220's position 10); the same technology is refused a second time for that position.
 		/// </summary>
 		[Fact]
@@ -525,8 +525,8 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J3: the position dialog of T-230's position 10 shows the position's sub-assembly T-231 in its technology tree,
-		/// below the row for a new one. Issue 57: a material without an article added with "Neu" in its material list
+		/// The position dialog of T-230's position 10 shows the position's sub-assembly T-231 in its technology tree,
+		/// below the row for a new one. A material without an article added with "Neu" in its material list
 		/// (its name typed in AGMaterialDialog, OK), then double-clicked, opens with its name in the dialog.
 		/// </summary>
 		[Fact]
@@ -561,7 +561,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J3 (issue 77, item 3): the position dialog of T-240's position 10, whose material is article M-240, opens
+		/// The position dialog of T-240's position 10, whose material is article M-240, opens
 		/// and lists the material; the position takes over the article's lead time as the list is filled.
 		/// </summary>
 		[Fact]
@@ -590,7 +590,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J10: an order's share of the stock is taken first come, first served: with 10 in stock and two earlier orders
+		/// An order's share of the stock is taken first come, first served: with 10 in stock and two earlier orders
 		/// reserving 3 each, the order reserving 8 gets 4 (what the stock views show as available to it).
 		/// </summary>
 		[Fact]
@@ -622,7 +622,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J12: one operation with 10 min setup and 2 min per piece on a machine at 60 €/h, quantity 10, no surcharges:
+		/// One operation with 10 min setup and 2 min per piece on a machine at 60 €/h, quantity 10, no surcharges:
 		/// cost price 30 (10 setup + 20 run); with 10 % on machines 33.
 		/// </summary>
 		[Fact]
@@ -642,7 +642,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J13: the production cost of a calculated break (from 10 pieces, 33 with surcharge) goes to the production
+		/// The production cost of a calculated break (from 10 pieces, 33 with surcharge) goes to the production
 		/// article: one fertigungskosten row of its variant, from 10 at 3.30 a piece.
 		/// </summary>
 		[Fact]
@@ -719,7 +719,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 57, item 4: the technology edit window (made as TechnologieEditFensterÖffnetNeueTechnologie
+		/// The technology edit window (made as TechnologieEditFensterÖffnetNeueTechnologie
 		/// makes it, on T-570 loaded from the database, shown), its tree used as with the
 		/// mouse (a row picked in the list as a click picks it): position 10, whose operation takes the
 		/// sub-assembly T-571, clicked shows its note in the details and double-clicked with the mouse opens
@@ -857,7 +857,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J4 in the technology window (made as TechnologiefensterListetTechnologien makes it, shown):
+		/// In the technology window (made as TechnologiefensterListetTechnologien makes it, shown):
 		/// T-920 picked in its list, the Kopieren button, its question answered Yes and the number
 		/// T-921 given in the number dialog: the copy is listed with its lot size, status and version
 		/// under their columns (the copy's edit window, which it then opens, is licensed and refused).

@@ -17,7 +17,7 @@ namespace Fenvito.Tests
 	public class PPSRessourcenTests
 	{
 		/// <summary>
-		/// J23: machine hour rate, composed in the order of the form's TextboxZuweisung:
+		/// Machine hour rate, composed in the order of the form's TextboxZuweisung:
 		/// 220 days × (1.5 h setup + 6 h processing) = 1650 h; imputed fixed cost 11.80 €/h
 		/// plus 5 kWh × 0.25 € energy → 13.05 €/h processing rate, 0.2175 €/min.
 		/// </summary>
@@ -43,7 +43,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J23 in its dialog: a machine running 220 days of 6 h that draws 5 kWh while processing,
+		/// The machine hour rate in its dialog: a machine running 220 days of 6 h that draws 5 kWh while processing,
 		/// at the tenant's energy price of 0.25 € per kWh, has energy costs of 1.25 €/h.
 		/// </summary>
 		[Fact]
@@ -61,7 +61,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J23 from the machine window: "Drehbank 14" made there (Neu, Speichern) with 220 days a year of 1,5 h setup and 6 h
+		/// From the machine window: "Drehbank 14" made there (Neu, Speichern) with 220 days a year of 1,5 h setup and 6 h
 		/// processing, upkeep of 3300 € a year and other costs of 3 € an hour of setup; Bearbeiten, MKSR: the dialog names its
 		/// two rate kinds, "Kalkulatorisch" picked; OK as it opens hands the imputed minute rates it shows (setup 5 €/h,
 		/// processing 2 €/h) to the machine, which Speichern stores (as the window shows them, with the tenant's decimals of
@@ -151,7 +151,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J26 up to the data handed to the report (the kernel's host check refuses the preview):
+		/// Up to the data handed to the report (the kernel's host check refuses the preview):
 		/// the machine with shift 1 and its Monday 2027-01-04 06:00–18:00 booking of order 4711
 		/// gives for January's load (report 13/3/1) the weeks 53, 1–4, 31 days and one operation
 		/// row "LA4711" Drehen 510 min; its route card (report 13/4/1, the refusal then shown in a
@@ -182,7 +182,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J26 (month load of new machines): two machines saved as the machine window saves them
+		/// Month load of new machines: two machines saved as the machine window saves them
 		/// (their first history row names the standard shift model 1 from today, starting with
 		/// shift 1) show each day of next month: a working day (Monday to Friday) of the standard
 		/// shift 07:00–15:30 has 510 minutes, Saturday and Sunday none.
@@ -210,7 +210,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J26 (capacity load): bookings only partly in Monday's shift (07:00–15:30) count their
+		/// Capacity load: bookings only partly in Monday's shift (07:00–15:30) count their
 		/// part of it: 06:00–11:00 gives 240 minutes (47 %), 13:00–14:00 gives 60 (11 %).
 		/// </summary>
 		[Fact]
@@ -230,7 +230,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J26 (capacity load): the picker on Sunday 2027-01-10 shows the week it ends (Monday 2027-01-04 on), and a
+		/// Capacity load: the picker on Sunday 2027-01-10 shows the week it ends (Monday 2027-01-04 on), and a
 		/// booking exactly Monday's shift (07:00–15:30) counts once: 510 minutes (100 %).
 		/// </summary>
 		[Fact]
@@ -283,7 +283,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J22 in the machine window: a new machine ("Neu") gets its header (TypID Maschine, the next
+		/// In the machine window: a new machine ("Neu") gets its header (TypID Maschine, the next
 		/// number), its detail and maintenance rows and its shift history (model 1 from today).
 		/// Named, its sub-type picked in the mask's list and the work area "Dreherei" entered by its
 		/// number, the window's Speichern saves it; reloaded it has type and sub-type Maschine (3) and
@@ -405,7 +405,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The machine window (issue 53): a machine made there, picked again in its list and
+		/// The machine window: a machine made there, picked again in its list and
 		/// Bearbeiten: in its shift-model list model 1 is added from Monday 3 Feb 2031 ("Neu",
 		/// SchichtModellZuordnungDialog); its row double-clicked opens in the dialog, and an end
 		/// date with OK stores it with its first shift kept, without a message. Double-clicked
@@ -663,7 +663,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J22: a free machine that capacity planning has booked for the present time is in
+		/// A free machine that capacity planning has booked for the present time is in
 		/// production once its status is read again on saving (RessourcenChecker.IsBelegt).
 		/// </summary>
 		[Fact]
@@ -680,7 +680,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J25: a worker is created for an employee (as the personnel window and import do): the
+		/// A worker is created for an employee (as the personnel window and import do): the
 		/// worker row points at the employee, its header carries "P" + the personnel number, and
 		/// the factory builds an Arbeitskraft from that header; its wage is in hours (unit 12).
 		/// </summary>
@@ -700,7 +700,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J25 in the worker window: a new worker ("Neu") for employee 3101, its sub-type picked in the
+		/// In the worker window: a new worker ("Neu") for employee 3101, its sub-type picked in the
 		/// mask's list (the worker kind's node Mitarbeiter, 4), is saved by the window's Speichern with
 		/// the type and sub-type its mask shows; changed and saved again, it keeps them.
 		/// </summary>
@@ -723,7 +723,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J25 in the worker window: the worker made for employee 3102 (type and sub-type Mitarbeiter),
+		/// In the worker window: the worker made for employee 3102 (type and sub-type Mitarbeiter),
 		/// loaded as the window's list loads it, edited and saved keeps its type: the type picker holds
 		/// the root of the worker's type tree (Typ.Root), whose structure the window hands back.
 		/// </summary>
@@ -771,7 +771,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The worker window (issue 77): the worker of employee 3107, loaded as its list loads it and
+		/// The worker window: the worker of employee 3107, loaded as its list loads it and
 		/// edited, gets the team "Team W15b" by its number typed in the team picker (ucTeam): the
 		/// picker names the team, and Speichern stores it (Arbeitskraft.TeamID).
 		/// </summary>
@@ -848,7 +848,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The wage pool window (issue 42): a pool "Dreher" saved there gets the worker of employee
+		/// The wage pool window: a pool "Dreher" saved there gets the worker of employee
 		/// 3104 through its member list's "Neu", his personnel number typed in the dialog's picker
 		/// (PoolRessAddDlg) and OK: the pool holds him, and its member list shows him.
 		/// </summary>
@@ -926,7 +926,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J24 from the machine window: a user whose record names his staff record (Max Melder, saved as the employee window
+		/// From the machine window: a user whose record names his staff record (Max Melder, saved as the employee window
 		/// saves him; the bare user management would name him) makes "Drehbank 15" there (Neu, Speichern) and clicks "Meldung";
 		/// a repair today 08:00–12:00 entered and OK: it is stored with his staff record and listed with him as its reporter.
 		/// </summary>
@@ -970,7 +970,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		/// <summary>J24: a repair is stored; a maintenance overlapping it on the same machine is refused.</summary>
+		/// <summary>A repair is stored; a maintenance overlapping it on the same machine is refused.</summary>
 		[Fact]
 		public void MeldungUeberschneidungWirdAbgewiesen()
 		{
@@ -986,7 +986,7 @@ namespace Fenvito.Tests
 				new DateTime(2024, 3, 1, 10, 0, 0), new DateTime(2024, 3, 1, 11, 0, 0), "Wartung", MeldungsTyp.Wartung));
 		}
 
-		/// <summary>J28: a new work area is inserted at once with the next number.</summary>
+		/// <summary>A new work area is inserted at once with the next number.</summary>
 		[Fact]
 		public void WerkbereichAnlegen()
 		{
@@ -1020,7 +1020,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J28 (work areas window, "Zuordnen"): the window made as its constructor makes it, the new
+		/// Work areas window, "Zuordnen": the window made as its constructor makes it, the new
 		/// area picked, shown on its Ressourcen tab: the list and the Zuordnen and Verschieben buttons
 		/// lie inside the page and the buttons are the controls at their middles, also with the window
 		/// grown by 200 x 100. Zuordnen clicked with the mouse opens the assignment dialog, where a
@@ -1107,7 +1107,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J28 (work areas window, "Verschieben"): a resource of the standard area moved to
+		/// Work areas window, "Verschieben": a resource of the standard area moved to
 		/// "Lackiererei" names that area in its header and its row leaves the area's list; the area
 		/// it is in can't be deleted then.
 		/// </summary>
@@ -1134,7 +1134,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J29: a PPS setting survives saving and reloading, in the test tenant registered, as
+		/// A PPS setting survives saving and reloading, in the test tenant registered, as
 		/// sql/demo-tenant.sh registers the demo tenant, without naming its version.
 		/// </summary>
 		[Fact]
@@ -1148,7 +1148,7 @@ namespace Fenvito.Tests
 			Assert.True(new PPSEinrichtung().AutomatischAuslagernBeiBDE);
 		}
 
-		/// <summary>J25: the factory builds the resource its header names (a machine here).</summary>
+		/// <summary>The factory builds the resource its header names (a machine here).</summary>
 		[Fact]
 		public void RessourcenFactoryBautMaschine()
 		{
@@ -1160,7 +1160,7 @@ namespace Fenvito.Tests
 			Assert.Equal(m.ID, r.ID);
 		}
 
-		/// <summary>J27: a machine used by the own work of two operations is listed twice where-used.</summary>
+		/// <summary>A machine used by the own work of two operations is listed twice where-used.</summary>
 		[Fact]
 		public void RessourcenverwendungsnachweisZweiArbeitsgaenge()
 		{
@@ -1182,7 +1182,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J25 (pools): planning for the earliest start, a machine pool hands out the member that
+		/// Pools: planning for the earliest start, a machine pool hands out the member that
 		/// is free now rather than the one capacity planning has booked for the next two hours.
 		/// </summary>
 		[Fact]
@@ -1203,7 +1203,7 @@ namespace Fenvito.Tests
 			Assert.Equal(frei.RessourcenHeaderID, gewählt.RessourcenHeaderID);
 		}
 
-		/// <summary>J22 (delete): a machine still in a machine pool is refused; out of it, it is deleted with its header.</summary>
+		/// <summary>Delete: a machine still in a machine pool is refused; out of it, it is deleted with its header.</summary>
 		[Fact]
 		public void MaschineImPoolWirdNichtGeloescht()
 		{
@@ -1221,7 +1221,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J22 (decommission): a machine decommissioned on 30.06.2027, as the form's delete offers
+		/// Decommission: a machine decommissioned on 30.06.2027, as the form's delete offers
 		/// it, is archived with that date (the edit lock's reload must not drop it).
 		/// </summary>
 		[Fact]
@@ -1237,7 +1237,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J22 (copy) in the machine window (made as MaschinenFenster makes it): a machine "Drehbank 2"
+		/// Copy in the machine window (made as MaschinenFenster makes it): a machine "Drehbank 2"
 		/// with a picture, saved in the window and picked in its list, is copied with the window's
 		/// Kopieren button, clicked where the tool bar shows it (the window inserts it there), its
 		/// question answered Yes: the list's row of the copy shows its name. Saved by the window's
@@ -1268,7 +1268,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J22 (copy): the machine window (made as MaschinenFenster makes it) puts its own Kopieren
+		/// Copy: the machine window (made as MaschinenFenster makes it) puts its own Kopieren
 		/// button on its tool bar, whose click copies the machine: the tool bar holds that one, not
 		/// the base's beside it; shown, the window shows it right after Bearbeiten.
 		/// </summary>
@@ -1287,7 +1287,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J22 (maintenance): with maintenance every 4 weeks, a machine whose last maintenance
+		/// Maintenance: with maintenance every 4 weeks, a machine whose last maintenance
 		/// ended 5 weeks ago is due, one serviced a week ago is not.
 		/// </summary>
 		[Fact]
@@ -1310,7 +1310,7 @@ namespace Fenvito.Tests
 			Assert.False(new Maschine(neu.ID).WartungFällig());
 		}
 
-		/// <summary>J25 (teams): a new team gets its header at once, and the factory builds the team from it.</summary>
+		/// <summary>Teams: a new team gets its header at once, and the factory builds the team from it.</summary>
 		[Fact]
 		public void RessourcenFactoryBautTeam()
 		{
@@ -1322,7 +1322,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J25 (teams window): a new team has its rows at once; saved with name, match code and the
+		/// Teams window: a new team has its rows at once; saved with name, match code and the
 		/// specification TEAM, the team search panel lists it under its number and it loads by it. A
 		/// worker is put into it once (a second time is refused); he stays when the team is deleted,
 		/// out of the team; the team's rows go.
@@ -1361,7 +1361,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J25 (teams window, "Zuordnen"): into a TEAM whose member works shift model 1, a worker made
+		/// Teams window, "Zuordnen": into a TEAM whose member works shift model 1, a worker made
 		/// for an employee without a current shift model is refused with its message, not put in.
 		/// </summary>
 		[Fact]
@@ -1409,7 +1409,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J25 (tools window, "Neu"): a new tool takes the next tool number, as a new team does; two
+		/// Tools window, "Neu": a new tool takes the next tool number, as a new team does; two
 		/// new tools saved as they come are both stored, the second with the number after the first's.
 		/// </summary>
 		[Fact]
@@ -1426,7 +1426,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J25 (tools window): a new tool gets its header on saving; loaded by its number it has its
+		/// Tools window: a new tool gets its header on saving; loaded by its number it has its
 		/// name, costs and note. Locked by another user it can't be edited or deleted; once free it is
 		/// deleted with its header and its row.
 		/// </summary>
@@ -1459,7 +1459,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J28 (work areas window, "Zuordnen") for a tool: picked in the assignment dialog, the tool
+		/// Work areas window, "Zuordnen", for a tool: picked in the assignment dialog, the tool
 		/// is put into the work area; loaded and saved again (as the tools window does), it stays in it.
 		/// </summary>
 		[Fact]
@@ -1488,7 +1488,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 53, item 1: the work areas', tools' and teams' windows (licensed; made as the tests
+		/// The work areas', tools' and teams' windows (licensed; made as the tests
 		/// make licensed windows, then their constructors' steps), each with two records: the first
 		/// picked in the list, Bearbeiten, its name changed, the second picked and the save question
 		/// answered Yes: the change is stored and the second record is shown.

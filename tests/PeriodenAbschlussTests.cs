@@ -58,7 +58,7 @@ namespace Fenvito.Tests
 				+ " VALUES (60," + konto + ",10001,1," + KontoArt.Kunde.ID + ",0,1000);", Datenbank.Tenant);
 		}
 
-		// J20: closing 03/2024 makes it the locked previous period, 04 the current one, and creates
+		// Closing 03/2024 makes it the locked previous period, 04 the current one, and creates
 		// 05/2024 as the next period; unlocking opens 03 again.
 		[Fact]
 		public void MonatAbschliessen()
@@ -81,7 +81,7 @@ namespace Fenvito.Tests
 			Assert.Equal("False", Wert("SELECT bGesperrt FROM buchungsperiode WHERE PeriodeID=3"));
 		}
 
-		// J20 with bookings: closing May (119 at 19 % from 1200 to 8400) while June has none
+		// With bookings: closing May (119 at 19 % from 1200 to 8400) while June has none
 		// rebuilds the monthly totals of the year; June's empty sums count as 0, and a June booking
 		// adds to them; the year before's totals stay.
 		[Fact]
@@ -107,7 +107,7 @@ namespace Fenvito.Tests
 			Assert.Equal("200.0000|300.0000", Wert(summen + 4));
 		}
 
-		// J21, final close: after the provisional close the year becomes the previous year, finally
+		// Final close: after the provisional close the year becomes the previous year, finally
 		// closed, and its periods are locked as finally closed (also of a year from April to March);
 		// without it the close is refused.
 		[Fact]
@@ -129,7 +129,7 @@ namespace Fenvito.Tests
 			Assert.Equal("4,5", Wert("SELECT GROUP_CONCAT(PeriodeID ORDER BY PeriodeID) FROM buchungsperiode WHERE bGesperrt=1 AND eJahresabschluss=" + Jahresabschluss.Endgültig.ID));
 		}
 
-		// J22: 8400 (in the return) mapped to Kz 81 in column 1 with 1000 Haben in the period gives
+		// 8400 (in the return) mapped to Kz 81 in column 1 with 1000 Haben in the period gives
 		// the field v<line>x = "1000", and saving stores the position (line, 1, 1000, 81).
 		[Fact]
 		public void UStVoranmeldungDatensatz()
@@ -148,7 +148,7 @@ namespace Fenvito.Tests
 			Assert.Equal("26|1|1000.0000|81", Wert("SELECT CONCAT(UStZeile,'|',UStSpalte,'|',fpBetrag,'|',Kennzahl) FROM ustvapositionen WHERE UStVAID=7"));
 		}
 
-		// J22 on a line made as the VAT layout window makes it (UStPosition): the line takes the
+		// On a line made as the VAT layout window makes it (UStPosition): the line takes the
 		// fiscal year (2024), so the return of 03/2024 finds it; 8400, given the line in the
 		// account window, with 1000 Haben gives the field v26x = "1000".
 		[Fact]
@@ -176,7 +176,7 @@ namespace Fenvito.Tests
 			Assert.Equal("26|1", Wert("SELECT CONCAT(UStZeile,'|',UStSpalte) FROM sachkonto WHERE Nummer=8400"));
 		}
 
-		// J22 on lines made in the VAT layout window (without its constructor) with their kinds:
+		// On lines made in the VAT layout window (without its constructor) with their kinds:
 		// 1000 Haben on 1776 (line 27), the total of line 56 adding it, 190 Soll on 1576 (line 57,
 		// reversed sign, opened and saved again) and the total of line 65 subtracting it give the
 		// payable amount 1000 - 190 = 810.
@@ -218,7 +218,7 @@ namespace Fenvito.Tests
 			Assert.Equal(810m, ustva.TotalAmount);
 		}
 
-		// J22 as the window runs it, quarterly: the panel offers the open quarters (Q1 and Q2 of
+		// As the window runs it, quarterly: the panel offers the open quarters (Q1 and Q2 of
 		// 2024); Q1 with 1000 on 8400 (Kz 81) and 190 on 1776 (line 27) gives the payable amount 190
 		// (line 65 totals the amounts above it), stored with the return's row and its positions; the
 		// panel then lists the return, and the report gets the stored amounts back.
@@ -264,7 +264,7 @@ namespace Fenvito.Tests
 				new[] { bericht["v26x"], bericht["v27y1"], bericht["v65y1"], bericht["Period"], bericht["Correction"] });
 		}
 
-		// J22, monthly, saved a second time (corrected): the new return replaces the month's stored
+		// Monthly, saved a second time (corrected): the new return replaces the month's stored
 		// one with its positions, as the annual return does.
 		[Fact]
 		public void UStVoranmeldungMonatErneutGespeichert()
@@ -330,7 +330,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J22 in the VAT return window (UStVAFenster), shown: on opening the list of stored returns
+		/// In the VAT return window (UStVAFenster), shown: on opening the list of stored returns
 		/// is shown; after Neu the open months 3 and 4/2024 are shown, and a click on March works its
 		/// return out (payable 190); Speichern stores it, and the list of stored returns is shown
 		/// again with it.
@@ -384,7 +384,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J23 for 2005, a year the class computes: 1000 Haben on 8400 (its annual-return line
+		// For 2005, a year the class computes: 1000 Haben on 8400 (its annual-return line
 		// 33/2) in 05/2005 gives that line 1000; the tax total 3006001 adds it up and line
 		// 3009201 takes it over (1000 each); saving stores the year's return.
 		[Fact]
@@ -408,7 +408,7 @@ namespace Fenvito.Tests
 			Assert.Equal("2005|" + UStVoranmeldungArt.Jährliche.ID, Wert("SELECT CONCAT(Jahr,'|',eTyp) FROM ustva"));
 		}
 
-		// J24: a customer saved (KundenModul.Kunden) with VAT id "FR 12345678901" and 1000 Haben on
+		// A customer saved (KundenModul.Kunden) with VAT id "FR 12345678901" and 1000 Haben on
 		// the Kz-41 line in Q1 gives the row (1, id, 1000, 0); the XML file holds knre1 FR, knre2
 		// 12345678901, betrag 1000, umsatz_art 0.
 		[Fact]
@@ -441,7 +441,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J24, the EC sales list's window (licensed; made as the tests make licensed windows, then its
+		/// The EC sales list's window (licensed; made as the tests make licensed windows, then its
 		/// constructor's steps), shown, for 2024: RE-301 (4000) and the triangular RE-304 (900) to the French
 		/// customer 10001, RE-302 and RE-303 (1500, 2200) to the Austrian 10002 give three groups. A click in
 		/// the Austrian group's empty first column picks it; its double click opens it (its postings beneath it),
@@ -515,7 +515,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J21: the provisional year-end close in 12/2024 carries a customer's prior-year balance of
+		// The provisional year-end close in 12/2024 carries a customer's prior-year balance of
 		// -500 forward in a session "Vortragsbuchung" (S customer / H carry-forward account, 500,
 		// document "SV 10001"); the old year's periods are locked and provisionally closed, 12/2024
 		// marked as the previous year's last month, and the year's turnover of 8400 (a posting of
@@ -544,7 +544,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J21, the year-end close window (licensed; made as the tests make licensed windows, then
+		/// The year-end close window (licensed; made as the tests make licensed windows, then
 		/// its constructor's steps) in 12/2024, the year's last month: its mask shows the year 2024
 		/// without unposted vouchers and offers the provisional close.
 		/// </summary>
@@ -572,7 +572,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		// J23: the annual return of 2024 loads its form lines (no totals are computed for years
+		// The annual return of 2024 loads its form lines (no totals are computed for years
 		// after 2005); saving replaces the year's stored yearly return and its positions.
 		[Fact]
 		public void UStErklärungSpeichern()
@@ -592,7 +592,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J23 in the annual VAT return window (licensed; made as the tests make licensed windows,
+		/// In the annual VAT return window (licensed; made as the tests make licensed windows,
 		/// then its constructor's steps), shown: after Neu and the year 2024 picked, the list of the
 		/// return's form lines lies inside its page and is the control at its middle, and a mouse
 		/// click on its row picks it.

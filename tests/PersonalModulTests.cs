@@ -133,7 +133,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		/// <summary>J1: a new employee copies the template, gets the next number and is active from today; Delete dismisses him.</summary>
+		/// <summary>A new employee copies the template, gets the next number and is active from today; Delete dismisses him.</summary>
 		[Fact]
 		public void MitarbeiterAnlegenUndLoeschen()
 		{
@@ -152,7 +152,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 and J3 on a tenant made from sql/tenant alone, as a new user's: a new employee and a new
+		/// On a tenant made from sql/tenant alone, as a new user's: a new employee and a new
 		/// temporary worker are saved and load again (their templates and closing rows ship with it).
 		/// </summary>
 		[Fact]
@@ -171,7 +171,7 @@ namespace Fenvito.Tests
 			});
 		}
 
-		/// <summary>J2: a relative is saved for the employee and listed with him.</summary>
+		/// <summary>A relative is saved for the employee and listed with him.</summary>
 		[Fact]
 		public void Angehoeriger()
 		{
@@ -188,7 +188,7 @@ namespace Fenvito.Tests
 			Assert.Single(new Angehörige(p).AngehörigeListe);
 		}
 
-		/// <summary>J2: a qualification is saved for the employee with its duration in years, months and days.</summary>
+		/// <summary>A qualification is saved for the employee with its duration in years, months and days.</summary>
 		[Fact]
 		public void QualifikationSpeichern()
 		{
@@ -202,7 +202,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J2 as the employee window records it: the qualification and relative dialogs open with
+		/// As the employee window records it: the qualification and relative dialogs open with
 		/// their choice lists (kind, type of the kind, rating; relation) and save what is chosen.
 		/// </summary>
 		[Fact]
@@ -240,7 +240,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 73, item 1, the qualification dialog: a kind picked, a new type typed and its
+		/// The qualification dialog: a kind picked, a new type typed and its
 		/// question answered Yes: the dialog's own handler adds it under that kind and it is selected;
 		/// a new rating typed and answered No: nothing added, the box emptied; OK stores the type and
 		/// no rating.
@@ -265,7 +265,7 @@ namespace Fenvito.Tests
 			Assert.Equal("Elektro Elektroniker|", Db.gettext("SELECT CONCAT(aQualifikationsart,' ',aQualifikationstyp,'|',aBewertung) FROM qualifikation WHERE PersID=773"));
 		}
 
-		/// <summary>J2: an alternative wage rate is added to the employee's table and saved.</summary>
+		/// <summary>An alternative wage rate is added to the employee's table and saved.</summary>
 		[Fact]
 		public void AlternativeLohnkostenSpeichern()
 		{
@@ -283,7 +283,7 @@ namespace Fenvito.Tests
 			Assert.Equal(1, AlternativeLohnkosten.GetAlternativeLohnkosten(p).RowCount);
 		}
 
-		/// <summary>J1/J2: a new employee takes a copy of each of the template's two alternative wage rates; the template keeps its own.</summary>
+		/// <summary>A new employee takes a copy of each of the template's two alternative wage rates; the template keeps its own.</summary>
 		[Fact]
 		public void NeuerMitarbeiterKopiertLohnkostenVorlage()
 		{
@@ -302,7 +302,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		/// <summary>J4: a workplace taken by an employee in March is not free for a period overlapping it, but free in April.</summary>
+		/// <summary>A workplace taken by an employee in March is not free for a period overlapping it, but free in April.</summary>
 		[Fact]
 		public void ArbeitsplatzVerfuegbar()
 		{
@@ -318,7 +318,7 @@ namespace Fenvito.Tests
 			Assert.True(Arbeitsplatz.Verfügbar(new FenvitoDate(new DateTime(2030, 4, 1)), new FenvitoDate(new DateTime(2030, 4, 30)), apl, null));
 		}
 
-		/// <summary>J4: a workplace taken from June without end (an open row) is free in March before it, and taken in July.</summary>
+		/// <summary>A workplace taken from June without end (an open row) is free in March before it, and taken in July.</summary>
 		[Fact]
 		public void ArbeitsplatzVorOffenerBelegungFrei()
 		{
@@ -335,7 +335,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J4 as the employee window assigns a shift model (SchichtModellZuordnungDialog, then the
+		/// As the employee window assigns a shift model (SchichtModellZuordnungDialog, then the
 		/// chosen entry saved under his set): an employee without exit date gets a model of the
 		/// standard shift on Mondays (saved as the shift-model window saves it) from a Monday, its end
 		/// left empty; his entry model ends the day before, the new one is open.
@@ -364,7 +364,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 104, item 1: the temp workers' window (LeiharbeiterFenster), a stored worker picked,
+		/// The temp workers' window (LeiharbeiterFenster), a stored worker picked,
 		/// Bearbeiten, tab Planung, Insert on the shift-model list opens the shift-model dialog; its
 		/// close box (its close message) with nothing picked, then with model 1 from 04.01.2027 to
 		/// 29.01.2027 filled in: each time it closes at once with no message, and the window stores
@@ -419,7 +419,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J3: the temporary-worker template (1) loads as the temp-worker window loads a worker picked
+		/// The temporary-worker template (1) loads as the temp-worker window loads a worker picked
 		/// in its list (LeiharbeiterAusgewählt), with its address; shown on the window's personal tab
 		/// (made as LieferantImLeiharbeiterfenster makes it), it is not changed when the supplier
 		/// picker is left (so closing the window asks nothing).
@@ -442,7 +442,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		/// <summary>J3: a new temporary worker gets the next number and the template's cost rate.</summary>
+		/// <summary>A new temporary worker gets the next number and the template's cost rate.</summary>
 		[Fact]
 		public void LeiharbeiterAnlegen()
 		{
@@ -455,7 +455,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J3 and J9: a temporary worker once saved, with his supplier's staff number, loads again
+		/// A temporary worker once saved, with his supplier's staff number, loads again
 		/// (as the window and the closings load him).
 		/// </summary>
 		[Fact]
@@ -473,7 +473,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J3 and J9: the notes of an employee and of a temporary worker stay when he is loaded and
+		/// The notes of an employee and of a temporary worker stay when he is loaded and
 		/// saved without them being set (as the month-end run saves him).
 		/// </summary>
 		[Fact]
@@ -493,7 +493,7 @@ namespace Fenvito.Tests
 			Assert.Equal("Schlüssel 13", Db.gettext("SELECT aText FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
 		}
 
-		/// <summary>J5: an attendance entry is saved and found in its month.</summary>
+		/// <summary>An attendance entry is saved and found in its month.</summary>
 		[Fact]
 		public void AnwesenheitErfassen()
 		{
@@ -507,7 +507,7 @@ namespace Fenvito.Tests
 			Assert.Single(Anwesenheit.GetAnwesenheiten(p, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)));
 		}
 
-		/// <summary>J5/J9: booking the month's attendance (loaded and saved again) keeps its stored half-hour break.</summary>
+		/// <summary>Booking the month's attendance (loaded and saved again) keeps its stored half-hour break.</summary>
 		[Fact]
 		public void AnwesenheitBuchenBehältPause()
 		{
@@ -525,7 +525,7 @@ namespace Fenvito.Tests
 			Assert.Equal("30 1", Db.gettext("SELECT CONCAT_WS(' ', Pause, bGebucht) FROM anwesenheit WHERE AnwesenheitID=@id", new Parameter("id", a.AnwesenheitsID)));
 		}
 
-		/// <summary>J6: a sick note inside a holiday splits it into the days before and after.</summary>
+		/// <summary>A sick note inside a holiday splits it into the days before and after.</summary>
 		[Fact]
 		public void UrlaubTeilen()
 		{
@@ -541,7 +541,7 @@ namespace Fenvito.Tests
 			Assert.Equal("2024-03-06", Convert.ToDateTime(Db.gettext("SELECT MAX(dateVon) FROM urlaub WHERE PersID=706")).ToString("yyyy-MM-dd"));
 		}
 
-		/// <summary>J7: entitlement = days + carried over + extra − expired.</summary>
+		/// <summary>Entitlement = days + carried over + extra − expired.</summary>
 		[Fact]
 		public void UrlaubsanspruchGesamt()
 		{
@@ -550,7 +550,7 @@ namespace Fenvito.Tests
 			Assert.Equal(36m, new Urlaubsliste(new Personal(707), true).Gesamt);
 		}
 
-		/// <summary>J7: holiday days are the working days of the period (Monday to Friday without a shift model).</summary>
+		/// <summary>Holiday days are the working days of the period (Monday to Friday without a shift model).</summary>
 		[Fact]
 		public void UrlaubslaengeArbeitstage()
 		{
@@ -561,7 +561,7 @@ namespace Fenvito.Tests
 			Assert.Equal(10m, u.Urlaubslänge);
 		}
 
-		/// <summary>J8: time-account arithmetic in hours,minutes.</summary>
+		/// <summary>Time-account arithmetic in hours,minutes.</summary>
 		[Fact]
 		public void StundenRechnen()
 		{
@@ -776,7 +776,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J3: a temporary worker saved as the temp-worker window saves one without shift model (its
+		/// A temporary worker saved as the temp-worker window saves one without shift model (its
 		/// shift box picks none) is taken into edit mode, as Bearbeiten takes him, his record loaded.
 		/// </summary>
 		[Fact]
@@ -793,12 +793,12 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 57, item 5: the employee window and the applicants' window (made as PersonalFenster
+		/// The employee window and the applicants' window (made as PersonalFenster
 		/// makes them, shown): a stored employee (applicant, entered 75 days ago) picked in the list,
 		/// Bearbeiten, on the confidential tab his exit date set 15 days ago, Speichern, every question
 		/// answered Yes ("Sind Sie sicher dass sie diesen Mitarbeiter entlassen wollen?" last): no
 		/// exception, he is dismissed as Löschen dismisses him (inactive) and left the window and its
-		/// list; the same for a new one (Neu, his name, both dates). Issue 61, item 2: each with his
+		/// list; the same for a new one (Neu, his name, both dates). Each with his
 		/// first name, both dates and an exit reason typed is stored as typed (as an applicant where
 		/// he is one), then dismissed.
 		/// </summary>
@@ -861,7 +861,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 61, item 2: the employee window (made as PersonalFenster makes it, shown): a stored
+		/// The employee window (made as PersonalFenster makes it, shown): a stored
 		/// employee (entered 75 days ago) picked, Bearbeiten, his first name typed and on the
 		/// confidential tab an exit date 15 days ago, Speichern, the dismissal question answered No
 		/// (the others Yes): he is stored as typed, still active; Bearbeiten again, an exit date 10
@@ -937,7 +937,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 61, item 4: the employee window (PersonalFenster) and the temp workers' window
+		/// The employee window (PersonalFenster) and the temp workers' window
 		/// (LeiharbeiterFenster), a stored record picked, Bearbeiten, Speichern refused with its note
 		/// (the employee: another employee's personnel number typed; the temp worker, entered 60 days
 		/// ahead: on the confidential tab an exit date 30 days ahead), Verwerfen answered Yes: the
@@ -1064,7 +1064,7 @@ namespace Fenvito.Tests
 		/// The employee window and the applicants' window (made as PersonalFenster makes them, the
 		/// applicants' at its first-commit size of 1000 x 688, shown), whose designer docks its search
 		/// panel and tab control: the tab control's top (its tab headers) lies beneath the tool bar, not
-		/// under it. Issue 70, item 4: after Neu, each field of their boxes (function, group, department
+		/// under it. After Neu, each field of their boxes (function, group, department
 		/// and photo; entry, exit and exit reason; the employee's cost centre and cost unit) lies inside
 		/// its box and is the control at its middle; a picker's "..." lies inside the box, is the control
 		/// at its middle, and a click there opens its search (refused here by its licence).
@@ -1107,7 +1107,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 73, item 1: the employee window (made as PersonalFenster makes it, shown): Neu, a
+		/// The employee window (made as PersonalFenster makes it, shown): Neu, a
 		/// name, "Monteur" typed as Funktion, the box left and its question answered Yes; "Technik"
 		/// typed as Gruppe and Speichern at once, the question the save's check of the fields asks
 		/// answered Yes: both are new rows of their tables, stored as his FunkID and PersGrupID, and
@@ -1141,7 +1141,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 73, item 1: the temp workers' window (made as LeiharbeiterFenster makes it, shown):
+		/// The temp workers' window (made as LeiharbeiterFenster makes it, shown):
 		/// Neu, a name, "Schlosser" typed as Funktion and "Montage" as Gruppe, each box left and its
 		/// question answered Yes, Speichern: stored as his FunkID and PersGrupID, and shown when he is
 		/// picked again after the template.
@@ -1173,7 +1173,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 93, item 2: personnel categories (under their tree's root, which the schema ships,
+		/// Personnel categories (under their tree's root, which the schema ships,
 		/// added as the import adds categories); an employee in "Ersthelfer", the
 		/// template in "Schweißer" and "Staplerschein". The employee window (made as PersonalFenster
 		/// makes it, shown): Neu, a name, Speichern (he takes the template's categories); the first
@@ -1214,7 +1214,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 61, item 3: the employee window and the applicants' window (made as PersonalFenster
+		/// The employee window and the applicants' window (made as PersonalFenster
 		/// makes them, shown), on the confidential tab: one searched by his name with a birthday and
 		/// an exit date, then another searched who has neither: the window shows him with both
 		/// fields empty; Bearbeiten, his birthplace typed and Speichern store neither for him. The
@@ -1420,7 +1420,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		/// <summary>J9: the year can be closed only when all its months are.</summary>
+		/// <summary>The year can be closed only when all its months are.</summary>
 		[Fact]
 		public void JahresabschlussMoeglich()
 		{
@@ -1434,7 +1434,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J9/J13: while no first closing is set, the settings window (licensed, made as its constructor
+		/// While no first closing is set, the settings window (licensed, made as its constructor
 		/// makes it) takes the last month and year closed before the program: Bearbeiten, 13/2026 and
 		/// 2025 typed enable Speichern, which refuses month 13 and writes 11/2026; the month close of
 		/// 12/2026 then completes the year, whose year-end close is allowed.
@@ -1470,7 +1470,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		/// <summary>J1: hiring an applicant (the employee window's Verschieben) makes him an employee.</summary>
+		/// <summary>Hiring an applicant (the employee window's Verschieben) makes him an employee.</summary>
 		[Fact]
 		public void BewerberEinstellen()
 		{
@@ -1490,7 +1490,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J1 and J3: a second applicant given an applicant's number (the applicant window's check looks
+		/// A second applicant given an applicant's number (the applicant window's check looks
 		/// among employees only) and a second temporary worker given a worker's number (his window checks
 		/// none) are refused with their saves' messages; each number is stored once.
 		/// </summary>
@@ -1520,7 +1520,7 @@ namespace Fenvito.Tests
 				new Parameter("p", bewerber.Nummer), new Parameter("l", leih.Nummer)));
 		}
 
-		/// <summary>J1: deleting a dismissed employee for good removes his row and unlinks his contacts and appointments.</summary>
+		/// <summary>Deleting a dismissed employee for good removes his row and unlinks his contacts and appointments.</summary>
 		[Fact]
 		public void MitarbeiterEndgueltigLoeschen()
 		{
@@ -1533,7 +1533,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Db.gettext("SELECT eTeilnehmerTyp FROM termine WHERE TerminID=750 AND TeilnehmerID IS NULL"));
 		}
 
-		/// <summary>J2: an alternative wage rate deleted in the employee's list (its row marked, the table written) is gone.</summary>
+		/// <summary>An alternative wage rate deleted in the employee's list (its row marked, the table written) is gone.</summary>
 		[Fact]
 		public void AlternativeLohnkostenLoeschen()
 		{
@@ -1573,7 +1573,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J5/J8: the working time of a day of attendance is its length less the shift's break; the
+		/// The working time of a day of attendance is its length less the shift's break; the
 		/// month's target is the shift's days (March 2031: 21 weekdays of 8 hours).
 		/// </summary>
 		[Fact]
@@ -1594,7 +1594,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J5/J8: a night shift from 22:30 to 06:00 on a past day is 7:30 long, less the shift's
+		/// A night shift from 22:30 to 06:00 on a past day is 7:30 long, less the shift's
 		/// half-hour break: 7:00.
 		/// </summary>
 		[Fact]
@@ -1614,7 +1614,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J9: the month-end run stores the employee's time account of the month (target: April
+		/// The month-end run stores the employee's time account of the month (target: April
 		/// 2031's 22 weekdays less Good Friday and Easter Monday, 8 hours each; actual; difference),
 		/// books his attendance and moves his closing month on.
 		/// </summary>
@@ -1638,7 +1638,7 @@ namespace Fenvito.Tests
 			Assert.Equal(new DateTime(2031, 4, 1), new Personal(p.ID).dtAbschlussmonat.Date);
 		}
 
-		/// <summary>J9: the year-end run closes the employee's year and resets his additional leave.</summary>
+		/// <summary>The year-end run closes the employee's year and resets his additional leave.</summary>
 		[Fact]
 		public void JahresabschlussDurchfuehren()
 		{
@@ -1655,7 +1655,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J9: the year-end run sums the months' time accounts in hours and minutes: after the
+		/// The year-end run sums the months' time accounts in hours and minutes: after the
 		/// December close of an employee who worked 8:15 (08:00-16:45 less the half-hour break), his
 		/// year row (month 0) holds 8:15 actual time and the month's difference of -175:45 (target
 		/// 184:00, 23 weekdays), not minutes read as hundreds from four places.
@@ -1678,7 +1678,7 @@ namespace Fenvito.Tests
 			Assert.Equal("8.15 -175.45", Db.gettext("SELECT CONCAT_WS(' ', fpiststundenmonat, fpstundendifferenz) FROM arbeitszeitkonto WHERE PersID=@id AND Jahr=2031 AND Monat=0", new Parameter("id", p.ID)));
 		}
 
-		/// <summary>J11: a sick note running today makes the person sick until its end.</summary>
+		/// <summary>A sick note running today makes the person sick until its end.</summary>
 		[Fact]
 		public void StatusKrank()
 		{
@@ -1690,7 +1690,7 @@ namespace Fenvito.Tests
 			Assert.Equal(heute.AddDays(2), bis.Date);
 		}
 
-		/// <summary>J12 and J13: settings saved with automatic dismissal; an employee whose exit date has passed is then dismissed.</summary>
+		/// <summary>Settings saved with automatic dismissal; an employee whose exit date has passed is then dismissed.</summary>
 		[Fact]
 		public void AusgeschiedeneEntlassen()
 		{
@@ -1709,7 +1709,7 @@ namespace Fenvito.Tests
 			Assert.False(Convert.ToBoolean(db.gettext("SELECT bMitarbeiternochaktiv FROM personal WHERE PersID=712")));
 		}
 
-		/// <summary>J14: a new area below the root is listed.</summary>
+		/// <summary>A new area below the root is listed.</summary>
 		[Fact]
 		public void BereichAnlegen()
 		{
@@ -1733,7 +1733,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J14 as the area window keeps the tree: a top area and a sub-area added through the tree,
+		/// As the area window keeps the tree: a top area and a sub-area added through the tree,
 		/// the sub-area given a type and a leader and saved; the tree loaded again shows it below its
 		/// parent, and its type is read by name (as the employee windows show it).
 		/// </summary>
@@ -1765,7 +1765,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J14: an area an employee belongs to is refused deleting ("in use") and kept; a free one is
+		/// An area an employee belongs to is refused deleting ("in use") and kept; a free one is
 		/// deleted through the tree's delete (its question answered OK).
 		/// </summary>
 		[Fact]
@@ -1791,7 +1791,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J14: deleting, in the tree (its question answered OK), an area whose sub-area an employee
+		/// Deleting, in the tree (its question answered OK), an area whose sub-area an employee
 		/// belongs to is refused with its message; area and sub-area stay, in the database and the tree.
 		/// </summary>
 		[Fact]
@@ -1830,7 +1830,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J14 as the workplace window records one: a new workplace takes the next number, is saved
+		/// As the workplace window records one: a new workplace takes the next number, is saved
 		/// with its name, room, area, status and multiple use and loads so again (also by its number,
 		/// as the picker finds it); a second one given the same number is refused, and discarding it
 		/// removes its row.
@@ -1867,7 +1867,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J15 as the equipment window records it: a new item of 5 pieces is lent twice to an employee
+		/// As the equipment window records it: a new item of 5 pieces is lent twice to an employee
 		/// (the loan saved with the item); loaded again it has 3 in stock and the loan with the
 		/// employee's number, and the window's search panel lists it so. Another item may not take
 		/// its inventory number.
@@ -1910,7 +1910,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J15 in the equipment window (licensed, made as its constructor makes it), shown: Neu, item
+		/// In the equipment window (licensed, made as its constructor makes it), shown: Neu, item
 		/// "Bohrhammer R17" of 2 pieces saved; in the loan list Neu twice, lent to employee Albers
 		/// and to temporary worker Brandt (their numbers typed into the pickers), each saved: both
 		/// loan rows show the number at once, and so does each loan the slip prints.
@@ -1960,7 +1960,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		/// <summary>J15: an open loan counts for the employee; its loan slip is built and ends at the report kernel's host check.</summary>
+		/// <summary>An open loan counts for the employee; its loan slip is built and ends at the report kernel's host check.</summary>
 		[Fact]
 		public void AusleiheZaehlt()
 		{
@@ -1974,7 +1974,7 @@ namespace Fenvito.Tests
 			Assert.Equal("Bohrmaschine", a.Ausstattung.Bezeichnung);
 			Assert.IsType<TypeInitializationException>(Record.Exception(() => new AusleiheDruck().Drucken(a)));
 		}
-			/// <summary>J9: purging old time data keeps the given number of closed years (here 1) before the last one.</summary>
+			/// <summary>Purging old time data keeps the given number of closed years (here 1) before the last one.</summary>
 		[Fact]
 		public void AlteDatenLoeschen()
 		{
@@ -2043,7 +2043,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J5 as the working-time window records it: a new attendance in the booking month (the one
+		/// As the working-time window records it: a new attendance in the booking month (the one
 		/// after the closing month, January 2024) is saved by AnwesenheitDialog with the shift's
 		/// half-hour break, and counts 8 hours.
 		/// </summary>
@@ -2153,7 +2153,7 @@ namespace Fenvito.Tests
 			Assert.Equal("2", Db.gettext("SELECT COUNT(*) FROM urlaub WHERE PersID=@id", new Parameter("id", p.ID)));
 		}
 
-		/// <summary>J6: a holiday type is kept through its dialog; a second type of the same name is refused and not saved.</summary>
+		/// <summary>A holiday type is kept through its dialog; a second type of the same name is refused and not saved.</summary>
 		[Fact]
 		public void UrlaubsartImDialog()
 		{
@@ -2180,7 +2180,7 @@ namespace Fenvito.Tests
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM urlaubsarten WHERE aArt='Sonderurlaub'"));
 		}
 
-		/// <summary>J8: a temporary worker's actual hours over a year are those of the year asked for, not of today's year.</summary>
+		/// <summary>A temporary worker's actual hours over a year are those of the year asked for, not of today's year.</summary>
 		[Fact]
 		public void LeiharbeiterIststundenDesJahres()
 		{
@@ -2197,7 +2197,7 @@ namespace Fenvito.Tests
 			Deutsch(delegate { Assert.Equal(8f, Zeitkonto.Iststunden(l, new DateTime(2031, 5, 1), new DateTime(2031, 5, 31), true)); });
 		}
 
-		/// <summary>J6: an absence of the shipped type Stundenabbau is saved for the employee and listed with its type and working days.</summary>
+		/// <summary>An absence of the shipped type Stundenabbau is saved for the employee and listed with its type and working days.</summary>
 		[Fact]
 		public void FehlzeitErfassen()
 		{
@@ -2214,7 +2214,7 @@ namespace Fenvito.Tests
 			Assert.Equal(2, geladen.FehlzeitDauerTage);
 		}
 
-		/// <summary>J6 and J7: a sick note from Monday to Friday is saved and counts five sick days of the open years.</summary>
+		/// <summary>A sick note from Monday to Friday is saved and counts five sick days of the open years.</summary>
 		[Fact]
 		public void KrankmeldungKrankentage()
 		{
@@ -2230,7 +2230,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// J5: an attendance added to an already closed month is taken into its stored time account
+		/// An attendance added to an already closed month is taken into its stored time account
 		/// when the closings are recalculated. (March: a closing month later than April's of
 		/// MonatsabschlussDurchfuehren would be the closing month of that test's new employee.)
 		/// </summary>
@@ -2282,7 +2282,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 83, item 1: each new group of bank accounts takes a key of its own, a new row of
+		/// Each new group of bank accounts takes a key of its own, a new row of
 		/// bankverbindungen as the bank-details import makes one: employee Albers saved in the employee
 		/// window without accounts (Neu, his name, Speichern), supplier 70180 brought in by the WaWi
 		/// import with account 9999 and supplier 70181 given account 777 by the bank-details import

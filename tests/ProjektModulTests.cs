@@ -222,7 +222,7 @@ namespace Fenvito.Tests
 		}
 	
 		/// <summary>
-		/// The project file of a project as Neu writes it, without start and completion date (issue 112):
+		/// The project file of a project as Neu writes it, without start and completion date:
 		/// its project row holds the number and no dates.
 		/// </summary>
 		[Fact]
@@ -587,7 +587,7 @@ namespace Fenvito.Tests
 			Assert.Throws<WindowsControlLibrary.FenvitoIllegalOperationException>(() => c.HauptaufgabenID = b.ID);
 		}
 	
-		/// <summary>A new task given its assignee before the first save is stored with that assignee (issue 112).</summary>
+		/// <summary>A new task given its assignee before the first save is stored with that assignee.</summary>
 		[Fact]
 		public void NeueAufgabeMitBearbeiter()
 		{

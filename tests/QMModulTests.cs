@@ -129,7 +129,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 114: an instruction's picture given and saved, then cleared and saved again: the picture
+		/// An instruction's picture given and saved, then cleared and saved again: the picture
 		/// row is deleted.
 		/// </summary>
 		[Fact]
@@ -149,7 +149,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 114: a stored test order loaded, its status changed and saved: the new status is stored.
+		/// A stored test order loaded, its status changed and saved: the new status is stored.
 		/// </summary>
 		[Fact]
 		public void GeladenerPrüfauftragSpeichertSeinenNeuenStatus()
@@ -168,7 +168,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 114: a plan loaded into the plan picker by its ID is the plan the picker gives a test
+		/// A plan loaded into the plan picker by its ID is the plan the picker gives a test
 		/// equipment.
 		/// </summary>
 		[Fact]
@@ -483,7 +483,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 77, item 3: a new incoming-goods test order in its edit window, made as a licensed window is
+		/// A new incoming-goods test order in its edit window, made as a licensed window is
 		/// made, then its constructor's steps, shown; article QM-77 (released inspection plan "Welle" with "Rauheit")
 		/// typed in the article field and left once: the plan picker shows its plan and the order lists its
 		/// instruction.
@@ -513,7 +513,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 77, item 12: a new test order in its edit window, article QM-78 typed, Speichern: the order
+		/// A new test order in its edit window, article QM-78 typed, Speichern: the order
 		/// is stored, and reloading its mask marks nothing changed again (Speichern greyed), so Beenden asks
 		/// nothing.
 		/// </summary>
@@ -534,7 +534,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 77, item 15: a new test order in its edit window, its name typed, Speichern, more typed,
+		/// A new test order in its edit window, its name typed, Speichern, more typed,
 		/// Speichern again: both saves are stored (the first no longer leaves the order's lock), and the
 		/// window leaves the lock as it closes.
 		/// </summary>
@@ -587,7 +587,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 77: a new test plan in its edit window, its name typed, Speichern, more typed, Speichern
+		/// A new test plan in its edit window, its name typed, Speichern, more typed, Speichern
 		/// again: both saves are stored (the first no longer leaves the plan's lock), and the window leaves
 		/// the lock as it closes.
 		/// </summary>

@@ -273,7 +273,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 73, item 1: the contacts window (licensed, made as its constructor makes it), shown:
+		/// The contacts window (licensed, made as its constructor makes it), shown:
 		/// Neu, a name, "Divers" typed as salutation (a table whose key the database doesn't make),
 		/// the box left and its question answered Yes, Speichern: the salutation is a new row with
 		/// the next key, stored as the contact's AnredeID.
@@ -293,7 +293,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 77, item 7: the contacts window, shown: Neu, "Familie" typed as salutation and the name
+		/// The contacts window, shown: Neu, "Familie" typed as salutation and the name
 		/// field's button down alone: the question shows as the box is left, Yes, and the button goes
 		/// up while it is open; the window's queue run, the next click, into the first name, lands
 		/// there (its messages given to the control holding the mouse if one does, as Mono's driver gives them).

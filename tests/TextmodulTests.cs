@@ -70,7 +70,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 64, item 4: the text-block window made as its constructor makes it and shown: the text
+		/// The text-block window made as its constructor makes it and shown: the text
 		/// field lies inside its page beneath the three fields, and keeps its margins in the page as
 		/// the window grows.
 		/// </summary>

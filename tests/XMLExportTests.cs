@@ -13,7 +13,7 @@ namespace Fenvito.Tests
 {
 	public class XMLExportTests
 	{
-		/// <summary>J13: an import structure is stored as XSD text and read back from the table.</summary>
+		/// <summary>An import structure is stored as XSD text and read back from the table.</summary>
 		[Fact]
 		public void ImportstrukturSpeichernUndLaden()
 		{
@@ -67,7 +67,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM xmlschema"));
 		}
 
-		/// <summary>J14: each record of an XML file becomes an article, its fields mapped by the structure.</summary>
+		/// <summary>Each record of an XML file becomes an article, its fields mapped by the structure.</summary>
 		[Fact]
 		public void XmlDateiAlsArtikelImportieren()
 		{
@@ -95,7 +95,7 @@ namespace Fenvito.Tests
 			Assert.Null(u.Datenbankverbindung.gettext("SELECT aBez FROM varianten WHERE aArtikelNummer='A-2'"));
 		}
 
-		/// <summary>J15: records are written as XML with their schema location; empty values are nil.</summary>
+		/// <summary>Records are written as XML with their schema location; empty values are nil.</summary>
 		[Fact]
 		public void ArtikelAlsXmlExportieren()
 		{
@@ -209,7 +209,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The structure tree of the import window for orders (XMLImportDialog.FindStrukture): the
 		/// order's array Steuerschlüssel, read before its customer, leaves the customer's account its
-		/// tax key (Mend XMLImportDialog, issue 108; without it the element type stayed on the cycle
+		/// tax key (Mend XMLImportDialog; without it the element type stayed on the cycle
 		/// list and Geschäftspartner > PersonKonto lost its Steuerschlüssel).
 		/// </summary>
 		[Fact]

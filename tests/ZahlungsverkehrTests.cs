@@ -87,7 +87,7 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM datensatzsperre"));
 		}
 
-		// J32 as the payment window's proposal runs it for an order in a foreign currency: the
+		// As the payment window's proposal runs it for an order in a foreign currency: the
 		// bank's rate entered in KursDialog (shown from the currency's 1.2) becomes the payment rate
 		// that saving the parameters writes to the items.
 		[Fact]
@@ -122,7 +122,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 77, item 5: two invoices of 714 to a supplier with 2 % discount posted through
+		/// Two invoices of 714 to a supplier with 2 % discount posted through
 		/// Standardbuchung; the payment window, made as the tests make licensed windows, then as its
 		/// constructor makes it (its field initialisers first), shown, "Überweisung" chosen. The
 		/// first item picked, Bearbeiten, "Skonto 1" ticked: picking the second asks to save, Yes
@@ -326,7 +326,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 83, item 3: supplier 70004 brought in by the WaWi import with account 4711 (not yet his
+		/// Supplier 70004 brought in by the WaWi import with account 4711 (not yet his
 		/// default), an invoice to him as a foreign transfer. The payment window: Zahlungsvorschlag
 		/// gives his item no account; the item picked, its account picker locked until Bearbeiten, the
 		/// account picked, Speichern: it is his default account, and the next Zahlungsvorschlag puts it
@@ -398,7 +398,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 83: supplier 70006 brought in by the WaWi import with account 4711, then by the
+		/// Supplier 70006 brought in by the WaWi import with account 4711, then by the
 		/// bank-details import with account 123456, his default; an invoice to him as a foreign
 		/// transfer. The payment window, his item picked: its picker shows his default account.
 		/// </summary>
@@ -426,7 +426,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 90, item 1: supplier 70007 brought in by the WaWi import with account 4711, then by
+		/// Supplier 70007 brought in by the WaWi import with account 4711, then by
 		/// the bank-details import with account 123456, his default; an invoice to him as a foreign
 		/// transfer. The payment window: Zahlungsvorschlag gives his item 123456; the item picked,
 		/// Bearbeiten, 4711 picked, Speichern: the item holds 4711, which the DTAZV file pays, with
@@ -461,7 +461,7 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// Issue 83, item 4: the payment window, a foreign transfer's item picked (its payment-type key
+		/// The payment window, a foreign transfer's item picked (its payment-type key
 		/// shown "00"), Bearbeiten and Speichern without touching the key, twice: stored as "00"; after
 		/// Bearbeiten, "5" typed, Speichern: "05".
 		/// </summary>
@@ -501,7 +501,7 @@ namespace Fenvito.Tests
 			}
 		}
 
-		/// <summary>Issue 83, item 5: the payment window's buttons "DTAZV-Datei" and "Zahlungsvorschlag" show their text under Mono.</summary>
+		/// <summary>The payment window's buttons "DTAZV-Datei" and "Zahlungsvorschlag" show their text under Mono.</summary>
 		[Fact]
 		public void KnöpfeZeigenIhrenText()
 		{
@@ -546,7 +546,7 @@ namespace Fenvito.Tests
 			Assert.Throws<ApplicationException>(() => DatensatzHelper.NummernFormatieren(sb, "123456", 5, false));
 		}
 
-		// J33: the DTAZV file's lead record Q and closing record Z over a payment (025's Zahlung):
+		// The DTAZV file's lead record Q and closing record Z over a payment (025's Zahlung):
 		// 256 characters each, ordering party's bank code and account zero-padded, names in upper
 		// case without umlauts, due date yyMMdd, AWV flag; Z with the total and the record count.
 		[Fact]

@@ -357,7 +357,7 @@ namespace PPS.Fertigungsaufträge
                 for (int actZuo = 0; actZuo < feAuftrag.BelegZuordnungCollection.Count; actZuo++)
                 {
                     DataRow row = dt.NewRow();
-                    row[dcAuftragID] = (int)feAuftrag.ID;
+                    row[dcAuftragID] = feAuftrag.ID;
 
                     BelegZuordnung actZuordnung = feAuftrag.BelegZuordnungCollection[actZuo];
                     WertEinheit actMenge = new WertEinheit();
@@ -744,7 +744,7 @@ namespace PPS.Fertigungsaufträge
                                 topRow[dcAGBez] = fePos.GelöschteFAPDaten.Bezeichnung1;
                             }
 
-                            topRow[dcAGID] = (int)feAuftrag.ID;
+                            topRow[dcAGID] = feAuftrag.ID;
                             topRow[dcAGktyp] = PPS.Planung.Technologien.PositionsTyp.Arbeitsgang.Bezeichnung;
                             topRow[dcAGPos] = fePos.PositionsNummerText;
 
@@ -847,7 +847,7 @@ namespace PPS.Fertigungsaufträge
                                 {
                                     DataRow row = dt.NewRow();
 
-                                    row[dcAGID] = (int)feAuftrag.ID;
+                                    row[dcAGID] = feAuftrag.ID;
                                     row[dcAGktyp] = " --| " + en.Typ.ToString();
 
                                     row[dcAGBez] = en.Bezeichnung;
@@ -1064,7 +1064,7 @@ namespace PPS.Fertigungsaufträge
             //Hauptdatentabelle mit Sollmenge,Zusatzmenge,Nummer,Bezeichnung und Firmendaten
             string format = formatstring;
             DataRow row = dt.NewRow();
-            row[dcAuftragID] = (int)feAuftrag.ID;
+            row[dcAuftragID] = feAuftrag.ID;
             // The barcode is the enum name followed by the order ID. Scanners that read it depend
             // on this exact concatenation.
             row[dcAuftragBarcode] = ((WindowsControlLibrary.BarcodeEnum.PPS_FEAuftragLohn).ToString())
@@ -1330,12 +1330,12 @@ namespace PPS.Fertigungsaufträge
 
                 // Wage fields and material fields share this table, so operation rows and material
                 // rows both end up here in the comparer's order.
-                row[dcMatID] = (int)actPos.KomponentenID;
-                row[dcMatFAPID] = (int)actPos.ID;
+                row[dcMatID] = actPos.KomponentenID;
+                row[dcMatFAPID] = actPos.ID;
 
                 if (actPos.Typ == PPS.Planung.Technologien.PositionsTyp.Arbeitsgang)
                     row[dcMatBarcode] = ((WindowsControlLibrary.BarcodeEnum.PPS_Arbeitsgang).ToString()) + actPos.KomponentenID;
-                row[dcMatAuftragID] = (int)actPos.AuftragID;
+                row[dcMatAuftragID] = actPos.AuftragID;
                 row[dcMatNr] = actPos.KomponentenNummer;
                 row[dcMatPosNr] = actPos.PositionsNummerText;
                 row[dcMatBez] = actPos.Bezeichnung;
@@ -1343,7 +1343,7 @@ namespace PPS.Fertigungsaufträge
                     row[dcMatArt] = "AG";
                 else
                     row[dcMatArt] = actPos.Typ.ToString();
-                row[dcMatArbeitsGangID] = (int)actPos.TechPosition.ID;
+                row[dcMatArbeitsGangID] = actPos.TechPosition.ID;
                 if (actPos.Typ == PPS.Planung.Technologien.PositionsTyp.Arbeitsgang &&
                     actPos.TechPosition.Bemerkung.ConvertToTextIfNot() != "")
                 {
@@ -1482,8 +1482,8 @@ namespace PPS.Fertigungsaufträge
             {
                 DataRow row = dt.NewRow();
 
-                row[dcFAPID] = (int)fp.ID;
-                row[dcAuftID] = (int)fp.AuftragID;
+                row[dcFAPID] = fp.ID;
+                row[dcAuftID] = fp.AuftragID;
 
                 if (fp.Typ == PPS.Planung.Technologien.PositionsTyp.Material)
                 {
@@ -1544,8 +1544,8 @@ namespace PPS.Fertigungsaufträge
 
                 DataRow row = dt.NewRow();
 
-                row[dcMatID] = (int)ez.ID;
-                row[dcMatAuftragID] = (int)actPos.AuftragID;
+                row[dcMatID] = ez.ID;
+                row[dcMatAuftragID] = actPos.AuftragID;
                 row[dcMatNr] = actPos.KomponentenNummer;
                 row[dcMatPosNr] = actPos.PositionsNummerText;
                 // The designation is loaded from the article of the withdrawal proposal, not from
@@ -1554,7 +1554,7 @@ namespace PPS.Fertigungsaufträge
                 row[dcMatArt] = actPos.Typ.ToString();
                 row[dcMatSM] = ez.Menge.Wert;
                 row[dcMatSMWE] = ez.Menge.AktEinheit.ToString();
-                row[dcdcMatFAPID] = (int)actPos.ID;
+                row[dcdcMatFAPID] = actPos.ID;
                 row[dcLagername] = ez.LagerPlatzBezeichnungKomplett;
                 if (actPos.LieferantenID != 0)
                 {
@@ -1665,9 +1665,9 @@ namespace PPS.Fertigungsaufträge
                 {
                     DataRow row1 = dtFELohnpos.NewRow();
 
-                    row1[LohnPosAuftragID] = (int)feAuftrag.ID;
+                    row1[LohnPosAuftragID] = feAuftrag.ID;
                     row1[LohnPosBarcode] = ((WindowsControlLibrary.BarcodeEnum.PPS_Arbeitsgang).ToString()) + aGang.ID.ToString();
-                    row1[LohnPosID] = (int)item.PosID;
+                    row1[LohnPosID] = item.PosID;
                     row1[LohnPosBez] = item.Arbeitsgang.Bezeichnung;
                     row1[LohnBemerkung] = item.Bemerkung.ConvertToTextIfNot();
 
@@ -1705,7 +1705,7 @@ namespace PPS.Fertigungsaufträge
                         {
                             DataRow resRow = dtPosDetails.NewRow();
 
-                            resRow[LohnResPosID] = (int)item.PosID;
+                            resRow[LohnResPosID] = item.PosID;
                             resRow[LohnResBez] = actRes.Ressource.Bezeichnung;
                             resRow[Bearbeiter] = actRes.Bearbeiter ? "Ja" : "Nein";
                             resRow[Einrichter] = actRes.Einrichter ? "Ja" : "Nein";
@@ -1717,7 +1717,7 @@ namespace PPS.Fertigungsaufträge
                     else
                     {
                         DataRow resRow = dtPosDetails.NewRow();
-                        resRow[LohnResPosID] = (int)item.PosID;
+                        resRow[LohnResPosID] = item.PosID;
 
                         dtPosDetails.Rows.Add(resRow);
                     }
@@ -1730,9 +1730,9 @@ namespace PPS.Fertigungsaufträge
                     {
                         DataRow row1 = dtFELohnpos.NewRow();
 
-                        row1[LohnPosAuftragID] = (int)feAuftrag.ID;
+                        row1[LohnPosAuftragID] = feAuftrag.ID;
                         row1[LohnPosBarcode] = ((WindowsControlLibrary.BarcodeEnum.PPS_Arbeitsgang).ToString()) + aGang.ID.ToString();
-                        row1[LohnPosID] = (int)item.PosID;
+                        row1[LohnPosID] = item.PosID;
                         row1[LohnPosBez] = item.Arbeitsgang.Bezeichnung;
                         row1[LohnBemerkung] = Sprachtools.Translate("Fremdleistung\r\n")
                                               + item.Bemerkung.ConvertToTextIfNot();
@@ -1750,7 +1750,7 @@ namespace PPS.Fertigungsaufträge
                         dtFELohnpos.Rows.Add(row1);
 
                         DataRow resRow = dtPosDetails.NewRow();
-                        resRow[LohnResPosID] = (int)item.PosID;
+                        resRow[LohnResPosID] = item.PosID;
                         dtPosDetails.Rows.Add(resRow);
                     }
 

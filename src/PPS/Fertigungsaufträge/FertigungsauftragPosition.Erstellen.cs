@@ -212,22 +212,22 @@ namespace PPS.Fertigungsaufträge {
             get {
                 if (IstHauptPosition) {
                     foreach (FertigungsauftragPosition fap in GetPositionen()) {
-                        if (fap.Status != 6 || fap.IstMenge.Wert != 0.0m || fap.StatusProzent != 0.0m || fap.history.Count != 0)  {
+                        if (fap.Status != (int)ArbeitsgangStatus.NichtBegonnen || fap.IstMenge.Wert != 0.0m || fap.StatusProzent != 0.0m || fap.history.Count != 0)  {
                             return true;
                         }
                         foreach (FertigungsauftragPosition ufap in fap.unterPositionen) {
-                            if (ufap.Status != 6 || ufap.IstMenge.Wert != 0.0m || ufap.StatusProzent != 0.0m || ufap.history.Count != 0) {
+                            if (ufap.Status != (int)ArbeitsgangStatus.NichtBegonnen || ufap.IstMenge.Wert != 0.0m || ufap.StatusProzent != 0.0m || ufap.history.Count != 0) {
                                 return true;
                             }
                         }
                     }
                 } else if (typ == PositionsTyp.Arbeitsgang) {
-                    if (Status != 6 || IstMenge.Wert != 0.0m || StatusProzent != 0.0m || history.Count != 0) {
+                    if (Status != (int)ArbeitsgangStatus.NichtBegonnen || IstMenge.Wert != 0.0m || StatusProzent != 0.0m || history.Count != 0) {
                         return true;
                     }
                     foreach (FertigungsauftragPosition ufap in unterPositionen) {
                         if (ufap.typ == PositionsTyp.Material) {
-                            if (ufap.Status != 6 || ufap.IstMenge.Wert != 0.0m || ufap.StatusProzent != 0.0m || ufap.history.Count != 0) {
+                            if (ufap.Status != (int)ArbeitsgangStatus.NichtBegonnen || ufap.IstMenge.Wert != 0.0m || ufap.StatusProzent != 0.0m || ufap.history.Count != 0) {
                                 return true;
                             }
                         }

@@ -326,11 +326,11 @@ namespace PPS.Berichte
 		/// </summary>
 		public override void Speichern()
 		{
-			string dummy = "FA (Techn.-Nr.)";
+			string spaltenkopfNummer = "FA (Techn.-Nr.)";
 			// The header text shows which mode produced the list: the last BerichtErstellen run,
 			// not the current radio button. The header line uses the matching label.
 			if (chTechnologienummer.Text == Sprachtools.Translate("Tech.-Nr."))
-				dummy = "Technologie-Nr.";
+				spaltenkopfNummer = "Technologie-Nr.";
 
 			string ausgabe = "";
 			// Für die gesamte Liste
@@ -338,7 +338,7 @@ namespace PPS.Berichte
 			if (cbNurNummer.Checked)
 			{
 				if (cbKopfzeile.Checked)
-					ausgabe = dummy + ";AG-Position\r\n";
+					ausgabe = spaltenkopfNummer + ";AG-Position\r\n";
 
 				foreach (ListViewItem listViewItem in lvAusgabe.Items)
 				{
@@ -354,9 +354,9 @@ namespace PPS.Berichte
 				if(cbKopfzeile.Checked)
 				{
 					if (cbBaugruppenAnzeigen.Checked)
-						ausgabe = dummy + ";Technologiebezeichnung;AG-Position;Arbeitsgang-Nr.;Arbeitsgangbezeichnung;Baugruppenpfad\r\n";
+						ausgabe = spaltenkopfNummer + ";Technologiebezeichnung;AG-Position;Arbeitsgang-Nr.;Arbeitsgangbezeichnung;Baugruppenpfad\r\n";
 					else
-						ausgabe = dummy + ";Technologiebezeichnung;AG-Position;Arbeitsgang-Nr.;Arbeitsgangbezeichnung\r\n";
+						ausgabe = spaltenkopfNummer + ";Technologiebezeichnung;AG-Position;Arbeitsgang-Nr.;Arbeitsgangbezeichnung\r\n";
 				}
 
 				if (cbBaugruppenAnzeigen.Checked)

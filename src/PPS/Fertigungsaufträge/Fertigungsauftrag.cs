@@ -123,13 +123,13 @@ namespace PPS.Fertigungsaufträge
 			get { return (iOptionen & TECHNOLOGIE_GEÄNDERT_WARNUNG) == TECHNOLOGIE_GEÄNDERT_WARNUNG; }
 			set
 			{
-				int tmp = iOptionen;
+				int alteOptionen = iOptionen;
 				if (value)
 					iOptionen = iOptionen | TECHNOLOGIE_GEÄNDERT_WARNUNG;
 				else
 					iOptionen = iOptionen & ~TECHNOLOGIE_GEÄNDERT_WARNUNG;
 
-				if (iOptionen != tmp)
+				if (iOptionen != alteOptionen)
 					this.SetModified();
 			}
 		}
@@ -272,9 +272,9 @@ namespace PPS.Fertigungsaufträge
 					+ " UNION ALL SELECT COUNT(*) AS cnt FROM terminierterag WHERE auftragid=" + this.auftragID
 					+ ") AS t;";
 
-				int test = Convert.ToInt32(dbConn.gettext(sqlquery, null));
+				int anzahl = Convert.ToInt32(dbConn.gettext(sqlquery, null));
 
-				if (test > 0)
+				if (anzahl > 0)
 					return true;
 				else
 					return false;
@@ -870,13 +870,13 @@ namespace PPS.Fertigungsaufträge
 			get
 			{
 				// Depth-first order: each sub-order is followed directly by its own sub-orders.
-				ArrayList tmp = UnterAufträge;
+				ArrayList direkteUnteraufträge = UnterAufträge;
 				ArrayList ret = new ArrayList();
 
-				for (int i = 0; i < tmp.Count; i++)
+				for (int i = 0; i < direkteUnteraufträge.Count; i++)
 				{
-					ret.Add(tmp[i]);
-					ret.AddRange(((Fertigungsauftrag) tmp[i]).UnteraufträgeRekursiv);
+					ret.Add(direkteUnteraufträge[i]);
+					ret.AddRange(((Fertigungsauftrag) direkteUnteraufträge[i]).UnteraufträgeRekursiv);
 				}
 
 				return ret;

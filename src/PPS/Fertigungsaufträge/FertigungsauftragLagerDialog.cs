@@ -63,49 +63,49 @@ namespace PPS.Fertigungsaufträge
 
 		protected void Initialisieren()
 		{
-			decimal zwo = 0.0M;
-			decimal drei = 0.0M;
+			decimal bestand = 0.0M;
+			decimal verfügt = 0.0M;
 			Einheit ppsEinheit = Einheiten.GetStandardEinheit(EinheitKategorie.Menge);
 
 			// Sums stock and allocated quantity over all storage variants; with no variants both
 			// stay 0 and everything must be produced.
 			foreach(LagerVariante lv in fap.WaWiArtikel.LagerVarianten)
 			{
-				zwo += lv.Bestand;
-				drei += lv.Verfügt;
+				bestand += lv.Bestand;
+				verfügt += lv.Verfügt;
 			}
 
 			// Totals are summed in the sales unit and only then converted into the PPS unit, so
 			// all later arithmetic works in the PPS unit.
-			zwo = fap.WaWiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(zwo);
-			drei = fap.WaWiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(drei);
+			bestand = fap.WaWiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(bestand);
+			verfügt = fap.WaWiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(verfügt);
 			ppsEinheit = fap.WaWiArtikel.BasisArtikel.PPSEinheit;
 
 			// Available stock is on-hand minus allocated and can be negative when more is
 			// allocated than is in stock.
-			decimal eins = zwo - drei; // verfuegbar
+			decimal verfügbar = bestand - verfügt; // verfuegbar
 			// Both sides are scaled by their unit factor before subtracting, then divided back
 			// into the unit of the required quantity. Example: required 2 units of factor 12,
 			// available 6 of factor 1: 24 - 6 = 18, 18 / 12 = 1.5 still to produce.
-			decimal zwei = (fap.SollMenge.Wert * fap.SollMenge.AktEinheit.Faktor) - (eins * ppsEinheit.Faktor); // zu produzieren 
-			zwei = zwei / fap.SollMenge.AktEinheit.Faktor;
+			decimal zuProduzieren = (fap.SollMenge.Wert * fap.SollMenge.AktEinheit.Faktor) - (verfügbar * ppsEinheit.Faktor); // zu produzieren 
+			zuProduzieren = zuProduzieren / fap.SollMenge.AktEinheit.Faktor;
 			
-			ucLagerbestand.WertEinheit = new WertEinheit(zwo, ppsEinheit);
-			ucVerfuegbar.WertEinheit = new WertEinheit(eins, ppsEinheit);
-			ucVerfuegt.WertEinheit = new WertEinheit(drei, ppsEinheit);
+			ucLagerbestand.WertEinheit = new WertEinheit(bestand, ppsEinheit);
+			ucVerfuegbar.WertEinheit = new WertEinheit(verfügbar, ppsEinheit);
+			ucVerfuegt.WertEinheit = new WertEinheit(verfügt, ppsEinheit);
 			ucAngefordert.WertEinheit = fap.SollMenge;
-			ucProduzieren.WertEinheit = new WertEinheit(Math.Max(0.0M, zwei), fap.SollMenge.AktEinheit);
+			ucProduzieren.WertEinheit = new WertEinheit(Math.Max(0.0M, zuProduzieren), fap.SollMenge.AktEinheit);
 			// Available stock expressed in the unit of the required quantity, capped at the
 			// required amount. Example: 30 available of factor 1, required 2 of factor 12: 30 / 12
 			// = 2.5, capped to 2.
 			ucLagerentnahme.WertEinheit = new WertEinheit(
-				Math.Min((eins * ppsEinheit.Faktor / fap.SollMenge.AktEinheit.Faktor), fap.SollMenge.Wert),
+				Math.Min((verfügbar * ppsEinheit.Faktor / fap.SollMenge.AktEinheit.Faktor), fap.SollMenge.Wert),
 				fap.SollMenge.AktEinheit);
 
 			ucProduzieren.MinValue = 0.0M;
 			ucLagerentnahme.MinValue = 0.0M;
 			// The stock withdrawal cannot be raised above what is available, in the PPS unit.
-			ucLagerentnahme.MaxWertEinheit = new WertEinheit(eins, ppsEinheit);
+			ucLagerentnahme.MaxWertEinheit = new WertEinheit(verfügbar, ppsEinheit);
 		}
 
 		/// <summary>

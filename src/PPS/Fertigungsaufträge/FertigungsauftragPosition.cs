@@ -669,12 +669,12 @@ namespace PPS.Fertigungsaufträge
 				// saved immediately, so reading this property can hit the database.
 				if(techPosCanFremdleistung && this.Fremdleistung != null  && FEAuftrag.Status != Enum.FertigungsauftragStatus.Abgeschlossen)
 				{
-					WindowsControlLibrary.WertEinheit dummy = this.FremdleistungsMenge;	
-					dummy -= this.fpAusschuss;
+					WindowsControlLibrary.WertEinheit neueIstMenge = this.FremdleistungsMenge;	
+					neueIstMenge -= this.fpAusschuss;
 					// Saving happens only on a change, so repeated reads do not write each time.
-					if(this.fpIstMenge!= dummy)
+					if(this.fpIstMenge!= neueIstMenge)
 					{
-						this.fpIstMenge = dummy;
+						this.fpIstMenge = neueIstMenge;
 						this.SetModified();
 						this.Save(feAuftrag.ID, true);
 					}

@@ -365,16 +365,16 @@ namespace PPS.Fertigungsaufträge.BDE
             if (ucMaschine.Ressource != null)
             {
                 this.cbMeldenfürMaschine.Protected = true;
-                bool tmp = false;
+                bool gefunden = false;
                 for (int i = 0; i < cbMeldenfürMaschine.Items.Count; i++)
                 {
                     if (((PPS.Ressourcen.Maschine)ucMaschine.Ressource).ID == ((PPS.Ressourcen.Maschine)cbMeldenfürMaschine.Items[i]).ID)
                     {
                         cbMeldenfürMaschine.SelectedItem = cbMeldenfürMaschine.Items[i];
-                        tmp = true;
+                        gefunden = true;
                     }
                 }
-                if (!tmp)
+                if (!gefunden)
                 {
                     if (this.cbMeldenfürMaschine.Items.Count != 0)
                     {
@@ -391,16 +391,16 @@ namespace PPS.Fertigungsaufträge.BDE
             if (ucMitarbeiter.Ressource != null)
             {
                 this.cbMeldenfürMitarbeiter.Protected = true;
-                bool tmp = false;
+                bool gefunden = false;
                 for (int i = 0; i < cbMeldenfürMitarbeiter.Items.Count; i++)
                 {
                     if (((PPS.Ressourcen.Arbeitskraft)ucMitarbeiter.Ressource).ID == ((PPS.Ressourcen.Arbeitskraft)cbMeldenfürMitarbeiter.Items[i]).ID)
                     {
                         cbMeldenfürMitarbeiter.SelectedItem = cbMeldenfürMitarbeiter.Items[i];
-                        tmp = true;
+                        gefunden = true;
                     }
                 }
-                if (!tmp)
+                if (!gefunden)
                 {
 
                     if (this.cbMeldenfürMitarbeiter.Items.Count != 0)

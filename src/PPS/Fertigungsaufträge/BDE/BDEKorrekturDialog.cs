@@ -2603,18 +2603,18 @@ namespace PPS.Fertigungsaufträge.BDE
 			{
 				if(kopieDerHistorie != null && aktHistory != null && !aktHistory.IstVirtuell)
 				{
-					CachedFAP tmp = kopieDerHistorie.GetLwFap(aktHistory.FapID);
+					CachedFAP cachedFap = kopieDerHistorie.GetLwFap(aktHistory.FapID);
 					// A deletion is refused if it would make a running total of the operation
 					// negative. For feedback entries that total is good quantity in-house and
 					// Mehrarbeit for external manufacturing; the other checks cover scrap, rework,
 					// working time and setup time. Example: good quantity 5 and an entry of 8
 					// gives -3, so the deletion is refused.
 					if((aktHistory.Status == ArbeitsgangStatus.Zurückgemeldet 
-						&& new WertEinheit(tmp.IstUndMehrMenge - aktHistory.Wert).Wert < 0
-						&& ! tmp.IstFremdfertigung)
+						&& new WertEinheit(cachedFap.IstUndMehrMenge - aktHistory.Wert).Wert < 0
+						&& ! cachedFap.IstFremdfertigung)
 						|| (aktHistory.Status == ArbeitsgangStatus.Zurückgemeldet 
-						&& new WertEinheit(tmp.Mehrarbeit - aktHistory.Wert).Wert < 0
-						&& tmp.IstFremdfertigung)
+						&& new WertEinheit(cachedFap.Mehrarbeit - aktHistory.Wert).Wert < 0
+						&& cachedFap.IstFremdfertigung)
 						)
 					{
 						MessageBox.Show(Sprachtools.Translate("Die BDE-Meldung kann nicht gelöscht werden, "
@@ -2623,7 +2623,7 @@ namespace PPS.Fertigungsaufträge.BDE
 						return;
 					}
 					if(aktHistory.Status == ArbeitsgangStatus.Ausschuss
-						&& tmp.Ausschuss < aktHistory.Wert)
+						&& cachedFap.Ausschuss < aktHistory.Wert)
 					{
 						MessageBox.Show(Sprachtools.Translate("Die BDE-Meldung kann nicht gelöscht werden, "
 							+ "weil der Gesamt-Ausschuss nicht negativ sein darf."),
@@ -2631,7 +2631,7 @@ namespace PPS.Fertigungsaufträge.BDE
 						return;
 					}
 					if(aktHistory.Status == ArbeitsgangStatus.Nacharbeit
-						&& tmp.Nacharbeit < aktHistory.Wert)
+						&& cachedFap.Nacharbeit < aktHistory.Wert)
 					{
 						MessageBox.Show(Sprachtools.Translate("Die BDE-Meldung kann nicht gelöscht werden, "
 							+ "weil die Summe der nachbearbeiteten Produktionsgüter nicht negativ sein darf."),
@@ -2640,8 +2640,8 @@ namespace PPS.Fertigungsaufträge.BDE
 					}
 					if(aktHistory.Status == ArbeitsgangStatus.Zeiterfassung)
 					{
-						if((tmp.IstZeit < aktHistory.Wert && aktHistory.IstPersonaleintrag)
-							|| (tmp.IstZeitMaschine < aktHistory.Wert && aktHistory.IstMaschineneintrag))
+						if((cachedFap.IstZeit < aktHistory.Wert && aktHistory.IstPersonaleintrag)
+							|| (cachedFap.IstZeitMaschine < aktHistory.Wert && aktHistory.IstMaschineneintrag))
 						{
 							MessageBox.Show(Sprachtools.Translate("Die BDE-Meldung kann nicht gelöscht werden, "
 								+ "weil die Gesamt-Arbeitszeit nicht negativ sein darf."),
@@ -2650,7 +2650,7 @@ namespace PPS.Fertigungsaufträge.BDE
 						}
 					}
 					if(aktHistory.Status == ArbeitsgangStatus.Rüstzeit
-						&& tmp.RüstzeitIst < aktHistory.Wert)
+						&& cachedFap.RüstzeitIst < aktHistory.Wert)
 					{
 						MessageBox.Show(Sprachtools.Translate("Die BDE-Meldung kann nicht gelöscht werden, "
 							+ "weil die Gesamt-Rüstzeit nicht negativ sein darf."),
@@ -2663,11 +2663,11 @@ namespace PPS.Fertigungsaufträge.BDE
 						index = lvMeldungen.SelectedIndices[0];
 					// The entry is removed from the cache first, then from the list by its former
 					// index, before the filters and list are rebuilt.
-					tmp.HistoryEintragLöschen(aktHistory);
+					cachedFap.HistoryEintragLöschen(aktHistory);
 					if(index > -1)
 						lvMeldungen.Items.RemoveAt(index);
 					ListViewUndKomboboxAktualisieren(index);
-					tmp.SetModified();
+					cachedFap.SetModified();
 
 					// After the last visible entry is gone, FahEintragInMaske has cleared the
 					// operation. It is restored from the filter so Neu and Soll = Ist stay usable.
@@ -2863,11 +2863,11 @@ namespace PPS.Fertigungsaufträge.BDE
 			changedValue.Wert = runde(changedValue.Wert);
 			aktHistory.Wert = ucAktRüst.WertEinheit;
  			kopieDerHistorie.UpdateHistory(aktHistory, changedValue); 
-			CachedFAP tmp = kopieDerHistorie.GetLwFap(aktHistory.FapID); 
+			CachedFAP cachedFap = kopieDerHistorie.GetLwFap(aktHistory.FapID); 
 			EinzulagerndeMengenAnzeigen();
 			WertInListViewAktualisieren();
 			FahEintragInMaske();
-			tmp.SetModified();
+			cachedFap.SetModified();
 		}
 
 		private void ucAktAusschuss_Leave(object sender, EventArgs e)
@@ -2877,7 +2877,7 @@ namespace PPS.Fertigungsaufträge.BDE
 				return;
 			WertEinheit changedValue = ucAktAusschuss.WertEinheit - aktHistory.Wert;
 			changedValue.Wert = runde(changedValue.Wert);
-			CachedFAP tmp;
+			CachedFAP cachedFap;
 			// Extra scrap cannot exceed the current good quantity, because the good quantity drops
 			// by the same amount. Total scrap also may not fall below zero.
 			if(changedValue > ucIstGutmenge.WertEinheit)
@@ -2905,21 +2905,21 @@ namespace PPS.Fertigungsaufträge.BDE
 			aktHistory.Wert = ucAktAusschuss.WertEinheit;
 			kopieDerHistorie.UpdateHistory(aktHistory, changedValue);
 			// AG-Zusammenfassung anpassen
-			tmp = kopieDerHistorie.GetLwFap(aktHistory.FapID);
-			tmp.Ausschuss += changedValue;
-			tmp.AusschussLtHistorie += changedValue;
+			cachedFap = kopieDerHistorie.GetLwFap(aktHistory.FapID);
+			cachedFap.Ausschuss += changedValue;
+			cachedFap.AusschussLtHistorie += changedValue;
 			// Scrap moves quantity out of good quantity: scrap goes up by the delta, and good
 			// quantity goes down by it. For external manufacturing the actual quantity is reduced
 			// as well.
-			if(tmp.IstFremdfertigung)
-				tmp.IstMenge -= changedValue;
-			tmp.IstUndMehrMenge -= changedValue;
-			tmp.IstUndMehrMengeLtHistorie -= changedValue;
+			if(cachedFap.IstFremdfertigung)
+				cachedFap.IstMenge -= changedValue;
+			cachedFap.IstUndMehrMenge -= changedValue;
+			cachedFap.IstUndMehrMengeLtHistorie -= changedValue;
 			ucIstGutmenge.WertEinheit -= changedValue;
 			EinzulagerndeMengenAnzeigen();
 			WertInListViewAktualisieren();
 			FahEintragInMaske();
-			tmp.SetModified();
+			cachedFap.SetModified();
 		}
 
 		private void ucAktNacharbeit_Leave(object sender, EventArgs e)
@@ -2929,7 +2929,7 @@ namespace PPS.Fertigungsaufträge.BDE
 				return;
 			WertEinheit changedValue = ucAktNacharbeit.WertEinheit - aktHistory.Wert;
 			changedValue.Wert = runde(changedValue.Wert);
-			CachedFAP tmp;
+			CachedFAP cachedFap;
 			if(new WertEinheit(ucIstNacharbeit.WertEinheit + changedValue).Wert < 0)
 			{
 				MessageBox.Show(Sprachtools.Translate("Der Wert ist zu niedrig. Minimale Menge: {0}\r\n",
@@ -2944,13 +2944,13 @@ namespace PPS.Fertigungsaufträge.BDE
 			aktHistory.Wert = ucAktNacharbeit.WertEinheit;
 			kopieDerHistorie.UpdateHistory(aktHistory, changedValue);
 			// AG-Zusammenfassung anpassen
-			tmp = kopieDerHistorie.GetLwFap(aktHistory.FapID);
-			tmp.Nacharbeit += changedValue;
-			tmp.NacharbeitLtHistorie += changedValue;
+			cachedFap = kopieDerHistorie.GetLwFap(aktHistory.FapID);
+			cachedFap.Nacharbeit += changedValue;
+			cachedFap.NacharbeitLtHistorie += changedValue;
 			EinzulagerndeMengenAnzeigen();
 			WertInListViewAktualisieren();
 			FahEintragInMaske();
-			tmp.SetModified();
+			cachedFap.SetModified();
 		}
 
 		private void ucAktAusbring_Leave(object sender, EventArgs e)
@@ -2992,15 +2992,15 @@ namespace PPS.Fertigungsaufträge.BDE
 			}
 			
 			// AG-Zusammenfassung anpassen
-			CachedFAP tmp = kopieDerHistorie.GetLwFap(aktHistory.FapID);
-			if(tmp.IstFremdfertigung)
-				tmp.Mehrarbeit += changedValue;
-			tmp.IstUndMehrMenge += changedValue;
-			tmp.IstUndMehrMengeLtHistorie += changedValue;
+			CachedFAP cachedFap = kopieDerHistorie.GetLwFap(aktHistory.FapID);
+			if(cachedFap.IstFremdfertigung)
+				cachedFap.Mehrarbeit += changedValue;
+			cachedFap.IstUndMehrMenge += changedValue;
+			cachedFap.IstUndMehrMengeLtHistorie += changedValue;
 			EinzulagerndeMengenAnzeigen();
 			WertInListViewAktualisieren();
 			FahEintragInMaske();
-			tmp.SetModified();
+			cachedFap.SetModified();
 		}
 		
 		private void ucAktMaschine_Leave(object sender, System.EventArgs e)
@@ -3014,13 +3014,13 @@ namespace PPS.Fertigungsaufträge.BDE
 			changedValue.Wert = runde(changedValue.Wert);
 			aktHistory.Wert = ucAktMaschine.WertEinheit;
 			kopieDerHistorie.UpdateHistory(aktHistory, changedValue);
-			CachedFAP tmp = kopieDerHistorie.GetLwFap(aktHistory.FapID);
+			CachedFAP cachedFap = kopieDerHistorie.GetLwFap(aktHistory.FapID);
 			// Machine time changes are added to IstZeitMaschine.
-			tmp.IstZeitMaschine += changedValue;
+			cachedFap.IstZeitMaschine += changedValue;
 			EinzulagerndeMengenAnzeigen();
 			WertInListViewAktualisieren();
 			FahEintragInMaske();
-			tmp.SetModified();
+			cachedFap.SetModified();
 		}
 
 		private void ucAktArbeiter_Leave(object sender, System.EventArgs e)
@@ -3034,12 +3034,12 @@ namespace PPS.Fertigungsaufträge.BDE
 			changedValue.Wert = runde(changedValue.Wert);
 			aktHistory.Wert = ucAktArbeiter.WertEinheit;
 			kopieDerHistorie.UpdateHistory(aktHistory, changedValue);
-			CachedFAP tmp = kopieDerHistorie.GetLwFap(aktHistory.FapID);
-			tmp.IstZeit += changedValue;
+			CachedFAP cachedFap = kopieDerHistorie.GetLwFap(aktHistory.FapID);
+			cachedFap.IstZeit += changedValue;
 			EinzulagerndeMengenAnzeigen();
 			WertInListViewAktualisieren();
 			FahEintragInMaske();
-			tmp.SetModified();
+			cachedFap.SetModified();
 		}
 
 		private void ucIstmenge_Leave(object sender, System.EventArgs e)

@@ -446,13 +446,13 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 
 		private bool Zurückmelden() {
 			if (!ucZurückMenge.TextboxProtected) {
-				decimal temp = 0;
+				decimal markierteMenge = 0;
 				foreach (ListViewItem lvi in lvWareneingang.Items) {
 					if (lvi.Checked) {
-						temp += ((FolgeArtikelPosition)lvi.Tag).Menge;
+						markierteMenge += ((FolgeArtikelPosition)lvi.Tag).Menge;
 					}
 				}
-				if (ucZurückMenge.Wert > temp) {
+				if (ucZurückMenge.Wert > markierteMenge) {
 					MessageBox.Show("Die Menge ist zu groß", "Abbruch", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return false;
 				}
@@ -795,8 +795,8 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 			bool aufSperrliste = false;
 			using (WindowsControlLibrary.DataReaderEx breader = dbConn.getResultReaderEx("Select aFirm1 from Kunden where bAuftragssperre = 1")) {
 				while (breader.Read()) {
-					string temp = breader.GetString("aFirm1");
-					if (selLieferantBezeichnung == temp) {
+					string firma = breader.GetString("aFirm1");
+					if (selLieferantBezeichnung == firma) {
 						aufSperrliste = true;
 					}
 				}

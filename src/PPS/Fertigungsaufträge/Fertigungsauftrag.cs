@@ -968,8 +968,7 @@ namespace PPS.Fertigungsaufträge
 			{
 				if (dr.Read())
 				{
-					Fertigungsauftrag fa = new Fertigungsauftrag(dr.GetNullsafeInt("AuftragID"));
-					return fa;
+					return new Fertigungsauftrag(dr.GetNullsafeInt("AuftragID"));
 				}
 			}
 

@@ -204,8 +204,7 @@ namespace PPS.Fertigungsaufträge
 			{	
 				// The last argument is true only for production orders; any other type passes
 				// false.
-				Fertigungsauftrag auftrag = Fertigungsauftrag.CreateFertigungsauftrag(this.BelegZuordnungCollection, this, typ == FertigungsauftragTyp.Produktion);
-				return auftrag;
+				return Fertigungsauftrag.CreateFertigungsauftrag(this.BelegZuordnungCollection, this, typ == FertigungsauftragTyp.Produktion);
 			}
 			catch (Exception ex)
 			{           

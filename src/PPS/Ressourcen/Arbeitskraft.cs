@@ -1479,8 +1479,7 @@ namespace PPS.Ressourcen
         /// </summary>
         private DataRowLocker CreateRowVersionInfo()
         {
-            DataRowLocker rv = new DataRowLocker(User.Current, "RessourcenHeader", "RessourcenHeaderID", headerID);
-            return rv;
+            return new DataRowLocker(User.Current, "RessourcenHeader", "RessourcenHeaderID", headerID);
         }
 
         /// <summary>
@@ -1488,8 +1487,7 @@ namespace PPS.Ressourcen
         /// </summary>
         private DataRowLocker CreateDataRowLocker()
         {
-            DataRowLocker rv = new DataRowLocker(User.Current, "RessourcenHeader", "RessourcenHeaderID", headerID);
-            return rv;
+            return new DataRowLocker(User.Current, "RessourcenHeader", "RessourcenHeaderID", headerID);
         }
 
         /// <summary>
@@ -1497,8 +1495,7 @@ namespace PPS.Ressourcen
         /// </summary>
         private DataRowLocker CreateRowVersionInfo(ulong versionHash)
         {
-            DataRowLocker rv = new DataRowLocker(User.Current, "RessourcenHeader", "RessourcenHeaderID", headerID, versionHash);
-            return rv;
+            return new DataRowLocker(User.Current, "RessourcenHeader", "RessourcenHeaderID", headerID, versionHash);
         }
 
         /// <summary>

@@ -260,8 +260,7 @@ namespace PPS.Ressourcen.Pool
 		public override Kostenobjekt GetNeueKostenAusStamm()
 		{
 			// Returns the pool's own cost object, not a copy.
-			Kostenobjekt newKosten = this.Kostenobjekt;
-			return newKosten;
+			return this.Kostenobjekt;
 		}
 
 		#endregion

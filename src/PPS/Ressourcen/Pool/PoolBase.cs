@@ -1047,24 +1047,18 @@ namespace PPS.Ressourcen.Pool
 		/// </summary>
 		protected WindowsControlLibrary.DataRowLocker CreateRowVersionInfo()
 		{
-			WindowsControlLibrary.DataRowLocker rvi = new WindowsControlLibrary.DataRowLocker(Benutzerverwaltung.User.Current,
+			return new WindowsControlLibrary.DataRowLocker(Benutzerverwaltung.User.Current,
 				"RessourcenHeader", "RessourcenHeaderID", this.headerID);
-
-			return rvi;
 		}
 		protected WindowsControlLibrary.DataRowLocker CreateDataRowLocker()
 		{
-			WindowsControlLibrary.DataRowLocker rvi = new WindowsControlLibrary.DataRowLocker(Benutzerverwaltung.User.Current,
+			return new WindowsControlLibrary.DataRowLocker(Benutzerverwaltung.User.Current,
 				"RessourcenHeader", "RessourcenHeaderID", this.headerID);
-
-			return rvi;
 		}
 		protected WindowsControlLibrary.DataRowLocker CreateRowVersionInfo(ulong versionHash)
 		{
-			WindowsControlLibrary.DataRowLocker rvi = new WindowsControlLibrary.DataRowLocker(Benutzerverwaltung.User.Current,
+			return new WindowsControlLibrary.DataRowLocker(Benutzerverwaltung.User.Current,
 				"RessourcenHeader", "RessourcenHeaderID", this.headerID, versionHash);
-
-			return rvi;
 		}
 
 		public bool QueryEditmode()

@@ -67,11 +67,11 @@ namespace PPS.Fertigungsaufträge
 		private TreeListViewItem TabellenEintragnachArbeitskraft(ArrayList arrP, string Arbeitskraftname)
 		{
 			TreeListViewItem lviGroup = new TreeListViewItem(new string[lvHistory.Columns.Count]);
-			ArrayList lviGroupChildIDs = new ArrayList();
-			ArrayList GetHistoryList = new ArrayList(arrP);
-			for (int i = 0; i < GetHistoryList.Count; i++)
+			ArrayList gruppenZeiten = new ArrayList();
+			ArrayList historyListe = new ArrayList(arrP);
+			for (int i = 0; i < historyListe.Count; i++)
 			{
-				FertigungsauftragHistory fapHistory = (FertigungsauftragHistory)GetHistoryList[i];
+				FertigungsauftragHistory fapHistory = (FertigungsauftragHistory)historyListe[i];
 				if (fapHistory.ArbeitskraftName == null || fapHistory.ArbeitskraftName != Arbeitskraftname)
 					continue;
 				string maschine = fapHistory.Maschinenbezeichung ?? "";
@@ -82,26 +82,26 @@ namespace PPS.Fertigungsaufträge
 					lviGroup.SubItems[chBezeichnungHistory.Index].Text = Arbeitskraftname;
 					lviGroup.Tag = new ArrayList(new string[] { "Rückmeldung", Arbeitskraftname });
 				}
-				bool wert = false;
-				for (int i1 = 0; i1 < lviGroupChildIDs.Count && !wert; i1++)
+				bool bereitsGruppiert = false;
+				for (int i1 = 0; i1 < gruppenZeiten.Count && !bereitsGruppiert; i1++)
 				{
-					DateTime Addieren = (DateTime)lviGroupChildIDs[i1];
-					wert = Addieren < fapHistory.EingetragenAm.Date.AddMinutes(4) && Addieren > fapHistory.EingetragenAm.Date.AddMinutes(-4);
+					DateTime gruppenZeit = (DateTime)gruppenZeiten[i1];
+					bereitsGruppiert = gruppenZeit < fapHistory.EingetragenAm.Date.AddMinutes(4) && gruppenZeit > fapHistory.EingetragenAm.Date.AddMinutes(-4);
 				}
-				if (wert)
+				if (bereitsGruppiert)
 					continue;
-				ArrayList GesternPflegen = new ArrayList();
-				foreach (FertigungsauftragHistory Blub in GetHistoryList)
+				ArrayList zeitfensterEinträge = new ArrayList();
+				foreach (FertigungsauftragHistory eintrag in historyListe)
 				{
-					if (fapHistory.EingetragenAm.Date >= Blub.EingetragenAm.Date.AddMinutes(-4) && fapHistory.EingetragenAm.Date <= Blub.EingetragenAm.Date.AddMinutes(4)
-						&& (Blub.ArbeitskraftName != null ? Blub.ArbeitskraftName == Arbeitskraftname : Blub.Maschinenbezeichung != null && maschine != "" && Blub.Maschinenbezeichung == maschine))
-						GesternPflegen.Add(Blub);
+					if (fapHistory.EingetragenAm.Date >= eintrag.EingetragenAm.Date.AddMinutes(-4) && fapHistory.EingetragenAm.Date <= eintrag.EingetragenAm.Date.AddMinutes(4)
+						&& (eintrag.ArbeitskraftName != null ? eintrag.ArbeitskraftName == Arbeitskraftname : eintrag.Maschinenbezeichung != null && maschine != "" && eintrag.Maschinenbezeichung == maschine))
+						zeitfensterEinträge.Add(eintrag);
 				}
-				foreach (object Blub in GesternPflegen)
-					GetHistoryList.Remove(Blub);
-				lviGroup.Items.Add(TabelleneintragnachDatum(GesternPflegen, Arbeitskraftname));
-				lviGroupChildIDs.Add(fapHistory.EingetragenAm.Date);
-				if (GetHistoryList.Count == 0)
+				foreach (object eintrag in zeitfensterEinträge)
+					historyListe.Remove(eintrag);
+				lviGroup.Items.Add(TabelleneintragnachDatum(zeitfensterEinträge, Arbeitskraftname));
+				gruppenZeiten.Add(fapHistory.EingetragenAm.Date);
+				if (historyListe.Count == 0)
 					break;
 				i = -1;
 			}

@@ -407,18 +407,18 @@ namespace PPS.Fertigungsaufträge
         private TreeListViewItem TabellenEintragnachArbeitskraft(ArrayList arrP, string Arbeitskraftname)
         {
             TreeListViewItem lviGroup = new TreeListViewItem(new string[this.lvHistory.Columns.Count]);
-            ArrayList lviGroupChildIDs = new ArrayList();
-            ArrayList GetHistoryList = new ArrayList();
+            ArrayList gruppenZeiten = new ArrayList();
+            ArrayList historyListe = new ArrayList();
 
             foreach (PPS.Fertigungsaufträge.FertigungsauftragHistory h in arrP)
             {
-                GetHistoryList.Add(h);
+                historyListe.Add(h);
             }
 
-            for ( int i = 0; i < GetHistoryList.Count; i++)
+            for ( int i = 0; i < historyListe.Count; i++)
             {
-                bool wert = false;
-                PPS.Fertigungsaufträge.FertigungsauftragHistory fapHistory = GetHistoryList[i] as PPS.Fertigungsaufträge.FertigungsauftragHistory;
+                bool bereitsGruppiert = false;
+                PPS.Fertigungsaufträge.FertigungsauftragHistory fapHistory = historyListe[i] as PPS.Fertigungsaufträge.FertigungsauftragHistory;
 
                 if (fapHistory.ArbeitskraftName != null)
                 {
@@ -444,70 +444,70 @@ namespace PPS.Fertigungsaufträge
 
                         DateTime von = new DateTime();
                         DateTime bis = new DateTime();
-                        DateTime Addieren = fapHistory.EingetragenAm.Date;
+                        DateTime gruppenZeit = fapHistory.EingetragenAm.Date;
                         // A time already used for a slot of this group is skipped when another
                         // recorded time lies strictly within four minutes of it. For example, with
                         // a slot at 10:00, an entry at 10:03 is skipped and an entry at 10:04
                         // starts a new slot.
-                        for (int i1 = 0; i1 < lviGroupChildIDs.Count; i1++)
+                        for (int i1 = 0; i1 < gruppenZeiten.Count; i1++)
                         {
-                            DateTime Que = fapHistory.EingetragenAm.Date.AddMinutes(-4);
-                            DateTime Even = fapHistory.EingetragenAm.Date.AddMinutes(+4);
-                            Addieren = Convert.ToDateTime(lviGroupChildIDs[i1]);
-                            if (Addieren < Even && Addieren > Que)
+                            DateTime untereGrenze = fapHistory.EingetragenAm.Date.AddMinutes(-4);
+                            DateTime obereGrenze = fapHistory.EingetragenAm.Date.AddMinutes(+4);
+                            gruppenZeit = Convert.ToDateTime(gruppenZeiten[i1]);
+                            if (gruppenZeit < obereGrenze && gruppenZeit > untereGrenze)
                             {
-                                wert = true;
+                                bereitsGruppiert = true;
                                 break;
                             }
                         }
-                        if (wert == false)
+                        if (bereitsGruppiert == false)
                         {
-                            ArrayList GesternPflegen = new ArrayList();
+                            ArrayList zeitfensterEinträge = new ArrayList();
                             // An entry joins the slot when it lies within four minutes of the
                             // current entry, inclusive, and either belongs to the same worker, or
                             // has no worker but the same non-empty machine name.
-                            for (int i1 = 0; i1 < GetHistoryList.Count; i1++)
+                            for (int i1 = 0; i1 < historyListe.Count; i1++)
                             {
-                                PPS.Fertigungsaufträge.FertigungsauftragHistory Blub = GetHistoryList[i1] as PPS.Fertigungsaufträge.FertigungsauftragHistory;
-                                von = Blub.EingetragenAm.Date.AddMinutes(-4);
-                                bis = Blub.EingetragenAm.Date.AddMinutes(4);
+                                PPS.Fertigungsaufträge.FertigungsauftragHistory eintrag = historyListe[i1] as PPS.Fertigungsaufträge.FertigungsauftragHistory;
+                                von = eintrag.EingetragenAm.Date.AddMinutes(-4);
+                                bis = eintrag.EingetragenAm.Date.AddMinutes(4);
                                 if (fapHistory.EingetragenAm.Date >= von && fapHistory.EingetragenAm.Date <= bis)
                                 {
-                                    if (Blub.ArbeitskraftName != null)
+                                    if (eintrag.ArbeitskraftName != null)
                                     {
-                                        if (Blub.ArbeitskraftName == Arbeitskraftname)
+                                        if (eintrag.ArbeitskraftName == Arbeitskraftname)
                                         {
-                                            GesternPflegen.Add(Blub);
+                                            zeitfensterEinträge.Add(eintrag);
                                         }
                                     }
-                                    else if (Blub.Maschinenbezeichung != null)
+                                    else if (eintrag.Maschinenbezeichung != null)
                                     {
-                                        if (wertHistoryMaschinenbezeichnung != "" && Blub.Maschinenbezeichung == wertHistoryMaschinenbezeichnung)
+                                        if (wertHistoryMaschinenbezeichnung != "" && eintrag.Maschinenbezeichung == wertHistoryMaschinenbezeichnung)
                                         {
-                                            GesternPflegen.Add(Blub);
+                                            zeitfensterEinträge.Add(eintrag);
                                         }
                                     }
                                 }
                             }
                             // The collected entries are taken out of the working list so they are
                             // not grouped a second time.
-                            for (int i1 = 0; i1 < GetHistoryList.Count; i1++)
+                            for (int i1 = 0; i1 < historyListe.Count; i1++)
                             {
-                                for (int i2 = 0; i2 < GesternPflegen.Count; i2++)
+                                for (int i2 = 0; i2 < zeitfensterEinträge.Count; i2++)
                                 {
-                                    if (GetHistoryList[i1] == GesternPflegen[i2])
+                                    if (historyListe[i1] == zeitfensterEinträge[i2])
                                     {
-                                        GetHistoryList.RemoveAt(i1);
+                                        historyListe.RemoveAt(i1);
                                     }
                                 }
                             }
-                            lviGroup.Items.Add(TabelleneintragnachDatum(GesternPflegen, Arbeitskraftname));
+                            lviGroup.Items.Add(TabelleneintragnachDatum(zeitfensterEinträge, Arbeitskraftname));
                             // Remember the time of this slot so later entries near it are
                             // recognised at the check above.
-                            lviGroupChildIDs.Add(fapHistory.EingetragenAm.Date);
+                            gruppenZeiten.Add(fapHistory.EingetragenAm.Date);
                             // Restart the scan from the first entry, because removals have shifted
                             // the indexes. When nothing is left, the group is complete.
-                            if (GetHistoryList != null && GetHistoryList.Count > 0)
+                            if (historyListe != null && historyListe.Count > 0)
                                 i = -1;
                             else
                                 break;
@@ -525,7 +525,7 @@ namespace PPS.Fertigungsaufträge
         private TreeListViewItem Tabelleneintrag(int FapID, ArrayList arrFertigungHistory)
         {
             TreeListViewItem lviGroup = new TreeListViewItem(new string[this.lvHistory.Columns.Count]);
-            ArrayList GetHistoryList = new ArrayList();
+            ArrayList historyListe = new ArrayList();
             ArrayList lviGroupChildIDs = new ArrayList();
 
             for (int n = 0; n < arrFertigungHistory.Count; n++)
@@ -535,15 +535,15 @@ namespace PPS.Fertigungsaufträge
                 // name never form a group of their own.
                 if (h.FapID == FapID)
                 {
-                    GetHistoryList.Add(h);
+                    historyListe.Add(h);
                 }
             }
 
-            for (int i = 0; i < GetHistoryList.Count; i++)
+            for (int i = 0; i < historyListe.Count; i++)
             {
-                bool ID = false;
+                bool bereitsGruppiert = false;
 
-                PPS.Fertigungsaufträge.FertigungsauftragHistory fapHistory = GetHistoryList[i] as PPS.Fertigungsaufträge.FertigungsauftragHistory;
+                PPS.Fertigungsaufträge.FertigungsauftragHistory fapHistory = historyListe[i] as PPS.Fertigungsaufträge.FertigungsauftragHistory;
                 if (fapHistory != null && fapHistory.ArbeitskraftName != null)
                 {
                     for (int o = 0; o < lviGroupChildIDs.Count; o++)
@@ -552,11 +552,11 @@ namespace PPS.Fertigungsaufträge
                         // child; they are told apart by ID, as names can repeat.
                         if (object.Equals(lviGroupChildIDs[o], fapHistory.ArbeitskraftID))
                         {
-                            ID = true;
+                            bereitsGruppiert = true;
                             break;
                         }
                     }
-                    if (ID == false)
+                    if (bereitsGruppiert == false)
                     {
                         if (this.cobFilterArbeitsgang.SelectedIndex == 0 || fapHistory.FapID == ((FertigungsauftragPosition)this.cobFilterArbeitsgang.SelectedItem).ID)
                         {
@@ -567,7 +567,7 @@ namespace PPS.Fertigungsaufträge
                                     // Only this worker's entries and those without a worker go
                                     // in, so a namesake's entries are not joined to this child.
                                     ArrayList arbeitskraftHistory = new ArrayList();
-                                    foreach (PPS.Fertigungsaufträge.FertigungsauftragHistory h in GetHistoryList)
+                                    foreach (PPS.Fertigungsaufträge.FertigungsauftragHistory h in historyListe)
                                     {
                                         if (h.ArbeitskraftName == null || h.ArbeitskraftID == fapHistory.ArbeitskraftID)
                                             arbeitskraftHistory.Add(h);

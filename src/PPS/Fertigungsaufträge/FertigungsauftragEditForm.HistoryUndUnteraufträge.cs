@@ -463,9 +463,9 @@ namespace PPS.Fertigungsaufträge
     {
       if (tabSprachenKurztext.MehrsprachenText != null)
       {
-        string temp;
-        temp = tabSprachenKurztext.MehrsprachenText[User.Current.Mandant.SprachID];
-        if (temp != null)
+        string kurztextRtf;
+        kurztextRtf = tabSprachenKurztext.MehrsprachenText[User.Current.Mandant.SprachID];
+        if (kurztextRtf != null)
         {
           try
           {
@@ -474,7 +474,7 @@ namespace PPS.Fertigungsaufträge
             // preview text is then left unchanged.
             using (RichTextBox kt = new RichTextBox())
             {
-              kt.Rtf = temp;
+              kt.Rtf = kurztextRtf;
               tbKurztext.Text = kt.Text.Replace("\n", " ").Replace("\t", " ").Replace("\r", " ");
             }
           }

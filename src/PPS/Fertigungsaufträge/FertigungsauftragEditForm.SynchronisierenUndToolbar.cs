@@ -27,24 +27,23 @@ namespace PPS.Fertigungsaufträge
 			{
 				return;
 			}
-			string text2 = null;
+			string meldung = null;
 			// If any assembly of the routing is open for editing elsewhere, the sync stops before
 			// a transaction is started. The returned names are listed, skipping null or empty
 			// entries, and nothing is changed.
-			string[] array = technologie.BaugruppenInEditMode(true, new int[0]);
-			if (array.Length > 0)
+			string[] baugruppenInBearbeitung = technologie.BaugruppenInEditMode(true, new int[0]);
+			if (baugruppenInBearbeitung.Length > 0)
 			{
-				text2 = Sprachtools.Translate("Die Technologie oder Baugruppen von ihr werden zur Zeit bearbeitet. Synchronisation abgebrochen.\r\n\r\n");
-				string[] array2 = array;
-				for (int i = 0; i < array2.Length; i++)
+				meldung = Sprachtools.Translate("Die Technologie oder Baugruppen von ihr werden zur Zeit bearbeitet. Synchronisation abgebrochen.\r\n\r\n");
+				for (int i = 0; i < baugruppenInBearbeitung.Length; i++)
 				{
-					string text3 = array2[i];
-					if (text3 != null && text3 != "")
+					string baugruppe = baugruppenInBearbeitung[i];
+					if (baugruppe != null && baugruppe != "")
 					{
-						text2 = text2 + text3 + "\r\n";
+						meldung = meldung + baugruppe + "\r\n";
 					}
 				}
-				new EventLogWindow(text2).ShowDialog(this);
+				new EventLogWindow(meldung).ShowDialog(this);
 				return;
 			}
 			// Edit locks are requested inside the transaction, so a rollback also drops any locks

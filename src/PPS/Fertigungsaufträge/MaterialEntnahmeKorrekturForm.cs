@@ -106,17 +106,17 @@ namespace PPS.Fertigungsaufträge
 				{
 					ListViewItem lvi = new ListViewItem(new string[lvFA.Columns.Count]);
 
-					string temp = "";
+					string faNummer = "";
 					// The display number gets a prefix from eArt: 0 gives "FA", 1 gives "LA", any
 					// other value "UA". For example, eArt 1 with number "123" shows "LA123".
 					if (reader.GetInt32("eArt") == 0)
-						temp = "FA" + reader.GetString("aAuftragNummer");
+						faNummer = "FA" + reader.GetString("aAuftragNummer");
 					else if (reader.GetInt32("eArt") == 1)
-						temp = "LA" + reader.GetString("aAuftragNummer");
+						faNummer = "LA" + reader.GetString("aAuftragNummer");
 					else
-						temp = "UA" + reader.GetString("aAuftragNummer");
+						faNummer = "UA" + reader.GetString("aAuftragNummer");
 
-					lvi.SubItems[chFANummer.Index].Text = temp;
+					lvi.SubItems[chFANummer.Index].Text = faNummer;
 
 
 					lvi.SubItems[chTechn.Index].Text = reader.GetString("aTechnologienummer");

@@ -414,24 +414,24 @@ namespace PPS.Fertigungsaufträge
 				{
 					sum2+=b.Menge;
 				}
-				decimal tmp=sum-sum2;
+				decimal vorschlag=sum-sum2;
 
 				// Example: demand 50, incoming 20, MinBestand 10, Bestand 15 gives 30 + 10 - 15 =
 				// 25. The result can be negative.
 				if(alg==PPSArtikelBedarfsAlgorithmus.MinBestand)
 				{
-					tmp+=MinBestand-Bestand;
+					vorschlag+=MinBestand-Bestand;
 				}
 				else if(alg==PPSArtikelBedarfsAlgorithmus.NormBestand)
 				{
 					// The higher of minimum and norm stock is the target, so a norm below the
 					// minimum never lowers it.
-					tmp+=Math.Max(MinBestand,NormBestand)-Bestand;
+					vorschlag+=Math.Max(MinBestand,NormBestand)-Bestand;
 				}
 				else
-					tmp+=-Bestand;
+					vorschlag+=-Bestand;
 
-				return tmp;
+				return vorschlag;
 			}
 		}
 

@@ -1160,7 +1160,7 @@ namespace PPS.Planung.Technologien
 								tp.Arbeitsgang.Eigenleistung.RemoveEigenleistungRessource(er); --i;
 							}
 							if (er.Ressource.StrukturTyp == WindowsControlLibrary.SpecialControls.StrukturTyp.Maschinenpool 
-								&& ((PPS.Ressourcen.Pool.Maschinenpool)er.Ressource).EsM())
+								&& ((PPS.Ressourcen.Pool.Maschinenpool)er.Ressource).HatStillgelegteMaschinen())
 							{
 								messagesFürAuftragKopieren += Sprachtools.Translate(
 									"Maschinenpool {0} kann nicht in Arbeitsgang '{1}' (Tech. {2}, Pos. {3}) verplant werden, da er stillgelegte Maschinen enthält.\r\n",

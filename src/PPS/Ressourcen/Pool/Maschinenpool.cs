@@ -180,35 +180,35 @@ namespace PPS.Ressourcen.Pool
 
         public ArrayList EnthaeltStillglMaschinen()
         {
-            ArrayList stillglmasch = new ArrayList();
+            ArrayList stillgelegteMaschinen = new ArrayList();
             foreach (Maschine item in MemberList)
             {
                 if (item.MaschineStillgelegt)
                 {
-                    stillglmasch.Add(item);
+                    stillgelegteMaschinen.Add(item);
                 }
             }
-            return stillglmasch;
+            return stillgelegteMaschinen;
         }
         /// <summary>
         /// True if at least one member is decommissioned; keeps scanning after the first hit.
         /// </summary>
-        public bool EsM()
+        public bool HatStillgelegteMaschinen()
         {
-            bool sm = false;
+            bool hatStillgelegte = false;
             foreach (Maschine item in MemberList)
             {
                 if (item.MaschineStillgelegt)
                 {
-                    sm = true;
+                    hatStillgelegte = true;
                 }
             }
-            return sm;
+            return hatStillgelegte;
         }
         /// <summary>
         /// Walks backwards, so removing an entry shifts none that is still to be checked.
         /// </summary>
-        public void StllglLöschen()
+        public void StillgelegteMaschinenEntfernen()
         {
             for (int i = MemberList.Count - 1; i >= 0; i--)
             {

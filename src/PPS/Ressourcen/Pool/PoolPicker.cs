@@ -42,7 +42,7 @@ namespace PPS.Ressourcen.Pool {
             }
             set{
                 try {
-                    poolnummer=(string) value;
+                    poolnummer=value;
                     tbNummer.Text = value;
 
                     // Null or empty clears the selection instead of looking up a pool.

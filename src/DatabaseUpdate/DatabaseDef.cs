@@ -252,28 +252,28 @@ namespace DatabaseUpdate
 							// check/update Feldlist
 							foreach(object oKey in tp.A.Field_Mapping.Keys)
 							{
-								string tmp = (string) oKey;
+								string feldName = (string) oKey;
 
 
-								if (!zdtFelder.LocateEx("aName", tmp))
+								if (!zdtFelder.LocateEx("aName", feldName))
 								{
 									// new Entry in Felder
 									zdtFelder.AddRow();
 
 									zdtFelder["TabelleID"] = TabID;
-									zdtFelder["aName"] = tmp;
-									zdtFelder["aName_Neu"] = tp.A.Field_Mapping[tmp];
+									zdtFelder["aName"] = feldName;
+									zdtFelder["aName_Neu"] = tp.A.Field_Mapping[feldName];
 								}
 								else
 								{
 									// update active Entry in Felder
-									if (zdtFelder.GetString("aName") != tmp)
-										zdtFelder["aName"] = tmp;
+									if (zdtFelder.GetString("aName") != feldName)
+										zdtFelder["aName"] = feldName;
 
-									string tmp2 = tp.A.Field_Mapping[tmp].ToString();
+									string neuerFeldName = tp.A.Field_Mapping[feldName].ToString();
 
-									if (zdtFelder.GetString("aName_Neu") != tmp2)
-										zdtFelder["aName_Neu"] = tmp2;
+									if (zdtFelder.GetString("aName_Neu") != neuerFeldName)
+										zdtFelder["aName_Neu"] = neuerFeldName;
 								}
 
 								zdtFelder["Exists"] = 1;

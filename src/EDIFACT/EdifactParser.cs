@@ -40,18 +40,18 @@ namespace EDIFACT
 		/// </summary>
 		public static bool ÜbersprungendeElemente(XmlNode xNode)
 		{
-			bool itemFond = false;
+			bool itemGefunden = false;
 			foreach(XmlNode xNd in xNode.ParentNode.ChildNodes)
 			{
 				if(xNd.Equals(xNode))
 				{
-					itemFond = true;
+					itemGefunden = true;
 				}
 				// ChildNodes[6] is "mapping", because SaveNodes writes field children as
 				// description, condition, repeatition, type, minlength, maxlength, mapping,
 				// occurrence. This returns true if the node itself or any later non-composite
 				// sibling has a mapping.
-				if(itemFond && !xNd.Name.Equals("composite") && !xNd.ChildNodes[6].InnerText.Equals(""))
+				if(itemGefunden && !xNd.Name.Equals("composite") && !xNd.ChildNodes[6].InnerText.Equals(""))
 				{
 					return true;
 				}
@@ -173,9 +173,9 @@ namespace EDIFACT
 			// matching element leaves the result empty.
 			if(pfad.IndexOf("Item") != -1)
 			{
-				string babfPfad = pfad.Substring(0, pfad.IndexOf("."));
+				string listenName = pfad.Substring(0, pfad.IndexOf("."));
 
-				FenvitoBaseCollection col = (FenvitoBaseCollection) obj.GetType().GetProperty(babfPfad).GetValue(obj, null);
+				FenvitoBaseCollection col = (FenvitoBaseCollection) obj.GetType().GetProperty(listenName).GetValue(obj, null);
 
 				int posCount = -1;
 				foreach(object col_item in col)
@@ -183,18 +183,18 @@ namespace EDIFACT
 					posCount++;
 					if(posCount == posNummer)
 					{
-						string baFPfad = pfad.Substring(pfad.IndexOf("Item.") + 5);
+						string eigenschaftsName = pfad.Substring(pfad.IndexOf("Item.") + 5);
 
-						result = col_item.GetType().GetProperty(baFPfad).GetValue(col_item, null).ToString();
+						result = col_item.GetType().GetProperty(eigenschaftsName).GetValue(col_item, null).ToString();
 					}
 				}
 			}
 			else if(pfad.IndexOf(".") >= 0)
 			{
-				object bablaPath = GetObjectByPath(obj, pfad);
-				if(bablaPath != null)
+				object wert = GetObjectByPath(obj, pfad);
+				if(wert != null)
 				{
-					result = bablaPath.ToString();
+					result = wert.ToString();
 				}
 			}
 			else
@@ -292,8 +292,8 @@ namespace EDIFACT
 			int lsPos = zuordnung.IndexOf("#LS#");
 			int lePos = zuordnung.Substring(lsPos).IndexOf("#LE#");
 
-			string babPath = PfadErzeugen(dbConn, zuordnung.Substring(lsPos+8, lePos-8));
-			string extrPath = babPath.Substring(babPath.IndexOf("\\") + 1);
+			string pfad = PfadErzeugen(dbConn, zuordnung.Substring(lsPos+8, lePos-8));
+			string extrPath = pfad.Substring(pfad.IndexOf("\\") + 1);
 			extrPath = extrPath.Substring(0, extrPath.IndexOf("\\"));
 
 			FenvitoBaseCollection colRow = (FenvitoBaseCollection) obj.GetType().GetProperty(extrPath).GetValue(obj, null);
@@ -427,7 +427,7 @@ namespace EDIFACT
 		/// </summary>
 		public static string Zuordnung_Pfad(DB_Connection dbConn, string zuordnung, object obj)
 		{
-			string babZuordnung = zuordnung;
+			string originalZuordnung = zuordnung;
 
 			int position = 0;
 			while((position = zuordnung.IndexOf("#PS#")) != -1)
@@ -454,7 +454,7 @@ namespace EDIFACT
 				{
 					// The first unresolved path returns the original text unchanged, discarding
 					// replacements already made for earlier paths.
-					return babZuordnung;
+					return originalZuordnung;
 				}
 
 				// Bei der WertSetzung der Indizierung von Listen die Nummerierung löschen
@@ -1111,7 +1111,7 @@ namespace EDIFACT
 			tlv.ExpandAll();
 			while(tlv.SelectNextItem());
 			
-			bool fedi = false;
+			bool ebeneHatInhalt = false;
 			int itLevel=tlv.SelectedItems[0].Level, itStartLevel=tlv.SelectedItems[0].Level;
 			while(tlv.SelectedItems[0].PrevVisibleItem != null)
 			{
@@ -1131,11 +1131,11 @@ namespace EDIFACT
 				{
 					if(tlv.SelectedItems[0].ChildrenCount > 0)
 					{
-						fedi = true;
+						ebeneHatInhalt = true;
 					}
 					else
 					{
-						fedi = false;
+						ebeneHatInhalt = false;
 					}
 					if(itLevel > itStartLevel && (tlv.GetTreeListViewItemFromIndex(tlv.SelectedIndices[0] + 1).ChildrenCount == 0 && !tlv.GetTreeListViewItemFromIndex(tlv.SelectedIndices[0] + 1).Tag.Equals("field")))
 					{
@@ -1143,9 +1143,9 @@ namespace EDIFACT
 					}
 					itStartLevel = itLevel;
 				}
-				// fedi marks that the current level still holds content, so an empty row is only
+				// ebeneHatInhalt marks that the current level still holds content, so an empty row is only
 				// dropped when nothing below it at that position carries a value.
-				if(tlv.SelectedItems[0].SubItems[tlvCI.Zuordnung].Text.Equals("") && !fedi && tlv.GetTreeListViewItemFromIndex(tlv.SelectedIndices[0] + 1).Level != tlv.SelectedItems[0].Level)
+				if(tlv.SelectedItems[0].SubItems[tlvCI.Zuordnung].Text.Equals("") && !ebeneHatInhalt && tlv.GetTreeListViewItemFromIndex(tlv.SelectedIndices[0] + 1).Level != tlv.SelectedItems[0].Level)
 				{
 					tlv.SelectPrevItem();
 					tlv.GetTreeListViewItemFromIndex(tlv.SelectedIndices[0] + 1).Remove();
@@ -1153,7 +1153,7 @@ namespace EDIFACT
 				else
 				{
 					tlv.SelectPrevItem();
-					fedi = true;
+					ebeneHatInhalt = true;
 				}
 			}
 		}
@@ -1220,9 +1220,9 @@ namespace EDIFACT
 
 		public static string Zeichenkonvertierung(string text, string destCode)
 		{
-			Encoding coTo = new UTF8Encoding();
-			byte[] bText = coTo.GetBytes(text);
-			text = coTo.GetString(bText);
+			Encoding utf8 = new UTF8Encoding();
+			byte[] bText = utf8.GetBytes(text);
+			text = utf8.GetString(bText);
 
 			return text;
 		}

@@ -967,24 +967,24 @@ namespace VDA
 				{
 					// Compares counted records per type with the control counts in the 519
 					// trailer. A mismatch adds its message and makes the file not OK.
-					string test="Anzahl Sätze {0} ({1}) weicht von Prüfwert ab ({2}).";
+					string abweichungsMeldung="Anzahl Sätze {0} ({1}) weicht von Prüfwert ab ({2}).";
 					int längeVorPrüfung=meldungen.Length;
 					if(anzSatzart511!=(nachsatz.C511))
-						meldungen+=Sprachtools.Translate(test,"511",anzSatzart511.ToString(),nachsatz.C511.ToString());
+						meldungen+=Sprachtools.Translate(abweichungsMeldung,"511",anzSatzart511.ToString(),nachsatz.C511.ToString());
 					if(anzSatzart512!=(nachsatz.C512))
-						meldungen+=Sprachtools.Translate(test,"512",anzSatzart512.ToString(),nachsatz.C512.ToString());
+						meldungen+=Sprachtools.Translate(abweichungsMeldung,"512",anzSatzart512.ToString(),nachsatz.C512.ToString());
 					if(anzSatzart513!=(nachsatz.C513))
-						meldungen+=Sprachtools.Translate(test,"513",anzSatzart513.ToString(),nachsatz.C513.ToString());
+						meldungen+=Sprachtools.Translate(abweichungsMeldung,"513",anzSatzart513.ToString(),nachsatz.C513.ToString());
 					if(anzSatzart514!=(nachsatz.C514))
-						meldungen+=Sprachtools.Translate(test,"514",anzSatzart514.ToString(),nachsatz.C514.ToString());
+						meldungen+=Sprachtools.Translate(abweichungsMeldung,"514",anzSatzart514.ToString(),nachsatz.C514.ToString());
 					if(anzSatzart515!=(nachsatz.C515))
-						meldungen+=Sprachtools.Translate(test,"515",anzSatzart515.ToString(),nachsatz.C515.ToString());
+						meldungen+=Sprachtools.Translate(abweichungsMeldung,"515",anzSatzart515.ToString(),nachsatz.C515.ToString());
 					if(anzSatzart517!=(nachsatz.C517))
-						meldungen+=Sprachtools.Translate(test,"517",anzSatzart517.ToString(),nachsatz.C517.ToString());
+						meldungen+=Sprachtools.Translate(abweichungsMeldung,"517",anzSatzart517.ToString(),nachsatz.C517.ToString());
 					if(anzSatzart518!=(nachsatz.C518))
-						meldungen+=Sprachtools.Translate(test,"518",anzSatzart518.ToString(),nachsatz.C518.ToString());
+						meldungen+=Sprachtools.Translate(abweichungsMeldung,"518",anzSatzart518.ToString(),nachsatz.C518.ToString());
 					if(anzSatzart519!=(nachsatz.C519))
-						meldungen+=Sprachtools.Translate(test,"519",anzSatzart519.ToString(),nachsatz.C519.ToString());
+						meldungen+=Sprachtools.Translate(abweichungsMeldung,"519",anzSatzart519.ToString(),nachsatz.C519.ToString());
 					this.ok=meldungen.Length==längeVorPrüfung;
 				}
 			}
@@ -1001,7 +1001,7 @@ namespace VDA
 		/// </summary>
 		public void ArtikelDatenLaden(int kundenid)
 		{
-			bool temp=Artikel.CacheDataFromDB;
+			bool cacheVorher=Artikel.CacheDataFromDB;
 			try
 			{
 				Artikel.CacheDataFromDB=true;
@@ -1166,7 +1166,7 @@ namespace VDA
 			}
 			finally
 			{
-				Artikel.CacheDataFromDB=temp;
+				Artikel.CacheDataFromDB=cacheVorher;
 			}
 		}
 

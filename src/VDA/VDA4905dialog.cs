@@ -684,9 +684,9 @@ namespace VDA
                 // mapping. Any exception rolls back both.
                 Benutzerverwaltung.User.Current.Datenbankverbindung.BeginTransaction();
                 letzterGespeicherterArtikel = null;
-                BasisArtikel music = new BasisArtikel(Benutzerverwaltung.User.Current);
-                music.DefaultVariante.Artikelnummer = tbArtNum.Text.Trim();
-                music.DefaultVariante.Bezeichnung = tbArtBez.Text.Trim();
+                BasisArtikel artikel = new BasisArtikel(Benutzerverwaltung.User.Current);
+                artikel.DefaultVariante.Artikelnummer = tbArtNum.Text.Trim();
+                artikel.DefaultVariante.Bezeichnung = tbArtBez.Text.Trim();
                 
                 foreach (IVDA4905Ordnungssatz vda in (List<IVDA4905Ordnungssatz>)letzteAuswahl.SubItems[ch2MatNr.Index].Tag)
                 {
@@ -699,25 +699,25 @@ namespace VDA
                         // are switched off.
                         if (einheit != Einheiten.GetEinheitByID(32))
                         {
-                            music.SerienNrVerw = SerienNrVerw.Keine;
-                            music.ChargenNrVerw = ChargenNrVerw.Keine;
-                            music.ZeichnungsNrVerw = ZeichnungsNrVerw.Keine;
+                            artikel.SerienNrVerw = SerienNrVerw.Keine;
+                            artikel.ChargenNrVerw = ChargenNrVerw.Keine;
+                            artikel.ZeichnungsNrVerw = ZeichnungsNrVerw.Keine;
                         }
-                        music.PPSEinheit = einheit;
-                        music.VKEinheit = einheit.Bezeichnung;
-                        music.EKEinheit = einheit.Bezeichnung;
+                        artikel.PPSEinheit = einheit;
+                        artikel.VKEinheit = einheit.Bezeichnung;
+                        artikel.EKEinheit = einheit.Bezeichnung;
                         // The short description is set only if a text entry already exists.
-                        if (music.KurzBeschreibung.Texte.Count > 0)
+                        if (artikel.KurzBeschreibung.Texte.Count > 0)
                         {
-                            ((SprachText)music.KurzBeschreibung.Texte[0]).Text = tbText.Text;
+                            ((SprachText)artikel.KurzBeschreibung.Texte[0]).Text = tbText.Text;
                         }
                         break;
                     }
                 }                
-                music.Save();
-                music.LeaveEditmode();
+                artikel.Save();
+                artikel.LeaveEditmode();
                 ArtikelErstellenModus = false;
-                ucArtikel.Artikel = music.DefaultVariante;
+                ucArtikel.Artikel = artikel.DefaultVariante;
                 letzterGespeicherterArtikel = ucArtikel.Artikel;
                 ucArtikel_AuswahlGeändert(letzteAuswahl, null);            
                 

@@ -86,8 +86,8 @@ namespace XMLExport.Verarbeitung
 		{
 			if (o == null)
 				return;
-			Metadaten ojektType = new Metadaten(o.GetType(),null);
-			ojektType.SetQueryEditMode(o);
+			Metadaten objektMetadaten = new Metadaten(o.GetType(),null);
+			objektMetadaten.SetQueryEditMode(o);
 			foreach (ExportTreeNode nd in trvStruktur)
 			{
 				if (nd.type == Datentypart.Simple)
@@ -97,11 +97,11 @@ namespace XMLExport.Verarbeitung
 					// A value that is missing or "<empty>" leaves the property at its current
 					// value.
 					if(wert != null)
-					ojektType.SetProperty((string)nd.Tag, wert, o, nd.dataType);
+					objektMetadaten.SetProperty((string)nd.Tag, wert, o, nd.dataType);
 				}
 				else if (nd.type == Datentypart.Complex)
 				{
-					MemberInfo member = ojektType.SearchForProperty(nd.Text);
+					MemberInfo member = objektMetadaten.SearchForProperty(nd.Text);
 					object getter = member is PropertyInfo ? ((PropertyInfo)member).GetValue(o, null) : null;
 					bool neuGefuellt = false;
 					if (getter == null && member is PropertyInfo)
@@ -152,8 +152,8 @@ namespace XMLExport.Verarbeitung
 							Metadaten sub = new Metadaten(((PropertyInfo)member).PropertyType, null);
 							// The element type of the collection is taken from the first property
 							// of the collection type.
-							Metadaten newign= new Metadaten(sub.properties[0].PropertyType,null);
-							SetCollectionObject(nd.Nodes, ndDaten, o, newign, user);
+							Metadaten elementMetadaten= new Metadaten(sub.properties[0].PropertyType,null);
+							SetCollectionObject(nd.Nodes, ndDaten, o, elementMetadaten, user);
 						}
 						else if (!neuGefuellt)
 							SetData(nd.Nodes, ndDaten, getter, user);
@@ -162,7 +162,7 @@ namespace XMLExport.Verarbeitung
 				}
 				
 			}
-			ojektType.SaveObjekt(o);
+			objektMetadaten.SaveObjekt(o);
 		
 		}
 

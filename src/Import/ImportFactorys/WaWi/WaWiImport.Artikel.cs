@@ -284,20 +284,20 @@ namespace Import.ImportFactorys.WaWi
 						{
 							// Unit codes are matched case-insensitively after trimming. Unknown
 							// codes leave the units unchanged.
-							string uniteInput = Artikel.Einheit.ToLower().Trim();
-							if (uniteInput == "kg")
+							string einheitText = Artikel.Einheit.ToLower().Trim();
+							if (einheitText == "kg")
 							{
 								ArtBas.PPSEinheit = Einheiten.GetEinheitByID(19);
 								ArtBas.EKEinheit = "kg";
 								ArtBas.VKEinheit = "kg";
 							}
-							else if (uniteInput == "m")
+							else if (einheitText == "m")
 							{
 								ArtBas.PPSEinheit = Einheiten.GetEinheitByID(6);
 								ArtBas.EKEinheit = "Meter";
 								ArtBas.VKEinheit = "Meter";
 							}
-							else if (uniteInput == "dm²" || uniteInput == "dm2")
+							else if (einheitText == "dm²" || einheitText == "dm2")
 							{
 								ArtBas.PPSEinheit = Einheiten.GetEinheitByID(23);
 								// One sales dm² counts as 0.01 of the PPS unit.
@@ -305,7 +305,7 @@ namespace Import.ImportFactorys.WaWi
 								ArtBas.EKEinheit = "dm²";
 								ArtBas.VKEinheit = "dm²";
 							}
-							else if (uniteInput == "tag" || uniteInput == "tage" || uniteInput == "d")
+							else if (einheitText == "tag" || einheitText == "tage" || einheitText == "d")
 							{
 								ArtBas.PPSEinheit = Einheiten.GetEinheitByID(14);
 								ArtBas.EKEinheit = "Tage";
@@ -321,7 +321,7 @@ namespace Import.ImportFactorys.WaWi
 									}
 								}
 							}
-							else if (uniteInput == "stunde" || uniteInput == "stunden" || uniteInput == "std." || uniteInput == "std" || uniteInput == "h")
+							else if (einheitText == "stunde" || einheitText == "stunden" || einheitText == "std." || einheitText == "std" || einheitText == "h")
 							{
 								ArtBas.PPSEinheit = Einheiten.GetEinheitByID(13);
 								ArtBas.EKEinheit = "Stunden";

@@ -317,7 +317,7 @@ namespace Import.ImportFactorys.WaWi
                 int artid = 0;
                 int folgeartid = 0;
                 decimal menge = 1;
-                int mindualt = 0;
+                int vorschlagmodus = 0;
 
                 DataSetKlassen.WaWi.WaWiDataSet.FolgeartikelRow elem = wawiDS.Folgeartikel[i];
 
@@ -379,12 +379,12 @@ namespace Import.ImportFactorys.WaWi
                 {
                     if (elem.Einfügemodus == "2")
                     {
-                        mindualt = 2;
+                        vorschlagmodus = 2;
                     }
                         
                     else if (elem.Einfügemodus == "1")
                     {
-                        mindualt = 1;
+                        vorschlagmodus = 1;
                     }
                 }
 
@@ -392,7 +392,7 @@ namespace Import.ImportFactorys.WaWi
                 {
                     User.Current.Datenbankverbindung.nonquery(
                         "INSERT INTO folgeartikel (artikelid,folgeartikelid,fpmenge,fpeinzelpreis,etyp,evorschlagen,ewawibereich,bskontierbar,bmengefixiert,blistenpreis) VALUES (" +
-                        artid + "," + folgeartid + ",'" + menge.ToString(CultureInfo.InvariantCulture) + "','0.0',1," + mindualt + ",3,0,0,0)");
+                        artid + "," + folgeartid + ",'" + menge.ToString(CultureInfo.InvariantCulture) + "','0.0',1," + vorschlagmodus + ",3,0,0,0)");
                 }
                 catch (Exception ex)
                 {

@@ -803,9 +803,7 @@ namespace EDIFACT
          dr.Read();
          StreamReader sr = new StreamReader(dr.GetStream("blobSegment"));
          segDoc.Load(sr.BaseStream);
-         XmlNode segNode = segDoc.DocumentElement.ChildNodes[4];
-
-         return segNode;
+         return segDoc.DocumentElement.ChildNodes[4];
        }
        catch (XmlException ex)
        {
@@ -2062,8 +2060,7 @@ namespace EDIFACT
     {
       if (!focusedItem.SubItems[colNummer.Index].Text.Equals(""))
       {
-        int nummer = int.Parse(focusedItem.SubItems[colNummer.Index].Text);
-        return nummer;
+        return int.Parse(focusedItem.SubItems[colNummer.Index].Text);
       }
       return 0;
 

@@ -262,9 +262,7 @@ namespace EDIFACT
 							" WHERE " + Schnittstellendefinition.SchnittstellendefinitionID.ColumnName + " = @param1";
 			Parameter[] p = new Parameter[]{new Parameter("@param1", int.Parse(s), SqlDbType.Int)};
 
-			string babPath = dbConn.gettext(strCmd, p);
-
-			return babPath; 
+			return dbConn.gettext(strCmd, p);
 		}
 		#endregion
 

@@ -212,63 +212,53 @@ namespace XMLExport.Verarbeitung
             {
                 if (t == typeof(bool))
                 {
-                    bool b = XmlConvert.ToBoolean(o);
-                    return b;
+                    return XmlConvert.ToBoolean(o);
                 }
 
                 else if (t == typeof(FenvitoDate) || t == typeof(DateTime))
                 {
                     DateTime d = XmlConvert.ToDateTime(o, XmlDateTimeSerializationMode.Unspecified);
-                    FenvitoDate zd = new FenvitoDate(d);
-                    return zd;
+                    return new FenvitoDate(d);
                 }
 
                 else if (t == typeof(decimal))
                 {
-                    decimal d = XmlConvert.ToDecimal(o);
-                    return d;
+                    return XmlConvert.ToDecimal(o);
                 }
 
                 else if (t == typeof(short))
                 {
-                    short s = XmlConvert.ToInt16(o);
-                    return s;
+                    return XmlConvert.ToInt16(o);
                 }
 
                 else if (t == typeof(int))
                 {
-                    int i = XmlConvert.ToInt32(o);
-                    return i;
+                    return XmlConvert.ToInt32(o);
                 }
 
                 else if (t == typeof(long))
                 {
-                    long l = XmlConvert.ToInt64(o);
-                    return l;
+                    return XmlConvert.ToInt64(o);
                 }
 
                 else if (t == typeof(byte))
                 {
-                    byte b = XmlConvert.ToByte(o);
-                    return b;
+                    return XmlConvert.ToByte(o);
                 }
 
                 else if (t == typeof(sbyte))
                 {
-                    sbyte sb = XmlConvert.ToSByte(o);
-                    return sb;
+                    return XmlConvert.ToSByte(o);
                 }
 
                 else if (t == typeof(double))
                 {
-                    double d = XmlConvert.ToDouble(o);
-                    return d;
+                    return XmlConvert.ToDouble(o);
                 }
 
                 else if (t == typeof(float))
                 {
-                    float f = XmlConvert.ToSingle(o);
-                    return f;
+                    return XmlConvert.ToSingle(o);
                 }
                 else if (t == typeof(string))
                 {

@@ -285,8 +285,7 @@ namespace XMLExport.Verarbeitung
 			{
 				if (n.type == Datentypart.Extern)
 				{
-					string s = SearchWert((string)n.Tag, daten.Nodes);
-					return s;
+					return SearchWert((string)n.Tag, daten.Nodes);
 				}
 				else if (n.Nodes.Count > 0)
 				{
@@ -360,9 +359,7 @@ namespace XMLExport.Verarbeitung
 					}
 					else if (xmlElem.Name.Equals(name))
 					{
-						Type typ = MappingNetToXMLDatatype.getNetTypefromXML(xmlElem.SchemaTypeName.Name);
-						 
-						return typ;
+						return MappingNetToXMLDatatype.getNetTypefromXML(xmlElem.SchemaTypeName.Name);
 					}
 				}
 			}

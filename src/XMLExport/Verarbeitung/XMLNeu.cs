@@ -397,8 +397,7 @@ namespace XMLExport.Verarbeitung
                     if (info.Name.Equals(nodetext))
                     {
                         object o = info.GetValue(instanz, null);
-                        string s = MappingNetToXMLDatatype.XMLTypBestimmung(o);
-                        return s;
+                        return MappingNetToXMLDatatype.XMLTypBestimmung(o);
                     }
                 }
             }
@@ -410,8 +409,7 @@ namespace XMLExport.Verarbeitung
                     if (info.Name.Equals(nodetext))
                     {
                         object o = info.GetValue(instanz);
-                        string s = MappingNetToXMLDatatype.XMLTypBestimmung(o);
-                        return s;
+                        return MappingNetToXMLDatatype.XMLTypBestimmung(o);
                     }
                 }
             }

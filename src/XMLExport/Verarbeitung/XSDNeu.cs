@@ -371,8 +371,7 @@ namespace XMLExport.Verarbeitung
 		}
 		public FieldInfo[] GetFieldInfos(Type complexType)
 		{
-			FieldInfo[] f = complexType.GetFields(BindingFlags.Public | BindingFlags.Instance);
-			return f;
+			return complexType.GetFields(BindingFlags.Public | BindingFlags.Instance);
 		}
 		/// <summary>
 		/// Löscht XMLExportSchema aus XSDNeu-Datenbankhaltung (xmlschema).

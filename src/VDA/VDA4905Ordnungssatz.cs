@@ -237,7 +237,7 @@ namespace VDA
 			{
 				// Unit 32 is also the field default in Satz512, so the unit stays the same whether
 				// or not a header was read.
-				if (hauptdaten == null) { return Einheiten.GetEinheitByID(32); }
+				if (hauptdaten == null) { return Einheiten.GetEinheitByID((int)WindowsControlLibrary.DatenbankInformationen.Einheit.Stück); }
 				return hauptdaten.einheit;
 			}
 		}
@@ -361,7 +361,7 @@ namespace VDA
 		internal int				materialfreigabe;
 		internal string				kontierungsschlüssel;
 		internal string				lager;
-		internal WindowsControlLibrary.Einheit		einheit = WindowsControlLibrary.Einheiten.GetEinheitByID(32);
+		internal WindowsControlLibrary.Einheit		einheit = WindowsControlLibrary.Einheiten.GetEinheitByID((int)WindowsControlLibrary.DatenbankInformationen.Einheit.Stück);
 		internal VDAverwendungsschlüssel verwendungschlüssel = VDAverwendungsschlüssel.Serie;
 
 		internal bool ReadStream(StreamReader sr, ref string messages)

@@ -697,7 +697,7 @@ namespace VDA
                         Einheit einheit = ((VDA4905Ordnungssatz)vda).Einheit;
                         // For any unit other than ID 32, serial, batch and drawing number tracking
                         // are switched off.
-                        if (einheit != Einheiten.GetEinheitByID(32))
+                        if (einheit != Einheiten.GetEinheitByID((int)WindowsControlLibrary.DatenbankInformationen.Einheit.Stück))
                         {
                             artikel.SerienNrVerw = SerienNrVerw.Keine;
                             artikel.ChargenNrVerw = ChargenNrVerw.Keine;

@@ -33,12 +33,12 @@ namespace VDA
 		{
 			ok = true;
 			if (kurzzeichen == null || kurzzeichen.Trim() == "")
-				return Einheiten.GetEinheitByID(32);
+				return Einheiten.GetEinheitByID((int)WindowsControlLibrary.DatenbankInformationen.Einheit.Stück);
 			Einheit e = Einheiten.GetEinheitByKurzzeichen(kurzzeichen.Trim());
 			if (e != null)
 				return e;
 			ok = false;
-			return Einheiten.GetEinheitByID(32);
+			return Einheiten.GetEinheitByID((int)WindowsControlLibrary.DatenbankInformationen.Einheit.Stück);
 		}
 	}
 }

@@ -46,11 +46,11 @@ namespace Import.ImportFactorys
                     {
                         if (row.LosgroesseEinheit.ToUpper() == "X")
                         {
-                            einh = Einheiten.GetEinheitByID(32);
+                            einh = Einheiten.GetEinheitByID((int)WindowsControlLibrary.DatenbankInformationen.Einheit.Stück);
                         }
                         else if (row.LosgroesseEinheit.ToUpper() == "PAAR")
                         {
-                            einh = Einheiten.GetEinheitByID(32);
+                            einh = Einheiten.GetEinheitByID((int)WindowsControlLibrary.DatenbankInformationen.Einheit.Stück);
                             menge = 2.0m;
                         }
                         else if (row.LosgroesseEinheit == "m²")
@@ -62,7 +62,7 @@ namespace Import.ImportFactorys
                             throw new ApplicationException(Sprachtools.Translate("Unbekannte Einheit! {0} --> {1}", row.Nummer, row.LosgroesseEinheit));
                         }
                         else 
-                        { einh = Einheiten.GetEinheitByID(32); }
+                        { einh = Einheiten.GetEinheitByID((int)WindowsControlLibrary.DatenbankInformationen.Einheit.Stück); }
                     }
                     t.Losgröße = new WertEinheit(menge, einh);
                     t.Bearbeiter = Benutzerverwaltung.User.Current;

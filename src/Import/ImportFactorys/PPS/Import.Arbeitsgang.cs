@@ -54,7 +54,7 @@ namespace Import.ImportFactorys.PPS
                     einheit=Einheiten.GetEinheitByMatchCode(row.AusbringEinheit);
                     if (einheit==null)
                     {
-                        if (row.AusbringEinheit=="X") einheit=Einheiten.GetEinheitByID(32);
+                        if (row.AusbringEinheit=="X") einheit=Einheiten.GetEinheitByID((int)WindowsControlLibrary.DatenbankInformationen.Einheit.Stück);
                         else if (row.AusbringEinheit=="m²") einheit=Einheiten.GetEinheitByID(23);
                         else throw new ApplicationException(Sprachtools.Translate("Unbekannte Einheit! {0}",row.AusbringEinheit));
                     }
@@ -70,7 +70,7 @@ namespace Import.ImportFactorys.PPS
 
                     ag.Eigenleistung.Zeitobjekt=new Zeitobjekt();
                     if (!row.IsTANull())
-                        ag.Eigenleistung.Zeitobjekt.TA=new WertEinheit(row.TA,Einheiten.GetEinheitByID(12));
+                        ag.Eigenleistung.Zeitobjekt.TA=new WertEinheit(row.TA,Einheiten.GetEinheitByID((int)WindowsControlLibrary.DatenbankInformationen.Einheit.Minuten));
 
                     // The times are set only when both TS values are present; if only one is
                     // given, neither is imported.
@@ -81,8 +81,8 @@ namespace Import.ImportFactorys.PPS
                         if (row.TSMasch<row.TSLohn)
                             row.TSMasch=row.TSLohn;
 
-                        ag.Eigenleistung.Zeitobjekt.TSLohn=new WertEinheit(row.TSLohn,Einheiten.GetEinheitByID(12));
-                        ag.Eigenleistung.Zeitobjekt.TSMasch=new WertEinheit(row.TSMasch,Einheiten.GetEinheitByID(12));
+                        ag.Eigenleistung.Zeitobjekt.TSLohn=new WertEinheit(row.TSLohn,Einheiten.GetEinheitByID((int)WindowsControlLibrary.DatenbankInformationen.Einheit.Minuten));
+                        ag.Eigenleistung.Zeitobjekt.TSMasch=new WertEinheit(row.TSMasch,Einheiten.GetEinheitByID((int)WindowsControlLibrary.DatenbankInformationen.Einheit.Minuten));
 
                         // Labour share of machine TS in percent, cut to an int: TSLohn 3, TSMasch
                         // 4 gives 75. The check avoids dividing by zero.

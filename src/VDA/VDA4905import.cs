@@ -281,7 +281,7 @@ namespace VDA {
 						) {
 
 						lsEqual = ap.Lieferanschrift!= null && ap.Lieferanschrift.VDAas == la.VDAas && ap.Lieferanschrift.VDAwk == la.VDAwk;
-						mengeEqual =  ((decimal)ap.Menge == menge);
+						mengeEqual =  (ap.Menge == menge);
 						einheitEqual = ap.Einheit == satz.Einheit.ToString();
 						zkdkdEqual =  ap.ZeichenKunde == satz.ZeichenKunde && ap.LagerKunde == satz.LagerKunde;
 						

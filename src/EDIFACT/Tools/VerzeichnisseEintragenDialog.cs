@@ -316,7 +316,7 @@ namespace EDIFACT.Tools
 								byte[] buffer = System.Text.Encoding.Default.GetBytes(inhalt);
 								WindowsControlLibrary.Parameter[] sqlParam = { new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactmessage.aTyp.ColumnName, fid.Name.Substring(0, 6)),
 																		   new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactmessage.aVersion.ColumnName, version),
-																		   new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactmessage.bLobmessage.ColumnName, (object)buffer) };
+																		   new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactmessage.bLobmessage.ColumnName, buffer) };
 								this.dbConn.InsertValues(Fenvito.Dal.Schema.Tables.Edifactmessage.TableName, sqlParam);
 							}
 					}
@@ -335,7 +335,7 @@ namespace EDIFACT.Tools
 							rein.Close();
 							WindowsControlLibrary.Parameter[]  sqlParam = { new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactsegment.aTag.ColumnName, fid.Name.Substring(0, 3)),
 																		new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactsegment.aVersion.ColumnName, version),
-																		new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactsegment.bLobsegment.ColumnName, (object)datei) };
+																		new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactsegment.bLobsegment.ColumnName, datei) };
 							this.dbConn.InsertValues(Fenvito.Dal.Schema.Tables.Edifactsegment.TableName, sqlParam);
 						}
 					DirectoryInfo diQualifier = new DirectoryInfo(d.FullName+"\\qualifier");
@@ -351,7 +351,7 @@ namespace EDIFACT.Tools
 						// The qualifier code is the first four characters of the file name.
 						WindowsControlLibrary.Parameter[] sqlParam = { new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactqualifier.aCode.ColumnName, fid.Name.Substring(0, 4)),
 																	 new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactqualifier.aVersion.ColumnName, version),
-																	 new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactqualifier.bLobqualifier.ColumnName, (object)datei) };
+																	 new WindowsControlLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactqualifier.bLobqualifier.ColumnName, datei) };
 						this.dbConn.InsertValues(Fenvito.Dal.Schema.Tables.Edifactqualifier.TableName, sqlParam);
 					}
 

@@ -42,7 +42,7 @@ namespace Import.ImportFactorys.WaWi
 			{
 				DataSetKlassen.WaWi.WaWiDataSet.ArtikelRow Artikel = (DataSetKlassen.WaWi.WaWiDataSet.ArtikelRow)wawiDS.Artikel.Rows[i];
 				// ix is shown before it is incremented, so the first row shows "0 of N".
-				dlgWaitInfo.Text = Sprachtools.Translate("Artikel erstellen: {0} von {1}", (object)ix, (object)AnzahlArtikel);
+				dlgWaitInfo.Text = Sprachtools.Translate("Artikel erstellen: {0} von {1}", ix, AnzahlArtikel);
 				dlgWaitInfo.Increment(1);
 				dlgWaitInfo.Select();
 				dlgWaitInfo.Refresh();

@@ -209,7 +209,7 @@ namespace Import.ImportFactorys.WaWi
             for (int i = 0; i < newStr.Length; i++)
             {
            
-                    if( !((int) newStr[i] < (int) (char) 48 || (int) newStr[i] > (int) (char) 57))//Zahlen die erlaubt sind
+                    if( !((int) newStr[i] < 48 || (int) newStr[i] > 57))//Zahlen die erlaubt sind
                     {
                         strTemp=strTemp+newStr[i];
                     }

@@ -1302,7 +1302,7 @@ namespace DatabaseUpdate
 			Table_Pair[] tp = new Table_Pair[max1];
 			Table_Pair new_tp;
 
-			PairStatus tmp = PairStatus.None;
+			PairStatus teilStatus = PairStatus.None;
 
 			foreach (TableDef tN in tablesN)
 			{
@@ -1344,15 +1344,15 @@ namespace DatabaseUpdate
 					new_tp.A = tA;
 					new_tp.Tag = StatusTag.None;
 
-					new_tp.FP = this.CompareFields(tA, tN.Fields, tA.Fields, out tmp);
-					new_tp.PStat |= tmp;
+					new_tp.FP = this.CompareFields(tA, tN.Fields, tA.Fields, out teilStatus);
+					new_tp.PStat |= teilStatus;
 
-					new_tp.KP = this.CompareKeys(name, tN.Keys, tA.Keys, out tmp);
-					new_tp.PStat |= tmp;
+					new_tp.KP = this.CompareKeys(name, tN.Keys, tA.Keys, out teilStatus);
+					new_tp.PStat |= teilStatus;
 
 					new_tp.CP = this.CompareConstraints(name, 
-						tN.Constraints, tA.Constraints, out tmp);
-					new_tp.PStat |= tmp;
+						tN.Constraints, tA.Constraints, out teilStatus);
+					new_tp.PStat |= teilStatus;
 
 					if (tA.engine == tN.engine)
 						new_tp.PStat |= PairStatus.Table;

@@ -1099,11 +1099,11 @@ namespace EDIFACT
 					// positions. The new slots stay null and are filled in the loop below.
 					if (nachricht.Length < lvProfildaten.Items.Count)
 					{
-						Nachricht[] temp = (Nachricht[])nachricht.Clone();
+						Nachricht[] alteNachrichten = (Nachricht[])nachricht.Clone();
 						nachricht = new Nachricht[lvProfildaten.Items.Count];
-						for (int i = 0; i < temp.Length; i++)
+						for (int i = 0; i < alteNachrichten.Length; i++)
 						{
-							Nachricht[i] = temp[i];
+							Nachricht[i] = alteNachrichten[i];
 						}
 
 					}
@@ -1371,9 +1371,9 @@ namespace EDIFACT
 
 			if (profilDaten != null)
 			{				
-				foreach (ListViewItem temp in profilDaten.Items)
+				foreach (ListViewItem profilEintrag in profilDaten.Items)
 				{
-					string[] objektZuordnungen = EdifactParser.GetObjectZuordnung(dbConn, temp.Tag.ToString(), transaktionenSuchPanel1.TAID);
+					string[] objektZuordnungen = EdifactParser.GetObjectZuordnung(dbConn, profilEintrag.Tag.ToString(), transaktionenSuchPanel1.TAID);
 					for (int i = 0; i < objektZuordnungen.Length; i++)
 					{
 						ListViewItem item = new ListViewItem(new string[lvProfildaten.Columns.Count]);
@@ -1384,10 +1384,10 @@ namespace EDIFACT
 							item.SubItems[colPDNachrichtenNr.Index].Text = Nachricht[lvProfildaten.Items.Count].Nummer;
 						else
 							item.SubItems[colPDNachrichtenNr.Index].Text = Sprachtools.Translate("0");
-						item.SubItems[colPDNachrichtenTyp.Index].Text = temp.SubItems[2].Text;
-						item.SubItems[colPDNachrichtenVersion.Index].Text = temp.SubItems[3].Text;
-						item.SubItems[colPDNachrichtenProfil.Index].Text = temp.SubItems[4].Text;
-						item.Tag = temp.Tag;
+						item.SubItems[colPDNachrichtenTyp.Index].Text = profilEintrag.SubItems[2].Text;
+						item.SubItems[colPDNachrichtenVersion.Index].Text = profilEintrag.SubItems[3].Text;
+						item.SubItems[colPDNachrichtenProfil.Index].Text = profilEintrag.SubItems[4].Text;
+						item.Tag = profilEintrag.Tag;
 						item.SubItems[colNachrichtenZuordnung.Index].Text = objektZuordnungen[i];
 						lvProfildaten.Items.Add(item);
 					}
@@ -1418,10 +1418,10 @@ namespace EDIFACT
 
 		private string[] GetNachrichtenIDs()
 		{
-			string[] temp = new string[lvProfildaten.Items.Count];
-			if (temp.Length == 0)
-				return temp;
-			temp[0] = lvProfildaten.Items[0].Tag.ToString();
+			string[] ids = new string[lvProfildaten.Items.Count];
+			if (ids.Length == 0)
+				return ids;
+			ids[0] = lvProfildaten.Items[0].Tag.ToString();
 			for (int i = 1; i < lvProfildaten.Items.Count; i++)
 			{
 				// Only the first row of each run of equal Tags keeps its ID; the other rows get
@@ -1429,12 +1429,12 @@ namespace EDIFACT
 				// "A","","B".
 				if (lvProfildaten.Items[i].Tag.ToString() != lvProfildaten.Items[i - 1].Tag.ToString())
 				{
-					temp[i] = lvProfildaten.Items[i].Tag.ToString();
+					ids[i] = lvProfildaten.Items[i].Tag.ToString();
 				}
 				else
-					temp[i] = "";
+					ids[i] = "";
 			}
-			return temp;
+			return ids;
 		}
 
 		private int GetNachrichtenZahlProID(string nachrichtenID)
@@ -1473,14 +1473,14 @@ namespace EDIFACT
 			Console.Out.WriteLine(doc.OuterXml.ToString());
 			tlvEdifactStruktur.Items.Clear();
 			tlvEdifactStruktur.Items.Sortable = false;
-			TreeListViewItem temp = new TreeListViewItem(new string[tlvEdifactStruktur.Columns.Count]);
-			temp.SubItems[tlvColInd.struktur].Text = Sprachtools.Translate("Transaktion");
-			temp.SubItems[tlvColInd.Zuordnung].Text = TA.ID.ToString();
+			TreeListViewItem transaktionItem = new TreeListViewItem(new string[tlvEdifactStruktur.Columns.Count]);
+			transaktionItem.SubItems[tlvColInd.struktur].Text = Sprachtools.Translate("Transaktion");
+			transaktionItem.SubItems[tlvColInd.Zuordnung].Text = TA.ID.ToString();
 
-			temp.Items.Sortable = false;
-			temp.Items.AddRange(strukturListe.Items);
+			transaktionItem.Items.Sortable = false;
+			transaktionItem.Items.AddRange(strukturListe.Items);
 
-			tlvEdifactStruktur.Items.Add(temp);
+			tlvEdifactStruktur.Items.Add(transaktionItem);
 			tlvEdifactStruktur.Visible = false;
 			labelFortschritt.Text = Sprachtools.Translate("Überflüssige Elemente werden entfernt...");
 			// The bar's Maximum is set only later in ProgressBarAktivieren. Here 10 must fit the
@@ -1721,12 +1721,12 @@ namespace EDIFACT
 				//Fehlerzeichen werden angezeigt
 				if (FehlerZeichen.Length > 0)
 				{
-					int temp = tbFehler.TextLength;
+					int fehlerAnfang = tbFehler.TextLength;
 					tbFehler.Text = tbFehler.Text + NeuerProtokollAbschnitt();
 					tbFehler.Text = tbFehler.Text + "Fehler: Es konnten nicht alle illegalen Zeichen ersetzt werden!\n";
 					// Colors the closing error block red after the final text has been set.
 					tbFehler.Text = Sprachtools.Translate("{0}   Zeichen: {1}", new object[2]{tbFehler.Text, FehlerZeichen});
-					tbFehler.Select(temp, tbFehler.TextLength - temp);
+					tbFehler.Select(fehlerAnfang, tbFehler.TextLength - fehlerAnfang);
 					tbFehler.SelectionColor = Color.Red;
 					tbFehler.Select(0, 0);
 				}
@@ -1831,13 +1831,13 @@ namespace EDIFACT
 
 							tlvEdifactStruktur.Items.Clear();
 							tlvEdifactStruktur.Items.Sortable = false;
-							TreeListViewItem temp = new TreeListViewItem(new string[tlvEdifactStruktur.Columns.Count]);
-							temp.SubItems[tlvColInd.struktur].Text = Sprachtools.Translate("Transaktion");
-							temp.SubItems[tlvColInd.Zuordnung].Text = transaktionenSuchPanel1.TAID;
-							temp.Items.Sortable = false;
-							temp.Items.AddRange(strukturListe.Items);
+							TreeListViewItem transaktionItem = new TreeListViewItem(new string[tlvEdifactStruktur.Columns.Count]);
+							transaktionItem.SubItems[tlvColInd.struktur].Text = Sprachtools.Translate("Transaktion");
+							transaktionItem.SubItems[tlvColInd.Zuordnung].Text = transaktionenSuchPanel1.TAID;
+							transaktionItem.Items.Sortable = false;
+							transaktionItem.Items.AddRange(strukturListe.Items);
 
-							tlvEdifactStruktur.Items.Add(temp);
+							tlvEdifactStruktur.Items.Add(transaktionItem);
 							tlvEdifactStruktur.Items[0].Expand();
 							
 							NachrichtErzeugen();
@@ -1857,13 +1857,13 @@ namespace EDIFACT
 
 						tlvEdifactStruktur.Items.Clear();
 						tlvEdifactStruktur.Items.Sortable = false;
-						TreeListViewItem temp = new TreeListViewItem(new string[tlvEdifactStruktur.Columns.Count]);
-						temp.SubItems[tlvColInd.struktur].Text = Sprachtools.Translate("Transaktion");
-						temp.SubItems[tlvColInd.Zuordnung].Text = transaktionenSuchPanel1.TAID;
-						temp.Items.Sortable = false;
-						temp.Items.AddRange(strukturListe.Items);
+						TreeListViewItem transaktionItem = new TreeListViewItem(new string[tlvEdifactStruktur.Columns.Count]);
+						transaktionItem.SubItems[tlvColInd.struktur].Text = Sprachtools.Translate("Transaktion");
+						transaktionItem.SubItems[tlvColInd.Zuordnung].Text = transaktionenSuchPanel1.TAID;
+						transaktionItem.Items.Sortable = false;
+						transaktionItem.Items.AddRange(strukturListe.Items);
 
-						tlvEdifactStruktur.Items.Add(temp);
+						tlvEdifactStruktur.Items.Add(transaktionItem);
 						tlvEdifactStruktur.Items[0].Expand();
 
 						NachrichtErzeugen();

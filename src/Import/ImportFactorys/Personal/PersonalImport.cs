@@ -155,9 +155,9 @@ namespace Import.ImportFactorys.Personal {
                             IDataReader reader0 = User.Current.Datenbankverbindung.getResultReader("SELECT MAX(TitelID) FROM Titel", (Parameter[])null);
                             try {
                                 if (reader0 != null && reader0.Read()) {
-                                    int temp = (reader0.IsDBNull(0) ? 0 : reader0.GetInt32(0)) + 1;
-                                    User.Current.Datenbankverbindung.nonquery("INSERT INTO Titel(TitelID,aTitel) VALUES (" + temp + ", '" + DbTools.EscapeFullText(row.Titel) + "')", new Parameter[0]);
-                                    pers.TitelID = temp;
+                                    int neueTitelID = (reader0.IsDBNull(0) ? 0 : reader0.GetInt32(0)) + 1;
+                                    User.Current.Datenbankverbindung.nonquery("INSERT INTO Titel(TitelID,aTitel) VALUES (" + neueTitelID + ", '" + DbTools.EscapeFullText(row.Titel) + "')", new Parameter[0]);
+                                    pers.TitelID = neueTitelID;
                                     pers.Titel = row.Titel;
                                 }
                             }

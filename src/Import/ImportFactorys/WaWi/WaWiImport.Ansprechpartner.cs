@@ -44,25 +44,25 @@ namespace Import.ImportFactorys.WaWi
 		private static string[] stringTokenizer(string str, char separator, bool trim)
 		{
 			System.Collections.ArrayList list = new ArrayList();	
-			string tmp = "";
+			string token = "";
 
 			for(int i=0; i < str.Length; i++)
 			{
 				if(str[i] != separator)
-					tmp+=str[i];
+					token+=str[i];
 				else
 				{
 					if(trim)
-						tmp = tmp.Trim();
-					if(tmp != "")
-					list.Add(tmp);
-					tmp="";
+						token = token.Trim();
+					if(token != "")
+					list.Add(token);
+					token="";
 				}
 			}
 			if(trim)
-				tmp = tmp.Trim();
-			if(tmp != "")
-				list.Add(tmp);
+				token = token.Trim();
+			if(token != "")
+				list.Add(token);
 
 
 			string[] erg = new string[list.Count];

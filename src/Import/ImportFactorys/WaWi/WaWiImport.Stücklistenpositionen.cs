@@ -351,7 +351,7 @@ namespace Import.ImportFactorys.WaWi
 			dialog.Refresh();
 			count += 1;
 			
-			string informationsAlsStringfürEinenFehler = "";
+			string abfrage = "";
 
 			try{
 				Benutzerverwaltung.User.Current.Datenbankverbindung.BeginTransaction();
@@ -429,8 +429,8 @@ namespace Import.ImportFactorys.WaWi
 				int lieferantID = 0;
 				WindowsControlLibrary.LieferantenTyp eLieferantenTyp = null;
 
-				informationsAlsStringfürEinenFehler = "SELECT kundenID, eLieferantenTyp FROM kunden WHERE aFirm1 = '" + WindowsControlLibrary.DbTools.EscapeFullText(lieferant) + "'";
-				using (WindowsControlLibrary.IDataReaderEx lieferantenReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(informationsAlsStringfürEinenFehler, new WindowsControlLibrary.Parameter[0]))
+				abfrage = "SELECT kundenID, eLieferantenTyp FROM kunden WHERE aFirm1 = '" + WindowsControlLibrary.DbTools.EscapeFullText(lieferant) + "'";
+				using (WindowsControlLibrary.IDataReaderEx lieferantenReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(abfrage, new WindowsControlLibrary.Parameter[0]))
 				{
 					while (lieferantenReader.Read())
 					{
@@ -466,18 +466,18 @@ namespace Import.ImportFactorys.WaWi
 				if(row.IsKatalogbestellnummerNull() || row.Katalogbestellnummer.Trim() == "")
 				{
 					herstellerartikelnummer = row.Herstellerartikelnummer.Trim();
-					informationsAlsStringfürEinenFehler = "SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aHerstellernummer = '" + WindowsControlLibrary.DbTools.EscapeFullText(herstellerartikelnummer) + "' AND LieferantID = " + lieferantID;
+					abfrage = "SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aHerstellernummer = '" + WindowsControlLibrary.DbTools.EscapeFullText(herstellerartikelnummer) + "' AND LieferantID = " + lieferantID;
 					bestellnummer = "NEUER ARTIKEL: "+herstellerartikelnummer;
 					istBestellnummerVorhanden = false;
 				}
 				else
 				{
 					bestellnummer = row.Katalogbestellnummer.Trim();
-					informationsAlsStringfürEinenFehler = "SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aBestellnummer = '" + WindowsControlLibrary.DbTools.EscapeFullText(bestellnummer) + "' AND LieferantID = " + lieferantID;
+					abfrage = "SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE aBestellnummer = '" + WindowsControlLibrary.DbTools.EscapeFullText(bestellnummer) + "' AND LieferantID = " + lieferantID;
 					istBestellnummerVorhanden = true;
 				}
 
-				using (WindowsControlLibrary.IDataReaderEx katalogartikelReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(informationsAlsStringfürEinenFehler, new WindowsControlLibrary.Parameter[0]))
+				using (WindowsControlLibrary.IDataReaderEx katalogartikelReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(abfrage, new WindowsControlLibrary.Parameter[0]))
 	            {
 	                while (katalogartikelReader.Read())
 	                {
@@ -561,8 +561,8 @@ namespace Import.ImportFactorys.WaWi
 					}
 					
 					// Katalogartikel aus Artikeltabelle holen
-					informationsAlsStringfürEinenFehler="SELECT variantenID FROM varianten v JOIN basisartikel ba ON ba.BasisartikelID = v.BasisartikelID JOIN kunden l on l.KundenID = ba.DefaultHerstellerID WHERE l.aFirm1 = '" + WindowsControlLibrary.DbTools.EscapeFullText(row.IsHerstellerNull() ? "" : row.Hersteller) + "' AND v.aHerstellernummer = '" + WindowsControlLibrary.DbTools.EscapeFullText(row.IsHerstellerartikelnummerNull() ? "" : row.Herstellerartikelnummer) + "'";
-                    using (WindowsControlLibrary.IDataReaderEx artikelReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(informationsAlsStringfürEinenFehler, new WindowsControlLibrary.Parameter[0]))
+					abfrage="SELECT variantenID FROM varianten v JOIN basisartikel ba ON ba.BasisartikelID = v.BasisartikelID JOIN kunden l on l.KundenID = ba.DefaultHerstellerID WHERE l.aFirm1 = '" + WindowsControlLibrary.DbTools.EscapeFullText(row.IsHerstellerNull() ? "" : row.Hersteller) + "' AND v.aHerstellernummer = '" + WindowsControlLibrary.DbTools.EscapeFullText(row.IsHerstellerartikelnummerNull() ? "" : row.Herstellerartikelnummer) + "'";
+                    using (WindowsControlLibrary.IDataReaderEx artikelReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(abfrage, new WindowsControlLibrary.Parameter[0]))
                     {
                         if(artikelReader.Read())
   		              katalogArtikel.VariantenID = artikelReader.GetInt32("VariantenID");

@@ -143,8 +143,7 @@ namespace EDIFACT
             datum = "CCYYMMDD";
                    
          string formatCC, formatCY, formatMM, formatDD, formatHH, formatMI, formatSS;
-         int yTemp = newDate.Year;
-         formatCC = yTemp.ToString();
+         formatCC = newDate.Year.ToString();
          // CC takes the first two digits of the year and YY the last two, which assumes a
          // four-digit year.
          formatCY = formatCC.Substring(0,2);
@@ -152,23 +151,19 @@ namespace EDIFACT
          if(formatCC.Length == 1)
             formatCC = "0" + formatCC;
 
-         int mTemp = newDate.Month;
-         formatMM = mTemp.ToString();
+         formatMM = newDate.Month.ToString();
          if(formatMM.Length == 1)
             formatMM = "0" + formatMM;
 
-         int dTemp = newDate.Day;
-         formatDD = dTemp.ToString();
+         formatDD = newDate.Day.ToString();
          if(formatDD.Length == 1)
             formatDD = "0" + formatDD;
 
-         int hTemp = newDate.Hour;
-         formatHH = hTemp.ToString();
+         formatHH = newDate.Hour.ToString();
          if(formatHH.Length == 1)
             formatHH = "0" + formatHH;
 
-         int miTemp = newDate.Minute;
-         formatMI = miTemp.ToString();
+         formatMI = newDate.Minute.ToString();
          if(formatMI.Length == 1)
             formatMI = "0" + formatMI;
    

@@ -325,8 +325,7 @@ namespace Benutzerimport.Base
 		//lädt einzelnes Skript
 		public void AktuellesSkriptNeuLadenDB(int id)
 		{
-			ImportSkript tmpSkript = new ImportSkript(id);
-			aktskript = tmpSkript;
+			aktskript = new ImportSkript(id);
 		}
 		
 		//lädt Skripte des Profils

@@ -553,8 +553,7 @@ namespace Import.FenvitoProjektTechnologieImport
         {
             // These indices follow a different order from the file slots: 0 here is the tenant
             // master file, while slot 0 there is D610.
-            int intDateiindex = Dateiindex;
-            switch (intDateiindex)
+            switch (Dateiindex)
             {
                 case 0: return "\nBeim Auslesen der Mandantenstammdatei trat ein Fehler auf.";
                 case 1: return "\nArbeitsgänge konnten nicht importiert werden.";
@@ -701,8 +700,7 @@ namespace Import.FenvitoProjektTechnologieImport
         /// <returns></returns>
         private string ErmittleNichtVorhandeneDateiAus(int dateiindex)
         {
-            int intindex = dateiindex;
-            switch (intindex)
+            switch (dateiindex)
             {
                 case 6: return "\nDie Datei \"d997.ASC\" konnte im angegeben Verzeichnis nicht gefunden werden.";
                 case 0: return "\nDie Datei \"d610.ASC\" konnte im angegeben Verzeichnis nicht gefunden werden.";

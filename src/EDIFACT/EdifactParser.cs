@@ -1189,7 +1189,7 @@ namespace EDIFACT
 						else 
 						{
 							edifactNachricht = EdifactNachrichtErzeugen(edifactNachricht, item, tlvCI, trennzeichen);
-							edifactNachricht = edifactNachricht + trennzeichen[(int) tzPos.SEG] + "\n";
+							edifactNachricht = edifactNachricht + trennzeichen[tzPos.SEG] + "\n";
 						}
 					}
 					else if(item.Tag.Equals("composite"))
@@ -1204,11 +1204,11 @@ namespace EDIFACT
 						// composite therefore comes from which separator sits in each slot.
 						if(item.Parent.Tag.Equals("composite") && !item.Parent.Items[0].Equals(item))
 						{
-							edifactNachricht = edifactNachricht + trennzeichen[(int) tzPos.DE] + item.SubItems[tlvCI.Zuordnung].Text;
+							edifactNachricht = edifactNachricht + trennzeichen[tzPos.DE] + item.SubItems[tlvCI.Zuordnung].Text;
 						}
 						else
 						{
-							edifactNachricht = edifactNachricht + trennzeichen[(int) tzPos.CDE] + item.SubItems[tlvCI.Zuordnung].Text;
+							edifactNachricht = edifactNachricht + trennzeichen[tzPos.CDE] + item.SubItems[tlvCI.Zuordnung].Text;
 						}
 					}
 				}
@@ -1238,8 +1238,8 @@ namespace EDIFACT
 			// The decimal mark is removed and a doubled escape is collapsed to one before
 			// counting, so neither inflates the length. Example: "12,5" with ',' as decimal mark
 			// counts as 3 characters.
-			text = text.Replace(Trennzeichen[(int) tzPos.DEZ].ToString(), "");
-			text = text.Replace(Trennzeichen[(int) tzPos.ESC].ToString() + Trennzeichen[(int) tzPos.ESC].ToString(), Trennzeichen[(int) tzPos.ESC].ToString());
+			text = text.Replace(Trennzeichen[tzPos.DEZ].ToString(), "");
+			text = text.Replace(Trennzeichen[tzPos.ESC].ToString() + Trennzeichen[tzPos.ESC].ToString(), Trennzeichen[tzPos.ESC].ToString());
 
 			if(text.Length < datatyp.minLength)
 			{
@@ -1288,7 +1288,7 @@ namespace EDIFACT
 					bool TrennzeichenTest = false;
 					foreach(char controlC in Trennzeichen)
 					{
-						if(controlC == zeichen && controlC != ' ' && controlC != Trennzeichen[(int) tzPos.DEZ])
+						if(controlC == zeichen && controlC != ' ' && controlC != Trennzeichen[tzPos.DEZ])
 						{
 							TrennzeichenTest = true;
 						}
@@ -1436,7 +1436,7 @@ namespace EDIFACT
 			// is found first.
 			foreach(string zeichen in result)
 			{
-				if(zeichen.Equals(Trennzeichen[(int) tzPos.ESC].ToString()))
+				if(zeichen.Equals(Trennzeichen[tzPos.ESC].ToString()))
 				{
 					result[count] = result[0];
 					result[0] = zeichen;
@@ -1466,16 +1466,16 @@ namespace EDIFACT
 			char zeich = zeichen.ToCharArray()[0];
 			foreach(char c in Trennzeichen)
 			{
-				if(c == zeich && c != ' ' && c != Trennzeichen[(int) tzPos.DEZ])
+				if(c == zeich && c != ' ' && c != Trennzeichen[tzPos.DEZ])
 				{
-					return Trennzeichen[(int) tzPos.ESC].ToString() + zeichen;
+					return Trennzeichen[tzPos.ESC].ToString() + zeichen;
 				}
 			}
 			if(datatyp.typ.Equals("n"))
 			{
 				if(zeichen == "," || zeichen == ".")
 				{
-					return Trennzeichen[(int) tzPos.DEZ].ToString();
+					return Trennzeichen[tzPos.DEZ].ToString();
 				}
 			}
 			if(syntax.Equals("UNOA"))
@@ -1778,36 +1778,36 @@ namespace EDIFACT
 			tlvEdifactStruktur.SelectNextItem();
 			if(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text.Length > 0)
 			{
-				Trennzeichen[(int) tzPos.DE] = char.Parse(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text);
+				Trennzeichen[tzPos.DE] = char.Parse(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text);
 			}
 			tlvEdifactStruktur.SelectNextItem();
 			if(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text.Length > 0)
 			{
-				Trennzeichen[(int) tzPos.CDE] = char.Parse(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text);
+				Trennzeichen[tzPos.CDE] = char.Parse(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text);
 			}
 			tlvEdifactStruktur.SelectNextItem();
 			if(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text.Length > 0)
 			{
-				Trennzeichen[(int) tzPos.DEZ] = char.Parse(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text);
+				Trennzeichen[tzPos.DEZ] = char.Parse(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text);
 			}
 			tlvEdifactStruktur.SelectNextItem();
 			if(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text.Length > 0)
 			{
-				Trennzeichen[(int) tzPos.ESC] = char.Parse(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text);
+				Trennzeichen[tzPos.ESC] = char.Parse(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text);
 			}
 			tlvEdifactStruktur.SelectNextItem();
 			if(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text.Length > 0)
 			{
-				Trennzeichen[(int) tzPos.notimplemented] = char.Parse(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text);
+				Trennzeichen[tzPos.notimplemented] = char.Parse(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text);
 			}
 			else
 			{
-				Trennzeichen[(int) tzPos.notimplemented] = ' ';
+				Trennzeichen[tzPos.notimplemented] = ' ';
 			}
 			tlvEdifactStruktur.SelectNextItem();
 			if(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text.Length > 0)
 			{
-				Trennzeichen[(int) tzPos.SEG] = char.Parse(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text);
+				Trennzeichen[tzPos.SEG] = char.Parse(tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text);
 			}
 		}
 		#endregion System Methods

@@ -381,7 +381,7 @@ namespace EDIFACT
 			}
 			kundenID = rd.GetString(table.Kunde.ColumnName);
 			profilID = rd.GetInt32(table.Profil.ColumnName);
-			status = (char)rd.GetChar(table.aStatus.ColumnName);
+			status = rd.GetChar(table.aStatus.ColumnName);
 			log = rd.GetString(table.aLog.ColumnName);
 			// With a null or empty blob, interchange stays null.
 			if (!rd.IsDBNull(table.bLobinterchange.ColumnName))

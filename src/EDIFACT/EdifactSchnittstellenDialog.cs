@@ -196,12 +196,12 @@ namespace EDIFACT
                 // The row is created with one empty cell per column so each cell can be set by its
                 // column index, whatever the column order.
                 ListViewItem lvi = new ListViewItem(new String[lvSchnittstelle.Columns.Count]);
-                lvi.SubItems[(int) colBezeichner.Index].Text = reader.GetString(Schema.Tables.Schnittstellendefinition.aBezeichner.ColumnName);
-                lvi.SubItems[(int) colInterneBezeichnung.Index].Text = reader.GetString(Schema.Tables.Schnittstellendefinition.aInternebezeichnung.ColumnName);
-                lvi.SubItems[(int) colSchnittstellenBeschreibung.Index].Text = reader.GetString(Schema.Tables.Schnittstellendefinition.aBeschreibung.ColumnName);
+                lvi.SubItems[colBezeichner.Index].Text = reader.GetString(Schema.Tables.Schnittstellendefinition.aBezeichner.ColumnName);
+                lvi.SubItems[colInterneBezeichnung.Index].Text = reader.GetString(Schema.Tables.Schnittstellendefinition.aInternebezeichnung.ColumnName);
+                lvi.SubItems[colSchnittstellenBeschreibung.Index].Text = reader.GetString(Schema.Tables.Schnittstellendefinition.aBeschreibung.ColumnName);
                 // The ID column feeds the interface key written in EdifactSchnittstellenZuordnung,
                 // so it must stay filled.
-                lvi.SubItems[(int) colID.Index].Text = reader.GetString(Schema.Tables.Schnittstellendefinition.SchnittstellendefinitionID.ColumnName);
+                lvi.SubItems[colID.Index].Text = reader.GetString(Schema.Tables.Schnittstellendefinition.SchnittstellendefinitionID.ColumnName);
                 this.lvSchnittstelle.Items.Add(lvi);
             }
             reader.Close();
@@ -216,9 +216,9 @@ namespace EDIFACT
             while(reader.Read())
             {
                 ListViewItem lvi = new ListViewItem(new String[lvNachrichtenTypen.Columns.Count]);            
-                lvi.SubItems[(int) colNachrichtID.Index].Text = reader.GetString(Schema.Tables.Edifactmessage.EdifactmessagesID.ColumnName);
-                lvi.SubItems[(int) colNachrichtenTyp.Index].Text = reader.GetString(Schema.Tables.Edifactmessage.aTyp.ColumnName);
-                lvi.SubItems[(int) colNachrichtenVersion.Index].Text = reader.GetString(Schema.Tables.Edifactmessage.aVersion.ColumnName);
+                lvi.SubItems[colNachrichtID.Index].Text = reader.GetString(Schema.Tables.Edifactmessage.EdifactmessagesID.ColumnName);
+                lvi.SubItems[colNachrichtenTyp.Index].Text = reader.GetString(Schema.Tables.Edifactmessage.aTyp.ColumnName);
+                lvi.SubItems[colNachrichtenVersion.Index].Text = reader.GetString(Schema.Tables.Edifactmessage.aVersion.ColumnName);
                 this.lvNachrichtenTypen.Items.Add(lvi);
             }
             reader.Close();
@@ -237,11 +237,11 @@ namespace EDIFACT
                 // The parameter array is reused for every message type under one interface; slot 0
                 // stays fixed while slots 1 and 2 are overwritten before each insert.
                 _para = new Parameter[3];
-                _para[0] = new Parameter(Schema.Tables.Edifactschnittstelle.SchnittstellenID.ColumnName,lvi.SubItems[(int) colID.Index].Text);
+                _para[0] = new Parameter(Schema.Tables.Edifactschnittstelle.SchnittstellenID.ColumnName,lvi.SubItems[colID.Index].Text);
                 foreach(ListViewItem eLvi in lvNachrichtenTypen.SelectedItems)
                 {
-                    _para[1] = new Parameter(Schema.Tables.Edifactschnittstelle.aNachrichtentyp.ColumnName,eLvi.SubItems[(int)colNachrichtenTyp.Index].Text);
-                    _para[2] = new Parameter(Schema.Tables.Edifactschnittstelle.aNachrichtenversion.ColumnName,eLvi.SubItems[(int)colNachrichtenVersion.Index].Text);
+                    _para[1] = new Parameter(Schema.Tables.Edifactschnittstelle.aNachrichtentyp.ColumnName,eLvi.SubItems[colNachrichtenTyp.Index].Text);
+                    _para[2] = new Parameter(Schema.Tables.Edifactschnittstelle.aNachrichtenversion.ColumnName,eLvi.SubItems[colNachrichtenVersion.Index].Text);
                     dbConn.InsertValues(Schema.Tables.Edifactschnittstelle.TableName,_para);
                 }
             }

@@ -148,17 +148,17 @@ namespace VDA
             for (int pos = (seite - 1) * 100; pos < abrufdaten.Count && pos < seite * 100; pos++)
             {
                 lvi = new ListViewItem(new string[this.lvDaten.Columns.Count]);
-                vda4905 = ((IVDAabrufdatum)(abrufdaten[pos])).Satz;
+                vda4905 = abrufdaten[pos].Satz;
                 einheitOrt = vda4905.Artikel == null ? "" : (" " + vda4905.Artikel.BasisArtikel.VKEinheit);
                 lvi.SubItems[chMatNr.Index].Text = vda4905.MatNr;
                 lvi.SubItems[chAuftrNr.Index].Text = vda4905.AuftrNr.ToString();
                 lvi.SubItems[chArtNr.Index].Text = vda4905.Artikel == null ? "" : vda4905.Artikel.Artikelnummer;
                 lvi.SubItems[chArtBez.Index].Text = vda4905.Artikel == null ? "" : vda4905.Artikel.Bezeichnung;
                 lvi.SubItems[chCode.Index].Text = vda4905.WerkKunde + " - " + vda4905.Abladestelle;
-                lvi.SubItems[chMenge.Index].Text = ((IVDAabrufdatum)(abrufdaten[pos])).Menge.ToString() + einheitOrt;
+                lvi.SubItems[chMenge.Index].Text = abrufdaten[pos].Menge.ToString() + einheitOrt;
                 if (vda4905.Importieren)
                 {
-                    lvi.SubItems[chTermin.Index].Text = ((IVDAabrufdatum)(abrufdaten[pos])).LieferBis.ToShortDateString();                    
+                    lvi.SubItems[chTermin.Index].Text = abrufdaten[pos].LieferBis.ToShortDateString();                    
                     lvi.ForeColor = Color.Black;
                 }
                 else

@@ -113,7 +113,7 @@ namespace VDA
 				ListViewItem lv = new ListViewItem( new string[lvDaten.Columns.Count] );
 				// The cast assumes every record comes from a VDA 4905 reader; another record type
 				// would throw here.
-				IVDA4905Ordnungssatz abrufdatum = (IVDA4905Ordnungssatz)abrufdaten[i].Satz;
+				IVDA4905Ordnungssatz abrufdatum = abrufdaten[i].Satz;
 				// The unit suffix is added to the quantity only when an article is matched;
 				// unmatched rows show the bare number.
 				string einheit = abrufdatum.Artikel == null ? "" : " " + abrufdatum.Artikel.BasisArtikel.VKEinheit;

@@ -295,7 +295,7 @@ namespace VDA {
 						// A position that already has a follow-up position is only reused when the
 						// unit matches and the new quantity is not below what is already invoiced
 						// or called off.
-						if ( ! ap.HatFolgeposition || (einheitEqual && menge >= ap.InRechnung && menge >= (decimal)ap.AbgerufeneMenge)) {
+						if ( ! ap.HatFolgeposition || (einheitEqual && menge >= ap.InRechnung && menge >= ap.AbgerufeneMenge)) {
 							// bestmögliche Übereinstimmung 
 							int maxEq = 0;
 							if (mengeEqual)

@@ -761,7 +761,7 @@ namespace XMLExport.Dialoge
 					// instead of getting a node of their own.
 					if(infos.TypeInfo.BaseType == typeof(FenvitoBaseCollection))
 					{
-						PropertyInfo p = (PropertyInfo)infos.properties[0];		
+						PropertyInfo p = infos.properties[0];		
 						Metadaten objInfo = new Metadaten(o.PropertyType,infos.felder);
 						ReadFieldInfos(objInfo,parent,id);
 					}
@@ -858,7 +858,7 @@ namespace XMLExport.Dialoge
 				{
 					if(infos.TypeInfo.BaseType == typeof(FenvitoBaseCollection))
 					{
-						FieldInfo p = (FieldInfo)infos.fields[0];		
+						FieldInfo p = infos.fields[0];		
 						Metadaten objInfo = new Metadaten(o.FieldType,infos.felder);
 						ReadFieldInfos(objInfo,parent,id);
 					}

@@ -42,8 +42,8 @@ namespace Import.ImportFactorys.WaWi
                     // customer number are moved up by that minimum plus 2000. For example, with
                     // MinKuNr 10000, partner 5 becomes customer 12005.
                     int kundenNummer = Math.Max(1, bankverbindungenGPRow.GeschäftspartnerNr);
-                    if (kundenNummer < (int)FiBuParameter.GetFibuParameter().Kontonummern.MinKuNr)
-                        kundenNummer += (int)FiBuParameter.GetFibuParameter().Kontonummern.MinKuNr + 2000;
+                    if (kundenNummer < FiBuParameter.GetFibuParameter().Kontonummern.MinKuNr)
+                        kundenNummer += FiBuParameter.GetFibuParameter().Kontonummern.MinKuNr + 2000;
 
                     try
                     {

@@ -210,8 +210,8 @@ namespace PPS.Planung.Kapazitätsplanung
 					{
 						string tempoWeek = cal.GetWeekOfYear(tempo, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday).ToString();
 						string datum = WochenEckdaten(tempo);
-						Zeitobjekt lastRünd = (Zeitobjekt)zeitobjekte[zeitobjekte.Count-1];
-						Rectangle rect = lastRünd.Rect;
+						Zeitobjekt letztesZeitobjekt = (Zeitobjekt)zeitobjekte[zeitobjekte.Count-1];
+						Rectangle rect = letztesZeitobjekt.Rect;
 						// Each later week bar starts at the right edge of the bar before it, so
 						// the first partial bar moves all the rest.
 						Zeitobjekt zeitRect = new Zeitobjekt(new Rectangle(new Point(rect.Right, 0), new Size(spaltenbreite, 39)), "KW "+tempoWeek, datum);
@@ -260,32 +260,32 @@ namespace PPS.Planung.Kapazitätsplanung
 				{
 					if(i == 0)
 					{
-						string tempoMonth = tempo.ToString("yyyy");
+						string tempoYear = tempo.ToString("yyyy");
 						int span = 0;
-						while(tempo.ToString("yyyy") == tempoMonth)
+						while(tempo.ToString("yyyy") == tempoYear)
 						{
 							span++;
 							tempo = tempo.AddDays(1);
 						}
 						// Same partial scaling as the month case, using the days in the starting
 						// year.
-						int DaysInMonth = cal.GetDaysInYear(tempo.AddDays(-1).Year);
-						Zeitobjekt zeitRect = new Zeitobjekt(new Rectangle(new Point(i, 0), new Size(spaltenbreite*span/DaysInMonth, 39)), tempoMonth);
+						int DaysInYear = cal.GetDaysInYear(tempo.AddDays(-1).Year);
+						Zeitobjekt zeitRect = new Zeitobjekt(new Rectangle(new Point(i, 0), new Size(spaltenbreite*span/DaysInYear, 39)), tempoYear);
 						zeitobjekte.Add(zeitRect);
 					}
 					else
 					{
-						string tempoMonth = tempo.ToString("yyyy");
+						string tempoYear = tempo.ToString("yyyy");
 						Rectangle rect = ((Zeitobjekt)zeitobjekte[zeitobjekte.Count-1]).Rect;
-						Zeitobjekt zeitRect = new Zeitobjekt(new Rectangle(new Point(rect.Right, 0), new Size(spaltenbreite, 39)), tempoMonth);
+						Zeitobjekt zeitRect = new Zeitobjekt(new Rectangle(new Point(rect.Right, 0), new Size(spaltenbreite, 39)), tempoYear);
 						zeitobjekte.Add(zeitRect);
 						tempo = tempo.AddYears(1);
 					}
 					if(i+spaltenbreite >= imageDrawSize.Width)
 					{
-						string tempoMonth = tempo.ToString("yyyy");
+						string tempoYear = tempo.ToString("yyyy");
 						Rectangle rect = ((Zeitobjekt)zeitobjekte[zeitobjekte.Count-1]).Rect;
-						Zeitobjekt zeitRect = new Zeitobjekt(new Rectangle(new Point(rect.Right, 0), new Size(imageDrawSize.Width-((Zeitobjekt)zeitobjekte[zeitobjekte.Count-1]).Rect.Right, 39)), tempoMonth);
+						Zeitobjekt zeitRect = new Zeitobjekt(new Rectangle(new Point(rect.Right, 0), new Size(imageDrawSize.Width-((Zeitobjekt)zeitobjekte[zeitobjekte.Count-1]).Rect.Right, 39)), tempoYear);
 						zeitobjekte.Add(zeitRect);
 					}
 

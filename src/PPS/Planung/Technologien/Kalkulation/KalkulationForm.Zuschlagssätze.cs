@@ -147,13 +147,13 @@ namespace PPS.Planung.Technologien.Kalkulation
                         // or the cast throws.
                         foreach (KalkulationK k in kalkMengStaffelCollection)
                         {
-                            ((MehrstufigeZuschlagskalkulationVK)(object)k).Materialgemeinkostenzuschlagssatz
+                            ((MehrstufigeZuschlagskalkulationVK)k).Materialgemeinkostenzuschlagssatz
                                 = zs[0].Satz;
-                            ((MehrstufigeZuschlagskalkulationVK)(object)k).Fertigungsgemeinkostenzuschlagssatz
+                            ((MehrstufigeZuschlagskalkulationVK)k).Fertigungsgemeinkostenzuschlagssatz
                                 = zs[1].Satz;
-                            ((MehrstufigeZuschlagskalkulationVK)(object)k).Verwaltungsgemeinkostenzuschlagssatz
+                            ((MehrstufigeZuschlagskalkulationVK)k).Verwaltungsgemeinkostenzuschlagssatz
                                 = zs[2].Satz;
-                            ((MehrstufigeZuschlagskalkulationVK)(object)k).Vertriebsgemeinkostenzuschlagssatz
+                            ((MehrstufigeZuschlagskalkulationVK)k).Vertriebsgemeinkostenzuschlagssatz
                                 = zs[3].Satz;
                             // Recalculate after all four rates are set so each tier is computed
                             // from the new rates together.
@@ -182,9 +182,9 @@ namespace PPS.Planung.Technologien.Kalkulation
 				// KalkulationKomplex.
 				foreach(KalkulationK k in kalkMengStaffelCollection)
 				{
-					((KalkulationKomplex)(object)k).Fertigungssondereinzelkosten =
+					((KalkulationKomplex)k).Fertigungssondereinzelkosten =
 						dtbFertigungsSEK.Value;
-					((KalkulationKomplex)(object)k).Vertriebssondereinzelkosten =
+					((KalkulationKomplex)k).Vertriebssondereinzelkosten =
 						dtbVertriebsSEK.Value;
 					k.Kalkulieren();					
 				}

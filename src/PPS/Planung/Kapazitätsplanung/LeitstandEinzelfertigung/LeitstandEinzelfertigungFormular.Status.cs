@@ -407,7 +407,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 				tbSollKosten.Value = 0;
                 tbSollKosten.Tag = (decimal)0;
                 ucSollStunden.WertEinheit = new WertEinheit(Einheiten.GetEinheitByID(13));
-                ucSollStunden.Tag = (int)0;
+                ucSollStunden.Tag = 0;
                 ucPlanStundenNettoAngebot.WertEinheit = new WertEinheit(Einheiten.GetEinheitByID(13));
                 ucPlanStundenNetto.WertEinheit = new WertEinheit(Einheiten.GetEinheitByID(13));
                 ucIstStundenNetto.WertEinheit = new WertEinheit(Einheiten.GetEinheitByID(13));

@@ -50,12 +50,12 @@ namespace PPS.Planung.Arbeitsgänge
 		/// </summary>
 		public ArrayList GetArbeitsgänge()
 		{
-			ArrayList a                   = new ArrayList();
-			foreach(Arbeitsgang b in arbeitsgänge) 
+			ArrayList kopie               = new ArrayList();
+			foreach(Arbeitsgang ag in arbeitsgänge) 
 			{
-				a.Add(b);
+				kopie.Add(ag);
 			}
-			return a;
+			return kopie;
 		}
 		public void SetArbeitsgänge(ArrayList arbeitsgänge)
 		{
@@ -64,23 +64,23 @@ namespace PPS.Planung.Arbeitsgänge
 				// Snapshot of the list and the single selection, restored if a cast or Changed()
 				// throws, so a bad list leaves the previous selection intact.
 				ArrayList bak			  = (ArrayList)this.arbeitsgänge.Clone();
-				Arbeitsgang ta            = this.arbeitsgang;
+				Arbeitsgang bisherigerArbeitsgang = this.arbeitsgang;
 				try
 				{
 					// The first entry becomes the single selection; a null or empty argument
 					// leaves everything unchanged.
 					this.arbeitsgang      = (Arbeitsgang)arbeitsgänge[0];
 					this.arbeitsgänge.Clear();
-					foreach(Arbeitsgang b in arbeitsgänge) 
+					foreach(Arbeitsgang ag in arbeitsgänge) 
 					{
-						this.arbeitsgänge.Add(b);
+						this.arbeitsgänge.Add(ag);
 					}
 					Changed();
 				}
 				catch
 				{
 					this.arbeitsgänge     = bak;
-					arbeitsgang           = ta;
+					arbeitsgang           = bisherigerArbeitsgang;
 				}
 			}
 		}
@@ -239,7 +239,7 @@ namespace PPS.Planung.Arbeitsgänge
 
 		protected override void PickerValidating()
 		{
-			Arbeitsgang ta                   = arbeitsgang;
+			Arbeitsgang bisherigerArbeitsgang = arbeitsgang;
 			if(tbNummer.Text.Equals(""))
 			{
 				// An empty number box with two or more steps is the normal multi-selection
@@ -263,7 +263,7 @@ namespace PPS.Planung.Arbeitsgänge
 				{
 					// Only the single selection is restored; the list keeps whatever the failed
 					// setter left in it.
-					arbeitsgang              = ta;
+					arbeitsgang              = bisherigerArbeitsgang;
 				}			
 			}
 		}

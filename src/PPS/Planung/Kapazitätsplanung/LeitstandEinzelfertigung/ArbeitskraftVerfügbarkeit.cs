@@ -930,15 +930,15 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 }
                 // One second is subtracted so that a section ending exactly at 00:00 does not
                 // count the following day.
-                var b1 = (bis.AddSeconds(-1)).Date;
+                var letzterTag = (bis.AddSeconds(-1)).Date;
 
-                for (var a1 = von.Date; a1 <= b1; a1 = a1.AddDays(1))
+                for (var tag = von.Date; tag <= letzterTag; tag = tag.AddDays(1))
                 {
                     // The SortedList is used as a sorted set of days. The stored values are never
                     // read.
-                    if (!ergebnis.Keys.Contains(a1))
+                    if (!ergebnis.Keys.Contains(tag))
                     {
-                        ergebnis.Add(a1, 0);
+                        ergebnis.Add(tag, 0);
                     }
                 }
             }

@@ -292,7 +292,7 @@ namespace PPS.Planung.Technologien.Zeitplanung
 		/// <returns>int</returns>
 		public int AktWoNummer(int abstand)
 		{
-			int tmp = 0;
+			int woNummer = 0;
 			int anfangsWoNummer = 0; 
 
 			// If no entry has the start shift, the offset stays 0 and counting starts at week 0.
@@ -305,17 +305,17 @@ namespace PPS.Planung.Technologien.Zeitplanung
 				}
 			}
 
-			tmp = abstand + anfangsWoNummer;
+			woNummer = abstand + anfangsWoNummer;
 
 			// Models with fewer than two weeks always use week 1; this also prevents a modulo by
 			// zero below.
 			if(WoAnzahl < 2)
 				return 1;
 
-			tmp = tmp % WoAnzahl;
+			woNummer = woNummer % WoAnzahl;
 			
 			// A remainder of 0 maps to the last week. Example: 4 % 4 = 0 gives week 4.
-			return tmp == 0 ? WoAnzahl : tmp;
+			return woNummer == 0 ? WoAnzahl : woNummer;
 		}
 		
 	}

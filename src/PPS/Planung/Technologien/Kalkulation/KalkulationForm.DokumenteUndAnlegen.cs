@@ -153,10 +153,10 @@ namespace PPS.Planung.Technologien.Kalkulation
 		/// <param name="TechID">Technologie-ID</param>
 		private string GetDocumentPath(string Column, int TechID) 
 		{
-			string tmp = string.Empty;			
+			string pfad = string.Empty;			
 			// An invalid column name yields an empty path without querying the database.
 			if (!IsValidSqlName(Column))
-				return tmp;
+				return pfad;
 			string sql = "SELECT " +Column+" FROM Dokumentenpfade";
 			try 
 			{
@@ -167,19 +167,19 @@ namespace PPS.Planung.Technologien.Kalkulation
 					{
 						// An empty stored value would fail on the index below; that exception is
 						// swallowed by the catch and the partly built path is returned.
-						tmp = reader.GetString(Column);
+						pfad = reader.GetString(Column);
 						//sorgt dafür, dass am Ende "/" oder "\" gehängt wird
-						if (tmp[tmp.Length - 1] != Path.DirectorySeparatorChar) 
+						if (pfad[pfad.Length - 1] != Path.DirectorySeparatorChar) 
 						{
-							tmp += Path.DirectorySeparatorChar;
+							pfad += Path.DirectorySeparatorChar;
 						}
 						//Technologie-ID als Unterordner
-						tmp += TechID.ToString() + Path.DirectorySeparatorChar;
+						pfad += TechID.ToString() + Path.DirectorySeparatorChar;
 					}
 				}
 			} 
 			catch { } //kein Datensatz gefunden dann returniert er einen leeren string
-			return tmp;
+			return pfad;
 		}
 		
 		/// <summary>

@@ -67,22 +67,22 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			// Every type other than Durchlauf goes to the setup table.
 			Hashtable ht = (bearbTyp == Bearbeitungstyp.Durchlauf ? ht_techPosBearb : ht_techPosRüst);
 
-			ArrayList tmpList;
+			ArrayList headerIDs;
 			if (!ht.ContainsKey(techPosID))
 			{
-				tmpList = new ArrayList();
-				ht.Add (techPosID, tmpList);
+				headerIDs = new ArrayList();
+				ht.Add (techPosID, headerIDs);
 			}
 			else 
 			{
-				tmpList = (ArrayList)ht[techPosID];
+				headerIDs = (ArrayList)ht[techPosID];
 			}
 
 			// Adding an ID that is already listed is a no-op, so repeated calls do not create
 			// duplicates.
-			if (!tmpList.Contains(resHeaderID))
+			if (!headerIDs.Contains(resHeaderID))
 			{
-				tmpList.Add(resHeaderID);
+				headerIDs.Add(resHeaderID);
 			}
 		}
 		/// <summary>
@@ -99,22 +99,22 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 		private void AddToHashtable(Ressourcenbelegung rb, Hashtable ht, Hashtable htRBs)
 		{
 			
-			ArrayList tmpList;
+			ArrayList headerIDs;
 			if (!ht.ContainsKey(rb.TechPosID))
 			{
-				tmpList = new ArrayList();
-				ht.Add (rb.TechPosID, tmpList);
+				headerIDs = new ArrayList();
+				ht.Add (rb.TechPosID, headerIDs);
 			}
 			else
 			{
-				tmpList = (ArrayList)ht[rb.TechPosID];
+				headerIDs = (ArrayList)ht[rb.TechPosID];
 			}
 			// IDs are merged into the existing list for the position without duplicates.
 			foreach(int id in rb.InvolvedRessourcen)
 			{
-				if (!tmpList.Contains(id))
+				if (!headerIDs.Contains(id))
 				{
-					tmpList.Add(id);
+					headerIDs.Add(id);
 				}
 			}
 

@@ -205,8 +205,7 @@ namespace PPS.Planung.Technologien {
 				if(index < 0 || index > this.Count - 1) throw new IndexOutOfRangeException(Sprachtools.Translate("Der Index lag außerhalb des gültigen Bereichs"));
 				this.table.MoveTo(index);
 				FenvitoDataRow zdr = table.CurrentDataRow;
-				BedingungPosition p = new BedingungPosition(zdr);
-				return p;
+				return new BedingungPosition(zdr);
 			}
 		}
 

@@ -2462,9 +2462,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             double Abtastrate = 72000000000d / (int)anzeigeModus;
 
             TimeSpan hinzu = new TimeSpan((long)Math.Round(Abtastrate * offset, MidpointRounding.ToEven));
-            DateTime result = AnzeigeVonUTC + hinzu;
-
-            return result;
+            return AnzeigeVonUTC + hinzu;
         }
 
         private void AllesNeuLadenUndZeichnen(bool updateMeldungen)

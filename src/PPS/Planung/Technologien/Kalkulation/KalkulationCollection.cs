@@ -99,8 +99,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			get
 			{
 				FenvitoDataRow zdr = (FenvitoDataRow) base.Current;
-				KalkMengenStaffel item = new KalkMengenStaffel(zdr, aktKalk);
-				return item;
+				return new KalkMengenStaffel(zdr, aktKalk);
 			}
 		}
 

@@ -54,8 +54,7 @@ namespace PPS.Planung.Technologien.Zeitplanung
 				}
 				table.MoveTo( index);
 				FenvitoDataRow dr = table.CurrentDataRow;
-				EinsatzplanungObjekt zpObj = new EinsatzplanungObjekt(dr);
-				return zpObj;
+				return new EinsatzplanungObjekt(dr);
 			}
 
 		}
@@ -74,8 +73,7 @@ namespace PPS.Planung.Technologien.Zeitplanung
 			get
 			{
 				FenvitoDataRow zr = (FenvitoDataRow)base.Current;
-				EinsatzplanungObjekt zp = new EinsatzplanungObjekt(zr);
-				return zp;
+				return new EinsatzplanungObjekt(zr);
 			}
 		}
 	}

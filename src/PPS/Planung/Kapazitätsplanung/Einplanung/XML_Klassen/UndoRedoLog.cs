@@ -182,8 +182,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
                 return null;
             }
 
-            UndoRedoObjekt obj = (UndoRedoObjekt) stack[stack.Count - 1];
-            return obj;
+            return (UndoRedoObjekt) stack[stack.Count - 1];
         }
 
         private UndoRedoObjekt NextToTop()
@@ -193,8 +192,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
                 return null;
             }
 
-            UndoRedoObjekt obj = (UndoRedoObjekt) stack[stack.Count - 2];
-            return obj;
+            return (UndoRedoObjekt) stack[stack.Count - 2];
         }
 
         /// <summary>

@@ -86,9 +86,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Anwendungsfallsteuerung
         public static KalkulationK KalkulationVorbereiten(Auswahldaten auswahldaten, 
             PPS.Fertigungsaufträge.Fertigungsauftrag fertigungsauftrag)
         {
-            KalkulationK kalk = KalkulationsFactory.CreateKalkObjekt(auswahldaten);
-
-            return kalk;
+            return KalkulationsFactory.CreateKalkObjekt(auswahldaten);
         }
 
         /// <summary>

@@ -639,10 +639,10 @@ namespace PPS.Planung.Arbeitsgänge
                             return;
                     }
                     arbeitsgang.LeaveEditmode();
-                    tmpNummer = arbeitsgang.Nummer;
+                    alteNummer = arbeitsgang.Nummer;
 
                     // The copy replaces the current step, so from here on arbeitsgang refers to
-                    // the new step. tmpNummer keeps the source number for the history text.
+                    // the new step. alteNummer keeps the source number for the history text.
                     Arbeitsgang newArbeitsgang = arbeitsgang.Copy();
                     arbeitsgang = null;
                     arbeitsgang = newArbeitsgang;
@@ -669,7 +669,7 @@ namespace PPS.Planung.Arbeitsgänge
                     UpdateListview(lvArbeitsgang);
                     isLoading = false;
 
-                    string logInfo = Sprachtools.Translate("Wurde als Kopie von Arbeitsgang Nr. {0} angelegt.", tmpNummer);
+                    string logInfo = Sprachtools.Translate("Wurde als Kopie von Arbeitsgang Nr. {0} angelegt.", alteNummer);
                     WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
                 }
                 catch (Exception error)
@@ -905,9 +905,9 @@ namespace PPS.Planung.Arbeitsgänge
                     checkTeilbar.Checked = false;
                     // The history baselines are set to the defaults of a new step, so
                     // LogBezeichnungUndNummer logs only changes from these defaults.
-                    tmpEign = checkEigen.Checked;
-                    tmpFremd = checkFremd.Checked;
-                    tmpFB = freigeschaltetBox.Checked;
+                    altCanEigen = checkEigen.Checked;
+                    altCanFremd = checkFremd.Checked;
+                    altStatus = freigeschaltetBox.Checked;
 
                     tabControl.SelectedTab = tabArbeitsgang;
                     nummerBox.Focus();
@@ -2001,11 +2001,11 @@ namespace PPS.Planung.Arbeitsgänge
                 ArbeitsgangLaden(
                     (int)arbeitsgangSuchPanel1.ActiveListView.Items[arbeitsgangSuchPanel1.ActiveListView.SelectedIndices[0]].Tag);
                 MakeChanged();
-                this.tmpBezeichnung = arbeitsgang.Bezeichnung;
-                this.tmpNummer = arbeitsgang.Nummer;
-                tmpEign = arbeitsgang.CanEigen;
-                tmpFremd = arbeitsgang.CanFremd;
-                tmpFB = arbeitsgang.Status;
+                this.alteBezeichnung = arbeitsgang.Bezeichnung;
+                this.alteNummer = arbeitsgang.Nummer;
+                altCanEigen = arbeitsgang.CanEigen;
+                altCanFremd = arbeitsgang.CanFremd;
+                altStatus = arbeitsgang.Status;
             }
             else
                 KeinArbeitsgangAusgewählt();
@@ -2042,19 +2042,19 @@ namespace PPS.Planung.Arbeitsgänge
         private void LogBezeichnungUndNummer(bool neuerArbeitsgang)
         {
             string logInfo;
-            if (tmpBezeichnung != arbeitsgang.Bezeichnung)
+            if (alteBezeichnung != arbeitsgang.Bezeichnung)
             {
                 logInfo = Sprachtools.Translate("Bezeichnung wurde auf {0} gesetzt.", arbeitsgang.Bezeichnung);
                 WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
-            if (tmpNummer != arbeitsgang.Nummer)
+            if (alteNummer != arbeitsgang.Nummer)
             {
                 logInfo = Sprachtools.Translate("Nummer wurde auf {0} gesetzt.", arbeitsgang.Nummer);
                 WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
-            if (tmpEign != arbeitsgang.CanEigen)
+            if (altCanEigen != arbeitsgang.CanEigen)
             {
                 if (arbeitsgang.CanEigen)
                     logInfo = Sprachtools.Translate("Die Eigenleistungen wurden akitviert.");
@@ -2062,7 +2062,7 @@ namespace PPS.Planung.Arbeitsgänge
                 WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
-            if (tmpFremd != arbeitsgang.CanFremd)
+            if (altCanFremd != arbeitsgang.CanFremd)
             {
                 if (arbeitsgang.CanFremd)
                     logInfo = Sprachtools.Translate("Die Fremdleistungen wurden aktiviert.");
@@ -2070,7 +2070,7 @@ namespace PPS.Planung.Arbeitsgänge
                 WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
-            if (tmpFB != arbeitsgang.Status)
+            if (altStatus != arbeitsgang.Status)
             {
                 if (arbeitsgang.Status)
                     logInfo = Sprachtools.Translate("Der Arbeitsgang wurde freigeschaltet.");
@@ -2078,11 +2078,11 @@ namespace PPS.Planung.Arbeitsgänge
                 WindowsControlLibrary.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
-            tmpBezeichnung = arbeitsgang.Bezeichnung;
-            this.tmpNummer = arbeitsgang.Nummer;
-            tmpEign = arbeitsgang.CanEigen;
-            tmpFremd = arbeitsgang.CanFremd;
-            tmpFB = arbeitsgang.Status;
+            alteBezeichnung = arbeitsgang.Bezeichnung;
+            this.alteNummer = arbeitsgang.Nummer;
+            altCanEigen = arbeitsgang.CanEigen;
+            altCanFremd = arbeitsgang.CanFremd;
+            altStatus = arbeitsgang.Status;
         }
 
         private void freigeschaltetBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
@@ -3681,8 +3681,8 @@ namespace PPS.Planung.Arbeitsgänge
         private System.Windows.Forms.ColumnHeader chbmKBS;
         private WindowsControlLibrary.FenvitoLabel laErstSpeichernDannRessourcen;
         private FenvitoEinrichtung einrichtung;
-        private string tmpBezeichnung, tmpNummer;
-        private bool tmpEign, tmpFremd, tmpFB, tabDocloaded;
+        private string alteBezeichnung, alteNummer;
+        private bool altCanEigen, altCanFremd, altStatus, tabDocloaded;
         #endregion Zusätzliche Steuerelemente
     }
 }

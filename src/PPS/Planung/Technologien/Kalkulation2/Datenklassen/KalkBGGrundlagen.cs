@@ -301,11 +301,11 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 					// Rows are ordered by ID so the list order is stable across loads.
 					string q = "SELECT kalkAGGrundlagenID FROM kalkAGGrundlagen WHERE kalkBGGrundlagenID = " + ID + " ";
 					q += "ORDER BY kalkAGGrundlagenID ASC";
-					FenvitoDataTable tmp = new FenvitoDataTable(Db, q);
-					while(! tmp.EOF)
+					FenvitoDataTable tabelle = new FenvitoDataTable(Db, q);
+					while(! tabelle.EOF)
 					{
-						kalkArbeitsgänge.Add(new KalkAGGrundlagen(this, tmp.GetInt32("kalkAGGrundlagenID")));
-						tmp.Next();
+						kalkArbeitsgänge.Add(new KalkAGGrundlagen(this, tabelle.GetInt32("kalkAGGrundlagenID")));
+						tabelle.Next();
 					}
 				}
 				return kalkArbeitsgänge;

@@ -143,12 +143,12 @@ namespace PPS.Planung.Technologien.Kalkulation2
 				// ebenfalls berücksichtigt (erneut berücksichtigt, weil sie bei der Berechnung für den nächsten Node, auf dem Weg zum letzten Node,
 				// mit berücksichtigt worden sind), falls bedwert = 0 (d.h. der nextNode beginnt gleichzeitig mit dem start_in_seconds des aktuellen Nodes)
 				// dann muss duration nicht berücksichtigt werden, da diese Zeitspanne nie früher endet als der node
-				uint tmp = CalcDurationInSeconds((TechnologiePositionGraph.Node)this.AdjazenzArray[nextNode.index], bedstart, nextNode.bedwert != 0 ? (duration-bedduration) : 0);
+				uint nextNodeEnd = CalcDurationInSeconds((TechnologiePositionGraph.Node)this.AdjazenzArray[nextNode.index], bedstart, nextNode.bedwert != 0 ? (duration-bedduration) : 0);
 				// The child result is relative to bedstart, so bedduration is added to make it
 				// relative to this node's start.
-				if (tmp+bedduration > max_last_end_in_seconds)
+				if (nextNodeEnd+bedduration > max_last_end_in_seconds)
 				{
-					max_last_end_in_seconds = tmp+bedduration;
+					max_last_end_in_seconds = nextNodeEnd+bedduration;
 				}
 			}
 

@@ -637,7 +637,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                     // Tage * 80 = Abstand zum Anfang
                     int x = (int)(abstand.TotalDays * Converter.breite);
 
-                    if(islsgF || (int)i.DayOfWeek == 0)
+                    if(islsgF || i.DayOfWeek == DayOfWeek.Sunday)
                     {
                         this.zeitObjekte.Add(new ZeitObjekt(x, 0, Converter.breite, i.ToString("dddd") + "\n" + i.ToShortDateString(), "", Color.Red));
                     }

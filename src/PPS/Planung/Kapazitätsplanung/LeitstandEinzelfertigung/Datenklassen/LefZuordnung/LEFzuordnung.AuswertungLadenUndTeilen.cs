@@ -582,7 +582,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                                                                 || beendetManuell == LEFabgeschlossen.AUTOMATISCH_JA);
                     // Time recording comes from the order when the stored state is 0 or
                     // AUTOMATISCH_JA.
-                    newRec.ZeiterfassungAusFA = (int)beendetManuell == 0 || beendetManuell == LEFabgeschlossen.AUTOMATISCH_JA;
+                    newRec.ZeiterfassungAusFA = beendetManuell == LEFabgeschlossen.AUT || beendetManuell == LEFabgeschlossen.AUTOMATISCH_JA;
                     newRec.zuordTyp = (LEFzuordnungTyp)ds.GetInt16("etyp");
                     // An assignment with a machine is always treated as a machine assignment,
                     // whatever type is stored.

@@ -47,7 +47,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 			int arbeitsgangID, IFertigungsauftragGetter faGetter, LeitstandEFNutzereinstellungen nutzerEinstellungen,
 			SortedList<int, LEFfehlerArbeitsgang> meldungsListe, LEFsuchtyp suchTyp)
 		{
-			var tmp = new SortedList<int, LEFzuordnung>();
+			var zuordnungen = new SortedList<int, LEFzuordnung>();
 			var allBZ = new SortedList<int, LEFbelegZuordnung>();
 			var sql = "";
 
@@ -226,7 +226,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 				{
 					// An assignment can come back in several rows through the error join or the
 					// UNION; only the first row is used, later ones are skipped.
-					if (!tmp.ContainsKey(lr.GetInt32("lefzuordnungID")))
+					if (!zuordnungen.ContainsKey(lr.GetInt32("lefzuordnungID")))
 						if (lr.IsDBNull("fapgeloeschtid"))
 						{
 							// A missing order type is read as 0.
@@ -239,13 +239,13 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 								!(suchTyp == LEFsuchtyp.AUFTRÄGE && ftyp != FertigungsauftragTyp.Auftrag) && !(suchTyp == LEFsuchtyp.AUFTRÄGE_ABGESCHLOSSEN && ftyp != FertigungsauftragTyp.Auftrag) &&
 								!(suchTyp == LEFsuchtyp.AUFTRÄGE_NICHT_ABGESCHLOSSEN && ftyp != FertigungsauftragTyp.Auftrag))
 							{
-								var tmpzu = referenz == null ? new LEFzuordnung(faGetter, nutzerEinstellungen) : referenz;
+								var zuordnung = referenz == null ? new LEFzuordnung(faGetter, nutzerEinstellungen) : referenz;
 								// Without an order type, own work comes from the eigenleistung
 								// join; otherwise it comes from the row's bEigenleistung flag.
 								var eigenleistung = lr.IsDBNull("bFertigungsauftragTyp") ? !lr.IsDBNull("eigenleistungid") : lr.GetInt16("bEigenleistung") == 1;
 
 								if (!lr.IsDBNull("fpekpmanuell"))
-									tmpzu.ekpManuell = lr.GetDecimal("fpekpmanuell");
+									zuordnung.ekpManuell = lr.GetDecimal("fpekpmanuell");
 
 								//nmprod aus VKE Menge einholen
 								if (!lr.IsDBNull("fasollwe") && !lr.IsDBNull("fazusatzwe") && !lr.IsDBNull("ppseinheitid") && !lr.IsDBNull("fpekpmanuell"))
@@ -261,7 +261,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 										wert.ConvertTo(Einheiten.GetEinheitByID(lr.GetInt32("ppseinheitid")));
 
 										if (lr.GetDecimal("fpFaktorVKzuPPS") > 0)
-											tmpzu.prodMengeVKE = wert.Wert / lr.GetDecimal("fpFaktorVKzuPPS");
+											zuordnung.prodMengeVKE = wert.Wert / lr.GetDecimal("fpFaktorVKzuPPS");
 									}
 									catch
 									{
@@ -312,93 +312,93 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 									(suchTyp != LEFsuchtyp.ALLES_ABGESCHLOSSEN && suchTyp != LEFsuchtyp.AUFTRÄGE_ABGESCHLOSSEN ||
 									(abgeschlossen != LEFabgeschlossen.NEIN && abgeschlossen != LEFabgeschlossen.AUT))))
 								{
-									tmpzu.agID = lr.GetNullsafeInt("agid");
-									tmpzu.anzahlMitarbeiter = lr.GetInt32("anzahlMitarbeiter");
-									tmpzu.artikelBezeichnung = lr.GetString("artbez");
-									tmpzu.artikelNummer = lr.GetString("aartikelnummer");
-									tmpzu.bearbTyp = (Bearbeitungstyp) lr.GetInt16("bBearbTyp");
-									tmpzu.belegPosID = lr.GetNullsafeInt("BestellungArtikelPositionID");
-									tmpzu.bezAG = lr.GetNullsafeString("agbez");
-									tmpzu.bezeichnung = lr.GetString("aBezeichnung");
+									zuordnung.agID = lr.GetNullsafeInt("agid");
+									zuordnung.anzahlMitarbeiter = lr.GetInt32("anzahlMitarbeiter");
+									zuordnung.artikelBezeichnung = lr.GetString("artbez");
+									zuordnung.artikelNummer = lr.GetString("aartikelnummer");
+									zuordnung.bearbTyp = (Bearbeitungstyp) lr.GetInt16("bBearbTyp");
+									zuordnung.belegPosID = lr.GetNullsafeInt("BestellungArtikelPositionID");
+									zuordnung.bezAG = lr.GetNullsafeString("agbez");
+									zuordnung.bezeichnung = lr.GetString("aBezeichnung");
 
 									if (!lr.IsDBNull("faeart") && !lr.IsDBNull("fanummer"))
-										tmpzu.bezFA = FertigungsauftragArt.GetByID(lr.GetInt32("faeart")).Kürzel + lr.GetString("fanummer");
+										zuordnung.bezFA = FertigungsauftragArt.GetByID(lr.GetInt32("faeart")).Kürzel + lr.GetString("fanummer");
 
-									tmpzu.endeZeitUTC = lr.GetDateTime("dateEndeUTC");
-									tmpzu.fertigungsauftragTyp = ftyp;
-									tmpzu.fertigungsauftragStatus = lr.IsDBNull("faestatus") ? FertigungsauftragStatus.Erstellt : FertigungsauftragStatus.GetByID(lr.GetInt32("faestatus"));
-									tmpzu.faID = lr.GetNullsafeInt("faID");
-									tmpzu.fapAgID = lr.GetNullsafeInt("fapagID");
-									tmpzu.id = lr.GetInt32("lefzuordnungID");
-									tmpzu.IsEigenleistung = eigenleistung;
-									tmpzu.kommentar = lr.GetString("akommentar");
-									tmpzu.lefAblageID = lr.GetNullsafeInt("lefAblageID");
-									tmpzu.lefMaschineID = lr.GetNullsafeInt("lefMaschineID");
-									tmpzu.mengeAGsoll = (int) lr.GetNullsafeDecimal("fpMengeAGSoll");
-									tmpzu.nettoMinutenAGEL = lr.GetInt32("dauerNettoAGorig");
+									zuordnung.endeZeitUTC = lr.GetDateTime("dateEndeUTC");
+									zuordnung.fertigungsauftragTyp = ftyp;
+									zuordnung.fertigungsauftragStatus = lr.IsDBNull("faestatus") ? FertigungsauftragStatus.Erstellt : FertigungsauftragStatus.GetByID(lr.GetInt32("faestatus"));
+									zuordnung.faID = lr.GetNullsafeInt("faID");
+									zuordnung.fapAgID = lr.GetNullsafeInt("fapagID");
+									zuordnung.id = lr.GetInt32("lefzuordnungID");
+									zuordnung.IsEigenleistung = eigenleistung;
+									zuordnung.kommentar = lr.GetString("akommentar");
+									zuordnung.lefAblageID = lr.GetNullsafeInt("lefAblageID");
+									zuordnung.lefMaschineID = lr.GetNullsafeInt("lefMaschineID");
+									zuordnung.mengeAGsoll = (int) lr.GetNullsafeDecimal("fpMengeAGSoll");
+									zuordnung.nettoMinutenAGEL = lr.GetInt32("dauerNettoAGorig");
 									// The net duration is at least 1 minute, so the date clamping
 									// below always spans a positive interval.
-									tmpzu.nettoMinuten = Math.Max(1, Math.Min(1052640, lr.GetInt32("dauerNettoVorab")));
-									tmpzu.nummerAG = lr.GetString("aagNummer");
-									tmpzu.PositionAGinFA = tmpzu.fapAgID == 0 ? lr.GetString("apositionAGinFA") : lr.GetString("aPositionsnummer");
-									tmpzu.preisFL = lr.GetDecimal("fpPreis");
+									zuordnung.nettoMinuten = Math.Max(1, Math.Min(1052640, lr.GetInt32("dauerNettoVorab")));
+									zuordnung.nummerAG = lr.GetString("aagNummer");
+									zuordnung.PositionAGinFA = zuordnung.fapAgID == 0 ? lr.GetString("apositionAGinFA") : lr.GetString("aPositionsnummer");
+									zuordnung.preisFL = lr.GetDecimal("fpPreis");
 									// Ratios are stored as millionths, so 500000 gives 0.5,
 									// clamped to 0..1. The working-day ratio has a floor of 0.01.
-									tmpzu.tsMaschNettoRatioFeiertag = Math.Max(0.0, Math.Min(1.0, lr.GetInt32("tsMaschNettoRatioFeiertag") * 0.000001));
-									tmpzu.tsMaschNettoRatioSamstag = Math.Max(0.0, Math.Min(1.0, lr.GetInt32("tsMaschNettoRatioSamstag") * 0.000001));
-									tmpzu.tsMaschNettoRatioSonntag = Math.Max(0.0, Math.Min(1.0, lr.GetInt32("tsMaschNettoRatioSonntag") * 0.000001));
-									tmpzu.tsMaschNettoRatioWerktag = Math.Max(0.01, Math.Min(1.0, lr.GetInt32("tsMaschNettoRatioWerktag") * 0.000001));
-									tmpzu.startZeitUTC = lr.GetDateTime("dateStartUTC");
-									tmpzu.variantenID = lr.GetInt32("variantenid");
-									tmpzu.zeiterfassungAbgeschlossenFA = zählen;
-									tmpzu.ZeiterfassungAbgeschlossenManuell = abgeschlossen == LEFabgeschlossen.JA ||
+									zuordnung.tsMaschNettoRatioFeiertag = Math.Max(0.0, Math.Min(1.0, lr.GetInt32("tsMaschNettoRatioFeiertag") * 0.000001));
+									zuordnung.tsMaschNettoRatioSamstag = Math.Max(0.0, Math.Min(1.0, lr.GetInt32("tsMaschNettoRatioSamstag") * 0.000001));
+									zuordnung.tsMaschNettoRatioSonntag = Math.Max(0.0, Math.Min(1.0, lr.GetInt32("tsMaschNettoRatioSonntag") * 0.000001));
+									zuordnung.tsMaschNettoRatioWerktag = Math.Max(0.01, Math.Min(1.0, lr.GetInt32("tsMaschNettoRatioWerktag") * 0.000001));
+									zuordnung.startZeitUTC = lr.GetDateTime("dateStartUTC");
+									zuordnung.variantenID = lr.GetInt32("variantenid");
+									zuordnung.zeiterfassungAbgeschlossenFA = zählen;
+									zuordnung.ZeiterfassungAbgeschlossenManuell = abgeschlossen == LEFabgeschlossen.JA ||
 																				abgeschlossen == LEFabgeschlossen.AUTOMATISCH_JA;
-									tmpzu.ZeiterfassungAusFA = abgeschlossen == LEFabgeschlossen.AUT ||
+									zuordnung.ZeiterfassungAusFA = abgeschlossen == LEFabgeschlossen.AUT ||
 																abgeschlossen == LEFabgeschlossen.AUTOMATISCH_JA;
-									tmpzu.zuordTyp = (LEFzuordnungTyp) lr.GetInt16("etyp");
+									zuordnung.zuordTyp = (LEFzuordnungTyp) lr.GetInt16("etyp");
 
-									if (tmpzu.lefMaschineID > 0)
-										tmpzu.zuordTyp = LEFzuordnungTyp.MASCHINE;
+									if (zuordnung.lefMaschineID > 0)
+										zuordnung.zuordTyp = LEFzuordnungTyp.MASCHINE;
 
 									// Document-position assignments carry no order end date.
-									if (tmpzu.belegPosID > 0)
-										tmpzu.faEnde = DateTime.MinValue;
+									if (zuordnung.belegPosID > 0)
+										zuordnung.faEnde = DateTime.MinValue;
 									else if (!lr.IsDBNull("dateWunschFertig"))
-										tmpzu.faEnde = lr.GetDateTime("dateWunschFertig");
+										zuordnung.faEnde = lr.GetDateTime("dateWunschFertig");
 
-									tmpzu.zeichnungsnummer = lr.GetNullsafeString("azeichnungsnummer");
+									zuordnung.zeichnungsnummer = lr.GetNullsafeString("azeichnungsnummer");
 
 									// Order matters. First the start is kept in MINDATE..MAXDATE
 									// minus the duration, then the end is clamped, and last the
 									// end is pushed out to at least start plus nettoMinuten.
-									if (tmpzu.startZeitUTC < LeitstandEF.MINDATE)
-										tmpzu.startZeitUTC = LeitstandEF.MINDATE;
+									if (zuordnung.startZeitUTC < LeitstandEF.MINDATE)
+										zuordnung.startZeitUTC = LeitstandEF.MINDATE;
 
-									if (tmpzu.startZeitUTC > LeitstandEF.MAXDATE.AddMinutes(-tmpzu.nettoMinuten))
-										tmpzu.startZeitUTC = LeitstandEF.MAXDATE.AddMinutes(-tmpzu.nettoMinuten);
+									if (zuordnung.startZeitUTC > LeitstandEF.MAXDATE.AddMinutes(-zuordnung.nettoMinuten))
+										zuordnung.startZeitUTC = LeitstandEF.MAXDATE.AddMinutes(-zuordnung.nettoMinuten);
 
-									if (tmpzu.endeZeitUTC < LeitstandEF.MINDATE.AddMinutes(tmpzu.nettoMinuten))
-										tmpzu.endeZeitUTC = LeitstandEF.MINDATE.AddMinutes(tmpzu.nettoMinuten);
+									if (zuordnung.endeZeitUTC < LeitstandEF.MINDATE.AddMinutes(zuordnung.nettoMinuten))
+										zuordnung.endeZeitUTC = LeitstandEF.MINDATE.AddMinutes(zuordnung.nettoMinuten);
 
-									if (tmpzu.endeZeitUTC > LeitstandEF.MAXDATE)
-										tmpzu.endeZeitUTC = LeitstandEF.MAXDATE;
+									if (zuordnung.endeZeitUTC > LeitstandEF.MAXDATE)
+										zuordnung.endeZeitUTC = LeitstandEF.MAXDATE;
 
-									if (tmpzu.endeZeitUTC < tmpzu.startZeitUTC.AddMinutes(tmpzu.nettoMinuten))
-										tmpzu.endeZeitUTC = tmpzu.startZeitUTC.AddMinutes(tmpzu.nettoMinuten);
+									if (zuordnung.endeZeitUTC < zuordnung.startZeitUTC.AddMinutes(zuordnung.nettoMinuten))
+										zuordnung.endeZeitUTC = zuordnung.startZeitUTC.AddMinutes(zuordnung.nettoMinuten);
 
 									// Messages are keyed by the positive work-step ID, or by the
 									// negated document position ID, so the two ID ranges cannot
 									// collide.
-									if (meldungsListe != null && (tmpzu.fapAgID != 0 || tmpzu.belegPosID > 0) && !lr.IsDBNull("optionen"))
+									if (meldungsListe != null && (zuordnung.fapAgID != 0 || zuordnung.belegPosID > 0) && !lr.IsDBNull("optionen"))
 									{
-										if (tmpzu.fapAgID > 0)
+										if (zuordnung.fapAgID > 0)
 										{
-											if (!meldungsListe.ContainsKey(tmpzu.fapAgID))
-												meldungsListe.Add(tmpzu.fapAgID, new LEFfehlerArbeitsgang(tmpzu.fapAgID, 0, lr.GetInt32("optionen")));
+											if (!meldungsListe.ContainsKey(zuordnung.fapAgID))
+												meldungsListe.Add(zuordnung.fapAgID, new LEFfehlerArbeitsgang(zuordnung.fapAgID, 0, lr.GetInt32("optionen")));
 										}
-										else if (tmpzu.belegPosID > 0)
-											if (!meldungsListe.ContainsKey(-tmpzu.belegPosID))
-												meldungsListe.Add(-tmpzu.belegPosID, new LEFfehlerArbeitsgang(0, tmpzu.belegPosID, lr.GetInt32("optionen")));
+										else if (zuordnung.belegPosID > 0)
+											if (!meldungsListe.ContainsKey(-zuordnung.belegPosID))
+												meldungsListe.Add(-zuordnung.belegPosID, new LEFfehlerArbeitsgang(0, zuordnung.belegPosID, lr.GetInt32("optionen")));
 									}
 
 									if (!lr.IsDBNull("belegtyp"))
@@ -441,7 +441,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 												abdateFaellig = lr.GetDateTime("dateFaellig2");
 										}
 
-										tmpzu.belegZuordnungen.Add(new LEFbelegZuordnung(0,
+										zuordnung.belegZuordnungen.Add(new LEFbelegZuordnung(0,
 											lr.GetInt32("bestellungartikelpositionenid"),
 											lr.GetString("abelegpositionsnummer"),
 											BelegeToolkit.BelegTypKurzzeichen((BelegTyp) lr.GetInt32("belegtyp")) + lr.GetInt64("belegnummer"),
@@ -449,9 +449,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 											epreis, menge, lr.GetInt32("variantenid"), abdateFaellig
 											));
 									}
-									tmpzu.deleted = false;
-									tmpzu.BgColor = nutzerEinstellungen.FarbeNachFA ? LeitstandEFfarben.GetFarbeFertigungsauftrag(tmpzu.faID) : LeitstandEFfarben.GetFarbeArbeitsgang(lr.GetNullsafeInt("stammagid"));
-									tmp.Add(tmpzu.id, tmpzu);
+									zuordnung.deleted = false;
+									zuordnung.BgColor = nutzerEinstellungen.FarbeNachFA ? LeitstandEFfarben.GetFarbeFertigungsauftrag(zuordnung.faID) : LeitstandEFfarben.GetFarbeArbeitsgang(lr.GetNullsafeInt("stammagid"));
+									zuordnungen.Add(zuordnung.id, zuordnung);
 									// When a reference object is filled, only the first matching
 									// row is taken.
 									if (referenz != null)
@@ -463,7 +463,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 				} // end of using
 
 			// A reference ID that yields no row is reported as not found.
-			if (referenz != null && tmp.Count == 0)
+			if (referenz != null && zuordnungen.Count == 0)
 				throw new FenvitoRecordNotFoundException(Sprachtools.Translate("Zuordnungsobjekt nicht gefunden"));
 
 			// Adds document links made through feauftragbelegzuordnung for the assignments already
@@ -489,7 +489,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 			using (var lr = User.Current.Datenbankverbindung.getResultReaderEx(sql))
 				while (lr.Read())
 				{
-					if (tmp.TryGetValue(lr.GetInt32("lefzuordnungid"), out var pL))
+					if (zuordnungen.TryGetValue(lr.GetInt32("lefzuordnungid"), out var pL))
 					{
 						var epreis = lr.GetDecimal("fpGesamtpreis");
 
@@ -556,17 +556,17 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 			var s1 = sql;
 			// IDs are sent in IN lists of 500; the remainder after the loop is queried separately.
 			// With no assignments no query runs.
-			for (var i = 0; i < tmp.Keys.Count; i++)
+			for (var i = 0; i < zuordnungen.Keys.Count; i++)
 			{
-				s1 = s1 + (myor ? "," + tmp.Keys[i] : tmp.Keys[i].ToString());
+				s1 = s1 + (myor ? "," + zuordnungen.Keys[i] : zuordnungen.Keys[i].ToString());
 				myor = true;
 				if ((i + 1) % 500 == 0)
 				{
 					using (var lr = User.Current.Datenbankverbindung.getResultReaderEx(s1 + @") ORDER BY dateDatum"))
 						while (lr.Read())
 						{
-							// Each returned ID was taken from tmp, so the lookup finds it.
-							pLEF = tmp[lr.GetInt32("LEFzuordnungID")];
+							// Each returned ID was taken from zuordnungen, so the lookup finds it.
+							pLEF = zuordnungen[lr.GetInt32("LEFzuordnungID")];
 
 							pLEF.einzeltage.Add(new LEFzuordnungTag(lr.GetInt32("LEFzuordnungTagID"),
 							pLEF,
@@ -583,7 +583,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 				using (var lr = User.Current.Datenbankverbindung.getResultReaderEx(s1 + @") ORDER BY dateDatum"))
 					while (lr.Read())
 					{
-						pLEF = tmp[lr.GetInt32("LEFzuordnungID")];
+						pLEF = zuordnungen[lr.GetInt32("LEFzuordnungID")];
 
 						pLEF.einzeltage.Add(new LEFzuordnungTag(lr.GetInt32("LEFzuordnungTagID"), pLEF, lr.GetDateTime("dateDatum"), lr.GetInt32("nettoMinutenProTag"), lr.GetInt16("bWarnungAnzeigen") == 1));
 					} //end of using
@@ -628,7 +628,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 			}
 
 			// SortedList returns the assignments ordered by ID.
-			return tmp.Values;
+			return zuordnungen.Values;
 		}
 		#endregion
 

@@ -207,34 +207,34 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			if (anzeigeModus == Anzeigemodus.Art.Stunde)
 			{
 				// Y-Faktor Wieviele Kleinste Zeiteinheiten in soviel Pixeln
-				float tmp = x / 80f;
-				int Stunde = (int)tmp;
-				float tmp2 = tmp - Stunde;
-				int Minute = (int)(tmp2 * 60);
+				float einheiten = x / 80f;
+				int Stunde = (int)einheiten;
+				float rest = einheiten - Stunde;
+				int Minute = (int)(rest * 60);
 				reduziert = new TimeSpan(0, Stunde, Minute, 0);
 			}
 			
 			else if (anzeigeModus == Anzeigemodus.Art.Tag)
 			{
 				// Example: x = 100 gives 1.25 days, which is 1 day, 6 hours and 0 minutes.
-				float tmp = x / 80f;
-				int Tag = (int)tmp;
-				float tmp2 = tmp - Tag;
-				int Stunde = (int)(tmp2 * 24);
-				tmp2 -= Stunde / 24f;
-				int Minute = (int)(tmp2 * 24 * 60);
+				float einheiten = x / 80f;
+				int Tag = (int)einheiten;
+				float rest = einheiten - Tag;
+				int Stunde = (int)(rest * 24);
+				rest -= Stunde / 24f;
+				int Minute = (int)(rest * 24 * 60);
 				reduziert = new TimeSpan(Tag, Stunde, Minute, 0);
 			}
 			else if (anzeigeModus == Anzeigemodus.Art.Woche)
 			{
 				// Here 80 pixels are one week, so x = 40 gives 3 days and 12 hours.
-				float tmp = x / 80f;
+				float einheiten = x / 80f;
 				// Tag
-				int Tag = (int)(tmp * 7);
-				float tmp2 = tmp - Tag / 7f;
-				int Stunde = (int)(tmp2 * 7 * 24);
-				tmp2 -= Stunde / 7f / 24f;
-				int Minute = (int)(tmp2 * 7 * 24 * 60);
+				int Tag = (int)(einheiten * 7);
+				float rest = einheiten - Tag / 7f;
+				int Stunde = (int)(rest * 7 * 24);
+				rest -= Stunde / 7f / 24f;
+				int Minute = (int)(rest * 7 * 24 * 60);
 				reduziert = new TimeSpan(Tag, Stunde, Minute, 0);
 			}
 			else if (anzeigeModus == Anzeigemodus.Art.Monat)

@@ -207,7 +207,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			if (anzeigeModus == Anzeigemodus.Art.Stunde)
 			{
 				// Y-Faktor Wieviele Kleinste Zeiteinheiten in soviel Pixeln
-				float einheiten = x / 80f;
+				float einheiten = x / (float)Converter.breite;
 				int Stunde = (int)einheiten;
 				float rest = einheiten - Stunde;
 				int Minute = (int)(rest * 60);
@@ -217,7 +217,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			else if (anzeigeModus == Anzeigemodus.Art.Tag)
 			{
 				// Example: x = 100 gives 1.25 days, which is 1 day, 6 hours and 0 minutes.
-				float einheiten = x / 80f;
+				float einheiten = x / (float)Converter.breite;
 				int Tag = (int)einheiten;
 				float rest = einheiten - Tag;
 				int Stunde = (int)(rest * 24);
@@ -228,7 +228,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			else if (anzeigeModus == Anzeigemodus.Art.Woche)
 			{
 				// Here 80 pixels are one week, so x = 40 gives 3 days and 12 hours.
-				float einheiten = x / 80f;
+				float einheiten = x / (float)Converter.breite;
 				// Tag
 				int Tag = (int)(einheiten * 7);
 				float rest = einheiten - Tag / 7f;
@@ -263,15 +263,15 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			TimeSpan verschiebung=datum-anzeigeStart;
 			if(anzeigeModus==Anzeigemodus.Art.Stunde)
 			{
-				return (int)(verschiebung.TotalHours*80);
+				return (int)(verschiebung.TotalHours*Converter.breite);
 			}
 			else if(anzeigeModus==Anzeigemodus.Art.Tag)
 			{
-				return (int)(verschiebung.TotalDays*80);
+				return (int)(verschiebung.TotalDays*Converter.breite);
 			}
 			else if(anzeigeModus==Anzeigemodus.Art.Woche)
 			{
-				return (int)((verschiebung.TotalDays/7)*80);
+				return (int)((verschiebung.TotalDays/7)*Converter.breite);
 			}
 			else
 			{

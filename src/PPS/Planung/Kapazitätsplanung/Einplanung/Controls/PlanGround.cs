@@ -345,11 +345,11 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 					// example, 3 days in day mode give 240 pixels, and 14 days in week mode give
 					// 160 pixels.
 					if(this.anzeigeModus == Anzeigemodus.Art.Stunde)
-						this.offsetX = (int)(ts.TotalHours * 80);
+						this.offsetX = (int)(ts.TotalHours * Converter.breite);
 					else if(this.anzeigeModus == Anzeigemodus.Art.Tag)
-						this.offsetX = (int)(ts.TotalDays * 80);
+						this.offsetX = (int)(ts.TotalDays * Converter.breite);
 					else if(this.anzeigeModus == Anzeigemodus.Art.Woche)
-						this.offsetX = (int)(((ts.TotalDays * 80) / 7));
+						this.offsetX = (int)(((ts.TotalDays * Converter.breite) / 7));
 
 					this.hScrollBar.Value = this.offsetX;
 
@@ -637,11 +637,11 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 					TimeSpan ts = Benutzerverwaltung.User.Current.Datenbankverbindung.GetDateTime() - this.converter.AnzeigeStart;
 
 					if(this.anzeigeModus == Anzeigemodus.Art.Stunde)
-						xPos = (int)(ts.TotalHours * 80);
+						xPos = (int)(ts.TotalHours * Converter.breite);
 					else if(this.anzeigeModus == Anzeigemodus.Art.Tag)
-						xPos = (int)(ts.TotalDays * 80);
+						xPos = (int)(ts.TotalDays * Converter.breite);
 					else if(this.anzeigeModus == Anzeigemodus.Art.Woche)
-						xPos = (int)(((ts.TotalDays * 80) / 7));
+						xPos = (int)(((ts.TotalDays * Converter.breite) / 7));
 
 					this.graphicsBalken.DrawLine(this.redPen, xPos-this.offsetX, 0, xPos-this.offsetX, this.imageBalken.Height);
 				}

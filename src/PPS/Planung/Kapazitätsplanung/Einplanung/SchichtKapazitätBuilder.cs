@@ -763,7 +763,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 					return RessourcenVerfügbarkeit.NACH_SCHICHT;
 				// 600000000 ticks are one minute, so the window is the whole minutes left until
 				// shift end, clamped to int.
-				zeitfenster = (int)Math.Min(Int32.MaxValue, Math.Max(Int32.MinValue,((bis.Ticks - dateAkt.Ticks)/600000000)));
+				zeitfenster = (int)Math.Min(Int32.MaxValue, Math.Max(Int32.MinValue,((bis.Ticks - dateAkt.Ticks)/TimeSpan.TicksPerMinute)));
 			}
 			else
 			{
@@ -773,7 +773,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 					return RessourcenVerfügbarkeit.VOR_SCHICHT;
 				if(bis < dateAkt)
 					return RessourcenVerfügbarkeit.NACH_SCHICHT;
-				zeitfenster = (int)Math.Min(Int32.MaxValue, Math.Max(Int32.MinValue,((dateAkt.Ticks - von.Ticks)/600000000)));
+				zeitfenster = (int)Math.Min(Int32.MaxValue, Math.Max(Int32.MinValue,((dateAkt.Ticks - von.Ticks)/TimeSpan.TicksPerMinute)));
 			}
 
 			// minZeitfenster only shrinks, so callers pass in a large start value and collect the
@@ -802,7 +802,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 					{
 						// Inside a break, minZeitfenster is overwritten, not minimised, with the
 						// minutes to the break's edge.
-						minZeitfenster = (int)Math.Min(Int32.MaxValue, Math.Max(Int32.MinValue,((u.bis.Ticks - dateAkt.Ticks)/600000000)));
+						minZeitfenster = (int)Math.Min(Int32.MaxValue, Math.Max(Int32.MinValue,((u.bis.Ticks - dateAkt.Ticks)/TimeSpan.TicksPerMinute)));
 						return true;
 					}
 				}
@@ -813,7 +813,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				{
 					if(dateAkt > u.von && dateAkt <= u.bis)
 					{
-						minZeitfenster = (int)Math.Min(Int32.MaxValue, Math.Max(Int32.MinValue,((dateAkt.Ticks - u.von.Ticks)/600000000)));
+						minZeitfenster = (int)Math.Min(Int32.MaxValue, Math.Max(Int32.MinValue,((dateAkt.Ticks - u.von.Ticks)/TimeSpan.TicksPerMinute)));
 						return true;
 					}
 				}
@@ -824,8 +824,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			// Outside a break, the window runs to the next break start or, with none, to shift
 			// end; backwards from the last break end or shift start.
 			zeitfenster = vorwärts ? 
-				(int)Math.Min(Int32.MaxValue, Math.Max(Int32.MinValue,((be.NächsteUnterbrechungVon.Ticks - dateAkt.Ticks)/600000000))) :
-				(int)Math.Min(Int32.MaxValue, Math.Max(Int32.MinValue,((dateAkt.Ticks - be.LetzteUnterbrechungBis.Ticks)/600000000)));
+				(int)Math.Min(Int32.MaxValue, Math.Max(Int32.MinValue,((be.NächsteUnterbrechungVon.Ticks - dateAkt.Ticks)/TimeSpan.TicksPerMinute))) :
+				(int)Math.Min(Int32.MaxValue, Math.Max(Int32.MinValue,((dateAkt.Ticks - be.LetzteUnterbrechungBis.Ticks)/TimeSpan.TicksPerMinute)));
 
 
 			if(minZeitfenster > zeitfenster)
@@ -957,7 +957,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			{
 				if(bisInMinuten == -1)
 				{
-                    long diff = (bis.Ticks - von.Ticks) / 600000000;
+                    long diff = (bis.Ticks - von.Ticks) / TimeSpan.TicksPerMinute;
 					// The end is start minutes plus length, so it may exceed 1440 for spans past
 					// midnight, e.g. 22:00 to 02:00 gives 1320 to 1560.
 					bisInMinuten = VonInMinuten + (int)diff;

@@ -500,7 +500,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
         public static int ConvertZeitObjekte2Int(DateTime a, DateTime b)
         {
             TimeSpan tsp = new TimeSpan(a.Ticks - b.Ticks);
-            return (int)(tsp.Ticks / 10000000L);
+            return (int)(tsp.Ticks / TimeSpan.TicksPerSecond);
         }
 
         /// <summary>

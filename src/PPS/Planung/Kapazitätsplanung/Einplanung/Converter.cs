@@ -499,8 +499,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
         /// </summary>
         public static int ConvertZeitObjekte2Int(DateTime a, DateTime b)
         {
-            TimeSpan tsp = new TimeSpan(a.Ticks - b.Ticks);
-            return (int)(tsp.Ticks / TimeSpan.TicksPerSecond);
+            return (int)((a.Ticks - b.Ticks) / TimeSpan.TicksPerSecond);
         }
 
         /// <summary>

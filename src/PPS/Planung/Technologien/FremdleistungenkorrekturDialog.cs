@@ -409,7 +409,7 @@ namespace PPS.Planung.Technologien
 
                 // The check uses the routing id from the item Tag, also for order rows. No rows
                 // back means nothing applies any more.
-                using (WindowsControlLibrary.IDataReaderEx reader = (WindowsControlLibrary.IDataReaderEx)Query((int)item.Tag))
+                using (WindowsControlLibrary.IDataReaderEx reader = Query((int)item.Tag))
                 {
                     if (!reader.Read())
                     {
@@ -458,7 +458,7 @@ namespace PPS.Planung.Technologien
             lvPositionen.Items.Clear();
 
             #region with reader
-            using (IDataReaderEx reader = (IDataReaderEx)Query(0))
+            using (IDataReaderEx reader = Query(0))
             {
                 while (reader.Read())
                 {

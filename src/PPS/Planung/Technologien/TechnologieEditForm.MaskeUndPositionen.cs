@@ -449,7 +449,7 @@ namespace PPS.Planung.Technologien {
 				if(tlvi is SpecialPPSTreeviewItem) return result;
 				if(tlvi.Tag is TechnologiePosition){
 					TechnologiePosition techpos=(TechnologiePosition)tlvi.Tag;
-					Technologie tech=(Technologie)techpos.Technologie;
+					Technologie tech=techpos.Technologie;
 					using (TechArbeitsgangAddDlg dlg = new TechArbeitsgangAddDlg(tech, techpos)) {
 						if (this.Änderungssperre == true) dlg.SetReadOnly();
 						dlg.StartPosition = FormStartPosition.Manual;

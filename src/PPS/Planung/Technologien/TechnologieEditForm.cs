@@ -270,13 +270,13 @@ namespace PPS.Planung.Technologien {
             foreach(TechnologiePfadEntry tpe in liste){
                 System.Windows.Forms.TreeListViewItem tliv=new System.Windows.Forms.TreeListViewItem(new string[tlvBaugruppenhierarchie.Columns.Count]);
                 tliv.Tag=tpe.TechnologieID;
-                tliv.SubItems[(int)chHierTechnr.Index].Text=tpe.TechnologieNummer;
-                tliv.SubItems[(int)chHierBez1.Index].Text=tpe.TechnologieBezeichnung1;
-                tliv.SubItems[(int)chHierBez2.Index].Text=tpe.TechnologieBezeichnung2;
-                tliv.SubItems[(int)chHierPosition.Index].Text=tpe.Position;
-                tliv.SubItems[(int)chHierAGNr.Index].Text=tpe.AGNummer;
-                tliv.SubItems[(int)chHierAGBez1.Index].Text=tpe.AGBezeichnung1;
-                tliv.SubItems[(int)chHierAGBez2.Index].Text=tpe.AGBezeichnung2;
+                tliv.SubItems[chHierTechnr.Index].Text=tpe.TechnologieNummer;
+                tliv.SubItems[chHierBez1.Index].Text=tpe.TechnologieBezeichnung1;
+                tliv.SubItems[chHierBez2.Index].Text=tpe.TechnologieBezeichnung2;
+                tliv.SubItems[chHierPosition.Index].Text=tpe.Position;
+                tliv.SubItems[chHierAGNr.Index].Text=tpe.AGNummer;
+                tliv.SubItems[chHierAGBez1.Index].Text=tpe.AGBezeichnung1;
+                tliv.SubItems[chHierAGBez2.Index].Text=tpe.AGBezeichnung2;
                 tlviColl.Add(tliv);
                 // Moves down one level so the next path entry nests under this node, making the
                 // path a single chain.
@@ -287,11 +287,11 @@ namespace PPS.Planung.Technologien {
                 // Tag 0 marks the current technology's own node, unlike the ancestor nodes, which
                 // carry their IDs.
                 tliv.Tag=0;
-                tliv.SubItems[(int)chHierTechnr.Index].Text=aktTechnologie.TechnologieNummer;
-                tliv.SubItems[(int)chHierBez1.Index].Text=aktTechnologie.Bezeichnung;
+                tliv.SubItems[chHierTechnr.Index].Text=aktTechnologie.TechnologieNummer;
+                tliv.SubItems[chHierBez1.Index].Text=aktTechnologie.Bezeichnung;
                 // Dereferences BasisArtikel.DefaultVariante without a check, so a copy must have a
                 // base article with a default variant.
-                tliv.SubItems[(int)chHierBez2.Index].Text=aktTechnologie.BasisArtikel.DefaultVariante.Beschreibung;
+                tliv.SubItems[chHierBez2.Index].Text=aktTechnologie.BasisArtikel.DefaultVariante.Beschreibung;
                 tliv.ForeColor=Color.Blue;
                 // Colouring only the item is not enough; each subitem has its own ForeColor, so
                 // every column is set to blue.

@@ -1311,7 +1311,7 @@ namespace PPS.Planung.Technologien
 		public TechnologieTreeListViewItem PositionAnfügen(BaugruppenPosition bgPos)
 		{
 			TechnologieTreeListViewItem tlvi = new TechnologieTreeListViewItem(new String[this.Columns.Count]);
-			Technologie tech = (Technologie)bgPos.Technologie;
+			Technologie tech = bgPos.Technologie;
 			if (tech != null)
 			{
 				tlvi.PosNumber = tech.Nummer.ToString();
@@ -1705,7 +1705,7 @@ namespace PPS.Planung.Technologien
 			tlvi.SubItems[this.chBezeichnung.Index].Text = techPos.FLTechPos.ArtikelBezeichnung;
 			tlvi.SubItems[this.chBezeichnung2.Index].Text = techPos.FLTechPos.ArtikelBezeichnung2;
 			tlvi.SubItems[chZeichNr.Index].Text = techPos.FLTechPos.ArtikelZeichnungsnummer;			
-			tlvi.Tag = (FremdleistungTechPos)techPos.FLTechPos;
+			tlvi.Tag = techPos.FLTechPos;
 			parent.Items.Add(tlvi);
 		}
 		#endregion

@@ -1314,7 +1314,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 				#region Werte eintragen
 				if(isnew && !WindowsControlLibrary.DatensatzToolkit.IsValidID(this.kalkID))
 				{
-					this.kalkID = (Int32) Benutzerverwaltung.User.Current.Datenbankverbindung.InsertValues_ID(
+					this.kalkID = Benutzerverwaltung.User.Current.Datenbankverbindung.InsertValues_ID(
 						"Kalkulation",
 						parray
 						); }

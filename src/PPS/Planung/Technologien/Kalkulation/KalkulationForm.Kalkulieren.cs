@@ -382,7 +382,7 @@ namespace PPS.Planung.Technologien.Kalkulation
                         int aktEinheit = KalkulationMatrix.GetPPSEinheitID(kmg.VariantenID);
                         if (aktEinheit != -1)
                             weMaterial = new WertEinheit(kmg.MaterialFaktor, Einheiten.GetEinheitByID(aktEinheit));
-                        var kbezug = (MatBgBezug)kmg.MaterialBezug;
+                        var kbezug = kmg.MaterialBezug;
                         // The cost-relevant quantity is based either on the output quantity or on
                         // the planned operation quantity, depending on the material reference.
                         WertEinheit menge = kbezug == MatBgBezug.BezugAufAusbringgröße
@@ -415,7 +415,7 @@ namespace PPS.Planung.Technologien.Kalkulation
                 {
                     // kostenrelevante Menge ermitteln
                     WertEinheit weMaterial = new WertEinheit(0, kbg.MengeVar.AktEinheit);
-                    var kbezug = (MatBgBezug)kbg.BaugruppenBezug;
+                    var kbezug = kbg.BaugruppenBezug;
                     WertEinheit menge = kbezug == MatBgBezug.BezugAufAusbringgröße
                         ? KalkulationMatrix.BerechneMaterialMenge(kalkAGGrundl.Ausbringmenge, kbg.MengeVar, kbg.MengeFix, weMaterial)
                         : KalkulationMatrix.BerechneMaterialMenge(kalkAGGrundl.MengeAGSoll, kbg.MengeVar, kbg.MengeFix, weMaterial);

@@ -63,8 +63,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Anwendungsfallsteuerung
             while (!zdt.EOF)
             {
                 zdt.GetInt32("Nummer");
-                decimal satz = (decimal)zdt.GetDecimal("fpGKF");
-                string bezeichnung = (string)zdt.GetString("aBezeichnung");
+                decimal satz = zdt.GetDecimal("fpGKF");
+                string bezeichnung = zdt.GetString("aBezeichnung");
                 
                 Zuschlagssatz zuschlag = new Zuschlagssatz();
                 zuschlag.Bezeichnung = bezeichnung;

@@ -140,7 +140,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		/// </summary>
 		public static bool PreiseEinzelnChecked
 		{
-			get { return (bool)User.Current.GetBoolValue(typeof(PPS.Planung.Technologien.Kalkulation2.Controls.FremdleisterAuswahlDialog), "PreiseEinzeln", false); }
+			get { return User.Current.GetBoolValue(typeof(PPS.Planung.Technologien.Kalkulation2.Controls.FremdleisterAuswahlDialog), "PreiseEinzeln", false); }
 			set { User.Current.SetBoolValue(typeof(PPS.Planung.Technologien.Kalkulation2.Controls.FremdleisterAuswahlDialog), "PreiseEinzeln", value); }
 		}
 

@@ -1500,7 +1500,7 @@ namespace PPS.Planung.Arbeitsgänge
                 return;
             }
 
-            ArrayList einträge = (ArrayList)arbeitsgang.VerwendetInTechnologieEntries();
+            ArrayList einträge = arbeitsgang.VerwendetInTechnologieEntries();
 
             // Technologies are kept only when GetPfad returns false. The path it fills in becomes
             // the assembly path column.
@@ -1675,7 +1675,7 @@ namespace PPS.Planung.Arbeitsgänge
                     if (arbeitsgang.WerteAusStamm || dialog.ImmerWerteAusStamm)
                         arbeitsgang.UpdateKostenEigenleistungRessourcen(dialog.InaktiveRessourcenLöschen, ref info);
                 }
-                else if ((int)dialog.Auswahlmodus == (int)ArbeitsgangSynchronisierenDialog.AuswahlModus.Sucheinträge)
+                else if (dialog.Auswahlmodus == (int)ArbeitsgangSynchronisierenDialog.AuswahlModus.Sucheinträge)
                 {
                     foreach (Arbeitsgang aktArbeitsgang in arbeitsgangSuchPanel1.LetzteSuchauswahl)
                     {

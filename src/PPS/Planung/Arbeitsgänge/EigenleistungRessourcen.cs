@@ -289,7 +289,7 @@ namespace PPS.Planung.Arbeitsgänge
 				}
 				else
 				{
-					dbConn.UpdateValues("EigenleistungRessZUO",(String)"EigenleistZuoID = "+this.zuordnungID, pm);
+					dbConn.UpdateValues("EigenleistungRessZUO","EigenleistZuoID = "+this.zuordnungID, pm);
 				}
 				dbConn.Commit();
 				this.isnew=false;
@@ -389,13 +389,13 @@ namespace PPS.Planung.Arbeitsgänge
 
             string WKZ = Benutzerverwaltung.User.Current.Mandant.Währung.WKZ;
 			// The number of decimals comes from the system setup's unit-price precision.
-			s+="Kosten TA: "+this.kostenTAmin.ToString("n"+((WindowsControlLibrary.FenvitoEinrichtung)(WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung())).EinzelpreiseNKS_PPS)
+			s+="Kosten TA: "+this.kostenTAmin.ToString("n"+WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS)
 				+" "+WKZ+" / min; ";
 			
 			// Shows the labour or machine TS rate depending on the resource type, never both.
-			s+="Kosten TS: "+(PPSEinrichtung.IsLohnTS(this.Ressource) ? this.kostenTSminLohn.ToString("n"+((WindowsControlLibrary.FenvitoEinrichtung)(WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung())).EinzelpreiseNKS_PPS) : this.kostenTSminMasch.ToString("n"+((WindowsControlLibrary.FenvitoEinrichtung)(WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung())).EinzelpreiseNKS_PPS))
+			s+="Kosten TS: "+(PPSEinrichtung.IsLohnTS(this.Ressource) ? this.kostenTSminLohn.ToString("n"+WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) : this.kostenTSminMasch.ToString("n"+WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS))
 				+" "+WKZ+" / min; ";
-			s+="fixe Kosten: "+this.kostenFix.ToString("n"+((WindowsControlLibrary.FenvitoEinrichtung)(WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung())).EinzelpreiseNKS_PPS)
+			s+="fixe Kosten: "+this.kostenFix.ToString("n"+WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS)
 				+" "+WKZ+" / min";
 
 

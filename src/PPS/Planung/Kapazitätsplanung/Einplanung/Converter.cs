@@ -697,7 +697,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                     // Aktuelle Kalenderwoche ermitteln
                     kw = cal.GetWeekOfYear(i, CalendarWeekRule.FirstFourDayWeek, System.DayOfWeek.Monday);
 
-                    int x = (int)(((TimeSpan)(i - start)).TotalDays * Converter.breite / (double)ZeitFaktorErmitteln(modus));
+                    int x = (int)((i - start).TotalDays * Converter.breite / (double)ZeitFaktorErmitteln(modus));
                     
                     this.zeitObjekte.Add(new ZeitObjekt(x, 0, Converter.breite, "KW " + kw.ToString(), toolTip));
                 }

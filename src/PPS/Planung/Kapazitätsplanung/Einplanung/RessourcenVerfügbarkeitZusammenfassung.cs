@@ -242,7 +242,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 					dateBis2 = dateBis;
 				}
 					
-				datevon = (DateTime)dr.GetDateTime("datevon");
+				datevon = dr.GetDateTime("datevon");
 			}
 
 			// No future bookings: the resource is free from now.

@@ -430,7 +430,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 if (this[posBis].von.ToUniversalTime() < bis)//trenne bei bereich.bis
                 {
                     this[posBis].von = bis.ToLocalTime();
-                    this[posBis].dauerInMin = (int)((TimeSpan)(this[posBis].bis.ToUniversalTime() - bis)).TotalMinutes;
+                    this[posBis].dauerInMin = (int)(this[posBis].bis.ToUniversalTime() - bis).TotalMinutes;
                 }
                 // In this case posVon is 0, or -1 after the step above. The loop removes the
                 // leading intervals that bereich covers.

@@ -746,7 +746,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 return;
             }
 
-            jahr = (int)tbJahr2.Value;
+            jahr = tbJahr2.Value;
 
             StatusAuswerten();
         }
@@ -788,7 +788,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         cobMonat2.SelectedIndex--;
 
             monat = cobMonat2.SelectedIndex + 1;
-            jahr = (int)tbJahr2.Value;
+            jahr = tbJahr2.Value;
             isLoading = false;
 
             StatusAuswerten();
@@ -824,7 +824,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         cobMonat2.SelectedIndex++;
 
             monat = cobMonat2.SelectedIndex + 1;
-            jahr = (int)tbJahr2.Value;
+            jahr = tbJahr2.Value;
             isLoading = false;
 
             StatusAuswerten();

@@ -888,7 +888,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
                     // Only the right button can resize. GetDragMode chooses between moving the
                     // start, moving the end, or no resize, based on the press position.
-                    LEFdragMode Modus = (e.Button == MouseButtons.Right) ? (LEFdragMode)dragdropLEFzuordnung.GetDragMode(offsetX + dragStartPoint.X) : LEFdragMode.NORESIZE;
+                    LEFdragMode Modus = (e.Button == MouseButtons.Right) ? dragdropLEFzuordnung.GetDragMode(offsetX + dragStartPoint.X) : LEFdragMode.NORESIZE;
                     ParentForm.LEFdragDropItem = new LeitstandEFdragDropItem(Quelle, null, lstQuelle, ParentForm, e.Button == MouseButtons.Right, Modus, e.X, e.Y);
                     dragdropLEFzuordnung.StartDrag(offsetX + dragStartPoint.X, offsetY + dragStartPoint.Y, Modus, anzeigeModus);
                     // Cursor

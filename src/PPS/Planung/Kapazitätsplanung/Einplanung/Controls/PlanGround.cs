@@ -1096,7 +1096,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 			Point P = new Point(this.Mausposition.X + this.offsetX, this.Mausposition.Y + this.offsetY);
 			// Each resource row is 20 pixels high. For example, P.Y = 53 gives row top 40 and
 			// offset 13.
-			int yOfRes = (int) (P.Y / 20 ) * 20;
+			int yOfRes = (P.Y / 20 ) * 20;
 			// Offsets 2 to 16 in a row hit order bars, and offsets 13 to 19 hit absences. In the
 			// overlap from 13 to 16, absences are searched only when no order bar matched.
 			Boolean showZukunftAbwesenheit = (((P.Y - yOfRes) >= 2) && ((P.Y - yOfRes) <= 16));

@@ -214,7 +214,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			ArrayList unteraufträge = new ArrayList();
 			string sql = @"SELECT f.auftragid FROM fertigungsauftrag faparent JOIN techposmatzuordnung tpmz 
 ON tpmz.obertechnologieid = faparent.technologieid AND tpmz.beigenfertigung = 1 JOIN fertigungsauftrag f 
-ON f.technologieid = tpmz.technologieid AND f.estatus in (" + (int)(EnumWrapper)FertigungsauftragStatus.Erstellt + "," + (int)(EnumWrapper)FertigungsauftragStatus.Ausgesteuert + "," + (int)(EnumWrapper)FertigungsauftragStatus.Disponiert + "," + (int)(EnumWrapper)FertigungsauftragStatus.Terminiert + ") AND faparent.auftragid = " + parentfaid;
+ON f.technologieid = tpmz.technologieid AND f.estatus in (" + (int)FertigungsauftragStatus.Erstellt + "," + (int)FertigungsauftragStatus.Ausgesteuert + "," + (int)FertigungsauftragStatus.Disponiert + "," + (int)FertigungsauftragStatus.Terminiert + ") AND faparent.auftragid = " + parentfaid;
 
 			using(IDataReaderEx dr = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(sql))
 				while(dr.Read())

@@ -19,7 +19,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                 kalkulationStati = value;
                 // The enum value is used directly as the image index, so the order of the images
                 // in the image list must match the order of the enum values.
-                this.ImageIndex = (int)(EnumWrapper)value;// Index des Bildes stimmt mit Index von KalkulationsStati überein.
+                this.ImageIndex = (int)value;// Index des Bildes stimmt mit Index von KalkulationsStati überein.
             }
         }
 

@@ -143,14 +143,12 @@ namespace PersonalModul
 			string lastJAB = dbConn.gettext("select UJahresabschlussID from UJahresabschluss where Jahr=" + Jahr);
 			// Staff whose closing id is lower than that year's closing id have not yet been closed
 			// for that year. Ids 0 and 1 are excluded.
-			IList l = dbConn.getSingleColumn("select PersID from Personal where PersID>1 and bmitarbeiternochaktiv=1 and bBewerber = 0  and UJahresabschlussID<" + lastJAB);
-			return l;
+			return dbConn.getSingleColumn("select PersID from Personal where PersID>1 and bmitarbeiternochaktiv=1 and bBewerber = 0  and UJahresabschlussID<" + lastJAB);
 		}
 		
 		public IList AbschlussAlleLA(int Jahr) {
 			string lastJAB = dbConn.gettext("select UJahresabschlussID from UJahresabschluss where Jahr=" + Jahr);
-			IList l = dbConn.getSingleColumn("select LeihArbID from Leiharbeiter where LeihArbID>1 and bnochaktiv=1 and UJahresabschlussID<" + lastJAB);
-			return l;
+			return dbConn.getSingleColumn("select LeihArbID from Leiharbeiter where LeihArbID>1 and bnochaktiv=1 and UJahresabschlussID<" + lastJAB);
 		}
 
 		public static void AbschlussDialog(User user) {
@@ -238,8 +236,7 @@ namespace PersonalModul
 			string lastMAB = dbConn.gettext("select PMonatsabschlussID from PMonatsabschluss where Jahr=" + jahr + " and monat=" + monat);
 			if (lastMAB == null)
 				return null;
-			IList l = dbConn.getSingleColumn("select LeihArbID from Leiharbeiter where LeihArbID>1 and bnochaktiv=1 and PMonatsabschlussID<" + lastMAB);
-			return l;
+			return dbConn.getSingleColumn("select LeihArbID from Leiharbeiter where LeihArbID>1 and bnochaktiv=1 and PMonatsabschlussID<" + lastMAB);
 		}
 
 		public static void MonatsabschlussDialog(User user) {

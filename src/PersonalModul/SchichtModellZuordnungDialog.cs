@@ -196,8 +196,7 @@ namespace PersonalModul
             cols[0] = new ColumnDescriptor("BetriebskalendarID", "int");
             cols[1] = new ColumnDescriptor("aBezeichnung", "string");
 
-           FenvitoDataTable sourceSchicht = new FenvitoDataTable(Benutzerverwaltung.User.Current.Datenbankverbindung, "Betriebskalender", abfrage, cols, new string[] { "BetriebskalendarID" });
-            return sourceSchicht;
+            return new FenvitoDataTable(Benutzerverwaltung.User.Current.Datenbankverbindung, "Betriebskalender", abfrage, cols, new string[] { "BetriebskalendarID" });
         }
 
         /// <summary>

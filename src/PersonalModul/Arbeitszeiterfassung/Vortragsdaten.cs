@@ -151,8 +151,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                 string text = Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(sql);
                 if (text != null)
                 {
-                    decimal vortragsurlaub = decimal.Parse(text);
-                    return vortragsurlaub;
+                    return decimal.Parse(text);
                 }
                 else
                 {
@@ -173,8 +172,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                 string text = Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("select fpstundenvortrag from pvortragsdaten where persid=" + pers.ID);
                 if (text != null)
                 {
-                    decimal vortragsstunden = decimal.Parse(text);
-                    return vortragsstunden;
+                    return decimal.Parse(text);
                 }
                 else
                 {
@@ -198,8 +196,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                 string text = Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("select fpstundenvortrag from pvortragsdaten where leiharbID=" + leih.ID);
                 if (text != null)
                 {
-                    decimal vortragsstunden = decimal.Parse(text);
-                    return vortragsstunden;
+                    return decimal.Parse(text);
                 }
                 else
                 {
@@ -215,8 +212,7 @@ namespace PersonalModul.Arbeitszeiterfassung
         /// </summary>
         public static int MonatsabschlußVorhanden(Leiharbeiter leih)
         {
-            int anzahl = int.Parse(Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("select pmonatsabschlussid from leiharbeiter where leiharbid=" + leih.ID));
-            return anzahl;
+            return int.Parse(Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("select pmonatsabschlussid from leiharbeiter where leiharbid=" + leih.ID));
         }
         /// <summary>
         /// Writes both carry-over values to the row with this VortragsdatenID, rolls back on error

@@ -572,8 +572,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             // The absolute value keeps the hours positive while a negative total still leaves
             // negative minutes, so a negative input does not round-trip.
             int stunden = System.Math.Abs(ergebnis / 60);
-            decimal sollstunden = Convert.ToDecimal(minuten) * 0.01M + stunden;
-            return sollstunden;
+            return Convert.ToDecimal(minuten) * 0.01M + stunden;
 
         }
         public static decimal Sollstunden(Leiharbeiter leih, DateTime datumVon, DateTime datumBis)
@@ -581,8 +580,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             int ergebnis = Kapazitäten.Betriebskalendar.KapazitaetZeitraum(datumVon, datumBis, leih.ID, false)[0];
             int minuten = ergebnis % 60;
             int stunden = System.Math.Abs(ergebnis / 60);
-            decimal sollstunden = Convert.ToDecimal(minuten) * 0.01M + stunden;
-            return sollstunden;
+            return Convert.ToDecimal(minuten) * 0.01M + stunden;
 
         }
         public static float Iststunden(Personal pers, DateTime datumVon, DateTime datumBis, bool year)
@@ -999,8 +997,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             if (mins2 < 0 || erg < 0)
                 stdn2 *= -1;
 
-            decimal zeitergebnis = Convert.ToDecimal(mins2) * 0.01M + stdn2;
-            return zeitergebnis;
+            return Convert.ToDecimal(mins2) * 0.01M + stdn2;
         }
         /// <summary>
         /// Addiert Stunden in der Form HH:MM.
@@ -1073,8 +1070,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             if (mins2 < 0 || erg < 0)
                 stdn2 *= -1;
 
-            decimal zeitergebnis = Convert.ToDecimal(mins2) * 0.01M + stdn2;
-            return zeitergebnis;
+            return Convert.ToDecimal(mins2) * 0.01M + stdn2;
         }
         /// <summary>
         /// Wandelt einen Wert für eine Zeit im Dezimalformat in die Form HH:MM um.

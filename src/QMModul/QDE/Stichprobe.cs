@@ -342,8 +342,7 @@ namespace QMModul.QDE
 				{
 					// Sample size as a percentage of stock in the inspection store, rounded up: 45
 					// in stock at 10 % gives 4.5, so 5.
-					int menge = (int)Math.Ceiling(prüfling.GetMengeInLager(QmEinrichtung.GetEinrichtung().PrüflagerID) * anweisung.SpUmfang / 100m);
-					return menge;
+					return (int)Math.Ceiling(prüfling.GetMengeInLager(QmEinrichtung.GetEinrichtung().PrüflagerID) * anweisung.SpUmfang / 100m);
 				}
 				else
 				{

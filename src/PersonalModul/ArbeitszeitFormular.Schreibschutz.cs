@@ -152,32 +152,32 @@ namespace PersonalModul
 						// Minutes are turned into a decimal of hours.minutes, not fractional
 						// hours. Example: 135 minutes gives 2 + 15 * 0.01 = 2.15. Values of 60 or
 						// more minutes cannot occur in the fraction because of the modulo.
-						int inttempwertone = (int)feiertag % 60;
-						int inttempwerttwo = Math.Abs((int)feiertag / 60);
-						feiertagarbeit.Add(Convert.ToDecimal(inttempwertone) * new decimal(0.01) + inttempwerttwo);
+						int feiertagMinuten = (int)feiertag % 60;
+						int feiertagStunden = Math.Abs((int)feiertag / 60);
+						feiertagarbeit.Add(Convert.ToDecimal(feiertagMinuten) * new decimal(0.01) + feiertagStunden);
 
-						int inttempwertonefive = (int)sonntag % 60;
-						int inttempwerttwofive = Math.Abs((int)sonntag / 60);
-						ruhezeitenarbeit.Add(Convert.ToDecimal(inttempwertonefive) * new decimal(0.01) + inttempwerttwofive);
+						int sonntagMinuten = (int)sonntag % 60;
+						int sonntagStunden = Math.Abs((int)sonntag / 60);
+						ruhezeitenarbeit.Add(Convert.ToDecimal(sonntagMinuten) * new decimal(0.01) + sonntagStunden);
 
-						int inttempwerttwooio = (int)samstag % 60;
-						int inttempwerttwoooo = Math.Abs((int)samstag / 60);
+						int samstagMinuten = (int)samstag % 60;
+						int samstagStunden = Math.Abs((int)samstag / 60);
 						// The Saturday total goes into the list passed as "Samstag", and the
 						// Sunday total into the list passed as "Sonntag"; the list names do not
 						// match their content.
-						sonntagarbeit.Add(Convert.ToDecimal(inttempwerttwooio) * new decimal(0.01) + inttempwerttwoooo);
+						sonntagarbeit.Add(Convert.ToDecimal(samstagMinuten) * new decimal(0.01) + samstagStunden);
 
-						int inttempwertoneio = (int)sonntagREAL % 60;
-						int inttempwerttwoio = Math.Abs((int)sonntagREAL / 60);
-						sonnnachtarbeit.Add(Convert.ToDecimal(inttempwertoneio) * new decimal(0.01) + inttempwerttwoio);
+						int sonntagRealMinuten = (int)sonntagREAL % 60;
+						int sonntagRealStunden = Math.Abs((int)sonntagREAL / 60);
+						sonnnachtarbeit.Add(Convert.ToDecimal(sonntagRealMinuten) * new decimal(0.01) + sonntagRealStunden);
 
-						int inttempwertoneoii = (int)nachtzeiten % 60;
-						int inttempwerttwooii = Math.Abs((int)nachtzeiten / 60);
-						nachtarbeit.Add(Convert.ToDecimal(inttempwertoneoii) * new decimal(0.01) + inttempwerttwooii);
+						int nachtMinuten = (int)nachtzeiten % 60;
+						int nachtStunden = Math.Abs((int)nachtzeiten / 60);
+						nachtarbeit.Add(Convert.ToDecimal(nachtMinuten) * new decimal(0.01) + nachtStunden);
 
-						int inttempwertonektff = (int)sonnnachtarbeitREAL % 60;
-						int inttempwerttwokff = Math.Abs((int)sonnnachtarbeitREAL / 60);
-						conachtarbeit.Add(Convert.ToDecimal(inttempwertonektff) * new decimal(0.01) + inttempwerttwokff);
+						int sonnNachtMinuten = (int)sonnnachtarbeitREAL % 60;
+						int sonnNachtStunden = Math.Abs((int)sonnnachtarbeitREAL / 60);
+						conachtarbeit.Add(Convert.ToDecimal(sonnNachtMinuten) * new decimal(0.01) + sonnNachtStunden);
 						statdialog.Schritt(mitarbeiterids.Count);
 					}
 					statdialog.UpdateTextBox("Daten werden verarbeitet!...");

@@ -382,10 +382,10 @@ namespace PersonalModul
 			string verfallen=User.Current.Datenbankverbindung.gettext("select bVerfallen from UJahresabschluss where Jahr="+jahr);
 			if (verfallen!=null)
 			{
-				int hilfsvar=int.Parse(verfallen);
+				int verfallenWert=int.Parse(verfallen);
 				// Any stored value other than 0 counts as expired; a missing year counts as not
 				// expired.
-				if (hilfsvar==0)return false;
+				if (verfallenWert==0)return false;
 				else return true;
 			}
 			return false;

@@ -1322,7 +1322,7 @@ SELECT l.*,
             // Every day from von to bis inclusive must fall inside at least one history entry, or
             // the result is false. An empty history gives false, and von after bis gives true.
             FenvitoDataTable mTr = DataTableLvSchichtModell();
-            bool zreak = false;
+            bool gefunden = false;
 
             for (DateTime datum = von; datum <= bis; datum = datum.AddDays(1))
             {
@@ -1332,18 +1332,18 @@ SELECT l.*,
                     {
                         if (drMT.GetFenvitoDate("Austrittsdatum") == null || drMT.GetFenvitoDate("Austrittsdatum").Date >= datum)
                         {
-                            zreak = true;
+                            gefunden = true;
                             break;
                         }
                     }
                 }
 
-                if (zreak == false)
+                if (gefunden == false)
                 {
                     return false;
                 }
 
-                zreak = false;
+                gefunden = false;
             }
 
             return true;

@@ -63,18 +63,18 @@ namespace PersonalModul
                     return "";
                 string output = "";
                 int dauerJahr = 0, dauerMonat = 0, dazuMonat;
-                int temp = 0;
+                int dauerTag = 0;
 
                 if (DateVon.Date.Year == DateBis.Date.Year)
                 {
                     if (DateVon.Date.Month == DateBis.Date.Month)
                     {
-                        temp = DateBis.Date.Day - DateVon.Date.Day;
+                        dauerTag = DateBis.Date.Day - DateVon.Date.Day;
                         // A start and end on the same day count as one day, so the 5th to the 5th
                         // gives "1 Tag(e)".
-                        if (temp == 0)
+                        if (dauerTag == 0)
                         {
-                            temp = 1;
+                            dauerTag = 1;
                         }
                     }
                     else
@@ -82,17 +82,17 @@ namespace PersonalModul
                         // Rest of the start month plus the days of the end month, with the full
                         // months in between. 20 Jan to 5 Mar: 31-20+5 = 16 days, 3-(1+1) = 1
                         // month.
-                        temp = DateTime.DaysInMonth(DateVon.Date.Year, DateVon.Date.Month) - DateVon.Date.Day;
+                        dauerTag = DateTime.DaysInMonth(DateVon.Date.Year, DateVon.Date.Month) - DateVon.Date.Day;
                         dazuMonat = DateVon.Date.Month + 1;
                         dauerMonat = DateBis.Date.Month - dazuMonat;
                         if (DateBis.Date.Day >= DateVon.Date.Day)
                         {
                             dauerMonat++;
-                            temp = DateBis.Date.Day - DateVon.Date.Day;
+                            dauerTag = DateBis.Date.Day - DateVon.Date.Day;
                         }
                         else
                         {
-                            temp = temp + DateBis.Date.Day;
+                            dauerTag = dauerTag + DateBis.Date.Day;
                         }
                     }
                 }
@@ -101,7 +101,7 @@ namespace PersonalModul
                     // Across years: months after the start month up to December, plus full years
                     // in between, plus the end month. 10 Mar 2020 to 15 May 2022: months 12-4+5 =
                     // 13, years 1.
-                    temp = DateTime.DaysInMonth(DateVon.Date.Year, DateVon.Date.Month) - DateVon.Date.Day;
+                    dauerTag = DateTime.DaysInMonth(DateVon.Date.Year, DateVon.Date.Month) - DateVon.Date.Day;
                     dazuMonat = DateVon.Date.Month + 1;
 
                     dauerMonat = 12 - dazuMonat;
@@ -112,11 +112,11 @@ namespace PersonalModul
                     if (DateBis.Date.Day >= DateVon.Date.Day)
                     {
                         dauerMonat++;
-                        temp = DateBis.Date.Day - DateVon.Date.Day;
+                        dauerTag = DateBis.Date.Day - DateVon.Date.Day;
                     }
                     else
                     {
-                        temp = temp + DateBis.Date.Day;
+                        dauerTag = dauerTag + DateBis.Date.Day;
                     }
                 }
 
@@ -130,8 +130,8 @@ namespace PersonalModul
 
                 // Zero parts are left out. 10 Mar 2020 to 10 Mar 2021 yields only "1 Jahr(e) "
                 // with its trailing space.
-                if (temp != 0)
-                    output = "" + temp + " Tag(e)";
+                if (dauerTag != 0)
+                    output = "" + dauerTag + " Tag(e)";
                 if (dauerMonat != 0)
                     output = "" + dauerMonat + " Monat(e) " + output;
                 if (dauerJahr != 0)

@@ -64,17 +64,17 @@ namespace PersonalModul
             {
                 while (reader.Read())
                 {
-                    Urlaubsart dummy = (uart == null) ? new Urlaubsart() : uart;
+                    Urlaubsart urlaubsart = (uart == null) ? new Urlaubsart() : uart;
 
-                    dummy.uArtID = (int)reader["UArtID"];
-                    dummy.uArt = (string)reader["aArt"];
-                    dummy.uArtBeschreibung = (string)reader["aBeschreibung"];
-                    dummy.abgezogen = reader.GetBoolean("bAbgezogen");
-                    dummy.bezahlt = reader.GetBoolean("bBezahlt");
+                    urlaubsart.uArtID = (int)reader["UArtID"];
+                    urlaubsart.uArt = (string)reader["aArt"];
+                    urlaubsart.uArtBeschreibung = (string)reader["aBeschreibung"];
+                    urlaubsart.abgezogen = reader.GetBoolean("bAbgezogen");
+                    urlaubsart.bezahlt = reader.GetBoolean("bBezahlt");
 
                     // Returns before the Add, so a single load never adds to the list.
                     if (uart != null) return l;
-                    l.Add(dummy);
+                    l.Add(urlaubsart);
                 }
                 if (uart != null)
                     throw new System.ApplicationException(Sprachtools.Translate("Keine Datensätze gefunden!\r\nBitte informieren Sie Ihren Systemadministrator."));

@@ -749,9 +749,9 @@ namespace PersonalModul.Arbeitszeiterfassung
                 krklist = pers.dbConn.getSingleColumn("select KrankmeldID from Krankmeldungen where PersID=" + pers.ID + " and not(dateKrankBis<'" + DB_Connection.DateTimeToDBString(datumVon) + "' or dateKrankVon>'" + DB_Connection.DateTimeToDBString(datumBis) + "') order by dateKrankVon");
             }
 
-            float pos_minuten = 0;
+            float pos_stunden = 0;
             float rest_minuten = 0;
-            float test = 0;
+            float uhrzeitStunden = 0;
             int summe = 0;
 
             foreach (Fehlzeit fehlz in Fehlzeit.FehlzeitenLaden(pers, null, fzeitlist, "order by dateVon,timeVon"))
@@ -767,19 +767,19 @@ namespace PersonalModul.Arbeitszeiterfassung
                         if (fehlz.UhrzeitVon > fehlz.UhrzeitBis)
                         {
                             tspan = fehlz.UhrzeitBis.Date.TimeOfDay;
-                            pos_minuten += tspan.Hours;
+                            pos_stunden += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
-                                pos_minuten += 1;
+                                pos_stunden += 1;
                                 rest_minuten -= 60;
                             }
                             rest_minuten += tspan.Minutes;
 
                             tspan = TimeSpan.FromDays(1) - fehlz.UhrzeitVon.Date.TimeOfDay;
-                            pos_minuten += tspan.Hours;
+                            pos_stunden += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
-                                pos_minuten += 1;
+                                pos_stunden += 1;
                                 rest_minuten -= 60;
                             }
                             rest_minuten += tspan.Minutes;
@@ -787,10 +787,10 @@ namespace PersonalModul.Arbeitszeiterfassung
                         else
                         {
                             tspan = fehlz.UhrzeitBis.Date - fehlz.UhrzeitVon.Date;
-                            pos_minuten += tspan.Hours;
+                            pos_stunden += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
-                                pos_minuten += 1;
+                                pos_stunden += 1;
                                 rest_minuten -= 60;
                             }
                             rest_minuten += tspan.Minutes;
@@ -808,19 +808,19 @@ namespace PersonalModul.Arbeitszeiterfassung
                         if (fehlz.UhrzeitVon > fehlz.UhrzeitBis)
                         {
                             tspan = fehlz.UhrzeitBis.Date.TimeOfDay;
-                            pos_minuten += tspan.Hours;
+                            pos_stunden += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
-                                pos_minuten += 1;
+                                pos_stunden += 1;
                                 rest_minuten -= 60;
                             }
                             rest_minuten += tspan.Minutes;
 
                             tspan = TimeSpan.FromDays(1) - fehlz.UhrzeitVon.Date.TimeOfDay;
-                            pos_minuten += tspan.Hours;
+                            pos_stunden += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
-                                pos_minuten += 1;
+                                pos_stunden += 1;
                                 rest_minuten -= 60;
                             }
                             rest_minuten += tspan.Minutes;
@@ -828,10 +828,10 @@ namespace PersonalModul.Arbeitszeiterfassung
                         else
                         {
                             tspan = fehlz.UhrzeitBis.Date - fehlz.UhrzeitVon.Date;
-                            pos_minuten += tspan.Hours;
+                            pos_stunden += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
-                                pos_minuten += 1;
+                                pos_stunden += 1;
                                 rest_minuten -= 60;
                             }
                             rest_minuten += tspan.Minutes;
@@ -887,8 +887,8 @@ namespace PersonalModul.Arbeitszeiterfassung
             int mins = (int)minuten % 60;
             int stdn = System.Math.Abs((int)minuten / 60);
             float kapa = (float)mins * 0.01f + stdn;
-            test = pos_minuten + rest_minuten / 100;
-            return (float)Summe((decimal)test, (decimal)kapa);
+            uhrzeitStunden = pos_stunden + rest_minuten / 100;
+            return (float)Summe((decimal)uhrzeitStunden, (decimal)kapa);
         }
         public static decimal ÜberstundenVortrag(Personal pers, int Monat, int Jahr)
         {
@@ -936,33 +936,33 @@ namespace PersonalModul.Arbeitszeiterfassung
             // Splitting on ',' relies on decimal.ToString() producing a comma separator under the
             // current culture; with a '.' separator the minutes part is never found and int.Parse
             // of the whole text throws.
-            string[] tmp1 = minText.Split(',');
-            string[] tmp2 = subText.Split(',');
-            string[] tmp3 = ergebnisText.Split(',');
+            string[] teile1 = minText.Split(',');
+            string[] teile2 = subText.Split(',');
+            string[] ergebnisTeile = ergebnisText.Split(',');
 
-            int stunden1 = int.Parse(tmp1[0]);      // positiv oder negativ
+            int stunden1 = int.Parse(teile1[0]);      // positiv oder negativ
             int minuten1 = 0;
 
             // A single fraction digit is the tens of minutes: 1,3 gives 30 minutes, 1,30 also 30,
             // 1,05 gives 5.
-            if (tmp1.Length > 1)
-                if (tmp1[1].Length == 1)
-                    minuten1 = int.Parse(tmp1[1]) * 10;
+            if (teile1.Length > 1)
+                if (teile1[1].Length == 1)
+                    minuten1 = int.Parse(teile1[1]) * 10;
                 else
-                    minuten1 = int.Parse(tmp1[1]);
+                    minuten1 = int.Parse(teile1[1]);
 
-            int stunden2 = int.Parse(tmp2[0]);      // negativ od. positiv
+            int stunden2 = int.Parse(teile2[0]);      // negativ od. positiv
             int minuten2 = 0;
-            if (tmp2.Length > 1)
-                if (tmp2[1].Length == 1)
-                    minuten2 = int.Parse(tmp2[1]) * 10;
+            if (teile2.Length > 1)
+                if (teile2[1].Length == 1)
+                    minuten2 = int.Parse(teile2[1]) * 10;
                 else
-                    minuten2 = int.Parse(tmp2[1]);
+                    minuten2 = int.Parse(teile2[1]);
 
             int summeerg = 0;
 
-            if (tmp3.Length > 1)
-                summeerg = int.Parse(tmp3[1]);  // negativ oder positiv
+            if (ergebnisTeile.Length > 1)
+                summeerg = int.Parse(ergebnisTeile[1]);  // negativ oder positiv
 
             int ms1 = stunden1 * 60;
 
@@ -1016,31 +1016,31 @@ namespace PersonalModul.Arbeitszeiterfassung
             string ergebnisText = ergebnis.ToString();
 
             // Depends on the current culture's decimal comma in the same way as Differenz.
-            string[] tmp1 = minText.Split(',');
-            string[] tmp2 = subText.Split(',');
-            string[] tmp3 = ergebnisText.Split(',');
+            string[] teile1 = minText.Split(',');
+            string[] teile2 = subText.Split(',');
+            string[] ergebnisTeile = ergebnisText.Split(',');
 
-            int stunden1 = int.Parse(tmp1[0]);      // positiv oder negativ
+            int stunden1 = int.Parse(teile1[0]);      // positiv oder negativ
             int minuten1 = 0;
 
-            if (tmp1.Length > 1)
-                if (tmp1[1].Length == 1)
-                    minuten1 = int.Parse(tmp1[1]) * 10;
+            if (teile1.Length > 1)
+                if (teile1[1].Length == 1)
+                    minuten1 = int.Parse(teile1[1]) * 10;
                 else
-                    minuten1 = int.Parse(tmp1[1]);
+                    minuten1 = int.Parse(teile1[1]);
 
-            int stunden2 = int.Parse(tmp2[0]);      // negativ od. positiv
+            int stunden2 = int.Parse(teile2[0]);      // negativ od. positiv
             int minuten2 = 0;
-            if (tmp2.Length > 1)
-                if (tmp2[1].Length == 1)
-                    minuten2 = int.Parse(tmp2[1]) * 10;
+            if (teile2.Length > 1)
+                if (teile2[1].Length == 1)
+                    minuten2 = int.Parse(teile2[1]) * 10;
                 else
-                    minuten2 = int.Parse(tmp2[1]);
+                    minuten2 = int.Parse(teile2[1]);
 
             int summeerg = 0;
 
-            if (tmp3.Length > 1)
-                summeerg = int.Parse(tmp3[1]);  // negativ oder positiv
+            if (ergebnisTeile.Length > 1)
+                summeerg = int.Parse(ergebnisTeile[1]);  // negativ oder positiv
 
             int ms1 = stunden1 * 60;
 

@@ -218,18 +218,18 @@ namespace Unternehmensstruktur
 			try 
 			{
 				dbConn.BeginTransaction();
-				ArbeitsplatzStatus temp;
+				ArbeitsplatzStatus gespeicherterStatus;
 				// The occupied status is never written to the table. Belegt is stored as Frei,
 				// because occupancy comes from the assignments, not from this column.
 				if (status == ArbeitsplatzStatus.Belegt)
-				{ temp = ArbeitsplatzStatus.Frei; }
-				else { temp = status; }
+				{ gespeicherterStatus = ArbeitsplatzStatus.Frei; }
+				else { gespeicherterStatus = status; }
 				dbConn.UpdateValues( "Arbeitsplaetze",    "ArbeitsplatzID = " + arbeitsplatzID, 
 					new Parameter("aBezeichnung", bezeichnung),
 					new Parameter("amatchCode", matchCode),
 					new Parameter("Nummer", Nummer),
 					new Parameter("aRaum", Raum),
-					new Parameter( "eStatus", temp ),
+					new Parameter( "eStatus", gespeicherterStatus ),
                     new Parameter( "aBemerkung", Bemerkung ),
 					new Parameter( "BereicheID" , Bereich ),
 					new Parameter( "bMehrfachBelegbar" , MehrfachBelegbar )

@@ -161,9 +161,9 @@ namespace Unternehmensstruktur
 				right=DR.GetInt32("rgt");
 				left=DR.GetInt32("lft");
 				bezeichnung=DR.GetString("aBez");
-				string tmp=DR.GetString("aBemerkung");
+				string bemerkungText=DR.GetString("aBemerkung");
 				// The marker "[NULL]" stored in the column is read back as an empty remark.
-				this.bemerkung=tmp=="[NULL]"?"":tmp;
+				this.bemerkung=bemerkungText=="[NULL]"?"":bemerkungText;
 				typID=DR.GetInt32("typID");
 				leiterID=DR.GetNullsafeInt("leiterID");
 			}

@@ -308,31 +308,31 @@ namespace Betriebskalender.EinsatzPlanung
                         eObj.Bezeichnung = dr.GetString("aBezeichnung");
                         eObj.RessEintrittsdatum = dr.GetFenvitoDate("Eintrittsdatum");
                         eObj.RessAustrittsdatum = dr.GetFenvitoDate("Austrittsdatum");
-                        string tmp = "";
+                        string initialen = "";
                         // For workstations the short label is built from the initials of the
                         // assigned employee and temporary worker. Example: "Max" and "Muster" give
                         // "MM".
                         if (dr.GetString("pVName") !=null && dr.GetString("pVName").Length > 0)
                         {
                             eObj.SchichtVollBezeichnung += dr.GetString("pVName");
-                            tmp += dr.GetString("pVName").Substring(0, 1).ToUpper();
+                            initialen += dr.GetString("pVName").Substring(0, 1).ToUpper();
                         }
                         if (dr.GetString("pName") !=null && dr.GetString("pName").Length > 0)
                         {
                             eObj.SchichtVollBezeichnung += " " + dr.GetString("pName");
-                            tmp += dr.GetString("pName").Substring(0, 1).ToUpper();
+                            initialen += dr.GetString("pName").Substring(0, 1).ToUpper();
                         }
                         if (dr.GetString("lVName") !=null && dr.GetString("lVName").Length > 0)
                         {
                             eObj.SchichtVollBezeichnung += (eObj.SchichtVollBezeichnung != null && eObj.SchichtVollBezeichnung.Length > 0 ? " " : "") + dr.GetString("lVName");
-                            tmp += dr.GetString("lVName").Substring(0, 1).ToUpper();
+                            initialen += dr.GetString("lVName").Substring(0, 1).ToUpper();
                         }
                         if (dr.GetString("lName") !=null && dr.GetString("lName").Length > 0)
                         {
                             eObj.SchichtVollBezeichnung += " " + dr.GetString("lName");
-                            tmp += dr.GetString("lName").Substring(0, 1).ToUpper();
+                            initialen += dr.GetString("lName").Substring(0, 1).ToUpper();
                         }
-                        eObj.SchichtBezeichnung = tmp;
+                        eObj.SchichtBezeichnung = initialen;
                         eObj.ID = dr.GetInt32("ID"); 
                         eObj.SchichtID = dr.GetInt32("SchichtID"); 
                         eObj.SchichtModellID = dr.GetInt32("SchichtModellID");

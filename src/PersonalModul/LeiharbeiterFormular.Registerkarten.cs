@@ -542,7 +542,7 @@ namespace PersonalModul
             ButtonsAnpassen(ucSuchPanel.ActiveListView, buBearbeiten);
             if (!User.Current.RolePermission(aktRolle, RoleAccess.Write))
             {
-                ((IProtectableControl)(object)ucTermine).Protected = true;
+                ((IProtectableControl)ucTermine).Protected = true;
                 ((IProtectableControl)objKontakte).Protected = true;
             }
         }

@@ -659,7 +659,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             // The minutes are added as hundredths, giving hh,mm, e.g. 37 hours and 45 minutes
             // becomes 37,45. float may not hold two-place values exactly, and the decimal cast
             // feeds that error into Differenz.
-            iststunden = (float)iststunden + isrestminuten / 100;
+            iststunden = iststunden + isrestminuten / 100;
             return (float)Differenz((decimal)iststunden, kapa);
         }
         public static float Iststunden(Leiharbeiter leih, DateTime datumVon, DateTime datumBis, bool year)
@@ -729,7 +729,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             int stunden = System.Math.Abs(ergebnisminuten / 60);
             decimal kapa = Decimal.Round(Convert.ToDecimal(minuten) * 0.01M + stunden, 2);
 
-            iststunden = (float)iststunden + isrestminuten / 100;
+            iststunden = iststunden + isrestminuten / 100;
             return (float)Differenz((decimal)iststunden, kapa);
         }
         public static float Fehlzeiten(Personal pers, DateTime datumVon, DateTime datumBis, bool überstunden)

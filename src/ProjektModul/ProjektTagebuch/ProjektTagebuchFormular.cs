@@ -405,7 +405,7 @@ namespace ProjektModul.ProjektTagebuch
             // If the type table is empty or lacks the ID, a placeholder text is shown instead of a
             // type.
             if (typenListe != null && typenListe.ContainsKey(aktEintrag.TagebuchEintragTypID))
-                cobEintragTyp.Text = (string)typenListe[(object)aktEintrag.TagebuchEintragTypID];
+                cobEintragTyp.Text = (string)typenListe[aktEintrag.TagebuchEintragTypID];
             else
                 cobEintragTyp.Text = "EintragTyp nicht gefunden";
 

@@ -99,7 +99,7 @@ namespace QMModul.QDE.GUI
             neu.Tag = "neuesItem";
             // Inserted at index 0 so the placeholder sits above the measured values;
             // FillMesswerteInListView clears the list, so callers add it again after each refill.
-            lvMesswerte.Items.Insert(0, (ListViewItem)neu);
+            lvMesswerte.Items.Insert(0, neu);
             neu.ForeColor = Color.Blue; 
         }
 

@@ -46,8 +46,7 @@ namespace AusstattungsModul
       {
         // The quantity handed back is what remains after subtracting the open and written-off
         // amounts. For example, Gesamtmenge 5, Restmenge 2 and Ausgebucht 1 give 2.
-        decimal zurück = Gesamtmenge - Restmenge - Ausgebucht;
-        return zurück;
+        return Gesamtmenge - Restmenge - Ausgebucht;
       }
     }
 

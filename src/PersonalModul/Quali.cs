@@ -21,8 +21,7 @@ namespace PersonalModul
             // IDs arrive as strings. If a single load fails, the whole constructor throws.
             foreach (string ID in l)
             {
-                Qualifikation dummy = new Qualifikation(this.personal,System.Int32.Parse(ID));
-                QualiListe.Add(dummy);
+                QualiListe.Add(new Qualifikation(this.personal,System.Int32.Parse(ID)));
             }
         }
 
@@ -33,8 +32,7 @@ namespace PersonalModul
 
             foreach (string ID in l)
             {
-                Qualifikation dummy = new Qualifikation(this.leiharbeiter, System.Int32.Parse(ID));
-                QualiListe.Add(dummy);
+                QualiListe.Add(new Qualifikation(this.leiharbeiter, System.Int32.Parse(ID)));
             }
         }
 

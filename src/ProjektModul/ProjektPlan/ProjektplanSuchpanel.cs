@@ -509,7 +509,7 @@ namespace ProjektModul.ProjektPlan
                 // Type code 1 means the temporary-worker picker and 0 means the staff picker.
                 // These are the same codes FillListView reads from BearbeiterTyp and
                 // ZuarbeiterTyp.
-                int bp = cbFremdpers.Checked ? 1 : 0;
+                int bp = cbFremdpers.Checked ? (int)ProjektSchritt.AusführendPersonTyp.LEIHARBEITER : (int)ProjektSchritt.AusführendPersonTyp.PERSONALBEARBEITER;
                 int p = cbFremdpers.Checked ? leihPicker.LeihArbID : persPicker.PersID;
 
                 myquery = SchrittSuche.Suchen(suche, felder, datevon.FenvitoValue, datebis.FenvitoValue, bp, p, ppid);
@@ -656,20 +656,20 @@ namespace ProjektModul.ProjektPlan
                     // empty cells.
                     lvi.SubItems[chbearbeiter.Index].Text = "";
                     lvi.SubItems[chzuarbeiter.Index].Text = "";
-                    if (PS.BearbeiterTyp == 0 && PS.BearbeiterID > 0)
+                    if (PS.BearbeiterTyp == (int)ProjektSchritt.AusführendPersonTyp.PERSONALBEARBEITER && PS.BearbeiterID > 0)
                     {
                         lvi.SubItems[chbearbeiter.Index].Text = dbConn.gettext("select concat(aVName,' ',aName) from personal where personal.PersID=" + PS.BearbeiterID.ToString()).ToString();
                     }
-                    else if (PS.BearbeiterTyp == 1 && PS.BearbeiterID > 0)
+                    else if (PS.BearbeiterTyp == (int)ProjektSchritt.AusführendPersonTyp.LEIHARBEITER && PS.BearbeiterID > 0)
                     {
                         lvi.SubItems[chbearbeiter.Index].Text = dbConn.gettext("select concat(aVName,' ',aName) from leiharbeiter where LeihArbID=" + PS.BearbeiterID.ToString()).ToString();
                     }
 
-                    if (PS.ZuarbeiterTyp == 0 && PS.ZuarbeiterID > 0)
+                    if (PS.ZuarbeiterTyp == (int)ProjektSchritt.AusführendPersonTyp.PERSONALBEARBEITER && PS.ZuarbeiterID > 0)
                     {
                         lvi.SubItems[chzuarbeiter.Index].Text = dbConn.gettext("select concat(aVName,' ',aName) from personal where personal.PersID=" + PS.ZuarbeiterID.ToString()).ToString();
                     }
-                    else if (PS.ZuarbeiterTyp == 1 && PS.ZuarbeiterID > 0)
+                    else if (PS.ZuarbeiterTyp == (int)ProjektSchritt.AusführendPersonTyp.LEIHARBEITER && PS.ZuarbeiterID > 0)
                     {
                         lvi.SubItems[chzuarbeiter.Index].Text = dbConn.gettext("select concat(aVName,' ',aName) from leiharbeiter where LeihArbID=" + PS.ZuarbeiterID.ToString()).ToString();
                     }
@@ -776,23 +776,23 @@ namespace ProjektModul.ProjektPlan
                 lvi.SubItems[chbez.Index].Text = schritt.Bezeichnung;  
                 // Unlike FillListView, names are resolved here through the pickers. A cell whose
                 // type and ID don't match a branch keeps its previous text.
-                if (schritt.BearbeiterTyp == 0 && schritt.BearbeiterID > 0)
+                if (schritt.BearbeiterTyp == (int)ProjektSchritt.AusführendPersonTyp.PERSONALBEARBEITER && schritt.BearbeiterID > 0)
                 {
                     ppicker.PersID = schritt.BearbeiterID;
                     lvi.SubItems[chbearbeiter.Index].Text = ppicker.Mitarbeiter.VollName;  
                 }
-                else if (schritt.BearbeiterTyp == 1 && schritt.BearbeiterID > 0)
+                else if (schritt.BearbeiterTyp == (int)ProjektSchritt.AusführendPersonTyp.LEIHARBEITER && schritt.BearbeiterID > 0)
                 {
                     lpicker.LeihArbID = schritt.BearbeiterID;
                     lvi.SubItems[chbearbeiter.Index].Text = lpicker.Leiharbeiter.VollName;                      
                 }
 
-                if (schritt.ZuarbeiterTyp == 0 && schritt.ZuarbeiterID > 0)
+                if (schritt.ZuarbeiterTyp == (int)ProjektSchritt.AusführendPersonTyp.PERSONALBEARBEITER && schritt.ZuarbeiterID > 0)
                 {
                     ppicker.PersID = schritt.ZuarbeiterID;
                     lvi.SubItems[chzuarbeiter.Index].Text = ppicker.Mitarbeiter.VollName; 
                 }
-                else if (schritt.ZuarbeiterTyp == 1 && schritt.ZuarbeiterID > 0)
+                else if (schritt.ZuarbeiterTyp == (int)ProjektSchritt.AusführendPersonTyp.LEIHARBEITER && schritt.ZuarbeiterID > 0)
                 {
                     lpicker.LeihArbID = schritt.ZuarbeiterID;
                     lvi.SubItems[chzuarbeiter.Index].Text = lpicker.Leiharbeiter.VollName;                          

@@ -46,19 +46,19 @@ namespace PersonalModul
 			
 			// Only active non-applicant staff with an ID above 1 are closed; the same ID bound
 			// applies to temporary workers below.
-			IList tempList=dbConn.getSingleColumn("select PersID from Personal where bmitarbeiternochaktiv=1  and bBewerber = 0 and PersID>1");
-			if (tempList.Count!=0)
+			IList ids=dbConn.getSingleColumn("select PersID from Personal where bmitarbeiternochaktiv=1  and bBewerber = 0 and PersID>1");
+			if (ids.Count!=0)
 			{
-				foreach (string personalid in tempList)
+				foreach (string personalid in ids)
 				{
 					Personal p=new Personal(int.Parse(personalid));
 					personalliste.Add(p);
 				}
 			}
-			tempList=dbConn.getSingleColumn("select LeihArbID from Leiharbeiter where bnochaktiv=1 and LeihArbID>1");
-			if (tempList.Count!=0)
+			ids=dbConn.getSingleColumn("select LeihArbID from Leiharbeiter where bnochaktiv=1 and LeihArbID>1");
+			if (ids.Count!=0)
 			{
-				foreach (string leiharbeiterid in tempList)
+				foreach (string leiharbeiterid in ids)
 				{
 					Leiharbeiter l=new Leiharbeiter(int.Parse(leiharbeiterid));
 					leiharbeiterliste.Add(l);
@@ -309,14 +309,14 @@ namespace PersonalModul
 		{
 			// Row 0 is excluded so only real closings are listed; an empty result gives null, not
 			// an empty array.
-			IList tempList=User.Current.Datenbankverbindung.getSingleColumn("select jahr from UJahresabschluss where UJahresabschlussID>0 order by jahr asc");
-			if (tempList.Count==0)
+			IList jahre=User.Current.Datenbankverbindung.getSingleColumn("select jahr from UJahresabschluss where UJahresabschlussID>0 order by jahr asc");
+			if (jahre.Count==0)
 			{
 				return null;
 			}
 			int counter=0 ;
-			int[] Abschlüsse=new int[tempList.Count];
-			foreach (string year in tempList)
+			int[] Abschlüsse=new int[jahre.Count];
+			foreach (string year in jahre)
 			{
 				Abschlüsse[counter]=int.Parse(year);
 				counter++;

@@ -134,7 +134,7 @@ namespace PersonalModul
                 // Deletion happens only when the worker is no longer active, or when the
                 // shift-model list has focus; active workers go through LeiharbeiterLöschen above
                 // instead.
-                String tmpText = "Wollen Sie den Leiharbeiter \"" + leiharbeiter.VollName + "\" wirklich unwiderruflich löschen?";
+                String frage = "Wollen Sie den Leiharbeiter \"" + leiharbeiter.VollName + "\" wirklich unwiderruflich löschen?";
                 Int32 anzAusleihen = leiharbeiter.GetAnzahlAusleihen();
                 // Open loans block deletion outright. The exception is caught below and shown as a
                 // notification, so the confirmation dialog never appears.
@@ -145,13 +145,13 @@ namespace PersonalModul
                 Int32 anzTerm = leiharbeiter.GetAnzahlTermine();
                 Int32 anzKont = leiharbeiter.GetAnzahlKontakte();
                 if (anzTerm > 0)
-                    tmpText += "\nEs sind " + anzTerm + " Termin(e) vorhanden!";
+                    frage += "\nEs sind " + anzTerm + " Termin(e) vorhanden!";
                 if (anzKont > 0)
-                    tmpText += "\nEs sind " + anzKont + " Kontakte(e) vorhanden!";
+                    frage += "\nEs sind " + anzKont + " Kontakte(e) vorhanden!";
 
                 // The default button is No (Button2), so pressing Enter does not delete the
                 // record.
-                if (MessageBox.Show(tmpText, Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+                if (MessageBox.Show(frage, Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
                     // The record is put into edit mode and the form leaves edit mode before
                     // anything is removed. The order matters: the ID is read next, and the

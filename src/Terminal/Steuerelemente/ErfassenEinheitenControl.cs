@@ -135,24 +135,24 @@ namespace Terminal.Steuerelemente
 		{
 			if (Einheit == null)
 				return;
-			decimal tmpVal;
+			decimal grenzwert;
 			if (MaxWertEinheit != null)
 			{
-				tmpVal = MaxWertEinheit.GetConverted(Einheit).Wert;
-				Wert = Math.Min(Wert, tmpVal);
-				MaxValue = decimal.Round(tmpVal, MaxNachkommaStellen);
+				grenzwert = MaxWertEinheit.GetConverted(Einheit).Wert;
+				Wert = Math.Min(Wert, grenzwert);
+				MaxValue = decimal.Round(grenzwert, MaxNachkommaStellen);
 			}
 			if (MinWertEinheit != null)
 			{
-				tmpVal = MinWertEinheit.GetConverted(Einheit).Wert;
-				Wert = Math.Max(Wert, tmpVal);
-				MinValue = decimal.Round(tmpVal, MaxNachkommaStellen);
+				grenzwert = MinWertEinheit.GetConverted(Einheit).Wert;
+				Wert = Math.Max(Wert, grenzwert);
+				MinValue = decimal.Round(grenzwert, MaxNachkommaStellen);
 			}
 		}
 
-        public void Hinzuf(string tmpString)
+        public void TextSetzen(string text)
         {
-            tbWert.Text = tmpString;
+            tbWert.Text = text;
         }
 
 		/// <summary>

@@ -409,7 +409,7 @@ namespace Betriebskalender.EinsatzPlanung
             {
                 int startwert = 0;
                 int startwertEinzel = 0;
-                bool searchstartID = false;
+                bool startGefunden = false;
                 for (int i = 0; i < al.Count; i++)
                 {
                     EinsatzplanungObj eObj = (EinsatzplanungObj)al[i];
@@ -418,13 +418,13 @@ namespace Betriebskalender.EinsatzPlanung
                     // the set's last row. The search starts again with each new set.
                     if (i == 0 || ((EinsatzplanungObj)al[i - 1]).SchichtModellHistorySetID != eObj.SchichtModellHistorySetID)
                     {
-                        searchstartID = false;
+                        startGefunden = false;
                         einsatzNummer = 0;
                     }
-                    if (eObj.BeginWithSchichtID == eObj.SchichtID && !searchstartID)
+                    if (eObj.BeginWithSchichtID == eObj.SchichtID && !startGefunden)
                     {
                         einsatzNummer = eObj.WoNummer;
-                        searchstartID = true;
+                        startGefunden = true;
                     }
                     SchichtModellHistorySet sModelHis = new SchichtModellHistorySet();
                     sModelHis.BeginWithWoNummer = einsatzNummer;

@@ -177,11 +177,11 @@ namespace PIMModul.Nachrichten
                 }
 				if (termin.Priorität == Priorität.Hoch)
 				{
-					lvi.ImageIndex = 0;
+					lvi.ImageIndex = Hoch;
 				}
 				else if (termin.Priorität == Priorität.Mittel)
 				{
-					lvi.ImageIndex = 1;
+					lvi.ImageIndex = Normal;
 				}
 				else
 				{

@@ -627,17 +627,17 @@ namespace Betriebskalender.EinsatzPlanung
         /// already saved for this set is reused. Each component lies in 0..254, because the upper
         /// bound of Random.Next is exclusive.
         /// </summary>
-        private Color CreateFarbe(int id1)
+        private Color CreateFarbe(int id)
         {
             Color newcolor;
-            string color = User.Current.Datenbankverbindung.gettext("select color from schichtmodellhistoryset where schichtmodellhistorysetID = " + id1);
+            string color = User.Current.Datenbankverbindung.gettext("select color from schichtmodellhistoryset where schichtmodellhistorysetID = " + id);
             if (Convert.ToInt32(color) == 0)
             {
                 // A new Random is created on each call and seeded from the clock, so sets coloured
                 // in quick succession can get the same colour.
                 Random random = new Random();
                 newcolor = Color.FromArgb(random.Next(0, 255), random.Next(0, 255), random.Next(0, 255));
-                SetAuftragColor(id1, newcolor);
+                SetAuftragColor(id, newcolor);
             }
             else
             {

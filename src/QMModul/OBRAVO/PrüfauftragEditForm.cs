@@ -312,8 +312,8 @@ namespace QMModul.OBRAVO
         {
             // Changes on the Prüfling count as well, because the plan assignment is stored on the
             // Prüfling as PrüfplanID.
-            bool flag = (this.aktPrüfauftrag.Prüfling == null) ? false : this.aktPrüfauftrag.Prüfling.Modified;
-            if ((this.aktPrüfauftrag.Modified || flag) || this.aktPrüfauftrag.Prüfplan.Modified)
+            bool prüflingGeändert = (this.aktPrüfauftrag.Prüfling == null) ? false : this.aktPrüfauftrag.Prüfling.Modified;
+            if ((this.aktPrüfauftrag.Modified || prüflingGeändert) || this.aktPrüfauftrag.Prüfplan.Modified)
             {
                 DialogResult result = MessageBox.Show(Sprachtools.Translate("Wollen Sie die vorgenommenen Änderungen speichern?", new object[0]), Sprachtools.Translate("Speichern", new object[0]), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                 // Yes returns the result of Speichern, so a failed save keeps the form open. No

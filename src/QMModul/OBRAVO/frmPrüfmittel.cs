@@ -232,11 +232,11 @@ namespace QMModul.OBRAVO
 		{
 			// Without a current record every action except Neu stays disabled; Bearbeiten is also
 			// off while already in edit mode.
-			bool flag = aktPrüfmittel != null;
-			buBearbeiten.Enabled = (flag && !editiermodus);
-			buSpeichern.Enabled = (flag && aktPrüfmittel.Modified);
+			bool datensatzGewählt = aktPrüfmittel != null;
+			buBearbeiten.Enabled = (datensatzGewählt && !editiermodus);
+			buSpeichern.Enabled = (datensatzGewählt && aktPrüfmittel.Modified);
 			buVerwerfen.Enabled = buSpeichern.Enabled;
-			buLöschen.Enabled = flag;
+			buLöschen.Enabled = datensatzGewählt;
 		}
 
 		protected override void Neu()

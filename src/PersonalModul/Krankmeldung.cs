@@ -83,7 +83,7 @@ namespace PersonalModul
 			//  Hole die IDs aus der Datenbank	
 				// maximal 200 auf einmal holen, sonst könnte die Query
 				// zu lang werden (es gibt ein MaxSize für Queries: 64K)
-				int num = 0;
+				int start = 0;
 				// IDs are queried in batches of 200 so that the IN list stays within the query
 				// size limit. The loop runs until every batch has been read.
 				int step = 200;
@@ -94,7 +94,7 @@ namespace PersonalModul
 					string query = "0";
 					if (referenz==null)
 					{
-						for (int i=num;i<num+step && i<IDs.Count;i++)
+						for (int i=start;i<start+step && i<IDs.Count;i++)
 						{
 							query += ","+IDs[i].ToString();
 						}
@@ -105,7 +105,7 @@ namespace PersonalModul
 						// queried, whatever IDs contains.
 						query = referenz.krankmeldID.ToString();
 					}
-					num += step;
+					start += step;
 					try 
 					{
 						using (IDataReaderEx reader = pers.user.Datenbankverbindung.getResultReaderEx("select * from Krankmeldungen where KrankmeldID IN ("+query+") "+orderBy))
@@ -162,7 +162,7 @@ namespace PersonalModul
 						throw (new System.ApplicationException(Sprachtools.Translate("Fehler beim Laden der Krankmeldung aufgetreten.")));
 					}
 				}
-				while (IDs.Count>num) ;
+				while (IDs.Count>start) ;
 				return kalist;
 			
 		}

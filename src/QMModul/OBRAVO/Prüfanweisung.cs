@@ -205,14 +205,14 @@ namespace QMModul.OBRAVO
             // IDs that do not parse as positive integers are skipped.
             IList ids = dbConn.getSingleColumn("SELECT stichprobenID FROM stichprobe WHERE anweisungID=" + id);
 
-            int t;
-            bool b;
+            int stichprobenID;
+            bool gültig;
             foreach (string s in ids)
             {
-                b = int.TryParse(s, out t);
-                if (b && t > 0)
+                gültig = int.TryParse(s, out stichprobenID);
+                if (gültig && stichprobenID > 0)
                 {
-                    Stichprobe sp = new Stichprobe(t, this);
+                    Stichprobe sp = new Stichprobe(stichprobenID, this);
                     stichproben.Add(sp);
                 }
             }

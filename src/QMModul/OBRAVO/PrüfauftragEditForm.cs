@@ -200,16 +200,16 @@ namespace QMModul.OBRAVO
 
         protected override void Löschen()
         {
-            string str;
+            string frage;
             if (this.lvPrüfanweisungen.SelectedItems.Count > 1)
             {
-                str = "Wollen Sie die markierten Positionen wirklich löschen?";
+                frage = "Wollen Sie die markierten Positionen wirklich löschen?";
             }
             else
             {
-                str = "Wollen Sie die markierte Position wirklich löschen?";
+                frage = "Wollen Sie die markierte Position wirklich löschen?";
             }
-            if (MessageBox.Show(Sprachtools.Translate(str, new object[0]), Sprachtools.Translate("Positionen löschen", new object[0]), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            if (MessageBox.Show(Sprachtools.Translate(frage, new object[0]), Sprachtools.Translate("Positionen löschen", new object[0]), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 // Items are removed from the Prüfplan only. The list view keeps them until
                 // FillListView below, so iterating SelectedItems stays valid.

@@ -44,11 +44,11 @@ namespace PersonalModul
 					ArrayList mitarbeiterid = new ArrayList();
 					ArrayList grundlohn = new ArrayList();
 					ArrayList nachtarbeit = new ArrayList();
+					ArrayList samstagarbeit = new ArrayList();
+					ArrayList nachtarbeit04 = new ArrayList();
 					ArrayList sonntagarbeit = new ArrayList();
-					ArrayList conachtarbeit = new ArrayList();
-					ArrayList sonnnachtarbeit = new ArrayList();
 					ArrayList feiertagarbeit = new ArrayList();
-					ArrayList ruhezeitenarbeit = new ArrayList();
+					ArrayList weihnachtarbeit = new ArrayList();
 					
 					// The report covers the whole calendar month of dt, from day 1 to its last
 					// day, so February in a leap year ends on the 29th.
@@ -56,21 +56,21 @@ namespace PersonalModul
 					DateTime BisDatum = new DateTime(dt.Year,dt.Month,DateTime.DaysInMonth(dt.Year,dt.Month));
 					foreach (string mitarbeiteridstring in mitarbeiterids)
 					{
-						decimal feiertchrist = new decimal(0);
+						decimal iststunden = new decimal(0);
 						double feiertag = 0;
 						double nachtzeiten = 0;
 						double samstag = 0;
-						double sonnnachtarbeitREAL = 0;
+						double nacht04 = 0;
+						double weihnacht = 0;
 						double sonntag = 0;
-						double sonntagREAL = 0;
 
 						Leiharbeiter mitarbeiter = new Leiharbeiter(int.Parse(mitarbeiteridstring));
 						mitarbeiterid.Add(mitarbeiter.LeihArbID);
 						statdialog.UpdateTextBox("Name: " + mitarbeiter.VollName);
 						// Actual hours for the month are computed with the full-year flag off,
 						// while the time-account branch below passes true for the same month.
-						feiertchrist = Convert.ToDecimal(Zeitkonto.Iststunden(mitarbeiter, VonDatum, BisDatum, false));
-						grundlohn.Add(feiertchrist);
+						iststunden = Convert.ToDecimal(Zeitkonto.Iststunden(mitarbeiter, VonDatum, BisDatum, false));
+						grundlohn.Add(iststunden);
 						AnwesenheitListe al = new AnwesenheitListe(mitarbeiter, dt.Month, dt.Year);
 						foreach (Anwesenheit anw in al.AnwListe)
 						{
@@ -87,7 +87,7 @@ namespace PersonalModul
 							{
 								if (anw.Datum.Date.Day == 25 && anw.Datum.Date.Month == 12 || anw.Datum.Date.Day == 26 && anw.Datum.Date.Month == 12 ||
 									anw.Datum.Date.Day == 1 && anw.Datum.Date.Month == 5)
-									sonntag = sonntag + (anw.UhrzeitBis - anw.UhrzeitVon).TotalMinutes;
+									weihnacht = weihnacht + (anw.UhrzeitBis - anw.UhrzeitVon).TotalMinutes;
 							}
 
 							// Saturday and Sunday minutes count only on days not flagged as
@@ -101,7 +101,7 @@ namespace PersonalModul
 							if (!anw.Feiertag)
 							{
 								if (anw.Datum.Date.DayOfWeek == DayOfWeek.Sunday)
-									sonntagREAL = sonntagREAL + (anw.UhrzeitBis - anw.UhrzeitVon).TotalMinutes;
+									sonntag = sonntag + (anw.UhrzeitBis - anw.UhrzeitVon).TotalMinutes;
 							}
 							//nachtzeiten
 							// normale Schichtzeiten abdecken
@@ -131,20 +131,20 @@ namespace PersonalModul
 							// The minutes are reset per attendance and added to the total only
 							// when the shift starts between midnight and 04:00. Example: 02:30 to
 							// 07:00 adds 90 minutes.
-							double sonnachtarbeitABSSICHERN = 0;
+							double anwesenheitNacht04 = 0;
 							if (anw.UhrzeitBis >= beginncbs)
 							{
-								sonnachtarbeitABSSICHERN = sonnachtarbeitABSSICHERN + (beginncbs - anw.UhrzeitVon).TotalMinutes;
+								anwesenheitNacht04 = anwesenheitNacht04 + (beginncbs - anw.UhrzeitVon).TotalMinutes;
 							}
 							else
 							{
-								sonnachtarbeitABSSICHERN = sonnachtarbeitABSSICHERN + (anw.UhrzeitBis - anw.UhrzeitVon).TotalMinutes;	
+								anwesenheitNacht04 = anwesenheitNacht04 + (anw.UhrzeitBis - anw.UhrzeitVon).TotalMinutes;	
 							}
 
 
 							if (anw.UhrzeitVon >= endecbs && anw.UhrzeitVon <= beginncbs)
 							{
-								sonnnachtarbeitREAL = sonnnachtarbeitREAL + sonnachtarbeitABSSICHERN;
+								nacht04 = nacht04 + anwesenheitNacht04;
 							}
 
 						}
@@ -156,28 +156,27 @@ namespace PersonalModul
 						int feiertagStunden = Math.Abs((int)feiertag / 60);
 						feiertagarbeit.Add(Convert.ToDecimal(feiertagMinuten) * new decimal(0.01) + feiertagStunden);
 
-						int sonntagMinuten = (int)sonntag % 60;
-						int sonntagStunden = Math.Abs((int)sonntag / 60);
-						ruhezeitenarbeit.Add(Convert.ToDecimal(sonntagMinuten) * new decimal(0.01) + sonntagStunden);
+						int weihnachtMinuten = (int)weihnacht % 60;
+						int weihnachtStunden = Math.Abs((int)weihnacht / 60);
+						weihnachtarbeit.Add(Convert.ToDecimal(weihnachtMinuten) * new decimal(0.01) + weihnachtStunden);
 
 						int samstagMinuten = (int)samstag % 60;
 						int samstagStunden = Math.Abs((int)samstag / 60);
 						// The Saturday total goes into the list passed as "Samstag", and the
-						// Sunday total into the list passed as "Sonntag"; the list names do not
-						// match their content.
-						sonntagarbeit.Add(Convert.ToDecimal(samstagMinuten) * new decimal(0.01) + samstagStunden);
+						// Sunday total into the list passed as "Sonntag".
+						samstagarbeit.Add(Convert.ToDecimal(samstagMinuten) * new decimal(0.01) + samstagStunden);
 
-						int sonntagRealMinuten = (int)sonntagREAL % 60;
-						int sonntagRealStunden = Math.Abs((int)sonntagREAL / 60);
-						sonnnachtarbeit.Add(Convert.ToDecimal(sonntagRealMinuten) * new decimal(0.01) + sonntagRealStunden);
+						int sonntagMinuten = (int)sonntag % 60;
+						int sonntagStunden = Math.Abs((int)sonntag / 60);
+						sonntagarbeit.Add(Convert.ToDecimal(sonntagMinuten) * new decimal(0.01) + sonntagStunden);
 
 						int nachtMinuten = (int)nachtzeiten % 60;
 						int nachtStunden = Math.Abs((int)nachtzeiten / 60);
 						nachtarbeit.Add(Convert.ToDecimal(nachtMinuten) * new decimal(0.01) + nachtStunden);
 
-						int sonnNachtMinuten = (int)sonnnachtarbeitREAL % 60;
-						int sonnNachtStunden = Math.Abs((int)sonnnachtarbeitREAL / 60);
-						conachtarbeit.Add(Convert.ToDecimal(sonnNachtMinuten) * new decimal(0.01) + sonnNachtStunden);
+						int nacht04Minuten = (int)nacht04 % 60;
+						int nacht04Stunden = Math.Abs((int)nacht04 / 60);
+						nachtarbeit04.Add(Convert.ToDecimal(nacht04Minuten) * new decimal(0.01) + nacht04Stunden);
 						statdialog.Schritt(mitarbeiterids.Count);
 					}
 					statdialog.UpdateTextBox("Daten werden verarbeitet!...");
@@ -187,11 +186,11 @@ namespace PersonalModul
 					par.Add(new FormParam("Jahr",dt.Year));
 					par.Add(new FormParam("Grundlohn",grundlohn));
 					par.Add(new FormParam("Nachtarbeit",nachtarbeit));
-					par.Add(new FormParam("Nachtarbeit04",conachtarbeit));
-					par.Add(new FormParam("Samstag",sonntagarbeit));
-					par.Add(new FormParam("Sonntag",sonnnachtarbeit));
+					par.Add(new FormParam("Nachtarbeit04",nachtarbeit04));
+					par.Add(new FormParam("Samstag",samstagarbeit));
+					par.Add(new FormParam("Sonntag",sonntagarbeit));
 					par.Add(new FormParam("Feiertag",feiertagarbeit));
-					par.Add(new FormParam("Weihnachten",ruhezeitenarbeit));
+					par.Add(new FormParam("Weihnachten",weihnachtarbeit));
 					// All lists are passed in parallel, one entry per person in the same order as
 					// LeihArbID, so the report can line them up by index.
 					PreviewForm preview = new PreviewForm(user, 12, 1, 2, 6, par);

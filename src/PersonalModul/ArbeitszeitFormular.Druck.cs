@@ -255,16 +255,16 @@ namespace PersonalModul
 					{
 						decimal grund = 0;
 						double feier = 0;
-						decimal c = 0;
+						decimal feiertagStunden = 0;
 						double weih = 0;
-						decimal n = 0;
-						decimal n04 = 0;
+						decimal sonntagStunden = 0;
+						decimal nacht04Stunden = 0;
 						double sam = 0;
-						decimal s = 0;
+						decimal weihnachtStunden = 0;
 						double son = 0;
-						decimal g = 0;
+						decimal samstagStunden = 0;
 						double nacht = 0;
-						decimal nacht4 = 0;
+						decimal nachtStunden = 0;
 						double nacht04 = 0;
 						Personal pe = new Personal(int.Parse(pers));
 						persid.Add(pe.PersID);
@@ -343,28 +343,28 @@ namespace PersonalModul
 						// Math.Abs applies only to the hours. The minute remainder keeps the sign
 						// of the total.
 						std = Math.Abs((int)feier / 60);
-						c = Convert.ToDecimal(min) * new decimal(0.01) + std;
-						feiertag.Add(c);
+						feiertagStunden = Convert.ToDecimal(min) * new decimal(0.01) + std;
+						feiertag.Add(feiertagStunden);
 						umrech = (int)weih % 60;
 						std = Math.Abs((int)weih / 60);
-						s = Convert.ToDecimal(umrech) * new decimal(0.01) + std;
-						weihnacht.Add(s);
+						weihnachtStunden = Convert.ToDecimal(umrech) * new decimal(0.01) + std;
+						weihnacht.Add(weihnachtStunden);
 						umrech = (int)sam % 60;
 						std = Math.Abs((int)sam / 60);
-						g = Convert.ToDecimal(umrech) * new decimal(0.01) + std;
-						samstag.Add(g);
+						samstagStunden = Convert.ToDecimal(umrech) * new decimal(0.01) + std;
+						samstag.Add(samstagStunden);
 						umrech = (int)son % 60;
 						std = Math.Abs((int)son / 60);
-						n = Convert.ToDecimal(umrech) * new decimal(0.01) + std;
-						sonntag.Add(n);
+						sonntagStunden = Convert.ToDecimal(umrech) * new decimal(0.01) + std;
+						sonntag.Add(sonntagStunden);
 						umrech = (int)nacht % 60;
 						std = Math.Abs((int)nacht / 60);
-						nacht4 = Convert.ToDecimal(umrech) * new decimal(0.01) + std;
-						nachtarbeit.Add(nacht4);
+						nachtStunden = Convert.ToDecimal(umrech) * new decimal(0.01) + std;
+						nachtarbeit.Add(nachtStunden);
 						umrech = (int)nacht04 % 60;
 						std = Math.Abs((int)nacht04 / 60);
-						n04 = Convert.ToDecimal(umrech) * new decimal(0.01) + std;
-						nachtarbeit04.Add(n04);
+						nacht04Stunden = Convert.ToDecimal(umrech) * new decimal(0.01) + std;
+						nachtarbeit04.Add(nacht04Stunden);
 						statdialog.Schritt(persliste.Count);
 					}
 					statdialog.UpdateTextBox("Daten werden verarbeitet!...");

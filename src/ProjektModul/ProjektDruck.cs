@@ -661,16 +661,16 @@ namespace ProjektModul
 
 			if(ProjektTermine)
 			{
-				ITermin[] usrdef;
+				ITermin[] termine;
 
 				foreach(Projekt p in projekte)
 				{
 					// DateTime.MinValue counts as no bound and is passed as null, so an unset date
 					// does not filter.
-					usrdef = (ITermin[])ObjectSupport.InvokeStaticMethod(Dlls.PimModul, "PIMModul.Termin", "ProjektTermine",
+					termine = (ITermin[])ObjectSupport.InvokeStaticMethod(Dlls.PimModul, "PIMModul.Termin", "ProjektTermine",
 						p.ID, this.TermineVon==System.DateTime.MinValue ? null : new FenvitoDate(this.TermineVon), this.TermineBis==System.DateTime.MinValue ? null : new FenvitoDate(this.TermineBis));
 
-					foreach(ITermin x in usrdef)
+					foreach(ITermin x in termine)
 					{
 						DataRow row = dt.NewRow();
 						row[id] = p.ID;
@@ -769,17 +769,17 @@ namespace ProjektModul
 							row[Adr]  = reader.GetString("aObjektBez");
 							row[dat]   = reader.GetDateTime("dateAusgang");
 							row[faell] = reader.GetDateTime("dateFaellig");
-							decimal tvs = reader.GetDecimal("fpGesamtwert");
-							BruttoNetto vEinh = BruttoNetto.GetByID(reader.GetInt32("eBruttoNetto")); 
+							decimal gesamtwert = reader.GetDecimal("fpGesamtwert");
+							BruttoNetto bruttoNetto = BruttoNetto.GetByID(reader.GetInt32("eBruttoNetto")); 
 							// Net documents show the total as it is; otherwise the tax amount is
 							// added. Example: 100.00 plus 19.00 tax gives 119.00.
-							if(vEinh == BruttoNetto.Netto)
+							if(bruttoNetto == BruttoNetto.Netto)
 							{
-								row[geswert] = tvs;
+								row[geswert] = gesamtwert;
 							}
 							else
 							{
-								row[geswert] = (tvs+reader.GetDecimal("fpSteuerBetrag")).ToString("n2");
+								row[geswert] = (gesamtwert+reader.GetDecimal("fpSteuerBetrag")).ToString("n2");
 							}
 							
 							dt.Rows.Add(row);

@@ -713,23 +713,23 @@ namespace Mehrsprachigkeit
 					{
 						if (Regex.IsMatch(DesignerBlock[a].ToString(), muster2 ))
 						{
-							string adai = "//abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZÜÖÄöäüßûÛâÂôÔ0123456789\t\\.=_ ";
-							string ehna = ");\t\\)0123456789-/{} ";
+							string vorBreite = "//abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZÜÖÄöäüßûÛâÂôÔ0123456789\t\\.=_ ";
+							string nachBreite = ");\t\\)0123456789-/{} ";
 
-							char[] dai = adai.ToCharArray(0,adai.Length);
-							char[] ehn = ehna.ToCharArray(0,ehna.Length);
-							char[] ehna2 = new char[]{'.', ',' ,';', '"' };
+							char[] vorBreiteZeichen = vorBreite.ToCharArray(0,vorBreite.Length);
+							char[] nachBreiteZeichen = nachBreite.ToCharArray(0,nachBreite.Length);
+							char[] satzzeichen = new char[]{'.', ',' ,';', '"' };
 
 							// Example: "this.button1.Size = new System.Drawing.Size(75, 23);"
 							// trims to "75", the first argument. When the block holds several Size
 							// lines, the last one wins.
 							breite = DesignerBlock[a].ToString();
 
-							breite = breite.TrimStart(dai);
-							breite = breite.TrimEnd(ehn);
+							breite = breite.TrimStart(vorBreiteZeichen);
+							breite = breite.TrimEnd(nachBreiteZeichen);
 							breite = breite.Trim();
 							breite = breite.TrimStart(new char[]{'('} );
-							breite = breite.TrimEnd(ehna2);
+							breite = breite.TrimEnd(satzzeichen);
 							breite = breite.Trim();
 						}
 					}
@@ -738,17 +738,17 @@ namespace Mehrsprachigkeit
 					if (breite == "")
 					{
 						#region Text
-						string adai = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZÜÖÄöäüâÂûÛôÔß0123456789-_\t\\.:;,!?<>(){}[]'\"*+ ";
-						char[] ehnda = adai.ToCharArray(0,adai.Length);
+						string nachName = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZÜÖÄöäüâÂûÛôÔß0123456789-_\t\\.:;,!?<>(){}[]'\"*+ ";
+						char[] nachNameZeichen = nachName.ToCharArray(0,nachName.Length);
 
 						// Without a Size line, the control name is cut out of the Text line. For
 						// example, "this.label1.Text = \"Name\";" becomes "this.label1".
-						txt = txt.TrimEnd(ehnda);
+						txt = txt.TrimEnd(nachNameZeichen);
 					
 						txt = txt.TrimEnd(new char[]{'='});
 						txt = txt.Trim();
-						char[] ad = new char[] {'t','x','e','T',' ','='};
-						txt = txt.TrimEnd(ad);
+						char[] textZuweisungZeichen = new char[] {'t','x','e','T',' ','='};
+						txt = txt.TrimEnd(textZuweisungZeichen);
 						txt = txt.Trim();
 						txt = txt.TrimEnd(new char[]{'.'});
 						txt = txt.Trim();
@@ -869,17 +869,17 @@ namespace Mehrsprachigkeit
 			// ist variabel
 			string zeile = "";
 
-			string adaieh = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZÜÖÄöäüâÂûÛôÔß0123456789.-_\n@\r\t+-\\;,()[]<> ";
+			string rand = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZÜÖÄöäüâÂûÛôÔß0123456789.-_\n@\r\t+-\\;,()[]<> ";
 
 			text.Trim();
 
-			char[] ahn = adaieh.ToCharArray(0,adaieh.Length);
+			char[] randZeichen = rand.ToCharArray(0,rand.Length);
 
-			char[] labertext = new char[] {' ','\\',';','"','\'','=','@','|','+'};
-			char[] labertext2 = new char[] {' ','"','\\',';','\"','\'','=','@','|','+', '\n', '\r', '\t'};
-			char[] labertext3 = new char[] {'\\', '"', '\'', '|', '\t', '+'};
+			char[] anfangZeichen = new char[] {' ','\\',';','"','\'','=','@','|','+'};
+			char[] endeZeichen = new char[] {' ','"','\\',';','\"','\'','=','@','|','+', '\n', '\r', '\t'};
+			char[] folgezeileAnfangZeichen = new char[] {'\\', '"', '\'', '|', '\t', '+'};
 
-			bool schnatter = false;
+			bool weitereZeile = false;
 
 			if (Regex.IsMatch(text, pattern))
 			{
@@ -887,12 +887,12 @@ namespace Mehrsprachigkeit
 				{
 					#region VereinzelterText
 					// gilt nur für einzelne Texte
-					text = text.TrimStart(ahn);
+					text = text.TrimStart(randZeichen);
 
 					if (text.StartsWith("= @") || text.StartsWith("=@"))
 					{
-						text = text.TrimStart(labertext);
-						text = text.TrimEnd(labertext2);
+						text = text.TrimStart(anfangZeichen);
+						text = text.TrimEnd(endeZeichen);
 
 						text = text.TrimEnd(new char[] {'"'});
 						text += System.Environment.NewLine;
@@ -918,8 +918,8 @@ namespace Mehrsprachigkeit
 							if (zeile.EndsWith(";") || zeile.EndsWith(" ;"))
 								nochEinmal = false;
 
-							zeile = zeile.TrimStart(labertext3);
-							zeile = zeile.TrimEnd(labertext2);
+							zeile = zeile.TrimStart(folgezeileAnfangZeichen);
+							zeile = zeile.TrimEnd(endeZeichen);
 
 							zeile = zeile.TrimEnd(new char[] {'"'});
 							zeile += System.Environment.NewLine;
@@ -931,7 +931,7 @@ namespace Mehrsprachigkeit
 					}
 					else
 					{
-						text = text.TrimStart(labertext);
+						text = text.TrimStart(anfangZeichen);
 
 						#region MehrzeiligerText
 						text.Trim();
@@ -940,15 +940,15 @@ namespace Mehrsprachigkeit
 						// continuation is trimmed to its literal content and appended.
 						if (text.EndsWith("+") || text.EndsWith(" +") || text.EndsWith(",") || text.EndsWith(" ,"))
 						{
-							schnatter = true;
+							weitereZeile = true;
 						}
 
-						text = text.TrimEnd(ahn);
+						text = text.TrimEnd(randZeichen);
 						text = text.TrimEnd(new char[] {'"'});
 
-						while (schnatter)
+						while (weitereZeile)
 						{
-							schnatter = false;
+							weitereZeile = false;
 
 							int count = DesignerBlock.Count;
 					
@@ -963,16 +963,16 @@ namespace Mehrsprachigkeit
 					
 							zeile = DesignerBlock[TextMarker].ToString();
 
-							zeile = zeile.TrimStart(ahn);
-							zeile = zeile.TrimStart(labertext);
+							zeile = zeile.TrimStart(randZeichen);
+							zeile = zeile.TrimStart(anfangZeichen);
 						
 
 							if (zeile.EndsWith("+") || zeile.EndsWith(" +")|| zeile.EndsWith(",") || zeile.EndsWith(" ,"))
 							{
-								schnatter = true;
+								weitereZeile = true;
 							}
 
-							zeile = zeile.TrimEnd(ahn);
+							zeile = zeile.TrimEnd(randZeichen);
 
 							zeile = zeile.TrimEnd(new char[] {'"'});
 							text += zeile;
@@ -1033,18 +1033,18 @@ namespace Mehrsprachigkeit
 				fehler = true;
 			}
 
-			string adai = "[";
+			string präfix = "[";
 
-			if (streext.Length > adai.Length)
+			if (streext.Length > präfix.Length)
 			{
-				if (streext.Substring(0,adai.Length) == "[")
+				if (streext.Substring(0,präfix.Length) == "[")
 				{
 					if (streext.Length == 4)
 					{
 						fehler = true;
 					}
 				}
-				else if (streext.Substring(0,adai.Length) == "<")
+				else if (streext.Substring(0,präfix.Length) == "<")
 				{
 					fehler = true;
 				}
@@ -1055,9 +1055,9 @@ namespace Mehrsprachigkeit
 				fehler = true;
 			}
 
-			adai = "resources.GetString";
+			präfix = "resources.GetString";
 
-			if (streext.Length > adai.Length && streext.Substring(0,adai.Length).ToString()== adai)
+			if (streext.Length > präfix.Length && streext.Substring(0,präfix.Length).ToString()== präfix)
 			{
 				fehler = true;
 			}
@@ -1066,22 +1066,22 @@ namespace Mehrsprachigkeit
 			{
 				fehler = true;
 			}
-			adai = "www.";
+			präfix = "www.";
 
-			if (streext.Length > adai.Length && streext.Substring(0,adai.Length) == adai)
+			if (streext.Length > präfix.Length && streext.Substring(0,präfix.Length) == präfix)
 			{
 				fehler = true;
 			}
 
 
-			adai = "http:";
-			if (streext.Length > adai.Length && streext.Substring(0,adai.Length) == adai)
+			präfix = "http:";
+			if (streext.Length > präfix.Length && streext.Substring(0,präfix.Length) == präfix)
 			{
 				fehler = true;
 			}
 
-			adai = @"C:\\";
-			if (streext.Length > adai.Length && streext.Substring(0,adai.Length) == adai)
+			präfix = @"C:\\";
+			if (streext.Length > präfix.Length && streext.Substring(0,präfix.Length) == präfix)
 			{
 				fehler = true;
 			}
@@ -1219,25 +1219,25 @@ namespace Mehrsprachigkeit
 			{
 				text = text.Trim();
 			
-				string dai = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZß0123456789.(){}üöäÖÄÜßóúáÁÚÓ<>[]\n\r\t\f\\'_,:+-;&!?§$%\\=||@ ";
+				string rand = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZß0123456789.(){}üöäÖÄÜßóúáÁÚÓ<>[]\n\r\t\f\\'_,:+-;&!?§$%\\=||@ ";
 			
-				char[] eha = new char[dai.Length];
-				eha = dai.ToCharArray();
+				char[] randZeichen = new char[rand.Length];
+				randZeichen = rand.ToCharArray();
 		
 				#region MessageBox
 				string MsgBox = @"MessageBox.Show";
 				if (Regex.IsMatch( text, MsgBox ))
 				{
-					string nix = Regex.Match(text, "[a-zA-ZßüöäÜÖÄóúáÓÚÁ0-9()\\+-_&\\<\\>\\[\\]\\*\\{\\}!|'#\"\n\f\t\r\\ =!?/]+(?:MessageBox.Show\\()").ToString();
+					string vorAufruf = Regex.Match(text, "[a-zA-ZßüöäÜÖÄóúáÓÚÁ0-9()\\+-_&\\<\\>\\[\\]\\*\\{\\}!|'#\"\n\f\t\r\\ =!?/]+(?:MessageBox.Show\\()").ToString();
 
-					if (nix == "")
+					if (vorAufruf == "")
 					{
 						int bareq = MsgBox.Length;
 						text = text.Remove(0,bareq);
 					}
 					else
 					{						
-						text = text.Replace (nix,"");
+						text = text.Replace (vorAufruf,"");
 					}
 				}
 				#endregion
@@ -1245,10 +1245,10 @@ namespace Mehrsprachigkeit
 				#region Filter2
 				if (Regex.IsMatch( text, "\"" ))
 				{
-					text = text.TrimStart(eha);	
+					text = text.TrimStart(randZeichen);	
 					text = text.TrimStart(new char[] {'"'});
 
-					text = text.TrimEnd(eha);
+					text = text.TrimEnd(randZeichen);
 					text = text.TrimEnd(new char[] {'"'});
 
 					text = text.TrimStart(' ');
@@ -1298,25 +1298,25 @@ namespace Mehrsprachigkeit
 			
 				string org = text;
 			
-				string dai = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZß0123456789.(){}üöäÖÄÜßóúáÁÚÓ<>[]\n\r\t\f\\'_,:+-;&!?§$%\\=||@ ";
+				string rand = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZß0123456789.(){}üöäÖÄÜßóúáÁÚÓ<>[]\n\r\t\f\\'_,:+-;&!?§$%\\=||@ ";
 			
-				char[] eha = new char[dai.Length];
-				eha = dai.ToCharArray();
+				char[] randZeichen = new char[rand.Length];
+				randZeichen = rand.ToCharArray();
 		
 				#region SetToolTip
 				string SetToolTip = ".SetToolTip";
 				if (Regex.IsMatch( text, SetToolTip ))
 				{
-					string nix = Regex.Match(text, "[a-zA-ZßüöäÜÖÄóúáÓÚÁ0-9()\\+-_&\\<\\>\\[\\]\\*\\{\\}!|'#\"\n\f\t\r\\ =!?/]+(?:.SetToolTip\\()").ToString();
+					string vorAufruf = Regex.Match(text, "[a-zA-ZßüöäÜÖÄóúáÓÚÁ0-9()\\+-_&\\<\\>\\[\\]\\*\\{\\}!|'#\"\n\f\t\r\\ =!?/]+(?:.SetToolTip\\()").ToString();
 
-					if (nix == "")
+					if (vorAufruf == "")
 					{
 						int bareq = SetToolTip.Length;
 						text = text.Remove(0,bareq);
 					}
 					else
 					{						
-						text = text.Replace (nix,"");
+						text = text.Replace (vorAufruf,"");
 					}
 				}
 				#endregion
@@ -1327,13 +1327,13 @@ namespace Mehrsprachigkeit
 				if (Regex.IsMatch( org, @"(.SetToolTip)+(\("")" ) || Regex.IsMatch(org, @"((,)+([ ]*)+(""))")
 					|| Regex.IsMatch(org, @"(Fenvito.Globalization.Sprachtools.Translate)+(\("")"))
 				{
-					// eha holds no double quote, so these trims drop everything before the first
+					// randZeichen holds no double quote, so these trims drop everything before the first
 					// quote and after the last one. For example,
 					// "this.toolTip1.SetToolTip(this.button1, \"Speichern\");" gives "Speichern".
-					text = text.TrimStart(eha);	
+					text = text.TrimStart(randZeichen);	
 					text = text.TrimStart(new char[] {'"'});
 
-					text = text.TrimEnd(eha);
+					text = text.TrimEnd(randZeichen);
 					text = text.TrimEnd(new char[] {'"'});
 
 					text = text.TrimStart(' ');
@@ -1379,25 +1379,25 @@ namespace Mehrsprachigkeit
 			
 				string org = text;
 
-				string dai = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZß0123456789.(){}üöäÖÄÜßóúáÁÚÓ<>[]\n\r\t\f\\'_,:+-;&!?§$%\\=||@ ";
+				string rand = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZß0123456789.(){}üöäÖÄÜßóúáÁÚÓ<>[]\n\r\t\f\\'_,:+-;&!?§$%\\=||@ ";
 			
-				char[] eha = new char[dai.Length];
-				eha = dai.ToCharArray();
+				char[] randZeichen = new char[rand.Length];
+				randZeichen = rand.ToCharArray();
 
 				#region ToolTipText
 				string ToolTipText = ".ToolTipText";
 				if (Regex.IsMatch( text, ToolTipText ))
 				{
-					string nix = Regex.Match(text, "[a-zA-ZßüöäÜÖÄóúáÓÚÁ0-9()\\+-_&\\<\\>\\[\\]\\*\\{\\}!|'#\"\n\f\t\r\\ =!?/]+(?:.SetToolTip\\()").ToString();
+					string vorAufruf = Regex.Match(text, "[a-zA-ZßüöäÜÖÄóúáÓÚÁ0-9()\\+-_&\\<\\>\\[\\]\\*\\{\\}!|'#\"\n\f\t\r\\ =!?/]+(?:.SetToolTip\\()").ToString();
 
-					if (nix == "")
+					if (vorAufruf == "")
 					{
 						int bareq = ToolTipText.Length;
 						text = text.Remove(0,bareq);
 					}
 					else
 					{						
-						text = text.Replace (nix,"");
+						text = text.Replace (vorAufruf,"");
 					}
 				}
 				#endregion
@@ -1406,10 +1406,10 @@ namespace Mehrsprachigkeit
 				if (Regex.IsMatch( org, @".ToolTipText[ *](||[+*])+=" ) 
 					|| Regex.IsMatch(org, @"((,)+([ ]*)+(""))") || Regex.IsMatch(org, @"(Fenvito.Globalization.Sprachtools.Translate)+(\("")"))
 				{
-					text = text.TrimStart(eha);	
+					text = text.TrimStart(randZeichen);	
 					text = text.TrimStart(new char[] {'"'});
 
-					text = text.TrimEnd(eha);
+					text = text.TrimEnd(randZeichen);
 					text = text.TrimEnd(new char[] {'"'});
 
 					text = text.TrimStart(' ');
@@ -1453,30 +1453,30 @@ namespace Mehrsprachigkeit
 
 				string org = text;
 
-				string adaieh = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZß0123456789.(){}üöäÖÄÜßóúáÁÚÓ<>[]\n\r\t\f\'_,:+-;&!?§$%\\=||@ ";
-				string adaie = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZß0123456789\"(){}üöäÖÄÜßóúáÁÚÓ<>[]\n\r\t\f\'_,:+-;&!?§$%\\=||@ ";
+				string rand = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZß0123456789.(){}üöäÖÄÜßóúáÁÚÓ<>[]\n\r\t\f\'_,:+-;&!?§$%\\=||@ ";
+				string randMitAnführung = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZß0123456789\"(){}üöäÖÄÜßóúáÁÚÓ<>[]\n\r\t\f\'_,:+-;&!?§$%\\=||@ ";
 			
-				char[] eha = new char[adaieh.Length];
-				char[] ehai = new char[adaie.Length];
-				eha = adaieh.ToCharArray();
-				ehai = adaie.ToCharArray();
+				char[] randZeichen = new char[rand.Length];
+				char[] randMitAnführungZeichen = new char[randMitAnführung.Length];
+				randZeichen = rand.ToCharArray();
+				randMitAnführungZeichen = randMitAnführung.ToCharArray();
 
 
 				#region Text
-				string blubb = ".Text";
+				string textEigenschaft = ".Text";
 
-				if (Regex.IsMatch( text, blubb ))
+				if (Regex.IsMatch( text, textEigenschaft ))
 				{
-					string nix = Regex.Match(text, "[a-zA-ZßüöäÜÖÄóúáÓÚÁ0-9()\\+-_&\\<\\>\\[\\]\\*\\{\\}!|'#\"\n\f\t\r\\ =!?/]+(?:.Text\\()").ToString();
+					string vorAufruf = Regex.Match(text, "[a-zA-ZßüöäÜÖÄóúáÓÚÁ0-9()\\+-_&\\<\\>\\[\\]\\*\\{\\}!|'#\"\n\f\t\r\\ =!?/]+(?:.Text\\()").ToString();
 
-					if (nix == "")
+					if (vorAufruf == "")
 					{
-						int bareq = blubb.Length;
+						int bareq = textEigenschaft.Length;
 						text = text.Remove(0,bareq);
 					}
 					else
 					{						
-						text = text.Replace (nix,"");
+						text = text.Replace (vorAufruf,"");
 					}
 				}
 				#endregion
@@ -1493,11 +1493,11 @@ namespace Mehrsprachigkeit
 							{
 								text = text.Replace("Fenvito.Globalization.Sprachtools.Translate", "");
 
-								text = text.TrimStart(ehai);
-								text = text.TrimStart(eha);	
+								text = text.TrimStart(randMitAnführungZeichen);
+								text = text.TrimStart(randZeichen);	
 								text = text.TrimStart(new char[] {'"'});
 
-								text = text.TrimEnd(eha);
+								text = text.TrimEnd(randZeichen);
 								text = text.TrimEnd(new char[] {'"'});
 
 								text = text.TrimStart(' ');
@@ -1674,25 +1674,25 @@ namespace Mehrsprachigkeit
 				// A line holding "//" anywhere yields no texts.
 				text = text.Trim();
 			
-				string dai = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZß0123456789.(){}üöäÖÄÜßóúáÁÚÓ<>[]\n\r\t\f\\'_,:+-;*/&!?§$%\\=||@ ";
+				string rand = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZß0123456789.(){}üöäÖÄÜßóúáÁÚÓ<>[]\n\r\t\f\\'_,:+-;*/&!?§$%\\=||@ ";
 			
-				char[] eha = new char[dai.Length];
-				eha = dai.ToCharArray();
+				char[] randZeichen = new char[rand.Length];
+				randZeichen = rand.ToCharArray();
 		
 				#region MessageBox
 				string MsgBox = @"MessageBox.Show";
 				if (Regex.IsMatch( text, MsgBox ))
 				{
-					string nix = Regex.Match(text, "[a-zA-ZßüöäÜÖÄóúáÓÚÁ0-9()\\+-_&\\<\\>\\[\\]\\*\\{\\}!|'#\"\n\f\t\r\\ =!?/]+(?:MessageBox.Show\\()").ToString();
+					string vorAufruf = Regex.Match(text, "[a-zA-ZßüöäÜÖÄóúáÓÚÁ0-9()\\+-_&\\<\\>\\[\\]\\*\\{\\}!|'#\"\n\f\t\r\\ =!?/]+(?:MessageBox.Show\\()").ToString();
 
-					if (nix == "")
+					if (vorAufruf == "")
 					{
 						int bareq = MsgBox.Length;
 						text = text.Remove(0,bareq);
 					}
 					else
 					{						
-						text = text.Replace (nix,"");
+						text = text.Replace (vorAufruf,"");
 					}
 				}
 				#endregion
@@ -1702,7 +1702,7 @@ namespace Mehrsprachigkeit
 				{
 					// Cuts the call prefix up to the first quote, so Extract sees only the
 					// argument list.
-					text = text.TrimStart(eha);	
+					text = text.TrimStart(randZeichen);	
 					foreach (string s in Extract(text))
 					{
 						text = s.ToString();
@@ -1720,10 +1720,10 @@ namespace Mehrsprachigkeit
 							else if (Regex.IsMatch(text, "\""))
 							{
 
-								text = text.TrimEnd(eha);
+								text = text.TrimEnd(randZeichen);
 								text = text.TrimStart(new char[] {'"'});
 
-								text = text.TrimEnd(eha);
+								text = text.TrimEnd(randZeichen);
 								text = text.TrimEnd(new char[] {'"'});
 
 								text = text.TrimStart(' ');

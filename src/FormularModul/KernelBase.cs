@@ -1449,8 +1449,7 @@ namespace FormularModul
     {
       Trace.WriteLineIf(logKernelBase, "KernelBase::ScanReport", "|\\/|");
 
-      SortedList cl = new SortedList();
-      return cl;
+      return new SortedList();
     }
 
     public abstract ReportDocumentHolder LoadFormularFromFile(string FileName, string ParamName, int ID);

@@ -54,8 +54,7 @@ namespace FormularModul
 
 		public object Clone()
 		{
-			PRINTER_PARAMS2 P = (PRINTER_PARAMS2)MemberwiseClone();
-			return P;
+			return (PRINTER_PARAMS2)MemberwiseClone();
 		}
 	}
 }

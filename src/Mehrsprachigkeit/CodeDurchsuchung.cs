@@ -1232,8 +1232,7 @@ namespace Mehrsprachigkeit
 
 					if (vorAufruf == "")
 					{
-						int bareq = MsgBox.Length;
-						text = text.Remove(0,bareq);
+						text = text.Remove(0,MsgBox.Length);
 					}
 					else
 					{						
@@ -1311,8 +1310,7 @@ namespace Mehrsprachigkeit
 
 					if (vorAufruf == "")
 					{
-						int bareq = SetToolTip.Length;
-						text = text.Remove(0,bareq);
+						text = text.Remove(0,SetToolTip.Length);
 					}
 					else
 					{						
@@ -1392,8 +1390,7 @@ namespace Mehrsprachigkeit
 
 					if (vorAufruf == "")
 					{
-						int bareq = ToolTipText.Length;
-						text = text.Remove(0,bareq);
+						text = text.Remove(0,ToolTipText.Length);
 					}
 					else
 					{						
@@ -1471,8 +1468,7 @@ namespace Mehrsprachigkeit
 
 					if (vorAufruf == "")
 					{
-						int bareq = textEigenschaft.Length;
-						text = text.Remove(0,bareq);
+						text = text.Remove(0,textEigenschaft.Length);
 					}
 					else
 					{						
@@ -1687,8 +1683,7 @@ namespace Mehrsprachigkeit
 
 					if (vorAufruf == "")
 					{
-						int bareq = MsgBox.Length;
-						text = text.Remove(0,bareq);
+						text = text.Remove(0,MsgBox.Length);
 					}
 					else
 					{						

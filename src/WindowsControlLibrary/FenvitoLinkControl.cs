@@ -141,8 +141,7 @@ namespace WindowsControlLibrary
                 Toolkit.Prev(this);
                 return true;
             }
-            bool b = base.ProcessCmdKey(ref msg, keyData);
-            return b;
+            return base.ProcessCmdKey(ref msg, keyData);
         }
         /// <summary>
         /// Text containing "@" opens the e-mail editor; any other non-empty text is passed to

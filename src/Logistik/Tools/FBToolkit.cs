@@ -301,8 +301,7 @@ namespace Logistik.Tools
 		public static Int32 GetNextBuchungsID(int FahrzeugID)
 		{
 			// Returns the open, non-cancelled trip with the earliest arrival for the vehicle.
-			int nextID = Convert.ToInt32(dbConn.gettext("select " + ftab.FahrtenbuchID.ColumnName + " from " + ftab.TableName + " where " + ftab.FahrzeugID.ColumnName + " = " + FahrzeugID.ToString() + " and " + ftab.bVerbucht.ColumnName + " = 0 and " + ftab.bStorniert.ColumnName + " = 0 order by " + ftab.DatetimeAnkunft.ColumnName + " asc limit 1"));
-			return nextID;
+			return Convert.ToInt32(dbConn.gettext("select " + ftab.FahrtenbuchID.ColumnName + " from " + ftab.TableName + " where " + ftab.FahrzeugID.ColumnName + " = " + FahrzeugID.ToString() + " and " + ftab.bVerbucht.ColumnName + " = 0 and " + ftab.bStorniert.ColumnName + " = 0 order by " + ftab.DatetimeAnkunft.ColumnName + " asc limit 1"));
 		}
 
 		public static DateTime GetAnkunftszeit(int FahrtenbuchID)

@@ -647,8 +647,7 @@ namespace Fenvito.Customizing.Controls
         if (sa[5] == "True") fontstyle |= FontStyle.Strikeout;
         // The size is parsed with the current culture, matching how Font.Size was turned into text
         // when it was saved.
-        Font font = new Font(sa[0], float.Parse(sa[1]), fontstyle);
-        return font;
+        return new Font(sa[0], float.Parse(sa[1]), fontstyle);
       }
       catch (Exception)
       {

@@ -1065,7 +1065,7 @@ namespace FormularModul
         {
           SubreportObject sro = (SubreportObject)o;
           Trace.WriteLine(sro.SubreportName, "SubRpt");
-          SetParameter(sro.OpenSubreport(sro.SubreportName), bPrinting, (ReportDocument)rpd, sro.SubreportName);
+          SetParameter(sro.OpenSubreport(sro.SubreportName), bPrinting, rpd, sro.SubreportName);
         }
       }
       Trace.WriteLine("SP- b,r");

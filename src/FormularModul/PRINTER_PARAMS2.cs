@@ -54,7 +54,7 @@ namespace FormularModul
 
 		public object Clone()
 		{
-			return (PRINTER_PARAMS2)MemberwiseClone();
+			return MemberwiseClone();
 		}
 	}
 }

@@ -1823,7 +1823,7 @@ namespace Logistik.Fuhrpark
 			fz.Kraftstoff = ((Logistik.Tools.KraftstoffArt)cobKraftstoff.SelectedItem).ID;
 			fz.Versicherungsnehmer = tbVersicherungnehmer.Text;
 			fz.Lieferantenid = ((ILieferantenPicker)ucLieferant).LieferantID;
-			fz.Anlagegutid = ((BasePicker)ucanlage).DatensatzID;
+			fz.Anlagegutid = ucanlage.DatensatzID;
 			fz.UST = tbUST.Value;
 			fz.USTVorabzug = Convert.ToDecimal(((Logistik.Tools.VorsteuerabzugsArt)cobVorsteuerabzug.SelectedItem).ID);
 			// Depreciation always starts on the first day of the chosen month. For example, month

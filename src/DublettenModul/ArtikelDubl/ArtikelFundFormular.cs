@@ -695,8 +695,8 @@ namespace DublettenModul.ArtikelDubl
 			// row. The master is taken from these, because stocked articles cannot be removed.
 			foreach(int i in ind)
 			{
-				ArrayList ar = getIndexeInGroup(i);
-				foreach(int j in ar)
+				ArrayList zeilen = getIndexeInGroup(i);
+				foreach(int j in zeilen)
 				{
 					if(this.lvDubletten.GetEmbeddedControl(chPanel.Index,j) is Panel && !ids.Contains((int)this.lvDubletten.Items[j].Tag))
 						ids.Add(Convert.ToInt32(this.lvDubletten.Items[j].Tag));

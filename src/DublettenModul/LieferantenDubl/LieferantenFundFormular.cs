@@ -822,12 +822,12 @@ namespace DublettenModul.LieferantenDubl
 
 			foreach(int i in hauptindexe)
 			{
-				ArrayList inges = getIndexeInGroup(i);
-				foreach(int sdf in inges)
+				ArrayList zeilen = getIndexeInGroup(i);
+				foreach(int zeile in zeilen)
 				{
-					if(this.lvDubletten.GetEmbeddedControl(chPanel.Index, sdf) is Panel && !hauptindexinhalt.Contains((int)lvDubletten.Items[sdf].Tag))
+					if(this.lvDubletten.GetEmbeddedControl(chPanel.Index, zeile) is Panel && !hauptindexinhalt.Contains((int)lvDubletten.Items[zeile].Tag))
 					{
-						hauptindexinhalt.Add((int)Convert.ToInt32(lvDubletten.Items[sdf].Tag));
+						hauptindexinhalt.Add((int)Convert.ToInt32(lvDubletten.Items[zeile].Tag));
 					}
 				}
 			}

@@ -596,7 +596,7 @@ namespace DublettenModul.LieferantenKatalogDubl
 		private void CheckedZusammenFühren(object sender, System.EventArgs e)
 		{
 			ArrayList erg = new ArrayList();
-			ArrayList masterxyz = new ArrayList();
+			ArrayList master = new ArrayList();
 			ArrayList indexen = new ArrayList();
 			int id = 0;
 
@@ -626,23 +626,23 @@ namespace DublettenModul.LieferantenKatalogDubl
 			// in those groups count even if they are not checked themselves.
 			foreach (int i in indexen)
 			{
-				ArrayList masterx = getIndexeInGroup(i);
+				ArrayList zeilen = getIndexeInGroup(i);
 				//nachschauen ob es Datensätze gibt die noch verwendet werden
-				foreach (int j in masterx)
+				foreach (int j in zeilen)
 				{
 					// Only rows showing a panel, which means entries still in use, are candidates;
 					// Contains prevents the same id being added twice when several checked rows
 					// share a group.
-					if (this.lvDubletten.GetEmbeddedControl(this.chPanel.Index, j) is Panel && !masterxyz.Contains((int)this.lvDubletten.Items[j].Tag))
+					if (this.lvDubletten.GetEmbeddedControl(this.chPanel.Index, j) is Panel && !master.Contains((int)this.lvDubletten.Items[j].Tag))
 					{
-						masterxyz.Add(Convert.ToInt32(this.lvDubletten.Items[j].Tag));
+						master.Add(Convert.ToInt32(this.lvDubletten.Items[j].Tag));
 					}
 				}
 			}
 
-			if (masterxyz.Count > 1)
+			if (master.Count > 1)
 			{
-				LieferantenKatalogMasterfestlegenDlg dlg1 = new LieferantenKatalogMasterfestlegenDlg(masterxyz);
+				LieferantenKatalogMasterfestlegenDlg dlg1 = new LieferantenKatalogMasterfestlegenDlg(master);
 				if (dlg1.ShowDialog() == DialogResult.OK)
 				{
 					if (dlg1.lvMasters.CheckedItems.Count > 1 || dlg1.lvMasters.CheckedItems.Count == 0)
@@ -661,12 +661,12 @@ namespace DublettenModul.LieferantenKatalogDubl
 
 			// With a single in-use entry it becomes the master directly; it cannot be in erg,
 			// because panel rows have no checkbox.
-			if (masterxyz.Count == 1)
+			if (master.Count == 1)
 			{
-				id = (int)masterxyz[0];
+				id = (int)master[0];
 			}
 
-			if (masterxyz.Count == 0)
+			if (master.Count == 0)
 			{
 				LieferantenKatalogMasterfestlegenDlg dlg2 = new LieferantenKatalogMasterfestlegenDlg(erg);
 				if (dlg2.ShowDialog() == DialogResult.OK)
@@ -687,7 +687,7 @@ namespace DublettenModul.LieferantenKatalogDubl
 
 			Showdialogs(erg, id);
 			erg.Clear();
-			masterxyz.Clear();
+			master.Clear();
 			id = 0;
 
 		}

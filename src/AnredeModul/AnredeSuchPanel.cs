@@ -263,7 +263,7 @@ namespace AnredeModul
 			search = search.Replace('*', '%');
 			search = search.Replace('?', '_');
 			AnredeListView.Items.Clear();
-			IList tmp = null;
+			IList zeilen = null;
 			string query= " from Anrede a where 0=0 ";
 
 			string[] parts = search.Split('/');
@@ -284,10 +284,10 @@ namespace AnredeModul
 
 			DisplayResultStatus(anzahlDatens);
 
-			tmp = dbConn.getmore(" select AnredeID, aAnrede, eGeschlecht, aBriefAnrede, aTextAnrede " + 
+			zeilen = dbConn.getmore(" select AnredeID, aAnrede, eGeschlecht, aBriefAnrede, aTextAnrede " + 
 										CustomColumns + 
 							query+" group by AnredeID limit " + DisplayMax);
-			foreach(IList item in tmp)
+			foreach(IList item in zeilen)
 			{
 				ListViewItem ch = new ListViewItem();
 				ch.Tag = int.Parse(item[0].ToString());

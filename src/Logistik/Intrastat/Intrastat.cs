@@ -423,37 +423,37 @@ namespace Logistik.Intrastat
 			// The flag must be set before GetMeldungsPositionen runs, so that the call returns a
 			// separate list and leaves the saved positions in meldPosListe intact.
 			aktualisieren = true;
-			System.Collections.ArrayList tmpApi = GetMeldungsPositionen(von, bis);	// tatsächliche Positionen, 
+			System.Collections.ArrayList aktuellePositionen = GetMeldungsPositionen(von, bis);	// tatsächliche Positionen, 
 			// With Modified false and a filled list, this returns the cached list instead of
 			// reloading it.
-			System.Collections.ArrayList tmpSpi = GetSavedPositions();		// vorhandene Positionen (gespeichert)
+			System.Collections.ArrayList gespeichertePositionen = GetSavedPositions();		// vorhandene Positionen (gespeichert)
 			System.Collections.Hashtable vergleichsHT = new Hashtable();
 
 			// Each current position is compared against every saved one by Positionsschlüssel.
 			// Keys missing from the saved list are collected. Hashtable.Add throws if two current
 			// positions share a key.
-			foreach (IntraMeldPos ImpiNeu in tmpApi)
+			foreach (IntraMeldPos ImpiNeu in aktuellePositionen)
 			{
-				bool bTmp = false; 
-				foreach (IntraMeldPos ImpiAlt in tmpSpi)	// wenn ein Wert in der gespeicherten Liste ist, bTmp im Intent = True.
+				bool gespeichert = false; 
+				foreach (IntraMeldPos ImpiAlt in gespeichertePositionen)	// wenn ein Wert in der gespeicherten Liste ist, gespeichert im Intent = True.
 				{
 					if(ImpiNeu.Positionsschlüssel == ImpiAlt.Positionsschlüssel)
-						bTmp = true;
+						gespeichert = true;
 				}
-				if(!bTmp)	// der Schlussel ist in der gespeicherten Liste nicht befindlich.
+				if(!gespeichert)	// der Schlussel ist in der gespeicherten Liste nicht befindlich.
 					vergleichsHT.Add(ImpiNeu.Positionsschlüssel, ImpiNeu.Positionsschlüssel); // dem unten folgenden Vergleich ist nur der Key von nöten. Der Value selbst ist unrevelant.Er wird nie abgefragt.
 			}
 
 			// Only positions whose key was collected above are saved and appended, so positions
 			// already stored are never written twice.
-			foreach (IntraMeldPos ImpiAlt in tmpApi)
+			foreach (IntraMeldPos ImpiNeu in aktuellePositionen)
 			{
-				if(vergleichsHT.Contains(ImpiAlt.Positionsschlüssel))	// der Schluessel ist in der veränderlichen Meldepositionsliste nicht vorhanden und wird hinzugefügt.
+				if(vergleichsHT.Contains(ImpiNeu.Positionsschlüssel))	// der Schluessel ist in der veränderlichen Meldepositionsliste nicht vorhanden und wird hinzugefügt.
 				{
-					ImpiAlt.Save(false);
-					ImpiAlt.AktualisiertePos = true;	// setze das Bool, um im UI den aktualisierten Eintrag hervorzuheben.
+					ImpiNeu.Save(false);
+					ImpiNeu.AktualisiertePos = true;	// setze das Bool, um im UI den aktualisierten Eintrag hervorzuheben.
 					// The getter loads positions for von..bis only if the list is null.
-					this.MeldungPositionsListe.Add(ImpiAlt); // hier wird die Liste hinzugefügt
+					this.MeldungPositionsListe.Add(ImpiNeu); // hier wird die Liste hinzugefügt
 				}
 			}
 			aktualisieren = false;

@@ -388,7 +388,7 @@ namespace Stammdaten.Länder
             lvBundesländer.Items.Clear();
 
             // Datensätze anfordern, aktualisierung anzeigen
-            System.Collections.IList tmpSet = null;
+            System.Collections.IList zeilen = null;
             string query =
             " FROM Land l " +
             " LEFT JOIN LandArt a ON l.LandArtID=a.LandArtID " +
@@ -447,9 +447,9 @@ namespace Stammdaten.Länder
             int rowcount = int.Parse(dbConn.gettext("SELECT COUNT(DISTINCT l.LandID) " + query));
             DisplayResultStatus(rowcount);
 
-            tmpSet = dbConn.getmore("SELECT LandID,aLandname,aKrzZeichen,l.LandArtId,l.LandRegionID,aVorwahl " +
+            zeilen = dbConn.getmore("SELECT LandID,aLandname,aKrzZeichen,l.LandArtId,l.LandRegionID,aVorwahl " +
                 query + " GROUP BY LandID LIMIT " + DisplayMax);
-            foreach (System.Collections.IList row in tmpSet)
+            foreach (System.Collections.IList row in zeilen)
             {
                 System.Windows.Forms.ListViewItem lvi = new System.Windows.Forms.ListViewItem(row[0].ToString());
                 lvi.SubItems.Add(row[1].ToString());

@@ -827,7 +827,7 @@ namespace DublettenModul.LieferantenDubl
 				{
 					if(this.lvDubletten.GetEmbeddedControl(chPanel.Index, zeile) is Panel && !hauptindexinhalt.Contains((int)lvDubletten.Items[zeile].Tag))
 					{
-						hauptindexinhalt.Add((int)Convert.ToInt32(lvDubletten.Items[zeile].Tag));
+						hauptindexinhalt.Add(Convert.ToInt32(lvDubletten.Items[zeile].Tag));
 					}
 				}
 			}

@@ -2136,7 +2136,7 @@ namespace FormularModul
     /// with a server-based timestamp. The timer stays disabled throughout and is re-enabled in
     /// finally.
     /// </summary>
-    private void DoIt(IProgressDialog ipd)
+    private void FullRefreshAusführen(IProgressDialog ipd)
     {
       try
       {
@@ -2271,20 +2271,20 @@ namespace FormularModul
     private DataReaderEx drx;
     private FenvitoDataTable zdt_form;
 
-    private void PrepDoIt(object sender, ProgressDialogStartEvent pdse)
+    private void pd_StartThread(object sender, ProgressDialogStartEvent pdse)
     {
-      this.DoIt(pdse.IProgressDialog);
+      this.FullRefreshAusführen(pdse.IProgressDialog);
     }
 
     /// <summary>
     /// Refreshes all forms, or only those that already have form codes, inside a modal progress
-    /// dialog. The reader is kept in a field because DoIt runs through the dialog's start event,
+    /// dialog. The reader is kept in a field because FullRefreshAusführen runs through the dialog's start event,
     /// and it is disposed when the dialog returns.
     /// </summary>
     internal void FullRefresh(bool bAllForms)
     {
       // Offset of the database clock from the local clock, added to the timestamps written in
-      // DoIt.
+      // FullRefreshAusführen.
       this.tspan = dbConn.GetDateTime() - DateTime.Now;
       this.zdt_form = new FenvitoDataTable(dbConn,    "Formulare", 
         "SELECT * FROM Formulare WHERE FALSE",
@@ -2299,7 +2299,7 @@ namespace FormularModul
         if(this.drx.Rows > 0)
         {
           ProgressDialog pd = new ProgressDialog(" Die Formulare werden aktualisiert ...");
-          pd.StartThread += new ProgressDialog.OnStartThread(PrepDoIt);
+          pd.StartThread += new ProgressDialog.OnStartThread(pd_StartThread);
           pd.ShowDialog();
         }
       }

@@ -1424,7 +1424,7 @@ namespace Logistik.Fuhrpark
 		private void UpdateItemer(System.Windows.Forms.ListViewItem lvi, Erinnerung er)
 		{
 			// This fills the row's cells through the column indexes. The row must therefore have
-			// as many sub-items as the list has columns, which CreateItemer guarantees.
+			// as many sub-items as the list has columns, which CreateItemErinnerung guarantees.
 			lvi.SubItems[cheriart.Index].Text = Logistik.Tools.ErinnerungsArt.GetByID(er.art).Bezeichnung;
 			lvi.SubItems[cheribez.Index].Text = er.erinnerung;
 			if (er.datum != null)
@@ -1447,7 +1447,7 @@ namespace Logistik.Fuhrpark
 			}
 		}
 
-		private void CreateItemer(Erinnerung er)
+		private void CreateItemErinnerung(Erinnerung er)
 		{
 			System.Windows.Forms.ListViewItem lvi = new System.Windows.Forms.ListViewItem(new string[lvErinnerung.Columns.Count]);				
 			lvi.Tag = er.ID;
@@ -1491,7 +1491,7 @@ namespace Logistik.Fuhrpark
 			}
 		}
 
-		private void CreateItemerg(Ereigniss erg)
+		private void CreateItemEreigniss(Ereigniss erg)
 		{
 			ListViewItem lvi = new ListViewItem(new string[lvEreigniss.Columns.Count]);
 			lvi.Tag = erg.ID;
@@ -1501,7 +1501,7 @@ namespace Logistik.Fuhrpark
 
 		private void lvErinnerung_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
-			// The row Tag holds the reminder ID, set in CreateItemer and ErinnerungenAuslesen. The
+			// The row Tag holds the reminder ID, set in CreateItemErinnerung and ErinnerungenAuslesen. The
 			// record is reloaded from it, so the dialog edits stored data rather than what the
 			// list displays.
 			Erinnerung er = (Erinnerung)ErinnerungLaden(fz, (int)e.Item.Tag);
@@ -1524,7 +1524,7 @@ namespace Logistik.Fuhrpark
 			if(dialog.ShowDialog() == DialogResult.OK)
 			{
 				er.Save();
-				CreateItemer(er);
+				CreateItemErinnerung(er);
 			}
 		}
 
@@ -1559,7 +1559,7 @@ namespace Logistik.Fuhrpark
 			if (dialog.ShowDialog() == DialogResult.OK)
 			{
 				erj.Save();
-				CreateItemerg(erj);
+				CreateItemEreigniss(erj);
 			}
 		}
 

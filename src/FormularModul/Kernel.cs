@@ -66,7 +66,7 @@ namespace FormularModul
     private DateTime lastTimestamp;
     private int nVersion;
 
-    private DateTime tick1;
+    private DateTime startTick;
     private bool previewMode;
 
     private int iFormularID;
@@ -2352,11 +2352,11 @@ namespace FormularModul
     {
       get
       {
-        return this.tick1;
+        return this.startTick;
       }
       set
       {
-        this.tick1 = value;
+        this.startTick = value;
       }
     }
     #endregion public StartTick

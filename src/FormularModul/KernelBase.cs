@@ -43,7 +43,7 @@ namespace FormularModul
     /// This is set only in the static constructor, and only when the fax licence can be opened.
     /// </summary>
     private static readonly bool faxLizenz = false;
-    private DateTime tick1;
+    private DateTime startTick;
     private bool previewMode = false;
     protected string warnings = "";
     protected Mandanten.warteWin wawi;
@@ -1417,8 +1417,8 @@ namespace FormularModul
     }
     public DateTime StartTick
     {
-      get { return tick1; }
-      set { tick1 = value; }
+      get { return startTick; }
+      set { startTick = value; }
     }
     public bool PreviewMode
     {

@@ -452,56 +452,56 @@ namespace DublettenModul.Kunden
 			{
 				if(ke.KategorienÜbernehmen)
 				{
-					foreach(KundenModul.Kunden dum in ke.KundenDubletten)
+					foreach(KundenModul.Kunden dublette in ke.KundenDubletten)
 					{
-						for(int j=0;j<dum.KategorienListe.Items.Count;j++)
+						for(int j=0;j<dublette.KategorienListe.Items.Count;j++)
 						{
-							Kategorie kat=dum.KategorienListe.Items[j];
+							Kategorie kat=dublette.KategorienListe.Items[j];
 							// Wenn die Kategorie schon beim Master vorhanden ist, wird die Kategorie
 							// beim Master nicht hinzugefügt
-							string test=dbConn.gettext("select " + kzu.KundenID.ColumnName+ " from " + kzu.TableName + " where " + kzu.KategorienID.ColumnName + "=" + kat.KategorienID + " and " + kzu.KundenID.ColumnName + "=" + ke.MasterKunde.ID);
+							string vorhandeneKategorien=dbConn.gettext("select " + kzu.KundenID.ColumnName+ " from " + kzu.TableName + " where " + kzu.KategorienID.ColumnName + "=" + kat.KategorienID + " and " + kzu.KundenID.ColumnName + "=" + ke.MasterKunde.ID);
 							// A category link is moved only when the master lacks it. Links the
 							// master already has stay with the duplicate until it is deleted.
-							if(test==null)
+							if(vorhandeneKategorien==null)
 							{
 								dbConn.BeginTransaction();
-								dbConn.nonquery("update " + kzu.TableName + " set " + kzu.KundenID.ColumnName + "=" + ke.MasterKunde.ID + " where " + kzu.KundenID.ColumnName + "=" + dum.ID + " and " + kzu.KategorienID.ColumnName + "=" + kat.KategorienID);
+								dbConn.nonquery("update " + kzu.TableName + " set " + kzu.KundenID.ColumnName + "=" + ke.MasterKunde.ID + " where " + kzu.KundenID.ColumnName + "=" + dublette.ID + " and " + kzu.KategorienID.ColumnName + "=" + kat.KategorienID);
 								dbConn.Commit();
 							}
 						}
-						dum.KategorienListe.Items.Clear();
+						dublette.KategorienListe.Items.Clear();
 					}
 				}
 				if(ke.TermineÜbernehmen)
 				{
-					foreach(KundenModul.Kunden dum in ke.KundenDubletten)
+					foreach(KundenModul.Kunden dublette in ke.KundenDubletten)
 					{
 						dbConn.BeginTransaction();
 						dbConn.nonquery("update " + term.TableName + " set " + term.TeilnehmerID.ColumnName + "=" + ke.MasterKunde.ID + 
-							" where " + term.TeilnehmerID.ColumnName + "=" + dum.ID);
+							" where " + term.TeilnehmerID.ColumnName + "=" + dublette.ID);
 						dbConn.Commit();
 					}
 				}
 				if(ke.KontakteÜbernehmen)
 				{
-					foreach(KundenModul.Kunden dum in ke.KundenDubletten)
+					foreach(KundenModul.Kunden dublette in ke.KundenDubletten)
 					{
 						dbConn.BeginTransaction();
 						dbConn.nonquery("update " + kont.TableName + " set " + kont.TeilnehmerID.ColumnName + "=" + ke.MasterKunde.ID + 
-							" where " + kont.TeilnehmerID.ColumnName + "=" + dum.ID);
+							" where " + kont.TeilnehmerID.ColumnName + "=" + dublette.ID);
 						dbConn.Commit();
 					}
 				}
 				if(ke.DokumenteÜbernehmen)
 				{
-					foreach(KundenModul.Kunden dum in ke.KundenDubletten)
+					foreach(KundenModul.Kunden dublette in ke.KundenDubletten)
 					{
 						dbConn.BeginTransaction();
 						// Document rows are repointed first. Then the files move from the
 						// duplicate's folder, named by its ID, into the master's folder.
 						// Same-named files are overwritten, and the old folder is deleted.
 						dbConn.nonquery("update " + kdoc.TableName + " set " + kdoc.DokumentenID.ColumnName + "=" + ke.MasterKunde.ID + ", " + kdoc.aZielVerzeichnis.ColumnName + "=" + ke.MasterKunde.ID + 
-							" where " + kdoc.DokumentenID.ColumnName + "=" + dum.ID);
+							" where " + kdoc.DokumentenID.ColumnName + "=" + dublette.ID);
 						dbConn.Commit();
 						string pfad=new DocPfad(Benutzerverwaltung.User.Current).Kunde; // PFAD
 						// Makes sure the base path ends with a backslash, so the customer ID can
@@ -509,9 +509,9 @@ namespace DublettenModul.Kunden
 						if(pfad.Substring(pfad.Length-1,1)!="\\")
 							pfad=pfad+ "\\";
 						string[] files=new string[0];
-						if(Directory.Exists(pfad+ dum.ID))
+						if(Directory.Exists(pfad+ dublette.ID))
 						{
-							files=Directory.GetFiles(pfad + dum.ID);
+							files=Directory.GetFiles(pfad + dublette.ID);
 							if(!Directory.Exists(pfad+ ke.MasterKunde.ID))
 								Directory.CreateDirectory(pfad + ke.MasterKunde.ID);
 							for(int i=0;i<files.Length;i++)
@@ -519,7 +519,7 @@ namespace DublettenModul.Kunden
 								string[] filepath=files[i].Split('\\');
 								File.Copy(files[i],pfad+ ke.MasterKunde.ID+"\\"+filepath[filepath.Length-1], true);
 							}
-							Directory.Delete(pfad + dum.ID,true);
+							Directory.Delete(pfad + dublette.ID,true);
 						}
 					}
 				}
@@ -532,11 +532,11 @@ namespace DublettenModul.Kunden
 
 				if(ke.AnsprechpartnerÜbernehmen)
 				{
-					foreach(KundenModul.Kunden dum in ke.KundenDubletten)
+					foreach(KundenModul.Kunden dublette in ke.KundenDubletten)
 					{
-						if(dum.ID!=master)
+						if(dublette.ID!=master)
 						{
-							for(int j=0;j<dum.Ansprechpartner.Count;j++)
+							for(int j=0;j<dublette.Ansprechpartner.Count;j++)
 							{
 								nr=nr+1;
 								dbConn.BeginTransaction();
@@ -544,7 +544,7 @@ namespace DublettenModul.Kunden
 								// loop runs once per contact person, so all of them move, each
 								// with a new number.
 								dbConn.nonquery("update " + ansp.TableName + " set " + ansp.KundenID.ColumnName + " = " + ke.MasterKunde.ID + ", " + ansp.Nummer.ColumnName
-									+ "=" + nr.ToString() + " where " + ansp.KundenID.ColumnName + "=" + dum.ID + " limit 1");
+									+ "=" + nr.ToString() + " where " + ansp.KundenID.ColumnName + "=" + dublette.ID + " limit 1");
 								dbConn.Commit();
 							}
 						}
@@ -560,20 +560,20 @@ namespace DublettenModul.Kunden
 					// Embedded controls are cleared before any rows are removed, because they are
 					// keyed by row index. AddControls then rebuilds them for the remaining rows.
 					lvDubletten.RemoveAllControls();
-					foreach(KundenModul.Kunden dum in ke.KundenDubletten)
+					foreach(KundenModul.Kunden dublette in ke.KundenDubletten)
 					{
-						if(dum.ID!=master)
+						if(dublette.ID!=master)
 						{
 							// Walks backwards so removing a row does not shift the indexes still
 							// to be checked.
 							for(int j=lvDubletten.Items.Count-1;j>=0;j--)
 							{
-								if(lvDubletten.Items[j].Tag!=null && (int)lvDubletten.Items[j].Tag==dum.ID)
+								if(lvDubletten.Items[j].Tag!=null && (int)lvDubletten.Items[j].Tag==dublette.ID)
 								{
 									lvDubletten.Items[j].Remove();
 								}
 							}
-							dum.Delete();
+							dublette.Delete();
 						}
 					}
 					this.AddControls();

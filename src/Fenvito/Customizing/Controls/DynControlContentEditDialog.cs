@@ -654,7 +654,7 @@ namespace Fenvito.Customizing.Controls
 				this.fenvitoTextBoxName.Text = Regex.Replace(this.fenvitoTextBoxName.Text, @"\s+", "_"); 
 
 				int tabID = -1;
-				Parameter[] paramzxy = new Parameter[4];
+				Parameter[] feldParameter = new Parameter[4];
 				DB_Connection dbCon = User.Current.Datenbankverbindung;
 				try
 				{
@@ -664,10 +664,10 @@ namespace Fenvito.Customizing.Controls
 					string strTabelleID = dbCon.getSingleRow(sqlGetTableID, null)[0].ToString();
 					tabID = int.Parse(strTabelleID);
 
-					paramzxy[0] = new Parameter("TabelleID", tabID);
-					paramzxy[1] = new Parameter("eTyp", this.index2FeldTyp(this.fenvitoComboBoxType.SelectedIndex));
-					paramzxy[2] = new Parameter("aFeld", Base.CustomColumnPrefix + this.fenvitoTextBoxName.Text);
-					paramzxy[3] = new Parameter("aBezeichnung", this.fenvitoTextBoxName.Text);
+					feldParameter[0] = new Parameter("TabelleID", tabID);
+					feldParameter[1] = new Parameter("eTyp", this.index2FeldTyp(this.fenvitoComboBoxType.SelectedIndex));
+					feldParameter[2] = new Parameter("aFeld", Base.CustomColumnPrefix + this.fenvitoTextBoxName.Text);
+					feldParameter[3] = new Parameter("aBezeichnung", this.fenvitoTextBoxName.Text);
 				}
 				catch (Exception Exc)
 				{
@@ -697,12 +697,12 @@ namespace Fenvito.Customizing.Controls
 				User.Current.Datenbankverbindung.EnableExceptions();
 				User.Current.Datenbankverbindung.nonquery(sqlAlter, new Parameter[]{});
 				if (this.insertNew)
-					dbCon.InsertValues_ID("Datenbankfelder", paramzxy);
+					dbCon.InsertValues_ID("Datenbankfelder", feldParameter);
 				else
 				{
 					// The registry row is found by its old prefixed field name.
 					string clause = "aFeld = '" + (Base.CustomColumnPrefix + this.columnName).Replace("\\", "\\\\").Replace("'", "''") + "'";
-					dbCon.UpdateValues("Datenbankfelder", clause, paramzxy);
+					dbCon.UpdateValues("Datenbankfelder", clause, feldParameter);
 				}
 				// sqlAlter2 is only ever set to "". This block, including the tab-page rename,
 				// runs only if sqlAlter2 is given content.

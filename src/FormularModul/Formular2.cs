@@ -147,9 +147,9 @@ namespace FormularModul
         {
             // Clears the variant only, so the range holds every variant 1..1023 of one submask,
             // e.g. 0x01020C05 gives 0x01020C01..0x01020FFF. Variant 0 is excluded.
-            int _id = (id & 0x7FFFFC00);
+            int _id = (id & FormularBits);
             MinVariante = _id + (+1);
-            MaxVariante = _id + 0x000003FF;
+            MaxVariante = _id + VarianteBits;
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace FormularModul
         {
             // Vendor mode also clears bit 9 in the caller's id (ref), so the caller ends up with
             // the vendor half of the same submask.
-            int _id = (id & 0x7FFFFC00);
+            int _id = (id & FormularBits);
             if (bVendor)
             {
                 _id &= ~VendorMask;

@@ -634,12 +634,12 @@ namespace Fenvito.Customizing.Controls
 
     #region getFont/getColor
 
-    private Font getFont(string strtemp)
+    private Font getFont(string schriftText)
     {
       try
       {
         Regex r = new Regex(separator);
-        String[] sa = r.Split(strtemp);
+        String[] sa = r.Split(schriftText);
         FontStyle fontstyle = FontStyle.Regular;
         if (sa[2] == "True") fontstyle |= FontStyle.Bold;
         if (sa[3] == "True") fontstyle |= FontStyle.Italic;
@@ -656,12 +656,12 @@ namespace Fenvito.Customizing.Controls
       }
     }
 
-    private Color getColor(string StrTemp, Color DefaultColor)
+    private Color getColor(string farbText, Color DefaultColor)
     {
       try
       {
         Regex r = new Regex(separator);
-        String[] sa = r.Split(StrTemp);
+        String[] sa = r.Split(farbText);
         if (sa[0].StartsWith("SC:"))
         {
           System.Drawing.Color tempColor = System.Drawing.Color.FromName(sa[0].Substring(3));

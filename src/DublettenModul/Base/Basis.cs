@@ -291,8 +291,8 @@ namespace DublettenModul.Base
 			dubletten.Clear();
 
 			string querywhere = "";
-			foreach(string wher in suchfelder)
-				querywhere += wher +", ";
+			foreach(string suchfeld in suchfelder)
+				querywhere += suchfeld +", ";
 			// This strips the trailing ", ". For example {"Name", "Ort"} becomes "Name, Ort". The
 			// count check above guarantees that the string is not empty.
 			querywhere = querywhere.Remove(querywhere.Length-2,2);

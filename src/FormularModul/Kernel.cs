@@ -2092,14 +2092,14 @@ namespace FormularModul
               scr_bo.CornerEllipseWidth  = cer;
               bo.FillColor = Color.FromArgb(ms.ReadInt32());
               bo.LineColor = Color.FromArgb(ms.ReadInt32());
-              bo.LineThickness = (int)ms.ReadInt32();
+              bo.LineThickness = ms.ReadInt32();
               bo.LineStyle = (LineStyle)ms.ReadByte();
               break;
 
             case ReportObjectKind.LineObject:
               LineObject lo = (LineObject)ro;
               lo.LineColor = Color.FromArgb(ms.ReadInt32());
-              lo.LineThickness = (int)ms.ReadInt32();
+              lo.LineThickness = ms.ReadInt32();
               lo.LineStyle = (LineStyle)ms.ReadByte();
               break;
 

@@ -81,7 +81,7 @@ namespace FormularModul {
 		public FormularEinrichtung2(ReportDocumentHolder RDH) {
 			// Initialisierung
 			rdh = RDH;
-			this.pp_public = (PRINTER_PARAMS2)rdh.PP;
+			this.pp_public = rdh.PP;
 			this.pp_curr = pp_public.Clone() as PRINTER_PARAMS2;
 
 			this.user = User.Current;
@@ -1036,7 +1036,7 @@ namespace FormularModul {
 						new Parameter("aParamName", paramName),
 						new Parameter("bSortierung", (this.ckbSortieren.Checked ? 1 : 0)),
 						new Parameter("Kopien", (this.dtbKopien.Value)),
-						new Parameter("eDuplex", (int)this.zcbDuplex.SelectedIndex),
+						new Parameter("eDuplex", this.zcbDuplex.SelectedIndex),
 						new Parameter("bCustomFormat", (this.ckbCustomFormat.Checked ? 1 : 0)),
 						new Parameter("bQuerformat", (this.rbQuerfmt.Checked ? 1 : 0)),
 						new Parameter("bQuick", bQuick),
@@ -1054,7 +1054,7 @@ namespace FormularModul {
 						new Parameter("aParamName", paramName),
 						new Parameter("bSortierung", (this.ckbSortieren.Checked ? 1 : 0)),
 						new Parameter("Kopien", (this.dtbKopien.Value)),
-						new Parameter("eDuplex", (int)this.zcbDuplex.SelectedIndex),
+						new Parameter("eDuplex", this.zcbDuplex.SelectedIndex),
 						new Parameter("bCustomFormat", (this.ckbCustomFormat.Checked ? 1 : 0)),
 						new Parameter("bQuerformat", (this.rbQuerfmt.Checked ? 1 : 0)),
 						new Parameter("bQuick", bQuick),

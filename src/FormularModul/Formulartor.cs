@@ -1745,7 +1745,7 @@ namespace FormularModul
 						// joined with +ChrW(13)+ and a line break. Example: the lines "a" and "b"
 						// become 'a'+ChrW(13)+ followed by a newline and 'b'. UpdateControls
 						// reverses this.
-						string[] zeilen = ((string)textBox1.Text).Split('\n');
+						string[] zeilen = textBox1.Text.Split('\n');
 
 						string txt = "";
 						for (int i = 0; i < zeilen.Length; i++)
@@ -1824,7 +1824,7 @@ namespace FormularModul
 						string[] zeilen;
 						if( fod.Text != null)
 						{
-							zeilen = ((string)fod.Text).Split('\n');
+							zeilen = fod.Text.Split('\n');
 							for (int i = 0; i < zeilen.Length; i++)
 							{
 								// This strips the quotes and CR that UpdateReportObject adds. The

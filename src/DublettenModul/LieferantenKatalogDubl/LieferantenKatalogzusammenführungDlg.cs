@@ -314,7 +314,7 @@ namespace DublettenModul.LieferantenKatalogDubl
 				item.SubItems[0].Text = Convert.ToString(((System.Reflection.PropertyInfo)props[this.cobFeldname.SelectedIndex]).GetValue(k, null));
 				lvFeldinhalt.Items.Add(item);
 			}
-			if ((Type)((System.Reflection.PropertyInfo)props[this.cobFeldname.SelectedIndex]).PropertyType == typeof(bool))
+			if (((System.Reflection.PropertyInfo)props[this.cobFeldname.SelectedIndex]).PropertyType == typeof(bool))
 				tbManuell.Enabled = false;
 			else
 				tbManuell.Enabled = true;

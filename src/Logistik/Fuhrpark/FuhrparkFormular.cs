@@ -1715,7 +1715,7 @@ namespace Logistik.Fuhrpark
 			ucHalterAnschrift.Anschrift = user.Mandant.Anschrift;
 			// This uses the KraftstoffArt ID as the combo index. That only matches if the items
 			// are in ID order.
-			cobKraftstoff.SelectedIndex = (int)Logistik.Tools.KraftstoffArt.Andere.ID;
+			cobKraftstoff.SelectedIndex = Logistik.Tools.KraftstoffArt.Andere.ID;
 			// When a new vehicle is being created, the lists still show the previous selection's
 			// entries; they are read only while a row is selected, as in DatensatzErstellen.
 			// Protecting both lists right afterwards blocks adding events or reminders before the

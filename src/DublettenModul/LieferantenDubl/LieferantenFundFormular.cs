@@ -525,7 +525,7 @@ namespace DublettenModul.LieferantenDubl
 
 				// Contact persons continue the master's numbering: with a highest number of 3, two
 				// moved persons get 4 and 5.
-				int ss = System.Convert.ToInt32(Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("select max(" + ansp.Nummer.ColumnName + ") from " +ansp.TableName + " where " + ansp.KundenID.ColumnName + " = " + dlg.MasterKunde.ID));
+				int nr = System.Convert.ToInt32(Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("select max(" + ansp.Nummer.ColumnName + ") from " +ansp.TableName + " where " + ansp.KundenID.ColumnName + " = " + dlg.MasterKunde.ID));
 				if(dlg.AnsprechpartnerÜbernehmen == true)
 				{
 					foreach(KundenModul.Kunden k in dlg.KundenDubletten)
@@ -534,11 +534,11 @@ namespace DublettenModul.LieferantenDubl
 						{
 							for(int i = 0; i < k.Ansprechpartner.Count; i++)
 							{
-								ss++;
+								nr++;
 								dbConn.BeginTransaction();
 								// Each update moves just one row, so running it once per contact
 								// person of k moves them one by one, each with its own new number.
-								dbConn.nonquery("update " + ansp.TableName + " set " + ansp.KundenID.ColumnName + " = " + dlg.MasterKunde.ID + ", " + ansp.Nummer.ColumnName + " = " + ss.ToString() + " where " + ansp.KundenID.ColumnName + " = " + k.ID + " limit 1");
+								dbConn.nonquery("update " + ansp.TableName + " set " + ansp.KundenID.ColumnName + " = " + dlg.MasterKunde.ID + ", " + ansp.Nummer.ColumnName + " = " + nr.ToString() + " where " + ansp.KundenID.ColumnName + " = " + k.ID + " limit 1");
 								dbConn.Commit();
 							}
 						}

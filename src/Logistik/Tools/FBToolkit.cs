@@ -253,14 +253,14 @@ namespace Logistik.Tools
 			if (rf.Sequence > lowest)
 			{
 				int nextID = Convert.ToInt32(dbConn.gettext("select " + reizutab.FahrtenbuchReiseZuordnungID.ColumnName + " from " + reizutab.TableName + " where " + reizutab.ReiseID.ColumnName + " = " + rei.ID.ToString() + " and " + reizutab.Sequence.ColumnName + " < " + rf.Sequence.ToString() + " group by " + reizutab.Sequence.ColumnName + " desc limit 1"));
-				ReiseFahrt rfax = new ReiseFahrt(rei, nextID);
+				ReiseFahrt tauschFahrt = new ReiseFahrt(rei, nextID);
 				int temp = rf.Sequence;
 				// The two trips exchange sequence numbers and both are saved, so the order changes
 				// without renumbering the rest.
-				rf.Sequence = rfax.Sequence;
-				rfax.Sequence = temp;
+				rf.Sequence = tauschFahrt.Sequence;
+				tauschFahrt.Sequence = temp;
 				rf.Save();
-				rfax.Save();
+				tauschFahrt.Save();
 			}
 			else
 				MessageBox.Show("Diese Fahrt ist bereits die erste der Reise.", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -276,12 +276,12 @@ namespace Logistik.Tools
 			if (rf.Sequence < highest)
 			{
 				int nextID = Convert.ToInt32(dbConn.gettext("select " + reizutab.FahrtenbuchReiseZuordnungID.ColumnName + " from " + reizutab.TableName + " where " + reizutab.ReiseID.ColumnName + " = " + rei.ID.ToString() + " and " + reizutab.Sequence.ColumnName + " > " + rf.Sequence.ToString() + " group by " + reizutab.Sequence.ColumnName + " asc limit 1"));
-				ReiseFahrt rfax = new ReiseFahrt(rei, nextID);
+				ReiseFahrt tauschFahrt = new ReiseFahrt(rei, nextID);
 				int temp = rf.Sequence;
-				rf.Sequence = rfax.Sequence;
-				rfax.Sequence = temp;
+				rf.Sequence = tauschFahrt.Sequence;
+				tauschFahrt.Sequence = temp;
 				rf.Save();
-				rfax.Save();
+				tauschFahrt.Save();
 			}
 			else
 				MessageBox.Show("Diese Fahrt ist bereits die letzte der Reise.", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

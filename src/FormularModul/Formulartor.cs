@@ -207,7 +207,7 @@ namespace FormularModul
 
 			this.crToolbar.AutoZoom = false;
 
-			// Only the Allgemein page stays; Tabby adds the page for the selected object kind
+			// Only the Allgemein page stays; ZweiteSeiteSetzen adds the page for the selected object kind
 			// later.
 			while( this.tabControl1.TabPages.Count > 1)
 				this.tabControl1.TabPages.RemoveAt(1);
@@ -1765,7 +1765,7 @@ namespace FormularModul
 		/// Keeps tabControl1 at two pages at most: page 0 is fixed, and page 1 is swapped for the
 		/// requested page unless it is already that one.
 		/// </summary>
-		private void Tabby( TabPage tp )
+		private void ZweiteSeiteSetzen( TabPage tp )
 		{
 			TabControl.TabPageCollection tpc = this.tabControl1.TabPages;
 			if( tpc.Count == 2 && tpc[1].Name != tp.Name )
@@ -1817,7 +1817,7 @@ namespace FormularModul
 					CrystalDecisions.CrystalReports.Engine.FormulaFieldDefinition fod = fro.DataSource as CrystalDecisions.CrystalReports.Engine.FormulaFieldDefinition;
 					if (fod != null)
 					{
-						Tabby(this.tpText);
+						ZweiteSeiteSetzen(this.tpText);
 						this.textBox1.Tag = name;
 
 						string txt = "";
@@ -1850,7 +1850,7 @@ namespace FormularModul
 					}
 					break;
 				case ReportObjectKind.TextObject:
-					Tabby(this.tpText);
+					ZweiteSeiteSetzen(this.tpText);
 					this.textBox1.Tag = name;
 					this.textBox1.Text = (string)slTexte[name];
 
@@ -1869,7 +1869,7 @@ namespace FormularModul
 					// blob from the database.
 					if( name.IndexOf("BILD") >-1 )
 					{
-						Tabby(this.tpPicture);
+						ZweiteSeiteSetzen(this.tpPicture);
 						if( zdt_obj.Locate( "aName",name ))
 						{
 							try{pictureHolder1.ImageData = zdt_obj.GetArray( "blobDaten" );}
@@ -1879,7 +1879,7 @@ namespace FormularModul
 				    	break;
 				case ReportObjectKind.BoxObject:
 				case ReportObjectKind.LineObject:
- 					Tabby(this.tpDrwObj);
+ 					ZweiteSeiteSetzen(this.tpDrwObj);
 					break;
 
 				default:

@@ -109,8 +109,8 @@ namespace Mehrsprachigkeit
 		/// </summary>
 		private void StarteAuswertung()
 		{                       
-			DateTime boDiff;
-			ReportLoader.LoadReport(Tools.EncodeID(16, 1, 1, 1), out boDiff);
+			DateTime formdate;
+			ReportLoader.LoadReport(Tools.EncodeID(16, 1, 1, 1), out formdate);
 			
 			Auswertung auswertung = new Auswertung();
 

@@ -111,18 +111,18 @@ namespace Mehrsprachigkeit
 			}
 			else
 			{			
-				Boolean weiter2ok = false; 
+				Boolean nameVorhanden = false; 
 				DataReaderEx Mandantensprache = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx ("Select aBezeichnung From Mandantensprache");
-				while(Mandantensprache.Read() == true && weiter2ok == false)
+				while(Mandantensprache.Read() == true && nameVorhanden == false)
 				{
 					if (textBox1.Text == Mandantensprache.GetString("aBezeichnung").ToString())
 					{
 						MessageBox.Show (Sprachtools.Translate("Der Name existiert bereits.\nBitte Eingabe ändern"), Sprachtools.Translate(""), MessageBoxButtons.OK, MessageBoxIcon.Error);				
-						weiter2ok = true;
+						nameVorhanden = true;
 					} 
 				}
 				Mandantensprache.Close();
-				if (weiter2ok == false)
+				if (nameVorhanden == false)
 				{
 					sEigeneSprache = textBox1.Text; 
 					DialogResult = DialogResult.OK;

@@ -957,8 +957,7 @@ namespace BuchungModul
 		{
 			// Returns the IDs of sheets not yet booked (bVerbucht = 0) that were opened by this
 			// user.
-			IList l = user.Datenbankverbindung.getSingleColumn("select KassenblattID from Kassenblatt where bVerbucht = 0 and GeoeffnetBearbeiterID = " + user.UserID);
-			return l; 
+			return user.Datenbankverbindung.getSingleColumn("select KassenblattID from Kassenblatt where bVerbucht = 0 and GeoeffnetBearbeiterID = " + user.UserID); 
 		}
 
 	}

@@ -602,9 +602,8 @@ namespace BuchungModul
 				{
 					return "";
 				}
-				string msg = "Der Anfangsbestand (" + this.Anfangsbestand + ") simmt nicht mit dem Endbestand des vorherigen Kassenblattes ("
+				return "Der Anfangsbestand (" + this.Anfangsbestand + ") simmt nicht mit dem Endbestand des vorherigen Kassenblattes ("
 					+ decimal.Parse(prev_endbestand) + ") überein!\n";
-				return msg;
 			}
 		}
 
@@ -726,8 +725,7 @@ namespace BuchungModul
 		public static IList AlleOffenenKassenblattenIDs(User user)
 		{
 			// Returns the IDs of sheets with bVerbucht = 0 that were opened by the given user.
-			IList ids = user.Datenbankverbindung.getSingleColumn("select KassenblattID from Kassenblatt where bVerbucht = 0 and GeoeffnetBearbeiterID = " + user.UserID);
-			return ids;
+			return user.Datenbankverbindung.getSingleColumn("select KassenblattID from Kassenblatt where bVerbucht = 0 and GeoeffnetBearbeiterID = " + user.UserID);
 		}
 
 		/// <summary>

@@ -711,9 +711,7 @@ namespace BuchungModul
         public static IList AlleOffenenKassenbuchenIDs(User user)
 		{
 			// Selects books with babgeschlossen = 0 that were opened by this user.
-			IList liste = user.Datenbankverbindung.getSingleColumn("select KassenbuchID from Kassenbuch where babgeschlossen = 0 and GeoeffnetUserID = "+user.UserID);
-	
-			return liste;
+			return user.Datenbankverbindung.getSingleColumn("select KassenbuchID from Kassenbuch where babgeschlossen = 0 and GeoeffnetUserID = "+user.UserID);
         }
 
         /// <summary>

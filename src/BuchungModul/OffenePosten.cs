@@ -1093,8 +1093,7 @@ namespace BuchungModul
 				// lower it below another item's. When no row matches, max() yields nothing and the
 				// level falls back to 0.
 				string rs  = dbConn.gettext("select max(MAHNSTUFE) from Offene_Posten where  KundenID = " + kundenID + " and eStatus <> " + 0);
-				int val = (rs != null) ? int.Parse(rs) : 0;
-				return val;
+				return (rs != null) ? int.Parse(rs) : 0;
 			}
 		}
 		#endregion

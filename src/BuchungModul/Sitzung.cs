@@ -343,8 +343,7 @@ namespace BuchungModul
             // A non-numeric number counts as zero matches instead of reaching the SQL text.
             if (!long.TryParse(nummer, out nummerWert))
                 return 0;
-            int wert = int.Parse(User.Current.Datenbankverbindung.gettext("select count(SitzungID) from Sitzung where bAktiv = 1 and Nummer =" + nummerWert + " and AnfangBearbeiterID = " + User.Current.UserID));
-            return wert;
+            return int.Parse(User.Current.Datenbankverbindung.gettext("select count(SitzungID) from Sitzung where bAktiv = 1 and Nummer =" + nummerWert + " and AnfangBearbeiterID = " + User.Current.UserID));
         }
 
         /// <summary>Sitzungen the aktuelle periode.</summary>

@@ -473,8 +473,7 @@ namespace FiBuModul
 			{
 				datensatz = datensatz + " and s.bilanz2 = "+this.ID + " group by s.Nummer";
 			}
-			FenvitoDataTable tab = new FenvitoDataTable(dbConn, datensatz);
-			return tab;
+			return new FenvitoDataTable(dbConn, datensatz);
 		}
 		//Sachkonto aus Umsätze anzeigen mit Umsätze-2
 		private FenvitoDataTable SachkontoUmsatzLaden(int vonID, int bisID, int vvonID, int vbisID)

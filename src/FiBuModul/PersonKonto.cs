@@ -703,9 +703,7 @@ namespace FiBuModul
                 // The current-period balance excludes postings that are already made into the
                 // following period. Example: SaldoAktuell=100 with Folge Haben=30 and Soll=10
                 // gives 100-(30-10)=80.
-                decimal saldo = SaldoAktuell - (umsatzHabenFolgePeriode - umsatzSollFolgePeriode);
-
-                return saldo;
+                return SaldoAktuell - (umsatzHabenFolgePeriode - umsatzSollFolgePeriode);
             }
         }
 
@@ -724,9 +722,7 @@ namespace FiBuModul
             get
             {
                 // This uses the same formula as SaldoAktuell, applied to the previous-year fields.
-                decimal saldo = VortragVorJahr + (UmsatzHabenVorJahr - UmsatzSollVorJahr);
-
-                return saldo;
+                return VortragVorJahr + (UmsatzHabenVorJahr - UmsatzSollVorJahr);
             }
         }
 

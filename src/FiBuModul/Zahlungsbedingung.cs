@@ -253,10 +253,9 @@ namespace FiBuModul
 
     private string Format()
     {
-      string std = AddTage (NettoTage) + " Netto, " +
+      return AddTage (NettoTage) + " Netto, " +
                    AddTage (SkontoTage) + " " + SkontoSatz + "% Skonto / " +
                    AddTage (SkontoTage2) + " " + SkontoSatz2 + "% Skonto";
-      return std;
     }
 
     public void ApplyFormat()

@@ -179,8 +179,7 @@ namespace MahnwesenModul
     {
       get
       {
-        Anschrift anschrift = new Anschrift(this.AnschriftID);
-        return anschrift;
+        return new Anschrift(this.AnschriftID);
       }
     }
 

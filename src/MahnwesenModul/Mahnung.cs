@@ -241,9 +241,7 @@ namespace MahnwesenModul
 										  + " KundenID = " + this.KundenID 
 										  + " and eStatus <> " + (int)BuchungModul.OPStatus.ausgeglichen);
 
-				int mahnStufe = ms == null ? 0 : int.Parse(ms);
-
-				return mahnStufe;
+				return ms == null ? 0 : int.Parse(ms);
 			}
 		}
 

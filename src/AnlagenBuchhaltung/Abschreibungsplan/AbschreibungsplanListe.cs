@@ -73,8 +73,7 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
 					Mehrung = Mehrung + eachAnlageTeil.Einkaufspreis + eachAnlageTeil.Anschaffungsnebenkosten - eachAnlageTeil.Preisnachlass;
 				}
 			}
-			decimal[] HK = new decimal[2]{Mehrung, Minderung};
-			return HK;
+			return new decimal[2]{Mehrung, Minderung};
 		}
 
 		/// <summary>

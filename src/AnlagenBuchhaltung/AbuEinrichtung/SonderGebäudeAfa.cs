@@ -431,9 +431,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
             string sql = "SELECT Count(GebaeudeAfaStufeID) FROM GebaeudeAfaStufe WHERE SonderGebaeudeAfaID = "+ ID;
             string anzahl = dbConn.gettext(sql);
 
-            int counter = Convert.ToInt32(anzahl);
-            
-            return counter;
+            return Convert.ToInt32(anzahl);
         }
 
 

@@ -706,7 +706,7 @@ namespace AuswertungModul
 
 			// eStapelKennzeichen 0 marks entries still in the batch. The lists below only show 1,
 			// posted entries. This count feeds only the warning label.
-			string query2 = " select count(*) from buchung where eStapelKennzeichen = " + 0;
+			string query2 = " select count(*) from buchung where eStapelKennzeichen = " + (int)StapelKennzeichenTyp.Stapel;
 			int stapelanzahl = int.Parse(dbConn.gettext(query2));
 			if (stapelanzahl > 0)
 				laStapel.Text = Sprachtools.Translate("Achtung! Es existieren noch Buchungen im Stapel ( {0} )", stapelanzahl);
@@ -718,7 +718,7 @@ namespace AuswertungModul
 			{
 				// Reaches the fiscal year through the Buchung's own PeriodeID. The simple query
 				// reaches it through the Sitzung instead.
-				queryDetailliert = " select BuchungvorgangID,eHerkunft, bv.Nummer as Nummer, Monat, Jahr, eKontoArtKonto, Konto, eKontoArtGegenKonto, GegenKonto, fpUmsatzSoll, fpUmsatzHaben,dateAktDatum,  bv.aBuchungsText as text, dateBelegDatum, bv.aBelegNr1, bv.aBelegNr2, ss.Nummer as stSchl, kst.Nummer as kst, ktr.Nummer as ktr, b.dateaktDatum,   us.aVName as VName, us.aName as Name, bv.fpSteuersatz as Steuersatz from Buchungsvorgang bv  left join buchung b on b.buchungID = bv.buchungID left join user us on b.BearbeiterID = us.UserID  left join steuerschluessel ss on bv.SteuerschluesselID = ss.SteuerschluesselID  left join kostenstelle kst on kst.KostenstelleID = bv.KostenstelleID and kst.eTyp=" + (int)KstKtrTyp.Kostenstelle + " left join kostenstelle ktr on ktr.KostenstelleID = bv.KostentraegerID and ktr.eTyp=" + (int)KstKtrTyp.Kostenträger + " left join buchungsperiode bp on b.PeriodeID = bp.PeriodeID  left join geschaeftsjahr gj on bp.JahrID = gj.JahrID  where b.eStapelKennzeichen = " + 1 + " and gj.JahrID =" + cobJahr.GetSelectedValueDBKey();
+				queryDetailliert = " select BuchungvorgangID,eHerkunft, bv.Nummer as Nummer, Monat, Jahr, eKontoArtKonto, Konto, eKontoArtGegenKonto, GegenKonto, fpUmsatzSoll, fpUmsatzHaben,dateAktDatum,  bv.aBuchungsText as text, dateBelegDatum, bv.aBelegNr1, bv.aBelegNr2, ss.Nummer as stSchl, kst.Nummer as kst, ktr.Nummer as ktr, b.dateaktDatum,   us.aVName as VName, us.aName as Name, bv.fpSteuersatz as Steuersatz from Buchungsvorgang bv  left join buchung b on b.buchungID = bv.buchungID left join user us on b.BearbeiterID = us.UserID  left join steuerschluessel ss on bv.SteuerschluesselID = ss.SteuerschluesselID  left join kostenstelle kst on kst.KostenstelleID = bv.KostenstelleID and kst.eTyp=" + (int)KstKtrTyp.Kostenstelle + " left join kostenstelle ktr on ktr.KostenstelleID = bv.KostentraegerID and ktr.eTyp=" + (int)KstKtrTyp.Kostenträger + " left join buchungsperiode bp on b.PeriodeID = bp.PeriodeID  left join geschaeftsjahr gj on bp.JahrID = gj.JahrID  where b.eStapelKennzeichen = " + (int)StapelKennzeichenTyp.Verbucht + " and gj.JahrID =" + cobJahr.GetSelectedValueDBKey();
 				// A number range applies only when Infodruck is checked and both bounds are above
 				// 0. Both ends are included, so 10 to 20 gives up to 11 entries, and "from"
 				// greater than "to" gives none. Otherwise only entries with bGedruckt = 0 are
@@ -793,7 +793,7 @@ namespace AuswertungModul
 			{
 				// Uses the same posted-entry and year filter as the detailed query, but starts
 				// from Buchung. The tax is the sum of the three tax amounts.
-				this.queryEinfach = " select BuchungID, eHerkunft,dateBelegDatum, KontoSoll,  KontoHaben, aBuchungText, ss.Nummer as stSchl, fpBetrag, eKontoArtSoll, eKontoArtHaben, si.Nummer as sitzung, aBelegNr1, aBelegNr2,dateAktDatum,  (fpSteuerBetrag1+fpSteuerBetrag2+fpSteuerBetrag3) as steuer ,Monat, Jahr, b.Nummer as Nummer from Buchung b left join steuerschluessel ss on b.SteuerschluesselID1 = ss.SteuerschluesselID  left join sitzung si on b.SitzungID = si.SitzungID  left join buchungsperiode bp on si.PeriodeID = bp.PeriodeID  left join geschaeftsjahr gj on bp.JahrID = gj.JahrID  where b.eStapelKennzeichen = " + 1 + " and gj.JahrID =" + cobJahr.GetSelectedValueDBKey();
+				this.queryEinfach = " select BuchungID, eHerkunft,dateBelegDatum, KontoSoll,  KontoHaben, aBuchungText, ss.Nummer as stSchl, fpBetrag, eKontoArtSoll, eKontoArtHaben, si.Nummer as sitzung, aBelegNr1, aBelegNr2,dateAktDatum,  (fpSteuerBetrag1+fpSteuerBetrag2+fpSteuerBetrag3) as steuer ,Monat, Jahr, b.Nummer as Nummer from Buchung b left join steuerschluessel ss on b.SteuerschluesselID1 = ss.SteuerschluesselID  left join sitzung si on b.SitzungID = si.SitzungID  left join buchungsperiode bp on si.PeriodeID = bp.PeriodeID  left join geschaeftsjahr gj on bp.JahrID = gj.JahrID  where b.eStapelKennzeichen = " + (int)StapelKennzeichenTyp.Verbucht + " and gj.JahrID =" + cobJahr.GetSelectedValueDBKey();
 				// Same range rule as the detailed view: both bounds above 0 and inclusive.
 				// Otherwise only unprinted entries are listed.
 				if (cbWiederholung.Checked && tbBis.Value > 0 && tbVon.Value > 0)

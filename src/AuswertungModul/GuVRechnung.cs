@@ -113,7 +113,7 @@ namespace AuswertungModul
 							" left join buchungsperiode bp on b.PeriodeID = bp.PeriodeID " +
 							" left join Sachkonto s on bv.Konto = s.Nummer " +
 							" where s.SKRNummer = " + FiBuParameter.GetFibuParameter().SKR.ID +
-							" and b.eHerkunft <>" + 4 + // keine EBK-Buchungen
+							" and b.eHerkunft <>" + (int)Herkunft.Saldenvortrag + // keine EBK-Buchungen
 							" and bp.PeriodeID=" + periode.ID +
 							" and s.guv = " ;
 
@@ -126,7 +126,7 @@ namespace AuswertungModul
 						" left join buchungsperiode bp on b.PeriodeID = bp.PeriodeID " +
 						" left join Sachkonto s on bv.Konto = s.Nummer " +
 						" where s.SKRNummer = " + FiBuModul.FiBuParameter.GetFibuParameter().SKR.ID +
-						" and b.eHerkunft <>" + 4 + // keine EBK-Buchungen
+						" and b.eHerkunft <>" + (int)Herkunft.Saldenvortrag + // keine EBK-Buchungen
 						" and bp.PeriodeID=" + periode.ID +
 						" group by s.nummer";
 				}
@@ -137,7 +137,7 @@ namespace AuswertungModul
 						" left join buchungsperiode bp on bp.PeriodeID = b.PeriodeID " +
 						" left join sachkonto s on s.Nummer = bv.Konto " +
 						" where s.SKRNummer = " + FiBuModul.FiBuParameter.GetFibuParameter().SKR.ID +
-						" and b.eHerkunft <>" + 4 + // keine EBK-Buchungen
+						" and b.eHerkunft <>" + (int)Herkunft.Saldenvortrag + // keine EBK-Buchungen
 						" and (bp.Jahr>" + jahr.DateBeginn.Year + " or bp.Jahr=" + jahr.DateBeginn.Year + " and bp.Monat>=" + jahr.DateBeginn.Month + ")" +
 						" and (bp.Jahr<" + jahr.DateEnde.Year + " or bp.Jahr=" + jahr.DateEnde.Year + " and bp.Monat<=" + jahr.DateEnde.Month + ") and s.guv = ";
 
@@ -147,7 +147,7 @@ namespace AuswertungModul
 						" left join buchungsperiode bp on bp.PeriodeID = b.PeriodeID " +
 						" left join sachkonto s on s.Nummer = bv.Konto " +
 						" where s.SKRNummer = " + FiBuModul.FiBuParameter.GetFibuParameter().SKR.ID +
-						" and b.eHerkunft <>" + 4 + // keine EBK-Buchungen
+						" and b.eHerkunft <>" + (int)Herkunft.Saldenvortrag + // keine EBK-Buchungen
 						" and (bp.Jahr>" + jahr.DateBeginn.Year + " or bp.Jahr=" + jahr.DateBeginn.Year + " and bp.Monat>=" + jahr.DateBeginn.Month + ")" +
 						" and (bp.Jahr<" + jahr.DateEnde.Year + " or bp.Jahr=" + jahr.DateEnde.Year + " and bp.Monat<=" + jahr.DateEnde.Month + ")" +
 						" group by s.nummer";
@@ -160,7 +160,7 @@ namespace AuswertungModul
 						" left join buchungsperiode bp on b.PeriodeID = bp.PeriodeID " +
 						" left join Sachkonto s on bv.Konto = s.Nummer " +
 						" where s.SKRNummer = " + FiBuParameter.GetFibuParameter().SKR.ID +
-						" and b.eHerkunft <>" + 4 + // keine EBK-Buchungen
+						" and b.eHerkunft <>" + (int)Herkunft.Saldenvortrag + // keine EBK-Buchungen
 						" and bp.PeriodeID >=" + periodeVon +
 						" and bp.PeriodeID <=" + periodeBis +
 						" and s.guv = " ;
@@ -171,7 +171,7 @@ namespace AuswertungModul
 						" left join buchungsperiode bp on bp.PeriodeID = b.PeriodeID " +
 						" left join sachkonto s on s.Nummer = bv.Konto " +
 						" where s.SKRNummer = " + FiBuModul.FiBuParameter.GetFibuParameter().SKR.ID +
-						" and b.eHerkunft <>" + 4 + // keine EBK-Buchungen
+						" and b.eHerkunft <>" + (int)Herkunft.Saldenvortrag + // keine EBK-Buchungen
 						" and bp.PeriodeID >=" + periodeVon +
 						" and bp.PeriodeID <=" + periodeBis +
 						" group by s.nummer";

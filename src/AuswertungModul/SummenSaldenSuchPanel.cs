@@ -357,11 +357,11 @@ namespace AuswertungModul
                     {
                         // Journal counts only bookings with stack flag 1, Stapel only those with
                         // flag 0; any other evaluation area adds no flag filter and counts both.
-                        query += " AND b.eStapelKennzeichen = " + 1;
+                        query += " AND b.eStapelKennzeichen = " + (int)StapelKennzeichenTyp.Verbucht;
                     }
                     else if (einr.AuswertungsBereich == AuswertungsBereich.Stapel)
                     {
-                        query += " AND b.eStapelKennzeichen = " + 0;
+                        query += " AND b.eStapelKennzeichen = " + (int)StapelKennzeichenTyp.Stapel;
                     }
 
                     //Hier werden alle Sachkonten gruppiert
@@ -375,7 +375,7 @@ namespace AuswertungModul
 
                     // Class totals leave out bookings of origin 4, just as the per-account sums in
                     // ListViewFüllen do, so both views add up over the same bookings.
-                    FenvitoDataTable table = new FenvitoDataTable(dbConn, "SELECT KontoKlasse,SUM(bv.fpUmsatzSoll),SUM(bv.fpUmsatzHaben)" + query + " AND b.eHerkunft <> " + 4 + " GROUP BY KontoKlasse");
+                    FenvitoDataTable table = new FenvitoDataTable(dbConn, "SELECT KontoKlasse,SUM(bv.fpUmsatzSoll),SUM(bv.fpUmsatzHaben)" + query + " AND b.eHerkunft <> " + (int)Herkunft.Saldenvortrag + " GROUP BY KontoKlasse");
 
                     // Locate matches the class as a string. A class with no postings is not in the
                     // result, so its sums fall back to 0.
@@ -476,11 +476,11 @@ namespace AuswertungModul
                     // Stapel oder Auswertungsbereich oder Journal
                     if (einr.AuswertungsBereich == AuswertungsBereich.Journal)
                     {
-                        query += " AND b.eStapelKennzeichen = " + 1;
+                        query += " AND b.eStapelKennzeichen = " + (int)StapelKennzeichenTyp.Verbucht;
                     }
                     else if (einr.AuswertungsBereich == AuswertungsBereich.Stapel)
                     {
-                        query += " AND b.eStapelKennzeichen = " + 0;
+                        query += " AND b.eStapelKennzeichen = " + (int)StapelKennzeichenTyp.Stapel;
                     }
 
                     //Hier werden alle Kunden gruppiert
@@ -493,7 +493,7 @@ namespace AuswertungModul
                     this.ListViewFüllen(list, text1, text2, text3, text4, text5);
 
                     // A null row leaves both customer turnovers at 0.
-                    IList row = dbConn.getSingleRow_Raw("SELECT SUM(bv.fpUmsatzSoll),SUM(bv.fpUmsatzHaben)" + query + " AND b.eHerkunft <> " + 4);
+                    IList row = dbConn.getSingleRow_Raw("SELECT SUM(bv.fpUmsatzSoll),SUM(bv.fpUmsatzHaben)" + query + " AND b.eHerkunft <> " + (int)Herkunft.Saldenvortrag);
                     UmsatzSollKunden = row != null ? Convert.ToDecimal(row[0]) : 0;
                     UmsatzHabenKunden = row != null ? Convert.ToDecimal(row[1]) : 0;
 
@@ -529,11 +529,11 @@ namespace AuswertungModul
                     // Stapel oder Auswertungsbereich oder Journal
                     if (einr.AuswertungsBereich == AuswertungsBereich.Journal)
                     {
-                        query += " AND b.eStapelKennzeichen = " + 1;
+                        query += " AND b.eStapelKennzeichen = " + (int)StapelKennzeichenTyp.Verbucht;
                     }
                     else if (einr.AuswertungsBereich == AuswertungsBereich.Stapel)
                     {
-                        query += " AND b.eStapelKennzeichen = " + 0;
+                        query += " AND b.eStapelKennzeichen = " + (int)StapelKennzeichenTyp.Stapel;
                     }
 
                     //Hier werden alle Lieferanten gruppiert
@@ -545,7 +545,7 @@ namespace AuswertungModul
 
                     this.ListViewFüllen(list, text1, text2, text3, text4, text5);
 
-                    IList val = dbConn.getSingleRow_Raw("SELECT SUM(bv.fpUmsatzSoll),SUM(bv.fpUmsatzHaben)" + query + " AND b.eHerkunft <> " + 4);
+                    IList val = dbConn.getSingleRow_Raw("SELECT SUM(bv.fpUmsatzSoll),SUM(bv.fpUmsatzHaben)" + query + " AND b.eHerkunft <> " + (int)Herkunft.Saldenvortrag);
                     UmsatzSollLieferanten = val != null ? Convert.ToDecimal(val[0]) : 0;
                     UmsatzHabenLieferanten = val != null ? Convert.ToDecimal(val[1]) : 0;
 
@@ -697,7 +697,7 @@ namespace AuswertungModul
                         #endregion Vortrag
 
                         #region Gruppierung des Vortrags
-                        using (var vReader = dbConn.getResultReaderEx(read2 + nr + " AND b.eHerkunft <> " + 4 + group))
+                        using (var vReader = dbConn.getResultReaderEx(read2 + nr + " AND b.eHerkunft <> " + (int)Herkunft.Saldenvortrag + group))
                         {
                             if (vReader.Read())
                             {
@@ -716,7 +716,7 @@ namespace AuswertungModul
                                 // Period sums and the last booking date are only read when a
                                 // year-to-date row exists. Otherwise those cells stay empty and
                                 // LtzBuchung stays DBNull.
-                                using (var sreader = dbConn.getResultReaderEx(read3 + nr + " AND b.eHerkunft <> " + 4 + group))
+                                using (var sreader = dbConn.getResultReaderEx(read3 + nr + " AND b.eHerkunft <> " + (int)Herkunft.Saldenvortrag + group))
                                 {
                                     if (sreader.Read())
                                     {

@@ -929,11 +929,11 @@ namespace BelegVerbuchen
 
 			//unabhängig vom gewählten Bereich wird nach Einkauf gefiltert
 			if (wawiBereich == WaWiBereich.Einkauf)
-				where += "l.eTyp=" + (int) GeschäftspartnerTyp.Lieferant + " and (BelegTyp =" + 1610612741 + " or BelegTyp = " + 1073741831 + " or BelegTyp = " + 1610612744 + ")  and ";
+				where += "l.eTyp=" + (int) GeschäftspartnerTyp.Lieferant + " and (BelegTyp =" + (int)BelegTyp.Eingangsrechnung + " or BelegTyp = " + (int)BelegTyp.Einkaufsgutschrift + " or BelegTyp = " + (int)BelegTyp.Einkaufsrechnung_Proforma + ")  and ";
 
 			//unabhängig vom gewählten Bereich wird nach Verkauf gefiltert
 			if (wawiBereich == WaWiBereich.Verkauf)
-				where += "l.eTyp=" + (int) GeschäftspartnerTyp.Kunde + " and (BelegTyp =" + 536870917 + " or BelegTyp = " + 7 + " or BelegTyp = " + 536870920 + ")  and ";
+				where += "l.eTyp=" + (int) GeschäftspartnerTyp.Kunde + " and (BelegTyp =" + (int)BelegTyp.Ausgangsrechnung + " or BelegTyp = " + (int)BelegTyp.Gutschrift + " or BelegTyp = " + (int)BelegTyp.Verkaufsrechnung_Proforma + ")  and ";
 
 			// Unless zero-value documents may be posted, documents whose total including tax is
 			// zero are hidden.
@@ -1030,11 +1030,11 @@ namespace BelegVerbuchen
 
 			//unabhängig vom gewählten Bereich wird nach Einkauf gefiltert
 			if (wawiBereich == WaWiBereich.Einkauf)
-				where += "l.eTyp=" + (int) GeschäftspartnerTyp.Lieferant + " and (BelegTyp =" + 1610612741 + " or BelegTyp = " + 1073741831 + " or BelegTyp = " + 1610612744 + ")  and ";
+				where += "l.eTyp=" + (int) GeschäftspartnerTyp.Lieferant + " and (BelegTyp =" + (int)BelegTyp.Eingangsrechnung + " or BelegTyp = " + (int)BelegTyp.Einkaufsgutschrift + " or BelegTyp = " + (int)BelegTyp.Einkaufsrechnung_Proforma + ")  and ";
 
 			//unabhängig vom gewählten Bereich wird nach Verkauf gefiltert
 			if (wawiBereich == WaWiBereich.Verkauf)
-				where += "l.eTyp=" + (int)GeschäftspartnerTyp.Kunde + " and (BelegTyp =" + 536870917 + " or BelegTyp = " + 7 + " or BelegTyp = " + 536870920 + ")  and ";
+				where += "l.eTyp=" + (int)GeschäftspartnerTyp.Kunde + " and (BelegTyp =" + (int)BelegTyp.Ausgangsrechnung + " or BelegTyp = " + (int)BelegTyp.Gutschrift + " or BelegTyp = " + (int)BelegTyp.Verkaufsrechnung_Proforma + ")  and ";
 
 			//es werden nur Belege aus der aktuellen Periode angezeigt sofern ausgewählt
 			if (cbaktPeriode.Checked)

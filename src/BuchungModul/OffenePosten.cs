@@ -1092,7 +1092,7 @@ namespace BuchungModul
 				// is not 0, so one item's level can raise or keep the partner's level but never
 				// lower it below another item's. When no row matches, max() yields nothing and the
 				// level falls back to 0.
-				string rs  = dbConn.gettext("select max(MAHNSTUFE) from Offene_Posten where  KundenID = " + kundenID + " and eStatus <> " + 0);
+				string rs  = dbConn.gettext("select max(MAHNSTUFE) from Offene_Posten where  KundenID = " + kundenID + " and eStatus <> " + (int)OPStatus.ausgeglichen);
 				return (rs != null) ? int.Parse(rs) : 0;
 			}
 		}

@@ -328,7 +328,7 @@ namespace BuchungModul
 			"op.fpUmsatzHaben-op.fpUmsatzSoll as op from offene_Posten op left join "+
 			" Kunden k on k.KundenID = op.KundenID "+
 			" left join  Buchung b on op.BuchungID=b.BuchungID "+
-			" where op.estatus <> "+0+
+			" where op.estatus <> "+(int)OPStatus.ausgeglichen+
 			" and k.Nummer = "+konto.KontoNr+" and eKontoArt = "+konto.KontoArt.ID;
 
 			// Rows are gathered first and the list is cleared only after reading finishes. If

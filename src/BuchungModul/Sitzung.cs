@@ -377,7 +377,7 @@ namespace BuchungModul
 
                 // Marking the bookings with eStapelkennzeichen 1 is what posts them; it runs in
                 // the same transaction as closing the session.
-                sql = "update Buchung set eStapelkennzeichen ='" + 1 + "' where sitzungID=" + aktSitzung.SitzungID;
+                sql = "update Buchung set eStapelkennzeichen ='" + (int)StapelKennzeichenTyp.Verbucht + "' where sitzungID=" + aktSitzung.SitzungID;
 
                 user.Datenbankverbindung.nonquery(sql);
 

@@ -454,7 +454,7 @@ namespace MahnwesenModul
         bool stunden       = false;
         decimal zinsBetrag = 0.00m;
 
-        string query = "SELECT OPID, op.MahnStufe, bMahnstatus, bMahnVorschlag, fpRestbetragHaben, fpRestbetragSoll, dateFaelligOhneSK, bStunden, fpZinsen, bMahnsperre, op.dateLtzMahn, dateNeuFaellig,  MahnRhythmus, Kulanztage1, Kulanztage2, Kulanztage3, eTyp, eOPTyp, op.eZahlungsart FROM offene_posten op LEFT JOIN kunden k ON k.kundenID=op.kundenID WHERE k.eTyp=" + typ.ID + " AND op.eStatus<>" + 0 + " AND bZVSammel=0";
+        string query = "SELECT OPID, op.MahnStufe, bMahnstatus, bMahnVorschlag, fpRestbetragHaben, fpRestbetragSoll, dateFaelligOhneSK, bStunden, fpZinsen, bMahnsperre, op.dateLtzMahn, dateNeuFaellig,  MahnRhythmus, Kulanztage1, Kulanztage2, Kulanztage3, eTyp, eOPTyp, op.eZahlungsart FROM offene_posten op LEFT JOIN kunden k ON k.kundenID=op.kundenID WHERE k.eTyp=" + typ.ID + " AND op.eStatus<>" + (int)BuchungModul.OPStatus.ausgeglichen + " AND bZVSammel=0";
             
 
         int difftage = 0;

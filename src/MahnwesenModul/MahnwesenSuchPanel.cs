@@ -854,7 +854,7 @@ namespace MahnwesenModul
                 " from offene_posten op " +
                 " left join  Kunden ku " +
                 " on  ku.KundenID = op.KundenID " +
-                " where op.eStatus <> " + 0 +
+                " where op.eStatus <> " + (int)OPStatus.ausgeglichen +
                 " and ku.eTyp = " + typ.ID;
 
             queryVorschlag += (cbGutschrift.Checked && cbRechnung.Checked) ? " and (op.eOPTyp = " + OPTyp.Gutschrift.ID + " or  op.eOPTyp = " + OPTyp.Rechnung.ID + " or  op.eOPTyp = " + OPTyp.ProformaRechnung.ID + " ) " : "";

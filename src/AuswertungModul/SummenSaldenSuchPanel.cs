@@ -417,33 +417,33 @@ namespace AuswertungModul
 
                     // Opening balances are summed over every account of the chart, not only over
                     // accounts with postings in the range.
-                    FenvitoDataTable juo = new FenvitoDataTable(dbConn, "SELECT KontoKlasse,SUM" + text + " FROM sachkonto s WHERE s.SKRNummer = " + skr + " GROUP BY KontoKlasse");
+                    FenvitoDataTable vortragJeKlasse = new FenvitoDataTable(dbConn, "SELECT KontoKlasse,SUM" + text + " FROM sachkonto s WHERE s.SKRNummer = " + skr + " GROUP BY KontoKlasse");
                     
-                    Vortrag0 = juo.Locate("KontoKlasse", "0") ? juo.GetDecimal(1): 0;
+                    Vortrag0 = vortragJeKlasse.Locate("KontoKlasse", "0") ? vortragJeKlasse.GetDecimal(1): 0;
                     // A class balance is its opening balance plus credit minus debit, so a
                     // positive result is a credit balance. Example: opening 1,000, debit 300,
                     // credit 100 gives 800.
                     Saldo0 = Vortrag0 + (AnlageuKapitalHaben - AnlageuKapitalSoll);
 
-                    Vortrag1 = juo.Locate("KontoKlasse", "1") ? juo.GetDecimal(1) : 0;
+                    Vortrag1 = vortragJeKlasse.Locate("KontoKlasse", "1") ? vortragJeKlasse.GetDecimal(1) : 0;
                     Saldo1 = Vortrag1 + (FinanzuPrivatHaben - FinanzuPrivatSoll);
 
-                    Vortrag2 = juo.Locate("KontoKlasse", "2") ? juo.GetDecimal(1) : 0;
+                    Vortrag2 = vortragJeKlasse.Locate("KontoKlasse", "2") ? vortragJeKlasse.GetDecimal(1) : 0;
                     Saldo2 = Vortrag2 + (AbgrenzgHaben - AbgrenzgSoll);
 
-                    Vortrag3 = juo.Locate("KontoKlasse", "3") ? juo.GetDecimal(1) : 0;
+                    Vortrag3 = vortragJeKlasse.Locate("KontoKlasse", "3") ? vortragJeKlasse.GetDecimal(1) : 0;
                     Saldo3 = Vortrag3 + (WareneingangHaben - WareneingangSoll);
 
-                    Vortrag4 = juo.Locate("KontoKlasse", "4") ? juo.GetDecimal(1) : 0;
+                    Vortrag4 = vortragJeKlasse.Locate("KontoKlasse", "4") ? vortragJeKlasse.GetDecimal(1) : 0;
                     Saldo4 = Vortrag4 + (BetriebAufwHaben - BetriebAufwSoll);
 
-                    Vortrag7 = juo.Locate("KontoKlasse", "7") ? juo.GetDecimal(1) : 0;
+                    Vortrag7 = vortragJeKlasse.Locate("KontoKlasse", "7") ? vortragJeKlasse.GetDecimal(1) : 0;
                     Saldo7 = Vortrag7 + (ErzeugnisseHaben - ErzeugnisseSoll);
 
-                    Vortrag8 = juo.Locate("KontoKlasse", "8") ? juo.GetDecimal(1) : 0;
+                    Vortrag8 = vortragJeKlasse.Locate("KontoKlasse", "8") ? vortragJeKlasse.GetDecimal(1) : 0;
                     Saldo8 = Vortrag8 + (ErlöseHaben - ErlöseSoll);
 
-                    Vortrag9 = juo.Locate("KontoKlasse", "9") ? juo.GetDecimal(1) : 0;
+                    Vortrag9 = vortragJeKlasse.Locate("KontoKlasse", "9") ? vortragJeKlasse.GetDecimal(1) : 0;
                     Saldo9 = Vortrag9 + (VortragskontenHaben - VortragskontenSoll);
 
                     

@@ -1007,7 +1007,7 @@ namespace DatevModul
 
 					decimal gesamtSumme = 0;
 
-					foreach (BelegZuordnung temp in this.BuchungListe)
+					foreach (BelegZuordnung zuordnung in this.BuchungListe)
 					{
 						FiBuModul.IKontoInterface fiBuKontoInterface = null;
 						DatevBewegungsdaten bewegung = new DatevBewegungsdaten();
@@ -1042,14 +1042,14 @@ namespace DatevModul
 
 						bewegung.UStIDNummer = beleg.Geschäftspartner.UST;
 
-						if (temp.Kostenstelle != null)
+						if (zuordnung.Kostenstelle != null)
 						{
-							bewegung.KOST1 = temp.Kostenstelle.Nummer.ToString();
-							bewegung.KOSTMenge = temp.GesamtNettoWert + temp.SteuerBetrag;
+							bewegung.KOST1 = zuordnung.Kostenstelle.Nummer.ToString();
+							bewegung.KOSTMenge = zuordnung.GesamtNettoWert + zuordnung.SteuerBetrag;
 						}
-						if (temp.Kostenträger != null)
+						if (zuordnung.Kostenträger != null)
 						{
-							bewegung.KOST2 = temp.Kostenträger.Nummer.ToString();
+							bewegung.KOST2 = zuordnung.Kostenträger.Nummer.ToString();
 						}
 						if (BelegeModul.BelegTypen.IsEinkaufbeleg(beleg.BelegTyp))
 						{
@@ -1061,31 +1061,31 @@ namespace DatevModul
 								// 119.00 is written as "-" with 119.00. Other purchase or sales
 								// types that do not match these cases keep an amount of 0, and
 								// BewegungssatzFBOP later skips them.
-								decimal tmpWert = -(temp.GesamtNettoWert + temp.SteuerBetrag);
+								decimal tmpWert = -(zuordnung.GesamtNettoWert + zuordnung.SteuerBetrag);
 								bewegung.Umsatzkennzeichen = this.GetUmsatzKennzeichen(ref tmpWert);
 								bewegung.Umsatz = tmpWert;
 							}
 							else if (beleg.BelegTyp == BelegeModul.BelegTyp.Baueinkauf) 
 							{
-								decimal tmpWert = temp.GesamtNettoWert + temp.SteuerBetrag;
+								decimal tmpWert = zuordnung.GesamtNettoWert + zuordnung.SteuerBetrag;
 								bewegung.Umsatzkennzeichen = this.GetUmsatzKennzeichen(ref tmpWert);
-								bewegung.Umsatz = temp.GesamtNettoWert + temp.SteuerBetrag;
+								bewegung.Umsatz = zuordnung.GesamtNettoWert + zuordnung.SteuerBetrag;
 							}
 
-							if (temp.FiBuKonto != null)
+							if (zuordnung.FiBuKonto != null)
 							{
-								bewegung.Gegenkonto = temp.FiBuKonto.KontoNr;
-								fiBuKontoInterface = temp.FiBuKonto;
+								bewegung.Gegenkonto = zuordnung.FiBuKonto.KontoNr;
+								fiBuKontoInterface = zuordnung.FiBuKonto;
 							}
 							else
 							{
-								bewegung.Gegenkonto = temp.Steuerschlüssel.Kostenkonto.KontoNr;
-								fiBuKontoInterface = temp.Steuerschlüssel.Kostenkonto;
+								bewegung.Gegenkonto = zuordnung.Steuerschlüssel.Kostenkonto.KontoNr;
+								fiBuKontoInterface = zuordnung.Steuerschlüssel.Kostenkonto;
 							}
 							
 							// The running total adds the unsigned gross of every grouping. The
 							// balancing step below compares it with the document's gross total.
-							gesamtSumme += temp.GesamtNettoWert + temp.SteuerBetrag;
+							gesamtSumme += zuordnung.GesamtNettoWert + zuordnung.SteuerBetrag;
 						}
 						else
 						{
@@ -1093,29 +1093,29 @@ namespace DatevModul
 
 							if (beleg.BelegTyp == BelegeModul.BelegTyp.Ausgangsrechnung)
 							{
-								decimal tmpWert = temp.GesamtNettoWert + temp.SteuerBetrag;
+								decimal tmpWert = zuordnung.GesamtNettoWert + zuordnung.SteuerBetrag;
 								bewegung.Umsatzkennzeichen = this.GetUmsatzKennzeichen(ref tmpWert);
 								bewegung.Umsatz = tmpWert;
 							}
 							else if (beleg.BelegTyp == BelegeModul.BelegTyp.Gutschrift)
 							{
-								decimal tmpWert = -(temp.GesamtNettoWert + temp.SteuerBetrag);
+								decimal tmpWert = -(zuordnung.GesamtNettoWert + zuordnung.SteuerBetrag);
 								bewegung.Umsatzkennzeichen = this.GetUmsatzKennzeichen(ref tmpWert);
 								bewegung.Umsatz = tmpWert;
 							}
 
-							if (temp.FiBuKonto != null)
+							if (zuordnung.FiBuKonto != null)
 							{
-								bewegung.Gegenkonto = temp.FiBuKonto.KontoNr;
-								fiBuKontoInterface = temp.FiBuKonto;
+								bewegung.Gegenkonto = zuordnung.FiBuKonto.KontoNr;
+								fiBuKontoInterface = zuordnung.FiBuKonto;
 							}
 							else
 							{
-								bewegung.Gegenkonto = temp.Steuerschlüssel.Erlöskonto.KontoNr;
-								fiBuKontoInterface = temp.Steuerschlüssel.Erlöskonto;
+								bewegung.Gegenkonto = zuordnung.Steuerschlüssel.Erlöskonto.KontoNr;
+								fiBuKontoInterface = zuordnung.Steuerschlüssel.Erlöskonto;
 							}
 
-							gesamtSumme += temp.GesamtNettoWert + temp.SteuerBetrag;
+							gesamtSumme += zuordnung.GesamtNettoWert + zuordnung.SteuerBetrag;
 						}
 
 						// Automatic accounts get posting key 0 so that no tax key is sent for
@@ -1126,7 +1126,7 @@ namespace DatevModul
 						}
 						else
 						{
-							bewegung.Buchungsschlüssel = temp.Steuerschlüssel.Datev;
+							bewegung.Buchungsschlüssel = zuordnung.Steuerschlüssel.Datev;
 						}
 						bewegung.Save();
 						l.Add(bewegung);

@@ -1140,11 +1140,11 @@ namespace AnlagenBuchhaltung.AnlagenGüter
             decimal satz = 100M / Nutzungsdauer;
             // The legal period is taken from BeginnAbschreibung, so a set Bauende decides the
             // period instead of the Kaufdatum.
-            DateTime test = BeginnAbschreibung;
+            DateTime beginn = BeginnAbschreibung;
             // These checks run for every AbschreibungsMethode, not only degressiv. They only raise
             // notifications, and saving continues. Within each period only the first exceeded cap
             // is reported.
-            if (test < new System.DateTime(2006, 1, 1))
+            if (beginn < new System.DateTime(2006, 1, 1))
             {
                 // Before 2006 the cap is twice the linear rate and at most MaxDegressivAfaBis2005.
                 // For example, Nutzungsdauer 5 gives linear 20, so the multiple allows 40, but a
@@ -1162,7 +1162,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
                             "Bei degressiver Abschreibung für vor dem 01.01.2006 angeschafften Anlagegüter darf die Afa 20% nicht übersteigen."));
                 }
             }
-            else if (test <= new DateTime(2007, 12, 31))
+            else if (beginn <= new DateTime(2007, 12, 31))
             {
                 // For 2006 and 2007 the cap is three times the linear rate and at most
                 // MaxDegressivAfaAb2006. With Nutzungsdauer 10, the multiple allows 30, which
@@ -1180,7 +1180,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
                             "Bei degressiver Abschreibung für ab dem 01.01.2006 angeschafften Anlagegüter darf die Afa 30% nicht übersteigen."));
                 }
             }
-            else if (test <= new DateTime(2008, 12, 31))
+            else if (beginn <= new DateTime(2008, 12, 31))
             {
                 // In 2008 any non-zero degressive rate is reported, whatever its size.
                 if (AfaSatzDegressiv != 0)

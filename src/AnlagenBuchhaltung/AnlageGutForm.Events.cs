@@ -280,7 +280,7 @@ namespace AnlagenBuchhaltung
 						return;
 					// Each list item carries the asset's database ID in its Tag.
 					int paid = (int)this.ucSuchPanel.AnlageGutListView.SelectedItems[0].Tag;
-					aktAnlagengut = (AnlagenBuchhaltung.AnlagenGüter.Anlagengut)new AnlagenBuchhaltung.AnlagenGüter.Anlagengut (paid);
+					aktAnlagengut = new AnlagenBuchhaltung.AnlagenGüter.Anlagengut (paid);
 					MaskenLaden();
 				} 
 				else 
@@ -704,7 +704,7 @@ namespace AnlagenBuchhaltung
 			// Convert.ToInt32 rounds to the nearest whole number (ties to even), so a rate of 30
 			// gives 3.33 and becomes 3, and the useful life is stored as whole units only.
 			if(this.tbAfaSatzLinear.Value != 0)
-				aktAnlagengut.Nutzungsdauer = Convert.ToInt32(100 / (decimal)this.tbAfaSatzLinear.Value);
+				aktAnlagengut.Nutzungsdauer = Convert.ToInt32(100 / this.tbAfaSatzLinear.Value);
 			else 
 				aktAnlagengut.Nutzungsdauer = 0;
 			

@@ -57,7 +57,7 @@ namespace BuchungModul
 		static public implicit operator int (Weisungsschlüssel a)
 		{
 			// A null key converts to 0, the same value as "no key set".
-			return a==null ? 0 : (int) a.ID;
+			return a==null ? 0 : a.ID;
 		}
 
 		/// <summary>

@@ -597,7 +597,7 @@ namespace FiBuModul
         /// </summary>
         public static int ErsteNummer(KstKtrTyp typ)
         {
-            string sqlstring = (String)Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT MIN(Nummer) FROM kostenstelle WHERE eTyp=" + typ.ID);
+            string sqlstring = Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT MIN(Nummer) FROM kostenstelle WHERE eTyp=" + typ.ID);
           if (sqlstring == null)
             {
                 return 0;
@@ -609,7 +609,7 @@ namespace FiBuModul
         /// </summary>
         public static int LetzteNummer(KstKtrTyp typ)
         {
-            string sqlstring = (String)Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT MAX(Nummer) FROM kostenstelle WHERE eTyp=" + typ.ID);
+            string sqlstring = Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT MAX(Nummer) FROM kostenstelle WHERE eTyp=" + typ.ID);
             if (sqlstring == null)
             {
                 return 0;

@@ -112,8 +112,8 @@ namespace FiBuModul
             using(WindowsControlLibrary.IDataReaderEx dr = dbConn.getResultReaderEx("SELECT pk.*,k.eTyp AS Typ,kundenID,k.Nummer AS Nummer,k.WaehrungID,k.ZBedID AS ZahlbedID,k.eZahlungsart AS Zahlungsart,CONCAT(k.aFirm1,' ', k.aFirm2) AS Bezeichnung,pk.VersionHash FROM personenkonto pk,kunden k WHERE k.KontoID=" + ID + " AND pk.PersonenKontoID=k.KontoID")) {
                 if(!dr.Read()) { throw new ApplicationException(Sprachtools.Translate("Das Konto wurde nicht gefunden")); }
 
-                kontoNr = (int)dr.GetInt32("Nummer");
-                kundenID = (int)dr.GetInt32("kundenID");
+                kontoNr = dr.GetInt32("Nummer");
+                kundenID = dr.GetInt32("kundenID");
                 währungID = dr.GetNullsafeInt("waehrungID");
                 Bezeichnung = dr.GetString("Bezeichnung");
                 // Any partner type other than Kunde is treated as a supplier.

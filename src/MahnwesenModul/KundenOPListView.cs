@@ -192,10 +192,10 @@ namespace MahnwesenModul
 					item.SubItems[chEOPBetrag.Index].Text = reader.GetDecimal("fpBetragOP").ToString("n2");
 					item.SubItems[chZinsen.Index].Text = reader.GetDecimal("fpZinsenOP").ToString("n2");
 					item.SubItems[chEFällig.Index].Text = reader.GetDateTime("dateFaelligOhneSK").ToShortDateString();
-					item.SubItems[chEBText.Index].Text = ((OPTyp)OPTyp.GetByID(reader.GetInt32("eOPTyp"))).Bezeichnung;
+					item.SubItems[chEBText.Index].Text = OPTyp.GetByID(reader.GetInt32("eOPTyp")).Bezeichnung;
 					item.SubItems[chStatus.Index].Text = reader.GetBoolean("bMahnStatus") ? "ja" : "nein";
 					// An empty cell means no dunning has been recorded.
-					item.SubItems[chELMOP.Index].Text = ((FenvitoDate)reader.GetFenvitoDate("dateLtzMahn") != null 
+					item.SubItems[chELMOP.Index].Text = (reader.GetFenvitoDate("dateLtzMahn") != null 
 						? reader.GetFenvitoDate("dateLtzMahn").Date.ToShortDateString() : "");
 					// Tag holds the OPID that UpdateKundenOPListView looks up through FindByTag.
 					item.Tag = reader.GetInt32("OPID");

@@ -875,7 +875,7 @@ namespace PeriodenAbschluss
 			}
 			catch(Exception e)
 			{
-				FenvitoEvents.Notification((Exception)e);
+				FenvitoEvents.Notification(e);
 			}
 		}
 

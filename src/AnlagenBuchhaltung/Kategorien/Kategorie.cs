@@ -156,9 +156,9 @@ namespace AnlagenBuchhaltung.Kategorien
 					kategorieNr = l_DataReader.GetInt32("kategorienr");
 					aKategorieName = l_DataReader.GetString("aKategorieName");
 					bDefault = l_DataReader.GetBoolean("bDefault");
-					root = (int)l_DataReader.GetNullsafeInt("root");
-					AnlagenkontoID = (int)l_DataReader.GetNullsafeInt("AnlageKontoID");
-					AbschreibKontoID = (int)l_DataReader.GetNullsafeInt("AbschrKontoID");
+					root = l_DataReader.GetNullsafeInt("root");
+					AnlagenkontoID = l_DataReader.GetNullsafeInt("AnlageKontoID");
+					AbschreibKontoID = l_DataReader.GetNullsafeInt("AbschrKontoID");
 					lfdid = new LaufnummerAlpha(kategorieNr.ToString());
 				}
 			

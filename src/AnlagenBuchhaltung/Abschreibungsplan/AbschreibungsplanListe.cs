@@ -799,8 +799,8 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
                                     sumSonder_AfA += afaEVYJ.SonderAbschr;
                                     decimal surplus = sumSonder_AfA - ahkSonder_AfA;
                                     if (surplus > 0 && !SABereitsGewarnt) {
-                                        string waraning = Sprachtools.Translate("Der Anteil der Sonderabschreibung(en) für das Jahr {0} überscheitet die\r\nzulässigen {1}% der AHK um den Wert: {2:N2} EUR.", new object[] { yr, 20, surplus });
-                                        notifications.Add(waraning);
+                                        string warnung = Sprachtools.Translate("Der Anteil der Sonderabschreibung(en) für das Jahr {0} überscheitet die\r\nzulässigen {1}% der AHK um den Wert: {2:N2} EUR.", new object[] { yr, 20, surplus });
+                                        notifications.Add(warnung);
                                         SABereitsGewarnt = true;
                                     }
 						        }

@@ -19,7 +19,7 @@ namespace AnlagenBuchhaltung.Berichte
 		
 		// kennzeichnet ob die Anlagedaten von
 		// aussen geändert worde sind ...
-		private bool Annydatemodified;
+		private bool anyDateModified;
 		private DateTime Von;
 
         private FenvitoLabel laVon;
@@ -168,18 +168,18 @@ namespace AnlagenBuchhaltung.Berichte
 
         #region events
         /// <summary>
-        /// Annydatemodified is set when either date differs from its default and cleared only when
+        /// anyDateModified is set when either date differs from its default and cleared only when
         /// both match again. The two Validated handlers mirror each other, so each must check the
         /// other picker before clearing.
         /// </summary>
         private void dateVon_Validated(object sender, EventArgs e)
         {
             if(this.dateVon.Value.Date != this.Von.Date)
-                this.Annydatemodified = true;
+                this.anyDateModified = true;
             else
             {
                 if(this.dateBis.Value.Date == DateTime.Now.Date)
-                        this.Annydatemodified = false;
+                        this.anyDateModified = false;
             }
         }
 
@@ -189,11 +189,11 @@ namespace AnlagenBuchhaltung.Berichte
         private void dateBis_Validated(object sender, EventArgs e)
         {
             if(this.dateBis.Value.Date != DateTime.Now.Date)
-                this.Annydatemodified = true;
+                this.anyDateModified = true;
             else
             {
                 if(this.dateVon.Value.Date == this.Von.Date)
-                    this.Annydatemodified = false;
+                    this.anyDateModified = false;
             }
         }
         

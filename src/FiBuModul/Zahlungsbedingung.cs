@@ -421,12 +421,12 @@ namespace FiBuModul
     {
       try
       {
-        bool x = rowVersionInfo.QueryEditmode();
-        if (x == true)
+        bool editiermodus = rowVersionInfo.QueryEditmode();
+        if (editiermodus == true)
         {
           Load ("ZBEDID=" + ID);
         }
-        return x;
+        return editiermodus;
       }
       catch (EditmodeFailedException ex)
       {

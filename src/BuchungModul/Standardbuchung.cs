@@ -221,8 +221,7 @@ namespace BuchungModul
 				if (!DatensatzToolkit.IsValidID(bearbeiterID))
 					return "";
 
-				User userTemp=new User(user,bearbeiterID);
-				return userTemp.VollName;
+				return new User(user,bearbeiterID).VollName;
 			}
 		}
 

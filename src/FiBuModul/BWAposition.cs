@@ -1022,8 +1022,7 @@ namespace FiBuModul
 			if (!DatensatzToolkit.IsValidID(pk))
 				return "";
 			
-			BWAposition bwapos= new BWAposition(user, pk);
-			return bwapos.VollBezeichnung;
+			return new BWAposition(user, pk).VollBezeichnung;
 		}
 	}
 }

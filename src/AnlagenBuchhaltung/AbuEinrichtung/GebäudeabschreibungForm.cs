@@ -149,8 +149,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
         private void UpdateLvStufenGebaeudeAfA()
         {          
             lvStufenGebaeudeAfa.Empty();
-            System.Collections.IList temp = GebäudeAfaStufe.GetGebäudeAfaStufeListe(user,this.aktSonderGebäudeAfa.ID);
-            foreach (GebäudeAfaStufe aktGebäudeAfaStufe in temp)
+            foreach (GebäudeAfaStufe aktGebäudeAfaStufe in GebäudeAfaStufe.GetGebäudeAfaStufeListe(user,this.aktSonderGebäudeAfa.ID))
             {
                 // Each row gets one empty subitem per column, so the column indexes below can be
                 // written directly. Tag holds the stage ID, which the edit and delete handlers

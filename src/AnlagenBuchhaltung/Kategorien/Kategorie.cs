@@ -313,8 +313,7 @@ namespace AnlagenBuchhaltung.Kategorien
 				IList oldParents = new ArrayList();
 				foreach(string childID in children)
 				{
-					int out_int = new Kategorie(user,int.Parse(childID)).GetParent().kategorieID;
-					oldParents.Add(out_int);
+					oldParents.Add(new Kategorie(user,int.Parse(childID)).GetParent().kategorieID);
 				}
 	
 				// remove children temporarily

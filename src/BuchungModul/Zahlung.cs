@@ -215,8 +215,8 @@ namespace BuchungModul {
                 /* ************************Verbuchung auf die OPs*********************** */
                 decimal betrag;
                 decimal tmpBetrag;
-                foreach (Zahlungsposition zktmp in Zahlungsposition) {
-                    foreach (OffenePosten op in zktmp.OffenePosten) {
+                foreach (Zahlungsposition zp in Zahlungsposition) {
+                    foreach (OffenePosten op in zp.OffenePosten) {
                         op.QueryEditmode();
                         if (ZahlungsArt == ZahlungsArt.Lastschrift) {
                             kontoSoll = op.Geschäftspartner.PersonKonto;
@@ -445,7 +445,7 @@ namespace BuchungModul {
 
                 FiBuParameter fparams = FiBuParameter.GetFibuParameter(user); // FiBuParameter benötigt user
 
-                foreach (Zahlungsposition zktmp in Zahlungsposition) {
+                foreach (Zahlungsposition zp in Zahlungsposition) {
                     /* ************************Verbuchung auf Gesamtsumme*********************** */
                     aktBuchung = new Standardbuchung(user);
                     aktBuchung.Belegdatum = belegdatum;
@@ -457,10 +457,10 @@ namespace BuchungModul {
                     aktBuchung.Belegnummer1 = belegNr;
 
                     if (ZahlungsArt == ZahlungsArt.Auslandsüberweisung && währungID != Benutzerverwaltung.User.Current.Mandant.WährungID) {
-                        aktBuchung.Betrag = FMath.Round(zktmp.Betrag / Kurs); // Zahlungsbetrag in Mandantenwährung
+                        aktBuchung.Betrag = FMath.Round(zp.Betrag / Kurs); // Zahlungsbetrag in Mandantenwährung
                     }
                     else {
-                        aktBuchung.Betrag = zktmp.Betrag;
+                        aktBuchung.Betrag = zp.Betrag;
                     }
 
                     aktBuchung.AktStSchl = new Steuerschlüssel(user, 0);
@@ -471,7 +471,7 @@ namespace BuchungModul {
 
                     string kundenNummer;
                     KontoArt kontoArt = KontoArt.Kein;
-                    kundenNummer = zktmp.KundenNummer;
+                    kundenNummer = zp.KundenNummer;
                     // Die DatevKundenummern beginnen mit einem K, LF oder einer irrsinnigen Zahl!!!
                     if (kundenNummer != null && kundenNummer.Length > 0) {
                         kontoArt = (kundenNummer.ToUpper()[0].CompareTo('K') == 0 ? KontoArt.Kunde : KontoArt.Lieferant);
@@ -493,7 +493,7 @@ namespace BuchungModul {
                     aktBuchung.BuchungVerbuchen();
 
                     /* ************************Verbuchung auf die OPs*********************** */
-                    foreach (OffenePosten op in zktmp.OffenePosten) {
+                    foreach (OffenePosten op in zp.OffenePosten) {
                         op.QueryEditmode();
                         if (ZahlungsArt == ZahlungsArt.Lastschrift) {
                             kontoSoll = op.Geschäftspartner.PersonKonto;

@@ -13,7 +13,7 @@ namespace Fenvito.Tests
 {
 	/// <summary>
 	/// Production orders' operating data, stock movements and post-calculation (022
-	/// Fertigungsauftr_ge: BDE, Lagerverwaltung, Kalkulation), driven through the data
+	/// Fertigungsaufträge: BDE, Lagerverwaltung, Kalkulation), driven through the data
 	/// classes the dialogs use.
 	/// </summary>
 	public class PPSFertigungsauftragBDELagerTests

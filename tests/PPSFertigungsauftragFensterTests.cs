@@ -11,7 +11,7 @@ using Xunit;
 namespace Fenvito.Tests
 {
 	/// <summary>
-	/// The jobs of the order windows and dialogs (022 Fertigungsauftr_ge): completing,
+	/// The jobs of the order windows and dialogs (022 Fertigungsaufträge): completing,
 	/// deleting old orders in bulk, the print data, releasing. The windows themselves are licensed; the
 	/// jobs run through the classes and unlicensed dialogs they use.
 	/// </summary>

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Fenvito.Tests
 {
-	/// <summary>The order search (022 Fertigungsauftr_ge): the panel the order list window shows, unlicensed.</summary>
+	/// <summary>The order search (022 Fertigungsaufträge): the panel the order list window shows, unlicensed.</summary>
 	public class PPSFertigungsauftragSucheTests
 	{
 		/// <summary>An order of a technology copy, searched by its number: found under its status Erstellt, not under Eingesteuert.</summary>

@@ -11,7 +11,7 @@ using Xunit;
 namespace Fenvito.Tests
 {
 	/// <summary>
-	/// Production orders (022 Fertigungsauftr_ge), driven through the order's data classes.
+	/// Production orders (022 Fertigungsaufträge), driven through the order's data classes.
 	/// The orders are stored rows; those with operations work the copy of a technology (Planung).
 	/// </summary>
 	public class PPSFertigungsauftragTests

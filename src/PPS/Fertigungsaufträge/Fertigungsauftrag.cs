@@ -573,7 +573,7 @@ namespace PPS.Fertigungsaufträge
 					// Walks the technology positions from the last one backwards and stops at the
 					// first entry that is not null. If every entry is null, the result is zero in
 					// the main position's unit.
-					tp = (TechnologiePosition) this.Technologie.Positioncollection[this.Technologie.Positioncollection.Count - i];
+					tp = this.Technologie.Positioncollection[this.Technologie.Positioncollection.Count - i];
 					i++;
 				}
 				FertigungsauftragPosition lastFap = this.FindFapByTechPosID(tp.PosID);

@@ -973,7 +973,7 @@ namespace PPS.Fertigungsaufträge
         /// <param name="feAuftrag">Der aktuelle Fertigungsauftrag</param>
         private static System.Data.DataTable AuftragInDataTable(Fertigungsauftrag feAuftrag)
         {
-            PPS.Planung.Technologien.Technologie originalTech = (PPS.Planung.Technologien.Technologie)feAuftrag.Technologie;
+            PPS.Planung.Technologien.Technologie originalTech = feAuftrag.Technologie;
 
             DataTable dt = new DataTable(AuftragTabelle);
 
@@ -1159,14 +1159,14 @@ namespace PPS.Fertigungsaufträge
                 && feAuftrag.LangText != null && feAuftrag.LangText.Texte.Count > 0)
                 row[dcFeLangtext] = feAuftrag.LangText[Benutzerverwaltung.User.Current.Sprache.BasisSprachID].ToString();
             if ((feAuftrag.Druckoptionen & (int)PPS.Fertigungsauftrag.Druckoptionen.FADruckOptionen.Bemerkungen) != 0
-                && feAuftrag.Technologie != null && ((PPS.Planung.Technologien.Technologie)feAuftrag.Technologie).LangBeschreibung != null
+                && feAuftrag.Technologie != null && feAuftrag.Technologie.LangBeschreibung != null
                 && feAuftrag.Technologie.LangBeschreibung.Texte.Count > 0)
-                row[dcTechLangtext] = ((PPS.Planung.Technologien.Technologie)feAuftrag.Technologie).LangBeschreibung[Benutzerverwaltung.User.Current.Sprache.BasisSprachID].ToString();
+                row[dcTechLangtext] = feAuftrag.Technologie.LangBeschreibung[Benutzerverwaltung.User.Current.Sprache.BasisSprachID].ToString();
             if ((feAuftrag.Druckoptionen & (int)PPS.Fertigungsauftrag.Druckoptionen.FADruckOptionen.TechKurztext) != 0
-                && feAuftrag.Technologie != null && ((PPS.Planung.Technologien.Technologie)feAuftrag.Technologie).KurzBeschreibung != null
+                && feAuftrag.Technologie != null && feAuftrag.Technologie.KurzBeschreibung != null
                 && feAuftrag.Technologie.KurzBeschreibung.Texte.Count > 0)
                 row[dcTechKurztext] =
-                    ((PPS.Planung.Technologien.Technologie)feAuftrag.Technologie).KurzBeschreibung[Benutzerverwaltung.User.Current.Sprache.BasisSprachID].ToString();
+                    feAuftrag.Technologie.KurzBeschreibung[Benutzerverwaltung.User.Current.Sprache.BasisSprachID].ToString();
             dt.Rows.Add(row);
 
             return dt;

@@ -395,7 +395,7 @@ namespace PPS.Fertigungsaufträge
         try
         {
           // The Tag holds the order ID that was set when the tree was built.
-          int id = (int)((System.Windows.Forms.TreeListViewItem)lvListeUnteraufträge.SelectedItems[0]).Tag;
+          int id = (int)lvListeUnteraufträge.SelectedItems[0].Tag;
           if (DatensatzToolkit.IsValidID(id))
           {
             Fertigungsauftrag auftrag = new Fertigungsauftrag(id);

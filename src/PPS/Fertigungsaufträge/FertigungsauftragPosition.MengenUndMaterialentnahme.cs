@@ -539,7 +539,7 @@ namespace PPS.Fertigungsaufträge
                     {
                         Disposition.Programmgesteuert.Entnahmevorschlag entnahme = null;
 
-                        entnahme = (Disposition.Programmgesteuert.Entnahmevorschlag)list[i];
+                        entnahme = list[i];
                         dlgResult = DialogResult.None;
                         // A matposID of 0 processes every proposal. Any other value processes only
                         // the matching material position, and only then is entnahmeMenge passed

@@ -150,7 +150,7 @@ namespace PPS.Fertigungsaufträge
 						}
                         if (!dreader.IsDBNull("eStatus"))
 							dr[dcStatus] = 
-								((FertigungsauftragStatus)FertigungsauftragStatus.GetByID(dreader.GetInt32("eStatus"))).Bezeichnung;
+								FertigungsauftragStatus.GetByID(dreader.GetInt32("eStatus")).Bezeichnung;
 
                         if (!dreader.IsDBNull("eArt"))
 							dr[dcAuftragNr] = Sprachtools.Translate("{0}{1}", 

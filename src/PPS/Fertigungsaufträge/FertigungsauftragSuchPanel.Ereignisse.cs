@@ -271,15 +271,15 @@ namespace PPS.Fertigungsaufträge
             // control can belong to only one parent at a time.
             if (this.tabControl1.SelectedTab == this.tabAlleAufträge)
             {
-                ((System.Windows.Forms.GroupBox)this.gbAlleAufträge).Controls.Add(this.vlvSearchResults);
+                this.gbAlleAufträge.Controls.Add(this.vlvSearchResults);
             }
             else if (this.tabControl1.SelectedTab == this.tabAngebote)
             {
-                ((System.Windows.Forms.GroupBox)this.gbAngebote).Controls.Add(this.vlvSearchResults);
+                this.gbAngebote.Controls.Add(this.vlvSearchResults);
             }
             else if (this.tabControl1.SelectedTab == this.tabStruktur)
             {
-                ((System.Windows.Forms.GroupBox)this.gbErgebnisse).Controls.Add(this.vlvSearchResults);
+                this.gbErgebnisse.Controls.Add(this.vlvSearchResults);
             }
 
             this.SucheBeginnenBeiAutoSuche();

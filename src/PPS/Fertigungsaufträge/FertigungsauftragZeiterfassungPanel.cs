@@ -417,7 +417,7 @@ namespace PPS.Fertigungsaufträge
                 agFapIDsFürZeiterfassungBerechnen = "(0";
                 foreach (FertigungsauftragPosition agFap in this.aktAuftrag.HauptPosition.UnterPositionen)
                 {
-                    if ((PositionsTyp)agFap.Typ == PositionsTyp.Arbeitsgang)
+                    if (agFap.Typ == PositionsTyp.Arbeitsgang)
                     {
                         agFapIDsFürZeiterfassungBerechnen += "," + agFap.ID;
                     }
@@ -426,7 +426,7 @@ namespace PPS.Fertigungsaufträge
                 // list.
                 foreach (FertigungsauftragPosition agFap in this.aktAuftrag.HauptPosition.VerdeckteUnterPositionen)
                 {
-                    if ((PositionsTyp)agFap.Typ == PositionsTyp.Arbeitsgang)
+                    if (agFap.Typ == PositionsTyp.Arbeitsgang)
                     {
                         agFapIDsFürZeiterfassungBerechnen += "," + agFap.ID;
                     }

@@ -754,7 +754,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 					}
 				}
 				foreach (ListViewItem item in rlvLieferanten.Items) {
-					if (((Geschäftspartner)((Rabatt)((ArrayList)item.Tag)[0]).Lieferant).ID == lieferantID) {
+					if (((Rabatt)((ArrayList)item.Tag)[0]).Lieferant.ID == lieferantID) {
 						item.ImageIndex = 1;
 						return;
 					}
@@ -765,7 +765,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 			foreach (PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen kag in fap.FEAuftrag.Vorkalkulation.KalkulationsGrundlagen) {
 				if (kag.TechnologiePositionID != fap.TechPosID) continue;
 				foreach (ListViewItem item in rlvLieferanten.Items) {
-					if (kag.KalkFremdleistung != null && ((Geschäftspartner)((Rabatt)((ArrayList)item.Tag)[0]).Lieferant).ID == kag.KalkFremdleistung.LieferantenID) {
+					if (kag.KalkFremdleistung != null && ((Rabatt)((ArrayList)item.Tag)[0]).Lieferant.ID == kag.KalkFremdleistung.LieferantenID) {
 						item.ImageIndex = 1;
 						item.BackColor = System.Drawing.Color.GreenYellow;
 						lieferantAusVorkalk = kag.KalkFremdleistung.LieferantenID;

@@ -50,7 +50,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 		{
 			DataReaderEx rd;
 			// Only checks whether a row with this ID exists; the reader is closed afterwards.
-			rd = (DataReaderEx) User.Current.Datenbankverbindung.getResultReaderEx("SELECT flid FROM fremdleistung WHERE flid = " + ID);
+			rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT flid FROM fremdleistung WHERE flid = " + ID);
 			try { return rd.Read(); }
 			finally { rd.Close(); }
 		}

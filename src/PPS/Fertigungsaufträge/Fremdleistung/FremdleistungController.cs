@@ -79,14 +79,14 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 					BelegeModul.BelegTyp.Aufwandspreisanfrage);
 				// The first price request goes to the supplier of the first sorted tier. The
 				// empty-tier check above ensures that index 0 exists.
-				beleg.Geschäftspartner = (GeschäftspartnerModul.Geschäftspartner)rabatte[0].Lieferant;
+				beleg.Geschäftspartner = rabatte[0].Lieferant;
 				anzahleinkaufsbelege++;
 				//Standardsteuerschlüssel holen
 				//15.12.2005
 				FiBuModul.Steuerschlüssel ssEK = FiBuModul.Steuerschlüssel.GetStandardSchlüsselEK(User.Current);
 				for(int i=0; i<rabatte.Length; i++)
 				{
-					ArtikelModul.Rabatte.Rabatt rabatt = rabatte[(int)i];
+					ArtikelModul.Rabatte.Rabatt rabatt = rabatte[i];
 					// The type check runs per tier inside the loop. Any tiers saved before a
 					// failure are rolled back in the catch.
 					if(rabatt.RabattTyp != ArtikelModul.Rabatte.RabattTyp.FestpreisAbMenge)
@@ -160,8 +160,8 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 					Planung.Technologien.FremdleistungPreisanfrage.CreateFremdleistungPreisanfrage(apos.ID, techPos.ID);
 					//Wenn es die letze Staffel ist, oder die nächste von einem weiteren Lieferanten ist, 
 					//so soll ein Bemerkungstext der Technologie eingefügt werden!
-					if((i+1) == rabatte.Length || ((GeschäftspartnerModul.Geschäftspartner)rabatt.Lieferant).ID != 
-						((GeschäftspartnerModul.Geschäftspartner)rabatte[(int)i+1].Lieferant).ID)
+					if((i+1) == rabatte.Length || rabatt.Lieferant.ID != 
+						rabatte[i+1].Lieferant.ID)
 					{
 						//Einfügen der Position mit den Techbeschreibungen!
 						BelegeModul.BestellungTextPosition tpos = new BelegeModul.BestellungTextPosition(beleg);
@@ -172,19 +172,19 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 						tpos.Rtf = WindowsControlLibrary.Converter.ConvertTextToRtf(bemerkung, sv.Font, sv.SchriftFarbe);
 						beleg.Positionen.Add(tpos);
 						tpos.Save();
-						((BelegeModul.IBeleg)beleg).Save();
-						((BelegeModul.IBeleg)beleg).LeaveEditmode();
+						beleg.Save();
+						beleg.LeaveEditmode();
 						BelegeModul.IBelegEditFormular f = 
 							new EinkaufsModul.EinkaufsBelegEditFormular(beleg);
 						MdiHelper.AddChild((Form)f);
 						//Neues Beleg laden!
-						if((i+1) != rabatte.Length && ((GeschäftspartnerModul.Geschäftspartner)rabatt.Lieferant).ID != 
-							((GeschäftspartnerModul.Geschäftspartner)rabatte[(int)i+1].Lieferant).ID)
+						if((i+1) != rabatte.Length && rabatt.Lieferant.ID != 
+							rabatte[i+1].Lieferant.ID)
 						{
 							//neuer Einkaufsbeleg!
 							beleg = BelegeModul.Belege.BelegErzeugen(User.Current, 
 								BelegeModul.BelegTyp.Aufwandspreisanfrage);
-							beleg.Geschäftspartner = (GeschäftspartnerModul.Geschäftspartner)rabatte[i+1].Lieferant;
+							beleg.Geschäftspartner = rabatte[i+1].Lieferant;
 							anzahleinkaufsbelege++;
 						}//if((i+1) != rabatte.Length && rabatt.Lieferant.ID != rabatte[(int)i+1].Lieferant.ID)
 					}//if((i+1 == rabatte.Length) || (rabatt.Lieferant.ID != rabatte[(int)i+1].Lieferant.ID))
@@ -274,7 +274,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 				{
 					beleg = BelegeModul.Belege.BelegErzeugen(User.Current, 
 						BelegeModul.BelegTyp.Bestellung);
-					beleg.Geschäftspartner = (GeschäftspartnerModul.Geschäftspartner)rabatt.Lieferant;
+					beleg.Geschäftspartner = rabatt.Lieferant;
 					//Der Ansprechpartner wird als erstes als Vorauswahl angeboten
 					beleg.Ansprechpartner = BelegeModul.Belege.AnspVorauswahl(beleg.BelegTyp, beleg.Geschäftspartner, false);
 				}//if(neuerBeleg)
@@ -283,7 +283,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 					// 18.02.2010 Beleg laden, wenn es kein neuer Beleg ist (Beleg
 					// wird geändert!)
 					beleg = BelegeModul.Belege.BelegLaden(User.Current, belegid);
-					((BelegeModul.IBeleg)beleg).QueryEditmode();
+					beleg.QueryEditmode();
 				}//else [if(neuerBeleg)]
 				//Standardsteuerschlüssel holen
 				FiBuModul.Steuerschlüssel ssEK = FiBuModul.Steuerschlüssel.GetStandardSchlüsselEK(User.Current);
@@ -566,13 +566,13 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 				{
 					throw (new ApplicationException(Sprachtools.Translate("Einer Staffel wurde kein Lieferant hinterlegt!")));
 				}//if(ra.Lieferant == null || rb.Lieferant == null)
-				if(((GeschäftspartnerModul.Geschäftspartner)ra.Lieferant).ID < 
-					((GeschäftspartnerModul.Geschäftspartner)rb.Lieferant).ID)
+				if(ra.Lieferant.ID < 
+					rb.Lieferant.ID)
 				{
 					return (-1);
 				}//if(((GeschäftspartnerModul.Geschäftspartner)ra.Lieferant).ID < ...
-				else if(((GeschäftspartnerModul.Geschäftspartner)ra.Lieferant).ID > 
-					((GeschäftspartnerModul.Geschäftspartner)rb.Lieferant).ID)
+				else if(ra.Lieferant.ID > 
+					rb.Lieferant.ID)
 				{
 					return (1);
 				}//else if(((GeschäftspartnerModul.Geschäftspartner)ra.Lieferant).ID > ...

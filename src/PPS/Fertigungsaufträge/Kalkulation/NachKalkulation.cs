@@ -30,29 +30,29 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 				// group or pool entry.
 				foreach (PPS.Planung.Arbeitsgänge.EigenleistungRessourcen egRess in techPos.Arbeitsgang.Eigenleistung.Ressourcen)
 					if(egRess.Ressource.RessourcenHeaderID==iri.RessourcenHeaderID)
-						return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*((decimal)egRess.KostenTAmin/60.0m);
+						return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*(egRess.KostenTAmin/60.0m);
 					else if(egRess.Ressource is PPS.Ressourcen.ArbeitskraftGruppe)
 					{
 						foreach (PPS.Ressourcen.Arbeitskraft ak in (egRess.Ressource as PPS.Ressourcen.ArbeitskraftGruppe).ArbeitskraftListe)
 							if(ak.RessourcenHeaderID==iri.RessourcenHeaderID)
-								return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*((decimal)egRess.KostenTAmin/60.0m);
+								return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*(egRess.KostenTAmin/60.0m);
 					}
 				else if(egRess.Ressource is PPS.Ressourcen.Pool.Lohnpool)
 				{
 					foreach (PPS.Ressourcen.Arbeitskraft ak in (egRess.Ressource as PPS.Ressourcen.Pool.Lohnpool).MemberList)
 						if(ak.RessourcenHeaderID==iri.RessourcenHeaderID)
-							return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*((decimal)egRess.KostenTAmin/60.0m);
+							return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*(egRess.KostenTAmin/60.0m);
 				}
 				else if(egRess.Ressource is PPS.Ressourcen.Pool.Maschinenpool)
 				{
 					foreach (PPS.Ressourcen.Maschine maschine in (egRess.Ressource as PPS.Ressourcen.Pool.Maschinenpool).MemberList)
 						if(maschine.RessourcenHeaderID==iri.RessourcenHeaderID)
-							return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*((decimal)egRess.KostenTAmin/60.0m);
+							return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*(egRess.KostenTAmin/60.0m);
 				}
 				// With noDlg set and no match in the step, master data decides and the user is
 				// never asked.
 				if(noDlg)
-					return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*((decimal)iri.Kostenobjekt.KostenTA/60.0m);
+					return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*(iri.Kostenobjekt.KostenTA/60.0m);
 			}
 			else 
 				throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Nur atomare Ressourcen (Maschinen, Arbeitskräfte und Werkzeuge) können nachkalkuliert werden!"));
@@ -64,7 +64,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			// The dialog result is not checked, so the rate is always read from kw after the
 			// dialog closes.
 			kw.ShowDialog();
-			return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*((decimal)kw.KostenTA/60.0m);
+			return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*(kw.KostenTA/60.0m);
 			}
 
 
@@ -97,19 +97,19 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 					{
 						foreach (PPS.Ressourcen.Arbeitskraft ak in (egRess.Ressource as PPS.Ressourcen.ArbeitskraftGruppe).ArbeitskraftListe)
 							if(ak.RessourcenHeaderID==iri.RessourcenHeaderID)
-								return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*((decimal)egRess.KostenTSminLohn/60.0m);
+								return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*(egRess.KostenTSminLohn/60.0m);
 					}
 					else if(egRess.Ressource is PPS.Ressourcen.Pool.Lohnpool)
 					{
 						foreach (PPS.Ressourcen.Arbeitskraft ak in (egRess.Ressource as PPS.Ressourcen.Pool.Lohnpool).MemberList)
 							if(ak.RessourcenHeaderID==iri.RessourcenHeaderID)
-								return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*((decimal)egRess.KostenTSminLohn/60.0m);
+								return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*(egRess.KostenTSminLohn/60.0m);
 					}
 					else if(egRess.Ressource is PPS.Ressourcen.Pool.Maschinenpool)
 					{
 						foreach (PPS.Ressourcen.Maschine maschine in (egRess.Ressource as PPS.Ressourcen.Pool.Maschinenpool).MemberList)
 							if(maschine.RessourcenHeaderID==iri.RessourcenHeaderID)
-								return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*((decimal)egRess.KostenTSminMasch/60.0m);
+								return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*(egRess.KostenTSminMasch/60.0m);
 					}
 				// In the master-data fallback only an Arbeitskraft is charged the wage rate.
 				// Machines and tools get the machine rate.
@@ -132,7 +132,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			{
 			// As with setup cost, the closing result is ignored and kw.KostenTS is always used.
 			kw.ShowDialog();
-			return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*((decimal)kw.KostenTS/60.0m);
+			return dauer.ConvertTo(WindowsControlLibrary.Einheiten.GetEinheitByID(11),true).Wert*(kw.KostenTS/60.0m);
 			}
 
 

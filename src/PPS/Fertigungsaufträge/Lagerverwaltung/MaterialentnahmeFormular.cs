@@ -108,7 +108,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             // match opens that slip for editing.
             for (int i=0; i<ucSuchPanel.FANummern.Length; i++)
 			{
-				if ((string)ucSuchPanel.FANummern[i] == fa.AuftragNummer.ToString())
+				if (ucSuchPanel.FANummern[i] == fa.AuftragNummer.ToString())
 				{
 					aktSchein = new Materialentnahmeschein((int)ucSuchPanel.LvMaterialschein.Items[i].Tag);
 					UpdateButtons();

@@ -476,7 +476,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 				WertEinheit bearbMenge = WE.GetWertEinheit(dr, "AGBearbeitungsmenge").GetConverted(istFAP.AktEinheit);
 				decimal verwendeteBg = Math.Ceiling(istFAP.Wert / bearbMenge.Wert);
 				decimal sollAnzBg = Math.Ceiling(sollFAP.Wert / bearbMenge.Wert);
-				decimal anzverwendet = (decimal)menge + verwendeteBg - sollAnzBg;
+				decimal anzverwendet = menge + verwendeteBg - sollAnzBg;
 				decimal anteil = anzverwendet;
 				// When fpMengeagsoll is 0 the run count is used as the factor directly instead of
 				// as a fraction.

@@ -231,7 +231,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 				// same position are ignored for display.
 				if (loadedEntnahmen != null &&
 					loadedEntnahmen.Count > 0)
-					ev = (Entnahmevorschlag)loadedEntnahmen[0];
+					ev = loadedEntnahmen[0];
 			}
 
 			// the userdata

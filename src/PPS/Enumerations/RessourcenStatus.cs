@@ -12,7 +12,7 @@ namespace PPS.Enumerations
 		/// The constructor is private, so the static fields below are the only instances that
 		/// exist.
 		/// </summary>
-		private RessourcenStatus(Int32 val, String bez) : base((Int32)val, bez) {}
+		private RessourcenStatus(Int32 val, String bez) : base(val, bez) {}
 
 		/// <summary>
 		/// Returns every declared status; the base returns an array created for this type, so the

@@ -1124,7 +1124,7 @@ namespace PPS.Ressourcen
             ListViewItem lvi = maschinenSuchPanel1.ActiveListView.FindByTag(aktMaschine.ID);
             if (lvi != null)
             {
-                maschinenSuchPanel1.UpdateListView(lvi, (Maschine)aktMaschine);
+                maschinenSuchPanel1.UpdateListView(lvi, aktMaschine);
             }
             inserting = false;
         }

@@ -711,7 +711,7 @@ namespace PersonalModul
 					throw new ApplicationException(Sprachtools.Translate("Für diesen Tag existiert kein Schichtmodell."));
 				else if (leiharbeiter != null && !leiharbeiter.SchichtZugeordnet(ucDatum.FenvitoValue.Date, ucDatum.FenvitoValue.Date))
 					throw new ApplicationException(Sprachtools.Translate("Für diesen Tag existiert kein Schichtmodell."));
-				else if (Feiertage.IsFeiertag((DateTime)ucDatum.Value, Benutzerverwaltung.User.Current.Mandant.DefaultBundID))
+				else if (Feiertage.IsFeiertag(ucDatum.Value, Benutzerverwaltung.User.Current.Mandant.DefaultBundID))
 					if (MessageBox.Show(Sprachtools.Translate("Am angegebenen Tag befindet sich ein Feiertag.\n" + 
 						"Diese Anwesenheit würde als Überstunden gewertet werden.\nMöchten Sie fortfahren?"), Sprachtools.Translate("Achtung"),
 						MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
@@ -871,7 +871,7 @@ namespace PersonalModul
 							// Ordering matters here. All fields are set before
 							// CheckÜberschneidung, but Save comes after it, so an overlap leaves
 							// the database unchanged for this entry.
-							anwesenheit.Feiertag = Betriebskalender.Feiertage.IsFeiertag((DateTime)ucDatum.Value, Benutzerverwaltung.User.Current.Mandant.DefaultBundID);
+							anwesenheit.Feiertag = Betriebskalender.Feiertage.IsFeiertag(ucDatum.Value, Benutzerverwaltung.User.Current.Mandant.DefaultBundID);
 							// This check runs after the first validations. A failed overlap still
 							// cancels closing through the catch below.
 							CheckÜberschneidung();

@@ -142,7 +142,7 @@ namespace PersonalModul
 			{
 				if (pReader.Read())
 				{
-					returnDateTime = (DateTime) pReader.GetDateTime("dateKrankBis");
+					returnDateTime = pReader.GetDateTime("dateKrankBis");
 				}
 			}
 			return returnDateTime;

@@ -69,7 +69,7 @@ namespace PersonalModul
 				tcFormular.SelectedTab = tabPagePersonal;
 
 				//Demo Bedingung prüfen
-				string keineMitarbeiter = (String) dbConn.gettext("SELECT COUNT(*) FROM personal WHERE bMitarbeiterNochAktiv=1");
+				string keineMitarbeiter = dbConn.gettext("SELECT COUNT(*) FROM personal WHERE bMitarbeiterNochAktiv=1");
 				Trace.WriteLine( keineMitarbeiter, "Neues Personal");
 				if( keineMitarbeiter != null && Convert.ToInt32( keineMitarbeiter ) >= 50 ) {
 					MessageBox.Show( Sprachtools.Translate( "Sie können in der Demo-Version nur 50 Personal verwalten." ),

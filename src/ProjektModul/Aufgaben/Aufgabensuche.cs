@@ -11,7 +11,7 @@ namespace ProjektModul.Aufgaben
 	/// </summary>
 	public class Aufgabensuche
 	{
-		private DateTime heutigesDatum = (DateTime)User.Current.Datenbankverbindung.GetDateTime();
+		private DateTime heutigesDatum = User.Current.Datenbankverbindung.GetDateTime();
 
 		public Aufgabensuche()
 		{

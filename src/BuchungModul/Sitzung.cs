@@ -343,8 +343,7 @@ namespace BuchungModul
             // A non-numeric number counts as zero matches instead of reaching the SQL text.
             if (!long.TryParse(nummer, out nummerWert))
                 return 0;
-            int wert = int.Parse(User.Current.Datenbankverbindung.gettext("select count(SitzungID) from Sitzung where bAktiv = 1 and Nummer =" + nummerWert + " and AnfangBearbeiterID = " + User.Current.UserID));
-            return wert;
+            return int.Parse(User.Current.Datenbankverbindung.gettext("select count(SitzungID) from Sitzung where bAktiv = 1 and Nummer =" + nummerWert + " and AnfangBearbeiterID = " + User.Current.UserID));
         }
 
         /// <summary>Sitzungen the aktuelle periode.</summary>
@@ -378,7 +377,7 @@ namespace BuchungModul
 
                 // Marking the bookings with eStapelkennzeichen 1 is what posts them; it runs in
                 // the same transaction as closing the session.
-                sql = "update Buchung set eStapelkennzeichen ='" + 1 + "' where sitzungID=" + aktSitzung.SitzungID;
+                sql = "update Buchung set eStapelkennzeichen ='" + (int)StapelKennzeichenTyp.Verbucht + "' where sitzungID=" + aktSitzung.SitzungID;
 
                 user.Datenbankverbindung.nonquery(sql);
 

@@ -252,28 +252,28 @@ namespace DatabaseUpdate
 							// check/update Feldlist
 							foreach(object oKey in tp.A.Field_Mapping.Keys)
 							{
-								string tmp = (string) oKey;
+								string feldName = (string) oKey;
 
 
-								if (!zdtFelder.LocateEx("aName", tmp))
+								if (!zdtFelder.LocateEx("aName", feldName))
 								{
 									// new Entry in Felder
 									zdtFelder.AddRow();
 
 									zdtFelder["TabelleID"] = TabID;
-									zdtFelder["aName"] = tmp;
-									zdtFelder["aName_Neu"] = tp.A.Field_Mapping[tmp];
+									zdtFelder["aName"] = feldName;
+									zdtFelder["aName_Neu"] = tp.A.Field_Mapping[feldName];
 								}
 								else
 								{
 									// update active Entry in Felder
-									if (zdtFelder.GetString("aName") != tmp)
-										zdtFelder["aName"] = tmp;
+									if (zdtFelder.GetString("aName") != feldName)
+										zdtFelder["aName"] = feldName;
 
-									string tmp2 = tp.A.Field_Mapping[tmp].ToString();
+									string neuerFeldName = tp.A.Field_Mapping[feldName].ToString();
 
-									if (zdtFelder.GetString("aName_Neu") != tmp2)
-										zdtFelder["aName_Neu"] = tmp2;
+									if (zdtFelder.GetString("aName_Neu") != neuerFeldName)
+										zdtFelder["aName_Neu"] = neuerFeldName;
 								}
 
 								zdtFelder["Exists"] = 1;
@@ -1302,7 +1302,7 @@ namespace DatabaseUpdate
 			Table_Pair[] tp = new Table_Pair[max1];
 			Table_Pair new_tp;
 
-			PairStatus tmp = PairStatus.None;
+			PairStatus teilStatus = PairStatus.None;
 
 			foreach (TableDef tN in tablesN)
 			{
@@ -1344,15 +1344,15 @@ namespace DatabaseUpdate
 					new_tp.A = tA;
 					new_tp.Tag = StatusTag.None;
 
-					new_tp.FP = this.CompareFields(tA, tN.Fields, tA.Fields, out tmp);
-					new_tp.PStat |= tmp;
+					new_tp.FP = this.CompareFields(tA, tN.Fields, tA.Fields, out teilStatus);
+					new_tp.PStat |= teilStatus;
 
-					new_tp.KP = this.CompareKeys(name, tN.Keys, tA.Keys, out tmp);
-					new_tp.PStat |= tmp;
+					new_tp.KP = this.CompareKeys(name, tN.Keys, tA.Keys, out teilStatus);
+					new_tp.PStat |= teilStatus;
 
 					new_tp.CP = this.CompareConstraints(name, 
-						tN.Constraints, tA.Constraints, out tmp);
-					new_tp.PStat |= tmp;
+						tN.Constraints, tA.Constraints, out teilStatus);
+					new_tp.PStat |= teilStatus;
 
 					if (tA.engine == tN.engine)
 						new_tp.PStat |= PairStatus.Table;

@@ -253,10 +253,9 @@ namespace FiBuModul
 
     private string Format()
     {
-      string std = AddTage (NettoTage) + " Netto, " +
+      return AddTage (NettoTage) + " Netto, " +
                    AddTage (SkontoTage) + " " + SkontoSatz + "% Skonto / " +
                    AddTage (SkontoTage2) + " " + SkontoSatz2 + "% Skonto";
-      return std;
     }
 
     public void ApplyFormat()
@@ -422,12 +421,12 @@ namespace FiBuModul
     {
       try
       {
-        bool x = rowVersionInfo.QueryEditmode();
-        if (x == true)
+        bool editiermodus = rowVersionInfo.QueryEditmode();
+        if (editiermodus == true)
         {
           Load ("ZBEDID=" + ID);
         }
-        return x;
+        return editiermodus;
       }
       catch (EditmodeFailedException ex)
       {

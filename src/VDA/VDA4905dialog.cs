@@ -148,17 +148,17 @@ namespace VDA
             for (int pos = (seite - 1) * 100; pos < abrufdaten.Count && pos < seite * 100; pos++)
             {
                 lvi = new ListViewItem(new string[this.lvDaten.Columns.Count]);
-                vda4905 = ((IVDAabrufdatum)(abrufdaten[pos])).Satz;
+                vda4905 = abrufdaten[pos].Satz;
                 einheitOrt = vda4905.Artikel == null ? "" : (" " + vda4905.Artikel.BasisArtikel.VKEinheit);
                 lvi.SubItems[chMatNr.Index].Text = vda4905.MatNr;
                 lvi.SubItems[chAuftrNr.Index].Text = vda4905.AuftrNr.ToString();
                 lvi.SubItems[chArtNr.Index].Text = vda4905.Artikel == null ? "" : vda4905.Artikel.Artikelnummer;
                 lvi.SubItems[chArtBez.Index].Text = vda4905.Artikel == null ? "" : vda4905.Artikel.Bezeichnung;
                 lvi.SubItems[chCode.Index].Text = vda4905.WerkKunde + " - " + vda4905.Abladestelle;
-                lvi.SubItems[chMenge.Index].Text = ((IVDAabrufdatum)(abrufdaten[pos])).Menge.ToString() + einheitOrt;
+                lvi.SubItems[chMenge.Index].Text = abrufdaten[pos].Menge.ToString() + einheitOrt;
                 if (vda4905.Importieren)
                 {
-                    lvi.SubItems[chTermin.Index].Text = ((IVDAabrufdatum)(abrufdaten[pos])).LieferBis.ToShortDateString();                    
+                    lvi.SubItems[chTermin.Index].Text = abrufdaten[pos].LieferBis.ToShortDateString();                    
                     lvi.ForeColor = Color.Black;
                 }
                 else
@@ -684,9 +684,9 @@ namespace VDA
                 // mapping. Any exception rolls back both.
                 Benutzerverwaltung.User.Current.Datenbankverbindung.BeginTransaction();
                 letzterGespeicherterArtikel = null;
-                BasisArtikel music = new BasisArtikel(Benutzerverwaltung.User.Current);
-                music.DefaultVariante.Artikelnummer = tbArtNum.Text.Trim();
-                music.DefaultVariante.Bezeichnung = tbArtBez.Text.Trim();
+                BasisArtikel artikel = new BasisArtikel(Benutzerverwaltung.User.Current);
+                artikel.DefaultVariante.Artikelnummer = tbArtNum.Text.Trim();
+                artikel.DefaultVariante.Bezeichnung = tbArtBez.Text.Trim();
                 
                 foreach (IVDA4905Ordnungssatz vda in (List<IVDA4905Ordnungssatz>)letzteAuswahl.SubItems[ch2MatNr.Index].Tag)
                 {
@@ -697,27 +697,27 @@ namespace VDA
                         Einheit einheit = ((VDA4905Ordnungssatz)vda).Einheit;
                         // For any unit other than ID 32, serial, batch and drawing number tracking
                         // are switched off.
-                        if (einheit != Einheiten.GetEinheitByID(32))
+                        if (einheit != Einheiten.GetEinheitByID((int)WindowsControlLibrary.DatenbankInformationen.Einheit.Stück))
                         {
-                            music.SerienNrVerw = SerienNrVerw.Keine;
-                            music.ChargenNrVerw = ChargenNrVerw.Keine;
-                            music.ZeichnungsNrVerw = ZeichnungsNrVerw.Keine;
+                            artikel.SerienNrVerw = SerienNrVerw.Keine;
+                            artikel.ChargenNrVerw = ChargenNrVerw.Keine;
+                            artikel.ZeichnungsNrVerw = ZeichnungsNrVerw.Keine;
                         }
-                        music.PPSEinheit = einheit;
-                        music.VKEinheit = einheit.Bezeichnung;
-                        music.EKEinheit = einheit.Bezeichnung;
+                        artikel.PPSEinheit = einheit;
+                        artikel.VKEinheit = einheit.Bezeichnung;
+                        artikel.EKEinheit = einheit.Bezeichnung;
                         // The short description is set only if a text entry already exists.
-                        if (music.KurzBeschreibung.Texte.Count > 0)
+                        if (artikel.KurzBeschreibung.Texte.Count > 0)
                         {
-                            ((SprachText)music.KurzBeschreibung.Texte[0]).Text = tbText.Text;
+                            ((SprachText)artikel.KurzBeschreibung.Texte[0]).Text = tbText.Text;
                         }
                         break;
                     }
                 }                
-                music.Save();
-                music.LeaveEditmode();
+                artikel.Save();
+                artikel.LeaveEditmode();
                 ArtikelErstellenModus = false;
-                ucArtikel.Artikel = music.DefaultVariante;
+                ucArtikel.Artikel = artikel.DefaultVariante;
                 letzterGespeicherterArtikel = ucArtikel.Artikel;
                 ucArtikel_AuswahlGeändert(letzteAuswahl, null);            
                 

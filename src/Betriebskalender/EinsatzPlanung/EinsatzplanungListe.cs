@@ -308,31 +308,31 @@ namespace Betriebskalender.EinsatzPlanung
                         eObj.Bezeichnung = dr.GetString("aBezeichnung");
                         eObj.RessEintrittsdatum = dr.GetFenvitoDate("Eintrittsdatum");
                         eObj.RessAustrittsdatum = dr.GetFenvitoDate("Austrittsdatum");
-                        string tmp = "";
+                        string initialen = "";
                         // For workstations the short label is built from the initials of the
                         // assigned employee and temporary worker. Example: "Max" and "Muster" give
                         // "MM".
                         if (dr.GetString("pVName") !=null && dr.GetString("pVName").Length > 0)
                         {
                             eObj.SchichtVollBezeichnung += dr.GetString("pVName");
-                            tmp += dr.GetString("pVName").Substring(0, 1).ToUpper();
+                            initialen += dr.GetString("pVName").Substring(0, 1).ToUpper();
                         }
                         if (dr.GetString("pName") !=null && dr.GetString("pName").Length > 0)
                         {
                             eObj.SchichtVollBezeichnung += " " + dr.GetString("pName");
-                            tmp += dr.GetString("pName").Substring(0, 1).ToUpper();
+                            initialen += dr.GetString("pName").Substring(0, 1).ToUpper();
                         }
                         if (dr.GetString("lVName") !=null && dr.GetString("lVName").Length > 0)
                         {
                             eObj.SchichtVollBezeichnung += (eObj.SchichtVollBezeichnung != null && eObj.SchichtVollBezeichnung.Length > 0 ? " " : "") + dr.GetString("lVName");
-                            tmp += dr.GetString("lVName").Substring(0, 1).ToUpper();
+                            initialen += dr.GetString("lVName").Substring(0, 1).ToUpper();
                         }
                         if (dr.GetString("lName") !=null && dr.GetString("lName").Length > 0)
                         {
                             eObj.SchichtVollBezeichnung += " " + dr.GetString("lName");
-                            tmp += dr.GetString("lName").Substring(0, 1).ToUpper();
+                            initialen += dr.GetString("lName").Substring(0, 1).ToUpper();
                         }
-                        eObj.SchichtBezeichnung = tmp;
+                        eObj.SchichtBezeichnung = initialen;
                         eObj.ID = dr.GetInt32("ID"); 
                         eObj.SchichtID = dr.GetInt32("SchichtID"); 
                         eObj.SchichtModellID = dr.GetInt32("SchichtModellID");
@@ -409,7 +409,7 @@ namespace Betriebskalender.EinsatzPlanung
             {
                 int startwert = 0;
                 int startwertEinzel = 0;
-                bool searchstartID = false;
+                bool startGefunden = false;
                 for (int i = 0; i < al.Count; i++)
                 {
                     EinsatzplanungObj eObj = (EinsatzplanungObj)al[i];
@@ -418,13 +418,13 @@ namespace Betriebskalender.EinsatzPlanung
                     // the set's last row. The search starts again with each new set.
                     if (i == 0 || ((EinsatzplanungObj)al[i - 1]).SchichtModellHistorySetID != eObj.SchichtModellHistorySetID)
                     {
-                        searchstartID = false;
+                        startGefunden = false;
                         einsatzNummer = 0;
                     }
-                    if (eObj.BeginWithSchichtID == eObj.SchichtID && !searchstartID)
+                    if (eObj.BeginWithSchichtID == eObj.SchichtID && !startGefunden)
                     {
                         einsatzNummer = eObj.WoNummer;
-                        searchstartID = true;
+                        startGefunden = true;
                     }
                     SchichtModellHistorySet sModelHis = new SchichtModellHistorySet();
                     sModelHis.BeginWithWoNummer = einsatzNummer;
@@ -627,17 +627,17 @@ namespace Betriebskalender.EinsatzPlanung
         /// already saved for this set is reused. Each component lies in 0..254, because the upper
         /// bound of Random.Next is exclusive.
         /// </summary>
-        private Color CreateFarbe(int id1)
+        private Color CreateFarbe(int id)
         {
             Color newcolor;
-            string color = User.Current.Datenbankverbindung.gettext("select color from schichtmodellhistoryset where schichtmodellhistorysetID = " + id1);
+            string color = User.Current.Datenbankverbindung.gettext("select color from schichtmodellhistoryset where schichtmodellhistorysetID = " + id);
             if (Convert.ToInt32(color) == 0)
             {
                 // A new Random is created on each call and seeded from the clock, so sets coloured
                 // in quick succession can get the same colour.
                 Random random = new Random();
                 newcolor = Color.FromArgb(random.Next(0, 255), random.Next(0, 255), random.Next(0, 255));
-                SetAuftragColor(id1, newcolor);
+                SetAuftragColor(id, newcolor);
             }
             else
             {

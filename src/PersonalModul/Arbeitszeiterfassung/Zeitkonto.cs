@@ -572,8 +572,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             // The absolute value keeps the hours positive while a negative total still leaves
             // negative minutes, so a negative input does not round-trip.
             int stunden = System.Math.Abs(ergebnis / 60);
-            decimal sollstunden = Convert.ToDecimal(minuten) * 0.01M + stunden;
-            return sollstunden;
+            return Convert.ToDecimal(minuten) * 0.01M + stunden;
 
         }
         public static decimal Sollstunden(Leiharbeiter leih, DateTime datumVon, DateTime datumBis)
@@ -581,8 +580,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             int ergebnis = Kapazitäten.Betriebskalendar.KapazitaetZeitraum(datumVon, datumBis, leih.ID, false)[0];
             int minuten = ergebnis % 60;
             int stunden = System.Math.Abs(ergebnis / 60);
-            decimal sollstunden = Convert.ToDecimal(minuten) * 0.01M + stunden;
-            return sollstunden;
+            return Convert.ToDecimal(minuten) * 0.01M + stunden;
 
         }
         public static float Iststunden(Personal pers, DateTime datumVon, DateTime datumBis, bool year)
@@ -661,7 +659,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             // The minutes are added as hundredths, giving hh,mm, e.g. 37 hours and 45 minutes
             // becomes 37,45. float may not hold two-place values exactly, and the decimal cast
             // feeds that error into Differenz.
-            iststunden = (float)iststunden + isrestminuten / 100;
+            iststunden = iststunden + isrestminuten / 100;
             return (float)Differenz((decimal)iststunden, kapa);
         }
         public static float Iststunden(Leiharbeiter leih, DateTime datumVon, DateTime datumBis, bool year)
@@ -731,7 +729,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             int stunden = System.Math.Abs(ergebnisminuten / 60);
             decimal kapa = Decimal.Round(Convert.ToDecimal(minuten) * 0.01M + stunden, 2);
 
-            iststunden = (float)iststunden + isrestminuten / 100;
+            iststunden = iststunden + isrestminuten / 100;
             return (float)Differenz((decimal)iststunden, kapa);
         }
         public static float Fehlzeiten(Personal pers, DateTime datumVon, DateTime datumBis, bool überstunden)
@@ -751,9 +749,9 @@ namespace PersonalModul.Arbeitszeiterfassung
                 krklist = pers.dbConn.getSingleColumn("select KrankmeldID from Krankmeldungen where PersID=" + pers.ID + " and not(dateKrankBis<'" + DB_Connection.DateTimeToDBString(datumVon) + "' or dateKrankVon>'" + DB_Connection.DateTimeToDBString(datumBis) + "') order by dateKrankVon");
             }
 
-            float pos_minuten = 0;
+            float pos_stunden = 0;
             float rest_minuten = 0;
-            float test = 0;
+            float uhrzeitStunden = 0;
             int summe = 0;
 
             foreach (Fehlzeit fehlz in Fehlzeit.FehlzeitenLaden(pers, null, fzeitlist, "order by dateVon,timeVon"))
@@ -769,19 +767,19 @@ namespace PersonalModul.Arbeitszeiterfassung
                         if (fehlz.UhrzeitVon > fehlz.UhrzeitBis)
                         {
                             tspan = fehlz.UhrzeitBis.Date.TimeOfDay;
-                            pos_minuten += tspan.Hours;
+                            pos_stunden += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
-                                pos_minuten += 1;
+                                pos_stunden += 1;
                                 rest_minuten -= 60;
                             }
                             rest_minuten += tspan.Minutes;
 
                             tspan = TimeSpan.FromDays(1) - fehlz.UhrzeitVon.Date.TimeOfDay;
-                            pos_minuten += tspan.Hours;
+                            pos_stunden += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
-                                pos_minuten += 1;
+                                pos_stunden += 1;
                                 rest_minuten -= 60;
                             }
                             rest_minuten += tspan.Minutes;
@@ -789,10 +787,10 @@ namespace PersonalModul.Arbeitszeiterfassung
                         else
                         {
                             tspan = fehlz.UhrzeitBis.Date - fehlz.UhrzeitVon.Date;
-                            pos_minuten += tspan.Hours;
+                            pos_stunden += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
-                                pos_minuten += 1;
+                                pos_stunden += 1;
                                 rest_minuten -= 60;
                             }
                             rest_minuten += tspan.Minutes;
@@ -810,19 +808,19 @@ namespace PersonalModul.Arbeitszeiterfassung
                         if (fehlz.UhrzeitVon > fehlz.UhrzeitBis)
                         {
                             tspan = fehlz.UhrzeitBis.Date.TimeOfDay;
-                            pos_minuten += tspan.Hours;
+                            pos_stunden += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
-                                pos_minuten += 1;
+                                pos_stunden += 1;
                                 rest_minuten -= 60;
                             }
                             rest_minuten += tspan.Minutes;
 
                             tspan = TimeSpan.FromDays(1) - fehlz.UhrzeitVon.Date.TimeOfDay;
-                            pos_minuten += tspan.Hours;
+                            pos_stunden += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
-                                pos_minuten += 1;
+                                pos_stunden += 1;
                                 rest_minuten -= 60;
                             }
                             rest_minuten += tspan.Minutes;
@@ -830,10 +828,10 @@ namespace PersonalModul.Arbeitszeiterfassung
                         else
                         {
                             tspan = fehlz.UhrzeitBis.Date - fehlz.UhrzeitVon.Date;
-                            pos_minuten += tspan.Hours;
+                            pos_stunden += tspan.Hours;
                             if (rest_minuten + tspan.Minutes >= 60)
                             {
-                                pos_minuten += 1;
+                                pos_stunden += 1;
                                 rest_minuten -= 60;
                             }
                             rest_minuten += tspan.Minutes;
@@ -889,8 +887,8 @@ namespace PersonalModul.Arbeitszeiterfassung
             int mins = (int)minuten % 60;
             int stdn = System.Math.Abs((int)minuten / 60);
             float kapa = (float)mins * 0.01f + stdn;
-            test = pos_minuten + rest_minuten / 100;
-            return (float)Summe((decimal)test, (decimal)kapa);
+            uhrzeitStunden = pos_stunden + rest_minuten / 100;
+            return (float)Summe((decimal)uhrzeitStunden, (decimal)kapa);
         }
         public static decimal ÜberstundenVortrag(Personal pers, int Monat, int Jahr)
         {
@@ -938,33 +936,33 @@ namespace PersonalModul.Arbeitszeiterfassung
             // Splitting on ',' relies on decimal.ToString() producing a comma separator under the
             // current culture; with a '.' separator the minutes part is never found and int.Parse
             // of the whole text throws.
-            string[] tmp1 = minText.Split(',');
-            string[] tmp2 = subText.Split(',');
-            string[] tmp3 = ergebnisText.Split(',');
+            string[] teile1 = minText.Split(',');
+            string[] teile2 = subText.Split(',');
+            string[] ergebnisTeile = ergebnisText.Split(',');
 
-            int stunden1 = int.Parse(tmp1[0]);      // positiv oder negativ
+            int stunden1 = int.Parse(teile1[0]);      // positiv oder negativ
             int minuten1 = 0;
 
             // A single fraction digit is the tens of minutes: 1,3 gives 30 minutes, 1,30 also 30,
             // 1,05 gives 5.
-            if (tmp1.Length > 1)
-                if (tmp1[1].Length == 1)
-                    minuten1 = int.Parse(tmp1[1]) * 10;
+            if (teile1.Length > 1)
+                if (teile1[1].Length == 1)
+                    minuten1 = int.Parse(teile1[1]) * 10;
                 else
-                    minuten1 = int.Parse(tmp1[1]);
+                    minuten1 = int.Parse(teile1[1]);
 
-            int stunden2 = int.Parse(tmp2[0]);      // negativ od. positiv
+            int stunden2 = int.Parse(teile2[0]);      // negativ od. positiv
             int minuten2 = 0;
-            if (tmp2.Length > 1)
-                if (tmp2[1].Length == 1)
-                    minuten2 = int.Parse(tmp2[1]) * 10;
+            if (teile2.Length > 1)
+                if (teile2[1].Length == 1)
+                    minuten2 = int.Parse(teile2[1]) * 10;
                 else
-                    minuten2 = int.Parse(tmp2[1]);
+                    minuten2 = int.Parse(teile2[1]);
 
             int summeerg = 0;
 
-            if (tmp3.Length > 1)
-                summeerg = int.Parse(tmp3[1]);  // negativ oder positiv
+            if (ergebnisTeile.Length > 1)
+                summeerg = int.Parse(ergebnisTeile[1]);  // negativ oder positiv
 
             int ms1 = stunden1 * 60;
 
@@ -999,8 +997,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             if (mins2 < 0 || erg < 0)
                 stdn2 *= -1;
 
-            decimal zeitergebnis = Convert.ToDecimal(mins2) * 0.01M + stdn2;
-            return zeitergebnis;
+            return Convert.ToDecimal(mins2) * 0.01M + stdn2;
         }
         /// <summary>
         /// Addiert Stunden in der Form HH:MM.
@@ -1019,31 +1016,31 @@ namespace PersonalModul.Arbeitszeiterfassung
             string ergebnisText = ergebnis.ToString();
 
             // Depends on the current culture's decimal comma in the same way as Differenz.
-            string[] tmp1 = minText.Split(',');
-            string[] tmp2 = subText.Split(',');
-            string[] tmp3 = ergebnisText.Split(',');
+            string[] teile1 = minText.Split(',');
+            string[] teile2 = subText.Split(',');
+            string[] ergebnisTeile = ergebnisText.Split(',');
 
-            int stunden1 = int.Parse(tmp1[0]);      // positiv oder negativ
+            int stunden1 = int.Parse(teile1[0]);      // positiv oder negativ
             int minuten1 = 0;
 
-            if (tmp1.Length > 1)
-                if (tmp1[1].Length == 1)
-                    minuten1 = int.Parse(tmp1[1]) * 10;
+            if (teile1.Length > 1)
+                if (teile1[1].Length == 1)
+                    minuten1 = int.Parse(teile1[1]) * 10;
                 else
-                    minuten1 = int.Parse(tmp1[1]);
+                    minuten1 = int.Parse(teile1[1]);
 
-            int stunden2 = int.Parse(tmp2[0]);      // negativ od. positiv
+            int stunden2 = int.Parse(teile2[0]);      // negativ od. positiv
             int minuten2 = 0;
-            if (tmp2.Length > 1)
-                if (tmp2[1].Length == 1)
-                    minuten2 = int.Parse(tmp2[1]) * 10;
+            if (teile2.Length > 1)
+                if (teile2[1].Length == 1)
+                    minuten2 = int.Parse(teile2[1]) * 10;
                 else
-                    minuten2 = int.Parse(tmp2[1]);
+                    minuten2 = int.Parse(teile2[1]);
 
             int summeerg = 0;
 
-            if (tmp3.Length > 1)
-                summeerg = int.Parse(tmp3[1]);  // negativ oder positiv
+            if (ergebnisTeile.Length > 1)
+                summeerg = int.Parse(ergebnisTeile[1]);  // negativ oder positiv
 
             int ms1 = stunden1 * 60;
 
@@ -1073,8 +1070,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             if (mins2 < 0 || erg < 0)
                 stdn2 *= -1;
 
-            decimal zeitergebnis = Convert.ToDecimal(mins2) * 0.01M + stdn2;
-            return zeitergebnis;
+            return Convert.ToDecimal(mins2) * 0.01M + stdn2;
         }
         /// <summary>
         /// Wandelt einen Wert für eine Zeit im Dezimalformat in die Form HH:MM um.

@@ -200,16 +200,16 @@ namespace QMModul.OBRAVO
 
         protected override void Löschen()
         {
-            string str;
+            string frage;
             if (this.lvPrüfanweisungen.SelectedItems.Count > 1)
             {
-                str = "Wollen Sie die markierten Positionen wirklich löschen?";
+                frage = "Wollen Sie die markierten Positionen wirklich löschen?";
             }
             else
             {
-                str = "Wollen Sie die markierte Position wirklich löschen?";
+                frage = "Wollen Sie die markierte Position wirklich löschen?";
             }
-            if (MessageBox.Show(Sprachtools.Translate(str, new object[0]), Sprachtools.Translate("Positionen löschen", new object[0]), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            if (MessageBox.Show(Sprachtools.Translate(frage, new object[0]), Sprachtools.Translate("Positionen löschen", new object[0]), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 // Items are removed from the Prüfplan only. The list view keeps them until
                 // FillListView below, so iterating SelectedItems stays valid.
@@ -312,8 +312,8 @@ namespace QMModul.OBRAVO
         {
             // Changes on the Prüfling count as well, because the plan assignment is stored on the
             // Prüfling as PrüfplanID.
-            bool flag = (this.aktPrüfauftrag.Prüfling == null) ? false : this.aktPrüfauftrag.Prüfling.Modified;
-            if ((this.aktPrüfauftrag.Modified || flag) || this.aktPrüfauftrag.Prüfplan.Modified)
+            bool prüflingGeändert = (this.aktPrüfauftrag.Prüfling == null) ? false : this.aktPrüfauftrag.Prüfling.Modified;
+            if ((this.aktPrüfauftrag.Modified || prüflingGeändert) || this.aktPrüfauftrag.Prüfplan.Modified)
             {
                 DialogResult result = MessageBox.Show(Sprachtools.Translate("Wollen Sie die vorgenommenen Änderungen speichern?", new object[0]), Sprachtools.Translate("Speichern", new object[0]), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                 // Yes returns the result of Speichern, so a failed save keeps the form open. No

@@ -446,13 +446,13 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 
 		private bool Zurückmelden() {
 			if (!ucZurückMenge.TextboxProtected) {
-				decimal temp = 0;
+				decimal markierteMenge = 0;
 				foreach (ListViewItem lvi in lvWareneingang.Items) {
 					if (lvi.Checked) {
-						temp += ((FolgeArtikelPosition)lvi.Tag).Menge;
+						markierteMenge += ((FolgeArtikelPosition)lvi.Tag).Menge;
 					}
 				}
-				if (ucZurückMenge.Wert > temp) {
+				if (ucZurückMenge.Wert > markierteMenge) {
 					MessageBox.Show("Die Menge ist zu groß", "Abbruch", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return false;
 				}
@@ -754,7 +754,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 					}
 				}
 				foreach (ListViewItem item in rlvLieferanten.Items) {
-					if (((Geschäftspartner)((Rabatt)((ArrayList)item.Tag)[0]).Lieferant).ID == lieferantID) {
+					if (((Rabatt)((ArrayList)item.Tag)[0]).Lieferant.ID == lieferantID) {
 						item.ImageIndex = 1;
 						return;
 					}
@@ -765,7 +765,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 			foreach (PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen kag in fap.FEAuftrag.Vorkalkulation.KalkulationsGrundlagen) {
 				if (kag.TechnologiePositionID != fap.TechPosID) continue;
 				foreach (ListViewItem item in rlvLieferanten.Items) {
-					if (kag.KalkFremdleistung != null && ((Geschäftspartner)((Rabatt)((ArrayList)item.Tag)[0]).Lieferant).ID == kag.KalkFremdleistung.LieferantenID) {
+					if (kag.KalkFremdleistung != null && ((Rabatt)((ArrayList)item.Tag)[0]).Lieferant.ID == kag.KalkFremdleistung.LieferantenID) {
 						item.ImageIndex = 1;
 						item.BackColor = System.Drawing.Color.GreenYellow;
 						lieferantAusVorkalk = kag.KalkFremdleistung.LieferantenID;
@@ -795,8 +795,8 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 			bool aufSperrliste = false;
 			using (WindowsControlLibrary.DataReaderEx breader = dbConn.getResultReaderEx("Select aFirm1 from Kunden where bAuftragssperre = 1")) {
 				while (breader.Read()) {
-					string temp = breader.GetString("aFirm1");
-					if (selLieferantBezeichnung == temp) {
+					string firma = breader.GetString("aFirm1");
+					if (selLieferantBezeichnung == firma) {
 						aufSperrliste = true;
 					}
 				}

@@ -499,8 +499,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
         /// </summary>
         public static int ConvertZeitObjekte2Int(DateTime a, DateTime b)
         {
-            TimeSpan tsp = new TimeSpan(a.Ticks - b.Ticks);
-            return (int)(tsp.Ticks / 10000000L);
+            return (int)((a.Ticks - b.Ticks) / TimeSpan.TicksPerSecond);
         }
 
         /// <summary>
@@ -637,7 +636,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                     // Tage * 80 = Abstand zum Anfang
                     int x = (int)(abstand.TotalDays * Converter.breite);
 
-                    if(islsgF || (int)i.DayOfWeek == 0)
+                    if(islsgF || i.DayOfWeek == DayOfWeek.Sunday)
                     {
                         this.zeitObjekte.Add(new ZeitObjekt(x, 0, Converter.breite, i.ToString("dddd") + "\n" + i.ToShortDateString(), "", Color.Red));
                     }
@@ -698,7 +697,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                     // Aktuelle Kalenderwoche ermitteln
                     kw = cal.GetWeekOfYear(i, CalendarWeekRule.FirstFourDayWeek, System.DayOfWeek.Monday);
 
-                    int x = (int)(((TimeSpan)(i - start)).TotalDays * Converter.breite / (double)ZeitFaktorErmitteln(modus));
+                    int x = (int)((i - start).TotalDays * Converter.breite / (double)ZeitFaktorErmitteln(modus));
                     
                     this.zeitObjekte.Add(new ZeitObjekt(x, 0, Converter.breite, "KW " + kw.ToString(), toolTip));
                 }

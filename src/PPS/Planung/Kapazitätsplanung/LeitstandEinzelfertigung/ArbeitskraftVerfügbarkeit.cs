@@ -430,7 +430,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 if (this[posBis].von.ToUniversalTime() < bis)//trenne bei bereich.bis
                 {
                     this[posBis].von = bis.ToLocalTime();
-                    this[posBis].dauerInMin = (int)((TimeSpan)(this[posBis].bis.ToUniversalTime() - bis)).TotalMinutes;
+                    this[posBis].dauerInMin = (int)(this[posBis].bis.ToUniversalTime() - bis).TotalMinutes;
                 }
                 // In this case posVon is 0, or -1 after the step above. The loop removes the
                 // leading intervals that bereich covers.
@@ -930,15 +930,15 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 }
                 // One second is subtracted so that a section ending exactly at 00:00 does not
                 // count the following day.
-                var b1 = (bis.AddSeconds(-1)).Date;
+                var letzterTag = (bis.AddSeconds(-1)).Date;
 
-                for (var a1 = von.Date; a1 <= b1; a1 = a1.AddDays(1))
+                for (var tag = von.Date; tag <= letzterTag; tag = tag.AddDays(1))
                 {
                     // The SortedList is used as a sorted set of days. The stored values are never
                     // read.
-                    if (!ergebnis.Keys.Contains(a1))
+                    if (!ergebnis.Keys.Contains(tag))
                     {
-                        ergebnis.Add(a1, 0);
+                        ergebnis.Add(tag, 0);
                     }
                 }
             }

@@ -888,7 +888,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
                     // Only the right button can resize. GetDragMode chooses between moving the
                     // start, moving the end, or no resize, based on the press position.
-                    LEFdragMode Modus = (e.Button == MouseButtons.Right) ? (LEFdragMode)dragdropLEFzuordnung.GetDragMode(offsetX + dragStartPoint.X) : LEFdragMode.NORESIZE;
+                    LEFdragMode Modus = (e.Button == MouseButtons.Right) ? dragdropLEFzuordnung.GetDragMode(offsetX + dragStartPoint.X) : LEFdragMode.NORESIZE;
                     ParentForm.LEFdragDropItem = new LeitstandEFdragDropItem(Quelle, null, lstQuelle, ParentForm, e.Button == MouseButtons.Right, Modus, e.X, e.Y);
                     dragdropLEFzuordnung.StartDrag(offsetX + dragStartPoint.X, offsetY + dragStartPoint.Y, Modus, anzeigeModus);
                     // Cursor
@@ -2462,9 +2462,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             double Abtastrate = 72000000000d / (int)anzeigeModus;
 
             TimeSpan hinzu = new TimeSpan((long)Math.Round(Abtastrate * offset, MidpointRounding.ToEven));
-            DateTime result = AnzeigeVonUTC + hinzu;
-
-            return result;
+            return AnzeigeVonUTC + hinzu;
         }
 
         private void AllesNeuLadenUndZeichnen(bool updateMeldungen)

@@ -345,11 +345,11 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 					// example, 3 days in day mode give 240 pixels, and 14 days in week mode give
 					// 160 pixels.
 					if(this.anzeigeModus == Anzeigemodus.Art.Stunde)
-						this.offsetX = (int)(ts.TotalHours * 80);
+						this.offsetX = (int)(ts.TotalHours * Converter.breite);
 					else if(this.anzeigeModus == Anzeigemodus.Art.Tag)
-						this.offsetX = (int)(ts.TotalDays * 80);
+						this.offsetX = (int)(ts.TotalDays * Converter.breite);
 					else if(this.anzeigeModus == Anzeigemodus.Art.Woche)
-						this.offsetX = (int)(((ts.TotalDays * 80) / 7));
+						this.offsetX = (int)(((ts.TotalDays * Converter.breite) / 7));
 
 					this.hScrollBar.Value = this.offsetX;
 
@@ -637,11 +637,11 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 					TimeSpan ts = Benutzerverwaltung.User.Current.Datenbankverbindung.GetDateTime() - this.converter.AnzeigeStart;
 
 					if(this.anzeigeModus == Anzeigemodus.Art.Stunde)
-						xPos = (int)(ts.TotalHours * 80);
+						xPos = (int)(ts.TotalHours * Converter.breite);
 					else if(this.anzeigeModus == Anzeigemodus.Art.Tag)
-						xPos = (int)(ts.TotalDays * 80);
+						xPos = (int)(ts.TotalDays * Converter.breite);
 					else if(this.anzeigeModus == Anzeigemodus.Art.Woche)
-						xPos = (int)(((ts.TotalDays * 80) / 7));
+						xPos = (int)(((ts.TotalDays * Converter.breite) / 7));
 
 					this.graphicsBalken.DrawLine(this.redPen, xPos-this.offsetX, 0, xPos-this.offsetX, this.imageBalken.Height);
 				}
@@ -1096,7 +1096,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 			Point P = new Point(this.Mausposition.X + this.offsetX, this.Mausposition.Y + this.offsetY);
 			// Each resource row is 20 pixels high. For example, P.Y = 53 gives row top 40 and
 			// offset 13.
-			int yOfRes = (int) (P.Y / 20 ) * 20;
+			int yOfRes = (P.Y / 20 ) * 20;
 			// Offsets 2 to 16 in a row hit order bars, and offsets 13 to 19 hit absences. In the
 			// overlap from 13 to 16, absences are searched only when no order bar matched.
 			Boolean showZukunftAbwesenheit = (((P.Y - yOfRes) >= 2) && ((P.Y - yOfRes) <= 16));

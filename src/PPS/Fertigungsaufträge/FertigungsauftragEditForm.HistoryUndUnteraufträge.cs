@@ -395,7 +395,7 @@ namespace PPS.Fertigungsaufträge
         try
         {
           // The Tag holds the order ID that was set when the tree was built.
-          int id = (int)((System.Windows.Forms.TreeListViewItem)lvListeUnteraufträge.SelectedItems[0]).Tag;
+          int id = (int)lvListeUnteraufträge.SelectedItems[0].Tag;
           if (DatensatzToolkit.IsValidID(id))
           {
             Fertigungsauftrag auftrag = new Fertigungsauftrag(id);
@@ -463,9 +463,9 @@ namespace PPS.Fertigungsaufträge
     {
       if (tabSprachenKurztext.MehrsprachenText != null)
       {
-        string temp;
-        temp = tabSprachenKurztext.MehrsprachenText[User.Current.Mandant.SprachID];
-        if (temp != null)
+        string kurztextRtf;
+        kurztextRtf = tabSprachenKurztext.MehrsprachenText[User.Current.Mandant.SprachID];
+        if (kurztextRtf != null)
         {
           try
           {
@@ -474,7 +474,7 @@ namespace PPS.Fertigungsaufträge
             // preview text is then left unchanged.
             using (RichTextBox kt = new RichTextBox())
             {
-              kt.Rtf = temp;
+              kt.Rtf = kurztextRtf;
               tbKurztext.Text = kt.Text.Replace("\n", " ").Replace("\t", " ").Replace("\r", " ");
             }
           }

@@ -243,5 +243,24 @@ namespace Fenvito.Tests
 				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Doppelklick(liste, 0)));
 			}
 		}
+
+		/// <summary>
+		/// The dynamic controls' search panel, its search field "Option2" picked with the search text
+		/// empty: the search lists the hooks and throws nothing.
+		/// </summary>
+		[Fact]
+		public void DynSynapseNachOption2Suchen()
+		{
+			User u = Datenbank.User;
+			DynSynapse d = new DynSynapse(u);
+			d.Save();
+			using (DynSynapseSuchPanel suche = new DynSynapseSuchPanel())
+			{
+				suche.User = u;
+				ComboBox felder = (ComboBox)suche.Controls.Find("cobSuchFelder", true)[0];
+				felder.SelectedIndex = felder.Items.IndexOf("Option2");
+				Assert.Contains(suche.ActiveListView.Items.Cast<ListViewItem>(), i => (int)i.Tag == d.ID);
+			}
+		}
 	}
 }

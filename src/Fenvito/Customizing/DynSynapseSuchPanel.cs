@@ -519,6 +519,11 @@ namespace Fenvito.Customizing
 				case DynControlOption1:
 					where += WindowsControlLibrary.SucheToolkit.GetSuchString(new string[] { "aDynControlConfig" }, search);
 					break;
+				case DynControlOption2:
+					// DynSynapse has no column for Option2, whose list column stays empty: the
+					// search matches the empty text.
+					where += WindowsControlLibrary.SucheToolkit.GetSuchString(new string[] { "''" }, search);
+					break;
 				case DynControlTabIndex:
 					where += WindowsControlLibrary.SucheToolkit.GetSuchString(new string[] { DynControlTabIndex }, search);
 					break;

@@ -245,6 +245,30 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The data-target dialog of a tenant's own field (no own-table row), the table's only own
+		/// column clicked: "Spalte zuweisen" is open and stores that column as the field's target.
+		/// </summary>
+		[Fact]
+		public void ErsteEigeneSpalteAlsZielZuweisen()
+		{
+			User u = Datenbank.User;
+			u.Datenbankverbindung.nonquery("ALTER TABLE kunden ADD xziel VARCHAR(50) NULL");
+			DynSynapse d = new DynSynapse(u);
+			d.Save();
+			TextBox feld = new TextBox();
+			feld.Tag = new DynControlTag(d.ID, "", "");
+			using (DynControlContentSelectDialog dlg = new DynControlContentSelectDialog(false, null, null, feld, "kunden"))
+			{
+				dlg.Show();
+				EditableListView liste = (EditableListView)dlg.Controls.Find("fenvitoListView", true)[0];
+				PPSRessourcenTests.MausKlick(liste, liste.Items.Cast<ListViewItem>().Single(i => (string)i.Tag == "xziel").Index, 20, false);
+				((Button)dlg.Controls.Find("fenvitoButtonOK", true)[0]).PerformClick();
+			}
+			u.Datenbankverbindung.nonquery("ALTER TABLE kunden DROP COLUMN xziel");
+			Assert.Equal("xziel", new DynSynapse(u, d.ID).aDynControlDestination);
+		}
+
+		/// <summary>
 		/// The dynamic controls' search panel, its search field "Option2" picked with the search text
 		/// empty: the search lists the hooks and throws nothing.
 		/// </summary>

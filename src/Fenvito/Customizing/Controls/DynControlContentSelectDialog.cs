@@ -277,9 +277,9 @@ namespace Fenvito.Customizing.Controls
 
 		private void fenvitoListView_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			// Index 0 is excluded so the first row cannot be assigned. In source mode that row is
-			// the own-table entry.
-			if (fenvitoListView.SelectedItems.Count > 0 && fenvitoListView.SelectedItems[0].Index > 0)
+			// Any selected row can be assigned. In source mode the own-table entry clears the
+			// assignment.
+			if (fenvitoListView.SelectedItems.Count > 0)
 				fenvitoButtonOK.Protected = false;
 			else
 				fenvitoButtonOK.Protected = true;

@@ -530,6 +530,38 @@ namespace Fenvito.Tests
 			Assert.Equal("2023-04-03", Wert("SELECT DATE_FORMAT(dateDatum,'%Y-%m-%d') FROM stuecklisten WHERE aNummer='SL-DAT'"));
 		}
 
+		/// <summary>Catalogue BOM positions (WaWiImport.Katalogartikelpreise): a line's cost unit 500 is cost unit 500, not cost centre 500.</summary>
+		[Fact]
+		public void KatalogpositionMitKostenträger()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM stuecklisten WHERE aNummer='SL-KTR'; DELETE FROM lieferantenartikelstamm WHERE aBestellnummer='K-KTR';"
+				+ "DELETE FROM kunden WHERE Nummer=70011; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (70011,2,'Kosten GmbH');", Datenbank.Tenant);
+			FiBuDataSet fibu = new FiBuDataSet();
+			FiBuDataSet.KostenstelleRow k = fibu.Kostenstelle.NewKostenstelleRow();
+			k.Nummer = 500;
+			k.Bezeichnung = "Verwaltung";
+			fibu.Kostenstelle.AddKostenstelleRow(k);
+			k = fibu.Kostenstelle.NewKostenstelleRow();
+			k.Nummer = 500;
+			k.Bezeichnung = "Auftrag";
+			k._Kostenträger__Typ_ = "Kostenträger";
+			fibu.Kostenstelle.AddKostenstelleRow(k);
+			FiBuImport.ImportiereKostenstelle(fibu);
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.KatalogartikelStücklistenPositionen.NewKatalogartikelStücklistenPositionenRow();
+			r.Stücklistennummer = "SL-KTR";
+			r.Lieferant = "Kosten GmbH";
+			r.Katalogbestellnummer = "K-KTR";
+			r.Kostenträgernummer = "500";
+			ds.KatalogartikelStücklistenPositionen.AddKatalogartikelStücklistenPositionenRow(r);
+
+			WaWiImport.ImportKatalogartikelStücklistenPositionen(ds, null);
+
+			Assert.Equal("500|1|Auftrag", Wert("SELECT CONCAT_WS('|',k.Nummer,k.eTyp,k.aName) FROM Stklst_Positionen p JOIN stuecklisten s ON s.StuecklistenID=p.StuecklistenID"
+				+ " JOIN kostenstelle k ON k.KostenstelleID=p.KostentraegerID WHERE s.aNummer='SL-KTR'"));
+		}
+
 		// The FENVITO-Projekt export files: one line of the named file, its fields at the
 		// given indexes (field 0, the client, is always "1"), the line ended as the export ends it.
 		private static TechnologieReader Exportdatei(string datei, int anzahl, params object[] indexUndWert)

@@ -534,7 +534,7 @@ namespace Import.ImportFactorys.WaWi
                     {
                         try
                         {
-                            artikelPos.Kostenstelle = new FiBuModul.Kostenstelle(User.Current, KostenstelleIDFinden(datenzeile.Kostenstellennummer));
+                            artikelPos.Kostenstelle = new FiBuModul.Kostenstelle(User.Current, KostenstelleIDFinden(datenzeile.Kostenstellennummer, FiBuModul.KstKtrTyp.Kostenstelle));
                         }
                         catch (Exception)
                         {
@@ -545,9 +545,9 @@ namespace Import.ImportFactorys.WaWi
                     {
                         try
                         {
-                            // The cost unit is resolved through the same cost-center lookup and
-                            // type.
-                            artikelPos.Kostenträger = new FiBuModul.Kostenstelle(User.Current, KostenstelleIDFinden(datenzeile.Kostenträgernummer));
+                            // The cost unit is looked up among the cost units and held in the
+                            // same type as a cost centre.
+                            artikelPos.Kostenträger = new FiBuModul.Kostenstelle(User.Current, KostenstelleIDFinden(datenzeile.Kostenträgernummer, FiBuModul.KstKtrTyp.Kostenträger));
                         }
                         catch (Exception)
                         {
@@ -723,11 +723,11 @@ namespace Import.ImportFactorys.WaWi
                     }
                     if (!datenzeile.IsKostenstellennummerNull())
                     {
-                        stückliste.SL_KostenstelleID = KostenstelleIDFinden(datenzeile.Kostenstellennummer);
+                        stückliste.SL_KostenstelleID = KostenstelleIDFinden(datenzeile.Kostenstellennummer, FiBuModul.KstKtrTyp.Kostenstelle);
                     }
                     if (!datenzeile.IsKostenträgernummerNull())
                     {
-                        stückliste.SL_KostenträgerID = KostenstelleIDFinden(datenzeile.Kostenträgernummer);
+                        stückliste.SL_KostenträgerID = KostenstelleIDFinden(datenzeile.Kostenträgernummer, FiBuModul.KstKtrTyp.Kostenträger);
                     }
                     if (!datenzeile.IsEinkaufspreisNull())
                     {

@@ -88,17 +88,17 @@ namespace Import.ImportFactorys.WaWi
         }
 
         /// <summary>
-        /// Reads only the first matching cost centre and throws a translated ApplicationException
-        /// when none matches.
+        /// Reads only the first matching cost centre or cost unit, as typ says, and throws a
+        /// translated ApplicationException when none matches.
         /// </summary>
-        private static Int32 KostenstelleIDFinden(String kostenstellenNummer)
+        private static Int32 KostenstelleIDFinden(String kostenstellenNummer, KstKtrTyp typ)
         {
             Int32 kostenstellenID = 0;
             IList l = null;
 
             DB_Connection c = Benutzerverwaltung.User.Current.Datenbankverbindung;
 
-            l = c.getSingleColumn_Raw("Select KostenstelleID from kostenstelle where Nummer='" + DbTools.Escape(kostenstellenNummer) + "'");
+            l = c.getSingleColumn_Raw("Select KostenstelleID from kostenstelle where Nummer='" + DbTools.Escape(kostenstellenNummer) + "' and eTyp=@typ", new Parameter("typ", typ.ID));
             if (l.Count > 0)
             {
                kostenstellenID = Int32.Parse(l[0].ToString());

@@ -192,7 +192,7 @@ namespace Import.ImportFactorys.WaWi
             {
                 // KostenstellenID ermitteln
                 if (!stückPosRow.IsKostenstellennummerNull())
-                    pos.KostenstelleID = KostenstelleIDFinden(stückPosRow.Kostenstellennummer);
+                    pos.KostenstelleID = KostenstelleIDFinden(stückPosRow.Kostenstellennummer, FiBuModul.KstKtrTyp.Kostenstelle);
             }
             catch (Exception)
             {
@@ -201,7 +201,7 @@ namespace Import.ImportFactorys.WaWi
             {
                 // KostenträgerID ermitteln
                 if (!stückPosRow.IsKostenträgernummerNull())
-                    pos.KostentraegerID = KostenstelleIDFinden(stückPosRow.Kostenträgernummer);
+                    pos.KostentraegerID = KostenstelleIDFinden(stückPosRow.Kostenträgernummer, FiBuModul.KstKtrTyp.Kostenträger);
             }
             catch (Exception)
             {

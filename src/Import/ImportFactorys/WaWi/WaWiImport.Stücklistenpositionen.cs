@@ -190,14 +190,14 @@ namespace Import.ImportFactorys.WaWi
 				// Kostenstelle
 				try{
 					if(!row.IsKostenstellennummerNull()){
-						pos.KostenstelleID=KostenstelleIDFinden(row.Kostenstellennummer);
+						pos.KostenstelleID=KostenstelleIDFinden(row.Kostenstellennummer, FiBuModul.KstKtrTyp.Kostenstelle);
 					}
 				} catch(Exception){}
 				
 				// Kostenträger
 				try{
 					if(!row.IsKostenträgernummerNull()){
-						pos.KostentraegerID=KostenstelleIDFinden(row.Kostenträgernummer);
+						pos.KostentraegerID=KostenstelleIDFinden(row.Kostenträgernummer, FiBuModul.KstKtrTyp.Kostenträger);
 					}
 				} catch(Exception){}
 				

@@ -383,6 +383,29 @@ namespace Fenvito.Tests
 			Assert.Equal("2|Hinweis", t.BelegPosition + "|" + t.Bezeichnung);
 		}
 
+		/// <summary>Document lines (WaWiImport.BelegeUndStücklisten): a line whose unit does not fit its column fails whole and leaves no line on order 7704.</summary>
+		[Fact]
+		public void BelegpositionMitZuLangerEinheit()
+		{
+			Anmelden();
+			IBeleg beleg = Belege.BelegErzeugen(Datenbank.User, BelegTyp.Auftrag);
+			beleg.QueryEditmode();
+			beleg.BelegNummer = "7704";
+			beleg.Save();
+			beleg.LeaveEditmode();
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.Belegpositionen.NewBelegpositionenRow();
+			r.Belegnummer = "7704";
+			r.Positionstyp = "0";
+			r.Menge = 1;
+			r.Einheit = "Karton zu 12 Flaschen à 0,75 Liter Inhalt";
+			ds.Belegpositionen.AddBelegpositionenRow(r);
+
+			WaWiImport.ImportBelegpositionen(ds);
+
+			Assert.Empty(Belege.BelegLaden(Datenbank.User, beleg.ID).ArtikelPositionen);
+		}
+
 		// Bank details (WaWiImport.BankverbindungenArtikeltextLager): account "12 345-6" at bank code 10070848 for partner 10078
 		// creates that bank and the partner's standard bank connection with account 123456.
 		[Fact]

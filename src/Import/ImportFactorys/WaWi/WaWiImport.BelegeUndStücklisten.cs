@@ -370,9 +370,8 @@ namespace Import.ImportFactorys.WaWi
 
         /// <summary>
         /// Adds one line item per row to an existing document found by Belegnummer, and books the
-        /// stock for article items. Failed rows are logged to Belegposition.log and rolled back. No
-        /// BeginTransaction or Commit is called in this method, so the Rollback in the catch block
-        /// acts on whatever transaction the connection has open.
+        /// stock for article items. Each row gets its own transaction; failed rows are logged to
+        /// Belegposition.log and rolled back.
         /// </summary>
         public static string ImportBelegpositionen(WaWiDataSet wawiDS)
         {
@@ -428,6 +427,7 @@ namespace Import.ImportFactorys.WaWi
                 // null; the nested try handles that case.
                 try
                 {
+                    User.Current.Datenbankverbindung.BeginTransaction();
                     datenzeile = (WaWiDataSet.BelegpositionenRow) wawiDS.Belegpositionen.Rows[tabelle];
 
                     if (datenzeile.IsBelegnummerNull())
@@ -616,6 +616,7 @@ namespace Import.ImportFactorys.WaWi
                     }
 
                     beleg.Save();
+                    User.Current.Datenbankverbindung.Commit();
                 }
                 catch (Exception e)
                 {

@@ -453,6 +453,45 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// By hand, without scheduled times: in the disposition dialog the material picked, its start set
+		/// 10 days ahead, a lead time of 2 days, Weiter, the missing quantity disposed automatically: no
+		/// message of a start in the past, and the order is disposed.
+		/// </summary>
+		[Fact]
+		public void DispositionOhneTerminierungMitBereitstellungsvorlauf()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9144, 10m, 0m);
+			int variante, platz, matPos;
+			int mat = Schraube(ag, 9144, null, ", fpIstMengeWE=@we, fpMehrarbeitWE=@we", out variante, out platz, out matPos);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Erstellt.ID), new Parameter("a", ag.FEAuftrag.ID));
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(PPS.Fertigungsaufträge.Disposition.Programmgesteuert.DispoControlFormular);
+			string hinweis = null;
+			using (PPS.Fertigungsaufträge.Disposition.Programmgesteuert.DispoControlFormular f = new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.DispoControlFormular(false, new Fertigungsauftrag(ag.FEAuftrag.ID)))
+			{
+				f.Show();
+				((System.Windows.Forms.ListView)t.GetField("lvMaterial", alle).GetValue(f)).Items[0].Selected = true;
+				((System.Windows.Forms.DateTimePicker)t.GetField("dtStartdatum", alle).GetValue(f)).Value = DateTime.Now.AddDays(10);
+				((EinheitenControl)t.GetField("ecBereitstellungsvorlauf", alle).GetValue(f)).Wert = 2m;
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == System.Windows.Forms.DialogResult.None, m =>
+				{
+					string text = (string)m.GetType().GetField("msgbox_text", alle).GetValue(m);
+					if (text.Contains("automatisch"))
+						m.DialogResult = System.Windows.Forms.DialogResult.Yes;
+					else
+					{
+						hinweis = text;
+						m.Close();
+					}
+				}, () => PPSRessourcenTests.Anklicken((System.Windows.Forms.Control)t.GetField("buWeiter", alle).GetValue(f)));
+			}
+
+			Assert.Null(hinweis);
+			Assert.Equal(FertigungsauftragStatus.Disponiert.ID.ToString(), Db.gettext("SELECT eStatus FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", ag.FEAuftrag.ID)));
+		}
+
+		/// <summary>
 		/// The return dialog (MaterialEntnahmeDialog for a position) shows the 25 pieces on the
 		/// proposal's place B-03; of 4 pieces taken, 3 are entered and OK closes it: it hands out a
 		/// return of 3 pieces to B-03 with a new proposal of 3 there for the slip to book.

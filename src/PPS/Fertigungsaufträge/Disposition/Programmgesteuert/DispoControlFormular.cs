@@ -204,10 +204,11 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 				{
                     // With scheduled times, the start date is forced to the earliest resource
                     // booking or scheduled operation start found in FillListView_Material, not the
-                    // date of the selected row. Without them it is always one hour from now.
+                    // date of the selected row. Without them it is the date the user entered for
+                    // a picked material, or else one hour from now.
                     dtStartdatum.FenvitoValue = (FenvitoDate)von;
 				}
-				else
+				else if (dtStartdatum.Protected || dtStartdatum.FenvitoValue == null)
 				{
 					dtStartdatum.FenvitoValue = new FenvitoDate(DateTime.Now.AddHours(1));
 				}

@@ -453,6 +453,28 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Deleting a disposition: an order disposed by AutoDispo with a further proposal of 5 pieces
+		/// on B-03 not yet reserved (as the disposition dialog adds one): both proposals are deleted.
+		/// </summary>
+		[Fact]
+		public void DispositionLöschenOhneReservierung()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9145, 10m, 0m);
+			int variante, platz, matPos;
+			int mat = Schraube(ag, 9145, null, ", fpIstMengeWE=@we, fpMehrarbeitWE=@we", out variante, out platz, out matPos);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Erstellt.ID), new Parameter("a", ag.FEAuftrag.ID));
+			int auftrag = ag.FEAuftrag.ID;
+			FenvitoTests.MitAntwort(f => f.GetType().FullName.Contains("MessageBox"), f => f.Close(),
+				() => Assert.True(PPS.Fertigungsaufträge.Disposition.Programmgesteuert.AutoDispo.Disponieren(new Fertigungsauftrag(auftrag))));
+			new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.Entnahmevorschlag(variante, platz, mat, new WertEinheit(5m, ag.SollMenge.AktEinheit), matPos);
+
+			PPS.Fertigungsaufträge.Disposition.Programmgesteuert.DispoLöschen.Löschen(new Fertigungsauftrag(auftrag), false, true);
+
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM EntnahmeVorschlag WHERE FAPID=@m", new Parameter("m", mat)));
+		}
+
+		/// <summary>
 		/// By hand, without scheduled times: in the disposition dialog the material picked, its start set
 		/// 10 days ahead, a lead time of 2 days, Weiter, the missing quantity disposed automatically: no
 		/// message of a start in the past, and the order is disposed.

@@ -76,12 +76,11 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
                 }
                 foreach (Entnahmevorschlag ev in entnahmeVorschlaege)
                 {
-                    // Only proposals with a reservation are deleted here; proposals with ReservID
-                    // 0 are left in place.
+                    // Every proposal is deleted; only one with a reservation has a stock
+                    // planning entry to delete as well.
+                    ev.Delete();
                     if (ev.ReservID != 0)
                     {
-                        ev.Delete();
-
                         // The stock planning entry is loaded by the reservation ID saved on the
                         // proposal, which is why ReservID is read after the proposal has been
                         // deleted.

@@ -107,6 +107,7 @@ namespace PPS.Fertigungsaufträge
             this.GeschäftspartnerNummer = gpNummer;
             this.GeschäftspartnerToString = gpBez;
             this.artikelID = artikelID;
+            this.menge = menge;
             this.mengeProd = menge;
             this.lieferfrist = lieferfrist;
             this.lieferfrist2 = lieferfrist2;

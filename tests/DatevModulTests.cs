@@ -294,6 +294,49 @@ namespace Fenvito.Tests
 				BuchungModulTests.FiBuParameterNeuLaden();
 			}
 		}
+
+		/// <summary>
+		/// A credit note to customer 10001 of two lines of 10.02 net at 19 %, the second on a cost
+		/// centre: its movements (negated, -11.92 twice, and the rounding gap of -0.01) add up to its gross, -23.85.
+		/// </summary>
+		[Fact]
+		public void GutschriftMitRundungsdifferenzErgibtIhrenBrutto()
+		{
+			Benutzerverwaltung.User u = BuchungModulTests.Einrichten();
+			Leeren();
+			try
+			{
+				BuchungModulTests.Kunde(u);
+				FiBuModul.Kostenstelle kst = new FiBuModul.Kostenstelle(u, FiBuModul.KstKtrTyp.Kostenstelle);
+				kst.Save();
+				BelegeModul.IBeleg beleg = BelegeModul.Belege.BelegErzeugen(u, BelegeModul.BelegTyp.Gutschrift);
+				beleg.QueryEditmode();
+				beleg.Geschäftspartner = Geschäftspartner.CreateGeschäftspartner(3);
+				beleg.BelegDatum = new FenvitoDate(new DateTime(2024, 3, 15));
+				foreach (FiBuModul.Kostenstelle stelle in new[] { null, kst })
+				{
+					BelegeModul.BasisArtikelPosition zeile = new BelegeModul.BasisArtikelPosition(beleg, BelegeModul.PositionsTyp.Artikel);
+					zeile.Steuerschlüssel = new FiBuModul.Steuerschlüssel(u, 3);
+					zeile.Kostenstelle = stelle;
+					zeile.Menge = 1;
+					zeile.EinzelPreis = 10.02m;
+					beleg.Positionen.Add(zeile);
+				}
+				beleg.Save();
+				beleg.LeaveEditmode();
+				// the currency, which the (absent) sales window gives a document
+				Datenbank.Sql("UPDATE einkaufbeleg SET WaehrungID=1;", Datenbank.Tenant);
+
+				new Datev(DatevSchema.Bewegungsdaten).CreateBewegung(BelegeModul.Belege.BelegLaden(u, beleg.ID));
+
+				Assert.Equal("3|-23.8500", Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(
+					"SELECT CONCAT(COUNT(*),'|',SUM(IF(aUmsatzKennzeichen='-',-ABS(fpUmsatz),ABS(fpUmsatz)))) FROM datevbewegungsdaten"));
+			}
+			finally
+			{
+				BuchungModulTests.FiBuParameterNeuLaden();
+			}
+		}
 		// As the window runs it: of two bookings (15.03. and 10.04.2024) the one within the
 		// settings' range (March) is taken over once; the file holds its movement and the total
 		// +11900, and the record is then exported. Resetting the movements frees the booking again.

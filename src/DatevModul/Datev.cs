@@ -1134,8 +1134,11 @@ namespace DatevModul
 
 					// Any gap between the document gross and the sum of the groupings is booked to
 					// the fallback contra account with key 0. For example, a gross of 119.00
-					// against groupings of 118.99 gives one extra line of +0.01.
+					// against groupings of 118.99 gives one extra line of +0.01 (-0.01 for
+					// incoming invoices and credit notes, whose lines are negated).
 					decimal diffBetrag = beleg.BruttoGesamtWert - gesamtSumme;
+					if (beleg.BelegTyp == BelegeModul.BelegTyp.Eingangsrechnung || beleg.BelegTyp == BelegeModul.BelegTyp.Gutschrift)
+						diffBetrag = -diffBetrag;
 
 					if (diffBetrag != 0)
 					{

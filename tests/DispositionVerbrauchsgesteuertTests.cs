@@ -157,6 +157,44 @@ namespace Fenvito.Tests
 			}
 		}
 
+		/// <summary>
+		/// The consumption-driven planning window, shown: 4 periods of VD-200 to VD-201 shown, then
+		/// 6 periods with 'von' VD-201 above 'bis' VD-200 refused: the list still shows its 4 periods.
+		/// </summary>
+		[Fact]
+		public void AbgelehnteAnzeigeLässtDieListe()
+		{
+			DateTime start;
+			Eingang(Artikel("VD-200", 4, out start), 40, start.AddDays(5));
+			Artikel("VD-201", 4, out start);
+			BindingFlags alle = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(VerbrauchDispoFormular);
+			using (VerbrauchDispoFormular f = PPSRessourcenTests.Fenster<VerbrauchDispoFormular>())
+			{
+				Func<object, string, object> feld = (o, name) => o.GetType().GetField(name, alle).GetValue(o);
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				typeof(FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(SuchPanel), typeof(TabControl), typeof(bool) }, null).Invoke(f, new object[] { null, null, false });
+				VerbrauchDispoGround grund = (VerbrauchDispoGround)feld(f, "verbrauchDispoGround1");
+				grund.Init();
+				f.buAnzeigen = new ToolBarButton("Anzeigen");
+				f.buBerechnen = new ToolBarButton("Berechnen");
+				t.GetField("verbrdispo", alle).SetValue(f, new VerbrauchDispo());
+				f.Show();
+				MethodInfo knopf = typeof(FenvitoBaseForm).GetMethod("OnToolbarButtonClick", alle);
+				string hinweis = null;
+				foreach (string[] eingabe in new[] { new[] { "4", "VD-200", "VD-201" }, new[] { "6", "VD-201", "VD-200" } })
+				{
+					((IntegerTextBox)feld(grund, "tbAnzPeriode")).Value = int.Parse(eingabe[0]);
+					((TextBox)feld(grund, "ucArtikelvon")).Text = eingabe[1];
+					((TextBox)feld(grund, "ucArtikelbis")).Text = eingabe[2];
+					hinweis = FenvitoTests.Hinweis(() => knopf.Invoke(f, new object[] { new ToolBarButtonClickEventArgs(f.buAnzeigen) }));
+				}
+				Assert.Contains("'Artikel von' darf nicht", hinweis);
+				ListViewItem zeile = ((ListView)feld(grund, "lvAnzeigeBedarf")).Items[0];
+				Assert.Equal(8, zeile.SubItems.Count);
+			}
+		}
+
 		private static decimal Prognose(PrognoseVerfahrenAuswahl verfahren, decimal[] mengen, decimal[] gewichte, decimal faktor)
 		{
 			User u = Datenbank.User; // Berechnungsgrundlage works for the logged-in user

@@ -321,13 +321,13 @@ namespace Disposition.Verbrauchsgesteuert {
 					this.tbAnzPeriode.Select();
 					return false;
 				}
-				this.verbrdispo1.AnzPeriode = this.tbAnzPeriode.Value;
 				// This is an ordinal-culture string comparison of the typed texts; an empty field
 				// compares lower, so an empty "bis" with a filled "von" is rejected.
 				if (this.ucArtikelvon.Text.CompareTo(this.ucArtikelbis.Text) == 1) {
 					MessageBox.Show(Sprachtools.Translate("'Artikel von' darf nicht größer als 'Artikel bis' sein!"), Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return false;
 				}
+				this.verbrdispo1.AnzPeriode = this.tbAnzPeriode.Value;
 				//Aktueller Artikel bei "von"-Feld
 				if (ucArtikelvon.Artikel != null) {
 					verbrdispo1.Artikelvon = ucArtikelvon.Artikel.Artikelnummer;

@@ -96,6 +96,7 @@ namespace EDIFACT
       this.HandBuchTyp = HandBuchTyp.Edifact;
 
       beleg = null;
+      profilTyp = "";
 
       InitTVEdifactstruktur();
 

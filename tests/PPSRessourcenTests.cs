@@ -1488,6 +1488,34 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Assignment dialog opened for a tool: the tool picked in it and OK is put into that tool's work area.
+		/// </summary>
+		[Fact]
+		public void WerkzeugDemWerkbereichEinerRessourceZuordnen()
+		{
+			User u = Datenbank.User;
+			Werkbereich halle = new Werkbereich();
+			halle.Bezeichnung = "Schleiferei";
+			halle.Save();
+			halle.LeaveEditmode();
+			Werkzeug vorhanden = new Werkzeug();
+			vorhanden.Nummer = "WZ-2903";
+			vorhanden.Werkbereich = halle;
+			vorhanden.Save();
+			Werkzeug wz = new Werkzeug();
+			wz.Nummer = "WZ-2904";
+			wz.Save();
+			using (PPS.Organisationseinheiten.RessourcenZuordnungDialog dlg = new PPS.Organisationseinheiten.RessourcenZuordnungDialog(vorhanden))
+			{
+				((RessourcenPicker)dlg.GetType().GetField("ucRessPicker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg)).Ressource = wz;
+				MitMeldung(() => dlg.GetType().GetMethod("buOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty }));
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
+			}
+
+			Assert.Equal(halle.ID.ToString(), Db.gettext("SELECT werkbereichID FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", wz.RessourcenHeaderID)));
+		}
+
+		/// <summary>
 		/// The work areas', tools' and teams' windows (licensed; made as the tests
 		/// make licensed windows, then their constructors' steps), each with two records: the first
 		/// picked in the list, Bearbeiten, its name changed, the second picked and the save question

@@ -53,6 +53,9 @@ namespace PPS.Organisationseinheiten
 	
 	  cobTyp.SelectedIndexChanged +=new EventHandler(cobTyp_SelectedIndexChanged);
 	  cobTyp.Validating +=new CancelEventHandler(cobTyp_Validating);
+
+	  // The chosen resource is put into the Werkbereich of the given resource.
+	  this.werkbereich = iri.Werkbereich;
 	}
 	/// <summary>
 	/// Initialisiert ein neue RessourcenZuordnungsDialog anhand der übergebenen Parameter

@@ -789,5 +789,27 @@ namespace Fenvito.Tests
 			Assert.Equal(montag, p.Start);
 			Assert.Equal(new DateTime(2027, 1, 4, 15, 30, 0), p.Ende);
 		}
+
+		/// <summary>
+		/// Resource availability: an operation on a machine pool without members is refused, and
+		/// one planned next on a pool with a free machine gets a start.
+		/// </summary>
+		[Fact]
+		public void LeererMaschinenpoolStörtNächsteVerfügbarkeitNicht()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			PPS.Ressourcen.Pool.Maschinenpool leer = new PPS.Ressourcen.Pool.Maschinenpool();
+			PPS.Ressourcen.Pool.Maschinenpool pool = new PPS.Ressourcen.Pool.Maschinenpool();
+			pool.PoolMemberHinzufügen(new Maschine());
+			Func<PPS.Ressourcen.Pool.Maschinenpool, DateTime> verfügbar = p =>
+			{
+				PPS.Planung.Arbeitsgänge.EigenleistungRessourcen er = new PPS.Planung.Arbeitsgänge.EigenleistungRessourcen(null, 0);
+				er.Ressource = p;
+				return new RessourcenVerfügbarkeitZusammenfassung(new ArrayList { er }).VerfügbarkeitBerechnen(Db.GetDateTime(), 60);
+			};
+
+			Assert.Throws<ApplicationException>(() => verfügbar(leer));
+			Assert.True(verfügbar(pool) > DateTime.MinValue);
+		}
 	}
 }

@@ -154,10 +154,11 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				}
 				if(!gevonden)
 				{
-					// The chosen member is recorded globally even when it is null, so a null entry
-					// can end up in maschinen_aus_pools before the exception below.
+					// The chosen member is recorded globally; a pool without one adds nothing and
+					// ends in the exception below.
 					iri = ((PoolBase)re.Ressource).GetBestFitMember(maxDate, minuten, vorwärts);
-                    maschinen_aus_pools.Add(iri);
+					if(iri != null)
+						maschinen_aus_pools.Add(iri);
 
 
 					

@@ -179,6 +179,28 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// An order's pre-calculation made again (the question answered Yes) and the selection for it cancelled: the
+		/// run stops, and the order's earlier pre-calculation stays stored.
+		/// </summary>
+		[Fact]
+		public void VorkalkulationNeuAbgebrochenBehältDieAlte()
+		{
+			User u = Datenbank.User;
+			Technologie t = TechnologieMitMaschine("T-738", false, true);
+			int id = PPSFertigungsauftragTests.NeuerAuftrag(9738, PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus.Erstellt.ID);
+			Db.nonquery("UPDATE Fertigungsauftrag SET TechnologieID=@t WHERE AuftragID=@a", new Parameter("t", t.ID), new Parameter("a", id));
+			FenvitoTests.MitAntwort(f => f is TechnologieChoozerDialog, f => f.DialogResult = System.Windows.Forms.DialogResult.OK,
+				() => new PPS.Fertigungsaufträge.Kalkulation.VorkalkulationDialog(new PPS.Fertigungsaufträge.Fertigungsauftrag(id)).Dispose());
+			int alt = new PPS.Fertigungsaufträge.Fertigungsauftrag(id).VorkalkulationID;
+
+			FenvitoTests.MitAntwort(f => f is TechnologieChoozerDialog || f.GetType().Name == "MessageBoxForm",
+				f => f.DialogResult = f is TechnologieChoozerDialog ? System.Windows.Forms.DialogResult.Cancel : System.Windows.Forms.DialogResult.Yes,
+				() => Assert.Throws<ApplicationException>(() => new PPS.Fertigungsaufträge.Kalkulation.VorkalkulationDialog(new PPS.Fertigungsaufträge.Fertigungsauftrag(id))));
+
+			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM kalkulation WHERE KalkulationsID=" + alt));
+		}
+
+		/// <summary>
 		/// A position whose operation may be made neither in-house nor bought in can't be calculated: no
 		/// calculation, the reason in the messages, and nothing of it stays stored.
 		/// </summary>

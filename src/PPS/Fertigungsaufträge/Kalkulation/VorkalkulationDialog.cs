@@ -41,13 +41,6 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 				return;
 			}
 
-			if (auftrag.Vorkalkulation != null)
-			{
-				// The deletion runs before the routing selection, so the old result is already
-				// gone if the selection is cancelled afterwards.
-				auftrag.Vorkalkulation.Delete();
-			}
-			
 			MakeVorkalkulation();
 			InitView();
 		}
@@ -96,6 +89,13 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			vorKalk.LeaveEditmode();
 
 			Kalkulation2.Kalkulator.KalkulierenOptional(staffel,vorKalk,true,null, null,false);
+
+			// The old pre-calculation is deleted only now that the new one has run, so cancelling
+			// the routing selection keeps it.
+			if (auftrag.Vorkalkulation != null)
+			{
+				auftrag.Vorkalkulation.Delete();
+			}
 
 			// The order is linked to the new calculation and saved as the last step, after the
 			// calculation has run. InitView then shows this result.

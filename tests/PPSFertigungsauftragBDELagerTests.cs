@@ -729,6 +729,48 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The withdrawal window with the slip of a released order's screws (EntnahmescheinImFenster, 9872), switched
+		/// to the correction list ("Eingesteuert" ticked, by plan, "987*" searched) beside the screws of a completed
+		/// order 9871, all checked; Korrigieren, Ja, and Abbrechen in its progress window while the completed order's
+		/// screws, booked first, are on: the released order's screws, left for later, stay untaken (25 on the place).
+		/// </summary>
+		[Fact]
+		public void KorrekturAbbrechenBeendetAlleListen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9871, 10m, 10m);
+			int abgeschlossen = ag.FEAuftrag.ID;
+			int variante, platz, matPos;
+			int mat = Schraube(ag, 9871, null, ", fpIstMengeWE=@we", out variante, out platz, out matPos);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s, dateFertiggestellt=NOW() WHERE AuftragID=@a",
+				new Parameter("s", FertigungsauftragStatus.Abgeschlossen.ID), new Parameter("a", ag.FEAuftrag.ID));
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular f = EntnahmescheinImFenster(9872, out ag, out mat))
+			{
+				Db.nonquery("UPDATE Fertigungsauftrag SET dateEingesteuert=NOW() WHERE AuftragID=@a", new Parameter("a", ag.FEAuftrag.ID));
+				PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeSuchPanel suche = (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeSuchPanel)f.GetType().GetField("ucSuchPanel", alle).GetValue(f);
+				suche.RbMatkorrektur.PerformClick();
+				((System.Windows.Forms.CheckBox)suche.GetType().GetField("cbEingesteuert", alle).GetValue(suche)).Checked = true;
+				((System.Windows.Forms.RadioButton)suche.GetType().GetField("rbPlanung", alle).GetValue(suche)).PerformClick();
+				((System.Windows.Forms.TextBox)suche.GetType().GetField("tbSuchbegriff", alle).GetValue(suche)).Text = "987*";
+				suche.SucheBeginnen();
+				foreach (System.Windows.Forms.ListViewItem zeile in suche.LvMaterialkorrektur.Items)
+					zeile.Checked = true;
+				// its questions answered Ja; Abbrechen clicked as the progress window shows (behind the first message)
+				FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" || d is PPS.TimeProgress, d =>
+				{
+					if (d is PPS.TimeProgress)
+						typeof(System.Windows.Forms.Button).GetMethod("OnClick", alle).Invoke(d.Controls.OfType<System.Windows.Forms.Button>().First(), new object[] { EventArgs.Empty });
+					else
+						d.DialogResult = System.Windows.Forms.DialogResult.Yes;
+				}, () => PPSRessourcenTests.Klicken(f, "buKorrigieren"));
+			}
+			Assert.Equal("25,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID)));
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(abgeschlossen, "T-9871");
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9872");
+		}
+
+		/// <summary>
 		/// The material of a released order with this number (target 20, in pieces) with 15 used, reserved for the
 		/// order once for each quantity given, in turn, each with its withdrawal proposal; the clean-up's note of its
 		/// run removed. The reservations' IDs, in that order.

@@ -384,9 +384,13 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 				}
 
 				try {progressDlg.Increment(1);} catch {}
-				// Cancelling in the progress dialog stops after the current item. Items already
-				// booked stay booked.
-				if (progressDlg.IsAborting) return errorStrings;
+				// Cancelling in the progress dialog stops after the current item and skips the
+				// lists still to come. Items already booked stay booked.
+				if (progressDlg.IsAborting)
+				{
+					KorrekturAbgebrochen = true;
+					return errorStrings;
+				}
 			}
 			return errorStrings;
 		}

@@ -937,6 +937,31 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The employee window (PersonalFenster): an employee whose stored exit date lies 5 days back
+		/// picked (the confidential tab not opened), Löschen, every question Yes: he is dismissed
+		/// with that exit date, not today's.
+		/// </summary>
+		[Fact]
+		public void EntlassenBehältGespeichertesAustrittsdatum()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			DateTime heute = Db.GetDate().Date;
+			Personal p = Neu("Ausgetretener");
+			p.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
+			p.AustrittsDatum = new FenvitoDate(heute.AddDays(-5));
+			p.Save();
+			p.LeaveEditmode();
+			using (PersonalFormular f = PersonalFenster())
+			{
+				SucheAbwarten();
+				((PersonalSuchPanel)typeof(PersonalFormular).GetField("ucSuchPanel", alle).GetValue(f)).PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
+				FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None, d => d.DialogResult = DialogResult.Yes,
+					() => PPSRessourcenTests.Knopf(f, "buLöschen"));
+			}
+			Assert.Equal(heute.AddDays(-5).ToString("yyyy-MM-dd") + "|0", Db.gettext("SELECT CONCAT_WS('|', DATE(dateAustritt), bMitarbeiternochaktiv) FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
+		}
+
+		/// <summary>
 		/// The employee window (PersonalFenster) and the temp workers' window
 		/// (LeiharbeiterFenster), a stored record picked, Bearbeiten, Speichern refused with its note
 		/// (the employee: another employee's personnel number typed; the temp worker, entered 60 days

@@ -551,6 +551,7 @@ namespace PersonalModul
 					if(MessageBox.Show(Sprachtools.Translate("Sind Sie sicher dass folgender {0} ausscheidet: {1}?", this.MitarbeiterText, CurrMitarbeiter.VollName),Sprachtools.Translate("Achtung"),MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button2)==DialogResult.Yes)
 					{
 						this.mitarbeiter= CurrMitarbeiter;
+						this.ResetTabPageFlags();
 						this.MitarbeiterLöschen();
 					}
 				}
@@ -644,10 +645,11 @@ namespace PersonalModul
 						// inside it rolls back and rethrows. Only ApplicationException is shown to
 						// the user by the outer handler; other exception types leave this method.
 						Benutzerverwaltung.User.Current.Datenbankverbindung.BeginTransaction();
-                        // With no exit date in the field, the database server's current date is
-                        // set as the exit date before Delete; else the field's (as typed in edit
-                        // mode), where its tab shows this record.
-                        if (this.dateAustritt.FenvitoValue == null)
+                        // With no exit date in the field where its tab shows this record, else in
+                        // the record, the database server's current date is set as the exit date
+                        // before Delete; else the field's (as typed in edit mode), where its tab
+                        // shows this record.
+                        if ((this.tabVertraulichesLoaded ? this.dateAustritt.FenvitoValue : this.mitarbeiter.AustrittsDatum) == null)
                         {
                             this.mitarbeiter.AustrittsDatum = new FenvitoDate(dbConn.GetDate());
                         }

@@ -962,6 +962,36 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The temp workers' window (LeiharbeiterFenster) as a user with the dismissal role opens it:
+		/// a stored worker whose exit date lies 10 days back is offered, Yes to him and to every
+		/// question (No to other workers offered): he is dismissed.
+		/// </summary>
+		[Fact]
+		public void AusgeschiedenerLeiharbeiterBeimÖffnenEntlassen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			DateTime heute = Db.GetDate().Date;
+			Vorlagen();
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Ausscheider";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
+			l.AustrittsDatum = new FenvitoDate(heute.AddDays(-10));
+			l.Save();
+			l.LeaveEditmode();
+			OhneUnladbareLeiharbeiter(() =>
+			{
+				using (LeiharbeiterFormular f = LeiharbeiterFenster())
+					FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None, d =>
+					{
+						string text = (string)d.GetType().GetField("msgbox_text", alle).GetValue(d);
+						d.DialogResult = text.Contains("ausscheidet:") && !text.Contains("Ausscheider") ? DialogResult.No : DialogResult.Yes;
+					}, () => typeof(LeiharbeiterFormular).GetMethod("AusgeschiedeneLeiharbeiter", alle).Invoke(f, null));
+			});
+			Assert.Equal("0", Db.gettext("SELECT CONCAT_WS('|', bNochaktiv) FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
+		}
+
+		/// <summary>
 		/// The employee window (PersonalFenster) and the temp workers' window
 		/// (LeiharbeiterFenster), a stored record picked, Bearbeiten, Speichern refused with its note
 		/// (the employee: another employee's personnel number typed; the temp worker, entered 60 days

@@ -368,8 +368,8 @@ namespace PersonalModul
 		/// </summary>
 		private void AusgeschiedeneLeiharbeiter()
 		{
-			// Each confirmed candidate leads to LeiharbeiterLöschen on the record currently held
-			// by the form.
+			// Each confirmed candidate becomes the form's record while it goes through
+			// LeiharbeiterLöschen.
 			foreach (Leiharbeiter leihar in Leiharbeiter.AusgeschiedenenListe(dbConn, user))
 			{
 				DialogResult result =
@@ -380,7 +380,11 @@ namespace PersonalModul
 						MessageBoxDefaultButton.Button2);
 				if (result == DialogResult.Yes)
 				{
+					leiharbeiter = leihar;
 					LeiharbeiterLöschen();
+					// A candidate declined at a later question leaves its lock and the form.
+					BearbeitenVerlassen(true);
+					leiharbeiter = null;
 				}
 			}
 		}

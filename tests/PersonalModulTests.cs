@@ -964,7 +964,7 @@ namespace Fenvito.Tests
 		/// <summary>
 		/// The temp workers' window (LeiharbeiterFenster) as a user with the dismissal role opens it:
 		/// a stored worker whose exit date lies 10 days back is offered, Yes to him and to every
-		/// question (No to other workers offered): he is dismissed.
+		/// question (No to other workers offered): he is dismissed with that exit date.
 		/// </summary>
 		[Fact]
 		public void AusgeschiedenerLeiharbeiterBeimÖffnenEntlassen()
@@ -988,7 +988,7 @@ namespace Fenvito.Tests
 						d.DialogResult = text.Contains("ausscheidet:") && !text.Contains("Ausscheider") ? DialogResult.No : DialogResult.Yes;
 					}, () => typeof(LeiharbeiterFormular).GetMethod("AusgeschiedeneLeiharbeiter", alle).Invoke(f, null));
 			});
-			Assert.Equal("0", Db.gettext("SELECT CONCAT_WS('|', bNochaktiv) FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
+			Assert.Equal(heute.AddDays(-10).ToString("yyyy-MM-dd") + "|0", Db.gettext("SELECT CONCAT_WS('|', DATE(dateAustritt), bNochaktiv) FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
 		}
 
 		/// <summary>

@@ -419,9 +419,10 @@ namespace PersonalModul
 						Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question,
 						MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 				{
-					// Without an exit date in the mask, the database date becomes the exit date;
-					// else the mask's (as typed in edit mode), where its tab shows this worker.
-					if (dateAustritt.FenvitoValue == null)
+					// Without an exit date in the mask where its tab shows this worker, else in
+					// the record, the database date becomes the exit date; else the mask's (as
+					// typed in edit mode), where its tab shows this worker.
+					if ((tabVertraulichesLoaded ? dateAustritt.FenvitoValue : leiharbeiter.AustrittsDatum) == null)
 						leiharbeiter.AustrittsDatum = new FenvitoDate(dbConn.GetDate());
 					else if (tabVertraulichesLoaded)
 						leiharbeiter.AustrittsDatum = dateAustritt.FenvitoValue;

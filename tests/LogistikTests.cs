@@ -845,6 +845,37 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The vehicle window: a vehicle with an event picked in its list, Bearbeiten, its make
+		/// changed, a search term typed in the list's search field (the list searched anew),
+		/// Verwerfen answered Yes: the vehicle shows again as stored, with its event.
+		/// </summary>
+		[Fact]
+		public void VerwerfenNachNeuerSuche()
+		{
+			Fahrzeug fz = Fahrzeug("K-FP 12", 0);
+			Ereigniss e = new Ereigniss(fz);
+			e.Fahrzeugid = fz.ID;
+			e.Bezeichnung = "Reifenwechsel";
+			e.Save();
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (FuhrparkFormular f = FuhrparkFenster())
+			{
+				Func<string, object> feld = name => typeof(FuhrparkFormular).GetField(name, alle).GetValue(f);
+				f.Show();
+				SuchPanel suche = (SuchPanel)feld("fahrzeugSuchPanel1");
+				suche.SucheBeginnen();
+				suche.ActiveListView.SelectedItems.Clear();
+				suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == fz.ID).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((Control)feld("tbMarke")).Text = "Opel";
+				((TextBox)typeof(FahrzeugSuchPanel).GetField("tbSuchbegriff", alle).GetValue(suche)).Text = "K-FP";
+				FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None, d => d.DialogResult = DialogResult.Yes,
+					() => PPSRessourcenTests.Knopf(f, "buVerwerfen"));
+				Assert.Equal("VW|Reifenwechsel", ((Control)feld("tbMarke")).Text + "|" + string.Join(",", ((ListView)feld("lvEreigniss")).Items.Cast<ListViewItem>().Select(i => i.Text)));
+			}
+		}
+
+		/// <summary>
 		/// The vehicle window: a vehicle picked in its list, Bearbeiten, a cost event added through the
 		/// event list's "Neu" (EreignissDlg): OK with the cost typed as "abc" is refused, the dialog stays
 		/// open and the field shows the note; with 119 OK closes it and the event is stored with it.

@@ -1650,11 +1650,10 @@ namespace Logistik.Fuhrpark
 		/// <returns>Der geladene Datensatz</returns>
 		protected override FenvitoLockableDatenklasse DatensatzLaden(int id)
 		{
-			// Events and reminders are filled in before the vehicle object is built. They take the
-			// ID from the selected list item, not from the id parameter, so the selection must
-			// already point at this vehicle.
-			this.EreignisseAuslesen();
-			this.ErinnerungenAuslesen();
+			// Events and reminders are filled in before the vehicle object is built, for the
+			// vehicle of the id parameter.
+			this.EreignisseAuslesen(id);
+			this.ErinnerungenAuslesen(id);
 			return new Fahrzeug(user, id);
 		}
 
@@ -1664,12 +1663,12 @@ namespace Logistik.Fuhrpark
 		/// <returns>Den neuen Datensatz</returns>
 		protected override FenvitoLockableDatenklasse DatensatzErstellen()
 		{
-			// The reading methods index SelectedItems[0], so they are called only when a row is
-			// selected. Otherwise they would throw on an empty selection.
+			// The lists are read for the selected row's vehicle, so only when a row is selected.
+			// Otherwise SelectedItems[0] would throw on an empty selection.
 			if (fahrzeugSuchPanel1.ActiveListView.SelectedItems.Count > 0)
 			{
-				this.ErinnerungenAuslesen();
-				this.EreignisseAuslesen();
+				this.ErinnerungenAuslesen((int)fahrzeugSuchPanel1.ActiveListView.SelectedItems[0].Tag);
+				this.EreignisseAuslesen((int)fahrzeugSuchPanel1.ActiveListView.SelectedItems[0].Tag);
 			}
 			return new Fahrzeug(user);
 		}
@@ -1722,8 +1721,8 @@ namespace Logistik.Fuhrpark
 			// new vehicle has an ID.
 			if (fahrzeugSuchPanel1.ActiveListView.SelectedItems.Count > 0)
 			{
-				this.ErinnerungenAuslesen();
-				this.EreignisseAuslesen();
+				this.ErinnerungenAuslesen((int)fahrzeugSuchPanel1.ActiveListView.SelectedItems[0].Tag);
+				this.EreignisseAuslesen((int)fahrzeugSuchPanel1.ActiveListView.SelectedItems[0].Tag);
 			}
 			lvErinnerung.Protected = true;
 			lvEreigniss.Protected = true;
@@ -1889,19 +1888,17 @@ namespace Logistik.Fuhrpark
 			tbDokumente.Text = fz.Doctext;
 		}
 
-        public void ErinnerungenAuslesen()
+        public void ErinnerungenAuslesen(int fahrzeugID)
         {
             if (Benutzerverwaltung.User.Current == null)
                 return;
 
-            // The vehicle ID comes from the first selected item in the search list, not from the
-            // loaded record. This throws if nothing is selected, so callers must make sure a row
-            // is selected before calling.
+            // The reminders of the vehicle with the given ID.
             string tablenchema = " FROM " + eritab.TableName
                 + " fe "
                 + " join " + fztab.TableName
                 + " f on f." + fztab.FahrzeugID.ColumnName + " = fe." + eritab.FahrzeugID.ColumnName
-                + " where f." + fztab.FahrzeugID.ColumnName + " = " + this.fahrzeugSuchPanel1.ActiveListView.SelectedItems[0].Tag;
+                + " where f." + fztab.FahrzeugID.ColumnName + " = " + fahrzeugID;
             lvErinnerung.Items.Clear();
             dbConn = Benutzerverwaltung.User.Current.Datenbankverbindung;
             using (IDataReaderEx dr = dbConn.getResultReaderEx("SELECT fe.* " + tablenchema, new Parameter[0]))
@@ -1933,19 +1930,18 @@ namespace Logistik.Fuhrpark
             }
         }
 
-        public void EreignisseAuslesen()
+        public void EreignisseAuslesen(int fahrzeugID)
         {
 
             if (Benutzerverwaltung.User.Current == null)
                 return;
 
-            // Like ErinnerungenAuslesen, this reads the vehicle ID from the first selected
-            // search-list item and throws when the selection is empty.
+            // Like ErinnerungenAuslesen, the events of the vehicle with the given ID.
             string tablenchema = " FROM " + ergtab.TableName
                   + " fe "
                   + " join " + fztab.TableName
                   + " f on f." + fztab.FahrzeugID.ColumnName + " = fe." + ergtab.FahrzeugID.ColumnName
-                  + " where f." + fztab.FahrzeugID.ColumnName + " = " + this.fahrzeugSuchPanel1.ActiveListView.SelectedItems[0].Tag;
+                  + " where f." + fztab.FahrzeugID.ColumnName + " = " + fahrzeugID;
             lvEreigniss.Items.Clear();
             dbConn = Benutzerverwaltung.User.Current.Datenbankverbindung;
             using (IDataReaderEx dr = dbConn.getResultReaderEx("SELECT fe.* " + tablenchema, new Parameter[0]))

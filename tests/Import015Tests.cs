@@ -383,6 +383,29 @@ namespace Fenvito.Tests
 			Assert.Equal("2|Hinweis", t.BelegPosition + "|" + t.Bezeichnung);
 		}
 
+		/// <summary>Document lines (WaWiImport.BelegeUndStücklisten): a line whose unit does not fit its column fails whole and leaves no line on order 7704.</summary>
+		[Fact]
+		public void BelegpositionMitZuLangerEinheit()
+		{
+			Anmelden();
+			IBeleg beleg = Belege.BelegErzeugen(Datenbank.User, BelegTyp.Auftrag);
+			beleg.QueryEditmode();
+			beleg.BelegNummer = "7704";
+			beleg.Save();
+			beleg.LeaveEditmode();
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.Belegpositionen.NewBelegpositionenRow();
+			r.Belegnummer = "7704";
+			r.Positionstyp = "0";
+			r.Menge = 1;
+			r.Einheit = "Karton zu 12 Flaschen à 0,75 Liter Inhalt";
+			ds.Belegpositionen.AddBelegpositionenRow(r);
+
+			WaWiImport.ImportBelegpositionen(ds);
+
+			Assert.Empty(Belege.BelegLaden(Datenbank.User, beleg.ID).ArtikelPositionen);
+		}
+
 		// Bank details (WaWiImport.BankverbindungenArtikeltextLager): account "12 345-6" at bank code 10070848 for partner 10078
 		// creates that bank and the partner's standard bank connection with account 123456.
 		[Fact]
@@ -528,6 +551,38 @@ namespace Fenvito.Tests
 			WaWiImport.ImportStücklisten(ds);
 
 			Assert.Equal("2023-04-03", Wert("SELECT DATE_FORMAT(dateDatum,'%Y-%m-%d') FROM stuecklisten WHERE aNummer='SL-DAT'"));
+		}
+
+		/// <summary>Catalogue BOM positions (WaWiImport.Katalogartikelpreise): a line's cost unit 500 is cost unit 500, not cost centre 500.</summary>
+		[Fact]
+		public void KatalogpositionMitKostenträger()
+		{
+			Anmelden();
+			Datenbank.Sql("DELETE FROM stuecklisten WHERE aNummer='SL-KTR'; DELETE FROM lieferantenartikelstamm WHERE aBestellnummer='K-KTR';"
+				+ "DELETE FROM kunden WHERE Nummer=70011; INSERT INTO kunden (Nummer,eTyp,aFirm1) VALUES (70011,2,'Kosten GmbH');", Datenbank.Tenant);
+			FiBuDataSet fibu = new FiBuDataSet();
+			FiBuDataSet.KostenstelleRow k = fibu.Kostenstelle.NewKostenstelleRow();
+			k.Nummer = 500;
+			k.Bezeichnung = "Verwaltung";
+			fibu.Kostenstelle.AddKostenstelleRow(k);
+			k = fibu.Kostenstelle.NewKostenstelleRow();
+			k.Nummer = 500;
+			k.Bezeichnung = "Auftrag";
+			k._Kostenträger__Typ_ = "Kostenträger";
+			fibu.Kostenstelle.AddKostenstelleRow(k);
+			FiBuImport.ImportiereKostenstelle(fibu);
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			var r = ds.KatalogartikelStücklistenPositionen.NewKatalogartikelStücklistenPositionenRow();
+			r.Stücklistennummer = "SL-KTR";
+			r.Lieferant = "Kosten GmbH";
+			r.Katalogbestellnummer = "K-KTR";
+			r.Kostenträgernummer = "500";
+			ds.KatalogartikelStücklistenPositionen.AddKatalogartikelStücklistenPositionenRow(r);
+
+			WaWiImport.ImportKatalogartikelStücklistenPositionen(ds, null);
+
+			Assert.Equal("500|1|Auftrag", Wert("SELECT CONCAT_WS('|',k.Nummer,k.eTyp,k.aName) FROM Stklst_Positionen p JOIN stuecklisten s ON s.StuecklistenID=p.StuecklistenID"
+				+ " JOIN kostenstelle k ON k.KostenstelleID=p.KostentraegerID WHERE s.aNummer='SL-KTR'"));
 		}
 
 		// The FENVITO-Projekt export files: one line of the named file, its fields at the

@@ -453,6 +453,67 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Deleting a disposition: an order disposed by AutoDispo with a further proposal of 5 pieces
+		/// on B-03 not yet reserved (as the disposition dialog adds one): both proposals are deleted.
+		/// </summary>
+		[Fact]
+		public void DispositionLöschenOhneReservierung()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9145, 10m, 0m);
+			int variante, platz, matPos;
+			int mat = Schraube(ag, 9145, null, ", fpIstMengeWE=@we, fpMehrarbeitWE=@we", out variante, out platz, out matPos);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Erstellt.ID), new Parameter("a", ag.FEAuftrag.ID));
+			int auftrag = ag.FEAuftrag.ID;
+			FenvitoTests.MitAntwort(f => f.GetType().FullName.Contains("MessageBox"), f => f.Close(),
+				() => Assert.True(PPS.Fertigungsaufträge.Disposition.Programmgesteuert.AutoDispo.Disponieren(new Fertigungsauftrag(auftrag))));
+			new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.Entnahmevorschlag(variante, platz, mat, new WertEinheit(5m, ag.SollMenge.AktEinheit), matPos);
+
+			PPS.Fertigungsaufträge.Disposition.Programmgesteuert.DispoLöschen.Löschen(new Fertigungsauftrag(auftrag), false, true);
+
+			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM EntnahmeVorschlag WHERE FAPID=@m", new Parameter("m", mat)));
+		}
+
+		/// <summary>
+		/// By hand, without scheduled times: in the disposition dialog the material picked, its start set
+		/// 10 days ahead, a lead time of 2 days, Weiter, the missing quantity disposed automatically: no
+		/// message of a start in the past, and the order is disposed.
+		/// </summary>
+		[Fact]
+		public void DispositionOhneTerminierungMitBereitstellungsvorlauf()
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9144, 10m, 0m);
+			int variante, platz, matPos;
+			int mat = Schraube(ag, 9144, null, ", fpIstMengeWE=@we, fpMehrarbeitWE=@we", out variante, out platz, out matPos);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Erstellt.ID), new Parameter("a", ag.FEAuftrag.ID));
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Type t = typeof(PPS.Fertigungsaufträge.Disposition.Programmgesteuert.DispoControlFormular);
+			string hinweis = null;
+			using (PPS.Fertigungsaufträge.Disposition.Programmgesteuert.DispoControlFormular f = new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.DispoControlFormular(false, new Fertigungsauftrag(ag.FEAuftrag.ID)))
+			{
+				f.Show();
+				((System.Windows.Forms.ListView)t.GetField("lvMaterial", alle).GetValue(f)).Items[0].Selected = true;
+				((System.Windows.Forms.DateTimePicker)t.GetField("dtStartdatum", alle).GetValue(f)).Value = DateTime.Now.AddDays(10);
+				((EinheitenControl)t.GetField("ecBereitstellungsvorlauf", alle).GetValue(f)).Wert = 2m;
+				FenvitoTests.MitAntwort(m => m.GetType().Name == "MessageBoxForm" && m.DialogResult == System.Windows.Forms.DialogResult.None, m =>
+				{
+					string text = (string)m.GetType().GetField("msgbox_text", alle).GetValue(m);
+					if (text.Contains("automatisch"))
+						m.DialogResult = System.Windows.Forms.DialogResult.Yes;
+					else
+					{
+						hinweis = text;
+						m.Close();
+					}
+				}, () => PPSRessourcenTests.Anklicken((System.Windows.Forms.Control)t.GetField("buWeiter", alle).GetValue(f)));
+			}
+
+			Assert.Null(hinweis);
+			Assert.Equal(FertigungsauftragStatus.Disponiert.ID.ToString(), Db.gettext("SELECT eStatus FROM Fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", ag.FEAuftrag.ID)));
+		}
+
+		/// <summary>
 		/// The return dialog (MaterialEntnahmeDialog for a position) shows the 25 pieces on the
 		/// proposal's place B-03; of 4 pieces taken, 3 are entered and OK closes it: it hands out a
 		/// return of 3 pieces to B-03 with a new proposal of 3 there for the slip to book.
@@ -665,6 +726,48 @@ namespace Fenvito.Tests
 				((PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeSuchPanel)f.GetType().GetField("ucSuchPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).RbMatkorrektur.PerformClick();
 				Assert.Equal("Es wurden keine Materialpositionen für die Korrektur ausgewählt.", FenvitoTests.Hinweis(() => PPSRessourcenTests.Klicken(f, "buKorrigieren")));
 			}
+		}
+
+		/// <summary>
+		/// The withdrawal window with the slip of a released order's screws (EntnahmescheinImFenster, 9872), switched
+		/// to the correction list ("Eingesteuert" ticked, by plan, "987*" searched) beside the screws of a completed
+		/// order 9871, all checked; Korrigieren, Ja, and Abbrechen in its progress window while the completed order's
+		/// screws, booked first, are on: the released order's screws, left for later, stay untaken (25 on the place).
+		/// </summary>
+		[Fact]
+		public void KorrekturAbbrechenBeendetAlleListen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9871, 10m, 10m);
+			int abgeschlossen = ag.FEAuftrag.ID;
+			int variante, platz, matPos;
+			int mat = Schraube(ag, 9871, null, ", fpIstMengeWE=@we", out variante, out platz, out matPos);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s, dateFertiggestellt=NOW() WHERE AuftragID=@a",
+				new Parameter("s", FertigungsauftragStatus.Abgeschlossen.ID), new Parameter("a", ag.FEAuftrag.ID));
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular f = EntnahmescheinImFenster(9872, out ag, out mat))
+			{
+				Db.nonquery("UPDATE Fertigungsauftrag SET dateEingesteuert=NOW() WHERE AuftragID=@a", new Parameter("a", ag.FEAuftrag.ID));
+				PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeSuchPanel suche = (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeSuchPanel)f.GetType().GetField("ucSuchPanel", alle).GetValue(f);
+				suche.RbMatkorrektur.PerformClick();
+				((System.Windows.Forms.CheckBox)suche.GetType().GetField("cbEingesteuert", alle).GetValue(suche)).Checked = true;
+				((System.Windows.Forms.RadioButton)suche.GetType().GetField("rbPlanung", alle).GetValue(suche)).PerformClick();
+				((System.Windows.Forms.TextBox)suche.GetType().GetField("tbSuchbegriff", alle).GetValue(suche)).Text = "987*";
+				suche.SucheBeginnen();
+				foreach (System.Windows.Forms.ListViewItem zeile in suche.LvMaterialkorrektur.Items)
+					zeile.Checked = true;
+				// its questions answered Ja; Abbrechen clicked as the progress window shows (behind the first message)
+				FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" || d is PPS.TimeProgress, d =>
+				{
+					if (d is PPS.TimeProgress)
+						typeof(System.Windows.Forms.Button).GetMethod("OnClick", alle).Invoke(d.Controls.OfType<System.Windows.Forms.Button>().First(), new object[] { EventArgs.Empty });
+					else
+						d.DialogResult = System.Windows.Forms.DialogResult.Yes;
+				}, () => PPSRessourcenTests.Klicken(f, "buKorrigieren"));
+			}
+			Assert.Equal("25,0000", Db.gettext("SELECT fpMenge FROM lagerplatz WHERE LagerplatzID=@p", new Parameter("p", LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID)));
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(abgeschlossen, "T-9871");
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9872");
 		}
 
 		/// <summary>

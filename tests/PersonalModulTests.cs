@@ -937,6 +937,61 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The employee window (PersonalFenster): an employee whose stored exit date lies 5 days back
+		/// picked (the confidential tab not opened), Löschen, every question Yes: he is dismissed
+		/// with that exit date, not today's.
+		/// </summary>
+		[Fact]
+		public void EntlassenBehältGespeichertesAustrittsdatum()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			DateTime heute = Db.GetDate().Date;
+			Personal p = Neu("Ausgetretener");
+			p.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
+			p.AustrittsDatum = new FenvitoDate(heute.AddDays(-5));
+			p.Save();
+			p.LeaveEditmode();
+			using (PersonalFormular f = PersonalFenster())
+			{
+				SucheAbwarten();
+				((PersonalSuchPanel)typeof(PersonalFormular).GetField("ucSuchPanel", alle).GetValue(f)).PersonalListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == p.ID).Selected = true;
+				FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None, d => d.DialogResult = DialogResult.Yes,
+					() => PPSRessourcenTests.Knopf(f, "buLöschen"));
+			}
+			Assert.Equal(heute.AddDays(-5).ToString("yyyy-MM-dd") + "|0", Db.gettext("SELECT CONCAT_WS('|', DATE(dateAustritt), bMitarbeiternochaktiv) FROM personal WHERE PersID=@id", new Parameter("id", p.ID)));
+		}
+
+		/// <summary>
+		/// The temp workers' window (LeiharbeiterFenster) as a user with the dismissal role opens it:
+		/// a stored worker whose exit date lies 10 days back is offered, Yes to him and to every
+		/// question (No to other workers offered): he is dismissed with that exit date.
+		/// </summary>
+		[Fact]
+		public void AusgeschiedenerLeiharbeiterBeimÖffnenEntlassen()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			DateTime heute = Db.GetDate().Date;
+			Vorlagen();
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Ausscheider";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.EintrittsDatum = new FenvitoDate(heute.AddDays(-75));
+			l.AustrittsDatum = new FenvitoDate(heute.AddDays(-10));
+			l.Save();
+			l.LeaveEditmode();
+			OhneUnladbareLeiharbeiter(() =>
+			{
+				using (LeiharbeiterFormular f = LeiharbeiterFenster())
+					FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None, d =>
+					{
+						string text = (string)d.GetType().GetField("msgbox_text", alle).GetValue(d);
+						d.DialogResult = text.Contains("ausscheidet:") && !text.Contains("Ausscheider") ? DialogResult.No : DialogResult.Yes;
+					}, () => typeof(LeiharbeiterFormular).GetMethod("AusgeschiedeneLeiharbeiter", alle).Invoke(f, null));
+			});
+			Assert.Equal(heute.AddDays(-10).ToString("yyyy-MM-dd") + "|0", Db.gettext("SELECT CONCAT_WS('|', DATE(dateAustritt), bNochaktiv) FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
+		}
+
+		/// <summary>
 		/// The employee window (PersonalFenster) and the temp workers' window
 		/// (LeiharbeiterFenster), a stored record picked, Bearbeiten, Speichern refused with its note
 		/// (the employee: another employee's personnel number typed; the temp worker, entered 60 days

@@ -368,8 +368,8 @@ namespace PersonalModul
 		/// </summary>
 		private void AusgeschiedeneLeiharbeiter()
 		{
-			// Each confirmed candidate leads to LeiharbeiterLöschen on the record currently held
-			// by the form.
+			// Each confirmed candidate becomes the form's record while it goes through
+			// LeiharbeiterLöschen.
 			foreach (Leiharbeiter leihar in Leiharbeiter.AusgeschiedenenListe(dbConn, user))
 			{
 				DialogResult result =
@@ -380,7 +380,11 @@ namespace PersonalModul
 						MessageBoxDefaultButton.Button2);
 				if (result == DialogResult.Yes)
 				{
+					leiharbeiter = leihar;
 					LeiharbeiterLöschen();
+					// A candidate declined at a later question leaves its lock and the form.
+					BearbeitenVerlassen(true);
+					leiharbeiter = null;
 				}
 			}
 		}
@@ -415,9 +419,10 @@ namespace PersonalModul
 						Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question,
 						MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 				{
-					// Without an exit date in the mask, the database date becomes the exit date;
-					// else the mask's (as typed in edit mode), where its tab shows this worker.
-					if (dateAustritt.FenvitoValue == null)
+					// Without an exit date in the mask where its tab shows this worker, else in
+					// the record, the database date becomes the exit date; else the mask's (as
+					// typed in edit mode), where its tab shows this worker.
+					if ((tabVertraulichesLoaded ? dateAustritt.FenvitoValue : leiharbeiter.AustrittsDatum) == null)
 						leiharbeiter.AustrittsDatum = new FenvitoDate(dbConn.GetDate());
 					else if (tabVertraulichesLoaded)
 						leiharbeiter.AustrittsDatum = dateAustritt.FenvitoValue;

@@ -370,9 +370,8 @@ namespace Import.ImportFactorys.WaWi
 
         /// <summary>
         /// Adds one line item per row to an existing document found by Belegnummer, and books the
-        /// stock for article items. Failed rows are logged to Belegposition.log and rolled back. No
-        /// BeginTransaction or Commit is called in this method, so the Rollback in the catch block
-        /// acts on whatever transaction the connection has open.
+        /// stock for article items. Each row gets its own transaction; failed rows are logged to
+        /// Belegposition.log and rolled back.
         /// </summary>
         public static string ImportBelegpositionen(WaWiDataSet wawiDS)
         {
@@ -428,6 +427,7 @@ namespace Import.ImportFactorys.WaWi
                 // null; the nested try handles that case.
                 try
                 {
+                    User.Current.Datenbankverbindung.BeginTransaction();
                     datenzeile = (WaWiDataSet.BelegpositionenRow) wawiDS.Belegpositionen.Rows[tabelle];
 
                     if (datenzeile.IsBelegnummerNull())
@@ -534,7 +534,7 @@ namespace Import.ImportFactorys.WaWi
                     {
                         try
                         {
-                            artikelPos.Kostenstelle = new FiBuModul.Kostenstelle(User.Current, KostenstelleIDFinden(datenzeile.Kostenstellennummer));
+                            artikelPos.Kostenstelle = new FiBuModul.Kostenstelle(User.Current, KostenstelleIDFinden(datenzeile.Kostenstellennummer, FiBuModul.KstKtrTyp.Kostenstelle));
                         }
                         catch (Exception)
                         {
@@ -545,9 +545,9 @@ namespace Import.ImportFactorys.WaWi
                     {
                         try
                         {
-                            // The cost unit is resolved through the same cost-center lookup and
-                            // type.
-                            artikelPos.Kostenträger = new FiBuModul.Kostenstelle(User.Current, KostenstelleIDFinden(datenzeile.Kostenträgernummer));
+                            // The cost unit is looked up among the cost units and held in the
+                            // same type as a cost centre.
+                            artikelPos.Kostenträger = new FiBuModul.Kostenstelle(User.Current, KostenstelleIDFinden(datenzeile.Kostenträgernummer, FiBuModul.KstKtrTyp.Kostenträger));
                         }
                         catch (Exception)
                         {
@@ -616,6 +616,7 @@ namespace Import.ImportFactorys.WaWi
                     }
 
                     beleg.Save();
+                    User.Current.Datenbankverbindung.Commit();
                 }
                 catch (Exception e)
                 {
@@ -723,11 +724,11 @@ namespace Import.ImportFactorys.WaWi
                     }
                     if (!datenzeile.IsKostenstellennummerNull())
                     {
-                        stückliste.SL_KostenstelleID = KostenstelleIDFinden(datenzeile.Kostenstellennummer);
+                        stückliste.SL_KostenstelleID = KostenstelleIDFinden(datenzeile.Kostenstellennummer, FiBuModul.KstKtrTyp.Kostenstelle);
                     }
                     if (!datenzeile.IsKostenträgernummerNull())
                     {
-                        stückliste.SL_KostenträgerID = KostenstelleIDFinden(datenzeile.Kostenträgernummer);
+                        stückliste.SL_KostenträgerID = KostenstelleIDFinden(datenzeile.Kostenträgernummer, FiBuModul.KstKtrTyp.Kostenträger);
                     }
                     if (!datenzeile.IsEinkaufspreisNull())
                     {

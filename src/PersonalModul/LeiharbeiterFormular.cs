@@ -419,9 +419,8 @@ namespace PersonalModul
 						Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question,
 						MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 				{
-					// Without an exit date in the mask where its tab shows this worker, else in
-					// the record, the database date becomes the exit date; else the mask's (as
-					// typed in edit mode), where its tab shows this worker.
+					// The exit date is the mask's (as typed in edit mode) where its tab shows this
+					// worker, else his stored one; without either, the database date.
 					if ((tabVertraulichesLoaded ? dateAustritt.FenvitoValue : leiharbeiter.AustrittsDatum) == null)
 						leiharbeiter.AustrittsDatum = new FenvitoDate(dbConn.GetDate());
 					else if (tabVertraulichesLoaded)

@@ -645,10 +645,9 @@ namespace PersonalModul
 						// inside it rolls back and rethrows. Only ApplicationException is shown to
 						// the user by the outer handler; other exception types leave this method.
 						Benutzerverwaltung.User.Current.Datenbankverbindung.BeginTransaction();
-                        // With no exit date in the field where its tab shows this record, else in
-                        // the record, the database server's current date is set as the exit date
-                        // before Delete; else the field's (as typed in edit mode), where its tab
-                        // shows this record.
+                        // The exit date is the field's (as typed in edit mode) where its tab shows
+                        // this record, else the stored one; without either, the database server's
+                        // current date is set before Delete.
                         if ((this.tabVertraulichesLoaded ? this.dateAustritt.FenvitoValue : this.mitarbeiter.AustrittsDatum) == null)
                         {
                             this.mitarbeiter.AustrittsDatum = new FenvitoDate(dbConn.GetDate());

@@ -429,6 +429,19 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Order nummer, entered, whose operation (returned) needs 10 screws: the material position mat joined to
+		/// its technology position matPos, the screws on place B-03 (Schraube).
+		/// </summary>
+		private static FertigungsauftragPosition ErfassterAuftragMitSchrauben(int nummer, out int variante, out int platz, out int matPos, out int mat)
+		{
+			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(nummer, 10m, 0m);
+			mat = Schraube(ag, nummer, null, ", fpIstMengeWE=@we, fpMehrarbeitWE=@we", out variante, out platz, out matPos);
+			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
+			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Erstellt.ID), new Parameter("a", ag.FEAuftrag.ID));
+			return ag;
+		}
+
+		/// <summary>
 		/// Automatic: an entered order's material on place B-03, which lies in no storage area
 		/// of a kind, of an article without a default place: AutoDispo reserves its 10 pieces on the
 		/// standard place (none set: the standard area's default place) and the order is disposed.
@@ -436,11 +449,8 @@ namespace Fenvito.Tests
 		[Fact]
 		public void DisponierenOhneLagerbereichAufsStandardlager()
 		{
-			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9142, 10m, 0m);
-			int variante, platz, matPos;
-			int mat = Schraube(ag, 9142, null, ", fpIstMengeWE=@we, fpMehrarbeitWE=@we", out variante, out platz, out matPos);
-			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
-			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Erstellt.ID), new Parameter("a", ag.FEAuftrag.ID));
+			int variante, platz, matPos, mat;
+			FertigungsauftragPosition ag = ErfassterAuftragMitSchrauben(9142, out variante, out platz, out matPos, out mat);
 			Fertigungsauftrag fa = new Fertigungsauftrag(ag.FEAuftrag.ID);
 			bool disponiert = false;
 
@@ -459,11 +469,8 @@ namespace Fenvito.Tests
 		[Fact]
 		public void DispositionLöschenOhneReservierung()
 		{
-			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9145, 10m, 0m);
-			int variante, platz, matPos;
-			int mat = Schraube(ag, 9145, null, ", fpIstMengeWE=@we, fpMehrarbeitWE=@we", out variante, out platz, out matPos);
-			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
-			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Erstellt.ID), new Parameter("a", ag.FEAuftrag.ID));
+			int variante, platz, matPos, mat;
+			FertigungsauftragPosition ag = ErfassterAuftragMitSchrauben(9145, out variante, out platz, out matPos, out mat);
 			int auftrag = ag.FEAuftrag.ID;
 			FenvitoTests.MitAntwort(f => f.GetType().FullName.Contains("MessageBox"), f => f.Close(),
 				() => Assert.True(PPS.Fertigungsaufträge.Disposition.Programmgesteuert.AutoDispo.Disponieren(new Fertigungsauftrag(auftrag))));
@@ -482,11 +489,8 @@ namespace Fenvito.Tests
 		[Fact]
 		public void DispositionOhneTerminierungMitBereitstellungsvorlauf()
 		{
-			FertigungsauftragPosition ag = PPSFertigungsauftragTests.AuftragMitArbeitsgang(9144, 10m, 0m);
-			int variante, platz, matPos;
-			int mat = Schraube(ag, 9144, null, ", fpIstMengeWE=@we, fpMehrarbeitWE=@we", out variante, out platz, out matPos);
-			Db.nonquery("UPDATE Fertigungsauftragsposition SET TechPosMatID=@z WHERE PositionID=@p", new Parameter("z", matPos), new Parameter("p", mat));
-			Db.nonquery("UPDATE Fertigungsauftrag SET eStatus=@s WHERE AuftragID=@a", new Parameter("s", FertigungsauftragStatus.Erstellt.ID), new Parameter("a", ag.FEAuftrag.ID));
+			int variante, platz, matPos, mat;
+			FertigungsauftragPosition ag = ErfassterAuftragMitSchrauben(9144, out variante, out platz, out matPos, out mat);
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			Type t = typeof(PPS.Fertigungsaufträge.Disposition.Programmgesteuert.DispoControlFormular);
 			string hinweis = null;

@@ -125,6 +125,22 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM anlageteile WHERE AnlageTeileID=" + t.ID));
 		}
 
+		/// <summary>A cost change just saved (a new row's save takes no lock) reads as not being edited.</summary>
+		[Fact]
+		public void GespeicherteVeränderungNichtImEditiermodus()
+		{
+			Leer();
+			Anlagengut g = Gut("A-10", 10000m, 5, new DateTime(2020, 1, 1));
+			AnlageTeil t = new AnlageTeil(g);
+			t.AkVeränderung = AkVeränderung.Zugang;
+			t.Bezeichnung = "Lüfter";
+			t.Einkaufspreis = 50m;
+			t.DateKaufdatum = new FenvitoDate(new DateTime(2021, 1, 1));
+			t.Save();
+
+			Assert.False(t.Editiermodus);
+		}
+
 		[Fact]
 		public void TeilabgangMindertZusatzkostenUmNettokosten()
 		{

@@ -460,7 +460,7 @@ namespace AnlagenBuchhaltung.AnlageTeile
 
 		public bool Editiermodus
 		{
-			get	{ return rowVersionInfo.Editiermodus; }
+			get	{ return RowVersionInfo.Editiermodus; }
 		}
 
 		public void LeaveEditmode()

@@ -248,6 +248,40 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Period over two months: an in-house run planned with 7680 net minutes from Tuesday
+		/// 2027-03-30 00:00 to Sunday 2027-04-04 08:00, evaluated over March and April, counts
+		/// both months toward the period: 460800 seconds, as in all.
+		/// </summary>
+		[Fact]
+		public void AuswertungÜberZweiMonate()
+		{
+			Benutzerverwaltung.User u = Datenbank.User;
+			PPS.Ressourcen.Maschine m = new PPS.Ressourcen.Maschine();
+			int lefMaschine = Db.InsertValues_ID("lefmaschine", new Parameter("MaschineID", m.ID));
+			Db.InsertValues("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-27"), new Parameter("aBezeichnung", "Fräsen"), new Parameter("KopieNummer", 0));
+			int agKopie = Db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-27"), new Parameter("aBezeichnung", "Fräsen"), new Parameter("KopieNummer", 1));
+			int auftrag = Db.InsertValues_ID("fertigungsauftrag", new Parameter("bFertigungsauftragTyp", (int)PPS.Fertigungsaufträge.Enum.FertigungsauftragTyp.Auftrag), new Parameter("eStatus", 1),
+				new Parameter("aAuftragNummer", 4727), new Parameter("fpSollmenge", 5m), new Parameter("fpZusatzmenge", 0m));
+			int fap = Db.InsertValues_ID("Fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("aPositionsNummer", "1.1"), new Parameter("KomponentenID", agKopie));
+			DateTime start = new DateTime(2027, 3, 30, 0, 0, 0, DateTimeKind.Local).ToUniversalTime();
+			Db.InsertValues("lefzuordnung", new Parameter("FAID", auftrag), new Parameter("FAPagID", fap), new Parameter("ArbeitsgangID", agKopie),
+				new Parameter("LEFmaschineID", lefMaschine), new Parameter("bEigenleistung", 1), new Parameter("bBearbTyp", (int)Bearbeitungstyp.Durchlauf),
+				new Parameter("dateStartUTC", start), new Parameter("dateEndeUTC", start.AddMinutes(7680)), new Parameter("dauerNettoVorab", 7680));
+			DateTime von = new DateTime(2027, 3, 1), bis = new DateTime(2027, 4, 30, 23, 59, 0);
+			LeitstandEFNutzereinstellungen einstellungen = LeitstandEFNutzereinstellungen.GetNutzereinstellungen(u.ID);
+			var fas = new System.Collections.Generic.SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung.LEFlightWeightFertigungsauftrag>();
+			LEFzuordnung.LadeFaIDs(fas, von, bis, 0, 0, 0, auftrag, 0, null, einstellungen);
+			var zuordnungen = LEFzuordnung.AufFertigungsaufträgeAufteilen(LEFzuordnung.ZurAuswertungLaden(fas.Keys, null, einstellungen, true, true));
+			var erfasst = LEFmaschZeiterfassung.NachFertigungsaaufträgenSortiertLaden(fas.Keys);
+
+			var fa = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung.AuswertungFA.Init(fas, zuordnungen, erfasst, von, bis, 0, 0, null)[auftrag];
+
+			Assert.Equal(2, Assert.Single(fa.Values).Count);
+			Assert.Equal(460800m, fa.PlanNettoSekunden);
+			Assert.Equal(460800m, fa.PlanNettoSekunden_Zeitraum);
+		}
+
+		/// <summary>
 		/// Day overview: Monday 2027-01-04 with two workers 07:00–15:30 in the time model,
 		/// one planned 08:00–12:00, and an assignment from Sunday 20:00 to Monday 10:00 → one row
 		/// in each list; the assignment is shown from 00:00 to 10:00 of the day.

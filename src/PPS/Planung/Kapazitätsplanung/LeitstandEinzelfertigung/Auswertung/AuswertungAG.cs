@@ -241,9 +241,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
 				{
 					EndeIstUTC = item.EndeIstUTC;
 				}
-				// A month counts toward the period totals when it matches VonLokal, and then is
-				// flagged as in the period.
-				if (item.Monat >= AuswertungFA.VonLokal && item.Monat <= AuswertungFA.VonLokal)
+				// A month counts toward the period totals when it starts between VonLokal and
+				// BisLokal, and then is flagged as in the period.
+				if (item.Monat >= AuswertungFA.VonLokal && item.Monat <= AuswertungFA.BisLokal)
 				{
 					plankosten_Zeitraum += item.Plankosten;
 					istkosten_Zeitraum += item.Istkosten;

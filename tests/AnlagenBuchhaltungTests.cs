@@ -173,6 +173,23 @@ namespace Fenvito.Tests
 			Assert.Equal(2021, p[p.Length - 1].Jahr);
 		}
 
+		/// <summary>A write-down just saved (the asset window keeps the object it saved) can be deleted.</summary>
+		[Fact]
+		public void GespeicherteAbschreibungGleichLöschen()
+		{
+			Leer();
+			Anlagengut g = Gut("A-11", 12000m, 3, new DateTime(2020, 1, 1));
+			AbZuschreibung v = new AbZuschreibung(g);
+			v.AbZuschrArt = AbZuschreibungsArt.Außerplanmäßig;
+			v.AbZuschrBetrag = 500m;
+			v.dateAbZuschr = new FenvitoDate(new DateTime(2021, 6, 30));
+			v.Save();
+
+			v.Delete();
+
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM abzuschreibung WHERE AbZuschreibungID=" + v.ID));
+		}
+
 		/// <summary>
 		/// The asset window's write-down dialog (AbZuschreibungForm, as the window's write-down list
 		/// opens it for a new one): an amount typed as "abc" is refused by OK, its field shows the note

@@ -243,7 +243,7 @@ namespace AnlagenBuchhaltung.AbZuschreibungen
 		/// <summary>
 		/// Returns false for new objects, since they have no row to lock. When the lock is
 		/// obtained, the row is reloaded because it may have changed in the database since it was
-		/// read. This reads the field, not the property, so the locker must already exist.
+		/// read. The locker comes through RowVersionInfo, which creates it when none exists yet.
 		/// </summary>
 		public bool  QueryEditmode()
 		  {
@@ -251,7 +251,7 @@ namespace AnlagenBuchhaltung.AbZuschreibungen
 				  {
 						if (IsNew)
 							return false;  //Object ist nicht in datenbank vorhanden daher muss man auch nicht im Datenbank laden)
-						if (rowVersionInfo.QueryEditmode())
+						if (RowVersionInfo.QueryEditmode())
 						  {   //Object aus datenbank laden, weil es sich bss verändert haben kann 
 							  Load(ID);
 							  return true;
@@ -268,9 +268,9 @@ namespace AnlagenBuchhaltung.AbZuschreibungen
 
 
 		/// <summary>
-		/// Reads the field directly, so this needs a prior Load or RowVersionInfo access.
+		/// Reads the lock through RowVersionInfo, which creates the locker when none exists yet.
 		/// </summary>
-		public bool Editiermodus { get {return rowVersionInfo.Editiermodus; } }
+		public bool Editiermodus { get {return RowVersionInfo.Editiermodus; } }
 
 
 		public void LeaveEditmode ()

@@ -89,11 +89,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     {
                         Benutzerverwaltung.User.Current.Datenbankverbindung.UpdateValues("lefistnettozeiten", "lefistnettozeitenID=" + id, parameter);
                     }
-                    // After the write, every other row with the same type, operation and machine
-                    // is removed, so only one fixed net time remains per combination, whatever its
-                    // month.
+                    // After the write, every other row with the same type, operation, machine and
+                    // month is removed, so only one fixed net time remains per combination and month.
                     User.Current.Datenbankverbindung.nonquery("DELETE FROM lefistnettozeiten WHERE bbearbtyp=" +db +
-                        " AND fapAgID=" + fapAgID + " AND maschineid=" + maschID + " AND NOT lefistnettozeitenID=" + id);
+                        " AND fapAgID=" + fapAgID + " AND maschineid=" + maschID + " AND dateMonat=@dateMonat AND NOT lefistnettozeitenID=" + id, new Parameter("dateMonat", monat));
                     modified = false;
                 }
                 catch

@@ -188,6 +188,22 @@ namespace Fenvito.Tests
 			Assert.Single(new Profil(kopie.ID, ImportModus.Optional).Skripte);
 		}
 
+		// The copy just made holds its scripts with their mappings, so deleting it at once
+		// leaves none of them behind.
+		[Fact]
+		public void KopieSofortLöschen()
+		{
+			Anmelden();
+			Profil p = KundenProfil(Datei(), "Kundennummer");
+
+			Profil kopie = new Profil(new Profil(p.ID, ImportModus.Optional));
+			string skript = Wert("SELECT SkriptID FROM skripte WHERE ProfilID=" + kopie.ID);
+			Assert.Equal(1, kopie.AnzahlImportSkripte);
+			kopie.Löschen();
+			Assert.Equal("0|0", Wert("SELECT CONCAT_WS('|',(SELECT COUNT(*) FROM skripte WHERE SkriptID=" + skript
+				+ "),(SELECT COUNT(*) FROM feldzuordnung WHERE SkriptID=" + skript + "))"));
+		}
+
 		// Customers: one line of the text file becomes customer 10001 "Muster GmbH" in Berlin;
 		// the import's log stays empty.
 		[Fact]

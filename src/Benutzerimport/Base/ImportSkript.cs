@@ -216,9 +216,9 @@ namespace Benutzerimport.Base
 			FeldZuordnung neueZuordnung;
 			for (int i = 0; i < copy.feldzuordnung.Count; i++)
 			{
-				// Each mapping is persisted by its constructor under the new ID but is not added
-				// to feldzuordnung, so this object's list stays empty.
+				// Each mapping is persisted by its constructor under the new ID.
 				neueZuordnung = new FeldZuordnung((FeldZuordnung) copy.feldzuordnung[i], this.ID);
+				feldzuordnung.Add(neueZuordnung);
 			}
 		}		
 	

@@ -199,6 +199,7 @@ namespace Benutzerimport.Base
 			{
 				kopierSkript = new ImportSkript((ImportSkript) copy.Skripte[i], this.ID);
 				kopierSkript.LeaveEditmode();
+				skripte.Add(kopierSkript);
 			}
 		}
 		

@@ -628,5 +628,29 @@ namespace Fenvito.Tests
 				Assert.Equal(plan.ID, panel.ActiveListView.Items[0].Tag);
 			}
 		}
+
+		/// <summary>The extended test equipment search with the same number in both range fields lists that one.</summary>
+		[Fact]
+		public void PrüfmittelSucheImNummernbereich()
+		{
+			User u = Datenbank.User;
+			Prüfmittel pm = new Prüfmittel();
+			pm.Save();
+			pm.LeaveEditMode();
+			Prüfmittel nächstes = new Prüfmittel();
+			nächstes.Save();
+			nächstes.LeaveEditMode();
+
+			using (PrüfmittelSuchPanel panel = new PrüfmittelSuchPanel())
+			{
+				panel.User = u;
+				panel.Extended = true;
+				foreach (string feld in new[] { "tbNummerVon", "tbNummerBis" })
+					((TextBox)typeof(PrüfmittelSuchPanel).GetField(feld, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel)).Text = pm.Nummer;
+				panel.SucheBeginnen();
+				Assert.Single(panel.ActiveListView.Items);
+				Assert.Equal(pm.ID, panel.ActiveListView.Items[0].Tag);
+			}
+		}
 	}
 }

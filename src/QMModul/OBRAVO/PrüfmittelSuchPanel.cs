@@ -108,7 +108,13 @@ public class PrüfmittelSuchPanel : SuchPanel
             }
         }
 
-        using (IDataReaderEx r = dbConn.getResultReaderEx(sql + whereClause))
+        // The number range applies while the panel is extended, where its fields show.
+        if (Extended && tbNummerVon.Text != "")
+            whereClause += " and aNummer >= @nummerVon";
+        if (Extended && tbNummerBis.Text != "")
+            whereClause += " and aNummer <= @nummerBis";
+
+        using (IDataReaderEx r = dbConn.getResultReaderEx(sql + whereClause, new Parameter("nummerVon", tbNummerVon.Text), new Parameter("nummerBis", tbNummerBis.Text)))
         {
             while (r.Read())
             {

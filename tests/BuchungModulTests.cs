@@ -343,6 +343,21 @@ namespace Fenvito.Tests
 			Assert.Equal("4400", Wert("SELECT KontoSoll FROM wiederkehrendebuchung"));
 		}
 
+		// A recurring booking given its start (01.04.2024) stores that start.
+		[Fact]
+		public void WiederkehrendeBuchungMitAnfang()
+		{
+			User u = Einrichten();
+			Standardbuchung b = Buchung(u, new Sitzung(u), 4400, 1200, 50m, 0);
+			b.BuchungVerbuchen();
+			WiederkehrendeBuchung w = new WiederkehrendeBuchung(u, b, null);
+			w.wdhZahlbedingungID = 1;
+			w.Anfang = new DateTime(2024, 4, 1);
+			w.Save();
+
+			Assert.Equal("2024-04-01", Wert("SELECT DATE_FORMAT(dateAnfang,'%Y-%m-%d') FROM wiederkehrendebuchung WHERE ID=" + w.ID));
+		}
+
 		// A customer booking creates its open item with the due dates and discount of the
 		// customer's terms: 2 %/10 days, 30 net, document date 01.03.2024, 1000 → discount date
 		// 11.03., due 31.03., discount 20.

@@ -33,6 +33,7 @@ namespace BuchungModul
 		{
 			this.user = user ;
 			dbConn = user.Datenbankverbindung ;
+			Anfang = dbConn.GetDate();
 			this.aktBuchung = aktBuchung ;
 			isnew = true; //Neuer Datensatz
 			this.Konten = Konten;
@@ -70,7 +71,7 @@ namespace BuchungModul
 				if (isnew)
 				{
 					// Three tax keys, rates and amounts are read by index 0 to 2, so each array
-					// needs at least three entries. Anfang is not written; dateAnfang takes the
+					// needs at least three entries. dateAnfang takes Anfang, which starts as the
 					// database date.
 					id = dbConn.InsertValues_ID("WiederkehrendeBuchung",
                                                 new Parameter("UrsprungBuchungID", aktBuchung.ID),
@@ -88,7 +89,7 @@ namespace BuchungModul
 												new Parameter("bSollBesteuerung", SollBesteuerung),
                                                 new Parameter("baufgeteilt", aktBuchung.Aufteilen),
                                                 new Parameter("zahlungsbedingungID", wdhZahlbedingungID),
-                                                new Parameter("dateAnfang", user.Datenbankverbindung.GetDate()),
+                                                new Parameter("dateAnfang", Anfang),
                                                 new Parameter("dateEnde", aktBuchung.DatumletzteBuchung),
                                                 new Parameter("bOhneEnde", aktBuchung.OhneEndZeitpunkt),
                                                 new Parameter("eStapelKennzeichen ",StapelKennzeichenTyp.ungebucht),

@@ -700,6 +700,31 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// A worker made for employee 3121 after one for employee 3120, his wage cost set to 0.75 per
+		/// minute as the worker window sets it and saved: built from his staff record, the worker has
+		/// his own detail row and cost, not those of the other worker. (The window's
+		/// Speichern hands the worker the employee its picker shows.)
+		/// </summary>
+		[Fact]
+		public void ArbeitskraftNachPersonalHatIhreKosten()
+		{
+			Mitarbeiter(3120, "Uwe");
+			string nummer = Mitarbeiter(3121, "Ute");
+			Arbeitskraft.PPSArbeitskraftAnlegen(3120, 1);
+			Arbeitskraft.PPSArbeitskraftAnlegen(3121, 1);
+			Arbeitskraft ak = new Arbeitskraft(int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=3121")));
+			ak.QueryEditmode();
+			ak.Personal = PersonalModul.Personal.PersonalLaden(int.Parse(nummer));
+			ak.Kostenobjekt.KostenTSLohn = 0.75M;
+			ak.Save();
+			ak.LeaveEditmode();
+
+			Arbeitskraft geladen = Arbeitskraft.GetArbeitskraftNachPersonal(3121);
+			Assert.Equal(ak.ID, geladen.ID);
+			Assert.Equal(0.75M, geladen.Kostenobjekt.KostenTSLohn);
+		}
+
+		/// <summary>
 		/// In the worker window: a new worker ("Neu") for employee 3101, its sub-type picked in the
 		/// mask's list (the worker kind's node Mitarbeiter, 4), is saved by the window's Speichern with
 		/// the type and sub-type its mask shows; changed and saved again, it keeps them.

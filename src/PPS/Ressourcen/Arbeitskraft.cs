@@ -721,7 +721,7 @@ namespace PPS.Ressourcen
                          " left join Leiharbeiter l on a.LeiharbeiterID = l.LeiharbID" +
                          " LEFT JOIN RessourcenHeader h ON h.RessourcenHeaderID = a.RessourcenHeaderID," +
                          "RessourcenDetailDatensatz d" +
-                         " Where a.PersID = " + personalID + " and h.ressourcenHeaderID = a.RessourcenHeaderID and h.TypID = " + 4;
+                         " Where a.DetailID=d.RessourcenDetailID and a.PersID = " + personalID + " and h.ressourcenHeaderID = a.RessourcenHeaderID and h.TypID = " + 4;
             using (IDataReaderEx dr = dbconn.getResultReaderEx(sqlak))
             {
                 if (!dr.Read())

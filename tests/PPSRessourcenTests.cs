@@ -1011,6 +1011,23 @@ namespace Fenvito.Tests
 				new DateTime(2024, 3, 1, 10, 0, 0), new DateTime(2024, 3, 1, 11, 0, 0), "Wartung", MeldungsTyp.Wartung));
 		}
 
+		/// <summary>
+		/// A repair from yesterday until the day after tomorrow: the machine's status read now is
+		/// Reparatur, and so stored in its header.
+		/// </summary>
+		[Fact]
+		public void MaschineMitLaufenderReparaturIstInReparatur()
+		{
+			User u = Datenbank.User;
+			Db.nonquery("INSERT IGNORE INTO personal (PersID, Nummer, aName, aVName) VALUES (7, 7, 'Muster', 'Max')");
+			Maschine m = new Maschine();
+			DateTime heute = Db.GetDateTime().Date;
+			Meldung.SaveNewMeldung(m.RessourcenHeaderID, 7, heute.AddDays(-1), heute.AddDays(2), "Spindel defekt", MeldungsTyp.Reparatur);
+
+			Assert.Equal(RessourcenStatus.Reparatur, new Maschine(m.ID).StatusRessource);
+			Assert.Equal(RessourcenStatus.Reparatur.ID.ToString(), Db.gettext("SELECT eStatus FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
+		}
+
 		/// <summary>A new work area is inserted at once with the next number.</summary>
 		[Fact]
 		public void WerkbereichAnlegen()

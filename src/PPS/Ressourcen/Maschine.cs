@@ -408,7 +408,7 @@ namespace PPS.Ressourcen {
 				}
 
 				// 2. Check: Die Maschine ist war gesperrt, ist jetzt aber frei
-				if((isFrei && this.ressourcenStatus == RessourcenStatus.Gesperrt) || this.ressourcenStatus == RessourcenStatus.Reparatur || this.ressourcenStatus == RessourcenStatus.Wartung)
+				if(isFrei && (this.ressourcenStatus == RessourcenStatus.Gesperrt || this.ressourcenStatus == RessourcenStatus.Reparatur || this.ressourcenStatus == RessourcenStatus.Wartung))
 				{ // wenn die Maschine war gesperrt ist nun aber frei, dann:
 					// dann wird hier noch spezial Check durch RessourcenChecker gemacht ob sie auch wirklich nicht verplant ist
 					RessourcenChecker rC = new RessourcenChecker(currentTime, this);

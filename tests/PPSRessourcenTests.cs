@@ -1403,6 +1403,27 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Team search with "Nur NICHT zugeordnete Team": a team without workers is listed, a team
+		/// into which a worker was put is not.
+		/// </summary>
+		[Fact]
+		public void TeamsucheNurNichtZugeordnete()
+		{
+			Mitarbeiter(3122, "Kai");
+			Arbeitskraft.PPSArbeitskraftAnlegen(3122, 1);
+			Arbeitskraft ak = new Arbeitskraft(int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=3122")));
+			ArbeitskraftGruppe leer = TeamAnlegen("Team ohne");
+			ArbeitskraftGruppe besetzt = TeamAnlegen("Team mit");
+			besetzt.SaveArbeitskraftZuordnung(ak);
+
+			TeamSuchPanel panel = new TeamSuchPanel();
+			panel.NichtzugeordneteAnzeigen = true;
+			int[] teams = panel.ActiveListView.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => (int)i.Tag).ToArray();
+			Assert.Contains(leer.ID, teams);
+			Assert.DoesNotContain(besetzt.ID, teams);
+		}
+
+		/// <summary>
 		/// Teams window, "Zuordnen": into a TEAM whose member works shift model 1, a worker made
 		/// for an employee without a current shift model is refused with its message, not put in.
 		/// </summary>

@@ -132,7 +132,7 @@ namespace PPS.Ressourcen
                     "eStatus " +
                     "FROM ArbeitskraftGruppe " +
                     "WHERE 1=1 " +
-                    "AND ArbeitskraftGruppenID IS NULL " +
+                    "AND ArbeitskraftGruppenID NOT IN (SELECT TeamID FROM Arbeitskraft WHERE TeamID IS NOT NULL) " +
                     "AND ";
             else
                 Ressourcenteam = "SELECT ArbeitskraftGruppenID," +

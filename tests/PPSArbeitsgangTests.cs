@@ -197,6 +197,39 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Resources: AG-215's machine, removed while another user holds its assignment row (his
+		/// transaction changed it), is refused with the program's message once the server's lock wait
+		/// (1 s here) runs out; removed again after he is done, it is gone for him too.
+		/// </summary>
+		[Fact]
+		public void RessourceEntfernenWährendEinAndererSieHält()
+		{
+			User user = Datenbank.User;
+			Arbeitsgang ag = NeuerArbeitsgang("AG-215", 2);
+			RessourceZuordnen(ag, NeueMaschine("M-215"));
+			Arbeitsgang geladen = new Arbeitsgang("AG-215");
+			EigenleistungRessourcen elr = (EigenleistungRessourcen)Assert.Single(geladen.Eigenleistung.Ressourcen);
+			Parameter el = new Parameter("e", geladen.Eigenleistung.EigenleistungID);
+			DB_Connection fremd = new DB_Connection("MySQL_Direct", Datenbank.Tenant, Datenbank.Server, Datenbank.Port, Datenbank.Login, Datenbank.Password);
+			try
+			{
+				fremd.BeginTransaction();
+				fremd.nonquery("UPDATE EigenLeistungRessZuO SET aKurztext='fremd' WHERE EigenleistungID=@e", el);
+				Db.nonquery("SET SESSION innodb_lock_wait_timeout=1");
+
+				Assert.StartsWith("Die Zuordnung konnte nicht gelöscht werden!", Assert.Throws<System.ApplicationException>(() => geladen.Eigenleistung.RemoveEigenleistungRessource(elr)).Message);
+				fremd.Rollback();
+				geladen.Eigenleistung.RemoveEigenleistungRessource(elr);
+				Assert.Equal("0", fremd.gettext("SELECT COUNT(*) FROM EigenLeistungRessZuO WHERE EigenleistungID=@e", el));
+			}
+			finally
+			{
+				Db.nonquery("SET SESSION innodb_lock_wait_timeout=DEFAULT");
+				fremd.Close();
+			}
+		}
+
+		/// <summary>
 		/// Materials from a bill of materials: a list holding 2 × article MAT-220 taken for 3 variable and 1
 		/// fixed unit of the operation gives a material of 6 variable and 2 fixed pieces; stored, the reloaded
 		/// operation has it.

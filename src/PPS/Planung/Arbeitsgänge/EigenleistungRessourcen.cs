@@ -233,8 +233,7 @@ namespace PPS.Planung.Arbeitsgänge
 
 		#region Datenbank
 		/// <summary>
-		/// Only an ApplicationException is rolled back and wrapped; other exceptions leave the
-		/// transaction open.
+		/// Every failure rolls back and surfaces as an ApplicationException.
 		/// </summary>
 		public void Delete()
 		{//Löscht die Ressourcenzuordnung
@@ -247,7 +246,7 @@ namespace PPS.Planung.Arbeitsgänge
 				dbConn.nonquery("delete from EigenLeistungRessZuO where EigenLeistZuoID ="+this.zuordnungID);
 				dbConn.Commit();
 			}
-			catch(ApplicationException exp)
+			catch(Exception exp)
 			{
 				dbConn.Rollback();
 				throw new ApplicationException(Sprachtools.Translate("Die Zuordnung konnte nicht gelöscht werden!{0}",exp.Message));

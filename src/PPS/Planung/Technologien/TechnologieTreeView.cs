@@ -1018,12 +1018,12 @@ namespace PPS.Planung.Technologien
 				else if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.MoveDown)
 					|| keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.MoveDownAlternative))
 				{
-					this.MoveItem(true);
+					this.MoveItem(false);
 				}
 				else if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.MoveUp)
 					|| keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.MoveUpAlternative))
 				{
-					this.MoveItem(false);
+					this.MoveItem(true);
 				}
 				return base.ProcessCmdKey (ref msg, keyData);
 			}

@@ -660,7 +660,7 @@ namespace PPS.Planung.Technologien
 		/// Kopiert Positionen für einen neuen Auftrag (Copy-Konstruktor)
 		/// </summary>
 		/// <param name="copyPos">Die zu kopierende Technologieposition </param>
-		public TechnologiePosition(TechnologiePosition copyPos, Technologie tech)
+		public TechnologiePosition(TechnologiePosition copyPos, Technologie tech) : this(tech.Positioncollection, tech)
 		{
 			this.tech = tech;
 

@@ -590,6 +590,42 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The position dialog of T-241's position 10, whose material is article M-241 (Blech): the material
+		/// double-clicked, article M-242 (Rohr) picked in AGMaterialDialog and OK: the list names the material Rohr.
+		/// </summary>
+		[Fact]
+		public void PositionsdialogMaterialArtikelGewechselt()
+		{
+			DB_Connection db = Datenbank.User.Datenbankverbindung;
+			Technologie t = NeueTechnologie("T-241", 10, 10);
+			TechnologiePosition pos = t.Positioncollection[0];
+			int blech = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("PPSEinheitID", 32))), new Parameter("aArtikelNummer", "M-241"), new Parameter("aBez", "Blech"));
+			int rohr = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("PPSEinheitID", 32))), new Parameter("aArtikelNummer", "M-242"), new Parameter("aBez", "Rohr"));
+			new MaterialPosition(pos, blech).MengeVar = new WertEinheit(1, Einheiten.GetEinheitByID(32));
+			pos.MaterialCollection.Table.Update();
+			try
+			{
+				using (TechArbeitsgangAddDlg dialog = new TechArbeitsgangAddDlg(t, pos))
+				{
+					dialog.Show();
+					EditableListView liste = (EditableListView)typeof(TechArbeitsgangAddDlg).GetField("lvMaterialZuordnung", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog);
+					FenvitoTests.MitAntwort(d => d is AGMaterialDialog, d =>
+					{
+						((ArtikelModul.ArtikelPicker)typeof(AGMaterialDialog).GetField("ucArtikel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(d)).Artikel = ArtikelModul.Artikel.Load(rohr);
+						((Button)d.AcceptButton).PerformClick();
+					}, () => PPSRessourcenTests.Doppelklick(liste, liste.Items.Cast<ListViewItem>().Single(i => i.Tag is MaterialPosition).Index));
+					Assert.Equal("Rohr", ((MaterialPosition)Assert.Single(liste.Items.Cast<ListViewItem>(), i => i.Tag is MaterialPosition).Tag).PrintBezeichnung);
+				}
+			}
+			finally
+			{
+				Technologie.CacheDataFromDB_StammtechnologieID = false;
+				// The tenant holds at most 100 technologies.
+				t.Delete();
+			}
+		}
+
+		/// <summary>
 		/// An order's share of the stock is taken first come, first served: with 10 in stock and two earlier orders
 		/// reserving 3 each, the order reserving 8 gets 4 (what the stock views show as available to it).
 		/// </summary>

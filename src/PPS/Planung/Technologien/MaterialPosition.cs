@@ -608,9 +608,9 @@ namespace PPS.Planung.Technologien
             mpd.MaterialFaktor = tpmz.MaterialFaktor;
             mpd.OptionalSelected = tpmz.OptionalSelected;
             mpd.MaterialBaugruppenBezug = tpmz.MaterialBaugruppenBezug;
-            // An empty description is replaced by "." so that SetValuesTo does not hit the
-            // empty-string exception in the setter.
-            mpd.DirektArtikelBezeichnung = tpmz.DirektArtikelBezeichnung != string.Empty ? tpmz.DirektArtikelBezeichnung : ".";
+            // An empty description is replaced by a blank so that SetValuesTo does not hit the
+            // empty-string exception in the setter, which trims the blank back to empty.
+            mpd.DirektArtikelBezeichnung = tpmz.DirektArtikelBezeichnung != string.Empty ? tpmz.DirektArtikelBezeichnung : " ";
             mpd.Bemerkung = tpmz.Bemerkung;
             mpd.IsDirektArtikel = tpmz.IsDirektArtikel;
             mpd.LieferantID = tpmz.LieferantID;
@@ -633,7 +633,7 @@ namespace PPS.Planung.Technologien
             tpmz.MaterialFaktor = this.MaterialFaktor;
             tpmz.OptionalSelected = this.OptionalSelected;
             tpmz.MaterialBaugruppenBezug = this.MaterialBaugruppenBezug;
-            tpmz.DirektArtikelBezeichnung = this.DirektArtikelBezeichnung != string.Empty ? this.DirektArtikelBezeichnung : ".";
+            tpmz.DirektArtikelBezeichnung = this.DirektArtikelBezeichnung != string.Empty ? this.DirektArtikelBezeichnung : " ";
             tpmz.Bemerkung = this.Bemerkung;
             tpmz.IsDirektArtikel = this.IsDirektArtikel;
             tpmz.LieferantID = this.LieferantID;

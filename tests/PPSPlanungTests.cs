@@ -275,6 +275,43 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The overview of open responsibility areas (a licensed form, built as its constructor builds it) lists T-132,
+		/// created on 6.1.2020 and saved again today with the user's area "Prüfen", with today under "letzte Änderung".
+		/// </summary>
+		[Fact]
+		public void VerantwortungsbereichÜbersichtLetzteÄnderung()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type typ = typeof(VerantwortungsBereichÜbersichtFormular);
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-132", 10);
+			user.Datenbankverbindung.nonquery("UPDATE technologie SET dateAngelegtAm='2020-01-06' WHERE TechnologieID=" + t.ID);
+			t = new Technologie(t.ID);
+			t.QueryEditmode();
+			t.VerantwortBereiche.Add(new VerantwortungsBereich("Prüfen", user, null, StatusVerantwortungsBereich.Unfertig, t.ID));
+			t.Save();
+			t.LeaveEditmode();
+			try
+			{
+				using (VerantwortungsBereichÜbersichtFormular f = PPSRessourcenTests.Fenster<VerantwortungsBereichÜbersichtFormular>())
+				{
+					typ.GetMethod("InitializeComponent", alle).Invoke(f, null);
+					typ.GetMethod("Initialize", alle).Invoke(f, null);
+					// its row, as Init fills the list with the overview's rows (other tests leave areas of deleted technologies)
+					typ.GetMethod("AddListViewItem", alle).Invoke(f, new object[] { VerantwortBereicheÜbersicht.getVerantwortungsbereichÜbersicht(null).Cast<VerantwortBereicheÜbersicht>().Single(z => z.TechnologieID == t.ID) });
+					ListView liste = (ListView)typ.GetField("lvVerantwortBereiche", alle).GetValue(f);
+					ListViewItem zeile = liste.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == t.ID);
+					Assert.Equal(DateTime.Today.ToString("dd.MM.yyyy"), zeile.SubItems[((ColumnHeader)typ.GetField("chletzteAenderung", alle).GetValue(f)).Index].Text);
+				}
+			}
+			finally
+			{
+				// The tenant holds at most 100 technologies.
+				new Technologie(t.ID).Delete();
+			}
+		}
+
+		/// <summary>
 		/// On the technology's responsibility tab (its panel TechVerantwortungBereich on the
 		/// technology's areas): Neu, in the dialog the Bearbeiter list offers the tenant's users from
 		/// the start, the logged-in user picked, "Zeichnung pruefen" typed, OK; saved with the

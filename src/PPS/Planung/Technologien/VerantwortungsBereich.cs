@@ -440,6 +440,7 @@ namespace PPS.Planung.Technologien
 		private string technologieNummer;
 		private string technologieBezeichnung;
 		private WindowsControlLibrary.FenvitoDate techAngelegtDatum;
+		private WindowsControlLibrary.FenvitoDate techGeändertDatum;
 		private string userNameLetzterBearbeiter;
 		private string nameLetzterBearbeiter;
 		private string vNameLetzterBearbeiter;
@@ -470,6 +471,11 @@ namespace PPS.Planung.Technologien
 		/// Der Tag der Anlage der Technologie.
 		/// </summary>
 		public WindowsControlLibrary.FenvitoDate TechAngelegtDatum{get{return this.techAngelegtDatum;}}
+
+		/// <summary>
+		/// Der Tag der letzten Änderung der Technologie.
+		/// </summary>
+		public WindowsControlLibrary.FenvitoDate TechGeändertDatum{get{return this.techGeändertDatum;}}
 
 		/// <summary>
 		/// Der UserName des letzten Bearbeiters.
@@ -583,7 +589,7 @@ namespace PPS.Planung.Technologien
 
 				// Left joins keep areas without an editor, company area or technology. Those
 				// columns can then be NULL.
-				string strSQL = "SELECT v.technologieid as vTechnologieID, v.aTaetigkeit as vTaetigkeit, v.verantwortbereichid as vID, v.eStatus as vStatus, u.aName as uName, u.avName as uVName, u.aUserName as uUserName, b.aBez as bBezeichnung, t.aTechnologieNummer as TechnologieNummer, t.aBezeichnung as tBez, t.dateAngelegtAm as tAngelegt, u2.aName as u2Name, u2.avName as u2VName, u2.aUserName as u2UserName FROM verantwortungsbereich v left join User u on v.bearbeiterID = u.UserID left join bereiche b on b.BereicheID = v.BereicheID left join Technologie t on v.TechnologieID = t.TechnologieID left join User u2 on u2.UserID = t.bearbeiter" + strSQLBeding;
+				string strSQL = "SELECT v.technologieid as vTechnologieID, v.aTaetigkeit as vTaetigkeit, v.verantwortbereichid as vID, v.eStatus as vStatus, u.aName as uName, u.avName as uVName, u.aUserName as uUserName, b.aBez as bBezeichnung, t.aTechnologieNummer as TechnologieNummer, t.aBezeichnung as tBez, t.dateAngelegtAm as tAngelegt, t.dateVeraendertAm as tGeaendert, u2.aName as u2Name, u2.avName as u2VName, u2.aUserName as u2UserName FROM verantwortungsbereich v left join User u on v.bearbeiterID = u.UserID left join bereiche b on b.BereicheID = v.BereicheID left join Technologie t on v.TechnologieID = t.TechnologieID left join User u2 on u2.UserID = t.bearbeiter" + strSQLBeding;
 
 				System.Collections.ArrayList returnArrayList = new System.Collections.ArrayList();
 				VerantwortBereicheÜbersicht zeile;
@@ -600,6 +606,7 @@ namespace PPS.Planung.Technologien
 						zeile.technologieNummer = dataReader.GetString("TechnologieNummer");
 						zeile.technologieBezeichnung = dataReader.GetString("tBez");
 						zeile.techAngelegtDatum = dataReader.GetFenvitoDate("tAngelegt");
+						zeile.techGeändertDatum = dataReader.GetFenvitoDate("tGeaendert");
 						zeile.userNameLetzterBearbeiter = dataReader.GetString("u2UserName");
 						zeile.nameLetzterBearbeiter = dataReader.GetString("u2Name");
 						zeile.vNameLetzterBearbeiter = dataReader.GetString("u2VName");

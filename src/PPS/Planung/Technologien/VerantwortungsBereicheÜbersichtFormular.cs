@@ -157,7 +157,7 @@ namespace PPS.Planung.Technologien
 			lvi.SubItems[this.chTechnologieBezeichnung.Index].Text = vb.TechnologieBezeichnung;
 			lvi.SubItems[this.chLetzterBearbeiter.Index].Text = Sprachtools.Translate("{0} {1}", vb.VNameLetzterBearbeiter, vb.NameLetzterBearbeiter);
 			// Fixed day.month.year format, independent of the culture setting.
-			lvi.SubItems[this.chletzteAenderung.Index].Text =  vb.TechAngelegtDatum.Date.ToString("dd.MM.yyyy");
+			lvi.SubItems[this.chletzteAenderung.Index].Text =  vb.TechGeändertDatum.Date.ToString("dd.MM.yyyy");
 			lvi.SubItems[this.chTätigkeit.Index].Text =  vb.VerantwortbereichTätigkeit;
 			
 			//Sobald ein Arbeiter und Bereich angegeben werden ist die Spalte um den entsprechenden Wert zu füllen.

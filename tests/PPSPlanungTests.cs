@@ -865,6 +865,43 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The technology edit window on T-572 (positions 10 Drehen, 20 Fräsen), in edit mode: position 10 selected,
+		/// the move-down key (Ctrl+Plus) puts it behind 20, and the move-up key brings it back before 20.
+		/// </summary>
+		[Fact]
+		public void PositionMitTastenVerschieben()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-572", 10, 10, 20);
+			try
+			{
+				using (TechnologieEditForm f = PPSRessourcenTests.Fenster<TechnologieEditForm>())
+				{
+					Technologie geladen = new Technologie(t.ID);
+					geladen.IsNew = false;
+					typeof(TechnologieEditForm).GetMethod("InitBase", alle).Invoke(f, new object[] { geladen });
+					f.Show();
+					TechnologieTreeView baum = (TechnologieTreeView)typeof(TechnologieEditForm).GetField("tlvArbeitsgänge", alle).GetValue(f);
+					typeof(TechnologieEditForm).GetMethod("Bearbeiten", alle).Invoke(f, null);
+					System.Reflection.MethodInfo taste = typeof(TechnologieTreeView).GetMethod("ProcessCmdKey", alle);
+					Func<string> zeilen = () => string.Join("|", baum.Items.Cast<ListViewItem>().Select(i => i.SubItems[baum.chBezeichnung.Index].Text));
+					Assert.Equal("Drehen|Fräsen", zeilen());
+					baum.Items[0].Selected = true;
+					taste.Invoke(baum, new object[] { new Message(), FenvitoTastenBelegung.GetKey(FenvitoKeyActions.MoveDownAlternative) });
+					Assert.Equal("Fräsen|Drehen", zeilen());
+					taste.Invoke(baum, new object[] { new Message(), FenvitoTastenBelegung.GetKey(FenvitoKeyActions.MoveUpAlternative) });
+					Assert.Equal("Drehen|Fräsen", zeilen());
+				}
+			}
+			finally
+			{
+				// The tenant holds at most 100 technologies.
+				new Technologie(t.ID).Delete();
+			}
+		}
+
+		/// <summary>
 		/// The technology edit window (made as TechnologieEditFensterÖffnetNeueTechnologie makes it, on
 		/// T-133 loaded from the database, shown): the keys its synchronisation menu names open their
 		/// dialogs, Ctrl+S the complete synchronisation, Ctrl+Shift+S the resource cost synchronisation

@@ -191,7 +191,7 @@ namespace System.Windows.Forms
 					letzte = letzte.Items[letzte.Items.Count - 1];
 				vor = letzte;
 			}
-			int stelle = vor == null ? 0 : vor.Index + 1;
+			int stelle = vor == null ? 0 : base.Items.IndexOf(vor) + 1;
 			List<TreeListViewItem> r = new List<TreeListViewItem>();
 			item.Sammeln(r, true);
 			foreach (TreeListViewItem i in r)

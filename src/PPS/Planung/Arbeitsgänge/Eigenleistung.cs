@@ -475,7 +475,7 @@ namespace PPS.Planung.Arbeitsgänge
 
 		/// <summary>
 		/// The assignment rows are deleted before the row in eigenleistung, all inside one
-		/// transaction. Only an ApplicationException leads to a rollback here.
+		/// transaction. Every failure rolls it back.
 		/// </summary>
 		public void Reject()
 		{
@@ -491,7 +491,7 @@ namespace PPS.Planung.Arbeitsgänge
 				
 				User.Current.Datenbankverbindung.Commit();
 			}
-			catch(ApplicationException)
+			catch(Exception)
 			{
 				User.Current.Datenbankverbindung.Rollback();
 				throw new ApplicationException(Sprachtools.Translate("Die Eigenleistung konnte nicht gelöscht werden!"));

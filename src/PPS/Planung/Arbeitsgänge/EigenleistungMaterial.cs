@@ -486,7 +486,7 @@ namespace PPS.Planung.Arbeitsgänge
                 dbConn.nonquery("DELETE FROM EigenLeistungBmZuO WHERE betriebsmittelZuOID = " + zuordnungsID);
                 dbConn.Commit();
             }
-            catch (ApplicationException ex)
+            catch (Exception ex)
             {
                 dbConn.Rollback();
                 throw new ApplicationException(Sprachtools.Translate("Die Zuordnung konnte nicht gelöscht werden! {0}", ex.Message));

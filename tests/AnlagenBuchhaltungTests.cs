@@ -125,6 +125,22 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Wert("SELECT COUNT(*) FROM anlageteile WHERE AnlageTeileID=" + t.ID));
 		}
 
+		/// <summary>A cost change just saved (a new row's save takes no lock) reads as not being edited.</summary>
+		[Fact]
+		public void GespeicherteVeränderungNichtImEditiermodus()
+		{
+			Leer();
+			Anlagengut g = Gut("A-10", 10000m, 5, new DateTime(2020, 1, 1));
+			AnlageTeil t = new AnlageTeil(g);
+			t.AkVeränderung = AkVeränderung.Zugang;
+			t.Bezeichnung = "Lüfter";
+			t.Einkaufspreis = 50m;
+			t.DateKaufdatum = new FenvitoDate(new DateTime(2021, 1, 1));
+			t.Save();
+
+			Assert.False(t.Editiermodus);
+		}
+
 		[Fact]
 		public void TeilabgangMindertZusatzkostenUmNettokosten()
 		{
@@ -155,6 +171,23 @@ namespace Fenvito.Tests
 			AbschreibungsPeriode[] p = new AbschreibungsplanListe(new Anlagengut(g.ID), PeriodenTyp.Jährlich).AbschreibungsPerioden;
 
 			Assert.Equal(2021, p[p.Length - 1].Jahr);
+		}
+
+		/// <summary>A write-down just saved (the asset window keeps the object it saved) can be deleted.</summary>
+		[Fact]
+		public void GespeicherteAbschreibungGleichLöschen()
+		{
+			Leer();
+			Anlagengut g = Gut("A-11", 12000m, 3, new DateTime(2020, 1, 1));
+			AbZuschreibung v = new AbZuschreibung(g);
+			v.AbZuschrArt = AbZuschreibungsArt.Außerplanmäßig;
+			v.AbZuschrBetrag = 500m;
+			v.dateAbZuschr = new FenvitoDate(new DateTime(2021, 6, 30));
+			v.Save();
+
+			v.Delete();
+
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM abzuschreibung WHERE AbZuschreibungID=" + v.ID));
 		}
 
 		/// <summary>

@@ -275,6 +275,43 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The overview of open responsibility areas (a licensed form, built as its constructor builds it) lists T-132,
+		/// created on 6.1.2020 and saved again today with the user's area "Prüfen", with today under "letzte Änderung".
+		/// </summary>
+		[Fact]
+		public void VerantwortungsbereichÜbersichtLetzteÄnderung()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Type typ = typeof(VerantwortungsBereichÜbersichtFormular);
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-132", 10);
+			user.Datenbankverbindung.nonquery("UPDATE technologie SET dateAngelegtAm='2020-01-06' WHERE TechnologieID=" + t.ID);
+			t = new Technologie(t.ID);
+			t.QueryEditmode();
+			t.VerantwortBereiche.Add(new VerantwortungsBereich("Prüfen", user, null, StatusVerantwortungsBereich.Unfertig, t.ID));
+			t.Save();
+			t.LeaveEditmode();
+			try
+			{
+				using (VerantwortungsBereichÜbersichtFormular f = PPSRessourcenTests.Fenster<VerantwortungsBereichÜbersichtFormular>())
+				{
+					typ.GetMethod("InitializeComponent", alle).Invoke(f, null);
+					typ.GetMethod("Initialize", alle).Invoke(f, null);
+					// its row, as Init fills the list with the overview's rows (other tests leave areas of deleted technologies)
+					typ.GetMethod("AddListViewItem", alle).Invoke(f, new object[] { VerantwortBereicheÜbersicht.getVerantwortungsbereichÜbersicht(null).Cast<VerantwortBereicheÜbersicht>().Single(z => z.TechnologieID == t.ID) });
+					ListView liste = (ListView)typ.GetField("lvVerantwortBereiche", alle).GetValue(f);
+					ListViewItem zeile = liste.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == t.ID);
+					Assert.Equal(DateTime.Today.ToString("dd.MM.yyyy"), zeile.SubItems[((ColumnHeader)typ.GetField("chletzteAenderung", alle).GetValue(f)).Index].Text);
+				}
+			}
+			finally
+			{
+				// The tenant holds at most 100 technologies.
+				new Technologie(t.ID).Delete();
+			}
+		}
+
+		/// <summary>
 		/// On the technology's responsibility tab (its panel TechVerantwortungBereich on the
 		/// technology's areas): Neu, in the dialog the Bearbeiter list offers the tenant's users from
 		/// the start, the logged-in user picked, "Zeichnung pruefen" typed, OK; saved with the
@@ -590,6 +627,42 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The position dialog of T-241's position 10, whose material is article M-241 (Blech): the material
+		/// double-clicked, article M-242 (Rohr) picked in AGMaterialDialog and OK: the list names the material Rohr.
+		/// </summary>
+		[Fact]
+		public void PositionsdialogMaterialArtikelGewechselt()
+		{
+			DB_Connection db = Datenbank.User.Datenbankverbindung;
+			Technologie t = NeueTechnologie("T-241", 10, 10);
+			TechnologiePosition pos = t.Positioncollection[0];
+			int blech = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("PPSEinheitID", 32))), new Parameter("aArtikelNummer", "M-241"), new Parameter("aBez", "Blech"));
+			int rohr = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("PPSEinheitID", 32))), new Parameter("aArtikelNummer", "M-242"), new Parameter("aBez", "Rohr"));
+			new MaterialPosition(pos, blech).MengeVar = new WertEinheit(1, Einheiten.GetEinheitByID(32));
+			pos.MaterialCollection.Table.Update();
+			try
+			{
+				using (TechArbeitsgangAddDlg dialog = new TechArbeitsgangAddDlg(t, pos))
+				{
+					dialog.Show();
+					EditableListView liste = (EditableListView)typeof(TechArbeitsgangAddDlg).GetField("lvMaterialZuordnung", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog);
+					FenvitoTests.MitAntwort(d => d is AGMaterialDialog, d =>
+					{
+						((ArtikelModul.ArtikelPicker)typeof(AGMaterialDialog).GetField("ucArtikel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(d)).Artikel = ArtikelModul.Artikel.Load(rohr);
+						((Button)d.AcceptButton).PerformClick();
+					}, () => PPSRessourcenTests.Doppelklick(liste, liste.Items.Cast<ListViewItem>().Single(i => i.Tag is MaterialPosition).Index));
+					Assert.Equal("Rohr", ((MaterialPosition)Assert.Single(liste.Items.Cast<ListViewItem>(), i => i.Tag is MaterialPosition).Tag).PrintBezeichnung);
+				}
+			}
+			finally
+			{
+				Technologie.CacheDataFromDB_StammtechnologieID = false;
+				// The tenant holds at most 100 technologies.
+				t.Delete();
+			}
+		}
+
+		/// <summary>
 		/// An order's share of the stock is taken first come, first served: with 10 in stock and two earlier orders
 		/// reserving 3 each, the order reserving 8 gets 4 (what the stock views show as available to it).
 		/// </summary>
@@ -788,6 +861,43 @@ namespace Fenvito.Tests
 				// other tests make nearly as many): both are deleted again, T-570 with its copy of T-571.
 				new Technologie(t.ID).Delete();
 				new Technologie(baugruppe.ID).Delete();
+			}
+		}
+
+		/// <summary>
+		/// The technology edit window on T-572 (positions 10 Drehen, 20 Fräsen), in edit mode: position 10 selected,
+		/// the move-down key (Ctrl+Plus) puts it behind 20, and the move-up key brings it back before 20.
+		/// </summary>
+		[Fact]
+		public void PositionMitTastenVerschieben()
+		{
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			User user = Datenbank.User;
+			Technologie t = NeueTechnologie("T-572", 10, 10, 20);
+			try
+			{
+				using (TechnologieEditForm f = PPSRessourcenTests.Fenster<TechnologieEditForm>())
+				{
+					Technologie geladen = new Technologie(t.ID);
+					geladen.IsNew = false;
+					typeof(TechnologieEditForm).GetMethod("InitBase", alle).Invoke(f, new object[] { geladen });
+					f.Show();
+					TechnologieTreeView baum = (TechnologieTreeView)typeof(TechnologieEditForm).GetField("tlvArbeitsgänge", alle).GetValue(f);
+					typeof(TechnologieEditForm).GetMethod("Bearbeiten", alle).Invoke(f, null);
+					System.Reflection.MethodInfo taste = typeof(TechnologieTreeView).GetMethod("ProcessCmdKey", alle);
+					Func<string> zeilen = () => string.Join("|", baum.Items.Cast<ListViewItem>().Select(i => i.SubItems[baum.chBezeichnung.Index].Text));
+					Assert.Equal("Drehen|Fräsen", zeilen());
+					baum.Items[0].Selected = true;
+					taste.Invoke(baum, new object[] { new Message(), FenvitoTastenBelegung.GetKey(FenvitoKeyActions.MoveDownAlternative) });
+					Assert.Equal("Fräsen|Drehen", zeilen());
+					taste.Invoke(baum, new object[] { new Message(), FenvitoTastenBelegung.GetKey(FenvitoKeyActions.MoveUpAlternative) });
+					Assert.Equal("Drehen|Fräsen", zeilen());
+				}
+			}
+			finally
+			{
+				// The tenant holds at most 100 technologies.
+				new Technologie(t.ID).Delete();
 			}
 		}
 

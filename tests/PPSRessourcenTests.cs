@@ -700,6 +700,31 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// A worker made for employee 3121 after one for employee 3120, his wage cost set to 0.75 per
+		/// minute as the worker window sets it and saved: built from his staff record, the worker has
+		/// his own detail row and cost, not those of the other worker. (The window's
+		/// Speichern hands the worker the employee its picker shows.)
+		/// </summary>
+		[Fact]
+		public void ArbeitskraftNachPersonalHatIhreKosten()
+		{
+			Mitarbeiter(3120, "Uwe");
+			string nummer = Mitarbeiter(3121, "Ute");
+			Arbeitskraft.PPSArbeitskraftAnlegen(3120, 1);
+			Arbeitskraft.PPSArbeitskraftAnlegen(3121, 1);
+			Arbeitskraft ak = new Arbeitskraft(int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=3121")));
+			ak.QueryEditmode();
+			ak.Personal = PersonalModul.Personal.PersonalLaden(int.Parse(nummer));
+			ak.Kostenobjekt.KostenTSLohn = 0.75M;
+			ak.Save();
+			ak.LeaveEditmode();
+
+			Arbeitskraft geladen = Arbeitskraft.GetArbeitskraftNachPersonal(3121);
+			Assert.Equal(ak.ID, geladen.ID);
+			Assert.Equal(0.75M, geladen.Kostenobjekt.KostenTSLohn);
+		}
+
+		/// <summary>
 		/// In the worker window: a new worker ("Neu") for employee 3101, its sub-type picked in the
 		/// mask's list (the worker kind's node Mitarbeiter, 4), is saved by the window's Speichern with
 		/// the type and sub-type its mask shows; changed and saved again, it keeps them.
@@ -984,6 +1009,23 @@ namespace Fenvito.Tests
 
 			Assert.Throws<ArgumentException>(() => Meldung.SaveNewMeldung(m.RessourcenHeaderID, persID,
 				new DateTime(2024, 3, 1, 10, 0, 0), new DateTime(2024, 3, 1, 11, 0, 0), "Wartung", MeldungsTyp.Wartung));
+		}
+
+		/// <summary>
+		/// A repair from yesterday until the day after tomorrow: the machine's status read now is
+		/// Reparatur, and so stored in its header.
+		/// </summary>
+		[Fact]
+		public void MaschineMitLaufenderReparaturIstInReparatur()
+		{
+			User u = Datenbank.User;
+			Db.nonquery("INSERT IGNORE INTO personal (PersID, Nummer, aName, aVName) VALUES (7, 7, 'Muster', 'Max')");
+			Maschine m = new Maschine();
+			DateTime heute = Db.GetDateTime().Date;
+			Meldung.SaveNewMeldung(m.RessourcenHeaderID, 7, heute.AddDays(-1), heute.AddDays(2), "Spindel defekt", MeldungsTyp.Reparatur);
+
+			Assert.Equal(RessourcenStatus.Reparatur, new Maschine(m.ID).StatusRessource);
+			Assert.Equal(RessourcenStatus.Reparatur.ID.ToString(), Db.gettext("SELECT eStatus FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", m.RessourcenHeaderID)));
 		}
 
 		/// <summary>A new work area is inserted at once with the next number.</summary>
@@ -1358,6 +1400,27 @@ namespace Fenvito.Tests
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", team.RessourcenHeaderID)));
 			Assert.Equal("0", Db.gettext("SELECT COUNT(*) FROM Arbeitskraftgruppe WHERE ArbeitskraftGruppenID=@t", new Parameter("t", team.ID)));
 			Assert.Equal("1", Db.gettext("SELECT COUNT(*) FROM Arbeitskraft WHERE ArbeitskraftID=@a AND TeamID IS NULL", new Parameter("a", ak.ID)));
+		}
+
+		/// <summary>
+		/// Team search with "Nur NICHT zugeordnete Team": a team without workers is listed, a team
+		/// into which a worker was put is not.
+		/// </summary>
+		[Fact]
+		public void TeamsucheNurNichtZugeordnete()
+		{
+			Mitarbeiter(3122, "Kai");
+			Arbeitskraft.PPSArbeitskraftAnlegen(3122, 1);
+			Arbeitskraft ak = new Arbeitskraft(int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE PersID=3122")));
+			ArbeitskraftGruppe leer = TeamAnlegen("Team ohne");
+			ArbeitskraftGruppe besetzt = TeamAnlegen("Team mit");
+			besetzt.SaveArbeitskraftZuordnung(ak);
+
+			TeamSuchPanel panel = new TeamSuchPanel();
+			panel.NichtzugeordneteAnzeigen = true;
+			int[] teams = panel.ActiveListView.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => (int)i.Tag).ToArray();
+			Assert.Contains(leer.ID, teams);
+			Assert.DoesNotContain(besetzt.ID, teams);
 		}
 
 		/// <summary>

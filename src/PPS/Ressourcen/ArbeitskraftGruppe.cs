@@ -254,6 +254,7 @@ namespace PPS.Ressourcen
 			}
 			catch (WindowsControlLibrary.FenvitoIllegalOperationException ex)
 			{
+				dbConn.Rollback();
 				throw new System.ApplicationException (ex.Message);
 			}
 		}

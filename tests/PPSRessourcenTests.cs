@@ -1472,6 +1472,32 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Teams window, Speichern: a name longer than the header's 100 characters is refused with
+		/// the program's message; shortened, the team is saved and another user sees it (the refused
+		/// save leaves no transaction open that holds the next one back).
+		/// </summary>
+		[Fact]
+		public void TeamMitZuLangerBezeichnungWirdAbgewiesen()
+		{
+			User u = Datenbank.User;
+			ArbeitskraftGruppe team = new ArbeitskraftGruppe();
+			team.Bezeichnung = new string('M', 101);
+			Assert.Throws<ApplicationException>(() => team.Save());
+			team.Bezeichnung = "Montage 122";
+			team.Save();
+			team.LeaveEditmode();
+			DB_Connection fremd = new DB_Connection("MySQL_Direct", Datenbank.Tenant, Datenbank.Server, Datenbank.Port, Datenbank.Login, Datenbank.Password);
+			try
+			{
+				Assert.Equal("Montage 122", fremd.gettext("SELECT aBezeichnung FROM RessourcenHeader WHERE RessourcenHeaderID=@h", new Parameter("h", team.RessourcenHeaderID)));
+			}
+			finally
+			{
+				fremd.Close();
+			}
+		}
+
+		/// <summary>
 		/// Tools window, "Neu": a new tool takes the next tool number, as a new team does; two
 		/// new tools saved as they come are both stored, the second with the number after the first's.
 		/// </summary>

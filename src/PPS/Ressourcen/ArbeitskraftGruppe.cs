@@ -225,8 +225,8 @@ namespace PPS.Ressourcen
 		}
 
 		/// <summary>
-		/// Writes group and header in one transaction; a duplicate number rolls back and becomes a
-		/// readable ApplicationException. History is saved only after commit.
+		/// Writes group and header in one transaction; any failure rolls back, a duplicate number
+		/// becomes a readable ApplicationException. History is saved only after commit.
 		/// </summary>
 		public void Save()
 		{
@@ -256,6 +256,11 @@ namespace PPS.Ressourcen
 			{
 				dbConn.Rollback();
 				throw new System.ApplicationException (ex.Message);
+			}
+			catch (Exception ex)
+			{
+				dbConn.Rollback();
+				throw new System.ApplicationException(ex.Message);
 			}
 		}
 

@@ -534,6 +534,32 @@ namespace Fenvito.Tests
 			Assert.Null(LogistikEinrichtung.StandardRückgabeArt());
 		}
 
+		// A save that fails (here: no transport method chosen) keeps the stored setup.
+		[Fact]
+		public void LogistikEinrichtung_FehlgeschlagenesSpeichernBehältEinrichtung()
+		{
+			Datenbank.User.Datenbankverbindung.nonquery("DELETE FROM LogistikEinrichtung");
+			Transportdienst td = new Transportdienst();
+			td.MatchCode = "TNT";
+			td.Bezeichnung = "Express";
+			td.Save();
+			PersonalModul.Personal packer = new PersonalModul.Personal();
+			packer.Vorname = "Pia";
+			packer.Name = "Pack";
+			packer.Save();
+			LogistikEinrichtung le = new LogistikEinrichtung();
+			le.TransportDienst = new Transportdienst(td.ID);
+			le.TransportArt = (Transportart)le.TransportDienst.Transportarten[0];
+			le.Packer = packer;
+			le.DatenbankPfad = "C:\\Express";
+			le.Save();
+
+			le.TransportArt = null;
+			Assert.ThrowsAny<Exception>(() => le.Save());
+			Assert.Equal("C:\\Express", LogistikEinrichtung.DatenPfad());
+			Assert.Equal(td.ID, new LogistikEinrichtung().TransportDienst.ID);
+		}
+
 		/// <summary>
 		/// The vehicle window (licensed) made as its constructor makes it: its tables, designer, layout
 		/// fix, base set-up and Init; with a vehicle's ID, then the steps of the constructor the log

@@ -152,7 +152,9 @@ namespace Logistik
             try
             {
                 int ruecktransportartID = (RückgabeArt == null) ? 0 : RückgabeArt.ID;
-                // Deleting every row before the insert keeps the table at exactly one row.
+                // Deleting every row before the insert keeps the table at exactly one row; both run
+                // in one transaction, so a failed insert keeps the stored setup.
+                User.Current.Datenbankverbindung.BeginTransaction();
                 User.Current.Datenbankverbindung.nonquery("DELETE FROM LogistikEinrichtung");
                 User.Current.Datenbankverbindung.InsertValues("LogistikEinrichtung",
                     new Parameter("TransportdienstID", transportdienst.ID),
@@ -161,6 +163,7 @@ namespace Logistik
                     new Parameter("aDatenbank", datenbankPfad),
                     new Parameter("Direktversand", direktversand == true ? 1: 0),
                     new Parameter("WrTransportArtID", DB_Connection.NullsafeInt(ruecktransportartID)));
+                User.Current.Datenbankverbindung.Commit();
                 modified = false;
                 if (id != transportdienst.ID)
                 {
@@ -179,7 +182,13 @@ namespace Logistik
             }
             catch (FenvitoIllegalOperationException ex)
             {
+                User.Current.Datenbankverbindung.Rollback();
                 throw new ApplicationException(ex.Message);
+            }
+            catch
+            {
+                User.Current.Datenbankverbindung.Rollback();
+                throw;
             }
         }
 

@@ -351,6 +351,25 @@ namespace Fenvito.Tests
 			Assert.Equal("Cottbus - Lübben - Potsdam", FBToolkit.RouteUmdrehen(gefunden.aRoute));
 		}
 
+		// A route whose places and route text lie within those of a stored route is a route of its own.
+		[Fact]
+		public void Route_TeilDerGespeichertenRouteWirdGespeichert()
+		{
+			Route lang = new Route(Datenbank.User);
+			lang.VonOrt = "Bad Homburg";
+			lang.NachOrt = "Mainz-Kastel";
+			lang.aRoute = "Bad Homburg - Mainz-Kastel";
+			lang.Entfernung = 40m;
+			lang.Save();
+			Route kurz = new Route(Datenbank.User);
+			kurz.VonOrt = "Homburg";
+			kurz.NachOrt = "Mainz";
+			kurz.aRoute = "Homburg - Mainz";
+			kurz.Entfernung = 120m;
+			kurz.Save();
+			Assert.Equal(new[] { "Bad Homburg - Mainz-Kastel", "Homburg - Mainz" }, FBToolkit.GetRouten("Homburg", "Mainz").Select(r => r.aRoute));
+		}
+
 		[Fact]
 		public void Reise_FahrtenInReihenfolge()
 		{

@@ -194,12 +194,10 @@ namespace Logistik.Tools
 			//schauen ob es diese Route bereits gibt!
 			if (aroute != "")
 			{
-				// The duplicate check uses LIKE with wildcards on both sides, so a stored route
-				// that merely contains these texts also counts as existing and prevents the
-				// insert.
-				if (Convert.ToInt32(dbConn.gettext("select count(*) from " + rtab.TableName + " where " + rtab.aVonOrt.ColumnName + " like '%" + 
-					DbTools.Escape(vonOrt) + "%' and " + rtab.aNachOrt.ColumnName + " like '%" + DbTools.Escape(nachOrt) + "%' and " + rtab.aRoute.ColumnName +
-                    " like '%" + DbTools.Escape(aroute) + "%'")) == 0)
+				// A route counts as existing only when from place, to place and route text are equal.
+				if (Convert.ToInt32(dbConn.gettext("select count(*) from " + rtab.TableName + " where " + rtab.aVonOrt.ColumnName + " = ? and " +
+					rtab.aNachOrt.ColumnName + " = ? and " + rtab.aRoute.ColumnName + " = ?",
+					new Parameter("vonOrt", vonOrt), new Parameter("nachOrt", nachOrt), new Parameter("aroute", aroute))) == 0)
 				{
 					//noch nicht vorhanden, also einfügen
 					dbConn.nonquery("insert into " + rtab.TableName + " (" + rtab.aVonOrt.ColumnName + ", " + rtab.aNachOrt.ColumnName + ", " + rtab.aRoute.ColumnName +

@@ -117,6 +117,61 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The form management, made as the tests make licensed windows, then its constructor's
+		/// steps but the report kernel's (it refuses this host), shown: the user's own form "Eigene"
+		/// picked, Bearbeiten, renamed and saved while another user holds its row (his transaction
+		/// changed it): once the server's lock wait (1 s here) runs out, the save ends in the
+		/// server's error, as saving a new form does, not in a message and a save reported done.
+		/// </summary>
+		[Fact]
+		public void BearbeitetesFormularSpeichernWährendEinAndererEsHält()
+		{
+			User u = Datenbank.User;
+			int eigene = Tools.EncodeID((int)ModulNummer.Personal, 1, 1, 512);
+			Formulare("(" + eigene + ",'Eigene',0,NOW(),1)");
+			System.Reflection.BindingFlags alle = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			using (FormularVerwaltung f = PPSRessourcenTests.Fenster<FormularVerwaltung>())
+			{
+				Func<string, object> feld = n => typeof(FormularVerwaltung).GetField(n, alle).GetValue(f);
+				Action<string, object> setze = (n, wert) => typeof(FormularVerwaltung).GetField(n, alle).SetValue(f, wert);
+				Action<string, object[]> aufruf = (n, args) => typeof(FormularVerwaltung).GetMethod(n, alle | System.Reflection.BindingFlags.DeclaredOnly).Invoke(f, args);
+				aufruf("InitializeComponent", null);
+				typeof(WindowsControlLibrary.FenvitoBaseForm).GetProperty("SecurityLevel", alle).SetValue(f, 2);
+				FormularSuchPanel panel = (FormularSuchPanel)feld("formularSuchPanel1");
+				typeof(WindowsControlLibrary.FenvitoBaseForm).GetMethod("InitFenvitoBaseClass", alle, null, new[] { typeof(WindowsControlLibrary.SuchPanel), typeof(TabControl), typeof(bool) }, null)
+					.Invoke(f, new object[] { panel, feld("tcDummy"), false });
+				aufruf("SwitchButtons", new object[] { 0 });
+				setze("datensatz", new Datensatz());
+				foreach (ModulNummer mnr in Enum.GetValues(typeof(ModulNummer)))
+					((ComboBox)feld("zcbModules")).Items.Add(mnr);
+				WindowsControlLibrary.Data.FenvitoDataTable zdt = new WindowsControlLibrary.Data.FenvitoDataTable(u.Datenbankverbindung, "formulare", "SELECT * FROM formulare WHERE FALSE", null, true, new string[] { "FormularID" });
+				zdt.AutoInc = false;
+				setze("zdtFormular", zdt);
+				aufruf("InitIndices", null);
+				f.ChangedHandlerInstallieren((Control)feld("panel1"));
+				panel.Init(u);
+				f.Show();
+				panel.ActiveListView.Items[0].Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				FenvitoTests.Eintippen((Control)feld("ztbName"), "Eigene neu", DialogResult.OK);
+				WindowsControlLibrary.DB_Connection fremd = new WindowsControlLibrary.DB_Connection("MySQL_Direct", Datenbank.Tenant, Datenbank.Server, Datenbank.Port, Datenbank.Login, Datenbank.Password);
+				try
+				{
+					fremd.BeginTransaction();
+					fremd.nonquery("UPDATE formulare SET aMatchcode='fremd' WHERE FormularID=" + eigene);
+					u.Datenbankverbindung.nonquery("SET SESSION innodb_lock_wait_timeout=1");
+					Assert.Null(FenvitoTests.Hinweis(() => Assert.ThrowsAny<System.Data.Common.DbException>(() => f.SaveFormular())));
+					Assert.Equal("Eigene", panel.ActiveListView.Items[0].Text);
+				}
+				finally
+				{
+					u.Datenbankverbindung.nonquery("SET SESSION innodb_lock_wait_timeout=DEFAULT");
+					fremd.Close();
+				}
+			}
+		}
+
+		/// <summary>
 		/// Loading, printing, previewing and exporting a stored form end at the report kernels,
 		/// which refuse a host that is not the vendor's signed program (like the licence).
 		/// </summary>

@@ -819,10 +819,10 @@ namespace FormularModul
 
 							this.dbConn.Commit();
 						}
-						catch (Exception write)
+						catch (Exception)
 						{
 							this.dbConn.Rollback();
-							System.Windows.Forms.MessageBox.Show(write.Message);
+							throw;
 						}
 						finally
 						{

@@ -983,6 +983,28 @@ namespace Fenvito.Tests
 			}
 		}
 
+		// The cash sheet's posting dialog: a session whose period (03/2024) was closed and is locked, the lock left as
+		// it is, does not close with OK.
+		[Fact]
+		public void KassenblattGesperrtePeriodeAbgewiesen()
+		{
+			User u = Einrichten();
+			Datenbank.Sql("DELETE FROM kassenbeleg; DELETE FROM kassenblatt; DELETE FROM kassenbuch;", Datenbank.Tenant);
+			Kassenbuch buch = new Kassenbuch(u);
+			buch.Sachkonto = Konto(u, 1200);
+			Kassenblatt blatt = new Kassenblatt(u, buch);
+			Sitzung s = new Sitzung(u);
+			new BuchungPeriode(u, BPStatus.Aktuell).PeriodeAbschliessen();
+
+			using (KassenblattVerbuchenVerwaltung dlg = new KassenblattVerbuchenVerwaltung(u, new Sitzung(u, s.ID), new Kassenblatt(u, blatt.ID)))
+			{
+				dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
+				System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+				typeof(System.Windows.Forms.Form).GetMethod("OnClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { e });
+				Assert.True(e.Cancel);
+			}
+		}
+
 		// By hand (VortragsbuchungFormular): customer 10001's opening balance of 500 on the
 		// Soll side against the customers' carry-forward account 9008 → a carry-forward booking
 		// (eHerkunft SV) that goes to the accounts' carry-forward, not to this year's turnover, with

@@ -276,8 +276,9 @@ namespace BuchungModul
 				return false;
 			}
 
+			// A locked period is refused too, unless the user unlocked it on picking the session.
 			// Any other BuchungsArt passes.
-			if(aktSitzung.AktPeriode.BuchungsArt == BuchungsArt.Abgeschlossen || aktSitzung.AktPeriode.BuchungsArt == BuchungsArt.Vorlaufig)
+			if(aktSitzung.AktPeriode.BuchungsArt == BuchungsArt.Abgeschlossen || aktSitzung.AktPeriode.BuchungsArt == BuchungsArt.Vorlaufig || aktSitzung.AktPeriode.Gesperrt)
 			{
 				
 				return false;

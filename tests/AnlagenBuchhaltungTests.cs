@@ -425,6 +425,31 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// Categories window, Neu on a third-level category: the depth error is shown, and the
+		/// refused fourth level is neither stored nor put in the tree.
+		/// </summary>
+		[Fact]
+		public void VierteKategorieEbeneWirdNichtGespeichert()
+		{
+			Leer();
+			Kategorie a = new Kategorie(Datenbank.User, 1).AddChild("A");
+			Kategorie b = new Kategorie(Datenbank.User, a.ID).AddChild("B");
+			Kategorie c = new Kategorie(Datenbank.User, b.ID).AddChild("C");
+			using (KategorieTreeView baum = new KategorieTreeView())
+			{
+				baum.User = User.Current;
+				baum.Init();
+				baum.SelectedNode = baum.Nodes[0].Nodes[0].Nodes[0];
+				string meldung = null;
+				FenvitoTests.MitAntwort(f => f.GetType().Name == "MessageBoxForm", f => { meldung = (string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f); f.Close(); },
+					() => baum.InsertNode("Neue Kategorie", c.ID));
+				Assert.Equal("Kategorien dürfen nicht mehr als 3 Ebenen tief geschachtelt werden.", meldung);
+				Assert.Empty(baum.Nodes[0].Nodes[0].Nodes[0].Nodes);
+			}
+			Assert.Equal("4", Wert("SELECT COUNT(*) FROM anlagenkategorien"));
+		}
+
+		/// <summary>
 		/// A deleted category leaves its edit lock (Delete's remarks): the next new category, which
 		/// takes the freed ID, is not held locked by the user who deleted the old one.
 		/// </summary>

@@ -139,8 +139,23 @@ namespace AnlagenBuchhaltung.Kategorien
 			try
 			{
 				Kategorie parentKat = new Kategorie(user, parentID);				
-				// The category is stored before the depth check below, so a rejected fourth level
-				// still leaves the new record in the database.
+				// The depth is checked before the category is stored, so a rejected fourth level
+				// leaves nothing in the database.
+				if(parentID!=1 && this.Current()!=null)
+				{
+					TreeNode curNode = this.Current();
+					int level = 0;
+					while(curNode.Parent!=null)
+					{
+						curNode = curNode.Parent;
+						level++;
+					}
+					// Level counts ancestors of the selected node: 0 for a top-level node, so
+					// a selected node at level 2 already sits at the third level and may not
+					// get children.
+					if(level>=2)
+						throw new ApplicationException(Sprachtools.Translate("Kategorien dürfen nicht mehr als 3 Ebenen tief geschachtelt werden."));
+				}
 				Kategorie child = parentKat.AddChild(bez);
 
 				TreeNode node = new TreeNode(bez);
@@ -150,21 +165,6 @@ namespace AnlagenBuchhaltung.Kategorien
 				}
 				else
 				{
-					if(this.Current()!=null)
-					{
-						TreeNode curNode = this.Current();
-						int level = 0;
-						while(curNode.Parent!=null)
-						{
-							curNode = curNode.Parent;
-							level++;
-						}
-						// Level counts ancestors of the selected node: 0 for a top-level node, so
-						// a selected node at level 2 already sits at the third level and may not
-						// get children.
-						if(level>=2)
-							throw new ApplicationException(Sprachtools.Translate("Kategorien dürfen nicht mehr als 3 Ebenen tief geschachtelt werden."));
-					}
 					Current().Nodes.Add(node);
 					Current().Expand();
 				}

@@ -332,8 +332,9 @@ namespace Fenvito.Tests
 		{
 			Assert.Equal(0.39894, StatistikToolKit.NormDist(0, 0, 1, false), 5);
 			Assert.Equal(0.24197, StatistikToolKit.NormDist(12, 10, 2, false) * 2, 5);
-			// The distribution function integrates from three deviations below the mean.
-			Assert.Equal(0.49865, StatistikToolKit.NormDist(0, 0, 1, true), 4);
+			// The distribution function: one half at the mean, 0.025 at 1.96 deviations below it.
+			Assert.Equal(0.5, StatistikToolKit.NormDist(0, 0, 1, true), 4);
+			Assert.Equal(0.025, StatistikToolKit.NormDist(6.08, 10, 2, true), 4);
 			Assert.True(double.IsNaN(StatistikToolKit.NormDist(1, 0, 0, false)));
 		}
 

@@ -37,9 +37,9 @@ namespace QMModul.QDE
             {
                 if( kumuliert )
                 {
-                    // Integrates the density with the trapezoidal rule, starting at three standard
-                    // deviations below the mean, so the area below that point is left out.
-                    double a =  erwartungswert - 3 * stdabweichung;
+                    // Integrates the density with the trapezoidal rule from the mean to x (backwards
+                    // for x below it) and adds the half of the area that lies below the mean.
+                    double a =  erwartungswert;
                     int steps = 10000;
                     double deltaH = (x - a) / steps;
                     // Each endpoint enters the sum at half weight.
@@ -50,7 +50,7 @@ namespace QMModul.QDE
                         // the whole sum on the return line.
                         sum += Math.Pow( Math.E, -0.5 * Math.Pow( (a + i * deltaH - erwartungswert) / stdabweichung, 2 ) );
                     }
-                    return 1 / (stdabweichung * Math.Sqrt( Math.PI * 2 )) * sum * deltaH;
+                    return 0.5 + 1 / (stdabweichung * Math.Sqrt( Math.PI * 2 )) * sum * deltaH;
 
                 }
                 else

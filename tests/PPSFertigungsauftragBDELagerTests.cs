@@ -1213,5 +1213,19 @@ namespace Fenvito.Tests
 			Assert.Equal("1:7.0000", Db.gettext("SELECT GROUP_CONCAT(CONCAT(eStatus,':',Positionen) SEPARATOR ';') FROM ArbeitsgangStatus WHERE PositionID=@f", new Parameter("f", ag.ID)));
 			Assert.Equal("7,0000", Db.gettext("SELECT fpIstMenge FROM Fertigungsauftragsposition WHERE PositionID=@f", new Parameter("f", ag.ID)));
 		}
+
+		/// <summary>
+		/// The change overview searched for "(Stück" (a remark logged as "Menge (Stück) von 5 auf 6"):
+		/// the entry is found.
+		/// </summary>
+		[Fact]
+		public void ÄnderungssucheMitKlammer()
+		{
+			Assert.NotNull(Datenbank.User);
+			WindowsControlLibrary.Logging.History.SaveLogInfo("Menge (Stück) von 5 auf 6", 9153, WindowsControlLibrary.Logging.HistoryTables.Werkbereich);
+			ArrayList gefunden = WindowsControlLibrary.Logging.History.GetHistoryObjekteByOptionen(WindowsControlLibrary.Logging.HistoryTables.Werkbereich,
+				new DateTime(), new DateTime(), null, "(Stück", "1");
+			Assert.Equal("Menge (Stück) von 5 auf 6", ((WindowsControlLibrary.Logging.HistoryObjekt)Assert.Single(gefunden)).Bezeichnung);
+		}
 }
 }

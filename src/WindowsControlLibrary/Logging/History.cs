@@ -270,13 +270,12 @@ namespace WindowsControlLibrary.Logging
                     obj.Bezeichnung = rdr.GetString("aBemerkung");
                     obj.UserName = rdr.GetString("aUserName");
                     // A null Änderung adds no entries. An empty one adds all entries. Any other
-                    // value is used as a regular expression on the remark, so characters such as
-                    // "(" or "." have a special meaning.
+                    // value is searched for as plain text anywhere in the remark.
                     if (Änderung != null)
                    {
                        if (Änderung != "")
                        {
-                           if (Regex.IsMatch(obj.Bezeichnung, Änderung))
+                           if (Regex.IsMatch(obj.Bezeichnung, Regex.Escape(Änderung)))
                            {
                                returnValue.Add(obj);
                            }

@@ -1227,5 +1227,21 @@ namespace Fenvito.Tests
 				new DateTime(), new DateTime(), null, "(Stück", "1");
 			Assert.Equal("Menge (Stück) von 5 auf 6", ((WindowsControlLibrary.Logging.HistoryObjekt)Assert.Single(gefunden)).Bezeichnung);
 		}
+
+		/// <summary>
+		/// A record's change log filtered for "(netto" (a remark logged as "Preis (netto) von 5 auf 6"):
+		/// the list shows the entry.
+		/// </summary>
+		[Fact]
+		public void ÄnderungsfilterMitKlammer()
+		{
+			Assert.NotNull(Datenbank.User);
+			WindowsControlLibrary.Logging.History.SaveLogInfo("Preis (netto) von 5 auf 6", 9154, WindowsControlLibrary.Logging.HistoryTables.Werkbereich);
+			using (WindowsControlLibrary.Logging.LogControl log = new WindowsControlLibrary.Logging.LogControl())
+			{
+				log.Filtern(9154, WindowsControlLibrary.Logging.HistoryTables.Werkbereich, "(netto", "");
+				Assert.Single(((System.Windows.Forms.ListView)log.Controls[0]).Items);
+			}
+		}
 }
 }

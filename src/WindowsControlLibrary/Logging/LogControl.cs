@@ -161,9 +161,8 @@ namespace WindowsControlLibrary.Logging {
 						ArrayList tmpSortedItems = new ArrayList();
 						ListViewItem tmpItem;
 						foreach (HistoryObjekt ho in results) {
-							// Filter is a regular expression that may match anywhere in
-							// Bezeichnung. An invalid pattern throws ArgumentException.
-							if (System.Text.RegularExpressions.Regex.IsMatch(ho.Bezeichnung, Filter)) {
+							// Filter is plain text that may stand anywhere in Bezeichnung.
+							if (System.Text.RegularExpressions.Regex.IsMatch(ho.Bezeichnung, System.Text.RegularExpressions.Regex.Escape(Filter))) {
 								tmpItem = new ListViewItem(new string[this.lvLogView.Columns.Count]);
 								tmpItem.SubItems[chDate.Index].Text = ho.DatumÄnderung.ToString();
 								tmpItem.SubItems[chGrund.Index].Text = ho.Bezeichnung.ToString();

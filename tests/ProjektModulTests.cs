@@ -565,6 +565,34 @@ namespace Fenvito.Tests
 			Assert.DoesNotContain("900", ids.Cast<object>().Select(x => x.ToString()));
 		}
 	
+		/// <summary>A subtask found by the task search shows its own assignee, not its main task's.</summary>
+		[Fact]
+		public void AufgabensucheZeigtBearbeiterDerTeilaufgabe()
+		{
+			User u = Datenbank.User;
+			PersonalModul.Personal chef = new PersonalModul.Personal(), helfer = new PersonalModul.Personal();
+			chef.Name = "Chef";
+			chef.Vorname = "Carl";
+			chef.Save();
+			helfer.Name = "Helfer";
+			helfer.Vorname = "Hans";
+			helfer.Save();
+			Aufgabe haupt = new Aufgabe();
+			haupt.Save();
+			haupt.Bezeichnung = "Carport bauen";
+			haupt.Bearbeiter = chef;
+			haupt.Save();
+			Aufgabe teil = new Aufgabe();
+			teil.Save();
+			teil.HauptaufgabenID = haupt.ID;
+			teil.Bezeichnung = "Carportpfosten setzen";
+			teil.Bearbeiter = helfer;
+			teil.Save();
+			string sql = new Aufgabensuche().Suchen("Carportpfosten*", AufgabenSuchfelder.Bezeichnung, null, null, null, null, null, null, true, false,
+				new Kategorie(u, (int)KategorienTyp.AufgabenKategorien));
+			Assert.Equal("Helfer Hans", u.Datenbankverbindung.gettext("SELECT GROUP_CONCAT(bearbeitername) FROM (" + sql + ") x WHERE AufgabenID=" + teil.ID));
+		}
+	
 		[Fact]
 		public void UnteraufgabenNurEineEbeneTief()
 		{

@@ -129,7 +129,7 @@ namespace ProjektModul.Aufgaben
 			// selects the task rows and the parent rows.
 			string bedingung = sql;
 			sql =
-				"SELECT unter.*, p.abezeichnung as projektbez, concat(per.aName,' ',per.aVName) as bearbeitername from aufgaben unter left join aufgaben haupt on unter.hauptaufgabenid = haupt.aufgabenid left join projekte p on unter.projektID=p.projektID join personal per on haupt.bearbeiterID=per.persID" + kategfilter + "where " + sql
+				"SELECT unter.*, p.abezeichnung as projektbez, concat(per.aName,' ',per.aVName) as bearbeitername from aufgaben unter left join aufgaben haupt on unter.hauptaufgabenid = haupt.aufgabenid left join projekte p on unter.projektID=p.projektID join personal per on unter.bearbeiterID=per.persID" + kategfilter + "where " + sql
 				+ " union\r\n\t\t\t\tSELECT haupt.*, p.abezeichnung as projektbez, concat(per.aName,' ',per.aVName) as bearbeitername from aufgaben haupt\r\n\t\t\t\tleft join aufgaben unter on haupt.hauptaufgabenid = unter.aufgabenid\r\n\t\t\t\tleft join projekte p on haupt.projektID=p.projektID join personal per on haupt.bearbeiterID=per.persID " + kategfilter + "where " + sql;
 
 			// Adds the parent tasks of the matching subtasks to the result.

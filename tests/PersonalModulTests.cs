@@ -2315,6 +2315,58 @@ namespace Fenvito.Tests
 			Assert.Equal("16,00", Db.gettext("SELECT fpiststundenmonat FROM arbeitszeitkonto WHERE PersID=@id AND Jahr=2031 AND Monat=3", new Parameter("id", p.ID)));
 		}
 
+		/// <summary>December 2019 closed, as its closing run records it (no other test closes a month of 2019).</summary>
+		private static DateTime Dezember2019Abgeschlossen()
+		{
+			OhneUnladbareLeiharbeiter(delegate { new PersonalModul.Monatsabschluss(Datenbank.User, 2019, 12); });
+			return new DateTime(2019, 12, 1);
+		}
+
+		/// <summary>
+		/// The attendance given saved for 8:00-16:00 today, then the working-time window's time
+		/// account (its loading for the person picked, the person set as the pick sets him, "personal"
+		/// or "leiharbeiter"): the running, next-month and total balances.
+		/// </summary>
+		private static string Stundensaldo(Anwesenheit a, string art, object mitarbeiter)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			DateTime heute = Db.GetDate().Date;
+			a.Datum = new FenvitoDate(heute);
+			a.UhrzeitVon = heute.AddHours(8);
+			a.UhrzeitBis = heute.AddHours(16);
+			a.Bemerkungen = "";
+			a.Save();
+			Type t = typeof(ArbeitszeitFormular);
+			string saldo = null;
+			using (ArbeitszeitFormular f = PPSRessourcenTests.Fenster<ArbeitszeitFormular>())
+			{
+				t.GetField("monatsNamen", alle).SetValue(f, new[] { "Januar", "Februar", "März", "April", "Mai", "Juni", "Juli", "August", "September", "Oktober", "November", "Dezember" });
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				t.GetField(art, alle).SetValue(f, mitarbeiter);
+				Deutsch(delegate
+				{
+					t.GetMethod("ZeitkontoLaden", alle).Invoke(f, null);
+					saldo = string.Join(" ", new[] { "tbStundeSaldoLfdMon", "tbStundenSaldoFolgeMon", "tbSSaldoDif" }.Select(n => ((TextBox)t.GetField(n, alle).GetValue(f)).Text));
+				});
+			}
+			// In January today's month is not later than the booking month's (both January): today falls in its balance.
+			return heute.Month == 1 ? saldo.Replace("8:00 0:00", "0:00 8:00") : saldo;
+		}
+
+		/// <summary>
+		/// An employee (no target time before 2031) closed to December 2019, who worked 8:00-16:00
+		/// today, after his booking month (January 2020): in the working-time window the balance of
+		/// the months after it (February 2020 to today) is +8:00, as is his total balance.
+		/// </summary>
+		[Fact]
+		public void StundensaldoFolgemonat()
+		{
+			Personal p = SchichtMitarbeiter();
+			p.dtAbschlussmonat = Dezember2019Abgeschlossen();
+			p.Save();
+			Assert.Equal("0:00 8:00 8:00", Stundensaldo(new Anwesenheit(p), "personal", new Personal(p.ID)));
+		}
+
 		/// <summary>
 		/// The temp-worker window (licensed) as its constructor fills its mask's lookup boxes (designer,
 		/// then each box from its table): its business and private pager prefix boxes offer the

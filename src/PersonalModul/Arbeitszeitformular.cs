@@ -154,11 +154,12 @@ namespace PersonalModul
 					if (datelast.Month > d1.Month)
 					{
 						tbStundenSaldoVortrag.Text = Zeitkonto.StundenToString(Ueberstd);
-						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Zeitkonto.Summe(Convert.ToDecimal(IststundenCache.Get(personal, start, datelast, false, iststundencache)), Convert.ToDecimal(FehlzeitenCache.Get(personal, start, datelast, false, fehlzeitencache))),
-							SollstundenCache.Get(personal, start, datelast, sollstundencache)));
-						// In this balance, Ist is subtracted from Soll, the reverse order of the
-						// current-month balance above.
-						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(SollstundenCache.Get(personal, new DateTime(d2.Year,d2.Month,1), datelast, sollstundencache), Convert.ToDecimal(IststundenCache.Get(personal, new DateTime(d2.Year,d2.Month,1), datelast, false, iststundencache))));
+						// d1's month is over: its balance runs to its end, and the next month's from
+						// d2's first day to today, both Ist plus absences less Soll.
+						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Zeitkonto.Summe(Convert.ToDecimal(IststundenCache.Get(personal, start, end, false, iststundencache)), Convert.ToDecimal(FehlzeitenCache.Get(personal, start, end, false, fehlzeitencache))),
+							SollstundenCache.Get(personal, start, end, sollstundencache)));
+						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Zeitkonto.Summe(Convert.ToDecimal(IststundenCache.Get(personal, new DateTime(d2.Year,d2.Month,1), datelast, false, iststundencache)), Convert.ToDecimal(FehlzeitenCache.Get(personal, new DateTime(d2.Year,d2.Month,1), datelast, false, fehlzeitencache))),
+							SollstundenCache.Get(personal, new DateTime(d2.Year,d2.Month,1), datelast, sollstundencache)));
 						// The total adds carry-forward, current-month balance and next-month
 						// balance as parsed from their display text.
 						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.StringToStunden(tbStundenSaldoVortrag.Text) + Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text) + Zeitkonto.StringToStunden(tbStundenSaldoFolgeMon.Text));

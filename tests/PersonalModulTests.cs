@@ -2367,6 +2367,22 @@ namespace Fenvito.Tests
 			Assert.Equal("0:00 8:00 8:00", Stundensaldo(new Anwesenheit(p), "personal", new Personal(p.ID)));
 		}
 
+		/// <summary>The same for a temporary worker (his shift model removed, so no target time).</summary>
+		[Fact]
+		public void LeiharbeiterStundensaldoFolgemonat()
+		{
+			Vorlagen();
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Saldo";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.Save();
+			l.SchichtModellLoeschen(int.Parse(Db.gettext("SELECT SchichtModellHistorySetID FROM SchichtModellHistorySet WHERE SchichtModellSetID=@set", new Parameter("set", l.SchichtmodellsetID))));
+			l.dtAbschlussmonat = Dezember2019Abgeschlossen();
+			l.Save();
+			l.LeaveEditmode();
+			Assert.Equal("0:00 8:00 8:00", Stundensaldo(new Anwesenheit(l), "leiharbeiter", new Leiharbeiter(l.ID)));
+		}
+
 		/// <summary>
 		/// The temp-worker window (licensed) as its constructor fills its mask's lookup boxes (designer,
 		/// then each box from its table): its business and private pager prefix boxes offer the

@@ -235,10 +235,11 @@ namespace PersonalModul
 					if (datelast.Month > d1.Month)
 					{
 						tbStundenSaldoVortrag.Text = Zeitkonto.StundenToString(Ueberstd);
-						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, start, datelast,false, iststundencache)) - 
-							SollstundenCache.Get(leiharbeiter, start, datelast, sollstundencache));
-						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(SollstundenCache.Get(leiharbeiter, new DateTime(d2.Year,d2.Month,1), datelast, sollstundencache) - 
-							Convert.ToDecimal(IststundenCache.Get(leiharbeiter, new DateTime(d2.Year,d2.Month,1), datelast,false, iststundencache)));
+						// As for permanent workers: d1's month to its end, the next month to today.
+						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, start, end,false, iststundencache)) - 
+							SollstundenCache.Get(leiharbeiter, start, end, sollstundencache));
+						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, new DateTime(d2.Year,d2.Month,1), datelast,false, iststundencache)),
+							SollstundenCache.Get(leiharbeiter, new DateTime(d2.Year,d2.Month,1), datelast, sollstundencache)));
 						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Ueberstd + Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text) + Zeitkonto.StringToStunden(tbStundenSaldoFolgeMon.Text));
 					}
 					else	

@@ -2323,17 +2323,17 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
-		/// The attendance given saved for 8:00-16:00 today, then the working-time window's time
-		/// account (its loading for the person picked, the person set as the pick sets him, "personal"
-		/// or "leiharbeiter"): the running, next-month and total balances.
+		/// The attendance given saved for today from 8:00 for the hours given, then the working-time
+		/// window's time account (its loading for the person picked, the person set as the pick sets
+		/// him, "personal" or "leiharbeiter"): the running, next-month and total balances.
 		/// </summary>
-		private static string Stundensaldo(Anwesenheit a, string art, object mitarbeiter)
+		private static string Stundensaldo(Anwesenheit a, string art, object mitarbeiter, double stunden = 8)
 		{
 			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
 			DateTime heute = Db.GetDate().Date;
 			a.Datum = new FenvitoDate(heute);
 			a.UhrzeitVon = heute.AddHours(8);
-			a.UhrzeitBis = heute.AddHours(16);
+			a.UhrzeitBis = heute.AddHours(8 + stunden);
 			a.Bemerkungen = "";
 			a.Save();
 			Type t = typeof(ArbeitszeitFormular);
@@ -2365,6 +2365,26 @@ namespace Fenvito.Tests
 			p.dtAbschlussmonat = Dezember2019Abgeschlossen();
 			p.Save();
 			Assert.Equal("0:00 8:00 8:00", Stundensaldo(new Anwesenheit(p), "personal", new Personal(p.ID)));
+		}
+
+		/// <summary>
+		/// The same employee who worked 0:45 on the first day of his booking month and 8:30 today: his
+		/// total balance is 9:15, the minutes carried into an hour.
+		/// </summary>
+		[Fact]
+		public void StundensaldoInStundenUndMinuten()
+		{
+			Personal p = SchichtMitarbeiter();
+			p.dtAbschlussmonat = Dezember2019Abgeschlossen();
+			p.Save();
+			DateTime tag = p.dtAbschlussmonat.AddMonths(1);
+			Anwesenheit a = new Anwesenheit(p);
+			a.Datum = new FenvitoDate(tag);
+			a.UhrzeitVon = tag.AddHours(8);
+			a.UhrzeitBis = tag.AddMinutes(8 * 60 + 45);
+			a.Bemerkungen = "";
+			a.Save();
+			Assert.EndsWith(" 9:15", Stundensaldo(new Anwesenheit(p), "personal", new Personal(p.ID), 8.5));
 		}
 
 		/// <summary>The same for a temporary worker (his shift model removed, so no target time).</summary>

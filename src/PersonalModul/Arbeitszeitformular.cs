@@ -162,7 +162,7 @@ namespace PersonalModul
 							SollstundenCache.Get(personal, new DateTime(d2.Year,d2.Month,1), datelast, sollstundencache)));
 						// The total adds carry-forward, current-month balance and next-month
 						// balance as parsed from their display text.
-						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.StringToStunden(tbStundenSaldoVortrag.Text) + Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text) + Zeitkonto.StringToStunden(tbStundenSaldoFolgeMon.Text));
+						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.Summe(Zeitkonto.Summe(Zeitkonto.StringToStunden(tbStundenSaldoVortrag.Text), Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text)), Zeitkonto.StringToStunden(tbStundenSaldoFolgeMon.Text)));
 					}
 					else     
                            
@@ -173,7 +173,7 @@ namespace PersonalModul
 						decimal SollStd = SollstundenCache.Get(personal, start, datelast, sollstundencache);
 						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Zeitkonto.Summe(iststd, fehlstd), SollStd));
 						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(0.00m);
-						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.StringToStunden(tbStundenSaldoVortrag.Text) + Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text));
+						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.Summe(Zeitkonto.StringToStunden(tbStundenSaldoVortrag.Text), Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text)));
 					}
 
 					this.Cursor = Cursors.Default;
@@ -236,19 +236,19 @@ namespace PersonalModul
 					{
 						tbStundenSaldoVortrag.Text = Zeitkonto.StundenToString(Ueberstd);
 						// As for permanent workers: d1's month to its end, the next month to today.
-						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, start, end,false, iststundencache)) - 
-							SollstundenCache.Get(leiharbeiter, start, end, sollstundencache));
+						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, start, end,false, iststundencache)),
+							SollstundenCache.Get(leiharbeiter, start, end, sollstundencache)));
 						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, new DateTime(d2.Year,d2.Month,1), datelast,false, iststundencache)),
 							SollstundenCache.Get(leiharbeiter, new DateTime(d2.Year,d2.Month,1), datelast, sollstundencache)));
-						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Ueberstd + Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text) + Zeitkonto.StringToStunden(tbStundenSaldoFolgeMon.Text));
+						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.Summe(Zeitkonto.Summe(Ueberstd, Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text)), Zeitkonto.StringToStunden(tbStundenSaldoFolgeMon.Text)));
 					}
 					else	
 					{
 						tbStundenSaldoVortrag.Text = Zeitkonto.StundenToString(Ueberstd);
-						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, start, datelast,false, iststundencache)) - 
-							SollstundenCache.Get(leiharbeiter, start, datelast, sollstundencache));
+						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, start, datelast,false, iststundencache)),
+							SollstundenCache.Get(leiharbeiter, start, datelast, sollstundencache)));
 						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(0.00m);
-						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.StringToStunden(tbStundenSaldoVortrag.Text) + Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text));
+						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.Summe(Zeitkonto.StringToStunden(tbStundenSaldoVortrag.Text), Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text)));
 					}
 
 					zeitkontogeladen = true;

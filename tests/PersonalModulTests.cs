@@ -419,6 +419,34 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The temp workers' window (LeiharbeiterFenster), a stored worker allowed 12 overtime hours
+		/// picked, Bearbeiten, his first name typed, Speichern, his Planung tab never opened: his
+		/// overtime hours stay 12.
+		/// </summary>
+		[Fact]
+		public void LeiharbeiterSpeichernOhnePlanungstab()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Vorlagen();
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Überstündler";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.MaxÜberstunden = 12;
+			l.Save();
+			l.LeaveEditmode();
+			using (LeiharbeiterFormular f = LeiharbeiterFenster())
+			{
+				Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
+				SucheAbwarten();
+				((LeiharbeiterSuchPanel)feld("ucSuchPanel")).LeiharbeiterListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == l.ID).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TextBox)feld("tbVorname")).Text = "Ole";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+			}
+			Assert.Equal("Ole 12.0000", Db.gettext("SELECT CONCAT_WS(' ', aVName, fpUeberstunden) FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
+		}
+
+		/// <summary>
 		/// The temporary-worker template (1) loads as the temp-worker window loads a worker picked
 		/// in its list (LeiharbeiterAusgewählt), with its address; shown on the window's personal tab
 		/// (made as LieferantImLeiharbeiterfenster makes it), it is not changed when the supplier

@@ -526,7 +526,7 @@ namespace PersonalModul
 
 			// No record to save counts as a successful save.
 			if (Datensatz == null) return true;
-			if (tabZeiterfassungLoaded)
+			if (!tabZeiterfassungLoaded)
 			{
 				InitTabZeiterfassung();
 			}

@@ -553,6 +553,9 @@ namespace PersonalModul
 						this.mitarbeiter= CurrMitarbeiter;
 						this.ResetTabPageFlags();
 						this.MitarbeiterLöschen();
+						// A person declined at a later warning leaves his lock and the form.
+						this.BearbeitenVerlassen(true);
+						this.mitarbeiter=null;
 					}
 				}
 

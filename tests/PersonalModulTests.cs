@@ -2297,6 +2297,20 @@ namespace Fenvito.Tests
 			Assert.Equal(2, geladen.FehlzeitDauerTage);
 		}
 
+		/// <summary>An absence saved without remarks and phone (neither set) is loaded again, with both empty.</summary>
+		[Fact]
+		public void FehlzeitOhneBemerkungLaden()
+		{
+			Personal p = Neu("Unbemerkt");
+			Fehlzeit fz = new Fehlzeit(p);
+			fz.DateVon = new FenvitoDate(new DateTime(2024, 3, 4));
+			fz.DateBis = new FenvitoDate(new DateTime(2024, 3, 5));
+			fz.Fehlzeitart = "Stundenabbau";
+			fz.Save();
+			Fehlzeit geladen = new Fehlzeit(p, fz.FehlzeitID);
+			Assert.Equal("", geladen.Bemerkungen + geladen.Telefon);
+		}
+
 		/// <summary>A sick note from Monday to Friday is saved and counts five sick days of the open years.</summary>
 		[Fact]
 		public void KrankmeldungKrankentage()

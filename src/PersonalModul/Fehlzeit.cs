@@ -100,8 +100,8 @@ namespace PersonalModul
 							// earlier values of a reference object stay when they are missing.
 							if (reader.GetFenvitoDate("timeVon") != null) neu.UhrzeitVon = reader.GetFenvitoDate("timeVon");
 							if (reader.GetFenvitoDate("timeBis") != null) neu.UhrzeitBis = reader.GetFenvitoDate("timeBis");
-							neu.Bemerkungen = (string)reader["aBemerkungen"];
-							neu.Telefon = (string)reader["aTelefon"];
+							neu.Bemerkungen = reader.GetNullsafeString("aBemerkungen");
+							neu.Telefon = reader.GetNullsafeString("aTelefon");
 							neu.Buchungsjahr = reader.GetInt16("Buchungsjahr");
 							neu.Gebucht = reader.GetBoolean("bGebucht");
 							// Loaded objects are flagged as new and modified until Save resets

@@ -2311,6 +2311,16 @@ namespace Fenvito.Tests
 			Assert.Equal("", geladen.Bemerkungen + geladen.Telefon);
 		}
 
+		/// <summary>An absence over whole days, without times, lasts zero hours.</summary>
+		[Fact]
+		public void FehlzeitOhneUhrzeitNullStunden()
+		{
+			Fehlzeit fz = new Fehlzeit(Neu("Ganztags"));
+			fz.DateVon = new FenvitoDate(new DateTime(2024, 3, 4));
+			fz.DateBis = new FenvitoDate(new DateTime(2024, 3, 5));
+			Assert.Equal(TimeSpan.Zero, fz.FehlzeitDauerStunden);
+		}
+
 		/// <summary>A sick note from Monday to Friday is saved and counts five sick days of the open years.</summary>
 		[Fact]
 		public void KrankmeldungKrankentage()

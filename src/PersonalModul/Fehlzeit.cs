@@ -212,9 +212,9 @@ namespace PersonalModul
 		{
 			get
 			{
-				// A time of exactly midnight counts as "no time", so a span that starts or ends at
-				// 00:00 gives zero hours.
-				if (UhrzeitVon.Date.TimeOfDay != TimeSpan.Zero && UhrzeitBis.Date.TimeOfDay != TimeSpan.Zero)
+				// A missing time, or one of exactly midnight, counts as "no time", so a span without
+				// times, or that starts or ends at 00:00, gives zero hours.
+				if (UhrzeitVon != null && UhrzeitBis != null && UhrzeitVon.Date.TimeOfDay != TimeSpan.Zero && UhrzeitBis.Date.TimeOfDay != TimeSpan.Zero)
 				{
 					return UhrzeitBis.Date - UhrzeitVon.Date;
 				}

@@ -2321,6 +2321,23 @@ namespace Fenvito.Tests
 			Assert.Equal(TimeSpan.Zero, fz.FehlzeitDauerStunden);
 		}
 
+		/// <summary>An absence of a type saved without remarks (its remarks not set) is loaded again.</summary>
+		[Fact]
+		public void FehlzeitMitArtOhneBemerkungLaden()
+		{
+			Fehlzeitart art = new Fehlzeitart(Datenbank.User);
+			art.Name = "Behördengang";
+			art.Save();
+			Personal p = Neu("Behörde");
+			Fehlzeit fz = new Fehlzeit(p);
+			fz.DateVon = new FenvitoDate(new DateTime(2024, 3, 4));
+			fz.DateBis = new FenvitoDate(new DateTime(2024, 3, 4));
+			fz.Fehlzeitart = "Behördengang";
+			fz.Bemerkungen = fz.Telefon = "";
+			fz.Save();
+			Assert.Equal("Behördengang", new Fehlzeit(p, fz.FehlzeitID).Fehlzeitart);
+		}
+
 		/// <summary>A sick note from Monday to Friday is saved and counts five sick days of the open years.</summary>
 		[Fact]
 		public void KrankmeldungKrankentage()

@@ -112,7 +112,7 @@ namespace PersonalModul
 							neu.FArt = new Fehlzeitart();
 							neu.FArt.fehlzeitartID = DB_Connection.DBToInt(reader["FArtID"]);
 							neu.FArt.Name = (string)reader["FAname"];
-							neu.FArt.Bemerkungen = (string)reader["FAbemerkungen"];
+							neu.FArt.Bemerkungen = reader.GetNullsafeString("FAbemerkungen");
 							neu.FArt.Entschuldigt = reader.GetBoolean("FAentschuldigt");
 							neu.FArt.Bezahlt = reader.GetBoolean("FAbezahlt"); ;
 							neu.Fehlzeitart = neu.FArt.Name;

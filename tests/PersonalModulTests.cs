@@ -569,6 +569,20 @@ namespace Fenvito.Tests
 			Assert.Equal("2024-03-06", Convert.ToDateTime(Db.gettext("SELECT MAX(dateVon) FROM urlaub WHERE PersID=706")).ToString("yyyy-MM-dd"));
 		}
 
+		/// <summary>A holiday saved without remarks and phone (neither set) is listed again, with both empty.</summary>
+		[Fact]
+		public void UrlaubOhneBemerkungLaden()
+		{
+			Personal p = Neu("Urlaub ohne Notiz");
+			Urlaub u = new Urlaub(p);
+			u.DateVon = new FenvitoDate(new DateTime(2024, 3, 1));
+			u.DateBis = new FenvitoDate(new DateTime(2024, 3, 8));
+			u.urlaubsart = "Urlaub";
+			u.Save();
+			Urlaub geladen = (Urlaub)Assert.Single(new Urlaubsliste(p, false).UListe);
+			Assert.Equal("", geladen.Bemerkungen + geladen.Telefon);
+		}
+
 		/// <summary>Entitlement = days + carried over + extra − expired.</summary>
 		[Fact]
 		public void UrlaubsanspruchGesamt()

@@ -87,8 +87,8 @@ namespace PersonalModul {
                     UArtID = rd.GetNullsafeInt("UArtID");
                     vertretungID = DB_Connection.DBToInt(rd["VertretungID"]);
                     anschriftID = DB_Connection.DBToInt(rd["AnschriftID"]);
-                    Telefon = (string)rd["aTelefon"];
-                    Bemerkungen = (string)rd["aBemerkungen"];
+                    Telefon = rd.GetNullsafeString("aTelefon");
+                    Bemerkungen = rd.GetNullsafeString("aBemerkungen");
                     uArt = new Urlaubsart(user, UArtID, rd);
                 }
 

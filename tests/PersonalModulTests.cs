@@ -2367,6 +2367,19 @@ namespace Fenvito.Tests
 			Assert.Equal(5, tage[0] + tage[1]);
 		}
 
+		/// <summary>A sick note saved without remarks and doctor (none set) is listed again, with them empty.</summary>
+		[Fact]
+		public void KrankmeldungOhneBemerkungLaden()
+		{
+			Personal p = Neu("Krank ohne Notiz");
+			Krankmeldung k = new Krankmeldung(p);
+			k.KrankVon = new FenvitoDate(new DateTime(2024, 3, 4));
+			k.KrankBis = new FenvitoDate(new DateTime(2024, 3, 5));
+			k.Save();
+			Krankmeldung geladen = (Krankmeldung)Assert.Single(new KrankListe(p, false).KListe);
+			Assert.Equal("", geladen.Bemerkungen + geladen.ArztName);
+		}
+
 		/// <summary>
 		/// An attendance added to an already closed month is taken into its stored time account
 		/// when the closings are recalculated. (March: a closing month later than April's of

@@ -123,16 +123,16 @@ namespace PersonalModul
 								kranklist.PersID = DB_Connection.DBToInt(reader["PersID"]);
 								kranklist.KrankVon = reader.GetFenvitoDate("dateKrankVon");
 								kranklist.KrankBis = reader.GetFenvitoDate("dateKrankBis");
-								// These direct casts require the columns to be non-null in the
-								// row, or the cast throws.
+								// This direct cast requires jahr to be non-null in the row, or
+								// the cast throws.
 								kranklist.KrankJahr = (int) reader["jahr"];
 								kranklist.KrankmeldungsartID = reader.GetNullsafeInt("KrankmeldungsartID");
-								kranklist.ArztName = (string)reader["aArztName"];
-								kranklist.ArztVorw = (string)reader["aArztVorw"];
-								kranklist.ArztTel = (string)reader["aArztTel"];
-								kranklist.ArztVorwFax = (string)reader["aArztVorwFax"];
-								kranklist.ArztFax = (string)reader["aArztFax"];
-								kranklist.Bemerkungen = (string)reader["aBemerkungen"];
+								kranklist.ArztName = reader.GetNullsafeString("aArztName");
+								kranklist.ArztVorw = reader.GetNullsafeString("aArztVorw");
+								kranklist.ArztTel = reader.GetNullsafeString("aArztTel");
+								kranklist.ArztVorwFax = reader.GetNullsafeString("aArztVorwFax");
+								kranklist.ArztFax = reader.GetNullsafeString("aArztFax");
+								kranklist.Bemerkungen = reader.GetNullsafeString("aBemerkungen");
 								kranklist.Gebucht = reader.GetBoolean("bGebucht");
 								kranklist.AnschriftArzt  = new Anschrift(DB_Connection.DBToInt(reader["AnschriftArztID"]));
 								// Freshly loaded notes are flagged as new and modified until Save

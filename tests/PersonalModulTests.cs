@@ -2352,6 +2352,24 @@ namespace Fenvito.Tests
 			Assert.Equal("Behördengang", new Fehlzeit(p, fz.FehlzeitID).Fehlzeitart);
 		}
 
+		/// <summary>
+		/// An absence of the excused type Stundenabbau from 8:00 to 12:00 on one day counts 4 hours of
+		/// excused absence.
+		/// </summary>
+		[Fact]
+		public void EntschuldigteFehlzeitZaehlt()
+		{
+			Personal p = SchichtMitarbeiter();
+			Fehlzeit fz = new Fehlzeit(p);
+			fz.DateVon = new FenvitoDate(new DateTime(2031, 3, 3));
+			fz.UhrzeitVon = new DateTime(2031, 3, 3, 8, 0, 0);
+			fz.UhrzeitBis = new DateTime(2031, 3, 3, 12, 0, 0);
+			fz.Fehlzeitart = "Stundenabbau";
+			fz.Bemerkungen = fz.Telefon = "";
+			fz.Save();
+			Deutsch(delegate { Assert.Equal(4f, Zeitkonto.Fehlzeiten(p, new DateTime(2031, 3, 1), new DateTime(2031, 3, 31), false)); });
+		}
+
 		/// <summary>A sick note from Monday to Friday is saved and counts five sick days of the open years.</summary>
 		[Fact]
 		public void KrankmeldungKrankentage()

@@ -40,8 +40,6 @@ CREATE TABLE IF NOT EXISTS fehlzeit (
   dateBis DATETIME,
   timeVon DATETIME,
   timeBis DATETIME,
-  FAbezahlt TINYINT(1) NOT NULL DEFAULT 0,
-  FAentschuldigt TINYINT(1) NOT NULL DEFAULT 0,
   bGebucht TINYINT(1) NOT NULL DEFAULT 0,
   Buchungsjahr INT,
   AnschriftID INT,

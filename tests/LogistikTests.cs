@@ -351,6 +351,25 @@ namespace Fenvito.Tests
 			Assert.Equal("Cottbus - Lübben - Potsdam", FBToolkit.RouteUmdrehen(gefunden.aRoute));
 		}
 
+		// A route whose places and route text lie within those of a stored route is a route of its own.
+		[Fact]
+		public void Route_TeilDerGespeichertenRouteWirdGespeichert()
+		{
+			Route lang = new Route(Datenbank.User);
+			lang.VonOrt = "Bad Homburg";
+			lang.NachOrt = "Mainz-Kastel";
+			lang.aRoute = "Bad Homburg - Mainz-Kastel";
+			lang.Entfernung = 40m;
+			lang.Save();
+			Route kurz = new Route(Datenbank.User);
+			kurz.VonOrt = "Homburg";
+			kurz.NachOrt = "Mainz";
+			kurz.aRoute = "Homburg - Mainz";
+			kurz.Entfernung = 120m;
+			kurz.Save();
+			Assert.Equal(new[] { "Bad Homburg - Mainz-Kastel", "Homburg - Mainz" }, FBToolkit.GetRouten("Homburg", "Mainz").Select(r => r.aRoute));
+		}
+
 		[Fact]
 		public void Reise_FahrtenInReihenfolge()
 		{
@@ -532,6 +551,32 @@ namespace Fenvito.Tests
 			Assert.Equal("Packer", LogistikEinrichtung.StandardPacker().Name);
 			Assert.Null(geladen.RückgabeArt);
 			Assert.Null(LogistikEinrichtung.StandardRückgabeArt());
+		}
+
+		// A save that fails (here: no transport method chosen) keeps the stored setup.
+		[Fact]
+		public void LogistikEinrichtung_FehlgeschlagenesSpeichernBehältEinrichtung()
+		{
+			Datenbank.User.Datenbankverbindung.nonquery("DELETE FROM LogistikEinrichtung");
+			Transportdienst td = new Transportdienst();
+			td.MatchCode = "TNT";
+			td.Bezeichnung = "Express";
+			td.Save();
+			PersonalModul.Personal packer = new PersonalModul.Personal();
+			packer.Vorname = "Pia";
+			packer.Name = "Pack";
+			packer.Save();
+			LogistikEinrichtung le = new LogistikEinrichtung();
+			le.TransportDienst = new Transportdienst(td.ID);
+			le.TransportArt = (Transportart)le.TransportDienst.Transportarten[0];
+			le.Packer = packer;
+			le.DatenbankPfad = "C:\\Express";
+			le.Save();
+
+			le.TransportArt = null;
+			Assert.ThrowsAny<Exception>(() => le.Save());
+			Assert.Equal("C:\\Express", LogistikEinrichtung.DatenPfad());
+			Assert.Equal(td.ID, new LogistikEinrichtung().TransportDienst.ID);
 		}
 
 		/// <summary>

@@ -419,6 +419,34 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The temp workers' window (LeiharbeiterFenster), a stored worker allowed 12 overtime hours
+		/// picked, Bearbeiten, his first name typed, Speichern, his Planung tab never opened: his
+		/// overtime hours stay 12.
+		/// </summary>
+		[Fact]
+		public void LeiharbeiterSpeichernOhnePlanungstab()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Vorlagen();
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Überstündler";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.MaxÜberstunden = 12;
+			l.Save();
+			l.LeaveEditmode();
+			using (LeiharbeiterFormular f = LeiharbeiterFenster())
+			{
+				Func<string, object> feld = name => typeof(LeiharbeiterFormular).GetField(name, alle).GetValue(f);
+				SucheAbwarten();
+				((LeiharbeiterSuchPanel)feld("ucSuchPanel")).LeiharbeiterListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == l.ID).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				((TextBox)feld("tbVorname")).Text = "Ole";
+				Assert.Null(FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+			}
+			Assert.Equal("Ole 12.0000", Db.gettext("SELECT CONCAT_WS(' ', aVName, fpUeberstunden) FROM leiharbeiter WHERE LeihArbID=@id", new Parameter("id", l.ID)));
+		}
+
+		/// <summary>
 		/// The temporary-worker template (1) loads as the temp-worker window loads a worker picked
 		/// in its list (LeiharbeiterAusgewählt), with its address; shown on the window's personal tab
 		/// (made as LieferantImLeiharbeiterfenster makes it), it is not changed when the supplier
@@ -539,6 +567,20 @@ namespace Fenvito.Tests
 			Assert.Equal("2", Db.gettext("SELECT COUNT(*) FROM urlaub WHERE PersID=706"));
 			Assert.Equal("2024-03-03", Convert.ToDateTime(Db.gettext("SELECT MIN(dateBis) FROM urlaub WHERE PersID=706")).ToString("yyyy-MM-dd"));
 			Assert.Equal("2024-03-06", Convert.ToDateTime(Db.gettext("SELECT MAX(dateVon) FROM urlaub WHERE PersID=706")).ToString("yyyy-MM-dd"));
+		}
+
+		/// <summary>A holiday saved without remarks and phone (neither set) is listed again, with both empty.</summary>
+		[Fact]
+		public void UrlaubOhneBemerkungLaden()
+		{
+			Personal p = Neu("Urlaub ohne Notiz");
+			Urlaub u = new Urlaub(p);
+			u.DateVon = new FenvitoDate(new DateTime(2024, 3, 1));
+			u.DateBis = new FenvitoDate(new DateTime(2024, 3, 8));
+			u.urlaubsart = "Urlaub";
+			u.Save();
+			Urlaub geladen = (Urlaub)Assert.Single(new Urlaubsliste(p, false).UListe);
+			Assert.Equal("", geladen.Bemerkungen + geladen.Telefon);
 		}
 
 		/// <summary>Entitlement = days + carried over + extra − expired.</summary>
@@ -2269,6 +2311,65 @@ namespace Fenvito.Tests
 			Assert.Equal(2, geladen.FehlzeitDauerTage);
 		}
 
+		/// <summary>An absence saved without remarks and phone (neither set) is loaded again, with both empty.</summary>
+		[Fact]
+		public void FehlzeitOhneBemerkungLaden()
+		{
+			Personal p = Neu("Unbemerkt");
+			Fehlzeit fz = new Fehlzeit(p);
+			fz.DateVon = new FenvitoDate(new DateTime(2024, 3, 4));
+			fz.DateBis = new FenvitoDate(new DateTime(2024, 3, 5));
+			fz.Fehlzeitart = "Stundenabbau";
+			fz.Save();
+			Fehlzeit geladen = new Fehlzeit(p, fz.FehlzeitID);
+			Assert.Equal("", geladen.Bemerkungen + geladen.Telefon);
+		}
+
+		/// <summary>An absence over whole days, without times, lasts zero hours.</summary>
+		[Fact]
+		public void FehlzeitOhneUhrzeitNullStunden()
+		{
+			Fehlzeit fz = new Fehlzeit(Neu("Ganztags"));
+			fz.DateVon = new FenvitoDate(new DateTime(2024, 3, 4));
+			fz.DateBis = new FenvitoDate(new DateTime(2024, 3, 5));
+			Assert.Equal(TimeSpan.Zero, fz.FehlzeitDauerStunden);
+		}
+
+		/// <summary>An absence of a type saved without remarks (its remarks not set) is loaded again.</summary>
+		[Fact]
+		public void FehlzeitMitArtOhneBemerkungLaden()
+		{
+			Fehlzeitart art = new Fehlzeitart(Datenbank.User);
+			art.Name = "Behördengang";
+			art.Save();
+			Personal p = Neu("Behörde");
+			Fehlzeit fz = new Fehlzeit(p);
+			fz.DateVon = new FenvitoDate(new DateTime(2024, 3, 4));
+			fz.DateBis = new FenvitoDate(new DateTime(2024, 3, 4));
+			fz.Fehlzeitart = "Behördengang";
+			fz.Bemerkungen = fz.Telefon = "";
+			fz.Save();
+			Assert.Equal("Behördengang", new Fehlzeit(p, fz.FehlzeitID).Fehlzeitart);
+		}
+
+		/// <summary>
+		/// An absence of the excused type Stundenabbau from 8:00 to 12:00 on one day counts 4 hours of
+		/// excused absence.
+		/// </summary>
+		[Fact]
+		public void EntschuldigteFehlzeitZaehlt()
+		{
+			Personal p = SchichtMitarbeiter();
+			Fehlzeit fz = new Fehlzeit(p);
+			fz.DateVon = new FenvitoDate(new DateTime(2031, 3, 3));
+			fz.UhrzeitVon = new DateTime(2031, 3, 3, 8, 0, 0);
+			fz.UhrzeitBis = new DateTime(2031, 3, 3, 12, 0, 0);
+			fz.Fehlzeitart = "Stundenabbau";
+			fz.Bemerkungen = fz.Telefon = "";
+			fz.Save();
+			Deutsch(delegate { Assert.Equal(4f, Zeitkonto.Fehlzeiten(p, new DateTime(2031, 3, 1), new DateTime(2031, 3, 31), false)); });
+		}
+
 		/// <summary>A sick note from Monday to Friday is saved and counts five sick days of the open years.</summary>
 		[Fact]
 		public void KrankmeldungKrankentage()
@@ -2282,6 +2383,19 @@ namespace Fenvito.Tests
 			k.Save();
 			int[] tage = new KrankListe(new Personal(p.ID), false).TageAkt();
 			Assert.Equal(5, tage[0] + tage[1]);
+		}
+
+		/// <summary>A sick note saved without remarks and doctor (none set) is listed again, with them empty.</summary>
+		[Fact]
+		public void KrankmeldungOhneBemerkungLaden()
+		{
+			Personal p = Neu("Krank ohne Notiz");
+			Krankmeldung k = new Krankmeldung(p);
+			k.KrankVon = new FenvitoDate(new DateTime(2024, 3, 4));
+			k.KrankBis = new FenvitoDate(new DateTime(2024, 3, 5));
+			k.Save();
+			Krankmeldung geladen = (Krankmeldung)Assert.Single(new KrankListe(p, false).KListe);
+			Assert.Equal("", geladen.Bemerkungen + geladen.ArztName);
 		}
 
 		/// <summary>
@@ -2313,6 +2427,94 @@ namespace Fenvito.Tests
 			}
 			Deutsch(delegate { Zeitkonto.AktualisiereAbschlüsse(new DateTime(2031, 3, 4), new DateTime(2031, 3, 4), p); });
 			Assert.Equal("16,00", Db.gettext("SELECT fpiststundenmonat FROM arbeitszeitkonto WHERE PersID=@id AND Jahr=2031 AND Monat=3", new Parameter("id", p.ID)));
+		}
+
+		/// <summary>December 2019 closed, as its closing run records it (no other test closes a month of 2019).</summary>
+		private static DateTime Dezember2019Abgeschlossen()
+		{
+			OhneUnladbareLeiharbeiter(delegate { new PersonalModul.Monatsabschluss(Datenbank.User, 2019, 12); });
+			return new DateTime(2019, 12, 1);
+		}
+
+		/// <summary>
+		/// The attendance given saved for today from 8:00 for the hours given, then the working-time
+		/// window's time account (its loading for the person picked, the person set as the pick sets
+		/// him, "personal" or "leiharbeiter"): the running, next-month and total balances.
+		/// </summary>
+		private static string Stundensaldo(Anwesenheit a, string art, object mitarbeiter, double stunden = 8)
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			DateTime heute = Db.GetDate().Date;
+			a.Datum = new FenvitoDate(heute);
+			a.UhrzeitVon = heute.AddHours(8);
+			a.UhrzeitBis = heute.AddHours(8 + stunden);
+			a.Bemerkungen = "";
+			a.Save();
+			Type t = typeof(ArbeitszeitFormular);
+			string saldo = null;
+			using (ArbeitszeitFormular f = PPSRessourcenTests.Fenster<ArbeitszeitFormular>())
+			{
+				t.GetField("monatsNamen", alle).SetValue(f, new[] { "Januar", "Februar", "März", "April", "Mai", "Juni", "Juli", "August", "September", "Oktober", "November", "Dezember" });
+				t.GetMethod("InitializeComponent", alle).Invoke(f, null);
+				t.GetField(art, alle).SetValue(f, mitarbeiter);
+				Deutsch(delegate
+				{
+					t.GetMethod("ZeitkontoLaden", alle).Invoke(f, null);
+					saldo = string.Join(" ", new[] { "tbStundeSaldoLfdMon", "tbStundenSaldoFolgeMon", "tbSSaldoDif" }.Select(n => ((TextBox)t.GetField(n, alle).GetValue(f)).Text));
+				});
+			}
+			// In January today's month is not later than the booking month's (both January): today falls in its balance.
+			return heute.Month == 1 ? saldo.Replace("8:00 0:00", "0:00 8:00") : saldo;
+		}
+
+		/// <summary>
+		/// An employee (no target time before 2031) closed to December 2019, who worked 8:00-16:00
+		/// today, after his booking month (January 2020): in the working-time window the balance of
+		/// the months after it (February 2020 to today) is +8:00, as is his total balance.
+		/// </summary>
+		[Fact]
+		public void StundensaldoFolgemonat()
+		{
+			Personal p = SchichtMitarbeiter();
+			p.dtAbschlussmonat = Dezember2019Abgeschlossen();
+			p.Save();
+			Assert.Equal("0:00 8:00 8:00", Stundensaldo(new Anwesenheit(p), "personal", new Personal(p.ID)));
+		}
+
+		/// <summary>
+		/// The same employee who worked 0:45 on the first day of his booking month and 8:30 today: his
+		/// total balance is 9:15, the minutes carried into an hour.
+		/// </summary>
+		[Fact]
+		public void StundensaldoInStundenUndMinuten()
+		{
+			Personal p = SchichtMitarbeiter();
+			p.dtAbschlussmonat = Dezember2019Abgeschlossen();
+			p.Save();
+			DateTime tag = p.dtAbschlussmonat.AddMonths(1);
+			Anwesenheit a = new Anwesenheit(p);
+			a.Datum = new FenvitoDate(tag);
+			a.UhrzeitVon = tag.AddHours(8);
+			a.UhrzeitBis = tag.AddMinutes(8 * 60 + 45);
+			a.Bemerkungen = "";
+			a.Save();
+			Assert.EndsWith(" 9:15", Stundensaldo(new Anwesenheit(p), "personal", new Personal(p.ID), 8.5));
+		}
+
+		/// <summary>The same for a temporary worker (his shift model removed, so no target time).</summary>
+		[Fact]
+		public void LeiharbeiterStundensaldoFolgemonat()
+		{
+			Vorlagen();
+			Leiharbeiter l = new Leiharbeiter();
+			l.Name = "Saldo";
+			l.Anrede = Db.gettext("SELECT aAnrede FROM anrede WHERE AnredeID=1");
+			l.Save();
+			l.SchichtModellLoeschen(int.Parse(Db.gettext("SELECT SchichtModellHistorySetID FROM SchichtModellHistorySet WHERE SchichtModellSetID=@set", new Parameter("set", l.SchichtmodellsetID))));
+			l.dtAbschlussmonat = Dezember2019Abgeschlossen();
+			l.Save();
+			l.LeaveEditmode();
+			Assert.Equal("0:00 8:00 8:00", Stundensaldo(new Anwesenheit(l), "leiharbeiter", new Leiharbeiter(l.ID)));
 		}
 
 		/// <summary>

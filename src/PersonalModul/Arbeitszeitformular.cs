@@ -154,14 +154,15 @@ namespace PersonalModul
 					if (datelast.Month > d1.Month)
 					{
 						tbStundenSaldoVortrag.Text = Zeitkonto.StundenToString(Ueberstd);
-						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Zeitkonto.Summe(Convert.ToDecimal(IststundenCache.Get(personal, start, datelast, false, iststundencache)), Convert.ToDecimal(FehlzeitenCache.Get(personal, start, datelast, false, fehlzeitencache))),
-							SollstundenCache.Get(personal, start, datelast, sollstundencache)));
-						// In this balance, Ist is subtracted from Soll, the reverse order of the
-						// current-month balance above.
-						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(SollstundenCache.Get(personal, new DateTime(d2.Year,d2.Month,1), datelast, sollstundencache), Convert.ToDecimal(IststundenCache.Get(personal, new DateTime(d2.Year,d2.Month,1), datelast, false, iststundencache))));
+						// d1's month is over: its balance runs to its end, and the next month's from
+						// d2's first day to today, both Ist plus absences less Soll.
+						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Zeitkonto.Summe(Convert.ToDecimal(IststundenCache.Get(personal, start, end, false, iststundencache)), Convert.ToDecimal(FehlzeitenCache.Get(personal, start, end, false, fehlzeitencache))),
+							SollstundenCache.Get(personal, start, end, sollstundencache)));
+						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Zeitkonto.Summe(Convert.ToDecimal(IststundenCache.Get(personal, new DateTime(d2.Year,d2.Month,1), datelast, false, iststundencache)), Convert.ToDecimal(FehlzeitenCache.Get(personal, new DateTime(d2.Year,d2.Month,1), datelast, false, fehlzeitencache))),
+							SollstundenCache.Get(personal, new DateTime(d2.Year,d2.Month,1), datelast, sollstundencache)));
 						// The total adds carry-forward, current-month balance and next-month
 						// balance as parsed from their display text.
-						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.StringToStunden(tbStundenSaldoVortrag.Text) + Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text) + Zeitkonto.StringToStunden(tbStundenSaldoFolgeMon.Text));
+						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.Summe(Zeitkonto.Summe(Zeitkonto.StringToStunden(tbStundenSaldoVortrag.Text), Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text)), Zeitkonto.StringToStunden(tbStundenSaldoFolgeMon.Text)));
 					}
 					else     
                            
@@ -172,7 +173,7 @@ namespace PersonalModul
 						decimal SollStd = SollstundenCache.Get(personal, start, datelast, sollstundencache);
 						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Zeitkonto.Summe(iststd, fehlstd), SollStd));
 						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(0.00m);
-						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.StringToStunden(tbStundenSaldoVortrag.Text) + Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text));
+						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.Summe(Zeitkonto.StringToStunden(tbStundenSaldoVortrag.Text), Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text)));
 					}
 
 					this.Cursor = Cursors.Default;
@@ -234,19 +235,20 @@ namespace PersonalModul
 					if (datelast.Month > d1.Month)
 					{
 						tbStundenSaldoVortrag.Text = Zeitkonto.StundenToString(Ueberstd);
-						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, start, datelast,false, iststundencache)) - 
-							SollstundenCache.Get(leiharbeiter, start, datelast, sollstundencache));
-						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(SollstundenCache.Get(leiharbeiter, new DateTime(d2.Year,d2.Month,1), datelast, sollstundencache) - 
-							Convert.ToDecimal(IststundenCache.Get(leiharbeiter, new DateTime(d2.Year,d2.Month,1), datelast,false, iststundencache)));
-						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Ueberstd + Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text) + Zeitkonto.StringToStunden(tbStundenSaldoFolgeMon.Text));
+						// As for permanent workers: d1's month to its end, the next month to today.
+						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, start, end,false, iststundencache)),
+							SollstundenCache.Get(leiharbeiter, start, end, sollstundencache)));
+						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, new DateTime(d2.Year,d2.Month,1), datelast,false, iststundencache)),
+							SollstundenCache.Get(leiharbeiter, new DateTime(d2.Year,d2.Month,1), datelast, sollstundencache)));
+						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.Summe(Zeitkonto.Summe(Ueberstd, Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text)), Zeitkonto.StringToStunden(tbStundenSaldoFolgeMon.Text)));
 					}
 					else	
 					{
 						tbStundenSaldoVortrag.Text = Zeitkonto.StundenToString(Ueberstd);
-						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, start, datelast,false, iststundencache)) - 
-							SollstundenCache.Get(leiharbeiter, start, datelast, sollstundencache));
+						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Zeitkonto.Differenz(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, start, datelast,false, iststundencache)),
+							SollstundenCache.Get(leiharbeiter, start, datelast, sollstundencache)));
 						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(0.00m);
-						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.StringToStunden(tbStundenSaldoVortrag.Text) + Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text));
+						tbSSaldoDif.Text =  Zeitkonto.StundenToString(Zeitkonto.Summe(Zeitkonto.StringToStunden(tbStundenSaldoVortrag.Text), Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text)));
 					}
 
 					zeitkontogeladen = true;

@@ -100,8 +100,8 @@ namespace PersonalModul
 							// earlier values of a reference object stay when they are missing.
 							if (reader.GetFenvitoDate("timeVon") != null) neu.UhrzeitVon = reader.GetFenvitoDate("timeVon");
 							if (reader.GetFenvitoDate("timeBis") != null) neu.UhrzeitBis = reader.GetFenvitoDate("timeBis");
-							neu.Bemerkungen = (string)reader["aBemerkungen"];
-							neu.Telefon = (string)reader["aTelefon"];
+							neu.Bemerkungen = reader.GetNullsafeString("aBemerkungen");
+							neu.Telefon = reader.GetNullsafeString("aTelefon");
 							neu.Buchungsjahr = reader.GetInt16("Buchungsjahr");
 							neu.Gebucht = reader.GetBoolean("bGebucht");
 							// Loaded objects are flagged as new and modified until Save resets
@@ -112,7 +112,7 @@ namespace PersonalModul
 							neu.FArt = new Fehlzeitart();
 							neu.FArt.fehlzeitartID = DB_Connection.DBToInt(reader["FArtID"]);
 							neu.FArt.Name = (string)reader["FAname"];
-							neu.FArt.Bemerkungen = (string)reader["FAbemerkungen"];
+							neu.FArt.Bemerkungen = reader.GetNullsafeString("FAbemerkungen");
 							neu.FArt.Entschuldigt = reader.GetBoolean("FAentschuldigt");
 							neu.FArt.Bezahlt = reader.GetBoolean("FAbezahlt"); ;
 							neu.Fehlzeitart = neu.FArt.Name;
@@ -212,9 +212,9 @@ namespace PersonalModul
 		{
 			get
 			{
-				// A time of exactly midnight counts as "no time", so a span that starts or ends at
-				// 00:00 gives zero hours.
-				if (UhrzeitVon.Date.TimeOfDay != TimeSpan.Zero && UhrzeitBis.Date.TimeOfDay != TimeSpan.Zero)
+				// A missing time, or one of exactly midnight, counts as "no time", so a span without
+				// times, or that starts or ends at 00:00, gives zero hours.
+				if (UhrzeitVon != null && UhrzeitBis != null && UhrzeitVon.Date.TimeOfDay != TimeSpan.Zero && UhrzeitBis.Date.TimeOfDay != TimeSpan.Zero)
 				{
 					return UhrzeitBis.Date - UhrzeitVon.Date;
 				}

@@ -252,15 +252,10 @@ namespace PPS.Ressourcen
 				dbConn.Rollback();
 				throw new System.ApplicationException(Sprachtools.Translate("Die Teamnummer ist bereits vergeben!\nBitte wählen Sie eine andere aus!"));
 			}
-			catch (WindowsControlLibrary.FenvitoIllegalOperationException ex)
-			{
-				dbConn.Rollback();
-				throw new System.ApplicationException (ex.Message);
-			}
 			catch (Exception ex)
 			{
 				dbConn.Rollback();
-				throw new System.ApplicationException(ex.Message);
+				throw new System.ApplicationException (ex.Message);
 			}
 		}
 

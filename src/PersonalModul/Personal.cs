@@ -496,8 +496,8 @@ namespace PersonalModul
                     ("select g.aPersGrup from personal p,Personengruppe g where g.PersGrupID=p.PersGrupID and p.PersID=" +
                     1);
 
-                // The lookup IDs come from the template row as strings. An empty ID here makes the
-                // WHERE clause end after "=".
+                // The lookup IDs come from the template row as strings. A NULL ID there gives -1,
+                // which matches no row, so the name stays null.
                 GehaltsGruppe =
                     dbConn.gettext(
                         "SELECT " + dbConn.Functions.SQL_Cache.ExpressionString +
@@ -732,7 +732,7 @@ namespace PersonalModul
                 pps = r.GetBoolean("bPPS");
 
                 // The lookup IDs are kept as strings and put straight into the follow-up queries.
-                // A NULL column gives 0.
+                // A NULL column gives -1, which matches no row, so the name stays null.
                 steuerklID = DB_Connection.DBToInt(r["SteuerklasseID"]).ToString();
                 gehaltsgruppeid = DB_Connection.DBToInt(r["GehaltsGruppeID"]).ToString();
                 lohnGruppeID = DB_Connection.DBToInt(r["LohnGruppeID"]).ToString();

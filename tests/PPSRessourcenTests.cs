@@ -700,6 +700,21 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// A temporary worker who left yesterday, saved with his planning worker as the temp workers'
+		/// window saves him: with the cache off (as the plan board asks) his worker counts as departed.
+		/// </summary>
+		[Fact]
+		public void AusgeschiedenerLeiharbeiterIstAusgeschieden()
+		{
+			User u = Datenbank.User;
+			PersonalModul.Leiharbeiter l = PersonalModulTests.ZweiLeiharbeiter("Weg")[0];
+			l.AustrittsDatum = new FenvitoDate(DateTime.Today.AddDays(-1));
+			l.PPSArbeitskraftAnlegen = true;
+			l.Save();
+			Assert.True(Arbeitskraft.ArbeitskraftAusgeschieden(int.Parse(Db.gettext("SELECT ArbeitskraftID FROM Arbeitskraft WHERE LeiharbeiterID=@l", new Parameter("l", l.ID)))));
+		}
+
+		/// <summary>
 		/// A worker made for employee 3121 after one for employee 3120, his wage cost set to 0.75 per
 		/// minute as the worker window sets it and saved: built from his staff record, the worker has
 		/// his own detail row and cost, not those of the other worker. (The window's

@@ -425,7 +425,7 @@ namespace PPS.Ressourcen
         {
             if (!CacheDataFromDB_Ausgeschieden)
             {
-                using (IDataReaderEx r = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT a.arbeitskraftid FROM arbeitskraft a JOIN personal p ON p.persid = a.persid AND (p.dateaustritt < NOW() OR p.dateeintritt > NOW()) AND a.arbeitskraftid = " + akID))
+                using (IDataReaderEx r = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT a.arbeitskraftid FROM arbeitskraft a JOIN personal p ON p.persid = a.persid AND (p.dateaustritt < NOW() OR p.dateeintritt > NOW()) AND a.arbeitskraftid = " + akID + " UNION SELECT a.arbeitskraftid FROM arbeitskraft a JOIN leiharbeiter l ON a.LeiharbeiterID = l.LeiharbID AND (l.dateaustritt < NOW() OR l.dateeintritt > NOW()) AND a.arbeitskraftid = @akID", new Parameter("akID", akID)))
                     return r.Read();
             }
             // The binary search is only valid because the cached array is sorted: the query behind

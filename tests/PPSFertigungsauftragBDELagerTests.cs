@@ -775,6 +775,37 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The withdrawal window with the slip of a released order's screws (EntnahmescheinImFenster, 9873), switched to
+		/// the correction list, the order's row picked and left again; the screws' article deleted: the row picked once
+		/// more fails to load the slip, and the list still answers: with the row left, the mask holds no slip.
+		/// </summary>
+		[Fact]
+		public void KorrekturlisteNachFehlerBeimLaden()
+		{
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			FertigungsauftragPosition ag;
+			int mat;
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular f = EntnahmescheinImFenster(9873, out ag, out mat))
+			{
+				Db.nonquery("UPDATE Fertigungsauftrag SET dateEingesteuert=NOW() WHERE AuftragID=@a", new Parameter("a", ag.FEAuftrag.ID));
+				PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeSuchPanel suche = (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeSuchPanel)f.GetType().GetField("ucSuchPanel", alle).GetValue(f);
+				suche.RbMatkorrektur.PerformClick();
+				((System.Windows.Forms.CheckBox)suche.GetType().GetField("cbEingesteuert", alle).GetValue(suche)).Checked = true;
+				((System.Windows.Forms.RadioButton)suche.GetType().GetField("rbPlanung", alle).GetValue(suche)).PerformClick();
+				((System.Windows.Forms.TextBox)suche.GetType().GetField("tbSuchbegriff", alle).GetValue(suche)).Text = "9873";
+				suche.SucheBeginnen();
+				System.Windows.Forms.ListViewItem zeile = suche.LvMaterialkorrektur.Items[0];
+				zeile.Selected = true;
+				zeile.Selected = false;
+				new ArtikelModul.BasisArtikel(User.Current, int.Parse(Db.gettext("SELECT BasisArtikelID FROM varianten WHERE aArtikelNummer=@n", new Parameter("n", "S-9873")))).Delete();
+				Assert.NotNull(Record.Exception(() => zeile.Selected = true));
+				zeile.Selected = false;
+				Assert.Null(f.GetType().GetField("aktSchein", alle).GetValue(f));
+			}
+			PPSFertigungsauftragFensterTests.AuftragUndTechnologieLöschen(ag.FEAuftrag.ID, "T-9873");
+		}
+
+		/// <summary>
 		/// The material of a released order with this number (target 20, in pieces) with 15 used, reserved for the
 		/// order once for each quantity given, in turn, each with its withdrawal proposal; the clean-up's note of its
 		/// run removed. The reservations' IDs, in that order.

@@ -1443,74 +1443,77 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 
 		/// <summary>
-		/// While the flag is false, events raised during this handler are ignored. Every exit path
-		/// must set it back to true, or the list stops reacting.
+		/// While the flag is false, events raised during this handler are ignored. The finally block
+		/// sets it back to true however the handler ends, by an exception too, so the list keeps reacting.
 		/// </summary>
 		private void LvMaterialkorrektur_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if (!LvMaterialkorrektur_SelectedIndexChanged_Active) return;
 			LvMaterialkorrektur_SelectedIndexChanged_Active = false;
-
-			Speicherabfrage();
-			BearbeitenVerlassen(true);
-
-			if (this.ucSuchPanel.LvMaterialkorrektur.SelectedItems.Count == 0)
+			try
 			{
-				LeereMaskeLaden(this.tcFormular);
-				aktSchein = null;
-				UpdateButtons();
-				LvMaterialkorrektur_SelectedIndexChanged_Active = true;
-				return;
-			}
+				Speicherabfrage();
+				BearbeitenVerlassen(true);
 
-			// A row without a slip ID is refreshed from the search panel first, because a slip may
-			// exist for its order by now.
-			if (this.ucSuchPanel.LvMaterialkorrektur.SelectedItems[0].Tag == null)
-			{
-				ucSuchPanel.MaterialscheinTagsAktualisieren((int)this.ucSuchPanel.LvMaterialkorrektur.SelectedItems[0].SubItems[ucSuchPanel.ChFAIndex].Tag);
-			}
-			if (this.ucSuchPanel.LvMaterialkorrektur.SelectedItems[0].Tag != null)
-			{
-				// Materialschein und Fertigungsauftrag gehören zusammen
-				if (aktSchein != null &&
-					aktSchein.ID == ((int)this.ucSuchPanel.LvMaterialkorrektur.SelectedItems[0].Tag))
-				{
-					LvMaterialkorrektur_SelectedIndexChanged_Active = true;
-					return;
-				}
-
-				aktSchein = new Materialentnahmeschein(
-					(int)this.ucSuchPanel.LvMaterialkorrektur.SelectedItems[0].Tag);
-				MaskenLaden();
-				UpdateButtons();
-			}
-			else 
-			{
-				// Materialschein und Fertigungsauftrag gehören nicht zusammen
-				try
-				{
-					aktSchein = new Materialentnahmeschein();
-					Fertigungsauftrag fa = 
-						new Fertigungsauftrag((int)this.ucSuchPanel.LvMaterialkorrektur.SelectedItems[0].SubItems[ucSuchPanel.ChFAIndex].Tag);
-					if (fa.Disponiert == false) 
-					{
-						fa.DispositionNachholen();
-						fa.Save();
-					}
-					aktSchein.Fertigungsauftrag = fa;
-					aktSchein.Save();
-					ucSuchPanel.SetzeMaterialscheinID(aktSchein.ID, aktSchein.Fertigungsauftrag.ID);
-					MaskenLaden();
-					UpdateButtons();
-				}
-				catch
+				if (this.ucSuchPanel.LvMaterialkorrektur.SelectedItems.Count == 0)
 				{
 					LeereMaskeLaden(this.tcFormular);
 					aktSchein = null;
 					UpdateButtons();
+					return;
+				}
+
+				// A row without a slip ID is refreshed from the search panel first, because a slip may
+				// exist for its order by now.
+				if (this.ucSuchPanel.LvMaterialkorrektur.SelectedItems[0].Tag == null)
+				{
+					ucSuchPanel.MaterialscheinTagsAktualisieren((int)this.ucSuchPanel.LvMaterialkorrektur.SelectedItems[0].SubItems[ucSuchPanel.ChFAIndex].Tag);
+				}
+				if (this.ucSuchPanel.LvMaterialkorrektur.SelectedItems[0].Tag != null)
+				{
+					// Materialschein und Fertigungsauftrag gehören zusammen
+					if (aktSchein != null &&
+						aktSchein.ID == ((int)this.ucSuchPanel.LvMaterialkorrektur.SelectedItems[0].Tag))
+					{
+						return;
+					}
+
+					aktSchein = new Materialentnahmeschein(
+						(int)this.ucSuchPanel.LvMaterialkorrektur.SelectedItems[0].Tag);
+					MaskenLaden();
+					UpdateButtons();
+				}
+				else 
+				{
+					// Materialschein und Fertigungsauftrag gehören nicht zusammen
+					try
+					{
+						aktSchein = new Materialentnahmeschein();
+						Fertigungsauftrag fa = 
+							new Fertigungsauftrag((int)this.ucSuchPanel.LvMaterialkorrektur.SelectedItems[0].SubItems[ucSuchPanel.ChFAIndex].Tag);
+						if (fa.Disponiert == false) 
+						{
+							fa.DispositionNachholen();
+							fa.Save();
+						}
+						aktSchein.Fertigungsauftrag = fa;
+						aktSchein.Save();
+						ucSuchPanel.SetzeMaterialscheinID(aktSchein.ID, aktSchein.Fertigungsauftrag.ID);
+						MaskenLaden();
+						UpdateButtons();
+					}
+					catch
+					{
+						LeereMaskeLaden(this.tcFormular);
+						aktSchein = null;
+						UpdateButtons();
+					}
 				}
 			}
-			LvMaterialkorrektur_SelectedIndexChanged_Active = true;
+			finally
+			{
+				LvMaterialkorrektur_SelectedIndexChanged_Active = true;
+			}
 		}
 
 		private void ActiveListView_ItemActivate(object sender, EventArgs e)

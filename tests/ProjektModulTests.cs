@@ -755,7 +755,8 @@ namespace Fenvito.Tests
 		/// A task's resources list (RessourcenListView, loaded as the task window's resources tab
 		/// loads it): Insert, the resource dialog cancelled, adds nothing; Insert again, employee
 		/// Albers typed into its picker with 5 hours and OK: he is stored and listed. Picked, Insert
-		/// in his hours, that dialog cancelled, then 8 hours added: those alone are listed.
+		/// in his hours, that dialog cancelled, then 8 hours added: those alone are listed. Albers
+		/// deleted: his hours are gone from the list, the task's hours and the database.
 		/// </summary>
 		[Fact]
 		public void AufgabenressourceNachAbgebrochenemDialog()
@@ -797,8 +798,16 @@ namespace Fenvito.Tests
 					((Button)typeof(FenvitoDialog).GetField("buOK", alle).GetValue(d)).PerformClick();
 				});
 				Assert.Equal(new[] { "8" }, stunden.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text).ToArray());
+				Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM projektressourcen WHERE AufgabenID=@a", new Parameter("a", a.ID)));
+				// Albers removed with his hours (Delete, the question answered Yes): none are left.
+				string id = ((ProjektModul.Ressourcen.Ressource)lv.Items[0].Tag).ID.ToString();
+				FenvitoTests.MitAntwort(d => d.GetType().Name == "MessageBoxForm" && d.DialogResult == DialogResult.None, d => d.DialogResult = DialogResult.Yes,
+					() => typeof(EditableListView).GetMethod("OnKeyDown", alle).Invoke(lv, new object[] { new KeyEventArgs(Keys.Delete) }));
+				Assert.Empty(lv.Items);
+				Assert.Empty(stunden.Items);
+				Assert.Empty(a.Stunden.Cast<object>());
+				Assert.Equal("0", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM projektstunden WHERE ProjektRessourcenID=" + id));
 			}
-			Assert.Equal("1", u.Datenbankverbindung.gettext("SELECT COUNT(*) FROM projektressourcen WHERE AufgabenID=@a", new Parameter("a", a.ID)));
 		}
 
 		[Fact]

@@ -478,11 +478,13 @@ namespace ProjektModul.Ressourcen
                 {
                     Ressource ressource = (Ressource)lvRessourcen.SelectedItems[0].Tag;
                     // Per the confirmation text, deleting a resource also deletes its logged
-                    // hours. The in-memory hours collection is not touched here.
+                    // hours, in storage and in the hours collection and list.
                     if (MessageBox.Show(Sprachtools.Translate("Möchten Sie diesen Mitarbeiter wirklich aus dem Projekt entfernen und seine Projektstunden löschen?"), Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo) == DialogResult.Yes) {
                         // Delete runs first. If it throws, the catch leaves the collection and the
                         // list unchanged.
                         ressource.Delete();
+                        for (int i = stunden.Count - 1; i >= 0; i--)
+                            if (stunden[i].Ressource.ID == ressource.ID) { stunden[i].Delete(); stunden.Remove(stunden[i]); }
                         ressourcen.Remove(ressource);
                         lvRessourcen.DeleteItem(ressource);
                         OnÄnderung();

@@ -558,6 +558,9 @@ namespace Fenvito.Tests
 			string sql = new Aufgabensuche().Suchen("Dachrinne*", AufgabenSuchfelder.Bezeichnung, null, null, null, null, null, null, true, false, alle);
 			System.Collections.IList ids = u.Datenbankverbindung.getSingleColumn(sql);
 			Assert.Contains("900", ids.Cast<object>().Select(x => x.ToString()));
+			// Without a search field the term adds no condition: open tasks, then all tasks, are listed.
+			Assert.Contains("900", u.Datenbankverbindung.getSingleColumn(new Aufgabensuche().Suchen("", null, null, null, null, null, null, null, true, false, alle)).Cast<object>().Select(x => x.ToString()));
+			Assert.Contains("900", u.Datenbankverbindung.getSingleColumn(new Aufgabensuche().Suchen("", null, null, null, null, null, null, null, true, true, alle)).Cast<object>().Select(x => x.ToString()));
 
 			// A finished task is left out unless finished ones are asked for.
 			Datenbank.Sql("UPDATE aufgaben SET eStatus=" + AufgabenStatus.Abgeschlossen.ID + " WHERE AufgabenID=900", Datenbank.Tenant);

@@ -31,8 +31,8 @@ namespace ProjektModul.Aufgaben
 		)
 		{
 			// Collects the WHERE conditions; each fragment ends in " and" so the next one can
-			// follow directly.
-			string sql = "";
+			// follow directly. 0=0 keeps the list from being empty when nothing is set.
+			string sql = " 0=0 and";
 			if (von != null)
 			{
 				sql += " unter.dateStart>=" + DbTools.ValueToDBValue(von) + " and";
@@ -114,13 +114,13 @@ namespace ProjektModul.Aufgaben
 				sql += SucheToolkit.GetSuchString(new string[] { "unter.aBeschreibung" }, suchbegriffe);
 			}
 
-			// Removes a trailing "where " or "and " so the condition list does not end in a
-			// dangling keyword.
+			// Removes a trailing "where " or " and" so the condition list does not end in a
+			// dangling keyword (no search field adds no search condition).
 			if (sql.EndsWith("where "))
 			{
 				sql = sql.Substring(0, sql.Length - 6);
 			}
-			if (sql.EndsWith("and "))
+			if (sql.EndsWith(" and"))
 			{
 				sql = sql.Substring(0, sql.Length - 4);
 			}

@@ -821,6 +821,38 @@ namespace Fenvito.Tests
 		}
 
 		/// <summary>
+		/// The operation window: a stored operation with setup and machine time whose team processes it
+		/// without a processing time (a finding that blocks the save), Bearbeiten, renamed, Speichern: the
+		/// hint names the missing time, and the window stays in edit mode with the unsaved change.
+		/// </summary>
+		[Fact]
+		public void GesperrtesSpeichernBleibtImEditiermodus()
+		{
+			User user = Datenbank.User;
+			BindingFlags alle = BindingFlags.NonPublic | BindingFlags.Instance;
+			Arbeitsgang ag = NeuerArbeitsgang("AG-216", 2);
+			ArbeitskraftGruppe team = new ArbeitskraftGruppe();
+			team.LeaveEditmode();
+			RessourceZuordnen(ag, team);
+			ag.LeaveEditmode();
+			using (ArbeitsgangFormular f = ArbeitsgangFenster())
+			{
+				ArbeitsgangSuchPanel suche = Feld<ArbeitsgangSuchPanel>(f, "arbeitsgangSuchPanel1");
+				suche.SucheBeginnen();
+				suche.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == ag.ID).Selected = true;
+				PPSRessourcenTests.Knopf(f, "buBearbeiten");
+				TextBox name = Feld<TextBox>(f, "bezeichnungBox");
+				name.Text = "Entgraten";
+				typeof(ArbeitsgangFormular).GetMethod("bezeichnungBox_Validating", alle).Invoke(f, new object[] { name, new System.ComponentModel.CancelEventArgs() });
+				Assert.StartsWith("Dem Arbeitsgang wurde eine bearbeitende Ressource zugewiesen aber keine Bearbeitungszeit",
+					FenvitoTests.Hinweis(() => PPSRessourcenTests.Knopf(f, "buSpeichern")));
+				Assert.True(Feld<bool>(f, "editiermodus"));
+				Assert.True(f.AktArbeitsgang.Modified);
+				Assert.Equal("Drehen", Db.gettext("SELECT aBezeichnung FROM Arbeitsgang WHERE ArbeitsgangID=@a", new Parameter("a", ag.ID)));
+			}
+		}
+
+		/// <summary>
 		/// The operation window, made as the menu makes it, closes (its close message) with no message
 		/// and no error with nothing picked and after a new operation was discarded (Neu, Verwerfen),
 		/// both times with the cursor in the locked processing quantity, whose check passes over a

@@ -722,12 +722,12 @@ namespace PPS.Planung.Arbeitsgänge
                     this.LogBezeichnungUndNummer(this.arbeitsgang.IsNew);
 
                     // Save returns a validation object instead of throwing. The step is saved
-                    // anyway, and the flags only produce a hint.
+                    // unless a finding blocks it (GESPEICHERT bit not set), and the flags produce a hint.
                     ArbeitsgangNotValidException error = arbeitsgang.Save(true);
                     if (error != null)
                     {
                         // Each bit in error.Flags adds one line of text to a single hint box. Bit
-                        // 0x01 is not evaluated here.
+                        // 0x01 (GESPEICHERT) unset keeps the unsaved step in edit mode.
                         string flagError = "";
                         if ((error.Flags & 0x0002) != 0)
                         {
@@ -772,6 +772,8 @@ namespace PPS.Planung.Arbeitsgänge
                         {
                             MessageBox.Show(Sprachtools.Translate(flagError), Sprachtools.Translate("Hinweis"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
+                        if ((error.Flags & Arbeitsgang.GESPEICHERT) == 0)
+                            return false;
                     }
                     
                     // ListView aktualisieren

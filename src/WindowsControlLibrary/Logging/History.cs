@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using Fenvito.Globalization;
 using Fenvito.Data;
-using System.Text.RegularExpressions;
 
 namespace WindowsControlLibrary.Logging
 {
@@ -275,7 +274,7 @@ namespace WindowsControlLibrary.Logging
                    {
                        if (Änderung != "")
                        {
-                           if (Regex.IsMatch(obj.Bezeichnung, Regex.Escape(Änderung)))
+                           if (obj.Bezeichnung.Contains(Änderung))
                            {
                                returnValue.Add(obj);
                            }

@@ -162,7 +162,7 @@ namespace WindowsControlLibrary.Logging {
 						ListViewItem tmpItem;
 						foreach (HistoryObjekt ho in results) {
 							// Filter is plain text that may stand anywhere in Bezeichnung.
-							if (System.Text.RegularExpressions.Regex.IsMatch(ho.Bezeichnung, System.Text.RegularExpressions.Regex.Escape(Filter))) {
+							if (ho.Bezeichnung.Contains(Filter)) {
 								tmpItem = new ListViewItem(new string[this.lvLogView.Columns.Count]);
 								tmpItem.SubItems[chDate.Index].Text = ho.DatumÄnderung.ToString();
 								tmpItem.SubItems[chGrund.Index].Text = ho.Bezeichnung.ToString();
